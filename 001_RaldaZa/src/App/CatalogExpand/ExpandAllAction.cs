@@ -1,0 +1,13 @@
+using RaldaZa.QD2013;
+using App.CatalogCommands;
+
+namespace App.CatalogExpand
+{
+	/// <summary>
+	/// 目录.展开全部
+	/// </summary>
+	[Cmd("目录.展开全部")]
+	internal class ExpandAllAction : CatalogCommand
+	{ 
+	}
+}

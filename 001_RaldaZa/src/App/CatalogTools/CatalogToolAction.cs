@@ -1,0 +1,19 @@
+using RaldaZa.QD2013;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using App.ProjectLedger;
+using RaldaZa.QD2013.Service;
+using App.ProjectCommands;
+using App.CellStyles;
+using App.Registry;
+using App.CatalogCommands;
+
+namespace App.CatalogTools
+{
+	/// <summary>
+	/// Base for catalog tool commands, built on CatalogCommand.
+	/// </summary>
+	internal class CatalogToolAction : CatalogCommand
+	{ 
+	}
+}

@@ -1,0 +1,13 @@
+using RaldaZa.QD2013;
+using App.ProjectLedger;
+
+namespace App.Exit
+{
+	/// <summary>
+	/// 不存盘退出
+	/// </summary>
+	[Cmd("不存盘退出")]
+	internal sealed class ExitWithoutSavingAction : AppWorkspaceAction
+	{ 
+	}
+}

@@ -1,0 +1,9 @@
+namespace App.Holders
+{
+	/// <summary>
+	/// Empty type in the shown declaration.
+	/// </summary>
+	internal class Holder
+	{ 
+	}
+}

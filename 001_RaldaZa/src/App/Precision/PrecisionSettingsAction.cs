@@ -1,0 +1,13 @@
+using RaldaZa.QD2013;
+using App.ProjectLedger;
+
+namespace App.Precision
+{
+	/// <summary>
+	/// 计算精度
+	/// </summary>
+	[Cmd("精度设置")]
+	internal sealed class PrecisionSettingsAction : AppWorkspaceAction
+	{ 
+	}
+}

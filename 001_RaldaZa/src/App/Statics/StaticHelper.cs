@@ -1,0 +1,12 @@
+using RaldaZa.Framework.Core;
+using App.ProjectLedger;
+
+namespace App.Statics
+{
+	/// <summary>
+	/// Static helper with no state of its own in the shown declaration.
+	/// </summary>
+	internal static class StaticHelper
+	{ 
+	}
+}

@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+using RaldaZa.QD2013.Excel.Core;
+using RaldaZa.QD2013.Excel.File;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Runtime;
+using DevExpress.Spreadsheet;
+using Aspose.Cells;
+using App.Styling;
+
+namespace App.StyleImpl
+{
+	internal partial class DefaultCellStyleBuilder : CellStyleBuilder
+	{ 
+	}
+}

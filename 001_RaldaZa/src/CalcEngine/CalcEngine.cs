@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization.Json;
+using System.Globalization;
+using App.Records;
+using Caching.Weak;
+
+namespace CalcEngine
+{
+    /// <summary>
+    /// Implements a simple formula calculation engine.
+    /// </summary>
+    public class CalcEngine
+    {
+        #region ** object model
+
+        /// <summary>
+        /// Gets or sets a value that determines if this <see cref="CalcEngine"/> caches the
+        /// parsing of expressions.
+        /// </summary>
+        public bool CacheExpressions { get; set; }
+ 
+        #endregion
+
+        #region ** fields
+
+        /// <summary>
+        /// _len must stay equal to _input.Length, and _ptr ranges from 0 to _len while a token is
+        /// being read.
+        /// </summary>
+        private string _input;                  // input string while parsing
+        private int _len;                       // length of input string
+        private int _ptr;                       // pointer into input string
+        private string _idChars;                // valid characters in identifiers
+        private CellResult _token;              // current token being parsed            
+        private Dictionary<object, CellResult> _cachedTokens;   // expression: to save parsing time
+        private Dictionary<string, FunctionDefinition> _fnTbl;  // built-in and external function tables
+        private IDictionary<string, object> _vars;              // variable table
+        private object _dataContext;            // data context for expression values
+        private bool _optimize;                 // optimize expressions (no conversion to string)
+        /// <summary>
+        /// Entries in a weak cache can be collected at any time, so a lookup may miss and force a
+        /// reparse.
+        /// </summary>
+        private WeakCache _cache;
+        private CultureInfo _ci;
+
+        /// <summary>
+        /// The decimal and parameter separators must differ; if both were ',' an input like "1,5"
+        /// could not be split.
+        /// </summary>
+        private char _chDecimal;                // decimal separator for numbers
+        private char _chSeparator;              // parameter separator
+        private char _chEscape;                 // character escape for strings
+        private Func<string, object> _propertyGet;
+        #endregion //*** fields
+
+        public class Person
+        {
+            /// <summary>
+            /// The private setter means only Person itself can replace the dictionary, though
+            /// callers can still change its contents.
+            /// </summary>
+            public Dictionary<string, Person> ChildrenDct { get; private set; }
+            public DateTime Birth { get; set; }
+        }
+    }
+}

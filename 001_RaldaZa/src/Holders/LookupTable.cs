@@ -1,0 +1,9 @@
+namespace Holders
+{
+    /// <summary>
+    /// Lookup table holder.
+    /// </summary>
+    internal class LookupTable
+    {
+    }
+}

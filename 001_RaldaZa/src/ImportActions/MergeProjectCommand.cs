@@ -1,0 +1,17 @@
+using RaldaZa.Framework.UIBase.Core.Common.WindowsControls.PropertyControls;
+using r1iX5Bk5xIAT2q0wT44;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Common;
+using SJTools;
+using System.Windows.Forms;
+
+namespace ImportActions
+{
+    /// <summary>
+    /// 导入合并工程
+    /// </summary>
+    [Cmd("目录.导入(合并)工程")]
+    internal class MergeProjectCommand : HxTkNIkfSTvUnTDV2Lh
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.QdViewShare.问题分析.Actions;
+using RaldaZa.QD2013.Rules.CommonRule;
+using RaldaZa.QD2013.Ys808ErrorAnalysis;
+using RaldaZa.QD2013.十五版行告知单.Impl;
+using System.Collections.Generic;
+using A8nJhEtaniFXiQlsXtV;
+
+namespace ProblemAnalysis
+{
+    /// <summary>
+    /// 工程自动问题分析
+    /// </summary>
+    [Cmd("工程.问题分析")]
+    internal sealed class ProblemAnalysisCommand : DocumentWorkspaceAction
+    {
+        /// <summary>
+        /// Errors collected by the analysis run.
+        /// </summary>
+        private List<DocumentError> errors;
+    }
+}

@@ -1,0 +1,50 @@
+using QB.Core.Helpers;
+using QB.Model;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using Microsoft.Office.Interop.Excel;
+using QB.Core.Common;
+using QB.Core.DataModels.ZYSettings;
+using QB.Core.Services;
+using QB.Core.Views;
+using DevExpress.Xpf.LayoutControl;
+using DevExpress.Xpf.Bars;
+using QB.Fx.Applications.Services;
+using QB.Core.DataModels.Compare;
+
+namespace QB.Core.Base
+{
+    /// <summary>
+    /// Handed out by IZYCLItemListView and IZYXMItemListView and disposable; dispose of it once
+    /// finished.
+    /// </summary>
+    public interface IZYSettingExcelHelper : IDisposable
+    {
+		#region Properities
+
+		/// <summary>
+		/// OutDocument is typed object, so cast it to the concrete type before use.
+		/// </summary>
+		object OutDocument { get; set; }
+
+
+        string Zyxmcs { get; set; }
+
+       
+
+        /// <summary>
+        /// AllowDispose: 1:允许自动释放;0:不允许自动释放
+        /// </summary>
+        int AllowDispose { get; set; }
+
+ 
+        /// <summary>
+        /// 显示 专业工程措施费maintenancecost Excel 设置
+        /// </summary>
+        bool ShowExcelForm(out bool AdditionalUpdate, out List<ZyItem> listZyItems);
+
+		#endregion 
+      
+	}
+}

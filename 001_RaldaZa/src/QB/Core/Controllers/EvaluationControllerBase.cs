@@ -1,0 +1,142 @@
+namespace QB.Core.Controllers
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Runtime.InteropServices;
+    using System.Windows;
+    using System.Windows.Input;
+    using QB.Core.DataModels;
+    using QB.Model;
+    using QB.Core.Services;
+    using QB.Core.Services.Reporting;
+    using QB.Core.Controllers.Reporting;
+
+    /// <summary>
+    /// Root and EvaluationResult stay null until Initialize has been called with a root.
+    /// </summary>
+    [ComVisible(false)]
+    [Serializable]
+    public abstract class EvaluationControllerBase : IEvaluationController, IReportService
+    {
+        private EvaluationResult _evaluationResult;
+
+        private DocumentRoot _root = null;
+
+        private Guid _key;
+        private string _name;
+        private string _reviewContent;
+        private readonly object _gate;
+        private string _reportTemplateFileName;
+        /// <summary>
+        /// Only a null name is rejected. An empty name is accepted.
+        /// </summary>
+        public EvaluationControllerBase(string name)
+        {
+            if (name == null) { throw new ArgumentNullException(nameof(name)); }
+
+            _name = name;
+            _gate = new object();
+        }
+
+        public Guid Key { get => _key; set => _key = value; }
+        public string Name { get => _name; set => _name = value; }
+        public string ReviewContent { get => _reviewContent; set => _reviewContent = value; }
+
+        public virtual object ViewModel
+        {
+            get { return null; }
+        }
+
+
+        public string ReportTemplateFileName { get => _reportTemplateFileName; set => _reportTemplateFileName = value; }
+
+        protected DocumentRoot Root { get => _root; }
+        public EvaluationResult EvaluationResult { get => _evaluationResult; }
+
+        /// <summary>
+        /// 获取报告
+        /// </summary>
+        /// <returns>WpfControl</returns>
+        public virtual object GetReport()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// 实现类中也可以创建其他类型的结果医生过来。但是不能再这里创建
+        /// </summary>
+        /// <returns></returns>
+        public virtual IEnumerable<ValidationResult> GetResults()
+        {
+            // The base returns null, not an empty sequence, so callers must check for null.
+            return default(IEnumerable<ValidationResult>);
+        }
+        /// <summary>
+        /// 实现类中也可以创建其他类型的结果医生过来。但是不能再这里创建
+        /// </summary>
+        /// <returns></returns>
+        public virtual CompareResult ChangeToCompareResult(object o)
+        {
+            return null;
+        }
+        /// <summary>
+        /// 验证文件结果。
+        /// </summary>
+        /// <param name="br"></param>
+        public virtual void JudgeResult(BidderResult br)
+        {
+
+        }
+        /// <summary>
+        /// if you use this method , it will result code jump to initialize method.
+        /// </summary>
+        /// <param name="root"></param>
+        public virtual void Initialize(DocumentRoot root)
+        {
+            // The root is replaced only when it is a different instance by reference. Passing the
+            // same root again keeps the existing EvaluationResult. A null root enters this branch,
+            // and ResetEvaluationResult then throws when it reads through Root.
+            if (_root == null || !ReferenceEquals(_root, root))
+            {
+                _root = root;
+                ResetEvaluationResult();
+            }
+        }
+
+        public virtual void Run()
+        {
+
+        }
+        public virtual void RunOnly()
+        {
+
+        }
+        public virtual void Shutdown()
+        {
+        }
+
+        /// <summary>
+        /// Home 页面要显示的Wpf 控件
+        /// </summary>
+        /// <returns>WpfControl</returns>
+        public virtual object Show()
+        {
+            return null;
+        }
+
+        protected void ResetEvaluationResult()
+        {
+            // Each reset creates a new result object, so references taken earlier still point at
+            // the old result.
+            _evaluationResult = new EvaluationResult();
+
+            // IsSuit is true only when no bidder has status Failed. With no bidders at all it is
+            // true. With 3 bidders and 1 Failed it is false.
+            _evaluationResult.IsSuit =
+                Root.Document.QuotationDocument.Biders
+                    .Where(b => b.Status == Document.DataCheckStatus.Failed)
+                    .ToList().Count == 0;
+        }
+    }
+}

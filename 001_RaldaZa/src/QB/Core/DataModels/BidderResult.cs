@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using QB.Model;
+
+namespace QB.Core.DataModels
+{
+    /// <summary>
+    /// Comparison results for one bidder. The result list is created in the constructor and is
+    /// never null. The catalog list and the document-to-catalog map stay null until assigned.
+    /// </summary>
+    [Serializable]
+    public class BidderResult
+    {
+        List<CompareResult> _results;
+        readonly Bidder _bidder;
+        readonly EvaluationResult _evaluationResult;
+        int _errors;
+        bool _isValid;
+        Document _firstMatchDoc;
+        List<Catalog> _catalogs;
+        Dictionary<string, Catalog> _docFirstCatalogDic;
+
+        public BidderResult( Bidder bidder, EvaluationResult evaluationResult )
+        {
+            _evaluationResult = evaluationResult;
+            _bidder = bidder;
+            _results = new List<CompareResult>();
+        }
+
+        public Bidder Bidder
+        {
+            get { return _bidder; }
+        }
+
+        public EvaluationResult EvaluationResult
+        {
+            get { return _evaluationResult; }
+        }
+
+        /// <summary>
+        /// Returns the live list, so changes made through it also change this bidder's results.
+        /// </summary>
+        public List<CompareResult> Results
+        {
+            get { return _results; }
+        }
+
+        public int Errors
+        {
+            get { return _errors; }
+            set { _errors = value; }
+        }
+
+        public bool IsValid
+        {
+            get { return _isValid; }
+            set { _isValid = value; }
+        }
+
+        public Document FirstMatchDoc
+        {
+            get { return _firstMatchDoc; }
+            set { _firstMatchDoc = value; }
+        }
+
+        public List<Catalog> allCatalogs
+        {
+            get
+            {
+                return _catalogs;
+            }
+            set
+            {
+                _catalogs = value;
+            }
+        }
+
+        public Dictionary<string, Catalog> docFirstCatalogDic
+        {
+            get { return _docFirstCatalogDic; }
+            set { _docFirstCatalogDic = value; }
+        }
+
+        /// <summary>
+        /// Adding results does not update Errors or IsValid; those are set separately.
+        /// </summary>
+        public void AddResult( CompareResult result )
+        {
+            _results.Add( result );
+        }
+
+        public void AddResult( IEnumerable<CompareResult> results )
+        {
+            _results.AddRange( results );
+        }
+
+
+        /// <summary>
+        /// Empties only the result list. Errors, IsValid, FirstMatchDoc and both catalog members
+        /// keep their values.
+        /// </summary>
+        public void Clear()
+        {
+            _results.Clear();
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+
+namespace QB.Core.DataModels
+{
+    /// <summary>
+    /// 标价偏差检查项
+    /// </summary>
+    [Serializable]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public class Bjpc
+    {
+        /// <summary>
+        /// Serialized with the object, so LocationInfo and BidderResult types must also be
+        /// serializable.
+        /// </summary>
+        private LocationInfo _locationInfo;
+
+        public String MC { get; set; }
+
+        public Decimal Tbj { get; set; }
+
+        /// <summary>
+        /// 结果
+        /// </summary>
+        public Decimal Pc { get; set; }
+
+        public Decimal Ptage { get; set; }
+
+        /// <summary>
+        /// Nothing here keeps this text in step with Ptage; whoever sets one sets the other.
+        /// </summary>
+        public String PtageStr { get; set; }
+
+        /// <summary>
+        /// Second and third sets repeat Pc, Ptage and PtageStr, each independent.
+        /// </summary>
+        public Decimal Pc2 { get; set; }
+
+        public Decimal Ptage2 { get; set; }
+
+        public String PtageStr2 { get; set; }
+
+
+        public Decimal Pc3 { get; set; }
+
+        public Decimal Ptage3 { get; set; }
+
+        public String PtageStr3 { get; set; }
+
+
+        /// <summary>
+        /// 偏差补正额
+        /// </summary>
+        public Decimal AmountPcMoney { get; set; }
+
+        /// <summary>
+        /// 邻近值系数
+        /// </summary>
+        public Decimal YsProportion { get; set; }
+
+        /// <summary>
+        /// 低风险系数
+        /// </summary>
+
+        public Decimal LowRiskMargin { get; set; }
+
+        public BidderResult BidderResult { get; set; }
+
+
+        public bool IsValid { get; set; }
+
+
+        public LocationInfo LocationInfo
+        {
+            get { return _locationInfo; }
+        }
+
+        public String ResultTypeName
+        {
+            get; set;
+        }
+    }
+}

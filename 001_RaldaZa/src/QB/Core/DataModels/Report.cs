@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using QB.Model;
+
+namespace QB.Core.DataModels
+{
+    /// <summary>
+    /// Marked serializable, so the Document and Bidder types it references must be serializable
+    /// too, or serializing throws.
+    /// </summary>
+    [Serializable]
+    public class ReportItem
+    {
+        private Document _zbDocument;
+        private Bidder _bidder;
+        private string _evaluationName;
+        /// <summary>
+        /// Defaults to false, so a new item reads as failed until something sets it to true.
+        /// </summary>
+        private bool _isValid;
+        private string _reason;
+        private string _according;
+        private string _remark;
+        /// <summary>
+        /// 招标文件
+        /// </summary>
+        public Document ZBDocument
+        {
+        	get
+        	{
+        		return _zbDocument;
+        	}
+        	set
+        	{
+        		_zbDocument = value;
+        	}
+        }
+        /// <summary>
+        /// 投标文件
+        /// </summary>
+        public Bidder Bidder
+        {
+        	get
+        	{
+        		return _bidder;
+        	}
+        	set
+        	{
+        		_bidder = value;
+        	}
+        }
+        /// <summary>
+        /// 评标办法名称
+        /// </summary>
+        public string EvaluationName
+        {
+        	get
+        	{
+        		return _evaluationName;
+        	}
+        	set
+        	{
+        		_evaluationName = value;
+        	}
+        }
+        /// <summary>
+        /// 是否通过
+        /// </summary>
+        public bool IsValid
+        {
+        	get
+        	{
+        		return _isValid;
+        	}
+        	set
+        	{
+        		_isValid = value;
+        	}
+        }
+        /// <summary>
+        /// 原因
+        /// </summary>
+        public string Reason
+        {
+        	get
+        	{
+        		return _reason;
+        	}
+        	set
+        	{
+        		_reason = value;
+        	}
+        }
+        /// <summary>
+        /// 依据
+        /// </summary>
+        public string According
+        {
+        	get
+        	{
+        		return _according;
+        	}
+        	set
+        	{
+        		_according = value;
+        	}
+        }
+        /// <summary>
+        /// 定性因素
+        /// </summary>
+        public string Remark
+        {
+        	get
+        	{
+        		return _remark;
+        	}
+        	set
+        	{
+        		_remark = value;
+        	}
+        }
+        public ReportItem()
+        {
+        }
+    }
+    [Serializable]
+    public class Report
+    {
+        /// <summary>
+        /// Holds any object, but serialization succeeds only if its runtime type is serializable.
+        /// </summary>
+        private object _data;
+        /// <summary>
+        /// Null until assigned, because the constructor creates no list.
+        /// </summary>
+        private List<ReportItem> _items;
+        public object Data
+        {
+        	get
+        	{
+        		return _data;
+        	}
+        	set
+        	{
+        		_data = value;
+        	}
+        }
+        public List<ReportItem> Items
+        {
+        	get
+        	{
+        		return _items;
+        	}
+        	set
+        	{
+        		_items = value;
+        	}
+        }
+        public Report()
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using DevExpress.Xpf.Grid;
+using System.Windows;
+using System.Windows.Controls;
+using QB.Fx;
+using DevExpress.Xpf.Grid.TreeList;
+
+namespace QB.Core.Services
+{
+    /// <summary>
+    /// Holds dependency-property identifiers; only UndoSelectionProperty is visible outside this
+    /// class.
+    /// </summary>
+    public static class TreeViewSelectionChangedBehavior
+    {
+        private static readonly DependencyProperty ChangedCommandProperty;
+        public static readonly DependencyProperty UndoSelectionProperty;
+    }
+}

@@ -1,0 +1,36 @@
+using DevExpress.XtraPrinting;
+using QB.Core.DataModels;
+using QB.Core.Views;
+using QB.Core.ViewsHelpers;
+using QB.Fx.Applications;
+using QB.Model;
+using QB.Model.Helpers;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+
+namespace QB.Core.ViewModels
+{
+    /// <summary>
+    /// 报价清单比较无效标视图模型
+    /// </summary>
+    [Export]
+    public class CompareBjNagetiveViewModel : ViewModel<ICompareBjNegativeView>
+    {
+
+        /// <summary>
+        /// Invalid-bid rows from the quotation comparison. The three lists below hold the same row
+        /// type, split by the groups their prefixes name.
+        /// </summary>
+        public List<BJBidderCompareDataModel> BjNagitives { get; set; }
+        public List<BJBidderCompareDataModel> AQWMBjNagitives { get; set; }
+        public List<BJBidderCompareDataModel> ClBjNagitives { get; set; }
+        public List<BJBidderCompareDataModel> DEBjNagitives { get; set; }
+
+
+        /// <summary>
+        /// 当前选定的项
+        /// </summary>
+        public BJBidderCompareDataModel SelectItem { get; set; }
+
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+using System.ComponentModel.Composition;
+using System.ComponentModel;
+
+using QB.Core.Business;
+using QB.Core.DataModels;
+using QB.Fx.Applications;
+using QB.Fx.Base;
+using QB.Core.Views;
+using QB.Main.Modules.Application;
+using QB.Model;
+
+namespace QB.Core.ViewModels
+{
+    /// <summary>
+    /// 价格列表 视图模型
+    /// </summary>
+    [Export]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public class JgclListViewModels: ViewModel<IJgclDetail>
+    {
+        /// <summary>
+        /// 绑定集合
+        /// </summary>
+        /// <remarks>添加新项时使用SourceCollection.Add()。</remarks>
+        public ICollectionView Items { get; set; }
+
+        public QdItemCompareResult SelectedItem
+        {
+            get { return _SelectedItem; }
+            set
+            {
+                _SelectedItem = value;
+                OnPropertyChanged("SelectedItem");
+                // Mirrors the selection into the application-wide
+                // QBApplication.Instance.SelectedItem after notifying bindings, so other parts
+                // read the same item; setting null clears it there too.
+                QBApplication.Instance.SelectedItem = value;
+            }
+        }
+
+        public bool DisplayAll
+        {
+            get { return _DisplayAll; }
+            set
+            {
+                _DisplayAll = value;
+                OnPropertyChanged("DisplayAll");
+                // Replaces the filter on each set: true shows all, false hides items whose IsPass
+                // equals false. Items must be set first, and every item must be a
+                // QdItemCompareResult.
+                Items.Filter = new Predicate<object>(item =>
+                {
+                    QdItemCompareResult dm = (QdItemCompareResult)item;
+                    if (value)
+                        return true;
+                    else
+                    {
+                        if (dm.IsPass == false)
+                        {
+                            return false;
+                        }
+                        else
+                            return true;
+                    }
+                });
+            }
+        }
+
+
+        /// <summary>
+        /// 对比表格左侧列表左击命令执行方法
+        /// </summary>
+        /// <param name="obj"></param>
+        public void Focus(QdItemCompareResult obj)
+        {
+        }
+
+        private QdItemCompareResult _SelectedItem;
+        private bool _DisplayAll;
+    }
+}

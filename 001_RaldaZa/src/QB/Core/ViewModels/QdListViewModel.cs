@@ -1,0 +1,39 @@
+using System.ComponentModel;
+using System.ComponentModel.Composition;
+using System.Runtime.InteropServices;
+using QB.Fx.Applications;
+using QB.Core.Views;
+using QB.Core.DataModels;
+using QB.Core.Workers;
+using QB.Core;
+
+using DevExpress.Xpf.Core.Commands;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using System.Windows;
+
+namespace QB.Core.ViewModels
+{
+    [Export]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComVisible(false)]
+    public class QdListViewModel : ViewModel<IQdListView>
+    {
+        /// <summary>
+        /// Replacing Items raises no notification, so a bound view keeps showing the previous
+        /// collection view.
+        /// </summary>
+        public ICollectionView Items { get; set; }
+
+        /// <summary>
+        /// Setting this raises no change notification.
+        /// </summary>
+        public QdItemCompareResult SelectedItem { get; set; }
+
+        public bool DisplayAll { get; set; }
+
+        public void Focus(QdItemCompareResult obj)
+        {
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System.Runtime.InteropServices;
+using System.Collections.ObjectModel;
+using QB.Core.DataModels;
+using QB.Fx.Applications;
+using QB.Core.Views;
+using QB.Const;
+using System.Windows.Input;
+using System.Windows.Forms;
+using System.ComponentModel.Composition;
+
+namespace QB.Core.ViewModels
+{
+    /// <summary>
+    /// Non-shared, so each catalog screen keeps its own Catalogs, SelectedCatalog and OldCatalog.
+    /// </summary>
+    [Export,ComVisible(false), PartCreationPolicy(CreationPolicy.NonShared)]
+    public class TemPlateCatalogViewModel : ViewModel<ITemPlateCatalogView>
+    {
+        public ICommand AddTemPlateCommand { get; set; }
+
+        public ICommand RemoveTemPlateCommand { get; set; }
+
+        public ICommand UpdateAttributeCommand { get; set; }
+
+        /// <summary>
+        /// Observable, so adding or removing catalogs updates the bound tree.
+        /// </summary>
+        public ObservableCollection<TemPlateCatalogDateModel> Catalogs { get; set; }
+
+        public TemPlateCatalogDateModel SelectedCatalog { get; set; }
+
+        public TemPlateCatalogDateModel OldCatalog { get; set; }
+
+    }
+}

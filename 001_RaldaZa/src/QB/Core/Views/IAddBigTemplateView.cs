@@ -1,0 +1,14 @@
+using QB.Fx.Applications;
+
+namespace QB.Core.Views
+{
+	public interface IAddBigTemplateView : IView
+	{
+		/// <summary>
+		/// Close lets the caller end the dialog without holding the window.
+		/// </summary>
+		void ShowDialog(object owner);
+
+		void Close();
+	}
+}

@@ -1,0 +1,14 @@
+using QB.Fx.Applications;
+
+namespace QB.Core.Views
+{
+	public interface IAddProcessView : IView
+	{
+		/// <summary>
+		/// Same ShowDialog and Close pair as the other add dialogs.
+		/// </summary>
+		void ShowDialog(object owner);
+
+		void Close();
+	}
+}

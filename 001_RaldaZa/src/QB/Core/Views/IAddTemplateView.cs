@@ -1,0 +1,14 @@
+using QB.Fx.Applications;
+
+namespace QB.Core.Views
+{
+	public interface IAddTemplateView : IView
+	{
+		/// <summary>
+		/// Close is declared before ShowDialog here; member order in an interface has no effect.
+		/// </summary>
+		void Close();
+
+		void ShowDialog(object owner);
+	}
+}

@@ -1,0 +1,23 @@
+using QB.Fx.Applications;
+using QB.Model;
+
+namespace QB.Core.Views
+{
+    public interface ICompareNonCompeteFeeView : IView
+    {
+        void ChangeBinding(bool useRate, Bidder[] bidders);
+
+        void ChangeQTBinding(bool useRate, Bidder[] bidders);
+
+        void ChangeFcBinding(bool useRate, Bidder[] bidders);
+
+        void ChangeSmzBinding(bool useRate, Bidder[] bidders);
+
+        /// <summary>
+        /// Four of these bindings take useRate; ChangeOtherBinding and ChangeCszljmcBinding do not.
+        /// </summary>
+        void ChangeOtherBinding(Bidder[] bidders);
+
+        void ChangeCszljmcBinding(Bidder[] bidders);
+    }
+}

@@ -1,0 +1,14 @@
+using QB.Fx.Applications;
+
+namespace QB.Core.Views
+{
+	public interface IProjectSettingsView : IView
+	{
+		/// <summary>
+		/// Same owner-as-object pattern as the other dialogs.
+		/// </summary>
+		void ShowDialog(object owner);
+
+		void Close();
+	}
+}

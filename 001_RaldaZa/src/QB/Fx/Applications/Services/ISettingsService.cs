@@ -1,0 +1,30 @@
+namespace QB.Fx.Applications.Services
+{
+	/// <summary>
+	/// Settings service interface
+	/// </summary>
+	public interface ISettingsService
+	{
+		/// <summary>
+		/// Settings file name
+		/// </summary>
+		string FileName { get; set; }
+
+		/// <summary>
+		/// Settings error occur event
+		/// (raise by every failed operation)
+		/// </summary>
+		event System.EventHandler<SettingsErrorEventArgs> ErrorOccurred;
+
+        /// <summary>
+        /// Get settings by type
+        /// </summary>
+		T Get<T>()
+			where T : class, new();
+
+		/// <summary>
+		/// Save settings to file
+		/// </summary>
+		void Save();
+	}
+}

@@ -1,0 +1,51 @@
+using System;
+using System.ComponentModel.Composition;
+using QB.Infrastructure.Microsoft.ComponentModel.Composition;
+
+namespace QB.Infrastructure.Modules.Applications.Services
+{
+	/// <summary>
+	/// Environment Service interface
+	/// </summary>
+	public interface IEnvironmentService
+	{
+		#region Properties
+		/// <summary>
+		/// The directories here are get-only properties, while NewTempDirectory alone is a method.
+		/// Treat each call as possibly yielding a different location, and keep the result if it is
+		/// reused.
+		/// </summary>
+		string ProjectFileName { get; }
+		/// <summary>
+		/// Gets the configuration directory location. 
+		/// </summary>
+		string ConfigDirectory { get; }
+
+		/// <summary>
+		/// Gets the data directory location. 
+		/// </summary>
+		string DataDirectory { get; }
+
+		/// <summary>
+		/// Gets the project directory location. 
+		/// </summary> 
+		string ProjectDirectory { get; }
+
+		/// <summary>
+		/// Gets the template directory location. 
+		/// </summary> 
+		string TemplateDirectory { get; }
+
+		/// <summary>
+		/// Gets the new temporary directory location. 
+		/// </summary> 
+		string NewTempDirectory();
+
+		/// <summary>
+		/// Gets the root directory location. 
+		/// </summary>
+		string RootDirectory { get; }
+
+		#endregion
+	}
+}

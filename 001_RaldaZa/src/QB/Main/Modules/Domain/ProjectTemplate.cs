@@ -1,0 +1,84 @@
+using QB.Model;
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+
+namespace QB.Main.Modules.Domain
+{
+    /// <summary>
+    /// 项目模板
+    /// </summary>
+    [DataContract]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public class ProjectTemplate
+    {
+        private string _name;
+
+        private int _calcDecimals;
+
+        private CalcTemplate _calcTemplate;
+
+        /// <summary>
+        /// This has no initializer, so EvalItems is null until it is set.
+        /// </summary>
+        private List<EvalItem> _evalItems;
+
+        [DataMember]
+        public string Name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        [DataMember]
+        public int CalcDecimals
+        {
+            get { return _calcDecimals; }
+            set { _calcDecimals = value; }
+        }
+
+        [DataMember]
+        public CalcTemplate CalcTemplate
+        {
+            get { return _calcTemplate; }
+            set { _calcTemplate = value; }
+        }
+
+
+
+        [DataMember]
+        public List<EvalItem> EvalItems
+        {
+            get { return _evalItems; }
+            set { _evalItems = value; }
+        }
+
+        /// <summary>
+        /// 设置项目模板路径
+        /// </summary>
+        public void GetPath(Type type) 
+        {
+        }
+
+        /// <summary>
+        /// 复制项目模板
+        /// </summary>
+        /// <returns></returns>
+        public ProjectTemplate Clone()
+        {
+            // CalcTemplate and the EvalItems list are the same instances in the copy, so adding or
+            // removing items on one also changes the other. EvalTemplate.Clone clones each item
+            // instead.
+            ProjectTemplate projectTemplate = new ProjectTemplate();
+            projectTemplate.Name = this.Name;
+            projectTemplate.CalcDecimals = this.CalcDecimals;
+            projectTemplate.CalcTemplate = this.CalcTemplate;
+            projectTemplate.EvalItems = this.EvalItems;
+
+            return projectTemplate;
+        }
+    }
+}

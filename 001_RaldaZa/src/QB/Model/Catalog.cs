@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace QB.Model
+{
+    /// <summary>
+    /// Under DataContract only DataMember properties serialize, and Json.NET follows the same
+    /// opt-in; binary serialization through Serializable still writes every field.
+    /// </summary>
+    [Serializable]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    [DataContract]
+    public class Catalog : EntityBase
+    {
+        int orderNumber;
+        string xh;
+        string position;
+        string bh;
+        string mc;
+        string path;
+        long? parentId;
+        long? documentId;
+        decimal gchj;
+        ElementType elementType;
+        /// <summary>
+        /// All lists start null and nothing here creates them, so callers must assign a list before
+        /// adding, and a missing list stays null after loading.
+        /// </summary>
+        List<Catalog> catalogs;
+        List<XmItem> xmItems;
+        List<IXmItem> xmItems2;
+        List<ClItem> clItems;
+        List<IClItem> clItems2;
+        List<FyItemTable> fyitems;
+        List<ZjcsItem> zjcsItems;
+        List<XmItem> djcsItems;
+        List<JgclItem> jgclItems;
+        List<GcfItem> gcfItems;
+        List<QtfItem> qtfItems;
+        List<ClItem> gljItems;
+        List<QtxmItem> qtxmfItems;
+        Dictionary<string, decimal> calcParamsDict;
+        Document document;
+        Catalog owner;
+        bool isSelected;
+
+        [DataMember]
+        public int OrderNumber
+        {
+            get { return orderNumber; }
+            set { orderNumber = value; }
+        }
+        [DataMember]
+        public string XH
+        {
+            get { return xh; }
+            set { xh = value; }
+        }
+        [DataMember]
+        public string Position
+        {
+            get { return position; }
+            set { position = value; }
+        }
+        [DataMember]
+        public string BH
+        {
+            get { return bh; }
+            set { bh = value; }
+        }
+        [DataMember]
+        public string MC
+        {
+            get { return mc; }
+            set { mc = value; }
+        }
+        [DataMember]
+        public string Path
+        {
+            get { return path; }
+            set { path = value; }
+        }
+        [DataMember]
+        public long? ParentId
+        {
+            get { return parentId; }
+            set { parentId = value; }
+        }
+        [DataMember]
+        public long? DocumentId
+        {
+            get { return documentId; }
+            set { documentId = value; }
+        }
+        [DataMember]
+        public decimal GCHJ
+        {
+            get { return gchj; }
+            set { gchj = value; }
+        }
+        [DataMember]
+        public ElementType ElementType
+        {
+            get { return elementType; }
+            set { elementType = value; }
+        }
+        [DataMember]
+        public List<Catalog> Catalogs
+        {
+            get { return catalogs; }
+            set { catalogs = value; }
+        }
+        [DataMember]
+        public List<XmItem> XmItems
+        {
+            get { return xmItems; }
+            set { xmItems = value; }
+        }
+        /// <summary>
+        /// Interface-typed list kept only in memory; it is null after any DataContract or JSON
+        /// load.
+        /// </summary>
+        [IgnoreDataMember]
+        public List<IXmItem> XmItems2
+        {
+            get { return xmItems2; }
+            set { xmItems2 = value; }
+        }
+        [DataMember]
+        public List<ClItem> ClItems
+        {
+            get { return clItems; }
+            set { clItems = value; }
+        }
+        [IgnoreDataMember]
+        public List<IClItem> ClItems2
+        {
+            get { return clItems2; }
+            set { clItems2 = value; }
+        }
+        [DataMember]
+        public List<FyItemTable> Fyitems
+        {
+            get { return fyitems; }
+            set { fyitems = value; }
+        }
+        [DataMember]
+        public List<ZjcsItem> ZjcsItems
+        {
+            get { return zjcsItems; }
+            set { zjcsItems = value; }
+        }
+        [DataMember]
+        public List<XmItem> DjcsItems
+        {
+            get { return djcsItems; }
+            set { djcsItems = value; }
+        }
+        [DataMember]
+        public List<JgclItem> JgclItems
+        {
+            get { return jgclItems; }
+            set { jgclItems = value; }
+        }
+        /// <summary>
+        /// No DataMember here, so GcfItems, QtfItems and GljItems are dropped by DataContract and
+        /// JSON round trips.
+        /// </summary>
+        public List<GcfItem> GcfItems
+        {
+            get { return gcfItems; }
+            set { gcfItems = value; }
+        }
+        public List<QtfItem> QtfItems
+        {
+            get { return qtfItems; }
+            set { qtfItems = value; }
+        }
+        public List<ClItem> GljItems
+        {
+            get { return gljItems; }
+            set { gljItems = value; }
+        }
+        [DataMember]
+        public List<QtxmItem> QtxmfItems
+        {
+            get { return qtxmfItems; }
+            set { qtxmfItems = value; }
+        }
+        /// <summary>
+        /// Keys compare case-sensitively with the default comparer, also after deserialization.
+        /// </summary>
+        [DataMember]
+        public Dictionary<string, decimal> CalcParamsDict
+        {
+            get { return calcParamsDict; }
+            set { calcParamsDict = value; }
+        }
+        [DataMember]
+        public Document Document
+        {
+            get { return document; }
+            set { document = value; }
+        }
+        /// <summary>
+        /// Owner points to the parent while the parent's Catalogs holds this child, so the
+        /// serialized graph is cyclic when both are set.
+        /// </summary>
+        [DataMember]
+        public Catalog Owner
+        {
+            get { return owner; }
+            set { owner = value; }
+        }
+        /// <summary>
+        /// Selection state only; not written by DataContract or JSON serialization.
+        /// </summary>
+        public bool IsSelected
+        {
+            get { return isSelected; }
+            set { isSelected = value; }
+        }
+    }
+}

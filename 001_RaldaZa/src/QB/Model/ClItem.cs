@@ -1,0 +1,218 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+
+namespace QB.Model
+{
+    [Serializable]
+    [ComVisible(false)]
+    [DataContract]
+    public class ClItem : EntityBase, IClItem, ICanSetZY
+    {
+        /// <summary>
+        /// DataContractSerializer skips constructors, so a deserialized item keeps BL and ClList as
+        /// the stream supplies them.
+        /// </summary>
+        public ClItem()
+        {
+            BL = 1;
+            ClList = new List<IClItem>();
+        }
+
+        /// <summary>
+        /// Not a DataMember, so it is lost on serialization and must be set again through AddChild.
+        /// </summary>
+        public long ParentId { get; set; }
+
+        [DataMember]
+        public long CatalogId { get; set; }
+        [DataMember]
+        public string BH { get; set; }
+        [DataMember]
+        public string JGBM { get; set; }
+        [DataMember]
+        public string MC { get; set; }
+        [DataMember]
+        public string GG { get; set; }
+        [DataMember]
+        public string DW { get; set; }
+        [DataMember]
+        public decimal SL { get; set; }
+        [DataMember]
+        public decimal DJ { get; set; }
+        [DataMember]
+        public decimal SQDJ { get; set; }
+        [DataMember]
+        public decimal XJ { get; set; }
+        [DataMember]
+        public decimal ZZSL { get; set; }
+
+        [DataMember]
+        public decimal SHDJ { get; set; }
+        [DataMember]
+        public decimal SQHJ { get; set; }
+        [DataMember]
+        public decimal SHHJ { get; set; }
+        [DataMember]
+        public decimal JE { get; set; }
+        [DataMember]
+        public decimal BL { get; set; }
+        [DataMember]
+        public string JGLY { get; set; }
+        [DataMember]
+        public decimal JZDJ { get; set; }
+        [DataMember]
+        public decimal BHSJZDJ { get; set; }
+        [DataMember]
+        public decimal HSJZDJ { get; set; }
+        [DataMember]
+        public string FXCBFD { get; set; }
+
+        private bool _zycl;
+        private string _lb;
+        [DataMember]
+        public string LB
+        {
+            get { return _lb; }
+            set { _lb = value; }
+        }
+
+        [DataMember]
+        public string DWGCMC { get; set; }
+
+        [DataMember]
+        public string DWGCPosition { get; set; }
+
+        /// <summary>
+        /// A true value is dropped unless LB is already GLF, GLXM or ZM, so set LB before ZYCL.
+        /// </summary>
+        [DataMember]
+        public bool ZYCL
+        {
+            get { return _zycl; }
+            set
+            {
+                if (value)
+                {
+                    if (CanSetZY())
+                        _zycl = value;
+                }
+                else
+                {
+                    _zycl = value;
+                }
+            }
+        }
+
+        [DataMember]
+        public bool Header { get; set; }
+
+        [DataMember]
+        public List<IClItem> ClList { get; set; }
+
+        /// <summary>
+        /// Only GLF counts here, though CanSetZY also accepts GLXM and ZM.
+        /// </summary>
+        [IgnoreDataMember]
+        public bool IsZY { get { return this.LB == "GLF"; } }
+
+        public bool CanSetZY()
+        {
+            bool result = this.LB == "GLF" || this.LB == "GLXM" || this.LB == "ZM";
+            return result;
+        }
+        /// <summary>
+        /// Passing false leaves LB unchanged.
+        /// </summary>
+        public void SetZY(bool isZY)
+        {
+            if (isZY)
+            {
+                this.LB = "GLF";
+            }
+        }
+
+        public void AddChilds(IEnumerable<IClItem> clItems)
+        {
+            if (clItems == null) return;
+            if (ClList == null) ClList = new List<IClItem>();
+            foreach (var clItem in clItems)
+            {
+                this.AddChild(clItem);
+            }
+        }
+
+        public void AddChild(IClItem clItem)
+        {
+            if (clItem == null) return;
+            if (ClList == null) ClList = new List<IClItem>();
+            ClList.Add(clItem);
+            // Copies the current Id, so a later change to this item's Id does not reach children
+            // already added.
+            clItem.ParentId = this.Id;
+        }
+
+        /// <summary>
+        /// Returns default when the property is missing, null or of another type; there is no
+        /// conversion.
+        /// </summary>
+        public TValue GetExtPropValueAs<TValue>(string name)
+        {
+            var tempVal = this.GetExtPropValue(name);
+            if (tempVal is TValue) return (TValue)tempVal;
+            return default(TValue);
+        }
+
+        public virtual object GetExtPropValue(string name)
+        {
+            object retVal = null;
+            var hasValue = false;
+            hasValue = GetPropertyValue(name, ref retVal);
+            if (hasValue && retVal != null)
+            {
+                UpgradeReturnObjValue(retVal);
+            }
+            return retVal;
+        }
+
+        /// <summary>
+        /// Overwrites ret even when the property is not found.
+        /// </summary>
+        public bool GetExtPropValue(string name, ref object ret)
+        {
+            object retVal = "";
+            var hasValue = false;
+            hasValue = GetPropertyValue(name, ref retVal);
+            ret = retVal;
+            return hasValue;
+        }
+
+        public object GetPropertyValue(string name)
+        {
+            object retVal = "";
+            GetPropertyValue(name, ref retVal);
+            return retVal;
+        }
+
+        public bool GetPropertyValue(string name, ref object ret)
+        {
+            // Case-sensitive public lookup; a null or empty name reports not found.
+            var property = string.IsNullOrEmpty(name) ? null : this.GetType().GetProperty(name);
+            if (property == null) return false;
+            ret = property.GetValue(this, null);
+            return true;
+        }
+        /// <summary>
+        /// Compares only BH; tempCl must not be null.
+        /// </summary>
+        public bool CompareSame(ClItem tempCl)
+        {
+            var ret = true;
+            ret = object.Equals(this.GetType().GetProperty("BH").GetValue(this, null), tempCl.GetType().GetProperty("BH").GetValue(tempCl, null));
+
+            return ret;
+        }
+    }
+}

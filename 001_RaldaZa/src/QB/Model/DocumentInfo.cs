@@ -1,0 +1,28 @@
+using System;
+using System.Data.SQLite;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+
+namespace QB.Model
+{
+	/// <summary>
+	/// 电子文件信息类。
+	/// </summary>
+	[Serializable]
+	[ComVisible(false)]
+	[DataContract(IsReference = false)]
+	public class DocumentInfo
+	{
+		/// <summary>
+		/// 文档解析的目标。
+		/// </summary>
+		public string ParseTarget
+		{
+			// No DataMember is applied, so DataContractSerializer writes nothing for this class.
+			get;
+			set;
+		}
+	}
+}

@@ -1,0 +1,480 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using RaldaZa.QD2013.Model;
+using System.Text.RegularExpressions;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
+using RaldaZa.QD2013.Model.Analyze;
+using QdAnalyze;
+using RaldaZa.Excel;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using RaldaZa.QdSource;
+using RaldaZa.UIControl;
+using RaldaZa.QWidgetControls;
+using RaldaZa.UICore;
+using RaldaZa.UIControl.Control;
+using QdAnalyzeReport.Report;
+using RaldaZa.Analyze.Core;
+using DevExpress.Spreadsheet;
+namespace QdAnalyzeReport
+{
+    public partial class GsfaDataForm : Form
+    {
+        private Range _cell;
+        private List<GsfaItem> _gsItems;
+        private List<GsfaItem> _gctzItems;
+        private List<GsfaItem> _preItems;
+        ZbProjectHelper _zbprjHelper;
+
+        GridHitInfo _griddownHitInfo;
+
+        private System.ComponentModel.IContainer components;
+        private GridControl gcGsfa;
+        private GridView gvGsfa;
+        private GridColumn gridColumn1;
+        private GridColumn gridColumn2;
+        private Panel panel1;
+        private TextBox tbExp;
+        private Button btnCalc;
+        private TextBox tbCalcResult;
+        private Panel panel2;
+        private ToolStrip toolStrip1;
+        private ToolStripButton btnAddPreItem;
+        private ToolStripButton btnSavePreItem;
+        private GridColumn gridColumn3;
+        private GridColumn gridColumn4;
+        private TabControl tabControl1;
+        private TabPage tabPage1;
+        private TabPage tabPage2;
+        private GridControl gcGCTZ;
+        private GridView gvGCTZ;
+        private GridColumn gridColumn5;
+        private GridColumn gridColumn6;
+        private TabPage tabPage3;
+        private GridControl gcPreItems;
+        private GridView gvPreItems;
+        private GridColumn gridColumn7;
+        private GridColumn gridColumn8;
+        private GridColumn gridColumn9;
+        private GridColumn gridColumn10;
+        private Label label1;
+        private Panel panel3;
+        private Label label2;
+        private TextBox tbCell;
+        private Button btnApply;
+        private GridColumn gridColumn11;
+        private GroupBox groupBox1;
+        private SplitContainer splitContainer1;
+        private ListBox lstOrigins;
+        private Panel panel4;
+        private Label label3;
+        private ListView lvItems;
+        private ColumnHeader columnHeader4;
+        private ColumnHeader columnHeader5;
+        private ColumnHeader columnHeader6;
+        private ToolStrip toolStrip2;
+        private ToolStripStatusLabel lableInfo;
+        private ToolStripStatusLabel txtInfo;
+        private ToolStripButton btnClopyVarName;
+        private FlowLayoutPanel pnlIdents;
+
+        public GsfaDataForm()
+        {
+            InitializeComponent();
+        }
+        public GridHitInfo GriddownHitInfo
+        {
+            get { return _griddownHitInfo; }
+            set { _griddownHitInfo = value; }
+        }
+        #region 刷新数据
+        /// <summary>
+        /// Binds all three grids to data from the given helper and clears the source lists. The
+        /// toolbar stays disabled until ReceiveCell gets a non-null cell.
+        /// </summary>
+        public void RefreshData(ZbProjectHelper zbprjHelper)
+        {
+            this._zbprjHelper = zbprjHelper;
+
+            this.gcGsfa.DataSource = null;
+            this.gvGsfa.Columns.Clear();
+            this.gcGCTZ.DataSource = null;
+            this.gvGsfa.Columns.Clear();
+            this.gcPreItems.DataSource = null;
+            this.gvGsfa.Columns.Clear();
+            this.lvItems.Items.Clear();
+            this.lstOrigins.Items.Clear();
+
+            this.tbCalcResult.Text = "";
+            groupBox1.Text = "预算列表 ";
+
+            // Budget items exclude entries whose IsCalcEeatures flag is set.
+            this._gsItems = GetYsData(zbprjHelper, "000", "000", s => s.IsCalcEeatures == false);
+            this.gridColumn1.ColumnEdit = new RepositoryItemTextEdit();
+            // Each radio item's value is a variable name and its caption is the region, so
+            // choosing a region stores its variable name in Var.
+            this.gridColumn2.ColumnEdit = new RepositoryItemRadioGroup()
+            {
+                ReadOnly = false,
+                GlyphAlignment = DevExpress.Utils.HorzAlignment.Far,
+                Items = { 
+                new DevExpress.XtraEditors.Controls.RadioGroupItem("nf1605_gs_summary_anl_rate","温州市区"),
+                new DevExpress.XtraEditors.Controls.RadioGroupItem("nf1605_gs_summary_anl_ratesz","温州周边平原"),
+                new DevExpress.XtraEditors.Controls.RadioGroupItem("nf1605_gs_summary_anl_ratesy","温州山区")
+            }
+            };
+            this.gridColumn1.FieldName = "MC";
+            this.gridColumn2.FieldName = "Var";
+            this.gridColumn3.FieldName = "Value";
+
+            this.gcGsfa.DataSource = this._gsItems;
+
+            #region  填充工程特征调整
+            // Project-feature adjustment items, with the same IsCalcEeatures exclusion as the
+            // budget list.
+            this._gctzItems = GetYsData(zbprjHelper, "A9", "A9-9", s => s.IsCalcEeatures == false);
+            var tz = new GsfaItem()
+            {
+                MC = "温州市区",
+                Var = "nf1605_gs_summary_anl_rate",
+                Value = 1.ToString(),
+                Group = "1.2"
+            };
+            // The region-rate row goes in at index 0 so it always heads the adjustment list, with
+            // a default value of "1".
+            this._gctzItems.Insert(0, tz);
+            #endregion
+
+            gcGCTZ.DataSource = this._gctzItems;
+
+            this._preItems = new List<GsfaItem>();
+            gcPreItems.DataSource = this._preItems;
+            // Disabled here because btnSavePreItem_Click reads _cell, which is only set in
+            // ReceiveCell.
+            toolStrip1.Items.OfType<ToolStripItem>().ToList().ForEach(u => u.Enabled = false);
+            // This swaps in an expression editor for gridColumn3, replacing whatever editor it had
+            // before.
+            gridColumn3.ColumnEdit = new RepositoryItemExpressionEdit();
+        }
+        #endregion
+
+        #region 点击单元格事件
+        /// <summary>
+        /// New blank items go on top. RefreshDataSource is needed because a plain List raises no
+        /// change notifications for the grid.
+        /// </summary>
+        private void btnAddPreItem_Click(object sender, EventArgs e)
+        {
+            var item = new GsfaItem();
+            this._preItems.Insert(0, item);
+            gcPreItems.RefreshDataSource();
+        }
+
+        /// <summary>
+        /// Joins the MC of each selected pre-item with "|" into one filter string; for example, "A"
+        /// and "B" give "A|B". If the cell text already contains that string, nothing is written,
+        /// but the success message still shows.
+        /// </summary>
+        private void btnSavePreItem_Click(object sender, EventArgs e)
+        {
+            var selRow = this.gvPreItems.GetSelectedRows().ToList();
+            // Handle -1 is not a data row. Only one occurrence is removed.
+            if (selRow.Contains(-1))
+                selRow.Remove(-1);
+
+            var selElements =
+                selRow.Select(u => this.gvPreItems.GetRow(u)).OfType<GsfaItem>().ToList();
+            // Reversed so that, when handles are ascending, later rows are deleted first and the
+            // handles still in the list keep pointing at the same rows.
+            selRow.Reverse();
+            if (selElements.Count < 1)
+            {
+                XtraMessageBox.Show("请选择过滤项目");
+                return;
+            }
+
+            var newStr = string.Format("{0}", string.Join("|", selElements.Select(u => u.MC).ToArray()));
+            var oldStr = this._cell.Value.TextValue;
+            if (oldStr.Contains(newStr) == false)
+            {
+                var item = new GsfaItem() { Group = "filter", MC = newStr, Value = newStr,  JE = 0 };
+                // FindLastIndex returns -1 when there is no filter yet, so the item goes in at 0.
+                // Otherwise it goes after the last filter, which keeps filters together in
+                // creation order.
+                this._gsItems.Insert(this._gsItems.FindLastIndex(u => u.Group == "filter") + 1, item);
+
+                // Batches the repeated writes to the cell so the workbook updates once, at
+                // EndUpdate.
+                this._cell.Worksheet.Workbook.BeginUpdate();
+                for (int i = 0; i < selRow.Count; i++)
+                {
+                    this.gvPreItems.DeleteRow(selRow[i]);
+                    var n = selElements[i];
+                    this._cell.Value = string.Format("{0}", this._cell.Value.TextValue);
+
+                    // Each pass wraps the previous cell value. With n = "A", newStr = "A|B" and a
+                    // prior value X, the cell becomes 'A'.'A|B'.cj<>'(X)''A'<>'A|B'. Selecting k
+                    // items nests the value k times.
+                    var str = string.Format("\'{0}\'.\'{1}\'.cj<>\'({2})\'\'{0}\'<>\'{1}\'", n.MC, newStr, this._cell.Value);
+                    this._cell.Value = str;
+
+                }
+
+                this._cell.Worksheet.Workbook.EndUpdate();
+
+
+                this.gcGsfa.RefreshDataSource();
+                this.gcPreItems.RefreshDataSource();
+
+                // Recalculates so dependent cells pick up the rewritten cell text.
+                AppFrameFacade.CalculateWorkbook();
+            }
+
+            XtraMessageBox.Show("保存成功!");
+        }
+        #endregion
+
+        #region 单元格改变
+        /// <summary>
+        /// The cell may be null. When the cell text matches an entry with JFFK &gt; 0, calc is
+        /// false and every editing area is disabled. A null cell leaves calc true but disables the
+        /// toolbar.
+        /// </summary>
+        public void ReceiveCell(Range cell)
+        {
+            this._cell = cell;
+            var zd = cell != null ? this._zbprjHelper.DecCGZdb.FindByMC(cell.Value.TextValue) : null;
+            var calc = !(zd != null && zd.JFFK > 0);
+
+            if (this._cell == null)
+            {
+                this.tbCell.Text = "";
+                this.tbExp.Text = "";
+                toolStrip1.Items.OfType<ToolStripItem>().ToList().ForEach(u => u.Enabled = false);
+            }
+            else
+            {
+                this.tbCell.Text = _cell.GetReferenceA1();
+                this.tbExp.Text = _cell.Value.TextValue;
+
+                this.tbCalcResult.Text = ExcelEventHanlder.Singleton.SheetGridControl.ActiveSheet.Calculate(this._cell.Value);
+                toolStrip1.Items.OfType<ToolStripItem>().ToList().ForEach(u => u.Enabled = true);
+            }
+            btnApply.Enabled = calc;
+
+            this.gcGCTZ.Enabled = calc;
+            this.gcGsfa.Enabled = calc;
+            this.gcPreItems.Enabled = calc;
+            this.panel2.Enabled = calc;
+        }
+        #endregion
+
+        #region 刷新
+        private void btnApply_Click(object sender, EventArgs e)
+        {
+            // A blank expression is written as "0", so the cell is never set to empty text.
+            if (this.tbExp.Text.Trim() == "")
+            {
+                this.tbExp.Text = "0";
+            }
+
+            var str = this.tbExp.Text;
+            this._cell.Value = str;
+
+            this.lstOrigins.Items.Clear();
+            this.gvGsfa.RefreshData();
+            this.tbCalcResult.Text = ExcelEventHanlder.Singleton.SheetGridControl.ActiveSheet.Calculate(this._cell.Value);
+        }
+        #endregion
+
+        #region 表格双击事件
+        /// <summary>
+        /// Hit info is taken from the current cursor position in grid coordinates. A double-click
+        /// on this grid also switches the editors of the pre-item grid.
+        /// </summary>
+        private void gvGCTZ_DoubleClick(object sender, EventArgs e)
+        {
+            var view = sender as GridView;
+            if (view != null)
+            {
+                this.GriddownHitInfo = view.CalcHitInfo(view.GridControl.PointToClient(MousePosition));
+                if (this.GriddownHitInfo.Column != null)
+                    SetPreItemColumnEdit(this.GriddownHitInfo.Column.FieldName);
+            }
+        }
+
+        private void gvPreItems_DoubleClick(object sender, EventArgs e)
+        {
+            var view = sender as GridView;
+            if (view != null)
+            {
+                this.GriddownHitInfo = view.CalcHitInfo(view.GridControl.PointToClient(MousePosition));
+                if (this.GriddownHitInfo.Column != null)
+                    SetPreItemColumnEdit(this.GriddownHitInfo.Column.FieldName);
+            }
+        }
+
+        #endregion
+
+        #region 表格焦点改变
+        private void gvGsfa_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
+        {
+            var index = this.gvGsfa.FocusedRowHandle;
+            if (index >= 0)
+            {
+                var item = this.gvGsfa.GetRow(index) as GsfaItem;
+                SetAtLeatOneSelected(this.gcGsfa);
+                if (item != null)
+                {
+                    this.tbExp.Text = item.Exp;
+
+                    #region  填充计算来源
+                    // Each FyDic key becomes one row, showing the sums of ZF and XJJE over its
+                    // inner values with "n2" formatting; for example, 1234.5 shows as 1,234.50
+                    // under an en-US culture.
+                    this.lvItems.Items.Clear();
+                    if (item.FyDic != null)
+                    {
+                        foreach (var kv in item.FyDic)
+                        {
+                            var lvi = new ListViewItem(kv.Key);
+                            lvi.SubItems.Add(kv.Value.Values.Sum(u => u.ZF).ToString("n2"));
+                            lvi.SubItems.Add(kv.Value.Values.Sum(u => u.XJJE).ToString("n2"));
+                            this.lvItems.Items.Add(lvi);
+                        }
+                    }
+                    #endregion
+                }
+                SetAtLeatOneSelected(this.gcGsfa);
+            }
+
+        }
+        #endregion
+
+        #region 单击计算
+        private void btnCalc_Click(object sender, EventArgs e)
+        {
+            this.tbCalcResult.Text = ExcelEventHanlder.Singleton.SheetGridControl.ActiveSheet.Calculate(this.tbExp.Text);
+        }
+        #endregion
+
+        #region　键盘事件
+        /// <summary>
+        /// Enter evaluates the expression without writing it to the cell. Other keys are left to
+        /// the text box.
+        /// </summary>
+        private void tbExp_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                this.btnCalc_Click(sender, e);
+            }
+            else
+            {
+                return;
+            }
+        }
+
+        #endregion
+
+        #region 大小改变事件
+        private void GsfaDataForm_SizeChanged(object sender, EventArgs e)
+        {
+            // lvItems fills panel4's width and all but 49 px of its height.
+            this.lstOrigins.Size = new Size(this.panel1.Width - 100, 111);
+            this.lvItems.Size = new Size(this.panel4.Width, this.panel4.Height - 49);
+        }
+        #endregion
+
+        /// <summary>
+        /// Resets every pre-item column to a fresh text editor. Only a double-click on
+        /// gridColumn9's field gets the array editor, so the other columns lose any special editor.
+        /// </summary>
+        private void SetPreItemColumnEdit(string key)
+        {
+            gvPreItems.Columns.OfType<GridColumn>().ToList().ForEach(c =>
+            {
+                c.ColumnEdit = new RepositoryItemTextEdit();
+            });
+
+            if (key == gridColumn9.FieldName)
+            {
+                gridColumn9.ColumnEdit = new RepositoryItemArrayEdit();
+            }
+        }
+    }
+
+    /// <summary>
+    /// MC, Var and Value default to empty strings. Exp, Group and FyDic default to null. Group
+    /// "filter" marks items built from pre-item selections.
+    /// </summary>
+    public class GsfaItem
+    {
+        private string _mc = "";
+
+        private string _var = "";
+        private string _val = "";
+
+        private double _sl;
+        private double _je;
+        private string _exp;
+        private string _groupName;
+        private Dictionary<string, Dictionary<string, FyItem>> _fyDic;
+
+        public string MC
+        {
+            get { return _mc ; }
+            set { _mc  = value; }
+        }
+
+        public string Var
+        {
+            get { return _var; }
+            set { _var = value; }
+        }
+
+        public string Value
+        {
+            get { return _val; }
+            set { _val = value; }
+        }
+
+        public double SL
+        {
+            get { return _sl; }
+            set { _sl = value; }
+        }
+
+        public double JE
+        {
+            get { return _je; }
+            set { _je = value; }
+        }
+
+        public string Exp
+        {
+            get { return _exp; }
+            set { _exp = value; }
+        }
+
+        public string Group
+        {
+            get { return _groupName; }
+            set { _groupName = value; }
+        }
+        public Dictionary<string, Dictionary<string, FyItem>> FyDic
+        {
+            get { return _fyDic; }
+            set { _fyDic = value; }
+        }
+    }
+}

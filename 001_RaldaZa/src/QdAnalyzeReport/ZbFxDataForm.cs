@@ -1,0 +1,401 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Doc;
+using RaldaZa.Utils;
+using QdAnalyze;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using DevExpress.Spreadsheet;
+using RaldaZa.Excel;
+using DevExpress.XtraRichEdit.API.Native;
+using RaldaZa.QD2013.Model.Analyze;
+using RaldaZa.QdSource;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraSpreadsheet;
+using RaldaZa.UIControl;
+using RaldaZa.Framework.Core;
+using Microsoft.Win32;
+using RaldaZa.UICore;
+using System.IO;
+using RaldaZa.Windows;
+using QDXml;
+using RaldaZa.UIControl.Control;
+using RaldaZa.Office;
+using NPOI.SS.UserModel;
+using QdAnalyzeReport.Report;
+
+using RaldaZa.Analyze.Core;
+using RaldaZa.Framework.Extensions;
+
+namespace QdAnalyzeReport
+{
+    public partial class ZbFxDataForm : Form
+    {
+        IDocumentWorkspace _workspace;
+        WorkbookHelper _workbookHelper;
+        ZbProjectHelper zbprjHelper;
+        GsfaDataForm _form;
+        public event RefreshDelegate RefreshData;
+        public delegate void RefreshDelegate(ZbProjectHelper zbprjHelper);
+
+        private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.Panel pnlJjMode;
+        private System.Windows.Forms.Button btnInsertGcgkData;
+        private System.Windows.Forms.Button btnInsertGcData;
+        private System.Windows.Forms.Button btnSave;
+        private System.Windows.Forms.Button btnSelectTemplete;
+        private System.Windows.Forms.Panel pnlBzMode;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.RadioButton rbModeEditor;
+        private System.Windows.Forms.RadioButton rbModePreView;
+        private SpreadsheetControl sheetCtl;
+        private System.Windows.Forms.LinkLabel LLblGsSet;
+        private System.Windows.Forms.Button btnFxSet;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.ComboBox cbbGsFaList;
+        private System.Windows.Forms.LinkLabel LLblGsMx;
+        private System.Windows.Forms.Panel pnlRight;
+        private cxSplitter splitterGsfa;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.TextBox tbJZMJ;
+        private System.Windows.Forms.Button btnJZMJ;
+
+        /// <summary>
+        /// Restores the saved left-panel width when the setting parses as an int; otherwise the
+        /// designer width stays.
+        /// </summary>
+        public ZbFxDataForm(IDocumentWorkspace aworkspace)
+        {
+            InitializeComponent();
+            this._workspace = aworkspace;
+
+            string txSize = AppFrameFacade.GetSettingService().GetSettingValue("ZbFxDataForm.LeftWidth");
+            int size;
+            if (int.TryParse(txSize, out size))
+            {
+                this.panel2.Width = size;
+            }
+
+            _workbookHelper = new WorkbookHelper(this.sheetCtl);
+            this.sheetCtl.CellValueChanged += sheetCtl_CellValueChanged;
+
+            this._form = new GsfaDataForm();
+            // TopLevel must be false before the form can be added to a panel's Controls; WinForms
+            // rejects adding a top-level control.
+            this._form.TopLevel = false;
+            this.pnlRight.Controls.Add(this._form);
+
+            this._form.Dock = DockStyle.Fill;
+            this._form.Show();
+            this.splitterGsfa.SplitterMoved += delegate(object sender, SplitterEventArgs e)
+            {
+                // Persists the width on every splitter move, so the next instance opens at the
+                // same width.
+                AppFrameFacade.GetSettingService().SaveSetting("ZbFxDataForm.LeftWidth", panel2.Width.ToString());
+            };
+
+            rbModePreView.Checked = rbModeEditor.Checked;
+
+            cbbGsFaList.Items.Add(QdConstVars._zonghe);
+            cbbGsFaList.Items.Add(QdConstVars._tulu);
+            cbbGsFaList.Items.Add(QdConstVars._runway);
+            cbbGsFaList.Items.Add(QdConstVars._xiadong);
+            cbbGsFaList.Items.Add(QdConstVars._zhidong);
+
+            cbbGsFaList.Items.Add(QdConstVars._qm);
+            cbbGsFaList.Items.Add(QdConstVars._anl_rate);
+            cbbGsFaList.Items.Add(QdConstVars._anl_type);
+            cbbGsFaList.SelectedItem = QdConstVars._zonghe;
+            this.label3.Text = QdConstVars._jzmj;
+        }
+
+        /// <summary>
+        /// SelectedItem must be non-null. The constructor selects the first scheme, so the list
+        /// always has a selection.
+        /// </summary>
+        private string CurFaName
+        {
+            get
+            {
+                return this.cbbGsFaList.SelectedItem.ToString();
+            }
+        }
+
+        #region //核心数据
+        /// <summary>
+        /// Analysis runs only when this workspace is the active document or force is true. Parse
+        /// must come before reading jzmj and before InitialCodeDom, and the adorners are built
+        /// before Refresh.
+        /// </summary>
+        private void AutoAnalze(bool force = false)
+        {
+            WaitDialogForm.ShowAsyn(
+                (sender, args) =>
+                {
+                    var yz = new ExpParse();
+
+                    if ((DocManager.Current.ActiveDocumentWorkspace != null &&
+                        _workspace.Key == DocManager.Current.ActiveDocumentWorkspace.Key)
+                        || force)
+                    {
+                        this.zbprjHelper.Parse(this._workbookHelper, this.CurFaName);
+                        try
+                        {
+                            // The building area is written to the document only for the _qm and
+                            // _zonghe schemes.
+                            if (this.CurFaName == QdConstVars._qm || this.CurFaName == QdConstVars._zonghe)
+                            {
+                                var jzmj = this.zbprjHelper.DecJDB.Value("jzmj").ToDouble();
+                                this.SaveToDocPropertys(jzmj);
+                            }
+
+                            yz.InitialCodeDom(zbprjHelper.DecJDB, zbprjHelper.DecJDB);
+                            var watch1 = ExcelParse.StopwatchStart();
+                            
+                            this._workbookHelper.BuildAdorners();
+
+                            watch1.WriteWatchInfoToDebug(false);
+                            this._workbookHelper.Refresh(this.zbprjHelper, yz);
+                        }
+                        finally
+                        {
+                        }
+
+                        // Subscribers and the wait window are touched through BeginInvoke, so they
+                        // run on the form's UI thread.
+                        this.BeginInvoke(new MethodInvoker(
+                            () =>
+                            {
+                                if (this.RefreshData != null)
+                                    RefreshData(this.zbprjHelper);
+
+                                if (args != null && args.State != null)
+                                    args.State.WaitWindow.Close();
+                            }
+                            ));
+                    }
+                },
+                new RaldaZa.Framework.Core.WaitWindowOptions(false, true)
+                {
+                    PanelImage = WaitWindowBusyImages.BusyImages.First(),
+                    PanelPadding = new Padding(10, 25, 300, 25),
+                    PerformanceStepCount = 5,
+                    PanelAnimation = WaitWindowOptions.PanelAnimationTypes.Fade,
+                    ContentAlignment = ContentAlignment.MiddleLeft,
+                    Text="正在分析请等待..",
+                    IcoVisible = true,
+                }
+                );
+        }
+        #endregion
+
+        private void btnSaveAsTemplete_Click(object sender, EventArgs e)
+        {
+            SaveTemplete();
+        }
+
+        #region 事件
+        private void btnSelectTemplete_Click(object sender, EventArgs e)
+        {
+            AppFrameFacade.GetCommandLineService().Execute("Command.ReportCenter");
+        }
+
+        private void btnInsertGcgkData_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void btnInsertGcData_Click(object sender, EventArgs e)
+        {
+
+        }
+        #endregion
+
+        public bool IsMbChanged { get; set; }
+
+        private void rbModeEditor_CheckedChanged(object sender, EventArgs e)
+        {
+            var rb = sender as RadioButton;
+            // Both radio buttons fire on a switch. Acting only for the newly checked one keeps the
+            // body from running twice.
+            if (rb != null && rb.Checked == true)
+            {
+                if (rbModeEditor.Checked == true)
+                {
+                    // In edit mode the left panel is usable only while the embedded formula form
+                    // is hidden.
+                    panel2.Enabled = !this._form.Visible;
+                    cbbGsFaList.Enabled = true;
+                    btnSelectTemplete.Enabled = true;
+                    btnSave.Enabled = true;
+                    btnInsertGcData.Enabled = true;
+                    btnInsertGcgkData.Enabled = true;
+                    btnFxSet.Enabled = true;
+                }
+                else
+                {
+                    panel2.Enabled = false;
+                    cbbGsFaList.Enabled = false;
+                    btnSelectTemplete.Enabled = false;
+                    btnSave.Enabled = false;
+                    btnInsertGcData.Enabled = false;
+                    btnInsertGcgkData.Enabled = false;
+                    btnFxSet.Enabled = false;
+
+                    var sheet = this.sheetCtl.ActiveWorksheet;
+                    GsfaItem item;
+                    bool isGsCell;
+                    // In preview, recognised "filter" cells are filled red and other recognised
+                    // cells are reset. Cells that GetValue does not recognise are left unchanged.
+                    foreach (var range in sheet.UsedRange)
+                    {
+                        isGsCell = _workbookHelper.GetValue(range, out item);
+                        if (isGsCell == true)
+                        {
+                            if (item.Group == "filter" && item.Group != "add")
+                            {
+                                range.FillColor = Color.Red;
+                            }
+                            else
+                            {
+                                range.FillColor = Color.White;
+                                sheet.ClearFormats(range);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        #region 界面变化
+        private void sheetCtl_CellValueChanged(object sender, SpreadsheetCellEventArgs e)
+        {
+            try
+            {
+                var item = _workbookHelper.GetValue(e.Cell);
+                if (item != null)
+                {
+                    var exp = item.Exp;
+                    // Filter cells are skipped, so editing them never sets IsMbChanged.
+                    if (item.Group == "filter")
+                        return;
+
+                    if (string.IsNullOrWhiteSpace(exp) == false)
+                    {
+                        // Any name matched by QUtil.PATTERN marks the template as changed.
+                        // Exceptions are swallowed so a cell edit never fails here.
+                        var collection1 = Regex.Matches(exp, QUtil.PATTERN);
+                        var names = collection1.OfType<Match>().Select(u => u.Value).Distinct().ToList();
+
+                        foreach (var str in names)
+                        {
+                            var collection2 = Regex.Matches(str, QUtil.REGEX);
+                            var var = collection2.OfType<Match>().First();
+                            var newItem = new GsfaItem()
+                            {
+                                Group = "add",
+                                MC = string.Join(".", var.Groups.OfType<Group>().Skip(4).Select(u => u.Value).ToArray()),
+                                Var = str.Replace(@"$", ""),
+                                JE = 0
+                            };
+                            exp = exp.Replace(str, newItem.Value);
+                            IsMbChanged = true;
+                        }
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+        #endregion
+
+        #region 计算规则调整
+        private void LLblGsSet_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            if (this._form.Visible == false)
+            {
+                this._form.Show();
+            }
+
+            // Brought to the front before analysing, so the refreshed data shows in the visible
+            // panel.
+            this._form.BringToFront();
+            AutoAnalze();
+            ShowData();
+        }
+        #endregion
+
+        #region  保存页面
+        private void btnFxSet_Click(object sender, EventArgs e)
+        {
+            SaveTemplete();
+        }
+        #endregion
+
+        #region  切换计算规则
+        private void cbbGsFaList_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            AutoAnalze();
+            ShowData();
+        }
+        #endregion
+
+        private void ZbFxDataForm_Shown(object sender, EventArgs e)
+        {
+            // Selecting index 0 raises SelectedIndexChanged. The posted call runs one more
+            // analysis after Shown has finished.
+            this.cbbGsFaList.SelectedIndex = 0;
+            this.BeginInvoke(new MethodInvoker(
+                () =>
+                {
+                    AutoAnalze();
+                    ShowData();
+                }));
+        }
+
+        private void LLblGsMx_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            ZbFxForm.Instance.ShowFxReport(this.zbprjHelper);
+        }
+
+        private void SaveTemplete()
+        {
+            // ConfirmSave "1" is passed to the save command.
+            AppFrameFacade.GetCommandLineService().Execute("Command.File.Save", new Dictionary<string, object>() { { "ConfirmSave", "1" } });
+        }
+
+        private void btnJZMJ_Click(object sender, EventArgs e)
+        {
+            var zjzmj = this.tbJZMJ.Text.ToDouble();
+            this.SaveToDocPropertys(zjzmj);
+        }
+
+        /// <summary>
+        /// The area value and the entry table are rewritten only when the stored jzmj differs by
+        /// exact double comparison. The version properties are written every time.
+        /// </summary>
+        private void SaveToDocPropertys(double zjzmj)
+        {
+            if (this.zbprjHelper.DecJDB.Value("jzmj").ToDouble() != zjzmj)
+            {
+                this.zbprjHelper.DecJDB.SetVal("jzmj", new DecEntetPart(zjzmj), "建筑面积");
+                this.zbprjHelper.DecEntertTable(zjzmj);//1605模板
+            }
+
+            //写版本号
+            this.zbprjHelper.DecJDB.SetStringProp(QdConstVars.QDWGVER, QDAssistant.SingletonCores, "描述编号");
+            this.zbprjHelper.DecJDB.SetStringProp(QdConstVars.QDAPPVER, QDAssistant.SingletonCores.AppVersion, "软件版本");
+        }
+    }
+}

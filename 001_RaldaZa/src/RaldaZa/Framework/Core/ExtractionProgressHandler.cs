@@ -1,0 +1,4 @@
+namespace RaldaZa.Framework.Core
+{
+	public delegate void ExtractionProgressHandler(object sender, ExtractionProgressEventArgs e);
+}

@@ -1,0 +1,13 @@
+namespace RaldaZa.Framework.Core
+{
+	public interface IRcCryptInfo
+	{
+		string GetInfo();
+
+		bool CheckPwd(string pwd);
+
+		void SetPwd(string pwd, int type);
+
+		bool IsEmpty();
+	}
+}

@@ -1,0 +1,6 @@
+namespace RaldaZa.Framework.Core
+{
+	public abstract class Identifier
+	{
+	}
+}

@@ -1,0 +1,4 @@
+namespace RaldaZa.Framework.Core
+{
+	public delegate void MissingVolumeHandler(object sender, MissingVolumeEventArgs e);
+}

@@ -1,0 +1,7 @@
+namespace RaldaZa.Framework.Core
+{
+	public class NewFileEventArgs
+	{
+		public RARFileInfo fileInfo;
+	}
+}

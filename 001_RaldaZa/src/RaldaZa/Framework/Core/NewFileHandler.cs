@@ -1,0 +1,4 @@
+namespace RaldaZa.Framework.Core
+{
+	public delegate void NewFileHandler(object sender, NewFileEventArgs e);
+}

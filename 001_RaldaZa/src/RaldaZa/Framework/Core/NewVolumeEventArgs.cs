@@ -1,0 +1,9 @@
+namespace RaldaZa.Framework.Core
+{
+	public class NewVolumeEventArgs
+	{
+		public string VolumeName;
+
+		public bool ContinueOperation;
+	}
+}

@@ -1,0 +1,9 @@
+namespace RaldaZa.Framework.Core
+{
+	public class PasswordRequiredEventArgs
+	{
+		public string Password;
+
+		public bool ContinueOperation;
+	}
+}

@@ -1,0 +1,64 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace RaldaZa.Framework.Core.WinForm.WaitForm
+{
+    /// <summary>
+    /// Every hook below does nothing unless a derived form overrides it.
+    /// </summary>
+    public class PleaseWaitBaseForm : Form, IPleaseWait
+    {
+
+        private TextBox pleaseWaitTextBox;
+        private Label pleaseWaitLabel;
+        private PictureBox pleaseWaitPictureBox;
+
+        /// <summary>
+        /// Internal, so code elsewhere in this assembly can set and read the result and error.
+        /// </summary>
+        internal object Result;
+        internal Exception Error;
+        private IContainer components;
+
+        /// <summary>
+        /// addLine is optional and defaults to true.
+        /// </summary>
+        public virtual void AppendDescription(string pAdditionalDescription, bool addLine = true)
+        {
+        }
+
+        public virtual void Cancel()
+        {
+        }
+
+
+        public virtual void SetCaption(string pMessage)
+        {
+        }
+
+
+        public virtual void SetDescription(string pDescription)
+        {
+        }
+
+
+        public virtual void SetProgressValue(int pValue)
+        {
+        }
+
+        public virtual void SetPleaseWaitImage(Image pNewImage)
+        {
+        }
+
+        public virtual void SetTimer()
+        {
+        }
+
+        public virtual void SetFlatStyle()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace RaldaZa.Framework.GcFindEngine
+{
+    /// <summary>
+    /// 定额
+    /// </summary>
+    public class De : Xm
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System.IO;
+
+namespace RaldaZa.Framework.Serialization {
+	/// <summary>
+	/// Overrides none of Stream's abstract members, so concrete subclasses must implement them all.
+	/// </summary>
+	public abstract class ContainerStream : Stream {
+		private Stream _stream;
+	}
+}

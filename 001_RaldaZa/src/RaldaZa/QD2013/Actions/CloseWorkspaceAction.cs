@@ -1,0 +1,311 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using RaldaZa.CommProgressForm;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.Project;
+using RaldaZa.QD2013.QdViewShare.Check;
+using RaldaZa.QD2013.QdViewShare.eventHandle;
+using RaldaZa.UIControl;
+
+namespace RaldaZa.QD2013.Actions
+{
+    /// <summary>
+    /// 关闭活动工作空间
+    /// </summary>
+    [Cmd("工程.关闭")]
+    internal sealed class CloseWorkspaceAction : AppWorkspaceAction, RaldaZa.QD2013.QdViewShare.Check.IAutoCheck
+    {
+        /// <summary>
+        /// Null means act on the active document workspace. The constructor sets it to target a
+        /// specific workspace.
+        /// </summary>
+        private IDocumentWorkspace _closeMe;
+        private bool _cancelled;
+        /// <summary>
+        /// Result of the latest automatic check. It is reset to null at the start of each
+        /// PerformAction.
+        /// </summary>
+        private Dictionary<Element, List<ElementCheckItem>> CheckResult { get; set; }
+        /// <summary>
+        /// Runs only on the no-check close path below.
+        /// </summary>
+        public AppWorkspaceAction NextStepAction { get; set; }//检查完成后下一步要执行的动作
+
+        #region implementIAutoCheck
+
+        /// <summary>
+        /// Defaults to false, in which case NeedCheck returns false and closing never starts a
+        /// check.
+        /// </summary>
+        public bool _needCheck = false;
+
+        #endregion
+
+        public bool Cancelled
+        {
+            get
+            {
+                return _cancelled;
+            }
+        }
+
+        //用来判断该工程是否需要检查
+        private bool NeedCheck(Document document)
+        {
+            // Order matters. The scope-wide NeedCheck flag wins first. The substring tests for
+            // "02", "03" and "11" are then tried before the exact ListView comparison, so a window
+            // type containing one of those substrings is decided before reaching it.
+            if (_needCheck)
+            {
+                if (CurrentProjScope.NeedCheck)
+                {
+                    return true;
+                }
+
+                //工程量，检查工程量
+                if (document.WindowTypeName.Contains("02"))
+                {
+                    return true;
+                }
+
+                //主材表，检查主材表
+                else if (document.WindowTypeName.Contains("03"))
+                {
+                    return CurrentProjScope.Checkoption8;
+                }
+
+                //材料表，检查材料
+                else if (document.WindowTypeName.Contains("11"))
+                {
+                    return CurrentProjScope.Checkoption9;
+                }
+
+                //清单计价表检查清单计价表
+                else if (document.WindowTypeName == WindowTypes.ListView)
+                {
+                    return CurrentProjScope.Checkoption6;
+                }
+
+                //其它的都检查
+                else
+                {
+                    return true;
+                }
+
+
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 执行动作。将会在工作空间动作执行管理器中调用。
+        /// </summary>
+        /// <param name="appWorkspace"></param>
+        /// <returns></returns>
+        public override void PerformAction(IAppWorkspace appWorkspace)
+        {
+            IDocumentWorkspace dw;
+
+            // With no workspace given and no view on the active one, it is closed at once. No
+            // check runs and NextStepAction is not called.
+            if (_closeMe == null)
+            {
+                dw = appWorkspace.GetActiveDocumentWorkspace();
+                if (dw.GetView() == null)
+                {
+                    appWorkspace.Close(dw);
+                    dw.EventHandleManager.Trigger(new StateChanged(true, dw.Content.GetDocument()));
+                    return;
+                }
+            }
+            else
+            {
+                dw = _closeMe;
+            }
+
+            CheckResult = null;
+            var document = dw.Content.GetDocument();
+
+            // A default document is never closed here. The workspace switches to the project scope
+            // view instead.
+            if (document.IsDefault)
+            {
+                var f9 = appWorkspace.GetAppWindow(WindowTypes.ProjectScopeView);
+                dw.SwitchView(f9.ViewName, true);
+                return;
+            }
+
+            //工程有修改且需要检查时，自动执行检查工程
+            if (document != null && document.IsDirty && NeedCheck(document))
+            {
+                Dictionary<Element, List<ElementCheckItem>> result;
+
+                //运行检查项函数
+                var start = new ThreadStart(() =>
+                {
+                    result = document.CheckAll();
+                    var pnew = new KeyValuePair<Element, List<ElementCheckItem>>(null, null);
+                    if (result.Count > 0)
+                    {
+                        // Entries keyed by an invalid QdLineLink or QdQuantityLink are dropped, so
+                        // those alone never keep the workspace open.
+                        var otherDelItem = result.Where(kv =>
+                             kv.Key is QdLineLink && (kv.Key as QdLineLink).IsValid == false
+                            || kv.Key is QdQuantityLink && (kv.Key as QdQuantityLink).IsValid == false
+                            ).ToList();
+                        if (otherDelItem.Count() > 0)
+                        {
+                            foreach (var item in otherDelItem)
+                            {
+                                result.Remove(item.Key);
+                            }
+                        }
+                    }
+
+                    if (result.Count > 0)
+                    {
+                        // Only the first remaining entry is used for error binding.
+                        pnew = result.First();
+                    }
+
+                    // Error info is bound only when that entry exists and no project scope step is
+                    // pending.
+                    if (pnew.Value != null && pnew.Key != null && !CurrentProjScope.NeedCurrentProjScopeStep)
+                    {
+                        //清除上个工程未清除的历史记录
+                        if (CheckResult != null && CheckResult.ContainsKey(pnew.Key))
+                            CheckResult.Remove(pnew.Key);
+
+                        //绑定错误事件
+                        BindErrorInfo(pnew);
+                    }
+
+                    CheckResult = result;
+                    // When nothing is left after filtering, the workspace closes from inside the
+                    // worker. Otherwise it stays open and CheckResult holds the errors.
+                    if (result.Count == 0)
+                    {
+                        appWorkspace.Close(dw);
+                        dw.EventHandleManager.Trigger(new StateChanged(true, dw.Content.GetDocument()));
+                        QPF.CheckFinished();
+                        return;
+                    }
+                });
+
+                var uiAction = new Action(() =>
+                {
+                    // The progress form's abort action is wired to CloseMe, so the user can close
+                    // the project without resolving the errors.
+                    QPF.SetCheckStatus(string.Empty)
+                       .SetCheckAbortEvent(new EventHandler((o, a) => { CloseMe(); }));
+
+                    QPF.TopMost = true;
+                });
+                QPF.StartProgress(start, uiAction, false, null, QPF.Status, new DataFormater());
+            }
+            else
+            {//不检查直接关闭
+                // NextStepAction runs after the close and before StateChanged(true) is raised.
+                appWorkspace.Close(dw);
+                if (NextStepAction != null)
+                {
+                    NextStepAction.PerformAction(appWorkspace);
+                }
+
+                dw.EventHandleManager.Trigger(new StateChanged(true, dw.Content.GetDocument()));
+            }
+        }
+
+        public void ProgressIncrease()
+        {
+            ;
+        }
+
+        public void ProgressReset()
+        {
+            ;
+        }
+
+        public void AbortCheck()
+        {
+            ;
+        }
+
+        public void CheckFinished()
+        {
+            ;
+        }
+
+        /// <summary>
+        /// 设置当前检查状态
+        /// </summary>
+        /// <param name="status"></param>
+        public void SetCheckStatus(string status)
+        {
+
+        }
+
+        public void BindErrorInfo(KeyValuePair<Element, List<ElementCheckItem>> value)
+        {
+
+        }
+
+        /// <summary>
+        /// 错误列表中点击关闭按钮
+        /// </summary>
+        private void CloseMe()
+        {
+            CommonProgressFormPackage cpf = null;
+            var th = new Thread(() =>
+            {
+                var appWorkspace = QdContext.AppWorkspace;
+                // Uses the same target rule as PerformAction: the given workspace, otherwise the
+                // active one.
+                var dw = _closeMe == null
+                                    ? appWorkspace.GetActiveDocumentWorkspace()
+                                    : _closeMe;
+                appWorkspace.Close(dw);
+                appWorkspace.SetAppStatus("工程已关闭 - 打开" + UpdateStamp.Stamp);
+                appWorkspace.Close(dw);
+                dw.EventHandleManager.Trigger(new StateChanged(true, dw.Content.GetDocument()));
+                cpf.Do(() => cpf.Close());
+            });
+
+            cpf = CommonProgressFormPackage.New(
+                true,
+                () =>
+                {
+                    th.Start();
+                    // Join keeps the package's start delegate blocked until the close work has
+                    // finished.
+                    th.Join();
+                },
+                "正在关闭工程",
+                "请稍等片刻……",
+                "0%",
+                "100%",
+                true
+                );
+
+            cpf.Start();
+
+        }
+
+        /// <summary>
+        /// Closes whichever document workspace is active when PerformAction runs.
+        /// </summary>
+        public CloseWorkspaceAction()
+        {
+            
+        }
+
+        /// <param name="closeMe"></param>
+        public CloseWorkspaceAction(IDocumentWorkspace closeMe)
+        {
+            _closeMe = closeMe;
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System.Windows.Forms;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QdViewShare.Check;
+using RaldaZa.QD2013.QdViewShare.eventHandle;
+using DevExpress.XtraEditors;
+
+namespace RaldaZa.QD2013.Actions
+{
+    /// <summary>
+    /// 另外存储工程
+    /// </summary>
+    [Cmd("工程.另存为")]
+    public sealed class DocumentSaveAsAction : AppWorkspaceAction
+    {
+        /// <summary>
+        /// 执行动作。将会在工作空间动作执行管理器中调用。
+        /// </summary>
+        /// <param name="appWorkspace"></param>
+        /// <returns></returns>
+        public override void PerformAction(IAppWorkspace appWorkspace)
+        {
+            var dw = appWorkspace.GetActiveDocumentWorkspace();
+            var document = dw.Content.GetDocument();
+            // Unlike DocumentSaveAction, there is no InvalidWorkspace check before the document is
+            // fetched.
+            document.FullPath = null;//设置文件名为NULL，以便弹出另存为文件选项
+
+            // FullPath was just cleared, so WriteToFile receives null here.
+            var result = document.WriteToFile(document.FullPath);
+            var v = (result.Success())
+                ? "工程保存成功"
+                : "工程保存失败";
+
+            // This follows the same post-save sequence as DocumentSaveAction and runs whatever the
+            // write result was.
+            dw.EventHandleManager.Trigger(new StateChanged(false, document));
+            dw.EventHandleManager.Trigger(new DataLoad());
+
+            dw.GetView().ViewPublicMethods().SetTitle(document.FileCaption());
+            appWorkspace.SetAppStatus(v);
+            appWorkspace.AppService.Alert(v);
+
+            dw.GetView().ViewOperatingManager().SendObjectToNextSequence(null);
+
+            // Only View102 windows get the extra save event, after the refresh above.
+            if (document.WindowTypeName == WindowTypes.View102)
+            {
+                //触发02表的保存事件
+                dw.EventHandleManager.Trigger(new Save102_Event(document));
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using RaldaZa.Framework.Common;
+using RaldaZa.Framework.Core;
+using RaldaZa.QD2013.QDCommon;
+using DevExpress.XtraSpreadsheet;
+using DevExpress.Spreadsheet;
+using RaldaZa.QD2013.Data;
+using RaldaZa.QD2013.Dal.ModelInit;
+using System.Windows.Forms;
+using DevExpress.Utils;
+
+namespace RaldaZa.QD2013.Actions
+{
+    /// <summary>
+    /// 向前导航
+    /// </summary>
+    [Cmd("工程.向前导航")]
+    public sealed class ForwardAction : DocumentWorkspaceAction
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using DevExpress.Spreadsheet;
+using RaldaZa.QD2013.Dal.ModelInit;
+using DevExpress.Utils;
+using DevExpress.Spreadsheet.Internal;
+
+namespace RaldaZa.QD2013.Actions
+{
+    /// <summary>
+    /// The command string is the key used to dispatch redo.
+    /// </summary>
+    [Cmd("工程.重做")]
+    public sealed class HistoryRedoAction : DocumentWorkspaceAction
+    {
+    }
+}

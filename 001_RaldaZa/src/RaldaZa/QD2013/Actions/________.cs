@@ -1,0 +1,17 @@
+using DevExpress.Spreadsheet;
+using RaldaZa.QD2013.Dal.ModelInit;
+using DevExpress.Utils;
+using RaldaZa.Framework.Core;
+using RaldaZa.QD2013.QDCommon;
+using RaldaZa.QD2013.Model;
+
+namespace RaldaZa.QD2013.Actions
+{
+    /// <summary>
+    /// Converts a tender-cap estimate back into a budget estimate.
+    /// </summary>
+    [Cmd("工程.控制价转编制")]
+    public class 工程控制价转编制 : 工程控制价
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using DevExpress.XtraBars.Docking;
+
+namespace RaldaZa.QD2013
+{
+    /// <summary>
+    /// 工程造价的窗体的续加接口
+    /// </summary>
+    public class BaseGclExpansionView : BaseExpansionView
+    {
+    }
+}

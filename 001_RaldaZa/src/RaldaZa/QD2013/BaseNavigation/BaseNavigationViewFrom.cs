@@ -1,0 +1,131 @@
+using RaldaZa.QD2013.QDCommon;
+using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.TemplateCenter;
+using System;
+using System.Windows.Forms;
+
+using taurus.plum;
+using RaldaZa.QD2013.Entity;
+using RaldaZa.Framework.Core;
+
+namespace RaldaZa.QD2013.BaseNavigation
+{
+	/// <summary>
+	/// Hosts a navigation panel inside another control. Each callback is a single assignable
+	/// delegate, not a multicast event.
+	/// </summary>
+	public class BaseNavigationViewFrom : Form, RaldaZa.QD2013.TemplateCenter.IBaseDataNavigation, System.IDisposable
+	{
+		internal string _filter;
+
+		private System.EventHandler<RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>> _invokeDataHandler;
+
+		private System.EventHandler _nextQdHandler;
+
+		private System.EventHandler<RaldaZa.Framework.Core.EventArgs<string>> _changeSpecialtyNameHandler;
+
+		public System.Windows.Forms.Form View
+		{
+			get
+			{
+				return this;
+			}
+		}
+
+		public BaseNavigationViewFrom()
+		{
+		}
+
+		public virtual void Init()
+		{
+		}
+
+		/// <summary>
+		/// TopLevel must be false before the form is added to control.Controls. Init runs after the
+		/// form is docked and before it is shown.
+		/// </summary>
+		public void ShowView(Control control)
+		{
+			base.TopLevel = false;
+			control.Controls.Add(this);
+			base.Dock = DockStyle.Fill;
+			this.Init();
+			this.Show();
+		}
+
+		public void Filter(string filter)
+		{
+			this._filter = filter;
+		}
+
+		/// <summary>
+		/// The sender argument is ignored. Handlers always receive this view as the sender.
+		/// </summary>
+		public void InvokeDataHandler(object sender, RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj> e)
+		{
+			if (this.OnInvokeDataHandler != null)
+			{
+				this.OnInvokeDataHandler(this, e);
+			}
+		}
+
+		/// <summary>
+		/// Handlers always receive null as the event args, whatever e is passed in.
+		/// </summary>
+		public void InvokeNextQdHandler(object sender, System.EventArgs e)
+		{
+			if (this.OnNextQdHandler != null)
+			{
+				this.OnNextQdHandler(this, null);
+			}
+		}
+
+		/// <summary>
+		/// A plain property, not an event: assigning it replaces any earlier handler instead of
+		/// adding one.
+		/// </summary>
+		public System.EventHandler<RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>> OnInvokeDataHandler
+		{
+			get
+			{
+				return this._invokeDataHandler;
+			}
+			set
+			{
+				this._invokeDataHandler = value;
+			}
+		}
+
+		public System.EventHandler OnNextQdHandler
+		{
+			get
+			{
+				return this._nextQdHandler;
+			}
+			set
+			{
+				this._nextQdHandler = value;
+			}
+		}
+
+		public void ChangeSpecialtyNameHandler(object sender, RaldaZa.Framework.Core.EventArgs<string> e)
+		{
+			if (this.OnChangeSpecialtyNameHandler != null)
+			{
+				this.OnChangeSpecialtyNameHandler(this, e);
+			}
+		}
+
+		public System.EventHandler<RaldaZa.Framework.Core.EventArgs<string>> OnChangeSpecialtyNameHandler
+		{
+			get
+			{
+				return this._changeSpecialtyNameHandler;
+			}
+			set
+			{
+				this._changeSpecialtyNameHandler = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Windows.Forms;
+using RaldaZa.Framework.Core;
+using RaldaZa.QD2013.QDCommon;
+
+namespace RaldaZa.QD2013.BaseNavigation
+{
+    /// <summary>
+    /// Callers set the handlers as properties; each one replaces the previous handler instead of
+    /// adding to it.
+    /// </summary>
+    public interface IBaseDataNavigation : IDisposable
+    {
+        EventHandler<EventArgs<InvokeDataObj>> OnInvokeDataHandler { get; set; }
+
+        EventHandler<EventArgs<string>> OnChangeSpecialtyNameHandler { get; set; }
+
+        /// <summary>
+        /// Hosts the view inside the given container control.
+        /// </summary>
+        void ShowView(Control control);
+
+        void Filter(string filter);
+
+        Form View { get; }
+    }
+}

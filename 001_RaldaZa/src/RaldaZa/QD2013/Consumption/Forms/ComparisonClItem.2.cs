@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace RaldaZa.QD2013.Consumption.Forms
+{
+    /// <summary>
+    /// Ordering rule used to sort material entries.
+    /// </summary>
+    public class ComparisonClItem : Comparer<IMaterialData>
+    {
+    }
+}

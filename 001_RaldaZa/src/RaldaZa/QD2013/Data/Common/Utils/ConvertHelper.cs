@@ -1,0 +1,29 @@
+using System.Xml.Serialization;
+using System.Data;
+
+namespace RaldaZa.QD2013.Data.Common.Utils
+{
+    public class ConvertHelper
+    {
+        public static string DataTableToString(DataTable dt)
+        {
+            // The whole owning DataSet is packed, including any sibling tables. A table that
+            // belongs to no DataSet has a null DataSet here.
+            var ret = ZipHelper.CompressGZip(dt.DataSet.ToBinary());
+            return ret;
+        }
+
+        public static DataTable StringToDataTable(string str)
+        {
+            // Returns the first decoded table. It is the table given to DataTableToString only
+            // when that table was first in its DataSet.
+            return StringToDataSet(str).Tables[0];
+        }
+
+        public static DataSet StringToDataSet(string str)
+        {
+            var ret = ZipHelper.DecompressGZip(str).ToDataSet();
+            return ret;
+        }
+    }
+}

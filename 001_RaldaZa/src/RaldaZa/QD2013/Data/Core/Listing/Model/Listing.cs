@@ -1,0 +1,98 @@
+using System;
+using System.Xml.Serialization;
+
+namespace RaldaZa.QD2013.Data.Core.Listing.Model
+{
+    [Serializable]
+    public class Listing
+    {
+        public Listing()
+        { }
+
+        #region Model
+        private int _id;
+        private int? _idx;
+        private string _bh;
+        private string _mc;
+        private string _dw;
+        private string _jsgz;
+        private string _pym;
+        private int? _catalogid;
+        private int? _zyid;
+        private string _dq;
+        private string _notes;
+        private string _bz;
+
+        public int ID
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+        public int? Idx
+        {
+            get { return _idx; }
+            set { _idx = value; }
+        }
+        public string BH
+        {
+            get { return _bh; }
+            set { _bh = value; }
+        }
+        public string MC
+        {
+            get { return _mc; }
+            set { _mc = value; }
+        }
+        public string DW
+        {
+            get { return _dw; }
+            set { _dw = value; }
+        }
+        public string JSGZ
+        {
+            get { return _jsgz; }
+            set { _jsgz = value; }
+        }
+        public string PYM
+        {
+            get { return _pym; }
+            set { _pym = value; }
+        }
+        public int? CatalogID
+        {
+            get { return _catalogid; }
+            set { _catalogid = value; }
+        }
+        public int? ZYID
+        {
+            get { return _zyid; }
+            set { _zyid = value; }
+        }
+        public string DQ
+        {
+            get { return _dq; }
+            set { _dq = value; }
+        }
+
+        public string Notes
+        {
+            get { return _notes; }
+            set { _notes = value; }
+        }
+        public string BZ
+        {
+            get { return _bz; }
+            set { _bz = value; }
+        }
+
+
+        [XmlIgnore]
+        public string QdTz
+        {
+            get;
+            set;
+        }
+
+        #endregion Model
+    }
+}

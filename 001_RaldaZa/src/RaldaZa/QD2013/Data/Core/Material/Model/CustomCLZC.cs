@@ -1,0 +1,176 @@
+using System;
+using RaldaZa.QD2013.Data.Core.Standard.Model;
+
+namespace RaldaZa.QD2013.Data.Core.Material.Model
+{
+    /// <summary>
+    /// Marked [Serializable], so every field, including the CustomRationContentZcList reference,
+    /// must be of a serializable type for binary serialization to succeed.
+    /// </summary>
+    [Serializable]
+    public class CustomCLZC : BaseModel
+    {
+        #region Constructor & 属性
+
+        private int _id;              //记录ID
+        private int _parentid;        //父ID，用于构成树状结构
+        /// <summary>
+        /// The nullable decimals keep "not entered" (null) apart from an entered zero.
+        /// </summary>
+        private decimal? _hl;         //换算系数
+        private int _sort;            //排序
+        private string _clbh;         //材料编号
+        private string _clmc;         //材料名称
+        private string _clgg;         //规格
+        private string _cldw;         //单位
+        private decimal? _cldj;       //单价
+        /// <summary>
+        /// CLHJ is stored as given. Nothing in this class works it out from CLDJ and CLSL.
+        /// </summary>
+        private decimal? _clhj;       //合价
+        private string _cllb;         //材料类别
+        private string _pp;           //品牌
+        private decimal? _clsl;       //数量
+        private string _clinfobh;     //材料信息编号
+        private string _bz;           //备注
+        /// <summary>
+        /// 记录ID
+        /// </summary>
+        public int ID
+        {
+            get{ return _id;}
+            set{ _id=value;}
+        }
+        /// <summary>
+        /// 父ID，用于构成树状结构
+        /// </summary>
+        public int ParentID
+        {
+            get{ return _parentid;}
+            set{ _parentid=value;}
+        }
+        /// <summary>
+        /// 换算系数
+        /// </summary>
+        public decimal? HL
+        {
+            get{ return _hl;}
+            set{ _hl=value;}
+        }
+        /// <summary>
+        /// 排序
+        /// </summary>
+        public int Sort
+        {
+            get{ return _sort;}
+            set{ _sort=value;}
+        }
+        /// <summary>
+        /// 材料编号
+        /// </summary>
+        public string CLBH
+        {
+            get{ return _clbh;}
+            set{ _clbh=value;}
+        }
+        /// <summary>
+        /// 材料名称
+        /// </summary>
+        public string CLMC
+        {
+            get{ return _clmc;}
+            set{ _clmc=value;}
+        }
+        /// <summary>
+        /// 规格
+        /// </summary>
+        public string CLGG
+        {
+            get{ return _clgg;}
+            set{ _clgg=value;}
+        }
+        /// <summary>
+        /// 单位
+        /// </summary>
+        public string CLDW
+        {
+            get{ return _cldw;}
+            set{ _cldw=value;}
+        }
+        /// <summary>
+        /// 单价
+        /// </summary>
+        public decimal? CLDJ
+        {
+            get{ return _cldj;}
+            set{ _cldj=value;}
+        }
+        /// <summary>
+        /// 合价
+        /// </summary>
+        public decimal? CLHJ
+        {
+            get{ return _clhj;}
+            set{ _clhj=value;}
+        }
+        /// <summary>
+        /// 材料类别
+        /// </summary>
+        public string CLLB
+        {
+            get{ return _cllb;}
+            set{ _cllb=value;}
+        }
+        /// <summary>
+        /// 品牌
+        /// </summary>
+        public string PP
+        {
+            get{ return _pp;}
+            set{ _pp=value;}
+        }
+        /// <summary>
+        /// 数量
+        /// </summary>
+        public decimal? CLSL
+        {
+            get{ return _clsl;}
+            set{ _clsl=value;}
+        }
+        /// <summary>
+        /// 材料信息编号
+        /// </summary>
+        public string CLINFOBH
+        {
+            get{ return _clinfobh;}
+            set{ _clinfobh=value;}
+        }
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public string BZ
+        {
+            get{ return _bz;}
+            set{ _bz=value;}
+        }
+        
+        /// <summary>
+        /// Set by callers. This class only stores the reference and never fills or copies the list.
+        /// </summary>
+        private CustomRationContentZcList _customRationContentZcList;
+        public CustomRationContentZcList CustomRationContentZcList
+        {
+            get
+            {
+                return _customRationContentZcList;
+            }
+            set
+            {
+                _customRationContentZcList = value;
+            }
+        }
+
+        
+        #endregion
+    }
+}

@@ -1,0 +1,12 @@
+using RaldaZa.QD2013.Data.Core.Standard.Interface;
+using RaldaZa.QD2013.Data.Core.Standard.Model;
+
+namespace RaldaZa.QD2013.Data.Core.Standard
+{
+    /// <summary>
+    /// 数据访问类:ProjectType
+    /// </summary>
+    public partial class ProjectType : BaseSqliteDbDal, IProjectType
+    {
+    }
+}

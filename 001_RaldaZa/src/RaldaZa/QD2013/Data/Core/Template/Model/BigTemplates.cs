@@ -1,0 +1,21 @@
+using System;
+using System.Xml.Serialization;
+using System.Collections.Generic;
+
+namespace RaldaZa.QD2013.Data.Core.Template.Model
+{
+    /// <summary>
+    /// BigTemplate 的摘要说明
+    /// </summary>
+    [Serializable]
+    public class BigTemplates
+    {
+        /// <summary>
+        /// This field has no accessor, so XML serialization skips it.
+        /// </summary>
+        private string m_TName;
+
+        [XmlElement]
+        public List<BigTemplate> BigTemplate { get; set; }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace RaldaZa.QD2013.Data.Entity
+{
+    public class CatalogPlus : Catalog
+    {
+        private List<Catalog> _subCatalogs;
+
+        /// <summary>
+        /// 需一个默认构造函数
+        /// </summary>
+        public CatalogPlus()
+        {
+            _subCatalogs = new List<Catalog>();
+
+            // Always starts with two default sub-catalogs.
+            _subCatalogs.Add(new Catalog());
+            _subCatalogs.Add(new Catalog());
+
+            // Default caption, font and offset for a new instance.
+            Name = "评审";
+            FontName = "宋体";
+            FontSize = 25;
+            Offset = 150;
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Data.Common;
+using System.Data.OleDb;
+using System.Data.SQLite;
+using RaldaZa.Framework.Core.DapperEx.Rainbow.Access;
+
+using System.Linq.Expressions;
+using RaldaZa.QD2013.Data.Entity;
+
+
+
+namespace RaldaZa.QD2013.Data
+{
+    /// <summary>
+    /// Access view of the PJXXB file; PjxxjDataDb picks it when the header check says the file is
+    /// not SQLite.
+    /// </summary>
+    public class PjxxjDataDbOfAccess : MyAccessDb<PjxxjDataDbOfAccess>
+    {
+
+        public PjxxjDataDbOfAccess()
+        {
+
+
+        }
+        public PjxxjDataDbOfAccess(string conStr)
+            : base(conStr)
+        {
+        }
+
+        public PjxxjDataDbOfAccess(String file, string pwd)
+            : base(file, pwd)
+        {
+        }
+
+        public MyTable<PJXXB> Pjxxb { get; set; }
+
+    }
+}

@@ -1,0 +1,419 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using RaldaZa.QD2013.Data.Common.Utils;
+using RaldaZa.QD2013.Data.Core.Standard.Model;
+using RaldaZa.QD2013.Data.Core.Standard.Model.MaterialModel;
+using RaldaZa.QD2013.Data.Core.Standard.Model.RationModel.AldActionLink.Condition;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Data.Resources;
+using RaldaZa.QD2013.Data.Core.Standard.Model.RationModel;
+
+namespace RaldaZa.QD2013.DataCenter
+{
+    /// <summary>
+    /// Facade over the standard norm data and the custom norm catalogue. Every call builds a new
+    /// data object and keeps no state.
+    /// </summary>
+    public class RationDataEngine
+    {
+        /// <summary>
+        /// The lazy ".*?" makes the pattern match one tag at a time. For example, in
+        /// "&lt;b&gt;x&lt;/b&gt;" it matches "&lt;b&gt;" and "&lt;/b&gt;" separately instead of the
+        /// whole span.
+        /// </summary>
+        private static readonly ComposeResource.AnalyzeStringContext AnalyzeStringContext = new ComposeResource.AnalyzeStringContext
+        {
+            Pattern = @"<.*?>|</.*?>",
+            Behavior = @"Behavior",
+            Table = "rationcontent",
+            Row = @"clbh",
+            Column = @"clbh"
+        };
+
+        private SqLiteDbHelper sqliteHelp;
+
+        /// <summary>
+        /// 获取数据接口
+        /// </summary>
+        /// <param name="header">请求头信息</param>
+        /// <param name="errorCode">错误码</param>
+        public string GetData(string header, out int errorCode)
+        {
+            // Returns code 200 with the JSON, or code 1 with an empty string on a rejected header.
+            // Example: "ExpQueryPath=C:\r.db;ExpQueryCondition=Custom" returns the whole custom
+            // norm table.
+            errorCode = 200;
+            string result = string.Empty;
+            if (!header.StartsWith("ExpQueryPath"))
+            {
+                errorCode = 1;
+                return result;
+            }
+
+            string[] splits = header.Split(';');
+            string reqPath = string.Empty;
+            string reqKey = string.Empty;
+            string reqCondition = string.Empty;
+
+            if (splits.Length == 0)
+            {
+                errorCode = 1;
+                return result;
+            }
+            
+            foreach (string split in splits)
+            {
+                if (split.StartsWith("ExpQueryPath"))
+                {
+                    // Each segment needs an '=' or the [1] index throws. A value that contains '='
+                    // is truncated at its second '='.
+                    reqPath = split.Split('=')[1];
+                }
+                else if (split.StartsWith("ExpQueryKey"))
+                {
+                    reqKey = split.Split('=')[1];
+                }
+                else if (split.StartsWith("ExpQueryCondition"))
+                {
+                    reqCondition = split.Split('=')[1];
+                    // The condition is lowered first. "custom" is tested after "catalog", so a
+                    // value containing both words becomes "custom". Dispatch below also checks
+                    // custom before catalog.
+                    reqCondition = reqCondition.ToLower();
+                    if (reqCondition.Contains("catalog"))
+                        reqCondition = "catalog";
+                    if (reqCondition.Contains("custom"))
+                        reqCondition = "custom";
+                }
+            }
+
+            // The path must begin with an uppercase "C:". An empty path or condition gives code 1.
+            // Only the key may be empty.
+            if (string.IsNullOrEmpty(reqPath) ||
+                string.IsNullOrEmpty(reqCondition) ||
+                !reqPath.StartsWith("C:"))
+            {
+                errorCode = 1;
+                return result;
+            }
+
+            // With no key the whole table is selected. With a key, the keyed overload of the same
+            // data object is used.
+            if (string.IsNullOrEmpty(reqKey))
+            {
+                if (reqCondition == "custom")
+                {
+                    CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+                    result = customRationDataObject.SelectMethodJson(reqPath);
+                }
+                else
+                {
+                    if (reqCondition == "catalog")
+                    {
+                        JsRationCatalogDataObject jsRationCatalogDataObject = new JsRationCatalogDataObject();
+                        result = jsRationCatalogDataObject.SelectMethodJson(reqPath);
+                    }
+                    else
+                    {
+                        JsRationDataObject jsRationDataObject = new JsRationDataObject();
+                        result = jsRationDataObject.SelectMethodJson(reqPath);
+                    }
+                }
+            }
+            else
+            {
+                if (reqCondition == "custom")
+                {
+                    CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+                    result = customRationDataObject.SelectMethodJson(reqPath, reqKey);
+                }
+                else
+                {
+                    if (reqCondition == "catalog")
+                    {
+                        JsRationCatalogDataObject jsRationCatalogDataObject = new JsRationCatalogDataObject();
+                        result = jsRationCatalogDataObject.SelectMethodJson(reqPath, reqKey);
+                    }
+                    else
+                    {
+                        JsRationDataObject jsRationDataObject = new JsRationDataObject();
+                        result = jsRationDataObject.SelectMethodJson(reqPath, reqKey);
+                    }
+                }
+            }
+
+            return result;
+        }
+
+        internal DataTable GetRationData(string path, string rangebh)
+        {
+            JsRationDataObject jsRationDataObject = new JsRationDataObject();
+            return jsRationDataObject.SelectMethod(path);
+        }
+
+        internal DataTable GetCustomRation(string path, string condition=null)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.SelectMethod(path);
+        }
+
+        internal bool InsertCustomRation(string path, List<BaseModel> models)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.InsertMethod(path, models);
+        }
+
+        /// <summary>
+        /// The defaults sort = -1 and rcid = 1 are forwarded unchanged to InsertAllMethod.
+        /// </summary>
+        internal bool InsertCustomRation(string path, List<XmItem> xmItems, int sort = -1, int rcid = 1)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.InsertAllMethod(path,xmItems, sort, rcid);
+        }
+
+        internal DataTable GetRationDataByBh(string path, string bh)
+        {
+            JsRationDataObject jsRationDataObject = new JsRationDataObject();
+            return jsRationDataObject.SelectMethod(path, bh);
+        }
+
+        /// <summary>
+        /// 通过RationID获取对应内容列表，如果没有则获取RationKey有一样的内容
+        /// </summary>
+        /// <param name="listingId">Ration的Id</param>
+        /// <returns></returns>
+        public DataTable GetWorkContentByRationID(string path, string listingId)
+        {
+            JsRationContentDataObject jsRationContentDataObject = new JsRationContentDataObject();
+            // The ration id is passed through as a string to the data object's stored-procedure
+            // style select.
+            return jsRationContentDataObject.StoredProcedureSelectMethod(path, listingId);
+        }
+
+        internal DataTable GetRationZcByBh(string path, string bh)
+        {
+            JsRationDataObject jsRationDataObject = new JsRationDataObject();
+            return jsRationDataObject.GetZcKeyMethod(path, bh);
+        }
+
+        internal DataTable GetOptionalContent(string path, string rationid)
+        {
+            return null;
+        }
+
+        internal DataTable GetRationDataByCondition(string path, string key)
+        {
+            JsRationDataObject jsRationDataObject = new JsRationDataObject();
+            return jsRationDataObject.SelectMethod(path, key);
+        }
+
+        internal DataTable GetRationDataByConditionAndClassId(string path, string rangebh, string key)
+        {
+            JsRationDataObject jsRationDataObject = new JsRationDataObject();
+            return jsRationDataObject.SelectMethodByClassId(path, rangebh, key);
+        }
+
+        internal DataTable GetCustomRationDataByConditionAndClassId(string path, string rangebh, string key)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.SelectMethodByClassId(path, rangebh, key);
+        }
+
+        internal DataTable GetRationDataById(string path, int id)
+        {
+            return null;
+        }
+
+        internal DataTable GetCustomRationDataById(string path, int id)
+        {
+            return null;
+        }
+
+        internal IDataReader GetRationDetailData(string path, string key)
+        {
+            return null;
+        }
+
+        internal DataTable GetCatalogData(string path)
+        {
+            JsRationCatalogDataObject jsRationCatalogDataObject = new JsRationCatalogDataObject();
+            return jsRationCatalogDataObject.SelectMethod(path);
+        }
+
+        public DataTable GetRationDataLikeKey(string path, string queryStr)
+        {
+            JsRationDataObject jsRationDataObject = new JsRationDataObject();
+            return jsRationDataObject.SelectMethodLikeKey(path,queryStr);
+        }
+
+        public DataTable GetRationDataByMc(string path, string mc)
+        {
+            JsRationDataObject jsRationDataObject = new JsRationDataObject();
+            return jsRationDataObject.SelectMethodByMc(path, mc);
+        }
+
+        public DataTable GetRationDataByMcAndDw(string path, string mc, string dw)
+        {
+            JsRationDataObject jsRationDataObject = new JsRationDataObject();
+            return jsRationDataObject.SelectMethodByMcAndDw(path, mc, dw);
+        }
+
+        public DataTable GetCustomRationDetailData(string path, string key)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.SelectMethod(path, key);
+        }
+
+        public DataTable GetCustomRationDetailZcData(string path, string key)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.SelectZcMethod(path, key);
+        }
+
+        /// <summary>
+        /// Sort values are looked up per parentId, so each catalogue level has its own maximum.
+        /// </summary>
+        public int GetMaxSortId(string path, int parentId)
+        {
+            RationCatalogDataObject rationCatalogDataObject = new RationCatalogDataObject();
+            return rationCatalogDataObject.GetMaxSortId(path, parentId);
+        }
+
+        /// <summary>
+        /// Unlike the other catalogue edits, this returns the data object's string result rather
+        /// than a bool.
+        /// </summary>
+        public string InsertRationCatalog(string path, string catalogName, int id, int sort)
+        {
+            RationCatalogDataObject rationCatalogDataObject = new RationCatalogDataObject();
+            return rationCatalogDataObject.InsertMethod(path, catalogName, id, sort);
+        }
+
+        public bool DeleteRationCatalog(string path, int id)
+        {
+            RationCatalogDataObject rationCatalogDataObject = new RationCatalogDataObject();
+            return rationCatalogDataObject.DeleteMethod(path, id);
+        }
+
+        public bool UpdateRationCatalogSort(string path, int id, int sort)
+        {
+            RationCatalogDataObject rationCatalogDataObject = new RationCatalogDataObject();
+            return rationCatalogDataObject.UpdateSortMethod(path, id, sort);
+        }
+
+        public bool UpdateRationCatalogName(string path, int id, string name)
+        {
+            RationCatalogDataObject rationCatalogDataObject = new RationCatalogDataObject();
+            return rationCatalogDataObject.UpdateNameMethod(path, id, name);
+        }
+
+        public List<BaseModel> GetCustomRationData(string path)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.SelectMethod(path);
+        }
+
+        /// <summary>
+        /// Makes the same UpdateMethod call as UpdateRation.
+        /// </summary>
+        public bool UpdateCustomRationData(string path, BaseModel ration)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.UpdateMethod(path, ration);
+        }
+
+        public List<BaseModel> GetCustomRationContentData(string path)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.SelectContentMethod(path);
+        }
+
+        /// <summary>
+        /// Reads through JsRationDataObject, the standard norm data, despite the local variable
+        /// name.
+        /// </summary>
+        public DataTable GetRationContentByDeId(string path, string deid)
+        {
+            JsRationDataObject customRationDataObject = new JsRationDataObject();
+            return customRationDataObject.GetRationContentByDeId(path, deid);
+        }
+
+        public List<BaseModel> GetCustomRationContentZcData(string path)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.SelectContentZcMethod(path);
+        }
+
+        /// <summary>
+        /// idList is handed over as one string. Its format is whatever
+        /// CustomRationDataObject.DeleteMethod expects.
+        /// </summary>
+        public bool DeleteRations(string path, string idList)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.DeleteMethod(path, idList);
+        }
+
+        /// <summary>
+        /// Both the models to add and the ids to delete go to a single ReplaceMethod call.
+        /// </summary>
+        public bool ReplaceRations(string path, List<BaseModel> addList, string deleteIdList)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.ReplaceMethod(path, addList, deleteIdList);
+        }
+
+        public bool UpdateRation(string path, BaseModel model)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.UpdateMethod(path, model);
+        }
+
+        public bool InsertRationContents(string path, List<BaseModel> baseModels)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.InsertMethodContents(path, baseModels);
+        }
+
+        public bool InsertRationContentZc(string path, List<BaseModel> baseModels)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.InsertMethodContentZcs(path, baseModels);
+        }
+
+        /// <summary>
+        /// Work-content ids and zc ids are deleted through separate calls with separate id strings.
+        /// </summary>
+        public bool DeleteRationContents(string path, string contentidList)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.DeleteMethodContents(path, contentidList);
+        }
+
+        public bool DeleteRationContentZcs(string path, string zcidList)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.DeleteMethodContentZcs(path, zcidList);
+        }
+
+        public bool UpdateRationContent(string path, BaseModel model)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.UpdateContentMethod(path, model);
+        }
+
+        public bool UpdateRationContentZc(string path, BaseModel model)
+        {
+            CustomRationDataObject customRationDataObject = new CustomRationDataObject();
+            return customRationDataObject.UpdateContentZcMethod(path, model);
+        }
+
+        public DataTable GetRationDataByCustomCondition(string path, string key)
+        {
+            JsRationDataObject jsRationDataObject = new JsRationDataObject();
+            return jsRationDataObject.SelectMethodByCustomCondition(path, key);
+        }
+    }
+}

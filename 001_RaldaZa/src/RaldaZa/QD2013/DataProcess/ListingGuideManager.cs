@@ -1,0 +1,303 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using RaldaZa.QD2013.Data.Core.Listing;
+using RaldaZa.QD2013.Data.Core.Listing.Model;
+using RaldaZa.QD2013.DataCenter;
+using RaldaZa.QD2013.Utils;
+
+namespace RaldaZa.QD2013.DataProcess
+{
+    /// <summary>
+    /// Looks up listing guide text, norm lists and material parts for one specialty among the
+    /// libraries DataEngine currently has open. The three engines are static and shared by every
+    /// instance, so each query first points the shared engine at the current library's DbHelper.
+    /// </summary>
+    public class ListingGuideManager
+    {
+        private readonly string _specialtyName;
+        private static ListingDataEngine _listingDataEngine;
+        private static RationDataEngine _rationDataEngine;
+        private static MaterialDataEngine _materialDataEngine;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ListingGuideManager(string specialtyName)
+        {
+            _specialtyName = specialtyName;
+        }
+
+        /// <summary>
+        /// Resolved again on every access, so a library opened or closed after construction is seen
+        /// by the next call.
+        /// </summary>
+        private BaseLibrary ListingGuidLibrary
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return GetListingGuidLibrary(); }
+        }
+
+        private BaseLibrary RationLibrary
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return GetRationLibrary(); }
+        }
+
+        private BaseLibrary MaterialLibrary
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return GetMaterialLibrary(); }
+        }
+
+        private string SystemDataPath
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return ProgramSetup.GetInstance().ContextSettingInfo.SystemDataPath; }
+        }
+
+        /// <summary>
+        /// The guide library must match both the library type and this manager's specialty name,
+        /// and the first match wins. The norm and material libraries are matched by type only.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private BaseLibrary GetListingGuidLibrary()
+        {
+            BaseLibrary res = DataEngine.GetOpenedLibraries().FirstOrDefault(p => p.LibraryType == LibraryTypeEnum.GCLGF && p.SpecialtyName == _specialtyName);
+            return res;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private BaseLibrary GetRationLibrary()
+        {
+            BaseLibrary res = DataEngine.GetOpenedLibraries().FirstOrDefault(p => p.LibraryType == LibraryTypeEnum.ZC);
+            return res;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private BaseLibrary GetMaterialLibrary()
+        {
+            BaseLibrary res = DataEngine.GetOpenedLibraries().FirstOrDefault(p => p.LibraryType == LibraryTypeEnum.GCLZLJ);
+            return res;
+        }
+
+        private static ListingDataEngine ListingEngine
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _listingDataEngine ?? (_listingDataEngine = new ListingDataEngine()); }
+        }
+
+        private static RationDataEngine RationEngine
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _rationDataEngine ?? (_rationDataEngine = new RationDataEngine()); }
+        }
+
+        private static MaterialDataEngine MaterialEngine
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _materialDataEngine ?? (_materialDataEngine = new MaterialDataEngine()); }
+        }
+
+        /// <summary>
+        /// Returns the work content text for a listing item. A workId of "102" selects the first
+        /// pair of columns and any other value selects the second. The result is empty when an
+        /// argument is blank, no guide library is open or no row matches.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GetListingGuidData(string listingId, string workId)
+        {
+            string res = string.Empty;
+            if (string.IsNullOrWhiteSpace(listingId) || string.IsNullOrWhiteSpace(workId))
+            {
+                return res;
+            }
+
+            if (ListingGuidLibrary == null)
+            {
+                return res;
+            }
+
+            ListingEngine.SetDbHelper(ListingGuidLibrary.DbHelper);
+            DataRow dr = ListingEngine.GetListingGuideById(listingId);
+            if (dr == null)
+            {
+                return string.Empty;
+            }
+
+            // The bq column is preferred. The plain column is used only when the bq value is blank
+            // or whitespace.
+            res = workId == "102" ? dr["gznrbq"].ToString() : dr["gznrbq2"].ToString();
+            if (string.IsNullOrWhiteSpace(res))
+            {
+                res = workId == "102" ? dr["gznr"].ToString() : dr["gznr2"].ToString();
+            }
+
+            return res;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GetListingIdbyBh(string bh, string listingName)
+        {
+            if (string.IsNullOrWhiteSpace(bh))
+            {
+                return string.Empty;
+            }
+
+            if (ListingGuidLibrary == null)
+            {
+                return string.Empty;
+            }
+
+            // Both of these listing names are stored under one shared name, so they are mapped to
+            // it before the lookup.
+            if (Equals(listingName, "定额计价") || Equals(listingName, "16河南省电力工程计价系统"))
+            {
+                listingName = "电力建设工程概预算定额";
+            }
+
+            ListingEngine.SetDbHelper(ListingGuidLibrary.DbHelper);
+            // With no name, the item is found by bh alone. Otherwise name and bh must both match,
+            // and only the first id found is returned.
+            if (string.IsNullOrWhiteSpace(listingName))
+            {
+                var entity = ListingEngine.GetEntityById(bh);
+                return entity == null ? string.Empty : entity.id;
+            }
+            else
+            {
+                // Single quotes are doubled so that both values stay inside their SQL string
+                // literals.
+                DataTable dataTable = ListingEngine.GetDataTableByConditionAndSelect("id", "mc = '" + listingName.Replace("'", "''") + "' and bh = '" + bh.Replace("'", "''") + "'");
+                return dataTable == null || dataTable.Rows.Count == 0 ? string.Empty : dataTable.Rows[0][0].ToString();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable GetRationData(string listingId, string workId)
+        {
+            if (string.IsNullOrWhiteSpace(listingId))
+            {
+                return null;
+            }
+
+            if (RationLibrary == null)
+            {
+                return null;
+            }
+
+            RationEngine.SetDbHelper(RationLibrary.DbHelper);
+            DataTable table = RationEngine.GetRationListByListId(listingId);
+            // Each returned row is tagged with the listing id it was requested for, in a new
+            // from_qd_id column. The bh overload tags rows with the bh instead.
+            table.AddStringColumnAndFillData("from_qd_id", listingId);
+            return table;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable GetRationData(string bh)
+        {
+            if (string.IsNullOrWhiteSpace(bh))
+            {
+                return null;
+            }
+
+            if (RationLibrary == null)
+            {
+                return null;
+            }
+
+            RationEngine.SetDbHelper(RationLibrary.DbHelper);
+            DataTable table = RationEngine.GetRationListByListBh(bh);
+            table.AddStringColumnAndFillData("from_qd_id", bh);
+            return table;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public IDataReader GetRationDetailData(string rationId)
+        {
+            if (string.IsNullOrWhiteSpace(rationId))
+            {
+                return null;
+            }
+
+            if (RationLibrary == null)
+            {
+                return null;
+            }
+
+            RationEngine.SetDbHelper(RationLibrary.DbHelper);
+            return RationEngine.GetRationContentDataReader(rationId);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable GetMaterialPartData(string bh)
+        {
+            if (!IsLibraryAvailable(MaterialLibrary))
+            {
+                return null;
+            }
+            MaterialEngine.SetDbHelper(MaterialLibrary.DbHelper);
+            // bh is trimmed of spaces only, not of other whitespace, before matching.
+            return MaterialEngine.GetDataTableByConditionAndSelectWithProcess("*", "bh" + "='" + bh.Trim(' ').Replace("'", "''") + "'");
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable GetMaterialPartData(int clid)
+        {
+            if (!IsLibraryAvailable(MaterialLibrary))
+            {
+                return null;
+            }
+
+            MaterialEngine.SetDbHelper(MaterialLibrary.DbHelper);
+            return MaterialEngine.GetDataTableByConditionAndSelectWithProcess("*", "clid=" + clid);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable GetWorkContentByListingId(string listingID, string listtingName)
+        {
+            // This always builds a new engine on the system data path and replaces the shared
+            // static engine, so later calls through ListingEngine use it too. The table state
+            // saved here is restored before work contents are fetched.
+            _listingDataEngine = new ListingDataEngine(ProgramSetup.GetInstance().ContextSettingInfo.SystemDataPath);
+            var tableState = _listingDataEngine.GetListTable(); 
+            // A comma after the first character means listingID is already an id list such as
+            // "12,15,". It is passed on with the trailing commas removed.
+            if (listingID.IndexOf(',') > 0)
+            {
+                return _listingDataEngine.GetWorkContents(listingID.TrimEnd(','));
+            }
+            // All rows whose listID matches are collected, except rows whose name contains the
+            // excluded phrase. Their first-column ids are then joined, so rows 7 and 9 give "7,9".
+            var dt = _listingDataEngine.GetDataTableByConditionAndSelect("*", string.Format("listID='{0}' and mc not like '%天津市建设工程施工费用%'", listingID.Replace("'", "''")));
+            // When no table comes back, listingID itself is used as the id list.
+            if (dt == null)
+            { 
+                _listingDataEngine.SetState(tableState);
+                return _listingDataEngine.GetWorkContents(listingID.TrimEnd(','));
+            }
+            var ids = "";
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                ids += dt.Rows[i][0] + ",";
+            }
+            _listingDataEngine.SetState(tableState);
+            return _listingDataEngine.GetWorkContents(ids.TrimEnd(','));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool IsLibraryAvailable(BaseLibrary p)
+        {
+            bool boo = p != null;
+            return boo;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool IsSameSpecialty(BaseLibrary p)
+        {
+            bool boo =  p.SpecialtyName == _specialtyName;
+            return boo;
+        }
+
+    }
+}

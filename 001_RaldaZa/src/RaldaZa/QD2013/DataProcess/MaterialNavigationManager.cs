@@ -1,0 +1,511 @@
+using System;
+using System.Collections.Generic;
+using System.Data.OleDb;
+using System.Data;
+using System.Windows.Forms;
+using RaldaZa.QD2013.Common;
+using RaldaZa.QD2013.DataCenter;
+using RaldaZa.QD2013.DataHelper;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Data.Core.Material;
+using RaldaZa.QD2013.Data.Core.Material.Model;
+
+
+namespace RaldaZa.QD2013.DataProcess
+{
+    /// <summary>
+    /// 材料数据管理类
+    /// </summary>
+    public class MaterialNavigationManager : IGenClzc
+    {
+        private readonly string _province;
+        private readonly string _ration;
+        private MaterialDataEngine _materialDataEngine;
+
+        /// <summary>
+        /// 初始化材料数据处理类
+        /// </summary>
+        public MaterialNavigationManager()
+        {
+            // Without arguments, the province defaults to Constant.ConstNameJl and the ration to
+            // Constant.ConstNameHb.
+            _province = Constant.ConstNameJl;
+            _ration = Constant.ConstNameHb;
+        }
+
+        /// <summary>
+        /// 初始化材料数据处理类
+        /// </summary>
+        /// <param name="province">省市名称</param>
+        public MaterialNavigationManager(string province)
+        {
+            _province = province;
+            // When only a province is given, the ration still defaults to Constant.ConstNameHb.
+            _ration = Constant.ConstNameHb;
+        }
+
+        public MaterialNavigationManager(string province, string ration)
+        {
+            _province = province;
+            _ration = ration;
+        }
+
+
+        private BaseLibrary GetMaterialLibrary(string clkMc)
+        {
+            return base.FindLibraryByName(clkMc);
+        }
+
+        /// <summary>
+        /// 获得当前材料数据引擎
+        /// </summary>
+        public MaterialDataEngine MaterialEngine
+        {
+            get
+            {
+                // The engine is built once and cached, so it stays bound to the library chosen on
+                // first access. A later change to Constant.IsNeedMeachingMaterial does not switch
+                // it. While MaterialLibrary is null nothing is cached and null is returned, so
+                // every forwarding method below throws NullReferenceException until a library is
+                // found.
+                if (_materialDataEngine == null && MaterialLibrary != null)
+                {
+                    _materialDataEngine = new MaterialDataEngine(MaterialLibrary);
+                }
+                return _materialDataEngine;
+            }
+        }
+
+        /// <summary>
+        /// 获得当前材料当前选择库
+        /// </summary>
+        public BaseLibrary MaterialLibrary
+        {
+            get
+            {
+                return GetCustomMaterialLibrary();
+            }
+        }
+
+        public BaseLibrary MaterialLibrary2017
+        {
+            get
+            {
+                // This mirrors GetCustomMaterialLibrary, but only the ConstNameZdy branch uses the
+                // 2017 lookup. With the flag set, both properties return the same ConstNameFb
+                // library.
+                return Constant.IsNeedMeachingMaterial ? GetMaterialLibrary() : base.FindLibraryByName2017(Constant.ConstNameZdy);
+            }
+        }
+
+        private BaseLibrary GetMaterialLibrary()
+        {
+            return GetMaterialLibrary(Constant.ConstNameFb);
+        }
+
+        /// <summary>
+        /// （新版2015）根据自定义某材料匹配出标准材料
+        /// </summary>
+        /// <returns></returns>
+        /// 
+        private BaseLibrary GetCustomMaterialLibrary()
+        {
+            // When Constant.IsNeedMeachingMaterial is set, the library named by
+            // Constant.ConstNameFb is used. Otherwise the library named by Constant.ConstNameZdy
+            // is used. The flag is read on every call, but MaterialEngine keeps whatever library
+            // it first received.
+            return Constant.IsNeedMeachingMaterial ? GetMaterialLibrary() : base.FindLibraryByName(Constant.ConstNameZdy);
+        }
+
+        /// <summary>
+        /// （新版）获取工程概预算文件材料类别目录清单
+        /// </summary>
+        /// <returns></returns>
+        public DataTable GetMaterialCatalog()
+        {
+            return MaterialEngine.GetMaterialCatalog();
+        }
+
+        /// <summary>
+        /// （新版）通过材料编号获得材料组成物数据
+        /// </summary>
+        /// <param name="bh">材料编号</param>
+        /// <returns></returns>
+        public DataTable GetMaterialPartData(string bh)
+        {
+            return MaterialEngine.GetMaterialPartData(bh);
+        }
+
+        /// <summary>
+        /// （新版）通过材料子库名和编号获得材料组成物数据
+        /// </summary>
+        /// <param name="clkmc"></param>
+        /// <param name="bh"></param>
+        /// <returns></returns>
+        public DataTable GetMaterialPartData(string clkmc, string bh)
+        {
+            DataTable dt = MaterialEngine.GetMaterialPartData(clkmc, bh);
+            return dt;
+        }
+
+        public DataTable GetMaterialPartData(int clid)
+        {
+            // This overload looks up components by the numeric material id instead of by material
+            // code.
+            return MaterialEngine.GetMaterialPartData(clid);
+        }
+
+        /// <summary>
+        /// 通过材料编号获得材料信息
+        /// </summary>
+        /// <param name="bh">材料编号</param>
+        /// <returns>材料信息</returns>
+        public DataTable GetMaterialData(string bh)
+        {
+            return MaterialEngine.GetMaterialZcData(bh);
+        }
+
+        /// <summary>
+        /// 通过材料编号获得材料信息
+        /// </summary>
+        /// <param name="clkmc">材料子库名称</param>
+        /// <param name="bh">材料编号</param>
+        /// <returns>材料信息</returns>
+        public DataTable GetMaterialData(string clkmc, string bh)
+        {
+            // This reads from the named sub-library instead of the library this manager selected.
+            return MaterialEngine.GetMaterialZcData(clkmc, bh);
+        }
+
+        //* 获得材料子目录清单
+        /// <summary>
+        /// 获得材料子目录清单
+        /// </summary>
+        /// <param name="clkmc">材料子库名称</param>
+        /// <returns>材料子目录清单</returns>
+        public DataTable GetCatalogData(string clkmc)
+        {
+            return MaterialEngine.GetCatalogData(clkmc);
+        }
+
+        //* 获得默认材料子目录清单
+        /// <summary>
+        /// 获得默认材料子目录清单
+        /// </summary>
+        /// <returns>默认材料子目录清单</returns>
+        public DataTable GetDefaultCatalogData()
+        {
+            return MaterialEngine.GetDefaultCatalogData();
+        }
+
+        /// <summary>
+        /// 获得工程系统材料库
+        /// </summary>
+        /// <returns>工程系统材料库</returns>
+        public DataTable GetMaterialData()
+        {
+            return MaterialEngine.GetMaterialData();
+        }
+
+        public DataTable GetMaterialData2017()
+        {
+            return MaterialEngine.GetMaterialData2017();
+        }
+
+        /// <summary>
+        /// 获得工程系统材料组成物库
+        /// </summary>
+        /// <returns>工程系统材料组成物库</returns>
+        public DataTable GetMaterialZcData()
+        {
+            return MaterialEngine.GetMaterialZcData();
+        }
+
+        public DataTable GetMaterialZcDataNew()
+        {
+            return MaterialEngine.GetMaterialZcDataNew();
+        }
+
+
+        /// <summary>
+        /// 获得工程系统材料的换算物
+        /// </summary>
+        /// <param name="condition">材料换算物过滤条件</param>
+        /// <returns>工程系统材料的换算物数据</returns>
+        public DataTable GetMaterialConvetData(string condition)
+        {
+            return MaterialEngine.GetMaterialConvetData(condition);
+        }
+
+        /// <summary>
+        /// 获得工程系统材料子库材料的换算物
+        /// </summary>
+        /// <param name="clkmc">材料子库名称</param>
+        /// <param name="condition">材料换算物过滤条件</param>
+        /// <returns>工程系统材料子库材料的换算物数据</returns>
+        public DataTable GetMaterialConvetData(string clkmc, string condition)
+        {
+            return MaterialEngine.GetMaterialConvetData(clkmc, condition);
+        }
+
+        /// <summary>
+        /// 向材料类型列表中插入一类新的材料
+        /// </summary>
+        /// <param name="name">添加的类型名称</param>
+        /// <param name="parentId">父类的标识Id</param>
+        /// <param name="sort">Id排序</param>
+        /// <returns></returns>
+        public string InsertMaterialCatalog(string name, int parentId, int sort)
+        {
+            // The sort value is passed through as given. GetMaxSortId can be used to place a new
+            // category after the existing ones.
+            return MaterialEngine.InsertMaterialCatalog(name, parentId, sort);
+        }
+
+        public int GetMaxSortId()
+        {
+            // Returns the largest sort number the engine currently holds.
+            return MaterialEngine.GetMaxSortId();
+        }
+
+        /// <summary>
+        /// 删除某类材料并更新排序
+        /// </summary>
+        /// <param name="id">指定删除的ID号</param>
+        /// <returns></returns>
+        public bool DeleteMaterialCatalog(int id)
+        {
+            // A category for which CheckXiajiCllb reports true is never deleted. This check runs
+            // on MaterialEngine.Instance, not on the engine bound to this manager's library.
+            // Callers get false both here and when the delete itself fails, and cannot tell the
+            // two apart.
+            if (MaterialEngine.Instance.CheckXiajiCllb(id))
+            {
+                return false;
+            }
+
+            return MaterialEngine.DeleteMaterialCatalog(id);
+        }
+
+        /// <summary>
+        /// 获取自定义材料类别数据
+        /// </summary>
+        /// <returns></returns>
+        public List<CustomCLB> GetCustomCl()
+        {
+            return MaterialEngine.GetCustomClb();
+        }
+
+        /// <summary>
+        /// 获取自定义材料组成物类别数据
+        /// </summary>
+        /// <returns></returns>
+        public List<CustomCLZC> GetCustomClZc()
+        {
+            return MaterialEngine.GetCustomClZc();
+        }
+
+        /// <summary>
+        /// 插入自定义材料类别
+        /// </summary>
+        /// <param name="clb"></param>
+        /// <returns></returns>
+        public string InsertCustomMaterial(CustomCLB clb)
+        {
+            return MaterialEngine.InsertCustomMaterial(clb);
+        }
+
+        /// <summary>
+        /// 插入自定义材料物资单价文件
+        /// </summary>
+        /// <param name="clb"></param>
+        /// <returns></returns>
+        public bool InsertCustomMaterials(List<BaseModel> clb, List<BaseModel> clzcList)
+        {
+            // Only null selects the overload without components. An empty list still goes to the
+            // two-list overload.
+            if (clzcList == null)
+            {
+                return MaterialEngine.InsertCustomMaterials(clb);
+            }
+            return MaterialEngine.InsertCustomMaterials(clb, clzcList);
+        }
+
+        /// <summary>
+        /// 自动插入材料
+        /// </summary>
+        /// <param name="clb"></param>
+        /// <param name="clbzc"></param>
+        /// <returns></returns>
+        public bool InsertAtCustomMaterials(List<BaseModel> clb, List<BaseModel> clbzc)
+        {
+            return MaterialEngine.InsertAtCustomMaterial(clb, clbzc);
+        }
+
+        /// <summary>
+        /// 插入自定义材料组成物数据
+        /// </summary>
+        /// <param name="clb"></param>
+        /// <returns></returns>
+        public bool InsertCustomMaterialZcs(List<BaseModel> clb)
+        {
+            return MaterialEngine.InsertCustomMaterialZcs(clb);
+        }
+
+        /// <summary>
+        /// 插入自定义材料类别
+        /// </summary>
+        /// <param name="clb"></param>
+        /// <returns></returns>
+        public string InsertAtCustomMaterial(CustomCLB clb)
+        {
+            return MaterialEngine.InsertAtCustomMaterial(clb);
+        }
+
+        /// <summary>
+        /// 插入自定义材料组成物类别
+        /// </summary>
+        /// <param name="clb"></param>
+        /// <returns></returns>
+        public bool InsertAt(CustomCLZC clb)
+        {
+            return MaterialEngine.InsertCustomMaterialZc(clb);
+        }
+
+        /// <summary>
+        /// 更新自定义材料类别
+        /// </summary>
+        /// <param name="clb"></param>
+        /// <returns></returns>
+        public bool UpdateCustomMaterial(CustomCLB clb)
+        {
+            return MaterialEngine.UpdateCustomMaterial(clb);
+        }
+
+        /// <summary>
+        /// 更新自定义材料组成物类别
+        /// </summary>
+        /// <param name="clb"></param>
+        /// <returns></returns>
+        public bool UpdateCustomMaterialZc(CustomCLZC clb)
+        {
+            return MaterialEngine.UpdateCustomMaterialZc(clb);
+        }
+
+        /// <summary>
+        /// 插入材料数据
+        /// </summary>
+        /// <param name="pMaterials">组成物数据</param>           
+        /// <param name="catalog">类别数据</param>
+        /// <returns></returns>
+        public bool InsertMaterialData(List<HLItem> pMaterials, int catalog = 1)
+        {
+            // When catalog is omitted, the materials are inserted under catalog 1.
+            return MaterialEngine.InsertMaterialData(pMaterials, catalog);
+        }
+
+        /// <summary>
+        /// 解析模型数据
+        /// </summary>
+        /// <param name="xhl"></param>
+        /// <param name="id"></param>
+        /// <returns></returns>
+        private List<BaseModel> GetXHL(HLItem xhl, int id)
+        {
+            var cls = new List<BaseModel>();
+            // Wraps a single item into a one-element list of CustomCLZC. The id argument becomes
+            // the first constructor argument, and Type is converted with Convert.ToInt32 before it
+            // is stored.
+            cls.Add(new CustomCLZC(id, xhl.Id, Convert.ToInt32(xhl.Type), xhl.Name, xhl.Unit, xhl.Price));
+            return cls;
+        }
+
+        /// <summary>
+        /// 删除自定义材料信息
+        /// </summary>
+        /// <param name="models">材料数据</param>
+        /// <returns></returns>
+        public bool DeleteCustomMaterial(List<BaseModel> models)
+        {
+            return MaterialEngine.DeleteCustomMaterial(models);
+        }
+
+        /// <summary>
+        /// 删除自定义材料组成物信息
+        /// </summary>
+        /// <param name="models">组成物数据</param>
+        /// <returns></returns>
+        public bool DeleteCustomMaterialZc(List<BaseModel> models)
+        {
+            return MaterialEngine.DeleteCustomMaterialZc(models);
+        }
+
+        /// <summary>
+        /// 更新自定义材料分类排序
+        /// </summary>
+        /// <param name="id">类别标识</param>
+        /// <param name="sort">排序号</param>
+        /// <returns></returns>
+        public bool UpdateCustomCllbSort(int id, int sort)
+        {
+            return MaterialEngine.UpdateCustomCllbSort(id, sort);
+        }
+
+        /// <summary>
+        /// 更新自定义材料分类名称
+        /// </summary>
+        /// <param name="id">类别标识</param>
+        /// <param name="name">名称</param>
+        /// <returns></returns>
+        public bool UpdateCustomCllbName(int id, string name)
+        {
+            return MaterialEngine.UpdateCustomCllbName(id, name);
+        }
+
+        /// <summary>
+        /// 运用
+        /// </summary>
+        /// <param name="baseModels">组成物数据</param>
+        /// <returns></returns>
+        public bool InsertAtCustomMaterialZcs(List<BaseModel> baseModels)
+        {
+            return MaterialEngine.InsertAtCustomMaterialZcs(baseModels);
+        }
+
+
+        /// <summary>
+        /// 更新自定义材料类别信息
+        /// </summary>
+        /// <param name="clbh">材料类别编号</param>
+        /// <param name="sort">排序号</param>
+        /// <returns></returns>
+        public bool UpdateCustomCLB(string clbh, int? sort)
+        {
+            return MaterialEngine.UpdateCustomCLB(clbh, sort);
+        }
+
+        /// <summary>
+        /// 更新自定义材料类别信息
+        /// </summary>
+        /// <param name="model">材料类别数据</param>
+        /// <returns></returns>
+        public bool UpdateCustomCLB(BaseModel model)
+        {
+            return MaterialEngine.UpdateCustomCLB(model);
+        }
+
+        //* 根据材料类别获得新的代号
+        /// <summary>
+        /// 根据材料类别获得新的材料代号
+        /// </summary>
+        /// <param name="cllb">材料类别</param>
+        /// <returns></returns>
+        public string GetNewCLBHByLb(string cllb)
+        {
+            // The new code comes from MaterialEngine.Instance rather than this manager's engine,
+            // so it does not depend on which library this manager selected.
+            return MaterialEngine.Instance.GetNewCLBHByLb(cllb);
+        }
+
+    }
+}

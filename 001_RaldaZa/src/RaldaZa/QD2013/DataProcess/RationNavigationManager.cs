@@ -1,0 +1,1662 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using RaldaZa.Framework.Extension;
+using RaldaZa.Framework.Utility;
+using RaldaZa.QD2013.DataCenter;
+using RaldaZa.QD2013.Data.Common.Utils;
+using RaldaZa.QD2013.Data.Core.Standard.Model;
+using RaldaZa.QD2013.DataProcess.Module;
+using RaldaZa.QD2013.Interface;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QD2016MODEL;
+using RaldaZa.QD2013.QDCommon.Interface;
+using System.Windows.Forms;
+using System.Linq.Expressions;
+using System.IO;
+using System.Collections;
+using RaldaZa.QD2013.Modular;
+
+namespace RaldaZa.QD2013.DataProcess
+{
+    /// <summary>
+    ///     读取层层定额处理工具
+    /// </summary>
+    public partial class RationNavigationManager : IGenClzc
+    {
+        #region 公共属性，类构造函数
+
+        /// <summary>
+        /// Specialty fixed at construction. It drives the RationLibrary and MaterialLibrary
+        /// lookups. It does not affect the shared engines, which are static.
+        /// </summary>
+        private readonly string _specialtyName;
+
+        /// <summary>
+        /// Shared by every instance of the class. Null means the engine is rebuilt on the next
+        /// RationEngine access.
+        /// </summary>
+        private static RationDataEngine _rationDataEngine;
+
+        /// <summary>
+        ///     定额数据引擎
+        /// </summary>
+        public static RationDataEngine RationEngine
+        {
+            get
+            {
+                // Built from a fresh default-constructed instance, so the specialty passed to a
+                // constructor has no say in which libraries this engine loads. Setting ApplyJxzx
+                // puts the field back to null, so this branch runs again on the next access.
+                if (_rationDataEngine == null)
+                {
+                    var rationDataLibraryList = new RationNavigationManager().GetRationLibraryList();
+                    _rationDataEngine = new RationDataEngine(rationDataLibraryList);
+                }
+                return _rationDataEngine;
+            }
+        }
+
+        /// <summary>
+        /// Created on first access and reused after that. ApplyJxzx does not reset it.
+        /// </summary>
+        private static MaterialDataEngine _materialDataEngine;
+
+        /// <summary>
+        ///     材料数据引擎
+        /// </summary>
+        public static MaterialDataEngine MaterialEngine
+        {
+            get
+            {
+                if (_materialDataEngine == null)
+                {
+                    _materialDataEngine = new MaterialDataEngine();
+                }
+                return _materialDataEngine;
+            }
+        }
+
+        /// <summary>
+        /// 获取定额专业库集合
+        /// </summary>
+        /// <returns></returns>
+        private IEnumerable<BaseLibrary> GetRationLibraryList()
+        {
+            // Order matters here. When the custom database file exists, its library goes in first,
+            // ahead of whatever OnGetRationLibraryList adds.
+            List<BaseLibrary> rationLibraries = new List<BaseLibrary>();
+            // If the file is not on disk, no custom entry is added at all. There is no entry
+            // pointing at a missing path.
+            if (File.Exists(GlobalData.RationDatabaseCustom.DbFile))
+            {
+                var defaultRationLibrary = new BaseLibrary
+                {
+                    LibraryPath = GlobalData.RationDatabaseCustom.DbFile,
+                    SpecialtyName = GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName],
+                    TableName = GlobalData.RationDatabaseCustom.Default_Table,
+                    FieldNames = GlobalData.RationDatabaseCustom.Default_Field_Name,
+                    FieldValues = GlobalData.RationDatabaseCustom.Default_Field_Value,
+                    WhereClause = GlobalData.RationDatabaseCustom.Default_Condition,
+                    OrderField = GlobalData.RationDatabaseCustom.Default_Order
+                };
+                rationLibraries.Add(defaultRationLibrary);
+            }
+            // Gets the list after the custom entry is already in place, together with the current
+            // ApplyJxzx value.
+            OnGetRationLibraryList(GlobalData.RationDatabase, this._applyJxzx, rationLibraries);
+            return rationLibraries;
+        }
+
+        /// <summary>
+        /// 二开可以修改构造函数
+        /// </summary>
+        public RationNavigationManager()
+        {
+            // The default specialty is read from configuration once, here. Later changes to that
+            // setting do not reach an existing instance.
+            _specialtyName = GlobalData.Configs[SpecialtyResx.Specialtyname];
+        }
+
+        /// <summary>
+        ///  指定专业类型
+        /// </summary>
+        public RationNavigationManager(string specialtyName)
+        {
+            // The name is not checked. A name that matches no library gives MaterialLibrary an
+            // empty path. On the .qcl branch of GetRationLibrary it gives an empty path there too.
+            _specialtyName = specialtyName;
+        }
+
+        private bool _applyJxzx;
+
+        /// <summary>
+        /// 是否应用九折执行标准
+        /// </summary>
+        public bool ApplyJxzx
+        {
+            get
+            {
+                return _applyJxzx;
+            }
+
+            set
+            {
+                // Clearing the cached engine forces the library list to be rebuilt on the next
+                // RationEngine access. The engine is static, so this affects every instance, not
+                // just this one.
+                _applyJxzx = value;
+                _rationDataEngine = null;
+            }
+        }
+
+        /// <summary>
+        /// 获取定额专业库
+        /// </summary>
+        public BaseLibrary RationLibrary => GetRationLibrary(_specialtyName);
+
+        /// <summary>
+        /// 获取材料专业库
+        /// </summary>
+        public BaseLibrary MaterialLibrary => GetMaterialLibrary();
+
+        #endregion 公共属性，类构造函数
+
+        #region 设置数据源
+        /// <summary>
+        /// 获取定额数据库专业库
+        /// </summary>
+        /// <param name="specialtyName"></param>
+        /// <returns></returns>
+        private BaseLibrary GetRationLibrary(string specialtyName)
+        {
+            // Three cases are checked in order. First, if a configured ration library carries the
+            // custom-ration specialty name, that library is returned as is. IsCustomRationLibrary
+            // and IsIndependentRationLibrary test the same thing, so once Any succeeds,
+            // FirstOrDefault cannot be null. Second, if the custom database file ends in .qcl
+            // (case-insensitive, surrounding spaces ignored), the path comes from the library
+            // matching specialtyName, or is empty when none matches. Table, fields, filter and
+            // order still come from the custom settings. Third, otherwise the custom database file
+            // itself is the path.
+            return GlobalData.RationDatabase.Any(IsCustomRationLibrary) ? GlobalData.RationDatabase.FirstOrDefault(IsIndependentRationLibrary)
+                : GlobalData.RationDatabaseCustom.DbFile.Trim().EndsWith(".qcl", StringComparison.OrdinalIgnoreCase)
+                ? new BaseLibrary
+                {
+                    LibraryPath = GlobalData.RationDatabase.FirstOrDefault(p => p.SpecialtyName == specialtyName)?.LibraryPath ?? string.Empty,
+                    SpecialtyName = GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName] ?? string.Empty,
+                    TableName = GlobalData.RationDatabaseCustom.Default_Table,
+                    FieldNames = GlobalData.RationDatabaseCustom.Default_Field_Name,
+                    FieldValues = GlobalData.RationDatabaseCustom.Default_Field_Value,
+                    WhereClause = GlobalData.RationDatabaseCustom.Default_Condition,
+                    OrderField = GlobalData.RationDatabaseCustom.Default_Order
+                }
+                : new BaseLibrary
+                {
+                    LibraryPath = GlobalData.RationDatabaseCustom.DbFile ?? string.Empty,
+                    SpecialtyName = GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName] ?? string.Empty,
+                    TableName = GlobalData.RationDatabaseCustom.Default_Table,
+                    FieldNames = GlobalData.RationDatabaseCustom.Default_Field_Name,
+                    FieldValues = GlobalData.RationDatabaseCustom.Default_Field_Value,
+                    WhereClause = GlobalData.RationDatabaseCustom.Default_Condition,
+                    OrderField = GlobalData.RationDatabaseCustom.Default_Order
+                };
+        }
+
+        /// <summary>
+        /// 获取自定义定额库专业库
+        /// </summary>
+        /// <returns></returns>
+        public BaseLibrary GetCustomRationLibrary()
+        {
+            // Same settings as the third case of GetRationLibrary, but OrderField is not set, so
+            // this library carries no sort order.
+            return new BaseLibrary
+            {
+                LibraryPath = GlobalData.RationDatabaseCustom.DbFile ?? string.Empty,
+                SpecialtyName = GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName] ?? string.Empty,
+                TableName = GlobalData.RationDatabaseCustom.Default_Table,
+                FieldNames = GlobalData.RationDatabaseCustom.Default_Field_Name,
+                FieldValues = GlobalData.RationDatabaseCustom.Default_Field_Value,
+                WhereClause = GlobalData.RationDatabaseCustom.Default_Condition
+            };
+        }
+
+        /// <summary>
+        /// 获取材料数据库专业库
+        /// </summary>
+        /// <returns></returns>
+        private BaseLibrary GetMaterialLibrary()
+        {
+            // Stays empty when no material library matches the specialty. The returned library
+            // then has an empty path.
+            string materialLibraryPath = string.Empty;
+            BaseLibrary baseLibrary = GlobalData.MaterialDatabase.FirstOrDefault(p => p.SpecialtyName == _specialtyName);
+            if (baseLibrary != null)
+            {
+                // Only reached when the first lookup found a match, so this repeated
+                // FirstOrDefault cannot return null.
+                materialLibraryPath = GlobalData.MaterialDatabase.FirstOrDefault(p => p.SpecialtyName == _specialtyName).LibraryPath;
+            }
+            // Runs whether or not a match was found, with the path already resolved.
+            OnGetMaterialLibrary(GlobalData.MaterialDatabase, materialLibraryPath);
+
+            return new BaseLibrary
+            {
+                LibraryPath = materialLibraryPath,
+                SpecialtyName = _specialtyName,
+                TableName = GlobalData.MaterialDatabaseCustom.Default_Table,
+                FieldNames = GlobalData.MaterialDatabaseCustom.Default_Field_Name,
+                FieldValues = GlobalData.MaterialDatabaseCustom.Default_Field_Value,
+                //避免读取一次库文件多次 改为空
+                WhereClause =null,
+                OrderField = GlobalData.MaterialDatabaseCustom.Default_Order
+            };
+        }
+        #endregion
+
+        #region 获取定额
+
+        /// <summary>
+        /// 获取定额
+        /// </summary>
+        /// <param name="queryStr"></param>
+        /// <returns></returns>
+        public static DataTable GetAllRationData(string queryStr)
+        {
+            try
+            {
+                DataTable dataTable = new DataTable();
+                return dataTable;
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+            return null;
+        }
+
+        #region 专业
+
+        /// <summary>
+        ///     获取定额目录
+        /// </summary>
+        /// <returns></returns>
+        public DataTable GetRationCatalog()
+        {
+            // Like most readers in this class, any failure is logged and turned into null. Callers
+            // must test for null; they will not see the exception.
+            try
+            {
+                return RationEngine.GetRationCatalog();
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// 模糊查询
+        /// </summary>
+        /// <param name="queryStr"></param>
+        /// <returns></returns>
+        public DataTable GetRationDataLikeKey(string queryStr)
+        {
+            try
+            {
+                return RationEngine.GetRationDataLikeKey(queryStr);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+
+            return null;
+        }
+
+
+        /// <summary>
+        ///     获取定额
+        /// </summary>
+        /// <param name="classId"></param>
+        /// <returns></returns>
+        public DataTable GetRationData(string classId)
+        {
+            try
+            {
+                return RationEngine.GetRationData(classId);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// 查询自定义定额库
+        /// </summary>
+        /// <param name="classId"></param>
+        /// <returns></returns>
+        public DataTable GetCustomRationData(string classId)
+        {
+            try
+            {
+                return RationEngine.GetCustomRationData(classId);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// 查询并获取自定义定额目录
+        /// </summary>
+        /// <param name="condition"></param>
+        /// <returns></returns>
+        public DataTable GetCustomRation(string condition = null)
+        {
+            try
+            {
+                return RationEngine.GetCustomRation(condition);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// 根据定额编号获取定额数据
+        /// </summary>
+        /// <param name="bh"></param>
+        /// <returns></returns>
+        public DataTable GetRationDataByBh(string bh)
+        {
+            // No try/catch here. Errors from the engine reach the caller, unlike the neighbouring
+            // readers.
+            return RationEngine.GetRationDataByBh(bh);
+        }
+
+        #endregion 查询定额
+
+        #region 定额子目
+
+        /// <summary>
+        ///     获取定额子目
+        /// </summary>
+        /// <param name="rationId">定额id</param>
+        /// <returns></returns>
+        public IDataReader GetRationDetailData(string rationId)
+        {
+            try
+            {
+                return RationEngine.GetRationDetailData(rationId);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// 获取自定义定额子表
+        /// </summary>
+        /// <param name="rationId"></param>
+        /// <returns></returns>
+        public DataTable GetCustomRationDetailData(string rationId)
+        {
+            try
+            {
+                return RationEngine.GetCustomRationDetailData(rationId);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 获取zcrate是0的材料定额
+        /// </summary>
+        public DataTable GetYzgjZcByBh(string rationId)
+        {
+            try
+            {
+                return RationEngine.GetYzgjZcByBh(rationId);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+
+            return null;
+        }
+
+        #endregion
+
+        #region 材料人材机
+
+        /// <summary>
+        ///     获取材料人材机配比信息
+        /// </summary>
+        /// <param name="bh">子目编号</param>
+        /// <returns></returns>
+        public DataTable GetMaterialPartData(string bh)
+        {
+            try
+            {
+                return MaterialEngine.GetMaterialPartData(bh);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        ///     获取材料人材机配比信息
+        /// </summary>
+        /// <param name="clid">子目编号</param>
+        /// <returns></returns>
+        public DataTable GetMaterialPartData(int clid)
+        {
+            // No try/catch. Engine errors propagate, unlike the string overload, which logs and
+            // returns null.
+            return MaterialEngine.GetMaterialPartData(clid);
+        }
+
+        /// <summary>
+        ///获取自定义材料人材机构成
+        /// </summary>
+        /// <param name="parentId"></param>
+        /// <returns></returns>
+        public DataTable GetCustomMaterialPartData(string parentId)
+        {
+            // No try/catch. Engine errors reach the caller.
+            return MaterialEngine.GetCustomMaterialPartData(parentId);
+        }
+
+        #endregion
+
+        #region 定额查询
+
+        /// <summary>
+        ///     条件查询定额
+        /// </summary>
+        /// <param name="key">定额名称</param>
+        /// <returns></returns>
+        public DataTable GetRationDataByCondition(string key)
+        {
+            try
+            {
+                return RationEngine.GetRationDataByCondition(key);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// 条件查询自定义定额
+        /// </summary>
+        /// <param name="key"></param>
+        /// <returns></returns>
+        public DataTable GetRationDataByCustomCondition(string key)
+        {
+            try
+            {
+                return RationEngine.GetRationDataByCustomCondition(key);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        ///     条件查询定额目录
+        /// </summary>
+        /// <param name="rangebh">目录编码</param>
+        /// <param name="key">定额名称</param>
+        /// <returns></returns>
+        public DataTable GetRationDataByConditionAndClassId(string rangebh, string key)
+        {
+            try
+            {
+                return RationEngine.GetRationDataByConditionAndClassId(rangebh, key);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// 条件查询自定义定额目录
+        /// </summary>
+        /// <param name="rangebh"></param>
+        /// <param name="key"></param>
+        /// <returns></returns>
+        public DataTable GetCustomRationDataByConditionAndClassId(string rangebh, string key)
+        {
+            try
+            {
+                return RationEngine.GetCustomRationDataByConditionAndClassId(rangebh, key);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+
+            return null;
+        }
+
+        #endregion
+
+        #region 获取可选内容
+
+        /// <summary>
+        ///     获取可选内容
+        /// </summary>
+        /// <param name="ratid">定额id</param>
+        /// <returns></returns>
+        public DataTable GetOptionalContent(string ratid)
+        {
+            try
+            {
+                return RationEngine.GetOptionalContent(ratid);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+
+            return null;
+        }
+
+        #endregion 获取可选内容
+
+        #endregion 获取定额
+
+        #region 获取定额指定id所有数据
+
+        /// <summary>
+        /// 获取定额指定id所有数据
+        /// </summary>
+        /// <param name="id"></param>
+        /// <returns></returns>
+        public DataTable GetRationDataById(int id)
+        {
+            // No try/catch. Engine errors reach the caller.
+            return RationEngine.GetRationDataById(id);
+        }
+         #endregion
+
+        #region  自定义定额库
+
+        /// <summary>
+        /// 获取自定义定额
+        /// </summary>
+        /// <param name="id"></param>
+        /// <returns></returns>
+        public DataTable GetCustomRationDataById(int id)
+        {
+            // No try/catch. Engine errors reach the caller.
+            return RationEngine.GetCustomRationDataById(id);
+        }
+
+        /// <summary>
+        /// 获取材料人材机构成
+        /// </summary>
+        /// <param name="clbh"></param>
+        /// <param name="materialDatas"></param>
+        private void GetMaterialPart(string clbh, IList<IMaterialData> materialDatas)
+        {
+            DataTable dtPart = GetMaterialPartData(clbh);
+            // With no rows, or a null table after a logged failure, the caller's list is left
+            // untouched and keeps whatever it held.
+            if (dtPart == null || dtPart.Rows.Count == 0)
+            {
+                return;
+            }
+            // When rows exist, the list is replaced, not appended to.
+            materialDatas.Clear();
+
+            foreach (DataRow drPart in dtPart.Rows)
+            {
+                materialDatas.Add(new MaterialData
+                {
+                    Id = drPart["ID"].ToString(),
+                    ParentId = drPart["PARENT_ID"].ToString(),
+                    MaterialId = drPart["CLID"].ToString(),
+                    MaterialType = drPart["CLTYPE"].ToString(),
+                    MaterialBh = drPart["CLBH"].ToString(),
+                    MaterialMc = drPart["CLMC"].ToString(),
+                    MaterialUnit = drPart["CLDW"].ToString(),
+                    MaterialRate = drPart["RATE"].ToString(),
+                    MaterialXhgg = drPart["XHGG"].ToString(),
+                    MaterialYsjg = drPart["YSJG"].ToString(),
+                    MaterialSqjg = drPart["SQJG"].ToString(),
+                    Remark = drPart["REMARK"].ToString(),
+                    MaterialArate = drPart["ARATE"].ToString(),
+                    OriginalPrice = drPart["ORGPRICE"].ToString(),
+                    MaterialRateStatus = drPart["RATESTATUS"].ToString(),
+                    Flag = drPart["FLAG"].ToString(),
+                    Status = drPart["STATUS"].ToString()
+                });
+            }
+        }
+
+        /// <summary>
+        /// 获取自定义人材机
+        /// </summary>
+        /// <param name="parentId"></param>
+        /// <param name="materialDatas"></param>
+        private void GetCustomMaterialPart(string parentId, IList<IMaterialData> materialDatas)
+        {
+            DataTable dtPart = GetCustomMaterialPartData(parentId);
+            // Same rule as GetMaterialPart: an empty result keeps the caller's list, and any row
+            // replaces its contents.
+            if (dtPart == null || dtPart.Rows.Count == 0)
+            {
+                return;
+            }
+            materialDatas.Clear();
+
+            foreach (DataRow drPart in dtPart.Rows)
+            {
+                // Reads "Id" where the other mappers read "ID". DataRow column lookup falls back
+                // to a case-insensitive match, so either spelling finds the same column unless
+                // both exist.
+                materialDatas.Add(new MaterialData
+                {
+                    Id = drPart["Id"].ToString(),
+                    ParentId = drPart["PARENT_ID"].ToString(),
+                    MaterialId = drPart["CLID"].ToString(),
+                    MaterialType = drPart["CLTYPE"].ToString(),
+                    MaterialBh = drPart["CLBH"].ToString(),
+                    MaterialMc = drPart["CLMC"].ToString(),
+                    MaterialUnit = drPart["CLDW"].ToString(),
+                    MaterialRate = drPart["RATE"].ToString(),
+                    MaterialXhgg = drPart["XHGG"].ToString(),
+                    MaterialYsjg = drPart["YSJG"].ToString(),
+                    MaterialSqjg = drPart["SQJG"].ToString(),
+                    Remark = drPart["REMARK"].ToString(),
+                    MaterialArate = drPart["ARATE"].ToString(),
+                    OriginalPrice = drPart["ORGPRICE"].ToString(),
+                    MaterialRateStatus = drPart["RATESTATUS"].ToString(),
+                    Flag = drPart["FLAG"].ToString(),
+                    Status = drPart["STATUS"].ToString()
+                });
+            }
+        }
+
+        /// <summary>
+        ///     获取定额子目构成
+        /// </summary>
+        /// <param name="rationId"></param>
+        /// <param name="materialDatas"></param>
+        private void GetRationDetail(string rationId, IList<IMaterialData> materialDatas)
+        {
+            // Appends without clearing, unlike GetMaterialPart. Only a returned object that is
+            // also a DataTable yields rows. Any other reader leaves the list as it was.
+            DataTable dt = GetRationDetailData(rationId) as DataTable;
+            if (dt != null && dt.Rows.Count > 0)
+            {
+                foreach (DataRow dr in dt.Rows)
+                {
+                    materialDatas.Add(new MaterialData
+                    {
+                        Id = dr["ID"].ToString(),
+                        ParentId = dr["PARENT_ID"].ToString(),
+                        MaterialId = dr["CLID"].ToString(),
+                        MaterialType = dr["CLTYPE"].ToString(),
+                        MaterialBh = dr["CLBH"].ToString(),
+                        MaterialMc = dr["CLMC"].ToString(),
+                        MaterialUnit = dr["CLDW"].ToString(),
+                        MaterialRate = dr["RATE"].ToString(),
+                        MaterialXhgg = dr["XHGG"].ToString(),
+                        MaterialYsjg = dr["YSJG"].ToString(),
+                        MaterialSqjg = dr["SQJG"].ToString(),
+                        Remark = dr["REMARK"].ToString(),
+                        MaterialArate = dr["ARATE"].ToString(),
+                        OriginalPrice = dr["ORGPRICE"].ToString(),
+                        MaterialRateStatus = dr["RATESTATUS"].ToString(),
+                        Flag = dr["FLAG"].ToString(),
+                        Status = dr["STATUS"].ToString()
+                    });
+                }
+            }
+        }
+
+        /// <summary>
+        ///     数据行转材料数据
+        /// </summary>
+        /// <param name="dr"></param>
+        /// <returns></returns>
+        public IMaterialData DataRow2MaterialData(DataReaderHelper dr)
+        {
+            // Same column set as the DataRow mappers, read through DataReaderHelper. What GetValue
+            // gives for a null column depends on that helper.
+            return new MaterialData
+            {
+                Id = dr.GetValue("ID"),
+                ParentId = dr.GetValue("PARENT_ID"),
+                MaterialId = dr.GetValue("CLID"),
+                MaterialType = dr.GetValue("CLTYPE"),
+                MaterialBh = dr.GetValue("CLBH"),
+                MaterialMc = dr.GetValue("CLMC"),
+                MaterialUnit = dr.GetValue("CLDW"),
+                MaterialRate = dr.GetValue("RATE"),
+                MaterialXhgg = dr.GetValue("XHGG"),
+                MaterialYsjg = dr.GetValue("YSJG"),
+                MaterialSqjg = dr.GetValue("SQJG"),
+                Remark = dr.GetValue("REMARK"),
+                MaterialArate = dr.GetValue("ARATE"),
+                OriginalPrice = dr.GetValue("ORGPRICE"),
+                MaterialRateStatus = dr.GetValue("RATESTATUS"),
+                Flag = dr.GetValue("FLAG"),
+                Status = dr.GetValue("STATUS")
+            };
+        }
+        #endregion
+
+        #region 意指广价
+
+        /// <summary>
+        /// 获取意指广价定额具体信息
+        /// </summary>
+        /// <param name="rationId"></param>
+        /// <param name="rationDatas"></param>
+        /// <param name="operate"></param>
+        private void GetYzgjDataDetail(string rationId, IList<IRationData> rationDatas, RationNavigationManager operate)
+        {
+            // Same DataTable rule as GetRationDetail: only a returned object that is also a
+            // DataTable produces entries.
+            DataTable dt = GetRationDetailData(rationId) as DataTable;
+            if (dt != null && dt.Rows.Count > 0)
+            {
+                foreach (DataRow dr in dt.Rows)
+                {
+                    RationData data = DataRow2RationData(dr);
+                    GetRationInfo(data, operate);
+                    // Drops whatever materials GetRationInfo loaded, so the entries added here
+                    // carry ration fields only.
+                    data.MaterialDatas.Clear();
+                    rationDatas.Add(data);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 获取自定义定额子表
+        /// </summary>
+        /// <param name="rationId"></param>
+        /// <param name="materialDatas"></param>
+        private void GetCustomRationDetail(string rationId, IList<IMaterialData> materialDatas)
+        {
+            // Appends to the caller's list without clearing it. A null or empty result adds
+            // nothing.
+            DataTable dt = GetCustomRationDetailData(rationId) as DataTable;
+            if (dt != null && dt.Rows.Count > 0)
+            {
+                foreach (DataRow dr in dt.Rows)
+                {
+                    materialDatas.Add(new MaterialData
+                    {
+                        Id = dr["ID"].ToString(),
+                        ParentId = dr["PARENT_ID"].ToString(),
+                        MaterialId = dr["CLID"].ToString(),
+                        MaterialType = dr["CLTYPE"].ToString(),
+                        MaterialBh = dr["CLBH"].ToString(),
+                        MaterialMc = dr["CLMC"].ToString(),
+                        MaterialUnit = dr["CLDW"].ToString(),
+                        MaterialRate = dr["RATE"].ToString(),
+                        MaterialXhgg = dr["XHGG"].ToString(),
+                        MaterialYsjg = dr["YSJG"].ToString(),
+                        MaterialSqjg = dr["SQJG"].ToString(),
+                        Remark = dr["REMARK"].ToString(),
+                        MaterialArate = dr["ARATE"].ToString(),
+                        OriginalPrice = dr["ORGPRICE"].ToString(),
+                        MaterialRateStatus = dr["RATESTATUS"].ToString(),
+                        Flag = dr["FLAG"].ToString(),
+                        Status = dr["STATUS"].ToString()
+                    });
+                }
+            }
+        }
+        #endregion
+
+        #region 获取定额数据源
+        /// <summary>
+        /// Standard-row mapper. ID and RATCATID go through Convert.ToInt32, so a DBNull in either
+        /// throws InvalidCastException. Every listed column must exist, or the DataRow indexer
+        /// throws ArgumentException. isCustomData picks the parent column: PARENT_ID for custom
+        /// data, PARENT otherwise.
+        /// </summary>
+        private RationData DataRow2RationData(DataRow dr, bool isCustomData = false)
+        {
+            return new RationData
+            {
+                Id = Convert.ToInt32(dr["ID"]),
+                RatCatId = Convert.ToInt32(dr["RATCATID"]),
+                RationBh = dr["BH"].ToString(),
+                RationMc = dr["MC"].ToString(),
+                RationHash = dr["HASH"].ToString(),
+                RationUnit = dr["DW"].ToString(),
+                RationJg = dr["RATE"].ToString(),
+                RationSingleJg = dr["BASEPRICE"].ToString(),
+                RationRgfjj = dr["RGF"].ToString(),
+                RationClfjj = dr["CLF"].ToString(),
+                RationJxfjj = dr["JXF"].ToString(),
+                RationGlfjj = dr["GLF"].ToString(),
+                RationLrfjj = dr["LRF"].ToString(),
+                RationRglr = dr["RGRATE"].ToString(),
+                RationJxlr = dr["JXRATE"].ToString(),
+                RationJkfjj = dr["JKF"].ToString(),
+                RationSbfjj = dr["ZJF"].ToString(),
+                RationDqfjj = dr["ZJF"].ToString(),
+                PzSfjjfjj = dr["PZSFJSF"].ToString(),
+                Zrr = dr["ZRR"].ToString(),
+                Jss = dr["JSS"].ToString(),
+                Shr = dr["SHR"].ToString(),
+                JdHeTai = 0,
+                RationType = dr["TYPE"].ToString(),
+                RationCondition = dr["CONDITION"].ToString(),
+                RationNote = dr["NOTE"].ToString(),
+                RationChangeKeff = dr["K"].ToString(),
+                RationChangeVal = dr["NEWP"].ToString(),
+                ParentId = isCustomData ? dr["PARENT_ID"].ToString() : (dr["PARENT"] == null ? "-1": dr["PARENT"].ToString()),
+                RationRemark1 = dr["REMARK1"].ToString(),
+                RationRemark2 = dr["REMARK2"].ToString(),
+                RationRemark3 = dr["REMARK3"].ToString()
+            };
+        }
+
+        /// <summary>
+        /// Maps a row of a different shape: the code comes from CLBH, the name from ZFMEMO and the
+        /// amount from JE. Hash and unit are blank, and RatCatId and ParentId keep their defaults.
+        /// RGRATE, JXRATE and K are reparsed as decimals and written with InvariantCulture, so
+        /// their separator is always '.' and never a locale comma.
+        /// </summary>
+        private RationData DataRow2YzgjData(DataRow dr, RationNavigationManager operate)
+        {
+            return new RationData
+            {
+                Id = Convert.ToInt32(dr["ID"]),
+                RationBh = dr["CLBH"].ToString(),
+                RationMc = dr["ZFMEMO"].ToString(),
+                RationHash = string.Empty,
+                RationUnit = string.Empty,
+                RationJg = dr["JE"].ToString(),
+                RationSingleJg = dr["BASEPRICE"].ToString(),
+                RationRgfjj = dr["RGF"].ToString(),
+                RationClfjj = dr["CLF"].ToString(),
+                RationJxfjj = dr["JXF"].ToString(),
+                RationGlfjj = dr["GLF"].ToString(),
+                RationLrfjj = dr["LRF"].ToString(),
+                RationRglr = dr["RGRATE"].ToString().ToDecimal().ToString(CultureInfo.InvariantCulture),
+                RationJxlr = dr["JXRATE"].ToString().ToDecimal().ToString(CultureInfo.InvariantCulture),
+                RationJkfjj = dr["JKF"].ToString(),
+                RationSbfjj = dr["ZJF"].ToString(),
+                RationDqfjj = dr["ZJF"].ToString(),
+                PzSfjjfjj = dr["PZSFJSF"].ToString(),
+                Zrr = dr["ZRR"].ToString(),
+                Jss = dr["JSS"].ToString(),
+                Shr = dr["SHR"].ToString(),
+                JdHeTai = 0,
+                RationType = dr["TYPE"].ToString(),
+                RationCondition = dr["CONDITION"].ToString(),
+                RationNote = dr["NOTE"].ToString(),
+                RationChangeKeff = dr["K"].ToString().ToDecimal().ToString(CultureInfo.InvariantCulture),
+                RationChangeVal = dr["NEWP"].ToString(),
+                RationRemark1 = dr["REMARK1"].ToString(),
+                RationRemark2 = dr["REMARK2"].ToString(),
+                RationRemark3 = dr["REMARK3"].ToString()
+            };
+        }
+
+        /// <summary>
+        /// Reduced mapping. Only id, catalog id, code, name, hash, unit and note are filled.
+        /// CONDITION goes into RationValue instead of RationCondition. The row must also have a
+        /// RATPROVALUE column.
+        /// </summary>
+        private RationData DataRow2RationData(DataRow dr, RationNavigationManager operate, bool isCustomData = false)
+        {
+            return new RationData
+            {
+                Id = Convert.ToInt32(dr["ID"]),
+                RatCatId = Convert.ToInt32(dr["RATCATID"]),
+                RationBh = dr["BH"].ToString(),
+                RationMc = dr["MC"].ToString(),
+                RationHash = dr["HASH"].ToString(),
+                RationUnit = dr["DW"].ToString(),
+                RationNote = dr["NOTE"].ToString(),
+                RationValue = dr["CONDITION"].ToString(),
+                RatProValue = dr["RATPROVALUE"].ToString()
+            };
+        }
+
+        /// <summary>
+        /// Public form of the reduced mapping, plus LADDERINFOS, FEELINKEDRULES and KXITEMRULES,
+        /// each kept as a string. All of these columns must exist in the table.
+        /// </summary>
+        public RationData DataRow2RationDataNew(DataRow dr, RationNavigationManager operate, bool isCustomData = false)
+        {
+            return new RationData
+            {
+                Id = Convert.ToInt32(dr["ID"]),
+                RatCatId = Convert.ToInt32(dr["RATCATID"]),
+                RationBh = dr["BH"].ToString(),
+                RationMc = dr["MC"].ToString(),
+                RationHash = dr["HASH"].ToString(),
+                RationUnit = dr["DW"].ToString(),
+                RationNote = dr["NOTE"].ToString(),
+                RationValue = dr["CONDITION"].ToString(),
+                RatProValue = dr["RATPROVALUE"].ToString(),
+                LadderInfos = dr["LADDERINFOS"] == null ?"": dr["LADDERINFOS"].ToString(),
+                FeeLinkedRules = dr["FEELINKEDRULES"] == null ? "" : dr["FEELINKEDRULES"].ToString(),//数量关联费用
+                KxItemRules = dr["KXITEMRULES"] == null ? "" : dr["KXITEMRULES"].ToString()//可选子项
+            };
+        }
+
+        /// <summary>
+        /// Never returns null; a null or empty table gives an empty list. Rows are not passed
+        /// through GetRationInfo, unlike DataTable2RationData.
+        /// </summary>
+        private List<RationData> DataTable2YzgjData(DataTable rationData, RationNavigationManager operate)
+        {
+            List<RationData> rationDatas = new List<RationData>();
+            DataTable dt = rationData;
+            if (dt != null && dt.Rows.Count > 0)
+            {
+                foreach (DataRow dr in dt.Rows)
+                {
+                    rationDatas.Add(DataRow2YzgjData(dr, operate));
+                }
+            }
+            return rationDatas;
+        }
+
+        /// <summary>
+        /// Never returns null; a null or empty table gives an empty list. Each row is enriched by
+        /// GetRationInfo before it is added.
+        /// </summary>
+        private List<RationData> DataTable2RationData(DataTable rationData, RationNavigationManager operate, bool isCustomData = false)
+        {
+            List<RationData> rationDatas = new List<RationData>();
+            DataTable dt = rationData;
+            if (dt != null && dt.Rows.Count > 0)
+            {
+                foreach (DataRow dr in dt.Rows)
+                {
+                    RationData data = DataRow2RationData(dr, isCustomData);
+                    GetRationInfo(data, operate);
+                    rationDatas.Add(data);
+                }
+            }
+            return rationDatas;
+        }
+
+
+        /// <summary>
+        /// 查询定额数据
+        /// </summary>
+        /// <param name="rationid">定额_ID</param>
+        /// <returns></returns>
+        public RationData GetRationData(int rationid)
+        {
+            // No try/catch around the id lookup, so engine errors propagate. The result is null
+            // when no row has this id. If several rows come back, only the first is kept.
+            DataTable rationData = GetRationDataById(rationid);
+            List<RationData> rationDataList = DataTable2RationData(rationData, this);
+            return rationDataList.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// 查询自定义数据
+        /// </summary>
+        /// <param name="rationid"></param>
+        /// <returns></returns>
+        public RationData GetCustomRationData(int rationid)
+        {
+            // Same as GetRationData(int) but against the custom library, with parents read from
+            // PARENT_ID.
+            DataTable rationData = GetCustomRationDataById(rationid);
+            List<RationData> rationDataList = DataTable2RationData(rationData, this,true);
+            return rationDataList.FirstOrDefault();
+        }
+
+        /// <summary>
+        ///     根据定额编码查询定额数据
+        /// </summary>
+        /// <param name="rationBh">定额编码</param>
+        /// <returns></returns>
+        public List<RationData> GetRationData(string rationBh,bool isFindOtherDb = false)
+        {
+            try
+            {
+                var rationData = GetRationDataByBh(rationBh);
+                // The custom library is only tried when the standard lookup gave nothing and the
+                // caller asked for it. A non-empty standard result is never merged with custom
+                // rows.
+                if ((rationData == null || rationData.Rows.Count == 0) && isFindOtherDb)
+                {
+                    //自定义查询
+                    rationData = GetCustomRationData(rationBh);
+                }
+                // The custom column mapping is chosen from the currently selected specialty, not
+                // from which query produced the rows. An empty list means neither source had the
+                // code. Null only follows a logged exception.
+                return DataTable2RationData(rationData, this, SelectRationInfo.CustomRationSpecialtyName.Equals(SelectRationInfo.SpecialtyName));
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+            return null;
+        }
+
+        /// <summary>
+        ///     查询第一个匹配的（如果有定额类型的数据则取其中第一个，否则取第一个）
+        /// </summary>
+        /// <param name="rationBh"></param>
+        /// <returns></returns>
+        public RationData GetFirstRationData(string rationBh, bool isFindOtherDb = false)
+        {
+            try
+            {
+                // A null list means an exception was already logged.
+                var rationList = GetRationData(rationBh, isFindOtherDb);
+                if (rationList == null)
+                    return null;
+                // Items of type "定" win. If there are none, the first row of any type is used. The
+                // result is null only when the list is empty.
+                var ration = rationList.Where(p => p.RationType.Equals("定"));
+                if (!ration.Any())
+                {
+                    ration = rationList;
+                }
+                return ration.FirstOrDefault();
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+            return null;
+        }
+
+        /// <summary>
+        ///     根据目录编码查询定额数据
+        /// </summary>
+        /// <param name="rangebh">目录编码</param>
+        /// <returns></returns>
+        public List<RationData> GetRationDataByRangebh(string rangebh)
+        {
+            try
+            {
+                // Standard library only. There is no custom fallback, and parents are read from
+                // PARENT.
+                var rationData = RationEngine.GetRationDataByRangebh(rangebh);
+                var list = DataTable2RationData(rationData, this);
+                return list;
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+            return null;
+        }
+        /// <summary>
+        /// 根据自定义定额目录查询子目
+        /// </summary>
+        /// <param name="rationBh"></param>
+        /// <returns></returns>
+        public List<RationData> GetCustomRationDataByBh(string rationBh)
+        {
+            try
+            {
+                // Always mapped as custom data, whatever specialty is selected.
+                var rationData = GetCustomRationData(rationBh);
+                return DataTable2RationData(rationData, this, true);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+            return null;
+        }
+
+
+        /// <summary>
+        /// 查询第一个自定义匹配定额目录
+        /// </summary>
+        /// <param name="rationBh"></param>
+        /// <returns></returns>
+        public RationData GetFirstCustomRationDataByBh(string rationBh)
+        {
+            try
+            {
+                var rationList = GetCustomRationDataByBh(rationBh);
+                if (rationList == null)
+                    return null;
+                // Same selection rule as GetFirstRationData: the first "定" item, otherwise the
+                // first item.
+                var ration = rationList.Where(p => p.RationType.Equals("定"));
+                if (!ration.Any())
+                {
+                    ration = rationList;
+                }
+                return ration.FirstOrDefault();
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 根据定额名称查询定额数据
+        /// </summary>
+        /// <param name="mc">定额名称</param>
+        /// <returns></returns>
+        public DataTable GetRationDataByMc(string mc)
+        {
+            // No try/catch. Engine errors reach the caller.
+            return RationEngine.GetRationDataByMc(mc);
+        }
+
+        /// <summary>
+        /// 根据定额名称和单位查询定额数据
+        /// </summary>
+        /// <param name="mc">定额名称</param>
+        /// <returns></returns>
+        public DataTable GetRationDataByMcAndDw(string mc, string dw)
+        {
+            // No try/catch. Engine errors reach the caller.
+            return RationEngine.GetRationDataByMcAndDw(mc, dw);
+        }
+
+        /// <summary>
+        /// 根据定额名称 查询定额数据
+        /// </summary>
+        /// <param name="mc">定额名称</param>
+        /// <returns></returns>
+        public List<RationData> GetRationDataByMc(string mc,bool pFindInOtherDb = false)
+        {
+            var rationData = GetRationDataByMc(mc);
+            var datas = DataTable2RationData(rationData, this);
+            // DataTable2RationData never returns null, so this branch depends only on the count
+            // and the flag.
+            if ((datas == null || datas.Count == 0) && pFindInOtherDb)
+            {
+                rationData = GetCustomRationData(mc);
+                datas = DataTable2RationData(rationData, this,true);
+            }
+            return datas;
+        }
+        /// <summary>
+        ///  根据定额名称 查询定额数据
+        /// </summary>
+        /// <param name="mc">定额名称</param>
+        /// <returns></returns>
+        public List<RationData> GetRationDataByMcAndDw(string mc,string dw,bool pFindInOtherDb = false)
+        {
+            var rationData = GetRationDataByMcAndDw(mc,dw);
+            var datas = DataTable2RationData(rationData, this);
+            if ((datas == null || datas.Count == 0) && pFindInOtherDb)
+            {
+                // The fallback searches the custom library by name only. dw is not applied to it.
+                rationData = GetCustomRationData(mc);
+                datas = DataTable2RationData(rationData, this, true);
+            }
+            return datas;
+        }
+
+        /// <summary>
+        /// 只使用再进制系统专业库内容，如果已换成其他专业 有可能查询不到
+        /// </summary>
+        /// <param name="pRationBh"></param>
+        /// <param name="pSpecialtyName"></param>
+        /// <returns></returns>
+        public List<RationData> GetRationInfoByBh(string pRationBh,out string pSpecialtyName)
+        {
+            // pSpecialtyName is whatever the engine reports for this lookup. The rows are mapped
+            // as standard data regardless.
+            var ration = RationEngine.GetRationDataByBh(pRationBh, out pSpecialtyName);
+            var list = DataTable2RationData(ration, this);
+            return list;
+        }
+
+        /// <summary>
+        /// 查询第一个满足项，如人、材、机等
+        /// </summary>
+        /// <param name="bh"></param>
+        /// <returns></returns>
+        public RationData GetRationDataByBh1(string bh)
+        {
+            try
+            {
+                var ration = GetRationDataByBh(bh);
+                // Here GetRationDataByBh runs inside the try, so engine errors become null.
+                if (ration != null)
+                {
+                    var list = DataTable2RationData(ration, this);
+                    // Unlike GetFirstRationData there is no fallback. A code with no "定" row
+                    // returns null even when other rows match.
+                    return list.Where(p=>p.RationType.Equals("定")).FirstOrDefault();
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+            return null;
+        }
+
+        /// <summary>
+        ///  批量插入定额
+        /// </summary>
+        /// <param name="list">项目列表</param>
+        /// <returns></returns>
+        public bool InsertRations(List<XmItem> list, int sort = -1, int rcid = 1)
+        {
+            // A null or empty list returns false without calling the engine.
+            if (list == null || list.Count == 0)
+                return false;
+
+            int parentId, _sort;
+            var uId = GlobalData.ProjectInfo.ProjectUID;
+            for (var i = 0; i < list.Count; i++)
+            {
+                // Every item must be a RationModel. The as-cast at the end of the loop yields null
+                // for any other XmItem, and the RATCATID assignment then throws.
+                XmItem cItem = list[i];
+                XmItem pItem = (XmItem)cItem.Parent;
+                
+                // Both branches assign the same values. Every item goes to the top level with
+                // PARENT_ID -1, whatever its parent is.
+                if (pItem == null || pItem is RationModel)
+                {
+                    //非建筑专业
+                    parentId = -1;
+                    // SortId is one more than the largest sort number the engine reports for the
+                    // top level. GCLB_ID ends with that largest value, not the new SortId. For
+                    // example, a maximum of 7 gives an id ending "-7" and a SortId of 8.
+                    _sort = GetMaxSortId(parentId);
+                    cItem.GCLB_ID = uId + parentId + "-" + _sort;
+                    cItem.SortId = _sort + 1;
+                    cItem.PropertyId = uId;
+                    cItem.PARENT_ID = parentId;
+                    cItem.RationUnit = cItem.RationType;
+                }
+                else
+                {
+                    parentId = -1;
+                    _sort = GetMaxSortId(parentId);
+                    cItem.GCLB_ID = uId + parentId + "-" + _sort;
+                    cItem.SortId = _sort + 1;
+                    cItem.PropertyId = uId;
+                    cItem.PARENT_ID = parentId;
+                    cItem.RationUnit = cItem.RationType;
+                }
+                (cItem as RationModel).RATCATID = rcid;
+            }
+            // All items go to the engine in one call, after the loop has set their ids, parents
+            // and catalog id.
+            return RationEngine.InsertRations(list);
+        }
+        /// <summary>
+        /// Passes models through unchanged. No ids, sort numbers or parents are assigned here.
+        /// </summary>
+        public bool InsertRations(List<BaseModel> list)
+        {
+            // A null or empty list returns false without calling the engine.
+            if (list == null || list.Count == 0)
+                return false;
+
+            return RationEngine.InsertRations(list);
+        }
+        /// <summary>
+        /// 替换数据
+        /// </summary>
+        /// <param name="addList">添加项</param>
+        /// <param name="deleteIdList">删除ID列表</param>
+        /// <returns></returns>
+        public bool ReplaceRations(List<BaseModel> addList,string deleteIdList)
+        {
+            // Additions and deletions go to the engine in one call. deleteIdList is passed as a
+            // single string.
+            return RationEngine.ReplaceRations(addList,deleteIdList);
+        }
+        
+        /// <summary>
+        /// 获取最大的排序号
+        /// </summary>
+        /// <param name="parentId">分类Id</param>
+        /// <returns></returns>
+        public int GetMaxSortId(int parentId = -1)
+        {
+            // -1 is the top level, the same parent InsertRations assigns.
+            return RationEngine.GetMaxSortId(parentId);
+        }
+
+        /// <summary>
+        ///  新建定额目录
+        /// </summary>
+        /// <param name="catalogName">目录名称</param>
+        /// <param name="id">目录表的最大ID</param>
+        /// <param name="sort">排序规则</param>
+        public string InsertRationCatalog(string catalogName, int id, int sort)
+        {
+            return RationEngine.InsertRationCatalog(catalogName, id, sort);
+        }
+        /// <summary>
+        /// 删除定额种类
+        /// </summary>
+        /// <param name="id">定额种类Id</param>
+        /// <returns></returns>
+        public bool DeleteRationCatalog(int id)
+        {
+            return RationEngine.DeleteRationCatalog(id);
+        }
+        /// <summary>
+        /// 更新定额种类的排序号
+        /// </summary>
+        /// <param name="id">定额种类Id</param>
+        /// <param name="sort">排序值</param>
+        /// <returns></returns>
+        public bool UpdateRationCatalogSort(int id, int sort)
+        {
+            return RationEngine.UpdateRationCatalogSort(id, sort);
+        }
+        /// <summary>
+        /// 更新定额种类的名称
+        /// </summary>
+        /// <param name="id">定额种类Id</param>
+        /// <param name="name">名称</param>
+        /// <returns></returns>
+        public bool UpdateRationCatalogName(int id, string name)
+        {
+            return RationEngine.UpdateRationCatalogName(id, name);
+        }
+        #endregion
+
+        /// <summary>
+        /// 自定义定额
+        /// </summary>
+        /// <returns></returns>
+        public List<BaseModel> GetCustomRationData()
+        {
+            return RationEngine.GetCustomRationData();
+        }
+
+        /// <summary>
+        /// 自定义定额构成
+        /// </summary>
+        /// <returns></returns>
+        public List<BaseModel> GetCustomRationContentData()
+        {
+            return RationEngine.GetCustomRationContentData();
+        }
+
+        /// <summary>
+        /// 更新数据库定额表
+        /// </summary>
+        /// <param name="ration"></param>
+        /// <returns></returns>
+        public bool UpdateCustomRationData(BaseModel ration)
+        {
+            return RationEngine.UpdateCustomRationData(ration);
+        }
+
+        /// <summary>
+        /// 自定义定额
+        /// </summary>
+        /// <returns></returns>
+        public List<BaseModel> GetCustomRationContentZcData()
+        {
+            return RationEngine.GetCustomRationContentZcData();
+        }
+        /// <summary>
+        /// 删除自定义定额库详细
+        /// </summary>
+        /// <param name="idList"></param>
+        /// <returns></returns>
+        public bool DeleteRations(string idList)
+        {
+            // idList is passed to the engine as one string.
+            return RationEngine.DeleteRations(idList);
+        }
+        /// <summary>
+        /// 更新定额
+        /// </summary>
+        /// <param name="model"></param>
+        /// <returns></returns>
+        public bool UpdateRation(BaseModel model)
+        {
+            return RationEngine.UpdateRation(model);
+        }
+        /// <summary>
+        /// 新增定额
+        /// </summary>
+        /// <param name="baseModels"></param>
+        /// <returns></returns>
+        public bool InsertRationContents(List<BaseModel> baseModels)
+        {
+            return RationEngine.InsertRationContents(baseModels);
+        }
+        /// <summary>
+        /// 新增定额构成
+        /// </summary>
+        /// <param name="baseModels"></param>
+        /// <returns></returns>
+        public bool InsertRationContentZc(List<BaseModel> baseModels)
+        {
+            return RationEngine.InsertRationContentZc(baseModels);
+        }
+        /// <summary>
+        /// 删除自定义定额
+        /// </summary>
+        /// <param name="contentidList"></param>
+        public bool DeleteRationContents(string contentidList)
+        {
+            return RationEngine.DeleteRationContents(contentidList);
+        }
+        /// <summary>
+        /// 删除自定义定额  自垫数据构成
+        /// </summary>
+        /// <param name="zcidList"></param>
+        public bool DeleteRationContentZcs(string zcidList)
+        {
+            return RationEngine.DeleteRationContentZcs(zcidList);
+        }
+
+        /// <summary>
+        /// 更新定额构成
+        /// </summary>
+        /// <param name="model"></param>
+        /// <returns></returns>
+        public bool UpdateRationContent(BaseModel model)
+        {
+            return RationEngine.UpdateRationContent(model);
+        }
+        /// <summary>
+        /// 更新定额构成  自垫数据
+        /// </summary>
+        /// <param name="model"></param>
+        /// <returns></returns>
+        public bool UpdateRationContentZc(BaseModel model)
+        {
+            return RationEngine.UpdateRationContentZc(model);
+        }
+
+        /// <summary>
+        /// 根据DE_ID 获取自定义定额的构成
+        /// </summary>
+        /// <param name="deid">定额ID</param>
+        /// <returns></returns>
+        public DataTable GetRationContentByDeId(string deid)
+        {
+            DataTable dt = RationEngine.GetRationContentByDeId(deid);
+            return dt;
+        }
+
+        public List<RationData> GetYzgjItems(string bh, bool isFindOtherDb = false)
+        {
+            try
+            {
+                // Same fallback rule as GetRationData(string, bool), but the first query is the
+                // engine's GetYzgjItems. Rows are mapped with DataTable2RationData, not with the
+                // Yzgj mapper.
+                var rationData = RationEngine.GetYzgjItems(bh);
+                if ((rationData == null || rationData.Rows.Count == 0) && isFindOtherDb)
+                {
+                    //自定义查询
+                    rationData = GetCustomRationData(bh);
+                }
+                return DataTable2RationData(rationData, this, SelectRationInfo.CustomRationSpecialtyName.Equals(SelectRationInfo.SpecialtyName));
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+            return null;
+        }
+
+        #region  获取工作内容
+
+        /// <summary>
+        /// 根据id获取工作内容
+        /// </summary>
+        /// <param name="listingId"></param>
+        /// <returns></returns>
+        public string GetWorkContent(string listingId)
+        {
+            try
+            {
+                return RationEngine.GetWorkContent(listingId);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 根据RATIONid获取工作内容
+        /// </summary>
+        /// <param name="rationID"></param>
+        /// <returns></returns>
+        public DataTable GetWorkContentByRationId(string rationID)
+        {
+            try
+            {
+                return RationEngine.GetWorkContentByRationId(rationID);
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.ToString());
+            }
+            return null;
+        }
+        #endregion
+        /// <summary>
+        ///     获取定额具体信息
+        /// </summary>
+        /// <param name="dr">Datarow</param>
+        /// <returns></returns>
+        public RationData GetRationData(DataRow dr, bool isCustomData = false)
+        {
+            // Thin public entry to the DataRow mapper. GetRationInfo is not applied.
+            return DataRow2RationData(dr, isCustomData);
+        }
+
+        /// <summary>
+        /// 判断数据源是否匹配
+        /// </summary>
+        /// <param name="p"></param>
+        /// <returns></returns>
+        private bool IsCustomRationLibrary(BaseLibrary p)
+        {
+            // Same test as IsIndependentRationLibrary. GetRationLibrary relies on that, so its
+            // FirstOrDefault finds what Any found.
+            return p.SpecialtyName == GlobalData.Configs[TemplateResx.you + TemplateResx.define + TemplateResx.rationspeciality];
+        }
+        /// <summary>
+        /// 获取独立的数据源
+        /// </summary>
+        /// <param name="p"></param>
+        /// <returns></returns>
+        private bool IsIndependentRationLibrary(BaseLibrary p)
+        {
+            return p.SpecialtyName == GlobalData.Configs[TemplateResx.you + TemplateResx.define + TemplateResx.rationspeciality];
+        }
+        /// <summary>
+        /// 获取独立的材料数据源
+        /// </summary>
+        /// <param name="p"></param>
+        /// <returns></returns>
+        private bool IsCustomMaterialLibrary(BaseLibrary p)
+        {
+            // Uses exact, case-sensitive string equality. The same file written with different
+            // case or separators does not match.
+            return p.LibraryPath == GlobalData.MaterialDatabaseCustom.DbFile;
+        }
+        /// <summary>
+        /// 判断数据源是否匹配
+        /// </summary>
+        /// <param name="p"></param>
+        /// <returns></returns>
+        private bool MatchesCustomRationSpecialty(BaseLibrary p)
+        {
+            // Matches the configured custom-ration specialty name, which is a different
+            // configuration key from the one IsCustomRationLibrary uses.
+            return p.SpecialtyName == GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName];
+        }
+        /// <summary>
+        /// 判断数据源是否匹配
+        /// </summary>
+        /// <param name="p"></param>
+        /// <returns></returns>
+        private bool IsCustomRationSpecialty(BaseLibrary p)
+        {
+            return p.SpecialtyName == GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName];
+        }
+        /// <summary>
+        /// 判断数据源是否匹配
+        /// </summary>
+        /// <param name="p"></param>
+        /// <returns></returns>
+        private bool MatchesSpecialty(BaseLibrary p)
+        {
+            // Exact match against the specialty fixed at construction.
+            return p.SpecialtyName == _specialtyName;
+        }
+    }
+}

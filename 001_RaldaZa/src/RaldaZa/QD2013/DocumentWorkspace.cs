@@ -1,0 +1,1345 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.Utils.Drawing;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Layout;
+using DevExpress.XtraGrid.Views.Layout.ViewInfo;
+using DevExpress.XtraTab;
+using DevExpress.XtraTreeList.Nodes;
+using DevExpress.XtraVerticalGrid;
+using RaldaZa.BigCalc.Model;
+using RaldaZa.Framework.Core;
+using RaldaZa.QD2013.Forms;
+using RaldaZa.QD2013.Import;
+using RaldaZa.QD2013.Log;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.材料;
+using RaldaZa.QD2013.Model.工具类;
+using RaldaZa.QD2013.Model.工具类.ClHz;
+using RaldaZa.QD2013.Model.流水类;
+using RaldaZa.QD2013.QDBusiness;
+using RaldaZa.QD2013.QDBusiness.价差.判定Model;
+using RaldaZa.QD2013.QDBusiness.基础资料;
+using RaldaZa.QD2013.QDBusiness.快速定额;
+using RaldaZa.QD2013.QDCnProvider;
+using RaldaZa.QD2013.QDCommon;
+using RaldaZa.QD2013.QDExcelImport;
+using RaldaZa.QD2013.QdViewShare;
+using RaldaZa.QD2013.QdViewShare.自动计算;
+using RaldaZa.QD2013.ToolForm;
+using RaldaZa.QD2013.TZSA;
+using RaldaZa.QD2013.Util;
+using RaldaZa.QD2013.WorkSpace.AppAction;
+using RaldaZa.QD2013.WorkSpace.Forms;
+using RaldaZa.QD2013.WorkSpace.QDBusiness;
+using SolvavikNet.FormV1.V3;
+using RaldaZa.WebServices;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using template.NPOIHelper;
+using Microsoft.VisualBasic;
+using DevExpress.XtraEditors.Repository;
+using RaldaZa.UIControl;
+
+namespace RaldaZa.QD2013
+{
+    public class DocumentWorkspace : System.Windows.Forms.Form, IDocumentWorkspace, IBaseDocumentWorkspace, IBaseWorkspace, IRuner, ICalcer, IMessager
+    {
+        #region 私有变量
+        private DevExpress.XtraTab.XtraTabControl _tcExpansions;
+        /// <summary>
+        /// Links each tab page in _tcExpansions to the IDocumentViewExpansion it shows.
+        /// ActiveExpansionView reads the view for the selected page through it.
+        /// </summary>
+        private ExpansionsBandHelper<DevExpress.XtraTab.XtraTabPage, DevExpress.XtraTab.XtraTabControl, IDocumentViewExpansion> _expansionsBandHelper;
+        private int _pageSelectedChangeLock;
+        private RaldaZa.QD2013.WorkSpace.Forms.ProjectPriceInfoFrm _projectPriceInfoFrm;
+        private RaldaZa.QD2013.QdViewShare.自动计算.AutoCalcView _autoCalcView;
+        private RaldaZa.QD2013.QDBusiness.自动计算.AutoCalcModel _autoCalcModel;
+        private bool _isLockByDzExport;
+        private RaldaZa.QD2013.Model.Document _document;
+        private RaldaZa.QD2013.Model.GcCatalog _activePreCatalog;
+        private System.EventHandler<RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.Model.Document>> _documentChanging;
+        private System.EventHandler _documentChanged;
+        private string _targetK;
+        private System.DateTime _lastSaveTime;
+        private string _lockrations;
+        private bool _isXxb;
+        private bool _canEx;
+        private System.EventHandler _activeCatalogChanged;
+        private System.EventHandler _documentClosedActions;
+        private System.EventHandler<RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>> _invokeDataChanged;
+        private System.EventHandler<RaldaZa.Framework.Core.EventArgs<string>> _specialtyNameChanged;
+        private System.EventHandler<RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.Model.XmItem>> _activeXmItemChanged;
+        private System.EventHandler _refreshZyclConfig;
+        private int _catalogChangeLock;
+        private bool _forceRefreshCatalog;
+        private RaldaZa.QD2013.Model.GcCatalog _activeCatalog;
+        private IBaseExpansionView _preView;
+        private bool _RefreshActiveExpansionViewing;
+        private System.Collections.Generic.Dictionary<RaldaZa.QD2013.Model.Element, System.Collections.Generic.List<RaldaZa.QD2013.QdViewShare.Check.ElementCheckItem>> _checkResult;
+        private RaldaZa.QD2013.Interface.INotifies _Notifies;
+        private bool _uninited;
+        private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.Timer tmrAutoSave;
+        private System.Windows.Forms.Panel pnlViews;
+        private System.Windows.Forms.Panel pnlClient;
+        private System.Windows.Forms.Panel pnlHint;
+        private System.Windows.Forms.Label lblHint;
+        private System.Windows.Forms.Button btnCloseHint;
+        private System.Windows.Forms.Panel panel1;
+        private cxSplitter cxSplitter1;
+        private System.Windows.Forms.Timer timerStartCheckDoc;
+        #endregion
+
+        #region 单位项目相关的变量
+        private string _targetZj;
+        private RaldaZa.QD2013.Model.GcCatalog _jzzjBeforeActiveCatalog;
+        private bool _isAfterFyxtzAutoCheck;
+        #endregion
+
+        public static readonly System.DateTime NeverSavedDateTime;
+
+        #region 方法
+        private void ElementNotifyOnHandler(RaldaZa.QD2013.Model.Element element, RaldaZa.QD2013.QDBusiness.Notify.ElementNotifyType notifytype, System.DateTime dt, bool addIntoRyjxx = true) {
+        }
+
+        private void ElementsNotifyOnHandler(System.Collections.Generic.IEnumerable<RaldaZa.QD2013.Model.Element> elements, RaldaZa.QD2013.QDBusiness.Notify.ElementNotifyType notifytype, System.DateTime dt, bool isEndList = false) {
+        }
+        DevExpress.XtraEditors.StyleController styleController1;
+
+        private void CreateTimers() {
+        }
+        System.Windows.Forms.Button btnUnlock;
+        System.Windows.Forms.FlowLayoutPanel pnlHintInfo;
+        System.Windows.Forms.Panel pnlRealTimeDisplayGcInfo;
+        System.Windows.Forms.Label label3;
+        System.Windows.Forms.Label label2;
+        System.Windows.Forms.Label label1;
+        System.Windows.Forms.TextBox tbZjDiff;
+        System.Windows.Forms.TextBox tbTargetZj;
+        System.Windows.Forms.TextBox tbCurTotalZj;
+        GcCatalogView gcCatalogView;
+        System.Windows.Forms.Button btnRefreshZj;
+        private void timerOfCaleAndUpdateGczjInfo_Tick(object sender, System.EventArgs e) {
+        }
+
+        private int _calcAndUpdateGczjInfoLock;
+        private System.Threading.CancellationTokenSource _calcAndUpdateGczjInfoCancellation;
+        private int _calcStoping;
+
+        /// <summary>
+        /// 暂停异步算
+        /// </summary>
+        public void StopAsyncCalc() {
+        }
+
+        /// <summary>
+        /// 恢复异步算
+        /// </summary>
+        public void ReSetAsyncCalc() {
+        }
+
+        private void TryCalcAndUpdateGczjInfo() {
+        }
+
+        /// <summary>
+        /// 辅助方法，用于计算用户输入
+        /// </summary>
+        public void DoIdle(object sender, System.EventArgs e) {
+        }
+
+        /// <summary>
+        /// 辅助方法，用于以比较小巧的编辑弹出框方式编辑，支持特殊“单位项目“中的”目标造价“
+        /// </summary>
+        public void OpenPopProjectInfo() {
+        }
+
+        void RefushProjectInfo() {
+        }
+
+        public void SetEditState(bool readOnly) {
+        }
+
+        #endregion
+        #region 公有属性
+        /// <summary>
+        /// The form implements IRuner, ICalcer and IMessager itself. These properties hand out the
+        /// same instance typed by role, so callers depend only on the interface they use.
+        /// </summary>
+        public IRuner Runer { get { return this; } }
+
+        public ICalcer Calcer { get { return this; } }
+
+        public IMessager Messager { get { return this; } }
+
+        public IDataProvider DataProvider {
+            get { return default(IDataProvider); }
+        }
+
+        IElementSelection _selection;
+        public IElementSelection Selection {
+            get
+            {
+                // Created on first read and then reused for the life of the workspace. Every
+                // caller gets the same selection object bound to this workspace.
+                if (_selection == null)
+                {
+                    _selection = new ElementSelection(this);
+                }
+
+                return _selection;
+            }
+        }
+
+        IWsDataContext _dataContext;
+        public IWsDataContext DataContext {
+            get
+            {
+                // Same lazy pattern as Selection: one data context per workspace, built on first
+                // use and bound to this instance.
+                if (_dataContext == null)
+                {
+                    _dataContext = new WsDataContext(this);
+                }
+
+                return _dataContext;
+            }
+        }
+
+        XmHelper _xmHelper;
+        public XmHelper XmHelper {
+            get
+            {
+                // The helper is built on first read with this workspace and kept. Later reads
+                // never create a second one.
+                if (_xmHelper == null)
+                    _xmHelper = new XmHelper(this);
+                return _xmHelper;
+            }
+        }
+        #endregion
+
+        #region 公有方法
+
+        public void GoTofocusPage(string pageName) {
+        }
+        public void GoTofocusPage(string pageName, string optionStr) {
+        }
+
+        public void GoTofocus(RaldaZa.Framework.Core.IQList list) {
+        }
+
+        public void GoTofocus(RaldaZa.QD2013.Model.Element element) {
+        }
+
+        public void GoTofocus(RaldaZa.QD2013.Model.Element element, object view) {
+        }
+
+        public void GoTofocus(RaldaZa.QD2013.Model.Element element, string optionStr) {
+        }
+
+        private void GoTofocusOutView(RaldaZa.QD2013.Model.Element element, out BaseExpansionView view) {
+            view = null;
+        }
+
+        /// <summary>
+        /// 外部跳转, view为QView或者FView类型类型,具体判定可参考项目业务逻辑
+        /// </summary>
+        public void GoToView(RaldaZa.QD2013.Model.GcCatalog destgc, RaldaZa.QD2013.Model.Element element, out object view) {
+            view = null;;
+        }
+
+        private DevExpress.XtraTab.XtraTabPage GetPage(RaldaZa.QD2013.Model.Element element, RaldaZa.QD2013.Model.GcCatalog destgc) {
+            return default(DevExpress.XtraTab.XtraTabPage);
+        }
+        #endregion
+
+        /// <summary>
+        /// 定位一个界面
+        /// </summary>
+        public void OpenPageAfterRefreshData(string pageName) {
+        }
+        public void ClosePageAfterRefreshData(string pageName) {
+        }
+
+        /// <summary>
+        /// 执行QD文档相关操作
+        /// </summary>
+        public bool PerformDestAction(string action)
+        {
+            return false;;
+        }
+        /// <summary>
+        /// 执行检查
+        /// </summary>
+        public bool PerformCatalogViewAction(string action)
+        {
+            return false;;
+        }
+
+        public void GoTofocusClhz(RaldaZa.QD2013.Model.工具类.ClHz.ClHzItem element) {
+        }
+        public bool GoTo(RaldaZa.QD2013.Base.ViewLocation location) {
+            return false;;
+        }
+
+        #region 获取完整定额
+        /// <summary>
+        /// 获取当前完整的基础定额信息(避免由于子目使用了基预没有获取到完整的基预信息)
+        /// </summary>
+        /// <param name="pFindInOtherDb">是否需要从其他数据库搜索基础定额(主要针对复制黏贴内容)</param>
+        public System.Collections.Generic.List<RationData> GetFullRation(string pBh, bool pFindInOtherDb = false)
+        {
+            return null;;
+        }
+        #endregion        
+
+        #region 计价
+
+        /// <summary>
+        /// 计算引擎
+        /// </summary>
+        public RaldaZa.QD2013.PrjCalc.IProjectCalctorHelper Calctor {
+            get
+            {
+                // The calculation engine is read-only from outside. The getter returns the
+                // _calctor field as is and builds nothing, so it can be null until that field is
+                // set.
+                return _calctor;
+            }
+        }
+
+        /// <summary>
+        /// 计算前的准备工作
+        /// </summary>
+        public void BeforeCalc() {
+        }
+
+        /// <summary>
+        /// 计算完成以后需要处理的事情
+        /// </summary>
+        public void AfterCalc() {
+        }
+
+        /// <summary>
+        /// 计算工料机(不包括其他指标，用了这个方法，其他指标也会算出来)
+        /// </summary>
+        /// <param name="forceCalc">是否强制计算</param>
+        public void CalcProject(bool forceCalc = false, System.Threading.CancellationTokenSource cancellationTokenSource = null) {
+        }
+
+        /// <summary>
+        /// 计算当前激活分部
+        /// </summary>
+        /// <param name="forceCalc">是否强制重算</param>
+        public void CalcActiveCatalog(bool forceCalc = false) {
+        }
+
+        /// <summary>
+        /// 计算施组数据
+        /// </summary>
+        public void CalcSQ() {
+        }
+
+        /// <summary>
+        /// 计算当前分部逻辑
+        /// </summary>
+        public void CalcActiveCatalogOfBcphj() {
+        }
+
+        /// <summary>
+        /// 计算单项工程、单位工程模板下的单项或者单位
+        /// </summary>
+        public void CalcXmList(RaldaZa.QD2013.Model.XmList xmList, bool forceCalc = false) {
+        }
+
+        /// <summary>
+        /// 计算总项、单项、单位、分部分项，根据计算类型来定
+        /// </summary>
+        public void Calc(CalcType calcType, bool forceCalc = false) {
+        }
+
+        /// <summary>
+        /// 计算（控制计算前、计算后事件接口的执行）
+        /// </summary>
+        public void CalcElement(RaldaZa.QD2013.Model.Element element, bool forceCalc = true) {
+        }
+
+        #endregion
+
+        public void CalcProjectWithoutAqwm(RaldaZa.QD2013.Model.Document doc) {
+        }
+
+        /// <summary>
+        /// 计算子单位工程列表
+        /// </summary>
+        public RaldaZa.QD2013.Model.FyTable CalcZhdjByXmItem(RaldaZa.QD2013.Model.XmItem xmItem) {
+            return default(RaldaZa.QD2013.Model.FyTable);
+        }
+
+        public void CalcTopXm() {
+        }
+
+        /// <summary>
+        /// 刷新界面节点
+        /// </summary>
+        public void RefreshNodes() {
+        }
+
+        /// <summary>
+        /// 是否只读
+        /// </summary>
+        public bool IsReadOnly {
+            get
+            {
+                // The setter only stores the flag. Changing it does not switch any editor or
+                // control by itself.
+                return _isReadOnly;
+            }
+            set { _isReadOnly = value; }
+        }
+
+        bool _isReadOnly;
+        /// <summary>
+        /// 是否在审查大智慧导出界面被锁定了
+        /// </summary>
+        public bool IsLockByDzExport {
+            // A plain flag with no side effects; reading or writing it changes nothing else in the
+            // workspace.
+            get { return _isLockByDzExport; }
+            set { _isLockByDzExport = value; }
+        }
+
+        #region 人机交互
+
+        /// <summary>
+        /// 显示自动关闭的提示框
+        /// </summary>
+        /// <param name="text">提示框文字</param>
+        /// <param name="caption">提示框标题</param>
+        public void ShowPopMsg(string text, string caption = "提示") {
+        }
+
+        /// <summary>
+        /// 绑定或者刷新工作台按钮操作
+        /// </summary>
+        public void UpdateActions() {
+        }
+        #endregion
+
+        #region 数据调用工作维护
+
+        public void InvokeData(RaldaZa.QD2013.QDCommon.InvokeDataObj data) {
+        }
+        public void SpecialtyNameChange(string data) {
+        }
+        #endregion
+
+        /// <summary>
+        /// 当前激活分部的前一个分部
+        /// </summary>
+        public RaldaZa.QD2013.Model.GcCatalog ActivePreCatalog {
+            // A plain stored reference. Nothing here keeps it in step with ActiveCatalog; whoever
+            // changes the active catalog must set it.
+            get { return _activePreCatalog; }
+            set { _activePreCatalog = value; }
+        }
+
+
+
+        #region IBaseDocumentWorkspace 成员
+
+        public IAppWorkspace App {
+            get
+            {
+                // App and AppWorkspace share the _appWorkspace field, so assigning AppWorkspace
+                // changes what App returns.
+                return _appWorkspace;
+            }
+        }
+
+        /// <summary>
+        /// Hidden from the designer property grid so this runtime-only state is not shown as a
+        /// design property.
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        public override bool Focused {
+            get
+            {
+                // && binds tighter than ||. The views panel is asked only once the window handle
+                // exists, and the form's own focus state is the fallback. The workspace reports
+                // focus when the views panel holds it, even if the form itself does not.
+                return IsHandleCreated && pnlViews.Focused || base.Focused;
+            }
+        }
+
+        public string GetFriendlyName() {
+            return default(string);
+        }
+
+        public void UnDo() {
+        }
+
+        public void ReDo() {
+        }
+
+        public void DoBackward() {
+        }
+        public void DoRemoveFromLocations(RaldaZa.QD2013.Model.Element element) {
+        }
+
+        public void DoForward() {
+        }
+
+        public event System.EventHandler<RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.Model.Document>> DocumentChanging {
+            add
+            {
+                // Custom accessors keep subscribers in _documentChanging, so any raise has to go
+                // through that field.
+                _documentChanging += value;
+            }
+            remove
+            {
+                _documentChanging -= value;
+            }
+        }
+
+        private void OnDocumentChanging(RaldaZa.QD2013.Model.Document newDocument) {
+        }
+
+        public event System.EventHandler DocumentChanged {
+            add
+            {
+                // Subscribers are kept in _documentChanged. Adding the same handler twice makes it
+                // run twice when the delegate is invoked.
+                _documentChanged += value;
+            }
+            remove
+            {
+                _documentChanged -= value;
+            }
+        }
+
+        private void OnDocumentChanged() {
+        }
+
+        private void OnDocumentContentChanged() {
+        }
+
+        public string targetK {
+            get
+            {
+                return _targetK;
+            }
+            set
+            {
+                // With a document loaded, the value is written through to the document's
+                // AqgcTargetK as well. Without one, only the local field keeps it.
+                if (_document != null)
+                    _document.AqgcTargetK = value;
+                // The field is set in both cases, so the getter returns the last assigned value
+                // even when no document was open.
+                _targetK = value;
+            }
+        }
+
+        /// <summary>
+        /// 当前工作区管理的Document
+        /// </summary>
+        [System.ComponentModel.Browsable(false)]
+        public RaldaZa.QD2013.Model.Document Document {
+
+            get
+            {
+                return _document;
+            }
+            set { DocumentSetImpl(value); }
+        }
+
+        /// <summary>
+        /// 什么时候满足枷锁条件，枷锁
+        /// </summary>
+        private void LockSet() {
+        }
+
+        /// <summary>
+        /// 信息表和简表，使用代号0
+        /// </summary>
+        internal bool isXXB {
+            get { return _isXxb; }
+            // A plain flag with no side effects beyond storing the value.
+            set { _isXxb = value; }
+        }
+
+        public bool CanEx {
+            get { return _canEx; }
+            set { _canEx = value; }
+        }
+        /// <summary>
+        /// 加锁检查
+        /// </summary>
+        private void LockCheck() {
+        }
+        /// <summary>
+        /// 锁定再次检查
+        /// </summary>
+        private bool LockAgainCheck() {
+            return default(bool);
+        }
+
+        public bool Test99858() {
+            return false;;
+        }
+        public bool Test5456232() {
+            return false;;
+        }
+
+        public System.Windows.Forms.IWin32Window GetWindow() {
+            return default(System.Windows.Forms.IWin32Window);
+        }
+
+        #endregion
+
+        #region 内部实现
+
+        /// <summary>
+        /// 文档是否已经改变
+        /// </summary>
+        private void DocumentSetImpl(RaldaZa.QD2013.Model.Document value) {
+        }
+
+        /// <summary>
+        /// 检查打开的文档
+        /// </summary>
+        /// <param name="autoCheck">是否是自动检查</param>
+        private void InspectDocument(bool autoCheck) {
+        }
+        private void InspectDocument(RaldaZa.QD2013.Model.Document _doc, bool autoCheck) {
+        }
+        private void AutoPerformAction(bool autoCheck, bool isNeedCheckAndFix) {
+        }
+
+
+        protected override void OnSizeChanged(System.EventArgs e) {
+            // The base call raises SizeChanged. Without it, handlers subscribed to the form's size
+            // change would never run.
+            base.OnSizeChanged(e);
+        }
+        protected override void OnResize(System.EventArgs e)
+        {
+            // The base call raises Resize and drives layout of docked children such as the view
+            // panels; skipping it would leave them unsized.
+            base.OnResize(e);;
+        }
+
+        private bool CheckCanExeAction(IWorkspaceAction action) {
+            return default(bool);
+        }
+
+        public bool PerformActionAsync(IWorkspaceAction action) {
+            return default(bool);
+        }
+        public bool PerformAction(IWorkspaceAction action) {
+            return default(bool);
+        }
+        public bool PerformAction(string goupName) {
+            return default(bool);
+        }
+        public bool PerformAction(System.Func<IDocumentWorkspace, IHistoryMemento> actionFunc, bool isAsync = false) {
+            return default(bool);
+        }
+        public void LocateAction(RaldaZa.QD2013.Model.Element element) {
+        }
+        public bool PerformElementAdd(RaldaZa.QD2013.Model.Element element) {
+            return default(bool);
+        }
+
+        public bool PerformElementAdd(System.Func<RaldaZa.QD2013.Model.Element> addFunc) {
+            return default(bool);
+        }
+
+        public bool PerformElementDelete(RaldaZa.QD2013.Model.Element e) {
+            return default(bool);
+        }
+
+        public bool PerformElementDelete(System.Collections.Generic.IEnumerable<RaldaZa.QD2013.Model.Element> elements) {
+            return default(bool);
+        }
+
+        public bool PerformElementMoveTo(RaldaZa.QD2013.Model.Element e, int step) {
+            return default(bool);
+        }
+
+        public bool PerformElementChange<TElement>(TElement element, System.Action<TElement> func, bool isPropValue = true) where TElement : RaldaZa.QD2013.Model.Element {
+            return default(bool);
+        }
+        public bool PerformElementChange<TElement>(TElement element, System.Func<TElement, bool> func, bool isPropValue = true) where TElement : RaldaZa.QD2013.Model.Element {
+            return default(bool);
+        }
+        public bool PerformElementChange<TElement>(TElement element, System.Func<TElement, ElementChangeState> func, bool isPropValue = true) where TElement : RaldaZa.QD2013.Model.Element {
+            return default(bool);
+        }
+        public bool PerformElementAction<TElement>(TElement element, System.Action<TElement> func, System.Func<IHistoryMemento> funcHt) where TElement : RaldaZa.QD2013.Model.Element {
+            return default(bool);
+        }
+
+        /// <summary>
+        /// 刷新视图内容（界面加载和激活视图是会准备好数据源）
+        /// </summary>
+        public void RefushViews() {
+        }
+
+        /// <summary>
+        /// 执行操作
+        /// </summary>
+        public void PerformAction(System.Type actionType, string newName) {
+        }
+
+        /// <summary>
+        /// 计时器,自动保存文件
+        /// </summary>
+        private void tmrAutoSave_Tick(object sender, System.EventArgs e) {
+        }
+        #endregion
+        #region 事件处理
+        public event System.EventHandler ActiveCatalogChanged {
+            add
+            {
+                // Handlers for ActiveCatalogChanged live in _activeCatalogChanged. Removing a
+                // handler that was never added is a no-op for delegate removal.
+                _activeCatalogChanged += value;
+            }
+            remove
+            {
+                _activeCatalogChanged -= value;
+            }
+        }
+
+        /// <summary>
+        /// 业务中相关窗体缓存数据
+        /// </summary>
+        public event System.EventHandler DocumentClosedActions {
+            add
+            {
+                // Handlers are stored in _documentClosedActions, the field behind
+                // OnDocumentClosedActions.
+                _documentClosedActions += value;
+            }
+            remove
+            {
+                _documentClosedActions -= value;
+            }
+        }
+
+        /// <summary>
+        /// 业务中相关窗体缓存数据
+        /// </summary>
+        public void OnDocumentClosedActions() {
+        }
+
+        /// <summary>
+        /// IDataProvider使用的一个事件
+        /// </summary>
+        public event System.EventHandler<RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>> InvokeDataChanged {
+            add
+            {
+                // Handlers are stored in _invokeDataChanged, the field behind this event raised
+                // for data invocations.
+                _invokeDataChanged += value;
+            }
+            remove
+            {
+                _invokeDataChanged -= value;
+            }
+        }
+        /// <summary>
+        /// 专业名称发生变化
+        /// </summary>
+        public event System.EventHandler<RaldaZa.Framework.Core.EventArgs<string>> SpecialtyNameChanged {
+            add
+            {
+                // Handlers are stored in _specialtyNameChanged; the event argument carries the new
+                // name as a string.
+                _specialtyNameChanged += value;
+            }
+            remove
+            {
+                _specialtyNameChanged -= value;
+            }
+        }
+
+        public event System.EventHandler<RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.Model.XmItem>> ActiveXmItemChanged {
+            add
+            {
+                // Handlers are stored in _activeXmItemChanged; the argument carries the XmItem
+                // that became active.
+                _activeXmItemChanged += value;
+            }
+            remove
+            {
+                _activeXmItemChanged -= value;
+            }
+        }
+
+        public void OnActiveXmItemChanged(RaldaZa.QD2013.Model.XmItem xmItem) {
+        }
+
+        /// <summary>
+        /// IDataProvider使用的一个事件
+        /// </summary>
+        public event System.EventHandler RefreshZyclConfig {
+            add
+            {
+                // Handlers are stored in _refreshZyclConfig, the field behind OnRefreshZyclConfig.
+                _refreshZyclConfig += value;
+            }
+            remove
+            {
+                _refreshZyclConfig -= value;
+            }
+        }
+
+        public void OnRefreshZyclConfig() {
+        }
+        #endregion
+        #region 工具内部实现
+
+        private string GetFilter() {
+            return default(string);
+        }
+        #endregion
+
+        /// <summary>
+        /// 刷新当前已经激活的页面
+        /// </summary>
+        public void RefreshView(bool isOnlyRepaint = false) {
+        }
+
+        /// <summary>
+        /// 刷新分部列表
+        /// </summary>
+        /// <param name="catalog"></param>
+        public void RefreshCatalog(RaldaZa.QD2013.Model.GcCatalog catalog) {
+        }
+
+        public bool IsCatalogChanging() {
+            return default(bool);
+        }
+        private void OnCatalogChanged() {
+        }
+
+        #region ActiveCatalog（当前分部）
+        /// <summary>
+        /// 当前分部
+        /// </summary>
+        public RaldaZa.QD2013.Model.GcCatalog ActiveCatalog {
+            get { return _activeCatalog; }
+            set
+            {
+                // The catalog is stored and OnCatalogChanged runs only when the value differs, or
+                // when _forceRefreshCatalog is set. Assigning the current catalog with the flag
+                // clear does nothing at all.
+                if (_activeCatalog != value || _forceRefreshCatalog)
+                {
+                    // The field is assigned before OnCatalogChanged runs, so code reached from
+                    // that call reads the new catalog through ActiveCatalog.
+                    _activeCatalog = value;
+
+                    // 刷新选中行
+                    OnCatalogChanged();
+                }
+            }
+        }
+        #endregion
+
+        /// <summary>是否激活页面定位功能</summary>
+        public bool EnableToolPulse { get; set; }
+
+        HistoryStack _history;
+        /// <summary>
+        /// Only this class can replace the undo/redo stack; outside code can use it but not swap
+        /// it.
+        /// </summary>
+        public HistoryStack History { get { return _history; } private set { _history = value; } }
+
+        AppWorkspace _appWorkspace;
+        public AppWorkspace AppWorkspace { get { return _appWorkspace; } set { _appWorkspace = value; } }
+
+        LocationStack _locations;
+        /// <summary>
+        /// The navigation stack behind DoBackward and DoForward can likewise only be replaced from
+        /// inside this class.
+        /// </summary>
+        public LocationStack Locations { get { return _locations; } private set { _locations = value; } }
+
+        public void AddToMruList() {
+        }
+
+        public void DoClose(bool isSave) {
+        }
+
+        #region 保存 （DoSave）
+        public string FileName {
+            get { return default(string); }
+        }
+
+        public void AutoSave(bool isShowMsg) {
+        }
+
+        public bool DocumentCanSave {
+            get { return default(bool); }
+        }
+        public bool DocumentHasChanged {
+            get { return default(bool); }
+        }
+
+        public bool DoSave() {
+            return default(bool);
+        }
+
+        public bool DoSave(bool isCalcProject, bool useWaitDlg = true, bool isCheckRyjInfo = true) {
+            return default(bool);
+        }
+
+        public bool DoSaveAs() {
+            return default(bool);
+        }
+
+        public bool DoSaveAs(string addName) {
+            return default(bool);
+        }
+
+
+        #endregion
+
+        public bool SaveAsTemplete(bool aIsUser) {
+            return default(bool);
+        }
+        #region ActiveExpansionView（当前标签页对应的界面）
+        /// <summary>
+        /// 当前选择的标签所对应的视图
+        /// </summary>
+        public IBaseExpansionView ActiveExpansionView
+        {
+            get
+            {
+                // With no tab page selected there is no view, and null is returned before the
+                // helper is asked.
+                if (_tcExpansions.SelectedTabPage == null)
+                    return null;
+                // The band helper maps each tab page to the view control it hosts. The active view
+                // is always the one behind the selected page.
+                return _expansionsBandHelper.GetControl(_tcExpansions.SelectedTabPage);
+            }
+        }
+        public string ActiveExpansionViewName
+        {
+            get
+            {
+                // An empty string, not null, stands for "no page selected". Callers can compare
+                // names without a null check.
+                return _tcExpansions.SelectedTabPage == null ? "" : _tcExpansions.SelectedTabPage.Name;
+            }
+            set
+            {
+                // Assigning the name of the page already shown refreshes that view instead of
+                // selecting it again. With no page selected the name reads as "", so assigning ""
+                // also takes this path.
+                if (value == ActiveExpansionViewName)
+                {
+                    RefreshActiveExpansionView();
+                }
+                else
+                {
+                    // A different name goes to page selection. Whatever follows comes from the tab
+                    // control's own page-change handling, not from this setter.
+                    TabPageBase.SelectPageByName(_tcExpansions, value);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 主窗体页签
+        /// </summary>
+        public DevExpress.XtraTab.XtraTabControl TcExpansions
+        {
+            get { return _tcExpansions; }
+        }
+
+        public TInterface ActiveExpansionViewAs<TInterface>()
+        {
+            return default(TInterface);
+        }
+        #endregion
+
+        #region RefreshActiveExpansionView （刷新当前活动界面(附加了刷新分部下拉框的功能)）
+        /// <summary>
+        /// 刷新当前活动界面
+        /// </summary>
+        public void RefreshActiveExpansionView(bool isOnlyRepaint = false) {
+        }
+        /// <summary>
+        /// 刷新当前活动界面
+        /// 元素在表中的行号 刷新后不会变化，如果要恢复原来选哪行 定位需要使用全局定位方法
+        /// </summary>
+        public void RefreshActiveExpansionViewPlus(bool isOnlyRepaint = false, bool isSameViewGoTofocus = false) {
+        }
+
+        /// <summary>
+        /// 刷新当前活动界面
+        /// </summary>
+        public void RefreshActiveExpansionView(bool isCalc, bool isOnlyRepaint) {
+        }
+        /// <summary>
+        /// 检查锁(锁在这个函数里才可以)
+        /// </summary>
+        private bool NeedCheck(RaldaZa.QD2013.Model.Document document) {
+            return default(bool);
+        }
+        #endregion
+
+
+        #region 批量体检
+        private System.Collections.Generic.Dictionary<RaldaZa.QD2013.Model.Element, System.Collections.Generic.List<RaldaZa.QD2013.QdViewShare.Check.ElementCheckItem>> CheckResult {
+            get { return _checkResult; }
+            set { _checkResult = value; }
+        }
+
+
+        public void ProgressIncrease() {
+
+        }
+
+        public void ProgressReset() {
+
+        }
+
+        public void AbortCheck() {
+
+        }
+
+        public void CheckFinished() {
+
+        }
+
+        public void SetCheckStatus(string status) {
+
+        }
+
+        public void BindErrorInfo(System.Collections.Generic.KeyValuePair<RaldaZa.QD2013.Model.Element, System.Collections.Generic.List<RaldaZa.QD2013.QdViewShare.Check.ElementCheckItem>> value) {
+        }
+        #endregion
+
+        /// <summary>
+        /// 刷新当前活动界面
+        /// </summary>
+        public void RefreshActiveExpansionView(bool isCalc, bool isOnlyRepaint, bool isOnlyNotifyNotTyZcde, bool isSameViewGoTofocus) {
+        }
+        #region 自动体检
+
+        private void ExpansionsPageSelectedChanging(object sender, DevExpress.XtraTab.TabPageChangingEventArgs e) {
+        }
+
+        private void ExpansionsPageSelectedChanged(object sender, System.EventArgs e) {
+        }
+        #endregion
+
+        #region 视图相关方法
+        private void pnlViews_Paint(System.Object sender, System.Windows.Forms.PaintEventArgs e) {
+        }
+        #endregion
+
+        private void btnCloseHint_Click(object sender, System.EventArgs e) {
+        }
+
+        /// <summary>
+        /// 显示临时提示
+        /// </summary>
+        /// <param name="msg">提示信息</param>
+        public void ShowTempHint(string msg, bool showUnlock = false) {
+        }
+
+        #region Template
+
+        /// <summary>
+        /// 当查价表、混凝土标号表、系统设置和土建锁定部分改变的时候的响应事件
+        /// </summary>
+        public void AfterSettingChanged() {
+        }
+        #endregion
+
+
+        /// <summary>
+        /// 消息提示管理对象(弹出式消息框、浮动提示、红色警告条、人机交互对话框等等)
+        /// </summary>
+        public RaldaZa.QD2013.Interface.INotifies Notifies {
+            get { return _Notifies; }
+        }
+
+
+        public void SetFontSize(int size) {
+        }
+
+
+        public void QDDHExpandNodeByRation(string Ration) {
+        }
+
+
+        /// <param name="isOnlyActiveView">是否只是作用用户正在交互的界面</param>
+        public void Notify(System.Action<IBaseExpansionView> action, bool isOnlyActiveView = false) {
+        }
+
+        public void Notify(ViewNotifyState state, bool isOnlyActiveView = false) {
+        }
+
+
+
+        /// <summary>
+        /// 导出Excel
+        /// </summary>
+        public System.IO.MemoryStream GetExcelMemoryStream(out string fileName) {
+            fileName = null;
+            return default(System.IO.MemoryStream);
+        }
+
+
+        #region 窗体事件
+        private void DocumentWorkspace_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e) {
+        }
+
+        /// <summary>
+        /// 重新设置dock至最近一次打开是的状态(定位默认不显示Dock窗口)
+        /// </summary>
+        public void ForceResetDock() {
+        }
+
+        private void DocumentWorkspace_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) {
+        }
+
+        private void ReleaseMutex() {
+        }
+        #endregion
+
+        #region 文件检查
+
+
+        /// <summary>
+        /// 检查是否有实名信息没有填写，且不是维护好的临时项目
+        /// </summary>
+        public bool DoCheckSystemOfRealName(bool showCloseProject) {
+            return default(bool);
+        }
+
+        private void DoSelectZTbMs(bool isDoUnLock) {
+        }
+
+        /// <summary>
+        /// 检查工程的适用性
+        /// </summary>
+        /// <param name="isDoInspect">是否进行SMP校验</param>
+        /// <param name="isDoCheckRelName">是否实名检查</param>
+        /// <param name="showCloseProject">是否弹出关闭项目消息框</param>
+        /// <param name="autoCheck">是否是自动检查</param>
+        public void DoCheckGc(bool isDoInspect, bool isDoCheckRelName, bool showCloseProject = false, bool autoCheck = false) {
+        }
+        #endregion
+
+        #region 自动处理文件
+
+        /// <summary>
+        /// 检查是否有需要处理的逻辑(新建工程、打开本地工程或者云项目)
+        /// </summary>
+        public void DoCheckOpenDocument() {
+        }
+
+        /// <summary>
+        /// 进行体检
+        /// </summary>
+        public void StartCheckDocument() {
+        }
+
+        /// <summary>
+        /// 进行体检
+        /// </summary>
+        public void StartAutoCaclDocument() {
+        }
+
+        /// <summary>
+        /// 进行自动载入控件
+        /// </summary>
+        public void StartAutoLoadKzjDocument() {
+        }
+        #endregion
+
+        private void timerStartCheckDoc_Tick(object sender, System.EventArgs e) {
+        }
+
+        private void DocumentWorkspace_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+        {
+            GetFilter();
+        }
+
+        #region 工程速查
+        /// <summary>
+        /// 取得工程阶段
+        /// </summary>
+        public string GetGSJD(RaldaZa.QD2013.Model.GcCatalog gccatalog) {
+            return default(string);
+        }
+        #endregion
+
+        /// <summary>
+        /// 切换项目的标准类别(土建产生的费用属性,例如企业管理费基数/费率,定额工资等会随之发生变动)
+        /// </summary>
+        public void ChangeToBzLb(string newbzlb, bool isTryLockByBzlb) {
+        }
+
+        /// <summary>
+        /// 卸载
+        /// </summary>
+        public void UnInit() {
+        }
+
+        /// <summary>
+        /// 重新加载综合费，需要重新计算
+        /// </summary>
+        public void DoReLoadHltotalrulefile() {
+        }
+
+        /// <summary>
+        /// 通知用户进行工程量更新
+        /// </summary>
+        public void ReCalcUpdate() {
+        }
+
+        /// <summary>
+        /// 每次计算之后更新工程信息
+        /// </summary>
+        public void OnUpdateGcInfo() {
+        }
+
+        /// <summary>
+        /// 计算工程量
+        /// </summary>
+        public void CalcActiveSQData() {
+        }
+
+        private void btnUnlock_Click(object sender, System.EventArgs e) {
+        }
+
+        private void pnlHint_SizeChanged(object sender, System.EventArgs e) {
+        }
+
+        #region 单位和项目
+        #region 目标造价
+
+        private void btnRefreshZj_Click(object sender, System.EventArgs e) {
+        }
+
+        public string targetZj {
+            get
+            {
+                return _targetZj;
+            }
+            set
+            {
+                // An unchanged value returns here, before the text box or its handler is touched.
+                // Setting "100" twice updates the box and runs tbTargetZj_TextChanged only the
+                // first time. Two null values also count as equal.
+                if (value == _targetZj)
+                    return;
+                _targetZj = value;
+
+                // Before the target-cost text box exists, only the field keeps the value and no
+                // handler runs.
+                if (tbTargetZj != null)
+                {
+                    tbTargetZj.Text = value;
+                    // The handler is called directly after the Text assignment. It therefore also
+                    // runs when the box already showed this text and the control raised no
+                    // TextChanged of its own.
+                    tbTargetZj_TextChanged(tbTargetZj, new System.EventArgs());
+                }
+
+            }
+        }
+
+        private void tbTargetZj_TextChanged(object sender, System.EventArgs e) {
+        }
+
+
+        /// <summary>
+        /// 刷新单位或者项目的总造价信息
+        /// </summary>
+        private void UpdateZjDiff() {
+        }
+        #endregion
+        #endregion
+
+        public void UpdateOnConfigChanged(bool isNeedUpdateTemplete) {
+        }
+
+        public void HideCatalogs() {
+        }
+
+        public void CancelHideCatalogs() {
+        }
+
+        public void SetBzzjState(bool isvisiable = true) {
+        }
+
+        public void JzzjClearHistory() {
+        }
+
+        public RaldaZa.QD2013.Model.GcCatalog JzzjBeforeActiveCatalog {
+            // A plain stored reference with no checks; it is read back exactly as assigned and may
+            // be null.
+            get { return _jzzjBeforeActiveCatalog; }
+            set { _jzzjBeforeActiveCatalog = value; }
+        }
+
+        public System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<RaldaZa.QD2013.Model.XmItem>> CurXmItemsDic {
+            get { return default(System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<RaldaZa.QD2013.Model.XmItem>>); }
+        }
+
+        public RaldaZa.QD2013.Model.工具类.ZyClMatchItem MatchZyCl(System.Collections.Generic.List<RaldaZa.QD2013.Model.工具类.ClHz.ClHzItem> clHzItems, RaldaZa.QD2013.Model.材料.DwZyClSbItem dwZyClSbItem, RaldaZa.QD2013.Model.Dwgc curDwgc = null) {
+            return default(RaldaZa.QD2013.Model.工具类.ZyClMatchItem);
+        }
+
+        public RaldaZa.QD2013.Model.工具类.XmZyClMatchItem MatchZyCl(System.Collections.Generic.List<RaldaZa.QD2013.Model.工具类.ClHz.ClHzItem> clHzItems, RaldaZa.QD2013.Model.材料.XmZyClSbItem dwZyClSbItem) {
+            return default(RaldaZa.QD2013.Model.工具类.XmZyClMatchItem);
+        }
+
+        public bool IsAfterFYXTZAutoCheck {
+            // A plain flag; reading it has no side effects and writing it only stores the value.
+            get { return _isAfterFyxtzAutoCheck; }
+            set { _isAfterFyxtzAutoCheck = value; }
+        }
+
+        bool IDocumentWorkspace.IsDisposed {
+            // Explicit implementation so IDocumentWorkspace callers see the form's own disposed
+            // state through the interface.
+            get { return IsDisposed; }
+        }
+
+        bool IDocumentWorkspace.Focus() {
+            // Forwards to Control.Focus. The result is true only when the control actually took
+            // focus.
+            return Focus();
+        }
+
+        /// <summary>
+        /// Forwards to Control.Invalidate, which queues a repaint of the whole form without
+        /// painting at once.
+        /// </summary>
+        void IDocumentWorkspace.Invalidate() {
+            Invalidate();
+        }
+
+        RaldaZa.QD2013.PrjCalc.IProjectCalctorHelper _calctor;
+    }
+}

@@ -1,0 +1,12 @@
+using RaldaZa.Framework.MIS.Support;
+
+namespace RaldaZa.QD2013
+{
+    public abstract class DocumentWorkspaceAction : AppBaseAction, IWorkspaceAction
+    {
+        /// <summary>
+        /// Returns the history entry recorded for this action on the given workspace.
+        /// </summary>
+        public abstract IHistoryMemento PerformAction(IDocumentWorkspace workspace);
+    }
+}

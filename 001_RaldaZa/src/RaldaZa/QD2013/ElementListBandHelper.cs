@@ -1,0 +1,60 @@
+using RaldaZa.Ado.MethodWrap;
+using RaldaZa.Utility;
+using DevExpress.XtraTreeList;
+using RaldaZa.QD2013.Model;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.UIControl;
+
+namespace RaldaZa.QD2013
+{
+    /// <summary>
+    /// elementList的显示树绑定帮助类
+    /// </summary>
+    public class ElementListBandHelper<TView> : ElementListBandHelper where TView : IRuner
+    {
+        /// <summary>
+        /// 运行实例
+        /// </summary>
+        private TView _view;
+
+        /// <summary>
+        /// 运行实例
+        /// </summary>
+        public TView View
+        {
+            get { return _view; }
+            set
+            {
+                _view = value;
+            }
+        }
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public ElementListBandHelper(TView view)
+        {
+            this.View = view;
+        }
+
+        /// <summary>
+        /// 刷新工作区的活动视图
+        /// </summary>
+        /// <param name="isOnlyRepaint">是否只是重绘</param>
+        public void RefreshWorkspaceActiveView(bool isOnlyRepaint = false)
+        {
+            // Delegates to the view's workspace; true asks only for a repaint of the active
+            // content.
+            this.View.Workspace.RefreshActiveContent(isOnlyRepaint);
+        }
+
+        /// <summary>
+        /// Supplies the base class's Runer from the view given to the constructor, so Runer is only
+        /// as current as View.
+        /// </summary>
+        protected override IRuner GetRuner()
+        {
+            return this.View;
+        }
+    }
+}

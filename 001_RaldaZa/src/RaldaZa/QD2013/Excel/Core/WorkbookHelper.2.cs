@@ -1,0 +1,12 @@
+using NPOI.SS.UserModel;
+
+namespace RaldaZa.QD2013.Excel.Core
+{
+    public class WorkbookHelper
+    {
+        /// <summary>
+        /// Wraps one NPOI workbook.
+        /// </summary>
+        private IWorkbook _workbook;
+    }
+}

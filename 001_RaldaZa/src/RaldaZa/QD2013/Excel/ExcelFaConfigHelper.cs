@@ -1,0 +1,98 @@
+using RaldaZa.QD2013.QDCommon;
+using CaldeVel.Core;
+using System.Collections.Generic;
+using System.Xml.Linq;
+
+namespace RaldaZa.QD2013.Excel
+{
+    public partial class ExcelFaConfigHelper : XmlConfigHelper<FaItem>
+    {
+        private Dictionary<string, IdentItem> _idents;
+        private Dictionary<string, OptionItem> _options;
+        /// <summary>
+        /// Returns the internal dictionary itself; changes made by callers alter this helper's
+        /// state.
+        /// </summary>
+        public Dictionary<string, IdentItem> Idents
+        {
+            get
+            {
+                return this._idents;
+            }
+        }
+        public Dictionary<string, OptionItem> Options
+        {
+            get
+            {
+                return this._options;
+            }
+        }
+        private OptionItem FindOption(string name)
+        {
+            return null;
+        }
+        public bool ExistOption(string name)
+        {
+            return true;
+        }
+        private IdentItem FindIdent(string name)
+        {
+            return null;
+        }
+        /// <summary>
+        /// This overload returns a MatchItem, not an IdentItem, and is told apart only by its
+        /// second parameter.
+        /// </summary>
+        private MatchItem FindIdent(string name, string matchName)
+        {
+            return null;
+        }
+ 
+        public void SetOptionValueByName(string name, object value)
+        {
+        }
+        public void SetMatchValue(string lx, string matchName, bool p2)
+        {
+        }
+        public bool GetMatchValue(string lx, string matchName)
+        {
+            return true;
+        }
+        public T GetOptionValueByName<T>(string name)
+        {
+            return default(T);
+        }
+        /// <summary>
+        /// Builds a new list on every call and never returns null.
+        /// </summary>
+        public List<T> GetOptionItemsByName<T>(string name)
+        {
+            List<T> items = new List<T>();
+            return items;
+
+        }
+        public override void Load(XElement element)
+        {
+        }
+        /// <summary>
+        /// Every caller gets the same instance, so option changes made through it are visible
+        /// everywhere.
+        /// </summary>
+        public static ExcelFaConfigHelper GclImportConfig
+        {
+            get
+            {
+                return ExcelFaConfigHelper._excelFaConfigHelper;
+            }
+        }
+        public FaItem GetMatchOrDefaultFaItem(string caption)
+        {
+            return null;
+        }
+        /// <summary>
+        /// A single shared instance is built during type initialization; the last argument is a
+        /// format string whose {0} takes a name.
+        /// </summary>
+        private static ExcelFaConfigHelper _excelFaConfigHelper = new ExcelFaConfigHelper("项目集合文件.xml", "FAConfig", ".//家族/家族项", "FAfiles", "名称='{0}'");
+    }
+}

@@ -1,0 +1,9 @@
+namespace RaldaZa.QD2013.Excel
+{
+    /// <summary>
+    /// Excel item.
+    /// </summary>
+    public class XeItem
+    {
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using System.Linq;
+using RaldaZa.QD2013;
+using RaldaZa.Framework.MIS.Support;
+
+namespace RaldaZa.QD2013
+{
+    public class ExpansionsBandHelper<TPage, TPageCntrol, TViewExpansion>
+        where TPage : Control,new()
+        where TPageCntrol : Control,new()
+        where TViewExpansion : IViewExpansion
+    {
+        private List<Control> _expansionViews;
+
+        private List<TPage> _expansionPages;
+
+        private PageViewControl<TPage, TPageCntrol> _pageCntrol;
+
+        IDocumentWorkspace _workspace;
+
+        string _expansionsPath;
+
+        string _layoutName;
+        string _curPageName;
+
+        /// <summary>
+        /// Goes through the static cache, so helpers sharing a layout name share its state.
+        /// </summary>
+        private ViewExpansionLayoutHelper ViewExpansionLayoutHelper
+        {
+            get { return ViewExpansionLayoutHelper.GetLayoutHelper(_layoutName); }
+        }
+
+        public ExpansionsBandHelper(PageViewControl<TPage, TPageCntrol> pageCntrol, IDocumentWorkspace workspace, string layoutName,
+                                    string expansionsPath, string curPageName)
+        {
+            _pageCntrol = pageCntrol;
+            _workspace = workspace;
+            _expansionsPath = expansionsPath;
+            _layoutName = layoutName;
+            _curPageName = curPageName;
+
+
+        }
+
+
+
+        /// <summary>
+        /// Hides every sibling of the page container except controls whose exact type is
+        /// TPageCntrol. Subclasses of it are hidden too.
+        /// </summary>
+        public void CloseViews()
+        {
+            if (_pageCntrol.PageControl.Parent != null)
+            {
+                foreach (var view in _pageCntrol.PageControl.Parent.Controls.OfType<Control>())
+                {
+                    if (view.GetType() == typeof(TPageCntrol)) continue;
+                    view.Visible = false;
+                }
+            }
+
+
+
+            if (_expansionPages != null)
+            {
+                _expansionPages.ForEach(p => { p.Visible = false; p.Enabled = false; });
+
+            }
+        }
+
+        public int LefPad { get; set; }
+
+        bool _isInitExpansionsed;
+
+        /// <summary>
+        /// Runs at most once. Views are built from expansionsPath and sorted by the layout. Each
+        /// must be a TPage, or the Cast throws when ToList runs.
+        /// </summary>
+        private void InitExpansions(bool useWait = true)
+        {
+            if (_isInitExpansionsed)
+                return;
+
+            _isInitExpansionsed = true;
+            if (_expansionViews == null)
+            {
+                this._expansionViews = PageViewControlFactory<TViewExpansion>.GenPages(_expansionsPath, useWait);
+                this._expansionViews = ViewExpansionLayoutHelper.GetSortedExpansions(_expansionViews.Cast<TViewExpansion>()).Cast<Control>().ToList();
+            }
+            this._expansionPages = _expansionViews.Cast<TPage>().ToList();
+        }
+
+
+
+
+        /// <summary>
+        /// The text of activePage is overwritten by the layout's choice. Returns the added page
+        /// with that name, or null.
+        /// </summary>
+        public TPage GenPages(string filter, TPage activePage, bool useWait = true)
+        {
+            if (!_isInitExpansionsed)
+            {
+                this.InitExpansions(useWait);
+            }
+            var contains = activePage != null;
+            var activePageName = contains ? activePage.Text : "";
+            var pages = ViewExpansionLayoutHelper.GetVisableList(_expansionPages, filter, out activePageName, _curPageName);
+
+            Control visButton;
+
+            visButton = _pageCntrol.PageControl.Controls.OfType<Control>().FirstOrDefault(x => x as TPageCntrol == null);
+
+            pages.Each(page =>
+            {
+                // Re-enables pages that CloseViews disabled.
+                page.Enabled = true;
+                // Without an activePage, every page is added, even one already present.
+                if (!contains || _pageCntrol.PageControl.Controls.Contains(page) == false)
+                    _pageCntrol.AddPage(page.Text, null);
+            });
+
+            visButton.Visible = false;
+
+            return _pageCntrol.PageControl.Controls.OfType<TPage>().FirstOrDefault(p => p.Text == activePageName);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using RaldaZa.QD2013.Model;
+
+namespace RaldaZa.QD2013.HistoryMementos
+{
+    /// <summary>
+    /// 基625定额或者单项历史类型
+    /// 记录历史的时候，应使用此历史
+    /// </summary>
+    public class ElementHistoryMemento : HistoryMemento 
+    {
+        /// <summary>
+        /// The single memento recorded for undo.
+        /// </summary>
+        private readonly IMemento _iMemento;
+    }
+}

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+using RaldaZa.QD2013.BusinessEvent;
+using RaldaZa.QD2013.HistoryMementos.QdHistoryMemento;
+
+namespace RaldaZa.QD2013.HsUI.Actions
+{
+    [Cmd("基本换算")]
+    public class 基本换算 : HsBaseAction
+    {
+    }
+}

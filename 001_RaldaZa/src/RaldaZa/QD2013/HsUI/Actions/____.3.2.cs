@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+using RaldaZa.QD2013.BusinessEvent;
+using RaldaZa.QD2013.HistoryMementos.QdHistoryMemento;
+
+namespace RaldaZa.QD2013.HsUI.Actions
+{
+    [Cmd("工日换算")]
+    public class 工日换算 : HsBaseAction
+    {
+    }
+}

@@ -1,0 +1,31 @@
+using AscClient;
+using C_S_UILib;
+using C_S_UILib.DataGridViewH;
+using CxDC.DataBase.Account;
+using CxDC.DataBase.account;
+using RaldaZa.NewThought.General;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QDBusiness;
+using RaldaZa.UIControl;
+using RaldaZa.QD2013.Model.Model;
+
+namespace RaldaZa.QD2013.HsUI.Actions
+{
+    [Cmd("插入换算")]
+    public class 插入换算 : HsBaseAction
+    {
+
+        /// <summary>
+        /// Delegates wholly to BaseAction and returns its memento. The class differs from its
+        /// siblings only in the Cmd name.
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            return BaseAction(workspace);
+
+
+        }
+
+
+    }
+}

@@ -1,0 +1,153 @@
+using System;
+using RaldaZa.QD2013.Model;
+
+namespace RaldaZa.QD2013
+{
+    /// <summary>
+    /// 表示历史记录
+    /// </summary>
+    public abstract class HistoryMemento : IHistoryMemento
+    {
+        /// <summary>
+        /// Shared counter, so ids follow creation order across all mementoes in the process.
+        /// </summary>
+        static int nextId;
+        private bool _disposed;
+
+        protected abstract IHistoryMemento OnUndo();
+
+        public abstract void FocusToElement(Action<object> focusAction);
+
+        public HistoryMemento(string name)
+        {
+            Name = name;
+            Id = nextId++;
+        }
+
+
+        public string Name
+        {
+            get;
+            set;
+        }
+
+        public int Id
+        {
+            get;
+            set;
+        }
+
+        public Guid SeriesGuid
+        {
+            get;
+            set;
+        }
+
+
+        /// <summary>
+        /// 把该环境的修改刷新到Workspace上下文中，并更新相应的界面控件
+        /// </summary>
+        public void Flush()
+        {
+            // Does nothing once disposed.
+            if (_disposed)
+                return;
+
+            OnFlush();
+        }
+
+        /// <summary>
+        /// 关闭该环境,此时不用刷新该环境的修改到上下文中
+        /// </summary>
+        public virtual void Close()
+        {
+
+            Dispose();
+        }
+
+        protected virtual void OnFlush()
+        {
+
+        }
+
+
+        /// <summary>
+        /// 执行撤销操作
+        /// </summary>
+        public IHistoryMemento PerformUndo()
+        {
+            var undo = OnUndo();
+
+            return undo;
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+
+
+        /// <summary>
+        /// Runs at most once. DoDisposeing runs only for an explicit Dispose, while DoDispose runs
+        /// in both cases.
+        /// </summary>
+        protected virtual void Dispose(bool disposing)
+        {
+            if (!_disposed)
+            {
+                if (disposing)
+                    DoDisposeing();
+
+                DoDispose();
+                _disposed = true;
+            }
+        }
+
+        protected virtual void DoDispose()
+        {
+
+        }
+
+        protected virtual void DoDisposeing()
+        {
+
+        }
+
+        /// <summary>
+        /// 检查该环境中的任何环境是否是其子类或本身，通过Return_value传回
+        /// </summary>
+        public virtual bool AnyElementIsT<T>()
+        {
+            return this is T;
+        }
+
+
+        public virtual MementoKind GetMementoKind()
+        {
+            return MementoKind.AppMemento;
+        }
+    }
+
+    /// <summary>
+    /// 历史数据，保存在db中
+    /// </summary>
+    [Serializable]
+    public abstract class HistoryMementoData : IDisposable
+    {
+        /// <summary>
+        /// Dispose(bool) does nothing here. Derived data classes override it to release resources.
+        /// </summary>
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+
+        }
+    }
+}

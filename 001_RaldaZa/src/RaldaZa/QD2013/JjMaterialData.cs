@@ -1,0 +1,13 @@
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.Db.V8;
+using RaldaZa.QD2013.Resources;
+
+namespace RaldaZa.QD2013
+{
+    /// <summary>
+    /// 机械信息与组价用信息接口
+    /// </summary>
+    public class JjMaterialData : MaterialData
+    {
+    }
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+
+namespace RaldaZa.QD2013.Model.Analyze
+{
+    /// <summary>
+    /// Rules is a public field, not a property, and stays null until assigned, so check it before
+    /// iterating.
+    /// </summary>
+    public class GsRule
+    {
+        public List<GsRule> Rules;
+
+        public string Group { get; set; }
+
+        public string Name { get; set; }
+
+        public string Var { get; set; }
+
+        public string Dw { get; set; }
+
+        public string Match { get; set; }
+
+        public string Ljsd { get; set; }
+
+        public bool IsQdDeMatch { get; set; }
+
+        public string Where { get; set; }
+
+        public bool IsSum { get; set; }
+
+        public bool Editable { get; set; }
+
+        public bool Hidden { get; set; }
+
+        public string CustomColor { get; set; }
+
+        public string OriginalColor { get; set; }
+
+        public string Feature { get; set; }
+
+        public string Output { get; set; }
+
+        public string XmListType { get; set; }
+
+        public string Condition { get; set; }
+
+        public GsRule GetGsRule(object obj)
+        {
+            // A direct cast: null returns null, and any object that is not a GsRule throws
+            // InvalidCastException.
+            return (GsRule)obj;
+        }
+    }
+}

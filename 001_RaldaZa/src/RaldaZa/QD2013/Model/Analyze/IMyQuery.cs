@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+namespace RaldaZa.QD2013.Model.Analyze
+{
+    public enum ClearAnalzeKind
+    {
+        None,
+        ClearAuto,
+        ClearCustom,
+        ClearAll,
+    }
+
+    public interface IMyEnumerable
+    {
+        IEnumerable<Element> GetElements(string group);
+    }
+
+    public interface IMyQuery : IMyEnumerable
+    {
+        /// <summary>
+        /// Returns IMyQuery, so filters can be chained.
+        /// </summary>
+        IMyQuery Filter(string filter);
+    }
+}

@@ -1,0 +1,41 @@
+using System.ServiceModel.PeerResolvers;
+
+namespace RaldaZa.QD2013.Model.Analyze
+{
+    /// <summary>
+    /// Every member except Check is a string, so prices, times, IDs and flags such as IsAddChild
+    /// are held as text. Any parsing, numeric comparison or date handling is left to the code that
+    /// reads them.
+    /// </summary>
+    public class ProjectListModel
+    {
+        public string ID { get; set; }
+        public string Name { get; set; }
+        public string NamePath { get; set; }
+        public bool Check { get; set; }
+        public string Speciality { get; set; }
+        public string Location { get; set; }
+        public string ValuationMode { get; set; }
+        public string CompilationMode { get; set; }
+        public string BusinessType { get; set; }
+        public string BusinessName { get; set; }
+        public string BusinessTypeName { get; set; }
+        public string Status { get; set; }
+        public string Address { get; set; }
+        public string TotalPrice { get; set; }
+        public string PreparationTime { get; set; }
+        public string InboundStatus { get; set; }
+        public string CreatedTime { get; set; }
+
+        public string Zxwjrq { get; set; }
+
+        public string UpdatedTime { get; set; }
+        public string CreatedName { get; set; }
+        public string Parent_ID { get; set; }
+        public string Version_ID { get; set; }
+        public string ProjectVersion_ID { get; set; }
+        public string ProjectInfo_ID { get; set; }
+        public string IsAddChild { get; set; }
+        public string FilePath { get; set; }
+    }
+}

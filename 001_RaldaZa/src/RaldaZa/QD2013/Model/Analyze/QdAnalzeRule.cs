@@ -1,0 +1,418 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using RaldaZa.Dal;
+using RaldaZa.QD2013.Model.分析;
+using RaldaZa.QD2013.引擎;
+using RaldaZa.QD2013.BLL.Extendeds;
+using RaldaZa.Utils;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.引擎.公式解析.科目等关联函数扩展;
+using RaldaZa.QD2013.Dal;
+using RaldaZa.Debug;
+
+namespace RaldaZa.QD2013.Model.Analyze
+{
+    //项目分析规则，用于依据指标和计算基础选择具体需要分析的单位工程的范围
+    //满足规则内的合并的造价省份
+    public class QdAnalzeItem : QdAnalzeRule
+    {
+        // 是否已处理
+        private bool _analzeed = false;
+        //就是用于缓存总计算基础的
+        private QdAnalzeItemResult _result = new QdAnalzeItemResult();
+        
+        //父节点
+        private QdAnalzeItem _parentItem;
+        public QdAnalzeItem ParentItem
+        {
+            get { return _parentItem; }
+            set { _parentItem = value; }
+        }
+
+        //是否已分析
+        public bool IsAnalyzed
+        {
+            get { return _analzeed; }
+            set { _analzeed = value; }
+        }
+
+        private bool _flag;
+        //项目级次，目前主要用于费用构成显示
+        private int _level;
+        //是否显示
+        private bool _isShow;
+        //子节点
+        private List<QdAnalzeItem> _childItems = new List<QdAnalzeItem>();
+        //子分析项（费用构成）
+        private List<QdAnalzeItem> _cbfxItems = new List<QdAnalzeItem>();
+
+        public int Level
+        {
+            get { return  _level; }
+            set { _level = value; }
+        }
+
+        public bool IsShow
+        {
+            get { return  _isShow; }
+            set { _isShow = value; }
+        }
+        //下级分析项
+        public List<QdAnalzeItem> ChildItems
+        {
+            get { return _childItems; }
+            // A null assignment is ignored, so the list keeps its previous contents.
+            set { if (value != null)_childItems = value; }
+        }
+
+        //费用构成：
+        //下级分析项集合
+        public List<QdAnalzeItem> CbfxItems
+        {
+            // The getter recreates the list if it is null, so callers never receive null here.
+            get { if (_cbfxItems == null)_cbfxItems = new List<QdAnalzeItem>(); return _cbfxItems; }
+            set { if (value != null)_cbfxItems = value; }
+        }
+
+        //单位工程范围对应的费用附表集合
+        private List<IAnalzeElement> _elements;
+        public List<IAnalzeElement> Elements
+        {
+            get { return _elements; }
+            set { _elements = value; }
+        }
+
+        /// <summary>
+        /// False when there are no elements. With Iszb and Fbcc set, at least one element needs a
+        /// non-total row; otherwise it needs a total (IsHeJi) row. Null elements are skipped.
+        /// </summary>
+        public bool CanSum()
+        {
+            if (IsEmpty()) return false;
+            if (Iszb && Fbcc)
+                return (from p in _elements where p != null && p.fbfxElss.Exists(a => !a.IsHeJi) select p).Any();
+            return (from p in _elements where p != null && p.fbfxElss.Exists(a => a.IsHeJi) select p).Any();
+        }
+
+        // 是否为空
+        public bool IsEmpty()
+        {
+            return _elements == null || _elements.Count <= 0;
+        }
+
+        //单位工程分类
+        private GcCatalog _gcCatalog = null;
+        public GcCatalog gcCatalog
+        {
+            get { return _gcCatalog; }
+            set { _gcCatalog = value; }
+        }
+
+        private string _jskj;
+        public string Jskj
+        {
+            get { return _jskj; }
+            set { _jskj = value; }
+        }
+        private string _jskjz;
+        public string Jskjz
+        {
+            get { return _jskjz; }
+            set { _jskjz = value; }
+        }
+        private bool _isOther;
+        public bool IsOther
+        {
+            get { return _isOther; }
+            set { _isOther = value; }
+        }
+
+        //指标项目对应的计算结果
+        private List<ZbCompareResultsModel> _zbXmCompareRet;
+        public List<ZbCompareResultsModel> ZbXmCompareRet
+        {
+            get { return _zbXmCompareRet; }
+            set { _zbXmCompareRet = value; }
+        }
+
+        //指标措施对应的计算结果
+        private List<ZbCompareResultsModel> _zbClCompareRet;
+        public List<ZbCompareResultsModel> ZbClCompareRet
+        {
+            get { return _zbClCompareRet; }
+            set { _zbClCompareRet = value; }
+        }
+
+        public double Je
+        {
+            get { return _result.Je; }
+        }
+
+        public double Sl
+        {
+            get { return _result.Sl; }
+        }
+
+        public double ZBTZXSSl
+        {
+            get { return _result.ZBTZXSSl; }
+        }
+
+        //分析
+        public void SetAnalzeed(bool analzeed)
+        {
+            //若已分析
+            if (analzeed)
+            {
+                //统计
+                DoTotal();
+            }
+
+            // The flag is set only after totalling, so if DoTotal throws, the item keeps its
+            // previous state.
+            _analzeed = analzeed;
+        }
+
+        //清除
+        public void Clear(ClearAnalzeKind kind)
+        {
+            //清除下级
+            if (_childItems != null)
+            {
+                // Children and cost-composition items are cleared before this item's own data.
+                foreach (QdAnalzeItem item in _childItems)
+                {
+                    item.Clear(kind);
+                }
+            }
+
+            //清除下级费用构成
+            if (_cbfxItems != null)
+            {
+                foreach (QdAnalzeItem item in _cbfxItems)
+                {
+                    item.Clear(kind);
+                }
+            }
+            //需要清除的数据：费用附表对应的结果，分析是否已分析，基础的总计（总计本身就是需要传入某个分析项参数的）
+            //清除单位工程对应的费用附表结果
+            if (_elements != null)
+                _elements.Clear();
+
+            //清除分析标志
+            _analzeed = false;
+            //清除总计
+            _result = new QdAnalzeItemResult();
+        }
+
+        //统计
+        private void DoTotal()
+        {
+            if (IsEmpty()) return;
+            //是否计算金额，可以是「费用金额」
+            if (IsZbjs)
+            {
+                // Amount is assigned, not added: with Iszb and Fbcc both set it comes from
+                // JeForzb, otherwise from JeForzj.
+                if (Iszb && Fbcc)
+                    _result.Je = _elements.Sum(a => a.JeForzb());
+                else
+                    _result.Je = _elements.Sum(a => a.JeForzj());
+            }
+
+            //需要引擎本身支持纯工程量计算
+
+            //是否计算数量，可以是「单方指标」
+            if (IsZbsl)
+            {
+                foreach (var p in _elements)
+                {
+                    double je = 0;
+                    if (Iszb && Fbcc)
+                        je = p.JeForzb();
+                    else
+                        je = p.JeForzj();
+
+                    double sl = 0;
+                    if (Iszb && Fbcc)
+                        sl = p.SlForzb();
+                    else
+                        sl = p.SlForzj();
+
+                    // ZBMJ pairs with the Iszb-and-Fbcc branch and ZBMJZB with the other one.
+                    double zbtz = 0;
+                    if (Iszb && Fbcc)
+                        zbtz = p.ZBMJ();
+                    else
+                        zbtz = p.ZBMJZB();
+
+                    // When IsZbjs is set, Je was already assigned above, so it is not added again
+                    // here.
+                    if (!IsZbjs)
+                        _result.Je += je;
+                    // Sl and ZBTZXSSl are added onto the current result, and only Clear resets it.
+                    // With two elements of quantity 3 and 5, one call gives 8 and a second call
+                    // without Clear gives 16.
+                    _result.Sl += sl;
+                    _result.ZBTZXSSl += zbtz;
+                }
+            }
+        }
+
+        public double GetTotalValueAsFloat(string name)
+        {
+            // An item with no elements totals 0.
+            if (IsEmpty()) return 0;
+            return _elements.Sum(p =>
+            {
+                FeeProKey key = new FeeProKey(p, ElementType.GCFYB.ToString(), this);
+                // The branch follows each element's own Iszb and Fbcc, not this item's. The base
+                // passed is the element's amount or quantity, cast to float.
+                if (p.Iszb && p.Fbcc)
+                    return p.GetTotalValueAsFloat(key, (float)p.GcFyhzZbItem.JE, name);
+
+                return p.GetTotalValueAsFloat(key, (float)p.GcFyhzZbItem.SL, name);
+            });
+        }
+
+        //是否符合过滤条件
+        public bool IsMatch(IAnalzeElement obj)
+        {
+            //构建过滤条件拼音简码过滤
+            if (_filters != null)
+            {
+                try
+                {
+                    ElementFilter fil = null;
+                    // The key is trimmed and upper-cased, so " q" finds "Q". Any key not in the
+                    // table falls back to "*".
+                    string key = filter.Trim().ToUpper();
+
+                    if (_filters.ContainsKey(key))
+                    {
+                        fil = _filters[key];
+                        // A null filter entry counts as a match.
+                        if (fil == null || fil(obj))
+                        {
+                            return true;
+                        }
+                    }
+                    else
+                    {
+                        fil = _filters["*"];
+                        if (fil == null || fil(obj))
+                        {
+                            return true;
+                        }
+                    }
+                    //其他，后续通过符合规则计算，如 单位工程类型={土方，打桩}， 专业类型<={A,Q}
+
+                    return false;
+                    //匹配规则
+                    // ^匹配字符串开始位置S e \^abc
+                    // $匹配字符串结束位置 /abc$
+                    //=指定的属性值必须要等于设定的属性值 @filter=编码=01
+                    //~与设定的属性值相匹配 @filter=编码~0101
+                    //<=指定的属性值必须小于等于设定的属性值 @filter=建筑面积<=300
+                    //>=指定的属性值必须大于等于设定的属性值 @filter=建筑面积>=300
+                    //!=指定的属性值必须不等于设定的属性值 @filter=建筑面积!=300
+                    //>指定的属性值必须大于设定的属性值 @filter=建筑面积>300
+                    //<指定的属性值必须小于设定的属性值 @filter=建筑面积<300
+                }
+                catch (Exception ex)
+                {
+                    SysLog.Error(ex);
+                    // If the lookup or the filter throws, the error is logged and the element is
+                    // treated as matching.
+                    return true;
+                }
+            }
+
+            return true;
+        }
+
+        public void Add(IAnalzeElement obj)
+        {
+            // The list is created on the first Add. Duplicates and nulls are not checked.
+            if (this._elements == null)
+            {
+                this._elements = new List<IAnalzeElement>();
+            }
+            this._elements.Add(obj);
+        }
+        public override string ToString()
+        {
+            return "";
+        }
+
+        //[规则1][规则2###参数1][规则2###参数2@@绑定属性1=绑定属性名1][规则2###参数2][规则2###参数2]
+        static readonly string[] DivStr = new string[] { "##" };
+
+
+        //生成过滤规则
+        public static ElementFilter GenFilter(string filter)
+        {
+            try
+            {
+                // Null or empty text gives no filter. A parse exception is logged and also gives
+                // null.
+                if (string.IsNullOrEmpty(filter))
+                {
+                    return null;
+                }
+
+                ElementFilter fil = PasterFilter(filter);
+
+                return fil;
+            }
+            catch (Exception ex)
+            {
+                SysLog.Error(ex);
+
+                return null;
+            }
+        }
+
+        //用于从缓存中获取过滤条件，从表达式中转换
+        static readonly Dictionary<string, ElementFilter> _filters = new Dictionary<string, ElementFilter>()
+        {
+            {"*", //总计使用单位工程的总值，不需要判断
+                (p)=>{return true;} 
+            },
+            {"Q", //取得工程全部项目的总值，不需要判断
+                (p)=>{return true;} 
+            },
+        };
+
+        //产生过滤封装通用
+        static ElementFilter PasterFilter(string filter)
+        {
+            string[] parms = filter.Split(DivStr, StringSplitOptions.None);
+
+            if (parms == null || parms.Length <= 0)
+            {
+                return null;
+            }
+            else if (parms.Length == 1)
+            {
+                return null;
+            }
+            else
+            {
+                return null;
+            }
+        }
+    }
+
+    //分析项的统计结果
+    public struct QdAnalzeItemResult
+    {
+        public double Je { get; set; }
+
+        public double Sl { get; set; }
+
+        public double ZBTZXSSl { get; set; }
+
+    }
+}

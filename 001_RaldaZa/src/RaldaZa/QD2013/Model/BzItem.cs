@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 标准内容
+    /// </summary>
+    public class BzItem
+    {
+        /// <summary>
+        /// 名称
+        /// </summary>
+        private string _Mc;
+        /// <summary>
+        /// 默认值
+        /// </summary>
+        private string _Value;
+        /// <summary>
+        /// 组
+        /// </summary>
+        private string _Group;
+        /// <summary>
+        /// 表达式
+        /// </summary>
+        private string _Expression;
+
+        /// <summary>
+        /// 初始化标准内容
+        /// </summary>
+        public BzItem(XElement element)
+        {
+
+        }
+        public string Mc
+        {
+            get { return _Mc; }
+            set { _Mc = value; }
+        }
+
+        /// <summary>
+        /// 默认值
+        /// </summary>
+        public string Value
+        {
+            // The default value is held as text and is not converted here.
+            get { return _Value; }
+            set { _Value = value; }
+        }
+        /// <summary>
+        /// 组
+        /// </summary>
+        public string Group
+        {
+            get { return _Group; }
+            set { _Group = value; }
+        }
+        /// <summary>
+        /// 表达式
+        /// </summary>
+        public string Expression
+        {
+            get { return _Expression; }
+            set { _Expression = value; }
+        }
+        /// <summary>
+        /// 匹配表达式
+        /// </summary>
+        public bool IsMatch(IEnumerable<GcKeyValue> gcKeyValues, bool defalut = true)
+        {
+            // A null or blank expression yields the defalut argument unchanged; both early returns
+            // serve only that case.
+            if (!defalut && string.IsNullOrWhiteSpace(Expression))
+                return false;
+
+            if (string.IsNullOrWhiteSpace(Expression))
+                return defalut;
+
+            foreach (var kv in gcKeyValues)
+            {
+                // Keys are replaced in the order gcKeyValues yields them and the result is stored
+                // back in Expression, so a later key can also match text inserted by an earlier
+                // value.
+                if (Expression.Contains(kv.Key))
+                    Expression = Expression.Replace(kv.Key, kv.Value);
+            }
+
+            return false;
+
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using RaldaZa.Framework.Core;
+
+namespace RaldaZa.QD2013.Model
+{
+	/// <summary>
+	/// Tagged "B". The BH setter stores the value without raising a change event, unlike the
+	/// inherited properties.
+	/// </summary>
+	[Xm_StoreType(FullName = "B")]
+	[Serializable]
+	public class ClValueStore : XmValueStoreInfo, IClBh
+	{
+		public ClValueStore()
+		{
+		}
+
+		public string BH
+		{
+			get
+			{
+				return this._bh;
+			}
+			set
+			{
+				this._bh = value;
+			}
+		}
+
+		private string _bh;
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using RaldaZa.QD2013.Tools;
+using RaldaZa.QD2013.Utils;
+
+namespace RaldaZa.QD2013.Model
+{
+    public abstract class CljgUtils
+    {
+        /// <summary>
+        /// Keys use the default case-sensitive comparer, and Add throws if the key is already
+        /// present.
+        /// </summary>
+        private static Dictionary<string, JgFileDb> _JgFileDbs = new Dictionary<string, JgFileDb>();
+        internal static CljgUtils SharedInstance;
+    }
+}

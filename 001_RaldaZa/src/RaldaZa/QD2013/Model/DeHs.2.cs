@@ -1,0 +1,18 @@
+using System;
+using RaldaZa.QD2013.Utils;
+
+namespace RaldaZa.QD2013.Model
+{
+    [Serializable]
+    public class DeHs : Element
+    {
+        /// <summary>
+        /// 所有指引关系 用于计算
+        /// </summary>
+        private ElementList<DePubHsLog> DePubHsLogs = new ElementList<DePubHsLog>();
+        /// <summary>
+        /// One shared instance, created when the type loads, with an empty DePubHsLogs list.
+        /// </summary>
+        static internal DeHs Shared = new DeHs();
+    }
+}

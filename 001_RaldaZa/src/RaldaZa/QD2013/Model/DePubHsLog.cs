@@ -1,0 +1,91 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+
+namespace RaldaZa.QD2013.Model
+{
+    [Serializable]
+    public class DePubHsLog : BaseDeHsLog
+    {
+
+        string hsOprs;
+
+        public string HsOprs
+        {
+            get { return hsOprs; }
+            set { hsOprs = value; }
+        }
+
+        string unHsOprs;
+
+        public string UnHsOprs
+        {
+            get { return unHsOprs; }
+            set { unHsOprs = value; }
+        }
+
+        public override void UnExcute(XmItem xmItem)
+        {
+            // Removes every HLItem whose Bh is one of this step's codes.
+            List<string> lbList = GetAllHSbh().ToList();
+            lbList.Reverse();
+            List<HLItem> removeHL = xmItem.hlList.FindAll(p => lbList.Contains(p.Bh));
+            new ListRemove<HLItem>(removeHL).Log(新增模板, 清空对应模板);
+        }
+
+        public override void Excute(XmItem xmItem)
+        {
+            // Only checks. It stops at the first code with no matching HLItem whose Mh and DEBh
+            // are null, and shows a prompt.
+            foreach (var item in GetAllHSbh())
+            {
+                HLItem hl = xmItem.hlList.Find(p =>
+                    p.Bh == item
+                      && p.Mh == null
+                      && p.DEBh == null
+                    );
+                if (hl == null)
+                {
+                    new 智能提示("安照抽换工作管理接收信息,对象已被删除!").Show();
+                    return;
+                }
+            }
+        }
+
+        public override void HsCopy(XmItem xm, XmItem curDeItem, List<HLItem> bhChangedHlList, Action<XmItem, string> action)
+        {
+            // A shallow clone, so reference fields are shared with this log.
+            DePubHsLog lastNewLog = MemberwiseClone() as DePubHsLog;
+            lastNewLog.Log(RemovePropDEBhHL(lastNewLog.复制空模板));
+            lastNewLog.HsOprs = HsOprs.ToString();
+            lastNewLog.UnHsOprs = UnHsOprs.ToString();
+            string bh = 删除编号;
+            // When 删除编号 is among the changed codes, the callback runs in its place. Otherwise the
+            // clone's log is taken over only while hstm is set.
+            if (bhChangedHlList.Exists(p => p.Bh == bh))
+            {
+                if (action != null)
+                    action(xm, bh);
+            }
+            else if (DataBase.Instance.hstm)
+            {
+                Log(lastNewLog.Log);
+            }
+        }
+
+        /// <summary>
+        /// 判断本次操作和上次操作的状态
+        /// </summary>
+        /// <param name="log"></param>
+        /// <returns></returns>
+        public bool IsFrontOperation(DePubHsLog log)
+        {
+            // False when any 新增模板 entry lacks DEBh or any 清空对应模板 entry has one.
+            bool isAddTrue = 新增模板.Exists(p => p.DEBh == null);
+            bool isAddFalse = 清空对应模板.Exists(p => p.DEBh != null);
+            if (isAddTrue || isAddFalse)
+                return false;
+            return true;
+        }
+    }
+}

@@ -1,0 +1,89 @@
+using RaldaZa.QD2013.Model.材料;
+using RaldaZa.QD2013.Model.工具类;
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 单位工程
+    /// </summary>
+    [Serializable, Category(BuiltInCategory.OST_GcCategory, ElementType.Dw)]
+    public class Dwgc : GcCatalog<Fxgc>
+    {
+        RaldaZa.QD2013.Model.材料.DwZyClSbTable dwZyClSbTable;
+
+        /// <summary>
+        /// Reports Dw, the same element kind named in this class's Category attribute.
+        /// </summary>
+        public override AnalzeElementType GetAnalzeElementType()
+        {
+            return AnalzeElementType.Dw;
+        }
+
+
+        public RaldaZa.QD2013.Model.材料.DwZyClSbTable DwZyClSbTable
+        {
+            get { return dwZyClSbTable; }
+            set { dwZyClSbTable = value; }
+        }
+
+        RaldaZa.QD2013.Model.材料.DwJgclTable dwJgclTable;
+
+        public RaldaZa.QD2013.Model.材料.DwJgclTable DwJgclTable
+        {
+            get { return dwJgclTable; }
+            set { dwJgclTable = value; }
+        }
+
+        /// <summary>
+        /// Null until assigned; nothing in this class creates the list.
+        /// </summary>
+        List<RaldaZa.QD2013.Model.材料.DwZyClSbItem> dwgcZyClSbItems;
+
+        public List<RaldaZa.QD2013.Model.材料.DwZyClSbItem> DwgcZyClSbItems
+        {
+            get { return dwgcZyClSbItems; }
+            set { dwgcZyClSbItems = value; }
+        }
+
+        /// <summary>
+        /// XmlSerializer skips these three helpers, so after an XML load they stay null until set
+        /// again. [Serializable] binary formatting still includes their fields.
+        /// </summary>
+        DwZyclMatchHelper dwZyclEngine;
+
+        [XmlIgnore]
+        public DwZyclMatchHelper DwZyclMatchHelper
+        {
+            get { return dwZyclEngine; }
+            set { dwZyclEngine = value; }
+        }
+
+        ZyclsbMatchHelper zyclsbEngine;
+
+        [XmlIgnore]
+        public ZyclsbMatchHelper ZyclsbMatchHelper
+        {
+            get { return zyclsbEngine; }
+            set { zyclsbEngine = value; }
+        }
+
+        JgclMatchHelper jgclEngine;
+
+        [XmlIgnore]
+        public JgclMatchHelper JgclMatchHelper
+        {
+            get { return jgclEngine; }
+            set { jgclEngine = value; }
+        }
+
+
+        public override string GetPathDescription()
+        {
+            return "";
+        }
+
+    }
+}

@@ -1,0 +1,20 @@
+using RaldaZa.QD2013.Model.定额;
+using System;
+using System.ComponentModel;
+using System.Xml.Serialization;
+using System.Xml.XPath;
+
+namespace RaldaZa.QD2013.Model
+{
+    [Serializable, Category(BuiltInCategory.OST_GcCategory, ElementType.Dx)]
+    public class Dxgc : GcCatalog<Dwgc>
+    {
+        /// <summary>
+        /// Always reports analysis mode 体系3, whatever the project setup.
+        /// </summary>
+        public override AnalzeElementType GetAnalzeElementType()
+        {
+            return AnalzeElementType.体系3;
+        }
+    }
+}

@@ -1,0 +1,775 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using System.Linq;
+using System.Linq.Expressions;
+using RaldaZa.Framework.Core;
+using System.Xml.Serialization;
+
+namespace RaldaZa.QD2013.Model {
+    [Serializable]
+    public class Element : QObject, IElement, IElementOrListBase, ISetCalcState, ICanCalcItem {
+        [NonSerialized]
+        [XmlIgnore]
+        public List<string> CheckResults;
+
+        public Element() { }
+
+        public Element(Object owner)
+            : base(owner) { }
+
+        public virtual void ClearLinks() { }
+
+        private string pathDescription;
+
+        /// <summary>
+        /// 所属项目路径,包含工程名,到element为止.应该在导入时计算并填写该值,如果不是导入的项目,则该字段为null
+        /// Gets or sets the path description.
+        /// </summary>
+        /// <value>The path description.</value>
+        public string PathDescription {
+            get {
+                return this.pathDescription;
+            }
+            set {
+                this.pathDescription = value;
+            }
+        }
+
+        private bool isNewImport;
+
+        /// <summary>
+        /// 刚创建的项目
+        /// </summary>
+        /// <value><c>true</c> if this instance is new import; otherwise, <c>false</c>.</value>
+        [XmlIgnore]
+        public bool IsNewImport {
+            get {
+                return this.isNewImport;
+            }
+            set {
+                this.isNewImport = value;
+            }
+        }
+
+        /// <summary>
+        /// 名字，出现在树节点等地方
+        /// Gets or sets the name.
+        /// </summary>
+        /// <value>The name.</value>
+        [TreeLeafNode]
+        public string Name {
+            get {
+                return this.name;
+            }
+            set {
+                this.name = value;
+            }
+        }
+
+        private string name;
+
+        /// <summary>
+        /// 标识
+        /// </summary>
+        /// <value>The ident.</value>
+        public long Ident {
+            get {
+                return this.ident;
+            }
+            set {
+                this.ident = value;
+            }
+        }
+
+        long ident;
+
+        private bool expanded;
+
+        /// <summary>
+        /// 节点是否展开
+        /// 
+        /// </summary>
+        /// <value><c>true</c> if expanded; otherwise, <c>false</c>.</value>
+        public bool Expanded {
+            get {
+                return this.expanded;
+            }
+            set {
+                this.expanded = value;
+            }
+        }
+
+        private double jgclfhj;
+
+        public double Jgclfhj {
+            get {
+                return this.jgclfhj;
+            }
+            set {
+                this.jgclfhj = value;
+            }
+        }
+
+        public void AddCheckResults(string errorInfo) {
+            // CheckResults is not serialized and starts out null, so the list is created on the
+            // first add.
+            if(this.CheckResults == null) {
+                this.CheckResults = new List<string>();
+            }
+            this.CheckResults.Add(errorInfo);
+        }
+
+        /// <summary>
+        /// Called afters the paste.
+        /// </summary>
+        public override void AfterPaste() {
+            base.AfterPaste();
+        }
+
+        /// <summary>
+        /// Generates the new ident.
+        /// </summary>
+        public virtual void GenerateNewIdent() {
+            this.Ident = UserManager.Instance.AppUser.GenerateUniqueID();
+        }
+
+        /// <summary>
+        /// Checks the generate new ident.
+        /// </summary>
+        public void CheckGenerateNewIdent() {
+            // A new ident is generated only when the current one is already taken.
+            if(UserManager.Instance.AppUser.IsExist(this.Ident) == true)
+                this.GenerateNewIdent();
+        }
+
+        /// <summary>
+        /// Determines whether [is allow total].
+        /// </summary>
+        /// <returns>
+        ///   <c>true</c> if [is allow total]; otherwise, <c>false</c>.
+        /// </returns>
+        public virtual bool IsAllowTotal() {
+            return false;
+        }
+
+        public virtual string GetTypeNote() {
+            return DbEumnConverter.StringValueOfEnum(GetElementType());
+        }
+
+        public virtual void InternalSetCalcState(bool calced) { }
+
+        /// <summary>
+        /// Two full passes over self and all descendants. Every element first gets its own state,
+        /// and only then do the SetChildElementsCalcState hooks run. A hook can therefore read its
+        /// children's states already updated. Deleted elements are left untouched.
+        /// </summary>
+        public void SetCalcState(bool calced) {
+            if(this is ISetCalcState && this.Deleted == false) {
+                this.ForEachElements<Element>(i => {
+                    i.InternalSetCalcState(calced);
+                },
+                true, true, false);
+                this.ForEachElements<Element>(p => {
+                    p.SetChildElementsCalcState(calced);
+                },
+                true, true, false);
+            }
+        }
+
+        public virtual void SetChildElementsCalcState(bool calced) { }
+
+        public void SetCalced(bool calced, bool isReversal) {
+            if(this is ICanCalcItem) {
+                if(calced) {
+                    if(isReversal) {
+                        // With SetFee off and a non-empty SetFeeItem, only the first CanCalcItem
+                        // found whose name is in the list is reset, together with its subtree, not
+                        // every match. If none is found, the ?. makes this a no-op.
+                        if(this.SystemParam.SetFee == false && this.SystemParam.SetFeeItem.Count > 0) {
+                            this.FindElement<CanCalcItem>(i => {
+                                return this.SystemParam.SetFeeItem.Contains(i.Name);
+                            },
+                            false, true)?.ForEachElements<CanCalcItem>(i => {
+                                i.Calced = false;
+                            }, true, true, false);
+                        } else {
+                            this.ForEachElements<CanCalcItem>(i => {
+                                i.Calced = false;
+                            }, true, true, false);
+                        }
+
+                    } else {
+                        // Mirror of the reversal branch. Only the first CanCalcItem whose name is
+                        // not in SetFeeItem, and its subtree, is marked.
+                        if(this.SystemParam.SetFee == false && this.SystemParam.SetFeeItem.Count > 0) {
+                            this.FindElement<CanCalcItem>(i => {
+                                return !this.SystemParam.SetFeeItem.Contains(i.Name);
+                            },
+                            false, true)?.ForEachElements<CanCalcItem>(i => {
+                                i.Calced = calced;
+                            }, true, true, false);
+                        } else {
+                            this.ForEachElements<CanCalcItem>(i => {
+                                i.Calced = calced;
+                            }, true, true, false);
+                        }
+                    }
+                } else {
+                    // Self is not included here, unlike the calced branches, which pass isSelf
+                    // true.
+                    this.ForEachElements<CanCalcItem>(i => {
+                        i.Calced = calced;
+                    },
+                    false, true);
+                    //父节点设置子节点状态
+                    this.FindElement<Element>(p => {
+                        p.SetChildElementsCalcState(calced);
+                        return false;
+                    },
+                    false, true);
+                }
+            }
+        }
+
+        public void SetDocumentChanged() {
+            // tempChilds is set by InternalBeforeRead, so the document is marked modified only
+            // after a read. Clearing it afterwards makes a repeated call do nothing until the next
+            // read.
+            if(this.tempChilds != null) {
+                ForEachElements<Element>(p => {
+                    if(p.Removed == false) {
+                        p.Document.IsModified = true;
+                    }
+                },
+                true, true);
+
+
+                tempChilds = null;
+            }
+        }
+
+        protected override void InternalBeforeRead() {
+            // isNew true is passed here. The list is kept only to flag SetDocumentChanged.
+            tempChilds = GetChildElementList(true);
+        }
+
+        public virtual IElementList GetChildElementList(bool isNew = false) {
+            return null;
+        }
+
+        /// <summary>
+        /// True whenever a child list object exists, even an empty one.
+        /// </summary>
+        public virtual bool HasChild() {
+            return this.GetChildElementList() != null;
+        }
+
+        public override void BeforeDelete() {
+            // isRecursion is false, so this reaches only self and its direct children; deeper
+            // descendants are not walked here.
+            this.ForEachElements<Element>(p => {
+                p.DeleteElement();
+            },
+            true, false);
+
+            RemoveElementInList();
+        }
+
+        #region Navigation
+
+        public Element PrevElement() {
+            return PrevElement(it => true);
+        }
+
+        /// <summary>
+        /// The index is taken within the filtered sibling list, so this element must itself satisfy
+        /// match. Otherwise IndexOf gives -1 and the result is null.
+        /// </summary>
+        public Element PrevElement(Predicate<Element> match) {
+            IElementList list = OwnerAsElementList().OfType<Element>().Where(it => match(it)).ToElementList();
+            int index = list.IndexOf(this);
+            if(index > 0) {
+                return list[index - 1] as Element;
+            }
+            return null;
+        }
+
+        public Element NextElement() {
+            return NextElement(it => true);
+        }
+
+        public Element NextElement(Predicate<Element> match) {
+            IElementList list = OwnerAsElementList().OfType<Element>().Where(it => match(it)).ToElementList();
+            int index = list.IndexOf(this);
+            // The index >= 0 test is needed because -1 would otherwise pass the Count - 1 check
+            // and return the first element.
+            if(index >= 0 && index < list.Count - 1) {
+                return list[index + 1] as Element;
+            }
+            return null;
+        }
+        #endregion
+
+        #region Changing Inex
+
+        public bool MoveToTop() {
+            return MoveTo(int.MinValue);
+        }
+
+        public bool MoveToBottom() {
+            return MoveTo(int.MaxValue);
+        }
+
+        /// <summary>
+        /// Moves this element by step places among its siblings. The index is read before the
+        /// removal and clamped after it, against the shortened list, so it ends up in 0..Count and
+        /// Insert can append at the end. For example, in a list of 5 the element at 4 with step 1
+        /// gives 5, which is clamped to 4 and so stays last. The element at 0 with step -1 gives
+        /// -1, which is clamped to 0. int.MinValue and int.MaxValue are not added but taken as top
+        /// and bottom.
+        /// </summary>
+        public bool MoveTo(int step) {
+            IElementList list = OwnerAsElementList();
+            if(list == null) return false;
+            int index = list.IndexOf(this);
+            list.Remove(this);
+            if(step == int.MinValue) {
+                index = 0;
+            } else if(step == int.MaxValue) {
+                index = list.Count;
+            } else {
+                index += step;
+                if(index > list.Count)
+                    index = list.Count;
+                else if(index < 0)
+                    index = 0;
+            }
+            list.Insert(index, this);
+            return true;
+        }
+
+        public bool MoveToIdx(int idx) {
+            IElementList list = OwnerAsElementList();
+            if(list == null) return false;
+            // The bounds are checked against the count before removal. Removing first shortens the
+            // list by one, so idx equal to the old last index is still a valid Insert position, at
+            // the end.
+            if(idx < 0 || idx >= list.Count) return false;
+            list.Remove(this);
+            list.Insert(idx, this);
+            return true;
+        }
+
+        public bool MoveUp() {
+            return MoveTo(-1);
+        }
+
+        public bool MoveDown() {
+            return MoveTo(1);
+        }
+
+        public bool ChangeIndex(int newindex) {
+            IElementList list = OwnerAsElementList();
+            if(list == null) return false;
+            list.Remove(this);
+            list.Insert(newindex, this);
+            return true;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 生成Memento，Memento是一个用于undo的命令对象，MementoKind是一个用于区分undo和redo的枚举，
+        /// 该方法将当前对象的Memento存入到系统中的Memento链表中，然后利用该链表进行undo/redo操作
+        /// </summary>
+        /// <param name="kind"></param>
+        /// <returns></returns>
+        public IMemento GenerateMemento(MementoKind kind) {
+            ElementMemento res = this.Document.CreateMemento<ElementMemento>(kind);
+            res.ElementIdent = this.Ident;
+            ElementPropSet propset = this.GetPropSetMemento();
+            // The props are cleared before copying, so the memento holds only the current snapshot
+            // of this element.
+            res.Props.Clear();
+            res.Props.AddRange(propset);
+            return res;
+        }
+
+        public IMemento GenerateMemento(string propName)
+        {
+            return GenerateMemento(MementoKind.汇总程序拆分);
+        }
+
+        public IMemento GenerateMemento(params string[] propNames)
+        {
+            ElementMemento res = this.Document.CreateMemento<ElementMemento>(MementoKind.汇总程序拆分);
+            res.ElementIdent = this.Ident;
+            ElementPropSet propset = this.GetPropSetMemento();
+            res.Props.Clear();
+            res.Props.AddRange(propset);
+            return res;
+        }
+
+        public int IndexInList() {
+            var owner = OwnerAsElementList();
+            if(owner != null)
+                return owner.IndexOf(this);
+            return -1;
+        }
+
+        /// <summary>
+        /// 获取Element所在的Document
+        /// </summary>
+        /// <returns></returns>
+        public Document GetDocument() {
+            return this.Document as Document;
+        }
+
+        public IDocument GetIDocument() {
+            return this.Document as IDocument;
+        }
+
+        public IElementList OwnerAsElementList() {
+            return Owner as IElementList;
+        }
+
+        public virtual void DoTryGenerateNewIdent() {
+            GenerateNewIdent();
+        }
+
+        public Element ParentAsElement() {
+            return this.Owner as Element;
+        }
+
+        public override string GetName() {
+            return Name;
+        }
+
+        /// <summary>
+        /// 以树行数自顶向下遍历得到符合条件的元素类别
+        /// </summary>
+        /// <typeparam name="TElement"></typeparam>
+        /// <param name="list"></param>
+        /// <param name="isSelf"></param>
+        public virtual void OfClass<TElement>(System.Collections.IList list, bool isSelf) where TElement : Element {
+            // Removed elements are left out of the result, but the walk does not skip their
+            // children, which can still be added.
+            this.ForEachElements<TElement>(p => {
+                if(p.Removed == false) {
+                    list.Add(p);
+                }
+            },
+            isSelf, true, true);
+        }
+
+        /// <summary>
+        /// 返回用于linq查询的实体
+        /// </summary>
+        /// <typeparam name="TElement"></typeparam>
+        /// <param name="isSelf"></param>
+        /// <returns></returns>
+        public IEnumerable<TElement> OfClass<TElement>(bool isSelf) where TElement : Element {
+            List<TElement> list = new List<TElement>();
+            this.OfClass<TElement>(list, isSelf);
+            return list;
+        }
+
+        #region traversal
+
+        /// <summary>
+        /// 广度优先遍历
+        /// </summary>
+        public void WidthTraversal<TElement>(System.Action<TElement> func, bool isSelf, bool isRecursion, bool isNew = false) where TElement : Element {
+            if(isSelf) {
+                TElement self = this as TElement;
+                if(self != null) {
+                    func(self);
+                }
+            }
+            Action<IElementList> action = null;
+            action = list => {
+                if(list != null) {
+                    foreach(var item in list) {
+                        TElement p = item as TElement;
+                        if(p == null) continue;
+                        func(p);
+                    }
+                    if(isRecursion == true) {
+                        foreach(var item in list) {
+                            Element p = item as Element;
+                            if(p == null) continue;
+                            var tmp = p.GetChildElementList(isNew);
+                            if(tmp != null) {
+                                action(tmp);
+                            }
+                        }
+                    }
+                }
+            };
+
+            action(this.GetChildElementList(isNew));
+        }
+
+        /// <summary>
+        /// 深度优先遍历
+        /// </summary>
+        public void DeptTraversal<TElement>(System.Action<TElement> func, bool isSelf, bool isRecursion, bool isNew = false) where TElement : Element {
+            Action<IElementList> action = null;
+            action = list => {
+                if(list != null) {
+                    foreach(var item in list) {
+                        TElement p = item as TElement;
+                        if(p == null) continue;
+                        var tmp = p.GetChildElementList(isNew);
+                        if(isRecursion) {
+                            if(tmp != null) {
+                                action(tmp);
+                            }
+                        }
+                        func(p);
+                    }
+                }
+            };
+            action(this.GetChildElementList(isNew));
+            if(isSelf) {
+                TElement self = this as TElement;
+                if(self != null) {
+                    func(self);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The width order calls func on a whole sibling list before descending, and it descends
+        /// through any Element even when that element is not a TElement. The depth order calls func
+        /// on children before their parent and the parent's own element last. It only descends
+        /// through TElement items, so subtrees under other types are skipped.
+        /// </summary>
+        public virtual void ForEachElements<TElement>(Action<TElement> func, bool isSelf, bool isRecursion, bool useWidthTraversal = true, bool isNew = false) where TElement : Element {
+            if(useWidthTraversal == true) {
+                WidthTraversal(func, isSelf, isRecursion, isNew);
+            } else {
+                DeptTraversal(func, isSelf, isRecursion, isNew);
+            }
+        }
+
+        public TElement FindElement<TElement>(Func<TElement, bool> func, bool isRecursion) where TElement : Element {
+            return FindElement(func, false, isRecursion);
+        }
+
+        /// <summary>
+        /// 查找满足条件的一个元素
+        /// </summary>
+        /// <param name="func"></param>
+        /// <param name="isSelf"></param>
+        /// <param name="isRecursion"></param>
+        /// <returns></returns>
+        public TElement FindElement<TElement>(Func<TElement, bool> func, bool isSelf = false, bool isRecursion = true) where TElement : Element {
+            // Depth-first pre-order search that returns the first match, or null. A Removed
+            // element is skipped together with its whole subtree. Only TElement items are
+            // descended into.
+            if(isSelf) {
+                TElement self = this as TElement;
+                if(self != null && !self.Removed && func(self) == true) {
+                    return self;
+                }
+            }
+            Func<IElementList, TElement> action = null;
+            action = list => {
+                if(list == null) return null;
+                foreach(var item in list) {
+                    TElement p = item as TElement;
+                    if(p == null || p.Removed) continue;
+                    TElement em = p;
+                    if(func(em) == true) {
+                        return em;
+                    }
+                    if(isRecursion == true) {
+                        IElementList tmp = p.GetChildElementList(false);
+                        if(tmp != null) {
+                            var found = action(tmp);
+                            if(found != null) {
+                                return found;
+                            }
+                        }
+                    }
+                }
+                return null;
+            };
+            return action(this.GetChildElementList(false));
+        }
+        #endregion
+
+        #region DataBindingMethods
+
+        /// <summary>
+        /// 形成树视图的绑定节点
+        /// </summary>
+        /// <returns></returns>
+        public BandNode ToNodes() {
+            return BandNode.GenerateValue(this);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 返回定额金额
+        /// </summary>
+        /// <returns></returns>
+        public virtual double GetJe() {
+            return 0;
+        }
+
+        #region 取合计方法
+
+        public virtual double GetSl() { return 0; }
+
+        public virtual double GetHjYl() { return 0; }
+
+        public virtual double GetJjClYl() { return 0; }
+
+        public virtual double GetHjSqYl() { return 0; }
+
+        public virtual double GetHjKzjYl() { return 0; }
+
+        public virtual double GetDwYl() {
+            return 0;
+        }
+        #endregion
+
+        #region 取相关Enum值
+
+        public BuiltInCategory Category() {
+            return Document.BuiltInType;
+        }
+
+        public ElementType GetElementType() {
+            return ElementType.基本元素;
+        }
+
+        public virtual EnumerableType GetEType() {
+            return EnumerableType.无;
+        }
+        #endregion
+
+        #region 取路径
+
+        public virtual string GetPathDescription() {
+            // WholeProject contributes an empty segment, so paths below it start with a slash. For
+            // WholeProject > A > B the result is "/A/B". An element with no Element parent gives
+            // just its name.
+            return IsWholeProject(this) ? "" : ParentAsElement() == null ? GetName() : ParentAsElement().GetPathDescription() + "/" + GetName();
+        }
+
+        /// <summary>
+        /// Each segment is the sibling index, then "|" and the name, as in "0|P/2|U". WholeProject
+        /// is not special-cased here.
+        /// </summary>
+        public virtual string GetPathDescriptionWithIndex() {
+            return ParentAsElement() == null
+                                              ? OwnerAsElementList().IndexOf(this) + "|" + GetName()
+                                              : ParentAsElement().GetPathDescriptionWithIndex() + "/" + OwnerAsElementList().IndexOf(this) + "|" + GetName();
+        }
+        #endregion
+
+        #region 伪元素数据模型
+
+        public virtual string GetShortDescription() {
+            return ToString();
+        }
+        #endregion
+
+        #region Method Ovrrides
+        public override string ToString() {
+            // With mark empty the result still ends in a space, for example "A #5 ". When deleted
+            // it becomes "A #5  (deleted)".
+            string mark = Removed ? " (deleted)" : "";
+            return GetName() + " #" + Ident + " " + mark;
+        }
+        #endregion
+        #region IElement 成员
+
+        int IElement.RemoveThis() {
+            return DeleteElement();
+        }
+        #endregion
+
+        private bool IsWholeProject(Element p) {
+            return p is WholeProject;
+        }
+    }
+
+    [Serializable]
+    public class ValuationElement : IdentElement {
+        [NonSerialized]
+        [XmlIgnore]
+        public bool IsCalcing;
+
+        /// <summary>
+        /// 如果该实体派生自DBCalcableElement,则这个值必须保持和数据库中的一致
+        /// 任何改变金额的操作必须选中数据库中的值，并完成相应的Undo操作
+        /// 通过属性mod改变时，需要完成该步骤
+        /// 可能导致金额变化的属性，需要在Undo值中赋值，通过重写Calc方法完成取值？？
+        /// 凡是来自数据库的值，必须重写该Undo逻辑
+        /// </summary>
+        private double je;
+
+        [TreeLeafNode]
+        public double JE {
+            get {
+                return this.je;
+            }
+            set {
+                this.je = value;
+            }
+        }
+        /// <summary>
+        /// 内部调用，内容计算金额值
+        /// </summary>
+        public virtual void UpdateJe() {
+        }
+
+        /// <summary>
+        /// 金额
+        /// </summary>
+        /// <returns></returns>
+        public override double GetJe() {
+            return this.JE;
+        }
+
+        /// <summary>
+        ///内部调用，将用户添加或更改的扩展信息添加到人材机或主要材料表
+        /// calc后由父节点调用，由get或external import调用
+        /// 参与计算的扩展属性包括：CalcInline, CalcType, Draw  RoundMethod，DecimalDigitsNumber,WastageRate，用户后添加的属性
+        /// 对应的元素为：人材机（ValuationElement）,费用（DbCalcableElement），主要材料表(MainMaterial)
+        /// 入口：
+        /// 通过添加新的项目导入,LoadFrom2000 add
+        /// 通过XmlImportExt import：Document ImportExt method与XmlImportManager.DataInitializeAndNumberLoad
+        /// 通过json,txt格式文件导入,同XmlImportExt中流程
+        /// </summary>
+        /// <param name="type">The type.</param>
+        public virtual void GenerateStoreInfo(StoreElementType type) { }
+
+        /// <summary>
+        /// 内部调用，将用户添加或更改的扩展信息内容清空
+        /// </summary>
+        /// <param name="type">The type.</param>
+        public virtual void ClearStoreInfo(StoreElementType type) { }
+
+        public ValuationElement() { }
+
+        public ValuationElement(Object owner)
+            : base(owner) { }
+
+        public virtual void ForEachStoreInfo(Action<IBaseStoreInfo> action, StoreElementType type) { }
+
+
+        public void ExeActionBySafeCalc(Action action) {
+            // With no CalcEngine the action is not run at all.
+            if(this.Document.CalcEngine != null) {
+                this.Document.CalcEngine.ExeActionBySafeCalc(action);
+            }
+        }
+    }
+}

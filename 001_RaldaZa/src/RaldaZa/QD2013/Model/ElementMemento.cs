@@ -1,0 +1,43 @@
+using System;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Base for element undo records. Store snapshots an element; UndoIt restores it and reports
+    /// the opposite record.
+    /// </summary>
+    [Serializable]
+
+    public abstract class ElementMemento:BaseMemento
+    {
+        internal Element _target;
+        public ElementMemento()
+        {
+
+        }
+        public ElementMemento(Element element)
+        {
+            _target = element;
+        }
+        public override IElement GetElement
+        {
+            get
+            {
+                return _target as IElement;
+            }
+        }
+        /// <summary>
+        /// Disposing the record also disposes its target element, so the element must not be in use
+        /// afterwards.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (_target != null)
+            {
+                _target.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+        public abstract void Store(Element element);
+    }
+}

@@ -1,0 +1,112 @@
+using RaldaZa.AST;
+using RaldaZa.CxJson;
+using RaldaZa.CxMath;
+using RaldaZa.Framework.Core;
+using RaldaZa.ObjectConvert;
+using RaldaZa.QD2013.BizServ;
+using RaldaZa.QD2013.DataPack;
+using RaldaZa.QD2013.ExecHelper;
+using RaldaZa.Util;
+using System;
+using System.Linq;
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 预算费率
+    /// </summary>
+    [Serializable]
+    public class FlItem : FlBaseItem<FlList>
+    {
+        private bool _isDef;
+        /// <summary>
+        /// 默认的费率分类
+        /// </summary>
+        public bool IsDef
+        {
+            get { return _isDef; }
+            set
+            {
+                _isDef = value;
+            }
+        }
+
+
+        private bool _isShow = false;
+        /// <summary>
+        /// 是否显示在前台界面中
+        /// </summary>
+        public bool IsShow
+        {
+            get { return _isShow; }
+            set
+            {
+                _isShow = value;
+            }
+        }
+
+        string _ascription;
+        /// <summary>
+        /// 专业
+        /// </summary>
+        public string Ascription
+        {
+            get { return _ascription; }
+            set { _ascription = value; }
+        }
+
+        string _gclb;
+        /// <summary>
+        /// 工程类别
+        /// </summary>
+        public string Gclb
+        {
+            get { return _gclb; }
+            set { _gclb = value; }
+        }
+
+        /// <summary>
+        /// 同步专业费率系数
+        /// </summary>
+        public void SynQtSpecialtyFl()
+        {
+            // Only rates that differ from 1 are pushed to QtList. A rate of 1 leaves the matching
+            // entry unchanged.
+            if (!Fl.ApproxEquals(1))
+            {
+                var zyName = "";
+                // Only these three design-fee names map to a QtList entry. Any other name does
+                // nothing.
+                switch (Mc)
+                {
+                    case "电气专业设计稿费":
+                        zyName = Str.dq;
+                        break;
+                    case "给排水专业设计稿费":
+                        zyName = Str.gps;
+                        break;
+                    case "通风空调专业设计稿费":
+                        zyName = Str.kt;
+                        break;
+                    default:
+                        break;
+                }
+                if (!String.IsNullOrEmpty(zyName))
+                {
+                    // Global.CurrentProject must be set. The first entry with a matching Name is
+                    // used.
+                    var qt = Global.CurrentProject.OK.QtList.FirstOrDefault(x => x.Name == zyName);
+                    // Skipped when the rate already matches, so the flag is not toggled
+                    // needlessly.
+                    if (qt != null && !qt.FeeRate.ApproxEquals(Fl))
+                    {
+                        // The flag is off only while FeeRate is written. It is then set to true
+                        // regardless of its earlier value.
+                        qt.ChangeFeeRateByFlmc = false;
+                        qt.FeeRate = Fl;
+                        qt.ChangeFeeRateByFlmc = true;
+                    }
+                }
+            }
+        }
+    }
+}

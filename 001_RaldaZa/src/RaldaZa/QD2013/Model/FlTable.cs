@@ -1,0 +1,366 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 费率表
+    /// </summary>
+	[Serializable()]
+    public sealed class FlTable : Element
+    {
+        #region 字段
+        private FlList m_FlItems;
+        #endregion
+
+        #region 属性
+
+        /// <summary>
+        /// 费率项
+        /// </summary>
+        public FlList FlItems
+        {
+            get
+            {
+                return m_FlItems;
+            }
+            set
+            {
+                m_FlItems = value;
+            }
+        }
+
+        #endregion
+
+        #region 构造函数
+
+        public FlTable() { }
+
+        public FlTable(object owner) : base(owner) { }
+
+        #endregion
+
+        #region 方法
+
+        /// <summary>
+        /// 根据费用名称和工程类别（QFLB ）取规费值
+        /// </summary>
+        /// <param name="name">费用名称</param>
+        /// <param name="param">工程类别（QFLB ）</param>
+        /// <param name="gclb">工程类别</param>
+        /// <returns></returns>
+        public double GetXtFl(string name, IQfParam param, string gclb = null)
+        {
+            var fyList = this.FlItems;
+
+            // Tries param.Qflb first, then the GcType of the QflbItem matching param. Returns -1
+            // when neither finds an item, so callers must tell -1 apart from a real rate.
+            var fyItem = this.GetFyItemByQflb(fyList, name, param.Qflb);
+
+            if (fyItem == null)
+            {
+                var qflbList = this.GetEleList<QflbItem>(XmlNodeConst.CP_QFLB);
+                var qflbtem = qflbList.FindQflbItem(param);
+
+                if (qflbtem != null)
+                {
+                    fyItem = this.GetFyItemByQflb(fyList, name, qflbtem.GcType.ToString());
+                }
+            }
+
+            if (fyItem != null)
+            {
+                return fyItem.Fl;
+            }
+
+            return -1;
+        }
+
+        /// <summary>
+        /// 根据中文名名称和工程类别（QFLB ）获取费率项
+        /// </summary>
+        /// <param name="fyList">费率表Itemlist</param>
+        /// <param name="name">中文名名称</param>
+        /// <param name="qflb">工程类别（QFLB ）</param>
+        /// <returns></returns>
+        private FlItem GetFyItemByQflb(ElementList<FlItem> fyList, string name, string qflb)
+        {
+            // Without ZF2017 the category must match exactly. With ZF2017, some categories also
+            // accept related codes.
+            if (!GlobalVars.Instance.ZF2017)
+            {
+                return fyList.FirstOrDefault(p => { return p.Zwmc == name && p.QFLB == qflb; });
+            }
+
+            FlItem item = null;
+
+            // For example, in ZF2017 mode a request for "2" also accepts items stored as "02" or
+            // "03", while "02" accepts "2" or "02". The first item in list order wins, so the
+            // order of FlItems decides between several matches.
+            switch (qflb)
+            {
+                case "0":
+                    //建筑工程
+                    item = fyList.FirstOrDefault(p => { return p.Zwmc == name && (p.QFLB == "0" || p.QFLB == "00" || p.QFLB == "06"); });
+                    break;
+                case "2":
+                case "3":
+                    //单独装饰; 3---单独安装
+                    item = fyList.FirstOrDefault(p => { return p.Zwmc == name && (p.QFLB == qflb || p.QFLB == "02" || p.QFLB == "03"); });
+                    break;
+                case "02":
+                    //建筑装饰
+                    item = fyList.FirstOrDefault(p => { return p.Zwmc == name && (p.QFLB == "2" || p.QFLB == "02"); });
+                    break;
+                case "03":
+                    //市政安装
+                    item = fyList.FirstOrDefault(p => { return p.Zwmc == name && (p.QFLB == "3" || p.QFLB == "03" || p.QFLB == "04"); });
+                    break;
+                default:
+                    //无限制
+                    item = fyList.FirstOrDefault(p => { return p.Zwmc == name && p.QFLB == qflb; });
+                    break;
+            }
+
+            return item;
+        }
+
+        /// <summary>
+        /// This is the reverse of GetXtFl: the QflbItem lookup is used only when ZF2017 is off, and
+        /// null is returned if no QflbItem matches.
+        /// </summary>
+        private FlItem GetFyItemByQflb(ElementList<FlItem> fyList, string name, IQfParam param)
+        {
+            if (!GlobalVars.Instance.ZF2017)
+            {
+                var qflbList = this.GetEleList<QflbItem>(XmlNodeConst.CP_QFLB);
+                var item = qflbList.FindQflbItem(param);
+
+                if (item != null)
+                {
+                    return this.GetFyItemByQflb(fyList, name, item.GcType.ToString());
+                }
+
+                return null;
+            }
+
+            return this.GetFyItemByQflb(fyList, name, param.Qflb);
+        }
+
+        /// <summary>
+        /// 根据中文名名称取费率项
+        /// </summary>
+        /// <param name="name">中文名名称</param>
+        /// <returns></returns>
+        public FlItem GetFlItem(string name)
+        {
+            return GetFlItemByName(name);
+        }
+
+        /// <summary>
+        /// 根据名称获取费率项
+        /// </summary>
+        /// <param name="name">规费名称</param>
+        /// <returns></returns>
+        public FlItem GetFlItemByName(string name)
+        {
+            // Restores default elements before reading. The name-only lookup ignores category and
+            // returns the first item with that Zwmc, or null when FlItems is null.
+            this.TryRestoreElements();   //加载默认值
+
+            if (this.FlItems == null)
+            {
+                return null;
+            }
+
+            return this.FlItems.FindItem(name);
+        }
+
+        /// <summary>
+        /// 根据名称设置费率
+        /// </summary>
+        /// <param name="name">规费名称</param>
+        /// <param name="qflb">工程类别</param>
+        /// <param name="fl">费率</param>
+        /// <returns></returns>
+        public bool SetFl(string name, string qflb, double fl)
+        {
+            this.TryRestoreElements();   //加载默认值   
+
+            // Only the first item with this name is changed; qflb plays no part in choosing it.
+            var tmp = this.GetFlItem(name);
+
+            if (tmp == null)
+            {
+                return false;
+            }
+
+            tmp.Fl = fl;
+            return true;
+        }
+
+        /// <summary>
+        /// 根据名称获取费率项
+        /// </summary>
+        /// <param name="name">规费名称</param>
+        /// <param name="qflb">工程类别 用于2个红线人工费报价</param>
+        /// <returns></returns>
+        public FlItem GetFlItem(string name, string qflb)
+        {
+            this.TryRestoreElements();   //加载默认值                     
+            
+            // Unlike the name-only overload, this goes through the shared CommonQueryer rather
+            // than FlItems.
+            return GlobalVars.Instance.CommonQueryer.GetFlItemByName(name, qflb);
+        }
+
+        public FlItem GetFlItem(string name, IQfParam param)
+        {
+            this.TryRestoreElements();   //加载默认值                     
+
+            return GlobalVars.Instance.CommonQueryer.GetFlItemByName(name, param);
+        }
+
+        public bool GetFl(string name, string qflb, ref double fl)
+        {
+            this.TryRestoreElements();   //加载默认值      
+
+            var tmp = this.GetFlItem(name, qflb);
+
+            if (tmp == null)
+            {
+                return false;
+            }
+
+            fl = tmp.Fl;
+
+            return true;
+        }
+
+        public bool GetFl(string name, IQfParam param, ref double fl)
+        {
+            this.TryRestoreElements();   //加载默认值      
+
+            var tmp = this.GetFlItem(name, param);
+
+            if (tmp == null)
+            {
+                return false;
+            }
+
+            // The item found through param only supplies its QFLB. The rate itself comes from the
+            // name-and-category lookup, not directly from tmp.
+            return this.GetFl(name, tmp.QFLB, ref fl);
+        }
+
+        public override IElementList GetChildElementList(bool isNew = false)
+        {
+            // Created on demand, so callers always get a list owned by this table.
+            if (this.m_FlItems == null)
+            {
+                this.m_FlItems = new FlList(this);
+            }
+
+            // isNew swaps in an empty list. The old list is emptied after the field is replaced,
+            // so any caller still holding it sees no items.
+            if(isNew)
+            {
+                var old = m_FlItems;
+                this.m_FlItems = new FlList(this);
+                old.Clear();
+            }
+
+            return m_FlItems;
+        }
+
+        public void ResetXtfl(IEnumerable<string> blList)
+        {
+            this.TryRestoreElements();   //加载默认值
+
+            // First pass: collect every item flagged XTFL, and drop the flag from those whose QFLB
+            // is not in blList.
+            var tmp = new List<FlItem>();
+
+            foreach (var flItem in m_FlItems)
+            {
+                if (flItem.XTFL)
+                {
+                    tmp.Add(flItem);
+
+                    if (!blList.Contains(flItem.QFLB))
+                    {
+                        flItem.XTFL = false;
+                    }
+                }
+            }
+
+            // Second pass: for each listed category, take the first previously flagged item of
+            // that category. The flag is set again on the first item sharing its category and
+            // name. Categories with no flagged item are skipped.
+            foreach (var item in blList)
+            {
+                var fl = tmp.FirstOrDefault(p => p.QFLB == item);
+
+                if (fl == null)
+                {
+                    continue;
+                }
+
+                var fl2 = m_FlItems.FirstOrDefault(p => p.QFLB == item && p.Zwmc == fl.Zwmc);
+
+                if (fl2 == null)
+                {
+                    continue;
+                }
+
+                fl2.XTFL = true;
+            }
+        }
+        #endregion
+    }
+
+    [Serializable()]
+    public class FlList : ElementList<FlItem>
+    {
+        public FlList() { }
+
+        public FlList(object owner) : base(owner) { }
+
+        /// <summary>
+        /// 根据中文名名称取费率项
+        /// </summary>
+        /// <param name="name">中文名名称</param>
+        /// <returns></returns>
+        public FlItem FindItem(string name)
+        {
+            return this.FirstOrDefault(p => p.Zwmc == name);
+        }
+
+        /// <summary>
+        /// 根据中文名名称和分部名称取费率项
+        /// </summary>
+        /// <param name="name">中文名名称</param>
+        /// <param name="lb">分部名称</param>
+        /// <returns></returns>
+        public FlItem FindItem(string name, string lb)
+        {
+            return this.FirstOrDefault(p => (p.Zwmc == name) && (p.FL_LB == lb));
+        }
+
+        public FlItem FindItem2(string name, string lb)
+        {
+            // An exact FL_LB match is preferred over the looser match below.
+            var item = this.FirstOrDefault(p => (p.Zwmc == name) && (p.FL_LB == lb));
+
+            if(item != null)
+            {
+                return item;
+            }
+
+            // Fallback: accept an item marked "全部" or one whose FL_LB contains lb, e.g. lb "A"
+            // matches FL_LB "A,B".
+            return this.FirstOrDefault(p => p.Zwmc == name && (p.FL_LB == "全部" || p.FL_LB.Contains(lb)));
+        }
+    }
+}

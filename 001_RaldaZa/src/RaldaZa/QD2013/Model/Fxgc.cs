@@ -1,0 +1,327 @@
+using RaldaZa.QD2013.Model.预制构件;
+using RaldaZa.QD2013.Model.取费;
+using RaldaZa.QD2013.Model;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using RaldaZa.QD2013.Model.Extension;
+using RaldaZa.QD2013.Model.定额.定额库.Jgggs;
+using RaldaZa.QD2013.Model.土方计算;
+using RaldaZa.QD2013.Model.地形系数;
+using System.Xml.Serialization;
+using RaldaZa.QD2013.Model.取费.重定义取费表;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 分项工程
+    /// </summary>
+    [Serializable, Category(BuiltInCategory.OST_GcCategory, ElementType.Fx)]
+    public class Fxgc : GcCatalog<ZFxgc>
+    {
+        public Fxgc()
+        {
+
+        }
+    
+        #region Propertys
+        /// <summary>
+        /// 预制构件
+        /// </summary>
+        public Yzgj Yzgj
+        {
+            get; set;
+        }
+
+        public TfjsList TfjsList
+        {
+            get; set;
+        }
+
+        public DxXsList DxXsList
+        {
+            get; set;
+        }
+
+        public ZpsClList ZpsSbItems
+        {
+            get; set;
+        }
+
+        public ZpsClList ZpsZcItems
+        {
+            get; set;
+        }
+
+        public int ZjhzFymbId
+        {
+            get; set;
+        }
+
+        #endregion
+
+        public override XmList GetXmItems()
+        {
+            return GetXmItems(XmListType.All);
+        }
+
+        /// <summary>
+        /// Builds a new list on each call. All adds CA and device items, Jg leaves them out, and
+        /// NonCaDevice also leaves out LxItems. Any other type gives an empty list. The AddRange
+        /// order sets the item order in the result.
+        /// </summary>
+        public override XmList GetXmItems(XmListType type)
+        {
+            var result = new XmList();
+
+            switch (type)
+            {
+                case XmListType.All:
+                    result.AddRange(RgfList);
+                    result.AddRange(CsItems);
+                    result.AddRange(SbList);
+                    result.AddRange(QtList);
+                    result.AddRange(CAList);
+                    result.AddRange(DeviceList);
+                    result.AddRange(LxItems);
+                    break;
+                case XmListType.Jg:
+                    result.AddRange(RgfList);
+                    result.AddRange(CsItems);
+                    result.AddRange(SbList);
+                    result.AddRange(QtList);
+                    result.AddRange(LxItems);
+                    break;
+                case XmListType.NonCaDevice:
+                    result.AddRange(RgfList);
+                    result.AddRange(CsItems);
+                    result.AddRange(SbList);
+                    result.AddRange(QtList);
+                    break;
+            }
+            
+
+            return result;
+        }
+
+        public override string GetRealRation()
+        {
+            var HmlZgrXz = base.GetRealRation();
+            return HmlZgrXz;
+        }
+
+        /// <summary>
+        /// Matching is by bit flags: an item is kept when its Type shares any bit with the
+        /// requested type, so a combined flag gathers several kinds. An unset FyItems gives an
+        /// empty list, not null.
+        /// </summary>
+        public override FyList GetFyItems(FyListType type)
+        {
+            var result = new FyList();
+            if (FyItems == null)
+            {
+                return result;
+            }
+            var searchType = type;
+
+            FyItems.FindAll(x => (x.Type & searchType) != 0)
+                .ForEach(x => result.Add(x));
+
+            return result;
+        }
+
+        /// <summary>
+        /// 措施项
+        /// </summary>
+        public XmList CsItems
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 或施工点
+        /// </summary>
+        public XmList LxItems
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// Null sub-lists are skipped, so the result is never null. An unknown type throws instead
+        /// of returning an empty list.
+        /// </summary>
+        public override ZpsClList GetDlzcItems(ZcListType dlzcType)
+        {
+            ZpsClList result;
+            switch (dlzcType)
+            {
+                case ZcListType.All:
+                    result = new ZpsClList();
+                    if (ZpsSbItems != null)
+                    {
+                        result.AddRange(ZpsSbItems);
+                    }
+                    if (ZpsZcItems !=  null)
+                    {
+                        result.AddRange(ZpsZcItems);
+                    }
+                    break;
+                case ZcListType.SbOnly:
+                    result = new ZpsClList();
+                    if (ZpsSbItems != null)
+                    {
+                        result.AddRange(ZpsSbItems);
+                    }
+                    break;
+                case ZcListType.ZcOnly:
+                    result = new ZpsClList();
+                    if (ZpsZcItems != null)
+                    {
+                        result.AddRange(ZpsZcItems);
+                    }
+                    break;
+                default:
+                    throw new InvalidOperationException("不支持此系数对应集合");
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 实际指标
+        /// </summary>
+        public ClValueStoreInfoList SqcInfoList { get; set; }
+
+
+        public override void UpdateJe()
+        {
+            base.UpdateJe();
+        }
+
+        /// <summary>
+        /// Hands SqcInfoList and the current Gclx to ClValueStoreInfoList.UpdateZgFactor after each
+        /// added item.
+        /// </summary>
+        public override void OnItemAdded()
+        {
+            ClValueStoreInfoList.UpdateZgFactor(SqcInfoList, Gclx);
+        }
+
+        /// <summary>
+        /// Picks the analysis mode from the project setup. Tj mode is checked first and wins over
+        /// Jj when both hold, then Jj, then Mx Tj; anything else gives 体系1.
+        /// </summary>
+        public override AnalzeElementType GetAnalzeElementType()
+        {
+            var isTj = QdOption.IsTjMode(this);
+            var isJj = QdOption.IsJjMode(this);
+            var modeStr = QdOption.Data2016FxgcTypeSelectPageName;
+            // Enum.Parse is case-sensitive and throws when the stored page name is not a
+            // Data2016FxgcTypeSelect member. This runs before any mode check, so it can throw even
+            // when neither Tj nor Jj applies.
+            var mode = (Data2016FxgcTypeSelect)Enum.Parse(typeof(Data2016FxgcTypeSelect), modeStr);
+
+            // BF under Tj mode always maps to 体系9.
+            if (mode == Data2016FxgcTypeSelect.BF && isTj)
+            {
+                if (!(this.GetZgQdMode() == QdMode.Region3) || !(this.Version == GcTemplet.TJ2016Tmpl || this.Version == GcTemplet.TY2016Tmpl_SP))
+                {
+                    return AnalzeElementType.体系9;
+                }
+                else
+                {
+                    return AnalzeElementType.体系9;
+                }
+            }
+
+            if (isTj)
+            {
+                switch (mode)
+                {
+                    case Data2016FxgcTypeSelect.BF:
+                        return AnalzeElementType.体系9;
+                    case Data2016FxgcTypeSelect.Spj:
+                        return AnalzeElementType.体系7;
+                    case Data2016FxgcTypeSelect.ShtjSpj:
+                        return AnalzeElementType.体系8;
+                    default:
+                        return AnalzeElementType.体系6;
+                }
+            }
+
+            if (isJj)
+            {
+                switch (mode)
+                {
+                    case Data2016FxgcTypeSelect.Spj:
+                        return AnalzeElementType.体系7;
+                    case Data2016FxgcTypeSelect.ShtjSpj:
+                        return AnalzeElementType.体系8;
+                    case Data2016FxgcTypeSelect.Eqzf:
+                        return AnalzeElementType.体系2;
+                    default:
+                        // In Jj mode with no listed selection, these three template ids use 体系3
+                        // and every other template uses 体系4.
+                        if (MBID == "30001W01" || MBID == "30001W02" || MBID == "30001W03")
+                        {
+                            return AnalzeElementType.体系3;
+                        }
+                        else
+                        {
+                            return AnalzeElementType.体系4;
+                        }
+                }
+                
+            }
+
+            if (QdOption.IsMxTjqd(this))
+            {
+                return AnalzeElementType.体系5;
+            }
+
+            return AnalzeElementType.体系1;
+        }
+        public bool IsForceKeepAqwmsgf
+        {
+            get; set;
+        }
+
+        public void SetForceKeepAqwmsgf()
+        {
+            IsForceKeepAqwmsgf = true;
+        }
+        public void UnsetForceKeepAqwmsgf()
+        {
+            IsForceKeepAqwmsgf = false;
+        }
+
+        /// <summary>
+        /// With isNew, a fresh ShggList is parented to CsItems, appended to it and returned, so
+        /// CsItems must be non-null. Otherwise a flat view of the child items is built.
+        /// </summary>
+        public override IElementList GetChildElementList(bool isNew = false)
+        {
+            if (isNew)
+            {
+                var shgg = new ShggList();
+                shgg.Parent = CsItems;
+                CsItems.Add(shgg);
+                return shgg;
+            }
+            var result = new FxgcElementList();
+            result.AddRange(RgfList);
+            result.AddRange(SbList);
+            result.AddRange(QtList);
+            // Requires this instance to be a ZFxgc, because the as-cast gives null otherwise. GLF
+            // fee items are listed only when it is not flagged IsZBFx.
+            if (!(this as ZFxgc).IsZBFx)
+            {
+                result.AddRange(GetFyItems(FyListType.GLF));
+            }
+            result.AddRange(CsItems);
+            result.AddRange(LxItems);
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using System.Xml.Linq;
+using RaldaZa.Dom.Docx;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Fee standard entry backed by an XML element, together with its associated files.
+    /// </summary>
+    public class FyBzItem
+    {
+        private XElement element;
+        private List<FybzFile> files;
+    }
+}

@@ -1,0 +1,11 @@
+using RaldaZa.Framework.Interface;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Helper for fee operations.
+    /// </summary>
+    public class FyHelper
+    {
+    }
+}

@@ -1,0 +1,721 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+using System.Xml.Serialization;
+
+namespace RaldaZa.QD2013.Model
+{
+    [Serializable]
+    public class FyItem : ValuationElement, IElementEnumerable, IEnumerable, IXmValue,IBaseValue
+    {
+        private FyList _fyItems;
+        private XmValueStoreInfo _sq;
+        private XmValueStoreInfo _kzj;
+
+        #region   只是运行时用,不保存的属性
+        /// <summary>
+        /// Runtime-only values. Binary serialization drops them, so they start at default after
+        /// loading.
+        /// </summary>
+        [NonSerialized]public bool Calced;
+        [NonSerialized] public FyList ToAddFyList;
+
+        #endregion
+
+        #region   保存的字符型临时值属性
+        private string _bh;
+
+        private string _mc;
+
+        private string _bl;
+        private double _fl;
+        private double? _oriFl;
+
+        private bool _oriIsCustomFl;
+        private double _js;
+        private double _fbqhj;
+        private double _hj;
+        private string _jss;
+        private string _fbjjss;
+        private string _jsbf;
+        private string _dw;
+        private string _lx;
+        private string _fylx;
+        private string _cexp;
+
+        private bool _isCustomFl;
+ 
+        #endregion
+
+        #region  取值
+
+        public FyList FyItems
+        {
+            get
+            {   
+                // Created on first read, so this getter never returns null. Setting null makes the
+                // next read create a new empty list.
+                if (_fyItems == null)
+                {
+                    _fyItems = new FyList(this);
+                    _fyItems.ParentElement = this;
+                }
+                return _fyItems;
+            }
+            set
+            {
+                _fyItems = value;
+                if (_fyItems != null)
+                    _fyItems.ParentElement = this;
+             }
+
+        }
+
+        /// <summary>
+        /// 对算式尝试 计算,如果可以计算,计算出的值,不成功,返回0
+        /// </summary>
+        public override string ToString()
+        {
+            string exp = this.CExp;  
+            double v = 0;
+            // The result is whatever CalcExpression leaves in v, formatted with the current
+            // culture.
+            SortComPrint.CalcExpression(exp, out v);
+            return v.ToString();
+        }
+
+        public override void OnItemAdded()
+        {
+        }
+
+        public override IElementList GetChildElementList(bool isNew = false)
+        {
+            string type = LX;
+            FyList list;
+            switch (type)
+            {
+                // This type always uses its own child list, with the name cleared.
+                case SystemType.XMLXFYF:
+                    list = FyItems;
+                    FyItems.Name="";
+                    return list;
+                // The field is checked, not the property, because reading FyItems would create an
+                // empty list and the defaults would never be filled. Defaults are filled only for
+                // a list that does not exist yet, and only when the ABOU flag is not "YES".
+                case SystemType.DW_XMZJJS:
+                    if (_fyItems == null)
+                    {
+                        object v;
+                        if (!GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, out v)||v.ToString()!="YES")
+                        {
+                            FillDefalutDwFyList();
+                        }
+                    }
+                    break;
+                default:
+                    break;
+            }
+
+            // Every path returns FyItems with Name cleared.
+            list = FyItems;
+            list.Name= "";
+            return list;
+        }
+          
+        public virtual IEnumerator GetEnumerator()
+        {
+            IElementList list = GetChildElementList();
+            return list.GetEnumerator();
+        }
+         
+        public override EnumerableType GetEType()
+        {
+            switch (LX)
+            {
+                case SystemType.XMLXFYF       : return EnumerableType.GCFY;
+                case SystemType.DW_XMZJJS     : return EnumerableType.XMFY;
+                case SystemType.DW_QTFY       : return EnumerableType.QTFY;
+                // Unknown types are counted as QTFY, the same as DW_QTFY.
+                default:
+                    return EnumerableType.QTFY;
+            }
+        }
+
+        public FyItem ParentAsFyItem()
+        {   
+            // A null parent gives null. A parent that is not an FyItem throws
+            // InvalidCastException.
+            return (FyItem)this.Parent;
+        }
+
+        /// <summary>
+        /// 对暂存信息进行迭代,
+        /// </summary>
+        public override void ForEachStoreInfo(Action<IBaseStoreInfo> action, StoreElementType type)
+        {
+            // The fields are read instead of SQ and KZJ, so walking the stores never creates them.
+            if (_sq != null)
+            {
+                _sq.ForEachStoreInfo(action, type);
+            }
+
+
+            if (_kzj != null)
+            {
+                _kzj.ForEachStoreInfo(action, type);
+            }
+        }
+          
+
+        #endregion
+
+        #region   字符型属性
+        /// <summary>
+        /// "Total" items are identified by element type, not by LX.
+        /// </summary>
+        public bool IsHjFyItem()
+        {
+            return ElementType == ElementType.YYZX;
+        }
+
+        #region   处理一些特殊的字符属性
+
+        /// <summary>
+        /// The SZ name is always answered here and never passed to the base class, and the method
+        /// always returns true. value is replaced only under the conditions below; otherwise the
+        /// caller's value comes back unchanged.
+        /// </summary>
+        public override bool GetExtPropValue(string name, ref object value)
+        {
+            switch (name)
+            {
+                case StringDefine.ELEM_SZ_ElemName: //SZ编号
+                    {
+                        string BH = ValTools.GetString(base.GetExtPropValue("BH"));
+                        // Locks on this item while the parent chain is searched.
+                        lock (this)
+                        {
+                            if (FindParentFyItem(StringDefine.FYLB_XXGHYQ_FYSZ) != null) //信息集合与预警系统中的--“费用类”的配置项
+                            {
+                                //”下标处理
+                                if (BH.IndexOf(StringDefine.FH_XB_KEData) > 0)
+                                    BH = BH.Substring(0, BH.IndexOf(StringDefine.FH_XB_KEData));
+
+                                // IndexOf > 0 means a marker at position 0 is not treated as a
+                                // marker. The value kept starts at the marker and includes it.
+                                if (BH.IndexOf(StringDefine.WENHAO) > 0 && (MC == null || MC != StringDefine.FYLB_XXGHYQ_FYSZ)) //自定义的.不能取“#”部分..
+                                {
+                                    value = BH.Substring(BH.IndexOf(StringDefine.WENHAO));
+                                }
+                            }
+                        }
+                        return true;
+                    }
+            }
+
+            return base.GetExtPropValue(name, ref value);
+        }
+
+        public override bool SetExPropValue(string name, object value)
+        {
+            string str = value != null ? value.ToString() : null;
+            switch (name)
+            {
+                case StringDefine.PROP_ElemCexp:
+                    {
+                        // Only a YYZX item takes the expression directly into CEXP. Other items,
+                        // and other names, go to the base class. The value has already been turned
+                        // into text, and null stays null.
+                        if (IsHjFyItem()) //当前是有预留中墙的.
+                        {
+                            CExp = str;
+                            return true;
+                        }
+                    }
+                    break;
+            }
+
+            return base.SetExPropValue(name, value);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 清单编号
+        /// </summary>
+        public string BH
+        {
+            get {  return ValTools.GetString(base.GetExtPropValue("BH")); }
+            set
+            {
+                // BH and the SZ property are written together so they hold the same number.
+                // Reading SZ still goes through GetExtPropValue above, which may return only a
+                // part of it.
+                base.SetExPropValue("BH", ValTools.GetString(value));
+                base.SetExPropValue(StringDefine.ELEM_SZ_ElemName, ValTools.GetString(value));//修改，清单编号自动修改
+            }
+        }
+
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string MC
+        {
+            get {return FindInAttExtention(StringDefine.PROP_ElemCMC);}
+            set
+            {
+                 SetPropValue(StringDefine.PROP_ElemCMC, value);
+            }
+        }
+
+        /// <summary>
+        /// C 标记
+        /// </summary>
+        [XmlIgnore]
+        public string BL
+        {
+            get
+            {
+                return base.GetExtPropValue("BL").ToString();
+            }
+            set
+            {
+                base.SetExPropValue("BL", value);
+            }
+        }
+
+        /// <summary>
+        /// 单价
+        /// </summary>
+        [XmlIgnore]
+        public double DJ
+        {
+            get { return ValTools.GetDouble(base.GetExtPropValue("DJ")); }
+            set { base.SetExPropValue("DJ", value); }
+        }
+
+        /// <summary>
+        /// 数量
+        /// </summary>
+        [XmlIgnore]
+        public double SL
+        {
+            get { return ValTools.GetDouble(base.GetExtPropValue("SL")); }
+            set { base.SetExPropValue("SL", value); }
+        }
+
+        /// <summary>
+        /// 费率保存值,未计算属性FL
+        /// </summary>
+        public string FLBL
+        {
+            get { return base.GetExtPropValue("FLBL").ToString(); }
+            set { base.SetExPropValue("FLBL", value); }
+        }
+
+        /// <summary>
+        /// 取费比例
+        /// </summary>
+        public string GetQfBl()
+        {
+            return FLBL;
+        }
+
+        /// <summary>
+        /// 费率,根据计算式子计算得出
+        /// </summary>
+        public double FL
+        {
+            // A FLBL that is empty or not a number gives 0.
+            get
+            {
+                double d = 0;
+                object v;
+                if (base.GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, out v) == true)
+                {
+                    if (ValTools.GetString(v) == "YES")
+                    {
+                        double.TryParse(FLBL,out d);
+
+                        return d;
+                    }
+                }
+                double.TryParse(FLBL, out d);
+            return d;
+            }
+            // A 0 normally means "keep the current rate". For example, with FLBL "3.5", FL = 0
+            // leaves 3.5 and FL = 2 stores 2. Only when the ABOU flag is "YES", or the owner is
+            // EstTenderUnit, is 0 stored as given. Owner is read only when the ABOU property
+            // exists and is not "YES".
+            set
+            {
+                double d = 0;
+                object v;
+                if (base.GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, out v) == true)
+                {
+                    if (ValTools.GetString(v) == "YES" || Owner.ValOwnerType == ValOwnerType.EstTenderUnit)
+                    {
+                        d = value;
+                    }
+                    else
+                    {
+                        double d2;
+                        double.TryParse(FLBL, out d2);
+                        d = value != 0.0 ? value : d2;
+                    }
+                }
+                else
+                {
+                    double d2;
+                    double.TryParse(FLBL, out d2);
+                    d = value != 0.0 ? value : d2;
+                }
+                // This stores a double under FLBL. FLBL then returns it as text, and the FL getter
+                // parses it back, so both directions use the current culture.
+                base.SetExPropValue("FLBL", d);
+            }
+        }
+        /// <summary>
+        /// 定额费率
+        /// </summary>
+        public double? OriFl
+        {
+            get { 
+                return ValTools.GetDouble(base.GetExtPropValue(StringDefine.OriFL));
+                 }
+            set { base.SetExPropValue(StringDefine.OriFL, value); }
+        }
+
+
+        /// <summary>
+        /// 定额专业自定义费率
+        /// </summary>
+        public bool OriIsCustomFl
+        {
+            get
+            {
+                // Only fee-rate items can report true. For those, a missing property means true. A
+                // stored value must be a bool, or the cast throws.
+                if (IsFeiLv)
+                {
+                    object s;
+                    return !(GetExtPropValue(StringDefine.ELEM_OriIsCustomFl_ElemName, out s)) || (bool) s;
+                }
+                return false;
+            }
+            set
+            { 
+                 base.SetExPropValue(StringDefine.ELEM_OriIsCustomFl_ElemName, value);
+            }
+
+        }
+
+        /// <summary>
+        /// 基数
+        /// </summary>
+        public double JS
+        {
+            get { return ValTools.GetDouble(base.GetExtPropValue("JS")); }
+            set { base.SetExPropValue("JS", value); }
+        }
+
+        /// <summary>
+        /// 费前合计金额
+        /// </summary>
+        public double FBQHJ
+        {
+            get { return ValTools.GetDouble(base.GetExtPropValue("FBQHJ")); }
+            set { base.SetExPropValue("FBQHJ", value); }
+        }
+
+        /// <summary>
+        /// 金额
+        /// </summary>
+        public double HJ
+        {
+            get { return ValTools.GetDouble(base.GetExtPropValue("HJ")); }
+            set { base.SetExPropValue("HJ", value); }
+        }
+
+        /// <summary>
+        /// 下调份量（一类子墙）
+        /// </summary>
+        public double XTFL
+        {
+            get { return ValTools.GetDouble(base.GetExtPropValue("XTFL")); }
+            set { base.SetExPropValue("XTFL", value); }
+        }
+
+        /// <summary>
+        /// 计算式子
+        /// </summary>
+        public string JSS
+        {
+            get { return base.GetExtPropValue("JSS").ToString(); }
+            set { base.SetExPropValue("JSS", value); }
+        }
+
+
+        /// <summary>
+        /// 费用计算式
+        /// </summary>
+        public string FBJJSS
+        {
+            get { return FindInAttExtention(StringDefine.PROP_ElemCFBJJSS); }
+            set
+            {
+                    SetPropValue(StringDefine.PROP_ElemCFBJJSS,value);
+
+                //设置费用计算式发生变化
+                OnItemChanged(ItemChgReason.ValChanged);
+            }
+        }
+
+        /// <summary>
+        /// 计算部分  --取费中
+        /// </summary>
+        public string JSBF
+        {
+            get { return base.GetExtPropValue("JSBF").ToString(); }
+            set { base.SetExPropValue("JSBF", value); }
+        }
+
+
+        /// <summary>
+        /// 单位  --取费中
+        /// </summary>
+        public string DW
+        {
+            get { return base.GetExtPropValue("DW").ToString(); }
+            set { base.SetExPropValue("DW", value); }
+        }
+
+        /// <summary>
+        /// 类型
+        /// </summary>
+        public string LX
+        {
+            get { return base.GetExtPropValue("LX").ToString(); }
+            set { base.SetExPropValue("LX", value); }
+        }
+
+        /// <summary>
+        /// FYLX 类型
+        /// </summary>
+        public string FYLX
+        {
+            get
+            {
+                return FindInAttExtention(StringDefine.ELEM_FYLX_ElemName);
+            }
+            set
+            {
+                SetPropValue(StringDefine.ELEM_FYLX_ElemName, value);
+            }
+        }
+
+        /// <summary>
+        /// 计算式,要取用的
+        /// </summary>
+        public string CExp
+        {
+            get { return base.GetExtPropValue("CEXP").ToString(); }
+            set { base.SetExPropValue("CEXP", value); }
+        }
+
+        /// <summary>
+        /// 固高签合同时候是否可以修改费率
+        /// </summary>
+        public bool IsCustomFl
+        {
+            get
+            {
+                // Same rule as OriIsCustomFl: false unless IsFeiLv, and true when the property was
+                // never set.
+                if (IsFeiLv)
+                {
+                    object s;
+                    return !(GetExtPropValue(StringDefine.ELEM_IsCustomFl_ElemName, out s)) || (bool) s;
+                }
+                return false;
+            }
+            set
+            {
+                base.SetExPropValue(StringDefine.ELEM_IsCustomFl_ElemName, value);
+            }
+        }
+
+        /// <summary>
+        /// 给编辑器用的,自定义费率,区分出人工机械的费率 ,
+        /// 标志是否可以设置费率,主要建筑有一般子墙,预留子墙,和预留中墙
+        /// 当把项目中工程项目小计复用时,不能设置费率
+        /// </summary>
+        public void SetIsCustomFl(string FieldName,string val)
+        { 
+            // bool.Parse accepts only "True" or "False", ignoring case and surrounding spaces.
+            // Other text throws FormatException, and null throws ArgumentNullException.
+            this.IsCustomFl = bool.Parse(val); 
+        }
+
+        public bool IsCustomHj { get; set; }
+
+        /// <summary>
+        /// 是否是汇总行，也就是几个费项汇总起来的行
+        /// </summary>
+        public bool IsHzx { get; set; }
+        /// <summary>
+        /// 明细行标注
+        /// </summary>
+        public bool IsHjx { get; set; }
+        /// <summary>
+        /// 添加行标注
+        /// </summary>
+        public bool IsAddChild { get; set; }
+        /// <summary>
+        /// 累加续标准
+        /// </summary>
+        public string Lxbs { get; set; }
+
+        /// <summary>
+        /// 建筑物表面系数
+        /// </summary>
+        public string Qdbh { get; set; }
+        /// <summary>
+        /// 垂直运输择基方式
+        /// </summary>
+        public string Zjfs { get; set; }
+
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public string Bz { get; set; }
+        /// <summary>
+        /// 是否已经修改过 
+        /// </summary>
+        public bool Modifyed { get; set; }
+
+        /// <summary>
+        /// 是否本行采用暂估价
+        /// </summary>
+        public bool Bkjz { get; set; }
+        /// <summary>
+        /// 计税完时
+        /// </summary>
+        public int? JsWs { get; set; } 
+ 
+        #endregion
+
+        #region   XmValue相关
+         
+        public bool IsTop()
+        {
+            // Only an exact match on LX counts as top level.
+            return LX == SystemType.XMLXFYF;
+        }
+
+        /// <summary>
+        /// 送审,返回如果是空,表示不允许修改送审
+        /// </summary>
+        public XmValueStoreInfo SQ
+        {
+            // Created on first read, attached and given its store type, so this getter never
+            // returns null. A store assigned through the setter only gets its Owner set.
+            get
+            {
+                if (_sq == null)
+                {
+                    _sq = new XmValueStoreInfo();
+                    _sq.Owner = this;
+                    _sq.StoreType = StoreElementType.SQ;
+                    _sq.Attach();
+                }
+                return _sq;
+            }
+            set
+            {
+                if (_sq != value)
+                {
+                    _sq = value;
+                    if (_sq != null)
+                    {
+                        _sq.Owner = this;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 控制价,返仍如果是空,表示不允许修改控制价
+        /// </summary>
+        public XmValueStoreInfo KZJ
+        {
+            // Same lazy creation as SQ. It is never null on read.
+            get
+            {
+                if (_kzj == null)
+                {
+                    _kzj = new XmValueStoreInfo();
+                    _kzj.Owner = this;
+                    _kzj.StoreType = StoreElementType.KZJ;
+                    _kzj.Attach();
+                }
+
+                return _kzj;
+            }
+            set
+            {
+                if (_kzj != value)
+                {
+                    _kzj = value;
+                    if (_kzj != null)
+                    {
+                        _kzj.Owner = this;
+                    }
+                }
+            }
+        }
+
+        public XmValueStoreInfo UseSQ()
+        {
+            return SQ;
+        }
+
+        public XmValueStoreInfo UseKZJ()
+        {
+            return KZJ;
+        }
+
+        /// <summary>
+        /// Reading info.SQ and info.KZJ creates those stores on info when absent. This item
+        /// receives what Clone returns, not info's instances.
+        /// </summary>
+        public void AssignValue(FyItem info)
+        {
+            if (info.SQ != null) SQ = info.SQ.Clone();
+            if (info.KZJ != null) KZJ = info.KZJ.Clone();
+        }
+
+        /// <summary>
+        /// Copies only Jsfl. Both stores on this item and on info are created if absent.
+        /// </summary>
+        public void AssignValueOnlyFL(FyItem info)
+        { 
+            if (info.SQ != null) SQ.Jsfl =info.SQ.Jsfl;
+            if (info.KZJ != null) KZJ.Jsfl= info.KZJ.Jsfl;
+        }
+
+        #endregion
+        /// <summary>
+        /// 是否送审取费
+        /// </summary>
+        /// <returns></returns>
+        public bool IsSjFyItem()
+        {
+            // LX must start with XMLX, not merely contain it, and the element type must also be
+            // SJFYX.
+            return LX.IndexOf(SystemType.XMLX) == 0 && this.ElementType == ElementType.SJFYX;
+        }
+
+    }
+}

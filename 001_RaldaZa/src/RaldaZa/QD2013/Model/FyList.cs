@@ -1,0 +1,240 @@
+using RaldaZa.Framework.Core;
+using RaldaZa.QD2013.Model.AdditionalContent;
+using RaldaZa.QD2013.Model.XmTypes;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace RaldaZa.QD2013.Model
+{
+    [Serializable]
+    public class FyList : ElementList<FyItem>
+    {
+        /// <summary>
+        /// Both constructors mark the owner type as 计算基数.
+        /// </summary>
+        public FyList() 
+        {
+            OwnerElementType = OwnerElementType.计算基数;
+        }
+
+        public FyList(object owner)
+            : base(owner)
+        {
+            OwnerElementType = OwnerElementType.计算基数;
+        }
+
+        public override EnumerableType GetEnumerableType()
+        {
+            return EnumerableType.虚拟对象;
+        }
+
+        /// <summary>
+        /// 合并
+        /// </summary>
+        /// <param name="other"></param>
+        public void Merge(FyTable other)
+        {
+            this.LoopRemove(p=>!other.AlreadyBlAndBh(p));
+            DataBase.Instance.IsTempShield = true;
+            other.ForEachMutipleFyItems(item=>MergeFyItem(item), true);
+            this.LoopRemove(p => p.Bh.IsNullOrEmpty());
+            DataBase.Instance.IsTempShield = false;
+        }
+
+        /// <summary>
+        /// Matches on BH. A match keeps its identity and takes only Sl, Bl and Zdf. A new item is
+        /// added as a copy, and only if its Bh is set.
+        /// </summary>
+        void MergeFyItem(FyItem newFyItem)
+        {
+            FyItem oldFyItem = this.FirstOrDefault(p => p.BH==newFyItem.BH);
+            if (oldFyItem != null)
+            {
+                oldFyItem.Sl = newFyItem.Sl;
+                oldFyItem.Bl = newFyItem.Bl;
+                oldFyItem.Zdf = newFyItem.Zdf;
+            }
+            else
+            {
+                if (!newFyItem.Bh.IsNullOrEmpty())
+                    Add(newFyItem.Copy(), true);
+            }
+        }
+
+        /// <summary>
+        /// 遍历每一个变量
+        /// </summary>
+        /// <param name="fyAction"></param>
+        /// <param name="isLoop"></param>
+        public void ForEachFyItems(Action<FyItem> fyAction, bool isLoop = true)
+        {
+            ForEachMultipleSameBhOrName(fyItems=>
+            {
+                if (isLoop)
+                {
+                    foreach (FyItem fyItem in fyItems)
+                        fyAction(fyItem);
+                    if (fyItems.Count() > 1)
+                        fyItems.FirstOrDefault(item => item.IsGs)?.FormulaXtext.TryGetValue("gsbds")?.Execute(false);
+                }
+                else
+                    fyAction(fyItems.FirstOrDefault());
+            });
+        }
+
+        /// <summary>
+        /// 将字典表转换成字典
+        /// </summary>
+        /// <returns></returns>
+        public Dictionary<string, FyItem> ToDictionary(bool isNameOrBL)
+        {
+            // Items sharing a key overwrite earlier ones, and a null Name or BL throws.
+            var ret = new Dictionary<string, FyItem>();
+            ForEachFyItems(item =>
+            {
+                string key = isNameOrBL ? item.Name : item.BL;
+                ret[key] = item;
+            });
+            return ret;
+        }
+
+        public void Merge(FyList otherFyList, bool isOnlyBl = false)
+        {
+            DataBase.Instance.IsTempShield = true;
+            var dictionary = otherFyList.ToDictionary(false);
+            // Dropping items whose BL the other list lacks first keeps the dictionary lookup below
+            // from missing.
+            this.LoopRemove(p => !dictionary.ContainsKey(p.BL));
+            this.ForEachMultipleFyItems(item =>
+           {
+               var otherFy = dictionary[item.BL];
+               item.Zdf = otherFy.Zdf;
+               // With isOnlyBl, only Zdf is copied.
+               if (!isOnlyBl)
+               {
+                   item.Sl = otherFy.Sl;
+                   item.Bl = otherFy.Bl;
+               }
+           });
+            ForEachFyItems(item => { item.Bh = null; }, false);
+            this.LoopRemove(item => item.Bh.IsNullOrEmpty());
+            DataBase.Instance.IsTempShield = false;
+        }
+
+        public FyItem GetHjItem()
+        {
+            // With no item named CstrHj, a new total item is returned without being added to the
+            // list.
+            var fyItem = this.FirstOrDefault(item => item.Name == FyItem.CstrHj);
+            if (fyItem == null)
+                fyItem = FyItem.NewHj();
+            return fyItem;
+        }
+
+        public double GetHj()
+        {
+            return GetHjItem()?.Sl ?? 0;
+        }
+
+        /// <summary>
+        /// Sums Sl over every item, unlike GetHj, which reads the single total item.
+        /// </summary>
+        public double SumHj()
+        {
+            return this.SumF(fyItem => fyItem.Sl);
+        }
+
+        #region 规费
+        /// <summary>
+        /// 重设规费费率
+        /// </summary>
+        /// <param name="flTable"></param>
+        public void ResetFlTable(FlTable flTable, IQfParam param = null)
+        {
+            PerformProgram(list => list.ResetFl(flTable, param));
+        }
+
+        /// <summary>
+        /// A custom rate change leaves the rates as they are.
+        /// </summary>
+        public void ResetFl(FlTable flTable, IQfParam param, bool isCustomFlModify = false)
+        {
+            if (isCustomFlModify)
+                return;
+
+            // A rate item with no FlTable entry of the same name adds null. The list is empty only
+            // when no item is a rate item.
+            var flItems = (from fyItem in this
+                           where fyItem.IsFlItem()
+                           select flTable.FlItems.Find(item => item.FlName == fyItem.Name)).ToList();
+            flItems.TrimExcess();
+            if (flItems.Count == 0)
+                return;
+            this.ResetFys(flItems, param);
+        }
+
+        public void AqwmsgfNoCustom()
+        {
+            var flItem = FlItem.CreateCustom(AdditionalResources.AqwmsganFyItem.XldProperties[FyItem.CstrZdfl]);
+            flItem.AqwmQym = true;
+            flItem.Rdbwb = true;
+            this.XhMhScjj().ForEach(fyItem => flItem.CreateFyItem().ApplyAt(fyItem).IF(_ => fyItem.IsGs));
+        }
+        #endregion
+
+        public double SumFbqHj()
+        {
+            // Only IsFbq items not flagged JsJz count.
+            return this.SumF(p => p.IsFbq() && !p.JsJz ? p.Zhf : 0);
+        }
+
+        public void SetFyItemProp(FyItem fyItem, string FyTableType, bool updateBl = true, string prevBh = "", string fyItemBl = "")
+        {
+            // Falls back to prevBh when the item has no Bh of its own.
+            string bh = fyItem.Bh.IsNullOrEmpty() ? prevBh : fyItem.Bh;
+            if (fyItem.BH == null)
+            {
+                // A missing BH becomes one more than the current maximum, so a maximum of 7 gives
+                // "8". This happens even when updateBl is false.
+                int maxBH = this.Select(item => item.BH).AutoMaxByName();
+                fyItem.BH = (++maxBH).ToString();
+            }
+            if (!updateBl)
+                return;
+            if (bh == null || FyTableType == null)
+                return;
+
+            string 变量前缀 = bh;
+            // The variable is renumbered when the index after the prefix is not positive, or for
+            // the CstrSgFy and CstrGlFy tables.
+            if (指数.TextToDouble(Util.GetFyIndexNumberString(fyItem.BH).Quchu(变量前缀)) <= 0 ||
+                FyTableType == FyTable.CstrSgFy || FyTableType == FyTable.CstrGlFy)
+            {
+                int maxBL = 0;
+                ForEachFyItems(item =>
+                {
+                    if (item.BL == null || item.BL?.StartsWith(变量前缀) != true)
+                        return;
+                    int index = 0;
+                    string indexNumberString = Util.GetFyIndexNumberString(item.BL.Quchu(变量前缀));
+                    if (int.TryParse(indexNumberString, out index) && index > maxBL)
+                        maxBL = index;
+                });
+                // The new number is one past the highest found after the prefix: with 1 and 3 in
+                // use, the result ends in 4. A manual numbering setting uses fyItemBl instead.
+                fyItem.BL = PC.是否手动修改过费用变量标号? fyItemBl : string.Format("{0}{1}", 变量前缀, ++maxBL);
+            }
+        }
+
+        public string SetFyItemBL(FyItem fyItem, string FyTableType, bool updateBl = true, string fyItemBl = "")
+        {
+            SetFyItemProp(fyItem, FyTableType, updateBl, fyItemBl: fyItemBl);
+            // Returns Bl only when it is set and the item belongs to the requested table type, and
+            // null otherwise.
+            if (!fyItem.Bl.IsNullOrEmpty() && fyItem.ThisFyTableType == FyTableType)
+                return fyItem.Bl;
+            return null;
+        }
+    }
+}

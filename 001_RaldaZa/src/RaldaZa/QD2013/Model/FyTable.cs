@@ -1,0 +1,344 @@
+using System;
+using System.Collections;
+using RaldaZa.QD2013.Model.定额;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using Newtonsoft.Json;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Fee table for one template (MBID). It holds the fee items and recalculates totals around a
+    /// calculation pass.
+    /// </summary>
+    [Serializable]
+    public class FyTable : ValuationElement, IElementEnumerable, IMbElement
+    {
+        #region Fields
+        /// <summary>
+        /// Excluded from binary serialization, so a deserialized table starts with Calced false.
+        /// </summary>
+        [NonSerialized]
+        public bool Calced;
+        private double m_sqje;
+
+        #endregion
+
+        #region ctor 
+        public FyTable()
+        {
+
+        }
+        public FyTable(object owner)
+        {
+        }
+        #endregion
+
+        #region Propertys
+        /// <summary>
+        /// 实取总价
+        /// </summary>
+        [XmlIgnore]
+        public double SQJE
+        {
+            // SQJE is excluded from XML serialization, so it is not restored from XML.
+            get => m_sqje;
+            set => m_sqje = value;
+        }
+        public string Ver { get; set; }
+        public string MBID { get; set; }
+        public string ZMbId { get; set; }
+        public string MBMC { get; set; }
+        public string FeeType { get; set; }
+
+        public FyList FyItems { get; set; }
+        public FyTableType FyType { get; set; }
+
+        public bool IsForceKeepAqwmsgf
+        {
+            get; set;
+        }
+
+
+        public void SetIsForceKeepAqwmsgf(bool b)
+        {
+            IsForceKeepAqwmsgf = b;
+        }
+        #endregion
+
+        /// <summary>
+        /// Under a Jg or Fx parent, the fee items' total is added to the base amount and rounded.
+        /// Under any other parent, JE stays as the base set it. ParentElement and FyItems must be
+        /// non-null here.
+        /// </summary>
+        public override void UpdateJe()
+        {
+            base.UpdateJe();
+            if (ParentElement.Type == ElementType.Jg ||
+                ParentElement.Type == ElementType.Fx)
+            {
+                JE = RaldaZa.QD2013.Model.Extension.Extension.Round(JE + FyItems.Je);
+            }
+        }
+        /// <summary>
+        /// Empty means the placeholder template whose first item is named 暂时不计. FyItems must hold
+        /// at least one item, since First is used.
+        /// </summary>
+        public bool IsEmpty()
+        {
+            return MBID == "A1-PC-0-0-0-0" && FyItems.First().Name == "暂时不计";
+        }
+
+        public override IElementList GetChildElementList(bool isNew = false)
+        {
+            return FyItems;
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return FyItems.GetEnumerator();
+        }
+
+        public override EnumerableType GetEType()
+        {
+            return EnumerableType.FyTable;
+        }
+
+        public FyItem Add()
+        {
+            return FyItems.Add();
+        }
+
+        /// <summary>
+        /// A null file throws ArgumentNullException. The view element does the load, and true is
+        /// returned whenever no exception occurs.
+        /// </summary>
+        public bool ReadFormXml(string file)
+        {
+            if (file == null) {
+                throw new ArgumentNullException();
+            }
+            GetViewElement().GetFy(file);
+            return true;
+        }
+
+        /// <summary>
+        /// The ZJCSHJ item is never merged. An item whose Bl already exists takes only the incoming
+        /// Expr and is recalculated, and its other fields stay. Unmatched items are cloned into a
+        /// new FyItem appended to this table.
+        /// </summary>
+        public void Merge(FyList other)
+        {
+            Action<FyList> act = listA => {
+                listA.ForEach(item => {
+                    // Changes the incoming item itself, and runs before the ZJCSHJ check, so every
+                    // source item is marked.
+                    item.SetUserExpr(true);
+                    if (item.Bl == "ZJCSHJ")
+                    {
+                        return;
+                    }
+                    var search = this.FyItems.FindByBl(item.Bl);
+                    if (search != null)
+                    {
+                        search.Expr = item.Expr;
+                        search.UpdateJe();
+                    }
+                    else
+                    {
+                        var fyItem = new FyItem(this, FyItems);
+                        fyItem.Clone(item);
+                        FyItems.Add(fyItem);
+                    }
+                });
+            };
+
+            act(other);
+        }
+
+        public void Merge(FyTable other)
+        {
+            // A null table is ignored.
+            if (other == null) return;
+            Merge(other.FyItems);
+        }
+
+        public void ResetFl(IQfParam param = null, bool isCustomFlModify = false)
+        {
+            ResetFl(GetViewElementOrDefault().GetFlTable(), param, isCustomFlModify);
+        }
+
+        public void ResetFl(FlTable flTable, IQfParam param = null, bool isCustomFlModify = false)
+        {
+            FyItems.ResetFl(flTable, param, isCustomFlModify);
+        }
+
+        public void Clear()
+        {
+            FyItems.Clear();
+        }
+
+        public FyItem FindZjxByBl(string bl)
+        {
+            return FindZjxByBlorJss(bl, false);
+        }
+
+        /// <summary>
+        /// A Bl match takes precedence over a Jss match. Jss is searched only when considerChild is
+        /// set.
+        /// </summary>
+        public FyItem FindZjxByBlorJss(string bl, bool considerChild = false)
+        {
+            Predicate<FyItem> matchBlFunc = p => p.Bl == bl;
+            Predicate<FyItem> matchJssFunc = null;
+            if (considerChild)
+            {
+                matchJssFunc = p => p.Jss == bl;
+            }
+
+            var item1 = FyItems.Find(matchBlFunc);
+            var item2 = matchJssFunc != null ? FyItems.Find(matchJssFunc) : null;
+            return item1 ?? item2;
+        }
+
+        /// <summary>
+        /// Must run before a calculation pass. It clears CA and Jcc store info, then clears Tz on
+        /// each top-level item. Last, it pushes the project's Zjf and Tjgzjf rates into each item's
+        /// store info through ForEachFyItems with its default isLoop true.
+        /// </summary>
+        public void BeforeCalc()
+        {
+            var gczjf = GetViewElement().ValuationGc.CalcParams.GetZjf();
+            var tjgzjf = GetViewElement().ValuationGc.CalcParams.GetTjgzjf();
+            ForEachStoreInfo(item =>
+            {
+                ((ClValueStoreInfo)item).WipeOff();
+            }, StoreElementType.CA);
+            ForEachStoreInfo(item =>
+            {
+                ((ClValueStoreInfo)item).WipeOff();
+            }, StoreElementType.Jcc);
+            FyItems.ForEach(item =>
+            {
+                item.ClearTz();
+            });
+            ForEachFyItems(item => {
+                item.StoreInfo.SetCalcZjflv(gczjf, tjgzjf);
+            });
+        }
+
+        /// <summary>
+        /// Counterpart of BeforeCalc; evaluates the fee items after the pass.
+        /// </summary>
+        public void AfterCalc()
+        {
+            FyItems.Evaluation();
+        }
+
+        /// <summary>
+        /// Walks the fee tree recursively. Each item whose Bl is a key in the dictionary takes that
+        /// FlItem's Id as ZFl and is flagged custom. Items without a match keep their rate.
+        /// </summary>
+        public void FixedCustomFl20180101(System.Collections.Generic.Dictionary<string, FlItem> dictionary)
+        {
+            fun(FyItems);
+
+            void fun(FyList p)
+            {
+                foreach (var fy in p)
+                {
+                    if (dictionary.TryGetValue(fy.Bl, out var flItem))
+                    {
+                        fy.ZFl = flItem.Id;
+                        fy.IsCustomFl = true;
+                    }
+                    if (fy.FyItems != null)
+                    {
+                        fun(fy.FyItems);
+                    }
+                }
+
+            }
+        }
+
+        public override void ForEachStoreInfo(Action<IBaseStoreInfo> action, StoreElementType type)
+        {
+            FyItems.ForEach(item =>
+            {
+                item.ForEachStoreInfo(action, type);
+            });
+        }
+
+        public void ForEachFyItems(Action<FyItem> fyAction, bool isLoop = true)
+        {
+            FyItems.ForEach(item =>
+            {
+                item.ForEachFyItems(fyAction, isLoop);
+            });
+        }
+
+        /// <summary>
+        /// 保存措施主信息
+        /// </summary>
+        /// <returns></returns>
+        private IEnumerable<IMemento> CreateFyItemsMemento()
+        {
+
+            // The memento keeps ZMbId plus a trimmed copy of each top-level item: version, Bl,
+            // expression, name, rate, type and SflIdx. No other fields and no nested items are
+            // captured.
+            var result = new[]{
+                base.CreateFieldMemento(FieldNames.ZMbId, FieldNames.ZMbId, ZMbId),
+            };
+            return result.Concat(FyItems.Select(item=> {
+                var newitem = new FyItem(this);
+                newitem.Ver = item.Ver;
+                newitem.Bl = item.Bl;
+                newitem.Expr = item.Expr;
+                newitem.Name = item.Name;
+
+                // A null ZFl leaves the new item's own default in place.
+                if (item.ZFl != null)
+                {
+                    newitem.ZFl = item.ZFl;
+                }
+                newitem.Type = item.Type;
+                newitem.SflIdx = item.SflIdx;
+                var id = newitem.Id;
+                return base.CreateObjectMemento(id, "Item", newitem);
+            })).ToList();
+        }
+
+        /// <summary>
+        /// Items under the ZJCSHJ group that also sit at top level are moved into that group and
+        /// their top-level copies removed. Each item then reorders its own children. Nothing
+        /// happens when the group is missing.
+        /// </summary>
+        public void RefreshZjcsOrder(string pBl = "ZJCSHJ")
+        {
+            var zjItem = FyItems.FindByBl(pBl);
+            if (zjItem == null)
+                return;
+            foreach(var zjcsitem in zjItem.FyItems)
+            {
+
+                var searchItem = FyItems.FindByBl(zjcsitem.Bl);
+                if (searchItem != null)
+                {
+                    zjItem.FyItems.AddFyItem(searchItem);
+
+                    // Removal is skipped when no top-level item with this Bl remains.
+                    if (!FyItems.Contains(zjcsitem.Bl))
+                    {
+                        continue;
+                    }
+                    //删除原始措施
+                    FyItems.Remove(item => item.Bl == zjcsitem.Bl);
+
+                }
+            }
+            FyItems.ForEach(item => item.RefreshZjcsOrder());
+        }
+    }
+}

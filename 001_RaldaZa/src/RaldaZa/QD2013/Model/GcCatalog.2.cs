@@ -1,0 +1,2017 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using RaldaZa.Framework;
+using RaldaZa.Framework.Core;
+using RaldaZa.Framework.StdDataEntities;
+using RaldaZa.Framework.Utils;
+using RaldaZa.Qd2013Subitem.Model;
+using RaldaZa.QD2013.Model.工具类.FyTableStd;
+using System.Linq;
+using RaldaZa.QD2013.Model.工具类.SbHz;
+using RaldaZa.QD2013.Model.工具类.TemplateEngine;
+using RaldaZa.QD2013.Model.附注表;
+using RaldaZa.QD2013.WS2013.CmdOpService.TemplateEngine;
+using RaldaZa.Framework.TreeStdDataManager;
+using RaldaZa.QD2013.Model.控制价;
+using Newtonsoft.Json;
+using RaldaZa.QD2013.Model.文件模型;
+using RaldaZa.QD2013.Model.工具类;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 工程目录
+    /// </summary>
+    [Serializable()]
+    public abstract class GcCatalog : CmElement, IElementEnumerable, IGcCatalogEnumerable, IEnumerable<GcCatalog>, ISetCalcedFalse, IAnalzeElement, ITargetValueElement
+    {
+        private static readonly List<string> _list = new List<string>();
+
+        public List<EnvItemList> EnvItemlist;
+
+        public List<Zbmb> ZbTzmbSj;
+
+        public GcCatalog()
+        {
+        }
+
+        #region 抽象成员
+        protected abstract IEnumerator<GcCatalog> GetEnumerator1();
+
+        public abstract GcCatalog Add();
+
+        public abstract void Add(GcCatalog catalog);
+
+        public abstract IGcCatalogList GetCatalogs();
+
+        public abstract GcCatalog Insert(int index);
+        #endregion
+
+        #region 字面量
+        /// <summary>
+        /// 当前选择ITEM
+        /// </summary>
+        [XmlIgnore]
+        public XmItem CurItem { get; set; }
+        /// <summary>
+        /// 可以增加直措项目
+        /// </summary>
+        [XmlIgnore]
+        public bool CanAddZcDe { get; set; }
+
+        /// <summary>
+        /// 开工准备
+        /// </summary>
+        public bool IsSQ { get; set; }
+        public string YMC { get; set; }
+        /// <summary>
+        /// 是控制价
+        /// </summary>
+        public bool IsKZJ { get; set; }
+        public string Var { get; set; }
+
+        /// <summary>
+        /// 是否虚拟目录
+        /// </summary>
+        public bool IsTempCatalog { get; set; } = false;
+        /// <summary>
+        /// 目录层级
+        /// </summary>
+        public int Level { get; set; }
+
+        /// <summary>
+        /// 是否允许一键归属到清单
+        /// </summary>
+        public bool CanGs { get; set; }
+
+        /// <summary>
+        /// 结算科目
+        /// </summary>
+        public string Jskj { get; set; }
+
+        /// <summary>
+        /// 是否核实
+        /// </summary>
+        public bool Verified { get; set; } = false;
+        #endregion
+
+        #region 定义
+        [TreeInternalNode]
+        public XmList XmItems { get; set; }
+        #endregion
+        #region IStoreInfoEnumerable 成员
+
+        public override void ForEachStoreInfo(Action<IBaseStoreInfo> action, StoreElementType type)
+        {
+            #region
+            // Parts that are null are skipped, except XmItems, which is always walked.
+            if (this.PropItems != null)
+            {
+                action(this.PropItems);
+            }
+            if (this.DefPropItems != null)
+            {
+                action(this.DefPropItems);
+            }
+            if (this.Info != null)
+            {
+                action(this.Info);
+            }
+            // The per-discipline summary walk leaves out CalcInfo.
+            if (type != StoreElementType.各专业汇总自身专业项)
+            {
+                if (this.CalcInfo != null)
+                {
+                    action(this.CalcInfo);
+                }
+            }
+            if (this.YhCsKzjTable != null)
+            {
+                action(this.YhCsKzjTable);
+            }
+
+            this.XmItems.ForEachStoreInfo(item =>
+            {
+                if (type == StoreElementType.各专业汇总自身专业项)
+                {
+                    var gfxmtable = item.GFXMWorkInfo;
+                    if (string.IsNullOrEmpty(gfxmtable.PropItems.JGLX))
+                        item.GFXMWorkInfo = new GFXMWorkInfo();
+                }
+                action(item);
+            }, type);
+            #endregion
+        }
+        #endregion
+
+        #region 专用方法
+        /// <summary>
+        /// 获取归属的dest
+        /// </summary>
+        /// <param name="elementType"></param>
+        /// <returns></returns>
+        public GcCatalog GetDestCatalog(ElementType elementType)
+        {
+            // The walk is recursive and includes this catalog, so it can return itself. It returns
+            // null when no catalog matches DestDir.
+            var catalog = this.FindCatalog<GcCatalog>(elementType, p => p.ConstEquals(this.PropItems.DestDir), true);
+            return catalog;
+        }
+        /// <summary>
+        /// 获取默认的
+        /// </summary>
+        /// <returns></returns>
+        public FyDeTable GetDefaultTable()
+        {
+            #region 造价
+            // Order of choice: the Mbfy table whose Rule equals the program rating system,
+            // ignoring case; else the first table; else null.
+            var tb = this.GetFyDeTableByRation(ProgMain.Program.RatingSystem);
+            if (tb != null) return tb;
+            if (this.FyTables.Count > 0) return this.FyTables[0];
+            #endregion
+            return null;
+        }
+        /// <summary>
+        /// 根据mbid查到项目方案
+        /// </summary>
+        /// <param name="mbid"></param>
+        /// <returns></returns>
+        public FyDeTable GetFyDeTableByZMbid(string mbid)
+        {
+            var item = this.FindMbsyx(mbid.ZMBID());
+            var result = item as FyDeTable;
+            return result;
+        }
+        /// <summary>
+        /// 根据mbid查到项目方案
+        /// </summary>
+        /// <param name="mbid"></param>
+        /// <returns></returns>
+        public FyDeTable GetFyDeTableByMbId(string mbid)
+        {
+            var item = this.FindMbsyx(mbid);
+            var result = item as FyDeTable;
+            return result;
+        }
+        /// <summary>
+        /// 获取自身的能匹配的费用标准
+        /// </summary>
+        /// <returns></returns>
+        public virtual string GetRealRation()
+        {
+            // CalcInfo.FSF is kept only when QdQuery knows rules for it. Otherwise, or without
+            // CalcInfo, the program-wide rating system applies.
+            if (this.CalcInfo != null)
+            {
+                var ration = this.CalcInfo.FSF;
+                // 以前的地区标准保持原样
+                if (QdQuery.GetQdrules(ration) != null) return ration;
+            }
+            return ProgMain.Program.RatingSystem;
+        }
+        /// <summary>
+        /// 遍历所有目录
+        /// </summary>
+        public void ForEachCatalogs<TGcCatalog>(Action<TGcCatalog> loopAction, bool isRecursion, bool useWidthTraversal = true) where TGcCatalog : GcCatalog
+        {
+            #region
+            // One list serves both orders. Breadth-first takes from the front and depth-first
+            // takes from the back. This catalog itself is always visited first. Example: root A
+            // with children B and C, where B has child D, gives A,B,C,D breadth-first and A,B,D,C
+            // depth-first.
+            var pending = new List<GcCatalog> { this };
+            while (pending.Count > 0)
+            {
+                GcCatalog catalog;
+                if (useWidthTraversal)
+                {
+                    catalog = pending[0];
+                    pending.RemoveAt(0);
+                }
+                else
+                {
+                    catalog = pending[pending.Count - 1];
+                    pending.RemoveAt(pending.Count - 1);
+                }
+
+                // Catalogs of another type are not passed to the action, but their children are
+                // still walked.
+                if (catalog is TGcCatalog)
+                {
+                    loopAction((TGcCatalog)catalog);
+                }
+
+                // Without recursion only this catalog is visited, and only if it is a TGcCatalog.
+                if (!isRecursion) break;
+                var children = catalog.GetCatalogs();
+                // A null child list is treated as a leaf.
+                if (children == null) continue;
+                var items = children.Cast<GcCatalog>().ToList();
+                if (!useWidthTraversal)
+                {
+                    // Children are pushed in reverse so the first child is popped first, which
+                    // keeps depth-first in pre-order.
+                    items.Reverse();
+                }
+                pending.AddRange(items);
+            }
+            #endregion
+        }
+        /// <summary>
+        /// 列举目录
+        /// </summary>
+        /// <typeparam name="TGcCatalog"></typeparam>
+        /// <param name="elementType"></param>
+        /// <param name="loopAction"></param>
+        /// <param name="isRecursion"></param>
+        /// <param name="useWidthTraversal"></param>
+        public void ForEachCatalogs<TGcCatalog>(ElementType elementType, Action<TGcCatalog> loopAction, bool isRecursion, bool useWidthTraversal = true) where TGcCatalog : GcCatalog
+        {
+            #region
+            // ElementType.Catalog means no GType filter.
+            if (elementType == ElementType.Catalog)
+            {
+                this.ForEachCatalogs(loopAction, isRecursion, useWidthTraversal);
+                return;
+            }
+
+            // An element type with no mapping visits nothing.
+            var type = Generation.ElementType(elementType);
+            if (type == null) return;
+            this.ForEachCatalogs<GcCatalog>(p =>
+            {
+                // A catalog must match both the mapped GType and the CLR type.
+                if (type == p.GType && p is TGcCatalog)
+                {
+                    loopAction((TGcCatalog)p);
+                }
+            }, isRecursion, useWidthTraversal);
+            #endregion
+        }
+        /// <summary>
+        /// 找目录
+        /// </summary>
+        /// <typeparam name="TGcCatalog"></typeparam>
+        /// <param name="elementType"></param>
+        /// <param name="findFunc"></param>
+        /// <returns></returns>
+        public TGcCatalog FindCatalog<TGcCatalog>(ElementType elementType, Func<TGcCatalog, bool> findFunc, bool isRecursion) where TGcCatalog : GcCatalog
+        {
+            #region
+            TGcCatalog result = null;
+            this.ForEachCatalogs<TGcCatalog>(elementType, p =>
+            {
+                // The first match in breadth-first order is kept. The whole tree is still walked,
+                // but findFunc is not called again once a match is found.
+                if (result == null && findFunc(p))
+                {
+                    result = p;
+                }
+            }, isRecursion);
+            return result;
+            #endregion
+        }
+        /// <summary>
+        /// 找目录
+        /// </summary>
+        /// <typeparam name="TGcCatalog"></typeparam>
+        /// <param name="elementType"></param>
+        /// <returns></returns>
+        public IEnumerable<TGcCatalog> FindCatalogs<TGcCatalog>(ElementType elementType, bool isRecursion) where TGcCatalog : GcCatalog
+        {
+            #region
+            var list = new List<TGcCatalog>();
+            this.ForEachCatalogs<TGcCatalog>(elementType, p => list.Add(p), isRecursion);
+            return list;
+            #endregion
+        }
+        /// <summary>
+        /// 找目录
+        /// </summary>
+        /// <typeparam name="TGcCatalog"></typeparam>
+        /// <param name="elementType"></param>
+        /// <param name="findFunc"></param>
+        /// <returns></returns>
+        public IEnumerable<TGcCatalog> FindCatalogs<TGcCatalog>(ElementType elementType, Func<TGcCatalog, bool> findFunc, bool isRecursion) where TGcCatalog : GcCatalog
+        {
+            #region
+            var list = new List<TGcCatalog>();
+            this.ForEachCatalogs<TGcCatalog>(elementType, p =>
+            {
+                if (findFunc(p))
+                {
+                    list.Add(p);
+                }
+            }, isRecursion);
+            return list;
+            #endregion
+        }
+        /// <summary>
+        /// 计算复位，清空项目的计算状态
+        /// </summary>
+        /// <param name="isEachXmItems"></param>
+        public void SetCalcedFalse(bool isEachXmItems = true)
+        {
+            #region
+            // Items nested under each item are always reset. isEachXmItems only decides whether
+            // child catalogs are included.
+            this.ForEachXmItems(xm => xm.SetValueWhenCalced(false), true, isEachXmItems);
+            #endregion
+        }
+        /// <summary>
+        /// 生成计算状态复位的备忘
+        /// </summary>
+        /// <returns></returns>
+        public IMemento GenSetCalcFalseMemento()
+        {
+            #region
+            var mementos = new List<IMemento>();
+            this.ForEachXmItems(xm =>
+            {
+                // Only items that are currently calced give a memento, so undo restores just
+                // those. With none, the group is empty.
+                if (xm.Calced)
+                    mementos.Add(xm.SetCalcedFalse());
+            }, true, true);
+            return mementos.StartGroup();
+            #endregion
+        }
+        /// <summary>
+        /// 设置项目计算状态
+        /// </summary>
+        /// <param name="calced"></param>
+        /// <param name="isEachChidCatalog"></param>
+        public void SetXmItemsCalcState(bool calced, bool isEachChidCatalog = false)
+        {
+            // Touches only the top-level items of each list, and only this catalog unless
+            // isEachChidCatalog is set.
+            this.ForEachXmLists(list => list.DataItems.ForEach(p => p.Calced = calced), isEachChidCatalog);
+        }
+        #region GetHlItems
+        /// <summary>
+        /// 得到目录下所有的消耗量ITEM
+        /// </summary>
+        /// <param name="listType"></param>
+        /// <param name="isChildHls"></param>
+        /// <param name="isEachChidCatalog"></param>
+        /// <returns></returns>
+        public List<HLItem> GetHlItems(XmListType listType, bool isChildHls, bool isEachChidCatalog = true)
+        {
+            #region
+            List<HLItem> list = new List<HLItem>();
+            this.ForEachHlItems(p =>
+            {
+                // Items whose Zero() is true are left out.
+                if (p.Zero() == false)
+                {
+                    list.Add(p);
+                }
+            }, listType, isChildHls, isEachChidCatalog);
+            return list;
+            #endregion
+        }
+        /// <summary>
+        /// 得到目录下所有的消耗量ITEM
+        /// </summary>
+        /// <param name="isChildHls"></param>
+        /// <param name="isEachChidCatalog"></param>
+        /// <returns></returns>
+        public List<HLItem> GetHlItems(bool isChildHls, bool isEachChidCatalog = true)
+        {
+            #region
+            List<HLItem> list = new List<HLItem>();
+            this.ForEachHlItems(p =>
+            {
+                if (p.Zero() == false)
+                {
+                    list.Add(p);
+                }
+            }, isChildHls, isEachChidCatalog);
+            return list;
+            #endregion
+        }
+        /// <summary>
+        /// 得到预总工机械费用的hlitem
+        /// </summary>
+        /// <param name="isChildHls"></param>
+        /// <param name="isEachChidCatalog"></param>
+        /// <returns></returns>
+        public List<HLItem> GetYzgjHlItems(bool isChildHls, bool isEachChidCatalog = true)
+        {
+            #region
+            List<HLItem> list = new List<HLItem>();
+            this.ForEachHlItems(p =>
+                {
+                    // Only main lists, with HLTYPE compared as the enum's name text.
+                    if (p.HLTYPE == HlType.预总工机械费用.ToString() && !p.Zero())
+                        list.Add(p);
+                }, XmListType.IsMain, isChildHls, isEachChidCatalog);
+            return list;
+            #endregion
+        }
+        #endregion
+        /// <summary>
+        /// 利用ForeachXmItems
+        /// </summary>
+        /// <param name="listType"></param>
+        /// <param name="isChildXms"></param>
+        /// <param name="isEachChidCatalog"></param>
+        /// <returns></returns>
+        public List<XmItem> GetXmItems(XmListType listType, bool isChildXms, bool isEachChidCatalog = true)
+        {
+            #region
+            List<XmItem> list = new List<XmItem>();
+            this.ForEachXmItems(item => list.Add(item), listType, isChildXms, isEachChidCatalog);
+
+            return list;
+            #endregion
+        }
+        /// <summary>
+        /// 利用ForeachXmItems
+        /// </summary>
+        /// <param name="isChildXms"></param>
+        /// <param name="isEachChidCatalog"></param>
+        /// <returns></returns>
+        public List<XmItem> GetXmItems(bool isChildXms, bool isEachChidCatalog = true)
+        {
+            #region
+            List<XmItem> list = new List<XmItem>();
+            this.ForEachXmItems(item => list.Add(item), isChildXms, isEachChidCatalog);
+            return list;
+            #endregion
+        }
+
+        #region ForEach Items
+        /// <summary>
+        /// 遍历GcHlItem的方法
+        /// </summary>
+        /// <param name="loopAction"></param>
+        /// <param name="isChildHls"></param>
+        /// <param name="isEachChidCatalog"></param>
+        public void ForEachHlItems(Action<HLItem> loopAction, bool isChildHls, bool isEachChidCatalog = false)
+        {
+            #region
+            this.ForEachHlItems(loopAction, XmListType.All, isChildHls, isEachChidCatalog);
+            #endregion
+        }
+        /// <summary>
+        /// 遍历GcHlItem的方法
+        /// </summary>
+        /// <param name="loopAction"></param>
+        /// <param name="listType"></param>
+        /// <param name="isChildHls"></param>
+        /// <param name="isEachChidCatalog"></param>
+        public void ForEachHlItems(Action<HLItem> loopAction, XmListType listType, bool isChildHls, bool isEachChidCatalog = false)
+        {
+            #region
+            // Nested items are always walked. isChildHls only decides whether nested HL items are
+            // included.
+            ForEachXmItems(xm =>
+            {
+                if (xm.HlItems != null)
+                {
+                    if (isChildHls)
+                    {
+                        xm.HlItems.ForEachAll(loopAction);
+                    }
+                    else
+                    {
+                        xm.HlItems.DataItems.ForEach(loopAction);
+                    }
+                }
+            }, listType, true, isEachChidCatalog);
+            #endregion
+        }
+        #endregion
+        /// <summary>
+        /// 遍历XMLIST
+        /// </summary>
+        /// <param name="loopAction"></param>
+        /// <param name="isRecursion"></param>
+        /// <param name="isEachChidCatalog"></param>
+        public void ForEachXmItems(Action<XmItem> loopAction, bool isRecursion, bool isEachChidCatalog = false)
+        {
+            #region
+            this.ForEachXmItems(loopAction, XmListType.All, isRecursion, isEachChidCatalog);
+            #endregion
+        }
+        /// <summary>
+        /// 遍历指定类型的项目
+        /// </summary>
+        /// <param name="loopAction"></param>
+        /// <param name="listType"></param>
+        /// <param name="isRecursion"></param>
+        /// <param name="isEachChidCatalog"></param>
+        public void ForEachXmItems(Action<XmItem> loopAction, XmListType listType, bool isRecursion, bool isEachChidCatalog = false)
+        {
+            #region
+            this.ForEachXmLists(list =>
+            {
+                if (isRecursion)
+                {
+                    list.ForEachAll(loopAction);
+                }
+                else
+                {
+                    list.DataItems.ForEach(loopAction);
+                }
+            }, listType, isEachChidCatalog);
+            #endregion
+        }
+
+        /// <summary>
+        /// XmList
+        /// </summary>
+        /// <param name="loopAction"></param>
+        /// <param name="isEachChidCatalog"></param>
+        public void ForEachXmLists(Action<XmList> loopAction, bool isEachChidCatalog = false)
+        {
+            #region
+            ForEachXmLists(loopAction, XmListType.All, isEachChidCatalog);
+            #endregion
+        }
+        /// <summary>
+        /// XmList
+        /// </summary>
+        /// <param name="loopAction"></param>
+        /// <param name="listType"></param>
+        /// <param name="isEachChidCatalog"></param>
+        public void ForEachXmLists(Action<XmList> loopAction, XmListType listType, bool isEachChidCatalog = false)
+        {
+            #region
+            this.ForEachCatalogs<GcCatalog>(catalog =>
+            {
+                // Every list under XmItems, nested ones included, is filtered by listType.
+                // XmListType.All skips the check.
+                catalog.XmItems.ForEachAll(xmlist =>
+                {
+                    if (listType == XmListType.All || XmList.CheckListGjType(listType, xmlist.KindEnum))
+                    {
+                        loopAction(xmlist);
+                    }
+                });
+            }, isEachChidCatalog);
+            #endregion
+        }
+        /// <summary>
+        /// 遍历FyList
+        /// </summary>
+        /// <param name="loopAction"></param>
+        /// <param name="isRecursion"></param>
+        /// <param name="isEachChidCatalog"></param>
+        public void ForEachFyItems(Action<FyItem> loopAction, bool isRecursion, bool isEachChidCatalog = false)
+        {
+            #region
+            this.ForEachFyItems(loopAction, FyTableType.All, isRecursion, isEachChidCatalog);
+            #endregion
+        }
+        /// <summary>
+        /// 遍历FyList  
+        /// </summary>
+        /// <param name="loopAction"></param>
+        /// <param name="listType"></param>
+        /// <param name="isRecursion"></param>
+        /// <param name="isEachChidCatalog"></param>
+        public void ForEachFyItems(Action<FyItem> loopAction, FyTableType listType, bool isRecursion, bool isEachChidCatalog = false)
+        {
+            #region
+            this.ForEachCatalogs<GcCatalog>(catalog =>
+            {
+                var fees = catalog.GetFyItems(listType);
+                // Catalogs without a table of this type are skipped.
+                if (fees != null)
+                {
+                    if (isRecursion)
+                    {
+                        fees.ForEachRecursion(loopAction);
+                    }
+                    else
+                    {
+                        fees.DataItems.ForEach(loopAction);
+                    }
+                }
+            }, isEachChidCatalog);
+            #endregion
+        }
+        #endregion
+
+        #region 费用相关开始 刷新费率
+        /// <summary>
+        /// 设置取费表
+        /// </summary>
+        /// <param name="keepAqwmsgf"></param>
+        /// <param name="zy"></param>
+        public virtual void QfThis(bool keepAqwmsgf = false,
+                 string zy = "")
+        {
+            #region
+            // The table bound through QdQuery is preferred, and the default table is used when
+            // there is none.
+            var tb = this.GetFyDe();
+            if (tb == null)
+            {
+                tb = this.GetDefaultTable();
+            }
+
+            // Without a table or with an empty JFBL, nothing is marked.
+            if (tb == null || string.IsNullOrEmpty(tb.JFBL)) return;
+            var info = this.FyTables.GetListQfInfo();
+            // A fee is marked only when no zy filter is given or the table's Zy equals it, and Mr
+            // is empty. This only ever sets Qf to true and never clears it.
+            if ((string.IsNullOrEmpty(zy) || info.Zy == zy) && (string.IsNullOrEmpty(info.Mr)))
+            {
+                var result = QdQuery.FindMbsyxByDfsy(tb.SY, this.FyTables);
+                if (result != null)
+                {
+                    info.Qf = true;
+                }
+            }
+
+            #endregion
+        }
+        /// <summary>
+        /// 获取当前定额费率表
+        /// </summary>
+        /// <returns></returns>
+        public FyDeTable GetFyDe()
+        {
+            #region
+            return QdQuery.FindQfBoundMbsyx(this, this.FyTables);
+            #endregion
+        }
+        /// <summary>
+        /// 按费用标准获取定额费率表
+        /// </summary>
+        /// <returns></returns>
+        private FyDeTable GetFyDeTableByRation(string ration)
+        {
+            #region
+            var item = this.FyTables.FindTable(p =>
+            {
+                if (p.TableTypeEnum != FyTableType.Mbfy)
+                {
+                    return false;
+                }
+
+                if (!p.Rule.Equals(ration, StringComparison.CurrentCultureIgnoreCase))
+                {
+                    return false;
+                }
+
+                return true;
+            });
+            return item as FyDeTable;
+            #endregion
+        }
+        /// <summary>
+        /// 设置子节点
+        /// </summary>
+        /// <param name="keepAqwmsgf"></param>
+        /// <param name="zy"></param>
+        public void Qf(bool keepAqwmsgf = false, string zy = "")
+        {
+            #region
+            // Includes this catalog and every descendant, breadth-first.
+            this.ForEachCatalogs<GcCatalog>(p =>
+            {
+                p.QfThis(keepAqwmsgf, zy);
+            }, true);
+            #endregion
+        }
+        /// <summary>
+        /// 规则改变时重置费率表
+        /// </summary>
+        /// <param name="isCustomFlModify"></param>
+        public virtual void ResetFyTableFl(bool isCustomFlModify = false)
+        {
+            #region
+            this.AllowAutoFl = true;
+            // New catalogs keep their calc state. Existing ones must recompute because rates are
+            // re-initialized below.
+            if (!this.IsNew)
+                SetXmItemsCalcState(false); // 影响项目型循环表达式取数
+            if (this.GType == GcType.GCLITEM && !this.IsNew)
+            {
+                // Only the first Mbfy table and, within it, only the first HL item are reset.
+                var decData = this.FyTables.Find(p => p.TableTypeEnum == FyTableType.Mbfy);
+                if (decData != null && decData.DataItems.Count > 0)
+                {
+                    var targetdata = decData.DataItems.Find(p => p.HL);
+                    if (targetdata != null)
+                    {
+                        targetdata.SetCalcedFalse();
+                    }
+                }
+            }
+
+            this.FyTables.ForEachFyItems(p =>
+               {
+                   if (p.FlOnUse != null)
+                   {
+                       // Rates on HL charge items keep their values, and every other rate in use
+                       // is re-initialized.
+                       if (p.FlOnUse.IsHl() && p.IsQfItem())
+                           return;
+                       p.FlOnUse.Init();
+                   }
+               });
+            #endregion
+        }
+        /// <summary>
+        /// 判断费用表是否为清单计价
+        /// </summary>
+        /// <returns></returns>
+        public virtual bool IsQdjj()
+        {
+            #region
+            return true;
+            #endregion
+        }
+        /// <summary>
+        /// 判断费用表是否为定额计价
+        /// </summary>
+        /// <returns></returns>
+        public virtual bool IsDejj()
+        {
+            #region
+            return false;
+            #endregion
+        }
+        #region 获取列表
+
+        /// <summary>
+        /// 得到指定类型的项目列表
+        /// </summary>
+        /// <returns></returns>
+        public virtual XmList GetXmItems(XmListType type)
+        {
+            #region
+            return XmList.GetXmList(this, type);
+            #endregion
+        }
+        /// <summary>
+        /// 得到项目列表
+        /// </summary>
+        /// <returns></returns>
+        public virtual XmList GetXmItems()
+        {
+            #region
+            return XmList.GetXmList(this, false);
+            #endregion
+        }
+        /// <summary>
+        /// 找费用
+        /// </summary>
+        /// <param name="type"></param>
+        /// <returns></returns>
+        public virtual FyList GetFyItems(FyListType type)
+        {
+            #region
+            switch (type)
+            {
+                case FyListType.ItemFy:
+                    return this.FyTables.DataItems.FirstOrDefault(p => p.TableTypeEnum == FyTableType.Mbfy);
+                case FyListType.ItemHl:
+                    return this.FyTables.DataItems.FirstOrDefault(p => p.SynTypeEnum == FeesType.HL);
+                case FyListType.MbfyHl:
+                    // Requires a Mbfy table; unlike the two cases above, this one does not fall
+                    // back to null.
+                    return this.FyTables.First(p => p.TableTypeEnum == FyTableType.Mbfy).ChildList.DataItems.FirstOrDefault(p => p.SynTypeEnum == FeesType.HL);
+                default:
+                    // Any other list type throws, with the type name as the message.
+                    throw new Exception(type.ToString());
+            }
+            #endregion
+        }
+        /// <summary>
+        /// 找费用
+        /// </summary>
+        /// <param name="type"></param>
+        /// <returns></returns>
+        public virtual FyList GetFyItems(FyTableType type)
+        {
+            #region
+            return this.FyTables.DataItems.FirstOrDefault(p => p.TableTypeEnum == type);
+            #endregion
+        }
+
+        /// <summary>
+        /// 得到表格的属性
+        /// </summary>
+        public GcPropList PropItems { get; set; }
+        /// <summary>
+        /// 得到表格的属性
+        /// </summary>
+        public GcPropList DefPropItems { get; set; }
+        /// <summary>
+        /// 得到文件信息
+        /// </summary>
+        public TempleteInfo Info { get; set; }
+        /// <summary>
+        /// 计算设置
+        /// </summary>
+        public CatalogCalcInfo CalcInfo { get; set; }
+        /// <summary>
+        /// 允许自动分离
+        /// </summary>
+        public bool AllowAutoFl { get; set; }
+
+        public double FBXS { get; set; }
+
+        /// <summary>
+        /// 允许修改其他措施项目
+        /// </summary>
+        [XmlIgnore]
+        public bool AllowModifyOtherCSXM { get; set; } = true;
+        /// <summary>
+        /// 允许修改其他费用
+        /// </summary>
+        [XmlIgnore]
+        public bool AllowModifyOtherCost { get; set; } = true;
+
+        public YhCsKzjList YhCsKzjTable { get; set; }
+        public FyTableList FyTables { get; set; }
+        #endregion
+        #endregion
+
+        #region IEnumerable 接口实现
+        IEnumerator<GcCatalog> IEnumerable<GcCatalog>.GetEnumerator()
+        {
+            return this.GetEnumerator1();
+        }
+        #endregion
+        #region IForEachcatalogs 成员
+        public override EnumerableType GetEType()
+        {
+            return EnumerableType.Catalog;
+        }
+        /// <summary>
+        /// 获取费用标准
+        /// </summary>
+        /// <returns></returns>
+        public IEnumerable<string> GetRations()
+        {
+            // The set drops duplicate rations, and its order is not that of the tables.
+            var list = new HashSet<string>();
+            list.Add(this.PropItems.FBFX);
+            this.FyTables.Foreach(p => list.Add(p.Rule));
+            return list;
+        }
+        /// <summary>
+        /// 查找所有文件，作统计使用
+        /// </summary>
+        /// <returns></returns>
+        public IEnumerable<string> TotalXmRations()
+        {
+            #region
+            var list = new HashSet<string>();
+            if (this.GType == GcType.WORK)
+            {
+                // Every WORK catalog is cast to Dwgc here, and the cast throws for any other type.
+                var dwgc = (Dwgc)this;
+                list.Add(dwgc.PropItems.JDDW0);
+            }
+            this.ForEachXmItems(xm => list.Add(xm.PropItems.FBFX), true);
+            return list;
+            #endregion
+        }
+
+        /// <summary>
+        /// 获取所有用过的习题集ID
+        /// </summary>
+        /// <returns></returns>
+        public HashSet<long> GetUsedXxjIds()
+        {
+            #region
+            var ids = new HashSet<long>();
+            this.ForEachCatalogs<GcCatalog>(catalog =>
+                {
+                    catalog.AllProps.Foreach(p =>
+                        {
+                            // Zero means no id and is not collected.
+                            if (p.SY != 0)
+                                ids.Add(p.SY);
+                        });
+                }, true, true);
+            return ids;
+            #endregion
+        }
+
+        /// <summary>
+        /// 获取所有用过的建筑图ID
+        /// </summary>
+        /// <returns></returns>
+        public HashSet<long> GetUsedJxtbIds()
+        {
+            #region
+            var ids = new HashSet<long>();
+            this.ForEachCatalogs<GcCatalog>(catalog =>
+            {
+                catalog.AllProps.Foreach(p =>
+                {
+                    if (p.OTHER != 0)
+                        ids.Add(p.OTHER);
+                });
+            }, true, true);
+            return ids;
+            #endregion
+        }
+
+        /// <summary>
+        /// 习题集附注判断
+        /// </summary>
+        public bool IsFuZhuoXXJ()
+        {
+            #region
+            // Returns false when LJSD is empty or not found in the file list.
+            if (string.IsNullOrEmpty(this.LJSD))
+                return false;
+            var val = XxjListExtension.XxjFileList.FirstOrDefault(p => p.Mbid == this.LJSD);
+            if (val == null)
+                return false;
+            return val.IsFz;
+            #endregion
+        }
+        #endregion
+
+        #region PropItems定位管理
+        /// <summary>
+        /// 子项目列表
+        /// </summary>
+        public override IElementList GetChildElementList(bool isNew = false)
+        {
+            #region
+            // WORK catalogs and catalogs carrying a control-price table refuse a child list by
+            // throwing.
+            if (this.GType == GcType.WORK) throw new Exception(ElementExceptionString.AllCatalogDisableChildAndway);
+            if (this.YhCsKzjTable != null) throw new Exception(ElementExceptionString.YhCsKzjTableDisableChildAndway);
+            if (this.PropItems != null)
+            {
+                var list = new GcCatalog[] { this };
+                // For a new catalog, the template engine is initialized on this catalog and all
+                // descendants before QfOrSynCatalog runs on this one.
+                if (isNew)
+                {
+                    this.ForEachCatalogs<GcCatalog>(p => TemplateEngineHelper.InitGcCatalogInTemplateEngine(p),
+                        true);
+                }
+                TemplateEngineHelper.QfOrSynCatalog(list, this.PropItems.XMTZ);
+            }
+
+            return this.XmItems;
+            #endregion
+        }
+        public T NewItem<T>() where T : GcCatalog
+        {
+            return NewGcCatalog<T>(0);
+        }
+
+        public virtual Type GetItemType()
+        {
+            return this.GetType();
+        }
+        /// <summary>
+        /// 找取费表
+        /// </summary>
+        /// <returns></returns>
+        public virtual FlTable GetFlTable()
+        {
+            // Needs PropItems.BGFL.SYX to be set.
+            var sy = this.PropItems.BGFL.SYX.SY;
+            return this.FlTable.GetFl(sy);
+        }
+        #endregion
+
+        #region 名字动态获取
+        /// <summary>
+        /// 上级单位工程
+        /// </summary>
+        public GcCatalog ParentDirectory()
+        {
+            #region
+            // Goes exactly two levels up and requires that grandparent to be a WORK catalog. It
+            // throws in every other case and searches no further. Example: WORK node W over node A
+            // over this returns W; if W were the direct parent, it throws.
+            var p = this.ParentElement as GcCatalog;
+            if (p != null)
+            {
+                var dir = p.ParentElement as GcCatalog;
+                if (dir != null)
+                {
+                    if (dir.GType == GcType.WORK) return dir;
+                }
+            }
+            throw new Exception(ElementExceptionString.HandleICatalogError);
+            #endregion
+        }
+
+        /// <summary>
+        /// 根据索引查找费用表
+        /// </summary>
+        /// <param name="sy"></param>
+        /// <returns></returns>
+        public FyTable FindMbsyx(long sy)
+        {
+            #region
+            return this.FyTables.DataItems.FirstOrDefault(p => p.SY == sy);
+            #endregion
+        }
+
+        /// <summary>
+        /// 反向取省份
+        /// </summary>
+        public string ReversalProvince(bool isSelf = true)
+        {
+            #region
+            // With isSelf false the walk starts at the parent. The nearest non-empty Province
+            // wins, and an empty string means none was found.
+            var catalog = isSelf ? this : this.ParentElement as GcCatalog;
+            while (catalog != null)
+            {
+                if (catalog.Info != null && !string.IsNullOrEmpty(catalog.Info.Province))
+                    return catalog.Info.Province;
+                catalog = catalog.ParentElement as GcCatalog;
+            }
+            return string.Empty;
+            #endregion
+        }
+
+        /// <summary>
+        /// 反向取定额标准
+        /// </summary>
+        public string ReversalRation(bool isSelf = true)
+        {
+            #region
+            // The nearest non-empty Ration wins, with the same start rule as ReversalProvince.
+            var catalog = isSelf ? this : this.ParentElement as GcCatalog;
+            while (catalog != null)
+            {
+                if (catalog.Info != null && !string.IsNullOrEmpty(catalog.Info.Ration))
+                    return catalog.Info.Ration;
+                catalog = catalog.ParentElement as GcCatalog;
+            }
+            return string.Empty;
+            #endregion
+        }
+
+        /// <summary>
+        /// 反向取清单标准
+        /// </summary>
+        public string ReversalListting()
+        {
+            #region
+            var catalog = this;
+            while (catalog != null)
+            {
+                if (catalog.Info != null && !string.IsNullOrEmpty(catalog.Info.Listting))
+                    return catalog.Info.Listting;
+                catalog = catalog.ParentElement as GcCatalog;
+            }
+            return string.Empty;
+            #endregion
+        }
+
+        /// <summary>
+        /// 反向取模板ID
+        /// </summary>
+        public string ReversalMbid()
+        {
+            #region
+            var catalog = this;
+            while (catalog != null)
+            {
+                if (catalog.Info != null && !string.IsNullOrEmpty(catalog.Info.Mbid))
+                    return catalog.Info.Mbid;
+                catalog = catalog.ParentElement as GcCatalog;
+            }
+            return string.Empty;
+            #endregion
+        }
+
+        /// <summary>
+        /// 上级目录的模板ID
+        /// </summary>
+        public string ParentMbid()
+        {
+            #region
+            // Skips this catalog's own Info and starts from the parent.
+            var parent = this.ParentElement as GcCatalog;
+            if (parent == null) return string.Empty;
+            return parent.ReversalMbid();
+            #endregion
+        }
+
+        /// <summary>
+        /// 反向取模板名称
+        /// </summary>
+        public string ReversalMbMc()
+        {
+            #region
+            var catalog = this;
+            while (catalog != null)
+            {
+                if (catalog.Info != null && !string.IsNullOrEmpty(catalog.Info.MbMc))
+                    return catalog.Info.MbMc;
+                catalog = catalog.ParentElement as GcCatalog;
+            }
+            return string.Empty;
+            #endregion
+        }
+
+        /// <summary>
+        /// 反向递归父元素习题集
+        /// </summary>
+        public long ReversalXxjSy()
+        {
+            #region
+            var catalog = this;
+            while (catalog != null)
+            {
+                // Only positive XESY values count, and 0 means none was found.
+                if (catalog.PropItems != null && catalog.PropItems.XESY > 0)
+                    return catalog.PropItems.XESY;
+                catalog = catalog.ParentElement as GcCatalog;
+            }
+            return 0;
+            #endregion
+        }
+
+        /// <summary>
+        /// 反向递归父元素建筑图
+        /// </summary>
+        public long ReversalJxtbSy()
+        {
+            #region
+            var catalog = this;
+            while (catalog != null)
+            {
+                if (catalog.PropItems != null && catalog.PropItems.JZTBSY > 0)
+                    return catalog.PropItems.JZTBSY;
+                catalog = catalog.ParentElement as GcCatalog;
+            }
+            return 0;
+            #endregion
+        }
+
+        /// <summary>
+        /// 反向递归父元素习题集名称
+        /// </summary>
+        public string ReversalXxjMc()
+        {
+            #region
+            var xxj = this.ReversalXxjSy().NumIns<XxjModelEntity>();
+            return xxj != null ? xxj.XxjName : string.Empty;
+            #endregion
+        }
+
+        /// <summary>
+        /// 反向递归父元素建筑图名称
+        /// </summary>
+        public string ReversalJxtbMc()
+        {
+            #region
+            // long.MinValue marks "not found". jzTypes is keyed by the id as a string.
+            var types = this.ReversalJxtbSy().GetItem(p => XmRunning.jzTypes.ContainsKey(p.ToString()), long.MinValue);
+            if (types != long.MinValue)
+                return XmRunning.jzTypes[types.ToString()];
+
+            return string.Empty;
+            #endregion
+        }
+
+        /// <summary>
+        /// 反序遍历状态返回指定类型的属性值
+        /// </summary>
+        /// <typeparam name="TValue"></typeparam>
+        /// <param name="name"></param>
+        /// <param name="defaValue"></param>
+        /// <param name="isReversal"></param>
+        /// <returns></returns>
+        public TValue GetRPropValue<TValue>(string name, TValue defaValue, bool isReversal = true)
+        {
+            #region
+            // The nearest catalog whose prop has a non-empty VALUE decides, and NAME is matched
+            // ignoring case. If that value fails to convert, defaValue is returned at once and
+            // ancestors are not consulted. Example: "12.5" read as double gives 12.5, while "abc"
+            // gives defaValue.
+            var catalog = this;
+            while (catalog != null)
+            {
+                if (catalog.PropItems != null)
+                {
+                    var prop = catalog.PropItems.Find(p => p.NAME.Equals(name, StringComparison.OrdinalIgnoreCase));
+                    if (prop != null && !string.IsNullOrEmpty(prop.VALUE))
+                    {
+                        try
+                        {
+                            return (TValue)Convert.ChangeType(prop.VALUE, typeof(TValue));
+                        }
+                        catch
+                        {
+                            return defaValue;
+                        }
+                    }
+                }
+                // With isReversal false only this catalog is read.
+                if (!isReversal) break;
+                catalog = catalog.ParentElement as GcCatalog;
+            }
+            return defaValue;
+            #endregion
+        }
+
+        /// <summary>
+        /// 用估算量
+        /// </summary>
+        /// <param name="isReversal"></param>
+        /// <returns></returns>
+        public double GetDwsl(bool isReversal = true)
+        {
+            #region
+            // GSL is read with inheritance. A missing, unconvertible, zero or negative value all
+            // land below. Example: GSL "0" with JSGFXM Yes and BBYCZ "3.2" gives 3.2.
+            var rate = GetRPropValue("GSL", 0.0d, isReversal);
+            if (rate <= 0)
+            {
+                // BBYCZ is the fallback only when JSGFXM is Yes and BBYCZ is non-empty. Otherwise
+                // the result is 0.
+                if (this.PropItems.JSGFXM == ConfirmedStatus.Yes)
+                {
+                    if (!string.IsNullOrEmpty(this.PropItems.BBYCZ))
+                        return this.PropItems.BBYCZ.ToDouble();
+                }
+
+                return 0.0d;
+            }
+
+            return rate;
+            #endregion
+        }
+
+        /// <summary>
+        /// 反向取属性
+        /// </summary>
+        /// <param name="showHideProp"></param>
+        /// <returns></returns>
+        public List<GcProp> ReversalProps(bool showHideProp = true)
+        {
+            #region
+            // Own props come first, then each ancestor's, and props with the same NAME are all
+            // kept.
+            var gcprops = new List<GcProp>();
+            var catalog = this;
+            while (catalog != null)
+            {
+                if (catalog.PropItems != null)
+                {
+                    foreach (var prop in catalog.PropItems)
+                    {
+                        if (showHideProp || !prop.IsHide)
+                            gcprops.Add(prop);
+                    }
+                }
+                catalog = catalog.ParentElement as GcCatalog;
+            }
+            return gcprops;
+            #endregion
+        }
+
+        /// <summary>
+        /// GetAllProps
+        /// </summary>
+        /// <returns></returns>
+        public List<GcProp> GetPorps()
+        {
+            #region
+            var gcprops = new List<GcProp>();
+            var catalog = this;
+            while (catalog != null)
+            {
+                if (catalog.PropItems != null)
+                {
+                    var list = catalog.PropItems.ToList();
+                    // Each level is reversed. Example: self [a,b] and parent [c,d] give b,a,d,c.
+                    list.Reverse();
+                    gcprops.AddRange(list);
+                }
+                catalog = catalog.ParentElement as GcCatalog;
+            }
+            return gcprops;
+            #endregion
+        }
+
+        /// <summary>
+        /// 反向查询所有属性
+        /// </summary>
+        /// <param name="kind"></param>
+        /// <param name="isReversal"></param>
+        /// <param name="isSelf"></param>
+        /// <returns></returns>
+        public IEnumerable<GcProp> GetProps(GcPropKind kind = GcPropKind.All, bool isReversal = true, bool isSelf = true)
+        {
+            #region
+            // The first prop found for each NAME wins, so the nearest catalog overrides its
+            // ancestors. NAME is compared with the dictionary's default comparer, which is
+            // case-sensitive. TmpID is written on the prop objects themselves and holds the level
+            // the prop was found at. Example: self 0, parent 1, grandparent 2; with isSelf false
+            // the parent gets 0.
+            var gcprops = new Dictionary<string, GcProp>();
+            var idx = 0;
+            var catalog = isSelf ? this : this.ParentElement as GcCatalog;
+            while (catalog != null)
+            {
+                if (catalog.PropItems != null)
+                {
+                    foreach (var e in catalog.PropItems)
+                    {
+                        if (gcprops.ContainsKey(e.NAME) == false && e.IsSameKind(kind))
+                        {
+                            e.TmpID = idx;
+                            gcprops.Add(e.NAME, e);
+                        }
+                    }
+                }
+                if (!isReversal) break;
+                // The level counts up for every catalog walked, even one without PropItems.
+                idx++;
+                catalog = catalog.ParentElement as GcCatalog;
+            }
+            return gcprops.Values;
+            #endregion
+        }
+
+        /// <summary>
+        /// 获取当前行的企业管理费类别
+        /// </summary>
+        /// <returns></returns>
+        public List<string> GetQyglfLbs()
+        {
+            #region
+            var set = new List<string>();
+            // Requires a Mbfy table. Codes are distinct and kept in first-seen order.
+            var decData = this.FyTables.First(p => p.TableTypeEnum == FyTableType.Mbfy);
+            decData.ForEachItems(p =>
+            {
+                if (p.QyglfSet != null)
+                {
+                    #region
+                    p.QyglfSet.ForEachItems(c =>
+                    {
+                        if (!set.Exists(code => c.GLQY.Equals(code)))
+                        {
+                            set.Add(c.GLQY);
+                        }
+                    });
+                    #endregion
+                }
+            });
+
+            return set;
+            #endregion
+        }
+        #endregion
+
+        #region 费用汇总
+        /// <summary>
+        /// 汇总下级目录的费用
+        /// </summary>
+        /// <param name="type"></param>
+        /// <param name="isClear"></param>
+        public void FyHz(FyTableType type, bool isClear = true)
+        {
+            #region
+            // A list that is not a FyTable, or a missing one, makes this do nothing.
+            this.FyHz(this.GetFyItems(type) as FyTable, isClear);
+            #endregion
+        }
+
+        /// <summary>
+        /// 设置审核工程量合价
+        /// </summary>
+        /// <param name="calcedInfo"></param>
+        /// <returns></returns>
+        public double SetSHJGCLHJ(ICalcedInfo calcedInfo)
+        {
+            #region
+            // Sums the top-level items of this catalog and all descendant catalogs. A null
+            // calcedInfo only skips storing the sum.
+            var hj = this.GetXmItems(false).Sum(p => p.SHJGCLHJ);
+            if (calcedInfo != null)
+                calcedInfo.SHJGCLHJ = hj;
+            return hj;
+            #endregion
+        }
+
+        /// <summary>
+        /// 按变量设置费用值
+        /// </summary>
+        /// <param name="type"></param>
+        /// <param name="fyitemBL"></param>
+        /// <param name="je"></param>
+        public void SetFyValueByBl(FyTableType type, string fyitemBL, double je)
+        {
+            #region
+            var fees = this.GetFyItems(type);
+            if (fees == null) return;
+            // The first item with a matching BL, ignoring case, is set. A missing table or item
+            // changes nothing.
+            var item = fees.DataItems.FirstOrDefault(p => string.Equals(p.BL, fyitemBL, StringComparison.OrdinalIgnoreCase));
+            if (item != null)
+                item.ZDHJ = je;
+            #endregion
+        }
+
+        /// <summary>
+        /// 汇总下级目录的费用
+        /// </summary>
+        /// <param name="fytable"></param>
+        /// <param name="isClear"></param>
+        public void FyHz(FyTable fytable, bool isClear = true)
+        {
+            #region
+            // Sums only the direct children's tables, so each child must already hold its own
+            // totals. Items are matched by BL, ignoring case. Child items with no matching BL are
+            // dropped, and if BL repeats in this table only the first match grows. Example: with
+            // isClear, children holding A=10 and A=5 give A=15; with isClear false and an existing
+            // 2, they give 17.
+            if (fytable == null) return;
+            if (isClear)
+                fytable.DataItems.ForEach(p => p.ZDHJ = 0);
+            var children = this.GetCatalogs();
+            if (children == null) return;
+            foreach (var catalog in children.Cast<GcCatalog>())
+            {
+                var child = catalog.GetFyItems(fytable.TableTypeEnum);
+                if (child == null) continue;
+                foreach (var item in child.DataItems)
+                {
+                    var target = fytable.DataItems.FirstOrDefault(p => string.Equals(p.BL, item.BL, StringComparison.OrdinalIgnoreCase));
+                    if (target != null)
+                        target.ZDHJ += item.ZDHJ;
+                }
+            }
+            #endregion
+        }
+
+        /// <summary>
+        /// 是否有设备汇总项
+        /// </summary>
+        /// <returns></returns>
+        public bool HasSbHzItem()
+        {
+            return this.SbItems != null && this.SbItems.Count > 0;
+        }
+
+        /// <summary>
+        /// 设备汇总
+        /// </summary>
+        [XmlIgnore]
+        public SbItemList SbItems { get; set; }
+
+        /// <summary>
+        /// 深度遍历取所有属性
+        /// </summary>
+        /// <returns></returns>
+        public GcPropList DeptTraversalProps()
+        {
+            #region
+            var gcprops = new GcPropList();
+            // Depth-first pre-order starting with this catalog. Duplicates by NAME are kept.
+            this.ForEachCatalogs<GcCatalog>(p =>
+            {
+                if (p.PropItems != null)
+                {
+                    foreach (var prop in p.PropItems)
+                    {
+                        gcprops.Add(prop);
+                    }
+                }
+            }, true, false);
+            return gcprops;
+            #endregion
+        }
+
+        /// <summary>
+        /// 费率表
+        /// </summary>
+        public FlTable FlTable { get; set; }
+        #endregion
+
+        /// <summary>
+        /// 允许下调
+        /// </summary>
+        public bool AllowDownToAdjust { get; set; }
+
+        #region 技术措施使用VIRTUALXM
+        /// <summary>
+        /// 获取主材列表
+        /// </summary>
+        /// <param name="dlzcType"></param>
+        /// <returns></returns>
+        public virtual ZpsClList GetDlzcItems(ZcListType dlzcType)
+        {
+            #region
+            return null;
+            #endregion
+        }
+        #endregion
+        #region 检测取费表
+        /// <summary>
+        /// 重置分项工程安全文明费率
+        /// </summary>
+        public void ResetFxgcAqwmFl()
+        {
+            #region
+            this.ForEachCatalogs<Fxgc>(p =>
+                {
+                    // Includes this catalog if it is a Fxgc.
+                    p.AqwmTable.Fl.Init(false);
+                    p.AqwmTable.Fl.ClearMemBer();
+                }, true);
+            #endregion
+        }
+        #endregion
+
+        #region 下调判断
+        public bool GetAllowDownToAdjust()
+        {
+            // When the flag is set, QdQuery is not asked.
+            return blEnabledWhenFileExistBlock || QdQuery.AdjustTableEnable(this);
+        }
+        #endregion
+
+        public virtual AnalzeElementType GetAnalzeElementType()
+        {
+            return new AnalzeElementType(this.XmItems.Count <= 0, true, this.GType == GcType.WORK);
+        }
+        #region 系统位置
+        /// <summary>
+        /// 为XXJ的子类复写
+        /// </summary>
+        [XmlIgnore]
+        public string DW
+        {
+            get { return string.Empty; }
+        }
+        #endregion
+
+        public override double GetHjYl()
+        {
+            if (this.PropItems != null)
+            {
+                // Catalogs marked IsSQ report no quantity, and so does one without PropItems.
+                if (this.IsSQ == false)
+                    return this.PropItems.GCL;
+            }
+            return 0.0d;
+        }
+        public override double GetDwYl()
+        {
+            if (this.PropItems != null)
+            {
+                if (!this.IsSQ)
+                    return this.PropItems.GCL;
+            }
+            return 0.0d;
+        }
+        #region 取值方式是否自定义
+        public bool IsCustomAnalze { get; set; }
+        ///<summary>
+        ///招投标归属
+        ///</summary>
+        public string ZbGs { get; set; }
+        public string ZbGsMc { get; set; }
+        public string LJSD { get; set; }
+        #endregion
+        /// <summary>
+        /// 需要判断为控制价过程文件的catalog
+        /// </summary>
+        public bool IsCsCatalog
+        {
+            get;
+            set;
+        }
+        public bool IsOriCsCatalog { get; set; }
+        /// <summary>
+        /// 是否新建
+        /// </summary>
+        public bool IsNew { get; set; }
+        public override bool GetExtPropValue(string name, ref object value)
+        {
+            #region
+            // The base lookup goes first. Only when it fails is the name matched against
+            // DynamPropPatern and its "Value" group looked up as a fee variable.
+            var retValue = base.GetExtPropValue(name, ref value);
+            if (!retValue)
+            {
+                var ret = ElementMenberNodes.DynamPropPatern.Match(name);
+                if (ret.Success)
+                {
+                    var group = ret.Groups;
+                    var fy = 0.0d;
+                    retValue = this.GetFyByBl(group["Value"].Value, ref fy);
+                    if (retValue)
+                        value = fy;
+                }
+            }
+
+            return retValue;
+            #endregion
+        }
+
+        /// <summary>
+        /// 扩展属性取费用
+        /// </summary>
+        /// <param name="name"></param>
+        /// <param name="value"></param>
+        /// <returns></returns>
+        public bool GetExtPropYlValue(string name, ref object value)
+        {
+            #region
+            var retValue = false;
+            var ret = ElementMenberNodes.DynamPropPatern.Match(name);
+            if (ret.Success)
+            {
+                var group = ret.Groups;
+                var fy = 0.0d;
+                // Unlike GetExtPropValue, this uses the "Mode" group and never asks the base
+                // class. value is changed only on success.
+                retValue = this.GetFyByBl(group["Mode"].Value, ref fy);
+                if (retValue)
+                    value = fy;
+            }
+
+            return retValue;
+            #endregion
+        }
+        #region 自定义定额计价费用
+        /// <summary>
+        /// 修正自定义费率表
+        /// </summary>
+        public void FixedCustomFl20180101()
+        {
+            #region
+            // Applies only to GCLITEM catalogs that have CalcInfo and at least one fee table. The
+            // basic fee table found by internal code must be Mbfy, and its Rule must differ from
+            // QdRule.RULEGUID's real ration.
+            if (this.GType == GcType.GCLITEM && this.CalcInfo != null && this.FyTables != null && this.FyTables.Count != 0)
+            {
+                var userFySy = 0L;
+                if (this.FyTables.GetListQfInfo().GetBasicFeesBySy(ref userFySy))
+                {
+                    var fytable = this.FyTables.FindMicrocosmByInternalCode(userFySy);
+                    if (fytable != null && fytable.TableTypeEnum == FyTableType.Mbfy && !fytable.Rule.Equals(QdRule.RULEGUID.GetRealRation(), StringComparison.CurrentCultureIgnoreCase))
+                    {
+                        // 初始化自定义分离表
+                        this.FlTable = (FlTable)CalcInfo.FL.Clone();
+                        // The local rate table stays tied to the fee table it was built for.
+                        this.FlTable.Mbid0 = userFySy;
+                        // GetRealRation keeps this value only when QdQuery has rules for it.
+                        // Otherwise the program-wide rating system is used.
+                        this.CalcInfo.FSF = "93C1F497-28E1-45D7-95BA-269DD22D0218";
+                        this.CalcInfo.Zjfs = "-1";
+                    }
+                }
+            }
+            #endregion
+        }
+
+        /// <summary>
+        /// 控制价保存调整文件自动转换
+        /// </summary>
+        public void FixedZjfs_Yj20180502()
+        {
+            #region
+            // Runs only for control-price catalogs. Each item's ZXBS is compared with this
+            // catalog's ZXBS after both are rounded to ProjectGczjfsMinPrecision, so differences
+            // below that precision count as equal.
+            if (!this.IsKZJ) return;
+            var ZXBS = Math.Round(this.ZXBS, QdQuery.ProjectGczjfsMinPrecision);
+            QdQuery.ExeForeachByGcCatalog(this, (xm, scale) =>
+                {
+                    if (Math.Round(xm.ZXBS, QdQuery.ProjectGczjfsMinPrecision) != ZXBS)
+                    {
+                        this.ForeachFyDeTable(p =>
+                        {
+                            // Tables whose Rule matches QdRule.RULEGUID's real ration are left as
+                            // they are.
+                            if (!p.Rule.Equals(QdRule.RULEGUID.GetRealRation(), StringComparison.CurrentCultureIgnoreCase))
+                            {
+                                #region 按取费文件递归执行
+                                var memento = new List<IMemento>();
+                                if (QdQuery.CheckoutMemento(xm, fytable =>
+                                     {
+                                         if (fytable.IsDefaultMbfy)
+                                         {
+                                             // Only default Mbfy tables whose user money differs
+                                             // from the table's ZJF at GczjfsMinPrecision are
+                                             // converted. Returning true keeps the walk going
+                                             // either way.
+                                             if (Math.Round(QdQuery.GetUserMoney(p.SY, false, xm), QdQuery.GczjfsMinPrecision) != Math.Round(p.ZJF, QdQuery.GczjfsMinPrecision))
+                                             {
+                                                 #region 属性赋值
+                                                 this.CalcInfo.Zjfs = "-1";
+                                                 fytable.HIDE = false;
+                                                 xm.ForeachFyItems(fyitem =>
+                                                 {
+                                                     if (fyitem.BlCanInput)
+                                                     {
+                                                         var temp = QdQuery.GetUserMoney("ZJFWZ", false, fyitem);
+                                                         // The memento is taken before JSJGMoney is
+                                                         // overwritten, so undo restores the old value.
+                                                         memento.Add(fyitem.BeginMemento());
+                                                         fyitem.JSJGMoney = temp;
+                                                     }
+                                                 }, true);
+                                                 memento.Add(fytable.SetPropValue(t => t.HIDE, false));
+                                                 memento.Add(fytable.SetPropValue(t => t.JSJG, p.ConvertString(QdQuery.GetUserMoney(p.SY, false, xm))));
+                                                 #endregion
+                                             }
+                                         }
+                                         return true;
+                                     }, scale))
+                                {
+                                    var result = memento.StartGroup();
+                                    // The grouped mementos are converted only once the item's
+                                    // scale walk ends, not inside the callback.
+                                    xm.EndExeForeachScale += () => PosData.ConvertImplicit(result);
+                                }
+                                #endregion
+                            }
+                        }, true);
+                    }
+                });
+            #endregion
+        }
+        #endregion
+
+        #region 刷新计算状态
+        public void ReSetGpjHlCalcState()
+        {
+            #region
+            // Only for existing GCLITEM catalogs. The first HL item of the first Mbfy table is
+            // reset as in ResetFyTableFl.
+            if (this.GType == GcType.GCLITEM && !this.IsNew)
+            {
+                var decData = this.FyTables.Find(p => p.TableTypeEnum == FyTableType.Mbfy);
+                if (decData != null && decData.DataItems.Count > 0)
+                {
+                    var targetdata = decData.DataItems.Find(p => p.HL);
+                    if (targetdata != null)
+                    {
+                        targetdata.SetCalcedFalse();
+                    }
+                }
+                if (decData != null)
+                {
+                    // Covers main lists in this catalog and all descendants, nested HL items
+                    // included. Items whose Zero() is true are filtered out by GetHlItems and keep
+                    // their state.
+                    var hls = this.GetHlItems(XmListType.IsMain, true).Where(p => p.GpjHl).ToList();
+                    if (hls != null)
+                    {
+                        #region 处理XM刷新处理
+                        hls.ForEachItems(hl => hl.Calced = false);
+                        #endregion
+                    }
+                }
+            }
+            #endregion
+        }
+        #endregion
+        #region
+        /// <summary>
+        /// 取消单个清单的取费
+        /// </summary>
+        public void CancelDlQf()
+        {
+            #region
+            if (this.FyTables == null) return;
+            // Only the first Mbfy table is freed. Without fee tables nothing happens.
+            var dl = this.FyTables.FirstOrDefault(p => p.TableTypeEnum == FyTableType.Mbfy);
+            if (dl != null)
+            {
+                dl.FreeFyDeTable();
+            }
+            #endregion
+        }
+        #endregion
+        /// <summary>
+        /// 获得归属目录的模板ID
+        /// </summary>
+        public string ReversalDirMbid()
+        {
+            #region
+            var root = this.ParentDirectory();
+            while (root != null)
+            {
+                return root.Mbid;
+            }
+            
+            return string.Empty;
+            #endregion
+        }
+
+        /// <summary>
+        /// 返回值
+        /// </summary>
+        /// <param name="type"></param>
+        /// <returns></returns>
+        public double GetValue(AdjustValueType type)
+        {
+            #region
+            return 0;
+            #endregion
+
+        }
+        #region 招投标造价比对
+
+        /// <summary>
+        /// 导入方式
+        /// </summary>
+        public ExcelImportType ExcelImportType { get; set; }
+
+        /// <summary>
+        /// 调整系数
+        /// </summary>
+        public double TZXS { get; set; }
+
+        /// <summary>
+        /// 调整系数计算规则
+        /// </summary>
+        public string ExpTzxs { get; set; }
+
+        /// <summary>
+        /// 获取当前控制价的某一项值
+        /// </summary>
+        /// <param name="type"></param>
+        /// <returns></returns>
+        public double GetBaseKzjValue(AdjustValueType type)
+        {
+            #region
+            return this.FyTables.First(p => p.TableTypeEnum == FyTableType.Mbfy).ZJF;
+            #endregion
+
+        }
+        #region 计价扩展
+        public virtual bool IsEmptyThis()
+        {
+            return this.XmItems.Count == 0 || this.IsEmpty();
+        }
+
+        /// <summary>
+        /// 判断节点是否为空
+        /// </summary>
+        /// <returns></returns>
+        public bool IsEmpty()
+        {
+            // A list counts as non-empty only when its Gcls is not exactly 0.
+            return !this.XmItems.Exists(x => x.Gcls != 0);
+        }
+        /// <summary>
+        /// 父级目录
+        /// </summary>
+        /// <returns></returns>
+        public string GetValidZbMbMc()
+        {
+            var root = Parent;
+            if (root == null) return string.Empty;
+            return root.IsXmFaMc;
+        }
+
+
+        /// <summary>
+        /// 获取工程量
+        /// </summary>
+        /// <returns></returns>
+        public double GetDalrenorZbsl()
+        {
+            // Example: GczjfsValue 0 gives 1; otherwise Gcls of 12 gives 12.
+            return this.GczjfsValue == 0 ? 1 : this.Gcls;
+        }
+        #endregion
+        #endregion
+
+        #region 非Item查找
+        /// <summary>
+        /// 根据变量名取费用
+        /// </summary>
+        /// <param name="name"></param>
+        /// <param name="value"></param>
+        /// <returns></returns>
+        public override bool GetFyByBl(string name, ref double value)
+        {
+            #region
+            // Needs fee tables, a non-empty name and a parent catalog, so a catalog without a
+            // GcCatalog parent always returns false. value is left unchanged when nothing is
+            // found.
+            if (this.FyTables != null && !string.IsNullOrEmpty(name))
+            {
+                #region 根据名字
+                var num = name.ToFyPropNameString();
+                var container = this.ParentElement as GcCatalog;
+                if (container != null)
+                {
+                    var tab = QdQuery.GetSpecialTable(this, container);
+                    var item = tab.GetFYItem(num);
+                    if (item != null)
+                    {
+                        value = item.ZDHJ;
+                        return true;
+                    }
+                }
+                #endregion
+            }
+            return false;
+            #endregion
+        }
+        /// <summary>
+        /// 从全局查找费用
+        /// </summary>
+        /// <param name="name"></param>
+        /// <param name="value"></param>
+        /// <returns></returns>
+        public override bool GetFyByFxCatalog(string name, ref double value)
+        {
+            #region
+            if (this.FyTables != null && !string.IsNullOrEmpty(name))
+            {
+                #region 根据名字
+                var num = name.ToFyPropNameString();
+                var mostTableitem = QdQuery.GetSpecialTable(this);
+                if (mostTableitem != null)
+                {
+                    foreach (var item in mostTableitem)
+                    {
+                        // Returns the first item whose BH matches, ignoring case under the current
+                        // culture.
+                        if (item.BH.Equals(num, StringComparison.CurrentCultureIgnoreCase))
+                        {
+                            value = item.ZDHJ;
+                            return true;
+                        }
+                    }
+                }
+                #endregion
+            }
+            return false;
+            #endregion
+        }
+        #endregion
+
+        public override void AfterPaste()
+        {
+            #region
+            base.AfterPaste();
+            // Pasted catalogs get the same custom-rate conversion as loaded ones, after the base
+            // paste handling has run.
+            this.FixedCustomFl20180101();
+            #endregion
+        }
+        public GcPropList ZbPropItems { get; set; }
+        public double AuditAmount { get; set; }
+
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using RaldaZa.Framework.Core;
+
+namespace RaldaZa.QD2013.Model
+{
+    [Serializable]
+    public class GcKeyValue : Element
+    {
+        private string _mc;
+        private string _value;
+        private string _valueList;
+
+        public virtual string MC
+        {
+            get { return _mc; }
+            set { _mc = value; }
+        }
+
+        public string Value
+        {
+            get { return _value; }
+            set { _value = value; }
+        }
+
+        public string ValueList
+        {
+            get { return _valueList; }
+            set { _valueList = value; }
+        }
+
+        /// <summary>
+        /// Null or unparsable values give 0. Invariant culture is used, so "1.5" reads as 1.5 under
+        /// any locale.
+        /// </summary>
+        public double ValueAsFloat()
+        {
+            double ret;
+            if (double.TryParse(Value, NumberStyles.Any, CultureInfo.InvariantCulture, out ret))
+                return ret;
+            return 0;
+        }
+
+        /// <summary>
+        /// Accepts "true" or "false" in any letter case, and "1". Any other text, including null or
+        /// empty, gives false.
+        /// </summary>
+        public bool ValueAsBool()
+        {
+            if (string.IsNullOrEmpty(Value))
+                return false;
+            bool ret;
+            if (bool.TryParse(Value, out ret))
+                return ret;
+            return Value == "1";
+        }
+
+        public GcKeyValue()
+        {
+        }
+    }
+}

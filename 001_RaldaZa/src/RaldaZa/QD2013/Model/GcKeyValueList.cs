@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using RaldaZa.Framework.Core;
+
+namespace RaldaZa.QD2013.Model
+{
+    [Serializable]
+    public class GcKeyValueList<T> : ElementList<T>, IGcKeyValueList where T : GcKeyValue, new()
+    {
+        public GcKeyValueList()
+        {
+        }
+
+        public GcKeyValueList(object owner)
+            : base(owner)
+        {
+        }
+
+        public T GetItemByName(string name)
+        {
+            // The name match is exact and case-sensitive. If names repeat, the first entry wins.
+            return this.FirstOrDefault(p => p.MC == name);
+        }
+
+        /// <summary>
+        /// defaultRet is returned only when the name is absent. A successful removal always returns
+        /// true.
+        /// </summary>
+        public bool RemoveItem(string name, bool defaultRet = false)
+        {
+            T item = GetItemByName(name);
+            if (item == null)
+                return defaultRet;
+            this.Remove(item);
+            return true;
+        }
+
+        public bool GetValueAsString(string name, out string newvalue)
+        {
+            T item = GetItemByName(name);
+            if (item == null)
+            {
+                newvalue = null;
+                return false;
+            }
+            newvalue = item.Value;
+            return true;
+        }
+
+        public bool GetValueAs<TValue>(string name, out TValue newvalue)
+        {
+            string str;
+            // A missing entry, a null value, or a format, cast or overflow failure all give false
+            // and default(TValue).
+            if (GetValueAsString(name, out str) && str != null)
+            {
+                try
+                {
+                    newvalue = (TValue)Convert.ChangeType(str, typeof(TValue), CultureInfo.InvariantCulture);
+                    return true;
+                }
+                catch (FormatException)
+                {
+                }
+                catch (InvalidCastException)
+                {
+                }
+                catch (OverflowException)
+                {
+                }
+            }
+            newvalue = default(TValue);
+            return false;
+        }
+
+        public TValue GetValueAs<TValue>(string name, TValue defValue)
+        {
+            TValue ret;
+            if (GetValueAs(name, out ret))
+                return ret;
+            return defValue;
+        }
+
+        public void SetValueAs<TValue>(string name, TValue value)
+        {
+            // Creates the entry when it is missing. Values are written in invariant culture so
+            // GetValueAs reads them back, for example 1.5 stored as "1.5".
+            T item = GetItemByName(name);
+            if (item == null)
+            {
+                item = new T();
+                item.MC = name;
+                this.Add(item);
+            }
+            item.Value = value == null ? null : Convert.ToString(value, CultureInfo.InvariantCulture);
+        }
+
+        public string GetValueAsString(string name)
+        {
+            T item = GetItemByName(name);
+            return item == null ? null : item.Value;
+        }
+
+        public double GetValueAsFloat(string name)
+        {
+            T item = GetItemByName(name);
+            // A missing name gives 0, the same as an unparsable value.
+            return item == null ? 0 : item.ValueAsFloat();
+        }
+
+        public bool GetValueAsBool(string name)
+        {
+            T item = GetItemByName(name);
+            return item != null && item.ValueAsBool();
+        }
+    }
+}

@@ -1,0 +1,92 @@
+using System;
+using System.Collections;
+using RaldaZa.Framework.Core;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Key/value list of GcProp entries.
+    /// </summary>
+    [Serializable]
+    public class GcPropList : GcKeyValueList<GcProp>
+    {
+        public GcPropList()
+        {
+        }
+
+        public GcPropList(Object owner) : base(owner)
+        {
+        }
+
+        /// <summary>
+        /// Each AddProp overload builds a new GcProp, appends it and returns it so the caller can
+        /// set more fields.
+        /// </summary>
+        public GcProp AddProp(string name)
+        {
+            var add = new GcProp { Name = name };
+            Add(add);
+            return add;
+        }
+
+        public GcProp AddProp(string mc, string value)
+        {
+            var add = new GcProp { Mc = mc, Value = value };
+            Add(add);
+            return add;
+        }
+
+        public GcProp AddProp(string name, string mc, string value)
+        {
+            var add = new GcProp { Name = name, Mc = mc, Value = value };
+            Add(add);
+            return add;
+        }
+
+        //从旧版的哈希表中去读取数据，适应旧的数据格式-->xml是个好东西，下面不适合xml。
+        public bool ReadFormXml(string file)
+        {
+            // The list is cleared before reading, so a file that does not hold a Hashtable returns
+            // false and leaves the list empty.
+            Clear();
+            var hashtable = Helper.ReadFromCompressedFile(file) as Hashtable;
+            if (hashtable == null)
+            {
+                return false;
+            }
+            foreach (DictionaryEntry entry in hashtable)
+            {
+                var item = entry.Value;
+                if (item is string)
+                {
+                    var value = entry.Value.ToString();
+                    // A string with exactly one '@' is read as "mc@value": "m@12" gives Mc "m" and
+                    // value "12". Zero or several '@' keep the whole string as the value.
+                    var items = value.Split('@');
+                    if (items.Length == 2)
+                    {
+                        var gcprop = new GcProp() {Name = entry.Key.ToString()};
+                        gcprop.SetVallue(items[1]);
+                        gcprop.Mc = items[0];
+                        Add(gcprop);
+                    }
+                    else
+                    {
+                        var gcprop = new GcProp() { Name = entry.Key.ToString() };
+                        gcprop.SetVallue(value);
+                        Add(gcprop);
+                    }
+                }
+                else if (item != null)
+                {
+                    // Non-string values are stored through ToString; entries with a null value add
+                    // nothing.
+                    var gcprop = new GcProp() { Name = entry.Key.ToString() };
+                    gcprop.SetVallue(item.ToString());
+                    Add(gcprop);
+                }
+            }
+            return true;
+        }
+    }
+}

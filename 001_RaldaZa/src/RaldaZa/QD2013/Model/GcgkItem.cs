@@ -1,0 +1,361 @@
+using System;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 工程概况内容条目类
+    /// </summary>
+    [Serializable]
+    public class GcgkItem : GcKeyValue
+    {
+        private string bz;
+        private string lb;
+        private string bjqlx;
+
+        /// <summary>
+        /// 备注内容
+        /// </summary>
+        public string BZ
+        {
+            get
+            {
+                return bz;
+            }
+
+            set
+            {
+                bz = value;
+            }
+        }
+
+        /// <summary>
+        /// 类别,0：属性项
+        /// </summary>
+        public string LB
+        {
+            // The category is kept as text, so the attribute-item value is compared as the string
+            // "0", not as a number.
+            get
+            {
+                return lb;
+            }
+
+            set
+            {
+                lb = value;
+            }
+        }
+
+        public string BJQLX
+        {
+            get
+            {
+                return bjqlx;
+            }
+
+            set
+            {
+                bjqlx = value;
+            }
+        }
+    }
+
+    /// <summary>
+    /// 工程概况表
+    /// </summary>
+    [Serializable]
+    public class Gcms : Element
+    {
+        private GcKeyValueList<GcgkItem> gcgk;
+        private Gczsm gczsm;
+
+        /// <summary>
+        /// 工程概况集合
+        /// </summary>
+        public GcKeyValueList<GcgkItem> Gcgk
+        {
+            get
+            {
+                return gcgk;
+            }
+
+            // The setter does not check for null. Assigning null removes the non-null collection
+            // the constructors guarantee.
+            set
+            {
+                gcgk = value;
+            }
+        }
+
+        /// <summary>
+        /// 编制说明模型
+        /// </summary>
+        public Gczsm Gczsm
+        {
+            get
+            {
+                return gczsm;
+            }
+
+            // Replacing the model does not change the owner the new instance was built with.
+            set
+            {
+                gczsm = value;
+            }
+        }
+
+        /// <summary>
+        /// 默认构造方法
+        /// </summary>
+        public Gcms()
+        {
+            // Both collections are created with this Gcms as owner, so a new instance never has
+            // null members.
+            Gcgk = new GcKeyValueList<GcgkItem>(this);
+            Gczsm = new Gczsm(this);
+        }
+
+        /// <summary>
+        /// 构造方法
+        /// </summary>
+        /// <param name="owner"></param>
+        public Gcms(Object owner)
+            : base(owner)
+        {
+            // Same setup as the default constructor; only the base element additionally receives
+            // the owner.
+            Gcgk = new GcKeyValueList<GcgkItem>(this);
+            Gczsm = new Gczsm(this);
+        }
+    }
+
+    /// <summary>
+    /// 工程属性单元条目类
+    /// </summary>
+    [Serializable]
+    public class GcProp : GcKeyValue
+    {
+        /// <summary>
+        /// 在集合中的索引
+        /// </summary>
+        [NonSerialized]
+        public int Idx;
+
+        /// <summary>
+        /// 退运区费范围
+        /// </summary>
+        private string tyqffw;
+
+        /// <summary>
+        /// 退运区费范围类别
+        /// </summary>
+        private string tyqffwlb;
+
+        /// <summary>
+        /// 是否隐藏,即隐藏第一行费率文本
+        /// </summary>
+        private bool inVisible;
+
+        /// <summary>
+        /// 交互方式
+        /// </summary>
+        private GcPropType propType;
+
+        /// <summary>
+        /// 编辑器窗口名
+        /// </summary>
+        private string editorName;
+
+        /// <summary>
+        /// 修改规则或者费用时候用到的code码
+        /// </summary>
+        private string code;
+
+        /// <summary>
+        /// 退运区费范围
+        /// </summary>
+        public string TYQFFW
+        {
+            get
+            {
+                return tyqffw;
+            }
+
+            set
+            {
+                tyqffw = value;
+            }
+        }
+
+        /// <summary>
+        /// 退运区费范围类别
+        /// </summary>
+        public string TYQFFWLB
+        {
+            get
+            {
+                return tyqffwlb;
+            }
+
+            set
+            {
+                tyqffwlb = value;
+            }
+        }
+
+        /// <summary>
+        /// 是否隐藏,即隐藏第一行费率文本
+        /// </summary>
+        public bool InVisible
+        {
+            // Defaults to false, so the first rate line is shown unless this is set.
+            get
+            {
+                return inVisible;
+            }
+
+            set
+            {
+                inVisible = value;
+            }
+        }
+
+        /// <summary>
+        /// 交互方式
+        /// </summary>
+        public GcPropType PropType
+        {
+            get
+            {
+                return propType;
+            }
+
+            // An unset value is the GcPropType member whose value is 0.
+            set
+            {
+                propType = value;
+            }
+        }
+
+        /// <summary>
+        /// 编辑器窗口
+        /// </summary>
+        public string EditorName
+        {
+            get
+            {
+                return editorName;
+            }
+
+            set
+            {
+                editorName = value;
+            }
+        }
+
+        /// <summary>
+        /// 修改规则或者费用时候用到的code码
+        /// </summary>
+        public string Code
+        {
+            get
+            {
+                return code;
+            }
+
+            set
+            {
+                code = value;
+            }
+        }
+
+        /// <returns></returns>
+        public string GetEditorName()
+        {
+            // Returns the same field as EditorName.
+            return editorName;
+        }
+
+        /// <summary>
+        /// 父节点名称,可能为空
+        /// </summary>
+        public string ParentMc
+        {
+            // Auto-property, so it is null until assigned. Callers must allow for null or empty.
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 表明该属性项所属的装饰基准表类名
+        /// </summary>
+        public string OwningZbFa
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 表明该属性项在装饰基准表中的类型，即ZB_PROTYPE的值
+        /// </summary>
+        public int ZbProType
+        {
+            // Defaults to 0 when not imported, so 0 cannot be told apart from an unset value.
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 序号字段，导入属性时使用
+        /// </summary>
+        public string Xh { get; set; }
+    }
+
+    /// <summary>
+    /// 規則類
+    /// </summary>
+    [Serializable]
+    public class GcRule : GcKeyValue
+    {
+        /// <summary>
+        /// 默認構造函數
+        /// </summary>
+        public GcRule()
+            : base()
+        {
+        }
+
+        /// <summary>
+        /// 帶參構造函數
+        /// </summary>
+        /// <param name="owner"></param>
+        public GcRule(Object owner)
+            : base(owner)
+        {
+        }
+    }
+
+    /// <summary>
+    /// 規則集合
+    /// </summary>
+    [Serializable]
+    public class GcRuleList : GcKeyValueList<GcRule>
+    {
+        /// <summary>
+        /// 默認構造函數
+        /// </summary>
+        public GcRuleList()
+            : base()
+        {
+        }
+
+        /// <summary>
+        /// 帶參構造函數
+        /// </summary>
+        /// <param name="owner"></param>
+        public GcRuleList(object owner)
+            : base(owner)
+        {
+        }
+    }
+}

@@ -1,0 +1,1526 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Text.RegularExpressions;
+using System.Xml.Serialization;
+using RaldaZa;
+using RaldaZa.ExpressionParse;
+using RaldaZa.Model;
+using RaldaZa.Utils;
+using RaldaZa.UtilsCore;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using Newtonsoft.Json;
+using TJBaseCore.Model;
+using TJBaseCore.Command;
+using RaldaZa.QD2013.Common;
+
+namespace RaldaZa.QD2013.Model {
+	/// <summary>
+	/// 清单项
+	/// </summary>
+    [Category(BuiltInCategory.OST_HLElement, ElementType.Hl)]
+    [Serializable]
+    public partial class HLItem : ClItem, IElementEnumerable, IXmValue, IAnalzeElement
+    {
+        #region 字段区
+
+        HLList _bcpItems;
+
+        XmValueStoreInfo _sq;
+        XmValueStoreInfo _kzj;
+        #endregion
+
+        #region 属性区
+
+        public string YBH
+        {
+            get; set;
+        }
+        public string Jss //计算式
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 计算式数量
+        /// </summary>
+        public double JcSl
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 实际数量
+        /// </summary>
+        public double YSSL
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 调整系数计算式
+        /// </summary>
+        public string XttzJss
+        {
+            get;
+            set;
+        }
+
+        [XmlIgnore]
+        public bool IsJjCl //可消耗材料
+        {
+            get { return Bzclfl == EnumMatType.OLD_KXHCL; }
+        }
+
+        public override void SetFinalSl(double value, bool isClearAll = false)
+        {
+            // Consumable items store the value directly and ignore isClearAll.
+            if (IsJjCl)
+                _finalSl = value;
+            else
+                base.SetFinalSl(value, isClearAll);
+        }
+        public bool IsDjWjtz
+        {
+            get; set;
+        }
+
+        public double WjtzXs
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 几算式旧版判定
+        /// </summary>
+        public bool IsOldJss
+        {
+            get;
+            set;
+        }
+        /// <summary>
+        /// 几算式订单旧版判定
+        /// </summary>
+        public bool IsOldOrderJss
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 材料数量计算式
+        /// </summary>
+        [XmlIgnore]
+        public string JcSlExp
+        {
+            get;
+            set;
+        }
+
+        private string TryAddinToken(string s, bool isOldJss)
+        {
+            if (isOldJss)
+            {
+                s = ClTokenParse.GetToken3(s);
+                // YBH must have at least three characters, since its first three are looked up.
+                // Only the old form may append the adjustment token.
+                if (ClTokenParse.OldJss_ClItem_SkipAddin.Contains(this.YBH.Substring(0, 3)))
+                {
+                    s += SeDataConstant.OldSlTzxsToken;
+                }
+            }
+            else
+            {
+                s = ClTokenParse.GetToken4(s);
+            }
+
+            return s;
+        }
+
+        /// <summary>
+        /// 判断是否为老计算式
+        /// </summary>
+        /// <returns></returns>
+        public bool JudgeOldJss()
+        {
+            //事实表明JSON无论如何序列化之后都有空格，所以去除所有空白字符
+            var checkSr1 = Submit(SrDefine.SR1_ZcJx).Value.ToAsciiString();
+            // Both markers must match, the code must start with "020", and the item must be
+            // consumable material; the first mismatch returns false.
+            if (checkSr1 != "^Jss#")
+            {
+                return false;
+            }
+
+            var checkSr2 = Submit(SrDefine.SR2_ZcHj).Value.ToAsciiString();
+            if (checkSr2 != "#Je^" || !YBH.Substring(0, 3).Equals("020") || !IsJjCl)
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// 判断是否为订单旧计算式
+        /// </summary>
+        /// <returns></returns>
+        public bool JudgeOldOrderJss()
+        {
+            // The old order form needs only the first marker. It is rejected under the DE version
+            // or for non-consumable items.
+            if (Submit(SrDefine.SR1_ZcJx).ToString() != "^Jss#")
+            {
+                return false;
+            }
+            if ((DataAccess.IsDEVersion() || !IsJjCl))
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// 对有些特定条件的清单，调整清单属性，达到计算正确的目的
+        /// 这个方法在清单改变属性的时候要调用
+        /// <para>对应的,造价人员修改好后重费时也需要调用此方法</para>
+        /// </summary>
+        public void AfterChangeJss()
+        {
+            // Both flags are derived from current state, so call this after any change to the
+            // formula, code or category.
+            IsOldJss = JudgeOldJss();
+            IsOldOrderJss = JudgeOldOrderJss();
+        }
+
+        [XmlIgnore]
+        public string FinalExp
+        {
+            get
+            {
+                // A non-empty JcSlExp takes precedence over Jss. The conversion is applied twice:
+                // the first pass handles consumable material, the second handles features.
+                var exp = string.IsNullOrEmpty(JcSlExp) ? Jss : JcSlExp;//这步操作是用算式还是优先计算表达式
+                var getClExp = GetClExp_NoCheck(exp);//转换消耗材料
+
+                var finalExp = FomateExp(GetClExp_NoCheck(getClExp));//转换特征
+                return finalExp;
+            }
+        }
+
+        private string FomateExp(string exp)
+        {
+            // Replace works left to right without overlap. "a//b" becomes "a/b", but "a///b"
+            // becomes "a//b".
+            return exp.Replace(@"//", "/");//去除可能存在的注释符
+        }
+
+        /// <summary>
+        /// 不添加补充
+        /// </summary>
+        /// <returns></returns>
+        public string GetFinalExp2(bool isOldJss)
+        {
+            // Same precedence as FinalExp, but a token is appended instead of running the
+            // conversions.
+            string exp = string.IsNullOrEmpty(JcSlExp) ? Jss : JcSlExp;
+            exp = TryAddinToken(exp, isOldJss);
+            return FomateExp(exp);
+        }
+
+        public string GetFinalExpWithoutAttachJss(bool isOldJss)
+        {
+            return GetFinalExp2(isOldJss);
+        }
+
+        public virtual double HJ //综合单价
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 是否暂估材料
+        /// </summary>
+        public bool Zycl
+        {
+            get;
+            set;
+        }//暂估材料
+
+        /// <summary>
+        /// 复选特项
+        /// </summary>
+        public bool IsFxtc
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 暂估材料标识
+        /// </summary>
+        public string ZyClBs
+        {
+            get;
+            set;
+        }
+        /// <summary>
+        /// 换算公式
+        /// </summary>
+        public string HsLogExp
+        {
+            get; set;
+        }
+        /// <summary>
+        /// 费率方式公式
+        /// </summary>
+        public string SlLogExp
+        {
+            get; set;
+        }
+        /// <summary>
+        /// 费率方式系数（需要把系数取出单独走流程）
+        /// </summary>
+        public string HsXsExp
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 附加几算式
+        /// </summary>
+        public string AttachJss
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 对人工费进行系数调整需要添加附加项调整
+        /// </summary>
+        public string RgfXsExp
+        {
+            get; set;
+        }
+        public string GjzRgfXsExp
+        {
+            get; set;
+        }
+        public string JgXsExp
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 交易税计算式
+        /// </summary>
+        public string JxtzJss
+        {
+            get; set;
+        }
+
+        [XmlIgnore]
+        public string AttachExp
+        {
+            get; set;
+        }
+
+        public long AddHsId
+        {
+            get; set;
+        }
+
+        #region 添加换算调整定制属性
+
+        /// <summary>
+        /// 整定编号
+        /// </summary>
+        public string GjDeBh
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 增加表达式
+        /// </summary>
+        public string HsAddExp
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 计算式对应的计价材料
+        /// </summary>
+        public string HsOuterAddExp
+        {
+            get; set;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 计价材料类别-自动计算
+        /// </summary>
+        [XmlIgnore]
+        public ClZcType ClZcType
+        {
+            get
+            {
+                if (DataAccess.IsOldVersion())
+                {
+                    // Defined only for the old version; in any other version this throws.
+                    return Bzclfl == EnumMatType.OLD_KXHCL ? ClZcType.Jx : ClZcType.Zc;
+                }
+             
+                {
+                    throw new Exception("版本未知");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 引用工料
+        /// </summary>
+        public string Yzgj
+        {
+            get; set;
+        }
+
+        [XmlIgnore]
+        public bool IsYzgj
+        {
+            get { return !string.IsNullOrEmpty(Yzgj); }
+        }
+
+        public bool IsSysCreated
+        {
+            get;
+            set;
+        }
+
+        public HLList BcpItems
+        {
+            get { return _bcpItems; }
+            set { _bcpItems = value; }
+        }
+
+        /// <summary>
+        /// 是否顶级项
+        /// </summary>
+        [XmlIgnore]
+        public bool IsTop
+        {
+            get
+            {
+                return Bcpbj == "2";
+            }
+        }
+        #endregion
+
+        #region 接口实现区
+
+        public XmValueStoreInfo SQ
+        {
+            get { return _sq; }
+            set { _sq = value; }
+        }
+        public XmValueStoreInfo KZJ
+        {
+            get { return _kzj; }
+            set { _kzj = value; }
+        }
+
+        public int IsKzjCl { get; set; }
+        #endregion
+
+        /// <summary>
+        /// 获取实体项
+        /// </summary>
+        /// <returns></returns>
+        public XmItem GetXmItem()
+        {
+            var xmItem = Context.ProjectDocData.GetXmItemKey(Segment, PageNumber, IndexNumber);
+            return xmItem;
+        }
+
+        /// <summary>
+        /// 获取引用含量
+        /// </summary>
+        [XmlIgnore]
+        public double HjYl
+        {
+            get
+            {
+                // Equals the amount from GetJe. For example, 12.5 × 4 gives 50.
+                return HJ * YSSL;
+            }
+        }
+
+        /// <summary>
+        /// 获取数量
+        /// </summary>
+        /// <returns></returns>
+        public override double GetSl()
+        {
+            return FinalSl;
+        }
+
+        /// <summary>
+        /// 用于传递填写的含量
+        /// </summary>
+        [XmlIgnore]
+        public double SHHJ
+        {
+            get { return 0; }
+            set { }
+        }
+
+        /// <summary>
+        /// 获取清单项含量
+        /// </summary>
+        /// <returns></returns>
+        public override double GetHjYl()
+        {
+            bool isCanShHj = false;
+            double hjyl = 0.0;
+            // Content lookup order is SQ, then KZJ, then the spec. A zero at each step counts as
+            // not found. Only when all three fail may the price be adjusted. Provisional (Zycl)
+            // items skip every lookup, so hjyl stays 0.
+            if (!Zycl)
+            {
+                if ((hjyl = GetHjSqYl()) == 0)
+                {
+                    if ((hjyl = GetHjKzjYl()) == 0)
+                    {
+                        if (!GetHjYlByGG(out hjyl))
+                        {
+                            isCanShHj = true;
+                        }
+                    }
+                }
+            }
+
+            double finalYl;
+
+            // HJ is recomputed only while it is zero. A nonzero HJ is returned as is, so repeated
+            // calls do not reprice.
+            if (HJ == 0)
+            {
+                bool isHsXs;
+                // The factor minus one gives the surcharge share. For example, a factor of 1.15
+                // gives 0.15. Only a positive share with isHsXs set triggers the indirect-cost
+                // deduction.
+                double gclblr = GetGljgDwcbclJs_Core(ClItemBaseData.Submit(SrDefine.Sr_HslogExp).Value.ToString(), DwDefine.DbxzXzkf, out isHsXs) - 1;
+
+                if (isHsXs && gclblr > 0)
+                {
+                    var xs = Converter.CopyCloneT<double?>(Context.ProjectDocData.Copy.McData).Value;
+                    gclblr -= GetFdIndirectCostModify(xs, OpDDx.XzHs); //暂估扣除间接费再导出 ZCSJ-1163,多费率方式相关
+                    isCanShHj = true;
+                }
+
+                if (SHHJ != 0)//标准清单设置取目标含量
+                {
+                    finalYl = SHHJ;
+                }
+                else
+                {
+                    // With no content found, DefaultValue becomes the price.
+                    finalYl = (hjyl != 0 ? hjyl : DefaultValue);
+                }
+                
+
+                if (isCanShHj)
+                {
+                    double modify;
+                    // A nonzero correction is logged with its amount. Otherwise a zero entry is
+                    // logged under XzHs, so every adjusted price leaves a record.
+                    HJ = JzHJ.GetShHj(finalYl, gclblr, out modify); //修改含量并计算含量修正数
+
+                    if (modify != 0)
+                    {
+                        AddHsModify(YBH, GetJe(), HJ, modify);
+                    }
+                    else
+                    {
+                        AddHsModify(YBH, GetJe(), HJ, 0, OpDDx.XzHs);
+                    }
+                }
+                else
+                {
+                    HJ = finalYl;
+                }
+            }
+
+            return HJ;
+        }
+
+        /// <summary>
+        /// 获取清单项经济措施含量
+        /// </summary>
+        /// <returns></returns>
+        public override double GetHjSqYl()
+        {
+            // An unchecked or missing SQ yields 0, which callers treat as not found.
+            if (SQ != null && SQ.IsChecked)
+            {
+                return SQ.Hl;
+            }
+
+            return 0;
+        }
+
+        /// <summary>
+        /// 获取清单项可竞争措施含量
+        /// </summary>
+        /// <returns></returns>
+        public override double GetHjKzjYl()
+        {
+            if (KZJ != null && KZJ.IsChecked)
+            {
+                return KZJ.Hl;
+            }
+
+            return 0;
+        }
+
+        public bool GetHjYlByGG(out double sl)
+        {
+            //检查树形规格是否非空
+            var specEntity = Context.ProjectDocData.LookSpecList.SetAllSpecTag(this);
+
+            string specComb = null;
+            if (specEntity != null && !string.IsNullOrEmpty(specEntity.SpecComb))
+            {
+                specComb = specEntity.SpecComb;
+            }
+            else
+            {
+                specComb = ScSpec.TrimAndMatch(ScSpec);
+            }
+
+            if (String.IsNullOrEmpty(specComb))
+            {
+                // This pattern needs at least two digits. A single 7 does not match, while 12 or
+                // 3.5 do.
+                sl = Regex.Match(GetOrderJss(), @"\d+\.?\d+").Value.SToD();
+                return sl != 0;
+            }
+
+            //检查树形规格是否全非数字（疑似表达式）
+            double regComb = specComb.SToD();
+            // A spec combination that parses as a valid quantity is used directly. Otherwise the
+            // value is taken from the first quoted segment of the order formula, closed by the
+            // same quote character that opened it.
+            if (!DoubleEx.IsInvalidateSl(regComb))
+            {
+                sl = specComb.SToD();
+            }
+            else
+            {
+                //提取表达式
+                sl = Regex.Match(GetOrderJss(), @"(['""]).+?((.by)?([\-\+]\(.+?\))?)\s*\1").Value.SToD();
+            }
+
+            // True only for a nonzero quantity, so a spec that yields 0 counts as having no
+            // content.
+            return sl != 0;
+        }
+
+        /// <summary>
+        /// 获取竞争措施工程量
+        /// </summary>
+        /// <returns></returns>
+        public override double GetJjClYl()
+        {
+            return SpecIsJj ? YSSL : 0;
+        }
+
+        /// <summary>
+        /// 获取合价
+        /// </summary>
+        /// <returns></returns>
+        public override double GetJe()
+        {
+            return HJ * YSSL;
+        }
+
+        /// <summary>
+        /// 获取对位
+        /// </summary>
+        /// <returns></returns>
+        public override double GetDwYl()
+        {
+            return YSSL;
+        }
+
+        /// <summary>
+        /// 对综合项进行抹除工料、计算式等操作，需要介入重新计算
+        /// </summary>
+        public override void AfterPaste()
+        {
+            base.AfterPaste();
+
+            //因为先快速插入,所以从图层的结果集里取值;否则优先从XM的结果集里找(可能存在脏数据)
+            var bcpItems = BcpItems ?? Context.ProjectDocData.GetBcpItems(X_NodeID);
+            var addHls = bcpItems.GetAdd();
+
+            // Children that were just added are skipped; only the existing ones repeat their paste
+            // handling.
+            bcpItems.DoWhere((t) => addHls.IndexOf(t) == -1, (t) => t.AfterPaste());
+            if (Context.ProjectDocData.GetControlSheetType(Segment.ToString()) == ControlSheetType.标准清单格式)
+            {
+                // The '*' is stripped only in the standard list format, and only from codes ending
+                // with a configured suffix.
+                if (ClRuleConfig.DEBase.ORDER_CATE_SUFFIX.Any(old => YBH.EndsWith(old, StringComparison.OrdinalIgnoreCase))
+                    && YBH.Contains("*"))
+                {
+                    YBH = YBH.Replace("*", "");
+                }
+            }
+        }
+
+        #region 材料汇总区
+
+        /// <summary>
+        /// 分配子项材料集
+        /// </summary>
+        private void AssignChildMaterials(IMaterialData material)
+        {
+            // Only top items (Bcpbj "2") pass their materials down to child items.
+            if (!IsTop)
+            {
+                return;
+            }
+
+            var updateBcpItems = Context.ProjectDocData.GetBcpItems(X_NodeID);
+            //获取子项清单材料
+            var materials = material.Materials.Where(x => x.Progeny != null && updateBcpItems.GetByParentKey(x.Progeny.YbhWithAddYbh, x.Progeny.PageNumber, x.Progeny.IndexNumber) != null);
+
+            foreach (var child in materials)
+            {
+                InternalAssignMaterial(child, Global.IsCopySlFromMaterialFenpei);
+            }
+        }
+
+        /// <summary>
+        /// 分配材料,将数据存储到image层
+        /// </summary>
+        ///<param name="material">材料数据</param>
+        /// <param name="isCopySl">是否复制数量, 是则更新材料数量</param>
+        ///<param name="isJxzx">是否为阈算结果分配</param>
+        private void InternalAssignMaterial(IMaterialData material, bool isCopySl, bool isJxzx = false)
+        {
+            if (material.Progeny == null)
+            {
+                return;
+            }
+
+            var updateBcpItems = Context.ProjectDocData.GetBcpItems(X_NodeID);
+            var getKey = material.Progeny.GetChildKey();
+            var bcpItem = updateBcpItems.TryGet(getKey) as HLItem;
+
+            // A missing child is logged and skipped rather than thrown, so the remaining materials
+            // still get distributed.
+            if (bcpItem == null)
+            {
+                Logger.LogError("综合项" + YBH + "分解出来的材料项 " + getKey + " 未找到");
+                return;
+            }
+
+            // SHHJ is saved before the child assignment and restored at the end, so this item
+            // keeps its own value whichever branch runs.
+            var tmpNoUseSl = this.SHHJ;
+
+            //特殊处理材料含量传递
+            if (bcpItem.SHHJ == 0 && this.SHHJ != 0)
+            {
+                bcpItem.SHHJ = this.SHHJ;
+                HJ = 1;
+            }
+
+            bcpItem.AssignKzj(material);
+            double nouse = 0;
+
+            // Per-column distribution runs only when the child's Slwf and effective LB already
+            // equal the material's, none of the listed properties is locked, and the flag bits
+            // allow it. The NoSubpartitioning bit is read from this item's Fykz, the other two
+            // from the child's. Fykz is parsed with a default of 0, so a value that does not parse
+            // counts as no bits set.
+            if (bcpItem.Slwf == material.Wf
+                && bcpItem.GetEffectiveLB() == material.EffectiveLb
+                && !bcpItem.SfType.ContainsKeyChar(SeDataConstant.MustDoLookList)
+                && !Context.ProjectDocData.FromZcZb
+                && !bcpItem.IsLockProperty("SLWF")
+                && !bcpItem.IsLockProperty("Slwf")//设置不分配30587
+                && !bcpItem.IsLockProperty("LB")
+                && !bcpItem.IsLockProperty("XMLB")
+                && !bcpItem.IsLockProperty("RBN_LB")
+                && Ex_Convert.StrToInt(bcpItem.Fykz, 0).BitAnd((long)ElementExFykz.NoBackShWf) == 0
+                && bcpItem.GetHjYlByGG(out nouse)
+                && Ex_Convert.StrToInt(Fykz, 0).BitAnd((long)ElementExFykz.NoSubpartitioning) == 0
+                && Ex_Convert.StrToInt(bcpItem.Fykz, 0).BitAnd((long)ElementExFykz.OutpartyVeto) == 0)
+            {
+                foreach (var value in Context.ClRuleConfig.DEBase.HlkwFenPei)
+                {
+                    if (bcpItem.ExistAddinCol(value))//此处修改确保表达式一定有对应的数据结构
+                    {
+                        bcpItem.AssignMaterial(material, value, GetRealValue2(material, value), this);
+                    }
+                }
+            }
+            else if (bcpItem.TzZZC != material.TzZZC
+                || bcpItem.Slwf != material.Wf
+                || bcpItem.GetEffectiveLB() != material.EffectiveLb)
+            {
+                bcpItem.AssignMaterial(material, isCopySl);
+
+                if (Global.IsNewMaterialSplitWithOldRule)
+                {
+                    // Picks siblings whose flag bits, spec result, default SfType key, adjustment
+                    // factors and lock pattern match this item's, and which allow subpartitioning.
+                    // This filter is repeated in the next branch, and the two copies must stay
+                    // identical.
+                    Func<HLItem, bool> where = x => Ex_Convert.StrToInt(x.Fykz, 0).BitAnd((long)ElementExFykz.NoBackShWf) == Ex_Convert.StrToInt(Fykz, 0).BitAnd((long)ElementExFykz.NoBackShWf)
+                                                    && x.GetHjYlByGG(out nouse) == GetHjYlByGG(out nouse)
+
+                                                    && x.SfType.ContainsKeyChar(SeDataConstant.Default) == SfType.ContainsKeyChar(SeDataConstant.Default)
+                                                    && !x.IsLockProperty(SeDataConstant.JzProSfType)
+
+                                                    && x.TZXS == TZXS
+                                                    && x.ExpTzxs == ExpTzxs
+                                                    && x.XttzJss == XttzJss
+
+                                                    && ClRuleConfig.DEBase.LockAttrNotMatch.All(attr => x.IsLockProperty(attr) == IsLockProperty(attr))
+
+                                                    && x.GetEffectiveLB() == GetEffectiveLB()
+
+                                                    && Ex_Convert.StrToInt(x.Fykz, 0).BitAnd((long)ElementExFykz.NoSubpartitioning) == 0;
+
+                    bcpItem.FzMaterial(Context.ProjectDocData.GetBcpItems(X_NodeID).GetMatchingChild(new HLItem(), where: where), material);
+                }
+            }
+            else if ((updateBcpItems.PageElement.Name != null && !updateBcpItems.PageElement.Name.Contains("幕墙工程工程量计算规则"))
+                     || isJxzx)//对综合项外的材料进行材料合并，以允许材料合并
+            {
+                bcpItem.AssignMaterial(material, isCopySl);
+
+                if (Global.IsNewMaterialSplitWithOldRule)
+                {
+                    Func<HLItem, bool> where = x => Ex_Convert.StrToInt(x.Fykz, 0).BitAnd((long)ElementExFykz.NoBackShWf) == Ex_Convert.StrToInt(Fykz, 0).BitAnd((long)ElementExFykz.NoBackShWf)
+                                                    && x.GetHjYlByGG(out nouse) == GetHjYlByGG(out nouse)
+
+                                                    && x.SfType.ContainsKeyChar(SeDataConstant.Default) == SfType.ContainsKeyChar(SeDataConstant.Default)
+                                                    && !x.IsLockProperty(SeDataConstant.JzProSfType)
+
+                                                    && x.TZXS == TZXS
+                                                    && x.ExpTzxs == ExpTzxs
+                                                    && x.XttzJss == XttzJss
+
+                                                    && ClRuleConfig.DEBase.LockAttrNotMatch.All(attr => x.IsLockProperty(attr) == IsLockProperty(attr))
+
+                                                    && x.GetEffectiveLB() == GetEffectiveLB()
+
+                                                    && Ex_Convert.StrToInt(x.Fykz, 0).BitAnd((long)ElementExFykz.NoSubpartitioning) == 0;
+
+                    bcpItem.FzMaterial(Context.ProjectDocData.GetBcpItems(X_NodeID).GetMatchingChild(new HLItem(), where: where), material);
+                }
+            }
+
+            this.SHHJ = tmpNoUseSl;
+        }
+
+        /// <summary>
+        /// 分配数据（第二次分配，同坐标的进匹配相同或相似）
+        /// </summary>
+        ///<param name="material">材料数据</param>
+        ///<param name="isCopySl">是否复制数量</param>
+        ///<param name="isMemento"></param>
+        public void AssignMaterial(IMaterialData material, bool isCopySl, bool isMemento = false)
+        {
+            if (IsTop)
+            {
+                AssignChildMaterials(material);
+            }
+            else
+            {
+                // IsHlkwFenpei marks exactly the span of the internal assignment and is cleared
+                // right after it.
+                TurnRequest.IsHlkwFenpei = true;
+                InternalAssignMaterial(material, isCopySl);
+                TurnRequest.IsHlkwFenpei = false;
+
+                if (!isMemento && Global.IsAutoJxzc && Context.ProjectDocData.ProjMcData.BoM)//合计工料机自动认定转主材开关
+                {
+                    // McData is created only when none exists and the undo history is empty.
+                    if (Context.ProjectDocData.Copy.McData == null && Context.ProjectDocData.Copy.MemCareTaker.Mementos.Count == 0)
+                    {
+                        Context.ProjectDocData.Copy.McData = new MaterialCollectData(0);
+                    }
+
+                    Context.ProjectDocData.Copy.McData.GetClsbItemsFromCalcResult(GetCurGColjh());
+                }
+            }
+        }
+
+        /// <summary>
+        /// 清除获取的打通的指定环境序号
+        /// </summary>
+        /// <param name="hsId"></param>
+        /// <returns></returns>
+        public bool CalcelHs(long hsId)
+        {
+            // Only zero is rejected. Any other id clears every conversion field, resets Fxlb and
+            // reprices.
+            if (hsId == 0)
+            {
+                return false;
+            }
+            AddHsId = 0;
+            HsLogExp = null;
+            SlLogExp = null;
+            HsXsExp = null;
+            AttachJss = null;
+            HsAddExp = null;
+            HsOuterAddExp = null;
+            IsOldOrderJss = false;
+            Fxlb = "20|*";
+            UpdateJe();
+            return true;
+        }
+
+        /// <summary>
+        /// 打通的,配置的
+        /// </summary>
+        /// <param name="hsId"></param>
+        /// <param name="exp"></param>
+        /// <param name="priority"></param>
+        public void AddHlExp(long hsId, string exp, int priority)
+        {
+            var hl = Context.ProjectDocData.CxQdKorList.Get(hsId);
+            // An unknown id leaves the item unchanged.
+            if (hl == null)
+                return;
+            AddHsId = hsId;
+            HsLogExp = exp;
+            UpdateJe();
+        }
+        #endregion
+
+        /// <summary>
+        /// 是否锁定编辑;如果其父项是调整项锁定,或者自身是定额,挂靠等
+        /// </summary>
+        public bool IsLockEdit()
+        {
+            return IsLockProperty("YBH")
+                || IsLockProperty(SR6_Name) || IsLockProperty(SR9_XishuExp) || IsLockProperty(SR4_AddBz)
+                || IsLockProperty(SR3_Gljg) || IsLockProperty(SR5_SpecChildItem)
+                || (int)Context.ProjectDocData.ProjMcData.JsEditMode >= 1;
+        }
+
+        /// <summary>
+        /// 根据换算和损耗的结果重新评估合价
+        /// </summary>
+        public override void UpdateJe()
+        {
+            // The flags are refreshed first because the check below reads the order formula. They
+            // are refreshed again at the end because YBH, Exp and Bzclfl may be replaced in
+            // between.
+            AfterChangeJss();
+
+            bool dwcbclJs = false;
+            double hj = GetGljgDwcbclJs(out dwcbclJs);
+
+            // Only three-character codes other than "006" whose order formula ends with the old
+            // adjustment token, and whose category is not in ModifyYbhEnum, are remapped.
+            if (YBH.Length == 3 && YBH != "006" && GetOrderJss().EndsWith(SeDataConstant.OldSlTzxsToken) && !DwDefine.ModifyYbhEnum.Contains(Bzclfl))
+            {
+                if (DataAccess.IsOldVersion() && AddHsId == 0)
+                {
+                    // ClZcType is read only after IsOldVersion holds; in any other version it
+                    // throws.
+                    var bzclfl = DwDefine.BzclFlDict[ClZcType];
+
+                    ScItem qdRule = Context.ProjectDocData.SavedQdListCol.DynamicCastCurrentYbh(new ScItem
+                                                                                                {
+                                                                                                    YBH = YBH
+                                                                                                    ,
+                                                                                                    Bzclfl = bzclfl
+                                                                                                    ,
+                                                                                                    YXMark  = this.YXMark
+                                                                                                });
+
+                    if (qdRule != null)
+                    {
+                        YBH = qdRule.YBH;
+                        Exp = qdRule.Exp;
+                        Bzclfl = qdRule.Bzclfl;
+                        SpecSiblingChangeFinish();
+                    }
+                }
+            }
+
+            // The price is written back only when the unit-cost path did not already compute it.
+            if (!dwcbclJs)
+            {
+                Gclblr2Je(hj, ClItemBaseData.Submit(SeDataConstant.Sr_HslogExp).Value.ToString(), DwDefine.DbxzXzkf);
+            }
+
+            AfterChangeJss();
+        }
+
+        public override IElementList GetChildElementList(bool isNew = false)
+        {
+            if (isNew)
+            {
+                var newParent = Parent;
+                IElementList tmp;
+                if (IsTypeOf(EnumMatType.SP))
+                {
+                    tmp = new SpList();
+                    if (IsEtypeOf<SpmxList>() || IsEtypeOf<SpList>())
+                    {
+                        IsEtypeOf<HL_ZCGLJ>(() => tmp = MaterialCollectData.CreateSplist());
+                        IsEtypeOf<HL_ZCGLJ>(() => tmp = MaterialCollectData.CreateSpmxlist());
+                        return tmp;
+                    }
+                    tmp.SetParentItem(newParent);
+                    tmp.SetParent(this);
+                    tmp.PageElement = this;
+
+                    return tmp;
+                }
+
+                if (IsEPropOf(ParentByClass<SpmxList>.ClassNameInWorld, "Sl", "Ss", "SfCclXs", "BdlXs"))
+                {
+                    return MaterialCollectData.CreateSplist();
+                }
+
+                if (IsEtypeOf<HL_ZCGLJ>())
+                {
+                    return MaterialCollectData.CreateSpmxlist();
+                }
+
+                return null;
+            }
+
+            // Existing children are exposed only for SP-type hl items and for spmx or sp elements;
+            // all other items return null.
+            if (ElementType == "hl" && IsTypeOf(EnumMatType.SP))
+            {
+                return BcpItems;
+            }
+
+            if (ElementType == "spmx" || ElementType == "sp")
+            {
+                return BcpItems;
+            }
+
+            return null;
+        }
+
+        public override void ForEachStoreInfo(Action<IBaseStoreInfo> action, StoreElementType type)
+        {
+            SQ?.NeedStoreInfo()?.ForEachStoreInfo(action, type);
+            KZJ?.NeedStoreInfo()?.ForEachStoreInfo(action, type);
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return new { Count = 0 }.CreateForeachObj();
+        }
+
+        /// <summary>
+        /// 实体类型
+        /// </summary>
+        /// <returns></returns>
+        public override EnumerableType GetEType()
+        {
+            return EnumerableType.HLItem;
+        }
+
+        public override bool GetExtPropValue(string name, ref object value)
+        {
+            // Each matched name returns true even when the value read is null. The provisional
+            // values come from the prototype element. UNITPRICE reports the lock state as the text
+            // "True" or "False".
+            return (name == "实际工程数量" || name == "ACTUALPROQUANTITY")
+                    ? (value = YSSL) != null || true :
+                (name == "暂估材料" || name == "PROVISIONALMEAS")
+                    ? (value = GetProtoElement().Zycl) != null || true :
+                (name == "暂估材料标识" || name == "PROVISIONALMEASKEY")
+                    ? (value = GetProtoElement().ZyClBs) != null || true :
+                (name == "锁定单价" || name == "UNITPRICE")
+                    ? (value = IsLockProperty(SeDataConstant.SR16_JeOptGclCnblQdy).ToString()) != null || true : base.GetExtPropValue(name, ref value);
+        }
+
+        public override object GetExtPropValue(string name)
+        {
+            object value = null;
+            return GetExtPropValue(name, ref value) ? value : null;
+        }
+
+        #region IAnalzeElement 成员
+
+        public AnalzeElementType GetAnalzeElementType()
+        {
+            return AnalzeElementType.HL;
+        }
+
+        /// <summary>
+        /// 记录历史的综合单价
+        /// </summary>
+        public string LJSD
+        {
+            get; set;
+        }
+
+        public bool IsCustomAnalze
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 标题摘要是否可编辑
+        /// </summary>
+        public bool CanGs
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 审核标识
+        /// </summary>
+        public bool Verified
+        {
+            get; set;
+        }
+
+        public override bool SetExPropValue(string name, object value)
+        {
+            if (name == "实际工程数量" || name == "ACTUALPROQUANTITY")
+            {
+                // Writing the actual quantity also sets Checkslby to 1, which locks it.
+                YSSL = value.SToD();
+                Checkslby = 1;//锁定实际工程数量
+                return true;
+            }
+
+            if (name == "暂估材料" || name == "PROVISIONALMEAS")
+            {
+                GetProtoElement().Zycl = value.SToBl();
+                return true;
+            }
+
+            if (name == "暂估材料标识" || name == "PROVISIONALMEASKEY")
+            {
+                GetProtoElement().ZyClBs = value as string;
+                return true;
+            }
+
+            if (name == "锁定单价" || name == "UNITPRICE")
+            {
+                Context.QdyCnblAssistClItemMode = true;
+                // The stored value is the negation of the input, so a true UNITPRICE writes false.
+                // Assist mode is on only for this write.
+                Submit(SeDataConstant.Sr_QdyCnbl).Value = !value.SToBlIgnoreErr();
+                Context.QdyCnblAssistClItemMode = false;
+                return true;
+            }
+
+            return base.SetExPropValue(name, value);
+        }
+
+        /// <summary>
+        /// 现改备价
+        /// </summary>
+        public string XGBJ
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 添加备价
+        /// </summary>
+        /// <param name="bj"></param>
+        public void AddBj(string bj)
+        {
+            if (string.IsNullOrEmpty(bj))
+                return;
+
+            if (string.IsNullOrWhiteSpace(XGBJ))
+            {
+                XGBJ = bj;
+            }
+            else
+            {
+                // The newest price goes first. With XGBJ "a", AddBj("b") gives "b;a". An empty bj
+                // is ignored, and a whitespace-only XGBJ is overwritten.
+                XGBJ = bj + ";" + XGBJ;
+            }
+
+        }
+
+        #endregion
+
+        public override void AdjustValueTo(AdjustValueType type, double newValue)
+        {
+            if (type == AdjustValueType.SL)
+            {
+                // Only quantity adjustments are handled; other types are ignored. The quantity is
+                // flagged as set by hand.
+                Slby = 1;
+                YSSL = newValue;
+            }
+        }
+
+        public double GetSqSl()
+        {
+            if (SQ != null && SQ.IsChecked)
+            {
+                return SQ.Sl;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+
+
+        public double GetSqHj()
+        {
+            if (SQ != null && SQ.IsChecked)
+            {
+                return SQ.HJ;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+
+
+        public double GetKzjSl()
+        {
+            if (KZJ != null && KZJ.IsChecked)
+            {
+                return KZJ.Sl;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+
+
+        public double GetKzjHj()
+        {
+            if (KZJ != null && KZJ.IsChecked)
+            {
+                return KZJ.HJ;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+
+        public bool IsQzZhjBcRcj()
+        {
+            if (DataAccess.IsOldVersion())
+            {
+                // In the old version the first two characters must be "02", so "0201" qualifies.
+                // YBH needs at least two characters.
+                return YBH.Substring(0, 2).Contains("02");
+            }
+            else
+            {
+                return YBH.StartsWith("0203") || YBH.StartsWith("0204");
+            }
+        }
+        /// <summary>
+        /// 重新反算工程量，只适用于ExpSl是基本数量的清单
+        /// 每次改材料的含量或用量，均会修改rbn_sl工程量，此方法则在<br />
+        /// 调用后不需要调用CalcRealSlByOrderJssRecursive或者CalcRealSl(ref List&lt;int&gt;标志)
+        /// </summary>
+        public void ReBackYsl()
+        {
+            // Allows fixed children to be recalculated only for the duration of this repricing.
+            TurnRequest.IsAllowFixedChild = true;
+
+            UpdateJe();
+            TurnRequest.IsAllowFixedChild = false;
+        }
+
+        /// <summary>
+        /// 获取已经锁定的设置,XMBCP会使用此方法
+        /// </summary>
+        [XmlIgnore]
+        public bool IsSpLqTonZx
+        {
+            get
+            {
+                return IsLockProperty(SeDataConstant.SR15_SCBQTZ)
+                       || IsLockProperty(SeDataConstant.SR7_TzXs) //调整系数锁定
+                       || IsLockProperty(RaldaZaProns.LqClixs) //材料调整系数锁定
+                       || IsLockProperty(SeDataConstant.SR26_LqClFxtzxs)//费用
+                       || IsLockProperty(RaldaZaProns.ClFh);//材料符号
+            }
+        }
+
+        [XmlIgnore]
+        public bool IsJxtbzx
+        {
+            get
+            {
+                return IsLockProperty(RaldaZaProns.ProJxtbzx);//交易税率5130
+            }
+        }
+
+        [XmlIgnore]
+        public string NewYBH
+        {
+            get
+            {
+                if (!DataAccess.IsOldVersion())
+                {
+                    return YBH;
+                }
+                if (this.YBH == "ND")
+                {
+                    return this.YBH;
+                }
+
+                // Codes ending with a configured suffix are returned unchanged.
+                if (ClRuleConfig.DEBase.NEW_OLD_CATE_SUFFIX.Any(newV => YBH.EndsWith(newV, StringComparison.OrdinalIgnoreCase)))
+                {
+                    for (int i = ClRuleConfig.DEBase.NEW_OLD_CATE_SUFFIX.Length; i < YBH.Length; i++)
+                    {
+                        if (YBH[i] != SeDataConstant.StarItem)
+                        {
+                            return YBH;
+                        }
+                    }
+
+                    return YBH;
+                }
+
+                if (YBH.Length > 3)
+                {
+                    int num;
+                    // Digits after the third character are reparsed, which drops leading zeros.
+                    // For example, "0200012" gives "0*12".
+                    if (int.TryParse(YBH.Substring(3), out num))
+                    {
+                        return "0*" + num.ToString();
+                    }
+                }
+
+                return YBH;
+            }
+        }
+
+        #region 是否由清单复制方式产生
+
+        public bool AddByQdFs
+        {
+            get;
+            set;
+        }
+        #endregion
+
+        /// <summary>
+        /// 设置分项是否参与评级费计算
+        /// </summary>
+        /// <param name="setOrUnset"></param>
+        public void SetJxStagnated(bool setOrUnset)
+        {
+            // Goes through the undo stack. The redo callback writes "1" or an empty string and
+            // revalidates the properties that depend on SfType.
+            Context.ProjectDocData.Copy.Undo.Execute(new ElementAttrCommand
+                                                     {
+                                                         ItemID = ID
+                                                         , EDIT_ATTR = "Jxjzf" + RaldaZaProns.LockSuf
+                                                         , Value = setOrUnset ? "1" : ""
+                                                         , IsForceRedo = on =>
+                                                                         {
+                                                                             Jxjzf = on ? "1" : "";
+                                                                             RevalidateExtPropValueInfo(new[] { SeDataConstant.JzProSfType });
+                                                                         }
+                                                     }
+                    );
+        }
+
+        public override bool HasJxzx
+        {
+            get
+            {
+                return !GetHm().Contains(M.HM_QM);
+            }
+        }
+
+        /// <summary>
+        /// 调整系数
+        /// </summary>
+        public double TZXS
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 费用调整系数表达式
+        /// </summary>
+        public string ExpTzxs
+        {
+            get;
+            set;
+        }
+
+        public override string GetHashCode(ClHashType hashType)
+        {
+            return hashType == ClHashType.ClAss
+                   ? GetAssHashCodeByXmlSnippet()
+                   : base.GetHashCode(hashType);
+        }
+
+        public void SetLb(string rbnLb)
+        {
+            Submit(SeDataConstant.SR13_CxXmLb).Value = rbnLb;
+        }
+
+        public void SetZcLb(string rbnLb)
+        {
+            Submit(SeDataConstant.SR17_ZcLb).Value = rbnLb;
+        }
+
+        /// <summary>
+        /// 材料分配时计算
+        /// </summary>
+        /// <param name="dwJgClSbItem"></param>
+        /// <param name="isMemento"></param>
+        public void AssignKzj(RaldaZa.QD2013.Model.材料.DwJgclItem dwJgClSbItem, bool isMemento = false)
+        {
+            // The memento is taken before KZJ is replaced, so undo restores the previous KZJ. When
+            // isMemento is true the call is a replay and records nothing. If there is no Memento
+            // container, the memento is dropped.
+            IMemento memento = !isMemento ? CreateDwJgclKzjMemento() : null;
+            HLItem bcpItem = this;
+
+            // SQ must be non-null here, because its flags and values are read directly. The result
+            // is checked, with Jczk 2, only when SQ.Jczk is 1 and at least one DwEdmxList entry is
+            // checked. Hl, Sl and HJ are copied from SQ.
+            KZJ = new XmValueStoreInfo()
+                  {
+                      IsChecked = SQ.Jczk == 1 && dwJgClSbItem.DwEdmxList.Find(x => x.IsChecked) != null
+                                  ? true
+                                  : false
+                      //是否竟争,满足两个条件：1、基础主控为是；2、存在独立工料机，独立材料任意的竞争
+                      , Jckh = SQ.Jckh == "1" && dwJgClSbItem.DwEdmxList.Find(x => x.IsChecked) != null ? "2" : "1"
+                      //竟争措施扣除：未选择竞争措施时为1，选择且计算独立费时为2
+                      , Jczk = SQ.Jczk == 1 && dwJgClSbItem.DwEdmxList.Find(x => x.IsChecked) != null ? 2 : 1
+                      , Hl = bcpItem.SQ.Hl
+                      , Sl = bcpItem.SQ.Sl
+                      , HJ = bcpItem.SQ.HJ
+                      , ZhqXs = 1
+                  };
+
+            if (!isMemento)
+            {
+                Context.ProjectDocData.Copy.Memento?.Add(memento);
+            }
+        }
+
+        /// <summary>
+        /// 材料分配时计算
+        /// </summary>
+        /// <param name="dwJgClSbItem"></param>
+        /// <param name="isMemento"></param>
+        public void AssignKzj(RaldaZa.QD2013.Model.材料.DwZyClSbItem dwJgClSbItem, bool isMemento = false)
+        {
+            // Same body as the other two overloads; only the memento factory differs. Keep all
+            // three in step.
+            IMemento memento = !isMemento ? CreateDwZyClKzjMemento() : null;
+            HLItem bcpItem = this;
+
+            KZJ = new XmValueStoreInfo()
+                  {
+                      IsChecked = SQ.Jczk == 1 && dwJgClSbItem.DwEdmxList.Find(x => x.IsChecked) != null
+                                  ? true
+                                  : false
+                      //是否竟争,满足两个条件：1、基础主控为是；2、存在独立工料机，独立材料任意的竞争
+                      , Jckh = SQ.Jckh == "1" && dwJgClSbItem.DwEdmxList.Find(x => x.IsChecked) != null ? "2" : "1"
+                      //竟争措施扣除：未选择竞争措施时为1，选择且计算独立费时为2
+                      , Jczk = SQ.Jczk == 1 && dwJgClSbItem.DwEdmxList.Find(x => x.IsChecked) != null ? 2 : 1
+                      , Hl = bcpItem.SQ.Hl
+                      , Sl = bcpItem.SQ.Sl
+                      , HJ = bcpItem.SQ.HJ
+                      , ZhqXs = 1
+                  };
+
+            if (!isMemento)
+            {
+                Context.ProjectDocData.Copy.Memento?.Add(memento);
+            }
+        }
+
+        /// <summary>
+        /// 材料分配时计算
+        /// </summary>
+        /// <param name="dwJgClSbItem"></param>
+        /// <param name="isMemento"></param>
+        public void AssignKzj(RaldaZa.QD2013.Model.材料.XmZyClSbItem dwJgClSbItem, bool isMemento = false)
+        {
+            IMemento memento = !isMemento ? CreateXmZyClKzjMemento() : null;
+            HLItem bcpItem = this;
+
+            KZJ = new XmValueStoreInfo()
+                  {
+                      IsChecked = SQ.Jczk == 1 && dwJgClSbItem.DwEdmxList.Find(x => x.IsChecked) != null
+                                  ? true
+                                  : false
+                      //是否竟争,满足两个条件：1、基础主控为是；2、存在独立工料机，独立材料任意的竞争
+                      , Jckh = SQ.Jckh == "1" && dwJgClSbItem.DwEdmxList.Find(x => x.IsChecked) != null ? "2" : "1"
+                      //竟争措施扣除：未选择竞争措施时为1，选择且计算独立费时为2
+                      , Jczk = SQ.Jczk == 1 && dwJgClSbItem.DwEdmxList.Find(x => x.IsChecked) != null ? 2 : 1
+                      , Hl = bcpItem.SQ.Hl
+                      , Sl = bcpItem.SQ.Sl
+                      , HJ = bcpItem.SQ.HJ
+                      , ZhqXs = 1
+                  };
+
+            if (!isMemento)
+            {
+                Context.ProjectDocData.Copy.Memento?.Add(memento);
+            }
+        }
+
+        #region IXmValue 成员
+
+        public bool GetExtPropYlValue(string name, ref object ret)
+        {
+            // Stores 0, 1 and 2 are tried in that order, and the first hit wins.
+            foreach (var item in new[] { 0, 1, 2 })
+            {
+                if (GetStoreValue(item, name, ref ret))
+                {
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        #endregion
+
+        public string GetEffectiveLB()
+        {
+            return RuleValidateUtils.GetLbFromLbMatchMode(SfType, LB, XMLB, Context.ProjectDocData.ProjMcData.ItemPrjNumber);
+        }
+    }
+}

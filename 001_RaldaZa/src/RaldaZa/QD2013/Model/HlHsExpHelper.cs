@@ -1,0 +1,14 @@
+using System;
+using RaldaZa.Extension;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Builds conversion expressions for one consumption item and disposes of them afterwards.
+    /// </summary>
+    public class HlHsExpHelper : IDisposable
+    {
+        private HLItem hlItem;
+        internal readonly HlHsExpList expList;
+    }
+}

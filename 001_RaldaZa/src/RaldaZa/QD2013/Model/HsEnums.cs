@@ -1,0 +1,41 @@
+using System.ComponentModel;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Values 0 to 6 carry descriptions. Values 7 to 13 are combined categories without
+    /// descriptions, so a description lookup on them finds nothing.
+    /// </summary>
+    public enum HlHsLb : int
+    {
+        [Description("基价")]
+        Jj = 0,
+        [Description("材料")]
+        Cl = 1,
+        [Description("人工")]
+        Rg = 2,
+        [Description("机械")]
+        Jx = 3,
+        [Description("主材")]
+        Zc = 4,
+        [Description("设备")]
+        Sb = 5,
+        [Description("辅材")]
+        Fc = 6,
+        JjBhzc = 7,
+        ClBhzc = 8,
+        None = 9,
+        JjBhSb = 10,
+        JjBhZcSb = 11,
+        ClBhSb = 12,
+        ClBhZcSb = 13,
+    }
+    /// <summary>
+    /// Pairs a conversion category with the expression applied to it.
+    /// </summary>
+    public struct HlHsOpr
+    {
+        public HlHsLb HsLb;
+        public string Exp;
+    }
+}

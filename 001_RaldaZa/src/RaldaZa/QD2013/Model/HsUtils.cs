@@ -1,0 +1,12 @@
+using RaldaZa.Extension;
+using Newtonsoft.Json;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Static conversion utilities, made abstract so it is never instantiated.
+    /// </summary>
+    public abstract class HsUtils
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Saved state that can be pushed, popped, cleared or copied from another instance.
+    /// </summary>
+    public interface IBaseStoreInfo
+    {
+        void Push();
+        void Pop();
+        void Clear();
+        void AssignValue(IBaseStoreInfo info);
+    }
+}

@@ -1,0 +1,8 @@
+namespace RaldaZa.QD2013.Model
+{
+    public interface IBzSm
+    {
+        string DataAsRtf { get; set; }
+        string TempleteDataAsRtf { get; set; }
+    }
+}

@@ -1,0 +1,309 @@
+using System.Collections.Generic;
+using RaldaZa.QD2013.Model.DataCenter.中间层;
+using RaldaZa.QD2013.Model.勘察设计造价.中间层;
+using System;
+using RaldaZa.Framework.Core;
+
+namespace RaldaZa.QD2013.Model
+{
+    public interface IBaseStoreInfo
+    {
+        void Push();
+        void Pop();
+        void Clear();
+
+        void AssignValue(IBaseStoreInfo info);
+    }
+
+    public interface ISetCalcedFalse
+    {
+        /// <summary>
+        /// A default argument is compiled into each call site from this declaration, so calls
+        /// through the interface pass true unless told otherwise, and changing it needs callers
+        /// rebuilt.
+        /// </summary>
+        void SetCalcedFalse(bool isEachXmItems=true);
+    }
+
+    public interface ISetCalcState
+    {
+        void InternalSetCalcState(bool calced);
+        void SetCalcState(bool calced);
+    }
+    public interface IElement
+    {
+        int RemoveThis();
+        /// <summary>
+        /// kind is the MementoKind the created memento is recorded under.
+        /// </summary>
+        IMemento GenerateMemento(MementoKind kind);        
+    }
+
+    public interface IElementEnumerable : System.Collections.IEnumerable
+    {
+        EnumerableType GetEType();
+    }    
+
+    public interface ICanCalcItem
+    {
+        IDocument GetIDocument();
+    }
+
+    public interface IElementOrListBase
+    {
+        IDocument GetIDocument();
+    }
+
+    public interface IMbElement
+    {
+        string Ver { get; set; }
+        string MBID { get; set; }
+    }
+
+    public interface IQfParam
+    {
+        string GetQfLb(string name);
+        string GetDeBh();
+    }
+
+    public interface IXmCalcEx
+    {
+        bool NeedCalcKzj { get; set; }
+        bool NeedCalcSq { get; set; }
+    }
+
+    /// <summary>
+    /// None is 0 and therefore the default; the other kinds take 1 to 3 in order.
+    /// </summary>
+    public enum XmHzType
+    {
+        [System.ComponentModel.Description("")]
+        None,
+        GrHz,
+        JxHz,
+        ThTzHz,
+    }
+
+
+    /// <summary>
+    /// Bit flags: Fbfx | Cs = 3 selects both list kinds, and None = 0 selects none.
+    /// </summary>
+    [Flags]
+    public enum XmListType
+    {
+        [System.ComponentModel.Description("")]
+        None,
+        [System.ComponentModel.Description("分部分项")]
+        Fbfx=1 << 0,
+        [System.ComponentModel.Description("措施")]
+        Cs= 1<<1,
+        [System.ComponentModel.Description("零星")]
+        Lx = 1 << 2,
+        [System.ComponentModel.Description("预制构件")]
+        Yzgj = 1 << 3,
+    }
+
+    /// <summary>
+    /// Sb takes the next value after Zc, which is 2, so the two stay separate bits and Zc | Sb = 3.
+    /// </summary>
+    [Flags]
+    public enum ZcListType
+    {
+        [System.ComponentModel.Description("")]
+        None,
+        [System.ComponentModel.Description("装材")]
+        Zc=1<<0,
+        [System.ComponentModel.Description("设备")]
+        Sb,
+    }
+
+    /// <summary>
+    /// Same bit layout as ZcListType: Zc = 1, Sb = 2.
+    /// </summary>
+    [Flags]
+    public enum ZpsClListType
+    {
+        [System.ComponentModel.Description("")]
+        None,
+        [System.ComponentModel.Description("装材")]
+        Zc = 1 << 0,
+        [System.ComponentModel.Description("设备")]
+        Sb,
+    }
+
+    public enum XmElementType
+    {
+        [System.ComponentModel.Description("")]
+        None,
+        [System.ComponentModel.Description("清单")]
+        Qdx,
+        [System.ComponentModel.Description("定额")]
+        Dex,
+        [System.ComponentModel.Description("分部小计")]
+        Fbxj,
+        [System.ComponentModel.Description("目录")]
+        Catalog,
+        [System.ComponentModel.Description("辅助定额")]
+        FzDex,
+    }
+
+    /// <summary>
+    /// There is no None member; Gc is 0, so a default value selects the whole project.
+    /// </summary>
+    public enum XmSelectionType
+    {
+        [System.ComponentModel.Description("整个工程")]
+        Gc,
+        [System.ComponentModel.Description("当前单项工程")]
+        CurDx,
+        [System.ComponentModel.Description("当前单位工程")]
+        CurDw,
+        [System.ComponentModel.Description("当前分项工程")]
+        CurFx,
+        [System.ComponentModel.Description("本清单项")]
+        CurQd,
+        [System.ComponentModel.Description("当前选择项目")]
+        CurXm,
+
+    }
+
+    public enum XmElementSearchType
+    {
+        [System.ComponentModel.Description("")]
+        None,
+        [System.ComponentModel.Description("清单")]
+        Qdx,
+        [System.ComponentModel.Description("定额")]
+        Dex,
+        [System.ComponentModel.Description("清单和定额")]
+        QdDex,
+    }
+
+    /// <summary>
+    /// Fs is 0 with an empty description and is the default; the others select price, quantity, or
+    /// both.
+    /// </summary>
+    public enum Ljfs
+    {
+        [System.ComponentModel.Description("")]
+        Fs,
+        [System.ComponentModel.Description("价")]
+        JFs,
+        [System.ComponentModel.Description("量")]
+        LFs,
+        [System.ComponentModel.Description("量价")]
+        LjFs
+    }
+
+    /// <summary>
+    /// NotTrans is 0, so a default value means no transfer took place.
+    /// </summary>
+    public enum TransAndResetKind
+    {
+        NotTrans,
+        IsTransFrom17JjAndNotReset,
+        IsTransFromXmlAndNotReset,
+        IsTransAndResetted
+    }
+
+    public enum XmZjfs
+    {
+        [System.ComponentModel.Description("合价")]
+        HjFs,
+        [System.ComponentModel.Description("单价")]
+        DjFs,
+        [System.ComponentModel.Description("议价")]
+        YjFs,        
+    }
+
+    /// <summary>
+    /// Spans widen in declaration order, from InOneDay = 0 to All = 5.
+    /// </summary>
+    public enum ZjApplyRange
+    {
+        [System.ComponentModel.Description("一天内")]
+        InOneDay,
+        [System.ComponentModel.Description("一周内")]
+        InOneWeek,
+        [System.ComponentModel.Description("一月内")]
+        InOneMonth,
+        [System.ComponentModel.Description("半年内")]
+        InHalfYear,
+        [System.ComponentModel.Description("一年内")]
+        InOneYear,
+        [System.ComponentModel.Description("全部")]
+        All,
+    }
+
+    public interface ITargetValue
+    {
+        double DestValue { get; set; }
+        double GetValue();
+        double GetDiffValue();
+        double GetDiffValue(double curValue);
+    }
+
+    public interface ICanAdjustElement : ITargetValueElement
+    {
+        object GetPropertyValue(string name);
+        void AdjustValueTo(AdjustValueType type,double newValue);
+        bool IsMathType(ElementMatchType type);
+    }
+
+    public interface ITargetValueAdjust
+    {
+        void AdjustTo(double destvalue);
+    }
+
+    public interface ITargetValueElement
+    {
+        double GetValue(AdjustValueType type);
+        double GetBaseKzjValue(AdjustValueType type);
+    }
+
+    /// <summary>
+    /// The new indexer hides IList's object indexer; code that holds the list as IList gets the
+    /// object-typed one instead.
+    /// </summary>
+    public interface IElementList : IQList, System.Collections.IList
+    {
+        Element AddItem();
+        /// <summary>
+        /// TChild must derive from Element, so the created item can be returned both typed and as
+        /// Element.
+        /// </summary>
+        TChild AddItem<TChild>() where TChild : Element;
+        new Element this[int index]{ get; set; }
+        Element FindElement(Func<Element,bool> func);
+        EnumerableType GetEnumerableType();
+        Element InsertItem(Element newitem, int idx,bool insertBefore);
+    }
+
+    /// <summary>
+    /// Hides the indexer once more, typed GcCatalog; through IElementList the same slots read as
+    /// Element.
+    /// </summary>
+    public interface IGcCatalogList : IElementList, IQList
+    {
+        new GcCatalog this[int index]{ get; set; }
+    }
+
+    public interface IXmValue : IBaseValue
+    {
+        string MC { get; set; }
+        string DW { get; set; }
+        double SL { get; set; }
+        double DJ { get; set; }
+        double HJ { get; set; }
+    }
+
+    public interface IXmSpecislValue
+    {
+        double DJ_WithOutJx { get; set; }
+        double DJ_OnlyJx { get; set; }
+        double HJ_WithOutJx { get; set; }
+        double HJ_OnlyJx { get; set; }
+        void SetSpecialPropValue(string name, object value);
+        void BeforeSetSpecialPropValue();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections;
+
+namespace RaldaZa.QD2013.Model
+{
+    public interface IElementEnumerable : IEnumerable
+    {
+        EnumerableType GetEType();
+    }
+}

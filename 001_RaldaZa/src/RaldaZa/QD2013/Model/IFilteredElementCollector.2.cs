@@ -1,0 +1,14 @@
+using System;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Walks elements, optionally into children when isDeep is set, or collects the ones that pass
+    /// a filter.
+    /// </summary>
+    public interface IFilteredElementCollector
+    {
+        void ForEachElements(Action<Element> func, bool isDeep);
+        FilteredElementCollector<Element> WherePasses(ElementFilter filter, bool isDeep);
+    }
+}

@@ -1,0 +1,7 @@
+namespace RaldaZa.QD2013.Model
+{
+    public interface IInfoBase
+    {
+        string Name { get; }
+    }
+}

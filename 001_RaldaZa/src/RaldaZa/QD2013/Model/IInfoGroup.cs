@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace RaldaZa.QD2013.Model
+{
+    public interface IInfoGroup : IInfoBase
+    {
+        IEnumerable<IInfoItem> GetInfoItems();
+    }
+}

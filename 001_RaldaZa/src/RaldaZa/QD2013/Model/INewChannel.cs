@@ -1,0 +1,26 @@
+using RaldaZa.QD2013.Model.勘察设计造价.中间层;
+
+namespace RaldaZa.QD2013.Model
+{
+    public interface ITargetCalc
+    {
+        void Calc(Element element); 
+    }
+
+    public interface IBzSm
+    {
+        string DataAsRtf { get; set; }
+        string TempleteDataAsRtf { get; set; }
+    }
+
+    public interface IUpdateBzSm
+    {
+        void UpdateBZSMRTF(IBzSm obj);
+    }
+
+    public interface IDoReportBzSm
+    {
+        bool DoReport(IBzSm obj,DoReportBzSmKind kind);
+    }
+
+}

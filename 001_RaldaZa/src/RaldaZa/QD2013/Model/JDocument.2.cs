@@ -1,0 +1,53 @@
+using System;
+using RaldaZa.Nomen;
+using RaldaZa.Utility;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 文档的选项
+    /// </summary>
+    [Serializable]
+    public class DocumentOptions
+    {
+        /// <summary>
+        /// Marked Serializable, so binary serialization stores every field, private ones included;
+        /// renaming or removing a field changes the stored form.
+        /// </summary>
+        public bool IsExistKzj { get; set; }
+
+        /// <summary>
+        /// 是否显示控制价
+        /// </summary>
+        public GcShowKind KzjShowKind
+        {
+            get;
+            set;
+        }
+
+        private bool isExistKzj = false;
+       
+
+        /// <summary>
+        /// 是否显示审定价
+        /// </summary>
+        public GcShowKind ShShowKind
+        {
+            get;
+            set;
+        }
+
+        private GcShowKind kzjShowKind = GcShowKind.肯定显示;
+
+        private GcShowKind shShowKind = GcShowKind.肯定显示;
+    }
+
+   
+     /// <summary>
+    /// 工程清单文档的基类
+    /// </summary>
+    [Serializable]
+    public class JDocumentBase
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using RaldaZa.Nomen;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Declares no members, so an instance carries no state.
+    /// </summary>
+    public class JNodeManage
+    {
+    }
+}

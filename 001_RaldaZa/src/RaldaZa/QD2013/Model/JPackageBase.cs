@@ -1,0 +1,14 @@
+using RaldaZa.Nomen;
+using RaldaZa.Nomen.Excel;
+using RaldaZa.Nomen.Rule;
+using RaldaZa.Utility;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 工作簿序列化文件数据包基类
+    /// </summary>
+    public class JPackageBase
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using RaldaZa.Nomen.Rule;
+using RaldaZa.Nomen;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Declares no members, so an instance carries no state.
+    /// </summary>
+    public class JPackageItem
+    {
+    }
+}

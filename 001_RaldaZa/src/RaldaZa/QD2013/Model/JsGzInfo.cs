@@ -1,0 +1,12 @@
+using System;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 设备存盘数据时有关问题，在打开时就保存了各设备文件中的部分要素
+    /// </summary>
+    [Serializable]
+    public sealed class JsGzInfo : CacheFileSyBaseItem
+    {
+    }
+}

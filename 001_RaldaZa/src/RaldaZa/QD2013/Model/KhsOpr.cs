@@ -1,0 +1,63 @@
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Carries the settings used in unit-price conversion. Every coefficient and price is kept as
+    /// text and nothing here parses or checks it, so readers must cope with null, empty or
+    /// non-numeric values.
+    /// </summary>
+    public class KhsOpr
+    {
+        private string jj;
+        private string dj;
+        private bool isJjHaveZc;
+        private bool isJjHaveSb;
+        private string rgxs;
+        private string rgdj;
+        private string fcxs;
+        private string fcdj;
+        private string jxxs;
+        private string jxdj;
+        private string zcxs;
+        private string zcdj;
+        private string sbxs;
+        private string sbdj;
+        private string jxrgxs;
+
+        public string JJ { get { return jj; } set { jj = value; } }
+
+        public string DJ { get { return dj; } set { dj = value; } }
+
+        /// <summary>
+        /// The two flags are independent of the string fields; setting one fills or clears nothing
+        /// else.
+        /// </summary>
+        public bool IsJjHaveZc { get { return isJjHaveZc; } set { isJjHaveZc = value; } }
+
+        public bool IsJjHaveSb { get { return isJjHaveSb; } set { isJjHaveSb = value; } }
+
+        public string RGXS { get { return rgxs; } set { rgxs = value; } }
+
+        public string RGDJ { get { return rgdj; } set { rgdj = value; } }
+
+        public string FCXS { get { return fcxs; } set { fcxs = value; } }
+
+        public string FCDJ { get { return fcdj; } set { fcdj = value; } }
+
+        public string JXXS { get { return jxxs; } set { jxxs = value; } }
+
+        public string JXDJ { get { return jxdj; } set { jxdj = value; } }
+
+        public string ZCXS { get { return zcxs; } set { zcxs = value; } }
+
+        public string ZCDJ { get { return zcdj; } set { zcdj = value; } }
+
+        public string SBXS { get { return sbxs; } set { sbxs = value; } }
+
+        public string SBDJ { get { return sbdj; } set { sbdj = value; } }
+
+        public string JXRGXS { get { return jxrgxs; } set { jxrgxs = value; } }
+
+
+
+    }
+}

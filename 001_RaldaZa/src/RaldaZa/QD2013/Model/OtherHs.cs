@@ -1,0 +1,3 @@
+namespace RaldaZa.QD2013.Model
+{
+}

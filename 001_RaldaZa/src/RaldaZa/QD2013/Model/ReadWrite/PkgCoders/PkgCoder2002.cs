@@ -1,0 +1,27 @@
+using RaldaZa.Framework.Core.Task;
+using RaldaZa.Framework.Core.Csharp3.BaseType.Char;
+
+namespace RaldaZa.QD2013.Model.ReadWrite.PkgCoders
+{
+    /// <summary>
+    /// Holds no state, so one instance can serve any number of calls.
+    /// </summary>
+    class PkgCoder2002 : IPkgCoder
+    {
+        public string Name
+        {
+            get { return "2002加密"; }
+        }
+
+        public string Pk(string data)
+        {
+            return string.Empty;
+        }
+
+        public string UnPk(string data)
+        {
+            return string.Empty;
+        }
+
+    }
+}

@@ -1,0 +1,26 @@
+using System.Security.Cryptography;
+using RaldaZa.Framework.Core.Csharp3.BaseType.Char;
+
+namespace RaldaZa.QD2013.Model.ReadWrite.PkgCoders
+{
+    /// <summary>
+    /// Holds no state, so one instance can serve any number of calls.
+    /// </summary>
+    public class PkgCoder3000 : IPkgCoder
+    {
+        public string Name
+        {
+            get { return "3000加密"; }
+        }
+
+        public string Pk(string data)
+        {
+            return string.Empty;
+        }
+
+        public string UnPk(string data)
+        {
+            return string.Empty;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using RaldaZa.Framework.Core.Csharp3.BaseType.Char;
+using RaldaZa.Framework.Core.Res;
+
+namespace RaldaZa.QD2013.Model.ReadWrite.PkgCoders
+{
+    /// <summary>
+    /// Holds no state, so one instance can serve any number of calls.
+    /// </summary>
+    public class PkgCoder3003 : IPkgCoder
+    {
+        public string Name
+        {
+            get { return "20150708AES"; }
+        }
+
+        public string Pk(string data)
+        {
+            return string.Empty;
+        }
+
+        public string UnPk(string data)
+        {
+            return string.Empty;
+        }
+    }
+}

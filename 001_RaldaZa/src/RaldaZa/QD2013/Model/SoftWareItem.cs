@@ -1,0 +1,61 @@
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 软件信息
+    /// </summary>
+    public class SoftWareItem : RyjInfoLogByTimeBaseElement
+    {
+        #region 基本属性【计价软件公司名称、计价软件版本号、计价软件用途、标段名称、投标人名称、招标项目名称】
+
+        /// <summary>
+        /// Each setter stores the value as given, with no trimming or validation, so null or empty
+        /// strings are kept.
+        /// </summary>
+        private string _softwareCompany;
+        public string 计价软件公司名称
+        {
+            get { return _softwareCompany; }
+            set { _softwareCompany = value; }
+        }
+
+        private string _softwareVersion;
+        public string 计价软件版本号
+        {
+            get { return _softwareVersion; }
+            set { _softwareVersion = value; }
+        }
+
+        private string _softwareUsage;
+        public string 计价软件用途
+        {
+            get { return _softwareUsage; }
+            set { _softwareUsage = value; }
+        }
+
+        /// <summary>
+        /// Section, bidder and tender project names are independent fields; nothing here keeps them
+        /// consistent with each other.
+        /// </summary>
+        private string _sectionName;
+        public string 标段名称
+        {
+            get { return _sectionName; }
+            set { _sectionName = value; }
+        }
+
+        private string _bidderName;
+        public string 投标人名称
+        {
+            get { return _bidderName; }
+            set { _bidderName = value; }
+        }
+
+        private string _tenderProjectName;
+        public string 招标项目名称
+        {
+            get { return _tenderProjectName; }
+            set { _tenderProjectName = value; }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,2738 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using System.Linq;
+using System.Xml.Serialization;
+using System.Windows.Forms;
+using RaldaZa.Framework.Core;
+using RaldaZa.QD2013.Extend;
+using RaldaZa.QD2013.Define;
+using RaldaZa.QD2013.Common;
+using RaldaZa.QD2013.Model.预制构件;
+using RaldaZa.QD2013.Projects;
+
+namespace RaldaZa.QD2013.Model
+{
+    [Serializable]
+    /// 用于计算的工程项目,非成果文件,最小的工程项目单元。
+    [Category(BuiltInCategory.OST_XmElement, ElementType.Xm)]
+    public partial class XmItem : CmElement, IElementEnumerable, IQfParam, IXmValue, IAnalzeElement, ICanAdjustElement
+    , ITargetValueElement, IXmCalcEx, IXmSpecislValue
+    {
+
+        #region 构造函数
+
+        /// <summary>
+        /// 含工程计算属性的构造函数
+        /// </summary>
+        public XmItem()
+        {
+            // Child containers always exist after construction. SQ and KZJ are not created here,
+            // so they must be assigned before OriJSSES, UseSQ or UseKZJ use them.
+            _deHs = new DeHs();
+            _zhdjfy = new FyTable();
+            _hlItems = new HLList();
+            _xmItems = new XmList();
+            _xmTz = new XmTz();
+        }
+
+        /// <summary>
+        /// Binary deserialization skips the constructor and initializers, so a loaded item reads 0
+        /// here, not -1.
+        /// </summary>
+        [NonSerialized]
+        public int ModelID = -1;
+        #endregion
+
+        private DeHs _deHs;
+        private FyTable _zhdjfy;
+        private HLList _hlItems;
+        private XmList _xmItems;
+        private XmTz _xmTz;
+
+        public override string ToString()
+        {
+            return string.Format("{0}", MC);
+        }
+
+        #region 成果文件相关属性
+
+        /// <summary>
+        /// 项目编号
+        /// </summary>
+        [TreeLeafNode]
+        public string BH
+        { 
+            get ;
+            set ; 
+
+        }
+
+        /// <summary>
+        /// 项目名称
+        /// </summary>
+        [TreeLeafNode]
+        public string MC
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 单位
+        /// </summary>
+        [TreeLeafNode]
+        public string DW
+        {
+            get; set;
+
+        }
+
+        public string DWLB //单位类别
+        {
+            get; set;
+
+        }
+
+        /// <summary>
+        /// 工程数量
+        /// </summary>
+        [TreeLeafNode]
+        public double SL
+        {
+            get; set;
+
+        }
+
+        /// <summary>
+        /// 单价
+        /// </summary>
+        [TreeLeafNode]
+        public double DJ
+        {
+            get; set;
+
+        }
+
+        public double Jj
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 合价
+        /// </summary>
+        public double HJ
+
+        {
+            get; set;
+        }
+
+        public XmZjfs ZJFS
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 工程类型
+        /// </summary>
+        public string GCLB
+        {
+            get; set;
+
+        }
+
+        /// <summary>
+        /// 计算式
+        /// </summary>
+        public string JSS
+        {
+            get; set;
+
+        }
+
+        public string ZbGs
+        {
+            get; set;
+        }
+
+        public string ZbGsMc
+        {
+            get; set;
+        }
+
+        public string LJSD
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 填报项数
+        /// </summary>
+        public double TZXS
+        {
+            get; set;
+
+        }
+
+        public string ExpTzxs
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 工程数量计算式
+        /// </summary>
+        public string JSSES
+        {
+            get; set;
+        }
+
+        public string OriJSSES
+        {
+            // OriJSSES forwards to the quantity store, so SQ must be set first.
+            get { return _sq.Exp; }
+            set { _sq.Exp = value; }
+        }
+
+        /// <summary>
+        /// 工作内容
+        /// </summary>
+        public string GZNR
+        {
+            get; set;
+
+        }
+
+        public bool Zyxm
+        {
+            get; set;
+        }
+
+        public bool IsBcqd
+        {
+            get; set;
+        }
+
+
+        public XmElementType XmType
+        {
+            get; set;
+        }
+
+        public XmHzType XmHzType
+        {
+            get; set;
+        }
+
+        public string XmHzPropName
+        {
+            get; set;
+        }
+
+        public double XmHzXs
+        {
+            get; set;
+        }
+
+        public string CgTag
+        {
+            get; set;
+        }
+
+        public string GrTag
+        {
+            get; set;
+        }
+
+
+        public string ThTag
+        {
+            get; set;
+        }
+
+        public bool Canceled
+        {
+            get; set;
+
+
+        }
+
+        /// <summary>
+        /// 5级配
+        /// </summary>
+        public double FivePoleFl
+        {
+            get; set;
+
+        }
+
+        /// <summary>
+        /// 人工调系
+        /// </summary>
+        public double RgdxXs
+        {
+            get; set;
+
+        }
+
+        /// <summary>
+        /// 机械调系
+        /// </summary>
+        public double JxdxXs
+        {
+            get; set;
+
+        }
+
+        public string YMC
+        {
+            get; set;
+        }
+
+        public string YSMC
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 换单价标记
+        /// </summary>
+        public string DedjTag
+        {
+            get; set;
+
+        }
+
+        /// <summary>
+        /// 工程项目是否有效
+        /// </summary>
+        public bool IsInvalid
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 用于标识当前项目是否被人工取消过单价构成
+        /// </summary>
+        public bool IsCancleDeCalc
+        {
+            get; set;
+
+
+        }
+
+        /// <summary>
+        /// 水利工程造价项目的标注符号
+        /// </summary>
+        public string MarkSymbol
+        {
+            get; set;
+
+
+        }
+
+        /// <summary>
+        /// 水利工程造价项目的标注颜色类型
+        /// 0  绿底红字 ()
+        /// 1  绿底蓝字 ()
+        /// 2  红底红字 ()
+        /// 3  红底蓝字 ()
+        /// </summary>
+        public int MarkColor
+        {
+            get; set;
+
+
+        }
+
+        /// <summary>
+        /// 定额换算Ident属性，与该属性绑定的定额换算记录就是当前市场顶级的定额据了，
+        /// 一般来说修改术市场价时都应该修改该属性绑定的定额换算。
+        /// </summary>
+        public int DeHsIdent
+        {
+            get; set;
+
+
+        }
+
+        /// <summary>
+        /// 是否忽略浮动
+        /// </summary>
+        public bool IgnoreFl
+        {
+            get; set;
+
+
+        }
+
+        /// <summary>
+        /// 在最终计算时需要拆分的项目编号（和专业项目对应）。
+        /// </summary>
+        public string ZyXmBs
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 存储时间
+        /// </summary>
+        public long InputIndex
+        {
+            get; set;
+        }
+
+
+        /// <summary>
+        /// 取费费率
+        /// </summary>
+        public double QgFl
+        {
+            get; set;
+        }
+
+        public double LrFl  //临时使用
+        {
+            get; set;
+        }
+
+        public string SpecialtyName
+        {
+            get; set;
+        }
+
+        public string Yzgj
+        {
+            get; set;
+        }
+
+        public string OriGCLB
+        {
+            get; set;
+        }
+
+        public bool IsJxtzxm
+        {
+            get; set;
+        }
+
+        public CompositionMode CompositionMode
+        {
+            get; set;
+        }
+
+        public bool IsNewTonHsTzf
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 是否体积定额
+        /// </summary>
+        public bool IsTfDe
+        {
+            get;set;
+        }
+
+        public bool IsZcDe
+        {
+            get; set;
+        }
+
+        public bool IsZcYsDe
+        {
+            get; set;
+        }
+
+        public bool IsBcItem
+        {
+            get; set;
+        }
+
+        public bool IsCustomAnalze
+        {
+            get; set;
+        }
+
+        public bool Verified
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 单位系数
+        /// </summary>
+        public int DWXS
+        {
+            get; set;
+
+        }
+
+        /// <summary>
+        /// 算算规则
+        /// </summary>
+        public string JSGZ
+        {
+            get; set;
+        }
+
+
+        /// <summary>
+        /// 工日标记，定额换算时临时使用
+        /// </summary>
+        public string TyGrTag
+        {
+            get; set;
+        }
+
+        public string TyJsQdBh
+        {
+            get; set;
+        }
+
+        public string SHBCSM
+        {
+            get; set;
+        }
+
+        public bool IsExcludeCalc
+        {
+            get; set;
+        }
+
+        #endregion
+
+
+
+        public override double GetJe()
+        {
+            // The base amount is used only when all three hold: CanGs or a "标段" unit class, at
+            // least one HL item of the listed special kinds, and CalcType Jsjsxmgs. A normal item
+            // with HL items that still needs its quantity recalculated also falls back to the base
+            // amount.
+            if ((CanGs || Tssix.In("标段", DWLB))
+                && HLItems.Any(top => top.SpecialHljslb.In(Common.SpecialCl.计时汇总材料信息,
+                Common.SpecialCl.其他材料费, Common.SpecialCl.费用汇总材料信息,
+                Common.SpecialCl.甲供材料费, Common.SpecialCl.其他机械费, Common.SpecialCl.其他人工费,
+                Common.SpecialCl.甲供机械费, Common.SpecialCl.用户自定义材料, Common.SpecialCl.中心站材料, Common.SpecialCl.中心站机械))
+                && Common.CalcType == CalcTypeEnum.Jsjsxmgs)
+                return base.GetJe();
+
+            if (this.XmType == XmElementType.Normal && this.HLItems.Count > 0 && this.NeedCalcSq)
+            {
+                return base.GetJe();
+            }
+            // Each UseSQ() term is evaluated separately. With custom fees, each one builds and
+            // runs its own ZQCalc. For example, Rgf 100 + Clf 250 + Jxf 50 + Hc 10 gives 410.
+            return UseSQ().Rgf + UseSQ().Clf + UseSQ().Jxf + UseSQ().Hc;
+        }
+
+        /// <summary>
+        /// 是否预编现项目，预编现项目影响取费和单价构成从总数，
+        /// 任何引用修改了IsCetrule，就会判断，要作用的项目是否是预编现，是则跳过。
+        /// </summary>
+        public bool CanGs
+        {
+            get;
+            set;
+        }
+
+        public string Ryjxx
+        {
+            get;
+            set;
+        }
+
+        public string ImportRYJJLSJ
+        {
+            get;
+            set;
+        }
+
+        public string RYJJLSJ
+        {
+            get;
+            set;
+        }
+
+
+
+        /// <summary>
+        /// 子节点--定额换算
+        /// </summary>
+        [TreeInternalNode]
+        public HLList HLItems
+        {
+            get
+            {
+                return _hlItems;
+            }
+            set
+            {
+                _hlItems = value;
+            }
+        }
+
+        /// <summary>
+        /// 子节点--工程项目
+        /// </summary>
+        [TreeInternalNode]
+        public XmList XmItems
+        {
+            get
+            {
+                return _xmItems;
+            }
+            set
+            {
+                _xmItems = value;
+            }
+        }
+
+        /// <summary>
+        /// 子节点--调整
+        /// </summary>
+        [TreeInternalNode]
+        public XmTz XmTz
+        {
+            get
+            {
+                return _xmTz;
+            }
+            set { _xmTz = value; }
+        }
+
+        [NonSerialized]
+        [XmlIgnore]
+        public XmItem SameXmItem;
+
+        [NonSerialized]
+        [XmlIgnore]
+        public bool ZjfsChanged;
+
+
+        /// <summary>
+        /// 子节点--定额换算记录
+        /// </summary>
+        [TreeInternalNode]
+        public DeHs DeHs
+        {
+            get
+            {
+
+                return _deHs;
+            }
+            set
+            {
+                _deHs = value;
+            }
+        }
+
+
+        /// <summary>
+        /// 子节点--综合单价费用文件
+        /// </summary>
+        public FyTable ZhdjFy
+        {
+            get { return _zhdjfy; }
+            set {   _zhdjfy = value; }
+        }
+
+        FyTable _oriFyTable;
+
+        public FyTable OriFyTable
+        {
+            get { return _oriFyTable; }
+            set { _oriFyTable = value; }
+        }
+
+        XmValueStoreInfo _sq;//缓存原始项目的工程量
+        /// <summary>
+        /// 强制使用原始工程量值存储变量
+        /// </summary>
+        public XmValueStoreInfo SQ
+        {
+            get { return _sq; }
+            set { _sq = value; }
+        }
+
+        XmValueStoreInfo _kzj;
+        /// <summary>
+        /// 强制使用定额库中的控制价变量
+        /// </summary>
+        public XmValueStoreInfo KZJ
+        {
+            get { return _kzj; }
+            set { _kzj = value; }
+        }
+
+        /// <summary>
+        /// 新增、专业合价调整，安徽主清单这种使用定额库控制价的情况下，对新增项目和专业合价项目需要重新计算提取控制价
+        /// </summary>
+        public bool NeedCalcKzj
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 表格导入的保存文档需要读取工程量的情况，比如定额分析，需要在导入后重新计算工程量
+        /// </summary>
+        public bool NeedCalcSq
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 是否已使用定额里的控制价作为单价提取的基础，只有安徽用到
+        /// </summary>
+        [NonSerialized]
+        public bool DlqfRefreshed;
+
+        /// <summary>
+        /// 获取单价0
+        /// </summary>
+        /// <returns></returns>
+        public double DJ_WithOutJx
+        {
+            get;set;
+        }
+
+        /// <summary>
+        /// 获取仅含机械单价
+        /// </summary>
+        public double DJ_OnlyJx
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 获取合价0
+        /// </summary>
+        /// <returns></returns>
+        public double HJ_WithOutJx
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 获取仅含机械合价
+        /// </summary>
+        public double HJ_OnlyJx
+        {
+            get; set;
+        }
+
+        #region IDeHs
+        public DeHs UseDeHs()
+        {
+            return DeHs;
+        }
+
+        /// <summary>
+        /// Under CalcWithOutSpecial, every caller gets XmValueStoreInfo.EmptyStore. When any custom
+        /// labour, material or machine fee is set, a fresh ZQCalc result is returned instead of
+        /// _sq. Writes made to the returned store then do not reach _sq.
+        /// </summary>
+        public XmValueStoreInfo UseSQ()
+        {
+            //只有选中设备、甲供材料、中心站机械的时候需要使用抽取的人材机价格，否则需要使用组价后的人材机价格
+            if (Common.CalcType == CalcTypeEnum.CalcWithOutSpecial)
+            {
+                return XmValueStoreInfo.EmptyStore;
+            }
+
+            if (_sq.HasCustomClFy || _sq.HasCustomRgFy || _sq.HasCustomJxFy)
+            {
+                Calc.ZQCalc.ZQCalc xmCalc = new Calc.ZQCalc.ZQCalc(this);
+                xmCalc.InitData();
+                xmCalc.CalcXm();
+                return xmCalc.StoreXmValue;
+            }
+
+            return _sq;
+        }
+
+        public XmValueStoreInfo UseKZJ()
+        {
+            return _kzj;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 是否为顶层项目
+        /// </summary>
+        [XmlIgnore]
+        public bool IsTop
+        {
+            get
+            {
+                XmItem tm=this.GetTopXm();
+                bool qdx = tm.Verified;
+                if (!qdx)
+                {
+                    return false;
+                }
+                
+                XmItem curXm = this;
+                // The item's own Verified flag is not checked, only the top item's and those of
+                // the XmItem parents in between.
+                while (curXm != tm)
+                {
+                    if (curXm.Parent is XmItem && !((XmItem)curXm.Parent).Verified)
+                    {
+                        return false;
+                    }
+                    curXm = (XmItem)curXm.Parent;
+                }
+                return true;
+            }
+        }
+
+  
+
+        public override bool IsAllowTotal()
+        {
+            // Verified items and Hj items are excluded from totals.
+            return !Verified && !IsHj();
+        }
+
+        /// <summary>
+        /// UseSQ() is evaluated for every type, so the custom-fee recalculation can run even when
+        /// only XmType or DeHsLogType stores are visited.
+        /// </summary>
+        public override void ForEachStoreInfo(Action<IBaseStoreInfo> action, StoreElementType type)
+        {
+            XmValueStoreInfo sq = UseSQ();
+            switch (type)
+            {
+                case StoreElementType.XmType:
+                    // Raw _sq and _kzj are passed here, not the UseSQ() result.
+                    action(_sq);
+                    action(_kzj);
+                    break;
+                case StoreElementType.DeHsLogType:
+                    action(HLItems.Total);
+                    action(DeHs.UseStoreXmValue);
+                    break;
+                case StoreElementType.ZHDJFyType:
+                    // Without analysis values, the fee table falls back to the quantity store.
+                    if (HasAnalzeStoreInfo)
+                    {
+                        action(ZhdjFy.StoreAnalzeValue);
+                    }
+                    else
+                    {
+                        action(sq);
+                    }
+                    break;
+                default:
+                    break;
+            }
+
+            
+        }
+
+        //界面显示使用的类型
+        public override string GetTypeNote()
+        {
+            return "清单项目";
+        }
+
+        public override string GetShortDescription()
+        {
+            return string.Format("{0}", BH);
+        }
+
+        /// <summary>
+            /// 获取工料机合计单价列表
+            /// </summary>
+            /// <returns></returns>
+        public XmListType GetXmListType()
+        {
+            if (XmType == XmElementType.QdV)
+            {
+                return XmListType.ClV;
+            }
+            // The check order matters: QdV comes first, then the property-value summary names. Any
+            // other combination falls through to PlCl.
+            if (XmType == XmElementType.Normal || XmType == XmElementType.ConstructXm || XmType == XmElementType.RangeXm
+                || XmType == XmElementType.ExpendXm)
+            {
+                if (XmHzType == XmHzType.PropValue)
+                {
+                    if ("人工项目".In(XmHzPropName))
+                        return XmListType.Rg;
+                    else if ("材料项目".In(XmHzPropName))
+                        return XmListType.Cl;
+                    else if ("机械项目".In(XmHzPropName))
+                        return XmListType.Jx;
+                }
+            }
+            if (XmType == XmElementType.TyRgXm)
+            {
+                return XmListType.Rg;
+            }
+            if (XmType == XmElementType.TyClXm)
+            {
+                return XmListType.Cl;
+            }
+            if (XmType == XmElementType.TyJxXm)
+            {
+                return XmListType.Jx;
+            }
+            return XmListType.PlCl;
+        }
+
+        [XmlIgnore]
+        public string LB
+        {
+            get
+            {
+                // "IsControl" requires both a listed GCLB and Iss(YBH).
+                if (new string[] { "预估计", "暂估价", "总包", "车辆选型预计", "仿单位工程估价", "开办费", "预估稻草", "预编现构件工程量单", "预编现构件预估计", "预编现人材机及机械施工费用", "预编现施工技术措施费用" }.In(GCLB) && Iss(YBH)/*20150403 当为新增是不启动*/)
+                    return "IsControl";
+                else
+                    return "";
+            }
+        }
+
+        /// <summary>
+        /// 用于Excel导出时格式化工程数量
+        /// </summary>
+        /// <param name="value"></param>
+        private void SetFormatSl(double value)
+        {
+            // Export rounds to 2 places, while SlValue stores 3. For example, 12.3456 exports as
+            // 12.35 but is stored as 12.346.
+            SL = value.Round(2);
+        }
+
+        public double GetFormatSl()
+        {
+            return SL.Round(2);
+        }
+
+        public double GetSlOrFormatSl()
+        {
+            if (NeedCalcSq)
+            {
+                return SL.Round(2);
+            }
+            // This can be EmptyStore's Sl under CalcWithOutSpecial.
+            return UseSQ().Sl;
+        }
+
+        [XmlIgnore]
+        public double SlValue
+        {
+            get
+            {
+                return GetSlOrFormatSl();
+            }
+            set//20150227
+            {
+                // The recalculation runs before SL takes the new value, so it sees the previous
+                // quantity.
+                if (JSS == null || JSS == "")
+                {
+                    ToCalcedZhDjCx(false);
+                    Calc.ExtendCalc.Calc xmCalc = Calc.CalcFactory.CreateXmCalc(this);
+                    xmCalc.CalcXmSl();
+                }
+                SL = value.Round(3);
+            }
+        }
+
+        [XmlIgnore]
+        public string SlExp
+        {
+            get
+            {
+                return Resources.Strings.ToFormatStr(GetSlOrFormatSl());
+            }
+            set//20150227
+            {
+                // Unlike SlValue, this setter neither rounds nor recalculates.
+                SL = value.ToDouble();
+            }
+        }
+
+        /// <summary>
+        /// 安徽审核系统使用，获取分部分项的主材列表
+        /// </summary>
+        /// <returns></returns>
+        public IEnumerable<HLItem> ZcItems()
+        {
+            return HLItems.Where(p => p.SpecialHljslb == Common.SpecialCl.甲供材料费);
+        }
+
+        /// <summary>
+        /// 获取主材单价的json，比如{sl:11.01,mc:主材名称}
+        /// </summary>
+        /// <returns></returns>
+        [XmlIgnore]
+        public string ZcDj
+        {
+            get
+            {
+                // Keys are unquoted and names are in single quotes. One main material gives
+                // "[{sl:11.01,mc:'…'}]", and none gives "[]".
+                var json = HLItems.Where(p => p.SpecialHljslb == Common.SpecialCl.甲供材料费).Select(p => "{sl:" + p.GetDJ(DEnum.DeConstType.Custom)
+                    .Round(2) + ",mc:'" + p.MC + "'}").Join("");
+                json = "[" + json + "]";
+                return json;
+            }
+        }
+
+        /// <summary>
+        /// 获取主材数量的json，比如{sl:11.01,mc:主材名称}
+        /// </summary>
+        /// <returns></returns>
+        [XmlIgnore]
+        public string ZcSl
+        {
+            get
+            {
+                var json = HLItems.Where(p => p.SpecialHljslb == Common.SpecialCl.甲供材料费)
+                    .Select(p => "{sl:" + p.GetHjSl(DEnum.DeConstType.Custom).Round(2) + ",mc:'" + p.MC + "'}").Join("");
+                json = "[" + json + "]";
+                return json;
+            }
+        }
+
+        [XmlIgnore]
+        public string ZcShl  //损后量
+        {
+            get
+            {
+                var json = HLItems.Where(p => p.SpecialHljslb == Common.SpecialCl.甲供材料费)
+                    .Select(p => "{sl:" + p.ZcRiskSl.Round(2) + ",mc:'" + p.MC + "'}").Join("");
+                json = "[" + json + "]";
+                return json;
+            }
+        }
+
+        [XmlIgnore]
+        public string SbSl//只适用于投标单位
+        {
+            get
+            {
+                var json = HLItems.Where(p => p.SpecialHljslb == Common.SpecialCl.投标设备)
+                    .Select(p => "{sl:" + p.GetHjSl(DEnum.DeConstType.Custom).Round(2) + ",mc:'" + p.MC + "'}").Join("");
+                json = "[" + json + "]";
+                return json;
+            }
+        }
+
+        /// <summary>
+        /// 安徽审核系统使用，获取分部分项的设备列表
+        /// </summary>
+        /// <returns></returns>
+        public IEnumerable<HLItem> SbItems()
+        {
+            return HLItems.Where(p => p.SpecialHljslb == Common.SpecialCl.投标设备);
+        }
+
+        /// <summary>
+        /// 用于审核工程建议书、投资估算、初设概算，原子项分部分项工程量清单等生成审核代码
+        /// </summary>
+        public string GetXmInfo()
+        {
+            // The doubled braces are literal braces. gzsj is always empty, and isSele always reads
+            // "False", because bool formats that way.
+            return string.Format("{{\"mc\":\"{0}\",\"sl\":{1},\"dw\":\"{2}\",\"gzsj\":\"{3}\",\"isSele\":\"{4}\",\"jsgz\":\"{5}\"{6}}}"
+                , MC, GetFormatSl(), DW, "", false,JSGZ, "");
+        }
+
+        /// <summary>
+        /// 获取分部分项中设备的预算价（预算价未考虑卸车保管费，采保费，损耗）
+        /// </summary>
+        [XmlIgnore]
+        public string SbDj
+        {
+            get
+            {
+                var temp = ZC_SB_DJ;
+                var json = string.Format("{0}", temp);
+                return json;
+            }
+        }
+
+        /// <summary>
+        /// 获取项目号中,小数的位数,最大为2。
+        /// </summary>
+        [XmlIgnore]
+        public double Xfl
+        {
+            get
+            {
+                var pr = BH.LastSplitStr(".", out int j);
+                if (j == 0)
+                {
+                    return 0;
+                }
+                // Only digit characters of the last segment are counted, capped at 2. Without a
+                // separator, the result is 0.
+                return Math.Min(pr.Where(k => k >= '0' && k <= '9').Count(), 2);
+            }
+        }
+
+        /// <summary>
+        /// 判断是否为顶层项目
+        /// </summary>
+        /// <returns></returns>
+        public bool IsTopXm()
+        {
+            // This is a purely structural test. IsTop also needs the chain above to be verified.
+            return Parent is XmList || Parent == null;
+        }
+
+        /// <summary>
+        /// 是否为清单序列工程项目
+        /// </summary>
+        /// <returns></returns>
+        public bool IsQdDeZx()
+        {
+            return FilterElementOwnerNode(QdNodeType, BjNodeType);
+        }
+
+        public bool IsQdDeZx2()
+        {
+            return FilterElementOwnerNode(QdNodeType, BjNodeType);
+        }
+
+
+        public bool IsYj()
+        {
+            return FilterCatalogType(CsllCatalogType);
+        }
+
+        public bool IsHj()
+        {
+            return FilterCatalogType(CslHjNodeType);
+        }
+
+        public bool IsQdx()
+        {
+            return Verified;
+        }
+
+        public bool IsDex()
+        {
+            return FilterElementOwnerNode(DfxNodeType);
+        }
+
+        public bool IsSelect
+        {
+            get ;
+            set ;
+        }
+
+        public bool IsFbxj()
+        {
+            return FilterCatalogType(GcFbxjNodeType);
+        }
+
+        public bool IsIncludeGcl
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 判断是否为目录节点
+        /// </summary>
+        /// <returns></returns>
+        public bool IsCatalog()
+        {
+            return FilterCatalogType(XmCatalogNodeType);
+        }
+
+        /// <summary>
+        /// 判断是否含有吨项目
+        /// </summary>
+        /// <returns></returns>
+        public bool HaveTon()
+        {
+            foreach (DeItem param in DeHs.UseLastStoreXmValue.Des)
+            {
+                // DeBh must be non-empty, since First() throws on an empty segment. A quantity of
+                // exactly 1 does not count.
+                if (param.DeBh.FirstSplitStr("_", out int i).First() == 'T' && param.Sl > 1)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+
+
+        /// <summary>
+        /// 填报清单子目改名用另一个名称记录更名前的名称
+        /// </summary>
+        /// <returns></returns>
+        public bool ChangedNameForClTz()
+        {
+            // Once the name matches "Z_(.*)", ParentXm must be set.
+            string reChangedName = MatchName("Z_(.*)");
+            if (reChangedName != null)
+            {
+                XmItem xm = ParentXm;
+                reChangedName = xm.MatchName(string.Format("{0}_(.*)", reChangedName));
+                if (reChangedName == null)
+                {
+                    return false;
+                }
+                string cc = reChangedName.FirstSplitStr("_", out _).First().ToString();
+                if (cc.CheckChar(Resources.Strings.PROPERTY_DATA_MATCHOS))
+                {
+                    return Parent.Owner == ParentXm.FyTable;
+                }
+            }
+            return false;
+        }
+
+        public override bool GetExtPropValue(string name, ref object value)
+        {
+            return base.GetExtPropValue(name, ref value);
+        }
+
+        public AnalzeElementType GetAnalzeElementType()
+        {
+            if (ElementType == DEnum.ElementType.Xm && XmType == XmElementType.Normal)
+            {
+                return AnalzeElementType.XmItem;
+            }
+            else if (ElementType == DEnum.ElementType.Fy && XmType == DEnum.XmElementType.ConstructFy)
+            {
+                return AnalzeElementType.ConstructFy;
+            }
+            else if (ElementType == DEnum.ElementType.Fy && XmType == DEnum.XmElementType.ConstructHj)
+            {
+                return AnalzeElementType.ConstructHj;
+            }
+            else if (ElementType == DEnum.ElementType.Xm && XmType == DEnum.XmElementType.ExpendXm)
+            {
+                return AnalzeElementType.ExpendXm;
+            }
+            return AnalzeElementType.Undefined;
+        }
+
+        /// <summary>
+        /// 扩展属性设置接口
+        /// </summary>
+        /// <param name="name"></param>
+        /// <param name="value"></param>
+        /// <returns></returns>
+        public override bool SetExPropValue(string name, object value)
+        {
+            if (name == "DW")
+            {
+                // Verified items refuse unit and quantity edits, and an empty value is rejected
+                // rather than clearing the field.
+                if (Verified || value == null || value.ToString() == "") return false;
+            }
+            if (name == "SL")
+            {
+                if (Verified || value == null || value.ToString() == "") return false;
+            }
+            if (name == "JSS")
+            {
+                if (value == null || value.ToString() == "") return false;
+
+                if (value.ToString().Trim().StartsWithIgnoreCase(Resources.Strings.PROPERTY_DATA_OPENSS))
+                {
+                    // The text after the prefix always moves into JSSES. JSS is cleared only when
+                    // JSSES already held text. A null JSSES is not equal to "", so it takes the
+                    // clearing path.
+                    if (JSSES == "")
+                    {
+                        JSSES = value.ToString().Trim().TrimStart(Resources.Strings.PROPERTY_DATA_OPENS).Trim();
+                        return true;
+                    }
+                    JSS = "";
+                    JSSES = value.ToString().Trim().TrimStart(Resources.Strings.PROPERTY_DATA_OPENS).Trim();
+                    return true;
+                }
+                JSS = value.ToString().Trim();
+                return true;
+
+            }
+            if (name == "MC")
+            {
+                if (value == null || value.ToString() == "") return false;
+                MC = value.ToString().Trim();
+                return true;
+
+            }
+
+            if (name == "BH")
+            {
+                if (value == null || value.ToString() == "") return false;
+                string newBh = value.ToString().Trim();
+
+                //editer修改序号的时候，需要重新编号
+                if (Tssix.In("200501", "200502", "200503", "200504","200505"))
+                {
+                    if (!newBh.Contains(Resources.Strings.PROPERTY_DATA_MATCHOS))
+                    {
+                        bool isParentVerified = true;
+                        if (ParentXm == null)
+                        {
+                            isParentVerified = VirtualParent.Verified;
+                        }
+                        else
+                        {
+                            isParentVerified = ParentXm.Verified;
+
+                        }
+                        if (!isParentVerified)
+                        {
+                            return false;
+                        }
+                    }
+
+                    BH = value.ToString().Trim();
+                    return true;
+                }
+                else
+                {
+                    // This path throws instead of returning false, so callers of SetExPropValue
+                    // must handle the exception.
+                    if (IsInvalid == true && !newBh.Contains(Resources.Strings.PROPERTY_DATA_MATCHOS))
+                    {
+                        if (GetLastSplitCharIndex() + 1 < newBh.Length)
+                        {
+                            XmItem tarXm = GetTopXm();
+
+                            if (tarXm.MatchElement(BH) != null)//20141209 解决替换编号重复的问题
+                            {
+                                throw new Exception("已有不可用序项，\n\r替换出错");
+                            }
+                            else
+                            {
+                                BH = value.ToString().Trim();
+                                return true;
+                            }
+                        }
+                        else
+                        {
+                            BH = value.ToString().Trim();
+                            return true;
+                        }
+                    }
+
+
+                    // For these Tssix values, codes with the separator are rewritten by
+                    // CalcReferenceQdBh. An empty rewrite rejects the edit.
+                    if (Tssix.In("410403", "410503", "300201") && newBh.Contains(Resources.Strings.PROPERTY_DATA_MATCHOS))//对新增费用进行编码 
+                    {
+                        newBh = CalcReferenceQdBh(newBh);
+                        if (newBh == "")
+                        {
+                            return false;
+                        }
+                    }
+
+                    //如果是清单和新增时拦截
+                    if (!Tssix.In("200303", "200403", "200104") && Common.ShenHeVersionCompareHigerOrEqual(4))//辽宁编制系统以上版本增加验证
+                    {
+                        Predicate<XmItem> check = new Predicate<XmItem>((z) => { return (z.BH == newBh && z != this); });
+                        // && binds tighter than ||. The stored-brother search runs only for codes
+                        // containing ".*", while the plain brother search runs for every code,
+                        // because newBh, being the result of Trim(), is never null here.
+                        if (newBh.Contains(".*") && FindStoreBrother(check) != null || newBh != null && FindBrother(check) != null)
+                        {
+                            // On OK, the duplicate code is kept and assigned straight to BH. The
+                            // other branches go through ChangedBh.
+                            if (MessageBox.Show("当前序号已存在,是否继续？", "提示", MessageBoxButtons.OKCancel) == DialogResult.OK)
+                            {
+                                BH = newBh;
+                                return true;
+                            }
+                            else
+                            {
+                                return false;
+                            }
+                        }
+                        else if (newBh.Contains(".*") && PriceClPanel.Product != null)
+                        {
+                            Predicate<FyItem> check3 = new Predicate<FyItem>((z) => { return z.Xh == newBh; });
+                            if (PriceClPanel.Product.FindVirtualElement(delegate(Element x) { return x != Product.ConstructFyTable && check3.Invoke((FyItem)x); }) != null)
+                            {
+                                if (MessageBox.Show("当前序号已存在,是否继续？", "提示", MessageBoxButtons.OKCancel) == DialogResult.OK)
+                                {
+                                    ChangedBh(newBh);
+                                    return true;
+                                }
+                                else
+                                {
+                                    return false;
+                                }
+                            }
+                            else
+                            {
+                                ChangedBh(newBh);
+                                return true;
+                            }
+                        }
+                    }
+                    else
+                    {
+                        ChangedBh(newBh);
+                        return true;
+                    }
+
+                    return true;
+                }
+
+
+            }
+
+
+            if (name == "DJ")
+            {
+                if (value == null || value.ToString() == "")
+                    return false;
+                else
+                {
+                    SetCustomDj(value.ToString().ToDouble());
+                    return true;
+                }
+            }
+            if (name == "DWXS")
+            {
+                if (value == null || value.ToString() == "")
+                    return false;
+                else
+                {
+                    // The fractional part is truncated, and values above 4 reset to 0. For
+                    // example, 4.9 gives 4, 5 gives 0, and -1 is kept as -1.
+                    DWXS = (int)(value.ToDouble());
+                    if (DWXS > 4)
+                        DWXS = 0;
+                    return true;
+                }
+            }
+
+            // Any name not handled above is passed to the base class.
+            if (base.SetExPropValue(name, value) == true)
+            { return true; }
+            return false;
+        }
+
+        /// <summary>
+        /// 取上级工程项目
+        /// </summary>
+        /// <returns></returns>
+        public XmItem GetTopXm()
+        {
+            // Climbs through Transform() while the result is an XmItem. It returns this when
+            // nothing above is an XmItem.
+            var t = Transform();
+
+            XmItem xmg = this;
+
+            while ((t is XmItem))
+            {
+                xmg = (t as XmItem);
+                t = t.Transform();
+
+            }
+
+            return xmg;
+        }
+
+        public GcCatalog GetCatalog()
+        {
+            var ctVar = this;
+            string tpStr = "";
+            while (ctVar != null)
+            {
+                tpStr = ctVar.BH.FirstSplitStr(".", out int i);
+                // The climb stops at the first item whose leading code segment does not start with
+                // '*', has a non-zero split result, and transforms to a GcCatalog. Without one, it
+                // returns null.
+                if (!tpStr.StartsWith("*") && i > 0 && ctVar.Transform() is GcCatalog)
+                {
+                    return (GcCatalog)ctVar.Transform();
+                }
+                ctVar = ctVar.ParentXm;
+            }
+            return null;
+        }
+
+        public override IElementList GetChildElementList(bool isNew = false)
+        {
+            return XmItems;
+        }
+
+        protected override IEnumerator GetDefalutEnumerator()
+        {
+            return XmItems.GetEnumerator();
+        }
+
+        //获取节点在树形结构的类型
+        public override EnumerableType GetEType()
+        {
+            return EnumerableType.CommonType;
+        }
+
+        /// <summary>
+        /// 获取名称
+        /// </summary>
+        /// <returns></returns>
+        public override string GetName()
+        {
+            return BH + ":" + MC;
+        }
+
+        /// <summary>
+        /// 判断节点中编号名称等信息是否都为空值
+        /// </summary>
+        /// <returns></returns>
+        public bool IsEmptyBhMcDw()
+        {
+            // BH, MC and DW must not be null, because Trim() would throw.
+            return BH.Trim() == "" && MC.Trim() == "" && DW.Trim() == "" && ZJFS == null;
+        }
+
+        /// <summary>
+        /// 当定额计算方式为钢筋加工系数调整、模板周长系数调整时，需要按照工程量调整系数计算
+        /// </summary>
+        [XmlIgnore]
+        public double DwYl
+        {
+            get
+            {
+                var sl = GetSl();
+                // For example, a quantity of 20 with Hs 1.05 gives 21.
+                return sl * ZHDJ_XALL.Hs;
+            }
+
+        }
+
+        [XmlIgnore]
+        public double HjYl
+        {
+            get
+            {
+                var sl = GetHjSl(DEnum.DeConstType.Custom);
+                return sl * ZHDJ_XALL.Hs;
+            }
+        }
+
+
+        /// <summary>
+        /// 获取负载因素下的数量
+        /// </summary>
+        /// <returns></returns>
+        public override double GetSl()
+        {
+            // For example, Sl 10 with a coefficient of 1.2 gives 12.
+            return UseSQ().Sl * DeHs.GetHs(HsElementType.HlItem); ;
+        }
+
+        public override double GetHjYl()
+        {
+            var value = UseSQ();
+            return value.Sl * DeHs.GetHs(HsElementType.HlItem) * ZHDJ_XALL.Hs;
+        }
+
+        public override double GetHjSqYl()
+        {
+            var value = UseSQ();
+            return value.Sl * DeHs.GetHs(HsElementType.HlItem);
+        }
+
+        public override double GetJjClYl()
+        {
+            var value = UseSQ();
+
+            // For example, 10 × 1.2 × 1.05 × 1.1 gives 13.86.
+            return value.Sl * DeHs.GetHs(HsElementType.HlItem) * ZHDJ_XALL.Hs * FyTable.FyItemClSum().Hs;
+        }
+
+        public override double GetHjKzjYl()
+        {
+            var value = UseKZJ();
+
+            // This uses the control-price store, which must be assigned.
+            return value.Sl * DeHs.GetHs(HsElementType.HlItem) * ZHDJ_XALL.Hs;
+        }
+
+        public override double GetDwYl()
+        {
+            // Unlike GetSl, no coefficient is applied here.
+            double val = UseSQ().Sl;
+
+            return val;
+        }
+
+        public void NewQdXh()
+        {
+
+            // The new code is one more than the highest list number found, never less than 2.
+            // Items returning -1 are ignored. For example, existing 1, 3 and 7 give "8".
+            XmList xmList = BdHelper.GetQdXmList(BdHelper.SelectedXiaoBiao);
+            int newXm = 1;
+
+            foreach (XmItem xmItem in xmList)
+            {
+                if (xmItem.GetQdXh() > newXm)
+                    newXm = (int)xmItem.GetQdXh();
+            }
+            BH = (newXm + 1).ToString();
+
+        }
+
+        public override void BeforeDelete()
+        {
+            base.BeforeDelete();
+
+            // The HL list is copied because Delete() changes it. Only the 费用汇总材料信息 entry survives
+            // here; it is removed separately below, so FyTable can be flagged as changed.
+            if (IsTop)
+            {
+                foreach (HLItem hlitem in HLItems.ToList())
+                {
+                    if (hlitem.SpecialHljslb == Common.SpecialCl.费用汇总材料信息)
+                    {
+                        continue;
+                    }
+                    hlitem.Delete();
+
+                }
+                foreach (FyItem fyItem in FyTable)
+                {
+                    fyItem.Clear();
+                }
+            }
+
+            if (HLItems.RemoveType(Common.SpecialCl.费用汇总材料信息) != null && FyTable != null)
+                FyTable.IsChanged = true;
+
+            if (ZjfsChanged || XmType != XmElementType.Normal)
+                FyTable.IsChangedFy = true;
+
+
+        }
+
+        //预编项目按照另外的规则
+        public string GetYbh()
+        {
+            var pardesc = BH.FirstSplitStr(Resources.Strings.PROPERTY_DATA_MATCHOS, out int j);
+
+
+            // The "_Y_" infix is used when ZJFS is pre-compiled, GCLB is "700" through "799"
+            // (Range(700, 100)), or BH contains the separator. For example, top code "3" with part
+            // "2" gives "3_2" normally, and "3_Y_2" under these rules.
+            if ((
+                ((ZJFS != null && ZJFS.名称.Contains("预编"))
+                    || Enumerable.Range(700, 100).Select(p => p.ToString()).Contains(GCLB))
+                || j > 0))
+            {
+                pardesc = pardesc.Replace(new string[] { ".", "." });
+
+                return GetTopXm().BH.FirstSplitStr(Resources.Strings.PROPERTY_DATA_MATCHOS, out j) + "_Y_" + pardesc;
+            }
+
+            return GetTopXm().BH.FirstSplitStr(Resources.Strings.PROPERTY_DATA_MATCHOS, out j) + "_" + pardesc;
+        }
+
+        /// <summary>
+        /// 生成编制系统程序中使用的清单组成内容，多数在清单分类的时候生成
+        /// </summary>
+        /// <returns></returns>
+        public string GetBcQdYbh()
+        {
+            // Unlike GetYbh, the full BH is used and the separator alone does not switch to "_Y_".
+            var pardesc = BH;
+
+
+            if (
+                (ZJFS != null && ZJFS.名称.Contains("预编"))
+                    || Enumerable.Range(700, 100).Select(p => p.ToString()).Contains(GCLB))
+            {
+                pardesc = pardesc.Replace(new string[] { ".", "." });
+
+                return GetTopXm().BH + "_Y_" + pardesc;
+            }
+
+            return GetTopXm().BH + "_" + pardesc;
+        }
+
+        //预编项目按照另外的规则
+        public string GetYzgjYbh()
+        {
+            var libStr = ((XmItem)GCTZ_XiaoBiao_List.Last()).BH;
+            if (GCLB == "预估计")
+            {
+                // This needs at least one SbFy with IsCjdz in ShgclArrayBh; First() throws
+                // otherwise. For example, "P" with BH "4" gives "P_4#4".
+                var pardesc = BdHelper.ShgclArrayBh.Values.First(p => p is SbFy && ((SbFy)p).IsCjdz).BH;
+                return pardesc + "_" + BH + "#" + BH;
+            }
+
+
+            // && binds tighter than ||, so !IsCatalog() limits only the GCLB "700"–"799" test. A
+            // ZJFS whose name contains "预编" qualifies even on a catalog node.
+            if (
+                ((ZJFS != null && ZJFS.名称.Contains("预编"))
+                    || Enumerable.Range(700, 100).Select(p => p.ToString()).Contains(GCLB) && !IsCatalog()))
+            {
+                var pardesc = BH.Replace(new string[] { ".", "." });
+
+                return libStr + "_Y_" + pardesc + "#" + GetQdBh();
+            }
+            // Items matching neither rule get no code.
+            return null;
+        }
+
+        /// <summary>
+        /// 获取清单的循序，如果不是清单项目，则返回-1
+        /// </summary>
+        /// <returns></returns>
+        public int GetQdXh()
+        { //20140822  解决有1.4，有14序列
+            var qdXh = BH.FirstSplitStrPro(".", out _);
+
+            foreach (char p in qdXh)
+            {
+                // Any character whose type is not in Strings.CharType makes this -1. A segment
+                // that passes the check but does not parse gives 0.
+                if (!Enum.IsDefined(typeof(Strings.CharType), p.GetCharType()))
+                {
+                    return -1;
+                }
+            }
+            int.TryParse(qdXh, out int i);
+            return i;
+        }
+
+        public XmItem GetNextXmItem(Func<XmItem, bool> predicate, bool SkipRangeWhenNext)
+        {
+            return transParent.NextElement(this, (z) =>
+              {
+                  // Neighbours that are not XmItem come back as null from the as-cast.
+                  return (z.IsDexXm() || predicate(z)) && !z.IsDesXm() &&
+                  (!SkipRangeWhenNext || !(z is XmItem && ((XmItem)z).IsRangeXm()));
+              }, predicate) as XmItem;
+        }
+
+        public XmItem GetPreXmItem(Func<XmItem, bool> predicate, bool SkipRangeWhenNext, bool OnlyQdItem = true)
+        {
+
+            return transParent.PreElement(this, (z) =>
+               {
+                   return (z.IsDexXm() || predicate(z)) && !z.IsDesXm() &&
+                         (!SkipRangeWhenNext || !(z is XmItem && ((XmItem)z).IsRangeXm()));
+               }, predicate) as XmItem;
+        }
+        /// <summary>
+        /// 项目复制时需要考虑子目时也需要一起复制
+        /// </summary>
+        public override void AfterPaste()
+        {
+            //首先定义匹配好工时费、工伤保险、劳保费的定额
+            HLItem hl = HLItems.FirstOrDefault((p) => p.DeBh == Common.Settings.DefaultDeh);
+            if (hl != null && hl.Ryjxx.S("GS".Qz()) == null)
+            {
+                hl.DeType = DeType.RyjDe;
+                hl.Ryjxx = Common.Settings.DefaultDeh.Qz("GS");
+            }
+            if (hl != null && hl.Ryjxx.S("LB".Qz()) == null)
+            {
+                hl.DeType = DeType.RyjDe;
+                hl.Ryjxx = Common.Settings.DefaultDeh.Qz("LB");
+            }
+            if (hl != null && hl.Ryjxx.S("SXF".Qz()) == null)
+            {
+                hl.DeType = DeType.RyjDe;
+                hl.Ryjxx = Common.Settings.DefaultDeh.Qz("SXF");
+            }
+
+            XmItem xm = this;
+
+            //清空清单项目的数量
+            if (!Tssix.In("500201", "500202", "500401", "500402", "500501", "500602") && IsMarketPriceVersion && xm.IsQdx() && !IsInvalid)
+            {
+                // Pasted verified items start with quantity 0 in the market-price version, except
+                // under the listed Tssix values and for invalid items.
+                SL = 0;
+            }
+            //费用也需要清空费率和合价
+            if (CostIsZero && xm.ZJFS != null && (xm.XmType==XmElementType.ConstructFy|| xm.ZjfsChanged))
+            {
+                // Only the exact formula text "JE1+JE2+JE3+JE4" clears HJ. Any other formula
+                // clears DJ.
+                if(ZJFS.JE== "JE1+JE2+JE3+JE4")
+                {
+                    HJ = 0;
+                }
+                else
+                {
+                    DJ = 0;
+                }
+            }
+            //清除分部分项项目名称中的数字
+            if (NormalXmHasNumberInMc && xm.IsQdDeZx() && !xm.IsQdx() && !IsInvalid)
+            {
+                // Only ASCII digits are removed. For example, "C30混凝土2" becomes "C混凝土", and
+                // full-width digits stay.
+                MC = MC.Replace("0", "")
+                    .Replace("1", "")
+                    .Replace("2", "")
+                    .Replace("3", "")
+                    .Replace("4", "")
+                    .Replace("5", "")
+                    .Replace("6", "")
+                    .Replace("7", "")
+                    .Replace("8", "")
+                    .Replace("9", "");
+            }
+            // Verified items stop here. Their HL items, child items and fee tables survive the
+            // paste untouched; only the quantity, amount and name rules above apply to them.
+            if (xm.Verified)
+            {
+                return;
+            }
+
+            if (IsMarketPriceVersion && !IsCloneDeHshz)//复制市场价项目时发现，定额会被清理掉
+            {
+                HLItems.Clear(false);
+            }
+
+            if (xm.Verified == false)
+            {
+                if (xm.XmItems.Count() > 0)
+                {
+                    // The child list is copied first because Delete() detaches each item from
+                    // XmItems while the loop runs.
+                    foreach (XmItem item in xm.XmItems.ToList())
+                    {
+                        item.Delete();
+                    }
+                }
+
+                //在取费下新插入的项目，自动插入费用文件中的数据     
+                if (FyTable.ItemsCount == 0 && ParentXm != null && ParentXm.FyTable != null && ParentXm.FyTable.ItemsCount > 0)
+                {
+                    FyTable.IsLock = false;//首先解锁
+                    for (int i = 0; i < ParentXm.FyTable.ItemsCount; i++)
+                    {
+                       
+                        var pItem = ParentXm.FyTable.Items[i];
+                        {
+                            pItem.Mc.Value = "";
+                            var aItem = FyTable.Items.Add();
+
+                            aItem.Id = pItem.Id;
+                            aItem.DeepCopyFrom(pItem);
+
+                            aItem.Xh.Value = "";
+                        }
+                    }
+                }
+                // 子项目的取费复制自父项目的。
+                // 解锁、去掉序号、将费率和金额置0、不清除费用名称，目前暂时不清费用名称
+                else
+                {
+                    // Rates, amounts, bases and numbers are zeroed, while categories and names
+                    // stay.
+                    FyTable.IsLock = false;
+
+                    for (int i = 0; i < xm.FyTable.ItemsCount; i++)
+                    {
+                        var item = xm.FyTable.Items[i];
+
+                        item.Lbbm.Value = FyTable.Items[i].Lbbm;
+                        item.Lb.Value = FyTable.Items[i].Lb;
+
+                        item.Jfbz.Value = 0;
+                        item.Fl.Value = 0.00;
+                        item.Jsjg.Value = "";
+                        item.Mc.Value = FyTable.Items[i].Mc;
+                        item.Je.Value = 0.00;
+                        item.Jsjc.Value = "";
+                        item.Xh.Value = "";
+                    }
+                }
+
+                //在取费下新插入的项目，自动插入综合单价费用信息文件中的数据  
+                if (ZhdjFy_List.ItemsCount == 0 && ParentXm != null && ParentXm.ZhdjFy_List != null && ParentXm.ZhdjFy_List.ItemsCount > 0)
+                {
+                    ZhdjFy.IsLock = false;//首先解锁
+                    for (int i = 0; i < ParentXm.ZhdjFy_List.ItemsCount; i++)
+                    {
+                        var pItem = ParentXm.ZhdjFy_List.Items[i];
+                        {
+                            pItem.Mc.Value = "";
+                            var aItem = ZhdjFy.Items.Add();
+
+                            aItem.Id = pItem.Id;
+                            aItem.DeepCopyFrom(pItem);
+
+                            aItem.Xh.Value = "";
+                        }
+                    }
+                }
+                // 子项目的取费复制自父项目的。
+                // 解锁、去掉序号、将费率和金额置0、不清除费用名称，目前暂时不清费用名称
+                else
+                {
+                    ZhdjFy.IsLock = false;
+
+                    for (int i = 0; i < xm.ZhdjFy_List.ItemsCount; i++)
+                    {
+                        var item = xm.ZhdjFy_List.Items[i];
+
+                        item.Lbbm.Value = ZhdjFy_List.Items[i].Lbbm;
+                        item.Lb.Value = ZhdjFy_List.Items[i].Lb;
+
+                        item.Jfbz.Value = 0;
+                        item.Fl.Value = 0.00;
+                        item.Jsjg.Value = "";
+                        item.Mc.Value = ZhdjFy_List.Items[i].Mc;
+                        item.Je.Value = 0.00;
+                        item.Jsjc.Value = "";
+                        item.Xh.Value = "";
+                    }
+                }
+
+                return;
+
+            }
+        }
+
+
+        /// <summary>
+        /// 判断费用文件中是否有取中间值费用项目
+        /// </summary>
+        /// <returns></returns>
+        public bool IsDlQf()
+        {
+            // && binds tighter than ||, so the AnHuiVersion and CalcBase test only gates
+            // FyTable.HasCLCustomFy. Any of the other custom-fee flags, DeHs.IsDlQf, or a
+            // non-empty HsGzHs other than "钢筋加工系数调整、模板周长系数调整" makes this true in every version.
+            return (ZhdjFy.CalcBase != "主材设备费" && Common.SaveDoc.AnHuiVersion) &&
+              FyTable.HasCLCustomFy || FyTable.HasRGCustomFy || FyTable.HasJXCustomFy || ZhdjFy.HasCustomClFy
+                || ZhdjFy.HasCustomJxFy || ZhdjFy.HasCustomRgFy || DeHs.IsDlQf//定额换算强制使用市场取费的逻辑
+                || (DeHs.HsGzHs != "" && DeHs.HsGzHs != "钢筋加工系数调整、模板周长系数调整");
+        }
+
+        /// <summary>
+        /// 获取市场取费中的人材机费类别
+        /// </summary>
+        /// <param name="name"></param>
+        /// <returns></returns>
+        public string GetQfLb(string name)
+        {
+            // At least one fee item name must contain name; otherwise .Bm is read from null and
+            // throws.
+            return FyTable.Items.FirstOrDefault((p) => p.Mc.Value.Contains(name)).Bm;
+        }
+
+        public void ResetQfLb()
+        {
+            ChangeCalc();
+            Common.YzfZjfsCache.Clear();
+            // Construction fee items reset both construct tables, clear the cost cache and return
+            // early. None of the per-item caching below applies to them.
+            if (XmType == XmElementType.ConstructFy)
+            {
+                Product.ConstructFyTable.Reset(this);
+                Product.ConstructHjTable.Reset(this);
+                Common.FyItemCostCache.Clear();
+                QDControl.UpdatePriceClPanel();
+                Common.LastCalcTopXm = null;
+                return;
+            }
+
+            if (!ZjfsChanged)
+            {
+                // The "5700" reference table is used when the ZHDJ_XALL expression mentions "人工"
+                // or the SHBCSM of GetGCTZ_XiaoBiao() contains "3.16.8". Otherwise "4300" is used.
+                FyTable fyTable = ZHDJ_XALL.Exp.Contains("人工") || GetGCTZ_XiaoBiao().SHBCSM.Contains("3.16.8")
+                    ? Common.DeFyCache["5700"]
+                    : /*20150411 综合单价价格文件依然使用真实值，清单计算中使用 中间值*/ Common.DeFyCache["4300"];
+
+                // Returning false from the callback skips caching for that fee item. The listed
+                // categories, "规费", and unnamed items of a Des table have their entry removed, so
+                // they are recomputed later. Every other category is cached from the chosen
+                // reference table.
+                FyTable.ForEachItem((p) =>
+                {
+                    var strname = (string)p.Lbbm;
+                    if ("管理费,利润,企管费,绩效工资,安全生产费,二次搬运费,建设工程系统其它费,其他直接费,人工费".In(strname))
+                    {
+                        Common.FyItemCostCache.Inner.TryRemove(Common.FyItemCostCache.CreateKey(this, () => p), out var _);
+                        return false;
+                    }
+                    // string.Contains on the literal matches any substring of "规费", including the
+                    // empty string. An empty Lbbm code therefore also has its cache entry removed.
+                    if ("规费".Contains(strname))
+                    {
+                        Common.FyItemCostCache.Inner.TryRemove(Common.FyItemCostCache.CreateKey(this, () => p), out var _);
+                        return false;
+                    }
+                    if (FyTable.IsDesXm() && p.Mc.Value == null)
+                    {
+                        Common.FyItemCostCache.Inner.TryRemove(Common.FyItemCostCache.CreateKey(this, () => p), out var _);
+                        return false;
+                    }
+
+                    Common.FyItemCostCache[Common.FyItemCostCache.CreateKey(this, () => p)] = fyTable[strname];
+
+                    return true;
+                }, false);
+                Product.ConstructFyTable.Reset(this);
+                Product.ConstructHjTable.Reset(this);
+                ChangeCalc();
+                Common.LastCalcTopXm = null;
+                QDControl.UpdatePriceClPanel();
+                return;
+            }
+            //21w业务系统项目
+            if (ZjfsChanged && SpecialtyName.ToString().Right(2) == "21")
+            {
+                return;
+            }
+            string name, baseStr;
+            bool canCalc;
+            double value;
+
+            if (FyTable ==null)
+            {
+                return;
+            }
+            XmZjfs zjfs = null;
+            
+            //创建项目树临时缓存
+            FyTable.ForEachItem((p) =>
+            {
+                name = (string)p.Lbbm;
+                if ((XmType == XmElementType.Normal && p.Lbbm == "1" && "税额".In(BH)))
+                {
+                    return false;
+
+                }
+                canCalc = p.CalcEx((p.Jsjs ?? p.Jsjg).ToString().Trim(), p, Common.CanCalcRegex, out value, out baseStr);
+
+                var keyIndex = Common.FyItemCostCache.CreateKey(this, () => p);
+
+                {
+                    // This requires a ZhdjFy item with the same Xh for every fee item visited;
+                    // FirstOrDefault returning null would make the next line throw.
+                    var tempFy = ZhdjFy.Items.FirstOrDefault(pp => pp.Xh == p.Xh);
+
+                    baseStr = tempFy.Jsjc.Value;
+
+                    if (tempFy.Jsjg.Value == "$1+$2+$3" || tempFy.Jsjs.Value == "$1+$2+$3")
+                    {
+                        if (FyTable.IsDesXm())
+                        {
+                            value = UseKZJ().Rgf + UseKZJ().Clf + UseKZJ().Jxf;
+                            canCalc = true;
+                        }
+                    }
+                }
+
+
+                // An HL item of the 除税人材机含量 kind whose IfCustomDJ is null counts the same as true.
+                if (!HLItems.Any((pp) =>
+                 Common.SpecialCl.除税人材机含量.In(pp.SpecialHljslb) && (pp.IfCustomDJ ?? true) == true))
+                {
+                    // For fee items whose base mentions management, regulatory or safety fees, the
+                    // value comes from the cache rather than from the fresh CalcEx result.
+                    if ((baseStr.ToString().Contains("企管费") || baseStr.ToString().Contains("管理费"))
+                        || (baseStr.ToString().Contains("规费") || baseStr.ToString().Contains("安全生产费")))
+                    {
+                        value = Common.FyItemCostCache[keyIndex];
+                    }
+                }
+                else
+                {
+                    string financeSystemClBase = "";
+                    double financeValue = 0;
+
+                    // Recalculation happens only when the cache has no entry for this fee item, or
+                    // its entry differs from the ZHDJ_XALL material sum JE.
+                    if (!Common.FyItemCostCache.Inner.TryGetValue(keyIndex, out var v) || ZHDJ_XALL.FyItemClSum().JE != v)
+                    {
+                        if (FyTable.BeCanAddFyItem(p.Lbbm.Value, ref zjfs))
+                        {
+                            FyTable.DoCalcEx();
+
+                            financeValue = p.Je.Value.ToDouble();
+
+                            financeSystemClBase = ZHDJ_XALL.Fys.FirstOrDefault(f => f.FyItem.Lb == p.Lb).Jsjc.Value;
+
+                            canCalc = p.CalcEx(ZHDJ_XALL.Fys.FirstOrDefault(f => f.FyItem.Lb == p.Lb).Jsjg.Value,
+                               ZHDJ_XALL.Fys.FirstOrDefault(f => f.FyItem.Lb == p.Lb), Common.CanCalcRegex, out value, out baseStr);
+
+                            if (financeSystemClBase.Contains("定额人工费材料费机械费合计中的") && ZHDJ_XALL.FyItemClSum().Mc.Value == "人材机费用")
+                            {
+                                if (financeSystemClBase.Contains("机械费"))
+                                {
+                                    if (value == 0)
+                                    {
+                                        financeValue = 0;
+                                    }
+                                    else
+                                    {
+                                        // The result is floored at zero. For example, a sum of
+                                        // 1200 with machine 300 gives 900, and with machine 1500
+                                        // gives 0.
+                                        financeValue = Math.Max(FyTable.FyItemClSum().Je.Value.ToDouble() - value, 0);
+                                    }
+
+                                }
+                            }
+
+                            // The table is rebuilt from scratch each time. Items whose finance
+                            // value is 0 and whose base names 材料费, 人工费 or 机械费 get Je set to 0
+                            // instead of being recorded.
+                            ZhdjFy.WithTzAndDeDataFy.Clear();
+                            FyTable.SearchItems((z) => {
+                                
+                                if (financeValue == 0 && financeSystemClBase.Contains("材料费"))
+                                {
+                                    z.Je.Value = 0;
+                                }
+                                else if (financeValue == 0 && financeSystemClBase.Contains("人工费"))
+                                {
+                                    z.Je.Value = 0;
+                                }
+                                else if (financeValue == 0 && financeSystemClBase.Contains("机械费"))
+                                {
+                                    z.Je.Value = 0;
+                                }
+                                else
+                                {
+                                    ZhdjFy.WithTzAndDeDataFy[z.Lb] = (double)z.Je;
+                                }
+                                
+                                return false;
+                            }, false);
+                        }
+                    }
+
+                    if ((baseStr.ToString().Contains("企管费") || baseStr.ToString().Contains("管理费"))
+                        || (baseStr.ToString().Contains("规费") || baseStr.ToString().Contains("安全生产费")))
+                    {
+                        value = Common.FyItemCostCache[keyIndex];
+                    }
+                }
+                // Every fee item not skipped above leaves its latest value in the cache, and later
+                // passes read that value back.
+                Common.FyItemCostCache[keyIndex] = value;
+                return true;
+            }, false);
+
+            Product.ConstructFyTable.Reset(this);
+            Product.ConstructHjTable.Reset(this);
+            ChangeCalc();
+
+            Common.LastCalcTopXm = null;
+            // The flag is cleared only after the caches and construct tables have been refreshed.
+            ZjfsChanged = false;
+            //造价保留小数位
+            if (FyTable != null)
+            {
+                FyTable.ForEachItem((p) =>
+                {
+                    // Je and Fl are replaced by the stored formula values rounded to 2 places; for
+                    // example, 12.3456 becomes 12.35.
+                    var t1 = p.Fy_Anhui_lb[VariableConstant.JEGS].ToString();
+                    if (t1!=null)
+                    {
+                        p.Je.Value = t1.ToDouble().Round(2);
+                    }
+                    var t2 = p.Fy_Anhui_lb[VariableConstant.FLGS].ToString(); ;
+                    if (t2 != null)
+                    {
+                        p.Fl.Value = t2.ToDouble().Round(2);
+                    }
+                    return true;
+                });
+            }
+
+            QDControl.UpdatePriceClPanel();
+            // When the rendered values match, the same categories are evicted again, so they are
+            // recalculated on the next pass.
+            if (UseSQ().RendererQDThisValueEqual())
+            {
+
+                if (FyTable != null)
+                {
+                    FyTable.ForEachItem((p) =>
+                    {
+                        var strname = (string)p.Lbbm;
+                        if (XmType == XmElementType.Normal && p.Lbbm == "1" && "税额".In(BH))
+                        {
+                            return false;
+                        }
+                        else if ("管理费,利润,企管费,绩效工资,安全生产费,二次搬运费,建设工程系统其它费,其他直接费,人工费,绩效工资".In(strname))
+                        {
+
+                            Common.FyItemCostCache.Inner.TryRemove(Common.FyItemCostCache.CreateKey(this, () => p), out var _);
+                            return false;
+                        }
+                        else if ("规费".Contains(strname))
+                        {
+                            Common.FyItemCostCache.Inner.TryRemove(Common.FyItemCostCache.CreateKey(this, () => p), out var _);
+                            return false;
+                        }
+
+                        return true;
+                    }, false);
+                }
+                Product.ConstructFyTable.Reset(this);
+                Product.ConstructHjTable.Reset(this);
+                Common.LastCalcTopXm = null;
+            }
+
+
+        }
+
+
+        #region 每个项目都应有一个定额代号，测试用的方法
+        private string _deBh;
+        public string GetDeBh()
+        {
+            // The first non-null code is cached and kept, even if XmType changes later. Normal
+            // items get null, so they are re-evaluated on every call.
+            if (_deBh != null)
+            {
+                return _deBh;
+            }
+            if (XmType == XmElementType.RangeXm)
+            {
+                _deBh = "7";
+            }
+            else if (XmType == XmElementType.ConstructXm)
+            {
+                _deBh = "9";
+            }
+            else if (XmType == XmElementType.ExpendXm)
+            {
+                _deBh = "3";
+            }
+            else if (XmType.In(XmElementType.TyJxXm, XmElementType.TyClXm, XmElementType.TyRgXm))
+            {
+                _deBh = "3";
+            }
+
+            return _deBh;
+        }
+        #endregion
+
+
+        /// <summary>
+        /// 是否为暂估价项目，可能包含子目，使用HL_DE_BH为D代号，需要与 Element.NeedRecaleLsNo需要同步
+        /// </summary>
+        /// <returns></returns>
+        public bool IsBjf()
+        {
+            bool exec(HLItem x) { return x.Is('D'); }
+            // An item with no HL items, or whose first HL item satisfies Is('D'), counts as a
+            // provisional-sum item immediately.
+            if (HLItems.Count() <= 0 || exec(HLItems.First())) { return true; }
+            Element element = this;
+            do
+            {
+                element = FindNext(delegate (Element x)
+                {
+                    return (x is XmItem && ((XmItem)x).IsCatalog() == false) || (x is HLItem && exec((HLItem)x));
+                });
+            } while (!(element == null || !(element is HLItem)));
+            return element != null && element is HLItem;
+        }
+
+        /// <summary>
+        /// 判断是否为暂估价项目，只能用于判断清单项目。
+        /// </summary>
+        /// <returns></returns>
+        public bool IsBjfJs()
+        {
+            bool exec(HLItem x) { return x.Is('D'); }
+            // This answers only under Tssix "008" or "011" and for items in the quota sequence.
+            // Everywhere else it returns false.
+            if (!Tssix.In("008", "011") || !IsQdDeZx())
+            {
+                return false;
+            }
+            var item = NextElement((into, x) => { var z = x as XmItem; return into || (z != null && !z.IsCatalog()); }, (x) => true);
+            return item != null && item.IsDe();
+        }
+
+        /// <summary>
+        /// 将当前项目设置为暂估价项目
+        /// </summary>
+        public void SetBjf()
+        {
+            // For Tssix "005" and "007", the clone is taken before the HL items are deleted below,
+            // and the construct fee table is blanked.
+            XmItem zyxm = null;
+            if (Tssix.In("005", "007"))
+            {
+                zyxm = Clone<XmItem>(false);
+                if (ZyXmBs.NotNullOrEmpty())
+                {
+                    zyxm.ZyXmBs = ZyXmBs;
+                }
+
+                foreach (FyItem fyitem in Product.ConstructFyTable)
+                {
+
+                    fyitem.Je.Value = 0;
+                    fyitem.Mc.Value = "";
+                    fyitem.Fl.Value = 0.00;
+                    fyitem.Jsjg.Value = "";
+                    fyitem.Jsjs.Value = "";
+                    fyitem.Jsjc.Value = "";
+                }
+                FyTable.IsChangedFy = true;
+
+                zyxm.DW = "";
+                zyxm.XmType = XmElementType.Normal;
+                zyxm.ZJFS = null;
+                zyxm.SL = 0;
+            }
+            foreach (HLItem hlitem in HLItems)
+            {
+                hlitem.Delete();
+            }
+            FyTable.ForEachItem((x) =>
+            {
+                x.Je.Value = 0;
+                return true;
+            });
+            if (Tssix.In("005", "007"))
+            {
+                DewebHelper.BindWeb(zyxm, BdHelper.SelectedXiaoBiao, false);
+            }
+            bool b = true;
+            // Visits this item and its descendants depth first. Once an item that is in the quota
+            // sequence but is not itself verified is reached, b turns false, and that item's
+            // children and every later item are skipped.
+            XmItem search(XmItem xm)
+            {
+                if (b == false)
+                {
+                    return null;
+                }
+                SetBjfHanderXm(xm);
+                if (xm.IsQdDeZx() && !xm.IsQdx())
+                {
+                    b = false;
+                }
+                if (xm.Verified == false)
+                {
+                    if (xm.XmItems.Count() > 0)
+                        foreach (XmItem item in xm.XmItems.ToList())
+                        {
+                            search(item);
+                        }
+                }
+                return null;
+            }
+
+
+            search(this);
+            // This runs after the deletions above, so it marks whatever remains in HLItems.
+            HLItems.ForEach((hlitem) =>
+            {
+                hlitem.DeType = DeType.Bjf;
+                hlitem.UeType = UeType.Bjf;
+
+            });
+
+            foreach (FyItem item in FyTable)
+            {
+                item.Je.Value = 0;
+                // Amounts are zeroed and locked. Only the "部标平台使用的" code takes its amount from the
+                // parent's table, which requires Parent to be an XmItem.
+                item.Je.LockType = LockType.Lock;
+                if (item.Bm == "部标平台使用的")
+                {
+                    FyTable rangeFe = ((XmItem)Parent).FyTable;
+                    item.Je.Value = rangeFe[item.Bm].Je;
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// 根据定额换算记录获取当前项目的费用文件
+        /// </summary>
+        public FyTable ToCalcedZhDjCx(bool isKeepConst, bool skipSerializer = false)
+        {
+            // The quotas are gathered before the calculation, because CalcZhDjCjCxByDe works from
+            // them.
+            HLItems.GetDesWithHs();//先获取定额
+
+            // Loading into a new table keeps ZHDJ_XALL itself unchanged. ZhdjFy is updated in
+            // place below, and the copy is what gets returned.
+            var calcedZhDj = new Model.FyTable();//更新上一步定额使用到的综合单价的取费信息 20150316
+            if (ZHDJ_XALL != null)
+            {
+                calcedZhDj.LoadFrom(ZHDJ_XALL);
+            }
+
+           
+            Calc.XmCalc xmCalc = Calc.CalcFactory.CreateXmCalc(this);
+            xmCalc.CalcZhDjCjCxByDe(calcedZhDj, null, false, false);
+
+
+            //刷新费用表显示
+            if (HLItems.Count > 0)
+            {
+                // In the AnHui version, quantities come from the control-price store for codes
+                // starting "9." and for any item that is not a ConstructXm. Otherwise they come
+                // from the quantity store.
+                bool useKzj = (BH.StartsWith("9.") && Common.SaveDoc.AnHuiVersion)||(XmType!= XmElementType.ConstructXm && Common.SaveDoc.AnHuiVersion);
+
+                calcedZhDj.ForEachItem( pItem =>
+                {
+                    // Items whose Xh does not match AllFyCanModify are left as they are in ZhdjFy.
+                    if (!pItem.Xh.IsMatch(RegexTemplet.AllFyCanModify))
+                    {
+                        return true;
+                    }
+
+                    // This is a substring test on a comma-joined literal, so any Bm that is a
+                    // fragment of it, such as "费" or an empty string, also takes the
+                    // quantity-store branch.
+                    if ("人工费,材料费,机械费".Contains(pItem.Bm))
+                    {
+                        if (useKzj)
+                        {
+                            ZhdjFy.EvalItem(pItem.Xh, UseKZJ());
+                        }
+                        else
+                        {
+                            ZhdjFy.EvalItem(pItem.Xh, UseSQ());
+                        }
+                    }
+                    else
+                    {
+                        ZhdjFy.EvalItem(pItem.Xh, pItem.GetC());
+                    }
+                    return true;
+                });
+            }
+
+            return calcedZhDj;
+        }
+
+
+        /// <summary>
+        /// 设置是否强制取费，如果参数DoDlqf为真，则重新使用定额库中的取费取费，范围限定在人材机、主材
+        /// 如果为假，则删除定额强制取费的项目
+        /// </summary>
+        /// <param name="isDoDlqf"></param>
+        /// <returns></returns>
+        public FyTable SetDlqf(bool isDoDlqf, FyTable fyTable = null)
+        {
+            // Every path returns null, whatever fyTable is passed.
+            if (isDoDlqf)
+            {
+                if (Tssix.In("08", "800902"/*比如田螺镇高位水池钢筋*/)) //20140924 酉阳水利，一中小学项目需要定额取费
+                {
+                    // Under these Tssix values, catalog nodes never receive the quota fee table.
+                    if (IsCatalog())
+                    {
+                        return null;
+                    }
+                }
+
+                var deQf = DewebHelper.DeFyCache();
+
+                if (deQf == null)
+                {
+                    return null;
+                }
+
+                // This replaces the fee table object outright. DlqfRefreshed records that fact, so
+                // the false branch knows to restore the script.
+                ZhdjFy = deQf;//使用定额中强制费用，将刷新
+
+                ZhdjFy.CalcBase = "主材设备费"; //20150325
+
+                ZhdjFy.StoreAnalzeValue = null;//20170424此处被人为设为直接工程费
+
+                DlqfRefreshed = true;
+                // The entries named "17", "18" and "19" must exist when the list has 16 items;
+                // FirstOrDefault returning null would throw.
+                if (ZhdjFy_List.Count == 16)
+                {
+                    ZhdjFy_List.Anhui_lbs.FirstOrDefault((ppp) => ppp.Name == 17 + "").Value = "Je";
+                    ZhdjFy_List.Anhui_lbs.FirstOrDefault((ppp) => ppp.Name == 18 + "").Value = "Je";
+                    ZhdjFy_List.Anhui_lbs.FirstOrDefault((ppp) => ppp.Name == 19 + "").Value = "Je";
+                }
+            }
+            else
+            {
+                ZhdjFy.ResetCustomDlqfFy();
+                // The script is restored only if a quota fee table was applied earlier on this
+                // instance. The flag is [NonSerialized], so after loading it starts false.
+                if (DlqfRefreshed)
+                {
+                    CalcOperationHelper.RestoreScript();
+                }
+                DlqfRefreshed = false;
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// 查找或自动创建自定义材料
+        /// </summary>
+        /// <param name="isAutoCreate"></param>
+        /// <returns></returns>
+        private HLItem FindAndCreateCustomCl(CustomClLx clLx, bool isAutoCreate = true)
+        {
+            // Finds or creates one custom labour, material or machine HL item. Existing items of
+            // the same kind are merged into a scratch Element first. A new item is built only when
+            // the merged values contain a non-zero entry.
+            var cljgHelper = new CljgHelper(this);
+
+            string hljslb;
+            string lb;
+            switch (clLx)
+            {
+                case CustomClLx.QtCl:
+                    hljslb = Common.SpecialCl.其他材料费;
+                    lb = Common.SpecialCl.其他材料费lb;
+                    break;
+                case CustomClLx.BFRG:
+                    hljslb = Common.SpecialCl.其他人工费;
+                    lb = Common.SpecialCl.其他人工费lhz;
+                    break;
+                case CustomClLx.BFJX:
+                    hljslb = Common.SpecialCl.其他机械费;
+                    lb = Common.SpecialCl.其他机械费lb;
+                    break;
+                default:
+                    // Only the three CustomClLx values handled above are accepted; any other value
+                    // throws.
+                    throw new Exception();
+            }
+            var element = new Element(this);
+
+            Action<HLItem> action = delegate (HLItem x)
+            {
+                if (x.SpecialHljslb.In(hljslb))
+                {
+                    if (cljgHelper.CheckAndCopyValueFromHlItem(x, element))
+                    {
+                        element.ParentXm.HLItems.Remove(x);
+                        return;
+                    }
+                }
+
+                cljgHelper.CalcOriginalDj(x, element);
+            };
+
+            HLItems.ForEach(action);
+
+            if (element.WithJshzDataFy.Any((p) => p.Value != 0))
+            {
+                // With isAutoCreate false and non-zero merged values, nothing is added and null is
+                // returned.
+                if (isAutoCreate == false)
+                {
+                    return null;
+                }
+                var hlItem_lb_xdcl = new HLItem { DeType = DeType.Auto, UeType = UeType.Auto };
+                hlItem_lb_xdcl.SpecialHljslb = hljslb;
+                HLItems.Add(hlItem_lb_xdcl);
+                hlItem_lb_xdcl.DeepCopyFrom(HLItem_Lb_Zxd(lb));
+                HLItem hli1 = hlItem_lb_xdcl;
+                Calc.InnerExceptionForCalc isExMsg = null;
+                try
+                {
+                    isExMsg = new Calc.InnerExceptionForCalc();
+                    Calc.CalcFactory.CreateHlItemCalc(hli1, isExMsg).Settings();
+                }
+                catch (Exception exmsg)
+                {
+                    // Calculation errors flagged as inner exceptions are swallowed. Any other
+                    // error asks the user: OK rethrows it, and Cancel keeps the new item and
+                    // carries on.
+                    if (isExMsg == null || !isExMsg.IsInnerException)
+                    {
+                        if (MessageBox.Show(string.Format("Sorry!  工程量清单 {0}-{1} 在执行定额换算时发生异常。", BH, MC), "ConstructXm、 XmItem、 Prepare_Zxd_Cl_Hl_Items", MessageBoxButtons.OKCancel) == DialogResult.OK)
+                        {
+                            throw;
+                        }
+                    }
+                }
+
+                // A null coefficient, or one below 0.01, is forced to "1" and recalculated before
+                // the scope values are copied in.
+                if ((hlItem_lb_xdcl.Xs ?? 0) < 0.01)
+                {
+                    hlItem_lb_xdcl.XsExp = "1";
+                    Calc.CalcFactory.CreateHlItemCalc(hlItem_lb_xdcl, false).Xs();
+                }
+
+                //添加scope属性来设置独立定责材料。
+                element.WithJshzDataFy.ForEach(x =>
+                {
+                    hlItem_lb_xdcl.ZxScope.Set(x.Key, x.Value);
+                });
+            }
+
+            return HLItems.RemoveType(hljslb);
+        }
+
+        /// <summary>
+        /// 查找或自动创建新增材料
+        /// </summary>
+        /// <param name="isAutoCreate"></param>
+        /// <returns></returns>
+        public HLItem FindAndCreateQtCl(bool isAutoCreate = true)
+        {
+            return FindAndCreateCustomCl(CustomClLx.QtCl, isAutoCreate);
+        }
+
+        /// <summary>
+        /// 查找或自动创建暂估人工
+        /// </summary>
+        /// <param name="isAutoCreate"></param>
+        /// <returns></returns>
+        public HLItem FindAndCreateQtRg(bool isAutoCreate = true)
+        {
+            return FindAndCreateCustomCl(CustomClLx.BFRG, isAutoCreate);
+        }
+
+        /// <summary>
+        /// 查找或自动创建暂估机械
+        /// </summary>
+        /// <param name="isAutoCreate"></param>
+        /// <returns></returns>
+        public HLItem FindAndCreateQtJx(bool isAutoCreate = true)
+        {
+            return FindAndCreateCustomCl(CustomClLx.BFJX, isAutoCreate);
+        }
+
+        /// <summary>
+        /// 删除只用于投标报价的自定义主材
+        /// </summary>
+        public void DeleteQtCl()
+        {
+            HLItem qtCl = HLItems.FirstOrDefault(p => p.SpecialHljslb == Common.SpecialCl.其他材料费);
+            if (qtCl != null)
+            {
+                // The entry is kept in HLItems, marked invalid and zeroed, rather than removed.
+                qtCl.IsInvalid = true;
+                qtCl.WithJshzDataFy.Foreach(p => p.Value = 0);
+                qtCl.Sl.Value = 0;
+                qtCl.Slx.Value = "";
+                qtCl.SlxStore.Value = "0";
+            }
+        }
+
+        /// <summary>
+        /// 自动计算需要自动计算的定额项目
+        /// </summary>
+        public override void UpdateJe()
+        {
+            // For ConstructXm under either special calculation type, DoCalcEx runs on a new table
+            // built from SaveDoc.SaveDocRangeFyTab instead of the item's own FyTable.
+            ToCalcedZhDjCx(false);
+            (XmType == XmElementType.ConstructXm && (Common.CalcType == CalcTypeEnum.CalcWithOutSpecial ||
+                  Common.CalcType == CalcTypeEnum.CalcWithSpecial) ? new FyTable(SaveDoc.SaveDocRangeFyTab) : FyTable).DoCalcEx();
+
+            if (!Common.SaveDoc.AnHuiVersion)
+            {
+                bool haveNumInMc = MC.Any(delegate (char p)
+                {
+                    int c = (int)p;
+                    // The ranges are a–z, A–Z, '!' through '9' (ASCII punctuation and digits), and
+                    // Latin-1 à–ÿ. "C30混凝土" counts as having a number; "混凝土" does not.
+                    return c >= 97 && c <= 122 || c >= 65 && c <= 90
+                        || c >= 33 && c <= 57 || c >= 224 && c <= 255;
+                });
+                //根据第二张费用表设置类型
+                if (FyTable.Lb == "清单综合单价费用")
+                {
+                    FyShell sheetSystem = SaveDoc.SaveDocElement_Name_Std_467_SynUnitPriceFees;
+                    // The second fee table may be absent. ItemAt(8) also needs at least nine items
+                    // in both tables.
+                    if (sheetSystem != null)//第二张费用表可能被用户删掉了
+                    {
+                        FyItem fyItemOld = sheetSystem.ItemAt(8);
+                        FyItem fyItemNew = FyTable.ItemAt(8);
+                        if ((fyItemNew.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>() || fyItemNew.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>() && haveNumInMc)
+                            && fyItemOld.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>())
+                        {
+                            int i;
+                            // Item 0 is left untouched; the loop starts at index 1.
+                            for (i = 1; i < FyTable.ItemsCount; i++)
+                            {
+                                FyItem fyItem = FyTable.ItemAt(i);
+                                fyItem.Lbbm.Value = fyItem.Lbbm.Value;
+                                fyItem.Lb.Value = fyItem.Lb.Value;
+                                fyItem.AllowModify.Value = fyItem.AllowModify.Value;
+                                fyItem.MinValue.Value = fyItem.MinValue.Value;
+                                fyItem.MaxValue.Value = fyItem.MaxValue.Value;
+                                fyItem.Mc.Value = fyItem.Mc.Value;
+                                fyItem.Jsjc.Value = fyItem.Jsjc.Value;
+                                fyItem.Jsjs.Value = fyItem.Jsjs.Value;
+                                fyItem.Jsjg.Value = fyItem.Jsjg.Value;
+                                fyItem.Fl.Value = fyItem.Fl.Value;
+                            }
+                        }
+                        else if ((fyItemNew.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>() || fyItemNew.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>() && haveNumInMc)
+                            && fyItemOld.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>())
+                        {
+                            int i;
+                            for (i = 1; i < FyTable.ItemsCount; i++)
+                            {
+                                FyItem fyItem = FyTable.ItemAt(i);
+                                fyItem.Lbbm.Value = fyItem.Lbbm.Value;
+                                fyItem.Lb.Value = fyItem.Lb.Value;
+                                fyItem.AllowModify.Value = fyItem.AllowModify.Value;
+                                fyItem.MinValue.Value = fyItem.MinValue.Value;
+                                fyItem.MaxValue.Value = fyItem.MaxValue.Value;
+                                fyItem.Mc.Value = fyItem.Mc.Value;
+                                fyItem.Jsjc.Value = fyItem.Jsjc.Value;
+                                fyItem.Jsjs.Value = fyItem.Jsjs.Value;
+                                fyItem.Jsjg.Value = fyItem.Jsjg.Value;
+                                fyItem.Fl.Value = fyItem.Fl.Value;
+                            }
+                        }
+                        else if (fyItemNew.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>() && !haveNumInMc &&
+                            fyItemOld.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>())
+                        {
+                            int i;
+                            for (i = 1; i < FyTable.ItemsCount; i++)
+                            {
+                                FyItem fyItem = FyTable.ItemAt(i);
+                                fyItem.Lbbm.Value = fyItem.Lbbm.Value;
+                                fyItem.Lb.Value = fyItem.Lb.Value;
+                                fyItem.AllowModify.Value = fyItem.AllowModify.Value;
+                                fyItem.MinValue.Value = fyItem.MinValue.Value;
+                                fyItem.MaxValue.Value = fyItem.MaxValue.Value;
+                                fyItem.Mc.Value = fyItem.Mc.Value;
+                                fyItem.Jsjc.Value = fyItem.Jsjc.Value;
+                                fyItem.Jsjs.Value = fyItem.Jsjs.Value;
+                                fyItem.Jsjg.Value = fyItem.Jsjg.Value;
+                                fyItem.Fl.Value = fyItem.Fl.Value;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+
+}

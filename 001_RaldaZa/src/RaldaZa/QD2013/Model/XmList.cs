@@ -1,0 +1,217 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.Framework.Core;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 清单类型
+    /// </summary>
+    [Serializable]
+    public class XmList : ElementList<XmItem>, ISetCalcState
+    {
+        [NonSerialized]
+        public bool Calced;
+
+        [NonSerialized]
+        [System.Xml.Serialization.XmlIgnore]
+        public ICalcedInfo CalcedInfo;
+
+        public XmList()
+        { }
+
+        public XmList(QObject owner)
+            : base(owner)
+        {
+        }
+
+        public XmList(QObject owner, XmElementType xmType, XmListType xmListType)
+            : base(owner)
+        {
+            this.XmType = xmType;
+            this.XmListType = xmListType;
+        }
+
+        /// <summary>
+        /// Sets the flag first, builds CalcedInfo only for a calculated state and drops it
+        /// otherwise, raises the change event, then pushes the same state to every child item.
+        /// </summary>
+        public virtual void InternalSetCalcState(bool calced)
+        {
+            Calced = calced;
+            if (Calced)
+                CalcedInfo = new CalcedInfo(this);
+            else
+                CalcedInfo = null;
+            OnCalcStateChanged(Calced);
+            ForEach(p => p.InternalSetCalcState(calced));
+        }
+
+        public virtual void SetCalcState(bool calced)
+        {
+            InternalSetCalcState(calced);
+        }
+
+        public override EnumerableType GetEnumerableType()
+        {
+            return EnumerableType.清单;
+        }
+
+        XmElementType xmElementType;
+
+        public XmElementType XmType
+        {
+            get { return xmElementType; }
+            set { xmElementType = value; }
+        }
+
+        XmListType listType;
+
+        /// <summary>
+        /// 清单类型
+        /// </summary>
+        public XmListType XmListType
+        {
+            get { return listType; }
+            set { listType = value; }
+        }
+
+        /// <summary>
+        /// An item takes the list's XmType when added and goes back to None when removed, so its
+        /// type always follows the list it is in.
+        /// </summary>
+        protected override void OnItemAdded(XmItem item)
+        {
+            base.OnItemAdded(item);
+            item.XmType = XmType;
+        }
+
+        protected override void OnBeforeItemRemoved(XmItem item)
+        {
+            base.OnBeforeItemRemoved(item);
+            item.XmType = XmElementType.None;
+        }
+
+        /// <summary>
+        /// Yields every non-null item in list order.
+        /// </summary>
+        public IEnumerable<XmItem> GetDeItems()
+        {
+            foreach (XmItem item in this)
+            {
+                XmItem xmItem = item as XmItem;
+                if (xmItem == null)
+                    continue;
+                yield return xmItem;
+            }
+            yield break;
+        }
+
+        /// <summary>
+        /// 获取清单项目合计金额
+        /// </summary>
+        /// <returns></returns>
+        public double SumSqJe()
+        {
+            // An empty list totals 0.
+            return this.Sum(element => element.SqJe);
+        }
+
+        /// <summary>
+        /// 是否能添加
+        /// </summary>
+        /// <param name="xmType"></param>
+        /// <returns></returns>
+        public bool CanAdd(XmElementType xmType)
+        {
+            // True only when the type matches and no existing item IsSgItem; an empty list of the
+            // same type accepts.
+            if (XmType != xmType)
+                return false;
+            if (this.Any(item => item.IsSgItem))
+                return false;
+            return true;
+        }
+
+        public void SortByBh()
+        {
+            // Sorts a copy because Clear empties the list itself; items are then re-added in
+            // sorted order.
+            List<XmItem> list = this.ToList();
+            list.Sort(CompareBh);
+            Clear();
+            list.ForEach(p => Add(p, true));
+        }
+
+        private int CompareBh(XmItem xmItem1, XmItem xmItem2)
+        {
+            // Ordinal comparison, so "10" sorts before "9" and a null Bh sorts first. List.Sort is
+            // not stable, so items with equal Bh may swap.
+            return string.Compare(xmItem1.Bh, xmItem2.Bh, StringComparison.Ordinal);
+        }
+
+        public void SortByInput()
+        {
+            List<XmItem> list = this.ToList();
+            list.ForEach(p => p.ExecuteProperyChange());
+            list.Sort(CompareInput);
+            Clear();
+            list.ForEach(p => Add(p, true));
+        }
+
+        private int CompareInput(XmItem xmItem1, XmItem xmItem2)
+        {
+            return xmItem1.Index.CompareTo(xmItem2.Index);
+        }
+
+        public void UpdateZjfs(string name)
+        {
+            ForEach(p => p.UpdateZjfs(name));
+        }
+    }
+
+    /// <summary>
+    /// 工程项目序号比较器
+    /// </summary>
+    public class XmComparer : IComparer<XmItem>
+    {
+
+        public XmComparer() { }
+
+        public XmComparer(bool isAsc, string key)
+        {
+            IsAsc = isAsc;
+            SortKey = key;
+        }
+
+        private bool IsAsc { get; set; }
+
+        private string SortKey { get; set; }
+
+        /// <summary>
+        /// Text rows and rows with neither key compare by Index. A row lacking the key goes after
+        /// one that has it, in both directions. Keys compare culture-sensitively, unlike CompareBh.
+        /// </summary>
+        public int Compare(XmItem x, XmItem y)
+        {
+            if (x.IsText || y.IsText)
+                return x.Index.CompareTo(y.Index);
+
+            string s1 = x.GetManualProperty(SortKey);
+            string s2 = y.GetManualProperty(SortKey);
+            if (s1 == null && s2 == null)
+                return x.Index.CompareTo(y.Index);
+            if (s1 == null)
+                return 1;
+            if (s2 == null)
+                return -1;
+            if (IsAsc)
+                return s1.CompareTo(s2);
+            else
+                return s2.CompareTo(s1);
+
+        }
+    }
+}

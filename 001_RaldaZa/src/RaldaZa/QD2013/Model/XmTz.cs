@@ -1,0 +1,347 @@
+using RaldaZa.Framework.Core;
+using RaldaZa.QD2013.Core;
+using System;
+using System.Linq;
+using RaldaZa.QD2013.BLL;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 项目特征
+    /// </summary>
+    [Serializable()]
+    public class XmTz : Element
+    {
+        /// <summary>
+        /// Binary serialization does not carry the items, while Text and UseText are carried.
+        /// </summary>
+        [NonSerialized]
+        private GcKeyValueList<XmTzItem> _xmTzItems;
+
+        /// <summary>
+        /// 文本形式的特征（用于导出至Excel时使用）
+        /// UseText为true时优先使用该字符串
+        /// 用于处理拷贝特征含换行符的情况
+        /// </summary>
+        [TreeLeafNode]
+        public string Text { get; set; }
+
+        /// <summary>
+        /// 是否使用Text字符串（这种情况下不允许修改gctz）
+        /// </summary>
+        [TreeLeafNode]
+        public bool UseText { get; set; }
+        /// <summary>
+        /// 工程特征列表
+        /// </summary>
+        [TreeInternalNode]
+        public GcKeyValueList<XmTzItem> XmTzItems
+        {
+            get { return _xmTzItems; }
+            set { _xmTzItems = value; }
+        }
+        public XmTz() { }
+        public XmTz(object owner) { base.Owner = owner; }
+        /// <summary>
+        /// 获取工程特征值显示字符串
+        /// </summary>
+        /// <returns></returns>
+        public string GetGCTZText(string showRule = "数字", string phleft = "(", string phright = ")", string xhRule = "", string divChar = ":")
+        {
+            string text = null;
+            if (UseText)// 如果用text，用text里的值
+                text = Text;
+            else
+            {
+                if (XmTzItems == null || (XmTzItems != null && XmTzItems.Count == 0))
+                    return "";
+                text = GetGcTzStr(divChar);
+            }
+
+            // This counter is shared by both replacements, so the numbering carries on from the
+            // commas and semicolons into the line breaks instead of starting again.
+            int i = 0;
+
+            // Only 数字 returns a bare number. The Chinese rules wrap it in phleft and phright. Any
+            // other rule returns "", which keeps the separators but drops the numbers.
+            Func<int, string> getGroupsXh = (num) =>
+            {
+                NumberType nt = NumberType.数字;
+                if (showRule == "数字")
+                {
+                    return num.ToString();
+                }
+                else if (showRule == "中文小写")
+                {
+                    nt = NumberType.小写汉字;
+                    return phleft + HelpClass.SwitchToChinese(num, nt) + phright;
+                }
+                else if (showRule == "中文大写")
+                {
+                    nt = NumberType.大写汉字;
+                    return phleft + HelpClass.SwitchToChinese(num, nt) + phright;
+                }
+                else
+                {
+                    return "";
+                }
+            };
+            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"(，)|(；)");
+            // A number is appended after each full-width comma or semicolon, so the first group
+            // gets none: with 数字, "a，b；c" becomes "a，1b；2c".
+            text = regex.Replace(text, m => { i++; return m.Value + getGroupsXh(i); });
+
+            string gctzText = "";
+            if (xhRule == "分行")//分行显示
+            {
+                gctzText = text.Replace("\n", "\n").TrimEnd('\n');
+            }
+            else if (xhRule == "不分行")
+            {
+                // With no line break there is nothing to number, so the text is returned as it is.
+                if (!text.Contains("\n"))
+                    return text;
+                else
+                {
+                    System.Text.RegularExpressions.Regex regex2 = new System.Text.RegularExpressions.Regex(@"\n");
+                    // Each line break is replaced by the next number alone, so the text becomes a
+                    // single line.
+                    gctzText = regex2.Replace(text, m => { i++; return getGroupsXh(i); });
+                }
+            }
+            else
+            {
+                gctzText = text;
+            }
+
+            return gctzText;
+        }
+
+        /// <summary>
+        /// 获取工程特征内容
+        /// </summary>
+        /// <param name="divChar"></param>
+        /// <returns></returns>
+        public string GetGcTzStr(string divChar = ":")
+        {
+            if (XmTzItems == null || (XmTzItems != null && XmTzItems.Count == 0))
+                return "";
+
+            QdStyleKeyValueList<string,XmTzItem> troot = new QdStyleKeyValueList<string, XmTzItem>
+            {
+                new XmTzItem
+                {
+                    GC = new KeyValue { Key = "Root", Value = "Root" }
+                }
+            };
+            
+            foreach (var xmtz in XmTzItems.GetOnlyItems())
+            {
+                if (xmtz.ParentGC.Key == "Root")
+                {
+                    if (!troot.ContainsKey(xmtz.GC.Key))
+                    {
+                        troot.Add(xmtz.GC.Key, xmtz);
+                    }
+                }
+                else
+                {
+                    // A child whose parent key is not in the list yet claims that key with itself
+                    // as the data.
+                    if (!troot.ContainsKey(xmtz.ParentGC.Key))
+                    {
+                        troot.Add(xmtz.ParentGC.Key, xmtz);
+                    }
+                }
+            }
+            QdTree<QdStyleKeyValueList<string,XmTzItem>, XmTzItem, string, QdStyleKeyValueList<string, XmTzItem>> xmtzTree 
+                = new QdTree<QdStyleKeyValueList<string, XmTzItem>, XmTzItem, string, QdStyleKeyValueList<string, XmTzItem>>(troot);
+            // The second pass hangs every non-top-level item under its parent's node in the tree.
+            foreach (var xmtz in XmTzItems.GetOnlyItems())
+            {
+                if (xmtz.ParentGC.Key != "Root")
+                    xmtzTree.GetPoint(xmtz.ParentGC.Key).Add(xmtz.GC.Key, xmtz);
+            }
+
+
+
+            Action<QdTreeNode<QdStyleKeyValueList<string,XmTzItem>, XmTzItem, string, QdStyleKeyValueList<string, XmTzItem>>> traveralXmTzTree = null;
+
+            traveralXmTzTree = new Action<QdTreeNode<QdStyleKeyValueList<string, XmTzItem>, XmTzItem, string, QdStyleKeyValueList<string, XmTzItem>>>((node) =>
+            {
+
+                switch (node.Type)
+                {
+                    case QdTreeNodeType.Item:
+                        // The level-0 node stands for the Root entry that troot already holds, so
+                        // it is not appended again.
+                        if (node.Level == 0) break;
+                        troot.Add(node.Data);
+                        break;
+                    case QdTreeNodeType.SubRoot:
+                        if (node.Level != 0)
+                            troot.Add(node.Data);
+                        foreach (var x in node.GetSubNodes())
+                        {
+                            traveralXmTzTree(x);
+                        }
+                        break;
+                }
+            });
+            foreach (var xmtzGroup in xmtzTree.RootNode.GetSubNodes())
+            {
+                traveralXmTzTree(xmtzGroup);
+            }
+
+            // Entries must render with their values, because this is the text that is displayed.
+            troot.NoValueStringify = false;
+
+            return troot.ToString(divChar, "\r\n");
+        }
+
+        /// <summary>
+        /// 先清除数据，再按照字符串重建工程特征
+        /// </summary>
+        /// <param name="value"></param>
+        public void ReBuildByText(string value, bool isHaveXmMc = false, bool useText = false, bool clearData = true, bool clearXh = true)
+        {
+            var map = new QdStyleKeyValueList<string, int>
+            {
+                {"1",2},
+                {"2",1},
+                {"3",1},
+                {"4",4},
+                {"5",1},
+                {"6",1}
+            };
+            QdStyleKeyValueList<string, string> currentXh = new QdStyleKeyValueList<string, string>();
+            // A level that is read but not yet in map is added to map with 0, so every level has a
+            // counter.
+            currentXh.EntryInvoked = entry => {if (!map.ContainsKey(entry.Key)) {map.Add(entry.Key,0);};entry.Value = map[entry.Key].ToString();};
+            foreach (var x in map)
+            {
+                currentXh.Add(x.Key);
+            }
+            if (useText)
+            {
+                // In text mode the items are left untouched, and only Text is shown from then on.
+                Text = value;
+                UseText = true;
+            }
+            else
+            {
+                //清除原数据
+                if(clearData)
+                    XmTzItems.Clear();
+
+                //XmTzItem层级号namelvl,初始层级
+                if (clearXh)
+                    currentXh.SetSubsequent("0");
+
+                if (isHaveXmMc)
+                {
+                    // The fixed 项目名称 entry is keyed "1.1" under Root and comes before all parsed
+                    // lines.
+                    XmTzItem xmtzItem = new XmTzItem();
+                    xmtzItem.LB = "0";
+                    xmtzItem.XH = "1";
+                    xmtzItem.Owner = XmTzItems;
+                    xmtzItem.GC.Key = "1.1";
+                    xmtzItem.ParentGC.Key = "Root";
+                    xmtzItem.Mc = "项目名称";
+                    XmTzItems.Add(xmtzItem.GC.Key, xmtzItem);
+                }
+
+                DBTempl _tmpl = new DBTempl();
+                var item="";
+                // Carriage returns are removed first, so text split by either "\r\n" or "\n" gives
+                // the same lines.
+                var arr = value.Replace("\r", "").Split('\n');
+                for (int i = 0; i < arr.Length; i++)
+                {
+                    item = arr[i];
+                    if (item.Trim() == "")
+                        continue;
+
+                    // The line must split into exactly two parts at the ASCII colon. A description
+                    // that contains another colon, or a line using a full-width colon, is skipped.
+                    var arr1 = item.Split(':');
+
+                    if (arr1.Length != 2)
+                        continue;
+
+                    var mc=arr1[0];
+
+                    var mcType = _tmpl.GetXmTzTemplByMc(mc);
+                    // Names with no stored template are dropped.
+                    if (mcType == null)
+                        continue;
+
+                    var xmtz = new XmTzItem();
+                    xmtz.LB = mcType.LB;
+
+                    currentXh.NoValueStringify = false;
+                    // The parent key is the level path before this item is numbered. The item's
+                    // own key at 276 is the path after it is numbered.
+                    xmtz.ParentGC.Key = currentXh.ToString();
+                    currentXh.NoValueStringify = true;
+
+                    // A level whose counter is still zero or below takes LB minus one as its
+                    // number; otherwise it restarts at 1.
+                    if (currentXh[xmtz.LB].ToInt() <= 0)
+                    {
+                        xmtz.XH = (xmtz.LB.ToInt() - 1).ToString();
+                    }
+                    else
+                        xmtz.XH = "1";
+                    // Numbering also restarts at 1 when an item with the parent's key already
+                    // exists.
+                    if (XmTzItems.ContainsKey(xmtz.ParentGC.Key))
+                        xmtz.XH = "1";
+
+                    currentXh[xmtz.LB] = xmtz.XH;
+                    currentXh = currentXh.SetSubsequent("0");
+
+                    currentXh.NoValueStringify = false;
+                    xmtz.GC.Key = currentXh.ToString();
+                    currentXh.NoValueStringify = true;
+
+                    xmtz.Mc = mc;
+                    xmtz.Ms = arr1[1].Replace("\n", "");
+
+                    xmtz.Owner = XmTzItems;
+
+                    XmTzItems.Add(xmtz.GC.Key, xmtz);
+
+                    DbCosFuDetail _detail = new DbCosFuDetail();
+                    _detail.ReBuildGcExtendByMc(this, xmtz.Mc, xmtz.Ms, "100");
+                }
+            }
+        }
+    }
+
+    [Serializable()]
+    public class XmTzItem : GcKeyValue
+    {
+        /// <summary>
+        /// 显示状态
+        /// </summary>
+        private bool shown = true;
+        public bool Shown
+        {
+            get { return shown; }
+            set { shown = value; }
+        }
+
+        /// <summary>
+        /// 特征描述
+        /// </summary>
+        public override string MC { get; set; }
+
+        public XmTzItem() { }
+        public string GetTzText(string divChar = ":")
+        {
+            return Mc + divChar + Ms;
+        }
+    }
+}

@@ -1,0 +1,243 @@
+using System;
+using RaldaZa.Framework.Core;
+using RaldaZa.Framework.Serialization;
+
+namespace RaldaZa.QD2013.Model
+{
+	/// <summary>
+	/// Price store tagged "JG". ZcValueStoreInfo ("ZC") and ClValueStore ("B") derive from it under
+	/// their own tags.
+	/// </summary>
+	[Xm_StoreType(FullName = "JG")]
+	[Serializable]
+	public class XmValueStoreInfo : StoreInfoReflect, ICanSerializer
+	{
+		public XmValueStoreInfo()
+		{
+		}
+
+		public XmValueStoreInfo(object owner) : base(owner)
+		{
+		}
+
+		public override bool CanSerializer()
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// The base assignment runs first, then the reflection assignment typed to
+		/// XmValueStoreInfo.
+		/// </summary>
+		public override void AssignValue(IBaseStoreInfo info)
+		{
+			base.AssignValue(info);
+			base.AssignStoreInfoReflectValues<XmValueStoreInfo>(this);
+		}
+
+		/// <summary>
+		/// Double setters use exact != comparison. NaN never equals itself, so assigning NaN raises
+		/// the event every time.
+		/// </summary>
+		public double SL
+		{
+			get
+			{
+				return this._sl;
+			}
+			set
+			{
+				if (this._sl != value)
+				{
+					this._sl = value;
+					this.OnPropertyChanged("SL");
+				}
+			}
+		}
+
+		public double DJ
+		{
+			get
+			{
+				return this._dj;
+			}
+			set
+			{
+				if (this._dj != value)
+				{
+					this._dj = value;
+					this.OnPropertyChanged("DJ");
+				}
+			}
+		}
+
+		public double HJ
+		{
+			get
+			{
+				return this._hj;
+			}
+			set
+			{
+				if (this._hj != value)
+				{
+					this._hj = value;
+					this.OnPropertyChanged("HJ");
+				}
+			}
+		}
+
+		public string MC
+		{
+			get
+			{
+				return this._mc;
+			}
+			set
+			{
+				if (this._mc != value)
+				{
+					this._mc = value;
+					this.OnPropertyChanged("MC");
+				}
+			}
+		}
+
+		public string DW
+		{
+			get
+			{
+				return this._dw;
+			}
+			set
+			{
+				if (this._dw != value)
+				{
+					this._dw = value;
+					this.OnPropertyChanged("DW");
+				}
+			}
+		}
+
+		public double FL
+		{
+			get
+			{
+				return this._fl;
+			}
+			set
+			{
+				if (this._fl != value)
+				{
+					this._fl = value;
+					this.OnPropertyChanged("FL");
+				}
+			}
+		}
+
+		public double RGF
+		{
+			get
+			{
+				return this._rgf;
+			}
+			set
+			{
+				if (this._rgf != value)
+				{
+					this._rgf = value;
+					// RGF, CLF, JXF, SBF and ZJ notify under the name returned by the matching
+					// GetJb...PropName call, not the literal property name. Listeners must match
+					// that returned name.
+					this.OnPropertyChanged(this.GetJbrgfPropName());
+				}
+			}
+		}
+
+		public double CLF
+		{
+			get
+			{
+				return this._clf;
+			}
+			set
+			{
+				if (this._clf != value)
+				{
+					this._clf = value;
+					this.OnPropertyChanged(this.GetJbclfPropName());
+				}
+			}
+		}
+
+		public double JXF
+		{
+			get
+			{
+				return this._jxf;
+			}
+			set
+			{
+				if (this._jxf != value)
+				{
+					this._jxf = value;
+					this.OnPropertyChanged(this.GetJbjxfPropName());
+				}
+			}
+		}
+
+		public double SBF
+		{
+			get
+			{
+				return this._sbf;
+			}
+			set
+			{
+				if (this._sbf != value)
+				{
+					this._sbf = value;
+					this.OnPropertyChanged(this.GetJbsbfPropName());
+				}
+			}
+		}
+
+		public double ZJ
+		{
+			get
+			{
+				return this._zj;
+			}
+			set
+			{
+				if (this._zj != value)
+				{
+					this._zj = value;
+					this.OnPropertyChanged(this.GetJbzjPropName());
+				}
+			}
+		}
+
+		private double _sl;
+
+		private double _dj;
+
+		private double _hj;
+
+		private string _mc;
+
+		private string _dw;
+
+		private double _fl;
+
+		private double _rgf;
+
+		private double _clf;
+
+		private double _jxf;
+
+		private double _sbf;
+
+		private double _zj;
+	}
+}

@@ -1,0 +1,71 @@
+using System.Xml.Linq;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 显示内容
+    /// </summary>
+    public class XsItem
+    {
+        /// <summary>
+        /// 名称
+        /// </summary>
+        private string _Mc;
+        /// <summary>
+        /// 缺省值
+        /// </summary>
+        private string _DefVal;
+        /// <summary>
+        /// 可选值
+        /// </summary>
+        private string _Val;
+        /// <summary>
+        /// 备注
+        /// </summary>
+        private string _Bz;
+
+        /// <summary>
+        /// 初始化显示内容
+        /// </summary>
+        public XsItem(XElement element)
+        {
+
+        }
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string Mc
+        {
+            get { return _Mc; }
+            set { _Mc = value; }
+        }
+        /// <summary>
+        /// 缺省值
+        /// </summary>
+        public string DefVal
+        {
+            // Default and selectable values are both kept as raw strings, and nothing in this
+            // class checks that DefVal is among the values in Val.
+            get { return _DefVal; }
+            set { _DefVal = value; }
+        }
+        /// <summary>
+        /// 可选值
+        /// </summary>
+        public string Val
+        {
+            get { return _Val; }
+            set { _Val = value; }
+        }
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public string Bz
+        {
+            // Bz is a plain remark with no logic attached in this class.
+            get { return _Bz; }
+            set { _Bz = value; }
+        }
+
+    }
+}

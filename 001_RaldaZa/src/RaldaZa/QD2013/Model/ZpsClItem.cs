@@ -1,0 +1,691 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+using RaldaZa.Basic.Model;
+using RaldaZa.Basic.Windows;
+using RaldaZa.Common;
+using RaldaZa.DB;
+using RaldaZa.QD2013.Model;
+using RaldaZa.UTILS;
+using DevExpress.Office.Utils;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Text fields live in ElementXm extension properties, while the numeric amounts are plain
+    /// properties on this line.
+    /// </summary>
+    [Serializable]
+    public class ZpsClItem : ValuationElement
+    {
+        private string _debh;
+        private string _fsNames;
+        private string _degcl;
+        private string _cc;
+
+        public ZcValueStoreInfo SQ
+        {
+            // SQ is created on first read and never returns null.
+            get { return _sq = _sq ?? new ZcValueStoreInfo(); }
+            set { _sq = value; }
+        }
+
+        private ZcValueStoreInfo _sq;
+
+        /// <summary>
+        /// 删除前处理辅材垫付关系
+        /// </summary>
+        public override void BeforeDelete()
+        {
+            // The unit and SQ are cleared before the links are walked, so the deleted line no
+            // longer contributes a fixed value.
+            DEDW = string.Empty;
+            SQ.SQ = 0;
+
+            var xdata = ElementXm.StoreXml ?? string.Empty;
+            var zcgx = xdata.FromXEle().Elements(">Ds")
+                    .Where(p => p.Attribute("ID").Value == "ZCGX")
+                    .FirstOrDefault();
+            // With no ZCGX group the sequence is empty and nothing is unlinked.
+            var gxList = zcgx == null ? new List<XElement>().AsEnumerable() : zcgx.Elements(">d");
+            foreach (var rs in gxList)
+            {
+                // A link without a numeric ZId attribute throws here, and the links after it are
+                // then left uncleared.
+                var zid = int.Parse(rs.Attribute("ZId").Value);
+                // A ZId that does not resolve to a ZpsClItem is skipped, both for the list cleanup
+                // and for the FWDF reset.
+                var item = this.Root.GetElementByZid(zid) as ZpsClItem;
+                if (item != null)
+                {
+                    // Only entries flagged 暂估价 that carry neither 工程量 nor 定额直接输入含量 are dropped.
+                    // Entries where the quantity was entered, or the content was typed directly,
+                    // stay in the list.
+                    item.DeSlGxList.RemoveAll(p => ((int)p[2] & (int)DeSlFlag.暂估价) == (int)DeSlFlag.暂估价
+                    && ((int)p[2] & (int)DeSlFlag.工程量) != (int)DeSlFlag.工程量
+                    && ((int)p[2] & (int)DeSlFlag.定额直接输入含量) != (int)DeSlFlag.定额直接输入含量);
+                    // This has to follow RemoveAll, because the quota items are recalculated from
+                    // the list as it stands after the removal.
+                    item.ChangeZhblDeSl();
+                }
+
+                if (item != null)
+                {
+                    item.SQ.FWDF = 0;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 获取子元素中的设计扩展属性值
+        /// </summary>
+        /// <param name="name"></param>
+        /// <returns></returns>
+        public override object GetExtPropValue(string name)
+        {
+            object value = null;
+            // Names are matched by prefix, and the first match in this order wins. These overrides
+            // apply only while SQ.SQ > 0; otherwise every name falls through to the stored value.
+            string[] sdProps = { "ZP_QDSL", "ZP_SL", "ZP_JE", "ZP_SFCXCL", "ZP_GLFCHZBZ", "ZP_DZSB_BZWJ_JE" };
+            foreach (string s in sdProps)
+            {
+                if (name.StartsWith(s))
+                {
+                    if (SQ.SQ > 0)
+                    {
+                        if (s == "ZP_QDSL")
+                            return 0.0;
+                        if (s == "ZP_SL")
+                            return GetZcSl(null);
+                        if (s == "ZP_JE")
+                            return GetZcJE(null);
+                        if (s == "ZP_SFCXCL")
+                            return GetZcIsBk(null);
+                        if (s == "ZP_GLFCHZBZ")
+                            return GetZcHz(null);
+                        if (s == "ZP_DZSB_BZWJ_JE")
+                        {
+                            double dzJe = 0;
+                            double.TryParse(BaseGetExtPropValue(name, true) + "", out dzJe);
+                            // The base value is increased by the rounded gap between the computed
+                            // fixed value and SQ. For example, base 10, GetZcDz 105 and SQ 100
+                            // give 15. A base value that does not parse counts as 0.
+                            dzJe += Math.Round(GetZcDz() - SQ.SQ, 0.07.ToRoundDecs());
+                            return dzJe;
+                        }
+
+                        return GetZcDz();
+                    }
+                }
+            }
+
+            value = BaseGetExtPropValue(name);
+            return value;
+        }
+
+        /// <summary>
+        /// 定额单位
+        /// </summary>
+        public string DEDW
+        {
+            get
+            {
+                return ElementXm.ExtPropValue("DEDW") + "";
+            }
+            set
+            {
+                ElementXm.SetExtPropValue("DEDW", value);
+            }
+        }
+
+        public void AddDeDw(string dw)
+        {
+            // Each call appends "- " and the unit. For example, an empty value, then "m", then
+            // "kg" gives "- m- kg".
+            ElementXm.SetExtPropValue("DEDW", ElementXm.ExtPropValue("DEDW") + "- " + dw);
+        }
+
+        public string BH
+        {
+            get { return ElementXm.BH; }
+            set { ElementXm.BH = value; }
+        }
+
+        /// <summary>
+        /// 定额编号
+        /// </summary>
+        public string DEBH
+        {
+            get { return _debh + ""; }
+            set { _debh = value; }
+        }
+
+        public string DEGCL
+        {
+            get
+            {
+                // The stored DEGCL must parse as an integer. An absent value reaches int.Parse as
+                // an empty string and throws.
+                return ((DeSlFlag)int.Parse(ElementXm.ExtPropValue("DEGCL") + "") & DeSlFlag.工程量) != 0 ? "QD.GCLTAG" : string.Empty;
+            }
+            set { _degcl = value; }
+        }
+
+        /// <summary>
+        /// 是否是输入工程量
+        /// </summary>
+        public bool QZGCL
+        {
+            get
+            {
+                return ((DeSlFlag)int.Parse(ElementXm.ExtPropValue("DEGCL") + "")).HasFlag(DeSlFlag.工程量);
+            }
+            set
+            {
+                // Only the 定额直接输入含量 bit of the stored flags survives, and 工程量 is set from the
+                // value. For example, stored 工程量|定额直接输入含量 with value false leaves just 定额直接输入含量.
+                var v = value ? (int)DeSlFlag.工程量 : 0;
+                v |= (int)(((DeSlFlag)int.Parse(ElementXm.ExtPropValue("DEGCL") + "")) & DeSlFlag.定额直接输入含量);
+                ElementXm.SetExtPropValue("DEGCL", ((int)v));
+            }
+        }
+
+        /// <summary>
+        /// 综合比例
+        /// </summary>
+        public string ZHBL
+        {
+            get
+            {
+                return ElementXm.ExtPropValue("ZHBL") + "";
+            }
+            set
+            {
+                ElementXm.SetExtPropValue("ZHBL", value);
+            }
+        }
+
+        /// <summary>
+        /// 材料名称
+        /// </summary>
+        public string CLMC
+        {
+            get { return ElementXm.ExtPropValue("CLMC") + ""; }
+            set { ElementXm.SetExtPropValue("CLMC", value); }
+        }
+
+        /// <summary>
+        /// 材料规格
+        /// </summary>
+        public string CLGG
+        {
+            get { return ElementXm.ExtPropValue("CLGG") + ""; }
+            set { ElementXm.SetExtPropValue("CLGG", value); }
+        }
+
+        /// <summary>
+        /// 计量单位
+        /// </summary>
+        public string CLDW
+        {
+            get { return ElementXm.ExtPropValue("CLDW") + ""; }
+            set { ElementXm.SetExtPropValue("CLDW", value); }
+        }
+
+        /// <summary>
+        /// 外资分类
+        /// </summary>
+        public string WZFL
+        {
+            get { return ElementXm.ExtPropValue("WZFL") + ""; }
+            set { ElementXm.SetExtPropValue("WZFL", value); }
+        }
+
+        /// <summary>
+        /// 材料类别
+        /// </summary>
+        public string ZCLB
+        {
+            get { return ElementXm.ExtPropValue("ZCLB") + ""; }
+            set { ElementXm.SetExtPropValue("ZCLB", value); }
+        }
+
+        /// <summary>
+        /// 换料ID
+        /// </summary>
+        public long HlIdent
+        {
+            get { return int.Parse(ElementXm.ExtPropValue("HlIdent") + ""); }
+            set { ElementXm.SetExtPropValue("HlIdent", value.ToString()); }
+        }
+
+        /// <summary>
+        /// JD总包归集类型
+        /// </summary>
+        public string GSJD
+        {
+            get { return ElementXm.ExtPropValue("GSJD") + ""; }
+            set { ElementXm.SetExtPropValue("GSJD", value); }
+        }
+
+        /// <summary>
+        /// 数量
+        /// </summary>
+        public double SL { get; set; }
+
+        /// <summary>
+        /// 扣损量(损耗调整后的量)
+        /// </summary>
+        public double SHL { get; set; }
+
+        /// <summary>
+        /// 单价
+        /// </summary>
+        public double DJ { get; set; }
+
+        /// <summary>
+        /// 合价
+        /// </summary>
+        public double HJ
+        {
+            get;
+            set;
+
+        }
+
+        /// <summary>
+        /// 定值
+        /// </summary>
+        public double DZ { get; set; }
+
+        /// <summary>
+        /// 消耗百分比
+        /// </summary>
+        public double BZXS { get; set; }
+
+        /// <summary>
+        /// 含值
+        /// </summary>
+        public double HZ { get; set; }
+
+        /// <summary>
+        /// 人员工日
+        /// </summary>
+        public double RY
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 技工工日
+        /// </summary>
+        public double QY
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 材料机械工日
+        /// </summary>
+        public double CY
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 运输类型(1漆GS,2漆HZ)
+        /// </summary>
+        public string YSLX { get; set; }
+
+        /// <summary>
+        /// 供应方式Product_SourceMode
+        /// </summary>
+        public string GYFS
+        {
+            // Writes are discarded, and the value always follows WZFL.
+            get { return ClFlCz.GetFirstFl(WZFL) + ""; }
+            set { }
+        }
+
+        /// <summary>
+        /// 甲供数量
+        /// </summary>
+        public double JGSL { get; set; }
+
+        /// <summary>
+        /// 甲供比例
+        /// </summary>
+        public double JGBL
+        {
+            get
+            {
+                double jgbl = 0;
+                if (JGSL > 0)
+                {
+                    // With SL at 0 the divisor is 1, so the ratio equals JGSL. For example, JGSL
+                    // 30 and SL 120 give 0.25. When JGSL is 0 or less, the ratio is 0.
+                    jgbl = Math.Round(JGSL / (SL == 0 ? 1 : SL), CalcConstant.DecsRateSl);
+                }
+                return jgbl;
+            }
+            set { }
+        }
+
+        /// <summary>
+        /// 外资市场(0自营,1自供)
+        /// </summary>
+        public string WZSX { get; set; }
+
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public string BZ { get; set; }
+
+        /// <summary>
+        /// 厂家
+        /// </summary>
+        public string CC
+        {
+            get { return _cc + ""; }
+            set { _cc = value; }
+        }
+
+        /// <summary>
+        /// 甲设说明(甲设买断)
+        /// </summary>
+        public string JSS { get; set; }
+
+        /// <summary>
+        /// 损耗总数量
+        /// </summary>
+        public double SLWLL { get; set; }
+
+        /// <summary>
+        /// 正价损耗量
+        /// </summary>
+        public double YTWLL
+        {
+            get
+            {
+                // Only a positive DJ counts as priced loss. A DJ of exactly 0 goes to STWLL, and a
+                // negative DJ yields 0 in both.
+                return DJ > 0 ? ShAssitMaterialSlCount : 0;
+            }
+        }
+
+        /// <summary>
+        /// 议价损耗量
+        /// </summary>
+        public double STWLL
+        {
+            get
+            {
+                return DJ == 0 ? ShAssitMaterialSlCount : 0;
+            }
+        }
+
+        /// <summary>
+        /// 设定单价
+        /// </summary>
+        public double TLDJ { get; set; }
+
+        /// <summary>
+        /// 正价损耗合价
+        /// </summary>
+        public double YTWLHJ
+        { get { return YTWLL * DJ; } }
+
+        /// <summary>
+        /// 议价损耗合价(即未完正价材料费)
+        /// </summary>
+        public double TLBZHJ
+        { get { return STWLL * TLDJ; } }
+
+        [XmlIgnore]
+        public string SlExp
+        {
+            get
+            {
+                // This reads the base store directly, so the SQ-driven override in GetExtPropValue
+                // never replaces the expression.
+                return BaseGetExtPropValue("ZP_SL") + "";
+            }
+            set
+            {
+                BaseSetExtPropValue("ZP_SL", value);
+            }
+        }
+
+        /// <summary>
+        /// 获取子目中各子要素的量合计
+        /// </summary>
+        /// <returns></returns>
+        public override double GetJe()
+        {
+            var clmc = ElementXm.ExtPropValue("CLMC") + "";
+            // This sums SHL times DJ over lines with ClsPsType 1 whose ClmcFs appears in this
+            // line's name list.
+            return Root.ZpClList.Where(p => p.ClsPsType == 1).Where(p => IsInFsNames(p.ElementXm.ExtPropValue("ClmcFs") + "")).Sum(p => (p as ZpsClItem).SHL * p.DJ);
+
+        }
+
+        public ZpsClItem GetTopXm()
+        {
+            if (ListType == ZpsClListType.定额及子目)
+            {
+                return null;
+            }
+
+            var topItem = this;
+            while (true)
+            {
+                // The climb stops at the first parent that is not a material line.
+                var item = topItem.Parent as ZpsClItem;
+                if (item == null)
+                    break;
+                topItem = item;
+            }
+
+            return topItem;
+        }
+
+        [XmlIgnore]
+        public bool IsTopItem
+        {
+            //是否是材料的第一级项目
+            get
+            {
+                // A material is top-level when its parent is a quota item.
+                return Parent is ZpsDeItem;
+            }
+        }
+
+        [XmlIgnore]
+        public ZpsClListType ListType
+        {
+            get { return ZpsClListType.材料机械; }
+        }
+
+        /// <summary>
+        /// 重写，以材料的第一级项目作为排序开始
+        /// </summary>
+        /// <param name="isNew"></param>
+        /// <returns></returns>
+        public override IElementList GetChildElementList(bool isNew = false)
+        {
+            var list = base.GetChildElementList(isNew);
+            if (IsTopItem)
+            {
+                // The children of a top-level material lose their parent, so ordering starts at
+                // the material's first level.
+                list.ForEach(p => p.Parent = null);
+            }
+            return list;
+        }
+
+        public ZpsClList ZpsClItems
+        {
+            get { return _zpsClItems = _zpsClItems ?? new ZpsClList(); }
+            set { _zpsClItems = value; }
+        }
+
+        private ZpsClList _zpsClItems;
+
+        /// <summary>
+        /// 逐个添加定额编号
+        /// </summary>
+        /// <param name="bh"></param>
+        public void AddDeBh(string bh)
+        {
+            // Quota numbers are comma-joined, and the first one is taken as is.
+            DEBH = DEBH.IsBlank() ? bh : DEBH + "," + bh;
+        }
+
+        #region 支持子目的关联选择项计算系数使用
+        /// <summary>
+        /// 得到相应子目的定价
+        /// </summary>
+        /// <returns></returns>
+        public double GetZcDj()
+        {
+            return ZCDJ;
+        }
+        /// <summary>
+        /// 得到相应子目的定值
+        /// </summary>
+        /// <returns></returns>
+        public double GetZcDz()
+        {
+            // The fixed value is computed only while SQ.SQ > 0, and is 0 otherwise.
+            if (SQ.SQ > 0)
+                return SQ.ClacDz(this);
+
+            return 0;
+        }
+        #endregion
+
+        public double DZ1 { get; set; }
+
+        public void AddDeSL(string sl)
+        {
+            var tsl = SlGsManage.GetSlExp(SlExp, sl);
+            // Quantities accumulate across calls rather than replace SL.
+            SL += tsl;
+        }
+
+        [XmlIgnore]
+        public List<object[]> DeSlGxList
+        {
+            get { return _deSlGxList = _deSlGxList ?? new List<object[]>(); }
+        }
+
+        private List<object[]> _deSlGxList;
+
+        /// <summary>
+        /// 判断当前材料是否是输入工程量
+        /// </summary>
+        /// <returns></returns>
+        public bool IsQZGCL()
+        {
+            // This is true when any entry carries both 暂估价 and 工程量.
+            return DeSlGxList.Any(p => ((int)p[2] & (int)DeSlFlag.暂估价) == (int)DeSlFlag.暂估价
+                                                    && ((int)p[2] & (int)DeSlFlag.工程量) == (int)DeSlFlag.工程量);
+        }
+
+        /// <summary>
+        /// 改变对应定额计算式中暂估价的含量部分重计算其
+        /// </summary>
+        public void ChangeZhblDeSl()
+        {
+            // Only quota items that reference this BH in their material or machine lists, and that
+            // are provisional-price types, are adjusted.
+            Root.GetDeItems().Where(p => p.ZpsClItems.Any(i => i.BH == BH) || p.ZpsJxItems.Any(i => i.BH == BH))
+                .Where(p => p.IsYjZgj() || p.IsZdmxZgj() || p.IsZgjHz())
+                .ToList().ForEach(p => p.Adjust());
+        }
+
+        /// <summary>
+        /// 是否是甲供材料
+        /// </summary>
+        public bool IsJGCL
+        {
+            get
+            {
+                // A null WZFL is compared as an empty string, so the comparison itself does not
+                // throw.
+                return (WZFL + "").Equals(MaterialSource.甲供材料.GetDescription())
+                       || (WZFL + "").Equals(MaterialSource.甲供设备.GetDescription());
+            }
+        }
+        /// <summary>/// 是否是甲供设备
+        /// </summary>
+        public bool IsJGSB
+        {
+            get
+            {
+                return (WZFL + "").Equals(MaterialSource.甲供设备.GetDescription());
+            }
+        }
+
+        /// <summary>/// 是否是甲定设备
+        /// </summary>
+        public bool IsJDSB
+        {
+            get
+            {
+                return (WZFL + "").Equals(MaterialSource.甲定设备.GetDescription());
+            }
+        }
+
+        /// <summary>
+        /// 是否是乙供材料(含暂估价)
+        /// </summary>
+        public bool IsYGCL
+        {
+            get
+            {
+                // 暂估价 counts both as 乙供材料 here and as 乙供设备 in IsYGSB.
+                return (WZFL + "").Equals(MaterialSource.乙供材料.GetDescription())
+                       || (WZFL + "").Equals(MaterialSource.暂估价.GetDescription());
+            }
+        }
+        /// <summary>/// 是否是乙供设备(含暂估价)
+        /// </summary>
+        public bool IsYGSB
+        {
+            get
+            {
+                return (WZFL + "").Equals(MaterialSource.乙供设备.GetDescription())
+                       || (WZFL + "").Equals(MaterialSource.暂估价.GetDescription());
+            }
+        }
+
+        /// <summary>
+        /// 无用列-标识
+        /// </summary>
+        public string MarkSymbol { get; set; }
+
+        /// <summary>
+        /// 无用列-标签
+        /// </summary>
+        public int MarkColor { get; set; }
+
+
+
+        private bool IsInFsNames(string x)
+        {
+            // The name list must be comma-terminated. For example, "A,B," matches "A" and "B".
+            return _fsNames.Contains(x + ",");
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace RaldaZa.QD2013.Model.组价
+{
+    /// <summary>
+    /// 标准组价的请求模型
+    /// </summary>
+    public class CompositionQueryModelBase
+    {
+        public string FullBH { get; set; }
+        public string BH { get; set; }
+        public string MC { get; set; }
+        public string DW { get; set; }
+        public string Tz { get; set; }
+        public string DJ { get; set; }
+    }
+
+    /// <summary>
+    /// Years are held as strings, so range checks between FromYear and EndYear are left to whoever
+    /// reads them.
+    /// </summary>
+    public class BhAndYearModel
+    {
+        public string Bh { get; set; }
+        public string Year { get; set; }
+        public string FromYear { get; set; }
+        public string EndYear { get; set; }
+        public string Condition { get; set; }
+    }
+}

@@ -1,0 +1,264 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using RaldaZa.Win.Shell;
+using RaldaZa.Win.UI;
+using RaldaZa.Interface;
+
+
+namespace RaldaZa.QD2013.Model.材料
+{
+    #region 定位 总价材料 定义
+
+    /// <summary>定位的单项子目材料信息</summary>
+    [Serializable]
+    public class DwZyClSbItem : IBaseReadClInfo, IClBh
+    {
+        /// <summary>
+        /// 材料类别
+        /// </summary>
+        public string LB { get; set; }
+
+        #region 基本信息
+
+        public string BH { get; set; }
+
+        /// <summary>定额工料机二级分类编码</summary>
+        public string JGBM { get; set; }
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string MC { get; set; }
+        /// <summary>
+        /// 规格
+        /// </summary>
+        public string GG { get; set; }
+        /// <summary>
+        /// 单位
+        /// </summary>
+        public string DW { get; set; }
+
+        #endregion
+        #region 系统表中的字段
+
+        /// <summary>数量</summary>
+        public double SL { get; set; }
+
+        /// <summary>增值税税率，报表中读取</summary>
+        public double ZZSL { get; set; }
+        /// <summary>
+        /// 不含税价
+        /// </summary>
+        public double SQDJ { get; set; }
+        /// <summary>
+        /// 含税价
+        /// </summary>
+        public double SHDJ { get; set; }
+        /// <summary>
+        /// 不含税合计
+        /// </summary>
+        public double SQHJ { get; set; }
+        /// <summary>
+        /// 含税合计
+        /// </summary>
+        public double SHHJ { get; set; }
+        /// <summary>
+        /// 不含税指导价
+        /// </summary>
+        public double BHSJZDJ { get; set; }
+        /// <summary>
+        /// 含税指导价
+        /// </summary>
+        public double HSJZDJ { get; set; }
+
+        /// <summary>费用承担方</summary>
+        public string FXCBFD { get; set; }
+
+        #endregion
+
+        #region  QDGS2013版定额的工料机表
+
+        /// <summary>
+        /// 价格来源，用于区分市场价和系统中配置的价格，ChangeDwItemListClbhForKcjd方法使用的字段
+        /// </summary>
+        public string JGLY { get; set; }
+
+        public string LB2
+        {
+            set;
+            get;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 空格去除的名称
+        /// </summary>
+        [NonSerialized()]
+        [XmlIgnore()]
+        private string _trimMC;
+
+        /// <summary>
+        /// Cached on first read once the result is non-empty. The value is MC with spec separator
+        /// characters removed by ClStringUtil. A null or empty MC yields "", and because "" does
+        /// not count as a cache hit, it is re-evaluated on every read. The cache field is neither
+        /// binary- nor XML-serialized, so it is rebuilt after loading.
+        /// </summary>
+        [XmlIgnore]
+        public string TrimMC
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(_trimMC))
+                {
+                    if (string.IsNullOrEmpty(this.MC))
+                        _trimMC = "";
+                    else
+                        _trimMC = ClStringUtil.RemoveSpecSeparatorChar(this.MC);
+                }
+                return _trimMC;
+            }
+        }
+
+        /// <summary>
+        /// 空格去除的规格型号
+        /// </summary>
+        [NonSerialized()]
+        [XmlIgnore()]
+        private string _trimGG;
+
+        /// <summary>
+        /// Only leading and trailing white space is removed here, unlike TrimMC, which strips spec
+        /// separator characters. A non-empty result is kept and returned on later reads, even after
+        /// GG is set again.
+        /// </summary>
+        [XmlIgnore]
+        public string TrimGG
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(this._trimGG))
+                {
+                    if (string.IsNullOrEmpty(this.GG))
+                    {
+                        this._trimGG = "";
+                    }
+                    else
+                        this._trimGG = this.GG.Trim();
+                }
+                return this._trimGG;
+            }
+        }
+
+    }
+    /// <summary>
+    /// <para> 定位单项的子目处理结果DwTargetInfo的字段 List<DwZyClSbItem> 对象</para>
+    /// </summary>
+    [Serializable]
+    public class DwZyClSbTable : List<DwZyClSbItem>
+    {
+    }
+
+    /// <summary>
+    /// 定位的单项子目的子节中，人材机表数据为该类型的对象
+    /// </summary>
+    public class DwJgclItem : DwZyClSbItem
+    {
+        public override string ToString()
+        {
+            // Joins LB, BH and JGBM with no separator, and null parts print as empty. LB "A", BH
+            // "01", JGBM "B2" gives "A01B2", which is the same text as LB "A0", BH "1", JGBM "B2".
+            return string.Format("{0}{1}{2}", this.LB, this.BH, this.JGBM);
+        }
+    }
+    /// <summary>
+    /// 定位的单项子目的树节点.Items属性的类型
+    /// </summary>
+    [Serializable]
+    public class DwJgclTable : List<DwJgclItem>
+    {
+
+    }
+
+    #endregion
+
+    /// <summary>
+    /// 项目整理界面中的
+    /// </summary>
+    #region 
+
+    [Serializable]
+    public class XmZyClSbItem
+    {
+        public string BH { get; set; }
+        public string MC { get; set; }
+        public string GG { get; set; }
+        public string DW { get; set; }
+        public double SL { get; set; }
+        public double SQDJ { get; set; }
+        public double SHDJ { get; set; }
+        public string LB { get; set; }
+        /// <summary>
+        /// Same cached trim rule as DwZyClSbItem.TrimMC: a non-empty result is reused on later
+        /// reads, and an empty MC is re-evaluated each time.
+        /// </summary>
+        [XmlIgnore]
+        public string TrimMC
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(_trimMC))
+                {
+                    if (string.IsNullOrEmpty(this.MC))
+                        _trimMC = "";
+                    else
+                        _trimMC = ClStringUtil.RemoveSpecSeparatorChar(this.MC);
+                }
+                return _trimMC;
+            }
+        }
+
+        /// <summary>
+        /// Not persisted by either serializer, so after loading TrimMC is recomputed from MC.
+        /// </summary>
+        [NonSerialized()]
+        [XmlIgnore()]
+        private string _trimMC;
+
+
+        /// <summary>
+        /// Trims only outer white space of GG; once non-empty, the result is kept.
+        /// </summary>
+        [XmlIgnore]
+        public string TrimGG
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(this._trimGG))
+                {
+                    if (string.IsNullOrEmpty(this.GG))
+                    {
+                        this._trimGG = "";
+                    }
+                    else
+                        this._trimGG = this.GG.Trim();
+                }
+                return this._trimGG;
+            }
+        }
+
+        /// <summary>空格去除的规格型号</summary>
+        [NonSerialized()]
+        [XmlIgnore()]
+        private string _trimGG;
+
+    }
+
+    [Serializable]
+    public class XmZyClSbTable : List<XmZyClSbItem>
+    {
+
+    }
+
+    #endregion 
+}

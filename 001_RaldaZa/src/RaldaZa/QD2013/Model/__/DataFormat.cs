@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using RaldaZa.Win.Shell;
+using RaldaZa.Win.UI;
+using RaldaZa.Interface;
+using RaldaZa.千度2013;
+
+namespace RaldaZa.QD2013.Model.材料
+{
+    /// <summary>
+    /// 主要材料的数据格式
+    /// </summary>
+    [Serializable]
+    public class ZyClSbItem
+    {
+        private int _index;
+
+        /// <summary>
+        /// 将主要材料模型放到界面数据源时的序号字段。用于排序的字段
+        /// </summary>
+        public int Index
+        {
+            get { return this._index; }
+            set { this._index = value; }
+        }
+
+        public string MC { get; set; }
+
+        public string GG { get; set; }
+
+        public string DW { get; set; }
+
+        public double SL { get; set; }
+
+        public double DJ { get; set; }
+
+        public double HJ { get; set; }
+
+        /// <summary>甲指定价 </summary>
+        public double JZDJ { get; set; }
+
+        /// <summary>
+        /// 费用承担方
+        /// </summary>
+        public string FXCBFD { get; set; }
+
+        /// <summary>单位工程中人材机汇总界面页号，用于定位</summary>
+        public int PageNumber { get; set; }
+    }
+
+    /// <summary>
+    /// 附录(QD2013_Z_ZyCl)中的主要材料数据模型
+    /// </summary>
+    [Serializable]
+    public class ZyClSbTable : List<ZyClSbItem>
+    {
+       
+        private string _matchField;
+
+        private bool _isExportKZJSL;
+
+        /// <summary>匹配列表中的字段名</summary>
+        public string MatchField
+        {
+            get { return this._matchField; }
+            set { this._matchField = value; }
+        }
+
+        public bool IsExportKZJSL
+        {
+            get { return this._isExportKZJSL; }
+            set { this._isExportKZJSL = value; }
+        }
+    }
+
+    /// <summary>
+    /// 分析页面对单价汇总的扩展名称或规格
+    /// </summary>
+    [Serializable]
+    public class HzClExtendInfo : ClHzBaseItem
+    {
+        public HzClExtendInfo()
+            : base()
+        {
+        }
+        public HzClExtendInfo(object owner)
+            : base(owner)
+        {
+        }
+    }
+
+
+    /// <summary>
+    /// 将单价汇总的扩展信息项放到集合中 ，方便查找
+    /// </summary>
+    [Serializable]
+    public class HzClExtendInfos : ElementList<HzClExtendInfo>
+    {
+
+        public HzClExtendInfos()
+            : base()
+        {
+        }
+        public HzClExtendInfos(object owner)
+            : base(owner)
+        {
+        } 
+
+
+        #region 快速查找的类
+
+
+        [NonSerialized()]
+        private HzClExtendInfosHelper _findHelper;
+
+        /// <summary>
+        /// 集合的快速查找类
+        /// </summary>
+        public HzClExtendInfosHelper GetFinder()
+        {
+            // Each call builds a new helper over this list. SaveListInfo calls it once and reuses
+            // that instance through its loop.
+            return new HzClExtendInfosHelper(this);
+        }
+        #endregion
+
+        /// <summary>
+        ///添加或查找一个 HZCL---单价汇总- - -扩展信息 类型匹配的元素项
+        /// </summary>
+        internal ClHzBaseItem FindOrAddItem(ClHzBaseItem clHzItem)
+        {
+            // 查找是否已经存在HzClExtendInfo列表项
+            var hzItem = this.GetFinder().FindClHzItem(clHzItem, false) as HzClExtendInfo;
+            // On a match, only CtrlContent is taken from the argument and the item is marked
+            // Edited. Its own identity fields stay as they are, and the argument itself is never
+            // added to the list.
+            if (hzItem != null)
+            {
+                hzItem.CtrlContent = clHzItem.CtrlContent;
+                hzItem.ControlLifecycle(LifecyclePhase.Edited);
+                return hzItem;
+            }
+
+            return this.AddNewItem(clHzItem);
+        }
+
+        internal ClHzBaseItem AddNewItem(ClHzBaseItem clHzItem)
+        {
+            // Copies only JGBM, LB, BH, MC, JSBT, GG and CtrlContent into a new object, so the
+            // stored item is separate from the argument.
+            var hzItem = new HzClExtendInfo
+            {
+                JGBM = clHzItem.JGBM,
+                LB = clHzItem.LB,
+                BH = clHzItem.BH,
+                MC = clHzItem.MC,
+                JSBT = clHzItem.JSBT,
+                GG = clHzItem.GG,
+                CtrlContent = clHzItem.CtrlContent
+            };
+            this.Add(hzItem);
+            // The AddNew phase is set after the item is already in the list.
+            hzItem.ControlLifecycle(LifecyclePhase.AddNew);
+            return hzItem;
+        }
+
+        public override void Clear()
+        {
+            // The finder cache is cleared before the items are removed.
+            this.ClearCache();
+            base.Clear();
+        }
+
+        public void ClearCache()
+        {
+            if (this._findHelper != null)
+                this._findHelper.ClearCacheData();
+        }
+
+        /// <summary>
+        /// 保存集合信息，为了方便查询 定位单项子目时的判断处理
+        /// </summary>
+        public void SaveListInfo(IEnumerable<ClHzBaseItem> items)
+        {
+            // A null sequence returns before anything, including the cache, is touched.
+            if (items == null)
+                return;
+
+            this.ClearCache();
+            var finder = this.GetFinder();
+            foreach (ClHzBaseItem hzItem in items)
+            {
+                // Entries whose MC and GG are both blank after trimming are skipped. Neither may
+                // be null, since Trim is called on both.
+                if (string.IsNullOrEmpty(hzItem.GG.Trim()) && string.IsNullOrEmpty(hzItem.MC.Trim()))
+                    continue;
+
+                // A match is only marked Loaded. Unlike FindOrAddItem, its CtrlContent is not
+                // replaced.
+                var existItem = finder.FindClHzItem(hzItem);
+                if (existItem == null)
+                {
+                    var newItem = new HzClExtendInfo
+                    {
+                        JGBM = hzItem.JGBM,
+                        LB = hzItem.LB,
+                        BH = hzItem.BH,
+                        MC = hzItem.MC,
+                        JSBT = hzItem.JSBT,
+                        GG = hzItem.GG,
+                        CtrlContent = hzItem.CtrlContent
+                    };
+                    this.Add(newItem);
+                    // New entries get the Loaded phase here, not AddNew as in AddNewItem.
+                    newItem.ControlLifecycle(LifecyclePhase.Loaded);
+                }
+                else
+                    existItem.ControlLifecycle(LifecyclePhase.Loaded);
+            }
+
+        }
+    }
+
+}

@@ -1,0 +1,42 @@
+namespace RaldaZa.QD2013.Model.组价
+{
+    /// <summary>
+    /// 清单模型Plus版
+    /// </summary>
+    public class QdxModelPlus
+    {
+        /// <summary>
+        /// 组装好的成品封装
+        /// </summary>
+        private QdxModel qdxModel;
+
+        /// <summary>
+        /// 价差
+        /// </summary>
+        private float rate;
+              
+        /// <summary>
+        /// 组装好的成品封装
+        /// </summary>
+        public QdxModel QdxModel { get { return qdxModel; } set { qdxModel = value; } }
+
+        /// <summary>
+        /// 价差
+        /// </summary>
+        public float Rate { get { return rate; } set { rate = value; } }
+
+        /// <summary>
+        /// 标识
+        /// </summary>
+        public string Tag { get {
+            // There is no tag when either the wrapped model or its Tag is missing.
+            if (qdxModel==null|| qdxModel.Tag == null)
+                return null;
+            // Selections 1 and 3 of the same Tag are joined in that order. Swapping them changes
+            // the resulting string.
+            string rst = QumeView.SelectTag(1, qdxModel.Tag) + QumeView.SelectTag(3,qdxModel.Tag);
+            return rst;
+        }
+        }
+    }
+}

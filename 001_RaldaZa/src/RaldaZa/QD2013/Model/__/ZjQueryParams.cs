@@ -1,0 +1,27 @@
+namespace RaldaZa.QD2013.Model.组价
+{
+    public class ZjQueryParams
+    {
+        /// <summary>
+        /// The flags are independent; both sort flags may be set together, as nothing here makes
+        /// them exclusive.
+        /// </summary>
+        public bool MatchBH { get; set; }
+        public bool MatchMC { get; set; }
+        public bool MatchTZ { get; set; }
+        public bool SortByTime { get; set; }
+        public bool SortByHot { get; set; }
+
+        public string BH { get; set; }
+
+        public string MC { get; set; }
+
+        public string TZ { get; set; }
+
+        public string DW { get; set; }
+
+        public string BeginDate { get; set; }
+
+        public string EndDate { get; set; }
+    }
+}

@@ -1,0 +1,203 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using RaldaZa.QD2013.DataAccess;
+using RaldaZa.QD2013.Model.templates;
+using RaldaZa.QD2013.Model.工具类.预制构件;
+using RaldaZa.Utility;
+using RaldaZa.Utility.Model;
+using RaldaZa.Utility.WinDev.Controls;
+
+namespace RaldaZa.QD2013.Model.工具类.ClHz
+{
+    [Serializable]
+    public class ClHzStatistics
+    {
+        public double ZJE;
+    }
+
+    /// <summary>
+    /// Rows with a null DeTZ sort first in either direction; Order_Desc reverses only the numeric
+    /// comparisons.
+    /// </summary>
+    public class ComparisonClHzItem : Comparer<ClHzItem>
+    {
+        CaseInsensitiveComparer _objectCompare;
+        ClOrder _order;
+        bool _isDoDefaultOrder;
+        bool _isDeOrder;
+        public ComparisonClHzItem(ClOrder aOrder, bool aIsDoDefaultOrder, bool aIsDeOrder)
+            : base()
+        {
+            _objectCompare = new CaseInsensitiveComparer();
+            _order = aOrder;
+            _isDoDefaultOrder = aIsDoDefaultOrder;
+            _isDeOrder = aIsDeOrder;
+        }
+        /// <summary>
+        /// Returns the same constant for every row, so default ordering makes all non-null rows
+        /// compare equal and leaves their order to the sort algorithm.
+        /// </summary>
+        int GetDefaultOrder(ClHzItem hzItem)
+        {
+            int order = CLConst.DEFAULT_ORDERBASE;
+            return order;
+        }
+        int CompareValue(double value1, double value2)
+        {
+            if (_order == ClOrder.Order_Desc)
+            {
+                return _objectCompare.Compare(value2, value1);
+            }
+            return _objectCompare.Compare(value1, value2);
+        }
+        public override int Compare(ClHzItem item1, ClHzItem item2)
+        {
+            if (item1 == null || item2 == null)
+            {
+                return _objectCompare.Compare(item1, item2);
+            }
+            if (_isDoDefaultOrder)
+            {
+                return CompareValue(GetDefaultOrder(item1), GetDefaultOrder(item2));
+            }
+            else
+            {
+                if (item1.DeTZ == null)
+                {
+                    if (item2.DeTZ == null)
+                    {
+                        return CompareValue(GetDefaultOrder(item1), GetDefaultOrder(item2));
+                    }
+                    else
+                    {
+                        return -1;
+                    }
+                }
+                if (item2.DeTZ == null)
+                {
+                    return 1;
+                }
+                if (_isDeOrder)
+                {
+                    return CompareValue((double)item1.DeItem.XMPx, (double)item2.DeItem.XMPx);
+                }
+                else
+                {
+                    // CaseInsensitiveComparer needs ClItem to be a string or IComparable,
+                    // otherwise it throws ArgumentException; the order flag is not applied here.
+                    return _objectCompare.Compare(item1.ClHzModel.ClItem, item2.ClHzModel.ClItem);
+                }
+            }
+        }
+    }
+    [Serializable]
+    public class HLRec : Element
+    {
+        /// <summary>
+        /// Not serialized, so HlItem is null after deserialization; the constructor copies its
+        /// values so the record does not depend on it.
+        /// </summary>
+        [NonSerialized]
+        public HLItem HlItem;
+        double _gcl;
+        double _clyl;
+
+        public HLRec(HLItem hlItem, double clyl, string name = null)
+        {
+            HlItem = hlItem;
+            JzrgzccItem = HlItem.JzrgzccItem;
+            SBJxItem = HlItem.SbJxItem;
+            ZccjItem = HlItem.ZccjItem;
+
+            CLLXSS = HlItem.CLLXSS;
+            MXMph = HlItem.MXMph;
+            CLBH = HlItem.CLBH;
+            CLDW = HlItem.CLDW;
+            Sl = HlItem.Sl;
+            ZGCBDJ = HlItem.ZGCBDJ;
+            RGJJ = HlItem.RGJJ;
+            Jj = HlItem.Jj;
+            JlDwItem = HlItem.JlDwItem;
+            ZJL = HlItem.ZJL;
+            XSL = HlItem.XSL;
+            WZ = HlItem.WZ;
+            PSL = HlItem.PSL;
+            CLMC = HlItem.CLMC;
+            CLXMPx = HlItem.CLXMPx;
+            基价材料BigType = HlItem.基价材料BigType;
+            基价材料MidType = HlItem.基价材料MidType;
+            基价材料SmallType = HlItem.基价材料SmallType;
+
+            GCL = HlItem.GCL;
+            CLYL = clyl;
+
+            // A name must be a key of YzgjHelper.Qdzc, otherwise the indexer throws
+            // KeyNotFoundException.
+            if (name != null)
+            {
+                FXMC = name;
+                QDBZDW = YzgjHelper.Qdzc[name];
+            }
+        }
+
+        [XmlIgnore]
+        public string DEBH { get { return DeItem.DEBH; } }
+        [XmlIgnore]
+        public string DEMC { get { return DeItem.DEMC; } }
+        [XmlIgnore]
+        public string DEDW { get { return DeItem.DEDW; } }
+        [XmlIgnore]
+        public double XmGCL
+        {
+            get
+            {
+                if (BzrgTypeMatchXmGcl)
+                {
+                    var page = clXm.QdItem.Clxx as PageItem;
+                    if (page != null)
+                    {
+                        return page.GCLTZ;
+                    }
+                    // Excluded rows still count in the divisor: GCSL 10, 20 and an excluded 30
+                    // give (10+20)/3 = 10. No rows gives 0/0, which is NaN.
+                    return clXm.QdItem.DeItems.Where(p => p.BZRGTYPE != BzrgType.仅作为人工工日汇总).ToList().Sum(p => p.GCSL) / clXm.QdItem.DeItems.Count;
+                }
+                return clXm.ClXmHzGcl;
+            }
+        }
+        [XmlIgnore]
+        public double GCL
+        {
+            get { return _gcl; }
+            set { _gcl = value; }
+        }
+
+        [XmlIgnore]
+        public double CLYL
+        {
+            get { return _clyl; }
+            set { _clyl = value; }
+        }
+
+        [XmlIgnore]
+        public string FXMC { get; }
+
+        public double GetHlSlWithAttXs()
+        {
+            // When converting, a QdItem whose Extend is not XmGclAndXs falls back to a default
+            // one; First throws InvalidOperationException if that QdItem has no DeItems.
+            var xmGclSlXs = CxMain.ClHeperConfigInfo.IsConvertHz ? (clXm.QdItem.Extend as YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs ?? (from p in clXm.QdItem.DeItems select new YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs()).First()).Xs : 1;
+            var xs = FXMC != null
+                ? clXm.QdItem.DeItems.Where(p => p.XMMC == FXMC).ToList().Sum(p => p.GCSL * (p.Extend as YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs ?? (from x in clXm.QdItem.DeItems select new YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs()).First()).Xs)
+                : clXm.QdItem.DeItems.Sum(p => p.GCSL * (p.Extend as YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs ?? (from x in clXm.QdItem.DeItems select new YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs()).First()).Xs);
+            // With IsConvertHz off the result is plain GCL. Otherwise GCL 4, HzXs 2, xs 8 and
+            // xmGclSlXs 1.5 give 4 × 2 / 8 × 1.5 = 1.5; an xs of zero gives infinity or NaN.
+            return GCL * (CxMain.ClHeperConfigInfo.IsConvertHz ? CxMain.ClHeperConfigInfo.HzXs / xs : 1) * xmGclSlXs;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace RaldaZa.QD2013.Model.工具类.ClHz
+{
+    /// <summary>
+    /// HzTool的Filter公式
+    /// </summary>
+    public class HzFilter
+    {
+        /// <summary>
+        /// 名称（用于视图显示）
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// 过滤公式
+        /// </summary>
+        public string Expression { get; set; }
+
+        /// <summary>
+        /// 是否启用（视图触发）
+        /// </summary>
+        public bool IsUse { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using RaldaZa.QD2013.Model.工具类.ClHz;
+
+namespace RaldaZa.QD2013.Model.工具类
+{
+    public interface IClMatchItem
+    {
+        List<ClHzItem> ClHzItems { get; set; }
+    }
+
+    public enum ZyclMatchRange
+    {
+        Gc,
+        Dw,
+    }
+}

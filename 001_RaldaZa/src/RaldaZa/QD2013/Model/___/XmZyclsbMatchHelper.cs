@@ -1,0 +1,240 @@
+using RaldaZa.QD2013.Model.材料;
+using RaldaZa.QD2013.Service;
+using CxJsonData.主接口;
+using CXJSONDATA;
+using DevExpress.XtraBars;
+using DevExpress.XtraRichEdit.API.Native;
+using DevExpress.XtraRichEdit.Model;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.Eventing.Reader;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Xml.Linq;
+
+namespace RaldaZa.QD2013.Model.工具类
+{
+    /// <summary>
+    /// 存放项目主材设备成分材料 单体也放这里
+    /// </summary>
+    public partial class XmZyclsbMatchHelper
+    {
+        /// <summary>
+        /// 加载进项目树之后，赋为true，正在作为当前工程文件时加载一次，添加为其他工程文件时加载一次
+        /// 存在的问题，如果添加为其他工程的临时文件，+又有新的工程图指定其为当前工程的临时文件，则只会加载一次，将会造成已有部分临时文件仍然保持旧的排序
+        /// 当编辑模式改为工作前间不匹配再匹配时，添加的临时文件将排序错误  但由于改工作配置如果当前工程文件不在编辑状态将弹窗提示且原上下文中包含暂存的文件将会丢失
+        /// 临时文件只出现在模式改变 及导出表格 删除工作等必须保存项目文件才能继续操作的地方（？） 因此只需要将 模式改变 及导出表格 这两个地方加载即可
+        /// </summary>
+        public static bool Imported;
+
+        /// <summary>
+        /// 判断文件是否初始化过匹配表，未初始化则初始化后返回ture，已初始化或没有工程量则返回false
+        /// </summary>
+        /// <param name="doc"></param>
+        /// <param name="xDocument"></param>
+        /// <returns></returns>
+        public static bool XmDocumentCheckAndInit(Document doc, XElement xDocument)
+        {
+            var helper = new XmZyclsbMatchHelper();
+            if (helper.XmZyClSbItems.Count() == 0)//没有主材则不匹配
+                return false;
+            var items = xDocument.Elements("Qdxm")
+                .SelectMany(x => x.Elements("分部分项工程定额项目清单"))
+                .Where(x => x.Elements("主材设备表").Count() == 0);
+            if (items.Count() > 0)
+            {
+                helper.MatchXmZycl(items, Global.EditMode);
+                App.Instance.LogMessage("以初始化文件时自动匹配主材设备情况：" + doc.GetCurDwgc()?.CurValue?.工程名称??"");
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 计价模式下导入时更改了单价且生成材料表时引用
+        /// </summary>
+        public List<XmZyClSbItem> XmZyClSbItems { get; set; }
+
+        /// <summary>
+        /// 加载单项工程主材设备成份表
+        /// </summary>
+        public List<XmZyClMatchItem> XmZyClMatchItems { get; set; }
+
+        public XmZyclsbMatchHelper()
+        {
+            XmZyClMatchItems = new List<XmZyClMatchItem>();
+            XmZyClSbItems = new List<XmZyClSbItem>();
+        }
+
+        /// <summary>
+        /// 从现有数据加载
+        /// </summary>
+        /// <param name="xDwgc"></param>
+        public XmZyclsbMatchHelper(XElement xDwgc) : this() { Imported = true;LoadFromXElement(xDwgc); }
+
+        public void UpdateZycl(XmZyClMatchItem matchItem, XmZyClMatchItem newItem)
+        {
+            // The slot is replaced in place, keeping its position. If matchItem is not found, the
+            // list is unchanged.
+            var index = XmZyClMatchItems.FindIndex(x => x == matchItem);
+            if (index >= 0)
+            {
+                XmZyClMatchItems[index] = newItem;
+            }
+        }
+    }
+
+    public partial class XmZyClMatchItem : Element, IClMatchItem
+    {
+        public XmZyClSbItem XmZyClSbItem { get; set; }
+        public List<ClHz.ClHzItem> ClHzItems { get; set; }
+
+        /// <summary>
+        /// 是否匹配自定额材料
+        /// </summary>
+        public bool IsMatch { get; set; }
+
+        public string Index { get; set; }
+        public string BH { get { return MathUtils.GetStrNoempty(XmZyClSbItem.BH, ClHzItems.Select(x => x.BH2).JoinAsString(","), ""); } }
+        public string MC { get { return MathUtils.GetStrNoempty(XmZyClSbItem.MC, ClHzItems.Select(x => x.MC2).JoinAsString("、"), ""); } }
+        public string GG { get { return MathUtils.GetStrNoempty(XmZyClSbItem.GG, ClHzItems.Select(x => x.GG2).JoinAsString(","), ""); } }
+        public string DW { get { return MathUtils.GetStrNoempty(XmZyClSbItem.DW, ClHzItems.Select(x => x.DW2).JoinAsString(","), ""); } }
+        public double KZJSL { get; set; }
+        public double KZJDJ { get; set; }
+        public double SL { 
+            get 
+            { 
+                // The quantity picked from the combined SLStr/SL value or the average component
+                // quantity is scaled by KZJSL. Example: a picked quantity of 3 with KZJSL 1.5
+                // gives 4.5.
+                return MathUtils.GetDoubleNoeof(CXDEV0.Src.CalcConfig.CalcFormulas.COMB_SL(XmZyClSbItem.SLStr, XmZyClSbItem.SL), ClHzItems.Average(x => x.SL), 0) * KZJSL; 
+            }
+        }
+        /// <summary>
+        /// 根据计算时匹配到的数量及编辑模式返回单价
+        /// </summary>
+        /// <returns></returns>
+        public string GetDJ()
+        {
+            var dw = DW.TrimSpace();
+            // A price is returned only in 计价模式 or when the trimmed unit is 元. Otherwise the result
+            // is an empty string, which callers must accept.
+            if(ImportContext.EditMode == EditMode.计价模式 || MathUtils.equalsWith(dw, "元"))
+                return MathUtils.GetDoubleNoeof(XmZyClSbItem.DJ, ClHzItems.Average(GetClHzBaseDj, true),0).ConvertString();
+            else 
+                return ""; 
+        }
+
+        public double SQDJ { get { return GetAdjustedDj(DJ); } }
+        public double SHDJ { get
+            {
+                double sum = 0;
+                foreach (var item in ClHzItems)
+                {
+                    // For 湖北 rule sets the component price counts in full. Otherwise machinery
+                    // prices are scaled by BBB percent and other items by AAA percent. Example: DJ
+                    // 200 with AAA 9 adds 18.
+                    if (XmZyClSbItem.SHCustom != null && Contains(XmZyClSbItem.SHCustom.规范, "湖北"))
+                        sum += item.DJ;
+                    else if (item.ClItem.GetType() == typeof(材料.MachineryItem))
+                        sum += item.DJ * XmZyClSbItem.BBB / 100;
+                    else
+                        sum += item.DJ * XmZyClSbItem.AAA / 100;
+                }
+                // The sum is averaged over the component count, then passed through GetAdjustedDj,
+                // which adds the BBB share on top.
+                return GetAdjustedDj(sum / ClHzItems.Count());
+            }
+        }
+        public double BHSJZDJ { get { return adhe(DJ, CompareDictionary.XmZyClStatePtype.含BHSJZ,0.2); } }
+        public double HSJZDJ { get { return adhe(DJ, CompareDictionary.XmZyClStatePtype.含HSJZ,0.2); } }
+        public string FXCBFD { get { return "<硬编码>"; } }
+
+        public double HJ { get; set; }
+        public string GetXfl()
+        {
+            string xfl = "";
+            try
+            {
+                // When MC is "--" the key is just the trimmed code. Otherwise it is code, name and
+                // spec joined.
+                xfl = MC == "--"
+                    ? BH.TrimSpace()
+                    : (BH + MC + GG).TrimSpace();
+                // '#' becomes '-' in the key. Any exception while building it leaves the result as
+                // "".
+                xfl = xfl.Replace("#", "-");
+            }
+            catch
+            {
+
+            }
+            return xfl;
+        }
+        public string GetSlXfl()
+        {
+            var DW = XmZyClSbItem.DW;
+            var BZBFB = XmZyClSbItem.BZBFB;
+            var slxfl = ",<费用数量 " + DW + " " + BZBFB + ">";
+            return slxfl;
+        }
+        public string SourcePath { get; set; }
+        public int DwIndex { get; set; }
+
+        /// <summary>
+        /// 匹配到的定额工程，由于是很多属性的集合，因此请确保只将这个对象用于子对象的引用传递，而不要用于临时对象
+        /// </summary>
+        public Dwgc MatchedDwgc { get; set; }
+
+        public XmZyClMatchItem()
+        {
+            XmZyClSbItem = new XmZyClSbItem();
+            ClHzItems = new List<ClHz.ClHzItem>();
+        }
+
+        private double GetAdjustedDj(double dj)
+        {
+            // This adds BBB percent of the average component price to dj. Example: an average of
+            // 100, BBB 13 and dj 50 give 63.
+            return ClHzItems.Average(x => GetClHzDj(x), true) * XmZyClSbItem.BBB / 100 + dj;
+        }
+
+        private double GetClHzDj(ClHz.ClHzItem x)
+        {
+            return x.DJ;
+        }
+
+        private double ToSl(double sl)
+        {
+            return MathUtils.GetDoubleNoeof(sl);
+        }
+
+        private double GetClHzBaseDj(ClHz.ClHzItem x)
+        {
+            // The branch order matters. A zero or blank DJ is handled first. With the 不含税 bit set,
+            // BHSJ is used when present, else DJ / 1.17 (DJ 117 gives 100 before the BBB share is
+            // added). Without that bit the result is 0.
+            var item = x.ClItem;
+
+            // 则赋值为其他规范的单价*（1+增值税率）
+            if (MathUtils.ZeroJudge(item.DJ) || string.IsNullOrEmpty(item.DJ.TrimSpace()))
+            {
+                return GetAdjustedDj(item.DJ);
+            }
+
+            // 赋值为不含税单价
+            if (!((ImportContext.PayTaxMode & GcPayTaxMode.不含税) == 0 ) && item.BHSJ != null)
+            {
+                return GetAdjustedDj(item.BHSJ);
+            }
+
+            // 赋值为本色
+            if (!((ImportContext.PayTaxMode & GcPayTaxMode.不含税) == 0) && item.BHSJ == null)
+            {
+                return GetAdjustedDj(item.DJ / 1.17);
+            }
+
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+namespace RaldaZa.QD2013.Model.工程精度
+{
+    [Serializable]
+    public class AccuracyModel: Element
+    {
+        public AccuracyModel() : base()
+        {
+        }
+        public AccuracyModel(object owner)
+            : base(owner)
+        {
+        }
+        #region 工程精度
+        /// <summary>
+        /// The project precision is held as a string. No parsing or range check happens here.
+        /// </summary>
+        public String Value
+        {
+            get
+            {
+                return AttributeValue("Value");
+            }
+            set
+            {
+                AttributeValue("Value", value);
+            }
+        }
+        #endregion
+    }
+}

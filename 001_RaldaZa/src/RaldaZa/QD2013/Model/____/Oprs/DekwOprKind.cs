@@ -1,0 +1,13 @@
+namespace RaldaZa.QD2013.Model.定额勘误.Oprs
+{
+    public enum DekwOprKind
+    {
+        None,
+        Add,
+        Delete,
+        Modify,
+        Replace,
+        Cancel,
+        Restore,
+    }
+}

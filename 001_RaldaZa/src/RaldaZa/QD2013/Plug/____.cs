@@ -1,0 +1,37 @@
+using RaldaZa.Framework.Common;
+using RaldaZa.Framework.Common.Security;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Plug.取费设置1;
+using RaldaZa.QD2013.WorkSpace.Controls.TreeViewControl;
+using System.Windows.Forms;
+using umbGP.CommonCall;
+
+namespace RaldaZa.QD2013.Plug
+{
+    public class 取费设置 : DocumentViewExpansion
+    {
+        #region ...
+        public override System.Windows.Forms.Control GenerateControl()
+        {
+            // Returns null, so this expansion supplies no control.
+            return null;
+        }
+
+        public override string GetName()
+        {
+            // Admin users see "管理员" before the base name. Everyone else sees the base name
+            // unchanged.
+            return (PackageSets.LoginUserIsAdmin ? "管理员" : "") + base.GetName();
+        }
+        #endregion
+
+    }
+
+    public class 取费设置Expansions : IExpansionFactory<IDocumentViewExpansion>
+    {
+        private static readonly IDocumentViewExpansion[] expansions;
+        public IDocumentViewExpansion[] GetExpansionInstances() { return 取费设置Expansions.expansions; }
+
+
+    }
+}

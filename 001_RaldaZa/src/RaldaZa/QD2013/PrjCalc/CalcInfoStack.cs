@@ -1,0 +1,640 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using RaldaZa.QD2013.ExcelImpExp;
+using RaldaZa.QD2013.ComData;
+using RaldaZa.QD2013.Model;
+using HlProject.EpUtils;
+
+namespace RaldaZa.QD2013.PrjCalc
+{
+    //计算环境变量集
+    public sealed class CalcedInfo : ICalcedInfo, IDisposable
+    {
+        /// <summary>
+        /// Both lists exist from construction, so every member may use them without null checks
+        /// until Dispose.
+        /// </summary>
+        public CalcedInfo()
+        {
+            Init();
+        }
+        public void Dispose()
+        {
+            // After Dispose both lists are null, so any further call that touches them throws
+            // NullReferenceException.
+            UnInit();
+        }
+
+        // 当前使用缓冲表
+        public const int CvarlxNormal = 0;
+        private InfoGroupList _groupItems = null;
+        private InfoItemList _infoItems = null;
+        public InfoItemList InfoItems { get { return _infoItems; } }
+        public List<InfoGroup> GroupItems { get { return _groupItems; } }
+
+        private void Init()
+        {
+            if (_infoItems == null)
+            {
+                _infoItems = new InfoItemList();
+            }
+            if (_groupItems == null)
+            {
+                _groupItems = new InfoGroupList();
+            }
+        }
+
+        private void UnInit()
+        {
+            if (_infoItems != null)
+            {
+                _infoItems.Clear();
+                _infoItems = null;
+            }
+            if (_groupItems != null)
+            {
+                _groupItems.Clear();
+                _groupItems = null;
+            }
+        }
+
+        public IEnumerable<IInfoItem> GetInfoItems()
+        {
+            return InfoItems;
+        }
+
+        public IEnumerable<IInfoGroup> GetGroups()
+        {
+            return _groupItems;
+        }
+
+        //添加WS
+        public void AddValue(string name, double value)
+        {
+            // FindOrCreate returns null for names that XxjUtils.IsVarName rejects, and the value
+            // is then dropped without notice.
+            InfoItem item = FindOrCreate(name);
+            if (item != null)
+            {
+                // A value equal to its own int cast is stored exactly, and ObjTag and P1 are reset
+                // to 0.
+                if (((double)((int)value)) == value)
+                {
+                    item.Value = value;
+                    item.ObjTag = 0;
+                    item.P1 = 0;
+                }
+                else
+                {
+                    // The scale is turned into a count of decimals as round(log10(1/d)). For d =
+                    // 0.01 that is log10(100) = 2, so the value is kept to 2 decimals.
+                    double d = XxjUtils.GetValueScale(value);
+                    // Below this scale the value is stored unrounded. The rounded branch leaves
+                    // ObjTag and P1 as they were.
+                    if (d < 1E-08)
+                    {
+                        item.Value = value;
+                        item.ObjTag = 0;
+                        item.P1 = 0;
+                    }
+                    else
+                    {
+                        item.Value = XxjUtils.FormatWs(value, (int)Math.Round(Math.Log(1.0 / d) / Math.Log(10), 0));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Only changes an existing item and never creates one. Returns false when the name is
+        /// absent.
+        /// </summary>
+        public bool ChangeVarValueInCurList(string name, double newValue)
+        {
+            InfoItem ItemIni = FindItem(name);
+            if (ItemIni != null)
+            {
+                ItemIni.Value = newValue;
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The variable for a cllb is named cllb + "_Value", so "X" maps to "X_Value".
+        /// </summary>
+        public bool ResetCalcInfoByCllb(string cllb, double newValue)
+        {
+            return ChangeVarValueInCurList(cllb + "_Value", newValue);
+        }
+
+        /// <summary>
+        /// Items with Lx other than CvarlxNormal are removed first. Then the items of every group
+        /// whose type shares a flag bit with aGroupType are appended, without checking for names
+        /// already present.
+        /// </summary>
+        public void ClearIdents(InfosGroupType aGroupType = InfosGroupType.All)
+        {
+            Clear();
+            // The appended objects are the group's own InfoItem instances, so later value changes
+            // show in both places.
+            foreach (InfoGroup p in _groupItems.FindAll(delegate (InfoGroup g)
+            {
+                return (g.GroupType & aGroupType) != InfosGroupType.Null;
+            }))
+                _infoItems.AddRange(p.Items);
+        }
+
+        private void PushIDentInfo(string ident, List<InfoItem> aList, InfosGroupType aGroupType)
+        {
+            var infoGruop = _groupItems.Find(delegate (InfoGroup p)
+            {
+                return (p.Ident == ident) && ((p.GroupType & aGroupType) != InfosGroupType.Null);
+            });
+            if (infoGruop == null)
+            {
+                infoGruop = new InfoGroup();
+                infoGruop.Ident = ident;
+                infoGruop.GroupType = aGroupType;
+                _groupItems.Add(infoGruop);
+            }
+            infoGruop.CopyItemList(aList);
+        }
+
+        public void PushCurIDentInfo(string ident, InfosGroupType aGroupType)
+        {
+            List<InfoItem> aList = _infoItems;
+            PushIDentInfo(ident, aList, aGroupType);
+        }
+
+        /// <summary>
+        /// With IsCreate false a missing group gives null. With IsCreate true the group is added
+        /// with aGroupType.
+        /// </summary>
+        private List<InfoItem> FindIDentInfo(string ident, bool IsCreate = false, InfosGroupType aGroupType = InfosGroupType.All)
+        {
+            var infoGruop = _groupItems.Find(delegate (InfoGroup p)
+            {
+                return (p.Ident == ident) && ((p.GroupType & aGroupType) != InfosGroupType.Null);
+            });
+            if (infoGruop == null)
+            {
+                if (!IsCreate)
+                    return null;
+                infoGruop = new InfoGroup();
+                infoGruop.Ident = ident;
+                infoGruop.GroupType = aGroupType;
+                _groupItems.Add(infoGruop);
+            }
+            return infoGruop.Items;
+        }
+
+        /// <summary>
+        /// When IsAdd is null every item is copied. Otherwise item.Lx indexes IsAdd, so Lx must be
+        /// within its bounds, and items with Ident "LX_linecostxmj" are skipped unless IsAddLinks
+        /// is set.
+        /// </summary>
+        public void AddOtherInfo(AddType[] IsAdd
+            , IEnumerable<InfoItem> AInfos, bool IsAddLinks = false)
+        {
+            string name;
+            foreach (InfoItem item in AInfos)
+            {
+                name = item.Name;
+                if (IsAdd == null)
+                {
+                    AddValue(name, item.Value);
+                }
+                else
+                {
+                    if (IsAdd[item.Lx] == AddType.Add
+                        && !(IsAddLinks == false && item.Ident == "LX_linecostxmj"))
+                    {
+                        if (XxjUtils.IsVarName(name))
+                        {
+                            AddValue(name, item.Value);
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Linear search that returns the first item with an ordinal, case-sensitive name match.
+        /// Later duplicates are never seen.
+        /// </summary>
+        private InfoItem FindItem(string name)
+        {
+            foreach (InfoItem item in _infoItems)
+            {
+                if (name == item.Name)
+                {
+                    return item;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// May return null, so callers must check.
+        /// </summary>
+        public InfoItem FindOrCreate(string name)
+        {
+            InfoItem Result = FindItem(name);
+            if (Result == null)
+            {
+                if (XxjUtils.IsVarName(name))
+                {
+                    Result = new InfoItem();
+                    Result.Name = name;
+                    _infoItems.Add(Result);
+                }
+            }
+            return Result;
+        }
+
+        public InfoItem Find(string name)
+        {
+            InfoItem Result = FindItem(name);
+            return Result;
+        }
+
+        /// <summary>
+        /// A null hlCalcRuleItem throws when Mc is read.
+        /// </summary>
+        public InfoItem FindOrCreate(HlCalcRuleItem hlCalcRuleItem)
+        {
+            InfoItem Result = FindOrCreate(hlCalcRuleItem.Mc);
+            if (Result != null)
+                Result.CalcRule = hlCalcRuleItem;
+            return Result;
+        }
+
+
+        /// <summary>
+        /// By default only items with Lx == CvarlxNormal survive and groups are untouched. The loop
+        /// runs backwards so RemoveAt does not skip the next item.
+        /// </summary>
+        public void Clear(bool isClearAll = false)
+        {
+            if (isClearAll)
+            {
+                _infoItems.Clear();
+                _groupItems.Clear();
+                return;
+            }
+            for (int i = _infoItems.Count - 1; i >= 0; i--)
+            {
+                if (_infoItems[i].Lx != CalcedInfo.CvarlxNormal)
+                    _infoItems.RemoveAt(i);
+            }
+        }
+
+        //按组查找，
+        public void AddToIdentInfos(IEnumerable<InfoGroup> groups,
+            InfosGroupType aType = InfosGroupType.All)
+        {
+            // Only p.Ident is used from each group. The current items are merged by name into this
+            // instance's group with that ident, which is created with aType when missing.
+            foreach (InfoGroup p in groups)
+            {
+                List<InfoItem> aSrc = _infoItems;
+                List<InfoItem> aDes = FindIDentInfo(p.Ident, true, aType);
+                CopyTwoInfo(aSrc, aDes);
+            }
+        }
+
+        /// <summary>
+        /// Only a CalcedInfo source contributes. Items from its matching groups are appended by
+        /// reference, so names may repeat.
+        /// </summary>
+        public void AddToCurIDentInfos(ICalcedInfo info, InfosGroupType groupType = InfosGroupType.All)
+        {
+            CalcedInfo aInfo = info as CalcedInfo;
+            List<InfoItem> curInfo = _infoItems;
+            if (aInfo != null)
+            {
+                var items = aInfo._groupItems.FindAll(
+                    delegate (InfoGroup cc)
+                    {
+                        return (cc.GroupType & groupType) != 0;
+                    });
+                //定额类型完全匹配
+                foreach (InfoGroup p in items)
+                {
+                    curInfo.AddRange(p.Items);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Items are shared, not cloned. Groups are copied only when doAddGroups is set.
+        /// </summary>
+        public CalcedInfo CloneObj(bool doAddGroups = false)
+        {
+            CalcedInfo temp = new CalcedInfo();
+            temp._infoItems.AddRange(_infoItems);
+            if (doAddGroups)
+            {
+                //复制所有groupitem
+                foreach (var aGroup in _groupItems)
+                {
+                    InfoGroup newGroup = new InfoGroup();
+                    newGroup.Assign(aGroup);
+                    temp._groupItems.Add(newGroup);
+                }
+            }
+            return temp;
+        }
+
+        /// <summary>
+        /// A name already in aDes has its first match replaced. Otherwise the item is appended.
+        /// Both ways the same object is shared.
+        /// </summary>
+        public void CopyTwoInfo(List<InfoItem> aSrc, List<InfoItem> aDes)
+        {
+            foreach (InfoItem item in aSrc)
+            {
+                int i = aDes.FindIndex(delegate (InfoItem p)
+                {
+                    return p.Name == item.Name;
+                });
+                if (i < 0)
+                {
+                    aDes.Add(item);
+                }
+                else
+                {
+                    aDes[i] = item;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Unlike CloneObj, group items are cloned here, while the current items are still shared.
+        /// </summary>
+        public ICalcedInfo CloneInfo(bool aDoIdents = false)
+        {
+            CalcedInfo temp = new CalcedInfo();
+            temp._infoItems.AddRange(_infoItems);
+            if (aDoIdents)
+            {
+                foreach (InfoGroup ig in this._groupItems)
+                {
+                    List<InfoItem> aLst = new List<InfoItem>();
+                    foreach (InfoItem ii in ig.Items)
+                    {
+                        aLst.Add(ii.Clone() as InfoItem);
+                    }
+                    temp.PushIDentInfo(ig.Ident, aLst, ig.GroupType);
+                }
+            }
+            return temp;
+        }
+
+        /// <summary>
+        /// Everything, groups included, is cleared before copying, so the result holds only what
+        /// calcedInfo carries.
+        /// </summary>
+        public void AssignInfo(ICalcedInfo calcedInfo)
+        {
+            InfoGroup infoGruop;
+            Clear(true);
+            CalcedInfo aInfo = calcedInfo as CalcedInfo;
+            if (aInfo != null)
+            {
+                _infoItems.AddRange(aInfo._infoItems);
+                foreach (var ig in aInfo._groupItems)
+                {
+                    infoGruop = new InfoGroup();
+                    infoGruop.Assign(ig);
+                    _groupItems.Add(infoGruop);
+                }
+            }
+            else
+            {
+                // For other ICalcedInfo implementations only entries that are InfoItem are taken,
+                // and no groups.
+                foreach (IInfoItem iitem in calcedInfo.GetInfoItems())
+                {
+                    InfoItem item = iitem as InfoItem;
+                    if (item != null)
+                        _infoItems.Add(item);
+                }
+            }
+        }
+
+
+        public void AddCalcedItem(string name, string caption, double aValue, int aLx)
+        {
+            AddValue(name, aValue);
+        }
+
+        /// <summary>
+        /// A missing name gives 0.0, the same as a stored zero. Use ToFindCalcedValue to tell them
+        /// apart.
+        /// </summary>
+        public double FindCalcedValue(string name)
+        {
+            InfoItem item = Find(name);
+            if (item != null)
+            {
+                return item.Value;
+            }
+            return 0.0;
+        }
+        public bool ToFindCalcedValue(string name, ref double value)
+        {
+            InfoItem item = FindItem(name);
+            if (item != null)
+            {
+                value = item.Value;
+                return true;
+            }
+            value = 0.0;
+            return false;
+        }
+        public double FindCalcedValueByName(string name)
+        {
+            return FindCalcedValue((name + "_Value"));
+        }
+
+        /// <summary>
+        /// Divides every value by aXs: with aXs = 4 each value is multiplied by 0.25. An aXs of 0
+        /// makes the factor infinite.
+        /// </summary>
+        public void ScaleInfo(double aXs)
+        {
+            double num = 1.0 / aXs;
+            foreach (InfoItem item in InfoItems)
+            {
+                item.Value = item.Value * num;
+            }
+        }
+    }
+
+    //存贮计算环境变量的栈
+    public class CalcInfoStack : IDisposable
+    {
+        public const string CidFbxm = "分部分项";
+        public const string CidCsxm = "措施";
+        public const string CidQtxm = "其他";
+
+        private Stack<CalcedInfo> _stack;
+        private CalcedInfo _Caches;
+        private IEnumerable<HlCalcRuleItem> _rules;//计价规则
+        public CalcedInfo CacheInfos
+        {
+            get { return _Caches; }
+            set { _Caches = value; }
+        }
+        public IEnumerable<HlCalcRuleItem> Rules
+        {
+            get { return this._rules; }
+            set { this._rules = value; }
+        }
+        /// <summary>
+        /// With a null ruleTable, Rules stays null.
+        /// </summary>
+        public CalcInfoStack(HlTotalRuleTable ruleTable)
+        {
+            if (ruleTable != null)
+            {
+                this._rules = ruleTable.GetRules();
+            }
+            _Caches = new CalcedInfo();
+            _stack = new Stack<CalcedInfo>();
+        }
+        /// <summary>
+        /// Disposes the cache and every CalcedInfo still on the stack.
+        /// </summary>
+        public void Dispose()
+        {
+            if (_Caches != null)
+            {
+                _Caches.Dispose();
+                _Caches = null;
+            }
+            if (_stack != null)
+            {
+                foreach (CalcedInfo obj in _stack)
+                {
+                    obj.Dispose();
+                }
+                _stack.Clear();
+                _stack = null;
+            }
+        }
+        public void Clear(bool isClearAll = false)
+        {
+            _Caches.Clear(isClearAll);
+        }
+        //格式化ws小数位数
+        public void FormatWs(int ws)
+        {
+            foreach (InfoItem item in _Caches.InfoItems)
+            {
+                item.Value = XxjUtils.FormatWs(item.Value, ws);
+            }
+        }
+        public void AddToCurIDentInfos(ICalcedInfo info, InfosGroupType groupType = InfosGroupType.All)
+        {
+            _Caches.AddToCurIDentInfos(info, groupType);
+        }
+
+        public void AssignInfo(ICalcedInfo calcedInfo)
+        {
+            _Caches.AssignInfo(calcedInfo);
+        }
+
+        public ICalcedInfo CloneInfo(bool aDoIdents = false)
+        {
+            return _Caches.CloneInfo(aDoIdents);
+        }
+
+        //清除内存的信息组
+        public void ClearIdents(InfosGroupType aGroupType = InfosGroupType.All)
+        {
+            _Caches.ClearIdents(aGroupType);
+        }
+        //新增计算值
+        public void AddCalcedItem(string name, string caption, double aValue, int aLx)
+        {
+            _Caches.AddCalcedItem(name, caption, aValue, aLx);
+        }
+        //查找变量
+        public void DoOnVariable(string name, out double value, out bool founded)
+        {
+            value = _Caches.FindCalcedValue(name);
+            founded = true;
+            return; //2015年终极重构：工料机查找需要注释掉，因为没法查找工料机里的变量值
+        }
+        //添加单个计算值
+        public void AddValue(string name, double value)
+        {
+            _Caches.AddValue(name, value);
+        }
+        public void ScaleInfo(double aXs)
+        {
+            _Caches.ScaleInfo(aXs);
+        }
+
+        public double FindCalcedValue(string name)
+        {
+            return _Caches.FindCalcedValue(name);
+        }
+
+        public void PushCurIDentInfo(string ident, InfosGroupType aGroupType)
+        {
+            _Caches.PushCurIDentInfo(ident, aGroupType);
+        }
+        public bool ResetCalcInfoByCllb(string cllb, double newValue)
+        {
+            return _Caches.ResetCalcInfoByCllb(cllb, newValue);
+        }
+
+        public InfoItem FindOrCreate(string name)
+        {
+            return _Caches.FindOrCreate(name);
+        }
+        public InfoItem Find(string name)
+        {
+            return _Caches.Find(name);
+        }
+        public InfoItem FindOrCreate(HlCalcRuleItem hlCalcRuleItem)
+        {
+            return _Caches.FindOrCreate(hlCalcRuleItem);
+        }
+        public bool ToFindCalcedValue(string name, ref double value)
+        {
+            return _Caches.ToFindCalcedValue(name, ref value);
+        }
+
+        //从缓存读入临时栈
+        public void PopInfo(double aXs = 1, bool isAddLinks = false)
+        {
+            PopInfo(aXs, isAddLinks, null);
+        }
+
+        /// <summary>
+        /// The snapshot gets items only, each rounded through AddValue and filtered by IsVarName.
+        /// The cache then keeps only its CvarlxNormal items.
+        /// </summary>
+        public void PopInfo(double aXs = 1, bool isAddLinks = false, params AddType[] isAdd)
+        {
+            CalcedInfo newInfo = new CalcedInfo();
+            newInfo.AddOtherInfo(isAdd, _Caches.InfoItems, isAddLinks);
+            _stack.Push(newInfo);
+            _Caches.Clear();
+        }
+        //保存入缓存
+        public void PushInfo()
+        {
+            CalcedInfo item = _stack.Pop();
+            _Caches.AssignInfo(item);
+            // This disposes only the snapshot's lists. Its InfoItem objects now live in the cache.
+            item.Dispose();
+        }
+    }
+}

@@ -1,0 +1,133 @@
+using RaldaZa.QD2013.PrjCalc;
+using System;
+using System.Collections.Generic;
+using System.Xml.Linq;
+
+namespace RaldaZa.QD2013.PrjCalc
+{
+   [Serializable]
+    public class HlCalcRuleItem : RuleItemBase
+    {
+        /// <summary>
+        /// The list is null until the first AddLink, so LinkItems returns null for an item without
+        /// links.
+        /// </summary>
+        private List<HlCalcRuleItem> _linkItems;
+        public List<HlCalcRuleItem> LinkItems { get { return _linkItems; } }
+        public HlCalcRuleItem()
+        {
+        }
+
+        /// <summary>
+        /// Adds nothing to the base read, so only Nr2 and NeedCalc come from the XML element.
+        /// </summary>
+        public override void Assign(XElement element)
+        {
+            base.Assign(element);
+
+        }
+
+        /// <summary>
+        /// Creates the list on first use. There is no duplicate check, so the same rule can be
+        /// linked twice.
+        /// </summary>
+        public void AddLink(HlCalcRuleItem aRuleItem)
+        {
+            if (this._linkItems == null)
+            {
+                this._linkItems = new List<HlCalcRuleItem>();
+            }
+            this._linkItems.Add(aRuleItem);
+        }
+
+        /// <summary>
+        ///数据类型
+        /// </summary>
+        private  HTotalMatch _MatchType;
+        public HTotalMatch HMatch
+        {
+            get { return _MatchType; }
+            set { _MatchType = value; }
+        }
+        //实际计算的类型类型
+        private HlTotalType _CalcBaseTypeDec;
+        public HlTotalType Hlx
+        {
+            get { return _CalcBaseTypeDec; }
+            set { _CalcBaseTypeDec = value; }
+        }
+        private HTotalMatch _MatchType2;
+        public HTotalMatch HMatch2
+        {
+            get { return _MatchType2; }
+            set { _MatchType2 = value; }
+        }
+        private TotalType _TotalType;
+        public TotalType HTotalType
+        {
+            get { return _TotalType; }
+            set { _TotalType = value; }
+        }
+        private string _mnr2;
+        public string Mnr2
+        {
+            get { return _mnr2; }
+            set { _mnr2 = value; }
+        }
+        private string _MatchType1;
+        public string Match
+        {
+            get { return _MatchType1; }
+            set { _MatchType1 = value; }
+        }
+        public string Hjlx
+        {
+            get;
+            set;
+        }
+        /// <summary>
+        /// 实际参考的合计类型
+        /// </summary>
+        private string _Gslb;
+        public string Gslb
+        {
+            get { return _Gslb; }
+            set { _Gslb = value; }
+        }
+        /// <summary>
+        /// 实际过滤匹配的关系
+        /// </summary>
+        private string _MatchType2Str;
+        public string Match2
+        {
+            get { return _MatchType2Str; }
+            set { _MatchType2Str = value; }
+        }
+        /// <summary>
+        /// 实际取小数位数
+        /// </summary>
+        private int? fFormatWs = null;
+        /// <summary>
+        /// Null means no decimal count has been set, which is kept apart from an explicit 0.
+        /// </summary>
+        public int? FormatWs
+        {
+            get { return fFormatWs; }
+            set { fFormatWs = value; }
+        }
+        private string _mTotalType;
+        public string TotalType
+        {
+            get { return _mTotalType; }
+            set { _mTotalType = value; }
+        }
+        /// <summary>
+        /// 返回取费基数值，如果有错误信息则报出
+        /// </summary>
+        public string GetCalcBaseExp()
+        {
+            return "";
+        }
+    }
+
+}

@@ -1,0 +1,319 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using RaldaZa.QD2013.Data.Table;
+using RaldaZa.QD2013.Model;
+using System.Linq;
+
+namespace RaldaZa.QD2013.PrjCalc
+{
+    /// <summary>
+    /// Extension helpers over a list of InfoGroup. Lookups compare names exactly, and groups are
+    /// added at the end of the list.
+    /// </summary>
+    public static class InfoGroupExtension
+    {
+        /// <summary>
+        /// 新建infoGroup并添加到list中，并返回infoGroup
+        /// </summary>
+        /// <param name="groups"></param>
+        /// <returns></returns>
+        public static InfoGroup NewGroup(this List<InfoGroup> groups)
+        {
+            var infoGroup = new InfoGroup();
+            groups.Add(infoGroup);
+            return infoGroup;
+        }
+
+        /// <summary>
+        /// 查找infoGroup, 如果不存在则根据参数创建
+        /// </summary>
+        /// <param name="groups"></param>
+        /// <param name="name"></param>
+        /// <param name="isCreate"></param>
+        /// <returns></returns>
+        public static InfoGroup FindOrCreate(this List<InfoGroup> groups, string name, bool isCreate, InfosGroupType aGroupType = InfosGroupType.Fbfxxm)
+        {
+            // A null or empty name returns null, and no group is created even when isCreate is
+            // true.
+            if (string.IsNullOrEmpty(name))
+                return null;
+            // The lookup matches on name only. aGroupType is used only as the type of a newly
+            // created group.
+            var item = groups.Find(g => g.Name == name);
+            if (item == null && isCreate)
+            {
+                groups.Add(item = new InfoGroup() { Name = name, GroupType = aGroupType });
+            }
+            return item;
+        }
+
+        /// <summary>
+        /// 返回名称匹配的所有组中的item项
+        /// </summary>
+        /// <param name="groups"></param>
+        /// <param name="name"></param>
+        /// <param name="isCreate"></param>
+        /// <param name="aGroupType"></param>
+        /// <returns></returns>
+        public static List<InfoItem> FindOrCreateItems(this List<InfoGroup> groups, string name,bool isCreate = false,InfosGroupType aGroupType = InfosGroupType.All)
+        {
+            // The result is a new list, but it holds the same InfoItem instances as the groups,
+            // not copies.
+            var ret = new List<InfoItem>();
+            if (string.IsNullOrEmpty(name))
+                return ret;
+            foreach(var item in groups)
+            {
+                if (item.Name == name)
+                {
+                    // InfosGroupType.All matches every group type. Any other value keeps only
+                    // groups of that exact type.
+                    if (aGroupType != InfosGroupType.All
+                        && item.GroupType != aGroupType)
+                        continue;
+
+                    ret.AddRange(item.Infos);
+                }                   
+            }
+
+            // When the type filter matched nothing and isCreate is false, this falls back to the
+            // first group with the name, whatever its type. It never creates a group here, because
+            // isCreate is false.
+            if(!isCreate && !ret.Any())
+            {
+                var item = groups.FindOrCreate(name, isCreate);
+                if (item != null)
+                    ret.AddRange(item.Infos);
+            }
+
+            return ret;
+        }
+
+        /// <summary>
+        /// 将infoGroup的副本添加到list中，并返回该副本
+        /// </summary>
+        /// <param name="list"></param>
+        /// <param name="infoGroup"></param>
+        /// <returns></returns>
+        public static InfoGroup AddCopys(this List<InfoGroup> list, InfoGroup infoGroup)
+        {
+            var newItem = infoGroup.Clone();
+
+            list.Add(newItem);
+
+            return newItem;
+        }
+
+        /// <summary>
+        /// 将copyItems中对应组的item添加到list每个group的infos中
+        /// </summary>
+        /// <param name="list"></param>
+        /// <param name="copyItems"></param>
+        /// <returns></returns>
+        public static void AddCopys(this List<InfoGroup> list, IEnumerable<InfoGroup> copyItems)
+        {
+            // A group that already has items matches on Name and SubName only. An empty group must
+            // also match on GroupType. Only the first match is used, and duplicate items are not
+            // filtered.
+            foreach (var item in list)
+            {
+                if (item.Infos.Any())
+                {
+                    var newitem = copyItems.FirstOrDefault(t => t.Name == item.Name && t.SubName == item.SubName);
+                    if (newitem != null)
+                        item.Infos.AddRange(newitem.Infos);
+                }
+                else
+                {
+                    var newitem = copyItems.FirstOrDefault(t => t.Name == item.Name && t.SubName == item.SubName && t.GroupType == item.GroupType);
+                    if (newitem != null)
+                        item.Infos.AddRange(newitem.Infos);
+                }
+            }
+        }
+    }
+
+    #region InfoItem
+    /// <summary>
+    /// A named value used during rate calculation. Lx holds the type code listed below.
+    /// </summary>
+    public class InfoItem:IDisposable, IInfoItem
+    {
+        private string _Name = "";
+        private InfoItemOriginType _Origin;
+        private string _Caption = "";
+        private double _Value = 0;
+        /// <summary>
+        /// Defaults to 1, which is the fee type.
+        /// </summary>
+        private int _Lx = 1;
+
+        public HlCalcRuleItem RuleItem;
+
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string Name
+        {
+            get { return _Name; }
+            set { _Name = value; }
+        }
+
+        public InfoItemOriginType Origin
+        {
+            get { return _Origin; }
+            set { _Origin = value; }
+        }
+
+        /// <summary>
+        /// 标题
+        /// </summary>
+        public string Caption
+        {
+            get { return _Caption; }
+            set { _Caption = value; }
+        }
+
+        /// <summary>
+        /// 值
+        /// </summary>
+        public Double Value
+        {
+            get { return _Value; }
+            set { _Value = value; }
+        }
+
+        /// <summary>
+        /// 类型:
+        /// 1   表示费用
+        /// 2   表示材料
+        /// 3   表示材料费
+        /// 4   表示机械费
+        /// 5   标准用料
+        /// 6   实耗材料
+        /// 7   计价材料
+        /// 8   是否调差
+        /// 9   综合单价
+        /// 10  直接费
+        /// 11  材料价格
+        /// 12  计算基数
+        /// 13  计算费率
+        /// 14  备注
+        /// </summary>
+        public int Lx
+        {
+            get { return _Lx; }
+            set { _Lx = value; }
+        }
+
+        /// <summary>
+        /// These IInfoItem members always return fixed null or NONE values for this class.
+        /// </summary>
+        public string Nr
+        {
+            get { return null; }
+        }
+
+
+        public string Nr2
+        {
+            get { return null; }
+        }
+
+        public HlTotalType Hlx
+        {
+            get { return HlTotalType.NULL; }
+        }
+
+        public HTotalMatch HMatch
+        {
+            get { return HTotalMatch.NONE; }
+        }
+
+        public HTotalMatch HMatch2
+        {
+            get { return HTotalMatch.NONE; }
+        }
+
+
+        #region 构造函数
+        public InfoItem()
+        {
+
+        }
+        public InfoItem(InfoItem info)
+        {
+            Assign(info);
+        }
+
+        public InfoItem(HlCalcRuleItem ruleItem)
+        {
+            Assign(ruleItem);
+        }
+        #endregion
+
+        #region 资源释放
+        /// <summary>
+        /// 资源释放
+        /// </summary>
+        public void Dispose()
+        {
+
+        }
+        #endregion
+
+        #region Assign
+        /// <summary>
+        /// 赋值
+        /// </summary>
+        /// <param name="ruleItem"></param>
+        public void Assign(HlCalcRuleItem ruleItem)
+        {
+            this.Name = ruleItem.Code;
+            this.Value = ruleItem.Value;
+            this.Caption = ruleItem.Name;
+            // Lx becomes the highest index from 0 to 99 whose rule value is non-empty, or 0 if
+            // none is set. For example, values at indexes 2 and 5 give Lx = 5.
+            int max = 0;
+            for (int i = 0; i < 100; i++)
+            {
+                if (!string.IsNullOrEmpty(ruleItem.GetValue(i)))
+                {
+                    max = i;
+                }
+            }
+            this.Lx = max;
+            // Keeps a reference to the rule item. The copy overload below does not carry it over.
+            this.RuleItem = ruleItem;
+        }
+
+        /// <summary>
+        /// Copies the five backing fields only. RuleItem stays null on the copy.
+        /// </summary>
+        public void Assign(InfoItem info)
+        {
+            this._Name = info._Name;
+            this._Origin = info._Origin;
+            this._Value = info._Value;
+            this._Caption = info._Caption;
+            this._Lx = info._Lx;
+        }
+        #endregion
+
+        #region this clone
+        /// <summary>
+        /// 克隆
+        /// </summary>
+        public  InfoItem Clone()
+        {
+            // The clone never has a RuleItem, even when the source item has one.
+            var ret = new InfoItem(this);
+
+            return ret;
+        }
+        #endregion
+
+    }
+    #endregion
+}

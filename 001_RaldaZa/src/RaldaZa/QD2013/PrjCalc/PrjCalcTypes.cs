@@ -1,0 +1,106 @@
+using System;
+using RaldaZa.QD2013.Model;
+
+namespace RaldaZa.QD2013.PrjCalc
+{
+    /// <summary>
+    /// Starts at 1, so default(AddType) = 0 matches no member.
+    /// </summary>
+    public enum AddType
+    {
+        All = 1,
+        Je,
+        Sl,
+    }
+
+    public enum FindType
+    {
+        flAuto,
+        flMc,
+        flBl,
+    }
+
+    /// <summary>
+    /// QDBusiness declares a same-named enum without 指标. The two are distinct types, and 指标 (10)
+    /// has no name there.
+    /// </summary>
+    public enum HTotalMatch
+    {
+        无,
+        类别,
+        类别2,
+        类别3,
+        编码,
+        名称,
+        单位,
+        供应方式,
+        主要材料,
+        材料来源,
+        指标,
+    }
+
+    /// <summary>
+    /// A same-named enum with identical members exists in QDBusiness; converting between them needs
+    /// a cast.
+    /// </summary>
+    public enum HlTotalType
+    {
+        无,
+        数量,
+        市场价,
+        基价,
+        信息价,
+        税前单价,
+        税后单价,
+        定额差价,
+        信息差价,
+        市场价差,
+        单位材料,
+        指标价,
+    }
+
+    public interface IProjectCalctorHelper
+    {
+        void Calc(object element, CalcParams calcParams);
+        FyTable CalcZhdjByXmItem(XmItem xmItem);
+        void CalcHLxOfBcphj(Action<Action<HLItem>, bool, bool> loop);
+        void ReLoadHltotalRuleFile();
+        void DoCalcGsFyCx(Document doc, bool isFillBl = true);
+        void DoCalcSQData(object element);
+    }
+
+    public enum InfosGroupType
+    {
+        All,
+        Fbfxxm,
+        Jscsxm,
+        Lxxm,
+        Zzcsxm,
+        Qtxm,
+        Zjhzxm,
+    }
+
+    public enum TotalType
+    {
+        无,
+        主项,
+        子项,
+    }
+
+    public enum VarJsType
+    {
+        无,
+        节点计算后,
+        造价汇总计算前,
+        其它费用计算前,
+        措施费用计算前,
+        节点计算前,
+        定额后,
+    }
+
+    /// <summary>
+    /// Both out parameters must be assigned by every handler, including when the variable is not
+    /// known.
+    /// </summary>
+    public delegate void VariableProc(string varname, out double value, out bool founded);
+}

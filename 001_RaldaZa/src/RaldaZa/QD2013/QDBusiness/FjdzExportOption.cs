@@ -1,0 +1,266 @@
+using System.Windows.Forms;
+using RaldaZa;
+using RaldaZa.Common;
+using RaldaZa.Data;
+using RaldaZa.Framework.Core;
+using RaldaZa.QD2013.BLL;
+using RaldaZa.QD2013.DAL;
+using RaldaZa.QD2013.Model;
+using RaldaZa.FrameWork.Ui.Filing;
+using RaldaZa.QDXF;
+using RaldaZa.CaseArchive;
+using RaldaZa.QD2013.WinControl;
+using RaldaZa.DataCache;
+using RaldaZa.WSSQ.FjProject;
+using RaldaZa.Framework.Excels;
+using RaldaZa.Framework.ModelData;
+using RaldaZa.Framework.Utils;
+using RaldaZa.Framework.Ui;
+using RaldaZa.Framework.FjProject;
+using RazorEngine;
+using RazorEngine.Templating;
+using RazorEngine.Configuration;
+using RazorEngine.Language;
+using System.Runtime.InteropServices;
+using Newtonsoft.Json;
+using RaldaZa.Framework.Infrastructure;
+using System.Diagnostics.Contracts;
+using RaldaZa.Framework.DallExtended;
+using System.Data.OleDb;
+using System.Data.Common;
+using RaldaZa.FrameWork.Windows;
+using RaldaZa.CaseArchive.Analyze;
+using RaldaZa.FrameWork.Config;
+using NPOI.XWPF.UserModel;
+using NPOI.SS.UserModel;
+using RaldaZa.Framework;
+using RaldaZa.Framework.Office;
+using RaldaZa.Office.Word;
+using RaldaZa.Framework.FileEdit;
+using RaldaZa.AiChat;
+using RaldaZa.Framework.Log;
+using NPOI.SS.Formula.Functions;
+using RaldaZa.QD2013.Interface;
+using System.Runtime.InteropServices.ComTypes;
+using NPOI.POIFS.Properties;
+using NPOI.XSSF.Streaming.Values;
+using RaldaZa.Framework.Windows;
+using RaldaZa.Framework.Win32Api;
+using RaldaZa.Framework.Win32;
+using RaldaZa.Framework.ModuleUtils;
+using RaldaZa.Framework.Data;
+using ICSharpCode.SharpZipLib.Tar;
+using RaldaZa.FileExchange;
+using RaldaZa.QD2013.QDBusiness;
+using NPOI.Util;
+using NPOI.XSSF.Streaming;
+using Microsoft.WindowsAPICodePack.Dialogs;
+
+namespace RaldaZa.QD2013.QDBusiness
+{
+    /// <summary>
+    /// Options for one bill or bid export. Most members are plain fields, but the Chinese-named
+    /// flags are computed from KindPlus and DzBb on every read, so they follow any later change to
+    /// either.
+    /// </summary>
+    public class FjdzExportOption : ExportOption
+    {
+        private string m_DzType;
+        private FjDzType m_KindPlus;
+        private DzWdType m_DzWdType;
+        private DzBb m_DzBb;
+        private bool m_IsRemoveLastLineBreak;
+
+
+        private string m_DestZyType;
+        private string m_OtherZyType;
+
+        private IWaitDialogChanger m_WaitDialog;
+
+        private bool m_IsExportZb;
+
+        private bool m_IsNeedCalcProject;
+
+        private bool m_IsZzTbMode;
+        private string m_ZtbMode;
+
+        private bool m_IsForQB;
+        private bool m_IsXMFxf;
+
+        private bool m_ChangeJss = false;
+
+        public string Kind
+        {
+            get { return m_DzType; }
+            set { m_DzType = value; }
+        }
+        public FjDzType KindPlus
+        {
+            get { return m_KindPlus; }
+            set { m_KindPlus = value; }
+        }
+        public RaldaZa.QD2013.Model.DzWdType DzWdType
+        {
+            get { return m_DzWdType; }
+            set { m_DzWdType = value; }
+        }
+        public DzBb DzBb
+        {
+            get { return this.m_DzBb; }
+            set { this.m_DzBb = value; }
+        }
+
+        /// <summary>
+        /// 去掉最后一个换行符（福建第二版格式有要求）
+        /// </summary>
+        public bool IsRemoveLastLineBreak
+        {
+            get { return m_IsRemoveLastLineBreak; }
+            set { m_IsRemoveLastLineBreak = value; }
+        }
+
+
+        /// <summary>
+        /// 指定专业类工程导出其汇总表时的专业类型，导出其他非专业类工程不使用此属性
+        /// </summary>
+        public string DestZyType
+        {
+            get { return this.m_DestZyType; }
+            set { this.m_DestZyType = value; }
+        }
+        /// <summary>
+        /// 导出其他工程时的专业类型, 若为空则只导出单专业的其他类, 如"投资估算指标"
+        /// 若另外指定了DestZyType，则优先导出一级专业，其次按本属性导出其他专业
+        /// </summary>
+        public string OtherZyType
+        {
+            get { return this.m_OtherZyType; }
+            set { this.m_OtherZyType = value; }
+        }
+
+        public IWaitDialogChanger WaitDialog
+        {
+            get { return this.m_WaitDialog; }
+            set { this.m_WaitDialog = value; }
+        }
+        /// <summary>
+        /// 是否导出招标方
+        /// </summary>
+        public bool IsExportZb
+        {
+            get { return this.m_IsExportZb; }
+            set { this.m_IsExportZb = value; }
+        }
+        /// <summary>
+        /// 是否需要重算工程造价
+        /// </summary>
+        public bool IsNeedCalcProject
+        {
+            get { return this.m_IsNeedCalcProject; }
+            set { this.m_IsNeedCalcProject = value; }
+        }
+        /// <summary>
+        /// 是否组织招标关系下的投标方
+        /// </summary>
+        public bool IsZzTbMode
+        {
+            get { return m_IsZzTbMode; }
+            set { m_IsZzTbMode = value; }
+        }
+
+        public string ZtbMode
+        {
+            get { return m_ZtbMode; }
+            set { m_ZtbMode = value; }
+        }
+        /// <summary>
+        /// 是否用于全国建设工程造价数据积累系统 导出 In V2017-2022-5
+        /// </summary>
+        public bool IsForQB
+        {
+            get { return m_IsForQB; }
+            set { m_IsForQB = value; }
+        }
+        /// <summary>
+        /// 单位工程级别导出附录F In V2022-8-41
+        /// </summary>
+        public bool IsXMFxf
+        {
+            get { return m_IsXMFxf; }
+            set { m_IsXMFxf = value; }
+        }
+
+        public bool ChangeJss
+        {
+            get { return m_ChangeJss; }
+            set { m_ChangeJss = value; }
+        }
+
+        public FjdzExportOption()
+        {
+            // Kind is filled once from the default KindPlus. Setting KindPlus afterwards leaves
+            // Kind unchanged, so the two must be set together to stay consistent.
+            this.m_KindPlus = FjDzType.MainProject;
+            this.m_DzType = this.m_KindPlus.GetDzBtn();
+            // The default layout is 福建县市建表格式. The version flags below read whatever DzBb holds at
+            // the moment they are called.
+            this.m_DzBb = DzBb.福建县市建表格式;
+            this.m_IsRemoveLastLineBreak = false;
+        }
+        /// <summary>
+        /// True only for the 工程量计算表 document type. The constructor never sets DzWdType, so it holds
+        /// the enum's zero value until it is assigned.
+        /// </summary>
+        public bool IsOnlyList()
+        {
+            return (this.m_DzWdType == DzWdType.工程量计算表);
+
+        }
+
+        /// <summary>
+        /// These flags compare DzBb by enum order, so they depend on the order in which the members
+        /// are declared. Which flag implies which comes from where each threshold member sits in
+        /// the enum, not from the numbers in these property names.
+        /// </summary>
+        public bool 版本大于等于2017V1 { get => this.DzBb >= DzBb.福建省住房和城乡建设厅2016年第345号文附表三; }
+        public bool 版本大于等于2017V2 { get => this.DzBb >= DzBb.福建省住房和城乡建设厅2017年第315号文_2; }
+        public bool 版本大于等于2017V3 { get => this.DzBb >= DzBb.福建省住房和城乡建设厅2019年第343号文_2; }
+        public bool 版本大于等于2017V4 { get => this.DzBb >= DzBb.福建省住房和城乡建设厅2019年第343号文_3; }
+        public bool 版本大于等于2017V5 { get => this.DzBb >= DzBb.福建省住房和城乡建设厅2017年第315号文_1; }
+        public bool 版本大于等于2017V6 { get => this.DzBb >= DzBb.福建省住房和城乡建设厅2016年第345号文附表一; }
+
+        public bool 版本大于等于2024V1 { get => this.DzBb >= DzBb.福建省住房和城乡建设厅2024年第231号文_0; }
+
+        /// <summary>
+        /// The role flags read only KindPlus. GCLQD counts as 招标, 工程文件 and 承包人报表 at once. ZbBa is
+        /// 招标 but fails 非业绩备案, which is true for every other kind, MainProject included.
+        /// </summary>
+        public bool 是投标 { get => m_KindPlus == FjDzType.TBSub; }
+
+        public bool 是招标 { get => m_KindPlus == FjDzType.GCLQD || m_KindPlus == FjDzType.ZbBa; }
+        public bool 非业绩备案 { get => m_KindPlus != FjDzType.ZbBa; }
+
+        public bool 是工程文件 { get => m_KindPlus == FjDzType.GCLQD || m_KindPlus == FjDzType.MainProject; }
+
+        public bool 是承包人报表 { get => m_KindPlus == FjDzType.GCLQD; }
+
+        /// <summary>
+        /// Both setters do nothing when WaitDialog is null, so export steps can report progress
+        /// whether or not a dialog is attached.
+        /// </summary>
+        public void SetWaitDescription(string description)
+        {
+            if (this.m_WaitDialog != null)
+            {
+                this.m_WaitDialog.ChangeWaitDescription(description);
+            }
+        }
+        public void SetWaitCaption(string caption)
+        {
+            if (this.m_WaitDialog != null)
+            {
+                this.m_WaitDialog.ChangeWaitCaption(caption);
+            }
+        }
+    }
+}

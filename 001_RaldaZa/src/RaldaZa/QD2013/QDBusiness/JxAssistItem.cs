@@ -1,0 +1,20 @@
+using RaldaZa.QD2013.QDCommon;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.PrjCalc;
+using RaldaZa.QD2013.QDCommon.Utils;
+
+namespace RaldaZa.QD2013.QDBusiness
+{
+    /// <summary>
+    /// 机械人材机辅助项
+    /// </summary>
+    public class JxAssistItem
+    {
+        /// <summary>
+        /// Holds one name and value pair for a machinery auxiliary item; the value is a double, so
+        /// it carries no fixed decimal precision.
+        /// </summary>
+        private string _name;
+        private double _value;
+    }
+}

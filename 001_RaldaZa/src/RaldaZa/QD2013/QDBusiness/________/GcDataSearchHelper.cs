@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using System.IO;
+using RaldaZa.Framework.Core.Analyzer;
+using RaldaZa.Framework.Core.Lucene.Store;
+using RaldaZa.Framework.Core.Lucene.Index;
+using RaldaZa.Framework.Core.Lucene.SearcherIndex;
+using RaldaZa.Framework.Core.Lucene.Util;
+using RaldaZa.Framework.Core.Lucene.Analysis.Standard;
+using RaldaZa.Framework.Core.Lucene.Documents;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Jama;
+using RaldaZa.Framework.Core.Tools;
+using Newtonsoft.Json;
+using RaldaZa.Framework.Core.Segment.Setting;
+using RaldaZa.Framework.Core.Lucene;
+namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
+{
+    /// <summary>
+    /// Writes Lucene index documents for bill items into the folder given by path. Each build call
+    /// opens one writer and closes it when the call ends.
+    /// </summary>
+    public class GcDataSearchHelper
+    {
+        private string _path;
+        private FSDirectory _directory;
+        private IndexWriter _writer;
+
+        public GcDataSearchHelper(string path)
+        {
+            _path = path;
+            _directory = CreateFSDirectory();
+        }
+
+        private FSDirectory CreateFSDirectory()
+        {
+            // The folder is created first so that FSDirectory.Open always gets an existing
+            // directory.
+            if (!Directory.Exists(_path)) Directory.CreateDirectory(_path);//不存在创建目录
+            DirectoryInfo directoryInfo = new DirectoryInfo(_path);
+            return FSDirectory.Open(directoryInfo);
+        }
+
+        /// <summary>
+        /// Empties the index by deleting every file at the top level of the folder. A file that
+        /// fails to delete is logged and skipped, so the rest are still removed.
+        /// </summary>
+        public void Rebuild()
+        {
+            if (!_directory.Directory.Exists) new DirectoryInfo(_path).Create();
+
+            var files = _directory.Directory.GetFiles();
+
+            foreach (var file in files)
+            {
+                try
+                {
+                    file.Delete();
+                }
+                catch (Exception ert)
+                {
+                    Logger.Instance.AddLog(ert.ToString());
+                }
+            }
+        }
+
+        public void BuildIndexByQdInfo(Document document, IQdZjHashSet zjHashSet)
+        {
+            // A null set is replaced by an empty one, so the helper always receives a set.
+            if (zjHashSet.IsNull())
+            {
+                zjHashSet = new QdZjHashSet();
+            }
+
+            QdInfoHelper helper = new QdInfoHelper(zjHashSet, Logger.Instance, null);
+
+            List<RaldaZa.QD2013.Model.XmList> xmlists = document.Items.Items;
+
+            xmlists.ForEach((xmlist) =>
+            {
+                List<QdInfo> qdInfos = helper.Create(xmlist);
+                qdInfos.ForEach((qd) =>
+                {
+                    // The writer is opened on the first document only. If no items are produced,
+                    // no writer exists and closing does nothing.
+                    this.GetIndexWriter().AddDocument(qd.ToDocument());
+                });
+            });
+
+            // Closing commits the added documents. The next build opens a fresh writer.
+            CloseIndexWrite();
+        }
+
+        private IndexWriter GetIndexWriter()
+        {
+            // MaxFieldLength.LIMITED caps the terms indexed per field, so very long text is cut
+            // off in the index.
+            if (this._writer == null) this._writer = new IndexWriter(this._directory, new PanGuAnalyzer(), MaxFieldLength.LIMITED);
+            return this._writer;
+        }
+
+        public void CloseIndexWrite()
+        {
+            // Does nothing when no writer is open, so repeated calls are harmless.
+            if (!this._writer.IsNull())
+            {
+                this._writer.Close();
+                this._writer.Dispose();
+                this._writer = null;
+            }
+        }
+
+        /// <summary>
+        /// The caller pushes each QdInfo through the supplied callback. The writer is closed after
+        /// the callback returns.
+        /// </summary>
+        public void BuildIndexByQdInfo(Action<Action<QdInfo>> act)
+        {
+            var writer = this.GetIndexWriter();
+            act((qd) =>
+            {
+                writer.AddDocument(qd.ToDocument());
+            });
+            CloseIndexWrite();
+        }
+
+        private string AnalyzerKeyword(string keyword)
+        {
+            if (keyword.IsNull()) return string.Empty;
+            // This is a one-entry cache held in static fields and shared by all instances.
+            // Repeating the last keyword skips the analyzer.
+            if (_lastAnalyzerKeyWord_query == keyword) return _lastAnalyzerKeyWord_result;
+
+            string result = analyzer.Analyzer.Analyzer(keyword);
+            _lastAnalyzerKeyWord_query = keyword;
+            _lastAnalyzerKeyWord_result = result;
+            return result;
+        }
+
+        /// <summary>
+        /// 计算两个字符串的相似度
+        /// </summary>
+        /// <param name="str1">字符串1</param>
+        /// <param name="str2">字符串2</param>
+        /// <returns>返回相似度：0.00-1.00</returns>
+        private double LevenshteinDistancePercent(string str1, string str2)
+        {
+            int maxLen, minLen, i, j;
+            string shortStr, longStr;
+            int[] v0, v1;
+            double retValue;
+
+            maxLen = str1.Length > str2.Length ? str1.Length : str2.Length;
+            minLen = str1.Length < str2.Length ? str1.Length : str2.Length;
+            shortStr = str1.Length < str2.Length ? str1 : str2;
+            longStr = str1.Length < str2.Length ? str2 : str1;
+
+            // Two empty strings count as identical, and returning here avoids dividing by zero.
+            if (maxLen == 0) return 1.0;
+
+            // Only two rows sized to the shorter string are kept, so memory stays proportional to
+            // the shorter length.
+            v0 = new int[minLen + 1];
+            v1 = new int[minLen + 1];
+
+
+            for (i = 0; i <= minLen; i++)
+            {
+                v0[i] = i;
+            }
+
+            for (i = 0; i < maxLen; i++)
+            {
+                v1[0] = i + 1;
+                for (j = 0; j < minLen; j++)
+                {
+                    char mchar = longStr[i];
+                    char nchar = shortStr[j];
+
+                    int cost = ((mchar == nchar) ? 0 : 1);
+
+                    int m_min = v0[j + 1] + 1;
+                    int n_min = v1[j] + 1;
+                    int sum_min = v0[j] + cost;
+
+                    v1[j + 1] = m_min > n_min ? n_min : m_min;
+                    v1[j + 1] = v1[j + 1] > sum_min ? sum_min : v1[j + 1];
+                }
+
+                // The current row becomes the previous row for the next character of the longer
+                // string.
+                for (j = 0; j <= minLen; j++)
+                {
+                    v0[j] = v1[j];
+                }
+            }
+
+            retValue = (1.0f - ((double)v1[minLen] / (double)maxLen));
+
+            return retValue;
+        }
+
+        private static string _lastAnalyzerKeyWord_query = null;
+        private static string _lastAnalyzerKeyWord_result = null;
+    }
+}

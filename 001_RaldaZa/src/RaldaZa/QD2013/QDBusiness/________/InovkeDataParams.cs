@@ -1,0 +1,27 @@
+using RaldaZa.QD2013.QDCommon;
+
+namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
+{
+    /// <summary>
+    /// Options carried as public fields. Unset fields stay false or the enum's zero value.
+    /// </summary>
+    public class InovkeDataParams
+    {
+        /// <summary>
+        /// 行为种类
+        /// </summary>
+        public InvokeDataActionKind Kind;
+        /// <summary>
+        /// 是否套用上期
+        /// </summary>
+        public bool IsApplySl;
+        /// <summary>
+        /// 是否下个清单,单价复用功能有用到
+        /// </summary>
+        public bool IsNextQd;
+        /// <summary>
+        /// 是否中保留单价
+        /// </summary>
+        public bool KeepDj;
+    }
+}

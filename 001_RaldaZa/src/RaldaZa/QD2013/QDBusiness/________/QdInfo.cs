@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using RaldaZa.Util;
+using Newtonsoft.Json;
+
+namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
+{
+    /// <summary>
+    /// A bill-of-quantities record used in historical project search.
+    /// </summary>
+    public class QdInfo : IXmInfo
+    {
+        /// <summary>
+        /// 编号
+        /// </summary>
+        public string BH { get; set; }
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string MC { get; set; }
+        /// <summary>
+        /// 单位
+        /// </summary>
+        public string DW { get; set; }
+        public string LB { get; set; }
+        //工程量
+        public double SL { get; set; }
+        public double DJ { get; set; }
+        public string TZ { get; set; }
+        public long RyjFileId { get; set; }
+        public int Idx { get; set; }
+        public string ImportRYJJLSJ { get; set; }
+
+        /// <summary>
+        /// Gives the "BH MC DW" text, joined with single spaces.
+        /// </summary>
+        public string DES
+        {
+            get
+            {
+                return ToString();
+            }
+        }
+
+        public string RYJJLSJ { get; set; }
+
+
+        /// <summary>
+        /// Returns "" when there are no rations, and "[\n]" for an empty list.
+        /// </summary>
+        public string RationsAsJson()
+        {
+            if (RationItems == null)
+            {
+                return "";
+            }
+            List<string> strs = RationItems.Select(p => p.ToJson()).ToList();
+            return "[\n" + String.Join(",\n", strs) + "]";
+        }
+
+        public void ReadRationFromJson(string json)
+        {
+            // Null or empty text leaves any existing rations unchanged. Otherwise they are
+            // replaced entirely, and the text must be a JSON array of string-to-string objects.
+            if(string.IsNullOrEmpty(json))
+            {
+                return;
+            }
+            RationItems = new List<RationInfo>();
+            List<Dictionary<string,string>> dics = JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(json);
+            foreach(Dictionary<string,string> dic in dics)
+            {
+                RationInfo rat = new RationInfo();
+                rat.FromJsonDictionary(dic);
+                RationItems.Add(rat);
+            }
+        }
+
+        public List<RationInfo> RationItems { get; set; }
+
+        /// <summary>
+        /// These hold per-search state and are marked to be left out of serialization.
+        /// </summary>
+        [NonSerialized]
+        public float Score;
+        [NonSerialized]
+        public bool IsHighMatchedKeyWord;
+        [NonSerialized]
+        public string KeyWord;
+
+        public override string ToString()
+        {
+                return string.Format("{0} {1} {2}", BH,MC,DW);
+        }
+        public IEnumerable<RationInfo> GetRations()
+        {
+            // With no stored rations, a single ration "X1" is built from SL and DJ. It is created
+            // fresh on every call and is never stored.
+            if(RationItems!=null)
+            {
+                return RationItems;
+            }
+            else
+            {
+                List<RationInfo> ratis = new List<RationInfo>();
+                RationInfo rai = new RationInfo();
+                rai.ID = "X1";
+                rai.CJL = SL.ToString();
+                rai.DJ = DJ.ToString();
+
+                rai.DMQC = this.ToString();
+                rai.QDDJ = DJ.ToString();
+                rai.QDDW = this.DW;
+                ratis.Add(rai);
+                return ratis;
+            }
+        }
+
+        public GcRyjInfo GetRyjInfo()
+        {
+            GcRyjInfo gryj = new GcRyjInfo();
+            gryj.FromQDInfo(this);
+            return gryj;
+        }
+        public string GetQdDW()
+        {
+            return DW;
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Columns;
+using DevExpress.XtraVerticalGrid.Rows;
+using DevExpress.XtraVerticalGrid;
+using RazorEngine.Templating;
+using RaldaZa.QDZGLR;
+using RaldaZa.QDZGLR.Properties;
+using RaldaZa.Plugin;
+using RaldaZa.QD2013.Document;
+
+
+namespace RaldaZa.QD2013.QDCommon
+{
+    /// <summary>
+    /// 触发刷合价等事件时传递的参数:最终数据
+    /// </summary>
+    public class InvokeDataObj
+    {
+        public InvokeDataActionKind Kind;
+        public object Data;
+        /// <summary>
+        /// Data stays null, and Kind takes the enum's zero value, which need not be Auto.
+        /// </summary>
+        public InvokeDataObj() { }
+        /// <summary>
+        /// Kind is Auto when only the data is given.
+        /// </summary>
+        public InvokeDataObj(object data, InvokeDataActionKind kind = InvokeDataActionKind.Auto)
+        {
+            this.Data = data;
+            this.Kind = kind;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace RaldaZa.QD2013.QDCommon.Utils
+{
+	public class XxjDownLoadHelper
+	{
+	}
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Windows.Threading;
+
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.MoneyControler;
+using RaldaZa.QD2013.XmConfiger;
+using RaldaZa.QD2013.QDCommon;
+
+using NPOI;
+using NPOI.HPSF;
+using NPOI.HSSF;
+using NPOI.HSSF.Util;
+using NPOI.HSSF.UserModel;
+using NPOI.POIFS;
+using NPOI.Util;
+using NPOI.XSSF.UserModel;
+
+using BriviDor.Excel;
+using BriviDor.OpenXml.Excel;
+
+namespace RaldaZa.QD2013.QdViewShare.Check.Action
+{
+    /// <summary>
+    /// Registered by attribute name; the Excel namespaces are imported, though the body declares
+    /// nothing.
+    /// </summary>
+    [ElementCheckAttribute("相同材料出现多个价格")]
+    public class 相同材料出现多个价格 : ElementCheck
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.DataCenter;
+using RaldaZa.QD2013.XmConfiger;
+
+using RaldaZa.QD2013.QdViewShare.需求25;
+
+namespace RaldaZa.QD2013.QdViewShare.CombineForm.Actions
+{
+    /// <summary>
+    /// Operation subclass; the 需求25 namespace is imported, though the body declares nothing.
+    /// </summary>
+    public class 应用五支杆调整 : XmOperation
+    {
+    }
+}

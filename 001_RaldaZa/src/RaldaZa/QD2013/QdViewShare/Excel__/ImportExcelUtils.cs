@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+
+using DevExpress.Spreadsheet;
+using DevExpress.Utils;
+using DevExpress.Utils.Import;
+
+namespace RaldaZa.QD2013.QdViewShare.Excel导入
+{
+    /// <summary>
+    /// Abstract, so it cannot be created directly.
+    /// </summary>
+    public abstract class ImportExcelUtils
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using RaldaZa.CommonLib;
+using RaldaZa.QD2013.Args;
+using RaldaZa.QD2013.Business;
+using RaldaZa.QD2013.HsUI.Actions;
+using RaldaZa.QD2013.Interface;
+using RaldaZa.QD2013.Model;
+using nSoftHelper;
+
+namespace RaldaZa.QD2013.QdViewShare
+{
+	/// <summary>
+	/// 自动换算
+	/// </summary>
+	[Cmd("自动换算")]
+	public class 自动换算 : HsBaseAction
+	{
+		/// <summary>
+		/// These values are fixed when the action is constructed and do not change during the run.
+		/// </summary>
+		private readonly bool _autoConcreteDjSet;
+		private readonly int _catalogId;
+	}
+}

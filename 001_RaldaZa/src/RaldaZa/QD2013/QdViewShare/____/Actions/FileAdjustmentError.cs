@@ -1,0 +1,139 @@
+namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
+{
+    using RaldaZa;
+    using RaldaZa.Algorithm;
+    using RaldaZa.QD2013;
+    using RaldaZa.QD2013.Common;
+    using RaldaZa.QD2013.Compare;
+    using RaldaZa.QD2013.Convert;
+    using RaldaZa.QD2013.Model;
+    using RaldaZa.QD2013.QDBusiness;
+    using RaldaZa.QD2013.QDBusiness.Common;
+    using RaldaZa.QD2013.QDBusiness.File.GLB;
+    using RaldaZa.QD2013.Settings;
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Web;
+
+    public partial class FileAdjustmentError : DocumentError
+    {
+        private int _index;
+        private bool _isExe;
+        private string _region;
+
+        /// <summary>
+        /// Delegates to the parameterless overload; arg is unused.
+        /// </summary>
+        public static FileAdjustmentError CheckAndCrate(CheckArg arg)
+        {
+            return CheckAndCrate();
+        }
+
+        /// <summary>
+        /// Does nothing unless IsExe is set. It first runs UpdateProc for every XGTZXMLB entry that
+        /// has ProcessFileAdjustment, then adjusts each Dwgc by its index.
+        /// </summary>
+        public override bool Operation()
+        {
+            if (this.IsExe)
+            {
+                using (IEnumerator<WjtzXm> enumerator3 = CSettings.AddinSetting.XGTZXMLB.Where(p => p.ProcessFileAdjustment != null).GetEnumerator())
+                {
+                    while (enumerator3.MoveNext())
+                    {
+                        Action<Document> updateProc = enumerator3.Current.UpdateProc;
+                        if (updateProc != null)
+                        {
+                            updateProc(base.Document);
+                        }
+                    }
+                }
+                foreach (Dwgc dwgc in base.Document.Dwgcs)
+                {
+                    // Without a Region, ExeChange adjusts the Dwgc. With a Region, a QdChangeFx in
+                    // 自动狭义调整子目 mode runs through QueueWork, and any non-blank ErrorMessage is sent
+                    // to Work.
+                    if (string.IsNullOrWhiteSpace(this.Region))
+                    {
+                        QdChangeFx.ExeChange(base.Document, false, true, 1, dwgc.Index, -1);
+                    }
+                    else
+                    {
+                        QdChangeFx f = new QdChangeFx();
+                        f.Document = base.Document;
+                        f.GenConvert = true;
+                        f.IsCurrent = false;
+                        f.IsUpdateCallback = false;
+                        f.Mode = QdChangeFx.EzCalMode.自动狭义调整子目;
+                        f.RegionIndex = dwgc.Index;
+                        f.Region = this.Region;
+                        f.Work = base.Work;
+                        QueueWork<Document> work = new QueueWork<Document>(delegate {
+                            f.Start();
+                            return true;
+                        }, o => o);
+                        work.Process(base.Document);
+                        if (!string.IsNullOrWhiteSpace(work.ErrorMessage))
+                        {
+                            this.Work.SendMessage(work.ErrorMessage);
+                        }
+                    }
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Returns false and never sets IsExe.
+        /// </summary>
+        public override bool GetParams()
+        {
+            return false;
+        }
+
+        public override void DefaultSet()
+        {
+        }
+
+        public override void Check()
+        {
+        }
+
+        public override int Index
+        {
+            get
+            {
+                return this._index;
+            }
+            set
+            {
+                this._index = value;
+            }
+        }
+
+        public bool IsExe
+        {
+            get
+            {
+                return this._isExe;
+            }
+            set
+            {
+                this._isExe = value;
+            }
+        }
+
+        public string Region
+        {
+            get
+            {
+                return this._region;
+            }
+            set
+            {
+                this._region = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,209 @@
+namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
+{
+    using RaldaZa.QD2013;
+    using RaldaZa.QD2013.DataProcess;
+    using RaldaZa.QD2013.Model;
+    using RaldaZa.QD2013.Settings;
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Web;
+
+    public partial class HeavySetDeError : DocumentError
+    {
+        private int _index;
+        private bool _notUpdateMc;
+
+        /// <summary>
+        /// Same check as the listing version, but for "重点设备定额" items with no RationInfos. Returns
+        /// null when DemxmbPath is not set.
+        /// </summary>
+        public static HeavySetDeError CheckAndCrate(CheckArg arg)
+        {
+            if (string.IsNullOrWhiteSpace(CSettings.AddinSetting.DemxmbPath))
+            {
+                return null;
+            }
+            foreach (Dwgc dwgc in arg.Document.Dwgcs)
+            {
+                foreach (XmItem item in dwgc.XmItems)
+                {
+                    if (!string.IsNullOrWhiteSpace(item.Fyprivydx))
+                    {
+                        continue;
+                    }
+                    if (string.IsNullOrWhiteSpace(item.Func))
+                    {
+                        continue;
+                    }
+                    if (item.Func != "中文要求")
+                    {
+                        continue;
+                    }
+                    if (!string.IsNullOrWhiteSpace(item.Func1))
+                    {
+                        continue;
+                    }
+                    if (string.IsNullOrWhiteSpace(item.Func2))
+                    {
+                        continue;
+                    }
+                    if (item.Func2 != "重点设备定额")
+                    {
+                        continue;
+                    }
+                    HeavySetDeError error1 = new HeavySetDeError();
+                    error1.Document = arg.Document;
+                    error1.Workspace = arg.Workspace;
+                    HeavySetDeError error = error1;
+                    // A new error that already has a positive ErrType is returned at the first
+                    // matching item. Otherwise ErrType 4 marks an item with no rations.
+                    if (error.ErrType > 0)
+                    {
+                        return error;
+                    }
+                    if (item.XmChildren.RationInfos.Count != 0)
+                    {
+                        continue;
+                    }
+                    error.ErrType = 4;
+                    return error;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Unlike the check, this has no Fyprivydx filter. Unlike the listing repair, it uses no
+        /// temporary rule cache. Only items with this Index are reset.
+        /// </summary>
+        public override bool Operation()
+        {
+            List<XmItem> source = new List<XmItem>();
+            foreach (Dwgc dwgc in base.Document.Dwgcs)
+            {
+                foreach (XmItem item in dwgc.XmItems)
+                {
+                    if (string.IsNullOrWhiteSpace(item.Func))
+                    {
+                        continue;
+                    }
+                    if (item.Func != "中文要求")
+                    {
+                        continue;
+                    }
+                    if (!string.IsNullOrWhiteSpace(item.Func1))
+                    {
+                        continue;
+                    }
+                    if (string.IsNullOrWhiteSpace(item.Func2))
+                    {
+                        continue;
+                    }
+                    if (item.Func2 != "重点设备定额")
+                    {
+                        continue;
+                    }
+                    if (item.XmChildren.RationInfos.Count != 0)
+                    {
+                        continue;
+                    }
+                    source.Add(item);
+                }
+            }
+            foreach (XmItem item2 in from p in source
+                                     where p.Index == this.Index
+                                     select p)
+            {
+                this.ResetDe(item2, null);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Rebuilds xm's rations from EndData. Each entry becomes a RationInfo with mode fixed at
+        /// 1, numbered from 0.
+        /// </summary>
+        private void ResetDe(XmItem xm, RationData data)
+        {
+            Dictionary<string, RationData> rationDatas = data.GetRationDatas();
+            // Navigation draws on all ration groups from ProjectGlV1, not on the document.
+            RationNavigationManager mananger = new RationNavigationManager(ProjectGlV1.Instance.GetAllRationGroup()) {
+                IsCalQdPrices = false
+            };
+            foreach (RationItem item in new RationItemReader(base.Document, rationDatas).ReadRationList())
+            {
+                mananger.Nav(item);
+            }
+            mananger.ProcessFinish();
+            int index = 0;
+            if (xm.XmChildren.RationInfos.Count != 0)
+            {
+                xm.XmChildren.RationInfos.Clear();
+            }
+            foreach (RationData data2 in mananger.EndData)
+            {
+                int num2 = 1;
+                RationInfo info = new RationInfo(index, num2, data.RationNo, data2.RationNo, null, data2.Gcgzl, data2.RationType, xm.ProjectQdData, this.NotUpdateMc);
+                info.XmItem = xm;
+                info.Parent = xm.XmChildren;
+                xm.XmChildren.RationInfos.Add(info);
+                index++;
+            }
+            IMemento parentMemento = base.Document.GetMemento<XmItem>(xm);
+            base.Document.Commit(QdMemento.CreatChangedMemento(parentMemento, base.Document.GetMemento<XmItem>(xm)));
+        }
+
+        /// <summary>
+        /// Here DemxmbPath is cleared after TryUpdateExtand, so TryUpdateExtand still sees the
+        /// path. Returns true whenever a workspace is attached.
+        /// </summary>
+        public override bool GetParams()
+        {
+            if (!string.IsNullOrWhiteSpace(CSettings.AddinSetting.DemxmbPath))
+            {
+                CSettings.AddinSetting.MaxRationCount = 0;
+                CSettings.AddinSetting.MaxRationRationCount = 500;
+                this.TryUpdateExtand();
+                CSettings.AddinSetting.DemxmbPath = null;
+            }
+            if (base.Workspace != null)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        public override void DefaultSet()
+        {
+        }
+
+        public override void Check()
+        {
+        }
+
+        public override int Index
+        {
+            get
+            {
+                return this._index;
+            }
+            set
+            {
+                this._index = value;
+            }
+        }
+
+        public bool NotUpdateMc
+        {
+            get
+            {
+                return this._notUpdateMc;
+            }
+            set
+            {
+                this._notUpdateMc = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace RaldaZa.QD2013.QdViewShare.问题分析
+{
+    using RaldaZa.QD2013.Model;
+    using RaldaZa.QD2013.QdViewShare.问题分析.Actions;
+    using System.ComponentModel;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Options form for the duplicate ration check; settings are applied to heavySetDeError.
+    /// </summary>
+    public class HeavySetDe : Form
+    {
+        private Document document;
+        private HeavySetDeError heavySetDeError;
+        private IContainer components;
+        private Button btnOK;
+        private Button btnCancel;
+        private CheckBox checkBox1;
+        private Label label1;
+        private ComboBox comboBox1;
+    }
+}

@@ -1,0 +1,21 @@
+using RaldaZa.QD2013.QDBusiness.Service;
+using RaldaZa.QD2013.QDCommon;
+using RaldaZa.QD2013.Util;
+using System.Security.Cryptography;
+using DevExpress;
+using DevExpress.XtraEditors;
+using MessageBox = System.Windows.MessageBox;
+using DevExpress.XtraBars.Docking;
+using RaldaZa.QD2013.PBSCommon;
+using Newtonsoft.Json;
+
+namespace RaldaZa.QD2013.QdViewShare.智慧审核.WebApi
+{
+    /// <summary>
+    /// Declares no members, so it holds no state or behaviour of its own.
+    /// </summary>
+    public class AuditApiClient
+    {
+
+    }
+}

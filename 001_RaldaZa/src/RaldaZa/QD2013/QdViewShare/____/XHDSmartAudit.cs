@@ -1,0 +1,403 @@
+using RaldaZa.QD2013.QdViewShare.获取历史接口;
+using RaldaZa.QD2013.QdViewShare.核对领取.Utils;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList.Nodes;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace RaldaZa.QD2013.QdViewShare.智慧审核
+{
+    #region 工程对比节点类信息
+    /// <summary>
+    /// Nodes form a tree only through ParentID pointing at another node's ID. Nothing here checks
+    /// that the parent exists or that IDs are unique. NodeType holds the level as text ("0" to
+    /// "4"), so compare it as a string or parse it first. Both weight counts are 0 until they are
+    /// set.
+    /// </summary>
+    public class CompareNode
+    {
+        /// <summary>
+        /// 节点Id
+        /// </summary>
+        public string ID { get; set; }
+        /// <summary>
+        /// 父节点Id
+        /// </summary>
+        public string ParentID { get; set; }
+        /// <summary>
+        /// 层级(0:类别,1:工程专业,2:专业分部,3:分部分项,4:子目)
+        /// </summary>
+        public string NodeType { get; set; }
+        /// <summary>
+        /// 工程名称
+        /// </summary>
+        public string ProjectName { get; set; }
+        /// <summary>
+        /// 参数名称
+        /// </summary>
+        public string Parameter { get; set; }
+        /// <summary>
+        /// 当前参数值
+        /// </summary>
+        public string CurrentParameterValue { get; set; }
+        /// <summary>
+        /// 匹配参数值
+        /// </summary>
+        public string MatchParameterValue { get; set; }
+        /// <summary>
+        /// 精确匹配个数
+        /// </summary>
+        public int PreciseWeight { get; set; }
+        /// <summary>
+        /// 模糊匹配个数
+        /// </summary>
+        public int FuzzyWeight { get; set; }
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public string Remark { get; set; }
+    }
+    #endregion
+
+    #region 智慧审核费用模型类
+    /// <summary>
+    /// 智慧审核费用模型类
+    /// </summary>
+    public class SmartAuditModel
+    {
+        /// <summary>
+        /// 工程总价
+        /// </summary>
+        public Gcregion Gczj { get; set; }
+        /// <summary>
+        /// 分部分项工程费
+        /// </summary>
+        public Gcregion Fbfxgcf { get; set; }
+        /// <summary>
+        /// 措施项目费
+        /// </summary>
+        public Gcregion Csxmf { get; set; }
+        /// <summary>
+        /// 其它项目费
+        /// </summary>
+        public Gcregion Qtxmf { get; set; }
+    }
+    #endregion
+
+    #region ===============智慧审核治理树形费用节点类(费用费用)===============
+    /// <summary>
+    /// 智慧审核治理树形费用节点类
+    /// </summary>
+    public class Gcregion
+    {
+        #region ====属性列表====
+        /// <summary>
+        /// Every range bound and result below is kept as raw text with no parsing or checks.
+        /// Readers must parse these values themselves and handle null, empty or non-numeric text.
+        /// Nothing keeps a minimum at or below its maximum.
+        /// </summary>
+        private string _path;
+        private string _xmnr;
+        private string _dw;
+        private string _lzb;
+        private string _pmzb;
+        private RaldaZa.QD2013.Model.GcCatalog _catalog;
+        private string _L_MinValue;
+        private string _L_MaxValue;
+        private string _J_MinValue;
+        private string _J_MaxValue;
+        /// <summary>
+        /// Neither result is computed in this class. Whoever changes LMinValue, LMaxValue,
+        /// JMinValue or JMaxValue must also reset the matching result, or the colour flag goes
+        /// stale.
+        /// </summary>
+        private string _L_Result;
+        private string _J_Result;
+        private string _id;
+        /// <summary>
+        /// A node is linked twice, once by Parent_ID and once by its parent's Childrens list.
+        /// Nothing here keeps the two in step, so update both when a node is moved.
+        /// </summary>
+        private string _parent_id;
+        private string _Var;
+        private string _Level;
+        /// <summary>
+        /// Stored as a Boolean although its summary speaks of 1 and 0. It defaults to false, so a
+        /// new node is not shown until the flag is set.
+        /// </summary>
+        private Boolean _IsShow;
+        /// <summary>
+        /// Held as text here, while GcregionDetail.Lb is an int, so comparing the two needs a
+        /// conversion.
+        /// </summary>
+        private string _lb;
+        /// <summary>
+        /// Stays null until assigned. A leaf may carry either null or an empty list, so check for
+        /// null before iterating.
+        /// </summary>
+        private List<Gcregion> _childrens;
+        /// <summary>
+        /// Defaults to 0, and nothing in this class assigns or increments it. A value of 0
+        /// therefore means no identifier has been given yet.
+        /// </summary>
+        private long _ident;//标识 Ident 字段是递增的ID，自动生成的，为空
+        /// <summary>
+        /// Path 路径 一般为ID
+        /// </summary>
+        public string Path
+        {
+            get { return _path; }
+            set { _path = value; }
+        }
+
+        /// <summary>
+        /// 主材料内容
+        /// </summary>
+        public string Xmnr
+        {
+            get { return _xmnr; }
+            set { _xmnr = value; }
+        }
+
+        /// <summary>
+        /// 单位 单位 主材材料
+        /// </summary>
+        public string Dw
+        {
+            get { return _dw; }
+            set { _dw = value; }
+        }
+        /// <summary>
+        /// 临折比
+        /// </summary>
+        public string Lzb
+        {
+            get { return _lzb; }
+            set { _lzb = value; }
+        }
+        /// <summary>
+        /// 品目折比
+        /// </summary>
+        public string Pmzb
+        {
+            get { return _pmzb; }
+            set { _pmzb = value; }
+        }
+        /// <summary>
+        /// 价格要素实体
+        /// </summary>
+        public RaldaZa.QD2013.Model.GcCatalog catalog
+        {
+            get { return _catalog; }
+            set { _catalog = value; }
+        }
+        /// <summary>
+        /// 临风险清单下限值
+        /// </summary>
+        public string LMinValue
+        {
+            get { return _L_MinValue; }
+            set { _L_MinValue = value; }
+        }
+        /// <summary>
+        /// 临风险清单上限
+        /// </summary>
+        public string LMaxValue
+        {
+            get { return _L_MaxValue; }
+            set { _L_MaxValue = value; }
+        }
+        /// <summary>
+        /// 竞争风险清单下限值
+        /// </summary>
+        public string JMinValue
+        {
+            get { return _J_MinValue; }
+            set { _J_MinValue = value; }
+        }
+        /// <summary>
+        /// 竞争风险清单上限值
+        /// </summary>
+        public string JMaxValue
+        {
+            get { return _J_MaxValue; }
+            set { _J_MaxValue = value; }
+        }
+        /// <summary>
+        /// 临风险比在范围内则显示绿色否则变红色 
+        /// </summary>
+        public string LResult
+        {
+            get { return _L_Result; }
+            set { _L_Result = value; }
+        }
+        /// <summary>
+        /// 竞争风险比在范围内则显示绿色否则变红色 
+        /// </summary>
+        public string JResult
+        {
+            get { return _J_Result; }
+            set { _J_Result = value; }
+        }
+        /// <summary>
+        /// ID 
+        /// </summary>
+        public string ID
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+        /// <summary>
+        /// Parent_id 父节点ID
+        /// </summary>
+        public string Parent_ID
+        {
+            get { return _parent_id; }
+            set { _parent_id = value; }
+        }
+        /// <summary>
+        /// 明细节点的值
+        /// </summary>
+        public string Var
+        {
+            get { return _Var; }
+            set { _Var = value; }
+        }
+        /// <summary>
+        /// 层级关系
+        /// </summary>
+        public string Level
+        {
+            get { return _Level; }
+            set { _Level = value; }
+        }
+        /// <summary>
+        /// 在治理单位价格要素中是否显示 1表示显示 0 表示不显示
+        /// </summary>
+        public Boolean IsShow
+        {
+            get { return _IsShow; }
+            set { _IsShow = value; }
+        }
+        /// <summary>
+        /// 9:专业分部
+        /// </summary>
+        public String Lb
+        {
+            get { return _lb; }
+            set { _lb = value; }
+        }
+        /// <summary>
+        /// 表示Children节点列表标识
+        /// </summary>
+        public List<Gcregion> Childrens
+        {
+            // Returns the stored list itself, so adding to or removing from it changes this node's
+            // children directly.
+            get { return _childrens; }
+            set { _childrens = value; }
+        }
+        /// <summary>
+        /// 标识 Ident 字段是递增的ID，自动生成的，为空
+        /// </summary>
+        public long Ident
+        {
+            get { return _ident; }
+            set { _ident = value; }
+        }
+        #endregion
+    }
+    #endregion
+    #region ===============智慧审核项目治理人材机钢材分部【详细属性】===============
+    /// <summary>
+    /// 智慧审核明细属性
+    /// </summary>
+    public class GcregionDetail
+    {
+        /// <summary>
+        /// 编号
+        /// </summary>
+        public string Code { get { return _code; } set { _code = value; } }
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string Name { get { return _name; } set { _name = value; } }
+        /// <summary>
+        /// 工作内容
+        /// </summary>
+        public string Gztz { get { return _gztz; } set { _gztz = value; } }
+        /// <summary>
+        /// 单位
+        /// </summary>
+        public string Dw { get { return _dw; } set { _dw = value; } }
+        /// <summary>
+        /// 工程量
+        /// </summary>
+        public string Gcl { get { return _gcl; } set { _gcl = value; } }
+        /// <summary>
+        /// 单价
+        /// </summary>
+        public string Dj { get { return _dj; } set { _dj = value; } }
+        /// <summary>
+        /// 合计
+        /// </summary>
+        public string Hj { get { return _hj; } set { _hj = value; } }
+        /// <summary>
+        /// Path Path Sum编号主键Id集合 ；类似：2,8,11
+        /// </summary>
+        public string TreePath { get { return _treepath; } set { _treepath = value; } }
+        /// <summary>
+        /// 清材规格
+        /// </summary>
+        public string ClGg { get { return _clgg; } set { _clgg = value; } }
+        /// <summary>
+        /// 类别
+        /// </summary>
+        public int Lb { get { return _lb; } set { _lb = value; } }
+        #region ====属性列表====
+        /// <summary>
+        /// 编号
+        /// </summary>
+        private string _code;
+        /// <summary>
+        /// 名称
+        /// </summary>
+        private string _name;
+        /// <summary>
+        /// 工作内容
+        /// </summary>
+        private string _gztz;
+        /// <summary>
+        /// 单位
+        /// </summary>
+        private string _dw;
+        /// <summary>
+        /// 工程量
+        /// </summary>
+        private string _gcl;
+        /// <summary>
+        /// 单价
+        /// </summary>
+        private string _dj;
+        /// <summary>
+        /// 合计
+        /// </summary>
+        private string _hj;
+        /// <summary>
+        /// Path Path Sum编号主键Id集合 ；类似：2,8,11
+        /// </summary>
+        private string _treepath;
+        /// <summary>
+        /// 清材规格
+        /// </summary>
+        private string _clgg;
+        /// <summary>
+        /// 类别
+        /// </summary>
+        private int _lb;
+        #endregion
+    }
+    #endregion
+}

@@ -1,0 +1,14 @@
+using RaldaZa.QD2013.Perspective2;
+using RaldaZa.UIControl;
+
+namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
+    [Cmd("费用项调整.收缩单项工程")]
+    class AdjustCollapseDxgcAction : AdjustTreeListAction {
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace) {
+            // Level-2 nodes are collapsed, and levels 0 and 1 are expanded so they stay visible.
+            ExpandOrCollapse(2, false);
+            workspace.CurrentView.AsTreeListView().TreeList.Refresh();
+            return new NullHistoryMemento();
+        }
+    }
+}

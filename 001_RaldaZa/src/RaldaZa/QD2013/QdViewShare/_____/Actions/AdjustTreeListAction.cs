@@ -1,0 +1,58 @@
+using System;
+using System.Windows.Forms;
+using RaldaZa.QD2013.QDBusiness.qdview_tlqdview;
+using RaldaZa.QD2013.Perspective2;
+using RaldaZa.UIControl;
+using DevExpress.XtraTreeList.Nodes;
+
+namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
+    /// <summary>
+    /// Base class for the tree actions. ExpandOrCollapse works on the ActivityTreeList given at
+    /// construction, not on the current view's tree.
+    /// </summary>
+    abstract class AdjustTreeListAction : DocumentWorkspaceAction {
+        private cxTreeListPlus _activityTreeList;
+        public AdjustTreeListAction(cxTreeListPlus activityTreeList, string pageName) {
+            ActivityTreeList = activityTreeList;
+            this.PageName = pageName;
+        }
+
+        protected string PageName;
+
+        protected cxTreeListPlus ActivityTreeList {
+            get { return _activityTreeList; }
+            set { _activityTreeList = value; }
+        }
+
+        /// <summary>
+        /// Levels count from 0 at the roots. Nodes at level leve get Expanded = isExpand, every
+        /// ancestor is expanded, and deeper nodes and leaves are left untouched. For example, leve
+        /// 2 opens levels 0 and 1 and sets level 2.
+        /// </summary>
+        public void ExpandOrCollapse(int leve, bool isExpand) {
+            var _treeList = ActivityTreeList;
+            Action<TreeListNodes> fun = null;
+            fun = (nodes) => {
+                foreach (TreeListNode node in nodes) {
+                    if (node.HasChildren == false) {
+                        continue;
+                    }
+                    if (node.Level == leve) {
+                        node.Expanded = isExpand;
+                        continue;
+                    }
+                    if (node.Level < leve) {
+                        node.Expanded = true;
+                        fun(node.Nodes);
+                    }
+                }
+            };
+            foreach (TreeListNode node in _treeList.Nodes) {
+                // Roots are never passed to fun, so they always end up expanded, even when leve is
+                // 0.
+                fun(node.Nodes);
+                node.Expanded = true;
+            }
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Windows;
+using System.Windows.Forms;
+
+using RaldaZa.QD2013.Model;
+using RaldaZa.DbLibrary;
+using RaldaZa.QD2013.Business;
+using RaldaZa.QD2013.CXFile;
+using RaldaZa.QD2013.QdViewShare.Common;
+using DevExpress.XtraEditors;
+using RaldaZa.QD2013.Business.Services;
+
+namespace RaldaZa.QD2013.QdViewShare.费用项调整.Base
+{
+    public class FilesHelper:KzjDocumentCachingService
+    {
+        public bool IsKzjFileADWQF(Document kzjdoc)
+        {
+            try
+            {
+                // True only when the flag is false. Any exception, such as a null CustomFileInfo,
+                // yields false.
+                return kzjdoc.CustomFileInfo.IsKzjFileCreateFromADWJZ == false; ;
+            }
+            catch (Exception e)
+            {
+                System.Diagnostics.Debug.Write(e);
+                return false;
+            }
+        }
+
+        public bool IsKzjFileJDYZ(Document kzjdoc,Document gcdoc)
+        {
+            try
+            {
+                // Any failure in building the service or checking the file is written to debug
+                // output and reported as false.
+                var jdyzService = JDYZFileService.NewInstanceForGcDocFilePath(gcdoc.FilePath);;
+                return jdyzService.IsLoadedFromJdyzFile(kzjdoc);
+                
+            }
+            catch (Exception e)
+            {
+                System.Diagnostics.Debug.Write(e);
+                return false;
+            }
+        }
+
+        
+    }
+}

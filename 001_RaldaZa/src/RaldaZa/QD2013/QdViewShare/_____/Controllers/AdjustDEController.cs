@@ -1,0 +1,48 @@
+using RaldaZa.GLJ.Domain;
+using RaldaZa.GLJ.Domain.Model;
+using RaldaZa.QD2013.Model;
+using Newtonsoft.Json;
+using RaldaZa.QD2013.QdViewShare.费用项调整.Business;
+using RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审;
+using System.ServiceModel;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using RaldaZa.QD2013.QdViewShare.费用项调整.Controllers.WebService;
+using RaldaZa.QD2013.QdViewShare.费用项调整.Views.WebService;
+using RaldaZa.QD2013.QdView费用项调整.Forms.商务评审;
+
+namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controllers
+{
+    /// <summary>
+    /// Controller for the quota view. Both result hooks are overridden with empty bodies, so
+    /// calling them on this controller changes nothing.
+    /// </summary>
+    public class AdjustDEController : AdjustDEMethods
+    {
+
+
+        /// <summary>
+        /// 允许获取成绩.
+        /// </summary>
+        /// <param name="_allowGetResults"></param>
+        public override void AllowGetResults(bool _allowGetResults)
+        {
+
+        }
+
+
+        /// <summary>
+        /// 获取成绩
+        /// </summary>
+        public override void GetResults()
+        {
+
+        }
+    }
+}

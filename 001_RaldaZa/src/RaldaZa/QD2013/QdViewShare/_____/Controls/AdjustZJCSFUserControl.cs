@@ -1,0 +1,301 @@
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QdViewShare.费用项调整.Base;
+using RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审;
+using RaldaZa.QD2013.QdViewShare.费用项调整.Controllers;
+using RaldaZa.UIControl;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using RaldaZa.QD2013.QdViewShare.费用项调整;
+
+namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
+{
+    /// <summary>
+    /// 组价差异引起的添加费用项
+    /// </summary>
+    public partial class AdjustZJCSFUserControl : UserControl, IController
+    {
+        private readonly IDocumentWorkspace workspace;
+        /// <summary>
+        /// Created once by GetInstance. Every forwarding method below dereferences it, so
+        /// GetInstance must have run before any of them is called.
+        /// </summary>
+        private AdjustZJCSFController adjustZJCSFController;
+        private System.ComponentModel.IContainer components;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand1;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand2;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn20;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand3;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand4;
+        public RaldaZa.UIControl.cxTreeListPlus tlCompare;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnZBBM;
+        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit repositoryItemCheckEdit1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox repositoryItemComboBox2;
+        private DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit repositoryItemMemoEdit1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEdit1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox repositoryItemComboBox3;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEdit2;
+        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox repositoryItemComboBox1;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnKongbai;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnZBMC;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnZBFL;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnZBJSS;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnZBBL;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnZBDJ;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnZBHJ;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnChose;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnTBBH;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnTBMC;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnTBFL;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnTBJSS;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnTBBL;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnTBDJ;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnTBHJ;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnResult;
+        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit CheckEditForZYXM;
+        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit CheckEditForChose;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit riNone;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand36;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand38;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand5;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand37;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand6;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand39;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand40;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand19;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand25;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand7;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand28;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand11;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand42;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand8;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand13;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand41;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand10;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand12;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand14;
+        private System.Windows.Forms.ContextMenuStrip msrZJCSF;
+        private System.Windows.Forms.ToolStripMenuItem miFocus;
+        private System.Windows.Forms.ToolStripSeparator toolStripMenuItem4;
+        private System.Windows.Forms.ToolStripMenuItem miCollapse;
+        private System.Windows.Forms.ToolStripMenuItem miCollapseDXGC;
+        private System.Windows.Forms.ToolStripMenuItem miCollapseDWGC;
+        private System.Windows.Forms.ToolStripMenuItem miExpand;
+        private System.Windows.Forms.ToolStripMenuItem miExpandDXGC;
+        private System.Windows.Forms.ToolStripMenuItem miExpandDWGC;
+        private System.Windows.Forms.ToolStripMenuItem miExpandAll;
+        private System.Windows.Forms.ToolStripMenuItem miCollapseAll;
+
+        /// <summary>
+        /// 对比列表事件处理
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void DoSetNodeValueEvent(object sender, SetNodeValueEventArgs e)
+        {
+            // Without a bound data source nothing is changed, but the editor is still posted and
+            // the grid refreshed below.
+            if (this.GetTreeList().DataSource != null)
+            {
+                // A null value counts as unticked; any non-null value must be a bool or the cast
+                // throws.
+                bool js_isexit = (e.Value != null) && ((bool)e.Value == true);
+                // Rows that are not ComparedItemMc make this cast throw; a null record ends the
+                // handler before the refresh.
+                Controllers.ComparedItemMc prow1 = (Controllers.ComparedItemMc)this.tlCompare.GetDataRecordByNode(e.Node);
+                if (prow1 == null) return;
+                #region 动态删除和动态添加
+                RaldaZa.QD2013.Model.Document doc = this.workspace.ActiveDocument;
+                RaldaZa.QD2013.Model.FyItem ParentRow = prow1.KZJMC_FYXM != null ? doc.ServicePersonnel.GetFYItemByID(prow1.KZJMC_FYXM.ParentID) : null;
+                // The tick is written into the row and posted before any re-add, so the saved
+                // state already holds the new value when the item is added back.
+                tlCompare.DoSetNodeValueEvent(e);
+                doc.DBPost();
+                // Re-adding and unticking happen only when the check editor's Tag reads "动态恢复"; in
+                // any other mode the tick is just written and posted.
+                if (CheckEditForZYXM.Tag.ToString() == "动态恢复")
+                {
+                    #region 添加费用项
+                    // Only items whose YWZT is 2 are added back; any other YWZT leaves the fee
+                    // list unchanged.
+                    if (prow1.KZJMC_FYXM != null && prow1.KZJMC_FYXM.YWZT == 2)
+                    {
+                        if (prow1.KZJMC_FYXM != null)
+                        {
+                            Controllers.ComparedItemMc prow = (Controllers.ComparedItemMc)this.tlCompare.GetDataRecordByNode(e.Node);
+                            if (prow != null && prow.KZJMC_FYXM != null)
+                            {
+                                Model.FyItem fy = prow.KZJMC_FYXM;
+
+                                // An item that already has a variable set is only re-attached to
+                                // the service and not added again. The return also skips the
+                                // opposite-side untick and the PostEditor/RefreshDataSource calls
+                                // at the end.
+                                var set = doc.ServicePersonnel.GetVariableSetByItemID(fy.FYID);
+                                if (set != null)
+                                {
+                                    fy.ServicePersonnel = doc.ServicePersonnel;
+                                    return;
+                                }
+                                RaldaZa.QD2013.Model.FyItem dwparFyItem = doc.ServicePersonnel.GetFYItemByID(fy.ParentID);
+                                fy.ServicePersonnel = doc.ServicePersonnel;
+                                // The re-added item is placed under Gljs_Baofei whatever its
+                                // earlier ZJWZ was, so this must be set before AddFyItem.
+                                fy.ZJWZ = (int)ZJWZType.Gljs_Baofei;
+                                doc.ServicePersonnel.AddFyItem(fy);
+                            }
+                        }
+                    }
+
+                    #endregion
+                    //如果两边都勾选则自动取消另一个勾选
+                    if (js_isexit && prow1.GCJ_FYXM != null && e.Column == treeListColumnTBBH)
+                    {
+                        // YWZT 1 is written and saved straight to the working database, so it does
+                        // not wait for the next DBPost.
+                        prow1.GCJ_FYXM.YWZT = 1;
+                        doc.DBSaveFyItem((RaldaZa.QD2013.QdDbLibrary.AccessDB)doc.WorkingDB, prow1.GCJ_FYXM);
+                    }
+                }
+                #endregion
+            }
+            ((DevExpress.XtraTreeList.TreeList)sender).PostEditor();
+            ((DevExpress.XtraTreeList.TreeList)sender).RefreshDataSource();
+        }
+
+        private void DoGetNodeValueEvent(object sender, GetNodeValueEventArgs e)
+        {
+        }
+
+        private void tlCompare_CustomDrawNodeCell(object sender, CustomDrawNodeCellEventArgs e)
+        {
+        }
+
+        private void tlCompare_CustomNodeCellEdit(object sender, GetCustomNodeCellEditEventArgs e)
+        {
+            if(e.Node.GetVirtualRow() is Controllers.ComparedItemMc)
+            {
+                Controllers.ComparedItemMc biaoShiModel = e.Node.GetVirtualRow() as Controllers.ComparedItemMc;
+                // The KZJMC side decides the editor and the GCJ side is used only when it is
+                // missing; rows with neither keep the default editor.
+                FyItem item = biaoShiModel.KZJMC_FYXM;
+                if (item == null)
+                    item = biaoShiModel.GCJ_FYXM;
+                if (item != null)
+                {
+                    // Rows under these six Gczj_Zuju positions get riNone in every column, so they
+                    // cannot be ticked or edited.
+                    if (item.ZJWZ == (int)ZJWZType.Gczj_Zuju_Zj || item.ZJWZ == (int)ZJWZType.Gczj_Zuju_RGClf
+                        || item.ZJWZ == (int)ZJWZType.Gczj_Zuju_JXCLF || item.ZJWZ == (int)ZJWZType.Gczj_Zuju_ZLF
+                        || item.ZJWZ == (int)ZJWZType.Gczj_Zuju_QTFY || item.ZJWZ == (int)ZJWZType.Gczj_Zuju_GLF)
+                    {
+                        e.RepositoryItem = riNone;
+                        if (this.CheckEditForChose.Tag.ToString() == "动态恢复")
+                        {
+                            if (e.Column == treeListColumnChose)
+                            {
+                                e.RepositoryItem = riNone;
+                            }
+                        }
+                    }
+                }
+                
+            }
+        }
+
+        private void tlCompare_NodeCellStyle(object sender, GetCustomNodeCellStyleEventArgs e)
+        {
+            // Only the choose and TBBH columns are coloured; other columns keep their normal
+            // appearance.
+            if (e.Column == treeListColumnChose || e.Column == treeListColumnTBBH)
+            {
+                // The list is rebuilt on every cell paint. An empty SJ_CJGS is highlighted like
+                // the three named sources, while null is already ruled out by the check below.
+                List<string> strList = new List<string>();
+                strList.Add("人工识别");
+                strList.Add("工料机识别");
+                strList.Add("计算公式识别");
+                strList.Add("");
+                strList.Add(null);
+                Controllers.ComparedItemMc prow = (Controllers.ComparedItemMc)e.Node.GetVirtualRow();
+                if (prow != null && prow.SJ_CJGS != null)
+                {
+                    if (strList.Contains(prow.SJ_CJGS))
+                    {
+                        e.Appearance.BackColor = Color.FromArgb(235, 110, 80);
+                        // Parent nodes also get a lighter text colour on the same highlight so
+                        // they stand apart from leaf rows.
+                        if (e.Node.HasChildren)
+                        {
+                            e.Appearance.ForeColor = Color.FromArgb(246, 200, 195);
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Confirm is handled entirely by the controller; this panel keeps no state of its own for
+        /// it.
+        /// </summary>
+        public void BtnOK(bool showAll, bool recordMemento)
+        {
+            adjustZJCSFController.BtnOK(showAll,recordMemento);
+        }
+
+        public void BtnCancle() { }
+
+        public void AllowGetResults(bool allowGetResults)
+        {
+            adjustZJCSFController.AllowGetResults(allowGetResults);
+        }
+
+        public void ResetKzjFile(Document kzjdoc, bool kzjFileADWQF)
+        {
+            adjustZJCSFController.ResetKzjFile(kzjdoc, kzjFileADWQF);
+        }
+
+        public void RefreshData(bool showAll)
+        {
+            adjustZJCSFController.RefreshData(showAll);
+        }
+
+        public void LoadData(bool showAll)
+        {
+            adjustZJCSFController.LoadData(showAll);
+        }
+
+        public void GetResults()
+        {
+        }
+
+        private AdjustZJCSFController GetInstance(IWin32Window owner, IDocumentWorkspace workspace)
+        {
+            // Later calls return the first controller and ignore the owner and workspace passed
+            // in.
+            if (adjustZJCSFController == null)
+            {
+                adjustZJCSFController = new AdjustZJCSFController(owner, workspace);
+            }
+            return adjustZJCSFController;
+        }
+
+        public void DoQdResults()
+        {
+            adjustZJCSFController.DoQdResults();
+        }
+
+        public void CheckAll()
+        {
+        }
+
+        public void UncheckAll()
+        {
+        }
+    }
+}

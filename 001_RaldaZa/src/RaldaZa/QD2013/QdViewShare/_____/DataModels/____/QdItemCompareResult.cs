@@ -1,0 +1,274 @@
+using System;
+using QDCommon.Project.Compare;
+using QDCommon.Project.LocationInfo;
+using TencentFormatLibrary;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.LocationInfo;
+using CxProjectManager;
+using CxJsonProvider;
+using QDCommon.Project;
+using Newtonsoft.Json;
+using System.Runtime.CompilerServices;
+
+namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审
+{
+    /// <summary>
+    /// One row of the bid-versus-tender comparison. The plain properties read Target when it is set
+    /// and Source otherwise, so at least one of them must be non-null.
+    /// </summary>
+    public class QdItemCompareResult : CompareResult<XmItem>
+    {
+        /// <summary>
+        /// 清单编号
+        /// </summary>
+        public string QDBH { get; set; }
+        /// <summary>
+        /// 编号
+        /// </summary>
+        public string BH { get { return Target == null ? Source.BH : Target.BH; } }
+        /// <summary>
+        /// 预算编号
+        /// </summary>
+        public string ZBDEBH { get {
+            // Returns the first ZBDEBH that differs from its own BH, checking Source before
+            // Target. The result is null when neither differs, so an equal code is not shown
+            // twice.
+            if (Source != null)
+            {
+                if (Source.ZBDEBH != Source.BH)
+                    return Source.ZBDEBH;
+            }
+            if (Target != null)
+            {
+                if (Target.ZBDEBH != Target.BH)
+                    return Target.ZBDEBH;
+            }
+            return null;
+        } }
+        /// <summary>
+        /// 投标书预算编号
+        /// </summary>
+        public string TBDEBH { get 
+        {
+            // TBDEBH is compared with ZBDEBH, not with BH. It appears only where the bid code
+            // departs from the budget code.
+            if (Source != null)
+            {
+                if (Source.ZBDEBH != Source.TBDEBH)
+                    return Source.TBDEBH;
+            }
+            if (Target != null)
+            {
+                if (Target.ZBDEBH != Target.TBDEBH)
+                    return Target.TBDEBH;
+            }
+            return null;
+        } }
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string MC { get { return Target == null ? Source.MC : Target.MC; } }
+        /// <summary>
+        /// 预算名称
+        /// </summary>
+        public string ZBDEMC { get
+        {
+            // Same rule as ZBDEBH, applied to names. The result is null unless ZBDEMC differs from
+            // MC.
+            if (Source != null)
+            {
+                if (Source.ZBDEMC != Source.MC)
+                    return Source.ZBDEMC;
+            }
+            if (Target != null)
+            {
+                if (Target.ZBDEMC != Target.MC)
+                    return Target.ZBDEMC;
+            }
+            return null;
+        } }
+        /// <summary>
+        /// 投标书预算名称
+        /// </summary>
+        public string TBDEMC { get
+        {
+            // TBDEMC appears only where it differs from ZBDEMC. LocationInfo relies on it being
+            // empty for unchanged rows.
+            if (Source != null)
+            {
+                if (Source.ZBDEMC != Source.TBDEMC)
+                    return Source.TBDEMC;
+            }
+            if (Target != null)
+            {
+                if (Target.ZBDEMC != Target.TBDEMC)
+                    return Target.TBDEMC;
+            }
+            return null;
+        } }
+        /// <summary>
+        /// 单位
+        /// </summary>
+        public string DW { get { return Target == null ? Source.DW : Target.DW; } }
+        /// <summary>
+        /// 预算单位
+        /// </summary>
+        public string ZBDW { get
+        {
+            // Same rule for units. The result is null unless ZBDW differs from DW.
+            if (Source != null)
+            {
+                if (Source.ZBDW != Source.DW)
+                    return Source.ZBDW;
+            }
+            if (Target != null)
+            {
+                if (Target.ZBDW != Target.DW)
+                    return Target.ZBDW;
+            }
+            return null;
+        } }
+        /// <summary>
+        /// 投标书的预算单位
+        /// </summary>
+        public string TBDW { get
+        {
+            if (Source != null)
+            {
+                if (Source.ZBDW != Source.TBDW)
+                    return Source.TBDW;
+            }
+            if (Target != null)
+            {
+                if (Target.ZBDW != Target.TBDW)
+                    return Target.TBDW;
+            }
+            return null;
+        } }
+        /// <summary>
+        /// 工程量
+        /// </summary>
+        public double SL { get { return Target == null ? Source.SL : Target.SL; } }
+        /// <summary>
+        /// 预算工程量
+        /// </summary>
+        public double? ZBSL { get
+        {
+            if (Source != null)
+            {
+                // Quantities count as equal within 1e-4. For example, ZBSL 10.00005 against SL 10
+                // gives null, while 10.001 returns 10.001.
+                if (Math.Abs(Source.ZBSL - Source.SL) > 1e-4)
+                    return Source.ZBSL;
+            }
+            if (Target != null)
+            {
+                if (Math.Abs(Target.ZBSL - Target.SL) > 1e-4)
+                    return Target.ZBSL;
+            }
+            return null;
+        } }
+        /// <summary>
+        /// 投标书预算工程量
+        /// </summary>
+        public double? TBSL { get
+        {
+            if (Source != null)
+            {
+                // The bid quantity is returned itself, not the difference, and only when it is
+                // more than 1e-4 from ZBSL.
+                if (Math.Abs(Source.ZBSL - Source.TBSL) > 1e-4)
+                    return Source.TBSL;
+            }
+            if (Target != null)
+            {
+                if (Math.Abs(Target.ZBSL - Target.TBSL) > 1e-4)
+                    return Target.TBSL;
+            }
+            return null;
+        } }
+        /// <summary>
+        /// 综合单价
+        /// </summary>
+        public double DJ { get { return Target == null ? Source.DJ : Target.DJ; } }
+        /// <summary>
+        /// 控制价综合单价
+        /// </summary>
+        public double KZJDJ { get { return Target == null ? Source.KZJDJ : Target.KZJDJ; } }
+        /// <summary>
+        /// 合价
+        /// </summary>
+        public double HJ { get { return Target == null ? Source.HJ : Target.HJ; } }
+        /// <summary>
+        /// 规格
+        /// </summary>
+        public string GG { get { return Target == null ? Source.GG : Target.GG; } }
+        /// <summary>
+        /// 比较定位信息
+        /// </summary>
+        public string Position { get; set; }
+        /// <summary>
+        /// 比较结果类型
+        /// </summary>
+        public string ResultTypeName { get; set; }
+        /// <summary>
+        /// 显示内容
+        /// </summary>
+        public XmItem DisplayValue { get { return Target != null ? Target : Source; } }
+
+        /// <summary>
+        /// 用于呈现的目标目录，这样可以将目标定位到一个居于节点最后面的位置，把增加的项目显示在目标下方
+        /// </summary>
+        public GcCatalog GcTargetCatalog { get; set; }
+        /// <summary>
+        /// 用于呈现的源目录
+        /// </summary>
+        public GcCatalog GcSourceCatalog { get; set; }
+        /// <summary>
+        /// 定位时获得的文档，文档不同则定位依赖于文档与目标项目
+        /// </summary>
+        public Document ZBDocument { get; set; }
+        /// <summary>
+        /// 获得的类型
+        /// </summary>
+        public QdItemCompareResultTypes ResultType { get; set; }
+        /// <summary>
+        /// 指示是否可定位
+        /// </summary>
+        public bool CanLocate
+        {
+            get
+        {
+            // False when the budget quantity equals SL within 1e-4, or when there is no differing
+            // budget quantity and SL is 0. For example, Source ZBSL 5, Source SL 3 and Target SL 5
+            // give false.
+            return !((ZBSL.HasValue && Math.Abs(ZBSL.Value - SL) <= 1e-4) || (ZBSL == null && SL == 0));
+        }
+        }
+        /// <summary>
+        /// 叶节点完全无匹配时可用的定位信息，没有匹配说明投标书是把项目拆成多个了的，或者是从市场价中拆企业定额再放进去的；
+        /// </summary>
+        public XmItemLocationInfo LocationInfo
+        {
+            get
+            {
+                // Unchanged rows with no bid budget name get a location built from this row's
+                // code, name, unit and quantity. All other rows use the base Location.
+                if (ResultType == QdItemCompareResultTypes.相同 && string.IsNullOrEmpty(TBDEMC))
+                {
+                    return new XmItemLocationInfo()
+                    {
+                        BaseCatalog = new GcCatalog(true, false)
+                        {
+                            编码 = this.BH,
+                            名称 = this.MC,
+                            单位 = this.DW,
+                            工程量 = this.SL,
+                        }
+                    };
+                }
+                return base.Location;
+            }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using RaldaZa.Framework.Common;
+using System.Windows.Forms;
+using QDInteface;
+
+namespace RaldaZa.QD2013
+{
+	/// <summary>
+	/// 用于扩展视图界面。
+	/// </summary>
+	public abstract class ViewExpansion : IViewExpansion
+	{
+		/// <summary>
+		/// Two instances of the same class return the same name; override for a distinct one.
+		/// </summary>
+		public virtual string GetName()
+		{
+			return this.GetType().FullName;
+		}
+
+		public abstract Control GenerateControl();
+	}
+}

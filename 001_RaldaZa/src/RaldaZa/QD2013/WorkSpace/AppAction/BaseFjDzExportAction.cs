@@ -1,0 +1,411 @@
+using RaldaZa.Framework.Core;
+using RaldaZa.QD2013.Lock;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.MyControl;
+using RaldaZa.QD2013.QDBusiness;
+using RaldaZa.QD2013.QDBusiness.Utils;
+using RaldaZa.QD2013.QDCommon.Interface;
+using RaldaZa.QD2013.RPT;
+using ICSharpCode.SharpZipLib.Zip;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Schema;
+using System.Text;
+using RaldaZa.QD2013.QDBusiness.Exports;
+using RaldaZa.QD2013.QDBusiness.Operation;
+using RaldaZa.QD2013.QDCommon.Excel.NPOI;
+using RaldaZa.QD2013.QDCommon.Excel.NPOI.Core;
+
+namespace RaldaZa.QD2013.WorkSpace.AppAction
+{
+    /// <summary>
+    /// 福建地方政策化文件Sheet的基类
+    /// </summary>
+    [DisableAutoCalc]
+    [DisableAutoSave]
+    partial class BaseFjDzExportAction : DocumentWorkspaceAction
+    {
+
+        public bool CheckCl(IDocumentWorkspace workspace)
+        {
+            var doc = workspace.CurrentDocument;//当前活动工作簿
+
+            return true;
+        }
+
+        /// <summary>
+        /// 执行导出
+        /// </summary>
+        public void ExeExport(IDocumentWorkspace workspace, string kind, FjDzType fjdzType)
+        {
+            // Save folder and file name start empty. kind becomes the option's name, and the
+            // remaining modes are the same for every caller of this overload.
+            ExeParas p = new ExeParas("", ""
+                , new FjdzExportOption(kind, true, fjdzType
+                , BetViewMode.清单, ExportControlMode.只读, NoneActionMode.不操作
+                , FjdzExplainDef.定额说明UnitIncludedLabourAssemblySet, null)
+                , MyWaitFormUtil.Instance);
+            // A null result ends the command without any message, unlike the other overload.
+            ResultLog rl = DoExport(workspace, new DefaultReportBuilder() { Workspace = workspace }, p);
+            if (rl == null)
+                return;
+
+            if (rl.IsSuccess)
+            {
+                // The path is read from the static ResultLog.SavePath, not from rl, so it is
+                // whatever the latest ResultLog.Init stored.
+                OutputPathWorkspaceAction.ShowMruItem(ResultLog.SavePath);
+                ShellUtil.ShellOpenFile(ResultLog.SavePath);
+            }
+            else
+            {
+                // A failure with a null or empty message shows nothing.
+                if (rl.Msg.NotNullOrEmpty())
+                    MsgBox.ShowError(rl.Msg);
+            }
+        }
+
+        /// <summary>
+        /// Always exports as FjDzType.导出为定额计价 with an empty kind, passing the caller's report
+        /// builder to DoExport.
+        /// </summary>
+        public void ExeExport(IDocumentWorkspace workspace, ExportParas paras, IReportBuilder reportBuilder, Stream excelStream = null)
+        {
+            ExeParas p = new ExeParas("", ""
+                , new FjdzExportOption("", true, FjDzType.导出为定额计价
+                , BetViewMode.清单, ExportControlMode.只读, NoneActionMode.不操作
+                , FjdzExplainDef.定额说明UnitIncludedLabourAssemblySet, null)
+                , MyWaitFormUtil.Instance);
+            ResultLog rl = DoExport(workspace, reportBuilder, p);
+            if (rl == null)
+            {
+                // Here a null result is reported as an unclear calculation state, and the user is
+                // asked to compute direct unit prices first.
+                MsgBox.ShowError("无法判清楚该计价单是真实计价前数据还是计算直接单价后的数据，请先计算直接单价试试!");
+                return;
+            }
+
+            if (rl.IsSuccess)
+            {
+                OutputPathWorkspaceAction.ShowMruItem(ResultLog.SavePath);
+                // DoExport can set IsNeedCalcProject on p. The notice blocks until dismissed, so
+                // the file opens only afterwards.
+                if (p.IsNeedCalcProject)
+                    MessageBox.Show(@"计价软件需要根据标准增值税（13%）、企业所得税（20%）、城市建设维护税（7%）、教育费附加费（3%）等税费，反新批获取达到实施充分竞争目标的约束性要求，反算说明见慧算计价系统-常用功能-工程报表-费用组成表；请重新计算直接单价再导出数据(一般工程选择附录A.4：工程指标统计表；如果是电气工程选择附录A.10；给排水选择附录A.11；消防给排水选择附录A.12；建设工程选择附录A.13；市政工程选择附录A.14；安装工程选择附录A.15；市政管道选择附录A.16；市政绿化选择附录A.17；市政路灯选择附录A.18；市政道路选择附录A.19；弱电（含智能建筑）选择附录A.20；绿化选择附录A.21；单体住宅楼选择附录A.22）。");
+                ShellUtil.ShellOpenFile(ResultLog.SavePath);
+            }
+            else
+            {
+                if (rl.Msg.NotNullOrEmpty())
+                    MsgBox.ShowError(rl.Msg);
+            }
+        }
+
+        /// <summary>
+        /// Runs only when IsFilterVersion is set. Each item of every fee module is checked against
+        /// option.JGTZData, and the first mismatch throws, ending the check.
+        /// </summary>
+        private void CheckBidRecord(Document document, FjdzExportOption option)
+        {
+            var bid = document.Project.GetService<FyTable>();
+            if (document.Project.IsFilterVersion)
+            {
+                foreach (var module in bid.Modules)
+                {
+                    foreach (var item in module.Datas)
+                    {
+                        // mode depends only on the export type and the CxProperty flags. A value
+                        // of 12 skips the item.
+                        int mode = 31;
+                        string bz = Enum.GetName(typeof(FjDzType), option.FjDzType);
+                        if (bz.Contains("省文明施工措施费项目"))
+                        {
+                            if (!document.CxProperty.IncludeWmsgcsSfdlf && !document.CxProperty.Include危险源措施费)
+                                mode = 12;
+                        }
+                        if (option.FjDzType == FjDzType.导出为投标单位机械费组合法)
+                            mode = 12;
+                        if (option.FjDzType == FjDzType.导出为招标控制价机械费组合法)
+                            mode = 12;
+                        if (option.FjDzType == FjDzType.导出为投标单位工料机组合法)
+                            mode = 12;
+                        if (option.FjDzType == FjDzType.招标控制价工料机组合法)//定额计价成果转报标底Excel（工料机组合法）
+                            mode = 12;
+                        if (option.FjDzType == FjDzType.导出为建筑面积计算规范符合性说明表)
+                            mode = 12;
+                        if (option.FjDzType == FjDzType.导出为消耗量对比说明表)
+                            mode = 12;
+                        if (mode == 12)
+                            continue;
+
+                        // IncludeAppendixD selects the fee-name list. Items whose FyName is not in
+                        // it are skipped.
+                        var kls = document.CxProperty.IncludeAppendixD ? CxUtils.ListAO : CxUtils.ListBO;
+                        if (!kls.Contains(item.FyName)) continue;
+                        else
+                        {
+                            if (option.FjDzType == FjDzType.导出为消耗量对比说明表)
+                                continue;
+                            if (option.FjDzType == FjDzType.导出为清单指引L小工程表插图印章通行)
+                                continue;
+                            if (option.FjDzType == FjDzType.导出为清单指引L_1反算数据表)
+                                continue;
+                            if (option.FjDzType == FjDzType.导出为清单指引L小工程表)
+                                continue;
+                            if (option.FjDzType == FjDzType.导出为清单指引L_1)
+                                continue;
+                            if (option.FjDzType == FjDzType.导出为清单指引L独立费用)
+                                continue;
+                            if (option.FjDzType == FjDzType.导出为解析确定)
+                                continue;
+                            if (option.FjDzType == FjDzType.导出为单价工料机显示示例表)
+                                continue;
+                        }
+
+                        // The lookup key is the module's Schedule, the item's ColumnC and the
+                        // document's province.
+                        var sb = option.JGTZData.FindByXmbhAndProvince(module.Schedule, item.ColumnC, document.BasicInfo.Province);
+                        bool isNoRows = module.Datas == null || module.Datas.Count <= 0;
+                        bool rel = sb == null && !isNoRows;
+                        bool ret = sb != null && isNoRows;
+                        // No match while the module has rows, or a match while it has none, counts
+                        // as a mismatch. The message names the module and the item code.
+                        if (rel || ret)
+                            throw new Exception("预算表和见证造价数据表数据不匹配，请检查：见证造价，数据表【" + module.FyName + "】,编号为【" + item.ColumnC + "】！");
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 额外信息，表头填写用
+        /// </summary>
+        public class ResultLog
+        {
+
+            /// <summary>
+            /// 保存路径，这个涉及到实例化即只读的私用变量
+            /// </summary>
+            public static string SavePath { get; set; }
+            /// <summary>
+            /// 那样名称，这个涉及到实例化即只读的私用变量
+            /// </summary>
+            public static string FileName { get; set; }
+
+            /// <summary>
+            /// 单个单位造价
+            /// </summary>
+            public static double JE { get; set; }
+
+            /// <summary>
+            /// 安全文明措施费
+            /// </summary>
+            public static double AQWMSGF { get; set; }
+
+            /// <summary>
+            /// 直接费
+            /// </summary>
+            public static double ZLJ { get; set; }
+
+            /// <summary>
+            /// 直接工程费
+            /// </summary>
+            public static double ZYZGJ { get; set; }
+
+            /// <summary>
+            /// 措施费 
+            /// </summary>
+            public static double ZCBFWF { get; set; }
+
+            /// <summary>
+            /// 间接费(规费 )
+            /// </summary>
+            public static double JGHJ { get; set; }
+
+            /// <summary>
+            /// 从工程中获取的业绩备案信息，注意由MyGcLogInfo获得业绩备案信息只是完整性的判断，这个属性对导出导则第一，二据表来说
+            /// 不适用，因为其中可能缺一些信息，如【导出为业绩备案导则】获得的文件列表为空，类似的情况业主盖章标志及日期为空。
+            /// </summary>
+            public static MyGcLogInfo MyGcLogInfo { get; set; }
+
+            /// <summary>
+            /// 控制价编制单位名称
+            /// </summary>
+            public static string TbrMc { get; set; }
+
+            /// <summary>
+            /// 锁名称集合
+            /// </summary>
+            public static IEnumerable<string> LockNames { get; set; }
+
+            /// <summary>
+            /// 执行导出前的一次性初始化，必须要先执行该方法
+            /// </summary>
+            public static void Init(string savePath, Document doc, string fileName)
+            {
+
+                // The space-joined string is built once here, then split, trimmed and
+                // de-duplicated. Consecutive spaces leave at most one empty entry. Only the trim
+                // and Distinct rerun on each enumeration.
+                LockNames = ILockContent.EachItem<ILockContent, string>(IdentHeader.Instance.MyLockInfo.LockContents,
+                    new StringBuilder(1000), (sb, c) => c.SetLockName(sb)).Split(' ').Select(p => p.Trim()).Distinct();
+
+                // All results are static and shared by every export. Each Init overwrites them, so
+                // readers see the values of the latest call.
+                ResultLog.TbrMc = doc.BasicInfo.TbrMc;
+
+                ResultLog.SavePath = savePath;
+
+                ResultLog.FileName = fileName;
+
+                ResultLog.AQWMSGF = doc.QdGljCalcPackage.Calc["安全文明措施费(福建)"].Total;
+
+                double zcb = 0;
+                // Only calculated list items flagged IsClfl add their ComSum.
+                foreach (var item in doc.QdGljCalcPackage.CalcBasedQd.QdCalcedInfo.Where(w => w.IsCalced && w.QDInfo.IsClfl))
+                {
+                    zcb += item.ComSum;
+                }
+                // Example: measures 100000, safety fee 30000 and flagged items 20000 give ZCBFWF =
+                // 50000.
+                ZCBFWF = doc.QdGljCalcPackage.Calc["措施项目费"].Total - ResultLog.AQWMSGF - zcb;
+
+                JGHJ = doc.QdGljCalcPackage.Calc["工程造价"].Total;
+                JE = doc.ProUnitPriceConsult;
+                // Example: 80000.123 + 1000 + 500 + 250 = 81750.123, stored as 81750.12.
+                ResultLog.ZLJ = Math.Round(doc.QdGljCalcPackage.TotalQdCalcZLF + doc.GetExtSum(GljType.人工) + doc.GetExtSum(GljType.材料) + doc.GetExtSum(GljType.机械), 2);
+                double sbzgjhj = doc.QdGljCalcPackage.Calc["设备暂估价"].Total;
+                // Must follow the ZLJ and ZCBFWF assignments it reads. With 5000 of equipment
+                // estimates: 81750.12 + 50000 + 5000 = 136750.12.
+                ResultLog.ZYZGJ = ResultLog.ZLJ + ResultLog.ZCBFWF + sbzgjhj;
+            }
+
+            private static double GetPriceByBl(ICalcedInfo calcedInfo, FyTable ft, string bl)
+            {
+                return (calcedInfo.Bid * CalcUtil.Get具备施工条件的百分率(ft)) * CalcUtil.Get费用计算基础(calcedInfo.Qd) * DecimalUtil.ToRate(CalcUtil.Get按照施工条件增减百分率(bl));
+            }
+
+            public static void Clear(List<ResultLog> list)
+            {
+                list.Clear();
+            }
+
+            /// <summary>
+            /// 是否成功
+            /// </summary>
+            public bool IsSuccess { get; set; }
+
+            /// <summary>
+            /// 信息
+            /// </summary>
+            public string Msg { get; set; }
+
+            /// <summary>
+            /// 目标文件
+            /// </summary>
+            public string DestFile { get; set; }
+
+            public ResultLog()
+            {
+            }
+
+            public ResultLog(bool isSuccess, string msg)
+            {
+                IsSuccess = isSuccess;
+                Msg = msg;
+            }
+        }
+
+        /// <summary>
+        /// 执行参数
+        /// </summary>
+        internal class ExeParas
+        {
+            /// <summary>
+            /// Starts false. ExeExport reads it after DoExport to decide whether to show the
+            /// recalculation notice.
+            /// </summary>
+            private bool _IsNeedCalcProject;
+            /// <summary>
+            /// 是否需要重新计算工程
+            /// </summary>
+            internal bool IsNeedCalcProject
+            {
+                get { return _IsNeedCalcProject; }
+                set { _IsNeedCalcProject = value; }
+            }
+
+            private string _saveDir;
+            /// <summary>
+            /// 保存的文件夹
+            /// </summary>
+            internal string saveDir
+            {
+                get { return _saveDir; }
+                set { _saveDir = value; }
+            }
+
+            private string _fileName;
+            /// <summary>
+            /// 文件名
+            /// </summary>
+            internal string fileName
+            {
+                get { return _fileName; }
+                set { _fileName = value; }
+
+            }
+
+            private FjdzExportOption _option;
+            /// <summary>
+            /// 导出选项
+            /// </summary>
+            internal FjdzExportOption option
+            {
+                get { return _option; }
+                set { _option = value; }
+            }
+
+            private IWaitDialogChanger _waitForm;
+            /// <summary>
+            /// 等待蒙板
+            /// </summary>
+            internal IWaitDialogChanger waitForm
+            {
+                get { return _waitForm; }
+                set { _waitForm = value; }
+            }
+
+            private QbOptions _QbOptions;
+            /// <summary>
+            /// 清标选项
+            /// </summary>
+            internal QbOptions QbOptions
+            {
+                get { return _QbOptions; }
+                set { _QbOptions = value; }
+            }
+
+            /// <summary>
+            /// 构造一个执行参数
+            /// </summary>
+            /// <param name="s">保存的文件夹</param>
+            /// <param name="f">文件名</param>
+            /// <param name="o">导出选项</param>
+            /// <param name="w">等待蒙板</param>
+            internal ExeParas(string s, string f, FjdzExportOption o, IWaitDialogChanger w)
+            {
+                saveDir = s;
+                fileName = f;
+                option = o;
+                waitForm = w;
+                // QbOptions always starts null, and no constructor argument sets it.
+                QbOptions = null;
+            }
+        }
+    }
+}

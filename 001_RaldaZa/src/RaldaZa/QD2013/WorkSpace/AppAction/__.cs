@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+using RaldaZa.QD2013.Functional;
+using RaldaZa.QD2013.WorkSpace.WorkDialog;
+using RaldaZa.QD2013.Dal.工具类;
+
+namespace RaldaZa.QD2013.WorkSpace.AppAction
+{
+    [Cmd("关于")]
+    public class 关于 : AppWorkspaceAction
+    {
+        public override void PerformAction(IAppWorkspace appWorkspace)
+        {
+            // The dialog is modal, and the call returns only after it is closed.
+            new AboutProject().ShowDialog();
+        }
+    }
+}

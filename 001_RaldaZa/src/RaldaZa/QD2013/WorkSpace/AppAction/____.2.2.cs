@@ -1,0 +1,19 @@
+using System.Windows.Forms;
+using RaldaZa.QD2013.WorkSpace.Forms;
+using RaldaZa.QD2013.Common.Common;
+using RaldaZa.QD2013.Common;
+using RaldaZa.QD2013.Common.Utility;
+
+
+namespace RaldaZa.QD2013.WorkSpace.AppAction
+{
+    /// <summary>
+    /// 定额勘误
+    /// </summary>
+    [CmdAttribute("工程.定额勘误")]
+    public class 定额勘误 : AppWorkspaceAction
+    {
+       
+    }
+
+}

@@ -1,0 +1,22 @@
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.RPT;
+using RaldaZa.QD2013.QDBusiness;
+using RaldaZa.QD2013.QDBusiness.Utils;
+using RaldaZa.QD2013.QDCommon.Excel.NPOI;
+using RaldaZa.QD2013.MyControl;
+using DevExpress.Spreadsheet;
+
+
+namespace RaldaZa.QD2013.WorkSpace.AppAction
+{
+    [Cmd("多功能计算器")]
+    public class 多功能计算器 : AppWorkspaceAction
+    {
+        public override void PerformAction(IAppWorkspace appWorkspace)
+        {
+            // Shown modally with the main dock form as owner, so the command returns only after
+            // the calculator closes.
+            new Form多功能计算器(appWorkspace).ShowDialog(MainForm.DockForm);
+        }
+    }
+}

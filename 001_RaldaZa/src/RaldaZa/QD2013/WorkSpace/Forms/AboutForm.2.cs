@@ -1,0 +1,32 @@
+using System.Windows.Forms;
+using RaldaZa.QD2013.Common.Common;
+using RaldaZa.QD2013.Common;
+using DevExpress.XtraEditors;
+using RaldaZa.QD2013.Common.Enum;
+using RaldaZa.QD2013.WorkSpace.AppAction;
+using  RaldaZa.QD2013.Common.Utility;
+using RaldaZa.QD2013.Cx.ServiceFactory;
+using DevExpress.Security;
+using Newtonsoft.Json;
+
+namespace RaldaZa.QD2013.WorkSpace.Forms
+{
+    public partial class AboutForm : Form
+    {
+		/// <summary>
+		/// Starts empty, so code that reads it must handle the empty case.
+		/// </summary>
+		string splxml = "";
+
+        private System.ComponentModel.IContainer components;
+        private Button button1;
+        private PictureBox pictureBox1;
+
+        public AboutForm()
+        {
+            // Builds the designer controls; nothing else is loaded here.
+            InitializeComponent();
+        }
+       
+    }
+}

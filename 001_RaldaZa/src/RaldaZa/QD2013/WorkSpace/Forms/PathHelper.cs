@@ -1,0 +1,30 @@
+using System.IO;
+using System.Windows.Forms;
+
+namespace RaldaZa.QD2013.WorkSpace.Forms
+{
+    public class PathHelper
+    {
+        /// <summary>
+        /// 存放共享开发复制的文件位置
+        /// </summary>
+        /// <returns></returns>
+        public static string GetTestSharePath(string fileName = "")
+        {
+            // The folder is created on demand, so callers can list it without checking. A blank
+            // fileName returns the folder itself.
+            string path = @"C:\Users\Public\Documents\构件挂接";
+            if (!Directory.Exists(path))
+            {
+                Directory.CreateDirectory(path);
+            }
+
+            if (!string.IsNullOrWhiteSpace(fileName))
+            {
+                path = Path.Combine(path, fileName);
+            }
+
+            return path;
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.WorkSpace.Forms;
+
+namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
+{
+    /// <summary>
+    /// 目录结构调整
+    /// </summary>
+    [DisableAutoCalc]
+    [DisableAutoSave]
+    [MemberAction]
+    [Cmd("工程.目录结构调整")]
+    class 工程目录结构调整 : DocumentWorkspaceAction
+    {
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            using (var frm=new 目录结构调整())
+            {
+                // Opened modally outside select mode and disposed on close; returning null keeps
+                // the action out of undo history.
+                frm.IsSelectMode = false;
+                frm.ShowDialog();
+            }
+            
+            return null;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System.ComponentModel.Composition;
+using System.Windows.Forms;
+using RaldaZa.Framework.Core;
+using RaldaZa.QD2013.Model;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013.Business;
+using RaldaZa.QD2013.DataCenter;
+using RaldaZa.QD2013.QDCommon;
+using DevExpress.XtraTreeList.Menu;
+using RaldaZa.QD2013.Common.QdxCode;
+using System.Runtime.Remoting;
+using System.Xml.Serialization;
+using RaldaZa.QD2013.QDContract;
+
+namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
+{
+    [Cmd("工程量.计算变量表")]
+    public class 显示工程量计算变量表 : FbfxViewAction
+    {
+        /// <summary>
+        /// Opens the variable dialog modally for the current XmItem. Any other row does nothing,
+        /// and no undo memento is returned.
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            var curXm = workspace.CurItem as XmItem;            
+            if (curXm == null) return null;
+
+            FrmZaLiangDialog frm = new FrmZaLiangDialog();            
+            frm.Workspace = workspace;
+            frm.Data = curXm;
+            frm.ShowDialog();
+            return null;
+        }
+    }
+}

@@ -1,0 +1,133 @@
+using System;
+using RaldaZa.QD2013;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013.Model;
+using System.Linq;
+using RaldaZa.UIControl;
+using RaldaZa.QD2013.PrjCalc;
+
+namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
+{
+    /// <summary>
+    /// Acts only when the focused Tag is exactly an HlMatchItem. A derived type returns null.
+    /// </summary>
+    [Cmd("消耗量.粘贴")]
+    public class PasteAction : XhlViewAction
+    {
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            HLList hlList = TreeList.FocusedNode.GetValue("Tag") as HLList;
+
+            ClipBoardForPaste cbp = new ClipBoardForPaste(Workspace.ActiveDocument.Type, Workspace.ActiveDocument);
+
+            var selectTreeNode = TreeList.FocusedNode;
+            var selectItem = TreeList.FocusedNode.GetValue("Tag");
+
+            #region 工程量清单向工料机粘贴
+            //如果当前的对象是工料机.并且是清单的工料机里面的
+
+            if (selectItem.GetType() != typeof(HlMatchItem)) return null;
+
+            if (selectItem is HlMatchItem)
+            {
+                var hl = selectItem as HlMatchItem;
+                // Rows whose list parent is both Sged and Qd always return null, whatever the
+                // clipboard type.
+                if (hl.List.ParentIsSged && hl.List.ParentIsQd)
+                {
+                    switch (cbp.Type)
+                    {
+                        case DocumentTreeItemType2.登录:
+                            return null;
+
+                        default:
+                            return null;
+                    }
+                }
+            }
+
+            #endregion
+
+            int index = 0;
+
+            if (selectItem is HLItem)
+            {
+                var selectHlTemp = selectItem as HLItem;
+
+                if (hlList.ParentIsQd && selectHlTemp.List.ParentIsGclList == false)
+                {
+                    // For a 定额子目 under a Qd list, moves to the first 工料机 child and takes that
+                    // child's index.
+                    if (selectHlTemp.Type == GclType.定额子目)
+                    {
+                        selectTreeNode = selectTreeNode.Nodes.FirstOrDefault(x => GetHlItem(x).Type == GclType.工料机);
+                        selectHlTemp = selectTreeNode.GetValue("Tag") as HLItem;
+                        index = selectHlTemp.List.Items.IndexOf(selectTreeNode.GetValue("Tag") as HLItem);
+                    }
+                }
+                else
+                {
+                    index = selectHlTemp.List.Items.IndexOf(selectTreeNode.GetValue("Tag") as HLItem);
+                }
+                //判断值集合的长度
+                if (cbp.Length < selectHlTemp.List.Count - index)
+                {
+                    AddChildNodes(TreeList, selectTreeNode, selectHlTemp);
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Only for Sged lists. Stores the 计算基数 value in the parent's Exps["Gcl"], then sets Gcl =
+        /// ee / parent Gcl × that value. With ee 20, parent Gcl 100 and value 50, Gcl becomes 10.
+        /// Parent Gcl is read after Exps["Gcl"] is written.
+        /// </summary>
+        private void AddChildNodes(cxTreeList tree, TreeListNode parentNode, HLItem ParentItem)
+        {
+            if (ParentItem.List.ParentIsSged)
+            {
+                var fbfxgclItem = ParentItem.List.Items.FirstOrDefault(x => x.Type == GclType.工程量清单父行);
+                CalcExp exp = new CalcExp((JgExpHelper)ParentItem.GetExp("计算基数"));
+                // The item's code and name are added to the expression only when a 工程量清单父行 row
+                // exists.
+                if (null != fbfxgclItem)
+                {
+                   exp.SysExpList.AddBm(fbfxgclItem.Bm);
+                   exp.SysExpList.AddXm(fbfxgclItem.Name);
+                }
+                exp.Render(ParentItem.InnerExps, ParentItem.ItemParent);
+                var qdgclsl = exp.Value;
+                ParentItem.List.Parent.Exps["Gcl"] = qdgclsl;
+                var temp = parentNode.GetValue("Tag");
+                var ee = ProjectCalcHelper.GetExpXk(temp as HLItem, ParentItem.List.Parent);
+                var ee2 = ee / ParentItem.List.Parent.Gcl;
+                var gclx = ee2 * qdgclsl;
+                ParentItem.Gcl = gclx;
+
+
+                // A fixed summary row with unit % and all amounts zero, inserted before
+                // parentNode.
+                var rowItem = new HlMatchItem();
+
+                rowItem.MatBm = "030701001002";
+                rowItem.MatName = "清单组价栏";
+                rowItem.MatDw = "%";
+                rowItem.MatDj = 0;
+                rowItem.MatSl = 0;
+                rowItem.MatBz = "";
+                rowItem.MatZfy = 0;
+                rowItem.MatZGFlag = 0;
+                rowItem.MatGCM = "";
+                rowItem.MatZGFlag = 0;
+                rowItem.Ext = "";
+
+
+                var newNode = tree.Operator.InsertBefore(tree, parentNode, rowItem);
+                tree.InvalidateRow(newNode.Id);
+                QdDeStateCalc.RaiseSelfCheck(_docWorkspaceSrv.CurrentDocument);
+            }
+        }
+    }
+}

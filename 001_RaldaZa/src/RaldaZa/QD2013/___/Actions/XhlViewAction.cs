@@ -1,0 +1,226 @@
+using RaldaZa.Common.Dao;
+using RaldaZa.Common.Repository;
+using RaldaZa.QD2013.Detailview.Expansions;
+using RaldaZa.QD2013.Forms;
+using Microsoft.VisualBasic;
+using RaldaZa.Common;
+using RaldaZa.QD2013.Consumption.Forms;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.常量;
+using RaldaZa.QD2013.Model.定额;
+using RaldaZa.QD2013.QDCommon.Utils;
+using RaldaZa.UIControl;
+using RaldaZa.QD2013.Data.Core.Material.CaculateRule.Bz;
+using RaldaZa.QD2013.Data.Core.Material.Model;
+using RaldaZa.QD2013.Data.Core.Material.Repository;
+using System.Windows.Forms;
+
+namespace RaldaZa.QD2013.消耗量.Actions
+{
+	/// <summary>
+	/// 针对消耗量界面的添加编辑删除记忆体抽象类
+	/// </summary>
+	public abstract class XhlViewAction : DocumentViewExpansionAction<ConsumeCompositionsFrm>
+	{
+		/// <summary>
+		/// 获取工料机界面操作树,如果无工料机界面则为空
+		/// </summary>
+		public cxTreeList OperatingTreeList
+		{
+			get
+			{
+				// Throws InvalidCastException if the grid is not a cxTreeList.
+				return (cxTreeList)this.MainForm.gridViewEngineeringConsumption;
+			}
+		}
+		
+		public HLItem SelectItem
+		{
+			get
+			{
+				DevExpress.XtraTreeList.Nodes.TreeListNode treeListNode;
+				HLList hLList;
+				HLItem result;
+				this.GetSelectObj(out treeListNode, out hLList, out result);
+				return result;
+			}
+		}
+		
+		/// <summary>
+		/// 获取工料机界面选择的节点,工料机条目集合,当前选择的工料机条目
+		/// </summary>
+		public bool GetSelectObj(out DevExpress.XtraTreeList.Nodes.TreeListNode node, out HLList list, out HLItem selectItem)
+		{
+			list = null;
+			selectItem = null;
+			// A node with no grandparent selects nothing.
+			if (this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode)?.ParentNode?.ParentNode == null)
+			{
+				node = null;
+				return false;
+			}
+			// An HLItem node takes its list from the grandparent. If that is not an HLList and the
+			// parent is a DzzcDataList, the parent's tag is used.
+			if (this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode)?.Tag is HLItem)
+			{
+				node = this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode);
+				selectItem = node.Tag as HLItem;
+				list = (this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode).ParentNode.ParentNode.Tag as HLList);
+				if (list == null && this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode)?.ParentNode?.Tag is DzzcDataList)
+				{
+					list = (this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode).ParentNode.Tag as HLList);
+				}
+				return true;
+			}
+			// GiGjglC nodes are never selectable.
+			if (this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode)?.Tag is GiGjglC)
+			{
+				node = null;
+				return false;
+			}
+			// Any other node walks up to the nearest HLList and selects its first child.
+			// selectItem is null when that child's tag is not an HLItem.
+			DevExpress.XtraTreeList.Nodes.TreeListNode treeListNode = this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode);
+			while (treeListNode != null && !(treeListNode.Tag is HLList))
+			{
+				treeListNode = treeListNode.ParentNode;
+			}
+			if (treeListNode == null || treeListNode.Nodes.Count == 0)
+			{
+				node = null;
+				return false;
+			}
+			node = treeListNode.FirstNode;
+			selectItem = (node.Tag as HLItem);
+			return true;
+		}
+		
+		/// <summary>
+		/// 刷新工料机界面树
+		/// </summary>
+		public void CheckTreeList()
+		{
+			var documentView = ((ConsumeCompositionsFrm)this.OperatingDocumentView);
+			if (documentView != null)
+			{
+				documentView.CheckTreeList();
+			}
+		}
+
+		/// <summary>
+		/// 刷新消耗量界面dev表格
+		/// </summary>
+		public void RefreshTreeGrid()
+		{
+			ConsumeCompositionsFrm documentView = ((ConsumeCompositionsFrm)this.OperatingDocumentView);
+			if (documentView != null)
+			{
+				documentView.gridEngineeringConsumption.RefreshDataSource();
+			}
+		}
+
+		/// <summary>
+		/// 焦点指向消耗量界面DEV树节点
+		/// </summary>
+		/// <param name="node"></param>
+		public void FocuseThisNode(DevExpress.XtraTreeList.Nodes.TreeListNode node)
+		{
+			if (node == null)
+			{
+				return;
+			}
+			// Set before the focus changes. A null node changes neither.
+			cxTreeList.ChangeSelectType = true;
+			this.OperatingTreeList.FocusedNode = node;
+		}
+
+		/// <summary>
+		/// 焦点指向消耗量界面DEV树上一条节点
+		/// </summary>
+		public void FocuseThisList()
+		{
+			// Moves focus up to the nearest ElementList, but only when it has children.
+			if (this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode) == null)
+			{
+				return;
+			}
+			DevExpress.XtraTreeList.Nodes.TreeListNode treeListNode = this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode);
+			while (treeListNode != null && !(treeListNode.Tag is ElementList))
+			{
+				treeListNode = treeListNode.ParentNode;
+			}
+			if (treeListNode == null || treeListNode.Nodes.Count == 0)
+			{
+				return;
+			}
+			this.FocuseThisNode(treeListNode);
+		}
+
+		/// <summary>
+		/// 添加主要材料HL到工作区
+		/// </summary>
+		/// <param name="parentNode">父界面树节点</param>
+		/// <param name="hl">要添加的HL</param>
+		/// <param name="vMaterialData">要添加的IMaterialData</param>
+		public void AddXHLZCNode(DevExpress.XtraTreeList.Nodes.TreeListNode parentNode, HLItem hl, IMaterialData vMaterialData)
+		{
+			// Focus moves to the list first, so the duplicate search covers that list's subtree.
+			this.FocuseThisList();
+			DevExpress.XtraTreeList.Nodes.TreeListNode nodeByTag = this.GetNodeByTag(this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode).Nodes, hl);
+			if (nodeByTag == null)
+			{
+				// With no parent node given, the parent is chosen by hl.LB from OperatingObject.
+				if (parentNode == null)
+				{
+					this.MainForm.gridViewEngineeringConsumption.AppendNode(new NodeValue(hl), new NodeValue(VirtualClassCore.CreateInstance().Structure.OperatingObject[hl.LB]));
+				}
+				else
+				{
+					this.MainForm.gridViewEngineeringConsumption.AppendNode(new NodeValue(hl), parentNode);
+				}
+				this.MainForm.gridViewEngineeringConsumption.CheckNodes(this.MainForm.gridViewEngineeringConsumption.GetFocusedNode(this.MainForm.gridViewEngineeringConsumption.FocusedNode));
+			}
+			else if (hl.LB == "补")
+			{
+				EventAggregatorStore.AppEvent.Publish("已经存在补充材料编号相同的消耗量！");
+			}
+			// nodeByTag is null for a node just appended, so focus does not move then.
+			this.FocuseThisNode(nodeByTag);
+		}
+		
+		/// <summary>
+		/// Direct children are checked first, then the search goes depth-first. Null nodes give
+		/// null.
+		/// </summary>
+		public DevExpress.XtraTreeList.Nodes.TreeListNode GetNodeByTag(DevExpress.XtraTreeList.Nodes.TreeListNodes nodes, HLItem hlItem)
+		{
+			DevExpress.XtraTreeList.Nodes.TreeListNode result;
+			if (nodes != null)
+			{
+				DevExpress.XtraTreeList.Nodes.TreeListNode nodeBytag = nodes._GetNodeBytag(hlItem);
+				if (nodeBytag != null)
+				{
+					result = nodeBytag;
+				}
+				else
+				{
+					foreach (DevExpress.XtraTreeList.Nodes.TreeListNode treeListNode in nodes)
+					{
+						DevExpress.XtraTreeList.Nodes.TreeListNode nodeByTag = this.GetNodeByTag(treeListNode.Nodes, hlItem);
+						if (nodeByTag != null)
+						{
+							result = nodeByTag;
+							return result;
+						}
+					}
+					result = nodeBytag;
+				}
+			}
+			else
+			{
+				result = null;
+			}
+			return result;
+		}
+	}
+}

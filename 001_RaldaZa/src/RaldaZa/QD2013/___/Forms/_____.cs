@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.UIControl;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.分析模板_计算分析;
+
+namespace RaldaZa.QD2013.工程量.Forms
+{
+    public partial class 五支杆窗体 : Form
+    {
+        private IDocumentWorkspace workSpace;
+
+        public IDocumentWorkspace WorkSpace
+        {
+            get { return workSpace; }
+            set { workSpace = value; }
+        }
+        public List<IMemento> mtlist = new List<IMemento>();
+
+        private IContainer components;
+        private SplitContainer splitContainer1;
+        private ListBox lstInfo;
+        private SplitContainer splitContainer2;
+        private CheckBox chkAll;
+        private Label lblPersent;
+        private Label lblRate;
+        private TextBox txtRate;
+        private Button btnCancel;
+        private Button btnSet;
+        private cxTreeList cxTlDetial;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn XZ;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn MC;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn BH;
+        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit repositoryItemCheckEdit1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit repositoryItemCheckEdit2;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn FL;
+        private CheckBox chkIsAutoFivePoleFl;
+
+        public 五支杆窗体()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Sets up the tree and reads the stored rate and the auto-classification flag from the
+        /// "五支杆专业分类系数设定" component of the catalog passed in.
+        /// </summary>
+        public void Init(GcCatalog fbfx)
+        {
+            // The list values "0", "1" and "2" must match the values DoGetNodeValue returns for
+            // the 项目来源 column.
+            ComListBoxItem[] tl1 ={
+                                        new ComListBoxItem("执行标准","0"),
+                                        new ComListBoxItem("工程实际","1"),
+                                        new ComListBoxItem("按用户设置分类系数表","2")
+                                    };
+            this.cxTlDetial.SetSuperColumn("项目来源", tl1, 100);
+            this.cxTlDetial.GetNodeValue += new GetNodeValueHandle(this.DoGetNodeValue);
+            this.cxTlDetial.nullColumns = new string[] { "分类系数来源" };
+            this.cxTlDetial.LoadTree(fbfx, true);
+            // The "p" format shows the stored fraction as a percent, e.g. 0.05 becomes about "5.00
+            // %" depending on culture. btnSet_Click divides the parsed number by 100 to get the
+            // fraction back.
+            this.txtRate.Text = fbfx.CalCatalog.GetRateFromFbfxSet(fbfx.CalCatalog.Components["五支杆专业分类系数设定"].Memento).ToString("p");
+            this.chkIsAutoFivePoleFl.Checked = fbfx.CalCatalog.GetIsAutoFivePoleFenLeiFromFbfxSet(fbfx.CalCatalog.Components["五支杆专业分类系数设定"].Memento);
+        }
+
+        /// <summary>
+        /// Supplies the 项目来源 cell for quota sub-items. The stored value is shifted by one against
+        /// the list value: 1 becomes "0", 2 becomes "1", 3 becomes "2".
+        /// </summary>
+        protected void DoGetNodeValue(object sender, GetNodeValueEventArgs e)
+        {
+            if (e.Column.ColumnName == "项目来源")
+            {
+                cxTreeList cxtl = sender as cxTreeList;
+                if (cxtl != null)
+                {
+                    DefineItem item = cxtl.GetDataItem(e.Node) as DefineItem;
+                    // Only quota sub-items get a value. Other rows keep whatever the tree
+                    // supplied.
+                    if (item.XiangMu.定额子目)
+                    {
+                        // Any value other than 1, 2 or 3 leaves e.Value untouched.
+                        switch ((int)item.XiangMu.项目来源)
+                        {
+                            case 1:
+                                e.Value = new ComListBoxItem("执行标准", "0");
+                                break;
+                            case 2:
+                                e.Value = new ComListBoxItem("工程实际", "1");
+                                break;
+                            case 3:
+                                e.Value = new ComListBoxItem("按用户设置分类系数表", "2");
+                                break;
+                        }
+                    }
+                }
+            }
+        }
+
+
+        #region 界面事件
+
+        #region XZ列显示checkbox标识项目类型
+        /// <summary>
+        /// Marks rows whose item has 设置五支杆分类 set by drawing one glyph in the row indicator.
+        /// </summary>
+        private void cxTlDetial_CustomDrawNodeIndicator(object sender, DevExpress.XtraTreeList.CustomDrawNodeIndicatorEventArgs e)
+        {
+            if (e.Node.Tag is XmItem)
+            {
+                XmItem xmItem = e.Node.Tag as XmItem;
+                if (xmItem.设置五支杆分类 == true)
+                {
+                    e.Appearance.DrawString(e.Cache, ((char)252).ToString(), e.Bounds);
+                }
+            }
+        }
+        #endregion
+
+        #region chkAll_CheckedChanged
+
+        /// <summary>
+        /// Pushes the "all" state into every top-level node through that node's DefineItem.
+        /// </summary>
+        private void chkAll_CheckedChanged(object sender, EventArgs e)
+        {
+            for (int i = 0; i < cxTlDetial.Nodes.Count; i++)
+            {
+                DefineItem item = cxTlDetial.Nodes[i].Tag as DefineItem;
+                item.CheckNode(chkAll.Checked, cxTlDetial.Nodes[i]);
+            }
+        }
+        #endregion
+
+        #region btnCancel_Click
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+        }
+        #endregion
+
+        /// <summary>
+        /// Collects the checked items, adds their direct children, then applies the classification
+        /// with the entered rate.
+        /// </summary>
+        private void btnSet_Click(object sender, EventArgs e)
+        {
+            this.workSpace.AlertMessage("正在进行自动计算分类，请稍后......");
+            //取得设置五支杆分类的项目的Model集合
+            List<XmItem> xmItemList = new List<XmItem>();
+            foreach (TreeListNode xmNode in this.cxTlDetial.Nodes)
+            {
+                DefineItem item = xmNode.Tag as DefineItem;
+                item.GetCheckedXmModelByNode(xmNode, ref xmItemList);
+            }
+            // Children go into a second list first. Adding them to xmItemList inside the foreach
+            // over it would throw InvalidOperationException. Only one level of children is added,
+            // and a child that was also checked appears twice.
+            List<XmItem> xmItemList2 = new List<XmItem>();
+            foreach (XmItem item in xmItemList)
+            {
+                if (item.子项目 != null && item.子项目.Count > 0)
+                {
+                    foreach (XmItem item2 in item.子项目)
+                    {
+                        xmItemList2.Add(item2);
+                    }
+                }
+            }
+            foreach (XmItem item3 in xmItemList2)
+            {
+                xmItemList.Add(item3);
+            }
+            FbfxList fbfxList = (this.cxTlDetial.TreeListDataSource as GcCatalog).GetFbfxList();
+            
+
+            // Both model calls run inside this debug scope. Setting the classification comes
+            // before the automatic classification, which works on the items just set.
+            using (new LifeCricleDebug("五支杆窗体中【btnSet_Click】设置五支杆分类", this.workSpace as 清单定额造价Bll))
+            {
+                // The percent text becomes a fraction here, e.g. "5" becomes 0.05.
+                FiveTubeAssistant.设置五支杆分类(xmItemList, fbfxList, this.chkIsAutoFivePoleFl.Checked, (float)(txtRate.Text.ToFloat() / 100));
+                FiveTubeAssistant.执行自动分类(xmItemList, this.chkIsAutoFivePoleFl.Checked);
+            }
+            this.workSpace.CheckEdit.OpenCheck = true;
+            this.workSpace.HideProgress();
+            // The memento list is taken after both calls, so it reflects the classified state.
+            // Callers read it from mtlist.
+            mtlist = fbfxList.CreateMementoList();
+            this.Close();
+        }
+
+        private void txtRate_Leave(object sender, EventArgs e)
+        {
+            this.txtRate.BackColor = GlobalStaticObj.Normal;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using RaldaZa.QD2013.Excel.Core;
+using RaldaZa.QD2013.Model;
+
+namespace RaldaZa.QD2013.工程量.Helps
+{
+    /// <summary>
+    /// Groups a catalog with its rows, matched rows and spreadsheet rows; StartRowIndex is kept
+    /// with them.
+    /// </summary>
+    public class NodeData
+    {
+        public bool Checked { get; set; }
+        public GcCatalog Cata { get; set; }
+        public List<RowData> MachedRowDatas { get; set; }
+        public List<RowData> RowDatas { get; set; }
+        public List<CDataRow> ExcelDatas { get; set; }
+        public int StartRowIndex { get; set; }
+    }
+    /// <summary>
+    /// Links one item to a spreadsheet row and its matches.
+    /// </summary>
+    public class RowData
+    {
+        public bool Checked { get; set; }
+        public XmItem FxColumnData { get; set; }
+        public CDataRow ExcelColumnData { get; set; }
+        public List<CDataRow> MatchedExcelData { get; set; }
+    }
+}

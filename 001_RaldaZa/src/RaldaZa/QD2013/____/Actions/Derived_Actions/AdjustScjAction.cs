@@ -1,0 +1,62 @@
+using RaldaZa.QD2013.Main.Action;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.ViewModel.Entities;
+using RaldaZa.QD2013.Model.工具类.ClHz;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
+{
+    [Cmd("材料汇总.市场价调整")]
+    public class AdjustScjAction : ClhzViewAction
+    {
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            ClhzDataModel ClhzModel = workspace.CurrentData as ClhzDataModel;
+            // adjustScj stays true after OK and is cleared again when the dialog is cancelled.
+            ClhzModel.adjustScj = true;
+            AdjustScjWindow w = new AdjustScjWindow(ClhzModel.ListItem);
+            w.LoadConfig("调整市场价");
+            w.窗体标题 = "调整市场价";
+            if (w.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                // The dialog's result replaces the whole list before the data source is refreshed.
+                ClhzModel.ListItem = w.Result;
+                ClhzModel.UpdateDataSource();
+                // Every price explanation drops its end-price, ZhongJiaLei and 200万 flags. The
+                // second refresh makes the grid show these resets.
+                ClhzModel.MapHLInfo(h=> {
+                    foreach (var f in h)
+                    {
+                        var item = f.UnitPriceExplain;
+                        item.SetMaterialEndJg = false;
+                        item.ZhongJiaLei = false;
+                        item.能提供详细材料出厂价设备购置费金额大于200万元 = false;
+                    }
+                }); 
+                ClhzModel.UpdateDataSource();
+                var memento = CreateMemento();
+                clearSelectionAfterUpdateDataSource(memento, workspace);
+                var afterMovePackageColumnMemento = memento as memento.AfterMovePackageColumnMemento;
+                // Totals are recomputed before the memento is returned.
+                afterMovePackageColumnMemento.UpdateAllZCJE();
+                return memento;
+            }
+            ClhzModel.adjustScj = false;
+            return null;
+        }
+        private global::RaldaZa.QD2013.Model.IMemento CreateMemento()
+        {
+            SingleCmdMemento m = new SingleCmdMemento();
+            m.Command = this;
+            m.RedoAction = (ref ApplyCommand e) =>
+            {
+                e.Data = m.Command.PerformAction(e.Workspace);
+            };
+            m.UndoAction = (GlobalBasePath, h) =>
+            {
+                ((memento.AfterMovePackageColumnMemento)h).Undo(GlobalBasePath);
+            };
+            return m;
+        }
+    }
+}

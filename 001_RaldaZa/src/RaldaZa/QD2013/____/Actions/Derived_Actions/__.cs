@@ -1,0 +1,54 @@
+using RaldaZa.QD2013.Main.Action;
+using RaldaZa.QD2013.Model.ViewModel.Entities;
+using RaldaZa.QD2013.Model.工具类.ClHz;
+using DevExpress.XtraGrid.Views.Grid;
+using System;
+using System.Linq;
+using RaldaZa.QD2013.Model;
+
+namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
+{
+    [Cmd("材料汇总.查找")]
+    public class 查找 : ClhzViewAction
+    {
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            ClhzDataModel ClhzModel = workspace.CurrentData as ClhzDataModel;
+            ClhzModel.RefernceSearch(workspace.Window, (_, __) =>
+            {
+                string text = (_ as SearchControl).Text;
+                // Empty text clears the criteria and the change hook and shows every row.
+                if ("".Equals(text) || text == null)
+                {
+                    ClhzModel.CLFilterCriteria = null;
+                    ClhzModel.ClItemListChangedAction = null;
+                    ClhzModel.ListItem.ForEach(item => item.Visible = true);
+                }
+                else
+                {
+                    Program.Cancel = false;
+                    // A row stays visible only when it passes all four tests: LikeUnit, exact
+                    // code, name contains, and exact DWH.
+                    Func<ClHzItem, bool>[] itemFilter = { item => item.LikeUnit(text), item => item.Code == text, item => item.MaterialNameContains(text), item => item.DWH == text };
+
+                    ClhzModel.CLFilterCriteria = itemFilter;
+                    Action changedAction = () =>
+                    {
+                        if (ClhzModel.CLFilterCriteria == null) { return; }
+                        ClhzModel.ListItem.ForEach(item =>
+                        {
+                            item.Visible = ClhzModel.CLFilterCriteria.Where(r => !r(item)).Count() == 0;
+                        });
+                    };
+                    // Registered so later list changes reapply the filter. The hook stops once the
+                    // criteria become null. It is also run once now.
+                    ClhzModel.SetClItemListChangedAction(changedAction);
+                    changedAction();
+                    if (ClhzModel.ListItem.Exists(item => item.Visible) == false) System.Windows.MessageBox.Show("没有找到满足条件的信息。", "提示", System.Windows.MessageBoxButton.OK);
+                }
+            });
+            return null;
+        }
+
+    }
+}

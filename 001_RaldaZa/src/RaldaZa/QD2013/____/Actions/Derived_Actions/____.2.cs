@@ -1,0 +1,137 @@
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.工程量.Actions;
+using CSLib.Utility;
+using DevExpress.XtraGrid.Views.Grid;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
+{
+    /// <summary>
+    /// Filters the chosen bill item. The item is restored from a snapshot and its children or work
+    /// are reset through loop_learn.
+    /// </summary>
+    [Cmd("工作特征.筛选清单")]
+    class 筛选清单 : FbfxViewAction
+    {
+        /// <summary>
+        /// Uses the focused row when nothing is selected. Otherwise it takes the first selected row
+        /// that has a custom feature or a non-empty CsFfsUFeature. Every selected row must be an
+        /// XmItem.
+        /// </summary>
+        XmItem GetQdItem()
+        {
+            return (DocumentView.QdGridView.GetSelectedRowHandlesCopy().Length == 0) ? DocumentView.QdGridView.GetRow(DocumentView.QdGridView.FocusedRowHandle) as XmItem : DocumentView.QdGridView.GetSelectedRowHandlesCopy().Select(x => DocumentView.QdGridView.GetRow(x)).Cast<XmItem>().Where(x =>x.项目自定义特征!=null||!string.IsNullOrEmpty(x.CsFfsUFeature)).FirstOrDefault();
+        }
+
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            return workspace.DoAction(work =>
+            {
+                XmItem item = GetQdItem();
+                if (item==null)
+                {
+                    return null;
+                }
+                DocumentView.QdGridView.ClearSelection();
+                // FlData is copied before ResetXmItem and restored afterwards, so the reset does
+                // not lose it.
+                Dictionary<int, int> dic = new Dictionary<int, int>(item.FlData);
+                ResetXmItem();
+                item.FlData = dic;
+                // Once getMbFS returns a non-empty value, AddSh is not repeated if the inner
+                // action runs again.
+                string shjs = "";
+                return workspace.DoAction(work1 =>
+                    {
+                        // mem is the state before the flags are cleared, and temp is the state
+                        // after. The item is then restored from mem.
+                        IMemento mem = item.CreateMemento();
+                        if (WorkingDocument.JsBxstore.Count > 0)
+                        {
+                            if (shjs == "")
+                            {
+                                item.FlData = dic;
+                                shjs = item.getMbFS();
+                                WorkingDocument.XmTable.AddSh(item.bh_fbfx, item.sort_fbfx, shjs);
+                            }
+                        }
+                        if (item.FY三类费标记 != null)
+                        {
+                            item.FY三类费标记.Clear();
+                        }
+                        IMemento temp = item.CreateMemento(); item.QdItem_setvalue(mem);
+                        if (!item.bzc.ToBool())
+                        {
+                            师徒关系.current.upgrade(师徒关系.径zc);
+                        }
+                        XmItem xmitem = item;
+                        // uid comes from the pre-change snapshot, so the child match below uses
+                        // the original ID.
+                        string uid = mem.Source.Get("UniqueID").ToStr();
+                        // An item with children keeps a single child: the one whose ID equals uid,
+                        // updated from the current memento. Failing that, it keeps the first child
+                        // whose ID differs from the first entry's key. An empty child list stays
+                        // as it is.
+                        if (item.HasChild)
+                        {
+                            loop_learn(mem, item, "筛选清单", temp,
+                                (currentMemento, a) =>
+                                {
+                                    xmitem.ResetChildren(nl =>
+                                    {
+                                        IData child = nl.FirstOrDefault();
+                                        Func<IData, bool> func = (IData data) => nl.First().Key != ((IMemento)data).Source.Get("UniqueID").ToStr();
+                                        if (child != null)
+                                        {
+                                            if (uid == ((IMemento)child).Source.Get("UniqueID").ToStr())
+                                            {
+                                                child.CopyFrom(currentMemento);
+
+                                                return new List<IData> { child };
+                                            }
+                                            if (nl.FirstOrDefault(func) != null)
+                                                return new List<IData> { nl.FirstOrDefault(func) };
+                                            else
+                                                return new List<IData>();
+                                        }
+                                        else
+                                            return nl;
+                                    });
+
+                                    return Store.CreateMemento();
+                                },
+                                     lists => new[] { Store.CreateMemento() }
+                                );
+                        }
+                        else
+                        {
+                            // For a leaf, the grid row whose ID equals uid loses its children, its
+                            // HasChild flag and its work.
+                            loop_learn(mem, item, "筛选清单", temp,
+                                (currentMemento, a) =>
+                                {
+                                    DocumentView.QdGridView.OperRowCopy((row) =>
+                                    {
+                                        Func<RaldaZa.QD2013.Model.XmItem, int, bool> func = (p, i) => 
+                                        {
+                                            return p.Source.Get("UniqueID").ToStr() == uid;
+                                        };
+                                        if (func(row.ToXmItem(), row.Handle))
+                                        {
+                                            row.ToXmItem().HasChild = false;
+                                            row.ToXmItem().ResetChildren(nl => new List<IData>());
+                                            row.ToXmItem().ClearWork();
+                                        }
+                                    });
+                                    return Store.CreateMemento();
+                                }
+                            );
+                        }
+                        return Store.CreateMemento();
+                    });
+            });
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using RaldaZa.QD2013.Model;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013.FeeConfig;
+
+namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
+{
+    /// <summary>
+    /// 插入命令
+    /// </summary>
+    [Cmd("取费设置.插入")]
+    public class 插入 : FeeConfigViewAction
+    {
+        /// <summary>
+        /// 执行
+        /// </summary>
+        /// <param name="workspace">当前工作空间</param>
+        /// <returns>历史备忘</returns>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            return workspace.DoAction(work =>
+            {
+                // The same parent-level test as the add command. It chooses between the parent
+                // list and the focused list.
+                if (Store.ElementMap[ZhfyTreeList.FocusedNode.ParentNode.GetDisplayValue(ZhfyTreeList.Columns["column_6"]).ToStr()].Parent != Store.config)
+                {
+                    TreeListNode parentNode;
+                    FyList selList;
+                    FyItem selectItem;
+                    // The new item is appended to the end of the parent list's DataList and then
+                    // added under the parent node.
+                    if (GetParentFyItem(out parentNode, out selList, out selectItem))
+                    {
+                        FyItem newItem = FeeConfigFileIO.CreateNewItem();
+                        selList.DataList.Add(newItem);
+                        this.DocumentView.AddElement(newItem, selList, parentNode);
+                        return Store.CreateMemento();
+                    }
+                }
+                else
+                {
+                    // The focused node must show an FyList.
+                    FyList list = ZhfyTreeList.FocusedNode.GetDisplayElement() as FyList;
+                    FyItem newItem = FeeConfigFileIO.CreateNewItem();
+                    list.DataList.Add(newItem);
+
+                    DocumentView.AddElement(newItem, list, ZhfyTreeList.FocusedNode);
+                    return Store.CreateMemento();
+                }
+                return null;
+            });
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using RaldaZa.QD2013.Main.Action;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.ViewModel.Entities;
+using RaldaZa.QD2013.Model.工具类.ClHz;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
+{
+    [Cmd("材料汇总.清空品牌名称")]
+    public class 清空品牌名称 : ClhzViewAction
+    {
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            ClhzDataModel ClhzModel = workspace.CurrentData as ClhzDataModel;
+            // All three brand fields are blanked on both lists.
+            ClhzModel.ListItem.ForEach(f => { f.PPJ = f.PPJT = f.PPJH = ""; });
+            ClhzModel.HLItems.ForEach(f => { f.PPJ = f.PPJT = f.PPJH = ""; });
+            SingleCmdMemento m = new SingleCmdMemento();
+            m.Command = this;
+            m.RedoAction = (ref ApplyCommand e) =>
+            {
+                e.Data = m.Command.PerformAction(e.Workspace);
+
+            };
+            m.Text = Text;
+            // Undo resets the record structs, then writes Tag as text into every row's PPJ. Tag is
+            // 0, assigned just before return.
+            m.UndoAction = (GlobalBasePath, h) =>
+            {
+                ClhzModel.ResetAllRecordStructs();
+                ClhzModel.ListItem.ForEach(f => f.PPJ = m.Tag.ToString());
+                
+                ClhzModel.HLItems.ForEach(f => { f.PPJ = f.PPJT = f.PPJH =""; });
+            };
+            m.Tag = 0;
+            return m;
+        }
+
+    }
+}

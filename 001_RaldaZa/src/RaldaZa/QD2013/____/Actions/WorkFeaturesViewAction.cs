@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using RaldaZa.QD2013.MyForms;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.WorkFeatures.Forms;
+using RaldaZa.QD2013;
+using RaldaZa.UIControl;
+
+
+namespace RaldaZa.QD2013.工作特征.Actions
+{
+    /// <summary>
+    /// Base for work feature commands. Every command works on the tree list of the last view.
+    /// </summary>
+    public abstract class WorkFeaturesViewAction : DocumentViewExpansionAction<WorkFeaturesFrm>
+    {
+        /// <summary>
+        /// Looked up from GetLastView() on each access, not cached.
+        /// </summary>
+        public cxTreeList OperatingTreeList
+        {
+            get
+            {
+                return GetLastView().TreeList;
+            }
+        }
+        /// <summary>
+        /// 获取选择项目特征
+        /// </summary>
+        public bool GetSelectObj(out TreeListNode node, out GcKeyValueList<XmTzItem> list, out XmTzItem selectItem)
+        {
+            // Returns false with all outputs null when nothing is selected or the first selected
+            // node has no XmItem under XMBH. The list comes from the first selected node, but
+            // selectItem comes from the focused node, which can be a different node.
+            node = null;
+            list = null;
+            selectItem = null;
+            if (OperatingTreeList.Selection == null || OperatingTreeList.Selection.Length == 0)
+            {
+                return false;
+            }
+            node = OperatingTreeList.Selection[0];//当前选择节点
+            XmItem xmItem = node.GetValue("XMBH") as XmItem;//当前选择项目
+            if (xmItem == null)
+            {
+                return false;
+            }
+            list = Doc.GetTzxx(node);//项目特征集合
+            selectItem = OperatingTreeList.FocusedNode.Tag as XmTzItem;//选择项目特征
+            return true;
+        }
+        /// <summary>
+        /// 当前选择项目
+        /// </summary>
+        public XmTzItem SelectItem
+        {
+            get
+            {
+                return OperatingTreeList.FocusedNode.Tag as XmTzItem;
+            }
+        }
+        /// <summary>
+        /// 检测
+        /// </summary>
+        public  void CheckTreeList()
+        {
+            // Throws rather than returning, so a calling command stops here.
+            if (OperatingTreeList == null)
+            {
+                throw new KeyNotFoundException("得到操作树列表错误，命令执行失败！");
+            }
+            if (OperatingTreeList.Selection.Length <= 0)
+            {
+                throw new KeyNotFoundException("请选择要操作的项目才进行要进行的工作！");
+            }
+        }
+   
+        /// <summary>
+        /// 得到一个节点，使它获得焦点
+        /// </summary>
+        public void FocuseThisNode(TreeListNode node)
+        {
+            if (node != null)
+            {
+                OperatingTreeList.SetFocusedNode(node);
+            }
+        }
+        /// <summary>
+        /// 设置特征列为焦点
+        /// </summary>
+        public void FocuseThisList()
+        {
+            // Switches the focused column to the banded column for plFieldName.
+            if (OperatingTreeList != null)
+            {
+                OperatingTreeList.FocusedColumn = OperatingTreeList.GetBandedTreeListNodeColumn(plFieldName);
+            }
+        }
+
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using RaldaZa.QD2013.Model;
+using Microsoft.Win32;
+using RaldaZa;
+using RaldaZa.QD2013.Dal;
+using DevExpress.XtraTreeList.Nodes;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.Spreadsheet;
+using DevExpress.Data.Filtering;
+using DevExpress.Office.Utils;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraSpreadsheet.Commands;
+using DevExpress.XtraSpreadsheet.Model;
+using DevExpress.XtraSpreadsheet;
+using DevExpress.XtraSpreadsheet.Tab;
+using DevExpress.XtraSpreadsheet.Menus;
+using DevExpress.XtraBars;
+using RaldaZa.QD2013.Model.XmGC;
+using RaldaZa.QD2013.Model.BgTemplet;
+using System.Collections.Concurrent;
+using System.Web;
+using System.Web.Script.Serialization;
+using RaldaZa.QD2013.编制说明;
+namespace RaldaZa.QD2013.编制说明
+{
+    public class QdItem : ShItem
+    {
+        public List<XmItem> DeList { get; set; }
+        public string Bh { get; set; }
+        public string Tz { get; set; }
+        public string Sqgcl { get; set; }
+        public string Shgcl { get; set; }
+        public bool IsGclIncrease { get; set; }
+        public string IncreaseOrDecreaseGcl { get; set; }
+        public string Dw { get; set; }
+    }
+    public class ZjcsItem : ShItem
+    {
+
+    }
+    /// <summary>
+    /// Each of the four lists holds a distinct ShItem subtype, keeping those entries apart within
+    /// one item.
+    /// </summary>
+    public class QtxmItem : ShItem
+    {
+        public List<ZljItem> ZljList { get; set; }
+        public List<ZygczgjItem> ZygczgjList { get; set; }
+        public List<ZcbfwfItem> ZcbfwfList { get; set; }
+        public List<QtfyItem> QtfyList { get; set; }
+    }
+    public class ZljItem : ShItem
+    {
+    }
+    public class ZygczgjItem : ShItem
+    {
+      
+    }
+    public class ZcbfwfItem : ShItem
+    {
+        
+    }
+    public class QtfyItem : ShItem
+    {
+       
+    }
+
+    /// <summary>
+    /// FilterState extends OutputState, so one object carries both the report filter choices and
+    /// the total-display options.
+    /// </summary>
+    public  class FilterState:OutputState
+    {
+        public bool IschkShowDxgcChecked { get; set; }
+        public bool IschkShowDwgcChecked { get; set; }
+        
+        public bool IsShowQd { get; set; }
+        /// <summary>
+        /// 是否輸出定額單獨子目
+        /// </summary>
+        public bool IsShowDe { get; set; }
+        /// <summary>
+        /// 是否合併相同的編碼輸出
+        /// </summary>
+        public bool IsCombineSameQd { get; set; }
+        public bool IsSelectedDocument { get; set; }
+        public bool IsSelectedDxgc { get; set; }
+        public bool IsSelectedDwgc { get; set; }
+        public bool IsSelectedFxgc { get; set; }
+        public bool IsCombineZjcs { get; set; }
+        public bool IsSelectedDocument2 { get; set; }
+        public bool IsSelectedDxgc2 { get; set; }
+        public bool IsSelectedDwgc2 { get; set; }
+        public bool IsSelectedFxgc2 { get; set; }
+
+
+    }
+
+
+    public class OutputState
+    {
+        public bool IsNotShowHz { get; set; }
+        public bool IsNotShowHj { get; set; }
+        public string TxtHzJe { get; set; }
+        public string TxtHjJe { get; set; }
+        public string TxtHzl { get; set; }
+        public string TxtHjl { get; set; }
+    }
+    /// <summary>
+    /// 解决两个小数运算问题
+    /// </summary>
+    public class DecimalOperation
+    {
+        /// <summary>
+        /// 用于解决小数运算减法问题
+        /// </summary>
+        internal double DecimalSubtract(double a, double b)
+        {
+            // Scaling by 100 and keeping only the text before '.' truncates toward zero to two
+            // decimals instead of rounding. For example, 3.456 gives 345 and -1.239 gives -123. A
+            // whole-number product has no '.' and is used as it is.
+            double a1 = Convert.ToDouble((a * 100).ToString().IndexOf('.') < 0 ? (a * 100).ToString() : (a * 100).ToString().Split('.')[0]);
+            double b1 = Convert.ToDouble((b * 100).ToString().IndexOf('.') < 0 ? (b * 100).ToString() : (b * 100).ToString().Split('.')[0]);
+            // Subtracting whole hundredths and then dividing by 100 gives a two-decimal
+            // difference. With a = 3.456 and b = 1.5, the result is (345 - 150) / 100 = 1.95.
+            return (a1 - b1) / 100;
+        }
+    }
+}

@@ -1,0 +1,279 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using RaldaZa.UIControl;
+using RaldaZa.QD2013.Model;
+using DevExpress.XtraTab;
+using RaldaZa.QD2013.DataService;
+using DevExpress.XtraTreeList;
+using System.Diagnostics;
+using TemplateEngine.Docx;
+using RaldaZa.Phoenix.UIComponent.Docking;
+using RaldaZa.Phoenix.ContentProvider.ContentProviders;
+
+namespace RaldaZa.QD2013.装材汇总
+{
+    public partial class 装材汇总Form : BaseDocumentExpansionView
+    {
+        private DevExpress.XtraTab.XtraTabControl tabControl;
+        private ExpansionsBandHelper<XtraTabPage, XtraTabControl, IZcHzViewExpansion> bandHelper;
+        private int lastMode;
+        private bool? lastChecked;
+        private bool? lastExpanded;
+        private long lastTicks;
+        private bool isLoading;
+        private System.ComponentModel.IContainer components = null;
+        public System.Windows.Forms.ToolStrip toolStrip1;
+        private System.Windows.Forms.ToolStripButton toolStripButton1;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+        private System.Windows.Forms.ToolStripButton toolStripButton2;
+        private System.Windows.Forms.ToolStripButton toolStripButton3;
+        private System.Windows.Forms.ToolStripButton toolStripButton4;
+        private System.Windows.Forms.ToolStripButton toolStripButton5;
+        private System.Windows.Forms.ToolStripButton toolStripButton6;
+        private System.Windows.Forms.ToolStripButton toolStripButton7;
+        private System.Windows.Forms.ToolStripButton toolStripButton8;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
+        private System.Windows.Forms.ToolStripButton toolStripButton9;
+        private System.Windows.Forms.ToolStripButton toolStripButton10;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
+        private System.Windows.Forms.ToolStripButton toolStripButton11;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
+        private System.Windows.Forms.ToolStrip toolStrip2;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
+        private System.Windows.Forms.ToolStripLabel toolStripLabel1;
+        private System.Windows.Forms.ToolStripComboBox toolStripComboBox1;
+        public System.Windows.Forms.Panel pnlBottom;
+        private RaldaZa.UIControl.cxTreeList treeList1;
+        private RaldaZa.UIControl.cxSplitter splitter1;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn1;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn2;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn3;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn4;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn5;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn6;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn7;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn8;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn9;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn10;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn11;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn12;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn13;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn14;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn15;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn16;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn17;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn18;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn19;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn20;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn21;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn22;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn23;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn24;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn25;
+        public System.Windows.Forms.Panel pnlClient;
+        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox repositoryItemComboBox1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox repositoryItemComboBox2;
+        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox repositoryItemComboBox3;
+        private DevExpress.XtraEditors.Repository.RepositoryItemComboBox repositoryItemComboBox4;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator6;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator7;
+        private System.Windows.Forms.ToolStripButton toolStripButton12;
+        private System.Windows.Forms.ToolStripButton toolStripButton13;
+        private System.Windows.Forms.Panel panel1;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn26;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn27;
+        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit repositoryItemCheckEdit1;
+        private System.Windows.Forms.ToolStripButton toolStripButton14;
+        private System.Windows.Forms.ToolStripButton toolStripButton15;
+        private System.Windows.Forms.ToolStripButton toolStripButton16;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn28;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn29;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn30;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn31;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn32;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn33;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn34;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn35;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn36;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn37;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand1;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand2;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand3;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand4;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand5;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand6;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand7;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand8;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand9;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand10;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand11;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand12;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand13;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand14;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand15;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand16;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand17;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand18;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand19;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand20;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand21;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand22;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand23;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand24;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand25;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand26;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand27;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand28;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand29;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand30;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand31;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand32;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand33;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand34;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand35;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand36;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand37;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand38;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand39;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand40;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand41;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand42;
+        private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand43;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator8;
+        private System.Windows.Forms.ToolStripButton toolStripButton17;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator9;
+        private System.Windows.Forms.ToolStripButton toolStripButton18;
+
+        /// <summary>
+        /// Collects owner-supplied items across every section in Catalogs, not just the active
+        /// page. Each call queries the services afresh, so cache the result rather than reading it
+        /// repeatedly in a loop.
+        /// </summary>
+        public List<ZpsClItem> AllZpsClList
+        {
+            get
+            {
+                List<ZpsClItem> res = new List<ZpsClItem>();
+                // The list is built in Catalogs order, and within a section the section's own id
+                // comes before its sub-catalogs. Duplicates are not removed, so an id reachable
+                // twice contributes twice.
+                Catalogs.ForEach(delegate(TreeListNode node) {
+                    GcCatalog cata = this.SingleItemToModel<GcCatalog>(node);
+                    // Only catalogs with IsZbGc false are walked. For the others the else branch
+                    // only writes a debug line and adds nothing.
+                    if (!cata.IsZbGc)
+                    {
+                        List<GcCatalog> cLst = FxgcServices.GetAllCatalogs(cata.GuidId);
+                        List<string> CatIds = new List<string>();
+                        // The section's own GuidId is included so items attached directly to it
+                        // are collected, not only those under its descendant catalogs.
+                        CatIds.Add(cata.GuidId);
+                        cLst.ForEach(delegate(GcCatalog gClg) {
+                            CatIds.Add(gClg.GuidId);
+                        });
+                        CatIds.ForEach(delegate(string cid)
+                        {
+                            List<mbGs> mbGsLst = mbGsServices.GetDataByFxGcGuid(cid);
+                            mbGsLst.ForEach(delegate(mbGs mbgs) {
+                                // ZzsfZp is compared with true explicitly, so a null value counts
+                                // as not owner-supplied and is skipped.
+                                if (mbgs.ZzsfZp == true)
+                                {
+                                    // For template rows the quantity is taken as the formula text
+                                    // FGsFormula, not an evaluated number, so sl may hold an
+                                    // expression rather than a figure.
+                                    res.Add(new ZpsClItem() { guid = mbgs.GuidId, gzmc = mbgs.Gzmc, sl = mbgs.FGsFormula, dw = mbgs.Dw });
+                                 }
+                            });
+                            // A catalog id may have no project-level row; a null return is skipped
+                            // rather than treated as an error.
+                            xmGs xm = this.DataProvider.GetXmGs(cid);
+                            if (xm != null)
+                            {
+                                if (xm.ZzsfZp == true)
+                                {
+                                    // Here sl is the numeric Sl rendered with ToString under the
+                                    // current culture, so the decimal separator follows the user's
+                                    // locale.
+                                    res.Add(new ZpsClItem() { guid = xm.GuidId, gzmc = xm.Gzmc, sl = xm.Sl.ToString(), dw = xm.Dw });
+                                }
+                            }
+                        });
+                    }
+                    else
+                    {
+                        Debug.WriteLine("是否可以走到这里？");
+                    }
+                });
+                return res;
+            }
+        }
+
+        /// <summary>
+        /// Maps the header of the active tab page back to its catalog. The result depends on
+        /// SingleItemToModel, which is given bandHelper.ActivePageHead directly.
+        /// </summary>
+        public GcCatalog ActiveCatalog
+        {
+            get
+            {
+                return this.SingleItemToModel<GcCatalog>(bandHelper.ActivePageHead);
+            }
+        }
+
+        /// <summary>
+        /// Returns an empty list rather than null when no catalog is active, so callers can
+        /// enumerate without a null check. ActiveCatalog is evaluated twice, once for the check and
+        /// once for the query.
+        /// </summary>
+        public List<ZpsClItem> ZpsClItems
+        {
+            get
+            {
+                if (ActiveCatalog == null)
+                {
+                    return new List<ZpsClItem>();
+                }
+                // The "2013" argument selects the rule set passed to ZpsClHelper and is kept
+                // exactly as it stands.
+                return ZpsClHelper.GetAllPropertyInfo<ZpsClItem>("2013", this.ActiveCatalog, DataProvider);
+            }
+        }
+
+        /// <summary>
+        /// Returns null before the band helper is set up or when no page is active, so callers must
+        /// check for null.
+        /// </summary>
+        public cxTreeList OperatingTreeList
+        {
+            get
+            {
+                if (bandHelper == null)
+                {
+                    return null;
+                }
+                if (bandHelper.ActivePage == null)
+                {
+                    return null;
+                }
+                // Assumes the tree list is the first control on each tab page. If a page's first
+                // control is something else, the as cast yields null rather than throwing.
+                return bandHelper.ActivePage.Controls[0] as cxTreeList;
+            }
+        }
+        public bool IsChange { get; set; }
+
+        /// <summary>
+        /// Reads the editor's EditValue through Convert.ToBoolean, so a null value gives false. A
+        /// value that is not convertible throws.
+        /// </summary>
+        public bool CanExport
+        {
+            get
+            {
+                return Convert.ToBoolean(uiZdzjWzfl.EditValue); ;
+            }
+        }
+    }
+}

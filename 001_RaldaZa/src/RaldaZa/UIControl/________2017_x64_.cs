@@ -1,0 +1,235 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList;
+using System.Data;
+using DevExpress.XtraTreeList.Nodes;
+using DevExpress.XtraTreeList.Columns;
+using System.Drawing;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
+using System.Dynamic;
+namespace RaldaZa.UIControl
+{
+    /// <summary>
+    /// 节点基础事件参数
+    /// </summary>
+    public class CxNodeBaseEventArgs : EventArgs
+    {
+        /// <summary>
+        /// 事件的当前列
+        /// </summary>
+        public TreeListColumn Column { get; private set; }
+        /// <summary>
+        /// 事件的当前节点
+        /// </summary>
+        public TreeListNode Node { get; private set; }
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public CxNodeBaseEventArgs(TreeListNode node, TreeListColumn column)
+        {
+            this.Node = node;
+            this.Column = column;
+        }
+
+        /// <summary>
+        /// 获取当前节点 <see cref="Node"/> 绑定的 数据行 指定类型
+        /// </summary>
+        /// <typeparam name="TDest">数据行 的类型 必须是 <see cref="System.Data.DataRow"/> 的派生类型</typeparam>
+        /// <returns>返回当前节点 <see cref="Node"/> 绑定的 数据行 或 空</returns>
+        public TDest NodeTagAs<TDest>() where TDest : class
+        {
+            // If the bound value is missing or is not a TDest, the "as" cast yields null instead
+            // of throwing. Node must be set, or this line throws.
+            var dataRow = this.Node.GetValue(TreeListControlUtils.NodeRowTag);
+            return dataRow as TDest;
+        }
+    }
+
+    /// <summary>
+    /// 查询指定列 可选值 事件参数
+    /// </summary>
+    public class QueryCellOptionsValueEventArgs : CxNodeBaseEventArgs
+    {
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public QueryCellOptionsValueEventArgs(TreeListNode node, TreeListColumn column)
+            : base(node, column)
+        {
+        }
+
+        /// <summary>
+        /// 单元格 可选值 编辑器
+        /// </summary>
+        public RepositoryItemComboBox CellEditor { get; set; }
+    }
+
+    /// <summary>
+    /// 节点数值 操作流程事件参数
+    /// </summary>
+    public class GetNodeValueEventArgs : CxNodeBaseEventArgs
+    {
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public GetNodeValueEventArgs(TreeListNode node, TreeListColumn column)
+            : base(node, column)
+        {
+        }
+
+        /// <summary>
+        /// 节点单元格状态信息
+        /// </summary>
+        public TreeCellState CellState { get; set; }
+        /// <summary>
+        /// 节点 数值信息 <see cref="CxNodeBaseEventArgs.Column"/> 所属的 值
+        /// </summary>
+        public object Val { get; set; }
+    }
+
+    /// <summary>
+    /// 节点数值 设置流程事件参数
+    /// </summary>
+    public class SetNodeValueEventArgs : CxNodeBaseEventArgs
+    {
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public SetNodeValueEventArgs(TreeListNode node, TreeListColumn column)
+            : base(node, column)
+        {
+        }
+
+        /// <summary>
+        /// 节点 数值信息 <see cref="CxNodeBaseEventArgs.Column"/> 所属的 值
+        /// </summary>
+        public object Val { get; set; }
+    }
+
+    /// <summary>
+    /// 颜色管理类
+    /// </summary>
+    public class cxCustomColor
+    {
+        private string _Name;
+        private string _Description;
+        private Color _Color;
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string Name
+        {
+            get { return _Name; }
+            set { _Name = value; }
+        }
+        /// <summary>
+        /// 描述
+        /// </summary>
+        public string Description
+        {
+            get { return _Description; }
+            set { _Description = value; }
+        }
+        /// <summary>
+        /// 颜色值
+        /// </summary>
+        public Color Color
+        {
+            get { return _Color; }
+            set { _Color = value; }
+        }
+    }
+
+    /// <summary>
+    /// 颜色管理动态类
+    /// </summary>
+    public class cxVirtualColorDictionary : DynamicObject
+    {
+        List<cxCustomColor> _CustomColors;
+        Color _defaultValue;
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public cxVirtualColorDictionary() { }
+        /// <summary>
+        /// 返回所有的颜色集合
+        /// </summary>
+        public List<cxCustomColor> Colors
+        {
+            get
+            {
+                // This is the same list instance the lookups use, so edits made through it change
+                // what later reads return.
+                return this._CustomColors;
+            }
+        }
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="customColors">所有的自定义颜色集合</param>
+        /// <param name="defaultColor">默认返回的自定义颜色值，当自定义的颜色找不到时，使用默认颜色</param>
+        public cxVirtualColorDictionary(List<cxCustomColor> customColors, Color defaultColor)
+        {
+            // The caller's list is stored by reference, not copied, so outside changes to it show
+            // up here.
+            this._CustomColors = customColors;
+            _defaultValue = defaultColor;
+        }
+
+        /// <summary>
+        /// 动态获取属性值
+        /// </summary>
+        public override bool TryGetMember(GetMemberBinder binder, out object result)
+        {
+            // Lookup is exact, case-sensitive string equality, and Find returns the first match,
+            // so with duplicate names the earlier entry wins.
+            var color = _CustomColors.Find(e => e.Name == binder.Name);
+            // Always returns true, so any member name read dynamically yields a Color. An unknown
+            // name such as palette.Roof gives the default colour rather than a binder exception.
+            result = color != null ? color.Color : _defaultValue;
+            return true;
+        }
+        /// <summary>
+        /// 动态设置属性值
+        /// </summary>
+        public override bool TrySetMember(SetMemberBinder binder, object value)
+        {
+            // This only updates an existing entry; the list never grows. The value must be a
+            // Color, or the cast throws InvalidCastException.
+            _CustomColors.Find(e => e.Name == binder.Name).Color = (Color)value;
+            return true;
+        }
+        /// <summary>
+        /// 将颜色集合清除
+        /// </summary>
+        public void Clear()
+        {
+            // This empties the list passed to the constructor. After it, every dynamic read
+            // returns the default colour.
+            _CustomColors.Clear();
+        }
+        /// <summary>
+        /// 获取颜色值，如果颜色不存在，则返回默认值
+        /// </summary>
+        public Color TryGetColorDef(string colorName, Color defaultColor)
+        {
+            // A null or empty name returns the constructor's default colour. An unknown name
+            // returns the caller's defaultColor instead.
+            if (string.IsNullOrEmpty(colorName))
+            {
+                return _defaultValue;
+            }
+            var color = _CustomColors.Find(e => e.Name == colorName);
+
+            if (color == null)
+            {
+                return defaultColor;
+            }
+
+            return color.Color;
+        }
+    }
+}

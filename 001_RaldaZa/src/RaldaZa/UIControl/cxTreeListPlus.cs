@@ -1,0 +1,78 @@
+namespace RaldaZa.UIControl
+{
+	using System.ComponentModel;
+	using System.ComponentModel.Design;
+	using System.Diagnostics;
+	using DevExpress.Utils;
+	using DevExpress.Utils.Drawing;
+	using DevExpress.Utils.Menu;
+	using DevExpress.Utils.Serializing;
+	using DevExpress.XtraTreeList;
+	using DevExpress.XtraTreeList.Columns;
+	using DevExpress.XtraTreeList.Nodes;
+	using System.Windows.Forms;
+	using System.Runtime.CompilerServices;
+
+	/// <summary>
+	/// TreeList enchance control
+	/// </summary>
+	public class cxTreeListPlus:cxTreeList
+	{
+		#region 选择树根结点数
+        /// <summary>
+        /// 选择树根结点数
+        /// </summary>
+        public virtual int RootNodesCount
+        {
+            // Counts root siblings from the focused node back to the first one, so the focused
+            // root counts itself. The result is 0 when no node is focused.
+            get
+            {
+                int _root_count_ = 0;
+                TreeListNode _node_ = FocusedNode;
+                while (_node_ != null)
+                {
+                    // A node counts only if it is its own root, meaning a top-level node; nested
+                    // focused nodes give 0 on this pass.
+                    if (_node_.RootNode == _node_)
+                        ++_root_count_;
+                    _node_ = _node_.PrevNode;
+                }
+                _node_ = FocusedNode;
+                // The forward walk runs only when the backward walk found nothing, so roots after
+                // the focus are never added to a non-zero count. Example: focus on the 3rd of 5
+                // roots gives 3, not 5.
+                if (_root_count_ == 0)
+                {
+                    while (_node_ != null)
+                    {
+                        if (_node_.RootNode == _node_)
+                            ++_root_count_;
+                        _node_ = _node_.NextNode;
+                    }
+                }
+                return _root_count_;
+            }
+        }
+
+        /// <summary>
+        /// 是否有树根节点
+        /// </summary>
+        [Browsable(false)]
+        public bool HasRootNodes { get { return RootNodesCount > 0; } }
+		#endregion
+        /// <summary>
+        /// Starts false; no member shown here reads or sets it.
+        /// </summary>
+        private bool plusFlag;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private int plusValue;
+		#region 类静态实例
+		/// <summary>
+		/// 类的静态实例
+		/// </summary>
+		internal static cxTreeListPlus defaultPlusInstance;
+		#endregion
+	}
+}

@@ -1,0 +1,28 @@
+using System.Data.SQLite;
+
+using System.Windows.Forms;
+using RaldaZa.Framework.Common;
+using NPOI.HSSF.Util;
+using RaldaZa.Framework.Common.Security;
+using System.Web.Security;
+using DevExpress.XtraEditors;
+using DevExpress.XtraSpreadsheet;
+using NPOI.HSSF.UserModel;
+using NPOI.HPSF;
+using NPOI.HSSF.Model;
+using RaldaZa.Framework.Core;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using CalcEngine;
+using ExpressionEnumerables;
+
+namespace SharedState
+{
+    /// <summary>
+    /// Process-wide static state held in a single object.
+    /// </summary>
+    internal static class GlobalState
+    {
+        private static object state;
+    }
+}

@@ -1,0 +1,12 @@
+using System.Data.SQLite;
+
+namespace StaticCaches
+{
+    /// <summary>
+    /// Static cache shared across the process.
+    /// </summary>
+    internal class CacheHolder
+    {
+        private static object cache;
+    }
+}

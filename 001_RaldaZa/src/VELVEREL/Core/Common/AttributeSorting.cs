@@ -1,0 +1,16 @@
+using System.Data.SQLite;
+using VELVEREL.Model;
+
+namespace VELVEREL.Core.Common
+{
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public class AttributeSorting
+    {
+        /// <summary>
+        /// Holds no state or behaviour. Constructing it has no effect.
+        /// </summary>
+        public AttributeSorting() 
+        {
+        }   
+    }
+}

@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using VELVEREL.Fx.Applications;
+using VELVEREL.Fx.Toolkit;
+using VELVEREL.Core.Views;
+using System.ComponentModel.Composition;
+using VELVEREL.Model;
+using VELVEREL.Datas;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json;
+using System.Windows.Input;
+using VELVEREL.Services;
+using DevExpress.XtraTreeList.Nodes;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.StyleFormatConditions;
+using DevExpress.XtraPrinting;
+using DevExpress.Text;
+using DevExpress.XtraTreeList.Printing;
+using DevExpress.Xpf.Core.Native;
+using DevExpress.Utils.IoC;
+using VELVEREL.PluginHost.Core;
+using DevExpress.XtraPrinting.Control;
+using DevExpress.XtraEditors;
+using DevExpress.XtraSpreadsheet;
+using VELVEREL.Core.DataModels;
+
+namespace VELVEREL.Core.ViewModels
+{
+    // 分部分项差异
+    [Export]
+    public class CompareAmountViewModel : ViewModel<ICompareAmountView>
+    {
+        public ICommand ExpandAllCommand { get; set; }
+        public ICommand CollapseAllCommand { get; set; }
+        public ICollectionView Results { get; set; }
+
+        /// <summary>
+        /// ShowResults is held apart from Results and is not derived from it in this class.
+        /// </summary>
+        public List<AmountCompareDataModel> ShowResults { get; set; }
+
+        public bool IgnoreSubtotal { get; set; }
+
+        public AmountCompareDataModel SelectItem { get; set; }
+        
+        /// <summary>
+        /// Expanding and collapsing act on the view's tree directly; this view model keeps no
+        /// expansion state of its own.
+        /// </summary>
+        public void ExpandAll()
+        {
+            (this.View as ICompareAmountView).ExpandAll();
+        }
+
+        public void CollapseAll()
+        {
+            (this.View as ICompareAmountView).CollapseAll();
+
+        }
+    }
+
+}

@@ -1,0 +1,67 @@
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Runtime.Serialization;
+using VELVEREL.Fx;
+using NPOI.XWPF.UserModel;
+using DevExpress.XtraRichEdit.API.Word;
+
+namespace VELVEREL.Main.Modules.Domain
+{
+    /// <summary>
+    /// 計算式範本
+    /// </summary>
+    [DataContract]
+    public class CalcTemplate : TemplateBase
+    {
+        private ObservableCollection<CalcItem> _calcItems;
+        private int _decimals;
+        private string _description;
+
+        public CalcTemplate()
+        {
+            // DataContract deserialization does not run this constructor, so data without
+            // CalcItems leaves the collection null.
+            _calcItems = new ObservableCollection<CalcItem>();
+        }
+
+        /// <summary>計算公式項目集合</summary>
+        [DataMember]
+        public ObservableCollection<CalcItem> CalcItems
+        {
+            get { return _calcItems; }
+            set { this.SetProperty(ref _calcItems, value); }
+        }
+
+        /// <summary>結果小數位數</summary>
+        [DataMember]
+        public int Decimals
+        {
+            get { return _decimals; }
+            set { this.SetProperty(ref _decimals, value); }
+        }
+
+        /// <summary>描述</summary>
+        [DataMember]
+        public string Description
+        {
+            get { return _description; }
+            set { this.SetProperty(ref _description, value); }
+        }
+
+        /// <summary>深複製屬性與值到目的地。</summary>
+        public CalcTemplate Clone()
+        {
+            // Only CalcItems gets new objects; DataFiles is assigned as is. This throws if
+            // CalcItems is null.
+            var template = new CalcTemplate
+            {
+                Name = this.Name,
+                DataFiles = this.DataFiles,
+                Decimals = this.Decimals,
+                Description = this.Description,
+                CalcItems = new ObservableCollection<CalcItem>(this.CalcItems.Select(x => x.Clone())),
+            };
+            return template;
+        }
+    }
+}

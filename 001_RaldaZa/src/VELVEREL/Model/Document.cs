@@ -1,0 +1,348 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Security.Cryptography;
+using System.Xml.Serialization;
+using VELVEREL.Fx;
+using VELVEREL.Util.Serialization;
+
+namespace VELVEREL.Model
+{
+    /// <summary>
+    /// One tender or bid file: project header values, its root catalog, and the guideline version
+    /// that DocumentRoot.CheckVer reads.
+    /// </summary>
+    [Serializable]
+    [DataContract]
+    [ComVisible(false)]
+    public class Document : EntityBase
+    {
+
+        string key;
+
+        string gcmc;                         //工程名称
+        string jjlx;                       //得标价类型
+        decimal zbkzj;                     //招标控制价或投标报价
+        string jsjd;                       //计价阶段
+        string tbr;                        //提标员
+        string tbrmc;                      //姓名
+        decimal tbzj;                      //提标造价
+        string jsms;                       //计算描述
+        decimal jgclf;                     //甲供材料费
+        /// <summary>
+        /// 文件名字-不含路径
+        /// </summary>
+        string fileName;
+        /// <summary>
+        /// 完整文件路径
+        /// </summary>
+        string fullFileName;
+        /// <summary>
+        /// 文件根目录
+        /// </summary>
+        Catalog rootCatalog;
+        string guidelineVersion;
+        /// <summary>
+        /// 表格类型名字
+        /// </summary>
+        string activeExpansionViewName;
+        /// <summary>
+        /// 是否是复核模式
+        /// </summary>
+        bool isreview;
+        /// <summary>
+        /// 核验通过
+        /// </summary>
+        bool isPassVerify;
+        Dictionary<Document, SameDataClass> isCatSameDic;
+        /// <summary>
+        /// Falls back to GCMC while no key is set, and setting null restores that fallback. Key is
+        /// not a DataMember, so a loaded document uses GCMC until a key is set again.
+        /// </summary>
+        public string Key
+        {
+            get { return key == null ? this.GCMC : key; }
+            set { key = value; }
+        }
+
+        /// <summary>
+        /// 工程名称
+        /// </summary>
+        [DataMember]
+        public string GCMC
+        {
+            get
+            {
+                return gcmc;
+            }
+            set
+            {
+                gcmc = value;
+            }
+        }
+
+        /// <summary>
+        /// 得标价类型
+        /// </summary>
+        [DataMember]
+        public string JJLX
+        {
+            get
+            {
+                return jjlx;
+            }
+            set
+            {
+                jjlx = value;
+            }
+        }
+        /// <summary>
+        /// Ordinal comparison with ConstValue.PriceEntrance.标底; a null JJLX gives false.
+        /// </summary>
+        public bool IsDejj()
+        {
+            return jjlx == ConstValue.PriceEntrance.标底;
+        }
+
+        /// <summary>
+        /// 招标控制价或投标报价
+        /// </summary>
+        [DataMember]
+        public decimal ZBKZJ
+        {
+            get
+            {
+                return zbkzj;
+            }
+            set
+            {
+                zbkzj = value;
+            }
+        }
+
+        /// <summary>
+        /// 计价阶段
+        /// </summary>
+        [DataMember]
+        public string JSJD
+        {
+            get
+            {
+                return jsjd;
+            }
+            set
+            {
+                jsjd = value;
+            }
+        }
+
+        /// <summary>
+        /// 提标员
+        /// </summary>
+        [DataMember]
+        public string TBR
+        {
+            get
+            {
+                return tbr;
+            }
+            set
+            {
+                tbr = value;
+            }
+        }
+
+        /// <summary>
+        /// 姓名
+        /// </summary>
+        [DataMember]
+        public string TBRMC
+        {
+            get
+            {
+                return tbrmc;
+            }
+            set
+            {
+                tbrmc = value;
+            }
+        }
+
+        /// <summary>
+        /// 提标造价
+        /// </summary>
+        [DataMember]
+        public decimal TBZJ
+        {
+            get { return tbzj; }
+            set { tbzj = value; }
+        }
+
+        /// <summary>
+        /// 计算描述
+        /// </summary>
+        [DataMember]
+        public string JSMS
+        {
+            get { return jsms; }
+            set { jsms = value; }
+        }
+
+        /// <summary>
+        /// 甲供材料费
+        /// </summary>
+        [DataMember]
+        public decimal JGCLF
+        {
+            get { return jgclf; }
+            set { jgclf = value; }
+        }
+
+        /// <summary>
+        /// 文件名字-不含路径
+        /// </summary>
+        [DataMember]
+        public string FileName
+        {
+            get { return fileName; }
+            set { fileName = value; }
+        }
+
+        /// <summary>
+        /// 完整文件路径
+        /// </summary>
+        [DataMember]
+        public string FullFileName
+        {
+            get { return fullFileName; }
+            set { fullFileName = value; }
+        }
+
+        /// <summary>
+        /// 文件根目录
+        /// </summary>
+        [DataMember]
+        public Catalog RootCatalog
+        {
+            get { return rootCatalog; }
+            set { rootCatalog = value; }
+        }
+
+        /// <summary>
+        /// Stored as text. DocumentRoot.CheckVer reads it as Int32 and ignores values that do not
+        /// parse, so a document with such a value never fails the version check.
+        /// </summary>
+        [DataMember]
+        public string GuidelineVersion
+        {
+            get
+            {
+                return guidelineVersion;
+            }
+            set
+            {
+                guidelineVersion = value;
+            }
+        }
+
+        /// <summary>
+        /// Same effect as setting RootCatalog.
+        /// </summary>
+        public void SetRootCatalog(Catalog catalog)
+        {
+            rootCatalog = catalog;
+        }
+
+        /// <summary>
+        /// 表格类型名字
+        /// </summary>
+        [DataMember]
+        public string ActiveExpansionViewName
+        {
+            get
+            {
+                return activeExpansionViewName;
+            }
+            set
+            {
+                activeExpansionViewName = value;
+            }
+        }
+
+        /// <summary>
+        /// 是否是复核模式
+        /// </summary>
+        [DataMember]
+        public bool Enterreview
+        {
+            get
+            {
+                return isreview;
+            }
+            set
+            {
+                isreview = value;
+            }
+        }
+
+
+
+        /// <summary>
+        /// 核验是否通过
+        /// </summary>
+        [DataMember]
+        public bool IsPassVerify
+        {
+            get
+            {
+                return isPassVerify;
+            }
+            set
+            {
+                isPassVerify = value;
+            }
+        }
+
+        /// <summary>
+        /// Not a DataMember, so DataContract serialization leaves it out.
+        /// </summary>
+        public Dictionary<Document, SameDataClass> IsCatSameDic
+        {
+            get
+            {
+                if (isCatSameDic == null)
+                    return new Dictionary<Document, SameDataClass>();
+                return isCatSameDic;
+            }
+            set
+            {
+                isCatSameDic = value;
+            }
+        }
+
+        public Document()
+        {
+        }
+    }
+
+    [Serializable]
+    [ComVisible(false)]
+    public class SameDataClass
+    {
+        bool isCatSame;
+        bool isAdwqf;
+        public bool IsCatSame
+        {
+            get { return isCatSame; }
+            set { isCatSame = value; }
+        }
+
+        public bool IsAdwqf//是否安徽文峭法
+        {
+            get { return isAdwqf; }
+            set { isAdwqf = value; }
+        }
+    }
+}

@@ -1,0 +1,326 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using VELVEREL.Fx;
+
+namespace VELVEREL.Model
+{
+    /// <summary>
+    /// Root of a saved estimate: tender and bid documents, bidders, and named calculation results
+    /// with a record of which results have changed.
+    /// </summary>
+    [Serializable]
+    [ComVisible(false)]
+    [DataContract]
+    public class DocumentRoot : BindableBase
+    {
+        // 计算结果数据寄存区
+        Dictionary<string, decimal> calcDict;
+
+        // 标记发生过改变的计算值名称
+        HashSet<string> calcChangedHash;
+
+        /// <summary>
+        /// 招标文档集合
+        /// </summary>
+        ObservableCollection<Document> tbDocuments;
+        /// <summary>
+        /// 投标文档集合
+        /// </summary>
+        ObservableCollection<Document> zbDocuments;
+
+        // 投标人集合
+        ObservableCollection<Bidder> bidders;
+
+        /// <summary>
+        /// 计算公式的数据结果集合
+        /// </summary>
+        [DataMember]
+        public Dictionary<string, decimal> CalcDict
+        {
+
+            get
+            {
+                return calcDict;
+            }
+            set
+            {
+                calcDict = value;
+            }
+        }
+
+        [DataMember]
+        public HashSet<string> CalcChangedHash
+        {
+            get
+            {
+                return calcChangedHash;
+            }
+            set
+            {
+                calcChangedHash = value;
+            }
+        }
+
+        /// <summary>
+        /// 招标文档集合
+        /// </summary>
+        [DataMember]
+        public ObservableCollection<Document> TBDocuments
+        {
+            get
+            {
+                return tbDocuments;
+            }
+            set
+            {
+                tbDocuments = value;
+            }
+        }
+
+        /// <summary>
+        /// 投标文档集合
+        /// </summary>
+        [DataMember]
+        public ObservableCollection<Document> ZBDocuments
+        {
+            get
+            {
+                return zbDocuments;
+            }
+            set
+            {
+                zbDocuments = value;
+            }
+        }
+
+        /// <summary>
+        /// 投标人集合
+        /// </summary>
+        [DataMember]
+        public ObservableCollection<Bidder> Bidders
+        {
+            get
+            {
+                return bidders;
+            }
+            set
+            {
+                bidders = value;
+            }
+        }
+
+        /// <summary>
+        /// 不竞争费用名字
+        /// </summary>
+        [DataMember]
+        public string NonCompateFeeTypeName { get; set; }
+
+        /// <summary>
+        /// A DataContract deserializer does not run this constructor, so after loading these fields
+        /// hold only what the stream supplied.
+        /// </summary>
+        public DocumentRoot()
+        {
+            calcDict = new Dictionary<string, decimal>();
+            calcChangedHash = new HashSet<string>();
+            zbDocuments = new ObservableCollection<Document>();
+            tbDocuments = new ObservableCollection<Document>();
+            bidders = new ObservableCollection<Bidder>();
+        }
+
+        public void AddZBDocument(Document document)
+        {
+            zbDocuments.Add(document);
+        }
+        public void RemoveZBDocument(Document document)
+        {
+            zbDocuments.Remove(document);
+        }
+
+        public void AddTBDocument(Document document)
+        {
+            tbDocuments.Add(document);
+        }
+        public void RemoveTBDocument(Document document)
+        {
+            tbDocuments.Remove(document);
+        }
+
+
+        /// <summary>
+        /// 添加投标人
+        /// </summary>
+        public void AddBidder(Bidder bidder, bool isDefault = false)
+        {
+            // Inserting at 0 moves every existing bidder up one index, and Sync pairs bidders with
+            // documents by index, so this changes which document each bidder's coefficient goes
+            // to.
+            if (isDefault)
+            {
+                bidders.Insert(0, bidder);
+            }
+            else
+                bidders.Add(bidder);
+        }
+
+        /// <summary>
+        /// 删除投标人
+        /// </summary>
+        public void RemoveBidder(Bidder bidder)
+        {
+            bidders.Remove(bidder);
+        }
+
+        /// <summary>
+        /// Copies each bidder's Coefficient into DJXS of the biddings in ZBDocuments[i], and into
+        /// same-named biddings of the first same-named catalog in TBDocuments[i]. It does nothing
+        /// unless ZB documents and bidders are equal in count, and TBDocuments must hold at least
+        /// as many items or indexing throws.
+        /// </summary>
+        public void Sync()
+        {
+            if (zbDocuments.Count != bidders.Count)
+                return;
+            for (int i = 0; i < ZBDocuments.Count; i++)
+            {
+                var catalogs = ZBDocuments[i].RootCatalog.All;
+                foreach (var item in catalogs)
+                {
+                    foreach (var bidding in item.Childs)
+                    {
+                        // Biddings without CurData are skipped rather than given data.
+                        if (bidding.CurData != null)
+                            bidding.CurData.DJXS = bidders[i].Coefficient;
+                        var sc = TBDocuments[i].RootCatalog.All.FirstOrDefault(d => d.Name == item.Name);
+                        if (sc != null)
+                            foreach (Bidding b in sc.Childs)
+                            {
+                                if (b.Name == bidding.Name && b.CurData != null)
+                                    b.CurData.DJXS = bidders[i].Coefficient;
+                            }
+                    }
+                }
+                // Runs once per document, after all of its coefficients are set.
+                this.ZBDocuments[i].RootCatalog.Sync();
+            }
+
+
+        }
+
+        /// <summary>
+        /// 清空计算值改变集合，取消所有计算值的改变记录
+        /// </summary>
+        public void DefaultCalcChangedHash()
+        {
+            // Both methods swap in a new set instead of clearing the old one, so a set read
+            // earlier through CalcChangedHash keeps its entries.
+            calcChangedHash = new HashSet<string>();
+        }
+        public void ClearCalcChangedHash()
+        {
+            calcChangedHash = new HashSet<string>();
+        }
+
+        private decimal GetValue()
+        {
+            return 1;
+        }
+
+
+        /// <summary>
+        /// 外部环境代码 xmfy.GetValue("建设工程消毒、灭菌、池、池消毒")
+        /// </summary>
+        public decimal? GetCalcValue(string name)
+        {
+            // Null means the name was never set, which callers can tell apart from a stored zero.
+            if (CalcDict.ContainsKey(name))
+                return CalcDict[name];
+            return null;
+        }
+        /// <summary>
+        /// 外部环境代码 xmfy.SetValue("建设工程消毒、灭菌、池、池消毒", 12.3m)
+        /// </summary>
+        public void SetCalcValue(string name, decimal value)
+        {
+            // A first write only stores the value. Only a later write of a different value marks
+            // the name as changed, and writing the same value again does nothing.
+            if (CalcDict.ContainsKey(name))
+            {
+                if (value != CalcDict[name])//只对发生变化的计算值进行记录
+                {
+                    CalcDict[name] = value;
+                    this.SetCalcChangedHash(name);
+                }
+            }
+            else
+            {
+                CalcDict.Add(name, value);
+            }
+        }
+
+        public void SetCalcChangedHash(string name)
+        {
+            // Marking a name that is already in the set has no effect.
+            if (!CalcChangedHash.Contains(name))
+                CalcChangedHash.Add(name);
+        }
+
+        // 对比版本，若低于市版文件最低版本则不予打开
+        public bool CheckVer(out string message)
+        {
+            // Collects GuidelineVersion from both document lists. Values that do not parse as
+            // Int32, including null, are left out.
+            var hatw = new List<decimal>();
+            this.tbDocuments.ToList().ForEach(f =>
+            {
+                System.Int32 ssww = 0;
+                if (System.Int32.TryParse(f.GuidelineVersion, out ssww))
+                    hatw.Add(ssww);
+            });
+            this.zbDocuments.ToList().ForEach(f =>
+            {
+                System.Int32 ssww = 0;
+                if (System.Int32.TryParse(f.GuidelineVersion, out ssww))
+                    hatw.Add(ssww);
+            });
+            // With no readable version, for example when there are no documents, the check passes.
+            if (!hatw.Any())
+            {
+                message = null;
+                return true;
+            }
+            // The too-new case is checked first, so a set with one version above SystemVersion and
+            // another below MinFileVersion returns false and never throws. Example: versions 12
+            // and 30 with SystemVersion 25 return false.
+            if (hatw.Max() > Config.SystemVersion) 
+            {
+                message = "本系统版本低于文件版本。市版文件版本" + System.Int32.Parse(hatw.Max().ToString()) +
+                          "，本系统版本" + (Config.SystemVersion/10) + "，文件无法打开。"
+                          + "如有问题，请及时联系我公司";
+                return false;
+            }
+            else
+            {
+                // Too-old files throw instead of returning false, so callers must catch the
+                // exception to see this message.
+                if (hatw.Min() < Config.MinFileVersion)
+                {
+                    message = "本系统文件版本过低，市版文件最低版本要求" + Config.MinFileVersion + "，本系统当前文件版本" + hatw.Min();
+                    throw new System.Exception(message);
+                }
+                message = null;
+                return true;
+            }
+        }
+
+        [OnDeserializing]
+        private void OnDeserializing(StreamingContext context)
+        {
+        }
+    }
+
+}

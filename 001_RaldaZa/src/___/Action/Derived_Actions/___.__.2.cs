@@ -1,0 +1,12 @@
+using RaldaZa.QD2013;
+
+namespace 计算式.Action.Derived_Actions
+{
+    /// <summary>
+    /// Registered as 计算式.复制. All behaviour comes from the base class.
+    /// </summary>
+    [Cmd("计算式.复制")]
+    public class 复制 : ExpressionViewAction
+    {
+    }
+}

@@ -1,0 +1,97 @@
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Enums;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.默认设置;
+using RaldaZa.QD2013.费用编辑.Actions.Derived_Actions;
+using 费用编辑.Forms;
+using DevExpress.XtraTreeList.Nodes;
+using System;
+using System.Windows.Forms;
+
+namespace 费用编辑.Actions.Derived_Actions
+{
+    /// <summary>
+    /// Inserts a fee relative to the focused node. The dialogs differ for 素材, top-level and nested
+    /// nodes.
+    /// </summary>
+    [Cmd("费用编辑.造价汇总_插入")]
+    public class 造价汇总_插入 : FeeViewAction<IBaseFeeFormExpansion>
+    {
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            var doc = GetFirstDocumentAsT(workspace);
+            if (doc == null) return null;
+            var datacenter = DocumentWorkspaceHelper.GetDataCenterOrFeeDataSet(doc);
+            var fyCollection = datacenter.FyCollection;
+            Doc.cxTreeListRoot.TreeList.View.ClearSort();
+            FyItem newFyItem = null;
+
+            //第2.1种情况：当前节点为空时；
+            TreeListNode focusedNode = Doc.CurrentNode;
+            if (focusedNode == null)
+            {
+                MessageBox.Show("需要先选中一节点！");
+                return null;
+            }
+
+            FyItem selectedFyItem = focusedNode.Tag as FyItem;
+
+            //第2.2种情况：当前节点为素材节点时，给出提示；
+            if (selectedFyItem.GetFieldValue("CJLX") == "2")
+            {
+                DialogResult result = MessageBox.Show("你选择的节点为素材节点，可选择插入该节点", "提示",
+                    MessageBoxButtons.YesNo);
+                if (result == DialogResult.Yes)
+                {
+                    newFyItem = selectedFyItem.Insert();
+                    newFyItem.SetField("CJLX", "2");
+                    newFyItem.CloneFyList(selectedFyItem as FyItem);//人材机构成复制给新插入的费用
+                    return null;
+                }
+            }
+            else
+            {
+                //第2.3种情况：当前节点为非素材节点时；
+                if (focusedNode.ParentNode == null)
+                {
+                    DialogResult result = MessageBox.Show("是否已当前所选费用为同级费用？", "提示", MessageBoxButtons.YesNoCancel);
+                    if (result == DialogResult.Yes)
+                    {
+                        // The selected item is passed to its parent's Insert as the position.
+                        newFyItem = selectedFyItem.Parent.Insert(selectedFyItem);
+                        newFyItem.SetField("CJLX", "0");
+                    }
+                    else if (result == DialogResult.No)
+                    {
+                        newFyItem = DocumentWorkspaceHelper.GetDataCenterOrFeeDataSet(doc).FyCollection.Insert();
+                        newFyItem.SetField("CJLX", "0");
+                        // SortId is set only when appending at top level.
+                        newFyItem.SortId = (fyCollection.Count + 1);
+                    }
+                }
+                else
+                {
+                    newFyItem = selectedFyItem.Insert();
+                    newFyItem.SetField("CJLX", "0");
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Same rule as in the insert command: both the current FyList and the 经审减金额 list must
+        /// exist before any field changes.
+        /// </summary>
+        void AddActionExtand(FyItem curFyItem, System.Collections.Generic.List<IMemento> mtlist)
+        { 
+            var fyList = curFyItem.GetCurFyList();
+            if (fyList == null) return;
+            var jsy = (curFyItem as FyTable)?.FindObject<FyList>(fyItem => fyItem.Type == "经审减金额");
+            if (jsy == null) return;
+            jsy.Csbl = "1";
+            jsy.Jsjg = "0";
+            fyList.Semv("JSSSBFB", jsy.Id);
+        }
+
+    }
+}

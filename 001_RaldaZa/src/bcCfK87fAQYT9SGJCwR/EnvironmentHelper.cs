@@ -1,0 +1,15 @@
+using RaldaZa.Framework.Core;
+using App.ProjectLedger;
+using Microsoft.Win32;
+using App.NativeBridge;
+using App.Registry;
+
+namespace bcCfK87fAQYT9SGJCwR
+{
+	/// <summary>
+	/// Static helper with no state of its own in the shown declaration.
+	/// </summary>
+	internal static class EnvironmentHelper
+	{ 
+	}
+}

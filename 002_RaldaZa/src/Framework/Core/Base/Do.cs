@@ -1,0 +1,9 @@
+using RaldaZa.Framework.Core.Configuration;
+
+namespace RaldaZa.Framework.Core.Base
+{
+	public abstract class Do
+	{
+		internal static Do instance;
+	}
+}

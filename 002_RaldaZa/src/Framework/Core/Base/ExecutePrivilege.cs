@@ -1,0 +1,9 @@
+namespace RaldaZa.Framework.Core.Base
+{
+	public enum ExecutePrivilege
+	{
+		AsInvokerOrAsManifest,
+		RequireAdmin,
+		RequireNonAdminIfPossible
+	}
+}

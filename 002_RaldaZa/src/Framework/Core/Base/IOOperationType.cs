@@ -1,0 +1,8 @@
+namespace RaldaZa.Framework.Core.Base
+{
+	public enum IOOperationType
+	{
+		Read,
+		Write
+	}
+}

@@ -1,0 +1,20 @@
+using System.Windows.Forms;
+using RaldaZa.Framework.Common.SystemLayer;
+using Microsoft.Win32;
+
+namespace RaldaZa.Framework.Core.Base
+{
+	public sealed partial class Settings : ISimpleCollection<string, string>
+	{
+		/// <summary>
+		/// Machine-wide registry settings; writing there may require administrator rights.
+		/// </summary>
+		public static readonly Settings SystemWide;
+
+		public static readonly Settings CurrentUser;
+
+		internal static Settings instance;
+
+		private RegistryKey rootKey;
+	}
+}

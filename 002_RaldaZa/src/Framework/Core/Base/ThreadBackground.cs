@@ -1,0 +1,29 @@
+using System;
+using System.Threading;
+
+namespace RaldaZa.Framework.Core.Base
+{
+	public sealed partial class ThreadBackground : IDisposable
+	{
+		/// <summary>
+		/// ThreadStatic counts nested uses per thread, so the old priority is restored only by the
+		/// outermost dispose.
+		/// </summary>
+		[ThreadStatic]
+		private static int refCount;
+
+		private System.Threading.Thread thread;
+
+		private System.Threading.ThreadPriority oldPriority;
+
+		private ThreadBackgroundFlags flags;
+
+		/// <summary>
+		/// ThreadStatic on an instance field has no effect; it behaves as an ordinary field.
+		/// </summary>
+		[ThreadStatic]
+		private ThreadBackgroundFlags activeFlags;
+
+		internal static ThreadBackground instance;
+	}
+}

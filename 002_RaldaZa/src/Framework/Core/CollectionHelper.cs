@@ -1,0 +1,7 @@
+namespace RaldaZa.Framework.Core
+{
+	public abstract class CollectionHelper
+	{
+		internal static CollectionHelper instance;
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace RaldaZa.Framework.Core.Common
+{
+	public enum CombGuidSequentialSegmentType
+	{
+		Guid,
+		Comb
+	}
+}

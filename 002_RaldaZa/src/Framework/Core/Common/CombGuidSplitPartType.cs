@@ -1,0 +1,10 @@
+namespace RaldaZa.Framework.Core.Common
+{
+	public enum CombGuidSplitPartType
+	{
+		PartOne,
+		PartTwo,
+		PartThree,
+		PartFour
+	}
+}

@@ -1,0 +1,12 @@
+using System.Data.OleDb;
+using RaldaZa.Framework.Core.Base;
+using RaldaZa.Framework.Core.Collections;
+using RaldaZa.Db;
+
+namespace RaldaZa.Framework.Core.DB
+{
+	public class AccessHelper
+	{
+		private static AccessHelper instance;
+	}
+}

@@ -1,0 +1,28 @@
+using System;
+
+namespace RaldaZa.Framework.Core
+{
+    /// <summary>
+    /// EventArgs&lt;TArg&gt;
+    /// </summary>
+    /// <typeparam name="TArg">参数类</typeparam>
+    [System.Runtime.InteropServices.ComVisible(true), Serializable]
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1010:GenericInterfacesShouldBeImplementedAlongsideTheirNonGenericVersions", Justification = "Legacy")]
+    public class EventArgs<TArg> : EventArgs
+    {
+        /// <summary>
+        /// argments
+        /// </summary>
+        TArg _Arg;
+
+        /// <summary>
+        /// Arg
+        /// </summary>
+        public TArg Arg
+        {
+            // No constructor or setter assigns _Arg, so Arg returns default(TArg) unless a
+            // subclass sets it.
+            get { return _Arg; }
+        }
+    }
+}

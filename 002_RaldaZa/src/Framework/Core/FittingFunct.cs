@@ -1,0 +1,7 @@
+namespace RaldaZa.Framework.Core
+{
+	public class FittingFunct
+	{
+		private static FittingFunct instance;
+	}
+}

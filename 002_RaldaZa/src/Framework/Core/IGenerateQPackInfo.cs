@@ -1,0 +1,7 @@
+namespace RaldaZa.Framework.Core
+{
+	public interface IGenerateQPackInfo
+	{
+		string GetHeaderInfo();
+	}
+}

@@ -1,0 +1,7 @@
+namespace RaldaZa.Framework.Core
+{
+	public abstract class Identifier
+	{
+		internal static Identifier instance;
+	}
+}

@@ -1,0 +1,10 @@
+using System.Security;
+using RaldaZa.Framework.Services;
+
+namespace RaldaZa.Framework.Core.NORDAVEL
+{
+	public class ClientCXJsonAccess
+	{
+		internal static ClientCXJsonAccess instance;
+	}
+}

@@ -1,0 +1,8 @@
+namespace RaldaZa.Framework.Core
+{
+	public enum QPackItemType
+	{
+		file,
+		stream
+	}
+}

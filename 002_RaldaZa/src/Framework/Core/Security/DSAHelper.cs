@@ -1,0 +1,6 @@
+namespace RaldaZa.Framework.Core.Security
+{
+    public abstract class DSAHelper
+    {
+    }
+}

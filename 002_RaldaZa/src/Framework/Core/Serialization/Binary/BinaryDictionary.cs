@@ -1,0 +1,6 @@
+namespace RaldaZa.Framework.Core.Serialization.Binary
+{
+    public class BinaryDictionary : BinaryHandlerBase
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace RaldaZa.Framework.Core.Serialization.Json
+{
+    public abstract class JsonTest
+    {
+    }
+}

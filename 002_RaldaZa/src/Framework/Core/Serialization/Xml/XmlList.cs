@@ -1,0 +1,6 @@
+namespace RaldaZa.Framework.Core.Serialization.Xml
+{
+    public class XmlList : XmlHandlerBase
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace RaldaZa.Framework.Core.Threading
+{
+    public abstract class ThreadPoolX
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Security.Cryptography;
+
+namespace RaldaZa.Framework.Core
+{
+	public partial class TripleDESService : IDisposable
+	{
+		/// <summary>
+		/// Holds the symmetric algorithm; release it through Dispose.
+		/// </summary>
+		private System.Security.Cryptography.TripleDES des;
+
+		private string key;
+
+		private string iv;
+
+		internal static TripleDESService instance;
+	}
+}

@@ -1,0 +1,9 @@
+namespace RaldaZa.Framework.Core
+{
+	public sealed class TripleDESUtil
+	{
+		private static TripleDESService service;
+
+		internal static TripleDESUtil instance;
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Windows.Forms;
+using RaldaZa.Framework.Common.Res;
+
+namespace RaldaZa.Framework.Core
+{
+	public sealed partial class WaitDialogChanger : IWaitDialogChanger, IDisposable
+	{
+		private WaitDialogForm dialog;
+
+		private static WaitDialogChanger instance;
+	}
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Management.Instrumentation;
+using System.Windows.Forms;
+using RaldaZa.Framework.Common;
+using RaldaZa.Framework.Common.SystemLayer;
+using RaldaZa.Framework.ExceptionStore;
+
+namespace RaldaZa.Framework.Core
+{
+	public sealed class WaitWindow
+	{
+		internal delegate void FunctionInvoker<T>(T parameter1);
+
+		internal EventHandler<WaitWindowEventArgs> workHandler;
+
+		private WaitWindowForm form;
+
+		internal static WaitWindow instance;
+	}
+}

@@ -1,0 +1,7 @@
+namespace RaldaZa.Framework.Core
+{
+	public abstract class WebUtils
+	{
+		private static WebUtils instance;
+	}
+}

@@ -1,0 +1,6 @@
+namespace RaldaZa.Framework.Core.YJBA
+{
+    public class ZipHelper
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace RaldaZa.Framework.Extension
+{
+    public abstract class CnMath
+    {
+    }
+}

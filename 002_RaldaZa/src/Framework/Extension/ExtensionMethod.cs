@@ -1,0 +1,9 @@
+namespace RaldaZa.Framework.Extension
+{
+    /// <summary>
+    /// ExtensionMethod
+    /// </summary>
+    public static class ExtensionMethod
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace RaldaZa.Framework.Helper
+{
+    public class ConfigHelper
+    {
+        public static string ConfigPath;
+    }
+}

@@ -1,0 +1,6 @@
+namespace RaldaZa.Framework.Helper
+{
+    public class DESCrypt
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace RaldaZa.Framework.Serialization
+{
+    public class GeneralToStringProvider
+    {
+    }
+}

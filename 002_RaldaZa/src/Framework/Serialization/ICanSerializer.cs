@@ -1,0 +1,7 @@
+namespace RaldaZa.Framework.Serialization
+{
+    public interface ICanSerializer
+    {
+        bool CanSerializer();
+    }
+}

@@ -1,0 +1,7 @@
+namespace RaldaZa.Framework.Serialization
+{
+    public interface ISerializerAop
+    {
+        void DoSerializeOn(SerializerAopState state);
+    }
+}

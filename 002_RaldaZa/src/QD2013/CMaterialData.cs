@@ -1,0 +1,86 @@
+namespace RaldaZa.QD2013 {
+    /// <summary>
+    /// 材料数据类
+    /// </summary>
+    public class CMaterialData : IMaterialData, RaldaZa.QD2013.Model.IBaseReadClInfo, RaldaZa.QD2013.Model.IClBh
+    {
+        #region 材料原始信息
+        /// <summary>
+        /// Each property here reads straight through to the wrapped material, so values always
+        /// reflect its current state; nothing is cached in this class.
+        /// </summary>
+        public string DW
+        {
+            get {
+                return _material.DW;
+            }
+        }
+        public double JJ
+        {
+            get {
+                return _material.JJ;
+            }
+        }
+        public double SQJJ
+        {
+            get {
+                return _material.SQJJ;
+            }
+        }
+        public string MC
+        {
+            get {
+                return _material.MC;
+            }
+        }
+        public string FDJ
+        {
+            get {
+                return _material.FDJ;
+            }
+        }
+
+        /// <summary>
+        /// Idx is the only value held locally rather than forwarded, so it can differ from the
+        /// wrapped material's own ordering.
+        /// </summary>
+        public int Idx
+        {
+            get {
+                return _idx;
+            }
+            set {
+                _idx = value;
+            }
+        }
+        public double CKJ
+        {
+            get {
+                return _material.CKJ;
+            }
+        }
+        public string BZ
+        {
+            get {
+                return _material.BZ;
+            }
+        }
+        #endregion
+
+        #region 待使用编码
+        /// <summary>
+        /// The saved fields keep price, unit, name, remark, index and check price side by side with
+        /// the live values; none of the shown members reads or writes them.
+        /// </summary>
+        private int _idx;
+        private double _savedPrice;
+        private string _savedUnit;
+        private string _savedName;
+        private string _savedRemark;
+        private int _savedIdx;
+        private double _savedCheckPrice;
+        #endregion
+
+        IMaterialData _material;
+    }
+}

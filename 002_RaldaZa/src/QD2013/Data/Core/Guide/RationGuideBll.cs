@@ -1,0 +1,14 @@
+using RaldaZa.QD2013.Data.Common.Utils;
+using RaldaZa.QD2013.Data.Core.Guide.Interface;
+using RaldaZa.QD2013.Data.Core.Guide.Model;
+
+namespace RaldaZa.QD2013.Data.Core.Guide
+{
+    public class RationGuideBll
+    {
+        /// <summary>
+        /// 业务接口
+        /// </summary>
+        private readonly IRationGuide _dal;
+    }
+}

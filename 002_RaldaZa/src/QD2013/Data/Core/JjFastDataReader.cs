@@ -1,0 +1,6 @@
+namespace RaldaZa.QD2013.Data.Core
+{
+    public class JjFastDataReader
+    {
+    }
+}

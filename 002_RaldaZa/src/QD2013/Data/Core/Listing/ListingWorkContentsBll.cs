@@ -1,0 +1,15 @@
+using RaldaZa.QD2013.Data.Core.Guide.Interface;
+using RaldaZa.QD2013.Data.Core.Guide.Model;
+using RaldaZa.QD2013.Data.Core.Listing.Interface;
+using RaldaZa.QD2013.Data.Core.Listing.Model;
+
+namespace RaldaZa.QD2013.Data.Core.Listing
+{
+    public class ListingWorkContentsBll
+    {
+        /// <summary>
+        /// 业务接口
+        /// </summary>
+        private readonly IListingWorkContents _dal;
+    }
+}

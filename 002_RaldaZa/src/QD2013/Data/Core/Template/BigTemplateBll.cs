@@ -1,0 +1,21 @@
+using System.Data.SQLite;
+
+namespace RaldaZa.QD2013.Data.Core.Template
+{
+    /// <summary>
+    /// BigTemplate
+    /// </summary>
+    public class BigTemplateBll
+    {
+        /// <summary>
+        /// The parsed XML configuration, which is read from configPath.
+        /// </summary>
+        private  System.Xml.Linq.XElement _config;
+        private string configPath;
+
+        /// <summary>
+        /// Shared instance; null until assigned.
+        /// </summary>
+        internal static BigTemplateBll _Instance = null;
+    }
+}

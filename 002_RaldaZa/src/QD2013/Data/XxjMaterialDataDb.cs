@@ -1,0 +1,9 @@
+namespace RaldaZa.QD2013.Data
+{
+    /// <summary>
+    /// Access database typed through MyAccessDb.
+    /// </summary>
+    public class XxjMaterialDataDb : MyAccessDb<XxjMaterialDataDb>
+    {
+    }
+}

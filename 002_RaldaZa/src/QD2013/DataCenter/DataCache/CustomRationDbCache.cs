@@ -1,0 +1,13 @@
+using RaldaZa.QD2013.Data.Core.Standard.Model;
+using RaldaZa.QD2013.Data.Core.Standard;
+
+namespace RaldaZa.QD2013.DataCenter.DataCache
+{
+    public class CustomRationDbCache : BllCache<CustomRationBll>
+    {
+        /// <summary>
+        /// Shared instance; null until assigned.
+        /// </summary>
+        internal static CustomRationDbCache _Instance = null;
+    }
+}

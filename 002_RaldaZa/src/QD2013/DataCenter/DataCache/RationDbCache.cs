@@ -1,0 +1,14 @@
+using RaldaZa.QD2013.Data.Core.Standard.Model;
+using RaldaZa.QD2013.Data.Core.Standard;
+
+
+namespace RaldaZa.QD2013.DataCenter.DataCache
+{
+    public class RationDbCache : BllCache<RationBll>
+    {
+        /// <summary>
+        /// Shared instance; null until assigned.
+        /// </summary>
+        internal static RationDbCache _Instance = null;
+    }
+}

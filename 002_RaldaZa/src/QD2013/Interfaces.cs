@@ -1,0 +1,475 @@
+using RaldaZa.QD2013.Model;
+using DevExpress.XtraTreeList;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using RaldaZa.QD2013.Model.工具类.ClHz;
+using RaldaZa.QD2013.QDCommon;
+using RaldaZa.Framework.Core;
+
+
+namespace RaldaZa.QD2013
+{
+    /// <summary>
+    /// Builds a workspace action from a command string and a numeric command id.
+    /// </summary>
+    public interface IActionFactory
+    {
+        IWorkspaceAction NewAction(string cmd, int cmdid);
+    }
+
+    public interface IActionRuner
+    {
+      bool InvokeAction(object tag);
+    }
+
+    public interface IAppAction : IBaseAction
+    {
+      void PerformAction(IAppWorkspace appWorkspace);
+    }
+
+    public interface IAppWait
+    {
+      void CloseWait();
+
+      void StartWait();
+
+      void SetWaitCaption(string caption, string descr);
+    }
+
+    /// <summary>
+    /// The application-level workspace that owns the document workspaces; enumerating it walks
+    /// those workspaces.
+    /// </summary>
+    public interface IAppWorkspace : IEnumerable, IBaseWorkspace
+    {
+      IDocumentWorkspace ActiveDocumentWorkspace { get; set; }
+
+        Form MainForm { get; }
+
+      Form FindForm();
+
+      /// <summary>
+      /// The addToMruList flag decides whether the opened document is recorded in the recent-files
+      /// list.
+      /// </summary>
+      bool OpenFileInNewWorkspace(Document document, bool addToMruList);
+
+      bool OpenFilesInNewWorkspace(string[] fileNames);
+
+      bool OpenFileInNewWorkspace(string fileName);
+
+      Control FindControl();
+
+      void RemoveDocumentWorkspace(IDocumentWorkspace documentWorkspace);
+
+      void RemoveDocumentWorkspace(System.Collections.Generic.IEnumerable<IDocumentWorkspace> dws);
+
+      void PerformAction(IAppAction action);
+
+      /// <summary>
+      /// The asynchronous form of PerformAction, so callers cannot assume the action has finished
+      /// when the call returns.
+      /// </summary>
+      void PerformActionAsync(IAppAction action);
+
+      void Invalidate();
+
+      void Invalidate(bool invalidateChildren);
+
+      void UpdateActions();
+
+      IDataProvider DataProvider { get; }
+
+      void Close();
+
+      void SetFontSize(string size);
+
+      void SetEditState(bool pIsReadOnly);
+
+      void UpdateDocInfoInStatusBar();
+
+      void CloseAndExit(bool isSave);
+    }
+
+    public interface IBaseDocumentWorkspace : IBaseWorkspace
+    {
+      void RefreshActiveExpansionView(bool isOnlyRepaint = false);
+
+      /// <summary>
+      /// The isCalc overload lets a caller choose whether to recalculate before the view is
+      /// refreshed; isOnlyRepaint limits the refresh to a repaint.
+      /// </summary>
+      void RefreshActiveExpansionView(bool isCalc, bool isOnlyRepaint);
+
+      void RefreshView(bool isOnlyRepaint = false);
+
+      IBaseExpansionView ActiveExpansionView { get; }
+    }
+
+    public interface IBaseExpansionView : IRuner, IMessager
+    {
+      string GetName();
+
+      IDocumentWorkspace GetWorkspace();
+
+      void RefreshView(bool isOnlyRepaint = false);
+
+      bool PerformExpansionViewAction(string actionName, System.Collections.Generic.Dictionary<string, object> dirObjects);
+
+      void Notify(ViewNotifyState state);
+
+      void SetFontSize(int size);
+
+      /// <summary>
+      /// Typed variant of the action call; T is constrained to a class, so a null result is
+      /// possible.
+      /// </summary>
+      T PerformExpansionViewAction<T>(string actionName, System.Collections.Generic.Dictionary<string, object> dirObjects) where T : class;
+
+      void SetEditState(bool readOnly);
+
+      void ShowGridLayoutDesigner();
+
+      void ForceResetDock();
+
+      void ReCalcUpdate();
+    }
+
+    public interface ICalcer
+    {
+      /// <summary>
+      /// The token is nullable so that a calculation can run without cancellation support;
+      /// forceCalc asks for a recalculation even when it might otherwise be skipped.
+      /// </summary>
+      void CalcProject(bool forceCalc = false,
+        System.Nullable<System.Threading.CancellationToken> token = null);
+
+      void CalcActiveCatalog(bool forceCalc = false);
+
+      void CalcActiveCatalogOfBcphj();
+
+      /// <summary>
+      /// Unlike the other calculation calls, forceCalc defaults to true here, so a single element
+      /// is recalculated unless the caller opts out.
+      /// </summary>
+      void CalcElement(Element element, bool forceCalc = true);
+
+      void CalcProjectWithoutAqwm(Document doc);
+
+      void CalcTopXm();
+
+      FyTable CalcZhdjByXmItem(XmItem xmItem);
+
+      void Calc(CalcType calcType, bool forceCalc = false);
+
+      void CalcXmList(XmList xmList, bool forceCalc = false);
+
+      void CalcActiveSQData();
+    }
+
+    public interface ICanLoadView
+    {
+      bool CanLoadView();
+    }
+
+    /// <summary>
+    /// One open document together with its active catalog, selection, runner, calculator and
+    /// messager.
+    /// </summary>
+    public interface IDocumentWorkspace : IBaseDocumentWorkspace, IBaseWorkspace
+    {
+      Document Document { get; set; }
+
+        GcCatalog ActiveCatalog { get; set; }
+
+        GcCatalog ActivePreCatalog { get; set; }
+
+        IAppWorkspace App { get; }
+
+      IDataProvider DataProvider { get; }
+
+      string GetGSJD(GcCatalog gccatalog);
+
+      /// <summary>
+      /// pFindInOtherDb widens the lookup past the primary database; it is off by default.
+      /// </summary>
+      System.Collections.Generic.List<RationData> GetFullRation(string pBh, bool pFindInOtherDb = false);
+
+      void AddToMruList();
+
+      IElementSelection Selection { get; }
+
+      bool DoSave();
+
+      bool DoSaveAs();
+
+      void DoClose(bool isSave);
+
+      bool IsDisposed { get; }
+
+        bool Focused { get; }
+
+      IWsDataContext DataContext { get; }
+
+      void SetEditState(bool readOnly);
+
+        bool IsReadOnly { get; set; }
+
+      IRuner Runer { get; }
+
+      ICalcer Calcer { get; }
+
+      string ActiveExpansionViewName { get; set; }
+
+      IMessager Messager { get; }
+
+      string GetFriendlyName();
+
+      void UnDo();
+
+      void ReDo();
+
+      void DoRemoveFromLocations(Element element);
+
+      void DoForward();
+
+      void DoBackward();
+
+      void LocateAction(Element element);
+
+      bool Focus();
+
+      void RefushViews();
+
+      XmHelper XmHelper { get; }
+
+      void InvokeData(InvokeDataObj data);
+
+      event System.EventHandler DocumentChanged;
+
+      event System.EventHandler ActiveCatalogChanged;
+
+      void SpecialtyNameChange(string SpecialtyName);
+
+      event EventHandler<EventArgs<InvokeDataObj>> InvokeDataChanged;
+
+      event EventHandler<EventArgs<string>> SpecialtyNameChanged;
+
+      void RefreshNodes();
+
+      void UpdateActions();
+
+      void Invalidate();
+
+      void RefreshCatalog(GcCatalog catalog);
+
+      void GoTofocus(Element element);
+
+      void GoTofocus(IQList list);
+
+      void QDDHExpandNodeByRation(string Ration);
+
+      void ForceResetDock();
+
+      bool IsCatalogChanging();
+
+      bool PerformAction(IWorkspaceAction action);
+
+      bool PerformDestAction(string action);
+
+      bool PerformCatalogViewAction(string action);
+
+      void GoTofocusClhz(ClHzItem selectItem);
+
+      void OpenPopProjectInfo();
+
+      void Test99858();
+
+      void DoReLoadHltotalrulefile();
+
+      bool SaveAsTemplete(bool aIsUser);
+
+      void Test5456232();
+
+        System.Windows.Forms.IWin32Window GetWindow();
+
+      void ReCalcUpdate();
+
+      void ChangeToBzLb(string newbzlb, bool isTryLockByBzlb);
+
+      /// <summary>
+      /// The full save entry point; by default it shows a wait dialog and checks information before
+      /// saving, and isCalcProject controls whether the project is calculated first.
+      /// </summary>
+      bool DoSave(bool isCalcProject, bool useWaitDlg = true, bool isCheckRyjInfo = true);
+
+      void OnUpdateGcInfo();
+
+      void DoCheckGc(bool isDoInspect, bool isDoCheckRelName, bool showCloseProject = false);
+    }
+
+    /// <summary>
+    /// An undo history entry; entries that share a SeriesGuid belong to the same series.
+    /// </summary>
+    public interface IHistoryMemento
+    {
+      int Id { get; set; }
+
+      string Name { get; set; }
+
+      void Close();
+
+      void Flush();
+
+      System.Guid SeriesGuid { get; set; }
+
+      /// <summary>
+      /// Performs the undo and returns the memento to use for the reverse step.
+      /// </summary>
+      IHistoryMemento PerformUndo();
+
+      void FocusToElement(Action<object> focusAction);
+    }
+
+    public interface IInitView
+    {
+      void Init(IDocumentWorkspace workspace);
+    }
+
+
+    /// <summary>
+    /// Material price record; judging by the naming, SQ and SH values come in pairs and
+    /// UpdateDjBySqsh derives DJ from them.
+    /// </summary>
+    public interface IMaterialData : IBaseReadClInfo, IClBh
+    {
+      int ID { get; }
+
+      double SL { get; }
+
+      double DJ { get; }
+
+      double SQDJ { get; }
+
+      double SHDJ { get; }
+
+      double JJ { get; }
+
+      double SQJJ { get; }
+
+      double SHJJ { get; }
+
+      string PP { get; }
+
+      string CLINFOBH { get; }
+
+      string FDJ { get; }
+
+      string CC { get; }
+
+      string BHSFDJ { get; }
+
+      int Idx { get; set; }
+
+      double CKJ { get; }
+
+      string BZ { get; }
+
+      IList<IMaterialData> GetMaterials();
+
+      string Gyfs { get; set; }
+
+      void UpdateDjBySqsh();
+    }
+
+    public interface IMaterialDataX
+    {
+      string DW { get; set; }
+
+      string BH { get; set; }
+
+      string MC { get; set; }
+
+      string PP { get; set; }
+
+      string GG { get; set; }
+
+      string LB { get; set; }
+
+      double SQDJ { get; set; }
+
+      double SHDJ { get; set; }
+
+
+    }
+
+    public interface IMessager
+    {
+      void ShowPopMsg(string text, string caption = "提示");
+    }
+
+
+    /// <summary>
+    /// Runs actions and element edits through one path so that they can produce history mementos.
+    /// </summary>
+    public interface IRuner
+    {
+      bool PerformAction(IWorkspaceAction action);
+
+      bool PerformActionAsync(IWorkspaceAction action);
+
+      bool PerformAction(Func<IDocumentWorkspace, IHistoryMemento> actionFunc, bool isAsync);
+
+      /// <summary>
+      /// Overloads differ by callback result: no result, an ElementChangeState, or a bool telling
+      /// whether a change happened.
+      /// </summary>
+      bool PerformElementChange<TElement>(TElement element, Action<TElement> func, bool isPropValue = true) where TElement : Element;
+
+      bool PerformElementChange<TElement>(TElement element, Func<TElement, ElementChangeState> func,
+        bool isPropValue = true) where TElement : Element;
+
+      bool PerformElementAdd(Element element);
+
+      bool PerformElementAdd(Func<Element> addFunc);
+
+      bool PerformElementDelete(Element e);
+
+      bool PerformElementDelete(IEnumerable<Element> elements);
+
+      /// <summary>
+      /// step is a signed offset for the move.
+      /// </summary>
+      bool PerformElementMoveTo(Element e, int step);
+
+      bool PerformElementChange<TElement>(TElement element, Func<TElement, bool> func, bool isPropValue = true) where TElement : Element;
+
+      /// <summary>
+      /// Runs the actions registered under the given group name.
+      /// </summary>
+      bool PerformAction(string goupName);
+
+    }
+
+    public interface IViewExpansion : Framework.Common.IExpansion
+    {
+      Control GenerateControl();
+    }
+
+    public interface IWorkspaceAction : IBaseAction
+    {
+      /// <summary>
+      /// Returns the memento that records the change for undo.
+      /// </summary>
+      IHistoryMemento PerformAction(IDocumentWorkspace workspace);
+    }
+
+    public interface IWsDataContext
+    {
+      XmItem GetRation(string debh, bool isFindOtherDb = false);
+
+      void SetDefaultCatolog(GcCatalog catalog);
+    }
+}

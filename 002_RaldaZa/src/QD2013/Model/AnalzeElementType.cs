@@ -1,0 +1,76 @@
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 分析元素类型
+    /// </summary>
+    public enum AnalzeElementType
+    {
+        /// <summary>
+        /// 无
+        /// </summary>
+        [System.ComponentModel.Description("无")]
+        None = 1000000,
+        /// <summary>
+        /// 造价文件
+        /// </summary>
+        [System.ComponentModel.Description("工程")]
+        Doc = 1000001,
+        /// <summary>
+        /// 单项工程
+        /// </summary>
+        [System.ComponentModel.Description("单项")]
+        Dx = 1000002,
+        /// <summary>
+        /// 单位工程
+        /// </summary>
+        [System.ComponentModel.Description("单位")]
+        Dw = 1000003,
+        /// <summary>
+        /// 分部工程
+        /// </summary>
+        [System.ComponentModel.Description("分项")]
+        Fx = 1000004,
+        /// <summary>
+        /// 子分部工程
+        /// </summary>
+        [System.ComponentModel.Description("子分项")]
+        ZFx = 1000005,
+        /// <summary>
+        /// 分项工程清单
+        /// </summary>
+        [System.ComponentModel.Description("清单")]
+        QD = 1000006,
+        /// <summary>
+        /// 分项工程定额
+        /// </summary>
+        [System.ComponentModel.Description("定额")]
+        DE = 1000007,
+        /// <summary>
+        /// 消耗量
+        /// </summary>
+        [System.ComponentModel.Description("消耗量")]
+        Hl = 1000008,
+        /// <summary>
+        /// 目录
+        /// </summary>
+        [System.ComponentModel.Description("目录")]
+        GcCatalog = 1000009,
+        /// <summary>
+        /// 项目
+        /// </summary>
+        [System.ComponentModel.Description("项目")]
+        XM = 1000010,
+        
+    }
+
+    /// <summary>
+    /// 分析元素工具类
+    /// </summary>
+    public abstract class AnalzeElementUitls
+    {
+        /// <summary>
+        /// 实例。
+        /// </summary>
+        internal static AnalzeElementUitls Instance;
+    }
+}

@@ -1,0 +1,360 @@
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.Xml.Serialization;
+
+namespace RaldaZa.QD2013.QDCommon.XxjServiceReference
+{
+    [System.SerializableAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(EntityReferenceOfClass))]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://tempuri.org/")]
+    public abstract partial class EntityReference : RaldaZa.QD2013.QDCommon.XxjServiceReference.RelatedEnd
+    {
+        internal static EntityReference _instance = null;
+
+        private EntityKey entityKeyField;
+
+   }
+
+    [System.SerializableAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(EntityReferenceOfClass))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(EntityReference))]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://tempuri.org/")]
+    public abstract partial class RelatedEnd :
+            System.ComponentModel.INotifyPropertyChanged
+    {
+        private System.ComponentModel.PropertyChangedEventHandler
+            PropertyChangedField;
+        internal static RelatedEnd _instance = null;
+    }
+
+    [System.SerializableAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.7.2612.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(DownSoft))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(EntityObject))]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://tempuri.org/")]
+    public abstract partial class StructuralObject :
+            System.ComponentModel.INotifyPropertyChanged
+    {
+        private System.ComponentModel.PropertyChangedEventHandler
+            PropertyChangedField;
+        private static StructuralObject _instance = null;
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(ConfigurationName = "XxjServiceReference.CloudWebServicesSoap")]
+    public interface CloudWebServicesSoap
+
+    {
+
+        // CODEGEN: Generating message contract since the wrapper name (ListCount) of message ListCountRequest
+
+        // does not match the default value (ListCount)
+        [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/ListCount", ReplyAction = "*")]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.EntityKeyMember[]))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.StructuralObject))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.RelatedEnd))]
+
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults = true)]
+        ListCountResponse ListCount(ListCountRequest request);
+
+        [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/Create", ReplyAction = "*")]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.EntityKeyMember[]))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.StructuralObject))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.RelatedEnd))]
+
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults = true)]
+
+        [return: System.ServiceModel.MessageParameterAttribute(Name = "CreateResult")]
+        string Create(RaldaZa.QD2013.QDCommon.XxjServiceReference.DownSoft t);
+
+        // CODEGEN: Generating message contract since the wrapper name (GetDownSoftModel) of message GetDownSoftModelRequest
+
+        // does not match the default value (GetDownSoftModel)
+        [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/GetDownSoftModel", ReplyAction = "*")]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.EntityKeyMember[]))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.StructuralObject))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.RelatedEnd))]
+
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults = true)]
+        GetDownSoftModelResponse GetDownSoftModel(GetDownSoftModelRequest request);
+
+        // CODEGEN: Generating message contract since the wrapper name (GetXXJModel) of message GetXXJModelRequest
+
+        // does not match the default value (GetXXJModel)
+        [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/GetXXJModel", ReplyAction = "*")]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.EntityKeyMember[]))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.StructuralObject))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.RelatedEnd))]
+
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults = true)]
+        GetXXJModelResponse GetXXJModel(GetXXJModelRequest request);
+
+        [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/GetArea", ReplyAction = "*")]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.EntityKeyMember[]))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.StructuralObject))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.RelatedEnd))]
+
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults = true)]
+
+        [return: System.ServiceModel.MessageParameterAttribute(Name = "GetAreaResult")]
+        string GetArea();
+
+        [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/GetProvince", ReplyAction = "*")]
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.EntityKeyMember[]))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.StructuralObject))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.RelatedEnd))]
+
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults = true)]
+
+        [return: System.ServiceModel.MessageParameterAttribute(Name = "GetProvinceResult")]
+        string GetProvince();
+
+        [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/GetCity", ReplyAction = "*")]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.EntityKeyMember[]))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.StructuralObject))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.RelatedEnd))]
+
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults = true)]
+
+        [return: System.ServiceModel.MessageParameterAttribute(Name = "GetCityResult")]
+        string GetCity(string Province);
+
+        [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/GetAreaName", ReplyAction = "*")]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.EntityKeyMember[]))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.StructuralObject))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.RelatedEnd))]
+
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults = true)]
+
+        [return: System.ServiceModel.MessageParameterAttribute(Name = "GetAreaNameResult")]
+        string GetAreaName(string City, string Province);
+
+        [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/GetAreaIDs", ReplyAction = "*")]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.EntityKeyMember[]))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.StructuralObject))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.RelatedEnd))]
+
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults = true)]
+
+        [return: System.ServiceModel.MessageParameterAttribute(Name = "GetAreaIDsResult")]
+        string GetAreaIDs(string Province, string City, string AreaName);
+
+        // CODEGEN: Generating message contract since the wrapper name (GetClassNavigation) of message GetClassNavigationRequest
+
+        // does not match the default value (GetClassNavigation)
+        [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/GetClassNavigation", ReplyAction = "*")]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.EntityKeyMember[]))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.StructuralObject))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.RelatedEnd))]
+
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults = true)]
+
+        [return: System.ServiceModel.MessageParameterAttribute(Name = "GetClassNavigationResult")]
+        string GetClassNavigation();
+
+        // CODEGEN: Generating message contract since the wrapper name (GetXXJNavigation) of message GetXXJNavigationRequest
+
+        // does not match the default value (GetXXJNavigation)
+        [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/GetXXJNavigation", ReplyAction = "*")]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.EntityKeyMember[]))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.StructuralObject))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.RelatedEnd))]
+
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults = true)]
+
+        [return: System.ServiceModel.MessageParameterAttribute(Name = "GetXXJNavigationResult")]
+        string GetXXJNavigation();
+
+        // CODEGEN: Generating message contract since the wrapper name (XXJListCount) of message XXJListCountRequest
+
+        // does not match the default value (XXJListCount)
+        [System.ServiceModel.OperationContractAttribute(Action = "http://tempuri.org/XXJListCount", ReplyAction = "*")]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.EntityKeyMember[]))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.StructuralObject))]
+
+        [System.ServiceModel.ServiceKnownTypeAttribute(typeof(RaldaZa.QD2013.QDCommon.XxjServiceReference.RelatedEnd))]
+
+        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults = true)]
+        XXJListCountResponse XXJListCount(XXJListCountRequest request);
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public partial class CloudWebServicesSoapClient : System.ServiceModel.ClientBase<CloudWebServicesSoap>,
+        CloudWebServicesSoap
+    {
+        private static CloudWebServicesSoapClient _instance;
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.MessageContractAttribute(WrapperName = "GetDownSoftModel", WrapperNamespace = "http://tempuri.org/", IsWrapped = true)]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    public partial class GetDownSoftModelRequest
+    {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 0)]
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
+        public System.Nullable<int> ClassID;
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 1)]
+        public string KeyWord;
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 2)]
+        public int page;
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 3)]
+        public int PageSize;
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.MessageContractAttribute(WrapperName = "GetDownSoftModelResponse", WrapperNamespace = "http://tempuri.org/", IsWrapped = true)]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    public partial class GetDownSoftModelResponse
+    {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 0)]
+        public string GetDownSoftModelResult;
+
+        internal static GetDownSoftModelResponse _instance = null;
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.MessageContractAttribute(WrapperName = "GetXXJModel", WrapperNamespace = "http://tempuri.org/", IsWrapped = true)]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    public partial class GetXXJModelRequest
+    {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 0)]
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
+        public System.Nullable<int> ClassID;
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 1)]
+        public string BeginTime;
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 2)]
+        public string EndTime;
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 3)]
+        public string AreaIDs;
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 4)]
+        public int page;
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 5)]
+        public int PageSize;
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 6)]
+        public string qKeyWord;
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.MessageContractAttribute(WrapperName = "GetXXJModelResponse", WrapperNamespace = "http://tempuri.org/", IsWrapped = true)]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    public partial class GetXXJModelResponse
+    {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 0)]
+        public string GetXXJModelResult;
+
+        internal static GetXXJModelResponse _instance = null;
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.MessageContractAttribute(WrapperName = "ListCount", WrapperNamespace = "http://tempuri.org/", IsWrapped = true)]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    public partial class ListCountRequest
+    {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 0)]
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
+        public System.Nullable<int> ClassID;
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 1)]
+        public string KeyWord;
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.MessageContractAttribute(WrapperName = "ListCountResponse", WrapperNamespace = "http://tempuri.org/", IsWrapped = true)]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    public partial class ListCountResponse
+    {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 0)]
+        public string ListCountResult;
+
+        internal static ListCountResponse _instance = null;
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.MessageContractAttribute(WrapperName = "XXJListCount", WrapperNamespace = "http://tempuri.org/", IsWrapped = true)]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    public partial class XXJListCountRequest
+    {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 0)]
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable = true)]
+        public System.Nullable<int> ClassID;
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 1)]
+        public string BeginTime;
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 2)]
+        public string EndTime;
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 3)]
+        public string AreaIDs;
+
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 4)]
+        public string qKeyWord;
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.MessageContractAttribute(WrapperName = "XXJListCountResponse", WrapperNamespace = "http://tempuri.org/", IsWrapped = true)]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    public partial class XXJListCountResponse
+    {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace = "http://tempuri.org/", Order = 0)]
+        public string XXJListCountResult;
+
+        private static XXJListCountResponse _instance = null;
+    }
+}
