@@ -1,4 +1,3 @@
-using RaldaZa.GDUtils;
 using RaldaZa.QD2013.QDCommon;
 
 namespace RaldaZa.QD2013.Model

@@ -6,9 +6,6 @@ using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
 using System.Xml.Serialization;
 using RaldaZa.QD2013;
-using RaldaZa.Infrastructure;
-using RaldaZa.QD2013.Model.费用.精度;
-using RaldaZa.QDManageUI;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -1,4 +1,3 @@
-using RaldaZa.Win2010.Model;
 using System;
 
 namespace RaldaZa.QD2013.Model

@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.Utils;
 using System;
 
 namespace RaldaZa.QD2013.Model

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using RaldaZa.QD2013.Common;
 namespace RaldaZa.QD2013.Model
 {
     //目录模型

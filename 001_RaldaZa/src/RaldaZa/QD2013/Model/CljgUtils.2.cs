@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using RaldaZa.QD2013.Tools;
-using RaldaZa.QD2013.Utils;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -1,4 +1,3 @@
-using RaldaZa.Extends.Extension;
 using RaldaZa.Framework.Core;
 using System;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RaldaZa.QD2013.Utils;
 
 namespace RaldaZa.QD2013.Model
 {

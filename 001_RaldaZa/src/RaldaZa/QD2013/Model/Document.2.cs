@@ -19,6 +19,18 @@ using Newtonsoft.Json.Linq;
 
 namespace RaldaZa.QD2013.Model {
     partial class Document {
+        Document IDocument.Document {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// Items edited from outside (a conversion form) leave their computed values stale: every
+        /// element of the document is marked for recalculation.
+        /// </summary>
+        public void ApplyXmItemsModified() {
+            this.SetCalcState(false);
+        }
+
         [NonSerialized]
         public List<QdAnalzeItem> ZbGsAnalzeItems;
         [NonSerialized]

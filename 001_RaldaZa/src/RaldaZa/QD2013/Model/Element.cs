@@ -20,6 +20,147 @@ namespace RaldaZa.QD2013.Model {
 
         public virtual void ClearLinks() { }
 
+        #region Owner, tree and state
+
+        /// <summary>
+        /// What this element was added to: the list that holds it, or else the object that owns it.
+        /// </summary>
+        [XmlIgnore]
+        public object Owner {
+            get {
+                return (object)this.OwnerAsList() ?? this.GetOwner();
+            }
+        }
+
+        [NonSerialized]
+        private Element parent;
+
+        /// <summary>
+        /// The element above this one. Until it is set, the element that owns this element's list
+        /// (or this element) stands in.
+        /// </summary>
+        [XmlIgnore]
+        public Element Parent {
+            get {
+                return this.parent ?? this.GetOwner() as Element;
+            }
+            set {
+                this.parent = value;
+            }
+        }
+
+        /// <summary>
+        /// The document this element belongs to, found by walking up through parents and owners;
+        /// null for an element not (yet) in a document.
+        /// </summary>
+        [XmlIgnore]
+        public Document Document {
+            get {
+                object p = this;
+                while(p != null) {
+                    Document doc = p as Document;
+                    if(doc != null) return doc;
+                    Element e = p as Element;
+                    p = e != null ? e.Parent : (p is QObject ? ((QObject)p).GetOwner() : null);
+                }
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The list of child elements (null when the element has none).
+        /// </summary>
+        [XmlIgnore]
+        public IElementList Childs {
+            get {
+                return this.GetChildElementList();
+            }
+        }
+
+        [NonSerialized]
+        private IElementList tempChilds;
+
+        [NonSerialized]
+        private bool removed;
+
+        /// <summary>
+        /// Set once the element was taken out of its list; searches and walks skip removed
+        /// elements.
+        /// </summary>
+        [XmlIgnore]
+        public bool Removed {
+            get {
+                return this.removed;
+            }
+            set {
+                this.removed = value;
+            }
+        }
+
+        [NonSerialized]
+        private bool deleted;
+
+        /// <summary>
+        /// Set when the element is deleted (DeleteElement); a deleted element keeps its calc state.
+        /// </summary>
+        [XmlIgnore]
+        public bool Deleted {
+            get {
+                return this.deleted;
+            }
+            set {
+                this.deleted = value;
+            }
+        }
+
+        /// <summary>
+        /// Marks the element deleted and returns its index in its list (-1 when it is in none).
+        /// </summary>
+        public virtual int DeleteElement() {
+            int index = this.IndexInList();
+            this.Deleted = true;
+            return index;
+        }
+
+        /// <summary>
+        /// Takes the element out of the list that holds it and marks it removed.
+        /// </summary>
+        protected void RemoveElementInList() {
+            IElementList list = this.OwnerAsElementList();
+            if(list != null && list.Contains(this)) {
+                list.Remove(this);
+            }
+            this.Removed = true;
+        }
+
+        /// <summary>
+        /// Depth-first pre-order search through list and the children of its elements; the first
+        /// element that matches wins. A null func matches nothing.
+        /// </summary>
+        public static Element FindElement(IElementList list, Func<Element, bool> func) {
+            if(list == null || func == null) return null;
+            foreach(object item in list) {
+                Element element = item as Element;
+                if(element == null) continue;
+                if(func(element)) return element;
+                Element found = FindElement(element.Childs, func);
+                if(found != null) return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Drops the element's links (ClearLinks) and its owner, so that a disposed undo record
+        /// no longer holds the tree.
+        /// </summary>
+        public virtual void Dispose() {
+            this.ClearLinks();
+            this.parent = null;
+            this.SetOwner(null);
+        }
+
+        #endregion
+
         private string pathDescription;
 
         /// <summary>

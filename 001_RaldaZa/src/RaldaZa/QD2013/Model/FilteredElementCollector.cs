@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RaldaZa.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

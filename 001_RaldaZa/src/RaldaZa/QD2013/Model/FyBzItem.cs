@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Linq;
-using RaldaZa.Dom.Docx;
 
 namespace RaldaZa.QD2013.Model
 {

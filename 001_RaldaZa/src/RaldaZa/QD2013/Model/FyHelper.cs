@@ -1,4 +1,3 @@
-using RaldaZa.Framework.Interface;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -1,6 +1,5 @@
 using System;
 using RaldaZa.Framework.Core;
-using RaldaZa.Utils;
 using DevExpress.Data.ExpressionEditor;
 
 namespace RaldaZa.QD2013.Model

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using RaldaZa.Framework.Interface;
-using RaldaZa.QD2013.Evt2;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -1,5 +1,4 @@
 using System;
-using RaldaZa.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -1,4 +1,3 @@
-using RaldaZa.Collections;
 
 namespace RaldaZa.QD2013.Model
 {

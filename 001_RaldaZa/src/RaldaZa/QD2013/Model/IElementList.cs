@@ -1,5 +1,4 @@
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.Evt2;
 
 namespace RaldaZa.QD2013.Model
 {

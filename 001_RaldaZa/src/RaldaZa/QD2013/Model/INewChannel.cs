@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Model.勘察设计造价.中间层;
 
 namespace RaldaZa.QD2013.Model
 {

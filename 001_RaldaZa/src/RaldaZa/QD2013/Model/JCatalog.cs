@@ -1,6 +1,5 @@
 using System;
 
-using RaldaZa.QD2013.Model.错误处理;
 
 using RaldaZa.QD2013.Model.材料;
 using RaldaZa.QD2013.Model.工具类;

@@ -1,4 +1,3 @@
-using RaldaZa.Nomen;
 
 namespace RaldaZa.QD2013.Model
 {

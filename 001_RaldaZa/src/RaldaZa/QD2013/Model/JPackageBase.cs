@@ -1,7 +1,3 @@
-using RaldaZa.Nomen;
-using RaldaZa.Nomen.Excel;
-using RaldaZa.Nomen.Rule;
-using RaldaZa.Utility;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -1,5 +1,3 @@
-using RaldaZa.Nomen.Rule;
-using RaldaZa.Nomen;
 
 namespace RaldaZa.QD2013.Model
 {

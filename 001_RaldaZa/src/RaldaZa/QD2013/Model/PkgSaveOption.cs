@@ -1,4 +1,3 @@
-using RaldaZa.Framework.Core.Constant;
 using ICSharpCode.SharpZipLib.Zip;
 using System;
 using System.Runtime.CompilerServices;

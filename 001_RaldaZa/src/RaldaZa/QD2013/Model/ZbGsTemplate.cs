@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Model.模板;
 using System;
 using System.Collections.Generic;
 

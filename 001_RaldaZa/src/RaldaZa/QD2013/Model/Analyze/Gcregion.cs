@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RaldaZa.DbModel;
 
 namespace RaldaZa.QD2013.Model.Analyze
 {

@@ -1,12 +1,5 @@
-using RaldaZa.Dal;
 using RaldaZa.QD2013.Model.分析;
-using RaldaZa.QD2013.引擎;
-using RaldaZa.QD2013.BLL.Extendeds;
-using RaldaZa.Utils;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.引擎.公式解析.科目等关联函数扩展;
-using RaldaZa.QD2013.Dal;
-using RaldaZa.Debug;
 
 //造价分析选项类
 

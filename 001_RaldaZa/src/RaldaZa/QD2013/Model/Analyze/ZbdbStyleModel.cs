@@ -1,10 +1,4 @@
-using RaldaZa.Dal;
-using RaldaZa.QD2013.BLL.Extendeds;
-using RaldaZa.QD2013.Dal;
 using RaldaZa.QD2013.Model.分析;
-using RaldaZa.QD2013.Model.分析.计算资源;
-using RaldaZa.QD2013.引擎.公式解析.科目等关联函数扩展;
-using RaldaZa.Utils;
 
 namespace RaldaZa.QD2013.Model.Analyze
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.ZgsPrj;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
-using RaldaZa.Exp;
 
 namespace RaldaZa.QD2013.Model.组价
 {

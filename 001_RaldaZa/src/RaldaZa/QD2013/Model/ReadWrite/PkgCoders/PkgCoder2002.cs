@@ -1,5 +1,3 @@
-using RaldaZa.Framework.Core.Task;
-using RaldaZa.Framework.Core.Csharp3.BaseType.Char;
 
 namespace RaldaZa.QD2013.Model.ReadWrite.PkgCoders
 {

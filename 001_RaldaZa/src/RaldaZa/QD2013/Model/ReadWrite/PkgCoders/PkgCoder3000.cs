@@ -1,5 +1,4 @@
 using System.Security.Cryptography;
-using RaldaZa.Framework.Core.Csharp3.BaseType.Char;
 
 namespace RaldaZa.QD2013.Model.ReadWrite.PkgCoders
 {

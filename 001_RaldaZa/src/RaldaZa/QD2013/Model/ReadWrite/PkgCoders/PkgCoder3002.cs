@@ -1,5 +1,3 @@
-using RaldaZa.Framework.Core.Csharp3.BaseType.Char;
-using RaldaZa.Framework.Core.Res;
 
 namespace RaldaZa.QD2013.Model.ReadWrite.PkgCoders
 {
