@@ -635,7 +635,7 @@ namespace QdAnalyze
             if (!_analzed || force)
             {
                 _analzed = true;
-                var aEnvItemList = doc.EnvItemList;
+                var aEnvItemList = doc.EnvItemlist;
                 Action<List<EnvItem>> action = (envItemList) =>
                 {
                     foreach (var item in envItemList)
@@ -713,7 +713,7 @@ namespace QdAnalyze
         }
         public void AnalzeSyncAutoChild(GcCatalog catalog)
         {
-            var envItem = doc.EnvItemList.Find(p => p.Path == catalog.FullDefPath);
+            var envItem = doc.EnvItemlist.Find(p => p.Path == catalog.FullDefPath);
             // Acts only when the env item at the catalog's FullDefPath has ApplyMainRateGsid "2.1"
             // and a positive ApplyMainRate; otherwise nothing changes.
             if (envItem != null && envItem.ApplyMainRateGsid == "2.1" && envItem.ApplyMainRate > 0)

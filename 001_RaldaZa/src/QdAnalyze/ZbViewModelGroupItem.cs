@@ -67,11 +67,11 @@ namespace QdAnalyze
         /// <summary>
         /// Totals over the group. DJ and SQDJ are summed too, so unit prices 10 and 15 show as 25.
         /// </summary>
-        public override double HJ => Elements.Aggregate(0D, (current, element) => current + element.HJ);
+        public override double HJ => Elements.Aggregate(0D, (current, element) => current + element.hj);
 
         public override double SL => Elements.Aggregate(0D, (current, element) => current + element.SL);
 
-        public override double DJ => Elements.Aggregate(0D, (current, element) => current + element.DJ);
+        public override double DJ => Elements.Aggregate(0D, (current, element) => current + element.dj);
 
         public override double SQDJ => Elements.Aggregate(0D, (current, element) => current + element.SQDJ);
 

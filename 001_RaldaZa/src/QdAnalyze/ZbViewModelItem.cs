@@ -230,11 +230,11 @@ namespace QdAnalyze
             }
         }
 
-        public override double HJ => _element.HJ;
+        public override double HJ => _element.hj;
 
         public override double SL => _element.SL;
 
-        public override double DJ => _element.DJ;
+        public override double DJ => _element.dj;
 
         public override double SQDJ => _element.SQDJ;
 

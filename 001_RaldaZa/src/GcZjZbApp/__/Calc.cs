@@ -251,7 +251,7 @@ namespace GcZjZbApp.计算
             //如果该规则是汇总值,也就是要汇总的,则不会走普通计算流程
             if (((rule.HzType == 0) || (rule.Cid == "分部分项"))
                   && (catalog.IsDecompositionItems == false
-                     || (catalog.ToPartItemMode.Value == false && catalog.ParentId.Value != 0)))
+                     || (catalog.ToPartItemMode.Value == false && catalog.ParentID.Value != 0)))
             {
                 // Only plain rules (HzType 0) or 分部分项 rules get the pre-calculation. The catalog
                 // must also be undecomposed, or a child without ToPartItemMode. When

@@ -60,6 +60,32 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.ComponentModel.Description("项目")]
         XM = 1000010,
+        CJC = 1000011,
+        ConstructFy = 1000012,
+        ConstructHj = 1000013,
+        DWGC = 1000014,
+        ExpendXm = 1000015,
+        Fxgc = 1000016,
+        HBXMGC = 1000017,
+        HL = 1000018,
+        HLProject = 1000019,
+        Invalid = 1000020,
+        Pf = 1000021,
+        Qdxm = 1000022,
+        Undefined = 1000023,
+        WDGC = 1000024,
+        XmItem = 1000025,
+        Yg = 1000026,
+        体系1 = 1000027,
+        体系2 = 1000028,
+        体系3 = 1000029,
+        体系4 = 1000030,
+        体系5 = 1000031,
+        体系6 = 1000032,
+        体系7 = 1000033,
+        体系8 = 1000034,
+        体系9 = 1000035,
+        规费 = 1000036,
         
     }
 

@@ -55,5 +55,9 @@ namespace RaldaZa.QD2013.Model
                     return ProtectedStrings.Get(-607752292);
             }
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string Datakeys { get; set; }
+    public string HttpId { get; set; }
     }
 }

@@ -16,6 +16,11 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// 其他机械
         /// </summary>
-        QtJx = 2
+        QtJx = 2,
+        BFJX = 3,
+        BFRG = 4,
+        Jx = 5,
+        Rg = 6,
+        Undefined = 7,
     }
 }

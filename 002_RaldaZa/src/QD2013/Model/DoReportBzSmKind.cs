@@ -24,6 +24,7 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// Pdf
         /// </summary>
-        Pdf = 4
+        Pdf = 4,
+        OnlyOpen = 5,
     }
 }

@@ -390,9 +390,9 @@ namespace RaldaZa.QD2013.BillQuantity
                 case 4:
                     return element.Qty;
                 case 5:
-                    return element.Dj;
+                    return element.dj;
                 case 6:
-                    return element.Hj;
+                    return element.hj;
                 case 7:
                     return element.Remark;
             }

@@ -261,7 +261,7 @@ namespace RaldaZa.QD2013.HsUI
             };
             foreach (var raldaZaDeXmItem in deItems)
             {
-                addKhsOpr.RCGL += raldaZaDeXmItem.RGF;
+                addKhsOpr.RCGL += raldaZaDeXmItem.rgf;
                 addKhsOpr.QYGL += raldaZaDeXmItem.QYGL;
                 addKhsOpr.QT += raldaZaDeXmItem.QT;
                 addKhsOpr.JXEDDJXS += raldaZaDeXmItem.JXF;
@@ -420,7 +420,7 @@ namespace RaldaZa.QD2013.HsUI
                 zcSlxs += item.ZHJE * item.ZC_F_S;
 
                 #region 人材机
-                jxRcgl += item.ZhjeTran(item.JXF_F * item.RGF);
+                jxRcgl += item.ZhjeTran(item.JXF_F * item.rgf);
                 jxJxgl += item.ZhjeTran(item.JXF_F * item.JXF);
                 jxDragl += item.ZhjeTran(item.JXF_F * item.DRAF);
                 jxZcgl += item.ZhjeTran(item.JXF_F * item.ZC_F);
@@ -431,7 +431,7 @@ namespace RaldaZa.QD2013.HsUI
                 jxFcs += item.ZhjeTran(item.JXF_F * item.FCS);
                 jxCkss += item.ZhjeTran(item.JXF_F * item.TXGCCJYYZJ);
                 jxZxs += item.ZhjeTran(item.JXF_F * item.ZXFBZJ);
-                jxRcgls += item.ZhjeTran(item.RGF_F * item.RGF);
+                jxRcgls += item.ZhjeTran(item.RGF_F * item.rgf);
                 jxJxgls += item.ZhjeTran(item.RGF_F * item.JXF);
                 jxDraGls += item.ZhjeTran(item.RGF_F * item.DRAF);
                 jxZcgls += item.ZhjeTran(item.RGF_F * item.ZC_F);
@@ -442,17 +442,17 @@ namespace RaldaZa.QD2013.HsUI
                 jxJxss += item.ZhjeTran(item.RGF_F * item.JXF);
                 jxCks += item.ZhjeTran(item.RGF_F * item.TXGCCJYYZJ);
                 jxZxss += item.ZhjeTran(item.RGF_F * item.ZXFBZJ);
-                jxrgSlxs += item.ZHJE * item.RGDJZJF * item.RGF;
+                jxrgSlxs += item.ZHJE * item.RGDJZJF * item.rgf;
                 #endregion
 
                 #region 可抽出
                 kyjxrgSlxs += item.ZhjeTran(item.CCIJE * item.RGF_F * item.RGDJZJF);
-                kyjxRcgl += item.ZhjeTran(item.CCIJE * item.JXF_F * item.RGF);
+                kyjxRcgl += item.ZhjeTran(item.CCIJE * item.JXF_F * item.rgf);
                 kyjxDragl += item.ZhjeTran(item.CCIJE * item.JXF_F * item.DRAF);
                 kyjxQyss += item.ZhjeTran(item.CCIJE * item.JXF_F * item.QYGL);
                 kyjxQys += item.ZhjeTran(item.CCIJE * item.JXF_F * item.SK);
                 kyjxQts += item.ZhjeTran(item.CCIJE * item.JXF_F * item.QT);
-                kyjxRcgls += item.ZhjeTran(item.CCIJE * item.RGF_F * item.RGF);
+                kyjxRcgls += item.ZhjeTran(item.CCIJE * item.RGF_F * item.rgf);
                 kyjxDraGls += item.ZhjeTran(item.CCIJE * item.RGF_F * item.DRAF);
                 kyjxQysss += item.ZhjeTran(item.CCIJE * item.RGF_F * item.QYGL);
                 kyjxQyks += item.ZhjeTran(item.CCIJE * item.RGF_F * item.SK);

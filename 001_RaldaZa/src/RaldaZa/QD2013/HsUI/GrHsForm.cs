@@ -389,7 +389,7 @@ namespace RaldaZa.QD2013.HsUI
                     }
                     // Prefers a ticked item of class HLS for this target. Falls back to any ticked
                     // item with the same CQDBH.
-                    Loader[] value = (from p in col where p.CQDBH == hlxm.Xmdll && p.BZ == ItemClass.HLS select p).ToArray<Loader>();
+                    Loader[] value = (from p in col where p.CQDBH == hlxm.Xmdll && p.Bz == ItemClass.HLS select p).ToArray<Loader>();
                     if (value.Length <= 0)
                     {
                         value = (from p in this._rationDict where p.Key.CQDBH == hlxm.Xmdll && p.Value select p.Key).ToArray<Loader>();

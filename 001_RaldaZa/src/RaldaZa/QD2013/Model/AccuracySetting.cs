@@ -313,5 +313,9 @@ namespace RaldaZa.QD2013.Model
                 return false;
             }
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string Remainder { get; set; }
+    public string RemainderVar { get; set; }
     }
 }

@@ -13,7 +13,7 @@ namespace RaldaZa.QD2013.Model
         public static string GetMcDwGgCode(this IBaseReadClInfo clInfo)
         {
             // Parts are joined with no separator, so the key depends only on the combined text.
-            return clInfo.Mc+clInfo.Dw + clInfo.Gg;
+            return clInfo.MC+clInfo.DW + clInfo.GG;
         }
 
         /// <summary>
@@ -23,7 +23,7 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public static string GetMcDwGgLbGyfsCode(this IBasseClInfo clInfo)
         {
-            return clInfo.Mc + clInfo.Dw + clInfo.Gg +clInfo.Lb+clInfo.Gyfs;
+            return clInfo.MC + clInfo.DW + clInfo.GG +clInfo.LB+clInfo.Gyfs;
         }
 
         /// <summary>
@@ -36,9 +36,9 @@ namespace RaldaZa.QD2013.Model
             // ClInfo74 items leave Gg out of the key.
             if (clInfo is ClInfo74)
             {
-                return clInfo.Ybh + clInfo.Mc + clInfo.Dw;
+                return clInfo.Ybh + clInfo.MC + clInfo.DW;
             }
-            return clInfo.Ybh + clInfo.Mc + clInfo.Dw + clInfo.Gg;
+            return clInfo.Ybh + clInfo.MC + clInfo.DW + clInfo.GG;
         }
     }
 }

@@ -63,8 +63,8 @@ namespace RaldaZa.QD2013.Model
         {
             // Throws if gcCatalog is null. Only the number, remark and these rate fields are taken
             // from the catalog.
-            base.Bh = gcCatalog.Bh;
-            base.Bz = gcCatalog.BZ;
+            base.BH = gcCatalog.Bh;
+            base.Bz = gcCatalog.Bz;
             base.XB = (double)gcCatalog.XB;
             base.JEBHS = (double)gcCatalog.JEBHS;
             base.SJ = (double)gcCatalog.SJ;
@@ -80,9 +80,9 @@ namespace RaldaZa.QD2013.Model
         {
             // ZJE and CalXsList are not copied. Children are added with AddRange rather than
             // replacing the list, so repeated calls with IsAssignChild set keep appending.
-            base.Bh = dalrenorGsFyItem.Bh;
-            base.Bz = dalrenorGsFyItem.BZ;
-            base.XH = dalrenorGsFyItem.XH;
+            base.BH = dalrenorGsFyItem.BH;
+            base.Bz = dalrenorGsFyItem.Bz;
+            base.Xh = dalrenorGsFyItem.Xh;
 
             base.XB = (double)dalrenorGsFyItem.XB;
             base.JEBHS = (double)dalrenorGsFyItem.JEBHS;
@@ -164,7 +164,7 @@ namespace RaldaZa.QD2013.Model
             // the current culture.
             return string.Format("clxb={0}*{1}*{8};glf={2}+{3}+{4}+{5}+{6}+{7}+({9}+{10})*rctgfy+{8}*zcf",
                                 this.XB, this.ZJE, 
-                                this.RGF, this.CLF, this.JXF, this.GLF, this.ZCF, this.QTF, this.downZCF,
+                                this.RGF, this.CLF, this.JXF, this.GLF, this.ZCF, this.qtf, this.downZCF,
                                 this.RCTGFY, this.CJXFY
                                 );
         }
@@ -177,7 +177,7 @@ namespace RaldaZa.QD2013.Model
         {
             // True when XH contains exactly one '-', this is not an engineering fee, and FJXH is
             // null. "1-2" qualifies, "1-2-3" does not. XH must not be null.
-            return (bool)((this.XH.Count(f => f == '-') == 1)
+            return (bool)((this.Xh.Count(f => f == '-') == 1)
                                             && this.IsGcFy == false
                                             && this.FJXH == null);
         }
@@ -215,7 +215,7 @@ namespace RaldaZa.QD2013.Model
         {
             // Same XH test as IsNoFirstFyOfTop, but it requires KjNum 1 and QzNum 0 instead of a
             // null FJXH.
-            return (bool)((this.XH.Count(f => f == '-') == 1)
+            return (bool)((this.Xh.Count(f => f == '-') == 1)
                                             && this.IsGcFy == false
                                             && this.KjNum == 1
                                             && this.QzNum == 0);
@@ -424,7 +424,7 @@ namespace RaldaZa.QD2013.Model
             {
                 this.IsPrint = false;
             }
-            else if (this.BZ != "单" && this.CalZJE() == 0 && this.IsGcFy == false)
+            else if (this.Bz != "单" && this.CalZJE() == 0 && this.IsGcFy == false)
             {
                 this.IsPrint = false;
             }
@@ -794,7 +794,7 @@ namespace RaldaZa.QD2013.Model
                 // When ShowDw is "1", ZBSL is forced to 1, and ZJSS then holds the unit text Dw
                 // instead of a number.
                 fyItem.ZBSL = DalrenorGsFyItem.ChiToInt(fyItem.ShowDw) == "1" ? 1 : fyItem.ZBSL;
-                fyItem.ZJSS = fyItem.ZBSL == 1 ? fyItem.Dw : fyItem.ZBSL.ToString();
+                fyItem.ZJSS = fyItem.ZBSL == 1 ? fyItem.DW : fyItem.ZBSL.ToString();
 
                 CalExpressObjList cal;
 
@@ -847,6 +847,28 @@ namespace RaldaZa.QD2013.Model
             }
 
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string BobjType { get; set; }
+    public double CLF { get; set; }
+    public int CalcType { get; set; }
+    public string FYXMMC { get; set; }
+    public string GCBH { get; set; }
+    public string GCZY { get; set; }
+    public int Gcxh { get; set; }
+    public string ID { get; set; }
+    public bool IsSplit { get; set; }
+    public double JXF { get; set; }
+    public int KjNum { get; set; }
+    public int PIdx { get; set; }
+    public int QzNum { get; set; }
+    public double RGF { get; set; }
+    public double TJY { get; set; }
+    public string XmName { get; set; }
+    public bool YS { get; set; }
+    public double ZHJE { get; set; }
+    public double ZRGQJSCJJGZF { get; set; }
+    public double ZRSBYQF { get; set; }
     }
 
 }

@@ -112,7 +112,7 @@ namespace RaldaZa.QD2013.Model
             {
                 var wt = new DalrenorGsFyItem();
                 //先取FyItem的信息，再将old的取进来
-                var gc = gcCatalogList.OfType<GcCatalog>().FirstOrDefault(p => p.BH == oldFyItem.GCBH);
+                var gc = gcCatalogList.OfType<GcCatalog>().FirstOrDefault(p => p.Bh == oldFyItem.GCBH);
 
                 if (gc != null)
                 {
@@ -252,15 +252,15 @@ namespace RaldaZa.QD2013.Model
             // cast throws.
             foreach (GcCatalog gc in gcCatalogList)
             {
-                string gzCalcName = funGzName(gc.BH);
+                string gzCalcName = funGzName(gc.Bh);
                 Func<DalrenorGsFyItem, bool> filter;
                 if (string.IsNullOrWhiteSpace(gzCalcName))
                 {
-                    filter = p => p.GCBH == gc.BH;
+                    filter = p => p.GCBH == gc.Bh;
                 }
                 else
                 {
-                    filter = p => p.GCBH == gc.BH && p.FYXMMC == gzCalcName;
+                    filter = p => p.GCBH == gc.Bh && p.FYXMMC == gzCalcName;
                 }
                 List<DalrenorGsFyItem> fyItems = dalrenorGsFyItems.Where(filter).ToList();
 

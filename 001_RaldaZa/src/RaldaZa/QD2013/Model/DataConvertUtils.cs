@@ -17,7 +17,7 @@ namespace RaldaZa.QD2013.Model
         public static void Data2Yzgj(RationData ration, XmItem xmItem)
         {
             xmItem.SBBH = ration.RationCode;
-            xmItem.NAME = ration.Name;
+            xmItem.Name = ration.Name;
             xmItem.Unit = ration.Unit;
             xmItem.JE = ration.Price;
             xmItem.A("JIZH1", ration.JiZh01);

@@ -62,7 +62,7 @@ namespace RaldaZa.QD2013.Model
             string bh = 删除编号;
             // When 删除编号 is among the changed codes, the callback runs in its place. Otherwise the
             // clone's log is taken over only while hstm is set.
-            if (bhChangedHlList.Exists(p => p.Bh == bh))
+            if (bhChangedHlList.Exists(p => p.BH == bh))
             {
                 if (action != null)
                     action(xm, bh);
@@ -87,5 +87,13 @@ namespace RaldaZa.QD2013.Model
                 return false;
             return true;
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public int HSCount { get; set; }
+    public string HsName { get; set; }
+    public long ID { get; set; }
+    public bool IsSplitRgfjs { get; set; }
+    public string Json { get; set; }
+    public global::System.DateTime OprTime { get; set; }
     }
 }

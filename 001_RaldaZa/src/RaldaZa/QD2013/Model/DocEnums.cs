@@ -44,5 +44,14 @@ namespace RaldaZa.QD2013.Model
         Sq = 2,
         [System.ComponentModel.Description("控制价")]
         Kzj = 4,
+        CA = 5,
+        DeHsLogType = 6,
+        Jcc = 7,
+        KZJ = 8,
+        SQ = 9,
+        XmMc = 10,
+        XmType = 11,
+        ZHDJFyType = 12,
+        各专业汇总自身专业项 = 13,
     }
 }

@@ -109,7 +109,7 @@ namespace RaldaZa.QD2013.Model
         {
             // The cascade stops at the HLItem level. It covers every HlItems entry plus any
             // GcItems or XsGcItems entries that are HLItem.
-            foreach (var item in xmItem.HlItems)
+            foreach (var item in xmItem.HLItems)
             {
                 ElementNotifyChanged2(item);
             }

@@ -65,7 +65,7 @@ namespace RaldaZa.QD2013.Model
         {
             // Mc, Gg and Dw are trimmed and joined by fixed separators. Mc "A", Gg "B", Dw "C"
             // gives AOocpBocPC.
-            return clSbItem.Mc.TrimCustom() + "Oocp" + clSbItem.Gg.TrimCustom() + "ocP" + clSbItem.Dw.TrimCustom();
+            return clSbItem.MC.TrimCustom() + "Oocp" + clSbItem.GG.TrimCustom() + "ocP" + clSbItem.DW.TrimCustom();
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace RaldaZa.QD2013.Model
         {
             // The prefix 2 and the separator keep spec-only keys apart from name-based keys. Gg
             // "B" gives 2ocPB.
-            return 2.ToString() + "ocP" + clSbItem.Gg.TrimCustom();
+            return 2.ToString() + "ocP" + clSbItem.GG.TrimCustom();
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public static string GetMcGgHashKey1(DwJgclItem clSbItem)
         {
-            return clSbItem.Mc.TrimCustom() + "Oocp" + clSbItem.Gg.TrimCustom();
+            return clSbItem.MC.TrimCustom() + "Oocp" + clSbItem.GG.TrimCustom();
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace RaldaZa.QD2013.Model
         {
             // The digit 3 is the only joiner, so different pairs can share a key. Mc "A3" with Gg
             // "B" and Mc "A" with Gg "3B" both give A33B.
-            return clSbItem.Mc.TrimCustom() + 3.ToString() + clSbItem.Gg.TrimCustom();
+            return clSbItem.MC.TrimCustom() + 3.ToString() + clSbItem.GG.TrimCustom();
         }
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace RaldaZa.QD2013.Model
         {
             // The key must stay in the same form as the key built inline in BulidMcGgDwCache, or
             // lookups by this key miss.
-            return clSbItem.Mc.TrimCustom() + "MGD" + clSbItem.Gg.TrimCustom() + "MGD" + clSbItem.Dw.TrimCustom();
+            return clSbItem.MC.TrimCustom() + "MGD" + clSbItem.GG.TrimCustom() + "MGD" + clSbItem.DW.TrimCustom();
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public static string GetHashKey(ClItem clSbItem)
         {
-            return clSbItem.Mc.TrimCustom() + "Oocp" + clSbItem.Gg.TrimCustom();
+            return clSbItem.MC.TrimCustom() + "Oocp" + clSbItem.GG.TrimCustom();
         }
 
         private void BulidMcGgDwCache()
@@ -123,7 +123,7 @@ namespace RaldaZa.QD2013.Model
             // ToLookup groups items with equal keys, so each key maps to all of its duplicates
             // instead of throwing as ToDictionary alone would.
             _mcggdwcl = _clSbItems
-                .ToLookup(p =>  p.Mc.TrimCustom() + "MGD" + p.Gg.TrimCustom() + "MGD" + p.Dw.TrimCustom())
+                .ToLookup(p =>  p.MC.TrimCustom() + "MGD" + p.GG.TrimCustom() + "MGD" + p.DW.TrimCustom())
                 .ToDictionary(p => p.Key, p => p.Select(q => q));
 
             _mcggdwbuilded = true;
@@ -134,7 +134,7 @@ namespace RaldaZa.QD2013.Model
             if (_mcbuilded) return;
 
             _mccl = _clSbItems
-                .ToLookup(p => p.Mc.TrimCustom())
+                .ToLookup(p => p.MC.TrimCustom())
                 .ToDictionary(p => p.Key, p => p.Select(q => q));
 
             _mcbuilded = true;

@@ -44,7 +44,7 @@ namespace RaldaZa.QD2013.Model
 
         public static string GetGgHashKey(DwZyClSbItem clSbItem)
         {
-            return clSbItem.Gg;
+            return clSbItem.GG;
         }
 
         public static string GetMcGgHashKey1(DwZyClSbItem clSbItem)
@@ -59,7 +59,7 @@ namespace RaldaZa.QD2013.Model
 
         public static string GetMcGgDwHashKey(DwZyClSbItem clSbItem)//名称、规格型号、单位
         {
-            return clSbItem.Id + clSbItem.Mc + clSbItem.Dw + clSbItem.Gg + clSbItem.GgOld;
+            return clSbItem.Id + clSbItem.MC + clSbItem.DW + clSbItem.GG + clSbItem.GgOld;
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public static string GetHashKey(ClItem clSbItem)
         {
-            return clSbItem.DefaultMc + clSbItem.Dw + clSbItem.Gg;
+            return clSbItem.DefaultMc + clSbItem.DW + clSbItem.GG;
         }
 
         private void BulidMcGgDwCache()
@@ -104,7 +104,7 @@ namespace RaldaZa.QD2013.Model
             {
                 if (GetClByMcOrGg(key, out items))
                 {
-                    return items.FirstOrDefault(p => p.Bh == bh && Equals(p.QdType, clItem.QdType));
+                    return items.FirstOrDefault(p => p.BH == bh && Equals(p.QdType, clItem.QdType));
                 }
                 return null;
             }
@@ -118,15 +118,15 @@ namespace RaldaZa.QD2013.Model
                     Id = Guid.Empty,
                     Bh = bh,
                     Mc = clItem.DefaultMc,
-                    Dw = clItem.Dw,
+                    Dw = clItem.DW,
                     Gg = clItem.GgOld,
                     Sl = clItem.Dge,
                     JSGS = clItem.Dge,
                     QdType = clItem.QdType,
                     
-                    Sn = GcPayTaxMode.金额模式固定人材机 == this._payTaxMode ? clItem.Sn : clItem.Dj,
+                    Sn = GcPayTaxMode.金额模式固定人材机 == this._payTaxMode ? clItem.Sn : clItem.DJ,
 
-                    Dj = GcPayTaxMode.金额模式固定人材机 == this._payTaxMode ? clItem.Dj : 0,
+                    Dj = GcPayTaxMode.金额模式固定人材机 == this._payTaxMode ? clItem.DJ : 0,
                     Color = Colors.Black,
 
                     Zh = clItem.Zh,

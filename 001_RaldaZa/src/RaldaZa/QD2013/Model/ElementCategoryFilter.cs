@@ -14,7 +14,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public override bool PassesFilter(Element element)
         {
-            return element != null && element.Category == _mCategory;
+            return element != null && element.Category() == _mCategory;
         }
     }
 }

@@ -129,7 +129,7 @@ namespace RaldaZa.QD2013.Model
 
             XmItem xmItem = element as XmItem;
             var clhzItem = doc.Data.ClHzList.FirstOrDefault(
-                p => p.Mc == xmItem.Mc);
+                p => p.Mc == xmItem.MC);
             XmItem qdItem = doc.Qd.XmList.GetQdItemByXmItem(xmItem);
 
             Dxgc dxgc = doc.Qd.XmList.GetAncestorByType(xmItem, ElementType.element_Dxgc) as Dxgc;

@@ -16,5 +16,9 @@ namespace RaldaZa.QD2013.Model
         Fx = 2,
         [Description("两者均已导入")]
         Both = 3,
+        F1新增类核算分项 = 4,
+        FXCOL = 5,
+        RATION = 6,
+        XM = 7,
     }
 }

@@ -284,13 +284,13 @@ namespace RaldaZa.QD2013.Model
 
             foreach (var flItem in m_FlItems)
             {
-                if (flItem.XTFL)
+                if (flItem.XtFl)
                 {
                     tmp.Add(flItem);
 
                     if (!blList.Contains(flItem.QFLB))
                     {
-                        flItem.XTFL = false;
+                        flItem.XtFl = false;
                     }
                 }
             }
@@ -314,10 +314,14 @@ namespace RaldaZa.QD2013.Model
                     continue;
                 }
 
-                fl2.XTFL = true;
+                fl2.XtFl = true;
             }
         }
         #endregion
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public bool HasLoopList { get; set; }
+    public long Mbid0 { get; set; }
     }
 
     [Serializable()]

@@ -145,6 +145,9 @@ namespace RaldaZa.QD2013.Model
             return false;
         }
         #endregion
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public double FLVALUE { get; set; }
     }
 
 }

@@ -51,13 +51,13 @@ namespace RaldaZa.QD2013.Model
             FyItem oldFyItem = this.FirstOrDefault(p => p.BH==newFyItem.BH);
             if (oldFyItem != null)
             {
-                oldFyItem.Sl = newFyItem.Sl;
-                oldFyItem.Bl = newFyItem.Bl;
+                oldFyItem.SL = newFyItem.SL;
+                oldFyItem.BL = newFyItem.BL;
                 oldFyItem.Zdf = newFyItem.Zdf;
             }
             else
             {
-                if (!newFyItem.Bh.IsNullOrEmpty())
+                if (!newFyItem.BH.IsNullOrEmpty())
                     Add(newFyItem.Copy(), true);
             }
         }
@@ -117,7 +117,7 @@ namespace RaldaZa.QD2013.Model
                    item.Bl = otherFy.Bl;
                }
            });
-            ForEachFyItems(item => { item.Bh = null; }, false);
+            ForEachFyItems(item => { item.BH = null; }, false);
             this.LoopRemove(item => item.Bh.IsNullOrEmpty());
             DataBase.Instance.IsTempShield = false;
         }
@@ -192,7 +192,7 @@ namespace RaldaZa.QD2013.Model
         public void SetFyItemProp(FyItem fyItem, string FyTableType, bool updateBl = true, string prevBh = "", string fyItemBl = "")
         {
             // Falls back to prevBh when the item has no Bh of its own.
-            string bh = fyItem.Bh.IsNullOrEmpty() ? prevBh : fyItem.Bh;
+            string bh = fyItem.BH.IsNullOrEmpty() ? prevBh : fyItem.BH;
             if (fyItem.BH == null)
             {
                 // A missing BH becomes one more than the current maximum, so a maximum of 7 gives
@@ -232,9 +232,14 @@ namespace RaldaZa.QD2013.Model
             SetFyItemProp(fyItem, FyTableType, updateBl, fyItemBl: fyItemBl);
             // Returns Bl only when it is set and the item belongs to the requested table type, and
             // null otherwise.
-            if (!fyItem.Bl.IsNullOrEmpty() && fyItem.ThisFyTableType == FyTableType)
-                return fyItem.Bl;
+            if (!fyItem.BL.IsNullOrEmpty() && fyItem.ThisFyTableType == FyTableType)
+                return fyItem.BL;
             return null;
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public double Je { get; set; }
+    public string Name { get; set; }
+    public string 费用分类 { get; set; }
     }
 }

@@ -15,5 +15,9 @@ namespace RaldaZa.QD2013.Model
         Cs = 2,
         [Description("造价汇总")]
         Zjhz = 4,
+        GLF = 1 << 3,
+        ItemFy = 1 << 4,
+        ItemHl = 1 << 5,
+        MbfyHl = 1 << 6,
     }
 }

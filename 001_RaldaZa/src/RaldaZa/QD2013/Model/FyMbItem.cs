@@ -45,7 +45,7 @@ namespace RaldaZa.QD2013.Model
         public FyTable FindByZmbid(string id)
         {
             // Returns the first table whose ZMBID equals id, or null when none does.
-            return this.FyTables.FirstOrDefault(p => id==p.ZMBID);
+            return this.FyTables.FirstOrDefault(p => id==p.ZMbId);
         }
         #endregion
     }

@@ -135,11 +135,11 @@ namespace RaldaZa.QD2013.Model
                     // Changes the incoming item itself, and runs before the ZJCSHJ check, so every
                     // source item is marked.
                     item.SetUserExpr(true);
-                    if (item.Bl == "ZJCSHJ")
+                    if (item.BL == "ZJCSHJ")
                     {
                         return;
                     }
-                    var search = this.FyItems.FindByBl(item.Bl);
+                    var search = this.FyItems.FindByBl(item.BL);
                     if (search != null)
                     {
                         search.Expr = item.Expr;
@@ -190,11 +190,11 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public FyItem FindZjxByBlorJss(string bl, bool considerChild = false)
         {
-            Predicate<FyItem> matchBlFunc = p => p.Bl == bl;
+            Predicate<FyItem> matchBlFunc = p => p.BL == bl;
             Predicate<FyItem> matchJssFunc = null;
             if (considerChild)
             {
-                matchJssFunc = p => p.Jss == bl;
+                matchJssFunc = p => p.JSS == bl;
             }
 
             var item1 = FyItems.Find(matchBlFunc);
@@ -248,7 +248,7 @@ namespace RaldaZa.QD2013.Model
             {
                 foreach (var fy in p)
                 {
-                    if (dictionary.TryGetValue(fy.Bl, out var flItem))
+                    if (dictionary.TryGetValue(fy.BL, out var flItem))
                     {
                         fy.ZFl = flItem.Id;
                         fy.IsCustomFl = true;
@@ -294,7 +294,7 @@ namespace RaldaZa.QD2013.Model
             return result.Concat(FyItems.Select(item=> {
                 var newitem = new FyItem(this);
                 newitem.Ver = item.Ver;
-                newitem.Bl = item.Bl;
+                newitem.BL = item.BL;
                 newitem.Expr = item.Expr;
                 newitem.Name = item.Name;
 
@@ -340,5 +340,44 @@ namespace RaldaZa.QD2013.Model
             }
             FyItems.ForEach(item => item.RefreshZjcsOrder());
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public bool AllowDown { get; set; }
+    public string CalcBase { get; set; }
+    public double CostTotal { get; set; }
+    public double CostTotalLater { get; set; }
+    public static string CstrGlFy { get; set; }
+    public static string CstrSgFy { get; set; }
+    public bool CykzjFLJustByFBF { get; set; }
+    public string Flag_calcFymod { get; set; }
+    public string Flag_isEqVarSecAdded { get; set; }
+    public string Flag_sfEqGcl { get; set; }
+    public int FyGSType { get; set; }
+    public global::RaldaZa.QD2013.Model.FyTableType FyListType { get; set; }
+    public global::RaldaZa.QD2013.Model.FyTableType FyTableType { get; set; }
+    public static string Fylb_IsChecked { get; set; }
+    public static string Fylb_各项费用名称 { get; set; }
+    public static bool HasCLCustomFy { get; set; }
+    public bool HasCustomClFy { get; set; }
+    public bool HasCustomJxFy { get; set; }
+    public bool HasCustomRgFy { get; set; }
+    public static bool HasJXCustomFy { get; set; }
+    public static bool HasRGCustomFy { get; set; }
+    public string InfoType { get; set; }
+    public static bool IsChanged { get; set; }
+    public static bool IsChangedFy { get; set; }
+    public static bool IsLock { get; set; }
+    public bool IsZJHZ { get; set; }
+    public string Isqtf { get; set; }
+    public static int ItemsCount { get; set; }
+    public string JhgcMc { get; set; }
+    public static string Lb { get; set; }
+    public int Qtfc { get; set; }
+    public string Rule { get; set; }
+    public bool SfZhfBz { get; set; }
+    public bool UsedTable { get; set; }
+    public double VATFL { get; set; }
+    public double XFL { get; set; }
+    public double ZhDjCxCalcedHj { get; set; }
     }
 }

@@ -510,15 +510,15 @@ namespace RaldaZa.QD2013.Model
             // included.
             ForEachXmItems(xm =>
             {
-                if (xm.HlItems != null)
+                if (xm.HLItems != null)
                 {
                     if (isChildHls)
                     {
-                        xm.HlItems.ForEachAll(loopAction);
+                        xm.HLItems.ForEachAll(loopAction);
                     }
                     else
                     {
-                        xm.HlItems.DataItems.ForEach(loopAction);
+                        xm.HLItems.DataItems.ForEach(loopAction);
                     }
                 }
             }, listType, true, isEachChidCatalog);
@@ -896,7 +896,7 @@ namespace RaldaZa.QD2013.Model
             // The set drops duplicate rations, and its order is not that of the tables.
             var list = new HashSet<string>();
             list.Add(this.PropItems.FBFX);
-            this.FyTables.Foreach(p => list.Add(p.Rule));
+            this.FyTables.ForEach(p => list.Add(p.Rule));
             return list;
         }
         /// <summary>
@@ -1122,8 +1122,8 @@ namespace RaldaZa.QD2013.Model
             var catalog = this;
             while (catalog != null)
             {
-                if (catalog.Info != null && !string.IsNullOrEmpty(catalog.Info.Mbid))
-                    return catalog.Info.Mbid;
+                if (catalog.Info != null && !string.IsNullOrEmpty(catalog.Info.MBID))
+                    return catalog.Info.MBID;
                 catalog = catalog.ParentElement as GcCatalog;
             }
             return string.Empty;
@@ -1152,8 +1152,8 @@ namespace RaldaZa.QD2013.Model
             var catalog = this;
             while (catalog != null)
             {
-                if (catalog.Info != null && !string.IsNullOrEmpty(catalog.Info.MbMc))
-                    return catalog.Info.MbMc;
+                if (catalog.Info != null && !string.IsNullOrEmpty(catalog.Info.MBMC))
+                    return catalog.Info.MBMC;
                 catalog = catalog.ParentElement as GcCatalog;
             }
             return string.Empty;
@@ -1241,12 +1241,12 @@ namespace RaldaZa.QD2013.Model
             {
                 if (catalog.PropItems != null)
                 {
-                    var prop = catalog.PropItems.Find(p => p.NAME.Equals(name, StringComparison.OrdinalIgnoreCase));
-                    if (prop != null && !string.IsNullOrEmpty(prop.VALUE))
+                    var prop = catalog.PropItems.Find(p => p.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
+                    if (prop != null && !string.IsNullOrEmpty(prop.Value))
                     {
                         try
                         {
-                            return (TValue)Convert.ChangeType(prop.VALUE, typeof(TValue));
+                            return (TValue)Convert.ChangeType(prop.Value, typeof(TValue));
                         }
                         catch
                         {
@@ -1366,10 +1366,10 @@ namespace RaldaZa.QD2013.Model
                 {
                     foreach (var e in catalog.PropItems)
                     {
-                        if (gcprops.ContainsKey(e.NAME) == false && e.IsSameKind(kind))
+                        if (gcprops.ContainsKey(e.Name) == false && e.IsSameKind(kind))
                         {
                             e.TmpID = idx;
-                            gcprops.Add(e.NAME, e);
+                            gcprops.Add(e.Name, e);
                         }
                     }
                 }

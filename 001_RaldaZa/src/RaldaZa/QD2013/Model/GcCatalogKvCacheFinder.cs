@@ -148,7 +148,7 @@ namespace RaldaZa.QD2013.Model
                                     if (defInfo != null)
                                     {
                                         this.AddKv(defInfo.Bh + ".ZBSL", itemCatalog.ZBSL);
-                                        this.AddKv(defInfo.Bh + ".RGF", itemCatalog.RGF);
+                                        this.AddKv(defInfo.Bh + ".RGF", itemCatalog.rgf);
                                         this.AddKv(defInfo.Bh + ".CLF", itemCatalog.CLF);
                                         this.AddKv(defInfo.Bh + ".JXF", itemCatalog.JXF);
                                         this.AddKv(defInfo.Bh + ".ZCF", itemCatalog.ZCF);

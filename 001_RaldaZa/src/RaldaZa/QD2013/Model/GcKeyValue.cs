@@ -59,5 +59,9 @@ namespace RaldaZa.QD2013.Model
         public GcKeyValue()
         {
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string Key { get; set; }
+    public string itemValue { get; set; }
     }
 }

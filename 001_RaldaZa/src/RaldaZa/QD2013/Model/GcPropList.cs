@@ -67,7 +67,7 @@ namespace RaldaZa.QD2013.Model
                     {
                         var gcprop = new GcProp() {Name = entry.Key.ToString()};
                         gcprop.SetVallue(items[1]);
-                        gcprop.Mc = items[0];
+                        gcprop.MC = items[0];
                         Add(gcprop);
                     }
                     else
@@ -88,5 +88,14 @@ namespace RaldaZa.QD2013.Model
             }
             return true;
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string BBYCZ { get; set; }
+    public string FBFX { get; set; }
+    public double GCL { get; set; }
+    public string JDDW0 { get; set; }
+    public long JZTBSY { get; set; }
+    public string Value { get; set; }
+    public long XESY { get; set; }
     }
 }

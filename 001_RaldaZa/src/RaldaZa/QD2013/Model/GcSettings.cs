@@ -144,5 +144,9 @@ namespace RaldaZa.QD2013.Model
                 LastPpjName = val;
             }
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string RegListPath { get; set; }
+    public bool SfOpenGc { get; set; }
     }
 }

@@ -8,5 +8,6 @@ namespace RaldaZa.QD2013.Model
         NoSet = 0,
         Show = 1,
         DisableShow = 2,
+        肯定显示 = 3,
     }
 }

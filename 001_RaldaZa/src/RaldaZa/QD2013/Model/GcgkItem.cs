@@ -58,6 +58,11 @@ namespace RaldaZa.QD2013.Model
                 bjqlx = value;
             }
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string IsPotional { get; set; }
+    public string completegc { get; set; }
+    public string sfbt { get; set; }
     }
 
     /// <summary>
@@ -309,6 +314,16 @@ namespace RaldaZa.QD2013.Model
         /// 序号字段，导入属性时使用
         /// </summary>
         public string Xh { get; set; }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public double Aljzsf { get; set; }
+    public bool IsHide { get; set; }
+    public bool IsUseDefaultAljzsf { get; set; }
+    public string JSCalFormat { get; set; }
+    public double Price { get; set; }
+    public string ProjName { get; set; }
+    public int TmpID { get; set; }
+    public string Unit { get; set; }
     }
 
     /// <summary>

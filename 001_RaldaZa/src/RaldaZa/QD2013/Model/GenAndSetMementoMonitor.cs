@@ -39,7 +39,7 @@ namespace RaldaZa.QD2013.Model
             MementoMonitorVistor.DisableNotify();
             try
             {
-                this.ForEach(p => p.UnDo());
+                this.ForEach(p => p.Undo());
             }
             finally
             {

@@ -31,7 +31,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public void UnDoLast()
         {
-            this._mementoes.Last().UnDo();
+            this._mementoes.Last().Undo();
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace RaldaZa.QD2013.Model
         {
             foreach (var memento in this._mementoes)
             {
-                memento.UnDo();
+                memento.Undo();
             }
         }
 

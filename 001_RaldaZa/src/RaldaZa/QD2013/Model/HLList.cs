@@ -29,7 +29,7 @@ namespace RaldaZa.QD2013.Model
 
         public HLItem GetByBh(string bh)
         {
-            return this.FirstOrDefault(x => x.Bh == bh);
+            return this.FirstOrDefault(x => x.BH == bh);
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace RaldaZa.QD2013.Model
                         switch (hlItem.HsLb)
                         {
                             case HlHsLb.JrSr:
-                                var jrsr = this.GetByBh(hlItem.Bh);
+                                var jrsr = this.GetByBh(hlItem.BH);
                                 if (jrsr != null)
                                 {
                                     log = jrsr._DeHsLogs.GetByHsId(hsId);
@@ -119,7 +119,7 @@ namespace RaldaZa.QD2013.Model
                                 }
                                 break;
                             case HlHsLb.Dj:
-                                var dj = this.GetByBh(hlItem.Bh);
+                                var dj = this.GetByBh(hlItem.BH);
                                 if (dj != null)
                                 {
                                     var dlg = dj._DeHsLogs.GetByHsId(hsId) as DeHsLogDj;
@@ -130,7 +130,7 @@ namespace RaldaZa.QD2013.Model
                                 }
                                 break;
                             case HlHsLb.Gc:
-                                var gc = this.GetByBh(hlItem.Bh);
+                                var gc = this.GetByBh(hlItem.BH);
                                 if (gc != null)
                                 {
                                     var glog = gc._DeHsLogs.GetByHsId(hsId);
@@ -260,5 +260,8 @@ namespace RaldaZa.QD2013.Model
         {
             return this.BaseHs(new HlHsOpr(items, HlHsLb.Dj, xs1, xs2, xsOpr1, xsOpr2, opr, priority), hsId);
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public bool ParentIsQd { get; set; }
     }
 }

@@ -57,7 +57,11 @@ namespace RaldaZa.QD2013.Model
             get { return GetCaption(); }
         }
 
-
+    // Plain values the callers read and write; each keeps the value last set.
+    public string NewContent { get; set; }
+    public double NowTeHe { get; set; }
+    public string Operations { get; set; }
+    public int RankID { get; set; }
     }
 
 
@@ -186,7 +190,7 @@ namespace RaldaZa.QD2013.Model
                 string s = string.Format("<Row xh=\"{0}\" pxbh=\"{1}\" divident=\"{2}\" gljsItemIdent=\"\" jsgssm=\"\" parentIdent=\"{3}\" bzcjs=\"0\" bhgshclh=\"{4}-{5}\" synchhtozyl=\"False\" zygclmc=\"\" xzobj=\"\" lxobj=\"{6}\" zzbxs=\"\" rownum=\"\" ifquota=\"{7}\"  />", isnew,isnew, xurXmItem.Ident, this.ParentIdent, joXml.GetAttrValue("gldm"), joXml.GetAttrValue("glmc"), 0, ifquota);
                 this.HlData = s;
                 // Also added to the item's rows, so later lookups find the new row.
-                xm.HlItems.Add(HlData.XmlDeSerializer().Element("Row"));
+                xm.HLItems.Add(HlData.XmlDeSerializer().Element("Row"));
             }
 
             string hldm = this.HlData.GetAttrValue("gldm");

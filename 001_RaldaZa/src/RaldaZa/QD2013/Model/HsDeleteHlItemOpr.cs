@@ -70,14 +70,14 @@ namespace RaldaZa.QD2013.Model
         public override void HsCopy(XmItem xm, DePubHsLog dePubHsLog, XmItem curDeItem,List<HLItem> bhChangedHlList, Action<XmItem, string> action)
         {
             DeList list = 
-           curDeItem.List<DeList>().FirstOrDefault(de => de.Id == this.HlId) as DeList;
+           curDeItem.List<DeList>().FirstOrDefault(de => de.Id == this.Hlid) as DeList;
             
             if (list == null)
             {
                 curDeItem.CreateItemList<DeList>();
                 return;
             }
-            HLItem hl = list.FirstOrDefault(e => e.Id == this.HlId) as HLItem;
+            HLItem hl = list.FirstOrDefault(e => e.Id == this.Hlid) as HLItem;
             if (hl != null)
             {
                 bhChangedHlList.Add(hl);                 

@@ -50,5 +50,9 @@ namespace RaldaZa.QD2013.Model
             // A null step never matches, and the undo flag must match as well as the kind.
             return opr != null && opr.Kind == Kind && opr.IsUnOpr == IsUnOpr;
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string HsName { get; set; }
+    public string Prefix { get; set; }
     }
 }

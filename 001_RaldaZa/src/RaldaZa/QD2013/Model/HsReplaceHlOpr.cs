@@ -38,7 +38,7 @@ namespace RaldaZa.QD2013.Model
             {
                 return;
             }
-            HLItem hl = dePubHsLog.FindById<HLItem>(hlBeforeHs.Id, hlBeforeHs.Kind);
+            HLItem hl = dePubHsLog.FindById<HLItem>(hlBeforeHs.ID, hlBeforeHs.Kind);
             if (hl == null)
             {
                 return;
@@ -149,5 +149,8 @@ namespace RaldaZa.QD2013.Model
             }
             return string.Format(Language.SLAN_35DD832BE8B44C54889366B8C9624711, Locale.GetXmName(this) + ":"+this.ExpDescript ,time);
         } 
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string Exp { get; set; }
     }
 }

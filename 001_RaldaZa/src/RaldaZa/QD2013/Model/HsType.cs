@@ -106,5 +106,14 @@ namespace RaldaZa.QD2013.Model
         WzgTz,
         [System.ComponentModel.Description("地形系数调整")]
         DxxsTz,
+        Add = 44,
+        CommonXs = 45,
+        Delete = 46,
+        Gczl = 47,
+        Insert = 48,
+        None = 49,
+        Replace = 50,
+        clhzjy = 51,
+        wcyjgchssm = 52,
     }
 }

@@ -46,5 +46,9 @@ namespace RaldaZa.QD2013.Model
         其它费 = 1 << 3,
         造价汇总 = 1 << 4,
         概算汇总 = 1 << 5,
+        IsDefault = 1 << 6,
+        Sje = 1 << 7,
+        Zte = 1 << 8,
+        清单 = 1 << 9,
     }
 }

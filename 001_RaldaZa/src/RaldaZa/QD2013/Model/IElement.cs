@@ -115,6 +115,9 @@ namespace RaldaZa.QD2013.Model
         Zc=1<<0,
         [System.ComponentModel.Description("设备")]
         Sb,
+        All = 1 << 2,
+        SbOnly = 1 << 3,
+        ZcOnly = 1 << 4,
     }
 
     /// <summary>
@@ -129,6 +132,9 @@ namespace RaldaZa.QD2013.Model
         Zc = 1 << 0,
         [System.ComponentModel.Description("设备")]
         Sb,
+        JjjClList = 1 << 2,
+        定额及子目 = 1 << 3,
+        材料机械 = 1 << 4,
     }
 
     public enum XmElementType
@@ -145,6 +151,20 @@ namespace RaldaZa.QD2013.Model
         Catalog,
         [System.ComponentModel.Description("辅助定额")]
         FzDex,
+        Cons = 6,
+        ConstructFy = 7,
+        ConstructXm = 8,
+        DeMachine = 9,
+        EngineeringTable = 10,
+        ExpendXm = 11,
+        ItemCategory = 12,
+        Normal = 13,
+        QdItem = 14,
+        QdV = 15,
+        RangeXm = 16,
+        TyClXm = 17,
+        TyJxXm = 18,
+        TyRgXm = 19,
     }
 
     /// <summary>
@@ -164,6 +184,13 @@ namespace RaldaZa.QD2013.Model
         CurQd,
         [System.ComponentModel.Description("当前选择项目")]
         CurXm,
+        Current = 6,
+        Selected = 7,
+        分项工程 = 8,
+        单位工程 = 9,
+        子目和独立项 = 10,
+        当前项目 = 11,
+        整个项目 = 12,
 
     }
 
@@ -192,7 +219,15 @@ namespace RaldaZa.QD2013.Model
         [System.ComponentModel.Description("量")]
         LFs,
         [System.ComponentModel.Description("量价")]
-        LjFs
+        LjFs,
+        glf = 4,
+        qs = 5,
+        qt = 6,
+        rc = 7,
+        rj = 8,
+        rk = 9,
+        swf = 10,
+        ynj = 11,
     }
 
     /// <summary>

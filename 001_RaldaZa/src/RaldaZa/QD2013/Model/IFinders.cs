@@ -49,5 +49,16 @@ namespace RaldaZa.QD2013.Model
         Less,
         GreaterOrEq,
         LessOrEq,
+        All = 7,
+        Eq = 8,
+        GreaterThanOrEq = 9,
+        In = 10,
+        Item = 11,
+        ItemFw1BmFw2 = 12,
+        ItemFw1BmFw2Fw3 = 13,
+        ItemFw1Fw2 = 14,
+        LessThen = 15,
+        Like = 16,
+        NotItem = 17,
     }
 }

@@ -8,5 +8,8 @@ namespace RaldaZa.QD2013.Model
     [Serializable]
     public sealed class JsGzInfo : CacheFileSyBaseItem
     {
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public static string ItemCalcTime { get; set; }
     }
 }

@@ -23,5 +23,9 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.ComponentModel.Description("四舍六入五取偶为整数")]
         Round,
+        _0 = 6,
+        floor = 7,
+        round = 8,
+        roundup = 9,
     }
 }

@@ -58,5 +58,11 @@ namespace RaldaZa.QD2013.Model
             if (s == null) return;
             s.Nr=Nr.ToString();
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string HzBh { get; set; }
+    public string HzId { get; set; }
+    public string HzMc { get; set; }
+    public string HzScMc { get; set; }
     }
 }

@@ -524,7 +524,7 @@ namespace RaldaZa.QD2013.Model
             }
             // Each UseSQ() term is evaluated separately. With custom fees, each one builds and
             // runs its own ZQCalc. For example, Rgf 100 + Clf 250 + Jxf 50 + Hc 10 gives 410.
-            return UseSQ().Rgf + UseSQ().Clf + UseSQ().Jxf + UseSQ().Hc;
+            return UseSQ().RGF + UseSQ().CLF + UseSQ().JXF + UseSQ().Hc;
         }
 
         /// <summary>
@@ -920,7 +920,7 @@ namespace RaldaZa.QD2013.Model
                 return SL.Round(2);
             }
             // This can be EmptyStore's Sl under CalcWithOutSpecial.
-            return UseSQ().Sl;
+            return UseSQ().SL;
         }
 
         [XmlIgnore]
@@ -1532,19 +1532,19 @@ namespace RaldaZa.QD2013.Model
         public override double GetSl()
         {
             // For example, Sl 10 with a coefficient of 1.2 gives 12.
-            return UseSQ().Sl * DeHs.GetHs(HsElementType.HlItem); ;
+            return UseSQ().SL * DeHs.GetHs(HsElementType.HlItem); ;
         }
 
         public override double GetHjYl()
         {
             var value = UseSQ();
-            return value.Sl * DeHs.GetHs(HsElementType.HlItem) * ZHDJ_XALL.Hs;
+            return value.SL * DeHs.GetHs(HsElementType.HlItem) * ZHDJ_XALL.Hs;
         }
 
         public override double GetHjSqYl()
         {
             var value = UseSQ();
-            return value.Sl * DeHs.GetHs(HsElementType.HlItem);
+            return value.SL * DeHs.GetHs(HsElementType.HlItem);
         }
 
         public override double GetJjClYl()
@@ -1552,7 +1552,7 @@ namespace RaldaZa.QD2013.Model
             var value = UseSQ();
 
             // For example, 10 × 1.2 × 1.05 × 1.1 gives 13.86.
-            return value.Sl * DeHs.GetHs(HsElementType.HlItem) * ZHDJ_XALL.Hs * FyTable.FyItemClSum().Hs;
+            return value.SL * DeHs.GetHs(HsElementType.HlItem) * ZHDJ_XALL.Hs * FyTable.FyItemClSum().Hs;
         }
 
         public override double GetHjKzjYl()
@@ -1560,13 +1560,13 @@ namespace RaldaZa.QD2013.Model
             var value = UseKZJ();
 
             // This uses the control-price store, which must be assigned.
-            return value.Sl * DeHs.GetHs(HsElementType.HlItem) * ZHDJ_XALL.Hs;
+            return value.SL * DeHs.GetHs(HsElementType.HlItem) * ZHDJ_XALL.Hs;
         }
 
         public override double GetDwYl()
         {
             // Unlike GetSl, no coefficient is applied here.
-            double val = UseSQ().Sl;
+            double val = UseSQ().SL;
 
             return val;
         }
@@ -1737,7 +1737,7 @@ namespace RaldaZa.QD2013.Model
         public override void AfterPaste()
         {
             //首先定义匹配好工时费、工伤保险、劳保费的定额
-            HLItem hl = HLItems.FirstOrDefault((p) => p.DeBh == Common.Settings.DefaultDeh);
+            HLItem hl = HLItems.FirstOrDefault((p) => p.DEBH == Common.Settings.DefaultDeh);
             if (hl != null && hl.Ryjxx.S("GS".Qz()) == null)
             {
                 hl.DeType = DeType.RyjDe;
@@ -2288,9 +2288,9 @@ namespace RaldaZa.QD2013.Model
                 foreach (FyItem fyitem in Product.ConstructFyTable)
                 {
 
-                    fyitem.Je.Value = 0;
-                    fyitem.Mc.Value = "";
-                    fyitem.Fl.Value = 0.00;
+                    fyitem.JE.Value = 0;
+                    fyitem.MC.Value = "";
+                    fyitem.FL.Value = 0.00;
                     fyitem.Jsjg.Value = "";
                     fyitem.Jsjs.Value = "";
                     fyitem.Jsjc.Value = "";
@@ -2353,14 +2353,14 @@ namespace RaldaZa.QD2013.Model
 
             foreach (FyItem item in FyTable)
             {
-                item.Je.Value = 0;
+                item.JE.Value = 0;
                 // Amounts are zeroed and locked. Only the "部标平台使用的" code takes its amount from the
                 // parent's table, which requires Parent to be an XmItem.
-                item.Je.LockType = LockType.Lock;
+                item.JE.LockType = LockType.Lock;
                 if (item.Bm == "部标平台使用的")
                 {
                     FyTable rangeFe = ((XmItem)Parent).FyTable;
-                    item.Je.Value = rangeFe[item.Bm].Je;
+                    item.JE.Value = rangeFe[item.Bm].Je;
                 }
             }
         }
@@ -2633,7 +2633,7 @@ namespace RaldaZa.QD2013.Model
                 // The entry is kept in HLItems, marked invalid and zeroed, rather than removed.
                 qtCl.IsInvalid = true;
                 qtCl.WithJshzDataFy.Foreach(p => p.Value = 0);
-                qtCl.Sl.Value = 0;
+                qtCl.SL.Value = 0;
                 qtCl.Slx.Value = "";
                 qtCl.SlxStore.Value = "0";
             }
@@ -2683,11 +2683,11 @@ namespace RaldaZa.QD2013.Model
                                 fyItem.AllowModify.Value = fyItem.AllowModify.Value;
                                 fyItem.MinValue.Value = fyItem.MinValue.Value;
                                 fyItem.MaxValue.Value = fyItem.MaxValue.Value;
-                                fyItem.Mc.Value = fyItem.Mc.Value;
+                                fyItem.MC.Value = fyItem.MC.Value;
                                 fyItem.Jsjc.Value = fyItem.Jsjc.Value;
                                 fyItem.Jsjs.Value = fyItem.Jsjs.Value;
                                 fyItem.Jsjg.Value = fyItem.Jsjg.Value;
-                                fyItem.Fl.Value = fyItem.Fl.Value;
+                                fyItem.FL.Value = fyItem.FL.Value;
                             }
                         }
                         else if ((fyItemNew.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>() || fyItemNew.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>() && haveNumInMc)
@@ -2702,11 +2702,11 @@ namespace RaldaZa.QD2013.Model
                                 fyItem.AllowModify.Value = fyItem.AllowModify.Value;
                                 fyItem.MinValue.Value = fyItem.MinValue.Value;
                                 fyItem.MaxValue.Value = fyItem.MaxValue.Value;
-                                fyItem.Mc.Value = fyItem.Mc.Value;
+                                fyItem.MC.Value = fyItem.MC.Value;
                                 fyItem.Jsjc.Value = fyItem.Jsjc.Value;
                                 fyItem.Jsjs.Value = fyItem.Jsjs.Value;
                                 fyItem.Jsjg.Value = fyItem.Jsjg.Value;
-                                fyItem.Fl.Value = fyItem.Fl.Value;
+                                fyItem.FL.Value = fyItem.FL.Value;
                             }
                         }
                         else if (fyItemNew.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>() && !haveNumInMc &&
@@ -2721,17 +2721,233 @@ namespace RaldaZa.QD2013.Model
                                 fyItem.AllowModify.Value = fyItem.AllowModify.Value;
                                 fyItem.MinValue.Value = fyItem.MinValue.Value;
                                 fyItem.MaxValue.Value = fyItem.MaxValue.Value;
-                                fyItem.Mc.Value = fyItem.Mc.Value;
+                                fyItem.MC.Value = fyItem.MC.Value;
                                 fyItem.Jsjc.Value = fyItem.Jsjc.Value;
                                 fyItem.Jsjs.Value = fyItem.Jsjs.Value;
                                 fyItem.Jsjg.Value = fyItem.Jsjg.Value;
-                                fyItem.Fl.Value = fyItem.Fl.Value;
+                                fyItem.FL.Value = fyItem.FL.Value;
                             }
                         }
                     }
                 }
             }
         }
+
+    /// <summary>
+    /// The value kept in _deBh.
+    /// </summary>
+    public string DeBh
+    {
+        get { return this._deBh; }
+        set { this._deBh = value; }
+    }
+
+    [global::System.NonSerialized]
+    private global::RaldaZa.QD2013.Model.Dwgc _dwgcSet;
+
+    /// <summary>
+    /// The nearest Dwgc above this element, unless one was set.
+    /// </summary>
+    [global::System.Xml.Serialization.XmlIgnore]
+    public global::RaldaZa.QD2013.Model.Dwgc Dwgc
+    {
+        get { return this._dwgcSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.Dwgc>(false); }
+        set { this._dwgcSet = value; }
+    }
+
+    [global::System.NonSerialized]
+    private global::RaldaZa.QD2013.Model.Dxgc _dxgcSet;
+
+    /// <summary>
+    /// The nearest Dxgc above this element, unless one was set.
+    /// </summary>
+    [global::System.Xml.Serialization.XmlIgnore]
+    public global::RaldaZa.QD2013.Model.Dxgc Dxgc
+    {
+        get { return this._dxgcSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.Dxgc>(false); }
+        set { this._dxgcSet = value; }
+    }
+
+    [global::System.NonSerialized]
+    private global::RaldaZa.QD2013.Model.Fxgc _fxgcSet;
+
+    /// <summary>
+    /// The nearest Fxgc above this element, unless one was set.
+    /// </summary>
+    [global::System.Xml.Serialization.XmlIgnore]
+    public global::RaldaZa.QD2013.Model.Fxgc Fxgc
+    {
+        get { return this._fxgcSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.Fxgc>(false); }
+        set { this._fxgcSet = value; }
+    }
+
+    [global::System.NonSerialized]
+    private global::RaldaZa.QD2013.Model.XmItem _parentXmSet;
+
+    /// <summary>
+    /// The nearest XmItem above this element, unless one was set.
+    /// </summary>
+    [global::System.Xml.Serialization.XmlIgnore]
+    public global::RaldaZa.QD2013.Model.XmItem ParentXm
+    {
+        get { return this._parentXmSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.XmItem>(false); }
+        set { this._parentXmSet = value; }
+    }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public double AllZgCgf { get; set; }
+    public double Amount { get; set; }
+    public double Aqwmsgf_Sec { get; set; }
+    public double Aqwmsgf_Zhdj { get; set; }
+    public string AttachInfo { get; set; }
+    public int AutoSerial { get; set; }
+    public string BM { get; set; }
+    public string COMP_ZJDSZT { get; set; }
+    public string Code { get; set; }
+    public int ColType { get; set; }
+    public string Content { get; set; }
+    public int Count { get; set; }
+    public double CsfHj { get; set; }
+    public string CurBQIndex { get; set; }
+    public int CurHlCount { get; set; }
+    public string DBId { get; set; }
+    public double DWJZ { get; set; }
+    public bool DataIsXj { get; set; }
+    public string DeBz { get; set; }
+    public string DeDw { get; set; }
+    public string DeFeeType { get; set; }
+    public string DeHasKhMess { get; set; }
+    public string DeIsFyZc { get; set; }
+    public string DeName { get; set; }
+    public double Deds_2 { get; set; }
+    public double Deds_3 { get; set; }
+    public double DekwTzJe { get; set; }
+    public bool Dof { get; set; }
+    public string FXGC_MC { get; set; }
+    public int Flag { get; set; }
+    public string Flag_Dalrenor_Mode { get; set; }
+    public string Flag_FylxIndex { get; set; }
+    public double? Flag_GrSl { get; set; }
+    public double? Flag_GrhjAdd { get; set; }
+    public double? Flag_JxSl { get; set; }
+    public double? Flag_JxhjAdd { get; set; }
+    public bool Flag_UseGgMapdyZzcsandDynamicCalcule { get; set; }
+    public int Flh { get; set; }
+    public string Func { get; set; }
+    public string Func1 { get; set; }
+    public string Func2 { get; set; }
+    public string FunctionType { get; set; }
+    public string Fyprivydx { get; set; }
+    public string GcClList { get; set; }
+    public double Gcl { get; set; }
+    public int Gcls { get; set; }
+    public string Guid { get; set; }
+    public string HZSBZC { get; set; }
+    public string HZSBZCFileName { get; set; }
+    public string HashName { get; set; }
+    public string Hs { get; set; }
+    public string Huntzqd { get; set; }
+    public string Id_Order { get; set; }
+    public string IndentMarkNo { get; set; }
+    public int Index { get; set; }
+    public bool IsAnalzeRoot { get; set; }
+    public int IsBill { get; set; }
+    public bool IsDone { get; set; }
+    public bool IsDzdw { get; set; }
+    public bool IsFkUpdated { get; set; }
+    public bool IsFocusItem { get; set; }
+    public bool IsForceSource { get; set; }
+    public bool IsHLItem { get; set; }
+    public bool IsQd { get; set; }
+    public bool IsQt { get; set; }
+    public bool IsQuota { get; set; }
+    public int IsSelected { get; set; }
+    public bool IsText { get; set; }
+    public bool IsTzf { get; set; }
+    public bool IsXmTag { get; set; }
+    public bool IsZxj { get; set; }
+    public int Isauto { get; set; }
+    public bool Is专业工程 { get; set; }
+    public string ItemLb { get; set; }
+    public string ItemName { get; set; }
+    public bool JLGCLBS_CURSY_HAS { get; set; }
+    public int Jg { get; set; }
+    public int Jsz { get; set; }
+    public int Jsz2 { get; set; }
+    public int Jsz3 { get; set; }
+    public int Jsz4 { get; set; }
+    public int Kind { get; set; }
+    public int Lbid { get; set; }
+    public int Lv { get; set; }
+    public int Lx { get; set; }
+    public global::System.Collections.Generic.Dictionary<string, string> MeaningCollection { get; set; }
+    public int MergedRateFactor { get; set; }
+    public string NO { get; set; }
+    public bool NeedCalcRgCxInfo { get; set; }
+    public int OutlineLevel { get; set; }
+    public int PARENT_ID { get; set; }
+    public string ParentBh { get; set; }
+    public string ParentNodeFather { get; set; }
+    public string ParentNodeReferenceCode { get; set; }
+    public double Price { get; set; }
+    public string QSXSBH { get; set; }
+    public string QSXSMC { get; set; }
+    public bool QZGCL { get; set; }
+    public string QdBh { get; set; }
+    public double Qdjj_Zhhjj_Hj_Qd { get; set; }
+    public int QualityTester { get; set; }
+    public string QuantityGuidOp { get; set; }
+    public string Qzqbh { get; set; }
+    public string Qzqmc { get; set; }
+    public string REMARK { get; set; }
+    public string RationName { get; set; }
+    public double Sbf_Qd_Qdhj { get; set; }
+    public int Sdz { get; set; }
+    public int SelectOfValuation { get; set; }
+    public string Serial { get; set; }
+    public bool Sfbc { get; set; }
+    public string Sfm { get; set; }
+    public string Sfzedpx { get; set; }
+    public int SortId { get; set; }
+    public bool SourceFlag { get; set; }
+    public bool SsIsZd { get; set; }
+    public double Stls { get; set; }
+    public int Sxh { get; set; }
+    public string TZMS { get; set; }
+    public string TZXMMC { get; set; }
+    public string Text { get; set; }
+    public string TypeDes { get; set; }
+    public string Unit { get; set; }
+    public string Xh { get; set; }
+    public string XieYiType { get; set; }
+    public string XmCode { get; set; }
+    public string XmName { get; set; }
+    public string XmNo { get; set; }
+    public string Xmlbbm { get; set; }
+    public string Xmmc { get; set; }
+    public string YsdeKey { get; set; }
+    public string ZCMXLB { get; set; }
+    public double ZHDJ { get; set; }
+    public double ZHJE { get; set; }
+    public string ZhDj_Index { get; set; }
+    public double Zzcs_Sec { get; set; }
+    public double Zzcs_Zhdj { get; set; }
+    public double bgh { get; set; }
+    public int condition { get; set; }
+    public double cyxmax { get; set; }
+    public double cyxmin { get; set; }
+    public string dedj_mark { get; set; }
+    public double fsqdl { get; set; }
+    public int gljjsf { get; set; }
+    public double hjzfjc { get; set; }
+    public int jdglxs { get; set; }
+    public double msbgjc { get; set; }
+    public string sbdjdid { get; set; }
+    public string xmbh { get; set; }
+    public bool 主要项目 { get; set; }
+    public string 名称 { get; set; }
+    public bool 是否实物量 { get; set; }
+    public bool 设置五支杆分类 { get; set; }
     }
 
 

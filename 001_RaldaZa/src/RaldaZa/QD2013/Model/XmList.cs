@@ -149,7 +149,7 @@ namespace RaldaZa.QD2013.Model
         {
             // Ordinal comparison, so "10" sorts before "9" and a null Bh sorts first. List.Sort is
             // not stable, so items with equal Bh may swap.
-            return string.Compare(xmItem1.Bh, xmItem2.Bh, StringComparison.Ordinal);
+            return string.Compare(xmItem1.BH, xmItem2.BH, StringComparison.Ordinal);
         }
 
         public void SortByInput()
@@ -170,6 +170,10 @@ namespace RaldaZa.QD2013.Model
         {
             ForEach(p => p.UpdateZjfs(name));
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public global::RaldaZa.QD2013.Model.XmListType Type { get; set; }
+    public string XmItems { get; set; }
     }
 
     /// <summary>

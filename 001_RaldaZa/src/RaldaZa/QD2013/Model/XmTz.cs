@@ -248,7 +248,7 @@ namespace RaldaZa.QD2013.Model
                     xmtzItem.Owner = XmTzItems;
                     xmtzItem.GC.Key = "1.1";
                     xmtzItem.ParentGC.Key = "Root";
-                    xmtzItem.Mc = "项目名称";
+                    xmtzItem.MC = "项目名称";
                     XmTzItems.Add(xmtzItem.GC.Key, xmtzItem);
                 }
 
@@ -306,7 +306,7 @@ namespace RaldaZa.QD2013.Model
                     xmtz.GC.Key = currentXh.ToString();
                     currentXh.NoValueStringify = true;
 
-                    xmtz.Mc = mc;
+                    xmtz.MC = mc;
                     xmtz.Ms = arr1[1].Replace("\n", "");
 
                     xmtz.Owner = XmTzItems;
@@ -314,10 +314,14 @@ namespace RaldaZa.QD2013.Model
                     XmTzItems.Add(xmtz.GC.Key, xmtz);
 
                     DbCosFuDetail _detail = new DbCosFuDetail();
-                    _detail.ReBuildGcExtendByMc(this, xmtz.Mc, xmtz.Ms, "100");
+                    _detail.ReBuildGcExtendByMc(this, xmtz.MC, xmtz.Ms, "100");
                 }
             }
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public static string XmTzKey { get; set; }
+    public static string myKey { get; set; }
     }
 
     [Serializable()]
@@ -343,5 +347,41 @@ namespace RaldaZa.QD2013.Model
         {
             return Mc + divChar + Ms;
         }
+
+    [global::System.NonSerialized]
+    private global::RaldaZa.QD2013.Model.Fxgc _parentFxSet;
+
+    /// <summary>
+    /// The nearest Fxgc above this element, unless one was set.
+    /// </summary>
+    [global::System.Xml.Serialization.XmlIgnore]
+    public global::RaldaZa.QD2013.Model.Fxgc ParentFx
+    {
+        get { return this._parentFxSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.Fxgc>(false); }
+        set { this._parentFxSet = value; }
+    }
+
+    [global::System.NonSerialized]
+    private global::RaldaZa.QD2013.Model.XmItem _parentXmSet;
+
+    /// <summary>
+    /// The nearest XmItem above this element, unless one was set.
+    /// </summary>
+    [global::System.Xml.Serialization.XmlIgnore]
+    public global::RaldaZa.QD2013.Model.XmItem ParentXm
+    {
+        get { return this._parentXmSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.XmItem>(false); }
+        set { this._parentXmSet = value; }
+    }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string LB { get; set; }
+    public string Ms { get; set; }
+    public string Text { get; set; }
+    public string Tz { get; set; }
+    public string Unit { get; set; }
+    public string ValueText { get; set; }
+    public string XH { get; set; }
+    public string XmTZ_Str { get; set; }
     }
 }

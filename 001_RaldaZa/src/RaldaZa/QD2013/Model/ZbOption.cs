@@ -12,6 +12,12 @@ namespace RaldaZa.QD2013.Model
     [Serializable]
     public class GcEnvItem : GcKeyValue
     {
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string Code { get; set; }
+    public int IsJg { get; set; }
+    public string TotalCode { get; set; }
+    public int TotalValue { get; set; }
     }
 
     /// <summary>
@@ -86,6 +92,7 @@ namespace RaldaZa.QD2013.Model
             set { _customGsValue = value; }
         }
 
-
+    // Plain values the callers read and write; each keeps the value last set.
+    public bool IsCallya { get; set; }
     }
 }

@@ -145,5 +145,8 @@ namespace RaldaZa.QD2013.Model
 		private string _wzfl;
 
 		private string _gyfs;
+
+	// Plain values the callers read and write; each keeps the value last set.
+	public double FWDF { get; set; }
 	}
 }

@@ -318,8 +318,8 @@ namespace RaldaZa.QD2013.QDBusiness {
                 if (items != null) {
                     // The two mode blocks are exclusive. The first one puts the mode back to 3
                     // before the second test, so a row in mode 3 gets only the XiuGai update.
-                    if (document.Xm.CurrentContext.CcSaveJsFs == 3 && hl.Jj != "软机械定额" && hl.Jj != "软综合定额"
-                        && hl.Jj != "软安防定额" && hl.Jj != "软智能化定额" && hl.Jj != "软弱电定额") {
+                    if (document.Xm.CurrentContext.CcSaveJsFs == 3 && hl.JJ != "软机械定额" && hl.JJ != "软综合定额"
+                        && hl.JJ != "软安防定额" && hl.JJ != "软智能化定额" && hl.JJ != "软弱电定额") {
                         if (!hl.IsHandleSet) {
                             var sourceCcSaveJsFs = document.Xm.CurrentContext.CcSaveJsFs;
                             document.Xm.CurrentContext.CcSaveJsFs = 1;
@@ -329,8 +329,8 @@ namespace RaldaZa.QD2013.QDBusiness {
                             GcCatalogBll.CalcRow(hl);
                         }
                     }
-                    if (document.Xm.CurrentContext.CcSaveJsFs != 3 && hl.Jj != "软机械定额" && hl.Jj != "软综合定额"
-                        && hl.Jj != "软安防定额" && hl.Jj != "软智能化定额" && hl.Jj != "软弱电定额")
+                    if (document.Xm.CurrentContext.CcSaveJsFs != 3 && hl.JJ != "软机械定额" && hl.JJ != "软综合定额"
+                        && hl.JJ != "软安防定额" && hl.JJ != "软智能化定额" && hl.JJ != "软弱电定额")
                     {
                         // All three CCFS branches reprice the same way; only the log text differs.
                         // A file material missing from the FYCL rows is logged and skipped. One

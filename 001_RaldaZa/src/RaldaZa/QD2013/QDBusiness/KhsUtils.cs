@@ -412,7 +412,7 @@ namespace RaldaZa.QD2013.QDBusiness
                 GcCatalog catalog = helper.GetFbInfoItem(HLFW.CJ);
                 if (catalog != null)
                 {
-                    catalog.GetHLItems().Where(p => p.TxSL != 0).ForEach(action);
+                    catalog.GetHlItems().Where(p => p.TxSL != 0).ForEach(action);
                 }
             }
             else if (opr.IsMatch == null || opr.IsMatch(opr, GLSelect.A))

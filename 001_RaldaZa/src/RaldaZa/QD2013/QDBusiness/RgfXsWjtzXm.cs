@@ -130,7 +130,7 @@ namespace RaldaZa.QD2013.QDBusiness {
                             // Replaces the first DEBH character with the reverse prefix. For
                             // example, prefix "B" and DEBH "A1-23" give "B1-23". YSDEBH is kept
                             // equal to the new code.
-                            hl.Jj = Invert.Type;
+                            hl.JJ = Invert.Type;
                             hl.DEBH = $"{Invert.DEBH}{hl.DEBH.Substring(1)}";
                             hl.YSDEBH = hl.DEBH;
                             var sourceDg = document.ViewDgs.First(y => y.Code == hl.DEBH);

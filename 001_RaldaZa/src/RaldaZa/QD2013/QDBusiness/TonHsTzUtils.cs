@@ -57,8 +57,8 @@ namespace RaldaZa.QD2013.QDBusiness
         {
             BaseDeHsLog log = new BaseDeHsLog(0, hldata, hlmc, hlItem.rationKey);
 
-            TonHsTzGroup group = GetTonHsTzGroup(hlItem.name,hlItem.rationKey, hlItem.ClBh);
-            bool rt = hlItem.xh < 7 && hlItem.IsExec &&
+            TonHsTzGroup group = GetTonHsTzGroup(hlItem.name,hlItem.rationKey, hlItem.Clbh);
+            bool rt = hlItem.Xh < 7 && hlItem.IsExec &&
                 group!=null;
             //修改人工数量
             if (rt)

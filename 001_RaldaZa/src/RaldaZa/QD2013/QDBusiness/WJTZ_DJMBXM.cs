@@ -64,7 +64,7 @@ namespace RaldaZa.QD2013.QDBusiness
                     // The code match ignores case, and the first matching row wins because of the
                     // break, so later rows with the same SrcBh are ignored. A null code on either
                     // side throws.
-                    if (hl.Bh.ToUpper().Equals(item.SrcBh.ToUpper()))
+                    if (hl.BH.ToUpper().Equals(item.SrcBh.ToUpper()))
                     {
                         hl.SrcMc = item.SrcMc;
                         hl.SrcGg = item.SrcGg;

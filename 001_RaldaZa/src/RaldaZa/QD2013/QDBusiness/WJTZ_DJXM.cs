@@ -58,7 +58,7 @@ namespace RaldaZa.QD2013.QDBusiness
                     // A row matches on either the resource code or the quota code. The first
                     // matching row wins, so coefficients from several rows never stack within one
                     // run.
-                    if (item.ContainHl(hl.Bh) || item.ContainDe(hl.DeBh))
+                    if (item.ContainHl(hl.BH) || item.ContainDe(hl.DEBH))
                     {
                         // This multiplies the coefficient rather than setting it, so each run
                         // compounds: Xs 1 with a row of 1.1 gives 1.1, and a second run gives

@@ -469,7 +469,7 @@ namespace RaldaZa.QD2013.编制说明
                         qtxmItem.Sqje = p.Qtfy;
                         qtxmItem.Zjcsfy = Do.Value(p.Zjcsfy);
                         qtxmItem.Shde = Do.Value("100.00%");
-                        qtxmItem.Shje = p.Je;
+                        qtxmItem.Shje = p.JE;
                         qtxmItem.BelongDxgc = fyItem.Gc;
                         qtxmItem.BelongFxgc = fyItem.Gc2;
                         qtxmItem.IncreaseOrDecreaseJe = null;

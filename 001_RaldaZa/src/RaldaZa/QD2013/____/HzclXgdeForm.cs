@@ -203,7 +203,7 @@ namespace RaldaZa.QD2013.材料汇总
                                     pmstr = pmstr + rec1.PMSTR;
                                 }
                             }
-                            xmchild.NAME = pmstr;
+                            xmchild.Name = pmstr;
 
                             xmchild.PmRecords = pmarr.PmItems;
                             treeListHzclXgde.AddNode(xmchild, node);
@@ -237,7 +237,7 @@ namespace RaldaZa.QD2013.材料汇总
                                 pmstr = pmstr + rec1.PMSTR;
                             }
                         }
-                        xmchild.NAME = pmstr;
+                        xmchild.Name = pmstr;
                         if (ClHzItemSource.其他手工输入 == sssss)
                         {
                             xmchild.COMP_ZJDSZT = ClHzItemSource.其他手工输入.ToString();
@@ -705,7 +705,7 @@ namespace RaldaZa.QD2013.材料汇总
                         icell.SetCellValue(xm.COMP_SUB);
                         break;
                     case "FXGCMC":
-                        icell.SetCellValue(xm.NAME);
+                        icell.SetCellValue(xm.Name);
                         break;
                     case "FXGCDW":
                         icell.SetCellValue(xm.UNITS_ID);
@@ -753,8 +753,8 @@ namespace RaldaZa.QD2013.材料汇总
 
             // The output goes to <BaseDirectory>\工料文件\<name>\材料编制依据表_<name>.xls, where <name> is
             // the full-width material name. Each material therefore gets its own folder.
-            string testFileName = "材料编制依据表_" + this.ReplaceHalfAngle(_selectItem.NAME) + ".xls";
-            var replaceStr = this.ReplaceHalfAngle(_selectItem.NAME);
+            string testFileName = "材料编制依据表_" + this.ReplaceHalfAngle(_selectItem.Name) + ".xls";
+            var replaceStr = this.ReplaceHalfAngle(_selectItem.Name);
 
             string path = AppDomain.CurrentDomain.BaseDirectory + "工料文件\\" + replaceStr + "\\" + testFileName;
             if (!Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "工料文件"))

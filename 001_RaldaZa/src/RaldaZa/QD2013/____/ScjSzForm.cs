@@ -530,7 +530,7 @@ namespace RaldaZa.QD2013.材料汇总
                     continue;
                 }
 
-                if (s.Bqmxid == h.Id)
+                if (s.Bqmxid == h.ID)
                 {
                     return (s.Cxxs.ToString());
                 }

@@ -150,11 +150,11 @@ namespace RaldaZa.QD2013.基础单价
                 var newRow = e.Columns.Rows.NewRow();
 
                 // The row's table must define every column name used below, or the indexer throws.
-                newRow["Code"] = g.BM;
+                newRow["Code"] = g.Bm;
                 newRow["Name"] = g.MC;
                 newRow["Unit"] = g.Unit;
                 newRow["GclUnit"] = g.GclUnit;
-                newRow["Djf"] = g.Dj;
+                newRow["Djf"] = g.DJ;
                 newRow["SbF"] = g.SbDj;
                 newRow["DlfBf"] = g.Bf;
                 // RjfO holds BdjfUp, while the visible 金额 column (Rjf) shows Bdjf.

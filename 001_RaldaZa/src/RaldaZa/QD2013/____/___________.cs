@@ -147,7 +147,7 @@ namespace RaldaZa.QD2013.材料汇总
                 this.tvCatalog.Nodes.Add(treeNode);
                 // This requires a non-null active catalog. Only root catalogs are compared, so an
                 // active child catalog selects nothing.
-                if (this.ActiveCatalog.ID.Equals(catalog.ID))
+                if (this.ActiveCatalog.Id.Equals(catalog.Id))
                 {
                     this.tvCatalog.SelectedNode = treeNode;
                 }
@@ -608,7 +608,7 @@ namespace RaldaZa.QD2013.材料汇总
                             {
                                 GcDwzyclsb gcDwzyclsb = new GcDwzyclsb();
                                 gcDwzyclsb.NodeKey = 0;
-                                gcDwzyclsb.ImportCatalogID = ActiveCatalog.ID;
+                                gcDwzyclsb.ImportCatalogID = ActiveCatalog.Id;
                                 gcDwzyclsb.ExportCatalogID = temp.ID;
                                 gcDwzyclsb.BH = item.BH;
                                 gcDwzyclsb.MC = item.MC;
@@ -627,7 +627,7 @@ namespace RaldaZa.QD2013.材料汇总
                                 gcDwzyclsb.CLF = item.ClHzItem.CLF;
                                 gcDwzyclsb.持平 = item.ClHzItem.持平;
                                 gcDwzyclsb.GLF = item.ClHzItem.GLF;
-                                gcDwzyclsb.QTF = item.ClHzItem.QTF;
+                                gcDwzyclsb.QTF = item.ClHzItem.qtf;
                                 gcDwzyclsb.LR = item.ClHzItem.LR;
                                 gcDwzyclsb.BQCLF = item.ClHzItem.BQCLF;
                                 gcDwzyclsb.BQY = item.ClHzItem.BQY;
@@ -677,7 +677,7 @@ namespace RaldaZa.QD2013.材料汇总
 
                                 if (psZyClItem != null)
                                 {
-                                    gcDwzyclsb.ImportCatalogID = this.ActiveCatalog.ID;
+                                    gcDwzyclsb.ImportCatalogID = this.ActiveCatalog.Id;
                                     gcDwzyclsb.BH = psZyClItem.BH;
                                     gcDwzyclsb.MC = psZyClItem.MC;
                                     gcDwzyclsb.GG = psZyClItem.GG;
@@ -695,7 +695,7 @@ namespace RaldaZa.QD2013.材料汇总
                                     gcDwzyclsb.CLF = psZyClItem.ClHzItem.CLF;
                                     gcDwzyclsb.持平 = psZyClItem.ClHzItem.持平;
                                     gcDwzyclsb.GLF = psZyClItem.ClHzItem.GLF;
-                                    gcDwzyclsb.QTF = psZyClItem.ClHzItem.QTF;
+                                    gcDwzyclsb.QTF = psZyClItem.ClHzItem.qtf;
                                     gcDwzyclsb.LR = psZyClItem.ClHzItem.LR;
                                     gcDwzyclsb.BQCLF = psZyClItem.ClHzItem.BQCLF;
                                     gcDwzyclsb.BQY = psZyClItem.ClHzItem.BQY;

@@ -349,15 +349,15 @@ namespace RaldaZa.QD2013.Consumption.Forms
                         {
                             // HlItems for a CsItem are loaded only when the list is null or empty,
                             // and only its first entry gets a node.
-                            if (curDe.HlItems == null || curDe.HlItems.Count == 0)
+                            if (curDe.HLItems == null || curDe.HLItems.Count == 0)
                             {
-                                curDe.HlItems = RaldaZa.QD2013.Common.HLD2013CommonMethod.GetHlItems(curDe);
+                                curDe.HLItems = RaldaZa.QD2013.Common.HLD2013CommonMethod.GetHlItems(curDe);
                             }
 
-                            tryAddHlAction(curDe.HlItems.FirstOrDefault());
+                            tryAddHlAction(curDe.HLItems.FirstOrDefault());
                         }
                         else
-                            curDe.HlItems.ForEach(p => tryAddHlAction(p));
+                            curDe.HLItems.ForEach(p => tryAddHlAction(p));
                         // Clearing the tag means chkSelect_CheckedChanged never cascades from this
                         // node, since it requires a BaseItem tag. Focusing this node also sets
                         // SelectedHl to null.

@@ -96,15 +96,15 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
         /// </summary>
         private void SetZJF(GcCatalog catalog, ref double aqwmsgf, ref double qtcsf)
         {
-            if (catalog.Package != null && this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail.ContainsKey(catalog.ID) && (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.ID].FyItems != null) && (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.ID].FyItems.Count > 0))
+            if (catalog.Package != null && this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail.ContainsKey(catalog.Id) && (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems != null) && (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems.Count > 0))
             {
-                aqwmsgf = double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetAQWMSGFTYFByDWGC(catalog.ID));
+                aqwmsgf = double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetAQWMSGFTYFByDWGC(catalog.Id));
                 // The two filters on HwGcKind == 3 split on IsAqwmsgf (unset or false, then true),
                 // so together they take every kind-3 item once. Example: KCSF "1.5", TYTSXMF "2",
                 // and kind-3 Katotal 3 (IsAqwmsgf null) and 4 (true) give 1.5 + 2 + 3 + 4 = 10.5.
                 // double.Parse uses the current culture and throws FormatException on text it
                 // cannot read.
-                qtcsf = (((double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetKCSFTYFByDWGC(catalog.ID)) + double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetTYTSXMFTYFByDWGC(catalog.ID))) + (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.ID].FyItems.Where(u => (u.HwGcKind == 3) && (!u.IsAqwmsgf.HasValue || (u.IsAqwmsgf.HasValue && !u.IsAqwmsgf.Value))).Sum(u => u.Katotal))) + (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.ID].FyItems.Where(u => (u.HwGcKind == 3) && u.IsAqwmsgf.HasValue && u.IsAqwmsgf.Value).Sum(u => u.Katotal)));
+                qtcsf = (((double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetKCSFTYFByDWGC(catalog.Id)) + double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetTYTSXMFTYFByDWGC(catalog.Id))) + (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems.Where(u => (u.HwGcKind == 3) && (!u.IsAqwmsgf.HasValue || (u.IsAqwmsgf.HasValue && !u.IsAqwmsgf.Value))).Sum(u => u.Katotal))) + (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems.Where(u => (u.HwGcKind == 3) && u.IsAqwmsgf.HasValue && u.IsAqwmsgf.Value).Sum(u => u.Katotal)));
 
                 foreach (GcCatalog temp in catalog.Children)
                 {
@@ -121,7 +121,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
         {
             foreach (YhCsKzj model in catalog.YhCsKzjs.Where(model => (model.BL == bl)))
             {
-                model.KZJ = kzj;
+                model.Kzj = kzj;
                 model.KZJJSFW = YhcsJSFW.分部;
                 YhS.YhDfffBl? nullable = Helpers.GenerateDfff(_DocumentWorkspace.PackageDoc);
                 if (nullable == null)
@@ -737,7 +737,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                         {
                             // Only KZJ entries whose BL starts with this prefix are copied from
                             // parent to child.
-                            if (model.BL.StartsWith("u5de5u7a0b"))
+                            if (model.Bl.StartsWith("u5de5u7a0b"))
                             {
                                 YhCsKzj gcKzjModel = catalog.YhCsKzjs.Find(t => t.BL == model.BL);
 
@@ -749,11 +749,11 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                     // flagged as cleared by the data service. The copy is then
                                     // marked 自动, the flag is reset, and only then is the entry
                                     // persisted.
-                                    if (gcKzjModel != null && (gcKzjModel.Dirty != YhS.YhKzjDirty.用户 || gcKzjModel._IsClearBydbService == true) && model.KZJ != gcKzjModel.KZJ)
+                                    if (gcKzjModel != null && (gcKzjModel.Dirty != YhS.YhKzjDirty.用户 || gcKzjModel._IsClearBydbService == true) && model.Kzj != gcKzjModel.Kzj)
                                     {
                                         gcKzjModel.Dirty = YhS.YhKzjDirty.自动;
                                         gcKzjModel._IsClearBydbService = false;
-                                        gcKzjModel.KZJ = model.KZJ;
+                                        gcKzjModel.Kzj = model.Kzj;
                                         dirty = true;
                                     }
 
@@ -766,11 +766,11 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                         }
                     }
 
-                    if (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail.ContainsKey(catalog.ID)
-                        && this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.ID].FyItems != null
+                    if (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail.ContainsKey(catalog.Id)
+                        && this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems != null
                         )
                     {
-                        foreach (FyItem item in this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.ID].FyItems)
+                        foreach (FyItem item in this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems)
                         {
                             // Only leaf items for the two fee rows are recomputed. The formula is
                             // the same as in SetZJF, but applied to this catalog alone without
@@ -780,12 +780,12 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                 double value;
                                 if (item.BL == "aqwmsgf")
                                 {
-                                    value = double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetAQWMSGFTYFByDWGC(catalog.ID));
+                                    value = double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetAQWMSGFTYFByDWGC(catalog.Id));
                                 }
                                 else
                                 {
-                                    value = ((double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetKCSFTYFByDWGC(catalog.ID)) + double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetTYTSXMFTYFByDWGC(catalog.ID))) + this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.ID].FyItems.Where(u => (u.HwGcKind == 3) && (!u.IsAqwmsgf.HasValue || (u.IsAqwmsgf.HasValue && !u.IsAqwmsgf.Value))).Sum(u => u.Katotal))
-                                                + this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.ID].FyItems.Where(u => (u.HwGcKind == 3) && u.IsAqwmsgf.HasValue && u.IsAqwmsgf.Value).Sum(u => u.Katotal);
+                                    value = ((double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetKCSFTYFByDWGC(catalog.Id)) + double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetTYTSXMFTYFByDWGC(catalog.Id))) + this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems.Where(u => (u.HwGcKind == 3) && (!u.IsAqwmsgf.HasValue || (u.IsAqwmsgf.HasValue && !u.IsAqwmsgf.Value))).Sum(u => u.Katotal))
+                                                + this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems.Where(u => (u.HwGcKind == 3) && u.IsAqwmsgf.HasValue && u.IsAqwmsgf.Value).Sum(u => u.Katotal);
                                 }
 
                                 // At most the first entry with a different KZJ is updated, and it
@@ -793,10 +793,10 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                 // stored.
                                 foreach (YhCsKzj zj in catalog.YhCsKzjs.Where(model => (model.BL == item.BL)).Where(zj => zj.KZJ != value))
                                 {
-                                    zj.KZJ = value;
+                                    zj.Kzj = value;
                                     zj.Dirty = YhS.YhKzjDirty.用户;
                                     this._DocumentWorkspace.PackageDoc.YHCSData.Update(zj);
-                                    this._DocumentWorkspace.PackageDoc.DataProvider.子目.ResetKZJ(catalog.ID, zj.BL);
+                                    this._DocumentWorkspace.PackageDoc.DataProvider.子目.ResetKZJ(catalog.Id, zj.Bl);
                                     break;
                                 }
                                 this._DocumentWorkspace.PackageDoc.SaveFileCacheData(catalog.Package);

@@ -150,5 +150,8 @@ namespace RaldaZa.QD2013.Model.Analyze
             // Null means neither this item nor any descendant has the key.
             return null;
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public float ApplyFeeRate { get; set; }
     }
 }

@@ -37,5 +37,13 @@ namespace RaldaZa.QD2013.Model.Analyze
         public string ProjectInfo_ID { get; set; }
         public string IsAddChild { get; set; }
         public string FilePath { get; set; }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string BZLX { get; set; }
+    public string GCMC { get; set; }
+    public string GCSZD { get; set; }
+    public string GCZY { get; set; }
+    public string JZLB { get; set; }
+    public string JZYT { get; set; }
     }
 }

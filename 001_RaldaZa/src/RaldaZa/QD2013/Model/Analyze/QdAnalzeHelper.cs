@@ -1350,5 +1350,8 @@ namespace RaldaZa.QD2013.Model.Analyze
             this._rootfinder?.Clear();
             this._cacheValue.Clear();
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string Gsfa { get; set; }
     }
 }

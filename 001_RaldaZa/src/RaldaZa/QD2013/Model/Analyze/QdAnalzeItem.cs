@@ -35,6 +35,9 @@ namespace RaldaZa.QD2013.Model.Analyze
            CurFaName = curFaName;
            FirstGs = firstGs;
        }
+
+   // Plain values the callers read and write; each keeps the value last set.
+   public string SameLevelPath { get; set; }
     }
 
    public class ClearOption
@@ -56,6 +59,10 @@ namespace RaldaZa.QD2013.Model.Analyze
            IsClearelementsDictionary = aIsClearelementsDictionary;
            ClearAnalzeKind = kind;
        }
+
+   // Plain values the callers read and write; each keeps the value last set.
+   public bool IsRemoveOther { get; set; }
+   public bool IsRemoveRuled { get; set; }
    }
 
 }

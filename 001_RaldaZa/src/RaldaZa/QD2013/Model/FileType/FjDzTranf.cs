@@ -144,7 +144,7 @@ namespace RaldaZa.QD2013.Model.FileType
             foreach (var dehl in elements)
             {
                 var hl = new HLItem(McHelper.GetWzid());
-                hl.Mc = dehl.StringElement("HLBMC");
+                hl.MC = dehl.StringElement("HLBMC");
                 hl.Wzlx = "1";
 
                 if (lv > 0)
@@ -166,10 +166,10 @@ namespace RaldaZa.QD2013.Model.FileType
                 {
 
                     hl.Zc = dehl.DecimalElement("HLZCL");
-                    hl.Rgf = dehl.DecimalElement("HLRGL");
+                    hl.rgf = dehl.DecimalElement("HLRGL");
                     hl.ClSbf = dehl.DecimalElement("HLCLFL");
                     hl.ZzsThf = dehl.DecimalElement("HLJXL");
-                    hl.Qtf = dehl.DecimalElement("HLQTFL");
+                    hl.qtf = dehl.DecimalElement("HLQTFL");
                     hl.Zj = dehl.DecimalElement("HLZJ");
                     hl.Jsj = dehl.DecimalElement("HLJSJ");
                     hl.XdbzGlf = dehl.DecimalElement("XDBZGLF");//续定额标准管理费
@@ -179,10 +179,10 @@ namespace RaldaZa.QD2013.Model.FileType
                 else
                 {
                     hl.Zc = dehl.DecimalElement("HLZCF");
-                    hl.Rgf = dehl.DecimalElement("HLRGF");
+                    hl.rgf = dehl.DecimalElement("HLRGF");
                     hl.ClSbf = dehl.DecimalElement("HLCLFF");
                     hl.ZzsThf = dehl.DecimalElement("HLJXF");
-                    hl.Qtf = dehl.DecimalElement("HLQTFF");
+                    hl.qtf = dehl.DecimalElement("HLQTFF");
                     hl.Zj = dehl.DecimalElement("HLZJ");
                     hl.Jsj = dehl.DecimalElement("HLJSJ");
                 }
@@ -403,7 +403,7 @@ namespace RaldaZa.QD2013.Model.FileType
                                 fx.Bzbh = sg.Fymc;
                                 fx.Grlx = sg.Ms;
                                 fx.F5 = sg.Snxzjg.ToString();
-                                fx.Sl = sg.Cql;
+                                fx.SL = sg.Cql;
                                 fx.F1 = sg.Djzyb.ToString();
                                 fx.F2 = sg.Sgzl.ToString();
                                 fx.F3 = sg.Grsl.ToString();
@@ -612,8 +612,8 @@ namespace RaldaZa.QD2013.Model.FileType
                         if (fyName.Id != "-17")
                         {
                             dyqName = Enumerable.Range(1, fyName.TableDepth).Aggregate(dyqName, (current, i) => current + " ");
-                            dyqName = dyqName + fyName.Mc;
-                            fyName.Mc = dyqName;
+                            dyqName = dyqName + fyName.MC;
+                            fyName.MC = dyqName;
                         }
                     }
                     else
@@ -621,13 +621,13 @@ namespace RaldaZa.QD2013.Model.FileType
                         if (fyName.Id != "-17" && fyName.Id != "-98" && fyName.Id != "-9919")
                         {
                             dyqName = Enumerable.Range(1, fyName.TableDepth).Aggregate(dyqName, (current, i) => current + "   ");
-                            dyqName = dyqName + fyName.Mc;
-                            fyName.Mc = dyqName;
+                            dyqName = dyqName + fyName.MC;
+                            fyName.MC = dyqName;
                         }
                     }
                     //其他费用项增加序号
                     if (fyName.Id == "-17" || fyName.Id == "-98" || fyName.Id == "-9919")
-                        fyName.Mc = xFy.Parent.IntElement("XH") + "." + fyName.Mc;
+                        fyName.MC = xFy.Parent.IntElement("XH") + "." + fyName.MC;
                 }
                 // The target item is chosen by FYFID. When FYFID is empty, selectFyItem supplies
                 // it ("MR" maps to "0"), and a missing selectFyItem throws. A FYMRXGJL sibling
@@ -667,8 +667,8 @@ namespace RaldaZa.QD2013.Model.FileType
                }
                 else
                 {
-                    fy.Fl = assignKzj ? xFy.DecimalElement("TZSL") : 0;
-                    fy.Jss = assignKzj ? xFy.DecimalElement("FYGZ") : 0;
+                    fy.FL = assignKzj ? xFy.DecimalElement("TZSL") : 0;
+                    fy.JSS = assignKzj ? xFy.DecimalElement("FYGZ") : 0;
                 }
 
                 ResetFyJe(fy, xFy, assignKzj);

@@ -14,5 +14,7 @@ namespace RaldaZa.QD2013.Model.组价
         Project = 2,
         [System.ComponentModel.Description("企业数据")]
         Enterprise = 4,
+        AIEnterpriseJmQdDe = 1 << 3,
+        EnterpriseJmQdDe = 1 << 4,
     }
 }

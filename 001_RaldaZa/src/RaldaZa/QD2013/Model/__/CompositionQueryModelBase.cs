@@ -11,6 +11,9 @@ namespace RaldaZa.QD2013.Model.组价
         public string DW { get; set; }
         public string Tz { get; set; }
         public string DJ { get; set; }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string TaoMdIdx { get; set; }
     }
 
     /// <summary>

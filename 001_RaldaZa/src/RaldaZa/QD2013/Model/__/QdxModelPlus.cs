@@ -38,5 +38,10 @@ namespace RaldaZa.QD2013.Model.组价
             return rst;
         }
         }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string GCLXMK { get; set; }
+    public bool IsSelected { get; set; }
+    public string QdItem_Key { get; set; }
     }
 }

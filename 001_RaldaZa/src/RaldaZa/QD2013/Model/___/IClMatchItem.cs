@@ -12,5 +12,10 @@ namespace RaldaZa.QD2013.Model.工具类
     {
         Gc,
         Dw,
+        All = 2,
+        Clf = 3,
+        Jxf = 4,
+        OnlyGuide = 5,
+        Rgf = 6,
     }
 }

@@ -231,6 +231,15 @@ namespace RaldaZa.QD2013.Model.工具类
             return ConvertSl(x.SL_HZ_SGSL);
         }
         #endregion
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string Gccldj { get; set; }
+    public string Gccldw { get; set; }
+    public string Gcclgg { get; set; }
+    public string Gccllb { get; set; }
+    public string Gccllxbm { get; set; }
+    public string Gcclmc { get; set; }
+    public string Qdtz { get; set; }
     }
 
     public class ZyclMatchSetting
@@ -243,6 +252,12 @@ namespace RaldaZa.QD2013.Model.工具类
         public bool KeepOriDjWhenReplace { get; set; }
         public bool ShowUnmatchedFirst { get; set; }
         public bool FocusFirstWhenRefresh { get; set; }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public bool IsKeepDjWhenReplace { get; set; }
+    public bool IsShowUnmatchedFirst { get; set; }
+    public bool KeepDjWhenReplace { get; set; }
+    public bool SetDefaultMaterial { get; set; }
     }
 
     public class Options

@@ -47,7 +47,7 @@ namespace RaldaZa.QD2013.QDBusiness.CheckElementBusiness
 
         public bool IsInRang(HLItem hl)
         {
-            var bm = (hl.BM ?? "").Trim();
+            var bm = (hl.Bm ?? "").Trim();
             if (_bhRanges.Count == 0)
             {
                 return string.Equals(Bm, bm, StringComparison.OrdinalIgnoreCase);

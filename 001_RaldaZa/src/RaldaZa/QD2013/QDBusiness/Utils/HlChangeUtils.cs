@@ -26,7 +26,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
             Action<BaseDeHsLog> undo = newDj == 0 ? (Action<BaseDeHsLog>)null : log => repository.Delete(log);
             // Snapshot of the item's current values, used as the baseline for comparison.
             var hsLog = new BaseDeHsLog()
-            { DeHsItem = hl.DHSToBase, DeItemSource = hl.ItemsSource, Id = hl.Id, Xh = hl.BaseItemSerch.XH, NowTeHe = hl.DjNowTeHe };
+            { DeHsItem = hl.DHSToBase, DeItemSource = hl.ItemsSource, Id = hl.ID, Xh = hl.BaseItemSerch.XH, NowTeHe = hl.DjNowTeHe };
             switch (hl.ItemsSource)
             {
                 case Enum_HlsSource.Hl:
@@ -41,7 +41,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
                     hsLog.HsTeHe = gcItem.Hs;
                     break;
             }
-            var indb = repository.GetLogs(hl.ItemsSource, hl.BaseItemSerch.XH, hl.Id);
+            var indb = repository.GetLogs(hl.ItemsSource, hl.BaseItemSerch.XH, hl.ID);
             // NowTeHe is stored as 0 when the spec equals the base spec. Example: base "A", spec
             // "A", newDj 12.5 gives 0.
             var newHsLog = new BaseDeHsLog()
@@ -50,7 +50,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
                 HsTeHe = hsLog.HsTeHe,
                 HlfqTeHe = hsLog.HlfqTeHe,
                 DeItemSource = hl.ItemsSource,
-                Id = hl.Id,
+                Id = hl.ID,
                 Xh = hl.BaseItemSerch.XH,
                 NowTeHe = newDj == 0 ? hsLog.NowTeHe : (hl.DHSToBase == hl.Spec() ? 0 : newDj),
                 UpdateTime = DateTime.Now,

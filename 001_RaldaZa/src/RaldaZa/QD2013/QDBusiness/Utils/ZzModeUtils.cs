@@ -26,19 +26,19 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
         public static bool CheckZzMode(Document document)
         {
             // A document without a catalogue or units passes.
-            if (document.catalog == null) return true;
+            if (document.Catalog == null) return true;
 
-            if (document.catalog.Dwgc.IsEmpty()) return true;
+            if (document.Catalog.Dwgc.IsEmpty()) return true;
 
             // Picks the first unit with FxNumber 0 or null, falling back to index 0.
-            var firstDw = document.catalog.Dwgc.FirstOrDefault(x => x.FxNumber == 0 || x.FxNumber.IsNull()) ?? document.catalog.Dwgc[0];
+            var firstDw = document.Catalog.Dwgc.FirstOrDefault(x => x.FxNumber == 0 || x.FxNumber.IsNull()) ?? document.Catalog.Dwgc[0];
 
             // Items with this prefix are rejected in any unit, unless a unit name or an item of
             // firstDw already carries the prefix.
-            if (document.catalog.Dwgc.FirstOrDefault(x => x.FileName.StartsWith("软件产品增值税退税表-")) == null
+            if (document.Catalog.Dwgc.FirstOrDefault(x => x.FileName.StartsWith("软件产品增值税退税表-")) == null
                  && firstDw.Fxgc.FirstOrDefault(x => x.FileName.StartsWith("软件产品增值税退税表-")) == null)
             {
-                foreach (var d in document.catalog.Dwgc)
+                foreach (var d in document.Catalog.Dwgc)
                 {
                     foreach (var fx in d.Fxgc)
                     {
@@ -54,7 +54,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
             var utils = new ProgramInstallInfo();
             if (utils.CheckPlatInit())
             {
-                var codes = document.catalog.GetList<GcCatalog>(x => x.Parent).Select(x => x.ItemCode).ToList();
+                var codes = document.Catalog.GetList<GcCatalog>(x => x.Parent).Select(x => x.ItemCode).ToList();
                 if (!new ProgramInstallInfo().VersionIsVaild(codes))
                 {
                     return false;
@@ -65,29 +65,29 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
             // Hardware data must match before the expiry date is checked. Either failure rejects
             // the document.
             if (!helper.CheckData(
-            document.catalog.RyjSetInfo.HardwareId,
-              document.catalog.RyjSetInfo.CardSn,
-               document.catalog.RyjSetInfo.MacAddress,
-               document.catalog.RyjSetInfo.SysDiskId
+            document.Catalog.RyjSetInfo.HardwareId,
+              document.Catalog.RyjSetInfo.CardSn,
+               document.Catalog.RyjSetInfo.MacAddress,
+               document.Catalog.RyjSetInfo.SysDiskId
                ))
             {
                 return false;
             }
             else
             {
-                if (!helper.VailDate(document.catalog.RyjSetInfo.GetExpireDate()))
+                if (!helper.VailDate(document.Catalog.RyjSetInfo.GetExpireDate()))
                 {
                     return false;
                 }
             }
             //校验目录
-            if (document.catalog.Parent == null)
+            if (document.Catalog.Parent == null)
             {
-                var list = document.catalog.GetList<GcCatalog>(x => x.Parent);
-                var dwList = document.catalog.GetList<Dwgc>(x => x.Catalog);
+                var list = document.Catalog.GetList<GcCatalog>(x => x.Parent);
+                var dwList = document.Catalog.GetList<Dwgc>(x => x.Catalog);
 
 
-                var fxNames = document.catalog.GetList<Fxgc>(x => x.Catalog).Select(x => x.FileName).ToList();
+                var fxNames = document.Catalog.GetList<Fxgc>(x => x.Catalog).Select(x => x.FileName).ToList();
                 // A unit whose name equals an item name, ignoring case, rejects the document.
                 if (dwList.Exists(x => fxNames.ContainsIgnoreCase(x.FileName)))
                 {
@@ -167,11 +167,11 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
                 }
                 // A root with items is rejected when its ItemCode starts with any custom output
                 // folder Stock.
-                if (document.catalog.Fxgc.IsNotEmpty())
+                if (document.Catalog.Fxgc.IsNotEmpty())
                 {
                     foreach (var path in ServerConfig.DBProvider.GetCustomOutputFolder())
                     {
-                        if (document.catalog.ItemCode.StartsWith(path.Stock))
+                        if (document.Catalog.ItemCode.StartsWith(path.Stock))
                         {
                             return false;
                         }
@@ -182,7 +182,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
 
             // The same unit and item rules run again on the document catalogue, whether or not it
             // is the root.
-            var dwgc = document.catalog.Dwgc;
+            var dwgc = document.Catalog.Dwgc;
             foreach (var dw in dwgc)
             {
                 switch (dw.FileName)
@@ -210,14 +210,14 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
 
                 }
             }
-            if (document.catalog.Fxgc.Count>0)
+            if (document.Catalog.Fxgc.Count>0)
             {
-                if (document.catalog.Fxgc[0].FxType != FxType.JsType)
+                if (document.Catalog.Fxgc[0].FxType != FxType.JsType)
                 {
                     return false;
                 }
             }
-            foreach (var fx in document.catalog.Fxgc)
+            foreach (var fx in document.Catalog.Fxgc)
             {
                 if (fx.FileName.IsNullOrEmpty())
                 {
@@ -254,7 +254,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
         public static void UnlockAqwmsgf(Document document)
         {
             //清空对锁
-            document.catalog.TraverseTrees(x => x.Children, item => item.IsReadOnly = false, false, false, true);
+            document.Catalog.TraverseTrees(x => x.Children, item => item.IsReadOnly = false, false, false, true);
 
             //清空编辑行
             document.worksBook.SheetAdapters.Foreach(x => x.UnProtect());
@@ -267,7 +267,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
         /// <returns></returns>
         public static bool IsJzByFxgc(Document doc)
         {
-            foreach (var dw in doc.catalog.Dwgc)
+            foreach (var dw in doc.Catalog.Dwgc)
             {
                 if (dw.Fytable != null)
                 {
@@ -281,7 +281,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
 
                 }
             }
-            foreach (var fx in doc.catalog.Fxgc)
+            foreach (var fx in doc.Catalog.Fxgc)
             {
                 if (fx.HashSetInfo != null)
                 {
@@ -304,14 +304,14 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
         /// <returns></returns>
         public static bool CheckAutoLockAqwmsgf(Document document)
         {
-            if (document.catalog == null) return false;
-            if (document.catalog.Dwgc == null) return false;
-            if (document.catalog.Dwgc.IsEmpty()) return false;
-            if (document.catalog.RyjSetInfo == null) return false;
-            if (document.catalog.RyjSetInfo.IsEmptyData()) return false;
+            if (document.Catalog == null) return false;
+            if (document.Catalog.Dwgc == null) return false;
+            if (document.Catalog.Dwgc.IsEmpty()) return false;
+            if (document.Catalog.RyjSetInfo == null) return false;
+            if (document.Catalog.RyjSetInfo.IsEmptyData()) return false;
             try
             {
-                foreach (var dw in document.catalog.Dwgc)
+                foreach (var dw in document.Catalog.Dwgc)
                 {
                     if (dw.Fytable != null)
                     {
@@ -327,7 +327,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
                 // The hash is checked only when at least one AutoJs item has AutolockUseTimes.
                 // Otherwise the method returns true without checking any hash.
                 bool hasReadInfo = false;
-                foreach (var fx in document.catalog.Fxgc)
+                foreach (var fx in document.Catalog.Fxgc)
                 {
                     if (fx.HashSetInfo != null && fx.HashSetInfo.TypeIsAutoJs && fx.FxHjProps != null && fx.FxHjProps.AutolockUseTimes != null)
                     {
@@ -338,7 +338,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
                 if (hasReadInfo)
                 {
                     // Only AutoJs items are hash-checked in this loop.
-                    foreach (var fx in document.catalog.Fxgc)
+                    foreach (var fx in document.Catalog.Fxgc)
                     {
                         if (fx.HashSetInfo != null)
                         {
@@ -367,20 +367,20 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
         /// <returns></returns>
         public static bool CheckXMFxfMode(Document document)
         {
-            if (document.catalog.Fxgc.Count > 0)
+            if (document.Catalog.Fxgc.Count > 0)
             {                    
-                if (document.catalog.Fxgc[0].FxType != FxType.JsType)
+                if (document.Catalog.Fxgc[0].FxType != FxType.JsType)
                 {
-                    if (document.catalog.RyjSetInfo == null) return false;
-                    if (document.catalog.RyjSetInfo.IsEmptyData()) return false;
+                    if (document.Catalog.RyjSetInfo == null) return false;
+                    if (document.Catalog.RyjSetInfo.IsEmptyData()) return false;
 
-                    if (document.catalog.RyjSetInfo.HardwareId.IsNullOrEmpty())
+                    if (document.Catalog.RyjSetInfo.HardwareId.IsNullOrEmpty())
                         return false;
                     RyjxxHelper helper = new RyjxxHelper();
-                    return helper.CheckData(document.catalog.RyjSetInfo.HardwareId,
-                document.catalog.RyjSetInfo.CardSn,
-                 document.catalog.RyjSetInfo.MacAddress,
-                 document.catalog.RyjSetInfo.SysDiskId);
+                    return helper.CheckData(document.Catalog.RyjSetInfo.HardwareId,
+                document.Catalog.RyjSetInfo.CardSn,
+                 document.Catalog.RyjSetInfo.MacAddress,
+                 document.Catalog.RyjSetInfo.SysDiskId);
                 }
             }
             return true;

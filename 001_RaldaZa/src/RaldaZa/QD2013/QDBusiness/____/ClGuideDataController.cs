@@ -207,15 +207,15 @@ namespace RaldaZa.QD2013.QDBusiness.材料指引
             JgclMatchXmItemInfo headXmInfo = null;
             var paraMci = new JgclMatchParam();
             paraMci.TryCode = dwJgclItem.Xmbh;
-            paraMci.TryLb = dwJgclItem.Lb;
+            paraMci.TryLb = dwJgclItem.LB;
             paraMci.TryTzxx = dwJgclItem.Tzxx;
             paraMci.TryFxbh = dwJgclItem.Fxmc;
-            paraMci.TryMc = dwJgclItem.Mc;
-            paraMci.TryGgxh = dwJgclItem.Gg;
-            paraMci.TryDw = dwJgclItem.Dw;
+            paraMci.TryMc = dwJgclItem.MC;
+            paraMci.TryGgxh = dwJgclItem.GG;
+            paraMci.TryDw = dwJgclItem.DW;
             paraMci.TagIsGs = "否";
             paraMci.TryVprice = dwJgclItem.Price;
-            paraMci.TryVmount = dwJgclItem.Sl;
+            paraMci.TryVmount = dwJgclItem.SL;
             paraMci.TryVfee = dwJgclItem.Cost;
             paraMci.IsTdCl = tmpClItem.IsTdCl();
 
@@ -302,12 +302,12 @@ namespace RaldaZa.QD2013.QDBusiness.材料指引
             tmpClItem.Gccllxbm = dwJgclItem.MxId;
             // 材料类型
             tmpClItem.Gccllb = dwJgclItem.ClLbmc;
-            tmpClItem.Gcclmc = dwJgclItem.Mc;
+            tmpClItem.Gcclmc = dwJgclItem.MC;
             // Trim(')') strips the bracket from both ends, e.g. " 20x30) " becomes "20x30".
-            tmpClItem.SourceGgxh = dwJgclItem.Gg.Trim().Trim(')');
+            tmpClItem.SourceGgxh = dwJgclItem.GG.Trim().Trim(')');
 
             // 需要judge未能归类的，暂设为原有文字
-            tmpClItem.Gccldw = string.IsNullOrEmpty(dwJgclItem.Dw) ? "元" : dwJgclItem.Dw;
+            tmpClItem.Gccldw = string.IsNullOrEmpty(dwJgclItem.DW) ? "元" : dwJgclItem.DW;
             // Truncate drops the fraction toward zero, e.g. 3.9 gives 3 and -3.9 gives -3.
             tmpClItem.Suggest = (int)Math.Truncate(dwJgclItem.Judge);
 
@@ -458,8 +458,8 @@ namespace RaldaZa.QD2013.QDBusiness.材料指引
                 lb2.Contains("调差") ? 200 :
                 lb2.Contains("未计价") ? 400 : 0;
 
-            int la = GetLBInt(LBa.Lb) + lbaseA + (int)LBa.DwHz;
-            int lb = GetLBInt(LBb.Lb) + lbaseB + (int)LBb.DwHz;
+            int la = GetLBInt(LBa.LB) + lbaseA + (int)LBa.DwHz;
+            int lb = GetLBInt(LBb.LB) + lbaseB + (int)LBb.DwHz;
 
             return la - lb;
         }

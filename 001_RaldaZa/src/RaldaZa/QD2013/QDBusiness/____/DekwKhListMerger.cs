@@ -14,7 +14,7 @@ namespace RaldaZa.QD2013.QDBusiness.定额勘误
 		public static List<KdHsItem> Merge(IList<KdHsItem> baseList, XmItem de)
 		{
 			List<KdHsItem> list = CloneList(baseList);
-			string debh = de.debh ?? string.Empty;
+			string debh = de.DeBh ?? string.Empty;
 			List<NewDekwFile> source = (from f in de.fIleTz ?? new List<NewDekwFile>()
 			where f != null
 			orderby f.bh

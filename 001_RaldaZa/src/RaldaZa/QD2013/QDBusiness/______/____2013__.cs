@@ -344,9 +344,9 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                 {
                     if(!fyitem.IsFixed)
                     {
-                        fyitem.JssList = ExtractJssList(fyitem.Jss);
+                        fyitem.JssList = ExtractJssList(fyitem.JSS);
                     }
-                    fyitem.Jss = ReplaceJss(fyitem.Jss);
+                    fyitem.JSS = ReplaceJss(fyitem.JSS);
                 }
                 // Applies only when both the NOCHANGEBL switch and IsOldPrj are set. Tax-fee items
                 // are then computed directly from their amount.
@@ -359,7 +359,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                             if (ffyi.Name.Contains("税费") && ffyi.Name.Contains("税"))
                             {
 
-                                ffyi.Jss = "[JE]";
+                                ffyi.JSS = "[JE]";
                             }
                         }
                     }
@@ -375,7 +375,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                             || ffyi.Name.Contains("保障性住房租赁费") || ffyi.Name.Contains("防护、保健、保障性租赁费") || ffyi.Name.Contains("安全生产费"))
                         {
 
-                            ffyi.Jss = "[JE]";
+                            ffyi.JSS = "[JE]";
                         }
                     }
                 }
@@ -411,10 +411,10 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                     xmy.Value = double.Parse(element2.Element("Je").Value);
                 }
                 xmy.Name = element2.Element("Fymc").Value;
-                xmy.Je = double.Parse(element2.Element("Je").Value);
-                xmy.Jss = element2.Element("JSS").Value;
+                xmy.JE = double.Parse(element2.Element("Je").Value);
+                xmy.JSS = element2.Element("JSS").Value;
                 xmy.IsFixed = bool.Parse(element2.Element("IsFixed").Value);
-                xmy.Bl = (element2.Element("Bl") != null ?element2.Element("Bl").Value :"0");
+                xmy.BL = (element2.Element("Bl") != null ?element2.Element("Bl").Value :"0");
                 xmy.ItemPrjNames = element2.Element("projnames").Value;
                 // Any existing item with the same name is replaced, so for duplicate names the
                 // last one in the file wins.
@@ -478,10 +478,10 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                 }
               
                 item.Name = element.Element("Fymc").Value;
-                item.Je = double.Parse(element.Element("Je").Value);
-                item.Jss = element.Element("JSS")==null ?"":element.Element("JSS").Value;
+                item.JE = double.Parse(element.Element("Je").Value);
+                item.JSS = element.Element("JSS")==null ?"":element.Element("JSS").Value;
                 item.IsFixed = bool.Parse(element.Element("IsFixed").Value);
-                item.Bl = element.Element("Bl").Value;
+                item.BL = element.Element("Bl").Value;
                 item.ItemPrjNames = element.Element("projnames").Value;
 
                 fyTable.Add(item);
@@ -639,12 +639,12 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
             List<string> list = element.Element("JE").Value.Split('*').ToList<string>();
             if (list.Count > 0)
             {
-                accuracy.Gcl.Accuracy = computationAccuracy(list[0].Trim());
+                accuracy.gcl.Accuracy = computationAccuracy(list[0].Trim());
 
                 if (list.Count > 1)
                 {
 
-                    accuracy.Dj.Accuracy = computationAccuracy(list[1].Trim());
+                    accuracy.dj.Accuracy = computationAccuracy(list[1].Trim());
 
 
 
@@ -708,13 +708,13 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                     XmItem storedXm = xms.First(u => u.Name == xm.Name);
                     if(storedXm.FyItems.Exists(u=>u.Name==fyitem.Name))
                     {
-                        storedXm.FyItems.First(u => u.Name == fyitem.Name).Je += fyitem.Je;
+                        storedXm.FyItems.First(u => u.Name == fyitem.Name).Je += fyitem.JE;
                     }
                     else
                     {
                         FyItem newfyitem = new FyItem();
                         newfyitem.Name = fyitem.Name;
-                        newfyitem.Je += fyitem.Je;
+                        newfyitem.JE += fyitem.JE;
                         storedXm.FyItems.Add(newfyitem);
                     }
                 }

@@ -81,7 +81,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
             {
                 if ((this.rdbBhFl.Checked && !this.checkBox_TBXFL.Checked) && !this.checkBox_BTBXFL.Checked)
                 {
-                    return (((((FyItem) n.Tag).Fl == 0) && !n.Checked) || (((FyItem) n.Tag).Fl != 0));
+                    return (((((FyItem) n.Tag).FL == 0) && !n.Checked) || (((FyItem) n.Tag).FL != 0));
                 }
                 // Reached only when a keep box is checked, because the other two branches need
                 // both boxes clear. In that case a DfSf 1 item is out only when it is unchecked.
@@ -91,7 +91,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
                 }
                 if ((this.rdbXcFl.Checked && !this.checkBox_TBXFL.Checked) && !this.checkBox_BTBXFL.Checked)
                 {
-                    return (((((FyItem) n.Tag).Fl != 0) && !n.Checked) || (((FyItem) n.Tag).Fl == 0));
+                    return (((((FyItem) n.Tag).FL != 0) && !n.Checked) || (((FyItem) n.Tag).FL == 0));
                 }
             }
             return false;
@@ -250,7 +250,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
         {
             foreach (FyItem item in FyItems)
             {
-                if ((item.Fl == 0) && !item.YsflCustormFlag)
+                if ((item.FL == 0) && !item.YsflCustormFlag)
                 {
                     CustomFlFyItems.Add(item);
                 }
@@ -264,7 +264,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
         {
             foreach (FyItem item in FyItems)
             {
-                if ((item.Fl != 0) && (item.Fl != 0x62))
+                if ((item.FL != 0) && (item.FL != 0x62))
                 {
                     HaveFlFyItems.Add(item);
                 }

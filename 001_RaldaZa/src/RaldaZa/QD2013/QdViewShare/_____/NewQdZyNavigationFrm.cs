@@ -138,7 +138,7 @@ namespace RaldaZa.QD2013.QdViewShare.新清单指引
                 return;
             }
             var deItem = this.QDxm;
-            _qdbh = deItem.bh;
+            _qdbh = deItem.BH;
             var column = this.tlXmList.Columns["FL"];
             // The DqZy filter goes on before the root node is taken. After loading it is swapped
             // for XzZyBc, so the view ends up showing only XzZyBc rows.

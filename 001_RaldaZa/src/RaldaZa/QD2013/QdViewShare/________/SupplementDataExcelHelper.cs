@@ -146,17 +146,17 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                             XmItem xmItem = new XmItem();
                             // If no mapped field has this name, FirstOrDefault returns a default
                             // pair with key 0, so column 0 is read instead.
-                            xmItem.bh = row.GetCell(_colFields.FirstOrDefault(col => col.Value.Name == "编码").Key)?.ToString();
-                            xmItem.mc = row.GetCell(_colFields.FirstOrDefault(col => col.Value.Name == "名称和规格").Key)?.ToString();
-                            xmItem.sl = row.GetCell(_colFields.FirstOrDefault(col => col.Value.Name == "工程量").Key)?.ToString();
-                            xmItem.dw = row.GetCell(_colFields.FirstOrDefault(col => col.Value.Name == "单位").Key)?.ToString();
+                            xmItem.BH = row.GetCell(_colFields.FirstOrDefault(col => col.Value.Name == "编码").Key)?.ToString();
+                            xmItem.MC = row.GetCell(_colFields.FirstOrDefault(col => col.Value.Name == "名称和规格").Key)?.ToString();
+                            xmItem.SL = row.GetCell(_colFields.FirstOrDefault(col => col.Value.Name == "工程量").Key)?.ToString();
+                            xmItem.DW = row.GetCell(_colFields.FirstOrDefault(col => col.Value.Name == "单位").Key)?.ToString();
                             xmItem.je = row.GetCell(_colFields.FirstOrDefault(col => col.Value.Name == "金额").Key)?.ToString();
                             // Blank cells are turned into null so an empty cell and a missing cell
                             // read the same.
-                            if (xmItem.bh == "") xmItem.bh = null;
-                            if (xmItem.mc == "") xmItem.mc = null;
-                            if (xmItem.sl == "") xmItem.sl = null;
-                            if (xmItem.dw == "") xmItem.dw = null;
+                            if (xmItem.BH == "") xmItem.BH = null;
+                            if (xmItem.MC == "") xmItem.MC = null;
+                            if (xmItem.SL == "") xmItem.SL = null;
+                            if (xmItem.DW == "") xmItem.DW = null;
                             if (xmItem.je == "") xmItem.je = null;
                             items.Add(xmItem);
                         }

@@ -66,10 +66,10 @@ namespace RaldaZa.QD2013.Report.GenerateData
         {
             write.SetTableName(tbName);
             // cl_index and cl_id both carry the item Id.
-            write.AddValue("cl_index", clItem.Id);
-            write.AddValue("cl_id", clItem.Id);
+            write.AddValue("cl_index", clItem.ID);
+            write.AddValue("cl_id", clItem.ID);
             write.AddValue("instanceid", clItem.ParentCatalogId);
-            write.AddValue("bh", clItem.Bh);
+            write.AddValue("bh", clItem.BH);
             write.AddValue("mc", clItem.Name);
             write.AddValue("dw", clItem.Unit);
             write.AddValue("gslx", clItem.ClHeader.Gslb);
@@ -133,9 +133,9 @@ namespace RaldaZa.QD2013.Report.GenerateData
             write.SetTableName(tbName);
             //写入数据
             write.AddValue("instanceid", clItem.ParentCatalogId);
-            write.AddValue("cl_index", clItem.Id);
-            write.AddValue("cl_id", clItem.Id);
-            write.AddValue("bh", clItem.Bh);
+            write.AddValue("cl_index", clItem.ID);
+            write.AddValue("cl_id", clItem.ID);
+            write.AddValue("bh", clItem.BH);
             write.AddValue("sort_bh", clItem.SortBH);
             write.AddValue("mc", clItem.Name);
             write.AddValue("hz", clItem.Hz);

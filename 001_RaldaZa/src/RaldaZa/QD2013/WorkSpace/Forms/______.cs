@@ -1443,7 +1443,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             var name2 = cbMatchRange.SelectedItem.ToString();
             if (name2 == "单位")
             {
-                if ((de.Dw ?? string.Empty).Contains(name))
+                if ((de.DW ?? string.Empty).Contains(name))
                 {
                     return true;
                 }
@@ -1459,7 +1459,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             {
                 // The keyword can span the join of name and unit, and a null name counts as empty
                 // in the concatenation.
-                if ((de.Name + (de.Dw ?? string.Empty)).Contains(name))
+                if ((de.Name + (de.DW ?? string.Empty)).Contains(name))
                 {
                     return true;
                 }

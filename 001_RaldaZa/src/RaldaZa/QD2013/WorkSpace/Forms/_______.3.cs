@@ -378,7 +378,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 
             var forCreatDelist = new List<ForCreatDe>();
             var scope = de.Jsgs;
-            var unit = de.Dw;   // 单位
+            var unit = de.DW;   // 单位
             var qty = de.Gcl;   // 工程量
             var jsgs = de.Jsgs; // 计算公式
         }

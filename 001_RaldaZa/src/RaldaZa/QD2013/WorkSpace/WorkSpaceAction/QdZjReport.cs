@@ -209,15 +209,15 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 }
 
                 row.GetCell(2).SetCellValue(xmItem.GetRaId());
-                row.GetCell(3).SetCellValue(RaldaZa.QD2013.BaseDefination.Utility.ClrStr(xmItem.Mc).Replace("\r", ""));
+                row.GetCell(3).SetCellValue(RaldaZa.QD2013.BaseDefination.Utility.ClrStr(xmItem.MC).Replace("\r", ""));
                 // Zero amounts are written as empty text rather than 0; all amounts are stored as
                 // text, not numbers.
-                row.GetCell(4).SetCellValue(xmItem.Sl == 0 ? "" : xmItem.Sl.ToString());
-                row.GetCell(5).SetCellValue(xmItem.Dw);
+                row.GetCell(4).SetCellValue(xmItem.SL == 0 ? "" : xmItem.SL.ToString());
+                row.GetCell(5).SetCellValue(xmItem.DW);
                 row.GetCell(6).SetCellValue(xmItem.Xs1);
                 row.GetCell(7).SetCellValue(xmItem.Xs2);
-                row.GetCell(8).SetCellValue(xmItem.Dj == 0 ? "" : xmItem.Dj.ToString());
-                row.GetCell(9).SetCellValue(xmItem.Jsgz);
+                row.GetCell(8).SetCellValue(xmItem.DJ == 0 ? "" : xmItem.DJ.ToString());
+                row.GetCell(9).SetCellValue(xmItem.JSGZ);
                 row.GetCell(10).SetCellValue(xmItem.Jg == 0 ? "" : xmItem.Jg.ToString());
                 row.GetCell(11).SetCellValue(xmItem.Jsz == 0 ? "" : xmItem.Jsz.ToString());
                 row.GetCell(12).SetCellValue(xmItem.DekwTzJe == 0 ? "" : xmItem.DekwTzJe.ToString());

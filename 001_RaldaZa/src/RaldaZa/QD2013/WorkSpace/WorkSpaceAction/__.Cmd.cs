@@ -242,7 +242,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             // calculation pass run between them.
             newFxgc.YhlsItemCollection.BeginPropertyChanged();
             ////分部分项模板方便原始{原始数据}计算模式
-            var fxFlTable = newFxgc.Fl ?? curDwgc.GetMbfxData().GetDataMbfxData().Select(p => new FlTable(p.Value, p.Key)).FirstOrDefault();
+            var fxFlTable = newFxgc.FL ?? curDwgc.GetMbfxData().GetDataMbfxData().Select(p => new FlTable(p.Value, p.Key)).FirstOrDefault();
             ////工程自带的分部分项模板优先级高于新分部自带的
             var loopFlListAction = new Action<FlList>(flList =>
             {

@@ -79,7 +79,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
                     var catalog = new GcCatalog();
                     catalog.CatalogIdent = catalogInfo.CatalogIdent;
                     catalog.Name = catalogInfo.Name;
-                    catalog.ParentId = catalogInfo.ParentId;
+                    catalog.ParentID = catalogInfo.ParentId;
                     catalog.IsCaculate = catalogInfo.IsCaculate;
 
                     catalog.EngineeringPropList = catalogInfo.EngineeringPropList;

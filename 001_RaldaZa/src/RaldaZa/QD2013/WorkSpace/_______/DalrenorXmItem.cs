@@ -92,13 +92,13 @@ namespace RaldaZa.QD2013.WorkSpace.城建院数据汇总
 			// FormatException.
 			this.Id = new Guid(xmItem.Index.ToString());
 			this.PId = null;
-			this.BH = xmItem.XMBH;
-			this.MC = xmItem.XMMC;
+			this.BH = xmItem.xmbh;
+			this.MC = xmItem.Xmmc;
 			this.TZMS = xmItem.TZMS;
 			this.DW = xmItem.DW;
-			this.GCL = xmItem.GCL;
+			this.GCL = xmItem.Gcl;
 			this.DJ = xmItem.DJ;
-			this.HJ = xmItem.GCL * xmItem.DJ;
+			this.HJ = xmItem.Gcl * xmItem.DJ;
 			this.LX = xmItem.REMARK;
 			bool notHaveXm = false;
 			// When IsCsXm is true the query is skipped and NotHaveXm stays false.

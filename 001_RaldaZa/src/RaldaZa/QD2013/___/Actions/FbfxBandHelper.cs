@@ -140,9 +140,9 @@ namespace RaldaZa.QD2013.工程量.Actions
                 xm.XmJlItem = jlitem;
                 jlitem.Infocode = 1;
                 // Xm50 items always lose their bidding method item here.
-                if (xm.Xmtz == XmXmTz.Xm50)
+                if (xm.XmTz == XmXmTz.Xm50)
                     jlitem.BiddingMethodItem = null;
-                if (xm.Xmtz == XmXmTz.Xm50 && jlitem.BiddingMethodItem != null && jlitem.BiddingMethodItem.UnBicCoefficent != 1)
+                if (xm.XmTz == XmXmTz.Xm50 && jlitem.BiddingMethodItem != null && jlitem.BiddingMethodItem.UnBicCoefficent != 1)
                 {
                     return;
                 }
@@ -220,7 +220,7 @@ namespace RaldaZa.QD2013.工程量.Actions
                     {
                         node.GetValue((TreeListColumn)this.host.Gcl).ToString();
                         node.GetValue((TreeListColumn)this.host.Zjfs).ToString();
-                        if (_topObj.Xmtz == XmXmTz.Xm60 && node.Checked && node != this.host.treeEditList.TreeList.FocusedNode)
+                        if (_topObj.XmTz == XmXmTz.Xm60 && node.Checked && node != this.host.treeEditList.TreeList.FocusedNode)
                             this.host.treeEditList.TreeList.FocusedNode = node;
                     }
 

@@ -264,7 +264,7 @@ namespace RaldaZa.QD2013.工程量.Actions
             {
                 // Xm40 items only list their children. SelectedParent items get a summary row,
                 // their children, then Write.
-                if (parentItem.Xmtz == XmXmTz.Xm40)
+                if (parentItem.XmTz == XmXmTz.Xm40)
                 {
                     每行增加(tree, parentNode, parentItem);
                 }
@@ -294,7 +294,7 @@ namespace RaldaZa.QD2013.工程量.Actions
         {
             // Null Children is fatal: a warning is shown, then an exception is thrown. Null
             // entries and Xmnull children are skipped.
-            if (parentItem.Xmtz == XmXmTz.Xm40)
+            if (parentItem.XmTz == XmXmTz.Xm40)
                 tree.SetFocusedNode(_parentNode);
             if (parentItem.Children == null)
             {
@@ -306,12 +306,12 @@ namespace RaldaZa.QD2013.工程量.Actions
                 XmItem childItem = parentItem.Children[i];
                 if (childItem == null)
                     continue;
-                if (childItem.Xmtz == XmXmTz.Xmnull)
+                if (childItem.XmTz == XmXmTz.Xmnull)
                     continue;
                 TreeListNode childNode = tree.AppendNode(childItem, _parentNode);
                 childItem.SetChildren(childNode, null, this.RationNavigationManager);
                 // Xm50 children recurse, so the depth follows the item nesting.
-                if (childItem.Xmtz == XmXmTz.Xm50)
+                if (childItem.XmTz == XmXmTz.Xm50)
                     AddChildNodes(tree, childNode, childItem);
             }
         }

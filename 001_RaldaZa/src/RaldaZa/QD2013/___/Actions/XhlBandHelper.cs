@@ -289,7 +289,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 					IMaterialData inputMaterialByBh = this.GetInputMaterialByBh(hLItem.BH, null, hLItem.ParentCatalog);
 					if (inputMaterialByBh != null)
 					{
-						hLItem.Id = inputMaterialByBh.Id;
+						hLItem.ID = inputMaterialByBh.Id;
 						hLItem.BH = inputMaterialByBh.ZcId;
 						hLItem.GCLB = inputMaterialByBh.CatalogName;
 						hLItem.LB = CoreDataConvertFacade.GetLb(inputMaterialByBh.CoreDataType);
@@ -323,7 +323,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 			// 机 and 半 only get Dj.
 			if (hLItem.IsAutoDj())
 			{
-				hl.Dj = dj;
+				hl.DJ = dj;
 				hLItem.IsAutoDj(false);
 				if (hLItem.LB == "机" || hLItem.LB == "半")
 				{
@@ -334,13 +334,13 @@ namespace RaldaZa.QD2013.消耗量.Actions
 						if (elementByElement.LB == "机")
 						{
 							elementByElement.DjType = "sdj";
-							hl.Dj = dj;
+							hl.DJ = dj;
 							return;
 						}
 						if (elementByElement.LB == "半")
 						{
 							elementByElement.DjType = "sdj";
-							hl.Dj = dj;
+							hl.DJ = dj;
 							return;
 						}
 					}
@@ -351,51 +351,51 @@ namespace RaldaZa.QD2013.消耗量.Actions
 						if (elementByElement.LB == "机")
 						{
 							elementByElement.DjType = "sdj";
-							hl.Dj = dj;
+							hl.DJ = dj;
 							return;
 						}
 						if (elementByElement.LB == "半")
 						{
 							elementByElement.DjType = "sdj";
-							hl.Dj = dj;
+							hl.DJ = dj;
 							return;
 						}
 					}
 					else
 					{
-						hl.Dj = dj;
+						hl.DJ = dj;
 						elementByElement = consumeCompositionsFrm.HLList.GetElementByElement(hl);
 						this.BindingFormsGeneric.gridEngineeringConsumption.SeValue(hl, "*DJ", string.Concat(dj));
 						if (elementByElement.LB == "机")
 						{
 							elementByElement.DjType = "sdj";
-							hl.Dj = dj;
+							hl.DJ = dj;
 							return;
 						}
 						if (elementByElement.LB == "半")
 						{
 							elementByElement.DjType = "sdj";
-							hl.Dj = dj;
+							hl.DJ = dj;
 						}
 					}
 				}
 				return;
 			}
 			// On the manual path, CalcSingle runs before the grid value is written.
-			hl.Dj = dj;
+			hl.DJ = dj;
 			consumeCompositionsFrm.BandHelper.CalcSingle(hl);
 			elementByElement = consumeCompositionsFrm.HLList.GetElementByElement(hl);
 			this.BindingFormsGeneric.gridEngineeringConsumption.SeValue(hl, "*DJ", string.Concat(dj));
 			if (elementByElement.LB == "机")
 			{
 				elementByElement.DjType = "sdj";
-				hl.Dj = dj;
+				hl.DJ = dj;
 				return;
 			}
 			if (elementByElement.LB == "半")
 			{
 				elementByElement.DjType = "sdj";
-				hl.Dj = dj;
+				hl.DJ = dj;
 			}
 		}
 		

@@ -87,11 +87,11 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                 case 0:
                     e.NodeValue = !item.SourceFlag ? "" : (tlXmList.GetRowCellValue(item.ParentXm, "Xh").ToString() + "-" + item.SourceXh);
                 break;
-                case 1: e.NodeValue = item.Bh; break;
-                case 2: e.NodeValue = item.Mc; break;
+                case 1: e.NodeValue = item.BH; break;
+                case 2: e.NodeValue = item.MC; break;
                 case 3: e.NodeValue = item.Tzxx; break;
-                case 4: e.NodeValue = item.Dw; break;
-                case 5: e.NodeValue = item.Dj.ToString("0.0000"); break;
+                case 4: e.NodeValue = item.DW; break;
+                case 5: e.NodeValue = item.DJ.ToString("0.0000"); break;
             }
         }
 
@@ -271,7 +271,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                 {
                     // In empty-code mode, an item whose Bh is not blank adds no result, so this
                     // check does not exclude it.
-                    if (string.IsNullOrEmpty(xm.Bh.Trim()))
+                    if (string.IsNullOrEmpty(xm.BH.Trim()))
                     {
                         list.Add(true);
                     }
@@ -282,7 +282,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                     // distance of 0 means identical. For example "010101001" against "010101001"
                     // gives 0 and is not flagged.
                     Tools.OptimumDistance optimumDistance = new Tools.OptimumDistance(0);
-                    int distance = Tools.LevenshteinDistance(xm.Bh.Trim(), xm.ParentCatalog.BhMc.Trim(), optimumDistance);
+                    int distance = Tools.LevenshteinDistance(xm.BH.Trim(), xm.ParentCatalog.BhMc.Trim(), optimumDistance);
                     list.Add(distance != 0);
                 }
             }
@@ -298,16 +298,16 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                 // Cobj.IsCsItem is false. With isCsItem true, that flag is not consulted.
                 if (!isCsItem)
                 {
-                    list.Add((xm.Cobj.IsCsItem == false) && (xm.Dj < 0));
+                    list.Add((xm.Cobj.IsCsItem == false) && (xm.DJ < 0));
                 }
                 else
                 {
-                    list.Add(xm.Dj < 0);
+                    list.Add(xm.DJ < 0);
                 }
             }
             if (this.checkBoxDW.Checked)
             {
-                list.Add(xm.Dw.Trim() == "");
+                list.Add(xm.DW.Trim() == "");
             }
             if (this.checkBoxFB.Checked)
             {

@@ -66,12 +66,12 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                     // then SourceXh; for example Xh "3" and SourceXh "2" give "3-2".
                     e.NodeValue = !item.SourceFlag ? "" : (tlXmList.GetRowCellValue(item.ParentXm, "Xh").ToString() + "-" + item.SourceXh);
                 break;
-                case 1: e.NodeValue = item.Bh; break;
-                case 2: e.NodeValue = item.Mc; break;
+                case 1: e.NodeValue = item.BH; break;
+                case 2: e.NodeValue = item.MC; break;
                 case 3: e.NodeValue = item.Tzxx; break;
-                case 4: e.NodeValue = item.Dw; break;
+                case 4: e.NodeValue = item.DW; break;
                 // Price is shown with four decimals, for example 12.5 gives "12.5000".
-                case 5: e.NodeValue = item.Dj.ToString("0.0000"); break;
+                case 5: e.NodeValue = item.DJ.ToString("0.0000"); break;
             }
         }
 
@@ -98,7 +98,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
            
                 // Exact, case-sensitive match on Bh only. The condition checkboxes play no part in
                 // this filter.
-                return xmItem.Bh == CurXmItem.Bh;
+                return xmItem.BH == CurXmItem.Bh;
         }
 
         private void RefreshData()

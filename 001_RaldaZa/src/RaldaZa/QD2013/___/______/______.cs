@@ -126,9 +126,9 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                 }
 
                 lvTiem.SubItems.Add(Xm_Mc);
-                lvTiem.SubItems.Add(qd.Bh);
-                lvTiem.SubItems.Add(qd.Mc);
-                lvTiem.SubItems.Add(qd.Dw);
+                lvTiem.SubItems.Add(qd.BH);
+                lvTiem.SubItems.Add(qd.MC);
+                lvTiem.SubItems.Add(qd.DW);
                 lvItems.Items.Add(lvTiem);
             }
         }

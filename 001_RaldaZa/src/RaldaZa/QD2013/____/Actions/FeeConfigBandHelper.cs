@@ -31,7 +31,7 @@ namespace RaldaZa.QD2013.取费设置.Actions
             {
                 if (fieldname == "费用名称" || fieldname == "xm_mc")
                 {
-                    return item.Mc;
+                    return item.MC;
                 }
             }
             return defvalue;

@@ -633,14 +633,14 @@ namespace RaldaZa.QD2013.装材汇总.Forms
                     switch (treeList1.DataSource.Rows[j1]["Name"].ToString())
                     {
                         case "clmc":
-                            item.ClMc = currWkst.Rows[i].Cells[j1].Value.ToPlainText().Trim();
-                            item.ZcFrom = item.ClMc;
+                            item.CLMC = currWkst.Rows[i].Cells[j1].Value.ToPlainText().Trim();
+                            item.ZcFrom = item.CLMC;
                             break;
                         case "clgg":
-                            item.ClGg = currWkst.Rows[i].Cells[j1].Value.ToPlainText().Trim();
+                            item.CLGG = currWkst.Rows[i].Cells[j1].Value.ToPlainText().Trim();
                             break;
                         case "cldw":
-                            item.ClDw = currWkst.Rows[i].Cells[j1].Value.ToPlainText().Trim();
+                            item.CLDW = currWkst.Rows[i].Cells[j1].Value.ToPlainText().Trim();
                             break;
                         case "syl":
                             // TryParse leaves 0 on text that does not parse, so a value like "abc"

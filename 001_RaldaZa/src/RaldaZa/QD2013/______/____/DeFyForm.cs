@@ -78,8 +78,8 @@ namespace RaldaZa.QD2013.清单定额导航.定额复用
             {
                 form.AllDeUnitXs = PropertyNameXmZjhsFactory.GetAllDwfy(qd);
             }
-            form.QdCode = qd.Bh;
-            form.Text = "定额复用；" + qd.Bh + " " + qd.Name;
+            form.QdCode = qd.BH;
+            form.Text = "定额复用；" + qd.BH + " " + qd.Name;
             if (form != null)
             {
                 form.ReloadSource(this.Document as Dwgc);

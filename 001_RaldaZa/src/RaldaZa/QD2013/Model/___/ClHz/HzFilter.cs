@@ -19,5 +19,8 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         /// 是否启用（视图触发）
         /// </summary>
         public bool IsUse { get; set; }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public bool DisableCondition { get; set; }
     }
 }

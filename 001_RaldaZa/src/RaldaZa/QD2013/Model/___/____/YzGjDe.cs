@@ -33,5 +33,9 @@ namespace RaldaZa.QD2013.Model.工具类.预制构件
         /// 名称
         /// </summary>
         public string Mc { get; set; }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public int GJ { get; set; }
+    public int YZ { get; set; }
     }
 }

@@ -105,18 +105,18 @@ namespace RaldaZa.QD2013.Model.定额勘误.Oprs
                 newHl.Clbh = this.Clbh;
                 newHl.调整量=this.Tzl;
                 if (!string.IsNullOrEmpty(this.Lb))
-                    newHl.Lb = this.Lb;
+                    newHl.LB = this.Lb;
 
                 if (ApplyMc )
-                    newHl.Mc = this.Mc;
+                    newHl.MC = this.Mc;
                 if (ApplyGg )
-                    newHl.Gg = this.Gg;
+                    newHl.GG = this.Gg;
                 if (ApplyJj )
                     newHl.单价= this.Jj;
                 if (ApplyDw )
-                    newHl.Dw =this.Dw;
+                    newHl.DW =this.Dw;
                 if (ApplyLb )
-                    newHl.Lb = this.Lb;
+                    newHl.LB = this.Lb;
 
                 // Data is built from Mc, Dw, Gg, Jj and Lb whatever the Apply flags say. Jj is
                 // written with two decimals (12.5 becomes "12.50") and pl is always "1".
@@ -135,7 +135,7 @@ namespace RaldaZa.QD2013.Model.定额勘误.Oprs
             // This runs after Data is set, so a non-empty Mc is the last value written, even when
             // HlData was supplied.
             if (!string.IsNullOrEmpty(Mc))
-                newHl.Mc = Mc;
+                newHl.MC = Mc;
 
             xm.Add(newHl);
 
@@ -367,7 +367,7 @@ namespace RaldaZa.QD2013.Model.定额勘误.Oprs
             IMemento m = hl.CreateMemento();
 
             // Mc and Data are emptied first so that the new code alone decides the row's content.
-            hl.Mc = "";
+            hl.MC = "";
             hl.Data = null;
             hl.CheckQdItem("dm", this.NewValue);
 

@@ -204,7 +204,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                     return p.ColType == 2;
                 }))
                 {
-                    new UpdateQdFje(product, item4.Xmbh, feeNos, this.IsSaveOtherFee).Start();
+                    new UpdateQdFje(product, item4.xmbh, feeNos, this.IsSaveOtherFee).Start();
                     break;
                 }
                 foreach (XmItem item5 in dwgc2.XmItems.TakeWhile<XmItem>(delegate(XmItem p) {
@@ -235,7 +235,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                         return p.ColType == 2;
                     }))
                     {
-                        new UpdateQdFje(product, item7.Xmbh, feeNos, this.IsSaveOtherFee).Start();
+                        new UpdateQdFje(product, item7.xmbh, feeNos, this.IsSaveOtherFee).Start();
                         break;
                     }
                     foreach (XmItem item8 in dwgc2.XmItems.TakeWhile<XmItem>(delegate(XmItem p) {

@@ -263,7 +263,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             if (lbItems.SelectedItems.Count == 0) return;
             var selectItem = lbItems.SelectedItem as XmItem;
             if (selectItem != null)
-                SetXmItemBh(selectItem.Bh);
+                SetXmItemBh(selectItem.BH);
         }
 
         /// <summary>

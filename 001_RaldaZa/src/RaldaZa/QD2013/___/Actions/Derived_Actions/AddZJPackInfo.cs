@@ -373,7 +373,7 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
                 SpecialtyName = hl.gs.sml;
                 debh = hl.gs.bh;
             }
-            hlItem.bh = hl.bh;
+            hlItem.BH = hl.bh;
             hlItem.pzjh = hl.pzjh;
             hlItem.Sid = hl.sid;
             hlItem.MaterialType = hl.type;

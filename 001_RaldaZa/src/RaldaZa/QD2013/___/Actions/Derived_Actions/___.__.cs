@@ -193,7 +193,7 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
                     var item = (selectMat as JgclMatchItem);
                     s32.IsFromJgcl = true;
                     s32.MatBm = item.Jgdm;
-                    s32.MatDw = item.Dw;
+                    s32.MatDw = item.DW;
                     s32.MatDj = item.JsDj;
                     s32.MatSl = item.GclSl;
                     s32.MatZfy = item.GclDj;

@@ -104,7 +104,7 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
                 var ee = ProjectCalcHelper.GetExpXk(temp as HLItem, ParentItem.List.Parent);
                 var ee2 = ee / ParentItem.List.Parent.Gcl;
                 var gclx = ee2 * qdgclsl;
-                ParentItem.Gcl = gclx;
+                ParentItem.GCL = gclx;
 
 
                 // A fixed summary row with unit % and all amounts zero, inserted before

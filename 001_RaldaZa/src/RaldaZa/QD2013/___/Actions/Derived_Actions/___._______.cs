@@ -179,7 +179,7 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
                                 var gc = (selectMat as JgclMatchItem);
                                 s32.IsFromJgcl = true;
                                 s32.MatBm = gc.Jgdm;
-                                s32.MatDw = gc.Dw;
+                                s32.MatDw = gc.DW;
                                 s32.MatDj = gc.JsDj;
                                 s32.MatSl = gc.GclSl;
                                 s32.MatZfy = gc.GclDj;

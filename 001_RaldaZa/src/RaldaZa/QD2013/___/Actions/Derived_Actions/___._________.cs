@@ -203,7 +203,7 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
                                 p.ClassID = 701;
                                 p.Type = 70;
 
-                                var oldv = fBu.HasGclAndIsActive ? fBu.Fbfxgcl : fBu.Hj;
+                                var oldv = fBu.HasGclAndIsActive ? fBu.Fbfxgcl : fBu.HJ;
                                 var cylsum = GetReverseCalculated(curQdItem.Gcl, calctor.Code, p);
 
                                 newValue = hlItem.Cyl;

@@ -24,7 +24,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 			else if (base.SelectFxgcItems != null && base.SelectFxgcItems.Count > 0)
 			{
 				tzItem = new XmTzItem();
-				tzItem.TZ = "";
+				tzItem.Tz = "";
 				if (base.SelectFxgcItems.Count == 1)
 				{
 					base.SelectFxgcItems[0].m_Xmtzs.Add(tzItem);
@@ -53,7 +53,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 			if (tzItem != null && QDCommon.Model.ClipboardManager.AllowPaste<Tz>(Clipboard))
 			{
 				Tz mementoDataSource = QDCommon.Model.ClipboardManager.GetMementoDataSource<Tz>(this.Clipboard);
-				tzItem.TZ = mementoDataSource.Content;
+				tzItem.Tz = mementoDataSource.Content;
 				HistoryMemento historyMemento = new HistoryMemento();
 				historyMemento.AddMemento(new ActionMemento(workspace, () => tzItem));
 				if (tzItem.ParentFx != null)

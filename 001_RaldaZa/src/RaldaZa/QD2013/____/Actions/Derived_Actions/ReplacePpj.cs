@@ -40,7 +40,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                 selectItem.UnitPrice市场价 = replace.UnitPrice;
                 selectItem.ZCDJ = replace.ZCDJ;
                 selectItem.DJ4 = replace.DJ4;
-                selectItem.Xgbj = ((int)ClHzItem.EnumXgbj.替换B).ToString();
+                selectItem.XGBJ = ((int)ClHzItem.EnumXgbj.替换B).ToString();
                 List<ClHzItem> changedItems = new List<ClHzItem>();
                 ClhzModel.MapHLInfo(f =>
                 {

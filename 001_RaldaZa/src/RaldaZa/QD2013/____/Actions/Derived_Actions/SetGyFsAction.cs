@@ -20,7 +20,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             var select = CurrentNodes.Where(p=> {
                 if(p.Tag is ClHzItem ClItem)
                 {
-                    if (string.IsNullOrWhiteSpace(ClItem.GYFS))
+                    if (string.IsNullOrWhiteSpace(ClItem.Gyfs))
                         return true;
                 }
                 return false;

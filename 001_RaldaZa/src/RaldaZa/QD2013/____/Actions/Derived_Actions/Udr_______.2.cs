@@ -130,11 +130,11 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
         {
             //定额人材机和自有人材机对应关系
 
-            clItems.Mc = d.Mc;
-            clItems.Gg = d.Gg;
-            clItems.Dw = d.Dw;
+            clItems.MC = d.MC;
+            clItems.GG = d.GG;
+            clItems.DW = d.DW;
             // An unknown type name gives a null category.
-            clItems.Lb = SetLb(d);
+            clItems.LB = SetLb(d);
             clItems.Sourcetype = d.SourceType;
             clItems.Sj_Hsj = d.SjHsj;
             clItems.Shuil = d.Shuil;

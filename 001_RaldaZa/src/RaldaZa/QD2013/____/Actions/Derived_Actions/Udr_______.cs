@@ -59,9 +59,9 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             mt.SetMV(hl, HLItem.dynBhName);
             mt.SetMV(hl, HLItem.dynLbName);
 
-            var old = hl.Bh;
-            hl.Bh = newBh;
-            hl.Lb = newLb;
+            var old = hl.BH;
+            hl.BH = newBh;
+            hl.LB = newLb;
 
             // If the code is unchanged, only the row's own code and category are written.
             if (newBh == old) return;
@@ -146,8 +146,8 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
         private void ChangedLb(HLItem hlItem, string newlb, GenAndSetMementoMonitor mementoes)
         {
             mementoes.SetMV(hlItem, HLItem.dynLbName);
-            var oldLb = hlItem.Lb;
-            hlItem.Lb = newlb;
+            var oldLb = hlItem.LB;
+            hlItem.LB = newlb;
 
             // If the category is unchanged, nothing beyond the recording above happens.
             if ((oldLb == newlb)) return;

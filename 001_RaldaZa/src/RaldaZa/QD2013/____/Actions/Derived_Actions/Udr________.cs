@@ -35,7 +35,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                     // a new Sj_Hsj instead.
                     if (var.Sourcetype == (int)ClSourceTypeEnum.普通材料市场价)
                     {
-                        var.Jj = Global.TaoGetHsjJ(var.Sj_Hsj, var.Shuil);
+                        var.JJ = Global.TaoGetHsjJ(var.Sj_Hsj, var.Shuil);
                         // Every item is counted. The label shows counter as it stands when the
                         // memento is built.
                         counter++;

@@ -59,7 +59,7 @@ namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
                 return null;
             // Substring(2) requires XmBh to have at least two characters.
             string ydh = currentItem.XmBh;
-            string value = currentItem.Bh;
+            string value = currentItem.BH;
             string xh = currentItem.根据取定价表关联取Xh2;
 
             string sampperiod;

@@ -331,7 +331,7 @@ namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
                     Dictionary<long, double?> slDict = new Dictionary<long, double?>();
                     foreach (ZpsClItem clItem in items3)
                     {
-                        DoAddZcHl(zchzxm, clItem.Mc, clItem.Gyfs.ToString(), clItem.lb, clItem.Slnum, new GenAndSetMementoMonitor(当前分析工程));
+                        DoAddZcHl(zchzxm, clItem.Mc, clItem.GYFS.ToString(), clItem.lb, clItem.Slnum, new GenAndSetMementoMonitor(当前分析工程));
 
                         if (isqdjj || clItem.lb.Contains("定额"))
                         {
@@ -345,12 +345,12 @@ namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
                                 // record their quantity in slDict, which feeds ClZcYsQdParams
                                 // below. Example: Slnum 0.5 with 库存量数 40 sets quantity 20 and adds
                                 // 0.5×HJ to TotalHjf.
-                                if (dict.ContainsKey(cl.Id))
+                                if (dict.ContainsKey(cl.ID))
                                 {
                                     slDict[clItem.BkID] = clItem.Slnum;
                                     return;
                                 }
-                                dict.Add(cl.Id, cl);
+                                dict.Add(cl.ID, cl);
                                 cl.SetSl(new FxgcSlNum(xm.ZstgcZams, clItem.Slnum * de.库存量数));
                                 xm.TotalHjf += clItem.Slnum * de.HJ;
                                 if (isnew)
@@ -372,12 +372,12 @@ namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
                                 ClItem cl = donew.clitem;
 
                                 isnew = donew.isNew;
-                                if (dict.ContainsKey(cl.Id))
+                                if (dict.ContainsKey(cl.ID))
                                 {
                                     slDict[clItem.BkID] = clItem.Slnum;
                                     return;
                                 }
-                                dict.Add(cl.Id, cl);
+                                dict.Add(cl.ID, cl);
 
                                 cl.SetSl(new FxgcSlNum(xm.ZstgcZams, clItem.Slnum * de.库存量数));
                                 xm.TotalHjf += clItem.Slnum * de.HJ;
@@ -475,17 +475,17 @@ namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
             if (clItem.CurClItem.isCanLocalEdit && clItem.LjClmc != "" && clItem.LjClmc != clItem.Mc)
                 return false;
             // A NaN quantity from CalcSl counts as no quantity, so the item does not match.
-            if (!CompareDMbh(clItem.Bh, zcYsDe.Bh) || double.IsNaN(CalcSl(clItem, zcYsDe)))
+            if (!CompareDMbh(clItem.BH, zcYsDe.Bh) || double.IsNaN(CalcSl(clItem, zcYsDe)))
                 return false;
 
             XmItem zchzxm = zcYsDe.ZchzItem;
 
             // For 集成 rows with this Bh, one character position of Ydh must equal the same position
             // of Bh.
-            if (Common.Utils.StartWith(zchzxm.Ydh, "集成") && clItem.Bh == "7-3-283")
+            if (Common.Utils.StartWith(zchzxm.Ydh, "集成") && clItem.BH == "7-3-283")
             {
                 int index = clItem.SH == "1" && clItem.Mc.Contains("AB") ? 4 : 11;
-                if (zchzxm.Ydh[index] != clItem.Bh[index])
+                if (zchzxm.Ydh[index] != clItem.BH[index])
                     return false;
             }
 

@@ -269,7 +269,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
                     case "FXJQD":
                         return element.GetType().GetProperty(fieldname).GetValue(element, null);
                     case "JE":
-                        return catalog.GetJE(Document.DocumentModel.UseJbrgBaseOnMainCatalog);
+                        return catalog.GetJe(Document.DocumentModel.UseJbrgBaseOnMainCatalog);
                     case "WGGCLFYHJ":
                         return catalog.GetWGGCLFYHJ(Document.DocumentModel.UseJbrgBaseOnMainCatalog);
                     case "AQWMJF":
@@ -681,13 +681,13 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
                                    .Sum(b => (double)b.GetNodeValue("CLF") - (double)b.GetNodeValue("GLJ"));
                                 // The key "260501055" plus the material catalog ID ties these
                                 // quantity rows to the fee item looked up below.
-                                var qdsl = cl.GetJsDbCache().Where(a => a.MCFYBM == "260501055" + cl.ID.ToString()).Sum(a => a.ZMCFYGCL);
+                                var qdsl = cl.GetJsDbCache().Where(a => a.MCFYBM == "260501055" + cl.Id.ToString()).Sum(a => a.ZMCFYGCL);
                                 // With zcfyRG + zcfyJX = 500 and qdsl = 20, the added amount is
                                 // the configured factor times 500 × 20 / 10000, which is the
                                 // factor itself.
                                 double jineBeforeZero = cl.GetNewJE(Document.DocumentModel.UseJbrgBaseOnMainCatalog)
                                     + (zcfyRG + zcfyJX) * Convert.ToDouble(TestLengthInfo.GlobalPath("lZpEZVYIIoL")) * qdsl / 10000;
-                                var treeitem = cl.GetParent().GetFYItems().Where(a => a.Code == "260501055" + cl.ID.ToString()).ToList();
+                                var treeitem = cl.GetParent().GetFYItems().Where(a => a.Code == "260501055" + cl.Id.ToString()).ToList();
                                 // With exactly one matching fee item, the change goes through its
                                 // memento. With none or several, it is recorded on the project and
                                 // written to the tree node.
@@ -943,9 +943,9 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
                 double sum = 0;
                 void GetFxFy(GcCatalog fx)
                 {
-                    sum = sum + fx.GetJE();
+                    sum = sum + fx.GetJe();
                 }
-                Document.ForEachCatalog(Catalog.ID, GetFxFy);
+                Document.ForEachCatalog(Catalog.Id, GetFxFy);
                 return sum;
             }
         }

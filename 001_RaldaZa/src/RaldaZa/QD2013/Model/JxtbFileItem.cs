@@ -1,0 +1,23 @@
+using System;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// A 市场价 (market price list) file recorded in the document's material table; Name and Ident identify it, and the
+    /// one marked IsDefault is the table's default.
+    /// </summary>
+    [Serializable]
+    public partial class JxtbFileItem : Element
+    {
+        private bool _isDefault;
+
+        public bool IsDefault
+        {
+            get { return this._isDefault; }
+            set { this._isDefault = value; }
+        }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public int Year { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// A 信息价 (published price list) file recorded in the document's material table; Name and Ident identify it, and the
+    /// one marked IsDefault is the table's default.
+    /// </summary>
+    [Serializable]
+    public partial class XxjFileItem : Element
+    {
+        private bool _isDefault;
+
+        public bool IsDefault
+        {
+            get { return this._isDefault; }
+            set { this._isDefault = value; }
+        }
+
+    // Plain values the callers read and write; each keeps the value last set.
+    public string CreateTime { get; set; }
+    public string PubDate { get; set; }
+    }
+}
