@@ -15,7 +15,7 @@ namespace RaldaZa.QD2013.Data
     ///泛型T是个确定类型(可以是object),泛型TDatabase是个不确定类型,
     ///MyAccessDb<object>就可以实例化一个类包含指定的T类型,和不确定的数据集合
     /// </summary>
-    public class MyAccessDb<TDatabase> : AccessDatabase<TDatabase> where TDatabase : Database<TDatabase>, new()
+    public partial class MyAccessDb<TDatabase> : AccessDatabase<TDatabase> where TDatabase : Database<TDatabase>, new()
     {
         /// <summary>
         /// 定制化的表类。可以进行CRUD操作。

@@ -4,7 +4,7 @@ using RaldaZa.Framework.Core.DapperEx.Rainbow.Access;
 
 namespace RaldaZa.QD2013.Data
 {
-    public class MyAccessDb<TDatabase> : AccessDatabase<TDatabase> where TDatabase : Database<TDatabase>, new()
+    public partial class MyAccessDb<TDatabase> : AccessDatabase<TDatabase> where TDatabase : Database<TDatabase>, new()
     {
         public MyAccessDb()
         {

@@ -22,7 +22,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
     /// <summary>
     /// Shows adjustment problems in two grids, one on each tab.
     /// </summary>
-    public class AdjustErrorForm : Form
+    public partial class AdjustErrorForm : Form
     {
         private System.ComponentModel.IContainer components;
         private GroupBox groupBox1;

@@ -3,7 +3,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model
     /// <summary>
     /// Neither Serializable nor derived from BaseModel, unlike Ration and RationContent.
     /// </summary>
-    public class RationWork
+    public partial class RationWork
     {
         private int iD;
         private string gZNR;
