@@ -27,20 +27,4 @@ namespace RaldaZa.QD2013
     ChangedOther
   }
 
-  public enum ViewNotifyState
-  {
-    ViewInit,
-    ViewActive,
-    ViewUnActive,
-    ViewUninit,
-    UpdateActions,
-    UpdateData,
-    BandRationChanged,
-    ForceRefresh,
-    SaveData,
-    TyZcDe,
-    TyZcDe1,
-    TyZcDe2,
-    SizeChanged
-  }
 }

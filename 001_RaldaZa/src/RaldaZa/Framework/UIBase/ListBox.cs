@@ -117,23 +117,6 @@ namespace RaldaZa.Framework.UIBase
         }
     }
 
-    public class SubItemEventArgs : EventArgs
-    {
-        private int subItem;
-
-        private ListViewItem item;
-
-        internal static SubItemEventArgs defaultInstance;
-
-        public int SubItem
-        {
-            get
-            {
-                return this.subItem;
-            }
-        }
-    }
-
     public class ListViewEx : ListView
     {
         private System.ComponentModel.Container components = null;

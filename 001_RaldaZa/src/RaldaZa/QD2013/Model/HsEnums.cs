@@ -30,12 +30,4 @@ namespace RaldaZa.QD2013.Model
         ClBhSb = 12,
         ClBhZcSb = 13,
     }
-    /// <summary>
-    /// Pairs a conversion category with the expression applied to it.
-    /// </summary>
-    public struct HlHsOpr
-    {
-        public HlHsLb HsLb;
-        public string Exp;
-    }
 }

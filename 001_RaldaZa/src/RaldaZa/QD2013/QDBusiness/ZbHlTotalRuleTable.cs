@@ -743,8 +743,4 @@ namespace RaldaZa.QD2013.QDBusiness
 }
 namespace RaldaZa.QD2013.QDBusiness
 {
-    public class DzBbUtils
-    {
-        public static DzBb DefaultDzBb;
-    }
 }

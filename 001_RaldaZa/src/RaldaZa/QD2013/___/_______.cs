@@ -63,7 +63,4 @@ namespace RaldaZa.QD2013.工程量
         }
     }
 
-    public class 预制构件 : DocumentViewExpansion
-    {
-    }
 }

@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 
 namespace RaldaZa.QD2013.Data.Entity
 {
-    public class CatalogPlus : Catalog
+    public partial class CatalogPlus : Catalog
     {
         private List<Catalog> _subCatalogs;
 

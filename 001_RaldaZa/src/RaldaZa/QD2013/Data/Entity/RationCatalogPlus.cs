@@ -29,7 +29,7 @@ namespace RaldaZa.QD2013.Data.Entity
     /// <summary>
     /// CatalogPlus
     /// </summary>
-    public class CatalogPlus : Catalog
+    public partial class CatalogPlus : Catalog
     {
         #region 私有变量
         /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Reflection;
 
-[assembly: AssemblyVersion("26.9.4.0")]
-[assembly: AssemblyTitle("mirarel")]
 namespace RaldaZa.QD2013.Data.Entity
 {
     /// <summary>

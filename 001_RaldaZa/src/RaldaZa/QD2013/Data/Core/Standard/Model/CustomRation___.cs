@@ -179,7 +179,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model
     /// <summary>
     /// Unlike the other types here, this one is not marked serializable.
     /// </summary>
-    public class ProjectType
+    public partial class ProjectType
     {
         private int id;
         private string typeName;

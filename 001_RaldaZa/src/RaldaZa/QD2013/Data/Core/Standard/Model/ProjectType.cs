@@ -4,7 +4,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model
     /// Insert, Update and Delete always return true, GetModel returns null and Exists returns
     /// false.
     /// </summary>
-    public class ProjectType
+    public partial class ProjectType
     {
         /// <summary>
         /// 序号
