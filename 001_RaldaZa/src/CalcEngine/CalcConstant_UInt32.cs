@@ -16,6 +16,14 @@ namespace CalcEngine
 		private System.UInt32 value;
 		#endregion
 
+		#region Constructor
+
+		public CalcConstant_UInt32(System.UInt32 value)
+		{
+			this.value = value;
+		}
+		#endregion
+
 		#region Method
 
 		/// <summary>

@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Runtime.Serialization.Json;
 using System.Globalization;
 using App.Records;
-using Caching.Weak;
 
 namespace CalcEngine
 {
     /// <summary>
     /// Implements a simple formula calculation engine.
     /// </summary>
-    public class CalcEngine
+    public partial class CalcEngine
     {
         #region ** object model
 
@@ -32,8 +31,8 @@ namespace CalcEngine
         private int _len;                       // length of input string
         private int _ptr;                       // pointer into input string
         private string _idChars;                // valid characters in identifiers
-        private CellResult _token;              // current token being parsed            
-        private Dictionary<object, CellResult> _cachedTokens;   // expression: to save parsing time
+        private Token _token;              // current token being parsed            
+        private Dictionary<object, Token> _cachedTokens;   // expression: to save parsing time
         private Dictionary<string, FunctionDefinition> _fnTbl;  // built-in and external function tables
         private IDictionary<string, object> _vars;              // variable table
         private object _dataContext;            // data context for expression values
@@ -42,8 +41,7 @@ namespace CalcEngine
         /// Entries in a weak cache can be collected at any time, so a lookup may miss and force a
         /// reparse.
         /// </summary>
-        private WeakCache _cache;
-        private CultureInfo _ci;
+        private Lookup.ExpressionRegistry _cache;
 
         /// <summary>
         /// The decimal and parameter separators must differ; if both were ',' an input like "1,5"
@@ -55,7 +53,7 @@ namespace CalcEngine
         private Func<string, object> _propertyGet;
         #endregion //*** fields
 
-        public class Person
+        public partial class Person
         {
             /// <summary>
             /// The private setter means only Person itself can replace the dictionary, though

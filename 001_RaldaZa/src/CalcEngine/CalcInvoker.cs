@@ -15,6 +15,14 @@ namespace CalcEngine
 		private System.Reflection.MethodBase method;
 		#endregion
 
+		#region Constructor
+
+		public CalcInvoker(System.Reflection.MethodBase method)
+		{
+			this.method = method;
+		}
+		#endregion
+
 		#region Method
 
 		/// <summary>

@@ -13,6 +13,15 @@ namespace CalcEngine
 		private CalcObject variable;
 		#endregion
 
+		#region Constructor
+
+		public CalcMemberAccessor(System.Reflection.FieldInfo field, CalcObject variable)
+		{
+			this.field = field;
+			this.variable = variable;
+		}
+		#endregion
+
 		#region Method
 
 		/// <summary>

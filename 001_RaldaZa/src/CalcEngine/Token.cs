@@ -1,4 +1,5 @@
 using System;
+using QB.Fx.CalcEngine;
 
 namespace CalcEngine
 {

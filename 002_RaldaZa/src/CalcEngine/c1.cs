@@ -12,19 +12,15 @@ using System.Reflection.Emit;
 using System.Windows.Forms;
 namespace CalcEngine
 {
-  public class CalcEngine
+  public partial class CalcEngine
   {
     #region ** fields
 
     string _text;
     int _index;
-    int _len;
     string _errorMsg;
-    Parsing.Token _t;
-    Dictionary<object, Parsing.Token> _tkTbl;
-    Dictionary<string, FunctionDefinition> _fnTbl;
-    IDictionary<string, object> _vars;
-    object _dataContext;
+    Token _t;
+    Dictionary<object, Token> _tkTbl;
     bool _lookAheadToken;
     Lookup.ExpressionRegistry _expCache;
     /// <summary>
@@ -32,7 +28,6 @@ namespace CalcEngine
     /// group separator is set.
     /// </summary>
     CultureInfo _ci = null;
-    char _chDecimal = '.';
     char _chListSep = ',';
     char _chGroupSep = '\0';
     Func<string, object> _fnResolveName;
@@ -95,7 +90,7 @@ namespace CalcEngine
     #endregion
 
     #region Person Class
-    public class Person
+    public partial class Person
     {
       string _name;
       DateTime _birthDate;
@@ -151,10 +146,43 @@ namespace Lookup
     Dictionary<string, WeakReference> _expCache = new Dictionary<string, WeakReference>();
     object _owner;
     int _addCount;
+
+    public ExpressionRegistry(CalcEngine.CalcEngine owner)
+    {
+      _owner = owner;
+    }
+
     #region ** object model
+    /// <summary>
+    /// Gets the parsed expression for a text, parsing it when it is not cached or was collected.
+    /// </summary>
     public CalcEngine.Expression this[string text]
     {
-      get { return null; }
+      get
+      {
+        WeakReference wr;
+        var x = _expCache.TryGetValue(text, out wr) ? wr.Target as CalcEngine.Expression : null;
+        if (x == null)
+        {
+          // now and then, drop the keys whose expressions were collected
+          if (++_addCount > 100)
+          {
+            var dead = new List<string>();
+            foreach (var entry in _expCache)
+            {
+              if (!entry.Value.IsAlive)
+              {
+                dead.Add(entry.Key);
+              }
+            }
+            dead.ForEach(k => _expCache.Remove(k));
+            _addCount = 0;
+          }
+          x = ((CalcEngine.CalcEngine)_owner).Parse(text);
+          _expCache[text] = new WeakReference(x);
+        }
+        return x;
+      }
     }
     #endregion
   }
@@ -314,6 +342,15 @@ namespace RaldaZa.Framework.Common.Threading
         {
             private object counter;
             private int count;
+
+            /// <summary>
+            /// Ends the scope: it no longer holds its count on the counter.
+            /// </summary>
+            public void Dispose()
+            {
+                counter = null;
+                count = 0;
+            }
         }
     }
 }

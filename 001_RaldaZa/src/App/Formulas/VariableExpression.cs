@@ -14,5 +14,19 @@ namespace App.Formulas
 		/// </summary>
 		private IDictionary<string, object> variables;
 		private object name;
+
+		public VariableExpression(IDictionary<string, object> variables, object name)
+		{
+			this.variables = variables;
+			this.name = name;
+		}
+
+		/// <summary>
+		/// Reads the variable when evaluated, so a changed value is seen without parsing again.
+		/// </summary>
+		public override object Evaluate()
+		{
+			return this.variables[(string)this.name];
+		}
 	}
 }

@@ -13,6 +13,14 @@ namespace RaldaZa.Framework.Common.Threading
 			private int index;
 
 			/// <summary>
+			/// Ends the token: it no longer refers to its counter.
+			/// </summary>
+			public void Dispose()
+			{
+				this.owner = null;
+			}
+
+			/// <summary>
 			/// Read-only view of the slot this token was given; nothing here reassigns it.
 			/// </summary>
 			public int Index
