@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.Linq;
 using RaldaZa.Framework.Extension;
 using Xunit;
@@ -13,6 +15,87 @@ namespace RaldaZa.Tests
             Assert.Equal(new[] { "a.b", "c" }, text.GetVarsEx().ToArray());
             var result = text.ReplaceVarEx((string name, ref string value) => { value = name == "a.b" ? "2" : null; return value != null; });
             Assert.Equal("2+${year}*", result);
+        }
+
+        [Fact]
+        public void CalcEngine_EvaluatesFormulaWithVariablesAndFunctions()
+        {
+            var ce = new CalcEngine.CalcEngine();
+            ce.Variables["长"] = 2.5;
+            ce.Variables["宽"] = 1.25;
+            Assert.Equal(98.0, ce.Evaluate("=2*(3+4)^2"));
+            Assert.Equal(3.1, ce.Evaluate("ROUND(长*宽, 1)"));
+            Assert.Equal(10.0, ce.Evaluate("IF(长 >= 2, MAX(1, 10, 3), 0)"));
+            Assert.Equal(true, ce.Evaluate("\"abc\" = \"ABC\""));
+        }
+
+        [Fact]
+        public void CalcEngine_CachedExpressionReadsTheVariableWhenEvaluated()
+        {
+            var ce = new CalcEngine.CalcEngine();
+            ce.Variables["a"] = 1.0;
+            Assert.Equal(12.0, ce.Evaluate("a + 11"));
+            ce.Variables["a"] = 5.0;
+            Assert.Equal(16.0, ce.Evaluate("a + 11"));
+        }
+
+        [Fact]
+        public void CalcEngine_RoundsHalfAwayFromZeroAsWrittenInDecimal()
+        {
+            var ce = new CalcEngine.CalcEngine();
+            Assert.Equal(2.68, ce.Evaluate("ROUND(2.675, 2)"));
+            Assert.Equal(-3.0, ce.Evaluate("ROUND(-2.5)"));
+            Assert.Equal(1200.0, ce.Evaluate("ROUND(1249, -2)"));
+            Assert.Equal(-1.3, ce.Evaluate("ROUNDUP(-1.21, 1)"));
+        }
+
+        [Fact]
+        public void CalcEngine_FollowsTheCultureSeparators()
+        {
+            var ce = new CalcEngine.CalcEngine { CultureInfo = new CultureInfo("de-DE") };
+            Assert.Equal(2.5, ce.Evaluate("MAX(1,5" + ce.CultureInfo.TextInfo.ListSeparator + "2,5)"));
+        }
+
+        [Fact]
+        public void CalcEngine_UnaryMinusBindsTighterThanPowerAndQuotesEscape()
+        {
+            var ce = new CalcEngine.CalcEngine();
+            Assert.Equal(4.0, ce.Evaluate("-2^2"));
+            Assert.Equal(2.0, ce.Evaluate("7 \\ 3"));
+            Assert.Equal("a\"b", ce.Evaluate("\"a\"\"b\""));
+        }
+
+        [Theory]
+        [InlineData("(1+2")]
+        [InlineData("1+")]
+        [InlineData("unknown*2")]
+        [InlineData("ROUND(1,2,3)")]
+        [InlineData("\"open")]
+        [InlineData("2 # 3")]
+        public void CalcEngine_RejectsMalformedFormulas(string formula)
+        {
+            var ce = new CalcEngine.CalcEngine();
+            Assert.ThrowsAny<Exception>(() => ce.Parse(formula));
+        }
+
+        [Fact]
+        public void CalcEngine_OptimizedAndPlainParsesAgree()
+        {
+            var ce = new CalcEngine.CalcEngine { CacheExpressions = false };
+            ce.Variables["x"] = 3.0;
+            var optimized = ce.Parse("x * (2 + 3) - -1").Evaluate();
+            ce.OptimizeExpressions = false;
+            Assert.Equal(optimized, ce.Parse("x * (2 + 3) - -1").Evaluate());
+            Assert.Equal(16.0, optimized);
+        }
+
+        [Fact]
+        public void CalcElementAccessor_ConvertsToTheElementType()
+        {
+            var numbers = new int[2];
+            new CalcEngine.CalcElementAccessor(numbers, 1).SetValue(2.5);
+            Assert.Equal(2, numbers[1]);
+            Assert.Throws<OverflowException>(() => new CalcEngine.CalcElementAccessor(new sbyte[1], 0).SetValue(300));
         }
     }
 }

@@ -307,6 +307,14 @@ namespace RaldaZa.Framework.Common.Threading
         /// </summary>
         public static ThreadPool Global { get { return ThreadPool.global; } }
         private System.Collections.ArrayList threads;
+
+        /// <summary>
+        /// Makes a pool with room for the given number of worker threads.
+        /// </summary>
+        public ThreadPool(int threadCount)
+        {
+            threads = new System.Collections.ArrayList(threadCount);
+        }
         private bool stopping;
         private WaitableCounter queuedWork;
 

@@ -9,6 +9,14 @@ namespace RaldaZa.Framework.Common.SystemLayer
 
 		private IntPtr[] nativeHandles;
 
+		/// <summary>
+		/// Returns the handles waited on together.
+		/// </summary>
+		private WaitHandle[] GetHandles()
+		{
+			return this.handles;
+		}
+
 		public const int MinimumCount = 1;
 
 		/// <summary>
