@@ -1,4 +1,3 @@
-using RaldaZa.BinarySerializer.PerformanceStatistics;
 using System.IO;
 using System.Runtime.CompilerServices;
 

@@ -1,5 +1,3 @@
-using RaldaZa.UIControl.Properties;
-using DevExpress.XtraGrid.Views.Grid;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -13,7 +13,6 @@ namespace RaldaZa.UIControl
 	using System.Drawing.Design;
 	using System.Diagnostics.Eventing;
 	using System.Runtime.CompilerServices;	
-	using DevExpress.Skins;
 	using RaldaZa.QD2013;
 
     /// <summary>

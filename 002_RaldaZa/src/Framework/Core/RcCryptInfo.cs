@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using RaldaZa.Framework.Common.SystemLayer;
-using RaldaZa.Framework.Common.Utility.Security1;
 using RaldaZa.Framework.Core.NORDAVEL;
 using RaldaZa.Framework.Serialization;
 

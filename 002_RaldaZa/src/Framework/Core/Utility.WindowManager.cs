@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Runtime.CompilerServices;
-using DevExpress.XtraTreeList.Nodes;
 
 namespace RaldaZa.Framework.Core
 {

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using RaldaZa.Framework.Common.SystemLayer;
-using RaldaZa.Framework.ExceptionStore;
 
 namespace RaldaZa.Framework.Core
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using RaldaZa.Framework.Common.Res;
 
 namespace RaldaZa.Framework.Core
 {

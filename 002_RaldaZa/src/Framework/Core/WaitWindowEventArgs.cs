@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using RaldaZa.Framework.Common;
 using RaldaZa.Framework.Common.SystemLayer;
-using RaldaZa.Framework.ExceptionStore;
 
 namespace RaldaZa.Framework.Core
 {

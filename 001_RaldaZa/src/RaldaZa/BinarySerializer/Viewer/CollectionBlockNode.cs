@@ -1,5 +1,4 @@
 using RaldaZa.BinarySerializer.Infrastructure;
-using DirectFile;
 
 namespace RaldaZa.BinarySerializer.Viewer
 {

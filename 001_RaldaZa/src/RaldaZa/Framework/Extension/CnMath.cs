@@ -1,4 +1,3 @@
-using RaldaZa.Win.UI;
 using System;
 
 namespace RaldaZa.Framework.Extension

@@ -1,5 +1,3 @@
-using RaldaZa.BasicDal;
-using RaldaZa.PlatFormCore;
 using System;
 using System.Collections.Generic;
 using System.Data;

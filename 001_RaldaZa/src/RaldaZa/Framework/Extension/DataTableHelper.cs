@@ -1,4 +1,3 @@
-using RaldaZa.BasicDal;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,7 +1,6 @@
 using System.Data.OleDb;
 using RaldaZa.Framework.Core.Base;
 using RaldaZa.Framework.Core.Collections;
-using RaldaZa.Db;
 
 namespace RaldaZa.Framework.Core.DB
 {

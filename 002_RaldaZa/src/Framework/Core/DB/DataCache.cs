@@ -1,11 +1,6 @@
 using System.Collections.Generic;
-using RaldaZa.Core;
-using RaldaZa.Framework.Common.ConfigObject;
-using RaldaZa.Framework.Common.Properties;
 using RaldaZa.Framework.Core.NORDAVEL;
 using RaldaZa.Framework.Core.Security;
-using RaldaZa.Framework.Services;
-using RaldaZa.Framework.Services.Data;
 
 namespace RaldaZa.Framework.Core.DB
 {

@@ -1,9 +1,7 @@
 using System.Data;
-using RaldaZa.Core;
 using RaldaZa.Framework.Core.Base;
 using RaldaZa.Framework.Core.NORDAVEL;
 using RaldaZa.Framework.Core.Xml;
-using RaldaZa.Framework.Services.Data;
 
 namespace RaldaZa.Framework.Core.DB
 {

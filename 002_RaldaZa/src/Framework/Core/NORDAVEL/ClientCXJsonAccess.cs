@@ -1,5 +1,4 @@
 using System.Security;
-using RaldaZa.Framework.Services;
 
 namespace RaldaZa.Framework.Core.NORDAVEL
 {

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using RaldaZa.Framework.Common.Auth.Secure;
 using RaldaZa.Framework.Extension;
 namespace RaldaZa.Framework.Common.SystemLayer
 {

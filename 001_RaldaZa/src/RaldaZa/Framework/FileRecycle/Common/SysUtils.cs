@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using DevExpress.XtraEditors;
 
 namespace RaldaZa.Framework.FileRecycle.Common
 {
