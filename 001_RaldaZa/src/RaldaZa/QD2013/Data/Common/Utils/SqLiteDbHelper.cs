@@ -14,7 +14,7 @@ namespace RaldaZa.QD2013.Data.Common.Utils
     /// Each instance wraps one SQLite connection, built in the constructor and opened on first use
     /// by the Execute methods. Callers share this connection.
     /// </summary>
-    public class SqLiteDbHelper : IDbHelper
+    public partial class SqLiteDbHelper : IDbHelper
     {
         /// <summary>
         /// This 16-byte signature is compared with the start of a file by IsSqliteOrgFile. The file

@@ -1,0 +1,63 @@
+using System;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
+using RaldaZa.QD2013.Data.Common.Utils;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    public class OutsidePackagesTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "raldaza-outside-" + Guid.NewGuid().ToString("N"));
+
+        public OutsidePackagesTests()
+        {
+            Directory.CreateDirectory(_folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void SqLiteDbHelper_CreatesWritesAndReadsADatabaseFile()
+        {
+            var path = Path.Combine(_folder, "qd.db");
+            var helper = new SqLiteDbHelper(path);
+            helper.CreateDbFile();
+            helper.ExecuteNonQuery("CREATE TABLE ration (ID INTEGER PRIMARY KEY, CODE TEXT, PRICE REAL)");
+            var id = helper.ExecuteInsertQuery("INSERT INTO ration (CODE, PRICE) VALUES (@code, @price)",
+                new IDataParameter[] { new SQLiteParameter("@code", "A1-1"), new SQLiteParameter("@price", 12.5) });
+            helper.Close();
+
+            Assert.True(SqLiteDbHelper.IsSqliteOrgFile(path));
+            var reopened = new SqLiteDbHelper(path);
+            var table = reopened.ExecuteDataTable("SELECT ID, CODE, PRICE FROM ration WHERE CODE = @code",
+                new[] { new SQLiteParameter("@code", DbType.String, 50) { Value = "A1-1" } });
+            reopened.Close();
+
+            Assert.Equal("1", id);
+            Assert.Single(table.Rows);
+            Assert.Equal("A1-1", table.Rows[0]["CODE"]);
+            Assert.Equal(12.5, Convert.ToDouble(table.Rows[0]["PRICE"]));
+        }
+
+        [Fact]
+        public void SqLiteDbHelper_BatchRollsBackWhenOneStatementFails()
+        {
+            var helper = new SqLiteDbHelper(Path.Combine(_folder, "batch.db"));
+            helper.CreateDbFile();
+            helper.ExecuteNonQuery("CREATE TABLE fee (NAME TEXT)");
+
+            Assert.ThrowsAny<Exception>(() => helper.ExecuteNonQuery(
+                new[] { "INSERT INTO fee (NAME) VALUES ('a')", "INSERT INTO missing_table (NAME) VALUES ('b')" }, null));
+
+            Assert.Equal(0L, Convert.ToInt64(helper.ExecuteScalar("SELECT COUNT(*) FROM fee")));
+            Assert.False(helper.ExecuteExistColumnQuery("SELECT NO_SUCH_COLUMN FROM fee"));
+            Assert.True(helper.ExecuteExistColumnQuery("SELECT NAME FROM fee"));
+            helper.Close();
+        }
+    }
+}
