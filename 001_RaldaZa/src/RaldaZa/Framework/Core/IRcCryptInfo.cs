@@ -9,5 +9,7 @@ namespace RaldaZa.Framework.Core
 		void SetPwd(string pwd, int type);
 
 		bool IsEmpty();
+
+		enumRcCryptAccessMode AccessMode { get; }
 	}
 }

@@ -35,6 +35,11 @@ namespace RaldaZa.Framework.Core
             set { rc_type = value; }
         }
 
+        public enumRcCryptAccessMode AccessMode
+        {
+            get { return (enumRcCryptAccessMode)rc_type; }
+        }
+
         public string RcSalt
         {
             get { return rc_salt; }

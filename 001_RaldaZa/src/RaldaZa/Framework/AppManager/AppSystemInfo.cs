@@ -1,0 +1,11 @@
+using System;
+
+namespace RaldaZa.Framework.AppManager
+{
+    public class AppSystemInfo : IAppSystemInfo
+    {
+        public String AppRunningDir { get; set; }
+
+        public bool IsFromCmd { get; set; }
+    }
+}

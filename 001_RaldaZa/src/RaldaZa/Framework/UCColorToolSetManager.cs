@@ -1,0 +1,6 @@
+namespace RaldaZa.Framework
+{
+    public class UCColorToolSetManager : IColorToolSetManager
+    {
+    }
+}
