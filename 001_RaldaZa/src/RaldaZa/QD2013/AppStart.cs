@@ -8,13 +8,8 @@ using RaldaZa.Framework.DI;
 using RaldaZa.Framework.AppManager.Security;
 using System.Threading;
 using RaldaZa.QD2013.WorkSpace;
-using RaldaZa.费用编辑;
-using RaldaZa.Interop.CsvHelper;
-using RaldaZa.人材机;
-using RaldaZa.虚拟表格;
 using RaldaZa.Framework.Modality;
 using RaldaZa.Framework.Progress;
-using RaldaZa.报表解析;
 
 namespace RaldaZa.QD2013
 {
