@@ -1,7 +1,6 @@
 using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.Data.Resources.ComposeResource;
 using RaldaZa.QD2013.DataCenter.DataCache;
-using RaldaZa.QD2013.DataCenter.EventArgsManager;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.DataCenter

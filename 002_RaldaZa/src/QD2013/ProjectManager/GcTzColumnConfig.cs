@@ -1,4 +1,3 @@
-using RaldaZa.GDUtils;
 using System.Collections.Generic;
 using RaldaZa.QD2013.QDCommon;
 

@@ -1,4 +1,3 @@
-using RaldaZa.GDUtils;
 using System.Collections.Generic;
 using System.Windows.Forms;
 

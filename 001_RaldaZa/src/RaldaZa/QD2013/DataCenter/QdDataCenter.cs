@@ -1,19 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
-using RaldaZa.Calculation;
-using RaldaZa.DataBase2009.Implements;
-using RaldaZa.Entity.DBS2009;
-using RaldaZa.Material2009;
-using RaldaZa.Material2009.Interface;
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.QuotaReplace;
-using RaldaZa.QuotaSearchSystem;
-using RaldaZa.Utility;
-using QuantityLibrary;
-using QuantityLibrary.Quota_Design_Data;
-using QuantityLibrary.Quota_Design_Interface;
-using RaldaZa.Private;
 
 namespace RaldaZa.QD2013.DataCenter
 {

@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Utils;
 
 namespace RaldaZa.QD2013.Lock
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using RaldaZa.QD2013.Data.Table;
 using RaldaZa.QD2013.Model;
 using System.Linq;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RaldaZa.Utilities;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.PrjCalc

@@ -1,4 +1,3 @@
-using RaldaZa.Json;
 using Newtonsoft.Json;
 using System;
 using System.Reflection;

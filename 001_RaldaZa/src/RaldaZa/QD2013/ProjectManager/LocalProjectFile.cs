@@ -1,7 +1,5 @@
 using System.Data.SQLite;
 
-using Raldaza.Excel;
-using cx.Model.Database;
 
 namespace RaldaZa.QD2013.ProjectManager
 {

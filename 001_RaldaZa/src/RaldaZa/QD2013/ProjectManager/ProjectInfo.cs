@@ -6,12 +6,8 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Data;
 using System.Data.SQLite;
-using Raldaza.Excel;
 
-using cx;
-using RaldaZa.QD2013.QdPages;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Template.Model;
 
 namespace RaldaZa.QD2013.ProjectManager
 {

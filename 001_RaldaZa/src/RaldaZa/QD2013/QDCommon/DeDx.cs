@@ -1,7 +1,6 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.Framework.Core.Security;
 using System.Web.Script.Serialization;
-using RaldaZa.QD2013.Model.Configs;
 using RaldaZa.QD2013.QDCommon.Utils;
 
 namespace RaldaZa.QD2013.QDCommon

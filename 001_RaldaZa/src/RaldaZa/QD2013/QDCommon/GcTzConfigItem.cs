@@ -1,4 +1,3 @@
-using CxXxjDbLibrary;
 using System;
 
 namespace RaldaZa.QD2013.QDCommon

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using CxXxjDbLibrary;
 using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.QDCommon

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using RaldaZa.Xml.XmlHelper;
 
 namespace RaldaZa.QD2013.QDCommon
 {

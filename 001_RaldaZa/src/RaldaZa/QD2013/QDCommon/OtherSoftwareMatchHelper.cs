@@ -1,4 +1,3 @@
-using RaldaZa.Xml.XmlHelper;
 using System.IO;
 using System.Text.RegularExpressions;
 

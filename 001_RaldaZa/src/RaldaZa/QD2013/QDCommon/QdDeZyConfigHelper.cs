@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using QDCommon;
 
 namespace RaldaZa.QD2013.QDCommon
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QDCommon;
 
 namespace RaldaZa.QD2013.QDCommon
 {

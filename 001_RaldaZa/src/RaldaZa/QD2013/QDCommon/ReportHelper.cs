@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using RaldaZa.QD2013.QDCommon.Interface;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.Right;
-using RaldaZa.QD2013.Model.Rat;
 
 namespace RaldaZa.QD2013.QDCommon
 {

@@ -1,5 +1,4 @@
 using RaldaZa.Framework.Common;
-using RaldaZa.QD2013.QDCommon.Configs;
 
 namespace RaldaZa.QD2013.QDCommon
 {

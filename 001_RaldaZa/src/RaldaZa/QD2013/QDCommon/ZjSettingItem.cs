@@ -1,4 +1,3 @@
-using RaldaZa.Excel;
 
 namespace RaldaZa.QD2013.QDCommon
 {

@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Common;
 using System.Collections.Generic;
 using System.Xml.Linq;
 

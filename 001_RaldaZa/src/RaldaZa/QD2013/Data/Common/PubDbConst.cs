@@ -1,7 +1,4 @@
-using RaldaZa.QD2013.Data.Common.BLL;
 using RaldaZa.QD2013.Data.Common.Utils;
-using RaldaZa.QD2013.Data.Common.API;
-using CxXxjDbLibrary;
 
 namespace RaldaZa.QD2013.Data.Common
 {

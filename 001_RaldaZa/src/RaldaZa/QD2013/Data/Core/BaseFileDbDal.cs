@@ -29,7 +29,17 @@ namespace RaldaZa.QD2013.Data.Core
 
         public override void OpenDb(string path, string pwd)
         {
-           
+            // One helper per path: every DAL of this helper type on the same file shares it.
+            lock (DbHelperCaches)
+            {
+                TDbHelper helper;
+                if (!DbHelperCaches.TryGetValue(path, out helper))
+                {
+                    helper = NewDbHlper(path, pwd);
+                    DbHelperCaches[path] = helper;
+                }
+                DbHelper = helper;
+            }
         }
     }
 

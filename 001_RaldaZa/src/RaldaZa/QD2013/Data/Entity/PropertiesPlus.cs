@@ -1,4 +1,3 @@
-using RaldaZa.Platform.Utility;
 
 using RaldaZa.QD2013.Data;
 using RaldaZa.QD2013.Data.Entity;

@@ -1,6 +1,5 @@
 using System;
 
-using RaldaZa.Platform.Utility;
 
 using RaldaZa.QD2013.Data;
 using RaldaZa.QD2013.Data.Entity;

@@ -1,6 +1,5 @@
 namespace RaldaZa.QD2013.DataCenter.DataCache
 {
-    using RaldaZa.QD2013.Common.Utility;
     using RaldaZa.QD2013.Data.Core.Material;
     using System.Collections.Generic;
     using RaldaZa.QD2013.Data.Core.Standard;

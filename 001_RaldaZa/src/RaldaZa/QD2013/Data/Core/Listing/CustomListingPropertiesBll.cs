@@ -1,10 +1,7 @@
 using System.Collections.Generic;
-using RaldaZa.QD2013.Data.Core.Listing.Dal;
 using RaldaZa.QD2013.Data.Core.Listing.Model;
 using System.Data;
 using RaldaZa.QD2013.Data.Core.Listing.Interface;
-using RaldaZa.QD2013.Data.Core.Project;
-using RaldaZa.QD2013.Data.Core.Project.Model;
 
 namespace RaldaZa.QD2013.Data.Core.Listing
 {

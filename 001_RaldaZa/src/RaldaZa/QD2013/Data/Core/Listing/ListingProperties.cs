@@ -464,6 +464,46 @@ namespace RaldaZa.QD2013.Data.Core.Listing
         }
         #endregion
 
+        #region 实体列表
+        /// <summary>
+        /// 按条件获取实体列表
+        /// </summary>
+        public List<Model.ListingProperties> GetModelList(string strWhere)
+        {
+            return DataTableToList(GetList(strWhere).Tables[0]);
+        }
+
+        /// <summary>
+        /// DataTable TO List
+        /// </summary>
+        public List<Model.ListingProperties> DataTableToList(DataTable dt)
+        {
+            var modelList = new List<Model.ListingProperties>();
+            foreach (DataRow row in dt.Rows)
+            {
+                modelList.Add(DataRowToModel(row));
+            }
+            return modelList;
+        }
+
+        /// <summary>
+        /// 获取全部数据（按排序号）
+        /// </summary>
+        public DataSet GetAllList()
+        {
+            return SecondQueryDataSet("select ID, Number, ListingID, PropertiesID, PropertiesName, PropertiesValue, Unit, idx, remark1, remark2, remark3, remark4, remark5 FROM ListingProperties order by ListingID, idx");
+        }
+
+        /// <summary>
+        /// 按特征名称查询已有的特征
+        /// </summary>
+        public DataTable GetPropertiesNameListByPropertyName(string propertiesName)
+        {
+            return ExecuteDataTable("select ID, ListingID, PropertiesID, PropertiesName from ListingProperties where PropertiesName=@PropertiesName",
+                new SQLiteParameter("@PropertiesName", propertiesName));
+        }
+        #endregion
+
         #region 获取一列数据的最大值 int GetMaxField(string FieldName)
         /// <summary>
         /// 获取一列数据的最大值 DataSet GetMaxField()

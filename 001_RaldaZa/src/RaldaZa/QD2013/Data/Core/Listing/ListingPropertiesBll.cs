@@ -190,7 +190,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
         /// <returns></returns>
         public DataSet GetPropertiesByListingID(string listingID)
         {
-            return dal.GetPropertiesByListingID(listingID);
+            return dal.GetPropertiesByListingID(listingID, "");
         }
 
         /// <summary>

@@ -360,6 +360,25 @@ namespace RaldaZa.QD2013.Data.Core.Listing
         #endregion
 
 
+        #region 是否存在
+        /// <summary>
+        /// 是否有清单用到该工作内容
+        /// </summary>
+        public bool IsExsistListingByWorkContentsID(string workContentsID)
+        {
+            return GetSingle("select count(1) from ListingWorkContents where ID=@ID", new SQLiteParameter("@ID", workContentsID)).ToString() != "0";
+        }
+
+        /// <summary>
+        /// 清单是否已有该工作内容
+        /// </summary>
+        public bool IsExsistListingWorkContentsByWIDAndLID(string workContentsID, string listingID)
+        {
+            return GetSingle("select count(1) from ListingWorkContents where ID=@ID and ListingID=@ListingID",
+                new SQLiteParameter("@ID", workContentsID), new SQLiteParameter("@ListingID", listingID)).ToString() != "0";
+        }
+        #endregion
+
         #region 获取一列数据的最大值 int GetMaxField(string FieldName)
         /// <summary>
         /// 获取一列数据的最大值 DataSet GetMaxField()

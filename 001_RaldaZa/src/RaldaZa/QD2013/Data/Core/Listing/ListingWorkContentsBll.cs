@@ -15,8 +15,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
             // Each instance builds its own DbContent from the given path and password, so
             // instances share no context. The context it exposes must implement
             // IListingWorkContents.
-            DbContent dbcontent = new DbContent(1, path, pwd, "", "");
-            this.dal = dbcontent.context;
+            this.dal = new ListingWorkContents(path, pwd);
         }
 
 
@@ -31,12 +30,12 @@ namespace RaldaZa.QD2013.Data.Core.Listing
             return this.dal.GetMaxIdx(listingID);
         }
 
-        public int Insert(ListingWorkContents model)
+        public int Insert(Model.ListingWorkContents model)
         {
             return dal.Insert(model);
         }
 
-        public bool Insert(List<ListingWorkContents> list)
+        public bool Insert(List<Model.ListingWorkContents> list)
         {
             return dal.Insert(list);
         }
@@ -45,13 +44,13 @@ namespace RaldaZa.QD2013.Data.Core.Listing
         /// <summary>
         /// 更新一条数据
         /// </summary>
-        public bool Update(ListingWorkContents model)
+        public bool Update(Model.ListingWorkContents model)
         {
             return dal.Update(model);
         }
 
 
-        public bool Update(List<ListingWorkContents> model)
+        public bool Update(List<Model.ListingWorkContents> model)
         {
             return dal.Update(model);
         }
@@ -92,7 +91,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public ListingWorkContents GetModel(string listingID, string workContentsID)
+        public Model.ListingWorkContents GetModel(string listingID, string workContentsID)
         {
             return dal.GetModel(listingID, workContentsID);
         }
@@ -108,7 +107,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        public List<ListingWorkContents> GetModelList(string strWhere)
+        public List<Model.ListingWorkContents> GetModelList(string strWhere)
         {
             DataSet ds = dal.GetList(strWhere);
             // Only the first table of the returned set is read. A set with no tables throws here.
@@ -118,14 +117,14 @@ namespace RaldaZa.QD2013.Data.Core.Listing
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        public List<ListingWorkContents> DataTableToList(DataTable dt)
+        public List<Model.ListingWorkContents> DataTableToList(DataTable dt)
         {
-            List<ListingWorkContents> modelList = new List<ListingWorkContents>();
+            List<Model.ListingWorkContents> modelList = new List<Model.ListingWorkContents>();
             int rowsCount = dt.Rows.Count;
             // An empty table gives an empty list, never null.
             if (rowsCount > 0)
             {
-                ListingWorkContents model;
+                Model.ListingWorkContents model;
                 for (int n = 0; n < rowsCount; n++)
                 {
                     model = dal.DataRowToModel(dt.Rows[n]);
@@ -151,7 +150,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
 
         public DataSet GetWorkContentsByListingID(string listingID)
         {
-            return this.dal.GetWorkContentsByListingID(listingID);
+            return this.dal.GetWorkContentsByListingID(listingID, "");
         }
 
         public bool IsExsistListingByWorkContentsID(string workContentsID)
@@ -166,7 +165,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
 
         public DataSet GetListingWorkContentsByListingID(string listingID)
         {
-            return this.dal.GetListingWorkContentsByListingID(listingID);
+            return this.dal.GetListingWorkContentsByListingID(listingID, "");
         }
 
         /// <summary>

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using System.Data;
 using RaldaZa.QD2013.Data.Common;
 using RaldaZa.QD2013.Data.Common.Utils;
-using RaldaZa.QD2013.Data.Common.Db;
 using RaldaZa.QD2013.Data.Core.Standard.Model;
 using RaldaZa.QD2013.Data.Core.Standard.Interface;
-using RaldaZa.QD2013.Data.Core.Standard.Dal;
 using RationWorkModel = RaldaZa.QD2013.Data.Core.Standard.Model.RationWork;
 
 namespace RaldaZa.QD2013.Data.Core.Standard

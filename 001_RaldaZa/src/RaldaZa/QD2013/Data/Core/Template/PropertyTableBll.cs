@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.Data.Core.Template.Model;
-using RaldaZa.QD2013.Tools;
 
 namespace RaldaZa.QD2013.Data.Core.Template
 {

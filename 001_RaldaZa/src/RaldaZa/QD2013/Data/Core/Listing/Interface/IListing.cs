@@ -92,5 +92,24 @@ namespace RaldaZa.QD2013.Data.Core.Listing.Interface
         DataSet SelectListWhere(string strWhere);
         #endregion  BasicMethod
 
+        #region 扩展查询
+        bool UpdateByWhere(string fieldName, string fieldValue, string where);
+        bool DeleteLikeBh(string bh);
+        DataSet GetAllList();
+        DataSet GetAllList(string strWhere);
+        List<Model.Listing> GetModelList(string strWhere);
+        List<Model.Listing> DataTableToList(DataTable dt);
+        DataTable GetListByCondition(string param);
+        DataTable GetListByLeftJoinCondition();
+        DataTable GetListByBH(string bh);
+        DataTable GetAllListByBHList(string bhList);
+        DataTable GetListByCatalogId(string ClassId);
+        DataTable GetListByCatalogIdList(string ClassId);
+        DataTable GetListByCodeAndDq(string code, string dq);
+        DataTable GetListByQDBHRange(string str);
+        DataTable GetListByMCAndDW(string name);
+        DataTable GetListByMcOrDwOrBH(string mc);
+        #endregion
+
     }
 }

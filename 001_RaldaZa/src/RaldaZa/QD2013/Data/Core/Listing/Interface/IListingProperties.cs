@@ -88,6 +88,18 @@ namespace RaldaZa.QD2013.Data.Core.Listing.Interface
         /// <param name="models"></param>
         /// <returns></returns>
         bool Update(List<Model.ListingProperties> models);
+
+        /// <summary>
+        /// 按条件获取实体列表
+        /// </summary>
+        List<Model.ListingProperties> GetModelList(string strWhere);
+
+        List<Model.ListingProperties> DataTableToList(DataTable dt);
+
+        /// <summary>
+        /// 获取全部数据（按排序号）
+        /// </summary>
+        DataSet GetAllList();
         #endregion  BasicMethod
 
     }

@@ -85,6 +85,16 @@ namespace RaldaZa.QD2013.Data.Core.Listing.Interface
         /// Returns link rows for one listing, not the work content rows themselves.
         /// </summary>
         DataSet GetListingWorkContentsByListingID(string listingID, string strWhere);
+
+        /// <summary>
+        /// 是否有清单用到该工作内容
+        /// </summary>
+        bool IsExsistListingByWorkContentsID(string workContentsID);
+
+        /// <summary>
+        /// 清单是否已有该工作内容
+        /// </summary>
+        bool IsExsistListingWorkContentsByWIDAndLID(string workContentsID, string listingID);
         #endregion  BasicMethod
 
     }
