@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 
 using System.Windows.Forms;
 using RaldaZa.Framework.Common;

@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 
 namespace StaticCaches
 {

@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 using System.Drawing.Drawing2D;
 using System.Web;
 using System.Web.Script.Serialization;

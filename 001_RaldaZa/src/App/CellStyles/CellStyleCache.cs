@@ -4,7 +4,6 @@ using NPOI.SS.UserModel;
 using RaldaZa.QD2013.Excel.Core;
 using RaldaZa.QD2013.Excel;
 using RaldaZa.QD2013.Runtime;
-using Aspose.Cells;
 using RaldaZa.QD2013.Model;
 using Dapper;
 using App.ProjectCommands;

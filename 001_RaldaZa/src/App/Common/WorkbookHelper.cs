@@ -1,7 +1,5 @@
 using RaldaZa.QD2013.Excel.Core;
 using RaldaZa.QD2013.Excel.math;
-using Aspose.Cells;
-using Aspose.Cells.Charts;
 
 namespace App.Common
 {

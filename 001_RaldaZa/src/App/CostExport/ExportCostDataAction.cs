@@ -12,7 +12,6 @@ using RaldaZa.Framework.UI;
 using RaldaZa.QD2013.ModelControls.GC;
 using Newtonsoft.Json;
 using DevExpress.XtraSpreadsheet.Commands.FormatCells;
-using System.Data.SQLite;
 using RaldaZa.Framework.Core.Caches;
 using App.ProjectLedger;
 using CalcEngine;
@@ -23,7 +22,6 @@ using App.Handlers;
 using App.ListItems;
 using App.CellStyles;
 using App.Registry;
-using Aspose.Cells;
 
 namespace App.CostExport
 {

@@ -1,5 +1,4 @@
 using System;
-using Dapper.Contrib.Extensions;
 using RaldaZa.QD2013.ModelControls.Project.Extend;
 using CalcEngine;
 using Newtonsoft.Json;

@@ -1,4 +1,3 @@
-using Dapper.Contrib.Extensions;
 using RaldaZa.QD2013.ModelControls.Project.Extend;
 using CalcEngine;
 using Newtonsoft.Json;

@@ -20,7 +20,6 @@ using App.Editors;
 using App.Handlers;
 using App.CellStyles;
 using H2.Common;
-using TemplateEngine.Docx;
 using App.Documents;
 using DevExpress.XtraRichEdit.Warnings;
 

@@ -4,7 +4,6 @@ using RaldaZa.QD2013.Excel.File;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Runtime;
 using DevExpress.Spreadsheet;
-using Aspose.Cells;
 using App.Styling;
 
 namespace App.StyleImpl

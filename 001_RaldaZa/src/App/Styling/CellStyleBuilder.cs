@@ -10,7 +10,6 @@ using DevExpress.XtraSpreadsheet;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Excel.File;
 using RaldaZa.QD2013.Excel.math;
-using Aspose.Cells;
 using Newtonsoft.Json;
 using DevExpress.Spreadsheet;
 

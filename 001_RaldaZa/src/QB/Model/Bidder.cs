@@ -7,7 +7,6 @@ using System.Xml.Linq;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Runtime.InteropServices;
-using System.Data.SQLite;
 
 namespace QB.Model
 {

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SQLite;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Xml.Schema;

@@ -12,7 +12,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Newtonsoft.Json;
 using CxXxjDbLibrary;
 using System.Diagnostics;

@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 using Dapper.Rainbow.Sqlite;
 
 namespace RaldaZa.QD2013.Data

@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 using System.IO.Compression;
 using Dapper.Rainbow.Sqlite;
 

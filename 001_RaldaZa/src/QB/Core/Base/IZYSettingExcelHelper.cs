@@ -3,7 +3,6 @@ using QB.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using Microsoft.Office.Interop.Excel;
 using QB.Core.Common;
 using QB.Core.DataModels.ZYSettings;
 using QB.Core.Services;

@@ -3,9 +3,6 @@ namespace QB.Core.Controllers
     using System.Collections.Generic;
     using System.ComponentModel.Composition;
     using System.Runtime.InteropServices;
-    using RazorEngine;
-    using RazorEngine.Text;
-    using RazorEngine.Templating;
     using QB.Core.DataModels;
     using QB.Core.Evaluations;
     using QB.Core.Services;

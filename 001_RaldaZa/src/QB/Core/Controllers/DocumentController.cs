@@ -15,7 +15,6 @@ using QB.Main.Modules;
 using QB.Main.Modules.Domain;
 using QB.Main.Modules.Calc;
 using QB.Main.Modules.Services.Orders;
-using TemplateEngine.Docx;
 using System.Windows;
 using DevExpress.Spreadsheet;
 using DevExpress.XtraSpreadsheet.Services;

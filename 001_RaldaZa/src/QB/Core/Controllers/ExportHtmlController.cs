@@ -10,8 +10,6 @@ using QB.Infrastructure.Modules.Applications.Services;
 using CxXxjDbLibrary;
 using QB.Main.Modules.Calc.costsummary;
 using System.IO;
-using RazorEngine;
-using RazorEngine.Templating;
 using System.Runtime.InteropServices;
 using QB.Core.Controllers.Reporting;
 using ICSharpCode.SharpZipLib.Zip;

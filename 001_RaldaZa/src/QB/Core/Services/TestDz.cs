@@ -1,5 +1,3 @@
-using RazorEngine;
-using RazorEngine.Configuration;
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;

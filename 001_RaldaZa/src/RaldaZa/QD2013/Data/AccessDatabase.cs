@@ -9,7 +9,6 @@ using System.Data.OleDb;
 using RaldaZa.Framework.Core;
 using System.Data.SqlClient;
 using System.Data;
-using System.Data.SQLite;
 
 namespace RaldaZa.QD2013.Data
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.Common;
 using RaldaZa.Framework.Core.DapperEx.Rainbow.Sqlite;
 using RaldaZa.QD2013.Data.Entity;
-using System.Data.SQLite;
 using System.Linq;
 using System.Linq.Expressions;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data.Common;
 using System.Data.OleDb;
-using System.Data.SQLite;
 using RaldaZa.Framework.Core.DapperEx.Rainbow.Access;
 
 using System.Linq.Expressions;

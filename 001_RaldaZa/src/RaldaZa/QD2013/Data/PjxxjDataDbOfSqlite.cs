@@ -1,7 +1,6 @@
 using RaldaZa.QD2013.Data.Entity;
 using System;
 using System.Data.Common;
-using System.Data.SQLite;
 using System.Linq.Expressions;
 
 namespace RaldaZa.QD2013.Data

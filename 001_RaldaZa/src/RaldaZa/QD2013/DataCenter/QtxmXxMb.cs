@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using CxXxjDbLibrary;
 using CxXxjDbLibrary.Entities;
-using System.Data.SQLite;
 using RaldaZa.QD2013.Data.Common.Utils.Validate;
 using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.Data.Core.Standard.Model;

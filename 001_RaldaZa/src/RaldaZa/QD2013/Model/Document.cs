@@ -65,7 +65,6 @@ using RaldaZa.QD2013.Model.指标模板;
 using RaldaZa.QD2013.BLL.指标模板导数变量;
 using RaldaZa.QD2013.BLL.工料机价格修正;
 using RaldaZa.QD2013.BLL.界面设计.工料机价格修正;
-using TemplateEngine.Docx;
 using DevExpress.Utils.CommonDialogs.Internal;
 
 namespace RaldaZa.QD2013.Model

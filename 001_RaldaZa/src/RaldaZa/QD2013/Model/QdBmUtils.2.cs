@@ -7,7 +7,6 @@ using RaldaZa.Utility;
 
 using DevExpress.XtraEditors;
 
-using System.Data.SQLite;
 using RaldaZa.Data;
 using RaldaZa.Data.SQLite;
 using Common.Data.SQLite;

@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 
 using Raldaza.Excel;
 using cx.Model.Database;

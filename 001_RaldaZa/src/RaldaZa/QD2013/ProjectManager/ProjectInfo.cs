@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Data;
-using System.Data.SQLite;
 using Raldaza.Excel;
 
 using cx;

@@ -16,7 +16,6 @@ using RaldaZa.QD2013.QDBusiness.工具类.ComExport;
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.QD2013.QDCommon.GridBestFit;
-using TemplateEngine.Docx;
 
 namespace RaldaZa.QD2013.QDBusiness
 {

@@ -17,10 +17,6 @@ using RaldaZa.Framework.ModelData;
 using RaldaZa.Framework.Utils;
 using RaldaZa.Framework.Ui;
 using RaldaZa.Framework.FjProject;
-using RazorEngine;
-using RazorEngine.Templating;
-using RazorEngine.Configuration;
-using RazorEngine.Language;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 using RaldaZa.Framework.Infrastructure;
@@ -54,7 +50,6 @@ using RaldaZa.FileExchange;
 using RaldaZa.QD2013.QDBusiness;
 using NPOI.Util;
 using NPOI.XSSF.Streaming;
-using Microsoft.WindowsAPICodePack.Dialogs;
 
 namespace RaldaZa.QD2013.QDBusiness
 {

@@ -11,7 +11,6 @@ using RaldaZa.QD2013.VFP;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using RaldaZa.QD2013.CxXxj;
-using RazorEngine.Templating;
 using RaldaZa.QD2013.Core;
 using RaldaZa.QD2013.QDBusiness.Options;
 

@@ -7,7 +7,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraVerticalGrid;
-using RazorEngine.Templating;
 using RaldaZa.QDZGLR;
 using RaldaZa.QDZGLR.Properties;
 using RaldaZa.Plugin;

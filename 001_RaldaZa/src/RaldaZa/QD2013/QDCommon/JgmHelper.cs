@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using RaldaZa.Plugs.Data;
@@ -7,7 +6,6 @@ using RaldaZa.Text;
 using RaldaZa.QD2013.QDCommon.Model.CrUx;
 using RaldaZa.Data.Sqlite;
 using RaldaZa.Mvc.Model.Json;
-using RazorEngine.Templating;
 using RaldaZa.Web.Plugs;
 
 namespace RaldaZa.QD2013.QDCommon

@@ -9,7 +9,6 @@ using System.Diagnostics;
 using System.Windows;
 using DevExpress.XtraEditors.Filtering.Templates;
 using DevExpress.XtraVerticalGrid.Rows;
-using System.Data.SQLite;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

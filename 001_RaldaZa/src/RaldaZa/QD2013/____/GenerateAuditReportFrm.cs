@@ -15,7 +15,6 @@ using RaldaZa.QD2013.QDCommon.Interface;
 using RaldaZa.UIControl;
 using DevExpress.XtraRichEdit.Model;
 using TemplateEngine.Docx;
-using TemplateEngine.Docx.Processors;
 using VerticalBindingSource = RaldaZa.Win.Windows.VerticalBindingSource;
 
 namespace RaldaZa.QD2013.编制说明

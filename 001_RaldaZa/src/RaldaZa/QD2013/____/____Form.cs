@@ -7,7 +7,6 @@ using DevExpress.XtraTab;
 using RaldaZa.QD2013.DataService;
 using DevExpress.XtraTreeList;
 using System.Diagnostics;
-using TemplateEngine.Docx;
 using RaldaZa.Phoenix.UIComponent.Docking;
 using RaldaZa.Phoenix.ContentProvider.ContentProviders;
 

@@ -17,7 +17,6 @@ using VELVEREL.Core.DataModels.模块;
 using VELVEREL.Core.DataModels.模块子项.模块其他项目费;
 using VELVEREL.Core.Controllers.模块.其他项目费;
 using VELVEREL.Core.Controllers.模块.材料;
-using System.Data.SQLite;
 using System.Windows.Forms;
 using VELVEREL.Core.DataModels.导入数据字段集合;
 using VELVEREL.Core.DataModels.导入数据字段集合.ExcelFileds;

@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 using VELVEREL.Model;
 
 namespace VELVEREL.Core.Common

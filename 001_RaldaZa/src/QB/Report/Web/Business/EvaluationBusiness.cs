@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.ServiceModel.Security;
 using System.Windows.Forms;
-using TemplateEngine.Docx;
 
 namespace QB.Report.Web.Business
 {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using System.Data.SQLite;
 using System.Collections.Generic;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Core.DBUtility;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using RaldaZa.QD2013.Consumption.Model;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Consumption.Controller;
-using System.Data.SQLite;
 using System.Data;
 using Newtonsoft.Json;
 using RaldaZa.QD2013;

@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 using System.Runtime.Caching;
 using RaldaZa.QD2013.Data.Common.Utils;
 

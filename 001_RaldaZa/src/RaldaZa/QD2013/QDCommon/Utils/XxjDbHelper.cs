@@ -5,7 +5,6 @@ using System.Linq;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Data;
-using System.Data.SQLite;
 using RaldaZa.CommonWinform.Common;
 using System.Runtime.Caching;
 using System.Collections;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using System.Data.SQLite;
 using RaldaZa.CommonWinform.Common;
 using System.Threading;
 using RaldaZa.DataExchange;

@@ -9,7 +9,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.QdViewShare.ReplaceTemplet;
 
-using Microsoft.Office.Interop.Excel;
 
 using BriviDor.OpenXml.Excel;
 using BriviDor.Excel.Interface;

@@ -5,7 +5,6 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
     using RaldaZa.QD2013.Data.Core.Material.Model;
     using RaldaZa.QD2013.Data.Interface.Material;
     using System;
-    using System.Data.SQLite;
 
     /// <summary>
     /// Owns access to the SQLite database at dbPath; dispose it after use.

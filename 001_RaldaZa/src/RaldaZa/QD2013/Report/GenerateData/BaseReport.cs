@@ -4,7 +4,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Services.Management;
 using RaldaZa.QD2013.Services.Globle;
 using DevExpress.XtraEditors;
-using System.Data.SQLite;
 
 namespace RaldaZa.QD2013.Report.GenerateData
 {

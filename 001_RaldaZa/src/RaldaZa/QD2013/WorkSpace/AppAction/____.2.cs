@@ -46,7 +46,6 @@ using System.Data.SqlClient;
 using System.Runtime.Remoting.Contexts;
 using ICSharpCode.SharpZipLib.Core;
 using NPOI.SS.Util;
-using System.Data.SQLite;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
 {

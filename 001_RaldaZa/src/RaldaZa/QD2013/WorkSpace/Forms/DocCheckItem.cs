@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TemplateEngine.Docx;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
 {

@@ -6,7 +6,6 @@ using RaldaZa.Framework.Core.Http;
 using CxXxjDbLibrary;
 using System.Windows.Forms;
 using System.Web;
-using System.Data.SQLite;
 using System.Security.Cryptography;
 using ICSharpCode.SharpZipLib.Zip;
 

@@ -7,7 +7,6 @@ using System.Xml.Linq;
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.定额勘误;
-using RazorEngine;
 using RaldaZa.Plugin;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.WorkSpace;

@@ -33,7 +33,6 @@ using DevExpress.XtraEditors;
 using RaldaZa.QD2013.Rule;
 using RaldaZa.QD2013.远教;
 using System.Threading;
-using System.Data.SQLite;
 using RaldaZa.QD2013.Framework.GcFindEngine;
 using System.Configuration;
 using DevExpress.Spreadsheet;

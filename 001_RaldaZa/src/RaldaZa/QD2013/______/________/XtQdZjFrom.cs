@@ -13,7 +13,6 @@ using DevExpress.Data;
 using DevExpress.Spreadsheet;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data.SQLite;
 using System.Windows.Forms;
 using 清单定额永久库.智能组价;
 

@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 
 namespace RaldaZa.QD2013.Data.Core.Material
 {

@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 using RaldaZa.QD2013.Data.Core;
 
 namespace RaldaZa.QD2013.Data.Core.Standard

@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 using RaldaZa.QD2013.Data.Core;
 using RaldaZa.QD2013.Interface;
 

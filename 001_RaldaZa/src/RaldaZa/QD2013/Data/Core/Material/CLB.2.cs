@@ -1,6 +1,5 @@
 using RaldaZa.QD2013.Data.Core.Material.Interface;
 using RaldaZa.QD2013.Data.Core.Material.Model;
-using System.Data.SQLite;
 using RaldaZa.QD2013.Data.Common.Utils;
 
 namespace RaldaZa.QD2013.Data.Core.Material

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Data;
 using RaldaZa.QD2013.Data.Core.Material.Model;
 using System.Data.SqlClient;
-using System.Data.SQLite;
 using System.Text.RegularExpressions;
 using RaldaZa.QD2013.Data.Core.Material.Interface;
 

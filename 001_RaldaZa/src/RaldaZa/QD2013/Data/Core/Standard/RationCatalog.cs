@@ -4,7 +4,6 @@ using RaldaZa.QD2013.Data.Core.Standard.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SQLite;
 using System.Linq;
 using System.Text;
 

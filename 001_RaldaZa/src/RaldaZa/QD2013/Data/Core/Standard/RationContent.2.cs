@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.Data.Core.Standard.Interface;
 using RaldaZa.QD2013.Data.Core.Standard.Model;

@@ -1,7 +1,6 @@
 using RaldaZa.QD2013.QDBusiness.Service;
 using RaldaZa.QD2013.QDCommon;
 using DevExpress.Spreadsheet;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using PBSClient;
 using System;
 using System.Security.Policy;

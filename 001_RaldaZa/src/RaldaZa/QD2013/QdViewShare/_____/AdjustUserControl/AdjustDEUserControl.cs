@@ -15,7 +15,6 @@ using RaldaZa.QD2013.QdViewShare.费用项调整.Base;
 using RaldaZa.QD2013.QdViewShare.费用项调整.Controllers;
 using RaldaZa.QD2013.ViewControllers.ExcelReceiverControllers;
 using RaldaZa.UIControl;
-using System.Data.SQLite;
 using System.Linq;
 using RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审;
 using RaldaZa.QD2013.QdViewShare.费用项调整.HistoryMementos;

@@ -7,7 +7,6 @@ using RaldaZa.QD2013.QDCommon;
 using RaldaZa.UIControl;
 using RaldaZa.Ced;
 using DevExpress.XtraTreeList.Nodes;
-using TemplateEngine.Docx;
 using System.IO;
 
 namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions

@@ -8,8 +8,6 @@ using VELVEREL.Fx.Commands;
 using VELVEREL.Fx.Applications.Services;
 using VELVEREL.Infrastructure.Interfaces.Applications;
 using VELVEREL.Infrastructure.Modules.Applications.ViewModels;
-using Microsoft.WindowsAPICodePack.Shell;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 
 namespace VELVEREL.Infrastructure.Modules.Applications.Services
 {

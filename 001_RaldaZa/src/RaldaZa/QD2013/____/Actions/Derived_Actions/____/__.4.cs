@@ -4,7 +4,6 @@ using RaldaZa.UIControl;
 using RaldaZa.QD2013.Model;
 using RaldaZa.Cloud;
 using RaldaZa.QD2013.FeeConfig;
-using System.Data.SQLite;
 using System.Security.Cryptography;
 using RaldaZa.WinForm;
 using RaldaZa.Proxy;
