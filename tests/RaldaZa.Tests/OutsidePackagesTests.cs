@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using RaldaZa.QD2013.Data.Common.Utils;
+using VELVEREL.Core.Common;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -58,6 +59,23 @@ namespace RaldaZa.Tests
             Assert.False(helper.ExecuteExistColumnQuery("SELECT NO_SUCH_COLUMN FROM fee"));
             Assert.True(helper.ExecuteExistColumnQuery("SELECT NAME FROM fee"));
             helper.Close();
+        }
+
+        [Fact]
+        public void RzUtils_RendersAReportTemplateWithItsModel()
+        {
+            var model = new
+            {
+                Title = "Fees <2024>",
+                Rows = new[] { new { Code = "A1", Amount = 12.5m }, new { Code = "B2", Amount = 0m } }
+            };
+            const string template = "<h1>@Model.Title</h1>@foreach (var row in Model.Rows) {<tr><td>@row.Code</td>"
+                + "@if (row.Amount > 0) {<td>@row.Amount.ToString(\"F2\")</td>} else {<td>-</td>}</tr>}@* note *@ mail@x.cn";
+            string html = null;
+
+            RzUtils.RunWith(service => html = service.RunCompile(template, "fees", null, model));
+
+            Assert.Equal("<h1>Fees &lt;2024&gt;</h1><tr><td>A1</td><td>12.50</td></tr><tr><td>B2</td><td>-</td></tr> mail@x.cn", html);
         }
     }
 }
