@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
