@@ -6,15 +6,6 @@ using RaldaZa.Framework.Core;
 
 namespace RaldaZa.QD2013.Model
 {
-    public interface IBaseStoreInfo
-    {
-        void Push();
-        void Pop();
-        void Clear();
-
-        void AssignValue(IBaseStoreInfo info);
-    }
-
     public interface ISetCalcedFalse
     {
         /// <summary>
