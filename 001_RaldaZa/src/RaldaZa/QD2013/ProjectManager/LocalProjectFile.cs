@@ -1,7 +1,4 @@
-using System.Data.SQLite;
 
-using Raldaza.Excel;
-using cx.Model.Database;
 
 namespace RaldaZa.QD2013.ProjectManager
 {
