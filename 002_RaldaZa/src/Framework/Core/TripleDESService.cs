@@ -15,5 +15,17 @@ namespace RaldaZa.Framework.Core
 		private string iv;
 
 		internal static TripleDESService instance;
+
+		/// <summary>
+		/// Releases the algorithm.
+		/// </summary>
+		public void Dispose()
+		{
+			if (this.des != null)
+			{
+				this.des.Dispose();
+				this.des = null;
+			}
+		}
 	}
 }

@@ -49,6 +49,18 @@ namespace RaldaZa.Framework.Serialization
         /// </summary>
         public class ReferenceEqualityComparer : System.Collections.Generic.EqualityComparer<object>
         {
+            /// <summary>
+            /// Two references are equal only when they are the same object.
+            /// </summary>
+            public override bool Equals(object x, object y)
+            {
+                return ReferenceEquals(x, y);
+            }
+
+            public override int GetHashCode(object obj)
+            {
+                return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(obj);
+            }
         }
     }
 }

@@ -3,7 +3,6 @@
 using System;
 using System.IO.Compression;
 using System.Xml.Serialization;
-using RaldaZa.Framework.Collections;
 using RaldaZa.Framework.Serialization;
 
 #endregion

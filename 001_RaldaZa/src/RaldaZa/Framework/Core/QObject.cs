@@ -1,4 +1,3 @@
-using RaldaZa.Framework.Collections;
 using RaldaZa.Framework.Serialization;
 using System;
 using System.Collections;
@@ -9,7 +8,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using RaldaZa.Framework.Core.Security;
-using RaldaZa.Base;
 using System.Xml.Linq;
 
 namespace RaldaZa.Framework.Core

@@ -238,7 +238,7 @@ namespace RaldaZa.Framework.Core
         /// Private overload that takes an explicit proxy. The public DownloadFile has no proxy
         /// parameter.
         /// </summary>
-        private static void DownloadFile(Uri uri, Stream output, WebProxy proxy, ProgressEventHandler progressCallback)
+        private static void DownloadFile(Uri uri, Stream output, WebProxy proxy, RaldaZa.Framework.Core.Base.ProgressEventHandler progressCallback)
         {
         }
 

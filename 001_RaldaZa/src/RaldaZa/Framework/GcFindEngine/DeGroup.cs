@@ -33,6 +33,16 @@ namespace RaldaZa.Framework.GcFindEngine
         /// </summary>
         public int Idx { get; set; }
 
+        /// <summary>
+        /// 定额编号 the group is kept under.
+        /// </summary>
+        public string key { get; set; }
+
+        /// <summary>
+        /// The characteristic groups priced with this quota, one per characteristic code.
+        /// </summary>
+        public List<TzGroup> Items { get; set; } = new List<TzGroup>();
+
         #region 重写
         /// <summary>
         /// The hash is Idx alone. Equals is not overridden, so groups still compare by reference.

@@ -19,6 +19,21 @@ namespace RaldaZa.Framework.GcFindEngine
         public string Mc { get; set; }
 
         public string Dw { get; set; }
+
+        /// <summary>
+        /// 编码 as the bill file writes it.
+        /// </summary>
+        public string Bm { get; set; }
+
+        /// <summary>
+        /// 数量.
+        /// </summary>
+        public double Sl { get; set; }
+
+        /// <summary>
+        /// Position among the entries of its item, from 0.
+        /// </summary>
+        public int Idx { get; set; }
     }
 
     /// <summary>

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.IO;
 using Newtonsoft.Json.Linq;
+using RaldaZa.Option;
 
 namespace RaldaZa.Framework.GcFindEngine
 {

@@ -52,6 +52,16 @@ namespace RaldaZa.Framework.GcFindEngine
         /// </summary>
         public int Idx { get; set; }
 
+        /// <summary>
+        /// 特征编号 the group is kept under.
+        /// </summary>
+        public string key { get; set; }
+
+        /// <summary>
+        /// The bill item the group was first seen with.
+        /// </summary>
+        public QdGroup qdGroup { get; set; }
+
         #region 重写
         /// <summary>
         /// The hash is Idx alone. Equals is not overridden.

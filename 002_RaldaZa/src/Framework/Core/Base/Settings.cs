@@ -16,5 +16,21 @@ namespace RaldaZa.Framework.Core.Base
 		internal static Settings instance;
 
 		private RegistryKey rootKey;
+
+		/// <summary>
+		/// Reads a value of the settings key; null when it is not there.
+		/// </summary>
+		public string Get(string key)
+		{
+			return this.rootKey.GetValue(key) as string;
+		}
+
+		/// <summary>
+		/// Writes a value of the settings key.
+		/// </summary>
+		public void Set(string key, string value)
+		{
+			this.rootKey.SetValue(key, value);
+		}
 	}
 }

@@ -25,5 +25,23 @@ namespace RaldaZa.Framework.Core.Base
 		private ThreadBackgroundFlags activeFlags;
 
 		internal static ThreadBackground instance;
+
+		/// <summary>
+		/// Leaves background mode; the outermost dispose on the thread restores its old priority.
+		/// </summary>
+		public void Dispose()
+		{
+			if (this.thread == null)
+			{
+				return;
+			}
+			refCount--;
+			if (refCount <= 0 && (this.flags & ThreadBackgroundFlags.Cpu) != 0)
+			{
+				refCount = 0;
+				this.thread.Priority = this.oldPriority;
+			}
+			this.thread = null;
+		}
 	}
 }

@@ -13,7 +13,9 @@ namespace RaldaZa.Framework.Core.DB
 		SqlServer,
 		Oracle,
 		SqLite,
-		OleDb
+		OleDb,
+		MySql,
+		SqlLite = SqLite
 	}
 
 	public abstract class DbUtils

@@ -29,6 +29,30 @@ namespace RaldaZa.Framework.Core.Collections
         public Boolean AutoDispose { get; set; }
 
         /// <summary>
+        /// Stops the expiry timer and, when AutoDispose is set, disposes the cached values.
+        /// </summary>
+        public void Dispose()
+        {
+            if (_timer != null)
+            {
+                _timer.Dispose();
+                _timer = null;
+            }
+            if (AutoDispose)
+            {
+                foreach (var entry in _myCache.Values)
+                {
+                    var disposable = entry.Value as IDisposable;
+                    if (disposable != null)
+                    {
+                        disposable.Dispose();
+                    }
+                }
+            }
+            _myCache.Clear();
+        }
+
+        /// <summary>
         /// Pairs a cached value with _writeTime, the moment it was stored.
         /// </summary>
         private class CacheEntry

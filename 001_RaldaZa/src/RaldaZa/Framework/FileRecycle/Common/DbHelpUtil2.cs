@@ -1,6 +1,7 @@
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Data.SQLite;
+using RaldaZa.Framework.Core.DB;
 
 namespace RaldaZa.Framework.FileRecycle.Common
 {

@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using RaldaZa.Framework.FileRecycle.Common;
-using RaldaZa.Framework.FileRecycle.Dal.a;
+using RaldaZa.Framework.Core.DB;
 
 namespace RaldaZa.Framework.FileRecycle.Dal
 {

@@ -1,0 +1,11 @@
+using System;
+
+namespace RaldaZa.Framework.Core.Base
+{
+	/// <summary>
+	/// Tells a <see cref="ProgressEventHandler"/> that work has advanced.
+	/// </summary>
+	public class ProgressEventArgs : EventArgs
+	{
+	}
+}
