@@ -13,7 +13,7 @@ namespace RaldaZa.Framework.Core
 
 		internal EventHandler<WaitWindowEventArgs> workHandler;
 
-		private WaitWindowForm form;
+		private RaldaZa.Framework.Core.WinForm.WaitWindow.WaitWindowGUI form;
 
 		internal static WaitWindow instance;
 	}

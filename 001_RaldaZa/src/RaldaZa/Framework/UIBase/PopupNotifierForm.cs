@@ -1,4 +1,3 @@
-using RaldaZa.Framework.WinAPI;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
