@@ -7,11 +7,15 @@ namespace RaldaZa.Framework.Serialization
     {
         private int _lastProgress;
 
+        public ReadProgressStream(System.IO.Stream stream) : base(stream)
+        {
+        }
+
         public event ProgressChangedEventHandler ProgressChanged;        //进度更改事件
 
         public override int Read(byte[] buffer, int offset, int count)   //read底层读取缓存请求数，但实际读取的总数有可能小于设置的缓存区总字节数
         {
-            int num = this.BaseStream.Read(buffer, offset, count);      //将数据从流缓存中读入到缓冲区
+            int num = this.ContainedStream.Read(buffer, offset, count);      //将数据从流缓存中读入到缓冲区
             // Integer percent of position over length, e.g. position 2500 of 10000 gives 25; a
             // stream that cannot seek always reports 0.
             long num2 = (this.CanSeek && (this.Length > 1L)) ? ((100L * this.Position) / ((long)this.Length)) : 0L;    //可定位且长度大于1时，计算当前位置占总长度的百分比，否则为0

@@ -16,6 +16,27 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
         private PictureBox pleaseWaitPictureBox;
 
         /// <summary>
+        /// The controls a derived form shows its message, label and picture in.
+        /// </summary>
+        internal virtual TextBox PleaseWaitTextBox
+        {
+            get { return pleaseWaitTextBox; }
+            set { pleaseWaitTextBox = value; }
+        }
+
+        internal virtual Label PleaseWaitLabel
+        {
+            get { return pleaseWaitLabel; }
+            set { pleaseWaitLabel = value; }
+        }
+
+        internal virtual PictureBox PleaseWaitPictureBox
+        {
+            get { return pleaseWaitPictureBox; }
+            set { pleaseWaitPictureBox = value; }
+        }
+
+        /// <summary>
         /// Internal, so code elsewhere in this assembly can set and read the result and error.
         /// </summary>
         internal object Result;
