@@ -81,5 +81,41 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
         {
         }
 
+        private FlatStyle flatStyle = FlatStyle.Standard;
+
+        /// <summary>
+        /// The style the form's buttons are drawn in; setting it restyles them all.
+        /// </summary>
+        public FlatStyle FlatStyle
+        {
+            get { return flatStyle; }
+            set
+            {
+                flatStyle = value;
+                ApplyFlatStyle(Controls, value);
+            }
+        }
+
+        private static void ApplyFlatStyle(Control.ControlCollection controls, FlatStyle style)
+        {
+            foreach (Control control in controls)
+            {
+                ButtonBase button = control as ButtonBase;
+                if (button != null)
+                {
+                    button.FlatStyle = style;
+                }
+                ApplyFlatStyle(control.Controls, style);
+            }
+        }
+
+        /// <summary>
+        /// When the form loads it comes to the front, above the window that started the work.
+        /// </summary>
+        protected void AnimatedPleaseWaitForm_Load(object sender, EventArgs e)
+        {
+            BringToFront();
+        }
+
     }
 }

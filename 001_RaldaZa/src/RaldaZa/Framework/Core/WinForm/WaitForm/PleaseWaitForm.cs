@@ -18,6 +18,11 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
 
 		private System.Threading.Thread _workThread;
 
+		/// <summary>
+		/// Set once an image of the caller's replaces the default please-wait picture.
+		/// </summary>
+		private bool PleaseWaitImageUsed;
+
 		#region Events
 
 		private System.Windows.Forms.Timer timer;
@@ -55,6 +60,18 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
 			{
 				this.Invoke(action);
 			}
+		}
+		/// <summary>
+		/// Runs the function on the UI thread and returns its result; before the window handle
+		/// exists it is skipped and gives the default value.
+		/// </summary>
+		private object TryWithResult<T>(FunctionInvoker<T> function)
+		{
+			if (IsHandleCreated)
+			{
+				return this.Invoke(function);
+			}
+			return default(T);
 		}
 		/// <summary>
 		/// Posts the action to the UI thread without waiting. Like TryInvoke, it is skipped while

@@ -54,6 +54,19 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
 				this.Invoke(action);
 			}
 		}
+		/// <summary>
+		/// Runs the function on the UI thread and returns its result; before the window handle
+		/// exists it is skipped and gives the default value.
+		/// </summary>
+		private object TryWithResult<T>(FunctionInvoker<T> function)
+		{
+			if (IsHandleCreated)
+			{
+				return this.Invoke(function);
+			}
+			return default(T);
+		}
+
 		private void TryBeginInvoke(Action action)
 		{
 			if (IsHandleCreated)

@@ -15,6 +15,20 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
         private Label lblCaption;
         private Panel panel1;
 
+        /// <summary>
+        /// The window the dialog belongs to; null for none.
+        /// </summary>
+        public new IWin32Window Parent { get; set; }
+
+        /// <summary>
+        /// The caption line above the description.
+        /// </summary>
+        public string Caption
+        {
+            get { return lblCaption.Text; }
+            set { SetCaption(value); }
+        }
+
         public WaitDialogForm()
         {
             InitializeComponent();
