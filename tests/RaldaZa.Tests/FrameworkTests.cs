@@ -1,6 +1,9 @@
 using System;
 using System.Globalization;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text;
 using RaldaZa.Framework.Extension;
 using Xunit;
 
@@ -96,6 +99,36 @@ namespace RaldaZa.Tests
             new CalcEngine.CalcElementAccessor(numbers, 1).SetValue(2.5);
             Assert.Equal(2, numbers[1]);
             Assert.Throws<OverflowException>(() => new CalcEngine.CalcElementAccessor(new sbyte[1], 0).SetValue(300));
+        }
+
+        [Fact]
+        public void Qd08FileType_ReadsItemsWithTheirQuotasAndCharacteristics()
+        {
+            const string xml = "<gc><info><gclx><dwgc><qdxm><qd><bm>010101001</bm><mc>挖土方</mc><dw>m3</dw><sl>12.5</sl>"
+                + "<dexm><de><bm>1-1</bm><mc>人工挖土</mc><sl>3</sl></de><de><bm>1-2</bm><sl>0</sl></de><de><bm>1-3</bm><sl>2</sl></de></dexm>"
+                + "<tzs><tz><xm><mc>土类</mc><nr>三类土</nr></xm></tz><tz/><tz><xm><mc>深度</mc><nr>2m</nr></xm></tz></tzs>"
+                + "</qd></qdxm></dwgc></gclx></info></gc>";
+            var gc = new RaldaZa.Framework.GcFindEngine.Qd08FileType().Load(new MemoryStream(Encoding.Unicode.GetBytes(xml)));
+
+            var qd = Assert.Single(gc.QdItems);
+            Assert.Equal("010101001", qd.Bm);
+            Assert.Equal(12.5, qd.Sl);
+            Assert.Equal("0,2", qd.DeItems.GetLines());
+            Assert.Equal("土类,深度", qd.TzItems.GetLines());
+        }
+
+        [Fact]
+        public void ReadProgressStream_ReportsEachNewPercentOnce()
+        {
+            var percents = new List<int>();
+            var stream = new RaldaZa.Framework.Serialization.ReadProgressStream(new MemoryStream(new byte[200]));
+            stream.ProgressChanged += (s, e) => percents.Add(e.ProgressPercentage);
+            var buffer = new byte[50];
+            while (stream.Read(buffer, 0, 25) > 0)
+            {
+            }
+            Assert.Equal(new[] { 12, 25, 37, 50, 62, 75, 87, 100 }, percents);
+            Assert.Throws<NotSupportedException>(() => stream.Write(buffer, 0, 1));
         }
     }
 }
