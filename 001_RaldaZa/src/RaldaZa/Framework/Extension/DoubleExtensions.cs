@@ -175,6 +175,15 @@ namespace RaldaZa.Framework.Extension
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
+        public static int DecimalPlace(this string value)
+        {
+            // The same test on the text of a number: 1 when it has a '.', 0 when it has none.
+            return value.Split('.').Length - 1;
+        }
+
+        /// <summary>
+        /// 测试小数点后是否有数据。返回1代表小数点后有数据，返回0代表小数点后无数据（整数）
+        /// </summary>
         public static int DecimalPlace(this double value)
         {
             int result = 0;

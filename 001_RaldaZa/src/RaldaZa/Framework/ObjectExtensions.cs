@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+
+namespace RaldaZa.Framework
+{
+    /// <summary>
+    /// Conversions and reflection helpers the framework's data readers share.
+    /// </summary>
+    public static class ObjectExtensions
+    {
+        /// <summary>
+        /// The default value of a type: zero for value types, null for the others.
+        /// </summary>
+        public static object Default(this Type type)
+        {
+            return type.IsValueType ? Activator.CreateInstance(type) : null;
+        }
+
+        /// <summary>
+        /// Whether the text has at least one character.
+        /// </summary>
+        public static bool NotEmpty(this string text)
+        {
+            return !string.IsNullOrEmpty(text);
+        }
+
+        /// <summary>
+        /// The object as T; the default of T when it is not one.
+        /// </summary>
+        public static T As<T>(this object value)
+        {
+            return value is T ? (T)value : default(T);
+        }
+
+        /// <summary>
+        /// The text converted to T with the current culture; defValue when it is empty or does not
+        /// convert.
+        /// </summary>
+        public static T As<T>(this string text, T defValue)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return defValue;
+            }
+            try
+            {
+                return (T)ChangeType(text, typeof(T));
+            }
+            catch (FormatException)
+            {
+                return defValue;
+            }
+            catch (InvalidCastException)
+            {
+                return defValue;
+            }
+            catch (OverflowException)
+            {
+                return defValue;
+            }
+        }
+
+        /// <summary>
+        /// Sets a public property by name, converting the value to the property's type; a DBNull or
+        /// null value sets the type's default. A name that is no writable property changes nothing.
+        /// </summary>
+        public static void SetPropertyValue(this object model, string propName, object value)
+        {
+            PropertyInfo property = model.GetType().GetProperty(propName);
+            if (property == null || !property.CanWrite)
+            {
+                return;
+            }
+            Type type = property.PropertyType;
+            if (value == null || value is DBNull)
+            {
+                property.SetValue(model, type.Default(), null);
+                return;
+            }
+            property.SetValue(model, ChangeType(value, type), null);
+        }
+
+        /// <summary>
+        /// The names of the reader's columns, in order.
+        /// </summary>
+        public static IEnumerable<string> GetColumnNames(this IDataReader reader)
+        {
+            for (int i = 0; i < reader.FieldCount; i++)
+            {
+                yield return reader.GetName(i);
+            }
+        }
+
+        /// <summary>
+        /// The names of the table's columns, in order.
+        /// </summary>
+        public static IEnumerable<string> GetColumnNames(this DataTable table)
+        {
+            return table.Columns.Cast<DataColumn>().Select(c => c.ColumnName);
+        }
+
+        private static object ChangeType(object value, Type type)
+        {
+            Type target = Nullable.GetUnderlyingType(type) ?? type;
+            if (target.IsInstanceOfType(value))
+            {
+                return value;
+            }
+            if (target.IsEnum)
+            {
+                return value is string ? Enum.Parse(target, (string)value, true) : Enum.ToObject(target, value);
+            }
+            if (target == typeof(Guid))
+            {
+                return new Guid(value.ToString());
+            }
+            if (typeof(IConvertible).IsAssignableFrom(target))
+            {
+                return Convert.ChangeType(value, target, CultureInfo.CurrentCulture);
+            }
+            return TypeDescriptor.GetConverter(target).ConvertFrom(value);
+        }
+    }
+}
