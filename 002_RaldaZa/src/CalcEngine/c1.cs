@@ -43,7 +43,7 @@ namespace CalcEngine
     {
       get { return _dataContext; }
       set { _dataContext = value; }
-    }
+  }
 
     /// <summary>
     /// Gets or sets the culture info to use during expression evaluation.

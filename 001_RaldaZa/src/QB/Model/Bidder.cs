@@ -64,7 +64,7 @@ namespace QB.Model
 		{
 			get { return _name; }
 			set { _name = value; }
-		}
+}
 
 		/// <summary>
 		/// 电子标版本
@@ -73,7 +73,7 @@ namespace QB.Model
 		{
 			get { return _dzver; }
 			set { _dzver = value; }
-		}
+}
 
 		/// <summary>
 		/// 初始价
@@ -82,7 +82,7 @@ namespace QB.Model
 		{
 			get { return _initialPrice; }
 			set { _initialPrice = value; }
-		}
+}
 
 		/// <summary>
 		/// 是否不废标，废标项目标灰。
@@ -91,7 +91,7 @@ namespace QB.Model
 		{
 			get { return _isvalid; }
 			set { _isvalid = value; }
-		}
+}
 
 		/// <summary>
 		/// 是否参与评标
@@ -100,7 +100,7 @@ namespace QB.Model
 		{
 			get { return _isenabled; }
 			set { _isenabled = value; }
-		}
+}
 	
 		/// <summary>
 		/// This property and the ones below lack DataMember, so the data contract does not carry
@@ -125,7 +125,7 @@ namespace QB.Model
 		{
 			get { return _quotationReview; }
 			set { _quotationReview = value; }
-		}
+}
 
 		/// <summary>
 		/// 工程类型的信用信息
@@ -134,7 +134,7 @@ namespace QB.Model
 		{
 			get { return _creditXs; }
 			set { _creditXs = value; }
-		}
+}
 
 		/// <summary>
 		/// 工程类型的信用部分扣分
@@ -143,14 +143,14 @@ namespace QB.Model
 		{
 			get { return _creditBj; }
 			set { _creditBj = value; }
-		}
+}
 
 		public ObservableCollection<Bidding> Biddings
 		{
 			get { return _biddings; }
 			// Replacing the collection does not set or clear Bidder on the biddings it holds.
 			set { _biddings = value; }
-		}
+}
 
 		public void AddBidding( Bidding bidding )
 		{

@@ -56,8 +56,8 @@ namespace RaldaZa.QD2013.Model
             }
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string Datakeys { get; set; }
-    public string HttpId { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Datakeys { get; set; }
+        public string HttpId { get; set; }
     }
 }

@@ -164,7 +164,7 @@ namespace RaldaZa.QD2013.Model
             return x.Key == Key;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string LoadType { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string LoadType { get; set; }
     }
 }

@@ -314,8 +314,8 @@ namespace RaldaZa.QD2013.Model
             }
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string Remainder { get; set; }
-    public string RemainderVar { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Remainder { get; set; }
+        public string RemainderVar { get; set; }
     }
 }

@@ -26,7 +26,7 @@ namespace RaldaZa.QD2013.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Dispose()
         {
-            _mementoes.ForEach(p => p.Call());
+            _mementoes.ForEach(p => p.UndoIt());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -46,7 +46,7 @@ namespace RaldaZa.QD2013.Model
 
         public abstract void Store(Element element);
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public long ElementIdent { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public long ElementIdent { get; set; }
     }
 }

@@ -972,25 +972,25 @@ namespace RaldaZa.QD2013.Model
             return string.Join("/", pathList.ToArray());
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string BmKey { get; set; }
-    public string BqFbfxh { get; set; }
-    public string BqFfdh { get; set; }
-    public string ClCodeAndName { get; set; }
-    public string ClFbfxh { get; set; }
-    public string ClFfdh { get; set; }
-    public string Clbh { get; set; }
-    public decimal FaSjbj { get; set; }
-    public double Flag_LssrZhDjBl { get; set; }
-    public bool IsClearAll { get; set; }
-    public int Lx { get; set; }
-    public bool Quota { get; set; }
-    public double Sn { get; set; }
-    public int Sourcetype { get; set; }
-    public bool Visible { get; set; }
-    public int Xh { get; set; }
-    public string ZYPH { get; set; }
-    public int isxf { get; set; }
-    public string 综合单价 { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string BmKey { get; set; }
+        public string BqFbfxh { get; set; }
+        public string BqFfdh { get; set; }
+        public string ClCodeAndName { get; set; }
+        public string ClFbfxh { get; set; }
+        public string ClFfdh { get; set; }
+        public string Clbh { get; set; }
+        public decimal FaSjbj { get; set; }
+        public double Flag_LssrZhDjBl { get; set; }
+        public bool IsClearAll { get; set; }
+        public int Lx { get; set; }
+        public bool Quota { get; set; }
+        public double Sn { get; set; }
+        public int Sourcetype { get; set; }
+        public bool Visible { get; set; }
+        public int Xh { get; set; }
+        public string ZYPH { get; set; }
+        public int isxf { get; set; }
+        public string 综合单价 { get; set; }
     }
 }

@@ -18,6 +18,15 @@ namespace RaldaZa.QD2013.Model
         {
         }
 
+        /// <summary>
+        /// Lets go of the document and its material table.
+        /// </summary>
+        public void Dispose()
+        {
+            this._clTable = null;
+            this._document = null;
+        }
+
         #region Refresh
         /// <summary>
         /// 接口方法: 刷新并匹配通用材料表中的 价格组成 和 人材机消耗量 表

@@ -848,27 +848,27 @@ namespace RaldaZa.QD2013.Model
 
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string BobjType { get; set; }
-    public double CLF { get; set; }
-    public int CalcType { get; set; }
-    public string FYXMMC { get; set; }
-    public string GCBH { get; set; }
-    public string GCZY { get; set; }
-    public int Gcxh { get; set; }
-    public string ID { get; set; }
-    public bool IsSplit { get; set; }
-    public double JXF { get; set; }
-    public int KjNum { get; set; }
-    public int PIdx { get; set; }
-    public int QzNum { get; set; }
-    public double RGF { get; set; }
-    public double TJY { get; set; }
-    public string XmName { get; set; }
-    public bool YS { get; set; }
-    public double ZHJE { get; set; }
-    public double ZRGQJSCJJGZF { get; set; }
-    public double ZRSBYQF { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string BobjType { get; set; }
+        public double CLF { get; set; }
+        public int CalcType { get; set; }
+        public string FYXMMC { get; set; }
+        public string GCBH { get; set; }
+        public string GCZY { get; set; }
+        public int Gcxh { get; set; }
+        public string ID { get; set; }
+        public bool IsSplit { get; set; }
+        public double JXF { get; set; }
+        public int KjNum { get; set; }
+        public int PIdx { get; set; }
+        public int QzNum { get; set; }
+        public double RGF { get; set; }
+        public double TJY { get; set; }
+        public string XmName { get; set; }
+        public bool YS { get; set; }
+        public double ZHJE { get; set; }
+        public double ZRGQJSCJJGZF { get; set; }
+        public double ZRSBYQF { get; set; }
     }
 
 }

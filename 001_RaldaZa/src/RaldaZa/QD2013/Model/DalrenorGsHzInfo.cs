@@ -747,12 +747,12 @@ namespace RaldaZa.QD2013.Model
         [NonSerialized]
         private string _sltq;
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public int FyGSType { get; set; }
-    public bool IsErrorFirstZBSL { get; set; }
-    public bool IsHetongmoduleDisabled { get; set; }
-    public bool IsLive { get; set; }
-    public string RDB_DW { get; set; }
-    public double RDB_JE { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public int FyGSType { get; set; }
+        public bool IsErrorFirstZBSL { get; set; }
+        public bool IsHetongmoduleDisabled { get; set; }
+        public bool IsLive { get; set; }
+        public string RDB_DW { get; set; }
+        public double RDB_JE { get; set; }
     }
 }

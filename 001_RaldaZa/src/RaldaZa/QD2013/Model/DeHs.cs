@@ -224,18 +224,18 @@ namespace RaldaZa.QD2013.Model
             return sb.ToString();
         }
 
-    /// <summary>
-    /// The value kept in hsLogs.
-    /// </summary>
-    public global::RaldaZa.QD2013.Model.ElementList<global::RaldaZa.QD2013.Model.DePubHsLog> HsLogs
-    {
-        get { return this.hsLogs; }
-        set { this.hsLogs = value; }
-    }
+        /// <summary>
+        /// The value kept in hsLogs.
+        /// </summary>
+        public ElementList<DePubHsLog> HsLogs
+        {
+            get { return this.hsLogs; }
+            set { this.hsLogs = value; }
+        }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string Content { get; set; }
-    public string HsGzHs { get; set; }
-    public bool IsDlQf { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Content { get; set; }
+        public string HsGzHs { get; set; }
+        public bool IsDlQf { get; set; }
     }
 }

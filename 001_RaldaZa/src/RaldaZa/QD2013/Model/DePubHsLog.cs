@@ -88,12 +88,12 @@ namespace RaldaZa.QD2013.Model
             return true;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public int HSCount { get; set; }
-    public string HsName { get; set; }
-    public long ID { get; set; }
-    public bool IsSplitRgfjs { get; set; }
-    public string Json { get; set; }
-    public global::System.DateTime OprTime { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public int HSCount { get; set; }
+        public string HsName { get; set; }
+        public long ID { get; set; }
+        public bool IsSplitRgfjs { get; set; }
+        public string Json { get; set; }
+        public System.DateTime OprTime { get; set; }
     }
 }

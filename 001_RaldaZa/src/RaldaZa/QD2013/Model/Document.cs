@@ -1699,46 +1699,46 @@ namespace RaldaZa.QD2013.Model
             set;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string AqgcTargetK { get; set; }
-    public string BackupFullPath { get; set; }
-    public string BasePath { get; set; }
-    public global::RaldaZa.QD2013.Model.BuiltInCategory BuiltInType { get; set; }
-    public string BzLb { get; set; }
-    public bool CLSJChanged { get; set; }
-    public string CurRationspeciality { get; set; }
-    public bool DataChanged { get; set; }
-    public static bool DirectDoAction { get; set; }
-    public string DoubleStr { get; set; }
-    public string FileDir { get; set; }
-    public string FilePath { get; set; }
-    public string FlVersion { get; set; }
-    public string FullPath { get; set; }
-    public string FullPathBack { get; set; }
-    public bool HasGcAqf { get; set; }
-    public bool IsBinFormat { get; set; }
-    public bool IsCheck { get; set; }
-    public bool IsClacByBack { get; set; }
-    public bool IsJSSMode { get; set; }
-    public bool IsModified { get; set; }
-    public bool IsNewFile { get; set; }
-    public bool IsQdJz { get; set; }
-    public bool IsQjsdDoc { get; set; }
-    public bool IsTestCalZj { get; set; }
-    public string JianSheDanWei { get; set; }
-    public bool NeedSave { get; set; }
-    public string Path { get; set; }
-    public string PrjListSource { get; set; }
-    public double ProUnitPriceConsult { get; set; }
-    public string QdByType { get; set; }
-    public string Scbj { get; set; }
-    public string ShiGongDanWei { get; set; }
-    public string StandardType { get; set; }
-    public string Version { get; set; }
-    public string Xmbzxsdws_new { get; set; }
-    public string 名称 { get; set; }
-    public string 工程阶段 { get; set; }
-    public string 编制类别 { get; set; }
-    public string 编号 { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string AqgcTargetK { get; set; }
+        public string BackupFullPath { get; set; }
+        public string BasePath { get; set; }
+        public BuiltInCategory BuiltInType { get; set; }
+        public string BzLb { get; set; }
+        public bool CLSJChanged { get; set; }
+        public string CurRationspeciality { get; set; }
+        public bool DataChanged { get; set; }
+        public static bool DirectDoAction { get; set; }
+        public string DoubleStr { get; set; }
+        public string FileDir { get; set; }
+        public string FilePath { get; set; }
+        public string FlVersion { get; set; }
+        public string FullPath { get; set; }
+        public string FullPathBack { get; set; }
+        public bool HasGcAqf { get; set; }
+        public bool IsBinFormat { get; set; }
+        public bool IsCheck { get; set; }
+        public bool IsClacByBack { get; set; }
+        public bool IsJSSMode { get; set; }
+        public bool IsModified { get; set; }
+        public bool IsNewFile { get; set; }
+        public bool IsQdJz { get; set; }
+        public bool IsQjsdDoc { get; set; }
+        public bool IsTestCalZj { get; set; }
+        public string JianSheDanWei { get; set; }
+        public bool NeedSave { get; set; }
+        public string Path { get; set; }
+        public string PrjListSource { get; set; }
+        public double ProUnitPriceConsult { get; set; }
+        public string QdByType { get; set; }
+        public string Scbj { get; set; }
+        public string ShiGongDanWei { get; set; }
+        public string StandardType { get; set; }
+        public string Version { get; set; }
+        public string Xmbzxsdws_new { get; set; }
+        public string 名称 { get; set; }
+        public string 工程阶段 { get; set; }
+        public string 编制类别 { get; set; }
+        public string 编号 { get; set; }
     }
 }

@@ -85,28 +85,28 @@ namespace RaldaZa.QD2013.Model
             return "";
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string DWMC { get; set; }
-    public string DeptCode { get; set; }
-    public double Dwgcjecalculateresult { get; set; }
-    public string EntityId { get; set; }
-    public string GcName { get; set; }
-    public double HJ { get; set; }
-    public string ImportantProjectsDown { get; set; }
-    public string ImportantProjectsUp { get; set; }
-    public string MeasureProjectDown { get; set; }
-    public string MeasureProjectUp { get; set; }
-    public string NodeName { get; set; }
-    public bool QBT_ZCJJF { get; set; }
-    public bool QBT_ZYJF { get; set; }
-    public bool QBT_ZYJFSP_FL { get; set; }
-    public bool QBT_ZYJFSP_JE { get; set; }
-    public bool QDEvaluationStr { get; set; }
-    public bool Qb_ImportantProject_Qd { get; set; }
-    public string Qb_ZYCLXB { get; set; }
-    public string Qb_ZYCLXT { get; set; }
-    public global::System.Collections.Generic.List<string> Qtxm { get; set; }
-    public int RowIndex { get; set; }
-    public bool ZYCLSTB { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string DWMC { get; set; }
+        public string DeptCode { get; set; }
+        public double Dwgcjecalculateresult { get; set; }
+        public string EntityId { get; set; }
+        public string GcName { get; set; }
+        public double HJ { get; set; }
+        public string ImportantProjectsDown { get; set; }
+        public string ImportantProjectsUp { get; set; }
+        public string MeasureProjectDown { get; set; }
+        public string MeasureProjectUp { get; set; }
+        public string NodeName { get; set; }
+        public bool QBT_ZCJJF { get; set; }
+        public bool QBT_ZYJF { get; set; }
+        public bool QBT_ZYJFSP_FL { get; set; }
+        public bool QBT_ZYJFSP_JE { get; set; }
+        public bool QDEvaluationStr { get; set; }
+        public bool Qb_ImportantProject_Qd { get; set; }
+        public string Qb_ZYCLXB { get; set; }
+        public string Qb_ZYCLXT { get; set; }
+        public System.Collections.Generic.List<string> Qtxm { get; set; }
+        public int RowIndex { get; set; }
+        public bool ZYCLSTB { get; set; }
     }
 }

@@ -20,6 +20,14 @@ namespace RaldaZa.QD2013.Model {
 
         public virtual void ClearLinks() { }
 
+        /// <summary>
+        /// Looks a value up by name: a property of the element first, else one of its extended
+        /// properties. False when neither holds the name.
+        /// </summary>
+        public bool GetValue(string name, ref object value) {
+            return this.GetPropertyValue(name, ref value) || this.GetExtPropValue(name, ref value);
+        }
+
         #region Owner, tree and state
 
         /// <summary>
@@ -840,105 +848,105 @@ namespace RaldaZa.QD2013.Model {
             return p is WholeProject;
         }
 
-    [global::System.NonSerialized]
-    private global::RaldaZa.QD2013.Model.GcCatalog _catalogSet;
+            [System.NonSerialized]
+            private GcCatalog _catalogSet;
 
-    /// <summary>
-    /// The nearest GcCatalog above this element, unless one was set.
-    /// </summary>
-    [global::System.Xml.Serialization.XmlIgnore]
-    public global::RaldaZa.QD2013.Model.GcCatalog Catalog
-    {
-        get { return this._catalogSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.GcCatalog>(false); }
-        set { this._catalogSet = value; }
-    }
-
-    [global::System.NonSerialized]
-    private global::RaldaZa.QD2013.Model.Document _parentDocumentSet;
-
-    /// <summary>
-    /// The nearest Document above this element, unless one was set.
-    /// </summary>
-    [global::System.Xml.Serialization.XmlIgnore]
-    public global::RaldaZa.QD2013.Model.Document ParentDocument
-    {
-        get { return this._parentDocumentSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.Document>(false); }
-        set { this._parentDocumentSet = value; }
-    }
-
-    // Plain values the callers read and write; each keeps the value last set.
-    public string CalcFormula { get; set; }
-    public string ClrSource { get; set; }
-    public string CompFormula { get; set; }
-    public bool CustomAnalze { get; set; }
-    public string DW { get; set; }
-    public double DWXS { get; set; }
-    public string DwSource { get; set; }
-    public global::RaldaZa.QD2013.Model.ElementType ElementType { get; set; }
-    public string EngQty1 { get; set; }
-    public string EngQty2 { get; set; }
-    public string GcBhWbs { get; set; }
-    public string GclClrSource { get; set; }
-    public bool IsAutoAdjustXs { get; set; }
-    public bool IsForever { get; set; }
-    public bool IsGsRow { get; set; }
-    public bool IsRation { get; set; }
-    public bool IsReportNotSn { get; set; }
-    public string IsXmFaMc { get; set; }
-    public bool IsZeroLeaf { get; set; }
-    public int Is甲供分包 { get; set; }
-    public string LJSD { get; set; }
-    public int Level { get; set; }
-    public string MC { get; set; }
-    public string ParentID { get; set; }
-    public static string Propertyname_IsRequired { get; set; }
-    public static string Propertyname_IsVisble { get; set; }
-    public static string Propertyname_LockModel { get; set; }
-    public double SL { get; set; }
-    public double SQDJ { get; set; }
-    public double SwitchSHDJ { get; set; }
-    public double TZXS { get; set; }
-    public string Tag { get; set; }
-    public string Type { get; set; }
-    public string Value { get; set; }
-    public bool Verified { get; set; }
-    public string XmLsxs { get; set; }
-    public string csrs { get; set; }
-    public string dj { get; set; }
-    public string fbfxgczl { get; set; }
-    public string gcl { get; set; }
-    public string glfjclf { get; set; }
-    public string hj { get; set; }
-    public string jxfhsf { get; set; }
-    public string qtf { get; set; }
-    public string rgf { get; set; }
-    public string zcclf { get; set; }
-    public string zjf { get; set; }
-    }
-
-    [Serializable]
-    public class ValuationElement : IdentElement {
-        [NonSerialized]
-        [XmlIgnore]
-        public bool IsCalcing;
-
-        /// <summary>
-        /// 如果该实体派生自DBCalcableElement,则这个值必须保持和数据库中的一致
-        /// 任何改变金额的操作必须选中数据库中的值，并完成相应的Undo操作
-        /// 通过属性mod改变时，需要完成该步骤
-        /// 可能导致金额变化的属性，需要在Undo值中赋值，通过重写Calc方法完成取值？？
-        /// 凡是来自数据库的值，必须重写该Undo逻辑
-        /// </summary>
-        private double je;
-
-        [TreeLeafNode]
-        public double JE {
-            get {
-                return this.je;
+            /// <summary>
+            /// The nearest GcCatalog above this element, unless one was set.
+            /// </summary>
+            [System.Xml.Serialization.XmlIgnore]
+            public GcCatalog Catalog
+            {
+                get { return this._catalogSet ?? this.ReversalParent<GcCatalog>(false); }
+                set { this._catalogSet = value; }
             }
-            set {
-                this.je = value;
+
+            [System.NonSerialized]
+            private Document _parentDocumentSet;
+
+            /// <summary>
+            /// The nearest Document above this element, unless one was set.
+            /// </summary>
+            [System.Xml.Serialization.XmlIgnore]
+            public Document ParentDocument
+            {
+                get { return this._parentDocumentSet ?? this.ReversalParent<Document>(false); }
+                set { this._parentDocumentSet = value; }
             }
+
+            // Plain values the callers read and write; each keeps the value last set.
+            public string CalcFormula { get; set; }
+            public string ClrSource { get; set; }
+            public string CompFormula { get; set; }
+            public bool CustomAnalze { get; set; }
+            public string DW { get; set; }
+            public double DWXS { get; set; }
+            public string DwSource { get; set; }
+            public ElementType ElementType { get; set; }
+            public string EngQty1 { get; set; }
+            public string EngQty2 { get; set; }
+            public string GcBhWbs { get; set; }
+            public string GclClrSource { get; set; }
+            public bool IsAutoAdjustXs { get; set; }
+            public bool IsForever { get; set; }
+            public bool IsGsRow { get; set; }
+            public bool IsRation { get; set; }
+            public bool IsReportNotSn { get; set; }
+            public string IsXmFaMc { get; set; }
+            public bool IsZeroLeaf { get; set; }
+            public int Is甲供分包 { get; set; }
+            public string LJSD { get; set; }
+            public int Level { get; set; }
+            public string MC { get; set; }
+            public string ParentID { get; set; }
+            public static string Propertyname_IsRequired { get; set; }
+            public static string Propertyname_IsVisble { get; set; }
+            public static string Propertyname_LockModel { get; set; }
+            public double SL { get; set; }
+            public double SQDJ { get; set; }
+            public double SwitchSHDJ { get; set; }
+            public double TZXS { get; set; }
+            public string Tag { get; set; }
+            public string Type { get; set; }
+            public string Value { get; set; }
+            public bool Verified { get; set; }
+            public string XmLsxs { get; set; }
+            public string csrs { get; set; }
+            public string dj { get; set; }
+            public string fbfxgczl { get; set; }
+            public string gcl { get; set; }
+            public string glfjclf { get; set; }
+            public string hj { get; set; }
+            public string jxfhsf { get; set; }
+            public string qtf { get; set; }
+            public string rgf { get; set; }
+            public string zcclf { get; set; }
+            public string zjf { get; set; }
+        }
+
+        [Serializable]
+        public class ValuationElement : IdentElement {
+            [NonSerialized]
+            [XmlIgnore]
+            public bool IsCalcing;
+
+            /// <summary>
+            /// 如果该实体派生自DBCalcableElement,则这个值必须保持和数据库中的一致
+            /// 任何改变金额的操作必须选中数据库中的值，并完成相应的Undo操作
+            /// 通过属性mod改变时，需要完成该步骤
+            /// 可能导致金额变化的属性，需要在Undo值中赋值，通过重写Calc方法完成取值？？
+            /// 凡是来自数据库的值，必须重写该Undo逻辑
+            /// </summary>
+            private double je;
+
+            [TreeLeafNode]
+            public double JE {
+                get {
+                    return this.je;
+                }
+                set {
+                    this.je = value;
+                }
         }
         /// <summary>
         /// 内部调用，内容计算金额值
@@ -988,20 +996,20 @@ namespace RaldaZa.QD2013.Model {
             }
         }
 
-    [global::System.NonSerialized]
-    private global::RaldaZa.QD2013.Model.GcCatalog _gcCatalogSet;
+        [System.NonSerialized]
+        private GcCatalog _gcCatalogSet;
 
-    /// <summary>
-    /// The nearest GcCatalog above this element, unless one was set.
-    /// </summary>
-    [global::System.Xml.Serialization.XmlIgnore]
-    public global::RaldaZa.QD2013.Model.GcCatalog GcCatalog
-    {
-        get { return this._gcCatalogSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.GcCatalog>(false); }
-        set { this._gcCatalogSet = value; }
-    }
+        /// <summary>
+        /// The nearest GcCatalog above this element, unless one was set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcCatalog GcCatalog
+        {
+            get { return this._gcCatalogSet ?? this.ReversalParent<GcCatalog>(false); }
+            set { this._gcCatalogSet = value; }
+        }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string 工程量表 { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string 工程量表 { get; set; }
     }
 }

@@ -109,20 +109,20 @@ namespace RaldaZa.QD2013.Model
             }
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public global::System.DateTime CreateDate { get; set; }
-    public string DeTableId { get; set; }
-    public double Dwsl { get; set; }
-    public string FL_LB { get; set; }
-    public int FlType { get; set; }
-    public string Flbm { get; set; }
-    public string Flmc { get; set; }
-    public bool IsReadOnly { get; set; }
-    public string Ltype { get; set; }
-    public string ParentId { get; set; }
-    public string QFLB { get; set; }
-    public string Qfmc { get; set; }
-    public int Sxh { get; set; }
-    public string Zwmc { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public System.DateTime CreateDate { get; set; }
+        public string DeTableId { get; set; }
+        public double Dwsl { get; set; }
+        public string FL_LB { get; set; }
+        public int FlType { get; set; }
+        public string Flbm { get; set; }
+        public string Flmc { get; set; }
+        public bool IsReadOnly { get; set; }
+        public string Ltype { get; set; }
+        public string ParentId { get; set; }
+        public string QFLB { get; set; }
+        public string Qfmc { get; set; }
+        public int Sxh { get; set; }
+        public string Zwmc { get; set; }
     }
 }

@@ -319,9 +319,9 @@ namespace RaldaZa.QD2013.Model
         }
         #endregion
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public bool HasLoopList { get; set; }
-    public long Mbid0 { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public bool HasLoopList { get; set; }
+        public long Mbid0 { get; set; }
     }
 
     [Serializable()]

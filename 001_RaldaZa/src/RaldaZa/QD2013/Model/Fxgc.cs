@@ -324,31 +324,31 @@ namespace RaldaZa.QD2013.Model
             return result;
         }
 
-    [global::System.NonSerialized]
-    private global::RaldaZa.QD2013.Model.Fxgc _parentFxgcSet;
+        [System.NonSerialized]
+        private Fxgc _parentFxgcSet;
 
-    /// <summary>
-    /// The nearest Fxgc above this element, unless one was set.
-    /// </summary>
-    [global::System.Xml.Serialization.XmlIgnore]
-    public global::RaldaZa.QD2013.Model.Fxgc ParentFxgc
-    {
-        get { return this._parentFxgcSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.Fxgc>(false); }
-        set { this._parentFxgcSet = value; }
-    }
+        /// <summary>
+        /// The nearest Fxgc above this element, unless one was set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Fxgc ParentFxgc
+        {
+            get { return this._parentFxgcSet ?? this.ReversalParent<Fxgc>(false); }
+            set { this._parentFxgcSet = value; }
+        }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string Cxzqqdid { get; set; }
-    public string F2 { get; set; }
-    public string F3 { get; set; }
-    public string Fxid { get; set; }
-    public string Grlx { get; set; }
-    public string NodeName { get; set; }
-    public string ProjectFileExt { get; set; }
-    public string Qtf { get; set; }
-    public bool Sfyjcd { get; set; }
-    public string Wzlx { get; set; }
-    public string XmName { get; set; }
-    public string Xsh { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Cxzqqdid { get; set; }
+        public string F2 { get; set; }
+        public string F3 { get; set; }
+        public string Fxid { get; set; }
+        public string Grlx { get; set; }
+        public string NodeName { get; set; }
+        public string ProjectFileExt { get; set; }
+        public string Qtf { get; set; }
+        public bool Sfyjcd { get; set; }
+        public string Wzlx { get; set; }
+        public string XmName { get; set; }
+        public string Xsh { get; set; }
     }
 }

@@ -146,8 +146,8 @@ namespace RaldaZa.QD2013.Model
         }
         #endregion
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public double FLVALUE { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public double FLVALUE { get; set; }
     }
 
 }

@@ -190,7 +190,7 @@ namespace RaldaZa.QD2013.Model
         }
         #endregion
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string JFBL { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string JFBL { get; set; }
     }
 }

@@ -717,62 +717,62 @@ namespace RaldaZa.QD2013.Model
             return LX.IndexOf(SystemType.XMLX) == 0 && this.ElementType == ElementType.SJFYX;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string Bm { get; set; }
-    public double CLFY { get; set; }
-    public string Code { get; set; }
-    public global::System.Collections.Generic.List<string> ComboxItems { get; set; }
-    public static string CstrHj { get; set; }
-    public int DfSf { get; set; }
-    public string Expression { get; set; }
-    public string FLBDS { get; set; }
-    public string FValue { get; set; }
-    public string Flag_CustomFYType { get; set; }
-    public bool Flag_NotAssignValue { get; set; }
-    public string Flag_SlFormula { get; set; }
-    public int Flsz { get; set; }
-    public string FullProjectName { get; set; }
-    public string FyItemName { get; set; }
-    public int FyMode { get; set; }
-    public string FyName { get; set; }
-    public string FyTableName { get; set; }
-    public string Fylb { get; set; }
-    public string GcSelector { get; set; }
-    public string GclType { get; set; }
-    public int Gslx { get; set; }
-    public double HjValue { get; set; }
-    public string Id { get; set; }
-    public bool IsBdOtherFy { get; set; }
-    public bool IsDirectModification { get; set; }
-    public bool IsFixed { get; set; }
-    public bool IsReadOnly { get; set; }
-    public string ItemPrjNames { get; set; }
-    public double JEBHS { get; set; }
-    public double Jsjs { get; set; }
-    public global::System.Collections.Generic.List<string> JssList { get; set; }
-    public int NeiLuDingJianAnZhuang { get; set; }
-    public string Objname { get; set; }
-    public int Origin { get; set; }
-    public static string Propertyname_Yj1 { get; set; }
-    public static string Propertyname_Yj2 { get; set; }
-    public int QiTaQuanXianGuiDing { get; set; }
-    public string Qtfy { get; set; }
-    public string ReferenceObjs { get; set; }
-    public double SES { get; set; }
-    public double SJ { get; set; }
-    public int SelfFlag { get; set; }
-    public string SfEqGcl { get; set; }
-    public int SortIndex { get; set; }
-    public int TableDepth { get; set; }
-    public double TempValue4Rj { get; set; }
-    public string ThisFyTableType { get; set; }
-    public double XB { get; set; }
-    public string Xh { get; set; }
-    public bool YsflCustormFlag { get; set; }
-    public double ZJWZ { get; set; }
-    public double ZZJSF { get; set; }
-    public string bFl { get; set; }
-    public int 京外民工一次性交通补助 { get; set; }
-    public int 车辆购置 { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Bm { get; set; }
+        public double CLFY { get; set; }
+        public string Code { get; set; }
+        public System.Collections.Generic.List<string> ComboxItems { get; set; }
+        public static string CstrHj { get; set; }
+        public int DfSf { get; set; }
+        public string Expression { get; set; }
+        public string FLBDS { get; set; }
+        public string FValue { get; set; }
+        public string Flag_CustomFYType { get; set; }
+        public bool Flag_NotAssignValue { get; set; }
+        public string Flag_SlFormula { get; set; }
+        public int Flsz { get; set; }
+        public string FullProjectName { get; set; }
+        public string FyItemName { get; set; }
+        public int FyMode { get; set; }
+        public string FyName { get; set; }
+        public string FyTableName { get; set; }
+        public string Fylb { get; set; }
+        public string GcSelector { get; set; }
+        public string GclType { get; set; }
+        public int Gslx { get; set; }
+        public double HjValue { get; set; }
+        public string Id { get; set; }
+        public bool IsBdOtherFy { get; set; }
+        public bool IsDirectModification { get; set; }
+        public bool IsFixed { get; set; }
+        public bool IsReadOnly { get; set; }
+        public string ItemPrjNames { get; set; }
+        public double JEBHS { get; set; }
+        public double Jsjs { get; set; }
+        public System.Collections.Generic.List<string> JssList { get; set; }
+        public int NeiLuDingJianAnZhuang { get; set; }
+        public string Objname { get; set; }
+        public int Origin { get; set; }
+        public static string Propertyname_Yj1 { get; set; }
+        public static string Propertyname_Yj2 { get; set; }
+        public int QiTaQuanXianGuiDing { get; set; }
+        public string Qtfy { get; set; }
+        public string ReferenceObjs { get; set; }
+        public double SES { get; set; }
+        public double SJ { get; set; }
+        public int SelfFlag { get; set; }
+        public string SfEqGcl { get; set; }
+        public int SortIndex { get; set; }
+        public int TableDepth { get; set; }
+        public double TempValue4Rj { get; set; }
+        public string ThisFyTableType { get; set; }
+        public double XB { get; set; }
+        public string Xh { get; set; }
+        public bool YsflCustormFlag { get; set; }
+        public double ZJWZ { get; set; }
+        public double ZZJSF { get; set; }
+        public string bFl { get; set; }
+        public int 京外民工一次性交通补助 { get; set; }
+        public int 车辆购置 { get; set; }
     }
 }

@@ -237,9 +237,9 @@ namespace RaldaZa.QD2013.Model
             return null;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public double Je { get; set; }
-    public string Name { get; set; }
-    public string 费用分类 { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public double Je { get; set; }
+        public string Name { get; set; }
+        public string 费用分类 { get; set; }
     }
 }

@@ -341,43 +341,43 @@ namespace RaldaZa.QD2013.Model
             FyItems.ForEach(item => item.RefreshZjcsOrder());
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public bool AllowDown { get; set; }
-    public string CalcBase { get; set; }
-    public double CostTotal { get; set; }
-    public double CostTotalLater { get; set; }
-    public static string CstrGlFy { get; set; }
-    public static string CstrSgFy { get; set; }
-    public bool CykzjFLJustByFBF { get; set; }
-    public string Flag_calcFymod { get; set; }
-    public string Flag_isEqVarSecAdded { get; set; }
-    public string Flag_sfEqGcl { get; set; }
-    public int FyGSType { get; set; }
-    public global::RaldaZa.QD2013.Model.FyTableType FyListType { get; set; }
-    public global::RaldaZa.QD2013.Model.FyTableType FyTableType { get; set; }
-    public static string Fylb_IsChecked { get; set; }
-    public static string Fylb_各项费用名称 { get; set; }
-    public static bool HasCLCustomFy { get; set; }
-    public bool HasCustomClFy { get; set; }
-    public bool HasCustomJxFy { get; set; }
-    public bool HasCustomRgFy { get; set; }
-    public static bool HasJXCustomFy { get; set; }
-    public static bool HasRGCustomFy { get; set; }
-    public string InfoType { get; set; }
-    public static bool IsChanged { get; set; }
-    public static bool IsChangedFy { get; set; }
-    public static bool IsLock { get; set; }
-    public bool IsZJHZ { get; set; }
-    public string Isqtf { get; set; }
-    public static int ItemsCount { get; set; }
-    public string JhgcMc { get; set; }
-    public static string Lb { get; set; }
-    public int Qtfc { get; set; }
-    public string Rule { get; set; }
-    public bool SfZhfBz { get; set; }
-    public bool UsedTable { get; set; }
-    public double VATFL { get; set; }
-    public double XFL { get; set; }
-    public double ZhDjCxCalcedHj { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public bool AllowDown { get; set; }
+        public string CalcBase { get; set; }
+        public double CostTotal { get; set; }
+        public double CostTotalLater { get; set; }
+        public static string CstrGlFy { get; set; }
+        public static string CstrSgFy { get; set; }
+        public bool CykzjFLJustByFBF { get; set; }
+        public string Flag_calcFymod { get; set; }
+        public string Flag_isEqVarSecAdded { get; set; }
+        public string Flag_sfEqGcl { get; set; }
+        public int FyGSType { get; set; }
+        public FyTableType FyListType { get; set; }
+        public FyTableType FyTableType { get; set; }
+        public static string Fylb_IsChecked { get; set; }
+        public static string Fylb_各项费用名称 { get; set; }
+        public static bool HasCLCustomFy { get; set; }
+        public bool HasCustomClFy { get; set; }
+        public bool HasCustomJxFy { get; set; }
+        public bool HasCustomRgFy { get; set; }
+        public static bool HasJXCustomFy { get; set; }
+        public static bool HasRGCustomFy { get; set; }
+        public string InfoType { get; set; }
+        public static bool IsChanged { get; set; }
+        public static bool IsChangedFy { get; set; }
+        public static bool IsLock { get; set; }
+        public bool IsZJHZ { get; set; }
+        public string Isqtf { get; set; }
+        public static int ItemsCount { get; set; }
+        public string JhgcMc { get; set; }
+        public static string Lb { get; set; }
+        public int Qtfc { get; set; }
+        public string Rule { get; set; }
+        public bool SfZhfBz { get; set; }
+        public bool UsedTable { get; set; }
+        public double VATFL { get; set; }
+        public double XFL { get; set; }
+        public double ZhDjCxCalcedHj { get; set; }
     }
 }

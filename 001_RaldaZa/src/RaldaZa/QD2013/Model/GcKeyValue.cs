@@ -60,8 +60,8 @@ namespace RaldaZa.QD2013.Model
         {
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string Key { get; set; }
-    public string itemValue { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Key { get; set; }
+        public string itemValue { get; set; }
     }
 }

@@ -89,13 +89,13 @@ namespace RaldaZa.QD2013.Model
             return true;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string BBYCZ { get; set; }
-    public string FBFX { get; set; }
-    public double GCL { get; set; }
-    public string JDDW0 { get; set; }
-    public long JZTBSY { get; set; }
-    public string Value { get; set; }
-    public long XESY { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string BBYCZ { get; set; }
+        public string FBFX { get; set; }
+        public double GCL { get; set; }
+        public string JDDW0 { get; set; }
+        public long JZTBSY { get; set; }
+        public string Value { get; set; }
+        public long XESY { get; set; }
     }
 }

@@ -145,8 +145,8 @@ namespace RaldaZa.QD2013.Model
             }
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string RegListPath { get; set; }
-    public bool SfOpenGc { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string RegListPath { get; set; }
+        public bool SfOpenGc { get; set; }
     }
 }

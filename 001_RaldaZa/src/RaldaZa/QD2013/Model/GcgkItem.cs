@@ -59,37 +59,37 @@ namespace RaldaZa.QD2013.Model
             }
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string IsPotional { get; set; }
-    public string completegc { get; set; }
-    public string sfbt { get; set; }
-    }
-
-    /// <summary>
-    /// 工程概况表
-    /// </summary>
-    [Serializable]
-    public class Gcms : Element
-    {
-        private GcKeyValueList<GcgkItem> gcgk;
-        private Gczsm gczsm;
+            // Plain values the callers read and write; each keeps the value last set.
+            public string IsPotional { get; set; }
+            public string completegc { get; set; }
+            public string sfbt { get; set; }
+        }
 
         /// <summary>
-        /// 工程概况集合
+        /// 工程概况表
         /// </summary>
-        public GcKeyValueList<GcgkItem> Gcgk
+        [Serializable]
+        public class Gcms : Element
         {
-            get
-            {
-                return gcgk;
-            }
+            private GcKeyValueList<GcgkItem> gcgk;
+            private Gczsm gczsm;
 
-            // The setter does not check for null. Assigning null removes the non-null collection
-            // the constructors guarantee.
-            set
+            /// <summary>
+            /// 工程概况集合
+            /// </summary>
+            public GcKeyValueList<GcgkItem> Gcgk
             {
-                gcgk = value;
-            }
+                get
+                {
+                    return gcgk;
+                }
+
+                // The setter does not check for null. Assigning null removes the non-null collection
+                // the constructors guarantee.
+                set
+                {
+                    gcgk = value;
+                }
         }
 
         /// <summary>
@@ -315,15 +315,15 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public string Xh { get; set; }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public double Aljzsf { get; set; }
-    public bool IsHide { get; set; }
-    public bool IsUseDefaultAljzsf { get; set; }
-    public string JSCalFormat { get; set; }
-    public double Price { get; set; }
-    public string ProjName { get; set; }
-    public int TmpID { get; set; }
-    public string Unit { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public double Aljzsf { get; set; }
+        public bool IsHide { get; set; }
+        public bool IsUseDefaultAljzsf { get; set; }
+        public string JSCalFormat { get; set; }
+        public double Price { get; set; }
+        public string ProjName { get; set; }
+        public int TmpID { get; set; }
+        public string Unit { get; set; }
     }
 
     /// <summary>

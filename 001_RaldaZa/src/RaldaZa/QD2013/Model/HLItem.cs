@@ -1523,154 +1523,154 @@ namespace RaldaZa.QD2013.Model {
             return RuleValidateUtils.GetLbFromLbMatchMode(SfType, LB, XMLB, Context.ProjectDocData.ProjMcData.ItemPrjNumber);
         }
 
-    [global::System.NonSerialized]
-    private global::RaldaZa.QD2013.Model.GcCatalog _parentCatalogSet;
+        [System.NonSerialized]
+        private GcCatalog _parentCatalogSet;
 
-    /// <summary>
-    /// The nearest GcCatalog above this element, unless one was set.
-    /// </summary>
-    [global::System.Xml.Serialization.XmlIgnore]
-    public global::RaldaZa.QD2013.Model.GcCatalog ParentCatalog
-    {
-        get { return this._parentCatalogSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.GcCatalog>(false); }
-        set { this._parentCatalogSet = value; }
-    }
+        /// <summary>
+        /// The nearest GcCatalog above this element, unless one was set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcCatalog ParentCatalog
+        {
+            get { return this._parentCatalogSet ?? this.ReversalParent<GcCatalog>(false); }
+            set { this._parentCatalogSet = value; }
+        }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string Bm { get; set; }
-    public string CJLB { get; set; }
-    public bool CanDeleted { get; set; }
-    public string Casing { get; set; }
-    public int CcFlag { get; set; }
-    public double CjfyQd { get; set; }
-    public int ClitemType { get; set; }
-    public string Code { get; set; }
-    public double Cyl { get; set; }
-    public string DEBH { get; set; }
-    public string DEL { get; set; }
-    public double Da { get; set; }
-    public string Data { get; set; }
-    public string DjType { get; set; }
-    public int Dwj { get; set; }
-    public bool Edited { get; set; }
-    public string ExClInfo { get; set; }
-    public static string FLJS { get; set; }
-    public double Fbfxgcl { get; set; }
-    public double FeeBackRate { get; set; }
-    public string FinalYsTimes { get; set; }
-    public string Flag_Depth { get; set; }
-    public string Flag_Lx12_3 { get; set; }
-    public string Flag_Lx34 { get; set; }
-    public double Flag_ZgjProvidePrice { get; set; }
-    public double FxfyQd { get; set; }
-    public bool FyLock { get; set; }
-    public double GCL { get; set; }
-    public static string GCLB_ID_SUB { get; set; }
-    public double GkQd { get; set; }
-    public double GlfyQd { get; set; }
-    public static string H_TTDY { get; set; }
-    public bool HasGclAndIsActive { get; set; }
-    public string HlName { get; set; }
-    public double HlPrice { get; set; }
-    public bool IsChild1 { get; set; }
-    public bool IsClCustom { get; set; }
-    public string IsCz { get; set; }
-    public bool IsDzyRltClmc { get; set; }
-    public static bool IsEnabled { get; set; }
-    public static bool IsEnabledA_DING { get; set; }
-    public bool IsExec { get; set; }
-    public bool IsFbHl { get; set; }
-    public bool IsFromJgcl { get; set; }
-    public bool IsHandleSet { get; set; }
-    public bool IsInvalid { get; set; }
-    public bool IsJxzxHl { get; set; }
-    public string IsMarketPrice { get; set; }
-    public bool IsOverridesceil { get; set; }
-    public bool IsRoot { get; set; }
-    public bool IsSyHl { get; set; }
-    public bool IsTaxByTotal { get; set; }
-    public bool IsTzgf { get; set; }
-    public bool IsXHL { get; set; }
-    public bool IsYFHl { get; set; }
-    public bool IsZeroHl { get; set; }
-    public string IsZl { get; set; }
-    public string JSXMNAME1 { get; set; }
-    public string JSXMNAME2 { get; set; }
-    public string JSXMVALUE2 { get; set; }
-    public double JtfyQd { get; set; }
-    public string LBDM { get; set; }
-    public static string LB_607 { get; set; }
-    public static bool LB_CLZJ_IsEnabled { get; set; }
-    public static string LB_Desc { get; set; }
-    public static string LB_GSGGKS_CE { get; set; }
-    public static string LB_Memo { get; set; }
-    public static string LB_X { get; set; }
-    public bool Locked { get; set; }
-    public string MXYSLB { get; set; }
-    public double MatSl { get; set; }
-    public string MaterialCode { get; set; }
-    public string MaterialID { get; set; }
-    public string MaterialName { get; set; }
-    public int MaterialType { get; set; }
-    public string MaterialUnit { get; set; }
-    public int Multiple { get; set; }
-    public double MyQd { get; set; }
-    public long ParentIdent { get; set; }
-    public string PriceInfactType { get; set; }
-    public string Re { get; set; }
-    public int RelaSourceId { get; set; }
-    public string Remark { get; set; }
-    public string RepBh { get; set; }
-    public double RepDj { get; set; }
-    public string RepGg { get; set; }
-    public string RepMc { get; set; }
-    public double RggQd { get; set; }
-    public double RgglQd { get; set; }
-    public string SWITCHCORRESPONDID { get; set; }
-    public bool Set { get; set; }
-    public bool Sfbc { get; set; }
-    public bool SfgdjOld { get; set; }
-    public string SpecialHljslb { get; set; }
-    public string SrcGg { get; set; }
-    public string SrcMc { get; set; }
-    public double TaxFeeBackRate { get; set; }
-    public string UnitId { get; set; }
-    public string Wzlx { get; set; }
-    public string XDGCLBH { get; set; }
-    public string XHL_COUNT { get; set; }
-    public string XHL_MONEY { get; set; }
-    public string XID_DETAIL { get; set; }
-    public int XiuGai { get; set; }
-    public string XmTzValue { get; set; }
-    public string XmValue { get; set; }
-    public string XsExp { get; set; }
-    public string XtName { get; set; }
-    public string ZCBH { get; set; }
-    public decimal ZHDJ { get; set; }
-    public decimal ZHHJ { get; set; }
-    public int ZeroHlCount { get; set; }
-    public double ZeroOverSl { get; set; }
-    public double Zhj { get; set; }
-    public string Zjlx { get; set; }
-    public string Znjicode { get; set; }
-    public string Znjiunit { get; set; }
-    public int fbdj { get; set; }
-    public int fsdj { get; set; }
-    public string fsf { get; set; }
-    public string hsgsid { get; set; }
-    public string hsgsmc { get; set; }
-    public string rationKey { get; set; }
-    public string remark1 { get; set; }
-    public string remark3 { get; set; }
-    public string remark4 { get; set; }
-    public string remarkMessage { get; set; }
-    public int rgcl { get; set; }
-    public double sdfs { get; set; }
-    public int x01 { get; set; }
-    public string ysfg { get; set; }
-    public double 单价 { get; set; }
-    public string 名称 { get; set; }
-    public string 编码 { get; set; }
-    public double 调整量 { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Bm { get; set; }
+        public string CJLB { get; set; }
+        public bool CanDeleted { get; set; }
+        public string Casing { get; set; }
+        public int CcFlag { get; set; }
+        public double CjfyQd { get; set; }
+        public int ClitemType { get; set; }
+        public string Code { get; set; }
+        public double Cyl { get; set; }
+        public string DEBH { get; set; }
+        public string DEL { get; set; }
+        public double Da { get; set; }
+        public string Data { get; set; }
+        public string DjType { get; set; }
+        public int Dwj { get; set; }
+        public bool Edited { get; set; }
+        public string ExClInfo { get; set; }
+        public static string FLJS { get; set; }
+        public double Fbfxgcl { get; set; }
+        public double FeeBackRate { get; set; }
+        public string FinalYsTimes { get; set; }
+        public string Flag_Depth { get; set; }
+        public string Flag_Lx12_3 { get; set; }
+        public string Flag_Lx34 { get; set; }
+        public double Flag_ZgjProvidePrice { get; set; }
+        public double FxfyQd { get; set; }
+        public bool FyLock { get; set; }
+        public double GCL { get; set; }
+        public static string GCLB_ID_SUB { get; set; }
+        public double GkQd { get; set; }
+        public double GlfyQd { get; set; }
+        public static string H_TTDY { get; set; }
+        public bool HasGclAndIsActive { get; set; }
+        public string HlName { get; set; }
+        public double HlPrice { get; set; }
+        public bool IsChild1 { get; set; }
+        public bool IsClCustom { get; set; }
+        public string IsCz { get; set; }
+        public bool IsDzyRltClmc { get; set; }
+        public static bool IsEnabled { get; set; }
+        public static bool IsEnabledA_DING { get; set; }
+        public bool IsExec { get; set; }
+        public bool IsFbHl { get; set; }
+        public bool IsFromJgcl { get; set; }
+        public bool IsHandleSet { get; set; }
+        public bool IsInvalid { get; set; }
+        public bool IsJxzxHl { get; set; }
+        public string IsMarketPrice { get; set; }
+        public bool IsOverridesceil { get; set; }
+        public bool IsRoot { get; set; }
+        public bool IsSyHl { get; set; }
+        public bool IsTaxByTotal { get; set; }
+        public bool IsTzgf { get; set; }
+        public bool IsXHL { get; set; }
+        public bool IsYFHl { get; set; }
+        public bool IsZeroHl { get; set; }
+        public string IsZl { get; set; }
+        public string JSXMNAME1 { get; set; }
+        public string JSXMNAME2 { get; set; }
+        public string JSXMVALUE2 { get; set; }
+        public double JtfyQd { get; set; }
+        public string LBDM { get; set; }
+        public static string LB_607 { get; set; }
+        public static bool LB_CLZJ_IsEnabled { get; set; }
+        public static string LB_Desc { get; set; }
+        public static string LB_GSGGKS_CE { get; set; }
+        public static string LB_Memo { get; set; }
+        public static string LB_X { get; set; }
+        public bool Locked { get; set; }
+        public string MXYSLB { get; set; }
+        public double MatSl { get; set; }
+        public string MaterialCode { get; set; }
+        public string MaterialID { get; set; }
+        public string MaterialName { get; set; }
+        public int MaterialType { get; set; }
+        public string MaterialUnit { get; set; }
+        public int Multiple { get; set; }
+        public double MyQd { get; set; }
+        public long ParentIdent { get; set; }
+        public string PriceInfactType { get; set; }
+        public string Re { get; set; }
+        public int RelaSourceId { get; set; }
+        public string Remark { get; set; }
+        public string RepBh { get; set; }
+        public double RepDj { get; set; }
+        public string RepGg { get; set; }
+        public string RepMc { get; set; }
+        public double RggQd { get; set; }
+        public double RgglQd { get; set; }
+        public string SWITCHCORRESPONDID { get; set; }
+        public bool Set { get; set; }
+        public bool Sfbc { get; set; }
+        public bool SfgdjOld { get; set; }
+        public string SpecialHljslb { get; set; }
+        public string SrcGg { get; set; }
+        public string SrcMc { get; set; }
+        public double TaxFeeBackRate { get; set; }
+        public string UnitId { get; set; }
+        public string Wzlx { get; set; }
+        public string XDGCLBH { get; set; }
+        public string XHL_COUNT { get; set; }
+        public string XHL_MONEY { get; set; }
+        public string XID_DETAIL { get; set; }
+        public int XiuGai { get; set; }
+        public string XmTzValue { get; set; }
+        public string XmValue { get; set; }
+        public string XsExp { get; set; }
+        public string XtName { get; set; }
+        public string ZCBH { get; set; }
+        public decimal ZHDJ { get; set; }
+        public decimal ZHHJ { get; set; }
+        public int ZeroHlCount { get; set; }
+        public double ZeroOverSl { get; set; }
+        public double Zhj { get; set; }
+        public string Zjlx { get; set; }
+        public string Znjicode { get; set; }
+        public string Znjiunit { get; set; }
+        public int fbdj { get; set; }
+        public int fsdj { get; set; }
+        public string fsf { get; set; }
+        public string hsgsid { get; set; }
+        public string hsgsmc { get; set; }
+        public string rationKey { get; set; }
+        public string remark1 { get; set; }
+        public string remark3 { get; set; }
+        public string remark4 { get; set; }
+        public string remarkMessage { get; set; }
+        public int rgcl { get; set; }
+        public double sdfs { get; set; }
+        public int x01 { get; set; }
+        public string ysfg { get; set; }
+        public double 单价 { get; set; }
+        public string 名称 { get; set; }
+        public string 编码 { get; set; }
+        public double 调整量 { get; set; }
     }
 }

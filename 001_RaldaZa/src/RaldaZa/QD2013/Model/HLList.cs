@@ -261,7 +261,7 @@ namespace RaldaZa.QD2013.Model
             return this.BaseHs(new HlHsOpr(items, HlHsLb.Dj, xs1, xs2, xsOpr1, xsOpr2, opr, priority), hsId);
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public bool ParentIsQd { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public bool ParentIsQd { get; set; }
     }
 }

@@ -215,15 +215,15 @@ namespace RaldaZa.QD2013.Model
 
         public string Name { get;  set; }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public double ApplyMainRate { get; set; }
-    public string ApplyMainRateGsid { get; set; }
-    public string Code { get; set; }
-    public int FbIsJg { get; set; }
-    public double FbvalueDJ { get; set; }
-    public int IsJg { get; set; }
-    public string TotalCode { get; set; }
-    public double TotalValue { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public double ApplyMainRate { get; set; }
+        public string ApplyMainRateGsid { get; set; }
+        public string Code { get; set; }
+        public int FbIsJg { get; set; }
+        public double FbvalueDJ { get; set; }
+        public int IsJg { get; set; }
+        public string TotalCode { get; set; }
+        public double TotalValue { get; set; }
     }
 
     public class Zbmb

@@ -51,8 +51,8 @@ namespace RaldaZa.QD2013.Model
             return opr != null && opr.Kind == Kind && opr.IsUnOpr == IsUnOpr;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string HsName { get; set; }
-    public string Prefix { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string HsName { get; set; }
+        public string Prefix { get; set; }
     }
 }

@@ -150,7 +150,7 @@ namespace RaldaZa.QD2013.Model
             return string.Format(Language.SLAN_35DD832BE8B44C54889366B8C9624711, Locale.GetXmName(this) + ":"+this.ExpDescript ,time);
         } 
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string Exp { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Exp { get; set; }
     }
 }

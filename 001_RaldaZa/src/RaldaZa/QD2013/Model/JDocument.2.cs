@@ -41,9 +41,9 @@ namespace RaldaZa.QD2013.Model
 
         private GcShowKind shShowKind = GcShowKind.肯定显示;
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public bool IsEnableYaGl { get; set; }
-    public bool IsRaldaZa { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public bool IsEnableYaGl { get; set; }
+        public bool IsRaldaZa { get; set; }
     }
 
    

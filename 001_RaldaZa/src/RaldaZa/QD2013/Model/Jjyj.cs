@@ -153,10 +153,10 @@ namespace RaldaZa.QD2013.Model
 
         #endregion 构造函数
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string IndexName { get; set; }
-    public string Text { get; set; }
-    public bool Yn { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string IndexName { get; set; }
+        public string Text { get; set; }
+        public bool Yn { get; set; }
     }
 
 }

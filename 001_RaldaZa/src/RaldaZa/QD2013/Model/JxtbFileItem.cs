@@ -17,7 +17,7 @@ namespace RaldaZa.QD2013.Model
             set { this._isDefault = value; }
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public int Year { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public int Year { get; set; }
     }
 }

@@ -107,18 +107,18 @@ namespace RaldaZa.QD2013.Model
             return ret;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public bool Bm { get; set; }
-    public bool Dj { get; set; }
-    public bool Dw { get; set; }
-    public bool DwgcXTzzjbcy { get; set; }
-    public bool IsChooseAllQd { get; set; }
-    public bool IsEnableHistory { get; set; }
-    public bool IsTransFrom24TbProj { get; set; }
-    public bool LdZjDJValueIsZeroFiltItem { get; set; }
-    public bool LdZjSLValueIsZeroFiltItem { get; set; }
-    public bool Mc { get; set; }
-    public bool Tz { get; set; }
-    public global::System.Collections.Generic.List<string> XzCheckNodeIds { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public bool Bm { get; set; }
+        public bool Dj { get; set; }
+        public bool Dw { get; set; }
+        public bool DwgcXTzzjbcy { get; set; }
+        public bool IsChooseAllQd { get; set; }
+        public bool IsEnableHistory { get; set; }
+        public bool IsTransFrom24TbProj { get; set; }
+        public bool LdZjDJValueIsZeroFiltItem { get; set; }
+        public bool LdZjSLValueIsZeroFiltItem { get; set; }
+        public bool Mc { get; set; }
+        public bool Tz { get; set; }
+        public System.Collections.Generic.List<string> XzCheckNodeIds { get; set; }
     }
 }

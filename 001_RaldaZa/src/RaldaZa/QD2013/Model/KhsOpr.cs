@@ -57,23 +57,23 @@ namespace RaldaZa.QD2013.Model
 
         public string JXRGXS { get { return jxrgxs; } set { jxrgxs = value; } }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public float Cl { get; set; }
-    public string FxbfFlag { get; set; }
-    public string IgnoreType { get; set; }
-    public double JLGZJEXS { get; set; }
-    public double JXEDDJXS { get; set; }
-    public double JXFJS { get; set; }
-    public float JXRGSLXS { get; set; }
-    public float Jx { get; set; }
-    public float Jxrcbddj { get; set; }
-    public float QTXPCLDJZJS { get; set; }
-    public float QTXPCLFLXS { get; set; }
-    public float Rg { get; set; }
-    public double SBDJZJF { get; set; }
-    public float SBSLXS { get; set; }
-    public float Sb { get; set; }
-    public string StartCode { get; set; }
-    public double ZCDJZJF { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public float Cl { get; set; }
+        public string FxbfFlag { get; set; }
+        public string IgnoreType { get; set; }
+        public double JLGZJEXS { get; set; }
+        public double JXEDDJXS { get; set; }
+        public double JXFJS { get; set; }
+        public float JXRGSLXS { get; set; }
+        public float Jx { get; set; }
+        public float Jxrcbddj { get; set; }
+        public float QTXPCLDJZJS { get; set; }
+        public float QTXPCLFLXS { get; set; }
+        public float Rg { get; set; }
+        public double SBDJZJF { get; set; }
+        public float SBSLXS { get; set; }
+        public float Sb { get; set; }
+        public string StartCode { get; set; }
+        public double ZCDJZJF { get; set; }
     }
 }

@@ -130,16 +130,16 @@ namespace RaldaZa.QD2013.Model
             set { _catalogCode = value; }
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public int BDSFITEMTWO { get; set; }
-    public string FileManage { get; set; }
-    public string FileType { get; set; }
-    public string InformationFile { get; set; }
-    public string Jd { get; set; }
-    public string Jsdw { get; set; }
-    public string Listting { get; set; }
-    public string MachineSetFile { get; set; }
-    public string TzListPath { get; set; }
-    public string Year { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public int BDSFITEMTWO { get; set; }
+        public string FileManage { get; set; }
+        public string FileType { get; set; }
+        public string InformationFile { get; set; }
+        public string Jd { get; set; }
+        public string Jsdw { get; set; }
+        public string Listting { get; set; }
+        public string MachineSetFile { get; set; }
+        public string TzListPath { get; set; }
+        public string Year { get; set; }
     }
 }

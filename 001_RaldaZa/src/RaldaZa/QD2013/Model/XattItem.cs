@@ -59,10 +59,10 @@ namespace RaldaZa.QD2013.Model
             s.Nr=Nr.ToString();
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string HzBh { get; set; }
-    public string HzId { get; set; }
-    public string HzMc { get; set; }
-    public string HzScMc { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string HzBh { get; set; }
+        public string HzId { get; set; }
+        public string HzMc { get; set; }
+        public string HzScMc { get; set; }
     }
 }

@@ -2733,221 +2733,221 @@ namespace RaldaZa.QD2013.Model
             }
         }
 
-    /// <summary>
-    /// The value kept in _deBh.
-    /// </summary>
-    public string DeBh
-    {
-        get { return this._deBh; }
-        set { this._deBh = value; }
-    }
+        /// <summary>
+        /// The value kept in _deBh.
+        /// </summary>
+        public string DeBh
+        {
+            get { return this._deBh; }
+            set { this._deBh = value; }
+        }
 
-    [global::System.NonSerialized]
-    private global::RaldaZa.QD2013.Model.Dwgc _dwgcSet;
+        [System.NonSerialized]
+        private Dwgc _dwgcSet;
 
-    /// <summary>
-    /// The nearest Dwgc above this element, unless one was set.
-    /// </summary>
-    [global::System.Xml.Serialization.XmlIgnore]
-    public global::RaldaZa.QD2013.Model.Dwgc Dwgc
-    {
-        get { return this._dwgcSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.Dwgc>(false); }
-        set { this._dwgcSet = value; }
-    }
+        /// <summary>
+        /// The nearest Dwgc above this element, unless one was set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Dwgc Dwgc
+        {
+            get { return this._dwgcSet ?? this.ReversalParent<Dwgc>(false); }
+            set { this._dwgcSet = value; }
+        }
 
-    [global::System.NonSerialized]
-    private global::RaldaZa.QD2013.Model.Dxgc _dxgcSet;
+        [System.NonSerialized]
+        private Dxgc _dxgcSet;
 
-    /// <summary>
-    /// The nearest Dxgc above this element, unless one was set.
-    /// </summary>
-    [global::System.Xml.Serialization.XmlIgnore]
-    public global::RaldaZa.QD2013.Model.Dxgc Dxgc
-    {
-        get { return this._dxgcSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.Dxgc>(false); }
-        set { this._dxgcSet = value; }
-    }
+        /// <summary>
+        /// The nearest Dxgc above this element, unless one was set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Dxgc Dxgc
+        {
+            get { return this._dxgcSet ?? this.ReversalParent<Dxgc>(false); }
+            set { this._dxgcSet = value; }
+        }
 
-    [global::System.NonSerialized]
-    private global::RaldaZa.QD2013.Model.Fxgc _fxgcSet;
+        [System.NonSerialized]
+        private Fxgc _fxgcSet;
 
-    /// <summary>
-    /// The nearest Fxgc above this element, unless one was set.
-    /// </summary>
-    [global::System.Xml.Serialization.XmlIgnore]
-    public global::RaldaZa.QD2013.Model.Fxgc Fxgc
-    {
-        get { return this._fxgcSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.Fxgc>(false); }
-        set { this._fxgcSet = value; }
-    }
+        /// <summary>
+        /// The nearest Fxgc above this element, unless one was set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Fxgc Fxgc
+        {
+            get { return this._fxgcSet ?? this.ReversalParent<Fxgc>(false); }
+            set { this._fxgcSet = value; }
+        }
 
-    [global::System.NonSerialized]
-    private global::RaldaZa.QD2013.Model.XmItem _parentXmSet;
+        [System.NonSerialized]
+        private XmItem _parentXmSet;
 
-    /// <summary>
-    /// The nearest XmItem above this element, unless one was set.
-    /// </summary>
-    [global::System.Xml.Serialization.XmlIgnore]
-    public global::RaldaZa.QD2013.Model.XmItem ParentXm
-    {
-        get { return this._parentXmSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.XmItem>(false); }
-        set { this._parentXmSet = value; }
-    }
+        /// <summary>
+        /// The nearest XmItem above this element, unless one was set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmItem ParentXm
+        {
+            get { return this._parentXmSet ?? this.ReversalParent<XmItem>(false); }
+            set { this._parentXmSet = value; }
+        }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public double AllZgCgf { get; set; }
-    public double Amount { get; set; }
-    public double Aqwmsgf_Sec { get; set; }
-    public double Aqwmsgf_Zhdj { get; set; }
-    public string AttachInfo { get; set; }
-    public int AutoSerial { get; set; }
-    public string BM { get; set; }
-    public string COMP_ZJDSZT { get; set; }
-    public string Code { get; set; }
-    public int ColType { get; set; }
-    public string Content { get; set; }
-    public int Count { get; set; }
-    public double CsfHj { get; set; }
-    public string CurBQIndex { get; set; }
-    public int CurHlCount { get; set; }
-    public string DBId { get; set; }
-    public double DWJZ { get; set; }
-    public bool DataIsXj { get; set; }
-    public string DeBz { get; set; }
-    public string DeDw { get; set; }
-    public string DeFeeType { get; set; }
-    public string DeHasKhMess { get; set; }
-    public string DeIsFyZc { get; set; }
-    public string DeName { get; set; }
-    public double Deds_2 { get; set; }
-    public double Deds_3 { get; set; }
-    public double DekwTzJe { get; set; }
-    public bool Dof { get; set; }
-    public string FXGC_MC { get; set; }
-    public int Flag { get; set; }
-    public string Flag_Dalrenor_Mode { get; set; }
-    public string Flag_FylxIndex { get; set; }
-    public double? Flag_GrSl { get; set; }
-    public double? Flag_GrhjAdd { get; set; }
-    public double? Flag_JxSl { get; set; }
-    public double? Flag_JxhjAdd { get; set; }
-    public bool Flag_UseGgMapdyZzcsandDynamicCalcule { get; set; }
-    public int Flh { get; set; }
-    public string Func { get; set; }
-    public string Func1 { get; set; }
-    public string Func2 { get; set; }
-    public string FunctionType { get; set; }
-    public string Fyprivydx { get; set; }
-    public string GcClList { get; set; }
-    public double Gcl { get; set; }
-    public int Gcls { get; set; }
-    public string Guid { get; set; }
-    public string HZSBZC { get; set; }
-    public string HZSBZCFileName { get; set; }
-    public string HashName { get; set; }
-    public string Hs { get; set; }
-    public string Huntzqd { get; set; }
-    public string Id_Order { get; set; }
-    public string IndentMarkNo { get; set; }
-    public int Index { get; set; }
-    public bool IsAnalzeRoot { get; set; }
-    public int IsBill { get; set; }
-    public bool IsDone { get; set; }
-    public bool IsDzdw { get; set; }
-    public bool IsFkUpdated { get; set; }
-    public bool IsFocusItem { get; set; }
-    public bool IsForceSource { get; set; }
-    public bool IsHLItem { get; set; }
-    public bool IsQd { get; set; }
-    public bool IsQt { get; set; }
-    public bool IsQuota { get; set; }
-    public int IsSelected { get; set; }
-    public bool IsText { get; set; }
-    public bool IsTzf { get; set; }
-    public bool IsXmTag { get; set; }
-    public bool IsZxj { get; set; }
-    public int Isauto { get; set; }
-    public bool Is专业工程 { get; set; }
-    public string ItemLb { get; set; }
-    public string ItemName { get; set; }
-    public bool JLGCLBS_CURSY_HAS { get; set; }
-    public int Jg { get; set; }
-    public int Jsz { get; set; }
-    public int Jsz2 { get; set; }
-    public int Jsz3 { get; set; }
-    public int Jsz4 { get; set; }
-    public int Kind { get; set; }
-    public int Lbid { get; set; }
-    public int Lv { get; set; }
-    public int Lx { get; set; }
-    public global::System.Collections.Generic.Dictionary<string, string> MeaningCollection { get; set; }
-    public int MergedRateFactor { get; set; }
-    public string NO { get; set; }
-    public bool NeedCalcRgCxInfo { get; set; }
-    public int OutlineLevel { get; set; }
-    public int PARENT_ID { get; set; }
-    public string ParentBh { get; set; }
-    public string ParentNodeFather { get; set; }
-    public string ParentNodeReferenceCode { get; set; }
-    public double Price { get; set; }
-    public string QSXSBH { get; set; }
-    public string QSXSMC { get; set; }
-    public bool QZGCL { get; set; }
-    public string QdBh { get; set; }
-    public double Qdjj_Zhhjj_Hj_Qd { get; set; }
-    public int QualityTester { get; set; }
-    public string QuantityGuidOp { get; set; }
-    public string Qzqbh { get; set; }
-    public string Qzqmc { get; set; }
-    public string REMARK { get; set; }
-    public string RationName { get; set; }
-    public double Sbf_Qd_Qdhj { get; set; }
-    public int Sdz { get; set; }
-    public int SelectOfValuation { get; set; }
-    public string Serial { get; set; }
-    public bool Sfbc { get; set; }
-    public string Sfm { get; set; }
-    public string Sfzedpx { get; set; }
-    public int SortId { get; set; }
-    public bool SourceFlag { get; set; }
-    public bool SsIsZd { get; set; }
-    public double Stls { get; set; }
-    public int Sxh { get; set; }
-    public string TZMS { get; set; }
-    public string TZXMMC { get; set; }
-    public string Text { get; set; }
-    public string TypeDes { get; set; }
-    public string Unit { get; set; }
-    public string Xh { get; set; }
-    public string XieYiType { get; set; }
-    public string XmCode { get; set; }
-    public string XmName { get; set; }
-    public string XmNo { get; set; }
-    public string Xmlbbm { get; set; }
-    public string Xmmc { get; set; }
-    public string YsdeKey { get; set; }
-    public string ZCMXLB { get; set; }
-    public double ZHDJ { get; set; }
-    public double ZHJE { get; set; }
-    public string ZhDj_Index { get; set; }
-    public double Zzcs_Sec { get; set; }
-    public double Zzcs_Zhdj { get; set; }
-    public double bgh { get; set; }
-    public int condition { get; set; }
-    public double cyxmax { get; set; }
-    public double cyxmin { get; set; }
-    public string dedj_mark { get; set; }
-    public double fsqdl { get; set; }
-    public int gljjsf { get; set; }
-    public double hjzfjc { get; set; }
-    public int jdglxs { get; set; }
-    public double msbgjc { get; set; }
-    public string sbdjdid { get; set; }
-    public string xmbh { get; set; }
-    public bool 主要项目 { get; set; }
-    public string 名称 { get; set; }
-    public bool 是否实物量 { get; set; }
-    public bool 设置五支杆分类 { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public double AllZgCgf { get; set; }
+        public double Amount { get; set; }
+        public double Aqwmsgf_Sec { get; set; }
+        public double Aqwmsgf_Zhdj { get; set; }
+        public string AttachInfo { get; set; }
+        public int AutoSerial { get; set; }
+        public string BM { get; set; }
+        public string COMP_ZJDSZT { get; set; }
+        public string Code { get; set; }
+        public int ColType { get; set; }
+        public string Content { get; set; }
+        public int Count { get; set; }
+        public double CsfHj { get; set; }
+        public string CurBQIndex { get; set; }
+        public int CurHlCount { get; set; }
+        public string DBId { get; set; }
+        public double DWJZ { get; set; }
+        public bool DataIsXj { get; set; }
+        public string DeBz { get; set; }
+        public string DeDw { get; set; }
+        public string DeFeeType { get; set; }
+        public string DeHasKhMess { get; set; }
+        public string DeIsFyZc { get; set; }
+        public string DeName { get; set; }
+        public double Deds_2 { get; set; }
+        public double Deds_3 { get; set; }
+        public double DekwTzJe { get; set; }
+        public bool Dof { get; set; }
+        public string FXGC_MC { get; set; }
+        public int Flag { get; set; }
+        public string Flag_Dalrenor_Mode { get; set; }
+        public string Flag_FylxIndex { get; set; }
+        public double? Flag_GrSl { get; set; }
+        public double? Flag_GrhjAdd { get; set; }
+        public double? Flag_JxSl { get; set; }
+        public double? Flag_JxhjAdd { get; set; }
+        public bool Flag_UseGgMapdyZzcsandDynamicCalcule { get; set; }
+        public int Flh { get; set; }
+        public string Func { get; set; }
+        public string Func1 { get; set; }
+        public string Func2 { get; set; }
+        public string FunctionType { get; set; }
+        public string Fyprivydx { get; set; }
+        public string GcClList { get; set; }
+        public double Gcl { get; set; }
+        public int Gcls { get; set; }
+        public string Guid { get; set; }
+        public string HZSBZC { get; set; }
+        public string HZSBZCFileName { get; set; }
+        public string HashName { get; set; }
+        public string Hs { get; set; }
+        public string Huntzqd { get; set; }
+        public string Id_Order { get; set; }
+        public string IndentMarkNo { get; set; }
+        public int Index { get; set; }
+        public bool IsAnalzeRoot { get; set; }
+        public int IsBill { get; set; }
+        public bool IsDone { get; set; }
+        public bool IsDzdw { get; set; }
+        public bool IsFkUpdated { get; set; }
+        public bool IsFocusItem { get; set; }
+        public bool IsForceSource { get; set; }
+        public bool IsHLItem { get; set; }
+        public bool IsQd { get; set; }
+        public bool IsQt { get; set; }
+        public bool IsQuota { get; set; }
+        public int IsSelected { get; set; }
+        public bool IsText { get; set; }
+        public bool IsTzf { get; set; }
+        public bool IsXmTag { get; set; }
+        public bool IsZxj { get; set; }
+        public int Isauto { get; set; }
+        public bool Is专业工程 { get; set; }
+        public string ItemLb { get; set; }
+        public string ItemName { get; set; }
+        public bool JLGCLBS_CURSY_HAS { get; set; }
+        public int Jg { get; set; }
+        public int Jsz { get; set; }
+        public int Jsz2 { get; set; }
+        public int Jsz3 { get; set; }
+        public int Jsz4 { get; set; }
+        public int Kind { get; set; }
+        public int Lbid { get; set; }
+        public int Lv { get; set; }
+        public int Lx { get; set; }
+        public System.Collections.Generic.Dictionary<string, string> MeaningCollection { get; set; }
+        public int MergedRateFactor { get; set; }
+        public string NO { get; set; }
+        public bool NeedCalcRgCxInfo { get; set; }
+        public int OutlineLevel { get; set; }
+        public int PARENT_ID { get; set; }
+        public string ParentBh { get; set; }
+        public string ParentNodeFather { get; set; }
+        public string ParentNodeReferenceCode { get; set; }
+        public double Price { get; set; }
+        public string QSXSBH { get; set; }
+        public string QSXSMC { get; set; }
+        public bool QZGCL { get; set; }
+        public string QdBh { get; set; }
+        public double Qdjj_Zhhjj_Hj_Qd { get; set; }
+        public int QualityTester { get; set; }
+        public string QuantityGuidOp { get; set; }
+        public string Qzqbh { get; set; }
+        public string Qzqmc { get; set; }
+        public string REMARK { get; set; }
+        public string RationName { get; set; }
+        public double Sbf_Qd_Qdhj { get; set; }
+        public int Sdz { get; set; }
+        public int SelectOfValuation { get; set; }
+        public string Serial { get; set; }
+        public bool Sfbc { get; set; }
+        public string Sfm { get; set; }
+        public string Sfzedpx { get; set; }
+        public int SortId { get; set; }
+        public bool SourceFlag { get; set; }
+        public bool SsIsZd { get; set; }
+        public double Stls { get; set; }
+        public int Sxh { get; set; }
+        public string TZMS { get; set; }
+        public string TZXMMC { get; set; }
+        public string Text { get; set; }
+        public string TypeDes { get; set; }
+        public string Unit { get; set; }
+        public string Xh { get; set; }
+        public string XieYiType { get; set; }
+        public string XmCode { get; set; }
+        public string XmName { get; set; }
+        public string XmNo { get; set; }
+        public string Xmlbbm { get; set; }
+        public string Xmmc { get; set; }
+        public string YsdeKey { get; set; }
+        public string ZCMXLB { get; set; }
+        public double ZHDJ { get; set; }
+        public double ZHJE { get; set; }
+        public string ZhDj_Index { get; set; }
+        public double Zzcs_Sec { get; set; }
+        public double Zzcs_Zhdj { get; set; }
+        public double bgh { get; set; }
+        public int condition { get; set; }
+        public double cyxmax { get; set; }
+        public double cyxmin { get; set; }
+        public string dedj_mark { get; set; }
+        public double fsqdl { get; set; }
+        public int gljjsf { get; set; }
+        public double hjzfjc { get; set; }
+        public int jdglxs { get; set; }
+        public double msbgjc { get; set; }
+        public string sbdjdid { get; set; }
+        public string xmbh { get; set; }
+        public bool 主要项目 { get; set; }
+        public string 名称 { get; set; }
+        public bool 是否实物量 { get; set; }
+        public bool 设置五支杆分类 { get; set; }
     }
 
 

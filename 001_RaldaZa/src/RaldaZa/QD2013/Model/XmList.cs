@@ -171,9 +171,9 @@ namespace RaldaZa.QD2013.Model
             ForEach(p => p.UpdateZjfs(name));
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public global::RaldaZa.QD2013.Model.XmListType Type { get; set; }
-    public string XmItems { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public XmListType Type { get; set; }
+        public string XmItems { get; set; }
     }
 
     /// <summary>

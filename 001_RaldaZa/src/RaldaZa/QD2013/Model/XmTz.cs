@@ -319,23 +319,23 @@ namespace RaldaZa.QD2013.Model
             }
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public static string XmTzKey { get; set; }
-    public static string myKey { get; set; }
-    }
-
-    [Serializable()]
-    public class XmTzItem : GcKeyValue
-    {
-        /// <summary>
-        /// 显示状态
-        /// </summary>
-        private bool shown = true;
-        public bool Shown
-        {
-            get { return shown; }
-            set { shown = value; }
+            // Plain values the callers read and write; each keeps the value last set.
+            public static string XmTzKey { get; set; }
+            public static string myKey { get; set; }
         }
+
+        [Serializable()]
+        public class XmTzItem : GcKeyValue
+        {
+            /// <summary>
+            /// 显示状态
+            /// </summary>
+            private bool shown = true;
+            public bool Shown
+            {
+                get { return shown; }
+                set { shown = value; }
+            }
 
         /// <summary>
         /// 特征描述
@@ -348,40 +348,40 @@ namespace RaldaZa.QD2013.Model
             return Mc + divChar + Ms;
         }
 
-    [global::System.NonSerialized]
-    private global::RaldaZa.QD2013.Model.Fxgc _parentFxSet;
+        [System.NonSerialized]
+        private Fxgc _parentFxSet;
 
-    /// <summary>
-    /// The nearest Fxgc above this element, unless one was set.
-    /// </summary>
-    [global::System.Xml.Serialization.XmlIgnore]
-    public global::RaldaZa.QD2013.Model.Fxgc ParentFx
-    {
-        get { return this._parentFxSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.Fxgc>(false); }
-        set { this._parentFxSet = value; }
-    }
+        /// <summary>
+        /// The nearest Fxgc above this element, unless one was set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Fxgc ParentFx
+        {
+            get { return this._parentFxSet ?? this.ReversalParent<Fxgc>(false); }
+            set { this._parentFxSet = value; }
+        }
 
-    [global::System.NonSerialized]
-    private global::RaldaZa.QD2013.Model.XmItem _parentXmSet;
+        [System.NonSerialized]
+        private XmItem _parentXmSet;
 
-    /// <summary>
-    /// The nearest XmItem above this element, unless one was set.
-    /// </summary>
-    [global::System.Xml.Serialization.XmlIgnore]
-    public global::RaldaZa.QD2013.Model.XmItem ParentXm
-    {
-        get { return this._parentXmSet ?? this.ReversalParent<global::RaldaZa.QD2013.Model.XmItem>(false); }
-        set { this._parentXmSet = value; }
-    }
+        /// <summary>
+        /// The nearest XmItem above this element, unless one was set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmItem ParentXm
+        {
+            get { return this._parentXmSet ?? this.ReversalParent<XmItem>(false); }
+            set { this._parentXmSet = value; }
+        }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string LB { get; set; }
-    public string Ms { get; set; }
-    public string Text { get; set; }
-    public string Tz { get; set; }
-    public string Unit { get; set; }
-    public string ValueText { get; set; }
-    public string XH { get; set; }
-    public string XmTZ_Str { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string LB { get; set; }
+        public string Ms { get; set; }
+        public string Text { get; set; }
+        public string Tz { get; set; }
+        public string Unit { get; set; }
+        public string ValueText { get; set; }
+        public string XH { get; set; }
+        public string XmTZ_Str { get; set; }
     }
 }

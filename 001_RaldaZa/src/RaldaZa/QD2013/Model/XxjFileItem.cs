@@ -17,8 +17,8 @@ namespace RaldaZa.QD2013.Model
             set { this._isDefault = value; }
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string CreateTime { get; set; }
-    public string PubDate { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string CreateTime { get; set; }
+        public string PubDate { get; set; }
     }
 }

@@ -17,7 +17,7 @@ namespace RaldaZa.QD2013.Model
             return AnalzeElementType.规费;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public bool IsZBFx { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public bool IsZBFx { get; set; }
     }
 }

@@ -688,36 +688,36 @@ namespace RaldaZa.QD2013.Model
             return _fsNames.Contains(x + ",");
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public int ChildCount { get; set; }
-    public decimal ClSl { get; set; }
-    public decimal ClSyl { get; set; }
-    public int CurChildCount { get; set; }
-    public decimal GrSte { get; set; }
-    public bool ISCJPS { get; set; }
-    public bool IsGclObj { get; set; }
-    public double JgfJe { get; set; }
-    public int Kind { get; set; }
-    public string Lbbm { get; set; }
-    public string LeftClItems { get; set; }
-    public string LinkedXms { get; set; }
-    public string LjClmc { get; set; }
-    public string Mc { get; set; }
-    public double RL { get; set; }
-    public double RL1 { get; set; }
-    public bool Replaced { get; set; }
-    public string SDDM { get; set; }
-    public string SH { get; set; }
-    public decimal StTzmoney { get; set; }
-    public double XZX { get; set; }
-    public double XZY { get; set; }
-    public double XZZ { get; set; }
-    public string XmBh { get; set; }
-    public string YSLB { get; set; }
-    public double ZDXZJ { get; set; }
-    public string ZcFrom { get; set; }
-    public string lb { get; set; }
-    public string 根据取定价表关联取Period { get; set; }
-    public string 根据取定价表关联取Xh2 { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public int ChildCount { get; set; }
+        public decimal ClSl { get; set; }
+        public decimal ClSyl { get; set; }
+        public int CurChildCount { get; set; }
+        public decimal GrSte { get; set; }
+        public bool ISCJPS { get; set; }
+        public bool IsGclObj { get; set; }
+        public double JgfJe { get; set; }
+        public int Kind { get; set; }
+        public string Lbbm { get; set; }
+        public string LeftClItems { get; set; }
+        public string LinkedXms { get; set; }
+        public string LjClmc { get; set; }
+        public string Mc { get; set; }
+        public double RL { get; set; }
+        public double RL1 { get; set; }
+        public bool Replaced { get; set; }
+        public string SDDM { get; set; }
+        public string SH { get; set; }
+        public decimal StTzmoney { get; set; }
+        public double XZX { get; set; }
+        public double XZY { get; set; }
+        public double XZZ { get; set; }
+        public string XmBh { get; set; }
+        public string YSLB { get; set; }
+        public double ZDXZJ { get; set; }
+        public string ZcFrom { get; set; }
+        public string lb { get; set; }
+        public string 根据取定价表关联取Period { get; set; }
+        public string 根据取定价表关联取Xh2 { get; set; }
     }
 }

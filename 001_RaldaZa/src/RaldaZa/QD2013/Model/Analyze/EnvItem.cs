@@ -151,7 +151,7 @@ namespace RaldaZa.QD2013.Model.Analyze
             return null;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public float ApplyFeeRate { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public float ApplyFeeRate { get; set; }
     }
 }

@@ -51,18 +51,18 @@ namespace RaldaZa.QD2013.Model.Analyze
             return (GsRule)obj;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string Caption { get; set; }
-    public string Code { get; set; }
-    public string CodeExpression { get; set; }
-    public string Expression { get; set; }
-    public string Formula { get; set; }
-    public string ID { get; set; }
-    public bool IsCfgFunction { get; set; }
-    public bool OtherThen { get; set; }
-    public bool ReadOnly { get; set; }
-    public string SetGroup { get; set; }
-    public bool Visible { get; set; }
-    public string ZYLB { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Caption { get; set; }
+        public string Code { get; set; }
+        public string CodeExpression { get; set; }
+        public string Expression { get; set; }
+        public string Formula { get; set; }
+        public string ID { get; set; }
+        public bool IsCfgFunction { get; set; }
+        public bool OtherThen { get; set; }
+        public bool ReadOnly { get; set; }
+        public string SetGroup { get; set; }
+        public bool Visible { get; set; }
+        public string ZYLB { get; set; }
     }
 }

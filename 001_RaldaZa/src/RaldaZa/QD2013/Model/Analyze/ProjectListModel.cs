@@ -38,12 +38,12 @@ namespace RaldaZa.QD2013.Model.Analyze
         public string IsAddChild { get; set; }
         public string FilePath { get; set; }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string BZLX { get; set; }
-    public string GCMC { get; set; }
-    public string GCSZD { get; set; }
-    public string GCZY { get; set; }
-    public string JZLB { get; set; }
-    public string JZYT { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string BZLX { get; set; }
+        public string GCMC { get; set; }
+        public string GCSZD { get; set; }
+        public string GCZY { get; set; }
+        public string JZLB { get; set; }
+        public string JZYT { get; set; }
     }
 }

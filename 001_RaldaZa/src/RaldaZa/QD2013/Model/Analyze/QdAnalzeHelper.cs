@@ -1351,7 +1351,7 @@ namespace RaldaZa.QD2013.Model.Analyze
             this._cacheValue.Clear();
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string Gsfa { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Gsfa { get; set; }
     }
 }

@@ -404,15 +404,15 @@ namespace RaldaZa.QD2013.Model.Analyze
             }
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string DataChecked { get; set; }
-    public int DataId { get; set; }
-    public string DataVal { get; set; }
-    public string ExecResult { get; set; }
-    public bool IsOtherKind { get; set; }
-    public bool IsQdDeMatch { get; set; }
-    public string Mark { get; set; }
-    public global::RaldaZa.QD2013.Model.AnalzeElementType Type { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string DataChecked { get; set; }
+        public int DataId { get; set; }
+        public string DataVal { get; set; }
+        public string ExecResult { get; set; }
+        public bool IsOtherKind { get; set; }
+        public bool IsQdDeMatch { get; set; }
+        public string Mark { get; set; }
+        public AnalzeElementType Type { get; set; }
     }
 
     //分析项的统计结果

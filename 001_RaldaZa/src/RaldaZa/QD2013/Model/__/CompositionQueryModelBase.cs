@@ -12,8 +12,8 @@ namespace RaldaZa.QD2013.Model.组价
         public string Tz { get; set; }
         public string DJ { get; set; }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string TaoMdIdx { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string TaoMdIdx { get; set; }
     }
 
     /// <summary>

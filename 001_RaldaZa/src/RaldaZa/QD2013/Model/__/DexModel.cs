@@ -147,21 +147,21 @@ namespace RaldaZa.QD2013.Model.组价
             this.LB="未知";
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public double bgh { get; set; }
-    public string calcExpr { get; set; }
-    public string calcExpr2Msg { get; set; }
-    public string calcExpr3Msg { get; set; }
-    public string calcExpr4Msg { get; set; }
-    public string calcExpr5Msg { get; set; }
-    public double cyxmax { get; set; }
-    public double cyxmin { get; set; }
-    public double fsqdl { get; set; }
-    public bool gljjsfmszc { get; set; }
-    public double hjzfjc { get; set; }
-    public string jczjgcdl { get; set; }
-    public string jsgcdl { get; set; }
-    public string jsgcdlbm { get; set; }
-    public double msbgjc { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public double bgh { get; set; }
+        public string calcExpr { get; set; }
+        public string calcExpr2Msg { get; set; }
+        public string calcExpr3Msg { get; set; }
+        public string calcExpr4Msg { get; set; }
+        public string calcExpr5Msg { get; set; }
+        public double cyxmax { get; set; }
+        public double cyxmin { get; set; }
+        public double fsqdl { get; set; }
+        public bool gljjsfmszc { get; set; }
+        public double hjzfjc { get; set; }
+        public string jczjgcdl { get; set; }
+        public string jsgcdl { get; set; }
+        public string jsgcdlbm { get; set; }
+        public double msbgjc { get; set; }
     }
 }

@@ -39,9 +39,9 @@ namespace RaldaZa.QD2013.Model.组价
         }
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string GCLXMK { get; set; }
-    public bool IsSelected { get; set; }
-    public string QdItem_Key { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string GCLXMK { get; set; }
+        public bool IsSelected { get; set; }
+        public string QdItem_Key { get; set; }
     }
 }

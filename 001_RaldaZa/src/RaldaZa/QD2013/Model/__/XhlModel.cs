@@ -38,13 +38,13 @@ namespace RaldaZa.QD2013.Model.组价
 
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public double DiscountReduced { get; set; }
-    public double cqffjf { get; set; }
-    public double hqgdj { get; set; }
-    public bool isZhuCaiLiao { get; set; }
-    public int sfclj { get; set; }
-    public double sfdf { get; set; }
-    public int sfxzgg { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public double DiscountReduced { get; set; }
+        public double cqffjf { get; set; }
+        public double hqgdj { get; set; }
+        public bool isZhuCaiLiao { get; set; }
+        public int sfclj { get; set; }
+        public double sfdf { get; set; }
+        public int sfxzgg { get; set; }
     }
 }

@@ -24,10 +24,10 @@ namespace RaldaZa.QD2013.Model.组价
 
         public string EndDate { get; set; }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string 工程类型名称 { get; set; }
-    public string 工程类型编号 { get; set; }
-    public string 民营 { get; set; }
-    public string 调用范围 { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string 工程类型名称 { get; set; }
+        public string 工程类型编号 { get; set; }
+        public string 民营 { get; set; }
+        public string 调用范围 { get; set; }
     }
 }

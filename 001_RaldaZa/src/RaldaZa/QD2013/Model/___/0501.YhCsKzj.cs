@@ -28,8 +28,8 @@ namespace RaldaZa.QD2013.Model.控制价
 
         #endregion
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public bool ZDSGFZJF { get; set; }
-    public bool _IsClearBydbService { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public bool ZDSGFZJF { get; set; }
+        public bool _IsClearBydbService { get; set; }
     }
 }

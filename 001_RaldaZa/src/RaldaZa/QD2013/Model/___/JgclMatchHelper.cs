@@ -835,26 +835,26 @@ namespace RaldaZa.QD2013.Model.工具类
             return x.Element.tempTag.fenTanHj;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public int ClassId { get; set; }
-    public int DwHzValue { get; set; }
-    public bool EnableGclSearch { get; set; }
-    public string Gccldj { get; set; }
-    public string Gccldw { get; set; }
-    public string Gccllb { get; set; }
-    public string Gccllxbm { get; set; }
-    public string Gcclmc { get; set; }
-    public bool IsBcp { get; set; }
-    public int JgclType { get; set; }
-    public int MatchedId { get; set; }
-    public string RelDeXm { get; set; }
-    public string RelGsMatchTz { get; set; }
-    public string RelGzq { get; set; }
-    public string RelMatched { get; set; }
-    public string SelectPriceType { get; set; }
-    public string SourceFl { get; set; }
-    public string SourceGgxh { get; set; }
-    public int Suggest { get; set; }
-    public string VmKind { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public int ClassId { get; set; }
+        public int DwHzValue { get; set; }
+        public bool EnableGclSearch { get; set; }
+        public string Gccldj { get; set; }
+        public string Gccldw { get; set; }
+        public string Gccllb { get; set; }
+        public string Gccllxbm { get; set; }
+        public string Gcclmc { get; set; }
+        public bool IsBcp { get; set; }
+        public int JgclType { get; set; }
+        public int MatchedId { get; set; }
+        public string RelDeXm { get; set; }
+        public string RelGsMatchTz { get; set; }
+        public string RelGzq { get; set; }
+        public string RelMatched { get; set; }
+        public string SelectPriceType { get; set; }
+        public string SourceFl { get; set; }
+        public string SourceGgxh { get; set; }
+        public int Suggest { get; set; }
+        public string VmKind { get; set; }
     }
 }

@@ -5,8 +5,24 @@ using System.Linq;
 namespace RaldaZa.QD2013.Model.工具类
 {
     // 操作qflbgz.conf的类
-    public class QfLbHelper
+    public class QfLbHelper : IDisposable
     {
+        private Document _document;
+
+        public QfLbHelper(Document document)
+        {
+            this._document = document;
+        }
+
+        /// <summary>
+        /// Forgets the rules read so far and the document; a later lookup reads the rules again.
+        /// </summary>
+        public void Dispose()
+        {
+            this._allQfLbRules = null;
+            this._document = null;
+        }
+
         /// <summary>
         /// Rules are read once, on first use, and kept for the life of this instance.
         /// </summary>

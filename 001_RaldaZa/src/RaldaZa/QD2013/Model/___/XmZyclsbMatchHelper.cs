@@ -237,14 +237,14 @@ namespace RaldaZa.QD2013.Model.工具类
             return 0;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string Gccldj { get; set; }
-    public string Gccldw { get; set; }
-    public string Gcclgg { get; set; }
-    public string Gccllb { get; set; }
-    public string Gccllxbm { get; set; }
-    public string Gcclmc { get; set; }
-    public string Qdtz { get; set; }
-    public string RelDeXm { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Gccldj { get; set; }
+        public string Gccldw { get; set; }
+        public string Gcclgg { get; set; }
+        public string Gccllb { get; set; }
+        public string Gccllxbm { get; set; }
+        public string Gcclmc { get; set; }
+        public string Qdtz { get; set; }
+        public string RelDeXm { get; set; }
     }
 }

@@ -29,10 +29,10 @@ namespace RaldaZa.QD2013.Model.工程精度
         }
         #endregion
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string Bh { get; set; }
-    public string Dw { get; set; }
-    public string FieldName { get; set; }
-    public string TypeName { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Bh { get; set; }
+        public string Dw { get; set; }
+        public string FieldName { get; set; }
+        public string TypeName { get; set; }
     }
 }

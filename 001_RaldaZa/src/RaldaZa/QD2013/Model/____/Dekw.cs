@@ -74,8 +74,8 @@ namespace RaldaZa.QD2013.Model.定额勘误
         }
         #endregion
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string bh { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string bh { get; set; }
     }
 
     [Serializable]

@@ -516,8 +516,8 @@ namespace RaldaZa.QD2013.Model.换算.Oprs
             }
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public bool IsSingle { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public bool IsSingle { get; set; }
     }
 
 }

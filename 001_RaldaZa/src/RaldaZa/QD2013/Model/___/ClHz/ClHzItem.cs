@@ -71,49 +71,49 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         public double MaterialRatio { get; }
         #endregion
 
-    /// <summary>
-    /// The value kept in _xgbj.
-    /// </summary>
-    public string XGBJ
-    {
-        get { return this._xgbj; }
-        set { this._xgbj = value; }
-    }
+        /// <summary>
+        /// The value kept in _xgbj.
+        /// </summary>
+        public string XGBJ
+        {
+            get { return this._xgbj; }
+            set { this._xgbj = value; }
+        }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string CLBH { get; set; }
-    public string CLLB { get; set; }
-    public double CLYL { get; set; }
-    public string ClTypeThr { get; set; }
-    public string CornerLabelText { get; set; }
-    public decimal DrUnitPrice { get; set; }
-    public string DwDeveloping { get; set; }
-    public string E_UnitPrice { get; set; }
-    public double GGSLHJ { get; set; }
-    public string Gclname { get; set; }
-    public string HaOrItemCode { get; set; }
-    public string HzSz { get; set; }
-    public bool IsBcp { get; set; }
-    public double KZJHJ { get; set; }
-    public string KcDW { get; set; }
-    public bool KeepFirstStyle { get; set; }
-    public string LBStr { get; set; }
-    public string PPJ { get; set; }
-    public double SL_HZ { get; set; }
-    public double SL_HZ_SGSL { get; set; }
-    public double ShiChangDanJia { get; set; }
-    public double Singova { get; set; }
-    public decimal Sjbj { get; set; }
-    public int UnitPrice214 { get; set; }
-    public string XGBJMX { get; set; }
-    public string XH { get; set; }
-    public double XJ { get; set; }
-    public string 供应方式 { get; set; }
-    public double 市场价 { get; set; }
-    public bool 成品料 { get; set; }
-    public double 新价 { get; set; }
-    public string 材料编号 { get; set; }
-    public string 检索编号 { get; set; }
-    public bool 选中 { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string CLBH { get; set; }
+        public string CLLB { get; set; }
+        public double CLYL { get; set; }
+        public string ClTypeThr { get; set; }
+        public string CornerLabelText { get; set; }
+        public decimal DrUnitPrice { get; set; }
+        public string DwDeveloping { get; set; }
+        public string E_UnitPrice { get; set; }
+        public double GGSLHJ { get; set; }
+        public string Gclname { get; set; }
+        public string HaOrItemCode { get; set; }
+        public string HzSz { get; set; }
+        public bool IsBcp { get; set; }
+        public double KZJHJ { get; set; }
+        public string KcDW { get; set; }
+        public bool KeepFirstStyle { get; set; }
+        public string LBStr { get; set; }
+        public string PPJ { get; set; }
+        public double SL_HZ { get; set; }
+        public double SL_HZ_SGSL { get; set; }
+        public double ShiChangDanJia { get; set; }
+        public double Singova { get; set; }
+        public decimal Sjbj { get; set; }
+        public int UnitPrice214 { get; set; }
+        public string XGBJMX { get; set; }
+        public string XH { get; set; }
+        public double XJ { get; set; }
+        public string 供应方式 { get; set; }
+        public double 市场价 { get; set; }
+        public bool 成品料 { get; set; }
+        public double 新价 { get; set; }
+        public string 材料编号 { get; set; }
+        public string 检索编号 { get; set; }
+        public bool 选中 { get; set; }
     }
 }

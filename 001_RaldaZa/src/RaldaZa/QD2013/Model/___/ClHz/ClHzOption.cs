@@ -79,26 +79,26 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         private bool _isSkipSynGcCl;
         #endregion
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string CXJSXE { get; set; }
-    public string FLFL { get; set; }
-    public string GLJMSL { get; set; }
-    public bool GLJTJ { get; set; }
-    public string MRSL { get; set; }
-    public string MRYSJJ { get; set; }
-    public string PGJJ { get; set; }
-    public string PGJJLB { get; set; }
-    public string RGFMLX { get; set; }
-    public string RMZRR { get; set; }
-    public string SLDQ { get; set; }
-    public string SSZC { get; set; }
-    public string TJTMBF { get; set; }
-    public string YJFL { get; set; }
-    public string YJMX { get; set; }
-    public string YJMXDWSFCJ { get; set; }
-    public string YJRGF { get; set; }
-    public string YJXZ { get; set; }
-    public string YJYZ { get; set; }
-    public bool YZGJ { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string CXJSXE { get; set; }
+        public string FLFL { get; set; }
+        public string GLJMSL { get; set; }
+        public bool GLJTJ { get; set; }
+        public string MRSL { get; set; }
+        public string MRYSJJ { get; set; }
+        public string PGJJ { get; set; }
+        public string PGJJLB { get; set; }
+        public string RGFMLX { get; set; }
+        public string RMZRR { get; set; }
+        public string SLDQ { get; set; }
+        public string SSZC { get; set; }
+        public string TJTMBF { get; set; }
+        public string YJFL { get; set; }
+        public string YJMX { get; set; }
+        public string YJMXDWSFCJ { get; set; }
+        public string YJRGF { get; set; }
+        public string YJXZ { get; set; }
+        public string YJYZ { get; set; }
+        public bool YZGJ { get; set; }
     }
 }

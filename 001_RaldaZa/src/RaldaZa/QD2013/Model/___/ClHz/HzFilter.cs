@@ -20,7 +20,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         /// </summary>
         public bool IsUse { get; set; }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public bool DisableCondition { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public bool DisableCondition { get; set; }
     }
 }

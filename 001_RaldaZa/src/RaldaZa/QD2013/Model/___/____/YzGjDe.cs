@@ -34,8 +34,8 @@ namespace RaldaZa.QD2013.Model.工具类.预制构件
         /// </summary>
         public string Mc { get; set; }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public int GJ { get; set; }
-    public int YZ { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public int GJ { get; set; }
+        public int YZ { get; set; }
     }
 }

@@ -72,10 +72,10 @@ namespace RaldaZa.QD2013.Model.定额勘误.Oprs
             return Kind == (opr as DekwOpr).Kind;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string Exps { get; set; }
-    public string FormerKhName { get; set; }
-    public int FormerKhSx { get; set; }
-    public string FormerOldExp { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Exps { get; set; }
+        public string FormerKhName { get; set; }
+        public int FormerKhSx { get; set; }
+        public string FormerOldExp { get; set; }
     }
 }
