@@ -7,9 +7,9 @@ namespace RaldaZa.QD2013.Model.ReadWrite
 {
     public static class PkgCoderManage
     {
-        internal static Dictionary<string, IPkgCoder> PkgCoders;
+        internal static Dictionary<string, IPkgCoder> PkgCoders = new Dictionary<string, IPkgCoder>();
 
-        internal static ConcurrentDictionary<string, Dictionary<string, string>> _cache;
+        internal static ConcurrentDictionary<string, Dictionary<string, string>> _cache = new ConcurrentDictionary<string, Dictionary<string, string>>();
 
         /// <summary>
         /// Null or empty parts are ignored. Adding the same key twice under one keyName throws
