@@ -20,6 +20,26 @@ namespace RaldaZa.QD2013.Model {
 
         public virtual void ClearLinks() { }
 
+        private Dictionary<string, string> attributes;
+
+        /// <summary>
+        /// The text attribute stored under name; null when none was stored.
+        /// </summary>
+        protected string AttributeValue(string name) {
+            string value;
+            return this.attributes != null && this.attributes.TryGetValue(name, out value) ? value : null;
+        }
+
+        /// <summary>
+        /// Stores value as the text attribute name, replacing what was there.
+        /// </summary>
+        protected void AttributeValue(string name, string value) {
+            if(this.attributes == null) {
+                this.attributes = new Dictionary<string, string>();
+            }
+            this.attributes[name] = value;
+        }
+
         /// <summary>
         /// Looks a value up by name: a property of the element first, else one of its extended
         /// properties. False when neither holds the name.

@@ -18,6 +18,29 @@ namespace RaldaZa.QD2013.Model
     {
         public EnumerableType EType;
 
+        private Dictionary<string, string> _attributes;
+
+        /// <summary>
+        /// The text attribute of the list stored under name; null when none was stored.
+        /// </summary>
+        protected string AttributeValue(string name)
+        {
+            string value;
+            return this._attributes != null && this._attributes.TryGetValue(name, out value) ? value : null;
+        }
+
+        /// <summary>
+        /// Stores value as the list's text attribute name, replacing what was there.
+        /// </summary>
+        protected void AttributeValue(string name, string value)
+        {
+            if (this._attributes == null)
+            {
+                this._attributes = new Dictionary<string, string>();
+            }
+            this._attributes[name] = value;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ElementList() : base()
         {

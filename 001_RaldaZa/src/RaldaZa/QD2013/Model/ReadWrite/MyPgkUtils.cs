@@ -150,6 +150,20 @@ namespace RaldaZa.QD2013.Model.ReadWrite
             return TryRead<T>(info.OpenRead(), option);
         }
 
+        /// <summary>
+        /// Reads a new T from the package stream, which is closed afterwards; null when the
+        /// stream holds no readable package.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static T TryRead<T>(Stream stream, PkgReadOption option = null) where T : RaldaZa.Framework.Core.QObject, IMyGReader, new()
+        {
+            using (stream)
+            {
+                T obj = new T();
+                return new MyPkgLoader().ReadFrom(stream, obj, option) ? obj : default(T);
+            }
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool TryLoadByRg<T>(this T obj,string file, PkgReadOption option = null) where T : RaldaZa.Framework.Core.QObject, IMyGReader
         {

@@ -1,14 +1,10 @@
 using System;
 using System.IO;
-using RaldaZa.Framework.Core.Csharp3.BaseType.Char;
 using RaldaZa.Framework.Core.Security;
-using RaldaZa.Framework.Core.Util;
 using RaldaZa.Framework.Core.Zip.Zip;
-using RaldaZa.Framework.Encrypt.Cert;
 using RaldaZa.QD2013.Model.ReadWrite.PkgProc;
 using RaldaZa.Framework.Core.Res;
 using RaldaZa.QD2013.Model.ReadWrite.PkgCoders;
-using RaldaZa.Framework.Core.Task;
 
 
 namespace RaldaZa.QD2013.Model.ReadWrite
