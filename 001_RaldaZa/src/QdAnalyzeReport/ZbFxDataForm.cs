@@ -13,7 +13,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.Spreadsheet;
 using RaldaZa.Excel;
-using DevExpress.XtraRichEdit.API.Native;
 using RaldaZa.QD2013.Model.Analyze;
 using RaldaZa.QdSource;
 using DevExpress.XtraEditors.Repository;

@@ -11,7 +11,6 @@ using RaldaZa.QD2013.Service;
 using RaldaZa.Framework.UI;
 using RaldaZa.QD2013.ModelControls.GC;
 using Newtonsoft.Json;
-using DevExpress.XtraSpreadsheet.Commands.FormatCells;
 using System.Data.SQLite;
 using RaldaZa.Framework.Core.Caches;
 using App.ProjectLedger;

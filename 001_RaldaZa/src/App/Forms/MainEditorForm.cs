@@ -8,7 +8,6 @@ using RaldaZa.QD2013.Service;
 using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.ToolbarForm;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTab;

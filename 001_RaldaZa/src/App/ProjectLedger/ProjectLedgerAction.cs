@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using RaldaZa.QD2013;
 using DevExpress.Spreadsheet;
-using DevExpress.XtraSpreadsheet.Commands.FormatCells;
 using RaldaZa.QD2013.Excel.Core;
 using RaldaZa.QD2013.Service;
 using System.Net.Mime;

@@ -6,7 +6,6 @@ using RaldaZa.QD2013.ModelControls.GC;
 using RaldaZa.Framework.UI;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Excel.Core;
-using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit;
 using com.ELTE.xTransferExe.helper;
 using Newtonsoft.Json;
@@ -22,7 +21,6 @@ using App.CellStyles;
 using H2.Common;
 using TemplateEngine.Docx;
 using App.Documents;
-using DevExpress.XtraRichEdit.Warnings;
 
 namespace App.Records
 {

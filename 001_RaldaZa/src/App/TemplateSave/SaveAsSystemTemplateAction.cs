@@ -18,7 +18,6 @@ using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.QD2013.Model.配置文件;
 using RaldaZa.QD2013.Excel.Core.CellProcess;
 using DevExpress.XtraSpreadsheet;
-using DevExpress.XtraSpreadsheet.Commands.FormatCells;
 using H2.Common;
 using RaldaZa.Framework.UI;
 using RaldaZa.QD2013.ModelControls.GC;

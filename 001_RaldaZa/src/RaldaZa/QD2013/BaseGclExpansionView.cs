@@ -1,4 +1,3 @@
-using DevExpress.XtraBars.Docking;
 
 namespace RaldaZa.QD2013
 {

@@ -6,7 +6,6 @@ using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraTab;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraVerticalGrid;

@@ -1,7 +1,5 @@
 using DevExpress.Spreadsheet;
 using System.Data.OleDb;
-using EX = DevExpress.Export;
-using DevExpress.Export;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.Utils;
 using RaldaZa.QD2013.Dictionarys;
@@ -9,8 +7,6 @@ using RaldaZa.QD2013.Base.ViewExpansions;
 using DevExpress.XtraSpreadsheet;
 using RaldaZa.QD2013.GLFactory;
 using RaldaZa.Framework.Common;
-using DevExpress.XtraSpreadsheet.Commands;
-using DevExpress.XtraSpreadsheet.FormulaDialogs;
 
 namespace RaldaZa.QD2013
 {

@@ -11,8 +11,6 @@ using RaldaZa.QD2013.RemoteService;
 using DevExpress.XtraEditors.DXErrorProvider;
 using RaldaZa.QD2013.Util;
 using RaldaZa.QD2013.Data;
-using DevExpress.XtraRichEdit.Import.OpenXml;
-using DevExpress.XtraPrinting.Native;
 using System.IO;
 using RaldaZa.QD2013.HYQF;
 using System.Windows.Forms.VisualStyles;

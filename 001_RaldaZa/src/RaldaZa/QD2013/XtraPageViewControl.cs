@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using DevExpress.XtraTabbedMdi;
 using DevExpress.XtraTab;
 using System.Runtime.CompilerServices;
 

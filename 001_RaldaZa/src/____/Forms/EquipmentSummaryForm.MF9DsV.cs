@@ -30,7 +30,6 @@ using RaldaZa.QD2013.Properties;
 using RaldaZa.QD2013.ViewModels;
 using Raldaza.Core.Basic.WinForm.Context;
 using DevExpress.XtraEditors;
-using DevExpress.XtraRichEdit.Export.Rtf;
 using DevExpress.XtraTab;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;

@@ -8,8 +8,6 @@ using QB.Core.Common;
 using QB.Core.DataModels.ZYSettings;
 using QB.Core.Services;
 using QB.Core.Views;
-using DevExpress.Xpf.LayoutControl;
-using DevExpress.Xpf.Bars;
 using QB.Fx.Applications.Services;
 using QB.Core.DataModels.Compare;
 

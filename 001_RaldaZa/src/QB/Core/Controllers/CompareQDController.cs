@@ -21,7 +21,6 @@ using QB.Core.Controllers.Reporting;
 using QB.Core.Task;
 using System.Windows;
 using QB.Core.Views;
-using DevExpress.XtraRichEdit.Export;
 
 namespace QB.Core.Controllers
 {

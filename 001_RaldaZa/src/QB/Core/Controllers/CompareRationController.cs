@@ -24,7 +24,6 @@ using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.ServiceModel;
-using DevExpress.XtraRichEdit.API.Native;
 using QB.Core.Controllers;
 using QB.Core.ViewModels;
 using QB.Core.Views;

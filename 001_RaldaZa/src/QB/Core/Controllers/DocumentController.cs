@@ -18,7 +18,6 @@ using QB.Main.Modules.Services.Orders;
 using TemplateEngine.Docx;
 using System.Windows;
 using DevExpress.Spreadsheet;
-using DevExpress.XtraSpreadsheet.Services;
 using QB.Core.Controllers.Calc;
 
 namespace QB.Core.Controllers

@@ -34,9 +34,6 @@ using ViewService;
 using MyDetail;
 using Formulas;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraRichEdit.API.Native;
-using DevExpress.XtraRichEdit.Model;
-using DevExpress.XtraRichEdit.Layout;
 using QB.Infrastructure.Modules.Applications.Services;
 using System.IO;
 namespace QB.Core.Controllers

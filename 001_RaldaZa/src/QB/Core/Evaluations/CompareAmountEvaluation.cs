@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 
-using DevExpress.XtraSpreadsheet.Commands;
 using QB.Core.Controllers;
 using QB.Core.DataModels;
 using QB.Core.DataModels.Exceptions;

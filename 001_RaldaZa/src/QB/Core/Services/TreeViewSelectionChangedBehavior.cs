@@ -1,8 +1,6 @@
-using DevExpress.Xpf.Grid;
 using System.Windows;
 using System.Windows.Controls;
 using QB.Fx;
-using DevExpress.Xpf.Grid.TreeList;
 
 namespace QB.Core.Services
 {

@@ -1,4 +1,3 @@
-using DevExpress.XtraPrinting;
 using QB.Core.DataModels;
 using QB.Core.Views;
 using QB.Core.ViewsHelpers;

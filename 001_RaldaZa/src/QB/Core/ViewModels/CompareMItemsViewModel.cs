@@ -1,6 +1,4 @@
 using DevExpress.Utils;
-using DevExpress.Xpf.Grid;
-using DevExpress.XtraPrinting;
 using QB.Core.DataModels;
 using QB.Core.Views;
 using QB.Fx.Applications;

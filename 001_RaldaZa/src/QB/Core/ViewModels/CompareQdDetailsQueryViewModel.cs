@@ -1,5 +1,4 @@
 using DevExpress.Utils;
-using DevExpress.Xpf.Grid;
 using QB.Core.Views;
 using QB.Fx.Applications;
 using QB.Model;
@@ -77,15 +76,12 @@ namespace QB.Core.ViewModels
 }
 namespace QB.Core.ViewModels
 {
-    using DevExpress.Office;
     using DevExpress.Spreadsheet;
-    using DevExpress.Spreadsheet.Export;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.BandedGrid;
     using DevExpress.XtraGrid.Views.Grid;
     using System.Windows.Interop;
-    using DevExpress.Xpf.Grid;
     using QB.Core.Views;
     using QB.Fx.Applications;
     using Newtonsoft.Json;
@@ -102,9 +98,6 @@ namespace QB.Core.ViewModels
     using ViewHelpers;
     using DataModels;
     using System.Windows;
-    using DevExpress.Xpf.Printing;
-    using DevExpress.XtraGrid.Export;
-    using DevExpress.XtraPrinting;
 
     /// <summary>
     /// 对比清单

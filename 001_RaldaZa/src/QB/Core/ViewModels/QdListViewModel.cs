@@ -7,7 +7,6 @@ using QB.Core.DataModels;
 using QB.Core.Workers;
 using QB.Core;
 
-using DevExpress.Xpf.Core.Commands;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using System.Windows;

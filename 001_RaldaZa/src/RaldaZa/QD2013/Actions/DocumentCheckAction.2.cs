@@ -2,7 +2,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Dal.ModelInit.Model.GC;
 using RaldaZa.QD2013.Dictionarys;
 using Dapper.Rainbow.Access;
-using DevExpress.XtraRichEdit.Utils;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Base;
 using DataActionHost;

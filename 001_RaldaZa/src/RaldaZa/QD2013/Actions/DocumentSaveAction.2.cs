@@ -1,5 +1,4 @@
 using DevExpress.Spreadsheet;
-using DevExpress.XtraSpreadsheet.SaveOptions;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Dal.ModelInit;
 using DevExpress.Utils;

@@ -1,8 +1,6 @@
 using DevExpress.Spreadsheet;
-using DevExpress.XtraSpreadsheet.SaveOptions;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Dal.ModelInit;
-using DevExpress.Spreadsheet.Internal;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.Actions

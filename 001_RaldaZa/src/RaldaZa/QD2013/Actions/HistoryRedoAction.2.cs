@@ -1,7 +1,6 @@
 using DevExpress.Spreadsheet;
 using RaldaZa.QD2013.Dal.ModelInit;
 using DevExpress.Utils;
-using DevExpress.Spreadsheet.Internal;
 
 namespace RaldaZa.QD2013.Actions
 {

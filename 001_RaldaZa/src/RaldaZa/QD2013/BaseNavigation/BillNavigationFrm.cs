@@ -15,7 +15,6 @@ using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.DataProcess;
 using RaldaZa.QD2013.Data.Resources.ComposeResource;
-using DevExpress.XtraRichEdit.Model;
 using RaldaZa.QD2013.Common.Utility;
 using System.IO;
 using RaldaZa.QD2013.DataProcess.Docx;

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using RaldaZa.QD2013.DataProcess;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraTreeList.Nodes;
 using System.Linq;
 using DevExpress.XtraTreeList;

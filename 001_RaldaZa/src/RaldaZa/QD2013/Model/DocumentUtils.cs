@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using RaldaZa.Framework.Core;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraRichEdit.Layout;
 using RaldaZa.BinarySerializer.Reader;
 using RaldaZa.BinarySerializer.Infrastructure;
 using System.Runtime.CompilerServices;

@@ -10,7 +10,6 @@ using RaldaZa.Common;
 using RaldaZa.DB;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UTILS;
-using DevExpress.Office.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;

@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraVerticalGrid.Rows;
-using DevExpress.XtraVerticalGrid.ViewInfo;
 using DevExpress.XtraEditors.Repository;
 using Newtonsoft.Json;
 

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraVerticalGrid.Rows;
-using DevExpress.XtraVerticalGrid.ViewInfo;
 using DevExpress.XtraEditors.Repository;
 using RaldaZa.QD2013.Model;
 using System.ServiceModel;

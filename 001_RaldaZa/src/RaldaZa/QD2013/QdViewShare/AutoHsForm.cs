@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
-using DevExpress.XtraRichEdit.Model;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;

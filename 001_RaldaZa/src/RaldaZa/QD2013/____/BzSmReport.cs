@@ -1,6 +1,5 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Report;
-using DevExpress.XtraRichEdit.API.Native;
 
 namespace RaldaZa.QD2013.编制说明
 {

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using DevExpress.XtraRichEdit.API.Native;
 using System.Diagnostics;
 using System.Windows;
 using DevExpress.XtraEditors.Filtering.Templates;

@@ -13,7 +13,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.QDCommon.Interface;
 using RaldaZa.UIControl;
-using DevExpress.XtraRichEdit.Model;
 using TemplateEngine.Docx;
 using TemplateEngine.Docx.Processors;
 using VerticalBindingSource = RaldaZa.Win.Windows.VerticalBindingSource;

@@ -10,7 +10,6 @@ using RaldaZa.Factory.Utils;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.UIControl;
-using DevExpress.Xpf.Grid;
 using TreeNode = System.Windows.Forms.TreeNode;
 
 

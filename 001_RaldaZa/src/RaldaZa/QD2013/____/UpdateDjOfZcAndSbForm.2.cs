@@ -6,7 +6,6 @@ using DevExpress.Spreadsheet;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraSpreadsheet.Commands;
 using DevExpress.XtraTreeList.Columns;
 using System.Collections.Generic;
 using System.ComponentModel;

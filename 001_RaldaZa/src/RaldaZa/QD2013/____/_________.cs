@@ -13,7 +13,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.窗口.工具窗口.窗体;
 using RaldaZa.QD2013.编辑表格.FillSoftWare;
 using RaldaZa.QD2013.编辑表格.预览插件.调整数据;
-using DevExpress.DataProcessing;
 using DevExpress.XtraEditors;
 
 namespace RaldaZa.QD2013.取费设置

@@ -23,7 +23,6 @@ using System.Xml.XPath;
 using System.Xml.Schema;
 using RaldaZa.QD2013.Model.工具类.ZjHz;
 using RaldaZa.Expand2013.CeramicDocument;
-using DevExpress.XtraRichEdit.Export.Rtf;
 using RaldaZa.Expand2013.CeramicDocument.ForDesign;
 using RaldaZa.Expand2013.CeramicDocument.Interface;
 using RaldaZa.Expand2013.CustomFileBrowser.ProjectFileBrowser.Frm.ProjectList.Forms.DocumentTab;

@@ -34,7 +34,6 @@ using VELVEREL.Core.UI.Spreadsheet;
 using VELVEREL.Core.UI.Spreadsheet.Data;
 using DevExpress.XtraSpreadsheet;
 
-using DevExpress.XtraSpreadsheet.Commands;
 using DevExpress.Spreadsheet;
 using VELVEREL.Core.Business;
 using VELVEREL.Model;

@@ -24,7 +24,6 @@ using CC.Office.Word;
 using DevExpress.XtraSpreadsheet;
 using QB.Infrastructure.Modules.Applications.Controls;
 using CC.Data.RemoteCall.Client;
-using DevExpress.XtraRichEdit.API.Native;
 using QB.Infrastructure;
 using TemplateEngine.Docx;
 using QB.Library.Excel;

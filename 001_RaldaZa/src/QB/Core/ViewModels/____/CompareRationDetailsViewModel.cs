@@ -1,5 +1,3 @@
-using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.Grid.TreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Newtonsoft.Json;
 using QB.Core.Controllers;

@@ -12,7 +12,6 @@ using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraVerticalGrid.Rows;
 using CxDC.Lib.DataControl;
 using RaldaZa.QD2013.Model.Model;
-using DevExpress.Spreadsheet.Functions;
 
 namespace RaldaZa.QD2013.HsUI.Actions
 {

@@ -1,6 +1,5 @@
 using CxJsonData.主接口;
 using DevExpress.Spreadsheet;
-using DevExpress.XtraSpreadsheet.Services;
 using NPOI.SS.Formula.Functions;
 using System;
 using System.Collections.Generic;

@@ -3,8 +3,6 @@ using RaldaZa.QD2013.Service;
 using CxJsonData.主接口;
 using CXJSONDATA;
 using DevExpress.XtraBars;
-using DevExpress.XtraRichEdit.API.Native;
-using DevExpress.XtraRichEdit.Model;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.Eventing.Reader;

@@ -26,7 +26,6 @@ using Microsoft.WindowsAPICodePack.Shell;
 using RaldaZa.Runtime;
 using RaldaZa.QD2013.QDBusiness.ToolWindowContents.TBDetailHeader;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraRichEdit.API.Native;
 using QB.Core.Base;
 namespace RaldaZa.QD2013.QDBusiness.Utils
 {

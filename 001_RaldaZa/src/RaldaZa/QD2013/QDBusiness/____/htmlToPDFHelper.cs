@@ -3,7 +3,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness.工程信息报告;
 using RaldaZa.TemplateEngine.Docx.Utility;
 using RaldaZa.TemplateEngine.Docx;
-using DevExpress.XtraRichEdit.API.Native;
 
 namespace RaldaZa.QD2013.QDBusiness.自动调价
 {

@@ -12,8 +12,6 @@ using RaldaZa.Framework.Toosl;
 using RaldaZa.QD2013.QDImportFiles;
 using RaldaZa.Symbol.Api.Contracts.Model;
 using RaldaZa.Symbol.Core;
-using DevExpress.SpreadsheetSource;
-using DevExpress.Office.Import;
 
 namespace RaldaZa.QD2013.QDBusiness.文件类型转换
 {

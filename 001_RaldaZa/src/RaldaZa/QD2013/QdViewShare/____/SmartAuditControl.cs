@@ -10,7 +10,6 @@ using RaldaZa.QD2013.QdView; // 引用 IDocumentWorkspace 所在的命名空间
 using RaldaZa.QD2013.QdViewShare;
 using RaldaZa.UIControl;
 using RaldaZa.XmItemManager;
-using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Nodes;

@@ -3,7 +3,6 @@ using RaldaZa.QD2013.Rationhs;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.RationHS.HS;
 using System.Drawing;
-using DevExpress.XtraSplashScreen;
 using RaldaZa.QD2013.RationHS;
 using RaldaZa.Utility;
 using DevExpress.XtraTreeList.Nodes;

@@ -6,7 +6,6 @@ using RaldaZa.QD2013.Common.Enum;
 using RaldaZa.QD2013.WorkSpace.AppAction;
 using  RaldaZa.QD2013.Common.Utility;
 using RaldaZa.QD2013.Cx.ServiceFactory;
-using DevExpress.Security;
 using Newtonsoft.Json;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using RaldaZa.Interact;
 using RaldaZa.QD2013.Enum;
 using RaldaZa.QD2013.Model;
-using DevExpress.XtraPrinting;
 using RaldaZa.QD2013.工程量2.Control;
 using Feature = RaldaZa.QD2013.Model.Feature;
 using RaldaZa.QD2013.Model.地形系数;

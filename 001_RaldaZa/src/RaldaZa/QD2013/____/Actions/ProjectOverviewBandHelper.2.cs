@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using DevExpress.Spreadsheet;
-using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraTreeList.Nodes;
 
 using RaldaZa.Framework.Common;
@@ -12,7 +11,6 @@ using RaldaZa.QD2013.TemplateCenter;
 using RaldaZa.QD2013.TemplateCenter.SubItems;
 using RaldaZa.QD2013.基础单价;
 using RaldaZa.QD2013.工作特征;
-using WorkbookPosition = DevExpress.Office.Utils.WorkbookPosition;
 using RaldaZa.QD2013.工程概况.Common;
 
 namespace RaldaZa.QD2013.工程概况.Actions {

@@ -7,7 +7,6 @@ using RaldaZa.QD2013.Forms;
 using RaldaZa.QD2013;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using RaldaZa.QD2013.Forms.Tools;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;

@@ -4,7 +4,6 @@ using RaldaZa.UIControl;
 using DevExpress.Spreadsheet;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.Views.Layout.Events;
 using MathLib;
 using System.Collections.Generic;
 using System.ComponentModel;

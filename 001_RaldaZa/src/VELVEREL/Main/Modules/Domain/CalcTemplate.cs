@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using VELVEREL.Fx;
 using NPOI.XWPF.UserModel;
-using DevExpress.XtraRichEdit.API.Word;
 
 namespace VELVEREL.Main.Modules.Domain
 {

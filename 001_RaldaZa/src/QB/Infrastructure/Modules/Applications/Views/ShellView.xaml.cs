@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using QB.Fx.Applications;
 using QB.Infrastructure.Interfaces.Applications;
 using QB.Infrastructure.Microsoft.ComponentModel.Composition;
-using DevExpress.Xpf.Bars;
 using System.ComponentModel.Composition;
 
 namespace QB.Infrastructure.Modules.Applications.Views

@@ -5,7 +5,6 @@ using System.Security.Cryptography;
 using DevExpress;
 using DevExpress.XtraEditors;
 using MessageBox = System.Windows.MessageBox;
-using DevExpress.XtraBars.Docking;
 using RaldaZa.QD2013.PBSCommon;
 using Newtonsoft.Json;
 

@@ -4,7 +4,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Newtonsoft.Json;

@@ -19,7 +19,6 @@ using RaldaZa.QD2013.Crypto;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Content.Business;
 using RaldaZa.Framework.Helper;
-using DevExpress.XtraSplashScreen;
 using RaldaZa.XGCX.XmGl;
 using RaldaZa.QD2013.Localization;
 using RaldaZa.Framework.Core;

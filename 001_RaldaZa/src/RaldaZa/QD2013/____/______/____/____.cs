@@ -20,7 +20,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Content.Business;
 using RaldaZa.Framework.Helper;
 using RaldaZa.QD2013.开发工具;
-using DevExpress.XtraSplashScreen;
 using RaldaZa.XGCX.XmGl;
 using RaldaZa.QD2013.Localization;
 using RaldaZa.QD2013.装材汇总.ProjectContent;
