@@ -8,10 +8,8 @@ using DevExpress.Utils;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.ViewInfo;
-using DevExpress.XtraTreeList.Painter;
 using RaldaZa.UIControl;
 
 namespace CalmeVik

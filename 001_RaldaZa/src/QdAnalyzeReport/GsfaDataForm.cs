@@ -125,7 +125,7 @@ namespace QdAnalyzeReport
             this.gridColumn2.ColumnEdit = new RepositoryItemRadioGroup()
             {
                 ReadOnly = false,
-                GlyphAlignment = DevExpress.Utils.HorzAlignment.Far,
+                GlyphAlignment = (DevExpress.Utils.Locations)DevExpress.Utils.HorzAlignment.Far,
                 Items = { 
                 new DevExpress.XtraEditors.Controls.RadioGroupItem("nf1605_gs_summary_anl_rate","温州市区"),
                 new DevExpress.XtraEditors.Controls.RadioGroupItem("nf1605_gs_summary_anl_ratesz","温州周边平原"),

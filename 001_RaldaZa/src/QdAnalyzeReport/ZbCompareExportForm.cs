@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
-using DevExpress.Utils.Extensions;
 using DevExpress.XtraTreeList;
 using TalroraAppAPI;
 using TalroraGL.Technology.Scm.ClientService;

@@ -28,6 +28,7 @@ namespace DevExpress.Utils
         public bool UseTextOptions { get; set; }
         public bool UseBorderColor { get; set; }
         public bool UseImage { get; set; }
+        public bool UsePrint { get; set; }
 
         public void Assign(AppearanceOptions source)
         {
@@ -138,6 +139,11 @@ namespace DevExpress.Utils
 
         public StringFormat GetStringFormat() { return TextOptions.GetStringFormat(); }
 
+        public Brush GetBackBrush(GraphicsCache cache)
+        {
+            return cache.GetSolidBrush(BackColor.IsEmpty ? SystemColors.Window : BackColor);
+        }
+
         public void FillRectangle(GraphicsCache cache, Rectangle bounds)
         {
             DrawBackground(cache.Graphics, bounds);
@@ -196,6 +202,22 @@ namespace DevExpress.Utils
         public FormatType FormatType { get; set; }
         public string FormatString { get; set; } = string.Empty;
         public IFormatProvider Format { get; set; }
+
+        /// <summary>The number of decimals the format string asks for ("N2", "F4", "0.00"), or 0.</summary>
+        public int Precision
+        {
+            get
+            {
+                string format = FormatString ?? string.Empty;
+                var standard = System.Text.RegularExpressions.Regex.Match(format, @"^\{?0?:?[NnFfCcPp](\d+)\}?$");
+                if (standard.Success) return int.Parse(standard.Groups[1].Value, CultureInfo.InvariantCulture);
+                int dot = format.IndexOf('.');
+                if (dot < 0) return 0;
+                int count = 0;
+                for (int i = dot + 1; i < format.Length && (format[i] == '0' || format[i] == '#'); i++) count++;
+                return count;
+            }
+        }
 
         public string GetDisplayText(object value)
         {
@@ -388,6 +410,12 @@ namespace DevExpress.Utils.Drawing
         public void FillRectangle(Brush brush, Rectangle bounds) { Graphics.FillRectangle(brush, bounds); }
         public void DrawRectangle(Pen pen, Rectangle bounds) { Graphics.DrawRectangle(pen, bounds); }
         public void DrawLine(Pen pen, Point from, Point to) { Graphics.DrawLine(pen, from, to); }
+        public void DrawImage(Image image, int x, int y, int width, int height) { Graphics.DrawImage(image, x, y, width, height); }
+        public void DrawImage(Image image, Rectangle bounds) { Graphics.DrawImage(image, bounds); }
+
+        /// <summary>Draws standard glyphs (check boxes).</summary>
+        public GraphicsPaint Paint { get { return paint ?? (paint = new GraphicsPaint()); } }
+        private GraphicsPaint paint;
 
         public void DrawString(string text, Font font, Brush brush, Rectangle bounds, StringFormat format)
         {
@@ -399,6 +427,16 @@ namespace DevExpress.Utils.Drawing
             foreach (SolidBrush brush in brushes.Values) brush.Dispose();
             foreach (Pen pen in pens.Values) pen.Dispose();
             brushes.Clear(); pens.Clear();
+        }
+    }
+
+    public class GraphicsPaint
+    {
+        public void DrawCheckBox(Graphics graphics, Rectangle bounds, System.Windows.Forms.CheckState state)
+        {
+            ButtonState buttonState = state == System.Windows.Forms.CheckState.Checked ? ButtonState.Checked
+                : state == System.Windows.Forms.CheckState.Indeterminate ? ButtonState.Checked | ButtonState.Inactive : ButtonState.Normal;
+            ControlPaint.DrawCheckBox(graphics, bounds, buttonState | ButtonState.Flat);
         }
     }
 
@@ -523,6 +561,18 @@ namespace DevExpress.Utils.Menu
             strip.Closed += (sender, e) => strip.BeginInvoke(new Action(strip.Dispose));
             strip.Show(control, point);
         }
+    }
+}
+
+namespace DevExpress.Utils.Behaviors
+{
+    /// <summary>Holds behaviours attached to a form's controls; the stand-in attaches none.</summary>
+    public class BehaviorManager : Component, ISupportInitialize
+    {
+        public BehaviorManager() { }
+        public BehaviorManager(IContainer container) : this() { container?.Add(this); }
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 }
 

@@ -179,6 +179,15 @@ namespace DevExpress.XtraEditors.Controls
 
     public class CheckedListBoxItemCollection : Collection<CheckedListBoxItem>
     {
+        public event EventHandler CollectionChanged;
+        private int updateCount;
+
+        protected override void InsertItem(int index, CheckedListBoxItem item) { base.InsertItem(index, item); OnChanged(); }
+        protected override void RemoveItem(int index) { base.RemoveItem(index); OnChanged(); }
+        protected override void SetItem(int index, CheckedListBoxItem item) { base.SetItem(index, item); OnChanged(); }
+        protected override void ClearItems() { base.ClearItems(); OnChanged(); }
+        private void OnChanged() { if (updateCount == 0) CollectionChanged?.Invoke(this, EventArgs.Empty); }
+
         public void Add(object value) { Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value)); }
         public void Add(object value, bool isChecked) { Add(new CheckedListBoxItem(value, isChecked)); }
         public void Add(object value, string description) { Add(new CheckedListBoxItem(value, description)); }
@@ -189,8 +198,8 @@ namespace DevExpress.XtraEditors.Controls
 
         public void AddRange(CheckedListBoxItem[] items) { foreach (CheckedListBoxItem item in items) Add(item); }
         public void AddRange(object[] values) { foreach (object value in values) Add(value); }
-        public void BeginUpdate() { }
-        public void EndUpdate() { }
+        public void BeginUpdate() { updateCount++; }
+        public void EndUpdate() { if (updateCount > 0) updateCount--; OnChanged(); }
 
         public CheckedListBoxItem this[object value]
         {

@@ -79,6 +79,9 @@ namespace DevExpress.XtraEditors
         public string ErrorText { get; set; }
         public virtual string EditorTypeName { get { return properties.EditorTypeName; } }
 
+        /// <summary>The text the editor shows for its value.</summary>
+        public string EditText { get { return Text; } }
+
         public virtual object EditValue
         {
             get { return editValue; }
@@ -384,7 +387,7 @@ namespace DevExpress.XtraEditors
 
         public virtual void ShowPopup()
         {
-            if (IsPopupOpen || (ReadOnly && !Properties.AllowDropDownWhenReadOnly)) return;
+            if (IsPopupOpen || (ReadOnly && Properties.AllowDropDownWhenReadOnly != DefaultBoolean.True)) return;
             var query = new CancelEventArgs();
             QueryPopUp?.Invoke(this, query);
             Properties.RaiseQueryPopUp(this, query);
@@ -713,6 +716,9 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemCheckEdit(); }
         public new RepositoryItemCheckEdit Properties { get { return (RepositoryItemCheckEdit)base.Properties; } }
 
+        /// <summary>Toggles the check box, as a click does.</summary>
+        public void PerformClick() { if (!ReadOnly) Checked = !Checked; }
+
         public bool Checked
         {
             get { return CheckState == CheckState.Checked; }
@@ -848,6 +854,16 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>Which image a button shows.</summary>
+    public class SimpleButtonImageOptions
+    {
+        private readonly Button owner;
+        public SimpleButtonImageOptions(Button owner) { this.owner = owner; }
+        public ImageList ImageList { get { return owner.ImageList; } set { owner.ImageList = value; } }
+        public int ImageIndex { get { return owner.ImageIndex; } set { owner.ImageIndex = value; } }
+        public Image Image { get { return owner.Image; } set { owner.Image = value; } }
+    }
+
     /// <summary>A button with a look-and-feel and an appearance.</summary>
     public class SimpleButton : Button
     {
@@ -865,6 +881,8 @@ namespace DevExpress.XtraEditors
         public AppearanceObject AppearanceHovered { get; private set; }
         public AppearanceObject AppearancePressed { get; private set; }
         public BorderStyles ButtonStyle { get; set; }
+        public SimpleButtonImageOptions ImageOptions { get { return imageOptions ?? (imageOptions = new SimpleButtonImageOptions(this)); } }
+        private SimpleButtonImageOptions imageOptions;
         public bool AllowFocus { get { return GetStyle(ControlStyles.Selectable); } set { SetStyle(ControlStyles.Selectable, value); } }
         public SuperToolTip SuperTip { get; set; }
         public string ToolTip { get; set; }
@@ -1009,6 +1027,71 @@ namespace DevExpress.XtraEditors
             get { return (SplitFixedPanel)(int)base.FixedPanel; }
             set { base.FixedPanel = (FixedPanel)(int)value; }
         }
+    }
+
+    /// <summary>A list of items with check boxes; the items keep their own check state.</summary>
+    public class CheckedListBoxControl : BaseControl
+    {
+        private readonly CheckedListBox list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, IntegralHeight = false };
+        private int updateCount;
+        private bool filling;
+
+        public CheckedListBoxControl()
+        {
+            Items = new CheckedListBoxItemCollection();
+            Items.CollectionChanged += (sender, e) => { if (updateCount == 0) Fill(); };
+            list.ItemCheck += (sender, e) =>
+            {
+                if (filling) return;
+                ((CheckedListBoxItem)list.Items[e.Index]).CheckState = e.NewValue;
+                ItemCheck?.Invoke(this, e);
+            };
+            list.SelectedIndexChanged += (sender, e) => SelectedIndexChanged?.Invoke(this, e);
+            Controls.Add(list);
+        }
+
+        public event ItemCheckEventHandler ItemCheck;
+        public event EventHandler SelectedIndexChanged;
+
+        public CheckedListBoxItemCollection Items { get; private set; }
+        public int SelectedIndex { get { return list.SelectedIndex; } set { list.SelectedIndex = value; } }
+        public bool CheckOnClick { get { return list.CheckOnClick; } set { list.CheckOnClick = value; } }
+
+        public void BeginUpdate() { updateCount++; }
+        public void EndUpdate() { if (updateCount > 0) updateCount--; if (updateCount == 0) Fill(); }
+
+        public void SetItemChecked(int index, bool value) { Items[index].CheckState = value ? CheckState.Checked : CheckState.Unchecked; Fill(); }
+        public bool GetItemChecked(int index) { return Items[index].CheckState == CheckState.Checked; }
+        public void CheckAll() { foreach (CheckedListBoxItem item in Items) item.CheckState = CheckState.Checked; Fill(); }
+        public void UnCheckAll() { foreach (CheckedListBoxItem item in Items) item.CheckState = CheckState.Unchecked; Fill(); }
+
+        /// <summary>Shows the items and their check states in the list.</summary>
+        private void Fill()
+        {
+            filling = true;
+            try
+            {
+                list.BeginUpdate();
+                list.Items.Clear();
+                foreach (CheckedListBoxItem item in Items) list.Items.Add(item, item.CheckState);
+                list.EndUpdate();
+            }
+            finally { filling = false; }
+        }
+
+        /// <summary>Shows check states the items were given while the list was hidden.</summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            if (Visible && updateCount == 0) Fill();
+            base.OnVisibleChanged(e);
+        }
+    }
+
+    /// <summary>A list box whose items may show images.</summary>
+    public class ImageListBoxControl : ListBox
+    {
+        public int ItemCount { get { return Items.Count; } }
+        public object ImageList { get; set; }
     }
 
     /// <summary>Settings shared by several editors.</summary>

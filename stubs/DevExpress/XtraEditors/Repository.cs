@@ -11,8 +11,15 @@ using DevExpress.XtraEditors.Mask;
 
 namespace DevExpress.XtraEditors.Repository
 {
+    /// <summary>An image shown in an editor beside its text.</summary>
+    public class ContextImageOptions
+    {
+        public Image Image { get; set; }
+        public int DefaultContextButtonImageIndex { get; set; } = -1;
+    }
+
     /// <summary>The settings of an editor, shared by the editors it makes.</summary>
-    public class RepositoryItem : Component
+    public class RepositoryItem : Component, ISupportInitialize
     {
         private int updateCount;
 
@@ -61,6 +68,12 @@ namespace DevExpress.XtraEditors.Repository
         public UserLookAndFeel LookAndFeel { get; private set; }
         public bool AllowFocused { get; set; } = true;
         public bool IsLockUpdate { get { return updateCount > 0; } }
+        public ContextImageOptions ContextImageOptions { get; } = new ContextImageOptions();
+        public Image ContextImage { get { return ContextImageOptions.Image; } set { ContextImageOptions.Image = value; } }
+        public int DefaultContextButtonImageIndex { get { return ContextImageOptions.DefaultContextButtonImageIndex; } set { ContextImageOptions.DefaultContextButtonImageIndex = value; } }
+
+        public void BeginInit() { BeginUpdate(); }
+        public void EndInit() { EndUpdate(); }
 
         /// <summary>The editor made from these settings that is open now, if any.</summary>
         public BaseEdit OwnerEdit { get; internal set; }
@@ -142,7 +155,10 @@ namespace DevExpress.XtraEditors.Repository
         public CharacterCasing CharacterCasing { get; set; }
         public char PasswordChar { get; set; }
         public bool UseSystemPasswordChar { get; set; }
-        public bool AllowNullInput { get; set; } = true;
+        public DefaultBoolean AllowNullInput { get; set; }
+        public bool UseReadOnlyAppearance { get; set; } = true;
+        public bool AutoSelectAll { get; set; } = true;
+        public bool AutoWidthInEditor { get; set; }
         public bool ValidateOnEnterKey { get; set; }
         public bool HideSelection { get; set; } = true;
         public string NullValuePrompt { get; set; }
@@ -158,7 +174,8 @@ namespace DevExpress.XtraEditors.Repository
             if (source == null) return;
             Mask.Assign(source.Mask); MaxLength = source.MaxLength; CharacterCasing = source.CharacterCasing;
             PasswordChar = source.PasswordChar; UseSystemPasswordChar = source.UseSystemPasswordChar;
-            AllowNullInput = source.AllowNullInput; ValidateOnEnterKey = source.ValidateOnEnterKey; HideSelection = source.HideSelection;
+            AllowNullInput = source.AllowNullInput; UseReadOnlyAppearance = source.UseReadOnlyAppearance; AutoSelectAll = source.AutoSelectAll;
+            AutoWidthInEditor = source.AutoWidthInEditor; ValidateOnEnterKey = source.ValidateOnEnterKey; HideSelection = source.HideSelection;
             NullValuePrompt = source.NullValuePrompt; NullValuePromptShowForEmptyValue = source.NullValuePromptShowForEmptyValue;
         }
     }
@@ -235,7 +252,7 @@ namespace DevExpress.XtraEditors.Repository
         public Size PopupFormSize { get; set; }
         public Size PopupFormMinSize { get; set; }
         public PopupBorderStyles PopupBorderStyle { get; set; }
-        public bool AllowDropDownWhenReadOnly { get; set; }
+        public DefaultBoolean AllowDropDownWhenReadOnly { get; set; }
         public bool CloseOnOuterMouseClick { get; set; } = true;
         public bool ShowPopupShadow { get; set; } = true;
         public ResizeMode PopupResizeMode { get; set; }
@@ -311,6 +328,9 @@ namespace DevExpress.XtraEditors.Repository
         public PopupContainerControl PopupControl { get; set; }
         public bool ShowPopupCloseButton { get; set; } = true;
         public bool PopupSizeable { get; set; } = true;
+
+        /// <summary>Opens the drop-down of the editor made from these settings that is open now.</summary>
+        public void ShowPopup() { (OwnerEdit as PopupBaseEdit)?.ShowPopup(); }
         public override string EditorTypeName { get { return "PopupContainerEdit"; } }
 
         protected override BaseEdit NewEditor() { return new PopupContainerEdit(); }
@@ -438,6 +458,16 @@ namespace DevExpress.XtraEditors.Repository
         public Image ImageChecked { get; set; }
         public Image ImageUnchecked { get; set; }
         public Image ImageGrayed { get; set; }
+        public Image PictureChecked { get { return ImageChecked; } set { ImageChecked = value; } }
+        public Image PictureUnchecked { get { return ImageUnchecked; } set { ImageUnchecked = value; } }
+        public Image PictureGrayed { get { return ImageGrayed; } set { ImageGrayed = value; } }
+        public bool ShowCaption { get; set; } = true;
+
+        /// <summary>Whether the editor made from these settings that is open now is checked.</summary>
+        public bool Checked { get { var edit = OwnerEdit as CheckEdit; return edit != null && edit.Checked; } }
+
+        /// <summary>The open editor's value as a boolean (checked is true).</summary>
+        public bool GetBooleanEditValue() { return Checked; }
         public override string EditorTypeName { get { return "CheckEdit"; } }
 
         protected override BaseEdit NewEditor() { return new CheckEdit(); }

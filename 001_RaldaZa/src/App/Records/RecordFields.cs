@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.Utils.Editors;
 using RaldaZa.QD2013.ModelControls.GC;
 using RaldaZa.Framework.UI;
 using RaldaZa.QD2013;

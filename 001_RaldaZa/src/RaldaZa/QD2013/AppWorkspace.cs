@@ -32,7 +32,6 @@ using RaldaZa.QD2013.QDDesktop.Forms;
 using RaldaZa.QD2013.QDLock;
 using RaldaZa.QD2013.QDLock.Zbqd;
 using RaldaZa.QD2013.QDService;
-using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraTreeList.Nodes;
 using Microsoft.VisualBasic;
 using Microsoft.Win32;

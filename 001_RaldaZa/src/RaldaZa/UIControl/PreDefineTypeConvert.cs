@@ -1,5 +1,4 @@
 using System;
-using DevExpress.XtraTreeList.Data;
 
 namespace RaldaZa.UIControl
 {

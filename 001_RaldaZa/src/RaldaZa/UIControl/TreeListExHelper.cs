@@ -5,8 +5,6 @@ namespace RaldaZa.UIControl
 	using DevExpress.XtraTreeList;
 	using DevExpress.XtraTreeList.Columns;
 	using DevExpress.XtraTreeList.Nodes;
-	using DevExpress.XtraTreeList.StyleFormatConditions;
-	using DevExpress.XtraTreeList.Drawing;
 	using DevExpress.XtraTreeList.ViewInfo;
 	using DevExpress.Utils;
 	using System.Diagnostics;

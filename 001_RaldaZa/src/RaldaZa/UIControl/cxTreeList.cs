@@ -11,8 +11,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using System.Windows.Forms;
-using DevExpress.XtraTreeList.Drawing;
-using DevExpress.XtraTreeList.StyleFormatConditions;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.ComponentModel.Design.Serialization;

@@ -35,7 +35,6 @@ using DevExpress.XtraTab;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.StyleFormatConditions;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.XPath;

@@ -7,7 +7,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Public;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Columns;
-using DevExpress.XtraTreeList.Menu;
 using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.HsUI

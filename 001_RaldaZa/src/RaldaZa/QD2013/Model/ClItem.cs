@@ -9,7 +9,6 @@ using Newtonsoft.Json;
 using RaldaZa.Data.Expression;
 using RaldaZa.Shui2002.Model;
 using NPOI.Util;
-using DevExpress.Utils.Design;
 using ColumnsProvider;
 using RaldaZa.Office;
 using NPOI.SS.Formula;

@@ -16,7 +16,6 @@ using DevExpress.XtraTreeList.Nodes;
 using System.Data.Common;
 using CxXxjDbLibrary.Types;
 using CxXxjDbLibrary;
-using DevExpress.XtraTreeList.Localization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RaldaZa.QD2013.Model.打印;

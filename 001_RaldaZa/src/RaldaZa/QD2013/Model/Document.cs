@@ -66,7 +66,6 @@ using RaldaZa.QD2013.BLL.指标模板导数变量;
 using RaldaZa.QD2013.BLL.工料机价格修正;
 using RaldaZa.QD2013.BLL.界面设计.工料机价格修正;
 using TemplateEngine.Docx;
-using DevExpress.Utils.CommonDialogs.Internal;
 
 namespace RaldaZa.QD2013.Model
 {

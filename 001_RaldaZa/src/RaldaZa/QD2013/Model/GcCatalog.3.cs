@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using RaldaZa.Extension;
-using DevExpress.Data.ExpressionEditor;
 using Newtonsoft.Json;
 
 namespace RaldaZa.QD2013.Model

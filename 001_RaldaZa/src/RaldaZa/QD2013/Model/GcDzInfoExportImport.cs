@@ -1,7 +1,6 @@
 using System;
 using RaldaZa.Framework.Core;
 using RaldaZa.Utils;
-using DevExpress.Data.ExpressionEditor;
 
 namespace RaldaZa.QD2013.Model
 {

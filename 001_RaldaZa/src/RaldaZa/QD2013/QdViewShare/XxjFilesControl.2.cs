@@ -9,7 +9,6 @@ using RaldaZa.QD2013.Args;
 using RaldaZa.QD2013.Interface;
 using RaldaZa.UIControl;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraTreeList.Views.Grid;
 using RaldaZa.CommonLib;
 using nSoftHelper;
 using XxjNavData = System.Collections.Generic.List<RaldaZa.QD2013.Model.XxjNavClass>;

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.Data;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 
 using NPOI.SS.UserModel;

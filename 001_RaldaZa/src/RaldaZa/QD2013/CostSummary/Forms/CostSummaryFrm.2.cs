@@ -12,7 +12,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraTreeList.Helpers;
 using DevExpress.XtraTreeList.Nodes;
 
 namespace RaldaZa.QD2013.CostSummary.Forms

@@ -6,7 +6,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.Views.Grid;
 using System.Threading;
 using System.Windows.Forms;
 

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using DevExpress.Spreadsheet;
 using DevExpress.Utils;
-using DevExpress.Utils.Import;
 
 namespace RaldaZa.QD2013.QdViewShare.Excel导入
 {

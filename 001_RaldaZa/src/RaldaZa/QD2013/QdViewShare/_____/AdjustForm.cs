@@ -27,7 +27,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Localization;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
-using DevExpress.XtraTreeList.Localization;
 using DevExpress.XtraTreeList.Nodes;
 using QB.Core.Services;
 using QB.Core.QbObject;

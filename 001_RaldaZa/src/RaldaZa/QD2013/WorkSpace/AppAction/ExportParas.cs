@@ -1,6 +1,5 @@
 using RaldaZa.Framework.Core.MBFile;
 using RaldaZa.Framework.Core.Services;
-using DevExpress.Data.Helpers;
 using Microsoft.ApplicationBlocks.Data;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;

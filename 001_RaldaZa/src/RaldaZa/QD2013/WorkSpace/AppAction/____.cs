@@ -13,7 +13,6 @@ using RaldaZa.QD2013.Lock;
 using RaldaZa.QD2013.QDBusiness.Utils;
 using RaldaZa.QD2013.QDCommon.Models;
 using RaldaZa.QD2013.QDCommon.Excel.NPOI;
-using DevExpress.Data.Utils;
 using RaldaZa.QD2013.QDBusiness.Operation;
 using DevExpress.Office.Utils;
 using RaldaZa.QD2013.MyControl;

@@ -8,7 +8,6 @@ using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Business;
 using RaldaZa.QD2013.DataCenter;
 using RaldaZa.QD2013.QDCommon;
-using DevExpress.XtraTreeList.Menu;
 using RaldaZa.QD2013.Common.QdxCode;
 using System.Runtime.Remoting;
 using RaldaZa.QD2013.DataProcess;

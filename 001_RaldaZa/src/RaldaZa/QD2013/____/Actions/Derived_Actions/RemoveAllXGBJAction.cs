@@ -3,7 +3,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.ViewModel.Entities;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using DevExpress.Data.Filtering;
-using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraGrid.Views.Grid;
 
 namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
