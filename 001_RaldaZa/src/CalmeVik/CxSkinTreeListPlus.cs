@@ -7,10 +7,8 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.ViewInfo;
-using DevExpress.XtraTreeList.Painter;
 using RaldaZa.UIControl;
 
 namespace CalmeVik

@@ -121,6 +121,12 @@ namespace DevExpress.Spreadsheet
         }
 
         public WorksheetCollection Worksheets { get; private set; }
+
+        /// <summary>The workbook's document: the workbook itself.</summary>
+        public IWorkbook Document { get { return this; } }
+
+        /// <summary>Whether the workbook changed since it was loaded; the program clears the flag.</summary>
+        public WorkbookHistory History { get; } = new WorkbookHistory();
         public DocumentFormat CurrentDocumentFormat { get; private set; } = DocumentFormat.OpenXml;
         public event EventHandler DocumentLoaded;
 
@@ -160,6 +166,7 @@ namespace DevExpress.Spreadsheet
             else book = new XSSFWorkbook(stream);
             CurrentDocumentFormat = format == DocumentFormat.Undefined ? (book is HSSFWorkbook ? DocumentFormat.Xls : DocumentFormat.OpenXml) : format;
             Reset(book);
+            History.IsDirty = false;
             DocumentLoaded?.Invoke(this, EventArgs.Empty);
             return true;
         }
@@ -316,6 +323,12 @@ namespace DevExpress.Spreadsheet
             xColor.SetRgb(new[] { color.R, color.G, color.B });
             return xColor;
         }
+    }
+
+    /// <summary>The change state of a workbook.</summary>
+    public class WorkbookHistory
+    {
+        public bool IsDirty { get; set; }
     }
 
     /// <summary>The worksheets of a workbook, by place and by name.</summary>
@@ -772,6 +785,7 @@ namespace DevExpress.Spreadsheet
             }
             set
             {
+                Worksheet.Workbook.History.IsDirty = true;
                 value = value ?? CellValue.Empty;
                 if (value.IsEmpty)
                 {
@@ -802,6 +816,7 @@ namespace DevExpress.Spreadsheet
                 if (string.IsNullOrEmpty(value)) { Value = CellValue.Empty; return; }
                 if (!value.StartsWith("=")) { Value = value; return; }
                 GetOrCreate().SetCellFormula(value.Substring(1));
+                Worksheet.Workbook.History.IsDirty = true;
             }
         }
 

@@ -107,6 +107,14 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowSize { get; set; } = true;
     }
 
+    /// <summary>A column's filter, as a criteria text such as "[Field] = 'value'" or "[Field] Like 'a%'".</summary>
+    public class ColumnFilterInfo
+    {
+        public ColumnFilterInfo() { FilterString = string.Empty; }
+        public ColumnFilterInfo(string filterString) { FilterString = filterString ?? string.Empty; }
+        public string FilterString { get; private set; }
+    }
+
     /// <summary>One column of a column view: a field of the rows, its caption, place and format.</summary>
     public class GridColumn : Component
     {
@@ -132,6 +140,15 @@ namespace DevExpress.XtraGrid.Columns
         public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
         public object Tag { get; set; }
         public ColumnView View { get; internal set; }
+
+        private ColumnFilterInfo filterInfo = new ColumnFilterInfo();
+
+        /// <summary>The column's filter; setting it shows only the rows that meet it.</summary>
+        public ColumnFilterInfo FilterInfo
+        {
+            get { return filterInfo; }
+            set { filterInfo = value ?? new ColumnFilterInfo(); View?.RefreshData(); }
+        }
         public int AbsoluteIndex { get { return View == null ? -1 : View.Columns.IndexOf(this); } }
 
         public bool Visible
@@ -248,6 +265,35 @@ namespace DevExpress.XtraGrid.Views.Base
         public int FocusedRowHandle { get; private set; }
     }
 
+    /// <summary>Checks a row against criteria text made of "[Field] = 'value'", "[Field] <> 'value'" and
+    /// "[Field] Like 'pattern'" (% and _ as wildcards) terms joined by And.</summary>
+    internal static class FilterCriteria
+    {
+        private static readonly System.Text.RegularExpressions.Regex Term = new System.Text.RegularExpressions.Regex(
+            @"^\s*\[(?<field>[^\]]+)\]\s*(?<op>=|<>|(?i:like))\s*'(?<value>(?:[^']|'')*)'\s*$");
+
+        public static bool Matches(string criteria, Func<string, object> valueOf)
+        {
+            foreach (string part in System.Text.RegularExpressions.Regex.Split(criteria, @"\s+(?i:and)\s+"))
+            {
+                var match = Term.Match(part);
+                if (!match.Success) throw new ArgumentException("Unsupported filter criteria: " + part);
+                string text = Convert.ToString(valueOf(match.Groups["field"].Value)) ?? string.Empty;
+                string value = match.Groups["value"].Value.Replace("''", "'");
+                string op = match.Groups["op"].Value.ToLowerInvariant();
+                bool ok;
+                if (op == "like")
+                {
+                    string pattern = "^" + System.Text.RegularExpressions.Regex.Escape(value).Replace("%", ".*").Replace("_", ".") + "$";
+                    ok = System.Text.RegularExpressions.Regex.IsMatch(text, pattern, System.Text.RegularExpressions.RegexOptions.Singleline);
+                }
+                else ok = (text == value) == (op == "=");
+                if (!ok) return false;
+            }
+            return true;
+        }
+    }
+
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
 
     /// <summary>A view made of columns over the rows of the data source.</summary>
@@ -264,7 +310,15 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public GridColumnCollection Columns { get; private set; }
         public GridColumn FocusedColumn { get; set; }
-        public string ActiveFilterString { get; set; }
+
+        private string activeFilterString = string.Empty;
+
+        /// <summary>The view's filter as criteria text; rows that do not meet it are not shown.</summary>
+        public string ActiveFilterString
+        {
+            get { return activeFilterString; }
+            set { activeFilterString = value ?? string.Empty; RefreshData(); }
+        }
         public bool Editable { get; set; } = true;
         public int RowCount { get { return rows.Count; } }
         public int DataRowCount { get { return rows.Count; } }
@@ -295,9 +349,10 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetRowHandle(int dataSourceIndex) { return IsValidRowHandle(dataSourceIndex) ? dataSourceIndex : InvalidRowHandle; }
         public int GetDataSourceRowIndex(int rowHandle) { return IsValidRowHandle(rowHandle) ? rowHandle : -1; }
 
-        public object GetRowCellValue(int rowHandle, string fieldName)
+        public object GetRowCellValue(int rowHandle, string fieldName) { return ValueOf(GetRow(rowHandle), fieldName); }
+
+        private static object ValueOf(object row, string fieldName)
         {
-            object row = GetRow(rowHandle);
             if (row == null || string.IsNullOrEmpty(fieldName)) return null;
             var property = TypeDescriptor.GetProperties(row).Find(fieldName, true);
             return property?.GetValue(row);
@@ -385,7 +440,9 @@ namespace DevExpress.XtraGrid.Views.Base
         public override void RefreshData()
         {
             if (GridControl == null || GridControl.MainView != this) return;
-            rows = GridControl.GetRows();
+            var filters = Columns.Select(c => c.FilterInfo.FilterString).Concat(new[] { activeFilterString }).Where(f => !string.IsNullOrWhiteSpace(f)).ToList();
+            var all = GridControl.GetRows();
+            rows = filters.Count == 0 ? all : all.Cast<object>().Where(row => filters.All(f => FilterCriteria.Matches(f, name => ValueOf(row, name)))).ToList();
             selected.RemoveWhere(h => h >= rows.Count);
             BuildColumns();
             var grid = GridControl.Grid;

@@ -92,12 +92,12 @@ namespace DevExpress.XtraTab
         {
             TabPages = new XtraTabPageCollection(this);
             AppearancePage = new PageAppearance();
-            Appearance = new AppearanceObject();
+            Appearance = new PageAppearance();
         }
 
         public new XtraTabPageCollection TabPages { get; private set; }
         public PageAppearance AppearancePage { get; private set; }
-        public new AppearanceObject Appearance { get; private set; }
+        public new PageAppearance Appearance { get; private set; }
         public DefaultBoolean MultiLine { get { return Multiline ? DefaultBoolean.True : DefaultBoolean.False; } set { Multiline = value == DefaultBoolean.True; } }
 
         public XtraTabPage SelectedTabPage

@@ -26,7 +26,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
-using DevExpress.XtraTreeList.Localization;
 using DevExpress.XtraTreeList.Nodes;
 using QB.Core.Services;
 using QB.Core.QbObject;
