@@ -12,19 +12,15 @@ using System.Reflection.Emit;
 using System.Windows.Forms;
 namespace CalcEngine
 {
-  public class CalcEngine
+  public partial class CalcEngine
   {
     #region ** fields
 
     string _text;
     int _index;
-    int _len;
     string _errorMsg;
-    Parsing.Token _t;
-    Dictionary<object, Parsing.Token> _tkTbl;
-    Dictionary<string, FunctionDefinition> _fnTbl;
-    IDictionary<string, object> _vars;
-    object _dataContext;
+    Token _t;
+    Dictionary<object, Token> _tkTbl;
     bool _lookAheadToken;
     Lookup.ExpressionRegistry _expCache;
     /// <summary>
@@ -32,7 +28,6 @@ namespace CalcEngine
     /// group separator is set.
     /// </summary>
     CultureInfo _ci = null;
-    char _chDecimal = '.';
     char _chListSep = ',';
     char _chGroupSep = '\0';
     Func<string, object> _fnResolveName;
@@ -95,7 +90,7 @@ namespace CalcEngine
     #endregion
 
     #region Person Class
-    public class Person
+    public partial class Person
     {
       string _name;
       DateTime _birthDate;
@@ -151,10 +146,43 @@ namespace Lookup
     Dictionary<string, WeakReference> _expCache = new Dictionary<string, WeakReference>();
     object _owner;
     int _addCount;
+
+    public ExpressionRegistry(CalcEngine.CalcEngine owner)
+    {
+      _owner = owner;
+    }
+
     #region ** object model
+    /// <summary>
+    /// Gets the parsed expression for a text, parsing it when it is not cached or was collected.
+    /// </summary>
     public CalcEngine.Expression this[string text]
     {
-      get { return null; }
+      get
+      {
+        WeakReference wr;
+        var x = _expCache.TryGetValue(text, out wr) ? wr.Target as CalcEngine.Expression : null;
+        if (x == null)
+        {
+          // now and then, drop the keys whose expressions were collected
+          if (++_addCount > 100)
+          {
+            var dead = new List<string>();
+            foreach (var entry in _expCache)
+            {
+              if (!entry.Value.IsAlive)
+              {
+                dead.Add(entry.Key);
+              }
+            }
+            dead.ForEach(k => _expCache.Remove(k));
+            _addCount = 0;
+          }
+          x = ((CalcEngine.CalcEngine)_owner).Parse(text);
+          _expCache[text] = new WeakReference(x);
+        }
+        return x;
+      }
     }
     #endregion
   }
@@ -176,50 +204,6 @@ namespace RaldaZa.Framework.Common
         public static Dictionary<string, Assembly> CacheAssemblys { get { return AssemblyCaches.cacheAssemblys; } set { AssemblyCaches.cacheAssemblys = value; } }
         #endregion
     }
-
-    /// <summary>
-    /// 定义文件内容类型的虚基类
-    /// </summary>
-    public abstract class FileType : IExpansion
-    {
-        #region ** fields
-
-        protected internal string[] extensions;
-        protected internal string name;
-        protected internal FileTypeFlags flags;
-        protected internal string filter;
-
-        #endregion
-
-        #region ** methods
-
-        /// <summary>
-        /// 当文件被加载时调用。
-        /// 派生类需要实现该抽象方法实现将从一个未确定类型输入流，
-        /// 解析为某一类型实例的方法。
-        ///</summary>
-        ///<param name="input">含有文件内容的输入流</param>
-        ///<param name="param">打开文件参数信息</param>
-        ///<returns>根据文件内容解析出来的实例对象</returns>
-        protected abstract Object OnLoad(Stream input, OpenFileParams param);
-        #endregion
-
-        #region ** object model 成员列表
-
-        public string Name { get; }
-
-        public Boolean SupportsLoading { get; }
-
-        public Boolean SupportsList { get; }
-        #endregion
-    }
-
-public sealed class RenderedTileEventArgs : EventArgs
-{
- int tileNumber;
- int threadId;
-  public int TileNumber { get; }
-}
 
 public partial class FlexibleMessageBox
 {
@@ -279,6 +263,14 @@ namespace RaldaZa.Framework.Common.Threading
         /// </summary>
         public static ThreadPool Global { get { return ThreadPool.global; } }
         private System.Collections.ArrayList threads;
+
+        /// <summary>
+        /// Makes a pool with room for the given number of worker threads.
+        /// </summary>
+        public ThreadPool(int threadCount)
+        {
+            threads = new System.Collections.ArrayList(threadCount);
+        }
         private bool stopping;
         private WaitableCounter queuedWork;
 
@@ -314,6 +306,15 @@ namespace RaldaZa.Framework.Common.Threading
         {
             private object counter;
             private int count;
+
+            /// <summary>
+            /// Ends the scope: it no longer holds its count on the counter.
+            /// </summary>
+            public void Dispose()
+            {
+                counter = null;
+                count = 0;
+            }
         }
     }
 }
