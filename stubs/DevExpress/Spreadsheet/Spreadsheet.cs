@@ -127,8 +127,6 @@ namespace DevExpress.Spreadsheet
 
         /// <summary>Whether the workbook changed since it was loaded; the program clears the flag.</summary>
         public WorkbookHistory History { get; } = new WorkbookHistory();
-        public DocumentFormat CurrentDocumentFormat { get; private set; } = DocumentFormat.OpenXml;
-        public event EventHandler DocumentLoaded;
 
         /// <summary>The NPOI workbook the cells live in.</summary>
         internal NPOI.SS.UserModel.IWorkbook Book { get; private set; }
@@ -164,10 +162,8 @@ namespace DevExpress.Spreadsheet
             if (format == DocumentFormat.Xls) book = new HSSFWorkbook(stream);
             else if (format == DocumentFormat.Undefined) book = WorkbookFactory.Create(stream);
             else book = new XSSFWorkbook(stream);
-            CurrentDocumentFormat = format == DocumentFormat.Undefined ? (book is HSSFWorkbook ? DocumentFormat.Xls : DocumentFormat.OpenXml) : format;
             Reset(book);
             History.IsDirty = false;
-            DocumentLoaded?.Invoke(this, EventArgs.Empty);
             return true;
         }
 
@@ -479,8 +475,6 @@ namespace DevExpress.Spreadsheet
 
         public Range UsedRange { get { return GetUsedRange(); } }
 
-        public void MergeCells(Range range) { range.Merge(); }
-        public void UnMergeCells(Range range) { range.UnMerge(); }
 
         /// <summary>The merged areas of the sheet, as ranges.</summary>
         public IList<Range> GetMergedRanges()
@@ -494,7 +488,6 @@ namespace DevExpress.Spreadsheet
             return list;
         }
 
-        public void InsertRows(int rowIndex, int count) { Rows.Insert(rowIndex, count); }
         public void DeleteRows(int rowIndex, int count) { Rows.Remove(rowIndex, count); }
 
         public override string ToString() { return Name; }
@@ -686,7 +679,6 @@ namespace DevExpress.Spreadsheet
             return top > bottom || left > right ? null : new Range(Worksheet, top, left, bottom, right);
         }
 
-        public bool IsIntersecting(Range other) { return GetIntersection(other) != null; }
 
         public Range Offset(int rowOffset, int columnOffset)
         {
@@ -699,7 +691,6 @@ namespace DevExpress.Spreadsheet
             return RowCount == 1 && ColumnCount == 1 ? first : first + ":" + new CellReference(BottomRowIndex, RightColumnIndex).FormatAsString();
         }
 
-        public void ClearContents() { foreach (var cell in this) cell.Value = CellValue.Empty; }
 
         public void Clear()
         {
@@ -820,7 +811,6 @@ namespace DevExpress.Spreadsheet
             }
         }
 
-        public bool HasFormula { get { var cell = Find(); return cell != null && cell.CellType == CellType.Formula; } }
 
         /// <summary>The value as the sheet shows it, in the cell's number format.</summary>
         public string DisplayText

@@ -321,8 +321,6 @@ namespace DevExpress.XtraGrid.Views.Base
         }
         public bool Editable { get; set; } = true;
         public int RowCount { get { return rows.Count; } }
-        public int DataRowCount { get { return rows.Count; } }
-        public int SelectedRowsCount { get { return selected.Count; } }
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
         public event EventHandler DoubleClick;
@@ -346,8 +344,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool IsValidRowHandle(int rowHandle) { return rowHandle >= 0 && rowHandle < rows.Count; }
         public object GetRow(int rowHandle) { return IsValidRowHandle(rowHandle) ? rows[rowHandle] : null; }
         public object GetFocusedRow() { return GetRow(focusedRowHandle); }
-        public int GetRowHandle(int dataSourceIndex) { return IsValidRowHandle(dataSourceIndex) ? dataSourceIndex : InvalidRowHandle; }
-        public int GetDataSourceRowIndex(int rowHandle) { return IsValidRowHandle(rowHandle) ? rowHandle : -1; }
 
         public object GetRowCellValue(int rowHandle, string fieldName) { return ValueOf(GetRow(rowHandle), fieldName); }
 
@@ -383,7 +379,6 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public void SetRowCellValue(int rowHandle, GridColumn column, object value) { SetRowCellValue(rowHandle, column.FieldName, value); }
-        public void SetFocusedRowCellValue(string fieldName, object value) { SetRowCellValue(focusedRowHandle, fieldName, value); }
 
         public int[] GetSelectedRows()
         {
@@ -391,9 +386,6 @@ namespace DevExpress.XtraGrid.Views.Base
             return selected.ToArray();
         }
 
-        public void SelectRow(int rowHandle) { if (IsValidRowHandle(rowHandle) && selected.Add(rowHandle)) OnSelectionChanged(); }
-        public void UnselectRow(int rowHandle) { if (selected.Remove(rowHandle)) OnSelectionChanged(); }
-        public bool IsRowSelected(int rowHandle) { return selected.Contains(rowHandle); }
         public void ClearSelection() { if (selected.Count == 0) return; selected.Clear(); OnSelectionChanged(); }
 
         public void SelectAll()
@@ -409,17 +401,8 @@ namespace DevExpress.XtraGrid.Views.Base
             RefreshData();
         }
 
-        public void DeleteSelectedRows()
-        {
-            foreach (int handle in GetSelectedRows().OrderByDescending(h => h))
-                if (IsValidRowHandle(handle) && !rows.IsFixedSize && !rows.IsReadOnly) rows.RemoveAt(handle);
-            RefreshData();
-        }
-
         public void MoveFirst() { FocusedRowHandle = 0; }
-        public void MoveLast() { FocusedRowHandle = rows.Count - 1; }
         public void MoveNext() { FocusedRowHandle = focusedRowHandle + 1; }
-        public void MovePrev() { FocusedRowHandle = focusedRowHandle - 1; }
 
         public void BeginUpdate() { GridControl?.BeginUpdate(); }
         public void EndUpdate() { GridControl?.EndUpdate(); RefreshData(); }
@@ -427,14 +410,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public void EndDataUpdate() { EndUpdate(); }
         public void RefreshRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) GridControl?.Grid.InvalidateRow(rowHandle); }
         public void LayoutChanged() { if (GridControl != null && !syncing) BuildColumns(); }
-        public void PopulateColumns()
-        {
-            Columns.Clear();
-            object row = rows.Count > 0 ? rows[0] : null;
-            if (row == null) return;
-            foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(row))
-                Columns.AddVisible(property.Name, property.DisplayName);
-        }
 
         /// <summary>Reads the rows from the grid control's data source and shows them.</summary>
         public override void RefreshData()
@@ -580,8 +555,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowIndicator { get; set; } = true;
         public bool ShowVertLines { get; set; } = true;
         public bool ShowHorzLines { get; set; } = true;
-        public bool ShowGroupPanel { get; set; } = true;
-        public bool ShowColumnHeaders { get; set; } = true;
     }
 
     public class RowCellStyleEventArgs : EventArgs
@@ -644,7 +617,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             var hit = grid.HitTest(point.X, point.Y);
             info.RowHandle = hit.RowIndex >= 0 ? hit.RowIndex : InvalidRowHandle;
             info.Column = hit.ColumnIndex >= 0 ? grid.Columns[hit.ColumnIndex].Tag as GridColumn : null;
-            info.HitPoint = point;
             return info;
         }
 
@@ -686,41 +658,12 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     {
         public int RowHandle { get; set; } = ColumnView.InvalidRowHandle;
         public GridColumn Column { get; set; }
-        public Point HitPoint { get; set; }
         public bool InRow { get { return RowHandle >= 0; } }
-        public bool InRowCell { get { return RowHandle >= 0 && Column != null; } }
     }
 }
 
 namespace DevExpress.XtraGrid.Views.BandedGrid
 {
-    /// <summary>A band: a caption over a group of columns.</summary>
-    public class GridBand : Component
-    {
-        public string Caption { get; set; }
-        public string Name { get; set; }
-        public int Width { get; set; }
-        public bool Visible { get; set; } = true;
-        public List<BandedGridColumn> Columns { get; } = new List<BandedGridColumn>();
-        public List<GridBand> Children { get; } = new List<GridBand>();
-    }
-
-    public class BandedGridColumn : GridColumn
-    {
-        public GridBand OwnerBand { get; set; }
-    }
-
-    /// <summary>A grid view whose columns sit under bands.</summary>
-    public class BandedGridView : GridView
-    {
-        public List<GridBand> Bands { get; } = new List<GridBand>();
-    }
-
-    public class AdvBandedGridView : BandedGridView { }
-}
-
-namespace DevExpress.XtraGrid.Views.Layout
-{
-    /// <summary>A view that shows each row as a card; the stand-in shows the rows as the grid does.</summary>
-    public class LayoutView : ColumnView { }
+    /// <summary>A grid view whose columns sit under bands; the stand-in shows the columns as the grid does.</summary>
+    public class BandedGridView : GridView { }
 }

@@ -7,6 +7,5 @@ namespace DevExpress.XtraRichEdit
     /// <summary>A rich text editor.</summary>
     public class RichEditControl : RichTextBox
     {
-        public string RtfText { get { return Rtf; } set { Rtf = value; } }
     }
 }

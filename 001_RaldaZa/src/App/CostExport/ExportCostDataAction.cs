@@ -11,7 +11,6 @@ using RaldaZa.QD2013.Service;
 using RaldaZa.Framework.UI;
 using RaldaZa.QD2013.ModelControls.GC;
 using Newtonsoft.Json;
-using System.Data.SQLite;
 using RaldaZa.Framework.Core.Caches;
 using App.ProjectLedger;
 using CalcEngine;
@@ -22,7 +21,6 @@ using App.Handlers;
 using App.ListItems;
 using App.CellStyles;
 using App.Registry;
-using Aspose.Cells;
 
 namespace App.CostExport
 {

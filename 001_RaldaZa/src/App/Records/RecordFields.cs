@@ -18,7 +18,6 @@ using App.Editors;
 using App.Handlers;
 using App.CellStyles;
 using H2.Common;
-using TemplateEngine.Docx;
 using App.Documents;
 
 namespace App.Records

@@ -1,8 +1,3 @@
-using DevExpress.Utils;
-using DevExpress.XtraEditors;
-using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using System;
 using System.Collections;
 using System.Collections.Generic;

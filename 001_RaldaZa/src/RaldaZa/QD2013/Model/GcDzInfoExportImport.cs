@@ -1,6 +1,5 @@
 using System;
 using RaldaZa.Framework.Core;
-using RaldaZa.Utils;
 
 namespace RaldaZa.QD2013.Model
 {
