@@ -29,6 +29,7 @@ namespace DevExpress.Utils
         public bool UseBorderColor { get; set; }
         public bool UseImage { get; set; }
         public bool UsePrint { get; set; }
+        public bool UseBorderStyle { get; set; }
 
         public void Assign(AppearanceOptions source)
         {

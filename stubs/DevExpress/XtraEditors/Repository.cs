@@ -589,6 +589,13 @@ namespace DevExpress.XtraEditors.Repository
     {
         public bool ShowSystemColors { get; set; } = true;
         public Color AutomaticColor { get; set; } = Color.Black;
+
+        /// <summary>The colour of the editor made from these settings that is open now.</summary>
+        public Color Color
+        {
+            get { var edit = OwnerEdit as ColorEdit; return edit != null ? edit.Color : Color.Empty; }
+            set { var edit = OwnerEdit as ColorEdit; if (edit != null) edit.Color = value; }
+        }
         public override string EditorTypeName { get { return "ColorEdit"; } }
         protected override BaseEdit NewEditor() { return new ColorEdit(); }
     }

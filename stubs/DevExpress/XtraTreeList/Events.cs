@@ -49,7 +49,7 @@ namespace DevExpress.XtraTreeList
         public bool EnableAppearanceEvenRow { get; set; }
         public bool EnableAppearanceOddRow { get; set; }
         public int BestFitMaxRowCount { get; set; } = -1;
-        public DefaultBoolean ShowBandsMode { get; set; }
+        public bool ShowBandsMode { get; set; } = true;
         public DrawFocusRectStyle FocusRectStyle { get; set; } = DrawFocusRectStyle.CellFocus;
         public GroupFooterShowMode GroupFooterShowMode { get; set; }
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
@@ -222,6 +222,16 @@ namespace DevExpress.XtraTreeList
         public bool InIndicator { get { return HitInfoType == HitInfoType.Indicator; } }
         public bool InCheckBox { get { return HitInfoType == HitInfoType.CheckBox; } }
     }
+
+    public enum ScrollVisibility { Auto, Always, Never }
+
+    public class BandEventArgs : EventArgs
+    {
+        public BandEventArgs(TreeListBand band) { Band = band; }
+        public TreeListBand Band { get; private set; }
+    }
+
+    public delegate void BandEventHandler(object sender, BandEventArgs e);
 
     public class NodeEventArgs : EventArgs
     {

@@ -217,6 +217,9 @@ namespace DevExpress.XtraTreeList.Nodes
         internal void SetExpandedSilently(bool value) { expanded = value; }
         internal bool HasAsParentOrSelf(TreeListNode node) { return node == this || HasAsParent(node); }
 
+        /// <summary>Expands the node's parents so that the node is shown.</summary>
+        public void ExpandToNode() { for (TreeListNode p = ParentNode; p != null; p = p.ParentNode) p.Expanded = true; }
+
         public void Expand() { Expanded = true; }
         public void Collapse() { Expanded = false; }
 

@@ -99,6 +99,7 @@ namespace DevExpress.XtraTreeList
         public event CustomDrawFooterCellEventHandler CustomDrawFooterCell;
         public event CustomDrawEmptyAreaEventHandler CustomDrawEmptyArea;
         public event CustomDrawNodeImagesEventHandler CustomDrawNodeImages;
+        public event CustomDrawFocusedRowEventHandler CustomDrawFocusedRow;
         public event GetCustomNodeCellEditEventHandler CustomNodeCellEdit;
         public event GetCustomNodeCellEditEventHandler CustomNodeCellEditForEditing;
         public event GetCustomNodeCellStyleEventHandler NodeCellStyle;
@@ -261,6 +262,7 @@ namespace DevExpress.XtraTreeList
 
         /// <summary>The appearances used when the tree list is printed or exported.</summary>
         public TreeListAppearanceCollection AppearancePrint { get; } = new TreeListAppearanceCollection();
+        public AppearanceObject AppearanceFocusedCell { get { return Appearance.FocusedCell; } }
         public string PaintStyleName { get; set; }
         public TreeListSearchInfo SearchInfo { get; } = new TreeListSearchInfo();
         public TreeListDataController DataController { get { return dataController ?? (dataController = new TreeListDataController(this)); } }
@@ -332,6 +334,7 @@ namespace DevExpress.XtraTreeList
             if (updateCount > 0 || initializing) return;
             UpdateScrollBars();
             Invalidate();
+            LayoutUpdated?.Invoke(this, EventArgs.Empty);
         }
 
         public void LayoutChanged() { LayoutChangedInternal(); Layout_Changed?.Invoke(this, EventArgs.Empty); }
@@ -837,6 +840,7 @@ namespace DevExpress.XtraTreeList
 
         private bool PassesFilter(TreeListNode node)
         {
+            if (!MatchesFind(node)) return false;
             foreach (TreeListColumn column in columns)
                 if (column.FilterInfo != null && !column.FilterInfo.Fit(node)) return false;
             if (FilterNode == null) return true;
@@ -1076,7 +1080,7 @@ namespace DevExpress.XtraTreeList
         private int RowHeightValue { get { return RowHeight > 0 ? RowHeight : Font.Height + 6; } }
         private int ColumnHeaderHeight { get { return !OptionsView.ShowColumns ? 0 : ColumnPanelRowHeight > 0 ? ColumnPanelRowHeight : Font.Height + 8; } }
         private int BandRowHeight { get { return BandPanelRowHeight > 0 ? BandPanelRowHeight : Font.Height + 8; } }
-        private bool ShowBands { get { return bands.Count > 0 && OptionsView.ShowBandsMode != DefaultBoolean.False; } }
+        private bool ShowBands { get { return bands.Count > 0 && OptionsView.ShowBandsMode; } }
         private int BandDepth { get { return ShowBands ? Depth(bands) : 0; } }
         private int HeaderHeight { get { return OptionsView.ShowColumns ? BandDepth * BandRowHeight + ColumnHeaderHeight : 0; } }
         private int IndicatorWidthValue { get { return !OptionsView.ShowIndicator ? 0 : IndicatorWidth > 0 ? IndicatorWidth : 16; } }
@@ -1087,7 +1091,8 @@ namespace DevExpress.XtraTreeList
             {
                 int right = ClientSize.Width - (vScroll.Visible ? vScroll.Width : 0);
                 int bottom = ClientSize.Height - (hScroll.Visible ? hScroll.Height : 0) - FooterHeight;
-                return new Rectangle(0, HeaderHeight, Math.Max(0, right), Math.Max(0, bottom - HeaderHeight));
+                int top = PanelTop + HeaderHeight;
+                return new Rectangle(0, top, Math.Max(0, right), Math.Max(0, bottom - top));
             }
         }
 
@@ -1197,8 +1202,10 @@ namespace DevExpress.XtraTreeList
                 if (point.X >= x && point.X < x + widths[c]) { column = c; columnBounds = new Rectangle(x, 0, widths[c], 0); break; }
                 x += widths[c];
             }
-            if (point.Y < HeaderHeight)
+            if (point.Y < PanelTop) return info;
+            if (point.Y < PanelTop + HeaderHeight)
             {
+                point.Y -= PanelTop;
                 int bandHeight = BandDepth * BandRowHeight;
                 info.Column = point.Y >= bandHeight ? column : null;
                 info.HitInfoType = point.Y >= bandHeight ? (column != null ? (point.X >= columnBounds.Right - 4 ? HitInfoType.ColumnEdge : HitInfoType.Column) : HitInfoType.ColumnPanel) : HitInfoType.BandPanel;
@@ -1233,11 +1240,11 @@ namespace DevExpress.XtraTreeList
             if (!IsHandleCreated && Parent == null) return;
             int count = GetVisibleNodes().Count;
             int capacity = VisibleRowCapacity;
-            bool needV = count > capacity;
+            bool needV = VertScrollVisibility == ScrollVisibility.Always || (VertScrollVisibility != ScrollVisibility.Never && count > capacity);
             vScroll.Visible = needV;
             if (needV)
             {
-                vScroll.Maximum = count - 1;
+                vScroll.Maximum = Math.Max(0, count - 1);
                 vScroll.LargeChange = capacity;
                 vScroll.SmallChange = 1;
                 topVisibleIndex = Math.Min(topVisibleIndex, Math.Max(0, count - capacity));
@@ -1245,7 +1252,8 @@ namespace DevExpress.XtraTreeList
             }
             else topVisibleIndex = 0;
             int total = TotalColumnsWidth() + IndicatorWidthValue;
-            bool needH = !OptionsView.AutoWidth && total > ClientSize.Width - (needV ? vScroll.Width : 0);
+            bool needH = HorzScrollVisibility == ScrollVisibility.Always
+                         || (HorzScrollVisibility != ScrollVisibility.Never && !OptionsView.AutoWidth && total > ClientSize.Width - (needV ? vScroll.Width : 0));
             hScroll.Visible = needH;
             if (needH)
             {
@@ -1358,6 +1366,7 @@ namespace DevExpress.XtraTreeList
                 TreeListColumn column = resizingColumn;
                 resizingColumn = null;
                 ColumnWidthChanged?.Invoke(this, new ColumnWidthEventArgs(column));
+                if (column.ParentBand != null) BandWidthChanged?.Invoke(this, new BandEventArgs(column.ParentBand));
             }
         }
 
@@ -1479,6 +1488,7 @@ namespace DevExpress.XtraTreeList
 
         public bool Contains(TreeListNode node) { return nodes.Contains(node); }
         public int IndexOf(TreeListNode node) { return nodes.IndexOf(node); }
+        public int Index(TreeListNode node) { return nodes.IndexOf(node); }
         public TreeListNode[] ToArray() { return nodes.ToArray(); }
 
         public void Add(TreeListNode node)

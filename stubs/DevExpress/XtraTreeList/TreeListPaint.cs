@@ -37,7 +37,12 @@ namespace DevExpress.XtraTreeList
                 DrawEmptyArea(cache, area);
                 DrawRows(cache, area, shown, widths);
                 ViewInfo.Update(area, topVisibleIndex, Math.Min(GetVisibleNodes().Count - topVisibleIndex, VisibleRowCapacity + 1), RowAppearanceForViewInfo());
-                if (OptionsView.ShowColumns) DrawHeaders(cache, shown, widths);
+                if (OptionsView.ShowColumns)
+                {
+                    e.Graphics.TranslateTransform(0, PanelTop);
+                    DrawHeaders(cache, shown, widths);
+                    e.Graphics.TranslateTransform(0, -PanelTop);
+                }
                 if (OptionsView.ShowSummaryFooter) DrawFooter(cache, area, shown, widths);
             }
         }
@@ -151,6 +156,13 @@ namespace DevExpress.XtraTreeList
             {
                 TreeListNode node = rows[i];
                 int x = IndicatorWidthValue - leftCoord;
+                if (node == focusedNode && CustomDrawFocusedRow != null)
+                {
+                    var rowBounds = new Rectangle(x, y, area.Right - x, rowHeight);
+                    var focused = new CustomDrawFocusedRowEventArgs(cache, rowBounds, RowAppearance(node, i), node, null);
+                    CustomDrawFocusedRow(this, focused);
+                    if (focused.Handled) { if (IndicatorWidthValue > 0) DrawIndicator(cache, node, new Rectangle(0, y, IndicatorWidthValue, rowHeight)); continue; }
+                }
                 for (int c = 0; c < shown.Count; c++)
                 {
                     TreeListColumn column = shown[c];

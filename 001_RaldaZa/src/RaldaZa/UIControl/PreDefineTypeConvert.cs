@@ -1,4 +1,5 @@
 using System;
+using DevExpress.Data;
 
 namespace RaldaZa.UIControl
 {

@@ -51,7 +51,7 @@ namespace RaldaZa.QD2013.WorkSpace
                 // focus.
                 if (focusedFycode != null && focusedFycode.ToString().Length == 2)
                 {
-                    OperatingTreeList.FocusedNode = OperatingTreeList.FocusedNode.PrevVisualNode;
+                    OperatingTreeList.FocusedNode = OperatingTreeList.FocusedNode.PrevVisibleNode;
                 }
             }
         }

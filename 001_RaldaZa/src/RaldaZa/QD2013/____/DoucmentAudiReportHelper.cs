@@ -7,7 +7,6 @@ using System.Linq;
 using DevExpress.XtraRichEdit.API.Native;
 using System.Diagnostics;
 using System.Windows;
-using DevExpress.XtraEditors.Filtering.Templates;
 using DevExpress.XtraVerticalGrid.Rows;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
