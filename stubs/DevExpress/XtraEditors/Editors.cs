@@ -34,8 +34,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Base of the editors: an edit value, its change events and the settings (Properties).</summary>
-    public class BaseEdit : BaseControl
+    public class BaseEdit : BaseControl, ISupportInitialize
     {
+        public void BeginInit() { Properties.BeginUpdate(); }
+        public void EndInit() { Properties.EndUpdate(); }
+
         private RepositoryItem properties;
         private object editValue;
         private bool settingValue;
@@ -897,8 +900,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A panel with a DevExpress border style and appearance.</summary>
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
+        public void BeginInit() { SuspendLayout(); }
+        public void EndInit() { ResumeLayout(); }
+
         public PanelControl()
         {
             LookAndFeel = new UserLookAndFeel(this);

@@ -328,8 +328,11 @@ namespace DevExpress.XtraTreeList
         public void ForceInitialize() { if (reloadPending) { initializing = false; RefreshDataSource(); } }
 
         /// <summary>Recomputes the rows and redraws (after columns, nodes or their visibility change).</summary>
+        private bool buildingVisibleNodes;
+
         internal void LayoutChangedInternal()
         {
+            if (buildingVisibleNodes) return;
             visibleNodes = null;
             if (updateCount > 0 || initializing) return;
             UpdateScrollBars();
@@ -822,20 +825,60 @@ namespace DevExpress.XtraTreeList
         internal List<TreeListNode> GetVisibleNodes()
         {
             if (visibleNodes != null) return visibleNodes;
+            if (buildingVisibleNodes) return new List<TreeListNode>();
             var shown = new List<TreeListNode>();
-            AddVisible(nodes, shown);
+            buildingVisibleNodes = true;
+            try { AddVisible(nodes, shown); }
+            finally { buildingVisibleNodes = false; }
             visibleNodes = shown;
             return shown;
         }
 
         private void AddVisible(TreeListNodes level, List<TreeListNode> shown)
         {
-            foreach (TreeListNode node in level)
+            foreach (TreeListNode node in SortedForDisplay(level))
             {
-                if (!node.Visible || !PassesFilter(node)) continue;
+                if (!PassesFilter(node) || !node.Visible) continue;
                 shown.Add(node);
                 if (node.Expanded) AddVisible(node.Nodes, shown);
             }
+        }
+
+        /// <summary>The nodes of one level in the order the sorted columns (SortOrder, by SortIndex) give.</summary>
+        private IEnumerable<TreeListNode> SortedForDisplay(TreeListNodes level)
+        {
+            var sortColumns = new List<TreeListColumn>();
+            foreach (TreeListColumn column in columns) if (column.SortOrder != SortOrder.None) sortColumns.Add(column);
+            if (sortColumns.Count == 0 || level.Count < 2) return level;
+            sortColumns.Sort((a, b) => (a.SortIndex < 0 ? int.MaxValue : a.SortIndex).CompareTo(b.SortIndex < 0 ? int.MaxValue : b.SortIndex));
+            var ordered = new List<TreeListNode>(level);
+            var position = new Dictionary<TreeListNode, int>();
+            for (int i = 0; i < ordered.Count; i++) position[ordered[i]] = i;
+            ordered.Sort((x, y) =>
+            {
+                foreach (TreeListColumn column in sortColumns)
+                {
+                    int result = CompareValues(x, y, column);
+                    if (result != 0) return column.SortOrder == SortOrder.Descending ? -result : result;
+                }
+                return position[x].CompareTo(position[y]);
+            });
+            return ordered;
+        }
+
+        private int CompareValues(TreeListNode x, TreeListNode y, TreeListColumn column)
+        {
+            object a = x.GetValue(column), b = y.GetValue(column);
+            if (CompareNodeValues != null)
+            {
+                var e = new CompareNodeValuesEventArgs(x, y, a, b, column, column.SortOrder == SortOrder.Descending ? Data.ColumnSortOrder.Descending : Data.ColumnSortOrder.Ascending);
+                CompareNodeValues(this, e);
+                if (e.Result != 0) return e.Result;
+            }
+            if (a == null || a is DBNull) return b == null || b is DBNull ? 0 : -1;
+            if (b == null || b is DBNull) return 1;
+            if (a.GetType() == b.GetType() && a is IComparable) return ((IComparable)a).CompareTo(b);
+            return string.Compare(Convert.ToString(a), Convert.ToString(b), StringComparison.CurrentCulture);
         }
 
         private bool PassesFilter(TreeListNode node)
