@@ -99,6 +99,7 @@ namespace DevExpress.XtraTreeList
         public event CustomDrawFooterCellEventHandler CustomDrawFooterCell;
         public event CustomDrawEmptyAreaEventHandler CustomDrawEmptyArea;
         public event CustomDrawNodeImagesEventHandler CustomDrawNodeImages;
+        public event CustomDrawFocusedRowEventHandler CustomDrawFocusedRow;
         public event GetCustomNodeCellEditEventHandler CustomNodeCellEdit;
         public event GetCustomNodeCellEditEventHandler CustomNodeCellEditForEditing;
         public event GetCustomNodeCellStyleEventHandler NodeCellStyle;
@@ -261,6 +262,7 @@ namespace DevExpress.XtraTreeList
 
         /// <summary>The appearances used when the tree list is printed or exported.</summary>
         public TreeListAppearanceCollection AppearancePrint { get; } = new TreeListAppearanceCollection();
+        public AppearanceObject AppearanceFocusedCell { get { return Appearance.FocusedCell; } }
         public string PaintStyleName { get; set; }
         public TreeListSearchInfo SearchInfo { get; } = new TreeListSearchInfo();
         public TreeListDataController DataController { get { return dataController ?? (dataController = new TreeListDataController(this)); } }
@@ -326,12 +328,16 @@ namespace DevExpress.XtraTreeList
         public void ForceInitialize() { if (reloadPending) { initializing = false; RefreshDataSource(); } }
 
         /// <summary>Recomputes the rows and redraws (after columns, nodes or their visibility change).</summary>
+        private bool buildingVisibleNodes;
+
         internal void LayoutChangedInternal()
         {
+            if (buildingVisibleNodes) return;
             visibleNodes = null;
             if (updateCount > 0 || initializing) return;
             UpdateScrollBars();
             Invalidate();
+            LayoutUpdated?.Invoke(this, EventArgs.Empty);
         }
 
         public void LayoutChanged() { LayoutChangedInternal(); Layout_Changed?.Invoke(this, EventArgs.Empty); }
@@ -819,24 +825,65 @@ namespace DevExpress.XtraTreeList
         internal List<TreeListNode> GetVisibleNodes()
         {
             if (visibleNodes != null) return visibleNodes;
+            if (buildingVisibleNodes) return new List<TreeListNode>();
             var shown = new List<TreeListNode>();
-            AddVisible(nodes, shown);
+            buildingVisibleNodes = true;
+            try { AddVisible(nodes, shown); }
+            finally { buildingVisibleNodes = false; }
             visibleNodes = shown;
             return shown;
         }
 
         private void AddVisible(TreeListNodes level, List<TreeListNode> shown)
         {
-            foreach (TreeListNode node in level)
+            foreach (TreeListNode node in SortedForDisplay(level))
             {
-                if (!node.Visible || !PassesFilter(node)) continue;
+                if (!PassesFilter(node) || !node.Visible) continue;
                 shown.Add(node);
                 if (node.Expanded) AddVisible(node.Nodes, shown);
             }
         }
 
+        /// <summary>The nodes of one level in the order the sorted columns (SortOrder, by SortIndex) give.</summary>
+        private IEnumerable<TreeListNode> SortedForDisplay(TreeListNodes level)
+        {
+            var sortColumns = new List<TreeListColumn>();
+            foreach (TreeListColumn column in columns) if (column.SortOrder != SortOrder.None) sortColumns.Add(column);
+            if (sortColumns.Count == 0 || level.Count < 2) return level;
+            sortColumns.Sort((a, b) => (a.SortIndex < 0 ? int.MaxValue : a.SortIndex).CompareTo(b.SortIndex < 0 ? int.MaxValue : b.SortIndex));
+            var ordered = new List<TreeListNode>(level);
+            var position = new Dictionary<TreeListNode, int>();
+            for (int i = 0; i < ordered.Count; i++) position[ordered[i]] = i;
+            ordered.Sort((x, y) =>
+            {
+                foreach (TreeListColumn column in sortColumns)
+                {
+                    int result = CompareValues(x, y, column);
+                    if (result != 0) return column.SortOrder == SortOrder.Descending ? -result : result;
+                }
+                return position[x].CompareTo(position[y]);
+            });
+            return ordered;
+        }
+
+        private int CompareValues(TreeListNode x, TreeListNode y, TreeListColumn column)
+        {
+            object a = x.GetValue(column), b = y.GetValue(column);
+            if (CompareNodeValues != null)
+            {
+                var e = new CompareNodeValuesEventArgs(x, y, a, b, column, column.SortOrder == SortOrder.Descending ? Data.ColumnSortOrder.Descending : Data.ColumnSortOrder.Ascending);
+                CompareNodeValues(this, e);
+                if (e.Result != 0) return e.Result;
+            }
+            if (a == null || a is DBNull) return b == null || b is DBNull ? 0 : -1;
+            if (b == null || b is DBNull) return 1;
+            if (a.GetType() == b.GetType() && a is IComparable) return ((IComparable)a).CompareTo(b);
+            return string.Compare(Convert.ToString(a), Convert.ToString(b), StringComparison.CurrentCulture);
+        }
+
         private bool PassesFilter(TreeListNode node)
         {
+            if (!MatchesFind(node)) return false;
             foreach (TreeListColumn column in columns)
                 if (column.FilterInfo != null && !column.FilterInfo.Fit(node)) return false;
             if (FilterNode == null) return true;
@@ -1076,7 +1123,7 @@ namespace DevExpress.XtraTreeList
         private int RowHeightValue { get { return RowHeight > 0 ? RowHeight : Font.Height + 6; } }
         private int ColumnHeaderHeight { get { return !OptionsView.ShowColumns ? 0 : ColumnPanelRowHeight > 0 ? ColumnPanelRowHeight : Font.Height + 8; } }
         private int BandRowHeight { get { return BandPanelRowHeight > 0 ? BandPanelRowHeight : Font.Height + 8; } }
-        private bool ShowBands { get { return bands.Count > 0 && OptionsView.ShowBandsMode != DefaultBoolean.False; } }
+        private bool ShowBands { get { return bands.Count > 0 && OptionsView.ShowBandsMode; } }
         private int BandDepth { get { return ShowBands ? Depth(bands) : 0; } }
         private int HeaderHeight { get { return OptionsView.ShowColumns ? BandDepth * BandRowHeight + ColumnHeaderHeight : 0; } }
         private int IndicatorWidthValue { get { return !OptionsView.ShowIndicator ? 0 : IndicatorWidth > 0 ? IndicatorWidth : 16; } }
@@ -1087,7 +1134,8 @@ namespace DevExpress.XtraTreeList
             {
                 int right = ClientSize.Width - (vScroll.Visible ? vScroll.Width : 0);
                 int bottom = ClientSize.Height - (hScroll.Visible ? hScroll.Height : 0) - FooterHeight;
-                return new Rectangle(0, HeaderHeight, Math.Max(0, right), Math.Max(0, bottom - HeaderHeight));
+                int top = PanelTop + HeaderHeight;
+                return new Rectangle(0, top, Math.Max(0, right), Math.Max(0, bottom - top));
             }
         }
 
@@ -1197,8 +1245,10 @@ namespace DevExpress.XtraTreeList
                 if (point.X >= x && point.X < x + widths[c]) { column = c; columnBounds = new Rectangle(x, 0, widths[c], 0); break; }
                 x += widths[c];
             }
-            if (point.Y < HeaderHeight)
+            if (point.Y < PanelTop) return info;
+            if (point.Y < PanelTop + HeaderHeight)
             {
+                point.Y -= PanelTop;
                 int bandHeight = BandDepth * BandRowHeight;
                 info.Column = point.Y >= bandHeight ? column : null;
                 info.HitInfoType = point.Y >= bandHeight ? (column != null ? (point.X >= columnBounds.Right - 4 ? HitInfoType.ColumnEdge : HitInfoType.Column) : HitInfoType.ColumnPanel) : HitInfoType.BandPanel;
@@ -1233,11 +1283,11 @@ namespace DevExpress.XtraTreeList
             if (!IsHandleCreated && Parent == null) return;
             int count = GetVisibleNodes().Count;
             int capacity = VisibleRowCapacity;
-            bool needV = count > capacity;
+            bool needV = VertScrollVisibility == ScrollVisibility.Always || (VertScrollVisibility != ScrollVisibility.Never && count > capacity);
             vScroll.Visible = needV;
             if (needV)
             {
-                vScroll.Maximum = count - 1;
+                vScroll.Maximum = Math.Max(0, count - 1);
                 vScroll.LargeChange = capacity;
                 vScroll.SmallChange = 1;
                 topVisibleIndex = Math.Min(topVisibleIndex, Math.Max(0, count - capacity));
@@ -1245,7 +1295,8 @@ namespace DevExpress.XtraTreeList
             }
             else topVisibleIndex = 0;
             int total = TotalColumnsWidth() + IndicatorWidthValue;
-            bool needH = !OptionsView.AutoWidth && total > ClientSize.Width - (needV ? vScroll.Width : 0);
+            bool needH = HorzScrollVisibility == ScrollVisibility.Always
+                         || (HorzScrollVisibility != ScrollVisibility.Never && !OptionsView.AutoWidth && total > ClientSize.Width - (needV ? vScroll.Width : 0));
             hScroll.Visible = needH;
             if (needH)
             {
@@ -1358,6 +1409,7 @@ namespace DevExpress.XtraTreeList
                 TreeListColumn column = resizingColumn;
                 resizingColumn = null;
                 ColumnWidthChanged?.Invoke(this, new ColumnWidthEventArgs(column));
+                if (column.ParentBand != null) BandWidthChanged?.Invoke(this, new BandEventArgs(column.ParentBand));
             }
         }
 
@@ -1479,6 +1531,7 @@ namespace DevExpress.XtraTreeList
 
         public bool Contains(TreeListNode node) { return nodes.Contains(node); }
         public int IndexOf(TreeListNode node) { return nodes.IndexOf(node); }
+        public int Index(TreeListNode node) { return nodes.IndexOf(node); }
         public TreeListNode[] ToArray() { return nodes.ToArray(); }
 
         public void Add(TreeListNode node)
