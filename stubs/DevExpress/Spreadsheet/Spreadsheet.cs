@@ -241,6 +241,13 @@ namespace DevExpress.Spreadsheet
         public void BeginUpdate() { }
         public void EndUpdate() { }
 
+        private int changedEventSuspended;
+
+        /// <summary>While suspended, a spreadsheet control showing the workbook raises no cell-changed events.</summary>
+        public void SuspendChangedEvent() { changedEventSuspended++; }
+        public void ResumeChangedEvent() { if (changedEventSuspended > 0) changedEventSuspended--; }
+        internal bool IsChangedEventSuspended { get { return changedEventSuspended > 0; } }
+
         /// <summary>Evaluates every formula of the workbook.</summary>
         public void Calculate()
         {
@@ -431,6 +438,23 @@ namespace DevExpress.Spreadsheet
         }
 
         public WorksheetView ActiveView { get; private set; }
+        public SheetAutoFilter AutoFilter { get { return autoFilter ?? (autoFilter = new SheetAutoFilter(this)); } }
+
+        /// <summary>The colours a view draws selected cells in.</summary>
+        public Color SelectionFillColor { get; set; }
+        public SelectionFont SelectionFont { get; } = new SelectionFont();
+
+        /// <summary>The top left cell a view shows; a spreadsheet control scrolls there.</summary>
+        public CellPosition ScrollPosition { get; private set; } = new CellPosition(0, 0);
+        internal event EventHandler Scrolled;
+
+        public void ScrollTo(int rowIndex, int columnIndex)
+        {
+            ScrollPosition = new CellPosition(columnIndex, rowIndex);
+            Scrolled?.Invoke(this, EventArgs.Empty);
+        }
+
+        private SheetAutoFilter autoFilter;
 
         /// <summary>The selected cells; A1 until something else is selected.</summary>
         public Range Selection
@@ -493,6 +517,105 @@ namespace DevExpress.Spreadsheet
         public override string ToString() { return Name; }
     }
 
+    /// <summary>A cell's place on its sheet.</summary>
+    public class CellPosition
+    {
+        public CellPosition(int columnIndex, int rowIndex) { ColumnIndex = columnIndex; RowIndex = rowIndex; }
+        public int ColumnIndex { get; private set; }
+        public int RowIndex { get; private set; }
+    }
+
+    public class SelectionFont { public Color Color { get; set; } }
+
+    /// <summary>The sheet's filter over its used range: the first row holds the headings, and rows below whose
+    /// cells do not show one of a filtered column's values are hidden.</summary>
+    public class SheetAutoFilter
+    {
+        private readonly Worksheet sheet;
+        private readonly Dictionary<int, AutoFilterColumn> columns = new Dictionary<int, AutoFilterColumn>();
+        private bool enabled;
+
+        internal SheetAutoFilter(Worksheet sheet) { this.sheet = sheet; }
+
+        public Range Range { get; private set; }
+
+        public bool Enabled
+        {
+            get { return enabled; }
+            set
+            {
+                enabled = value;
+                if (value)
+                {
+                    Range = sheet.GetUsedRange();
+                    sheet.Sheet.SetAutoFilter(new CellRangeAddress(Range.TopRowIndex, Range.BottomRowIndex, Range.LeftColumnIndex, Range.RightColumnIndex));
+                }
+                else
+                {
+                    columns.Clear();
+                    ShowAll();
+                    Range = null;
+                }
+            }
+        }
+
+        /// <summary>The filter of the n-th column of the filter range.</summary>
+        public AutoFilterColumnCollection Columns { get { return new AutoFilterColumnCollection(this); } }
+
+        internal AutoFilterColumn Column(int offset)
+        {
+            if (!columns.TryGetValue(offset, out var column)) columns[offset] = column = new AutoFilterColumn();
+            return column;
+        }
+
+        /// <summary>Hides the rows of the range that fail a column's filter and shows the others.</summary>
+        public void Apply()
+        {
+            if (!enabled || Range == null) return;
+            for (int r = Range.TopRowIndex + 1; r <= Range.BottomRowIndex; r++)
+            {
+                bool show = columns.All(c => c.Value.Values.Count == 0 || c.Value.Values.Contains(sheet.Cells[r, Range.LeftColumnIndex + c.Key].DisplayText));
+                sheet.Rows[r].Visible = show;
+            }
+        }
+
+        private void ShowAll()
+        {
+            if (Range == null) return;
+            for (int r = Range.TopRowIndex + 1; r <= Range.BottomRowIndex; r++) sheet.Rows[r].Visible = true;
+        }
+    }
+
+    public class AutoFilterColumnCollection
+    {
+        private readonly SheetAutoFilter filter;
+        internal AutoFilterColumnCollection(SheetAutoFilter filter) { this.filter = filter; }
+        public AutoFilterColumn this[int index] { get { return filter.Column(index); } }
+    }
+
+    /// <summary>The values one column of a filter lets through; none means any.</summary>
+    public class AutoFilterColumn
+    {
+        internal HashSet<string> Values { get; } = new HashSet<string>();
+        public void Clear() { Values.Clear(); }
+        public void AddValueFilterItem(string value) { Values.Add(value ?? string.Empty); }
+    }
+
+    /// <summary>What lies under a point of a worksheet view.</summary>
+    public class SpreadsheetHitInfo
+    {
+        public Column Column { get; internal set; }
+        public CellViewInfo ViewInfo { get; internal set; }
+    }
+
+    /// <summary>A cell as a view shows it: the cell, its column and its bounds in pixels.</summary>
+    public class CellViewInfo
+    {
+        public Cell CellValue { get; internal set; }
+        public int Index { get; internal set; }
+        public Rectangle Bounds { get; internal set; }
+    }
+
     /// <summary>Page margins of a worksheet, in inches.</summary>
     public class Margins
     {
@@ -513,6 +636,36 @@ namespace DevExpress.Spreadsheet
         internal WorksheetView(Worksheet worksheet) { this.worksheet = worksheet; Margins = new Margins(worksheet.Sheet); }
 
         public Margins Margins { get; private set; }
+
+        /// <summary>The cell under a point, counted in pixels (96 per inch) from the top left of the sheet.</summary>
+        public SpreadsheetHitInfo GetHitInfo(Point point)
+        {
+            var info = new SpreadsheetHitInfo();
+            if (point.X < 0 || point.Y < 0) return info;
+            int top = 0, row = 0;
+            while (true)
+            {
+                var r = worksheet.Rows[row];
+                int height = r.Visible ? (int)Math.Round(r.Height * 96 / 72) : 0;
+                if (point.Y < top + height) break;
+                top += height; row++;
+            }
+            int left = 0, column = 0;
+            while (true)
+            {
+                int width = worksheet.Sheet.IsColumnHidden(column) ? 0 : (int)Math.Round(worksheet.Sheet.GetColumnWidthInPixels(column));
+                if (point.X < left + width) break;
+                left += width; column++;
+            }
+            var cell = worksheet.Cells[row, column];
+            info.ViewInfo = new CellViewInfo
+            {
+                CellValue = cell,
+                Index = column,
+                Bounds = new Rectangle(left, top, (int)Math.Round(worksheet.Sheet.GetColumnWidthInPixels(column)), (int)Math.Round(worksheet.Rows[row].Height * 96 / 72)),
+            };
+            return info;
+        }
 
         /// <summary>The paper; A4 and letter map onto the sheet's print setup, other sizes keep it.</summary>
         public System.Drawing.Printing.PaperKind PaperKind
@@ -570,7 +723,7 @@ namespace DevExpress.Spreadsheet
     /// <summary>A rectangle of cells; the value, formula and format calls apply to each cell of it.</summary>
     public class Range : IEnumerable<Cell>
     {
-        internal Range(Worksheet worksheet, int top, int left, int bottom, int right)
+        protected internal Range(Worksheet worksheet, int top, int left, int bottom, int right)
         {
             Worksheet = worksheet;
             TopRowIndex = Math.Min(top, bottom); BottomRowIndex = Math.Max(top, bottom);
@@ -586,6 +739,7 @@ namespace DevExpress.Spreadsheet
         public int ColumnIndex { get { return LeftColumnIndex; } }
         public int RowCount { get { return BottomRowIndex - TopRowIndex + 1; } }
         public int ColumnCount { get { return RightColumnIndex - LeftColumnIndex + 1; } }
+        public int EndColumnIndex { get { return RightColumnIndex; } }
         public Cell FirstCell { get { return new Cell(Worksheet, TopRowIndex, LeftColumnIndex); } }
         public Cell LastCell { get { return new Cell(Worksheet, BottomRowIndex, RightColumnIndex); } }
 
@@ -608,6 +762,21 @@ namespace DevExpress.Spreadsheet
         }
 
         public void SetValue(object value) { Value = CellValue.FromObject(value); }
+
+        /// <summary>The cells of the range that hold a formula.</summary>
+        public IEnumerable<Cell> FormulaArray { get { return this.Where(c => c.Find()?.CellType == CellType.Formula); } }
+
+        /// <summary>The cells of this range that also lie in another, without hidden rows and columns when asked.</summary>
+        public IEnumerable<Cell> EnumerateCells(Range within, bool visibleOnly)
+        {
+            var part = GetIntersection(within);
+            if (part == null) yield break;
+            foreach (var cell in part)
+            {
+                if (visibleOnly && (!Worksheet.Rows[cell.RowIndex].Visible || Worksheet.Sheet.IsColumnHidden(cell.ColumnIndex))) continue;
+                yield return cell;
+            }
+        }
 
         public string NumberFormat
         {
@@ -725,6 +894,13 @@ namespace DevExpress.Spreadsheet
         public override string ToString() { return GetReferenceA1(); }
     }
 
+    /// <summary>The rectangle from one cell to another, given as top row, left column, bottom row, right column.</summary>
+    public class CellRange : Range
+    {
+        public CellRange(Worksheet worksheet, int topRowIndex, int leftColumnIndex, int bottomRowIndex, int rightColumnIndex)
+            : base(worksheet, topRowIndex, leftColumnIndex, bottomRowIndex, rightColumnIndex) { }
+    }
+
     /// <summary>One cell, over the NPOI cell at its place (made when first written).</summary>
     public class Cell : Range
     {
@@ -739,6 +915,9 @@ namespace DevExpress.Spreadsheet
         }
 
         internal ICellStyle NpoiStyle { get { return Find()?.CellStyle; } }
+
+        /// <summary>The merged area the cell belongs to, or null.</summary>
+        public Range Merged { get { return IsMerged ? GetMergedRange() : null; } }
 
         public override CellValue Value
         {
@@ -833,6 +1012,17 @@ namespace DevExpress.Spreadsheet
         public int Index { get; private set; }
         public Cell this[int columnIndex] { get { return new Cell(Worksheet, Index, columnIndex); } }
 
+        /// <summary>The row's cells from column A to the last one that exists.</summary>
+        public IEnumerable<Cell> Items
+        {
+            get
+            {
+                var row = NpoiRow(false);
+                int last = row == null ? 0 : row.LastCellNum;
+                for (int c = 0; c < last; c++) yield return this[c];
+            }
+        }
+
         private IRow NpoiRow(bool create)
         {
             var row = Worksheet.Sheet.GetRow(Index);
@@ -856,6 +1046,18 @@ namespace DevExpress.Spreadsheet
         {
             get { return !(NpoiRow(false)?.ZeroHeight ?? false); }
             set { NpoiRow(true).ZeroHeight = !value; }
+        }
+
+        /// <summary>The row's place among the visible rows of the sheet, or -1 when it is hidden.</summary>
+        public int VisibleIndex
+        {
+            get
+            {
+                if (!Visible) return -1;
+                int hidden = 0;
+                for (int r = 0; r < Index; r++) if (Worksheet.Sheet.GetRow(r)?.ZeroHeight ?? false) hidden++;
+                return Index - hidden;
+            }
         }
     }
 

@@ -34,14 +34,6 @@ namespace DevExpress.XtraSpreadsheet
 
     public class SpreadsheetAppearance { public AppearanceObject Disabled { get; } = new AppearanceObject(); }
 
-    /// <summary>A cell's place on its sheet.</summary>
-    public class CellPosition
-    {
-        public CellPosition(int columnIndex, int rowIndex) { ColumnIndex = columnIndex; RowIndex = rowIndex; }
-        public int ColumnIndex { get; private set; }
-        public int RowIndex { get; private set; }
-    }
-
     public class SpreadsheetCellEventArgs : EventArgs
     {
         public SpreadsheetCellEventArgs(Cell cell, CellValue oldValue) { Cell = cell; OldValue = oldValue; }
@@ -81,6 +73,7 @@ namespace DevExpress.XtraSpreadsheet
         private readonly DataGridView grid;
         private Workbook document;
         private bool syncing;
+        private Worksheet shownSheet;
 
         public SpreadsheetControl()
         {
@@ -178,9 +171,26 @@ namespace DevExpress.XtraSpreadsheet
                     grid.Columns[c].SortMode = DataGridViewColumnSortMode.NotSortable;
                 }
                 grid.RowCount = Math.Max(used.BottomRowIndex + 2, MinimumRows);
+                for (int r = used.TopRowIndex; r <= used.BottomRowIndex; r++)
+                    if (!sheet.Rows[r].Visible) grid.Rows[r].Visible = false;
+                if (!sheet.SelectionFillColor.IsEmpty) grid.DefaultCellStyle.SelectionBackColor = sheet.SelectionFillColor;
+                if (!sheet.SelectionFont.Color.IsEmpty) grid.DefaultCellStyle.SelectionForeColor = sheet.SelectionFont.Color;
+                if (shownSheet != sheet)
+                {
+                    if (shownSheet != null) shownSheet.Scrolled -= OnSheetScrolled;
+                    sheet.Scrolled += OnSheetScrolled;
+                    shownSheet = sheet;
+                }
             }
             finally { syncing = false; }
             grid.Invalidate();
+        }
+
+        private void OnSheetScrolled(object sender, EventArgs e)
+        {
+            var position = ((Worksheet)sender).ScrollPosition;
+            if (position.RowIndex < grid.RowCount) grid.FirstDisplayedScrollingRowIndex = position.RowIndex;
+            if (position.ColumnIndex < grid.ColumnCount) grid.FirstDisplayedScrollingColumnIndex = position.ColumnIndex;
         }
 
         /// <summary>Writes typed text into a cell: a number stays a number, '=' starts a formula.</summary>
@@ -194,7 +204,7 @@ namespace DevExpress.XtraSpreadsheet
             else if (text.StartsWith("=")) cell.Formula = text;
             else if (double.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture, out double number)) cell.Value = number;
             else cell.Value = text;
-            CellValueChanged?.Invoke(this, new SpreadsheetCellEventArgs(cell, old));
+            if (!document.IsChangedEventSuspended) CellValueChanged?.Invoke(this, new SpreadsheetCellEventArgs(cell, old));
         }
 
         private void SyncSelection()
