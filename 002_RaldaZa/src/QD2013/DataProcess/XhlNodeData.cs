@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.DataProcess.Model.InterModel;
-using Interpreter.Nodes;
 
 namespace RaldaZa.QD2013.DataProcess
 {

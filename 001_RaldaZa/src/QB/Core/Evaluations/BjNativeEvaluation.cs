@@ -16,7 +16,6 @@ using QB.Core.Services;
 using QB.Infrastructure.Interfaces;
 using QB.Model;
 using QB.TaskCenter;
-using JZW.Json;
 using Newtonsoft.Json;
 
 namespace QB.Core.Evaluations

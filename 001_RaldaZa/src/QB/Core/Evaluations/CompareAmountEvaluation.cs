@@ -14,7 +14,6 @@ using QB.Core.Toolss.CompleteSource;
 using QB.Infrastructure.Interfaces;
 using QB.Model;
 using QB.TaskCenter;
-using JZW.Json;
 
 namespace QB.Core.Evaluations
 {

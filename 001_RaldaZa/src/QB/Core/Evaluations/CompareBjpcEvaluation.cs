@@ -15,7 +15,6 @@ using QB.Infrastructure.Interfaces;
 using QB.Model;
 using QB.Model.WinformView.Detail;
 using QB.TaskCenter;
-using JZW.Json;
 
 namespace QB.Core.Evaluations
 {

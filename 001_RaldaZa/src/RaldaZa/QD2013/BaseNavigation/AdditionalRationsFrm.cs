@@ -19,8 +19,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using taurus.plum;
-using taurus.plum.Reflection;
 
 namespace RaldaZa.QD2013.BaseNavigation
 {

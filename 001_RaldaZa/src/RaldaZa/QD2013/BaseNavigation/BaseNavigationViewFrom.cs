@@ -4,7 +4,6 @@ using RaldaZa.QD2013.TemplateCenter;
 using System;
 using System.Windows.Forms;
 
-using taurus.plum;
 using RaldaZa.QD2013.Entity;
 using RaldaZa.Framework.Core;
 

@@ -8,7 +8,6 @@ using RaldaZa.QD2013.Interface;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.WeiFenXiController;
-using RaldaZa.QD2013.WeifenLuo.WinFormsUI.Docking;
 using DataProcess;
 using DataProcess.GlobalData;
 

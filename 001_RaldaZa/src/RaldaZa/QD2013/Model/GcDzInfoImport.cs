@@ -5,7 +5,6 @@ using System.Security.Cryptography;
 using System.Xml;
 using System.Xml.Linq;
 using DevExpress.Spreadsheet;
-using TriSun;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Core.Expression;
 using RaldaZa.Framework.Core.Threads;

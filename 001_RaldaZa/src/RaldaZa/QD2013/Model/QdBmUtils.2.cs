@@ -9,7 +9,6 @@ using DevExpress.XtraEditors;
 
 using RaldaZa.Data;
 using RaldaZa.Data.SQLite;
-using Common.Data.SQLite;
 
 
 

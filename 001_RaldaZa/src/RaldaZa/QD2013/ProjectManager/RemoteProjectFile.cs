@@ -1,5 +1,4 @@
 using System;
-using libx;
 
 namespace RaldaZa.QD2013.ProjectManager
 {

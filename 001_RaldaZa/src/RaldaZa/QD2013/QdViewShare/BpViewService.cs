@@ -3,7 +3,6 @@ using RaldaZa.CommonLib;
 using RaldaZa.QD2013.Args;
 using RaldaZa.QD2013.Business;
 using RaldaZa.QD2013.Model;
-using nSoftHelper;
 using YuChuangPack;
 
 namespace RaldaZa.QD2013.QdViewShare

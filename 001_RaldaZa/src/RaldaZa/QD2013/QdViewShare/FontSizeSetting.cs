@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.Business;
-using nSoftHelper;
 
 namespace RaldaZa.QD2013.QdViewShare
 {

@@ -11,7 +11,6 @@ using RaldaZa.UIControl;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList.Views.Grid;
 using RaldaZa.CommonLib;
-using nSoftHelper;
 using XxjNavData = System.Collections.Generic.List<RaldaZa.QD2013.Model.XxjNavClass>;
 using XxjReturnData = System.Collections.Generic.List<RaldaZa.QD2013.Model.ReturnXXJModel>;
 using XxjReturnDetilsData = System.Collections.Generic.List<RaldaZa.QD2013.Model.ReturnXXJDetilsModel>;

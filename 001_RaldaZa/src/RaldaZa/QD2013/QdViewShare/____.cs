@@ -4,7 +4,6 @@ using RaldaZa.QD2013.Business;
 using RaldaZa.QD2013.HsUI.Actions;
 using RaldaZa.QD2013.Interface;
 using RaldaZa.QD2013.Model;
-using nSoftHelper;
 
 namespace RaldaZa.QD2013.QdViewShare
 {

@@ -4,7 +4,6 @@ using RaldaZa.QD2013.DataProcess.Model.InterModel;
 using RaldaZa.QD2013.DataProcess.Model.StardModel;
 using RaldaZa.QD2013.Interface;
 using RaldaZa.QD2013.Model;
-using Interpreter.Nodes;
 
 namespace RaldaZa.QD2013.DataProcess.Module
 {

@@ -1,7 +1,7 @@
 using System;
-using RaldaZa.Framework.Core.Zip.Zip;
-using RaldaZa.Framework.Core.Zip;
-using RaldaZa.Framework.Core.Zip.Zip.Compression;
+using ICSharpCode.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib;
+using ICSharpCode.SharpZipLib.Zip.Compression;
 
 namespace RaldaZa.Framework.Core.YJBA
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.QD2013.Model;
-using idotnet.Expression;
 
 namespace RaldaZa.QD2013.QdViewShare.Check
 {

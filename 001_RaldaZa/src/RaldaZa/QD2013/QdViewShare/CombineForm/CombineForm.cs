@@ -2,7 +2,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Custom;
 using System.Windows.Forms;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.Model.Policy;

@@ -7,7 +7,6 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
 using Newtonsoft.Json;
-using System.Custom;
 using RaldaZa.Common;
 using DevExpress.XtraEditors.Controls;
 using RaldaZa.Extension;

@@ -2,7 +2,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.CombineForm;
 using RaldaZa.QD2013.QDBusiness.CheckElementBusiness;
 using System.ComponentModel;
-using System.Custom;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using RaldaZa.QD2013.QDCommon;

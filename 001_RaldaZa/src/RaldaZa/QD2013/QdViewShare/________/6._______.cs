@@ -1,6 +1,5 @@
 using BrightIdeasSoftware;
 using System;
-using System.Collections.Generic.Extensions;
 using System.ComponentModel;
 using System.Windows.Forms;
 

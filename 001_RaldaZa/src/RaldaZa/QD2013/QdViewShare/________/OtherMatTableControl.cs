@@ -1,7 +1,6 @@
 using BrightIdeasSoftware;
 using System;
 using System.Collections.Generic;
-using System.Collections.Generic.Extensions;
 using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.QdViewShare.其它材料价格引用

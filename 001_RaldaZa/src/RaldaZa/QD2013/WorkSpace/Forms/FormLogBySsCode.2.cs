@@ -1,7 +1,6 @@
 using RaldaZa.QD2013.Math;
 using System.ComponentModel;
 using System.Windows.Forms;
-using vcSpell;
 using DevExpress.XtraTreeList;
 using RaldaZa.QD2013.QDBusiness.Document;
 using RaldaZa.Framework.Core.Utility;

@@ -5,7 +5,6 @@ using DevExpress.Spreadsheet;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Layout.Events;
-using MathLib;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;

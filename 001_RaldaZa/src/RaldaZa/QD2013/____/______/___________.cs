@@ -12,7 +12,6 @@ using DevExpress.Skins;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Newtonsoft.Json;
-using XMLHelper;
 using System.Collections;
 using RaldaZa.QD2013.TemplateCenter;
 using System.Xml.Linq;

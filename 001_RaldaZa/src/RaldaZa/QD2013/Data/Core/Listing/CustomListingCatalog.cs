@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
-using System.Data.SchemaExtenstions;
 using System.Data.Common;
 using System.Data.SQLite;
 using RaldaZa.QD2013.Data.Core.Listing.Model;

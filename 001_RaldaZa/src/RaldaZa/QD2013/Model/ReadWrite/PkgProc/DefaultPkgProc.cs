@@ -1,7 +1,7 @@
 using System.IO;
 using System.Security.Cryptography;
 using RaldaZa.QD2013.Model.ReadWrite.PkgCoders;
-using RaldaZa.Framework.Core.Zip.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace RaldaZa.QD2013.Model.ReadWrite.PkgProc
 {

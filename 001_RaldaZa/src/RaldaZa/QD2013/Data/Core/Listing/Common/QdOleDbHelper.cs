@@ -1,7 +1,6 @@
 using System.Data.Common;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using CSharpWin;
 using SqlQueryHelpers;
 
 namespace RaldaZa.QD2013.Data.Core.Listing.Common

@@ -1,6 +1,5 @@
 using QDCommon.Project.Compare;
 using QDCommon.Project.LocationInfo;
-using TencentFormatLibrary;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.LocationInfo;
 using CxProjectManager;

@@ -1,7 +1,6 @@
 using System;
 using QDCommon.Project.Compare;
 using QDCommon.Project.LocationInfo;
-using TencentFormatLibrary;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.LocationInfo;
 using CxProjectManager;
