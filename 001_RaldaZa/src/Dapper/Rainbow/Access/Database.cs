@@ -17,7 +17,7 @@ namespace Dapper.Rainbow.Access
         internal static Action<TDatabase> initializer;
         private static ConcurrentDictionary<Type, string> tableNameMap;
 
-        public class Table<T, TId>
+        public partial class Table<T, TId>
         {
             public Database<TDatabase> database;
             internal string tableName;

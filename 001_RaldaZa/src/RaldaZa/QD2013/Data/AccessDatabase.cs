@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using RaldaZa.Framework.Core.DapperEx.Rainbow.Access;
+using Dapper.Rainbow.Access;
 using System.IO;
 using System.Data.Common;
 using System.Data.OleDb;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
-using RaldaZa.Framework.Core.DapperEx.Rainbow.Sqlite;
+using Dapper.Rainbow.Sqlite;
 using RaldaZa.QD2013.Data.Entity;
 using System.Linq;
 using System.Linq.Expressions;

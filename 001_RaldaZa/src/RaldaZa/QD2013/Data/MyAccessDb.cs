@@ -1,5 +1,5 @@
 using System;
-using RaldaZa.Framework.Core.DapperEx.Rainbow.Access;
+using Dapper.Rainbow.Access;
 
 
 namespace RaldaZa.QD2013.Data

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.Framework.Core.DapperEx.Rainbow.Sqlite;
+using Dapper.Rainbow.Sqlite;
 using RaldaZa.QD2013.Model;
 using RaldaZa.Framework.Core.Utility;
 using System.Windows.Forms;

@@ -3,7 +3,7 @@ using System;
 
 namespace RaldaZa.QD2013.Data
 {
-    public class MySqliteDb<TDatabase> : SqliteDatabase<TDatabase> where TDatabase : RaldaZa.Framework.Core.DapperEx.Rainbow.Sqlite.Database<TDatabase>, new()
+    public class MySqliteDb<TDatabase> : SqliteDatabase<TDatabase> where TDatabase : Dapper.Rainbow.Sqlite.Database<TDatabase>, new()
     {
         #region 构造函数
 

@@ -1,7 +1,7 @@
 using System;
 using System.Data.Common;
 using System.Data.OleDb;
-using RaldaZa.Framework.Core.DapperEx.Rainbow.Access;
+using Dapper.Rainbow.Access;
 
 using System.Linq.Expressions;
 using RaldaZa.QD2013.Data.Entity;

@@ -3,7 +3,7 @@ using System.Linq.Expressions;
 using System.Data.SQLite;
 using System.Data.Common;
 using System.IO;
-using RaldaZa.Framework.Core.DapperEx.Rainbow.Sqlite;
+using Dapper.Rainbow.Sqlite;
 
 namespace RaldaZa.QD2013.Data
 {
