@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Model.勘察设计造价.中间层;
 
 namespace RaldaZa.QD2013.Model
 {
@@ -7,20 +6,9 @@ namespace RaldaZa.QD2013.Model
         void Calc(Element element); 
     }
 
-    public interface IBzSm
-    {
-        string DataAsRtf { get; set; }
-        string TempleteDataAsRtf { get; set; }
-    }
-
     public interface IUpdateBzSm
     {
         void UpdateBZSMRTF(IBzSm obj);
-    }
-
-    public interface IDoReportBzSm
-    {
-        bool DoReport(IBzSm obj,DoReportBzSmKind kind);
     }
 
 }

@@ -1,6 +1,4 @@
 
-using Raldaza.Excel;
-using cx.Model.Database;
 
 namespace RaldaZa.QD2013.ProjectManager
 {
