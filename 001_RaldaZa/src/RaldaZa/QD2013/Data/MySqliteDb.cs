@@ -3,11 +3,7 @@ using System;
 
 namespace RaldaZa.QD2013.Data
 {
-<<<<<<< HEAD
-    public class MySqliteDb<TDatabase> : SqliteDatabase<TDatabase> where TDatabase : Dapper.Rainbow.Sqlite.Database<TDatabase>, new()
-=======
-    public partial class MySqliteDb<TDatabase> : SqliteDatabase<TDatabase> where TDatabase : RaldaZa.Framework.Core.DapperEx.Rainbow.Sqlite.Database<TDatabase>, new()
->>>>>>> main
+    public partial class MySqliteDb<TDatabase> : SqliteDatabase<TDatabase> where TDatabase : Dapper.Rainbow.Sqlite.Database<TDatabase>, new()
     {
         #region 构造函数
 
