@@ -1,7 +1,7 @@
 using System;
-using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib;
-using ICSharpCode.SharpZipLib.Zip.Compression;
+using RaldaZa.Framework.Core.Zip.Zip;
+using RaldaZa.Framework.Core.Zip;
+using RaldaZa.Framework.Core.Zip.Zip.Compression;
 
 namespace RaldaZa.Framework.Core.YJBA
 {

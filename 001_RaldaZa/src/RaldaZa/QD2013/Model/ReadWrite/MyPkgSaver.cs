@@ -3,7 +3,7 @@ using System.IO;
 using RaldaZa.Engine.Core;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Core.Security;
-using ICSharpCode.SharpZipLib.Zip;
+using RaldaZa.Framework.Core.Zip.Zip;
 using System.Security.Cryptography;
 
 namespace RaldaZa.QD2013.Model.ReadWrite

@@ -1,7 +1,7 @@
 using RaldaZa.Engine.Core;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Core.Security;
-using ICSharpCode.SharpZipLib.Zip;
+using RaldaZa.Framework.Core.Zip.Zip;
 using System;
 using System.Collections.Generic;
 using System.Text;

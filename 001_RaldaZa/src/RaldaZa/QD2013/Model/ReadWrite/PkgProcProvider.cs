@@ -1,6 +1,6 @@
 using RaldaZa.Engine.Core;
 using RaldaZa.Framework.Core;
-using ICSharpCode.SharpZipLib.Zip;
+using RaldaZa.Framework.Core.Zip.Zip;
 using RaldaZa.Framework.Core.Security;
 
 namespace RaldaZa.QD2013.Model.ReadWrite

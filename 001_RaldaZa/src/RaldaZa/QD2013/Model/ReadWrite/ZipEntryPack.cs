@@ -1,6 +1,6 @@
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Core.Security;
-using ICSharpCode.SharpZipLib.Zip;
+using RaldaZa.Framework.Core.Zip.Zip;
 using System;
 using System.IO;
 

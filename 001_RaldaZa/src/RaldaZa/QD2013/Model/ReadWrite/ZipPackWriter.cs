@@ -3,7 +3,7 @@ using System.IO;
 using RaldaZa.Framework.Core.Csharp3.BaseType.Char;
 using RaldaZa.Framework.Core.Security;
 using RaldaZa.Framework.Core.Util;
-using ICSharpCode.SharpZipLib.Zip;
+using RaldaZa.Framework.Core.Zip.Zip;
 using RaldaZa.Framework.Encrypt.Cert;
 using RaldaZa.QD2013.Model.ReadWrite.PkgProc;
 using RaldaZa.Framework.Core.Res;
