@@ -14,7 +14,7 @@ namespace System.Data.SQLite
 
         public SQLiteConnection(string connectionString)
         {
-            Inner = new SqliteConnection(connectionString);
+            Inner = new SqliteConnection(WithoutEmptyValues(connectionString));
             Inner.StateChange += (sender, e) => OnStateChange(e);
         }
 
@@ -23,7 +23,23 @@ namespace System.Data.SQLite
 
         public static void ClearAllPools() => SqliteConnection.ClearAllPools();
 
-        public override string ConnectionString { get => Inner.ConnectionString; set => Inner.ConnectionString = value; }
+        public override string ConnectionString { get => Inner.ConnectionString; set => Inner.ConnectionString = WithoutEmptyValues(value); }
+
+        /// <summary>
+        /// System.Data.SQLite takes a key with an empty value ("password=;") as not given; Mono's parser refuses it,
+        /// so such keys are dropped before the string is handed on.
+        /// </summary>
+        private static string WithoutEmptyValues(string connectionString)
+        {
+            if (string.IsNullOrEmpty(connectionString))
+                return connectionString;
+            var parts = connectionString.Split(';');
+            return string.Join(";", Array.FindAll(parts, part =>
+            {
+                int equals = part.IndexOf('=');
+                return part.Trim().Length > 0 && (equals < 0 || part.Substring(equals + 1).Trim().Length > 0);
+            }));
+        }
         public override string Database => Inner.Database;
         public override string DataSource => Inner.DataSource;
         public override string ServerVersion => Inner.ServerVersion;
@@ -52,7 +68,7 @@ namespace System.Data.SQLite
         public void SetPassword(string databasePassword) => Inner.SetPassword(databasePassword);
 
         /// <summary>Re-keys an open database; needs a libsqlite3 built with encryption.</summary>
-        public void ChangePassword(string newPassword) => Inner.ChangePassword(newPassword);
+        public void ChangePassword(string newPassword) => SQLiteException.Run(() => Inner.ChangePassword(newPassword));
 
         public new SQLiteTransaction BeginTransaction() => (SQLiteTransaction)BeginDbTransaction(IsolationLevel.Unspecified);
         public new SQLiteTransaction BeginTransaction(IsolationLevel isolationLevel) => (SQLiteTransaction)BeginDbTransaction(isolationLevel);
@@ -125,6 +141,10 @@ namespace System.Data.SQLite
             catch (SqliteException exception)
             {
                 throw new SQLiteException(exception.Message, exception);
+            }
+            catch (EntryPointNotFoundException exception) when (exception.Message.Contains("sqlite3_key") || exception.Message.Contains("sqlite3_rekey"))
+            {
+                throw new SQLiteException("This libsqlite3 has no encryption, so a database password can be neither applied nor changed.", exception);
             }
         }
 
