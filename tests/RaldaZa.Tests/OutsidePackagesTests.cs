@@ -2,6 +2,9 @@ using System;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
+using System.Text;
+using ICSharpCode.SharpZipLib.Zip;
+using QB.Core.Helpers;
 using RaldaZa.QD2013.Data.Common.Utils;
 using VELVEREL.Core.Common;
 using Xunit;
@@ -76,6 +79,43 @@ namespace RaldaZa.Tests
             RzUtils.RunWith(service => html = service.RunCompile(template, "fees", null, model));
 
             Assert.Equal("<h1>Fees &lt;2024&gt;</h1><tr><td>A1</td><td>12.50</td></tr><tr><td>B2</td><td>-</td></tr> mail@x.cn", html);
+        }
+
+        [Fact]
+        public void ZipHelper_ZipsAFileWithItsPasswordAndUnzipsItBack()
+        {
+            var source = Path.Combine(_folder, "report.txt");
+            File.WriteAllText(source, "清单 bill of quantities", Encoding.UTF8);
+            var archive = Path.Combine(_folder, "report.zip");
+            var helper = new ZipHelper();
+
+            Assert.True(helper.ZipFile(source, archive, 6));
+            Assert.Equal(string.Empty, helper.UZip(archive, Path.Combine(_folder, "out")));
+
+            Assert.Equal("清单 bill of quantities", File.ReadAllText(Path.Combine(_folder, "out", "report.txt"), Encoding.UTF8));
+            Assert.False(helper.ZipFile(Path.Combine(_folder, "missing.txt"), archive, 6));
+        }
+
+        [Fact]
+        public void ZipHelper_SkipsEntriesThatWouldLandOutsideTheTargetFolder()
+        {
+            var archive = Path.Combine(_folder, "evil.zip");
+            using (var zip = new ZipOutputStream(File.Create(archive)))
+            {
+                zip.Password = "ZIP_PASSWORD_PLACEHOLDER";
+                foreach (var name in new[] { "../escaped.txt", "kept.txt" })
+                {
+                    zip.PutNextEntry(new ZipEntry(name));
+                    var bytes = Encoding.UTF8.GetBytes(name);
+                    zip.Write(bytes, 0, bytes.Length);
+                }
+            }
+            var target = Path.Combine(_folder, "target");
+
+            new ZipHelper().UZip(archive, target);
+
+            Assert.True(File.Exists(Path.Combine(target, "kept.txt")));
+            Assert.False(File.Exists(Path.Combine(_folder, "escaped.txt")));
         }
     }
 }
