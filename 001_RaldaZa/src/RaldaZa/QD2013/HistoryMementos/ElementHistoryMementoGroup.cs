@@ -1,3 +1,4 @@
+using System;
 using RaldaZa.QD2013.Model;
 using System.Collections.Generic;
 
@@ -13,5 +14,35 @@ namespace RaldaZa.QD2013.HistoryMementos
         /// Several mementos recorded as one undo step.
         /// </summary>
         private readonly List<IMemento> _iMementoList;
+
+        public ElementHistoryMementoGroup(string name, List<IMemento> mementoList)
+            : base(name)
+        {
+            _iMementoList = mementoList;
+        }
+
+        /// <summary>
+        /// 按记录的倒序逐个撤销；返回的一组历史按其正序，可整组还原
+        /// </summary>
+        protected override IHistoryMemento OnUndo()
+        {
+            var redoList = new List<IMemento>();
+            for (int i = _iMementoList.Count - 1; i >= 0; i--)
+            {
+                redoList.Insert(0, _iMementoList[i].Undo());
+            }
+            return new ElementHistoryMementoGroup(Name, redoList);
+        }
+
+        public override void FocusToElement(Action<object> focusAction)
+        {
+            if (_iMementoList.Count > 0)
+                _iMementoList[0].FocusToElement(focusAction);
+        }
+
+        protected override void DoDispose()
+        {
+            _iMementoList.ForEach(m => m.Dispose());
+        }
     }
 }

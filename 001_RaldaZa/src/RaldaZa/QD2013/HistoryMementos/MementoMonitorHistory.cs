@@ -6,5 +6,9 @@ namespace RaldaZa.QD2013.HistoryMementos
     /// </summary>
     public class MementoMonitorHistory : ElementHistoryMementoGroup
     {
+        public MementoMonitorHistory(string name, System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento> mementoList)
+            : base(name, mementoList)
+        {
+        }
     }
 }

@@ -145,5 +145,85 @@ namespace RaldaZa.QD2013.Lock
         /// </summary>
         [DllImport("Jj16Lock.dll", EntryPoint = "#38", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         public static extern int GetMainId();
+
+        /// <summary>
+        /// 按操作码调用加密锁的检查函数；加密锁不在或没有授权时返回 false
+        /// </summary>
+        static bool DoCommand(string id, OpCode code)
+        {
+            switch (code)
+            {
+                case OpCode.ExistAdminLock:
+                    return CheckValidRegInfo(id);
+                case OpCode.IsNormalUse:
+                    return ExistId(id);
+                case OpCode.DoCheckOpenId:
+                    return OpenId(id);
+                default:
+                    return false;
+            }
+        }
+
+        public static bool CheckCommandId(string id)
+        {
+            return DoCommand(id, OpCode.ExistAdminLock);
+        }
+
+        public static bool CheckId(string id)
+        {
+            return DoCommand(id, OpCode.IsNormalUse);
+        }
+
+        public static bool CheckOpenId(string id)
+        {
+            return DoCommand(id, OpCode.DoCheckOpenId);
+        }
+
+        public static bool CheckOIds(int aKind)
+        {
+            return CheckOpenIds(aKind);
+        }
+
+        /// <summary>
+        /// 调用以 StringBuilder 返回文本的函数（缓冲 size 个字符）
+        /// </summary>
+        static string ReadText(System.Func<StringBuilder, int, bool> call, int size = 512)
+        {
+            StringBuilder ret = new StringBuilder(size);
+            call(ret, ret.Capacity);
+            return ret.ToString();
+        }
+
+        public static string GetNotExistOpenNames() { return ReadText(DoGetNotExistOpenNames); }
+
+        public static string GetOpenedHostInfo() { return ReadText(DoGetOpenedHostInfo); }
+
+        public static string GetOpenedLockIds() { return ReadText(DoGetOpenedLockIds); }
+
+        public static string GetLockIdByCurSoft() { return ReadText(DoGetLockIdByCurSoft); }
+
+        public static string GetLockIdByNameOrIds(string nameOrIds) { return ReadText((s, n) => DoGetLockIdByNameOrIds(nameOrIds, s, n)); }
+
+        public static string GetCurSoftExpireInfo(int leve) { return ReadText((s, n) => DoGetCurSoftExpireInfo(leve, s, n)); }
+
+        public static string GetIdentInfos() { return ReadText(DoGetIdentInfos); }
+
+        public static string GetSsLocalLockNos() { return ReadText(DoGetSsLocalLockNos); }
+
+        public static string GetSsLocalLockSns() { return ReadText(DoGetSsLocalLockSns); }
+
+        public static string GetSsLocalLockNoAndSns() { return ReadText(DoGetSsLocalLockNoAndSns); }
+
+        public static string GetSsLockKvs(string key, string valueKey) { return ReadText((s, n) => DoGetSsLockKvs(key, valueKey, s, n)); }
+
+        /// <summary>
+        /// 编码
+        /// </summary>
+        public static string PK(string data) { return ReadText((s, n) => DoPk(data, s, n), 65536); }
+
+        /// <summary>
+        /// 解码
+        /// </summary>
+        public static string UnPK(string data) { return ReadText((s, n) => DoUnPK(data, s, n), 65536); }
     }
 }

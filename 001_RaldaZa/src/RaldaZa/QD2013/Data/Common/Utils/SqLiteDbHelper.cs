@@ -164,9 +164,22 @@ namespace RaldaZa.QD2013.Data.Common.Utils
             _dbConn = GetDBConnection();
         }
 
+        /// <summary>
+        /// 建立标准库的表（脚本 Data/Resources/Schema/StandardDb.sql 嵌在程序里；已有的表不动）
+        /// </summary>
         public void CreateTables()
         {
+            using (var stream = typeof(SqLiteDbHelper).Assembly.GetManifestResourceStream(StandardDbSchema))
+            using (var reader = new StreamReader(stream))
+            {
+                ExecuteNonQuery(reader.ReadToEnd());
+            }
         }
+
+        /// <summary>
+        /// 标准库建表脚本的资源名
+        /// </summary>
+        public const string StandardDbSchema = "RaldaZa.QD2013.Data.Resources.Schema.StandardDb.sql";
 
 
         /// <summary>

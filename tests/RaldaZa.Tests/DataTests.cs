@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using RaldaZa.QD2013.Data.Common.Utils;
+using RaldaZa.QD2013.Data.Core.Listing;
+using Xunit;
+using ListingModel = RaldaZa.QD2013.Data.Core.Listing.Model.Listing;
+using ListingPropertiesModel = RaldaZa.QD2013.Data.Core.Listing.Model.ListingProperties;
+using ListingWorkContentsModel = RaldaZa.QD2013.Data.Core.Listing.Model.ListingWorkContents;
+
+namespace RaldaZa.Tests
+{
+    public class DataTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "raldaza-data-" + Guid.NewGuid().ToString("N"));
+        private readonly string _dbPath;
+
+        public DataTests()
+        {
+            Directory.CreateDirectory(_folder);
+            _dbPath = Path.Combine(_folder, "qd.db");
+            // A standard library database made from the shipped schema script.
+            var helper = new SqLiteDbHelper(_dbPath);
+            helper.CreateDbFile();
+            helper.CreateTables();
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(_folder, true); } catch (IOException) { }
+        }
+
+        private static ListingModel NewListing(string bh, string mc, int catalogId)
+        {
+            return new ListingModel { BH = bh, MC = mc, DW = "m3", CatalogID = catalogId, PYM = "" };
+        }
+
+        [Fact]
+        public void ListingBll_ReadsListingsBackFromADatabaseMadeFromTheSchema()
+        {
+            var bll = new ListingBll(_dbPath, null);
+            bll.Insert(new List<ListingModel> { NewListing("010101001", "平整场地", 1), NewListing("010101002", "挖一般土方", 1), NewListing("010401001", "砖基础", 4) });
+
+            var model = bll.GetModel("010101002");
+            Assert.Equal("挖一般土方", model.MC);
+            Assert.Equal(2, model.ID);
+            Assert.Equal(2, bll.GetListByCatalogId("1").Rows.Count);
+            Assert.Null(bll.GetModel("999999999"));
+        }
+
+        [Fact]
+        public void InsertPlus_AppendsAfterTheLastIdAndSortNumber()
+        {
+            var bll = new ListingBll(_dbPath, null);
+            Assert.Equal(0, bll.GetMaxId());
+            bll.Insert(new List<ListingModel> { NewListing("010101001", "平整场地", 1) });
+            bll.Update("idx", "7", "1");
+
+            var added = NewListing("010101003", "挖沟槽土方", 1);
+            Assert.True(bll.InsertPlus(new List<ListingModel> { added }));
+
+            var read = bll.GetModel("010101003");
+            Assert.Equal(2, read.ID);
+            Assert.Equal(8, read.Idx);
+        }
+
+        [Fact]
+        public void GetListByQDBHRange_ExpandsACodeRangeKeepingTheLeadingZeros()
+        {
+            var bll = new ListingBll(_dbPath, null);
+            bll.Insert(new[] { "010101001", "010101002", "010101003", "010101004", "010102001" }.Select(bh => NewListing(bh, bh, 1)).ToList());
+
+            var rows = bll.GetListByQDBHRange("010101002-3，010102001").Rows.Cast<System.Data.DataRow>().Select(r => r["BH"].ToString()).ToList();
+
+            Assert.Equal(new[] { "010101002", "010101003", "010102001" }, rows.OrderBy(s => s));
+        }
+
+        [Fact]
+        public void DeleteList_RemovesOnlyTheGivenIds()
+        {
+            var bll = new ListingBll(_dbPath, null);
+            bll.Insert(new[] { "A1", "A2", "A3" }.Select(bh => NewListing(bh, bh, 1)).ToList());
+
+            Assert.True(bll.DeleteList("1,3"));
+
+            Assert.Equal(new[] { "A2" }, bll.GetModelList("").Select(m => m.BH));
+        }
+
+        [Fact]
+        public void ListingProperties_InsertCustomUpdatesFeaturesWhoseNameExistsAndAddsTheRest()
+        {
+            var bll = new ListingPropertiesBll(_dbPath, null);
+            bll.Insert(new List<ListingPropertiesModel> { new ListingPropertiesModel { ListingID = "5", PropertiesID = "1", PropertiesName = "土壤类别", PropertiesValue = "一类土", Idx = 1 } });
+
+            var dal = new ListingProperties(_dbPath, null);
+            dal.InsertCustom(new List<ListingPropertiesModel>
+            {
+                new ListingPropertiesModel { ListingID = "5", PropertiesID = "1", PropertiesName = "土壤类别", PropertiesValue = "三类土", Idx = 1 },
+                new ListingPropertiesModel { ListingID = "5", PropertiesID = "2", PropertiesName = "弃土运距", PropertiesValue = "5km", Idx = 2 },
+            });
+
+            var list = bll.GetModelList("ListingID=5").OrderBy(p => p.Idx).ToList();
+            Assert.Equal(new[] { "三类土", "5km" }, list.Select(p => p.PropertiesValue));
+            Assert.Equal(new[] { 1, 2 }, list.Select(p => p.ID));
+        }
+
+        [Fact]
+        public void ListingWorkContents_AreFoundByListingAndWorkContent()
+        {
+            var bll = new ListingWorkContentsBll(_dbPath, null);
+            bll.Insert(new List<ListingWorkContentsModel>
+            {
+                new ListingWorkContentsModel { ListingID = "5", WorkType = "土方挖填", Idx = 1 },
+                new ListingWorkContentsModel { ListingID = "6", WorkType = "运输", Idx = 1 },
+            });
+
+            Assert.True(bll.IsExsistListingWorkContentsByWIDAndLID("2", "6"));
+            Assert.False(bll.IsExsistListingWorkContentsByWIDAndLID("2", "5"));
+            Assert.Equal("土方挖填", bll.GetModel("5", "1").WorkType);
+            Assert.Null(bll.GetModel("5", "2"));
+        }
+    }
+}
