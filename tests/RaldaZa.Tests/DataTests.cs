@@ -58,7 +58,7 @@ namespace RaldaZa.Tests
             bll.Update("idx", "7", "1");
 
             var added = NewListing("010101003", "挖沟槽土方", 1);
-            Assert.True(bll.InsertPlus(new List<ListingModel> { added }));
+            Assert.True(new Listing(_dbPath, null).InsertPlus(new List<ListingModel> { added }));
 
             var read = bll.GetModel("010101003");
             Assert.Equal(2, read.ID);
