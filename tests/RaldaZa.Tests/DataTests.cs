@@ -5,6 +5,7 @@ using System.Linq;
 using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.Data.Core.Listing;
 using Xunit;
+using CatalogModel = RaldaZa.QD2013.Data.Core.Listing.Model.Catalog;
 using ListingModel = RaldaZa.QD2013.Data.Core.Listing.Model.Listing;
 using ListingPropertiesModel = RaldaZa.QD2013.Data.Core.Listing.Model.ListingProperties;
 using ListingWorkContentsModel = RaldaZa.QD2013.Data.Core.Listing.Model.ListingWorkContents;
@@ -103,6 +104,34 @@ namespace RaldaZa.Tests
             var list = bll.GetModelList("ListingID=5").OrderBy(p => p.Idx).ToList();
             Assert.Equal(new[] { "三类土", "5km" }, list.Select(p => p.PropertiesValue));
             Assert.Equal(new[] { 1, 2 }, list.Select(p => p.ID));
+        }
+
+        [Fact]
+        public void CatalogBll_InsertPlusNumbersATreeDepthFirstUnderItsParent()
+        {
+            var bll = new CatalogBll(_dbPath, null);
+            var rootId = bll.Insert(new CatalogModel { Name = "房屋建筑", Code = "01", ParentID = -1, Sort = 1 });
+            var earthwork = new CatalogModel { Name = "土石方工程", Code = "0101" };
+            earthwork.ChildCatalogs.Add(new CatalogModel { Name = "土方工程", Code = "010101" });
+
+            Assert.True(bll.InsertPlus(new List<CatalogModel> { earthwork, new CatalogModel { Name = "地基处理", Code = "0102" } }, rootId));
+
+            var child = bll.GetModel(earthwork.ChildCatalogs[0].ID);
+            Assert.Equal("土方工程", child.Name);
+            Assert.Equal(earthwork.ID, child.ParentID);
+            Assert.Equal(earthwork.Sort + 1, child.Sort);
+            Assert.Equal(rootId, bll.GetModel(earthwork.ID).ParentID);
+            Assert.Null(bll.GetModel(999));
+        }
+
+        [Fact]
+        public void CatalogBll_AddsAMissingColumnOnce()
+        {
+            var bll = new CatalogBll(_dbPath, null);
+            Assert.False(bll.ExistColumn("Dq"));
+            Assert.True(bll.AddColumn("Dq", "varchar(50)"));
+            Assert.True(bll.ExistColumn("Dq"));
+            Assert.False(bll.AddColumn("Dq; drop table Listing", "text"));
         }
 
         [Fact]

@@ -149,6 +149,14 @@ namespace RaldaZa.QD2013.Data.Core
             return Helper.ExecuteDataTable(sqlString, parameters);
         }
 
+        /// <summary>
+        /// 逐行读取；用完须释放
+        /// </summary>
+        public DataReaderWrap ExecuteReader(CommandType commandType, string sqlString, params SQLiteParameter[] parameters)
+        {
+            return new DataReaderWrap(Helper.ExecuteReader(sqlString, parameters));
+        }
+
         #endregion
     }
 }

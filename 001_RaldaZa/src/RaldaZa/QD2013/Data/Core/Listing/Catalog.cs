@@ -96,7 +96,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
             }
             // Returns true only when ExecuteSqlTran reports success for the whole set of
             // statements.
-            if (ExecuteSqlTran(al))
+            if (ExecuteSqlTran(al) > 0)
             {
                 flag = true;
             }
@@ -126,11 +126,11 @@ namespace RaldaZa.QD2013.Data.Core.Listing
                     cur.ParentID = id;
                     cur.Sort = ++maxSort;
                     al.Add(GenergalInsertSql(cur));
-                    if (cur.TreeItems.Count > 0)
+                    if (cur.ChildCatalogs.Count > 0)
                     {
                         // Reassigning models only changes this call's captured variable. The
                         // ForEach below keeps iterating the list it started on.
-                        models = cur.TreeItems;
+                        models = cur.ChildCatalogs;
                         genSqlAction(models, cur.ID);
                     }
                 };
@@ -142,7 +142,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
             // Top-level items get parentId (-1 by default) as ParentID. The models passed in are
             // changed in place with their new ID, ParentID and Sort.
             genSqlAction(list, parentId);
-            if (ExecuteSqlTran(al))
+            if (ExecuteSqlTran(al) > 0)
             {
                 flag = true;
             }
@@ -309,7 +309,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
                     model.Param = dr["Param"].ToString();
                     model.Factor = dr["Factor"].ToString();
                     model.Attachment = dr["Attachment"].ToString();
-                    model.Idx = dr["Idx"].ToString();
+                    model.Idx = dr["Idx"].ToString() == "" ? (int?)null : Convert.ToInt32(dr["Idx"]);
                     model.Height = dr["Height"].ToString();
                     model.Align = dr["Align"].ToString();
                 }
@@ -343,7 +343,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
                 model.Param = row["Param"].ToString();
                 model.Factor = row["Factor"].ToString();
                 model.Attachment = row["Attachment"].ToString();
-                model.Idx = row["Idx"].ToString();
+                model.Idx = row["Idx"].ToString() == "" ? (int?)null : Convert.ToInt32(row["Idx"]);
                 model.Height = row["Height"].ToString();
                 model.Align = row["Align"].ToString();
             }
@@ -379,7 +379,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
             // Yields max+1. For example, a highest Sort of 7 gives 8.
             strSql.Append("select max(" + FieldName + ")+1 from Catalog");
 
-            return (int)ExecuteScalar(CommandType.Text, strSql.ToString());
+            return Convert.ToInt32(ExecuteScalar(CommandType.Text, strSql.ToString()));
         }
 
         /// <summary>
@@ -407,7 +407,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
             strSql.Append(@"'" + SqlText(model.Param) + "',");
             strSql.Append(@"'" + SqlText(model.Factor) + "',");
             strSql.Append(@"" + "null" + ",");
-            strSql.Append(@"'" + SqlText(model.Idx) + "',");
+            strSql.Append(@"'" + SqlText(model.Idx.ToString()) + "',");
             strSql.Append(@"'" + SqlText(model.Height) + "',");
             strSql.Append(@"'" + SqlText(model.Align) + "');");
             return strSql.ToString();
@@ -436,7 +436,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
             strSql.Append(@"'" + SqlText(model.Param) + "',");
             strSql.Append(@"'" + SqlText(model.Factor) + "',");
             strSql.Append(@"" + "null" + ",");
-            strSql.Append(@"'" + SqlText(model.Idx) + "',");
+            strSql.Append(@"'" + SqlText(model.Idx.ToString()) + "',");
             strSql.Append(@"'" + SqlText(model.Height) + "',");
             strSql.Append(@"'" + SqlText(model.Align) + "');");
             return strSql.ToString();

@@ -15,7 +15,7 @@ CREATE TABLE IF NOT EXISTS Catalog (
     Param TEXT,
     Factor TEXT,
     Attachment TEXT,
-    Idx TEXT,
+    Idx INTEGER,
     Height TEXT,
     Align TEXT
 );

@@ -60,6 +60,16 @@ namespace RaldaZa.QD2013.Data.Core.Listing.Interface
         /// Bulk insert under a parent catalog; the default of -1 marks no parent.
         /// </summary>
         bool InsertPlus(List<Model.Catalog> list, int parentId = -1);
+
+        /// <summary>
+        /// 目录表是否有某列
+        /// </summary>
+        bool ExistColumn(string columnName);
+
+        /// <summary>
+        /// 给目录表添加列
+        /// </summary>
+        bool AddColumn(string columnName, string columnType);
         #endregion  BasicMethod
     }
 }

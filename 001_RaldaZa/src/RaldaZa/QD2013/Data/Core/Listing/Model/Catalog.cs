@@ -72,6 +72,21 @@ namespace RaldaZa.QD2013.Data.Core.Listing.Model
             get { return _condition; }
             set { _condition = value; }
         }
+
+        /// <summary>
+        /// 全表排序号
+        /// </summary>
+        public int Sort { get; set; }
+        public string Remark { get; set; }
+        public string Type { get; set; }
+        public string Unit { get; set; }
+        public string Content { get; set; }
+        public string Alias { get; set; }
+        public string Param { get; set; }
+        public string Factor { get; set; }
+        public string Attachment { get; set; }
+        public string Height { get; set; }
+        public string Align { get; set; }
         #endregion Model
 
     }
