@@ -19,7 +19,7 @@ namespace RaldaZa.QD2013.Data.Common.Utils
             // This check runs first so a missing column reports this message rather than the
             // ArgumentException the row indexer would throw.
             if (row.Table.Columns[columnName] == null)
-                throw new Exception("在列[{0}]因表中无此列.".FormatEx(columnName));
+                throw new Exception(string.Format("在列[{0}]因表中无此列.", columnName));
 
             var x = row[columnName];
             // DBNull becomes default(T). That is null for reference and nullable types, and 0 or
