@@ -1,5 +1,4 @@
 using System;
-using RaldaZa.Framework.File.Iniprofile;
 using RaldaZa.QD2013.Data.Resources.ComposeResource;
 
 namespace RaldaZa.QD2013.DataCenter

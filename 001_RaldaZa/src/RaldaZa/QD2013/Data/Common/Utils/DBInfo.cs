@@ -28,6 +28,18 @@ namespace RaldaZa.QD2013.Data.Common.Utils
         public string ID { get; set; }
 
         /// <summary>
+        /// 读出该信息的库类型（如 SQLite），不存盘
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string DbName { get; set; }
+
+        /// <summary>
+        /// 读出该信息的库文件，不存盘
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string DbFile { get; set; }
+
+        /// <summary>
         /// 编号。每个资料库的识别码。
         /// </summary>
         [System.Xml.Serialization.XmlAttributeAttribute()]
