@@ -3,7 +3,7 @@ using System.Xml.Linq;
 namespace RaldaZa.QD2013.QDCommon
 {
     /// <summary>
-    /// Entries come from XML configuration and are read through WannaList, like the other
+    /// Entries come from XML configuration and are read through Items, like the other
     /// XmlConfigHelper types.
     /// </summary>
     public class DzTestMatchHelper : XmlConfigHelper<TestMatchItem>

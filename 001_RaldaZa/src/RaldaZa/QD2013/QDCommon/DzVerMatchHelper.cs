@@ -24,7 +24,7 @@ namespace RaldaZa.QD2013.QDCommon
         {
             // The first entry whose Ver passes CheckJssMatch wins, so entry order in the list
             // decides between overlapping version patterns.
-            var result = this.WannaList.FirstOrDefault(p => Common.CheckJssMatch(p.Ver, ver));
+            var result = this.Items.FirstOrDefault(p => Common.CheckJssMatch(p.Ver, ver));
             if (result != null)
                 return result.MatchXml;
             // No match gives an empty string, never null, so callers test for emptiness.

@@ -24,7 +24,7 @@ namespace RaldaZa.QD2013.QDCommon
         {
             // The first item whose IsMatched accepts the key wins, so entry order decides between
             // overlapping items.
-            var item = this.WannaList.FirstOrDefault(p => p.IsMatched(key));
+            var item = this.Items.FirstOrDefault(p => p.IsMatched(key));
             if (item != null)
                 return item.Value;
             // No match gives null rather than an empty string, so callers must test for null.
