@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 
@@ -145,5 +146,226 @@ namespace RaldaZa.QD2013.Lock
         /// </summary>
         [DllImport("Jj16Lock.dll", EntryPoint = "#38", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         public static extern int GetMainId();
+    
+        /// <summary>
+        /// Runs one id check of the lock library; every check answers false unless the library
+        /// confirms it.
+        /// </summary>
+        static bool DoCommand(string id, OpCode opCode)
+        {
+            switch (opCode)
+            {
+                case OpCode.ExistAdminLock:
+                    return ExistId(id);
+                case OpCode.IsNormalUse:
+                    return CheckValidRegInfo(id);
+                case OpCode.DoCheckOpenId:
+                    return OpenId(id);
+            }
+            return false;
+        }
+
+        #region   My Method
+        /// <summary>
+        /// 授权锁通用(1-概算,5-预算,6-竣工,13-审核)
+        /// </summary>
+        /// <param name="id"></param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool CheckCommandId(string id)
+        {
+            return DoCommand(id, OpCode.ExistAdminLock);
+        }
+
+        /// <summary>
+        /// 判断是否安全存在指向编号的授权文件
+        /// </summary>
+        /// <param name="id"></param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool CheckId(string id)
+        {
+            return DoCommand(id, OpCode.IsNormalUse);
+        }
+
+        /// <summary>
+        /// 判断是否安全存在指向编号的授权文件
+        /// </summary>
+        /// <param name="id"></param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool CheckOpenId(string id)
+        {
+            return DoCommand(id, OpCode.DoCheckOpenId);
+        }
+        /// <summary>
+        /// 判断是否已经存在单机版授权
+        /// </summary>
+        /// <param name="aKind"></param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool CheckOIds(int aKind)
+        {
+            // Public pass-through to the private #8 import. JjLock.CheckOIds routes here in 32-bit
+            // processes.
+            return CheckOpenIds(aKind);
+        }
+
+        /// <summary>
+        /// 取得当前没有打开模式的名称列表
+        /// </summary>
+        /// <returns>加密锁名称，多个名称通过分割符','或';'隔开</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetNotExistOpenNames()
+        {
+            // The capacity, 512, is passed as destSize and tells the library how many characters
+            // the buffer holds, so a longer result cannot come back whole. The caller gets only
+            // the buffer text, because the bool result is not passed on.
+            StringBuilder ret = new StringBuilder(512);
+            DoGetNotExistOpenNames(ret, ret.Capacity);
+            return ret.ToString();
+        }
+
+        /// <summary>
+        /// 当前打开的模式的相关内容
+        /// </summary>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetOpenedHostInfo()
+        {
+            // Same 512-character limit. JjLock documents the content here as JSON-like host
+            // information.
+            StringBuilder ret = new StringBuilder(512);
+            DoGetOpenedHostInfo(ret, ret.Capacity);
+            return ret.ToString();
+        }
+
+        /// <summary>
+        /// 获取当前打开的模式的列表
+        /// </summary>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetOpenedLockIds()
+        {
+            StringBuilder ret = new StringBuilder(512);
+            DoGetOpenedLockIds(ret, ret.Capacity);
+            return ret.ToString();
+        }
+
+        /// <summary>
+        /// 获取当前打开模式ID
+        /// </summary>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetLockIdByCurSoft()
+        {
+            StringBuilder ret = new StringBuilder(512);
+            DoGetLockIdByCurSoft(ret, ret.Capacity);
+            return ret.ToString();
+        }
+
+        /// <summary>
+        /// 通过已经打开的模式名称列表，获取对应的模式列表
+        /// </summary>
+        /// <param name="nameOrIds">模式名称或模式ID列表</param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetLockIdByNameOrIds(string nameOrIds)
+        {
+            StringBuilder ret = new StringBuilder(512);
+            DoGetLockIdByNameOrIds(nameOrIds, ret, ret.Capacity);
+            return ret.ToString();
+        }
+
+        /// <summary>
+        /// 获取加密锁端有效期内的所有服务列表[返回json格式的mapx信息，有逗号分隔]
+        /// </summary>
+        /// <param name="leve">临近2，已过期1，3-所有(等同原来的0)</param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetCurSoftExpireInfo(int leve)
+        {
+            StringBuilder ret = new StringBuilder(512);
+            DoGetCurSoftExpireInfo(leve, ret, ret.Capacity);
+            return ret.ToString();
+        }
+
+        /// <summary>
+        /// 授权文件的授权信息
+        /// </summary>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetIdentInfos()
+        {
+            // The JSON text that JjLock.GetIdentInfos deserializes comes through this
+            // 512-character buffer.
+            StringBuilder ret = new StringBuilder(512);
+            DoGetIdentInfos(ret, ret.Capacity);
+            return ret.ToString();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetSsLocalLockNos()
+        {
+            StringBuilder ret = new StringBuilder(512);
+            DoGetSsLocalLockNos(ret, ret.Capacity);
+            return ret.ToString();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetSsLocalLockSns()
+        {
+            StringBuilder ret = new StringBuilder(512);
+            DoGetSsLocalLockSns(ret, ret.Capacity);
+            return ret.ToString();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetSsLocalLockNoAndSns()
+        {
+            StringBuilder ret = new StringBuilder(512);
+            DoGetSsLocalLockNoAndSns(ret, ret.Capacity);
+            return ret.ToString();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetSsLockKvs(string key,string valueKey)
+        {
+            // The looked-up value also comes back through a 512-character buffer.
+            StringBuilder ret = new StringBuilder(512);
+            DoGetSsLockKvs(key,valueKey,ret, ret.Capacity);
+            return ret.ToString();
+        }
+
+        /// <summary>
+        /// 编码文件
+        /// </summary>
+        /// <param name="data"></param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string PK(string data)
+        {
+            // Encode and decode use 65536-character buffers, against 512 for the lookups. A result
+            // longer than that cannot come back whole.
+            StringBuilder ret = new StringBuilder(65536);
+            var re = DoPk(data, ret, ret.Capacity);
+            return ret.ToString();
+        }
+
+        /// <summary>
+        /// 解密方式
+        /// </summary>
+        /// <param name="data"></param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string UnPK(string data)
+        {
+            // Its input is the text after JjLock.UnPK has removed the Base64 wrap, and its output
+            // has the same 65536-character limit as PK.
+            StringBuilder ret = new StringBuilder(65536);
+            DoUnPK(data, ret, ret.Capacity);
+            return ret.ToString();
+        }
+        #endregion
     }
 }

@@ -302,6 +302,24 @@ namespace RaldaZa.QD2013.Lock
 
         [DllImport("Jj16Lock64.dll", EntryPoint = "#38", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         public static extern int GetMainId();
+        /// <summary>
+        /// Runs one id check of the lock library; every check answers false unless the library
+        /// confirms it.
+        /// </summary>
+        static bool DoCommand(string id, OpCode opCode)
+        {
+            switch (opCode)
+            {
+                case OpCode.ExistAdminLock:
+                    return ExistId(id);
+                case OpCode.IsNormalUse:
+                    return CheckValidRegInfo(id);
+                case OpCode.DoCheckOpenId:
+                    return OpenId(id);
+            }
+            return false;
+        }
+
         #region   My Method
         /// <summary>
         /// 授权锁通用(1-概算,5-预算,6-竣工,13-审核)
