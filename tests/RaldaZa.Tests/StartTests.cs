@@ -76,6 +76,7 @@ namespace RaldaZa.Tests
             Assert.Throws<WebException>(() => RaldaZaCloudServiceUtility.LoadSpecials());
             Assert.Throws<WebException>(() => new CloudConfigService().Load());
             CurrentThreadUpdateDocmentsHelper.UpdateToCache(String.Empty);
+            Assert.False(new XP_ProcessForUpdate(I.I2.YC_GetModelUpdateServiceUri(Static_G1.GetAppTokenStr()), false).IsUpdateAvailable);
         }
 
         [Fact]
