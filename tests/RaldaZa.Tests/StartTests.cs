@@ -61,9 +61,11 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void Services_WithoutSetting_PointAtThisMachine()
+        public void Services_BySettingOrWithout_PointAtThisMachine()
         {
-            Assert.Equal(new Uri(CommonParam.Constant_DefaultServiceUri).Host, "127.0.0.1");
+            Assert.Equal("127.0.0.1", new Uri(SystemIni.GetIni().GetUri(true)).Host);
+            Assert.Equal("127.0.0.1", new Uri(SystemIni.GetIni().GetUri(false)).Host);
+            Assert.Equal("127.0.0.1", new Uri(CommonParam.Constant_DefaultServiceUri).Host);
             Assert.Equal("http://127.0.0.1:9/a%20b%2Fc", I.I2.YC_GetModelUpdateServiceUri("a b/c"));
             Assert.Equal("http://127.0.0.1:9/SignInfo", CloudServiceClient.ServiceUri(false, UploadSignInfo.SignInfoPath));
         }
