@@ -147,7 +147,6 @@ namespace RaldaZa.QD2013.Lock
         [DllImport("Jj16Lock.dll", EntryPoint = "#38", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         public static extern int GetMainId();
     
-
         /// <summary>
         /// Runs one id check of the lock library; every check answers false unless the library
         /// confirms it.
