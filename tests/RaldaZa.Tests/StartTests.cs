@@ -8,6 +8,7 @@ using RaldaZa.Framework.AppManager.Security;
 using RaldaZa.Framework.DI;
 using RaldaZa.Framework.Modality;
 using RaldaZa.Framework.Progress;
+using RaldaZa.QD2013.Lock;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -38,6 +39,21 @@ namespace RaldaZa.Tests
             Assert.Equal("", info.CadId);
             Assert.False(info.IsLicensed);
             Assert.True(info.YcYear < decimal.Parse(CommonParam.ProductYear));
+        }
+
+        [Fact]
+        public void LockCode_WithTheStandInDevice_FindsNoLockAndNoLicence()
+        {
+            Assert.False(JjLock.CheckDogExist());
+            Assert.False(JjLock.CheckCommandId("1"));
+            Assert.False(JjLock.CheckId("5"));
+            Assert.False(JjLock.CheckOpenId("6"));
+            Assert.False(JjLock.ExistMainId());
+            Assert.NotEqual(0u, JjLock.CheckLicError("1"));
+            Assert.Empty(JjLock.GetIdentInfosEx());
+            Assert.Equal("", JjLock.GetLockIdByCurSoft());
+            Assert.Equal("", JjLock.PK("data"));
+            Assert.Equal("", JjLock.UnPK(""));
         }
 
         [Fact]
