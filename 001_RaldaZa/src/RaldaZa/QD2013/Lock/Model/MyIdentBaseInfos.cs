@@ -1,33 +1,15 @@
 namespace RaldaZa.QD2013.Lock.Model
 {
     /// <summary>
-    /// 授权用户的基本信息（加密锁返回的 JSON 按属性名读入）
+    /// One user licence record of the lock's licence file, as the lock library returns it in JSON.
+    /// DataContractJsonSerializer fills these by property name.
     /// </summary>
     public class MyIdentBaseInfos
     {
-        /// <summary>
-        /// 授权日期
-        /// </summary>
-        public string CreateDt { set; get; }
-
-        /// <summary>
-        /// 身份证号
-        /// </summary>
-        public string IdNumber { set; get; }
-
-        /// <summary>
-        /// 授权版本
-        /// </summary>
-        public int LicVer { set; get; }
-
-        /// <summary>
-        /// 授权用户名称
-        /// </summary>
         public string Name { set; get; }
-
-        /// <summary>
-        /// 使用方式
-        /// </summary>
+        public string IdNumber { set; get; }
+        public string CreateDt { set; get; }
         public string UseKind { set; get; }
+        public int LicVer { set; get; }
     }
 }
