@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Diagnostics;
 using System.Windows;
-using DevExpress.XtraEditors.Filtering.Templates;
 using DevExpress.XtraVerticalGrid.Rows;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
