@@ -1,3 +1,7 @@
+<<<<<<< HEAD
+using RaldaZa.QD2013.DataProcess.Model.InterModel;
+=======
+>>>>>>> main
 
 namespace RaldaZa.QD2013.DataProcess
 {

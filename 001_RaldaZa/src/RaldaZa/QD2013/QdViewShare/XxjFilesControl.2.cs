@@ -10,7 +10,6 @@ using RaldaZa.QD2013.Interface;
 using RaldaZa.UIControl;
 using DevExpress.XtraEditors.Controls;
 using RaldaZa.CommonLib;
-using nSoftHelper;
 using XxjNavData = System.Collections.Generic.List<RaldaZa.QD2013.Model.XxjNavClass>;
 using XxjReturnData = System.Collections.Generic.List<RaldaZa.QD2013.Model.ReturnXXJModel>;
 using XxjReturnDetilsData = System.Collections.Generic.List<RaldaZa.QD2013.Model.ReturnXXJDetilsModel>;
