@@ -1,7 +1,3 @@
-<<<<<<< HEAD
-using RaldaZa.QD2013.DataProcess.Model.InterModel;
-=======
->>>>>>> main
 
 namespace RaldaZa.QD2013.DataProcess
 {

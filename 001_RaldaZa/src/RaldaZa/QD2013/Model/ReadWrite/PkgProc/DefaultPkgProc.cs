@@ -1,10 +1,6 @@
 using System.IO;
 using System.Security.Cryptography;
 using RaldaZa.QD2013.Model.ReadWrite.PkgCoders;
-<<<<<<< HEAD
-using ICSharpCode.SharpZipLib.Zip;
-=======
->>>>>>> main
 
 namespace RaldaZa.QD2013.Model.ReadWrite.PkgProc
 {
