@@ -1,6 +1,4 @@
 using System.Runtime.Remoting.Messaging;
-using RaldaZa.Framework.MIS.Common;
-using RaldaZa.QD2013.Framework;
 
 namespace RaldaZa.QD2013
 {

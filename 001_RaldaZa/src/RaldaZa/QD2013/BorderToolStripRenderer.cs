@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using PRE = RaldaZa.模板.Preference;
 
 namespace RaldaZa.QD2013
 {

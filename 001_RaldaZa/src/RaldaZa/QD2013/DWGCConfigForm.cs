@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.Solution;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013

@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Windows.Forms;
-using RaldaZa.Framework.Reporting;
 using RaldaZa.Framework;
 using RaldaZa.Framework.Modality;
 using RaldaZa.Framework.AppManager;

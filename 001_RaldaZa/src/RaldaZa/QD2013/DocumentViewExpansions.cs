@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RaldaZa.Framework.Common;
-using RaldaZa.Framework.MIS.Common;
 
 namespace RaldaZa.QD2013
 {

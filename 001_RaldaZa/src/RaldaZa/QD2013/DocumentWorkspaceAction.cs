@@ -1,4 +1,3 @@
-using RaldaZa.Framework.MIS.Support;
 
 namespace RaldaZa.QD2013
 {

@@ -7,7 +7,6 @@ using Newtonsoft.Json.Linq;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Utility;
 
 namespace RaldaZa.QD2013
 {

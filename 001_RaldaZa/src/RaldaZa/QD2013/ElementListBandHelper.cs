@@ -1,5 +1,3 @@
-using RaldaZa.Ado.MethodWrap;
-using RaldaZa.Utility;
 using DevExpress.XtraTreeList;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013;
-using RaldaZa.Framework.MIS.Support;
 
 namespace RaldaZa.QD2013
 {

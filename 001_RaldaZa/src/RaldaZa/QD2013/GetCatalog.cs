@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Utility;
 using System.Runtime.CompilerServices;
 
 namespace RaldaZa.QD2013

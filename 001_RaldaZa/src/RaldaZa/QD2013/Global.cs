@@ -7,11 +7,7 @@ using RaldaZa.Framework.DI;
 using RaldaZa.Framework.AppManager.Security;
 using RaldaZa.Framework;
 using RaldaZa.Framework.AppManager;
-using RaldaZa.Framework.Edit.Controls.WorkingPane;
-using RaldaZa.Framework.Edit.Grid;
-using RaldaZa.Framework.UIBase.Common;
 
-using RaldaZa.模板.Preference;
 
 namespace RaldaZa.QD2013
 {

@@ -1,9 +1,4 @@
 using RaldaZa.Framework.Controls;
-using RaldaZa.Framework.Win;
-using RaldaZa.Framework.Win.Controls;
-using RaldaZa.GOLDFINANCE2017;
-using RaldaZa.GOLDPRICE.Dataset;
-using RaldaZa.QualityControl2.Data;
 using DevExpress.XtraBars;
 using DevExpress.XtraTreeList.Nodes;
 using System.Windows;

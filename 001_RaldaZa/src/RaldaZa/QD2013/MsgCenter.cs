@@ -1,5 +1,3 @@
-using RaldaZa.QD2013.Log;
-using RaldaZa.QD2013.Utility;
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;

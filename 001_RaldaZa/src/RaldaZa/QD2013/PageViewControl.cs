@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using RaldaZa.QD2013.Properties;
 using DevExpress.XtraTab;
 
 namespace RaldaZa.QD2013

@@ -1,6 +1,4 @@
 using RaldaZa.Framework.Common;
-using RaldaZa.QD2013.Repository;
-using RaldaZa.QD2013.Modules.Model;
 
 namespace RaldaZa.QD2013
 {

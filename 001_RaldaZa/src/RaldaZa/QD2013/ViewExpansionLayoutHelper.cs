@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using RaldaZa.Framework.MIS.Common;
 
 namespace RaldaZa.QD2013
 {

@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Cs;
 using System.Runtime.CompilerServices;
 
 namespace RaldaZa.QD2013

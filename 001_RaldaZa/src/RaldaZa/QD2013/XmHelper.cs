@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Data.导出;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
 

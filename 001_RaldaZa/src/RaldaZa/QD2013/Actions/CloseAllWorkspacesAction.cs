@@ -1,7 +1,6 @@
 using System.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.Check;
-using RaldaZa.QD2013.QdViewShare.eventHandle;
 
 namespace RaldaZa.QD2013.Actions
 {

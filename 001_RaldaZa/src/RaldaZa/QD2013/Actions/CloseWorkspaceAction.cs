@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using RaldaZa.CommProgressForm;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.Project;
 using RaldaZa.QD2013.QdViewShare.Check;
-using RaldaZa.QD2013.QdViewShare.eventHandle;
 using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.Actions

@@ -1,11 +1,8 @@
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.Project;
-using RaldaZa.QD2013.OtherBusiness;
 using RaldaZa.QD2013.QdViewShare;
 using RaldaZa.QD2013.QdViewShare.Check;
 using RaldaZa.QD2013.工程量.Forms;
-using RaldaZa.QD2013.清单.历史;
 
 namespace RaldaZa.QD2013.Actions
 {

@@ -1,6 +1,5 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.Check;
-using RaldaZa.QD2013.QdViewShare.eventHandle;
 
 namespace RaldaZa.QD2013.Actions
 {

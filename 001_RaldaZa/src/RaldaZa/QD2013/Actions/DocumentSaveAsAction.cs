@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.Check;
-using RaldaZa.QD2013.QdViewShare.eventHandle;
 using DevExpress.XtraEditors;
 
 namespace RaldaZa.QD2013.Actions

@@ -1,7 +1,4 @@
-using RaldaZa.QD2013.Model.eventHandle;
 using RaldaZa.QD2013.QdViewShare.Check;
-using RaldaZa.QD2013.QdViewShare.eventHandle;
-using RaldaZa.QD2013.QdViewShare.Forms;
 
 namespace RaldaZa.QD2013.Actions
 {

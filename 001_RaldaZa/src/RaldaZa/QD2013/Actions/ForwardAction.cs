@@ -4,7 +4,6 @@ using RaldaZa.QD2013.QDCommon;
 using DevExpress.XtraSpreadsheet;
 using DevExpress.Spreadsheet;
 using RaldaZa.QD2013.Data;
-using RaldaZa.QD2013.Dal.ModelInit;
 using System.Windows.Forms;
 using DevExpress.Utils;
 

@@ -1,12 +1,5 @@
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.所有视图断开链接.单价分析表;
-using RaldaZa.QD2013.所有视图断开链接.费用汇总表;
-using RaldaZa.QD2013.所有视图断开链接.汇总表和造价分析表;
-using RaldaZa.QD2013.所有视图断开链接.人材机汇总表;
-using RaldaZa.QD2013.费用汇总.Forms;
-using RaldaZa.QD2013.清单.历史;
-using RaldaZa.QD2013.造价分析.使用零星材料表;
 
 namespace RaldaZa.QD2013.Actions
 {

@@ -2,10 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.CommProgressForm;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.占位覆盖;
-using RaldaZa.QD2013.基础资料接口.新建工程;
 
 namespace RaldaZa.QD2013.Actions
 {

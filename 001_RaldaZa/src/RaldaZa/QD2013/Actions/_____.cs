@@ -1,5 +1,4 @@
 using DevExpress.Spreadsheet;
-using RaldaZa.QD2013.Dal.ModelInit;
 using DevExpress.Utils;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Model;

@@ -1,5 +1,4 @@
 using DevExpress.Spreadsheet;
-using RaldaZa.QD2013.Dal.ModelInit;
 using RaldaZa.Framework.Core;
 using DevExpress.Utils;
 using RaldaZa.QD2013.Model;

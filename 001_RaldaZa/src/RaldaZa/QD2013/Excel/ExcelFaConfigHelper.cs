@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.QDCommon;
-using CaldeVel.Core;
 using System.Collections.Generic;
 using System.Xml.Linq;
 

@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using CaldeVel.Core;
 using System.Collections.Generic;
 
 namespace RaldaZa.QD2013.Excel

@@ -1,5 +1,4 @@
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.ProjectManagent;
 using RaldaZa.QD2013.QDCommon;
 using System.Windows.Forms;
 

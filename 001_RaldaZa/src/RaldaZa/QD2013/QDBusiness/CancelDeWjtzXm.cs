@@ -4,22 +4,8 @@ using System.Xml;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Bll;
 using RaldaZa.QD2013.PrjCalc;
-using MyCommon.Json;
-using MyFolder;
-using RaldaZa.QDConfig.Config;
-using RaldaZa.QD2013.PrjExcel;
-using RaldaZa.QD2013.Utils;
-using RaldaZa.QD2013.DataPrjCalc;
-using RaldaZa.QD2013.MyWebApi;
-using MyCommon;
-using RaldaZa.QD2013.UI;
-using MyCommon.Dialog;
 using RaldaZa.QD2013.TemplateCenter;
-using RaldaZa.QD2013.WebApiCenter;
-using MyCommon.Window;
-using MyCommon.Models;
 
 
 namespace RaldaZa.QD2013.QDBusiness

@@ -1,16 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QDGCL.JBJC;
 using RaldaZa.QD2013.Global;
-using QDGCL.JBJC.BaseInfo;
-using RaldaZa.Templates.Workbooks;
 using System.IO;
-using RaldaZa.QD2013.Language;
-using RaldaZa.Utils;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Data;
-using RaldaZa.Data.Tables;
 
 namespace RaldaZa.QD2013.QDBusiness
 {

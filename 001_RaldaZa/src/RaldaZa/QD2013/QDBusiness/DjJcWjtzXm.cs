@@ -3,19 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using System.Windows.Forms;
-using MyCommon.Json;
 using RaldaZa.QD2013.Model;
-using MyCommon;
-using RaldaZa.QD2013.Bll;
 using RaldaZa.QD2013.PrjCalc;
-using RaldaZa.QD2013.MyWebApi;
-using RaldaZa.QD2013.ModelSysEncrypt;
-using RaldaZa.QD2013.DataPrjCalc;
-using RaldaZa.QD2013.Utils;
-using RaldaZa.QD2013.UI;
-using MyCommon.Dialog;
 using RaldaZa.QD2013.TemplateCenter;
-using MyCommon.Window;
 
 namespace RaldaZa.QD2013.QDBusiness
 {

@@ -11,11 +11,9 @@ using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness.exports;
 
-using RaldaZa.QD2013.QDBusiness.工具类.ComExport;
 
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.QD2013.QDCommon.GridBestFit;
 
 namespace RaldaZa.QD2013.QDBusiness
 {

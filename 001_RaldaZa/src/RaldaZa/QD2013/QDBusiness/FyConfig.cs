@@ -1,7 +1,5 @@
 using System.Windows.Forms;
-using RaldaZa.Util;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Win;
 
 namespace RaldaZa.QD2013.QDBusiness
 {

@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using RaldaZa.DumpExcel.Utility;
-using RaldaZa.ExceptionCustom;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QDFileAnalysis;
-using RaldaZa.Utility;
 namespace RaldaZa.QD2013.QDBusiness
 {
 

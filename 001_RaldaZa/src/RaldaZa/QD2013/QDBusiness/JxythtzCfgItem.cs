@@ -1,4 +1,3 @@
-using RaldaZa.XMLDataSource;
 namespace RaldaZa.QD2013.QDBusiness
 {
     /// <summary>

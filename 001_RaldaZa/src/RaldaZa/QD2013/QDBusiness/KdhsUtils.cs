@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using System.Collections;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.DataRepository;
 namespace RaldaZa.QD2013.QDBusiness
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.DataRepository;
 using RaldaZa.QD2013.Model;
 using System;
 using System.Collections;

@@ -1,5 +1,4 @@
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.BLL;
 using RaldaZa.QD2013.Model;
 using System;
 using System.Collections.Generic;

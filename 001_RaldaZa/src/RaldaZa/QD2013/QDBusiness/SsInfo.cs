@@ -1,4 +1,3 @@
-using RaldaZa.FrameWork.Data;
 using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.QDBusiness

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RaldaZa.QD2013.QDBusiness.Message;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.QDBusiness

@@ -1,15 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.Templates.Workbooks;
-using RaldaZa.QD2013.QDBusiness.Message;
 using RaldaZa.QD2013.Model;
 using System.Web.Caching;
-using QDGCL.JBJC.BaseInfo;
-using RaldaZa.Utils;
 using System.IO;
-using RaldaZa.QD2013.Language;
-using RaldaZa.Data;
 
 namespace RaldaZa.QD2013.QDBusiness
 {

@@ -1,15 +1,6 @@
 using System.Collections.Generic;
-using RaldaZa.Data.Tables;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Data;
-using RaldaZa.Framework.BusinessModel;
-using RaldaZa.QD2013.QDBusiness.Message;
-using RaldaZa.Global;
 using System.Web.Caching;
-using QDGCL.JBJC.BaseInfo;
-using RaldaZa.Utils;
-using RaldaZa.QD2013.Language;
-using RaldaZa.Templates.Workbooks;
 
 namespace RaldaZa.QD2013.QDBusiness
 {

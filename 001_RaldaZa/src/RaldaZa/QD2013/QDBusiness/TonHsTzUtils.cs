@@ -1,11 +1,5 @@
-using RaldaZa.Framework.BusinessModel;
 using RaldaZa.QD2013.Model;
-using QDGCL.JBJC.BaseInfo;
 using System.IO;
-using RaldaZa.Templates.Workbooks;
-using RaldaZa.QD2013.Language;
-using RaldaZa.Utils;
-using RaldaZa.Data;
 
 namespace RaldaZa.QD2013.QDBusiness
 {

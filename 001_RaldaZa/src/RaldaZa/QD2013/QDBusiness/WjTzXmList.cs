@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Xml;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using System;
-using RaldaZa.Wpf.WindowsAPICodePack.PlacesExplorerTree;
 
 namespace RaldaZa.QD2013.QDBusiness
 {

@@ -3,16 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.CSharpUtil;
-using RaldaZa.QD2013.Exchange2010;
 using Newtonsoft.Json;
 using RaldaZa.QD2013.QDBusiness.计算.Common;
-using RaldaZa.QD2013.VFP;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
-using RaldaZa.QD2013.CxXxj;
-using RaldaZa.QD2013.Core;
-using RaldaZa.QD2013.QDBusiness.Options;
 
 namespace RaldaZa.QD2013.QDBusiness
 {

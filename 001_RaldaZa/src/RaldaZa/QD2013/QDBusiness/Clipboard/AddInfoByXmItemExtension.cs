@@ -1,6 +1,4 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QBackCommon;
-using RaldaZa.QD2013.QDBusiness.HighPrecisionHelper;
 using RaldaZa.QD2013.QDBusiness.RyjInfo;
 using System.Collections.Generic;
 

@@ -1,5 +1,3 @@
-using RaldaZa.QD2013.QBackCommon;
-using RaldaZa.QD2013.QBackCommon.Config;
 using System;
 using System.Xml.Serialization;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
-using RaldaZa.QD2013.BLL;
 
 namespace RaldaZa.QD2013.QDBusiness.FillGcProp
 {

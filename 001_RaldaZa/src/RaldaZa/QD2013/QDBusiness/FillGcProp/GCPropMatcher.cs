@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 
 using RaldaZa.QD2013.Model;
-using Consts = BasicLibrary.Helpers.CXEBP.Consts;
 using System.Security.Policy;
 
 namespace RaldaZa.QD2013.QDBusiness.FillGcProp

@@ -1,7 +1,5 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QBackCommon.Config;
 using RaldaZa.QD2013.QDBusiness.RyjInfo;
-using RaldaZa.QD2013.QDBusiness.Utils.Output;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,6 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QBackCommon.Config;
 using RaldaZa.QD2013.QDBusiness.Clipboard;
 using RaldaZa.QD2013.QDBusiness.RyjInfo;
-using RaldaZa.QD2013.QDBusiness.Utils.Output;
 using System.Collections.Generic;
 
 namespace RaldaZa.QD2013.QDBusiness.Utils

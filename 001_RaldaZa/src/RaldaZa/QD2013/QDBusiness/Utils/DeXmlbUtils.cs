@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using RaldaZa.XmlBusiness;
 
 namespace RaldaZa.QD2013.QDBusiness.Utils
 {

@@ -1,12 +1,7 @@
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
-using RaldaZa.QD2013.QDBusiness.QDMain;
-using RaldaZa.QD2013.QDBusiness.QDEntity;
-using RaldaZa.QD2013.QDBusiness.QDBase;
 using RaldaZa.QD2013.QDBusiness.Utils;
-using RaldaZa.QD2013.QDBusiness.PZFBusiness;
-using RaldaZa.QD2013.QDUtils;
 
 namespace RaldaZa.QD2013.QDBusiness.Utils
 {

@@ -1,6 +1,4 @@
-using RaldaZa.QD2013.DataAccessLayer.Contract;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QBackCommon;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

@@ -1,14 +1,5 @@
-using RaldaZa.QD2013.DataAccessLayer.Contract;
-using RaldaZa.QD2013.DataAccessLayer.DapperRepository;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QBackCommon;
-using RaldaZa.QD2013.QDBusiness.HighPrecisionHelper;
-using RaldaZa.QD2013.QDBusiness.HlDJChange;
-using RaldaZa.QD2013.QDBusiness.Office.CssReader;
-using RaldaZa.QD2013.QDBusiness.Office.CssReader.Base;
-using RaldaZa.QD2013.QDBusiness.Office.CssReader.ClassMessage;
 using RaldaZa.QD2013.QDBusiness.RyjInfo;
-using RaldaZa.QD2013.QDBusiness.Utils.Enums_Jiadian;
 using System;
 
 namespace RaldaZa.QD2013.QDBusiness.Utils

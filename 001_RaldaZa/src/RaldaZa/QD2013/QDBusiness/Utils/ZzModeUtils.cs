@@ -1,14 +1,8 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness.RyjInfo;
-using RaldaZa.QD2013.QDBusiness.Utils.Enums_Jiadian;
 using System;
 using System.Linq;
 using System.Xml.Linq;
-using RaldaZa.QD2013.QDBusiness.RangeExtension;
-using RaldaZa.QD2013.DataAccessLayer.DapperRepository;
-using RaldaZa.QD2013.DataAccessLayer.Entities;
-using RaldaZa.QD2013.QBackCommon.Config;
-using RaldaZa.QD2013.QDBusiness.XmlExtention;
 using RaldaZa.QD2013.QDBusiness.Extension;
 
 namespace RaldaZa.QD2013.QDBusiness.Utils

@@ -1,7 +1,5 @@
-using RaldaZa.QD2013.Infrastruture;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类;
-using RaldaZa.Utility;
 
 namespace RaldaZa.QD2013.QDBusiness.组价
 {

@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RaldaZa.Framework.Core.SmartThread;
 using RaldaZa.QD2013.Model.组价;
-using RaldaZa.QD2013.WorkbenchModel;
 using RaldaZa.QD2013.Model;
 using System.Threading;
-using RaldaZa.Framework.Utils;
-using RaldaZa.Framework.Core.Caches;
 
 namespace RaldaZa.QD2013.QDBusiness.组价
 {

@@ -3,7 +3,6 @@ using Modal = RaldaZa.QD2013.Model;
 using System;
 using System.Linq;
 using System.Reflection;
-using Model;
 using System.Linq.Expressions;
 
 namespace RaldaZa.QD2013.QDBusiness.自动调价

@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Model.JSON;
 
 namespace RaldaZa.QD2013.QDBusiness.自动调价
 {

@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.JSON;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using RaldaZa.Framework.Service.Interface;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare;
 using RaldaZa.QD2013.QdViewShare.投标检测;
@@ -10,8 +9,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using RaldaZa.QD2013.QDBusiness.投标检测.ProjectCheckCommon.Common;
-using RaldaZa.QD2013.QDBusiness.投标检测.报表接口;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -26,22 +23,9 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using TASK = System.Threading.Tasks.Task;
 using System.Data;
-using RaldaZa.QD2013.QDBusiness.数据对象;
-using RaldaZa.QD2013.QdViewShare.投标检测.案例检测;
-using RaldaZa.QD2013.QdViewShare.投标检测.Model;
-using RaldaZa.QD2013.QdViewShare.投标检测.Model.Param;
-using RaldaZa.QD2013.QdViewShare.投标检测.设置;
-using RaldaZa.QD2013.QDBusiness.投标检测.报表接口.DataRule;
-using RaldaZa.QD2013.QdViewShare.投标检测.ComparedView;
-using RaldaZa.QD2013.QdViewShare.投标检测.Entities;
-using RaldaZa.QD2013.QDBusiness.投标检测.报表接口.ReceiverAdapter;
-using RaldaZa.QD2013.QDBusiness.数据对象.Common;
 using System.Runtime.CompilerServices;
-using RaldaZa.QD2013.QdViewShare.投标检测.完整性检测;
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.QDBusiness.投标检测.Additions;
 using System.Xml.Linq;
-using QDBusiness.投标检测.File;
 using RaldaZa.QD2013.QDBusiness.投标检测;
 
 namespace RaldaZa.QD2013.QDBusiness.投标检测

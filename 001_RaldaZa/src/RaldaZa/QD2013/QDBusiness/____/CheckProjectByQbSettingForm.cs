@@ -2,7 +2,6 @@ using System;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
-using CxXxjDbLibrary;
 
 namespace RaldaZa.QD2013.QDBusiness.投标检测
 {

@@ -1,13 +1,9 @@
-using RaldaZa.QD2013.QDManageUI;
 using RaldaZa.QD2013.WorkSpace.Units;
-using RaldaZa.QD2013.WorkSpace.Units.NewWorkCompose;
-using RaldaZa.QD2013.WorkSpace.Units.新版造价上传;
 using DevExpress.XtraEditors;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.IO;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.QDBusiness.Service;
 
 namespace RaldaZa.QD2013.QDBusiness.企业数据

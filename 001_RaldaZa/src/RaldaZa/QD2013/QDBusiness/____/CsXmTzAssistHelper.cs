@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.QD2013.QDBusiness.DataSource;
-using RaldaZa.QD2013.DataAccess.Utils;
 using System.Xml.Linq;
-using RaldaZa.QD2013.QDBusiness.Xmgc;
 using RaldaZa.QD2013.Model;
 using System.Xml.XPath;
 using RaldaZa.QD2013.Model.工具类;
-using RaldaZa.QD2013.QDBusiness.工具加载.DataExz_xzsj;
-using RaldaZa.QD2013.QDBusiness.工具加载.NewXzsj;
 
 namespace RaldaZa.QD2013.QDBusiness.文件调整
 {

@@ -1,7 +1,4 @@
-using RaldaZa.QD2013.QDManageUI;
 using RaldaZa.QD2013.WorkSpace.Units;
-using RaldaZa.QD2013.WorkSpace.Units.NewWorkCompose;
-using RaldaZa.QD2013.WorkSpace.Units.新版造价上传;
 using DevExpress.XtraEditors;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -12,16 +9,9 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Common;
 using System.Net;
 using RaldaZa.QD2013.QDBusiness.Service;
-using RaldaZa.QD2013.QDBusiness.Service.YunOper;
-using RaldaZa.QD2013.Models;
-using RaldaZa.QD2013.QDBusiness.Decompositor;
-using RaldaZa.QD2013.QDBusiness.DataComponents;
-using static RaldaZa.QD2013.WorkSpace.Units.Equipment;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QDBusiness.Service.YJUpLoad;
 using RaldaZa.QD2013.QDCommon;
 
 namespace RaldaZa.QD2013.QDBusiness.企业数据

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using RaldaZa.QD2013.QDBusiness.计算式引擎;
-using AvaryaZygote.Common.Core; 
 using System.Windows;
 
 namespace RaldaZa.QD2013.QDBusiness.文件调整

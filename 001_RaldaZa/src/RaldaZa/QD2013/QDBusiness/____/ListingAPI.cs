@@ -1,7 +1,4 @@
-using RaldaZa.QD2013.QDManageUI;
 using RaldaZa.QD2013.WorkSpace.Units;
-using RaldaZa.QD2013.WorkSpace.Units.NewWorkCompose;
-using RaldaZa.QD2013.WorkSpace.Units.新版造价上传;
 using DevExpress.XtraEditors;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -12,7 +9,6 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Common;
 using System.Net;
 using RaldaZa.QD2013.QDBusiness.Service;
 

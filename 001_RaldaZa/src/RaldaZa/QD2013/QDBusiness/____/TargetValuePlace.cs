@@ -1,10 +1,8 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.Model.QMsg;
 using RaldaZa.QD2013.PrjCalc;
 using RaldaZa.QD2013.QDBusiness.工程信息报告;
 using RaldaZa.QD2013.QDBusiness.自动调价;
-using RaldaZa.TemplateEngine.Docx;
 
 namespace RaldaZa.QD2013.QDBusiness.自动调价
 {

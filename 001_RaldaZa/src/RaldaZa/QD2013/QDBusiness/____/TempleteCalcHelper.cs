@@ -5,8 +5,6 @@ using System.Web;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.PrjCalc;
-using RaldaZa.Utility;
-using QDGlobals;
 
 namespace RaldaZa.QD2013.QDBusiness.自动计算
 {

@@ -1,8 +1,6 @@
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness.工程信息报告;
-using RaldaZa.TemplateEngine.Docx.Utility;
-using RaldaZa.TemplateEngine.Docx;
 
 namespace RaldaZa.QD2013.QDBusiness.自动调价
 {

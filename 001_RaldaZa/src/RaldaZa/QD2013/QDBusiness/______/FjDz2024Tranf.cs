@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Json;
-using RaldaZa.QD2013.qdTools;
 using RaldaZa.Framework.Common;
 
 namespace RaldaZa.QD2013.QDBusiness.文件类型转换

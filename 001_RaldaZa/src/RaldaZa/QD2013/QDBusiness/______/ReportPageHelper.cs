@@ -4,9 +4,6 @@ using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.PrjCalc;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.QDRpt;
-using RaldaZa.QD2013.QDBusiness.qdSoftUtils.DzZbShtName_E;
-using RaldaZa.QD2013.QDBusiness.qdSoftUtils.GCMathClass;
 
 namespace RaldaZa.QD2013.QDBusiness.工程信息报告
 {

@@ -1,7 +1,5 @@
-using RaldaZa.Exceptions;
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;

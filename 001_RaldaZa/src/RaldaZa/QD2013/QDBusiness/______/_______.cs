@@ -2,8 +2,6 @@ using RaldaZa.Framework.Common;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.QDUI.PublicControl.FileTranUE;
-using RaldaZa.QD2013.QTFunction;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,5 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
-using RaldaZa.QD2013.QDBusiness.工具;
-using RaldaZa.Xml.Json;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.QDBusiness.ExpCore.QDExp;
 using System.Collections.Generic;
 
 namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询

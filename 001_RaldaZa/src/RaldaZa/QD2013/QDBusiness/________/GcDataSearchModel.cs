@@ -4,15 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using Newtonsoft.Json;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.Helper;
 using RaldaZa.QD2013.Model;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Core.Collections;
 using System.Threading.Tasks;
 using System.Threading;
 using System.Text;
-using RaldaZa.QD2013.QDBusiness.工程特征取费;
 using System.Runtime;
 
 namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询

@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Helper;
 using System;
 using System.IO;
 

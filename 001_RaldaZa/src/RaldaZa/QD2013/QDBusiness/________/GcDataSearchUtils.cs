@@ -1,6 +1,3 @@
-using RaldaZa.Framework.Core.Lucene.QueryParsers;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.Helper;
 using RaldaZa.QD2013.Model;
 using System.IO;
 using System.Collections.Generic;
@@ -8,7 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using RaldaZa.QD2013.QDBusiness.工程特征取费;
 
 namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
 {

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.Framework.Core.Lucene;
-using RaldaZa.Framework.Core.Lucene.Index;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.Helper;
 
 namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
 {

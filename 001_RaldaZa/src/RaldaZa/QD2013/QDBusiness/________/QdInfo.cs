@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.Util;
 using Newtonsoft.Json;
 
 namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RaldaZa.Macro;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询

@@ -1,8 +1,5 @@
 using System;
-using RaldaZa.Core;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Services.Management;
-using RaldaZa.QD2013.Services.Globle;
 using DevExpress.XtraEditors;
 
 namespace RaldaZa.QD2013.Report.GenerateData

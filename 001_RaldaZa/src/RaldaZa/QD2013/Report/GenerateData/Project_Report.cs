@@ -2,7 +2,6 @@ namespace RaldaZa.QD2013.Report.GenerateData
 {
     using RaldaZa.QD2013.Data.Core.Common;
     using RaldaZa.QD2013.Model;
-    using RaldaZa.QD2013.QDCommon.Model;
     using System.Collections;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;

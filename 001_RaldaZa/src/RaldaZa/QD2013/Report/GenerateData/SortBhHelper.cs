@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Services.Management;
 namespace RaldaZa.QD2013.Report.GenerateData
 {
     /// <summary>

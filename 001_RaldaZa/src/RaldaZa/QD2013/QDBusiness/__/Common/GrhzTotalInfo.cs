@@ -2,12 +2,8 @@ using RaldaZa.QD2013.QDBusiness.计算.Common;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System;using System.Threading.Tasks;
-using RaldaZa.QD2013.Exchange2010;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QDBusiness.Options;
 using Newtonsoft.Json;
-using RaldaZa.QD2013.CSharpUtil;
-using RaldaZa.QD2013.Helper;
 
 namespace RaldaZa.QD2013.QDBusiness.计算.Common
 {

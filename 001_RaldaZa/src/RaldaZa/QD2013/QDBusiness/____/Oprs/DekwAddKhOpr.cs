@@ -1,7 +1,5 @@
-using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.定额勘误.Oprs;
-using RaldaZa.QD2013.Model.Logger;
 using RaldaZa.QD2013.Model.XmItem;
 using System;
 using System.Collections.Generic;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.定额勘误.Oprs;
-using RaldaZa.QD2013.Model.Logger;
 using RaldaZa.QD2013.Model.XmItem;
 
 namespace RaldaZa.QD2013.QDBusiness.定额勘误.Oprs
