@@ -1,12 +1,10 @@
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.Utils.Editors;
 using RaldaZa.QD2013.ModelControls.GC;
 using RaldaZa.Framework.UI;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Excel.Core;
-using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit;
 using com.ELTE.xTransferExe.helper;
 using Newtonsoft.Json;
@@ -21,7 +19,6 @@ using App.Handlers;
 using App.CellStyles;
 using H2.Common;
 using App.Documents;
-using DevExpress.XtraRichEdit.Warnings;
 
 namespace App.Records
 {
