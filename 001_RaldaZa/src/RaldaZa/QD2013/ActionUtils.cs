@@ -51,14 +51,14 @@ namespace RaldaZa.QD2013
 
 		private static bool IsEqCmd(Type derivedType, string cmdname, int cmd)
 		{
-			CommandAttribute ca = derivedType.CustomAttributeAs<CommandAttribute>();
-			// A non-empty name decides alone and cmd is ignored; otherwise Identify must equal
-			// cmd. A type without CommandAttribute never matches.
+			CmdAttribute ca = derivedType.CustomAttributeAs<CmdAttribute>();
+			// A non-empty name decides alone and cmd is ignored; otherwise Id must equal
+			// cmd. A type without CmdAttribute never matches.
 			if (ca != null && !string.IsNullOrEmpty(cmdname))
 			{
-				return ca.ComandName == cmdname;
+				return ca.Name == cmdname;
 			}
-			return ca != null && ca.Identify.Equals(cmd);
+			return ca != null && ca.Id.Equals(cmd);
 		}
 
 		private static Type[] GetActionTypesFromAssembly<TAction>(Assembly assembly)
@@ -107,11 +107,11 @@ namespace RaldaZa.QD2013
 			}
 			// pars must fit a constructor of type, otherwise MissingMethodException.
 			TAction t = (TAction)Activator.CreateInstance(type, pars);
-			CommandAttribute ca = type.CustomAttributeAs<CommandAttribute>();
+			CmdAttribute ca = type.CustomAttributeAs<CmdAttribute>();
 			// When the lookup is by id, CmdName keeps whatever the constructor set.
 			if (ca != null && !string.IsNullOrEmpty(cmdname))
 			{
-				t.CmdName = ca.ComandName;
+				t.CmdName = ca.Name;
 			}
 			return t;
 		}
