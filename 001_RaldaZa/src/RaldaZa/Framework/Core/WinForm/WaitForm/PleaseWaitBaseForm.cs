@@ -16,6 +16,27 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
         private PictureBox pleaseWaitPictureBox;
 
         /// <summary>
+        /// The controls a derived form shows its message, label and picture in.
+        /// </summary>
+        internal virtual TextBox PleaseWaitTextBox
+        {
+            get { return pleaseWaitTextBox; }
+            set { pleaseWaitTextBox = value; }
+        }
+
+        internal virtual Label PleaseWaitLabel
+        {
+            get { return pleaseWaitLabel; }
+            set { pleaseWaitLabel = value; }
+        }
+
+        internal virtual PictureBox PleaseWaitPictureBox
+        {
+            get { return pleaseWaitPictureBox; }
+            set { pleaseWaitPictureBox = value; }
+        }
+
+        /// <summary>
         /// Internal, so code elsewhere in this assembly can set and read the result and error.
         /// </summary>
         internal object Result;
@@ -58,6 +79,42 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
 
         public virtual void SetFlatStyle()
         {
+        }
+
+        private FlatStyle flatStyle = FlatStyle.Standard;
+
+        /// <summary>
+        /// The style the form's buttons are drawn in; setting it restyles them all.
+        /// </summary>
+        public FlatStyle FlatStyle
+        {
+            get { return flatStyle; }
+            set
+            {
+                flatStyle = value;
+                ApplyFlatStyle(Controls, value);
+            }
+        }
+
+        private static void ApplyFlatStyle(Control.ControlCollection controls, FlatStyle style)
+        {
+            foreach (Control control in controls)
+            {
+                ButtonBase button = control as ButtonBase;
+                if (button != null)
+                {
+                    button.FlatStyle = style;
+                }
+                ApplyFlatStyle(control.Controls, style);
+            }
+        }
+
+        /// <summary>
+        /// When the form loads it comes to the front, above the window that started the work.
+        /// </summary>
+        protected void AnimatedPleaseWaitForm_Load(object sender, EventArgs e)
+        {
+            BringToFront();
         }
 
     }

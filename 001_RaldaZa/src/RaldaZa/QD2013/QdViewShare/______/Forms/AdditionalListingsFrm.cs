@@ -21,7 +21,6 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors;
 using System.Drawing;
 using RaldaZa.QD2013.DataProcess;
-using DevExpress.XtraGrid.Views.Layout;
 using Newtonsoft.Json;
 
 namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
