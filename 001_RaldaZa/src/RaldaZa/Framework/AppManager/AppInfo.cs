@@ -8,7 +8,11 @@ namespace RaldaZa.Framework.AppManager
     /// </summary>
     public class AppInfo
     {
-        public const String Title = "晨曦QD2103";
+        /// <summary>
+        /// The product's title, as the program's assembly states it.
+        /// </summary>
+        public static readonly String Title = ((System.Reflection.AssemblyTitleAttribute)Attribute.GetCustomAttribute(
+            typeof(AppInfo).Assembly, typeof(System.Reflection.AssemblyTitleAttribute)))?.Title ?? String.Empty;
 
         public const String ReadOnlyMark = "[只读]";
 
