@@ -992,5 +992,6 @@ namespace RaldaZa.QD2013.Model
         public string ZYPH { get; set; }
         public int isxf { get; set; }
         public string 综合单价 { get; set; }
+        public string PropId { get; set; }
     }
 }

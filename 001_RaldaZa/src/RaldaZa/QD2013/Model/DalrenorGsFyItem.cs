@@ -869,6 +869,8 @@ namespace RaldaZa.QD2013.Model
         public double ZHJE { get; set; }
         public double ZRGQJSCJJGZF { get; set; }
         public double ZRSBYQF { get; set; }
+        public double SBF { get; set; }
+        public double ZRAZGCF { get; set; }
     }
 
 }

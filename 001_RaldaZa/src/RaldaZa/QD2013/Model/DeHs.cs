@@ -124,7 +124,7 @@ namespace RaldaZa.QD2013.Model
                 return false;
 
             // Throws when two logs share an Id.
-            DePubHsLog item = DePubHsLogs.SingleOrDefault(p => p.Id == hsId);
+            DePubHsLog item = DePubHsLogs.SingleOrDefault(p => p.ID == hsId);
 
             if (item == null)
                 return false;

@@ -95,5 +95,6 @@ namespace RaldaZa.QD2013.Model
         public bool IsSplitRgfjs { get; set; }
         public string Json { get; set; }
         public System.DateTime OprTime { get; set; }
+        public string HsTime { get; set; }
     }
 }

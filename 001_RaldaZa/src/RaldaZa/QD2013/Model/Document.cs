@@ -1739,5 +1739,6 @@ namespace RaldaZa.QD2013.Model
         public string 工程阶段 { get; set; }
         public string 编制类别 { get; set; }
         public string 编号 { get; set; }
+        public bool Editable { get; set; }
     }
 }

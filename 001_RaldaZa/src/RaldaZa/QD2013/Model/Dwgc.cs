@@ -108,5 +108,9 @@ namespace RaldaZa.QD2013.Model
         public System.Collections.Generic.List<string> Qtxm { get; set; }
         public int RowIndex { get; set; }
         public bool ZYCLSTB { get; set; }
+        public string Fl4 { get; set; }
+        public string Fl5 { get; set; }
+        public string Fl6 { get; set; }
+        public double QDHJ { get; set; }
     }
 }

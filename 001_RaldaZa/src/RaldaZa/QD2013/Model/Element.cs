@@ -942,6 +942,8 @@ namespace RaldaZa.QD2013.Model {
             public string rgf { get; set; }
             public string zcclf { get; set; }
             public string zjf { get; set; }
+        public string CompRation { get; set; }
+        public bool Xh { get; set; }
         }
 
         [Serializable]

@@ -39,5 +39,8 @@ namespace RaldaZa.QD2013.Model
             base.Dispose(disposing);
         }
         public abstract void Store(Element element);
+
+        // Plain values the callers read and write; each keeps the value last set.
+        public long ElementIdent { get; set; }
     }
 }

@@ -124,5 +124,7 @@ namespace RaldaZa.QD2013.Model
         public string Qfmc { get; set; }
         public int Sxh { get; set; }
         public string Zwmc { get; set; }
+        public static string FlItem_XTFLZGC { get; set; }
+        public string Id { get; set; }
     }
 }

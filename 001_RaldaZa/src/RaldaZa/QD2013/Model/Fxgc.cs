@@ -350,5 +350,6 @@ namespace RaldaZa.QD2013.Model
         public string Wzlx { get; set; }
         public string XmName { get; set; }
         public string Xsh { get; set; }
+        public bool Isaddtzs { get; set; }
     }
 }

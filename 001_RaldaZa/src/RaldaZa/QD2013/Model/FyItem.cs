@@ -774,5 +774,6 @@ namespace RaldaZa.QD2013.Model
         public string bFl { get; set; }
         public int 京外民工一次性交通补助 { get; set; }
         public int 车辆购置 { get; set; }
+        public string 费用分类 { get; set; }
     }
 }

@@ -379,5 +379,7 @@ namespace RaldaZa.QD2013.Model
         public double VATFL { get; set; }
         public double XFL { get; set; }
         public double ZhDjCxCalcedHj { get; set; }
+        public double CykzjMonetary { get; set; }
+        public double WSHJ { get; set; }
     }
 }

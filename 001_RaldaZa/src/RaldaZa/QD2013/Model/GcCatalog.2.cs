@@ -2013,5 +2013,98 @@ namespace RaldaZa.QD2013.Model
         public GcPropList ZbPropItems { get; set; }
         public double AuditAmount { get; set; }
 
+        [System.NonSerialized]
+        private Document _docSet;
+
+        /// <summary>
+        /// The nearest Document above this element, unless one was set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Document Doc
+        {
+            get { return this._docSet ?? this.ReversalParent<Document>(false); }
+            set { this._docSet = value; }
+        }
+
+        // Plain values the callers read and write; each keeps the value last set.
+        public string AXH { get; set; }
+        public string AbsolutePosition { get; set; }
+        public string AuditCertificate { get; set; }
+        public string Auditor { get; set; }
+        public string BM { get; set; }
+        public string Bh { get; set; }
+        public string BhMc { get; set; }
+        public long CatalogIdent { get; set; }
+        public string CreationAgency { get; set; }
+        public string CreationCertificate { get; set; }
+        public string CreationPerson { get; set; }
+        public string DhxmId { get; set; }
+        public string DispZylb { get; set; }
+        public string DisplayString { get; set; }
+        public int DzFlag { get; set; }
+        public string ExpireDate { get; set; }
+        public string FBFXBH { get; set; }
+        public double FL { get; set; }
+        public int FxFybl { get; set; }
+        public string Gc { get; set; }
+        public string Gc2 { get; set; }
+        public string Gc3 { get; set; }
+        public int Gcls { get; set; }
+        public int GczjfsValue { get; set; }
+        public XmListType HLCode { get; set; }
+        public bool HasParent { get; set; }
+        public bool HaveCalculate { get; set; }
+        public string Id { get; set; }
+        public bool IsBhsf { get; set; }
+        public bool IsCalcProcedureAdded { get; set; }
+        public bool IsCatalogOrWork { get; set; }
+        public bool IsCsFlml { get; set; }
+        public bool IsDecompositionItems { get; set; }
+        public bool IsDetailItem { get; set; }
+        public bool IsGclb { get; set; }
+        public bool IsOpen { get; set; }
+        public bool IsVirtual { get; set; }
+        public bool IsZcf { get; set; }
+        public string ItemBM { get; set; }
+        public string ItemCalNumber { get; set; }
+        public string ItemName { get; set; }
+        public decimal ItemNumber { get; set; }
+        public double ItemPercent { get; set; }
+        public string ItemUnits { get; set; }
+        public double Jxfy { get; set; }
+        public string LmValue { get; set; }
+        public double Lwfy { get; set; }
+        public string MainDmlbNames { get; set; }
+        public string Mbid { get; set; }
+        public string Mc { get; set; }
+        public int NPic { get; set; }
+        public double NodeKey { get; set; }
+        public XmListType ParentCode { get; set; }
+        public double Period { get; set; }
+        public string ProjectTemplateXml { get; set; }
+        public int RationIndex { get; set; }
+        public double Rgfy { get; set; }
+        public double Sbfy { get; set; }
+        public string Self { get; set; }
+        public string ShortMsg { get; set; }
+        public System.Collections.Generic.List<string> UnitId { get; set; }
+        public int YzPrjPartIndex { get; set; }
+        public string ZJNodeID { get; set; }
+        public double Zcfy { get; set; }
+        public double Zjfy { get; set; }
+        public bool had_task { get; set; }
+        public bool is_group { get; set; }
+        public bool is_sum_mj { get; set; }
+        public int order_index { get; set; }
+        public int 启用 { get; set; }
+        public double Bgdw { get; set; }
+        public bool IsCsxm { get; set; }
+        public bool IsExpanded { get; set; }
+        public bool IsHaveDgYItem { get; set; }
+        public bool IsLeaf { get; set; }
+        public string ItemCode { get; set; }
+        public string Path { get; set; }
+        public string Selector { get; set; }
+        public int TwoX { get; set; }
     }
 }

@@ -63,6 +63,7 @@ namespace RaldaZa.QD2013.Model
             public string IsPotional { get; set; }
             public string completegc { get; set; }
             public string sfbt { get; set; }
+        public string clsx { get; set; }
         }
 
         /// <summary>

@@ -52,5 +52,11 @@ namespace RaldaZa.QD2013.Model
             // The list is not cleared, so a second Dispose forwards everything again.
             this.ForEach(p => Monitor.Notify(()=>p));
         }
+
+        // Plain values the callers read and write; each keeps the value last set.
+        public string BM { get; set; }
+        public string LX { get; set; }
+        public string QTF { get; set; }
+        public string ZXRQ { get; set; }
     }
 }

@@ -1672,5 +1672,13 @@ namespace RaldaZa.QD2013.Model {
         public string 名称 { get; set; }
         public string 编码 { get; set; }
         public double 调整量 { get; set; }
+        public double Cqffj { get; set; }
+        public double Discount { get; set; }
+        public double DjNowTeHe { get; set; }
+        public double Flag_Kgsl { get; set; }
+        public bool IsMainMaterial { get; set; }
+        public string YSDEBH { get; set; }
+        public int fscbsfxzgg { get; set; }
+        public string 修改后名称 { get; set; }
     }
 }

@@ -75,5 +75,7 @@ namespace RaldaZa.QD2013.Model
         public float Sb { get; set; }
         public string StartCode { get; set; }
         public double ZCDJZJF { get; set; }
+        public string EndCode { get; set; }
+        public string RCGL { get; set; }
     }
 }

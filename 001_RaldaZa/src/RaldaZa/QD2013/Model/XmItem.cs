@@ -2948,6 +2948,33 @@ namespace RaldaZa.QD2013.Model
         public string 名称 { get; set; }
         public bool 是否实物量 { get; set; }
         public bool 设置五支杆分类 { get; set; }
+        public double CLF_F_S { get; set; }
+        public double CLYL { get; set; }
+        public string FATHER { get; set; }
+        public bool IsFiltered { get; set; }
+        public bool Iscw { get; set; }
+        public double JLGZJEXS { get; set; }
+        public double JXDJZJF { get; set; }
+        public double JXF { get; set; }
+        public int QuantityOp1 { get; set; }
+        public double RGDJZJF { get; set; }
+        public double RGF_F_DJ_F { get; set; }
+        public double RGF_F_S { get; set; }
+        public double SB_F_DJ_F { get; set; }
+        public string Tz { get; set; }
+        public double ZC_F_DJ_F { get; set; }
+        public double ZC_F_S { get; set; }
+        public string calcExpr { get; set; }
+        public string calcExpr2Msg { get; set; }
+        public string calcExpr3Msg { get; set; }
+        public string calcExpr4Msg { get; set; }
+        public string calcExpr5Msg { get; set; }
+        public double fsqdlOp { get; set; }
+        public string jczjgcdl { get; set; }
+        public string jsgcdl { get; set; }
+        public string jsgcdlbm { get; set; }
+        public string 修改后名称 { get; set; }
+        public string 修改后的名称 { get; set; }
     }
 
 

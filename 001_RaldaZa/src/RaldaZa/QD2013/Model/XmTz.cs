@@ -322,6 +322,7 @@ namespace RaldaZa.QD2013.Model
             // Plain values the callers read and write; each keeps the value last set.
             public static string XmTzKey { get; set; }
             public static string myKey { get; set; }
+        public string TZ { get; set; }
         }
 
         [Serializable()]

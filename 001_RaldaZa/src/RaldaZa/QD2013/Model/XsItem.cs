@@ -67,5 +67,7 @@ namespace RaldaZa.QD2013.Model
             set { _Bz = value; }
         }
 
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Name { get; set; }
     }
 }

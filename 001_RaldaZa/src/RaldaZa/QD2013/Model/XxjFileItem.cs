@@ -20,5 +20,6 @@ namespace RaldaZa.QD2013.Model
         // Plain values the callers read and write; each keeps the value last set.
         public string CreateTime { get; set; }
         public string PubDate { get; set; }
+        public string Jd { get; set; }
     }
 }

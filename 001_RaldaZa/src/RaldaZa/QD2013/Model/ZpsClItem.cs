@@ -718,5 +718,6 @@ namespace RaldaZa.QD2013.Model
         public string lb { get; set; }
         public string 根据取定价表关联取Period { get; set; }
         public string 根据取定价表关联取Xh2 { get; set; }
+        public double JeTotal { get; set; }
     }
 }

@@ -295,7 +295,7 @@ namespace RaldaZa.QD2013.材料汇总
                     value = ((XmItem)node.GetValue(0)).COMP_SUB;
                     break;
                 case 2:
-                    value = ((XmItem)node.GetValue(0)).NAME;
+                    value = ((XmItem)node.GetValue(0)).Name;
                     break;
                 case 3:
                     value = ((XmItem)node.GetValue(0)).UNITS_ID;

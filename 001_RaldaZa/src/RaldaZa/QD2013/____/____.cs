@@ -39,7 +39,7 @@ namespace RaldaZa.QD2013.工作特征
                     {
                         if (e.Node.Tag is XmItem)
                         {
-                            if (!((XmItem)e.Node.Tag).Bh.IsEmpty()) e.Value = "√";
+                            if (!((XmItem)e.Node.Tag).BH.IsEmpty()) e.Value = "√";
                         }
                         else
                         {
@@ -54,7 +54,7 @@ namespace RaldaZa.QD2013.工作特征
                     {
                         if (e.Node.Tag is XmItem)
                         {
-                            if (!((XmItem)e.Node.Tag).Mc.IsEmpty()) e.Value = "√";
+                            if (!((XmItem)e.Node.Tag).MC.IsEmpty()) e.Value = "√";
                         }
                         else
                         {
@@ -69,7 +69,7 @@ namespace RaldaZa.QD2013.工作特征
                     {
                         if (e.Node.Tag is XmItem)
                         {
-                            if (!((XmItem)e.Node.Tag).Dw.IsEmpty()) e.Value = "√";
+                            if (!((XmItem)e.Node.Tag).DW.IsEmpty()) e.Value = "√";
                         }
                         else
                         {

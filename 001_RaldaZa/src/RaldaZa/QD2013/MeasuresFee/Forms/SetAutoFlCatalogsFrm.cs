@@ -379,7 +379,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                 break;
                             }
 
-                            if (node.GetValue("GcCatalogid").ToString() == dwgc.ID)
+                            if (node.GetValue("GcCatalogid").ToString() == dwgc.Id)
                             {
                                 if (node.GetValue("colAllowAutoFl") == null)
                                 {
@@ -507,7 +507,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                 break;
                             }
 
-                            if (node.GetValue("GcCatalogid").ToString() == dwgc.ID)
+                            if (node.GetValue("GcCatalogid").ToString() == dwgc.Id)
                             {
                                 if (node.GetValue("colAllowAutoFl") == null)
                                 {

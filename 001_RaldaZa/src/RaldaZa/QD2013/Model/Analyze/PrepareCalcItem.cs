@@ -21,5 +21,8 @@ namespace RaldaZa.QD2013.Model.Analyze
     public class PrepareCalcedItem : PrepareCalcItem
     {
         public object Value { get; set; }
+        public bool IsNext { get; set; }
+        public string Name { get; set; }
+        public string PreExp { get; set; }
     }
 }

@@ -192,6 +192,8 @@ namespace RaldaZa.QD2013.Model.材料
             public string YS { get; set; }
             public double ZCF { get; set; }
             public int 持平 { get; set; }
+        public double NodeKey { get; set; }
+        public int SourceType { get; set; }
         }
         /// <summary>
         /// <para> 定位单项的子目处理结果DwTargetInfo的字段 List<DwZyClSbItem> 对象</para>
@@ -226,6 +228,9 @@ namespace RaldaZa.QD2013.Model.材料
             public static string 主要加工 { get; set; }
             public static string 计价材料表 { get; set; }
             public static string 辅助加工 { get; set; }
+
+        // Plain values the callers read and write; each keeps the value last set.
+        public string MxId { get; set; }
         }
         /// <summary>
         /// 定位的单项子目的树节点.Items属性的类型

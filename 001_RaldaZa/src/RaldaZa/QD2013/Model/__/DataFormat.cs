@@ -88,6 +88,9 @@ namespace RaldaZa.QD2013.Model.材料
             : base(owner)
         {
         }
+
+        // Plain values the callers read and write; each keeps the value last set.
+        public string HzSz { get; set; }
     }
 
 

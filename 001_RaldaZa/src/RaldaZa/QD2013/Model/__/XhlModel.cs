@@ -46,5 +46,6 @@ namespace RaldaZa.QD2013.Model.组价
         public int sfclj { get; set; }
         public double sfdf { get; set; }
         public int sfxzgg { get; set; }
+        public int type { get; set; }
     }
 }

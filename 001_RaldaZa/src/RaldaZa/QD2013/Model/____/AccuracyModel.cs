@@ -34,5 +34,6 @@ namespace RaldaZa.QD2013.Model.工程精度
         public string Dw { get; set; }
         public string FieldName { get; set; }
         public string TypeName { get; set; }
+        public int? AccuracyValue { get; set; }
     }
 }

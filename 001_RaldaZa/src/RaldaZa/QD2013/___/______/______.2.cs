@@ -98,7 +98,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
            
                 // Exact, case-sensitive match on Bh only. The condition checkboxes play no part in
                 // this filter.
-                return xmItem.BH == CurXmItem.Bh;
+                return xmItem.BH == CurXmItem.BH;
         }
 
         private void RefreshData()
@@ -113,7 +113,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
             tlXmList.SetXmList(xmList);
 
-            lblQdInfo.Text = CurXmItem.Bh + "-" + CurXmItem.Mc;
+            lblQdInfo.Text = CurXmItem.BH + "-" + CurXmItem.MC;
         }
 
         private void chk_CheckedChanged(object sender, EventArgs e)

@@ -575,7 +575,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
 
         protected virtual void HzDir(GcCatalog gcCatalog, bool isClear = true, bool ignoreTempFx = true)
         {
-            switch (gcCatalog.getType())
+            switch (gcCatalog.GetType())
             {
                 case XmListType.fxgc:
                     Fxgc fx = gcCatalog.InnerCatalog as Fxgc;
@@ -1309,7 +1309,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         private static string GetConditionStr(GcCatalog catalog)
         {
             var gcCatalog = catalog;
-            switch (gcCatalog.getType())
+            switch (gcCatalog.GetType())
             {
                 case XmListType.fxgc:
                     Fxgc fx = gcCatalog.InnerCatalog as Fxgc;

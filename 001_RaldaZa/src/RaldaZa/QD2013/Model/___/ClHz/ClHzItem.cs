@@ -115,5 +115,9 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         public string 材料编号 { get; set; }
         public string 检索编号 { get; set; }
         public bool 选中 { get; set; }
+        public double DWKZJHJ { get; set; }
+        public double DrCost { get; set; }
+        public string FXGC_MC { get; set; }
+        public double KZJDJ { get; set; }
     }
 }

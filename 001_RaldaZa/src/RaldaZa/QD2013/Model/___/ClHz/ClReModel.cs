@@ -116,12 +116,12 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
 
             CLLXSS = HlItem.CLLXSS;
             MXMph = HlItem.MXMph;
-            CLBH = HlItem.CLBH;
+            CLBH = HlItem.Clbh;
             CLDW = HlItem.CLDW;
-            Sl = HlItem.Sl;
+            Sl = HlItem.SL;
             ZGCBDJ = HlItem.ZGCBDJ;
             RGJJ = HlItem.RGJJ;
-            Jj = HlItem.Jj;
+            Jj = HlItem.JJ;
             JlDwItem = HlItem.JlDwItem;
             ZJL = HlItem.ZJL;
             XSL = HlItem.XSL;

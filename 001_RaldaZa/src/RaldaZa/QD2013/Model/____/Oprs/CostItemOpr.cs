@@ -77,5 +77,8 @@ namespace RaldaZa.QD2013.Model.定额勘误.Oprs
         public string FormerKhName { get; set; }
         public int FormerKhSx { get; set; }
         public string FormerOldExp { get; set; }
+        public string FormerNewExp { get; set; }
+        public string FormerNewKhName { get; set; }
+        public string FormerOldKhName { get; set; }
     }
 }
