@@ -26,7 +26,6 @@ namespace DevExpress.LookAndFeel
         public object Owner { get; private set; }
         public UserLookAndFeel ParentLookAndFeel { get; set; }
         public bool UseDefaultLookAndFeel { get; set; }
-        public bool UseWindowsXPTheme { get; set; }
 
         private UserLookAndFeel Inherited
         {
@@ -45,10 +44,7 @@ namespace DevExpress.LookAndFeel
             set { skinName = value; StyleChanged?.Invoke(this, EventArgs.Empty); }
         }
 
-        public string ActiveSkinName { get { return SkinName; } }
-        public LookAndFeelStyle ActiveStyle { get { return Style; } }
 
-        public void SetSkinStyle(string name) { style = LookAndFeelStyle.Skin; SkinName = name; UseDefaultLookAndFeel = false; }
 
         public void Assign(UserLookAndFeel source)
         {

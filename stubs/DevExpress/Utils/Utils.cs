@@ -241,10 +241,6 @@ namespace DevExpress.Utils
         public DXMouseEventArgs(MouseButtons button, int clicks, int x, int y, int delta) : base(button, clicks, x, y, delta) { }
         public bool Handled { get; set; }
 
-        public static DXMouseEventArgs GetMouseArgs(MouseEventArgs e)
-        {
-            return e as DXMouseEventArgs ?? new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta);
-        }
     }
 
     /// <summary>One line of a rich tool tip.</summary>
@@ -301,12 +297,6 @@ namespace DevExpress.Utils
         {
             if (control == null || string.IsNullOrEmpty(text)) return;
             toolTip.Show(text, control, point, toolTip.AutoPopDelay);
-        }
-
-        public void HideHint()
-        {
-            Form form = Form.ActiveForm;
-            if (form != null) toolTip.Hide(form);
         }
 
         protected override void Dispose(bool disposing)
@@ -485,7 +475,6 @@ namespace DevExpress.Utils.Menu
         public event EventHandler Click;
         public string Caption { get; set; }
         public Image Image { get; set; }
-        public Image ImageOptionsImage { get { return Image; } set { Image = value; } }
         public bool Enabled { get; set; }
         public bool Visible { get; set; }
         public bool BeginGroup { get; set; }

@@ -30,7 +30,6 @@ namespace DevExpress.XtraEditors.Controls
         public string Caption { get; set; }
         public bool Visible { get; set; }
         public bool Enabled { get; set; }
-        public bool IsLeft { get; set; }
         public int Width { get; set; }
         public object Tag { get; set; }
         public Image Image { get; set; }
@@ -304,24 +303,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             if (string.IsNullOrEmpty(errorText) || errorType == ErrorType.None) errors.Remove(control);
             else errors[control] = new KeyValuePair<string, ErrorType>(errorText, errorType);
             errorProvider.SetError(control, errors.ContainsKey(control) ? errorText : string.Empty);
-        }
-
-        public string GetError(Control control)
-        {
-            KeyValuePair<string, ErrorType> error;
-            return errors.TryGetValue(control, out error) ? error.Key : string.Empty;
-        }
-
-        public ErrorType GetErrorType(Control control)
-        {
-            KeyValuePair<string, ErrorType> error;
-            return errors.TryGetValue(control, out error) ? error.Value : ErrorType.None;
-        }
-
-        public void ClearErrors()
-        {
-            foreach (Control control in new List<Control>(errors.Keys)) errorProvider.SetError(control, string.Empty);
-            errors.Clear();
         }
 
         protected override void Dispose(bool disposing)

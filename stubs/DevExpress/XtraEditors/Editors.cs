@@ -16,7 +16,6 @@ namespace DevExpress.XtraEditors
 {
     public enum PopupCloseMode { Normal, Cancel, Immediate, ButtonClick, CloseUpKey }
     public enum FindMode { Default, Always, FindClick }
-    public enum SplitPanelVisibility { Both, Panel1, Panel2 }
     public enum SplitFixedPanel { None, Panel1, Panel2 }
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
 
@@ -145,8 +144,6 @@ namespace DevExpress.XtraEditors
             return !e.Cancel;
         }
 
-        public void SendKey(KeyEventArgs e) { OnKeyDown(e); }
-
         protected override void OnEnter(EventArgs e) { base.OnEnter(e); properties.RaiseEnter(this, e); }
         protected override void OnLeave(EventArgs e) { base.OnLeave(e); properties.RaiseLeave(this, e); }
         protected override void OnClick(EventArgs e) { base.OnClick(e); properties.RaiseClick(this, e); }
@@ -190,7 +187,6 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemTextEdit Properties { get { return (RepositoryItemTextEdit)base.Properties; } }
 
         /// <summary>The inner text box the user types into.</summary>
-        public TextBox MaskBox { get { return textBox; } }
 
         public int SelectionStart { get { return textBox.SelectionStart; } set { textBox.SelectionStart = value; } }
         public int SelectionLength { get { return textBox.SelectionLength; } set { textBox.SelectionLength = value; } }
@@ -583,16 +579,6 @@ namespace DevExpress.XtraEditors
 
         public void CheckAll() { foreach (CheckedListBoxItem item in Properties.Items) item.CheckState = CheckState.Checked; EditValue = Properties.GetCheckedItems(); }
         public void UnCheckAll() { foreach (CheckedListBoxItem item in Properties.Items) item.CheckState = CheckState.Unchecked; EditValue = Properties.GetCheckedItems(); }
-
-        /// <summary>Checks the items whose values the text lists.</summary>
-        public void SetEditValue(object value)
-        {
-            var values = new HashSet<string>();
-            foreach (string part in Convert.ToString(value).Split(Properties.SeparatorChar)) values.Add(part.Trim());
-            foreach (CheckedListBoxItem item in Properties.Items)
-                item.CheckState = values.Contains(Convert.ToString(item.Value)) ? CheckState.Checked : CheckState.Unchecked;
-            EditValue = Properties.GetCheckedItems();
-        }
 
         protected override Control CreatePopupContent()
         {
@@ -1022,12 +1008,6 @@ namespace DevExpress.XtraEditors
 
         public int SplitterPosition { get { return SplitterDistance; } set { SplitterDistance = value; } }
 
-        public SplitPanelVisibility PanelVisibility
-        {
-            get { return Panel1Collapsed ? SplitPanelVisibility.Panel2 : Panel2Collapsed ? SplitPanelVisibility.Panel1 : SplitPanelVisibility.Both; }
-            set { Panel1Collapsed = value == SplitPanelVisibility.Panel2; Panel2Collapsed = value == SplitPanelVisibility.Panel1; }
-        }
-
         public new SplitFixedPanel FixedPanel
         {
             get { return (SplitFixedPanel)(int)base.FixedPanel; }
@@ -1067,7 +1047,6 @@ namespace DevExpress.XtraEditors
         public void EndUpdate() { if (updateCount > 0) updateCount--; if (updateCount == 0) Fill(); }
 
         public void SetItemChecked(int index, bool value) { Items[index].CheckState = value ? CheckState.Checked : CheckState.Unchecked; Fill(); }
-        public bool GetItemChecked(int index) { return Items[index].CheckState == CheckState.Checked; }
         public void CheckAll() { foreach (CheckedListBoxItem item in Items) item.CheckState = CheckState.Checked; Fill(); }
         public void UnCheckAll() { foreach (CheckedListBoxItem item in Items) item.CheckState = CheckState.Unchecked; Fill(); }
 

@@ -254,8 +254,6 @@ namespace DevExpress.XtraEditors.Repository
         public PopupBorderStyles PopupBorderStyle { get; set; }
         public DefaultBoolean AllowDropDownWhenReadOnly { get; set; }
         public bool CloseOnOuterMouseClick { get; set; } = true;
-        public bool ShowPopupShadow { get; set; } = true;
-        public ResizeMode PopupResizeMode { get; set; }
 
         public override void Assign(RepositoryItem item)
         {
@@ -289,7 +287,6 @@ namespace DevExpress.XtraEditors.Repository
         public bool AutoComplete { get; set; } = true;
         public bool CaseSensitiveSearch { get; set; }
         public bool ImmediatePopup { get; set; }
-        public bool UseCtrlScroll { get; set; }
         public override string EditorTypeName { get { return "ComboBoxEdit"; } }
 
         protected override BaseEdit NewEditor() { return new ComboBoxEdit(); }
@@ -587,7 +584,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemColorEdit : RepositoryItemPopupBase
     {
-        public bool ShowSystemColors { get; set; } = true;
         public Color AutomaticColor { get; set; } = Color.Black;
 
         /// <summary>The colour of the editor made from these settings that is open now.</summary>

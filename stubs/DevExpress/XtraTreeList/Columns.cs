@@ -20,7 +20,6 @@ namespace DevExpress.XtraTreeList.Columns
         public bool AllowSize { get; set; } = true;
         public bool AllowSort { get; set; } = true;
         public bool AllowShowHide { get; set; } = true;
-        public bool AllowMoveToCustomizationForm { get; set; } = true;
         public bool ShowInCustomizationForm { get; set; } = true;
         public bool ShowCaption { get; set; } = true;
         public bool FixedWidth { get; set; }
@@ -91,7 +90,6 @@ namespace DevExpress.XtraTreeList.Columns
         public int SortIndex { get; set; } = -1;
         public System.Windows.Forms.SortOrder SortOrder { get; set; }
         public Data.UnboundColumnType UnboundType { get; set; }
-        public string UnboundExpression { get; set; }
         public int RowIndex { get; set; }
 
         /// <summary>The tree list the column belongs to.</summary>
@@ -198,7 +196,6 @@ namespace DevExpress.XtraTreeList.Columns
         /// <summary>The column with this field name (or, failing that, this name).</summary>
         public TreeListColumn this[string fieldName] { get { return ColumnByFieldName(fieldName) ?? ColumnByName(fieldName); } }
 
-        public int VisibleColumnCount { get { int count = 0; foreach (TreeListColumn column in this) if (column.Visible) count++; return count; } }
 
         protected override void InsertItem(int index, TreeListColumn item)
         {
@@ -232,8 +229,6 @@ namespace DevExpress.XtraTreeList.Columns
     {
         public bool AllowMove { get; set; } = true;
         public bool AllowSize { get; set; } = true;
-        public bool AllowPress { get; set; } = true;
-        public bool AllowHotTrack { get; set; } = true;
         public bool ShowCaption { get; set; } = true;
         public bool FixedWidth { get; set; }
         public bool ShowInCustomizationForm { get; set; } = true;

@@ -41,7 +41,6 @@ namespace DevExpress.XtraTreeList
         public bool ShowBorders { get; set; } = true;
         public bool ShowWatermark { get; set; }
         public bool ShowIndentAsRowStyle { get; set; }
-        public bool ShowAutoFilterRow { get; set; }
         public bool ShowTreeLines { get; set; } = true;
         public bool AutoWidth { get; set; } = true;
         public bool ColumnAutoWidth { get { return AutoWidth; } set { AutoWidth = value; } }
@@ -54,7 +53,6 @@ namespace DevExpress.XtraTreeList
         public GroupFooterShowMode GroupFooterShowMode { get; set; }
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
         public TreeListAnimationType AnimationType { get; set; }
-        public NodeCheckBoxStyle CheckBoxStyle { get; set; }
     }
 
     public class TreeListOptionsBehavior
@@ -63,7 +61,6 @@ namespace DevExpress.XtraTreeList
         public bool ReadOnly { get; set; }
         public bool AutoNodeHeight { get; set; } = true;
         public bool AllowRecursiveNodeChecking { get; set; }
-        public bool AllowIndeterminateCheckState { get; set; }
         public bool PopulateServiceColumns { get; set; }
         public bool AutoPopulateColumns { get; set; } = true;
         public bool CacheValues { get; set; }
@@ -81,9 +78,6 @@ namespace DevExpress.XtraTreeList
         public bool CloseEditorOnLostFocus { get; set; } = true;
         public bool AllowExpandOnDblClick { get; set; } = true;
         public bool AllowIncrementalSearch { get; set; }
-        public bool AllowCopyToClipboard { get; set; } = true;
-        public bool ExpandNodesOnIncrementalSearch { get; set; }
-        public bool ResizeNodes { get; set; } = true;
         public TreeListEditingMode EditingMode { get; set; }
     }
 
@@ -93,9 +87,7 @@ namespace DevExpress.XtraTreeList
         public bool InvertSelection { get; set; }
         public bool EnableAppearanceFocusedRow { get; set; } = true;
         public bool EnableAppearanceFocusedCell { get; set; } = true;
-        public bool UseIndicatorForSelection { get; set; }
         public bool SelectNodesOnRightClick { get; set; }
-        public TreeListMultiSelectMode MultiSelectMode { get; set; }
     }
 
     public class TreeListOptionsCustomization
@@ -107,16 +99,12 @@ namespace DevExpress.XtraTreeList
         public bool AllowQuickHideColumns { get; set; } = true;
         public bool AllowBandMoving { get; set; } = true;
         public bool AllowBandResizing { get; set; } = true;
-        public bool AllowChangeColumnParent { get; set; }
-        public bool AllowChangeBandParent { get; set; }
-        public bool ShowBandsInCustomizationForm { get; set; } = true;
     }
 
     public class TreeListOptionsMenu
     {
         public bool EnableColumnMenu { get; set; } = true;
         public bool EnableFooterMenu { get; set; } = true;
-        public bool EnableNodeMenu { get; set; } = true;
         public bool ShowAutoFilterRowItem { get; set; } = true;
         public bool ShowSummaryItems { get; set; } = true;
         public bool ShowGroupSortSummaryItems { get; set; } = true;
@@ -138,9 +126,6 @@ namespace DevExpress.XtraTreeList
         public PageScaleMode PageScaleMode { get; set; }
         public int PageScaleFactor { get; set; } = 100;
         public bool AutoRowHeight { get; set; } = true;
-        public bool PrintTree { get; set; } = true;
-        public bool PrintHorzLines { get; set; } = true;
-        public bool PrintVertLines { get; set; } = true;
     }
 
     public class TreeListOptionsFind
@@ -148,7 +133,6 @@ namespace DevExpress.XtraTreeList
         public DevExpress.XtraEditors.FindMode FindMode { get; set; }
         public bool AlwaysVisible { get; set; }
         public bool CollapseAllOnFind { get; set; }
-        public bool AllowFindPanel { get; set; } = true;
     }
 
     public class TreeListOptionsTip
@@ -187,9 +171,7 @@ namespace DevExpress.XtraTreeList
         public AppearanceObject GroupFooter { get; } = new AppearanceObject();
         public AppearanceObject HorzLine { get; } = new AppearanceObject();
         public AppearanceObject VertLine { get; } = new AppearanceObject();
-        public AppearanceObject TreeLine { get; } = new AppearanceObject();
         public AppearanceObject Preview { get; } = new AppearanceObject();
-        public AppearanceObject HeaderPanelBackground { get; } = new AppearanceObject();
         public AppearanceObject LastLine { get; } = new AppearanceObject();
         public AppearanceObject Column { get; } = new AppearanceObject();
         public AppearanceObject ColumnHotTrack { get; } = new AppearanceObject();
@@ -215,12 +197,6 @@ namespace DevExpress.XtraTreeList
         public Rectangle Bounds { get; internal set; }
 
         public bool InRow { get { return Node != null; } }
-        public bool InRowCell { get { return HitInfoType == HitInfoType.Cell; } }
-        public bool InColumn { get { return HitInfoType == HitInfoType.Column; } }
-        public bool InColumnPanel { get { return HitInfoType == HitInfoType.Column || HitInfoType == HitInfoType.ColumnEdge || HitInfoType == HitInfoType.ColumnPanel; } }
-        public bool InBandPanel { get { return HitInfoType == HitInfoType.Band || HitInfoType == HitInfoType.BandEdge || HitInfoType == HitInfoType.BandPanel; } }
-        public bool InIndicator { get { return HitInfoType == HitInfoType.Indicator; } }
-        public bool InCheckBox { get { return HitInfoType == HitInfoType.CheckBox; } }
     }
 
     public enum ScrollVisibility { Auto, Always, Never }
@@ -474,7 +450,6 @@ namespace DevExpress.XtraTreeList
         public TreeListNode Node { get; private set; }
         public IndicatorObjectInfoArgs Info { get; private set; }
         public int ImageIndex { get { return Info.ImageIndex; } set { Info.ImageIndex = value; } }
-        public bool IsNodeIndicator { get { return Node != null; } }
         public IndicatorPainter Indicator { get; internal set; }
         public int ObjectIndex { get { return Node == null ? -1 : Node.VisibleIndex; } }
     }

@@ -98,14 +98,12 @@ namespace DevExpress.XtraTreeList
         public event CustomDrawBandHeaderEventHandler CustomDrawBandHeader;
         public event CustomDrawFooterCellEventHandler CustomDrawFooterCell;
         public event CustomDrawEmptyAreaEventHandler CustomDrawEmptyArea;
-        public event CustomDrawNodeImagesEventHandler CustomDrawNodeImages;
         public event CustomDrawFocusedRowEventHandler CustomDrawFocusedRow;
         public event GetCustomNodeCellEditEventHandler CustomNodeCellEdit;
         public event GetCustomNodeCellEditEventHandler CustomNodeCellEditForEditing;
         public event GetCustomNodeCellStyleEventHandler NodeCellStyle;
         public event GetNodeDisplayValueEventHandler GetNodeDisplayValue;
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
-        public event GetStateImageEventHandler GetStateImage;
         public event GetSelectImageEventHandler GetSelectImage;
         public event CancelEventHandler ShowingEditor;
         public event EventHandler ShownEditor;
@@ -123,13 +121,11 @@ namespace DevExpress.XtraTreeList
         public event EventHandler SelectionChanged;
         public event CompareNodeValuesEventHandler CompareNodeValues;
         public event FilterNodeEventHandler FilterNode;
-        public event ColumnChangedEventHandler ColumnChanged;
         public event ColumnWidthEventHandler ColumnWidthChanged;
         public event EventHandler NodesReloaded;
         public event EventHandler DataSourceChanged;
         public event EventHandler TopVisibleNodeIndexChanged;
         public event EventHandler LeftCoordChanged;
-        public event EventHandler Layout_Changed;
 
         #endregion
 
@@ -161,8 +157,6 @@ namespace DevExpress.XtraTreeList
         public TreeListViewStyle ViewStyle { get; set; }
         public System.Drawing.Drawing2D.DashStyle TreeLineStyle { get; set; }
         public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
-        public string PreviewFieldName { get; set; }
-        public string ImageIndexFieldName { get; set; }
         public string CheckBoxFieldName { get; set; }
         public string DataMember { get; set; }
         public object RootValue { get; set; }
@@ -172,8 +166,6 @@ namespace DevExpress.XtraTreeList
         public int IndicatorWidth { get; set; }
         public int TreeLevelWidth { get; set; }
         public Rectangle CustomizationFormBounds { get; set; }
-        public bool IsLoading { get { return initializing; } }
-        public bool IsUnboundLoad { get { return unboundLoadCount > 0; } }
         public bool IsLockUpdate { get { return updateCount > 0; } }
         public int AllNodesCount { get { int count = 0; foreach (TreeListNode node in TreeListNodesIterator.All(nodes)) count++; return count; } }
 
@@ -316,15 +308,12 @@ namespace DevExpress.XtraTreeList
 
         public void RefreshAppearance() { Invalidate(); }
 
-        public void CancelUpdate() { if (updateCount > 0) updateCount--; }
         public void BeginUnboundLoad() { unboundLoadCount++; BeginUpdate(); }
         public void EndUnboundLoad() { if (unboundLoadCount > 0) unboundLoadCount--; EndUpdate(); }
         public void BeginDataUpdate() { BeginUpdate(); }
         public void EndDataUpdate() { EndUpdate(); }
         public void BeginSort() { BeginUpdate(); }
         public void EndSort() { EndUpdate(); }
-        public void LockReloadNodes() { BeginUpdate(); }
-        public void UnlockReloadNodes() { EndUpdate(); }
         public void ForceInitialize() { if (reloadPending) { initializing = false; RefreshDataSource(); } }
 
         /// <summary>Recomputes the rows and redraws (after columns, nodes or their visibility change).</summary>
@@ -340,13 +329,8 @@ namespace DevExpress.XtraTreeList
             LayoutUpdated?.Invoke(this, EventArgs.Empty);
         }
 
-        public void LayoutChanged() { LayoutChangedInternal(); Layout_Changed?.Invoke(this, EventArgs.Empty); }
-        public void RefreshNode(TreeListNode node) { Invalidate(); }
-        public void RefreshCell(TreeListNode node, TreeListColumn column) { Invalidate(); }
+        public void LayoutChanged() { LayoutChangedInternal(); }
         public void InvalidateNode(TreeListNode node) { Invalidate(); }
-        public void InvalidateNodes() { Invalidate(); }
-        public void InvalidateColumnHeader(TreeListColumn column) { Invalidate(); }
-        public void InvalidateCell(TreeListNode node, TreeListColumn column) { Invalidate(); }
 
         internal int NextVisibleIndex()
         {
@@ -746,13 +730,6 @@ namespace DevExpress.XtraTreeList
         /// <summary>All nodes, parents before their children.</summary>
         public List<TreeListNode> GetNodeList() { return new List<TreeListNode>(TreeListNodesIterator.All(nodes)); }
 
-        public List<TreeListNode> GetAllCheckedNodes()
-        {
-            var found = new List<TreeListNode>();
-            foreach (TreeListNode node in TreeListNodesIterator.All(nodes)) if (node.Checked) found.Add(node);
-            return found;
-        }
-
         public void CheckAll() { foreach (TreeListNode node in TreeListNodesIterator.All(nodes)) node.CheckState = CheckState.Checked; }
         public void UncheckAll() { foreach (TreeListNode node in TreeListNodesIterator.All(nodes)) node.CheckState = CheckState.Unchecked; }
 
@@ -937,18 +914,15 @@ namespace DevExpress.XtraTreeList
         }
 
         public void SelectNode(TreeListNode node) { selection.Add(node); }
-        public void UnselectNode(TreeListNode node) { selection.Remove(node); }
         public void SelectNodes(TreeListNode startNode, TreeListNode endNode) { selection.SelectRange(startNode, endNode); }
         public void SelectAll() { selection.Set(GetVisibleNodes()); }
         public void ClearSelection() { selection.Clear(); }
-        public List<TreeListNode> GetSelectedNodes() { return new List<TreeListNode>(selection); }
 
         internal void RaiseSelectionChanged() { SelectionChanged?.Invoke(this, EventArgs.Empty); Invalidate(); }
 
         public void MoveFirst() { FocusedNode = GetNodeByVisibleIndex(0); }
         public void MoveLast() { List<TreeListNode> shown = GetVisibleNodes(); FocusedNode = shown.Count > 0 ? shown[shown.Count - 1] : null; }
         public void MoveNext() { if (focusedNode != null && focusedNode.NextVisibleNode != null) FocusedNode = focusedNode.NextVisibleNode; }
-        public void MovePrev() { if (focusedNode != null && focusedNode.PrevVisibleNode != null) FocusedNode = focusedNode.PrevVisibleNode; }
 
         #endregion
 
@@ -1114,7 +1088,6 @@ namespace DevExpress.XtraTreeList
         }
 
         public void CancelCurrentEdit() { HideEditor(); }
-        public void EndCurrentEdit() { CloseEditor(); }
 
         #endregion
 
@@ -1527,7 +1500,6 @@ namespace DevExpress.XtraTreeList
         public int Count { get { return nodes.Count; } }
         public int Length { get { return nodes.Count; } }
         public TreeListNode this[int index] { get { return nodes[index]; } }
-        public TreeListNode LastSelectedNode { get { return nodes.Count > 0 ? nodes[nodes.Count - 1] : null; } }
 
         public bool Contains(TreeListNode node) { return nodes.Contains(node); }
         public int IndexOf(TreeListNode node) { return nodes.IndexOf(node); }

@@ -273,10 +273,9 @@ namespace DevExpress.XtraTreeList
             object value = GetNodeValue(node, column);
             string text = GetDisplayText(node, column);
             RepositoryItem item = GetCellEditor(node, column, false);
-            var args = new CustomDrawNodeCellEventArgs(cache, bounds, appearance, node, column, value, text, null) { Focused = node == focusedNode && column == focusedColumn };
+            CustomDrawNodeCellEventArgs args = null;
             Action draw = () => DrawCellContent(cache, bounds, appearance, item, value, args.CellText);
             args = new CustomDrawNodeCellEventArgs(cache, bounds, appearance, node, column, value, text, draw) { Focused = node == focusedNode && column == focusedColumn };
-            draw = () => DrawCellContent(cache, bounds, appearance, item, value, args.CellText);
             if (CustomDrawNodeCell != null)
             {
                 CustomDrawNodeCell(this, args);
@@ -352,16 +351,13 @@ namespace DevExpress.XtraTreeList
             {
                 var bounds = new Rectangle(x, panel.Top, widths[column], panel.Height);
                 x += widths[column];
-                string text = string.Empty;
-                Action draw = () => DrawHeaderBox(cache, bounds, appearance, text);
+                CustomDrawFooterCellEventArgs args = null;
+                Action draw = () => DrawHeaderBox(cache, bounds, appearance, args.Text);
+                args = new CustomDrawFooterCellEventArgs(cache, bounds, appearance, column, null, string.Empty, draw);
                 if (CustomDrawFooterCell != null)
                 {
-                    var args = new CustomDrawFooterCellEventArgs(cache, bounds, appearance, column, null, text, null);
-                    draw = () => DrawHeaderBox(cache, bounds, appearance, args.Text);
-                    args = new CustomDrawFooterCellEventArgs(cache, bounds, appearance, column, null, text, draw);
                     CustomDrawFooterCell(this, args);
                     if (args.Handled) continue;
-                    text = args.Text;
                 }
                 draw();
             }
