@@ -177,7 +177,7 @@ namespace DevExpress.XtraEditors
         {
             textBox = new TextBox { Dock = DockStyle.Fill, BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle };
             Controls.Add(textBox);
-            textBox.TextChanged += (sender, e) => { if (!IsSettingValue) SetValueFromInput(ParseText(textBox.Text)); OnTextChanged(e); };
+            textBox.TextChanged += (sender, e) => { if (!IsSettingValue && !InputSuppressed) SetValueFromInput(ParseText(textBox.Text)); OnTextChanged(e); };
             Forward(textBox);
             OnPropertiesChanged();
         }
@@ -231,11 +231,7 @@ namespace DevExpress.XtraEditors
             if (textBox == null) return;
             object value = EditValue;
             string text = value is string ? (string)value : base.Properties.GetDisplayText(value);
-            if (textBox.Text != text)
-            {
-                bool wasSetting = IsSettingValue;
-                SuppressInput(() => textBox.Text = text ?? string.Empty);
-            }
+            if (textBox.Text != text) SuppressInput(() => textBox.Text = text ?? string.Empty);
         }
 
         private bool suppress;

@@ -503,7 +503,14 @@ namespace DevExpress.XtraTreeList
             var row = record as DataRow;
             if (row != null) return row.Table.Columns.Contains(field);
             if (record is object[]) return false;
-            return TypeDescriptor.GetProperties(record).Find(field, false) != null;
+            return FindProperty(record, field) != null;
+        }
+
+        /// <summary>The record's property of that name (an exact match first, then ignoring case).</summary>
+        private static PropertyDescriptor FindProperty(object record, string field)
+        {
+            PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(record);
+            return properties.Find(field, false) ?? properties.Find(field, true);
         }
 
         internal object GetRecordValue(object record, string field)
@@ -512,7 +519,7 @@ namespace DevExpress.XtraTreeList
             if (rowView != null) return rowView.Row.RowState == DataRowState.Deleted || rowView.Row.RowState == DataRowState.Detached && rowView.Row.Table == null ? null : rowView.Row[field];
             var row = record as DataRow;
             if (row != null) return row.RowState == DataRowState.Deleted ? null : row[field];
-            PropertyDescriptor property = TypeDescriptor.GetProperties(record).Find(field, false);
+            PropertyDescriptor property = FindProperty(record, field);
             return property?.GetValue(record);
         }
 
@@ -529,7 +536,7 @@ namespace DevExpress.XtraTreeList
                     row[field] = value == null ? DBNull.Value : ConvertTo(value, column.DataType);
                     return;
                 }
-                PropertyDescriptor property = TypeDescriptor.GetProperties(record).Find(field, false);
+                PropertyDescriptor property = FindProperty(record, field);
                 if (property != null && !property.IsReadOnly) property.SetValue(record, ConvertTo(value, property.PropertyType));
             }
             finally { settingRecordValue = false; }
