@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using RaldaZa.Framework.Core;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraRichEdit.Layout;
 using RaldaZa.BinarySerializer.Reader;
 using RaldaZa.BinarySerializer.Infrastructure;
 using System.Runtime.CompilerServices;
@@ -109,7 +108,7 @@ namespace RaldaZa.QD2013.Model
         {
             // The cascade stops at the HLItem level. It covers every HlItems entry plus any
             // GcItems or XsGcItems entries that are HLItem.
-            foreach (var item in xmItem.HlItems)
+            foreach (var item in xmItem.HLItems)
             {
                 ElementNotifyChanged2(item);
             }

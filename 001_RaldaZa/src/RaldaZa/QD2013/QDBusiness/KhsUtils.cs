@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.DataRepository;
 using RaldaZa.QD2013.Model;
 using System;
 using System.Collections;
@@ -412,7 +411,7 @@ namespace RaldaZa.QD2013.QDBusiness
                 GcCatalog catalog = helper.GetFbInfoItem(HLFW.CJ);
                 if (catalog != null)
                 {
-                    catalog.GetHLItems().Where(p => p.TxSL != 0).ForEach(action);
+                    catalog.GetHlItems().Where(p => p.TxSL != 0).ForEach(action);
                 }
             }
             else if (opr.IsMatch == null || opr.IsMatch(opr, GLSelect.A))
