@@ -130,5 +130,76 @@ namespace RaldaZa.Tests
             Assert.Equal(new[] { 12, 25, 37, 50, 62, 75, 87, 100 }, percents);
             Assert.Throws<NotSupportedException>(() => stream.Write(buffer, 0, 1));
         }
+
+        [Theory]
+        [InlineData(".ini")]
+        [InlineData(".cxr")]
+        public void IniFile_WritesReadsAndErasesInBothForms(string extension)
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
+            try
+            {
+                var ini = new RaldaZa.Framework.Core.Inifile.IniFile(file);
+                Assert.Equal(extension == ".ini", ini.IsWindows);
+                Assert.True(ini.WriteString("Main", "Path", "C:\\a=b"));
+                Assert.True(ini.WriteString("Main", "Count", "3"));
+                Assert.True(ini.WriteString("Main", "Path", "D:\\x"));
+                Assert.True(ini.WriteString("Other", "Key", "v"));
+
+                var again = new RaldaZa.Framework.Core.Inifile.IniFile(file);
+                Assert.Equal("D:\\x", again.ReadString("Main", "Path", "none"));
+                Assert.Equal(new[] { "Path=D:\\x", "Count=3" }, again.ReadSection("Main"));
+                Assert.Equal(new[] { "Main", "Other" }, again.ReadSections());
+                Assert.Equal("none", again.ReadString("Main", "Missing", "none"));
+
+                again.DeleteKey("Main", "Path");
+                again.EraseSection("Other");
+                Assert.Equal(new[] { "Count=3" }, again.ReadSection("Main"));
+                Assert.Equal(new[] { "Main" }, again.ReadSections());
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void RcCryptInfo_AcceptsOnlyThePasswordItWasGiven()
+        {
+            var info = new RaldaZa.Framework.Core.RcCryptInfo();
+            info.SetPwd("密码123", 2);
+            Assert.Equal(2, info.RcType);
+            Assert.True(info.CheckPwd("密码123"));
+            Assert.False(info.CheckPwd("密码124"));
+            Assert.False(info.CheckPwd(""));
+            Assert.False(new RaldaZa.Framework.Core.RcCryptInfo().CheckPwd("密码123"));
+        }
+
+        [Theory]
+        [InlineData("1234567", "1,234,567")]
+        [InlineData("1,2345.50", "12,345.50")]
+        [InlineData("-9876.", "-9,876.")]
+        [InlineData("-", "-")]
+        public void SepNumToString_GroupsTheWholePartAndKeepsTheFractionAsTyped(string typed, string shown)
+        {
+            var old = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                Assert.Equal(shown, RaldaZa.Framework.UIBase.SepNumToString.Convert(typed, "#,0"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = old;
+            }
+        }
+
+        [Fact]
+        public void CnMath_RoundsHalvesToEven()
+        {
+            Assert.Equal(0.12, RaldaZa.Framework.Extension.CnMath.Round(0.125));
+            Assert.Equal(2.68, RaldaZa.Framework.Extension.CnMath.Round(2.675, 2));
+            Assert.Equal(2.5m, RaldaZa.Framework.Extension.CnMath.Round(2.5000m, 3));
+        }
     }
 }

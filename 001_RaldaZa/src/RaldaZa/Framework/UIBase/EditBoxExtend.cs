@@ -1,0 +1,78 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Windows.Forms;
+
+namespace RaldaZa.Framework.UIBase
+{
+    /// <summary>
+    /// Behaviour added to edit boxes.
+    /// </summary>
+    public static class EditBoxExtend
+    {
+        /// <summary>
+        /// Makes the box select all its text when it is entered, by tab or by the first click.
+        /// </summary>
+        public static void AutoSelectTextBox(TextBoxBase textBox)
+        {
+            bool selectOnClick = false;
+            textBox.Enter += (s, e) =>
+            {
+                textBox.SelectAll();
+                selectOnClick = Control.MouseButtons != MouseButtons.None;
+            };
+            textBox.MouseUp += (s, e) =>
+            {
+                if (selectOnClick && textBox.SelectionLength == 0)
+                {
+                    textBox.SelectAll();
+                }
+                selectOnClick = false;
+            };
+        }
+    }
+
+    /// <summary>
+    /// Writes numbers with group separators.
+    /// </summary>
+    public static class SepNumToString
+    {
+        /// <summary>
+        /// Formats the whole part of a number with a format such as "#,0"; the separators already
+        /// in the text are dropped first, and the decimal point with what follows it is kept as
+        /// typed.
+        /// </summary>
+        public static string Convert(string text, string format)
+        {
+            NumberFormatInfo nfi = CultureInfo.CurrentCulture.NumberFormat;
+            string plain = text.Replace(nfi.NumberGroupSeparator, string.Empty);
+            int point = plain.IndexOf(nfi.NumberDecimalSeparator, StringComparison.Ordinal);
+            string whole = point < 0 ? plain : plain.Substring(0, point);
+            string fraction = point < 0 ? string.Empty : plain.Substring(point);
+            string sign = whole.StartsWith(nfi.NegativeSign, StringComparison.Ordinal) ? nfi.NegativeSign : string.Empty;
+            whole = whole.Substring(sign.Length);
+            if (whole.Length == 0)
+            {
+                return sign + whole + fraction;
+            }
+            return sign + decimal.Parse(whole, NumberStyles.None, nfi).ToString(format, nfi) + fraction;
+        }
+    }
+
+    /// <summary>
+    /// Small services of the edit controls.
+    /// </summary>
+    public static class Tools
+    {
+        /// <summary>
+        /// Appends a timed line to the day's log file in the program's Log folder.
+        /// </summary>
+        public static void WriteLogFile(string message)
+        {
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
+            Directory.CreateDirectory(folder);
+            File.AppendAllText(Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd") + ".log"),
+                DateTime.Now.ToString("HH:mm:ss ") + message + Environment.NewLine);
+        }
+    }
+}
