@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 using System.Drawing.Drawing2D;
 using System.Web;
 using System.Web.Script.Serialization;
@@ -8,12 +7,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraRichEdit.API.Native;
-using DevExpress.XtraRichEdit.Layout.Engine;
-using DevExpress.XtraRichEdit.Model;
-using DevExpress.XtraRichEdit.Services;
-using DevExpress.XtraRichEdit.Settings;
-using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.ViewInfo;

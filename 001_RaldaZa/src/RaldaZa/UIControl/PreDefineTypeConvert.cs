@@ -1,5 +1,5 @@
 using System;
-using DevExpress.XtraTreeList.Data;
+using DevExpress.Data;
 
 namespace RaldaZa.UIControl
 {

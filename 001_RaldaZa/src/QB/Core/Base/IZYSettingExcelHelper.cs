@@ -3,13 +3,10 @@ using QB.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using Microsoft.Office.Interop.Excel;
 using QB.Core.Common;
 using QB.Core.DataModels.ZYSettings;
 using QB.Core.Services;
 using QB.Core.Views;
-using DevExpress.Xpf.LayoutControl;
-using DevExpress.Xpf.Bars;
 using QB.Fx.Applications.Services;
 using QB.Core.DataModels.Compare;
 

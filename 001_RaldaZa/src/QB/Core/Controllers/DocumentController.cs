@@ -15,10 +15,8 @@ using QB.Main.Modules;
 using QB.Main.Modules.Domain;
 using QB.Main.Modules.Calc;
 using QB.Main.Modules.Services.Orders;
-using TemplateEngine.Docx;
 using System.Windows;
 using DevExpress.Spreadsheet;
-using DevExpress.XtraSpreadsheet.Services;
 using QB.Core.Controllers.Calc;
 
 namespace QB.Core.Controllers

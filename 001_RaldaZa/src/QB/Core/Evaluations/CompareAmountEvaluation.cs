@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 
-using DevExpress.XtraSpreadsheet.Commands;
 using QB.Core.Controllers;
 using QB.Core.DataModels;
 using QB.Core.DataModels.Exceptions;
@@ -14,7 +13,6 @@ using QB.Core.Toolss.CompleteSource;
 using QB.Infrastructure.Interfaces;
 using QB.Model;
 using QB.TaskCenter;
-using JZW.Json;
 
 namespace QB.Core.Evaluations
 {

@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using RaldaZa.Framework.Core.DapperEx.Rainbow.Access;
+using Dapper.Rainbow.Access;
 using System.IO;
 using System.Data.Common;
 using System.Data.OleDb;
 using RaldaZa.Framework.Core;
 using System.Data.SqlClient;
 using System.Data;
-using System.Data.SQLite;
 
 namespace RaldaZa.QD2013.Data
 {

@@ -4,12 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using DevExpress.XtraRichEdit.API.Native;
 using System.Diagnostics;
 using System.Windows;
-using DevExpress.XtraEditors.Filtering.Templates;
 using DevExpress.XtraVerticalGrid.Rows;
-using System.Data.SQLite;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -469,7 +466,7 @@ namespace RaldaZa.QD2013.编制说明
                         qtxmItem.Sqje = p.Qtfy;
                         qtxmItem.Zjcsfy = Do.Value(p.Zjcsfy);
                         qtxmItem.Shde = Do.Value("100.00%");
-                        qtxmItem.Shje = p.Je;
+                        qtxmItem.Shje = p.JE;
                         qtxmItem.BelongDxgc = fyItem.Gc;
                         qtxmItem.BelongFxgc = fyItem.Gc2;
                         qtxmItem.IncreaseOrDecreaseJe = null;

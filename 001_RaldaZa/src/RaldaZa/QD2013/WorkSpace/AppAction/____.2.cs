@@ -14,7 +14,6 @@ using RaldaZa.QD2013.QdViewShare.Check;
 using RaldaZa.QD2013.QdViewShare.ServerClient;
 using RaldaZa.QD2013.UI;
 using DevExpress.Data;
-using DevExpress.Office.Utils;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
@@ -22,8 +21,8 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
+using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraVerticalGrid.Rows;
-using DevExpress.XtraVerticalGrid.Rows.Factory;
 using ICSharpCode.SharpZipLib.Zip;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
@@ -46,7 +45,6 @@ using System.Data.SqlClient;
 using System.Runtime.Remoting.Contexts;
 using ICSharpCode.SharpZipLib.Core;
 using NPOI.SS.Util;
-using System.Data.SQLite;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
 {

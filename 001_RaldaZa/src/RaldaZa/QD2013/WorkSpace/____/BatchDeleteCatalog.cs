@@ -18,7 +18,6 @@ using RaldaZa.QD2013.View.Forms.IFileBack;
 using System.Data.SqlClient;
 using RaldaZa.QD2013.View.Forms.IMarkForm;
 using RaldaZa.QD2013.View.Forms.IBackuppingForm;
-using DevExpress.XtraGrid.Views.Layout;
 using System.Runtime.InteropServices;
 
 namespace RaldaZa.QD2013.WorkSpace.工程目录
