@@ -324,23 +324,6 @@ namespace RaldaZa.QD2013.Lock
         #region   My Method
 
         /// <summary>
-        /// 按操作码调用加密锁的检查函数；加密锁不在或没有授权时返回 false
-        /// </summary>
-        static bool DoCommand(string id, OpCode code)
-        {
-            switch (code)
-            {
-                case OpCode.ExistAdminLock:
-                    return CheckValidRegInfo(id);
-                case OpCode.IsNormalUse:
-                    return ExistId(id);
-                case OpCode.DoCheckOpenId:
-                    return OpenId(id);
-                default:
-                    return false;
-            }
-        }
-        /// <summary>
         /// 授权锁通用(1-概算,5-预算,6-竣工,13-审核)
         /// </summary>
         /// <param name="id"></param>
