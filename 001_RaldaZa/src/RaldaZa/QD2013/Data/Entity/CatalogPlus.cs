@@ -8,6 +8,21 @@ namespace RaldaZa.QD2013.Data.Entity
         private List<Catalog> _subCatalogs;
 
         /// <summary>
+        /// 标题字体
+        /// </summary>
+        public string FontName { get; set; }
+
+        /// <summary>
+        /// 标题字号
+        /// </summary>
+        public int FontSize { get; set; }
+
+        /// <summary>
+        /// 标题偏移
+        /// </summary>
+        public int Offset { get; set; }
+
+        /// <summary>
         /// 需一个默认构造函数
         /// </summary>
         public CatalogPlus()
