@@ -30,7 +30,6 @@ namespace DevExpress.XtraEditors.Controls
         public string Caption { get; set; }
         public bool Visible { get; set; }
         public bool Enabled { get; set; }
-        public bool IsLeft { get; set; }
         public int Width { get; set; }
         public object Tag { get; set; }
         public Image Image { get; set; }
@@ -179,6 +178,15 @@ namespace DevExpress.XtraEditors.Controls
 
     public class CheckedListBoxItemCollection : Collection<CheckedListBoxItem>
     {
+        public event EventHandler CollectionChanged;
+        private int updateCount;
+
+        protected override void InsertItem(int index, CheckedListBoxItem item) { base.InsertItem(index, item); OnChanged(); }
+        protected override void RemoveItem(int index) { base.RemoveItem(index); OnChanged(); }
+        protected override void SetItem(int index, CheckedListBoxItem item) { base.SetItem(index, item); OnChanged(); }
+        protected override void ClearItems() { base.ClearItems(); OnChanged(); }
+        private void OnChanged() { if (updateCount == 0) CollectionChanged?.Invoke(this, EventArgs.Empty); }
+
         public void Add(object value) { Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value)); }
         public void Add(object value, bool isChecked) { Add(new CheckedListBoxItem(value, isChecked)); }
         public void Add(object value, string description) { Add(new CheckedListBoxItem(value, description)); }
@@ -189,8 +197,8 @@ namespace DevExpress.XtraEditors.Controls
 
         public void AddRange(CheckedListBoxItem[] items) { foreach (CheckedListBoxItem item in items) Add(item); }
         public void AddRange(object[] values) { foreach (object value in values) Add(value); }
-        public void BeginUpdate() { }
-        public void EndUpdate() { }
+        public void BeginUpdate() { updateCount++; }
+        public void EndUpdate() { if (updateCount > 0) updateCount--; OnChanged(); }
 
         public CheckedListBoxItem this[object value]
         {
@@ -295,24 +303,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             if (string.IsNullOrEmpty(errorText) || errorType == ErrorType.None) errors.Remove(control);
             else errors[control] = new KeyValuePair<string, ErrorType>(errorText, errorType);
             errorProvider.SetError(control, errors.ContainsKey(control) ? errorText : string.Empty);
-        }
-
-        public string GetError(Control control)
-        {
-            KeyValuePair<string, ErrorType> error;
-            return errors.TryGetValue(control, out error) ? error.Key : string.Empty;
-        }
-
-        public ErrorType GetErrorType(Control control)
-        {
-            KeyValuePair<string, ErrorType> error;
-            return errors.TryGetValue(control, out error) ? error.Value : ErrorType.None;
-        }
-
-        public void ClearErrors()
-        {
-            foreach (Control control in new List<Control>(errors.Keys)) errorProvider.SetError(control, string.Empty);
-            errors.Clear();
         }
 
         protected override void Dispose(bool disposing)

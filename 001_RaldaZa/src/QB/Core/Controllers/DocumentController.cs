@@ -17,7 +17,6 @@ using QB.Main.Modules.Calc;
 using QB.Main.Modules.Services.Orders;
 using System.Windows;
 using DevExpress.Spreadsheet;
-using DevExpress.XtraSpreadsheet.Services;
 using QB.Core.Controllers.Calc;
 
 namespace QB.Core.Controllers

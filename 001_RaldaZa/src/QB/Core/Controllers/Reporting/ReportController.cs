@@ -23,7 +23,6 @@ using CC.Office.Word;
 using DevExpress.XtraSpreadsheet;
 using QB.Infrastructure.Modules.Applications.Controls;
 using CC.Data.RemoteCall.Client;
-using DevExpress.XtraRichEdit.API.Native;
 using QB.Infrastructure;
 using QB.Library.Excel;
 using System.Diagnostics;
