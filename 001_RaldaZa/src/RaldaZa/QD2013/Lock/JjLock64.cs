@@ -324,23 +324,6 @@ namespace RaldaZa.QD2013.Lock
         #region   My Method
 
         /// <summary>
-        /// 按操作码调用加密锁的检查函数；加密锁不在或没有授权时返回 false
-        /// </summary>
-        static bool DoCommand(string id, OpCode code)
-        {
-            switch (code)
-            {
-                case OpCode.ExistAdminLock:
-                    return CheckValidRegInfo(id);
-                case OpCode.IsNormalUse:
-                    return ExistId(id);
-                case OpCode.DoCheckOpenId:
-                    return OpenId(id);
-                default:
-                    return false;
-            }
-        }
-        /// <summary>
         /// 授权锁通用(1-概算,5-预算,6-竣工,13-审核)
         /// </summary>
         /// <param name="id"></param>
@@ -546,22 +529,4 @@ namespace RaldaZa.QD2013.Lock
         #endregion
     }
 
-    /// <summary>
-    /// 加密锁检查的操作码
-    /// </summary>
-    enum OpCode
-    {
-        /// <summary>
-        /// 授权锁存在（#2 检查有效的注册信息）
-        /// </summary>
-        ExistAdminLock,
-        /// <summary>
-        /// 指定编号的锁已打开（#13）
-        /// </summary>
-        IsNormalUse,
-        /// <summary>
-        /// 打开单机版（#10）
-        /// </summary>
-        DoCheckOpenId,
-    }
 }
