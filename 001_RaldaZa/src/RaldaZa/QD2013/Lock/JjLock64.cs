@@ -529,22 +529,4 @@ namespace RaldaZa.QD2013.Lock
         #endregion
     }
 
-    /// <summary>
-    /// 加密锁检查的操作码
-    /// </summary>
-    enum OpCode
-    {
-        /// <summary>
-        /// 授权锁存在（#2 检查有效的注册信息）
-        /// </summary>
-        ExistAdminLock,
-        /// <summary>
-        /// 指定编号的锁已打开（#13）
-        /// </summary>
-        IsNormalUse,
-        /// <summary>
-        /// 打开单机版（#10）
-        /// </summary>
-        DoCheckOpenId,
-    }
 }
