@@ -201,5 +201,36 @@ namespace RaldaZa.Tests
             Assert.Equal(2.68, RaldaZa.Framework.Extension.CnMath.Round(2.675, 2));
             Assert.Equal(2.5m, RaldaZa.Framework.Extension.CnMath.Round(2.5000m, 3));
         }
+
+        [Fact]
+        public void FileOperate_HashesAFileAsItsBytes()
+        {
+            var file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllBytes(file, Encoding.ASCII.GetBytes("abc"));
+                Assert.Equal("900150983cd24fb0d6963f7d28e17f72", RaldaZa.BinarySerializer.FileOperate.GetFileMD5(file));
+                Assert.Equal(RaldaZa.BinarySerializer.FileOperate.ComputeMD5(new MemoryStream(Encoding.ASCII.GetBytes("abc"))),
+                    RaldaZa.BinarySerializer.FileOperate.ComputeMD5(Encoding.ASCII.GetBytes("abc")));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void FileOperate_TellsAZipStreamByItsHeaderAndKeepsThePosition()
+        {
+            var notZip = new MemoryStream(Encoding.ASCII.GetBytes("PK but not a zip archive at all"));
+            Assert.False(RaldaZa.BinarySerializer.FileOperate.IsZipFile(notZip));
+            Assert.Equal(0, notZip.Position);
+
+            var header = new byte[] { 0x50, 0x4b, 0x03, 0x04, 0x14, 0x00, 0x00, 0x00, 0x08, 0x00 };
+            var zip = new MemoryStream(header.Concat(new byte[20]).ToArray());
+            Assert.True(RaldaZa.BinarySerializer.FileOperate.IsZipFile(zip));
+            var tooShort = header.Concat(new byte[5]).ToArray();
+            Assert.False(RaldaZa.BinarySerializer.FileOperate.IsZipFile(ref tooShort));
+        }
     }
 }
