@@ -31,6 +31,12 @@ namespace RaldaZa.QD2013.QDCommon.XxjServiceReference
         private System.ComponentModel.PropertyChangedEventHandler
             PropertyChangedField;
         internal static RelatedEnd _instance = null;
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
+        {
+            add { PropertyChangedField += value; }
+            remove { PropertyChangedField -= value; }
+        }
     }
 
     [System.SerializableAttribute()]
@@ -46,6 +52,12 @@ namespace RaldaZa.QD2013.QDCommon.XxjServiceReference
         private System.ComponentModel.PropertyChangedEventHandler
             PropertyChangedField;
         private static StructuralObject _instance = null;
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged
+        {
+            add { PropertyChangedField += value; }
+            remove { PropertyChangedField -= value; }
+        }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
