@@ -1,13 +1,9 @@
-using RaldaZa.QD2013.Data.Common.Model.FilterParser;
-using RaldaZa.QD2013.Data.Common.Model.FilterParser.Ex;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.Data.Core.Standard;
 using ICSharpCode.SharpZipLib.Zip;
-using RaldaZa.QD2013.Data.Core.Standard.Changjia.BLL;
-using RaldaZa.QD2013.Data.Core.Template.BLL;
 namespace RaldaZa.QD2013.Data.Core.Template.Model
 {
     /// <summary>
@@ -21,7 +17,7 @@ namespace RaldaZa.QD2013.Data.Core.Template.Model
         /// under the parent, named after this field. Unqualified keeps these child elements without
         /// a namespace prefix.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute(System.Xml.Serialization.Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public System.Collections.Generic.List<FeeConditionTemplate> FeeConditionTemplate;
         
         /// <summary>
@@ -724,15 +720,15 @@ namespace RaldaZa.QD2013.Data.Core.Template.Model
         /// example, two ProjectSummarys blocks can each carry their own BeginID.
         /// </summary>
         [System.Xml.Serialization.XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Collections.Generic.List<RaldaZa.QD2013.Data.Core.Standard.BigTemplates> BigTemplates;        
+        public System.Collections.Generic.List<RaldaZa.QD2013.Data.Core.Template.Model.BigTemplates> BigTemplates;        
         [System.Xml.Serialization.XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public System.Collections.Generic.List<RaldaZa.QD2013.Data.Core.Template.Model.ProjectSummarys> ProjectSummarys;
         [System.Xml.Serialization.XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public System.Collections.Generic.List<RaldaZa.QD2013.Data.Core.Template.Model.ProjectFiles> ProjectFiles;
         [System.Xml.Serialization.XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Collections.Generic.List<RaldaZa.QD2013.Data.Core.Standard.DirTemplates> DirTemplates;        
+        public System.Collections.Generic.List<RaldaZa.QD2013.Data.Core.Template.Model.DirTemplates> DirTemplates;        
         [System.Xml.Serialization.XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public System.Collections.Generic.List<RaldaZa.QD2013.Data.Core.Standard.CostRationTemplates> CostRationTemplates;
+        public System.Collections.Generic.List<RaldaZa.QD2013.Data.Core.Template.Model.CostRationTemplates> CostRationTemplates;
         [System.Xml.Serialization.XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public System.Collections.Generic.List<CostTemplates> CostTemplates;
     }
