@@ -322,7 +322,6 @@ namespace RaldaZa.QD2013.Lock
         }
 
         #region   My Method
-
         /// <summary>
         /// 授权锁通用(1-概算,5-预算,6-竣工,13-审核)
         /// </summary>
@@ -528,5 +527,4 @@ namespace RaldaZa.QD2013.Lock
         }
         #endregion
     }
-
 }
