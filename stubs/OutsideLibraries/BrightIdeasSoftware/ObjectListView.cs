@@ -71,6 +71,14 @@ namespace BrightIdeasSoftware
         public object Model => Item?.RowObject;
     }
 
+    /// <summary>
+    /// The COM callback through which Windows asks a virtual list for item positions; the program implements it
+    /// and calls none of its methods, so the stand-in's interface has none.
+    /// </summary>
+    public interface IOwnerDataCallback
+    {
+    }
+
     /// <summary>Look of the column headers (kept by the designer; the headers draw as the ListView's own).</summary>
     public class HeaderFormatStyle : Component
     {
