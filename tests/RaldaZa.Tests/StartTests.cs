@@ -8,6 +8,7 @@ using RaldaZa.Framework.AppManager.Security;
 using RaldaZa.Framework.DI;
 using RaldaZa.Framework.Modality;
 using RaldaZa.Framework.Progress;
+using RaldaZa.QD2013.Lock;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -41,6 +42,21 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void LockCode_WithTheStandInDevice_FindsNoLockAndNoLicence()
+        {
+            Assert.False(JjLock.CheckDogExist());
+            Assert.False(JjLock.CheckCommandId("1"));
+            Assert.False(JjLock.CheckId("5"));
+            Assert.False(JjLock.CheckOpenId("6"));
+            Assert.False(JjLock.ExistMainId());
+            Assert.NotEqual(0u, JjLock.CheckLicError("1"));
+            Assert.Empty(JjLock.GetIdentInfosEx());
+            Assert.Equal("", JjLock.GetLockIdByCurSoft());
+            Assert.Equal("", JjLock.PK("data"));
+            Assert.Equal("", JjLock.UnPK(""));
+        }
+
+        [Fact]
         public void SystemIni_ReadsSectionsAndKeysIgnoringCaseAndComments()
         {
             var path = Path.GetTempFileName();
@@ -61,9 +77,11 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void Services_WithoutSetting_PointAtThisMachine()
+        public void Services_BySettingOrWithout_PointAtThisMachine()
         {
-            Assert.Equal(new Uri(CommonParam.Constant_DefaultServiceUri).Host, "127.0.0.1");
+            Assert.Equal("127.0.0.1", new Uri(SystemIni.GetIni().GetUri(true)).Host);
+            Assert.Equal("127.0.0.1", new Uri(SystemIni.GetIni().GetUri(false)).Host);
+            Assert.Equal("127.0.0.1", new Uri(CommonParam.Constant_DefaultServiceUri).Host);
             Assert.Equal("http://127.0.0.1:9/a%20b%2Fc", I.I2.YC_GetModelUpdateServiceUri("a b/c"));
             Assert.Equal("http://127.0.0.1:9/SignInfo", CloudServiceClient.ServiceUri(false, UploadSignInfo.SignInfoPath));
         }
@@ -76,6 +94,7 @@ namespace RaldaZa.Tests
             Assert.Throws<WebException>(() => RaldaZaCloudServiceUtility.LoadSpecials());
             Assert.Throws<WebException>(() => new CloudConfigService().Load());
             CurrentThreadUpdateDocmentsHelper.UpdateToCache(String.Empty);
+            Assert.False(new XP_ProcessForUpdate(I.I2.YC_GetModelUpdateServiceUri(Static_G1.GetAppTokenStr()), false).IsUpdateAvailable);
         }
 
         [Fact]

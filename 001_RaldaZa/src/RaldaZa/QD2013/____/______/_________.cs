@@ -4,7 +4,6 @@ using RaldaZa.UIControl;
 using DevExpress.Spreadsheet;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.Views.Layout.Events;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
