@@ -2,7 +2,6 @@
 // with its model in-process through TemplateRenderer, which reads the subset of Razor syntax described there.
 using System;
 using System.Collections.Generic;
-using RazorEngine.Compilation;
 using RazorEngine.Compilation.ReferenceResolver;
 using RazorEngine.Configuration;
 using RazorEngine.Templating;

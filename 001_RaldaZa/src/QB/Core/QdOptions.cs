@@ -1,4 +1,3 @@
-using Newtonsoft.Json;
 using QB.Core.Helpers;
 using System;
 using QB.Model;

@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 using System.ComponentModel.Composition;
-using Newtonsoft.Json;
 
 namespace QB.Core.Services
 {

@@ -1,7 +1,6 @@
 using System.Data;
 using System.IO;
 using System.Xml;
-using ICSharpCode.SharpZipLib.GZip;
 using Microsoft.SqlServer.Server;
 
 namespace RaldaZa.QD2013.DataCenter

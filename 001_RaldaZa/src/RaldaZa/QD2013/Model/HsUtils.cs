@@ -1,4 +1,3 @@
-using Newtonsoft.Json;
 
 namespace RaldaZa.QD2013.Model
 {

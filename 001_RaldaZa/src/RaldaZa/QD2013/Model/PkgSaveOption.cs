@@ -1,4 +1,3 @@
-using ICSharpCode.SharpZipLib.Zip;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;

@@ -1,4 +1,3 @@
-using Newtonsoft.Json;
 using System;
 using System.Reflection;
 using System.IO;

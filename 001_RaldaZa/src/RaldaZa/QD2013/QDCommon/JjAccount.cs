@@ -1,4 +1,3 @@
-using Newtonsoft.Json;
 using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.QDCommon

@@ -13,7 +13,6 @@ using System.Security.Permissions;
 using System.Security;
 using System.Collections;
 using VELVEREL.Core;
-using NPOI.HSSF.UserModel;
 using VELVEREL.Core.Common;
 
 namespace VELVEREL.Core.Common

@@ -1,4 +1,3 @@
-using Newtonsoft.Json;
 namespace QB.Main.Modules.Domain
 {
     /// <summary>

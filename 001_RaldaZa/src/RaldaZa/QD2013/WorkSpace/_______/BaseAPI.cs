@@ -1,4 +1,3 @@
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace RaldaZa.QD2013.WorkSpace.城建院数据汇总 {
