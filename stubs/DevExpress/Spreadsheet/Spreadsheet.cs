@@ -35,13 +35,11 @@ namespace DevExpress.Spreadsheet
         public bool IsEmpty { get { return Type == CellValueType.None; } }
         public bool IsText { get { return Type == CellValueType.Text; } }
         public bool IsNumeric { get { return Type == CellValueType.Numeric; } }
-        public bool IsBoolean { get { return Type == CellValueType.Boolean; } }
-        public bool IsDateTime { get { return Type == CellValueType.DateTime; } }
         public bool IsError { get { return Type == CellValueType.Error; } }
         public string TextValue { get { return IsText || IsError ? (string)value : null; } }
-        public double NumericValue { get { return IsNumeric ? (double)value : IsDateTime ? ((DateTime)value).ToOADate() : 0d; } }
-        public bool BooleanValue { get { return IsBoolean && (bool)value; } }
-        public DateTime DateTimeValue { get { return IsDateTime ? (DateTime)value : IsNumeric ? DateTime.FromOADate((double)value) : DateTime.MinValue; } }
+        public double NumericValue { get { return IsNumeric ? (double)value : Type == CellValueType.DateTime ? ((DateTime)value).ToOADate() : 0d; } }
+        public bool BooleanValue { get { return Type == CellValueType.Boolean && (bool)value; } }
+        public DateTime DateTimeValue { get { return Type == CellValueType.DateTime ? (DateTime)value : IsNumeric ? DateTime.FromOADate((double)value) : DateTime.MinValue; } }
 
         public static CellValue FromText(string text) { return text == null ? Empty : new CellValue(CellValueType.Text, text); }
         internal static CellValue FromError(string text) { return new CellValue(CellValueType.Error, text); }
@@ -499,18 +497,6 @@ namespace DevExpress.Spreadsheet
 
         public Range UsedRange { get { return GetUsedRange(); } }
 
-
-        /// <summary>The merged areas of the sheet, as ranges.</summary>
-        public IList<Range> GetMergedRanges()
-        {
-            var list = new List<Range>();
-            for (int m = 0; m < Sheet.NumMergedRegions; m++)
-            {
-                var region = Sheet.GetMergedRegion(m);
-                list.Add(new Range(this, region.FirstRow, region.FirstColumn, region.LastRow, region.LastColumn));
-            }
-            return list;
-        }
 
         public void DeleteRows(int rowIndex, int count) { Rows.Remove(rowIndex, count); }
 
@@ -1215,13 +1201,6 @@ namespace DevExpress.Spreadsheet
 
         public Border TopBorder { get { return new Border(range, 0); } }
         public Border BottomBorder { get { return new Border(range, 1); } }
-        public Border LeftBorder { get { return new Border(range, 2); } }
-        public Border RightBorder { get { return new Border(range, 3); } }
-
-        public void SetAllBorders(Color color, BorderLineStyle style)
-        {
-            for (int side = 0; side < 4; side++) { var border = new Border(range, side); border.LineStyle = style; border.Color = color; }
-        }
     }
 
     /// <summary>One side's border of a range's cells.</summary>

@@ -119,7 +119,6 @@ namespace DevExpress.XtraSpreadsheet
         public event CellValueChangedEventHandler CellValueChanged;
         public event SpreadsheetCellCancelEventHandler CellBeginEdit;
         public event PopupMenuShowingEventHandler PopupMenuShowing;
-        public event EventHandler DocumentLoaded;
 
         private void SetDocument(Workbook workbook)
         {
@@ -133,7 +132,6 @@ namespace DevExpress.XtraSpreadsheet
         {
             bool loaded = document.LoadDocument(fileName, format);
             RefreshGrid();
-            DocumentLoaded?.Invoke(this, EventArgs.Empty);
             return loaded;
         }
 
@@ -141,7 +139,6 @@ namespace DevExpress.XtraSpreadsheet
         {
             bool loaded = document.LoadDocument(stream, format);
             RefreshGrid();
-            DocumentLoaded?.Invoke(this, EventArgs.Empty);
             return loaded;
         }
 

@@ -27,25 +27,15 @@ namespace DevExpress.XtraBars
     /// <summary>An item of a bar or menu; shown as a WinForms menu item.</summary>
     public class BarItem : Component
     {
-        public BarItem() { MenuItem = new ToolStripMenuItem(); MenuItem.Click += (s, e) => ItemClick?.Invoke(this, new ItemClickEventArgs(this)); }
 
-        internal ToolStripMenuItem MenuItem { get; private set; }
+        internal ToolStripMenuItem MenuItem { get; } = new ToolStripMenuItem();
         public string Caption { get { return MenuItem.Text; } set { MenuItem.Text = value; } }
         public bool Enabled { get { return MenuItem.Enabled; } set { MenuItem.Enabled = value; } }
         public string Name { get; set; }
         public object Tag { get; set; }
-        public event ItemClickEventHandler ItemClick;
     }
 
     public class BarButtonItem : BarItem { }
-
-    public class ItemClickEventArgs : EventArgs
-    {
-        public ItemClickEventArgs(BarItem item) { Item = item; }
-        public BarItem Item { get; private set; }
-    }
-
-    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
     /// <summary>An item's place in a menu.</summary>
     public class BarItemLink
@@ -131,7 +121,6 @@ namespace DevExpress.XtraBars.Navigation
     public class TabPane : TabControl, ISupportInitialize
     {
         public int SelectedPageIndex { get { return SelectedIndex; } set { SelectedIndex = value; } }
-        public TabNavigationPage SelectedPage { get { return SelectedTab as TabNavigationPage; } set { SelectedTab = value; } }
         public event EventHandler SelectedPageIndexChanged;
 
         protected override void OnSelectedIndexChanged(EventArgs e)
