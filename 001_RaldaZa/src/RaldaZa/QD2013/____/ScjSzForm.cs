@@ -529,7 +529,7 @@ namespace RaldaZa.QD2013.材料汇总
                     continue;
                 }
 
-                if (s.Bqmxid == h.Id)
+                if (s.Bqmxid == h.ID)
                 {
                     return (s.Cxxs.ToString());
                 }
