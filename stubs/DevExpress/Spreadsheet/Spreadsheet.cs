@@ -200,23 +200,29 @@ namespace DevExpress.Spreadsheet
             else book.Write(stream);
         }
 
-        /// <summary>Copies values, formulas and merged areas into a workbook of the other kind.</summary>
+        /// <summary>Copies values, formulas, formats, merged areas, column widths and hidden rows and columns
+        /// into a workbook of the other kind.</summary>
         private NPOI.SS.UserModel.IWorkbook Convert(bool toXls)
         {
             NPOI.SS.UserModel.IWorkbook target = toXls ? (NPOI.SS.UserModel.IWorkbook)new HSSFWorkbook() : new XSSFWorkbook();
+            var styles = new Dictionary<short, ICellStyle>();
             for (int s = 0; s < Book.NumberOfSheets; s++)
             {
                 var source = Book.GetSheetAt(s);
                 var sheet = target.CreateSheet(source.SheetName);
+                int lastColumn = 0;
                 for (int r = source.FirstRowNum; r <= source.LastRowNum; r++)
                 {
                     var row = source.GetRow(r);
                     if (row == null) continue;
                     var newRow = sheet.CreateRow(r);
                     newRow.Height = row.Height;
+                    newRow.ZeroHeight = row.ZeroHeight;
+                    lastColumn = Math.Max(lastColumn, row.LastCellNum);
                     foreach (var cell in row.Cells)
                     {
                         var newCell = newRow.CreateCell(cell.ColumnIndex);
+                        if (cell.CellStyle != null && cell.CellStyle.Index != 0) newCell.CellStyle = CopyStyle(cell.CellStyle, target, styles);
                         switch (cell.CellType)
                         {
                             case CellType.Numeric: newCell.SetCellValue(cell.NumericCellValue); break;
@@ -227,8 +233,43 @@ namespace DevExpress.Spreadsheet
                     }
                 }
                 for (int m = 0; m < source.NumMergedRegions; m++) sheet.AddMergedRegion(source.GetMergedRegion(m));
+                for (int c = 0; c < lastColumn; c++)
+                {
+                    sheet.SetColumnWidth(c, source.GetColumnWidth(c));
+                    if (source.IsColumnHidden(c)) sheet.SetColumnHidden(c, true);
+                }
             }
             return target;
+        }
+
+        /// <summary>A style of the target workbook like one of this workbook, made once per source style.</summary>
+        private ICellStyle CopyStyle(ICellStyle source, NPOI.SS.UserModel.IWorkbook target, Dictionary<short, ICellStyle> made)
+        {
+            if (made.TryGetValue(source.Index, out var style)) return style;
+            style = target.CreateCellStyle();
+            style.Alignment = source.Alignment;
+            style.VerticalAlignment = source.VerticalAlignment;
+            style.WrapText = source.WrapText;
+            style.Indention = source.Indention;
+            style.BorderTop = source.BorderTop;
+            style.BorderBottom = source.BorderBottom;
+            style.BorderLeft = source.BorderLeft;
+            style.BorderRight = source.BorderRight;
+            style.DataFormat = target.CreateDataFormat().GetFormat(source.GetDataFormatString() ?? "General");
+            var fill = FillColorOf(Book, source);
+            if (!fill.IsEmpty) SetFill(target, style, fill);
+            var sourceFont = Book.GetFontAt(source.FontIndex);
+            var font = target.CreateFont();
+            font.FontName = sourceFont.FontName;
+            font.FontHeight = sourceFont.FontHeight;
+            font.IsBold = sourceFont.IsBold;
+            font.IsItalic = sourceFont.IsItalic;
+            font.Underline = sourceFont.Underline;
+            font.IsStrikeout = sourceFont.IsStrikeout;
+            SetFontColor(target, font, FontColorOf(Book, sourceFont));
+            style.SetFont(font);
+            made[source.Index] = style;
+            return style;
         }
 
         private static DocumentFormat FormatOf(string fileName)
@@ -284,31 +325,36 @@ namespace DevExpress.Spreadsheet
             return font;
         }
 
-        internal void SetFontColor(IFont font, Color color)
+        internal void SetFontColor(IFont font, Color color) { SetFontColor(Book, font, color); }
+        internal Color GetFontColor(IFont font) { return FontColorOf(Book, font); }
+        internal void SetFillColor(ICellStyle style, Color color) { SetFill(Book, style, color); }
+        internal Color GetFillColor(ICellStyle style) { return FillColorOf(Book, style); }
+
+        private static void SetFontColor(NPOI.SS.UserModel.IWorkbook book, IFont font, Color color)
         {
             if (font is XSSFFont xFont) xFont.SetColor(ToXssf(color));
-            else font.Color = ((HSSFWorkbook)Book).GetCustomPalette().FindSimilarColor(color.R, color.G, color.B).Indexed;
+            else font.Color = ((HSSFWorkbook)book).GetCustomPalette().FindSimilarColor(color.R, color.G, color.B).Indexed;
         }
 
-        internal Color GetFontColor(IFont font)
+        private static Color FontColorOf(NPOI.SS.UserModel.IWorkbook book, IFont font)
         {
-            byte[] rgb = font is XSSFFont xFont ? xFont.GetXSSFColor()?.RGB : ((HSSFFont)font).GetHSSFColor((HSSFWorkbook)Book)?.RGB;
+            byte[] rgb = font is XSSFFont xFont ? xFont.GetXSSFColor()?.RGB : ((HSSFFont)font).GetHSSFColor((HSSFWorkbook)book)?.RGB;
             return rgb == null || rgb.Length < 3 ? Color.Black : Color.FromArgb(rgb[0], rgb[1], rgb[2]);
         }
 
-        internal void SetFillColor(ICellStyle style, Color color)
+        private static void SetFill(NPOI.SS.UserModel.IWorkbook book, ICellStyle style, Color color)
         {
             if (color.IsEmpty || color.A == 0) { style.FillPattern = FillPattern.NoFill; return; }
             style.FillPattern = FillPattern.SolidForeground;
             if (style is XSSFCellStyle xStyle) xStyle.SetFillForegroundColor(ToXssf(color));
-            else style.FillForegroundColor = ((HSSFWorkbook)Book).GetCustomPalette().FindSimilarColor(color.R, color.G, color.B).Indexed;
+            else style.FillForegroundColor = ((HSSFWorkbook)book).GetCustomPalette().FindSimilarColor(color.R, color.G, color.B).Indexed;
         }
 
-        internal Color GetFillColor(ICellStyle style)
+        private static Color FillColorOf(NPOI.SS.UserModel.IWorkbook book, ICellStyle style)
         {
             if (style.FillPattern == FillPattern.NoFill) return Color.Empty;
             byte[] rgb = style is XSSFCellStyle xStyle ? (xStyle.FillForegroundColorColor as XSSFColor)?.RGB
-                : ((HSSFWorkbook)Book).GetCustomPalette().GetColor(style.FillForegroundColor)?.RGB;
+                : ((HSSFWorkbook)book).GetCustomPalette().GetColor(style.FillForegroundColor)?.RGB;
             return rgb == null || rgb.Length < 3 ? Color.Empty : Color.FromArgb(rgb[0], rgb[1], rgb[2]);
         }
 
