@@ -44,6 +44,11 @@ namespace RaldaZa.QD2013
     public class AppBaseAction
     {
         /// <summary>
+        /// 命令名称（IBaseAction）
+        /// </summary>
+        public string CmdName { get; set; }
+
+        /// <summary>
         /// 是否可执行
         /// </summary>
         /// <returns></returns>

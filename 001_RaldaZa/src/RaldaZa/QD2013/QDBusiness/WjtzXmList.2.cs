@@ -9,13 +9,13 @@ namespace RaldaZa.QD2013.QDBusiness
     /// <summary>
     /// 工程调整项目列表
     /// </summary>
-    public class WjtzXmList
+    public partial class WjtzXmList
     {
         /// <summary>
         /// Adjustment items held in list order; that order is the order in which they are stored
         /// and shown.
         /// </summary>
-        private List<AdjustmentBase> _items;
+        private List<WjtzXm> _items;
         /// <summary>
         /// Groups are kept separately from the items, so adding an item does not by itself place it
         /// in a group.

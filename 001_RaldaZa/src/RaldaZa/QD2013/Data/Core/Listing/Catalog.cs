@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Data;
+using System.Data.SchemaExtenstions;
 using System.Data.Common;
 using System.Data.SQLite;
 using RaldaZa.QD2013.Data.Core.Listing.Model;
