@@ -8,7 +8,6 @@ using RaldaZa.Framework.AppManager.Security;
 using RaldaZa.Framework;
 using RaldaZa.Framework.AppManager;
 
-
 namespace RaldaZa.QD2013
 {
     /// global variable
