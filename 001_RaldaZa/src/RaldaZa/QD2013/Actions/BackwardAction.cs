@@ -15,5 +15,13 @@ namespace RaldaZa.QD2013.Actions
     [Cmd("工程.向后导航")]
     public sealed class BackwardAction : DocumentWorkspaceAction
     {
+        /// <summary>
+        /// 退回上一个定位（工作区的定位栈）。导航不改数据，不记入历史，返回 null。
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            workspace.DoBackward();
+            return null;
+        }
     }
 }

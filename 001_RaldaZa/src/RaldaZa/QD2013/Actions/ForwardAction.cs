@@ -15,5 +15,13 @@ namespace RaldaZa.QD2013.Actions
     [Cmd("工程.向前导航")]
     public sealed class ForwardAction : DocumentWorkspaceAction
     {
+        /// <summary>
+        /// 前进到下一个定位（工作区的定位栈）。导航不改数据，不记入历史，返回 null。
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            workspace.DoForward();
+            return null;
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
     /// <summary>
     /// 处理2017新版本xml格式,这个版本的文件格式可能会遇到多行因为类型定义的改变而会打破原先伦理关系的文件
     /// </summary>
-    class FjDz2024Tranf : QDBusiness.文件类型转换.FjDz2017Tranf, IFjDzTranf
+    class FjDz2024Tranf : Model.FileType.FjDz2017Tranf, IFjDzTranf
     {
         //主xml的顺序设定规则参见2021部分
 
