@@ -44,7 +44,7 @@ namespace RaldaZa.QD2013
     public class AppBaseAction
     {
         /// <summary>
-        /// 命令名称（IBaseAction）
+        /// 命令名
         /// </summary>
         public string CmdName { get; set; }
 
