@@ -4,6 +4,9 @@ using System.Text;
 using System.Xml.Linq;
 using RaldaZa.QD2013.Excel;
 using RaldaZa.QD2013.QDBusiness.文件调整;
+using RaldaZa.QD2013.Report.GenerateData;
+using System.Collections.Generic;
+using System.Xml.Serialization;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -92,6 +95,119 @@ namespace RaldaZa.Tests
         public void ExcelImportMatch_UseMustBeTrueOrFalse()
         {
             Assert.Throws<FormatException>(() => Match("包含", "编码", "1"));
+        }
+
+        [Fact]
+        public void ReportDatabase_InitCreatesTheReportTablesAndRebuildsTheFieldTables()
+        {
+            var dbFile = Path.Combine(_folder, "report.db");
+            using (var write = new BatchAdodbWrite(dbFile))
+            {
+                new InitReportDb(write).Execute();
+
+                Assert.True(write.IsExistTable("report_page"));
+                Assert.True(write.IsExistTable("report_PJFenshuHz"));
+                Assert.Equal(new[] { "a", "hscljg", "byscljg", "jsscljg" }, write.GetTableColomuns("report_FM"));
+                Assert.Equal(new[] { "a", "project_index", "bh", "p", "Height" }, write.GetTableColomuns("equationOfGCFL"));
+            }
+        }
+
+        [Fact]
+        public void ReportDatabase_InitAgainKeepsPlaceholderRowsButEmptiesTheRebuiltTables()
+        {
+            var dbFile = Path.Combine(_folder, "report.db");
+            using (var write = new BatchAdodbWrite(dbFile))
+            {
+                new InitReportDb(write).Execute();
+                write.DoPost("insert into report_page(a) values('p1')");
+                write.DoPost("insert into report_FM(a, hscljg) values('f1', 3)");
+
+                new InitReportDb(write).Execute();
+
+                Assert.Equal(1, write.GetTable("report_page").Rows.Count);
+                Assert.Equal(0, write.GetTable("report_FM").Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void ReportDatabase_AddFieldsAddsOnlyTheMissingColumns_IgnoringCase()
+        {
+            var dbFile = Path.Combine(_folder, "report.db");
+            using (var write = new BatchAdodbWrite(dbFile))
+            {
+                new InitReportDb(write).Execute();
+
+                write.AddFields("report_FM", new[]
+                {
+                    new NField { Name = "HSCLJG", Type = "int" },
+                    new NField { Name = "xh", Type = "int" },
+                    new NField { Name = "mc", Type = "text" }
+                });
+
+                Assert.Equal(new[] { "a", "hscljg", "byscljg", "jsscljg", "xh", "mc" }, write.GetTableColomuns("report_FM"));
+            }
+        }
+
+        [Fact]
+        public void ReportDatabase_InsertBuiltFromFieldValues_QueuedClearsRunOnFlush()
+        {
+            var dbFile = Path.Combine(_folder, "report.db");
+            using (var write = new BatchAdodbWrite(dbFile))
+            {
+                new InitReportDb(write).Execute();
+                write.SetFieldValue("project_index", 7);
+                write.SetFieldValue("bh", "0101'A");
+                write.DoPost(write.GenerateInsertSQL("equationOfGCFL"));
+
+                Assert.Equal(7, write.GetMaxId("equationOfGCFL", "project_index"));
+                Assert.Equal("0101'A", write.GetTable("equationOfGCFL").Rows[0]["bh"]);
+
+                write.ClearTables("equationOfGCFL");
+                Assert.Equal(1, write.GetTable("equationOfGCFL").Rows.Count);
+                write.Plush();
+                Assert.Equal(0, write.GetTable("equationOfGCFL").Rows.Count);
+                // An empty table gives 1, as if 1 were the largest id.
+                Assert.Equal(1, write.GetMaxId("equationOfGCFL", "project_index"));
+            }
+        }
+
+        [Fact]
+        public void ReportDatabase_ColumnsComeFromTheCreateTextWithoutTableConstraints()
+        {
+            var columns = SqlSegmentBuilder.GetSqlSegment(
+                "CREATE TABLE t(\"id\" integer, [mc] text, `dw` text, je numeric(18, 2), PRIMARY KEY (id), CONSTRAINT u UNIQUE (mc))");
+
+            Assert.Equal(new[] { "id", "mc", "dw", "je" }, columns);
+            Assert.Empty(SqlSegmentBuilder.GetSqlSegment(null));
+        }
+
+        [Fact]
+        public void ReportFieldSettings_LoadedFromXmlGiveEachFieldsFormula()
+        {
+            var settings = new TableField
+            {
+                flList = new FLList { childItem = new List<FL>
+                {
+                    new FL { TABLEMC = "report_jsb", childItem = new List<ITEM>
+                    {
+                        new ITEM { FIELDMC = "je", JSS = "sl*dj" },
+                        new ITEM { FIELDMC = "sl", JSS = "" }
+                    } }
+                } }
+            };
+            var path = Path.Combine(_folder, "TableField.xml");
+            using (var stream = File.Create(path))
+            {
+                new XmlSerializer(typeof(TableField)).Serialize(stream, settings);
+            }
+
+            var manager = ReportInfoManager.GetInstance();
+            manager.Load(path);
+
+            Assert.Equal("sl*dj", manager.GetJSSByField("report_jsb", "je"));
+            Assert.Equal(2, manager.GetFL("report_jsb").childItem.Count);
+            Assert.Null(manager.GetFL("report_page"));
+            Assert.Throws<NullReferenceException>(() => manager.GetJSSByField("report_page", "je"));
         }
     }
 }

@@ -18,6 +18,10 @@ namespace RaldaZa.QD2013.Report.GenerateData
         /// </summary>
         readonly List<string> _sqlList;
         private readonly string _dbfile;
+        /// <summary>
+        /// 数据库文件路径
+        /// </summary>
+        public string DbFile { get { return _dbfile; } }
 
         /// <summary>
         /// 数据库连接
@@ -184,7 +188,7 @@ namespace RaldaZa.QD2013.Report.GenerateData
         /// <param name="filePath">数据库文件路径</param>
         /// <param name="sqlList">sql语句</param>
         /// <returns></returns>
-        protected bool ExecuteNonQuery(string filePath, IEnumerable<string> sqlList)
+        public bool ExecuteNonQuery(string filePath, IEnumerable<string> sqlList)
         {
             using (var conn=GetConnection(filePath))
             {
@@ -236,7 +240,7 @@ namespace RaldaZa.QD2013.Report.GenerateData
         /// <param name="filePath">数据库文件路径</param>
         /// <param name="sql">sql语句</param>
         /// <returns></returns>
-        protected object ExecuteScalar(string filePath, string sql)
+        public object ExecuteScalar(string filePath, string sql)
         {
             using (var conn = GetConnection(filePath))
             using (var command = new SQLiteCommand(sql, conn))

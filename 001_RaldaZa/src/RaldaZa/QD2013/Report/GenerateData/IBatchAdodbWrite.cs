@@ -33,5 +33,11 @@ namespace RaldaZa.QD2013.Report.GenerateData
         /// </summary>
         void AddFields(string tableName, IEnumerable<NField> fields);
         bool IsExistTable(string tablename);
+        /// <summary>
+        /// 报表数据库文件路径
+        /// </summary>
+        string DbFile { get; }
+        bool ExecuteNonQuery(string filePath, IEnumerable<string> sqlList);
+        object ExecuteScalar(string filePath, string sql);
     }
 }

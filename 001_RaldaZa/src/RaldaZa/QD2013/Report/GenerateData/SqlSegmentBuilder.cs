@@ -115,6 +115,71 @@ namespace RaldaZa.QD2013.Report.GenerateData
         }
 
         /// <summary>
+        /// 从建表语句（sqlite_master 中保存的 CREATE TABLE 文本）取出各列名：括号内按顶层逗号分段，
+        /// 每段的第一个词（可带 "、`、[] 引号）即列名；表级约束（CONSTRAINT、PRIMARY KEY、UNIQUE、CHECK、
+        /// FOREIGN KEY）不算列。列名不分大小写，与 SQLite 一致。
+        /// </summary>
+        public static HashSet<string> GetSqlSegment(string createTableSql)
+        {
+            var columns = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            if (string.IsNullOrEmpty(createTableSql))
+            {
+                return columns;
+            }
+            int open = createTableSql.IndexOf('(');
+            int close = createTableSql.LastIndexOf(')');
+            if (open < 0 || close <= open)
+            {
+                return columns;
+            }
+            string body = createTableSql.Substring(open + 1, close - open - 1);
+            var segments = new List<string>();
+            int depth = 0, start = 0;
+            for (int i = 0; i < body.Length; i++)
+            {
+                if (body[i] == '(') depth++;
+                else if (body[i] == ')') depth--;
+                else if (body[i] == ',' && depth == 0)
+                {
+                    segments.Add(body.Substring(start, i - start));
+                    start = i + 1;
+                }
+            }
+            segments.Add(body.Substring(start));
+            foreach (string segment in segments)
+            {
+                string text = segment.Trim();
+                if (text.Length == 0)
+                {
+                    continue;
+                }
+                string name;
+                if (text[0] == '"' || text[0] == '`' || text[0] == '[')
+                {
+                    char closer = text[0] == '[' ? ']' : text[0];
+                    int end = text.IndexOf(closer, 1);
+                    name = end > 0 ? text.Substring(1, end - 1) : text.Substring(1);
+                }
+                else
+                {
+                    int end = text.IndexOfAny(new[] { ' ', '\t', '\r', '\n' });
+                    name = end < 0 ? text : text.Substring(0, end);
+                    switch (name.ToUpperInvariant())
+                    {
+                        case "CONSTRAINT":
+                        case "PRIMARY":
+                        case "UNIQUE":
+                        case "CHECK":
+                        case "FOREIGN":
+                            continue;
+                    }
+                }
+                columns.Add(name);
+            }
+            return columns;
+        }
+
+        /// <summary>
         /// 字段名和值之间的映射
         /// </summary>
         readonly Dictionary<string, string> _FieldValues = new Dictionary<string, string>();
