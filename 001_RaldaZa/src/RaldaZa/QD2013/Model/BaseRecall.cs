@@ -36,7 +36,7 @@ namespace RaldaZa.QD2013.Model
 
         public override void Dispose()
         {
-            Element.Off -= Store;
+            Element.On -= Store;
             base.Dispose();
         }
     }

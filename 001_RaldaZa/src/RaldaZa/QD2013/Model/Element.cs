@@ -20,6 +20,12 @@ namespace RaldaZa.QD2013.Model {
 
         public virtual void ClearLinks() { }
 
+        /// <summary>
+        /// Raised before the element's state is changed, so that recall records can keep what
+        /// it was.
+        /// </summary>
+        public event Action On;
+
         private Dictionary<string, string> attributes;
 
         /// <summary>
@@ -323,7 +329,7 @@ namespace RaldaZa.QD2013.Model {
         }
 
         public virtual string GetTypeNote() {
-            return DbEumnConverter.StringValueOfEnum(GetElementType());
+            return RaldaZa.Framework.Core.Extension.EnumHelper.GetDescription(GetElementType());
         }
 
         public virtual void InternalSetCalcState(bool calced) { }
@@ -352,34 +358,34 @@ namespace RaldaZa.QD2013.Model {
             if(this is ICanCalcItem) {
                 if(calced) {
                     if(isReversal) {
-                        // With SetFee off and a non-empty SetFeeItem, only the first CanCalcItem
+                        // With SetFee off and a non-empty SetFeeItem, only the first CustomValueElement
                         // found whose name is in the list is reset, together with its subtree, not
                         // every match. If none is found, the ?. makes this a no-op.
                         if(this.SystemParam.SetFee == false && this.SystemParam.SetFeeItem.Count > 0) {
-                            this.FindElement<CanCalcItem>(i => {
+                            this.FindElement<CustomValueElement>(i => {
                                 return this.SystemParam.SetFeeItem.Contains(i.Name);
                             },
-                            false, true)?.ForEachElements<CanCalcItem>(i => {
+                            false, true)?.ForEachElements<CustomValueElement>(i => {
                                 i.Calced = false;
                             }, true, true, false);
                         } else {
-                            this.ForEachElements<CanCalcItem>(i => {
+                            this.ForEachElements<CustomValueElement>(i => {
                                 i.Calced = false;
                             }, true, true, false);
                         }
 
                     } else {
-                        // Mirror of the reversal branch. Only the first CanCalcItem whose name is
+                        // Mirror of the reversal branch. Only the first CustomValueElement whose name is
                         // not in SetFeeItem, and its subtree, is marked.
                         if(this.SystemParam.SetFee == false && this.SystemParam.SetFeeItem.Count > 0) {
-                            this.FindElement<CanCalcItem>(i => {
+                            this.FindElement<CustomValueElement>(i => {
                                 return !this.SystemParam.SetFeeItem.Contains(i.Name);
                             },
-                            false, true)?.ForEachElements<CanCalcItem>(i => {
+                            false, true)?.ForEachElements<CustomValueElement>(i => {
                                 i.Calced = calced;
                             }, true, true, false);
                         } else {
-                            this.ForEachElements<CanCalcItem>(i => {
+                            this.ForEachElements<CustomValueElement>(i => {
                                 i.Calced = calced;
                             }, true, true, false);
                         }
@@ -387,7 +393,7 @@ namespace RaldaZa.QD2013.Model {
                 } else {
                     // Self is not included here, unlike the calced branches, which pass isSelf
                     // true.
-                    this.ForEachElements<CanCalcItem>(i => {
+                    this.ForEachElements<CustomValueElement>(i => {
                         i.Calced = calced;
                     },
                     false, true);
@@ -456,7 +462,7 @@ namespace RaldaZa.QD2013.Model {
         /// match. Otherwise IndexOf gives -1 and the result is null.
         /// </summary>
         public Element PrevElement(Predicate<Element> match) {
-            IElementList list = OwnerAsElementList().OfType<Element>().Where(it => match(it)).ToElementList();
+            List<Element> list = OwnerAsElementList().OfType<Element>().Where(it => match(it)).ToList();
             int index = list.IndexOf(this);
             if(index > 0) {
                 return list[index - 1] as Element;
@@ -469,7 +475,7 @@ namespace RaldaZa.QD2013.Model {
         }
 
         public Element NextElement(Predicate<Element> match) {
-            IElementList list = OwnerAsElementList().OfType<Element>().Where(it => match(it)).ToElementList();
+            List<Element> list = OwnerAsElementList().OfType<Element>().Where(it => match(it)).ToList();
             int index = list.IndexOf(this);
             // The index >= 0 test is needed because -1 would otherwise pass the Count - 1 check
             // and return the first element.
@@ -861,6 +867,10 @@ namespace RaldaZa.QD2013.Model {
 
         int IElement.RemoveThis() {
             return DeleteElement();
+        }
+
+        object IElement.Element {
+            get { return this; }
         }
         #endregion
 

@@ -26,6 +26,14 @@ namespace RaldaZa.QD2013.Model
     [Serializable()]
     public abstract class GcCatalog : CmElement, IElementEnumerable, IGcCatalogEnumerable, IEnumerable<GcCatalog>, ISetCalcedFalse, IAnalzeElement, ITargetValueElement
     {
+        /// <summary>
+        /// Filters match analysis elements by their runtime type.
+        /// </summary>
+        System.Type IAnalzeElement.ElementType
+        {
+            get { return this.GetType(); }
+        }
+
         private static readonly List<string> _list = new List<string>();
 
         public List<EnvItemList> EnvItemlist;

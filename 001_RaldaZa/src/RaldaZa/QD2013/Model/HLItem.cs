@@ -25,6 +25,14 @@ namespace RaldaZa.QD2013.Model {
     [Serializable]
     public partial class HLItem : ClItem, IElementEnumerable, IXmValue, IAnalzeElement
     {
+        /// <summary>
+        /// Filters match analysis elements by their runtime type.
+        /// </summary>
+        System.Type IAnalzeElement.ElementType
+        {
+            get { return this.GetType(); }
+        }
+
         #region 字段区
 
         HLList _bcpItems;

@@ -27,5 +27,10 @@ namespace RaldaZa.QD2013.Model
         bool GetExtPropYlValue(string name, ref object ret);
 
         bool CanGs { get; set; }
+
+        /// <summary>
+        /// The runtime type of the element, by which filters match elements.
+        /// </summary>
+        System.Type ElementType { get; }
     }
 }

@@ -28,6 +28,11 @@ namespace RaldaZa.QD2013.Model
         /// kind is the MementoKind the created memento is recorded under.
         /// </summary>
         IMemento GenerateMemento(MementoKind kind);        
+
+        /// <summary>
+        /// The element object itself, which an undone step focuses.
+        /// </summary>
+        object Element { get; }
     }
 
     public interface IElementEnumerable : System.Collections.IEnumerable

@@ -19,6 +19,13 @@ namespace RaldaZa.QD2013.Model
     public partial class XmItem : CmElement, IElementEnumerable, IQfParam, IXmValue, IAnalzeElement, ICanAdjustElement
     , ITargetValueElement, IXmCalcEx, IXmSpecislValue
     {
+        /// <summary>
+        /// Filters match analysis elements by their runtime type.
+        /// </summary>
+        System.Type IAnalzeElement.ElementType
+        {
+            get { return this.GetType(); }
+        }
 
         #region 构造函数
 

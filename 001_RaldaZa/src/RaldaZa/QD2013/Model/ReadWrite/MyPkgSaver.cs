@@ -3,7 +3,6 @@ using System.IO;
 using RaldaZa.Engine.Core;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Core.Security;
-using RaldaZa.Framework.Core.Zip.Zip;
 using System.Security.Cryptography;
 
 namespace RaldaZa.QD2013.Model.ReadWrite

@@ -1,6 +1,5 @@
 using RaldaZa.Engine.Core;
 using RaldaZa.Framework.Core;
-using RaldaZa.Framework.Core.Zip.Zip;
 using RaldaZa.Framework.Core.Security;
 
 namespace RaldaZa.QD2013.Model.ReadWrite
