@@ -31,6 +31,22 @@ namespace RaldaZa.QD2013.Model {
             this.SetCalcState(false);
         }
 
+        /// <summary>
+        /// A new element of type T for this document, not yet in any list.
+        /// </summary>
+        public T CreateT<T>() where T : Element, new() {
+            return new T();
+        }
+
+        /// <summary>
+        /// Creates an element of type TChild and appends it to list, which becomes its owner.
+        /// </summary>
+        public static TChild NewItem<TChild>(IElementList list) where TChild : Element {
+            TChild item = Activator.CreateInstance<TChild>();
+            list.Add(item);
+            return item;
+        }
+
         [NonSerialized]
         public List<QdAnalzeItem> ZbGsAnalzeItems;
         [NonSerialized]

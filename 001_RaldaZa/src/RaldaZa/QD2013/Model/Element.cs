@@ -5,10 +5,11 @@ using System.Linq;
 using System.Linq.Expressions;
 using RaldaZa.Framework.Core;
 using System.Xml.Serialization;
+using RaldaZa.QD2013.Model.ModelInterface;
 
 namespace RaldaZa.QD2013.Model {
     [Serializable]
-    public class Element : QObject, IElement, IElementOrListBase, ISetCalcState, ICanCalcItem {
+    public class Element : QObject, IElement, IElementOrListBase, ISetCalcState, ICanCalcItem, ILogicObject {
         [NonSerialized]
         [XmlIgnore]
         public List<string> CheckResults;
@@ -25,6 +26,13 @@ namespace RaldaZa.QD2013.Model {
         /// it was.
         /// </summary>
         public event Action On;
+
+        /// <summary>
+        /// Set on an owner whose element lists create their new items themselves (see
+        /// ElementList.AddItem); off by default.
+        /// </summary>
+        [XmlIgnore]
+        public bool IsRichMany { get; set; }
 
         private Dictionary<string, string> attributes;
 

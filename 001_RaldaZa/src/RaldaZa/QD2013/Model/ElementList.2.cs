@@ -111,6 +111,39 @@ namespace RaldaZa.QD2013.Model
             return result;
         }
 
+        /// <summary>
+        /// The object this list belongs to, when it is one that owns element lists.
+        /// </summary>
+        public ILogicObject LogicObj
+        {
+            get { return this.GetOwner() as ILogicObject; }
+        }
+
+        /// <summary>
+        /// Finds the item of this list with the same Ident as item; false, with value null, when
+        /// there is none.
+        /// </summary>
+        public bool TryGetValue(T item, out T value)
+        {
+            value = item == null ? null : this.GetByIdent(item.Ident);
+            return value != null;
+        }
+
+        /// <summary>
+        /// The items of this list that are TElement, in list order.
+        /// </summary>
+        public IEnumerable<TElement> Iterate<TElement>() where TElement : class
+        {
+            foreach (T item in this)
+            {
+                TElement element = item as TElement;
+                if (element != null)
+                {
+                    yield return element;
+                }
+            }
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public T GetByIdent(long ident)
         {
@@ -299,7 +332,7 @@ namespace RaldaZa.QD2013.Model
                     {
                         idx = base.IndexOf(t) + 1;
                     }
-                    base.Insert(newitem, idx);
+                    base.Insert(idx, newitem);
                     result = newitem;
                 }
             }

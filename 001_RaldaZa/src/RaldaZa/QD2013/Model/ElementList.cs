@@ -125,7 +125,7 @@ namespace RaldaZa.QD2013.Model
 
         public FyTable Dlqf()
         {
-            return FindTable(FyTableType.Dlqf);
+            return FindTable(FyTableType.FyDlqf);
         }
 
         public FyTable Zhdj()
@@ -144,12 +144,12 @@ namespace RaldaZa.QD2013.Model
 
         public List<FyTable> Zhdjs()
         {
-            List<FyTable> lst = this.Where(p => p.FyTableType == FyTableType.Zhdj).ToList();
+            List<FyTable> lst = this.Where(p => p.FyTableType == FyTableType.FyZhdj).ToList();
             // Never returns an empty list. When no Zhdj table exists, one named after the type is
             // created and added.
             if(lst.Count == 0)
             {
-                lst.Add(FindOrCreateTable(FyTableType.Zhdj));
+                lst.Add(FindOrCreateTable(FyTableType.FyZhdj));
             }
             return lst;
         }
@@ -162,11 +162,11 @@ namespace RaldaZa.QD2013.Model
             // With isHelpeCreate false a missing table gives null instead of a new entry.
             if (isHelpeCreate)
             {
-                return this.FindOrCreateTable(FyTableType.Zhdj, name);
+                return this.FindOrCreateTable(FyTableType.FyZhdj, name);
             }
             else
             {
-                return this.FindTable(FyTableType.Zhdj, name);
+                return this.FindTable(FyTableType.FyZhdj, name);
             }
         }
 
@@ -176,7 +176,7 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public FyTable ZjHz()
         {
-            FyTable result = FindTable(FyTableType.ZjHz);
+            FyTable result = FindTable(FyTableType.FyZjhz);
 
             return result;
         }
@@ -188,7 +188,7 @@ namespace RaldaZa.QD2013.Model
         public FyTable HSbZj()
         {
             // Unlike the neighbouring getters, this one creates the table when it is missing.
-            return FindOrCreateTable(FyTableType.HSbZj);
+            return FindOrCreateTable(FyTableType.FyHSbzj);
         }
 
         /// <summary>
@@ -197,7 +197,7 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public FyTable FyCs()
         {
-            return FindTable(FyTableType.FYCS);
+            return FindTable(FyTableType.FyCs);
         }
 
         /// <summary>
@@ -208,7 +208,7 @@ namespace RaldaZa.QD2013.Model
         {
             // Found by its fixed name under the Zhdj type, so renaming that table makes this
             // return null.
-            return FindTable(FyTableType.Zhdj, "其他費");
+            return FindTable(FyTableType.FyZhdj, "其他費");
         }
 
         /// <summary>
@@ -217,7 +217,7 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public FyTable Qtfy()
         {
-            return FindTable(FyTableType.Qtfy);
+            return FindTable(FyTableType.FyQtFy);
         }
 
         /// <summary>
@@ -227,12 +227,12 @@ namespace RaldaZa.QD2013.Model
         public FyTable Zlj()
         {
             // Same lookup by fixed name as Qtf. A rename breaks it.
-            return FindTable(FyTableType.Zhdj, "总利金");
+            return FindTable(FyTableType.FyZhdj, "总利金");
         }
 
         public FyTable Spxcqz()
         {
-            return FindTable(FyTableType.Spxcqz);
+            return FindTable(FyTableType.FySpxcqz);
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public FyTable Zcbfwf()
         {
-            return FindTable(FyTableType.Zcbfwf);
+            return FindTable(FyTableType.FyZcbfwf);
         }
 
         /// <summary>
@@ -250,7 +250,7 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public FyTable Clzgdj()
         {
-            return FindTable(FyTableType.Clzgdj);
+            return FindTable(FyTableType.FyClzgdj);
         }
 
         /// <summary>
@@ -259,12 +259,12 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public FyTable Zygczgj()
         {
-            return FindTable(FyTableType.Zygczgj);
+            return FindTable(FyTableType.FyZyzgj);
         }
 
         public FyTable Yzgj()
         {
-            return FindTable(FyTableType.Yzgj);
+            return FindTable(FyTableType.FyYzGj);
         }
 
         public FyTable Gcjsqtf()

@@ -612,7 +612,7 @@ namespace RaldaZa.QD2013.Model
         public void ForEachFyItems(Action<FyItem> loopAction, bool isRecursion, bool isEachChidCatalog = false)
         {
             #region
-            this.ForEachFyItems(loopAction, FyTableType.All, isRecursion, isEachChidCatalog);
+            this.ForEachFyItems(loopAction, FyTableType.FyAll, isRecursion, isEachChidCatalog);
             #endregion
         }
         /// <summary>

@@ -308,6 +308,7 @@ namespace RaldaZa.QD2013.Model
         Element FindElement(Func<Element,bool> func);
         EnumerableType GetEnumerableType();
         Element InsertItem(Element newitem, int idx,bool insertBefore);
+        void ForEachElements<TElement>(Action<TElement> func, bool isRecursion) where TElement : Element;
     }
 
     /// <summary>
