@@ -63,6 +63,23 @@ namespace RaldaZa.QD2013.Model
             get { return null; }
         }
 
+        /// <summary>
+        /// Raised after an undo with the record that redoes it.
+        /// </summary>
+        public event Action<IMemento> Undoed;
+
+        /// <summary>
+        /// Passes the redo record of a finished undo on to whoever keeps the history.
+        /// </summary>
+        protected void OnUndoed(IMemento redo)
+        {
+            Action<IMemento> handler = this.Undoed;
+            if (handler != null)
+            {
+                handler(redo);
+            }
+        }
+
         protected virtual void Dispose(bool disposing)
         {
             if (!this.disposed)

@@ -1,3 +1,4 @@
+using RaldaZa.QD2013.Model.XsItemExp;
 using System;
 
 namespace RaldaZa.QD2013.Model

@@ -1,3 +1,4 @@
+using RaldaZa.QD2013.Model.XsItemExp;
 using System;
 using System.IO;
 #pragma warning disable CS0108 // 成员隐藏继承的成员；缺少关键字 new

@@ -27,6 +27,14 @@ namespace RaldaZa.QD2013.Model
             get { return this.GetType(); }
         }
 
+        /// <summary>
+        /// Hands this item to the focus action, which brings it into view.
+        /// </summary>
+        public void FocusToElement(Action<object> focusAction)
+        {
+            focusAction(this);
+        }
+
         #region 构造函数
 
         /// <summary>
