@@ -371,12 +371,12 @@ namespace RaldaZa.QD2013.Model
                    // AddressMAC kinds are checked this way.
                    if (childrenKind.Contains( "CPU")==true)
                    {
-                       addlog.CPU序列号 = lm.GetChildVlaue("CPU");
+                       addlog.CPU序列号 = lm.GetChildValue("CPU");
                        continue;
                    }
                    if (childrenKind.Contains("AddressMAC") == true)
                    {
-                       addlog.网卡MAC地址 = lm.GetChildVlaue("AddressMAC");
+                       addlog.网卡MAC地址 = lm.GetChildValue("AddressMAC");
                        continue;
                    }
                    // Unknown kinds are ignored. If a kind repeats, the last component read
@@ -403,7 +403,7 @@ namespace RaldaZa.QD2013.Model
             }
 
             // Time is read whether or not COMPONENTS was present.
-            addlog.固化时间 = logsElement.GetChildVlaue("Time");
+            addlog.固化时间 = logsElement.GetChildValue("Time");
 
             var jmsinfo = logsElement.Element(XName.Get("JmsInfo"));
             if (jmsinfo == null)
@@ -413,11 +413,11 @@ namespace RaldaZa.QD2013.Model
             }
             else
             {
-                addlog.加密锁序列号 = jmsinfo.GetChildVlaue("LoginSerial");
-                addlog.加密锁使用人名称 = jmsinfo.GetChildVlaue("UseName");
-                addlog.加密锁使用人代码 = jmsinfo.GetChildVlaue("UseCode");
-                addlog.加密锁软件功能 = jmsinfo.GetChildVlaue("PackName");
-                addlog.加密锁变更时间 = jmsinfo.GetChildVlaue("ChangeDate");
+                addlog.加密锁序列号 = jmsinfo.GetChildValue("LoginSerial");
+                addlog.加密锁使用人名称 = jmsinfo.GetChildValue("UseName");
+                addlog.加密锁使用人代码 = jmsinfo.GetChildValue("UseCode");
+                addlog.加密锁软件功能 = jmsinfo.GetChildValue("PackName");
+                addlog.加密锁变更时间 = jmsinfo.GetChildValue("ChangeDate");
             }
 
             var verInfo = logsElement.Element(XName.Get("VersionInfo"));
@@ -428,16 +428,16 @@ namespace RaldaZa.QD2013.Model
             }
             else
             {
-                addlog.计价软件公司名称 = verInfo.GetChildVlaue("CompanyName");
-                addlog.计价软件版本号 = verInfo.GetChildVlaue("AssemblyVersion");
+                addlog.计价软件公司名称 = verInfo.GetChildValue("CompanyName");
+                addlog.计价软件版本号 = verInfo.GetChildValue("AssemblyVersion");
             }
 
             var gcInfo = logsElement.Element(XName.Get("ProjectInfo"));
             if (gcInfo != null)
             {
-                addlog.标段名称 = gcInfo.GetChildVlaue("标段名称");
-                addlog.投标人名称 = gcInfo.GetChildVlaue("投标人名称");
-                addlog.招标项目名称 = gcInfo.GetChildVlaue("招标项目名称");
+                addlog.标段名称 = gcInfo.GetChildValue("标段名称");
+                addlog.投标人名称 = gcInfo.GetChildValue("投标人名称");
+                addlog.招标项目名称 = gcInfo.GetChildValue("招标项目名称");
             }
             return addlog;
         }
