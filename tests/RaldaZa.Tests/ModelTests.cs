@@ -1,4 +1,6 @@
 using System.IO;
+using System.Xml.Linq;
+using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.ReadWrite;
 using RaldaZa.QD2013.Model.ReadWrite.PkgProc;
 using Xunit;
@@ -37,6 +39,34 @@ namespace RaldaZa.Tests
             stream.Position = 10;
             Assert.Equal(1024L, stream.SeekPkgEnd());
             Assert.Equal(1024L, stream.Position);
+        }
+
+        [Fact]
+        public void JzzjOption_Load_MissingOptionsTakeTheirDefaults()
+        {
+            JzzjOption option = JzzjOption.Load(new XElement("Jzzj"));
+            Assert.False(option.CheckBH);
+            Assert.False(option.IsAllQd);
+            // Only the control-price unit price and the zero-price filter are on by default.
+            Assert.True(option.CheckKzjDj);
+            Assert.True(option.FilterKZJDJZero);
+            Assert.Equal("{L_DD}", option.KzjDjPcl);
+        }
+
+        [Fact]
+        public void JzzjOption_Load_ReadsStoredValues_AndFallsBackOnUnreadableOnes()
+        {
+            var xml = new XElement("Jzzj",
+                new XElement("ShowBh", "True"),
+                new XElement("ShowKZJDJ", "False"),
+                new XElement("IsAllQdNw", "not a flag"),
+                new XElement("KZJPCL", ""));
+            JzzjOption option = JzzjOption.Load(xml);
+            Assert.True(option.CheckBH);
+            Assert.False(option.CheckKzjDj);
+            Assert.False(option.IsAllQd);
+            // An empty formula is stored but read back as the default one.
+            Assert.Equal("{L_DD}", option.KzjDjPcl);
         }
     }
 }

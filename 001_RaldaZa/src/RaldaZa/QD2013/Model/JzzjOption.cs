@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Linq;
-using RaldaZa.Lib;
 
 namespace RaldaZa.QD2013.Model
 {
