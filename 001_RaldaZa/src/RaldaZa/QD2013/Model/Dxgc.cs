@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Model.定额;
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;

@@ -1,6 +1,4 @@
 using System;
-using RaldaZa.Nomen;
-using RaldaZa.Utility;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -1,5 +1,4 @@
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.Model.XmTypes;
 using System;
 
 namespace RaldaZa.QD2013.Model
