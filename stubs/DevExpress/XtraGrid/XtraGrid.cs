@@ -233,6 +233,7 @@ namespace DevExpress.XtraGrid.Views.Base
     public abstract class BaseView : Component, ISupportInitialize
     {
         private GridControl gridControl;
+        private readonly List<GridControl> attached = new List<GridControl>();
 
         public string Name { get; set; }
         public object Tag { get; set; }
@@ -243,7 +244,9 @@ namespace DevExpress.XtraGrid.Views.Base
             set
             {
                 gridControl = value;
-                if (value != null) { Attach(value); RefreshData(); }
+                if (value == null) return;
+                if (!attached.Contains(value)) { attached.Add(value); Attach(value); }
+                RefreshData();
             }
         }
 
@@ -421,6 +424,7 @@ namespace DevExpress.XtraGrid.Views.Base
             selected.RemoveWhere(h => h >= rows.Count);
             BuildColumns();
             var grid = GridControl.Grid;
+            ApplyOptions(grid);
             syncing = true;
             try { grid.RowCount = rows.Count; }
             finally { syncing = false; }
@@ -467,6 +471,9 @@ namespace DevExpress.XtraGrid.Views.Base
             grid.DoubleClick += (s, e) => { if (control.MainView == this) DoubleClick?.Invoke(this, e); };
             grid.MouseDown += (s, e) => { if (control.MainView == this) MouseDown?.Invoke(this, e); };
         }
+
+        /// <summary>Lets a derived view set the grid's options before the rows are shown.</summary>
+        internal virtual void ApplyOptions(DataGridView grid) { }
 
         /// <summary>Lets a derived view style a cell before it is drawn.</summary>
         internal virtual void OnCellFormatting(int rowHandle, GridColumn column, DataGridViewCellStyle style) { }
@@ -620,6 +627,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             return info;
         }
 
+        internal override void ApplyOptions(DataGridView grid)
+        {
+            grid.MultiSelect = OptionsSelection.MultiSelect;
+            grid.RowHeadersVisible = OptionsView.ShowIndicator && CustomDrawRowIndicator != null;
+            if (grid.RowHeadersVisible && IndicatorWidth > 0) grid.RowHeadersWidth = Math.Max(IndicatorWidth, 4);
+        }
+
         internal override void OnCellFormatting(int rowHandle, GridColumn column, DataGridViewCellStyle style)
         {
             var appearance = new AppearanceObject(Appearance.Row);
@@ -633,8 +647,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             base.Attach(control);
             var grid = control.Grid;
-            grid.MultiSelect = OptionsSelection.MultiSelect;
-            grid.RowHeadersVisible = OptionsView.ShowIndicator && CustomDrawRowIndicator != null;
             grid.RowPostPaint += (s, e) =>
             {
                 if (control.MainView != this || CustomDrawRowIndicator == null) return;
