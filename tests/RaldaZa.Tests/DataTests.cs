@@ -135,6 +135,25 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void QdDeZyConfig_ReadsTheXmlIntoItsConfigAndKeepsTheFirstItemPerListingCode()
+        {
+            var file = Path.Combine(_folder, "QdDeZy.xml");
+            File.WriteAllText(file,
+                "<QdDeZyConfig><Configs>" +
+                "<QdDeZyItem><QDBH>010101001</QDBH><DEZJMC>土石方</DEZJMC></QdDeZyItem>" +
+                "<QdDeZyItem><QDBH>010101001</QDBH><DEZJMC>桩基</DEZJMC></QdDeZyItem>" +
+                "<QdDeZyItem><QDBH>010401001</QDBH><DEZJMC>砌筑</DEZJMC></QdDeZyItem>" +
+                "</Configs></QdDeZyConfig>");
+
+            var helper = new RaldaZa.QD2013.QDCommon.QdDeZyConfigHelper();
+            helper.Load(file);
+
+            Assert.Equal(3, helper.Config.Configs.Count);
+            Assert.Equal(2, RaldaZa.QD2013.QDCommon.QdDeZyConfigHelper.Dict.Count);
+            Assert.Equal("土石方", RaldaZa.QD2013.QDCommon.QdDeZyConfigHelper.Dict["010101001"].DEZJMC);
+        }
+
+        [Fact]
         public void ListingWorkContents_AreFoundByListingAndWorkContent()
         {
             var bll = new ListingWorkContentsBll(_dbPath, null);

@@ -28,7 +28,7 @@ namespace RaldaZa.QD2013.QDCommon
             // Rebuilt on every load. The first entry for a QDBM wins and later duplicates are
             // ignored; a null QDBM throws.
             _dict = new Dictionary<string, QdDeBmEliminateItem>();
-            foreach (var config in this.Configs.Configs)
+            foreach (var config in this.Config.Configs)
             {
                 if (!_dict.ContainsKey(config.QDBM))
                 {

@@ -25,7 +25,7 @@ namespace RaldaZa.QD2013.QDCommon
             // Each load rebuilds the index from scratch; the first item per QDBH wins and a null
             // QDBH throws.
             _dict = new Dictionary<string, QdDeZyItem>();
-            foreach (var item in this.Configs.Configs)
+            foreach (var item in this.Config.Configs)
             {
                 if (!_dict.ContainsKey(item.QDBH))
                 {

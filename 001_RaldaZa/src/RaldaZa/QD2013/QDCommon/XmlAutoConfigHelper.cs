@@ -27,5 +27,16 @@ namespace RaldaZa.QD2013.QDCommon
             var element = XDocument.Load(path).Root;
             if (element != null) Load(element);
         }
+
+        /// <summary>
+        /// 由 XML 元素自动读出整个配置（按 TConfig 的结构反序列化）
+        /// </summary>
+        public virtual void Load(XElement element)
+        {
+            using (var reader = element.CreateReader())
+            {
+                Config = (TConfig)new System.Xml.Serialization.XmlSerializer(typeof(TConfig)).Deserialize(reader);
+            }
+        }
     }
 }
