@@ -154,6 +154,25 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void DbInfoReaders_ReadTheLibraryInfoFromAnIniFileOrTakeTheSqliteFileAsIs()
+        {
+            var ini = Path.Combine(_folder, "DbInfo.ini");
+            File.WriteAllText(ini, "[DbInfo]\r\nDataName=标准清单库\r\nListingDB=qd.db\r\nVer=2013\r\n");
+            var provider = new RaldaZa.QD2013.DataCenter.DefaultDbInfoReaderProvider();
+
+            var info = provider.GetDbInfoReader("DbInfo").ReadDbInfo(ini);
+            Assert.Equal("标准清单库", info.DataName);
+            Assert.Equal("qd.db", info.ListingDB);
+            Assert.Equal("2013", info.Ver);
+            Assert.Null(info.RationDB);
+            Assert.Equal(ini, info.DbFile);
+
+            Assert.Equal(_dbPath, provider.GetDbInfoReader("Sqlite").ReadDbInfo(_dbPath).DbFile);
+            Assert.Null(provider.GetDbInfoReader("sqlite"));
+            Assert.Throws<ArgumentNullException>(() => provider.GetDbInfoReader(""));
+        }
+
+        [Fact]
         public void ListingWorkContents_AreFoundByListingAndWorkContent()
         {
             var bll = new ListingWorkContentsBll(_dbPath, null);
