@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Xml.Linq;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.QDCommon
 {
@@ -42,6 +43,14 @@ namespace RaldaZa.QD2013.QDCommon
                     this.Save();
                 }
             }
+        }
+
+        /// <summary>
+        /// 写回配置文件
+        /// </summary>
+        public void Save()
+        {
+            _element.Save(ConfigPath);
         }
 
         public string Name

@@ -142,6 +142,34 @@ namespace RaldaZa.QD2013.QDCommon
             return value != null ? selector(value) : defaultValue;
         }
 
+        /// <summary>
+        /// "true"/"false"（不分大小写）转为 bool，其他为 false
+        /// </summary>
+        public static bool StrToBool(this string value)
+        {
+            bool result;
+            bool.TryParse(value, out result);
+            return result;
+        }
+
+        /// <summary>
+        /// 转为整数，不是整数时为 defaultValue
+        /// </summary>
+        public static int StrToInt(this string value, int defaultValue)
+        {
+            int result;
+            return int.TryParse(value, out result) ? result : defaultValue;
+        }
+
+        /// <summary>
+        /// 转为日期时间，不是日期时为 defaultValue
+        /// </summary>
+        public static DateTime StrToDateTime(this string value, DateTime defaultValue)
+        {
+            DateTime result;
+            return DateTime.TryParse(value, out result) ? result : defaultValue;
+        }
+
         #endregion
 
         #region 集合
