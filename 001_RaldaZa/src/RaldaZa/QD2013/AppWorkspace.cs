@@ -303,6 +303,7 @@ namespace RaldaZa.QD2013
         /// </summary>
         public AppWorkspace()
         {
+            this.InitializeComponent();
             this._documentWorkspaces = new List<DocumentWorkspace>();
             this._uninited = false;
             this.CreateTimers();
@@ -372,13 +373,93 @@ namespace RaldaZa.QD2013
             Session.dataProvider.Properties[SessionData.用户信息] = text;
             this.tsBtnUserInfo.Text = text;
         }
-        public Form MainForm
+        public AppWorkspace MainForm
         {
             get
             {
                 return this;
             }
         }
+        Form IAppWorkspace.MainForm
+        {
+            get
+            {
+                return this;
+            }
+        }
+        /// <summary>
+        /// The strips a document form's own menu, toolbar and status strip merge into; AppStart.Init
+        /// sets them to this window's menu, toolbar and status strip.
+        /// </summary>
+        public ToolStrip MdiToolStrip { get; set; }
+        public MenuStrip MdiMenuStrip { get; set; }
+        public StatusStrip MdiStatusStrip { get; set; }
+        /// <summary>
+        /// The window AppStart sizes, titles and restores; the workspace is its own main window.
+        /// </summary>
+        public Form MainWindow
+        {
+            get
+            {
+                return this;
+            }
+        }
+        public MenuStrip MainMenu
+        {
+            get
+            {
+                return this.msrMain;
+            }
+        }
+        /// <summary>
+        /// The main toolbar and status strip, as AppStart hands them to the main form.
+        /// </summary>
+        public AppWorkspaceUIConfig UIConfig
+        {
+            get
+            {
+                return new AppWorkspaceUIConfig(this.tsrMain, this.ssrMain);
+            }
+        }
+        /// <summary>
+        /// The spaces registered (FJBZ, SEC, LM, Expert: Static_G1), in registration order, each with its
+        /// argument.
+        /// </summary>
+        public List<KeyValuePair<string, string>> Spaces
+        {
+            get
+            {
+                return this._spaces;
+            }
+        }
+        private readonly List<KeyValuePair<string, string>> _spaces = new List<KeyValuePair<string, string>>();
+        public void RegisterSpace(string name, string args)
+        {
+            this._spaces.Add(new KeyValuePair<string, string>(name, args));
+        }
+        /// <summary>
+        /// Binds the actions and the menu and toolbar commands, then starts the update and expiry checks
+        /// and the system-state refresh.
+        /// </summary>
+        public void Start()
+        {
+            this.InitActions();
+            this.InitUI();
+            this.timerCheckUpdate.Start();
+            this.timerCheckExprInfo.Start();
+            this.timerGetSysState.Start();
+        }
+        /// <summary>
+        /// The window's operation log; Global.GetVerInfo reads the version lines from it.
+        /// </summary>
+        public OperationWindow OperationWindow
+        {
+            get
+            {
+                return this._operationWindow;
+            }
+        }
+        private readonly OperationWindow _operationWindow = new OperationWindow();
         public void DoIdle(object sender, System.EventArgs e)
         {
             this.UpdateActions();
@@ -1439,6 +1520,23 @@ namespace RaldaZa.QD2013
         }
         public void StartWait()
         {
+        }
+        public void SetWaitCaption(string caption, string descr)
+        {
+            this.lblCaption.Text = caption;
+            this.lblDescr.Text = descr;
+        }
+        /// <summary>
+        /// Refreshes the history and location buttons and the active document workspace's actions.
+        /// </summary>
+        public void UpdateActions()
+        {
+            this.UpdateHistoryButtons();
+            this.UpdateLocationButtons();
+            if (this.GetActiveDocumentWorkspace() != null)
+            {
+                this.GetActiveDocumentWorkspace().UpdateActions();
+            }
         }
         protected override void WndProc(ref System.Windows.Forms.Message m)
         {
