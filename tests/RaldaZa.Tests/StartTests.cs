@@ -9,6 +9,7 @@ using RaldaZa.Framework.DI;
 using RaldaZa.Framework.Modality;
 using RaldaZa.Framework.Progress;
 using RaldaZa.QD2013.Lock;
+using RaldaZa.QD2013.QDLock;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -54,6 +55,12 @@ namespace RaldaZa.Tests
             Assert.Equal("", JjLock.GetLockIdByCurSoft());
             Assert.Equal("", JjLock.PK("data"));
             Assert.Equal("", JjLock.UnPK(""));
+        }
+
+        [Fact]
+        public void MainWindowLockUse_WithTheStandInDevice_IsNotAvailable()
+        {
+            Assert.False(LockUse.Instance.CheckAvailable());
         }
 
         [Fact]
