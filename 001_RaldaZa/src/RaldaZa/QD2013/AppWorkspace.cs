@@ -404,6 +404,17 @@ namespace RaldaZa.QD2013
                 return this;
             }
         }
+        /// <summary>
+        /// The MDI form whose active child is the active document form: this window, whose document
+        /// forms open as MDI children.
+        /// </summary>
+        private Form MDIActiveForm
+        {
+            get
+            {
+                return this;
+            }
+        }
         public MenuStrip MainMenu
         {
             get
