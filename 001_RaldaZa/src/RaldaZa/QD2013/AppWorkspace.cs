@@ -78,6 +78,7 @@ using RaldaZa.QD2013.Main.Controls.Zbqd;
 using RaldaZa.QD2013.Main.BatchCalc;
 using RaldaZa.QD2013.zbfxwf;
 using RaldaZa.QD2013.QDDesktop.ControlView;
+using WeifenLuo.WinFormsUI.Docking;
 using NPOI.POIFS.FileSystem;
 using System.Reflection;
 namespace RaldaZa.QD2013
