@@ -123,7 +123,7 @@ namespace RaldaZa.QD2013.Model
                     {
                         // Trim keeps the key from ending in a space when Name is empty. For
                         // example, BH "01" with Name "" gives "01".
-                        string mc = string.Format("{0} {1}", gc.BH, gc.Name).Trim();
+                        string mc = string.Format("{0} {1}", gc.Bh, gc.Name).Trim();
                         string zy = getZy(gc.Name);
                         // Custom catalogs look in the custom table first and fall back to the
                         // current calc dictionary.

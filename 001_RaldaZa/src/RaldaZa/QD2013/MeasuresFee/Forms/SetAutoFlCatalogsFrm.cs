@@ -423,7 +423,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                 // is the fallback when no catalog has that id.
                                 if (this._DocumentWorkspace.PackageDoc.GcService.Catalogs.FirstOrDefault(u => (u.ID == node.GetValue(treeListColumn3).ToString())) == null)
                                 {
-                                    gcCatalog = new NodeData { Catalog = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => u.ID == ((NodeData)(node.GetValue("colName"))).Catalog.ID), AllowAutoFl = false };
+                                    gcCatalog = new NodeData { Catalog = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => u.ID == ((NodeData)(node.GetValue("colName"))).Catalog.Id), AllowAutoFl = false };
                                 }
                                 else
                                 {
@@ -432,7 +432,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
 
                                 foreach (TreeListNode n in e.Node.CloseTo.RootNode.Nodes)
                                 {
-                                    if ((n.ParentNode == null) && (n.GetValue("GcCatalogid").ToString() == gcCatalog.Catalog.ID))
+                                    if ((n.ParentNode == null) && (n.GetValue("GcCatalogid").ToString() == gcCatalog.Catalog.Id))
                                     {
                                         // A matching top-level node adds its safety fee when that
                                         // fee is non-zero, otherwise its other-measures fee.
@@ -442,7 +442,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                     }
                                     else
                                     {
-                                        if ((n.ParentNode == null) && (n.GetValue(treeListColumn3).ToString() == gcCatalog.Catalog.ID))
+                                        if ((n.ParentNode == null) && (n.GetValue(treeListColumn3).ToString() == gcCatalog.Catalog.Id))
                                         {
                                             gcCatalog.AQWMSGF += (n.GetValue("colQTCSF") as NodeData).QTCSF;
                                         }
@@ -545,7 +545,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                 NodeData gcCatalog;
                                 if (this._DocumentWorkspace.PackageDoc.GcService.Catalogs.FirstOrDefault(u => (u.ID == node.GetValue(treeListColumn3).ToString())) == null)
                                 {
-                                    gcCatalog = new NodeData { Catalog = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => u.ID == ((NodeData)(node.GetValue("colName"))).Catalog.ID), AllowAutoFl = false };
+                                    gcCatalog = new NodeData { Catalog = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => u.ID == ((NodeData)(node.GetValue("colName"))).Catalog.Id), AllowAutoFl = false };
                                 }
                                 else
                                 {
@@ -554,7 +554,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
 
                                 foreach (TreeListNode n in e.Node.CloseTo.RootNode.Nodes)
                                 {
-                                    if ((n.ParentNode == null) && (n.GetValue("GcCatalogid").ToString() == gcCatalog.Catalog.ID))
+                                    if ((n.ParentNode == null) && (n.GetValue("GcCatalogid").ToString() == gcCatalog.Catalog.Id))
                                     {
                                         // Here a matching top-level node adds its safety fee only.
                                         // Unlike the branch above, there is no fallback to the
@@ -563,7 +563,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                     }
                                     else
                                     {
-                                        if ((n.ParentNode == null) && (n.GetValue(treeListColumn3).ToString() == gcCatalog.Catalog.ID))
+                                        if ((n.ParentNode == null) && (n.GetValue(treeListColumn3).ToString() == gcCatalog.Catalog.Id))
                                         {
                                             gcCatalog.QTCSF += (n.GetValue("colQTCSF") as NodeData).QTCSF;
                                         }

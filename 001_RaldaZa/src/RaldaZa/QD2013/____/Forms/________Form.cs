@@ -128,7 +128,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
                 // sub-project to ticked. This writes to the model, not only to the display.
                 if (this.ZpsClList.Where(delegate(ZpsClItem x)
                 {
-                    return (x.XH == xmItem.ID) && (x.YSLB == "导出文件\t");
+                    return (x.Xh == xmItem.ID) && (x.YSLB == "导出文件\t");
                 }).Count() > 0)
                 {
                     xmItem.QZGCL = true;

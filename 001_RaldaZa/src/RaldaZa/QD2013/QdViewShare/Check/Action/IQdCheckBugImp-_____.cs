@@ -782,7 +782,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check.Action
                 // Each quota under this list item adds its Value times the rule factor. The total
                 // must equal Clf+Rgf+Jxf+Glf+Qtf at two decimals. The first list item that differs
                 // ends the scan as flagged.
-                if (Math.Round(count, 2) != Math.Round(xm.Clf + xm.rgf + xm.Jxf + xm.Glf + xm.qtf, 2))
+                if (Math.Round(count, 2) != Math.Round(xm.Clf + xm.rgf + xm.JXF + xm.Glf + xm.qtf, 2))
                 {
                     //费用总和与综合单价不相等为有误
                     return true;
