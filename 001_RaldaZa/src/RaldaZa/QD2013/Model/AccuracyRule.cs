@@ -204,7 +204,7 @@ namespace RaldaZa.QD2013.Model
             return name;
         }
 
-    // Plain values the callers read and write; each keeps the value last set.
-    public string Key { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Key { get; set; }
 	}
 }

@@ -170,7 +170,7 @@ namespace RaldaZa.QD2013.Model {
         protected void RemoveElementInList() {
             IElementList list = this.OwnerAsElementList();
             if(list != null && list.Contains(this)) {
-                list.Remove(this);
+            list.Remove(this);
             }
             this.Removed = true;
         }
@@ -886,107 +886,106 @@ namespace RaldaZa.QD2013.Model {
             return p is WholeProject;
         }
 
-            [System.NonSerialized]
-            private GcCatalog _catalogSet;
+        [System.NonSerialized]
+        private GcCatalog _catalogSet;
 
-            /// <summary>
-            /// The nearest GcCatalog above this element, unless one was set.
-            /// </summary>
-            [System.Xml.Serialization.XmlIgnore]
-            public GcCatalog Catalog
-            {
-                get { return this._catalogSet ?? this.ReversalParent<GcCatalog>(false); }
-                set { this._catalogSet = value; }
-            }
-
-            [System.NonSerialized]
-            private Document _parentDocumentSet;
-
-            /// <summary>
-            /// The nearest Document above this element, unless one was set.
-            /// </summary>
-            [System.Xml.Serialization.XmlIgnore]
-            public Document ParentDocument
-            {
-                get { return this._parentDocumentSet ?? this.ReversalParent<Document>(false); }
-                set { this._parentDocumentSet = value; }
-            }
-
-            // Plain values the callers read and write; each keeps the value last set.
-            public string CalcFormula { get; set; }
-            public string ClrSource { get; set; }
-            public string CompFormula { get; set; }
-            public bool CustomAnalze { get; set; }
-            public string DW { get; set; }
-            public double DWXS { get; set; }
-            public string DwSource { get; set; }
-            public ElementType ElementType { get; set; }
-            public string EngQty1 { get; set; }
-            public string EngQty2 { get; set; }
-            public string GcBhWbs { get; set; }
-            public string GclClrSource { get; set; }
-            public bool IsAutoAdjustXs { get; set; }
-            public bool IsForever { get; set; }
-            public bool IsGsRow { get; set; }
-            public bool IsRation { get; set; }
-            public bool IsReportNotSn { get; set; }
-            public string IsXmFaMc { get; set; }
-            public bool IsZeroLeaf { get; set; }
-            public int Is甲供分包 { get; set; }
-            public string LJSD { get; set; }
-            public int Level { get; set; }
-            public string MC { get; set; }
-            public string ParentID { get; set; }
-            public static string Propertyname_IsRequired { get; set; }
-            public static string Propertyname_IsVisble { get; set; }
-            public static string Propertyname_LockModel { get; set; }
-            public double SL { get; set; }
-            public double SQDJ { get; set; }
-            public double SwitchSHDJ { get; set; }
-            public double TZXS { get; set; }
-            public string Tag { get; set; }
-            public string Type { get; set; }
-            public string Value { get; set; }
-            public bool Verified { get; set; }
-            public string XmLsxs { get; set; }
-            public string csrs { get; set; }
-            public string dj { get; set; }
-            public string fbfxgczl { get; set; }
-            public string gcl { get; set; }
-            public string glfjclf { get; set; }
-            public string hj { get; set; }
-            public string jxfhsf { get; set; }
-            public string qtf { get; set; }
-            public string rgf { get; set; }
-            public string zcclf { get; set; }
-            public string zjf { get; set; }
-        public string CompRation { get; set; }
-        public bool Xh { get; set; }
+        /// <summary>
+        /// The nearest GcCatalog above this element, unless one was set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcCatalog Catalog
+        {
+            get { return this._catalogSet ?? this.ReversalParent<GcCatalog>(false); }
+            set { this._catalogSet = value; }
         }
 
-        [Serializable]
-        public class ValuationElement : IdentElement {
-            [NonSerialized]
-            [XmlIgnore]
-            public bool IsCalcing;
+        [System.NonSerialized]
+        private Document _parentDocumentSet;
 
-            /// <summary>
-            /// 如果该实体派生自DBCalcableElement,则这个值必须保持和数据库中的一致
-            /// 任何改变金额的操作必须选中数据库中的值，并完成相应的Undo操作
-            /// 通过属性mod改变时，需要完成该步骤
-            /// 可能导致金额变化的属性，需要在Undo值中赋值，通过重写Calc方法完成取值？？
-            /// 凡是来自数据库的值，必须重写该Undo逻辑
-            /// </summary>
-            private double je;
+        /// <summary>
+        /// The nearest Document above this element, unless one was set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Document ParentDocument
+        {
+            get { return this._parentDocumentSet ?? this.ReversalParent<Document>(false); }
+            set { this._parentDocumentSet = value; }
+        }
 
-            [TreeLeafNode]
-            public double JE {
-                get {
-                    return this.je;
-                }
-                set {
-                    this.je = value;
-                }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string CalcFormula { get; set; }
+        public string ClrSource { get; set; }
+        public string CompFormula { get; set; }
+        public bool CustomAnalze { get; set; }
+        public string DW { get; set; }
+        public double DWXS { get; set; }
+        public string DwSource { get; set; }
+        public ElementType ElementType { get; set; }
+        public string EngQty1 { get; set; }
+        public string EngQty2 { get; set; }
+        public string GcBhWbs { get; set; }
+        public string GclClrSource { get; set; }
+        public bool IsAutoAdjustXs { get; set; }
+        public bool IsForever { get; set; }
+        public bool IsGsRow { get; set; }
+        public bool IsRation { get; set; }
+        public bool IsReportNotSn { get; set; }
+        public string IsXmFaMc { get; set; }
+        public bool IsZeroLeaf { get; set; }
+        public int Is甲供分包 { get; set; }
+        public string LJSD { get; set; }
+        public int Level { get; set; }
+        public string MC { get; set; }
+        public string ParentID { get; set; }
+        public static string Propertyname_IsRequired { get; set; }
+        public static string Propertyname_IsVisble { get; set; }
+        public static string Propertyname_LockModel { get; set; }
+        public double SL { get; set; }
+        public double SQDJ { get; set; }
+        public double SwitchSHDJ { get; set; }
+        public double TZXS { get; set; }
+        public string Tag { get; set; }
+        public string Type { get; set; }
+        public string Value { get; set; }
+        public bool Verified { get; set; }
+        public string XmLsxs { get; set; }
+        public string csrs { get; set; }
+        public string dj { get; set; }
+        public string fbfxgczl { get; set; }
+        public string gcl { get; set; }
+        public string glfjclf { get; set; }
+        public string hj { get; set; }
+        public string jxfhsf { get; set; }
+        public string qtf { get; set; }
+        public string rgf { get; set; }
+        public string zcclf { get; set; }
+        public string zjf { get; set; }
+        public string CompRation { get; set; }
+    }
+
+    [Serializable]
+    public class ValuationElement : IdentElement {
+        [NonSerialized]
+        [XmlIgnore]
+        public bool IsCalcing;
+
+        /// <summary>
+        /// 如果该实体派生自DBCalcableElement,则这个值必须保持和数据库中的一致
+        /// 任何改变金额的操作必须选中数据库中的值，并完成相应的Undo操作
+        /// 通过属性mod改变时，需要完成该步骤
+        /// 可能导致金额变化的属性，需要在Undo值中赋值，通过重写Calc方法完成取值？？
+        /// 凡是来自数据库的值，必须重写该Undo逻辑
+        /// </summary>
+        private double je;
+
+        [TreeLeafNode]
+        public double JE {
+            get {
+                return this.je;
+            }
+            set {
+                this.je = value;
+            }
         }
         /// <summary>
         /// 内部调用，内容计算金额值

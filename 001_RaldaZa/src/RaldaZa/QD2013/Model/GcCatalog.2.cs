@@ -2111,7 +2111,6 @@ namespace RaldaZa.QD2013.Model
         public bool IsHaveDgYItem { get; set; }
         public bool IsLeaf { get; set; }
         public string ItemCode { get; set; }
-        public string Path { get; set; }
         public string Selector { get; set; }
         public int TwoX { get; set; }
     }

@@ -59,38 +59,38 @@ namespace RaldaZa.QD2013.Model
             }
         }
 
-            // Plain values the callers read and write; each keeps the value last set.
-            public string IsPotional { get; set; }
-            public string completegc { get; set; }
-            public string sfbt { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string IsPotional { get; set; }
+        public string completegc { get; set; }
+        public string sfbt { get; set; }
         public string clsx { get; set; }
-        }
+    }
+
+    /// <summary>
+    /// 工程概况表
+    /// </summary>
+    [Serializable]
+    public class Gcms : Element
+    {
+        private GcKeyValueList<GcgkItem> gcgk;
+        private Gczsm gczsm;
 
         /// <summary>
-        /// 工程概况表
+        /// 工程概况集合
         /// </summary>
-        [Serializable]
-        public class Gcms : Element
+        public GcKeyValueList<GcgkItem> Gcgk
         {
-            private GcKeyValueList<GcgkItem> gcgk;
-            private Gczsm gczsm;
-
-            /// <summary>
-            /// 工程概况集合
-            /// </summary>
-            public GcKeyValueList<GcgkItem> Gcgk
+            get
             {
-                get
-                {
-                    return gcgk;
-                }
+                return gcgk;
+            }
 
-                // The setter does not check for null. Assigning null removes the non-null collection
-                // the constructors guarantee.
-                set
-                {
-                    gcgk = value;
-                }
+            // The setter does not check for null. Assigning null removes the non-null collection
+            // the constructors guarantee.
+            set
+            {
+                gcgk = value;
+            }
         }
 
         /// <summary>

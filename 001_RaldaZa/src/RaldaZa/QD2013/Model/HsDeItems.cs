@@ -57,30 +57,30 @@ namespace RaldaZa.QD2013.Model
             get { return GetCaption(); }
         }
 
-            // Plain values the callers read and write; each keeps the value last set.
-            public string NewContent { get; set; }
-            public double NowTeHe { get; set; }
-            public string Operations { get; set; }
-            public int RankID { get; set; }
-        }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string NewContent { get; set; }
+        public double NowTeHe { get; set; }
+        public string Operations { get; set; }
+        public int RankID { get; set; }
+    }
 
 
-        public class HsAddDeLinkOpr : HsBaseDeItemOpr
+    public class HsAddDeLinkOpr : HsBaseDeItemOpr
+    {
+        public HsAddDeLinkOpr() : base() { }
+        /// <summary>
+        /// Returns the operation that undoes this one.
+        /// </summary>
+        public override HsOpr Excute(XmItem xmItem, long hsId)
         {
-            public HsAddDeLinkOpr() : base() { }
-            /// <summary>
-            /// Returns the operation that undoes this one.
-            /// </summary>
-            public override HsOpr Excute(XmItem xmItem, long hsId)
-            {
-                // Drops any existing link with the same id first, so the link appears once, at the end
-                // of the list.
-                var deLink = xmItem.DeLinks.Find(x => x.Ident == Deid);
-                if (deLink != null) xmItem.DeLinks.Remove(deLink);
-                deLink = new DeLink();
-                deLink.Deid = Deid;
-                xmItem.DeLinks.Add(deLink);
-                return new HsDeleteDeLinkOpr() { Deid = Deid };
+            // Drops any existing link with the same id first, so the link appears once, at the end
+            // of the list.
+            var deLink = xmItem.DeLinks.Find(x => x.Ident == Deid);
+            if (deLink != null) xmItem.DeLinks.Remove(deLink);
+            deLink = new DeLink();
+            deLink.Deid = Deid;
+            xmItem.DeLinks.Add(deLink);
+            return new HsDeleteDeLinkOpr() { Deid = Deid };
 
         }
 

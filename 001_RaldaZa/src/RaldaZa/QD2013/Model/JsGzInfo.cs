@@ -9,7 +9,7 @@ namespace RaldaZa.QD2013.Model
     public sealed class JsGzInfo : CacheFileSyBaseItem
     {
 
-        // Plain values the callers read and write; each keeps the value last set.
-        public static string ItemCalcTime { get; set; }
+    // Plain values the callers read and write; each keeps the value last set.
+    public static string ItemCalcTime { get; set; }
     }
 }

@@ -3,11 +3,11 @@ using System;
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>
-    /// A 市场价 (market price list) file recorded in the document's material table; Name and Ident identify it, and the
-    /// one marked IsDefault is the table's default.
+    /// A 市场价 (market price list) file recorded in the document's material
+    /// table; Name and Ident identify it, and the one marked IsDefault is the table's default.
     /// </summary>
     [Serializable]
-    public partial class JxtbFileItem : Element
+    public class JxtbFileItem : Element
     {
         private bool _isDefault;
 

@@ -319,24 +319,24 @@ namespace RaldaZa.QD2013.Model
             }
         }
 
-            // Plain values the callers read and write; each keeps the value last set.
-            public static string XmTzKey { get; set; }
-            public static string myKey { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public static string XmTzKey { get; set; }
+        public static string myKey { get; set; }
         public string TZ { get; set; }
-        }
+    }
 
-        [Serializable()]
-        public class XmTzItem : GcKeyValue
+    [Serializable()]
+    public class XmTzItem : GcKeyValue
+    {
+        /// <summary>
+        /// 显示状态
+        /// </summary>
+        private bool shown = true;
+        public bool Shown
         {
-            /// <summary>
-            /// 显示状态
-            /// </summary>
-            private bool shown = true;
-            public bool Shown
-            {
-                get { return shown; }
-                set { shown = value; }
-            }
+            get { return shown; }
+            set { shown = value; }
+        }
 
         /// <summary>
         /// 特征描述

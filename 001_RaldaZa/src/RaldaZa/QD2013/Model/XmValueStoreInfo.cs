@@ -240,15 +240,15 @@ namespace RaldaZa.QD2013.Model
 
 		private double _zj;
 
-    	// Plain values the callers read and write; each keeps the value last set.
-    	public string Exp { get; set; }
-    	public bool HasCustomClFy { get; set; }
-    	public bool HasCustomJxFy { get; set; }
-    	public bool HasCustomRgFy { get; set; }
-    	public double Hc { get; set; }
-    	public double Hl { get; set; }
-    	public bool IsChecked { get; set; }
-    	public string Jckh { get; set; }
-    	public int Jczk { get; set; }
+		// Plain values the callers read and write; each keeps the value last set.
+		public string Exp { get; set; }
+		public bool HasCustomClFy { get; set; }
+		public bool HasCustomJxFy { get; set; }
+		public bool HasCustomRgFy { get; set; }
+		public double Hc { get; set; }
+		public double Hl { get; set; }
+		public bool IsChecked { get; set; }
+		public string Jckh { get; set; }
+		public int Jczk { get; set; }
 	}
 }

@@ -3,11 +3,11 @@ using System;
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>
-    /// A 信息价 (published price list) file recorded in the document's material table; Name and Ident identify it, and the
-    /// one marked IsDefault is the table's default.
+    /// A 信息价 (published price list) file recorded in the document's material
+    /// table; Name and Ident identify it, and the one marked IsDefault is the table's default.
     /// </summary>
     [Serializable]
-    public partial class XxjFileItem : Element
+    public class XxjFileItem : Element
     {
         private bool _isDefault;
 

@@ -13,31 +13,31 @@ namespace RaldaZa.QD2013.Model
     public class GcEnvItem : GcKeyValue
     {
 
-            // Plain values the callers read and write; each keeps the value last set.
-            public string Code { get; set; }
-            public int IsJg { get; set; }
-            public string TotalCode { get; set; }
-            public int TotalValue { get; set; }
-        }
+    // Plain values the callers read and write; each keeps the value last set.
+    public string Code { get; set; }
+    public int IsJg { get; set; }
+    public string TotalCode { get; set; }
+    public int TotalValue { get; set; }
+    }
 
-        /// <summary>
-        /// 控制整个标案文件的一些选项
-        /// </summary>
-        [Serializable]
-        public class ZbOption : Element
+    /// <summary>
+    /// 控制整个标案文件的一些选项
+    /// </summary>
+    [Serializable]
+    public class ZbOption : Element
+    {
+        private GcKeyValueList<GcEnvItem> _gcEnvItemList;
+        private string _zbFa;
+        private string _fileState;
+        private bool _isToolInitialized = false;
+        private GcKeyValueList<GcEnvItem> _customGsValue;
+        public GcKeyValueList<GcEnvItem> GcEnvItemList
         {
-            private GcKeyValueList<GcEnvItem> _gcEnvItemList;
-            private string _zbFa;
-            private string _fileState;
-            private bool _isToolInitialized = false;
-            private GcKeyValueList<GcEnvItem> _customGsValue;
-            public GcKeyValueList<GcEnvItem> GcEnvItemList
-            {
-                // Created on first read with this option as owner, so the getter never returns null.
-                // Setting null makes the next read create an empty list.
-                get { return _gcEnvItemList ?? (_gcEnvItemList = new GcKeyValueList<GcEnvItem>(this)); }
-                set { _gcEnvItemList = value; }
-            }
+            // Created on first read with this option as owner, so the getter never returns null.
+            // Setting null makes the next read create an empty list.
+            get { return _gcEnvItemList ?? (_gcEnvItemList = new GcKeyValueList<GcEnvItem>(this)); }
+            set { _gcEnvItemList = value; }
+        }
 
         /// <summary>
         /// 标案方式 工程量清单比较法，定额法计价模式法，工程量预算标底法

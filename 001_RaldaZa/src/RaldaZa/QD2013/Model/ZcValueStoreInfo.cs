@@ -146,7 +146,7 @@ namespace RaldaZa.QD2013.Model
 
 		private string _gyfs;
 
-    	// Plain values the callers read and write; each keeps the value last set.
-    	public double FWDF { get; set; }
+		// Plain values the callers read and write; each keeps the value last set.
+		public double FWDF { get; set; }
 	}
 }

@@ -36,28 +36,28 @@ namespace RaldaZa.QD2013.Model.Analyze
            FirstGs = firstGs;
        }
 
-           // Plain values the callers read and write; each keeps the value last set.
-           public string SameLevelPath { get; set; }
-        }
+       // Plain values the callers read and write; each keeps the value last set.
+       public string SameLevelPath { get; set; }
+    }
 
-       public class ClearOption
+   public class ClearOption
+   {
+
+       public bool IsClearAnalzeItems = true;
+       public bool IsClearcacheValue = true;
+       public bool IsClearelementsDictionary = true;
+       public ClearAnalzeKind ClearAnalzeKind = ClearAnalzeKind.ClearAuto;
+
+       /// <summary>
+       /// Every clearing flag defaults to true and the kind to ClearAuto, so new ClearOption()
+       /// clears items, cached values and the element dictionary.
+       /// </summary>
+       public ClearOption(bool aIsClearAnalzeItems = true, bool aIsClearcacheValue = true, bool aIsClearelementsDictionary = true, ClearAnalzeKind kind = ClearAnalzeKind.ClearAuto)
        {
-
-           public bool IsClearAnalzeItems = true;
-           public bool IsClearcacheValue = true;
-           public bool IsClearelementsDictionary = true;
-           public ClearAnalzeKind ClearAnalzeKind = ClearAnalzeKind.ClearAuto;
-
-           /// <summary>
-           /// Every clearing flag defaults to true and the kind to ClearAuto, so new ClearOption()
-           /// clears items, cached values and the element dictionary.
-           /// </summary>
-           public ClearOption(bool aIsClearAnalzeItems = true, bool aIsClearcacheValue = true, bool aIsClearelementsDictionary = true, ClearAnalzeKind kind = ClearAnalzeKind.ClearAuto)
-           {
-               IsClearAnalzeItems = aIsClearAnalzeItems;
-               IsClearcacheValue = aIsClearcacheValue;
-               IsClearelementsDictionary = aIsClearelementsDictionary;
-               ClearAnalzeKind = kind;
+           IsClearAnalzeItems = aIsClearAnalzeItems;
+           IsClearcacheValue = aIsClearcacheValue;
+           IsClearelementsDictionary = aIsClearelementsDictionary;
+           ClearAnalzeKind = kind;
        }
 
        // Plain values the callers read and write; each keeps the value last set.

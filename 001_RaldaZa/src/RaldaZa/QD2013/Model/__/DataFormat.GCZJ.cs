@@ -150,133 +150,133 @@ namespace RaldaZa.QD2013.Model.材料
             }
         }
 
-            // Plain values the callers read and write; each keeps the value last set.
-            public double BHSKZJDJ { get; set; }
-            public double BQCLF { get; set; }
-            public double BQGGFY { get; set; }
-            public double BQGLF { get; set; }
-            public double BQJCF { get; set; }
-            public double BQLR { get; set; }
-            public double BQQTF { get; set; }
-            public double BQY { get; set; }
-            public double CBJ { get; set; }
-            public double CLDJ { get; set; }
-            public double CLF { get; set; }
-            public string CLLY { get; set; }
-            public int CLSJ { get; set; }
-            public double DJ { get; set; }
-            public double FDBL { get; set; }
-            public static string Formula { get; set; }
-            public double GGFY { get; set; }
-            public double GLF { get; set; }
-            public double HJ { get; set; }
-            public int Id { get; set; }
-            public string Index { get; set; }
-            public double JXSYF { get; set; }
-            public double KZJDJ { get; set; }
-            public double KZJHJ { get; set; }
-            public double LR { get; set; }
-            public double QTF { get; set; }
-            public double SGGF { get; set; }
-            public double USERPRICE { get; set; }
-            public double USERPRICE_HJ { get; set; }
-            public double USERPRICE_LAST_CLF { get; set; }
-            public double USERPRICE_LAST_CLSJ { get; set; }
-            public double USERPRICE_LAST_GGFY { get; set; }
-            public double USERPRICE_LAST_GLF { get; set; }
-            public double USERPRICE_LAST_JXSY { get; set; }
-            public double USERPRICE_LAST_LR { get; set; }
-            public double USERPRICE_LAST_QTF { get; set; }
-            public double USERPRICE_LAST_SGGF { get; set; }
-            public double USERPRICE_LAST_ZCF { get; set; }
-            public string YS { get; set; }
-            public double ZCF { get; set; }
-            public int 持平 { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public double BHSKZJDJ { get; set; }
+        public double BQCLF { get; set; }
+        public double BQGGFY { get; set; }
+        public double BQGLF { get; set; }
+        public double BQJCF { get; set; }
+        public double BQLR { get; set; }
+        public double BQQTF { get; set; }
+        public double BQY { get; set; }
+        public double CBJ { get; set; }
+        public double CLDJ { get; set; }
+        public double CLF { get; set; }
+        public string CLLY { get; set; }
+        public int CLSJ { get; set; }
+        public double DJ { get; set; }
+        public double FDBL { get; set; }
+        public static string Formula { get; set; }
+        public double GGFY { get; set; }
+        public double GLF { get; set; }
+        public double HJ { get; set; }
+        public int Id { get; set; }
+        public string Index { get; set; }
+        public double JXSYF { get; set; }
+        public double KZJDJ { get; set; }
+        public double KZJHJ { get; set; }
+        public double LR { get; set; }
+        public double QTF { get; set; }
+        public double SGGF { get; set; }
+        public double USERPRICE { get; set; }
+        public double USERPRICE_HJ { get; set; }
+        public double USERPRICE_LAST_CLF { get; set; }
+        public double USERPRICE_LAST_CLSJ { get; set; }
+        public double USERPRICE_LAST_GGFY { get; set; }
+        public double USERPRICE_LAST_GLF { get; set; }
+        public double USERPRICE_LAST_JXSY { get; set; }
+        public double USERPRICE_LAST_LR { get; set; }
+        public double USERPRICE_LAST_QTF { get; set; }
+        public double USERPRICE_LAST_SGGF { get; set; }
+        public double USERPRICE_LAST_ZCF { get; set; }
+        public string YS { get; set; }
+        public double ZCF { get; set; }
+        public int 持平 { get; set; }
         public double NodeKey { get; set; }
         public int SourceType { get; set; }
-        }
-        /// <summary>
-        /// <para> 定位单项的子目处理结果DwTargetInfo的字段 List<DwZyClSbItem> 对象</para>
-        /// </summary>
-        [Serializable]
-        public class DwZyClSbTable : List<DwZyClSbItem>
+    }
+    /// <summary>
+    /// <para> 定位单项的子目处理结果DwTargetInfo的字段 List<DwZyClSbItem> 对象</para>
+    /// </summary>
+    [Serializable]
+    public class DwZyClSbTable : List<DwZyClSbItem>
+    {
+    }
+
+    /// <summary>
+    /// 定位的单项子目的子节中，人材机表数据为该类型的对象
+    /// </summary>
+    public class DwJgclItem : DwZyClSbItem
+    {
+        public override string ToString()
         {
+            // Joins LB, BH and JGBM with no separator, and null parts print as empty. LB "A", BH
+            // "01", JGBM "B2" gives "A01B2", which is the same text as LB "A0", BH "1", JGBM "B2".
+            return string.Format("{0}{1}{2}", this.LB, this.BH, this.JGBM);
         }
 
-        /// <summary>
-        /// 定位的单项子目的子节中，人材机表数据为该类型的对象
-        /// </summary>
-        public class DwJgclItem : DwZyClSbItem
-        {
-            public override string ToString()
-            {
-                // Joins LB, BH and JGBM with no separator, and null parts print as empty. LB "A", BH
-                // "01", JGBM "B2" gives "A01B2", which is the same text as LB "A0", BH "1", JGBM "B2".
-                return string.Format("{0}{1}{2}", this.LB, this.BH, this.JGBM);
-        }
-
-            // Plain values the callers read and write; each keeps the value last set.
-            public string ClLbmc { get; set; }
-            public bool IsNull { get; set; }
-            public double KZJSHDJ { get; set; }
-            public double KZJSHHJ { get; set; }
-            public double KZJSL { get; set; }
-            public double KZJSQDJ { get; set; }
-            public string ResultMaterials { get; set; }
-            public string SourceDwgcName { get; set; }
-            public string Xfl { get; set; }
-            public static string 主要加工 { get; set; }
-            public static string 计价材料表 { get; set; }
-            public static string 辅助加工 { get; set; }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string ClLbmc { get; set; }
+        public bool IsNull { get; set; }
+        public double KZJSHDJ { get; set; }
+        public double KZJSHHJ { get; set; }
+        public double KZJSL { get; set; }
+        public double KZJSQDJ { get; set; }
+        public string ResultMaterials { get; set; }
+        public string SourceDwgcName { get; set; }
+        public string Xfl { get; set; }
+        public static string 主要加工 { get; set; }
+        public static string 计价材料表 { get; set; }
+        public static string 辅助加工 { get; set; }
 
         // Plain values the callers read and write; each keeps the value last set.
         public string MxId { get; set; }
-        }
+    }
+    /// <summary>
+    /// 定位的单项子目的树节点.Items属性的类型
+    /// </summary>
+    [Serializable]
+    public class DwJgclTable : List<DwJgclItem>
+    {
+
+    }
+
+    #endregion
+
+    /// <summary>
+    /// 项目整理界面中的
+    /// </summary>
+    #region 
+
+    [Serializable]
+    public class XmZyClSbItem
+    {
+        public string BH { get; set; }
+        public string MC { get; set; }
+        public string GG { get; set; }
+        public string DW { get; set; }
+        public double SL { get; set; }
+        public double SQDJ { get; set; }
+        public double SHDJ { get; set; }
+        public string LB { get; set; }
         /// <summary>
-        /// 定位的单项子目的树节点.Items属性的类型
+        /// Same cached trim rule as DwZyClSbItem.TrimMC: a non-empty result is reused on later
+        /// reads, and an empty MC is re-evaluated each time.
         /// </summary>
-        [Serializable]
-        public class DwJgclTable : List<DwJgclItem>
+        [XmlIgnore]
+        public string TrimMC
         {
-
-        }
-
-        #endregion
-
-        /// <summary>
-        /// 项目整理界面中的
-        /// </summary>
-        #region 
-
-        [Serializable]
-        public class XmZyClSbItem
-        {
-            public string BH { get; set; }
-            public string MC { get; set; }
-            public string GG { get; set; }
-            public string DW { get; set; }
-            public double SL { get; set; }
-            public double SQDJ { get; set; }
-            public double SHDJ { get; set; }
-            public string LB { get; set; }
-            /// <summary>
-            /// Same cached trim rule as DwZyClSbItem.TrimMC: a non-empty result is reused on later
-            /// reads, and an empty MC is re-evaluated each time.
-            /// </summary>
-            [XmlIgnore]
-            public string TrimMC
+            get
             {
-                get
+                if (string.IsNullOrEmpty(_trimMC))
                 {
-                    if (string.IsNullOrEmpty(_trimMC))
-                    {
-                        if (string.IsNullOrEmpty(this.MC))
-                            _trimMC = "";
-                        else
-                            _trimMC = ClStringUtil.RemoveSpecSeparatorChar(this.MC);
-                    }
-                    return _trimMC;
+                    if (string.IsNullOrEmpty(this.MC))
+                        _trimMC = "";
+                    else
+                        _trimMC = ClStringUtil.RemoveSpecSeparatorChar(this.MC);
                 }
+                return _trimMC;
+            }
         }
 
         /// <summary>

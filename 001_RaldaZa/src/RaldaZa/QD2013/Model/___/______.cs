@@ -232,20 +232,20 @@ namespace RaldaZa.QD2013.Model.工具类
         }
         #endregion
 
-            // Plain values the callers read and write; each keeps the value last set.
-            public string Gccldj { get; set; }
-            public string Gccldw { get; set; }
-            public string Gcclgg { get; set; }
-            public string Gccllb { get; set; }
-            public string Gccllxbm { get; set; }
-            public string Gcclmc { get; set; }
-            public string Qdtz { get; set; }
-        }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string Gccldj { get; set; }
+        public string Gccldw { get; set; }
+        public string Gcclgg { get; set; }
+        public string Gccllb { get; set; }
+        public string Gccllxbm { get; set; }
+        public string Gcclmc { get; set; }
+        public string Qdtz { get; set; }
+    }
 
-        public class ZyclMatchSetting
+    public class ZyclMatchSetting
+    {
+        public ZyclMatchSetting()
         {
-            public ZyclMatchSetting()
-            {
 
         }
 
