@@ -917,8 +917,6 @@ namespace RaldaZa.QD2013.Model {
         public string ClrSource { get; set; }
         public string CompFormula { get; set; }
         public bool CustomAnalze { get; set; }
-        public string DW { get; set; }
-        public double DWXS { get; set; }
         public string DwSource { get; set; }
         public ElementType ElementType { get; set; }
         public string EngQty1 { get; set; }
@@ -933,28 +931,19 @@ namespace RaldaZa.QD2013.Model {
         public string IsXmFaMc { get; set; }
         public bool IsZeroLeaf { get; set; }
         public int Is甲供分包 { get; set; }
-        public string LJSD { get; set; }
-        public int Level { get; set; }
-        public string MC { get; set; }
         public string ParentID { get; set; }
         public static string Propertyname_IsRequired { get; set; }
         public static string Propertyname_IsVisble { get; set; }
         public static string Propertyname_LockModel { get; set; }
-        public double SL { get; set; }
-        public double SQDJ { get; set; }
         public double SwitchSHDJ { get; set; }
-        public double TZXS { get; set; }
         public string Tag { get; set; }
         public string Type { get; set; }
-        public string Value { get; set; }
-        public bool Verified { get; set; }
         public string XmLsxs { get; set; }
         public string csrs { get; set; }
         public string dj { get; set; }
         public string fbfxgczl { get; set; }
         public string gcl { get; set; }
         public string glfjclf { get; set; }
-        public string hj { get; set; }
         public string jxfhsf { get; set; }
         public string qtf { get; set; }
         public string rgf { get; set; }
