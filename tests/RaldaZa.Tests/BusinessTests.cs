@@ -209,5 +209,25 @@ namespace RaldaZa.Tests
             Assert.Null(manager.GetFL("report_page"));
             Assert.Throws<NullReferenceException>(() => manager.GetJSSByField("report_page", "je"));
         }
+
+        [Fact]
+        public void BillUnitList_GivesTheRemarkAndTheUnitCategory_LaterEntriesWin()
+        {
+            string category;
+            var remark = RaldaZa.QD2013.CommonUtils.DivQdDwList("1|m|旧说明#2|m|土建~1|m3|新说明@2|m3|安装，3|t|其他", out category);
+
+            Assert.Equal("新说明", remark);
+            Assert.Equal("安装", category);
+        }
+
+        [Fact]
+        public void BillUnitList_EntriesWithoutThreeFieldsAndEmptyTextGiveNothing()
+        {
+            string category;
+            Assert.Equal("", RaldaZa.QD2013.CommonUtils.DivQdDwList("1|说明$2|m3|x|y", out category));
+            Assert.Equal("", category);
+            Assert.Equal("", RaldaZa.QD2013.CommonUtils.DivQdDwList(null, out category));
+            Assert.Equal(string.Empty, category);
+        }
     }
 }
