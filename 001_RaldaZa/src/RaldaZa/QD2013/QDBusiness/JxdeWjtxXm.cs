@@ -1,4 +1,5 @@
 using RaldaZa.Framework.Core;
+using RaldaZa.QD2013.BLL;
 using RaldaZa.QD2013.DataCenter.DataCache;
 using RaldaZa.QD2013.Model;
 using Newtonsoft.Json;

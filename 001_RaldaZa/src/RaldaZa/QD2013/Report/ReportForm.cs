@@ -4,11 +4,13 @@ namespace RaldaZa.QD2013.Report
     using RaldaZa.QD2013.Model;
     using RaldaZa.QD2013.QDCommon.Interface;
     using RaldaZa.QD2013.Report.GenerateData;
+    using RaldaZa.QD2013.RPTConfig;
     using RaldaZa.UIControl;
     using SettingsPanels;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Windows.Forms;
+    using YReportSvrLib;
 
     /// <summary>
     /// Report view for a unit project; PrintTreeNodeKeys uses a HashSet so each node key is kept

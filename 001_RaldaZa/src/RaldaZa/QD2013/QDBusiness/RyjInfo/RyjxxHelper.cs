@@ -7,6 +7,7 @@ namespace RaldaZa.QD2013.QDBusiness.RyjInfo
     using System.Collections.Generic;
     using System.Linq;
     using System.Security.Cryptography;
+    using static RaldaZa.Framework.Core.FunctionHelper;
 
     /// <summary>
     /// 软件加工顺序历史记录（主软件）

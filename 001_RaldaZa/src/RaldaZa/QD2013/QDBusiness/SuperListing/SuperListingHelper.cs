@@ -2,6 +2,8 @@ namespace RaldaZa.QD2013.QDBusiness.SuperListing
 {
     using RaldaZa.QD2013.Lock;
     using RaldaZa.QD2013.Model;
+    using RaldaZa.QD2013.QDBusiness.Metric;
+    using RaldaZa.QD2013.SuperDatabase;
     using RaldaZa.QdParametric;
     using System;
     using System.Data;

@@ -1,3 +1,4 @@
+using Lordavio;
 using System;
 using System.Collections.Generic;
 using System.Linq;

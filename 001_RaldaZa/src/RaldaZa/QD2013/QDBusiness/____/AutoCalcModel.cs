@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.PrjCalc;
+using QDInteface.Interface;
 
 namespace RaldaZa.QD2013.QDBusiness.自动计算
 {

@@ -1,4 +1,6 @@
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QDBusiness.数据处理.定额交换;
+using RaldaZa.QD2013.WorkSpace.Base;
 using RaldaZa.QD2013.WorkSpace.Units;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,8 @@
 using System;
+using RaldaZa.Core;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Services.Management;
+using RaldaZa.QD2013.Services.Globle;
 using DevExpress.XtraEditors;
 
 namespace RaldaZa.QD2013.Report.GenerateData

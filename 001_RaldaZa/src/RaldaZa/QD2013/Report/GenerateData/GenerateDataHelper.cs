@@ -4,11 +4,19 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using RaldaZa.Core;
 using RaldaZa.Framework.Core;
 
+using RaldaZa.QD2013.Documents.Resources;
 
+using RaldaZa.QD2013.Document;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.Globle;
 using RaldaZa.QD2013.Report.GenerateData;
+using RaldaZa.QD2013.Report.Xpf;
+using RaldaZa.QD2013.Services.Globle;
+using RaldaZa.QD2013.Services.Management;
+using RaldaZa.QD2013.Services;
 using DevExpress.XtraEditors;
 
 namespace RaldaZa.QD2013.Report.GenerateData

@@ -1,7 +1,13 @@
 using System;
 using System.Windows.Forms;
+using RaldaZa.Core;
 using RaldaZa.Framework.Core;
+using RaldaZa.QD2013.Document;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Report.Xpf;
+using RaldaZa.QD2013.Services;
+using RaldaZa.QD2013.Services.Globle;
+using RaldaZa.QD2013.Services.Management;
 using DevExpress.XtraEditors;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
