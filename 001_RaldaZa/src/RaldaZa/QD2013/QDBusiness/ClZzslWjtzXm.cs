@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.QD2013.Global;
+using static RaldaZa.QD2013.Global;
 using System.IO;
 using RaldaZa.QD2013.Model;
 

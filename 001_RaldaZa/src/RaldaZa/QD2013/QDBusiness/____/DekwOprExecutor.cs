@@ -1,4 +1,4 @@
-using RaldaZa.QD2013.Model.XmItem;
+using static RaldaZa.QD2013.Model.XmItem;
 using RaldaZa.QD2013.Model.定额勘误.Oprs;
 using RaldaZa.QD2013.Model;
 using DevExpress.Data.Filtering;

@@ -1,6 +1,6 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.定额勘误.Oprs;
-using RaldaZa.QD2013.Model.XmItem;
+using static RaldaZa.QD2013.Model.XmItem;
 using System;
 using System.Collections.Generic;
 using System.Linq;

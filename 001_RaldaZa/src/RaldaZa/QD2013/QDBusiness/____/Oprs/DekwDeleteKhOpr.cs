@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.定额勘误.Oprs;
-using RaldaZa.QD2013.Model.XmItem;
+using static RaldaZa.QD2013.Model.XmItem;
 
 namespace RaldaZa.QD2013.QDBusiness.定额勘误.Oprs
 {

@@ -1,7 +1,7 @@
 using System.Windows;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.定额勘误.Oprs;
-using RaldaZa.QD2013.Model.XmItem;
+using static RaldaZa.QD2013.Model.XmItem;
 
 namespace RaldaZa.QD2013.QDBusiness.定额勘误.Oprs
 {
