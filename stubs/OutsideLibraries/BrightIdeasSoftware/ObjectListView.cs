@@ -107,24 +107,22 @@ namespace BrightIdeasSoftware
         [Browsable(false)]
         public OLVListItem SelectedItem
         {
-            get => SelectedItems.Count == 0 ? null : SelectedItems[0] as OLVListItem;
+            get => Items.OfType<OLVListItem>().FirstOrDefault(item => item.Selected);
             set
             {
-                SelectedItems.Clear();
-                if (value != null)
-                    value.Selected = true;
+                foreach (ListViewItem item in Items)
+                    item.Selected = item == value;
             }
         }
 
         [Browsable(false)]
         public int SelectedIndex
         {
-            get => SelectedIndices.Count == 0 ? -1 : SelectedIndices[0];
+            get => SelectedItem?.Index ?? -1;
             set
             {
-                SelectedIndices.Clear();
-                if (value >= 0 && value < Items.Count)
-                    Items[value].Selected = true;
+                for (int i = 0; i < Items.Count; i++)
+                    Items[i].Selected = i == value;
             }
         }
 
