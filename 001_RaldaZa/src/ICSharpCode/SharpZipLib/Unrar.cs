@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Security.Permissions;
 using Microsoft.Win32;
+using RaldaZa.Framework.Core;
 
 
 namespace ICSharpCode.SharpZipLib
