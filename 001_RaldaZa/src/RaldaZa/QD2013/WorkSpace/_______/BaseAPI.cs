@@ -1,5 +1,3 @@
-using Newtonsoft.Json.Linq;
-
 namespace RaldaZa.QD2013.WorkSpace.城建院数据汇总 {
     /// <summary>
     /// 数据中心接口
