@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 using ICSharpCode.SharpZipLib.Zip;
 using QB.Core.Helpers;
+using RaldaZa.QD2013.Data;
 using RaldaZa.QD2013.Data.Common.Utils;
 using VELVEREL.Core.Common;
 using Xunit;
@@ -116,6 +117,20 @@ namespace RaldaZa.Tests
 
             Assert.True(File.Exists(Path.Combine(target, "kept.txt")));
             Assert.False(File.Exists(Path.Combine(_folder, "escaped.txt")));
+        }
+
+        [Fact]
+        public void SqliteDatabase_KnowsAnSQLiteFileByItsHeader()
+        {
+            var database = Path.Combine(_folder, "mat.db");
+            var helper = new SqLiteDbHelper(database);
+            helper.ExecuteNonQuery("CREATE TABLE clb (ID INTEGER PRIMARY KEY)");
+            helper.Close();
+            var text = Path.Combine(_folder, "mat.txt");
+            File.WriteAllText(text, "SQLite format 2 and more text");
+
+            Assert.True(SqliteDatabase<AppDatabase>.IsSqliteOrgFile(database));
+            Assert.False(SqliteDatabase<AppDatabase>.IsSqliteOrgFile(text));
         }
     }
 }
