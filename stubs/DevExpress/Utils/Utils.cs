@@ -11,6 +11,14 @@ using DevExpress.Utils.Drawing;
 
 namespace DevExpress.Utils
 {
+    /// <summary>The toolbox tab a control is listed under in the designer.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public class ToolboxTabNameAttribute : Attribute
+    {
+        public ToolboxTabNameAttribute(string tabName) { TabName = tabName; }
+        public string TabName { get; private set; }
+    }
+
     public enum DefaultBoolean { True, False, Default }
     public enum HorzAlignment { Default, Near, Center, Far }
     public enum VertAlignment { Default, Top, Center, Bottom }

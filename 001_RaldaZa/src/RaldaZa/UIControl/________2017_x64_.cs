@@ -35,6 +35,22 @@ namespace RaldaZa.UIControl
         }
 
         /// <summary>
+        /// 事件的当前列的字段名
+        /// </summary>
+        public string FieldName
+        {
+            get { return this.Column == null ? null : this.Column.FieldName; }
+        }
+
+        /// <summary>
+        /// 当前节点 <see cref="Node"/> 绑定的业务对象（节点的 Tag，否则节点的数据行）
+        /// </summary>
+        public object DataItem
+        {
+            get { return this.Node == null ? null : this.Node.Tag ?? this.Node.DataRecord; }
+        }
+
+        /// <summary>
         /// 获取当前节点 <see cref="Node"/> 绑定的 数据行 指定类型
         /// </summary>
         /// <typeparam name="TDest">数据行 的类型 必须是 <see cref="System.Data.DataRow"/> 的派生类型</typeparam>
@@ -84,10 +100,20 @@ namespace RaldaZa.UIControl
         /// 节点单元格状态信息
         /// </summary>
         public TreeCellState CellState { get; set; }
+
+        /// <summary>
+        /// 同 <see cref="Value"/>
+        /// </summary>
+        public object NodeValue { get { return Value; } set { Value = value; } }
         /// <summary>
         /// 节点 数值信息 <see cref="CxNodeBaseEventArgs.Column"/> 所属的 值
         /// </summary>
-        public object Val { get; set; }
+        public object Value { get; set; }
+
+        /// <summary>
+        /// 同 <see cref="Value"/>
+        /// </summary>
+        public object Val { get { return Value; } set { Value = value; } }
     }
 
     /// <summary>
@@ -106,8 +132,23 @@ namespace RaldaZa.UIControl
         /// <summary>
         /// 节点 数值信息 <see cref="CxNodeBaseEventArgs.Column"/> 所属的 值
         /// </summary>
-        public object Val { get; set; }
+        public object Value { get; set; }
+
+        /// <summary>
+        /// 同 <see cref="Value"/>
+        /// </summary>
+        public object Val { get { return Value; } set { Value = value; } }
     }
+
+    /// <summary>
+    /// 获取节点值的事件处理
+    /// </summary>
+    public delegate void GetNodeValueEventHandler(object sender, GetNodeValueEventArgs e);
+
+    /// <summary>
+    /// 设置节点值的事件处理
+    /// </summary>
+    public delegate void SetNodeValueEventHandler(object sender, SetNodeValueEventArgs e);
 
     /// <summary>
     /// 颜色管理类

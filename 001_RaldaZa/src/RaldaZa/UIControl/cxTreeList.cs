@@ -11,14 +11,15 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using System.Windows.Forms;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Diagnostics;
 using System.ComponentModel.Design.Serialization;
 using RaldaZa.UIControl.CustomDesigner;
 using DevExpress.XtraTreeList.ViewInfo;
 using System.Runtime.CompilerServices;
 using System.ServiceModel;
-using Resource.UIControl;
 
 namespace RaldaZa.UIControl
 {
@@ -285,6 +286,313 @@ namespace RaldaZa.UIControl
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private bool stateFlagC;
+
+
+        #region 构造
+        /// <summary>
+        /// 构造函数：单元格显示值经 <see cref="GetNodeValue"/> 取得，用户修改的值经 <see cref="SetNodeValue"/> 写回
+        /// </summary>
+        public cxTreeList()
+        {
+            base.GetNodeDisplayValue += OnGetNodeDisplayValue;
+            base.CellValueChanged += OnCellValueChanged;
+            base.NodesReloaded += (sender, e) => ApplyHiddenColumns();
+        }
+        #endregion
+
+        #region 节点值事件
+        /// <summary>
+        /// 获取节点值（单元格显示的值）
+        /// </summary>
+        [Browsable(false)]
+        public new GetNodeValueEventHandler GetNodeValue;
+
+        /// <summary>
+        /// 设置节点值（用户修改单元格后，将数值写入数据对象）
+        /// </summary>
+        [Browsable(false)]
+        public SetNodeValueEventHandler SetNodeValue;
+
+        /// <summary>
+        /// 同 <see cref="GetNodeValue"/>
+        /// </summary>
+        [Browsable(false)]
+        public GetNodeValueEventHandler DoGetNodeValue { get { return GetNodeValue; } set { GetNodeValue = value; } }
+
+        /// <summary>
+        /// 同 <see cref="GetNodeValue"/>
+        /// </summary>
+        [Browsable(false)]
+        public GetNodeValueEventHandler GetNodeValueEvent { get { return GetNodeValue; } set { GetNodeValue = value; } }
+
+        /// <summary>
+        /// 同 <see cref="GetNodeValue"/>
+        /// </summary>
+        [Browsable(false)]
+        public GetNodeValueEventHandler DoGetNodeValueEvent { get { return GetNodeValue; } set { GetNodeValue = value; } }
+
+        /// <summary>
+        /// 同 <see cref="GetNodeValue"/>
+        /// </summary>
+        [Browsable(false)]
+        public GetNodeValueEventHandler OnGetNodeValue { get { return GetNodeValue; } set { GetNodeValue = value; } }
+
+        /// <summary>
+        /// 同 <see cref="SetNodeValue"/>
+        /// </summary>
+        [Browsable(false)]
+        public SetNodeValueEventHandler DoSetNodeValue { get { return SetNodeValue; } set { SetNodeValue = value; } }
+
+        /// <summary>
+        /// 同 <see cref="SetNodeValue"/>
+        /// </summary>
+        [Browsable(false)]
+        public SetNodeValueEventHandler SetNodeValueEvent { get { return SetNodeValue; } set { SetNodeValue = value; } }
+
+        /// <summary>
+        /// 同 <see cref="SetNodeValue"/>
+        /// </summary>
+        [Browsable(false)]
+        public SetNodeValueEventHandler DoSetNodeValueEvent { get { return SetNodeValue; } set { SetNodeValue = value; } }
+
+        private void OnGetNodeDisplayValue(object sender, GetNodeDisplayValueEventArgs e)
+        {
+            object value = e.Value;
+            // A node bound to a business object shows the object's property named like the column.
+            if (value == null && e.Node.Tag != null && e.Column != null)
+                value = GetBusObjValue(e.Node.Tag, e.Column.FieldName);
+            if (GetNodeValue != null)
+            {
+                var args = new GetNodeValueEventArgs(e.Node, e.Column) { Value = value };
+                GetNodeValue(this, args);
+                value = args.Value;
+            }
+            e.Value = value;
+        }
+
+        private void OnCellValueChanged(object sender, CellValueChangedEventArgs e)
+        {
+            if (!e.ChangedByUser)
+                return;
+            var args = new SetNodeValueEventArgs(e.Node, e.Column) { Value = e.Value };
+            if (SetNodeValue == null && OnSetNodeValue == null)
+            {
+                // Without a handler the value goes to the bound business object's property.
+                SetBusObjValue(e.Node.Tag, e.Column.FieldName, e.Value);
+                return;
+            }
+            if (SetNodeValue != null)
+                SetNodeValue(this, args);
+            if (OnSetNodeValue != null)
+                OnSetNodeValue(this, args);
+        }
+
+        private static PropertyDescriptor FindBusObjProperty(object busObj, string fieldName)
+        {
+            if (busObj == null || string.IsNullOrEmpty(fieldName))
+                return null;
+            return TypeDescriptor.GetProperties(busObj).Find(fieldName, true);
+        }
+
+        private static object GetBusObjValue(object busObj, string fieldName)
+        {
+            PropertyDescriptor property = FindBusObjProperty(busObj, fieldName);
+            return property == null ? null : property.GetValue(busObj);
+        }
+
+        private static void SetBusObjValue(object busObj, string fieldName, object value)
+        {
+            PropertyDescriptor property = FindBusObjProperty(busObj, fieldName);
+            if (property == null || property.IsReadOnly)
+                return;
+            Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+            if (value == null || value is DBNull || (value is string && (string)value == string.Empty && type != typeof(string)))
+                property.SetValue(busObj, null);
+            else
+                property.SetValue(busObj, type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type));
+        }
+        #endregion
+
+        #region 列
+        /// <summary>
+        /// 不显示的列（按字段名）
+        /// </summary>
+        [Browsable(false)]
+        public List<string> HiddenColumns { get { return hiddenColumns; } }
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private readonly List<string> hiddenColumns = new List<string>();
+
+        /// <summary>
+        /// 隐藏 <see cref="HiddenColumns"/> 中列出的列
+        /// </summary>
+        private void ApplyHiddenColumns()
+        {
+            foreach (TreeListColumn column in Columns)
+                if (hiddenColumns.Contains(column.FieldName))
+                    column.Visible = false;
+        }
+
+        /// <summary>
+        /// 添加列
+        /// </summary>
+        /// <param name="caption">标题</param>
+        /// <param name="fieldName">字段名</param>
+        /// <param name="width">宽度</param>
+        /// <param name="hidden">是否隐藏</param>
+        /// <param name="allowEdit">是否可编辑</param>
+        public TreeListColumn AddColumn(string caption, string fieldName, int width, bool hidden, bool allowEdit = false)
+        {
+            TreeListColumn column = Columns.AddField(fieldName);
+            column.Caption = caption;
+            column.Width = width;
+            column.OptionsColumn.AllowEdit = allowEdit;
+            column.Visible = !hidden && !hiddenColumns.Contains(fieldName);
+            return column;
+        }
+
+        /// <summary>
+        /// 默认是否可编辑
+        /// </summary>
+        public bool EditableByDefault
+        {
+            get { return OptionsBehavior.Editable; }
+            set { OptionsBehavior.Editable = value; }
+        }
+        #endregion
+
+        #region 业务对象绑定
+        /// <summary>
+        /// 绑定的业务对象集合，设置后按其重建节点
+        /// </summary>
+        [Browsable(false)]
+        public IList Items
+        {
+            get { return items; }
+            set
+            {
+                items = value;
+                Bind();
+            }
+        }
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private IList items;
+
+        /// <summary>
+        /// 按 <see cref="Items"/> 重建节点：每个业务对象一个根节点
+        /// </summary>
+        public void Bind()
+        {
+            BeginUnboundLoad();
+            try
+            {
+                ClearNodes();
+                if (items != null)
+                    foreach (object busObj in items)
+                        AddNode(busObj, null);
+            }
+            finally
+            {
+                EndUnboundLoad();
+            }
+            ApplyHiddenColumns();
+        }
+
+        /// <summary>
+        /// 添加绑定业务对象的节点
+        /// </summary>
+        /// <param name="busObj">业务对象，存于节点的 Tag</param>
+        /// <param name="parentNode">父节点，空为根节点</param>
+        public TreeListNode AddNode(object busObj, TreeListNode parentNode)
+        {
+            TreeListNode node = AppendNode(null, parentNode);
+            node.Tag = busObj;
+            return node;
+        }
+
+        /// <summary>
+        /// 清除所有节点与绑定的业务对象
+        /// </summary>
+        public void ClearAll()
+        {
+            items = null;
+            ClearSelection();
+            ClearNodes();
+        }
+
+        /// <summary>
+        /// 返回所有节点（按树的顺序）
+        /// </summary>
+        /// <param name="visibleOnly">只返回显示的节点（展开的父节点下的节点）</param>
+        public List<TreeListNode> AllNodes(bool visibleOnly = false)
+        {
+            if (visibleOnly)
+                return Enumerable.Range(0, VisibleNodesCount).Select(GetNodeByVisibleIndex).ToList();
+            return GetNodeList();
+        }
+
+        /// <summary>
+        /// 按 Tag 查找节点
+        /// </summary>
+        public TreeListNode FindNodeByTag(object tag)
+        {
+            if (tag == null)
+                return null;
+            return FindNode(node => Equals(node.Tag, tag));
+        }
+
+        /// <summary>
+        /// 查找元素所在的节点：节点的 Tag 是该元素，或节点的键值等于它
+        /// </summary>
+        public TreeListNode FindNodeByElementID(object elementID)
+        {
+            if (elementID == null)
+                return null;
+            TreeListNode found = FindNodeByTag(elementID);
+            if (found == null && !string.IsNullOrEmpty(KeyFieldName))
+                found = FindNode(node => Equals(node.GetValue(KeyFieldName), elementID));
+            return found;
+        }
+
+        /// <summary>
+        /// 勾选或取消勾选业务对象所在的节点
+        /// </summary>
+        public void SetCheck(object busObj, bool check)
+        {
+            TreeListNode node = FindNodeByTag(busObj);
+            if (node != null)
+                node.Checked = check;
+        }
+
+        /// <summary>
+        /// 勾选的节点
+        /// </summary>
+        [Browsable(false)]
+        public List<TreeListNode> CheckedNodes
+        {
+            get { return GetNodeList().Where(node => node.Checked).ToList(); }
+        }
+
+        /// <summary>
+        /// 选中节点绑定的指定类型业务对象；没有选中节点时取焦点节点
+        /// </summary>
+        public List<T> GetSelectedBusObjs<T>() where T : class
+        {
+            IEnumerable<TreeListNode> nodes = Selection.Count > 0 ? Selection.ToArray() : FocusedNode != null ? new[] { FocusedNode } : new TreeListNode[0];
+            return nodes.Select(node => (node.Tag ?? node.DataRecord) as T).Where(busObj => busObj != null).ToList();
+        }
+
+        /// <summary>
+        /// 重绘业务对象所在的节点
+        /// </summary>
+        public void refreshNode(object busObj)
+        {
+            TreeListNode node = FindNodeByTag(busObj);
+            if (node != null)
+                InvalidateNode(node);
+        }
+        #endregion
 
         #region 类静态实例
         /// <summary>

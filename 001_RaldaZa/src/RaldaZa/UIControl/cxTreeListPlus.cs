@@ -5,6 +5,7 @@ namespace RaldaZa.UIControl
 	using System.Diagnostics;
 	using System.Windows.Forms;
 	using System.Runtime.CompilerServices;
+	using DevExpress.XtraTreeList.Nodes;
 
 	/// <summary>
 	/// TreeList enchance control

@@ -1,0 +1,160 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.UIControl;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    public class TreeListTests
+    {
+        public class Material
+        {
+            public string Name { get; set; }
+            public decimal? Price { get; set; }
+            public string Code { get; set; }
+        }
+
+        public class Equipment : Material
+        {
+        }
+
+        private static cxTreeList NewMaterialList(params Material[] materials)
+        {
+            var treeList = new cxTreeList();
+            treeList.AddColumn("名称", "Name", 90, false, true);
+            treeList.AddColumn("单价", "Price", 90, false, true);
+            treeList.AddColumn("编码", "Code", 90, false);
+            treeList.Items = materials.ToList();
+            return treeList;
+        }
+
+        /// <summary>Edits the focused cell the way a user does: editor opened, value typed, editor closed.</summary>
+        private static void EditCell(cxTreeList treeList, TreeListNode node, string fieldName, object value)
+        {
+            using (var form = new Form { ClientSize = new Size(400, 200) })
+            {
+                treeList.Dock = DockStyle.Fill;
+                form.Controls.Add(treeList);
+                form.Show();
+                Application.DoEvents();
+                treeList.FocusedNode = node;
+                treeList.FocusedColumn = treeList.Columns.ColumnByFieldName(fieldName);
+                treeList.ShowEditor();
+                Assert.True(treeList.IsEditing);
+                treeList.EditingValue = value;
+                treeList.CloseEditor();
+                form.Controls.Remove(treeList);
+            }
+        }
+
+        [Fact]
+        public void Items_BindBusinessObjects_OneNodeEachShowingTheirPropertiesExceptHiddenColumns()
+        {
+            var cement = new Material { Name = "水泥", Price = 420m, Code = "C01" };
+            var sand = new Material { Name = "砂", Price = 80m, Code = "C02" };
+            var treeList = new cxTreeList();
+            treeList.HiddenColumns.Add("Code");
+            treeList.AddColumn("名称", "Name", 90, false, true);
+            treeList.AddColumn("编码", "Code", 90, false);
+            treeList.Items = new List<Material> { cement, sand };
+
+            Assert.Equal(2, treeList.Nodes.Count);
+            Assert.Same(sand, treeList.Nodes[1].Tag);
+            Assert.Equal("水泥", treeList.GetDisplayText(treeList.Nodes[0], treeList.Columns.ColumnByFieldName("Name")));
+            Assert.False(treeList.Columns.ColumnByFieldName("Code").Visible);
+            Assert.Same(treeList.Nodes[1], treeList.FindNodeByElementID(sand));
+        }
+
+        [Fact]
+        public void GetNodeValue_Handler_DecidesTheShownValueFromTheBoundValue()
+        {
+            var treeList = NewMaterialList(new Material { Name = "水泥", Price = 420m });
+            treeList.GetNodeValue += (sender, e) =>
+            {
+                if (e.FieldName == "Price")
+                    e.Value = (decimal)e.Value * 2;
+            };
+
+            Assert.Equal("840", treeList.GetDisplayText(treeList.Nodes[0], treeList.Columns.ColumnByFieldName("Price")));
+        }
+
+        [Fact]
+        public void UserEdit_WithoutSetNodeValueHandler_WritesTheConvertedValueToTheBusinessObject()
+        {
+            var cement = new Material { Name = "水泥", Price = 420m };
+            var treeList = NewMaterialList(cement);
+
+            EditCell(treeList, treeList.Nodes[0], "Price", "455.5");
+
+            Assert.Equal(455.5m, cement.Price);
+        }
+
+        [Fact]
+        public void UserEdit_WithSetNodeValueHandler_LeavesTheWriteToTheHandler()
+        {
+            var cement = new Material { Name = "水泥", Price = 420m };
+            var treeList = NewMaterialList(cement);
+            SetNodeValueEventArgs seen = null;
+            treeList.DoSetNodeValue = (sender, e) => seen = e;
+
+            EditCell(treeList, treeList.Nodes[0], "Name", "白水泥");
+
+            Assert.Equal("水泥", cement.Name);
+            Assert.Equal("白水泥", seen.Value);
+            Assert.Same(cement, seen.DataItem);
+            Assert.Equal("Name", seen.FieldName);
+        }
+
+        [Fact]
+        public void SetCheck_ChecksTheBusinessObjectsNode_AndSelectedBusObjsKeepOnlyTheAskedType()
+        {
+            var cement = new Material { Name = "水泥" };
+            var crane = new Equipment { Name = "吊车" };
+            var treeList = NewMaterialList(cement, crane);
+
+            treeList.SetCheck(crane, true);
+            treeList.SetCheck(new Material(), true);
+            Assert.Equal(new[] { treeList.Nodes[1] }, treeList.CheckedNodes);
+
+            treeList.FocusedNode = treeList.Nodes[0];
+            Assert.Equal(new Material[] { cement }, treeList.GetSelectedBusObjs<Material>());
+            treeList.Selection.Set(treeList.Nodes.ToArray());
+            Assert.Equal(new Equipment[] { crane }, treeList.GetSelectedBusObjs<Equipment>());
+
+            treeList.ClearAll();
+            Assert.Null(treeList.Items);
+            Assert.Empty(treeList.AllNodes());
+        }
+
+        [Fact]
+        public void AllNodes_VisibleOnly_LeavesOutChildrenOfCollapsedParents()
+        {
+            var treeList = new cxTreeList();
+            treeList.AddColumn("名称", "Name", 90, false);
+            TreeListNode parent = treeList.AddNode(new Material { Name = "材料" }, null);
+            treeList.AddNode(new Material { Name = "水泥" }, parent);
+            parent.Expanded = false;
+
+            Assert.Equal(2, treeList.AllNodes().Count);
+            Assert.Equal(new[] { parent }, treeList.AllNodes(true));
+        }
+
+        [Fact]
+        public void RootNodesCount_CountsRootsUpToTheFocusedOne_AndNoneForAFocusedChild()
+        {
+            var treeList = new cxTreeListPlus();
+            treeList.AddColumn("名称", "Name", 90, false);
+            var roots = Enumerable.Range(0, 5).Select(i => treeList.AddNode(new Material { Name = "R" + i }, null)).ToList();
+            TreeListNode child = treeList.AddNode(new Material { Name = "C" }, roots[2]);
+
+            treeList.FocusedNode = roots[2];
+            Assert.Equal(3, treeList.RootNodesCount);
+            treeList.FocusedNode = child;
+            Assert.Equal(0, treeList.RootNodesCount);
+            Assert.False(treeList.HasRootNodes);
+        }
+    }
+}
