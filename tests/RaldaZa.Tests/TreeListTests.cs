@@ -143,6 +143,30 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void CxSkinTreeListPlus_LongList_ShowsItsVerticalBarFollowingTheTopRow()
+        {
+            using (var form = new Form { ClientSize = new Size(300, 200) })
+            {
+                var treeList = new CalmeVik.CxSkinTreeListPlus { Dock = DockStyle.Fill };
+                treeList.AddColumn("名称", "Name", 90, false);
+                treeList.Items = Enumerable.Range(0, 100).Select(i => new Material { Name = "M" + i }).ToList();
+                form.Controls.Add(treeList);
+                form.Show();
+                Application.DoEvents();
+
+                treeList.RefreshCxScrollBars();
+                treeList.TopVisibleNodeIndex = 10;
+
+                CalmeVik.CxScrollBar vertical = treeList.Controls.OfType<CalmeVik.CxScrollBar>().Single(bar => bar.Orientation == Orientation.Vertical);
+                CalmeVik.CxScrollBar horizontal = treeList.Controls.OfType<CalmeVik.CxScrollBar>().Single(bar => bar.Orientation == Orientation.Horizontal);
+                Assert.True(vertical.Visible);
+                Assert.Equal(10, vertical.Value);
+                Assert.False(horizontal.Visible);
+                Assert.Equal(treeList.ClientSize.Width - CalmeVik.CxScrollBar.ThicknessConst, vertical.Left);
+            }
+        }
+
+        [Fact]
         public void RootNodesCount_CountsRootsUpToTheFocusedOne_AndNoneForAFocusedChild()
         {
             var treeList = new cxTreeListPlus();

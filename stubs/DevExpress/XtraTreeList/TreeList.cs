@@ -45,6 +45,8 @@ namespace DevExpress.XtraTreeList
         private int topVisibleIndex;
         private int leftCoord;
 
+        protected override Size DefaultSize { get { return new Size(400, 200); } }
+
         public TreeList()
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw |
@@ -81,7 +83,6 @@ namespace DevExpress.XtraTreeList
             hScroll.ValueChanged += (sender, e) => { leftCoord = hScroll.Value; Invalidate(); };
             Controls.Add(vScroll);
             Controls.Add(hScroll);
-            Size = new Size(400, 200);
         }
 
         #region events
