@@ -167,6 +167,59 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void HierarchyCheckState_ChecksTheNode_ParentsBecomeIndeterminateUntilAllChildrenAreChecked()
+        {
+            var treeList = new cxTreeList();
+            treeList.AddColumn("名称", "Name", 90, false);
+            TreeListNode root = treeList.AddNode(new Material(), null);
+            TreeListNode catalog = treeList.AddNode(new Material(), root);
+            TreeListNode first = treeList.AddNode(new Material(), catalog);
+            TreeListNode second = treeList.AddNode(new Material(), catalog);
+            treeList.AddNode(new Material(), root);
+
+            first.HierarchyCheckState();
+            Assert.Equal(CheckState.Indeterminate, catalog.CheckState);
+            Assert.Equal(CheckState.Indeterminate, root.CheckState);
+
+            second.HierarchyCheckState();
+            Assert.Equal(CheckState.Checked, catalog.CheckState);
+            Assert.Equal(CheckState.Indeterminate, root.CheckState);
+        }
+
+        [Fact]
+        public void GetBool_ReadsFlagsStoredAsTextNumbersOrNothing()
+        {
+            var node = new cxTreeList().AppendNode(null, null);
+            node.SetNodeValue("IS_ROOT", "True");
+            node.SetNodeValue("CHOSE", 1);
+            node.SetNodeValue("SFYTZ", "0");
+            node.SetNodeValue("KB", System.DBNull.Value);
+
+            Assert.True(node.GetBool("IS_ROOT"));
+            Assert.True(node.GetBool("CHOSE"));
+            Assert.False(node.GetBool("SFYTZ"));
+            Assert.False(node.GetBool("KB"));
+            Assert.False(node.GetBool("MISSING"));
+        }
+
+        [Fact]
+        public void ClearNodeTags2_ClearsTheSecondTagAlongTheFirstChildChain()
+        {
+            var treeList = new cxTreeList();
+            treeList.AddColumn("名称", "Name", 90, false);
+            TreeListNode root = treeList.AddNode(new Material(), null);
+            TreeListNode child = treeList.AddNode(new Material(), root);
+            TreeListNode grandchild = treeList.AddNode(new Material(), child);
+            foreach (TreeListNode node in new[] { root, child, grandchild })
+                node.Tag2 = "memento";
+
+            treeList.ClearNodeTags2();
+
+            Assert.All(new[] { root, child, grandchild }, node => Assert.Null(node.Tag2));
+            Assert.Same(root, treeList.FocusedNode);
+        }
+
+        [Fact]
         public void RootNodesCount_CountsRootsUpToTheFocusedOne_AndNoneForAFocusedChild()
         {
             var treeList = new cxTreeListPlus();

@@ -352,6 +352,8 @@ namespace DevExpress.XtraTreeList.Columns
 
         private TreeList OwnerTreeList { get { return owner != null ? owner.TreeList : treeList; } }
 
+        public TreeListBand Add() { return AddBand(string.Empty); }
+
         public TreeListBand AddBand(string caption)
         {
             var band = new TreeListBand { Caption = caption };

@@ -264,7 +264,7 @@ namespace RaldaZa.UIControl
     /// <summary>
     /// 表格扩展属性
     /// </summary>
-    public static class TreeListExtension
+    public static partial class TreeListExtension
     {
         /// <summary>
         /// Sentinel value for AddColumn: cells get Default alignment and headers Center.
