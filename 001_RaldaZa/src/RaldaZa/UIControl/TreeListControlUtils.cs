@@ -10,19 +10,4 @@ namespace RaldaZa.UIControl
         /// </summary>
         public const string NodeRowTag = "NodeRowTag";
     }
-
-    /// <summary>
-    /// 节点单元格状态
-    /// </summary>
-    public enum TreeCellState
-    {
-        /// <summary>
-        /// 显示
-        /// </summary>
-        Normal,
-        /// <summary>
-        /// 编辑值已修改
-        /// </summary>
-        EditValueModufy
-    }
 }
