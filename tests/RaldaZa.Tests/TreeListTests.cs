@@ -130,6 +130,25 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void CheckedListItems_AreTheCheckedBusinessObjectsInAListOfTheBoundItemsType()
+        {
+            var cement = new Material { Name = "水泥" };
+            var sand = new Material { Name = "砂" };
+            var treeList = NewMaterialList(cement, sand);
+
+            treeList.SetNodeChecked(treeList.Nodes[1], true);
+            Assert.Equal(new List<Material> { sand }, treeList.CheckedListItems as List<Material>);
+
+            treeList.SetNodeIndeterminate(treeList.Nodes[0], true);
+            treeList.SetNodeIndeterminate(treeList.Nodes[1], false);
+            Assert.Equal(CheckState.Indeterminate, treeList.Nodes[0].CheckState);
+            Assert.True(treeList.Nodes[1].Checked);
+
+            treeList.ClearAllCheck();
+            Assert.Empty(treeList.CheckedListItems);
+        }
+
+        [Fact]
         public void AllNodes_VisibleOnly_LeavesOutChildrenOfCollapsedParents()
         {
             var treeList = new cxTreeList();

@@ -594,6 +594,198 @@ namespace RaldaZa.UIControl
         }
         #endregion
 
+
+        #region 勾选与选择
+        /// <summary>
+        /// 勾选节点绑定的业务对象，集合类型与 <see cref="Items"/> 相同（未绑定集合时为对象列表）
+        /// </summary>
+        [Browsable(false)]
+        public IList CheckedListItems
+        {
+            get
+            {
+                IList result = items != null && items.GetType().GetConstructor(Type.EmptyTypes) != null
+                    ? (IList)Activator.CreateInstance(items.GetType())
+                    : new List<object>();
+                foreach (TreeListNode node in CheckedNodes)
+                    if (node.Tag != null)
+                        result.Add(node.Tag);
+                return result;
+            }
+        }
+
+        /// <summary>
+        /// 勾选或取消勾选节点
+        /// </summary>
+        public void SetNodeChecked(TreeListNode node, bool check)
+        {
+            node.Checked = check;
+        }
+
+        /// <summary>
+        /// 设置节点为不确定的勾选状态；取消时不确定的节点变为未勾选
+        /// </summary>
+        public void SetNodeIndeterminate(TreeListNode node, bool indeterminate)
+        {
+            if (indeterminate)
+                node.CheckState = CheckState.Indeterminate;
+            else if (node.CheckState == CheckState.Indeterminate)
+                node.CheckState = CheckState.Unchecked;
+        }
+
+        /// <summary>
+        /// 取消所有节点的勾选
+        /// </summary>
+        public void ClearAllCheck()
+        {
+            UncheckAll();
+        }
+
+        /// <summary>
+        /// 同 <see cref="ClearAllCheck"/>
+        /// </summary>
+        public void UnCheckAll()
+        {
+            ClearAllCheck();
+        }
+
+        /// <summary>
+        /// 取消指定节点集合及其下级节点的勾选
+        /// </summary>
+        public void UnCheckedAll(TreeListNodes nodes)
+        {
+            foreach (TreeListNode node in nodes)
+            {
+                node.Checked = false;
+                UnCheckedAll(node.Nodes);
+            }
+        }
+
+        /// <summary>
+        /// 取消所有节点的选择
+        /// </summary>
+        public void UnselectAll()
+        {
+            ClearSelection();
+        }
+        #endregion
+
+        #region 节点与取值
+        /// <summary>
+        /// 同 <see cref="AllNodes"/>
+        /// </summary>
+        public List<TreeListNode> GetAllNodeList()
+        {
+            return AllNodes();
+        }
+
+        /// <summary>
+        /// 同 <see cref="AllNodes"/>
+        /// </summary>
+        public List<TreeListNode> GetAllNodes()
+        {
+            return AllNodes();
+        }
+
+        /// <summary>
+        /// 按键值（比较文字）查找节点
+        /// </summary>
+        public TreeListNode FindNodeByKeyValue(object keyValue)
+        {
+            string key = Convert.ToString(keyValue);
+            return FindNode(node => Convert.ToString(node.GetValue(KeyFieldName)) == key);
+        }
+
+        /// <summary>
+        /// 单元格显示的值
+        /// </summary>
+        public object GetValue(TreeListColumn column, TreeListNode node)
+        {
+            return base.GetNodeValue(node, column);
+        }
+
+        /// <summary>
+        /// 节点绑定的业务对象（节点的 Tag，否则数据行）
+        /// </summary>
+        public object GetDataItem(TreeListNode node)
+        {
+            return node == null ? null : node.Tag ?? node.DataRecord;
+        }
+
+        /// <summary>
+        /// 焦点节点绑定的业务对象
+        /// </summary>
+        public object GetFocusedRow()
+        {
+            return GetDataItem(FocusedNode);
+        }
+
+        /// <summary>
+        /// 焦点列
+        /// </summary>
+        public TreeListColumn GetFocusedColumn()
+        {
+            return FocusedColumn;
+        }
+
+        /// <summary>
+        /// 业务对象所在节点的显示序号（-1 为不显示）
+        /// </summary>
+        public int GetVisibleIndex(object busObj)
+        {
+            return GetVisibleIndexByNode(FindNodeByTag(busObj));
+        }
+
+        /// <summary>
+        /// 重绘指定编号的节点
+        /// </summary>
+        public void InvalidateRow(int nodeId)
+        {
+            TreeListNode node = FindNodeByID(nodeId);
+            if (node != null)
+                InvalidateNode(node);
+        }
+
+        /// <summary>
+        /// 显示在最上面的节点
+        /// </summary>
+        [Browsable(false)]
+        public TreeListNode FirstVisibleNode
+        {
+            get { return TopVisibleNode; }
+            set { TopVisibleNode = value; }
+        }
+        #endregion
+
+        #region 选项
+        /// <summary>
+        /// 同 <see cref="EditableByDefault"/>
+        /// </summary>
+        public bool Editable
+        {
+            get { return EditableByDefault; }
+            set { EditableByDefault = value; }
+        }
+
+        /// <summary>
+        /// 只读
+        /// </summary>
+        public bool ReadOnly
+        {
+            get { return OptionsBehavior.ReadOnly; }
+            set { OptionsBehavior.ReadOnly = value; }
+        }
+
+        /// <summary>
+        /// 显示勾选框
+        /// </summary>
+        public bool ShowCheckboxes
+        {
+            get { return OptionsView.ShowCheckBoxes; }
+            set { OptionsView.ShowCheckBoxes = value; }
+        }
+        #endregion
+
         #region 类静态实例
         /// <summary>
         /// 类的静态实例
