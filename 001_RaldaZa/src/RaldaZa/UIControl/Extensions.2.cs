@@ -44,6 +44,22 @@ namespace RaldaZa.UIControl
         extension(TreeListColumn column)
         {
             /// <summary>
+            /// 列在表格列集合中的位置
+            /// </summary>
+            public int ColumnIndex
+            {
+                get { return column.AbsoluteIndex; }
+            }
+
+            /// <summary>
+            /// 列名（列的标题）
+            /// </summary>
+            public string ColumnName
+            {
+                get { return column.Caption; }
+            }
+
+            /// <summary>
             /// 列所在表头（Band）在表格表头集合中的位置；-1 为不属于任何表头
             /// </summary>
             public int BandIndex
@@ -60,6 +76,17 @@ namespace RaldaZa.UIControl
                     column.TreeList.Bands[value].Columns.Add(column);
                 }
             }
+        }
+
+        /// <summary>
+        /// 节点集合中（不含下级）Tag 为指定对象的第一个节点，没有时为空
+        /// </summary>
+        public static TreeListNode _GetNodeBytag(this TreeListNodes nodes, object tag)
+        {
+            foreach (TreeListNode node in nodes)
+                if (Equals(node.Tag, tag))
+                    return node;
+            return null;
         }
 
         /// <summary>
