@@ -138,6 +138,11 @@ namespace RaldaZa.UIControl
         /// 同 <see cref="Value"/>
         /// </summary>
         public object Val { get { return Value; } set { Value = value; } }
+
+        /// <summary>
+        /// 同 <see cref="Value"/>（用户输入、要写回的值）
+        /// </summary>
+        public object ItemValue { get { return Value; } set { Value = value; } }
     }
 
     /// <summary>
