@@ -1,7 +1,6 @@
 using System;
 using RaldaZa.Framework.Core.Zip.Zip;
 using RaldaZa.Framework.Core.Zip;
-using RaldaZa.Framework.Core.Zip.Zip.Compression;
 
 namespace RaldaZa.Framework.Core.YJBA
 {
