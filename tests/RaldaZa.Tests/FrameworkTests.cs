@@ -232,5 +232,51 @@ namespace RaldaZa.Tests
             var tooShort = header.Concat(new byte[5]).ToArray();
             Assert.False(RaldaZa.BinarySerializer.FileOperate.IsZipFile(ref tooShort));
         }
+
+        [Fact]
+        public void ZipHelper_CreateZip_PacksEveryFileOfTheFolderTree_WithTheirCrc()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "zh" + Guid.NewGuid().ToString("N"));
+            string zipPath = dir + ".zip";
+            Directory.CreateDirectory(Path.Combine(dir, "sub"));
+            Directory.CreateDirectory(Path.Combine(dir, "empty"));
+            File.WriteAllText(Path.Combine(dir, "a.txt"), "工程 a");
+            File.WriteAllBytes(Path.Combine(dir, "sub", "b.bin"), new byte[] { 1, 2, 3, 0, 255 });
+            try
+            {
+                RaldaZa.Framework.Core.YJBA.ZipHelper.CreateZip(dir, zipPath);
+                using (var zip = new RaldaZa.Framework.Core.Zip.Zip.ZipFile(zipPath))
+                {
+                    var entries = zip.ToList();
+                    Assert.Equal(2, entries.Count);
+                    var b = entries.Single(e => e.Name.EndsWith("b.bin"));
+                    var content = new MemoryStream();
+                    b.Extract(content);
+                    Assert.Equal(new byte[] { 1, 2, 3, 0, 255 }, content.ToArray());
+                    Assert.Equal(RaldaZa.Framework.Core.Zip.Crc32.Compute(content.ToArray()), b.Crc);
+                    Assert.DoesNotContain(entries, e => e.Name.Contains("empty"));
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+                File.Delete(zipPath);
+            }
+        }
+
+        [Fact]
+        public void ZipHelper_CreateZip_MissingFolderOrEmptyPathThrows()
+        {
+            string zipPath = Path.Combine(Path.GetTempPath(), "zh" + Guid.NewGuid().ToString("N") + ".zip");
+            try
+            {
+                Assert.Throws<DirectoryNotFoundException>(() => RaldaZa.Framework.Core.YJBA.ZipHelper.CreateZip(zipPath + ".none", zipPath));
+                Assert.Throws<IndexOutOfRangeException>(() => RaldaZa.Framework.Core.YJBA.ZipHelper.CreateZip("", zipPath));
+            }
+            finally
+            {
+                File.Delete(zipPath);
+            }
+        }
     }
 }
