@@ -19,6 +19,21 @@ namespace RaldaZa.QD2013.Model
     public partial class XmItem : CmElement, IElementEnumerable, IQfParam, IXmValue, IAnalzeElement, ICanAdjustElement
     , ITargetValueElement, IXmCalcEx, IXmSpecislValue
     {
+        /// <summary>
+        /// Filters match analysis elements by their runtime type.
+        /// </summary>
+        System.Type IAnalzeElement.ElementType
+        {
+            get { return this.GetType(); }
+        }
+
+        /// <summary>
+        /// Hands this item to the focus action, which brings it into view.
+        /// </summary>
+        public void FocusToElement(Action<object> focusAction)
+        {
+            focusAction(this);
+        }
 
         #region 构造函数
 
