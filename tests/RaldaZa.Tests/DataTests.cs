@@ -187,5 +187,33 @@ namespace RaldaZa.Tests
             Assert.Equal("土方挖填", bll.GetModel("5", "1").WorkType);
             Assert.Null(bll.GetModel("5", "2"));
         }
+
+        [Fact]
+        public void WsRuleLock_GivesAZeroedRuleThatLeavesTheDefaultAloneAndHandsBackTheDefaultAfterwards()
+        {
+            RaldaZa.QD2013.QDCommon.GcDefaultSetting.DefWsRule.WsGcl = 3;
+            RaldaZa.QD2013.QDCommon.GcDefaultSetting.BeginLockWsRule();
+            try
+            {
+                Assert.Equal(0, RaldaZa.QD2013.QDCommon.GcDefaultSetting.CurWsRule.WsGcl);
+                RaldaZa.QD2013.QDCommon.GcDefaultSetting.CurWsRule.WsGcl = 5;
+            }
+            finally
+            {
+                RaldaZa.QD2013.QDCommon.GcDefaultSetting.EndLockWsRule();
+            }
+            Assert.Equal(3, RaldaZa.QD2013.QDCommon.GcDefaultSetting.CurWsRule.WsGcl);
+
+            // the lock is free again: a second Begin/End pair does not wait forever
+            RaldaZa.QD2013.QDCommon.GcDefaultSetting.BeginLockWsRule();
+            RaldaZa.QD2013.QDCommon.GcDefaultSetting.EndLockWsRule();
+            RaldaZa.QD2013.QDCommon.GcDefaultSetting.DefWsRule.Reset();
+        }
+
+        [Fact]
+        public void FormatIt_KeepsTheBasePriceDecimals()
+        {
+            Assert.Equal(12.35, RaldaZa.QD2013.QDCommon.DoubleUtils.FormatIt(12.3456));
+        }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using RaldaZa.Excel;
 using System.IO;
 using System.Windows;
 using Newtonsoft.Json;
