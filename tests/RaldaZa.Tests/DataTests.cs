@@ -215,5 +215,37 @@ namespace RaldaZa.Tests
         {
             Assert.Equal(12.35, RaldaZa.QD2013.QDCommon.DoubleUtils.FormatIt(12.3456));
         }
+
+        [Fact]
+        public void XElementCache_BuildsAnEntryOnceAndHandsItBackUntilRemoved()
+        {
+            var cache = RaldaZa.QD2013.QDCommon.Cache.XElementCachingService.Instance;
+            var key = "data-tests-" + Guid.NewGuid();
+            var built = 0;
+            Func<System.Xml.Linq.XElement> load = () => { built++; return new System.Xml.Linq.XElement("cfg"); };
+
+            var first = cache.GetOrAdd(key, load);
+            Assert.Same(first, cache.GetOrAdd(key, load));
+            Assert.Same(first, cache.Get<System.Xml.Linq.XElement>(key));
+            Assert.Equal(1, built);
+
+            cache.Remove(key);
+            Assert.Null(cache.Get<System.Xml.Linq.XElement>(key));
+            Assert.NotSame(first, cache.GetOrAdd(key, load));
+            Assert.Equal(2, built);
+            cache.Remove(key);
+        }
+
+        [Fact]
+        public void XElementCache_AFailingLoadIsNotKeptSoTheNextCallLoadsAgain()
+        {
+            var cache = RaldaZa.QD2013.QDCommon.Cache.XElementCachingService.Instance;
+            var key = "data-tests-" + Guid.NewGuid();
+
+            Assert.Throws<IOException>(() => cache.GetOrAdd<System.Xml.Linq.XElement>(key, () => { throw new IOException("locked"); }));
+            Assert.Equal("ok", cache.GetOrAdd(key, () => new System.Xml.Linq.XElement("ok")).Name.LocalName);
+            Assert.Throws<ArgumentOutOfRangeException>(() => cache.Add(" ", new System.Xml.Linq.XElement("x")));
+            cache.Remove(key);
+        }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using RaldaZa.QDZGLR;
 
 namespace RaldaZa.QD2013.QDCommon
 {
@@ -31,6 +30,14 @@ namespace RaldaZa.QD2013.QDCommon
             get { return _path; }
             set { _path = value; }
         }
+        /// <summary>
+        /// 区县
+        /// </summary>
+        public string County { get; set; }
+        /// <summary>
+        /// 证书编号
+        /// </summary>
+        public string CertificateNumber { get; set; }
         /// <summary>
         /// Nothing in this class assigns _nameDate or _dqIdx, and neither has a setter, so NameDate
         /// and DqIdx always read null.

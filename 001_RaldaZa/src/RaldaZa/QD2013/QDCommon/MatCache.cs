@@ -21,6 +21,15 @@ namespace RaldaZa.QD2013.QDCommon
             _loaded = false;
         }
 
+        /// <summary>
+        /// The element shows the file was read as XML; the materials are still read from the path
+        /// on each call.
+        /// </summary>
+        public MatCache(string path, XElement root)
+            : this(path)
+        {
+        }
+
         private List<MaterialData> LoadFromXml(string path)
         {
             // 如果文件不存在则返回空

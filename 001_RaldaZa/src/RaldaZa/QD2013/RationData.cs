@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using RaldaZa.QD2013.QDCommon.Interface;
+
+namespace RaldaZa.QD2013
+{
+    /// <summary>
+    /// 定额数据:定额库的一条定额(编号、名称、单位、单价、人材机费用)及其人材机组成
+    /// </summary>
+    public class RationData : IRationData
+    {
+        private readonly List<IMaterialData> _materials = new List<IMaterialData>();
+
+        public string ID { get; set; }
+        public string BH { get; set; }
+        public string MC { get; set; }
+        public string DW { get; set; }
+        public double DJ { get; set; }
+        public string LB { get; set; }
+        /// <summary>
+        /// 工作内容
+        /// </summary>
+        public string GZNR { get; set; }
+        /// <summary>
+        /// 单位系数
+        /// </summary>
+        public int DWXS { get; set; }
+        public string SpecialtyName { get; set; }
+        public int CatalogId { get; set; }
+
+        /// <summary>
+        /// 人材机组成
+        /// </summary>
+        public List<IMaterialData> Materials
+        {
+            get { return _materials; }
+        }
+
+        /// <summary>
+        /// 定额库定额表(ID、RATCATID、BH、MC、HASH、DW、RATE、BASEPRICE、RGF...)中的一行
+        /// </summary>
+        public int Id { get; set; }
+        public int RatCatId { get; set; }
+        public string ParentId { get; set; }
+        public string RationBh { get; set; }
+        public string RationMc { get; set; }
+        public string RationHash { get; set; }
+        public string RationUnit { get; set; }
+        public string RationJg { get; set; }
+        public string RationSingleJg { get; set; }
+        public string RationRgfjj { get; set; }
+        public string RationClfjj { get; set; }
+        public string RationJxfjj { get; set; }
+        public string RationGlfjj { get; set; }
+        public string RationLrfjj { get; set; }
+        public string RationRglr { get; set; }
+        public string RationJxlr { get; set; }
+        public string RationJkfjj { get; set; }
+        public string RationSbfjj { get; set; }
+        public string RationDqfjj { get; set; }
+        public string PzSfjjfjj { get; set; }
+        public string Zrr { get; set; }
+        public string Jss { get; set; }
+        public string Shr { get; set; }
+        public int JdHeTai { get; set; }
+        public string RationType { get; set; }
+        public string RationCondition { get; set; }
+        public string RationNote { get; set; }
+        public string RationChangeKeff { get; set; }
+        public string RationChangeVal { get; set; }
+        public string RationRemark1 { get; set; }
+        public string RationRemark2 { get; set; }
+        public string RationRemark3 { get; set; }
+    }
+}
