@@ -12,5 +12,25 @@ namespace RaldaZa.Framework.Core
         {
             Trace.WriteLine(message, "Debug");
         }
+
+        public static void Write(string message)
+        {
+            Trace.WriteLine(message);
+        }
+
+        public static void Info(string message)
+        {
+            Trace.WriteLine(message, "Info");
+        }
+
+        public static void Error(string message)
+        {
+            Trace.WriteLine(message, "Error");
+        }
+
+        public static void Error(string message, System.Exception exception)
+        {
+            Trace.WriteLine(exception == null ? message : message + System.Environment.NewLine + exception, "Error");
+        }
     }
 }
