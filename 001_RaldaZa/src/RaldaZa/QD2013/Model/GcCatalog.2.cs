@@ -26,6 +26,14 @@ namespace RaldaZa.QD2013.Model
     [Serializable()]
     public abstract class GcCatalog : CmElement, IElementEnumerable, IGcCatalogEnumerable, IEnumerable<GcCatalog>, ISetCalcedFalse, IAnalzeElement, ITargetValueElement
     {
+        /// <summary>
+        /// Filters match analysis elements by their runtime type.
+        /// </summary>
+        System.Type IAnalzeElement.ElementType
+        {
+            get { return this.GetType(); }
+        }
+
         private static readonly List<string> _list = new List<string>();
 
         public List<EnvItemList> EnvItemlist;
@@ -604,7 +612,7 @@ namespace RaldaZa.QD2013.Model
         public void ForEachFyItems(Action<FyItem> loopAction, bool isRecursion, bool isEachChidCatalog = false)
         {
             #region
-            this.ForEachFyItems(loopAction, FyTableType.All, isRecursion, isEachChidCatalog);
+            this.ForEachFyItems(loopAction, FyTableType.FyAll, isRecursion, isEachChidCatalog);
             #endregion
         }
         /// <summary>
@@ -2103,7 +2111,6 @@ namespace RaldaZa.QD2013.Model
         public bool IsHaveDgYItem { get; set; }
         public bool IsLeaf { get; set; }
         public string ItemCode { get; set; }
-        public string Path { get; set; }
         public string Selector { get; set; }
         public int TwoX { get; set; }
     }
