@@ -1,13 +1,8 @@
 using System.Windows.Forms;
 using RaldaZa.Framework;
 using RaldaZa.Framework.Common;
-using RaldaZa.Framework.插件安装包;
-using RaldaZa.QD2013.CalculateDetail;
-using RaldaZa.QD2013.Files;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Plug;
-using RaldaZa.QD2013.ZEach;
-using RaldaZa.Framework.IPropertyGridFilterService;
 namespace RaldaZa.QD2013.Plug
 {
     /// <summary>
