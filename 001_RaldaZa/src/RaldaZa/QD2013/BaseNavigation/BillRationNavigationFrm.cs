@@ -10,16 +10,9 @@ using DevExpress.XtraTreeList.Nodes;
 using System.Linq;
 using DevExpress.XtraTreeList;
 using DevExpress.Utils;
-using RaldaZa.Utils;
 using BrightIdeasSoftware;
-using RaldaZa.WorkflowFrame;
 using System.Drawing.Drawing2D;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Delegates;
-using RaldaZa.QD2013.Data.Core.BasicsSt.DataImpl;
-using RaldaZa.Data.Entity;
-using RaldaZa.QD2013.Data.Core.App.DataImpl;
-using RaldaZa.QD2013.Data.Core.Model;
 using RaldaZa.QD2013.TemplateCenter;
 namespace RaldaZa.QD2013.BaseNavigation
 {

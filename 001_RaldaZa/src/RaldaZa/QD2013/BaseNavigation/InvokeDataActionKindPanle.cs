@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.GclrKh;
 using RaldaZa.QD2013.QDCommon;
 using System;
 using System.ComponentModel;

@@ -1,9 +1,5 @@
 using App.NativeBridge;
-using RaldaZa.CommonLib;
-using RaldaZa.QD2013.Args;
-using RaldaZa.QD2013.Business;
 using RaldaZa.QD2013.Model;
-using YuChuangPack;
 
 namespace RaldaZa.QD2013.QdViewShare
 {

@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Business;
 
 namespace RaldaZa.QD2013.QdViewShare
 {

@@ -1,6 +1,3 @@
-using RaldaZa.CommonLib;
-using RaldaZa.QD2013.Args;
-using RaldaZa.QD2013.Business;
 using RaldaZa.QD2013.HsUI.Actions;
 using RaldaZa.QD2013.Interface;
 using RaldaZa.QD2013.Model;

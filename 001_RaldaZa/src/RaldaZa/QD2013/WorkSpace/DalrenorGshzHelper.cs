@@ -5,10 +5,6 @@ using DevExpress.XtraTreeList.Nodes;
 using System;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
-using princeBill.WLib;
-using RaldaZa.QD2013.清单.表;
-using RaldaZa.QD2013.Model.Project;
-using RaldaZa.CommProgressForm;
 
 namespace RaldaZa.QD2013.WorkSpace
 {

@@ -1,7 +1,6 @@
 namespace RaldaZa.QD2013.WorkSpace
 {
     using RaldaZa.QD2013.Model;
-    using RaldaZa.QD2013.Services;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -3,12 +3,7 @@ namespace RaldaZa.QD2013.WorkSpace
     using RaldaZa.QD2013;
     using RaldaZa.QD2013.Model;
     using RaldaZa.QD2013.QDCommon;
-    using RaldaZa.QD2013.Services;
-    using RaldaZa.QD2013.Services.DataRepository;
     using RaldaZa.UIControl;
-    using RaldaZaU.Interface;
-    using RaldaZaU.Utils;
-    using RaldaZaU.XCEL;
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraTreeList;

@@ -1,18 +1,11 @@
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.QDBusiness.Document;
-using RaldaZa.QD2013.ZcZx.BLL;
 using Newtonsoft.Json;
-using RaldaZa.QD2013.Cx.ServiceFactory;
-using RaldaZa.QD2013.Cx.ServiceFactory.Models.Request;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using RaldaZa.QD2013.ZcZx;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
-using  RaldaZa.QD2013.Common.Common;
-using RaldaZa.QD2013.Common.Utility;
 using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.WorkSpace

@@ -4,7 +4,6 @@ using System.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using System.Windows.Forms;
-using FPXpf.Code;
 using System.Threading;
 
 namespace RaldaZa.QD2013.QdViewShare.Check

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.能力开放框架;
 
 namespace RaldaZa.QD2013.QdViewShare.Check
 {

@@ -1,6 +1,4 @@
 using RaldaZa.QD2013.Model;
-using QdViewShare;
-using RaldaZa.CommonLib;
 using RaldaZa.UIControl;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;

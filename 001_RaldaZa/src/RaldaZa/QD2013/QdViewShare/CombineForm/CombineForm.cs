@@ -4,12 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.Model.Policy;
-using RaldaZa.QD2013.QDCommon.CodeRules.ConstantValue;
-using RaldaZa.QD2013.QDCore;
 using RaldaZa.QD2013.QDBusiness.CheckElementBusiness;
-using RaldaZa.QD2013.QdViewShare.WeTabs;
-using RaldaZa.QD2013.Model.Policy.Plugins;
 
 namespace RaldaZa.QD2013.QdViewShare.CombineForm
 {

@@ -1,6 +1,5 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.CombineForm;
-using RaldaZa.QD2013.QdViewShare.WeTabs;
 using System.Collections.Generic;
 
 namespace RaldaZa.QD2013.QdViewShare.CombineForm

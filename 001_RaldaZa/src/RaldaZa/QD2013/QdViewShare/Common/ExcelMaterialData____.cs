@@ -2,8 +2,6 @@ using RaldaZa.QD2013.Excel.Core;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CxXxjPromptLib.Forms;
-using RaldaZa.QD2013.CAD.HsEditor.Controls.Custom;
 
 namespace RaldaZa.QD2013.QdViewShare.Common
 {

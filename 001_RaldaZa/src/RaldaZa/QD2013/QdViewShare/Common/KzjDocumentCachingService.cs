@@ -1,9 +1,7 @@
-using RaldaZa.Library;
 using RaldaZa.QD2013.Excel.Core;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.QDCommon.Cache;
-using CxXxjDbLibrary;
 using System.Threading;
 
 namespace RaldaZa.QD2013.QdViewShare.Common

@@ -13,9 +13,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.BaseNavigation;
 
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.QDCommon.DataItem;
-using RaldaZa.QD2013.XmConfiger;
-using RaldaZa.QD2013.BaseService.UIService;
 using RaldaZa.QD2013.Model.DataCenter;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Columns;

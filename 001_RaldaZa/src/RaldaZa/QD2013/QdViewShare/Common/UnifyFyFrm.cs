@@ -1,12 +1,7 @@
 namespace RaldaZa.QD2013.QdViewShare.Common
 {
-    using RaldaZa.QD2013.Common;
-    using RaldaZa.QD2013.DataService;
     using RaldaZa.QD2013.Model;
     using RaldaZa.QD2013.QDBusiness;
-    using RaldaZa.QD2013.QdViewShare.HbgManager;
-    using RaldaZa.QD2013.QdViewShare.TotalPriceWfbly;
-    using RaldaZa.QD2013.WFB.POCO;
     using RaldaZa.UIControl;
     using DevExpress.XtraTreeList.Columns;
     using DevExpress.XtraTreeList.Nodes;

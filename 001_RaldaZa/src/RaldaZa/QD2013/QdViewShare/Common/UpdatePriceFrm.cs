@@ -1,6 +1,5 @@
 namespace RaldaZa.QD2013.QdViewShare.Common
 {
-    using RaldaZa.QD2013.Common;
     using RaldaZa.QD2013.Model;
     using RaldaZa.QD2013.QDBusiness;
     using System;

@@ -3,8 +3,6 @@ using RaldaZa.QD2013.Excel.Core;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.QDCommon.Utils;
-using RaldaZa.QD2013.QDCommon.业务规则;
-using RaldaZa.QD2013.QDDataAccess;
 using System;
 using System.Collections.Generic;
 

@@ -2,7 +2,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.QD2013.Excel.Core;
-using RaldaZa.QD2013.HL.Plugin;
 
 namespace RaldaZa.QD2013.QdViewShare.Helper
 {

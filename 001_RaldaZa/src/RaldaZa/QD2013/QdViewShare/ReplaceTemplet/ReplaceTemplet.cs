@@ -1,12 +1,8 @@
 using System.Windows.Forms;
 
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.BaseService.UIService;
-using RaldaZa.QD2013.XmConfiger;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QDCommon.DataItem;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.BaseService.DataService;
 using RaldaZa.QD2013.Model.DataCenter;
 
 

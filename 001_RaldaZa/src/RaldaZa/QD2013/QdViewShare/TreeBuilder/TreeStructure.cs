@@ -4,12 +4,9 @@ using System.Security.Cryptography;
 
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.XmConfiger;
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.QDCommon.DataItem;
 
 using System.Windows.Forms;
-using RaldaZa.QD2013.BaseService.UIService;
 using RaldaZa.QD2013.Model.DataCenter;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;

@@ -1,9 +1,7 @@
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList;
-using RaldaZa.QD2013.QdViewShare.目录树;
 
-using RaldaZa.QD2013.QdViewShare.DataChange;
 
 namespace RaldaZa.QD2013.QdViewShare.TreeBuilder
 {

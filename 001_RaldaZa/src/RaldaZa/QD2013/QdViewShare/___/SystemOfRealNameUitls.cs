@@ -1,9 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
-using RaldaZa.AppVersion;
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.QdBusiness;
-using QDBusiness;
 
 namespace RaldaZa.QD2013.QdViewShare.实名制 {
     public static class SystemOfRealNameUitls {

@@ -2,11 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using RaldaZa.AppVersion;
-using RaldaZa.QD2013.QdBusiness;
 using RaldaZa.QD2013.QdViewShare;
-using RaldaZa.RealName.Shares;
-using SGPSC.文件包;
 using RaldaZa.QD2013.QDBusiness;
 
 namespace RaldaZa.QD2013.QdViewShare.实名制

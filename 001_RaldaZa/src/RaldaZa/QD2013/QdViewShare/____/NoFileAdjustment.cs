@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QDBusiness.云南;
 using RaldaZa.QD2013.QdViewShare.问题分析.Actions;
 using System;
 using System.Windows.Forms;

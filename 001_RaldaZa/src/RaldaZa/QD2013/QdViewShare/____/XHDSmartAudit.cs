@@ -1,5 +1,3 @@
-using RaldaZa.QD2013.QdViewShare.获取历史接口;
-using RaldaZa.QD2013.QdViewShare.核对领取.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
 using Newtonsoft.Json;

@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using RaldaZa.QD2013.IFrame;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.IFrame.Config;
-using RaldaZa.QD2013.Utils;
 
 namespace RaldaZa.QD2013.QdViewShare.组合信息价
 {

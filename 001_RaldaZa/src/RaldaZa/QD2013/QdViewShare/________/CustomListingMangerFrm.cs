@@ -1,7 +1,4 @@
-using RaldaZa.QD2013.Data.Core.Listing.Repository;
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.QdViewShare.Utilities;
-using RaldaZa.QD2013.QDBusiness.清单操作;
 using RaldaZa.UIControl;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;

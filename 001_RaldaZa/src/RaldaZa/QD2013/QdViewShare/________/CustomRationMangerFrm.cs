@@ -1,14 +1,7 @@
-using RaldaZa.QD2013.Core.Settings;
 using RaldaZa.QD2013.Data.Core.Material.Model;
 using RaldaZa.QD2013.Data.Core.Standard.Model;
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.Print.Wrapper;
-using RaldaZa.QD2013.QdViewShare.设计概算指标导航;
-using RaldaZa.QD2013.QdViewShare.设计概算指标导航.表格窗口;
-using RaldaZa.QD2013.QdViewShare.物资调整;
-using RaldaZa.QD2013.Services;
 using RaldaZa.UIControl;
-using RaldaZa.Utils;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using Newtonsoft.Json;

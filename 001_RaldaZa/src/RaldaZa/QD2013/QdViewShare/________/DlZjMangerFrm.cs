@@ -1,6 +1,5 @@
 namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
 {
-    using RaldaZa.Framework.Common.IO;
     using RaldaZa.UIControl;
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraTreeList.Columns;

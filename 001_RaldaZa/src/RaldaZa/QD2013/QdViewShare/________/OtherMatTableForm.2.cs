@@ -3,13 +3,7 @@ using System.Windows.Forms;
 
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.XmConfiger;
-using RaldaZa.QD2013.MoneyControler;
 using RaldaZa.QD2013.Model.DataCenter;
-using RaldaZa.QD2013.BaseService.DataService;
-using RaldaZa.QD2013.Model.DataCenter.View;
-using RaldaZa.QD2013.DataSource;
-using RaldaZa.QD2013.QDCommon.DataItem;
 using RaldaZa.QD2013.QDCommon;
 
 namespace RaldaZa.QD2013.QdViewShare.其它材料价格引用

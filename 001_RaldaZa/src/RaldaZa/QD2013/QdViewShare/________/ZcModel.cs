@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
-using RaldaZa.Tools.BASEDATE;
 using RaldaZa.QD2013.Model;
 using System.Windows.Forms;
 

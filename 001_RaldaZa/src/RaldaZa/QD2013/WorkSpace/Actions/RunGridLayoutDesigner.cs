@@ -2,7 +2,6 @@ using System;
 using DevExpress.XtraEditors;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.WorkSpace.模板列设置;
 using RaldaZa.QD2013.Model;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;

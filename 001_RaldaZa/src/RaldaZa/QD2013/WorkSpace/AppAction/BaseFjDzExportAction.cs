@@ -1,11 +1,9 @@
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Lock;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.MyControl;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QDBusiness.Utils;
 using RaldaZa.QD2013.QDCommon.Interface;
-using RaldaZa.QD2013.RPT;
 using ICSharpCode.SharpZipLib.Zip;
 using System;
 using System.Collections;
@@ -15,10 +13,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Schema;
 using System.Text;
-using RaldaZa.QD2013.QDBusiness.Exports;
-using RaldaZa.QD2013.QDBusiness.Operation;
-using RaldaZa.QD2013.QDCommon.Excel.NPOI;
-using RaldaZa.QD2013.QDCommon.Excel.NPOI.Core;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
 {

@@ -1,5 +1,4 @@
 using RaldaZa.Framework.Core.MBFile;
-using RaldaZa.Framework.Core.Services;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using System.Collections.Generic;

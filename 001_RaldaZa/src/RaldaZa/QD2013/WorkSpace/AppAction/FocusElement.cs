@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RaldaZa.QD2013.Base;
-using RaldaZa.QD2013.Base.Interface;
 using RaldaZa.QD2013.WorkSpace.Controls;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction

@@ -2,11 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using RaldaZa.QD2013.Base;
-using RaldaZa.QD2013.Base.Interface;
-using RaldaZa.QD2013.Logging;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.WorkSpace.Controls;
-using Ralnetec.Data.Export.Sl;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
 {

@@ -3,14 +3,10 @@ using System.IO;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Base;
 
-using RaldaZa.QD2013.Base.Interface;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.Logging;
 using RaldaZa.QD2013.Model;
 
 using RaldaZa.QD2013.WorkSpace.Controls;
 
-using Ralnetec.Win.AE;
 
 using Document = RaldaZa.QD2013.Model.Document;
 

@@ -1,6 +1,4 @@
 using RaldaZa.QD2013.Base;
-using RaldaZa.QD2013.Base.Interface;
-using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.WorkSpace.Controls;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction

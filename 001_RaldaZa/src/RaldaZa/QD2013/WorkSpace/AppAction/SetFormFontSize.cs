@@ -1,7 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Dal.Settings;
-using RaldaZa.QD2013.Functional;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
 {

@@ -1,12 +1,6 @@
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.Common.Utility;
-using RaldaZa.QD2013.Common.Common;
 using RaldaZa.QD2013.QDBusiness;
-using RaldaZa.QD2013.QDBusiness.Document;
-using RaldaZa.QD2013.Common.Enum;
-using RaldaZa.QD2013.QDBusiness.Data;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
 {

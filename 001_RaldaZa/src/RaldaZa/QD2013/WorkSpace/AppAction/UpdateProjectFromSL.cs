@@ -1,13 +1,9 @@
 using System;
 using System.IO;
 using RaldaZa.QD2013.Base;
-using RaldaZa.QD2013.Base.Interface;
-using RaldaZa.QD2013.Frame.Exceptions;
-using RaldaZa.QD2013.Logging;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.ProjectManager;
 using RaldaZa.QD2013.WorkSpace.Controls;
-using Ralnetec.Data.Export.Sl;
 
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction

@@ -1,7 +1,4 @@
 using System.Windows.Forms;
-using RaldaZa.QD2013.Functional;
-using RaldaZa.QD2013.WorkSpace.WorkDialog;
-using RaldaZa.QD2013.Dal.工具类;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
 {

@@ -1,8 +1,5 @@
 using System.Windows.Forms;
 using RaldaZa.QD2013.WorkSpace.Forms;
-using RaldaZa.QD2013.Common.Common;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.Common.Utility;
 
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction

@@ -1,20 +1,13 @@
 using System;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QDBusiness.WebAccess;
 using System.Windows.Forms;
 using RaldaZa.QD2013.WorkSpace.AppAction;
 using RaldaZa.QD2013.QDBusiness;
 using System.Security.Cryptography;
 using System.Web.Script.Serialization;
-using RaldaZa.Framework.App;
 using RaldaZa.Framework.Core;
-using RaldaZa.Framework.Core.Services;
 using RaldaZa.QD2013.Lock;
 using RaldaZa.QD2013.QDBusiness.Utils;
-using RaldaZa.QD2013.QDCommon.Models;
-using RaldaZa.QD2013.QDCommon.Excel.NPOI;
-using RaldaZa.QD2013.QDBusiness.Operation;
-using RaldaZa.QD2013.MyControl;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
 {

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
-using RaldaZa.QD2013.Logging;
 using RaldaZa.QD2013.QDBusiness;
-using RaldaZa.QD2013.QDBusiness.FjdzParser.ServiceExports.SyncTable2;
 using RaldaZa.QD2013.QDBusiness.Utils;
 using RaldaZa.QD2013.QDCommon.Interface;
 using RaldaZa.QD2013.WorkSpace.Controls;

@@ -1,10 +1,6 @@
 using System;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.Common.Common;
 using System.Runtime.InteropServices;
-using RaldaZa.QD2013.Math.Element.Code;
-using RaldaZa.QD2013.Common.Utility;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
 {

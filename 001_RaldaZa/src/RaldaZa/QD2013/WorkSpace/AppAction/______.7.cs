@@ -1,8 +1,5 @@
 using System.Windows.Forms;
-using RaldaZa.QD2013.QDBusiness.Document;
 using RaldaZa.QD2013.QDBusiness;
-using RaldaZa.QD2013.Common.Utility;
-using RaldaZa.QD2013.Common.Common;
 
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction

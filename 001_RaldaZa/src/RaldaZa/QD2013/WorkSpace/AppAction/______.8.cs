@@ -1,8 +1,4 @@
 using System.Windows.Forms;
-using RaldaZa.Dl.WorkSpace.Forms;
-using RaldaZa.QD2013.Common.Utility;
-using RaldaZa.QD2013.Common.Common;
-using RaldaZa.QD2013.Common;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
 {

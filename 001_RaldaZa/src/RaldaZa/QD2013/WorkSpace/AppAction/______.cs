@@ -1,9 +1,6 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.RPT;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QDBusiness.Utils;
-using RaldaZa.QD2013.QDCommon.Excel.NPOI;
-using RaldaZa.QD2013.MyControl;
 using DevExpress.Spreadsheet;
 
 

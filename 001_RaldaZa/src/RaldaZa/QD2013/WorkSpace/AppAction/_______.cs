@@ -1,13 +1,8 @@
 using System;
 using System.Linq;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.MyControl;
 using RaldaZa.QD2013.Lock;
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.QDBusiness.Operation;
-using RaldaZa.QD2013.QDCommon.Excel;
-using RaldaZa.QD2013.QDCommon.Excel.NPOI;
-using RaldaZa.QD2013.QDBusiness.Exports.Xxj;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QDBusiness.Utils;
 using RaldaZa.QD2013.QDCommon;

@@ -1,13 +1,8 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QDBusiness.Exports;
 using RaldaZa.QD2013.QDBusiness.Utils;
-using RaldaZa.QD2013.MyControl;
-using RaldaZa.Framework.Core.Services;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.Framework.Core;
 using System.Windows.Forms;
-using RaldaZa.QD2013.QDCommon.Excel.NPOI.FjDz;
-using RaldaZa.QD2013.QDCommon.Excel.NPOI;
 using RaldaZa.QD2013.Lock;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction

@@ -1,9 +1,5 @@
 using System.Windows.Forms;
-using RaldaZa.QD2013.Common.Utility;
-using RaldaZa.QD2013.QDBusiness.Data;
 using RaldaZa.QD2013.WorkSpace.Forms;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.Common.Common;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
 {

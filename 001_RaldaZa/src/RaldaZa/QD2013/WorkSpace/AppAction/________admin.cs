@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
 using RaldaZa.QD2013.QDBusiness;
-using RaldaZa.QD2013.QDBusiness.FjdzParser.ServiceExports.SyncRuleBasedReport;
 using RaldaZa.QD2013.QDBusiness.Utils;
 using RaldaZa.QD2013.QDCommon.Interface;
 using RaldaZa.QD2013.WorkSpace.Controls;

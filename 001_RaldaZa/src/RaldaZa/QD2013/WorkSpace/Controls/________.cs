@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Base;
-using RaldaZa.QD2013.Base.Interface;
 using RaldaZa.QD2013.ProjectManager;
 using DevExpress.Utils;
 using DevExpress.XtraTreeList;

@@ -4,18 +4,9 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.Common.Common;
-using RaldaZa.QD2013.Common.Enum;
-using RaldaZa.QD2013.Common.Utility;
 using RaldaZa.QD2013.QDBusiness;
-using RaldaZa.QD2013.BusinnessHelper;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.Common.PriceFile.ConfigFile;
-using RaldaZa.QD2013.Math;
-using RaldaZa.QD2013.QDBusiness.Document;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness.自动调价;
-using RaldaZa.QD2013.QDBusiness.Enum;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
 {

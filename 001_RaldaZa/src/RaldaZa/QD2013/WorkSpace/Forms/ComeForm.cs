@@ -1,8 +1,4 @@
 using System.Windows.Forms;
-using RaldaZa.QD2013.Common.Common;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.Common.Utility;
-using RaldaZa.QD2013.Cx.ServiceFactory;
 using DevExpress.XtraEditors;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms

@@ -1,8 +1,5 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类;
-using RaldaZa.WCF.XmZB.Dto;
-using Raldaza.Profession.Common.Helpers;
-using CommonCS.ControlExtend.DevExpress;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using System.Collections.Generic;

@@ -1,9 +1,4 @@
 using System.Windows.Forms;
-using RaldaZa.QD2013.QDBusiness.CallBack;
-using RaldaZa.QD2013.Common.Utility;
-using RaldaZa.QD2013.Common.Common;
-using RaldaZa.QD2013.Cx.ServiceFactory;
-using RaldaZa.QD2013.Cx.ServiceFactory.Models.Request;
 using DevExpress.XtraEditors;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms

@@ -7,7 +7,6 @@ using Microsoft.Win32;
 using System.Drawing;
 using RaldaZa.Framework.Core.Inifile;
 
-using RaldaZa.Data;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
 {

@@ -1,7 +1,6 @@
 namespace RaldaZa.QD2013.WorkSpace.Forms
 {
     using RaldaZa.Framework.Core.NORDAVEL;
-    using RaldaZa.QD2013.Properties;
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;

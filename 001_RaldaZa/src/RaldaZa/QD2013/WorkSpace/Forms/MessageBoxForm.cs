@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.Framework.Core.Excel.Service;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
 {

@@ -1,12 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using RaldaZa.Data;
 
-using ProjectLX.Core;
-using ProjectLX.DataBase;
-using ProjectLX.Caculate;
-using ProjectLX.Caculate.GLJ;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms

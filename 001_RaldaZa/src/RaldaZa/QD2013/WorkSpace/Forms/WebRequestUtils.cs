@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using RaldaZa.Framework.Core.Http;
-using CxXxjDbLibrary;
 using System.Windows.Forms;
 using System.Web;
 using System.Security.Cryptography;

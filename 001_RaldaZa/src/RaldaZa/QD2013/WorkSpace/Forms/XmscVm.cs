@@ -1,12 +1,5 @@
 using System;
-using RaldaZa.Framework.Actions;
-using RaldaZa.QD2013.Classes;
-using RaldaZa.QD2013.Classes.AppLogic;
-using RaldaZa.QD2013.Classes.Data;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.WorkSpace.Docs;
-using RaldaZa.Spreadsheet;
-using RaldaZa.QD2013.WorkSpace.Docs.Excel;
 namespace RaldaZa.QD2013.WorkSpace.Forms
 {
     /// <summary>

@@ -1,15 +1,8 @@
 using RaldaZa.Framework.Core;
-using RaldaZa.Framework.Core.ExtMethod;
 using RaldaZa.Framework.Serialization;
-using RaldaZa.QD2013.Consumption.Helper;
-using RaldaZa.QD2013.Core;
-using RaldaZa.QD2013.DataCenter.GlobalData;
-using RaldaZa.QD2013.Extensions;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QDCommon.DrHelper;
 using RaldaZa.QD2013.QDCommon.Utils;
 using RaldaZa.QD2013.WorkSpace;
-using RaldaZa.SharedService;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -8,14 +8,10 @@ using System.Linq;
 using System.Diagnostics;
 using System.Xml.Linq;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QDReportLibrary;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.QdViewShare.Check;
-using RaldaZa.QD2013.WorkSpace.ModuleCenter;
 using RaldaZa.QD2013.WorkSpace.AppAction;
-using RaldaZa.QD2013.UserView;
 using RaldaZa.QD2013.QDBusiness.Utils;
-using RaldaZa.MatNumParser;
 using RaldaZa.QD2013.QDCommon.Interface;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms

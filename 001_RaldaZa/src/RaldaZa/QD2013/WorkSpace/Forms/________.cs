@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using RaldaZa.Framework.UIBase.Forms;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms

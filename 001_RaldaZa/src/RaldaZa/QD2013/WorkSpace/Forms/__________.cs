@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.QD2013.App;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
 

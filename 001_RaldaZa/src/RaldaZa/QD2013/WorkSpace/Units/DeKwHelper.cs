@@ -7,11 +7,8 @@ using System.Xml.Linq;
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.定额勘误;
-using RaldaZa.Plugin;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.WorkSpace;
-using RaldaZa.QD2013.WorkSpace.UserOperator;
-using RaldaZa.QD2013.WorkSpace.Units.DzXg;
 
 namespace RaldaZa.QD2013.WorkSpace.Units
 {

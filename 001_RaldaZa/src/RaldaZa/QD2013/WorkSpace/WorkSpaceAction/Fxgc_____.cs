@@ -7,10 +7,6 @@ using RaldaZa.QD2013.Model.组价;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.WorkSpace.Forms;
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.QDBusiness.BaseClasses;
-using RaldaZa.QD2013.Model.Interface;
-using RaldaZa.Utility;
 
 namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 {

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Text;
-using RaldaZa.Utility;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QDCommon.Interface;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.WorkSpace.Forms;
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.QDCommon.BaseClasses;
 
 namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 {

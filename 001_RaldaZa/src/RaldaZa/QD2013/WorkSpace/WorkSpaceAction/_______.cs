@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.Framework.UIBase.Forms;
 
 namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 {

@@ -1,4 +1,3 @@
-using RaldaZa.DALRENORDataAnalysis;
 using RaldaZa.Framework.Core.YJBA;
 using System;
 using System.ComponentModel;

@@ -5,19 +5,11 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.View.IWorkSpace;
-using RaldaZa.QD2013.View.Forms.IEdit;
 
-using RaldaZa.QD2013.View.IView;
 using DevExpress.XtraGrid;
 using DevExpress.Data;
-using RaldaZa.QD2013.Controller.Utilities;
 using DevExpress.XtraTreeList;
-using RaldaZa.QD2013.View.Forms.ICostSettting;
-using RaldaZa.QD2013.View.Forms.IFileBack;
 using System.Data.SqlClient;
-using RaldaZa.QD2013.View.Forms.IMarkForm;
-using RaldaZa.QD2013.View.Forms.IBackuppingForm;
 using System.Runtime.InteropServices;
 
 namespace RaldaZa.QD2013.WorkSpace.工程目录

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using System.Xml;
 
-using RaldaZa.QD2013.Tools;
 
 namespace RaldaZa.QD2013.WorkSpace.工程目录
 {

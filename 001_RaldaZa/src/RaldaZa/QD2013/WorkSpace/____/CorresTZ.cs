@@ -1,14 +1,5 @@
-using RaldaZa.QD2013.Business.BillEngine.BillInfo;
-using RaldaZa.QD9.Model;
-using RaldaZa.QD9.Utils;
-using RaldaZa.QD9.Utils.File;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.QDCommon.DocWorkspace;
-using RaldaZa.QD2013.WorkSpace.BGGL;
-using ChenXixjdb.BLL;
-using ChenXixjdb.DBUtility;
-using ChenXixjdb.ValueCache;
 using RaldaZa.UIControl;
 using System;
 using System.Collections.Generic;

@@ -9,19 +9,9 @@ using RaldaZa.UIControl;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.QDToolLibrary;
 using RaldaZa.QD2013.Model.工程精度;
-using RaldaZa.QD2013.Model.项目设置;
-using RaldaZa.QD2013.Model.单位设置;
-using RaldaZa.QD2013.Model.不含税表达式;
-using RaldaZa.QD2013.WorkSpace.工程系数.窗体子类;
-using RaldaZa.QD2013.Model.基础数据;
-using RaldaZa.QD2013.Model.基础数据.标准;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.Model.项目管理;
-using RaldaZa.QD2013.Model.工程量计算规则;
 using RaldaZa.QD2013.WorkSpace;
-using RaldaZa.QD2013.WorkSpace.模板列设置;
 
 namespace RaldaZa.QD2013.WorkSpace.输入设置
 {

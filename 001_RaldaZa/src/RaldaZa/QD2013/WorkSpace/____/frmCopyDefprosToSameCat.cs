@@ -4,12 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.View.IWorkSpace;
-using RaldaZa.QD2013.View.Forms.IEdit;
-using RaldaZa.QD2013.View.IView;
 using DevExpress.XtraGrid;
 using DevExpress.Data;
-using RaldaZa.QD2013.Controller.Utilities;
 using System.Drawing;
 
 namespace RaldaZa.QD2013.WorkSpace.工程目录

@@ -1,4 +1,3 @@
-using WorkSpace.核对管理.DalrenorReportWeb;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Web;

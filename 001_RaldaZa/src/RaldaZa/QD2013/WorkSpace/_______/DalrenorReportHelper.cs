@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.GC;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 
 namespace RaldaZa.QD2013.WorkSpace.城建院数据汇总 {

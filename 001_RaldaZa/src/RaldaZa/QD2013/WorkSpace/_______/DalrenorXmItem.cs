@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.BLL;
 using RaldaZa.QD2013.Model;
 using System;
 using System.Linq;

@@ -1,8 +1,4 @@
-using RaldaZa.QD2013.BLL;
-using RaldaZa.QD2013.BLL.Common;
-using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.SbXhDebug;
 using System;
 using System.Runtime.Serialization;
 namespace RaldaZa.QD2013.WorkSpace.城建院数据汇总

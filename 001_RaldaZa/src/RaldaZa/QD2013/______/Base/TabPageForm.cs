@@ -8,8 +8,6 @@ using RaldaZa.QD2013;
 using DevExpress.XtraTab;
 using DevExpress.XtraTab.Registrator;
 using System.Diagnostics;
-using RaldaZa.Framework.Utils;
-using RaldaZa.QD2013.计算式;
 
 namespace RaldaZa.QD2013.清单定额导航.Base
 {

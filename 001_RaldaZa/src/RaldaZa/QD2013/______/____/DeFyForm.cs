@@ -1,13 +1,9 @@
 namespace RaldaZa.QD2013.清单定额导航.定额复用
 {
     using RaldaZa.QD2013.BaseNavigation;
-    using RaldaZa.QD2013.Container;
     using RaldaZa.QD2013.Model;
-    using RaldaZa.QD2013.Model_Factory;
-    using RaldaZa.QD2013.清单定额导航.定额复用.DeFuYong;
     using RaldaZa.QD2013.清单定额导航.Base;
     using RaldaZa.QD2013.QDBusiness;
-    using RaldaZa.QD2013.QDBusiness.子目ABC导航.View_CDJH;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -1,18 +1,8 @@
-using RaldaZa.Framework.GcFindEngine.XtNavigationEvent;
-using RaldaZa.MvcDocument;
 using RaldaZa.QD2013.BaseNavigation;
-using RaldaZa.QD2013.EventInterface;
-using RaldaZa.QD2013.EventInterface.DataExchangeEventService;
-using RaldaZa.QD2013.EventInterface.DataExchangeEventService.EventArgs;
-using RaldaZa.QD2013.EventInterface.ModelExchageEventService;
-using RaldaZa.QD2013.EventInterface.ModelExchageEventService.EventArgs;
-using RaldaZa.QD2013.EventInterface.NavigationFormAction;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.清单定额导航.Base;
 using System.Windows.Forms;
-using RaldaZa.Ni.BaseControl;
-using RaldaZa.QD2013.EventInterface.ExpansionViewMenu;
 
 namespace RaldaZa.QD2013.清单定额导航.目录导航
 {

@@ -1,23 +1,8 @@
-using RaldaZa.Common.DataStructure;
 using RaldaZa.Framework.GcFindEngine;
-using RaldaZa.Framework.GcFindEngine.DeDetail;
-using RaldaZa.MvcDocument;
-using RaldaZa.Ni.BaseControl;
-using RaldaZa.Ni.Common;
 using RaldaZa.QD2013.BaseNavigation;
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.EventInterface;
-using RaldaZa.QD2013.EventInterface.DataExchangeEventService;
-using RaldaZa.QD2013.EventInterface.DataExchangeEventService.ServiceInterface;
-using RaldaZa.QD2013.EventInterface.ExpansionViewMenu;
-using RaldaZa.QD2013.EventInterface.ModelExchageEventService;
-using RaldaZa.QD2013.EventInterface.ModelExchageEventService.ServiceInterface;
-using RaldaZa.QD2013.EventInterface.NavigationFormAction;
-using RaldaZa.QD2013.EventInterface.NavigationFormAction.ServiceInterface;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.Rule;
-using CxXxjTableAdapter;
 using DevExpress.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
@@ -26,7 +11,6 @@ using DevExpress.XtraTreeList.Nodes;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using 清单定额永久库.智能组价;
 
 namespace RaldaZa.QD2013.清单定额导航.补充定额
 {

@@ -1,12 +1,8 @@
 namespace RaldaZa.QD2013.清单定额导航.企业数据
 {
     using RaldaZa.QD2013.BaseNavigation;
-    using RaldaZa.QD2013.Container;
-    using RaldaZa.QD2013.定额导航;
     using RaldaZa.QD2013.Model;
     using RaldaZa.QD2013.QDBusiness;
-    using RaldaZa.QD2013.QDBusiness.企业数据处理;
-    using RaldaZa.QD2013.QDInterface;
     using RaldaZa.QD2013.清单定额导航.Base;
     using System;
     using System.Collections.Generic;

@@ -2,11 +2,7 @@ namespace RaldaZa.QD2013.清单定额导航.定额导航
 {
     using RaldaZa.Framework.Core;
     using RaldaZa.QD2013.BaseNavigation;
-    using RaldaZa.QD2013.Container;
-    using RaldaZa.QD2013.定额导航;
     using RaldaZa.QD2013.Model;
-    using RaldaZa.QD2013.QDInterface;
-    using RaldaZa.QD2013.根处理;
     using RaldaZa.QD2013.清单定额导航.Base;
     using System;
     using System.Collections.Generic;

@@ -1,11 +1,5 @@
 namespace RaldaZa.QD2013.清单定额导航.定额复用
 {
-    using RaldaZa.QD2013.Common;
-    using RaldaZa.QD2013.Common.Services;
-    using RaldaZa.QD2013.Container;
-    using RaldaZa.QD2013.QD2014;
-    using RaldaZa.QD2013.清单定额导航.定额复用.DeFuYong;
-    using RaldaZa.QD2013.根序时.view;
     using System.Windows.Forms;
 
     public class 定额复用 : XmViewExpansion

@@ -1,5 +1,3 @@
-using RaldaZa.Ni.BaseControl;
-using RaldaZa.QD2013.EventInterface.ExpansionViewMenu;
 using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.清单定额导航.目录导航

@@ -1,8 +1,4 @@
-using RaldaZa.MvcDocument;
 using RaldaZa.QD2013.BaseNavigation;
-using RaldaZa.QD2013.EventInterface.DataExchangeEventService;
-using RaldaZa.QD2013.EventInterface.ModelExchageEventService;
-using RaldaZa.QD2013.EventInterface.NavigationFormAction;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using System.Collections.Generic;
@@ -10,13 +6,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using RaldaZa.Ni.Common;
-using RaldaZa.Ni.BaseControl;
-using RaldaZa.QD2013.EventInterface.ExpansionViewMenu;
-using RaldaZa.QD2013.EventInterface.XtraFormShowNotify;
-using RaldaZa.QD2013.EventInterface.XtraFormShowNotify.EventArgs;
-using RaldaZa.QD2013.EventInterface.ChildFormShowNotify;
-using RaldaZa.Framework.GcFindEngine.DeDetail;
 using RaldaZa.QD2013.清单定额导航.Base;
 
 namespace RaldaZa.QD2013.清单定额导航.换算信息

@@ -1,6 +1,4 @@
-using RaldaZa.Ni.BaseControl;
 using RaldaZa.QD2013.BaseNavigation;
-using RaldaZa.QD2013.EventInterface.ExpansionViewMenu;
 using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.清单定额导航.补充定额

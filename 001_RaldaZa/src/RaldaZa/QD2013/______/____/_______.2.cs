@@ -1,23 +1,10 @@
-using RaldaZa.MvcDocument;
 using RaldaZa.QD2013.BaseNavigation;
-using RaldaZa.QD2013.EventInterface.DataExchangeEventService;
-using RaldaZa.QD2013.EventInterface.ModelExchageEventService;
-using RaldaZa.QD2013.EventInterface.NavigationFormAction;
-using RaldaZa.QD2013.EventInterface.NavigationFormAction.EventArgs;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.清单定额导航.Base;
-using RaldaZa.QD2013.Rule;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using RaldaZa.Common.DataStructure;
-using RaldaZa.Framework.GcFindEngine.XtNavigationEvent;
 using System.IO.Compression;
-using RaldaZa.MvcDocument.Support;
-using RaldaZa.QD2013.EventInterface.ChildFormShowNotify;
-using RaldaZa.QD2013.EventInterface.ChildFormShowNotify.EventArgs;
-using RaldaZa.Ni.BaseControl;
-using RaldaZa.QD2013.EventInterface.ExpansionViewMenu;
 
 namespace RaldaZa.QD2013.清单定额导航.清单导航
 {

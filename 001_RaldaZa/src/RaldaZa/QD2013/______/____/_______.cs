@@ -1,14 +1,6 @@
-using RaldaZa.Common.DataStructure;
-using RaldaZa.Framework.GcFindEngine.DeDetail;
 using RaldaZa.Framework.GcFindEngine;
-using RaldaZa.MvcDocument;
 using RaldaZa.QD2013.BaseNavigation;
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.EventInterface;
-using RaldaZa.QD2013.EventInterface.DataExchangeEventService;
-using RaldaZa.QD2013.EventInterface.ModelExchageEventService;
-using RaldaZa.QD2013.EventInterface.ModelExchageEventService.ServiceInterface;
-using RaldaZa.QD2013.EventInterface.NavigationFormAction;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.清单定额导航.Base;
@@ -21,29 +13,14 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
 using System.ComponentModel;
-using RaldaZa.MvcDocument.Support;
-using RaldaZa.MvcDocument.Rule.ForIMemento.QdZy;
 using System.Data;
 
-using RaldaZa.QD2013.EventInterface.ChildFormShowNotify;
-using RaldaZa.QD2013.EventInterface.ChildFormShowNotify.EventArgs;
-using RaldaZa.QD2013.EventInterface.XtraFormShowNotify;
-using RaldaZa.QD2013.EventInterface.XtraFormShowNotify.EventArgs;
 using DevExpress.XtraEditors;
-using RaldaZa.QD2013.Rule;
-using RaldaZa.QD2013.远教;
 using System.Threading;
-using RaldaZa.QD2013.Framework.GcFindEngine;
 using System.Configuration;
 using DevExpress.Spreadsheet;
 using DevExpress.XtraSpreadsheet;
-using RaldaZa.QD2013.模板类.清单定额模板;
-using 清单定额永久库.智能组价;
 using DevExpress.Utils;
-using RaldaZa.Ni.BaseControl;
-using RaldaZa.QD2013.EventInterface.ExpansionViewMenu;
-using RaldaZa.QD2013.Model.NewSaveRation;
-using RaldaZa.QD2013.CommonTools.Draws;
 
 namespace RaldaZa.QD2013.清单定额导航.清单指引
 {

@@ -2,21 +2,11 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
 {
     using RaldaZa.Framework.Core;
     using RaldaZa.QD2013.BaseNavigation;
-    using RaldaZa.QD2013.BusinessCommon;
-    using RaldaZa.QD2013.Common;
-    using RaldaZa.QD2013.Common.Services;
-    using RaldaZa.QD2013.Container;
-    using RaldaZa.QD2013.清单定额导航.以前代码.BaseForms.ListLookup;
     using RaldaZa.QD2013.清单定额导航.定额导航;
     using RaldaZa.QD2013.Model;
-    using RaldaZa.QD2013.QdBusinessCommon.工程数据处理;
-    using RaldaZa.QD2013.QDBusiness.工程数据.二级工程管理.A_共享;
     using RaldaZa.QD2013.QDBusiness.工程历史数据查询;
-    using RaldaZa.QD2013.QDBusinessDLL.我的工程一键换算.工程历史数据查询;
     using RaldaZa.QD2013.QDCommon;
-    using RaldaZa.QD2013.QDInterface;
     using RaldaZa.QD2013.QdViewShare.我的本地工程数据;
-    using RaldaZa.QD2013.根处理;
     using RaldaZa.QD2013.清单定额导航.Base;
     using DevExpress.XtraEditors;
     using DevExpress.XtraTreeList.Nodes;

@@ -1,20 +1,10 @@
-using RaldaZa.Common.DataStructure;
-using RaldaZa.MvcDocument;
-using RaldaZa.Ni.Common;
-using RaldaZa.QD2013.EventInterface.DataExchangeEventService;
-using RaldaZa.QD2013.EventInterface.ModelExchageEventService;
-using RaldaZa.QD2013.EventInterface.NavigationFormAction;
-using RaldaZa.QD2013.Framework.GcFindEngine;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.NewSaveRation;
 using RaldaZa.QD2013.QDCommon;
-using CxXxjTableAdapter;
 using DevExpress.Data;
 using DevExpress.Spreadsheet;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using 清单定额永久库.智能组价;
 
 namespace RaldaZa.QD2013.清单定额导航.相同清单组价应用
 {

@@ -1,14 +1,7 @@
-using RaldaZa.Ni.Common;
-using RaldaZa.Ni.BaseControl;
-using RaldaZa.QD2013.EventInterface.DataExchangeEventService;
-using RaldaZa.QD2013.EventInterface.ModelExchageEventService;
-using RaldaZa.QD2013.EventInterface.NavigationFormAction;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.BaseNavigation;
 using System.Windows.Forms;
-using RaldaZa.Common.DataStructure;
-using RaldaZa.QD2013.EventInterface.ExpansionViewMenu;
 
 namespace RaldaZa.QD2013.清单定额导航.相同清单组价应用
 {

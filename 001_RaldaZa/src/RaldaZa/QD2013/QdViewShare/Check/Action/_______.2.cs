@@ -3,10 +3,7 @@ using System.Windows.Threading;
 
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.MoneyControler;
-using RaldaZa.QD2013.XmConfiger;
 
-using RaldaZa.QD2013.QdViewShare.需求03;
 
 namespace RaldaZa.QD2013.QdViewShare.Check.Action
 {

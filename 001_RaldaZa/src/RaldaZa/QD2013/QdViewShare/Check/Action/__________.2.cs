@@ -3,7 +3,6 @@ using System.Windows.Threading;
 
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.MoneyControler;
 
 namespace RaldaZa.QD2013.QdViewShare.Check.Action
 {

@@ -3,8 +3,6 @@ using System.Windows.Threading;
 
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.MoneyControler;
-using RaldaZa.QD2013.XmConfiger;
 using RaldaZa.QD2013.QDCommon;
 
 using NPOI;
@@ -16,8 +14,6 @@ using NPOI.POIFS;
 using NPOI.Util;
 using NPOI.XSSF.UserModel;
 
-using BriviDor.Excel;
-using BriviDor.OpenXml.Excel;
 
 namespace RaldaZa.QD2013.QdViewShare.Check.Action
 {

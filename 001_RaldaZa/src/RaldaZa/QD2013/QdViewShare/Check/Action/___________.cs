@@ -1,8 +1,6 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.QD2013.Model.材料;
-using RaldaZa.QD2013.Model.费用;
-using RaldaZa.QD2013.Model.费用文件;
 using System;
 using System.Linq;
 

@@ -3,9 +3,6 @@ using System.Windows.Threading;
 
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.MoneyControler;
-using RaldaZa.QD2013.XmConfiger;
-using RaldaZa.QD2013.BaseService.DataService;
 
 namespace RaldaZa.QD2013.QdViewShare.Check.Action
 {

@@ -1,10 +1,7 @@
 using System;
 using RaldaZa.QD2013.Model;
-using RaldaZa.TempleteFile.XmlHelper;
 using System.Windows.Forms;
 using RaldaZa.QD2013.QdViewShare.费用项调整.Services;
-using RaldaZa.QD2013.QdViewShare.Base;
-using RaldaZa.QD2013.Model.Com.Calc;
 
 namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
 {

@@ -1,7 +1,6 @@
 namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
 {
     using RaldaZa.QD2013;
-    using RaldaZa.QD2013.Common;
     using RaldaZa.QD2013.Model;
 
     /// <summary>

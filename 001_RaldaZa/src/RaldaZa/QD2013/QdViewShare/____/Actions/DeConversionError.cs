@@ -2,14 +2,9 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
 {
     using RaldaZa;
     using RaldaZa.QD2013;
-    using RaldaZa.QD2013.Compare;
-    using RaldaZa.QD2013.Convert;
     using RaldaZa.QD2013.DataProcess;
     using RaldaZa.QD2013.Model;
     using RaldaZa.QD2013.QDBusiness;
-    using RaldaZa.QD2013.QDBusiness.Common;
-    using RaldaZa.QD2013.QDBusiness.File.GLB;
-    using RaldaZa.QD2013.Settings;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -1,14 +1,6 @@
 using System;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList;
-using RaldaZa.QD2013.QdViewShare.Serve;
-using RaldaZa.QD2013.Model.Com.Code;
-using RaldaZa.QD2013.QdViewShare.报表.Base.Data;
-using RaldaZa.QD2013.EasySql;
-using RaldaZa.QD2013.EasySql.Core;
-using RaldaZa.QD2013.QdViewShare.Base;
-using RaldaZa.QD2013.QdViewShare.建项指标填报.Views;
-using RaldaZa.QD2013.QdViewShare.问题分析.Helper;
 
 namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
 {

@@ -3,9 +3,6 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
     using RaldaZa;
     using RaldaZa.QD2013;
     using RaldaZa.QD2013.QDBusiness;
-    using RaldaZa.QD2013.QDBusiness.Common;
-    using RaldaZa.QD2013.QDBusiness.File.GLB;
-    using RaldaZa.QD2013.Settings;
     using System.Web;
 
     public partial class FileAdjustmentErrorEx : FileAdjustmentError

@@ -4,12 +4,7 @@ using System.Linq;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList;
 
-using RaldaZa.QD2013.QdViewShare.问题分析.Helper;
-using RaldaZa.QD2013.Model.Com.Code;
 using System.Data;
-using RaldaZa.QD2013.QdViewShare.Serve;
-using RaldaZa.QD2013.QdViewShare.Views;
-using RaldaZa.QD2013.RaldaZaUmierDll;
 
 namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
 {

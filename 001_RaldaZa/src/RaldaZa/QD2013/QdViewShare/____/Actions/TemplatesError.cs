@@ -1,11 +1,8 @@
 namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
 {
     using RaldaZa.QD2013;
-    using RaldaZa.QD2013.Common;
     using RaldaZa.QD2013.DataProcess;
     using RaldaZa.QD2013.Model;
-    using RaldaZa.QD2013.QDBusiness.Common;
-    using RaldaZa.QD2013.Settings;
     using RaldaZa.QD2013.TemplateCenter;
     using System;
     using System.Collections.Generic;

@@ -1,7 +1,5 @@
 using RaldaZa.QD2013.QDBusiness;
-using RaldaZa.QD2013.QDBusiness.GCCX;
 using RaldaZa.QD2013.QDBusiness.Utils;
-using RaldaZa.QD2013.Util;
 using RaldaZa.QD2013.QDCommon;
 using System;
 using System.IO;
@@ -10,7 +8,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Schema;
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.BasCode.Other;
 using IWin32Window = System.Windows.Forms.IWin32Window;
 
 namespace RaldaZa.QD2013.QdViewShare.投标检测.Base

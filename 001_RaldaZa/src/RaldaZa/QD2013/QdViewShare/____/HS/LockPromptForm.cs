@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
-using RaldaZa.AppVersion;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.QdViewShare;
 

@@ -1,11 +1,9 @@
 using RaldaZa.QD2013.QDBusiness.Service;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.Util;
 using System.Security.Cryptography;
 using DevExpress;
 using DevExpress.XtraEditors;
 using MessageBox = System.Windows.MessageBox;
-using RaldaZa.QD2013.PBSCommon;
 using Newtonsoft.Json;
 
 namespace RaldaZa.QD2013.QdViewShare.智慧审核.WebApi

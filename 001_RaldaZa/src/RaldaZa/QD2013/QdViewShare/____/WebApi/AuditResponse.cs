@@ -1,11 +1,9 @@
 using RaldaZa.QD2013.QDBusiness.Service;
 using RaldaZa.QD2013.QDCommon;
 using DevExpress.Spreadsheet;
-using PBSClient;
 using System;
 using System.Security.Policy;
 using System.ServiceModel;
-using RaldaZa.QD2013.QDBusiness.GCCX;
 using System.Runtime.Serialization.Json;
 using System.Runtime.Remoting.Messaging;
 using System.Security.Cryptography;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using RaldaZa.QD2013.Perspective2;
 using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {

@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Perspective2;
 using DevExpress.XtraTreeList.Nodes;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {

@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Perspective2;
 using RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审;
 using RaldaZa.QD2013.QdViewShare.费用项调整.Controllers;
 

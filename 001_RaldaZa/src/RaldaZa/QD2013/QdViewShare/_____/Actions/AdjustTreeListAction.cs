@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using RaldaZa.QD2013.QDBusiness.qdview_tlqdview;
-using RaldaZa.QD2013.Perspective2;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Nodes;
 

@@ -5,16 +5,11 @@ using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using System.Data;
 using System.Windows;
-using RaldaZa.DbLibrary;
 
 using System.Xml.Linq;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.Utility;
-using RaldaZa.QD2013.CXFile;
-using RaldaZa.QD2013.Business;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Business.Utility;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.Base
 {

@@ -2,21 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using RaldaZa.QD2013.Views.NavPane;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
-using RaldaZa.QD2013.Business.Utility;
-using RaldaZa.QD2013.CXFile;
-using RaldaZa.Utility;
-using RaldaZa.QD2013.Dialogs;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors;
-using RaldaZa.QD2013.Views.Base;
-using RaldaZa.QD2013.Business;
-using RaldaZa.DbLibrary;
-using RaldaZa.ModelService;
-using RaldaZa.QD2013.Business.FileService;
 using RaldaZa.QD2013.QdViewShare.Common;
 
 

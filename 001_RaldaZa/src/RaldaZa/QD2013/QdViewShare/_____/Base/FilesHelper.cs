@@ -3,12 +3,8 @@ using System.Windows;
 using System.Windows.Forms;
 
 using RaldaZa.QD2013.Model;
-using RaldaZa.DbLibrary;
-using RaldaZa.QD2013.Business;
-using RaldaZa.QD2013.CXFile;
 using RaldaZa.QD2013.QdViewShare.Common;
 using DevExpress.XtraEditors;
-using RaldaZa.QD2013.Business.Services;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.Base
 {

@@ -5,15 +5,10 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.QD2013.BaseControl;
 using RaldaZa.QD2013.BaseNavigation;
-using RaldaZa.QD2013.BaseEntity;
-using RaldaZa.QD2013.BaseBll;
 using System.Data.SQLite;
 using System.IO;
-using RaldaZa.Ras.Client.Report;
 using RaldaZa.UIControl;
-using RaldaZa.Misc;
 
 namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
 {

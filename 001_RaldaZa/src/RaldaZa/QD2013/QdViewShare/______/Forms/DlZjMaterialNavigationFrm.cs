@@ -10,21 +10,8 @@ using Newtonsoft.Json.Linq;
 using DevExpress.XtraEditors;
 
 
-using RaldaZa.Material.BLL;
-using RaldaZa.Material.DAL.Models;
 using RaldaZa.QD2013.BaseNavigation;
 using RaldaZa.UIControl;
-using RaldaZa.Utility;
-using RaldaZa.DataActions;
-using RaldaZa.GlobalValue;
-using RaldaZa.MyRemotingService;
-using RaldaZa.DataAction;
-using RaldaZa.QD2013.MDprj;
-using RaldaZa.QD2013.BaseNavigation.SearchForms;
-using RaldaZa.QD2013.BaseNavigation.PropertyForms;
-using RaldaZa.QD2013.QdViewShare.基础数据导航.Dialogs;
-using RaldaZa.QD2013.QdViewShare.主界面相关.菜单相关.工料机编辑;
-using RaldaZa.QD2013.QdViewShare.主界面相关.菜单相关.工料机编辑.DataContainer;
 
 
 

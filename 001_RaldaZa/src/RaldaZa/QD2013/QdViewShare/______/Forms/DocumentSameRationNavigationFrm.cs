@@ -1,10 +1,6 @@
-using RaldaZa.QD2013.ImplementTreeNode;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.CombineForm;
-using RaldaZa.QD2013.QdViewShare.企业数据.Interface;
-using RaldaZa.QD2013.QdViewShare.企业数据.UI;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.ViewImplement;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

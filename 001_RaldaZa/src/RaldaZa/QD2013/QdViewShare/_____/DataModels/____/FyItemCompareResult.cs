@@ -1,10 +1,4 @@
-using QDCommon.Project.Compare;
-using QDCommon.Project.LocationInfo;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.LocationInfo;
-using CxProjectManager;
-using CxJsonProvider;
-using QDCommon.Project;
 using System.Runtime.CompilerServices;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审

@@ -1,11 +1,5 @@
 using System;
-using QDCommon.Project.Compare;
-using QDCommon.Project.LocationInfo;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.LocationInfo;
-using CxProjectManager;
-using CxJsonProvider;
-using QDCommon.Project;
 using Newtonsoft.Json;
 using System.Runtime.CompilerServices;
 
