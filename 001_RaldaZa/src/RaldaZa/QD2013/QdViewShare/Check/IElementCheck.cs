@@ -1,4 +1,5 @@
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.工具类.ClHz;
 
 namespace RaldaZa.QD2013.QdViewShare.Check
 {
@@ -7,7 +8,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check
         /// <summary>
         /// Returns a bool result for a single element.
         /// </summary>
-        bool Check(Element element);
+        bool Check(Element element, ClHzHelper clHzHelper = null);
 
         /// <summary>
         /// 检查项的名字

@@ -11,7 +11,6 @@ using RaldaZa.QD2013.QdViewShare.ReplaceTemplet;
 using RaldaZa.QD2013.Model.DataCenter;
 
 using System.ServiceModel;
-using RaldaZa.QD2013.QdViewShare.XxjServiceReference;
 
 
 namespace RaldaZa.QD2013.QdViewShare.业绩备案

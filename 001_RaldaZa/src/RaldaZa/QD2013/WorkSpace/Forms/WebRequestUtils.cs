@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using RaldaZa.Framework.Core.Http;
 using System.Windows.Forms;
 using System.Web;
 using System.Security.Cryptography;

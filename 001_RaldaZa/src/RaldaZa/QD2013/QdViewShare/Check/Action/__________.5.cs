@@ -18,11 +18,10 @@ using NPOI.XSSF.UserModel;
 namespace RaldaZa.QD2013.QdViewShare.Check.Action
 {
     /// <summary>
-    /// Registered by attribute name; the Excel namespaces are imported, though the body declares
-    /// nothing.
+    /// Registered by attribute name; the check is the one of 同材不同价 (one material at several prices).
     /// </summary>
     [ElementCheckAttribute("相同材料出现多个价格")]
-    public class 相同材料出现多个价格 : ElementCheck
+    public class 相同材料出现多个价格 : 同材不同价
     {
     }
 }

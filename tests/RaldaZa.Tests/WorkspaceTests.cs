@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using RaldaZa.QD2013.QdViewShare.智慧审核.WebApi;
+using RaldaZa.QD2013.WorkSpace.Forms;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    public class WorkspaceTests
+    {
+        [Fact]
+        public void AuditAnswer_FromJson_ReadsStatusErrorIdMessageAndPayload()
+        {
+            var response = AuditResponse.FromJson("{\"Message\":\"工程已审核\",\"ErrId\":0,\"Status\":\"成功\",\"Data\":{\"Count\":3}}");
+
+            Assert.Equal("工程已审核", response.Message);
+            Assert.Equal(0, response.ErrId);
+            Assert.Equal("成功", response.Status);
+            Assert.Equal(3, (int)((Newtonsoft.Json.Linq.JObject)response.Data)["Count"]);
+        }
+
+        [Fact]
+        public void AuditAnswer_Success_CarriesDataAndLeavesErrorIdAtZero()
+        {
+            var payload = new object();
+            var response = AuditResponse.Suss(payload, "完成");
+
+            Assert.Equal("成功", response.Status);
+            Assert.Equal(0, response.ErrId);
+            Assert.Same(payload, response.Data);
+            Assert.Null(AuditResponse.Suss("完成").Data);
+        }
+
+        [Fact]
+        public void AuditAnswer_ErrorFromException_KeepsOnlyTheMessageWithErrorIdOne()
+        {
+            var response = AuditResponse.Error(new InvalidOperationException("连接超时", new Exception("inner")));
+
+            Assert.Equal("失败", response.Status);
+            Assert.Equal(1, response.ErrId);
+            Assert.Equal("连接超时", response.Message);
+            Assert.Null(response.Data);
+            Assert.Equal(7, AuditResponse.Error("x", 7).ErrId);
+        }
+
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void Download_WritesTheServedFileAndSendsTheTokenHeader()
+        {
+            string url = "http://localhost:" + FreePort() + "/";
+            string target = Path.Combine(Path.GetTempPath(), "raldaza-ws-" + Guid.NewGuid().ToString("N") + ".bin");
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add(url);
+                listener.Start();
+                string seenToken = null;
+                string seenPath = null;
+                var serve = Task.Run(() =>
+                {
+                    var context = listener.GetContext();
+                    seenToken = context.Request.Headers["x-token"];
+                    seenPath = context.Request.Url.PathAndQuery;
+                    byte[] body = Encoding.UTF8.GetBytes("信息价文件");
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                });
+                try
+                {
+                    Assert.True(WebRequestUtils.DownloadFileToLocal(target, url + "api/file?id=7"));
+                    serve.Wait(5000);
+                    Assert.Equal("信息价文件", File.ReadAllText(target, Encoding.UTF8));
+                    Assert.Equal("/api/file?id=7", seenPath);
+                    Assert.Equal("", seenToken);
+                }
+                finally
+                {
+                    File.Delete(target);
+                }
+            }
+        }
+
+        [Fact]
+        public void Download_WhenNoServerAnswers_ThrowsInsteadOfReturningFalse()
+        {
+            string target = Path.Combine(Path.GetTempPath(), "raldaza-ws-" + Guid.NewGuid().ToString("N") + ".bin");
+            Assert.Throws<WebException>(() => WebRequestUtils.DownloadFileToLocal(target, "http://localhost:" + FreePort() + "/none"));
+            Assert.False(File.Exists(target));
+        }
+    }
+}
