@@ -29,7 +29,7 @@ namespace RaldaZa.QD2013.WorkSpace
         /// <summary>
         /// 公式汇总信息
         /// </summary>
-        private EstimateSummaryInfo hzInfo;
+        private DalrenorGsHzInfo hzInfo;
         /// <summary>
         /// Leaves TreeList and hzInfo null, so both must be set before any member that reads them
         /// is used.

@@ -154,7 +154,7 @@ namespace RaldaZa.QD2013.WorkSpace
             }
         }
 
-        public EstimateSummaryInfo EstimateInfo
+        public DalrenorGsHzInfo EstimateInfo
         {
             // Reads the summary info straight from the tree list, so it follows whatever
             // subProjectTreeList is showing at the moment and has no copy kept on this form.
