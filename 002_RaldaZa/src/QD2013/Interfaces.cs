@@ -27,6 +27,22 @@ namespace RaldaZa.QD2013
     public interface IAppAction : IBaseAction
     {
       void PerformAction(IAppWorkspace appWorkspace);
+
+      /// <summary>
+      /// The text of the menu item that runs the action.
+      /// </summary>
+      string MenuItemText { get; }
+
+      /// <summary>
+      /// The access the action needs: 0 runs under the model check's NewTime mode, any other value
+      /// under NewTime1.
+      /// </summary>
+      int ExecAccess { get; }
+
+      /// <summary>
+      /// Whether the opened document is recalculated after the action has run.
+      /// </summary>
+      bool OnCalc { get; }
     }
 
     public interface IAppWait

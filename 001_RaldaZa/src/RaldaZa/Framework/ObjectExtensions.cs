@@ -38,6 +38,51 @@ namespace RaldaZa.Framework
         }
 
         /// <summary>
+        /// The object's text; "" for null.
+        /// </summary>
+        public static string AsString(this object value)
+        {
+            return value == null ? "" : value.ToString();
+        }
+
+        /// <summary>
+        /// The object as a whole number: an integer or whole-number text (invariant culture); 0 for
+        /// null, empty text or anything that does not convert.
+        /// </summary>
+        public static int AsInt32(this object value)
+        {
+            if (value == null)
+            {
+                return 0;
+            }
+            if (value is int)
+            {
+                return (int)value;
+            }
+            int result;
+            if (value is string)
+            {
+                return int.TryParse(((string)value).Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : 0;
+            }
+            try
+            {
+                return Convert.ToInt32(value, CultureInfo.InvariantCulture);
+            }
+            catch (FormatException)
+            {
+                return 0;
+            }
+            catch (InvalidCastException)
+            {
+                return 0;
+            }
+            catch (OverflowException)
+            {
+                return 0;
+            }
+        }
+
+        /// <summary>
         /// The text converted to T with the current culture; defValue when it is empty or does not
         /// convert.
         /// </summary>

@@ -31,6 +31,7 @@ using RaldaZa.QD2013.QDCommon.Setting;
 using RaldaZa.QD2013.QDDesktop.Forms;
 using RaldaZa.QD2013.QDLock;
 using RaldaZa.QD2013.QDLock.Zbqd;
+using MyIdentInfo = RaldaZa.QD2013.QDLock.Zbqd.MyIdentInfo;
 using RaldaZa.QD2013.QDService;
 using DevExpress.XtraTreeList.Nodes;
 using Microsoft.VisualBasic;
@@ -869,13 +870,13 @@ namespace RaldaZa.QD2013
             // Empty commands and this client's own commands are always allowed. Other QdCommands
             // need at least one record from GetOnlyByCommand; non-QdCommand actions are always
             // allowed.
-            if (string.IsNullOrWhiteSpace(action.Command))
+            if (string.IsNullOrWhiteSpace(action.CmdName))
             {
                 return true;
             }
             if (action is QdCommand)
             {
-                if (Common.IsMyClient(((QdCommand)action).Command))
+                if (Common.IsMyClient(((QdCommand)action).CmdName))
                 {
                     return true;
                 }
@@ -940,7 +941,7 @@ namespace RaldaZa.QD2013
             DynamicInterceptDispatch.Dispatch(DynamicType.Action, this._dataProvider.CurrentDocumentWorkspace.CurrentDocument, new object[]
             {
                 action.MenuItemText,
-                action.Command
+                action.CmdName
             }, delegate
             {
                 // Runs the action, then keeps repeating it while the last run succeeded and the
@@ -1685,7 +1686,7 @@ namespace RaldaZa.QD2013
                     if (!ClientService.Instance.ProcessLogin().IsSucceed)
                     {
                         this.WindowState = FormWindowState.Minimized;
-                        object loginResult = Framework.Common.ProcessSecurity(delegate
+                        object loginResult = Framework.Common.SysUtils.ProcessSecurity(delegate
                         {
                             ClientService.Instance.Login();
                         });
@@ -1728,7 +1729,7 @@ namespace RaldaZa.QD2013
                     }
                     return;
                 }
-                object result = Framework.Common.ProcessSecurity(delegate
+                object result = Framework.Common.SysUtils.ProcessSecurity(delegate
                 {
                     ClientService.Instance.Login();
                 });
@@ -2218,6 +2219,75 @@ namespace RaldaZa.QD2013
         {
             // True only for one fixed work number, and false when there is no session.
             return Session.dataProvider != null && Session.dataProvider.GetGongHao() == "888888";
+        }
+        /// <summary>
+        /// The update component: the server's and the installed version, the updater, the base
+        /// system's state; it talks to the update service of System.ini.
+        /// </summary>
+        private readonly SDSimpleUpdate.SimpleUpdate ziwai = new SDSimpleUpdate.SimpleUpdate(Framework.AppManager.SystemIni.GetIni().GetUri(true));
+        /// <summary>
+        /// PerformActionAsync's thread: the action runs on the window's thread.
+        /// </summary>
+        private void IntalPerformAction(IAppAction action)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<IAppAction>(this.PerformAction), action);
+                return;
+            }
+            this.PerformAction(action);
+        }
+        /// <summary>
+        /// A workspace's document is about to change: the active settings of the new document are
+        /// loaded.
+        /// </summary>
+        private void DocumentWorkspace_DocumentChanging(object sender, EventArgs<Document> e)
+        {
+            if (e != null && e.Arg != null)
+            {
+                this.DoLoadActiveSetting(e.Arg);
+            }
+        }
+        /// <summary>
+        /// The project list (the 工程台账 action; with loadListlib the bill library can be imported
+        /// from it, 工程台账1 without).
+        /// </summary>
+        private void ShowOpenFileList(bool loadListlib)
+        {
+            this.InvokeAction(loadListlib ? "工程台账" : "工程台账1");
+        }
+        /// <summary>
+        /// A document already open under the same file is brought to the front; otherwise it opens in
+        /// a new workspace.
+        /// </summary>
+        private bool CheckOpenfile(Document document)
+        {
+            foreach (DocumentWorkspace documentWorkspace in this._documentWorkspaces)
+            {
+                Document opened = documentWorkspace.OpenedDocument;
+                if (opened != null && !string.IsNullOrEmpty(opened.FileName) && string.Equals(opened.FileName, document.FileName, StringComparison.OrdinalIgnoreCase))
+                {
+                    this.ActiveDocumentWorkspace = documentWorkspace;
+                    documentWorkspace.WorkForm.Show(this.pnlClient, DockState.Document);
+                    return false;
+                }
+            }
+            return this.OpenFileInNewWorkspace(document, true);
+        }
+        /// <summary>
+        /// The index analysis menu belongs to the QD2103 programs only.
+        /// </summary>
+        private void Init指标分析菜单()
+        {
+            this.tsmiZBFX.Visible = this.IsDoZBFX();
+        }
+        /// <summary>
+        /// A lock whose licence reports a wrong identification code (disk or machine changed) needs
+        /// its new machine information posted.
+        /// </summary>
+        private bool ckIsNeedPostNewIdent(string dogNo)
+        {
+            return !string.IsNullOrEmpty(dogNo) && JjLock.CheckLicError(dogNo) == 1;
         }
         /// <summary>
         /// Must match the Win32 COPYDATASTRUCT layout field for field (pointer, int, pointer), or

@@ -8,7 +8,7 @@ namespace RaldaZa.QD2013
     /// 登录使用的应用程序行为
     /// </summary>
     [DocReadOnllCanExecute]
-    public abstract class AppWorkspaceAction : AppBaseAction, IAppAction, IBaseAction
+    public abstract class AppWorkspaceAction : AppBaseAction, IAppAction, IBaseAction, RaldaZa.QD2013.QdViewShare.Command.ICommand
     {
         /// <summary>
         /// 登录使用的应用程序行为
@@ -34,6 +34,24 @@ namespace RaldaZa.QD2013
         /// passed to subclasses, because that attribute's usage sets Inherited to false.
         /// </summary>
         public abstract void PerformAction(IAppWorkspace appWorkspace);
+
+        /// <summary>
+        /// The command's name, unless the action names its menu item otherwise.
+        /// </summary>
+        public virtual string MenuItemText
+        {
+            get { return this.CmdName; }
+        }
+
+        public virtual int ExecAccess
+        {
+            get { return 0; }
+        }
+
+        public virtual bool OnCalc
+        {
+            get { return false; }
+        }
 
         #endregion
     }

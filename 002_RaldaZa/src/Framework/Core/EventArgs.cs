@@ -15,13 +15,20 @@ namespace RaldaZa.Framework.Core
         /// </summary>
         TArg _Arg;
 
+        public EventArgs()
+        {
+        }
+
+        public EventArgs(TArg arg)
+        {
+            _Arg = arg;
+        }
+
         /// <summary>
         /// Arg
         /// </summary>
         public TArg Arg
         {
-            // No constructor or setter assigns _Arg, so Arg returns default(TArg) unless a
-            // subclass sets it.
             get { return _Arg; }
         }
     }

@@ -248,5 +248,22 @@ namespace RaldaZa.Framework.Common
             // entry.
             return InputBoxFrm.ShowInputBox(title, prompt, value, checkFunc);
         }
+
+        /// <summary>
+        /// Runs the action and hands back what it threw instead of throwing it: the exception, or
+        /// null when the action finished.
+        /// </summary>
+        public static object ProcessSecurity(Action action)
+        {
+            try
+            {
+                action();
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return ex;
+            }
+        }
     }
 }
