@@ -10,6 +10,9 @@ using RaldaZa.Framework.Modality;
 using RaldaZa.Framework.Progress;
 using RaldaZa.QD2013.Lock;
 using RaldaZa.QD2013.QDLock;
+using RaldaZa.QD2013.QDLock.Zbqd;
+using RaldaZa.QD2013.Main;
+using RaldaZa.QD2013.Main.Checking;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -151,6 +154,91 @@ namespace RaldaZa.Tests
             var first = module.LoadComponent(present, false);
             Assert.IsType<AppSystemInfo>(first);
             Assert.Same(first, module.LoadComponent(present, true));
+        }
+
+        [Fact]
+        public void ClientLayer_WithoutLock_LicensesNothingAndReadsNoIdentity()
+        {
+            Assert.False(CheckVersionUtil.CheckSevice(ClientData.服务定额问题解答302));
+            Assert.False(CheckVersionUtil.IsExistMIMenu("miFile"));
+            Assert.True(new SystemCfg(new SystemIni(Path.GetTempFileName())).IsRoleFunLocked(ClientData.子系统锁_业绩备案导则));
+
+            bool called = false;
+            IdentInfo ident;
+            Assert.False(new CheckMyIdent(p => called = true).CheckZbqdLock(out ident));
+            Assert.Null(ident);
+            Assert.False(new ModelLicenseExprCheck(() => called = true).RunCheck());
+            Assert.False(called);
+            Assert.Empty(IdentInfoUtil.ReadAndCheckIdents());
+        }
+
+        [Fact]
+        public void ClientService_LicenceCodeSignIn_IsRefusedAndLeavesNoUser()
+        {
+            ClientData.ConfigClient.Properties.Remove(ClientService.LicenseCodeKey);
+            Assert.False(ClientService.Instance.ProcessLogin().IsSucceed);
+
+            ClientData.ConfigClient.Properties[ClientService.LicenseCodeKey] = "ABCD-EFGH";
+            Assert.False(ClientService.Instance.ProcessLogin().IsSucceed);
+            Assert.Null(Session.dataProvider.Properties[SessionData.用户名]);
+            Assert.Equal(ClientData.NoUserId, ClientData.UserId);
+            Assert.Null(Session.dataProvider.GetGongHao());
+        }
+
+        [Fact]
+        public void Common_OwnCommandsHaveNoOrThisClientsPrefix()
+        {
+            Assert.True(Common.IsMyClient("miFile"));
+            Assert.True(Common.IsMyClient("zbqd.about.about"));
+            Assert.False(Common.IsMyClient("gczj.about.about"));
+            Assert.False(Common.IsMyClient(" "));
+        }
+
+        [Fact]
+        public void SystemCfg_ReadsTheSystemSectionWithDefaults()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, "[System]\nEasyType=1\nIfCheckDocDelChar=x\nNeedShowExpirationInfo=n\n");
+            var cfg = new SystemCfg(new SystemIni(path));
+            Assert.Equal(1, cfg.EasyType);
+            Assert.Equal(0, cfg.IfCheckDocDelChar);
+            Assert.False(cfg.NeedShowExpirationInfo);
+            Assert.True(new SystemCfg(new SystemIni(path + ".none")).NeedShowExpirationInfo);
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void IdentCheck_NamesTheLocksLicenceErrors()
+        {
+            Assert.Equal("授权正常", new IdentCheck(null, 0).StateText);
+            Assert.Equal("标识码错误", new IdentCheck(null, 1).StateText);
+            Assert.Equal("授权终止", new IdentCheck(null, 3).StateText);
+            Assert.Equal("授权错误(7)", new IdentCheck(null, 7).StateText);
+        }
+
+        [Fact]
+        public void InterceptDispatch_InterceptorSeesTheModelCheckAndCanStopTheAction()
+        {
+            var check = new ModelCheck { DynamicAction = DynamicAction.NewTime1 };
+            new DynamicRefUtil().AddModelCheck(check);
+            DynamicDispatchEventArgs seen = null;
+            EventHandler<DynamicDispatchEventArgs> cancel = (s, e) => { seen = e; e.Cancel = true; };
+            DynamicInterceptDispatch.Intercepting += cancel;
+            int ran = 0;
+            try
+            {
+                Assert.False(DynamicInterceptDispatch.Dispatch(DynamicType.Action, "doc", new object[] { "menu", "cmd" }, () => ran++));
+            }
+            finally
+            {
+                DynamicInterceptDispatch.Intercepting -= cancel;
+                new DynamicRefUtil().AddModelCheck(null);
+            }
+            Assert.Equal(0, ran);
+            Assert.Same(check, seen.ModelCheck);
+            Assert.Equal("cmd", seen.Args[1]);
+            Assert.True(DynamicInterceptDispatch.Dispatch(DynamicType.Action, "doc", new object[0], () => ran++));
+            Assert.Equal(1, ran);
         }
     }
 }
