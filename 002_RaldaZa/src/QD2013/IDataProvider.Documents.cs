@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013
@@ -44,5 +46,26 @@ namespace RaldaZa.QD2013
         void RaiseDocumentChangedEvent(object sender, Document document);
 
         void RaiseDocumentClosedEvent(Document document);
+
+        /// <summary>
+        /// Checks and saves the document; the saved file's name, null when it was not saved.
+        /// </summary>
+        string CheckAndSaveDocument(Document document);
+
+        /// <summary>
+        /// Checks and saves the document within the transaction; null when it was not saved.
+        /// </summary>
+        string CheckAndSaveDocument(Document document, SqlTran sqlTran);
+
+        /// <summary>
+        /// Calculates the document as the arguments ask; callback is called when a background
+        /// calculation ends.
+        /// </summary>
+        IAsyncResult DoCalcDocumentBackground(DoCalcEventArgs e, AsyncCallback callback = null);
+
+        /// <summary>
+        /// The document's index analysis records of the command (e.g. ZbfxIndex.Index.HesRgfxsValue).
+        /// </summary>
+        IList GetZbfxByCommand(Document document, string command);
     }
 }

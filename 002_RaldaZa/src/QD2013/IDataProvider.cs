@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using RaldaZa.QD2013.Main;
+using RaldaZa.QD2013.QdViewShare.Command;
 
 namespace RaldaZa.QD2013
 {
@@ -60,5 +63,32 @@ namespace RaldaZa.QD2013
         /// Stops the automatic calculation sending its notices to the window with this handle.
         /// </summary>
         void UnRegAutoCalcFed(IntPtr handle);
+
+        /// <summary>
+        /// The state of the current project file.
+        /// </summary>
+        DataProviderStatus CurrentStatus { get; }
+
+        /// <summary>
+        /// The wait window of a long ledger step; null when none is shown.
+        /// </summary>
+        AutoWaiter LegerWaiter { get; }
+
+        /// <summary>
+        /// The automatic calculation's flag, cleared while an action runs.
+        /// </summary>
+        AutoCalcFlagService wxjServ { get; }
+
+        /// <summary>
+        /// Opens a transaction that several saves share; SaveToDb commits it.
+        /// </summary>
+        SqlTran CreateTran();
+
+        void SaveToDb(SqlTran sqlTran);
+
+        /// <summary>
+        /// The records of the work number or address the command may run for; empty when it may not.
+        /// </summary>
+        IList GetOnlyByCommand(QdCommand command);
     }
 }
