@@ -58,7 +58,7 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Linq;
 using System.Runtime.Remoting;
-using AppSetting = Framework.AppSeting.AppSetting;
+using AppSetting = RaldaZa.Framework.AppSeting.AppSetting;
 using Application = System.Windows.Forms.Application;
 using Control = System.Windows.Forms.Control;
 using Encoding = System.Text.Encoding;
@@ -634,6 +634,18 @@ namespace RaldaZa.QD2013
         {
             this.ShowPopMsg(text, caption, false);
         }
+        /// <summary>
+        /// Shows the message in the alert window at the screen's lower right; with toFront the main
+        /// window is brought to the front first.
+        /// </summary>
+        public void ShowPopMsg(string text, string caption, bool toFront)
+        {
+            if (toFront)
+            {
+                this.BringToFront();
+            }
+            this.alertControl1.Show(this, caption, text);
+        }
         public Control FindControl()
         {
             return this;
@@ -856,7 +868,7 @@ namespace RaldaZa.QD2013
             {
                 // Runs on a new foreground thread with the caller's culture. The process stays
                 // alive until it finishes.
-                new Thread(delegate
+                new Thread(delegate()
                 {
                     this.IntalPerformAction(action);
                 })
