@@ -5,10 +5,11 @@ using System.Linq;
 using System.Linq.Expressions;
 using RaldaZa.Framework.Core;
 using System.Xml.Serialization;
+using RaldaZa.QD2013.Model.ModelInterface;
 
 namespace RaldaZa.QD2013.Model {
     [Serializable]
-    public class Element : QObject, IElement, IElementOrListBase, ISetCalcState, ICanCalcItem {
+    public class Element : QObject, IElement, IElementOrListBase, ISetCalcState, ICanCalcItem, ILogicObject {
         [NonSerialized]
         [XmlIgnore]
         public List<string> CheckResults;
@@ -19,6 +20,19 @@ namespace RaldaZa.QD2013.Model {
             : base(owner) { }
 
         public virtual void ClearLinks() { }
+
+        /// <summary>
+        /// Raised before the element's state is changed, so that recall records can keep what
+        /// it was.
+        /// </summary>
+        public event Action On;
+
+        /// <summary>
+        /// Set on an owner whose element lists create their new items themselves (see
+        /// ElementList.AddItem); off by default.
+        /// </summary>
+        [XmlIgnore]
+        public bool IsRichMany { get; set; }
 
         private Dictionary<string, string> attributes;
 
@@ -156,7 +170,7 @@ namespace RaldaZa.QD2013.Model {
         protected void RemoveElementInList() {
             IElementList list = this.OwnerAsElementList();
             if(list != null && list.Contains(this)) {
-                list.Remove(this);
+            list.Remove(this);
             }
             this.Removed = true;
         }
@@ -323,7 +337,7 @@ namespace RaldaZa.QD2013.Model {
         }
 
         public virtual string GetTypeNote() {
-            return DbEumnConverter.StringValueOfEnum(GetElementType());
+            return RaldaZa.Framework.Core.Extension.EnumHelper.GetDescription(GetElementType());
         }
 
         public virtual void InternalSetCalcState(bool calced) { }
@@ -352,34 +366,34 @@ namespace RaldaZa.QD2013.Model {
             if(this is ICanCalcItem) {
                 if(calced) {
                     if(isReversal) {
-                        // With SetFee off and a non-empty SetFeeItem, only the first CanCalcItem
+                        // With SetFee off and a non-empty SetFeeItem, only the first CustomValueElement
                         // found whose name is in the list is reset, together with its subtree, not
                         // every match. If none is found, the ?. makes this a no-op.
                         if(this.SystemParam.SetFee == false && this.SystemParam.SetFeeItem.Count > 0) {
-                            this.FindElement<CanCalcItem>(i => {
+                            this.FindElement<CustomValueElement>(i => {
                                 return this.SystemParam.SetFeeItem.Contains(i.Name);
                             },
-                            false, true)?.ForEachElements<CanCalcItem>(i => {
+                            false, true)?.ForEachElements<CustomValueElement>(i => {
                                 i.Calced = false;
                             }, true, true, false);
                         } else {
-                            this.ForEachElements<CanCalcItem>(i => {
+                            this.ForEachElements<CustomValueElement>(i => {
                                 i.Calced = false;
                             }, true, true, false);
                         }
 
                     } else {
-                        // Mirror of the reversal branch. Only the first CanCalcItem whose name is
+                        // Mirror of the reversal branch. Only the first CustomValueElement whose name is
                         // not in SetFeeItem, and its subtree, is marked.
                         if(this.SystemParam.SetFee == false && this.SystemParam.SetFeeItem.Count > 0) {
-                            this.FindElement<CanCalcItem>(i => {
+                            this.FindElement<CustomValueElement>(i => {
                                 return !this.SystemParam.SetFeeItem.Contains(i.Name);
                             },
-                            false, true)?.ForEachElements<CanCalcItem>(i => {
+                            false, true)?.ForEachElements<CustomValueElement>(i => {
                                 i.Calced = calced;
                             }, true, true, false);
                         } else {
-                            this.ForEachElements<CanCalcItem>(i => {
+                            this.ForEachElements<CustomValueElement>(i => {
                                 i.Calced = calced;
                             }, true, true, false);
                         }
@@ -387,7 +401,7 @@ namespace RaldaZa.QD2013.Model {
                 } else {
                     // Self is not included here, unlike the calced branches, which pass isSelf
                     // true.
-                    this.ForEachElements<CanCalcItem>(i => {
+                    this.ForEachElements<CustomValueElement>(i => {
                         i.Calced = calced;
                     },
                     false, true);
@@ -456,7 +470,7 @@ namespace RaldaZa.QD2013.Model {
         /// match. Otherwise IndexOf gives -1 and the result is null.
         /// </summary>
         public Element PrevElement(Predicate<Element> match) {
-            IElementList list = OwnerAsElementList().OfType<Element>().Where(it => match(it)).ToElementList();
+            List<Element> list = OwnerAsElementList().OfType<Element>().Where(it => match(it)).ToList();
             int index = list.IndexOf(this);
             if(index > 0) {
                 return list[index - 1] as Element;
@@ -469,7 +483,7 @@ namespace RaldaZa.QD2013.Model {
         }
 
         public Element NextElement(Predicate<Element> match) {
-            IElementList list = OwnerAsElementList().OfType<Element>().Where(it => match(it)).ToElementList();
+            List<Element> list = OwnerAsElementList().OfType<Element>().Where(it => match(it)).ToList();
             int index = list.IndexOf(this);
             // The index >= 0 test is needed because -1 would otherwise pass the Count - 1 check
             // and return the first element.
@@ -862,113 +876,105 @@ namespace RaldaZa.QD2013.Model {
         int IElement.RemoveThis() {
             return DeleteElement();
         }
+
+        object IElement.Element {
+            get { return this; }
+        }
         #endregion
 
         private bool IsWholeProject(Element p) {
             return p is WholeProject;
         }
 
-            [System.NonSerialized]
-            private GcCatalog _catalogSet;
+        [System.NonSerialized]
+        private GcCatalog _catalogSet;
 
-            /// <summary>
-            /// The nearest GcCatalog above this element, unless one was set.
-            /// </summary>
-            [System.Xml.Serialization.XmlIgnore]
-            public GcCatalog Catalog
-            {
-                get { return this._catalogSet ?? this.ReversalParent<GcCatalog>(false); }
-                set { this._catalogSet = value; }
-            }
-
-            [System.NonSerialized]
-            private Document _parentDocumentSet;
-
-            /// <summary>
-            /// The nearest Document above this element, unless one was set.
-            /// </summary>
-            [System.Xml.Serialization.XmlIgnore]
-            public Document ParentDocument
-            {
-                get { return this._parentDocumentSet ?? this.ReversalParent<Document>(false); }
-                set { this._parentDocumentSet = value; }
-            }
-
-            // Plain values the callers read and write; each keeps the value last set.
-            public string CalcFormula { get; set; }
-            public string ClrSource { get; set; }
-            public string CompFormula { get; set; }
-            public bool CustomAnalze { get; set; }
-            public string DW { get; set; }
-            public double DWXS { get; set; }
-            public string DwSource { get; set; }
-            public ElementType ElementType { get; set; }
-            public string EngQty1 { get; set; }
-            public string EngQty2 { get; set; }
-            public string GcBhWbs { get; set; }
-            public string GclClrSource { get; set; }
-            public bool IsAutoAdjustXs { get; set; }
-            public bool IsForever { get; set; }
-            public bool IsGsRow { get; set; }
-            public bool IsRation { get; set; }
-            public bool IsReportNotSn { get; set; }
-            public string IsXmFaMc { get; set; }
-            public bool IsZeroLeaf { get; set; }
-            public int Is甲供分包 { get; set; }
-            public string LJSD { get; set; }
-            public int Level { get; set; }
-            public string MC { get; set; }
-            public string ParentID { get; set; }
-            public static string Propertyname_IsRequired { get; set; }
-            public static string Propertyname_IsVisble { get; set; }
-            public static string Propertyname_LockModel { get; set; }
-            public double SL { get; set; }
-            public double SQDJ { get; set; }
-            public double SwitchSHDJ { get; set; }
-            public double TZXS { get; set; }
-            public string Tag { get; set; }
-            public string Type { get; set; }
-            public string Value { get; set; }
-            public bool Verified { get; set; }
-            public string XmLsxs { get; set; }
-            public string csrs { get; set; }
-            public string dj { get; set; }
-            public string fbfxgczl { get; set; }
-            public string gcl { get; set; }
-            public string glfjclf { get; set; }
-            public string hj { get; set; }
-            public string jxfhsf { get; set; }
-            public string qtf { get; set; }
-            public string rgf { get; set; }
-            public string zcclf { get; set; }
-            public string zjf { get; set; }
-        public string CompRation { get; set; }
-        public bool Xh { get; set; }
+        /// <summary>
+        /// The nearest GcCatalog above this element, unless one was set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcCatalog Catalog
+        {
+            get { return this._catalogSet ?? this.ReversalParent<GcCatalog>(false); }
+            set { this._catalogSet = value; }
         }
 
-        [Serializable]
-        public class ValuationElement : IdentElement {
-            [NonSerialized]
-            [XmlIgnore]
-            public bool IsCalcing;
+        [System.NonSerialized]
+        private Document _parentDocumentSet;
 
-            /// <summary>
-            /// 如果该实体派生自DBCalcableElement,则这个值必须保持和数据库中的一致
-            /// 任何改变金额的操作必须选中数据库中的值，并完成相应的Undo操作
-            /// 通过属性mod改变时，需要完成该步骤
-            /// 可能导致金额变化的属性，需要在Undo值中赋值，通过重写Calc方法完成取值？？
-            /// 凡是来自数据库的值，必须重写该Undo逻辑
-            /// </summary>
-            private double je;
+        /// <summary>
+        /// The nearest Document above this element, unless one was set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Document ParentDocument
+        {
+            get { return this._parentDocumentSet ?? this.ReversalParent<Document>(false); }
+            set { this._parentDocumentSet = value; }
+        }
 
-            [TreeLeafNode]
-            public double JE {
-                get {
-                    return this.je;
-                }
-                set {
-                    this.je = value;
-                }
+        // Plain values the callers read and write; each keeps the value last set.
+        public string CalcFormula { get; set; }
+        public string ClrSource { get; set; }
+        public string CompFormula { get; set; }
+        public bool CustomAnalze { get; set; }
+        public string DwSource { get; set; }
+        public ElementType ElementType { get; set; }
+        public string EngQty1 { get; set; }
+        public string EngQty2 { get; set; }
+        public string GcBhWbs { get; set; }
+        public string GclClrSource { get; set; }
+        public bool IsAutoAdjustXs { get; set; }
+        public bool IsForever { get; set; }
+        public bool IsGsRow { get; set; }
+        public bool IsRation { get; set; }
+        public bool IsReportNotSn { get; set; }
+        public string IsXmFaMc { get; set; }
+        public bool IsZeroLeaf { get; set; }
+        public int Is甲供分包 { get; set; }
+        public string ParentID { get; set; }
+        public static string Propertyname_IsRequired { get; set; }
+        public static string Propertyname_IsVisble { get; set; }
+        public static string Propertyname_LockModel { get; set; }
+        public double SwitchSHDJ { get; set; }
+        public string Tag { get; set; }
+        public string Type { get; set; }
+        public string XmLsxs { get; set; }
+        public string csrs { get; set; }
+        public string dj { get; set; }
+        public string fbfxgczl { get; set; }
+        public string gcl { get; set; }
+        public string glfjclf { get; set; }
+        public string jxfhsf { get; set; }
+        public string qtf { get; set; }
+        public string rgf { get; set; }
+        public string zcclf { get; set; }
+        public string zjf { get; set; }
+        public string CompRation { get; set; }
+    }
+
+    [Serializable]
+    public class ValuationElement : IdentElement {
+        [NonSerialized]
+        [XmlIgnore]
+        public bool IsCalcing;
+
+        /// <summary>
+        /// 如果该实体派生自DBCalcableElement,则这个值必须保持和数据库中的一致
+        /// 任何改变金额的操作必须选中数据库中的值，并完成相应的Undo操作
+        /// 通过属性mod改变时，需要完成该步骤
+        /// 可能导致金额变化的属性，需要在Undo值中赋值，通过重写Calc方法完成取值？？
+        /// 凡是来自数据库的值，必须重写该Undo逻辑
+        /// </summary>
+        private double je;
+
+        [TreeLeafNode]
+        public double JE {
+            get {
+                return this.je;
+            }
+            set {
+                this.je = value;
+            }
         }
         /// <summary>
         /// 内部调用，内容计算金额值
