@@ -1,6 +1,7 @@
 using RaldaZa.Framework;
 using RaldaZa.Framework.App;
 using RaldaZa.Framework.Core;
+using RaldaZa.Framework.Core.Common;
 using RaldaZa.QD2013.DocViewInfo;
 using RaldaZa.QD2013.Lock;
 using RaldaZa.QD2013.Main;
