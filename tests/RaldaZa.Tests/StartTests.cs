@@ -170,6 +170,7 @@ namespace RaldaZa.Tests
             Assert.False(new ModelLicenseExprCheck(() => called = true).RunCheck());
             Assert.False(called);
             Assert.Empty(IdentInfoUtil.ReadAndCheckIdents());
+            Assert.False(LoginInfo.Instance.MdSaveLicenceExprInfo(true));
         }
 
         [Fact]
