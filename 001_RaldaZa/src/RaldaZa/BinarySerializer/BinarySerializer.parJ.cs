@@ -1,3 +1,4 @@
+using RaldaZa.BinarySerializer.PerformanceStatistics;
 using System.IO;
 using System.Runtime.CompilerServices;
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using RaldaZa.Properties;
 using NPOI.SS.Formula;
 
 namespace RaldaZa.QdParametric

@@ -1,3 +1,5 @@
+using RaldaZa.UIControl.Properties;
+using DevExpress.XtraGrid.Views.Grid;
 using System;
 using System.Collections.Generic;
 using System.Data;

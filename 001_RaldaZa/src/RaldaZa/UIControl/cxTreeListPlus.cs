@@ -3,6 +3,13 @@ namespace RaldaZa.UIControl
 	using System.ComponentModel;
 	using System.ComponentModel.Design;
 	using System.Diagnostics;
+	using DevExpress.Utils;
+	using DevExpress.Utils.Drawing;
+	using DevExpress.Utils.Menu;
+	using DevExpress.Utils.Serializing;
+	using DevExpress.XtraTreeList;
+	using DevExpress.XtraTreeList.Columns;
+	using DevExpress.XtraTreeList.Nodes;
 	using System.Windows.Forms;
 	using System.Runtime.CompilerServices;
 

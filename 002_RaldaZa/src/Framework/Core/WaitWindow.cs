@@ -3,7 +3,6 @@ using System.Management.Instrumentation;
 using System.Windows.Forms;
 using RaldaZa.Framework.Common;
 using RaldaZa.Framework.Common.SystemLayer;
-using RaldaZa.Framework.ExceptionStore;
 
 namespace RaldaZa.Framework.Core
 {

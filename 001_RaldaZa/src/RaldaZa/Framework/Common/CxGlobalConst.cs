@@ -1,5 +1,11 @@
 using System;
+using RaldaZa.Framework.UnitLinkers;
+using CxxjDbLibrary;
+using RaldaZa.Framework.Con_Config;
 using RaldaZa.Framework.GcFindEngine;
+using RaldaZa.Framework.IO.System;
+using RaldaZa.Framework.ModalMessage;
+using RaldaZa.Framework.Cx.Config;
 using RaldaZa.Framework.Common;
 
 namespace RaldaZa.Framework.Common

@@ -6,6 +6,7 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Serialization;
 using RaldaZa.Framework.Serialization;
+using RaldaZa.Base;
 #endregion
 
 namespace RaldaZa.Framework.Core

@@ -4,6 +4,8 @@ using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Runtime.CompilerServices;
+using RazorEngine.Templating;
+using RazorEngine;
 
 namespace RaldaZa.Framework.Extension
 {

@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using RaldaZa.Runtime;
 
 namespace RaldaZa.Framework.Serialization
 {

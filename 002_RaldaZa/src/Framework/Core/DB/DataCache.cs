@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RaldaZa.Framework.Core.NORDAVEL;
 using RaldaZa.Framework.Core.Security;
 
 namespace RaldaZa.Framework.Core.DB

@@ -1,6 +1,5 @@
 using System.Data;
 using RaldaZa.Framework.Core.Base;
-using RaldaZa.Framework.Core.NORDAVEL;
 using RaldaZa.Framework.Core.Xml;
 
 namespace RaldaZa.Framework.Core.DB

@@ -2,7 +2,6 @@ using System.Data.Common;
 using System.Data.OleDb;
 using RaldaZa.Framework.Common.SystemLayer;
 using RaldaZa.Framework.Core.Base;
-using RaldaZa.Framework.Core.NORDAVEL;
 using RaldaZa.Framework.Core.Security;
 
 namespace RaldaZa.Framework.Core.DB

@@ -1,8 +1,12 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using System.Data.SQLite;
 using System.Collections.Generic;
 using RaldaZa.Framework.Core;
+using RaldaZa.Framework.Core.DBUtility;
+using CxCommand.FileManager;
+using CxxjBll.Main;
 using System.Diagnostics;
 using System.Linq;
 using System.Xml.Serialization;

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
 
 namespace RaldaZa.Framework.FileRecycle.Common
 {
