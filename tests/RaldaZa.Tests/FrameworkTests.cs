@@ -232,5 +232,16 @@ namespace RaldaZa.Tests
             var tooShort = header.Concat(new byte[5]).ToArray();
             Assert.False(RaldaZa.BinarySerializer.FileOperate.IsZipFile(ref tooShort));
         }
+
+        [Fact]
+        public void JjSeUtils_VerifiesOnlyTheUpperCaseSignOfTheSameText()
+        {
+            var sign = RaldaZa.Secure.JjSeUtils.DefaultSign("工程A|100.5");
+            Assert.Equal(32, sign.Length);
+            Assert.True(RaldaZa.Secure.JjSeUtils.DefaultVerify("工程A|100.5", sign.ToUpperInvariant()));
+            Assert.False(RaldaZa.Secure.JjSeUtils.DefaultVerify("工程A|100.6", sign.ToUpperInvariant()));
+            Assert.False(RaldaZa.Secure.JjSeUtils.DefaultVerify("工程A|100.5", sign.ToLowerInvariant()));
+            Assert.False(RaldaZa.Secure.JjSeUtils.DefaultVerify("工程A|100.5", null));
+        }
     }
 }
