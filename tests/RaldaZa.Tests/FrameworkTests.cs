@@ -243,5 +243,21 @@ namespace RaldaZa.Tests
             Assert.False(RaldaZa.Secure.JjSeUtils.DefaultVerify("工程A|100.5", sign.ToLowerInvariant()));
             Assert.False(RaldaZa.Secure.JjSeUtils.DefaultVerify("工程A|100.5", null));
         }
+
+        [Fact]
+        public void ReverseTransfer_SplitsRulesAndPicksTheParametersOfTheFirstWord()
+        {
+            var matching = new RaldaZa.QdParametric.ReverseTransfer.ConvertMatching();
+            Assert.Equal(new[] { "厚度", "宽度" }, matching.GetRegulars("墙", "厚度 宽度"));
+            Assert.Empty(matching.GetRegulars("墙", "$a:1"));
+            Assert.Empty(matching.GetRegulars("", "厚度"));
+
+            var result = new RaldaZa.QdParametric.ReverseTransfer.ConvertResult();
+            var words = new Dictionary<string, List<string>> { { "Thick", new List<string> { " 240 ", "120" } } };
+            Assert.Equal(new[] { "240", "120" }, result.GetParams(words, "Thick"));
+            Assert.Equal(new[] { "Width" }, result.GetParams(words, "Width"));
+            Assert.Equal(new[] { "PrptConf" }, result.GetParams(words, null));
+            Assert.Null(result.GetParams(new Dictionary<string, List<string>>(), "Thick"));
+        }
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Raldaza.Utils.Extensions;
 using System.Linq;
 
 namespace RaldaZa.QdParametric.ReverseTransfer
