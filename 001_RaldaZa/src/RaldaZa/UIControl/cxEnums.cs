@@ -1,0 +1,60 @@
+namespace RaldaZa.UIControl
+{
+    /// <summary>
+    /// Which way a <see cref="cxSplitter"/> divides: a horizontal bar between upper and lower
+    /// panes, or a vertical one between left and right.
+    /// </summary>
+    public enum cxSplitterDirection
+    {
+        Horizontal,
+        Vertical,
+    }
+
+    /// <summary>
+    /// How the hot zone (the collapse button) of a splitter is drawn.
+    /// </summary>
+    public enum cxSplitterHotZoneStyle
+    {
+        None,
+    }
+
+    /// <summary>
+    /// Where a collapsible splitter stands.
+    /// </summary>
+    public enum cxSplitterState
+    {
+        Collapsed,
+        Expanding,
+        Expanded,
+        Collapsing,
+    }
+
+    /// <summary>
+    /// The edge a <see cref="cxPanel"/> draws.
+    /// </summary>
+    public enum PanelBevel
+    {
+        None,
+        Lowered,
+        Raised,
+    }
+
+    /// <summary>
+    /// Where a node is inserted, relative to the node given.
+    /// </summary>
+    public enum InsertNodePosition
+    {
+        inpBefore,
+        inpAfter,
+    }
+
+    /// <summary>
+    /// Saves and restores the column layout of a tree grid.
+    /// </summary>
+    public interface ILayoutHelper
+    {
+        bool SaveLayout();
+
+        bool RestoreLayout();
+    }
+}
