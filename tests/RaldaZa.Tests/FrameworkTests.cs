@@ -259,5 +259,12 @@ namespace RaldaZa.Tests
             Assert.Equal(new[] { "PrptConf" }, result.GetParams(words, null));
             Assert.Null(result.GetParams(new Dictionary<string, List<string>>(), "Thick"));
         }
+
+        [Fact]
+        public void Processor_CountsTheLogicalProcessorsAndNamesThem()
+        {
+            Assert.Equal(Environment.ProcessorCount, RaldaZa.Framework.Common.SystemLayer.Processor.LogicalCpuCount);
+            Assert.NotNull(RaldaZa.Framework.Common.SystemLayer.Processor.CpuName);
+        }
     }
 }
