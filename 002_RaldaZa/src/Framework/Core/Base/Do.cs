@@ -1,4 +1,3 @@
-using RaldaZa.Framework.Core.Configuration;
 
 namespace RaldaZa.Framework.Core.Base
 {
