@@ -18,7 +18,6 @@ using RaldaZa.UIControl.CustomDesigner;
 using DevExpress.XtraTreeList.ViewInfo;
 using System.Runtime.CompilerServices;
 using System.ServiceModel;
-using Resource.UIControl;
 
 namespace RaldaZa.UIControl
 {
