@@ -266,5 +266,21 @@ namespace RaldaZa.Tests
             Assert.Equal(Environment.ProcessorCount, RaldaZa.Framework.Common.SystemLayer.Processor.LogicalCpuCount);
             Assert.NotNull(RaldaZa.Framework.Common.SystemLayer.Processor.CpuName);
         }
+
+        private enum PriceKind
+        {
+            [System.ComponentModel.Description("综合单价")]
+            Unit,
+            Total,
+        }
+
+        [Fact]
+        public void StringExtension_ReversesAndParsesEnumDescriptions()
+        {
+            Assert.Equal("价单合综", RaldaZa.Framework.Extension.StringExtension.Reverse("综合单价"));
+            Assert.Equal(PriceKind.Unit, RaldaZa.Framework.Extension.StringExtension.EnumDescParse("综合单价", PriceKind.Total));
+            Assert.Equal(PriceKind.Total, RaldaZa.Framework.Extension.StringExtension.EnumDescParse("Total", PriceKind.Unit));
+            Assert.Equal(PriceKind.Total, RaldaZa.Framework.Extension.StringExtension.EnumDescParse("未知", PriceKind.Total));
+        }
     }
 }

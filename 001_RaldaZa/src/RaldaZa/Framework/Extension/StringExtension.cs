@@ -1033,7 +1033,7 @@ namespace RaldaZa.Framework.Extension
         /// <returns></returns>
         public static string Reverse(this string input)
         {
-            return new string(input.ToCharArray().Reverse().ToArray());
+            return new string(Enumerable.Reverse(input.ToCharArray()).ToArray());
         }
         /// <summary>
         /// 判断是否包含
