@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace RaldaZa.UIControl
 {
     /// <summary>
-    /// 自定义查找面板: the form a <see cref="cxTreeList"/> searches its nodes with.
+    /// 自定义查找面板
     /// </summary>
     public class FindForm : Form
     {

@@ -1,12 +1,12 @@
 namespace RaldaZa.UIControl
 {
     /// <summary>
-    /// Keys the tree lists share.
+    /// 树表控件工具
     /// </summary>
     public static class TreeListControlUtils
     {
         /// <summary>
-        /// The field under which a node keeps the data row it shows.
+        /// 节点上存放绑定数据行的值名
         /// </summary>
         public const string NodeRowTag = "NodeRowTag";
     }

@@ -12,6 +12,7 @@ namespace RaldaZa.UIControl
 	using DevExpress.XtraTreeList.Nodes;
 	using System.Windows.Forms;
 	using System.Runtime.CompilerServices;
+	using DevExpress.XtraTreeList.Nodes;
 
 	/// <summary>
 	/// TreeList enchance control

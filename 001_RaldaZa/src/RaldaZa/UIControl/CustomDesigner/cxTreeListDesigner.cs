@@ -3,7 +3,7 @@ using System.Windows.Forms.Design;
 namespace RaldaZa.UIControl.CustomDesigner
 {
     /// <summary>
-    /// The designer a <see cref="cxTreeList"/> uses in the forms designer.
+    /// 晨曦树表控件的设计器
     /// </summary>
     public class cxTreeListDesigner : ControlDesigner
     {
