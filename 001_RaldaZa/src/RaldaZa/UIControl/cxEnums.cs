@@ -40,15 +40,6 @@ namespace RaldaZa.UIControl
     }
 
     /// <summary>
-    /// Where a node is inserted, relative to the node given.
-    /// </summary>
-    public enum InsertNodePosition
-    {
-        inpBefore,
-        inpAfter,
-    }
-
-    /// <summary>
     /// Saves and restores the column layout of a tree grid.
     /// </summary>
     public interface ILayoutHelper
