@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using RaldaZa.Framework.Common;
 using RaldaZa.Framework.Core.Base;
-using RaldaZa.Framework.Core.NORDAVEL;
 using RaldaZa.Framework.Core.Security;
 
 namespace RaldaZa.Framework.Core
