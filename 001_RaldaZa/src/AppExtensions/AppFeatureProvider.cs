@@ -1,14 +1,10 @@
 using System.Windows.Forms;
 using Microsoft.Win32;
-using RaldaZa.Framework.Common.Security;
 using RaldaZa.Framework.UIBase;
 using RaldaZa.QD2013;
 using RaldaZa.Framework.Common;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.Debug;
 using DevExpress.XtraEditors;
 using System.ServiceModel;
-using A8nJhEtaniFXiQlsXtV;
 using App.NativeBridge;
 
 namespace AppExtensions

@@ -1,9 +1,6 @@
 using System;
 using DevExpress.XtraEditors;
-using RaldaZa.QD2013.UserControls.DocSecurity;
 using System.Windows.Forms;
-using A8nJhEtaniFXiQlsXtV;
-using QdDocSecurity.Override;
 
 namespace DataModels
 {

@@ -2,7 +2,6 @@ namespace Filtering
 {
     using RaldaZa.QD2013;
     using RaldaZa.QD2013.Model;
-    using RaldaZa.QD2013.Properties;
     using System.Diagnostics;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;

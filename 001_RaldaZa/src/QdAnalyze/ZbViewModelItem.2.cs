@@ -1,4 +1,3 @@
-using RaldaZa.Main;
 using RaldaZa.QD2013.Model;
 
 namespace QdAnalyze

@@ -1,4 +1,3 @@
-using SJTools;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.Data;

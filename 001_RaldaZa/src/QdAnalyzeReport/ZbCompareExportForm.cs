@@ -6,12 +6,7 @@ using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList;
-using TalroraAppAPI;
-using TalroraGL.Technology.Scm.ClientService;
-using TalroraGL.Technology.Scm.Common;
 using Newtonsoft.Json;
-using QdAnalyzeReport.Model;
-using QdCommon.Common;
 
 namespace QdAnalyzeReport
 {

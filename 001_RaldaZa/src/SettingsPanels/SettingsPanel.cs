@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013;
-using A8nJhEtaniFXiQlsXtV;
 namespace SettingsPanels
 {
     /// <summary>

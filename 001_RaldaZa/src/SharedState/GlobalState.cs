@@ -2,7 +2,6 @@
 using System.Windows.Forms;
 using RaldaZa.Framework.Common;
 using NPOI.HSSF.Util;
-using RaldaZa.Framework.Common.Security;
 using System.Web.Security;
 using DevExpress.XtraEditors;
 using DevExpress.XtraSpreadsheet;

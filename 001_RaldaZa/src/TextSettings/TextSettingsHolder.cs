@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using RaldaZa.Framework.Common;
-using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.Model;
-using A8nJhEtaniFXiQlsXtV;
 
 namespace TextSettings
 {

@@ -16,7 +16,6 @@ using NPOI.HSSF.UserModel;
 using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
-using SJTools;
 using Newtonsoft.Json;
 
 namespace Utilities

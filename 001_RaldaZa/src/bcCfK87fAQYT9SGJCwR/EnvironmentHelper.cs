@@ -1,5 +1,4 @@
 using RaldaZa.Framework.Core;
-using App.ProjectLedger;
 using Microsoft.Win32;
 using App.NativeBridge;
 using App.Registry;

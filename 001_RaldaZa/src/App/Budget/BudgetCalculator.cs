@@ -1,16 +1,9 @@
 using System.Collections.Generic;
-using RaldaZa.QD2013.Excel.File;
-using RaldaZa.QD2013.Runtime;
-using RaldaZa.QD2013.ModelControls.Project;
-using RaldaZa.QD2013.ModelControls;
-using RaldaZa.QD2013.Model.GZDZ;
 using RaldaZa.QD2013.Excel.Core;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.ModelControls.GC;
 using Newtonsoft.Json;
 using DevExpress.XtraTreeList.Columns;
 using RaldaZa.QD2013.Model.FileType;
-using App.ProjectCommands;
 using App.CellStyles;
 
 namespace App.Budget

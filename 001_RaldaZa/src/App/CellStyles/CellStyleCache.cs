@@ -3,11 +3,8 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using RaldaZa.QD2013.Excel.Core;
 using RaldaZa.QD2013.Excel;
-using RaldaZa.QD2013.Runtime;
 using RaldaZa.QD2013.Model;
 using Dapper;
-using App.ProjectCommands;
-using App.ProjectLedger;
 using App.ItemList;
 using App.Styling;
 

@@ -1,4 +1,3 @@
-using RaldaZa.Framework.Common.Core;
 
 namespace App.Codec
 {

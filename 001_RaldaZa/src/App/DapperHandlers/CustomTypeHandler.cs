@@ -1,7 +1,5 @@
 using Dapper;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Service;
-using RaldaZa.QD2013.ModelControls.Project;
 using DevExpress.XtraTreeList.Nodes;
 using CalcEngine;
 

@@ -1,10 +1,3 @@
-using RaldaZa.Framework.Core.Caches;
-using RaldaZa.Framework.UI;
-using RaldaZa.QD2013.Excel.Import;
-using RaldaZa.QD2013.Model.干扰工具;
-using RaldaZa.QD2013.ModelControls.GC;
-using RaldaZa.QD2013.ModelControls.Global;
-using RaldaZa.QD2013.Service;
 using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
@@ -16,7 +9,6 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using App.ProjectLedger;
 using DevExpress.XtraRichEdit;
 
 namespace App.Forms

@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Runtime;
 
 namespace App.Globals
 {

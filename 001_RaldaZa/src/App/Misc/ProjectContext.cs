@@ -1,8 +1,4 @@
 using RaldaZa.Framework.Core;
-using RaldaZa.Framework.Core.Caches;
-using RaldaZa.QD2013.Excel.File;
-using RaldaZa.QD2013.ModelControls.Global;
-using RaldaZa.QD2013.Runtime;
 
 namespace App.Misc
 {

@@ -1,8 +1,5 @@
 using RaldaZa.Framework.Core;
-using RaldaZa.Framework.Core.Caches;
-using RaldaZa.QD2013.Excel.math;
 using System.Timers;
-using App.ProjectLedger;
 using Microsoft.Win32;
 using App.Registry;
 using App.BaseActions;

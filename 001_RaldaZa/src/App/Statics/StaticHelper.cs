@@ -1,5 +1,4 @@
 using RaldaZa.Framework.Core;
-using App.ProjectLedger;
 
 namespace App.Statics
 {

@@ -3,13 +3,10 @@ using NPOI.SS.UserModel;
 using RaldaZa.QD2013.Excel.Core;
 using RaldaZa.QD2013.Excel;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Runtime;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 using DevExpress.XtraSpreadsheet;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Excel.File;
-using RaldaZa.QD2013.Excel.math;
 using Newtonsoft.Json;
 using DevExpress.Spreadsheet;
 

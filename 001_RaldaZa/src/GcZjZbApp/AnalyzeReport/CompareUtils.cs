@@ -1,6 +1,4 @@
-using GcZjZbApp.AnalyzeReport.Models;
 using QdAnalyze;
-using QdCommon.Common;
 using System.Collections.Generic;
 
 namespace GcZjZbApp.AnalyzeReport

@@ -3,10 +3,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using CxXxjDbLibrary.Bll;
-using QB.Core.UIOption;
-using QB.Main.Global;
-using QB.Main.Service;
 
 namespace QB.Core
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Runtime.InteropServices;
-using QB.Core.UIOption;
 
 namespace QB.Core
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using GcZjZbApp.Analyze.Forms;
 
 namespace GcZjZbApp.AnalyzeReport.Forms
 {

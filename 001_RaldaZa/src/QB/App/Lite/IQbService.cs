@@ -17,7 +17,6 @@ using QB.Core;
 using QB.Core.Controllers;
 using QB.Core.Dto;
 using System.IO;
-using QB.ScoringDLL;
 using System.Runtime.Caching;
 using QB.Core.Controllers.Reporting;
 

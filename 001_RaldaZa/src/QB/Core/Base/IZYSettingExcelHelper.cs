@@ -4,11 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using QB.Core.Common;
-using QB.Core.DataModels.ZYSettings;
 using QB.Core.Services;
 using QB.Core.Views;
 using QB.Fx.Applications.Services;
-using QB.Core.DataModels.Compare;
 
 namespace QB.Core.Base
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization.Formatters.Binary;
-using QB.Core.Data;
 using QB.Core.Base;
 using QB.Model;
 using System.Xml.Serialization;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using DevExpress.XtraTreeList.Nodes;
 using QB.Model;
-using QB.Model.Utility;
-using QB.ViewModels;
 
 namespace QB.Core.DataModels
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using WPF = System.Windows;
-using QB.Core.UIs.Main;
 namespace QB.Core.Forms
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using QB.Main.Modules.Db;
 using QB.Main.Modules.Domain;
 using System.ComponentModel.Composition;
 using System.Runtime.InteropServices;

@@ -1,5 +1,4 @@
 using QB.Core.DataModels;
-using QB.Core.ServiceContracts;
 using QB.Core.Views;
 using QB.Fx.Applications;
 using QB.Model;

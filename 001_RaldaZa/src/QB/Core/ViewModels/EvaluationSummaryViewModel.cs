@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Runtime.InteropServices;
 using System.Windows.Input;
-using DataService;
 using QB.Core.DataModels;
 using QB.Core.Views;
 using QB.Fx.Applications;
-using QB.Main.Helper;
 using QB.Model;
 
 namespace QB.Core.ViewModels

@@ -2,15 +2,7 @@ using System;
 using System.ComponentModel.Composition;
 using QB.Core.Views;
 using QB.Fx.Applications;
-using QB.Fx.Base;
-using QB.Core.Business;
 using QB.Core.DataModels;
-using QB.Fx.Modularity;
-using QB.Core.AppModule;
-using QB.Core.Utility;
-using QB.Core.Utilitiy;
-using QB.Main.Modules.Application;
-using QB.Main.Modules.Service;
 using System.ComponentModel;
 using System.Windows.Controls.Primitives;
 

@@ -1,5 +1,4 @@
 using QB.Core.Services;
-using QB.LinqToDB.Data;
 using System;
 
 namespace QB.Report.Web.Business

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.Composition;
-using QB.Infrastructure.Microsoft.ComponentModel.Composition;
 
 namespace QB.Infrastructure.Modules.Applications.Services
 {

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 
 using QB.Fx.Applications;
 using QB.Infrastructure.Interfaces.Applications;
-using QB.Infrastructure.Microsoft.ComponentModel.Composition;
 using System.ComponentModel.Composition;
 
 namespace QB.Infrastructure.Modules.Applications.Views
