@@ -1,4 +1,4 @@
-namespace VELVEREL.Fx
+namespace QB.Fx
 {
 	using System;
 	using System.Collections.Generic;

@@ -1,4 +1,4 @@
-namespace VELVEREL.Fx
+namespace QB.Fx
 {
 	using System.Reflection;
 	using System.Runtime.InteropServices;

@@ -5,10 +5,10 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
-using VELVEREL.Fx;
-using VELVEREL.Util.Serialization;
+using QB.Fx;
+using QB.Util.Serialization;
 
-namespace VELVEREL.Model
+namespace QB.Model
 {
     /// <summary>
     /// One tender or bid file: project header values, its root catalog, and the guideline version

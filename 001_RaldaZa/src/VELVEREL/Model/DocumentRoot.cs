@@ -4,9 +4,9 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
-using VELVEREL.Fx;
+using QB.Fx;
 
-namespace VELVEREL.Model
+namespace QB.Model
 {
     /// <summary>
     /// Root of a saved estimate: tender and bid documents, bidders, and named calculation results

@@ -4,9 +4,9 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using VELVEREL.Fx;
+using QB.Fx;
 
-namespace VELVEREL.Model
+namespace QB.Model
 {
     [Serializable]
     [DataContract]

@@ -3,7 +3,7 @@ using System.Linq.Expressions;
 using System.Runtime.InteropServices;
 using System.Windows;
 
-namespace VELVEREL.Model
+namespace QB.Model
 {
     /// <summary>
     /// Adds no members to GcfItem, so FyItem and Fyxmzc differ from it only by type.

@@ -3,7 +3,7 @@ using System.Linq.Expressions;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 
-namespace VELVEREL.Model
+namespace QB.Model
 {
     /// <summary>
     /// With [DataContract], serialization is opt-in: DJ, LB and GYFS are saved because they carry

@@ -2,9 +2,9 @@ using System;
 using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 using System.Runtime.Remoting;
-using VELVEREL.Model;
+using QB.Model;
 
-namespace VELVEREL.Model
+namespace QB.Model
 {
     /// <summary>
     /// 唯一有序的 Int64 类型ID

@@ -1,19 +1,19 @@
 using System;
-using VELVEREL.Core.Controllers;
+using QB.Core.Controllers;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib;
-using VELVEREL.Core.Common;
+using QB.Core.Common;
 using System.Windows.Forms;
 
-using VELVEREL.Infrastructure.Modules.Applications.Services;
-using VELVEREL.Infrastructure.Modules.Applications;
+using QB.Infrastructure.Modules.Applications.Services;
+using QB.Infrastructure.Modules.Applications;
 using DevExpress.XtraSpreadsheet;
 
 using DevExpress.Spreadsheet;
-using VELVEREL.Core.Business;
-using VELVEREL.Model;
+using QB.Core.Business;
+using QB.Model;
 using Newtonsoft.Json;
-namespace VELVEREL.Core.Base
+namespace QB.Core.Base
 {
     [Serializable]
     [System.Runtime.InteropServices.ComVisible(false)]

@@ -1,7 +1,7 @@
 using System;
-using VELVEREL.Core.Base;
-using VELVEREL.Model;
-namespace VELVEREL.Core.Business
+using QB.Core.Base;
+using QB.Model;
+namespace QB.Core.Business
 {
     [Serializable]
     [System.Runtime.InteropServices.ComVisible(false)]

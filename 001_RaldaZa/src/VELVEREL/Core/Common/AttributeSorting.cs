@@ -1,6 +1,6 @@
-using VELVEREL.Model;
+using QB.Model;
 
-namespace VELVEREL.Core.Common
+namespace QB.Core.Common
 {
     [System.Runtime.InteropServices.ComVisible(false)]
     public class AttributeSorting

@@ -1,8 +1,8 @@
-using VELVEREL.Model;
+using QB.Model;
 using System;
 using System.Collections.Generic;
 
-namespace VELVEREL.Core.Common
+namespace QB.Core.Common
 {
     /// <summary>
     /// 进口材料排序进口材料合计算

@@ -1,8 +1,8 @@
-using VELVEREL.Model;
+using QB.Model;
 using System;
 using System.Collections.Generic;
 
-namespace VELVEREL.Core.Common
+namespace QB.Core.Common
 {
     /// <summary>
     /// 设备 仪表 未计价材料 租赁费 外购构件 进口材料 材料价差 机械 三材超扣 三材超扣2

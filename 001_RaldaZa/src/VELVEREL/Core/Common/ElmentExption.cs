@@ -1,10 +1,10 @@
-using VELVEREL.Fx.Applications.Extensions.Collections.Generic;
-using VELVEREL.Model;
+using QB.Fx.Applications.Extensions.Collections.Generic;
+using QB.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
-namespace VELVEREL.Core.Common
+namespace QB.Core.Common
 {
     [ComVisible(false)]
     public static class ElmentExption

@@ -1,11 +1,11 @@
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using VELVEREL.Core.DataModels;
-using VELVEREL.Fx.CxDbLibrary;
-using VELVEREL.Model;
+using QB.Core.DataModels;
+using QB.Fx.CxDbLibrary;
+using QB.Model;
 
-namespace VELVEREL.Core.Common
+namespace QB.Core.Common
 {
     [System.Runtime.InteropServices.ComVisible(false)]
     public static class GetPath

@@ -12,9 +12,9 @@ using System.Reflection;
 using System.Security.Permissions;
 using System.Security;
 using System.Collections;
-using VELVEREL.Core;
+using QB.Core;
 
-namespace VELVEREL.Core.Common
+namespace QB.Core.Common
 {
     [ComVisible(false)]
     public static class JnUtils

@@ -1,8 +1,8 @@
-using VELVEREL.Core.DataModels;
+using QB.Core.DataModels;
 using System;
 using System.Collections.Generic;
 
-namespace VELVEREL.Core.Common
+namespace QB.Core.Common
 {
     /// <summary>
     /// 定额 仪表 外购构件 进口材料 材料价差 机械 

@@ -1,4 +1,4 @@
-namespace VELVEREL.Core.Common
+namespace QB.Core.Common
 {
     [System.Runtime.InteropServices.ComVisible(false)]
     public static class ReportExcelServiceBuilder

@@ -12,10 +12,10 @@ using System.Reflection;
 using System.Security.Permissions;
 using System.Security;
 using System.Collections;
-using VELVEREL.Core;
-using VELVEREL.Core.Common;
+using QB.Core;
+using QB.Core.Common;
 
-namespace VELVEREL.Core.Common
+namespace QB.Core.Common
 {
     [ComVisible(false)]
     public static class RzUtils

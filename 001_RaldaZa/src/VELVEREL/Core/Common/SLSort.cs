@@ -1,8 +1,8 @@
-using VELVEREL.Core.DataModels;
+using QB.Core.DataModels;
 using System;
 using System.Collections.Generic;
 
-namespace VELVEREL.Core.Common
+namespace QB.Core.Common
 {
     /// <summary>
     /// 进口材料排序

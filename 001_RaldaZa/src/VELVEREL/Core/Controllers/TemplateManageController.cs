@@ -1,14 +1,14 @@
 using DevExpress.Xpf.Core;
-using VELVEREL.Core.DataModels;
-using VELVEREL.Core.UserControls.PublicClasses;
-using VELVEREL.Core.UserControls.TemPlateEditor;
-using VELVEREL.Core.ViewModels;
-using VELVEREL.Core.Views;
-using VELVEREL.Core.Views.PublicViews;
-using VELVEREL.Core.Views.TemPlateEditor;
-using VELVEREL.Core.Views.TemPlateMannage;
-using VELVEREL.Infrastructure.Modules.Applications.Services;
-using VELVEREL.Main.Modules.Domain;
+using QB.Core.DataModels;
+using QB.Core.UserControls.PublicClasses;
+using QB.Core.UserControls.TemPlateEditor;
+using QB.Core.ViewModels;
+using QB.Core.Views;
+using QB.Core.Views.PublicViews;
+using QB.Core.Views.TemPlateEditor;
+using QB.Core.Views.TemPlateMannage;
+using QB.Infrastructure.Modules.Applications.Services;
+using QB.Main.Modules.Domain;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -23,7 +23,7 @@ using System.Windows.Input;
 using System.Xml.Linq;
 using System.Xml.XPath;
 
-namespace VELVEREL.Core.Controllers
+namespace QB.Core.Controllers
 {
     /// <summary>
     /// 模板配置
@@ -984,7 +984,7 @@ namespace VELVEREL.Core.Controllers
                 }
                 else
                 {
-                    VELVEREL.Main.Modules.Applications.Views.Dialogs.PleaseWaitWindow win = new VELVEREL.Main.Modules.Applications.Views.Dialogs.PleaseWaitWindow("正在打开编程界面...", false);
+                    QB.Main.Modules.Applications.Views.Dialogs.PleaseWaitWindow win = new QB.Main.Modules.Applications.Views.Dialogs.PleaseWaitWindow("正在打开编程界面...", false);
                     try
                     {
                         // The wait window is stopped in the finally block, so it also closes when

@@ -5,15 +5,15 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 
-using VELVEREL.Core.Boards;
-using VELVEREL.Core.ViewModels;
-using VELVEREL.Main.Business;
-using VELVEREL.Main.Services;
-using VELVEREL.Model;
-using VELVEREL.Main.Utility;
-using VELVEREL.Main.Views;
+using QB.Core.Boards;
+using QB.Core.ViewModels;
+using QB.Main.Business;
+using QB.Main.Services;
+using QB.Model;
+using QB.Main.Utility;
+using QB.Main.Views;
 
-namespace VELVEREL.Core.Controllers
+namespace QB.Core.Controllers
 {
 	partial class ZYSettingsController
 	{

@@ -13,15 +13,15 @@ using System.Xml;
 using System.Xml.Linq;
 using System.ComponentModel.Composition;
 
-using VELVEREL.Core.ViewModels;
-using VELVEREL.Fx.Applications.Commands;
-using VELVEREL.Fx.Applications.Services;
-using VELVEREL.Main.Business;
-using VELVEREL.Main.Services;
-using VELVEREL.Main.Views;
-using VELVEREL.Model;
+using QB.Core.ViewModels;
+using QB.Fx.Applications.Commands;
+using QB.Fx.Applications.Services;
+using QB.Main.Business;
+using QB.Main.Services;
+using QB.Main.Views;
+using QB.Model;
 
-namespace VELVEREL.Core.Controllers
+namespace QB.Core.Controllers
 {
     [Export]
     [ComVisible(false)]

@@ -1,6 +1,6 @@
 using System;
 
-namespace VELVEREL.Core.Evaluations
+namespace QB.Core.Evaluations
 {
 	/// <summary>
 	/// Plain data holder with no checks; either string may be null.

@@ -1,24 +1,24 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using VELVEREL.Fx.Applications;
-using VELVEREL.Fx.Toolkit;
-using VELVEREL.Core.Views;
+using QB.Fx.Applications;
+using QB.Fx.Toolkit;
+using QB.Core.Views;
 using System.ComponentModel.Composition;
-using VELVEREL.Model;
-using VELVEREL.Datas;
+using QB.Model;
+using QB.Datas;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Windows.Input;
-using VELVEREL.Services;
+using QB.Services;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
-using VELVEREL.PluginHost.Core;
+using QB.PluginHost.Core;
 using DevExpress.XtraEditors;
 using DevExpress.XtraSpreadsheet;
-using VELVEREL.Core.DataModels;
+using QB.Core.DataModels;
 
-namespace VELVEREL.Core.ViewModels
+namespace QB.Core.ViewModels
 {
     // 非竞争性费用差异
     [Export]

@@ -1,4 +1,4 @@
-namespace VELVEREL.Fx.Presentation
+namespace QB.Fx.Presentation
 {
 	using System;
 	using System.IO;

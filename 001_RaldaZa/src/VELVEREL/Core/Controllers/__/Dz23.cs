@@ -2,18 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
-using VELVEREL.Infrastructure.Modules.Applications.Services;
-using VELVEREL.Infrastructure.Modules.Applications.Providers;
-using VELVEREL.Infrastructure.Interfaces.Applications;
+using QB.Infrastructure.Modules.Applications.Services;
+using QB.Infrastructure.Modules.Applications.Providers;
+using QB.Infrastructure.Interfaces.Applications;
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
-using VELVEREL.Core.Services;
-using VELVEREL.Fx.Applications.Providers;
-using VELVEREL.Fx.Applications.Services;
-using VELVEREL.Core;
-using VELVEREL.Core.Base;
-using VELVEREL.Model;
-namespace VELVEREL.Core.Controllers.导则
+using QB.Core.Services;
+using QB.Fx.Applications.Providers;
+using QB.Fx.Applications.Services;
+using QB.Core;
+using QB.Core.Base;
+using QB.Model;
+namespace QB.Core.Controllers.导则
 {
     class Dz23 : IDZUtils
     {

@@ -1,9 +1,9 @@
-namespace VELVEREL.Fx.Presentation.Services
+namespace QB.Fx.Presentation.Services
 {
 	using System.ComponentModel.Composition;
 	using System.Runtime.InteropServices;
 	using System.Windows;
-	using VELVEREL.Fx.Applications.Services;
+	using QB.Fx.Applications.Services;
 
 	/// <summary>
 	/// 消息服务

@@ -1,9 +1,9 @@
 using System.Windows;
 using System.Runtime.Serialization;
-using VELVEREL.Fx.Applications;
-using VELVEREL.Fx.Applications.Services;
+using QB.Fx.Applications;
+using QB.Fx.Applications.Services;
 
-namespace VELVEREL.Infrastructure.Modules.Applications
+namespace QB.Infrastructure.Modules.Applications
 {
     /// <summary>
     /// Serialized by DataContract, so only members marked DataMember are saved; taking the

@@ -1,8 +1,8 @@
 using System.Runtime.Serialization;
 using NPOI.HSSF.Util;
-using VELVEREL.Fx;
+using QB.Fx;
 
-namespace VELVEREL.Main.Modules.Domain
+namespace QB.Main.Modules.Domain
 {
     /// <summary>
     /// 計算式的項目

@@ -1,10 +1,10 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.Serialization;
-using VELVEREL.Fx;
+using QB.Fx;
 using NPOI.XWPF.UserModel;
 
-namespace VELVEREL.Main.Modules.Domain
+namespace QB.Main.Modules.Domain
 {
     /// <summary>
     /// 計算式範本

@@ -3,14 +3,14 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.ComponentModel.Composition;
-using VELVEREL.Fx.Applications.Services;
-using VELVEREL.Infrastructure.Interfaces.Applications;
-using VELVEREL.Infrastructure.Modules.Applications.Services;
+using QB.Fx.Applications.Services;
+using QB.Infrastructure.Interfaces.Applications;
+using QB.Infrastructure.Modules.Applications.Services;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Security.Cryptography;
-using VELVEREL.Fx.Applications;
+using QB.Fx.Applications;
 
-namespace VELVEREL.Infrastructure.Modules.Applications.Controllers
+namespace QB.Infrastructure.Modules.Applications.Controllers
 {
     /// <summary>
     /// 專案檔案控制器，負責處理專案檔案的讀取與儲存

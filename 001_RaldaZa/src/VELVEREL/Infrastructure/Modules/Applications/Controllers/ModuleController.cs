@@ -1,11 +1,11 @@
 using System;
 using System.ComponentModel.Composition;
-using VELVEREL.Fx.Applications;
-using VELVEREL.Fx.Applications.Services;
-using VELVEREL.Infrastructure.Interfaces.Applications;
-using VELVEREL.Infrastructure.Modules.Applications.ViewModels;
+using QB.Fx.Applications;
+using QB.Fx.Applications.Services;
+using QB.Infrastructure.Interfaces.Applications;
+using QB.Infrastructure.Modules.Applications.ViewModels;
 
-namespace VELVEREL.Infrastructure.Modules.Applications.Controllers
+namespace QB.Infrastructure.Modules.Applications.Controllers
 {
     /// <summary>
     /// 系統模組起始控制器

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
 using System.ComponentModel.Composition;
-using VELVEREL.Fx;
-using VELVEREL.Fx.Commands;
-using VELVEREL.Fx.Applications.Services;
-using VELVEREL.Infrastructure.Interfaces.Applications;
-using VELVEREL.Infrastructure.Modules.Applications.ViewModels;
+using QB.Fx;
+using QB.Fx.Commands;
+using QB.Fx.Applications.Services;
+using QB.Infrastructure.Interfaces.Applications;
+using QB.Infrastructure.Modules.Applications.ViewModels;
 
-namespace VELVEREL.Infrastructure.Modules.Applications.Services
+namespace QB.Infrastructure.Modules.Applications.Services
 {
     /// <summary>
     /// 應用程式介面服務類別，處理與應用程式 Shell 視窗、或應用程式主視窗之顯示與操作相關的邏輯。
