@@ -6,7 +6,7 @@ using System.Text;
 using ICSharpCode.SharpZipLib.Zip;
 using QB.Core.Helpers;
 using RaldaZa.QD2013.Data.Common.Utils;
-using VELVEREL.Core.Common;
+using QB.Core.Common;
 using Xunit;
 
 namespace RaldaZa.Tests
