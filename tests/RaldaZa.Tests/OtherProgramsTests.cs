@@ -1,0 +1,45 @@
+using QB.Model;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    public class OtherProgramsTests
+    {
+        [Fact]
+        public void BidEvaluationEntities_GetAnIdOnFirstReadThatStaysTheSame()
+        {
+            var item = new QtxmItem { XMMC = "暂列金额", JE = 100m };
+            long id = item.Id;
+            Assert.NotEqual(0, id);
+            Assert.Equal(id, item.Id);
+        }
+
+        [Fact]
+        public void BidEvaluationEntities_LaterItemsGetLargerDistinctIds_ASetIdIsKept()
+        {
+            var first = new QtxmItem();
+            var second = new HzTable();
+            long a = first.Id;
+            long b = second.Id;
+            long c = new FyItemTable().Id;
+            Assert.True(a < b && b < c);
+            second.Id = 42;
+            Assert.Equal(42, second.Id);
+        }
+
+        [Fact]
+        public void UniqueIds_StayUniqueWhenManyAreMadeInOneSecond()
+        {
+            var seen = new System.Collections.Generic.HashSet<long>();
+            long last = -1;
+            // More than the 4096 sequence numbers one second holds: the next second is taken.
+            for (int i = 0; i < 5000; i++)
+            {
+                long id = UniqueSequenceGUID.NewId();
+                Assert.True(id > last);
+                Assert.True(seen.Add(id));
+                last = id;
+            }
+        }
+    }
+}
