@@ -7,7 +7,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using QB.Core.Helpers;
 using RaldaZa.QD2013.Data;
 using RaldaZa.QD2013.Data.Common.Utils;
-using VELVEREL.Core.Common;
+using QB.Core.Common;
 using Xunit;
 
 namespace RaldaZa.Tests
