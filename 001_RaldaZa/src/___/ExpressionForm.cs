@@ -8,15 +8,11 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Common;
-using RaldaZa.Framework.Utils;
 using DevExpress.XtraEditors.Repository;
 using RaldaZa.UIControl;
 using 计算式.Action;
-using RaldaZa.QD2013_XG;
 using RaldaZa.QD2013.Model.项目;
-using RaldaZa.QD2013.Model.familyCRUD;
 using DevExpress.XtraGrid;
-using RaldaZa.QD2013.计算式;
 
 namespace 计算式
 {

@@ -7,7 +7,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors.Repository;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.familyCRUD;
 
 namespace 计算式.Action
 {

@@ -4,9 +4,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.Framework.Core.Language;
-using RaldaZa.PreferenceSet;
-using RaldaZa.QD.Client.BillQuantity.Properties;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.BillQuantity

@@ -4,25 +4,18 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using RaldaZa.UIControl;
 
-using RaldaZa.QD2013.Macro.Commands;
 using DevExpress.XtraEditors.Repository;
 using RaldaZa.QD2013.TemplateCenter;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using RaldaZa.QD2013.resp;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
-using CxXxjDbLibrary;
 using DevExpress.XtraGrid.Columns;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.取费设置;
 using RaldaZa.QD2013.取费设置.Actions;
-using RaldaZa.QD2013.rtf;
-using RaldaZa.QD2013.新表流程;
-using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.Model.控制价;
 using RaldaZa.QD2013.Actions;
-using RaldaZa.QD2013.old;
 
 namespace RaldaZa.QD2013.FeeConfig
 {

@@ -3,20 +3,15 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using RaldaZa.CrHsChange.BusinessLogic;
 
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QdViewShare.CombineForm;
 
 using RaldaZa.UIControl;
-using RaldaZa.XMGLTool.Web.Client.SysConfigure;
-using SysConfig;
-using SysConfigClientproxy;
 
 using RaldaZa.QD2013.DataProcess;
 using DevExpress.XtraTreeList;
-using StatementsAndViews.dev;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors;
 

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
 using DevExpress.XtraEditors.Controls;
-using RaldaZa.QD2013.BaseUI;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.ZZJS;
-using RaldaZa.QD2013.ZLS;
 
 namespace RaldaZa.QD2013.HsUI
 {

@@ -1,18 +1,8 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RaldaZa.Framework.Core.Helper;
-using RaldaZa.QD2013.BusinessEvent;
-using RaldaZa.QD2013.Forms.Document;
-using RaldaZa.QD2013.QDBusiness.Jobs;
-using RaldaZa.QD2013.QDBusiness.QDModel;
-using RaldaZa.QD2013.WeiFenXiController;
-using DataProcess;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Business;
 using RaldaZa.QD2013.HsUI;
-using DataProcess.Classes;
-using DataProcess.GlobalData;
 using DevExpress.XtraEditors;
 
 namespace RaldaZa.QD2013.HsUI

@@ -3,14 +3,9 @@ using DevExpress.XtraGrid.Columns;
 
 using RaldaZa.Framework.Common;
 using RaldaZa.Framework.Extension;
-using RaldaZa.Utils;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.XmProperty;
-using RaldaZa.QD2013.TemplateCenter.SubItems;
-using RaldaZa.QD2013.Excel.Main;
 using RaldaZa.QD2013.TemplateCenter;
 using RaldaZa.QD2013.基础单价;
-using RaldaZa.QD2013.右键菜单窗体;
 using DevExpress.Spreadsheet;
 
 namespace RaldaZa.QD2013.工程量 {

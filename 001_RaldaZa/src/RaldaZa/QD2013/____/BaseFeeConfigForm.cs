@@ -14,7 +14,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
 using RaldaZa.Framework.UIBase;
 
-using RaldaZa.Framework.UIBase.DevEx17_2;
 
 namespace RaldaZa.QD2013.取费设置
 {

@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.ViewModel;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -11,7 +10,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using RaldaZa.UIControl;
 using RaldaZa.Framework.UIBase;
-using RaldaZa.Framework.UIBase.DevEx17_2;
 
 namespace RaldaZa.QD2013.取费设置
 {

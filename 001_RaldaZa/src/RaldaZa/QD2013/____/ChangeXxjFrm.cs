@@ -6,15 +6,9 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.ServiceHelper;
 using RaldaZa.QD2013.计价依据.类;
-using RaldaZa.QD2013.QdView;
 using RaldaZa.QD2013.QdViewShare;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.QDBLL;
-using RaldaZa.QD2013.QDBLL.Jgwj;
-using RaldaZa.QD2013.QDBLL.qdCommon;
-using ServiceClientV2.XxjService;
 
 namespace RaldaZa.QD2013.计价依据
 {

@@ -6,15 +6,9 @@ using System.IO;
 using System.Windows.Forms;
 using RaldaZa;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QdDataAccess;
-using RaldaZa.QD2013.QDDocOperations;
-using RaldaZa.QD2013.QDFuncs;
 using RaldaZa.QD2013.QdViewShare;
-using RaldaZa.QD2013.SysDataAccess;
-using RaldaZa.QD2013.Utility;
 using RaldaZa.QD2013.ValuationBasis;
 using RaldaZa.QD2013.计价依据.类;
-using ComTools;
 using DevExpress.Spreadsheet;
 using Newtonsoft.Json;
 

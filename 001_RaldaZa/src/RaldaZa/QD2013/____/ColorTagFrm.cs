@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.Memento;
 namespace RaldaZa.QD2013.材料汇总
 {
     /// <summary>

@@ -7,9 +7,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.Framework.Extension;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.基础单价;
-using RaldaZa.Framework.Core.Parsers;
-using RaldaZa.QD2013.Model.XmProperty;
-using RaldaZa.Utils;
 
 namespace RaldaZa.QD2013.工程概况 {
     /// <summary>

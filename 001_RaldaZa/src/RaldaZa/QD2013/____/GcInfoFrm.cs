@@ -10,7 +10,6 @@ using RaldaZa.QD2013.QDCommon;
 using Newtonsoft.Json;
 using RaldaZa.UIControl;
 using RaldaZa.Framework.UIBase;
-using RaldaZa.Framework.UIBase.DevEx17_2;
 
 namespace RaldaZa.QD2013.工程概况
 {

@@ -1,10 +1,7 @@
-using RaldaZa.Common;
-using RaldaZa.EventArgsClass;
 using RaldaZa.QD2013.Interface;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.SystemDataService;
 using RaldaZa.UIControl;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Columns;

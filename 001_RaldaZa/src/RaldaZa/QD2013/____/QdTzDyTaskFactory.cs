@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.Framework.GcFindEngine;
-using RaldaZa.Framework.实现.Command;
 
 namespace RaldaZa.QD2013.基础单价
 {

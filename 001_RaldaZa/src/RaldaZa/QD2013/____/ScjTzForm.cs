@@ -8,24 +8,16 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.QD2013.预算汇总;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Utility.Helper.Common.LogHelper;
-using RaldaZa.Utility.Helper.XElementHelper;
 using RaldaZa.UIControl;
-using RaldaZa.Utility.Export2Excel;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTab;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using Newtonsoft.Json;
-using CxXxjToolClass.ConfigAppSetting;
-using CxXxjToolClass;
-using RaldaZa.AppSetting;
 using System.Xml.Linq;
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.QD2013.预算汇总.SnappingTab;
 
 #endregion
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using RaldaZa.QD2013.QDFuncs;
 
 namespace RaldaZa.QD2013.计价依据
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.QD2013.QDFuncs;
 using DevExpress.Spreadsheet;
 
 namespace RaldaZa.QD2013.计价依据

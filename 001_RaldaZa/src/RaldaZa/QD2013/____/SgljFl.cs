@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using RaldaZa.Common;
-using RaldaZa.Exceptions;
 using RaldaZa.QD2013.Model;
-using RaldaZa.SystemDataService;
 
 namespace RaldaZa.QD2013.材料汇总
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.XmProperty;
 
 namespace RaldaZa.QD2013.基础单价 {
     partial class TestSelectorForm1 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using BrightIdeasSoftware;
-using RaldaZa.Framework.UI;
 using RaldaZa.QD2013.工程概况.Common;
-using RaldaZa.Framework.实现.Command;
 using RaldaZa.Framework;
 using RaldaZa.QD2013.Model;
 

@@ -1,4 +1,3 @@
-using RaldaZa.Framework.UI;
 namespace RaldaZa.QD2013.基础单价
 {
     partial class XmTaskPanel

@@ -1,7 +1,5 @@
 using RaldaZa.QD2013.计价依据.类;
 using RaldaZa.QD2013.QdViewShare;
-using RaldaZa.QD2013.QDBLL.qdCommon;
-using RaldaZa.QD2013.ServiceHelper;
 
 namespace RaldaZa.QD2013.计价依据
 {

@@ -1,8 +1,5 @@
 using RaldaZa.QD2013.QdViewShare;
-using RaldaZa.QD2013.QDBLL.qdCommon;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.ServiceHelper;
-using Model;
 using System.Linq;
 using RaldaZa.QD2013.Model;
 

@@ -1,6 +1,5 @@
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.XmProperty;
 
 namespace RaldaZa.QD2013.工作特征 {
     /// <summary>

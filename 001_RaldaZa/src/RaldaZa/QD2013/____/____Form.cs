@@ -4,11 +4,8 @@ using System.Windows.Forms;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTab;
-using RaldaZa.QD2013.DataService;
 using DevExpress.XtraTreeList;
 using System.Diagnostics;
-using RaldaZa.Phoenix.UIComponent.Docking;
-using RaldaZa.Phoenix.ContentProvider.ContentProviders;
 
 namespace RaldaZa.QD2013.装材汇总
 {

@@ -1,8 +1,4 @@
-using RaldaZa.Config;
-using RaldaZa.InterFace;
-using RaldaZa.ToExcel;
 using RaldaZa.UIControl;
-using RaldaZa.Utility;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using NPOI.HSSF.UserModel;

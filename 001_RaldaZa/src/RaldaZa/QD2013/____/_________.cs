@@ -5,14 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.Framework.UIBase;
-using RaldaZa.QDXEditor;
-using RaldaZa.QDXEditor.Utility;
-using RaldaZa.QDXEditor.ViewModel;
-using RaldaZa.QDXEditor.Views;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.窗口.工具窗口.窗体;
-using RaldaZa.QD2013.编辑表格.FillSoftWare;
-using RaldaZa.QD2013.编辑表格.预览插件.调整数据;
 using DevExpress.XtraEditors;
 
 namespace RaldaZa.QD2013.取费设置

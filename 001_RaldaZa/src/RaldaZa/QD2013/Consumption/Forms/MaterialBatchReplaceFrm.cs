@@ -4,13 +4,10 @@ using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.Services;
-using RaldaZa.QD2013.Common;
 using DevExpress.XtraTreeList;
 using System.Data.SqlClient;
 using System.Data;
 using RaldaZa.UIControl;
-using RaldaZa.QD2013.Forms.MainForm;
 
 namespace RaldaZa.QD2013.Consumption.Forms
 {

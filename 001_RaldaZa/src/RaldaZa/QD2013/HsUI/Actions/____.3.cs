@@ -1,17 +1,8 @@
-using AscClient;
-using C_S_UILib;
-using C_S_UILib.DataGridViewH;
-using CxDC.DataBase.account;
-using RaldaZa.ModelSro;
-using RaldaZa.NewThought.General;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.UIControl;
-using CxDC.DataBase.Account;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraVerticalGrid.Rows;
-using CxDC.Lib.DataControl;
-using RaldaZa.QD2013.Model.Model;
 
 namespace RaldaZa.QD2013.HsUI.Actions
 {

@@ -1,13 +1,6 @@
-using AscClient;
-using C_S_UILib;
-using C_S_UILib.DataGridViewH;
-using CxDC.DataBase.Account;
-using CxDC.DataBase.account;
-using RaldaZa.NewThought.General;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.UIControl;
-using RaldaZa.QD2013.Model.Model;
 
 namespace RaldaZa.QD2013.HsUI.Actions
 {

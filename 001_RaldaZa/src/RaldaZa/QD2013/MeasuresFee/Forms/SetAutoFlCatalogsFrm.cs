@@ -14,14 +14,7 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.Utils;
 using System.Linq.Expressions;
 using System.ServiceModel;
-using RaldaZa.QD2013.MeasuresFee.Helper;
-using RaldaZa.QD2013.MeasuresFee.Code;
-using RaldaZa.QD2013.MeasuresFee.Service;
-using RaldaZa.QD2013.MeasuresFee.View;
-using RaldaZa.QD2013.BLL;
-using RaldaZa.Utilities.Helper;
 using RaldaZa.QD2013.Model.控制价;
-using RaldaZa.QD2013.Common;
 
 namespace RaldaZa.QD2013.MeasuresFee.Forms
 {

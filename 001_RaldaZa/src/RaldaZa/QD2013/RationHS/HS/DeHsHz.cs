@@ -1,14 +1,10 @@
 using System.Windows.Forms;
-using RaldaZa.QD2013.Rationhs;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.RationHS.HS;
 using System.Drawing;
 using RaldaZa.QD2013.RationHS;
-using RaldaZa.Utility;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
-using RaldaZa.ThirdParty.List;
-using RaldaZa.Ado.MethodWrap;
 
 namespace RaldaZa.QD2013.RationHS.HS
 {

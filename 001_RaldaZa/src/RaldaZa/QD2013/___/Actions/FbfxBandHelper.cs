@@ -1,6 +1,4 @@
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.Dell;
-using RaldaZa.QD2013.设计.Common;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;

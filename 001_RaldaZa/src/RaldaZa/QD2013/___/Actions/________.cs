@@ -1,10 +1,7 @@
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.Customization.DataHandle;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QdSet.DataHandle;
 using RaldaZa.QD2013.工程量;
 using RaldaZa.QD2013.工程量.Actions;
-using CSLib.Utility;
 using DevExpress.XtraGrid.Views.Grid;
 using System;
 using System.Collections.Generic;

@@ -1,13 +1,10 @@
 namespace RaldaZa.QD2013.工程量.Forms
 {
     using RaldaZa.Framework.Core.NORDAVEL;
-    using RaldaZa.QD2013.Forms;
     using RaldaZa.QD2013.Model;
     using RaldaZa.QD2013.Model.DataCenter;
     using RaldaZa.QD2013.QdViewShare.Common;
     using RaldaZa.QD2013.QdViewShare.CombineForm;
-    using RaldaZa.QD2013.Services;
-    using RaldaZa.QD2013.WorkSpace.Dockings.PFCItemTree;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Grid;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.分析模板_计算分析;
 
 namespace RaldaZa.QD2013.工程量.Forms
 {

@@ -2,17 +2,12 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Interface;
-using RaldaZa.QD2013.工程量清单.Forms;
-using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.工程量.Controls;
 using System.Drawing.Design;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.WinFrame;
-using RaldaZa.QD2013.工程量.Util;
-using RaldaZa.QD2013.定额工料机;
 
 
 namespace RaldaZa.QD2013.工程量.Forms

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraTreeList.Columns;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.Forms;
 
 namespace RaldaZa.QD2013.工程量.Forms
 {

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Business;
 using RaldaZa.QD2013.Model.工具类;
 
 namespace RaldaZa.QD2013.工程量.Forms

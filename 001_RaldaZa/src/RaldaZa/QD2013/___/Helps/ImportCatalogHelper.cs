@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.Project;
 using RaldaZa.QD2013.QdViewShare.Check;
 using System.Collections.Generic;
 

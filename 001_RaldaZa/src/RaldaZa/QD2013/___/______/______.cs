@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using RaldaZa.QD2013.BasicSetting;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.工程量.右键菜单窗体

@@ -3,17 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.Database;
-using RaldaZa.QD2013.TemplateCenter.entity;
-using RaldaZa.QD2013.工程量.Properties;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.Containers;
-using RaldaZa.QD2013.DialogCenter;
-using RaldaZa.QD2013.Messages;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.TemplateCenter;
-using RaldaZa.QD2013.WQRules;
 using RaldaZa.UIControl;
 using DevExpress.XtraEditors.Repository;
 

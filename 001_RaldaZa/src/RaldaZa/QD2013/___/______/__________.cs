@@ -5,10 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Utility;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.BLL;
-using RaldaZa.UI;
 
 namespace RaldaZa.QD2013.工程量.右键菜单窗体
 {

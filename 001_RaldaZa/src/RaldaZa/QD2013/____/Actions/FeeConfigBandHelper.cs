@@ -4,12 +4,7 @@ using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.Utils.Menu;
 using RaldaZa.QD2013;
-using RaldaZa.Model;
-using RaldaZa.UICommon;
 using System.Windows.Forms;
-using RaldaZa.Cloud;
-using RaldaZa.QD2013.Share;
-using RaldaZa.TOOL;
 using DevExpress.Utils;
 
 namespace RaldaZa.QD2013.取费设置.Actions

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using RaldaZa.QD2013.工程概况.Forms;
 
 namespace RaldaZa.QD2013.工程概况.Actions
 {

@@ -4,8 +4,6 @@ using DevExpress.XtraTreeList.Columns;
 
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.XmProperty;
-using RaldaZa.Utils;
 
 namespace RaldaZa.QD2013.工作特征.Actions {
     /// <summary>

@@ -15,7 +15,6 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.Utils;
 
 using RaldaZa.UIControl;
-using RaldaZa.Helper;
 
 using NPOI.HSSF.Util;
 using NPOI.XSSF.UserModel;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
-using RaldaZa.UIControl.ValueChange;
 using System.ComponentModel;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList;

@@ -4,10 +4,8 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.DataService;
 using NPOI.XSSF.UserModel;
 using NPOI.SS.UserModel;
-using RaldaZa.DataEntity;
 
 namespace RaldaZa.QD2013.装材汇总.Forms
 {

@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.Base;
 using RaldaZa.UIControl;
 using DevExpress.XtraEditors;
 using System;
@@ -7,8 +6,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Model.Undo;
-using RaldaZa.QD2013.装材汇总.AjyUndo;
 
 namespace RaldaZa.QD2013.装材汇总.Forms
 {

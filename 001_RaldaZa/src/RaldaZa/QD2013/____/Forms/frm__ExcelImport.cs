@@ -23,8 +23,6 @@ using System.Xml.Linq;
 using System.Configuration;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
-using CxDC.DataManager;
-using CxDC.DataBase.Account;
 namespace RaldaZa.QD2013.装材汇总.Forms
 {
     /// <summary>

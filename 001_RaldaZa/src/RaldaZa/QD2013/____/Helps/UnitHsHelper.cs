@@ -1,6 +1,5 @@
 using RaldaZa.QD2013.Interface;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.XmProperty;
 
 namespace RaldaZa.QD2013.基础单价.Helps {
     /// <summary>

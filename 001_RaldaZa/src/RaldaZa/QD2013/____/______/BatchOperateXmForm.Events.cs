@@ -5,7 +5,6 @@ using DevExpress.XtraTreeList.Columns;
 
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.XmProperty;
 
 namespace RaldaZa.QD2013.基础单价.右键菜单窗体 {
     partial class BatchOperateXmForm {

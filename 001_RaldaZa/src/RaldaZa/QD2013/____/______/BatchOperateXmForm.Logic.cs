@@ -4,12 +4,9 @@ using System.Windows.Forms;
 using DevExpress.XtraTreeList.Columns;
 
 using RaldaZa.Framework.Common;
-using RaldaZa.Utils;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.XmProperty;
 using RaldaZa.QD2013.TemplateCenter;
 using RaldaZa.QD2013.Excel.Core;
-using RaldaZa.QD2013.Excel.Main;
 
 namespace RaldaZa.QD2013.基础单价.右键菜单窗体 {
     /// <summary>

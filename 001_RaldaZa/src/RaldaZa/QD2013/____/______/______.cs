@@ -1,4 +1,3 @@
-using RaldaZa.CommonCore;
 using System.ComponentModel;
 using System.Windows.Forms;
 

@@ -1,4 +1,3 @@
-using RaldaZa.Framework.Actions;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.DataCenter;
 using RaldaZa.QD2013.DataProcess;

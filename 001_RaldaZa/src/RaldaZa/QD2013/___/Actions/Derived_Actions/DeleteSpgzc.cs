@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.QDCommon.Interfaces;
 
 namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 {

@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.Dell;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
 using DevExpress.XtraBars;
@@ -8,10 +7,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Newtonsoft.Json;
 using System.Windows.Forms;
-using static RaldaZa.QD2013.BillQuantity.BillQuantity工具类;
-using static RaldaZa.QD2013.SetForm;
 using static RaldaZa.UIControl.cxTreeListPlus;
-using RaldaZa.QD2013.Web.Json;
 
 namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
 {

@@ -3,13 +3,10 @@ using System.Windows.Forms;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.Business;
 using RaldaZa.QD2013.DataCenter;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.Common.QdxCode;
 using System.Runtime.Remoting;
 using System.Xml.Serialization;
-using RaldaZa.QD2013.QDContract;
 
 namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
 {

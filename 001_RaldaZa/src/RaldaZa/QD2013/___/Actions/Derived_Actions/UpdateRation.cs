@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.Dell;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
 

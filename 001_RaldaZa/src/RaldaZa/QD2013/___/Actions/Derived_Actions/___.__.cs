@@ -10,7 +10,6 @@ using System.Collections.Specialized;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.QD2013.PrjCalc;
-using jgApi2;
 
 namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 {

@@ -5,18 +5,13 @@ using System.Windows.Forms;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.Business;
 using RaldaZa.QD2013.DataCenter;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.Common.QdxCode;
 using System.Runtime.Remoting;
 using System.Linq;
-using RaldaZa.Framework.Data;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.DataCenter.DataCache;
-using RaldaZa.QD2013.Common;
 using log4net;
-using RaldaZa.QD2013.Model.国标通用;
 
 namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
 {

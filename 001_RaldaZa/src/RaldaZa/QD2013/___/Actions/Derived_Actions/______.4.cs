@@ -2,7 +2,6 @@ using System.Linq;
 using System.ComponentModel.Composition;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Framework.Actions;
 
 namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
 {

@@ -8,7 +8,6 @@ using RaldaZa.UIControl;
 using RaldaZa.QD2013.DataProcess;
 using Control = System.Windows.Forms.Control;
 using RaldaZa.QD2013.BillQuantity;
-using RaldaZa.QD2013.Dell;
 
 namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
 {

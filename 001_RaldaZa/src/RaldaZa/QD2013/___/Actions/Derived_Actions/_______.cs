@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.Business;
 using RaldaZa.QD2013.QDCommon;
 
 namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions

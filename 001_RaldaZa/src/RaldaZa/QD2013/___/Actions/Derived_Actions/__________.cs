@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel.Composition;
 using RaldaZa.Framework.Core;
-using RaldaZa.Framework.Actions;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.Business;
-using RaldaZa.QD2013.QDContract;
 
 namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
 {

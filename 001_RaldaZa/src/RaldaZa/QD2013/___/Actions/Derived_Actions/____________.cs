@@ -5,13 +5,10 @@ using System.Windows.Forms;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.Business;
 using RaldaZa.QD2013.DataCenter;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.Common.QdxCode;
 using System.Runtime.Remoting;
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.Model.国标通用;
 
 namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
 {

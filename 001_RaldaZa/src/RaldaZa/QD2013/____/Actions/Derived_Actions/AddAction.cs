@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.默认设置;
-using RaldaZa.QD2013.Enums;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.Util;
 using RaldaZa.QD2013.工作特征.Actions.Derived_Actions;
 using RaldaZa.QD2013.工作特征.Actions;
 using RaldaZa.UIControl;

@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.Actions;
-using RaldaZa.QD2013.Enums;
 using RaldaZa.QD2013.工作特征.Actions;
 using RaldaZa.QD2013.工作特征.Actions.Derived_Actions;
 using DevExpress.XtraSpreadsheet;

@@ -1,9 +1,6 @@
 using System;
-using RaldaZa.QD2013.MyForms;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.幕墙工程;
-using RaldaZa.QD2013.WorkFeatures.Forms.CopyItem;
 using RaldaZa.QD2013.工作特征.Actions;
 using RaldaZa.QD2013.工作特征.Actions.Derived_Actions;
 using RaldaZa.UIControl;

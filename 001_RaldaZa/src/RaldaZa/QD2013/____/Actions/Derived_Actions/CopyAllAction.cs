@@ -1,6 +1,4 @@
 using System;
-using RaldaZa.QD2013.MyForms;
-using RaldaZa.QD2013.WorkFeatures.Forms.CopyItem;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.工作特征.Actions;
 using RaldaZa.QD2013.工作特征.Actions.Derived_Actions;

@@ -1,7 +1,6 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.基础单价.Actions;
 using RaldaZa.QD2013.消耗量.Actions;
-using RaldaZa.QD2013.QDCommon.Interfaces;
 using System;
 using System.Windows.Forms;
 

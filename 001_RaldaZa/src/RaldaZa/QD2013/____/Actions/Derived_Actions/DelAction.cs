@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Enums;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.默认设置;
-using RaldaZa.QD2013.SchemaDesign;
 using RaldaZa.QD2013.工作特征.Actions;
 using RaldaZa.QD2013.工作特征.Actions.Derived_Actions;
 using RaldaZa.UIControl;

@@ -1,10 +1,6 @@
-using RaldaZa.QD2013.Main.Action;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.ViewModel.ClHzFill;
-using RaldaZa.QD2013.Model.ViewModel.Entities;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using DevExpress.XtraGrid.Views.Grid;
-using QuantityControlPlatform.clhzView;
 using System;
 using System.Collections.Generic;
 using System.Linq;

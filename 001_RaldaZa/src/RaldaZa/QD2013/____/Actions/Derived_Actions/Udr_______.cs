@@ -1,8 +1,5 @@
 using System;
 using System.Linq;
-using RaldaZa.Actions;
-using RaldaZa.QD2013.Helps.Tool;
-using RaldaZa.QD2013.Menus;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.Actions;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.QD2013.BaseTools;
-using RaldaZa.QD2013.KjType.Collection;
-using RaldaZa.QD2013.Model.模板;
 
 namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
 {

@@ -1,8 +1,6 @@
 using System;
-using RaldaZa.Actions;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.QD2013.Model.模板;
 namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
 {
     /// <summary>

@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
-using RaldaZa.Actions;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.QD2013.BaseTools;
-using RaldaZa.QD2013.Helps.Tool;
 
 namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
 {

@@ -1,9 +1,4 @@
-using RaldaZa.Actions;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.BaseTools;
-using RaldaZa.QD2013.KjType.Collection;
-using RaldaZa.QD2013.Helps.Tool;
-using RaldaZa.QD2013.Model.模板;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
 {

@@ -1,6 +1,4 @@
-using RaldaZa.QD2013.Enums;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Util;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.工作特征.Actions;
 using RaldaZa.QD2013.工作特征.Actions.Derived_Actions;

@@ -1,6 +1,5 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.工程量.Actions;
-using CSLib.Utility;
 using DevExpress.XtraGrid.Views.Grid;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
-using RaldaZa.QD2013.Main.Action;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.ViewModel.Entities;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using DevExpress.XtraGrid.Views.Grid;
 using System;

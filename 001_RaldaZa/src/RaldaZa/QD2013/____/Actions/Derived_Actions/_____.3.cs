@@ -1,9 +1,6 @@
-using RaldaZa.QD2013.Main.Action;
-using RaldaZa.QD2013.Model.ViewModel.Entities;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using DevExpress.XtraGrid.Views.Grid;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.排序筛选;
 
 namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
 {

@@ -1,9 +1,6 @@
-using RaldaZa.QD2013.Main.Action;
-using RaldaZa.QD2013.Model.ViewModel.Entities;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraGrid.Views.Grid;
-using referenceModel;
 using RaldaZa.QD2013.Model;
 using System.Windows.Forms;
 

@@ -1,6 +1,3 @@
-using RaldaZa.QD2013.Detailview.Expansions;
-using RaldaZa.QD2013.Forms;
-using RaldaZa.QD2013.QDCommon.Interfaces;
 using RaldaZa.QD2013.QDCommon.Utils;
 using RaldaZa.QD2013.Model;
 using System;

@@ -1,12 +1,9 @@
-using RaldaZa.QD2013.Main.Action;
-using RaldaZa.QD2013.Model.ViewModel.Entities;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using DevExpress.XtraGrid.Views.Grid;
 using System;
 using System.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Main;
-using RaldaZa.QD2013.Model.ViewModel.HLTJ;
 using RaldaZa.QD2013.Model.工具类;
 
 namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions

@@ -1,8 +1,4 @@
-using RaldaZa.QD2013.Detailview.Expansions;
-using RaldaZa.QD2013.Forms;
-using RaldaZa.QD2013.QDCommon.Interfaces;
 using RaldaZa.QD2013.QDCommon.Utils;
-using RaldaZa.QD2013.Model.定额;
 using RaldaZa.QD2013.Model;
 using System;
 using System.Collections.Generic;

@@ -1,10 +1,6 @@
-using RaldaZa.QD2013.Main.Action;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.ViewModel.Entities;
-using RaldaZa.QD2013.Model.ViewModel.HLTJ;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using DevExpress.XtraGrid.Views.Grid;
-using referenceModel;
 using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions

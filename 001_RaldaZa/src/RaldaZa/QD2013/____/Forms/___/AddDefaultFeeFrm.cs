@@ -1,18 +1,10 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Utils;
-using RaldaZa.UIControl.CxGridPlus;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
-using 费用编辑.CommForm;
-using 费用编辑.DataCenter;
 using RaldaZa.QD2013.DataCenter;
-using RaldaZa.QD2013.ENUM;
-using RaldaZa.FeeCalcEngine.ENUMS;
-using RaldaZa.QD2013.Status;
-using RaldaZa.QD2013.费用编辑.Forms.其他费.ElementsUserControls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -20,7 +12,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.FeeCalcEngine;
 using DevExpress.XtraGrid.Views.Base;
 
 namespace RaldaZa.QD2013.费用编辑.Forms.其他费

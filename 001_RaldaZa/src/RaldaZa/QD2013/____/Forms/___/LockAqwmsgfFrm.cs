@@ -9,8 +9,6 @@ using System.ComponentModel;
 using DevExpress.XtraTreeList.Columns;
 using System.Drawing;
 using System.Linq;
-using RaldaZa.QD2013.Enum;
-using RaldaZa.FeeCalcEngine.ENUMS;
 
 namespace RaldaZa.QD2013.费用编辑.Forms.措施费
 {

@@ -1,6 +1,4 @@
-using RaldaZa.FeeCalcEngine;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CSLib.Font.Logic;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Model;
 
 namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
 {

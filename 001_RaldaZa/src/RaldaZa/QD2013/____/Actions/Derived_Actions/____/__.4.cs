@@ -1,12 +1,7 @@
-using RaldaZa.Cloud.Web;
-using RaldaZa.UICommon;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Cloud;
 using RaldaZa.QD2013.FeeConfig;
 using System.Security.Cryptography;
-using RaldaZa.WinForm;
-using RaldaZa.Proxy;
 using System.ServiceModel;
 
 namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.WinForm;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.FeeConfig;
 using RaldaZa.UIControl;

@@ -1,4 +1,3 @@
-using RaldaZa.WinForm;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.FeeConfig;
 

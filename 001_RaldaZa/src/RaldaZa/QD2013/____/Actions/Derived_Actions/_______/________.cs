@@ -4,9 +4,6 @@ using System.Windows.Forms;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.WinForm;
-using CSLib.Store;
-using CSLib.Utility;
 
 namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.企管费等费率表
 {
