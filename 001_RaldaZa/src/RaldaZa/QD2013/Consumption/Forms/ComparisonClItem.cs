@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 
 namespace RaldaZa.QD2013.Consumption.Forms
 {
-	public partial class ComparisonClItem : System.Collections.Generic.Comparer<RaldaZa.QD2013.Consumption.Forms.IMaterialData>
+	public partial class ComparisonClItem : System.Collections.Generic.Comparer<RaldaZa.QD2013.IMaterialData>
 	{
 		/// <summary>
 		/// Returns -1, 0 or 1. A NaN on either side is neither equal nor less, so it yields 1.
@@ -63,7 +63,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
 			return result;
 		}
 
-		private bool TryGetSourceYearMonth(RaldaZa.QD2013.Consumption.Forms.IMaterialData item, out int yearMonth)
+		private bool TryGetSourceYearMonth(RaldaZa.QD2013.IMaterialData item, out int yearMonth)
 		{
 			bool result;
 			if (item == null)
@@ -117,7 +117,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
 			return result;
 		}
 
-		private int GetSourceCategory(RaldaZa.QD2013.Consumption.Forms.IMaterialData item)
+		private int GetSourceCategory(RaldaZa.QD2013.IMaterialData item)
 		{
 			int result;
 			if (item == null)
@@ -146,7 +146,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
 		/// prefix, then newest year-month first, then numeric text, then culture text. Null items
 		/// throw.
 		/// </summary>
-		public override int Compare(RaldaZa.QD2013.Consumption.Forms.IMaterialData item1, RaldaZa.QD2013.Consumption.Forms.IMaterialData item2)
+		public override int Compare(RaldaZa.QD2013.IMaterialData item1, RaldaZa.QD2013.IMaterialData item2)
 		{
 			int result;
 			if (item1.IsMore != item2.IsMore)

@@ -5,7 +5,7 @@ using System.Data.Common;
 
 namespace RaldaZa.QD2013.Consumption.Forms
 {
-	public class ComparisonClItemXxj : System.Collections.Generic.Comparer<RaldaZa.QD2013.Consumption.Forms.IMaterialData>
+	public class ComparisonClItemXxj : System.Collections.Generic.Comparer<RaldaZa.QD2013.IMaterialData>
 	{
 		private int CompareValue(double value1, double value2)
 		{
@@ -25,7 +25,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
 		/// Entries with IsMore set sort after the rest. Both items and their Codes must be
 		/// non-null.
 		/// </summary>
-		public override int Compare(RaldaZa.QD2013.Consumption.Forms.IMaterialData item1, RaldaZa.QD2013.Consumption.Forms.IMaterialData item2)
+		public override int Compare(RaldaZa.QD2013.IMaterialData item1, RaldaZa.QD2013.IMaterialData item2)
 		{
 			int result;
 			if (item1.IsMore != item2.IsMore)

@@ -10,13 +10,13 @@ namespace RaldaZa.QD2013.Consumption.Forms
 	/// </summary>
 	public class SelectXXJMaterialListEventArgs : System.EventArgs
 	{
-		private System.Collections.Generic.IEnumerable<RaldaZa.QD2013.Consumption.Forms.IMaterialData> materials;
+		private System.Collections.Generic.IEnumerable<RaldaZa.QD2013.IMaterialData> materials;
 
 		private readonly bool useKzj;
 
 		private System.Windows.Forms.Form form;
 
-		public System.Collections.Generic.IEnumerable<RaldaZa.QD2013.Consumption.Forms.IMaterialData> Materials
+		public System.Collections.Generic.IEnumerable<RaldaZa.QD2013.IMaterialData> Materials
 		{
 			get
 			{
@@ -51,7 +51,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
 		/// <summary>
 		/// The materials sequence is stored as given. It is not copied or enumerated here.
 		/// </summary>
-		public SelectXXJMaterialListEventArgs(System.Collections.Generic.IEnumerable<RaldaZa.QD2013.Consumption.Forms.IMaterialData> materials, bool useKzj, System.Windows.Forms.Form form)
+		public SelectXXJMaterialListEventArgs(System.Collections.Generic.IEnumerable<RaldaZa.QD2013.IMaterialData> materials, bool useKzj, System.Windows.Forms.Form form)
 		{
 			this.Materials = materials;
 			this.useKzj = useKzj;
