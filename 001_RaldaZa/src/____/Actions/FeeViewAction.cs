@@ -1,5 +1,4 @@
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.计价内核.Interfaces;
 using System.Windows.Forms;
 
 namespace 费用编辑.Actions

@@ -5,8 +5,6 @@ using System.Linq;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
-using RaldaZa.QD2013.Utility;
-using RaldaZa.QD2013.Forms;
 
 namespace 费用编辑.Forms
 {

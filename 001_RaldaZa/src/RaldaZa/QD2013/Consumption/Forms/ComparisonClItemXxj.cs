@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Consumption.DataProcess;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
