@@ -1,9 +1,7 @@
 using DevExpress.Spreadsheet;
-using QB.Main.Modules.ProjectManagerNew.BatchProcess;
-using QB.Main.Modules.ProjectManagerNew.CommonFun.ExcelBase;
-using QB.Main.Modules.ProjectManagerNew.CommonFun.SpecialExcelHelper;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace RaldaZa.ImportExcelHelpersV2
 {
@@ -22,18 +20,29 @@ namespace RaldaZa.ImportExcelHelpersV2
         {
         }
 
+        /// <summary>
+        /// 按名称取工作表,没有时返回 null
+        /// </summary>
         public Worksheet GetSheet(string name)
         {
-            return default(Worksheet);
+            if (Workbook == null) return null;
+            return Workbook.Worksheets.FirstOrDefault(q => q.Name == name);
         }
 
+        /// <summary>
+        /// 载入 Excel 文件(xls/xlsx),之前载入的工作簿被释放
+        /// </summary>
         public bool LoadFile(string filename)
         {
-            return default(bool);
+            Dispose();
+            Workbook = new Workbook();
+            return Workbook.LoadDocument(filename);
         }
+
         public IEnumerable<string> GetSheetNames()
         {
-            return default(IEnumerable<string>);
+            if (Workbook == null) return new List<string>();
+            return Workbook.Worksheets.Select(q => q.Name).ToList();
         }
 
         /// <summary>
@@ -75,6 +84,11 @@ namespace RaldaZa.ImportExcelHelpersV2
 
         public void Dispose()
         {
+            if (Workbook != null)
+            {
+                Workbook.Dispose();
+                Workbook = null;
+            }
         }
     }
 

@@ -295,10 +295,10 @@ namespace RaldaZa.ImportExcelHelpersV2
         {
             // Tries the exact caption first, then the rule captioned 默认. Returns null when neither
             // exists.
-            var item = List.FirstOrDefault(q => q.Caption == caption);
+            var item = Items.FirstOrDefault(q => q.Caption == caption);
             if (item == null)
             {
-                item = List.FirstOrDefault(q => q.Caption == "默认");
+                item = Items.FirstOrDefault(q => q.Caption == "默认");
             }
             return item;
         }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Linq;
 
 /// <summary>
@@ -11,7 +13,7 @@ namespace RaldaZa.ImportExcelHelpersV2
     /// <summary>
     /// 选项
     /// </summary>
-    public class Optionitem : XeItem
+    public class OptionItem : XeItem
     {
         #region Properties
         public string Name { get; set; }
@@ -21,15 +23,16 @@ namespace RaldaZa.ImportExcelHelpersV2
         /// </summary>
         public string Key { get; set; }
 
+        /// <summary>
+        /// 当前值(Value 属性以逗号分隔)
+        /// </summary>
+        public List<object> Value { get; set; }
+
        #endregion
 
         #region Construector
 
-        /// <summary>
-        /// Optionitem, in this casing, is a separate type from the OptionItem held by
-        /// ExcelFaConfigHelper.Options, since C# names are case-sensitive.
-        /// </summary>
-        public Optionitem(XElement element)
+        public OptionItem(XElement element)
         {
             LoadElement(element);
         }
@@ -37,6 +40,12 @@ namespace RaldaZa.ImportExcelHelpersV2
 
         public override void LoadElement(XElement element)
         {
+            var name = element.Attribute("Name");
+            var key = element.Attribute("Key");
+            var value = element.Attribute("Value");
+            Name = name != null ? name.Value : string.Empty;
+            Key = key != null ? key.Value : string.Empty;
+            Value = value != null ? value.Value.Split(',').Cast<object>().ToList() : new List<object>();
         }
     }
 }

@@ -1,5 +1,7 @@
 using RaldaZa.ImportExcelHelpersV2.Core;
+using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
 using System.Xml.Linq;
 
 namespace RaldaZa.ImportExcelHelpersV2.Common
@@ -59,5 +61,28 @@ namespace RaldaZa.ImportExcelHelpersV2.Common
         public XmlConfigHelper(string path) : base(path) { }
 
         public abstract void Load(XElement element);
+
+        /// <summary>
+        /// 配置文件路径(由调用者设置)
+        /// </summary>
+        public string File { get; set; }
+
+        /// <summary>
+        /// 新建配置对象并从文件加载
+        /// </summary>
+        public static THelper GetXmlConfigHelperByPath<THelper>(string path) where THelper : XmlConfigHelper<T>, new()
+        {
+            var helper = new THelper();
+            helper.Load(path);
+            return helper;
+        }
+
+        /// <summary>
+        /// 显示出错信息
+        /// </summary>
+        public static void ShowErrorMsg(string message, Exception exception)
+        {
+            MessageBox.Show(message + exception.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
     }
 }
