@@ -1793,7 +1793,7 @@ namespace RaldaZa.ImportExcelHelpersV2
                     {
                         ActiveSheet.Rows[cell.RowIndex].GetEnumerable().ToList().ForEach(rr =>
                         {
-                            rr.Value.Fill.BackgroundColor = System.Drawing.Color.White;
+                            rr.Fill.BackgroundColor = System.Drawing.Color.White;
                         });
                     }
                 });

@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using DevExpress.Spreadsheet;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using NPOI.SS.Util;
+using NPOI.XSSF.UserModel;
+using RaldaZa.ImportExcelHelpersV2;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    public class SpreadsheetTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "raldaza-excel-" + Guid.NewGuid().ToString("N"));
+
+        public SpreadsheetTests()
+        {
+            Directory.CreateDirectory(_folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_folder, true);
+        }
+
+        private static void WriteBill(NPOI.SS.UserModel.IWorkbook book, string path)
+        {
+            var sheet = book.CreateSheet("分部分项");
+            var header = sheet.CreateRow(0);
+            header.CreateCell(0).SetCellValue("标题 工程量清单");
+            var row = sheet.CreateRow(1);
+            row.CreateCell(0).SetCellValue("010101001001");
+            row.CreateCell(1).SetCellValue("平整场地");
+            row.CreateCell(2).SetCellValue(125.5);
+            sheet.CreateRow(2).CreateCell(0).SetCellValue("续前项");
+            sheet.AddMergedRegion(new CellRangeAddress(3, 4, 1, 1));
+            sheet.CreateRow(3).CreateCell(1).SetCellValue("土方工程");
+            book.CreateSheet("说明");
+            using (var stream = File.Create(path)) book.Write(stream);
+        }
+
+        /// <summary>DevWorkBookHelpers is internal to the program; it is driven through reflection.</summary>
+        private static object CallHelper(object helper, string name, params object[] args)
+        {
+            return helper.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance).Invoke(helper, args);
+        }
+
+        [Theory]
+        [InlineData("bill.xls")]
+        [InlineData("bill.xlsx")]
+        public void ImportHelpers_ReadCellsOfAWorkbookWrittenByNpoi(string fileName)
+        {
+            var path = Path.Combine(_folder, fileName);
+            WriteBill(fileName.EndsWith("x") ? (NPOI.SS.UserModel.IWorkbook)new XSSFWorkbook() : new HSSFWorkbook(), path);
+
+            var helper = Activator.CreateInstance(typeof(ExcelFaConfigHelper).Assembly.GetType("RaldaZa.ImportExcelHelpersV2.DevWorkBookHelpers"));
+            Assert.True((bool)CallHelper(helper, "LoadFile", path));
+            Assert.Equal(new[] { "分部分项", "说明" }, ((IEnumerable<string>)CallHelper(helper, "GetSheetNames")).ToArray());
+            var sheet = (Worksheet)CallHelper(helper, "GetSheet", "分部分项");
+            Assert.Null(CallHelper(helper, "GetSheet", "不存在"));
+
+            Assert.True(sheet.GetExists());
+            Assert.Equal(new[] { "010101001001", "平整场地", "125.5" }, sheet.Rows[1].GetEnumerable().Select(cell => cell.GetText()).ToArray());
+            Assert.Equal("标题", sheet.Cells[0, 0].GetVaueStartHasIdent());
+            Assert.Equal("续前项", sheet.Cells[2, 0].GetVaueStartHasIdent());
+            Assert.Equal(string.Empty, sheet.Cells[1, 0].GetVaueStartHasIdent());
+            Assert.Equal("土方工程", sheet.Cells[4, 1].GetValEntry().Value.ToString());
+            Assert.Null(sheet.Cells[4, 2].GetValEntry());
+
+            ((IDisposable)helper).Dispose();
+            Assert.Empty((IEnumerable<string>)CallHelper(helper, "GetSheetNames"));
+        }
+
+        [Fact]
+        public void ExcelFaConfig_LoadsOptionsAndOthersAndStoresOnlyStringLists()
+        {
+            var path = Path.Combine(_folder, "fa.xml");
+            File.WriteAllText(path,
+                "<Root>" +
+                "<Option Name=\"MathTitle\" Key=\"单位工程\" Value=\"编码,名称\" />" +
+                "<Cmbitem Name=\"lx\" />" +
+                "<Other Name=\"ChangeCaption\"><Sbfb 分部分项=\"清单编码\" /></Other>" +
+                "<期初金额><Je 列=\"金额\" /></期初金额>" +
+                "</Root>");
+
+            var config = ExcelFaConfigHelper.GetExcelFaConfigHelper(path);
+
+            Assert.Same(config, ExcelFaConfigHelper.GclImportConfig);
+            Assert.Equal(path, config.File);
+            Assert.Equal(new[] { "编码", "名称" }, config.GetOptionItemsByName<string>("MathTitle"));
+            Assert.True(config.Cmbitems.ContainsKey("lx"));
+            Assert.Equal("清单编码", config.Others["ChangeCaption"]["Sbfb"]["分部分项"]);
+            Assert.Equal("金额", config.Others["期初金额"]["Je"]["列"]);
+
+            // ChangeCaption gives a single string, which SetOptionValueByName does not store.
+            config.SetMatchValue("分部分项", "总价项目");
+            Assert.Equal("编码", config.GetOptionValueByName<string>("MathTitle"));
+            config.SetOptionValueByName("MathTitle", new List<string> { "清单编码" });
+            Assert.Equal("清单编码", config.GetOptionValueByName<string>("MathTitle"));
+        }
+    }
+}
