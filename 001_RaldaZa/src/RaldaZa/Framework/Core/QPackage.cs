@@ -31,6 +31,11 @@ namespace RaldaZa.Framework.Core
             _packInfo = packinfo;
         }
 
+        /// <summary>
+        /// The info of a file that is no package (or missing): no dictionary, every value "".
+        /// </summary>
+        public static readonly QPackInfo UnKnown = new QPackInfo(null);
+
         private string _packInfo;
         private Dictionary<string, string> _dictionary;
 

@@ -167,13 +167,13 @@ namespace RaldaZa.QD2013.Model.ReadWrite
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool TryLoadByRg<T>(this T obj,string file, PkgReadOption option = null) where T : RaldaZa.Framework.Core.QObject, IMyGReader
         {
-            return QPkgUtils.KRead<T>(file);
+            return new MyPkgLoader().ReadFrom(file, obj, option);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool TrySaveByRg<T>(this T obj, string file, PkgSaveOption option = null) where T : IMyGWriter
         {
-            return QPkgUtils.KWrite<T>(file);
+            return new MyPkgSaver().SaveTo(obj, file, option);
         }
     }
 }
