@@ -3,8 +3,6 @@ using System.Windows.Threading;
 
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.MoneyControler;
-using RaldaZa.QD2013.XmConfiger;
 using RaldaZa.QD2013.QDCommon;
 
 using NPOI;
@@ -16,17 +14,14 @@ using NPOI.POIFS;
 using NPOI.Util;
 using NPOI.XSSF.UserModel;
 
-using BriviDor.Excel;
-using BriviDor.OpenXml.Excel;
 
 namespace RaldaZa.QD2013.QdViewShare.Check.Action
 {
     /// <summary>
-    /// Registered by attribute name; the Excel namespaces are imported, though the body declares
-    /// nothing.
+    /// Registered by attribute name; the check is the one of 同材不同价 (one material at several prices).
     /// </summary>
     [ElementCheckAttribute("相同材料出现多个价格")]
-    public class 相同材料出现多个价格 : ElementCheck
+    public class 相同材料出现多个价格 : 同材不同价
     {
     }
 }
