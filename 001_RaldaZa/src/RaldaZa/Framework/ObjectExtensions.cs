@@ -38,6 +38,15 @@ namespace RaldaZa.Framework
         }
 
         /// <summary>
+        /// The object's text as a 32-bit integer; 0 when it is null or its text is no integer.
+        /// </summary>
+        public static int ToInt(this object obj)
+        {
+            int result;
+            return obj != null && int.TryParse(obj.ToString(), out result) ? result : 0;
+        }
+
+        /// <summary>
         /// The text converted to T with the current culture; defValue when it is empty or does not
         /// convert.
         /// </summary>

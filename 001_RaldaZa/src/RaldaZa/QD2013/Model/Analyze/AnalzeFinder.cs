@@ -1,3 +1,5 @@
+using RaldaZa.Framework;
+
 namespace RaldaZa.QD2013.Model.Analyze
 {
     /// <summary>
