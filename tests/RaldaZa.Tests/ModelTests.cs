@@ -1,6 +1,8 @@
 using System.IO;
 using System.Xml.Linq;
+using System.Collections.Generic;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.Analyze;
 using RaldaZa.QD2013.Model.ReadWrite;
 using RaldaZa.QD2013.Model.ReadWrite.PkgProc;
 using Xunit;
@@ -67,6 +69,37 @@ namespace RaldaZa.Tests
             Assert.False(option.IsAllQd);
             // An empty formula is stored but read back as the default one.
             Assert.Equal("{L_DD}", option.KzjDjPcl);
+        }
+
+        private class FieldFinder : AnalzeFinder
+        {
+            public readonly Dictionary<string, object> Fields = new Dictionary<string, object>();
+
+            public override bool GetValue(string name, ref object value, bool iszb = false)
+            {
+                return Fields.TryGetValue(name, out value);
+            }
+        }
+
+        [Fact]
+        public void AnalzeFinder_AMissingFieldLeavesTheValue_ANullOrUnreadableOneGivesZero()
+        {
+            var finder = new FieldFinder();
+            finder.Fields["sl"] = "12";
+            finder.Fields["empty"] = null;
+            finder.Fields["text"] = "abc";
+            double value = 5;
+            Assert.False(finder.GetValueAsFloat("missing", ref value));
+            Assert.Equal(5, value);
+            Assert.True(finder.GetValueAsFloat("sl", ref value));
+            Assert.Equal(12, value);
+            Assert.True(finder.GetValueAsFloat("empty", ref value));
+            Assert.Equal(0, value);
+            Assert.Equal(0, finder.GetValueAsFloat("text"));
+            Assert.Equal("", finder.GetValueAsString("missing"));
+            string text = "x";
+            Assert.True(finder.GetValueAsString("empty", ref text));
+            Assert.Null(text);
         }
     }
 }
