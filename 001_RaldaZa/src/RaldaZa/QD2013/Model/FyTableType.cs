@@ -41,5 +41,11 @@ namespace RaldaZa.QD2013.Model
         FyQtFy = 4096,
         [Description("预制构件综合单价")]
         FyYzGj = 8192,
+        Mbfy = 1 << 14,
+        BkFy = 1 << 15,
+        YsFy = 1 << 16,
+        Gcjsqtf = 1 << 17,
+        YBF = 1 << 18,
+        ZXF2014 = 1 << 19,
     }
 }
