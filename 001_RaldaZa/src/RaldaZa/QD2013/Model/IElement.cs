@@ -85,7 +85,7 @@ namespace RaldaZa.QD2013.Model
     /// Bit flags: Fbfx | Cs = 3 selects both list kinds, and None = 0 selects none.
     /// </summary>
     [Flags]
-    public enum XmListType
+    public enum XmListType : long
     {
         [System.ComponentModel.Description("")]
         None,
@@ -97,6 +97,32 @@ namespace RaldaZa.QD2013.Model
         Lx = 1 << 2,
         [System.ComponentModel.Description("预制构件")]
         Yzgj = 1 << 3,
+        // The kinds the lists, summaries and analyses name, each its own bit (long leaves room).
+        All = 1L << 4,
+        Jg = 1L << 5,
+        NonCaDevice = 1L << 6,
+        IsMain = 1L << 7,
+        fxgc = 1L << 8,
+        danwei = 1L << 9,
+        Rg = 1L << 10,
+        Cl = 1L << 11,
+        Jx = 1L << 12,
+        ClV = 1L << 13,
+        PlCl = 1L << 14,
+        De = 1L << 15,
+        Fd = 1L << 16,
+        Zb = 1L << 17,
+        Xfz = 1L << 18,
+        Tz = 1L << 19,
+        RgJj = 1L << 20,
+        JxJj = 1L << 21,
+        SbJj = 1L << 22,
+        ClJj = 1L << 23,
+        ZlJj = 1L << 24,
+        QtRg = 1L << 25,
+        QtJx = 1L << 26,
+        QtCl = 1L << 27,
+        NotXmList = 1L << 28,
     }
 
     /// <summary>
