@@ -234,6 +234,56 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void JjSeUtils_VerifiesOnlyTheUpperCaseSignOfTheSameText()
+        {
+            var sign = RaldaZa.Secure.JjSeUtils.DefaultSign("工程A|100.5");
+            Assert.Equal(32, sign.Length);
+            Assert.True(RaldaZa.Secure.JjSeUtils.DefaultVerify("工程A|100.5", sign.ToUpperInvariant()));
+            Assert.False(RaldaZa.Secure.JjSeUtils.DefaultVerify("工程A|100.6", sign.ToUpperInvariant()));
+            Assert.False(RaldaZa.Secure.JjSeUtils.DefaultVerify("工程A|100.5", sign.ToLowerInvariant()));
+            Assert.False(RaldaZa.Secure.JjSeUtils.DefaultVerify("工程A|100.5", null));
+        }
+
+        [Fact]
+        public void ReverseTransfer_SplitsRulesAndPicksTheParametersOfTheFirstWord()
+        {
+            var matching = new RaldaZa.QdParametric.ReverseTransfer.ConvertMatching();
+            Assert.Equal(new[] { "厚度", "宽度" }, matching.GetRegulars("墙", "厚度 宽度"));
+            Assert.Empty(matching.GetRegulars("墙", "$a:1"));
+            Assert.Empty(matching.GetRegulars("", "厚度"));
+
+            var result = new RaldaZa.QdParametric.ReverseTransfer.ConvertResult();
+            var words = new Dictionary<string, List<string>> { { "Thick", new List<string> { " 240 ", "120" } } };
+            Assert.Equal(new[] { "240", "120" }, result.GetParams(words, "Thick"));
+            Assert.Equal(new[] { "Width" }, result.GetParams(words, "Width"));
+            Assert.Equal(new[] { "PrptConf" }, result.GetParams(words, null));
+            Assert.Null(result.GetParams(new Dictionary<string, List<string>>(), "Thick"));
+        }
+
+        [Fact]
+        public void Processor_CountsTheLogicalProcessorsAndNamesThem()
+        {
+            Assert.Equal(Environment.ProcessorCount, RaldaZa.Framework.Common.SystemLayer.Processor.LogicalCpuCount);
+            Assert.NotNull(RaldaZa.Framework.Common.SystemLayer.Processor.CpuName);
+        }
+
+        private enum PriceKind
+        {
+            [System.ComponentModel.Description("综合单价")]
+            Unit,
+            Total,
+        }
+
+        [Fact]
+        public void StringExtension_ReversesAndParsesEnumDescriptions()
+        {
+            Assert.Equal("价单合综", RaldaZa.Framework.Extension.StringExtension.Reverse("综合单价"));
+            Assert.Equal(PriceKind.Unit, RaldaZa.Framework.Extension.StringExtension.EnumDescParse("综合单价", PriceKind.Total));
+            Assert.Equal(PriceKind.Total, RaldaZa.Framework.Extension.StringExtension.EnumDescParse("Total", PriceKind.Unit));
+            Assert.Equal(PriceKind.Total, RaldaZa.Framework.Extension.StringExtension.EnumDescParse("未知", PriceKind.Total));
+        }
+
+        [Fact]
         public void ZipHelper_CreateZip_PacksEveryFileOfTheFolderTree_WithTheirCrc()
         {
             string dir = Path.Combine(Path.GetTempPath(), "zh" + Guid.NewGuid().ToString("N"));
