@@ -1,16 +1,8 @@
 using System;
-using RaldaZa.BaseInfor;
-using RaldaZa.Shui2002;
 using System.Windows.Forms;
-using RaldaZa.Data;
 using System.Security.Cryptography;
-using RaldaZa.CxService;
 using Newtonsoft.Json;
-using RaldaZa.Data.Expression;
-using RaldaZa.Shui2002.Model;
 using NPOI.Util;
-using ColumnsProvider;
-using RaldaZa.Office;
 using NPOI.SS.Formula;
 
 namespace RaldaZa.QD2013.Model

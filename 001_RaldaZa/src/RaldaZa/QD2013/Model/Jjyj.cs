@@ -1,10 +1,6 @@
 using System;
 using System.Linq;
-using RaldaZa.QD2013.Expression;
-using RaldaZa.CxMath;
-using RaldaZa.QD2013.View;
 using System.Xml.Serialization;
-using RaldaZa.QD2013.BizServ;
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>

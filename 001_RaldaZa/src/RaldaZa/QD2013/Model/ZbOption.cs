@@ -1,8 +1,5 @@
 using System;
-using RaldaZa.CustomControl;
-using PublicControlsLib;
 using System.Windows.Forms;
-using RaldaZa.Lib;
 
 namespace RaldaZa.QD2013.Model
 {
