@@ -102,5 +102,26 @@ namespace RaldaZa.Tests
             config.SetOptionValueByName("MathTitle", new List<string> { "清单编码" });
             Assert.Equal("清单编码", config.GetOptionValueByName<string>("MathTitle"));
         }
+
+        [Fact]
+        public void ExcelFaConfig_MatchRulesFollowTheSelectedListOfTheLxCondition()
+        {
+            var path = Path.Combine(_folder, "match.xml");
+            File.WriteAllText(path,
+                "<Root>" +
+                "<Option Name=\"MathTitle\" Value=\"编码\" />" +
+                "<Ident Name=\"Ys_Match\"><Match Match=\"总价项目\" Key=\"zj\"><if key=\"lx\" selected=\"分部分项,措施项目\" /></Match></Ident>" +
+                "</Root>");
+            var config = ExcelFaConfigHelper.GetExcelFaConfigHelper(path);
+
+            Assert.True(config.GetMatchValue("措施项目", "总价项目"));
+            Assert.True(config.Idents["Ys_Match"].Matches["总价项目"].Use);
+            Assert.False(config.GetMatchValue("其他项目", "总价项目"));
+            Assert.False(config.Idents["Ys_Match"].Matches["总价项目"].Use);
+            Assert.False(config.GetMatchValue("措施项目", "没有的匹配"));
+
+            config.SetMatchValue("措施项目", "总价项目");
+            Assert.Equal(new[] { "分部分项", "措施项目" }, config.GetOptionItemsByName<string>("MathTitle"));
+        }
     }
 }

@@ -47,6 +47,8 @@ namespace RaldaZa.ImportExcelHelpersV2
 
             // Only Match children are read. Matches are keyed by their Match value, so a duplicate
             // throws ArgumentException. The dictionary is recreated on each load.
+            var name = element.Attribute("Name");
+            Name = name != null ? name.Value : string.Empty;
             _matches = new Dictionary<string, MatchItem>();
             foreach (var item in element.Elements())
             {

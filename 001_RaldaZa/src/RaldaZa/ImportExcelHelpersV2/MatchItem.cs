@@ -59,6 +59,12 @@ namespace RaldaZa.ImportExcelHelpersV2
         #region Methodds
         public override void LoadElement(XElement element)
         {
+            var match = element.Attribute("Match");
+            var key = element.Attribute("Key");
+            var use = element.Attribute("Use");
+            Match = match != null ? match.Value : string.Empty;
+            Key = key != null ? key.Value : string.Empty;
+            Use = use != null ? bool.Parse(use.Value) : false;
             _Ifes = new Dictionary<string, Ifitem>();
             // Only direct "if" children are read.
             var ifs = element.Elements("if");
