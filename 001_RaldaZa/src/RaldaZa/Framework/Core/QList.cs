@@ -46,7 +46,7 @@ namespace RaldaZa.Framework.Core
         protected override void OnItemAdded(T item)
         {
             base.OnItemAdded(item);
-            item.Owner = this._owner;
+            item.SetOwner(this._owner);
         }
  
 
@@ -57,7 +57,7 @@ namespace RaldaZa.Framework.Core
         protected override void OnAfterItemRemoved(T item)
         {
             base.OnAfterItemRemoved(item);
-            item.Owner=null;
+            item.SetOwner(null);
         }
 
 

@@ -61,7 +61,7 @@ namespace RaldaZa.Framework.Core
             if (_owner != null) 
             {
                 if (_owner is IQList)
-                    return (_owner as IQList).Owner;
+                    return (_owner as IQList).GetOwner();
 
                 return _owner;
             }
@@ -99,7 +99,7 @@ namespace RaldaZa.Framework.Core
             if (obj == null)
                 return "";
             if (obj is IQList)
-                obj = ((IQList)obj).Owner;
+                obj = ((IQList)obj).GetOwner();
             if (!(obj is QObject))
                 return "";
 
@@ -452,7 +452,7 @@ namespace RaldaZa.Framework.Core
             {
                 foreach (QObject obj in list)
                     InternalReSetLinksNull(obj, typeof(QObject));
-                list._Owner = null;
+                list.SetOwner(null);
             }
             else
                 value._owner = null;
