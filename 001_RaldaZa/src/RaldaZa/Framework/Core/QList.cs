@@ -46,7 +46,7 @@ namespace RaldaZa.Framework.Core
         protected override void OnItemAdded(T item)
         {
             base.OnItemAdded(item);
-            item.SetOwner(this._owner);
+            item.SetOwner(this);
         }
  
 
