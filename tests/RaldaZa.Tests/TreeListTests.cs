@@ -252,5 +252,73 @@ namespace RaldaZa.Tests
             Assert.Equal(0, treeList.RootNodesCount);
             Assert.False(treeList.HasRootNodes);
         }
+
+        [Fact]
+        public void BindingSource_SettingItsDataSource_RebuildsTheNodesFromTheList()
+        {
+            var treeList = new cxTreeList();
+            treeList.AddColumn("名称", "Name", 90, false);
+            var materials = new List<Material> { new Material { Name = "水泥" }, new Material { Name = "砂" } };
+
+            treeList.bindingSource.DataSource = materials;
+
+            Assert.Equal(2, treeList.Nodes.Count);
+            Assert.Equal("砂", treeList.GetDisplayText(treeList.Nodes[1], treeList.Columns.ColumnByFieldName("Name")));
+            Assert.Same(materials, treeList.bindingSource.DataSource);
+        }
+
+        [Fact]
+        public void SetDataSource_AFilteredQuery_ShowsOnlyTheMatchingItems()
+        {
+            var treeList = new cxTreeList();
+            treeList.AddColumn("编码", "Code", 90, false);
+            var materials = new List<Material> { new Material { Code = "C01" }, new Material { Code = "D02" }, new Material { Code = "C03" } };
+
+            treeList.SetDataSource(materials.Where(p => p.Code.StartsWith("C")));
+
+            Assert.Equal(2, treeList.Nodes.Count);
+            Assert.Equal("C03", treeList.GetDisplayText(treeList.Nodes[1], treeList.Columns.ColumnByFieldName("Code")));
+        }
+
+        [Fact]
+        public void GetNodes_AreTheBusinessObjectsOfTheSelectedNodes()
+        {
+            var cement = new Material { Name = "水泥" };
+            var sand = new Material { Name = "砂" };
+            var stone = new Material { Name = "石子" };
+            var treeList = NewMaterialList(cement, sand, stone);
+            treeList.OptionsSelection.MultiSelect = true;
+            treeList.ClearSelection();
+            treeList.SelectNode(treeList.Nodes[0]);
+            treeList.SelectNode(treeList.Nodes[2]);
+
+            Assert.Equal(new object[] { cement, stone }, treeList.GetNodes().ToArray());
+        }
+
+        [Fact]
+        public void CurrentTempleteRow_IsTheNodeWhoseValueTheHandlerIsAskedFor()
+        {
+            var treeList = new cxTreeList();
+            treeList.AddColumn("名称", "Name", 90, false);
+            treeList.AddColumn("编码", "Code", 90, true);
+            treeList.SetDataSource(new List<Material> { new Material { Name = "水泥", Code = "C01" }, new Material { Name = "砂", Code = "C02" } });
+            treeList.GetNodeValue += (sender, e) =>
+            {
+                if (e.FieldName == "Name")
+                    e.Value = treeList.CurrentTempleteRow["Code"] + " " + e.Value;
+            };
+
+            Assert.Equal("C02 砂", treeList.GetDisplayText(treeList.Nodes[1], treeList.Columns.ColumnByFieldName("Name")));
+        }
+
+        [Fact]
+        public void GetFocusedNode_OfAnotherTree_IsNone()
+        {
+            var treeList = NewMaterialList(new Material { Name = "水泥" });
+            var other = NewMaterialList(new Material { Name = "砂" });
+
+            Assert.Same(treeList.Nodes[0], treeList.GetFocusedNode(treeList.Nodes[0]));
+            Assert.Null(treeList.GetFocusedNode(other.Nodes[0]));
+        }
     }
 }

@@ -364,6 +364,7 @@ namespace RaldaZa.UIControl
             if (GetNodeValue != null)
             {
                 var args = new GetNodeValueEventArgs(e.Node, e.Column) { Value = value };
+                CurrentTempleteRow = e.Node;
                 GetNodeValue(this, args);
                 value = args.Value;
             }
@@ -754,6 +755,70 @@ namespace RaldaZa.UIControl
         {
             get { return TopVisibleNode; }
             set { TopVisibleNode = value; }
+        }
+        #endregion
+
+        #region 视图与数据源
+        /// <summary>
+        /// 树表本身（调用方按树表取选项、外观等）
+        /// </summary>
+        [Browsable(false)]
+        public TreeList TreeList { get { return this; } }
+
+        /// <summary>
+        /// 滚动刷新所用的控件（树表本身）
+        /// </summary>
+        [Browsable(false)]
+        public Control ScrollableControl { get { return this; } }
+
+        /// <summary>
+        /// 数据绑定源：首次取用时成为树表的数据源，此后设置其 DataSource 即重建节点
+        /// </summary>
+        [Browsable(false)]
+        public BindingSource bindingSource
+        {
+            get
+            {
+                if (dataBindingSource == null)
+                {
+                    dataBindingSource = new BindingSource();
+                    DataSource = dataBindingSource;
+                }
+                return dataBindingSource;
+            }
+        }
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private BindingSource dataBindingSource;
+
+        /// <summary>
+        /// 设置数据源（列表或查询结果），按其重建节点
+        /// </summary>
+        public void SetDataSource(object dataSource)
+        {
+            DataSource = dataSource;
+        }
+
+        /// <summary>
+        /// 正在取值（<see cref="GetNodeValue"/>）的模板行节点
+        /// </summary>
+        [Browsable(false)]
+        public TreeListNode CurrentTempleteRow { get; private set; }
+
+        /// <summary>
+        /// 本树表中的焦点节点：传入的节点不属于本树表时为空
+        /// </summary>
+        public TreeListNode GetFocusedNode(TreeListNode focusedNode)
+        {
+            return focusedNode != null && focusedNode.TreeList == this ? focusedNode : null;
+        }
+
+        /// <summary>
+        /// 选中节点绑定的业务对象
+        /// </summary>
+        public IEnumerable<object> GetNodes()
+        {
+            return Selection.Cast<TreeListNode>().Select(GetDataItem).Where(busObj => busObj != null).ToList();
         }
         #endregion
 
