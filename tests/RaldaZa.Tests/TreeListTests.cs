@@ -320,5 +320,36 @@ namespace RaldaZa.Tests
             Assert.Same(treeList.Nodes[0], treeList.GetFocusedNode(treeList.Nodes[0]));
             Assert.Null(treeList.GetFocusedNode(other.Nodes[0]));
         }
+
+        [Fact]
+        public void CheckedAll_WithoutNodes_ChecksEveryNodeDownToTheChildren()
+        {
+            var treeList = NewMaterialList(new Material { Name = "水泥" }, new Material { Name = "砂" });
+            treeList.AddNode(new Material { Name = "中砂" }, treeList.Nodes[1]);
+
+            treeList.CheckedAll(null);
+
+            Assert.True(treeList.AllNodes().All(node => node.Checked));
+            Assert.Equal(3, treeList.AllNodes().Count);
+        }
+
+        [Fact]
+        public void ExpandToLevle_SetBeforeTheDataComes_ExpandsTheLoadedNodesDownToThatLevel()
+        {
+            var treeList = new cxTreeList { ExpandToLevle = 1, KeyFieldName = "ID", ParentFieldName = "ParentID" };
+            var table = new System.Data.DataTable();
+            table.Columns.Add("ID", typeof(int));
+            table.Columns.Add("ParentID", typeof(int));
+            table.Rows.Add(1, 0);
+            table.Rows.Add(2, 1);
+            table.Rows.Add(3, 2);
+            table.Rows.Add(4, 3);
+
+            treeList.SetDataSource(table);
+
+            TreeListNode root = treeList.Nodes[0];
+            Assert.True(root.Expanded);
+            Assert.False(root.Nodes[0].Expanded);
+        }
     }
 }

@@ -217,7 +217,7 @@ namespace DevExpress.XtraTreeList
             {
                 if (OptionsView.ShowTreeLines)
                 {
-                    Pen pen = cache.GetPen(Color.Gray);
+                    Pen pen = cache.GetPen(Appearance.TreeLine.ForeColor.IsEmpty ? Color.Gray : Appearance.TreeLine.ForeColor);
                     int middleX = x + TreeLevelWidth / 2, middleY = bounds.Y + bounds.Height / 2;
                     graphics.DrawLine(pen, middleX, node.PrevNode != null || node.ParentNode != null ? bounds.Y : middleY, middleX, node.NextNode != null ? bounds.Bottom : middleY);
                     graphics.DrawLine(pen, middleX, middleY, x + TreeLevelWidth, middleY);

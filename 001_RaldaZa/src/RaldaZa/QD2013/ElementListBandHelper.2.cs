@@ -44,6 +44,14 @@ namespace RaldaZa.QD2013
         }
 
         /// <summary>
+        /// 同 <see cref="OperatingTreeList"/>
+        /// </summary>
+        protected cxTreeList TreeList
+        {
+            get { return this.OperatingTreeList; }
+        }
+
+        /// <summary>
         /// 重绘操作的TreeList
         /// </summary>
         public void RepaintView()

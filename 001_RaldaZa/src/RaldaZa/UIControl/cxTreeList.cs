@@ -296,7 +296,11 @@ namespace RaldaZa.UIControl
         {
             base.GetNodeDisplayValue += OnGetNodeDisplayValue;
             base.CellValueChanged += OnCellValueChanged;
-            base.NodesReloaded += (sender, e) => ApplyHiddenColumns();
+            base.NodesReloaded += (sender, e) =>
+            {
+                ApplyHiddenColumns();
+                ApplyExpandToLevle();
+            };
         }
         #endregion
 
@@ -651,6 +655,18 @@ namespace RaldaZa.UIControl
         }
 
         /// <summary>
+        /// 勾选节点及其全部下级，空为全部节点
+        /// </summary>
+        public void CheckedAll(TreeListNodes nodes)
+        {
+            foreach (TreeListNode node in nodes ?? Nodes)
+            {
+                node.Checked = true;
+                CheckedAll(node.Nodes);
+            }
+        }
+
+        /// <summary>
         /// 取消指定节点集合及其下级节点的勾选
         /// </summary>
         public void UnCheckedAll(TreeListNodes nodes)
@@ -823,6 +839,46 @@ namespace RaldaZa.UIControl
         #endregion
 
         #region 选项
+        /// <summary>
+        /// 树线颜色
+        /// </summary>
+        public Color TreeLineColor
+        {
+            get { return Appearance.TreeLine.ForeColor; }
+            set { Appearance.TreeLine.ForeColor = value; }
+        }
+
+        /// <summary>
+        /// 整行选择：焦点行整行显示为选中，不单独显示焦点单元格
+        /// </summary>
+        public bool FullRowSelect
+        {
+            get { return !OptionsSelection.EnableAppearanceFocusedCell; }
+            set { OptionsSelection.EnableAppearanceFocusedCell = !value; }
+        }
+
+        /// <summary>
+        /// 节点加载后展开到的层级（0 为不自动展开）
+        /// </summary>
+        public int ExpandToLevle
+        {
+            get { return expandToLevle; }
+            set
+            {
+                expandToLevle = value;
+                ApplyExpandToLevle();
+            }
+        }
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private int expandToLevle;
+
+        private void ApplyExpandToLevle()
+        {
+            if (expandToLevle > 0 && Nodes.Count > 0)
+                ExpandToLevel(expandToLevle);
+        }
+
         /// <summary>
         /// 同 <see cref="EditableByDefault"/>
         /// </summary>

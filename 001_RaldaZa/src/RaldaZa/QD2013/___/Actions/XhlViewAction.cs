@@ -33,6 +33,14 @@ namespace RaldaZa.QD2013.消耗量.Actions
 				return (cxTreeList)this.MainForm.gridViewEngineeringConsumption;
 			}
 		}
+
+		/// <summary>
+		/// 同 <see cref="OperatingTreeList"/>
+		/// </summary>
+		protected cxTreeList TreeList
+		{
+			get { return this.OperatingTreeList; }
+		}
 		
 		public HLItem SelectItem
 		{
