@@ -351,5 +351,20 @@ namespace RaldaZa.Tests
             Assert.True(root.Expanded);
             Assert.False(root.Nodes[0].Expanded);
         }
+
+        [Fact]
+        public void SetNodeValueHandler_SetValue_PutsItsOwnValueInTheEditedCell()
+        {
+            var treeList = NewMaterialList(new Material { Name = "水泥", Code = "C01" });
+            treeList.DoSetNodeValue = (sender, e) =>
+            {
+                if (e.Key == "Name")
+                    e.SetValue("水泥(" + e.Value + ")");
+            };
+
+            EditCell(treeList, treeList.Nodes[0], "Name", "白水泥");
+
+            Assert.Equal("水泥(白水泥)", treeList.GetDisplayText(treeList.Nodes[0], treeList.Columns.ColumnByFieldName("Name")));
+        }
     }
 }

@@ -143,6 +143,29 @@ namespace RaldaZa.UIControl
         /// 同 <see cref="Value"/>（用户输入、要写回的值）
         /// </summary>
         public object ItemValue { get { return Value; } set { Value = value; } }
+
+        /// <summary>
+        /// 同 <see cref="CxNodeBaseEventArgs.Column"/>
+        /// </summary>
+        public TreeListColumn column { get { return Column; } }
+
+        /// <summary>
+        /// 同 <see cref="CxNodeBaseEventArgs.Node"/>（正在设置值的节点）
+        /// </summary>
+        public TreeListNode FocusedNode { get { return Node; } }
+
+        /// <summary>
+        /// 设置值的键（列的字段名）
+        /// </summary>
+        public string Key { get { return FieldName; } }
+
+        /// <summary>
+        /// 将值写入节点的该列单元格
+        /// </summary>
+        public void SetValue(object value)
+        {
+            Node.SetValue(Column, value);
+        }
     }
 
     /// <summary>

@@ -44,8 +44,8 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
             this._DocumentWorkspace = documentWorkspace;
             this.mementoList = new List<IMemento>();
             this.InitializeComponent();
-            this.treeList1.DoGetNodeValueEvent += new cxTreeList.GetNodeValueHandler(this.DoGetNodeValueEvent);
-            this.treeList1.DoSetNodeValueEvent += new cxTreeList.SetNodeValueHandler(this.DoSetNodeValueEvent);
+            this.treeList1.DoGetNodeValueEvent += new GetNodeValueEventHandler(this.DoGetNodeValueEvent);
+            this.treeList1.DoSetNodeValueEvent += new SetNodeValueEventHandler(this.DoSetNodeValueEvent);
             // treeListColumn3 only carries each node's catalog id for lookups, so it stays hidden.
             this.treeListColumn3.Visible = false;
         }

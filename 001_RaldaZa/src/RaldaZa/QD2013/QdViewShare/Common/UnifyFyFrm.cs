@@ -631,7 +631,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
             this.FyxTreeList.TabStop = false;
             this.FyxTreeList.Tag = GridForm.FyItemTag;
             this.FyxTreeList.TreeViewRoot = false;
-            this.FyxTreeList.GetNodeValueEvent += new GetNodeValueEventHandle(this.DoGetNodeValue);
+            this.FyxTreeList.GetNodeValueEvent += new GetNodeValueEventHandler(this.DoGetNodeValue);
             this.lbl4.AutoSize = true;
             this.lbl4.ForeColor = SystemColors.HotTrack;
             this.lbl4.Location = new Point(0x38, 11);

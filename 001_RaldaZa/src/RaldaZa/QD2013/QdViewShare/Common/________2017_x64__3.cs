@@ -124,7 +124,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
             this.tlMaterial.SelectImageList = null;
             this.tlMaterial.Size = new System.Drawing.Size(0x1ef, 0xf2);
             this.tlMaterial.TabIndex = 2;
-            this.tlMaterial.GetNodeValueEvent += new GetNodeValueEventHandle(this.DoGetNodeValueEvent);
+            this.tlMaterial.GetNodeValueEvent += new GetNodeValueEventHandler(this.DoGetNodeValueEvent);
             this.treeListColumn1.Caption = "代号";
             this.treeListColumn1.FieldName = "Code";
             this.treeListColumn1.Name = "treeListColumn1";

@@ -57,7 +57,7 @@ namespace RaldaZa.QD2013.工程量.Forms
                                         new ComListBoxItem("按用户设置分类系数表","2")
                                     };
             this.cxTlDetial.SetSuperColumn("项目来源", tl1, 100);
-            this.cxTlDetial.GetNodeValue += new GetNodeValueHandle(this.DoGetNodeValue);
+            this.cxTlDetial.GetNodeValue += new GetNodeValueEventHandler(this.DoGetNodeValue);
             this.cxTlDetial.nullColumns = new string[] { "分类系数来源" };
             this.cxTlDetial.LoadTree(fbfx, true);
             // The "p" format shows the stored fraction as a percent, e.g. 0.05 becomes about "5.00

@@ -109,7 +109,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
         
         private void BindData()
         {
-            this.tlItems.DoGetNodeValueEvent += new GetNodeValueHandle(this.DoGetNodeValueEvent);
+            this.tlItems.DoGetNodeValueEvent += new GetNodeValueEventHandler(this.DoGetNodeValueEvent);
             this.tlItems.DataSource = this.XmList;
         }
 
