@@ -1,4 +1,3 @@
-using QB.Message;
 
 namespace QB.App.Lite
 {

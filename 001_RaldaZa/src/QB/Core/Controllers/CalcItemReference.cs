@@ -1,7 +1,6 @@
 using System;
 using QB.Fx.CalcEngine;
 using QB.Main.Modules.Domain;
-using QB.Core.Controllers.Calc;
 
 namespace QB.Core.Controllers
 {

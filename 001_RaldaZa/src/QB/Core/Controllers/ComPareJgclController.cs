@@ -8,7 +8,6 @@ using System.Windows;
 using QB.Core.DataModels;
 using QB.Core.ViewModels;
 using QB.Model;
-using QB.Model.Extensions;
 
 namespace QB.Core.Controllers
 {

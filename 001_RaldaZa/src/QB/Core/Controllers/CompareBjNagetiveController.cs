@@ -8,7 +8,6 @@ using QB.Core.Controllers.Reporting;
 using QB.Model;
 using QB.Core.DataModels;
 using System.Windows.Input;
-using QB.ModelExtensions;
 
 namespace QB.Core.Controllers
 {

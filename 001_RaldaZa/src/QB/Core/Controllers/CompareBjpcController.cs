@@ -1,18 +1,11 @@
 using QB.Core.Controllers.Reporting;
 using QB.Core.DataModels;
-using QB.Core.BillQuotesImport;
 using QB.Core.Evaluations;
-using QB.Core.ExcelUtils.ExcelWriteServices;
-using QB.Core.Logic;
-using QB.Core.Random;
 using QB.Core.Services;
-using QB.Core.Storage;
 using QB.Core.ViewModels;
 using QB.Model;
 using System.ComponentModel.Composition;
-using QB.CommandDialog;
 using System.Windows;
-using QB.ModelExtensions;
 
 namespace QB.Core.Controllers
 {

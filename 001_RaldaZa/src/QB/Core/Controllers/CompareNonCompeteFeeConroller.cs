@@ -8,12 +8,8 @@ using System.Windows.Input;
 using QB.Core.ViewModels;
 using QB.Core.DataModels;
 using QB.Model;
-using QB.Core.Controls;
 using QB.Core.Controllers.Reporting;
-using QB.ModelExtensions;
-using QB.CalculationItem;
 using QB.Core.Services;
-using QB.Core.Storage;
 
 namespace QB.Core.Controllers
 {

@@ -5,19 +5,12 @@ using QB.Infrastructure.Modules.Applications.Services;
 using QB.Model;
 using QB.Infrastructure.Interfaces.Applications;
 using System.IO;
-using QB.Infrastructure.Modules.Applications.Saas;
-using QB.Main.Modules.Services;
 using System.Runtime.InteropServices;
-using CxXxjDbLibrary;
 using QB.Fx.Applications.Services;
-using QB.Core.Services.Orders;
 using QB.Main.Modules;
 using QB.Main.Modules.Domain;
-using QB.Main.Modules.Calc;
-using QB.Main.Modules.Services.Orders;
 using System.Windows;
 using DevExpress.Spreadsheet;
-using QB.Core.Controllers.Calc;
 
 namespace QB.Core.Controllers
 {

@@ -2,7 +2,6 @@ using QB.Fx.Applications.Services;
 using QB.Main.Modules.Domain;
 using QB.Main;
 using System.ComponentModel.Composition;
-using QB.Main.Modules.Services;
 using System.Runtime.InteropServices;
 
 namespace QB.Core.Controllers

@@ -1,4 +1,3 @@
-using QB.Customize;
 using QB.Fx;
 using QB.Fx.Applications;
 using QB.Infrastructure;
@@ -8,12 +7,7 @@ using QB.Infrastructure.Interfaces.Applications;
 using System.ComponentModel.Composition;
 using System.Windows;
 using QB.Core.ViewModels;
-using QB.Core.Views.Applications.Evaluation;
 using QB.Core.Services;
-using QB.Core.Services.Interfaces;
-using QB.AnCaiTemplate;
-using QB.Infrastructure.Components;
-using QBChaXun.Models;
 
 
 namespace QB.Core.Controllers

@@ -2,7 +2,6 @@ using QB.Fx.Applications.Services;
 using QB.Infrastructure.Interfaces.Applications;
 using QB.Infrastructure.Modules.Applications.Services;
 using QB.Main.Modules.Domain;
-using QB.Main.Services;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;

@@ -4,8 +4,6 @@ using QB.Main.Modules.Domain;
 using QB.Main;
 
 using QB.Fx.CalcEngine;
-using QB.Fx.DataEngine;
-using QB.Core.Controllers.Calc;
 
 namespace QB.Core.Controllers
 {

@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using QB.Core.Compare;
-using QB.Core.Compare.EssentialItems;
 using QB.Fx;
 using QB.Model;
-using XmlResultVisitor.ResultConvert.ResultHtml;
-using XmlResultVisitor.ResultConvert.ResultHtml.DataConvert;
-using XmlResultVisitor.Visitors.Documents.XtraGridControlDocument.Ssfx;
-using XsdAdapter;
 
 namespace QB.Core.DataModels
 {

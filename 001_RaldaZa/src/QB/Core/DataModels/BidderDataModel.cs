@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Input;
 using QB.Fx;
 using QB.Model;
-using QB.Service;
 
 namespace QB.Core.DataModels
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Formatters.Binary;
-using QB.Core.Data;
 using QB.Core.Base;
 using QB.Model;
 using System.Xml.Serialization;

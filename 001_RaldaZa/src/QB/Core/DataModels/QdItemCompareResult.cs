@@ -1,4 +1,3 @@
-using QB.Fx.Collections;
 using QB.Fx.Comparer;
 using QB.Model;
 using System;

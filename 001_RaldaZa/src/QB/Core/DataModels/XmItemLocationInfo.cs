@@ -1,6 +1,5 @@
 using System;
 using QB.Model;
-using QB.Services;
 
 namespace QB.Core.DataModels
 {

@@ -1,12 +1,8 @@
-using QB.Core.Collections;
 using QB.Core.Controllers;
 using QB.Core.DataModels;
 using QB.Core.Dto;
 using QB.Core.ViewModels;
 using QB.Model;
-using QB.Model.Z2.Z2205;
-using QB.Reports.DeviationAnalysis;
-using QB.Reports.DeviationAnalysis.ChangeToQBData;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using ExcelProject.DbOpration;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using System;

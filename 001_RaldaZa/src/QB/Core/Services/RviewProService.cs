@@ -1,16 +1,13 @@
 using System;
 using Newtonsoft.Json;
 using QB.Core.Helpers;
-using QB.Main.Modules.Db;
 using QB.Main.Modules.Domain;
-using QB.Main.Modules.Domain.QDGL;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Data;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml;
-using Fx.DataBase.QDGC.Model.Concreate;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Repository;
 

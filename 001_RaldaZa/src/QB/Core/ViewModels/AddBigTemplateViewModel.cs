@@ -3,14 +3,9 @@ using System.ComponentModel.Composition;
 using QB.Core.DataModels;
 using QB.Core.Views;
 using QB.Fx.Applications;
-using QB.Fx.Base;
 using QB.Main.Modules.Domain;
-using QB.Main.Modules.Application;
 using System.Windows.Input;
-using QB.Core.AppModule;
 using QB.Core.Business;
-using QB.Core.Utild.CollectionExtension;
-using QB.Core.Utilitiy;
 
 namespace QB.Core.ViewModels
 {

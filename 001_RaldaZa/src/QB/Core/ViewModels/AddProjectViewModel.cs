@@ -5,11 +5,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Input;
 using QB.Core.Views;
 using QB.Fx.Applications;
-using QB.Fx.Common;
-using QB.Main.Data.Repository;
 using QB.Main.Modules.Domain;
-using QB.Main.Modules.Dto;
-using QB.Main.Modules.Event;
 
 namespace QB.Core.ViewModels
 {

@@ -4,15 +4,10 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using QB.Core.AppModule;
 using QB.Core.Business;
 using QB.Core.DataModels;
-using QB.Core.Utild.CollectionExtension;
-using QB.Core.Utilitiy;
 using QB.Core.Views;
 using QB.Fx.Applications;
-using QB.Fx.Base;
-using QB.Main.Modules.Application;
 using QB.Main.Modules.Domain;
 
 namespace QB.Core.ViewModels

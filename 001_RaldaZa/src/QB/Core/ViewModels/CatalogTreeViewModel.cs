@@ -8,11 +8,9 @@ namespace QB.Core.ViewModels
     using System.Runtime.InteropServices;
     using QB.Fx.Applications;
     using QB.Core.Views;
-    using QB.Core.Workers;
     using QB.Model;
     using System.Windows;
     using System.Windows.Controls;
-    using QB.Core.Projects;
     using QB.Core.Services;
     using System.Data.SqlClient;
     #endregion

@@ -2,15 +2,8 @@ using System.ComponentModel.Composition;
 using System.Windows.Input;
 using QB.Core.Views;
 using QB.Fx.Applications;
-using QB.Fx.Base;
 using QB.Core.Business;
 using QB.Core.DataModels;
-using QB.Fx.Modularity;
-using QB.Core.AppModule;
-using QB.Core.Utility;
-using QB.Core.Utilitiy;
-using QB.Main.Modules.Application;
-using QB.Main.Modules.Service;
 namespace QB.Core.ViewModels
 {
     /// <summary>

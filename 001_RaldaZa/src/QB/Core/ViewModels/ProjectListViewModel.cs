@@ -8,14 +8,8 @@ using System.Windows.Input;
 using QB.Core.DataModels;
 using QB.Core.Views;
 using QB.Fx.Applications;
-using QB.Fx.Common;
-using QB.Main.Data.Repository;
-using QB.Main.Helper;
 using QB.Main.Modules.Domain;
-using QB.Main.Modules.Dto;
-using QB.Main.Modules.Event;
 using System.Windows.Forms;
-using DataService;
 using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json;
 

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Input;
 using QB.Core.Views;
-using QB.Core.Documents;
 using QB.Core.DataModels;
 using QB.Core.Services;
 using QB.Fx.Applications;

@@ -4,12 +4,10 @@ using System.ComponentModel.Composition;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Input;
-using DataService;
 using QB.Core.DataModels;
 using QB.Core.Views;
 using QB.Fx.Applications;
 using QB.Main;
-using QB.Main.Helper;
 using QB.Main.Modules.Domain;
 using QB.Model;
 

@@ -7,9 +7,7 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
 using QB.Main.Modules.Domain;
-using QB.Core.EnumType;
 using QB.Core.Services;
-using QB.Core.Models;
 
 namespace QB.Core.ViewModels
 {

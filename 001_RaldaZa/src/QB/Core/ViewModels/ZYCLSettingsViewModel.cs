@@ -1,10 +1,8 @@
 using DevExpress.XtraTreeList.Nodes;
-using QB.Core.SKBSectionSummary;
 using QB.Core.Views;
 using QB.Fx;
 using QB.Fx.Applications;
 using QB.Model;
-using QB.Model.WorkManagers;
 using System;
 using System.ComponentModel.Composition;
 using System.Runtime.InteropServices;

@@ -7,7 +7,6 @@ using System.Xml.Linq;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.Excel.Xml;
 using RaldaZa.Framework.Common;
 using DevExpress.Utils;
 using DevExpress.XtraTreeList;

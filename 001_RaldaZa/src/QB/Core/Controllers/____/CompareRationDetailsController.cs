@@ -2,15 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using QB.Main.RatingEvaluation.Services;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using QB.Infrastructure.ViewModel;
 using QB.Model;
-using QB.JointData.Models;
 using QB.Fx.Applications.Services;
-using QB.Main.RatingEvaluation.ViewModels;
-using QB.Core.ViewModel;
 using QB.Core.DataModels;
 namespace QB.Core.Controllers.商务评审
 {

@@ -2,23 +2,14 @@ using DevExpress.XtraTreeList.Nodes;
 using Newtonsoft.Json;
 using QB.Core.Controllers;
 using QB.Core.DataModels;
-using QB.Core.Extensions;
-using QB.Core.Resources;
 using QB.Core.Services;
-using QB.Core.Workers;
 using QB.Core.Views;
-using QB.Core.Views.UserControls;
 using QB.Fx.Applications;
 using QB.Model;
 using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using QB.Fx.Workers;
-using QB.Core.SKBSectionSummary;
-using QB.Fx.Engines;
-using QB.Model.WorkManagers;
-using QB.Core.WorkEvents;
 
 namespace QB.Core.ViewModels.商务评审
 {

@@ -4,9 +4,7 @@ using QB.Model;
 using System;
 using System.ComponentModel;
 using System.Runtime.Serialization;
-using QB.Model.EBid;
 using DevExpress.Spreadsheet;
-using QB.Fx.SystemFramework;
 
 namespace QB.Main.Modules.Domain
 {

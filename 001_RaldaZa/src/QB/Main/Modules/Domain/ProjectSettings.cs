@@ -2,7 +2,6 @@ using QB.Fx.Applications.Services;
 using QB.Model;
 using System.Collections.ObjectModel;
 using System.Runtime.Serialization;
-using QB.Model.EBid;
 
 namespace QB.Main.Modules.Domain
 {

@@ -1,7 +1,4 @@
-using ICities00SDK.CalcEngine;
-using ICities00SDK.UIViews;
 using QB.Core.Services;
-using QB.LinqToDB.Data;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

@@ -1,10 +1,7 @@
 using QB.Core.Controllers;
 using QB.Core.DataModels;
 using QB.Core.Dto;
-using QB.Core.EvaluationBase;
 using QB.Fx;
-using QB.LinqToDB;
-using QB.LinqToDB.Data;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

@@ -3,18 +3,9 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
 using QB.Fx.CalcEngine;
-using QB.Fx.CalcEngine.Functions;
-using QB.Fx.CalcEngine.Parser;
-using QB.IFees;
 using QB.Main;
-using QB.Main.Forms;
-using QB.Main.Forms.Helper;
-using QB.Main.Global;
-using QB.Main.Interface;
 using QB.Main.Modules;
 using QB.Main.Modules.Domain;
-using Spreadsheet.CalcEngine.Parser;
-using Spreadsheet.Interface;
 
 namespace QB.Report.Web.Business
 {

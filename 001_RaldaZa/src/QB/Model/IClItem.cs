@@ -1,0 +1,6 @@
+namespace QB.Model
+{
+    public interface IClItem
+    {
+    }
+}
