@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
+using QB.Core.EnumType;
 
 namespace QB.Model
 {
@@ -112,6 +113,63 @@ namespace QB.Model
         [DataMember]
         public List<IClItem> ClList { get; set; }
 
+        [IgnoreDataMember]
+        public IEnumerable<IClItem> Items { get { return ClList; } }
+
+        public ClType ClType { get; set; }
+
+        public string ZYBH { get; set; }
+        public string ZYXH { get; set; }
+        public string ZYMC { get; set; }
+        public string ZYGG { get; set; }
+        public string ZYDW { get; set; }
+        public string ZYZCZLD { get; set; }
+        public string ZYCLLY { get; set; }
+        public decimal ZYXZRgF { get; set; }
+        public decimal ZYXZClF { get; set; }
+        public decimal ZYXZJxF { get; set; }
+        public decimal ZYXZZgjF { get; set; }
+        public decimal ZYXZQtF { get; set; }
+        public decimal ZYXZFlF { get; set; }
+        public decimal ZYGCJE { get; set; }
+
+        public string DEBEXSM { get; set; }
+        public string DEBFDM { get; set; }
+        public string DEBDW { get; set; }
+        public decimal DEBDJJE { get; set; }
+        public string SBSM { get; set; }
+        public string DEBBZ { get; set; }
+        public string DEBZDMZ { get; set; }
+        public bool LockMark { get; set; }
+
+        public int XuHao { get; set; }
+        public int RowID { get; set; }
+        public int RowType { get; set; }
+        public int RowPriority { get; set; }
+        public int ZYState { get; set; }
+        public bool IsJG { get; set; }
+        public bool IsAssign { get; set; }
+        public string ClBH { get; set; }
+        public string ClName { get; set; }
+        public string ClSpec { get; set; }
+        public string ClLB { get; set; }
+        public string CllbName { get; set; }
+        public double ClJE { get; set; }
+        public double ClSL { get; set; }
+        public double Qty { get; set; }
+        public double XiaoJi { get; set; }
+        public double RGJE { get; set; }
+        public double CLJE { get; set; }
+        public double JXJE { get; set; }
+        public double ZJGCJE { get; set; }
+        public double GLJE { get; set; }
+        public double ZYRGCost { get; set; }
+        public double ZYCLCost { get; set; }
+        public double ZYJXCost { get; set; }
+        public double ZYJGCost { get; set; }
+        public double ZYGLJECost { get; set; }
+        public List<IClItem> MatchZyItems { get; set; }
+
         /// <summary>
         /// Only GLF counts here, though CanSetZY also accepts GLXM and ZM.
         /// </summary>
@@ -175,6 +233,14 @@ namespace QB.Model
                 UpgradeReturnObjValue(retVal);
             }
             return retVal;
+        }
+
+        /// <summary>
+        /// Hook for a value read through GetExtPropValue: a derived item brings an old-format value
+        /// up to date in place. An item of this class keeps the value as read.
+        /// </summary>
+        protected virtual void UpgradeReturnObjValue(object value)
+        {
         }
 
         /// <summary>

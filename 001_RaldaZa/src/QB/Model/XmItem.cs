@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
+using QB.Core.EnumType;
 
 namespace QB.Model
 {
@@ -367,6 +368,13 @@ namespace QB.Model
         }
 
         [IgnoreDataMember()]
+        public ClType ClType { get; set; }
+        public string ZYBH { get; set; }
+        public string ZYDW { get; set; }
+        public decimal ZYSL { get; set; }
+        public decimal ZYDJ { get; set; }
+        public decimal ZYBFHJ { get; set; }
+
         public bool IsZY
         {
             get { return this._zYXM; }

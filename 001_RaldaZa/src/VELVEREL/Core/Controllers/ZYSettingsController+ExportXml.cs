@@ -10,6 +10,7 @@ using QB.Core.ViewModels;
 using QB.Main.Business;
 using QB.Main.Services;
 using QB.Model;
+using QB.Core.EnumType;
 using QB.Main.Utility;
 using QB.Main.Views;
 

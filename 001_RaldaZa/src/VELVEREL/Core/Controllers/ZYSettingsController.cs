@@ -20,6 +20,7 @@ using QB.Main.Business;
 using QB.Main.Services;
 using QB.Main.Views;
 using QB.Model;
+using QB.Core.EnumType;
 
 namespace QB.Core.Controllers
 {
