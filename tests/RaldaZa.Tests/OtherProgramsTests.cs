@@ -41,5 +41,38 @@ namespace RaldaZa.Tests
                 last = id;
             }
         }
+
+        [Fact]
+        public void MaterialTree_ChildrenTakeTheParentsIdAndAreListedAsItsItems()
+        {
+            var parent = new ClItem { BH = "C001", MC = "钢筋" };
+            var child = new XhlItem { BH = "C001-1" };
+            parent.AddChilds(new IClItem[] { child, null });
+            Assert.Equal(parent.Id, child.ParentId);
+            Assert.Equal(new IClItem[] { child }, parent.Items);
+        }
+
+        [Fact]
+        public void MaterialMainFlag_IsKeptOnlyForManagedClasses()
+        {
+            var plain = new ClItem { LB = "CL" };
+            plain.ZYCL = true;
+            Assert.False(plain.ZYCL);
+            var managed = new ClItem { LB = "GLXM" };
+            managed.ZYCL = true;
+            Assert.True(managed.ZYCL);
+            Assert.False(managed.IsZY);
+            managed.SetZY(true);
+            Assert.True(managed.IsZY);
+        }
+
+        [Fact]
+        public void MaterialExtraProperty_OfAnotherTypeOrMissingGivesTheDefault()
+        {
+            var item = new ClItem { MC = "水泥", SL = 2.5m };
+            Assert.Equal("水泥", item.GetExtPropValueAs<string>("MC"));
+            Assert.Equal(0, item.GetExtPropValueAs<int>("SL"));
+            Assert.Null(item.GetExtPropValueAs<string>("NoSuchProperty"));
+        }
     }
 }
