@@ -96,6 +96,15 @@ namespace QB.Fx
 		///<summary>
 		/// 属性改变通知
 		///</summary>
+		///<param name="propertyName">属性</param>
+		protected void OnPropertyChanged(string propertyName)
+		{
+			OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
+		}
+
+		///<summary>
+		/// 属性改变通知
+		///</summary>
 		///<param name="e">属性</param>
 		protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)
 		{

@@ -8,14 +8,10 @@ using System.Windows;
 using System.Xml;
 using System.IO;
 using QB.Core.Controllers;
-using QB.Core.Models;
 using QB.Core.ViewModels;
-using QB.Core.Extensions;
 using System.Collections;
 using QB.Core.DataModels;
 using System.Data;
-using QB.Core.Entities;
-using QB.Core.LibReportFiller.ReportExtender;
 using System.Drawing.Imaging;
 
 namespace QB.App.Lite

@@ -1,9 +1,7 @@
 using QB.Core.DataModels;
 using QB.Core.Views;
-using QB.Core.ViewsHelpers;
 using QB.Fx.Applications;
 using QB.Model;
-using QB.Model.Helpers;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 

@@ -95,7 +95,6 @@ namespace QB.Core.ViewModels
     using System.Data;
     using System.Linq;
     using System.Windows.Input;
-    using ViewHelpers;
     using DataModels;
     using System.Windows;
 

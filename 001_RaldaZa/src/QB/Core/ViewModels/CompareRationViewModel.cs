@@ -4,12 +4,8 @@ using System.ComponentModel.Composition;
 using System.Windows.Input;
 using QB.Core.Views;
 using QB.Fx.Applications;
-using QB.Fx.Base;
 using QB.Core.Business;
 using QB.Core.DataModels;
-using QB.Fx.Modularity;
-using QB.Main.Modules.Service;
-using QB.Core.Utilitiy;
 using System.ComponentModel;
 
 namespace QB.Core.ViewModels

@@ -5,9 +5,7 @@ using System.ComponentModel;
 using QB.Core.Business;
 using QB.Core.DataModels;
 using QB.Fx.Applications;
-using QB.Fx.Base;
 using QB.Core.Views;
-using QB.Main.Modules.Application;
 using QB.Model;
 
 namespace QB.Core.ViewModels

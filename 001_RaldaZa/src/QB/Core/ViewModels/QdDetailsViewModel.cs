@@ -1,15 +1,8 @@
 using System.ComponentModel.Composition;
 using System.Runtime.InteropServices;
-using QB.Core.Services.XmlExchange;
-using QB.Core.Utils;
 using QB.Fx.Applications;
 using QB.Core.Views;
-using QB.Fx.Config;
-using QB.Config;
-using QB.Core.Projects;
 using QB.Model;
-using QB.Fx.Exchange;
-using QB.Core.Workers;
 using QB.Core;
 using QB.Core.Services;
 

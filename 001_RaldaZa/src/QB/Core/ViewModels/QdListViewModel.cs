@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using QB.Fx.Applications;
 using QB.Core.Views;
 using QB.Core.DataModels;
-using QB.Core.Workers;
 using QB.Core;
 
 using DevExpress.XtraEditors;

@@ -5,7 +5,6 @@ using QB.Core.Services;
 using QB.Core.Views;
 using QB.Fx.Applications;
 using QB.Infrastructure.Interfaces.Applications;
-using QB.Infrastructure.Interfaces.Views;
 
 namespace QB.Core.ViewModels
 {

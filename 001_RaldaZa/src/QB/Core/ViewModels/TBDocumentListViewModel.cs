@@ -1,7 +1,6 @@
 namespace QB.Core.ViewModels
 {
     using QB.Core.DataModels;
-    using QB.Core.Utils;
     using QB.Core.Views;
     using QB.Fx.Applications;
     using QB.Model;

@@ -1,11 +1,9 @@
 namespace QB.Core.ViewModels
 {
     using QB.Core.DataModels;
-    using QB.Core.Utils;
     using QB.Core.Views;
     using QB.Fx.Applications;
     using QB.Model;
-    using QB.Service.Contract;
     using System;
     using System.Collections.ObjectModel;
     using System.ComponentModel.Composition;

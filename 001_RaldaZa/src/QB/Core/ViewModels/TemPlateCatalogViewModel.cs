@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using QB.Core.DataModels;
 using QB.Fx.Applications;
 using QB.Core.Views;
-using QB.Const;
 using System.Windows.Input;
 using System.Windows.Forms;
 using System.ComponentModel.Composition;

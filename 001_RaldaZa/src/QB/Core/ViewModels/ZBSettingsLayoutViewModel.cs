@@ -1,6 +1,5 @@
 using QB.Core.Views;
 using QB.Fx.Applications;
-using QB.Fx.Components;
 using System;
 using System.ComponentModel.Composition;
 using System.Windows.Input;

@@ -10,5 +10,12 @@ namespace QB.Core.Views
 		void ShowDialog(object owner);
 
 		void Close();
+
+		/// <summary>
+		/// The window that owns this dialog; set before GetView().ShowDialog().
+		/// </summary>
+		System.Windows.Window Owner { get; set; }
+
+		System.Windows.Window GetView();
 	}
 }

@@ -10,5 +10,12 @@ namespace QB.Core.Views
 		void Close();
 
 		void ShowDialog(object owner);
+
+		/// <summary>
+		/// The window that owns this dialog; set before GetView().ShowDialog().
+		/// </summary>
+		System.Windows.Window Owner { get; set; }
+
+		System.Windows.Window GetView();
 	}
 }

@@ -13,6 +13,33 @@ namespace QB.Fx.Applications
     public class ViewModel<TView> : ViewModelCore<TView>, IPartImportsSatisfiedNotification
         where TView : IView
     {
+        /// <summary>
+        /// Holds the view a view model is shown in; ShowDialog and Show attach the window given as
+        /// owner through m_View.View.
+        /// </summary>
+        protected sealed class ViewSlot
+        {
+            public TView View { get; set; }
+        }
+
+        protected readonly ViewSlot m_View = new ViewSlot();
+
+        /// <summary>
+        /// MEF creates view models without a view; the view is attached later through m_View.
+        /// </summary>
+        protected ViewModel()
+            : base(default(TView))
+        {
+        }
+
+        /// <summary>
+        /// The view attached through m_View, or null before one is attached.
+        /// </summary>
+        public new TView View
+        {
+            get { return m_View.View; }
+        }
+
         #region IPartImportsSatisfiedNotification Members
 
         /// <summary>
@@ -36,6 +63,14 @@ namespace QB.Fx.Applications
         /// their method override.
         /// </summary>
         protected virtual void OnImportsSatisfied()
+        {
+            // Do nothing.
+        }
+
+        /// <summary>
+        /// Override this method to run once the view model is initialized.
+        /// </summary>
+        protected virtual void OnInitialized()
         {
             // Do nothing.
         }

@@ -1,0 +1,8 @@
+using QB.Fx.Applications;
+
+namespace QB.Core.Views
+{
+	public interface IBigTemplateView : IView
+	{
+	}
+}
