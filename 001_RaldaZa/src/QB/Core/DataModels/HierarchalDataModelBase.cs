@@ -11,6 +11,11 @@ namespace QB.Core.DataModels
         private bool _isExpanded;
 
         /// <summary>
+        /// Set when IsExpanded is assigned after construction.
+        /// </summary>
+        public bool IsChanged { get; set; }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="HierarchalDataModelBase"/> class.
         /// </summary>
         /// <param name="isExpanded"></param>

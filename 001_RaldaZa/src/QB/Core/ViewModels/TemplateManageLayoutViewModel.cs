@@ -24,7 +24,7 @@ namespace QB.Core.ViewModels
         /// </summary>
         public void ShowDialog()
         {
-            this.View.ShowDialog();
+            this.View.ShowDialog(null);
         }
     }
 }

@@ -4,7 +4,7 @@ namespace QB.Core.Views
 {
 	public interface IProjectListView : IView
 	{
-		void ShowDialog(object owner);
+		bool ShowDialog(object owner);
 
 		/// <summary>
 		/// Both dialogs return a path string; check it before use.

@@ -7,7 +7,7 @@ namespace QB.Core.Views
 		/// <summary>
 		/// Close lets the caller end the dialog from outside.
 		/// </summary>
-		void ShowDialog(object owner);
+		bool ShowDialog(object owner);
 
 		void Close();
 	}
