@@ -2288,7 +2288,7 @@ namespace RaldaZa.QD2013
             return this.OpenFileInNewWorkspace(document, true);
         }
         /// <summary>
-        /// The index analysis menu belongs to the QD2103 programs only.
+        /// The index analysis menu is shown only where IsDoZBFX allows it.
         /// </summary>
         private void Init指标分析菜单()
         {

@@ -13,7 +13,7 @@ namespace RaldaZa.QD2013.Main
 
         public XjtMainForm()
         {
-            this.Text = "晨曦";
+            this.Text = RaldaZa.Framework.AppManager.AppInfo.Title;
             this.pnlMain = new Panel();
             this.pnlMain.Dock = DockStyle.Fill;
             this.Controls.Add(this.pnlMain);
