@@ -15,5 +15,6 @@ namespace QB.Core.DataModels
 
         public Project Project { get => _project; set => _project = value; }
         public string FilePath { get => _filePath; set => _filePath = value; }
+        public bool IsSelect { get; set; }
     }
 }
