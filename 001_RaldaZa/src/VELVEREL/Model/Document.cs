@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using QB.Fx;
-using QB.Util.Serialization;
 
 namespace QB.Model
 {

@@ -19,5 +19,14 @@ namespace QB.Core.Views
         void ChangeOtherBinding(Bidder[] bidders);
 
         void ChangeCszljmcBinding(Bidder[] bidders);
+
+        void ChangeCSBinding();
+
+        void ChangeCSBindingByFee();
+
+        /// <summary>
+        /// The comparison as the view shows it, as HTML.
+        /// </summary>
+        string ExportHtml();
     }
 }

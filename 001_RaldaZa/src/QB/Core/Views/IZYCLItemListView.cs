@@ -10,6 +10,8 @@ namespace QB.Core.Views
 
 		void batchCancel();
 
+		void RefreshData();
+
 		/// <summary>
 		/// The returned helper implements IDisposable; dispose of it when done.
 		/// </summary>

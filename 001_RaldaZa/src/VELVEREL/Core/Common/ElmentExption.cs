@@ -1,4 +1,3 @@
-using QB.Fx.Applications.Extensions.Collections.Generic;
 using QB.Model;
 using System;
 using System.Collections.Generic;

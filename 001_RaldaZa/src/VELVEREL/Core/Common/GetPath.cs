@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using QB.Core.DataModels;
-using QB.Fx.CxDbLibrary;
 using QB.Model;
 
 namespace QB.Core.Common

@@ -1,12 +1,7 @@
 using DevExpress.Xpf.Core;
 using QB.Core.DataModels;
-using QB.Core.UserControls.PublicClasses;
-using QB.Core.UserControls.TemPlateEditor;
 using QB.Core.ViewModels;
 using QB.Core.Views;
-using QB.Core.Views.PublicViews;
-using QB.Core.Views.TemPlateEditor;
-using QB.Core.Views.TemPlateMannage;
 using QB.Infrastructure.Modules.Applications.Services;
 using QB.Main.Modules.Domain;
 using System;

@@ -5,14 +5,9 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 
-using QB.Core.Boards;
 using QB.Core.ViewModels;
-using QB.Main.Business;
-using QB.Main.Services;
 using QB.Model;
 using QB.Core.EnumType;
-using QB.Main.Utility;
-using QB.Main.Views;
 
 namespace QB.Core.Controllers
 {

@@ -14,11 +14,7 @@ using System.Xml.Linq;
 using System.ComponentModel.Composition;
 
 using QB.Core.ViewModels;
-using QB.Fx.Applications.Commands;
 using QB.Fx.Applications.Services;
-using QB.Main.Business;
-using QB.Main.Services;
-using QB.Main.Views;
 using QB.Model;
 using QB.Core.EnumType;
 
