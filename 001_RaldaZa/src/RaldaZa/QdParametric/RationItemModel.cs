@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.Properties;
 using NPOI.SS.Formula;
 
 namespace RaldaZa.QdParametric
