@@ -96,6 +96,11 @@ namespace RaldaZa.QdParametric
             return ((decimal)position / (decimal)total) * 100;
         }
 
+        public static double Abs(this double value)
+        {
+            return Math.Abs(value);
+        }
+
         public static int DecimalPlace(this double value)
         {
             int i = 0;

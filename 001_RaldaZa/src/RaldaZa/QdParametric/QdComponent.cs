@@ -12,17 +12,17 @@ namespace RaldaZa.QdParametric
         /// <summary>
         /// 定额编号
         /// </summary>
-        public string Debh { get { return Ration != null ? Ration.Debh : ""; } }
+        public string Debh { get { return Ration != null ? Ration.BH : ""; } }
 
         /// <summary>
         /// 定额名称
         /// </summary>
-        public string Demc { get { return Ration != null ? Ration.Demc : ""; } }
+        public string Demc { get { return Ration != null ? Ration.MC : ""; } }
 
         /// <summary>
         /// 定额单位
         /// </summary>
-        public string Dedw { get { return Ration != null ? Ration.Dedw : ""; } }
+        public string Dedw { get { return Ration != null ? Ration.DW : ""; } }
 
         public Ration Ration { get; set; }
 
