@@ -328,5 +328,28 @@ namespace RaldaZa.Tests
                 File.Delete(zipPath);
             }
         }
+
+        private sealed class QdtzListingProperties : RaldaZa.QdParametric.IListingPropertyStore
+        {
+            public IEnumerable<RaldaZa.QdParametric.ListingProperty> GetProperties(string qdybh) { return Find(null); }
+
+            public IEnumerable<RaldaZa.QdParametric.ListingProperty> Find(string sqlConditions)
+            {
+                return new[] { new RaldaZa.QdParametric.ListingProperty { Name = "Thickness", Exp = "Thickness" } };
+            }
+
+            public void Reload() { }
+        }
+
+        [Fact]
+        public void QdtzAnalyser_MapsTheParametersOfStoredExpressionsToTheFeatureText()
+        {
+            var analyser = new RaldaZa.QdParametric.DefaultQdtzAnalyser(new QdtzListingProperties(), new RaldaZa.QdParametric.VarService());
+
+            var result = analyser.Analyze(new RaldaZa.QdParametric.QdtzAnalyseContext("010401001", "240mm"));
+
+            Assert.True(result.Success);
+            Assert.Equal("240mm", result.Properties["Thickness"]);
+        }
     }
 }
