@@ -13,7 +13,7 @@ namespace RaldaZa.QdParametric {
 
             // The analyser under "default" is registered here. Clear removes it too, after which
             // GetDefaultQdtzAnalyser returns null.
-            this.Register("default", new QdtzAnalyser5(listingProperties, varService));
+            this.Register("default", new DefaultQdtzAnalyser(listingProperties, varService));
         }
 
         public QdtzAnalyser GetDefaultQdtzAnalyser() {
