@@ -5,13 +5,9 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 
-using QB.Core.Boards;
 using QB.Core.ViewModels;
-using QB.Main.Business;
-using QB.Main.Services;
 using QB.Model;
-using QB.Main.Utility;
-using QB.Main.Views;
+using QB.Core.EnumType;
 
 namespace QB.Core.Controllers
 {
