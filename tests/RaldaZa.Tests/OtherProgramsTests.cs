@@ -1,3 +1,4 @@
+using System.Xml.Linq;
 using QB.Model;
 using Xunit;
 
@@ -73,6 +74,46 @@ namespace RaldaZa.Tests
             Assert.Equal("水泥", item.GetExtPropValueAs<string>("MC"));
             Assert.Equal(0, item.GetExtPropValueAs<int>("SL"));
             Assert.Null(item.GetExtPropValueAs<string>("NoSuchProperty"));
+        }
+
+        [Fact]
+        public void BillRow_Type5IsBillOrQuotaByItsDingeAttribute()
+        {
+            var row = new XmItem { Lx = "5", XElement = new XElement("XmItem", new XAttribute("定额", "qingdan")) };
+            Assert.True(row.IsQdx());
+            Assert.False(row.IsDex());
+            Assert.False(new XmItem { Lx = "5" }.IsQdx());
+        }
+
+        [Fact]
+        public void BillRow_WithBillFeesOnGoesToItsOwnSubItemOnlyWhenMarked()
+        {
+            var row = new XmItem { Lx = "5", XElement = new XElement("XmItem", new XAttribute("是否归到独立子项", "否")) };
+            Assert.True(row.IsQdDeZx());
+            CommonStatus.CurrentCalNodeTag = new CalNodeTag { IsQdfOpen = true };
+            try
+            {
+                Assert.False(row.IsQdDeZx());
+                Assert.True(new XmItem { Lx = "5" }.IsQdDeZx());
+            }
+            finally { CommonStatus.CurrentCalNodeTag = new CalNodeTag(); }
+        }
+
+        [Fact]
+        public void BillRow_SerialNumberIsTheGroupReadFromTheCode()
+        {
+            var row = new XmItem { BH = "0101010010002", XElement = new XElement("XmItem", new XAttribute("序号", "")) };
+            object ret = null;
+            Assert.True(row.GetExtPropValue("序号", ref ret));
+            Assert.Equal(2, ret);
+            Assert.Equal(-1, new XmItem { BH = "0101010010099" }.GetQdXh());
+        }
+
+        [Fact]
+        public void BillRow_HeldToAPrecisionCannotBeProvisional()
+        {
+            Assert.True(new XmItem().CanSetZY());
+            Assert.False(new XmItem { IsZlbmPrecision = true }.CanSetZY());
         }
     }
 }

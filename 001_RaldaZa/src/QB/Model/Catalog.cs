@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using QB.Core.EnumType;
 
 namespace QB.Model
 {
@@ -35,6 +36,7 @@ namespace QB.Model
         List<FyItemTable> fyitems;
         List<ZjcsItem> zjcsItems;
         List<XmItem> djcsItems;
+        List<XmItem> csItems;
         List<JgclItem> jgclItems;
         List<GcfItem> gcfItems;
         List<QtfItem> qtfItems;
@@ -44,6 +46,7 @@ namespace QB.Model
         Document document;
         Catalog owner;
         bool isSelected;
+        CatalogResultType catalogType;
 
         [DataMember]
         public int OrderNumber
@@ -150,6 +153,24 @@ namespace QB.Model
         {
             get { return zjcsItems; }
             set { zjcsItems = value; }
+        }
+        /// <summary>
+        /// 措施项目
+        /// </summary>
+        [DataMember]
+        public List<XmItem> CsItems
+        {
+            get { return csItems; }
+            set { csItems = value; }
+        }
+        /// <summary>
+        /// Kind of this catalog node; XmCategory and QbInvalid nodes are left out of the item walks.
+        /// </summary>
+        [DataMember]
+        public CatalogResultType CatalogType
+        {
+            get { return catalogType; }
+            set { catalogType = value; }
         }
         [DataMember]
         public List<XmItem> DjcsItems

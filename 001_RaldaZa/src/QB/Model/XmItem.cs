@@ -450,6 +450,42 @@ namespace QB.Model
         }
         #endregion
 
+        /// <summary>
+        /// Kind of this row; QbInvalid rows are left out of the evaluation.
+        /// </summary>
+        [DataMember()]
+        public XMItemType XmItemType { get; set; }
+
+        /// <summary>
+        /// Set when the row's price is held to the common precision; such a row may not be marked provisional.
+        /// </summary>
+        [DataMember()]
+        public bool IsLimitedCommPrecision { get; set; }
+
+        /// <summary>
+        /// Set when the row's price is held to the bill-code precision; such a row may not be marked provisional.
+        /// </summary>
+        [DataMember()]
+        public bool IsZlbmPrecision { get; set; }
+
+        /// <summary>
+        /// The row's extra properties ("定额", "是否归到独立子项", "序号") are attributes of the XML
+        /// node it was read from (EntityBase.XElement); a row with no node has none.
+        /// </summary>
+        public bool IsExistedPropValue(string name)
+        {
+            return !string.IsNullOrEmpty(name) && this.XElement != null && this.XElement.Attribute(name) != null;
+        }
+
+        /// <summary>
+        /// The attribute's text; null when the row has no such attribute.
+        /// </summary>
+        public string GetPropValue(string name)
+        {
+            if (!this.IsExistedPropValue(name)) return null;
+            return this.XElement.Attribute(name).Value;
+        }
+
         [IgnoreDataMember()]
         public string KeyStrOri
         {
