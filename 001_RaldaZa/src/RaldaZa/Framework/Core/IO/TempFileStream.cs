@@ -60,6 +60,27 @@ namespace RaldaZa.Framework.Core.IO
             _stream = File.Open(_file, FileMode.Create, FileAccess.ReadWrite, FileShare.None);
         }
 
+        /// <summary>
+        /// With open false only the empty file is made and no handle is held, so other streams may
+        /// open it by Name; it is still deleted on Close.
+        /// </summary>
+        public TempFileStream(string file, bool open)
+        {
+            _file = file;
+            if (open)
+                _stream = File.Open(_file, FileMode.Create, FileAccess.ReadWrite, FileShare.None);
+            else
+                File.Create(_file).Dispose();
+        }
+
+        /// <summary>
+        /// Path of the temporary file; null once it is closed.
+        /// </summary>
+        public string Name
+        {
+            get { return _file; }
+        }
+
         #region override
         /// <summary>
         /// The handle is closed before deleting, since an open FileShare.None handle blocks
@@ -67,8 +88,11 @@ namespace RaldaZa.Framework.Core.IO
         /// </summary>
         public override void Close()
         {
-            _stream.Close();
-            _stream.Dispose();
+            if (_stream != null)
+            {
+                _stream.Close();
+                _stream.Dispose();
+            }
 
             if (string.IsNullOrEmpty(_file)) return;
             try { System.IO.File.Delete(_file); }
