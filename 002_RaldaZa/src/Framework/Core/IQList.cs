@@ -21,6 +21,11 @@ namespace RaldaZa.Framework.Core
 
 		int GetMaxIdent(string propname);
 
+		/// <summary>
+		/// Removes the item and returns the index it had, -1 when it is not in the list.
+		/// </summary>
+		int Remove(IIdentProvider item);
+
 		QObject this[int index]
 		{
 			get;

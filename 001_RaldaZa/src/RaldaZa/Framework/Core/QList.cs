@@ -137,6 +137,17 @@ namespace RaldaZa.Framework.Core
         }
 
         /// <summary>
+        /// 移除一项，返回它原来的位置；不在列表中时返回-1
+        /// </summary>
+        int IQList.Remove(IIdentProvider item)
+        {
+            int index = IndexOf(item as T);
+            if (index >= 0)
+                RemoveAt(index);
+            return index;
+        }
+
+        /// <summary>
         /// 获取List项类型
         /// </summary>
         /// <returns>List项类型</returns>
