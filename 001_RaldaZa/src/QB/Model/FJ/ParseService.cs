@@ -134,7 +134,7 @@ namespace QB.Model.FJ
         private Catalog ParseCatalog(DXGC dxgc, string position)
         {
             var catalog = new Catalog();
-            catalog.CatalogType = (int)CatalogTypeEnum.DXGC;
+            catalog.CatalogType = (QB.Core.EnumType.CatalogResultType)CatalogTypeEnum.DXGC;
             // One counter serves single projects, units, sections and measure sections, so order
             // numbers follow creation order across all catalog kinds. Nothing in this class resets
             // it between parses.
@@ -154,7 +154,7 @@ namespace QB.Model.FJ
         {
 
             var catalog = new Catalog();
-            catalog.CatalogType = (int)CatalogTypeEnum.DWGC;
+            catalog.CatalogType = (QB.Core.EnumType.CatalogResultType)CatalogTypeEnum.DWGC;
             catalog.OrderNumber = _catalogOrderNumber++;
             catalog.Position = position;
             return catalog;
@@ -170,7 +170,7 @@ namespace QB.Model.FJ
         private Catalog ParseCatalog(FBGC fbgc, string path, string count, string position)
         {
             var catalog = new Catalog();
-            catalog.CatalogType = (int)CatalogTypeEnum.FBGC;
+            catalog.CatalogType = (QB.Core.EnumType.CatalogResultType)CatalogTypeEnum.FBGC;
             catalog.OrderNumber = _catalogOrderNumber++;
             catalog.Position = position;
             return catalog;
@@ -188,7 +188,7 @@ namespace QB.Model.FJ
             var catalog = new Catalog();
             // Measure sections share the FBGC catalog type with ordinary sections and are told
             // apart only by IsMeasures.
-            catalog.CatalogType = (int)CatalogTypeEnum.FBGC;
+            catalog.CatalogType = (QB.Core.EnumType.CatalogResultType)CatalogTypeEnum.FBGC;
             catalog.OrderNumber = _catalogOrderNumber++;
             catalog.IsMeasures = true;
             catalog.Position = position;
