@@ -23,5 +23,17 @@ namespace QB.Model.FJ
         /// <summary>单位数</summary>
         [XmlAttribute()]
         public decimal DWS { get; set; }
+
+        /// <summary>项目单价(送审)－人工费</summary>
+        [XmlAttribute()]
+        public decimal XMDJF_RGF { get; set; }
+
+        /// <summary>项目单价(审核)－人工费</summary>
+        [XmlAttribute()]
+        public decimal XMDJS_RGF { get; set; }
+
+        /// <summary>增值税率</summary>
+        [XmlAttribute()]
+        public decimal ZZSL { get; set; }
     }
 }

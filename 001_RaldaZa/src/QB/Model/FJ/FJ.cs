@@ -255,6 +255,9 @@ namespace QB.Model.FJ
         
         private string vERField;
 
+        [System.Xml.Serialization.XmlElementAttribute("DWGC")]
+        public DWGC[] DWGC { get; set; }
+        
         [XmlIgnore]
         public string MC {
             get {

@@ -13,6 +13,10 @@ namespace QB.Model.FJ
         [XmlElement("FYXMZC")]
         public FYXMZC FYXMZC1 { get; set; }
 
+        /// <summary>编号; entries without one are skipped.</summary>
+        [XmlAttribute()]
+        public string BH { get; set; }
+
         /// <summary>费用</summary>
         [XmlAttribute()]
         public decimal FY { get; set; }
