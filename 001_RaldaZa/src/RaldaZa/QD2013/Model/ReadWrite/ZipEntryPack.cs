@@ -1,8 +1,10 @@
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Core.Security;
 using RaldaZa.Framework.Core.Zip.Zip;
+using RaldaZa.QD2013.Model;
 using System;
 using System.IO;
+using System.Linq;
 
 namespace RaldaZa.QD2013.Model.ReadWrite
 {
@@ -10,6 +12,7 @@ namespace RaldaZa.QD2013.Model.ReadWrite
     {
         private ZipEntry _zipEntry;
         private ZipFile _zip;
+        private Stream _stream;
 
         /// <summary>
         /// If either argument is null both fields stay null, and every Extract method then returns
@@ -152,6 +155,91 @@ namespace RaldaZa.QD2013.Model.ReadWrite
             }
             Logger.ForDebug("ExtractString==>" + (rtStr.Length).ToString());
             return rtStr;
+        }
+
+        public string Name => this._zipEntry?.FileName;
+
+        /// <summary>
+        /// The entry's data, unpacked once; Position, Length, Read and ReadInt16 work on it.
+        /// </summary>
+        public Stream Stream => this._stream ?? (this._stream = this.GetStream());
+
+        public long Position { get => this.Stream.Position; set => this.Stream.Position = value; }
+
+        public long Length => this.Stream.Length;
+
+        public PkgReadOption.ReadResEntryHandler OnReadEntryHandler { get; set; }
+
+        /// <summary>
+        /// A new stream over the entry's data, positioned at its start.
+        /// </summary>
+        public Stream GetStream()
+        {
+            Stream stream = this.ExtractMemStream();
+            if (stream != null)
+            {
+                stream.Position = 0L;
+            }
+            return stream;
+        }
+
+        public byte[] ReadRawBytes()
+        {
+            using (MemoryStream stream = (MemoryStream)this.ExtractMemStream())
+            {
+                return stream?.ToArray();
+            }
+        }
+
+        public int Read(byte[] buffer, int offset, int count) => this.Stream.Read(buffer, offset, count);
+
+        public short ReadInt16()
+        {
+            byte[] bytes = new byte[2];
+            this.Stream.Read(bytes, 0, 2);
+            return BitConverter.ToInt16(bytes, 0);
+        }
+
+        public string ReadString() => this.ExtractString();
+
+        /// <summary>
+        /// Hands every file entry of the package to action, each through its own reader.
+        /// </summary>
+        public void Read(Action<string, string, IPackReader> action)
+        {
+            foreach (ZipEntry entry in this._zip.Where(x => x.IsFile).ToList())
+            {
+                using (ZipEntryPack reader = new ZipEntryPack(entry, this._zip))
+                {
+                    action(entry.FileName, entry.Comment, reader);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Offers the current entry to OnReadEntryHandler.
+        /// </summary>
+        public void ParseEntry()
+        {
+            bool isContinueDefalutReader = true;
+            this.OnReadEntryHandler?.Invoke(this._zipEntry, this._zipEntry.FileName, this._zipEntry.Comment, ref isContinueDefalutReader);
+        }
+
+        /// <summary>
+        /// Moves the reader to the package's next file entry; false when there is none.
+        /// </summary>
+        public bool ReadToNextEntry()
+        {
+            ZipEntry next = this._zip.SkipWhile(x => x != this._zipEntry).Skip(1).FirstOrDefault(x => x.IsFile);
+            this.Dispose();
+            this._zipEntry = next;
+            return next != null;
+        }
+
+        public void Dispose()
+        {
+            this._stream?.Dispose();
+            this._stream = null;
         }
     }
 }
