@@ -831,13 +831,15 @@ namespace RaldaZa.Framework.Core.Security
 
         #endregion
 
-        internal partial class ZipEntryPack : IPackReader
+        internal partial class ZipEntryPack : RaldaZa.QD2013.Model.ReadWrite.ZipEntryPack, IPackReader
         {
+            public byte[] KeyBytes { get; set; }
+
             private ZipEntry _zipEntry;
             private ZipFile _zip;
 
 
-            public ZipEntryPack(ZipEntry zipEntry, ZipFile zip)
+            public ZipEntryPack(ZipEntry zipEntry, ZipFile zip) : base(zipEntry, zip)
             {
                 _zipEntry = zipEntry;
                 _zip = zip;
