@@ -38,15 +38,6 @@ namespace RaldaZa.Framework
         }
 
         /// <summary>
-        /// The object's text as a 32-bit integer; 0 when it is null or its text is no integer.
-        /// </summary>
-        public static int ToInt(this object obj)
-        {
-            int result;
-            return obj != null && int.TryParse(obj.ToString(), out result) ? result : 0;
-        }
-
-        /// <summary>
         /// The object's text; "" for null.
         /// </summary>
         public static string AsString(this object value)

@@ -1,4 +1,4 @@
-using RaldaZa.Framework;
+using RaldaZa.Framework.FileRecycle.Common;
 
 namespace RaldaZa.QD2013.Model.Analyze
 {
