@@ -351,5 +351,67 @@ namespace RaldaZa.Tests
             Assert.True(result.Success);
             Assert.Equal("240mm", result.Properties["Thickness"]);
         }
+
+        public enum SampleKind { None, Ration, Material }
+
+        public class SampleRecord
+        {
+            public string Name { get; set; }
+            public int Count { get; set; }
+            public decimal Price { get; set; }
+            public SampleKind Kind { get; set; }
+        }
+
+        [Fact]
+        public void XDocSerializer_WritesAnObjectToXmlAndReadsItBack()
+        {
+            var record = new SampleRecord { Name = "砂浆 M5", Count = 12, Price = 3.25m, Kind = SampleKind.Material };
+            string xml = RaldaZa.Framework.Core.XDocSerializerUtils.XWriteToString(record);
+            var copy = (SampleRecord)RaldaZa.Framework.Core.XDocSerializerUtils.XReadFromString(xml, false, typeof(SampleRecord));
+            Assert.Equal("砂浆 M5", copy.Name);
+            Assert.Equal(12, copy.Count);
+            Assert.Equal(3.25m, copy.Price);
+            Assert.Equal(SampleKind.Material, copy.Kind);
+        }
+
+        [Fact]
+        public void SaveHelper_SavesAListAndReadsItsItemsBack()
+        {
+            var list = new List<SampleRecord> { new SampleRecord { Name = "a", Count = 1 }, new SampleRecord { Name = "b", Count = 2 } };
+            var stream = new MemoryStream();
+            Assert.True(RaldaZa.SaveHelper.ToStream(list, stream));
+            stream.Position = 0;
+            var copy = new List<SampleRecord>();
+            Assert.True(RaldaZa.SaveHelper.FromStream(stream, copy));
+            Assert.Equal(new[] { "a:1", "b:2" }, copy.Select(x => x.Name + ":" + x.Count).ToArray());
+        }
+
+        [Fact]
+        public void CryptedFileHeader_IsReadBackAndChecksThePassword()
+        {
+            var stream = new MemoryStream();
+            RaldaZa.Framework.Core.Security.BencodeUtils.MarkPacketStart(stream, RaldaZa.Framework.Core.Security.KeyHeader.Version);
+            byte[] info = RaldaZa.Framework.Core.Security.NvBencodingParser.Encode(new RaldaZa.Framework.Core.RcCryptInfo("pw-123", RaldaZa.Framework.Core.RcCryptLv.Sample));
+            stream.Write(info, 0, info.Length);
+            stream.WriteByte(RaldaZa.Framework.Core.Security.NvBencodingParser.NvBencodingMarker.EndDictionary);
+            stream.WriteByte((byte)'<');
+            stream.Position = 0;
+
+            var header = new RaldaZa.Framework.Core.Security.KeyHeader(stream);
+            Assert.True(header.IsCryption);
+            Assert.Equal('<', (char)stream.ReadByte());
+            Assert.True(header.GetCryptInfo().CheckPwd("pw-123"));
+            Assert.False(header.GetCryptInfo().CheckPwd("pw-124"));
+        }
+
+        [Fact]
+        public void KeyHeader_LeavesAPlainStreamWhereItWas()
+        {
+            var stream = new MemoryStream(Encoding.UTF8.GetBytes("d3:abc"));
+            var header = new RaldaZa.Framework.Core.Security.KeyHeader(stream);
+            Assert.False(header.IsCryption);
+            Assert.Equal(0, stream.Position);
+            Assert.True(header.GetCryptInfo().IsEmpty());
+        }
     }
 }

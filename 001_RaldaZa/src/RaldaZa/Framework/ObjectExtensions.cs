@@ -30,6 +30,84 @@ namespace RaldaZa.Framework
         }
 
         /// <summary>
+        /// Whether the text has at least one character.
+        /// </summary>
+        public static bool HasNonEmptyStr(this string text)
+        {
+            return !string.IsNullOrEmpty(text);
+        }
+
+        /// <summary>
+        /// The text's UTF-8 bytes.
+        /// </summary>
+        public static byte[] GetBytes(this string text)
+        {
+            return System.Text.Encoding.UTF8.GetBytes(text);
+        }
+
+        /// <summary>
+        /// Whether the type is a list (implements IList).
+        /// </summary>
+        public static bool IsList(this Type type)
+        {
+            return typeof(System.Collections.IList).IsAssignableFrom(type);
+        }
+
+        /// <summary>
+        /// Whether the type implements the interface T.
+        /// </summary>
+        public static bool HasInterfaceType<T>(this Type type)
+        {
+            return typeof(T).IsInterface && type != typeof(T) && typeof(T).IsAssignableFrom(type);
+        }
+
+        /// <summary>
+        /// Whether the value is of an integer type (signed or unsigned, 8 to 64 bits).
+        /// </summary>
+        public static bool IsNumberInt(this object value)
+        {
+            return value is sbyte || value is byte || value is short || value is ushort || value is int
+                || value is uint || value is long || value is ulong;
+        }
+
+        /// <summary>
+        /// The type of a field or property; null for other members.
+        /// </summary>
+        public static Type GetTypeByMember(this MemberInfo member)
+        {
+            var field = member as FieldInfo;
+            if (field != null)
+                return field.FieldType;
+            var property = member as PropertyInfo;
+            return property != null ? property.PropertyType : null;
+        }
+
+        /// <summary>
+        /// The element's attributes.
+        /// </summary>
+        public static IEnumerable<System.Xml.Linq.XAttribute> GetAttributes(this System.Xml.Linq.XElement element)
+        {
+            return element.Attributes();
+        }
+
+        /// <summary>
+        /// Runs the action on every item, in order.
+        /// </summary>
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (T item in items)
+                action(item);
+        }
+
+        /// <summary>
+        /// The items of both arrays in order, without nulls and without repeats.
+        /// </summary>
+        public static T[] CombineExcNull<T>(this T[] first, T[] second)
+        {
+            return (first ?? new T[0]).Concat(second ?? new T[0]).Where(x => x != null).Distinct().ToArray();
+        }
+
+        /// <summary>
         /// The object as T; the default of T when it is not one.
         /// </summary>
         public static T As<T>(this object value)

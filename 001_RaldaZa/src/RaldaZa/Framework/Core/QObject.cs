@@ -9,6 +9,8 @@ using System.Linq;
 using System.Text;
 using RaldaZa.Framework.Core.Security;
 using System.Xml.Linq;
+using App.PackIO;
+using App.PackReader;
 
 namespace RaldaZa.Framework.Core
 {
@@ -847,7 +849,7 @@ namespace RaldaZa.Framework.Core
                     }
 
                     var xdoc = new XDocSerializer(GetType());
-                    PackReader packReader = new PackReader(stream, IsXmlSream(stream));
+                    PackFileReader packReader = new PackFileReader(stream, IsXmlSream(stream));
 
                     if (operInfo.IsCryption == false)
                         operInfo.ReadInfo(packReader, this);

@@ -54,6 +54,15 @@ namespace RaldaZa.Framework.Core
         }
 
         /// <summary>
+        /// 以 key 为密码、lv 为级别的加密信息；RcOrg 记级别的名称
+        /// </summary>
+        public RcCryptInfo(string key, RcCryptLv lv)
+        {
+            rc_org = lv.ToString();
+            SetPwd(key, (int)lv);
+        }
+
+        /// <summary>
         /// 从字符串解析
         /// </summary>
         public RcCryptInfo(string info)

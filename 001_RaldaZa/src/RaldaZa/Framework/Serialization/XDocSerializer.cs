@@ -10,15 +10,11 @@ using System.Xml.Serialization;
 using System.Globalization;
 using System.Linq.Expressions;
 using System.Runtime.InteropServices;
-using RaldaZa.Validations;
-using RaldaZa.Win.UI;
-using RaldaZa.Win.Utils;
-using RaldaZa.UtilTools;
-using RaldaZa.BasicDal;
 using System.Text;
 using System.Data;
 using System.Xml.Linq;
 using System.Web;
+using RaldaZa.Framework.Core.Reflection;
 
 namespace RaldaZa.Framework.Serialization
 {
@@ -480,7 +476,7 @@ namespace RaldaZa.Framework.Serialization
 
             // enumerate all fields and properties of the item
             for (var i = 0; i < memberDatas.Count; i++) {
-                var membVal = memberDatas[i].Value;
+                var membVal = memberDatas[i].GetValue(value);
                 var member = memberDatas[i].MemberInfo;
                 var memberType = memberDatas[i].Type;
                 var attrs = memberDatas[i].Attributes;
@@ -509,6 +505,8 @@ namespace RaldaZa.Framework.Serialization
                 if (Configuration.XShareData.IsCtrlType(memberType) && memberType != Configuration.XShareData.DotNetArrayType) {
                     // 写数据 ： 设定该元素的属性
                     writer.WriteAttributeString(propertyName, InternalSerializeValue(membVal));
+                    if (AddNameDetail)
+                        WriteNameDetail(writer, propertyName, attrs);
                     continue;
                 }
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
+using RaldaZa.Framework.Serialization;
 
 namespace RaldaZa.Framework.Core.Reflection
 {
@@ -119,6 +121,25 @@ namespace RaldaZa.Framework.Core.Reflection
         public static object GetStaticProperty(System.Type type, string property)
         {
             return type.GetProperty(property, BindingFlags.Public | BindingFlags.Static | BindingFlags.IgnoreCase).GetValue(null, null);
+        }
+
+        /// <summary>
+        /// 类型的字段与可读写、无索引参数的属性(按 flags 选取)，字段在前，供序列化逐个写出
+        /// </summary>
+        public static List<VirtualMemberData> GetMembers(Type type, BindingFlags flags)
+        {
+            var members = new List<VirtualMemberData>();
+            foreach (FieldInfo field in type.GetFields(flags))
+            {
+                if (!field.IsInitOnly && !field.IsLiteral)
+                    members.Add(new VirtualMemberData(field));
+            }
+            foreach (PropertyInfo property in type.GetProperties(flags))
+            {
+                if (property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0)
+                    members.Add(new VirtualMemberData(property));
+            }
+            return members;
         }
 
         #endregion
