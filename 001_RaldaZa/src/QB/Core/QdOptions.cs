@@ -1,7 +1,7 @@
 using QB.Core.Helpers;
 using System;
 using QB.Model;
-using QB.Fx.Comparer;
+using ObjectsComparer;
 using System.Runtime.InteropServices;
 
 namespace QB.Core

@@ -10,7 +10,7 @@ using QB.Core.Evaluations;
 using QB.Core.Extending;
 using QB.Core.Services;
 using QB.Model;
-using QB.Fx.Comparer.CustomComparers;
+using ObjectsComparer;
 
 namespace QB.Core.Controllers
 {

@@ -10,8 +10,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows.Input;
-using QB.Fx.Comparer.ValueComparers;
-using QB.Fx.Comparer.CustomComparers;
+using ObjectsComparer;
 
 namespace QB.Core.Controllers
 {

@@ -12,7 +12,7 @@ using QB.Core.Views.Settings;
 using QB.Core.Workers;
 using QB.Fx;
 using QB.Fx.Applications;
-using QB.Fx.Comparer;
+using ObjectsComparer;
 using QB.Fx.Engines;
 using QB.Model;
 using System;

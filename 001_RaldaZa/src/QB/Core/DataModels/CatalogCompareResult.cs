@@ -1,4 +1,4 @@
-using QB.Fx.Comparer;
+using ObjectsComparer;
 using QB.Model;
 using System;
 using System.Collections.Generic;

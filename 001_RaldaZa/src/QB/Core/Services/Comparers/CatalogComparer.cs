@@ -1,5 +1,5 @@
 using QB.Fx;
-using QB.Fx.Comparer;
+using ObjectsComparer;
 using QB.Model;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;

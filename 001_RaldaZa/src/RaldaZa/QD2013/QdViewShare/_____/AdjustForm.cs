@@ -30,7 +30,7 @@ using DevExpress.XtraTreeList.Nodes;
 using QB.Core.Services;
 using QB.Core.QbObject;
 using QB.Core.Services.Comparers;
-using QB.Fx.Comparer;
+using ObjectsComparer;
 using QdViewShare;
 using System;
 using System.Collections.Generic;

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using QB.Fx.Comparer;
+using ObjectsComparer;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.FX.Comparer
 {
-    public abstract class AbstractComparer<T> : BaseComparer, QB.Fx.Comparer.IComparer<T>
+    public abstract class AbstractComparer<T> : BaseComparer, ObjectsComparer.IComparer<T>
     {
         public abstract IEnumerable<Difference> CalculateDifferences(T obj1,
             T obj2);

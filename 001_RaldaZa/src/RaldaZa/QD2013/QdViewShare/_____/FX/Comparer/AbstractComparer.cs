@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using QB.Fx.Comparer;
+using ObjectsComparer;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.FX.Comparer
 {

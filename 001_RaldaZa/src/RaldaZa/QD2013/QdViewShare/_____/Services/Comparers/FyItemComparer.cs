@@ -1,4 +1,4 @@
-using QB.Fx.Comparer;
+using ObjectsComparer;
 using System.Collections.Generic;
 using RaldaZa.QD2013.Common;
 using QB.Core.QbObject;

@@ -1,4 +1,4 @@
-using QB.Fx.Comparer;
+using ObjectsComparer;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.Services.Comparers
 {

@@ -1,4 +1,4 @@
-using QB.Fx.Comparer;
+using ObjectsComparer;
 using RaldaZa.QD2013.Extension.MRXStruct.RaldaZa;
 using RaldaZa.QD2013.Extension.CopyStrategies;
 using RaldaZa.QD2013.Extension.MRXStruct.Factories;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Services;
-using QB.Fx.Comparer;
+using ObjectsComparer;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.Services.Comparers
 {

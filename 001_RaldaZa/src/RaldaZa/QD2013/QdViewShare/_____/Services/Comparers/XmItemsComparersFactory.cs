@@ -1,6 +1,6 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.费用项调整.FX.Comparer;
-using QB.Fx.Comparer;
+using ObjectsComparer;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.Services.Comparers
 {
