@@ -47,7 +47,7 @@ namespace QB.Core.DataModels
                 // The field is set before the event is raised, so handlers that read TBZJ see the
                 // new value. The event fires even when the value has not changed.
                 _tbzj = value;
-                base.RaisePropertyChanged("TBZJ", value);
+                base.RaisePropertyChanged("TBZJ");
             }
         }
 
@@ -60,7 +60,7 @@ namespace QB.Core.DataModels
             set
             {
                 _status = value;
-                base.RaisePropertyChanged("Status", value);
+                base.RaisePropertyChanged("Status");
             }
         }
 

@@ -19,6 +19,11 @@ namespace QB.Core.DataModels
         public string TargetPosition { get; set; }
 
         /// <summary>
+        /// 比较结果类型
+        /// </summary>
+        public CatalogCompareResultTypes ResultType { get; set; }
+
+        /// <summary>
         /// 子项
         /// </summary>
         public List<CatalogCompareResult> Items { get; set; }
