@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using DxMsgBox = DevExpress.XtraEditors.XtraMessageBox;
 
 namespace RaldaZa.Framework.Common
 {

@@ -103,9 +103,9 @@ namespace RaldaZa.Framework.Core.Extension
         public static byte[] CompressZlib(this byte[] inputBytes)
         {
             MemoryStream outputstream = new MemoryStream();
-            // DefaultCodePage is a SharpZipLib static, so this sets the entry-name code page for
+            // ZipStrings.CodePage is a SharpZipLib static, so this sets the entry-name code page for
             // every zip read or written in the process.
-            ZipConstants.DefaultCodePage = 936;
+            ZipStrings.CodePage = 936;
             using (ZipOutputStream zipStream = new ZipOutputStream(outputstream))
             {
                 MemoryStream ms = new MemoryStream(inputBytes);
@@ -136,7 +136,7 @@ namespace RaldaZa.Framework.Core.Extension
             using (ZipInputStream zipStream = new ZipInputStream(inputStream))
             {
                 // This must be set before GetNextEntry reads the first entry name.
-                ZipConstants.DefaultCodePage = 936;
+                ZipStrings.CodePage = 936;
                 // Every entry is appended to the same output, so several entries come back joined
                 // together. An archive with no entries yields an empty array.
                 while (zipStream.GetNextEntry() != null)

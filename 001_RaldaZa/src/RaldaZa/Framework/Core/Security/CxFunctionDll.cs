@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Text;
 using RaldaZa.Framework.Core.Data;
-using RaldaZa.Lib.Log;
 using System.Web.Security;
 using System.Runtime.InteropServices;
 
