@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.UIControl
 {
@@ -74,9 +75,9 @@ namespace RaldaZa.UIControl
 		{
 			var exists = attributes.OfType<XmlAttribute>().FirstOrDefault(item => item.Name == name);
 
-			// When IsNullOrEmpty is true the attribute is removed, or left absent if it was never
+			// When IsNotEmpty is false the attribute is removed, or left absent if it was never
 			// there.
-			if (!value.IsNullOrEmpty())
+			if (value.IsNotEmpty())
 			{
 				if (exists == null)
 				{

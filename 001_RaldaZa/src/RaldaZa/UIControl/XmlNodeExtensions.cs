@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using System.Drawing;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.UIControl
 {
@@ -50,7 +51,7 @@ namespace RaldaZa.UIControl
 		public static int ReadInt(this XmlNode xmlNode, string attributeName, int def)
 		{
 			if (xmlNode.Attributes[attributeName] != null)
-				return xmlNode.Attributes[attributeName].Value.ToInt32();
+				return xmlNode.Attributes[attributeName].Value.ToInt();
 
 			return def;
 		}
@@ -74,7 +75,7 @@ namespace RaldaZa.UIControl
 		{
 			// This overload is chosen only by passing a DateTime default.
 			if (xmlNode.Attributes[attributeName] != null)
-				return xmlNode.Attributes[attributeName].Value.ToDateTime();
+				return xmlNode.Attributes[attributeName].Value.ToParseDateTime();
 
 			return def;
 		}
@@ -86,7 +87,7 @@ namespace RaldaZa.UIControl
 		{
 			// The attribute holds one 32-bit ARGB integer, the form FromArgb(int) takes.
 			if (xmlNode.Attributes[attributeName] != null)
-				return Color.FromArgb(xmlNode.Attributes[attributeName].Value.ToInt32());
+				return Color.FromArgb(xmlNode.Attributes[attributeName].Value.ToInt());
 
 			return def;
 		}

@@ -40,6 +40,14 @@ namespace RaldaZa.UIControl.Common
 		}
 
 		/// <summary>
+		/// 文档的根元素
+		/// </summary>
+		internal static XmlNode Root(this XmlDocument document)
+		{
+			return document.DocumentElement;
+		}
+
+		/// <summary>
 		/// 尋找此節點，你也可以指定父節點，如果沒有此節點的話就建立一个
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
