@@ -579,6 +579,25 @@ namespace RaldaZa.QD2013.Model {
             return res;
         }
 
+        /// <summary>
+        /// The current values of the element's properties, as its undo records keep them.
+        /// </summary>
+        public ElementPropSet GetPropSetMemento() {
+            return new ElementPropSet(RaldaZa.QD2013.Model.XsItemExp.XsElementFunc.CloneProperties(this));
+        }
+
+        /// <summary>
+        /// The calculation settings of the document the element is in (defaults when it is in
+        /// none).
+        /// </summary>
+        [XmlIgnore]
+        public SystemParam SystemParam {
+            get {
+                Document doc = this.Document;
+                return doc != null ? doc.DocumentSystemParam : new SystemParam();
+            }
+        }
+
         public IMemento GenerateMemento(string propName)
         {
             return GenerateMemento(MementoKind.汇总程序拆分);

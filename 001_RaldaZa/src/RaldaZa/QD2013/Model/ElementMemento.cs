@@ -42,5 +42,15 @@ namespace RaldaZa.QD2013.Model
 
         // Plain values the callers read and write; each keeps the value last set.
         public long ElementIdent { get; set; }
+
+        private readonly System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, object>> _props = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, object>>();
+
+        /// <summary>
+        /// The property values the record puts back (see Element.GenerateMemento).
+        /// </summary>
+        public System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, object>> Props
+        {
+            get { return _props; }
+        }
     }
 }

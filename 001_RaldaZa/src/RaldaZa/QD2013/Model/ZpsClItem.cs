@@ -38,6 +38,44 @@ namespace RaldaZa.QD2013.Model
 
         private ZcValueStoreInfo _sq;
 
+        private ElementXm _elementXm;
+
+        /// <summary>
+        /// The line's extension store: its code, its text fields and its link data.
+        /// </summary>
+        public ElementXm ElementXm
+        {
+            get { return _elementXm = _elementXm ?? new ElementXm(); }
+            set { _elementXm = value; }
+        }
+
+        /// <summary>
+        /// The value stored in the extension store, without the SQ overrides of GetExtPropValue.
+        /// </summary>
+        private object BaseGetExtPropValue(string name)
+        {
+            return ElementXm.ExtPropValue(name);
+        }
+
+        /// <summary>
+        /// As BaseGetExtPropValue; with storedOnly the value is read from the store even where
+        /// the element holds a property of that name.
+        /// </summary>
+        private object BaseGetExtPropValue(string name, bool storedOnly)
+        {
+            object value = null;
+            if (!storedOnly && base.GetExtPropValue(name, ref value))
+            {
+                return value;
+            }
+            return ElementXm.ExtPropValue(name);
+        }
+
+        private void BaseSetExtPropValue(string name, object value)
+        {
+            ElementXm.SetExtPropValue(name, value);
+        }
+
         /// <summary>
         /// 删除前处理辅材垫付关系
         /// </summary>
