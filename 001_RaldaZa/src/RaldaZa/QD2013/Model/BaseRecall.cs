@@ -27,6 +27,8 @@ namespace RaldaZa.QD2013.Model
     {
         public T Element;
 
+        protected T Model { get { return Element; } }
+
         internal ElementRecall(T element)
         {
             Element = element;

@@ -1,5 +1,6 @@
 using RaldaZa.QD2013.Model.分析;
 using RaldaZa.QD2013.Model;
+using System.Collections.Generic;
 
 //造价分析选项类
 
@@ -38,7 +39,68 @@ namespace RaldaZa.QD2013.Model.Analyze
 
        // Plain values the callers read and write; each keeps the value last set.
        public string SameLevelPath { get; set; }
+
+       /// <summary>
+       /// 清单项过滤方式
+       /// </summary>
+       public XmFilterItemFlag Flag { get; set; }
+
+       /// <summary>
+       /// 只分析该分组的元素（空表示不按分组过滤）
+       /// </summary>
+       public string Group { get; set; }
+
+       /// <summary>
+       /// 路径隔离时是否要求路径完全相等
+       /// </summary>
+       public bool IsMaohao { get; set; }
+
+       private readonly Dictionary<string, bool> _groupStates = new Dictionary<string, bool>();
+
+       /// <summary>
+       /// 是否设置了该分组的分析开关
+       /// </summary>
+       public bool ContainsKey(string group)
+       {
+           return group != null && _groupStates.ContainsKey(group);
+       }
+
+       /// <summary>
+       /// 分组的分析开关
+       /// </summary>
+       public bool this[string group]
+       {
+           get { return _groupStates[group]; }
+           set { _groupStates[group] = value; }
+       }
     }
+
+   /// <summary>
+   /// 造价分析时清单项的过滤方式
+   /// </summary>
+   public enum XmFilterItemFlag
+   {
+       /// <summary>本目录的项目</summary>
+       Bmxm,
+       /// <summary>下级项目</summary>
+       XjXm,
+       /// <summary>上级目录下的全部项目</summary>
+       XmAll,
+       /// <summary>上级或本目录的任意项目</summary>
+       AnyXm,
+       /// <summary>单位/单项工程</summary>
+       DwDxgc,
+       /// <summary>只分析单项工程</summary>
+       DxgcOnly,
+       /// <summary>单位/单项工程中的任意项目</summary>
+       AnyXmInDwdxgc,
+       /// <summary>同级</summary>
+       SameLevel,
+       /// <summary>只分析子项</summary>
+       ChildOnly,
+       /// <summary>当前目录的子项</summary>
+       CurCatalogChild,
+   }
 
    public class ClearOption
    {

@@ -163,10 +163,10 @@ namespace RaldaZa.QD2013.Model.组价
         private string GetHash()
         {
             // The key is computed on every read, and assignments to ZjHash are discarded. It lists
-            // the Bm codes in list order, so the same items in a different order give a different
+            // the BH codes in list order, so the same items in a different order give a different
             // key. For example, codes "A" and "B" give "A,B", and an empty list gives "". Dexs
             // must be set first, because Select on a null list throws ArgumentNullException.
-            return string.Join(",", this.Dexs.Select(x => x.Bm));
+            return string.Join(",", this.Dexs.Select(x => x.BH));
         }
 
         /// <summary>
@@ -200,5 +200,14 @@ namespace RaldaZa.QD2013.Model.组价
                 return "";
             }
         }
+    }
+
+    /// <summary>
+    /// 清单记录类型（Qdx.Tag 的取值）
+    /// </summary>
+    public static class XmListTypeTag
+    {
+        /// <summary>普通记录，新建清单的默认类型</summary>
+        public const string Normal = "Normal";
     }
 }

@@ -18,6 +18,10 @@ namespace RaldaZa.QD2013.Model.项目
         /// </summary>
         FyTable ZhdjFy { get; set; }
 
+        public XmIsDlqfRecall(XmItem element) : base(element)
+        {
+        }
+
         /// <summary>
         /// The flag is restored first, and totals are then rebuilt from it.
         /// </summary>

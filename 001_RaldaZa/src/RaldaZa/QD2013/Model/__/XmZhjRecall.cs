@@ -16,14 +16,18 @@ namespace RaldaZa.QD2013.Model.项目
         /// </summary>
         double Dj { get; set; }
 
+        public XmZhjRecall(XmItem element) : base(element)
+        {
+        }
+
         /// <summary>
-        /// Restores the unit price and a Clone of the stored fee method. Store likewise keeps a
-        /// Clone, not the model's own reference.
+        /// Restores the unit price and the stored fee method; XmZjfs is an enum, so Store keeps a
+        /// copy of the value.
         /// </summary>
         protected override void ReCall()
         {
             this.Model.DJ = this.Dj;
-            this.Model.FinawaresYshe = this.Zjfs.Clone();
+            this.Model.FinawaresYshe = this.Zjfs;
 
         }
 
@@ -31,7 +35,7 @@ namespace RaldaZa.QD2013.Model.项目
         {
             this.Dj = this.Model.DJ;
 
-            Zjfs = this.Model.FinawaresYshe.Clone();
+            Zjfs = this.Model.FinawaresYshe;
         }
     }
 }

@@ -43,4 +43,56 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         [System.ComponentModel.Description("类别")]
         Lb,
     }
+
+    /// <summary>
+    /// 材料汇总项的汇总设置（存为 ClHzItem.HzSz 的枚举名）
+    /// </summary>
+    public enum HzSzType
+    {
+        /// <summary>人工项；ClearAndSaveExtendState 把它改为 RGLJ</summary>
+        RGFCJC,
+        RGLJ,
+        /// <summary>未设置时的默认值</summary>
+        JXCLBC1,
+        GGSBCL1,
+        GYJWCZGS1,
+        FZCL,
+    }
+
+    /// <summary>
+    /// 汇总行的来源；汇总条件的 ApplyFor 包含一行来源的全部位时，该条件适用于这一行。
+    /// </summary>
+    [Flags]
+    public enum ClSource
+    {
+        Feature = 1 << 0,
+    }
+
+    /// <summary>
+    /// 激活汇总条件时所用的材料来源分类
+    /// </summary>
+    public enum FenLeiClSource
+    {
+        Features,
+    }
+
+    /// <summary>
+    /// 汇总目录的类别（其名称也用作汇总条件的标记）
+    /// </summary>
+    public enum DirType
+    {
+        JFGC,
+        FBGC,
+        DJGC,
+        CSGC,
+    }
+
+    /// <summary>
+    /// 材料汇总过滤的键名
+    /// </summary>
+    public static class CLHZFILTER
+    {
+        /// <summary>基础过滤条件在 HzFilter 字典中的键</summary>
+        public const string BaseFilterKey = "BaseFilter";
+    }
 }

@@ -119,5 +119,100 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         public double DrCost { get; set; }
         public string FXGC_MC { get; set; }
         public double KZJDJ { get; set; }
+
+        /// <summary>
+        /// 合计
+        /// </summary>
+        public double HJ { get; set; }
+
+        // 汇总比例：安设比例、施工草图比例、控制价比例
+        public double AsSl { get; set; }
+        public double SqSl { get; set; }
+        public double KzjSl { get; set; }
+        public decimal DrQuantity { get; set; }
+        public double CalCost { get; set; }
+
+        // 汇总项本身的编号、名称、规格和单位（与所属成分材料的合并显示分开）
+        public string BH2 { get; set; }
+        public string MC2 { get; set; }
+        public string GG2 { get; set; }
+        public string DW2 { get; set; }
+
+        public string ItemCode { get; set; }
+        public string ItemName { get; set; }
+        public string FXMC { get; set; }
+        public string CLLY { get; set; }
+        public string NATURAL_XH { get; set; }
+        public string BaseClsdId { get; set; }
+        public string Categoryoneid { get; set; }
+        public string Categorytwoid { get; set; }
+        public Guid Guid { get; set; }
+
+        // 费用、单价与税
+        public double UnitPrice { get; set; }
+        public double ZCDJ { get; set; }
+        public double DJ4 { get; set; }
+        public double CLDJ { get; set; }
+        public double CLF { get; set; }
+        public double Clf { get; set; }
+        public double Clfxhl { get; set; }
+        public double GLF { get; set; }
+        public double LR { get; set; }
+        public double SGGF { get; set; }
+        public double ZCF { get; set; }
+        public double JXSYF { get; set; }
+        public double GGFY { get; set; }
+        public double CLSJ { get; set; }
+        public double SJ { get; set; }
+        public double Sj_Hsj { get; set; }
+        public double Shuil { get; set; }
+        public double TAXRATE { get; set; }
+        public double Fxxs { get; set; }
+        public double Bzxs { get; set; }
+        public double Jg { get; set; }
+        public double BQCLF { get; set; }
+        public double BQY { get; set; }
+        public double BQGLF { get; set; }
+        public double BQQTF { get; set; }
+        public double BQLR { get; set; }
+        public double BQJCF { get; set; }
+        public double BQGGFY { get; set; }
+        public double USERPRICE_LAST_CLF { get; set; }
+        public double USERPRICE_LAST_CLSJ { get; set; }
+        public double USERPRICE_LAST_GGFY { get; set; }
+        public double USERPRICE_LAST_GLF { get; set; }
+        public double USERPRICE_LAST_JXSY { get; set; }
+        public double USERPRICE_LAST_LR { get; set; }
+        public double USERPRICE_LAST_QTF { get; set; }
+        public double USERPRICE_LAST_SGGF { get; set; }
+        public double USERPRICE_LAST_ZCF { get; set; }
+
+        /// <summary>
+        /// 供应方式（以整数文本存入 GYFS）
+        /// </summary>
+        public enum EnumGyFs
+        {
+            不操作,
+            地材,
+        }
+
+        /// <summary>
+        /// 可用范围的比较方式
+        /// </summary>
+        public enum EnumCbStep
+        {
+            不操作,
+            等于,
+        }
+
+        /// <summary>
+        /// 修改标记（以整数文本存入 XGBJ）
+        /// </summary>
+        public enum EnumXgbj
+        {
+            材料类别,
+            供应方式,
+            替换B,
+        }
     }
 }

@@ -24,6 +24,10 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
             // directly, so assigning null through HlRecList makes them throw.
             _hlRecList = new List<HLItem>();
         }
+        /// <summary>
+        /// 工程中输入的指标数量；SbHzItemList 每遇到一次重复项加 1，ClearGcInputItemSl 清零
+        /// </summary>
+        public double GcInputItemSl { get; set; }
         public int HlCount
         {
             get { return _hlRecList.Count; }
