@@ -65,6 +65,103 @@ namespace RaldaZa.QD2013 {
                 return _material.BZ;
             }
         }
+        public int ID
+        {
+            get {
+                return _material.ID;
+            }
+        }
+        public double SL
+        {
+            get {
+                return _material.SL;
+            }
+        }
+        public double DJ
+        {
+            get {
+                return _material.DJ;
+            }
+        }
+        public double SQDJ
+        {
+            get {
+                return _material.SQDJ;
+            }
+        }
+        public double SHDJ
+        {
+            get {
+                return _material.SHDJ;
+            }
+        }
+        public double SHJJ
+        {
+            get {
+                return _material.SHJJ;
+            }
+        }
+        public string PP
+        {
+            get {
+                return _material.PP;
+            }
+        }
+        public string CLINFOBH
+        {
+            get {
+                return _material.CLINFOBH;
+            }
+        }
+        public string CC
+        {
+            get {
+                return _material.CC;
+            }
+        }
+        public string BHSFDJ
+        {
+            get {
+                return _material.BHSFDJ;
+            }
+        }
+        public string BH
+        {
+            get {
+                return _material.BH;
+            }
+        }
+        public string GG
+        {
+            get {
+                return _material.GG;
+            }
+        }
+        public string LB
+        {
+            get {
+                return _material.LB;
+            }
+        }
+        public string Gyfs
+        {
+            get {
+                return _material.Gyfs;
+            }
+            set {
+                _material.Gyfs = value;
+            }
+        }
+
+        public System.Collections.Generic.IList<IMaterialData> GetMaterials()
+        {
+            return _material.GetMaterials();
+        }
+
+        public void UpdateDjBySqsh()
+        {
+            _material.UpdateDjBySqsh();
+        }
         #endregion
 
         #region 待使用编码

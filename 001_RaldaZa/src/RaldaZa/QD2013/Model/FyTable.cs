@@ -69,14 +69,14 @@ namespace RaldaZa.QD2013.Model
 
         /// <summary>
         /// Under a Jg or Fx parent, the fee items' total is added to the base amount and rounded.
-        /// Under any other parent, JE stays as the base set it. ParentElement and FyItems must be
+        /// Under any other parent, JE stays as the base set it. Parent and FyItems must be
         /// non-null here.
         /// </summary>
         public override void UpdateJe()
         {
             base.UpdateJe();
-            if (ParentElement.Type == ElementType.Jg ||
-                ParentElement.Type == ElementType.Fx)
+            if (Parent.Type == ElementType.Jg ||
+                Parent.Type == ElementType.Fx)
             {
                 JE = RaldaZa.QD2013.Model.Extension.Extension.Round(JE + FyItems.Je);
             }

@@ -1042,10 +1042,10 @@ namespace RaldaZa.QD2013.Model
             // Goes exactly two levels up and requires that grandparent to be a WORK catalog. It
             // throws in every other case and searches no further. Example: WORK node W over node A
             // over this returns W; if W were the direct parent, it throws.
-            var p = this.ParentElement as GcCatalog;
+            var p = this.Parent as GcCatalog;
             if (p != null)
             {
-                var dir = p.ParentElement as GcCatalog;
+                var dir = p.Parent as GcCatalog;
                 if (dir != null)
                 {
                     if (dir.GType == GcType.WORK) return dir;
@@ -1075,12 +1075,12 @@ namespace RaldaZa.QD2013.Model
             #region
             // With isSelf false the walk starts at the parent. The nearest non-empty Province
             // wins, and an empty string means none was found.
-            var catalog = isSelf ? this : this.ParentElement as GcCatalog;
+            var catalog = isSelf ? this : this.Parent as GcCatalog;
             while (catalog != null)
             {
                 if (catalog.Info != null && !string.IsNullOrEmpty(catalog.Info.Province))
                     return catalog.Info.Province;
-                catalog = catalog.ParentElement as GcCatalog;
+                catalog = catalog.Parent as GcCatalog;
             }
             return string.Empty;
             #endregion
@@ -1093,12 +1093,12 @@ namespace RaldaZa.QD2013.Model
         {
             #region
             // The nearest non-empty Ration wins, with the same start rule as ReversalProvince.
-            var catalog = isSelf ? this : this.ParentElement as GcCatalog;
+            var catalog = isSelf ? this : this.Parent as GcCatalog;
             while (catalog != null)
             {
                 if (catalog.Info != null && !string.IsNullOrEmpty(catalog.Info.Ration))
                     return catalog.Info.Ration;
-                catalog = catalog.ParentElement as GcCatalog;
+                catalog = catalog.Parent as GcCatalog;
             }
             return string.Empty;
             #endregion
@@ -1115,7 +1115,7 @@ namespace RaldaZa.QD2013.Model
             {
                 if (catalog.Info != null && !string.IsNullOrEmpty(catalog.Info.Listting))
                     return catalog.Info.Listting;
-                catalog = catalog.ParentElement as GcCatalog;
+                catalog = catalog.Parent as GcCatalog;
             }
             return string.Empty;
             #endregion
@@ -1132,7 +1132,7 @@ namespace RaldaZa.QD2013.Model
             {
                 if (catalog.Info != null && !string.IsNullOrEmpty(catalog.Info.MBID))
                     return catalog.Info.MBID;
-                catalog = catalog.ParentElement as GcCatalog;
+                catalog = catalog.Parent as GcCatalog;
             }
             return string.Empty;
             #endregion
@@ -1145,7 +1145,7 @@ namespace RaldaZa.QD2013.Model
         {
             #region
             // Skips this catalog's own Info and starts from the parent.
-            var parent = this.ParentElement as GcCatalog;
+            var parent = this.Parent as GcCatalog;
             if (parent == null) return string.Empty;
             return parent.ReversalMbid();
             #endregion
@@ -1162,7 +1162,7 @@ namespace RaldaZa.QD2013.Model
             {
                 if (catalog.Info != null && !string.IsNullOrEmpty(catalog.Info.MBMC))
                     return catalog.Info.MBMC;
-                catalog = catalog.ParentElement as GcCatalog;
+                catalog = catalog.Parent as GcCatalog;
             }
             return string.Empty;
             #endregion
@@ -1180,7 +1180,7 @@ namespace RaldaZa.QD2013.Model
                 // Only positive XESY values count, and 0 means none was found.
                 if (catalog.PropItems != null && catalog.PropItems.XESY > 0)
                     return catalog.PropItems.XESY;
-                catalog = catalog.ParentElement as GcCatalog;
+                catalog = catalog.Parent as GcCatalog;
             }
             return 0;
             #endregion
@@ -1197,7 +1197,7 @@ namespace RaldaZa.QD2013.Model
             {
                 if (catalog.PropItems != null && catalog.PropItems.JZTBSY > 0)
                     return catalog.PropItems.JZTBSY;
-                catalog = catalog.ParentElement as GcCatalog;
+                catalog = catalog.Parent as GcCatalog;
             }
             return 0;
             #endregion
@@ -1264,7 +1264,7 @@ namespace RaldaZa.QD2013.Model
                 }
                 // With isReversal false only this catalog is read.
                 if (!isReversal) break;
-                catalog = catalog.ParentElement as GcCatalog;
+                catalog = catalog.Parent as GcCatalog;
             }
             return defaValue;
             #endregion
@@ -1320,7 +1320,7 @@ namespace RaldaZa.QD2013.Model
                             gcprops.Add(prop);
                     }
                 }
-                catalog = catalog.ParentElement as GcCatalog;
+                catalog = catalog.Parent as GcCatalog;
             }
             return gcprops;
             #endregion
@@ -1344,7 +1344,7 @@ namespace RaldaZa.QD2013.Model
                     list.Reverse();
                     gcprops.AddRange(list);
                 }
-                catalog = catalog.ParentElement as GcCatalog;
+                catalog = catalog.Parent as GcCatalog;
             }
             return gcprops;
             #endregion
@@ -1367,7 +1367,7 @@ namespace RaldaZa.QD2013.Model
             // the parent gets 0.
             var gcprops = new Dictionary<string, GcProp>();
             var idx = 0;
-            var catalog = isSelf ? this : this.ParentElement as GcCatalog;
+            var catalog = isSelf ? this : this.Parent as GcCatalog;
             while (catalog != null)
             {
                 if (catalog.PropItems != null)
@@ -1384,7 +1384,7 @@ namespace RaldaZa.QD2013.Model
                 if (!isReversal) break;
                 // The level counts up for every catalog walked, even one without PropItems.
                 idx++;
-                catalog = catalog.ParentElement as GcCatalog;
+                catalog = catalog.Parent as GcCatalog;
             }
             return gcprops.Values;
             #endregion
@@ -1959,7 +1959,7 @@ namespace RaldaZa.QD2013.Model
             {
                 #region 根据名字
                 var num = name.ToFyPropNameString();
-                var container = this.ParentElement as GcCatalog;
+                var container = this.Parent as GcCatalog;
                 if (container != null)
                 {
                     var tab = QdQuery.GetSpecialTable(this, container);

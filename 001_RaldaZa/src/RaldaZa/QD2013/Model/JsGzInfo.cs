@@ -11,5 +11,11 @@ namespace RaldaZa.QD2013.Model
 
     // Plain values the callers read and write; each keeps the value last set.
     public static string ItemCalcTime { get; set; }
+
+    /// <summary>
+    /// The rule's condition dialog: a JsgzDialog, or the JSON it was read from until it is
+    /// converted.
+    /// </summary>
+    public object CondialogInfo { get; set; }
     }
 }
