@@ -225,9 +225,20 @@ namespace RaldaZa.QD2013.Model.材料
         public string ResultMaterials { get; set; }
         public string SourceDwgcName { get; set; }
         public string Xfl { get; set; }
-        public static string 主要加工 { get; set; }
-        public static string 计价材料表 { get; set; }
-        public static string 辅助加工 { get; set; }
+        // 加工材料行的类别（写入 LB）
+        public const string 主要加工 = "主要加工";
+        public const string 计价材料表 = "计价材料表";
+        public const string 辅助加工 = "辅助加工";
+
+        /// <summary>
+        /// 行的排序号属性名；新加入的行写 -1
+        /// </summary>
+        public const string idxyd = nameof(idxyd);
+
+        /// <summary>
+        /// 清单序号（分隔行和表头行取新的 GUID）
+        /// </summary>
+        public string QDXH { get; set; }
 
         // Plain values the callers read and write; each keeps the value last set.
         public string MxId { get; set; }
