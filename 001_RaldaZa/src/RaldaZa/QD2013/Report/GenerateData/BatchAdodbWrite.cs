@@ -346,6 +346,58 @@ namespace RaldaZa.QD2013.Report.GenerateData
         {
             return TableExists(_dbfile, tablename);
         }
+
+        /// <summary>
+        /// 设置下一条记录写入的表，并清空已加入的字段值
+        /// </summary>
+        public void SetTableName(string tableName)
+        {
+            _rowTableName = tableName;
+            _rowValues.Clear();
+        }
+
+        /// <summary>
+        /// 加入当前记录的一个字段值（null 写为 NULL）
+        /// </summary>
+        public void AddValue(string name, object value)
+        {
+            _rowValues[name] = value ?? DBNull.Value;
+        }
+
+        /// <summary>
+        /// 把 SetTableName 之后加入的字段值作为一条记录立即写入该表（值以参数传入），然后清空字段值；
+        /// 没有字段值时不写。返回是否写入了一条记录。
+        /// </summary>
+        public bool ExecNonQuery()
+        {
+            if (_rowValues.Count == 0)
+            {
+                return false;
+            }
+            var columns = new List<string>();
+            var names = new List<string>();
+            using (var conn = GetConnection(_dbfile))
+            using (var command = new SQLiteCommand(conn))
+            {
+                foreach (var pair in _rowValues)
+                {
+                    string parameterName = "@p" + names.Count;
+                    columns.Add("`" + pair.Key + "`");
+                    names.Add(parameterName);
+                    command.Parameters.AddWithValue(parameterName, pair.Value);
+                }
+                command.CommandText = string.Format("INSERT INTO `{0}` ({1}) VALUES ({2})", _rowTableName,
+                    string.Join(", ", columns), string.Join(", ", names));
+                _rowValues.Clear();
+                return command.ExecuteNonQuery() == 1;
+            }
+        }
+
+        /// <summary>
+        /// SetTableName/AddValue 收集的当前记录
+        /// </summary>
+        private string _rowTableName;
+        private readonly Dictionary<string, object> _rowValues = new Dictionary<string, object>();
         #endregion
     }
 

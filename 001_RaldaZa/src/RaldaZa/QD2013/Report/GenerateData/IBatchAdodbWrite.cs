@@ -39,5 +39,11 @@ namespace RaldaZa.QD2013.Report.GenerateData
         string DbFile { get; }
         bool ExecuteNonQuery(string filePath, IEnumerable<string> sqlList);
         object ExecuteScalar(string filePath, string sql);
+        /// <summary>
+        /// Starts a row for tableName; AddValue collects its fields and ExecNonQuery writes it.
+        /// </summary>
+        void SetTableName(string tableName);
+        void AddValue(string name, object value);
+        bool ExecNonQuery();
     }
 }
