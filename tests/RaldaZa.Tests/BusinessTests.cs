@@ -172,6 +172,31 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void ReportDatabase_RowWriterInsertsTheAddedValuesOnceAndStartsEmpty()
+        {
+            var dbFile = Path.Combine(_folder, "report.db");
+            using (var write = new BatchAdodbWrite(dbFile))
+            {
+                new InitReportDb(write).Execute();
+                IBatchAdodbWrite rows = write;
+                rows.SetTableName("equationOfGCFL");
+                rows.AddValue("project_index", 3);
+                rows.AddValue("bh", "01'02");
+                rows.AddValue("p", null);
+
+                Assert.True(rows.ExecNonQuery());
+                // The values went with the row: a second call has nothing to write.
+                Assert.False(rows.ExecNonQuery());
+
+                var table = write.GetTable("equationOfGCFL");
+                Assert.Single(table.Rows);
+                Assert.Equal("01'02", table.Rows[0]["bh"]);
+                Assert.Equal(3, Convert.ToInt32(table.Rows[0]["project_index"]));
+                Assert.Equal(DBNull.Value, table.Rows[0]["p"]);
+            }
+        }
+
+        [Fact]
         public void ReportDatabase_ColumnsComeFromTheCreateTextWithoutTableConstraints()
         {
             var columns = SqlSegmentBuilder.GetSqlSegment(

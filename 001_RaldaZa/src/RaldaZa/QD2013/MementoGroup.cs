@@ -8,6 +8,12 @@ namespace RaldaZa.QD2013
     {
         private readonly Stack<IHistoryMemento> _mementoes;
 
+        public HistoryMementoGroup(string name = null)
+            : base(name)
+        {
+            _mementoes = new Stack<IHistoryMemento>();
+        }
+
         /// <summary>
         /// Undoes in reverse order of Add and empties this group. Added A1,A2,A3 are undone
         /// A3,A2,A1. The undo results U3,U2,U1 are pushed, so the returned group undoes U1 first.

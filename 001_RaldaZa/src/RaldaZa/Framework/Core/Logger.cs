@@ -18,6 +18,16 @@ namespace RaldaZa.Framework.Core
             Trace.WriteLine(message);
         }
 
+        public static void Debug(string message)
+        {
+            Trace.WriteLine(message, "Debug");
+        }
+
+        public static void Warn(string message)
+        {
+            Trace.WriteLine(message, "Warn");
+        }
+
         public static void Info(string message)
         {
             Trace.WriteLine(message, "Info");

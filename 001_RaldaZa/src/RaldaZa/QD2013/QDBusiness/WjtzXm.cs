@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Model;
 using Newtonsoft.Json;
 using RaldaZa.QD2013.QDBusiness.计算.Common;

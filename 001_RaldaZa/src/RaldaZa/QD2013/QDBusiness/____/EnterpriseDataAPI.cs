@@ -11,6 +11,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Net;
 using RaldaZa.QD2013.QDBusiness.Service;
+using RaldaZa.QD2013.WorkSpace.城建院数据汇总;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 

@@ -6,6 +6,23 @@ namespace RaldaZa.QD2013.QDBusiness.材料指引
         BH,
         MC,
         GG,
+        SearchLb,
+        SearchKind,
+        SearchCode,
+        SearchName,
+        SearchGg,
+        SearchDw,
+        SearchPrice,
+        SearchAmount,
+        SearchFee,
+        SearchTzxx,
+        SearchRelQdmc,
+        SearchXm,
+        SearchQdTz,
+        SearchTzfl,
+        SearchRelMatched,
+        SearchGzq,
+        SearchFl,
     }
 
     /// <summary>

@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Net;
 using RaldaZa.QD2013.QDBusiness.Service;
+using RaldaZa.QD2013.WorkSpace.城建院数据汇总;
 
 namespace RaldaZa.QD2013.QDBusiness.企业数据
 {
