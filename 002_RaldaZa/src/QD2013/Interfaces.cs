@@ -323,7 +323,15 @@ namespace RaldaZa.QD2013
 
       void OnUpdateGcInfo();
 
-      void DoCheckGc(bool isDoInspect, bool isDoCheckRelName, bool showCloseProject = false);
+      void DoCheckGc(bool isDoInspect, bool isDoCheckRelName, bool showCloseProject = false, bool autoCheck = false);
+
+      IWorkForm WorkForm { get; }
+
+      IFormEditor FormEditor { get; }
+
+      void ShowArea(string areaName);
+
+      bool CheckExistGcTypeCatalog();
     }
 
     /// <summary>

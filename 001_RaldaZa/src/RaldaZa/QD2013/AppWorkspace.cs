@@ -126,7 +126,7 @@ namespace RaldaZa.QD2013
         private ToolStripMenuItem miAbout;
         private StatusStrip ssrMain;
         private ToolStripStatusLabel lbCom;
-        private Panel pnlClient;
+        private DockPanel pnlClient;
         private ToolStripStatusLabel lbStatus;
         private ToolStripMenuItem miQdHelp;
         private ToolStripMenuItem miDeHelp;
@@ -717,7 +717,7 @@ namespace RaldaZa.QD2013
         private void DocumentWorkspace_DocumentChanged(object sender, System.EventArgs e)
         {
             DocumentWorkspace documentWorkspace = (DocumentWorkspace)sender;
-            Document currentDocument = documentWorkspace.CurrentDocument;
+            Document currentDocument = documentWorkspace.Document;
             string text = this.Text;
             // Appends the name to the current caption instead of rebuilding it;
             // SetEditState(false) resets it to the base title.
@@ -951,7 +951,7 @@ namespace RaldaZa.QD2013
             new DynamicRefUtil().AddModelCheck(modelCheck);
             // Assumes CurrentDocumentWorkspace is not null; it is dereferenced here and again
             // after dispatch.
-            DynamicInterceptDispatch.Dispatch(DynamicType.Action, this._dataProvider.CurrentDocumentWorkspace.CurrentDocument, new object[]
+            DynamicInterceptDispatch.Dispatch(DynamicType.Action, this._dataProvider.CurrentDocumentWorkspace.Document, new object[]
             {
                 action.MenuItemText,
                 action.CmdName
@@ -982,11 +982,11 @@ namespace RaldaZa.QD2013
                     this._dataProvider.wxjServ.clearAutoCalcFlag();
                     // The follow-up recalculation runs only for actions that request it (OnCalc)
                     // and only when an opened document exists.
-                    if (flag && this._dataProvider.CurrentDocumentWorkspace != null && this._dataProvider.CurrentDocumentWorkspace.OpenedDocument != null && action.OnCalc)
+                    if (flag && this._dataProvider.CurrentDocumentWorkspace != null && this._dataProvider.CurrentDocumentWorkspace.Document != null && action.OnCalc)
                     {
                         try
                         {
-                            this._dataProvider.DoCalcDocumentEx(this._dataProvider.CurrentDocumentWorkspace.OpenedDocument);
+                            this._dataProvider.DoCalcDocumentEx(this._dataProvider.CurrentDocumentWorkspace.Document);
                         }
                         catch (System.Exception e2)
                         {
@@ -997,15 +997,15 @@ namespace RaldaZa.QD2013
                 }
                 while (flag && this._dataProvider.ExecutionListCount > 0);
             });
-            if (this._dataProvider.CurrentDocumentWorkspace.CurrentDocument != null)
+            if (this._dataProvider.CurrentDocumentWorkspace.Document != null)
             {
                 // The view is refreshed only when sheets were synced, but the sync state is reset
                 // on every action with a current document.
-                if (this._dataProvider.CurrentDocumentWorkspace.CurrentDocument.DirtyFlags.SyncedSheets && this._dataProvider.CurrentDocumentWorkspace.WorkForm != null)
+                if (this._dataProvider.CurrentDocumentWorkspace.Document.DirtyFlags.SyncedSheets && this._dataProvider.CurrentDocumentWorkspace.WorkForm != null)
                 {
                     this._dataProvider.CurrentDocumentWorkspace.WorkForm.RefreshView();
                 }
-                this._dataProvider.CurrentDocumentWorkspace.CurrentDocument.DirtyFlags.ResetSyncState();
+                this._dataProvider.CurrentDocumentWorkspace.Document.DirtyFlags.ResetSyncState();
             }
             this.UpdateDocInfoInStatusBar();
         }
@@ -1115,7 +1115,7 @@ namespace RaldaZa.QD2013
             // checks run after it is shown.
             this.BeforeLoadDocuemnt(document);
             currentDocumentWorkspace.WorkForm.Show(this.pnlClient, DockState.Document);
-            this.TryLoadDefault(currentDocumentWorkspace.OpenedDocument);
+            this.TryLoadDefault(currentDocumentWorkspace.Document);
             this.CheckRgfxsWjtzProblem(currentDocumentWorkspace);
             this.DoIdle(this.Handle, System.EventArgs.Empty);
             this.SetFontSize(this.GetActiveDocumentWorkspace().WorkForm.gridFontSize);
@@ -1149,18 +1149,18 @@ namespace RaldaZa.QD2013
         {
             // For Lwbj documents, FORCE_YXCRGBZ items are always removed. The Rg/Gj values are
             // refilled only when both exist and no HesRgfxsValue index is present.
-            if (dw.CurrentDocument.IsLwbj())
+            if (dw.Document.IsLwbj())
             {
-                dw.CurrentDocument.WjtzXms.RemoveAll((WjtzXm xm) => xm.Lsdm == "FORCE_YXCRGBZ");
-                if (dw.CurrentDocument.ExistRgAndGgj())
+                dw.Document.WjtzXms.RemoveAll((WjtzXm xm) => xm.Lsdm == "FORCE_YXCRGBZ");
+                if (dw.Document.ExistRgAndGgj())
                 {
-                    if (this.DataProvider.GetZbfxByCommand(dw.CurrentDocument, "ZbfxIndex.Index.HesRgfxsValue").Count == 0)
+                    if (this.DataProvider.GetZbfxByCommand(dw.Document, "ZbfxIndex.Index.HesRgfxsValue").Count == 0)
                     {
-                        CommonCheck commonCheck = new CommonCheck(dw.CurrentDocument);
+                        CommonCheck commonCheck = new CommonCheck(dw.Document);
                         commonCheck.FillRgGsAndGj();
                         // Both dirty flags are set so the refilled values count as changes.
-                        dw.CurrentDocument.DirtyFlags.WjtzdChanged = true;
-                        dw.CurrentDocument.DirtyFlags.DocDataChanged = true;
+                        dw.Document.DirtyFlags.WjtzdChanged = true;
+                        dw.Document.DirtyFlags.DocDataChanged = true;
                     }
                 }
             }
@@ -1179,9 +1179,9 @@ namespace RaldaZa.QD2013
                 this.RemoveDocumentWorkspace(this._initialWorkspace);
                 this._initialWorkspace = null;
             }
-            this.BeforeLoadDocuemnt(currentDocumentWorkspace.OpenedDocument);
+            this.BeforeLoadDocuemnt(currentDocumentWorkspace.Document);
             currentDocumentWorkspace.WorkForm.Show(this.pnlClient, DockState.Document);
-            this.TryLoadDefault(currentDocumentWorkspace.OpenedDocument);
+            this.TryLoadDefault(currentDocumentWorkspace.Document);
             this.CheckRgfxsWjtzProblem(currentDocumentWorkspace);
             this.DoIdle(this.Handle, System.EventArgs.Empty);
             this.SetFontSize(this.GetActiveDocumentWorkspace().WorkForm.gridFontSize);
@@ -1206,7 +1206,7 @@ namespace RaldaZa.QD2013
             {
                 // Each workspace is made active before its document is checked and saved.
                 this.ActiveDocumentWorkspace = current;
-                Document document = current.OpenedDocument;
+                Document document = current.Document;
                 if (document != null)
                 {
                     // A document counts as changed if any of these five flags is set.
@@ -1407,7 +1407,7 @@ namespace RaldaZa.QD2013
                 for (int i = 0; i < this._documentWorkspaces.Count; i++)
                 {
                     DocumentWorkspace documentWorkspace = this._documentWorkspaces[i];
-                    if (documentWorkspace != null && documentWorkspace.CurrentDocument != null && documentWorkspace.CurrentDocument.DirtyFlags.Dirty)
+                    if (documentWorkspace != null && documentWorkspace.Document != null && documentWorkspace.Document.DirtyFlags.Dirty)
                     {
                         documentWorkspace.WorkForm.Close();
                     }
@@ -1415,7 +1415,7 @@ namespace RaldaZa.QD2013
             }
             // The document-closed event is posted only when called off the UI thread; on the UI
             // thread nothing is raised here.
-            if (this._activeDocumentWorkspace != null && this._activeDocumentWorkspace.CurrentDocument != null && this.InvokeRequired)
+            if (this._activeDocumentWorkspace != null && this._activeDocumentWorkspace.Document != null && this.InvokeRequired)
             {
                 this.BeginInvoke(new System.EventHandler(this.DoDocumentClosedActions), new object[]
                 {
@@ -1426,7 +1426,7 @@ namespace RaldaZa.QD2013
         }
         private void DoDocumentClosedActions(object sender, System.EventArgs e)
         {
-            this.DataProvider.RaiseDocumentClosedEvent(this._activeDocumentWorkspace.CurrentDocument);
+            this.DataProvider.RaiseDocumentClosedEvent(this._activeDocumentWorkspace.Document);
         }
         public void ProgressIncrease()
         {
@@ -1490,7 +1490,7 @@ namespace RaldaZa.QD2013
             foreach (KeyValuePair<string, IDocumentWorkspace> current in this._dataProvider.DocumentWorkspaces)
             {
                 DocumentWorkspace documentWorkspace = (DocumentWorkspace)current.Value;
-                Document document = documentWorkspace.OpenedDocument;
+                Document document = documentWorkspace.Document;
                 if (document.DirtyFlags.DocDataChanged || document.DirtyFlags.Dirty)
                 {
                     if (sqlTran == null)
@@ -1510,7 +1510,7 @@ namespace RaldaZa.QD2013
                 {
                     DocumentWorkspace documentWorkspace2 = this.AddNewDocumentWorkspace();
                     documentWorkspace2.CreateBlankDocument_HT();
-                    documentWorkspace2.OpenedDocument.DirtyFlags.IsNew = true;
+                    documentWorkspace2.Document.DirtyFlags.IsNew = true;
                     DocumentWorkspace initialWorkspace = documentWorkspace2;
                     this._initialWorkspace = initialWorkspace;
                     initialWorkspace.WorkForm.Show(this.pnlClient, DockState.Document);
@@ -2071,14 +2071,14 @@ namespace RaldaZa.QD2013
                 }
                 // Both open flags stay set only while the synchronous calculation (IsBg = false),
                 // view rebind and show run, and are cleared afterwards.
-                documentWorkspace.CurrentDocument.DirtyFlags.CafeIsOpened = true;
-                documentWorkspace.CurrentDocument.DirtyFlags.DocData2Open = true;
-                this.DataProvider.DoCalcDocumentBackground(new DoCalcEventArgs(documentWorkspace.CurrentDocument, 8207)
+                documentWorkspace.Document.DirtyFlags.CafeIsOpened = true;
+                documentWorkspace.Document.DirtyFlags.DocData2Open = true;
+                this.DataProvider.DoCalcDocumentBackground(new DoCalcEventArgs(documentWorkspace.Document, 8207)
                 {
                     IsBg = false
                 });
                 this.ActiveDocumentWorkspace = documentWorkspace;
-                documentWorkspace.CurrentDocument.SetCalcModel(3);
+                documentWorkspace.Document.SetCalcModel(3);
                 IWorkForm workForm = documentWorkspace.WorkForm;
                 GcFormView gcFormView = ((IViewForm)workForm).GetActiveView() as GcFormView;
                 if (gcFormView != null)
@@ -2088,12 +2088,12 @@ namespace RaldaZa.QD2013
                 }
                 // Rebinds the menu commands with the newly opened document as context.
                 this.InitUI();
-                this.DataProvider.RaiseDocumentChangedEvent(this, documentWorkspace.CurrentDocument);
+                this.DataProvider.RaiseDocumentChangedEvent(this, documentWorkspace.Document);
                 documentWorkspace.WorkForm.Show(this.pnlClient, DockState.Document);
-                documentWorkspace.CurrentDocument.DirtyFlags.CafeIsOpened = false;
-                documentWorkspace.CurrentDocument.DirtyFlags.DocData2Open = false;
+                documentWorkspace.Document.DirtyFlags.CafeIsOpened = false;
+                documentWorkspace.Document.DirtyFlags.DocData2Open = false;
                 // Leaves the document marked dirty so it counts as unsaved.
-                this.ActiveDocumentWorkspace.CurrentDocument.DirtyFlags.Dirty = true;
+                this.ActiveDocumentWorkspace.Document.DirtyFlags.Dirty = true;
                 return true;
             }
             return false;
@@ -2119,14 +2119,14 @@ namespace RaldaZa.QD2013
                 {
                     return false;
                 }
-                documentWorkspace.CurrentDocument.DirtyFlags.CafeIsOpened = true;
-                documentWorkspace.CurrentDocument.DirtyFlags.DocData2Open = true;
-                this.DataProvider.DoCalcDocumentBackground(new DoCalcEventArgs(documentWorkspace.CurrentDocument, 8207)
+                documentWorkspace.Document.DirtyFlags.CafeIsOpened = true;
+                documentWorkspace.Document.DirtyFlags.DocData2Open = true;
+                this.DataProvider.DoCalcDocumentBackground(new DoCalcEventArgs(documentWorkspace.Document, 8207)
                 {
                     IsBg = false
                 });
                 this.ActiveDocumentWorkspace = documentWorkspace;
-                documentWorkspace.CurrentDocument.SetCalcModel(3);
+                documentWorkspace.Document.SetCalcModel(3);
                 IWorkForm workForm = documentWorkspace.WorkForm;
                 GcFormView gcFormView = ((IViewForm)workForm).GetActiveView() as GcFormView;
                 if (gcFormView != null)
@@ -2135,12 +2135,12 @@ namespace RaldaZa.QD2013
                     gcFormView.SetGcViewButStat();
                 }
                 this.InitUI();
-                this.DataProvider.RaiseDocumentChangedEvent(this, documentWorkspace.CurrentDocument);
+                this.DataProvider.RaiseDocumentChangedEvent(this, documentWorkspace.Document);
                 documentWorkspace.WorkForm.Show(this.pnlClient, DockState.Document);
-                documentWorkspace.CurrentDocument.DirtyFlags.CafeIsOpened = false;
-                documentWorkspace.CurrentDocument.DirtyFlags.DocData2Open = false;
-                this.ActiveDocumentWorkspace.CurrentDocument.DirtyFlags.Dirty = true;
-                this.ActiveDocumentWorkspace.CurrentDocument.TitleDisplay = "文件";
+                documentWorkspace.Document.DirtyFlags.CafeIsOpened = false;
+                documentWorkspace.Document.DirtyFlags.DocData2Open = false;
+                this.ActiveDocumentWorkspace.Document.DirtyFlags.Dirty = true;
+                this.ActiveDocumentWorkspace.Document.TitleDisplay = "文件";
                 return true;
             }
             return false;
@@ -2163,6 +2163,13 @@ namespace RaldaZa.QD2013
             }
             return value;
         }
+        /// <summary>
+        /// The main window of the product's workspaces: this window.
+        /// </summary>
+        public AppWorkspace GetAppWorkspace()
+        {
+            return this;
+        }
         private bool IsDoZbgjFocus()
         {
             NameValueCollection appSettings = AppSetting.GetConfig().AppSettings;
@@ -2171,10 +2178,10 @@ namespace RaldaZa.QD2013
         }
         public void SetBzzjState(bool isvisiable = true)
         {
-            if (this.ActiveDocumentWorkspace != null && this.ActiveDocumentWorkspace.CurrentDocument != null)
+            if (this.ActiveDocumentWorkspace != null && this.ActiveDocumentWorkspace.Document != null)
             {
                 bool flag = this.ActiveDocumentWorkspace.CheckExistGcTypeCatalog();
-                Document currentDocument = this.ActiveDocumentWorkspace.CurrentDocument;
+                Document currentDocument = this.ActiveDocumentWorkspace.Document;
                 if (flag)
                 {
                     // Only the first child catalog is processed, because the loop breaks after one
@@ -2188,7 +2195,7 @@ namespace RaldaZa.QD2013
                             // With isvisiable set, RecalcData is set to 3 and the document is
                             // recalculated before the Fxs2 values are applied. Without it, only
                             // the Fxs2 values are applied.
-                            this.ActiveDocumentWorkspace.CurrentDocument.DataPacket.RecalcData = 3;
+                            this.ActiveDocumentWorkspace.Document.DataPacket.RecalcData = 3;
                             TC.CalcData(currentDocument);
                         }
                         TC.SetTypeFxs2Values(currentDocument);
@@ -2197,27 +2204,27 @@ namespace RaldaZa.QD2013
                 }
                 // The first matching document type picks the sheet. Rgfxs and Bgdk both use
                 // ShengQingBiao2, and any other type uses ShengQingBiao.
-                if (this.ActiveDocumentWorkspace.CurrentDocument.IsRgfxs())
+                if (this.ActiveDocumentWorkspace.Document.IsRgfxs())
                 {
                     this.ActiveDocumentWorkspace.ShowArea(Sheets1.Instance.ShengQingBiao2);
                 }
-                else if (this.ActiveDocumentWorkspace.CurrentDocument.IsSzfxs())
+                else if (this.ActiveDocumentWorkspace.Document.IsSzfxs())
                 {
                     this.ActiveDocumentWorkspace.ShowArea(Sheets1.Instance.SZFXSSZBB);
                 }
-                else if (this.ActiveDocumentWorkspace.CurrentDocument.Is输水外线())
+                else if (this.ActiveDocumentWorkspace.Document.Is输水外线())
                 {
                     this.ActiveDocumentWorkspace.ShowArea(Sheets1.Instance.SZWXFXSSZBB);
                 }
-                else if (this.ActiveDocumentWorkspace.CurrentDocument.IsLtbj())
+                else if (this.ActiveDocumentWorkspace.Document.IsLtbj())
                 {
                     this.ActiveDocumentWorkspace.ShowArea(Sheets1.Instance.ShengQingBiao1);
                 }
-                else if (this.ActiveDocumentWorkspace.CurrentDocument.IsLbj())
+                else if (this.ActiveDocumentWorkspace.Document.IsLbj())
                 {
                     this.ActiveDocumentWorkspace.ShowArea(Sheets1.Instance.TbbjFyfsSheet);
                 }
-                else if (this.ActiveDocumentWorkspace.CurrentDocument.IsBgdk())
+                else if (this.ActiveDocumentWorkspace.Document.IsBgdk())
                 {
                     this.ActiveDocumentWorkspace.ShowArea(Sheets1.Instance.ShengQingBiao2);
                 }
@@ -2225,7 +2232,7 @@ namespace RaldaZa.QD2013
                 {
                     this.ActiveDocumentWorkspace.ShowArea(Sheets1.Instance.ShengQingBiao);
                 }
-                this.ActiveDocumentWorkspace.CurrentDocument.DirtyFlags.Dirty = true;
+                this.ActiveDocumentWorkspace.Document.DirtyFlags.Dirty = true;
             }
         }
         private bool CheckJzzjAvailable()
@@ -2277,7 +2284,7 @@ namespace RaldaZa.QD2013
         {
             foreach (DocumentWorkspace documentWorkspace in this._documentWorkspaces)
             {
-                Document opened = documentWorkspace.OpenedDocument;
+                Document opened = documentWorkspace.Document;
                 if (opened != null && !string.IsNullOrEmpty(opened.FileName) && string.Equals(opened.FileName, document.FileName, StringComparison.OrdinalIgnoreCase))
                 {
                     this.ActiveDocumentWorkspace = documentWorkspace;

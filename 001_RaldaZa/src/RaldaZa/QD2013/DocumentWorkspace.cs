@@ -8,36 +8,19 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraVerticalGrid;
-using RaldaZa.BigCalc.Model;
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.Forms;
-using RaldaZa.QD2013.Import;
-using RaldaZa.QD2013.Log;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.材料;
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.QD2013.Model.流水类;
 using RaldaZa.QD2013.QDBusiness;
-using RaldaZa.QD2013.QDBusiness.价差.判定Model;
-using RaldaZa.QD2013.QDBusiness.基础资料;
-using RaldaZa.QD2013.QDBusiness.快速定额;
-using RaldaZa.QD2013.QDCnProvider;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.QDExcelImport;
 using RaldaZa.QD2013.QdViewShare;
 using RaldaZa.QD2013.QdViewShare.自动计算;
-using RaldaZa.QD2013.ToolForm;
-using RaldaZa.QD2013.TZSA;
-using RaldaZa.QD2013.Util;
 using RaldaZa.QD2013.WorkSpace.AppAction;
 using RaldaZa.QD2013.WorkSpace.Forms;
-using RaldaZa.QD2013.WorkSpace.QDBusiness;
-using SolvavikNet.FormV1.V3;
-using RaldaZa.WebServices;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using template.NPOIHelper;
 using Microsoft.VisualBasic;
 using DevExpress.XtraEditors.Repository;
 using RaldaZa.UIControl;
@@ -327,7 +310,7 @@ namespace RaldaZa.QD2013
         /// 计算工料机(不包括其他指标，用了这个方法，其他指标也会算出来)
         /// </summary>
         /// <param name="forceCalc">是否强制计算</param>
-        public void CalcProject(bool forceCalc = false, System.Threading.CancellationTokenSource cancellationTokenSource = null) {
+        public void CalcProject(bool forceCalc = false, System.Nullable<System.Threading.CancellationToken> token = null) {
         }
 
         /// <summary>
@@ -507,6 +490,8 @@ namespace RaldaZa.QD2013
         }
 
         private void OnDocumentChanging(RaldaZa.QD2013.Model.Document newDocument) {
+            if (_documentChanging != null)
+                _documentChanging(this, new RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.Model.Document>(newDocument));
         }
 
         public event System.EventHandler DocumentChanged {
@@ -523,6 +508,8 @@ namespace RaldaZa.QD2013
         }
 
         private void OnDocumentChanged() {
+            if (_documentChanged != null)
+                _documentChanged(this, System.EventArgs.Empty);
         }
 
         private void OnDocumentContentChanged() {
@@ -589,11 +576,9 @@ namespace RaldaZa.QD2013
             return default(bool);
         }
 
-        public bool Test99858() {
-            return false;;
+        public void Test99858() {
         }
-        public bool Test5456232() {
-            return false;;
+        public void Test5456232() {
         }
 
         public System.Windows.Forms.IWin32Window GetWindow() {
@@ -608,6 +593,12 @@ namespace RaldaZa.QD2013
         /// 文档是否已经改变
         /// </summary>
         private void DocumentSetImpl(RaldaZa.QD2013.Model.Document value) {
+            // The workspace's listeners hear of the new document before and after it is taken.
+            if (value == _document)
+                return;
+            OnDocumentChanging(value);
+            _document = value;
+            OnDocumentChanged();
         }
 
         /// <summary>
@@ -917,6 +908,97 @@ namespace RaldaZa.QD2013
         public bool SaveAsTemplete(bool aIsUser) {
             return default(bool);
         }
+        #region 主窗体中的文档窗体
+        private BaseDocument _workForm;
+
+        /// <summary>
+        /// The form that shows this workspace in the main window; a closed one is replaced by a new one.
+        /// </summary>
+        public IWorkForm WorkForm {
+            get
+            {
+                if (_workForm == null || _workForm.IsDisposed)
+                    _workForm = new BaseDocument(this);
+                return _workForm;
+            }
+        }
+
+        /// <summary>
+        /// The main window the workspace belongs to.
+        /// </summary>
+        public AppWorkspace ProductWorkspace {
+            get { return _appWorkspace; }
+        }
+
+        /// <summary>
+        /// The editor of the active view, when that view is one.
+        /// </summary>
+        public IFormEditor FormEditor {
+            get { return ActiveExpansionView as IFormEditor; }
+        }
+
+        /// <summary>
+        /// The tree list of the active view: the first one among its controls.
+        /// </summary>
+        public DevExpress.XtraTreeList.TreeList TreeList {
+            get { return FindTreeList(ActiveExpansionView as System.Windows.Forms.Control); }
+        }
+
+        private static DevExpress.XtraTreeList.TreeList FindTreeList(System.Windows.Forms.Control control) {
+            if (control == null)
+                return null;
+            if (control is DevExpress.XtraTreeList.TreeList)
+                return (DevExpress.XtraTreeList.TreeList)control;
+            foreach (System.Windows.Forms.Control child in control.Controls)
+            {
+                DevExpress.XtraTreeList.TreeList treeList = FindTreeList(child);
+                if (treeList != null)
+                    return treeList;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A new, empty document becomes the workspace's document.
+        /// </summary>
+        public bool CreateBlankDocument() {
+            RaldaZa.QD2013.Model.Document document = new RaldaZa.QD2013.Model.Document();
+            document.IsNewFile = true;
+            Document = document;
+            return Document == document;
+        }
+
+        /// <summary>
+        /// The blank placeholder document the main window keeps while no project is open.
+        /// </summary>
+        public void CreateBlankDocument_HT() {
+            CreateBlankDocument();
+        }
+
+        /// <summary>
+        /// Closes the workspace's form and lets its document go.
+        /// </summary>
+        public void CloseDocument() {
+            if (_workForm != null && !_workForm.IsDisposed)
+                _workForm.Close();
+            Document = null;
+        }
+
+        /// <summary>
+        /// Shows the page (area) of the given name.
+        /// </summary>
+        public void ShowArea(string areaName) {
+            ActiveExpansionViewName = areaName;
+        }
+
+        /// <summary>
+        /// Whether the document has a catalog of project types.
+        /// </summary>
+        public bool CheckExistGcTypeCatalog() {
+            return _document != null && _document.GcTypeCatalog != null;
+        }
+        #endregion
+
         #region ActiveExpansionView（当前标签页对应的界面）
         /// <summary>
         /// 当前选择的标签所对应的视图

@@ -72,6 +72,17 @@ namespace RaldaZa.QD2013
 
         public int LefPad { get; set; }
 
+        /// <summary>
+        /// The view shown on the page: the page itself when it is a view, else the first view among its
+        /// controls; null for a page that holds none.
+        /// </summary>
+        public IBaseExpansionView GetControl(TPage page)
+        {
+            if (page is IBaseExpansionView)
+                return (IBaseExpansionView)page;
+            return page == null ? null : page.Controls.OfType<IBaseExpansionView>().FirstOrDefault();
+        }
+
         bool _isInitExpansionsed;
 
         /// <summary>

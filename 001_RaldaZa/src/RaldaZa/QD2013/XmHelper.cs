@@ -9,5 +9,10 @@ namespace RaldaZa.QD2013
         /// Selection that the helper works on.
         /// </summary>
         private IElementSelection selection;
+
+        public XmHelper(IDocumentWorkspace workspace)
+        {
+            selection = workspace.Selection;
+        }
     }
 }

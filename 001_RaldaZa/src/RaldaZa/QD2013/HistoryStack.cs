@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+
+namespace RaldaZa.QD2013
+{
+    /// <summary>
+    /// The undo history of a document workspace (DocumentWorkspace.History). Both lists are used
+    /// as stacks, with the top at the last index, like LocationStack.
+    /// </summary>
+    public class HistoryStack
+    {
+        public HistoryStack()
+        {
+            UndoStack = new List<IHistoryMemento>();
+            RedoStack = new List<IHistoryMemento>();
+        }
+
+        /// <summary>
+        /// 可撤销的历史
+        /// </summary>
+        public List<IHistoryMemento> UndoStack { get; private set; }
+
+        /// <summary>
+        /// 可重做的历史
+        /// </summary>
+        public List<IHistoryMemento> RedoStack { get; private set; }
+
+        /// <summary>
+        /// Whether the history holds changes since it was last marked clean.
+        /// </summary>
+        public bool IsDirty { get; set; }
+
+        /// <summary>
+        /// A new step: it goes on the undo stack and the redo stack is closed and emptied.
+        /// </summary>
+        public void PushNewMemento(IHistoryMemento memento)
+        {
+            if (memento == null)
+                return;
+            RedoStack.ForEach(m => m.Close());
+            RedoStack.Clear();
+            UndoStack.Add(memento);
+            IsDirty = true;
+        }
+
+        /// <summary>
+        /// Undoes the last step; the memento its undo returns goes on the redo stack.
+        /// </summary>
+        public void Undo()
+        {
+            if (UndoStack.Count == 0)
+                return;
+            IHistoryMemento memento = UndoStack[UndoStack.Count - 1];
+            UndoStack.RemoveAt(UndoStack.Count - 1);
+            IHistoryMemento reverse = memento.PerformUndo();
+            if (reverse != null)
+                RedoStack.Add(reverse);
+            IsDirty = true;
+        }
+    }
+}
