@@ -227,12 +227,12 @@ namespace RaldaZa.QD2013.QdViewShare.Check
         }
 
         /// <summary>
-        /// Splits a '|'-separated list of names and ORs each parsed value into 空. An empty segment,
+        /// Splits a '|'-separated list of names and ORs each parsed value into None. An empty segment,
         /// such as a trailing '|', makes Enum.Parse throw.
         /// </summary>
         private static CheckElementType GetEnumNames(string descriptions)
         {
-            CheckElementType names = CheckElementType.空;
+            CheckElementType names = CheckElementType.None;
 
             foreach (string description in descriptions.Split('|'))
             {

@@ -152,7 +152,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check
             foreach (var group in _plan.ElementCheckGroups.Where(g => g.Value))
             {
                 //遍历其中的条目
-                foreach (var item in group.Key.CheckItems.Where(x => x.Value && (x.Key.ElementType & type) != CheckElementType.空))
+                foreach (var item in group.Key.CheckItems.Where(x => x.Value && (x.Key.ElementType & type) != CheckElementType.None))
                 {
                     // An item with no registered check of the same name is skipped silently.
                     foreach (var action in _checkActionList.Where(_checkAction => _checkAction.CheckItem == item.Key.Name))
@@ -204,7 +204,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check
             }
             else
             {
-                type = element is ClElement ? CheckElementType.材料 : CheckElementType.空;
+                type = element is ClElement ? CheckElementType.材料 : CheckElementType.None;
             }
 
             return type;

@@ -38,5 +38,31 @@ namespace RaldaZa.QD2013.QdViewShare.CombineForm
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set;
 		}
+
+		public void AddCombine(ICombineInterface combine)
+		{
+			if (Forms == null)
+				Forms = new List<ICombineInterface>();
+			Forms.Add(combine);
+		}
+
+		public bool HasChildForms()
+		{
+			return Forms != null && Forms.Count > 0;
+		}
+
+		/// <summary>
+		/// Prepares and applies each step in list order.
+		/// </summary>
+		public void ExecuteAction()
+		{
+			if (!HasChildForms())
+				return;
+			foreach (ICombineInterface combine in Forms)
+			{
+				combine.CombineFormInit();
+				combine.DoAction();
+			}
+		}
 	}
 }

@@ -20,6 +20,19 @@ namespace RaldaZa.QD2013.QdViewShare.Properties
         }
 
         [EditorBrowsable(EditorBrowsableState.Advanced)]
+        internal static System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if (object.ReferenceEquals(resourceMan, null))
+                {
+                    resourceMan = new System.Resources.ResourceManager("RaldaZa.QD2013.QdViewShare.Properties.Resources", typeof(Resources).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
         internal static System.Globalization.CultureInfo Culture
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

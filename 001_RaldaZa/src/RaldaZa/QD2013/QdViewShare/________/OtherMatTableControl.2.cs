@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using RaldaZa.QD2013.DataSource;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QDCommon.DataItem;
 
 using RaldaZa.QD2013.Model.DataCenter;
 

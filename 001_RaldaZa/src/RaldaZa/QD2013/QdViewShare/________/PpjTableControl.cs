@@ -1,5 +1,4 @@
 using BrightIdeasSoftware;
-using OutputService;
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;

@@ -1,8 +1,5 @@
 using XmModel = RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.定额;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.Model.清单;
-using RaldaZa.QD2013.Table.Adapters.DataModel;
 using RaldaZa.QD2013.Model.工具类.预制构件;
 using RaldaZa.QD2013.QdViewShare.CombineForm;
 

@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Model.定额;
 using RaldaZa.QD2013.QdViewShare.CombineForm;
 
 

@@ -2,7 +2,6 @@ using XmModel = RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Rule;
 using RaldaZa.QD2013.QdViewShare.CombineForm;
 
 
