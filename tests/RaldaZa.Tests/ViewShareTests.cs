@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using Difference = ObjectsComparer.Difference;
+using DifferenceTypes = ObjectsComparer.DifferenceTypes;
+using RaldaZa.QD2013.QdViewShare.Check;
+using RaldaZa.QD2013.QdViewShare.费用项调整.FX.Comparer;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    public class ViewShareTests
+    {
+        private static XElement CheckItemXml(string elementType, string haveRepair)
+        {
+            return new XElement("Item",
+                new XElement("Name", "奇数单引号"),
+                new XElement("ElementType", elementType),
+                new XElement("Match", "'"),
+                new XElement("FieldName", "Unit"),
+                new XElement("CheckModel", "Count"),
+                new XElement("ErrorInfo", "单位中存在奇数个单引号"),
+                new XElement("HaveRepair", haveRepair));
+        }
+
+        [Fact]
+        public void CheckItem_FromXml_CombinesElementTypesAndReadsRepairFlag()
+        {
+            var item = new ElementCheckItem(CheckItemXml("Qd|De", "TRUE"));
+
+            Assert.Equal("奇数单引号", item.Name);
+            Assert.Equal(CheckElementType.Qd | CheckElementType.De, item.ElementType);
+            Assert.True(item.HaveRepair);
+        }
+
+        [Fact]
+        public void CheckItem_FromXml_TrailingSeparatorIsRejected()
+        {
+            Assert.Throws<System.ArgumentException>(() => new ElementCheckItem(CheckItemXml("Qd|", "false")));
+        }
+
+        private class PriceComparer : AbstractComparer<decimal?>
+        {
+            public override IEnumerable<Difference> CalculateDifferences(decimal? obj1, decimal? obj2)
+            {
+                if (obj1 != obj2)
+                    yield return new Difference("DJ", obj1.ToString(), obj2.ToString());
+            }
+        }
+
+        [Fact]
+        public void FeeComparer_Compare_ReportsTheMismatchedMemberWithBothValues()
+        {
+            var comparer = new PriceComparer();
+
+            IEnumerable<Difference> differences;
+            Assert.False(comparer.Compare(12.5m, 13m, out differences));
+            var difference = differences.Single();
+            Assert.Equal("DJ", difference.MemberPath);
+            Assert.Equal("12.5", difference.Value1);
+            Assert.Equal("13", difference.Value2);
+            Assert.Equal(DifferenceTypes.ValueMismatch, difference.DifferenceType);
+
+            Assert.True(comparer.Compare(7m, 7m, out differences));
+            Assert.Empty(differences);
+        }
+
+        private class Price
+        {
+            public decimal DJ { get; set; }
+        }
+
+        private class PriceObjectComparer : AbstractComparer<Price>
+        {
+            public override IEnumerable<Difference> CalculateDifferences(Price obj1, Price obj2)
+            {
+                yield break;
+            }
+        }
+
+        [Fact]
+        public void FeeComparer_CompareWithoutDifferences_JudgesMemberByMember()
+        {
+            var comparer = new PriceObjectComparer();
+
+            Assert.True(comparer.Compare(new Price { DJ = 3m }, new Price { DJ = 3m }));
+            Assert.False(comparer.Compare(new Price { DJ = 3m }, new Price { DJ = 4m }));
+        }
+    }
+}
