@@ -239,6 +239,26 @@ namespace RaldaZa.QD2013
             // The view is stored as given, with no null check.
             this.View = view;
         }
+
+        /// <summary>
+        /// 由命令名创建的操作, 视图在执行时取自工作区的活动续加视图
+        /// </summary>
+        protected DocumentViewExpansionAction()
+        {
+        }
+
+        /// <summary>
+        /// 默认由提供此命令的视图执行: 视图为空时取工作区的活动续加视图, 再以命令名调用视图的 PerformExpansionViewAction.
+        /// 视图不处理该命令时不做任何事; 不产生撤销记录.
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            if (this.View == null && workspace != null && workspace.ActiveExpansionView is TView)
+                this.View = (TView)workspace.ActiveExpansionView;
+            if (this.View != null)
+                this.View.PerformExpansionViewAction(this.CmdName, new System.Collections.Generic.Dictionary<string, object>());
+            return null;
+        }
     }
 
 

@@ -151,6 +151,31 @@ namespace RaldaZa.QD2013.BillQuantity
             ViewName = ConstDefine.Const_BillQuantityViewName;
         }
 
+        #region IAddXmCopy
+        private readonly CopyToModel _copyToModel = new CopyToModel();
+
+        /// <summary>
+        /// 复制项目到本视图
+        /// </summary>
+        public BillQuantityForm IBillquantitform
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// 复制时的匹配条件, kept for the life of the view so the dialog reopens with the last choice
+        /// </summary>
+        public CopyToModel CopyToModel
+        {
+            get { return this._copyToModel; }
+        }
+
+        /// <summary>
+        /// 复制来源的目录, chosen in CopyProjectDataForm
+        /// </summary>
+        public GcCatalog Catalog { get; set; }
+        #endregion
+
         /// <summary>
         /// Every read builds a new FbfxBandHelper around tlItems and this view. Nothing is cached,
         /// so state held in one instance is not seen through the next read.

@@ -16,13 +16,6 @@ namespace RaldaZa.QD2013.BillQuantity
         /// </summary>
         static OtherDisplayConfigForm instance;
 
-        private IContainer components;
-        private Label label1;
-        private ComboBoxEdit comboBoxEdit1;
-        private Label label2;
-        private ComboBoxEdit comboBoxEdit2;
-        private Button button1;
-        private ColorEdit colorEdit1;
 
         /// <summary>
         /// 构造函数

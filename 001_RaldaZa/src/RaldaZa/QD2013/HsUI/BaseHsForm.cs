@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using RaldaZa.UIControl;
 using DevExpress.XtraTab;
-using RaldaZa.Ado.MethodWrap;
-using RaldaZa.Utility;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.HsUI

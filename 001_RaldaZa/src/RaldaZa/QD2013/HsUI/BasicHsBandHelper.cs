@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Public;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Columns;
 using System.Windows.Forms;

@@ -1,13 +1,9 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RaldaZa.Framework.Core.Helper;
-using RaldaZa.QD2013.BusinessEvent;
-using RaldaZa.QD2013.Forms.Document;
 using RaldaZa.QD2013.Interface;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
-using RaldaZa.QD2013.WeiFenXiController;
 using DataProcess;
 using DataProcess.GlobalData;
 

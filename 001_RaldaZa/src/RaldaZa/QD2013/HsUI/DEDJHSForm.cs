@@ -6,11 +6,9 @@ using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.QDBusiness;
-using RaldaZa.XMGLTool.Web.Client.SysConfigure;
 using DevExpress.XtraEditors;
 
 using DevExpress.XtraTreeList.Columns;
-using SysConfigClientproxy;
 using RaldaZa.QD2013.DataProcess;
 using CalmeVik;
 

@@ -7,12 +7,8 @@ using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.Model;
-using RaldaZa.WindowsDevelopPlatform.Utils.Enums;
 using DevExpress.XtraEditors;
-using ALVOVIA.Client.CommonLibraries.UI;
-using ALVOVIA.Business.CommonLibraries.HsControls.Business;
 using DevExpress.XtraEditors.Controls;
-using RaldaZa.QD2013.DataInterfaces.Base;
 
 namespace RaldaZa.QD2013.HsUI
 {

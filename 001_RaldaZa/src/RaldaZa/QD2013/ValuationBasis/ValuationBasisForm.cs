@@ -1,8 +1,4 @@
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.Business;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.Common.UIReferenceParts;
-using RaldaZa.QD2013.DbExt.Tables;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.Repositories;
 using RaldaZa.QD2013.Model.ViewModels;

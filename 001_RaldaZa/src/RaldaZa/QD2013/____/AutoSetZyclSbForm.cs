@@ -1,7 +1,4 @@
-using DorneLia.DataDal;
-using RaldaZa.Config;
 using RaldaZa.Framework;
-using RaldaZa.Framework.基础.SpireForExcel;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

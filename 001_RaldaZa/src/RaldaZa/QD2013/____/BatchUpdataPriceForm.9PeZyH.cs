@@ -1,29 +1,19 @@
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.QD2013.Controller;
-using RaldaZa.Framework.FrameworkTool.Core.WorkProcess;
-using RaldaZa.QD2013.Controller.RECController;
 using RaldaZa.Framework.UIBase;
-using RaldaZa.QD2013.ExportExcelForm;
 using RaldaZa.QD2013.Excel.Core;
-using RaldaZa.QD2013.ForPublicWeb.Forms;
-using RaldaZa.Framework.工具;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using RaldaZa.Expand2013.CeramicDocument.Interface;
 using System.Xml.Linq;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.材料汇总扩展功能.献价计算;
 using RaldaZa.UIControl;
 using RaldaZa.Framework.UIBase.CustomComboBox;
 using RaldaZa.QD2013.材料汇总;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Columns;
 using 设备汇总.Forms;
-using RaldaZa.QD2013.DataBus;
 using System.Xml.XPath;
-using RaldaZa.QD2013.ViewModels.ClHz;
 
 namespace RaldaZa.QD2013.材料汇总
 {

@@ -1,5 +1,4 @@
 using RaldaZa.Framework.Common;
-using RaldaZa.Framework.Core.Parsers;
 
 namespace RaldaZa.QD2013.工程概况 {
     partial class FormZjfx {

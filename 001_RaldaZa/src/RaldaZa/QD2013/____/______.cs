@@ -7,14 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using RaldaZa.UIControl;
-using RaldaZa.Utils;
-using RaldaZa.Win32;
-using RaldaZa.QD2013.材料汇总.合并材料;
-using RaldaZa.QD2013.Properties;
-using RaldaZa.QD2013.GlobalEdit;
-using RaldaZa.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.QD2013.Document;
 using DevExpress.XtraTreeList.Columns;
 using RaldaZa.QD2013.Model;
 

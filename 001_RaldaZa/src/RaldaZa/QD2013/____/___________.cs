@@ -4,8 +4,6 @@ using RaldaZa.QD2013.Model.材料;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.QD2013.Model.设计概算;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.QDService;
-using RaldaZa.QD2013.材料信息价;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Columns;
 using Newtonsoft.Json;

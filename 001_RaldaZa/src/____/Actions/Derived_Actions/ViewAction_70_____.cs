@@ -1,6 +1,5 @@
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using wjtz.Forms;
 using 费用编辑.Forms;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.费用编辑.Actions.TreeListOperation;
 using 费用编辑.Forms;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Nodes;

@@ -1,7 +1,5 @@
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.TreeListOperation;
-using RaldaZa.QD2013.费用编辑.Actions.TreeListOperation;
 using 费用编辑.Forms;
 using RaldaZa.UIControl;
 using DevExpress.Utils;

@@ -3,27 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.DataCenter;
-using RaldaZa.QD2013.Enums;
-using RaldaZa.QD2013.EventParameters;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.MyForms.BaseMyform;
-using RaldaZa.QD2013.Reflection;
-using RaldaZa.QD2013.SYSTEM.Docx;
-using RaldaZa.QD2013.SYSTEM.PdfConvert;
-using RaldaZa.QD2013.SYSTEM.QD2013Service;
-using RaldaZa.QD2013.SYSTEM.Services;
-using RaldaZa.QD2013.SYSTEM.XmlHelper;
 using RaldaZa.QD2013.TemplateCenter;
-using RaldaZa.QD2013.Util;
-using RaldaZa.QD2013.Util.CalcByCondition;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.工程概况.Actions;
 using System.Windows.Forms;
-using RaldaZa.QD2013.PublicDLL.Models.MainForm;
-using RaldaZa.QD2013.SYSTEM.CsvReader;
-using RaldaZa.QD2013.费用编辑.Actions.DerivedActions;
-using RaldaZa.QD2013.费用编辑.Actions.TreeListOperation;
-using RaldaZa.QD2013.MyForms;
 using 费用编辑.Forms;
 
 

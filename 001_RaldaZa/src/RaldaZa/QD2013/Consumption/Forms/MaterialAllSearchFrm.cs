@@ -11,9 +11,6 @@ using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using System.Data.OleDb;
-using RaldaZa.Utils;
-using RaldaZa.Filem;
-using RaldaZa.QD2013.XmlHelper;
 using DevExpress.XtraTreeList.Nodes;
 
 namespace RaldaZa.QD2013.Consumption.Forms

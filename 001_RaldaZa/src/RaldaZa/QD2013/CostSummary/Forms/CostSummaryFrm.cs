@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.Business.Interface;
 using RaldaZa.QD2013.CostSummary.Forms.BLL;
 using RaldaZa.QD2013.CostSummary.Forms.HtDGJWBLibrary;
 using RaldaZa.QD2013.CostSummary.Forms.Shared;

@@ -1,8 +1,5 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.SmartDatas;
-using RaldaZa.QD2013.计价内核.Interfaces;
 using RaldaZa.QD2013.费用编辑.Forms.Shared;
-using RaldaZa.QD2013.费用编辑.Interfaces;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -15,7 +12,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using 费用编辑.Forms;
-using RaldaZa.QD2013.费用编辑.BLL.Method;
 
 namespace RaldaZa.QD2013.OtherFee.Forms
 {

@@ -1,7 +1,5 @@
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.Dell;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.设计.Common;
 using RaldaZa.UIControl;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;

@@ -1,7 +1,4 @@
-using RaldaZa.Common.Managers;
-using RaldaZa.Common.Repository;
 using RaldaZa.QD2013.Consumption.Forms;
-using RaldaZa.QD2013.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.常量;
 using RaldaZa.QD2013.Model.定额;
@@ -14,7 +11,6 @@ using RaldaZa.QD2013.Data.Core.UnitPrice;
 using RaldaZa.QD2013.Data.Core.UnitPrice.ConMixCon.Repository;
 using RaldaZa.QD2013.Data.Service.Core.UnitPrice.ConMixCon;
 using Microsoft.VisualBasic;
-using RaldaZa.QD2013.AccessDB;
 using DevExpress.XtraTreeList.Nodes;
 using Microsoft.CSharp.RuntimeBinder;
 

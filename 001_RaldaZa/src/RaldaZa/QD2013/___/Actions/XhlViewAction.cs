@@ -1,9 +1,4 @@
-using RaldaZa.Common.Dao;
-using RaldaZa.Common.Repository;
-using RaldaZa.QD2013.Detailview.Expansions;
-using RaldaZa.QD2013.Forms;
 using Microsoft.VisualBasic;
-using RaldaZa.Common;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.常量;

@@ -1,6 +1,4 @@
-using RaldaZa.QD2013.Monitor.Command;
 using RaldaZa.QD2013.Model;
-using RaldaZa.UIControl.Notification;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList.Nodes;
 using System;
@@ -10,8 +8,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using RaldaZa.UIControl;
-using RaldaZa.SingleApp;
-using RaldaZa.UIControl.inputForm;
 
 namespace RaldaZa.QD2013.工程量.Forms
 {

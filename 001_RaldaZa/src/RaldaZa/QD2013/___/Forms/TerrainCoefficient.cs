@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using RaldaZa.Interact;
-using RaldaZa.QD2013.Enum;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.工程量2.Control;
 using Feature = RaldaZa.QD2013.Model.Feature;
 using RaldaZa.QD2013.Model.地形系数;
 using RaldaZa.UIControl;

@@ -1,11 +1,7 @@
-using RaldaZa.Framework.BaseModel;
 
 using RaldaZa.Framework.UIBase.CustomComboBox;
-using RaldaZa.QD2013.BusinessLogic;
 using RaldaZa.QD2013.Excel.Core;
-using RaldaZa.QD2013.Json.Model;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Util;
 using RaldaZa.QD2013.工程量.Helps;
 using RaldaZa.UIControl;
 using DevExpress.Utils.Drawing;

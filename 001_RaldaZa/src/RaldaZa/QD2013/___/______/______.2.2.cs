@@ -1,6 +1,5 @@
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013.Excel.Core;
-using RaldaZa.QD2013.Excel.Main;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.XmProperty;
 using System;

@@ -7,9 +7,7 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 
 using RaldaZa.Framework.Common;
-using RaldaZa.QD2013.TemplateCenter.SubItems;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Utils;
 using RaldaZa.QD2013.Model.XmProperty;
 using RaldaZa.QD2013.TemplateCenter;
 

@@ -2,15 +2,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using RaldaZa.DbService;
 using RaldaZa.QD2013.BillQuantity;
-using RaldaZa.QD2013.Commands;
 using RaldaZa.QD2013.Main;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.TemplateCenter;
 using RaldaZa.UIControl;
-using RaldaZa.Utilities;
-using RaldaZaApp;
 using Microsoft.Win32;
 
 namespace RaldaZa.QD2013.工程量.右键菜单窗体

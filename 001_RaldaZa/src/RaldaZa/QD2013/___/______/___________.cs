@@ -1,9 +1,4 @@
 using RaldaZa.Framework;
-using RaldaZa.Framework.UIStyle;
-using RaldaZa.Qd.Plugin.Algorithm;
-using RaldaZa.QD2013.Algorithm.Actions;
-using RaldaZa.QD2013.Algorithm.Actions.MessageBoxDialog;
-using RaldaZa.QD2013.GlobalVariable;
 using RaldaZa.QD2013.Model;
 using System;
 using System.Collections.Generic;

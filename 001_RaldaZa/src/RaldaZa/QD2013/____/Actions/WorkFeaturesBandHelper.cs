@@ -1,10 +1,7 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.Enums;
 using RaldaZa.QD2013.WorkFeatures.Forms;
-using RaldaZa.QD2013.MyForms;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.SystemSetting;
 using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.工作特征.Actions

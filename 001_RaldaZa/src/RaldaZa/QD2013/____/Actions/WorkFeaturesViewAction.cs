@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RaldaZa.QD2013.MyForms;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.WorkFeatures.Forms;

@@ -2,7 +2,6 @@ using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.基础单价.右键菜单窗体
 {
-    using RaldaZa.QD2013.f;
     using RaldaZa.UIControl;
     using DevExpress.XtraEditors;
     using DevExpress.XtraTreeList;
@@ -13,7 +12,6 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
     using System.Linq;
     using System.Windows.Forms;
     using System.Xml.Linq;
-    using RaldaZa.QD2013.Extentions;
 
     /// <summary>
     /// Finds quota sub-items inside the scope chosen in the selector and replaces the checked ones

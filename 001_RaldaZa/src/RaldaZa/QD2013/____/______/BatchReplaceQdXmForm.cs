@@ -1,8 +1,6 @@
-using RaldaZa.CommonCore;
 using RaldaZa.QD2013.Base;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
-using ControlLib;
 using DevExpress.Spreadsheet;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Columns;

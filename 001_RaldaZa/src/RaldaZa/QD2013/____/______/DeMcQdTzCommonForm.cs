@@ -1,4 +1,3 @@
-using RaldaZa.CommonCore;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
 using DevExpress.XtraEditors;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.QD2013.基础单价.Models;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
 using DevExpress.LookAndFeel;
@@ -16,8 +15,6 @@ using System.Collections;
 using RaldaZa.QD2013.TemplateCenter;
 using System.Xml.Linq;
 using DevExpress.XtraTreeList.Columns;
-using RaldaZa.QD2013.f;
-using RaldaZa.QD2013.Service.CalculateApi;
 
 namespace RaldaZa.QD2013.基础单价.右键菜单窗体
 {

@@ -1,5 +1,4 @@
 using BrightIdeasSoftware;
-using RaldaZa.CommonCore;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.XmSelect;
 using DevExpress.Spreadsheet;

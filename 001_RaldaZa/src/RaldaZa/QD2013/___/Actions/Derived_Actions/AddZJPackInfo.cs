@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel.Composition;
 using RaldaZa.Framework.Core;
-using RaldaZa.Framework.Actions;
-using RaldaZa.QD2013.Business;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QDContract;
 using RaldaZa.QD2013.QDCommon;
 
 namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions

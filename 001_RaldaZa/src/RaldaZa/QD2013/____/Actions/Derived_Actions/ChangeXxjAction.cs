@@ -6,12 +6,9 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.ShowToolDll.Search;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.QDCommon;
 using MyDataSet = System.Data.DataSet;
-using RaldaZa.Ced;
-using RaldaZa.QD2013.价表;
 
 namespace RaldaZa.QD2013.计价依据.Actions.Derived_Actions
 {

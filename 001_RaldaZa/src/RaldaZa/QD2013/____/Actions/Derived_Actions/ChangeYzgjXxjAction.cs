@@ -2,7 +2,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.ShowToolDll.Search;
 using RaldaZa.QD2013.QDCommon;
 
 using MyDataSet = System.Data.DataSet;

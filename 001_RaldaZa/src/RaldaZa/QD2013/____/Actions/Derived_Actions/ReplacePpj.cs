@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Main.Action;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.ViewModel.Entities;
 using RaldaZa.QD2013.Model.工具类;

@@ -5,7 +5,6 @@ using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 
-using RaldaZa.Ced;
 using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions

@@ -5,7 +5,6 @@ using RaldaZa.QD2013.Model;
 using DevExpress.XtraSpreadsheet;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.UIControl;
-using RaldaZa.Ced;
 using DevExpress.XtraTreeList.Nodes;
 using System.IO;
 

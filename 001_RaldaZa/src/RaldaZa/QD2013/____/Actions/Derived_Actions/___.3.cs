@@ -10,14 +10,10 @@ using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 
-using RaldaZa.ExceptionSupport;
-using RaldaZa.Findt;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.ShowToolDll.Search;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.QDCommon;
 using MyDataSet = System.Data.DataSet;
-using RaldaZa.Ced;
 using RaldaZa.QD2013.Actions;
 using DevExpress.XtraBars;
 using RaldaZa.QD2013.计价依据.Actions;

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
 
-using RaldaZa.Center;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 

@@ -1,7 +1,6 @@
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
 
-using RaldaZa.Ced;
 using RaldaZa.QD2013.QDCommon;
 using DevExpress.XtraTreeList;
 

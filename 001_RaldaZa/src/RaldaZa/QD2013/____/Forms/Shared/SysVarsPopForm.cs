@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Drawing;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Utils;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using System.Collections;

@@ -4,26 +4,11 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Config;
-using RaldaZa.QD2013.Content;
 using RaldaZa.QD2013.BaseNavigation;
-using RaldaZa.QD2013.Service;
 using RaldaZa.QD2013.Interface;
-using RaldaZa.QD2013.BaseNavigation.TabPaged;
 using DevExpress.XtraEditors;
-using RaldaZa.QD2013.QDCommon.DataGrid;
-using RaldaZa.QD2013.View.GridView;
-using RaldaZa.QD2013.View.Report;
-using RaldaZa.QD2013.Convert;
-using RaldaZa.QD2013.FFTemplateSetView;
-using RaldaZa.QD2013.Crypto;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Content.Business;
 using RaldaZa.Framework.Helper;
-using RaldaZa.QD2013.开发工具;
-using RaldaZa.XGCX.XmGl;
-using RaldaZa.QD2013.Localization;
-using RaldaZa.QD2013.装材汇总.ProjectContent;
 using RaldaZa.QD2013.装材汇总.装材汇总扩展.装材导航;
 
 namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.装材导航
