@@ -247,5 +247,34 @@ namespace RaldaZa.Tests
             Assert.Throws<ArgumentOutOfRangeException>(() => cache.Add(" ", new System.Xml.Linq.XElement("x")));
             cache.Remove(key);
         }
+
+        [Fact]
+        public void QdBhMatchHelper_LoadsItsRulesFromTheFileAndMatchesCodesByPattern()
+        {
+            var path = Path.Combine(_folder, "QdBhMatch.xml");
+            File.WriteAllText(path, "<root><item khxs=\"1.2\" zy=\"市政\" pattern=\"^04\" /><item khxs=\"0.8\" zy=\"园林\" pattern=\"^05\" /></root>");
+
+            var helper = new RaldaZa.QD2013.QDCommon.QdBhMatchHelper(path);
+
+            Assert.Equal(2, helper.Items.Count);
+            Assert.Equal("0.8", helper.GetRationByBh("050102001", "1"));
+            Assert.Equal("市政", helper.GetSpecialtyByBh("040101001", ""));
+            Assert.Equal("1", helper.GetRationByBh("010101001", "1"));
+        }
+
+        [Fact]
+        public void XmlConfigHelper_BaseLoadReadsEachChildElementAsOneItem()
+        {
+            var path = Path.Combine(_folder, "Precision.xml");
+            File.WriteAllText(path, "<root><特殊变量精度><名称>人工费</名称><变量>RGF</变量><小数精度>3</小数精度></特殊变量精度><特殊变量精度><名称>材料费</名称><小数精度>2</小数精度></特殊变量精度></root>");
+
+            var settings = new RaldaZa.QD2013.QDCommon.特殊变量精度设置();
+            settings.Load(path);
+
+            Assert.Equal(new[] { "人工费", "材料费" }, settings.Items.Select(x => x.名称));
+            Assert.Equal(3, settings.Items[0].小数精度);
+            Assert.Null(settings.Items[1].变量);
+            Assert.Empty(RaldaZa.QD2013.QDCommon.XmlConfigHelper<RaldaZa.QD2013.QDCommon.特殊变量精度>.GetXml(Path.Combine(_folder, "missing.xml")));
+        }
     }
 }

@@ -58,9 +58,18 @@ namespace RaldaZa.QD2013.QDCommon
         }
     }
 
-    public abstract class XmlConfigHelper<T> : XConfigHelper<T>
+    public abstract class XmlConfigHelper<T> : XConfigHelper<T>, IEnumerable<T>
     {
         private string _path;
+
+        /// <summary>
+        /// 配置文件路径
+        /// </summary>
+        public string Path
+        {
+            get { return _path; }
+            set { _path = value; }
+        }
 
         public XmlConfigHelper()
         {
@@ -74,7 +83,70 @@ namespace RaldaZa.QD2013.QDCommon
             _path = path;
         }
 
-        public abstract void Load(XElement element);
+        /// <summary>
+        /// Reads every child element of the root as one item (XmlSerializer, the element's own
+        /// name as the root name) and appends it to Items.
+        /// </summary>
+        public virtual void Load(XElement element)
+        {
+            Items.AddRange(ReadItems(element));
+        }
+
+        /// <summary>
+        /// 读出文件根节点下的每个子节点为一项；文件不存在时为空集合
+        /// </summary>
+        public static List<T> GetXml(string path)
+        {
+            if (!File.Exists(path))
+            {
+                return new List<T>();
+            }
+            return ReadItems(XElement.Load(path));
+        }
+
+        private static List<T> ReadItems(XElement element)
+        {
+            var items = new List<T>();
+            foreach (var child in element.Elements())
+            {
+                var serializer = new XmlSerializer(typeof(T), new XmlRootAttribute(child.Name.LocalName));
+                using (var reader = child.CreateReader())
+                {
+                    items.Add((T)serializer.Deserialize(reader));
+                }
+            }
+            return items;
+        }
+
+        public void Add(T item)
+        {
+            Items.Add(item);
+        }
+
+        public void Clear()
+        {
+            Items.Clear();
+        }
+
+        public T GetConfigInfo(System.Predicate<T> match)
+        {
+            return Items.Find(match);
+        }
+
+        public T[] GetConfigInfos(System.Predicate<T> match)
+        {
+            return Items.FindAll(match).ToArray();
+        }
+
+        public IEnumerator<T> GetEnumerator()
+        {
+            return Items.GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
 
         public override void Load(string path)
         {

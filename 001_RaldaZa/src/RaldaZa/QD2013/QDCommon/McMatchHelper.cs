@@ -46,7 +46,7 @@ namespace RaldaZa.QD2013.QDCommon
             else
                 BlMatchList.Clear();
 
-            foreach (var item in base.ConfigItems)
+            foreach (var item in base.Items)
             {
                 // Only items whose Bl contains "L" are indexed; the first item per Bl wins and
                 // later duplicates are skipped.
@@ -240,7 +240,7 @@ namespace RaldaZa.QD2013.QDCommon
         {
             bool flag = false;
 
-            foreach (McMatchItem item in base.ConfigItems)
+            foreach (McMatchItem item in base.Items)
             {
                 if (item.Jss == name)
                 {

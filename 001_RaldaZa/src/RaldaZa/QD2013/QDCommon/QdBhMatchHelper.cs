@@ -39,7 +39,7 @@ namespace RaldaZa.QD2013.QDCommon
         {
             // The first entry whose pattern matches wins, so narrower patterns must be listed
             // earlier.
-            return Blocks.FirstOrDefault(p => p.IsMatched(debh));
+            return Items.FirstOrDefault(p => p.IsMatched(debh));
         }
 
         public string GetRationByBh(string debh, string defRation)
