@@ -26,6 +26,7 @@ using RaldaZa.QD2013.Templates.Forms;
 using RaldaZa.QD2013.Templates.Work;
 using RaldaZa.QD2013.Projects.Forms;
 using RaldaZa.UIControl;
+using RaldaZa.Framework.Core.Serialization.Json;
 
 namespace RaldaZa.QD2013.ProjectManager.Forms
 {

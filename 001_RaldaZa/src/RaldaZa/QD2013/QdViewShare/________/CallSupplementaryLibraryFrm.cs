@@ -14,6 +14,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
+using RaldaZa.Framework.Core.Serialization.Json;
 
 namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
 {

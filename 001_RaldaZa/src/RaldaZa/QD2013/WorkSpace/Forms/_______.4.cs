@@ -13,6 +13,7 @@ using RaldaZa.QD2013.QdViewShare.Check;
 using RaldaZa.QD2013.WorkSpace.AppAction;
 using RaldaZa.QD2013.QDBusiness.Utils;
 using RaldaZa.QD2013.QDCommon.Interface;
+using RaldaZa.Framework.Core.Serialization.Json;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
 {
