@@ -21,13 +21,18 @@ namespace RaldaZa.Framework.Serialization
         private static readonly XDocSerializerConfiguration _configuration = new XDocSerializerConfiguration();
 
         /// <summary>
-        /// 当前线程上正在读写的序列化器；AfterSerialize 清除
+        /// 当前线程上标记为正在读写的序列化器(MarkSerializeringOrDeSerializeringState)；AfterSerialize 清除
         /// </summary>
         [ThreadStatic]
         private static XDocSerializer _working;
 
+        /// <summary>
+        /// 当前线程上进行中的读写层数
+        /// </summary>
+        [ThreadStatic]
+        private static int _depth;
+
         private Type _type;
-        private bool _isReading;
 
         /// <summary>
         /// 包中对象项以外的两种项：文件信息与附加项
@@ -83,11 +88,11 @@ namespace RaldaZa.Framework.Serialization
         /// </summary>
         public static bool IsSerializeringOrDeSerializering
         {
-            get { return _working != null; }
+            get { return _depth > 0 || _working != null; }
         }
 
         /// <summary>
-        /// 标记当前线程正在用 serializer 读写，直到某个序列化器的 AfterSerialize
+        /// 标记当前线程正在用 serializer 读写，直到某个序列化器的 AfterSerialize(读写方法本身在进行中时也算在读写)
         /// </summary>
         public static void MarkSerializeringOrDeSerializeringState(XDocSerializer serializer)
         {
@@ -134,8 +139,7 @@ namespace RaldaZa.Framework.Serialization
         /// </summary>
         public bool Write(XmlWriter writer, object obj)
         {
-            BeginWork(obj, false);
-            return Serialize(obj, writer);
+            return Work(obj, false, () => Serialize(obj, writer));
         }
 
         /// <summary>
@@ -161,8 +165,7 @@ namespace RaldaZa.Framework.Serialization
             if (value == null && !Configuration.XShareData.IsCtrlType(type))
                 return null;
 
-            BeginWork(value, true);
-            if (!MyDeserialize(reader, ref value, type))
+            if (!Work(value, true, () => MyDeserialize(reader, ref value, type)))
                 return null;
 
             var savePath = value as RaldaZa.Base.ISavePath;
@@ -186,8 +189,7 @@ namespace RaldaZa.Framework.Serialization
         {
             if (toEnd)
                 stream.Seek(0, SeekOrigin.End);
-            BeginWork(obj, false);
-            bool ret = SerializeToStream(obj, stream, null, isFormat);
+            bool ret = Work(obj, false, () => SerializeToStream(obj, stream, null, isFormat));
             if (flush)
                 stream.Flush();
             return ret;
@@ -232,8 +234,7 @@ namespace RaldaZa.Framework.Serialization
                 using (Stream stream = rd.GetStream())
                 using (XmlReader xmlReader = XmlReader.Create(stream, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
                 {
-                    BeginWork(obj, true);
-                    done = MyDeserialize(xmlReader, ref obj, obj.GetType());
+                    done = Work(obj, true, () => MyDeserialize(xmlReader, ref obj, obj.GetType()));
                 }
             });
             return done;
@@ -252,25 +253,35 @@ namespace RaldaZa.Framework.Serialization
         }
 
         /// <summary>
-        /// 读写结束：通知根对象(ISerializerAop)，清除正在读写的标记与已写对象表
+        /// 读写结束：清除正在读写的标记与已写对象表
         /// </summary>
         public void AfterSerialize()
         {
-            var aop = _root as ISerializerAop;
-            if (aop != null)
-                aop.DoSerializeOn(_isReading ? SerializerAopState.AfterDeSerialize : SerializerAopState.AfterSerialize);
             _working = null;
             _objects.Clear();
         }
 
-        private void BeginWork(object root, bool isReading)
+        /// <summary>
+        /// 一次读写：期间算作正在读写；前后通知根对象(ISerializerAop)，读写失败(异常)时不发结束通知
+        /// </summary>
+        private bool Work(object root, bool isReading, Func<bool> action)
         {
             _root = root;
-            _isReading = isReading;
-            MarkSerializeringOrDeSerializeringState(this);
             var aop = root as ISerializerAop;
-            if (aop != null)
-                aop.DoSerializeOn(isReading ? SerializerAopState.BeforeDeSerialize : SerializerAopState.BeforeSerialize);
+            _depth++;
+            try
+            {
+                if (aop != null)
+                    aop.DoSerializeOn(isReading ? SerializerAopState.BeforeDeSerialize : SerializerAopState.BeforeSerialize);
+                bool ret = action();
+                if (aop != null)
+                    aop.DoSerializeOn(isReading ? SerializerAopState.AfterDeSerialize : SerializerAopState.AfterSerialize);
+                return ret;
+            }
+            finally
+            {
+                _depth--;
+            }
         }
         #endregion
 
