@@ -413,5 +413,30 @@ namespace RaldaZa.Tests
             Assert.Equal(0, stream.Position);
             Assert.True(header.GetCryptInfo().IsEmpty());
         }
+
+        public class SampleAopRecord : RaldaZa.Framework.Serialization.ISerializerAop
+        {
+            public string Name { get; set; }
+
+            [System.Xml.Serialization.XmlIgnore]
+            public List<string> Seen = new List<string>();
+
+            public void DoSerializeOn(RaldaZa.Framework.Serialization.SerializerAopState state)
+            {
+                Seen.Add(state + ":" + RaldaZa.Framework.Serialization.XDocSerializer.IsSerializeringOrDeSerializering);
+            }
+        }
+
+        [Fact]
+        public void XDocSerializer_NotifiesTheRootAndLeavesNoReadingMarkBehind()
+        {
+            var record = new SampleAopRecord { Name = "x" };
+            string xml = RaldaZa.Framework.Core.XDocSerializerUtils.XWriteToString(record);
+            var copy = (SampleAopRecord)RaldaZa.Framework.Core.XDocSerializerUtils.XReadFromString(xml, false, typeof(SampleAopRecord));
+            Assert.Equal(new[] { "BeforeSerialize:True", "AfterSerialize:True" }, record.Seen.ToArray());
+            Assert.Equal(new[] { "BeforeDeSerialize:True", "AfterDeSerialize:True" }, copy.Seen.ToArray());
+            Assert.Equal("x", copy.Name);
+            Assert.False(RaldaZa.Framework.Serialization.XDocSerializer.IsSerializeringOrDeSerializering);
+        }
     }
 }
