@@ -104,6 +104,16 @@ namespace RaldaZa.Framework.Core
         string Memory = null;
 
         #endregion
+
+        /// <summary>
+        /// The machine's identifying fields in one text (machine name, base board, volume, MAC
+        /// addresses, joined by '|', an unset field as ""), so two records of the same hardware give
+        /// the same text.
+        /// </summary>
+        public string GetFormatString()
+        {
+            return string.Join("|", MachineName ?? "", BaseBoard ?? "", Volume ?? "", Macs ?? "");
+        }
         
         /// <summary>
         /// Current

@@ -54,6 +54,15 @@ namespace RaldaZa.Framework.Extension {
         public object this[int i] {
             get { return _reader[i]; }
         }
+
+        /// <summary>
+        /// The column's value as text, as DataRow's row[name].ToString() gives it: "" for a NULL
+        /// (DBNull) column.
+        /// </summary>
+        public string GetValue(string name) {
+            object value = this[name];
+            return value == null ? "" : value.ToString();
+        }
     }
 
     public static class DataReaderHelperExtensions {
