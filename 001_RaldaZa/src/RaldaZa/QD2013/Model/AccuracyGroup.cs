@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.CustomControl;
-using RaldaZa.Lib;
 using System.Xml.Serialization;
 
 

@@ -17,24 +17,6 @@ namespace RaldaZa.QD2013.Model
     [Serializable()]
     public class ClItem : ValuationElement, IClJgInfo, IClInfo, IBasseClInfo, IMaterialData, IBaseReadClInfo, IClBh, ICanAdjustElement, ITargetValueElement
     {
-        /// <summary>
-        /// Raised after a property of the material changed (see OnPropertyChanged).
-        /// </summary>
-        [field: NonSerialized]
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-
-        /// <summary>
-        /// Tells the listeners that the property propertyName (described by property) changed.
-        /// </summary>
-        protected void OnPropertyChanged(string propertyName, System.Reflection.PropertyInfo property)
-        {
-            System.ComponentModel.PropertyChangedEventHandler handler = this.PropertyChanged;
-            if (handler != null)
-            {
-                handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-
         private int _id;
         private double _zfflsl;
         private string _bh;

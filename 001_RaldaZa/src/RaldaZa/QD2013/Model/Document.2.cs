@@ -71,7 +71,7 @@ namespace RaldaZa.QD2013.Model {
 
         public decimal GetKzjValue() {
             var ss = new string[] { "暂列金按招标控制价", "暂列金额按控制价", "暂列金参考招标控制价", "按招标控制价" };
-            var qRows = Helpers.GetXmHelper().EnumXmItems(this).Where(x => x.XmInfo.ZqlxValue == XmInfo.ZqlxQtxm
+            var qRows = GetHelpers().GetXmHelper().EnumXmItems(this).Where(x => x.XmInfo.ZqlxValue == XmInfo.ZqlxQtxm
                 && ss.Any(y => x.LZjxmmc.Contains(y)) && RaldaZa.QD2013.BLL.工具类.XmHelper.GetAllHl(x).LfMxf > 0
             ).ToList();
             if (qRows.Count > 0) {
@@ -472,14 +472,14 @@ namespace RaldaZa.QD2013.Model {
                         this.HzCl.RegIndex = this.Settings.RegIndex;
                         this.HzCl.RegList = this.Settings.RegList;
                         using (FyAnalzeVm vm = new FyAnalzeVm()) {
-                            string tmpSrc = Helpers.GetTempDir();
-                            newCopy.GetHelpers().SaveTempToFile(Path.Combine(tmpSrc, FileExtension.Document_Ex_Norm));
+                            string tmpSrc = GetHelpers().GetTempDir();
+                            newCopy.GetHelpers().SaveTempToFile(System.IO.Path.Combine(tmpSrc, FileExtension.Document_Ex_Norm));
                             DefaultWaitFormInstance.CloseWaitForm();
                             if (vm.CreateExtractDatas(tmpSrc)) {
                                 writer.WriteZXmllj(Document.FileFlag, vm.TblName, null);
 
                                 Directory.Delete(tmpSrc, true);
-                                var fileTemp = Path.Combine(AppHelper.GetAppDirectory(), Path.Combine(NpschemaHelper.GetQdsave365Path(), vm.TblName.GetHashCode().ToString()));
+                                var fileTemp = System.IO.Path.Combine(AppHelper.GetAppDirectory(), System.IO.Path.Combine(NpschemaHelper.GetQdsave365Path(), vm.TblName.GetHashCode().ToString()));
                                 if (Directory.Exists(fileTemp)) {
                                     Directory.Delete(fileTemp, true);
                                 }

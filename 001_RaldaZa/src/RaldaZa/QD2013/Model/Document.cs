@@ -82,7 +82,7 @@ namespace RaldaZa.QD2013.Model
             Dispose(true);
             try
             {
-                Helpers.Dispose();
+                GetHelpers().Dispose();
             }
             catch (Exception)
             {
@@ -490,8 +490,8 @@ namespace RaldaZa.QD2013.Model
                                     {
                                         vm.HandleFilenameFromOldVer = FileName;
                                     }
-                                    string tmpSrc = Helpers.GetTempDir() + DateTime.Now.Ticks.ToString();
-                                    newCopy.GetHelpers().SaveTempToFile(Path.Combine(tmpSrc, FileExtension.Document_Ex_Norm));
+                                    string tmpSrc = GetHelpers().GetTempDir() + DateTime.Now.Ticks.ToString();
+                                    newCopy.GetHelpers().SaveTempToFile(System.IO.Path.Combine(tmpSrc, FileExtension.Document_Ex_Norm));
                                     if (vm.CreateExtractDatas(tmpSrc))
                                     {
                                         this.SaveToFileProperty(option);
@@ -502,7 +502,7 @@ namespace RaldaZa.QD2013.Model
                                         {
                                             File.SetLastWriteTime(filename, DateTime.Now);
                                             File.SetCreationTime(filename, DateTime.Now);
-                                            if (Helpers.CheckFileInUserTemp(FileName, false))
+                                            if (GetHelpers().CheckFileInUserTemp(FileName, false))
                                             {
                                                 File.Delete(FileName);
                                             }
@@ -514,7 +514,7 @@ namespace RaldaZa.QD2013.Model
                     }
                 }
                 base.SaveTo(filename, option);
-                RaldaZa.QD2013.BLL.文件编辑.DocumentTabUse.SetDocumentIdent(Helpers, filename);
+                RaldaZa.QD2013.BLL.文件编辑.DocumentTabUse.SetDocumentIdent(GetHelpers(), filename);
 
                 RaldaZa.QD2013.BLL.工料机价格修正.Gllj_Qd.SaveToFileFromProjectGlobal(filename);
                 Document d = RaldaZa.QD2013.BLL.文件编辑.QdFileTabHandle.GetGcByFilename(filename);
@@ -1105,15 +1105,15 @@ namespace RaldaZa.QD2013.Model
         }
         public void ToSqState()
         {
-            string dir = Path.GetDirectoryName(FileName);
-            string name = Path.GetFileNameWithoutExtension(FileName);
-            this.FileName = Path.Combine(dir, name + FileExtension.Document_Ex);
+            string dir = System.IO.Path.GetDirectoryName(FileName);
+            string name = System.IO.Path.GetFileNameWithoutExtension(FileName);
+            this.FileName = System.IO.Path.Combine(dir, name + FileExtension.Document_Ex);
         }
         public void ToKzjState()
         {
-            string dir = Path.GetDirectoryName(FileName);
-            string name = Path.GetFileNameWithoutExtension(FileName);
-            this.FileName = Path.Combine(dir, name + FileExtension.Document_Ex + qdfacacheex.backupExtname_normal);
+            string dir = System.IO.Path.GetDirectoryName(FileName);
+            string name = System.IO.Path.GetFileNameWithoutExtension(FileName);
+            this.FileName = System.IO.Path.Combine(dir, name + FileExtension.Document_Ex + qdfacacheex.backupExtname_normal);
 
         }
 
@@ -1168,12 +1168,12 @@ namespace RaldaZa.QD2013.Model
 
         public void DoCheckZtbInfoError(bool isTb, bool isCheckIdentMcs)
         {
-            if (Helpers == null) { return; }
+            if (GetHelpers() == null) { return; }
             DoUpdateTbrMcMatchInfo();
             var errorList = new List<CheckKind>();
             //这里是用来校验  主材甲供的引用量的问题的。
-            var zcjgDocInfo = Helpers.GetZcjlMachineHelper().GetMachineInfoFromDoc(this);
-            var checkZcjgError = Helpers.GetZcjlMachineHelper().CheckFromGlobal(zcjgDocInfo);
+            var zcjgDocInfo = GetHelpers().GetZcjlMachineHelper().GetMachineInfoFromDoc(this);
+            var checkZcjgError = GetHelpers().GetZcjlMachineHelper().CheckFromGlobal(zcjgDocInfo);
             if (isTb == false)
             {
                 errorList.AddRange(checkZcjgError);
@@ -1241,7 +1241,7 @@ namespace RaldaZa.QD2013.Model
                 {
                     if (this.GetHelpers().GetOptionHelper().LockDejjBySelectState)
                     {
-                        if (true == Helpers.GetOptionHelper().HasNotMatchedXmConstraintError(this))
+                        if (true == GetHelpers().GetOptionHelper().HasNotMatchedXmConstraintError(this))
                         {
                             DefaultWaitFormInstance.CloseWaitForm();
                             AssertHelper.Alert("工程概况的选项是否完成对上级项目的匹配要求。如果完成了该项选择，请刷新计算确保上级项目修改有效应用；如果暂时还未完成，你也可以关闭概况里的匹配选项--完成花名表匹配要求，来抑制该警告的出现。");
@@ -1276,7 +1276,7 @@ namespace RaldaZa.QD2013.Model
                             ReSetReadOnly();
                         }
                         AssertHelper.Alert("请注意\n请使用校验程序对花名称表是否完成进行校验。");
-                        Helpers.OpenTablePage(table, wk.Document);
+                        GetHelpers().OpenTablePage(table, wk.Document);
                         var aus = table.FormatStringRuleCells[6].ConditionalFormatCollection;
                         var rng = aus.FirstCell.ConditionalFormat.Range;
                         table.TableViewInfo.Selection = table.Range.GetIntersection(rng);

@@ -28,6 +28,29 @@ namespace RaldaZa.QD2013.Model {
         public event Action On;
 
         /// <summary>
+        /// Raised after a property of the element changed (see OnPropertyChanged).
+        /// </summary>
+        [field: NonSerialized]
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Tells the listeners that the property propertyName changed.
+        /// </summary>
+        protected void OnPropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler handler = this.PropertyChanged;
+            if(handler != null) {
+                handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        /// <summary>
+        /// As OnPropertyChanged(propertyName), for callers that also hold the property's
+        /// descriptor.
+        /// </summary>
+        protected void OnPropertyChanged(string propertyName, System.Reflection.PropertyInfo property) {
+            this.OnPropertyChanged(propertyName);
+        }
+
         /// Set on an owner whose element lists create their new items themselves (see
         /// ElementList.AddItem); off by default.
         /// </summary>

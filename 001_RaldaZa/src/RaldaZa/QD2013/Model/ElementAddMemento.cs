@@ -58,9 +58,9 @@ namespace RaldaZa.QD2013.Model
                 IElementOwner eo = (IElementOwner)_target.Owner;
                 // Only an ElementList of children is masked at the stored position. Other child
                 // list types are left untouched.
-                if (eo.Children is ElementList)
+                if (eo.Children is IElementList)
                 {
-                    ((ElementList)eo.Children).MaskChanged(elementPos);
+                    ((IElementList)eo.Children).MaskChanged(elementPos);
                 }
             }
             // The delete record is reported even when nothing was masked.

@@ -17,9 +17,9 @@ namespace RaldaZa.QD2013.Model
         {
             _index = index;
             IElement elm = element as IElement;
-            if (elm!=null && elm.Owner is IElementOwner)
+            if (elm!=null && element.Owner is IElementOwner)
             {
-                _list = ((IElementOwner)elm.Owner).Children as IElementList;
+                _list = ((IElementOwner)element.Owner).Children as IElementList;
             }
         }
 

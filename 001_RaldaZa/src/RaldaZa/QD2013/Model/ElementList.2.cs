@@ -470,6 +470,23 @@ namespace RaldaZa.QD2013.Model
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        /// <summary>
+        /// Turns the deleted mark of the element at index over (see IElementList.MaskChanged);
+        /// an index outside the list changes nothing.
+        /// </summary>
+        public void MaskChanged(int index)
+        {
+            if (index < 0 || index >= this.Count)
+            {
+                return;
+            }
+            Element element = this[index];
+            if (element != null)
+            {
+                element.Deleted = !element.Deleted;
+            }
+        }
+
         public void ForEachElements<TElement>(Action<TElement> func, bool isRecursion) where TElement : Element
         {
             EnumerableType enumerableType = this.GetEnumerableType();

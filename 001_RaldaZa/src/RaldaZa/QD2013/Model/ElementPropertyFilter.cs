@@ -290,7 +290,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public static bool EqualNameAndPosition(GcCatalog gc1, GcCatalog gc2, bool allowTrim = true)
         {
-            bool a = EqualName(gc1.MC, gc2.MC, allowTrim);
+            bool a = EqualName(gc1.Mc, gc2.Mc, allowTrim);
             return (gc1.IndexInParent == gc2.IndexInParent) && a;
         }
         public static bool EqualName(string name1, string name2, bool allowTrim = true)

@@ -134,7 +134,7 @@ namespace RaldaZa.QD2013.Model
 
         public double GetHj()
         {
-            return GetHjItem()?.Sl ?? 0;
+            return GetHjItem()?.SL ?? 0;
         }
 
         /// <summary>

@@ -1433,7 +1433,7 @@ namespace RaldaZa.QD2013.Model {
                       //竟争措施扣除：未选择竞争措施时为1，选择且计算独立费时为2
                       , Jczk = SQ.Jczk == 1 && dwJgClSbItem.DwEdmxList.Find(x => x.IsChecked) != null ? 2 : 1
                       , Hl = bcpItem.SQ.Hl
-                      , Sl = bcpItem.SQ.SL
+                      , SL = bcpItem.SQ.SL
                       , HJ = bcpItem.SQ.HJ
                       , ZhqXs = 1
                   };
@@ -1466,7 +1466,7 @@ namespace RaldaZa.QD2013.Model {
                       //竟争措施扣除：未选择竞争措施时为1，选择且计算独立费时为2
                       , Jczk = SQ.Jczk == 1 && dwJgClSbItem.DwEdmxList.Find(x => x.IsChecked) != null ? 2 : 1
                       , Hl = bcpItem.SQ.Hl
-                      , Sl = bcpItem.SQ.SL
+                      , SL = bcpItem.SQ.SL
                       , HJ = bcpItem.SQ.HJ
                       , ZhqXs = 1
                   };
@@ -1497,7 +1497,7 @@ namespace RaldaZa.QD2013.Model {
                       //竟争措施扣除：未选择竞争措施时为1，选择且计算独立费时为2
                       , Jczk = SQ.Jczk == 1 && dwJgClSbItem.DwEdmxList.Find(x => x.IsChecked) != null ? 2 : 1
                       , Hl = bcpItem.SQ.Hl
-                      , Sl = bcpItem.SQ.SL
+                      , SL = bcpItem.SQ.SL
                       , HJ = bcpItem.SQ.HJ
                       , ZhqXs = 1
                   };

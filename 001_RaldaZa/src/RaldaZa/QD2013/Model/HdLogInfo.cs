@@ -174,19 +174,11 @@ namespace RaldaZa.QD2013.Model
             set { this.hdInfo = value; }
         }
 
-        /// <summary>The log of the machine's checks.</summary>
-        public HdLogInfo LogInfo { get; set; }
-
         public override uint GetHashcode2()
         {
             string text = this.hdInfo == null ? "" : "MachineName:" + this.hdInfo.MachineName + "\nBaseBoard:" + this.hdInfo.BaseBoard
                 + "\nVolume:" + this.hdInfo.Volume + "\nMacs:" + this.hdInfo.Macs + "\n";
-            uint hash = 2166136261;
-            foreach (char c in text)
-            {
-                hash = (hash ^ c) * 16777619;
-            }
-            return hash;
+            return text.Hashcode();
         }
 
         protected override void AssignTo(object obj)

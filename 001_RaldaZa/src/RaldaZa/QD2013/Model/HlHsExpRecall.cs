@@ -72,13 +72,13 @@ namespace RaldaZa.QD2013.Model
             this.Model.HsXsExp = HsXsExp;
             this.Model.HsAddExp = HsAddExp;
             this.Model.HsOuterAddExp = HsOuterAddExp;
-            this.Model.RGFXsExp = RgfXsExp;
+            this.Model.RgfXsExp = RgfXsExp;
             this.Model.GjzRgfXsExp = GjzRgfXsExp;
             this.Model.JgXsExp = JgXsExp;
             this.Model.Jss = Jss;
             this.Model.YSSL = YSSL;
             this.Model.Ident = Ident;
-            this.Model.Sl = Sl;
+            this.Model.SL = Sl;
             this.Model.RestoreJcSl = RestoreJcSl;
         }
 
@@ -92,13 +92,13 @@ namespace RaldaZa.QD2013.Model
             HsAddExp = this.Model.HsAddExp;
             HsXsExp = this.Model.HsXsExp;
             HsOuterAddExp = this.Model.HsOuterAddExp;
-            RgfXsExp = this.Model.RGFXsExp;
+            RgfXsExp = this.Model.RgfXsExp;
             GjzRgfXsExp = this.Model.GjzRgfXsExp;
             JgXsExp = this.Model.JgXsExp;
             Jss = this.Model.Jss;
             YSSL = this.Model.YSSL;
             Ident = this.Model.Ident;
-            Sl = this.Model.Sl;
+            Sl = this.Model.SL;
             RestoreJcSl = this.Model.RestoreJcSl;
         }
     }

@@ -153,7 +153,7 @@ namespace RaldaZa.QD2013.Model
         {
             this.Oprs.Add(new HsUpdateHlPropOpr()
             {
-                HlId = hlId,
+                Hlid = hlId,
                 PropName = propName,
                 PropValue = value
             });

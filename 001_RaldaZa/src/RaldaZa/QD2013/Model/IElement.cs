@@ -333,6 +333,11 @@ namespace RaldaZa.QD2013.Model
         EnumerableType GetEnumerableType();
         Element InsertItem(Element newitem, int idx,bool insertBefore);
         void ForEachElements<TElement>(Action<TElement> func, bool isRecursion) where TElement : Element;
+        /// <summary>
+        /// Turns the deleted mark of the element at index over: a deleted element stays in its
+        /// list, marked, until an undo takes the mark off again.
+        /// </summary>
+        void MaskChanged(int index);
     }
 
     /// <summary>

@@ -10,7 +10,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public static bool IsTon(this IMaterialData material)
         {
-            return material.Unit == "t";
+            return material.DW == "t";
         }
     }
 }

@@ -13,6 +13,16 @@ namespace RaldaZa.QD2013.Model
     {
         private List<IKvMatchItem> matchItems;
 
+        /// <summary>
+        /// A match compiled from exp (see Compile).
+        /// </summary>
+        public static KvMatch New(string exp)
+        {
+            KvMatch match = new KvMatch();
+            match.Compile(exp);
+            return match;
+        }
+
         public void Compile(string exp)
         {
             // Full-width parentheses are folded to ASCII so that the patterns in GetMatchChar,

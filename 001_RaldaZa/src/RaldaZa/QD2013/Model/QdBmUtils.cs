@@ -28,7 +28,7 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public static string GetRationByBh(string debh)
         {
-            return BmHelper.MatchKeyword(debh);
+            return BmHelper.GetRationByBh(debh, null);
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public static string GetRationByBh(string debh, string defRation)
         {
-            return BmHelper.MatchKeywordWithDef(debh, defRation);
+            return BmHelper.GetRationByBh(debh, defRation);
         }
 
 

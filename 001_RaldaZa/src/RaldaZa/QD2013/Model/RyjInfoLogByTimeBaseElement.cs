@@ -76,6 +76,11 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         /// <returns></returns>
         public abstract uint GetHashcode2();
+
+        /// <summary>
+        /// The log of the checks made for this record (see HdLogInfoExtension.HasError).
+        /// </summary>
+        public HdLogInfo LogInfo { get; set; }
         private string timeIndex;
         private string fixedTime;
     }

@@ -57,5 +57,28 @@ namespace RaldaZa.QD2013.Model
             set { _tenderProjectName = value; }
         }
         #endregion
+
+        public override uint GetHashcode2()
+        {
+            var sb = new System.Text.StringBuilder();
+            sb.Append("计价软件公司名称:" + 计价软件公司名称 + "\n");
+            sb.Append("计价软件版本号:" + 计价软件版本号 + "\n");
+            sb.Append("计价软件用途:" + 计价软件用途 + "\n");
+            sb.Append("标段名称:" + 标段名称 + "\n");
+            sb.Append("投标人名称:" + 投标人名称 + "\n");
+            sb.Append("招标项目名称:" + 招标项目名称 + "\n");
+            return sb.ToString().Hashcode();
+        }
+
+        protected override void AssignTo(object obj)
+        {
+            var target = (SoftWareItem)obj;
+            target.计价软件公司名称 = this.计价软件公司名称;
+            target.计价软件版本号 = this.计价软件版本号;
+            target.计价软件用途 = this.计价软件用途;
+            target.标段名称 = this.标段名称;
+            target.投标人名称 = this.投标人名称;
+            target.招标项目名称 = this.招标项目名称;
+        }
     }
 }
