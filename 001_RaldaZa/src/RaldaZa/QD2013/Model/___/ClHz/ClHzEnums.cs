@@ -42,6 +42,10 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         Gg,
         [System.ComponentModel.Description("类别")]
         Lb,
+        /// <summary>按 OrderString 给出的字段名排序</summary>
+        Description,
+        /// <summary>数值比较时倒序</summary>
+        Order_Desc,
     }
 
     /// <summary>
