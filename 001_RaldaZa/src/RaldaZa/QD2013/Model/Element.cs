@@ -89,11 +89,15 @@ namespace RaldaZa.QD2013.Model {
 
         /// <summary>
         /// What this element was added to: the list that holds it, or else the object that owns it.
+        /// Setting it sets the element's owner (SetOwner).
         /// </summary>
         [XmlIgnore]
         public object Owner {
             get {
                 return (object)this.OwnerAsList() ?? this.GetOwner();
+            }
+            set {
+                this.SetOwner(value);
             }
         }
 

@@ -471,6 +471,21 @@ namespace RaldaZa.QD2013.Model
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         /// <summary>
+        /// Adds the items at the end, in their order; a null sequence adds nothing.
+        /// </summary>
+        public void AddRange(IEnumerable<T> items)
+        {
+            if (items == null)
+            {
+                return;
+            }
+            foreach (T item in items.ToList())
+            {
+                this.Add(item);
+            }
+        }
+
+        /// <summary>
         /// Turns the deleted mark of the element at index over (see IElementList.MaskChanged);
         /// an index outside the list changes nothing.
         /// </summary>
