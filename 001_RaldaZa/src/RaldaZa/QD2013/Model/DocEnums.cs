@@ -21,6 +21,23 @@ namespace RaldaZa.QD2013.Model
         Template,
         FileTemplate,
         Transition,
+        // The kinds of new project Document.OnAfterNewDocument sets up.
+        NewGc,
+        NewGc_fw,
+        NewGcCat01,
+        NewGcCat02,
+        NewGcCat03,
+        NewGcCat04,
+        NewGcCat05,
+        NewGcDxEx,
+        NewGcYd,
+        NewGcDzy,
+        NewGcShlywws,
+        NewGcDz_zhsy,
+        NewGcDzSxzjy,
+        NewGcDalrenorBudget,
+        NewGcDalrenorBudgetEx,
+        NewGcDalrenorBudget_GCCheck,
     }
 
     internal struct SoftWareIdent

@@ -339,7 +339,7 @@ namespace RaldaZa.QD2013.Model {
                     if (zbkzjCacheFile != null) {
                         zbkzjCacheFile.CacheUpdate = DateTime.Now.Ticks;
                         zbkzjCacheFile.IsRead = false;
-                        zbkzjCacheFile.CachePath = null;
+                        zbkzjCacheFile.CacheFile = null;
                     }
                 }
 
@@ -494,9 +494,15 @@ namespace RaldaZa.QD2013.Model {
 
         public class ZbkzjCacheFile : CacheFileSyBaseItem {
 
+            /// <summary>Whether the cache file was read since it was last made new.</summary>
+            public bool IsRead { get; set; }
+
+            /// <summary>When (ticks) the cache file was last made new or dropped.</summary>
+            public long CacheUpdate { get; set; }
+
             public void GetNewCachePath() {
-                string file = Path.Combine(AppHelper.GetAppCacheDir(), DateTime.Now.Ticks + FileExtension.DocumentZbkzj);
-                this.CachePath = file;
+                string file = System.IO.Path.Combine(AppHelper.GetAppCacheDir(), DateTime.Now.Ticks + FileExtension.DocumentZbkzj);
+                this.CacheFile = file;
                 CacheUpdate = DateTime.Now.Ticks;
 
             }
@@ -504,9 +510,15 @@ namespace RaldaZa.QD2013.Model {
         }
         public class ZcxxCacheFile : CacheFileSyBaseItem {
 
+            /// <summary>Whether the cache file was read since it was last made new.</summary>
+            public bool IsRead { get; set; }
+
+            /// <summary>When (ticks) the cache file was last made new or dropped.</summary>
+            public long CacheUpdate { get; set; }
+
             public void GetNewCachePath() {
-                string file = Path.Combine(AppHelper.GetAppCacheDir(), DateTime.Now.Ticks + FileExtension.DocumentZcxx);
-                this.CachePath = file;
+                string file = System.IO.Path.Combine(AppHelper.GetAppCacheDir(), DateTime.Now.Ticks + FileExtension.DocumentZcxx);
+                this.CacheFile = file;
                 CacheUpdate = DateTime.Now.Ticks;
 
             }

@@ -16,6 +16,22 @@ namespace RaldaZa.QD2013.Model
             }
         }
 
+        [NonSerialized]
+        private DocumentDirtyFlags _dirtyFlags;
+
+        /// <summary>
+        /// What changed in the document since it was opened or saved (see DocumentDirtyFlags).
+        /// </summary>
+        public DocumentDirtyFlags DirtyFlags
+        {
+            get { return this._dirtyFlags ?? (this._dirtyFlags = new DocumentDirtyFlags()); }
+        }
+
+        /// <summary>
+        /// The text the workspace shows for the document in its title.
+        /// </summary>
+        public string TitleDisplay { get; set; }
+
         /// <summary>
         /// The name a document is known by until it is given one: its file name without the
         /// extension, or its element name when it has no file yet.

@@ -178,7 +178,7 @@ namespace RaldaZa.QD2013.Model
         private List<AllocZyclMatch> _allocZyclMatches;
         public void DoUpdateDalrenorGsHzInfo()
         {
-            DalrenorGsHzInfo.UpdateWithDoc(this);
+            DalrenorGsHzInfo.Update(this);
         }
 
         private ImportInfo _importInfo = null;
@@ -1037,7 +1037,7 @@ namespace RaldaZa.QD2013.Model
             {
                 if (DalrenorGsHzInfo != null)
                 {
-                    DalrenorGsHzInfo.UpdateWithDoc(this);
+                    DalrenorGsHzInfo.Update(this);
                     DalrenorGsHzInfo.ResetGroup();
                     DalrenorGsHzInfo.TransformFromFy(this);
                 }

@@ -47,5 +47,48 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this._qdBmHelper ?? (this._qdBmHelper = new QdBmHelper(this._document)); }
         }
+
+        /// <summary>
+        /// The program's folder under the user's temp folder (created when missing), ending in a
+        /// separator, so that a name can be appended.
+        /// </summary>
+        public string GetTempDir()
+        {
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "RaldaZa");
+            System.IO.Directory.CreateDirectory(dir);
+            return dir + System.IO.Path.DirectorySeparatorChar;
+        }
+
+        /// <summary>
+        /// Writes the document, as it is, to fileName (its folder is created when missing),
+        /// without the checks and side files of Document.SaveTo.
+        /// </summary>
+        public void SaveTempToFile(string fileName)
+        {
+            string dir = System.IO.Path.GetDirectoryName(fileName);
+            if (!string.IsNullOrEmpty(dir))
+            {
+                System.IO.Directory.CreateDirectory(dir);
+            }
+            using (var stream = new System.IO.FileStream(fileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+            {
+                this._document.SaveToStream(stream);
+            }
+        }
+
+        /// <summary>
+        /// Whether fileName lies in the user's temp folder, or, with onlyOwnDir, in the
+        /// program's own folder there (GetTempDir).
+        /// </summary>
+        public bool CheckFileInUserTemp(string fileName, bool onlyOwnDir)
+        {
+            if (string.IsNullOrEmpty(fileName))
+            {
+                return false;
+            }
+            string dir = onlyOwnDir ? this.GetTempDir() : System.IO.Path.GetTempPath();
+            string full = System.IO.Path.GetFullPath(fileName);
+            return full.StartsWith(System.IO.Path.GetFullPath(dir), StringComparison.OrdinalIgnoreCase);
+        }
     }
 }
