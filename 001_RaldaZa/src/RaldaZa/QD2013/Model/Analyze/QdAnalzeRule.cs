@@ -425,4 +425,46 @@ namespace RaldaZa.QD2013.Model.Analyze
         public double ZBTZXSSl { get; set; }
 
     }
+
+    /// <summary>
+    /// 分析规则的定义部分：名称、变量、取值表达式、过滤条件和统计方式。
+    /// QdAnalzeItem 在它之上保存分析范围和统计结果。
+    /// </summary>
+    public class QdAnalzeRule
+    {
+        /// <summary>规则名称</summary>
+        public string Name { get; set; }
+
+        /// <summary>说明</summary>
+        public string Comment { get; set; }
+
+        /// <summary>规则变量名，QdAnalzeFinder 按它查找规则</summary>
+        public string Var { get; set; }
+
+        /// <summary>规则的取值（可带单位）</summary>
+        public string Value { get; set; }
+
+        /// <summary>过滤条件，IsMatch 把它去空格并转大写后查找过滤器</summary>
+        public string filter { get; set; }
+
+        /// <summary>与 Fbcc 同时设置时，金额和数量取指标值（JeForzb、SlForzb），否则取造价值</summary>
+        public bool Iszb { get; set; }
+
+        public bool Fbcc { get; set; }
+
+        /// <summary>是否计算金额</summary>
+        public bool IsZbjs { get; set; }
+
+        /// <summary>是否计算数量</summary>
+        public bool IsZbsl { get; set; }
+
+        /// <summary>单位换算比例，QdAnalzeFinder 第一次取值时由 Value 解析后缓存</summary>
+        public decimal? GcDanweiRatio { get; set; }
+
+        /// <summary>规则所绑定的配置项（如 EleRule、ZbGclItem）</summary>
+        public object Config { get; set; }
+
+        /// <summary>规则来源对象的附加信息（如 XmItemTag、HLItemTag）</summary>
+        public object TagObj { get; set; }
+    }
 }

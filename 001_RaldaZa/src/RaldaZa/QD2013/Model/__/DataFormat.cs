@@ -47,6 +47,10 @@ namespace RaldaZa.QD2013.Model.材料
 
         /// <summary>单位工程中人材机汇总界面页号，用于定位</summary>
         public int PageNumber { get; set; }
+
+        /// <summary>主要材料的一级、二级分类</summary>
+        public Guid Categoryoneid { get; set; }
+        public Guid Categorytwoid { get; set; }
     }
 
     /// <summary>

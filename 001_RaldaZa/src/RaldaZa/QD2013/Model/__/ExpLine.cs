@@ -78,6 +78,11 @@ namespace RaldaZa.QD2013.Model.项目
                 yydm = value;
             }
         }
+        /// <summary>
+        /// 计算式所对应的工程量元素
+        /// </summary>
+        public Element Element { get; set; }
+
         public ExpLine()
         {
              Result = double.NaN;     

@@ -975,6 +975,32 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
     }
     public static class ClHzUtils
     {
+        /// <summary>
+        /// 汇总项中出现的主要材料一级分类（去掉空值和重复，按出现顺序）
+        /// </summary>
+        public static IEnumerable<Guid> ZyClTypeOneIds(this IEnumerable<ClHzItem> clhzList)
+        {
+            return clhzList.Select(x => x.Categoryoneid).Where(x => x != Guid.Empty).Distinct();
+        }
+
+        public static IEnumerable<Guid> ZyClTypeTwoIds(this IEnumerable<ClHzItem> clhzList)
+        {
+            return clhzList.Select(x => x.Categorytwoid).Where(x => x != Guid.Empty).Distinct();
+        }
+
+        /// <summary>
+        /// 只取标为主要材料（IsZycl）的汇总项的一级分类
+        /// </summary>
+        public static IEnumerable<Guid> ZyClSbTypeOneIds(this IEnumerable<ClHzItem> clhzList)
+        {
+            return clhzList.Where(x => x.IsZycl).ZyClTypeOneIds();
+        }
+
+        public static IEnumerable<Guid> ZyClSbTypeTwoIds(this IEnumerable<ClHzItem> clhzList)
+        {
+            return clhzList.Where(x => x.IsZycl).ZyClTypeTwoIds();
+        }
+
 
         /// <summary>
         /// The input comes back unfiltered when it yields no category-one id or the table has no
@@ -1100,7 +1126,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
                     // The defaults are copied first, and then each option listed below is
                     // overwritten with a fixed value.
                     helper.Options.Copy(CutUtils.GetDefaultOption());
-                    helper.Options.CityJsj = tmpFx.getExt().MoneyCalcVer;
+                    helper.Options.CITYJSJ = tmpFx.getExt().MoneyCalcVer;
                     helper.Options.CXJSXE = "否";
                     helper.Options.FLFL = "3";
                     helper.Options.GLJMSL = "2,500人以下";

@@ -125,6 +125,12 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         /// </summary>
         public double HJ { get; set; }
 
+        /// <summary>
+        /// 汇总序号；材料价格汇总的结果按它分组
+        /// </summary>
+        public int Index { get; set; }
+        public string BcPath { get; set; }
+
         // 汇总比例：安设比例、施工草图比例、控制价比例
         public double AsSl { get; set; }
         public double SqSl { get; set; }
@@ -144,8 +150,8 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         public string CLLY { get; set; }
         public string NATURAL_XH { get; set; }
         public string BaseClsdId { get; set; }
-        public string Categoryoneid { get; set; }
-        public string Categorytwoid { get; set; }
+        public Guid Categoryoneid { get; set; }
+        public Guid Categorytwoid { get; set; }
         public Guid Guid { get; set; }
 
         // 费用、单价与税

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace RaldaZa.QD2013.Model.工具类.ClHz
 {
     /// <summary>
@@ -100,5 +102,53 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         public string YJXZ { get; set; }
         public string YJYZ { get; set; }
         public bool YZGJ { get; set; }
+        public string CITYJSJ { get; set; }
+        public string ZYSBID { get; set; }
+
+        /// <summary>
+        /// 汇总条件，按序号存放
+        /// </summary>
+        public Dictionary<int, HzCondition> HzConditions { get; set; } = new Dictionary<int, HzCondition>();
+
+        /// <summary>
+        /// 取另一组选项的全部设置（汇总条件取同一组对象）
+        /// </summary>
+        public void Copy(ClHzOption option)
+        {
+            if (option == null)
+                return;
+            _filter = option._filter;
+            _isOnlyJjcl = option._isOnlyJjcl;
+            _isReadHlKzjInfo = option._isReadHlKzjInfo;
+            _isReadHlSqInfo = option._isReadHlSqInfo;
+            _isSkipZero = option._isSkipZero;
+            _isOnlyFxtc = option._isOnlyFxtc;
+            _isClearAndSaveHzExtInfo = option._isClearAndSaveHzExtInfo;
+            _isSkipJxZx = option._isSkipJxZx;
+            _isSkipSynGcCl = option._isSkipSynGcCl;
+            CXJSXE = option.CXJSXE;
+            FLFL = option.FLFL;
+            GLJMSL = option.GLJMSL;
+            GLJTJ = option.GLJTJ;
+            MRSL = option.MRSL;
+            MRYSJJ = option.MRYSJJ;
+            PGJJ = option.PGJJ;
+            PGJJLB = option.PGJJLB;
+            RGFMLX = option.RGFMLX;
+            RMZRR = option.RMZRR;
+            SLDQ = option.SLDQ;
+            SSZC = option.SSZC;
+            TJTMBF = option.TJTMBF;
+            YJFL = option.YJFL;
+            YJMX = option.YJMX;
+            YJMXDWSFCJ = option.YJMXDWSFCJ;
+            YJRGF = option.YJRGF;
+            YJXZ = option.YJXZ;
+            YJYZ = option.YJYZ;
+            YZGJ = option.YZGJ;
+            CITYJSJ = option.CITYJSJ;
+            ZYSBID = option.ZYSBID;
+            HzConditions = new Dictionary<int, HzCondition>(option.HzConditions);
+        }
     }
 }

@@ -5,6 +5,26 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
     /// </summary>
     public class HzFilter
     {
+        public HzFilter()
+        {
+        }
+
+        /// <summary>
+        /// 以名称（过滤键）建立
+        /// </summary>
+        public HzFilter(string name)
+        {
+            Name = name;
+        }
+
+        /// <summary>
+        /// 设置过滤公式
+        /// </summary>
+        public void SetString(string expression)
+        {
+            Expression = expression;
+        }
+
         /// <summary>
         /// 名称（用于视图显示）
         /// </summary>
