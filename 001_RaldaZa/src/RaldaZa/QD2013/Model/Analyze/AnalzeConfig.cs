@@ -237,6 +237,14 @@ namespace RaldaZa.QD2013.Model.Analyze
         }
 
         /// <summary>
+        /// 重新读取上次加载的配置文件（LoadGsFa 必须已经运行过）
+        /// </summary>
+        public void ReLoad()
+        {
+            this.LoadGsFa(_path);
+        }
+
+        /// <summary>
         /// 从XML文件加载环境表
         /// </summary>
         /// <param name="path"></param>

@@ -65,4 +65,22 @@ namespace RaldaZa.QD2013.Model.Analyze
         public bool Visible { get; set; }
         public string ZYLB { get; set; }
     }
+
+    /// <summary>
+    /// 针对一类图元的分析规则：标记、图元类型、属性表达式和所属清单项目
+    /// </summary>
+    public class EleRule : GsRule
+    {
+        /// <summary>分析项的标记</summary>
+        public string Mark { get; set; }
+
+        /// <summary>规则针对的图元类型</summary>
+        public AnalzeElementType Type { get; set; }
+
+        /// <summary>按属性筛选图元的表达式</summary>
+        public string Exp { get; set; }
+
+        /// <summary>规则所属清单项目（目录）的编码</summary>
+        public string XmGuid { get; set; }
+    }
 }

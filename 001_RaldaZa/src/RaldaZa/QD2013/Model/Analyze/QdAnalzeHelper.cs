@@ -271,9 +271,9 @@ namespace RaldaZa.QD2013.Model.Analyze
                     this.AddNode(analzeItem);
                 }
 
-                if (rule.Theors.Count > 0)
+                if (rule.Rules.Count > 0)
                 {
-                    this.AddConfigItem(rule.Theors, level + 1, analzeItem, isQdDeMatch);
+                    this.AddConfigItem(rule.Rules, level + 1, analzeItem, isQdDeMatch);
                 }
 
                 if (rule.OtherThen)
@@ -345,10 +345,9 @@ namespace RaldaZa.QD2013.Model.Analyze
             if (fa != null)
             {
                 this._curAnalzeConfig = fa;
-                // ProjectTag must not be null. Prepared items are loaded before the rule tree, and
-                // the config root is set last.
-                this.AddPrepareCalcedItems(fa.ProjectTag.PrepareCalcedItems);
-                this.AddConfigItem(fa.Rules, 0);
+                // Prepared items are loaded before the rule tree, and the config root is set last.
+                this.AddPrepareCalcedItems(fa.PrepareCalcItems);
+                this.AddConfigItem(fa.GsRuleList, 0);
                 fa.Root = this._finder;
             }
         }
@@ -362,8 +361,8 @@ namespace RaldaZa.QD2013.Model.Analyze
             if (fa != null)
             {
                 this._curAnalzeConfig = fa;
-                this.AddPrepareCalcedItems(fa.ProjectTag.PrepareCalcedItems);
-                this.AddConfigItem(fa.Rules, 0);
+                this.AddPrepareCalcedItems(fa.PrepareCalcItems);
+                this.AddConfigItem(fa.GsRuleList, 0);
                 // The config root comes from the given document instead of the current finder.
                 fa.Root = AddRoot(doc);
             }

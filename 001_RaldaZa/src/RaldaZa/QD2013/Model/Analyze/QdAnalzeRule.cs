@@ -404,6 +404,18 @@ namespace RaldaZa.QD2013.Model.Analyze
             }
         }
 
+        public QdAnalzeItem()
+        {
+        }
+
+        /// <summary>
+        /// 带标记的分析项（标记取自规则的 Mark，分析结果按它缓存）
+        /// </summary>
+        public QdAnalzeItem(string mark)
+        {
+            Mark = mark;
+        }
+
         // Plain values the callers read and write; each keeps the value last set.
         public string DataChecked { get; set; }
         public int DataId { get; set; }

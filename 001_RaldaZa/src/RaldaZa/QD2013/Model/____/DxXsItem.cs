@@ -147,5 +147,15 @@ namespace RaldaZa.QD2013.Model.地形系数
         /// </summary>
         private DxXsList _dxxsItems;
         public DxXsList dxxsItems { get { return _dxxsItems; } set { _dxxsItems = value; } }
+
+        /// <summary>
+        /// The setters name their property by two encoded numbers; the names stay hidden and are
+        /// not decoded here, so the notice names no property (an empty name: every property of the
+        /// item may have changed).
+        /// </summary>
+        private void OnPropertyChanged(int nameKey, int nameSalt)
+        {
+            this.OnPropertyChanged(string.Empty);
+        }
     }
 }

@@ -139,5 +139,15 @@ namespace RaldaZa.QD2013.Model.土方计算
             // Example: KSL 3 gives MKFL 3.6.
             this.MKFL = KSL * 1.2;
         }
+
+        /// <summary>
+        /// The setters name their property by two encoded numbers; the names stay hidden and are
+        /// not decoded here, so the notice names no property (an empty name: every property of the
+        /// item may have changed).
+        /// </summary>
+        private void OnPropertyChanged(int nameKey, int nameSalt)
+        {
+            this.OnPropertyChanged(string.Empty);
+        }
     }
 }

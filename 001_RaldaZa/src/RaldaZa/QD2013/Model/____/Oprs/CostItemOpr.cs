@@ -80,5 +80,15 @@ namespace RaldaZa.QD2013.Model.定额勘误.Oprs
         public string FormerNewExp { get; set; }
         public string FormerNewKhName { get; set; }
         public string FormerOldKhName { get; set; }
+
+        /// <summary>
+        /// 勘误时忽略此步（撤销步骤沿用原步骤的设置）
+        /// </summary>
+        public bool IsIgnore { get; set; }
+
+        /// <summary>
+        /// 执行前所取的备忘录，撤销步骤用它还原被修改的行
+        /// </summary>
+        public IMemento m { get; set; }
     }
 }

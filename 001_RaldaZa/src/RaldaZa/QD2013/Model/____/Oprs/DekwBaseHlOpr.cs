@@ -491,7 +491,7 @@ namespace RaldaZa.QD2013.Model.定额勘误.Oprs
             // The composite holds the row memento first and then one memento per child, in their
             // previous order.
             return new DekwReplaceHlOpr() { Hlid = hl.Ident, NewHlData = this.HlData ,IsIgnore=IsIgnore,
-            m=new CompositeMemento((new[]{mmmm} as IEnumerable<IMemento>).Concat(rr.ToArray().AsEnumerable()).ToArray())};
+            m=new MementoGroup((new[]{mmmm} as IEnumerable<IMemento>).Concat(rr.ToArray().AsEnumerable()).ToArray())};
         }
 
         public override string ToString()
