@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using RaldaZa.QD2013.Excel;
@@ -193,6 +194,23 @@ namespace RaldaZa.Tests
                 Assert.Equal("01'02", table.Rows[0]["bh"]);
                 Assert.Equal(3, Convert.ToInt32(table.Rows[0]["project_index"]));
                 Assert.Equal(DBNull.Value, table.Rows[0]["p"]);
+            }
+        }
+
+        [Fact]
+        public void ExpansionPages_AddPagePutsATabWithTheCaptionAsTooltipIntoTheTabControl()
+        {
+            using (var tabs = new DevExpress.XtraTab.XtraTabControl())
+            {
+                var pages = new RaldaZa.QD2013.XtraPageViewControl(tabs);
+
+                var page = pages.AddPage("工料机汇总", "tag");
+
+                Assert.Same(tabs, pages.PageControl);
+                Assert.Contains(page, tabs.Controls.Cast<System.Windows.Forms.Control>());
+                Assert.Equal("工料机汇总", page.Text);
+                Assert.Equal("工料机汇总", page.Tooltip);
+                Assert.Equal("tag", page.Tag);
             }
         }
 

@@ -4,8 +4,8 @@ using DevExpress.XtraTab;
 namespace RaldaZa.QD2013
 {
     /// <summary>
-    /// Wraps a page container. AddPage returns null and SetPageVisible does nothing here, so
-    /// subclasses supply the real behaviour.
+    /// Wraps a page container. AddPage adds a new page with the text and tag to the container;
+    /// SetPageVisible does nothing here, so subclasses supply it.
     /// </summary>
     public abstract class PageViewControl<TPage, TPageCntrol>
         where TPage : Control,new()
@@ -24,7 +24,9 @@ namespace RaldaZa.QD2013
 
         public virtual TPage AddPage(string text, object tag)
         {
-            return null;
+            var page = new TPage { Text = text, Tag = tag };
+            PageControl.Controls.Add(page);
+            return page;
         }
     }
  

@@ -6,6 +6,11 @@ namespace RaldaZa.QD2013
 {
     public class XtraPageViewControl : PageViewControl<XtraTabPage, XtraTabControl>
     {
+        public XtraPageViewControl(XtraTabControl control)
+            : base(control)
+        {
+        }
+
         public override void SetPageVisible(XtraTabPage page, bool visible)
         {
             page.Visible = visible;

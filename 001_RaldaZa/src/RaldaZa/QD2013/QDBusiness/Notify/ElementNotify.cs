@@ -38,12 +38,13 @@ namespace RaldaZa.QD2013.QDBusiness.Notify
         }
 
         /// <summary>
-        /// Does nothing when no single-item subscriber is set.
+        /// Does nothing when no single-item subscriber is set. The change is recorded in the
+        /// personnel/software log (addIntoRyjxx true, the subscriber's default).
         /// </summary>
         public virtual void OnHandler(Element element, ElementNotifyType notifytype, DateTime dt)
         {
             if (handler != null)
-                handler(element, notifytype, dt);
+                handler(element, notifytype, dt, true);
         }
 
         /// <summary>
