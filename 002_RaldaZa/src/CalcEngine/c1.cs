@@ -351,6 +351,27 @@ namespace RaldaZa.Framework.Common.SystemLayer
         /// 是否为Windows7，包括 Server。
         /// </summary>
         public static bool IsWindows7 { get; }
+        /// <summary>
+        /// 应用程序所在目录（末尾不带分隔符）。
+        /// </summary>
+        public static string AppDirectory
+        {
+            get { return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar); }
+        }
+        /// <summary>
+        /// 是否为 64 位操作系统。
+        /// </summary>
+        public static bool Is64BitOperatingSystem
+        {
+            get { return Environment.Is64BitOperatingSystem; }
+        }
+        /// <summary>
+        /// 把一行诊断信息写入日志（跟踪输出）。
+        /// </summary>
+        public static void Print(string message)
+        {
+            System.Diagnostics.Trace.WriteLine(message);
+        }
     }
     #endregion
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using RaldaZa.QD2013.Model;
+using RaldaZa.Framework.Extension;
 namespace RaldaZa.QD2013.QDBusiness
 {
 

@@ -1,4 +1,5 @@
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.PrjCalc;
 using RaldaZa.QD2013.QDBusiness;
 using System;
 using System.Collections.Generic;

@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 
 using RaldaZa.QD2013.Model;
 using System.Security.Policy;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.QDBusiness.FillGcProp
 {

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using RaldaZa.Framework.Common.SystemLayer;
 using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.QDBusiness.Qb

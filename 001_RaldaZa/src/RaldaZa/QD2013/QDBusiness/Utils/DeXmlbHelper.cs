@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RaldaZa.Framework.Common.SystemLayer;
 using System.Xml;
 
 namespace RaldaZa.QD2013.QDBusiness.Utils

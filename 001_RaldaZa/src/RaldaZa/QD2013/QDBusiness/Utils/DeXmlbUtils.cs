@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using RaldaZa.Framework.Common.SystemLayer;
 
 namespace RaldaZa.QD2013.QDBusiness.Utils
 {

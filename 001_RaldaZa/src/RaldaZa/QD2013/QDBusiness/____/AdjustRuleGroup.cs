@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using RaldaZa.QD2013.Model;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.QDBusiness.自动调价
 {
