@@ -51,9 +51,9 @@ namespace RaldaZa.QD2013.QDBusiness
         /// </summary>
         void Expand()
         {
-            _matchs = new BmCodeMatchHelper(DeBmfw).Items;
-            _clmatchs = new BmCodeMatchHelper(ClBmfw).Items;
-            _excludeMatchs = new BmCodeMatchHelper(ExcludeFw).Items;
+            _matchs = BmCodeMatchFactory.Generate(DeBmfw);
+            _clmatchs = BmCodeMatchFactory.Generate(ClBmfw);
+            _excludeMatchs = BmCodeMatchFactory.Generate(ExcludeFw);
 
         }
         public bool IsMatch(string rationBh, string clBh)
