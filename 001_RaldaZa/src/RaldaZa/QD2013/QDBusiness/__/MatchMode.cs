@@ -18,9 +18,9 @@ namespace RaldaZa.QD2013.QDBusiness.组价
 
     public enum SmartCompositionStatus
     {
-        None,
-        Working,
+        IDEL,
+        WORKING,
         Stopping,
-        Completed,
+        FINISHED,
     }
 }
