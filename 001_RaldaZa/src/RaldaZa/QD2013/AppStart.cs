@@ -154,6 +154,13 @@ namespace RaldaZa.QD2013
 
                 AppWorkspace appWorkspace = new AppWorkspace();
 
+                // The data provider of the window's documents; its record of saves is a database in
+                // the user's local application data.
+                string dataDir = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RaldaZa");
+                System.IO.Directory.CreateDirectory(dataDir);
+                string saveDb = System.IO.Path.Combine(dataDir, "DocumentSave.db");
+                appWorkspace.DataProvider = new DataProcess.DataProvider(() => new System.Data.SQLite.SQLiteConnection("Data Source=" + saveDb));
+
                 // These spaces are registered before LmStartInfo, so they come first in
                 // registration order.
                 if (Framework.Static_G1.IsProgramModeModel())

@@ -1,39 +1,18 @@
 using RaldaZa.Framework;
-using RaldaZa.Framework.App;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Core.Common;
-using RaldaZa.QD2013.DocViewInfo;
 using RaldaZa.QD2013.Lock;
 using RaldaZa.QD2013.Main;
-using RaldaZa.QD2013.Main.AppAction;
 using RaldaZa.QD2013.Main.BgTask;
-using RaldaZa.QD2013.Main.Controls;
-using RaldaZa.QD2013.Main.IO.ImExport.Mtype;
-using RaldaZa.QD2013.Main.IO.ImportExport;
-using RaldaZa.QD2013.Main.IO.ProductNotify;
-using RaldaZa.QD2013.Main.IO.RemoteAide;
-using RaldaZa.QD2013.Main.Localization;
-using RaldaZa.QD2013.Main.LockIdent;
-using RaldaZa.QD2013.Main.Productivity;
-using RaldaZa.QD2013.Main.View.MarkupView;
-using RaldaZa.QD2013.Main.View.Meta;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.BgTask;
-using RaldaZa.QD2013.Model.Fygc;
-using RaldaZa.QD2013.Model.SysData;
-using RaldaZa.QD2013.ProduceContract;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QdViewShare.Check;
 using RaldaZa.QD2013.QdViewShare.Command;
-using RaldaZa.QD2013.QDCommon.BatchCalc;
-using RaldaZa.QD2013.QDCommon.Def;
-using RaldaZa.QD2013.QDCommon.GolbalFeature;
 using RaldaZa.QD2013.QDCommon.Setting;
 using RaldaZa.QD2013.QDDesktop.Forms;
 using RaldaZa.QD2013.QDLock;
 using RaldaZa.QD2013.QDLock.Zbqd;
 using MyIdentInfo = RaldaZa.QD2013.QDLock.Zbqd.MyIdentInfo;
-using RaldaZa.QD2013.QDService;
 using DevExpress.XtraTreeList.Nodes;
 using Microsoft.VisualBasic;
 using Microsoft.Win32;
@@ -68,18 +47,9 @@ using MenuStrip = System.Windows.Forms.MenuStrip;
 using MessageBox = System.Windows.Forms.MessageBox;
 using Panel = System.Windows.Forms.Panel;
 using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
-using Strings = Framework.Core.Strings;
 using UserControl = System.Windows.Forms.UserControl;
-using Framework.Web;
-using Utility.Data;
-using MemberFuns;
-using Framework.Currency;
 using DevExpress.XtraBars.Alerter;
 using RaldaZa.QD2013.Main.Checking;
-using RaldaZa.QD2013.Main.Controls.Zbqd;
-using RaldaZa.QD2013.Main.BatchCalc;
-using RaldaZa.QD2013.zbfxwf;
-using RaldaZa.QD2013.QDDesktop.ControlView;
 using WeifenLuo.WinFormsUI.Docking;
 using NPOI.POIFS.FileSystem;
 using System.Reflection;
@@ -860,7 +830,7 @@ namespace RaldaZa.QD2013
         }
         public void SaveSettings()
         {
-            Domain.Config.Default.MainFormSettings = Framework.Controls.Format2Str(this);
+            Domain.Config.Default.MainFormSettings = Framework.Controls.FormSettings.Format2Str(this);
             LocalCommand.Current.SaveSetting();
         }
         public void PerformActionAsync(IAppAction action)
@@ -1523,7 +1493,7 @@ namespace RaldaZa.QD2013
             }
             PriceUpdate priceUpdate = new PriceUpdate();
             DateHandle dateHandle = new DateHandle();
-            Bitmap img = new Bitmap(Resources.sy);
+            Bitmap img = new Bitmap(RaldaZa.QD2013.WorkSpace.Properties.Resources.sy);
             dateHandle.Finializer = priceUpdate;
             // The popup is placed at the window's origin and covers the full window size.
             Rectangle rectangle = new Rectangle(0, 0, this.Width, this.Height);
@@ -2170,6 +2140,38 @@ namespace RaldaZa.QD2013
         {
             return this;
         }
+        /// <summary>
+        /// The deleted-character check of an opened document (System.ini IfCheckDocDelChar): the
+        /// control characters (a deleted character shows as one, e.g. DEL) are taken out of the texts
+        /// of the node, its children and the nodes after it; a document so mended counts as changed.
+        /// </summary>
+        private void RecursiveCheckDocDelChar(DocumentWorkspace documentWorkspace, TreeListNode treeListNode)
+        {
+            for (TreeListNode node = treeListNode; node != null; node = node.NextNode)
+            {
+                foreach (DevExpress.XtraTreeList.Columns.TreeListColumn column in node.TreeList.Columns)
+                {
+                    string text = node.GetValue(column) as string;
+                    if (text == null)
+                    {
+                        continue;
+                    }
+                    string mended = new string(text.Where(c => !char.IsControl(c) || c == '\r' || c == '\n' || c == '\t').ToArray());
+                    if (mended != text)
+                    {
+                        node.SetValue(column, mended);
+                        if (documentWorkspace.Document != null)
+                        {
+                            documentWorkspace.Document.DirtyFlags.Dirty = true;
+                        }
+                    }
+                }
+                if (node.HasChildren)
+                {
+                    this.RecursiveCheckDocDelChar(documentWorkspace, node.Nodes[0]);
+                }
+            }
+        }
         private bool IsDoZbgjFocus()
         {
             NameValueCollection appSettings = AppSetting.GetConfig().AppSettings;
@@ -2186,7 +2188,7 @@ namespace RaldaZa.QD2013
                 {
                     // Only the first child catalog is processed, because the loop breaks after one
                     // pass.
-                    foreach (GcCatalog gcCatalog in currentDocument.GcTypeCatalog.GetChildren())
+                    foreach (GcCatalog gcCatalog in currentDocument.GcTypeCatalog)
                     {
                         if (isvisiable)
                         {

@@ -47,6 +47,19 @@ namespace RaldaZa.QD2013.Model
         #region 抽象成员
         protected abstract IEnumerator<GcCatalog> GetEnumerator1();
 
+        /// <summary>
+        /// The project type (工程类型) the catalog stands for in a document's type catalog.
+        /// </summary>
+        public string TypeInfo { get; set; }
+
+        /// <summary>
+        /// The visibility of a sub-type changed: the catalog's values are calculated again.
+        /// </summary>
+        public void OnSubTypeVisiExpRchanged(object sender, EventArgs e)
+        {
+            SetCalcedFalse();
+        }
+
         public abstract GcCatalog Add();
 
         public abstract void Add(GcCatalog catalog);

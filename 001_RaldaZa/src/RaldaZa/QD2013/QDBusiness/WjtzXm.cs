@@ -17,6 +17,11 @@ namespace RaldaZa.QD2013.QDBusiness
         /// 文件ID
         /// </summary>
         public string ID { get; set; }
+
+        /// <summary>
+        /// The item's code (类别代码), e.g. FORCE_YXCRGBZ, RG, GGJ.
+        /// </summary>
+        public string Lsdm { get; set; }
         /// <summary>
         /// 文件名称
         /// </summary>

@@ -31,6 +31,13 @@ namespace RaldaZa.QD2013.WorkSpace.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap sy {
+            get {
+                object obj = ResourceManager.GetObject("sy", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap Chars24 {
             get {
                 object obj = ResourceManager.GetObject("Chars24", resourceCulture);
