@@ -241,5 +241,25 @@ namespace RaldaZa.Tests
             Assert.True(DynamicInterceptDispatch.Dispatch(DynamicType.Action, "doc", new object[0], () => ran++));
             Assert.Equal(1, ran);
         }
+
+        [Fact]
+        public void LockAuthorization_WithoutLicence_Throws()
+        {
+            Assert.Throws<Exception>(() => main.CheckAuthorization("A1234"));
+            Assert.Throws<Exception>(() => main.CheckAuthorization(""));
+        }
+
+        [Fact]
+        public void SaveSettings_WritesTheMainWindowPlaceToTheLocalSettingFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "raldaza-start-" + Guid.NewGuid().ToString("N"), "LocalSetting.ini");
+            using (var form = new System.Windows.Forms.Form { StartPosition = System.Windows.Forms.FormStartPosition.Manual, Bounds = new System.Drawing.Rectangle(10, 20, 300, 200) })
+            {
+                RaldaZa.QD2013.Domain.Config.Default.MainFormSettings = RaldaZa.Framework.Controls.FormSettings.Format2Str(form);
+            }
+            new LocalCommand(file).SaveSetting();
+
+            Assert.Equal("MainFormSettings=10,20,300,200,Normal", File.ReadAllText(file).Trim());
+        }
     }
 }

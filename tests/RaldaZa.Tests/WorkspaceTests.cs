@@ -98,5 +98,35 @@ namespace RaldaZa.Tests
             Assert.Throws<WebException>(() => WebRequestUtils.DownloadFileToLocal(target, "http://localhost:" + FreePort() + "/none"));
             Assert.False(File.Exists(target));
         }
+
+        [Fact]
+        public void XmlSaverInit_RemovesInterruptedSavesAndKeepsTheFiles()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "raldaza-xml-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "layout.xml"), "<a/>");
+            File.WriteAllText(Path.Combine(dir, "layout.xml.saving"), "<a");
+
+            new RaldaZa.QD2013.WorkSpace.XmlSaverHelper(dir).Init();
+
+            Assert.True(File.Exists(Path.Combine(dir, "layout.xml")));
+            Assert.False(File.Exists(Path.Combine(dir, "layout.xml.saving")));
+        }
+
+        [Fact]
+        public void ActivePageByName_SelectsTheNamedPageAndKeepsTheSelectionForAnUnknownName()
+        {
+            var tabs = new DevExpress.XtraTab.XtraTabControl();
+            var first = new DevExpress.XtraTab.XtraTabPage { Name = "ShengQingBiao" };
+            var second = new DevExpress.XtraTab.XtraTabPage { Name = "SZFXSSZBB" };
+            tabs.TabPages.Add(first);
+            tabs.TabPages.Add(second);
+
+            RaldaZa.QD2013.TabPageBase.SelectPageByName(tabs, RaldaZa.QD2013.Sheets1.Instance.SZFXSSZBB);
+            Assert.Same(second, tabs.SelectedTabPage);
+
+            RaldaZa.QD2013.TabPageBase.SelectPageByName(tabs, "none");
+            Assert.Same(second, tabs.SelectedTabPage);
+        }
     }
 }
