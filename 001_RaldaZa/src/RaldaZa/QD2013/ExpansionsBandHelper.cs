@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
+using RaldaZa.Framework;
 using RaldaZa.QD2013;
 
 namespace RaldaZa.QD2013
@@ -124,7 +125,7 @@ namespace RaldaZa.QD2013
 
             visButton = _pageCntrol.PageControl.Controls.OfType<Control>().FirstOrDefault(x => x as TPageCntrol == null);
 
-            pages.Each(page =>
+            pages.ForEach(page =>
             {
                 // Re-enables pages that CloseViews disabled.
                 page.Enabled = true;
