@@ -3,18 +3,14 @@ using System.Windows.Forms;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
-using RaldaZa.QD2013.Utility;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraEditors.Repository;
 using RaldaZa.QD2013.QDCommon.Interface;
 using System.ComponentModel;
 using DevExpress.XtraBars;
-using RaldaZa.Extensions.QD2013.v1;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraGrid.Views.Grid;
-using RaldaZa.Extensions.QD2013.v1.Utility;
-using RaldaZa.Extensions.QD2013.v1.UIControls;
 
 namespace RaldaZa.QD2013.WorkSpace
 {

@@ -2,8 +2,6 @@ using RaldaZa.Framework.UIBase;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Common.Utility;
-using RaldaZa.QD2013.QDBusiness.Data;
 
 namespace RaldaZa.QD2013.WorkSpace.Controls
 {

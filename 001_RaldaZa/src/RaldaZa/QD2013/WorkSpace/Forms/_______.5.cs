@@ -8,7 +8,6 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
     using System.Windows.Forms;
     using RaldaZa.Framework.UIBase;
     using RaldaZa.QD2013.Model;
-    using RaldaZa.QD2013.Model.Enumerate;
     using RaldaZa.QD2013.QDBusiness;
     using RaldaZa.QD2013.QDCommon;
     using RaldaZa.QD2013.QdViewShare.Check;
@@ -23,10 +22,8 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
     using RaldaZa.Framework.Common;
     using RaldaZa.Framework.UIBase;
     using RaldaZa.QD2013.Model;
-    using RaldaZa.QD2013.Model.Enumerate;
     using RaldaZa.QD2013.QDBusiness;
     using RaldaZa.QD2013.QDBusiness.自动调价;
-    using RaldaZa.QD2013.QDBusiness.自动调价.界面;
     using RaldaZa.QD2013.QDCommon;
     using RaldaZa.QD2013.QdViewShare;
     using RaldaZa.QD2013.WorkSpace.Controls;
