@@ -12,9 +12,10 @@ using RaldaZa.QD2013.QdViewShare.Command;
 namespace RaldaZa.QD2013.DataProcess
 {
     /// <summary>
-    /// The main window's data provider (AppWorkspace.DataProvider, set by AppStart.Init): the open
-    /// document workspaces, opening, saving and calculating their documents, the recent files and the
-    /// record of saves.
+    /// The main window's data provider (AppWorkspace.DataProvider, set by AppStart.Init): the document
+    /// workspaces with an opened document (DocumentWorkspaces, by file name; a new blank workspace is
+    /// only the current one), opening, saving and calculating their documents, the recent files and
+    /// the record of saves.
     /// </summary>
     public class DataProvider:IDataProvider
     {
@@ -51,7 +52,7 @@ namespace RaldaZa.QD2013.DataProcess
 
         public string UnitName
         {
-            get { return Session.dataProvider == null ? null : Session.dataProvider.Properties[SessionData.用户信息] as string; }
+            get { return Session.dataProvider == null ? null : Session.dataProvider.Properties[SessionData.单位名称] as string; }
         }
 
         public Dictionary<string, IDocumentWorkspace> DocumentWorkspaces
@@ -91,7 +92,6 @@ namespace RaldaZa.QD2013.DataProcess
         {
             DocumentWorkspace documentWorkspace = new DocumentWorkspace();
             documentWorkspace.AppWorkspace = Global.AppWorkspace;
-            _documentWorkspaces.Add(Guid.NewGuid().ToString("N"), documentWorkspace);
             _currentDocumentWorkspace = documentWorkspace;
             return documentWorkspace;
         }
@@ -130,6 +130,7 @@ namespace RaldaZa.QD2013.DataProcess
             }
             DocumentWorkspace documentWorkspace = AddNewDocumentWorkspace();
             documentWorkspace.Document = document;
+            _documentWorkspaces[string.IsNullOrEmpty(document.FileName) ? Guid.NewGuid().ToString("N") : document.FileName] = documentWorkspace;
             if (addToMruList && !string.IsNullOrEmpty(document.FileName))
             {
                 AddHisFile(document.FileName);

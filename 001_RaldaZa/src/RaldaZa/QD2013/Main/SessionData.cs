@@ -9,5 +9,6 @@ namespace RaldaZa.QD2013.Main
         public const string 用户名 = "用户名";
         public const string 窗体字体大小 = "窗体字体大小";
         public const string 工号 = "工号";
+        public const string 单位名称 = "单位名称";
     }
 }

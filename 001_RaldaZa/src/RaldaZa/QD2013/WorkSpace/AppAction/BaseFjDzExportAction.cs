@@ -26,7 +26,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
 
         public bool CheckCl(IDocumentWorkspace workspace)
         {
-            var doc = workspace.CurrentDocument;//当前活动工作簿
+            var doc = workspace.Document;//当前活动工作簿
 
             return true;
         }

@@ -33,7 +33,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 			// InitializeComponent must run first: OptionInit and BandTlMain write to controls that
 			// only exist after it.
 			InitializeComponent();
-			OptionInit(workspace. CurDocument.JzzjOption );
+			OptionInit(workspace.Document.JzzjOption );
 			BandTlMain();
 			tlMain.CustomNodeCellEdit += new GetCustomNodeCellEditEventHandler(tlMain_CustomNodeCellEdit);
 			tlMain.NodeCellStyle += tlMain_NodeCellStyle;
@@ -430,7 +430,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 				}
 			};
 			loopNodes(tlMain.Nodes);
-			if (firstCheckDwCatalog != null) _workspace.CurDocument.Additional.SetActiveCatalog(firstCheckDwCatalog);
+			if (firstCheckDwCatalog != null) _workspace.Document.Additional.SetActiveCatalog(firstCheckDwCatalog);
 		}
 
 		private void btnCancel_Click(object sender, EventArgs e)

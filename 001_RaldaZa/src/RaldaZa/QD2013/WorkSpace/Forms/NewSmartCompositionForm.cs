@@ -277,7 +277,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 
             para.IsStageTwo = IsStageTwo;
 
-            if (Workspace.CurrentDocument.IsComplexDocument)
+            if (Workspace.Document.IsComplexDocument)
             {
                 try
                 {
