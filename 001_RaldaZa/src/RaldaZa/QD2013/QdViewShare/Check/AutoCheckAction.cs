@@ -74,7 +74,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check
                     MessageBox.Show("请添加检查方案!");
                     return;
                 }
-                this._helper = new ElementCheckHelper(workspace, _curPlan);
+                this._helper = new ElementCheckHelper(_curPlan, workspace);
                 if (ProgressReset != null)
                 {
                     ProgressReset();
@@ -159,7 +159,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check
         {
             // Control.Invoke runs the check on the form's thread and blocks the caller until it
             // ends. The form's handle must already exist.
-            this.HandleForm.Invoke(new Action(() => { DoCheckSync(this._helper); }));
+            this.HandleForm.Invoke(new System.Action(() => { DoCheckSync(this._helper); }));
         }
 
         /// <summary>
@@ -277,7 +277,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check
                 // also runs after cancellation or any other exception, and CheckFinished needs a
                 // handler.
                 _checkFinished = true;
-                this.HandleForm.Invoke(new Action(() => { CheckFinished(); }));
+                this.HandleForm.Invoke(new System.Action(() => { CheckFinished(); }));
             }
         }
         /// <summary>
@@ -306,7 +306,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check
                     }
                     // Each report is marshalled to the form's thread and blocks until it has been
                     // handled.
-                    HandleForm.Invoke(new Action(() => { SetCheckStatus(string.Format("{0}: {1} ", element.GetDisplayText(3), content)); }));
+                    HandleForm.Invoke(new System.Action(() => { SetCheckStatus(string.Format("{0}: {1} ", element.GetDisplayText(3), content)); }));
                 }
                 else
                 {
@@ -321,7 +321,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check
                             //不显示材料验证
                             break;
                         default:
-                            HandleForm.Invoke(new Action(() => { SetCheckStatus(string.Format("{0}: 检查结果没有问题。", element.GetDisplayText(3))); }));
+                            HandleForm.Invoke(new System.Action(() => { SetCheckStatus(string.Format("{0}: 检查结果没有问题。", element.GetDisplayText(3))); }));
                             break;
                     }
                 }
@@ -378,7 +378,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check
             finally
             {
                 _checkFinished = true;
-                this.HandleForm.Invoke(new Action(() => { CheckFinished(); }));
+                this.HandleForm.Invoke(new System.Action(() => { CheckFinished(); }));
             }
         }
 
@@ -560,7 +560,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check
             // The whole walk runs on the form's thread. A cancel before a catalog ends the walk
             // quietly. A cancel inside a catalog throws CheckCaccelException, which is not caught
             // here and reaches the caller through Invoke.
-            this.HandleForm.Invoke(new Action(() =>
+            this.HandleForm.Invoke(new System.Action(() =>
             {
                 var paths = this._helper.Plan.ScpoePaths;
 

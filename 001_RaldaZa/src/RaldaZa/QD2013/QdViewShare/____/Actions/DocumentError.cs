@@ -11,10 +11,28 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
    public  abstract class DocumentError
     {
        private int _Index = 0;
+       /// <summary>
+       /// CheckAndCrate builds an error this way and then sets Document and Workspace from its CheckArg.
+       /// </summary>
+       protected DocumentError()
+       {
+       }
        protected DocumentError(CheckArg arg)
        {
            this.Arg = arg;
        }
+
+       /// <summary>
+       /// 被分析的工程文档
+       /// </summary>
+       public Document Document { get; set; }
+
+       public IDocumentWorkspace Workspace { get; set; }
+
+       /// <summary>
+       /// 问题类型：0 表示没有问题（或已修复），大于 0 为各检查自己的问题编号。
+       /// </summary>
+       public int ErrType { get; set; }
        public abstract bool Operation();
        public abstract bool GetParams();
        public abstract void DefaultSet();

@@ -1,3 +1,4 @@
+using RaldaZa.QD2013.HistoryMementos;
 using System.Windows.Forms;
 using RaldaZa.UIControl;
 

@@ -1,3 +1,4 @@
+using RaldaZa.QD2013.HistoryMementos;
 using DevExpress.XtraTreeList.Nodes;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
