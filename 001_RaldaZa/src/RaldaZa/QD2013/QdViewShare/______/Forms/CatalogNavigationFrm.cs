@@ -1,13 +1,10 @@
 using System.Windows.Forms;
 using System.ComponentModel.Design;
 using System.ComponentModel;
-using RaldaZa.QD2013.Data.Core.ListingGroup.basic;
 using RaldaZa.QD2013.DataProcess;
 using RaldaZa.QD2013.BaseNavigation;
-using RaldaZa.Util;
 using RaldaZa.QD2013.TemplateCenter;
 using RaldaZa.QD2013.QdViewShare.基础数据导航.Interface;
-using RaldaZa.XxjUtil.Util;
 using RaldaZa.QD2013.Data.Core.Listing.Model;
 using RaldaZa.QD2013.Data;
 

@@ -1,9 +1,5 @@
 using ObjectsComparer;
 using System.Collections.Generic;
-using RaldaZa.QD2013.Common;
-using QB.Core.QbObject;
-using QdViewShare;
-using RaldaZa.QD2013.Model.Products;
 using RaldaZa.QD2013.QdViewShare.费用项调整.Services.Comparers;
 using RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审;
 using RaldaZa.QD2013.QdViewShare.费用项调整.FX;

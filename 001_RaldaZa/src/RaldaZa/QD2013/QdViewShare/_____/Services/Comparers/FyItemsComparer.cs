@@ -1,11 +1,7 @@
 using ObjectsComparer;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.QD2013.Common;
-using QB.Core.QbObject;
-using QdViewShare;
 using QB.Core.Services.Comparers;
-using RaldaZa.QD2013.Model.Products;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.费用项调整.FX;
 
