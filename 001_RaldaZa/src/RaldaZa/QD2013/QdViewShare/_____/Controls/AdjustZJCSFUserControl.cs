@@ -297,5 +297,10 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
         public void UncheckAll()
         {
         }
+
+        public TreeList GetTreeList()
+        {
+            return this.tlCompare;
+        }
     }
 }
