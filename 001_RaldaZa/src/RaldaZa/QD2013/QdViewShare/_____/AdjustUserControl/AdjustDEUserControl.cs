@@ -13,11 +13,9 @@ using DevExpress.Utils;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.费用项调整.Base;
 using RaldaZa.QD2013.QdViewShare.费用项调整.Controllers;
-using RaldaZa.QD2013.ViewControllers.ExcelReceiverControllers;
 using RaldaZa.UIControl;
 using System.Linq;
 using RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审;
-using RaldaZa.QD2013.QdViewShare.费用项调整.HistoryMementos;
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.AdjustUserControl {
     /// <summary>
     /// The panel for the compared bill items. Each tree node has a CHOSE check box. As an
