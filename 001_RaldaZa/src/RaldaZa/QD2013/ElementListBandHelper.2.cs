@@ -30,6 +30,18 @@ namespace RaldaZa.QD2013
         /// </summary>
         private Int32 _lockTreeListBuilder = 0;
 
+        protected ElementListBandHelper()
+        {
+        }
+
+        /// <summary>
+        /// 以要操作的TreeList创建; Band sets it again when it binds a list
+        /// </summary>
+        protected ElementListBandHelper(cxTreeList treeList)
+        {
+            this._treeList = treeList;
+        }
+
         /// <summary>
         /// 被派生类实现，用于获得IRuner实例
         /// </summary>

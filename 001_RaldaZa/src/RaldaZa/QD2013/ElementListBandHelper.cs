@@ -36,6 +36,30 @@ namespace RaldaZa.QD2013
         }
 
         /// <summary>
+        /// The view is set later through View.
+        /// </summary>
+        public ElementListBandHelper()
+        {
+        }
+
+        /// <summary>
+        /// 操作指定TreeList, the view is set later through View
+        /// </summary>
+        public ElementListBandHelper(cxTreeList treeList)
+            : base(treeList)
+        {
+        }
+
+        /// <summary>
+        /// 操作视图中的指定TreeList
+        /// </summary>
+        public ElementListBandHelper(cxTreeList treeList, TView view)
+            : base(treeList)
+        {
+            this.View = view;
+        }
+
+        /// <summary>
         /// 刷新工作区的活动视图
         /// </summary>
         /// <param name="isOnlyRepaint">是否只是重绘</param>

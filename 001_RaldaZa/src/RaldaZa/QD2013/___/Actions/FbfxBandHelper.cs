@@ -18,6 +18,14 @@ namespace RaldaZa.QD2013.工程量.Actions
     /// </summary>
     public class FbfxBandHelper : ElementListBandHelper<BillQuantityForm>
     {
+        /// <summary>
+        /// 操作工程量视图的项目树
+        /// </summary>
+        public FbfxBandHelper(cxTreeList treeList, BillQuantityForm view)
+            : base(treeList, view)
+        {
+        }
+
         #region 当前节点获取定额对象
         /// <summary>
         /// 定额取数对象

@@ -28,6 +28,17 @@ namespace RaldaZa.QD2013.消耗量.Actions
 	/// </summary>
 	public class XhlBandHelper : ElementListBandHelper<ConsumeCompositionsFrm>
 	{
+		public XhlBandHelper()
+		{
+		}
+
+		/// <summary>
+		/// 操作消耗量视图的工料机树
+		/// </summary>
+		public XhlBandHelper(cxTreeList treeList, ConsumeCompositionsFrm view)
+			: base(treeList, view)
+		{
+		}
 		
 		/// <summary>
 		/// Only a DGZJValue change pushes the unit price on to the next item.

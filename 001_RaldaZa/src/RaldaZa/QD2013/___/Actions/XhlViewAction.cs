@@ -18,6 +18,22 @@ namespace RaldaZa.QD2013.消耗量.Actions
 	public abstract class XhlViewAction : DocumentViewExpansionAction<ConsumeCompositionsFrm>
 	{
 		/// <summary>
+		/// 操作的消耗量视图
+		/// </summary>
+		protected ConsumeCompositionsFrm MainForm
+		{
+			get { return this.View; }
+		}
+
+		/// <summary>
+		/// 同 <see cref="MainForm"/>, as the workspace's expansion view
+		/// </summary>
+		protected IBaseExpansionView OperatingDocumentView
+		{
+			get { return this.View; }
+		}
+
+		/// <summary>
 		/// 获取工料机界面操作树,如果无工料机界面则为空
 		/// </summary>
 		public cxTreeList OperatingTreeList

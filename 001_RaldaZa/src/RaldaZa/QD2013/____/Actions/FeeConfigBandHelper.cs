@@ -16,6 +16,14 @@ namespace RaldaZa.QD2013.取费设置.Actions
     public class FeeConfigBandHelper : ElementListBandHelper<FeeConfigForm>
     {
         /// <summary>
+        /// 操作取费设置视图的一个费用树
+        /// </summary>
+        public FeeConfigBandHelper(cxTreeList treeList)
+            : base(treeList)
+        {
+        }
+
+        /// <summary>
         /// For an XmItem, both name field names show item.Mc. Every other element or field returns
         /// defvalue unchanged.
         /// </summary>

@@ -23,6 +23,14 @@ namespace RaldaZa.QD2013.材料汇总.Actions
     /// </summary>
     public class MaterialSummaryBandHelp : ElementListBandHelper<MaterialSummaryForm>
     {
+        /// <summary>
+        /// 操作材料汇总视图的材料树
+        /// </summary>
+        public MaterialSummaryBandHelp(cxTreeList treeList, MaterialSummaryForm view)
+            : base(treeList, view)
+        {
+        }
+
         #region 私有辅助
         /// <summary>
         /// tempData gathers each child's Clhz record, limited to the given field names.

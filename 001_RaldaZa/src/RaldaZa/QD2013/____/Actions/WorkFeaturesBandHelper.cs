@@ -12,6 +12,18 @@ namespace RaldaZa.QD2013.工作特征.Actions
     /// </summary>
     public class WorkFeaturesBandHelper : ElementListBandHelper<WorkFeaturesFrm>
     {
+        public WorkFeaturesBandHelper()
+        {
+        }
+
+        /// <summary>
+        /// 操作工作特征视图的特征树
+        /// </summary>
+        public WorkFeaturesBandHelper(cxTreeList treeList, WorkFeaturesFrm view)
+            : base(treeList, view)
+        {
+        }
+
         public override void DoAfterSeValue(Element element, string fieldname)
         {
             base.DoAfterSeValue(element,fieldname);

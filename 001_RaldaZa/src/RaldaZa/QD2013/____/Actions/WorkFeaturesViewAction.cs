@@ -14,6 +14,14 @@ namespace RaldaZa.QD2013.工作特征.Actions
     public abstract class WorkFeaturesViewAction : DocumentViewExpansionAction<WorkFeaturesFrm>
     {
         /// <summary>
+        /// 最近操作的工作特征视图: the view this command works on
+        /// </summary>
+        public WorkFeaturesFrm GetLastView()
+        {
+            return this.View;
+        }
+
+        /// <summary>
         /// Looked up from GetLastView() on each access, not cached.
         /// </summary>
         public cxTreeList OperatingTreeList

@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using RaldaZa.Framework.Common;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.工具类.ClHz;
+using RaldaZa.QD2013.材料汇总.Actions;
+using RaldaZa.UIControl;
+
+namespace RaldaZa.QD2013.材料汇总
+{
+    /// <summary>
+    /// 材料汇总视图: the materials of the whole document, summarized (ClHzUtils.GetClhzList), in a
+    /// tree bound through MaterialSummaryBandHelp. Its commands are the ClhzViewAction commands.
+    /// </summary>
+    public class MaterialSummaryForm : BaseDocumentExpansionView
+    {
+        private readonly cxTreeList tlItems;
+        private List<ClHzItem> _clHzList = new List<ClHzItem>();
+
+        public MaterialSummaryForm()
+        {
+            this.tlItems = new cxTreeList();
+            this.tlItems.Name = "tlItems";
+            this.tlItems.Dock = DockStyle.Fill;
+            this.Controls.Add(this.tlItems);
+            this.Text = "材料汇总";
+            this.BandHelper = new MaterialSummaryBandHelp(this.tlItems, this);
+        }
+
+        /// <summary>
+        /// 材料树的绑定
+        /// </summary>
+        public MaterialSummaryBandHelp BandHelper { get; private set; }
+
+        /// <summary>
+        /// 材料树
+        /// </summary>
+        public cxTreeList OperatingTreeList
+        {
+            get { return this.tlItems; }
+        }
+
+        /// <summary>
+        /// 显示的汇总材料, rebuilt by RefreshData
+        /// </summary>
+        public List<ClHzItem> ClHzList
+        {
+            get { return this._clHzList; }
+        }
+
+        public override void Init(IDocumentWorkspace workspace)
+        {
+            base.Init(workspace);
+            this.RefreshData();
+        }
+
+        /// <summary>
+        /// 重新汇总工程的材料并显示; without a document the tree is emptied
+        /// </summary>
+        public override void RefreshData()
+        {
+            if (this.Workspace == null || this.Workspace.Document == null)
+                this._clHzList = new List<ClHzItem>();
+            else
+                this._clHzList = ClHzUtils.GetClhzList(this.Workspace.Document);
+            this.BandHelper.Band(this.tlItems, this._clHzList);
+        }
+
+        public override void RefreshView(bool isOnlyRepaint = false)
+        {
+            if (isOnlyRepaint)
+                this.BandHelper.RepaintView();
+            else
+                this.RefreshData();
+        }
+    }
+
+    /// <summary>
+    /// 材料汇总 document view: each generated control is a new MaterialSummaryForm.
+    /// </summary>
+    public class MaterialSummaryExpansion : DocumentViewExpansion
+    {
+        public override Control GenerateControl()
+        {
+            return new MaterialSummaryForm();
+        }
+
+        public override string GetName()
+        {
+            return "材料汇总";
+        }
+    }
+
+    public class MaterialSummaryExpansions : IExpansionFactory<IDocumentViewExpansion>
+    {
+        /// <summary>
+        /// One shared instance, returned to every caller.
+        /// </summary>
+        private static readonly IDocumentViewExpansion[] expansions = new IDocumentViewExpansion[]
+        {
+            new MaterialSummaryExpansion()
+        };
+
+        public IDocumentViewExpansion[] GetExpansionInstances()
+        {
+            return expansions;
+        }
+    }
+}

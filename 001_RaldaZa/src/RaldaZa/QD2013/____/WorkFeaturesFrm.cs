@@ -1,0 +1,102 @@
+using System.Windows.Forms;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.Framework.Core;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.工作特征;
+using RaldaZa.UIControl;
+
+namespace RaldaZa.QD2013.WorkFeatures.Forms
+{
+    /// <summary>
+    /// 工作特征视图: the work features (XmTzItems) of the work item that is active in the document
+    /// workspace. Its commands are the WorkFeaturesViewAction commands.
+    /// </summary>
+    public class WorkFeaturesFrm : BaseDocumentExpansionView
+    {
+        private readonly WorkfeaturesTreelst _treeList;
+        private XmItem _xmItem;
+
+        public WorkFeaturesFrm()
+        {
+            this._treeList = new WorkfeaturesTreelst();
+            this._treeList.Name = "tlWorkFeatures";
+            this._treeList.Dock = DockStyle.Fill;
+            this.Controls.Add(this._treeList);
+            this.Text = "工作特征";
+        }
+
+        /// <summary>
+        /// 工作特征树
+        /// </summary>
+        public cxTreeList TreeList
+        {
+            get { return this._treeList; }
+        }
+
+        /// <summary>
+        /// 显示其工作特征的项目
+        /// </summary>
+        public XmItem XmItem
+        {
+            get { return this._xmItem; }
+            set
+            {
+                this._xmItem = value;
+                this.RefreshData();
+            }
+        }
+
+        /// <summary>
+        /// 分支的节点, null when the branch is not shown
+        /// </summary>
+        public TreeListNode GetTreeListBranchNode(WorkfeaturesTreelst.TreeBranch branch)
+        {
+            return this._treeList.GetBranchNode(branch);
+        }
+
+        /// <summary>
+        /// Follows the workspace's active work item from now on.
+        /// </summary>
+        public override void Init(IDocumentWorkspace workspace)
+        {
+            base.Init(workspace);
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.ActiveXmItemChanged += this.Workspace_ActiveXmItemChanged;
+        }
+
+        private void Workspace_ActiveXmItemChanged(object sender, EventArgs<XmItem> e)
+        {
+            this.XmItem = e.Arg;
+        }
+
+        public override void RefreshData()
+        {
+            this._treeList.ShowXmItem(this._xmItem);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
+            if (disposing && documentWorkspace != null)
+                documentWorkspace.ActiveXmItemChanged -= this.Workspace_ActiveXmItemChanged;
+            base.Dispose(disposing);
+        }
+    }
+
+    /// <summary>
+    /// 工作特征 work-item view: each generated control is a new WorkFeaturesFrm.
+    /// </summary>
+    public class WorkFeaturesExpansion : XmViewExpansion
+    {
+        public override Control GenerateControl()
+        {
+            return new WorkFeaturesFrm();
+        }
+
+        public override string GetName()
+        {
+            return "工作特征";
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013.Model;
+using RaldaZa.UIControl;
+
+namespace RaldaZa.QD2013.工作特征
+{
+    /// <summary>
+    /// 工作特征树: one top-level branch node per kind of content (its Tag is the TreeBranch); the
+    /// rows carry the work item in their XMBH cell, and each feature row carries its XmTzItem in Tag.
+    /// </summary>
+    public class WorkfeaturesTreelst : cxTreeList
+    {
+        /// <summary>
+        /// 树的分支
+        /// </summary>
+        public enum TreeBranch
+        {
+            工作特征
+        }
+
+        /// <summary>
+        /// 树的列
+        /// </summary>
+        public enum CoulmsValue
+        {
+            /// <summary>行所属的项目</summary>
+            XMBH
+        }
+
+        /// <summary>
+        /// Columns: the work item (hidden), the feature name and its value.
+        /// </summary>
+        public WorkfeaturesTreelst()
+        {
+            this.Columns.AddField(CoulmsValue.XMBH.ToString()).Visible = false;
+            this.Columns.AddField("MC").Caption = "特征";
+            this.Columns.AddField("Value").Caption = "特征值";
+        }
+
+        /// <summary>
+        /// 显示项目的工作特征; a null item or an item without features leaves only the branch row
+        /// </summary>
+        public void ShowXmItem(XmItem xmItem)
+        {
+            this.BeginUpdate();
+            try
+            {
+                this.Nodes.Clear();
+                if (xmItem == null)
+                    return;
+                TreeListNode branch = this.AppendNode(new object[] { xmItem, TreeBranch.工作特征.ToString(), null }, null, TreeBranch.工作特征);
+                if (xmItem.XmTz != null && xmItem.XmTz.XmTzItems != null)
+                {
+                    foreach (XmTzItem item in xmItem.XmTz.XmTzItems)
+                    {
+                        this.AppendNode(new object[] { xmItem, item.MC, item.Value }, branch, item);
+                    }
+                }
+                branch.Expanded = true;
+            }
+            finally
+            {
+                this.EndUpdate();
+            }
+        }
+
+        /// <summary>
+        /// 分支的节点, null when the branch is not shown
+        /// </summary>
+        public TreeListNode GetBranchNode(TreeBranch branch)
+        {
+            foreach (TreeListNode node in this.Nodes)
+            {
+                if (node.Tag is TreeBranch && (TreeBranch)node.Tag == branch)
+                    return node;
+            }
+            return null;
+        }
+    }
+}
