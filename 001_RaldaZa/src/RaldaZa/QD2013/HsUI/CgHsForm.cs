@@ -6,6 +6,7 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
 using DataProcess;
 using DataProcess.GlobalData;
+using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.HsUI
 {

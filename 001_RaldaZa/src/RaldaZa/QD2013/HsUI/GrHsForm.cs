@@ -9,6 +9,7 @@ using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
+using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.HsUI
 {

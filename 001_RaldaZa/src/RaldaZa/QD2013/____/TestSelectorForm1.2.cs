@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
+using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.基础单价 {
     public partial class TestSelectorForm1 : Form {

@@ -4,6 +4,7 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.XmProperty;
 using System;
 using System.Windows.Forms;
+using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.工程量.右键菜单窗体 {
     public partial class 清空标识窗体 : Form {

@@ -10,6 +10,7 @@ using RaldaZa.Framework.Common;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.XmProperty;
 using RaldaZa.QD2013.TemplateCenter;
+using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.工程量.右键菜单窗体 {
     /// <summary>

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
+using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.工程量.右键菜单窗体
 {

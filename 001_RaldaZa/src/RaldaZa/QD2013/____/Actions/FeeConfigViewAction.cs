@@ -15,6 +15,14 @@ namespace RaldaZa.QD2013.取费设置.Actions
     /// </summary>
     public abstract class FeeConfigViewAction : DocumentViewExpansionAction<BaseFeeConfigForm>
     {
+        /// <summary>
+        /// 操作的取费设置视图
+        /// </summary>
+        protected BaseFeeConfigForm DocumentView
+        {
+            get { return this.View; }
+        }
+
         public cxTreeList ZhfyTreeList { get { return DocumentView.ZhfyTreeList; } }
         public cxTreeList ZhdjTreeList { get { return DocumentView.Zhdj_TreeList; } }
         /// <summary>

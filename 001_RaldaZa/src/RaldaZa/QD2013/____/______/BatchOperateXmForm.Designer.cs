@@ -21,7 +21,7 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体 {
         private DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit2;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.GroupBox groupBox2;
-        private XmSelectionControl xmSelectionControl1;
+        private RaldaZa.UIControl.XmSelectionControl xmSelectionControl1;
         private System.Windows.Forms.GroupBox groupBox3;
         private DevExpress.XtraEditors.CheckEdit checkEdit2;
         private DevExpress.XtraEditors.CheckEdit checkEdit3;

@@ -1,8 +1,8 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.XmSelect;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.基础单价.右键菜单窗体
 {

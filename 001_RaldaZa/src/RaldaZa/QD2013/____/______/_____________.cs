@@ -1,6 +1,5 @@
 using BrightIdeasSoftware;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.XmSelect;
 using DevExpress.Spreadsheet;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -8,6 +7,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using System.ComponentModel;
 using System.Windows.Forms;
+using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.基础单价.右键菜单窗体
 {
