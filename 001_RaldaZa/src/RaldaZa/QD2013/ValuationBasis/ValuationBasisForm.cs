@@ -18,6 +18,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using RaldaZa.QD2013.Business;
 
 namespace RaldaZa.QD2013.ValuationBasis
 {

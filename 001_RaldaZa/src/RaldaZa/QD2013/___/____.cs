@@ -17,5 +17,13 @@ namespace RaldaZa.QD2013.工程量 {
         /// Single instance kept so only one copy of this expansion's state exists.
         /// </summary>
         static 预制构件 instance;
+
+        /// <summary>
+        /// 预制构件设置: each generated control is a new 预制构件设置窗体.
+        /// </summary>
+        public override System.Windows.Forms.Control GenerateControl()
+        {
+            return new RaldaZa.QD2013.工程量.Forms.预制构件设置窗体();
+        }
     }
 }

@@ -24,7 +24,7 @@ namespace RaldaZa.QD2013.工作特征 {
         /// Explicit implementation: the expansions are reachable only through the factory
         /// interface.
         /// </summary>
-        IXmViewExpansion[] IExpansionFactory<IXmViewExpansion>.CreateExpansions()
+        IXmViewExpansion[] IExpansionFactory<IXmViewExpansion>.GetExpansionInstances()
         {
             return expansions;
         }

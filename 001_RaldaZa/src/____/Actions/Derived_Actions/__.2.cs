@@ -5,6 +5,7 @@ using RaldaZa.QD2013.Model;
 using 费用编辑.Forms;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013.费用编辑.Actions.TreeListOperation;
 
 
 

@@ -7,6 +7,7 @@ using DevExpress.Utils;
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using RaldaZa.QD2013.TreeListOperation;
 
 namespace 费用编辑.Actions.Derived_Actions
 {

@@ -7,6 +7,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013.TreeListOperation;
+using RaldaZa.QD2013.费用编辑.Actions.TreeListOperation;
 
 namespace 费用编辑.Actions.Derived_Actions
 {

@@ -12,6 +12,7 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using System.Data.OleDb;
 using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013.XmlHelper;
 
 namespace RaldaZa.QD2013.Consumption.Forms
 {

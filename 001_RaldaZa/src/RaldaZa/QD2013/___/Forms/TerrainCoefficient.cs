@@ -6,6 +6,7 @@ using RaldaZa.QD2013.Model.地形系数;
 using RaldaZa.UIControl;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Columns;
+using RaldaZa.QD2013.工程量2.Control;
 
 namespace RaldaZa.QD2013.工程量.Forms
 {
