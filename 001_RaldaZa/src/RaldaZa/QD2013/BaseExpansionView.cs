@@ -520,7 +520,16 @@ namespace RaldaZa.QD2013
         /// <returns></returns>
         public virtual bool InvokeAction(object tag)
         {
-            return false;
+            // The tag of a bound menu item or button names its command; the workspace's action
+            // factory finds the action with that Cmd name and the view runs it. An empty tag, or one
+            // no action answers to, does nothing.
+            string cmd = tag as string;
+            if (string.IsNullOrEmpty(cmd))
+                return false;
+            IWorkspaceAction action = NewAction(cmd, 0);
+            if (action == null)
+                return false;
+            return PerformAction(action);
         }
 
         /// <summary>
