@@ -1,5 +1,7 @@
 using System.Linq;
+using System.Windows.Forms;
 using RaldaZa.Framework.UIBase.CustomComboBox;
+using RaldaZa.UIControl;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -34,6 +36,50 @@ namespace RaldaZa.Tests
                 Assert.False(box.GetItemChecked(0));
                 Assert.Equal(new[] { "名称" }, box.CheckBoxItems().Select(item => item.Description));
                 Assert.Equal("名称", box.Text);
+            }
+        }
+
+        private class WheelTree : cxTreeListPlus
+        {
+            public void Wheel(int delta)
+            {
+                this.OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, 0, 0, delta));
+            }
+        }
+
+        private static WheelTree TreeWithRows(int count)
+        {
+            var tree = new WheelTree();
+            tree.Columns.AddField("Name");
+            for (int i = 0; i < count; i++)
+                tree.AppendNode(new object[] { "row" + i }, null);
+            tree.TopVisibleNodeIndex = 10;
+            return tree;
+        }
+
+        [Fact]
+        public void TreeWheel_HandlerCancels_TreeDoesNotScroll()
+        {
+            using (var tree = TreeWithRows(60))
+            {
+                tree.OnMouseWheelScroll += (sender, e) => e.HandlerCancel = true;
+                tree.Wheel(-120);
+
+                Assert.Equal(10, tree.TopVisibleNodeIndex);
+            }
+        }
+
+        [Fact]
+        public void TreeWheel_HandlerLeavesEvent_TreeScrolls()
+        {
+            using (var tree = TreeWithRows(60))
+            {
+                int seenDelta = 0;
+                tree.OnMouseWheelScroll += (sender, e) => seenDelta = e.Delta;
+                tree.Wheel(-120);
+
+                Assert.Equal(-120, seenDelta);
+                Assert.True(tree.TopVisibleNodeIndex > 10);
             }
         }
     }

@@ -19,6 +19,23 @@ namespace RaldaZa.UIControl
 	/// </summary>
 	public class cxTreeListPlus:cxTreeList
 	{
+		/// <summary>
+		/// 滚轮事件: raised before the tree scrolls; a handler that sets HandlerCancel stops the scroll.
+		/// </summary>
+		public event System.EventHandler<MouseWheelEventArgs> OnMouseWheelScroll;
+
+		protected override void OnMouseWheel(MouseEventArgs e)
+		{
+			if (this.OnMouseWheelScroll != null)
+			{
+				MouseWheelEventArgs args = new MouseWheelEventArgs(e);
+				this.OnMouseWheelScroll(this, args);
+				if (args.HandlerCancel)
+					return;
+			}
+			base.OnMouseWheel(e);
+		}
+
 		#region 选择树根结点数
         /// <summary>
         /// 选择树根结点数
