@@ -276,5 +276,26 @@ namespace RaldaZa.Tests
             Assert.Null(settings.Items[1].变量);
             Assert.Empty(RaldaZa.QD2013.QDCommon.XmlConfigHelper<RaldaZa.QD2013.QDCommon.特殊变量精度>.GetXml(Path.Combine(_folder, "missing.xml")));
         }
+
+        [Fact]
+        public void QdTzZyHelper_ReadsTheFeatureToRationRulesAndTheirMatchGroups()
+        {
+            var path = Path.Combine(_folder, "QdTzZy.xml");
+            File.WriteAllText(path,
+                "<QdTzZy><QdTzZyItem><BH>010101001</BH><MC>平整场地</MC><ZjItems><ZjItem><Name>土壤类别</Name><Value>一类</Value>" +
+                "<TzMatchItems><TzMatchItem><Name>a_b</Name><Match>X</Match></TzMatchItem><TzMatchItem><Name>c</Name><Match>Y</Match></TzMatchItem></TzMatchItems>" +
+                "<DeItems><DeItem><BH>1-1</BH><Match>X</Match><IsDefaultZc>true</IsDefaultZc></DeItem></DeItems></ZjItem></ZjItems></QdTzZyItem></QdTzZy>");
+
+            var helper = new RaldaZa.QD2013.QDCommon.QdTzZyHelper();
+            helper.Load(path);
+
+            var item = Assert.Single(helper.Items);
+            Assert.Equal("010101001", item.BH);
+            var rule = Assert.Single(helper.QdTzZyItems).ZjItems.Single();
+            Assert.True(rule.DeItems.Single().IsDefaultZc);
+            var dict = RaldaZa.QD2013.QDCommon.QdTzZyUtils.GetStandardDict(rule.TzMatchItems, "1+2+3");
+            Assert.Equal("1+2", dict["X"]);
+            Assert.Equal("3", dict["Y"]);
+        }
     }
 }

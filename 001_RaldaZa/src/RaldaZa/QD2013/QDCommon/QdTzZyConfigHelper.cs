@@ -10,6 +10,8 @@ namespace RaldaZa.QD2013.QDCommon
     /// </summary>
     public class QdTzZyHelper : XmlConfigHelper<QdTzZyItem>
     {
+        public List<QdTzZyItem> QdTzZyItems { get; set; }
+
         public override void Load(XElement element)
         {
             base.Load(element);
