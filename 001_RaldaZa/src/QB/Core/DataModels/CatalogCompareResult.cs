@@ -1,4 +1,4 @@
-using QB.Fx.Comparer;
+using ObjectsComparer;
 using QB.Model;
 using System;
 using System.Collections.Generic;
@@ -17,6 +17,11 @@ namespace QB.Core.DataModels
 
         //目标位置
         public string TargetPosition { get; set; }
+
+        /// <summary>
+        /// 比较结果类型
+        /// </summary>
+        public CatalogCompareResultTypes ResultType { get; set; }
 
         /// <summary>
         /// 子项
