@@ -297,5 +297,17 @@ namespace RaldaZa.Tests
             Assert.Equal("1+2", dict["X"]);
             Assert.Equal("3", dict["Y"]);
         }
+
+        [Fact]
+        public void DeBhMatchHelper_MatchesRationCodesAgainstItsCodePattern()
+        {
+            var helper = new RaldaZa.QD2013.QDCommon.DeBhMatchHelper();
+            helper.Load(System.Xml.Linq.XElement.Parse("<debhMatch><Specialty>市政</Specialty><Pattern>D?-*</Pattern><Ration>市政2018</Ration></debhMatch>"));
+
+            Assert.Equal("市政2018", helper.GetRationByBh("D1-12", "通用"));
+            Assert.Equal("市政", helper.GetSpecialtyByBh("D3-1"));
+            Assert.Equal("通用", helper.GetRationByBh("D12-1", "通用"));
+            Assert.Equal("", helper.GetSpecialtyByBh("AD1-1"));
+        }
     }
 }
