@@ -9,14 +9,8 @@ namespace RaldaZa.QD2013.Model
     /// </summary>
     partial class Document
     {
-        private readonly DocumentDirtyFlags _dirtyFlags = new DocumentDirtyFlags();
         private readonly DocumentDataPacket _dataPacket = new DocumentDataPacket();
         private readonly List<WjtzXm> _wjtzXms = new List<WjtzXm>();
-
-        public DocumentDirtyFlags DirtyFlags
-        {
-            get { return _dirtyFlags; }
-        }
 
         public DocumentDataPacket DataPacket
         {
@@ -35,11 +29,6 @@ namespace RaldaZa.QD2013.Model
         /// The catalog of project types of the document; null when it has none.
         /// </summary>
         public GcCatalog GcTypeCatalog { get; set; }
-
-        /// <summary>
-        /// The title the main window shows for the document.
-        /// </summary>
-        public string TitleDisplay { get; set; }
 
         /// <summary>
         /// The template (模板) the document was created from; null for one opened from its own file.
