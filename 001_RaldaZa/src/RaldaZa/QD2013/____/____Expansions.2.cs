@@ -16,14 +16,15 @@ namespace RaldaZa.QD2013.工作特征 {
             new 结构类型Expansion(),
             new 地上面积Expansion(),
             new 地下面积Expansion(),
-            new 非建筑面积Expansion()
+            new 非建筑面积Expansion(),
+            new RaldaZa.QD2013.WorkFeatures.Forms.WorkFeaturesExpansion()
         };
 
         /// <summary>
         /// Explicit implementation: the expansions are reachable only through the factory
         /// interface.
         /// </summary>
-        IXmViewExpansion[] IExpansionFactory<IXmViewExpansion>.CreateExpansions()
+        IXmViewExpansion[] IExpansionFactory<IXmViewExpansion>.GetExpansionInstances()
         {
             return expansions;
         }
