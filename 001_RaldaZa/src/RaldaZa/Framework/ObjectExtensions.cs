@@ -91,15 +91,6 @@ namespace RaldaZa.Framework
         }
 
         /// <summary>
-        /// Runs the action on every item, in order.
-        /// </summary>
-        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
-        {
-            foreach (T item in items)
-                action(item);
-        }
-
-        /// <summary>
         /// The items of both arrays in order, without nulls and without repeats.
         /// </summary>
         public static T[] CombineExcNull<T>(this T[] first, T[] second)
