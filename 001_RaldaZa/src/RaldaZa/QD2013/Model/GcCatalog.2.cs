@@ -395,7 +395,7 @@ namespace RaldaZa.QD2013.Model
         {
             // Touches only the top-level items of each list, and only this catalog unless
             // isEachChidCatalog is set.
-            this.ForEachXmLists(list => list.DataItems.ForEach(p => p.Calced = calced), isEachChidCatalog);
+            this.ForEachXmLists(list => list.ForEach(p => p.Calced = calced), isEachChidCatalog);
         }
         #region GetHlItems
         /// <summary>
@@ -522,11 +522,11 @@ namespace RaldaZa.QD2013.Model
                 {
                     if (isChildHls)
                     {
-                        xm.HLItems.ForEachAll(loopAction);
+                        xm.HLItems.ForEachElements(loopAction, true);
                     }
                     else
                     {
-                        xm.HLItems.DataItems.ForEach(loopAction);
+                        xm.HLItems.ForEach(loopAction);
                     }
                 }
             }, listType, true, isEachChidCatalog);
@@ -559,11 +559,11 @@ namespace RaldaZa.QD2013.Model
             {
                 if (isRecursion)
                 {
-                    list.ForEachAll(loopAction);
+                    list.ForEachElements(loopAction, true);
                 }
                 else
                 {
-                    list.DataItems.ForEach(loopAction);
+                    list.ForEach(loopAction);
                 }
             }, listType, isEachChidCatalog);
             #endregion
@@ -633,11 +633,11 @@ namespace RaldaZa.QD2013.Model
                 {
                     if (isRecursion)
                     {
-                        fees.ForEachRecursion(loopAction);
+                        fees.ForEachElements(loopAction, true);
                     }
                     else
                     {
-                        fees.DataItems.ForEach(loopAction);
+                        fees.ForEach(loopAction);
                     }
                 }
             }, isEachChidCatalog);
@@ -743,10 +743,10 @@ namespace RaldaZa.QD2013.Model
             if (this.GType == GcType.GCLITEM && !this.IsNew)
             {
                 // Only the first Mbfy table and, within it, only the first HL item are reset.
-                var decData = this.FyTables.Find(p => p.TableTypeEnum == FyTableType.Mbfy);
-                if (decData != null && decData.DataItems.Count > 0)
+                var decData = this.FyTables.Find(p => p.FyType == FyTableType.Mbfy);
+                if (decData != null && decData.FyItems.Count > 0)
                 {
-                    var targetdata = decData.DataItems.Find(p => p.HL);
+                    var targetdata = decData.FyItems.Find(p => p.HL);
                     if (targetdata != null)
                     {
                         targetdata.SetCalcedFalse();
@@ -820,13 +820,13 @@ namespace RaldaZa.QD2013.Model
             switch (type)
             {
                 case FyListType.ItemFy:
-                    return this.FyTables.DataItems.FirstOrDefault(p => p.TableTypeEnum == FyTableType.Mbfy);
+                    return this.FyTables.FirstOrDefault(p => p.TableTypeEnum == FyTableType.Mbfy);
                 case FyListType.ItemHl:
-                    return this.FyTables.DataItems.FirstOrDefault(p => p.SynTypeEnum == FeesType.HL);
+                    return this.FyTables.FirstOrDefault(p => p.SynTypeEnum == FeesType.HL);
                 case FyListType.MbfyHl:
                     // Requires a Mbfy table; unlike the two cases above, this one does not fall
                     // back to null.
-                    return this.FyTables.First(p => p.TableTypeEnum == FyTableType.Mbfy).ChildList.DataItems.FirstOrDefault(p => p.SynTypeEnum == FeesType.HL);
+                    return this.FyTables.First(p => p.FyType == FyTableType.Mbfy).ChildList.DataItems.FirstOrDefault(p => p.SynTypeEnum == FeesType.HL);
                 default:
                     // Any other list type throws, with the type name as the message.
                     throw new Exception(type.ToString());
@@ -841,7 +841,7 @@ namespace RaldaZa.QD2013.Model
         public virtual FyList GetFyItems(FyTableType type)
         {
             #region
-            return this.FyTables.DataItems.FirstOrDefault(p => p.TableTypeEnum == type);
+            return this.FyTables.FirstOrDefault(p => p.TableTypeEnum == type);
             #endregion
         }
 
@@ -1063,7 +1063,7 @@ namespace RaldaZa.QD2013.Model
         public FyTable FindMbsyx(long sy)
         {
             #region
-            return this.FyTables.DataItems.FirstOrDefault(p => p.SY == sy);
+            return this.FyTables.FirstOrDefault(p => p.SY == sy);
             #endregion
         }
 
@@ -1399,7 +1399,7 @@ namespace RaldaZa.QD2013.Model
             #region
             var set = new List<string>();
             // Requires a Mbfy table. Codes are distinct and kept in first-seen order.
-            var decData = this.FyTables.First(p => p.TableTypeEnum == FyTableType.Mbfy);
+            var decData = this.FyTables.First(p => p.FyType == FyTableType.Mbfy);
             decData.ForEachItems(p =>
             {
                 if (p.QyglfSet != null)
@@ -1465,7 +1465,7 @@ namespace RaldaZa.QD2013.Model
             if (fees == null) return;
             // The first item with a matching BL, ignoring case, is set. A missing table or item
             // changes nothing.
-            var item = fees.DataItems.FirstOrDefault(p => string.Equals(p.BL, fyitemBL, StringComparison.OrdinalIgnoreCase));
+            var item = fees.FirstOrDefault(p => string.Equals(p.BL, fyitemBL, StringComparison.OrdinalIgnoreCase));
             if (item != null)
                 item.ZDHJ = je;
             #endregion
@@ -1486,16 +1486,16 @@ namespace RaldaZa.QD2013.Model
             // 2, they give 17.
             if (fytable == null) return;
             if (isClear)
-                fytable.DataItems.ForEach(p => p.ZDHJ = 0);
+                fytable.FyItems.ForEach(p => p.ZDHJ = 0);
             var children = this.GetCatalogs();
             if (children == null) return;
             foreach (var catalog in children.Cast<GcCatalog>())
             {
-                var child = catalog.GetFyItems(fytable.TableTypeEnum);
+                var child = catalog.GetFyItems(fytable.FyType);
                 if (child == null) continue;
-                foreach (var item in child.DataItems)
+                foreach (var item in child)
                 {
-                    var target = fytable.DataItems.FirstOrDefault(p => string.Equals(p.BL, item.BL, StringComparison.OrdinalIgnoreCase));
+                    var target = fytable.FyItems.FirstOrDefault(p => string.Equals(p.BL, item.BL, StringComparison.OrdinalIgnoreCase));
                     if (target != null)
                         target.ZDHJ += item.ZDHJ;
                 }
@@ -1803,10 +1803,10 @@ namespace RaldaZa.QD2013.Model
             // reset as in ResetFyTableFl.
             if (this.GType == GcType.GCLITEM && !this.IsNew)
             {
-                var decData = this.FyTables.Find(p => p.TableTypeEnum == FyTableType.Mbfy);
-                if (decData != null && decData.DataItems.Count > 0)
+                var decData = this.FyTables.Find(p => p.FyType == FyTableType.Mbfy);
+                if (decData != null && decData.FyItems.Count > 0)
                 {
-                    var targetdata = decData.DataItems.Find(p => p.HL);
+                    var targetdata = decData.FyItems.Find(p => p.HL);
                     if (targetdata != null)
                     {
                         targetdata.SetCalcedFalse();
@@ -1838,7 +1838,7 @@ namespace RaldaZa.QD2013.Model
             #region
             if (this.FyTables == null) return;
             // Only the first Mbfy table is freed. Without fee tables nothing happens.
-            var dl = this.FyTables.FirstOrDefault(p => p.TableTypeEnum == FyTableType.Mbfy);
+            var dl = this.FyTables.FirstOrDefault(p => p.FyType == FyTableType.Mbfy);
             if (dl != null)
             {
                 dl.FreeFyDeTable();
@@ -1899,7 +1899,7 @@ namespace RaldaZa.QD2013.Model
         public double GetBaseKzjValue(AdjustValueType type)
         {
             #region
-            return this.FyTables.First(p => p.TableTypeEnum == FyTableType.Mbfy).ZJF;
+            return this.FyTables.First(p => p.FyType == FyTableType.Mbfy).ZJF;
             #endregion
 
         }
