@@ -31,14 +31,14 @@ namespace RaldaZa.QD2013.Model
 
         public GcProp AddProp(string mc, string value)
         {
-            var add = new GcProp { Mc = mc, Value = value };
+            var add = new GcProp { MC = mc, Value = value };
             Add(add);
             return add;
         }
 
         public GcProp AddProp(string name, string mc, string value)
         {
-            var add = new GcProp { Name = name, Mc = mc, Value = value };
+            var add = new GcProp { Name = name, MC = mc, Value = value };
             Add(add);
             return add;
         }
