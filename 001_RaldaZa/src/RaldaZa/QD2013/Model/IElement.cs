@@ -36,6 +36,14 @@ namespace RaldaZa.QD2013.Model
     public interface IElementEnumerable : System.Collections.IEnumerable
     {
         EnumerableType GetEType();
+    }
+
+    /// <summary>
+    /// An element that holds catalogs below it (GcCatalog).
+    /// </summary>
+    public interface IGcCatalogEnumerable
+    {
+        IGcCatalogList GetCatalogs();
     }    
 
     public interface ICanCalcItem
