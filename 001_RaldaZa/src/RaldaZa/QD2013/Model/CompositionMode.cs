@@ -3,10 +3,11 @@ using System;
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>
-    /// How a bill item was composed (XmItem.CompositionMode); no mode is named by the program's
-    /// code, so an item reads as 0 until one is set.
+    /// How a bill item was composed (XmItem.CompositionMode). The program's code names no mode;
+    /// None is the value of an item none was set for.
     /// </summary>
     public enum CompositionMode
     {
+        None = 0,
     }
 }
