@@ -15,6 +15,19 @@ namespace RaldaZa.QD2013.Model.Analyze
             Add(rules);
         }
 
+        /// <summary>
+        /// 正在匹配的元素（匹配规则前设置）
+        /// </summary>
+        public IAnalzeElement Element { get; set; }
+
+        /// <summary>
+        /// 清空已登记的规则
+        /// </summary>
+        public void Clear()
+        {
+            _dictionary.Clear();
+        }
+
         public void Add(IEnumerable<QdAnalzeItem> rules)
         {
             foreach (var item in rules)

@@ -88,6 +88,17 @@ namespace RaldaZa.QD2013.Model.定额勘误
         {
         }
         
+        #region MC
+        /// <summary>
+        /// 勘误文件名称
+        /// </summary>
+        public string MC
+        {
+            get { return this.GetPropertyValue(x => x.MC, ""); }
+            set { this.SetPropertyValue(x => x.MC, value); }
+        }
+        #endregion
+
         #region IsExecuted
         public bool IsExecuted
         {

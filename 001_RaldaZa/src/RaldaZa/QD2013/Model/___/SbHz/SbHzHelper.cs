@@ -72,7 +72,7 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
         {
             // Empties the duplicate table and the list before summarising, so the result is a full
             // rebuild. The base run then always gets isClear false and ignoreTempFx true.
-            this.ClearHashTable();
+            this.SbHzList.ClearHashTable();
             this.SbHzList.Clear();
             this.HzDir(gcCatalog, false, true);
         }
