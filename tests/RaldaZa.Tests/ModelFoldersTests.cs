@@ -1,4 +1,5 @@
 using RaldaZa.QD2013.Model.工具类;
+using RaldaZa.QD2013.Model.工具类.ClHz;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -22,6 +23,37 @@ namespace RaldaZa.Tests
             Assert.False(FuncUtils.BhInRange("X3", "X12", "X2"));
             Assert.True(FuncUtils.BhInRange("X3", "X3", "X3"));
             Assert.False(FuncUtils.BhInRange(null, "X3", "X3"));
+        }
+
+        [Fact]
+        public void ClHzOptionCopy_TakesEverySettingAndKeepsItsOwnConditionTable()
+        {
+            var defaults = new ClHzOption { IsOnlyJjcl = true, Filter = "LB=1", SLDQ = "华东地区", YZGJ = true, CITYJSJ = "2024" };
+            defaults.HzConditions[0] = new HzCondition { ApplyFor = ClSource.Feature };
+            var option = new ClHzOption();
+
+            option.Copy(defaults);
+            option.HzConditions[1] = new HzCondition();
+
+            Assert.True(option.IsOnlyJjcl);
+            Assert.Equal("LB=1", option.Filter);
+            Assert.Equal("华东地区", option.SLDQ);
+            Assert.True(option.YZGJ);
+            Assert.Equal("2024", option.CITYJSJ);
+            Assert.Same(defaults.HzConditions[0], option.HzConditions[0]);
+            Assert.Single(defaults.HzConditions);
+            option.Copy(null);
+            Assert.Equal("LB=1", option.Filter);
+        }
+
+        [Fact]
+        public void OrderDescriptor_MaterialCodeOrdersByNumberAndEmptyOrdersByNothing()
+        {
+            Assert.Equal(ClOrder.Bh, OrderDescriptor.OrderTypeToClOrder(OrderDescriptor.OrderType.材料编码));
+            var empty = OrderDescriptor.Empty;
+            Assert.Equal(ClOrder.None, empty.OrderField);
+            empty.OrderField = ClOrder.Mc;
+            Assert.Equal(ClOrder.None, OrderDescriptor.Empty.OrderField);
         }
     }
 }
