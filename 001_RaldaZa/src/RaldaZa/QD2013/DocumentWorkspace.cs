@@ -84,6 +84,22 @@ namespace RaldaZa.QD2013
 
         public static readonly System.DateTime NeverSavedDateTime;
 
+        /// <summary>
+        /// Builds the parts of the form its members read: the views panel holding the tab control of
+        /// the views, the undo history and the location stack.
+        /// </summary>
+        public DocumentWorkspace()
+        {
+            this.pnlViews = new System.Windows.Forms.Panel();
+            this.pnlViews.Dock = System.Windows.Forms.DockStyle.Fill;
+            this._tcExpansions = new DevExpress.XtraTab.XtraTabControl();
+            this._tcExpansions.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlViews.Controls.Add(this._tcExpansions);
+            this.Controls.Add(this.pnlViews);
+            this.History = new HistoryStack();
+            this.Locations = new LocationStack();
+        }
+
         #region 方法
         private void ElementNotifyOnHandler(RaldaZa.QD2013.Model.Element element, RaldaZa.QD2013.QDBusiness.Notify.ElementNotifyType notifytype, System.DateTime dt, bool addIntoRyjxx = true) {
         }
