@@ -13,6 +13,7 @@ using RaldaZa.QD2013.QDDesktop.Forms;
 using RaldaZa.QD2013.QDLock;
 using RaldaZa.QD2013.QDLock.Zbqd;
 using MyIdentInfo = RaldaZa.QD2013.QDLock.Zbqd.MyIdentInfo;
+using Log = RaldaZa.QD2013.Main.Log;
 using DevExpress.XtraTreeList.Nodes;
 using Microsoft.VisualBasic;
 using Microsoft.Win32;

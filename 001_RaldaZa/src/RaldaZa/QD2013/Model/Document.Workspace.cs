@@ -9,14 +9,8 @@ namespace RaldaZa.QD2013.Model
     /// </summary>
     partial class Document
     {
-        private readonly DocumentDirtyFlags _dirtyFlags = new DocumentDirtyFlags();
         private readonly DocumentDataPacket _dataPacket = new DocumentDataPacket();
         private readonly List<WjtzXm> _wjtzXms = new List<WjtzXm>();
-
-        public DocumentDirtyFlags DirtyFlags
-        {
-            get { return _dirtyFlags; }
-        }
 
         public DocumentDataPacket DataPacket
         {
@@ -37,18 +31,11 @@ namespace RaldaZa.QD2013.Model
         public GcCatalog GcTypeCatalog { get; set; }
 
         /// <summary>
-        /// The title the main window shows for the document.
+        /// Whether the document was created from a template (模板, NewKind Template or FileTemplate).
         /// </summary>
-        public string TitleDisplay { get; set; }
-
-        /// <summary>
-        /// The template (模板) the document was created from; null for one opened from its own file.
-        /// </summary>
-        public string MbFileName { get; set; }
-
         public bool IsOpenFromMb()
         {
-            return !string.IsNullOrEmpty(MbFileName);
+            return this.NewKind == NewDocKind.Template || this.NewKind == NewDocKind.FileTemplate;
         }
 
         /// <summary>
