@@ -332,6 +332,16 @@ namespace RaldaZa.QD2013
       void ShowArea(string areaName);
 
       bool CheckExistGcTypeCatalog();
+
+      /// <summary>
+      /// The workspace form's own data (Control.Tag).
+      /// </summary>
+      object Tag { get; set; }
+
+      /// <summary>
+      /// Brings the workspace form to the front (Form.Activate).
+      /// </summary>
+      void Activate();
     }
 
     /// <summary>
