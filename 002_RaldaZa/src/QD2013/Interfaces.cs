@@ -62,6 +62,18 @@ namespace RaldaZa.QD2013
     {
       IDocumentWorkspace ActiveDocumentWorkspace { get; set; }
 
+      /// <summary>
+      /// The workspace of the active document form, else the blank placeholder workspace.
+      /// </summary>
+      IDocumentWorkspace GetActiveDocumentWorkspace();
+
+      /// <summary>
+      /// Shows the text in the window's status bar.
+      /// </summary>
+      void SetAppStatus(string status);
+
+      Form AsForm();
+
         Form MainForm { get; }
 
       Form FindForm();

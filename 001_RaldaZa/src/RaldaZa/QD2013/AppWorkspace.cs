@@ -583,7 +583,7 @@ namespace RaldaZa.QD2013
                 }
             }
         }
-        private IDocumentWorkspace GetActiveDocumentWorkspace()
+        public IDocumentWorkspace GetActiveDocumentWorkspace()
         {
             IDocumentWorkspace result;
             // Falls back to the placeholder workspace, which may be null.
@@ -2133,6 +2133,14 @@ namespace RaldaZa.QD2013
                 }
             }
             return value;
+        }
+        public void SetAppStatus(string status)
+        {
+            this.lbStatus.Text = status;
+        }
+        public Form AsForm()
+        {
+            return this;
         }
         /// <summary>
         /// The main window of the product's workspaces: this window.
