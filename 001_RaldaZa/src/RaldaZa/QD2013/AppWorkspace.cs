@@ -13,6 +13,7 @@ using RaldaZa.QD2013.QDDesktop.Forms;
 using RaldaZa.QD2013.QDLock;
 using RaldaZa.QD2013.QDLock.Zbqd;
 using MyIdentInfo = RaldaZa.QD2013.QDLock.Zbqd.MyIdentInfo;
+using Log = RaldaZa.QD2013.Main.Log;
 using DevExpress.XtraTreeList.Nodes;
 using Microsoft.VisualBasic;
 using Microsoft.Win32;
@@ -582,7 +583,7 @@ namespace RaldaZa.QD2013
                 }
             }
         }
-        private IDocumentWorkspace GetActiveDocumentWorkspace()
+        public IDocumentWorkspace GetActiveDocumentWorkspace()
         {
             IDocumentWorkspace result;
             // Falls back to the placeholder workspace, which may be null.
@@ -2132,6 +2133,14 @@ namespace RaldaZa.QD2013
                 }
             }
             return value;
+        }
+        public void SetAppStatus(string status)
+        {
+            this.lbStatus.Text = status;
+        }
+        public Form AsForm()
+        {
+            return this;
         }
         /// <summary>
         /// The main window of the product's workspaces: this window.
