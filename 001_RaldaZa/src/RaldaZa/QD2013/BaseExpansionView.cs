@@ -529,6 +529,11 @@ namespace RaldaZa.QD2013
             IWorkspaceAction action = NewAction(cmd, 0);
             if (action == null)
                 return false;
+            // A view action (DocumentViewExpansionAction<TView>) works on the view that offers it:
+            // its View is set to this view when this view is a TView.
+            PropertyInfo viewProperty = action.GetType().GetProperty("View");
+            if (viewProperty != null && viewProperty.CanWrite && viewProperty.PropertyType.IsInstanceOfType(this))
+                viewProperty.SetValue(action, this, null);
             return PerformAction(action);
         }
 
