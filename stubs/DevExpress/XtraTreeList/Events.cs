@@ -382,6 +382,26 @@ namespace DevExpress.XtraTreeList
 
     public delegate void CompareNodeValuesEventHandler(object sender, CompareNodeValuesEventArgs e);
 
+    /// <summary>Custom sorting of two nodes by a column: a handler sets Result and Handled.</summary>
+    public class CustomColumnSortEventArgs : EventArgs
+    {
+        public CustomColumnSortEventArgs(TreeListNode node1, TreeListNode node2, object value1, object value2, TreeListColumn column, Data.ColumnSortOrder sortOrder)
+        {
+            Node1 = node1; Node2 = node2; Value1 = value1; Value2 = value2; Column = column; SortOrder = sortOrder;
+        }
+
+        public TreeListNode Node1 { get; private set; }
+        public TreeListNode Node2 { get; private set; }
+        public object Value1 { get; private set; }
+        public object Value2 { get; private set; }
+        public TreeListColumn Column { get; private set; }
+        public Data.ColumnSortOrder SortOrder { get; private set; }
+        public int Result { get; set; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void CustomColumnSortEventHandler(object sender, CustomColumnSortEventArgs e);
+
     public class FilterNodeEventArgs : NodeEventArgs
     {
         public FilterNodeEventArgs(TreeListNode node) : base(node) { }

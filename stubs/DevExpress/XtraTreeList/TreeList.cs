@@ -121,6 +121,7 @@ namespace DevExpress.XtraTreeList
         public event NodeChangedEventHandler NodeChanged;
         public event EventHandler SelectionChanged;
         public event CompareNodeValuesEventHandler CompareNodeValues;
+        public event CustomColumnSortEventHandler CustomColumnSort;
         public event FilterNodeEventHandler FilterNode;
         public event ColumnWidthEventHandler ColumnWidthChanged;
         public event EventHandler NodesReloaded;
@@ -854,6 +855,12 @@ namespace DevExpress.XtraTreeList
         private int CompareValues(TreeListNode x, TreeListNode y, TreeListColumn column)
         {
             object a = x.GetValue(column), b = y.GetValue(column);
+            if (CustomColumnSort != null)
+            {
+                var custom = new CustomColumnSortEventArgs(x, y, a, b, column, column.SortOrder == SortOrder.Descending ? Data.ColumnSortOrder.Descending : Data.ColumnSortOrder.Ascending);
+                CustomColumnSort(this, custom);
+                if (custom.Handled) return custom.Result;
+            }
             if (CompareNodeValues != null)
             {
                 var e = new CompareNodeValuesEventArgs(x, y, a, b, column, column.SortOrder == SortOrder.Descending ? Data.ColumnSortOrder.Descending : Data.ColumnSortOrder.Ascending);
