@@ -21,9 +21,8 @@ namespace RaldaZa.QD2013.材料汇总.Actions
         {
             get
             {
-                // Resolved through the current form on every read, so it always follows whichever
-                // tree list is operating at that moment.
-                return Document.CurrentFuatileBaseForm.OperatingTreeList;
+                // The material tree of the view this command works on, read on every access.
+                return this.View.OperatingTreeList;
             }
         }
 
@@ -80,9 +79,8 @@ namespace RaldaZa.QD2013.材料汇总.Actions
         {
             get
             {
-                // The workspace must be a WorkSpace, otherwise the as-cast yields null and this
-                // throws.
-                return (workspace as WorkSpace).document;
+                // The document of the workspace of the view this command works on.
+                return this.View.GetWorkspace().Document;
             }
         }
 
@@ -174,7 +172,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions
             // from the memento at its own index, then refreshes every band.
             OperatingTreeList.ActionDocument.History.AddCommand(new RaldaZa.QD2013.Actions.HistoryCommands.CommandHistory(OperatingTreeList.ActionDocument, "修改辅材含量", delegate(IDocumentWorkspace work, IHistoryMemento memento)
             {
-                Document atdoc = (work as WorkSpace).document;
+                Document atdoc = work.Document;
                 foreach (HLItem hlItem in childs)
                 {
                     hlItem.roolback(changArgs.ChangeValue[childs.IndexOf(hlItem)] as Aide.doCommond.Memento);
