@@ -6,18 +6,16 @@ namespace 费用编辑.Actions
     /// <summary>
     /// Base for actions on an open fee view; T fixes the expansion type so FyView needs no cast.
     /// </summary>
-    public abstract class FeeViewAction<T> : DocumentWorkspaceAction where T : 费用编辑.Forms.IBaseFeeFormExpansion
+    public abstract class FeeViewAction<T> : DocumentViewExpansionAction<T> where T : 费用编辑.Forms.IBaseFeeFormExpansion
     {
-        private T _expansion;
-
         /// <summary>
-        /// Read-only to callers; it yields null (or default) until this class assigns _expansion.
+        /// The fee view the action works on (its View).
         /// </summary>
         public T FyView
         {
             get
             {
-                return this._expansion;
+                return this.View;
             }
         }
     }
