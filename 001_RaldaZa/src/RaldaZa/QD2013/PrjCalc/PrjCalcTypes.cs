@@ -13,6 +13,20 @@ namespace RaldaZa.QD2013.PrjCalc
         Sl,
     }
 
+    /// <summary>
+    /// What a calculation run covers, as ProjectCalctor decides it from the object it is given: the
+    /// whole project (Xx), a top-level XmItem (Xm), an XmItem below another (Fx), a GcCatalog (Gc)
+    /// or an XmList (List); anything but Xx is a partial calculation.
+    /// </summary>
+    public enum DocumentCalcTarget
+    {
+        Xx,
+        Xm,
+        Fx,
+        Gc,
+        List,
+    }
+
     public enum FindType
     {
         flAuto,

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.IO;
 using System.Xml;
@@ -42,6 +43,12 @@ namespace RaldaZa.QD2013.PrjCalc
         public bool IsCalcKzj { get; set; }
 
         public bool IsCalcRgJc { get; set; }
+
+        /// <summary>
+        /// The enabled calculation rules of the project being calculated, in their order (filled by
+        /// ProjectCalctor from the document's rules).
+        /// </summary>
+        public List<PrjectRuleItem> Rule { get; set; } = new List<PrjectRuleItem>();
 
         public void ReSetDefault()
         {
