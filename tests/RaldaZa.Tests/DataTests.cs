@@ -309,5 +309,19 @@ namespace RaldaZa.Tests
             Assert.Equal("通用", helper.GetRationByBh("D12-1", "通用"));
             Assert.Equal("", helper.GetSpecialtyByBh("AD1-1"));
         }
+
+        [Fact]
+        public void VarNameTranfHelper_RenamesTheFormulaVariablesOfTheSourceSoftware()
+        {
+            var path = Path.Combine(_folder, "VarNames.xml");
+            File.WriteAllText(path, "<root><VarNames>" +
+                "<Item><VarName>RGF</VarName><CxVarName>ZJRGF</CxVarName><SoftIdent>GLD</SoftIdent></Item>" +
+                "<Item><VarName>JXF</VarName><CxVarName>ZJJXF</CxVarName></Item></VarNames></root>");
+
+            var helper = new RaldaZa.QD2013.QDCommon.VarNameTranfHelper(path);
+
+            Assert.Equal("(ZJRGF+CLF)*0.5+JXF", helper.GetNewJss("(RGF+CLF)*0.5+JXF", "GLD"));
+            Assert.Equal("RGF+ZJJXF", helper.GetNewJss("RGF+JXF", null));
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Linq;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.QDCommon
 {
@@ -54,8 +55,9 @@ namespace RaldaZa.QD2013.QDCommon
             }
             // Each name is looked up with the same key form, so a null ident matches items without
             // SoftIdent. Found names take CxVarName, and for others the callback returns false
-            // without setting value.
-            return CommonMethods.ConvertVartName(jss, (string name, ref string value) =>
+            // without setting value. The names are the formula's bare names (letters, digits and
+            // dots, no ${} around them); a name not found stays as written.
+            return jss.ReplaceVarEx((string name, ref string value) =>
                                                                                         {
                                                                                             VarNameItem item;
                                                                                             var key = name + ident;
@@ -65,7 +67,7 @@ namespace RaldaZa.QD2013.QDCommon
                                                                                                 return true;
                                                                                             }
                                                                                             return false;
-                                                                                        });
+                                                                                        }, new SimpleExpUtils.SimpleExpOption { VarHasNoToken = true, AllKeyWord = true });
         }
     }
 
