@@ -13,18 +13,12 @@ namespace RaldaZa.QD2013.QDCommon
         Repalce = 2,
         /// <summary>
         /// The kinds its callers name besides these: an update of existing data, data taken from
-        /// a grid, the kinds of the navigation trees (listing, none, no listing) and the material
-        /// library combinations that JjUtils.ToXmNewKind maps (Jj17, Jj17 with 12, Jj17 with 20,
-        /// everything).
+        /// a grid, and the kinds of the navigation trees (listing, none, no listing).
         /// </summary>
         Update = 3,
         FromDataGrid = 4,
         Qd = 5,
         None = 6,
         NOEQD = 7,
-        Jj17 = 8,
-        Jj17And12 = 9,
-        Jj17And20 = 10,
-        Everything = 11,
     }
 }
