@@ -207,7 +207,7 @@ namespace RaldaZa.QD2013.PrjCalc
         }
 
         /// <summary>
-        /// These IInfoItem members always return fixed null or NONE values for this class.
+        /// These IInfoItem members always return fixed null or 无 (none) values for this class.
         /// </summary>
         public string Nr
         {
@@ -222,17 +222,17 @@ namespace RaldaZa.QD2013.PrjCalc
 
         public HlTotalType Hlx
         {
-            get { return HlTotalType.NULL; }
+            get { return HlTotalType.无; }
         }
 
         public HTotalMatch HMatch
         {
-            get { return HTotalMatch.NONE; }
+            get { return HTotalMatch.无; }
         }
 
         public HTotalMatch HMatch2
         {
-            get { return HTotalMatch.NONE; }
+            get { return HTotalMatch.无; }
         }
 
 
