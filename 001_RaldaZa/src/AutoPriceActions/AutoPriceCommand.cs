@@ -1,8 +1,6 @@
 using SharedState;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using A8nJhEtaniFXiQlsXtV;
-using SJBIM;
 
 namespace AutoPriceActions
 {

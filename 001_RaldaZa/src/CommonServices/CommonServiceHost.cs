@@ -1,13 +1,9 @@
 using System.Windows.Forms;
-using RaldaZa.Framework.Common.Objects;
-using RaldaZa.Framework.Common.Security;
 using DevExpress.XtraEditors;
 using RaldaZa.Framework.UIBase;
 using RaldaZa.QD2013;
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.Common;
 using System.Management;
-using RaldaZa.Framework.Common.Driver;
 using QdAccountServer;
 using RaldaZa.Framework.Common;
 

@@ -1,8 +1,4 @@
-using RaldaZa.Framework.UIBase.Core.Common.WindowsControls.PropertyControls;
-using r1iX5Bk5xIAT2q0wT44;
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.Common;
-using SJTools;
 using System.Windows.Forms;
 
 namespace ImportActions

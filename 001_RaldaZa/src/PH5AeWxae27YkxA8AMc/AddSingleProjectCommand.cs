@@ -1,7 +1,5 @@
 using ListViewSorting;
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.UserControls.AccoutDocTree;
-using r1iX5Bk5xIAT2q0wT44;
 
 namespace PH5AeWxae27YkxA8AMc
 {

@@ -1,13 +1,8 @@
 using System.Xml.Serialization;
-using RaldaZa.Framework.Common.Security;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
 using RaldaZa.Framework.Core;
 using DevExpress.XtraEditors;
-using RaldaZa.QD2013.Common;
-using ExpressionEnumerables;
-using A8nJhEtaniFXiQlsXtV;
-using SJBIM;
 
 namespace PriceAdjustActions
 {

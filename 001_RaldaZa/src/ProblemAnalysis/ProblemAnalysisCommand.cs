@@ -1,10 +1,6 @@
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.QdViewShare.问题分析.Actions;
-using RaldaZa.QD2013.Rules.CommonRule;
-using RaldaZa.QD2013.Ys808ErrorAnalysis;
-using RaldaZa.QD2013.十五版行告知单.Impl;
 using System.Collections.Generic;
-using A8nJhEtaniFXiQlsXtV;
 
 namespace ProblemAnalysis
 {

@@ -4,14 +4,10 @@ using RaldaZa.Framework.Common;
 using System.Xml.XPath;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Common;
 using DevExpress.Spreadsheet;
 using DevExpress.Utils;
 using System.Runtime.ExceptionServices;
-using RaldaZa.Framework.Common.Security;
 using ListViewSorting;
-using ExpressionEnumerables;
-using SJBIM;
 
 namespace ProjectStructureCommands
 {

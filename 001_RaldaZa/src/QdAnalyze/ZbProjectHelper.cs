@@ -4,9 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.Analyze;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.Model.CA;
-using QdAnalze.Provider;
 
 namespace QdAnalyze
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.Main;
 using RaldaZa.QD2013.Model;
 
 namespace QdAnalyze

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RaldaZa.Main;
 using RaldaZa.QD2013.Model;
 
 namespace QdAnalyze

@@ -9,7 +9,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using RaldaZa.QD2013.Model.Analyze;
 using QdAnalyze;
-using RaldaZa.Excel;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
@@ -17,13 +16,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using RaldaZa.QdSource;
 using RaldaZa.UIControl;
-using RaldaZa.QWidgetControls;
-using RaldaZa.UICore;
-using RaldaZa.UIControl.Control;
-using QdAnalyzeReport.Report;
-using RaldaZa.Analyze.Core;
 using DevExpress.Spreadsheet;
 namespace QdAnalyzeReport
 {

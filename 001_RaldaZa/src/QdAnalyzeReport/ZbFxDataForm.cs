@@ -6,15 +6,11 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Doc;
-using RaldaZa.Utils;
 using QdAnalyze;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.Spreadsheet;
-using RaldaZa.Excel;
 using RaldaZa.QD2013.Model.Analyze;
-using RaldaZa.QdSource;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Controls;
@@ -22,17 +18,9 @@ using DevExpress.XtraSpreadsheet;
 using RaldaZa.UIControl;
 using RaldaZa.Framework.Core;
 using Microsoft.Win32;
-using RaldaZa.UICore;
 using System.IO;
-using RaldaZa.Windows;
-using QDXml;
-using RaldaZa.UIControl.Control;
-using RaldaZa.Office;
 using NPOI.SS.UserModel;
-using QdAnalyzeReport.Report;
 
-using RaldaZa.Analyze.Core;
-using RaldaZa.Framework.Extensions;
 
 namespace QdAnalyzeReport
 {

@@ -1,6 +1,4 @@
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.FileOperator;
 
 namespace ReadOnlyActions
 {

@@ -12,7 +12,6 @@ using RaldaZa.Framework.Core;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using CalcEngine;
-using ExpressionEnumerables;
 
 namespace SharedState
 {

@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.UserControls.MigrateAccout;
 using ListViewSorting;
 using RaldaZa.QD2013;
 using StaticCaches;

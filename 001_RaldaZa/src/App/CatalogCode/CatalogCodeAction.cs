@@ -1,8 +1,4 @@
 using RaldaZa.QD2013;
-using App.ProjectLedger;
-using RaldaZa.QD2013.Runtime;
-using RaldaZa.QD2013.Service;
-using App.ProjectCommands;
 using App.CellStyles;
 using App.Registry;
 using App.CatalogCommands;

@@ -1,8 +1,5 @@
 using RaldaZa.QD2013;
 using DevExpress.XtraTreeList.Nodes;
-using App.ProjectLedger;
-using RaldaZa.QD2013.Service;
-using App.ProjectCommands;
 using App.CellStyles;
 using App.Registry;
 using App.CatalogCommands;

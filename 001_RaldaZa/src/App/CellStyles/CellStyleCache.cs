@@ -5,7 +5,6 @@ using RaldaZa.QD2013.Excel.Core;
 using RaldaZa.QD2013.Excel;
 using RaldaZa.QD2013.Model;
 using Dapper;
-using App.ItemList;
 using App.Styling;
 
 namespace App.CellStyles

@@ -1,5 +1,4 @@
 using RaldaZa.QD2013;
-using App.ProjectLedger;
 
 namespace App.Exit
 {

@@ -1,9 +1,4 @@
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.Excel.math;
-using RaldaZa.QD2013.Service;
-using App.ProjectCommands;
-using App.ProjectLedger;
-using App.Handlers;
 using App.CellStyles;
 using App.Registry;
 using App.CatalogCommands;

@@ -2,10 +2,7 @@ using RaldaZa.QD2013.Excel;
 using RaldaZa.QD2013.Model.FileType;
 using RaldaZa.Framework.Common;
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.Excel.File;
-using RaldaZa.QD2013.ModelControls.Global;
 using RaldaZa.QD2013.Excel.Core;
-using RaldaZa.QD2013.Excel.math;
 
 namespace App.FileTransfer
 {

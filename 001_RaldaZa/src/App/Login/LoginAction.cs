@@ -1,5 +1,4 @@
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.Excel.math;
 
 namespace App.Login
 {

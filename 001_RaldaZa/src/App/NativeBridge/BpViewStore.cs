@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using RaldaZa.QD2013.ModelControls;
 
 namespace App.NativeBridge
 {

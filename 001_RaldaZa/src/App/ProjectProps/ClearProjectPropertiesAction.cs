@@ -1,11 +1,6 @@
 using RaldaZa.QD2013;
 using DevExpress.Spreadsheet;
-using RaldaZa.QD2013.Runtime;
-using RaldaZa.QD2013.ModelControls.Project;
 using RaldaZa.QD2013.Excel.Core;
-using RaldaZa.QD2013.Excel.Select;
-using RaldaZa.QD2013.ModelControls.Global;
-using RaldaZa.QD2013.ModelControls.GC;
 
 namespace App.ProjectProps
 {

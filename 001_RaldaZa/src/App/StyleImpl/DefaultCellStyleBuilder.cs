@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using RaldaZa.QD2013.Excel.Core;
-using RaldaZa.QD2013.Excel.File;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Runtime;
 using DevExpress.Spreadsheet;
 using App.Styling;
 

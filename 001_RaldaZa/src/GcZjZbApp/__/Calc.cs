@@ -1,12 +1,8 @@
-using RaldaZa.Framework.Document;
-using RaldaZa.Framework.Document.Concrete;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.PrjCalc;
 using RaldaZa.QD2013.QDBusiness;
-using Exprs;
 using GcZjZbApp.计算.Common;
-using GcZjZbApp.计算.Comm.Helper;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,12 +1,9 @@
-using RaldaZa.Framework.Core.Forms;
 using RaldaZa.UIControl;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.Framework.Core.DataFilter;
 using RaldaZa.Framework.Core.NORDAVEL;
-using RaldaZa.Framework.Core.NORDAVEL.QD2013;
 using DevExpress.XtraTreeList;
 using RaldaZa.QD2013.Model.Analyze;
 using System.IO;
@@ -14,14 +11,9 @@ using Newtonsoft.Json.Linq;
 using System.Data;
 using DevExpress.XtraTreeList.Columns;
 using RaldaZa.Framework.Core.Exceptions;
-using RaldaZa.Framework.Core.Helper;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors;
-using GcZjZbApp.Analyze.Forms;
-using RaldaZa.Framework.Core.Forms.Busy;
 using RaldaZa.Framework.Core;
-using RaldaZa.Framework.Core.Forms.Win;
-using RaldaZa.QD2013.Forms.QDTB;
 
 namespace GcZjZbApp.AnalyzeReport.Forms
 {

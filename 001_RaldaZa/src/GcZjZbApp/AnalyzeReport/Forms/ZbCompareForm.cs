@@ -7,17 +7,12 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.ProjectManager;
-using RaldaZa.QD2013.InfoView;
 using DevExpress.XtraTreeList.Columns;
-using RaldaZa.UIControl.DevExpressExtend;
-using GcZjZbApp.Plugins;
-using RaldaZa.Qdbaothelper;
 using RaldaZa.QD2013.Model.Analyze;
 using System.IO;
 using RaldaZa.Framework.Core;
 using QdAnalyze;
 using DevExpress.XtraTreeList;
-using RaldaZa.LogHelper;
 namespace GcZjZbApp.AnalyzeReport.Forms
 {
     public partial class ZbCompareForm : System.Windows.Forms.Form

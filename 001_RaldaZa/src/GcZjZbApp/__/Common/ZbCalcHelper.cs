@@ -1,10 +1,7 @@
-using RaldaZa.Framework.Algorithm;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.PrjCalc;
 using RaldaZa.QD2013.QDBusiness;
-using GcZjZbApp.计算.Comm.Helper;
-using GcZjZbApp.计算.Interface;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,13 +1,7 @@
 using QB.App.Lite.View;
-using QB.App.Lite.View.ComomnViews;
-using QB.App.Lite.View.ComomnViews.文件结构;
-using QB.App.Lite.View.KzjSet;
-using QB.App.Lite.View.KzjSet.主要项目;
-using QB.App.Lite.View.KzjSet.主要材料;
 using QB.Core;
 using QB.Core.ViewModels;
 using QB.Fx.Presentation.Services;
-using QB.Message;
 using System;
 using System.Collections.ObjectModel;
 using System.IO;

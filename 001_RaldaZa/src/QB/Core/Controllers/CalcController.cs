@@ -8,7 +8,6 @@ using QB.Fx;
 using QB.Main.Modules.Domain;
 using QB.Model;
 using System.ComponentModel;
-using QB.Model.Extensions;
 
 namespace QB.Core.Controllers
 {

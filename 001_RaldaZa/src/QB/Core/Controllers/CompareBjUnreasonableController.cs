@@ -4,14 +4,11 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using QB.Core.DataModels;
 using QB.Core.Evaluations;
-using QB.Core.Factories;
 using QB.Core.Helpers;
-using QB.Core.Questions;
 using QB.Core.Services;
 using QB.Core.ViewModels;
 using QB.Core.Views;
 using QB.Core.Controllers.Reporting;
-using QB.Core.Task;
 using QB.Core;
 using QB.Model;
 

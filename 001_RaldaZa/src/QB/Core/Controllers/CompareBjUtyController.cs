@@ -6,7 +6,6 @@ using QB.Core.ViewModels;
 using QB.Core.Controllers.Reporting;
 using QB.Core.DataModels;
 using QB.Model;
-using QB.Core.Storage;
 
 namespace QB.Core.Controllers
 {

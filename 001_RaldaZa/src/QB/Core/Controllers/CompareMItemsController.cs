@@ -7,7 +7,6 @@ using System.Windows.Input;
 using QB.Core.Controllers.Reporting;
 using QB.Core.DataModels;
 using QB.Core.Evaluations;
-using QB.Core.Extending;
 using QB.Core.Services;
 using QB.Model;
 using ObjectsComparer;

@@ -1,10 +1,8 @@
 using QB.Core.Controllers.Reporting;
 using QB.Core.DataModels;
 using QB.Core.Evaluations;
-using QB.Core.Extending;
 using QB.Core.Services;
 using QB.Model;
-using QB.Resources.Properties;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;

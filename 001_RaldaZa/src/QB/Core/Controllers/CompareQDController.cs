@@ -9,16 +9,12 @@ using System.Windows.Input;
 using QB.Core.DataModels;
 using QB.Core.ViewModels;
 using Microsoft.Win32;
-using QB.Core.Extensions;
 using QB.Core.Evaluations;
 using QB.Core.Helpers;
 using QB.Core.DataModels;
 using QB.Core.Services;
-using QB.Core.Properties;
-using QB.Core.Factories;
 using Model = QB.Model;
 using QB.Core.Controllers.Reporting;
-using QB.Core.Task;
 using System.Windows;
 using QB.Core.Views;
 

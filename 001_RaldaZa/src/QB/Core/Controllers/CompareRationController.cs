@@ -1,19 +1,10 @@
 using Newtonsoft.Json;
-using QB.Communication.Service;
-using QB.Communication.Service.Contracts;
-using QB.Core.CommandRepository;
-using QB.Core.Common.FindReplace;
 using QB.Core.Controllers.Reporting;
 using QB.Core.DataModels;
-using QB.Core.Resources;
-using QB.Core.SKBSectionSummary;
 using QB.Core.Services;
-using QB.Core.Views.Settings;
-using QB.Core.Workers;
 using QB.Fx;
 using QB.Fx.Applications;
 using ObjectsComparer;
-using QB.Fx.Engines;
 using QB.Model;
 using System;
 using System.Collections.Generic;
@@ -27,10 +18,8 @@ using System.ServiceModel;
 using QB.Core.Controllers;
 using QB.Core.ViewModels;
 using QB.Core.Views;
-using QB.Model.WorkManagers;
 using QB.Core.ViewModels.商务评审;
 using System.Collections;
-using QB.Fx.Workers;
 using System.ComponentModel;
 
 namespace QB.Core.Controllers

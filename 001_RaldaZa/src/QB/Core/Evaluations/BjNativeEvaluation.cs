@@ -8,14 +8,10 @@ using DevExpress.XtraTreeList.Nodes;
 using QB.Core;
 using QB.Core.Controllers;
 using QB.Core.DataModels;
-using QB.Core.DataModels.Exceptions;
 using QB.Core.Dto;
-using QB.Core.Intefaces;
-using QB.Core.ParseInterface;
 using QB.Core.Services;
 using QB.Infrastructure.Interfaces;
 using QB.Model;
-using QB.TaskCenter;
 using Newtonsoft.Json;
 
 namespace QB.Core.Evaluations

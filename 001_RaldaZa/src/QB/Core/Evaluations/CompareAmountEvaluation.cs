@@ -5,14 +5,10 @@ using System.Runtime.InteropServices;
 
 using QB.Core.Controllers;
 using QB.Core.DataModels;
-using QB.Core.DataModels.Exceptions;
 using QB.Core.Dto;
-using QB.Core.ParseInterface;
 using QB.Core.Services;
-using QB.Core.Toolss.CompleteSource;
 using QB.Infrastructure.Interfaces;
 using QB.Model;
-using QB.TaskCenter;
 
 namespace QB.Core.Evaluations
 {

@@ -1,5 +1,4 @@
 using QB.Fx.Applications;
-using QB.Core.Projects;
 using QB.Core.Views;
 using QB.Core.DataModels;
 using System.ComponentModel.Composition;

@@ -5,34 +5,21 @@ using System.Text;
 using System.ComponentModel.Composition;
 using QB.Fx.Applications.Services;
 using QB.Model;
-using QB.Infrastructure.ViewModel;
-using QB.JointData.Models;
 using DevExpress.XtraRichEdit;
 using System.IO;
 using QB.Infrastructure.Interfaces.Applications;
 using QB.Infrastructure.Modules.Applications.Services;
-using QB.Main.ProjectManager.ViewModel;
-using QB.Main.Modules.Controllers;
 using QB.Main.Modules.Domain;
-using QB.Core.ViewModel;
 using QB.Core.Services.Reporting;
-using QB.JointData.Services;
 using RazorEngine;
-using QB.Infrastructure.Modules.Applications.Executives;
-using CC.Office.Word;
 using DevExpress.XtraSpreadsheet;
-using QB.Infrastructure.Modules.Applications.Controls;
-using CC.Data.RemoteCall.Client;
 using QB.Infrastructure;
-using QB.Library.Excel;
 using System.Diagnostics;
 using QB.Core.DataModels;
 using NPOI.XWPF.UserModel;
 using NPOI.XSSF.UserModel;
 using System.Data;
 using System.Data.Common;
-using CxHH.Base.FormCommom;
-using QB.JointData.共用.CommonTools;
 
 namespace QB.Core.Controllers.Reporting
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.ComponentModel;
 using System.ComponentModel.Composition;
 using QB.Fx;
-using QB.Fx.Commands;
 using QB.Fx.Applications.Services;
 using QB.Infrastructure.Interfaces.Applications;
 using QB.Infrastructure.Modules.Applications.ViewModels;
