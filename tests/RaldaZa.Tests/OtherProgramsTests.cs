@@ -115,5 +115,27 @@ namespace RaldaZa.Tests
             Assert.True(new XmItem().CanSetZY());
             Assert.False(new XmItem { IsZlbmPrecision = true }.CanSetZY());
         }
+        [Fact]
+        public void MajorItemOptions_WithoutStoredParameters_TakeTheBuiltInLimits()
+        {
+            var options = QB.Core.MajorItemOptions.Default;
+            Assert.Equal(2.5m, options.FBPL);
+            Assert.Equal(2.5m, options.FBPH);
+            Assert.Equal(10m, options.CSPL);
+            Assert.Equal(10m, options.CSPH);
+        }
+
+        [Fact]
+        public void MajorItemOptions_SetOptionsCopiesEverySettingButTheEngineType()
+        {
+            var source = new QB.Core.MajorItemOptions { ShowMode = QB.Core.MajorItemShowMode.Cs, FBPL = 1m, CSPH = 7m, CompareByFx = true, engineType = "other" };
+            var target = new QB.Core.MajorItemOptions { engineType = "mine" };
+            target.SetOptions(source);
+            Assert.Equal(QB.Core.MajorItemShowMode.Cs, target.ShowMode);
+            Assert.Equal(1m, target.FBPL);
+            Assert.Equal(7m, target.CSPH);
+            Assert.True(target.CompareByFx);
+            Assert.Equal("mine", target.engineType);
+        }
     }
 }

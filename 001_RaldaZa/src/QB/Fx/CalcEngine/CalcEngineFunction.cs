@@ -1,3 +1,4 @@
+using CalcEngine;
 using System.Collections.Generic;
 
 namespace QB.Fx.CalcEngine

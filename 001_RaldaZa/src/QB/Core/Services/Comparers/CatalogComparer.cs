@@ -22,18 +22,4 @@ namespace QB.Core.Services.Comparers
         public bool IgnoreXmtzControlChars { get; set; }
         public string IgnoreIdentStr { get; set; }
     }
-    /// <summary>
-    /// Compares whole XmItem lists rather than single items, guided by the held settings.
-    /// </summary>
-    public class IgnoreCatalogXmItemsComparer : AbstractComparer<IList<XmItem>>
-    {
-        private CustomSetting _settings;
-    }
-    /// <summary>
-    /// Same approach for JgclItem lists, using its own CustomSetting instance.
-    /// </summary>
-    public class JgclItemComparer : AbstractComparer<IList<JgclItem>>
-    {
-        private CustomSetting _settings;
-    }
 }
