@@ -194,6 +194,14 @@ namespace RaldaZa.QD2013.Model.材料
         public int 持平 { get; set; }
         public double NodeKey { get; set; }
         public int SourceType { get; set; }
+
+        // 从估算指标读入的值：资源行与材料的 ID，数量和单价的原文，以及 AAA、BBB 两项数值
+        public int RID { get; set; }
+        public int MID { get; set; }
+        public string SLStr { get; set; }
+        public string DJStr { get; set; }
+        public double AAA { get; set; }
+        public double BBB { get; set; }
     }
     /// <summary>
     /// <para> 定位单项的子目处理结果DwTargetInfo的字段 List<DwZyClSbItem> 对象</para>
@@ -327,6 +335,11 @@ namespace RaldaZa.QD2013.Model.材料
         // Plain values the callers read and write; each keeps the value last set.
         public double AAA { get; set; }
         public double BBB { get; set; }
+
+        /// <summary>数量的原文</summary>
+        public string SLStr { get; set; }
+        public double DJ { get; set; }
+        public double BZBFB { get; set; }
     }
 
     [Serializable]

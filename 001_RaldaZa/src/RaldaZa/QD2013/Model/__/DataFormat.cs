@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using RaldaZa.Win.Shell;
-using RaldaZa.Win.UI;
-using RaldaZa.Interface;
-using RaldaZa.千度2013;
 
 namespace RaldaZa.QD2013.Model.材料
 {
@@ -95,6 +91,29 @@ namespace RaldaZa.QD2013.Model.材料
 
         // Plain values the callers read and write; each keeps the value last set.
         public string HzSz { get; set; }
+
+        /// <summary>
+        /// 扩展信息项当前所处的阶段（新增、载入或修改）
+        /// </summary>
+        public LifecyclePhase Lifecycle { get; private set; }
+
+        /// <summary>
+        /// 记下扩展信息项进入的阶段
+        /// </summary>
+        public void ControlLifecycle(LifecyclePhase phase)
+        {
+            this.Lifecycle = phase;
+        }
+    }
+
+    /// <summary>
+    /// 扩展信息项的阶段：AddNew 为新加入集合，Loaded 为保存集合信息时载入或找到，Edited 为找到后改了控制内容
+    /// </summary>
+    public enum LifecyclePhase
+    {
+        AddNew,
+        Loaded,
+        Edited,
     }
 
 
@@ -205,7 +224,7 @@ namespace RaldaZa.QD2013.Model.材料
 
                 // A match is only marked Loaded. Unlike FindOrAddItem, its CtrlContent is not
                 // replaced.
-                var existItem = finder.FindClHzItem(hzItem);
+                var existItem = finder.FindClHzItem(hzItem) as HzClExtendInfo;
                 if (existItem == null)
                 {
                     var newItem = new HzClExtendInfo

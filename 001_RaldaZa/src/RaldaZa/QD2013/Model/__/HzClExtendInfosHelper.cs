@@ -47,6 +47,14 @@ namespace RaldaZa.QD2013.Model.材料
         }
 
         /// <summary>
+        /// 查找与 clInfo 相同的汇总材料：matchDj 为 true 时名称、规格、单位和单价都要相同，为 false 时不比单价
+        /// </summary>
+        public ClHzBaseItem FindClHzItem(ClItem clInfo, bool matchDj = true)
+        {
+            return matchDj ? FinItem(clInfo) : FinItemByMcGgDw(clInfo);
+        }
+
+        /// <summary>
         /// The item goes into both indexes, so FinItemByMcGgDw and FinItem both find it.
         /// </summary>
         public void AddNewItem(ClHzBaseItem clHzItem)
