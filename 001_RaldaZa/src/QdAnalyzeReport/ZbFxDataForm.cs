@@ -33,6 +33,7 @@ using QdAnalyzeReport.Report;
 
 using RaldaZa.Analyze.Core;
 using RaldaZa.Framework.Extensions;
+using RaldaZa.Framework.Extension;
 
 namespace QdAnalyzeReport
 {

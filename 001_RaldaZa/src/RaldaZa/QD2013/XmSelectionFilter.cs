@@ -2,6 +2,7 @@ using RaldaZa.QD2013.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RaldaZa.Framework;
 
 namespace RaldaZa.QD2013
 {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Linq;
 using DevExpress.XtraEditors.Controls;
 using RaldaZa.QD2013.Model;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.HsUI
 {

@@ -10,6 +10,7 @@ using RaldaZa.QD2013.Model;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using RaldaZa.UIControl;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.HsUI
 {

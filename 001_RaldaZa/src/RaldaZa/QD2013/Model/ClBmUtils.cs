@@ -6,6 +6,7 @@ using RaldaZa.QD2013.Json;
 using RaldaZa.QD2013.Log;
 using RaldaZa.QD2013.Model.ClInfoModels;
 using RaldaZa.QD2013.QDCommon;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

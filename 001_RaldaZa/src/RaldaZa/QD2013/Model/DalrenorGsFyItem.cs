@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.Common;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -13,6 +13,7 @@ using 晨曦计价系统2013.QdModel;
 using System.Threading;
 using RaldaZa.QD2013.Model.QdModel;
 using 晨曦计价办公.RQdBLL;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.QD2013.Model.材料;
+using RaldaZa.Framework.Extension;
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>

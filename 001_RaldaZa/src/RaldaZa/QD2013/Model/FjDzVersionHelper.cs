@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using RaldaZa.Framework.Core.String;
+using RaldaZa.Framework.Extension;
 
 
 namespace RaldaZa.QD2013.Model

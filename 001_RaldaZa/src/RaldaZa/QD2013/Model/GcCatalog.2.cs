@@ -17,6 +17,7 @@ using RaldaZa.QD2013.Model.控制价;
 using Newtonsoft.Json;
 using RaldaZa.QD2013.Model.文件模型;
 using RaldaZa.QD2013.Model.工具类;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using RaldaZa.Framework.Core;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -8,6 +8,7 @@ using DevExpress.Spreadsheet;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Core.Expression;
 using RaldaZa.Framework.Core.Threads;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

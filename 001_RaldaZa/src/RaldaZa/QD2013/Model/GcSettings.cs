@@ -3,6 +3,7 @@ using RaldaZa.QD2013.QDCommon;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

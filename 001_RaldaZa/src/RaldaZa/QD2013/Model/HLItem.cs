@@ -16,6 +16,7 @@ using Newtonsoft.Json;
 using TJBaseCore.Model;
 using TJBaseCore.Command;
 using RaldaZa.QD2013.Common;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model {
 	/// <summary>

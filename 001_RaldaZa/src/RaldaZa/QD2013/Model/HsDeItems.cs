@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using RaldaZa.IdentMemento;
 using RaldaZa.QD2013.QDCommon;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

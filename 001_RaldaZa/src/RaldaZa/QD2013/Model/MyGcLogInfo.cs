@@ -6,6 +6,7 @@ using CxXxjDbLibrary;
 using RaldaZa.QD2013.Util;
 using System.Net.NetworkInformation;
 using System.Threading;
+using RaldaZa.Framework.Extension;
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>

@@ -10,6 +10,7 @@ using RaldaZa.QD2013.Define;
 using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.Model.预制构件;
 using RaldaZa.QD2013.Projects;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

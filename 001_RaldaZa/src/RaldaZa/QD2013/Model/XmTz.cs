@@ -3,6 +3,7 @@ using RaldaZa.QD2013.Core;
 using System;
 using System.Linq;
 using RaldaZa.QD2013.BLL;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -14,6 +14,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -3,6 +3,8 @@ using System;
 using System.Collections.Generic;
 using RaldaZa.QD2013.Model;
 using System.Linq;
+using RaldaZa.Framework;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.PrjCalc
 {

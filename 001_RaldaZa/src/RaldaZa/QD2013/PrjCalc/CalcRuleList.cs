@@ -8,6 +8,7 @@ using RaldaZa.Utility;
 using LorneRen.PrjCalc;
 using RaldaZa.QD2013.Util;
 using RaldaZa.QD2013.Model;
+using RaldaZa.Framework;
 
 namespace RaldaZa.QD2013.PrjCalc
 {

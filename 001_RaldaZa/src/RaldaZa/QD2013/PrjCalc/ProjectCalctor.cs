@@ -18,6 +18,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
+using RaldaZa.Framework;
+using RaldaZa.Framework.Extension;
 namespace RaldaZa.QD2013.PrjCalc
 {
     public partial class ProjectCalctor : IDisposable

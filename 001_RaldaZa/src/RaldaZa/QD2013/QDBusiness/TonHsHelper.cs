@@ -5,6 +5,8 @@ using RaldaZa.QD2013.Model;
 using System.Xml.Linq;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.QDBusiness;
+using RaldaZa.Framework;
+using RaldaZa.Framework.Extension;
 
 
 

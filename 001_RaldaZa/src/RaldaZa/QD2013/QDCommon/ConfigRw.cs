@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.XtraEditors;
+using RaldaZa.Framework;
 
 namespace RaldaZa.QD2013.QDCommon
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013.Model;
+using RaldaZa.Framework;
 
 namespace RaldaZa.QD2013.取费设置
 {

@@ -9,6 +9,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.材料汇总
 {

@@ -10,6 +10,7 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.UIControl;
 using TreeNode = System.Windows.Forms.TreeNode;
+using RaldaZa.Framework.Extension;
 
 
 namespace RaldaZa.QD2013.编制说明

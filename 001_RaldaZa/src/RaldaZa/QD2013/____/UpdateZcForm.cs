@@ -15,6 +15,7 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.装材汇总
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.工作特征
 {

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using RaldaZa.Framework.UIBase;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraEditors;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.取费设置
 {

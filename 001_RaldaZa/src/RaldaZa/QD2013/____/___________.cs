@@ -19,6 +19,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using RaldaZa.Framework;
 
 namespace RaldaZa.QD2013.材料汇总
 {

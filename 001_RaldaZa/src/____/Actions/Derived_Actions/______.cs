@@ -9,6 +9,7 @@ using RaldaZa.UIControl;
 using RaldaZa.QD2013.工程概况.Actions;
 using System.Windows.Forms;
 using 费用编辑.Forms;
+using RaldaZa.Framework;
 
 
 

@@ -16,6 +16,7 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using RaldaZa.QD2013.费用编辑.Forms.Shared;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.CostSummary.Forms
 {

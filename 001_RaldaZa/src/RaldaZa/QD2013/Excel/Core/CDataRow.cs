@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Excel.Core
 {

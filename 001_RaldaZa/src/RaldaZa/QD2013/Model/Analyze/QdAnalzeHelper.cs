@@ -9,6 +9,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model.Analyze
 {

@@ -12,6 +12,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using RaldaZa.QD2013.Model.材料;
+using RaldaZa.Framework;
 
 namespace RaldaZa.QD2013.Model.FileType
 {

@@ -14,6 +14,7 @@ using RaldaZa.QD2013.Model.FileType.JtgLmx;
 using RaldaZa.QD2013.QDCommon.GgkInfo;
 using RaldaZa.QD2013.Model.FileType.PdgzRegion;
 using RaldaZa.QD2013.WorkSpace.Units;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model.FileType
 {

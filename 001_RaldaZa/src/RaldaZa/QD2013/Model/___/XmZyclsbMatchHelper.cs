@@ -9,6 +9,7 @@ using System.Diagnostics.Eventing.Reader;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Xml.Linq;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model.工具类
 {

@@ -27,6 +27,8 @@ using RaldaZa.QD2013.Templates.Work;
 using RaldaZa.QD2013.Projects.Forms;
 using RaldaZa.UIControl;
 using RaldaZa.Framework.Core.Serialization.Json;
+using RaldaZa.Framework.Extension;
+using RaldaZa.Framework.FileRecycle.Common;
 
 namespace RaldaZa.QD2013.ProjectManager.Forms
 {

@@ -1,3 +1,4 @@
+using RaldaZa.Framework.Extension;
 namespace RaldaZa.QD2013.QDBusiness.SuperListing
 {
     using RaldaZa.QD2013.Lock;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Xml.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.Framework.Common;
+using RaldaZa.Framework;
 
 namespace RaldaZa.QD2013.QDBusiness.文件类型转换
 {

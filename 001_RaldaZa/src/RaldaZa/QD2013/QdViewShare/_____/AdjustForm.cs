@@ -46,6 +46,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using RaldaZa.QD2013.DataModels.Fasjggz;
 using CxXxjDbLibrary;
+using RaldaZa.Framework;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整
 {

@@ -15,6 +15,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
 using RaldaZa.Framework.Core.Serialization.Json;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
 {

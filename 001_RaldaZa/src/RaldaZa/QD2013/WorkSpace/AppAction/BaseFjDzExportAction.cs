@@ -13,6 +13,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Schema;
 using System.Text;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
 {

@@ -9,6 +9,7 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.定额勘误;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.WorkSpace;
+using RaldaZa.Framework;
 
 namespace RaldaZa.QD2013.WorkSpace.Units
 {

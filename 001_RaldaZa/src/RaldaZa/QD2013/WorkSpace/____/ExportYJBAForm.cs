@@ -24,6 +24,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.Framework.FileRecycle.Common;
 
 #endregion
 

@@ -20,6 +20,7 @@ using RaldaZa.Client.Vm2013.Interface;
 using ErrorEventArgs = RaldaZa.Utility.ErrorEventArgs;
 using Template = RaldaZa.QD2013.Model.Template;
 using Window = System.Windows.Window;
+using RaldaZa.Framework;
 
 namespace RaldaZa.QD2013.WorkSpace.业绩备案
 {

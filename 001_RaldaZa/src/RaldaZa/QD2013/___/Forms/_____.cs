@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.Model;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.工程量.Forms
 {

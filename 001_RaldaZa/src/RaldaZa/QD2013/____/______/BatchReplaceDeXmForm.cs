@@ -1,4 +1,5 @@
 using RaldaZa.QD2013.Model;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.基础单价.右键菜单窗体
 {

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace RaldaZa.Framework.Extension
+{
+    /// <summary>
+    /// Json 文本和对象互转的扩展方法
+    /// </summary>
+    public static class JsonStringExtensions
+    {
+        /// <summary>
+        /// Json 数组文本转成列表；null 或空白文本得空列表
+        /// </summary>
+        public static List<T> JsonToList<T>(this string json)
+        {
+            if (string.IsNullOrWhiteSpace(json)) return new List<T>();
+            return JsonConvert.DeserializeObject<List<T>>(json) ?? new List<T>();
+        }
+
+        /// <summary>
+        /// 对象转成 Json 文本
+        /// </summary>
+        public static string AsJson(this object value)
+        {
+            return JsonConvert.SerializeObject(value);
+        }
+    }
+}
