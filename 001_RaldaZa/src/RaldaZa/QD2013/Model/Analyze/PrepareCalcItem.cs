@@ -24,5 +24,25 @@ namespace RaldaZa.QD2013.Model.Analyze
         public bool IsNext { get; set; }
         public string Name { get; set; }
         public string PreExp { get; set; }
+
+        /// <summary>
+        /// 分析结果缓存中的键
+        /// </summary>
+        public string Mark { get; set; }
+
+        /// <summary>
+        /// 接在本项之后计算的项（同一准备参数由 PreExp 和 Exp 拆成的两项）
+        /// </summary>
+        public PrepareCalcedItem Next { get; private set; }
+
+        /// <summary>
+        /// 把 next 接在本项之后，并标记它为后续项（IsNext）
+        /// </summary>
+        public void AddNext(PrepareCalcedItem next)
+        {
+            this.Next = next;
+            if (next != null)
+                next.IsNext = true;
+        }
     }
 }

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using RaldaZa.Win.Shell;
-using RaldaZa.Win.UI;
-using RaldaZa.Interface;
 
 
 namespace RaldaZa.QD2013.Model.材料
@@ -194,6 +191,17 @@ namespace RaldaZa.QD2013.Model.材料
         public int 持平 { get; set; }
         public double NodeKey { get; set; }
         public int SourceType { get; set; }
+
+        /// <summary>
+        /// 查找时新建的行（不在单位工程的材料表中）
+        /// </summary>
+        public bool IsNew { get; set; }
+        public double Sn { get; set; }
+
+        // 按属性名设置的几项（SetByCheck 的属性名）
+        public const string var_ResultMaterials = "ResultMaterials";
+        public const string var_QXBM = "QXBM";
+        public const string var_ClZyclTjfs = "ClZyclTjfs";
 
         // 从估算指标读入的值：资源行与材料的 ID，数量和单价的原文，以及 AAA、BBB 两项数值
         public int RID { get; set; }
