@@ -1,3 +1,4 @@
+using RaldaZa.QD2013.Model.材料;
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using Xunit;
@@ -54,6 +55,14 @@ namespace RaldaZa.Tests
             Assert.Equal(ClOrder.None, empty.OrderField);
             empty.OrderField = ClOrder.Mc;
             Assert.Equal(ClOrder.None, OrderDescriptor.Empty.OrderField);
+        }
+
+        [Fact]
+        public void XmZyClSbItemTrimMC_DropsEveryBlankOfTheName()
+        {
+            var item = new XmZyClSbItem { MC = " 钢 筋\u3000Φ10\t" };
+            Assert.Equal("钢筋Φ10", item.TrimMC);
+            Assert.Equal("", new XmZyClSbItem().TrimMC);
         }
     }
 }
