@@ -257,7 +257,7 @@ namespace RaldaZa.QD2013.Model.Analyze
                 // Else-style rules and non-EleRule rules get an item without a mark. Only marked
                 // EleRule items are added as nodes below.
                 var analzeItem = rule.OtherThen ? new QdAnalzeItem() : eleRule == null ? new QdAnalzeItem() : new QdAnalzeItem(eleRule.Mark);
-                analzeItem.Parent = parentItem;
+                analzeItem.ParentItem = parentItem;
                 analzeItem.Level = level;
                 analzeItem.IsQdDeMatch = isQdDeMatch;
                 if (!rule.OtherThen)

@@ -478,5 +478,8 @@ namespace RaldaZa.QD2013.Model.Analyze
 
         /// <summary>规则来源对象的附加信息（如 XmItemTag、HLItemTag）</summary>
         public object TagObj { get; set; }
+
+        /// <summary>从配置载入时生成本项的规则</summary>
+        public GsRule CoreRule { get; set; }
     }
 }
