@@ -57,7 +57,7 @@ namespace RaldaZa.QD2013.Model
         {
             // Each table resets itself in list order with the same flag, so the flag's effect
             // depends on FyTable.ResetFl.
-            this.ForEach(p => p.ResetFl(flTable, isCustomFlModify));
+            this.ForEach(p => p.ResetFl(flTable, isCustomFlModify: isCustomFlModify));
         }
 
         /// <summary>

@@ -38,7 +38,13 @@ namespace RaldaZa.QD2013.Model
             }
             base.Dispose(disposing);
         }
-        public abstract void Store(Element element);
+        /// <summary>
+        /// Keeps the element the record is about; the subclasses add the state they snapshot.
+        /// </summary>
+        public virtual void Store(Element element)
+        {
+            _target = element;
+        }
 
         // Plain values the callers read and write; each keeps the value last set.
         public long ElementIdent { get; set; }

@@ -25,7 +25,7 @@ namespace RaldaZa.QD2013.Model
         public string GetBm(string bm1)
         {
             // A code missing from the file gives the default value instead of throwing.
-            return _bmDictionary.GetValueOrDefault(bm1);
+            return _bmDictionary.TryGetValue(bm1, out var bm) ? bm : null;
         }
 
 

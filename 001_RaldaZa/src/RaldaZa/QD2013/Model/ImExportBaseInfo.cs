@@ -1,4 +1,5 @@
 using System;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using RaldaZa.Framework.Core;
+using RaldaZa.Framework.Extension;
 using RaldaZa.QD2013.Extend;
 using RaldaZa.QD2013.Define;
 using RaldaZa.QD2013.Common;
