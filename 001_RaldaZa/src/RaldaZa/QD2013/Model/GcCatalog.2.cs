@@ -233,6 +233,42 @@ namespace RaldaZa.QD2013.Model
             return ProgMain.Program.RatingSystem;
         }
         /// <summary>
+        /// Calls action on every catalog below this one (not on this one), depth first.
+        /// </summary>
+        public void ForEachDescendants(Action<GcCatalog> action)
+        {
+            foreach (var catalog in CatalogTreeEnumerator.Descendants(this))
+            {
+                action(catalog);
+            }
+        }
+
+        /// <summary>
+        /// Whether a catalog below this one matches: among all below it with isRecursion, else
+        /// among its direct children.
+        /// </summary>
+        public bool Exists(Func<GcCatalog, bool> match, bool isRecursion)
+        {
+            if (isRecursion)
+            {
+                return CatalogTreeEnumerator.Descendants(this).Exists(p => match(p));
+            }
+            var children = this.GetCatalogs();
+            if (children == null)
+            {
+                return false;
+            }
+            for (int i = 0; i < children.Count; i++)
+            {
+                if (children[i] != null && match(children[i]))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// 遍历所有目录
         /// </summary>
         public void ForEachCatalogs<TGcCatalog>(Action<TGcCatalog> loopAction, bool isRecursion, bool useWidthTraversal = true) where TGcCatalog : GcCatalog

@@ -149,7 +149,7 @@ namespace RaldaZa.QD2013.Model
         {
             // Returns null and adds nothing when there is no document or the index is negative.
             // Add() passes Catalogs.Count, so it appends at the end.
-            if (this._document == null || index < 0)
+            if (this.Document == null || index < 0)
                 return null;
             var item = NewItem();
             this.Catalogs.Insert(index, item);
