@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using RaldaZa.Framework;
 using RaldaZa.Framework.Core;
+using RaldaZa.Framework.Extension;
 using RaldaZa.Framework.StdDataEntities;
 using RaldaZa.Framework.Utils;
 using RaldaZa.Qd2013Subitem.Model;
