@@ -21,6 +21,7 @@ using Microsoft.Win32;
 using System.IO;
 using NPOI.SS.UserModel;
 
+using RaldaZa.Framework.Extension;
 
 namespace QdAnalyzeReport
 {

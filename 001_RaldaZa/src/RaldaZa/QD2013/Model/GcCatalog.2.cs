@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using RaldaZa.Framework;
 using RaldaZa.Framework.Core;
+using RaldaZa.Framework.Extension;
 using RaldaZa.Framework.StdDataEntities;
 using RaldaZa.Framework.Utils;
 using RaldaZa.Qd2013Subitem.Model;
@@ -17,6 +18,7 @@ using RaldaZa.QD2013.Model.控制价;
 using Newtonsoft.Json;
 using RaldaZa.QD2013.Model.文件模型;
 using RaldaZa.QD2013.Model.工具类;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {
@@ -232,6 +234,42 @@ namespace RaldaZa.QD2013.Model
             }
             return ProgMain.Program.RatingSystem;
         }
+        /// <summary>
+        /// Calls action on every catalog below this one (not on this one), depth first.
+        /// </summary>
+        public void ForEachDescendants(Action<GcCatalog> action)
+        {
+            foreach (var catalog in CatalogTreeEnumerator.Descendants(this))
+            {
+                action(catalog);
+            }
+        }
+
+        /// <summary>
+        /// Whether a catalog below this one matches: among all below it with isRecursion, else
+        /// among its direct children.
+        /// </summary>
+        public bool Exists(Func<GcCatalog, bool> match, bool isRecursion)
+        {
+            if (isRecursion)
+            {
+                return CatalogTreeEnumerator.Descendants(this).Exists(p => match(p));
+            }
+            var children = this.GetCatalogs();
+            if (children == null)
+            {
+                return false;
+            }
+            for (int i = 0; i < children.Count; i++)
+            {
+                if (children[i] != null && match(children[i]))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         /// <summary>
         /// 遍历所有目录
         /// </summary>

@@ -1,8 +1,10 @@
 using RaldaZa.Framework.Core;
+using RaldaZa.Framework.Extension;
 using RaldaZa.QD2013.QDCommon;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -5,11 +5,13 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using RaldaZa.Framework.Core;
+using RaldaZa.Framework.Extension;
 using RaldaZa.QD2013.Extend;
 using RaldaZa.QD2013.Define;
 using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.Model.预制构件;
 using RaldaZa.QD2013.Projects;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {

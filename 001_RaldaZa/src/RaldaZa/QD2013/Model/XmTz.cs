@@ -1,8 +1,10 @@
 using RaldaZa.Framework.Core;
+using RaldaZa.Framework.Extension;
 using RaldaZa.QD2013.Core;
 using System;
 using System.Linq;
 using RaldaZa.QD2013.BLL;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {
