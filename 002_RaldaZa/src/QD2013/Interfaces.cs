@@ -354,6 +354,19 @@ namespace RaldaZa.QD2013
       /// Brings the workspace form to the front (Form.Activate).
       /// </summary>
       void Activate();
+
+      /// <summary>
+      /// The path of the open document's file.
+      /// </summary>
+      string FileName { get; set; }
+
+      void CloseDocument();
+
+      /// <summary>
+      /// Runs the change on this workspace and hands back the memento it returns, for the calling
+      /// action to give to the history.
+      /// </summary>
+      IHistoryMemento DoAction(Func<IDocumentWorkspace, IHistoryMemento> action);
     }
 
     /// <summary>
@@ -466,7 +479,7 @@ namespace RaldaZa.QD2013
 
       bool PerformActionAsync(IWorkspaceAction action);
 
-      bool PerformAction(Func<IDocumentWorkspace, IHistoryMemento> actionFunc, bool isAsync);
+      bool PerformAction(Func<IDocumentWorkspace, IHistoryMemento> actionFunc, bool isAsync = false);
 
       /// <summary>
       /// Overloads differ by callback result: no result, an ElementChangeState, or a bool telling

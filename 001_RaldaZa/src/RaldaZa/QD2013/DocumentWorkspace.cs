@@ -688,6 +688,9 @@ namespace RaldaZa.QD2013
         public bool PerformElementChange<TElement>(TElement element, System.Func<TElement, ElementChangeState> func, bool isPropValue = true) where TElement : RaldaZa.QD2013.Model.Element {
             return default(bool);
         }
+        public IHistoryMemento DoAction(System.Func<IDocumentWorkspace, IHistoryMemento> action) {
+            return action(this);
+        }
         public bool PerformElementAction<TElement>(TElement element, System.Action<TElement> func, System.Func<IHistoryMemento> funcHt) where TElement : RaldaZa.QD2013.Model.Element {
             return default(bool);
         }
@@ -889,7 +892,11 @@ namespace RaldaZa.QD2013
 
         #region 保存 （DoSave）
         public string FileName {
-            get { return default(string); }
+            get { return _document?.FileName; }
+            set {
+                if (_document != null)
+                    _document.FileName = value;
+            }
         }
 
         public void AutoSave(bool isShowMsg) {

@@ -64,9 +64,9 @@ namespace 计算式.Action
             if (_ws.NavigationBar != null)
                 _ws.NavigationBar.RefreshData();
 
-            if (_ws.CurrentExpansionView != null)
+            if (_ws.ActiveExpansionView != null)
             {           
-                _ws.CurrentExpansionView.RefreshData();
+                _ws.ActiveExpansionView.RefreshData();
             }
         }
 

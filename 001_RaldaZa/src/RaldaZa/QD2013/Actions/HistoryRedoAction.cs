@@ -18,9 +18,9 @@ namespace RaldaZa.QD2013.Actions
         {
             // Returns null, so the redo itself is not recorded as a new history step. The status
             // text is set after RedoHistory returns.
-            workspace.HistoryManager.RedoHistory();
+            workspace.ReDo();
 
-            workspace.SetAppStatus("重做了某一操作");
+            workspace.App.SetAppStatus("重做了某一操作");
 
             return null;
         }

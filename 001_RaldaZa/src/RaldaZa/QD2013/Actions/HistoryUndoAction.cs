@@ -18,8 +18,8 @@ namespace RaldaZa.QD2013.Actions
         {
             // Returns null, so the undo itself is not recorded as a new history step. The status
             // text is set after UndoHistory returns.
-            workspace.HistoryManager.UndoHistory();
-            workspace.SetAppStatus("撤销了某一操作");
+            workspace.UnDo();
+            workspace.App.SetAppStatus("撤销了某一操作");
 
             return null;
         }

@@ -70,7 +70,7 @@ namespace RaldaZa.QD2013.HsUI
         /// </summary>
         protected override Document GetDocumentForDekw()
         {
-            return _documentWorkspace.CurrentDocument;
+            return _documentWorkspace.Document;
         }
 
         public BasicHsBandHelper BasicHsBandHelper
@@ -197,7 +197,7 @@ namespace RaldaZa.QD2013.HsUI
             get
             {
                 List<HLItem> hllist = RationNavigationManager.GetHlItems(CustomRationNavigationManager.RationRelationGuid, RationName);
-                var page = new PageInfo { tabId = DocumentWorkspace.CurrentDocument.DocumentId + "_@" + RationName, treeList = null };
+                var page = new PageInfo { tabId = DocumentWorkspace.Document.DocumentId + "_@" + RationName, treeList = null };
                 ClientApi.RefreshTreeList(hllist, page);
 
                 return hllist;
@@ -289,9 +289,9 @@ namespace RaldaZa.QD2013.HsUI
                     // "<LargeDocumentId>_@Single". This is a different id from the one ListHlItems
                     // refreshes.
                     ClientApi.SetDeCustomRenationGuid(item.RationRelationGuid);
-                    var page = new PageInfo { tabId = DocumentWorkspace.CurrentDocument.LargeDocumentId + "_@" + RationName, treeList = null };
+                    var page = new PageInfo { tabId = DocumentWorkspace.Document.LargeDocumentId + "_@" + RationName, treeList = null };
                     res.SetPageInfo(page);
-                    DocumentWorkspace.CurrentDocument.AddHlItems(res.DataContent, page);
+                    DocumentWorkspace.Document.AddHlItems(res.DataContent, page);
 
 
                     return true;
@@ -440,7 +440,7 @@ namespace RaldaZa.QD2013.HsUI
 
                 if (!isContentHsDe)
                 {
-                    DocumentWorkspace.CurrentDocument.SetContentHsDeForAllValues(item, this.Deda);
+                    DocumentWorkspace.Document.SetContentHsDeForAllValues(item, this.Deda);
                 }
             }
             this.DialogResult = DialogResult.OK;

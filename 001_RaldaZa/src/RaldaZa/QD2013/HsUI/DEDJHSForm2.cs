@@ -148,7 +148,7 @@ namespace RaldaZa.QD2013.HsUI
         /// </summary>
         protected override Document GetDocumentForDekw()
         {
-            return _documentWorkspace.CurrentDocument;
+            return _documentWorkspace.Document;
         }
         /// <summary>
         /// 当前定额树表
@@ -262,7 +262,7 @@ namespace RaldaZa.QD2013.HsUI
         private List<HLItem> GetListHlItems()
         {
             List<HLItem> hllist = RationNavigationManager.GetHlItems(CustomRationNavigationManager.RationRelationGuid, RationName);
-            var page = new PageInfo { tabId = DocumentWorkspace.CurrentDocument.DocumentId + "_@" + RationName, treeList = null };
+            var page = new PageInfo { tabId = DocumentWorkspace.Document.DocumentId + "_@" + RationName, treeList = null };
             ClientApi.RefreshTreeList(hllist, page);
 
             ProcessHlItemsRecursively(hllist);

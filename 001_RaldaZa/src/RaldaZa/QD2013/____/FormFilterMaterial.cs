@@ -43,7 +43,7 @@ namespace RaldaZa.QD2013.材料汇总
             {
                 _form = new 材料搜索过滤窗体(workspace);
                 // MainForm must be a Form, or the cast throws.
-                var dominant = (Form)workspace.MainForm;
+                var dominant = (Form)workspace.App.MainForm;
                 _form.Show(dominant);
                 _form.Location = new System.Drawing.Point(488, 218);
             }
@@ -553,7 +553,7 @@ namespace RaldaZa.QD2013.材料汇总
                         //视图指针
                         IHistoryMemento work(IDocumentWorkspace dwork)
                         {
-                            var hldoc = dwork.CurrentDocument;
+                            var hldoc = dwork.Document;
                             // Single throws when HLList holds none, or more than one, record with
                             // this CLBH.
                             var hl2 = hldoc.PrjInfo.HLList.Single(x => x.CLBH == hl.CLBH);

@@ -122,7 +122,7 @@ namespace RaldaZa.QD2013.取费设置
             {
                 // The closure undoes the collected mementos when invoked and returns them as a
                 // history memento labelled "gcgl".
-                Workspace.AddHistoryAction(new Func<IDocumentWorkspace, IHistoryMemento>((work) =>
+                Workspace.Runer.PerformAction(new Func<IDocumentWorkspace, IHistoryMemento>((work) =>
                 {
                     mementos.ForEach(p => p.undoMemento());
                     return mementos.ToHistoryMemento("gcgl");
@@ -159,7 +159,7 @@ namespace RaldaZa.QD2013.取费设置
 
             if (mementos.Any())
             {
-                Workspace.AddHistoryAction(new Func<IDocumentWorkspace, IHistoryMemento>((work) =>
+                Workspace.Runer.PerformAction(new Func<IDocumentWorkspace, IHistoryMemento>((work) =>
                 {
                     mementos.ForEach(p => p.undoMemento());
                     return mementos.ToHistoryMemento("gcgl");
@@ -196,7 +196,7 @@ namespace RaldaZa.QD2013.取费设置
 
             if(mementos.Any())
             {
-                Workspace.AddHistoryAction(new Func<IDocumentWorkspace, IHistoryMemento>((work) =>
+                Workspace.Runer.PerformAction(new Func<IDocumentWorkspace, IHistoryMemento>((work) =>
                 {
                     mementos.ForEach(p => p.undoMemento());
                     return mementos.ToHistoryMemento("gcgl");
@@ -229,7 +229,7 @@ namespace RaldaZa.QD2013.取费设置
             // Snapshots all three rates on opening, so the "管理费" history entry restores the state
             // from before any edits.
             var mems = new List<IMemento> {this.FlList.gclType.createMemento(), this.FlList.xmfl.createMemento(), this.FlList.jgclfl.createMemento() };
-            this.Workspace.AddHistoryAction(new Func<IDocumentWorkspace, IHistoryMemento>((work) =>
+            this.Workspace.Runer.PerformAction(new Func<IDocumentWorkspace, IHistoryMemento>((work) =>
             {
                 mems.ForEach(p=>p.undoMemento());
 

@@ -112,7 +112,7 @@ namespace RaldaZa.QD2013.材料汇总
             // pane's tag is not a GcCatalog.
             get
             {
-                return this.workspace.ActivePane.Tag as GcCatalog;
+                return this.workspace.ActiveCatalog;
             }
         }
 
@@ -331,7 +331,7 @@ namespace RaldaZa.QD2013.材料汇总
         #region  将系统中的和excel中的匹配数据进行应用，在哪种情况下应用哪种数据，具体情况见图例
         private void btnConfirm_Click(object sender, EventArgs e)
         {
-            this.workspace.ShowStatusText("正在保存.....");
+            this.workspace.App.SetAppStatus("正在保存.....");
 
             // This requires the tree list's Tag to hold the grid view. Otherwise the next line
             // throws.
@@ -524,7 +524,7 @@ namespace RaldaZa.QD2013.材料汇总
             }
             #region 实现动态更新数据
 
-            this.workspace.ShowStatusText("正在更新汇总主材表.....");
+            this.workspace.App.SetAppStatus("正在更新汇总主材表.....");
             // All grid rows are refreshed here, not only the selected ones. Rows without a stored
             // record are skipped.
             foreach (var psZyClItem in ps)
@@ -537,7 +537,7 @@ namespace RaldaZa.QD2013.材料汇总
                     this.workspace.DocumentService.Update(psZyClItem.ClHzItem.Memento());
                 }
             }
-            this.workspace.ShowStatusText("正在更新施工级主材表.....");
+            this.workspace.App.SetAppStatus("正在更新施工级主材表.....");
             // This list is built on the UI thread before the thread starts. The background pass
             // works from this snapshot. It keeps only rows whose summary item belongs to the
             // active catalog.
@@ -581,7 +581,7 @@ namespace RaldaZa.QD2013.材料汇总
                 }
             }
 
-            this.workspace.ShowStatusText("保存完成");
+            this.workspace.App.SetAppStatus("保存完成");
             #endregion
 
             #region  汇总过程计算的太慢 造成死锁 将后续过程放到子线程里执行
@@ -590,7 +590,7 @@ namespace RaldaZa.QD2013.材料汇总
             // application exits.
             Thread updateSaveExHtz = new Thread(new ThreadStart(delegate ()
             {
-                this.workspace.ShowStatusText("正在更新导出-》汇总主材表");
+                this.workspace.App.SetAppStatus("正在更新导出-》汇总主材表");
                 #region   更新导出-》汇总主材表
                 foreach (GcCatalog catalog in this.workspace.Project.Catalogs)
                 {
@@ -822,7 +822,7 @@ namespace RaldaZa.QD2013.材料汇总
                 }
                 #endregion
 
-                this.workspace.ShowStatusText("主材表更新完毕.....");
+                this.workspace.App.SetAppStatus("主材表更新完毕.....");
 
 
 
@@ -839,7 +839,7 @@ namespace RaldaZa.QD2013.材料汇总
 
             // These steps run straight after Start, without waiting for the background work to
             // finish.
-            this.workspace.ShowStatusText("更新菜单.....");
+            this.workspace.App.SetAppStatus("更新菜单.....");
             // The active view is closed only when it is a spreadsheet control.
             if (this.workspace.ActivePane.ViewControl is CxSpreadsheetControl)
             {

@@ -213,9 +213,9 @@ namespace RaldaZa.QD2013.QdViewShare.Common
         {
             this.txtName.Text = this.HlItem.Name + ((this.HlItem.Code != null) ? this.HlItem.Code : "");
             this.txtPrice.Text = newValue.ToString();
-            if ((this.Workspace != null) && (this.Workspace.Model is RaldaZa.QD2013.Model.Document))
+            if ((this.Workspace != null) && (this.Workspace.Document is RaldaZa.QD2013.Model.Document))
             {
-                this.Document = this.Workspace.Model as RaldaZa.QD2013.Model.Document;
+                this.Document = this.Workspace.Document as RaldaZa.QD2013.Model.Document;
             }
             else
             {

@@ -38,13 +38,13 @@ namespace RaldaZa.QD2013.QdViewShare.Excel导入
 
         /// <summary>
         /// Workspace must be set before InitStartCatalog, because the catalog lookup reads
-        /// Workspace.MainDocument.
+        /// Workspace.Document.
         /// </summary>
         public void Init(IDocumentWorkspace workspace, CDataRow excelFirstCatalogData)
         {
             Workspace = workspace;
             InitStartCatalog(excelFirstCatalogData);
-            BandTree(workspace.MainDocument);
+            BandTree(workspace.Document);
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace RaldaZa.QD2013.QdViewShare.Excel导入
                     switch (text)
                     {
                         case "单项工程":
-                            StartGcCatalog = Workspace.MainDocument.GcXmList.Xm_djs.Gc_dxgc.Find(p =>
+                            StartGcCatalog = Workspace.Document.GcXmList.Xm_djs.Gc_dxgc.Find(p =>
                                 {
                                     bool isName = p.Name == firstCatalogName;
                                     return isName;

@@ -219,9 +219,9 @@ namespace RaldaZa.QD2013.QdViewShare.Excel导入
         public bool ImportRows(IEnumerable<CDataRow> rows, IWaitDialogChanger wait, IImportExcelConfigProxy tempConfig = null)
         {
             // Returns false and changes nothing when there is no main document.
-            if (Workspace == null || Workspace.MainDocument == null)
+            if (Workspace == null || Workspace.Document == null)
                 return false;
-            Document doc = Workspace.MainDocument; doc.BeginLoad();
+            Document doc = Workspace.Document; doc.BeginLoad();
             // The passes run in the order XM, FXCOL, RATION. A pass returning false skips the
             // later ones through &&, but recalculation still runs and the false is returned.
             bool result = ImportExcelUtils.Import(this, rows, ExcelImportType.XM.ToString(), wait, tempConfig)
@@ -279,9 +279,9 @@ namespace RaldaZa.QD2013.QdViewShare.Excel导入
         /// <returns>发生了导入</returns>
         public bool Import(IEnumerable<CDataRow> rows, string type, IWaitDialogChanger wait, IImportExcelConfigProxy tempConfig = null)
         {
-            if (Workspace == null || Workspace.MainDocument == null)
+            if (Workspace == null || Workspace.Document == null)
                 return false;
-            Document doc = Workspace.MainDocument; doc.BeginLoad();
+            Document doc = Workspace.Document; doc.BeginLoad();
             bool result = ImportExcelUtils.Import(this, rows, type, wait, tempConfig);
             doc.EndLoad();
             XmsIntegralManager mgr = new XmsIntegralManager(StartGcCatalog.XmList.__QdDocument);

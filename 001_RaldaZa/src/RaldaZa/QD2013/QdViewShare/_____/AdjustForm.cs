@@ -163,7 +163,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
             SetCheck();
             this.ofdKzjXml.RestoreDirectory = true;
             this.ofdKzjXml.Filter = "定额专业库更新清单核对文件(*.kzjxml)|*.kzjxml|(*.kxml)|*.kxml|所有文件(*.*)|*.*";
-            this.Owner = workspace.MainForm;
+            this.Owner = workspace.App.MainForm;
 
             // Only check boxes hosted in toolStrip2 through a ToolStripControlHost get the
             // handler. Plain buttons and separators are skipped.

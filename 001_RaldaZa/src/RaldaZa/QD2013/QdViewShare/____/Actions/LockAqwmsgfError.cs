@@ -498,7 +498,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
         private void BeforeLockAndAdjustAqwmsgf(IDocumentWorkspace workspace, string mode)
         {
             //这是关键点，锁价之前，一定要了解是否已经生成了新的数据,if条件内的代码均为关键点
-            var doc=workspace.Doc;        //如果没有加载明细工料机数据,则加载
+            var doc=workspace.Document;        //如果没有加载明细工料机数据,则加载
             doc.Data.Gc.ExpIsZjUpdate(Arg.Document.F4);
             if (doc.Data.Gc.Fgc.GetHashList().Count == 0)
             {

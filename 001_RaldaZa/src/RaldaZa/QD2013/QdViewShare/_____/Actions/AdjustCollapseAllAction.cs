@@ -11,8 +11,8 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
         /// no document data changes.
         /// </summary>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace) {
-            workspace.CurrentView.AsTreeListView().TreeList.CollapseAll();
-            workspace.CurrentView.AsTreeListView().TreeList.Refresh();
+            workspace.ActiveExpansionView.AsTreeListView().TreeList.CollapseAll();
+            workspace.ActiveExpansionView.AsTreeListView().TreeList.Refresh();
             return new NullHistoryMemento();
         }
     }

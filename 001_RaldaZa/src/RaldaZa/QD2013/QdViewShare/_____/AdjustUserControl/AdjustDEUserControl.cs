@@ -79,7 +79,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.AdjustUserControl {
 
         private RaldaZa.QD2013.Model.Document doc
         {
-            get { return (RaldaZa.QD2013.Model.Document)workspace.Model; }
+            get { return (RaldaZa.QD2013.Model.Document)workspace.Document; }
         }
         /// <summary>
         /// The handlers are attached after InitializeComponent because tlCompareQd does not exist
@@ -409,7 +409,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.AdjustUserControl {
 		{
 			// A project with a fixed compare-result file refuses adjustment and returns before any
 			// controller is fetched.
-			if (workspace.Doc.XghtzFile.HasConFile)
+			if (workspace.Document.XghtzFile.HasConFile)
 			{
 				MessageBox.Show("本项目为对比结果固定项目,不可进行调整!", "提示");
 				return;
@@ -457,7 +457,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.AdjustUserControl {
                 {
                     return;
                 }
-                var current = this.workspace.CurrentView.AsQdView();
+                var current = this.workspace.ActiveExpansionView.AsQdView();
                 if (current != null)
                 {
                     current.LocateQuota(qdBH.ToString());

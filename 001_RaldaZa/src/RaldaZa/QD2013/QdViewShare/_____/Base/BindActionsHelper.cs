@@ -76,21 +76,21 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Base
             switch (cmd)
             {
                 case FcConstants.MenuAction_COLLAPSE:
-                    (workspace.ActiveDocument as IAdjustQdView).SQW_CollapseAll(); break;
+                    (workspace.ActiveExpansionView as IAdjustQdView).SQW_CollapseAll(); break;
                 case FcConstants.MenuAction_COLLAPSEQD:
-                    (workspace.ActiveDocument as IAdjustQdView).SQW_CollapseQDLevel(); break;
+                    (workspace.ActiveExpansionView as IAdjustQdView).SQW_CollapseQDLevel(); break;
                 case FcConstants.MenuAction_COLLAPSESBXM:
-                    (workspace.ActiveDocument as IAdjustQdView).SQW_CollapseSBXMLevel(); break;
+                    (workspace.ActiveExpansionView as IAdjustQdView).SQW_CollapseSBXMLevel(); break;
                 case FcConstants.MenuAction_COLLAPSEDWGC:
-                    (workspace.ActiveDocument as IAdjustQdView).SQW_CollapseDWGCLevel(); break;
+                    (workspace.ActiveExpansionView as IAdjustQdView).SQW_CollapseDWGCLevel(); break;
                 case FcConstants.MenuAction_EXPANDALL:
-                    (workspace.ActiveDocument as IAdjustQdView).SQW_ExpandAll(); break;
+                    (workspace.ActiveExpansionView as IAdjustQdView).SQW_ExpandAll(); break;
                 case FcConstants.MenuAction_EXPANDQD:
-                    (workspace.ActiveDocument as IAdjustQdView).SQW_ExpandQDLevel(); break;
+                    (workspace.ActiveExpansionView as IAdjustQdView).SQW_ExpandQDLevel(); break;
                 case FcConstants.MenuAction_EXPANDDXGC:
-                    (workspace.ActiveDocument as IAdjustQdView).SQW_ExpandDXGCLevel(); break;
+                    (workspace.ActiveExpansionView as IAdjustQdView).SQW_ExpandDXGCLevel(); break;
                 case FcConstants.MenuAction_EXPANDDWGC:
-                    (workspace.ActiveDocument as IAdjustQdView).SQW_ExpandDWGCLevel(); break;
+                    (workspace.ActiveExpansionView as IAdjustQdView).SQW_ExpandDWGCLevel(); break;
 
                 default: return resault;
             }

@@ -34,7 +34,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
         {
             get
             {
-                return workspace.ActiveDocument as RaldaZa.QD2013.Model.Document;
+                return workspace.Document as RaldaZa.QD2013.Model.Document;
             }
         }
         #endregion

@@ -110,7 +110,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
                 Controllers.ComparedItemMc prow1 = (Controllers.ComparedItemMc)this.tlCompare.GetDataRecordByNode(e.Node);
                 if (prow1 == null) return;
                 #region 动态删除和动态添加
-                RaldaZa.QD2013.Model.Document doc = this.workspace.ActiveDocument;
+                RaldaZa.QD2013.Model.Document doc = this.workspace.Document;
                 RaldaZa.QD2013.Model.FyItem ParentRow = prow1.KZJMC_FYXM != null ? doc.ServicePersonnel.GetFYItemByID(prow1.KZJMC_FYXM.ParentID) : null;
                 // The tick is written into the row and posted before any re-add, so the saved
                 // state already holds the new value when the item is added back.

@@ -319,7 +319,7 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 
                     var memento = new CalcstrategyControlCalcutorStrategy(
                     item.ParentNode,
-                    workspace.ActiveDocument.PrjCalc,
+                    workspace.Document.PrjCalc,
                     (bbb, aaa) => { Entry.HLPriceCalc(d); }
                     , false)
                         .GetMemento(l, qdItem, item.Memory, new MementoGeneratorOptions

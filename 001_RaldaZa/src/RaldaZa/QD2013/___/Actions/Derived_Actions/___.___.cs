@@ -63,7 +63,7 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 
             mementosCollect.Add(mementos);
 
-             workspace.ActiveDocument.IsTotalPriceDirty = true;
+             workspace.Document.IsTotalPriceDirty = true;
             _docWorkspaceSrv.CurrentDocument.UiView.selfCheck();
             return mementos;
         }

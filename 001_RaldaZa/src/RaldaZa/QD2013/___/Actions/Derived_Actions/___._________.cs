@@ -126,7 +126,7 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 
                                     // The total price is flagged dirty. The message uses the text
                                     // left by the last DoAction call.
-                                    workspace.ActiveDocument.IsTotalPriceDirty = true;
+                                    workspace.Document.IsTotalPriceDirty = true;
                                     Entry.LocateForm(string.Format("子目【{0}】{1}(设定{2})，操作成功!", message, Message, mdStr));
                                     TreeList.Tag = true;
                                     return mementos;
