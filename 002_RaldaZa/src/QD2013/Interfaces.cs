@@ -367,6 +367,18 @@ namespace RaldaZa.QD2013
       /// action to give to the history.
       /// </summary>
       IHistoryMemento DoAction(Func<IDocumentWorkspace, IHistoryMemento> action);
+
+      System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XmItem>> CurXmItemsDic { get; }
+
+      /// <summary>
+      /// Closes the workspace form (Form.Close).
+      /// </summary>
+      void Close();
+
+      /// <summary>
+      /// Raised when the workspace form has closed (Form.FormClosed).
+      /// </summary>
+      event FormClosedEventHandler FormClosed;
     }
 
     /// <summary>

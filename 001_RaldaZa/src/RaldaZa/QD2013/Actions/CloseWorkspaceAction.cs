@@ -114,7 +114,7 @@ namespace RaldaZa.QD2013.Actions
                 if (dw.GetView() == null)
                 {
                     appWorkspace.Close(dw);
-                    dw.EventHandleManager.Trigger(new StateChanged(true, dw.Content.GetDocument()));
+                    dw.EventHandleManager.Trigger(new StateChanged(true, dw.Document));
                     return;
                 }
             }
@@ -124,7 +124,7 @@ namespace RaldaZa.QD2013.Actions
             }
 
             CheckResult = null;
-            var document = dw.Content.GetDocument();
+            var document = dw.Document;
 
             // A default document is never closed here. The workspace switches to the project scope
             // view instead.
@@ -186,7 +186,7 @@ namespace RaldaZa.QD2013.Actions
                     if (result.Count == 0)
                     {
                         appWorkspace.Close(dw);
-                        dw.EventHandleManager.Trigger(new StateChanged(true, dw.Content.GetDocument()));
+                        dw.EventHandleManager.Trigger(new StateChanged(true, dw.Document));
                         QPF.CheckFinished();
                         return;
                     }
@@ -212,7 +212,7 @@ namespace RaldaZa.QD2013.Actions
                     NextStepAction.PerformAction(appWorkspace);
                 }
 
-                dw.EventHandleManager.Trigger(new StateChanged(true, dw.Content.GetDocument()));
+                dw.EventHandleManager.Trigger(new StateChanged(true, dw.Document));
             }
         }
 

@@ -59,7 +59,7 @@ namespace RaldaZa.QD2013.Actions
         /// <returns></returns>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
-            var document = ((ProjectView)workspace.Content).Document;
+            var document = workspace.Document;
             var documentCheck = new DocumentCheck(document);
 
             //检查

@@ -24,7 +24,7 @@ namespace RaldaZa.QD2013.Actions
                 return;
             }
 
-            var document = dw.Content.GetDocument();
+            var document = dw.Document;
 
             // Writes back to the document's existing FullPath.
             var result = document.WriteToFile(document.FullPath);

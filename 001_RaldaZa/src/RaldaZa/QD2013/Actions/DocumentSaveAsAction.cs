@@ -19,7 +19,7 @@ namespace RaldaZa.QD2013.Actions
         public override void PerformAction(IAppWorkspace appWorkspace)
         {
             var dw = appWorkspace.GetActiveDocumentWorkspace();
-            var document = dw.Content.GetDocument();
+            var document = dw.Document;
             // Unlike DocumentSaveAction, there is no InvalidWorkspace check before the document is
             // fetched.
             document.FullPath = null;//设置文件名为NULL，以便弹出另存为文件选项

@@ -16,7 +16,7 @@ namespace RaldaZa.QD2013.Actions
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
             var dw = workspace;
-            var document = dw.Content.GetDocument();
+            var document = dw.Document;
             // pwd_ChangePwdInner and pwd_ChangePwdFinished surround the dialog. Finished is raised
             // whether the user confirms or cancels.
             dw.EventHandleManager.Trigger(new pwd_ChangePwdInner());

@@ -111,7 +111,7 @@ namespace RaldaZa.QD2013.BillQuantity
             // When no element changed, no history entry is created, but Flag below is still set.
             if (list.Count > 0)
             {
-                IDocumentWorkspace work = this._workspace.IAppWork.GetActiveWorkspace();
+                IDocumentWorkspace work = this._workspace.App.GetActiveDocumentWorkspace();
                 if (work == null) return;
                 // The callback puts the symbol back on elements that lack it. It registers a
                 // handler that restores the saved mementos and refreshes the active workspace.
@@ -166,7 +166,7 @@ namespace RaldaZa.QD2013.BillQuantity
 
                 RaldaZa.Framework.Core.ProcessContext.HistoryController.SetHistoryHandler(work, historyHandler);
                 RaldaZa.Framework.Core.ProcessContext.HistoryController.EndHistoryTrans();
-                this._workspace.Refreshview();
+                this._workspace.RefreshView();
             }
             // Skipped when there is no active workspace, because of the early return above.
             _workspace.ILineOperate.Flag = RaldaZa.QD2013.Model.RowSymbol.Symbol_13;

@@ -69,7 +69,7 @@ namespace RaldaZa.QD2013.材料汇总
             _workspace = workspace;
             if (this._workspace != null)
             {
-                this._workspace.Closing += ColorTag_FormClosed;
+                this._workspace.FormClosed += ColorTag_FormClosed;
             }
 
         }

@@ -227,7 +227,7 @@ namespace RaldaZa.QD2013.取费设置
         {
             #region 初始化相关的变量
 
-            var props = this.Workspace.ActiveView.Document.PropManager.Props;
+            var props = this.Workspace.Document.PropManager.Props;
 
             var catalog = this.Mementos.OfType<GcCatalog>().FirstOrDefault();
 

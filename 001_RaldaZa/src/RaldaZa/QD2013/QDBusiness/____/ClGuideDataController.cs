@@ -111,7 +111,7 @@ namespace RaldaZa.QD2013.QDBusiness.材料指引
             Dwgc dwgc, string selectedType = "甲供材料", bool isYzgj = false)
         {
             List<JgclMatchItem> jgClItems = new List<JgclMatchItem>();
-            var curDic = _workspace.CurrentXmItemsDic;
+            var curDic = _workspace.CurXmItemsDic;
             var _allHzItems = _workspace.ClCalcProvider.AllHzItems;
 
             // 新的人材机清单，查询出所有匹配的数据

@@ -22,9 +22,9 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
 
         public override void PerformAction(IAppWorkspace appWorkspace)
         {
-            if (!(appWorkspace.ActiveContent is IDocumentWorkspace)) return;
+            if (!(appWorkspace.ActiveDocumentWorkspace is IDocumentWorkspace)) return;
 
-            IDocumentWorkspace dw = (IDocumentWorkspace)appWorkspace.ActiveContent;
+            IDocumentWorkspace dw = (IDocumentWorkspace)appWorkspace.ActiveDocumentWorkspace;
             // The search runs before the Args fallback below, so it only uses the Ident from the
             // constructor.
             var f = this.GetFocusElement(dw.Document);

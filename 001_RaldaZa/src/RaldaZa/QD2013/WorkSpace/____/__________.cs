@@ -226,7 +226,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
         /// </summary>
         public void InitData(IDocumentWorkspace workSpace)
         {
-            _doc = workSpace.GetActiveDoucument();
+            _doc = workSpace.Document;
             dwgcTypeList = _doc.DwgcTypeList.Where(x => x.has).Select(x => x.value).ToList();
         }
 

@@ -273,7 +273,7 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
         }
         IHistoryMemento BackupActiveCatalog(IDocumentWorkspace w)
         {
-            return w.CatalogTreeView.CatalogBackup(w.ActivedCatalog,true);
+            return w.CatalogTreeView.CatalogBackup(w.ActiveCatalog,true);
         }
 
         protected override void Dispose(bool disposing)

@@ -472,7 +472,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             if (xmItem != null)
             {
 
-                workspace.LocateXmItem(xmItem);
+                workspace.GoTofocus(xmItem);
 
             }
         }

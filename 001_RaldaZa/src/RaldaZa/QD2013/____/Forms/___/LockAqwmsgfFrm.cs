@@ -77,7 +77,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
         {
             get
             {
-                return (Workspace.EntityContainer as Document);
+                return (Workspace.Document as Document);
             }
         }
 
