@@ -432,7 +432,7 @@ namespace RaldaZa.QD2013.HsUI
 
                 this.RationNavigationManager.CalRationRecordDbItem(item.RationRelationGuid);
 
-                IDocument document = this.DocumentWorkspace.ActiveChildDocument;
+                IDocument document = this.DocumentWorkspace.Document;
                 if (document != null)
                 {
                     document.ApplyXmItemsModified();

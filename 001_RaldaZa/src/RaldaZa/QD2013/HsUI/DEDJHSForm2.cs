@@ -351,7 +351,7 @@ namespace RaldaZa.QD2013.HsUI
                                     xm = xm.Clone() as XmItem;
                                     _methodXmItemDst = XmItemLogic.Clone(xm);
 
-                                    Document document = this.DocumentWorkspace.ActiveChildDocument as Document;
+                                    Document document = this.DocumentWorkspace.Document as Document;
                                     if (document != null)
                                     {
                                         document.ChangeMethodUpdate(GetMethodState(), item, MethodEnum.DeCustom, true);
@@ -423,7 +423,7 @@ namespace RaldaZa.QD2013.HsUI
                     list.Add(item);
                     this.RationNavigationManager.OnCurXmValueChanged(list);
                 }
-                IDocument document1 = this.DocumentWorkspace.ActiveChildDocument;
+                IDocument document1 = this.DocumentWorkspace.Document;
                 if (document1 != null)
                 {
                     document1.ApplyXmItemsModified();

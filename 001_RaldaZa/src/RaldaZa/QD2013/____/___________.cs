@@ -139,7 +139,7 @@ namespace RaldaZa.QD2013.材料汇总
         {
             // The tree is cleared first so repeated calls do not duplicate nodes.
             tvCatalog.Nodes.Clear();
-            foreach (GcCatalog catalog in this.workspace.Project.Catalogs)
+            foreach (GcCatalog catalog in this.workspace.Document.Catalogs)
             {
                 TreeNode treeNode = new TreeNode(catalog.DisplayString);
                 treeNode.Tag = catalog;
@@ -592,7 +592,7 @@ namespace RaldaZa.QD2013.材料汇总
             {
                 this.workspace.App.SetAppStatus("正在更新导出-》汇总主材表");
                 #region   更新导出-》汇总主材表
-                foreach (GcCatalog catalog in this.workspace.Project.Catalogs)
+                foreach (GcCatalog catalog in this.workspace.Document.Catalogs)
                 {
                     tempDwzycl temp = catalog as tempDwzycl;
                     if (temp != null)
@@ -855,14 +855,14 @@ namespace RaldaZa.QD2013.材料汇总
         /// </summary>
         public static void AfterApplyDeAction(IDocumentWorkspace workspace, XmItem xmItem, InvokeDataActionKind kind = InvokeDataActionKind.Add, bool isOnlyApplyLastestClxxj = false)
         {
-            foreach (FileEntity fileEntity in workspace.Project.GetLinkedFileEntities<RootFileEntity>())
+            foreach (FileEntity fileEntity in workspace.Document.GetLinkedFileEntities<RootFileEntity>())
             {
                 GcdwgcIndex index = fileEntity.ResolveDocument("单位工程") as GcdwgcIndex;
                 // The document must be loaded before its ClassID is set. ToArray forces the query
                 // to run before ReleaseDocument.
                 index.LoadDocument();
                 index.Document.ClassID = QDKeys.MEMENTO_DATAACCESSKIND_LISTINTREE;
-                IMemento mememto = MementoConvert.Convert(index, workspace.Project, DataAccessKinds.LoadChildCatalogs, fileEntity.ID);
+                IMemento mememto = MementoConvert.Convert(index, workspace.Document, DataAccessKinds.LoadChildCatalogs, fileEntity.ID);
                 GcDwgc[] gcDwgcs = workspace.DocumentService.Select(mememto).Cast<GcDwgc>().ToArray();
                 index.ReleaseDocument();
                 foreach (GcDwgc gcDwgc in gcDwgcs)
@@ -873,7 +873,7 @@ namespace RaldaZa.QD2013.材料汇总
                         GcdwgcYCModel gcdwgcYCModel = key as GcdwgcYCModel;
                         // The model's ID is reset and it gets a new project scope before Update.
                         gcdwgcYCModel.ID = 0;
-                        gcdwgcYCModel.Scope = workspace.Project.MakeScope();
+                        gcdwgcYCModel.Scope = workspace.Document.MakeScope();
                         workspace.DocumentService.Update(gcdwgcYCModel);
 
                         #region 设计概算数据更新
@@ -890,9 +890,9 @@ namespace RaldaZa.QD2013.材料汇总
                         DataAction dataAction = VipSoftEnvironment.DataView.DataActions.OfType<AddObjectsAction>().LastOrDefault();
                         if (dataAction != null)
                         {
-                            dataAction.Catalogs.AddRange(workspace.Project.Catalogs.OfType<GcDwgcHZItem>().ToArray());
+                            dataAction.Catalogs.AddRange(workspace.Document.Catalogs.OfType<GcDwgcHZItem>().ToArray());
 
-                            dataAction.Catalogs.AddRange(workspace.Project.Catalogs.OfType<tempDwzycl>().ToArray());
+                            dataAction.Catalogs.AddRange(workspace.Document.Catalogs.OfType<tempDwzycl>().ToArray());
 
                         }
                         //记忆值的刷新
@@ -908,7 +908,7 @@ namespace RaldaZa.QD2013.材料汇总
 
                         QDCommon.AddAccountDataKnotFromMemento(memento, "Build");
 
-                        memento = MementoConvert.Convert(gcdwgcYCModel, workspace.Project, DataAccessKinds.List, fileEntity.ID);
+                        memento = MementoConvert.Convert(gcdwgcYCModel, workspace.Document, DataAccessKinds.List, fileEntity.ID);
                         memento.QDKey = gcdwgcYCModel.MementoKey;
                         memento.InnerDictionary[QDKeys.MEMENTO_NODEKEY] = gcdwgcYCModel.NodeKey;
                         memento.InnerDictionary["NodeKey"] = gcdwgcYCModel.NodeKey;

@@ -36,7 +36,7 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
         {
             // Each read of _doc calls OpenDocument again, so a method that uses _doc several times
             // makes that call each time.
-            get { return _workspace.OpenDocument(""); }
+            get { return _workspace.Document; }
         }
 
         // 页面类型

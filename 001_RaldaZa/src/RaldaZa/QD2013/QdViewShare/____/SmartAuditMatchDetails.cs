@@ -27,7 +27,7 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
         /// <summary>
         /// Each read calls OpenDocument again.
         /// </summary>
-        private Model.Document _doc => _workspace.OpenDocument("");
+        private Model.Document _doc => _workspace.Document;
 
         private JArray _matchData;
         private string versionId = "";

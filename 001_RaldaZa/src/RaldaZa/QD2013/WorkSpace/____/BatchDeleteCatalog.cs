@@ -71,10 +71,10 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
             if (tvCatalog.Nodes.Count != 0)
                 tvCatalog.Nodes.Clear();
 
-            TreeNode node = new TreeNode(documentWorkspace.TopCatalog.BM + " " + documentWorkspace.TopCatalog.MC, 1, 0);
-            node.Tag = new NodeData { Catalog = documentWorkspace.TopCatalog, SelectCatalog = false };
+            TreeNode node = new TreeNode(documentWorkspace.Document.BM + " " + documentWorkspace.Document.MC, 1, 0);
+            node.Tag = new NodeData { Catalog = documentWorkspace.Document, SelectCatalog = false };
 
-            this.ChildCatalogs(node, documentWorkspace.TopCatalog);
+            this.ChildCatalogs(node, documentWorkspace.Document);
             tvCatalog.Nodes.Add(node);
         }
 

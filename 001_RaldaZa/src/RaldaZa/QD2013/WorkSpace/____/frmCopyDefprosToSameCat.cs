@@ -46,7 +46,7 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
 
         private void CreateCatalog()
         {
-            GcCatalog topcat = documentWorkspace.TopCatalog;
+            GcCatalog topcat = documentWorkspace.Document;
 
             if (tvCatalog.Nodes.Count != 0)
                 tvCatalog.Nodes.Clear();
