@@ -148,6 +148,46 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 人工费项 (the labour items)
+        /// </summary>
+        public XmList RgfList
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 设备项 (the equipment items)
+        /// </summary>
+        public XmList SbList
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 其他项 (the other items)
+        /// </summary>
+        public XmList QtList
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// CA 项 (the items GetXmItems leaves out for Jg and NonCaDevice)
+        /// </summary>
+        public XmList CAList
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 设备清单项 (the device items GetXmItems leaves out for Jg and NonCaDevice)
+        /// </summary>
+        public XmList DeviceList
+        {
+            get; set;
+        }
+
+        /// <summary>
         /// Null sub-lists are skipped, so the result is never null. An unknown type throws instead
         /// of returning an empty list.
         /// </summary>
