@@ -1,0 +1,9 @@
+namespace QB.Infrastructure.Interfaces.Applications
+{
+    /// <summary>
+    /// 工具栏命令，由模块加到外壳的工具栏上
+    /// </summary>
+    public class ToolBarCommand
+    {
+    }
+}
