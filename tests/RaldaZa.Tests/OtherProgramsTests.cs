@@ -137,5 +137,14 @@ namespace RaldaZa.Tests
             Assert.True(target.CompareByFx);
             Assert.Equal("mine", target.engineType);
         }
+        [Fact]
+        public void IndexCompareColorScheme_ReadsTheFourColourTextsInFourFixedPlaces()
+        {
+            var scheme = new GcZjZbApp.AnalyzeReport.Forms.CompareBandColorScheme("#FF0000", "#00FF00", "Blue", "");
+            Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0).ToArgb(), scheme.Level1ForeColor.ToArgb());
+            Assert.Equal(System.Drawing.Color.FromArgb(0, 255, 0).ToArgb(), scheme.Level1BackColor.ToArgb());
+            Assert.Equal(System.Drawing.Color.Blue.ToArgb(), scheme.Level2ForeColor.ToArgb());
+            Assert.True(scheme.Level2BackColor.IsEmpty);
+        }
     }
 }

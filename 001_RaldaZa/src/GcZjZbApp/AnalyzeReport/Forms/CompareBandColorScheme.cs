@@ -24,6 +24,14 @@ namespace GcZjZbApp.AnalyzeReport.Forms
         }
 
         /// <summary>
+        /// Reads an HTML colour text ("#RRGGBB" or a colour name); an empty text gives Color.Empty.
+        /// </summary>
+        private static Color ConvertToColor(string colorText)
+        {
+            return ColorTranslator.FromHtml(colorText);
+        }
+
+        /// <summary>
         /// 第一级前景颜色
         /// </summary>
         public Color Level1ForeColor

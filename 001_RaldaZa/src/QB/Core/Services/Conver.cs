@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Globalization;
 using System.Windows.Data;
 using QB.Core.Helpers;
+using RaldaZa.Framework.Core.Serialization.Json;
 using System.Collections.Generic;
 
 namespace QB.Core.Services
