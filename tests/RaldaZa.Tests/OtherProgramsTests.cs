@@ -146,5 +146,35 @@ namespace RaldaZa.Tests
             Assert.Equal(System.Drawing.Color.Blue.ToArgb(), scheme.Level2ForeColor.ToArgb());
             Assert.True(scheme.Level2BackColor.IsEmpty);
         }
+        [Fact]
+        public void BidCatalogs_PickedByElementType_AllTakesEveryCatalog()
+        {
+            var fee = new Catalog { MC = "非竞争费", ElementType = ElementType.NonCompeteFee };
+            var reserve = new Catalog { MC = "暂列金额", ElementType = ElementType.ReserveFee };
+            var catalogs = new System.Collections.Generic.List<Catalog> { fee, reserve };
+            Assert.Equal(new[] { reserve }, QB.Core.Common.ElmentExption.GetByType(catalogs, ElementType.ReserveFee));
+            Assert.Equal(new[] { fee, reserve }, QB.Core.Common.ElmentExption.GetByType(catalogs, ElementType.All));
+        }
+
+        [Fact]
+        public void CalcItemCopy_KeepsNumbersButMarksAValueThatIsNoNumber()
+        {
+            var number = new QB.Main.Modules.Domain.CalcItem { Name = "控制价", Variable = "@KZJ", Value = "12.5" };
+            var text = new QB.Main.Modules.Domain.CalcItem { Name = "说明", Value = "abc" };
+            Assert.Equal("12.5", number.Clone().Value);
+            Assert.Equal("@KZJ", number.Clone().Variable);
+            Assert.Equal("#NAME?", text.Clone().Value);
+        }
+
+        [Fact]
+        public void CalcItem_ReportsAChangedPropertyOnceAndAnEqualValueNotAtAll()
+        {
+            var item = new QB.Main.Modules.Domain.CalcItem();
+            var changed = new System.Collections.Generic.List<string>();
+            item.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+            item.Expression = "@A+1";
+            item.Expression = "@A+1";
+            Assert.Equal(new[] { "Expression" }, changed);
+        }
     }
 }

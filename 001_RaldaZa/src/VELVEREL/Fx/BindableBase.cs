@@ -5,6 +5,7 @@ namespace QB.Fx
 	using System.ComponentModel;
 	using System.Linq.Expressions;
 	using System.Reflection;
+	using System.Runtime.CompilerServices;
 	using System.Runtime.InteropServices;
 	using System.Runtime.Serialization;
 	using System.Windows.Threading;
@@ -69,6 +70,14 @@ namespace QB.Fx
 			field = value;
 			RaisePropertyChanged(propertyName);
 			return true;
+		}
+
+		/// <summary>
+		/// 设置值，属性名取调用的属性
+		/// </summary>
+		protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+		{
+			return Set(propertyName, ref field, value);
 		}
 
 		/// <summary>

@@ -17,7 +17,7 @@ namespace QB.Core.Common
         {
             // ElementType.All returns every catalog. The query is lazy, so a null list throws only
             // when enumeration starts.
-            foreach (var item in catalogs.Where(a => a.Type == elementType || elementType == ElementType.All))
+            foreach (var item in catalogs.Where(a => a.ElementType == elementType || elementType == ElementType.All))
                 yield return item;
         }
     }
