@@ -176,5 +176,16 @@ namespace RaldaZa.Tests
             item.Expression = "@A+1";
             Assert.Equal(new[] { "Expression" }, changed);
         }
+        [Fact]
+        public void ExchangeFileOtherFees_ReadTheProvisionalSumsAndTheNamedFeeElements()
+        {
+            var xml = "<QTXM><ZLJE><ZLJEZC XH=\"1\" XMMC=\"暂列金额\" JE=\"100.5\" /></ZLJE><ZTSNF /></QTXM>";
+            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(QB.Model.FJ.QTXM));
+            var fees = (QB.Model.FJ.QTXM)serializer.Deserialize(new System.IO.StringReader(xml));
+            Assert.Equal("暂列金额", fees.ZLJE[0].XMMC);
+            Assert.Equal(100.5m, fees.ZLJE[0].JE);
+            Assert.NotNull(fees.ZTSNF);
+            Assert.Null(fees.QTBT);
+        }
     }
 }

@@ -64,6 +64,11 @@ namespace QB.App.Lite.View.DesignData
 
             }
 
+            public void RefreshData()
+            {
+
+            }
+
             /// <summary>
             /// 打开窗口
             /// </summary>
