@@ -137,5 +137,55 @@ namespace RaldaZa.Tests
             Assert.True(target.CompareByFx);
             Assert.Equal("mine", target.engineType);
         }
+        [Fact]
+        public void IndexCompareColorScheme_ReadsTheFourColourTextsInFourFixedPlaces()
+        {
+            var scheme = new GcZjZbApp.AnalyzeReport.Forms.CompareBandColorScheme("#FF0000", "#00FF00", "Blue", "");
+            Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0).ToArgb(), scheme.Level1ForeColor.ToArgb());
+            Assert.Equal(System.Drawing.Color.FromArgb(0, 255, 0).ToArgb(), scheme.Level1BackColor.ToArgb());
+            Assert.Equal(System.Drawing.Color.Blue.ToArgb(), scheme.Level2ForeColor.ToArgb());
+            Assert.True(scheme.Level2BackColor.IsEmpty);
+        }
+        [Fact]
+        public void BidCatalogs_PickedByElementType_AllTakesEveryCatalog()
+        {
+            var fee = new Catalog { MC = "非竞争费", ElementType = ElementType.NonCompeteFee };
+            var reserve = new Catalog { MC = "暂列金额", ElementType = ElementType.ReserveFee };
+            var catalogs = new System.Collections.Generic.List<Catalog> { fee, reserve };
+            Assert.Equal(new[] { reserve }, QB.Core.Common.ElmentExption.GetByType(catalogs, ElementType.ReserveFee));
+            Assert.Equal(new[] { fee, reserve }, QB.Core.Common.ElmentExption.GetByType(catalogs, ElementType.All));
+        }
+
+        [Fact]
+        public void CalcItemCopy_KeepsNumbersButMarksAValueThatIsNoNumber()
+        {
+            var number = new QB.Main.Modules.Domain.CalcItem { Name = "控制价", Variable = "@KZJ", Value = "12.5" };
+            var text = new QB.Main.Modules.Domain.CalcItem { Name = "说明", Value = "abc" };
+            Assert.Equal("12.5", number.Clone().Value);
+            Assert.Equal("@KZJ", number.Clone().Variable);
+            Assert.Equal("#NAME?", text.Clone().Value);
+        }
+
+        [Fact]
+        public void CalcItem_ReportsAChangedPropertyOnceAndAnEqualValueNotAtAll()
+        {
+            var item = new QB.Main.Modules.Domain.CalcItem();
+            var changed = new System.Collections.Generic.List<string>();
+            item.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+            item.Expression = "@A+1";
+            item.Expression = "@A+1";
+            Assert.Equal(new[] { "Expression" }, changed);
+        }
+        [Fact]
+        public void ExchangeFileOtherFees_ReadTheProvisionalSumsAndTheNamedFeeElements()
+        {
+            var xml = "<QTXM><ZLJE><ZLJEZC XH=\"1\" XMMC=\"暂列金额\" JE=\"100.5\" /></ZLJE><ZTSNF /></QTXM>";
+            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(QB.Model.FJ.QTXM));
+            var fees = (QB.Model.FJ.QTXM)serializer.Deserialize(new System.IO.StringReader(xml));
+            Assert.Equal("暂列金额", fees.ZLJE[0].XMMC);
+            Assert.Equal(100.5m, fees.ZLJE[0].JE);
+            Assert.NotNull(fees.ZTSNF);
+            Assert.Null(fees.QTBT);
+        }
     }
 }
