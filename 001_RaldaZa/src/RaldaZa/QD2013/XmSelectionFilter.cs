@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.Framework;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013
 {

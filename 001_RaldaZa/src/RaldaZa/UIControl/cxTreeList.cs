@@ -913,5 +913,55 @@ namespace RaldaZa.UIControl
         /// </summary>
         private static cxTreeList defaultInstance;
         #endregion
+
+        #region 选中节点与标记
+        /// <summary>
+        /// 选中的节点，即焦点节点
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public TreeListNode SelectedNode
+        {
+            get { return FocusedNode; }
+            set { FocusedNode = value; }
+        }
+
+        /// <summary>
+        /// 展开或收起节点；node 为 null 时不做任何事
+        /// </summary>
+        public void SetExpanded(TreeListNode node, bool expanded)
+        {
+            if (node != null) node.Expanded = expanded;
+        }
+
+        /// <summary>
+        /// 按字段名（找不到时按列名）取列
+        /// </summary>
+        public TreeListColumn GetBandedTreeListNodeColumn(string fieldName)
+        {
+            return Columns[fieldName];
+        }
+
+        /// <summary>
+        /// 焦点节点在 key 列的值；没有焦点节点或值不是 T 时得 default(T)
+        /// </summary>
+        public T GetSelectedValueByKey<T>(object key)
+        {
+            object value = FocusedNode == null ? null : FocusedNode.GetValue(key);
+            return value is T ? (T)value : default(T);
+        }
+
+        /// <summary>
+        /// 调用方挂在树表上的业务对象
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public object CxTreeListTag { get; set; }
+
+        public void SetTreeListTag(object tag)
+        {
+            CxTreeListTag = tag;
+        }
+        #endregion
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Text.RegularExpressions;
 
 namespace RaldaZa.Framework.Extension
 {
@@ -180,6 +182,131 @@ namespace RaldaZa.Framework.Extension
         public static double Round(this double value, int digits = 2)
         {
             return Math.Round(value, digits, MidpointRounding.AwayFromZero);
+        }
+
+        public static bool IsMatch(this string value, string pattern)
+        {
+            return value != null && Regex.IsMatch(value, pattern);
+        }
+
+        public static bool NotEquals(this string value, string other)
+        {
+            return !string.Equals(value, other);
+        }
+
+        public static bool StartsWithIgnoreCase(this string value, string prefix)
+        {
+            return value != null && value.StartsWith(prefix, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// 去掉开头 length 个字符；不足时得空串
+        /// </summary>
+        public static string SubstringSkipLen(this string value, int length)
+        {
+            return value == null || value.Length <= length ? string.Empty : value.Substring(length);
+        }
+
+        public static bool IsNull(this object value)
+        {
+            return value == null;
+        }
+
+        public static bool HasContent(this string value)
+        {
+            return !string.IsNullOrWhiteSpace(value);
+        }
+
+        /// <summary>
+        /// 按分隔符拆开，去掉空项
+        /// </summary>
+        public static IEnumerable<string> ToEnumerable(this string value, params char[] separators)
+        {
+            return (value ?? string.Empty).Split(separators, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        public static string FormatEx(this string format, params object[] args)
+        {
+            return string.Format(format, args);
+        }
+
+        /// <summary>
+        /// 文本转 int；null、空串和不能转的文本得 0
+        /// </summary>
+        public static int GetInt(this string value)
+        {
+            int result;
+            return int.TryParse(value, out result) ? result : 0;
+        }
+
+        /// <summary>
+        /// 文本转 short；null、空串和不能转的文本得 0
+        /// </summary>
+        public static short ParseInt16(this string value)
+        {
+            short result;
+            return short.TryParse(value, out result) ? result : (short)0;
+        }
+
+        /// <summary>
+        /// 两数之差小于 1e-6 即视为相等
+        /// </summary>
+        public static bool ApproxEquals(this double value, double other)
+        {
+            return Math.Abs(value - other) < 1e-6;
+        }
+
+        /// <summary>
+        /// 对象转成 T：null 和 DBNull 得 default(T)，枚举按名称或数值，其余按 Convert.ChangeType
+        /// </summary>
+        public static T To<T>(this object value)
+        {
+            if (value == null || value is DBNull) return default(T);
+            if (value is T) return (T)value;
+            return value.ToString().ToObject<T>();
+        }
+
+        public static string GetFileName(this string path)
+        {
+            return Path.GetFileName(path);
+        }
+
+        public static string GetFileNameWithoutExtension(this string path)
+        {
+            return Path.GetFileNameWithoutExtension(path);
+        }
+
+        public static string GetDirectoryName(this string path)
+        {
+            return Path.GetDirectoryName(path);
+        }
+
+        /// <summary>
+        /// 路径最后一级的目录名，如 "D:\\a\\b\\" 得 "b"
+        /// </summary>
+        public static string GetLastDir(this string path)
+        {
+            return Path.GetFileName((path ?? string.Empty).TrimEnd('\\', '/'));
+        }
+
+        /// <summary>
+        /// 第一个分隔符前的部分；count 为分隔符出现的次数，没有分隔符时得整个字符串和 0
+        /// </summary>
+        public static string FirstSplitStr(this string value, string separator, out int count)
+        {
+            string[] parts = (value ?? string.Empty).Split(new[] { separator }, StringSplitOptions.None);
+            count = parts.Length - 1;
+            return parts[0];
+        }
+
+        /// <summary>
+        /// 最后一个分隔符后的部分；count 为分隔符出现的次数，没有分隔符时得整个字符串和 0
+        /// </summary>
+        public static string LastSplitStr(this string value, string separator, out int count)
+        {
+            string[] parts = (value ?? string.Empty).Split(new[] { separator }, StringSplitOptions.None);
+            count = parts.Length - 1;
+            return parts[parts.Length - 1];
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -94,6 +95,58 @@ namespace RaldaZa.Framework.Extension
             var children = element.Elements(name).ToList();
             children.ForEach(child => child.Remove());
             return children.Count > 0;
+        }
+
+        /// <summary>
+        /// 新建子节点并返回它；value 不为 null 时作为节点值
+        /// </summary>
+        public static XElement AddSubElement(this XElement element, XName name, object value = null)
+        {
+            var child = value == null ? new XElement(name) : new XElement(name, value);
+            element.Add(child);
+            return child;
+        }
+
+        /// <summary>
+        /// 每个值新建一个名为 name 的子节点；返回本节点
+        /// </summary>
+        public static XElement AddSubs<T>(this XElement element, IEnumerable<T> values, XName name)
+        {
+            if (values != null)
+            {
+                foreach (T value in values)
+                {
+                    element.AddSubElement(name, value);
+                }
+            }
+            return element;
+        }
+
+        /// <summary>
+        /// 设置属性（已有则改值）；返回本节点
+        /// </summary>
+        public static XElement AddAtt(this XElement element, XName name, object value)
+        {
+            element.SetAttributeValue(name, value ?? string.Empty);
+            return element;
+        }
+
+        /// <summary>
+        /// 各节点下名为 name 的子节点
+        /// </summary>
+        public static IEnumerable<XElement> GetElements(this IEnumerable<XElement> elements, XName name)
+        {
+            return elements.Elements(name);
+        }
+
+        /// <summary>
+        /// 属性按名称排序，使同样内容的节点输出一致
+        /// </summary>
+        public static void SortAttrbites(this XElement element)
+        {
+            var attributes = element.Attributes().OrderBy(x => x.Name.ToString(), StringComparer.Ordinal).ToList();
+            element.RemoveAttributes();
+            element.Add(attributes);
         }
     }
 }

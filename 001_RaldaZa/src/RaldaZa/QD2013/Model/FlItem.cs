@@ -9,6 +9,7 @@ using RaldaZa.QD2013.ExecHelper;
 using RaldaZa.Util;
 using System;
 using System.Linq;
+using RaldaZa.Framework.Extension;
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>

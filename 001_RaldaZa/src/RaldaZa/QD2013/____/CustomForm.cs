@@ -7,6 +7,7 @@ using Newtonsoft.Json;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using RaldaZa.Framework.Extension;
 namespace RaldaZa.QD2013.材料汇总
 {
     /// <summary>

@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using RaldaZa.QD2013.Model.材料;
 using RaldaZa.Framework;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model.FileType
 {

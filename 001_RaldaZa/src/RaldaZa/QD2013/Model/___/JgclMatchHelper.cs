@@ -10,6 +10,7 @@ using System.Xml.Linq;
 using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using System.Diagnostics;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model.工具类
 {

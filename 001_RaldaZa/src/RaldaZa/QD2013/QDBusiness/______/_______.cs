@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.QDBusiness.文件类型转换
 {

@@ -15,6 +15,7 @@ using RaldaZa.Framework.Core.Tools;
 using Newtonsoft.Json;
 using RaldaZa.Framework.Core.Segment.Setting;
 using RaldaZa.Framework.Core.Lucene;
+using RaldaZa.Framework.Extension;
 namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
 {
     /// <summary>

@@ -19,6 +19,7 @@ using RaldaZa.QD2013.BaseNavigation;
 using RaldaZa.QD2013.QdBusiness;
 using RaldaZa.QD2013.QdViewShare;
 using RaldaZa.UIControl;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.QdViewShare.我的本地工程数据 {
 	public partial class SearchByLocalListDataForm : Form , ILocalListDataSearch {

@@ -13,6 +13,7 @@ using RaldaZa.QD2013.Functional;
 using RaldaZa.QD2013.WorkSpace.SpecifyMaterialManager;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.QD2013.WorkSpace.WorkDialog.Presenter.工具_数据对比.比较子目工料机_UI;
+using RaldaZa.Framework.Extension;
 #pragma warning disable 618
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction

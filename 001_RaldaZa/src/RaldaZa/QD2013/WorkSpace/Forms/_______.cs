@@ -25,6 +25,7 @@ using DevExpress.XtraEditors.Repository;
 using RaldaZa.QD2013.Model.定额勘误.Oprs.CkOprs;
 using RaldaZa.QD2013.WorkSpace.Units.工与料;
 using System.Runtime.Remoting.Contexts;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
 {

@@ -14,6 +14,7 @@ using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.QD2013.工程量.Controls;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.UIControl;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.工程量.Forms
 {

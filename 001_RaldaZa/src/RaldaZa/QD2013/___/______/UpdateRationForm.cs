@@ -15,6 +15,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using RaldaZa.Framework.Extension;
 
 
 namespace RaldaZa.QD2013.工程量.右键菜单窗体

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.工程量.右键菜单窗体
 {

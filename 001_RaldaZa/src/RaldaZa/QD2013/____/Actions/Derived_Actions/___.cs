@@ -11,6 +11,7 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 
 using RaldaZa.UIControl;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
 {
