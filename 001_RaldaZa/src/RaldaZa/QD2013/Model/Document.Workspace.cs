@@ -31,13 +31,11 @@ namespace RaldaZa.QD2013.Model
         public GcCatalog GcTypeCatalog { get; set; }
 
         /// <summary>
-        /// The template (模板) the document was created from; null for one opened from its own file.
+        /// Whether the document was created from a template (模板, NewKind Template or FileTemplate).
         /// </summary>
-        public string MbFileName { get; set; }
-
         public bool IsOpenFromMb()
         {
-            return !string.IsNullOrEmpty(MbFileName);
+            return this.NewKind == NewDocKind.Template || this.NewKind == NewDocKind.FileTemplate;
         }
 
         /// <summary>
