@@ -952,6 +952,33 @@ namespace RaldaZa.UIControl
         }
 
         /// <summary>
+        /// 选中的全部节点
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public List<TreeListNode> SelectedNodes
+        {
+            get { return Selection.ToList(); }
+        }
+
+        /// <summary>
+        /// 焦点节点绑定的业务对象；不是 T 时得 default(T)
+        /// </summary>
+        public T GetFocusedRowValue<T>()
+        {
+            object value = GetFocusedRow();
+            return value is T ? (T)value : default(T);
+        }
+
+        /// <summary>
+        /// 树表本身
+        /// </summary>
+        public cxTreeList GetTreeList()
+        {
+            return this;
+        }
+
+        /// <summary>
         /// 调用方挂在树表上的业务对象
         /// </summary>
         [Browsable(false)]

@@ -289,6 +289,79 @@ namespace RaldaZa.Framework.Extension
             return Path.GetFileName((path ?? string.Empty).TrimEnd('\\', '/'));
         }
 
+        public static bool IsNotNullOrStrEmptyOrWhiteSpace(this string value)
+        {
+            return !string.IsNullOrWhiteSpace(value);
+        }
+
+        /// <summary>
+        /// null 得空串，其余 ToString()
+        /// </summary>
+        public static string ToStringValue(this object value)
+        {
+            return value == null ? string.Empty : value.ToString();
+        }
+
+        /// <summary>
+        /// null 得空串，其余 ToString()
+        /// </summary>
+        public static string _ToString(this object value)
+        {
+            return value == null ? string.Empty : value.ToString();
+        }
+
+        /// <summary>
+        /// 文本转 decimal；null、空串和不能转的文本得 0
+        /// </summary>
+        public static decimal Desimal(this string value)
+        {
+            decimal result;
+            return decimal.TryParse(value, out result) ? result : 0;
+        }
+
+        /// <summary>
+        /// 转 bool：bool 原样，"1"/"0" 和 "true"/"false"（不分大小写）按字面，其余按 Convert.ToBoolean，不能转时抛异常
+        /// </summary>
+        public static bool SToBl(this object value)
+        {
+            if (value is bool) return (bool)value;
+            string text = value == null ? string.Empty : value.ToString().Trim();
+            if (text == "1") return true;
+            if (text == "0") return false;
+            bool result;
+            if (bool.TryParse(text, out result)) return result;
+            return Convert.ToBoolean(value, CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
+        /// 同 SToBl，但不能转时得 false
+        /// </summary>
+        public static bool SToBlIgnoreErr(this object value)
+        {
+            try
+            {
+                return value.SToBl();
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+            catch (InvalidCastException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 数值的小数位数，如 0.07 得 2，用作舍入位数
+        /// </summary>
+        public static int ToRoundDecs(this double value)
+        {
+            string text = Math.Abs(value).ToString("0.###############", CultureInfo.InvariantCulture);
+            int dot = text.IndexOf('.');
+            return dot < 0 ? 0 : text.Length - dot - 1;
+        }
+
         /// <summary>
         /// 第一个分隔符前的部分；count 为分隔符出现的次数，没有分隔符时得整个字符串和 0
         /// </summary>

@@ -132,11 +132,83 @@ namespace RaldaZa.Framework.Extension
         }
 
         /// <summary>
-        /// 各节点下名为 name 的子节点
+        /// 序列中名为 name 的节点
         /// </summary>
         public static IEnumerable<XElement> GetElements(this IEnumerable<XElement> elements, XName name)
         {
-            return elements.Elements(name);
+            return elements.Where(x => x.Name == name);
+        }
+
+        /// <summary>
+        /// 序列中第一个名为 name 的节点；没有时得 null
+        /// </summary>
+        public static XElement GetElement(this IEnumerable<XElement> elements, XName name)
+        {
+            return elements.FirstOrDefault(x => x.Name == name);
+        }
+
+        /// <summary>
+        /// 从本节点起依次按 names 逐级取子节点，得最后一级的全部节点
+        /// </summary>
+        public static IEnumerable<XElement> GetXElementsThrouthXNames(this XElement element, IEnumerable<string> names)
+        {
+            IEnumerable<XElement> current = new[] { element };
+            foreach (string name in names)
+            {
+                current = current.Elements(name);
+            }
+            return current;
+        }
+
+        /// <summary>
+        /// 是否有该属性，有则由 attribute 带出
+        /// </summary>
+        public static bool OnHasAttribute(this XElement element, string name, out XAttribute attribute)
+        {
+            attribute = element.Attribute(name);
+            return attribute != null;
+        }
+
+        /// <summary>
+        /// 属性值；没有该属性时得 null
+        /// </summary>
+        public static string getAttrib(this XElement element, string name)
+        {
+            return element.GetAttributeValue(name);
+        }
+
+        /// <summary>
+        /// 属性值；没有该属性时得空串
+        /// </summary>
+        public static string getAttribString(this XElement element, string name)
+        {
+            return element.TryGetAttrValue(name);
+        }
+
+        /// <summary>
+        /// 属性值；没有该属性时得空串
+        /// </summary>
+        public static string getSingleAttrib(this XElement element, string name)
+        {
+            return element.TryGetAttrValue(name);
+        }
+
+        /// <summary>
+        /// 属性转 int；没有该属性或不能转时得 0
+        /// </summary>
+        public static int getAttribInt(this XElement element, string name)
+        {
+            int result;
+            return int.TryParse(element.TryGetAttrValue(name), out result) ? result : 0;
+        }
+
+        /// <summary>
+        /// 属性转 decimal；没有该属性或不能转时得 0
+        /// </summary>
+        public static decimal getAttribDecimal(this XElement element, string name)
+        {
+            decimal result;
+            return decimal.TryParse(element.TryGetAttrValue(name), out result) ? result : 0;
         }
 
         /// <summary>

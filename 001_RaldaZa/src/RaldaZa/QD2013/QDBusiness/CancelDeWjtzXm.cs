@@ -6,6 +6,7 @@ using Newtonsoft.Json.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.PrjCalc;
 using RaldaZa.QD2013.TemplateCenter;
+using RaldaZa.Framework.Extension;
 
 
 namespace RaldaZa.QD2013.QDBusiness

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model.工具类
 {

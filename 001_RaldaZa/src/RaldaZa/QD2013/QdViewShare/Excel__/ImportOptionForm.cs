@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.QdViewShare.Excel导入
 {

@@ -5,6 +5,7 @@ using DevExpress.XtraTreeList.Nodes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
 {
