@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.XPath;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013
 {

@@ -1,5 +1,6 @@
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
+using DevExpress.XtraTreeList.Nodes;
 using System;
 
 namespace RaldaZa.UIControl
@@ -9,6 +10,14 @@ namespace RaldaZa.UIControl
     /// </summary>
     public static class TreeListExtensions
     {
+        /// <summary>
+        /// 节点绑定的数据记录；节点为 null 或不在树表中时得 null
+        /// </summary>
+        public static object GetDataRecordSafe(this TreeListNode node)
+        {
+            return node == null || node.TreeList == null ? null : node.TreeList.GetDataRecordByNode(node);
+        }
+
         /// <summary>
         /// 移除（释放）扩展的控件
         /// <param name="treeList"></param>

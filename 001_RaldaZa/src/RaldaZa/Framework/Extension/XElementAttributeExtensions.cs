@@ -55,6 +55,14 @@ namespace RaldaZa.Framework.Extension
             return attribute == null ? defaultValue : attribute.Value;
         }
 
+        /// <summary>
+        /// 属性值；属性为 null 时得空串
+        /// </summary>
+        public static string ToSafeString(this XAttribute attribute)
+        {
+            return attribute == null ? string.Empty : attribute.Value;
+        }
+
         public static bool HasAttribute(this XElement element, string name)
         {
             return element.Attribute(name) != null;

@@ -10,6 +10,7 @@ using DevExpress.XtraEditors;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.Framework.Extension;
+using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.材料汇总
 {

@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.Framework.Common;
 using RaldaZa.Framework.Extension;
+using RaldaZa.Framework;
 
 namespace RaldaZa.QD2013.QDBusiness.文件类型转换
 {

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using RaldaZa.Framework.Extension;
+using RaldaZa.Framework;
 
 namespace RaldaZa.QD2013.QDBusiness.文件类型转换
 {

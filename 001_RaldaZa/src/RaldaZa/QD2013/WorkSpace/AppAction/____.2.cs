@@ -45,6 +45,7 @@ using System.Data.SqlClient;
 using System.Runtime.Remoting.Contexts;
 using ICSharpCode.SharpZipLib.Core;
 using NPOI.SS.Util;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
 {
