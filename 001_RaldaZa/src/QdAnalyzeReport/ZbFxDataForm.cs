@@ -21,6 +21,9 @@ using Microsoft.Win32;
 using System.IO;
 using NPOI.SS.UserModel;
 
+using RaldaZa.Analyze.Core;
+using RaldaZa.Framework.Extensions;
+using RaldaZa.Framework.Extension;
 
 namespace QdAnalyzeReport
 {
