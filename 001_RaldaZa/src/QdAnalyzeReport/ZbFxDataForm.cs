@@ -21,8 +21,6 @@ using Microsoft.Win32;
 using System.IO;
 using NPOI.SS.UserModel;
 
-using RaldaZa.Analyze.Core;
-using RaldaZa.Framework.Extensions;
 using RaldaZa.Framework.Extension;
 
 namespace QdAnalyzeReport
