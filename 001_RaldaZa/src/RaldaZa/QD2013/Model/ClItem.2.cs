@@ -4,8 +4,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using RaldaZa.Framework.Core;
 using System.Collections;
-using RaldaZa.QD2013.Utilities.Log;
-using RaldaZa.QD2013.Utilities;
 using RaldaZa.QD2013.Model;
 using System.Windows;
 
@@ -993,5 +991,12 @@ namespace RaldaZa.QD2013.Model
         public int isxf { get; set; }
         public string 综合单价 { get; set; }
         public string PropId { get; set; }
+        public double ZzcsZhdj { get; set; }
+        public double DalrenorClDj { get; set; }
+        public string AreaCATEGORY { get; set; }
+        public string ItemCode { get; set; }
+        public string DefaultMc { get; set; }
+        public string GgOld { get; set; }
+        public double Dge { get; set; }
     }
 }

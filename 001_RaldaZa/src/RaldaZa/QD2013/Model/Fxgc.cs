@@ -1,16 +1,12 @@
 using RaldaZa.QD2013.Model.预制构件;
-using RaldaZa.QD2013.Model.取费;
 using RaldaZa.QD2013.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using RaldaZa.QD2013.Model.Extension;
-using RaldaZa.QD2013.Model.定额.定额库.Jgggs;
 using RaldaZa.QD2013.Model.土方计算;
 using RaldaZa.QD2013.Model.地形系数;
 using System.Xml.Serialization;
-using RaldaZa.QD2013.Model.取费.重定义取费表;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -59,7 +59,7 @@ namespace RaldaZa.QD2013.Model
                 if (_fyItems == null)
                 {
                     _fyItems = new FyList(this);
-                    _fyItems.ParentElement = this;
+                    _fyItems.SetOwner(this);
                 }
                 return _fyItems;
             }
@@ -67,7 +67,7 @@ namespace RaldaZa.QD2013.Model
             {
                 _fyItems = value;
                 if (_fyItems != null)
-                    _fyItems.ParentElement = this;
+                    _fyItems.SetOwner(this);
              }
 
         }
@@ -775,5 +775,68 @@ namespace RaldaZa.QD2013.Model
         public int 京外民工一次性交通补助 { get; set; }
         public int 车辆购置 { get; set; }
         public string 费用分类 { get; set; }
+        public double Fx { get; set; }
+        public string Gssz { get; set; }
+        public double? Value { get; set; }
+        public string Pcode { get; set; }
+        public int SortId { get; set; }
+        public string Expr { get; set; }
+        public string ZFl { get; set; }
+        public int SflIdx { get; set; }
+        public int Ver { get; set; }
+        public string Descr { get; set; }
+        public int Index { get; set; }
+        public string FeiLv { get; set; }
+        public string FeiLvFuWen { get; set; }
+        public string Amount { get; set; }
+        public decimal Flgz { get; set; }
+        public decimal Gdf { get; set; }
+        public decimal Gcf { get; set; }
+        public string FlszValue { get; set; }
+        public bool HL { get; set; }
+        public double AQWMJF { get; set; }
+        public double GCLFL { get; set; }
+        public double JSJC { get; set; }
+        public double JSZC { get; set; }
+        public double QTGF { get; set; }
+        public double FYJSJC { get; set; }
+        public double SJGCLFL { get; set; }
+        public double SJJSZC { get; set; }
+        public double SJAQWMJF { get; set; }
+        public double SJQTGF { get; set; }
+        public double TotalPrice { get; set; }
+        public string Description { get; set; }
+        public string Flag_DwsyValueExpression { get; set; }
+
+        /// <summary>
+        /// Sets one of this item's extended fields (such as CJLX) by name.
+        /// </summary>
+        public void SetField(string name, string value)
+        {
+            base.SetExPropValue(name, value);
+        }
+
+        /// <summary>
+        /// Reads one of this item's extended fields by name as text; an unset field gives "".
+        /// </summary>
+        public string GetFieldValue(string name)
+        {
+            return ValTools.GetString(base.GetExtPropValue(name));
+        }
+
+        /// <summary>
+        /// Hands this item, then every fee item below it, to the action. isLoop is passed to each
+        /// child list: false takes only the first of the items sharing a BH.
+        /// </summary>
+        public void ForEachFyItems(Action<FyItem> fyAction, bool isLoop = true)
+        {
+            fyAction(this);
+            FyItems.ForEachFyItems(child => child.ForEachFyItems(fyAction, isLoop), isLoop);
+        }
+
+        public void SetCalcedFalse()
+        {
+            Calced = false;
+        }
     }
 }

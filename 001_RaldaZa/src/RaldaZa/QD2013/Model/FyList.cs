@@ -1,6 +1,4 @@
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.Model.AdditionalContent;
-using RaldaZa.QD2013.Model.XmTypes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,8 +35,8 @@ namespace RaldaZa.QD2013.Model
         {
             this.LoopRemove(p=>!other.AlreadyBlAndBh(p));
             DataBase.Instance.IsTempShield = true;
-            other.ForEachMutipleFyItems(item=>MergeFyItem(item), true);
-            this.LoopRemove(p => p.Bh.IsNullOrEmpty());
+            other.ForEachFyItems(item=>MergeFyItem(item), true);
+            this.LoopRemove(p => p.BH.IsNullOrEmpty());
             DataBase.Instance.IsTempShield = false;
         }
 
@@ -106,19 +104,19 @@ namespace RaldaZa.QD2013.Model
             // Dropping items whose BL the other list lacks first keeps the dictionary lookup below
             // from missing.
             this.LoopRemove(p => !dictionary.ContainsKey(p.BL));
-            this.ForEachMultipleFyItems(item =>
+            this.ForEachFyItems(item =>
            {
                var otherFy = dictionary[item.BL];
                item.Zdf = otherFy.Zdf;
                // With isOnlyBl, only Zdf is copied.
                if (!isOnlyBl)
                {
-                   item.Sl = otherFy.Sl;
-                   item.Bl = otherFy.Bl;
+                   item.SL = otherFy.SL;
+                   item.BL = otherFy.BL;
                }
            });
             ForEachFyItems(item => { item.BH = null; }, false);
-            this.LoopRemove(item => item.Bh.IsNullOrEmpty());
+            this.LoopRemove(item => item.BH.IsNullOrEmpty());
             DataBase.Instance.IsTempShield = false;
         }
 
@@ -142,7 +140,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public double SumHj()
         {
-            return this.SumF(fyItem => fyItem.Sl);
+            return this.Sum(fyItem => fyItem.SL);
         }
 
         #region 规费
@@ -186,7 +184,7 @@ namespace RaldaZa.QD2013.Model
         public double SumFbqHj()
         {
             // Only IsFbq items not flagged JsJz count.
-            return this.SumF(p => p.IsFbq() && !p.JsJz ? p.Zhf : 0);
+            return this.Sum(p => p.IsFbq() && !p.JsJz ? p.Zhf : 0);
         }
 
         public void SetFyItemProp(FyItem fyItem, string FyTableType, bool updateBl = true, string prevBh = "", string fyItemBl = "")
@@ -241,5 +239,32 @@ namespace RaldaZa.QD2013.Model
         public double Je { get; set; }
         public string Name { get; set; }
         public string 费用分类 { get; set; }
+
+        /// <summary>
+        /// Removes every item that matches.
+        /// </summary>
+        public void LoopRemove(Func<FyItem, bool> match)
+        {
+            foreach (var item in this.Where(match).ToList())
+                Remove(item);
+        }
+
+        /// <summary>
+        /// The first item with the given Bl; null when there is none.
+        /// </summary>
+        public FyItem FindByBl(string bl)
+        {
+            return this.FirstOrDefault(p => p.BL == bl);
+        }
+
+        /// <summary>
+        /// Hands each group of items that share a BH to the action, in list order; items without
+        /// a BH are grouped by name.
+        /// </summary>
+        public void ForEachMultipleSameBhOrName(Action<IEnumerable<FyItem>> action)
+        {
+            foreach (var group in this.GroupBy(p => string.IsNullOrEmpty(p.BH) ? Tuple.Create(1, p.Name) : Tuple.Create(0, p.BH)).ToList())
+                action(group);
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using RaldaZa.QD2013.Model.定额;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
@@ -323,18 +322,18 @@ namespace RaldaZa.QD2013.Model
             foreach(var zjcsitem in zjItem.FyItems)
             {
 
-                var searchItem = FyItems.FindByBl(zjcsitem.Bl);
+                var searchItem = FyItems.FindByBl(zjcsitem.BL);
                 if (searchItem != null)
                 {
-                    zjItem.FyItems.AddFyItem(searchItem);
+                    zjItem.FyItems.Add(searchItem);
 
                     // Removal is skipped when no top-level item with this Bl remains.
-                    if (!FyItems.Contains(zjcsitem.Bl))
+                    if (FyItems.FindByBl(zjcsitem.BL) == null)
                     {
                         continue;
                     }
                     //删除原始措施
-                    FyItems.Remove(item => item.Bl == zjcsitem.Bl);
+                    FyItems.LoopRemove(item => item.BL == zjcsitem.BL);
 
                 }
             }
@@ -381,5 +380,45 @@ namespace RaldaZa.QD2013.Model
         public double ZhDjCxCalcedHj { get; set; }
         public double CykzjMonetary { get; set; }
         public double WSHJ { get; set; }
+
+        /// <summary>
+        /// Marks the table and every fee item in it as not yet calculated, so the next pass
+        /// recalculates them.
+        /// </summary>
+        public void SetNotCalced()
+        {
+            Calced = false;
+            ForEachFyItems(item => item.Calced = false);
+        }
+
+        /// <summary>
+        /// The first fee item, at any depth, that matches; null when none does.
+        /// </summary>
+        public FyItem FindItem(Func<FyItem, bool> match)
+        {
+            return FindItems(match).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Every fee item, at any depth, that matches, parents before their children.
+        /// </summary>
+        public IEnumerable<FyItem> FindItems(Func<FyItem, bool> match)
+        {
+            var found = new List<FyItem>();
+            ForEachFyItems(item =>
+            {
+                if (match(item))
+                    found.Add(item);
+            });
+            return found;
+        }
+
+        /// <summary>
+        /// The top-level fee item with the given Bl; null when there is none.
+        /// </summary>
+        public FyItem GetItem(string bl)
+        {
+            return FyItems.FindByBl(bl);
+        }
     }
 }

@@ -47,7 +47,7 @@ namespace RaldaZa.QD2013.PrjCalc
             // Table settings are cached in fields for the whole pass, and the helper methods read
             // them instead of the table.
             _varProc = aVarProc;
-            _fyList = fyTable.FyList;
+            _fyList = fyTable.FyItems;
             CurFyTable = fyTable;
             CurFyTableType = fyTable.FyListType;
             _isAllowDownToAdjust = fyTable.AllowDown;
@@ -63,7 +63,7 @@ namespace RaldaZa.QD2013.PrjCalc
         public void DoCalcSQFyCx(FyTable fyTable, VariableProc aVarProc)
         {
             _varProc = aVarProc;
-            _fyList = fyTable.FyList;
+            _fyList = fyTable.FyItems;
             CurFyTable = fyTable;
             CurFyTableType = fyTable.FyListType;
             DoCalcSQFyList(_fyList.Items);

@@ -1080,8 +1080,8 @@ namespace RaldaZa.QD2013.PrjCalc
         public double CalcJxzxExtDj(ClItem clItem, string fieldName, JxzxCalcRuleItem ruleItem)
         {
             ClItem clitem = new ClItem();
-            clitem.Bh = clItem.Bh;
-            clitem.Dj = clItem.Dj;
+            clitem.BH = clItem.BH;
+            clitem.DJ = clItem.DJ;
             clitem.ZzcsZhdj = clItem.ZzcsZhdj;
             this._calcInfoStack.Push(clitem);
             double output = this.CalcExp(ruleItem.Jsgs, Utils.CreateJxzxCalcInfo(ruleItem), this._calcInfoStack);
@@ -1099,8 +1099,8 @@ namespace RaldaZa.QD2013.PrjCalc
         public double CalcJxzxDj(ClItem clItem, JxzxCalcRuleItem ruleItem)
         {
             ClItem clitem = new ClItem();
-            clitem.Bh = clItem.Bh;
-            clitem.Dj = clItem.Dj;
+            clitem.BH = clItem.BH;
+            clitem.DJ = clItem.DJ;
             clitem.ZzcsZhdj = clItem.ZzcsZhdj;
             clitem.DalrenorClDj = clItem.DalrenorClDj;
             this._calcInfoStack.Push(clitem);
@@ -1225,7 +1225,7 @@ namespace RaldaZa.QD2013.PrjCalc
             aZhDjCx.SetInfoTag(InfoItemCxType.总价措施);
             this.FillZhdjFyTable(aZhDjCx, true, InfoItemOriginType.无);
             aZhDjCx.ZhDjCxCalcedHj = 0.0;
-            aZhDjCx.Items.ToList<FyItem>().ForEach(delegate (FyItem f)
+            aZhDjCx.FyItems.ToList<FyItem>().ForEach(delegate (FyItem f)
             {
                 double num = 0.0;
                 // Items with FValue "1" or no references take the filtered numeric text of
@@ -1395,7 +1395,7 @@ namespace RaldaZa.QD2013.PrjCalc
             {
                 xmItem.ZhDjCxTable.RefMapValue = new KeyValuePair<FyTableType, Guid>(FyTableType.综合单价计算表, xmItem.Flag_Bzxz.ToGuid());
             }
-            IEnumerable<FyItem> fyItems = zhDjCxTable.Items.Where((FyItem i) => !i.Flag_NotAssignValue);
+            IEnumerable<FyItem> fyItems = zhDjCxTable.FyItems.Where((FyItem i) => !i.Flag_NotAssignValue);
             List<FyItem> list = new List<FyItem>();
             // When the item has Flag_Sfzed and the stack has DeSqZed, the items used below are
             // replaced by the list the three TaxLibNormalHelper sums fill.
@@ -2157,7 +2157,7 @@ namespace RaldaZa.QD2013.PrjCalc
                         fyTable.GetItem(tag).HjValue = -1.0;
                     }
                 }
-                if (fyTable.EType == FyTableType.安全文明施工费表 || fyTable.EType == FyTableType.安全文明施工费表02)
+                if (fyTable.FyType == FyTableType.安全文明施工费表 || fyTable.FyType == FyTableType.安全文明施工费表02)
                 {
                     this.SetSqblItemToZhdjInfo(fyTable, calcInfoStack);
                     fyTable.FillBlValueWhenSpecial();

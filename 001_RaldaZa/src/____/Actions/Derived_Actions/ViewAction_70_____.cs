@@ -187,7 +187,7 @@ namespace 费用编辑.Actions.Derived_Actions
                     fyitem.List.Add(newitem);//添加到样板
 
                 // The clone goes into curFyItem's Children and is also attached with Addd.
-                curFyItem.Children.Add(newitem);
+                curFyItem.FyItems.Add(newitem);
                 curFyItem.Addd(newitem);
 
                 _LastWjtz.CurWjtz.Fylist.SortChildNode(_LastWjtz.CurWjtz.Fylist.List);

@@ -180,7 +180,7 @@ namespace 费用编辑.Actions.Derived_Actions
                 if(fyitem!=null)
                     fyitem.List.Add(newitem);//添加到样板
 
-                curFyItem.Children.Add(newitem);
+                curFyItem.FyItems.Add(newitem);
                 curFyItem.Addd(newitem);
 
                 _LastWjtz.CurWjtz.Fylist.SortChildNode(_LastWjtz.CurWjtz.Fylist.List);

@@ -48,7 +48,7 @@ namespace 费用编辑.Actions.Derived_Actions
             }
             // The parent's children are matched by reference. A result of -1 means tree and data
             // disagree, and nothing is deleted.
-            var index = parentFyItem.Children.ToList().FindIndex(fyItem =>
+            var index = parentFyItem.FyItems.ToList().FindIndex(fyItem =>
             {
                 return fyItem == (FyItem)selectedNode.Tag;
             });

@@ -33,19 +33,19 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
         /// <param name="fyTable"></param>
         private static void Operate(FyTable fyTable)
         {
-            if (fyTable == null || fyTable.FyItem.IsEmpty()) return;
+            if (fyTable == null || fyTable.FyItems.IsEmpty()) return;
             // The snapshot is taken only once per ParentId and before locking. A second call
             // therefore cannot overwrite the saved states with already-locked ones.
-            if (!fyTable.LockStates.ContainsKey(fyTable.FyItem.First().ParentId))
+            if (!fyTable.LockStates.ContainsKey(fyTable.FyItems.First().ParentId))
             {
                 // One memento per fee item, in FyItem order.
-                fyTable.LockStates.Add(fyTable.FyItem.First().ParentId, fyTable.FyItem.Select(x => new MementoBase
+                fyTable.LockStates.Add(fyTable.FyItems.First().ParentId, fyTable.FyItems.Select(x => new MementoBase
                 {
                     IsReadOnly = x.IsReadOnly
                 }).ToList<IMemento>());
             }
 
-            Operate(fyTable.FyItem);
+            Operate(fyTable.FyItems);
         }
         private static void Operate(IEnumerable<FyItem> fyItems)
         {

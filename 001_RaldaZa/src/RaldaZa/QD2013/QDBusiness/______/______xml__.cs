@@ -660,7 +660,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                 if (y.Element("SFIDa") != null && y.Element("SFIDa").Value == y.Element("SFGZBM").Value)
                 {
                     newfy.Parent.Remove(newfy);
-                    fyTable.Children.ForEach(u => u.Children.ForEach(t =>
+                    fyTable.FyItems.ForEach(u => u.FyItems.ForEach(t =>
                     {
                         if (t.备注.ContainsKey("QT") && t.备注["QT"] == key)
                         {
@@ -701,7 +701,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                 //201711 市政安装 过渡模式
                 //201712 修复 ((jobIndex- 1) < feiyongMap.Count) 下标越界问题
                 int index = 1;
-                fyTable.Children.ForEach(u =>
+                fyTable.FyItems.ForEach(u =>
                 {
                     if (((jobIndex - 1) < feiyongMap.Count) && u.XmLists.XmListList.Where(t => t.xmList.XmItem.ID != "a").Count() == 0)
                     {

@@ -34,12 +34,12 @@ namespace RaldaZa.QD2013.费用编辑.Actions.Derived_Actions
                     FyTable.Fyname_施工企业设备使用费, (x) => x.IsVisble);
             }
 
-            FyItem zjhzItem = fyTable.List.FirstOrDefault
+            FyItem zjhzItem = fyTable.FyItems.FirstOrDefault
               (p => p.Code == FyTable.Fycode_造价汇总);
 
             if (zjhzItem != null)
             {
-                IList<FyItem> arrs = fyTable.List.Where
+                IList<FyItem> arrs = fyTable.FyItems.Where
                     (p => p.Pcode == zjhzItem.Code).ToList();
 
                 if(arrs.Count >0)
