@@ -112,5 +112,17 @@ namespace RaldaZa.QD2013.Model
         public string Fl5 { get; set; }
         public string Fl6 { get; set; }
         public double QDHJ { get; set; }
+        public string Jsgm { get; set; }
+        public string Lygc { get; set; }
+        public string Gh { get; set; }
+        public string Jsndglmry { get; set; }
+        public string Jsndglmry1 { get; set; }
+        public string Cgjd { get; set; }
+        public string Jsdqjcd { get; set; }
+        public string Djsb { get; set; }
+        public string Sgjgcspj { get; set; }
+        public string Fw { get; set; }
+        public string Jdgs { get; set; }
+        public string ZJNodeName { get; set; }
     }
 }

@@ -347,5 +347,26 @@ namespace RaldaZa.QD2013.Model
         public string XmName { get; set; }
         public string Xsh { get; set; }
         public bool Isaddtzs { get; set; }
+        public string F1 { get; set; }
+        public string F4 { get; set; }
+        public string F5 { get; set; }
+        public string F6 { get; set; }
+        public string F7 { get; set; }
+        public string F8 { get; set; }
+        public string F9 { get; set; }
+        public string F10 { get; set; }
+        public string As1 { get; set; }
+        public string Bzbh { get; set; }
+        public string Xmlb { get; set; }
+        public string Zcf { get; set; }
+        public string Jgf { get; set; }
+        public string Mzf { get; set; }
+        public string Zhf { get; set; }
+        public string Ry { get; set; }
+        public string SL { get; set; }
+        public string LocateID { get; set; }
+        public string LocationName { get; set; }
+        public string FxgcGuid { get; set; }
+        public Dictionary<string, List<Fxgc>> XmFxList { get; } = new Dictionary<string, List<Fxgc>>();
     }
 }

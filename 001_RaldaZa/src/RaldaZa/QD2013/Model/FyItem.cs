@@ -48,6 +48,16 @@ namespace RaldaZa.QD2013.Model
  
         #endregion
 
+        public FyItem() : base()
+        {
+        }
+
+        /// <param name="owner">父对象</param>
+        public FyItem(object owner)
+            : this()
+        {
+        }
+
         #region  取值
 
         public FyList FyItems

@@ -753,5 +753,13 @@ namespace RaldaZa.QD2013.Model
         public string 根据取定价表关联取Period { get; set; }
         public string 根据取定价表关联取Xh2 { get; set; }
         public double JeTotal { get; set; }
+        public double Slnum { get; set; }
+        public string ClBm { get; set; }
+        public string Min { get; set; }
+        public string ext { get; set; }
+        public double SbfJe { get; set; }
+        public double XcjsrgfJe { get; set; }
+        public string StampCode { get; set; }
+        public string XmName { get; set; }
     }
 }
