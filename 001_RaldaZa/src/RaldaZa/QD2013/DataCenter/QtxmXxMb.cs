@@ -135,7 +135,7 @@ namespace RaldaZa.QD2013.DataCenter
                 {
                     // When parentbh is set and mbid is empty, the Bh filter applies at every
                     // depth. A node is descended into only if its own Bh also equals parentbh.
-                    if ((!string.IsNullOrEmpty(parentbh) && parent.Bh == parentbh)
+                    if ((!string.IsNullOrEmpty(parentbh) && parent.BH == parentbh)
                         || string.IsNullOrEmpty(parentbh) || !string.IsNullOrEmpty(mbid))
                         if (parent.Child != null && parent.Child.Children.Count > 0)
                         {
@@ -143,7 +143,7 @@ namespace RaldaZa.QD2013.DataCenter
                             {
                                 // Children with Bh "99" directly under a Gclx node are counted as
                                 // existing list items.
-                                if (item.Parent.Name == XmResources.Gclx && item.Bh=="99")
+                                if (item.Parent.Name == XmResources.Gclx && item.BH=="99")
                                 {
                                     qtxmItems.Add(item);
                                 }
@@ -161,7 +161,7 @@ namespace RaldaZa.QD2013.DataCenter
                         }
                         else
                         {
-                            if (parent.Parent.Name == XmResources.Gclx && parent.Bh == "99")
+                            if (parent.Parent.Name == XmResources.Gclx && parent.BH == "99")
                                 qtxmItems.Add(parent);
 
                             if (!(parent.Name == XmResources.Xmgc ||
@@ -224,7 +224,7 @@ namespace RaldaZa.QD2013.DataCenter
                 if (string.IsNullOrEmpty(parentbh))
                 {
                     // The default target is Gclx "99", falling back to Gclx "00".
-                    parent = parents.Find(x => x.Name == XmResources.Gclx && x.Bh == "99") ?? parents.Find(x => x.Name == XmResources.Gclx && x.Bh == "00");
+                    parent = parents.Find(x => x.Name == XmResources.Gclx && x.BH == "99") ?? parents.Find(x => x.Name == XmResources.Gclx && x.BH == "00");
                     if (string.IsNullOrEmpty(mbid))
                     {
                         if (needInsert)
@@ -238,19 +238,19 @@ namespace RaldaZa.QD2013.DataCenter
                                 switch (temp1)
                                 {
                                     case 0:
-                                        parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.Bh == "30");
+                                        parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.BH == "30");
                                         break;
                                     case 1:
-                                        parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.Bh == "34");
+                                        parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.BH == "34");
                                         break;
                                     case 2:
-                                        parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.Bh == "35");
+                                        parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.BH == "35");
                                         break;
                                     case 3:
-                                        parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.Bh == "39");
+                                        parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.BH == "39");
                                         break;
                                     case 4:
-                                        parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.Bh == "60");
+                                        parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.BH == "60");
                                         break;
                                 }
 
@@ -317,14 +317,14 @@ namespace RaldaZa.QD2013.DataCenter
                                 // values. Three or more digits throw.
                                 if (i.ToString().Length == 2)
                                 {
-                                    parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.Bh == i.ToString());
+                                    parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.BH == i.ToString());
 
                                     if (parent != null)
                                         OnlyFindParent(parent, mbid);
                                 }
                                 else if (i.ToString().Length == 1)
                                 {
-                                    parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.Bh == "0" + i.ToString());
+                                    parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.BH == "0" + i.ToString());
                                     
                                     if (parent != null)
                                         OnlyFindParent(parent, mbid);
@@ -339,14 +339,14 @@ namespace RaldaZa.QD2013.DataCenter
                             {
                                 if (i.ToString().Length == 2)
                                 {
-                                    parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.Bh == i.ToString());
+                                    parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.BH == i.ToString());
                                     
                                     if (parent != null)
                                         OnlyFindParent(parent, mbid);
                                 }
                                 else if (i.ToString().Length == 1)
                                 {
-                                    parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.Bh == "0" + i.ToString());
+                                    parent = fyTable.FindItem(x => x.Name == XmResources.Gclx && x.BH == "0" + i.ToString());
                                     
                                     if (parent != null)
                                         OnlyFindParent(parent, mbid);
@@ -367,7 +367,7 @@ namespace RaldaZa.QD2013.DataCenter
                 }
                 else
                 {
-                    parent = parents.Find(x => x.Name == XmResources.Gclx && x.Bh == parentbh);
+                    parent = parents.Find(x => x.Name == XmResources.Gclx && x.BH == parentbh);
                 }
                     foreach (QtxmXxFyTable item in table.QtxmXxFyTables)
                     {
@@ -375,12 +375,12 @@ namespace RaldaZa.QD2013.DataCenter
                         {
                             // Only under Gclx "17" is the new row itself a Gclx node, with Bh
                             // "99". Elsewhere Bh stays null.
-                            bool findChildGclx = parent.Bh == "17";
+                            bool findChildGclx = parent.BH == "17";
 
                             // temp2 advances only when a finder is supplied, so the later temp2
                             // checks depend on whether a callback was passed.
                             if (fyItemFinder != null)
-                                fyItemFinder.Invoke("正在添加第" + (++temp2) + "个费，共" + onlyNodeItemsCount + "个费。填入费率：" + item.Bl + "的" + item.Fzbt + "下的" + item.Gcmc + "工程项目数据到" + parent.Bh);
+                                fyItemFinder.Invoke("正在添加第" + (++temp2) + "个费，共" + onlyNodeItemsCount + "个费。填入费率：" + item.Bl + "的" + item.Fzbt + "下的" + item.Gcmc + "工程项目数据到" + parent.BH);
 
                             XmItem _item = new XmItem
                             {

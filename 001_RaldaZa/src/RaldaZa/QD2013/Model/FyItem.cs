@@ -817,6 +817,7 @@ namespace RaldaZa.QD2013.Model
         public double TotalPrice { get; set; }
         public string Description { get; set; }
         public string Flag_DwsyValueExpression { get; set; }
+        public string Zdf { get; set; }
 
         /// <summary>
         /// Sets one of this item's extended fields (such as CJLX) by name.

@@ -56,7 +56,7 @@ namespace RaldaZa.QD2013.Model
             else
             {
                 if (!newFyItem.BH.IsNullOrEmpty())
-                    Add(newFyItem.Copy(), true);
+                    Add(newFyItem.Clone2<FyItem>(), true);
             }
         }
 
@@ -239,6 +239,36 @@ namespace RaldaZa.QD2013.Model
         public double Je { get; set; }
         public string Name { get; set; }
         public string 费用分类 { get; set; }
+
+        /// <summary>
+        /// The item a calculation pass is working on; null between passes.
+        /// </summary>
+        [NonSerialized]
+        public FyItem CurrItem;
+
+        /// <summary>
+        /// The sum of the given items' amounts; an item without an amount counts as 0.
+        /// </summary>
+        public double Calc(IEnumerable<FyItem> items)
+        {
+            return items.Sum(p => p.Value ?? 0);
+        }
+
+        /// <summary>
+        /// The given item's amount, 0 when it has none.
+        /// </summary>
+        public double Calc(FyItem item)
+        {
+            return item.Value ?? 0;
+        }
+
+        /// <summary>
+        /// The sum of the amounts of all items in this list.
+        /// </summary>
+        public double Calc()
+        {
+            return Calc(this);
+        }
 
         /// <summary>
         /// Removes every item that matches.

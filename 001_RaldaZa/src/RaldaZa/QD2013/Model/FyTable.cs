@@ -146,8 +146,8 @@ namespace RaldaZa.QD2013.Model
                     }
                     else
                     {
-                        var fyItem = new FyItem(this, FyItems);
-                        fyItem.Clone(item);
+                        var fyItem = new FyItem(this);
+                        fyItem.ReadFromString(item.WriteToString());
                         FyItems.Add(fyItem);
                     }
                 });

@@ -172,7 +172,7 @@ namespace 费用编辑.Actions.Derived_Actions
         private void AddActionExtand(FyItem curFyItem, List<IMemento> mtlist)
         {
             FyItem item = _LastWjtz.CurWjtz.Fylist.CurFyItem;
-            FyItem newitem = item.Clone() as FyItem;
+            FyItem newitem = item.DeepClone() as FyItem;
 
             if (newitem != null)
             {

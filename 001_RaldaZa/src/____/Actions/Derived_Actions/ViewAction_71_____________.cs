@@ -78,7 +78,7 @@ namespace 费用编辑.Actions.Derived_Actions
             FyItem item = _LastWjtz.CurWjtz.Fylist.CurFyItem;
             // The clone is taken before curFyItem is deleted, so it holds the current item's
             // values even when curFyItem is that same item.
-            FyItem newitem = item.Clone() as FyItem;
+            FyItem newitem = item.DeepClone() as FyItem;
             curFyItem.Deleted();
             if (newitem != null)
             {
