@@ -72,6 +72,11 @@ namespace RaldaZa.QD2013
       /// </summary>
       void SetAppStatus(string status);
 
+      /// <summary>
+      /// Shows the message in the window's alert at the screen's lower right.
+      /// </summary>
+      void ShowPopMsg(string text, string caption = "提示");
+
       Form AsForm();
 
         Form MainForm { get; }

@@ -25,9 +25,9 @@ namespace RaldaZa.QD2013.Actions
         {
             // Selects only documents that have a non-empty BackupFullPath. Workspaces without a
             // document are skipped.
-            var arr = appWorkspace.GetGranDocumentWorkSpace().Where(_ =>
+            var arr = appWorkspace.Cast<IDocumentWorkspace>().Where(_ =>
             {
-                var doc = _.Content.GetDocument();
+                var doc = _.Document;
                 return (doc != null && (!doc.BackupFullPath.IsEmpty()));
             }).ToArray();
 
@@ -36,7 +36,7 @@ namespace RaldaZa.QD2013.Actions
             // for its kind, and FullPathBack is cleared.
             arr.ToList().ForEach(_ =>
             {
-                var doc = _.Content.GetDocument();
+                var doc = _.Document;
                 var modelSaveName = QdContext.TemplateManager.GetPath(path, doc.CreateForDocument());
                 doc.FileName = modelSaveName;
                 doc.FullPathBack = null;
@@ -47,9 +47,9 @@ namespace RaldaZa.QD2013.Actions
             WorkFlowHelper.CloseDocumentsIfNoChanged(appWorkspace, Lang._("C_REQ_CONFIRM_CLOSE"));
 
             // Evaluated after the close pass, so it reflects only what that pass left open.
-            Cancelled = appWorkspace.GetGranDocumentWorkSpace().Any(_ =>
+            Cancelled = appWorkspace.Cast<IDocumentWorkspace>().Any(_ =>
             {
-                var doc = _.Content.GetDocument();
+                var doc = _.Document;
                 return (doc != null && doc.IsDirty);
             });
         }

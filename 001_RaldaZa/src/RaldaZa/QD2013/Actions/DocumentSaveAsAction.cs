@@ -37,7 +37,7 @@ namespace RaldaZa.QD2013.Actions
 
             dw.GetView().ViewPublicMethods().SetTitle(document.FileCaption());
             appWorkspace.SetAppStatus(v);
-            appWorkspace.AppService.Alert(v);
+            appWorkspace.ShowPopMsg(v);
 
             dw.GetView().ViewOperatingManager().SendObjectToNextSequence(null);
 

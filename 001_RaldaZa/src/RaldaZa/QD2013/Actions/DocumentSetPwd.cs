@@ -23,7 +23,7 @@ namespace RaldaZa.QD2013.Actions
 
             {
                 var form = new set_Pwd(document);
-                if (form.ShowDialog(dw.GetView()) == System.Windows.Forms.DialogResult.OK)
+                if (form.ShowDialog(dw.GetWindow()) == System.Windows.Forms.DialogResult.OK)
                 {
                     // Nothing is written to disk here, which is why the message tells the user to
                     // save the project.

@@ -54,8 +54,8 @@ namespace RaldaZa.QD2013.Actions
             // BackupFullPath or FullPath, blocks the open. The break leaves only the inner loop,
             // so with two matching documents the message appears twice.
             foreach (Document document in
-                from dw in appWorkspace.GetRootDocumentWorkSpace()
-                select dw.Content.GetDocument()
+                from dw in appWorkspace.Cast<IDocumentWorkspace>()
+                select dw.Document
                     into doc
                     where doc != null
                     select doc)
@@ -96,7 +96,7 @@ namespace RaldaZa.QD2013.Actions
                     // Resets attributes such as read-only on the file on disk before reading. This
                     // happens even if the read then fails.
                     File.SetAttributes(path, FileAttributes.Normal);
-                    var dwOpened = appWorkspace.GetGranDocumentWorkSpace();
+                    var dwOpened = appWorkspace.Cast<IDocumentWorkspace>();
 
                     // Extensions not in this list go through the persistent adapter. Listed
                     // extensions take the CatalogData compatibility path. Matching ignores case
@@ -147,7 +147,7 @@ namespace RaldaZa.QD2013.Actions
                         // Compares file names without extension. An open backup named a.ext1
                         // blocks opening a.ext2 from any folder. The return ends the whole loop,
                         // so later selected files are not opened.
-                        foreach (var item in appWorkspace.GetRootDocumentWorkSpace().Select(dw => dw.Content.GetDocument()))
+                        foreach (var item in appWorkspace.Cast<IDocumentWorkspace>().Select(dw => dw.Document))
                         {
                             if (item.BackupFullPath != null &&
                                 Path.GetFileNameWithoutExtension(item.BackupFullPath) == Path.GetFileNameWithoutExtension(path))
