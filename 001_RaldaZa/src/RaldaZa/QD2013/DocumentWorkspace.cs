@@ -597,8 +597,14 @@ namespace RaldaZa.QD2013
         public void Test5456232() {
         }
 
+        /// <summary>
+        /// The window that shows the workspace (its work form while that is open, else the main
+        /// window), to own the dialogs opened from it.
+        /// </summary>
         public System.Windows.Forms.IWin32Window GetWindow() {
-            return default(System.Windows.Forms.IWin32Window);
+            if (_workForm != null && !_workForm.IsDisposed)
+                return _workForm;
+            return _appWorkspace;
         }
 
         #endregion

@@ -113,7 +113,7 @@ namespace RaldaZa.QD2013.Actions
                 dw = appWorkspace.GetActiveDocumentWorkspace();
                 if (dw.GetView() == null)
                 {
-                    appWorkspace.Close(dw);
+                    appWorkspace.RemoveDocumentWorkspace(dw);
                     dw.EventHandleManager.Trigger(new StateChanged(true, dw.Document));
                     return;
                 }
@@ -185,7 +185,7 @@ namespace RaldaZa.QD2013.Actions
                     // worker. Otherwise it stays open and CheckResult holds the errors.
                     if (result.Count == 0)
                     {
-                        appWorkspace.Close(dw);
+                        appWorkspace.RemoveDocumentWorkspace(dw);
                         dw.EventHandleManager.Trigger(new StateChanged(true, dw.Document));
                         QPF.CheckFinished();
                         return;
@@ -206,7 +206,7 @@ namespace RaldaZa.QD2013.Actions
             else
             {//不检查直接关闭
                 // NextStepAction runs after the close and before StateChanged(true) is raised.
-                appWorkspace.Close(dw);
+                appWorkspace.RemoveDocumentWorkspace(dw);
                 if (NextStepAction != null)
                 {
                     NextStepAction.PerformAction(appWorkspace);

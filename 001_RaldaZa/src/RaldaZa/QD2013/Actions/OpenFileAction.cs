@@ -207,7 +207,7 @@ namespace RaldaZa.QD2013.Actions
                 // new view was opened.
                 if (isOpenNewFile)
                 {
-                    appWorkspace.Close(appWorkspace.GetActiveDocumentWorkspace());
+                    appWorkspace.RemoveDocumentWorkspace(appWorkspace.GetActiveDocumentWorkspace());
                 }
 
                 appWorkspace.SetAppStatus("操作完成");

@@ -55,7 +55,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                 _Form.Init();
                 _Form.ApplyWindowStyle();
                 // The window is shown as an owned window of the workspace.
-                _Form.Show(workspace);
+                _Form.Show(workspace.GetWindow());
             }
             return _Form;
         }
