@@ -290,56 +290,56 @@ namespace RaldaZa.QD2013
             // Every element operation returns false with no effect until Init has set a workspace.
             if (Workspace == null)
                 return false;
-            return Workspace.DocumentViewActionRunerManager.PerformElementChange(element, func, isPropValue);
+            return Workspace.Runer.PerformElementChange(element, func, isPropValue);
         }
 
         public bool PerformElementChange<TElement>(TElement element, Func<TElement, bool> func, bool isPropValue = true) where TElement : Element
         {
             if (Workspace == null)
                 return false;
-            return Workspace.DocumentViewActionRunerManager.PerformElementChange(element, func, isPropValue);
+            return Workspace.Runer.PerformElementChange(element, func, isPropValue);
         }
 
         public bool PerformElementChange<TElement>(TElement element, Action<TElement> func, bool isPropValue = true) where TElement : Element
         {
             if (Workspace == null)
                 return false;
-            return Workspace.DocumentViewActionRunerManager.PerformElementChange(element, func, isPropValue);
+            return Workspace.Runer.PerformElementChange(element, func, isPropValue);
         }
 
         public bool PerformElementAdd(Element element)
         {
             if (Workspace == null)
                 return false;
-            return Workspace.DocumentViewActionRunerManager.PerformElementAdd(element);
+            return Workspace.Runer.PerformElementAdd(element);
         }
 
         public bool PerformElementAdd(Func<Element> addFunc)
         {
             if (Workspace == null)
                 return false;
-            return Workspace.DocumentViewActionRunerManager.PerformElementAdd(addFunc);
+            return Workspace.Runer.PerformElementAdd(addFunc);
         }
 
         public bool PerformElementDelete(Element e)
         {
             if (Workspace == null)
                 return false;
-            return Workspace.DocumentViewActionRunerManager.PerformElementDelete(e);
+            return Workspace.Runer.PerformElementDelete(e);
         }
 
         public bool PerformElementDelete(IEnumerable<Element> list)
         {
             if (Workspace == null)
                 return false;
-            return Workspace.DocumentViewActionRunerManager.PerformElementDelete(list);
+            return Workspace.Runer.PerformElementDelete(list);
         }
 
         public bool PerformElementMoveTo(Element e, int step)
         {
             if (Workspace == null)
                 return false;
-            return Workspace.DocumentViewActionRunerManager.PerformElementMoveTo(e, step);
+            return Workspace.Runer.PerformElementMoveTo(e, step);
         }
         #endregion
 

@@ -23,7 +23,7 @@ namespace RaldaZa.QD2013
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public Model.XmItem GetRation(string debh, bool isFindOtherDb = false)
         {
-            var editor = _workspace.ActiveDocumentEditor;
+            var editor = _workspace.FormEditor;
             Model.XmItem item = null;
 
             // The first lookup runs only when no document editor is active. With an active editor,

@@ -97,7 +97,7 @@ namespace RaldaZa.QD2013.工程量.Actions
             {
                 if (GetEntryWorkspace<FbfxBandHelper>() is IDocumentWorkspace work)
                 {
-                    if (work.EditControl is BillQuantityForm)
+                    if (work.ActiveExpansionView is BillQuantityForm)
                     {
                         return work;
                     }

@@ -12,7 +12,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
             ClhzDataModel ClhzModel = workspace.CurrentData as ClhzDataModel;
-            ClhzModel.RefernceSearch(workspace.Window, (_, __) =>
+            ClhzModel.RefernceSearch(workspace.GetWindow(), (_, __) =>
             {
                 string text = (_ as SearchControl).Text;
                 // Empty text clears the criteria and the change hook and shows every row.
