@@ -210,7 +210,7 @@ namespace RaldaZa.QD2013
             // until the popup is shown. It throws if the window handle has not been created yet.
             this.Invoke(new Action(() =>
             {
-                popupDlg.ShowMsg(caption, text, System.Windows.Forms.SystemIcons.Information);
+                popupDlg.ShowMsg(caption, text, System.Drawing.SystemIcons.Information);
             }));
         }
         #endregion

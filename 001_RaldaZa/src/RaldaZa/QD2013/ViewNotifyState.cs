@@ -63,5 +63,40 @@ namespace RaldaZa.QD2013
         ViewHidden,
 
         SizeChanged,
+
+        /// <summary>
+        /// 视图数据清空
+        /// </summary>
+        Clear,
+
+        /// <summary>
+        /// 视图重新初始化
+        /// </summary>
+        ReInit,
+
+        /// <summary>
+        /// 视图刷新数据
+        /// </summary>
+        RefreshData,
+
+        /// <summary>
+        /// 工程打开后
+        /// </summary>
+        Opened,
+
+        /// <summary>
+        /// 视图释放前
+        /// </summary>
+        BeforeDisposed,
+
+        /// <summary>
+        /// 刷新视图布局
+        /// </summary>
+        RefreshViewLayout,
+
+        /// <summary>
+        /// 刷新视图命令
+        /// </summary>
+        RefreshActions,
     }
 }
