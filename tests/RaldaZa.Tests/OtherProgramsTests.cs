@@ -187,5 +187,14 @@ namespace RaldaZa.Tests
             Assert.NotNull(fees.ZTSNF);
             Assert.Null(fees.QTBT);
         }
+        [Fact]
+        public void BidShell_CloseAsksTheClosingHandlersWithTheShellAsSender()
+        {
+            var shell = new QB.Infrastructure.Modules.Applications.ViewModels.ShellViewModel();
+            object sender = null;
+            shell.Closing += (s, e) => { sender = s; e.Cancel = true; };
+            shell.Close();
+            Assert.Same(shell, sender);
+        }
     }
 }
