@@ -49,7 +49,7 @@ namespace QB.Infrastructure.Modules.Applications.Controllers
             _settingsService = settingsService;
 
             // Settings are read once, at construction.
-            _appSettings = _settingsService.ReadUserSettings<AppSettings>();
+            _appSettings = _settingsService.Get<AppSettings>();
             _recentFileList = _appSettings.RecentFileList;
         }
 
@@ -191,7 +191,7 @@ namespace QB.Infrastructure.Modules.Applications.Controllers
                 {
                     // A copy or reopen failure is only shown as a message and is not rethrown.
                     string str = "问题原因：\r当前专案保存方式为复制专案，\r为了安全起见，此步骤需要我们做一个备份。\r点确定后系统将备份旧档保存，\r然后系统会选择您刚刚保存时的路径，\r请放心操作。";
-                    _messageService.Information(str);
+                    _messageService.ShowInformation(null, str);
                 }
             }
         }
@@ -255,7 +255,7 @@ namespace QB.Infrastructure.Modules.Applications.Controllers
             {
                 // Any read failure shows a message and returns an empty string instead of
                 // throwing.
-                _messageService.Information("文档可能已经更改过名字或从专案包中移除！");
+                _messageService.ShowInformation(null, "文档可能已经更改过名字或从专案包中移除！");
                 return "";
             }
         }
