@@ -2,6 +2,8 @@ using RaldaZa.QD2013.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RaldaZa.Framework;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013
 {

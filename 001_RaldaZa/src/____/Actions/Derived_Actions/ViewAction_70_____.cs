@@ -172,7 +172,7 @@ namespace 费用编辑.Actions.Derived_Actions
         private void AddActionExtand(FyItem curFyItem, List<IMemento> mtlist)
         {
             FyItem item = _LastWjtz.CurWjtz.Fylist.CurFyItem;
-            FyItem newitem = item.Clone() as FyItem;
+            FyItem newitem = item.DeepClone() as FyItem;
 
             if (newitem != null)
             {
@@ -187,7 +187,7 @@ namespace 费用编辑.Actions.Derived_Actions
                     fyitem.List.Add(newitem);//添加到样板
 
                 // The clone goes into curFyItem's Children and is also attached with Addd.
-                curFyItem.Children.Add(newitem);
+                curFyItem.FyItems.Add(newitem);
                 curFyItem.Addd(newitem);
 
                 _LastWjtz.CurWjtz.Fylist.SortChildNode(_LastWjtz.CurWjtz.Fylist.List);
