@@ -979,6 +979,16 @@ namespace RaldaZa.UIControl
         }
 
         /// <summary>
+        /// 树视图，即树表本身
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public cxTreeList TreeView
+        {
+            get { return this; }
+        }
+
+        /// <summary>
         /// 调用方挂在树表上的业务对象
         /// </summary>
         [Browsable(false)]

@@ -55,6 +55,22 @@ namespace RaldaZa.Framework.Extension
         }
 
         /// <summary>
+        /// 集合为 null 或没有项
+        /// </summary>
+        public static bool IsNullOrEmptyList<T>(this IEnumerable<T> items)
+        {
+            return items == null || !items.Any();
+        }
+
+        /// <summary>
+        /// 集合为 null 或没有项
+        /// </summary>
+        public static bool IsEmpty<T>(this ICollection<T> items)
+        {
+            return items == null || items.Count == 0;
+        }
+
+        /// <summary>
         /// item 不为 null 时才加入
         /// </summary>
         public static void AddNotNull<T>(this ICollection<T> items, T item)

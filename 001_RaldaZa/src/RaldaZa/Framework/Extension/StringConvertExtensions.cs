@@ -218,6 +218,14 @@ namespace RaldaZa.Framework.Extension
         }
 
         /// <summary>
+        /// 按任一分隔符（如半角和全角逗号）拆开，去掉空项；null 得空数组
+        /// </summary>
+        public static string[] SpliteTabl(this string value, params char[] separators)
+        {
+            return (value ?? string.Empty).Split(separators, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        /// <summary>
         /// 按分隔符拆开，去掉空项
         /// </summary>
         public static IEnumerable<string> ToEnumerable(this string value, params char[] separators)

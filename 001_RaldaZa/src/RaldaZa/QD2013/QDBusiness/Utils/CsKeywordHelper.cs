@@ -2,6 +2,7 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness.Clipboard;
 using RaldaZa.QD2013.QDBusiness.RyjInfo;
 using System.Collections.Generic;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.QDBusiness.Utils
 {
