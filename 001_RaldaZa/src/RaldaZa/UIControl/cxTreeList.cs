@@ -971,6 +971,16 @@ namespace RaldaZa.UIControl
         }
 
         /// <summary>
+        /// 绑定 row 的节点在 fieldName 列的值；找不到节点或列时得 null
+        /// </summary>
+        public object GetRowCellValue(object row, string fieldName)
+        {
+            TreeListNode node = FindNodeByTag(row);
+            TreeListColumn column = Columns[fieldName];
+            return node == null || column == null ? null : GetValue(column, node);
+        }
+
+        /// <summary>
         /// 树表本身
         /// </summary>
         public cxTreeList GetTreeList()
