@@ -1,16 +1,12 @@
 using RaldaZa.QD2013.Model.预制构件;
-using RaldaZa.QD2013.Model.取费;
 using RaldaZa.QD2013.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using RaldaZa.QD2013.Model.Extension;
-using RaldaZa.QD2013.Model.定额.定额库.Jgggs;
 using RaldaZa.QD2013.Model.土方计算;
 using RaldaZa.QD2013.Model.地形系数;
 using System.Xml.Serialization;
-using RaldaZa.QD2013.Model.取费.重定义取费表;
 
 namespace RaldaZa.QD2013.Model
 {
@@ -143,6 +139,46 @@ namespace RaldaZa.QD2013.Model
         /// 或施工点
         /// </summary>
         public XmList LxItems
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 人工费项 (the labour items)
+        /// </summary>
+        public XmList RgfList
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 设备项 (the equipment items)
+        /// </summary>
+        public XmList SbList
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 其他项 (the other items)
+        /// </summary>
+        public XmList QtList
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// CA 项 (the items GetXmItems leaves out for Jg and NonCaDevice)
+        /// </summary>
+        public XmList CAList
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// 设备清单项 (the device items GetXmItems leaves out for Jg and NonCaDevice)
+        /// </summary>
+        public XmList DeviceList
         {
             get; set;
         }
@@ -351,5 +387,26 @@ namespace RaldaZa.QD2013.Model
         public string XmName { get; set; }
         public string Xsh { get; set; }
         public bool Isaddtzs { get; set; }
+        public string F1 { get; set; }
+        public string F4 { get; set; }
+        public string F5 { get; set; }
+        public string F6 { get; set; }
+        public string F7 { get; set; }
+        public string F8 { get; set; }
+        public string F9 { get; set; }
+        public string F10 { get; set; }
+        public string As1 { get; set; }
+        public string Bzbh { get; set; }
+        public string Xmlb { get; set; }
+        public string Zcf { get; set; }
+        public string Jgf { get; set; }
+        public string Mzf { get; set; }
+        public string Zhf { get; set; }
+        public string Ry { get; set; }
+        public string SL { get; set; }
+        public string LocateID { get; set; }
+        public string LocationName { get; set; }
+        public string FxgcGuid { get; set; }
+        public Dictionary<string, List<Fxgc>> XmFxList { get; } = new Dictionary<string, List<Fxgc>>();
     }
 }
