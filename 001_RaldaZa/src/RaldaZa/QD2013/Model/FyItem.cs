@@ -820,22 +820,6 @@ namespace RaldaZa.QD2013.Model
         public string Zdf { get; set; }
 
         /// <summary>
-        /// Sets one of this item's extended fields (such as CJLX) by name.
-        /// </summary>
-        public void SetField(string name, string value)
-        {
-            base.SetExPropValue(name, value);
-        }
-
-        /// <summary>
-        /// Reads one of this item's extended fields by name as text; an unset field gives "".
-        /// </summary>
-        public string GetFieldValue(string name)
-        {
-            return ValTools.GetString(base.GetExtPropValue(name));
-        }
-
-        /// <summary>
         /// Hands this item, then every fee item below it, to the action. isLoop is passed to each
         /// child list: false takes only the first of the items sharing a BH.
         /// </summary>
@@ -848,6 +832,29 @@ namespace RaldaZa.QD2013.Model
         public void SetCalcedFalse()
         {
             Calced = false;
+        }
+
+        /// <summary>
+        /// Marks whether the item's expression was given by the user.
+        /// </summary>
+        public void SetUserExpr(bool b)
+        {
+            IsUserExpr = b;
+        }
+
+        public bool IsUserExpr { get; set; }
+
+        /// <summary>
+        /// One extended field (such as CJLX) as text; an unset field gives "".
+        /// </summary>
+        public string FindInAttExtention(string name)
+        {
+            return ValTools.GetString(base.GetExtPropValue(name));
+        }
+
+        public void SetPropValue(string name, object value)
+        {
+            base.SetExPropValue(name, value);
         }
     }
 }

@@ -74,8 +74,8 @@ namespace RaldaZa.QD2013.Model
         public override void UpdateJe()
         {
             base.UpdateJe();
-            if (Parent.Type == ElementType.Jg ||
-                Parent.Type == ElementType.Fx)
+            if (Parent.ElementType == ElementType.Jg ||
+                Parent.ElementType == ElementType.Fx)
             {
                 JE = RaldaZa.QD2013.Model.Extension.Extension.Round(JE + FyItems.Je);
             }

@@ -58,14 +58,14 @@ namespace 费用编辑.Actions.Derived_Actions
                     }
                     // For a 素材 node, Yes inserts a CJLX "2" item and copies the selected item's
                     // fee lists; No adds nothing.
-                    if (selectedItem.GetFieldValue("CJLX") == "2")//如果所选节点为素材节点，给出提示并返回；
+                    if (selectedItem.FindInAttExtention("CJLX") == "2")//如果所选节点为素材节点，给出提示并返回；
                     {
                         var result = MessageBox.Show("你选择的节点为素材节点，可选择插入该节点，或进入造价汇总_增加素材λ命令", "提示",
                             MessageBoxButtons.YesNo);
                         if (result == DialogResult.Yes)
                         {
                             newFyItem = selectedItem.Insert();
-                            newFyItem.SetField("CJLX", "2");
+                            newFyItem.SetPropValue("CJLX", "2");
                             newFyItem.CloneFyList(selectedItem as FyItem);//人材机构成复制给新插入的费用
                         }
                     }

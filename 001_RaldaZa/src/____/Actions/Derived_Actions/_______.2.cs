@@ -29,7 +29,7 @@ namespace 费用编辑.Actions.Derived_Actions
             if (fyCollection.Count <= 0)
             {
                 newFyItem = fyCollection.Insert();
-                newFyItem.SetField("CJLX", "0");
+                newFyItem.SetPropValue("CJLX", "0");
                 // Computed after Insert, from the count at that moment.
                 newFyItem.SortId = (fyCollection.Count + 1);
 
@@ -41,7 +41,7 @@ namespace 费用编辑.Actions.Derived_Actions
             if (currentNode == null)
             {
                 newFyItem = fyCollection.Insert();
-                newFyItem.SetField("CJLX", "0");
+                newFyItem.SetPropValue("CJLX", "0");
                 newFyItem.SortId = (fyCollection.Count + 1);
             }
             else//当前节点不为空时
@@ -49,14 +49,14 @@ namespace 费用编辑.Actions.Derived_Actions
                 FyItem selectedItem = currentNode.Tag as FyItem;
                 // Yes inserts a new CJLX "2" item through the selected item and copies its fee
                 // lists. No adds nothing.
-                if (selectedItem.GetFieldValue("CJLX") == "2")//如果所选节点为素材节点，给出提示并返回；
+                if (selectedItem.FindInAttExtention("CJLX") == "2")//如果所选节点为素材节点，给出提示并返回；
                 {
                     DialogResult result = MessageBox.Show("你选择的节点为素材节点，可选择插入该节点，或进入造价汇总_增加素材λ命令", "提示",
                         MessageBoxButtons.YesNo);
                     if (result == DialogResult.Yes)
                     {
                         newFyItem = selectedItem.Insert();
-                        newFyItem.SetField("CJLX", "2");
+                        newFyItem.SetPropValue("CJLX", "2");
                         newFyItem.CloneFyList(selectedItem as FyItem);//人材机构成复制给新插入的费用
                         newFyItem.SortId = (fyCollection.Count + 1);
                     }
@@ -72,12 +72,12 @@ namespace 费用编辑.Actions.Derived_Actions
                             break;
                         case DialogResult.No:
                             newFyItem = fyCollection.Insert();
-                            newFyItem.SetField("CJLX", "0");
+                            newFyItem.SetPropValue("CJLX", "0");
                             newFyItem.SortId = (fyCollection.Count + 1);
                             break;
                         case DialogResult.Yes:
                             newFyItem = selectedItem.Insert();
-                            newFyItem.SetField("CJLX", "0");
+                            newFyItem.SetPropValue("CJLX", "0");
                             newFyItem.SortId = (fyCollection.Count + 1);
                             break;
                     }

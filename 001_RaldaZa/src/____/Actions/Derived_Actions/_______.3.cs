@@ -35,14 +35,14 @@ namespace 费用编辑.Actions.Derived_Actions
             FyItem selectedFyItem = focusedNode.Tag as FyItem;
 
             //第2.2种情况：当前节点为素材节点时，给出提示；
-            if (selectedFyItem.GetFieldValue("CJLX") == "2")
+            if (selectedFyItem.FindInAttExtention("CJLX") == "2")
             {
                 DialogResult result = MessageBox.Show("你选择的节点为素材节点，可选择插入该节点", "提示",
                     MessageBoxButtons.YesNo);
                 if (result == DialogResult.Yes)
                 {
                     newFyItem = selectedFyItem.Insert();
-                    newFyItem.SetField("CJLX", "2");
+                    newFyItem.SetPropValue("CJLX", "2");
                     newFyItem.CloneFyList(selectedFyItem as FyItem);//人材机构成复制给新插入的费用
                     return null;
                 }
@@ -57,12 +57,12 @@ namespace 费用编辑.Actions.Derived_Actions
                     {
                         // The selected item is passed to its parent's Insert as the position.
                         newFyItem = selectedFyItem.Parent.Insert(selectedFyItem);
-                        newFyItem.SetField("CJLX", "0");
+                        newFyItem.SetPropValue("CJLX", "0");
                     }
                     else if (result == DialogResult.No)
                     {
                         newFyItem = DocumentWorkspaceHelper.GetDataCenterOrFeeDataSet(doc).FyCollection.Insert();
-                        newFyItem.SetField("CJLX", "0");
+                        newFyItem.SetPropValue("CJLX", "0");
                         // SortId is set only when appending at top level.
                         newFyItem.SortId = (fyCollection.Count + 1);
                     }
@@ -70,7 +70,7 @@ namespace 费用编辑.Actions.Derived_Actions
                 else
                 {
                     newFyItem = selectedFyItem.Insert();
-                    newFyItem.SetField("CJLX", "0");
+                    newFyItem.SetPropValue("CJLX", "0");
                 }
             }
             return null;

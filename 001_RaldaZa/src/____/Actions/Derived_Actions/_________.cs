@@ -33,7 +33,7 @@ namespace 费用编辑.Actions.Derived_Actions
             //当前节点不为空时
             FyItem selectedItem = currentNode.Tag as FyItem;
             // 素材 nodes take no children; the message is shown and nothing is inserted.
-            if (selectedItem.GetFieldValue("CJLX") == "2")//如果所选节点为素材节点；
+            if (selectedItem.FindInAttExtention("CJLX") == "2")//如果所选节点为素材节点；
             {
                 MessageBox.Show("插入素材节点的子节点！");
                 return null;
@@ -41,7 +41,7 @@ namespace 费用编辑.Actions.Derived_Actions
 
             // No SortId is set on this path.
             newFyItem = Doc.cxTreeListRoot.DataCollection.Insert(selectedItem);
-            newFyItem.SetField("CJLX", "0");
+            newFyItem.SetPropValue("CJLX", "0");
             return null;
         }
 
