@@ -818,6 +818,10 @@ namespace RaldaZa.QD2013.Model
         public string Description { get; set; }
         public string Flag_DwsyValueExpression { get; set; }
         public string Zdf { get; set; }
+        public string Gctype { get; set; }
+        public bool ForbidReset { get; set; }
+        public bool ForbidedEdit { get; set; }
+        public bool Xtfl { get; set; }
 
         /// <summary>
         /// Hands this item, then every fee item below it, to the action. isLoop is passed to each

@@ -380,6 +380,8 @@ namespace RaldaZa.QD2013.Model
         public double ZhDjCxCalcedHj { get; set; }
         public double CykzjMonetary { get; set; }
         public double WSHJ { get; set; }
+        public string Qtfylb { get; set; }
+        public string Fylx { get; set; }
 
         /// <summary>
         /// Marks the table and every fee item in it as not yet calculated, so the next pass

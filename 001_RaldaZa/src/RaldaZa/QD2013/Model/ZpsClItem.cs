@@ -761,5 +761,6 @@ namespace RaldaZa.QD2013.Model
         public double XcjsrgfJe { get; set; }
         public string StampCode { get; set; }
         public string XmName { get; set; }
+        public long BkID { get; set; }
     }
 }
