@@ -561,7 +561,7 @@ namespace RaldaZa.QD2013.Model
             {
                 // The children of a top-level material lose their parent, so ordering starts at
                 // the material's first level.
-                list.ForEach(p => p.Parent = null);
+                list.Cast<Element>().ForEach(p => p.Parent = null);
             }
             return list;
         }
