@@ -149,7 +149,7 @@ namespace RaldaZa.QD2013.QDBusiness
                     {
                         var parentFyItem = fyItemDic[item.ParentId.ToInt()];
                         if (bhDic.ContainsKey(item.ParentId.ToInt()) == false)
-                            bhDic.Add(item.ParentId.ToInt(), parentFyItem.Bh + ".1");
+                            bhDic.Add(item.ParentId.ToInt(), parentFyItem.BH + ".1");
 
                         item.Bh = bhDic[item.ParentId.ToInt()];
                         bhDic[item.ParentId.ToInt()] = item.Bh.ToDecimal().IncrAmt(0.1m).ToString();

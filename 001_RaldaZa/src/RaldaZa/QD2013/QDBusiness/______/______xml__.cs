@@ -585,7 +585,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                 {
                     var fyId = fyTable.GetNewId();
                     var qdxm = u.GetAppendXmListByqt(newqt);
-                    var newXmItem = qdxm.GetOrAddFyList(fyTable).Add(new FyItem() { 名称 = newFyName, ID = fyId });
+                    var newXmItem = qdxm.GetOrAddFyList(fyTable).Add(new FyItem() { 名称 = newFyName, Id = fyId });
                     int i = 0;
 
                     // Each {作业内容N}…{/作业内容N} match adds a list at index qtDefaultIndex+N. '.' stops
@@ -596,7 +596,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                     foreach (System.Text.RegularExpressions.Match item in matches)
                     {
                         var qdXmItem2 = qdxm.GetOrAddXmList(fyTable, qtDefaultIndex + int.Parse(item.Groups[1].Value));
-                        var newYmItem2 = qdXmItem2.GetOrAddFyList(fyTable).Add(new FyItem() { ID = fyTable.GetNewId() });
+                        var newYmItem2 = qdXmItem2.GetOrAddFyList(fyTable).Add(new FyItem() { Id = fyTable.GetNewId() });
                         newYmItem2.名称 = item.Groups[2].Value;
                         i = int.Parse(item.Groups[1].Value);
                     }
@@ -706,7 +706,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                     if (((jobIndex - 1) < feiyongMap.Count) && u.XmLists.XmListList.Where(t => t.xmList.XmItem.ID != "a").Count() == 0)
                     {
                         var fixedName = u.名称;
-                        if (u.ID == "1")
+                        if (u.Id == "1")
                         {
                             if (feiyongMap.ElementAt(jobIndex - 1).Key == "J3") fixedName = "劳保基金";
                             else fixedName = "修缮基金";
