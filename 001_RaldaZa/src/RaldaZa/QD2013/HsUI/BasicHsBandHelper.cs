@@ -154,8 +154,8 @@ namespace RaldaZa.QD2013.HsUI
                     {
                         this.UpdateMaterialKind(hlItem, oldLb);
                         GlobalObject.CurFile.RecalculateCost(hlItem);
-                        Statistics.RefreshRGFDF(hlItem.XmItem);
-                        this._from.RefreshElement(hlItem.XmItem);
+                        Statistics.RefreshRGFDF(hlItem.GetXmItem());
+                        this._from.RefreshElement(hlItem.GetXmItem());
                         return false;
                     }
                     catch (Exception ex)
@@ -267,8 +267,8 @@ namespace RaldaZa.QD2013.HsUI
                         Statistics.RefreshRGFDF(xm);
                     };
                     CommonJournal journal = new CommonJournal((msg) => this._from.AppendTextToStatusBar(msg));
-                    MenueHelper.BacthModifyMaterialKind(hlItem.XmItem, journal, hlItem, funcHlAction, funcXmAction);
-                    this._from.RefreshElement(hlItem.XmItem);
+                    MenueHelper.BacthModifyMaterialKind(hlItem.GetXmItem(), journal, hlItem, funcHlAction, funcXmAction);
+                    this._from.RefreshElement(hlItem.GetXmItem());
                     // When the code was emptied, the user chooses whether to see the report.
                     // Otherwise any recorded action is shown directly.
                     if (isNoLB && journal.HasActionrecord())

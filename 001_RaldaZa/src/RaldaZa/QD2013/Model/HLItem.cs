@@ -40,6 +40,7 @@ namespace RaldaZa.QD2013.Model {
 
         XmValueStoreInfo _sq;
         XmValueStoreInfo _kzj;
+        double _finalSl;
         #endregion
 
         #region 属性区
@@ -476,6 +477,15 @@ namespace RaldaZa.QD2013.Model {
         public override double GetSl()
         {
             return FinalSl;
+        }
+
+        /// <summary>
+        /// 最终数量: a consumable item keeps the value SetFinalSl gave it, any other item its SL.
+        /// </summary>
+        [XmlIgnore]
+        public double FinalSl
+        {
+            get { return IsJjCl ? _finalSl : SL; }
         }
 
         /// <summary>
@@ -1689,5 +1699,34 @@ namespace RaldaZa.QD2013.Model {
         public string YSDEBH { get; set; }
         public int fscbsfxzgg { get; set; }
         public string 修改后名称 { get; set; }
+        public string AClbh { get; set; }
+        public double DBSL { get; set; }
+        public string Dh { get; set; }
+        public string Dh2 { get; set; }
+        public int EditKind { get; set; }
+        public int EditScope { get; set; }
+        public bool Editable { get; set; }
+        public List<object> ExtInfos { get; set; }
+        public string Fbrgf { get; set; }
+        public string Fbzjf { get; set; }
+        public string Fykz { get; set; }
+        public string Flag_ZgjFlag { get; set; }
+        public HlHsLb HsLb { get; set; }
+        public int Index { get; set; }
+        public double PJJ { get; set; }
+        public double PSL { get; set; }
+        public int Sequence { get; set; }
+        public double Sjdj { get; set; }
+        public int State { get; set; }
+        public int Status { get; set; }
+        public double TxDWJ { get; set; }
+        public double TxSL { get; set; }
+        public double? Xs { get; set; }
+        public string Bcpbj { get; set; }
+        public int Checkslby { get; set; }
+        public string Fxlb { get; set; }
+        public string SfType { get; set; }
+        public int Slby { get; set; }
+        public string XMLB { get; set; }
     }
 }

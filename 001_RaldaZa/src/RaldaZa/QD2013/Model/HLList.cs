@@ -19,12 +19,22 @@ namespace RaldaZa.QD2013.Model
         }
         public HLList(QObject owner)
         {
-            this.Owner = owner;
+            this.SetOwner(owner);
         }
 
         public override EnumerableType GetEnumerableType()
         {
             return EnumerableType.List;
+        }
+
+        /// <summary>
+        /// Removes every line that matches, one by one through Remove, and returns how many went.
+        /// </summary>
+        public int RemoveAll(Predicate<HLItem> match)
+        {
+            var removed = this.Where(x => match(x)).ToList();
+            removed.ForEach(x => this.Remove(x));
+            return removed.Count;
         }
 
         public HLItem GetByBh(string bh)

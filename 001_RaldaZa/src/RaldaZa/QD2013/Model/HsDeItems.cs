@@ -252,7 +252,7 @@ namespace RaldaZa.QD2013.Model
                     }
 
                     double hlsl;
-                    var hlNewXm = HsUtil.FindPreViewHl(xurXmItem.HLItems, this.Ident);
+                    var hlNewXm = HsUtil.FindPreViewHl(xurXmItem.HLItems, this.Hlid);
                     // Writes one gljs row per child with its coefficient for tmpHscount, all under
                     // a single gljs element. action is called once per child.
                     hlNewXm.ChildItems.ForEach(
@@ -289,7 +289,7 @@ namespace RaldaZa.QD2013.Model
             XElement elOpr = new XElement("addHlItem");
             elOpr.Add(new XAttribute("hlData", this.HlData));
             elOpr.Add(new XAttribute("ParentIdent", this.ParentIdent));
-            elOpr.Add(new XAttribute("hlident", this.Ident));
+            elOpr.Add(new XAttribute("hlident", this.Hlid));
             elOpr.Add(new XAttribute("customAction", IsCustomAction));
             return elOpr.ToString(SaveOptions.DisableFormatting);
 
@@ -406,7 +406,7 @@ namespace RaldaZa.QD2013.Model
             XElement elOpr = new XElement("addHlItem");
             elOpr.Add(new XAttribute("hlData", this.HlData));
             elOpr.Add(new XAttribute("ParentIdent", this.ParentIdent));
-            elOpr.Add(new XAttribute("hlident", this.Ident));
+            elOpr.Add(new XAttribute("hlident", this.Hlid));
             elOpr.Add(new XAttribute("customAction", IsCustomAction));
             return elOpr.ToString(SaveOptions.DisableFormatting);
         }

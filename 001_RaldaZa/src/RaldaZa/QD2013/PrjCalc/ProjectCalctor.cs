@@ -1007,7 +1007,7 @@ namespace RaldaZa.QD2013.PrjCalc
         /// </summary>
         private void DoCalcHLx(HLItem hlItem, CalcInfoStack aCalcInfoStack, bool allowPush = true)
         {
-            JxzxCalcRuleItem jxzxRuleItemByCode = this._calcInfoStack.GetJxzxRuleItemByCode(hlItem.Bh);
+            JxzxCalcRuleItem jxzxRuleItemByCode = this._calcInfoStack.GetJxzxRuleItemByCode(hlItem.BH);
             if (jxzxRuleItemByCode != null)
             {
                 string clbh = jxzxRuleItemByCode.Clbh;
@@ -1036,7 +1036,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     {
                         // A code listed in CalcIgnoredHlBhs gets price 0, and no rule values are
                         // collected for it.
-                        if (aCalcInfoStack.CalcIgnoredHlBhs.Contains(hlItem.Bh))
+                        if (aCalcInfoStack.CalcIgnoredHlBhs.Contains(hlItem.BH))
                         {
                             hlItem.HlPrice = 0.0;
                         }
@@ -1057,7 +1057,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     {
                         // A 锚杆 item in the ignore list is zeroed but still has its children
                         // calculated below.
-                        if (hlItem.LbMapType == LbMapType.锚杆 && aCalcInfoStack.CalcIgnoredHlBhs.Contains(hlItem.Bh))
+                        if (hlItem.LbMapType == LbMapType.锚杆 && aCalcInfoStack.CalcIgnoredHlBhs.Contains(hlItem.BH))
                         {
                             hlItem.HlPrice = 0.0;
                         }

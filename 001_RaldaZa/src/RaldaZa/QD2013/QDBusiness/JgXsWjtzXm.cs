@@ -54,7 +54,7 @@ namespace RaldaZa.QD2013.QDBusiness
                 {
                     if (item.BL == "")
                         return;
-                    var log = (BaseDeHsLog)hl.XmItem.CreateElement(hl.XmItem.LogTemplt);
+                    var log = (BaseDeHsLog)hl.GetXmItem().CreateElement(hl.GetXmItem().LogTemplt);
                     // With a GUI, the undo state saves without the automatic adjustment and
                     // returns null when the save reports success. Without a GUI, a memento is
                     // always taken.
@@ -68,7 +68,7 @@ namespace RaldaZa.QD2013.QDBusiness
                     UndoHelper.AddUndo(undoHlmementoState);
 
                     if (RunOutEnviron.IsWithGui)
-                        hl.DataBind.SyncControlProp(hl.XmItem.Name);
+                        hl.DataBind.SyncControlProp(hl.GetXmItem().Name);
 
                     var exsString = Reflect.Instance.GetXmItem().stmt.YSFXDEJG;
                     // log.Operations is assigned inside the beforeFlag expression, so the log and

@@ -94,7 +94,7 @@ namespace RaldaZa.QD2013.QDBusiness
             };
             UndoHelper.AddUndo(undoHlmementoState);
             if (RunOutEnviron.IsWithGui)
-                hl.DataBind.SyncControlProp(hl.XmItem.Name);
+                hl.DataBind.SyncControlProp(hl.GetXmItem().Name);
             var exsString = Reflect.Instance.GetXmItem().stmt.YSFXDEJG;
             hl.DataBind.AddDataBind("HsValue", "hsTZ.OprValue", "",
             LogCmdType.Query, "", "-1",
@@ -117,7 +117,7 @@ namespace RaldaZa.QD2013.QDBusiness
             var rate = hl.GetBL();
             hl.FeeBackRate = rate - 1;
             if (RunOutEnviron.IsWithGui)
-                hl.DataBind.SyncControlProp(hl.XmItem.Name);
+                hl.DataBind.SyncControlProp(hl.GetXmItem().Name);
             if (hl.IsTaxByTotal)
                 hl.TaxFeeBackRate = rate - 1;
             else
@@ -148,7 +148,7 @@ namespace RaldaZa.QD2013.QDBusiness
             };
             UndoHelper.AddUndo(undoHlmementoState);
             if (RunOutEnviron.IsWithGui)
-                hl.DataBind.SyncControlProp(hl.XmItem.Name);
+                hl.DataBind.SyncControlProp(hl.GetXmItem().Name);
             var exsString = Reflect.Instance.GetXmItem().stmt.YSFXDEJG;
             hl.DataBind.AddDataBind("FeeBackRate", "hsTZ.OprValue", "* 0.01",
                         LogCmdType.Query, "", "-1",

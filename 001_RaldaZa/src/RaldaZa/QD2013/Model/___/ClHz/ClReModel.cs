@@ -117,7 +117,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             CLLXSS = HlItem.CLLXSS;
             MXMph = HlItem.MXMph;
             CLBH = HlItem.Clbh;
-            CLDW = HlItem.CLDW;
+            CLDW = HlItem.DW;
             Sl = HlItem.SL;
             ZGCBDJ = HlItem.ZGCBDJ;
             RGJJ = HlItem.RGJJ;
@@ -127,7 +127,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             XSL = HlItem.XSL;
             WZ = HlItem.WZ;
             PSL = HlItem.PSL;
-            CLMC = HlItem.CLMC;
+            CLMC = HlItem.MC;
             CLXMPx = HlItem.CLXMPx;
             基价材料BigType = HlItem.基价材料BigType;
             基价材料MidType = HlItem.基价材料MidType;
