@@ -1542,6 +1542,16 @@ namespace RaldaZa.QD2013.Model {
             return RuleValidateUtils.GetLbFromLbMatchMode(SfType, LB, XMLB, Context.ProjectDocData.ProjMcData.ItemPrjNumber);
         }
 
+        /// <summary>
+        /// 创建备忘: a snapshot of this item's data, taken now; UndoIt puts it back.
+        /// </summary>
+        public IMemento CreateMemento()
+        {
+            var memento = new ElementDataMemento(this);
+            memento.Store(this);
+            return memento;
+        }
+
         [System.NonSerialized]
         private GcCatalog _parentCatalogSet;
 

@@ -336,7 +336,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 				{
 					if (hLItem.DjType == "lydj")
 					{
-						elementByElement = consumeCompositionsFrm.HLList.GetElementByElement(hl);
+						elementByElement = consumeCompositionsFrm.HLList.GetByIdent(hl.Ident);
 						this.BindingFormsGeneric.gridEngineeringConsumption.SeValue(hl, "*DJ", string.Concat(dj));
 						if (elementByElement.LB == "机")
 						{
@@ -353,7 +353,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 					}
 					else if (hLItem.DjType == "hndj")
 					{
-						elementByElement = consumeCompositionsFrm.HLList.GetElementByElement(hl);
+						elementByElement = consumeCompositionsFrm.HLList.GetByIdent(hl.Ident);
 						this.BindingFormsGeneric.gridEngineeringConsumption.SeValue(hl, "*DJ", string.Concat(dj));
 						if (elementByElement.LB == "机")
 						{
@@ -371,7 +371,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 					else
 					{
 						hl.DJ = dj;
-						elementByElement = consumeCompositionsFrm.HLList.GetElementByElement(hl);
+						elementByElement = consumeCompositionsFrm.HLList.GetByIdent(hl.Ident);
 						this.BindingFormsGeneric.gridEngineeringConsumption.SeValue(hl, "*DJ", string.Concat(dj));
 						if (elementByElement.LB == "机")
 						{
@@ -391,7 +391,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 			// On the manual path, CalcSingle runs before the grid value is written.
 			hl.DJ = dj;
 			consumeCompositionsFrm.BandHelper.CalcSingle(hl);
-			elementByElement = consumeCompositionsFrm.HLList.GetElementByElement(hl);
+			elementByElement = consumeCompositionsFrm.HLList.GetByIdent(hl.Ident);
 			this.BindingFormsGeneric.gridEngineeringConsumption.SeValue(hl, "*DJ", string.Concat(dj));
 			if (elementByElement.LB == "机")
 			{
