@@ -76,9 +76,8 @@ namespace RaldaZa.QD2013.HsUI
                 if (bshow)
                 {
                     e.SetValue(e.Value);
-                    // The edited order goes into XID_DETAIL, not XID_ORDER, and only this column
-                    // rebinds the tree. Convert.ToString turns a null value into "".
-                    hlitem.XID_DETAIL = Convert.ToString(e.Value);
+                    // Only this column rebinds the tree. Convert.ToString turns a null value into "".
+                    hlitem.XID_ORDER = Convert.ToString(e.Value);
                     curTreeList.RebindTree_Dev(false);
                 }
                 else

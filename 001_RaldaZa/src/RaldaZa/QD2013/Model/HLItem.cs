@@ -1668,7 +1668,7 @@ namespace RaldaZa.QD2013.Model {
         public string XDGCLBH { get; set; }
         public string XHL_COUNT { get; set; }
         public string XHL_MONEY { get; set; }
-        public string XID_DETAIL { get; set; }
+        public string XID_ORDER { get; set; }
         public int XiuGai { get; set; }
         public string XmTzValue { get; set; }
         public string XmValue { get; set; }
@@ -1738,5 +1738,37 @@ namespace RaldaZa.QD2013.Model {
         public string SfType { get; set; }
         public int Slby { get; set; }
         public string XMLB { get; set; }
+        public double AZF { get; set; }
+        public double CLCost_QD { get; set; }
+        public double CLF { get; set; }
+        public decimal ClSbf { get; set; }
+        public DateTime CreateDate { get; set; }
+        public string GCLJS { get; set; }
+        public string GCLMC { get; set; }
+        public double GCSL { get; set; }
+        public string HLJBH { get; set; }
+        public string Hlbh { get; set; }
+        public string Hlsjid { get; set; }
+        public decimal Hlxs { get; set; }
+        public double JXCost_QD { get; set; }
+        public decimal Jsj { get; set; }
+        public string MCGG { get; set; }
+        public double NZGCL { get; set; }
+        public double QTCost { get; set; }
+        public double RYCost_QD { get; set; }
+        public double RYCost_YunFei { get; set; }
+        public double SH { get; set; }
+        public double SLXS { get; set; }
+        public double SUMGCLSL { get; set; }
+        public decimal XdbzGlf { get; set; }
+        public decimal XdmzGlf { get; set; }
+        public string XHL_NAME { get; set; }
+        public string XHL_UNIT { get; set; }
+        public double YSF { get; set; }
+        public decimal ZbWzzJe { get; set; }
+        public decimal Zc { get; set; }
+        public double ZCCost_QD { get; set; }
+        public decimal Zj { get; set; }
+        public decimal ZzsThf { get; set; }
     }
 }

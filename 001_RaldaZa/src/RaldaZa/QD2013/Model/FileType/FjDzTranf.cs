@@ -158,7 +158,7 @@ namespace RaldaZa.QD2013.Model.FileType
                 {
                     if (!hlList.Any(p => p.Hlbh == sjh))
                         continue;
-                    hl.Hlsjid = hlList.First(p => p.Hlbh == sjh).Id.ToString();
+                    hl.Hlsjid = hlList.First(p => p.Hlbh == sjh).ID.ToString();
                 }
                 hl.Hldwid = DwHelper.Instance.GetDw(dehl.StringElement("QDDW"), dehl.StringElement("HSDW")).Id;
                 hl.Hlxs = dehl.DecimalElement("HSXS");
