@@ -48,6 +48,7 @@ namespace RaldaZa.QD2013.Model
             // so they must be assigned before OriJSSES, UseSQ or UseKZJ use them.
             _deHs = new DeHs();
             _zhdjfy = new FyTable();
+            _fyTable = new FyTable();
             _hlItems = new HLList();
             _xmItems = new XmList();
             _xmTz = new XmTz();
@@ -653,6 +654,17 @@ namespace RaldaZa.QD2013.Model
         {
             get { return _zhdjfy; }
             set {   _zhdjfy = value; }
+        }
+
+        FyTable _fyTable;
+
+        /// <summary>
+        /// 子节点--费用文件（新插入的项目从上级项目复制）
+        /// </summary>
+        public FyTable FyTable
+        {
+            get { return _fyTable; }
+            set { _fyTable = value; }
         }
 
         FyTable _oriFyTable;
@@ -1879,12 +1891,12 @@ namespace RaldaZa.QD2013.Model
                 }
 
                 //在取费下新插入的项目，自动插入综合单价费用信息文件中的数据  
-                if (ZhdjFy_List.ItemsCount == 0 && ParentXm != null && ParentXm.ZhdjFy_List != null && ParentXm.ZhdjFy_List.ItemsCount > 0)
+                if (ZhdjFy.ItemsCount == 0 && ParentXm != null && ParentXm.ZhdjFy != null && ParentXm.ZhdjFy.ItemsCount > 0)
                 {
                     ZhdjFy.IsLock = false;//首先解锁
-                    for (int i = 0; i < ParentXm.ZhdjFy_List.ItemsCount; i++)
+                    for (int i = 0; i < ParentXm.ZhdjFy.ItemsCount; i++)
                     {
-                        var pItem = ParentXm.ZhdjFy_List.Items[i];
+                        var pItem = ParentXm.ZhdjFy.Items[i];
                         {
                             pItem.Mc.Value = "";
                             var aItem = ZhdjFy.Items.Add();
@@ -1902,17 +1914,17 @@ namespace RaldaZa.QD2013.Model
                 {
                     ZhdjFy.IsLock = false;
 
-                    for (int i = 0; i < xm.ZhdjFy_List.ItemsCount; i++)
+                    for (int i = 0; i < xm.ZhdjFy.ItemsCount; i++)
                     {
-                        var item = xm.ZhdjFy_List.Items[i];
+                        var item = xm.ZhdjFy.Items[i];
 
-                        item.Lbbm.Value = ZhdjFy_List.Items[i].Lbbm;
-                        item.Lb.Value = ZhdjFy_List.Items[i].Lb;
+                        item.Lbbm.Value = ZhdjFy.Items[i].Lbbm;
+                        item.Lb.Value = ZhdjFy.Items[i].Lb;
 
                         item.Jfbz.Value = 0;
                         item.Fl.Value = 0.00;
                         item.Jsjg.Value = "";
-                        item.Mc.Value = ZhdjFy_List.Items[i].Mc;
+                        item.Mc.Value = ZhdjFy.Items[i].Mc;
                         item.Je.Value = 0.00;
                         item.Jsjc.Value = "";
                         item.Xh.Value = "";
@@ -2485,11 +2497,11 @@ namespace RaldaZa.QD2013.Model
                 DlqfRefreshed = true;
                 // The entries named "17", "18" and "19" must exist when the list has 16 items;
                 // FirstOrDefault returning null would throw.
-                if (ZhdjFy_List.Count == 16)
+                if (ZhdjFy.Count == 16)
                 {
-                    ZhdjFy_List.Anhui_lbs.FirstOrDefault((ppp) => ppp.Name == 17 + "").Value = "Je";
-                    ZhdjFy_List.Anhui_lbs.FirstOrDefault((ppp) => ppp.Name == 18 + "").Value = "Je";
-                    ZhdjFy_List.Anhui_lbs.FirstOrDefault((ppp) => ppp.Name == 19 + "").Value = "Je";
+                    ZhdjFy.Anhui_lbs.FirstOrDefault((ppp) => ppp.Name == 17 + "").Value = "Je";
+                    ZhdjFy.Anhui_lbs.FirstOrDefault((ppp) => ppp.Name == 18 + "").Value = "Je";
+                    ZhdjFy.Anhui_lbs.FirstOrDefault((ppp) => ppp.Name == 19 + "").Value = "Je";
                 }
             }
             else
@@ -2917,7 +2929,8 @@ namespace RaldaZa.QD2013.Model
         public string Qzqbh { get; set; }
         public string Qzqmc { get; set; }
         public string REMARK { get; set; }
-        public string RationName { get; set; }
+        public string RationName;
+        public string RationRelationGuid;
         public double Sbf_Qd_Qdhj { get; set; }
         public int Sdz { get; set; }
         public int SelectOfValuation { get; set; }
@@ -2992,6 +3005,44 @@ namespace RaldaZa.QD2013.Model
         public string jsgcdlbm { get; set; }
         public string 修改后名称 { get; set; }
         public string 修改后的名称 { get; set; }
+        public double RGF_F { get; set; }
+        public double RGF_F_DJ { get; set; }
+        public double JXF_F { get; set; }
+        public double JXF_F_S { get; set; }
+        public double JXDJZJS { get; set; }
+        public double ZC_F { get; set; }
+        public double ZC_F_DJ { get; set; }
+        public double SB_F { get; set; }
+        public float SB_F_S { get; set; }
+        public double SB_F_DJ { get; set; }
+        public double CCIJE { get; set; }
+        public double QYGL { get; set; }
+        public double QT { get; set; }
+        public double SK { get; set; }
+        public double DRAF { get; set; }
+        public double FCS { get; set; }
+        public double TXGCCJYYZJ { get; set; }
+        public double ZXFBZJ { get; set; }
+        public double Thrfi { get; set; }
+        public double FYJE { get; set; }
+        public string JJZCLXBZ { get; set; }
+        public string XzqhKey { get; set; }
+        public string Memo { get; set; }
+        public string Flag_HsXmbm { get; set; }
+        public string Ydh { get; set; }
+        public string CFZY_NAME { get; set; }
+        public string RabuttonContent { get; set; }
+        public string DEFINE { get; set; }
+        public RaldaZa.QD2013.Model.项目.DesignMode DesignMode { get; set; }
+        public XmTzShowType? Showxmtz { get; set; }
+
+        /// <summary>
+        /// 按综合金额折算：值乘以本项目的综合金额（ZHJE），批量换算时按金额加权求和用。
+        /// </summary>
+        public double ZhjeTran(double value)
+        {
+            return ZHJE * value;
+        }
     }
 
 

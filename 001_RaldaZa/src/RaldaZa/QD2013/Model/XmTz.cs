@@ -348,7 +348,7 @@ namespace RaldaZa.QD2013.Model
         public XmTzItem() { }
         public string GetTzText(string divChar = ":")
         {
-            return Mc + divChar + Ms;
+            return MC + divChar + Ms;
         }
 
         [System.NonSerialized]
@@ -375,6 +375,28 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this._parentXmSet ?? this.ReversalParent<XmItem>(false); }
             set { this._parentXmSet = value; }
+        }
+
+        private KeyValue _gc = new KeyValue();
+
+        /// <summary>
+        /// 本特征项在特征列表中的键（层级编号路径，如"1.1"）。
+        /// </summary>
+        public KeyValue GC
+        {
+            get { return _gc; }
+            set { _gc = value; }
+        }
+
+        private KeyValue _parentGC = new KeyValue();
+
+        /// <summary>
+        /// 上级特征项的键（顶层为"Root"）。
+        /// </summary>
+        public KeyValue ParentGC
+        {
+            get { return _parentGC; }
+            set { _parentGC = value; }
         }
 
         // Plain values the callers read and write; each keeps the value last set.

@@ -597,7 +597,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 {
                     text = xm.Owner.Flag_Owner;
                 }
-                this.AddTotalInfoToDic(text, xm.Sl * sl, grhzTotalInfos, xm, 1.0);
+                this.AddTotalInfoToDic(text, xm.SL * sl, grhzTotalInfos, xm, 1.0);
             });
         }
         /// <summary>
@@ -666,14 +666,14 @@ namespace RaldaZa.QD2013.PrjCalc
                     // reapplied when Dw is empty or numeric.
                     if (iskeepGrtag)
                     {
-                        XmItem sourceXm = xm.GetXmItem(xm.Bh, false);
-                        if (xm.Sl - sourceXm.Flag_GcSl != 0.0)
+                        XmItem sourceXm = xm.GetXmItem(xm.BH, false);
+                        if (xm.SL - sourceXm.Flag_GcSl != 0.0)
                         {
                             double dj = DeUnit.NewDe(fyTable).GetCrj() ?? 0.0;
                             xm.Tag = null;
                             xm.ClearZhdjXmValueAndDic(false, null, true);
                             fyTable.SetNotCalced();
-                            if (string.IsNullOrEmpty(xm.Dw) || double.TryParse(xm.Dw, out Num.ZeroDou))
+                            if (string.IsNullOrEmpty(xm.DW) || double.TryParse(xm.DW, out Num.ZeroDou))
                             {
                                 DeUnit deUnit = default(DeUnit);
                                 deUnit.InitializeWith(fyTable, 0.0);
@@ -725,8 +725,8 @@ namespace RaldaZa.QD2013.PrjCalc
                 {
                     if (iskeepThtztag)
                     {
-                        XmItem sourceXm = xm.GetXmItem(xm.Bh, false);
-                        if (xm.Sl - sourceXm.Flag_GcSl != 0.0)
+                        XmItem sourceXm = xm.GetXmItem(xm.BH, false);
+                        if (xm.SL - sourceXm.Flag_GcSl != 0.0)
                         {
                             xm.Tag = null;
                             xm.ClearZhdjXmValueAndDic(false, null, true);
@@ -772,7 +772,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 {
                     if (xm.Ty_Flag == "1")
                     {
-                        this.AddTotalInfoToDic(xm.Owner.Flag_Owner, xm.Sl * sl, xm.Flag_Jx, xm.Tag, xm.Flag_JxContent, xm.Tag_1, xm.Flag_JxContent_1, tygrhzTotalInfos, xm, 1.0);
+                        this.AddTotalInfoToDic(xm.Owner.Flag_Owner, xm.SL * sl, xm.Flag_Jx, xm.Tag, xm.Flag_JxContent, xm.Tag_1, xm.Flag_JxContent_1, tygrhzTotalInfos, xm, 1.0);
                     }
                 });
             }
@@ -787,7 +787,7 @@ namespace RaldaZa.QD2013.PrjCalc
             xmList.Children.ForEach(delegate (XmItem xm)
             {
                 string text = (xm.Flag_HsXmbm ?? xm.Owner.Flag_Owner ?? "").Trim();
-                this.AddTotalInfoToDic(text, xm.Sl * sl, xm.Flag_Gr, xm.Flag_Zczj, xm.Flag_GrContent, xm.Zczj_1, xm.Flag_GrContent_1, grhzTotalInfos, xm, 1.0);
+                this.AddTotalInfoToDic(text, xm.SL * sl, xm.Flag_Gr, xm.Flag_Zczj, xm.Flag_GrContent, xm.Zczj_1, xm.Flag_GrContent_1, grhzTotalInfos, xm, 1.0);
             });
             this.DoAssignGrSl(xmList.Children, grhzTotalInfos, true);
             DeSpecGcDictify.HandSpecialInfo(xmList.ParentDocument);
@@ -1116,7 +1116,7 @@ namespace RaldaZa.QD2013.PrjCalc
             XmItem xmItem = fxgc.Flag_FxgcDes.Find((XmItem x) => x.Bh == bh);
             if (xmItem != null)
             {
-                return xmItem.Dj;
+                return xmItem.DJ;
             }
             return 0.0;
         }

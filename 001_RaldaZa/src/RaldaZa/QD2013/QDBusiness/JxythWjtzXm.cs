@@ -71,7 +71,7 @@ namespace RaldaZa.QD2013.QDBusiness
                         {
                             if (irIndex != 1) return;
                             var xmItemRef = xm;
-                            var tmpTzItem = jxythtzCfgItems.FirstOrDefault(item => item.Bh == xmItemRef.Bh);
+                            var tmpTzItem = jxythtzCfgItems.FirstOrDefault(item => item.Bh == xmItemRef.BH);
 
 
                             if (null != tmpTzItem)
@@ -83,9 +83,9 @@ namespace RaldaZa.QD2013.QDBusiness
 
                                 if (tmpTzItem.MC != "粘结剂")
                                 {
-                                    xm.Dj = tmpTzItem.RepDj.ToDouble();
-                                    xm.Bh = tmpTzItem.Bh;
-                                    xm.Mc = tmpTzItem.MC;
+                                    xm.DJ = tmpTzItem.RepDj.ToDouble();
+                                    xm.BH = tmpTzItem.Bh;
+                                    xm.MC = tmpTzItem.MC;
                                     xm.Gg = tmpTzItem.GG;
                                 }
                                 else
@@ -94,9 +94,9 @@ namespace RaldaZa.QD2013.QDBusiness
                                     var nextNextH = hl.Tag2 as IMemento;
                                     xm.SetMemento(nextNextH);
 
-                                    xm.Dj = tmpTzItem.RepDj.ToDouble();
-                                    xm.Bh = tmpTzItem.Bh;
-                                    xm.Mc = tmpTzItem.MC;
+                                    xm.DJ = tmpTzItem.RepDj.ToDouble();
+                                    xm.BH = tmpTzItem.Bh;
+                                    xm.MC = tmpTzItem.MC;
                                     xm.Gg = tmpTzItem.GG;
                                 }
 

@@ -332,13 +332,13 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                 {
                     AppendXms(xlm.Elements(), xm.Xms);
                 }
-                xm.FyItems = new FyTable();
+                xm.FyTable = new FyTable();
                 XElement fyItems = element.Element("FyItems");
                 if (fyItems != null)
                 {
-                    AppendFyTable(fyItems.Elements(), xm.FyItems);
+                    AppendFyTable(fyItems.Elements(), xm.FyTable);
                 }
-                foreach (FyItem fyitem in xm.FyItems)
+                foreach (FyItem fyitem in xm.FyTable)
                 {
                     if(!fyitem.IsFixed)
                     {
@@ -352,7 +352,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                 {
                     if (this.IsOldPrj)
                     {
-                        foreach (FyItem ffyi in xm.FyItems)
+                        foreach (FyItem ffyi in xm.FyTable)
                         {
                             if (ffyi.Name.Contains("税费") && ffyi.Name.Contains("税"))
                             {
@@ -367,7 +367,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                 // to compute from their amount, [JE].
                 if (file_version >= "11.0.1.13" && file_version<="11.0.1.17")
                 {
-                    foreach (FyItem ffyi in xm.FyItems)
+                    foreach (FyItem ffyi in xm.FyTable)
                     {
                         if (ffyi.Name.Contains("管理费")||ffyi.Name.Contains("已完工程")||ffyi.Name.Contains("材料一次性费")|| ffyi.Name.Contains("规费") || ffyi.Name.Contains("工程排污费") || ffyi.Name.Contains("工程定额测定费")|| ffyi.Name.Contains("安全文明施工费")
                             || ffyi.Name.Contains("保障性住房租赁费") || ffyi.Name.Contains("防护、保健、保障性租赁费") || ffyi.Name.Contains("安全生产费"))
@@ -695,7 +695,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
             {
                 // Merges items by name and sums fee amounts by fee name. For example, two items
                 // named A, each with fee B at 10 and 5, become one A whose B is 15.
-                foreach(FyItem fyitem in xm.FyItems)
+                foreach(FyItem fyitem in xm.FyTable)
                 {
                     if(!xms.Exists(u=>u.Name==xm.Name))
                     {
@@ -704,16 +704,16 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                         xms.Add(newxm);
                     }
                     XmItem storedXm = xms.First(u => u.Name == xm.Name);
-                    if(storedXm.FyItems.Exists(u=>u.Name==fyitem.Name))
+                    if(storedXm.FyTable.Exists(u=>u.Name==fyitem.Name))
                     {
-                        storedXm.FyItems.First(u => u.Name == fyitem.Name).Je += fyitem.JE;
+                        storedXm.FyTable.First(u => u.Name == fyitem.Name).Je += fyitem.JE;
                     }
                     else
                     {
                         FyItem newfyitem = new FyItem();
                         newfyitem.Name = fyitem.Name;
                         newfyitem.JE += fyitem.JE;
-                        storedXm.FyItems.Add(newfyitem);
+                        storedXm.FyTable.Add(newfyitem);
                     }
                 }
             }
@@ -733,7 +733,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                 {
                     QfLb_SS_Item ssQfFile = new QfLb_SS_Item();
                     ssQfFile.Qfmc = xm.Name;
-                    ssQfFile.Qfje = xm.FyItems.First(x => x.Name == xm.Name).Value.ToString();
+                    ssQfFile.Qfje = xm.FyTable.First(x => x.Name == xm.Name).Value.ToString();
                     ssQfFile.Bl = 1.0;
                     QfLb_SS_Item ssQf = ssQfFile as QfLb_SS_Item;
                     if (ssQf != null)
@@ -753,7 +753,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                     {
                         if (fl.Qfmc == xm.Name)
                         {
-                            fl.Qfje = xm.FyItems.First(x => x.Name == xm.Name).Value.ToString();
+                            fl.Qfje = xm.FyTable.First(x => x.Name == xm.Name).Value.ToString();
                             break;
                         }
                     }
@@ -765,22 +765,22 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                 {
                     QfLb_SS_Item ssQfFile = new QfLb_SS_Item();
                     ssQfFile.Qfmc = xm.Name;
-                    ssQfFile.Qfje = xm.FyItems.First(x => x.Name == xm.Name).Value.ToString();
+                    ssQfFile.Qfje = xm.FyTable.First(x => x.Name == xm.Name).Value.ToString();
                     ssQfFile.Bl = xm.ZhdjLiProp.BL;
                     QfLb_SS_Item ssQf = ssQfFile as QfLb_SS_Item;
                     if (ssQf != null)
                     {
                         // Sl is parsed from the Bl text of the named fee item, and that item must
                         // exist.
-                        ssQf.Sl = double.Parse(xm.FyItems.First(x => x.Name == "住宅及相关配套、商业及其他建筑工程增值税").Bl);
+                        ssQf.Sl = double.Parse(xm.FyTable.First(x => x.Name == "住宅及相关配套、商业及其他建筑工程增值税").Bl);
                         // Precedence makes this A + (B × Bl).
-                        ssQf.Ssyj = (xm.FyItems.First(y => y.Name == "已完工程以外的各项之和").Je + xm.FyItems.First(y => y.Name == "建筑安装村民自建住房工程").Je * ssQf.Bl).ToString();
+                        ssQf.Ssyj = (xm.FyTable.First(y => y.Name == "已完工程以外的各项之和").Je + xm.FyTable.First(y => y.Name == "建筑安装村民自建住房工程").Je * ssQf.Bl).ToString();
                         // The taxed amount is rounded to 2 decimals. For example, Ssyj 1000 and Sl
                         // 0.09 give Hsje 1090.00 and Ssje 90.
                         ssQf.Hsje = (Math.Round(Convert.ToDecimal(double.Parse(ssQf.Ssyj) * (1 + ssQf.Sl)), 2)).ToString();
                         ssQf.Ssje = (double.Parse(ssQf.Hsje) - double.Parse(ssQf.Ssyj)).ToString();
                         // When the regulatory fee times Bl is 0, the fee amount is used instead.
-                        ssQf.Ysje = xm.FyItems.First(y => y.Name == "防治、保健、环境等政府监督管理性收费").Je*ssQf.Bl==0?ssQfFile.Qfje: (xm.FyItems.First(y => y.Name == "防治、保健、环境等政府监督管理性收费").Je * ssQf.Bl).ToString();
+                        ssQf.Ysje = xm.FyTable.First(y => y.Name == "防治、保健、环境等政府监督管理性收费").Je*ssQf.Bl==0?ssQfFile.Qfje: (xm.FyTable.First(y => y.Name == "防治、保健、环境等政府监督管理性收费").Je * ssQf.Bl).ToString();
                     }
                     xm.Fls.Add(ssQfFile);
                 }
@@ -790,7 +790,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                     {
                         if (fl.Qfmc == xm.Name)
                         {
-                            fl.Qfje = xm.FyItems.First(x => x.Name == xm.Name).Value.ToString();
+                            fl.Qfje = xm.FyTable.First(x => x.Name == xm.Name).Value.ToString();
                             break;
                         }
                     }

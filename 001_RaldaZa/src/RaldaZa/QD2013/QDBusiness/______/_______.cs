@@ -152,10 +152,10 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                // Two entries give "行政类别:A; 行政类别:B"; with none, Memo is left as it was.
                if (!rigualiShows.IsNullOrEmptyList()) xmItem.Memo = rigualiShows.Join("; ");
                xmList.xmItems.Add(xmItem);
-               this.AppendFyTable(p.Descendants(), xmItem.Fytable);
+               this.AppendFyTable(p.Descendants(), xmItem.FyTable);
                // The first row of the arrears form built by AppendFyTable is dropped for every
                // item.
-               if (xmItem.Fytable.Arrears.Rows.Count > 0) xmItem.Fytable.Arrears.Remove(xmItem.Fytable.Arrears.Rows[0]);
+               if (xmItem.FyTable.Arrears.Rows.Count > 0) xmItem.FyTable.Arrears.Remove(xmItem.FyTable.Arrears.Rows[0]);
                this.Appendhls(p.Descendants(), xmItem.Hls);
 
                if (xmItem.Hls.memoItems != null)
@@ -167,8 +167,8 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                    xmItem.Hls.memoItems.items.GetBrothers().ForEach(v =>
                       {
                           if (v.Memo.IsNotNullOrWhiteSpace()) xmItem.Memo = xmItem.Memo + ";" + v.Memo;
-                          while (xmItem.Fytable.Arrears.Rows.Count > v.No)
-                              xmItem.Fytable.Arrears.Remove(xmItem.Fytable.Arrears.Rows[v.No]);
+                          while (xmItem.FyTable.Arrears.Rows.Count > v.No)
+                              xmItem.FyTable.Arrears.Remove(xmItem.FyTable.Arrears.Rows[v.No]);
                       });
                }
             
