@@ -148,7 +148,7 @@ namespace RaldaZa.QD2013.BillQuantity
                     MemoryStreamExt qdMemoryStreamExt = new MemoryStreamExt();
                     source = item.elementList.NewXmlList(qdMemoryStreamExt);
 
-                    XmList dest = xmitem.XmList;
+                    XmList dest = xmitem.XmItems;
                     // Looked up after AddNewXm, so this finds the list entry of the project just
                     // created. When nothing matches, the flag copy below is skipped for every
                     // element.
@@ -177,7 +177,7 @@ namespace RaldaZa.QD2013.BillQuantity
                         }
                     }
                     // Runs after the flags are set on the destination elements.
-                    CopyView2Doc(source, xmitem.XmList, isRepCljg, isWjtz, null, isCopyGcl);
+                    CopyView2Doc(source, xmitem.XmItems, isRepCljg, isWjtz, null, isCopyGcl);
                 }
             }
             // From here xmlist no longer refers to GoldXmLists. It holds the Xm of every project

@@ -1458,16 +1458,16 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public XmItem GetTopXm()
         {
-            // Climbs through Transform() while the result is an XmItem. It returns this when
+            // Climbs through Parent while the result is an XmItem. It returns this when
             // nothing above is an XmItem.
-            var t = Transform();
+            var t = Parent;
 
             XmItem xmg = this;
 
             while ((t is XmItem))
             {
                 xmg = (t as XmItem);
-                t = t.Transform();
+                t = t.Parent;
 
             }
 
@@ -1484,9 +1484,9 @@ namespace RaldaZa.QD2013.Model
                 // The climb stops at the first item whose leading code segment does not start with
                 // '*', has a non-zero split result, and transforms to a GcCatalog. Without one, it
                 // returns null.
-                if (!tpStr.StartsWith("*") && i > 0 && ctVar.Transform() is GcCatalog)
+                if (!tpStr.StartsWith("*") && i > 0 && ctVar.Parent is GcCatalog)
                 {
-                    return (GcCatalog)ctVar.Transform();
+                    return (GcCatalog)ctVar.Parent;
                 }
                 ctVar = ctVar.ParentXm;
             }
@@ -3035,6 +3035,15 @@ namespace RaldaZa.QD2013.Model
         public string DEFINE { get; set; }
         public RaldaZa.QD2013.Model.项目.DesignMode DesignMode { get; set; }
         public XmTzShowType? Showxmtz { get; set; }
+        public decimal Zj { get; set; }
+        public decimal Tzedm { get; set; }
+        public double TotalHjf { get; set; }
+        public bool IsPrivate { get; set; }
+        public string Xuhao { get; set; }
+        public string SourceXh { get; set; }
+        public string Tzxx { get; set; }
+        public string UNITS_ID { get; set; }
+        public string IndentifyCode { get; set; }
 
         /// <summary>
         /// 按综合金额折算：值乘以本项目的综合金额（ZHJE），批量换算时按金额加权求和用。

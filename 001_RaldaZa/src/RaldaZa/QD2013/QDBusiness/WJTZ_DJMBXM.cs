@@ -90,7 +90,7 @@ namespace RaldaZa.QD2013.QDBusiness
                 {
                     funcHlAction(hl);
                 }
-                foreach (XmItem childxm in xm.XmCollection)
+                foreach (XmItem childxm in xm.XmItems)
                 {
                     funcXmAction(childxm);
                 }

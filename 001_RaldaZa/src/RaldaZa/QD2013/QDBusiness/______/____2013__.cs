@@ -326,11 +326,11 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                         xm.TJXXList.Add(tjxxItem);
                     }
                 }
-                xm.Xms = new XmList();
+                xm.XmItems = new XmList();
                 XElement xlm = element.Element("Xms");
                 if (xlm != null)
                 {
-                    AppendXms(xlm.Elements(), xm.Xms);
+                    AppendXms(xlm.Elements(), xm.XmItems);
                 }
                 xm.FyTable = new FyTable();
                 XElement fyItems = element.Element("FyItems");

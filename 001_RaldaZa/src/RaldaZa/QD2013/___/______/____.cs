@@ -280,7 +280,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                     // distance of 0 means identical. For example "010101001" against "010101001"
                     // gives 0 and is not flagged.
                     Tools.OptimumDistance optimumDistance = new Tools.OptimumDistance(0);
-                    int distance = Tools.LevenshteinDistance(xm.BH.Trim(), xm.ParentCatalog.BhMc.Trim(), optimumDistance);
+                    int distance = Tools.LevenshteinDistance(xm.BH.Trim(), xm.GetCatalog().BhMc.Trim(), optimumDistance);
                     list.Add(distance != 0);
                 }
             }

@@ -149,10 +149,10 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             // selected catalog.
             var item = qdItems[0];
             _mementoes = new List<IMemento>();
-            _mementoes.Add(new MovingCatalogMemento(item.DocIndex, item.ParentCatalog.DocIndex, catalog.DocIndex));
+            _mementoes.Add(new MovingCatalogMemento(item.DocIndex, item.GetCatalog().DocIndex, catalog.DocIndex));
             // Each catalog's memento is added only when Tools.GetScjesMemento returns one. The
             // source catalog comes before the target.
-            _mementoes.AddNotNull(Tools.GetScjesMemento(item.ParentCatalog.DocIndex, workspace));
+            _mementoes.AddNotNull(Tools.GetScjesMemento(item.GetCatalog().DocIndex, workspace));
             _mementoes.AddNotNull(Tools.GetScjesMemento(catalog.DocIndex, workspace));
             // Execute calls CreateMemento, which rereads qdItems[0] and the selected node. Neither
             // may change in between.
@@ -167,7 +167,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             // The history text reads "[source BhMc]分类到[target BhMc]".
             return new ExecuteMemento(
                 _mementoes,
-                string.Format("[{0}]分类到[{1}]", item.ParentCatalog.BhMc, catalog.BhMc),
+                string.Format("[{0}]分类到[{1}]", item.GetCatalog().BhMc, catalog.BhMc),
                 InfluenceDegree.Total);
         }
 

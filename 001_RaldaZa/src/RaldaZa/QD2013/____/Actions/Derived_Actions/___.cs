@@ -314,12 +314,12 @@ namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
                         continue;
                     }
                     list.Add(hzxItem);
-                    XmItem pitem = hzxItem.GetMostParent();
+                    XmItem pitem = hzxItem.GetTopXm();
                     // In gcl mode, siblings under the same top parent that share the row's Ydh
                     // receive the same lines.
                     if (设置分析工程消耗.isgclModel && pitem != zchzxm)
                     {
-                        XmItem[] array = Array.FindAll(hzxs, _ => _.GetMostParent() == pitem && _ != hzxItem);
+                        XmItem[] array = Array.FindAll(hzxs, _ => _.GetTopXm() == pitem && _ != hzxItem);
                         foreach (XmItem xm in array)
                             if (xm.Ydh == zchzxm.Ydh)
                                 list.Add(xm);

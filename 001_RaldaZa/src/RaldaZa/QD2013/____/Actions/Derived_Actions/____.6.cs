@@ -72,7 +72,7 @@ namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
                     // selected are skipped. i still advances, so the pairing stays positional.
                     if (!sm.IsNull())
                     {
-                        TreeListNode node = xm.GetMostParent().GetCurGclNode();
+                        TreeListNode node = xm.GetTopXm().GetCurGclNode();
                         if (node == null)
                             continue;
                         else
@@ -106,9 +106,9 @@ namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
                                 切换布尔市场数据获取_fxgcs, ht1, ht2, wgSaveFx3, _ => isqdjj || ((Fxgc)_).GetZpsClItemBkid("规费") != -1, out de));
                         }
 
-                        if (de != null && xm.Level == 0 && de.ZchzItem.Parent != null && xm.ParentXmitem != null)
+                        if (de != null && xm.Level == 0 && de.ZchzItem.Parent != null && xm.ParentXm != null)
                         {
-                            ZcYsQd qd = fxgc.Zls表.ZcYsQds[xm.ParentXmitem.CurQdBQ.YsdeKey];
+                            ZcYsQd qd = fxgc.Zls表.ZcYsQds[xm.ParentXm.CurQdBQ.YsdeKey];
                             // This continue moves on to the next analysis project, not the next
                             // data row.
                             if (qd == null)
@@ -121,7 +121,7 @@ namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
                             string key = Common.Utils.Extract二级要素(qd.YsdeKey) + "$" + de.bkid;
                             CurLsbWith合计Original cur;
                             if (qd.ZcYsDes.Count(item => item.IsBr()) > 0 && qd.LsbCache.TryGetValue(key, out cur))
-                                cur.Calculator(xm.ParentXmitem, qd, true, key, null);
+                                cur.Calculator(xm.ParentXm, qd, true, key, null);
                         }
                     }
 
