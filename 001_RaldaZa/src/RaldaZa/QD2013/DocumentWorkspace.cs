@@ -614,6 +614,7 @@ namespace RaldaZa.QD2013
                 return;
             OnDocumentChanging(value);
             _document = value;
+            if (value != null) value.Workspace = this;
             OnDocumentChanged();
         }
 

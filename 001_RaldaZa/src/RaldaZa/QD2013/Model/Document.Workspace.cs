@@ -12,6 +12,20 @@ namespace RaldaZa.QD2013.Model
         private readonly DocumentDataPacket _dataPacket = new DocumentDataPacket();
         private readonly List<WjtzXm> _wjtzXms = new List<WjtzXm>();
 
+        /// <summary>
+        /// The workspace that shows this document; set by the workspace when it takes the
+        /// document (DocumentWorkspace.Document), null while no workspace shows it.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public IDocumentWorkspace Workspace
+        {
+            get { return _workspace; }
+            set { _workspace = value; }
+        }
+
+        [System.NonSerialized]
+        private IDocumentWorkspace _workspace;
+
         public DocumentDataPacket DataPacket
         {
             get { return _dataPacket; }

@@ -294,6 +294,12 @@ namespace RaldaZa.QD2013.Model {
 
         long ident;
 
+        /// <summary>
+        /// 编码: the element's code; the kinds of element that have one keep or work it out
+        /// themselves (override).
+        /// </summary>
+        public virtual string Code { get; set; }
+
         private bool expanded;
 
         /// <summary>

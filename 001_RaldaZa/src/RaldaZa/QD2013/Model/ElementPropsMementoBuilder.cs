@@ -24,15 +24,15 @@ namespace RaldaZa.QD2013.Model
             // stays null and GenMemento returns null.
             if (_element is XmItem)
             {
-                _propValues = new XmItemProps((XmItem) _element).PTypes.ToDictionary(p => p.Key, p => _element.GetPropValue(p.Key));
+                _propValues = new XmItemProps((XmItem) _element).PTypes.ToDictionary(p => p.Key, p => _element.GetPropertyValue(p.Key));
             }
             else if (_element is ZhItem)
             {
-                _propValues = new ZhItemProps((ZhItem)_element).PTypes.ToDictionary(p => p.Key, p => _element.GetPropValue(p.Key));
+                _propValues = new ZhItemProps((ZhItem)_element).PTypes.ToDictionary(p => p.Key, p => _element.GetPropertyValue(p.Key));
             }
             else if (_element is JeItem)
             {
-                _propValues = new JeItemProps((JeItem)_element).PTypes.ToDictionary(p => p.Key, p => _element.GetPropValue(p.Key));
+                _propValues = new JeItemProps((JeItem)_element).PTypes.ToDictionary(p => p.Key, p => _element.GetPropertyValue(p.Key));
             }
         }
 
@@ -49,7 +49,7 @@ namespace RaldaZa.QD2013.Model
             if (_element is XmItem)
             {
                 var propValues = new XmItemProps((XmItem) _element).PTypes
-                    .Where(p => p.Key != "Dw" && !Equals(_propValues[p.Key], _element.GetPropValue(p.Key)))
+                    .Where(p => p.Key != "Dw" && !Equals(_propValues[p.Key], _element.GetPropertyValue(p.Key)))
                     .ToDictionary(p => p.Key, p => _propValues[p.Key]);
                 if (propValues.Count == 0) return null;
                 return
@@ -59,7 +59,7 @@ namespace RaldaZa.QD2013.Model
             if (_element is ZhItem)
             {
                 var propValues = new ZhItemProps((ZhItem)_element).PTypes
-                    .Where(p => p.Key != "Dw" && !Equals(_propValues[p.Key], _element.GetPropValue(p.Key)))
+                    .Where(p => p.Key != "Dw" && !Equals(_propValues[p.Key], _element.GetPropertyValue(p.Key)))
                     .ToDictionary(p => p.Key, p => _propValues[p.Key]);
                 if (propValues.Count == 0) return null;
                 return
@@ -69,7 +69,7 @@ namespace RaldaZa.QD2013.Model
             if (_element is JeItem)
             {
                 var propValues = new JeItemProps((JeItem)_element).PTypes
-                    .Where(p => p.Key != "Dw" && !Equals(_propValues[p.Key], _element.GetPropValue(p.Key)))
+                    .Where(p => p.Key != "Dw" && !Equals(_propValues[p.Key], _element.GetPropertyValue(p.Key)))
                     .ToDictionary(p => p.Key, p => _propValues[p.Key]);
                 if (propValues.Count == 0) return null;
                 return

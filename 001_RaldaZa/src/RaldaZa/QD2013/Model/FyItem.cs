@@ -730,7 +730,7 @@ namespace RaldaZa.QD2013.Model
         // Plain values the callers read and write; each keeps the value last set.
         public string Bm { get; set; }
         public double CLFY { get; set; }
-        public string Code { get; set; }
+        public override string Code { get; set; }
         public System.Collections.Generic.List<string> ComboxItems { get; set; }
         public static string CstrHj { get; set; }
         public int DfSf { get; set; }

@@ -50,6 +50,45 @@ namespace RaldaZa.QD2013.Model
         protected abstract IEnumerator<GcCatalog> GetEnumerator1();
 
         /// <summary>
+        /// 子目录: the catalog's child catalogs (GcCatalog<T>.Catalogs), seen as GcCatalog.
+        /// </summary>
+        public IEnumerable<GcCatalog> Catalogs
+        {
+            get { return this.GetCatalogs().Cast<GcCatalog>(); }
+        }
+
+        /// <summary>
+        /// 单项工程: the Dxgc catalogs at and below this catalog, in tree order.
+        /// </summary>
+        public List<Dxgc> Dxgcs
+        {
+            get { return this.CollectCatalogs<Dxgc>(); }
+        }
+
+        /// <summary>
+        /// 单位工程: the Dwgc catalogs at and below this catalog, in tree order.
+        /// </summary>
+        public List<Dwgc> Dwgcs
+        {
+            get { return this.CollectCatalogs<Dwgc>(); }
+        }
+
+        /// <summary>
+        /// 分项工程: the Fxgc catalogs at and below this catalog, in tree order.
+        /// </summary>
+        public List<Fxgc> Fxgcs
+        {
+            get { return this.CollectCatalogs<Fxgc>(); }
+        }
+
+        private List<TGcCatalog> CollectCatalogs<TGcCatalog>() where TGcCatalog : GcCatalog
+        {
+            var list = new List<TGcCatalog>();
+            this.ForEachCatalogs<TGcCatalog>(list.Add, true, false);
+            return list;
+        }
+
+        /// <summary>
         /// The project type (工程类型) the catalog stands for in a document's type catalog.
         /// </summary>
         public string TypeInfo { get; set; }

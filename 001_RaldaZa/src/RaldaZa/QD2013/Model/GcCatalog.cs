@@ -31,7 +31,7 @@ namespace RaldaZa.QD2013.Model
         /// 获取工程目录的子目录链表对象。 
         /// </summary> 
         [TreeInternalNode]
-        public CatalogList<T> Catalogs
+        public new CatalogList<T> Catalogs
         {
             get
             {

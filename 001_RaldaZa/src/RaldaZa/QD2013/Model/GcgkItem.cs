@@ -262,7 +262,7 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// 修改规则或者费用时候用到的code码
         /// </summary>
-        public string Code
+        public override string Code
         {
             get
             {

@@ -1553,7 +1553,7 @@ namespace RaldaZa.QD2013.Model {
         public int CcFlag { get; set; }
         public double CjfyQd { get; set; }
         public int ClitemType { get; set; }
-        public string Code { get; set; }
+        public override string Code { get; set; }
         public double Cyl { get; set; }
         public string DEBH { get; set; }
         public string DEL { get; set; }

@@ -2820,7 +2820,7 @@ namespace RaldaZa.QD2013.Model
         public int AutoSerial { get; set; }
         public string BM { get; set; }
         public string COMP_ZJDSZT { get; set; }
-        public string Code { get; set; }
+        public override string Code { get; set; }
         public int ColType { get; set; }
         public string Content { get; set; }
         public int Count { get; set; }

@@ -11,7 +11,7 @@ namespace RaldaZa.QD2013.Model
     {
 
     // Plain values the callers read and write; each keeps the value last set.
-    public string Code { get; set; }
+    public override string Code { get; set; }
     public int IsJg { get; set; }
     public string TotalCode { get; set; }
     public int TotalValue { get; set; }

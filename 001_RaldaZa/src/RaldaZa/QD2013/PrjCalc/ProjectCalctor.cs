@@ -1715,7 +1715,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     // Only the Document branch unregisters the previous project's calced event and
                     // registers the new one. The XmItem, GcCatalog and XmList branches rebind
                     // _calcingProject without touching events.
-                    if (this._forceCalc || this._calcingProject == null || document.ID != this._calcingProject.ID)
+                    if (this._forceCalc || this._calcingProject == null || document.Ident != this._calcingProject.Ident)
                     {
                         if (this._calcingProject != null)
                         {
@@ -1742,7 +1742,7 @@ namespace RaldaZa.QD2013.PrjCalc
                         {
                             return;
                         }
-                        if (this._calcingProject == null || this._calcingProject.ID != document.ID)
+                        if (this._calcingProject == null || this._calcingProject.Ident != document.Ident)
                         {
                             this._calcingProject = document;
                         }
@@ -1792,7 +1792,7 @@ namespace RaldaZa.QD2013.PrjCalc
                             {
                                 return;
                             }
-                            if (this._calcingProject == null || this._calcingProject.ID != document.ID)
+                            if (this._calcingProject == null || this._calcingProject.Ident != document.Ident)
                             {
                                 this._calcingProject = document;
                             }
@@ -1818,7 +1818,7 @@ namespace RaldaZa.QD2013.PrjCalc
                                 {
                                     return;
                                 }
-                                if (this._calcingProject == null || this._calcingProject.ID != document.ID)
+                                if (this._calcingProject == null || this._calcingProject.Ident != document.Ident)
                                 {
                                     this._calcingProject = document;
                                 }
@@ -1921,7 +1921,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 if (element != null)
                 {
                     Document document = element.ParentDocument;
-                    if (document != null && this._calcingProject.ID != document.ID)
+                    if (document != null && this._calcingProject.Ident != document.Ident)
                     {
                         if (this._calcingProject != null)
                         {

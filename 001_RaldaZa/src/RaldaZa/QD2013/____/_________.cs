@@ -65,7 +65,7 @@ namespace RaldaZa.QD2013.取费设置
             // node is keyed and labeled by Name and carries its Fxgc in Tag for GetSelectFxgcs.
             var catalog = @Mementos.OfType<GcCatalog>().FirstOrDefault();
             this.tvCatalogs.Nodes.Clear();
-            catalog?.FxgcList.ForEach(p =>
+            catalog?.Fxgcs.ForEach(p =>
             {
                 var treeNode = this.tvCatalogs.Nodes.Add(p.FieldValue["Name"], p.FieldValue["Name"], 0, 0);
                 treeNode.Tag = p;

@@ -33,14 +33,14 @@ namespace RaldaZa.QD2013.Model.Analyze
             {
                 case AnalzeCLGC.GROUP_TYPE_DXGC:
                     {
-                        foreach (var col in _document.DxgcList)
+                        foreach (var col in _document.Dxgcs)
                             yield return col;
                         break;
                     }
 
                 case AnalzeCLGC.GROUP_TYPE_DWGC:
                     {
-                        foreach (var col in _document.DwgcList)
+                        foreach (var col in _document.Dwgcs)
                             yield return col;
                         break;
                     }
@@ -48,7 +48,7 @@ namespace RaldaZa.QD2013.Model.Analyze
 
                 case AnalzeCLGC.GROUP_TYPE_FXGC:
                     {
-                        foreach (var col in _document.FxgcList)
+                        foreach (var col in _document.Fxgcs)
                             yield return col;
                         break;
                     }

@@ -43,7 +43,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         [XmlIgnore]
         public double Factor { get; }
         [XmlIgnore]
-        public override string Code { get; }
+        public override string Code { get; set; }
         [XmlIgnore]
         public bool IsCounted { get; }
         [XmlIgnore]
