@@ -620,6 +620,7 @@ namespace RaldaZa.QD2013
                 return;
             OnDocumentChanging(value);
             _document = value;
+            if (value != null) value.Workspace = this;
             OnDocumentChanged();
         }
 

@@ -730,7 +730,7 @@ namespace RaldaZa.QD2013.Model
         // Plain values the callers read and write; each keeps the value last set.
         public string Bm { get; set; }
         public double CLFY { get; set; }
-        public string Code { get; set; }
+        public override string Code { get; set; }
         public System.Collections.Generic.List<string> ComboxItems { get; set; }
         public static string CstrHj { get; set; }
         public int DfSf { get; set; }
@@ -818,22 +818,10 @@ namespace RaldaZa.QD2013.Model
         public string Description { get; set; }
         public string Flag_DwsyValueExpression { get; set; }
         public string Zdf { get; set; }
-
-        /// <summary>
-        /// Sets one of this item's extended fields (such as CJLX) by name.
-        /// </summary>
-        public void SetField(string name, string value)
-        {
-            base.SetExPropValue(name, value);
-        }
-
-        /// <summary>
-        /// Reads one of this item's extended fields by name as text; an unset field gives "".
-        /// </summary>
-        public string GetFieldValue(string name)
-        {
-            return ValTools.GetString(base.GetExtPropValue(name));
-        }
+        public string Gctype { get; set; }
+        public bool ForbidReset { get; set; }
+        public bool ForbidedEdit { get; set; }
+        public bool Xtfl { get; set; }
 
         /// <summary>
         /// Hands this item, then every fee item below it, to the action. isLoop is passed to each
@@ -848,6 +836,29 @@ namespace RaldaZa.QD2013.Model
         public void SetCalcedFalse()
         {
             Calced = false;
+        }
+
+        /// <summary>
+        /// Marks whether the item's expression was given by the user.
+        /// </summary>
+        public void SetUserExpr(bool b)
+        {
+            IsUserExpr = b;
+        }
+
+        public bool IsUserExpr { get; set; }
+
+        /// <summary>
+        /// One extended field (such as CJLX) as text; an unset field gives "".
+        /// </summary>
+        public string FindInAttExtention(string name)
+        {
+            return ValTools.GetString(base.GetExtPropValue(name));
+        }
+
+        public void SetPropValue(string name, object value)
+        {
+            base.SetExPropValue(name, value);
         }
     }
 }

@@ -597,7 +597,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 {
                     text = xm.Owner.Flag_Owner;
                 }
-                this.AddTotalInfoToDic(text, xm.Sl * sl, grhzTotalInfos, xm, 1.0);
+                this.AddTotalInfoToDic(text, xm.SL * sl, grhzTotalInfos, xm, 1.0);
             });
         }
         /// <summary>
@@ -666,14 +666,14 @@ namespace RaldaZa.QD2013.PrjCalc
                     // reapplied when Dw is empty or numeric.
                     if (iskeepGrtag)
                     {
-                        XmItem sourceXm = xm.GetXmItem(xm.Bh, false);
-                        if (xm.Sl - sourceXm.Flag_GcSl != 0.0)
+                        XmItem sourceXm = xm.GetXmItem(xm.BH, false);
+                        if (xm.SL - sourceXm.Flag_GcSl != 0.0)
                         {
                             double dj = DeUnit.NewDe(fyTable).GetCrj() ?? 0.0;
                             xm.Tag = null;
                             xm.ClearZhdjXmValueAndDic(false, null, true);
                             fyTable.SetNotCalced();
-                            if (string.IsNullOrEmpty(xm.Dw) || double.TryParse(xm.Dw, out Num.ZeroDou))
+                            if (string.IsNullOrEmpty(xm.DW) || double.TryParse(xm.DW, out Num.ZeroDou))
                             {
                                 DeUnit deUnit = default(DeUnit);
                                 deUnit.InitializeWith(fyTable, 0.0);
@@ -725,8 +725,8 @@ namespace RaldaZa.QD2013.PrjCalc
                 {
                     if (iskeepThtztag)
                     {
-                        XmItem sourceXm = xm.GetXmItem(xm.Bh, false);
-                        if (xm.Sl - sourceXm.Flag_GcSl != 0.0)
+                        XmItem sourceXm = xm.GetXmItem(xm.BH, false);
+                        if (xm.SL - sourceXm.Flag_GcSl != 0.0)
                         {
                             xm.Tag = null;
                             xm.ClearZhdjXmValueAndDic(false, null, true);
@@ -772,7 +772,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 {
                     if (xm.Ty_Flag == "1")
                     {
-                        this.AddTotalInfoToDic(xm.Owner.Flag_Owner, xm.Sl * sl, xm.Flag_Jx, xm.Tag, xm.Flag_JxContent, xm.Tag_1, xm.Flag_JxContent_1, tygrhzTotalInfos, xm, 1.0);
+                        this.AddTotalInfoToDic(xm.Owner.Flag_Owner, xm.SL * sl, xm.Flag_Jx, xm.Tag, xm.Flag_JxContent, xm.Tag_1, xm.Flag_JxContent_1, tygrhzTotalInfos, xm, 1.0);
                     }
                 });
             }
@@ -787,7 +787,7 @@ namespace RaldaZa.QD2013.PrjCalc
             xmList.Children.ForEach(delegate (XmItem xm)
             {
                 string text = (xm.Flag_HsXmbm ?? xm.Owner.Flag_Owner ?? "").Trim();
-                this.AddTotalInfoToDic(text, xm.Sl * sl, xm.Flag_Gr, xm.Flag_Zczj, xm.Flag_GrContent, xm.Zczj_1, xm.Flag_GrContent_1, grhzTotalInfos, xm, 1.0);
+                this.AddTotalInfoToDic(text, xm.SL * sl, xm.Flag_Gr, xm.Flag_Zczj, xm.Flag_GrContent, xm.Zczj_1, xm.Flag_GrContent_1, grhzTotalInfos, xm, 1.0);
             });
             this.DoAssignGrSl(xmList.Children, grhzTotalInfos, true);
             DeSpecGcDictify.HandSpecialInfo(xmList.ParentDocument);
@@ -1007,7 +1007,7 @@ namespace RaldaZa.QD2013.PrjCalc
         /// </summary>
         private void DoCalcHLx(HLItem hlItem, CalcInfoStack aCalcInfoStack, bool allowPush = true)
         {
-            JxzxCalcRuleItem jxzxRuleItemByCode = this._calcInfoStack.GetJxzxRuleItemByCode(hlItem.Bh);
+            JxzxCalcRuleItem jxzxRuleItemByCode = this._calcInfoStack.GetJxzxRuleItemByCode(hlItem.BH);
             if (jxzxRuleItemByCode != null)
             {
                 string clbh = jxzxRuleItemByCode.Clbh;
@@ -1036,7 +1036,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     {
                         // A code listed in CalcIgnoredHlBhs gets price 0, and no rule values are
                         // collected for it.
-                        if (aCalcInfoStack.CalcIgnoredHlBhs.Contains(hlItem.Bh))
+                        if (aCalcInfoStack.CalcIgnoredHlBhs.Contains(hlItem.BH))
                         {
                             hlItem.HlPrice = 0.0;
                         }
@@ -1057,7 +1057,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     {
                         // A 锚杆 item in the ignore list is zeroed but still has its children
                         // calculated below.
-                        if (hlItem.LbMapType == LbMapType.锚杆 && aCalcInfoStack.CalcIgnoredHlBhs.Contains(hlItem.Bh))
+                        if (hlItem.LbMapType == LbMapType.锚杆 && aCalcInfoStack.CalcIgnoredHlBhs.Contains(hlItem.BH))
                         {
                             hlItem.HlPrice = 0.0;
                         }
@@ -1116,7 +1116,7 @@ namespace RaldaZa.QD2013.PrjCalc
             XmItem xmItem = fxgc.Flag_FxgcDes.Find((XmItem x) => x.Bh == bh);
             if (xmItem != null)
             {
-                return xmItem.Dj;
+                return xmItem.DJ;
             }
             return 0.0;
         }
@@ -1715,7 +1715,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     // Only the Document branch unregisters the previous project's calced event and
                     // registers the new one. The XmItem, GcCatalog and XmList branches rebind
                     // _calcingProject without touching events.
-                    if (this._forceCalc || this._calcingProject == null || document.ID != this._calcingProject.ID)
+                    if (this._forceCalc || this._calcingProject == null || document.Ident != this._calcingProject.Ident)
                     {
                         if (this._calcingProject != null)
                         {
@@ -1742,7 +1742,7 @@ namespace RaldaZa.QD2013.PrjCalc
                         {
                             return;
                         }
-                        if (this._calcingProject == null || this._calcingProject.ID != document.ID)
+                        if (this._calcingProject == null || this._calcingProject.Ident != document.Ident)
                         {
                             this._calcingProject = document;
                         }
@@ -1792,7 +1792,7 @@ namespace RaldaZa.QD2013.PrjCalc
                             {
                                 return;
                             }
-                            if (this._calcingProject == null || this._calcingProject.ID != document.ID)
+                            if (this._calcingProject == null || this._calcingProject.Ident != document.Ident)
                             {
                                 this._calcingProject = document;
                             }
@@ -1818,7 +1818,7 @@ namespace RaldaZa.QD2013.PrjCalc
                                 {
                                     return;
                                 }
-                                if (this._calcingProject == null || this._calcingProject.ID != document.ID)
+                                if (this._calcingProject == null || this._calcingProject.Ident != document.Ident)
                                 {
                                     this._calcingProject = document;
                                 }
@@ -1921,7 +1921,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 if (element != null)
                 {
                     Document document = element.ParentDocument;
-                    if (document != null && this._calcingProject.ID != document.ID)
+                    if (document != null && this._calcingProject.Ident != document.Ident)
                     {
                         if (this._calcingProject != null)
                         {
