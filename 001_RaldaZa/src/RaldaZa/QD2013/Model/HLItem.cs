@@ -1770,5 +1770,32 @@ namespace RaldaZa.QD2013.Model {
         public double ZCCost_QD { get; set; }
         public decimal Zj { get; set; }
         public decimal ZzsThf { get; set; }
+        public double Bdjf { get; set; }
+        public double BdjfUp { get; set; }
+        public double Bf { get; set; }
+        public double Bqdj { get; set; }
+        public string CL_BHName { get; set; }
+        public double ClJxzxHtje { get; set; }
+        public double DGZJValue { get; set; }
+        public string DJFXMC { get; set; }
+        public decimal FixedUnitPrice { get; set; }
+        public string Flag_Jslx { get; set; }
+        public double Flag_ZgjHtje { get; set; }
+        public string GCLB { get; set; }
+        public string GclUnit { get; set; }
+        public bool GpjHl { get; set; }
+        public double GTHL { get; set; }
+        public string HLTYPE { get; set; }
+        public bool IsPercentHl { get; set; }
+        public bool IsPlusHl { get; set; }
+        public bool IsPricise { get; set; }
+        public double JTHL { get; set; }
+        public double LSDGZJValue { get; set; }
+        public double RealHlHtje { get; set; }
+        public double SbDj { get; set; }
+        public string StringGcl { get; set; }
+        public string SWITCHOID { get; set; }
+        public string TableCode { get; set; }
+        public string YsfRemark { get; set; }
     }
 }

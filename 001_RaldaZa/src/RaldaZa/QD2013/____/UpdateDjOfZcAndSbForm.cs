@@ -149,7 +149,7 @@ namespace RaldaZa.QD2013.基础单价
                 // The row's table must define every column name used below, or the indexer throws.
                 newRow["Code"] = g.Bm;
                 newRow["Name"] = g.MC;
-                newRow["Unit"] = g.Unit;
+                newRow["Unit"] = g.DW;
                 newRow["GclUnit"] = g.GclUnit;
                 newRow["Djf"] = g.DJ;
                 newRow["SbF"] = g.SbDj;
