@@ -1797,5 +1797,6 @@ namespace RaldaZa.QD2013.Model {
         public string SWITCHOID { get; set; }
         public string TableCode { get; set; }
         public string YsfRemark { get; set; }
+        public bool RestoreJcSl { get; set; }
     }
 }

@@ -66,9 +66,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         protected override void ReCall()
         {
-            // HsLogExp pairs with the model's HsExp. The names differ, so keep this pairing the
-            // same in Store.
-            this.Model.HsExp = HsLogExp;
+            this.Model.HsLogExp = HsLogExp;
             this.Model.HsXsExp = HsXsExp;
             this.Model.HsAddExp = HsAddExp;
             this.Model.HsOuterAddExp = HsOuterAddExp;
@@ -88,7 +86,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         protected override void Store()
         {
-            HsLogExp = this.Model.HsExp;
+            HsLogExp = this.Model.HsLogExp;
             HsAddExp = this.Model.HsAddExp;
             HsXsExp = this.Model.HsXsExp;
             HsOuterAddExp = this.Model.HsOuterAddExp;
