@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using System.Xml.XPath;
@@ -15,5 +16,9 @@ namespace RaldaZa.QD2013.Model
         {
             return AnalzeElementType.体系3;
         }
+
+        // Plain values the callers read and write; each keeps the value last set.
+        public List<XmItem> CheckContainer { get; set; }
+        public Dictionary<string, object> CheckedList { get; set; }
     }
 }
