@@ -50,11 +50,20 @@ namespace RaldaZa.QD2013.Model
         protected abstract IEnumerator<GcCatalog> GetEnumerator1();
 
         /// <summary>
-        /// 子目录: the catalog's child catalogs (GcCatalog<T>.Catalogs), seen as GcCatalog.
+        /// 子目录: the catalog's child catalogs (GcCatalog<T>.Catalogs), seen as GcCatalog. A copy:
+        /// adding to it adds no child.
         /// </summary>
-        public IEnumerable<GcCatalog> Catalogs
+        public List<GcCatalog> Catalogs
         {
-            get { return this.GetCatalogs().Cast<GcCatalog>(); }
+            get { return this.GetCatalogs().Cast<GcCatalog>().ToList(); }
+        }
+
+        /// <summary>
+        /// The first child catalog; null when the catalog has none.
+        /// </summary>
+        public GcCatalog FirstChild
+        {
+            get { return this.GetCatalogs().Cast<GcCatalog>().FirstOrDefault(); }
         }
 
         /// <summary>

@@ -100,7 +100,7 @@ namespace RaldaZa.QD2013.取费设置
             var item = model.FeeItems.First();
 
 
-            switch (item.Catalog.Document.workspace.QfMode)
+            switch (item.Catalog.Document.Workspace.QfMode)
             {
                 // thisMode resets rates on every node under the root whose MC and SpecialityID
                 // match. It then sets Xtfl before QfThis recomputes, so the recompute sees the

@@ -28,7 +28,7 @@ namespace RaldaZa.QD2013.QDBusiness.Extension
             loop = (curCatalog) =>
             {
                 deCount++;
-                if (curCatalog.Fxgc.IsEmpty())
+                if (curCatalog.Fxgcs.IsEmpty())
                 {
                     nodelCount++;
                 }

@@ -81,7 +81,7 @@ namespace RaldaZa.QD2013.QDBusiness.FillGcProp
                 {
                     bool changed = true;
                     while (changed)
-                        changed = _document.Prop.Set(catalog.PropGC, _config.MatchItems.Find(i => i.Match(catalog.MC).Success)?.PropName);
+                        changed = _document.Prop.Set(catalog.PropGC, _config.MatchItems.Find(i => i.Match(catalog.Mc).Success)?.PropName);
                 }
                 else
                 {

@@ -21,7 +21,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
             if (document.KeepBaseInfo == null) return;
             if (document.KeepBaseInfo.EditType == 1 || document.KeepBaseInfo.UseDefault == 1)
             {
-                foreach (var dwgc in document.Catalog.Dwgc)
+                foreach (var dwgc in document.Catalog.Dwgcs)
                 {
                     Operate(dwgc.Fytable);
                 }

@@ -22,17 +22,17 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
             // A document without a catalogue or units passes.
             if (document.Catalog == null) return true;
 
-            if (document.Catalog.Dwgc.IsEmpty()) return true;
+            if (document.Catalog.Dwgcs.IsEmpty()) return true;
 
             // Picks the first unit with FxNumber 0 or null, falling back to index 0.
-            var firstDw = document.Catalog.Dwgc.FirstOrDefault(x => x.FxNumber == 0 || x.FxNumber.IsNull()) ?? document.Catalog.Dwgc[0];
+            var firstDw = document.Catalog.Dwgcs.FirstOrDefault(x => x.FxNumber == 0 || x.FxNumber.IsNull()) ?? document.Catalog.Dwgcs[0];
 
             // Items with this prefix are rejected in any unit, unless a unit name or an item of
             // firstDw already carries the prefix.
-            if (document.Catalog.Dwgc.FirstOrDefault(x => x.FileName.StartsWith("软件产品增值税退税表-")) == null
+            if (document.Catalog.Dwgcs.FirstOrDefault(x => x.FileName.StartsWith("软件产品增值税退税表-")) == null
                  && firstDw.Fxgc.FirstOrDefault(x => x.FileName.StartsWith("软件产品增值税退税表-")) == null)
             {
-                foreach (var d in document.Catalog.Dwgc)
+                foreach (var d in document.Catalog.Dwgcs)
                 {
                     foreach (var fx in d.Fxgc)
                     {
@@ -161,7 +161,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
                 }
                 // A root with items is rejected when its ItemCode starts with any custom output
                 // folder Stock.
-                if (document.Catalog.Fxgc.IsNotEmpty())
+                if (document.Catalog.Fxgcs.IsNotEmpty())
                 {
                     foreach (var path in ServerConfig.DBProvider.GetCustomOutputFolder())
                     {
@@ -176,7 +176,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
 
             // The same unit and item rules run again on the document catalogue, whether or not it
             // is the root.
-            var dwgc = document.Catalog.Dwgc;
+            var dwgc = document.Catalog.Dwgcs;
             foreach (var dw in dwgc)
             {
                 switch (dw.FileName)
@@ -204,14 +204,14 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
 
                 }
             }
-            if (document.Catalog.Fxgc.Count>0)
+            if (document.Catalog.Fxgcs.Count>0)
             {
-                if (document.Catalog.Fxgc[0].FxType != FxType.JsType)
+                if (document.Catalog.Fxgcs[0].FxType != FxType.JsType)
                 {
                     return false;
                 }
             }
-            foreach (var fx in document.Catalog.Fxgc)
+            foreach (var fx in document.Catalog.Fxgcs)
             {
                 if (fx.FileName.IsNullOrEmpty())
                 {
@@ -261,7 +261,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
         /// <returns></returns>
         public static bool IsJzByFxgc(Document doc)
         {
-            foreach (var dw in doc.Catalog.Dwgc)
+            foreach (var dw in doc.Catalog.Dwgcs)
             {
                 if (dw.Fytable != null)
                 {
@@ -275,7 +275,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
 
                 }
             }
-            foreach (var fx in doc.Catalog.Fxgc)
+            foreach (var fx in doc.Catalog.Fxgcs)
             {
                 if (fx.HashSetInfo != null)
                 {
@@ -299,13 +299,13 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
         public static bool CheckAutoLockAqwmsgf(Document document)
         {
             if (document.Catalog == null) return false;
-            if (document.Catalog.Dwgc == null) return false;
-            if (document.Catalog.Dwgc.IsEmpty()) return false;
+            if (document.Catalog.Dwgcs == null) return false;
+            if (document.Catalog.Dwgcs.IsEmpty()) return false;
             if (document.Catalog.RyjSetInfo == null) return false;
             if (document.Catalog.RyjSetInfo.IsEmptyData()) return false;
             try
             {
-                foreach (var dw in document.Catalog.Dwgc)
+                foreach (var dw in document.Catalog.Dwgcs)
                 {
                     if (dw.Fytable != null)
                     {
@@ -321,7 +321,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
                 // The hash is checked only when at least one AutoJs item has AutolockUseTimes.
                 // Otherwise the method returns true without checking any hash.
                 bool hasReadInfo = false;
-                foreach (var fx in document.Catalog.Fxgc)
+                foreach (var fx in document.Catalog.Fxgcs)
                 {
                     if (fx.HashSetInfo != null && fx.HashSetInfo.TypeIsAutoJs && fx.FxHjProps != null && fx.FxHjProps.AutolockUseTimes != null)
                     {
@@ -332,7 +332,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
                 if (hasReadInfo)
                 {
                     // Only AutoJs items are hash-checked in this loop.
-                    foreach (var fx in document.Catalog.Fxgc)
+                    foreach (var fx in document.Catalog.Fxgcs)
                     {
                         if (fx.HashSetInfo != null)
                         {
@@ -361,9 +361,9 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
         /// <returns></returns>
         public static bool CheckXMFxfMode(Document document)
         {
-            if (document.Catalog.Fxgc.Count > 0)
+            if (document.Catalog.Fxgcs.Count > 0)
             {                    
-                if (document.Catalog.Fxgc[0].FxType != FxType.JsType)
+                if (document.Catalog.Fxgcs[0].FxType != FxType.JsType)
                 {
                     if (document.Catalog.RyjSetInfo == null) return false;
                     if (document.Catalog.RyjSetInfo.IsEmptyData()) return false;

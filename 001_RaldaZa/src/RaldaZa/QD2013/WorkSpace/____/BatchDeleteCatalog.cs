@@ -79,16 +79,16 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
         }
 
         /// <summary>
-        /// Depth-first. Sibling order follows catalog.ChildCatalogs, and a catalog with no children
+        /// Depth-first. Sibling order follows catalog.Catalogs, and a catalog with no children
         /// ends the recursion.
         /// </summary>
         private void ChildCatalogs(TreeNode node, GcCatalog catalog)
         {
-            if (catalog.ChildCatalogs.Count != 0)
+            if (catalog.Catalogs.Count != 0)
             {
-                foreach (GcCatalog c in catalog.ChildCatalogs)
+                foreach (GcCatalog c in catalog.Catalogs)
                 {
-                    TreeNode subNode = new TreeNode(c.BM + " " + c.MC,1,0);
+                    TreeNode subNode = new TreeNode(c.BM + " " + c.Mc,1,0);
                     
                     subNode.Tag = new NodeData { Catalog = c, SelectCatalog = false };
                     node.Nodes.Add(subNode);

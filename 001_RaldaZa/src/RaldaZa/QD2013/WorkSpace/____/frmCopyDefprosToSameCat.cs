@@ -52,7 +52,7 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
                 tvCatalog.Nodes.Clear();
 
             // The root is added without the match test or colouring that its descendants get.
-            TreeNode node = new TreeNode(topcat.BM + " " + topcat.MC, 1, 0);
+            TreeNode node = new TreeNode(topcat.BM + " " + topcat.Mc, 1, 0);
             node.Tag = topcat;
 
             this.ChildCatalogs(node.Nodes, topcat);
@@ -89,7 +89,7 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
         }
         private void ChildCatalogs(TreeNodeCollection nodes, GcCatalog catalog)
         {
-            foreach (var c in catalog.ChildCatalogs)
+            foreach (var c in catalog.Catalogs)
             {
 
                 TreeNode subNode = new TreeNode(c.BM + "   " + c.MC, 1, 0);

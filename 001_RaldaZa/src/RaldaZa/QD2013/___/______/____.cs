@@ -180,11 +180,11 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                         Document document = workspace.EngModel.Document;
                         // When the document holds no Fxgc and no Dwgc, the three counts sum to
                         // Dxgc.Count. The first Dxgc is then used whatever the current catalog is;
-                        // for example counts 0, 0 and 2 give document.Dxgc[0].
-                        Dxgc dxg = (document.Fxgc.Count
-                                          + document.Dwgc.Count
-                                          + document.Dxgc.Count == document.Dxgc.Count)
-                                       ? document.Dxgc[0]
+                        // for example counts 0, 0 and 2 give document.Dxgcs[0].
+                        Dxgc dxg = (document.Fxgcs.Count
+                                          + document.Dwgcs.Count
+                                          + document.Dxgcs.Count == document.Dxgcs.Count)
+                                       ? document.Dxgcs[0]
                                        : this.ParentView.CurGcCatalog.Ancestors.Find(x => x is Dxgc) as Dxgc;
                         if (dxg == null)
                         {

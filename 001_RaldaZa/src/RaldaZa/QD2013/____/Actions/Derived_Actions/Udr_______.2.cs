@@ -191,7 +191,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
         public static bool EqualNameAndPosition(GcCatalog gc1, GcCatalog gc2,
      bool allowTrim = true)
         {
-            if (!EqualName(gc1.MC, gc2.MC, allowTrim)
+            if (!EqualName(gc1.Mc, gc2.Mc, allowTrim)
                 || gc1.Level != gc2.Level
                 || (gc1.Sid == null && gc2.Sid != null)
                 || (gc1.Sid != null && gc2.Sid == null)
