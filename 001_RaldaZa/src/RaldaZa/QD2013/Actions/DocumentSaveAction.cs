@@ -24,7 +24,7 @@ namespace RaldaZa.QD2013.Actions
                 return;
             }
 
-            var document = dw.Content.GetDocument();
+            var document = dw.Document;
 
             // Writes back to the document's existing FullPath.
             var result = document.WriteToFile(document.FullPath);
@@ -39,7 +39,7 @@ namespace RaldaZa.QD2013.Actions
 
             dw.GetView().ViewPublicMethods().SetTitle(document.FileCaption());
             appWorkspace.SetAppStatus(v);
-            appWorkspace.AppService.Alert(v);
+            appWorkspace.ShowPopMsg(v);
 
             dw.GetView().ViewOperatingManager().SendObjectToNextSequence(null);
 

@@ -40,6 +40,7 @@ namespace RaldaZa.QD2013.Model {
 
         XmValueStoreInfo _sq;
         XmValueStoreInfo _kzj;
+        double _finalSl;
         #endregion
 
         #region 属性区
@@ -476,6 +477,15 @@ namespace RaldaZa.QD2013.Model {
         public override double GetSl()
         {
             return FinalSl;
+        }
+
+        /// <summary>
+        /// 最终数量: a consumable item keeps the value SetFinalSl gave it, any other item its SL.
+        /// </summary>
+        [XmlIgnore]
+        public double FinalSl
+        {
+            get { return IsJjCl ? _finalSl : SL; }
         }
 
         /// <summary>
@@ -1532,6 +1542,16 @@ namespace RaldaZa.QD2013.Model {
             return RuleValidateUtils.GetLbFromLbMatchMode(SfType, LB, XMLB, Context.ProjectDocData.ProjMcData.ItemPrjNumber);
         }
 
+        /// <summary>
+        /// 创建备忘: a snapshot of this item's data, taken now; UndoIt puts it back.
+        /// </summary>
+        public IMemento CreateMemento()
+        {
+            var memento = new ElementDataMemento(this);
+            memento.Store(this);
+            return memento;
+        }
+
         [System.NonSerialized]
         private GcCatalog _parentCatalogSet;
 
@@ -1648,7 +1668,7 @@ namespace RaldaZa.QD2013.Model {
         public string XDGCLBH { get; set; }
         public string XHL_COUNT { get; set; }
         public string XHL_MONEY { get; set; }
-        public string XID_DETAIL { get; set; }
+        public string XID_ORDER { get; set; }
         public int XiuGai { get; set; }
         public string XmTzValue { get; set; }
         public string XmValue { get; set; }
@@ -1689,5 +1709,66 @@ namespace RaldaZa.QD2013.Model {
         public string YSDEBH { get; set; }
         public int fscbsfxzgg { get; set; }
         public string 修改后名称 { get; set; }
+        public string AClbh { get; set; }
+        public double DBSL { get; set; }
+        public string Dh { get; set; }
+        public string Dh2 { get; set; }
+        public int EditKind { get; set; }
+        public int EditScope { get; set; }
+        public bool Editable { get; set; }
+        public List<object> ExtInfos { get; set; }
+        public string Fbrgf { get; set; }
+        public string Fbzjf { get; set; }
+        public string Fykz { get; set; }
+        public string Flag_ZgjFlag { get; set; }
+        public HlHsLb HsLb { get; set; }
+        public int Index { get; set; }
+        public double PJJ { get; set; }
+        public double PSL { get; set; }
+        public int Sequence { get; set; }
+        public double Sjdj { get; set; }
+        public int State { get; set; }
+        public int Status { get; set; }
+        public double TxDWJ { get; set; }
+        public double TxSL { get; set; }
+        public double? Xs { get; set; }
+        public string Bcpbj { get; set; }
+        public int Checkslby { get; set; }
+        public string Fxlb { get; set; }
+        public string SfType { get; set; }
+        public int Slby { get; set; }
+        public string XMLB { get; set; }
+        public double AZF { get; set; }
+        public double CLCost_QD { get; set; }
+        public double CLF { get; set; }
+        public decimal ClSbf { get; set; }
+        public DateTime CreateDate { get; set; }
+        public string GCLJS { get; set; }
+        public string GCLMC { get; set; }
+        public double GCSL { get; set; }
+        public string HLJBH { get; set; }
+        public string Hlbh { get; set; }
+        public string Hlsjid { get; set; }
+        public decimal Hlxs { get; set; }
+        public double JXCost_QD { get; set; }
+        public decimal Jsj { get; set; }
+        public string MCGG { get; set; }
+        public double NZGCL { get; set; }
+        public double QTCost { get; set; }
+        public double RYCost_QD { get; set; }
+        public double RYCost_YunFei { get; set; }
+        public double SH { get; set; }
+        public double SLXS { get; set; }
+        public double SUMGCLSL { get; set; }
+        public decimal XdbzGlf { get; set; }
+        public decimal XdmzGlf { get; set; }
+        public string XHL_NAME { get; set; }
+        public string XHL_UNIT { get; set; }
+        public double YSF { get; set; }
+        public decimal ZbWzzJe { get; set; }
+        public decimal Zc { get; set; }
+        public double ZCCost_QD { get; set; }
+        public decimal Zj { get; set; }
+        public decimal ZzsThf { get; set; }
     }
 }
