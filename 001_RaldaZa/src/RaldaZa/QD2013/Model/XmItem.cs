@@ -1741,6 +1741,19 @@ namespace RaldaZa.QD2013.Model
             return i;
         }
 
+        /// <summary>
+        /// 在本项目所在的列表中查找第一个满足条件的项目（自身也参与匹配）；不在列表中时返回 null。
+        /// </summary>
+        public XmItem FindBrother(Predicate<XmItem> match)
+        {
+            IElementList list = OwnerAsElementList();
+            if (list == null)
+            {
+                return null;
+            }
+            return list.OfType<XmItem>().FirstOrDefault(x => match(x));
+        }
+
         public XmItem GetNextXmItem(Func<XmItem, bool> predicate, bool SkipRangeWhenNext)
         {
             return transParent.NextElement(this, (z) =>

@@ -301,41 +301,41 @@ namespace RaldaZa.QD2013.Model.FileType
                 // rows, then the DEMXJL special rows.
                 foreach (var rg in rgList)
                 {
-                    fxList.Add(Fxgc.AddRgFx(xm.Id.ToString(), rg));
+                    fxList.Add(Fxgc.AddRgFx(xm.Ident.ToString(), rg));
                 }
                 //序列调用不同定额工程人工方法
-                fxList.AddRange(new DzRg(rgList, xm.Id.ToString(), xm.DeName).GainFx());
+                fxList.AddRange(new DzRg(rgList, xm.Ident.ToString(), xm.DeName).GainFx());
 
 
 
                 foreach (var cl in clList)
                 {
-                    fxList.Add(Fxgc.AddClFx(xm.Id.ToString(), cl));
+                    fxList.Add(Fxgc.AddClFx(xm.Ident.ToString(), cl));
                 }
                 foreach (var jx in jxList)
                 {
-                    fxList.Add(Fxgc.AddJxFx(xm.Id.ToString(), jx));
+                    fxList.Add(Fxgc.AddJxFx(xm.Ident.ToString(), jx));
                 }
                 foreach (var zc in zcList)
                 {
-                    fxList.Add(Fxgc.AddZcFx(xm.Id.ToString(), zc));
+                    fxList.Add(Fxgc.AddZcFx(xm.Ident.ToString(), zc));
                 }
                 foreach (var hl in hlList)
                 {
-                    fxList.Add(Fxgc.AddHlFx(xm.Id.ToString(), hl));
+                    fxList.Add(Fxgc.AddHlFx(xm.Ident.ToString(), hl));
                 }
                 foreach (var qt in qtList)
                 {
-                    fxList.Add(Fxgc.AddQtFx(xm.Id.ToString(), qt));
+                    fxList.Add(Fxgc.AddQtFx(xm.Ident.ToString(), qt));
                 }
 
                 //辅材数组添加
                 foreach (var cl in clList2)
                 {
-                    fxList.Add(Fxgc.AddClFx2(xm.Id.ToString(), cl,1));
+                    fxList.Add(Fxgc.AddClFx2(xm.Ident.ToString(), cl,1));
                 }
                 //辅材数组添加
-                foreach (var dzClArr in new DzFcArr(clList2, xm.Id.ToString()).GainArr())
+                foreach (var dzClArr in new DzFcArr(clList2, xm.Ident.ToString()).GainArr())
                 {
                     fxList.Add(dzClArr);
                 }
@@ -361,7 +361,7 @@ namespace RaldaZa.QD2013.Model.FileType
                             var bqList = yStr.JsonToList<BuQian>();
                             foreach (var bq in bqList)
                             {
-                                var fx = new Fxgc(xm.Id.ToString());
+                                var fx = new Fxgc(xm.Ident.ToString());
                                 // Cxzqqdid marks the row kind: "-3" for these rows, "-8" for
                                 // DESGDJJL rows and "-2" for ZCSFLJF main-material rows.
                                 fx.Cxzqqdid = "-3";
@@ -398,7 +398,7 @@ namespace RaldaZa.QD2013.Model.FileType
                             var sgdjList = yStr.JsonToList<SgDaJian>();
                             foreach (var sg in sgdjList)
                             {
-                                var fx = new Fxgc(xm.Id.ToString());
+                                var fx = new Fxgc(xm.Ident.ToString());
                                 fx.Cxzqqdid = "-8";
                                 fx.Fxid = McHelper.GetWzid();
                                 fx.Bzbh = sg.Fymc;
@@ -426,7 +426,7 @@ namespace RaldaZa.QD2013.Model.FileType
                         {
                             foreach (var deZc in deZcList)
                             {
-                                var zc = new Fxgc(xm.Id.ToString());
+                                var zc = new Fxgc(xm.Ident.ToString());
                                 zc.Fxid = McHelper.GetWzid();
                                 zc.Cxzqqdid = "-2";
                                 zc.Grlx = "分析";
@@ -445,7 +445,7 @@ namespace RaldaZa.QD2013.Model.FileType
                         }
                     }
                 }
-                fxgc.XmFxList.Add(xm.Id.ToString(), fxList);
+                fxgc.XmFxList.Add(xm.Ident.ToString(), fxList);
             }
         }
         /// <summary>
