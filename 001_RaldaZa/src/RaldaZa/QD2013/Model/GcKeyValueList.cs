@@ -18,6 +18,23 @@ namespace RaldaZa.QD2013.Model
         {
         }
 
+        /// <summary>
+        /// Adds the item under the given key (stored in its Key).
+        /// </summary>
+        public void Add(string key, T item)
+        {
+            item.Key = key;
+            this.Add(item);
+        }
+
+        /// <summary>
+        /// True when an item with this Key is in the list (exact, case-sensitive match).
+        /// </summary>
+        public bool ContainsKey(string key)
+        {
+            return this.Any(p => p.Key == key);
+        }
+
         public T GetItemByName(string name)
         {
             // The name match is exact and case-sensitive. If names repeat, the first entry wins.

@@ -919,7 +919,7 @@ namespace RaldaZa.QD2013.Model
             get
             {
                 // "IsControl" requires both a listed GCLB and Iss(YBH).
-                if (new string[] { "预估计", "暂估价", "总包", "车辆选型预计", "仿单位工程估价", "开办费", "预估稻草", "预编现构件工程量单", "预编现构件预估计", "预编现人材机及机械施工费用", "预编现施工技术措施费用" }.In(GCLB) && Iss(YBH)/*20150403 当为新增是不启动*/)
+                if (GCLB.In(new string[] { "预估计", "暂估价", "总包", "车辆选型预计", "仿单位工程估价", "开办费", "预估稻草", "预编现构件工程量单", "预编现构件预估计", "预编现人材机及机械施工费用", "预编现施工技术措施费用" }) && Iss(GetYbh())/*20150403 当为新增是不启动*/)
                     return "IsControl";
                 else
                     return "";
@@ -1197,6 +1197,19 @@ namespace RaldaZa.QD2013.Model
         }
 
 
+
+        /// <summary>
+        /// 名称（MC）匹配正则 pattern 时返回第一个分组的值；不匹配或名称为空时返回 null。
+        /// </summary>
+        public string MatchName(string pattern)
+        {
+            if (MC == null)
+            {
+                return null;
+            }
+            var match = System.Text.RegularExpressions.Regex.Match(MC, pattern);
+            return match.Success ? match.Groups[1].Value : null;
+        }
 
         /// <summary>
         /// 填报清单子目改名用另一个名称记录更名前的名称
