@@ -1767,6 +1767,76 @@ namespace RaldaZa.QD2013.Model
             return list.OfType<XmItem>().FirstOrDefault(x => match(x));
         }
 
+        #region ICanAdjustElement / ITargetValueElement
+
+        /// <summary>
+        /// 是否匹配类型：清单项目、定额项目，All 匹配全部；其他类型不匹配。
+        /// </summary>
+        public bool IsMathType(ElementMatchType type)
+        {
+            switch (type)
+            {
+                case ElementMatchType.All:
+                    return true;
+                case ElementMatchType.清单:
+                    return IsQdx();
+                case ElementMatchType.定额:
+                    return IsDex();
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
+        /// 获取元素值：单价读 DJ，数量读 SL；其他类型为 0。
+        /// </summary>
+        public double GetValue(AdjustValueType type)
+        {
+            switch (type)
+            {
+                case AdjustValueType.单价:
+                case AdjustValueType.Dj:
+                    return DJ;
+                case AdjustValueType.数量:
+                case AdjustValueType.SL:
+                case AdjustValueType.Sl:
+                    return SL;
+                default:
+                    return 0;
+            }
+        }
+
+        /// <summary>
+        /// 修改值：单价写 DJ，数量写 SL；其他类型不改动。调整后 GetValue 读回新值。
+        /// </summary>
+        public void AdjustValueTo(AdjustValueType type, double newValue)
+        {
+            switch (type)
+            {
+                case AdjustValueType.单价:
+                case AdjustValueType.Dj:
+                    DJ = newValue;
+                    break;
+                case AdjustValueType.数量:
+                case AdjustValueType.SL:
+                case AdjustValueType.Sl:
+                    SL = newValue;
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 获取控制价基础值：项目没有单独存放的控制价基础值，取当前值。
+        /// </summary>
+        public double GetBaseKzjValue(AdjustValueType type)
+        {
+            return GetValue(type);
+        }
+
+        #endregion
+
         public XmItem GetNextXmItem(Func<XmItem, bool> predicate, bool SkipRangeWhenNext)
         {
             return transParent.NextElement(this, (z) =>
