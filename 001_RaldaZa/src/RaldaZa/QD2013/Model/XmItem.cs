@@ -3131,6 +3131,7 @@ namespace RaldaZa.QD2013.Model
         public string DEFINE { get; set; }
         public RaldaZa.QD2013.Model.项目.DesignMode DesignMode { get; set; }
         public XmTzShowType? Showxmtz { get; set; }
+        public ElementList<RaldaZa.QD2013.Model.项目.ExpLine> ExpInfo { get; set; }
         public decimal Zj { get; set; }
         public decimal Tzedm { get; set; }
         public double TotalHjf { get; set; }
