@@ -72,6 +72,11 @@ namespace RaldaZa.QD2013
       /// </summary>
       void SetAppStatus(string status);
 
+      /// <summary>
+      /// Shows the message in the window's alert at the screen's lower right.
+      /// </summary>
+      void ShowPopMsg(string text, string caption = "提示");
+
       Form AsForm();
 
         Form MainForm { get; }
@@ -354,6 +359,31 @@ namespace RaldaZa.QD2013
       /// Brings the workspace form to the front (Form.Activate).
       /// </summary>
       void Activate();
+
+      /// <summary>
+      /// The path of the open document's file.
+      /// </summary>
+      string FileName { get; set; }
+
+      void CloseDocument();
+
+      /// <summary>
+      /// Runs the change on this workspace and hands back the memento it returns, for the calling
+      /// action to give to the history.
+      /// </summary>
+      IHistoryMemento DoAction(Func<IDocumentWorkspace, IHistoryMemento> action);
+
+      System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XmItem>> CurXmItemsDic { get; }
+
+      /// <summary>
+      /// Closes the workspace form (Form.Close).
+      /// </summary>
+      void Close();
+
+      /// <summary>
+      /// Raised when the workspace form has closed (Form.FormClosed).
+      /// </summary>
+      event FormClosedEventHandler FormClosed;
     }
 
     /// <summary>
@@ -466,7 +496,7 @@ namespace RaldaZa.QD2013
 
       bool PerformActionAsync(IWorkspaceAction action);
 
-      bool PerformAction(Func<IDocumentWorkspace, IHistoryMemento> actionFunc, bool isAsync);
+      bool PerformAction(Func<IDocumentWorkspace, IHistoryMemento> actionFunc, bool isAsync = false);
 
       /// <summary>
       /// Overloads differ by callback result: no result, an ElementChangeState, or a bool telling

@@ -16,14 +16,14 @@ namespace RaldaZa.QD2013.Actions
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
             var dw = workspace;
-            var document = dw.Content.GetDocument();
+            var document = dw.Document;
             // pwd_ChangePwdInner and pwd_ChangePwdFinished surround the dialog. Finished is raised
             // whether the user confirms or cancels.
             dw.EventHandleManager.Trigger(new pwd_ChangePwdInner());
 
             {
                 var form = new set_Pwd(document);
-                if (form.ShowDialog(dw.GetView()) == System.Windows.Forms.DialogResult.OK)
+                if (form.ShowDialog(dw.GetWindow()) == System.Windows.Forms.DialogResult.OK)
                 {
                     // Nothing is written to disk here, which is why the message tells the user to
                     // save the project.

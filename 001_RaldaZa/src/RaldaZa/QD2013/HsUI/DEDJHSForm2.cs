@@ -76,9 +76,8 @@ namespace RaldaZa.QD2013.HsUI
                 if (bshow)
                 {
                     e.SetValue(e.Value);
-                    // The edited order goes into XID_DETAIL, not XID_ORDER, and only this column
-                    // rebinds the tree. Convert.ToString turns a null value into "".
-                    hlitem.XID_DETAIL = Convert.ToString(e.Value);
+                    // Only this column rebinds the tree. Convert.ToString turns a null value into "".
+                    hlitem.XID_ORDER = Convert.ToString(e.Value);
                     curTreeList.RebindTree_Dev(false);
                 }
                 else
@@ -148,7 +147,7 @@ namespace RaldaZa.QD2013.HsUI
         /// </summary>
         protected override Document GetDocumentForDekw()
         {
-            return _documentWorkspace.CurrentDocument;
+            return _documentWorkspace.Document;
         }
         /// <summary>
         /// 当前定额树表
@@ -262,7 +261,7 @@ namespace RaldaZa.QD2013.HsUI
         private List<HLItem> GetListHlItems()
         {
             List<HLItem> hllist = RationNavigationManager.GetHlItems(CustomRationNavigationManager.RationRelationGuid, RationName);
-            var page = new PageInfo { tabId = DocumentWorkspace.CurrentDocument.DocumentId + "_@" + RationName, treeList = null };
+            var page = new PageInfo { tabId = DocumentWorkspace.Document.DocumentId + "_@" + RationName, treeList = null };
             ClientApi.RefreshTreeList(hllist, page);
 
             ProcessHlItemsRecursively(hllist);
@@ -351,7 +350,7 @@ namespace RaldaZa.QD2013.HsUI
                                     xm = xm.Clone() as XmItem;
                                     _methodXmItemDst = XmItemLogic.Clone(xm);
 
-                                    Document document = this.DocumentWorkspace.ActiveChildDocument as Document;
+                                    Document document = this.DocumentWorkspace.Document as Document;
                                     if (document != null)
                                     {
                                         document.ChangeMethodUpdate(GetMethodState(), item, MethodEnum.DeCustom, true);
@@ -423,7 +422,7 @@ namespace RaldaZa.QD2013.HsUI
                     list.Add(item);
                     this.RationNavigationManager.OnCurXmValueChanged(list);
                 }
-                IDocument document1 = this.DocumentWorkspace.ActiveChildDocument;
+                IDocument document1 = this.DocumentWorkspace.Document;
                 if (document1 != null)
                 {
                     document1.ApplyXmItemsModified();

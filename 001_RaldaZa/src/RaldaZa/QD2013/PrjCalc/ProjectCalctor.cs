@@ -1007,7 +1007,7 @@ namespace RaldaZa.QD2013.PrjCalc
         /// </summary>
         private void DoCalcHLx(HLItem hlItem, CalcInfoStack aCalcInfoStack, bool allowPush = true)
         {
-            JxzxCalcRuleItem jxzxRuleItemByCode = this._calcInfoStack.GetJxzxRuleItemByCode(hlItem.Bh);
+            JxzxCalcRuleItem jxzxRuleItemByCode = this._calcInfoStack.GetJxzxRuleItemByCode(hlItem.BH);
             if (jxzxRuleItemByCode != null)
             {
                 string clbh = jxzxRuleItemByCode.Clbh;
@@ -1036,7 +1036,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     {
                         // A code listed in CalcIgnoredHlBhs gets price 0, and no rule values are
                         // collected for it.
-                        if (aCalcInfoStack.CalcIgnoredHlBhs.Contains(hlItem.Bh))
+                        if (aCalcInfoStack.CalcIgnoredHlBhs.Contains(hlItem.BH))
                         {
                             hlItem.HlPrice = 0.0;
                         }
@@ -1057,7 +1057,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     {
                         // A 锚杆 item in the ignore list is zeroed but still has its children
                         // calculated below.
-                        if (hlItem.LbMapType == LbMapType.锚杆 && aCalcInfoStack.CalcIgnoredHlBhs.Contains(hlItem.Bh))
+                        if (hlItem.LbMapType == LbMapType.锚杆 && aCalcInfoStack.CalcIgnoredHlBhs.Contains(hlItem.BH))
                         {
                             hlItem.HlPrice = 0.0;
                         }
@@ -1715,7 +1715,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     // Only the Document branch unregisters the previous project's calced event and
                     // registers the new one. The XmItem, GcCatalog and XmList branches rebind
                     // _calcingProject without touching events.
-                    if (this._forceCalc || this._calcingProject == null || document.ID != this._calcingProject.ID)
+                    if (this._forceCalc || this._calcingProject == null || document.Ident != this._calcingProject.Ident)
                     {
                         if (this._calcingProject != null)
                         {
@@ -1742,7 +1742,7 @@ namespace RaldaZa.QD2013.PrjCalc
                         {
                             return;
                         }
-                        if (this._calcingProject == null || this._calcingProject.ID != document.ID)
+                        if (this._calcingProject == null || this._calcingProject.Ident != document.Ident)
                         {
                             this._calcingProject = document;
                         }
@@ -1792,7 +1792,7 @@ namespace RaldaZa.QD2013.PrjCalc
                             {
                                 return;
                             }
-                            if (this._calcingProject == null || this._calcingProject.ID != document.ID)
+                            if (this._calcingProject == null || this._calcingProject.Ident != document.Ident)
                             {
                                 this._calcingProject = document;
                             }
@@ -1818,7 +1818,7 @@ namespace RaldaZa.QD2013.PrjCalc
                                 {
                                     return;
                                 }
-                                if (this._calcingProject == null || this._calcingProject.ID != document.ID)
+                                if (this._calcingProject == null || this._calcingProject.Ident != document.Ident)
                                 {
                                     this._calcingProject = document;
                                 }
@@ -1921,7 +1921,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 if (element != null)
                 {
                     Document document = element.ParentDocument;
-                    if (document != null && this._calcingProject.ID != document.ID)
+                    if (document != null && this._calcingProject.Ident != document.Ident)
                     {
                         if (this._calcingProject != null)
                         {

@@ -65,7 +65,7 @@ namespace RaldaZa.QD2013.取费设置
             // node is keyed and labeled by Name and carries its Fxgc in Tag for GetSelectFxgcs.
             var catalog = @Mementos.OfType<GcCatalog>().FirstOrDefault();
             this.tvCatalogs.Nodes.Clear();
-            catalog?.FxgcList.ForEach(p =>
+            catalog?.Fxgcs.ForEach(p =>
             {
                 var treeNode = this.tvCatalogs.Nodes.Add(p.FieldValue["Name"], p.FieldValue["Name"], 0, 0);
                 treeNode.Tag = p;
@@ -227,7 +227,7 @@ namespace RaldaZa.QD2013.取费设置
         {
             #region 初始化相关的变量
 
-            var props = this.Workspace.ActiveView.Document.PropManager.Props;
+            var props = this.Workspace.Document.PropManager.Props;
 
             var catalog = this.Mementos.OfType<GcCatalog>().FirstOrDefault();
 

@@ -112,7 +112,7 @@ namespace RaldaZa.QD2013.材料汇总
             // pane's tag is not a GcCatalog.
             get
             {
-                return this.workspace.ActivePane.Tag as GcCatalog;
+                return this.workspace.ActiveCatalog;
             }
         }
 
@@ -139,7 +139,7 @@ namespace RaldaZa.QD2013.材料汇总
         {
             // The tree is cleared first so repeated calls do not duplicate nodes.
             tvCatalog.Nodes.Clear();
-            foreach (GcCatalog catalog in this.workspace.Project.Catalogs)
+            foreach (GcCatalog catalog in this.workspace.Document.Catalogs)
             {
                 TreeNode treeNode = new TreeNode(catalog.DisplayString);
                 treeNode.Tag = catalog;
@@ -331,7 +331,7 @@ namespace RaldaZa.QD2013.材料汇总
         #region  将系统中的和excel中的匹配数据进行应用，在哪种情况下应用哪种数据，具体情况见图例
         private void btnConfirm_Click(object sender, EventArgs e)
         {
-            this.workspace.ShowStatusText("正在保存.....");
+            this.workspace.App.SetAppStatus("正在保存.....");
 
             // This requires the tree list's Tag to hold the grid view. Otherwise the next line
             // throws.
@@ -524,7 +524,7 @@ namespace RaldaZa.QD2013.材料汇总
             }
             #region 实现动态更新数据
 
-            this.workspace.ShowStatusText("正在更新汇总主材表.....");
+            this.workspace.App.SetAppStatus("正在更新汇总主材表.....");
             // All grid rows are refreshed here, not only the selected ones. Rows without a stored
             // record are skipped.
             foreach (var psZyClItem in ps)
@@ -537,7 +537,7 @@ namespace RaldaZa.QD2013.材料汇总
                     this.workspace.DocumentService.Update(psZyClItem.ClHzItem.Memento());
                 }
             }
-            this.workspace.ShowStatusText("正在更新施工级主材表.....");
+            this.workspace.App.SetAppStatus("正在更新施工级主材表.....");
             // This list is built on the UI thread before the thread starts. The background pass
             // works from this snapshot. It keeps only rows whose summary item belongs to the
             // active catalog.
@@ -581,7 +581,7 @@ namespace RaldaZa.QD2013.材料汇总
                 }
             }
 
-            this.workspace.ShowStatusText("保存完成");
+            this.workspace.App.SetAppStatus("保存完成");
             #endregion
 
             #region  汇总过程计算的太慢 造成死锁 将后续过程放到子线程里执行
@@ -590,9 +590,9 @@ namespace RaldaZa.QD2013.材料汇总
             // application exits.
             Thread updateSaveExHtz = new Thread(new ThreadStart(delegate ()
             {
-                this.workspace.ShowStatusText("正在更新导出-》汇总主材表");
+                this.workspace.App.SetAppStatus("正在更新导出-》汇总主材表");
                 #region   更新导出-》汇总主材表
-                foreach (GcCatalog catalog in this.workspace.Project.Catalogs)
+                foreach (GcCatalog catalog in this.workspace.Document.Catalogs)
                 {
                     tempDwzycl temp = catalog as tempDwzycl;
                     if (temp != null)
@@ -822,7 +822,7 @@ namespace RaldaZa.QD2013.材料汇总
                 }
                 #endregion
 
-                this.workspace.ShowStatusText("主材表更新完毕.....");
+                this.workspace.App.SetAppStatus("主材表更新完毕.....");
 
 
 
@@ -839,7 +839,7 @@ namespace RaldaZa.QD2013.材料汇总
 
             // These steps run straight after Start, without waiting for the background work to
             // finish.
-            this.workspace.ShowStatusText("更新菜单.....");
+            this.workspace.App.SetAppStatus("更新菜单.....");
             // The active view is closed only when it is a spreadsheet control.
             if (this.workspace.ActivePane.ViewControl is CxSpreadsheetControl)
             {
@@ -855,14 +855,14 @@ namespace RaldaZa.QD2013.材料汇总
         /// </summary>
         public static void AfterApplyDeAction(IDocumentWorkspace workspace, XmItem xmItem, InvokeDataActionKind kind = InvokeDataActionKind.Add, bool isOnlyApplyLastestClxxj = false)
         {
-            foreach (FileEntity fileEntity in workspace.Project.GetLinkedFileEntities<RootFileEntity>())
+            foreach (FileEntity fileEntity in workspace.Document.GetLinkedFileEntities<RootFileEntity>())
             {
                 GcdwgcIndex index = fileEntity.ResolveDocument("单位工程") as GcdwgcIndex;
                 // The document must be loaded before its ClassID is set. ToArray forces the query
                 // to run before ReleaseDocument.
                 index.LoadDocument();
                 index.Document.ClassID = QDKeys.MEMENTO_DATAACCESSKIND_LISTINTREE;
-                IMemento mememto = MementoConvert.Convert(index, workspace.Project, DataAccessKinds.LoadChildCatalogs, fileEntity.ID);
+                IMemento mememto = MementoConvert.Convert(index, workspace.Document, DataAccessKinds.LoadChildCatalogs, fileEntity.ID);
                 GcDwgc[] gcDwgcs = workspace.DocumentService.Select(mememto).Cast<GcDwgc>().ToArray();
                 index.ReleaseDocument();
                 foreach (GcDwgc gcDwgc in gcDwgcs)
@@ -873,7 +873,7 @@ namespace RaldaZa.QD2013.材料汇总
                         GcdwgcYCModel gcdwgcYCModel = key as GcdwgcYCModel;
                         // The model's ID is reset and it gets a new project scope before Update.
                         gcdwgcYCModel.ID = 0;
-                        gcdwgcYCModel.Scope = workspace.Project.MakeScope();
+                        gcdwgcYCModel.Scope = workspace.Document.MakeScope();
                         workspace.DocumentService.Update(gcdwgcYCModel);
 
                         #region 设计概算数据更新
@@ -890,9 +890,9 @@ namespace RaldaZa.QD2013.材料汇总
                         DataAction dataAction = VipSoftEnvironment.DataView.DataActions.OfType<AddObjectsAction>().LastOrDefault();
                         if (dataAction != null)
                         {
-                            dataAction.Catalogs.AddRange(workspace.Project.Catalogs.OfType<GcDwgcHZItem>().ToArray());
+                            dataAction.Catalogs.AddRange(workspace.Document.Catalogs.OfType<GcDwgcHZItem>().ToArray());
 
-                            dataAction.Catalogs.AddRange(workspace.Project.Catalogs.OfType<tempDwzycl>().ToArray());
+                            dataAction.Catalogs.AddRange(workspace.Document.Catalogs.OfType<tempDwzycl>().ToArray());
 
                         }
                         //记忆值的刷新
@@ -908,7 +908,7 @@ namespace RaldaZa.QD2013.材料汇总
 
                         QDCommon.AddAccountDataKnotFromMemento(memento, "Build");
 
-                        memento = MementoConvert.Convert(gcdwgcYCModel, workspace.Project, DataAccessKinds.List, fileEntity.ID);
+                        memento = MementoConvert.Convert(gcdwgcYCModel, workspace.Document, DataAccessKinds.List, fileEntity.ID);
                         memento.QDKey = gcdwgcYCModel.MementoKey;
                         memento.InnerDictionary[QDKeys.MEMENTO_NODEKEY] = gcdwgcYCModel.NodeKey;
                         memento.InnerDictionary["NodeKey"] = gcdwgcYCModel.NodeKey;
