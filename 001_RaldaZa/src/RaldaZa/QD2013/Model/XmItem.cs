@@ -1837,6 +1837,14 @@ namespace RaldaZa.QD2013.Model
 
         #endregion
 
+        /// <summary>
+        /// 深复制本项目（经序列化读回的新对象）。
+        /// </summary>
+        public XmItem Clone()
+        {
+            return (XmItem)DeepClone();
+        }
+
         public XmItem GetNextXmItem(Func<XmItem, bool> predicate, bool SkipRangeWhenNext)
         {
             return transParent.NextElement(this, (z) =>
