@@ -919,7 +919,7 @@ namespace RaldaZa.QD2013.Model
             get
             {
                 // "IsControl" requires both a listed GCLB and Iss(YBH).
-                if (new string[] { "预估计", "暂估价", "总包", "车辆选型预计", "仿单位工程估价", "开办费", "预估稻草", "预编现构件工程量单", "预编现构件预估计", "预编现人材机及机械施工费用", "预编现施工技术措施费用" }.In(GCLB) && Iss(YBH)/*20150403 当为新增是不启动*/)
+                if (GCLB.In(new string[] { "预估计", "暂估价", "总包", "车辆选型预计", "仿单位工程估价", "开办费", "预估稻草", "预编现构件工程量单", "预编现构件预估计", "预编现人材机及机械施工费用", "预编现施工技术措施费用" }) && Iss(GetYbh())/*20150403 当为新增是不启动*/)
                     return "IsControl";
                 else
                     return "";
@@ -1197,6 +1197,19 @@ namespace RaldaZa.QD2013.Model
         }
 
 
+
+        /// <summary>
+        /// 名称（MC）匹配正则 pattern 时返回第一个分组的值；不匹配或名称为空时返回 null。
+        /// </summary>
+        public string MatchName(string pattern)
+        {
+            if (MC == null)
+            {
+                return null;
+            }
+            var match = System.Text.RegularExpressions.Regex.Match(MC, pattern);
+            return match.Success ? match.Groups[1].Value : null;
+        }
 
         /// <summary>
         /// 填报清单子目改名用另一个名称记录更名前的名称
@@ -1739,6 +1752,97 @@ namespace RaldaZa.QD2013.Model
             }
             int.TryParse(qdXh, out int i);
             return i;
+        }
+
+        /// <summary>
+        /// 在本项目所在的列表中查找第一个满足条件的项目（自身也参与匹配）；不在列表中时返回 null。
+        /// </summary>
+        public XmItem FindBrother(Predicate<XmItem> match)
+        {
+            IElementList list = OwnerAsElementList();
+            if (list == null)
+            {
+                return null;
+            }
+            return list.OfType<XmItem>().FirstOrDefault(x => match(x));
+        }
+
+        #region ICanAdjustElement / ITargetValueElement
+
+        /// <summary>
+        /// 是否匹配类型：清单项目、定额项目，All 匹配全部；其他类型不匹配。
+        /// </summary>
+        public bool IsMathType(ElementMatchType type)
+        {
+            switch (type)
+            {
+                case ElementMatchType.All:
+                    return true;
+                case ElementMatchType.清单:
+                    return IsQdx();
+                case ElementMatchType.定额:
+                    return IsDex();
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
+        /// 获取元素值：单价读 DJ，数量读 SL；其他类型为 0。
+        /// </summary>
+        public double GetValue(AdjustValueType type)
+        {
+            switch (type)
+            {
+                case AdjustValueType.单价:
+                case AdjustValueType.Dj:
+                    return DJ;
+                case AdjustValueType.数量:
+                case AdjustValueType.SL:
+                case AdjustValueType.Sl:
+                    return SL;
+                default:
+                    return 0;
+            }
+        }
+
+        /// <summary>
+        /// 修改值：单价写 DJ，数量写 SL；其他类型不改动。调整后 GetValue 读回新值。
+        /// </summary>
+        public void AdjustValueTo(AdjustValueType type, double newValue)
+        {
+            switch (type)
+            {
+                case AdjustValueType.单价:
+                case AdjustValueType.Dj:
+                    DJ = newValue;
+                    break;
+                case AdjustValueType.数量:
+                case AdjustValueType.SL:
+                case AdjustValueType.Sl:
+                    SL = newValue;
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 获取控制价基础值：项目没有单独存放的控制价基础值，取当前值。
+        /// </summary>
+        public double GetBaseKzjValue(AdjustValueType type)
+        {
+            return GetValue(type);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 深复制本项目（经序列化读回的新对象）。
+        /// </summary>
+        public XmItem Clone()
+        {
+            return (XmItem)DeepClone();
         }
 
         public XmItem GetNextXmItem(Func<XmItem, bool> predicate, bool SkipRangeWhenNext)
@@ -3035,6 +3139,7 @@ namespace RaldaZa.QD2013.Model
         public string DEFINE { get; set; }
         public RaldaZa.QD2013.Model.项目.DesignMode DesignMode { get; set; }
         public XmTzShowType? Showxmtz { get; set; }
+        public ElementList<RaldaZa.QD2013.Model.项目.ExpLine> ExpInfo { get; set; }
         public decimal Zj { get; set; }
         public decimal Tzedm { get; set; }
         public double TotalHjf { get; set; }
