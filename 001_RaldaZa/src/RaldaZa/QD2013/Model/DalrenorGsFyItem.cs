@@ -872,6 +872,24 @@ namespace RaldaZa.QD2013.Model
         public double ZRSBYQF { get; set; }
         public double SBF { get; set; }
         public double ZRAZGCF { get; set; }
+        public double GLF { get; set; }
+        public double ZCF { get; set; }
+        public double downZCF { get; set; }
+        public double CJXFY { get; set; }
+        public double RCTGFY { get; set; }
+        public double FJ { get; set; }
+        public string FJXH { get; set; }
+        public int Level { get; set; }
+        public string FYZT { get; set; }
+        public string FYJS { get; set; }
+        public string FYXMZF { get; set; }
+        public double JZ { get; set; }
+        public double FYBL { get; set; }
+        public double RGFFYBL { get; set; }
+        public double CLFFYBL { get; set; }
+        public double JXFFYBL { get; set; }
+        public double ZHjz { get; set; }
+        public double ZHFy { get; set; }
     }
 
 }

@@ -28,7 +28,7 @@ namespace RaldaZa.QD2013.Model
         {
             return this.Sum(fyItem =>
             {
-                if (fyItem.IsHj()) return 0;
+                if (fyItem.IsHjFyItem()) return 0;
                 return fyItem.JE;
             });
         }
@@ -40,7 +40,7 @@ namespace RaldaZa.QD2013.Model
         {
             return this.Sum(fyItem =>
             {
-                if (fyItem.IsHj()) return 0;
+                if (fyItem.IsHjFyItem()) return 0;
                 return fyItem.ZHJE;
             });
         }

@@ -1,7 +1,6 @@
 #pragma warning disable 0616,0618
 using System.Xml.Linq;
 using System;
-using RenreVex;
 using System.IO;
 using System.Collections.Generic;
 using RaldaZa.QD2013.QDCommon;
@@ -9,10 +8,7 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using System.Xml.XPath;
-using 晨曦计价系统2013.QdModel;
 using System.Threading;
-using RaldaZa.QD2013.Model.QdModel;
-using 晨曦计价办公.RQdBLL;
 using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
@@ -42,6 +38,10 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         private XDocument _logInfoDoc;
         private int _updateCount;
+        /// <summary>
+        /// IsRyjsuccess 检查失败时的属性错误说明；为空表示硬件类错误
+        /// </summary>
+        private string errormsg;
         /// <summary>
         /// 保存次数
         /// </summary>

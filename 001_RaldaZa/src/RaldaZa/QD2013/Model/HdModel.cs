@@ -66,7 +66,7 @@ namespace RaldaZa.QD2013.Model
         public static T CloneLogElement<T>(this T logElement) where T : RyjInfoLogBaseElement, new()
         {
             // A null element stays null instead of failing.
-            return logElement == null ? null : logElement.Clone<T>();
+            return logElement == null ? null : logElement.Clone2<T>();
         }
         #region 判断错误
         /// <summary>
@@ -79,7 +79,7 @@ namespace RaldaZa.QD2013.Model
                 yield break;
             foreach (T item in logElements)
             {
-                yield return item == null ? null : item.Clone<T>();
+                yield return item == null ? null : item.Clone2<T>();
             }
         }
 
@@ -256,7 +256,7 @@ namespace RaldaZa.QD2013.Model
             // The helper's return value is kept in the returned operation, which serves as the
             // undo step.
             double oldDxxs = DxxsHelper.hs_dxxs_updatehddxxs(RgdxXs, JxdxXs, hsId, xmItem.ID);
-            return new HsDxxsOpr() { RgdxXs = oldDxxs, JxdxXs = JxdxXs, mType = EditOprType.HsDxxs };
+            return new HsDxxsOpr() { RgdxXs = oldDxxs, JxdxXs = JxdxXs, Kind = HsOprKind.HsDxxsOpr };
         }
         #endregion
 
@@ -402,7 +402,7 @@ namespace RaldaZa.QD2013.Model
             // The amount handed back by the helper goes into the returned operation, which serves
             // as the undo step.
             double aFyFl = WzgHelper.hs_update_wzgfyfl(FyFl, xmItem.ID);
-            return new HsWzgOpr() { FyFl = aFyFl, mType = EditOprType.HsWzgfyfl };
+            return new HsWzgOpr() { FyFl = aFyFl, Kind = HsOprKind.HsWzgOpr };
         }
         #endregion
 
