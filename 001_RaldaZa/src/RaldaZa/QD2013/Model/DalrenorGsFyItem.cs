@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.Common;
 using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
