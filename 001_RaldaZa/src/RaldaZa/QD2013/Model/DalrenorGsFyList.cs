@@ -350,5 +350,10 @@ namespace RaldaZa.QD2013.Model
                 p.TJY = TJY;
             }
         }
+
+        /// <summary>
+        /// True while the list is being rebuilt (set before the Clear, cleared after the last Add).
+        /// </summary>
+        public bool BaseRemove { get; set; }
     }
 }

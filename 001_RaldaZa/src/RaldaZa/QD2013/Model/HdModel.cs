@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RaldaZa.QD2013.Cache.Manager;
 using System.Linq;
-using RaldaZa.QD2013.Core.MementoPattern;
 
 namespace RaldaZa.QD2013.Model
 {
