@@ -317,5 +317,25 @@ namespace RaldaZa.QD2013.Model
         // Plain values the callers read and write; each keeps the value last set.
         public string Remainder { get; set; }
         public string RemainderVar { get; set; }
+
+        /// <summary>
+        /// 小数精度 (stored by GcSettings as the first field)
+        /// </summary>
+        public double Xs { get; set; }
+
+        /// <summary>
+        /// 小数方式, for all fields; GcSettings reads 1 when the stored value is unreadable
+        /// </summary>
+        public int xsfsAll { get; set; } = 1;
+
+        /// <summary>
+        /// 小数位数; GcSettings reads 4 when the stored value is unreadable
+        /// </summary>
+        public int xsBits { get; set; } = 4;
+
+        /// <summary>
+        /// 列显示 flag (1 shown); GcSettings reads 1 when the stored value is unreadable
+        /// </summary>
+        public int bLieShow { get; set; } = 1;
     }
 }

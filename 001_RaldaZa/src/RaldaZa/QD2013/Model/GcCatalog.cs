@@ -81,7 +81,7 @@ namespace RaldaZa.QD2013.Model
 
             // Each total is overwritten with the fresh sum, never added to, so calling this again
             // after a child changes gives the same result.
-            Je = total;
+            JE = total;
             Lwfy = lwF;
             Rgfy = rgF;
             Zcfy = zcF;

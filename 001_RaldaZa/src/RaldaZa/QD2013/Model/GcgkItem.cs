@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace RaldaZa.QD2013.Model
 {
@@ -372,6 +374,14 @@ namespace RaldaZa.QD2013.Model
         public GcRuleList(object owner)
             : base(owner)
         {
+        }
+
+        /// <summary>
+        /// The rule items of the list (kind and rule), in list order.
+        /// </summary>
+        public IEnumerable<GcRuleItem> Mks
+        {
+            get { return this.OfType<GcRuleItem>(); }
         }
     }
 }
