@@ -795,9 +795,9 @@ namespace RaldaZa.QD2013.Model
         private FyDeTable GetFyDeTableByRation(string ration)
         {
             #region
-            var item = this.FyTables.FindTable(p =>
+            var item = this.FyTables.Find(p =>
             {
-                if (p.TableTypeEnum != FyTableType.Mbfy)
+                if (p.FyType != FyTableType.Mbfy)
                 {
                     return false;
                 }
@@ -919,7 +919,7 @@ namespace RaldaZa.QD2013.Model
             switch (type)
             {
                 case FyListType.ItemFy:
-                    return this.FyTables.FirstOrDefault(p => p.TableTypeEnum == FyTableType.Mbfy);
+                    return this.FyTables.FirstOrDefault(p => p.FyType == FyTableType.Mbfy);
                 case FyListType.ItemHl:
                     return this.FyTables.FirstOrDefault(p => p.SynTypeEnum == FeesType.HL);
                 case FyListType.MbfyHl:
@@ -940,7 +940,7 @@ namespace RaldaZa.QD2013.Model
         public virtual FyList GetFyItems(FyTableType type)
         {
             #region
-            return this.FyTables.FirstOrDefault(p => p.TableTypeEnum == type);
+            return this.FyTables.FirstOrDefault(p => p.FyType == type);
             #endregion
         }
 
