@@ -1719,6 +1719,7 @@ namespace RaldaZa.QD2013.Model
         public bool IsCheck { get; set; }
         public bool IsClacByBack { get; set; }
         public bool IsJSSMode { get; set; }
+        public bool IsJjMainFile { get; set; }
         public bool IsModified { get; set; }
         public bool IsNewFile { get; set; }
         public bool IsQdJz { get; set; }
