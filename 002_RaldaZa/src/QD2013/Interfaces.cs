@@ -537,6 +537,16 @@ namespace RaldaZa.QD2013
     public interface IWorkspaceAction : IBaseAction
     {
       /// <summary>
+      /// False keeps the runner from performing the action.
+      /// </summary>
+      bool CanExecute();
+
+      /// <summary>
+      /// Whether the runner records the returned memento in the undo list.
+      /// </summary>
+      bool IsAppendToUndoList { get; }
+
+      /// <summary>
       /// Returns the memento that records the change for undo.
       /// </summary>
       IHistoryMemento PerformAction(IDocumentWorkspace workspace);

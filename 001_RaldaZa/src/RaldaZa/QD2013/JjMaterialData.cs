@@ -1,6 +1,4 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.Db.V8;
-using RaldaZa.QD2013.Resources;
 
 namespace RaldaZa.QD2013
 {

@@ -84,7 +84,7 @@ namespace RaldaZa.QD2013.QDCommon
         /// <summary>
         /// 单价
         /// </summary>
-        public double DJ { get; }
+        public double DJ { get; set; }
         /// <summary>
         /// 市区单价
         /// </summary>

@@ -10,7 +10,7 @@ using System.Runtime.Caching;
 using System.Collections;
 using Newtonsoft.Json;
 using RaldaZa.ClassLibrary.SqliteHelper;
-using RaldaZa.Pg.Models;
+using RaldaZa.QD2013.Data.Entity;
 using System.Windows.Forms;
 namespace RaldaZa.QD2013.QDCommon.Utils
 {
@@ -344,12 +344,12 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                 foreach (var xxjRow in xxjList)
                 {
                     XXJMaterialData xxj = new XXJMaterialData();
-                    xxj.CLBH = xxjRow.CLBH;
-                    xxj.CLMC = xxjRow.CLMC;
-                    xxj.CLGG = xxjRow.CLGG;
-                    xxj.CLDW = xxjRow.CLDW;
-                    xxj.CLDJ = xxjRow.CLDJ;
-                    xxj.CLLB = xxjRow.CLLB;
+                    xxj.BH = xxjRow.CLBH;
+                    xxj.MC = xxjRow.CLMC;
+                    xxj.GG = xxjRow.CLGG;
+                    xxj.DW = xxjRow.CLDW;
+                    xxj.DJ = xxjRow.CLDJ;
+                    xxj.LB = xxjRow.CLLB;
                     var pym = xxjRow.PYM;
                     // Blank pinyin codes are filled from the full spelling of the name at read
                     // time only. Nothing is written back to the library.
@@ -361,7 +361,7 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                     xxj.Idx = xxjRow.Idx;
                     xxj.JGM = xxjRow.JGM;
                     xxj.FDJ = xxjRow.FDJ;
-                    xxj.bhsFDJ = xxjRow.bhsFDJ;
+                    xxj.BHSFDJ = xxjRow.bhsFDJ;
                     list.Add(xxj);
                 }
                 return list;
@@ -385,12 +385,12 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                 foreach (var xxjRow in xxjList)
                 {
                     XXJMaterial xxj = new XXJMaterial();
-                    xxj.CLBH = xxjRow.CLBH;
-                    xxj.CLMC = xxjRow.CLMC;
-                    xxj.CLGG = xxjRow.CLGG;
-                    xxj.CLDW = xxjRow.CLDW;
-                    xxj.CLDJ = xxjRow.CLDJ;
-                    xxj.CLLB = xxjRow.CLLB;
+                    xxj.BH = xxjRow.CLBH;
+                    xxj.MC = xxjRow.CLMC;
+                    xxj.GG = xxjRow.CLGG;
+                    xxj.DW = xxjRow.CLDW;
+                    xxj.DJ = xxjRow.CLDJ;
+                    xxj.LB = xxjRow.CLLB;
                     var pym = xxjRow.PYM;
                     if (string.IsNullOrWhiteSpace(pym))
                     {
@@ -400,7 +400,7 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                     xxj.Idx = xxjRow.Idx;
                     xxj.JGM = xxjRow.JGM;
                     xxj.FDJ = xxjRow.FDJ;
-                    xxj.bhsFDJ = xxjRow.bhsFDJ;
+                    xxj.BHSFDJ = xxjRow.bhsFDJ;
                     list.Add(xxj);
                 }
                 return list;
@@ -450,14 +450,14 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                     var pym = xxj.PYM;
                     if (string.IsNullOrWhiteSpace(pym))
                     {
-                        pym = WinformHelper.ConvertToAllSpell(xxj.CLMC);
+                        pym = WinformHelper.ConvertToAllSpell(xxj.MC);
                     }
-                    cmd.Parameters.AddWithValue("@CLBH", xxj.CLBH);
-                    cmd.Parameters.AddWithValue("@CLMC", xxj.CLMC);
-                    cmd.Parameters.AddWithValue("@CLGG", xxj.CLGG);
-                    cmd.Parameters.AddWithValue("@CLDW", xxj.CLDW);
-                    cmd.Parameters.AddWithValue("@CLDJ", xxj.CLDJ);
-                    cmd.Parameters.AddWithValue("@CLLB", xxj.CLLB);
+                    cmd.Parameters.AddWithValue("@CLBH", xxj.BH);
+                    cmd.Parameters.AddWithValue("@CLMC", xxj.MC);
+                    cmd.Parameters.AddWithValue("@CLGG", xxj.GG);
+                    cmd.Parameters.AddWithValue("@CLDW", xxj.DW);
+                    cmd.Parameters.AddWithValue("@CLDJ", xxj.DJ);
+                    cmd.Parameters.AddWithValue("@CLLB", xxj.LB);
                     cmd.Parameters.AddWithValue("@PYM", pym);
                     cmd.Parameters.AddWithValue("@idx", xxj.Idx);
                     cmd.Parameters.AddWithValue("@SJTM", xxj.SJTM);
@@ -468,7 +468,7 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                     cmd.Parameters.AddWithValue("@bhscldj", xxj.bhsDJ);
                     cmd.Parameters.AddWithValue("@JGM", xxj.JGM);
                     cmd.Parameters.AddWithValue("@FDJ", xxj.FDJ);
-                    cmd.Parameters.AddWithValue("@bhsFDJ", xxj.bhsFDJ);
+                    cmd.Parameters.AddWithValue("@bhsFDJ", xxj.BHSFDJ);
                     cmd.Parameters.AddWithValue("@idx", xxj.Idx);
                     try
                     {
@@ -510,12 +510,12 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                         {
                             // Parameters are rebuilt per row because OleDb binds them by position.
                             cmd.Parameters.Clear();
-                            cmd.Parameters.AddWithValue("@CLBH", xxj.CLBH);
-                            cmd.Parameters.AddWithValue("@CLMC", xxj.CLMC);
-                            cmd.Parameters.AddWithValue("@CLGG", xxj.CLGG);
-                            cmd.Parameters.AddWithValue("@CLDW", xxj.CLDW);
-                            cmd.Parameters.AddWithValue("@CLDJ", Comm.changeDouble( xxj.CLDJ ));
-                            cmd.Parameters.AddWithValue("@CLLB", xxj.CLLB);
+                            cmd.Parameters.AddWithValue("@CLBH", xxj.BH);
+                            cmd.Parameters.AddWithValue("@CLMC", xxj.MC);
+                            cmd.Parameters.AddWithValue("@CLGG", xxj.GG);
+                            cmd.Parameters.AddWithValue("@CLDW", xxj.DW);
+                            cmd.Parameters.AddWithValue("@CLDJ", Comm.changeDouble( xxj.DJ ));
+                            cmd.Parameters.AddWithValue("@CLLB", xxj.LB);
                             cmd.Parameters.AddWithValue("@PYM", xxj.PYM);
                             cmd.Parameters.AddWithValue("@idx", xxj.Idx);
                             cmd.Parameters.AddWithValue("@SJTM", xxj.SJTM);
