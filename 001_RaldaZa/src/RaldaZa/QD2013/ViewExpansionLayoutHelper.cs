@@ -115,7 +115,7 @@ namespace RaldaZa.QD2013
             {
                 Name = item.Attribute("name").ToSafeString(),
                 PageIndex = int.Parse(item.Attribute("pageindex").ToSafeString()),
-                PageVisible = ConverterHelper.GetBoolFromString(item.Attribute("visible").ToSafeString()),
+                PageVisible = item.Attribute("visible").ToSafeString().ToBoolean(),
                 ExcludePage = item.Attribute("excludePage").ToSafeString()
             }).ToList();
 

@@ -1,8 +1,8 @@
 namespace RaldaZa.UIControl
 {
     /// <summary>
-    /// Which way a <see cref="cxSplitter"/> divides: a horizontal bar between upper and lower
-    /// panes, or a vertical one between left and right.
+    /// Which way a <see cref="cxSplitter"/> moves: Horizontal (docked left or right, the bar
+    /// between left and right panes moves sideways) or Vertical (the bar moves up and down).
     /// </summary>
     public enum cxSplitterDirection
     {

@@ -257,13 +257,13 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                 xxjRow.CLMC = data.CLMC;
                 xxjRow.CLGG = data.CLGG;
                 xxjRow.CLDW = data.CLDW;
-                xxjRow.CLDJ = data.CLDJ;
+                xxjRow.CLDJ = Convert.ToDouble(data.CLDJ.GetValueOrDefault());
                 xxjRow.CLLB = data.CLLB;
                 xxjRow.PYM = data.PYM;
-                xxjRow.Idx = data.IDX;
+                xxjRow.Idx = data.Idx.GetValueOrDefault();
                 xxjRow.JGM = data.JGM;
                 xxjRow.FDJ = data.FDJ;
-                xxjRow.bhsFDJ =  data.BHSFDJ;
+                xxjRow.bhsFDJ =  data.bhsFDJ;
                 lstRows.Add(xxjRow);
             }
             return lstRows;
