@@ -15,5 +15,17 @@ namespace RaldaZa.QD2013.Model
         Jx = 3,
         [Description("设备")]
         Sb = 4,
+        /// <summary>
+        /// 不区分类型，匹配全部
+        /// </summary>
+        [Description("全部")]
+        all = -3,
+        /// <summary>
+        /// 禁用（两种写法）
+        /// </summary>
+        [Description("禁用")]
+        disable = -1,
+        [Description("禁用")]
+        Disable = -2,
     }
 }

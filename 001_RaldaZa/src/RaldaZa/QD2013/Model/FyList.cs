@@ -1,4 +1,5 @@
 using RaldaZa.Framework.Core;
+using RaldaZa.QD2013.QDCommon;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.IdentMemento;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.Model;
 

@@ -81,6 +81,14 @@ namespace RaldaZa.QD2013.QDCommon
         }
 
         /// <summary>
+        /// 字符串为 null 或空串
+        /// </summary>
+        public static bool IsNullOrEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+
+        /// <summary>
         /// 字符串有非空白的内容
         /// </summary>
         public static bool IsNotNullOrEmptyPlus(this string value)
