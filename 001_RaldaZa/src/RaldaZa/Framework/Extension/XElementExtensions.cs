@@ -32,6 +32,18 @@ namespace RaldaZa.Framework.Extension
         }
 
         /// <summary>
+        /// 把Xml文本读成节点元素；空文本得到一个没有子节点的空元素
+        /// </summary>
+        /// <param name="xml">Xml文本</param>
+        /// <returns></returns>
+        public static XElement FromXEle(this string xml)
+        {
+            if (string.IsNullOrWhiteSpace(xml))
+                return new XElement("xml");
+            return XElement.Parse(xml);
+        }
+
+        /// <summary>
         /// 获取Xml节点属性的String值
         /// </summary>
         /// <param name="element"></param>

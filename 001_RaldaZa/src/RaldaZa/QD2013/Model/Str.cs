@@ -1,0 +1,16 @@
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 字符串比较
+    /// </summary>
+    public static class Str
+    {
+        /// <summary>
+        /// 两串逐字相同(区分大小写)；两者都为 null 时相同
+        /// </summary>
+        public static bool StrCmp(string first, string second)
+        {
+            return string.Equals(first, second, System.StringComparison.Ordinal);
+        }
+    }
+}
