@@ -178,9 +178,34 @@ namespace RaldaZa.QD2013.QDCommon
             return DateTime.TryParse(value, out result) ? result : defaultValue;
         }
 
+        /// <summary>
+        /// 去除：删去字符串里出现的 part；null 视为空串
+        /// </summary>
+        public static string Quchu(this string value, string part)
+        {
+            if (string.IsNullOrEmpty(value) || string.IsNullOrEmpty(part))
+                return value ?? string.Empty;
+            return value.Replace(part, string.Empty);
+        }
+
         #endregion
 
         #region 集合
+
+        /// <summary>
+        /// 名称里最大的整数编号；没有整数名称时为 0(新编号取它加一)
+        /// </summary>
+        public static int AutoMaxByName(this IEnumerable<string> names)
+        {
+            int max = 0;
+            foreach (var name in names)
+            {
+                int number;
+                if (int.TryParse(name, out number) && number > max)
+                    max = number;
+            }
+            return max;
+        }
 
         /// <summary>
         /// 取键对应的值；没有该键时为默认值
