@@ -148,5 +148,10 @@ namespace RaldaZa.QD2013.Model
 
 		// Plain values the callers read and write; each keeps the value last set.
 		public double FWDF { get; set; }
+
+		/// <summary>
+		/// 固定值；大于 0 时 ZpsClItem 的 ZP_ 扩展属性按它取值
+		/// </summary>
+		public double SQ { get; set; }
 	}
 }
