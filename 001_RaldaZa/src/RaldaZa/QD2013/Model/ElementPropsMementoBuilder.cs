@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using RaldaZa.Framework.Dynamic;
 
 
 namespace RaldaZa.QD2013.Model

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using RaldaZa.IdentMemento;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.Framework.Extension;
 

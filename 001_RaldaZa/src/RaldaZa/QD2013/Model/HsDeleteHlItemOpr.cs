@@ -4,7 +4,6 @@ using System.Linq;
 
 using System.Xml.Serialization;
 using RaldaZa.Framework.Core;
-using RaldaZa.Framework.FrameAction.Memento;
 
 namespace RaldaZa.QD2013.Model
 {
@@ -16,7 +15,7 @@ namespace RaldaZa.QD2013.Model
     {
         public HsDeleteHlItemOpr()
         {
-            this.OprType = HsOprType.DeleteHlItem;
+            this.Kind = HsOprKind.DeleteHl;
         }
 
         /// <summary>
@@ -25,7 +24,7 @@ namespace RaldaZa.QD2013.Model
         public override HsOpr Excute(XmItem xmItem,long hsId)
         {
             DePubHsLogList logList = xmItem.List2<DePubHsLogList>();
-            var hl = xmItem.List<DeList,HLItem>().GetFirstItem(x => x.Id == HlId);
+            var hl = xmItem.List<DeList,HLItem>().GetFirstItem(x => x.Id == Hlid);
             if (hl == null)
             {
                 return this;
@@ -84,19 +83,19 @@ namespace RaldaZa.QD2013.Model
             }
             if (action == null)
             {
-                list.RemoveItem(e=>e.Id == HlId);
+                list.RemoveItem(e=>e.Id == Hlid);
             }
             else
             {
                 // When an action is given, removal is left to it and it receives a path to the
                 // item, so the list itself is not touched here.
-                action(xm, string.Format("de/deitems/heitem[@id={0}]", HlId));
+                action(xm, string.Format("de/deitems/heitem[@id={0}]", Hlid));
             }
         }
 
         public override string ToString()
         {
-            return "i:das |2|" + HsLb + "|" + HlId;
+            return "i:das |2|" + HsLb + "|" + Hlid;
         }
     }
 }

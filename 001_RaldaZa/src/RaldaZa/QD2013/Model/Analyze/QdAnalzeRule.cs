@@ -1,15 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.Dal;
 using RaldaZa.QD2013.Model.分析;
-using RaldaZa.QD2013.引擎;
-using RaldaZa.QD2013.BLL.Extendeds;
-using RaldaZa.Utils;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.引擎.公式解析.科目等关联函数扩展;
-using RaldaZa.QD2013.Dal;
-using RaldaZa.Debug;
+using RaldaZa.Framework.Core;
 
 namespace RaldaZa.QD2013.Model.Analyze
 {
@@ -322,7 +316,7 @@ namespace RaldaZa.QD2013.Model.Analyze
                 }
                 catch (Exception ex)
                 {
-                    SysLog.Error(ex);
+                    Logger.Error(ex.Message, ex);
                     // If the lookup or the filter throws, the error is logged and the element is
                     // treated as matching.
                     return true;
@@ -368,7 +362,7 @@ namespace RaldaZa.QD2013.Model.Analyze
             }
             catch (Exception ex)
             {
-                SysLog.Error(ex);
+                Logger.Error(ex.Message, ex);
 
                 return null;
             }
