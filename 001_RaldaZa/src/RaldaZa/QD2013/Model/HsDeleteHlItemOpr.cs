@@ -93,6 +93,11 @@ namespace RaldaZa.QD2013.Model
             }
         }
 
+        /// <summary>
+        /// Category of the deleted item, written into the operation's text.
+        /// </summary>
+        public HlHsLb HsLb { get; set; }
+
         public override string ToString()
         {
             return "i:das |2|" + HsLb + "|" + Hlid;
