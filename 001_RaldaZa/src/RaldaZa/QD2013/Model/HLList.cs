@@ -271,6 +271,14 @@ namespace RaldaZa.QD2013.Model
             return this.BaseHs(new HlHsOpr(items, HlHsLb.Dj, xs1, xs2, xsOpr1, xsOpr2, opr, priority), hsId);
         }
 
+        /// <summary>
+        /// Starts a trial change of the lines; see HLListMemento.
+        /// </summary>
+        public HLListMemento CreateMemento()
+        {
+            return new HLListMemento(this);
+        }
+
         // Plain values the callers read and write; each keeps the value last set.
         public bool ParentIsQd { get; set; }
     }
