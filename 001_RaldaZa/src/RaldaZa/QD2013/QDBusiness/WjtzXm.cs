@@ -226,13 +226,13 @@ namespace RaldaZa.QD2013.QDBusiness
                         {
                             if (paramVal.Contains(Define.MjzOption.RoadTunnelOption.TresbQueDingSymbol))
                             {
-                                MessageBoxX.Show($"《{xm.Mc}》{paramVal}，包含{Define.MjzOption.RoadTunnelOption.TresbQueDingSymbol},请确定是否需要设置具体参数值之后再进行计算。", "警告");
+                                MessageBoxEx.Show($"《{xm.Mc}》{paramVal}，包含{Define.MjzOption.RoadTunnelOption.TresbQueDingSymbol},请确定是否需要设置具体参数值之后再进行计算。", "警告");
                                 return;
                             }
                         }
                        else
                         {
-                            MessageBoxX.Show($"“{xm.Mc}” 《{jjgd.Xmmc}》参数值为空，请确定是否需要设置具体参数值之后再进行计算。", "警告");
+                            MessageBoxEx.Show($"“{xm.Mc}” 《{jjgd.Xmmc}》参数值为空，请确定是否需要设置具体参数值之后再进行计算。", "警告");
                             return;
                         }
                     }
@@ -357,12 +357,12 @@ namespace RaldaZa.QD2013.QDBusiness
                 if (!String.IsNullOrWhiteSpace(this.MutualID))
                 {
                     // 一级互斥，如果对方已执行的话，则取消自己的执行
-                    var ExclusionWjtzXm = this.Document.Wjtzs.FirstOrDefault(x => x.MutualID == this.MutualID);
+                    var ExclusionWjtzXm = this.Document.WjtzXms.FirstOrDefault(x => x.MutualID == this.MutualID);
                     // When both are executing, this file is unticked, and the return also skips
                     // rebuilding Document.Excludes and the condition items.
                     if (this.IsExec && ExclusionWjtzXm.IsExec)
                     {
-                        MessageBoxX.Show($"“{this.Name}”与“{ExclusionWjtzXm.Name}”互斥，请先取消选择“{ExclusionWjtzXm.Name}”", "友情提示");
+                        MessageBoxEx.Show($"“{this.Name}”与“{ExclusionWjtzXm.Name}”互斥，请先取消选择“{ExclusionWjtzXm.Name}”", "友情提示");
                         this.IsExec = false;
                         return;
                     }
@@ -388,10 +388,10 @@ namespace RaldaZa.QD2013.QDBusiness
                 if (!String.IsNullOrWhiteSpace(this.MutualID))
                 {
                     // 一级互斥，如果对方已执行的话，则取消自己的执行
-                    var ExclusionWjtzXm = this.Document.Wjtzs.FirstOrDefault(x => x.MutualID == this.MutualID);
+                    var ExclusionWjtzXm = this.Document.WjtzXms.FirstOrDefault(x => x.MutualID == this.MutualID);
                     if (this.IsExec && ExclusionWjtzXm.IsExec)
                     {
-                        MessageBoxX.Show($"“{this.Name}”与“{ExclusionWjtzXm.Name}”互斥，请先取消选择“{ExclusionWjtzXm.Name}”", "友情提示");
+                        MessageBoxEx.Show($"“{this.Name}”与“{ExclusionWjtzXm.Name}”互斥，请先取消选择“{ExclusionWjtzXm.Name}”", "友情提示");
                         this.IsExec = false;
                         return;
                     }

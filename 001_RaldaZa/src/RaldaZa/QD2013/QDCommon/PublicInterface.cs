@@ -21,6 +21,26 @@ namespace RaldaZa.QD2013.QDCommon
         public string QDBH { get; set; }
 
         /// <summary>
+        /// 名称
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// 正规表达式
+        /// </summary>
+        public string Mz { get; set; }
+
+        /// <summary>
+        /// 是否去后辍
+        /// </summary>
+        public string SfQhz { get; set; }
+
+        /// <summary>
+        /// 去匹配
+        /// </summary>
+        public string Qpp { get; set; }
+
+        /// <summary>
         /// 当前清单的自定义规则配置
         /// </summary>
         public List<QdTzKeyWordIten> KeyWordItens { get; set; }
@@ -246,7 +266,7 @@ namespace RaldaZa.QD2013.QDCommon
             if (!string.IsNullOrWhiteSpace(qdbh))
             {
                 //先根据编码获取到配置文件里面的关键字
-                foreach (var qdTzItem in QdTzKeyWordHelper.QdTzKeyWordList)
+                foreach (var qdTzItem in QdTzKeyWordHelper.Items)
                 {
                     if (qdTzItem.IsMathQdbh(qdbh))
                     {//如果匹配编码则进入查询

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 namespace RaldaZa.QD2013.QDCommon
@@ -6,6 +7,11 @@ namespace RaldaZa.QD2013.QDCommon
     public class QdTzKeyWordHelper : XmlConfigHelper<QdTzKeyItem>
     {
         public QdTzKeyItem MatchAllKeyWord;
+
+        /// <summary>
+        /// 按规则编号（清单编号前缀）索引的关键字项；同一编号以后载入的为准
+        /// </summary>
+        internal Dictionary<string, QdTzKeyItem> _qdKeyDict = new Dictionary<string, QdTzKeyItem>();
 
         public QdTzKeyWordHelper()
         {
@@ -28,7 +34,7 @@ namespace RaldaZa.QD2013.QDCommon
                 XAttribute tmpAttr;
                 if ((tmpAttr = el.Attribute("规则编号")) != null)
                 {
-                    gzk.Qdbh = tmpAttr.Value;
+                    gzk.QDBH = tmpAttr.Value;
                 }
                 if ((tmpAttr = el.Attribute("名称")) != null)
                 {
@@ -48,8 +54,12 @@ namespace RaldaZa.QD2013.QDCommon
                 }
 
                 Items.Add(gzk);
+                if (gzk.QDBH != null)
+                {
+                    _qdKeyDict[gzk.QDBH] = gzk;
+                }
                 // The last item with rule number "00000" becomes MatchAllKeyWord.
-                if (gzk.Qdbh == "00000")
+                if (gzk.QDBH == "00000")
                 {
                     MatchAllKeyWord = gzk;
                 }
@@ -58,9 +68,9 @@ namespace RaldaZa.QD2013.QDCommon
 
         public QdTzKeyItem GetMatchItem(string qdbh)
         {
-            // Every item needs a "规则编号", as Equals is called on each Qdbh; with no match an empty
+            // Every item needs a "规则编号", as Equals is called on each QDBH; with no match an empty
             // item is returned, never null.
-            var item = Items.FirstOrDefault(p => p.Qdbh.Equals(qdbh));
+            var item = Items.FirstOrDefault(p => p.QDBH.Equals(qdbh));
             if (item != null)
             {
                 return item;

@@ -39,7 +39,7 @@ namespace RaldaZa.QD2013.QDCommon
         {
             // Needs SetMat to have been called and at least one component material; the first
             // component's ID stands for the whole entry.
-            get { return _materialData.Materials[0].ID; }
+            get { return _materialData.GetMaterials()[0].ID; }
         }
         /// <summary>
         /// 名称
@@ -151,9 +151,9 @@ namespace RaldaZa.QD2013.QDCommon
         public IList<IMaterialData> GetMaterials()
         {
             // A new list is built so callers can add or remove entries without changing
-            // _materialData.Materials; the items themselves are shared.
+            // _materialData.GetMaterials(); the items themselves are shared.
             IList<IMaterialData> materials = new List<IMaterialData>();
-            foreach (IMaterialData x in _materialData.Materials)
+            foreach (IMaterialData x in _materialData.GetMaterials())
             {
                 materials.Add(x);
             }
@@ -242,7 +242,7 @@ namespace RaldaZa.QD2013.QDCommon
             double djf = 0.0;
             double djbh = 0.0;
             bool flag = false;
-            foreach (IClBzcs x in _materialData.Materials)
+            foreach (IClBzcs x in _materialData.GetMaterials())
             {
                 if (x.IsXXJ())
                 {
@@ -252,7 +252,7 @@ namespace RaldaZa.QD2013.QDCommon
                     djzd += x.MC.Contains("辅") ? 0.0 : (x.DJ * x.SL);
                 }
             }
-            foreach (IClBzcs x in _materialData.Materials)
+            foreach (IClBzcs x in _materialData.GetMaterials())
             {
                 if (x.IsXXJ())
                 {
