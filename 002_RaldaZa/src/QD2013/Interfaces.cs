@@ -254,6 +254,12 @@ namespace RaldaZa.QD2013
 
       ICalcer Calcer { get; }
 
+      WorkspaceActionFactory ActionFactory { get; }
+
+      SystemSetter SystemSetter { get; }
+
+      DocumentState State { get; }
+
       string ActiveExpansionViewName { get; set; }
 
       IMessager Messager { get; }

@@ -71,6 +71,7 @@ namespace RaldaZa.QD2013
 
 
          private readonly XtraTabControl expansions;
+        private readonly RaldaZa.Framework.UIBase.PopupNotifier popupDlg = new RaldaZa.Framework.UIBase.PopupNotifier();
 
         #region 内置文档处理操作
         public virtual bool ExistElement(ClHzItem element, params string[] matchParams)
@@ -227,7 +228,7 @@ namespace RaldaZa.QD2013
             if (action != null && action.CanExecute())
             {
                 // The action itself decides whether it joins the undo list, not the caller.
-                result = Workspace.DocumentViewActionRunerManager.PerformActionAsync(action, action.IsAppendToUndoList);
+                result = Workspace.Runer.PerformActionAsync(action);
             }
             return result;
         }
@@ -276,7 +277,7 @@ namespace RaldaZa.QD2013
             bool result = false;
             if (action != null && action.CanExecute())
             {
-                result = Workspace.DocumentViewActionRunerManager.PerformAction(action, action.IsAppendToUndoList);
+                result = Workspace.Runer.PerformAction(action);
             }
             return result;
 

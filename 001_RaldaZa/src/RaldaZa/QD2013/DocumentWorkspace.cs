@@ -27,7 +27,7 @@ using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013
 {
-    public class DocumentWorkspace : System.Windows.Forms.Form, IDocumentWorkspace, IBaseDocumentWorkspace, IBaseWorkspace, IRuner, ICalcer, IMessager
+    public partial class DocumentWorkspace : System.Windows.Forms.Form, IDocumentWorkspace, IBaseDocumentWorkspace, IBaseWorkspace, IRuner, ICalcer, IMessager
     {
         #region 私有变量
         private DevExpress.XtraTab.XtraTabControl _tcExpansions;

@@ -126,7 +126,7 @@ namespace RaldaZa.QD2013
             // element whose entity is deleted. This method leaves ForwardStack as it is and does
             // not raise Changed.
             if ((!value.Equals(BackwardStack.Find(p => p.Element.Equals(value)) == null ? (Element)null : BackwardStack.Find(p => p.Element.Equals(value)).Element))
-             || value.Entity.IsDeleted
+             || value.Deleted
             )
             {
                 BackwardStack.Add(new ElementLocation(value));

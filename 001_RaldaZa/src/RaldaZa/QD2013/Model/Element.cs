@@ -657,6 +657,16 @@ namespace RaldaZa.QD2013.Model {
         /// 获取Element所在的Document
         /// </summary>
         /// <returns></returns>
+        /// <summary>
+        /// Shows this element in the workspace of its document (LocateAction); an element of a
+        /// document no workspace shows is left as it is.
+        /// </summary>
+        public void DoElementLocation() {
+            Document doc = this.Document;
+            if(doc != null && doc.Workspace != null)
+                doc.Workspace.LocateAction(this);
+        }
+
         public Document GetDocument() {
             return this.Document as Document;
         }

@@ -1,0 +1,26 @@
+using System.Reflection;
+
+namespace RaldaZa.QD2013
+{
+    /// <summary>
+    /// The workspace's action factory: finds the workspace action whose CmdAttribute answers to the
+    /// command name (or, without a name, to the id) and creates it.
+    /// </summary>
+    public class WorkspaceActionFactory : IActionFactory
+    {
+        /// <summary>
+        /// The assembly searched first; set by a view to the assembly of its own type.
+        /// </summary>
+        public Assembly PreferedAssembly { get; set; }
+
+        public IWorkspaceAction NewAction(string cmd, int cmdid)
+        {
+            IWorkspaceAction action = null;
+            if (PreferedAssembly != null)
+                action = ActionUtils.CreateActionByAssembly<IWorkspaceAction>(PreferedAssembly, cmd, cmdid);
+            if (action == null)
+                action = ActionUtils.CreateActionByAssembly<IWorkspaceAction>(cmd, cmdid);
+            return action;
+        }
+    }
+}
