@@ -112,6 +112,32 @@ namespace RaldaZa.QD2013.QDBusiness.自动计算
             return false;
         }
 
+        /// <summary>
+        /// The target project cost (工程造价) of the setting; null without a setting or target.
+        /// </summary>
+        public double? TargetGcZj
+        {
+            get { return Setting == null || Setting.Target == null ? null : Setting.Target.GcZj; }
+        }
+
+        /// <summary>
+        /// Whether the workspace keeps its current row while the running calculation refreshes it.
+        /// </summary>
+        public bool KeepCurRow { get; set; }
+
+        /// <summary>
+        /// Starts the polling on a task, so the view that opens it is not blocked.
+        /// </summary>
+        public void Open()
+        {
+            Start(true);
+        }
+
+        public void Close()
+        {
+            Stop();
+        }
+
         public void Stop()
         {
             // With a token source, the running loop sees the cancel and sets Stop itself. Without
