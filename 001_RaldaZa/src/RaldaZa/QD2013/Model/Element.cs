@@ -78,6 +78,64 @@ namespace RaldaZa.QD2013.Model {
         }
 
         /// <summary>
+        /// The element's stored text attributes by name (AttributeValue), e.g. the cache the
+        /// automatic calculation keeps under "_自动计算缓存".
+        /// </summary>
+        [XmlIgnore]
+        public ElementInfo Eleminfo {
+            get { return new ElementInfo(this); }
+        }
+
+        /// <summary>
+        /// The element's values by name as text (GetValue); a name it does not hold reads as null.
+        /// </summary>
+        [XmlIgnore]
+        public ElementMemberData MemberDataForName {
+            get { return new ElementMemberData(this); }
+        }
+
+        /// <summary>
+        /// Reads the text attributes of an element.
+        /// </summary>
+        public class ElementInfo {
+            private readonly Element element;
+
+            public ElementInfo(Element element) {
+                this.element = element;
+            }
+
+            /// <summary>
+            /// The attribute stored under name; null when none was stored.
+            /// </summary>
+            public string GetValueOrDefault(string name) {
+                return this.element.AttributeValue(name);
+            }
+
+            public bool TryGetValue(string name, out string value) {
+                value = this.element.AttributeValue(name);
+                return value != null;
+            }
+        }
+
+        /// <summary>
+        /// Reads the values of an element by name as text.
+        /// </summary>
+        public class ElementMemberData {
+            private readonly Element element;
+
+            public ElementMemberData(Element element) {
+                this.element = element;
+            }
+
+            public string this[string name] {
+                get {
+                    object value = null;
+                    return this.element.GetValue(name, ref value) && value != null ? value.ToString() : null;
+                }
+            }
+        }
+
+        /// <summary>
         /// Looks a value up by name: a property of the element first, else one of its extended
         /// properties. False when neither holds the name.
         /// </summary>
