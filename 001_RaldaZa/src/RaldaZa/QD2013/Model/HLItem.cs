@@ -6,16 +6,10 @@ using System.Linq.Expressions;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using RaldaZa;
-using RaldaZa.ExpressionParse;
-using RaldaZa.Model;
-using RaldaZa.Utils;
-using RaldaZa.UtilsCore;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using Newtonsoft.Json;
-using TJBaseCore.Model;
-using TJBaseCore.Command;
-using RaldaZa.QD2013.Common;
+using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model {
@@ -747,7 +741,7 @@ namespace RaldaZa.QD2013.Model {
             // still get distributed.
             if (bcpItem == null)
             {
-                Logger.LogError("综合项" + YBH + "分解出来的材料项 " + getKey + " 未找到");
+                Logger.Error("综合项" + YBH + "分解出来的材料项 " + getKey + " 未找到");
                 return;
             }
 
@@ -1029,7 +1023,7 @@ namespace RaldaZa.QD2013.Model {
 
             // Existing children are exposed only for SP-type hl items and for spmx or sp elements;
             // all other items return null.
-            if (ElementType == "hl" && IsTypeOf(EnumMatType.SP))
+            if (ElementType == ElementType.Hl && IsTypeOf(EnumMatType.SP))
             {
                 return BcpItems;
             }
