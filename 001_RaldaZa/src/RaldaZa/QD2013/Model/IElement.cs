@@ -84,6 +84,10 @@ namespace RaldaZa.QD2013.Model
         GrHz,
         JxHz,
         ThTzHz,
+        /// <summary>
+        /// 按属性值汇总（XmHzPropName 指明人工、材料或机械项目）
+        /// </summary>
+        PropValue,
     }
 
 

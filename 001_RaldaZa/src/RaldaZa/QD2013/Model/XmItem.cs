@@ -751,6 +751,43 @@ namespace RaldaZa.QD2013.Model
             get; set;
         }
 
+        #region IXmSpecislValue
+
+        /// <summary>
+        /// 设置特殊单价/合价前先清零，未再设置的值不保留旧数。
+        /// </summary>
+        public void BeforeSetSpecialPropValue()
+        {
+            DJ_WithOutJx = 0;
+            DJ_OnlyJx = 0;
+            HJ_WithOutJx = 0;
+            HJ_OnlyJx = 0;
+        }
+
+        /// <summary>
+        /// 按属性名设置特殊单价/合价；其它名称不设置。
+        /// </summary>
+        public void SetSpecialPropValue(string name, object value)
+        {
+            switch (name)
+            {
+                case nameof(DJ_WithOutJx):
+                    DJ_WithOutJx = Convert.ToDouble(value);
+                    break;
+                case nameof(DJ_OnlyJx):
+                    DJ_OnlyJx = Convert.ToDouble(value);
+                    break;
+                case nameof(HJ_WithOutJx):
+                    HJ_WithOutJx = Convert.ToDouble(value);
+                    break;
+                case nameof(HJ_OnlyJx):
+                    HJ_OnlyJx = Convert.ToDouble(value);
+                    break;
+            }
+        }
+
+        #endregion
+
         #region IDeHs
         public DeHs UseDeHs()
         {
@@ -1634,7 +1671,7 @@ namespace RaldaZa.QD2013.Model
         {
             base.BeforeDelete();
 
-            // The HL list is copied because Delete() changes it. Only the 费用汇总材料信息 entry survives
+            // The HL list is copied because RemoveThis() changes it. Only the 费用汇总材料信息 entry survives
             // here; it is removed separately below, so FyTable can be flagged as changed.
             if (IsTop)
             {
@@ -1644,7 +1681,7 @@ namespace RaldaZa.QD2013.Model
                     {
                         continue;
                     }
-                    hlitem.Delete();
+                    hlitem.RemoveThis();
 
                 }
                 foreach (FyItem fyItem in FyTable)
@@ -1942,11 +1979,11 @@ namespace RaldaZa.QD2013.Model
             {
                 if (xm.XmItems.Count() > 0)
                 {
-                    // The child list is copied first because Delete() detaches each item from
+                    // The child list is copied first because RemoveThis() detaches each item from
                     // XmItems while the loop runs.
                     foreach (XmItem item in xm.XmItems.ToList())
                     {
-                        item.Delete();
+                        item.RemoveThis();
                     }
                 }
 
@@ -2412,7 +2449,7 @@ namespace RaldaZa.QD2013.Model
             XmItem zyxm = null;
             if (Tssix.In("005", "007"))
             {
-                zyxm = Clone<XmItem>(false);
+                zyxm = Clone();
                 if (ZyXmBs.NotNullOrEmpty())
                 {
                     zyxm.ZyXmBs = ZyXmBs;
@@ -2437,7 +2474,7 @@ namespace RaldaZa.QD2013.Model
             }
             foreach (HLItem hlitem in HLItems)
             {
-                hlitem.Delete();
+                hlitem.RemoveThis();
             }
             FyTable.ForEachItem((x) =>
             {
