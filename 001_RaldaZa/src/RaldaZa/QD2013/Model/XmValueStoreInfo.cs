@@ -12,6 +12,11 @@ namespace RaldaZa.QD2013.Model
 	[Serializable]
 	public class XmValueStoreInfo : StoreInfoReflect, ICanSerializer
 	{
+		/// <summary>
+		/// 不带任何值的存储，CalcWithOutSpecial 时项目以它代替自身的数量与价格。
+		/// </summary>
+		public static readonly XmValueStoreInfo EmptyStore = new XmValueStoreInfo();
+
 		public XmValueStoreInfo()
 		{
 		}
