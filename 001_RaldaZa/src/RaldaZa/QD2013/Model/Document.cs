@@ -1724,6 +1724,7 @@ namespace RaldaZa.QD2013.Model
         public bool IsNewFile { get; set; }
         public bool IsQdJz { get; set; }
         public bool IsQjsdDoc { get; set; }
+        public bool IsRecv { get; set; }
         public bool IsTestCalZj { get; set; }
         public string JianSheDanWei { get; set; }
         public bool NeedSave { get; set; }

@@ -454,7 +454,7 @@ namespace RaldaZa.QD2013.Model
             );
             var option = new PkgReadOption()
             {
-                OnReadResEntryHandler = onReadResEntryHandler,
+                Readhandler = onReadResEntryHandler,
                 IsSkipRes = true
             };
             var reader = new CompressorReader(zipInput, option);

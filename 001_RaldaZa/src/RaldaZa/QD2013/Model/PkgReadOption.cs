@@ -11,5 +11,6 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public delegate void ReadResEntryHandler(object resEntry, String name, String comment,ref bool isContinueDefalutReader);
         public ReadResEntryHandler Readhandler;
+        public bool IsSkipRes;
     }
 }
