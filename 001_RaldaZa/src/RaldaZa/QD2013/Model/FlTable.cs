@@ -322,6 +322,7 @@ namespace RaldaZa.QD2013.Model
         // Plain values the callers read and write; each keeps the value last set.
         public bool HasLoopList { get; set; }
         public long Mbid0 { get; set; }
+        public NumericDataSourceKind DataSourceKind { get; set; }
     }
 
     [Serializable()]
