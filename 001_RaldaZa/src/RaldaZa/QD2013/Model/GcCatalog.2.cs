@@ -4,19 +4,10 @@ using System.Xml.Serialization;
 using RaldaZa.Framework;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Extension;
-using RaldaZa.Framework.StdDataEntities;
-using RaldaZa.Framework.Utils;
-using RaldaZa.Qd2013Subitem.Model;
-using RaldaZa.QD2013.Model.工具类.FyTableStd;
 using System.Linq;
 using RaldaZa.QD2013.Model.工具类.SbHz;
-using RaldaZa.QD2013.Model.工具类.TemplateEngine;
-using RaldaZa.QD2013.Model.附注表;
-using RaldaZa.QD2013.WS2013.CmdOpService.TemplateEngine;
-using RaldaZa.Framework.TreeStdDataManager;
 using RaldaZa.QD2013.Model.控制价;
 using Newtonsoft.Json;
-using RaldaZa.QD2013.Model.文件模型;
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.Framework.Extension;
 
@@ -57,6 +48,19 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this.GetCatalogs().Cast<GcCatalog>().ToList(); }
         }
+
+        /// <summary>
+        /// Kind of the catalog: WORK for a unit work (Dwgc), GCLITEM for a work item (Fxgc, ZFxgc).
+        /// </summary>
+        public GcType GType
+        {
+            get { return this is Dwgc ? GcType.WORK : this is Fxgc ? GcType.GCLITEM : GcType.None; }
+        }
+
+        /// <summary>
+        /// 类型: the catalog's level in the project tree.
+        /// </summary>
+        public CatalogType LX { get; set; }
 
         /// <summary>
         /// The first child catalog; null when the catalog has none.

@@ -172,11 +172,11 @@ namespace RaldaZa.QD2013.Model
             {
                 this.ForEachDescendants(p =>
                 {
-                    if (p.Lx == CatalogType.Fb || p.Lx == CatalogType.Bfb)
+                    if (p.LX == CatalogType.Fb || p.LX == CatalogType.Bfb)
                         count++;
                 });
             }
-            catalogT.ChangeDocument(Document, DocumentChange.ChangeOwner, Lx);
+            catalogT.ChangeDocument(Document, DocumentChange.ChangeOwner, LX);
             // The ID base is 10000 plus the number of Fb and Bfb descendants plus one. For
             // example, 3 such descendants give 10004, and an empty Catalogs list gives 10001.
             catalogT.SetIdByBaseIndex(10000 + count + 1);
@@ -191,11 +191,11 @@ namespace RaldaZa.QD2013.Model
             {
                 this.ForEachDescendants(p =>
                 {
-                    if (p.Lx == CatalogType.Fb || p.Lx == CatalogType.Bfb)
+                    if (p.LX == CatalogType.Fb || p.LX == CatalogType.Bfb)
                         count++;
                 });
             }
-            catalogT.ChangeDocument(Document, DocumentChange.ChangeOwner, Lx);
+            catalogT.ChangeDocument(Document, DocumentChange.ChangeOwner, LX);
             catalogT.SetIdByBaseIndex(10000 + count + 1, name);
             return catalogT;
         }
