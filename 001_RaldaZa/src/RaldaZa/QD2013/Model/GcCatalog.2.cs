@@ -63,6 +63,34 @@ namespace RaldaZa.QD2013.Model
         public CatalogType LX { get; set; }
 
         /// <summary>
+        /// Ties a new catalog to a document before it is placed in the tree: with ChangeOwner the
+        /// document becomes its owner, so Document finds it; the catalog takes the level lx.
+        /// </summary>
+        public void ChangeDocument(Document document, DocumentChange change, CatalogType lx)
+        {
+            if (change == DocumentChange.ChangeOwner)
+                this.SetOwner(document);
+            this.LX = lx;
+        }
+
+        /// <summary>
+        /// Gives a new catalog its identifier (Ident), worked out by the caller from a base index.
+        /// </summary>
+        public void SetIdByBaseIndex(long baseIndex)
+        {
+            this.Ident = baseIndex;
+        }
+
+        /// <summary>
+        /// Gives a new catalog its identifier (Ident) and its name.
+        /// </summary>
+        public void SetIdByBaseIndex(long baseIndex, string name)
+        {
+            this.Ident = baseIndex;
+            this.Name = name;
+        }
+
+        /// <summary>
         /// The first child catalog; null when the catalog has none.
         /// </summary>
         public GcCatalog FirstChild
