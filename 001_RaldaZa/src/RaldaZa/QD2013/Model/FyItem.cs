@@ -860,5 +860,33 @@ namespace RaldaZa.QD2013.Model
         {
             base.SetExPropValue(name, value);
         }
+
+        /// <summary>
+        /// The fee table's reordering applied to this item's children: children under the ZJCSHJ
+        /// group that also sit beside it are moved into the group, then each child reorders its own.
+        /// An item without children is left as it is (no empty child list is created).
+        /// </summary>
+        public void RefreshZjcsOrder(string pBl = "ZJCSHJ")
+        {
+            if (_fyItems == null)
+                return;
+            var zjItem = FyItems.FindByBl(pBl);
+            if (zjItem == null)
+                return;
+            foreach (var zjcsitem in zjItem.FyItems)
+            {
+                var searchItem = FyItems.FindByBl(zjcsitem.BL);
+                if (searchItem != null)
+                {
+                    zjItem.FyItems.Add(searchItem);
+                    if (FyItems.FindByBl(zjcsitem.BL) == null)
+                    {
+                        continue;
+                    }
+                    FyItems.LoopRemove(item => item.BL == zjcsitem.BL);
+                }
+            }
+            FyItems.ForEach(item => item.RefreshZjcsOrder());
+        }
     }
 }

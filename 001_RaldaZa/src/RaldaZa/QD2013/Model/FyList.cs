@@ -166,7 +166,7 @@ namespace RaldaZa.QD2013.Model
             // when no item is a rate item.
             var flItems = (from fyItem in this
                            where fyItem.IsFlItem()
-                           select flTable.FlItems.Find(item => item.FlName == fyItem.Name)).ToList();
+                           select flTable.FlItems.Find(item => item.Mc == fyItem.Name)).ToList();
             flItems.TrimExcess();
             if (flItems.Count == 0)
                 return;

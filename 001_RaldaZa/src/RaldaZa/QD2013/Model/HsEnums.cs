@@ -4,7 +4,9 @@ namespace RaldaZa.QD2013.Model
 {
     /// <summary>
     /// Values 0 to 6 carry descriptions. Values 7 to 13 are combined categories without
-    /// descriptions, so a description lookup on them finds nothing.
+    /// descriptions, so a description lookup on them finds nothing. Values 14 to 20 are the
+    /// kinds of adjustment that HLList replays when an adjustment is undone; they carry no
+    /// description either.
     /// </summary>
     public enum HlHsLb : int
     {
@@ -29,5 +31,12 @@ namespace RaldaZa.QD2013.Model
         JjBhZcSb = 11,
         ClBhSb = 12,
         ClBhZcSb = 13,
+        JrSr = 14,
+        Dj = 15,
+        Gc = 16,
+        DrCr = 17,
+        ZrCr = 18,
+        Sc = 19,
+        Sr = 20,
     }
 }
