@@ -727,6 +727,14 @@ namespace RaldaZa.QD2013.Model
             return LX.IndexOf(SystemType.XMLX) == 0 && this.ElementType == ElementType.SJFYX;
         }
 
+        /// <summary>
+        /// A new total item: named CstrHj, of the total element type (see IsHjFyItem).
+        /// </summary>
+        public static FyItem NewHj()
+        {
+            return new FyItem { Name = CstrHj, ElementType = ElementType.YYZX };
+        }
+
         // Plain values the callers read and write; each keeps the value last set.
         public string Bm { get; set; }
         public double CLFY { get; set; }
@@ -753,6 +761,9 @@ namespace RaldaZa.QD2013.Model
         public double HjValue { get; set; }
         public string Id { get; set; }
         public bool IsBdOtherFy { get; set; }
+        public bool IsGs { get; set; }
+        public bool JsJz { get; set; }
+        public double Zhf { get; set; }
         public bool IsDirectModification { get; set; }
         public bool IsFixed { get; set; }
         public bool IsReadOnly { get; set; }

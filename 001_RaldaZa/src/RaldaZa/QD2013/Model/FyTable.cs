@@ -402,6 +402,14 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// Whether an item with the same Bl and Bh as fyItem stands in this table, at any depth.
+        /// </summary>
+        public bool AlreadyBlAndBh(FyItem fyItem)
+        {
+            return FindItem(item => item.BL == fyItem.BL && item.BH == fyItem.BH) != null;
+        }
+
+        /// <summary>
         /// Every fee item, at any depth, that matches, parents before their children.
         /// </summary>
         public IEnumerable<FyItem> FindItems(Func<FyItem, bool> match)
