@@ -727,6 +727,14 @@ namespace RaldaZa.QD2013.Model
             return LX.IndexOf(SystemType.XMLX) == 0 && this.ElementType == ElementType.SJFYX;
         }
 
+        /// <summary>
+        /// A new total item: named CstrHj, of the total element type (see IsHjFyItem).
+        /// </summary>
+        public static FyItem NewHj()
+        {
+            return new FyItem { Name = CstrHj, ElementType = ElementType.YYZX };
+        }
+
         // Plain values the callers read and write; each keeps the value last set.
         public string Bm { get; set; }
         public double CLFY { get; set; }
@@ -753,6 +761,9 @@ namespace RaldaZa.QD2013.Model
         public double HjValue { get; set; }
         public string Id { get; set; }
         public bool IsBdOtherFy { get; set; }
+        public bool IsGs { get; set; }
+        public bool JsJz { get; set; }
+        public double Zhf { get; set; }
         public bool IsDirectModification { get; set; }
         public bool IsFixed { get; set; }
         public bool IsReadOnly { get; set; }
@@ -859,6 +870,34 @@ namespace RaldaZa.QD2013.Model
         public void SetPropValue(string name, object value)
         {
             base.SetExPropValue(name, value);
+        }
+
+        /// <summary>
+        /// The fee table's reordering applied to this item's children: children under the ZJCSHJ
+        /// group that also sit beside it are moved into the group, then each child reorders its own.
+        /// An item without children is left as it is (no empty child list is created).
+        /// </summary>
+        public void RefreshZjcsOrder(string pBl = "ZJCSHJ")
+        {
+            if (_fyItems == null)
+                return;
+            var zjItem = FyItems.FindByBl(pBl);
+            if (zjItem == null)
+                return;
+            foreach (var zjcsitem in zjItem.FyItems)
+            {
+                var searchItem = FyItems.FindByBl(zjcsitem.BL);
+                if (searchItem != null)
+                {
+                    zjItem.FyItems.Add(searchItem);
+                    if (FyItems.FindByBl(zjcsitem.BL) == null)
+                    {
+                        continue;
+                    }
+                    FyItems.LoopRemove(item => item.BL == zjcsitem.BL);
+                }
+            }
+            FyItems.ForEach(item => item.RefreshZjcsOrder());
         }
     }
 }
