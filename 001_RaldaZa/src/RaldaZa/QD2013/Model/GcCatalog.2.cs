@@ -4,19 +4,10 @@ using System.Xml.Serialization;
 using RaldaZa.Framework;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Extension;
-using RaldaZa.Framework.StdDataEntities;
-using RaldaZa.Framework.Utils;
-using RaldaZa.Qd2013Subitem.Model;
-using RaldaZa.QD2013.Model.工具类.FyTableStd;
 using System.Linq;
 using RaldaZa.QD2013.Model.工具类.SbHz;
-using RaldaZa.QD2013.Model.工具类.TemplateEngine;
-using RaldaZa.QD2013.Model.附注表;
-using RaldaZa.QD2013.WS2013.CmdOpService.TemplateEngine;
-using RaldaZa.Framework.TreeStdDataManager;
 using RaldaZa.QD2013.Model.控制价;
 using Newtonsoft.Json;
-using RaldaZa.QD2013.Model.文件模型;
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.Framework.Extension;
 
@@ -56,6 +47,47 @@ namespace RaldaZa.QD2013.Model
         public List<GcCatalog> Catalogs
         {
             get { return this.GetCatalogs().Cast<GcCatalog>().ToList(); }
+        }
+
+        /// <summary>
+        /// Kind of the catalog: WORK for a unit work (Dwgc), GCLITEM for a work item (Fxgc, ZFxgc).
+        /// </summary>
+        public GcType GType
+        {
+            get { return this is Dwgc ? GcType.WORK : this is Fxgc ? GcType.GCLITEM : GcType.None; }
+        }
+
+        /// <summary>
+        /// 类型: the catalog's level in the project tree.
+        /// </summary>
+        public CatalogType LX { get; set; }
+
+        /// <summary>
+        /// Ties a new catalog to a document before it is placed in the tree: with ChangeOwner the
+        /// document becomes its owner, so Document finds it; the catalog takes the level lx.
+        /// </summary>
+        public void ChangeDocument(Document document, DocumentChange change, CatalogType lx)
+        {
+            if (change == DocumentChange.ChangeOwner)
+                this.SetOwner(document);
+            this.LX = lx;
+        }
+
+        /// <summary>
+        /// Gives a new catalog its identifier (Ident), worked out by the caller from a base index.
+        /// </summary>
+        public void SetIdByBaseIndex(long baseIndex)
+        {
+            this.Ident = baseIndex;
+        }
+
+        /// <summary>
+        /// Gives a new catalog its identifier (Ident) and its name.
+        /// </summary>
+        public void SetIdByBaseIndex(long baseIndex, string name)
+        {
+            this.Ident = baseIndex;
+            this.Name = name;
         }
 
         /// <summary>
