@@ -1742,7 +1742,7 @@ namespace CalmeVik
 
         /// <summary>生成单一半径的圆角路径，用于控件 Region 和 Paint 绘制。</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static GraphicsPath RoundedPath(Rectangle bounds, int cornerRadius)
+        internal static GraphicsPath RoundedPath(Rectangle bounds, int cornerRadius)
         {
             GraphicsPath path = new GraphicsPath();
             int radius = Math.Max(0, cornerRadius);

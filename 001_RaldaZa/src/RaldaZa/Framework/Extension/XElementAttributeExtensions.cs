@@ -13,7 +13,7 @@ namespace RaldaZa.Framework.Extension
         /// <summary>
         /// 属性值；节点为空或没有该属性时返回空串，不抛异常
         /// </summary>
-        public static string TryGetAttrValue(this XElement element, string name)
+        public static string TryGetAttrValue(this XElement element, XName name)
         {
             XAttribute attribute = element == null ? null : element.Attribute(name);
             return attribute == null ? string.Empty : attribute.Value;
@@ -33,8 +33,7 @@ namespace RaldaZa.Framework.Extension
         /// </summary>
         public static string GetAttributeValue(this XElement element, string name)
         {
-            XAttribute attribute = element.Attribute(name);
-            return attribute == null ? null : attribute.Value;
+            return element.GetValue(name, null);
         }
 
         /// <summary>
@@ -42,8 +41,7 @@ namespace RaldaZa.Framework.Extension
         /// </summary>
         public static string XAttributeValue(this XElement element, string name)
         {
-            XAttribute attribute = element.Attribute(name);
-            return attribute == null ? string.Empty : attribute.Value;
+            return element.GetValue(name);
         }
 
         /// <summary>

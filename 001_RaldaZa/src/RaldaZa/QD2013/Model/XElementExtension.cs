@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Xml.Linq;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
 {
@@ -77,8 +78,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public static string AttributeValue(this XElement element, XName name)
         {
-            XAttribute attribute = element == null ? null : element.Attribute(name);
-            return attribute == null ? "" : attribute.Value;
+            return element.TryGetAttrValue(name);
         }
 
         /// <summary>
