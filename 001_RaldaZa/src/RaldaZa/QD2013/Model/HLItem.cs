@@ -1792,5 +1792,92 @@ namespace RaldaZa.QD2013.Model {
         public string TableCode { get; set; }
         public string YsfRemark { get; set; }
         public bool RestoreJcSl { get; set; }
+
+        /// <summary>
+        /// 定额类型 (人材机定额, 暂估价项目的定额, 自动生成的定额)
+        /// </summary>
+        public DeType DeType { get; set; }
+
+        /// <summary>
+        /// 使用类型, set beside DeType by the items that mark their lines
+        /// </summary>
+        public UeType UeType { get; set; }
+
+        /// <summary>
+        /// 人材机信息: the default quota's info text the item was matched to
+        /// </summary>
+        public string Ryjxx { get; set; }
+
+        /// <summary>
+        /// 数量表达式 and its stored value; the item's own holders, cleared by setting Value
+        /// </summary>
+        [XmlIgnore]
+        public System.Runtime.CompilerServices.StrongBox<string> Slx { get; } = new System.Runtime.CompilerServices.StrongBox<string>("");
+        [XmlIgnore]
+        public System.Runtime.CompilerServices.StrongBox<string> SlxStore { get; } = new System.Runtime.CompilerServices.StrongBox<string>("");
+
+        /// <summary>
+        /// 计算汇总数据费用: the fee amounts gathered under this item, by fee code
+        /// </summary>
+        public List<HlScopeValue> WithJshzDataFy { get; set; } = new List<HlScopeValue>();
+
+        /// <summary>
+        /// 执行范围: the fee amounts this item is set to carry on its own, by fee code
+        /// </summary>
+        public HlScope ZxScope { get; set; } = new HlScope();
+
+        /// <summary>
+        /// 材料汇总 values read into the summary records (HLRec)
+        /// </summary>
+        public bool JzrgzccItem { get; set; }
+        public bool SbJxItem { get; set; }
+        public bool ZccjItem { get; set; }
+        public bool JlDwItem { get; set; }
+        public string CLLXSS { get; set; }
+        public string MXMph { get; set; }
+        public double ZGCBDJ { get; set; }
+        public double RGJJ { get; set; }
+        public double ZJL { get; set; }
+        public double XSL { get; set; }
+        public string WZ { get; set; }
+        public int CLXMPx { get; set; }
+        public string 基价材料BigType { get; set; }
+        public string 基价材料MidType { get; set; }
+        public string 基价材料SmallType { get; set; }
+
+        /// <summary>
+        /// Takes over every saved value of source (a copy through the item's own serializer), so
+        /// nothing of this item is shared with it afterwards.
+        /// </summary>
+        public void DeepCopyFrom(HLItem source)
+        {
+            ReadFromString(source.WriteToString());
+        }
+
+        /// <summary>
+        /// Whether the quota code (DEBH) carries the given code letter first, e.g. 'D' for the
+        /// provisional-sum quotas.
+        /// </summary>
+        public bool Is(char code)
+        {
+            return !string.IsNullOrEmpty(DEBH) && DEBH[0] == code;
+        }
+
+        /// <summary>
+        /// An item whose quantity is zero.
+        /// </summary>
+        public bool Zero()
+        {
+            return GetSl() == 0;
+        }
+
+        /// <summary>
+        /// The lines below this one (its BcpItems), created empty on first use.
+        /// </summary>
+        [XmlIgnore]
+        public HLList List
+        {
+            get { return _bcpItems ?? (_bcpItems = new HLList(this)); }
+        }
     }
 }

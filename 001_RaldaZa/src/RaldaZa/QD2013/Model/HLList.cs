@@ -281,5 +281,38 @@ namespace RaldaZa.QD2013.Model
 
         // Plain values the callers read and write; each keeps the value last set.
         public bool ParentIsQd { get; set; }
+
+        XmValueStoreInfo _total;
+
+        /// <summary>
+        /// The saved totals of these lines (kept with the item's conversion records).
+        /// </summary>
+        public XmValueStoreInfo Total
+        {
+            get { return _total ?? (_total = new XmValueStoreInfo(this)); }
+            set { _total = value; }
+        }
+
+        /// <summary>
+        /// The quota lines (DEBH set) that carry a conversion (HsLogExp), in list order.
+        /// </summary>
+        public List<HLItem> GetDesWithHs()
+        {
+            return this.Where(x => !string.IsNullOrEmpty(x.DEBH) && !string.IsNullOrEmpty(x.HsLogExp)).ToList();
+        }
+
+        /// <summary>
+        /// Removes the first line of the special kind hljslb (SpecialHljslb) and returns it; null
+        /// when there is none.
+        /// </summary>
+        public HLItem RemoveType(string hljslb)
+        {
+            var item = this.FirstOrDefault(x => x.SpecialHljslb == hljslb);
+            if (item != null)
+            {
+                this.Remove(item);
+            }
+            return item;
+        }
     }
 }
