@@ -60,8 +60,8 @@ namespace RaldaZa.QD2013.Model
 
         public string Bz
         {
-            get { return S("Bz"); }
-            set { S("Bz", value); }
+            get { return AttributeValue("Bz"); }
+            set { AttributeValue("Bz", value); }
         }
 
         //获取费用项，并考虑费率

@@ -237,5 +237,61 @@ namespace RaldaZa.QD2013.Model
         public string Content { get; set; }
         public string HsGzHs { get; set; }
         public bool IsDlQf { get; set; }
+
+        private XmValueStoreInfo _storeXmValue;
+
+        private XmValueStoreInfo _lastStoreXmValue;
+
+        /// <summary>
+        /// The item's values as the conversion keeps them (walked with the DeHsLogType stores);
+        /// created empty, owned by this DeHs, on first read.
+        /// </summary>
+        public XmValueStoreInfo UseStoreXmValue
+        {
+            get
+            {
+                if (_storeXmValue == null)
+                {
+                    _storeXmValue = new XmValueStoreInfo(this);
+                    _storeXmValue.StoreType = StoreElementType.DeHsLogType;
+                }
+                return _storeXmValue;
+            }
+        }
+
+        /// <summary>
+        /// The values the last conversion started from, with the quota items (Des) they held;
+        /// created empty on first read.
+        /// </summary>
+        public XmValueStoreInfo UseLastStoreXmValue
+        {
+            get
+            {
+                if (_lastStoreXmValue == null)
+                {
+                    _lastStoreXmValue = new XmValueStoreInfo(this);
+                    _lastStoreXmValue.StoreType = StoreElementType.DeHsLogType;
+                }
+                return _lastStoreXmValue;
+            }
+        }
+
+        /// <summary>
+        /// The coefficient the logged conversions put on quantities of the given kind: the
+        /// product of the logs' coefficients (Value1), a log without one counting as 1; 1 when
+        /// there is no log.
+        /// </summary>
+        public double GetHs(HsElementType type)
+        {
+            double hs = 1;
+            if (DePubHsLogs == null)
+                return hs;
+            foreach (DePubHsLog log in DePubHsLogs)
+            {
+                if (log.Value1 != 0)
+                    hs *= log.Value1;
+            }
+            return hs;
+        }
     }
 }

@@ -62,6 +62,20 @@ namespace RaldaZa.QD2013.Model
         public double NowTeHe { get; set; }
         public string Operations { get; set; }
         public int RankID { get; set; }
+
+        /// <summary>
+        /// 基价 and 系数 of an inserted adjustment, as HLList hands them to HLItem.BeCrHs (bj, xs).
+        /// </summary>
+        public double Value { get; set; }
+        public double Value1 { get; set; }
+
+        /// <summary>
+        /// A shallow copy, so each HL line holds its own log object (HLList.BaseHs).
+        /// </summary>
+        public BaseDeHsLog Clone()
+        {
+            return (BaseDeHsLog)MemberwiseClone();
+        }
     }
 
 

@@ -473,5 +473,36 @@ namespace RaldaZa.QD2013.Model
         private string lockPackName;
         private string lockChangeDate;
         private bool isImported;
+
+        /// <summary>
+        /// The operation the record logs (DocSaveLogInfo.AppendInfo writes it as context).
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// The file the operation worked on.
+        /// </summary>
+        public string Filename { get; set; }
+
+        /// <summary>
+        /// When the operation began.
+        /// </summary>
+        public DateTime StartTime { get; set; }
+
+        /// <summary>
+        /// 订单类型, written as the entry's action.
+        /// </summary>
+        public string 订单类型 { get; set; }
+
+        private System.Collections.Generic.List<FormResult> _logs = new System.Collections.Generic.List<FormResult>();
+
+        /// <summary>
+        /// The messages the operation left, each with its level.
+        /// </summary>
+        public System.Collections.Generic.List<FormResult> Logs
+        {
+            get { return _logs; }
+            set { _logs = value; }
+        }
     }
 }

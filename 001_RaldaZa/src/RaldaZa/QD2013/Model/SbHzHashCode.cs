@@ -22,12 +22,21 @@ namespace RaldaZa.QD2013.Model
             get
             {
                 // The stored text "null" reads back as null.
-                return "null".Equals(S("HashCode")) ? null :  S("HashCode");
+                return "null".Equals(AttributeValue("HashCode")) ? null :  AttributeValue("HashCode");
             }
             set
             {
-                S("HashCode", value);
+                AttributeValue("HashCode", value);
             }
+        }
+
+        /// <summary>
+        /// Whether the device summary opens by itself; stored like HashCode, as "1" for true.
+        /// </summary>
+        public bool AutoPopup
+        {
+            get { return "1".Equals(AttributeValue("AutoPopup")); }
+            set { AttributeValue("AutoPopup", value ? "1" : "0"); }
         }
 
         [System.Xml.Serialization.XmlIgnore]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.Framework.Dynamic;
 using System.Reflection;
 using System.Linq.Expressions;
 
@@ -118,6 +117,32 @@ namespace RaldaZa.QD2013.Model
             return targetType.IsValueType && Nullable.GetUnderlyingType(targetType) == null
                    ? Activator.CreateInstance(targetType)
                    : null;
+        }
+
+        /// <summary>
+        /// The object whose values the store keeps (Push copies from it, Pop back to it) and the
+        /// object that keeps them.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public object Value { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public object MyValue { get; set; }
+
+        /// <summary>
+        /// Copies from info every public property that T itself declares and that can be read and
+        /// written; info must be a T (otherwise nothing is copied).
+        /// </summary>
+        protected void AssignStoreInfoReflectValues<T>(IBaseStoreInfo info) where T : StoreInfoReflect
+        {
+            if (!(info is T) || !(this is T))
+                return;
+            var props = typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+                .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0);
+            foreach (var pro in props)
+            {
+                pro.SetValue(this, pro.GetValue(info, null), null);
+            }
         }
 
         public override void Clear()

@@ -174,6 +174,81 @@ namespace RaldaZa.QD2013.Model
         // Plain values the callers read and write; each keeps the value last set.
         public XmListType Type { get; set; }
         public string XmItems { get; set; }
+
+        /// <summary>
+        /// The kind of the list, as the list-type filters compare it.
+        /// </summary>
+        public XmListType KindEnum
+        {
+            get { return this.XmListType; }
+        }
+
+        /// <summary>
+        /// True when the list kind shares a flag with the asked type (XmListType is a flag set).
+        /// </summary>
+        public static bool CheckListGjType(XmListType listType, XmListType kind)
+        {
+            return (listType & kind) != 0;
+        }
+
+        private HLList _hlItems;
+
+        /// <summary>
+        /// The list's own material lines; created empty on first read.
+        /// </summary>
+        public HLList HLItems
+        {
+            get
+            {
+                if (_hlItems == null)
+                    _hlItems = new HLList();
+                return _hlItems;
+            }
+            set { _hlItems = value; }
+        }
+
+        /// <summary>
+        /// Runs the action on this list, then on the child lists of its items, depth first.
+        /// </summary>
+        public void ForEachAll(Action<XmList> action)
+        {
+            action(this);
+            foreach (XmItem item in this.ToList())
+            {
+                if (item.XmItems != null)
+                    item.XmItems.ForEachAll(action);
+            }
+        }
+
+        /// <summary>
+        /// Hands the stores of every item of the list to the action (see XmItem.ForEachStoreInfo).
+        /// </summary>
+        public void ForEachStoreInfo(Action<IBaseStoreInfo> action, StoreElementType type)
+        {
+            ForEach(item => item.ForEachStoreInfo(action, type));
+        }
+
+        /// <summary>
+        /// A new list with the catalog's items of the given list type (top-level items only). The
+        /// items are listed without the add hooks, so they keep their owner and XmType.
+        /// </summary>
+        public static XmList GetXmList(GcCatalog catalog, XmListType type)
+        {
+            XmList result = new XmList();
+            catalog.ForEachXmItems(item => result.Items.Add(item), type, false);
+            return result;
+        }
+
+        /// <summary>
+        /// A new list with all the catalog's items; with isChildXms the items' child items too.
+        /// The items keep their owner and XmType, as above.
+        /// </summary>
+        public static XmList GetXmList(GcCatalog catalog, bool isChildXms)
+        {
+            XmList result = new XmList();
+            catalog.ForEachXmItems(item => result.Items.Add(item), isChildXms);
+            return result;
+        }
     }
 
     /// <summary>

@@ -37,7 +37,7 @@ namespace RaldaZa.QD2013.Model
 		public override void AssignValue(IBaseStoreInfo info)
 		{
 			base.AssignValue(info);
-			base.AssignStoreInfoReflectValues<XmValueStoreInfo>(this);
+			base.AssignStoreInfoReflectValues<XmValueStoreInfo>(info);
 		}
 
 		/// <summary>
@@ -255,5 +255,125 @@ namespace RaldaZa.QD2013.Model
 		public bool IsChecked { get; set; }
 		public string Jckh { get; set; }
 		public int Jczk { get; set; }
+
+		/// <summary>
+		/// 计算费率 (FyItem copies it alone in AssignValueOnlyFL).
+		/// </summary>
+		public double Jsfl { get; set; }
+
+		private System.Collections.Generic.List<DeItem> _des;
+
+		/// <summary>
+		/// The quota items the stored line held; created empty on first read.
+		/// </summary>
+		public System.Collections.Generic.List<DeItem> Des
+		{
+			get
+			{
+				return this._des ?? (this._des = new System.Collections.Generic.List<DeItem>());
+			}
+			set
+			{
+				this._des = value;
+			}
+		}
+
+		/// <summary>
+		/// 转换前系数 of the stored line (1 when a line is taken over unchanged).
+		/// </summary>
+		public double ZhqXs { get; set; }
+
+		/// <summary>
+		/// The names RGF, CLF, JXF, SBF and ZJ notify under; a store type may report them under
+		/// other names.
+		/// </summary>
+		protected virtual string GetJbrgfPropName()
+		{
+			return "RGF";
+		}
+
+		protected virtual string GetJbclfPropName()
+		{
+			return "CLF";
+		}
+
+		protected virtual string GetJbjxfPropName()
+		{
+			return "JXF";
+		}
+
+		protected virtual string GetJbsbfPropName()
+		{
+			return "SBF";
+		}
+
+		protected virtual string GetJbzjPropName()
+		{
+			return "ZJ";
+		}
+
+		/// <summary>
+		/// Ties the store to its owner: from now on a change of one of its values marks the
+		/// owner's document modified. Attaching twice subscribes once.
+		/// </summary>
+		public void Attach()
+		{
+			this.PropertyChanged -= this.OnStoreValueChanged;
+			this.PropertyChanged += this.OnStoreValueChanged;
+		}
+
+		private void OnStoreValueChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+		{
+			Element owner = this.Owner as Element;
+			if (owner != null && owner.Document != null)
+			{
+				owner.Document.IsModified = true;
+			}
+		}
+
+		/// <summary>
+		/// A new store of the same type with the same store kind and values (AssignValue); it has
+		/// no owner.
+		/// </summary>
+		public XmValueStoreInfo Clone()
+		{
+			XmValueStoreInfo clone = (XmValueStoreInfo)Activator.CreateInstance(this.GetType());
+			clone.StoreType = this.StoreType;
+			clone.AssignValue(this);
+			return clone;
+		}
+
+		/// <summary>
+		/// The store hands itself to the action when it is of the asked kind (or All is asked).
+		/// </summary>
+		public void ForEachStoreInfo(Action<IBaseStoreInfo> action, StoreElementType type)
+		{
+			if (type == StoreElementType.All || type == this.StoreType)
+			{
+				action(this);
+			}
+		}
+
+		/// <summary>
+		/// The store when it holds a quantity, price or total; null for an empty store, so walks
+		/// over stores skip it.
+		/// </summary>
+		public XmValueStoreInfo NeedStoreInfo()
+		{
+			if (this.SL != 0 || this.DJ != 0 || this.HJ != 0)
+			{
+				return this;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// True when the total the bill shows for this store (SL × DJ, to 2 places) equals its
+		/// stored total HJ.
+		/// </summary>
+		public bool RendererQDThisValueEqual()
+		{
+			return Math.Round(this.SL * this.DJ, 2) == Math.Round(this.HJ, 2);
+		}
 	}
 }

@@ -131,7 +131,7 @@ namespace RaldaZa.QD2013.Model
 		public override void AssignValue(IBaseStoreInfo info)
 		{
 			base.AssignValue(info);
-			base.AssignStoreInfoReflectValues<ZcValueStoreInfo>(this);
+			base.AssignStoreInfoReflectValues<ZcValueStoreInfo>(info);
 		}
 
 		private double _shl;
@@ -153,5 +153,14 @@ namespace RaldaZa.QD2013.Model
 		/// 固定值；大于 0 时 ZpsClItem 的 ZP_ 扩展属性按它取值
 		/// </summary>
 		public double SQ { get; set; }
+
+		/// <summary>
+		/// 定值 of a main-material line: the fixed value SQ raised by the line's consumption
+		/// percentage BZXS (SQ 100 with BZXS 5 gives 105).
+		/// </summary>
+		public double ClacDz(ZpsClItem item)
+		{
+			return this.SQ * (1 + item.BZXS / 100);
+		}
 	}
 }
