@@ -40,5 +40,14 @@ namespace RaldaZa.QD2013
             get { return AIURL; }
             set { AIURL = value; }
         }
+
+        /// <summary>
+        /// Options of the material assignment to resource lines: copy the quantity when a
+        /// material is assigned, split new materials by the old matching rule, and take the
+        /// summed resources as main materials automatically. All off until set.
+        /// </summary>
+        public static bool IsCopySlFromMaterialFenpei { get; set; }
+        public static bool IsNewMaterialSplitWithOldRule { get; set; }
+        public static bool IsAutoJxzc { get; set; }
     }
 }

@@ -16,6 +16,14 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// 包材料
         /// </summary>
-        CtBcp = 2
+        CtBcp = 2,
+        /// <summary>
+        /// 计价材料类别: 可消耗材料
+        /// </summary>
+        Jx = 3,
+        /// <summary>
+        /// 计价材料类别: 主材
+        /// </summary>
+        Zc = 4
     }
 }

@@ -108,6 +108,11 @@ namespace RaldaZa.QD2013.Model
         材料列表 = 303,
         细项 = 304,
         补子目 = 305,
+        /// <summary>
+        /// 商品 line and its 商品明细 lines (HLItem)
+        /// </summary>
+        Sp = 306,
+        Spmx = 307,
     }
 
     /// <summary>

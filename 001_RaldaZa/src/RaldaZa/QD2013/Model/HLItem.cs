@@ -712,7 +712,7 @@ namespace RaldaZa.QD2013.Model {
 
             var updateBcpItems = Context.ProjectDocData.GetBcpItems(X_NodeID);
             //获取子项清单材料
-            var materials = material.Materials.Where(x => x.Progeny != null && updateBcpItems.GetByParentKey(x.Progeny.YbhWithAddYbh, x.Progeny.PageNumber, x.Progeny.IndexNumber) != null);
+            var materials = material.GetMaterials().Where(x => x.Progeny != null && updateBcpItems.GetByParentKey(x.Progeny.YbhWithAddYbh, x.Progeny.PageNumber, x.Progeny.IndexNumber) != null);
 
             foreach (var child in materials)
             {
@@ -991,7 +991,7 @@ namespace RaldaZa.QD2013.Model {
             if (isNew)
             {
                 var newParent = Parent;
-                IElementList tmp;
+                HLList tmp;
                 if (IsTypeOf(EnumMatType.SP))
                 {
                     tmp = new SpList();
@@ -1028,7 +1028,7 @@ namespace RaldaZa.QD2013.Model {
                 return BcpItems;
             }
 
-            if (ElementType == "spmx" || ElementType == "sp")
+            if (ElementType == ElementType.Spmx || ElementType == ElementType.Sp)
             {
                 return BcpItems;
             }
@@ -1879,5 +1879,336 @@ namespace RaldaZa.QD2013.Model {
         {
             get { return _bcpItems ?? (_bcpItems = new HLList(this)); }
         }
+
+        #region 换算、锁定与材料分配所用
+
+        // Names of the submitted values IsLockEdit checks, besides YBH.
+        protected const string SR3_Gljg = "Gljg";
+        protected const string SR4_AddBz = "AddBz";
+        protected const string SR5_SpecChildItem = "SpecChildItem";
+        protected const string SR6_Name = "MC";
+        protected const string SR9_XishuExp = "XsExp";
+
+        /// <summary>
+        /// What the lines of this item's document share.
+        /// </summary>
+        [XmlIgnore]
+        public HlItemContext Context
+        {
+            get { return HlItemContext.Of(Document); }
+        }
+
+        [XmlIgnore]
+        public ClRuleConfig ClRuleConfig
+        {
+            get { return Context.ClRuleConfig; }
+        }
+
+        [NonSerialized]
+        HlItemAttrs _clItemBaseData;
+
+        /// <summary>
+        /// The values this line submits: its properties by name, other values by key.
+        /// </summary>
+        [XmlIgnore]
+        public HlItemAttrs ClItemBaseData
+        {
+            get { return _clItemBaseData ?? (_clItemBaseData = new HlItemAttrs(this)); }
+        }
+
+        public HlItemAttr Submit(string key)
+        {
+            return ClItemBaseData.Submit(key);
+        }
+
+        /// <summary>
+        /// Whether the property is locked: its lock value (name + LockSuf) reads as true.
+        /// </summary>
+        public bool IsLockProperty(string name)
+        {
+            return Submit(name + RaldaZaProns.LockSuf).Value.SToBlIgnoreErr();
+        }
+
+        /// <summary>
+        /// 标准材料分类
+        /// </summary>
+        public EnumMatType Bzclfl { get; set; }
+
+        public bool IsTypeOf(EnumMatType type)
+        {
+            return Bzclfl == type;
+        }
+
+        /// <summary>
+        /// Whether the list holding this line is a T.
+        /// </summary>
+        public bool IsEtypeOf<T>() where T : class
+        {
+            return GetOwner() is T;
+        }
+
+        /// <summary>
+        /// Runs action when the list holding this line is a T; tells whether it is.
+        /// </summary>
+        public bool IsEtypeOf<T>(Action action) where T : class
+        {
+            bool isType = IsEtypeOf<T>();
+            if (isType)
+            {
+                action();
+            }
+            return isType;
+        }
+
+        /// <summary>
+        /// Whether the list holding this line is of class className and the line has any of
+        /// the properties.
+        /// </summary>
+        public bool IsEPropOf(string className, params string[] propNames)
+        {
+            var owner = GetOwner();
+            return owner != null && owner.GetType().Name == className && propNames.Any(HasProperty);
+        }
+
+        /// <summary>
+        /// The element whose provisional values the line shows: the line itself.
+        /// </summary>
+        public HLItem GetProtoElement()
+        {
+            return this;
+        }
+
+        /// <summary>
+        /// Position of the line in the project: node, segment, page and index.
+        /// </summary>
+        public long X_NodeID { get; set; }
+        public int Segment { get; set; }
+        public int PageNumber { get; set; }
+        public int IndexNumber { get; set; }
+
+        public string YXMark { get; set; }
+        /// <summary>
+        /// 清单规则表达式
+        /// </summary>
+        public string Exp { get; set; }
+        /// <summary>
+        /// 树形规格
+        /// </summary>
+        public string ScSpec { get; set; }
+        /// <summary>
+        /// 规格属竞争措施
+        /// </summary>
+        public bool SpecIsJj { get; set; }
+        /// <summary>
+        /// Content taken when none is found.
+        /// </summary>
+        public double DefaultValue { get; set; }
+        /// <summary>
+        /// 数量尾分 and 调整主材 marks, matched with the material's.
+        /// </summary>
+        public string Slwf { get; set; }
+        public string TzZZC { get; set; }
+        /// <summary>
+        /// 参与降效费 ("1") or not ("")
+        /// </summary>
+        public string Jxjzf { get; set; }
+        /// <summary>
+        /// 换算标记
+        /// </summary>
+        public string Hm { get; set; }
+
+        public string GetHm()
+        {
+            return Hm ?? string.Empty;
+        }
+
+        /// <summary>
+        /// The order formula: the final formula in the form (old or current) the line has.
+        /// </summary>
+        public string GetOrderJss()
+        {
+            return GetFinalExp2(IsOldJss);
+        }
+
+        /// <summary>
+        /// The formula as the materials take it; it is used as written ("" for none).
+        /// </summary>
+        public string GetClExp_NoCheck(string exp)
+        {
+            return exp ?? string.Empty;
+        }
+
+        /// <summary>
+        /// The conversion factor in hsLogExp under the surcharge way dbxz; 1 when it holds none.
+        /// isHsXs tells whether a factor was found.
+        /// </summary>
+        public double GetGljgDwcbclJs_Core(string hsLogExp, string dbxz, out bool isHsXs)
+        {
+            double xs;
+            isHsXs = dbxz == DwDefine.DbxzXzkf && double.TryParse(hsLogExp, out xs);
+            return isHsXs ? double.Parse(hsLogExp) : 1;
+        }
+
+        /// <summary>
+        /// The unit price the amount is worked from; dwcbclJs tells that the price is adjusted
+        /// from outside (IsDjWjtz) and its amount must not be written back.
+        /// </summary>
+        public double GetGljgDwcbclJs(out bool dwcbclJs)
+        {
+            dwcbclJs = IsDjWjtz;
+            return HJ;
+        }
+
+        /// <summary>
+        /// Writes the amount: unit price hj by the conversion factor of hsLogExp by the actual
+        /// quantity.
+        /// </summary>
+        public void Gclblr2Je(double hj, string hsLogExp, string dbxz)
+        {
+            bool isHsXs;
+            JE = hj * GetGljgDwcbclJs_Core(hsLogExp, dbxz, out isHsXs) * YSSL;
+        }
+
+        /// <summary>
+        /// The indirect-cost share to deduct for a correction of kind op: xs for a content
+        /// correction, none otherwise.
+        /// </summary>
+        public double GetFdIndirectCostModify(double xs, OpDDx op)
+        {
+            return op == OpDDx.XzHs ? xs : 0;
+        }
+
+        /// <summary>
+        /// The price corrections logged on this line.
+        /// </summary>
+        [XmlIgnore]
+        public List<HlHsModify> HsModifys { get; } = new List<HlHsModify>();
+
+        public void AddHsModify(string ybh, double je, double hj, double modify, OpDDx op = OpDDx.Hs)
+        {
+            HsModifys.Add(new HlHsModify { Ybh = ybh, Je = je, Hj = hj, Modify = modify, Op = op });
+        }
+
+        /// <summary>
+        /// After a rule change of code, formula or category: the document has changed.
+        /// </summary>
+        public void SpecSiblingChangeFinish()
+        {
+            SetDocumentChanged();
+        }
+
+        /// <summary>
+        /// The 工料机 lines the current calculation summed: the lines below this one.
+        /// </summary>
+        public IEnumerable<HLItem> GetCurGColjh()
+        {
+            return List;
+        }
+
+        /// <summary>
+        /// KZJ for a material that brings no 独立 list of its own: not competitive, values from SQ.
+        /// </summary>
+        public void AssignKzj(IMaterialData material, bool isMemento = false)
+        {
+            IMemento memento = !isMemento ? CreateMemento() : null;
+
+            KZJ = new XmValueStoreInfo()
+                  {
+                      IsChecked = false
+                      , Jckh = "1"
+                      , Jczk = 1
+                      , Hl = SQ.Hl
+                      , SL = SQ.SL
+                      , HJ = SQ.HJ
+                      , ZhqXs = 1
+                  };
+
+            if (!isMemento)
+            {
+                Context.ProjectDocData.Copy.Memento?.Add(memento);
+            }
+        }
+
+        /// <summary>
+        /// Sets column to value, handed down from the top line.
+        /// </summary>
+        public void AssignMaterial(IMaterialData material, string column, object value, HLItem from)
+        {
+            SetPropertyValue(column, value);
+        }
+
+        /// <summary>
+        /// The material's value of column (null when it has no such property).
+        /// </summary>
+        public object GetRealValue2(IMaterialData material, string column)
+        {
+            var property = material.GetType().GetProperty(column);
+            return property == null ? null : property.GetValue(material, null);
+        }
+
+        public bool ExistAddinCol(string column)
+        {
+            return HasProperty(column);
+        }
+
+        /// <summary>
+        /// Hands the material's KZJ on to the matching sibling target.
+        /// </summary>
+        public void FzMaterial(HLItem target, IMaterialData material)
+        {
+            if (target != null && target != this)
+            {
+                target.AssignKzj(material, true);
+            }
+        }
+
+        public IMemento CreateDwJgclKzjMemento()
+        {
+            return CreateMemento();
+        }
+
+        public IMemento CreateDwZyClKzjMemento()
+        {
+            return CreateMemento();
+        }
+
+        public IMemento CreateXmZyClKzjMemento()
+        {
+            return CreateMemento();
+        }
+
+        /// <summary>
+        /// Reads name from store 0 (SQ), 1 (KZJ) or 2 (the totals of the lines below).
+        /// </summary>
+        public bool GetStoreValue(int store, string name, ref object ret)
+        {
+            XmValueStoreInfo info = store == 0 ? SQ : store == 1 ? KZJ : _bcpItems?.Total;
+            return info != null && info.GetPropertyValue(name, ref ret);
+        }
+
+        /// <summary>
+        /// Tells the views that the values under these names may have changed.
+        /// </summary>
+        public void RevalidateExtPropValueInfo(string[] names)
+        {
+            foreach (var name in names)
+            {
+                OnPropertyChanged(name);
+            }
+        }
+
+        /// <summary>
+        /// Hash of the line's saved XML.
+        /// </summary>
+        public string GetAssHashCodeByXmlSnippet()
+        {
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+            {
+                var hash = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(WriteToString()));
+                return BitConverter.ToString(hash).Replace("-", "");
+            }
+        }
+
+        #endregion
     }
 }

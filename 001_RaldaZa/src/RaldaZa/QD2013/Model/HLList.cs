@@ -314,5 +314,72 @@ namespace RaldaZa.QD2013.Model
             }
             return item;
         }
+
+        /// <summary>
+        /// The line these lines belong to (the 商品 or top line), as set by SetParentItem or
+        /// given directly.
+        /// </summary>
+        public Element PageElement { get; set; }
+
+        /// <summary>
+        /// The element above the line these lines belong to.
+        /// </summary>
+        public Element ParentItem { get; private set; }
+
+        public void SetParentItem(Element parentItem)
+        {
+            ParentItem = parentItem;
+        }
+
+        /// <summary>
+        /// Makes parent the owner of these lines.
+        /// </summary>
+        public void SetParent(Element parent)
+        {
+            SetOwner(parent);
+        }
+
+        /// <summary>
+        /// The lines newly put in (IsNewImport), in list order.
+        /// </summary>
+        public List<HLItem> GetAdd()
+        {
+            return this.Where(x => x.IsNewImport).ToList();
+        }
+
+        /// <summary>
+        /// Runs action on every line that matches.
+        /// </summary>
+        public void DoWhere(Func<HLItem, bool> match, Action<HLItem> action)
+        {
+            foreach (var item in this.Where(match).ToList())
+            {
+                action(item);
+            }
+        }
+
+        /// <summary>
+        /// The line with code ybh; null when there is none.
+        /// </summary>
+        public HLItem TryGet(string ybh)
+        {
+            return this.FirstOrDefault(x => x.YBH == ybh);
+        }
+
+        /// <summary>
+        /// The line with code ybh at page and index; null when there is none.
+        /// </summary>
+        public HLItem GetByParentKey(string ybh, int pageNumber, int indexNumber)
+        {
+            return this.FirstOrDefault(x => x.YBH == ybh && x.PageNumber == pageNumber && x.IndexNumber == indexNumber);
+        }
+
+        /// <summary>
+        /// The first line that matches where; fallback when none does.
+        /// </summary>
+        public HLItem GetMatchingChild(HLItem fallback, Func<HLItem, bool> where)
+        {
+            return this.FirstOrDefault(where) ?? fallback;
+        }
     }
 }

@@ -210,6 +210,11 @@ namespace RaldaZa.QD2013.Model.材料
         public string DJStr { get; set; }
         public double AAA { get; set; }
         public double BBB { get; set; }
+
+        /// <summary>
+        /// 独立定额明细: the entries whose competition is checked count for the line's KZJ
+        /// </summary>
+        public List<DwEdmxItem> DwEdmxList { get; set; } = new List<DwEdmxItem>();
     }
     /// <summary>
     /// <para> 定位单项的子目处理结果DwTargetInfo的字段 List<DwZyClSbItem> 对象</para>
@@ -348,6 +353,21 @@ namespace RaldaZa.QD2013.Model.材料
         public string SLStr { get; set; }
         public double DJ { get; set; }
         public double BZBFB { get; set; }
+
+        /// <summary>
+        /// 独立定额明细: the entries whose competition is checked count for the line's KZJ
+        /// </summary>
+        public List<DwEdmxItem> DwEdmxList { get; set; } = new List<DwEdmxItem>();
+    }
+
+    /// <summary>
+    /// One 独立定额明细 entry: its code and whether it takes part in competition.
+    /// </summary>
+    [Serializable]
+    public class DwEdmxItem
+    {
+        public string BH { get; set; }
+        public bool IsChecked { get; set; }
     }
 
     [Serializable]
