@@ -179,5 +179,10 @@ namespace RaldaZa.QD2013 {
         #endregion
 
         IMaterialData _material;
+
+        public Model.HLItem Progeny { get { return _material.Progeny; } }
+        public string Wf { get { return _material.Wf; } }
+        public string EffectiveLb { get { return _material.EffectiveLb; } }
+        public string TzZZC { get { return _material.TzZZC; } }
     }
 }

@@ -464,6 +464,26 @@ namespace RaldaZa.QD2013
       string Gyfs { get; set; }
 
       void UpdateDjBySqsh();
+
+      /// <summary>
+      /// The resource line this material was split off; null for a price record.
+      /// </summary>
+      Model.HLItem Progeny { get; }
+
+      /// <summary>
+      /// 数量尾分 mark
+      /// </summary>
+      string Wf { get; }
+
+      /// <summary>
+      /// The category the material goes by.
+      /// </summary>
+      string EffectiveLb { get; }
+
+      /// <summary>
+      /// 调整主材 mark
+      /// </summary>
+      string TzZZC { get; }
     }
 
     public interface IMaterialDataX

@@ -157,5 +157,14 @@ namespace RaldaZa.QD2013
             int result;
             return int.TryParse(ToStr(value), out result) ? result : 0;
         }
+
+        /// <summary>
+        /// A price record is split off no resource line and has no 尾分 or 调整主材 mark; it goes
+        /// by its own category.
+        /// </summary>
+        public Model.HLItem Progeny { get { return null; } }
+        public string Wf { get { return null; } }
+        public string EffectiveLb { get { return LB; } }
+        public string TzZZC { get { return null; } }
     }
 }

@@ -998,5 +998,19 @@ namespace RaldaZa.QD2013.Model
         public string DefaultMc { get; set; }
         public string GgOld { get; set; }
         public double Dge { get; set; }
+
+        /// <summary>
+        /// The resource line this material was split off; null until set.
+        /// </summary>
+        public HLItem Progeny { get; set; }
+        /// <summary>
+        /// 数量尾分 and 调整主材 marks
+        /// </summary>
+        public string Wf { get; set; }
+        public string TzZZC { get; set; }
+        /// <summary>
+        /// The category the material goes by: its LB.
+        /// </summary>
+        public virtual string EffectiveLb { get { return LB; } }
     }
 }

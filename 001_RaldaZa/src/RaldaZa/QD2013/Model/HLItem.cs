@@ -2007,7 +2007,6 @@ namespace RaldaZa.QD2013.Model {
         /// 数量尾分 and 调整主材 marks, matched with the material's.
         /// </summary>
         public string Slwf { get; set; }
-        public string TzZZC { get; set; }
         /// <summary>
         /// 参与降效费 ("1") or not ("")
         /// </summary>
@@ -2016,6 +2015,24 @@ namespace RaldaZa.QD2013.Model {
         /// 换算标记
         /// </summary>
         public string Hm { get; set; }
+
+        /// <summary>
+        /// The category the line goes by (GetEffectiveLB).
+        /// </summary>
+        public override string EffectiveLb { get { return GetEffectiveLB(); } }
+
+        /// <summary>
+        /// The code with the added code: YBH, by which the lines below are looked up.
+        /// </summary>
+        public string YbhWithAddYbh { get { return YBH; } }
+
+        /// <summary>
+        /// The key of this line among the lines below its top line: its code.
+        /// </summary>
+        public string GetChildKey()
+        {
+            return YBH;
+        }
 
         public string GetHm()
         {
