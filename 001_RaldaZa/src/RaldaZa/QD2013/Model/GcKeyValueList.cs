@@ -100,6 +100,15 @@ namespace RaldaZa.QD2013.Model
             return defValue;
         }
 
+        /// <summary>
+        /// Whether these values meet the match expression exp (KvMatch); a rule naming no value
+        /// counts as defalut.
+        /// </summary>
+        public bool RealMatch(string exp, bool defalut)
+        {
+            return KvMatch.New(exp).IsMatch(this, defalut);
+        }
+
         public void SetValueAs<TValue>(string name, TValue value)
         {
             // Creates the entry when it is missing. Values are written in invariant culture so

@@ -2214,6 +2214,103 @@ namespace RaldaZa.QD2013.Model {
             }
         }
 
+        #region 换算记录
+
+        DeHsLogList _deHsLogs;
+
+        /// <summary>
+        /// The adjustment logs of this line, in the order they were made.
+        /// </summary>
+        public DeHsLogList _DeHsLogs
+        {
+            get { return _deHsLogs ?? (_deHsLogs = new DeHsLogList()); }
+            set { _deHsLogs = value; }
+        }
+
+        /// <summary>
+        /// The latest log of kind hsLb; null when there is none.
+        /// </summary>
+        public BaseDeHsLog this[HlHsLb hsLb]
+        {
+            get { return _DeHsLogs.LastOrDefault(x => x.HsLb == hsLb); }
+        }
+
+        /// <summary>
+        /// The line's calculated values (JE, SL): the line itself.
+        /// </summary>
+        [XmlIgnore]
+        public HLItem CalulateValue
+        {
+            get { return this; }
+        }
+
+        GcKeyValueList<GcKeyValue> _gcKeyValues;
+
+        /// <summary>
+        /// The line's feature values, matched by the adjustments' expressions.
+        /// </summary>
+        public GcKeyValueList<GcKeyValue> GcKeyValues
+        {
+            get { return _gcKeyValues ?? (_gcKeyValues = new GcKeyValueList<GcKeyValue>(this)); }
+            set { _gcKeyValues = value; }
+        }
+
+        /// <summary>
+        /// Logs an adjustment on this line (made on its code); a log of the same adjustment and
+        /// kind is replaced.
+        /// </summary>
+        public bool AddHs(BaseDeHsLog log)
+        {
+            log.Bh = BH;
+            _DeHsLogs.RemoveAll(x => x.HsId == log.HsId && x.HsLb == log.HsLb);
+            _DeHsLogs.Add(log);
+            return true;
+        }
+
+        /// <summary>
+        /// Inserted adjustment (乘入): the quantity becomes base bj by factor xs.
+        /// </summary>
+        public bool BeCrHs(HLList list, long hsId, double bj, double xs)
+        {
+            SL = bj * xs;
+            return AddHs(new DeHsLogZrCr { HsId = hsId, HsLb = HlHsLb.JrSr, Value = bj, Value1 = xs });
+        }
+
+        /// <summary>
+        /// Unit-price adjustment: the price by opr1 with value1, then by opr2 with value2.
+        /// </summary>
+        public bool BeDjHs(HLList list, long hsId, double value1, double value2, string opr1, string opr2, char opr, int priority)
+        {
+            HJ = ApplyOpr(ApplyOpr(HJ, opr1, value1), opr2, value2);
+            return AddHs(new DeHsLogDj { HsId = hsId, HsLb = HlHsLb.Dj, Value1 = value1, Value2 = value2, Opr1 = opr1, Opr2 = opr2, Opr = opr, Priority = priority });
+        }
+
+        /// <summary>
+        /// Whole-list adjustment (J1X1): the quantity becomes base value by factor value1.
+        /// </summary>
+        public bool BeJ1X1Hs(HLList list, long hsId, double value, double value1)
+        {
+            SL = value * value1;
+            return AddHs(new DeHsLogItem { HsId = hsId, HsLb = HlHsLb.Gc, Value = value, Value1 = value1 });
+        }
+
+        static double ApplyOpr(double value, string opr, double operand)
+        {
+            switch (opr)
+            {
+                case "+":
+                    return value + operand;
+                case "-":
+                    return value - operand;
+                case "/":
+                    return operand == 0 ? value : value / operand;
+                default:
+                    return value * operand;
+            }
+        }
+
+        #endregion
+
         /// <summary>
         /// Hash of the line's saved XML.
         /// </summary>

@@ -228,7 +228,7 @@ namespace RaldaZa.QD2013.Model
                     }
                     else
                     {
-                        var hL = this.GetByBh(hs.HLItem.Bh);
+                        var hL = this.GetByBh(hs.HLItem.BH);
                         if (hL != null)
                         {
                             hs.AddHs(hL, hsId);

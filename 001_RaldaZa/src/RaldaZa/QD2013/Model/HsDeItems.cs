@@ -76,6 +76,14 @@ namespace RaldaZa.QD2013.Model
         {
             return (BaseDeHsLog)MemberwiseClone();
         }
+
+        /// <summary>
+        /// The adjustment this log belongs to, its kind, and the code of the HL line it was
+        /// made on.
+        /// </summary>
+        public long HsId { get; set; }
+        public HlHsLb HsLb { get; set; }
+        public string Bh { get; set; }
     }
 
 
