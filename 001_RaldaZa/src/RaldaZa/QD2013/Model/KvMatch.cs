@@ -391,6 +391,10 @@ namespace RaldaZa.QD2013.Model
 
     public partial class KvMatchItemBmFw : KvMatchItemFw
     {
+        public KvMatchItemBmFw(string fw1, string fw2)
+            : base(fw1, fw2)
+        {
+        }
 
         public override bool IsMatch(string value)
         {
