@@ -37,8 +37,11 @@ namespace RaldaZa.QD2013.Model
             this.UndoIt();
             FocusToElement(delegate(object target1)
             {
-                // This focuses the captured target, not the delegate's own argument.
-                QD.UIController.FocusTo(target);
+                // This focuses the captured target, not the delegate's own argument, through the
+                // workspace of its document.
+                Element focusElement = target as Element;
+                if (focusElement != null && focusElement.Document != null && focusElement.Document.Workspace != null)
+                    focusElement.Document.Workspace.GoTofocus(focusElement);
             });
 
             return newmm;

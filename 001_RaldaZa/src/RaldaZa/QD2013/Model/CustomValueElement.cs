@@ -1,6 +1,5 @@
 using RaldaZa.Framework.Core;
 using System;
-using RaldaZa.Database.ORM.Models;
 
 namespace RaldaZa.QD2013.Model
 {
@@ -43,7 +42,7 @@ namespace RaldaZa.QD2013.Model
         public bool GetFyJe(string name, ref double value,bool iszb=false)
         {
             var fyItems = Fy;
-            var find = iszb ? FyItemExtension.FindFyItemByBh(fyItems, name) : FyItemExtension.FindFyItem(fyItems, name); 
+            var find = iszb ? FyListExtension.FindFyItemByBh(fyItems, name) : FyListExtension.FindFyItem(fyItems, name); 
             if (find != null)
             {
                 value = find.JE;
@@ -68,6 +67,15 @@ namespace RaldaZa.QD2013.Model
         public virtual bool GetFyByBl(string name, ref double value)
         {
             return false;
+        }
+
+        /// <summary>
+        /// The element's fee items, which GetFyJe searches; none here, an element with a fee
+        /// table gives its items.
+        /// </summary>
+        public virtual System.Collections.Generic.IEnumerable<FyItem> Fy
+        {
+            get { return System.Linq.Enumerable.Empty<FyItem>(); }
         }
 
         //获取机械费中第一个JE>0 的费用项

@@ -80,6 +80,15 @@ namespace RaldaZa.QD2013.Model
             return find;
         }
 
+        /// <summary>
+        /// Matches BH as text (unlike FindFyItem, "007" does not find BH "7"); children are
+        /// searched too.
+        /// </summary>
+        public static FyItem FindFyItemByBh(this IEnumerable<FyItem> fyItems, string code)
+        {
+            return FindFyItemBy(fyItems, x => x.BH == code, true);
+        }
+
         public static FyItem FindFyItemByMc(this IEnumerable<FyItem> fyItems, string code)
         {
             var find = FindFyItemBy(fyItems, x => x.MC == code, true);

@@ -53,7 +53,7 @@ namespace RaldaZa.QD2013.Model
             // The file extension decides which list gets prepared. Only .ldb and .db create the
             // price-list row list. For any other extension it stays null until XxjMaterials is
             // set, and the Xxj lookups below need it.
-            switch (FileUtilx.GetExtension(_dbfile))
+            switch (System.IO.Path.GetExtension(_dbfile))
             {
                 case ".mdb":
                 case ".accdb":
@@ -91,7 +91,7 @@ namespace RaldaZa.QD2013.Model
         /// <summary>获取材料信息</summary>
         public XxjDbHelper.XxjRow GetXxjMatInfo(string bh)
         {
-            return _xxjlist.Find(p => string.Compare(p.BH, bh, StringComparison.OrdinalIgnoreCase) == 0);
+            return _xxjlist.Find(p => string.Compare(p.CLBH, bh, StringComparison.OrdinalIgnoreCase) == 0);
         }
 
 
@@ -105,7 +105,7 @@ namespace RaldaZa.QD2013.Model
         /// <summary>按编号匹配查询</summary>
         public List<XxjDbHelper.XxjRow> SearchXxjByBH(string search)
         {
-            return _xxjlist.FindAll(p => p.BH.Contains(search));
+            return _xxjlist.FindAll(p => p.CLBH.Contains(search));
         }
 
 

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using RaldaZa.Cfg;
 using System.Xml.Linq;
-using CxXxjDbLibrary;
 using RaldaZa.QD2013.Util;
 using System.Net.NetworkInformation;
 using System.Threading;

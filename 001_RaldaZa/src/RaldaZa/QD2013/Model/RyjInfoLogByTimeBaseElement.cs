@@ -1,13 +1,4 @@
 using System;
-using RaldaZa.QD2013.Ui;
-using RaldaZa.QD2013.Model.读取器;
-using RaldaZa.QD2013.Util;
-using RaldaZa.QD2013.DS;
-using RaldaZa.Cfg;
-using RaldaZa.QD2013.Model.打印;
-using RaldaZa.QD2013.Model.设备;
-using RaldaZa.UICollections;
-using RaldaZa.QD2013.Model.编辑日志.材;
 using Newtonsoft.Json;
 
 namespace RaldaZa.QD2013.Model

@@ -3194,6 +3194,14 @@ namespace RaldaZa.QD2013.Model
         {
             return ZHJE * value;
         }
+
+        /// <summary>
+        /// The fee items of the item's fee table (none without one), which GetFyJe searches.
+        /// </summary>
+        public override IEnumerable<FyItem> Fy
+        {
+            get { return FyTable != null && FyTable.FyItems != null ? (IEnumerable<FyItem>)FyTable.FyItems : Enumerable.Empty<FyItem>(); }
+        }
     }
 
 

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+
+namespace RaldaZa.QD2013.Model
+{
+    #region 对服务器交互
+    public class EnvItemList
+    {
+        public string key { get;  set; }
+
+        public string value { get;  set; }
+
+        public string Name { get;  set; }
+
+        // Plain values the callers read and write; each keeps the value last set.
+        public double ApplyMainRate { get; set; }
+        public string ApplyMainRateGsid { get; set; }
+        public string Code { get; set; }
+        public int FbIsJg { get; set; }
+        public double FbvalueDJ { get; set; }
+        public int IsJg { get; set; }
+        public string TotalCode { get; set; }
+        public double TotalValue { get; set; }
+    }
+
+    public class Zbmb
+    {
+        public List<EnvItemList> EnvItemlist;
+
+        public string ZbMbMc { get; set; }
+    }
+    #endregion
+}
