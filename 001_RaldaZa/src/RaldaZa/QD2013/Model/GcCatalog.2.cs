@@ -2244,5 +2244,87 @@ namespace RaldaZa.QD2013.Model
         public string ItemCode { get; set; }
         public string Selector { get; set; }
         public int TwoX { get; set; }
+
+        // Amounts of the catalog that DalrenorGsFyItem copies into its fee row (same names as the
+        // FyItem fields they fill); each keeps the value last set.
+        public double XB { get; set; }
+        public double JEBHS { get; set; }
+        public double SJ { get; set; }
+        public double ZZJSF { get; set; }
+        public double SES { get; set; }
+
+        /// <summary>
+        /// Calculation kind of the catalog as an int (compared with CalcItemType values).
+        /// </summary>
+        public int GCType { get; set; }
+
+        /// <summary>
+        /// Every item of this catalog and its child catalogs, nested items included.
+        /// </summary>
+        public List<XmItem> SGetXmData()
+        {
+            return this.GetXmItems(true, true);
+        }
+
+        /// <summary>
+        /// Every item of this catalog and its child catalogs in tree order: catalogs depth first,
+        /// each item before the items nested under it.
+        /// </summary>
+        [XmlIgnore]
+        public IEnumerable<XmItem> AllSortedXmData
+        {
+            get
+            {
+                List<XmItem> list = new List<XmItem>();
+                this.ForEachCatalogs<GcCatalog>(catalog =>
+                {
+                    if (catalog.XmItems != null)
+                        catalog.XmItems.ForEachElements(xm => list.Add(xm), true);
+                }, true, false);
+                return list;
+            }
+        }
+
+        /// <summary>
+        /// Takes the item out of the list that holds it.
+        /// </summary>
+        public void DeleteOneData(XmItem xm)
+        {
+            IElementList list = xm.OwnerAsElementList();
+            if (list != null)
+                list.Remove(xm);
+        }
+
+        /// <summary>
+        /// Puts xm into the list that holds after, right behind it.
+        /// </summary>
+        public void InsertGcDataAfter(XmItem xm, XmItem after)
+        {
+            IElementList list = after.OwnerAsElementList();
+            list.Insert(list.IndexOf(after) + 1, xm);
+        }
+
+        /// <summary>
+        /// Adds xm at the end of this catalog's items.
+        /// </summary>
+        public void InsertGcData(XmItem xm)
+        {
+            this.XmItems.Add(xm);
+        }
+
+        /// <summary>
+        /// The top-level items of this catalog and its child catalogs; the items nested under
+        /// each one are reached through it.
+        /// </summary>
+        [XmlIgnore]
+        public List<XmItem> JgshItems
+        {
+            get { return this.GetXmItems(false, true); }
+        }
+
+        /// <summary>
+        /// Numbering settings of the catalog (codes QdBmHelper skips).
+        /// </summary>
+        public GcCatalogSetting Setting { get; set; } = new GcCatalogSetting();
     }
 }
