@@ -36,8 +36,9 @@ namespace QDInteface
 			get
 			{
 				// Reads through the current workspace on every call and throws
-				// NullReferenceException if any link in the chain is null.
-				return AppGlobal.AppWorkspace.ActiveDocumentWorkspace.Document.ActiveDocumentDesc.Element.InstanceID;
+				// NullReferenceException if any link in the chain is null. The active document's
+				// own Ident serves as the instance id.
+				return (int)AppGlobal.AppWorkspace.ActiveDocumentWorkspace.Document.Ident;
 			}
 		}
 	}

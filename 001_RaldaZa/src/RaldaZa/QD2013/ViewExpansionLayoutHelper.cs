@@ -53,14 +53,18 @@ namespace RaldaZa.QD2013
             IEnumerable<TViewExpansion> expansions)
             where TViewExpansion : IViewExpansion
         {
+            // The expansions are the view controls: Text is the control's caption, Index its
+            // place in the given sequence.
             var tableOrders = GetTableOrders();
             return expansions
+                .Select((expansion, index) => new { Expansion = expansion, Text = (expansion as System.Windows.Forms.Control)?.Text, Index = index })
                 .OrderBy(puiWindowInfo =>
                 {
                     if (tableOrders.Any(a => a.Name == puiWindowInfo.Text))
                         return tableOrders.First(a => a.Name == puiWindowInfo.Text).PageIndex;
                     return puiWindowInfo.Index + 10000;
-                });
+                })
+                .Select(puiWindowInfo => puiWindowInfo.Expansion);
         }
 
         private XElement GetPageControlElement()

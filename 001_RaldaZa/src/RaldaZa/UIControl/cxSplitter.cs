@@ -921,23 +921,28 @@ namespace RaldaZa.UIControl
 
         #endregion
 
+        // WinForms' SplitterEventArgs carries no Cancel: a move found below DefaultMinSize while
+        // moving is remembered here, and OnSplitterMoved then leaves the control's size as it was.
+        private bool _splitterMoveCancel;
+
         protected override void OnSplitterMoving(SplitterEventArgs sevent)
         {
             // DefaultMinSize of Size.Empty (0,0) turns the check off. Both directions read SplitY;
             // Width is the limit for Horizontal and Height otherwise. Example: minimum (120,80),
-            // Horizontal, SplitY 100 sets Cancel.
+            // Horizontal, SplitY 100 cancels the move.
+            _splitterMoveCancel = false;
             if (DefaultMinSize != Size.Empty)
             {
                 if (CalculateSplitterDirection() == cxSplitterDirection.Horizontal)
                 {
                     if (sevent.SplitY < DefaultMinSize.Width)
                     {
-                        sevent.Cancel = true;
+                        _splitterMoveCancel = true;
                     }
                 }
                 else if (sevent.SplitY < DefaultMinSize.Height)
                 {
-                    sevent.Cancel = true;
+                    _splitterMoveCancel = true;
                 }
             }
         }
@@ -945,7 +950,7 @@ namespace RaldaZa.UIControl
         {
             // The associated control gets SplitY as its width for Horizontal, otherwise as its
             // height, and is laid out again only when the value changed.
-            if (Control != null)
+            if (Control != null && !_splitterMoveCancel)
             {
                 if (CalculateSplitterDirection() == cxSplitterDirection.Horizontal)
                 {

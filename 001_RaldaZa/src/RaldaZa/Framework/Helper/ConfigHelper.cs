@@ -17,6 +17,14 @@ namespace RaldaZa.Framework.Helper
         public static string ConfigPath;
 
         /// <summary>
+        /// The program's folder (no separator at the end).
+        /// </summary>
+        public static string BaseDirectory
+        {
+            get { return System.Windows.Forms.Application.StartupPath; }
+        }
+
+        /// <summary>
         /// 获取配置文件默认路径
         /// </summary>
         /// <typeparam name="T">实体类类型</typeparam>

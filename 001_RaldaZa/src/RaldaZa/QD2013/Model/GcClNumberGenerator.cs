@@ -34,7 +34,7 @@ namespace RaldaZa.QD2013.Model
 
         internal void AddGcCl(ClItem clItem)
         {
-            // Null items are skipped here because ClNumberGroupsDict.Add reads clItem.Clbh.
+            // Null items are skipped here because ClNumberGroupsDict.Add reads clItem.BH.
             if (clItem == null)
                 return;
             _工程材料序号字典.Add(clItem);
@@ -43,7 +43,7 @@ namespace RaldaZa.QD2013.Model
 
         public int GetNoUseXh(IMaterialData cl, bool onlyBc = false)
         {
-            return GetNoUseXh(cl == null ? null : cl.Clbh, onlyBc);
+            return GetNoUseXh(cl == null ? null : cl.BH, onlyBc);
         }
 
         public int GetNoUseXh(string clbh, bool onlyBc = false)
@@ -161,7 +161,7 @@ namespace RaldaZa.QD2013.Model
 
             public void Add(ClItem clItem)
             {
-                string key = GetGKey(clItem.Clbh);
+                string key = GetGKey(clItem.BH);
                 TClNumberGroup group;
                 if (!_dictionary.TryGetValue(key, out group))
                 {

@@ -60,6 +60,11 @@ namespace RaldaZa.QD2013.Model
         {
         }
 
+        public GcKeyValue(Object owner)
+            : base(owner)
+        {
+        }
+
         // Plain values the callers read and write; each keeps the value last set.
         public string Key { get; set; }
         public string itemValue { get; set; }

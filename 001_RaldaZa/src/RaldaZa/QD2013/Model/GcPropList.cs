@@ -66,14 +66,14 @@ namespace RaldaZa.QD2013.Model
                     if (items.Length == 2)
                     {
                         var gcprop = new GcProp() {Name = entry.Key.ToString()};
-                        gcprop.SetVallue(items[1]);
+                        gcprop.Value = items[1];
                         gcprop.MC = items[0];
                         Add(gcprop);
                     }
                     else
                     {
                         var gcprop = new GcProp() { Name = entry.Key.ToString() };
-                        gcprop.SetVallue(value);
+                        gcprop.Value = value;
                         Add(gcprop);
                     }
                 }
@@ -82,7 +82,7 @@ namespace RaldaZa.QD2013.Model
                     // Non-string values are stored through ToString; entries with a null value add
                     // nothing.
                     var gcprop = new GcProp() { Name = entry.Key.ToString() };
-                    gcprop.SetVallue(item.ToString());
+                    gcprop.Value = item.ToString();
                     Add(gcprop);
                 }
             }

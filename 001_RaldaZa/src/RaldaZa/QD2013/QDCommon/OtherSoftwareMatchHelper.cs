@@ -33,7 +33,7 @@ namespace RaldaZa.QD2013.QDCommon
                 "OtherSoftWareMatch.xml");
             if (File.Exists(configPath))
             {
-                config = XmlConfigHelper<OtherSoftWareMatchConfig>.Load(configPath);
+                config = XmlSerializationHelper.GetInstanceByXml<OtherSoftWareMatchConfig>(File.ReadAllText(configPath));
             }
             else
             {

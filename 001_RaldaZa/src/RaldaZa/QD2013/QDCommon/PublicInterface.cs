@@ -5,6 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 
 using Newtonsoft.Json;
+using RaldaZa.Framework.Helper;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Linq;
 

@@ -88,6 +88,43 @@ namespace RaldaZa.QD2013.QDCommon.Utils
             _hashFunc = hashFunc;
         }
 
+        // Exact codes (no Replace) of the elements, for finders built over material codes.
+        readonly Dictionary<string, TElement> _hashCodeDic = new Dictionary<string, TElement>();
+
+        readonly Func<ClItem, string> _clHashFunc = null;
+
+        /// <summary>
+        /// A finder over elements that stand for materials: clHashFunc gives a material's code and
+        /// clItemOf the material of an element. The given items are indexed by that code at once.
+        /// </summary>
+        public ElementFinder(IEnumerable<TElement> items, Func<ClItem, string> clHashFunc, Func<TElement, ClItem> clItemOf)
+            : this(element => clHashFunc(clItemOf(element)))
+        {
+            _clHashFunc = clHashFunc;
+            foreach (var item in items)
+            {
+                AddElementToHashCodeDic(item, _hashFunc(item));
+            }
+        }
+
+        /// <summary>
+        /// Indexes the element under the exact code given; a later element with the same code
+        /// takes its place.
+        /// </summary>
+        public void AddElementToHashCodeDic(TElement element, string hashCode)
+        {
+            _hashCodeDic[hashCode] = element;
+        }
+
+        /// <summary>
+        /// The element indexed under the code of the material, or the default when none is.
+        /// </summary>
+        public TElement FinElementByHashCode(ClItem clInfo)
+        {
+            TElement element;
+            return _hashCodeDic.TryGetValue(_clHashFunc(clInfo), out element) ? element : default(TElement);
+        }
+
         public void AddItem(IEnumerable<TElement> clItems)
         {
             foreach (var item in clItems)
@@ -135,10 +172,10 @@ namespace RaldaZa.QD2013.QDCommon.Utils
         /// <returns></returns>
         public TElement FinItem(IBaseReadClInfo clInfo)
         {
-            var MC = Replace(clInfo.FXJM);
-            var GG = Replace(clInfo.TZMS);
-            var DW = Replace(clInfo.JLDW);
-            var Lb = Replace(clInfo.PDJGLB);
+            var MC = Replace(clInfo.MC);
+            var GG = Replace(clInfo.GG);
+            var DW = Replace(clInfo.DW);
+            var Lb = Replace(clInfo.LB);
 
             var hashKeyCode = ElementFinder<TElement>.GetMcDwGgCode(MC, GG, DW, Lb);
 
