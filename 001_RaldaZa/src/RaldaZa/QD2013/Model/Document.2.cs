@@ -7,13 +7,8 @@ using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Core.Security;
 using RaldaZa.QD2013.Model.ReadWrite;
 using RaldaZa.QD2013.BLL;
-using RaldaZa.QD2013.BLL.指标模板导数变量;
 using RaldaZa.QD2013.Model.基础单价;
 using RaldaZa.QD2013.Model.Analyze;
-using RaldaZa.QD2013.BLL.安全文明;
-using RaldaZa.QD2013.BLL.工料机价格修正;
-using RaldaZa.QD2013.BLL.指标模板b;
-using RaldaZa.QD2013.BLL.FromXx;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

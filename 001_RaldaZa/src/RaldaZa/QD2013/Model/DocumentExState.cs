@@ -1,14 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013.Model;
-using RenreVex;
 using static RaldaZa.QD2013.Model.DocumentExState;
 using RaldaZa.QD2013.QDCommon;
-using Renrevex.DBHelper;
-using RaldaZa.QD2013.QDBLL;
 using System.Web.Script.Serialization;
 using System.Security.Cryptography;
-using 晨曦计价系统2013.QdModel;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -5,19 +5,13 @@ using System.Linq;
 using System.Text;
 using RaldaZa.Framework.Core;
 using DevExpress.XtraRichEdit;
-using RaldaZa.BinarySerializer.Reader;
 using RaldaZa.BinarySerializer.Infrastructure;
 using System.Runtime.CompilerServices;
 using ICSharpCode.SharpZipLib.Zip;
-using RaldaZa.ReportDesign.ObjModel;
 using System.Runtime.Serialization.Json;
 using System.Web.Script.Serialization;
 using RaldaZa.Framework.Core.Security;
-using RaldaZa.BinarySerializer.Ble;
-using RaldaZa.Framework.Core.Threads;
 using System.ServiceModel;
-using RaldaZa.ServiceContract.GLF.GXB;
-using RaldaZa.Framework.Core.PlugIn;
 
 namespace RaldaZa.QD2013.Model
 {
