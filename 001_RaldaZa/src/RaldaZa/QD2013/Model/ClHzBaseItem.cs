@@ -353,5 +353,22 @@ namespace RaldaZa.QD2013.Model
 		private double? _sqjzdj;
 
 		private double _fxcbfd;
+
+		/// <summary>
+		/// 汇总项所代表的材料：汇总项本身
+		/// </summary>
+		[System.Xml.Serialization.XmlIgnore]
+		public ClItem ClItem
+		{
+			get { return this; }
+		}
+
+		// Plain values the callers read and write; each keeps the value last set.
+		/// <summary> 价格编码 </summary>
+		public string JGBM { get; set; }
+		/// <summary> 计算标题 </summary>
+		public string JSBT { get; set; }
+		/// <summary> 控制内容（分析页面扩展的名称或规格） </summary>
+		public string CtrlContent { get; set; }
 	}
 }

@@ -416,7 +416,7 @@ namespace RaldaZa.QD2013.Model
         /// <param name="hsLb"></param>
         /// <returns></returns>
 
-        public bool IsMatch(HlHsLb hsLb)
+        public bool IsMatch(HlHsLbFilter hsLb)
         {
             // A null filter or one not built for HsLb hashing matches nothing.
             if (hsLb == null || hsLb.HashType != ClHashType.HsLb)
@@ -572,7 +572,7 @@ namespace RaldaZa.QD2013.Model
                     {
                         // The category contributes the ClType that HlHsLb derives from Lb2, not
                         // the raw LB text.
-                        HlHsLb xhsLb = new HlHsLb(this.Lb2);
+                        HlHsLbFilter xhsLb = new HlHsLbFilter(this.Lb2);
                         string sm = this.MC + this.GG + this.DW + this.PP + xhsLb.ClType + this.ZFFLSL + this.FDJ;
                         var result = Framework.Common.PathUtil.ShellPath(sm);
                         return result;
@@ -998,5 +998,48 @@ namespace RaldaZa.QD2013.Model
         public string DefaultMc { get; set; }
         public string GgOld { get; set; }
         public double Dge { get; set; }
+
+        /// <summary>
+        /// 材料信息分类；没有对应的材料信息时为 null
+        /// </summary>
+        [XmlIgnore()]
+        public ClInfoType ClInfo { get; set; }
+
+        /// <summary>
+        /// 恢复修改状态：单价回到基价，并清除全部恢复标记
+        /// </summary>
+        public void RestoreModifiedState()
+        {
+            this.DJ = this.JJ;
+            this.IsClearAll = false;
+        }
+
+        /// <summary>
+        /// 按属性名修改值：先找同名属性，没有时不区分大小写再找；没有可写的属性时不改
+        /// </summary>
+        public void UpdateValue(string name, object value)
+        {
+            var flags = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance;
+            var property = this.GetType().GetProperty(name, flags)
+                           ?? this.GetType().GetProperty(name, flags | System.Reflection.BindingFlags.IgnoreCase);
+            if (property != null && property.CanWrite)
+                property.SetValue(this, Convert.ChangeType(value, property.PropertyType), null);
+        }
+
+        /// <summary>
+        /// 在信息价库中按材料编码查找本材料
+        /// </summary>
+        public QDCommon.XXJMaterial GetXxjMat(JgFileDb db)
+        {
+            return db.GetMatInfo(this);
+        }
+
+        /// <summary>
+        /// 在设备来源信息价库中查找本材料：有材料信息编码时按该编码，否则按材料编码
+        /// </summary>
+        public QDCommon.XXJMaterial GetDeviceLyXxjMat(JgFileDb db)
+        {
+            return db.GetMatInfo(string.IsNullOrEmpty(this.CLINFOBH) ? this.BH : this.CLINFOBH);
+        }
     }
 }

@@ -20,5 +20,18 @@ namespace RaldaZa.QD2013.Model
                 index++;
             }
         }
+
+        /// <summary>
+        /// value 是否等于 values 中的某一项（按 Equals 比较）
+        /// </summary>
+        public static bool IsIn(this object value, params object[] values)
+        {
+            foreach (object item in values)
+            {
+                if (Equals(value, item))
+                    return true;
+            }
+            return false;
+        }
     }
 }

@@ -1,8 +1,4 @@
-using RaldaZa.AST;
-using RaldaZa.CxMath;
 using RaldaZa.Framework.Core;
-using RaldaZa.ObjectConvert;
-using RaldaZa.Util;
 using System;
 using System.Linq;
 using System.Xml.Serialization;

@@ -134,6 +134,12 @@ namespace RaldaZa.QD2013.Model.材料
         } 
 
 
+        // Plain values the callers read and write; each keeps the value last set.
+        /// <summary> 登记列表中当前项的序号（取自工程设置） </summary>
+        public int RegIndex { get; set; }
+        /// <summary> 登记列表（取自工程设置） </summary>
+        public List<string> RegList { get; set; }
+
         #region 快速查找的类
 
 

@@ -17,8 +17,8 @@ namespace RaldaZa.QD2013.Model.材料
 
         public HzClExtendInfosHelper(IEnumerable<ClHzBaseItem> items)
         {
-            _clMcGgDwFinder = new ElementFinder<ClHzBaseItem>(items, GetMcGgDwHashCode, item => item.TZ);
-            _clMcGgDwDjFinder = new ElementFinder<ClHzBaseItem>(items, GetMcGgDwDjHashCode, item => item.TZ);
+            _clMcGgDwFinder = new ElementFinder<ClHzBaseItem>(items, GetMcGgDwHashCode, item => item.ClItem);
+            _clMcGgDwDjFinder = new ElementFinder<ClHzBaseItem>(items, GetMcGgDwDjHashCode, item => item.ClItem);
         }
 
         /// <summary>
@@ -63,6 +63,15 @@ namespace RaldaZa.QD2013.Model.材料
             string mcggdwdjHashCode = GetMcGgDwDjHashCode(clHzItem.ClItem);
             _clMcGgDwFinder.AddElementToHashCodeDic(clHzItem, mcggdwHashCode);
             _clMcGgDwDjFinder.AddElementToHashCodeDic(clHzItem, mcggdwdjHashCode);
+        }
+
+        /// <summary>
+        /// 清空两个索引
+        /// </summary>
+        public void ClearCacheData()
+        {
+            _clMcGgDwFinder.Clear();
+            _clMcGgDwDjFinder.Clear();
         }
 
         /// <summary>

@@ -1,13 +1,11 @@
 using RaldaZa.QD2013.Model.材料;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.QDCommon.ActionBox;
 using RaldaZa.QD2013.QDCommon.Utils;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using System.Diagnostics;
 using RaldaZa.Framework.Extension;

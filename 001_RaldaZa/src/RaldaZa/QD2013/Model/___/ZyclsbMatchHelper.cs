@@ -1,7 +1,4 @@
 using RaldaZa.QD2013.Model.材料;
-using RaldaZa.QD2013.Service;
-using CxJsonData.主接口;
-using CXJSONDATA;
 using DevExpress.XtraBars;
 using System;
 using System.Collections.Generic;

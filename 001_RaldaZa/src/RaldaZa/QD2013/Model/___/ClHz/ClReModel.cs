@@ -5,12 +5,8 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using RaldaZa.QD2013.DataAccess;
-using RaldaZa.QD2013.Model.templates;
 using RaldaZa.QD2013.Model.工具类.预制构件;
 using RaldaZa.Utility;
-using RaldaZa.Utility.Model;
-using RaldaZa.Utility.WinDev.Controls;
 
 namespace RaldaZa.QD2013.Model.工具类.ClHz
 {
@@ -106,6 +102,34 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         public HLItem HlItem;
         double _gcl;
         double _clyl;
+
+        // Values copied from the HLItem when the record is made; each keeps the value last set.
+        public bool JzrgzccItem;
+        public bool SBJxItem;
+        public bool ZccjItem;
+        public string CLLXSS;
+        public string MXMph;
+        public string CLBH;
+        public string CLDW;
+        public double Sl;
+        public double ZGCBDJ;
+        public double RGJJ;
+        public double Jj;
+        public bool JlDwItem;
+        public double ZJL;
+        public double XSL;
+        public string WZ;
+        public double PSL;
+        public string CLMC;
+        public int CLXMPx;
+        public string 基价材料BigType;
+        public string 基价材料MidType;
+        public string 基价材料SmallType;
+        /// <summary> 清单标准单位（预制构件配置中按分项名称取得） </summary>
+        public string QDBZDW;
+        /// <summary> 消耗量所在的定额子目 </summary>
+        [NonSerialized]
+        public DeItem DeItem;
 
         public HLRec(HLItem hlItem, double clyl, string name = null)
         {

@@ -62,6 +62,16 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
             get { return _existedSbHzItems; }
         }
         /// <summary>
+        /// 子元素下标所在的列表（Element.GetElementListIndex 取下标的列表）
+        /// </summary>
+        [XmlIgnore]
+        public IElementList ElementList { get; set; }
+        /// <summary>
+        /// 下标编制器
+        /// </summary>
+        [XmlIgnore]
+        public SbItemListIndex IndexObj { get; set; }
+        /// <summary>
         /// 是否已经装载
         /// </summary>
         private bool Load { get; set; }
@@ -93,7 +103,7 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
                 // A repeat is not appended. The already-listed item is added to the new item's
                 // Parent instead, which therefore must be set.
                 SbItem item2 = (SbItem)_existedSbHzItems[hashCode];
-                vItem.Parent.Add(item2);
+                vItem.Parent.Childs.Add(item2);
             }
         }
         /// <summary>
@@ -127,6 +137,20 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
         {
             this.Load = b;
             this.ClearInvalidData();
+        }
+    }
+
+    /// <summary>
+    /// 指标列表的下标编制器：指标的下标即其在列表中的位置
+    /// </summary>
+    public class SbItemListIndex
+    {
+        /// <summary> 编制下标的指标列表 </summary>
+        public SbItemList List { get; private set; }
+
+        public SbItemListIndex(SbItemList list)
+        {
+            List = list;
         }
     }
 }

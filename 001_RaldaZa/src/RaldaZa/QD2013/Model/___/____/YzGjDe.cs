@@ -37,5 +37,9 @@ namespace RaldaZa.QD2013.Model.工具类.预制构件
         // Plain values the callers read and write; each keeps the value last set.
         public int GJ { get; set; }
         public int YZ { get; set; }
+        /// <summary> 预制构件定额所在的定额子目 </summary>
+        public DeItem ParentItem { get; set; }
+        /// <summary> 清单下对应的定额项 </summary>
+        public XmItem QdDeItem { get; set; }
     }
 }

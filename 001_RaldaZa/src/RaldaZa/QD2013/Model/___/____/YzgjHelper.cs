@@ -77,7 +77,7 @@ namespace RaldaZa.QD2013.Model.工具类.预制构件
         public static List<YzGjDe> GetNotSameGjDe(XmItem xmItem)
         {
             // With no DeItems every entry is returned, since All is true on an empty sequence.
-            return YzGjDes.Where(x => xmItem.DeItems.All(xmItemDeItem => xmItemDeItem.BH != x.Code)).ToList();
+            return YzGjDes.Where(x => xmItem.DeItems.All(xmItemDeItem => xmItemDeItem.BH != x.DeBh)).ToList();
         }
 
         public static bool MatchGjDe(string bh)

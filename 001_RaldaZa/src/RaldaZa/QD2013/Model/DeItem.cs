@@ -1,0 +1,24 @@
+using System;
+using System.Xml.Serialization;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// 定额子目：清单项目下的定额项
+    /// </summary>
+    [Serializable]
+    public class DeItem : XmItem
+    {
+        /// <summary> 定额编号 </summary>
+        [XmlIgnore]
+        public string DEBH { get { return this.BH; } }
+        /// <summary> 定额名称 </summary>
+        [XmlIgnore]
+        public string DEMC { get { return this.MC; } }
+        /// <summary> 定额单位 </summary>
+        [XmlIgnore]
+        public string DEDW { get { return this.DW; } }
+        /// <summary> 定额在清单中的排序号 </summary>
+        public int XMPx { get; set; }
+    }
+}
