@@ -187,40 +187,5 @@ namespace RaldaZa.QD2013.QDCommon.Utils
 
             return (float)ZjCommonUtils.LevenshteinDistancePercent(str1, str2);
         }
-
-        /// <summary>
-        /// 按材料求编码的查找函数；按元素建索引时先取元素所代表的材料
-        /// </summary>
-        readonly Func<ClItem, string> _clHashFunc = null;
-
-        /// <summary>
-        /// 以 items 建立索引：元素的编码为 hashFunc(toClItem(元素))
-        /// </summary>
-        public ElementFinder(IEnumerable<TElement> items, Func<ClItem, string> hashFunc, Func<TElement, ClItem> toClItem)
-            : this(item => hashFunc(toClItem(item)))
-        {
-            _clHashFunc = hashFunc;
-            foreach (var item in items)
-            {
-                _cache[_hashFunc(item)] = item;
-            }
-        }
-
-        /// <summary>
-        /// 查找编码与 clInfo 相同的元素；没有时为默认值
-        /// </summary>
-        public TElement FinElementByHashCode(ClItem clInfo)
-        {
-            TElement element;
-            return _cache.TryGetValue(_clHashFunc(clInfo), out element) ? element : default(TElement);
-        }
-
-        /// <summary>
-        /// 以给定编码加入元素；同编码的元素被替换
-        /// </summary>
-        public void AddElementToHashCodeDic(TElement element, string hashCode)
-        {
-            _cache[hashCode] = element;
-        }
     }
 }
