@@ -4,11 +4,16 @@ using System.Xml.Serialization;
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>
-    /// 定额子目：清单项目下的定额项
+    /// 定额子目：清单项目下的定额项（定额编号为 XmItem.DeBh）。也随存储值保存（XmValueStoreInfo.Des）。
     /// </summary>
     [Serializable]
     public class DeItem : XmItem
     {
+        /// <summary>
+        /// 数量
+        /// </summary>
+        public double Sl { get; set; }
+
         /// <summary> 定额编号 </summary>
         [XmlIgnore]
         public string DEBH { get { return this.BH; } }
