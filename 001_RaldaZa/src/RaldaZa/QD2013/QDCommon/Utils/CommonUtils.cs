@@ -153,6 +153,7 @@ namespace RaldaZa.QD2013.QDCommon.Utils
         public virtual void Clear()
         {
             this._cache.Clear();
+            this._hashCodeDic.Clear();
         }
 
         public TElement FinItem(string hashcode)
