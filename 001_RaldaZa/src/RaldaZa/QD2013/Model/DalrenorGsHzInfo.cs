@@ -753,5 +753,46 @@ namespace RaldaZa.QD2013.Model
         public bool IsLive { get; set; }
         public string RDB_DW { get; set; }
         public double RDB_JE { get; set; }
+
+        /// <summary>
+        /// 地区费用设置 (region settings of the estimate summary)
+        /// </summary>
+        public DalrenorGsHzRegion Region { get; set; } = new DalrenorGsHzRegion();
+
+        /// <summary>
+        /// After the document changed, a finished summary is marked as changed and not calculated,
+        /// so the next save groups and computes it again (the same reset BeforeCalc does).
+        /// </summary>
+        public void ResetGroup()
+        {
+            if (this.Calced == true)
+            {
+                this.SetIsChange(true);
+                this.Calced = false;
+            }
+        }
+
+        /// <summary>
+        /// Reloads every fee item's resources from the changed document's fee data (as BeforeCalc
+        /// does for a full save).
+        /// </summary>
+        public void TransformFromFy(Document doc)
+        {
+            if (doc == null || this.FyItems == null)
+                return;
+            this.BeforeCalc(false);
+        }
+    }
+
+    /// <summary>
+    /// 地区费用设置 of an estimate summary.
+    /// </summary>
+    [Serializable]
+    public class DalrenorGsHzRegion
+    {
+        /// <summary>
+        /// 设计费比例 (0: no design fee is taken)
+        /// </summary>
+        public double 设计费比例 { get; set; }
     }
 }

@@ -192,5 +192,11 @@ namespace RaldaZa.QD2013.Model
 
         // Plain values the callers read and write; each keeps the value last set.
         public string JFBL { get; set; }
+
+        /// <summary>
+        /// 费用表索引: the SY of the fee table this quota fee table belongs to.
+        /// </summary>
+        [XmlAttribute()]
+        public long SY { get; set; }
     }
 }

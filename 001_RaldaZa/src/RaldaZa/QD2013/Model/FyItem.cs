@@ -899,5 +899,55 @@ namespace RaldaZa.QD2013.Model
             }
             FyItems.ForEach(item => item.RefreshZjcsOrder());
         }
+
+        /// <summary>
+        /// 费用类别编码 (the fee category code, e.g. "1" or "1,2,3")
+        /// </summary>
+        public string Lbbm { get; set; }
+
+        /// <summary>
+        /// 费用类别 (the fee category name)
+        /// </summary>
+        public string Lb { get; set; }
+
+        /// <summary>
+        /// 是否允许修改费率
+        /// </summary>
+        public bool AllowModify { get; set; }
+
+        /// <summary>
+        /// 费率下限
+        /// </summary>
+        public double MinValue { get; set; }
+
+        /// <summary>
+        /// 费率上限
+        /// </summary>
+        public double MaxValue { get; set; }
+
+        /// <summary>
+        /// 计算基础 (the base expression the fee is computed from)
+        /// </summary>
+        public string Jsjc { get; set; }
+
+        /// <summary>
+        /// 计算基础的计算式
+        /// </summary>
+        public string Jsjg { get; set; }
+
+        /// <summary>
+        /// 指定合计: the amount summed up from the child catalogs' items of the same BL.
+        /// </summary>
+        public double ZDHJ { get; set; }
+
+        /// <summary>
+        /// 费用下的工程项 (elements this fee item covers)
+        /// </summary>
+        public List<Element> GcItems { get; } = new List<Element>();
+
+        /// <summary>
+        /// 费用下显示的工程项
+        /// </summary>
+        public List<Element> XsGcItems { get; } = new List<Element>();
     }
 }

@@ -430,5 +430,78 @@ namespace RaldaZa.QD2013.Model
         {
             return FyItems.FindByBl(bl);
         }
+
+        /// <summary>
+        /// 费用表索引 (the index FindMbsyx looks tables up by)
+        /// </summary>
+        public long SY { get; set; }
+
+        /// <summary>
+        /// 直接费 (the table's direct cost, read as the control-price base value)
+        /// </summary>
+        public double ZJF { get; set; }
+
+        /// <summary>
+        /// 分析值存储 (analysis values of a quota fee table; null when none are kept)
+        /// </summary>
+        [XmlIgnore]
+        public IBaseStoreInfo StoreAnalzeValue { get; set; }
+
+        /// <summary>
+        /// Hands every fee item, parents before their children, to the action. When the action
+        /// returns false the item's own children are not visited. isLoop is passed on as in
+        /// ForEachFyItems: false takes only the first of the items sharing a BH.
+        /// </summary>
+        public void ForEachItem(Func<FyItem, bool> action, bool isLoop = true)
+        {
+            void visit(FyList list)
+            {
+                list.ForEachFyItems(item =>
+                {
+                    if (action(item) && item.FyItems.Count > 0)
+                        visit(item.FyItems);
+                }, isLoop);
+            }
+            visit(FyItems);
+        }
+
+        /// <summary>
+        /// Copies the template fields and a copy of every fee item of source into this table;
+        /// the items this table held before are dropped.
+        /// </summary>
+        public void LoadFrom(FyTable source)
+        {
+            Ver = source.Ver;
+            MBID = source.MBID;
+            ZMbId = source.ZMbId;
+            MBMC = source.MBMC;
+            FeeType = source.FeeType;
+            FyType = source.FyType;
+            CalcBase = source.CalcBase;
+            FyItems = new FyList(this);
+            foreach (var item in source.FyItems)
+                FyItems.Add(item.Clone2<FyItem>());
+        }
+
+        /// <summary>
+        /// Undoes the quota fee taking (定额取费) on this table: the custom labour, material and
+        /// machine fee flags are cleared.
+        /// </summary>
+        public void ResetCustomDlqfFy()
+        {
+            HasCustomClFy = false;
+            HasCustomJxFy = false;
+            HasCustomRgFy = false;
+        }
+
+        /// <summary>
+        /// Cancels the quota fee taking of this table (see ResetCustomDlqfFy) and marks it for
+        /// recalculation.
+        /// </summary>
+        public void FreeFyDeTable()
+        {
+            ResetCustomDlqfFy();
+            SetNotCalced();
+        }
     }
 }
