@@ -108,6 +108,7 @@ namespace RaldaZa.QD2013.Model
         材料列表 = 303,
         细项 = 304,
         补子目 = 305,
+        Fy = 306,
     }
 
     /// <summary>

@@ -9,6 +9,14 @@ namespace RaldaZa.Framework.Extension
     public static class EnumExtension
     {
         /// <summary>
+        /// 判断枚举值是否为所列值之一
+        /// </summary>
+        public static bool In<T>(this T value, params T[] values) where T : struct, Enum
+        {
+            return Array.IndexOf(values, value) >= 0;
+        }
+
+        /// <summary>
         /// 获取描述信息
         /// </summary>
         /// <param name="enumName"></param>

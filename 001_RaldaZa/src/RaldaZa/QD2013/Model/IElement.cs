@@ -197,6 +197,7 @@ namespace RaldaZa.QD2013.Model
         TyClXm = 17,
         TyJxXm = 18,
         TyRgXm = 19,
+        ConstructHj = 20,
     }
 
     /// <summary>

@@ -6,11 +6,7 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Extension;
-using RaldaZa.QD2013.Extend;
-using RaldaZa.QD2013.Define;
-using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.Model.预制构件;
-using RaldaZa.QD2013.Projects;
 using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
@@ -899,6 +895,15 @@ namespace RaldaZa.QD2013.Model
             
         }
 
+        /// <summary>
+        /// 综合单价费用表带有企业分析用的值存储
+        /// </summary>
+        [XmlIgnore]
+        public bool HasAnalzeStoreInfo
+        {
+            get { return ZhdjFy != null && ZhdjFy.StoreAnalzeValue != null; }
+        }
+
         //界面显示使用的类型
         public override string GetTypeNote()
         {
@@ -1278,21 +1283,35 @@ namespace RaldaZa.QD2013.Model
             return base.GetExtPropValue(name, ref value);
         }
 
+        /// <summary>
+        /// 扩展属性取费用：按名称取本项目的费用（GetFyByBl）；value 只在取到时改变。
+        /// </summary>
+        public bool GetExtPropYlValue(string name, ref object value)
+        {
+            var fy = 0.0d;
+            if (!GetFyByBl(name, ref fy))
+            {
+                return false;
+            }
+            value = fy;
+            return true;
+        }
+
         public AnalzeElementType GetAnalzeElementType()
         {
-            if (ElementType == DEnum.ElementType.Xm && XmType == XmElementType.Normal)
+            if (ElementType == ElementType.Xm && XmType == XmElementType.Normal)
             {
                 return AnalzeElementType.XmItem;
             }
-            else if (ElementType == DEnum.ElementType.Fy && XmType == DEnum.XmElementType.ConstructFy)
+            else if (ElementType == ElementType.Fy && XmType == XmElementType.ConstructFy)
             {
                 return AnalzeElementType.ConstructFy;
             }
-            else if (ElementType == DEnum.ElementType.Fy && XmType == DEnum.XmElementType.ConstructHj)
+            else if (ElementType == ElementType.Fy && XmType == XmElementType.ConstructHj)
             {
                 return AnalzeElementType.ConstructHj;
             }
-            else if (ElementType == DEnum.ElementType.Xm && XmType == DEnum.XmElementType.ExpendXm)
+            else if (ElementType == ElementType.Xm && XmType == XmElementType.ExpendXm)
             {
                 return AnalzeElementType.ExpendXm;
             }
@@ -3193,6 +3212,58 @@ namespace RaldaZa.QD2013.Model
         public double ZhjeTran(double value)
         {
             return ZHJE * value;
+        }
+
+        /// <summary>
+        /// 计算方式：是否只取抽取的（特殊材料的）人材机价格。
+        /// </summary>
+        private enum CalcTypeEnum
+        {
+            /// <summary>
+            /// 按组价后的人材机价格计算（未设特殊计算方式）
+            /// </summary>
+            Normal,
+            Jsjsxmgs,
+            CalcWithOutSpecial,
+            CalcWithSpecial,
+        }
+
+        /// <summary>
+        /// 清单项目计算共用的状态：特殊材料类别名称、当前计算方式、最近计算的顶层项目。
+        /// </summary>
+        private static class Common
+        {
+            /// <summary>
+            /// 特殊材料（HLItem.SpecialHljslb）的类别名称
+            /// </summary>
+            public static class SpecialCl
+            {
+                public const string 计时汇总材料信息 = "计时汇总材料信息";
+                public const string 其他材料费 = "其他材料费";
+                public const string 费用汇总材料信息 = "费用汇总材料信息";
+                public const string 甲供材料费 = "甲供材料费";
+                public const string 其他机械费 = "其他机械费";
+                public const string 其他人工费 = "其他人工费";
+                public const string 甲供机械费 = "甲供机械费";
+                public const string 用户自定义材料 = "用户自定义材料";
+                public const string 中心站材料 = "中心站材料";
+                public const string 中心站机械 = "中心站机械";
+                public const string 投标设备 = "投标设备";
+                public const string 除税人材机含量 = "除税人材机含量";
+                public const string 其他材料费lb = "其他材料费lb";
+                public const string 其他人工费lhz = "其他人工费lhz";
+                public const string 其他机械费lb = "其他机械费lb";
+            }
+
+            /// <summary>
+            /// 当前计算方式；未设时为 Normal（使用组价后的人材机价格）。
+            /// </summary>
+            public static CalcTypeEnum CalcType { get; set; }
+
+            /// <summary>
+            /// 最近一次计算的顶层项目；费用类别改变后置空，下次重新计算。
+            /// </summary>
+            public static XmItem LastCalcTopXm { get; set; }
         }
     }
 
