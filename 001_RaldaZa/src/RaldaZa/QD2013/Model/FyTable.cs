@@ -430,11 +430,5 @@ namespace RaldaZa.QD2013.Model
         {
             return FyItems.FindByBl(bl);
         }
-
-        /// <summary>
-        /// 企业分析用的值存储；为空时使用项目的工程量存储（XmItem.ForEachStoreInfo）。
-        /// </summary>
-        [XmlIgnore]
-        public XmValueStoreInfo StoreAnalzeValue { get; set; }
     }
 }
