@@ -496,7 +496,7 @@ namespace RaldaZa.QD2013.Model
             #region
             // Items nested under each item are always reset. isEachXmItems only decides whether
             // child catalogs are included.
-            this.ForEachXmItems(xm => xm.SetValueWhenCalced(false), true, isEachXmItems);
+            this.ForEachXmItems(xm => xm.Calced = false, true, isEachXmItems);
             #endregion
         }
         /// <summary>
@@ -514,7 +514,7 @@ namespace RaldaZa.QD2013.Model
                 if (xm.Calced)
                     mementos.Add(xm.SetCalcedFalse());
             }, true, true);
-            return mementos.StartGroup();
+            return new MementoGroup(mementos);
             #endregion
         }
         /// <summary>
@@ -885,7 +885,7 @@ namespace RaldaZa.QD2013.Model
                 }
             }
 
-            this.FyTables.ForEachFyItems(p =>
+            this.FyTables.ForEach(table => table.ForEachFyItems(p =>
                {
                    if (p.FlOnUse != null)
                    {
@@ -895,7 +895,7 @@ namespace RaldaZa.QD2013.Model
                            return;
                        p.FlOnUse.Init();
                    }
-               });
+               }));
             #endregion
         }
         /// <summary>
@@ -951,7 +951,7 @@ namespace RaldaZa.QD2013.Model
             switch (type)
             {
                 case FyListType.ItemFy:
-                    return this.FyTables.FirstOrDefault(p => p.FyType == FyTableType.Mbfy);
+                    return this.FyTables.FirstOrDefault(p => p.FyType == FyTableType.Mbfy)?.FyItems;
                 case FyListType.ItemHl:
                     return this.FyTables.FirstOrDefault(p => p.SynTypeEnum == FeesType.HL);
                 case FyListType.MbfyHl:
@@ -972,7 +972,7 @@ namespace RaldaZa.QD2013.Model
         public virtual FyList GetFyItems(FyTableType type)
         {
             #region
-            return this.FyTables.FirstOrDefault(p => p.FyType == type);
+            return this.FyTables.FirstOrDefault(p => p.FyType == type)?.FyItems;
             #endregion
         }
 
@@ -1145,6 +1145,16 @@ namespace RaldaZa.QD2013.Model
         public T NewItem<T>() where T : GcCatalog
         {
             return NewGcCatalog<T>(0);
+        }
+
+        /// <summary>
+        /// A new catalog of type T whose Ident is the base index given.
+        /// </summary>
+        private static T NewGcCatalog<T>(long baseIndex) where T : GcCatalog
+        {
+            var catalog = Activator.CreateInstance<T>();
+            catalog.SetIdByBaseIndex(baseIndex);
+            return catalog;
         }
 
         public virtual Type GetItemType()
@@ -1531,7 +1541,7 @@ namespace RaldaZa.QD2013.Model
             var set = new List<string>();
             // Requires a Mbfy table. Codes are distinct and kept in first-seen order.
             var decData = this.FyTables.First(p => p.FyType == FyTableType.Mbfy);
-            decData.ForEachItems(p =>
+            decData.ForEachFyItems(p =>
             {
                 if (p.QyglfSet != null)
                 {
@@ -1561,8 +1571,8 @@ namespace RaldaZa.QD2013.Model
         public void FyHz(FyTableType type, bool isClear = true)
         {
             #region
-            // A list that is not a FyTable, or a missing one, makes this do nothing.
-            this.FyHz(this.GetFyItems(type) as FyTable, isClear);
+            // A missing table of that type makes this do nothing.
+            this.FyHz(this.FyTables.FirstOrDefault(p => p.FyType == type), isClear);
             #endregion
         }
 
@@ -1952,7 +1962,7 @@ namespace RaldaZa.QD2013.Model
                     if (hls != null)
                     {
                         #region 处理XM刷新处理
-                        hls.ForEachItems(hl => hl.Calced = false);
+                        hls.ForEach(hl => hl.Calced = false);
                         #endregion
                     }
                 }
