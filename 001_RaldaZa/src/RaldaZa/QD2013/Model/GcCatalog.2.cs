@@ -496,7 +496,7 @@ namespace RaldaZa.QD2013.Model
             #region
             // Items nested under each item are always reset. isEachXmItems only decides whether
             // child catalogs are included.
-            this.ForEachXmItems(xm => xm.SetValueWhenCalced(false), true, isEachXmItems);
+            this.ForEachXmItems(xm => xm.Calced = false, true, isEachXmItems);
             #endregion
         }
         /// <summary>
@@ -514,7 +514,7 @@ namespace RaldaZa.QD2013.Model
                 if (xm.Calced)
                     mementos.Add(xm.SetCalcedFalse());
             }, true, true);
-            return mementos.StartGroup();
+            return new MementoGroup(mementos);
             #endregion
         }
         /// <summary>
@@ -885,7 +885,7 @@ namespace RaldaZa.QD2013.Model
                 }
             }
 
-            this.FyTables.ForEachFyItems(p =>
+            this.FyTables.ForEach(table => table.ForEachFyItems(p =>
                {
                    if (p.FlOnUse != null)
                    {
@@ -895,7 +895,7 @@ namespace RaldaZa.QD2013.Model
                            return;
                        p.FlOnUse.Init();
                    }
-               });
+               }));
             #endregion
         }
         /// <summary>
@@ -951,7 +951,7 @@ namespace RaldaZa.QD2013.Model
             switch (type)
             {
                 case FyListType.ItemFy:
-                    return this.FyTables.FirstOrDefault(p => p.FyType == FyTableType.Mbfy);
+                    return this.FyTables.FirstOrDefault(p => p.FyType == FyTableType.Mbfy)?.FyItems;
                 case FyListType.ItemHl:
                     return this.FyTables.FirstOrDefault(p => p.SynTypeEnum == FeesType.HL);
                 case FyListType.MbfyHl:
@@ -972,7 +972,7 @@ namespace RaldaZa.QD2013.Model
         public virtual FyList GetFyItems(FyTableType type)
         {
             #region
-            return this.FyTables.FirstOrDefault(p => p.FyType == type);
+            return this.FyTables.FirstOrDefault(p => p.FyType == type)?.FyItems;
             #endregion
         }
 
@@ -1145,6 +1145,16 @@ namespace RaldaZa.QD2013.Model
         public T NewItem<T>() where T : GcCatalog
         {
             return NewGcCatalog<T>(0);
+        }
+
+        /// <summary>
+        /// A new catalog of type T whose Ident is the base index given.
+        /// </summary>
+        private static T NewGcCatalog<T>(long baseIndex) where T : GcCatalog
+        {
+            var catalog = Activator.CreateInstance<T>();
+            catalog.SetIdByBaseIndex(baseIndex);
+            return catalog;
         }
 
         public virtual Type GetItemType()
@@ -1531,7 +1541,7 @@ namespace RaldaZa.QD2013.Model
             var set = new List<string>();
             // Requires a Mbfy table. Codes are distinct and kept in first-seen order.
             var decData = this.FyTables.First(p => p.FyType == FyTableType.Mbfy);
-            decData.ForEachItems(p =>
+            decData.ForEachFyItems(p =>
             {
                 if (p.QyglfSet != null)
                 {
@@ -1561,8 +1571,8 @@ namespace RaldaZa.QD2013.Model
         public void FyHz(FyTableType type, bool isClear = true)
         {
             #region
-            // A list that is not a FyTable, or a missing one, makes this do nothing.
-            this.FyHz(this.GetFyItems(type) as FyTable, isClear);
+            // A missing table of that type makes this do nothing.
+            this.FyHz(this.FyTables.FirstOrDefault(p => p.FyType == type), isClear);
             #endregion
         }
 
@@ -1952,7 +1962,7 @@ namespace RaldaZa.QD2013.Model
                     if (hls != null)
                     {
                         #region 处理XM刷新处理
-                        hls.ForEachItems(hl => hl.Calced = false);
+                        hls.ForEach(hl => hl.Calced = false);
                         #endregion
                     }
                 }
@@ -2244,5 +2254,87 @@ namespace RaldaZa.QD2013.Model
         public string ItemCode { get; set; }
         public string Selector { get; set; }
         public int TwoX { get; set; }
+
+        // Amounts of the catalog that DalrenorGsFyItem copies into its fee row (same names as the
+        // FyItem fields they fill); each keeps the value last set.
+        public double XB { get; set; }
+        public double JEBHS { get; set; }
+        public double SJ { get; set; }
+        public double ZZJSF { get; set; }
+        public double SES { get; set; }
+
+        /// <summary>
+        /// Calculation kind of the catalog as an int (compared with CalcItemType values).
+        /// </summary>
+        public int GCType { get; set; }
+
+        /// <summary>
+        /// Every item of this catalog and its child catalogs, nested items included.
+        /// </summary>
+        public List<XmItem> SGetXmData()
+        {
+            return this.GetXmItems(true, true);
+        }
+
+        /// <summary>
+        /// Every item of this catalog and its child catalogs in tree order: catalogs depth first,
+        /// each item before the items nested under it.
+        /// </summary>
+        [XmlIgnore]
+        public IEnumerable<XmItem> AllSortedXmData
+        {
+            get
+            {
+                List<XmItem> list = new List<XmItem>();
+                this.ForEachCatalogs<GcCatalog>(catalog =>
+                {
+                    if (catalog.XmItems != null)
+                        catalog.XmItems.ForEachElements(xm => list.Add(xm), true);
+                }, true, false);
+                return list;
+            }
+        }
+
+        /// <summary>
+        /// Takes the item out of the list that holds it.
+        /// </summary>
+        public void DeleteOneData(XmItem xm)
+        {
+            IElementList list = xm.OwnerAsElementList();
+            if (list != null)
+                list.Remove(xm);
+        }
+
+        /// <summary>
+        /// Puts xm into the list that holds after, right behind it.
+        /// </summary>
+        public void InsertGcDataAfter(XmItem xm, XmItem after)
+        {
+            IElementList list = after.OwnerAsElementList();
+            list.Insert(list.IndexOf(after) + 1, xm);
+        }
+
+        /// <summary>
+        /// Adds xm at the end of this catalog's items.
+        /// </summary>
+        public void InsertGcData(XmItem xm)
+        {
+            this.XmItems.Add(xm);
+        }
+
+        /// <summary>
+        /// The top-level items of this catalog and its child catalogs; the items nested under
+        /// each one are reached through it.
+        /// </summary>
+        [XmlIgnore]
+        public List<XmItem> JgshItems
+        {
+            get { return this.GetXmItems(false, true); }
+        }
+
+        /// <summary>
+        /// Numbering settings of the catalog (codes QdBmHelper skips).
+        /// </summary>
+        public GcCatalogSetting Setting { get; set; } = new GcCatalogSetting();
     }
 }
