@@ -113,6 +113,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         Sp = 306,
         Spmx = 307,
+        Fy = 308,
     }
 
     /// <summary>
