@@ -2214,6 +2214,48 @@ namespace RaldaZa.QD2013.Model {
             }
         }
 
+        /// <summary>
+        /// Whether the line has been calculated since it last changed; the document's calc-state
+        /// walk sets it.
+        /// </summary>
+        [XmlIgnore]
+        public bool Calced { get; set; }
+
+        public override void InternalSetCalcState(bool calced)
+        {
+            Calced = calced;
+        }
+
+        /// <summary>
+        /// 自定义单价: null when not said, counted as custom.
+        /// </summary>
+        public bool? IfCustomDJ { get; set; }
+
+        /// <summary>
+        /// The unit price in the kind asked (Custom: DJ as set).
+        /// </summary>
+        public double GetDJ(DEnum.DeConstType type)
+        {
+            return DJ;
+        }
+
+        /// <summary>
+        /// The total quantity in the kind asked (Custom: the actual quantity YSSL).
+        /// </summary>
+        public double GetHjSl(DEnum.DeConstType type)
+        {
+            return YSSL;
+        }
+
+        /// <summary>
+        /// 损后量: the actual quantity with the loss rate SH (in percent) added.
+        /// </summary>
+        [XmlIgnore]
+        public double ZcRiskSl
+        {
+            get { return YSSL * (1 + SH / 100); }
+        }
+
         #region 换算记录
 
         DeHsLogList _deHsLogs;
