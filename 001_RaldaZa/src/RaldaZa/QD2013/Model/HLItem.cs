@@ -1822,8 +1822,10 @@ namespace RaldaZa.QD2013.Model {
         public List<HlScopeValue> WithJshzDataFy { get; set; } = new List<HlScopeValue>();
 
         /// <summary>
-        /// 执行范围: the fee amounts this item is set to carry on its own, by fee code
+        /// 执行范围: the fee amounts this item is set to carry on its own, by fee code (not saved
+        /// with the document: the document's serializer takes lists, not dictionaries)
         /// </summary>
+        [XmlIgnore]
         public HlScope ZxScope { get; set; } = new HlScope();
 
         /// <summary>

@@ -19,6 +19,15 @@ namespace RaldaZa.QD2013.Model
     [Serializable]
     public class HlScope : Dictionary<string, double>
     {
+        public HlScope()
+        {
+        }
+
+        protected HlScope(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+            : base(info, context)
+        {
+        }
+
         public void Set(string key, double value)
         {
             this[key] = value;
