@@ -124,5 +124,17 @@ namespace RaldaZa.QD2013.Model
         public string Fw { get; set; }
         public string Jdgs { get; set; }
         public string ZJNodeName { get; set; }
+
+        [NonSerialized]
+        private Dqgl _dqgl;
+
+        /// <summary>
+        /// 本单位工程的地区价格（设备储备价与市场信息价），第一次读取时建立
+        /// </summary>
+        [XmlIgnore]
+        public Dqgl Dqgl
+        {
+            get { return _dqgl ?? (_dqgl = new Dqgl()); }
+        }
     }
 }

@@ -3194,6 +3194,20 @@ namespace RaldaZa.QD2013.Model
         {
             return ZHJE * value;
         }
+
+        /// <summary>
+        /// 本项目下的定额子目（子项目中的 DeItem，按顺序）；没有子项目时为空列表
+        /// </summary>
+        [XmlIgnore]
+        public List<DeItem> DeItems
+        {
+            get { return XmItems == null ? new List<DeItem>() : XmItems.OfType<DeItem>().ToList(); }
+        }
+
+        /// <summary>
+        /// 专业类别（取费类别规则按它分组）
+        /// </summary>
+        public string zylb { get; set; }
     }
 
 

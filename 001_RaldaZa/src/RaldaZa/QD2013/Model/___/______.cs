@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013.Model.工具类.ClHz;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model.工具类
 {
@@ -83,7 +84,7 @@ namespace RaldaZa.QD2013.Model.工具类
             if (MatchedDwgc.Dqgl.SbJiaDic.TryGetValue(DwZyClSbItem.BH, out sbList))
             {
                 // All prices listed for the code are shown joined by ";" inside 【】.
-                return $"【{sbList.Select(x => x.GetResult()).Join(";")}】";
+                return $"【{sbList.Select(x => x.GetResult()).JoinAsString(";")}】";
             }
 
             return "";

@@ -99,4 +99,13 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         /// <summary>基础过滤条件在 HzFilter 字典中的键</summary>
         public const string BaseFilterKey = "BaseFilter";
     }
+
+    /// <summary>
+    /// 材料汇总的常量
+    /// </summary>
+    public static class CLConst
+    {
+        /// <summary>默认排序时每一行共用的排序值</summary>
+        public const int DEFAULT_ORDERBASE = 0;
+    }
 }

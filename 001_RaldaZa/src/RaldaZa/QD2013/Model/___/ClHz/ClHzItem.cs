@@ -193,6 +193,13 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         public double USERPRICE_LAST_SGGF { get; set; }
         public double USERPRICE_LAST_ZCF { get; set; }
 
+        /// <summary> 材料所在定额子目的特征；没有定额时为 null（排序时排在最前） </summary>
+        public string DeTZ { get; set; }
+        /// <summary> 材料所在的定额子目（按定额排序时取其排序号） </summary>
+        public DeItem DeItem { get; set; }
+        /// <summary> 本行所属的汇总项（不按定额排序时比较其材料） </summary>
+        public ClHzBaseItem ClHzModel { get; set; }
+
         /// <summary>
         /// 供应方式（以整数文本存入 GYFS）
         /// </summary>

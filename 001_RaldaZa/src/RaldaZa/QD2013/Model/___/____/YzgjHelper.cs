@@ -17,7 +17,7 @@ namespace RaldaZa.QD2013.Model.工具类.预制构件
         }
 
         /// <summary>
-        /// Outer keys match a quota's XMMC; inner keys match both its BH and its XMTZ.
+        /// Outer keys match a quota's Xmmc; inner keys match both its BH and its Tz.
         /// </summary>
         public static Dictionary<string, Dictionary<string, YzGjDe>> Dezc { get { return _Dezc ?? (_Dezc = new Dictionary<string, Dictionary<string, YzGjDe>>()); } }
         public static Dictionary<string, string> _Qdzc;
@@ -60,13 +60,13 @@ namespace RaldaZa.QD2013.Model.工具类.预制构件
 
         public static List<YzGjDe> GetSameGjDe(XmItem xmItem)
         {
-            // Keeps quotas with a configured BH and XMMC. Without an XMTZ entry, a new YzGjDe
+            // Keeps quotas with a configured BH and Xmmc. Without a Tz entry, a new YzGjDe
             // wraps the quota, and the quota's Parent must be a DeItem or the cast throws.
             return xmItem.DeItems.Where(x => MatchGjDe(x.BH))
-                .Where(x => Dezc.ContainsKey(x.XMMC))
+                .Where(x => Dezc.ContainsKey(x.Xmmc))
                 .Select(
-                    deItem => Dezc[deItem.XMMC].ContainsKey(deItem.XMTZ)
-                        ? Dezc[deItem.XMMC][deItem.XMTZ]
+                    deItem => Dezc[deItem.Xmmc].ContainsKey(deItem.Tz)
+                        ? Dezc[deItem.Xmmc][deItem.Tz]
                         : new YzGjDe
                         {
                             ParentItem = (DeItem)deItem.Parent,
