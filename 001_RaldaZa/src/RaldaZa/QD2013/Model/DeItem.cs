@@ -25,5 +25,16 @@ namespace RaldaZa.QD2013.Model
         public string DEDW { get { return this.DW; } }
         /// <summary> 定额在清单中的排序号 </summary>
         public int XMPx { get; set; }
+        /// <summary> 标准人工的汇总方式 </summary>
+        public BzrgType BZRGTYPE { get; set; }
+    }
+
+    /// <summary>
+    /// 定额标准人工的汇总方式
+    /// </summary>
+    public enum BzrgType
+    {
+        正常,
+        仅作为人工工日汇总,
     }
 }

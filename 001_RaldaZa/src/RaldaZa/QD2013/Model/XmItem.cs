@@ -3208,6 +3208,14 @@ namespace RaldaZa.QD2013.Model
         /// 专业类别（取费类别规则按它分组）
         /// </summary>
         public string zylb { get; set; }
+
+        // Plain values the callers read and write; each keeps the value last set.
+        /// <summary> 清单的材料信息页 </summary>
+        [XmlIgnore]
+        public object Clxx { get; set; }
+        /// <summary> 扩展数据（如工程量系数） </summary>
+        [XmlIgnore]
+        public object Extend { get; set; }
     }
 
 

@@ -452,7 +452,7 @@ namespace RaldaZa.QD2013.Model
             {
                 // Only a positive DJ counts as priced loss. A DJ of exactly 0 goes to STWLL, and a
                 // negative DJ yields 0 in both.
-                return DJ > 0 ? ShAssitMaterialSlCount : 0;
+                return DJ > 0 ? SLWLL : 0;
             }
         }
 
@@ -463,7 +463,7 @@ namespace RaldaZa.QD2013.Model
         {
             get
             {
-                return DJ == 0 ? ShAssitMaterialSlCount : 0;
+                return DJ == 0 ? SLWLL : 0;
             }
         }
 
@@ -591,7 +591,7 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public double GetZcDj()
         {
-            return ZCDJ;
+            return DJ;
         }
         /// <summary>
         /// 得到相应子目的定值
@@ -762,5 +762,51 @@ namespace RaldaZa.QD2013.Model
         public string StampCode { get; set; }
         public string XmName { get; set; }
         public long BkID { get; set; }
+
+        /// <summary>
+        /// 措施项目中的排序类别
+        /// </summary>
+        public ZpsClSortType SortOfCsxm { get; set; }
+
+        /// <summary>
+        /// 默认可替换的材料：乙供材料、乙供设备（含暂估价）
+        /// </summary>
+        public static bool IsReplaceableByDefault(ZpsClItem item)
+        {
+            return item.IsYGCL || item.IsYGSB;
+        }
+    }
+
+    /// <summary>
+    /// 主材设备在措施项目中的排序类别
+    /// </summary>
+    public enum ZpsClSortType
+    {
+        Unknow,
+    }
+
+    /// <summary>
+    /// 材料分类文本的操作
+    /// </summary>
+    public static class ClFlCz
+    {
+        /// <summary>
+        /// 分类文本中的第一个分类（以逗号、分号或斜杠分隔，去掉首尾空白）；null 或空文本为空串
+        /// </summary>
+        public static string GetFirstFl(string fl)
+        {
+            if (string.IsNullOrEmpty(fl))
+                return string.Empty;
+            return fl.Split(new[] { ',', '，', ';', '；', '/' })[0].Trim();
+        }
+    }
+
+    /// <summary>
+    /// 计算用的精度常量
+    /// </summary>
+    public static class CalcConstant
+    {
+        /// <summary> 比例（数量之比）保留的小数位数 </summary>
+        public const int DecsRateSl = 4;
     }
 }

@@ -130,6 +130,11 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         /// <summary> 消耗量所在的定额子目 </summary>
         [NonSerialized]
         public DeItem DeItem;
+        /// <summary> 材料所属的清单项目 </summary>
+        [NonSerialized]
+        public ClXm clXm;
+        /// <summary> 标准人工是否按清单工程量匹配 </summary>
+        public bool BzrgTypeMatchXmGcl;
 
         public HLRec(HLItem hlItem, double clyl, string name = null)
         {
@@ -187,9 +192,9 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
                     {
                         return page.GCLTZ;
                     }
-                    // Excluded rows still count in the divisor: GCSL 10, 20 and an excluded 30
+                    // Excluded rows still count in the divisor: Gcl 10, 20 and an excluded 30
                     // give (10+20)/3 = 10. No rows gives 0/0, which is NaN.
-                    return clXm.QdItem.DeItems.Where(p => p.BZRGTYPE != BzrgType.仅作为人工工日汇总).ToList().Sum(p => p.GCSL) / clXm.QdItem.DeItems.Count;
+                    return clXm.QdItem.DeItems.Where(p => p.BZRGTYPE != BzrgType.仅作为人工工日汇总).ToList().Sum(p => p.Gcl) / clXm.QdItem.DeItems.Count;
                 }
                 return clXm.ClXmHzGcl;
             }
@@ -217,8 +222,8 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             // one; First throws InvalidOperationException if that QdItem has no DeItems.
             var xmGclSlXs = CxMain.ClHeperConfigInfo.IsConvertHz ? (clXm.QdItem.Extend as YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs ?? (from p in clXm.QdItem.DeItems select new YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs()).First()).Xs : 1;
             var xs = FXMC != null
-                ? clXm.QdItem.DeItems.Where(p => p.XMMC == FXMC).ToList().Sum(p => p.GCSL * (p.Extend as YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs ?? (from x in clXm.QdItem.DeItems select new YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs()).First()).Xs)
-                : clXm.QdItem.DeItems.Sum(p => p.GCSL * (p.Extend as YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs ?? (from x in clXm.QdItem.DeItems select new YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs()).First()).Xs);
+                ? clXm.QdItem.DeItems.Where(p => p.Xmmc == FXMC).ToList().Sum(p => p.Gcl * (p.Extend as YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs ?? (from x in clXm.QdItem.DeItems select new YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs()).First()).Xs)
+                : clXm.QdItem.DeItems.Sum(p => p.Gcl * (p.Extend as YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs ?? (from x in clXm.QdItem.DeItems select new YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs()).First()).Xs);
             // With IsConvertHz off the result is plain GCL. Otherwise GCL 4, HzXs 2, xs 8 and
             // xmGclSlXs 1.5 give 4 × 2 / 8 × 1.5 = 1.5; an xs of zero gives infinity or NaN.
             return GCL * (CxMain.ClHeperConfigInfo.IsConvertHz ? CxMain.ClHeperConfigInfo.HzXs / xs : 1) * xmGclSlXs;
