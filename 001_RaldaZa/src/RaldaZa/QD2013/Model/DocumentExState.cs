@@ -84,7 +84,7 @@ namespace RaldaZa.QD2013.Model
         {
             // Item names must be unique. Duplicate names make ToDictionary throw
             // ArgumentException.
-            this._items = items.ToDictionary(a => a.itemName, a => a);
+            this._items = items.ToDictionary(a => a.MC, a => a);
         }
 
 
@@ -98,7 +98,7 @@ namespace RaldaZa.QD2013.Model
             // A missing key returns null instead of throwing.
             if (_items.ContainsKey(itemName) == false)
                 return null;
-            return this._items[itemName].itemValue;
+            return this._items[itemName].Value;
         }
 
         /// <summary>
@@ -108,7 +108,8 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public string GetValue(params string[] itemNames)
         {
-            var ss = _items.GetElementValue(itemNames);
+            // The value of the first of the names that is cached.
+            var ss = itemNames.Select(name => this.GetValue(name)).FirstOrDefault(value => value != null);
             return ss;
         }
     }
