@@ -64,17 +64,6 @@ namespace RaldaZa.QD2013.Model {
             }
         }
 
-        public decimal GetKzjValue() {
-            var ss = new string[] { "暂列金按招标控制价", "暂列金额按控制价", "暂列金参考招标控制价", "按招标控制价" };
-            var qRows = GetHelpers().GetXmHelper().EnumXmItems(this).Where(x => x.XmInfo.ZqlxValue == XmInfo.ZqlxQtxm
-                && ss.Any(y => x.LZjxmmc.Contains(y)) && RaldaZa.QD2013.BLL.工具类.XmHelper.GetAllHl(x).LfMxf > 0
-            ).ToList();
-            if (qRows.Count > 0) {
-                return RaldaZa.QD2013.BLL.样式页面.Ybmx.GetYbHejiVary(qRows);
-            }
-            return -0.123m;
-        }
-
         private ReadAddType GetReadType(string name, string comment) {
             if (name == "qdf_gczb.type") { return ReadAddType.PrintSet; }
             if (name == "qdf_gc.type") { return ReadAddType.Gc; }
@@ -156,64 +145,12 @@ namespace RaldaZa.QD2013.Model {
 
 
 
-        private void UpdateDlpdGcLb() {
-            var roots=DocumentParserHelper.GetChildRecursiveHasType<Dwgc>(this);
-            var dwRoots = roots.Where(x => x.IsDlpdRoot && x.Checked);
-            foreach (var a in dwRoots) {
-                foreach (var x in a.FxgcChildrenEnumV2) {
-                    var tmp = x.ToString();
-                    if (a.IsRecv == Document.IsDlpdLk) {
-                        tmp = RaldaZa.QD2013.BLL.工程范围.工程概况.GczjdshGcgk.ReplaceComplexGjbGcDeclaration(tmp, false);
-                    }
-                    else if (a.IsRecv == Document.IsDlpdDj) {
-                        tmp = RaldaZa.QD2013.BLL.工程范围.工程概况.GczjdshGcgk.ReplaceComplexGjbGcDeclaration(tmp, true);
-                    }
-                    x.GetHLHolderEnum().First().Gczjmc=tmp;
-                }
-            }
-        }
-
         public double VerAsFloat() {
             double version;
             if (double.TryParse(Version, out version)) {
                 return version;
             }
             return 8.96;
-        }
-
-        public void ResetXmListType() {
-            ForEachHL(xm => xm.XmInfo.ResetXmListType());
-
-            this.ForEachInTopDw(xm => {
-                var myPrintSetItem = xm.GetHlHolder(0).ZbHuizhi;
-                switch (myPrintSetItem) {
-                    case PrintSetInfo.XfPrintZb:
-                        xm.PrintsetKind = 2;
-                        break;
-                    case PrintSetInfo.FGXPrintZb:
-                        xm.PrintsetKind = 2;
-                        break;
-                    default:
-                        xm.PrintsetKind = 0;
-                        break;
-                }
-                xm.DelSelfAndAllNested(x => x.XmInfo.ZqlxValue == XmInfo.ZqlxZcJsz);
-            });
-            ForEachHL(x => {
-                if (x.XmInfo.ZqlxValue == XmInfo.ZqlxZm) {
-                    x.PrintsetKind = 2;
-                } else if (x.XmInfo.ZqlxValue == XmInfo.ZqlxZf) {
-                    x.PrintsetKind = 3;
-                }
-            });
-        }
-        public void ResetGctzDiv() {
-            if (this.GetHelpers().GetOptionHelper().GctzOption.IsApplyXzMergeToGctz) {
-                MakeGctzBgFenlie();
-            }
-            if (GetHelpers().GetOptionHelper().GctzOption.ZyclEmphasize) {
-                MakeGctzOptionFenlie();
-            }
         }
 
         public string GetHeaderInfo() {
