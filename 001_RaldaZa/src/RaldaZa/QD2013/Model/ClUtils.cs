@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
-using RaldaZa.QD2013.Log;
-using RaldaZa.QD2013.Model.ClInfoModels;
+using RaldaZa.QD2013.QDCommon;
 
 namespace RaldaZa.QD2013.Model
 {
