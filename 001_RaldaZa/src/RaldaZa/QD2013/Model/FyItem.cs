@@ -949,5 +949,19 @@ namespace RaldaZa.QD2013.Model
         /// 费用下显示的工程项
         /// </summary>
         public List<Element> XsGcItems { get; } = new List<Element>();
+
+        /// <summary>
+        /// 计费标志：0 表示不计费（子项目复制上级取费时清零）。
+        /// </summary>
+        public int Jfbz { get; set; }
+
+        /// <summary>
+        /// Takes over every saved value of source (a copy through the item's own serializer), so
+        /// nothing of this item is shared with it afterwards.
+        /// </summary>
+        public void DeepCopyFrom(FyItem source)
+        {
+            ReadFromString(source.WriteToString());
+        }
     }
 }

@@ -365,10 +365,9 @@ namespace RaldaZa.QD2013.Model
         public string InfoType { get; set; }
         public static bool IsChanged { get; set; }
         public static bool IsChangedFy { get; set; }
-        public static bool IsLock { get; set; }
+        public bool IsLock { get; set; }
         public bool IsZJHZ { get; set; }
         public string Isqtf { get; set; }
-        public static int ItemsCount { get; set; }
         public string JhgcMc { get; set; }
         public static string Lb { get; set; }
         public int Qtfc { get; set; }

@@ -2007,21 +2007,21 @@ namespace RaldaZa.QD2013.Model
                 }
 
                 //在取费下新插入的项目，自动插入费用文件中的数据     
-                if (FyTable.ItemsCount == 0 && ParentXm != null && ParentXm.FyTable != null && ParentXm.FyTable.ItemsCount > 0)
+                if (FyTable.FyItems.Count == 0 && ParentXm != null && ParentXm.FyTable != null && ParentXm.FyTable.FyItems.Count > 0)
                 {
                     FyTable.IsLock = false;//首先解锁
-                    for (int i = 0; i < ParentXm.FyTable.ItemsCount; i++)
+                    for (int i = 0; i < ParentXm.FyTable.FyItems.Count; i++)
                     {
                        
-                        var pItem = ParentXm.FyTable.Items[i];
+                        var pItem = ParentXm.FyTable.FyItems[i];
                         {
-                            pItem.Mc.Value = "";
-                            var aItem = FyTable.Items.Add();
+                            pItem.MC = "";
+                            var aItem = FyTable.FyItems.Add();
 
                             aItem.Id = pItem.Id;
                             aItem.DeepCopyFrom(pItem);
 
-                            aItem.Xh.Value = "";
+                            aItem.Xh = "";
                         }
                     }
                 }
@@ -2033,38 +2033,38 @@ namespace RaldaZa.QD2013.Model
                     // stay.
                     FyTable.IsLock = false;
 
-                    for (int i = 0; i < xm.FyTable.ItemsCount; i++)
+                    for (int i = 0; i < xm.FyTable.FyItems.Count; i++)
                     {
-                        var item = xm.FyTable.Items[i];
+                        var item = xm.FyTable.FyItems[i];
 
-                        item.Lbbm.Value = FyTable.Items[i].Lbbm;
-                        item.Lb.Value = FyTable.Items[i].Lb;
+                        item.Lbbm = FyTable.FyItems[i].Lbbm;
+                        item.Lb = FyTable.FyItems[i].Lb;
 
-                        item.Jfbz.Value = 0;
-                        item.Fl.Value = 0.00;
-                        item.Jsjg.Value = "";
-                        item.Mc.Value = FyTable.Items[i].Mc;
-                        item.Je.Value = 0.00;
-                        item.Jsjc.Value = "";
-                        item.Xh.Value = "";
+                        item.Jfbz = 0;
+                        item.FL = 0.00;
+                        item.Jsjg = "";
+                        item.MC = FyTable.FyItems[i].MC;
+                        item.JE = 0.00;
+                        item.Jsjc = "";
+                        item.Xh = "";
                     }
                 }
 
                 //在取费下新插入的项目，自动插入综合单价费用信息文件中的数据  
-                if (ZhdjFy.ItemsCount == 0 && ParentXm != null && ParentXm.ZhdjFy != null && ParentXm.ZhdjFy.ItemsCount > 0)
+                if (ZhdjFy.FyItems.Count == 0 && ParentXm != null && ParentXm.ZhdjFy != null && ParentXm.ZhdjFy.FyItems.Count > 0)
                 {
                     ZhdjFy.IsLock = false;//首先解锁
-                    for (int i = 0; i < ParentXm.ZhdjFy.ItemsCount; i++)
+                    for (int i = 0; i < ParentXm.ZhdjFy.FyItems.Count; i++)
                     {
-                        var pItem = ParentXm.ZhdjFy.Items[i];
+                        var pItem = ParentXm.ZhdjFy.FyItems[i];
                         {
-                            pItem.Mc.Value = "";
-                            var aItem = ZhdjFy.Items.Add();
+                            pItem.MC = "";
+                            var aItem = ZhdjFy.FyItems.Add();
 
                             aItem.Id = pItem.Id;
                             aItem.DeepCopyFrom(pItem);
 
-                            aItem.Xh.Value = "";
+                            aItem.Xh = "";
                         }
                     }
                 }
@@ -2074,20 +2074,20 @@ namespace RaldaZa.QD2013.Model
                 {
                     ZhdjFy.IsLock = false;
 
-                    for (int i = 0; i < xm.ZhdjFy.ItemsCount; i++)
+                    for (int i = 0; i < xm.ZhdjFy.FyItems.Count; i++)
                     {
-                        var item = xm.ZhdjFy.Items[i];
+                        var item = xm.ZhdjFy.FyItems[i];
 
-                        item.Lbbm.Value = ZhdjFy.Items[i].Lbbm;
-                        item.Lb.Value = ZhdjFy.Items[i].Lb;
+                        item.Lbbm = ZhdjFy.FyItems[i].Lbbm;
+                        item.Lb = ZhdjFy.FyItems[i].Lb;
 
-                        item.Jfbz.Value = 0;
-                        item.Fl.Value = 0.00;
-                        item.Jsjg.Value = "";
-                        item.Mc.Value = ZhdjFy.Items[i].Mc;
-                        item.Je.Value = 0.00;
-                        item.Jsjc.Value = "";
-                        item.Xh.Value = "";
+                        item.Jfbz = 0;
+                        item.FL = 0.00;
+                        item.Jsjg = "";
+                        item.MC = ZhdjFy.FyItems[i].MC;
+                        item.JE = 0.00;
+                        item.Jsjc = "";
+                        item.Xh = "";
                     }
                 }
 
@@ -2121,7 +2121,7 @@ namespace RaldaZa.QD2013.Model
         {
             // At least one fee item name must contain name; otherwise .Bm is read from null and
             // throws.
-            return FyTable.Items.FirstOrDefault((p) => p.Mc.Value.Contains(name)).Bm;
+            return FyTable.FyItems.FirstOrDefault((p) => p.MC.Contains(name)).Bm;
         }
 
         public void ResetQfLb()
@@ -2215,9 +2215,9 @@ namespace RaldaZa.QD2013.Model
                 {
                     // This requires a ZhdjFy item with the same Xh for every fee item visited;
                     // FirstOrDefault returning null would make the next line throw.
-                    var tempFy = ZhdjFy.Items.FirstOrDefault(pp => pp.Xh == p.Xh);
+                    var tempFy = ZhdjFy.FyItems.FirstOrDefault(pp => pp.Xh == p.Xh);
 
-                    baseStr = tempFy.Jsjc.Value;
+                    baseStr = tempFy.Jsjc;
 
                     if (tempFy.Jsjg.Value == "$1+$2+$3" || tempFy.Jsjs.Value == "$1+$2+$3")
                     {
@@ -2477,12 +2477,12 @@ namespace RaldaZa.QD2013.Model
                 foreach (FyItem fyitem in Product.ConstructFyTable)
                 {
 
-                    fyitem.JE.Value = 0;
-                    fyitem.MC.Value = "";
-                    fyitem.FL.Value = 0.00;
-                    fyitem.Jsjg.Value = "";
+                    fyitem.JE = 0;
+                    fyitem.MC = "";
+                    fyitem.FL = 0.00;
+                    fyitem.Jsjg = "";
                     fyitem.Jsjs.Value = "";
-                    fyitem.Jsjc.Value = "";
+                    fyitem.Jsjc = "";
                 }
                 FyTable.IsChangedFy = true;
 
@@ -2497,7 +2497,7 @@ namespace RaldaZa.QD2013.Model
             }
             FyTable.ForEachItem((x) =>
             {
-                x.Je.Value = 0;
+                x.JE = 0;
                 return true;
             });
             if (Tssix.In("005", "007"))
@@ -2542,7 +2542,7 @@ namespace RaldaZa.QD2013.Model
 
             foreach (FyItem item in FyTable)
             {
-                item.JE.Value = 0;
+                item.JE = 0;
                 // Amounts are zeroed and locked. Only the "部标平台使用的" code takes its amount from the
                 // parent's table, which requires Parent to be an XmItem.
                 item.JE.LockType = LockType.Lock;
@@ -2657,7 +2657,7 @@ namespace RaldaZa.QD2013.Model
                 DlqfRefreshed = true;
                 // The entries named "17", "18" and "19" must exist when the list has 16 items;
                 // FirstOrDefault returning null would throw.
-                if (ZhdjFy.Count == 16)
+                if (ZhdjFy.FyItems.Count == 16)
                 {
                     ZhdjFy.Anhui_lbs.FirstOrDefault((ppp) => ppp.Name == 17 + "").Value = "Je";
                     ZhdjFy.Anhui_lbs.FirstOrDefault((ppp) => ppp.Name == 18 + "").Value = "Je";
@@ -2853,68 +2853,68 @@ namespace RaldaZa.QD2013.Model
                 if (FyTable.Lb == "清单综合单价费用")
                 {
                     FyShell sheetSystem = SaveDoc.SaveDocElement_Name_Std_467_SynUnitPriceFees;
-                    // The second fee table may be absent. ItemAt(8) also needs at least nine items
+                    // The second fee table may be absent. Item 8 also needs at least nine items
                     // in both tables.
                     if (sheetSystem != null)//第二张费用表可能被用户删掉了
                     {
                         FyItem fyItemOld = sheetSystem.ItemAt(8);
-                        FyItem fyItemNew = FyTable.ItemAt(8);
+                        FyItem fyItemNew = FyTable.FyItems[8];
                         if ((fyItemNew.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>() || fyItemNew.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>() && haveNumInMc)
                             && fyItemOld.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>())
                         {
                             int i;
                             // Item 0 is left untouched; the loop starts at index 1.
-                            for (i = 1; i < FyTable.ItemsCount; i++)
+                            for (i = 1; i < FyTable.FyItems.Count; i++)
                             {
-                                FyItem fyItem = FyTable.ItemAt(i);
-                                fyItem.Lbbm.Value = fyItem.Lbbm.Value;
-                                fyItem.Lb.Value = fyItem.Lb.Value;
-                                fyItem.AllowModify.Value = fyItem.AllowModify.Value;
-                                fyItem.MinValue.Value = fyItem.MinValue.Value;
-                                fyItem.MaxValue.Value = fyItem.MaxValue.Value;
-                                fyItem.MC.Value = fyItem.MC.Value;
-                                fyItem.Jsjc.Value = fyItem.Jsjc.Value;
-                                fyItem.Jsjs.Value = fyItem.Jsjs.Value;
-                                fyItem.Jsjg.Value = fyItem.Jsjg.Value;
-                                fyItem.FL.Value = fyItem.FL.Value;
+                                FyItem fyItem = FyTable.FyItems[i];
+                                fyItem.Lbbm = fyItem.Lbbm;
+                                fyItem.Lb = fyItem.Lb;
+                                fyItem.AllowModify = fyItem.AllowModify;
+                                fyItem.MinValue = fyItem.MinValue;
+                                fyItem.MaxValue = fyItem.MaxValue;
+                                fyItem.MC = fyItem.MC;
+                                fyItem.Jsjc = fyItem.Jsjc;
+                                fyItem.Jsjs = fyItem.Jsjs;
+                                fyItem.Jsjg = fyItem.Jsjg;
+                                fyItem.FL = fyItem.FL;
                             }
                         }
                         else if ((fyItemNew.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>() || fyItemNew.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>() && haveNumInMc)
                             && fyItemOld.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>())
                         {
                             int i;
-                            for (i = 1; i < FyTable.ItemsCount; i++)
+                            for (i = 1; i < FyTable.FyItems.Count; i++)
                             {
-                                FyItem fyItem = FyTable.ItemAt(i);
-                                fyItem.Lbbm.Value = fyItem.Lbbm.Value;
-                                fyItem.Lb.Value = fyItem.Lb.Value;
-                                fyItem.AllowModify.Value = fyItem.AllowModify.Value;
-                                fyItem.MinValue.Value = fyItem.MinValue.Value;
-                                fyItem.MaxValue.Value = fyItem.MaxValue.Value;
-                                fyItem.MC.Value = fyItem.MC.Value;
-                                fyItem.Jsjc.Value = fyItem.Jsjc.Value;
-                                fyItem.Jsjs.Value = fyItem.Jsjs.Value;
-                                fyItem.Jsjg.Value = fyItem.Jsjg.Value;
-                                fyItem.FL.Value = fyItem.FL.Value;
+                                FyItem fyItem = FyTable.FyItems[i];
+                                fyItem.Lbbm = fyItem.Lbbm;
+                                fyItem.Lb = fyItem.Lb;
+                                fyItem.AllowModify = fyItem.AllowModify;
+                                fyItem.MinValue = fyItem.MinValue;
+                                fyItem.MaxValue = fyItem.MaxValue;
+                                fyItem.MC = fyItem.MC;
+                                fyItem.Jsjc = fyItem.Jsjc;
+                                fyItem.Jsjs = fyItem.Jsjs;
+                                fyItem.Jsjg = fyItem.Jsjg;
+                                fyItem.FL = fyItem.FL;
                             }
                         }
                         else if (fyItemNew.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>() && !haveNumInMc &&
                             fyItemOld.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>())
                         {
                             int i;
-                            for (i = 1; i < FyTable.ItemsCount; i++)
+                            for (i = 1; i < FyTable.FyItems.Count; i++)
                             {
-                                FyItem fyItem = FyTable.ItemAt(i);
-                                fyItem.Lbbm.Value = fyItem.Lbbm.Value;
-                                fyItem.Lb.Value = fyItem.Lb.Value;
-                                fyItem.AllowModify.Value = fyItem.AllowModify.Value;
-                                fyItem.MinValue.Value = fyItem.MinValue.Value;
-                                fyItem.MaxValue.Value = fyItem.MaxValue.Value;
-                                fyItem.MC.Value = fyItem.MC.Value;
-                                fyItem.Jsjc.Value = fyItem.Jsjc.Value;
-                                fyItem.Jsjs.Value = fyItem.Jsjs.Value;
-                                fyItem.Jsjg.Value = fyItem.Jsjg.Value;
-                                fyItem.FL.Value = fyItem.FL.Value;
+                                FyItem fyItem = FyTable.FyItems[i];
+                                fyItem.Lbbm = fyItem.Lbbm;
+                                fyItem.Lb = fyItem.Lb;
+                                fyItem.AllowModify = fyItem.AllowModify;
+                                fyItem.MinValue = fyItem.MinValue;
+                                fyItem.MaxValue = fyItem.MaxValue;
+                                fyItem.MC = fyItem.MC;
+                                fyItem.Jsjc = fyItem.Jsjc;
+                                fyItem.Jsjs = fyItem.Jsjs;
+                                fyItem.Jsjg = fyItem.Jsjg;
+                                fyItem.FL = fyItem.FL;
                             }
                         }
                     }
