@@ -2167,7 +2167,7 @@ namespace RaldaZa.QD2013.Model
                         Common.FyItemCostCache.Inner.TryRemove(Common.FyItemCostCache.CreateKey(this, () => p), out var _);
                         return false;
                     }
-                    if (FyTable.IsDesXm() && p.Mc.Value == null)
+                    if (FyTable.IsDesXm() && p.MC == null)
                     {
                         Common.FyItemCostCache.Inner.TryRemove(Common.FyItemCostCache.CreateKey(this, () => p), out var _);
                         return false;
@@ -2219,11 +2219,11 @@ namespace RaldaZa.QD2013.Model
 
                     baseStr = tempFy.Jsjc;
 
-                    if (tempFy.Jsjg.Value == "$1+$2+$3" || tempFy.Jsjs.Value == "$1+$2+$3")
+                    if (tempFy.Jsjg == "$1+$2+$3" || tempFy.Jsjs.Value == "$1+$2+$3")
                     {
                         if (FyTable.IsDesXm())
                         {
-                            value = UseKZJ().Rgf + UseKZJ().Clf + UseKZJ().Jxf;
+                            value = UseKZJ().RGF + UseKZJ().CLF + UseKZJ().JXF;
                             canCalc = true;
                         }
                     }
@@ -2251,11 +2251,11 @@ namespace RaldaZa.QD2013.Model
                     // its entry differs from the ZHDJ_XALL material sum JE.
                     if (!Common.FyItemCostCache.Inner.TryGetValue(keyIndex, out var v) || ZHDJ_XALL.FyItemClSum().JE != v)
                     {
-                        if (FyTable.BeCanAddFyItem(p.Lbbm.Value, ref zjfs))
+                        if (FyTable.BeCanAddFyItem(p.Lbbm, ref zjfs))
                         {
                             FyTable.DoCalcEx();
 
-                            financeValue = p.Je.Value.ToDouble();
+                            financeValue = p.JE.ToDouble();
 
                             financeSystemClBase = ZHDJ_XALL.Fys.FirstOrDefault(f => f.FyItem.Lb == p.Lb).Jsjc.Value;
 
@@ -2289,15 +2289,15 @@ namespace RaldaZa.QD2013.Model
                                 
                                 if (financeValue == 0 && financeSystemClBase.Contains("材料费"))
                                 {
-                                    z.Je.Value = 0;
+                                    z.JE = 0;
                                 }
                                 else if (financeValue == 0 && financeSystemClBase.Contains("人工费"))
                                 {
-                                    z.Je.Value = 0;
+                                    z.JE = 0;
                                 }
                                 else if (financeValue == 0 && financeSystemClBase.Contains("机械费"))
                                 {
-                                    z.Je.Value = 0;
+                                    z.JE = 0;
                                 }
                                 else
                                 {
@@ -2338,12 +2338,12 @@ namespace RaldaZa.QD2013.Model
                     var t1 = p.Fy_Anhui_lb[VariableConstant.JEGS].ToString();
                     if (t1!=null)
                     {
-                        p.Je.Value = t1.ToDouble().Round(2);
+                        p.JE = t1.ToDouble().Round(2);
                     }
                     var t2 = p.Fy_Anhui_lb[VariableConstant.FLGS].ToString(); ;
                     if (t2 != null)
                     {
-                        p.Fl.Value = t2.ToDouble().Round(2);
+                        p.FL = t2.ToDouble().Round(2);
                     }
                     return true;
                 });
