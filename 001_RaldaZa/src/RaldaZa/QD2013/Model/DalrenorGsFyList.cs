@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.CustomControl;
 
 namespace RaldaZa.QD2013.Model
 {

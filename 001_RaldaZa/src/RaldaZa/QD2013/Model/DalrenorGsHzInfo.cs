@@ -4,29 +4,18 @@ using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
 using System.Reflection;
-using RaldaZa.QD2013.Util;
 using System.Data;
-using RaldaZa.QD2013.DS;
 using DevExpress.XtraEditors;
-using RaldaZa.Properties;
 
 using DevExpress.XtraTreeList.Nodes;
 
 
 using System.Data.Common;
-using CxXxjDbLibrary.Types;
-using CxXxjDbLibrary;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using RaldaZa.QD2013.Model.打印;
-using RaldaZa.QD2013.Ui;
-using RaldaZa.QD2013.Model.读取器;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors.DXErrorProvider;
-using RaldaZa.QD2013.Model.GcObj;
-using RaldaZa.QD2013.Model.HlyObj;
 using DevExpress.XtraBars.Alerter;
-using RaldaZa.QD2013.Model.SetupValidationRules;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.Util;
-using RaldaZa.CxMath;
-using RaldaZa.AST;
 using RaldaZa.Framework.Core;
 namespace RaldaZa.QD2013.Model
 {

@@ -1,12 +1,4 @@
-using RaldaZa.AST;
-using RaldaZa.CxJson;
-using RaldaZa.CxMath;
 using RaldaZa.Framework.Core;
-using RaldaZa.ObjectConvert;
-using RaldaZa.QD2013.BizServ;
-using RaldaZa.QD2013.DataPack;
-using RaldaZa.QD2013.ExecHelper;
-using RaldaZa.Util;
 using System;
 using System.Linq;
 using RaldaZa.Framework.Extension;

@@ -88,8 +88,8 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// Same Tj format as above, but values are trimmed. A missing key or a value that is not an
-        /// IValueObject skips that condition instead of failing it.
+        /// Same Tj format as above, but values are trimmed. A missing key or a value that is not a
+        /// GcKeyValue skips that condition instead of failing it.
         /// </summary>
         public bool IsMatch(IKvFinder finder, bool defalut = true)
         {
@@ -114,14 +114,14 @@ namespace RaldaZa.QD2013.Model
                         continue;
                     }
 
-                    var kv = finder[name];
+                    object kv;
 
-                    if (kv == null)
+                    if (!finder.FindValue(name, out kv) || kv == null)
                     {
                         continue;
                     }
 
-                    var kvValue = kv.Value as IValueObject;
+                    var kvValue = kv as GcKeyValue;
 
                     if (kvValue == null)
                     {

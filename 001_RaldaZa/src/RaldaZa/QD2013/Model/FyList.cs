@@ -236,6 +236,11 @@ namespace RaldaZa.QD2013.Model
             return null;
         }
 
+        /// <summary>
+        /// What kind of owner the list's items count for (计算基数 for fee lists).
+        /// </summary>
+        public OwnerElementType OwnerElementType { get; set; }
+
         // Plain values the callers read and write; each keeps the value last set.
         public double Je { get; set; }
         public string Name { get; set; }

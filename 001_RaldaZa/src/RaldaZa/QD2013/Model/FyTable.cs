@@ -77,7 +77,7 @@ namespace RaldaZa.QD2013.Model
             if (Parent.ElementType == ElementType.Jg ||
                 Parent.ElementType == ElementType.Fx)
             {
-                JE = RaldaZa.QD2013.Model.Extension.Extension.Round(JE + FyItems.Je);
+                JE = RaldaZa.Framework.Extension.CnMath.Round(JE + FyItems.Je);
             }
         }
         /// <summary>
@@ -165,7 +165,7 @@ namespace RaldaZa.QD2013.Model
 
         public void ResetFl(IQfParam param = null, bool isCustomFlModify = false)
         {
-            ResetFl(GetViewElementOrDefault().GetFlTable(), param, isCustomFlModify);
+            ResetFl(Catalog.GetFlTable(), param, isCustomFlModify);
         }
 
         public void ResetFl(FlTable flTable, IQfParam param = null, bool isCustomFlModify = false)

@@ -1,6 +1,5 @@
 using System;
 using RaldaZa.Framework.Core;
-using RaldaZa.Framework.XCalcNet;
 
 namespace RaldaZa.QD2013.Model.土方计算
 {
