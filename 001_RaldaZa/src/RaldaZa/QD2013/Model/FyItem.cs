@@ -116,8 +116,8 @@ namespace RaldaZa.QD2013.Model
                 case SystemType.DW_XMZJJS:
                     if (_fyItems == null)
                     {
-                        object v;
-                        if (!GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, out v)||v.ToString()!="YES")
+                        object v = null;
+                        if (!GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, ref v)||v.ToString()!="YES")
                         {
                             FillDefalutDwFyList();
                         }
@@ -341,8 +341,8 @@ namespace RaldaZa.QD2013.Model
             get
             {
                 double d = 0;
-                object v;
-                if (base.GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, out v) == true)
+                object v = null;
+                if (base.GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, ref v) == true)
                 {
                     if (ValTools.GetString(v) == "YES")
                     {
@@ -361,8 +361,8 @@ namespace RaldaZa.QD2013.Model
             set
             {
                 double d = 0;
-                object v;
-                if (base.GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, out v) == true)
+                object v = null;
+                if (base.GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, ref v) == true)
                 {
                     if (ValTools.GetString(v) == "YES" || Owner.ValOwnerType == ValOwnerType.EstTenderUnit)
                     {
@@ -409,8 +409,8 @@ namespace RaldaZa.QD2013.Model
                 // stored value must be a bool, or the cast throws.
                 if (IsFeiLv)
                 {
-                    object s;
-                    return !(GetExtPropValue(StringDefine.ELEM_OriIsCustomFl_ElemName, out s)) || (bool) s;
+                    object s = null;
+                    return !(GetExtPropValue(StringDefine.ELEM_OriIsCustomFl_ElemName, ref s)) || (bool) s;
                 }
                 return false;
             }
@@ -545,8 +545,8 @@ namespace RaldaZa.QD2013.Model
                 // never set.
                 if (IsFeiLv)
                 {
-                    object s;
-                    return !(GetExtPropValue(StringDefine.ELEM_IsCustomFl_ElemName, out s)) || (bool) s;
+                    object s = null;
+                    return !(GetExtPropValue(StringDefine.ELEM_IsCustomFl_ElemName, ref s)) || (bool) s;
                 }
                 return false;
             }
