@@ -3215,6 +3215,14 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// The fee items of the item's fee table (none without one), which GetFyJe searches.
+        /// </summary>
+        public override IEnumerable<FyItem> Fy
+        {
+            get { return FyTable != null && FyTable.FyItems != null ? (IEnumerable<FyItem>)FyTable.FyItems : Enumerable.Empty<FyItem>(); }
+        }
+
+        /// <summary>
         /// 本项目下的定额子目（子项目中的 DeItem，按顺序）；没有子项目时为空列表
         /// </summary>
         [XmlIgnore]
