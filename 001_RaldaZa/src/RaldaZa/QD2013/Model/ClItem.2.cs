@@ -1041,5 +1041,19 @@ namespace RaldaZa.QD2013.Model
         {
             return db.GetMatInfo(string.IsNullOrEmpty(this.CLINFOBH) ? this.BH : this.CLINFOBH);
         }
+
+        /// <summary>
+        /// The resource line this material was split off; null until set.
+        /// </summary>
+        public HLItem Progeny { get; set; }
+        /// <summary>
+        /// 数量尾分 and 调整主材 marks
+        /// </summary>
+        public string Wf { get; set; }
+        public string TzZZC { get; set; }
+        /// <summary>
+        /// The category the material goes by: its LB.
+        /// </summary>
+        public virtual string EffectiveLb { get { return LB; } }
     }
 }
