@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using Newtonsoft.Json;
 
 namespace RaldaZa.Framework.Extension
@@ -23,6 +25,17 @@ namespace RaldaZa.Framework.Extension
         public static string AsJson(this object value)
         {
             return JsonConvert.SerializeObject(value);
+        }
+
+        /// <summary>
+        /// 从数据流当前位置读出 UTF-8 的 Json 文本并转成对象；流不关闭
+        /// </summary>
+        public static T AsJsonObject<T>(this Stream stream)
+        {
+            using (var reader = new StreamReader(stream, Encoding.UTF8, true, 1024, true))
+            {
+                return JsonConvert.DeserializeObject<T>(reader.ReadToEnd());
+            }
         }
     }
 }

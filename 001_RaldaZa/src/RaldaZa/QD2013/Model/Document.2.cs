@@ -11,6 +11,7 @@ using RaldaZa.QD2013.Model.基础单价;
 using RaldaZa.QD2013.Model.Analyze;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model {
     partial class Document {
@@ -318,7 +319,7 @@ namespace RaldaZa.QD2013.Model {
                         }, writer as JsonPackWriter, refreshWaitInfo: ("写入三级数据", elb.GetCaptionName()));
 
                     } catch (Exception ex) {
-                        AppHelper.WriteLog(ex);
+                        Logger.Error(ex.Message, ex);
                         AssertHelper.Alert(fn + "\n在保存时出现问题，您可以尝试复制到助手或c/d盘中再进行保存...");
                         throw;
                     }
@@ -375,7 +376,7 @@ namespace RaldaZa.QD2013.Model {
                             }
                         } catch (Exception ex) {
                             error = ex;
-                            AppHelper.WriteLog(error);
+                            Logger.Error(error.Message, error);
                         }
                     }
                 }
@@ -433,7 +434,7 @@ namespace RaldaZa.QD2013.Model {
             public long CacheUpdate { get; set; }
 
             public void GetNewCachePath() {
-                string file = System.IO.Path.Combine(AppHelper.GetAppCacheDir(), DateTime.Now.Ticks + FileExtension.DocumentZbkzj);
+                string file = System.IO.Path.Combine(CommonSetting.GetCacheDir(), DateTime.Now.Ticks + FileExtension.DocumentZbkzj);
                 this.CacheFile = file;
                 CacheUpdate = DateTime.Now.Ticks;
 
@@ -449,7 +450,7 @@ namespace RaldaZa.QD2013.Model {
             public long CacheUpdate { get; set; }
 
             public void GetNewCachePath() {
-                string file = System.IO.Path.Combine(AppHelper.GetAppCacheDir(), DateTime.Now.Ticks + FileExtension.DocumentZcxx);
+                string file = System.IO.Path.Combine(CommonSetting.GetCacheDir(), DateTime.Now.Ticks + FileExtension.DocumentZcxx);
                 this.CacheFile = file;
                 CacheUpdate = DateTime.Now.Ticks;
 
