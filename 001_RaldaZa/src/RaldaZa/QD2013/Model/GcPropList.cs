@@ -8,7 +8,7 @@ namespace RaldaZa.QD2013.Model
     /// Key/value list of GcProp entries.
     /// </summary>
     [Serializable]
-    public class GcPropList : GcKeyValueList<GcProp>
+    public class GcPropList : GcKeyValueList<GcProp>, IBaseStoreInfo
     {
         public GcPropList()
         {
@@ -97,5 +97,12 @@ namespace RaldaZa.QD2013.Model
         public long JZTBSY { get; set; }
         public string Value { get; set; }
         public long XESY { get; set; }
+
+        // Walked as one of the catalog's store infos (GcCatalog.ForEachStoreInfo): like
+        // BaseStoreInfo, a property list keeps no stored values, so these do nothing.
+        void IBaseStoreInfo.Push() { }
+        void IBaseStoreInfo.Pop() { }
+        void IBaseStoreInfo.Clear() { }
+        void IBaseStoreInfo.AssignValue(IBaseStoreInfo info) { }
     }
 }

@@ -9,7 +9,7 @@ namespace RaldaZa.QD2013.Model
     /// checked against each other.
     /// </summary>
     [Serializable()]
-    public class TempleteInfo : Element
+    public class TempleteInfo : BaseStoreInfo
     {
         /// <summary>
         /// Every index field starts at -1 and every string field starts at null until it is

@@ -233,6 +233,10 @@ namespace RaldaZa.QD2013.QDCommon
         /// </summary>
         public string BHSFDJ { get; set; }
         /// <summary>
+        /// The JGM code of the price-library row (xxjmx.JGM), as XxjDbHelper reads it.
+        /// </summary>
+        public string JGM { get; set; }
+        /// <summary>
         /// 基材料包含的信息价
         /// </summary>
         /// <returns></returns>

@@ -269,6 +269,11 @@ namespace RaldaZa.QD2013.QDCommon
         /// </summary>
         public int Idx { get; set; }
 
+        /// <summary>
+        /// The JGM code of the price-library row (xxjmx.JGM), as XxjDbHelper reads it.
+        /// </summary>
+        public string JGM { get; set; }
+
         #endregion IMat
 
         /// <summary>

@@ -3,7 +3,7 @@ using System;
 namespace RaldaZa.QD2013.Model.控制价
 {
     [Serializable]
-    public class YhCsKzjList : ElementList<YhCsKzj>
+    public class YhCsKzjList : ElementList<YhCsKzj>, IBaseStoreInfo
     {
         #region YhCsKzjList
         /// <summary>
@@ -18,6 +18,13 @@ namespace RaldaZa.QD2013.Model.控制价
         public YhCsKzjList(object owner) : base(owner) { }
 
         #endregion
+
+        // Walked as one of the catalog's store infos (GcCatalog.ForEachStoreInfo): like
+        // BaseStoreInfo, the list keeps no stored values of its own, so these do nothing.
+        void IBaseStoreInfo.Push() { }
+        void IBaseStoreInfo.Pop() { }
+        void IBaseStoreInfo.Clear() { }
+        void IBaseStoreInfo.AssignValue(IBaseStoreInfo info) { }
     }
 
 }

@@ -5,12 +5,12 @@ using System.Linq;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Data;
-using RaldaZa.CommonWinform.Common;
 using System.Runtime.Caching;
 using System.Collections;
 using Newtonsoft.Json;
 using RaldaZa.ClassLibrary.SqliteHelper;
 using RaldaZa.QD2013.Data.Entity;
+using RaldaZa.QD2013.Data.Common.Utils;
 using System.Windows.Forms;
 namespace RaldaZa.QD2013.QDCommon.Utils
 {
@@ -355,7 +355,7 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                     // time only. Nothing is written back to the library.
                     if (string.IsNullOrWhiteSpace(pym))
                     {
-                        pym = WinformHelper.ConvertToAllSpell(xxjRow.CLMC);
+                        pym = PinYinHelper.QuanPinGo(xxjRow.CLMC);
                     }
                     xxj.PYM = pym;
                     xxj.Idx = xxjRow.Idx;
@@ -394,7 +394,7 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                     var pym = xxjRow.PYM;
                     if (string.IsNullOrWhiteSpace(pym))
                     {
-                        pym = WinformHelper.ConvertToAllSpell(xxjRow.CLMC);
+                        pym = PinYinHelper.QuanPinGo(xxjRow.CLMC);
                     }
                     xxj.PYM = pym;
                     xxj.Idx = xxjRow.Idx;
@@ -450,7 +450,7 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                     var pym = xxj.PYM;
                     if (string.IsNullOrWhiteSpace(pym))
                     {
-                        pym = WinformHelper.ConvertToAllSpell(xxj.MC);
+                        pym = PinYinHelper.QuanPinGo(xxj.MC);
                     }
                     cmd.Parameters.AddWithValue("@CLBH", xxj.BH);
                     cmd.Parameters.AddWithValue("@CLMC", xxj.MC);
@@ -514,7 +514,7 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                             cmd.Parameters.AddWithValue("@CLMC", xxj.MC);
                             cmd.Parameters.AddWithValue("@CLGG", xxj.GG);
                             cmd.Parameters.AddWithValue("@CLDW", xxj.DW);
-                            cmd.Parameters.AddWithValue("@CLDJ", Comm.changeDouble( xxj.DJ ));
+                            cmd.Parameters.AddWithValue("@CLDJ", xxj.DJ);
                             cmd.Parameters.AddWithValue("@CLLB", xxj.LB);
                             cmd.Parameters.AddWithValue("@PYM", xxj.PYM);
                             cmd.Parameters.AddWithValue("@idx", xxj.Idx);
