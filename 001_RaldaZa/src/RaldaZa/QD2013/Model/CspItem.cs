@@ -43,6 +43,16 @@ namespace RaldaZa.QD2013.Model
         public string 加密锁变更时间 { get; set; }
 
         /// <summary>
+        /// 计算条件 (texts the item's hash also covers)
+        /// </summary>
+        public System.Collections.Generic.List<string> S计算条件 { get; } = new System.Collections.Generic.List<string>();
+
+        /// <summary>
+        /// 说明
+        /// </summary>
+        public string Description { get; set; }
+
+        /// <summary>
         /// 获取编辑器用的唯一性编码
         /// </summary>        
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -54,9 +54,9 @@ namespace RaldaZa.QD2013.Model
         {
             var fyList = this.FlItems;
 
-            // Tries param.Qflb first, then the GcType of the QflbItem matching param. Returns -1
+            // Tries param.GetQfLb(name) first, then the GcType of the QflbItem matching param. Returns -1
             // when neither finds an item, so callers must tell -1 apart from a real rate.
-            var fyItem = this.GetFyItemByQflb(fyList, name, param.Qflb);
+            var fyItem = this.GetFyItemByQflb(fyList, name, param.GetQfLb(name));
 
             if (fyItem == null)
             {
@@ -145,7 +145,7 @@ namespace RaldaZa.QD2013.Model
                 return null;
             }
 
-            return this.GetFyItemByQflb(fyList, name, param.Qflb);
+            return this.GetFyItemByQflb(fyList, name, param.GetQfLb(name));
         }
 
         /// <summary>

@@ -55,6 +55,14 @@ namespace RaldaZa.QD2013.Model
             get; set;
         }
 
+        /// <summary>
+        /// 分项的费用项 (GetFyItems picks them by their Type flags)
+        /// </summary>
+        public FyList FyItems
+        {
+            get; set;
+        }
+
         #endregion
 
         public override XmList GetXmItems()

@@ -25,6 +25,12 @@ namespace RaldaZa.QD2013.Model
         [XmlAttribute()]
         public string Bz { get; set; }
 
+        /// <summary>
+        /// 中文名称 (matched against the rate item's Zwmc)
+        /// </summary>
+        [XmlAttribute()]
+        public string ZWMC { get; set; }
+
         #endregion
 
         #region 构造函数

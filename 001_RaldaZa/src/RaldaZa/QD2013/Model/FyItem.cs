@@ -407,7 +407,7 @@ namespace RaldaZa.QD2013.Model
             {
                 // Only fee-rate items can report true. For those, a missing property means true. A
                 // stored value must be a bool, or the cast throws.
-                if (IsFeiLv)
+                if (IsFlItem())
                 {
                     object s = null;
                     return !(GetExtPropValue(StringDefine.ELEM_OriIsCustomFl_ElemName, ref s)) || (bool) s;
@@ -478,7 +478,7 @@ namespace RaldaZa.QD2013.Model
                     SetPropValue(StringDefine.PROP_ElemCFBJJSS,value);
 
                 //设置费用计算式发生变化
-                OnItemChanged(ItemChgReason.ValChanged);
+                OnPropertyChanged(nameof(FBJJSS));
             }
         }
 
@@ -541,9 +541,9 @@ namespace RaldaZa.QD2013.Model
         {
             get
             {
-                // Same rule as OriIsCustomFl: false unless IsFeiLv, and true when the property was
+                // Same rule as OriIsCustomFl: false unless IsFlItem(), and true when the property was
                 // never set.
-                if (IsFeiLv)
+                if (IsFlItem())
                 {
                     object s = null;
                     return !(GetExtPropValue(StringDefine.ELEM_IsCustomFl_ElemName, ref s)) || (bool) s;
@@ -898,6 +898,40 @@ namespace RaldaZa.QD2013.Model
                 }
             }
             FyItems.ForEach(item => item.RefreshZjcsOrder());
+        }
+
+        /// <summary>
+        /// 是否费率项: a fee item taken as base × rate, i.e. one that holds a rate (FLBL).
+        /// </summary>
+        public bool IsFlItem()
+        {
+            return !string.IsNullOrEmpty(ValTools.GetString(base.GetExtPropValue("FLBL")));
+        }
+
+        /// <summary>
+        /// 费用类型 flags (其他费, 措施费, 造价汇总, ...) a catalog selects its fee items by.
+        /// </summary>
+        public FyListType Type { get; set; }
+
+        /// <summary>
+        /// Whether the item has a child fee list (without creating one, unlike FyItems).
+        /// </summary>
+        public bool HasFyItems()
+        {
+            return _fyItems != null;
+        }
+
+        /// <summary>
+        /// The nearest fee item above this one whose name (MC) is name; null when there is none.
+        /// </summary>
+        public FyItem FindParentFyItem(string name)
+        {
+            for (var item = this.Parent as FyItem; item != null; item = item.Parent as FyItem)
+            {
+                if (item.MC == name)
+                    return item;
+            }
+            return null;
         }
 
         /// <summary>

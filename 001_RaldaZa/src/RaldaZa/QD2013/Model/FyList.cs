@@ -57,7 +57,7 @@ namespace RaldaZa.QD2013.Model
             else
             {
                 if (!newFyItem.BH.IsNullOrEmpty())
-                    Add(newFyItem.Clone2<FyItem>(), true);
+                    Add(newFyItem.Clone2<FyItem>());
             }
         }
 
@@ -171,6 +171,34 @@ namespace RaldaZa.QD2013.Model
             if (flItems.Count == 0)
                 return;
             this.ResetFys(flItems, param);
+        }
+
+        /// <summary>
+        /// Runs the action on this list, then on the child fee list of each item, all the way
+        /// down (an item without children is skipped, no empty child list is made).
+        /// </summary>
+        public void PerformProgram(Action<FyList> action)
+        {
+            action(this);
+            foreach (var fyItem in this.ToList())
+            {
+                if (fyItem.HasFyItems())
+                    fyItem.FyItems.PerformProgram(action);
+            }
+        }
+
+        /// <summary>
+        /// Each rate item takes the rate (Fl) of the entry of flItems with its name; null entries
+        /// and rate items without an entry are passed over. The entries were chosen for param.
+        /// </summary>
+        public void ResetFys(List<FlItem> flItems, IQfParam param)
+        {
+            foreach (var fyItem in this.Where(p => p.IsFlItem()))
+            {
+                var flItem = flItems.FirstOrDefault(item => item != null && item.Mc == fyItem.Name);
+                if (flItem != null)
+                    fyItem.FL = flItem.Fl;
+            }
         }
 
         public void AqwmsgfNoCustom()

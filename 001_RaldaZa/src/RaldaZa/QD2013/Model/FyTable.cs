@@ -458,7 +458,7 @@ namespace RaldaZa.QD2013.Model
             {
                 list.ForEachFyItems(item =>
                 {
-                    if (action(item) && item.FyItems.Count > 0)
+                    if (action(item) && item.HasFyItems())
                         visit(item.FyItems);
                 }, isLoop);
             }

@@ -63,7 +63,7 @@ namespace RaldaZa.QD2013.Model.基础单价
             set { AttributeValue("IsCustomFL", value ? "1" : "0"); }
         }
         /// <summary>
-        /// This field is not what GetChildElementList returns; that method reads SubElements.
+        /// The breakdown list, also what GetChildElementList returns.
         /// </summary>
         private FYZC<FYXM> m_FYZC;
         public FYZC<FYXM> FYZC
@@ -80,12 +80,12 @@ namespace RaldaZa.QD2013.Model.基础单价
         #endregion
 
         /// <summary>
-        /// With isNew true, a fresh empty FYZC is returned. Otherwise SubElements is cast with as,
-        /// so this gives null when SubElements is not an FYZC&lt;FYXM&gt;.
+        /// With isNew true, a fresh empty FYZC is returned. Otherwise the item's own breakdown list
+        /// (FYZC, null while unset).
         /// </summary>
         public override IElementList GetChildElementList(bool isNew = false)
         {
-            return isNew ? new FYZC<FYXM>() : SubElements as FYZC<FYXM>;
+            return isNew ? new FYZC<FYXM>() : FYZC;
         }
     }
 

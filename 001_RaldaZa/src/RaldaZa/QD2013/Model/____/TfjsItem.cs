@@ -1,5 +1,6 @@
 using System;
 using RaldaZa.Framework.Core;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model.土方计算
 {
@@ -117,9 +118,9 @@ namespace RaldaZa.QD2013.Model.土方计算
             // places, replaces KBFPXS in _kd only; h1 still uses KBFPXS through _kba.
             if (string.IsNullOrEmpty(KSTJ) == false)
             {
-                XCalcHelper h = new XCalcHelper();
-                XCalcValue v = h.Evaluate(KSTJ);
-                _kd = Math.Round(v.GetNumber(), 4) * KS + DK;
+                double v;
+                SortComPrint.CalcExpression(KSTJ, out v);
+                _kd = Math.Round(v, 4) * KS + DK;
             }
             else
             { _kd = KS * KBFPXS + DK; }
@@ -133,7 +134,7 @@ namespace RaldaZa.QD2013.Model.土方计算
             this.HJ = h1 + h2;
 
             // Continuing the example with JCXS "1": 9 / 6 × 2 × 1 = 3. A KS of 0 gives a KSL of 0.
-            this.KSL = HJ / 6 * KS * LTo.ToDouble(this.JCXS);
+            this.KSL = HJ / 6 * KS * this.JCXS.ToDouble();
 
             // Example: KSL 3 gives MKFL 3.6.
             this.MKFL = KSL * 1.2;
