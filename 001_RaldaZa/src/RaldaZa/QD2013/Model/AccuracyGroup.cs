@@ -164,5 +164,29 @@ namespace RaldaZa.QD2013.Model
 
         // Plain values the callers read and write; each keeps the value last set.
         public string LoadType { get; set; }
+
+        /// <summary>
+        /// The key the group is found by in its setting ("{element type}.{field name}", e.g.
+        /// "组价文件.综合单价"); text, unlike the element kind of Element.ElementType.
+        /// </summary>
+        public new string ElementType { get; set; }
+
+        /// <summary>
+        /// The group's own rule: the one whose Key is the group's Key (null when none is).
+        /// </summary>
+        [XmlIgnore]
+        public AccuracyRule Rule
+        {
+            get { return AccuracyRules == null ? null : AccuracyRules.FirstOrDefault(IsSameKey); }
+        }
+
+        /// <summary>
+        /// The key a unified precision (AccuracyModel.Key) must carry to cover this group: the
+        /// group's ElementType.
+        /// </summary>
+        public string GetAccuracyKey()
+        {
+            return ElementType;
+        }
     }
 }

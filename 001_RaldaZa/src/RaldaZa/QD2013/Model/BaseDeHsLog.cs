@@ -18,6 +18,16 @@ namespace RaldaZa.QD2013.Model
         private string _hsHlData;
         private HsType _HsType;
         private string _Ident;
+
+        protected BaseDeHsLog()
+        {
+        }
+
+        protected BaseDeHsLog(object owner)
+            : base(owner)
+        {
+        }
+
         public abstract void UnExcute(XmItem xmItem);
         public abstract void Excute(XmItem xmItem);
         public string HsHlData { get { return _hsHlData; } set { _hsHlData = value; } }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using RaldaZa.QD2013.Utils;
-using RaldaZa.QD2013.Calculation;
 
 namespace RaldaZa.QD2013.Model
 {

@@ -7,6 +7,18 @@ namespace RaldaZa.QD2013.Model
     [Serializable]
     public class DePubHsLog : BaseDeHsLog
     {
+        public DePubHsLog()
+        {
+        }
+
+        /// <summary>
+        /// A log owned by the DeHs that keeps it (DeHs.NewHsLog).
+        /// </summary>
+        public DePubHsLog(object owner)
+            : base(owner)
+        {
+        }
+
 
         string hsOprs;
 
@@ -96,5 +108,12 @@ namespace RaldaZa.QD2013.Model
         public string Json { get; set; }
         public System.DateTime OprTime { get; set; }
         public string HsTime { get; set; }
+
+        /// <summary>
+        /// The record of what the adjustment changed; undoing it rolls the adjustment back
+        /// (DeHs.CalcelHs).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public IMemento Memento { get; set; }
     }
 }

@@ -3223,6 +3223,24 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 审前金额: the total of the item's 审前 store (UseSQ), which XmList.SumSqJe adds up.
+        /// </summary>
+        [XmlIgnore]
+        public double SqJe
+        {
+            get { return UseSQ().HJ; }
+        }
+
+        /// <summary>
+        /// The value of the named property (or extended property) as text, by which XmComparer
+        /// sorts; null when the item holds no such name.
+        /// </summary>
+        public string GetManualProperty(string name)
+        {
+            return MemberDataForName[name];
+        }
+
+        /// <summary>
         /// 计算方式：是否只取抽取的（特殊材料的）人材机价格。
         /// </summary>
         private enum CalcTypeEnum

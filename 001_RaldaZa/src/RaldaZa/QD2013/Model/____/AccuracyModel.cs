@@ -35,5 +35,15 @@ namespace RaldaZa.QD2013.Model.工程精度
         public string FieldName { get; set; }
         public string TypeName { get; set; }
         public int? AccuracyValue { get; set; }
+
+        /// <summary>
+        /// The field the unified precision covers, as an AccuracyGroup names it
+        /// ("{TypeName}.{FieldName}", see AccuracyGroup.GetAccuracyKey).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string Key
+        {
+            get { return TypeName + "." + FieldName; }
+        }
     }
 }
