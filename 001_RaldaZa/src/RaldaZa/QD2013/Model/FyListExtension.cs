@@ -109,7 +109,7 @@ namespace RaldaZa.QD2013.Model
                     }
                     if (isFindChild)
                     {
-                        var find = FindFyItem(fyItem.Items.Cast<FyItem>());
+                        var find = FindFyItem(fyItem.FyItems.Cast<FyItem>());
                         if (find != null)
                             return find;
                     }
