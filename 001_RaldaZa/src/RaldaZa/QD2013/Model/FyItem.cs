@@ -116,8 +116,8 @@ namespace RaldaZa.QD2013.Model
                 case SystemType.DW_XMZJJS:
                     if (_fyItems == null)
                     {
-                        object v;
-                        if (!GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, out v)||v.ToString()!="YES")
+                        object v = null;
+                        if (!GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, ref v)||v.ToString()!="YES")
                         {
                             FillDefalutDwFyList();
                         }
@@ -341,8 +341,8 @@ namespace RaldaZa.QD2013.Model
             get
             {
                 double d = 0;
-                object v;
-                if (base.GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, out v) == true)
+                object v = null;
+                if (base.GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, ref v) == true)
                 {
                     if (ValTools.GetString(v) == "YES")
                     {
@@ -361,8 +361,8 @@ namespace RaldaZa.QD2013.Model
             set
             {
                 double d = 0;
-                object v;
-                if (base.GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, out v) == true)
+                object v = null;
+                if (base.GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, ref v) == true)
                 {
                     if (ValTools.GetString(v) == "YES" || Owner.ValOwnerType == ValOwnerType.EstTenderUnit)
                     {
@@ -407,10 +407,10 @@ namespace RaldaZa.QD2013.Model
             {
                 // Only fee-rate items can report true. For those, a missing property means true. A
                 // stored value must be a bool, or the cast throws.
-                if (IsFeiLv)
+                if (IsFlItem())
                 {
-                    object s;
-                    return !(GetExtPropValue(StringDefine.ELEM_OriIsCustomFl_ElemName, out s)) || (bool) s;
+                    object s = null;
+                    return !(GetExtPropValue(StringDefine.ELEM_OriIsCustomFl_ElemName, ref s)) || (bool) s;
                 }
                 return false;
             }
@@ -478,7 +478,7 @@ namespace RaldaZa.QD2013.Model
                     SetPropValue(StringDefine.PROP_ElemCFBJJSS,value);
 
                 //设置费用计算式发生变化
-                OnItemChanged(ItemChgReason.ValChanged);
+                OnPropertyChanged(nameof(FBJJSS));
             }
         }
 
@@ -541,12 +541,12 @@ namespace RaldaZa.QD2013.Model
         {
             get
             {
-                // Same rule as OriIsCustomFl: false unless IsFeiLv, and true when the property was
+                // Same rule as OriIsCustomFl: false unless IsFlItem(), and true when the property was
                 // never set.
-                if (IsFeiLv)
+                if (IsFlItem())
                 {
-                    object s;
-                    return !(GetExtPropValue(StringDefine.ELEM_IsCustomFl_ElemName, out s)) || (bool) s;
+                    object s = null;
+                    return !(GetExtPropValue(StringDefine.ELEM_IsCustomFl_ElemName, ref s)) || (bool) s;
                 }
                 return false;
             }
@@ -901,6 +901,40 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 是否费率项: a fee item taken as base × rate, i.e. one that holds a rate (FLBL).
+        /// </summary>
+        public bool IsFlItem()
+        {
+            return !string.IsNullOrEmpty(ValTools.GetString(base.GetExtPropValue("FLBL")));
+        }
+
+        /// <summary>
+        /// 费用类型 flags (其他费, 措施费, 造价汇总, ...) a catalog selects its fee items by.
+        /// </summary>
+        public FyListType Type { get; set; }
+
+        /// <summary>
+        /// Whether the item has a child fee list (without creating one, unlike FyItems).
+        /// </summary>
+        public bool HasFyItems()
+        {
+            return _fyItems != null;
+        }
+
+        /// <summary>
+        /// The nearest fee item above this one whose name (MC) is name; null when there is none.
+        /// </summary>
+        public FyItem FindParentFyItem(string name)
+        {
+            for (var item = this.Parent as FyItem; item != null; item = item.Parent as FyItem)
+            {
+                if (item.MC == name)
+                    return item;
+            }
+            return null;
+        }
+
+        /// <summary>
         /// 费用类别编码 (the fee category code, e.g. "1" or "1,2,3")
         /// </summary>
         public string Lbbm { get; set; }
@@ -949,5 +983,19 @@ namespace RaldaZa.QD2013.Model
         /// 费用下显示的工程项
         /// </summary>
         public List<Element> XsGcItems { get; } = new List<Element>();
+
+        /// <summary>
+        /// 计费标志：0 表示不计费（子项目复制上级取费时清零）。
+        /// </summary>
+        public int Jfbz { get; set; }
+
+        /// <summary>
+        /// Takes over every saved value of source (a copy through the item's own serializer), so
+        /// nothing of this item is shared with it afterwards.
+        /// </summary>
+        public void DeepCopyFrom(FyItem source)
+        {
+            ReadFromString(source.WriteToString());
+        }
     }
 }

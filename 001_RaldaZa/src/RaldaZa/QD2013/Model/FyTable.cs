@@ -77,7 +77,7 @@ namespace RaldaZa.QD2013.Model
             if (Parent.ElementType == ElementType.Jg ||
                 Parent.ElementType == ElementType.Fx)
             {
-                JE = RaldaZa.QD2013.Model.Extension.Extension.Round(JE + FyItems.Je);
+                JE = RaldaZa.Framework.Extension.CnMath.Round(JE + FyItems.Je);
             }
         }
         /// <summary>
@@ -165,7 +165,7 @@ namespace RaldaZa.QD2013.Model
 
         public void ResetFl(IQfParam param = null, bool isCustomFlModify = false)
         {
-            ResetFl(GetViewElementOrDefault().GetFlTable(), param, isCustomFlModify);
+            ResetFl(Catalog.GetFlTable(), param, isCustomFlModify);
         }
 
         public void ResetFl(FlTable flTable, IQfParam param = null, bool isCustomFlModify = false)
@@ -365,10 +365,9 @@ namespace RaldaZa.QD2013.Model
         public string InfoType { get; set; }
         public static bool IsChanged { get; set; }
         public static bool IsChangedFy { get; set; }
-        public static bool IsLock { get; set; }
+        public bool IsLock { get; set; }
         public bool IsZJHZ { get; set; }
         public string Isqtf { get; set; }
-        public static int ItemsCount { get; set; }
         public string JhgcMc { get; set; }
         public static string Lb { get; set; }
         public int Qtfc { get; set; }
@@ -458,7 +457,7 @@ namespace RaldaZa.QD2013.Model
             {
                 list.ForEachFyItems(item =>
                 {
-                    if (action(item) && item.FyItems.Count > 0)
+                    if (action(item) && item.HasFyItems())
                         visit(item.FyItems);
                 }, isLoop);
             }
