@@ -350,12 +350,17 @@ namespace RaldaZa.QD2013.Model {
             });
         }
 
+        /// <summary>
+        /// Writes the document to stream in the form DefaultReadFrom reads back (the framework's
+        /// writer, QObject.SaveTo); false when it could not be written.
+        /// </summary>
+        public bool DefaultWriteTo(Stream stream) {
+            return this.SaveTo(stream);
+        }
+
         public bool DefaultReadFrom(Stream stream) {
-            Serializer srp = new Serializer(new SerializerOptionSettingsDocument());
-            var ret = false;
-            if (srp.Deserialize(stream, null, out object value)) {
-                ret = srp.CopyObjectPropten(value, this);
-            }
+            // The XML main file is read into this document by the framework's reader (QObject.ReadFrom).
+            var ret = this.ReadFrom(stream);
             Exception error = null;
             if (this.GcInfo != null) {
                 if (this.GcInfo.Params is JObject) {
