@@ -107,10 +107,10 @@ namespace RaldaZa.QD2013.Model
                 throw new Exception("无法将文件【" + stream.FileKey() + "】转换为当前版本的工程计价文件。原因：" + ex.Message, ex);
             }
 
-            // The package (or its XML main file) is read into a new document; null when the
-            // stream holds no package that can be read.
-            document = ReadWrite.MyPgkUtils.TryRead<Document>(stream);
-            return document;
+            // The document is read by the framework's reader (QObject.ReadFrom), the counterpart of
+            // Document.SaveTo; null when the stream holds no document it can read.
+            document = new Document();
+            return document.ReadFrom(stream) ? document : null;
         }
 
         /// <summary>
