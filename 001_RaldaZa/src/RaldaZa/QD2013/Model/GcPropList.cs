@@ -8,7 +8,7 @@ namespace RaldaZa.QD2013.Model
     /// Key/value list of GcProp entries.
     /// </summary>
     [Serializable]
-    public class GcPropList : GcKeyValueList<GcProp>
+    public class GcPropList : GcKeyValueList<GcProp>, IBaseStoreInfo
     {
         public GcPropList()
         {
@@ -66,14 +66,14 @@ namespace RaldaZa.QD2013.Model
                     if (items.Length == 2)
                     {
                         var gcprop = new GcProp() {Name = entry.Key.ToString()};
-                        gcprop.SetVallue(items[1]);
+                        gcprop.Value = items[1];
                         gcprop.MC = items[0];
                         Add(gcprop);
                     }
                     else
                     {
                         var gcprop = new GcProp() { Name = entry.Key.ToString() };
-                        gcprop.SetVallue(value);
+                        gcprop.Value = value;
                         Add(gcprop);
                     }
                 }
@@ -82,7 +82,7 @@ namespace RaldaZa.QD2013.Model
                     // Non-string values are stored through ToString; entries with a null value add
                     // nothing.
                     var gcprop = new GcProp() { Name = entry.Key.ToString() };
-                    gcprop.SetVallue(item.ToString());
+                    gcprop.Value = item.ToString();
                     Add(gcprop);
                 }
             }
@@ -97,5 +97,12 @@ namespace RaldaZa.QD2013.Model
         public long JZTBSY { get; set; }
         public string Value { get; set; }
         public long XESY { get; set; }
+
+        // Walked as one of the catalog's store infos (GcCatalog.ForEachStoreInfo): like
+        // BaseStoreInfo, a property list keeps no stored values, so these do nothing.
+        void IBaseStoreInfo.Push() { }
+        void IBaseStoreInfo.Pop() { }
+        void IBaseStoreInfo.Clear() { }
+        void IBaseStoreInfo.AssignValue(IBaseStoreInfo info) { }
     }
 }

@@ -6,11 +6,7 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Extension;
-using RaldaZa.QD2013.Extend;
-using RaldaZa.QD2013.Define;
-using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.Model.预制构件;
-using RaldaZa.QD2013.Projects;
 using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.Model
@@ -899,6 +895,15 @@ namespace RaldaZa.QD2013.Model
             
         }
 
+        /// <summary>
+        /// 综合单价费用表带有企业分析用的值存储
+        /// </summary>
+        [XmlIgnore]
+        public bool HasAnalzeStoreInfo
+        {
+            get { return ZhdjFy != null && ZhdjFy.StoreAnalzeValue != null; }
+        }
+
         //界面显示使用的类型
         public override string GetTypeNote()
         {
@@ -1278,21 +1283,35 @@ namespace RaldaZa.QD2013.Model
             return base.GetExtPropValue(name, ref value);
         }
 
+        /// <summary>
+        /// 扩展属性取费用：按名称取本项目的费用（GetFyByBl）；value 只在取到时改变。
+        /// </summary>
+        public bool GetExtPropYlValue(string name, ref object value)
+        {
+            var fy = 0.0d;
+            if (!GetFyByBl(name, ref fy))
+            {
+                return false;
+            }
+            value = fy;
+            return true;
+        }
+
         public AnalzeElementType GetAnalzeElementType()
         {
-            if (ElementType == DEnum.ElementType.Xm && XmType == XmElementType.Normal)
+            if (ElementType == ElementType.Xm && XmType == XmElementType.Normal)
             {
                 return AnalzeElementType.XmItem;
             }
-            else if (ElementType == DEnum.ElementType.Fy && XmType == DEnum.XmElementType.ConstructFy)
+            else if (ElementType == ElementType.Fy && XmType == XmElementType.ConstructFy)
             {
                 return AnalzeElementType.ConstructFy;
             }
-            else if (ElementType == DEnum.ElementType.Fy && XmType == DEnum.XmElementType.ConstructHj)
+            else if (ElementType == ElementType.Fy && XmType == XmElementType.ConstructHj)
             {
                 return AnalzeElementType.ConstructHj;
             }
-            else if (ElementType == DEnum.ElementType.Xm && XmType == DEnum.XmElementType.ExpendXm)
+            else if (ElementType == ElementType.Xm && XmType == XmElementType.ExpendXm)
             {
                 return AnalzeElementType.ExpendXm;
             }
@@ -1988,21 +2007,21 @@ namespace RaldaZa.QD2013.Model
                 }
 
                 //在取费下新插入的项目，自动插入费用文件中的数据     
-                if (FyTable.ItemsCount == 0 && ParentXm != null && ParentXm.FyTable != null && ParentXm.FyTable.ItemsCount > 0)
+                if (FyTable.FyItems.Count == 0 && ParentXm != null && ParentXm.FyTable != null && ParentXm.FyTable.FyItems.Count > 0)
                 {
                     FyTable.IsLock = false;//首先解锁
-                    for (int i = 0; i < ParentXm.FyTable.ItemsCount; i++)
+                    for (int i = 0; i < ParentXm.FyTable.FyItems.Count; i++)
                     {
                        
-                        var pItem = ParentXm.FyTable.Items[i];
+                        var pItem = ParentXm.FyTable.FyItems[i];
                         {
-                            pItem.Mc.Value = "";
-                            var aItem = FyTable.Items.Add();
+                            pItem.MC = "";
+                            var aItem = FyTable.FyItems.Add();
 
                             aItem.Id = pItem.Id;
                             aItem.DeepCopyFrom(pItem);
 
-                            aItem.Xh.Value = "";
+                            aItem.Xh = "";
                         }
                     }
                 }
@@ -2014,38 +2033,38 @@ namespace RaldaZa.QD2013.Model
                     // stay.
                     FyTable.IsLock = false;
 
-                    for (int i = 0; i < xm.FyTable.ItemsCount; i++)
+                    for (int i = 0; i < xm.FyTable.FyItems.Count; i++)
                     {
-                        var item = xm.FyTable.Items[i];
+                        var item = xm.FyTable.FyItems[i];
 
-                        item.Lbbm.Value = FyTable.Items[i].Lbbm;
-                        item.Lb.Value = FyTable.Items[i].Lb;
+                        item.Lbbm = FyTable.FyItems[i].Lbbm;
+                        item.Lb = FyTable.FyItems[i].Lb;
 
-                        item.Jfbz.Value = 0;
-                        item.Fl.Value = 0.00;
-                        item.Jsjg.Value = "";
-                        item.Mc.Value = FyTable.Items[i].Mc;
-                        item.Je.Value = 0.00;
-                        item.Jsjc.Value = "";
-                        item.Xh.Value = "";
+                        item.Jfbz = 0;
+                        item.FL = 0.00;
+                        item.Jsjg = "";
+                        item.MC = FyTable.FyItems[i].MC;
+                        item.JE = 0.00;
+                        item.Jsjc = "";
+                        item.Xh = "";
                     }
                 }
 
                 //在取费下新插入的项目，自动插入综合单价费用信息文件中的数据  
-                if (ZhdjFy.ItemsCount == 0 && ParentXm != null && ParentXm.ZhdjFy != null && ParentXm.ZhdjFy.ItemsCount > 0)
+                if (ZhdjFy.FyItems.Count == 0 && ParentXm != null && ParentXm.ZhdjFy != null && ParentXm.ZhdjFy.FyItems.Count > 0)
                 {
                     ZhdjFy.IsLock = false;//首先解锁
-                    for (int i = 0; i < ParentXm.ZhdjFy.ItemsCount; i++)
+                    for (int i = 0; i < ParentXm.ZhdjFy.FyItems.Count; i++)
                     {
-                        var pItem = ParentXm.ZhdjFy.Items[i];
+                        var pItem = ParentXm.ZhdjFy.FyItems[i];
                         {
-                            pItem.Mc.Value = "";
-                            var aItem = ZhdjFy.Items.Add();
+                            pItem.MC = "";
+                            var aItem = ZhdjFy.FyItems.Add();
 
                             aItem.Id = pItem.Id;
                             aItem.DeepCopyFrom(pItem);
 
-                            aItem.Xh.Value = "";
+                            aItem.Xh = "";
                         }
                     }
                 }
@@ -2055,20 +2074,20 @@ namespace RaldaZa.QD2013.Model
                 {
                     ZhdjFy.IsLock = false;
 
-                    for (int i = 0; i < xm.ZhdjFy.ItemsCount; i++)
+                    for (int i = 0; i < xm.ZhdjFy.FyItems.Count; i++)
                     {
-                        var item = xm.ZhdjFy.Items[i];
+                        var item = xm.ZhdjFy.FyItems[i];
 
-                        item.Lbbm.Value = ZhdjFy.Items[i].Lbbm;
-                        item.Lb.Value = ZhdjFy.Items[i].Lb;
+                        item.Lbbm = ZhdjFy.FyItems[i].Lbbm;
+                        item.Lb = ZhdjFy.FyItems[i].Lb;
 
-                        item.Jfbz.Value = 0;
-                        item.Fl.Value = 0.00;
-                        item.Jsjg.Value = "";
-                        item.Mc.Value = ZhdjFy.Items[i].Mc;
-                        item.Je.Value = 0.00;
-                        item.Jsjc.Value = "";
-                        item.Xh.Value = "";
+                        item.Jfbz = 0;
+                        item.FL = 0.00;
+                        item.Jsjg = "";
+                        item.MC = ZhdjFy.FyItems[i].MC;
+                        item.JE = 0.00;
+                        item.Jsjc = "";
+                        item.Xh = "";
                     }
                 }
 
@@ -2102,7 +2121,7 @@ namespace RaldaZa.QD2013.Model
         {
             // At least one fee item name must contain name; otherwise .Bm is read from null and
             // throws.
-            return FyTable.Items.FirstOrDefault((p) => p.Mc.Value.Contains(name)).Bm;
+            return FyTable.FyItems.FirstOrDefault((p) => p.MC.Contains(name)).Bm;
         }
 
         public void ResetQfLb()
@@ -2148,7 +2167,7 @@ namespace RaldaZa.QD2013.Model
                         Common.FyItemCostCache.Inner.TryRemove(Common.FyItemCostCache.CreateKey(this, () => p), out var _);
                         return false;
                     }
-                    if (FyTable.IsDesXm() && p.Mc.Value == null)
+                    if (FyTable.IsDesXm() && p.MC == null)
                     {
                         Common.FyItemCostCache.Inner.TryRemove(Common.FyItemCostCache.CreateKey(this, () => p), out var _);
                         return false;
@@ -2196,15 +2215,15 @@ namespace RaldaZa.QD2013.Model
                 {
                     // This requires a ZhdjFy item with the same Xh for every fee item visited;
                     // FirstOrDefault returning null would make the next line throw.
-                    var tempFy = ZhdjFy.Items.FirstOrDefault(pp => pp.Xh == p.Xh);
+                    var tempFy = ZhdjFy.FyItems.FirstOrDefault(pp => pp.Xh == p.Xh);
 
-                    baseStr = tempFy.Jsjc.Value;
+                    baseStr = tempFy.Jsjc;
 
-                    if (tempFy.Jsjg.Value == "$1+$2+$3" || tempFy.Jsjs.Value == "$1+$2+$3")
+                    if (tempFy.Jsjg == "$1+$2+$3" || tempFy.Jsjs.Value == "$1+$2+$3")
                     {
                         if (FyTable.IsDesXm())
                         {
-                            value = UseKZJ().Rgf + UseKZJ().Clf + UseKZJ().Jxf;
+                            value = UseKZJ().RGF + UseKZJ().CLF + UseKZJ().JXF;
                             canCalc = true;
                         }
                     }
@@ -2232,11 +2251,11 @@ namespace RaldaZa.QD2013.Model
                     // its entry differs from the ZHDJ_XALL material sum JE.
                     if (!Common.FyItemCostCache.Inner.TryGetValue(keyIndex, out var v) || ZHDJ_XALL.FyItemClSum().JE != v)
                     {
-                        if (FyTable.BeCanAddFyItem(p.Lbbm.Value, ref zjfs))
+                        if (FyTable.BeCanAddFyItem(p.Lbbm, ref zjfs))
                         {
                             FyTable.DoCalcEx();
 
-                            financeValue = p.Je.Value.ToDouble();
+                            financeValue = p.JE.ToDouble();
 
                             financeSystemClBase = ZHDJ_XALL.Fys.FirstOrDefault(f => f.FyItem.Lb == p.Lb).Jsjc.Value;
 
@@ -2270,15 +2289,15 @@ namespace RaldaZa.QD2013.Model
                                 
                                 if (financeValue == 0 && financeSystemClBase.Contains("材料费"))
                                 {
-                                    z.Je.Value = 0;
+                                    z.JE = 0;
                                 }
                                 else if (financeValue == 0 && financeSystemClBase.Contains("人工费"))
                                 {
-                                    z.Je.Value = 0;
+                                    z.JE = 0;
                                 }
                                 else if (financeValue == 0 && financeSystemClBase.Contains("机械费"))
                                 {
-                                    z.Je.Value = 0;
+                                    z.JE = 0;
                                 }
                                 else
                                 {
@@ -2319,12 +2338,12 @@ namespace RaldaZa.QD2013.Model
                     var t1 = p.Fy_Anhui_lb[VariableConstant.JEGS].ToString();
                     if (t1!=null)
                     {
-                        p.Je.Value = t1.ToDouble().Round(2);
+                        p.JE = t1.ToDouble().Round(2);
                     }
                     var t2 = p.Fy_Anhui_lb[VariableConstant.FLGS].ToString(); ;
                     if (t2 != null)
                     {
-                        p.Fl.Value = t2.ToDouble().Round(2);
+                        p.FL = t2.ToDouble().Round(2);
                     }
                     return true;
                 });
@@ -2458,12 +2477,12 @@ namespace RaldaZa.QD2013.Model
                 foreach (FyItem fyitem in Product.ConstructFyTable)
                 {
 
-                    fyitem.JE.Value = 0;
-                    fyitem.MC.Value = "";
-                    fyitem.FL.Value = 0.00;
-                    fyitem.Jsjg.Value = "";
+                    fyitem.JE = 0;
+                    fyitem.MC = "";
+                    fyitem.FL = 0.00;
+                    fyitem.Jsjg = "";
                     fyitem.Jsjs.Value = "";
-                    fyitem.Jsjc.Value = "";
+                    fyitem.Jsjc = "";
                 }
                 FyTable.IsChangedFy = true;
 
@@ -2478,7 +2497,7 @@ namespace RaldaZa.QD2013.Model
             }
             FyTable.ForEachItem((x) =>
             {
-                x.Je.Value = 0;
+                x.JE = 0;
                 return true;
             });
             if (Tssix.In("005", "007"))
@@ -2523,7 +2542,7 @@ namespace RaldaZa.QD2013.Model
 
             foreach (FyItem item in FyTable)
             {
-                item.JE.Value = 0;
+                item.JE = 0;
                 // Amounts are zeroed and locked. Only the "部标平台使用的" code takes its amount from the
                 // parent's table, which requires Parent to be an XmItem.
                 item.JE.LockType = LockType.Lock;
@@ -2638,7 +2657,7 @@ namespace RaldaZa.QD2013.Model
                 DlqfRefreshed = true;
                 // The entries named "17", "18" and "19" must exist when the list has 16 items;
                 // FirstOrDefault returning null would throw.
-                if (ZhdjFy.Count == 16)
+                if (ZhdjFy.FyItems.Count == 16)
                 {
                     ZhdjFy.Anhui_lbs.FirstOrDefault((ppp) => ppp.Name == 17 + "").Value = "Je";
                     ZhdjFy.Anhui_lbs.FirstOrDefault((ppp) => ppp.Name == 18 + "").Value = "Je";
@@ -2834,68 +2853,68 @@ namespace RaldaZa.QD2013.Model
                 if (FyTable.Lb == "清单综合单价费用")
                 {
                     FyShell sheetSystem = SaveDoc.SaveDocElement_Name_Std_467_SynUnitPriceFees;
-                    // The second fee table may be absent. ItemAt(8) also needs at least nine items
+                    // The second fee table may be absent. Item 8 also needs at least nine items
                     // in both tables.
                     if (sheetSystem != null)//第二张费用表可能被用户删掉了
                     {
                         FyItem fyItemOld = sheetSystem.ItemAt(8);
-                        FyItem fyItemNew = FyTable.ItemAt(8);
+                        FyItem fyItemNew = FyTable.FyItems[8];
                         if ((fyItemNew.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>() || fyItemNew.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>() && haveNumInMc)
                             && fyItemOld.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>())
                         {
                             int i;
                             // Item 0 is left untouched; the loop starts at index 1.
-                            for (i = 1; i < FyTable.ItemsCount; i++)
+                            for (i = 1; i < FyTable.FyItems.Count; i++)
                             {
-                                FyItem fyItem = FyTable.ItemAt(i);
-                                fyItem.Lbbm.Value = fyItem.Lbbm.Value;
-                                fyItem.Lb.Value = fyItem.Lb.Value;
-                                fyItem.AllowModify.Value = fyItem.AllowModify.Value;
-                                fyItem.MinValue.Value = fyItem.MinValue.Value;
-                                fyItem.MaxValue.Value = fyItem.MaxValue.Value;
-                                fyItem.MC.Value = fyItem.MC.Value;
-                                fyItem.Jsjc.Value = fyItem.Jsjc.Value;
-                                fyItem.Jsjs.Value = fyItem.Jsjs.Value;
-                                fyItem.Jsjg.Value = fyItem.Jsjg.Value;
-                                fyItem.FL.Value = fyItem.FL.Value;
+                                FyItem fyItem = FyTable.FyItems[i];
+                                fyItem.Lbbm = fyItem.Lbbm;
+                                fyItem.Lb = fyItem.Lb;
+                                fyItem.AllowModify = fyItem.AllowModify;
+                                fyItem.MinValue = fyItem.MinValue;
+                                fyItem.MaxValue = fyItem.MaxValue;
+                                fyItem.MC = fyItem.MC;
+                                fyItem.Jsjc = fyItem.Jsjc;
+                                fyItem.Jsjs = fyItem.Jsjs;
+                                fyItem.Jsjg = fyItem.Jsjg;
+                                fyItem.FL = fyItem.FL;
                             }
                         }
                         else if ((fyItemNew.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>() || fyItemNew.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>() && haveNumInMc)
                             && fyItemOld.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>())
                         {
                             int i;
-                            for (i = 1; i < FyTable.ItemsCount; i++)
+                            for (i = 1; i < FyTable.FyItems.Count; i++)
                             {
-                                FyItem fyItem = FyTable.ItemAt(i);
-                                fyItem.Lbbm.Value = fyItem.Lbbm.Value;
-                                fyItem.Lb.Value = fyItem.Lb.Value;
-                                fyItem.AllowModify.Value = fyItem.AllowModify.Value;
-                                fyItem.MinValue.Value = fyItem.MinValue.Value;
-                                fyItem.MaxValue.Value = fyItem.MaxValue.Value;
-                                fyItem.MC.Value = fyItem.MC.Value;
-                                fyItem.Jsjc.Value = fyItem.Jsjc.Value;
-                                fyItem.Jsjs.Value = fyItem.Jsjs.Value;
-                                fyItem.Jsjg.Value = fyItem.Jsjg.Value;
-                                fyItem.FL.Value = fyItem.FL.Value;
+                                FyItem fyItem = FyTable.FyItems[i];
+                                fyItem.Lbbm = fyItem.Lbbm;
+                                fyItem.Lb = fyItem.Lb;
+                                fyItem.AllowModify = fyItem.AllowModify;
+                                fyItem.MinValue = fyItem.MinValue;
+                                fyItem.MaxValue = fyItem.MaxValue;
+                                fyItem.MC = fyItem.MC;
+                                fyItem.Jsjc = fyItem.Jsjc;
+                                fyItem.Jsjs = fyItem.Jsjs;
+                                fyItem.Jsjg = fyItem.Jsjg;
+                                fyItem.FL = fyItem.FL;
                             }
                         }
                         else if (fyItemNew.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>() && !haveNumInMc &&
                             fyItemOld.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>())
                         {
                             int i;
-                            for (i = 1; i < FyTable.ItemsCount; i++)
+                            for (i = 1; i < FyTable.FyItems.Count; i++)
                             {
-                                FyItem fyItem = FyTable.ItemAt(i);
-                                fyItem.Lbbm.Value = fyItem.Lbbm.Value;
-                                fyItem.Lb.Value = fyItem.Lb.Value;
-                                fyItem.AllowModify.Value = fyItem.AllowModify.Value;
-                                fyItem.MinValue.Value = fyItem.MinValue.Value;
-                                fyItem.MaxValue.Value = fyItem.MaxValue.Value;
-                                fyItem.MC.Value = fyItem.MC.Value;
-                                fyItem.Jsjc.Value = fyItem.Jsjc.Value;
-                                fyItem.Jsjs.Value = fyItem.Jsjs.Value;
-                                fyItem.Jsjg.Value = fyItem.Jsjg.Value;
-                                fyItem.FL.Value = fyItem.FL.Value;
+                                FyItem fyItem = FyTable.FyItems[i];
+                                fyItem.Lbbm = fyItem.Lbbm;
+                                fyItem.Lb = fyItem.Lb;
+                                fyItem.AllowModify = fyItem.AllowModify;
+                                fyItem.MinValue = fyItem.MinValue;
+                                fyItem.MaxValue = fyItem.MaxValue;
+                                fyItem.MC = fyItem.MC;
+                                fyItem.Jsjc = fyItem.Jsjc;
+                                fyItem.Jsjs = fyItem.Jsjs;
+                                fyItem.Jsjg = fyItem.Jsjg;
+                                fyItem.FL = fyItem.FL;
                             }
                         }
                     }
@@ -3193,6 +3212,87 @@ namespace RaldaZa.QD2013.Model
         public double ZhjeTran(double value)
         {
             return ZHJE * value;
+        }
+
+        /// <summary>
+        /// The fee items of the item's fee table (none without one), which GetFyJe searches.
+        /// </summary>
+        public override IEnumerable<FyItem> Fy
+        {
+            get { return FyTable != null && FyTable.FyItems != null ? (IEnumerable<FyItem>)FyTable.FyItems : Enumerable.Empty<FyItem>(); }
+        }
+
+        /// <summary>
+        /// 本项目下的定额子目（子项目中的 DeItem，按顺序）；没有子项目时为空列表
+        /// </summary>
+        [XmlIgnore]
+        public List<DeItem> DeItems
+        {
+            get { return XmItems == null ? new List<DeItem>() : XmItems.OfType<DeItem>().ToList(); }
+        }
+
+        /// <summary>
+        /// 专业类别（取费类别规则按它分组）
+        /// </summary>
+        public string zylb { get; set; }
+
+        // Plain values the callers read and write; each keeps the value last set.
+        /// <summary> 清单的材料信息页 </summary>
+        [XmlIgnore]
+        public object Clxx { get; set; }
+        /// <summary> 扩展数据（如工程量系数） </summary>
+        [XmlIgnore]
+        public object Extend { get; set; }
+        /// <summary>
+        /// 计算方式：是否只取抽取的（特殊材料的）人材机价格。
+        /// </summary>
+        private enum CalcTypeEnum
+        {
+            /// <summary>
+            /// 按组价后的人材机价格计算（未设特殊计算方式）
+            /// </summary>
+            Normal,
+            Jsjsxmgs,
+            CalcWithOutSpecial,
+            CalcWithSpecial,
+        }
+
+        /// <summary>
+        /// 清单项目计算共用的状态：特殊材料类别名称、当前计算方式、最近计算的顶层项目。
+        /// </summary>
+        private static class Common
+        {
+            /// <summary>
+            /// 特殊材料（HLItem.SpecialHljslb）的类别名称
+            /// </summary>
+            public static class SpecialCl
+            {
+                public const string 计时汇总材料信息 = "计时汇总材料信息";
+                public const string 其他材料费 = "其他材料费";
+                public const string 费用汇总材料信息 = "费用汇总材料信息";
+                public const string 甲供材料费 = "甲供材料费";
+                public const string 其他机械费 = "其他机械费";
+                public const string 其他人工费 = "其他人工费";
+                public const string 甲供机械费 = "甲供机械费";
+                public const string 用户自定义材料 = "用户自定义材料";
+                public const string 中心站材料 = "中心站材料";
+                public const string 中心站机械 = "中心站机械";
+                public const string 投标设备 = "投标设备";
+                public const string 除税人材机含量 = "除税人材机含量";
+                public const string 其他材料费lb = "其他材料费lb";
+                public const string 其他人工费lhz = "其他人工费lhz";
+                public const string 其他机械费lb = "其他机械费lb";
+            }
+
+            /// <summary>
+            /// 当前计算方式；未设时为 Normal（使用组价后的人材机价格）。
+            /// </summary>
+            public static CalcTypeEnum CalcType { get; set; }
+
+            /// <summary>
+            /// 最近一次计算的顶层项目；费用类别改变后置空，下次重新计算。
+            /// </summary>
+            public static XmItem LastCalcTopXm { get; set; }
         }
     }
 

@@ -5,12 +5,8 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using RaldaZa.QD2013.DataAccess;
-using RaldaZa.QD2013.Model.templates;
 using RaldaZa.QD2013.Model.工具类.预制构件;
 using RaldaZa.Utility;
-using RaldaZa.Utility.Model;
-using RaldaZa.Utility.WinDev.Controls;
 
 namespace RaldaZa.QD2013.Model.工具类.ClHz
 {
@@ -107,6 +103,39 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         double _gcl;
         double _clyl;
 
+        // Values copied from the HLItem when the record is made; each keeps the value last set.
+        public bool JzrgzccItem;
+        public bool SBJxItem;
+        public bool ZccjItem;
+        public string CLLXSS;
+        public string MXMph;
+        public string CLBH;
+        public string CLDW;
+        public double Sl;
+        public double ZGCBDJ;
+        public double RGJJ;
+        public double Jj;
+        public bool JlDwItem;
+        public double ZJL;
+        public double XSL;
+        public string WZ;
+        public double PSL;
+        public string CLMC;
+        public int CLXMPx;
+        public string 基价材料BigType;
+        public string 基价材料MidType;
+        public string 基价材料SmallType;
+        /// <summary> 清单标准单位（预制构件配置中按分项名称取得） </summary>
+        public string QDBZDW;
+        /// <summary> 消耗量所在的定额子目 </summary>
+        [NonSerialized]
+        public DeItem DeItem;
+        /// <summary> 材料所属的清单项目 </summary>
+        [NonSerialized]
+        public ClXm clXm;
+        /// <summary> 标准人工是否按清单工程量匹配 </summary>
+        public bool BzrgTypeMatchXmGcl;
+
         public HLRec(HLItem hlItem, double clyl, string name = null)
         {
             HlItem = hlItem;
@@ -163,9 +192,9 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
                     {
                         return page.GCLTZ;
                     }
-                    // Excluded rows still count in the divisor: GCSL 10, 20 and an excluded 30
+                    // Excluded rows still count in the divisor: Gcl 10, 20 and an excluded 30
                     // give (10+20)/3 = 10. No rows gives 0/0, which is NaN.
-                    return clXm.QdItem.DeItems.Where(p => p.BZRGTYPE != BzrgType.仅作为人工工日汇总).ToList().Sum(p => p.GCSL) / clXm.QdItem.DeItems.Count;
+                    return clXm.QdItem.DeItems.Where(p => p.BZRGTYPE != BzrgType.仅作为人工工日汇总).ToList().Sum(p => p.Gcl) / clXm.QdItem.DeItems.Count;
                 }
                 return clXm.ClXmHzGcl;
             }
@@ -193,8 +222,8 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             // one; First throws InvalidOperationException if that QdItem has no DeItems.
             var xmGclSlXs = CxMain.ClHeperConfigInfo.IsConvertHz ? (clXm.QdItem.Extend as YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs ?? (from p in clXm.QdItem.DeItems select new YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs()).First()).Xs : 1;
             var xs = FXMC != null
-                ? clXm.QdItem.DeItems.Where(p => p.XMMC == FXMC).ToList().Sum(p => p.GCSL * (p.Extend as YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs ?? (from x in clXm.QdItem.DeItems select new YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs()).First()).Xs)
-                : clXm.QdItem.DeItems.Sum(p => p.GCSL * (p.Extend as YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs ?? (from x in clXm.QdItem.DeItems select new YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs()).First()).Xs);
+                ? clXm.QdItem.DeItems.Where(p => p.Xmmc == FXMC).ToList().Sum(p => p.Gcl * (p.Extend as YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs ?? (from x in clXm.QdItem.DeItems select new YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs()).First()).Xs)
+                : clXm.QdItem.DeItems.Sum(p => p.Gcl * (p.Extend as YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs ?? (from x in clXm.QdItem.DeItems select new YzglDj.ClDjHelper.ClDj_LubDj_GjMxHelper.XmGclAndXs()).First()).Xs);
             // With IsConvertHz off the result is plain GCL. Otherwise GCL 4, HzXs 2, xs 8 and
             // xmGclSlXs 1.5 give 4 × 2 / 8 × 1.5 = 1.5; an xs of zero gives infinity or NaN.
             return GCL * (CxMain.ClHeperConfigInfo.IsConvertHz ? CxMain.ClHeperConfigInfo.HzXs / xs : 1) * xmGclSlXs;
