@@ -509,10 +509,14 @@ namespace RaldaZa.QD2013.Model
             var mementos = new List<IMemento>();
             this.ForEachXmItems(xm =>
             {
-                // Only items that are currently calced give a memento, so undo restores just
-                // those. With none, the group is empty.
+                // Only items that are currently calced are reset and give a memento (a
+                // SetCalcedFalseMemento, whose undo restores nothing). With none, the group is
+                // empty.
                 if (xm.Calced)
-                    mementos.Add(xm.SetCalcedFalse());
+                {
+                    xm.Calced = false;
+                    mementos.Add(new SetCalcedFalseMemento(this));
+                }
             }, true, true);
             return new MementoGroup(mementos);
             #endregion
@@ -1962,7 +1966,7 @@ namespace RaldaZa.QD2013.Model
                     if (hls != null)
                     {
                         #region 处理XM刷新处理
-                        hls.ForEach(hl => hl.Calced = false);
+                        hls.ForEach(hl => hl.SetCalced(false, false));
                         #endregion
                     }
                 }

@@ -33,13 +33,33 @@ namespace RaldaZa.QD2013.QDCommon
                 "OtherSoftWareMatch.xml");
             if (File.Exists(configPath))
             {
-                config = XmlSerializationHelper.GetInstanceByXml<OtherSoftWareMatchConfig>(File.ReadAllText(configPath));
+                config = ReadConfig(configPath);
             }
             else
             {
                 config = new OtherSoftWareMatchConfig();
             }
 
+            return config;
+        }
+
+        /// <summary>
+        /// The file's root holds one element per regex of the config, named as its property
+        /// (CxXxjRegex, XxjRegex, JxtbRegex, WjtzRegex), with the pattern as its text. A regex
+        /// the file leaves out keeps its built-in pattern.
+        /// </summary>
+        private static OtherSoftWareMatchConfig ReadConfig(string configPath)
+        {
+            var config = new OtherSoftWareMatchConfig();
+            var root = System.Xml.Linq.XElement.Load(configPath);
+            foreach (var property in typeof(OtherSoftWareMatchConfig).GetProperties())
+            {
+                var element = root.Element(property.Name);
+                if (element != null && property.PropertyType == typeof(Regex))
+                {
+                    property.SetValue(config, new Regex(element.Value), null);
+                }
+            }
             return config;
         }
     }
@@ -95,7 +115,7 @@ namespace RaldaZa.QD2013.QDCommon
                 if (_jxtbRegex == null)
                 {
                     // Same shape as XxjRegex, but the opening is "{+".
-                    _jxtbRegex = new Regex(@"{\+(\b(\w+)(\b(?<!\{)\s+(?!\{)\w+)*.*?@\}");
+                    _jxtbRegex = new Regex(@"{\+\b(\w+)(\b(?<!\{)\s+(?!\{)\w+)*.*?@\}");
                 }
 
                 return _jxtbRegex;
@@ -110,7 +130,7 @@ namespace RaldaZa.QD2013.QDCommon
                 if (_wjtzRegex == null)
                 {
                     // Same shape as XxjRegex, but the opening is "{=".
-                    _wjtzRegex = new Regex(@"{\=(\b(\w+)(\b(?<!\{)\s+(?!\{)\w+)*.*?@\}");
+                    _wjtzRegex = new Regex(@"{\=\b(\w+)(\b(?<!\{)\s+(?!\{)\w+)*.*?@\}");
                 }
 
                 return _wjtzRegex;

@@ -244,7 +244,7 @@ namespace RaldaZa.QD2013.QDCommon.Utils
         /// </summary>
         private static List<XxjRow> GetXxjRowsOfBin(string dbPath)
         {
-            var lstDatas = File.ReadAllText(dbPath, new PublicTool().Encode).ToObject<List<XXJB>>();
+            var lstDatas = JsonConvert.DeserializeObject<List<XXJB>>(File.ReadAllText(dbPath, new PublicTool().Encode));
             return GetXxjRowsData(lstDatas);
         }
         private static List<XxjRow> GetXxjRowsData(IEnumerable<XXJB> datas)
@@ -724,6 +724,15 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                 {
                     _idx = value;
                 }
+            }
+
+            /// <summary>
+            /// Name, specification and unit run together (as ElementFinder.GetMcDwGgCode joins
+            /// them), for searches over all three at once.
+            /// </summary>
+            public string Mc_Gg_Dw
+            {
+                get { return CLMC + CLGG + CLDW; }
             }
         }
         #endregion
