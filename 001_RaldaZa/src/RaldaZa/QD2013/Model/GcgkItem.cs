@@ -327,6 +327,20 @@ namespace RaldaZa.QD2013.Model
         public string ProjName { get; set; }
         public int TmpID { get; set; }
         public string Unit { get; set; }
+
+        /// <summary>
+        /// Whether the property is of the kind asked for: All takes every property, Default the
+        /// properties of a catalog's default list (GcCatalog.DefPropItems), Normal all others.
+        /// </summary>
+        public bool IsSameKind(GcPropKind kind)
+        {
+            if (kind == GcPropKind.All)
+                return true;
+            var list = this.Owner as GcPropList;
+            var catalog = list == null ? null : list.GetOwner() as GcCatalog;
+            bool isDefault = catalog != null && catalog.DefPropItems == list;
+            return kind == GcPropKind.Default ? isDefault : !isDefault;
+        }
     }
 
     /// <summary>
