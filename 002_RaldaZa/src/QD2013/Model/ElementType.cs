@@ -108,7 +108,12 @@ namespace RaldaZa.QD2013.Model
         材料列表 = 303,
         细项 = 304,
         补子目 = 305,
-        Fy = 306,
+        /// <summary>
+        /// 商品 line and its 商品明细 lines (HLItem)
+        /// </summary>
+        Sp = 306,
+        Spmx = 307,
+        Fy = 308,
     }
 
     /// <summary>

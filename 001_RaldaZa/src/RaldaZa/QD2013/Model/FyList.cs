@@ -57,7 +57,7 @@ namespace RaldaZa.QD2013.Model
             else
             {
                 if (!newFyItem.BH.IsNullOrEmpty())
-                    Add(newFyItem.Clone2<FyItem>(), true);
+                    Add(newFyItem.Clone2<FyItem>());
             }
         }
 
@@ -173,6 +173,34 @@ namespace RaldaZa.QD2013.Model
             this.ResetFys(flItems, param);
         }
 
+        /// <summary>
+        /// Runs the action on this list, then on the child fee list of each item, all the way
+        /// down (an item without children is skipped, no empty child list is made).
+        /// </summary>
+        public void PerformProgram(Action<FyList> action)
+        {
+            action(this);
+            foreach (var fyItem in this.ToList())
+            {
+                if (fyItem.HasFyItems())
+                    fyItem.FyItems.PerformProgram(action);
+            }
+        }
+
+        /// <summary>
+        /// Each rate item takes the rate (Fl) of the entry of flItems with its name; null entries
+        /// and rate items without an entry are passed over. The entries were chosen for param.
+        /// </summary>
+        public void ResetFys(List<FlItem> flItems, IQfParam param)
+        {
+            foreach (var fyItem in this.Where(p => p.IsFlItem()))
+            {
+                var flItem = flItems.FirstOrDefault(item => item != null && item.Mc == fyItem.Name);
+                if (flItem != null)
+                    fyItem.FL = flItem.Fl;
+            }
+        }
+
         public void AqwmsgfNoCustom()
         {
             var flItem = FlItem.CreateCustom(AdditionalResources.AqwmsganFyItem.XldProperties[FyItem.CstrZdfl]);
@@ -235,6 +263,11 @@ namespace RaldaZa.QD2013.Model
                 return fyItem.BL;
             return null;
         }
+
+        /// <summary>
+        /// What kind of owner the list's items count for (计算基数 for fee lists).
+        /// </summary>
+        public OwnerElementType OwnerElementType { get; set; }
 
         // Plain values the callers read and write; each keeps the value last set.
         public double Je { get; set; }
