@@ -37,9 +37,6 @@ namespace RaldaZa.QD2013
         /// </summary>
         private ExpansionsBandHelper<DevExpress.XtraTab.XtraTabPage, DevExpress.XtraTab.XtraTabControl, IDocumentViewExpansion> _expansionsBandHelper;
         private int _pageSelectedChangeLock;
-        private RaldaZa.QD2013.WorkSpace.Forms.ProjectPriceInfoFrm _projectPriceInfoFrm;
-        private RaldaZa.QD2013.QdViewShare.自动计算.AutoCalcView _autoCalcView;
-        private RaldaZa.QD2013.QDBusiness.自动计算.AutoCalcModel _autoCalcModel;
         private bool _isLockByDzExport;
         private RaldaZa.QD2013.Model.Document _document;
         private RaldaZa.QD2013.Model.GcCatalog _activePreCatalog;
