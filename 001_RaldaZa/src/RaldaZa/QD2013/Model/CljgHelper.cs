@@ -522,5 +522,36 @@ namespace RaldaZa.QD2013.Model
         {
             return false;
         }
+            /// <summary>
+        /// 把含量 hlItem 的各项费用值并入 target（同键相加）；有值可并时为真（hlItem 可删去）
+        /// </summary>
+        public bool CheckAndCopyValueFromHlItem(HLItem hlItem, HLItem target)
+        {
+            if (hlItem.WithJshzDataFy.Count == 0)
+            {
+                return false;
+            }
+            foreach (HlScopeValue value in hlItem.WithJshzDataFy)
+            {
+                HlScopeValue same = target.WithJshzDataFy.Find(v => v.Key == value.Key);
+                if (same == null)
+                {
+                    target.WithJshzDataFy.Add(new HlScopeValue { Key = value.Key, Value = value.Value });
+                }
+                else
+                {
+                    same.Value += value.Value;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 含量未并入时，其原始单价在下次计算时按价格文件重算
+        /// </summary>
+        public void CalcOriginalDj(HLItem hlItem, HLItem target)
+        {
+            hlItem.Calced = false;
+        }
     }
 }

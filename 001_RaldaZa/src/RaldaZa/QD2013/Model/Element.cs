@@ -569,6 +569,13 @@ namespace RaldaZa.QD2013.Model {
             return null;
         }
 
+        /// <summary>
+        /// 是否定额项目；只有项目（XmItem）可能是
+        /// </summary>
+        public virtual bool IsDe() {
+            return false;
+        }
+
         public Element NextElement() {
             return NextElement(it => true);
         }

@@ -997,5 +997,55 @@ namespace RaldaZa.QD2013.Model
         {
             ReadFromString(source.WriteToString());
         }
+            /// <summary>
+        /// 系数（材料费合计按它放大），默认 1
+        /// </summary>
+        public double Hs { get; set; } = 1;
+
+        /// <summary>
+        /// 按计价调整保存的计算结果（如金额公式、费率公式的值），按名称；没有时为 null
+        /// </summary>
+        [XmlIgnore]
+        public Hashtable Fy_Anhui_lb { get; } = new Hashtable();
+
+        /// <summary>
+        /// 计算所得的值（金额）
+        /// </summary>
+        public double GetC()
+        {
+            return HJ;
+        }
+
+        /// <summary>
+        /// 清空计算所得：金额、基数
+        /// </summary>
+        public void Clear()
+        {
+            HJ = 0;
+            JS = 0;
+            Jsjs = 0;
+        }
+
+        /// <summary>
+        /// 算 exp：$n 为同表序号 n 的费用项金额；exp 为空、不合 canCalcRegex（为 null 时不查）或算不出时为 false。
+        /// baseStr 为 item 的计算基础（没有时为 exp）
+        /// </summary>
+        public bool CalcEx(string exp, FyItem item, System.Text.RegularExpressions.Regex canCalcRegex, out double value, out string baseStr)
+        {
+            value = 0;
+            baseStr = (item == null ? null : item.Jsjc) ?? exp ?? "";
+            if (string.IsNullOrEmpty(exp) || (canCalcRegex != null && !canCalcRegex.IsMatch(exp)))
+            {
+                return false;
+            }
+            IElementList list = OwnerAsElementList();
+            string text = System.Text.RegularExpressions.Regex.Replace(exp, @"\$(\d+)", m =>
+            {
+                FyItem referenced = list == null ? null : System.Linq.Enumerable.FirstOrDefault(
+                    System.Linq.Enumerable.OfType<FyItem>(list), f => f.Xh == m.Groups[1].Value);
+                return (referenced == null ? 0 : referenced.HJ).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            });
+            return SortComPrint.CalcExpression(text, out value);
+        }
     }
 }

@@ -502,5 +502,128 @@ namespace RaldaZa.QD2013.Model
             ResetCustomDlqfFy();
             SetNotCalced();
         }
+            /// <summary>
+        /// 工程量系数（综合单价按它放大工程量），默认 1
+        /// </summary>
+        public double Hs { get; set; } = 1;
+
+        /// <summary>
+        /// 取费计算式的文字
+        /// </summary>
+        public string Exp { get; set; } = "";
+
+        /// <summary>
+        /// 按计价调整（如安徽）取值的费用项名称与其取值字段
+        /// </summary>
+        public List<FyAnhuiLb> Anhui_lbs { get; set; } = new List<FyAnhuiLb>();
+
+        /// <summary>
+        /// 套用调整与定额数据后的费用，按费用类别
+        /// </summary>
+        [XmlIgnore]
+        public Dictionary<string, double> WithTzAndDeDataFy { get; } = new Dictionary<string, double>();
+
+        /// <summary>
+        /// 费用编码或类别编码为 name 的第一个费用项；没有时为 null
+        /// </summary>
+        public FyItem this[string name]
+        {
+            get { return FindItem(p => p.Bm == name || p.Lbbm == name); }
+        }
+
+        /// <summary>
+        /// 材料费合计项（费用编码为“材料费”）；没有时为一个空的费用项
+        /// </summary>
+        public FyItem FyItemClSum()
+        {
+            return FindItem(p => p.Bm == "材料费") ?? new FyItem();
+        }
+
+        /// <summary>
+        /// 是否说明项目的费用表（表的所有者是说明项目）
+        /// </summary>
+        public bool IsDesXm()
+        {
+            var xm = Owner as XmItem;
+            return xm != null && xm.IsDesXm();
+        }
+
+        /// <summary>
+        /// 序号为 xh 的费用项取人工费、材料费或机械费（按其费用编码）自 store
+        /// </summary>
+        public void EvalItem(string xh, XmValueStoreInfo store)
+        {
+            FyItem item = FindItem(p => p.Xh == xh);
+            if (item == null)
+            {
+                return;
+            }
+            switch (item.Bm)
+            {
+                case "人工费":
+                    item.HJ = store.RGF;
+                    break;
+                case "材料费":
+                    item.HJ = store.CLF;
+                    break;
+                case "机械费":
+                    item.HJ = store.JXF;
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 序号为 xh 的费用项取 value
+        /// </summary>
+        public void EvalItem(string xh, double value)
+        {
+            FyItem item = FindItem(p => p.Xh == xh);
+            if (item != null)
+            {
+                item.HJ = value;
+            }
+        }
+
+        /// <summary>
+        /// 逐项计算：计算基础的计算式（Jsjg）能算出时记入基数，金额为基数乘费率（%）；费率为 0 时金额即基数
+        /// </summary>
+        public void DoCalcEx()
+        {
+            ForEachItem(p =>
+            {
+                if (p.CalcEx(p.Jsjg, p, null, out double value, out string baseStr))
+                {
+                    p.JS = value;
+                    p.HJ = p.FL == 0 ? value : RaldaZa.Framework.Extension.CnMath.Round(value * p.FL / 100);
+                }
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// 表未锁定时可以按类别 lbbm 加费用项；zjfs 未设时取该类别
+        /// </summary>
+        public bool BeCanAddFyItem(string lbbm, ref XmZjfsInfo zjfs)
+        {
+            if (IsLock || string.IsNullOrEmpty(lbbm))
+            {
+                return false;
+            }
+            if (zjfs == null)
+            {
+                zjfs = new XmZjfsInfo { 名称 = lbbm };
+            }
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// 一个按计价调整取值的费用项：名称与取值字段
+    /// </summary>
+    [Serializable]
+    public class FyAnhuiLb
+    {
+        public string Name { get; set; }
+        public string Value { get; set; }
     }
 }

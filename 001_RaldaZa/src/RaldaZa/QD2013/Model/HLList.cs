@@ -381,5 +381,12 @@ namespace RaldaZa.QD2013.Model
         {
             return this.FirstOrDefault(where) ?? fallback;
         }
+            /// <summary>
+        /// 清空含量；keepSpecial 为真时留下特殊材料（SpecialHljslb 非空）的含量
+        /// </summary>
+        public void Clear(bool keepSpecial)
+        {
+            RemoveAll(x => !keepSpecial || string.IsNullOrEmpty(x.SpecialHljslb));
+        }
     }
 }

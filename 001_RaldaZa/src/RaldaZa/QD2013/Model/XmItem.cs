@@ -141,7 +141,7 @@ namespace RaldaZa.QD2013.Model
             get; set;
         }
 
-        public XmZjfs ZJFS
+        public XmZjfsInfo ZJFS
         {
             get; set;
         }
@@ -1050,7 +1050,7 @@ namespace RaldaZa.QD2013.Model
                 // Keys are unquoted and names are in single quotes. One main material gives
                 // "[{sl:11.01,mc:'…'}]", and none gives "[]".
                 var json = HLItems.Where(p => p.SpecialHljslb == Common.SpecialCl.甲供材料费).Select(p => "{sl:" + p.GetDJ(DEnum.DeConstType.Custom)
-                    .Round(2) + ",mc:'" + p.MC + "'}").Join("");
+                    .Round(2) + ",mc:'" + p.MC + "'}").JoinAsString("");
                 json = "[" + json + "]";
                 return json;
             }
@@ -1066,7 +1066,7 @@ namespace RaldaZa.QD2013.Model
             get
             {
                 var json = HLItems.Where(p => p.SpecialHljslb == Common.SpecialCl.甲供材料费)
-                    .Select(p => "{sl:" + p.GetHjSl(DEnum.DeConstType.Custom).Round(2) + ",mc:'" + p.MC + "'}").Join("");
+                    .Select(p => "{sl:" + p.GetHjSl(DEnum.DeConstType.Custom).Round(2) + ",mc:'" + p.MC + "'}").JoinAsString("");
                 json = "[" + json + "]";
                 return json;
             }
@@ -1078,7 +1078,7 @@ namespace RaldaZa.QD2013.Model
             get
             {
                 var json = HLItems.Where(p => p.SpecialHljslb == Common.SpecialCl.甲供材料费)
-                    .Select(p => "{sl:" + p.ZcRiskSl.Round(2) + ",mc:'" + p.MC + "'}").Join("");
+                    .Select(p => "{sl:" + p.ZcRiskSl.Round(2) + ",mc:'" + p.MC + "'}").JoinAsString("");
                 json = "[" + json + "]";
                 return json;
             }
@@ -1090,7 +1090,7 @@ namespace RaldaZa.QD2013.Model
             get
             {
                 var json = HLItems.Where(p => p.SpecialHljslb == Common.SpecialCl.投标设备)
-                    .Select(p => "{sl:" + p.GetHjSl(DEnum.DeConstType.Custom).Round(2) + ",mc:'" + p.MC + "'}").Join("");
+                    .Select(p => "{sl:" + p.GetHjSl(DEnum.DeConstType.Custom).Round(2) + ",mc:'" + p.MC + "'}").JoinAsString("");
                 json = "[" + json + "]";
                 return json;
             }
@@ -1795,7 +1795,7 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public int GetQdXh()
         { //20140822  解决有1.4，有14序列
-            var qdXh = BH.FirstSplitStrPro(".", out _);
+            var qdXh = BH.FirstSplitStr(".", out _);
 
             foreach (char p in qdXh)
             {
@@ -1906,7 +1906,7 @@ namespace RaldaZa.QD2013.Model
             return transParent.NextElement(this, (z) =>
               {
                   // Neighbours that are not XmItem come back as null from the as-cast.
-                  return (z.IsDexXm() || predicate(z)) && !z.IsDesXm() &&
+                  return (z.IsDex() || predicate(z)) && !z.IsDesXm() &&
                   (!SkipRangeWhenNext || !(z is XmItem && ((XmItem)z).IsRangeXm()));
               }, predicate) as XmItem;
         }
@@ -1916,7 +1916,7 @@ namespace RaldaZa.QD2013.Model
 
             return transParent.PreElement(this, (z) =>
                {
-                   return (z.IsDexXm() || predicate(z)) && !z.IsDesXm() &&
+                   return (z.IsDex() || predicate(z)) && !z.IsDesXm() &&
                          (!SkipRangeWhenNext || !(z is XmItem && ((XmItem)z).IsRangeXm()));
                }, predicate) as XmItem;
         }
@@ -2044,7 +2044,7 @@ namespace RaldaZa.QD2013.Model
                         item.FL = 0.00;
                         item.Jsjg = "";
                         item.MC = FyTable.FyItems[i].MC;
-                        item.JE = 0.00;
+                        item.HJ = 0.00;
                         item.Jsjc = "";
                         item.Xh = "";
                     }
@@ -2085,7 +2085,7 @@ namespace RaldaZa.QD2013.Model
                         item.FL = 0.00;
                         item.Jsjg = "";
                         item.MC = ZhdjFy.FyItems[i].MC;
-                        item.JE = 0.00;
+                        item.HJ = 0.00;
                         item.Jsjc = "";
                         item.Xh = "";
                     }
@@ -2173,7 +2173,7 @@ namespace RaldaZa.QD2013.Model
                         return false;
                     }
 
-                    Common.FyItemCostCache[Common.FyItemCostCache.CreateKey(this, () => p)] = fyTable[strname];
+                    Common.FyItemCostCache[Common.FyItemCostCache.CreateKey(this, () => p)] = fyTable[strname].HJ;
 
                     return true;
                 }, false);
@@ -2197,7 +2197,7 @@ namespace RaldaZa.QD2013.Model
             {
                 return;
             }
-            XmZjfs zjfs = null;
+            XmZjfsInfo zjfs = null;
             
             //创建项目树临时缓存
             FyTable.ForEachItem((p) =>
@@ -2208,7 +2208,7 @@ namespace RaldaZa.QD2013.Model
                     return false;
 
                 }
-                canCalc = p.CalcEx((p.Jsjs ?? p.Jsjg).ToString().Trim(), p, Common.CanCalcRegex, out value, out baseStr);
+                canCalc = p.CalcEx((p.Jsjg ?? p.Jsjc ?? "").Trim(), p, Common.CanCalcRegex, out value, out baseStr);
 
                 var keyIndex = Common.FyItemCostCache.CreateKey(this, () => p);
 
@@ -2219,7 +2219,7 @@ namespace RaldaZa.QD2013.Model
 
                     baseStr = tempFy.Jsjc;
 
-                    if (tempFy.Jsjg == "$1+$2+$3" || tempFy.Jsjs.Value == "$1+$2+$3")
+                    if (tempFy.Jsjg == "$1+$2+$3" || tempFy.Jsjc == "$1+$2+$3")
                     {
                         if (FyTable.IsDesXm())
                         {
@@ -2249,20 +2249,20 @@ namespace RaldaZa.QD2013.Model
 
                     // Recalculation happens only when the cache has no entry for this fee item, or
                     // its entry differs from the ZHDJ_XALL material sum JE.
-                    if (!Common.FyItemCostCache.Inner.TryGetValue(keyIndex, out var v) || ZHDJ_XALL.FyItemClSum().JE != v)
+                    if (!Common.FyItemCostCache.Inner.TryGetValue(keyIndex, out var v) || ZHDJ_XALL.FyItemClSum().HJ != v)
                     {
                         if (FyTable.BeCanAddFyItem(p.Lbbm, ref zjfs))
                         {
                             FyTable.DoCalcEx();
 
-                            financeValue = p.JE.ToDouble();
+                            financeValue = p.HJ;
 
-                            financeSystemClBase = ZHDJ_XALL.Fys.FirstOrDefault(f => f.FyItem.Lb == p.Lb).Jsjc.Value;
+                            financeSystemClBase = ZHDJ_XALL.FyItems.FirstOrDefault(f => f.Lb == p.Lb).Jsjc;
 
-                            canCalc = p.CalcEx(ZHDJ_XALL.Fys.FirstOrDefault(f => f.FyItem.Lb == p.Lb).Jsjg.Value,
-                               ZHDJ_XALL.Fys.FirstOrDefault(f => f.FyItem.Lb == p.Lb), Common.CanCalcRegex, out value, out baseStr);
+                            canCalc = p.CalcEx(ZHDJ_XALL.FyItems.FirstOrDefault(f => f.Lb == p.Lb).Jsjg,
+                               ZHDJ_XALL.FyItems.FirstOrDefault(f => f.Lb == p.Lb), Common.CanCalcRegex, out value, out baseStr);
 
-                            if (financeSystemClBase.Contains("定额人工费材料费机械费合计中的") && ZHDJ_XALL.FyItemClSum().Mc.Value == "人材机费用")
+                            if (financeSystemClBase.Contains("定额人工费材料费机械费合计中的") && ZHDJ_XALL.FyItemClSum().MC == "人材机费用")
                             {
                                 if (financeSystemClBase.Contains("机械费"))
                                 {
@@ -2275,7 +2275,7 @@ namespace RaldaZa.QD2013.Model
                                         // The result is floored at zero. For example, a sum of
                                         // 1200 with machine 300 gives 900, and with machine 1500
                                         // gives 0.
-                                        financeValue = Math.Max(FyTable.FyItemClSum().Je.Value.ToDouble() - value, 0);
+                                        financeValue = Math.Max(FyTable.FyItemClSum().HJ - value, 0);
                                     }
 
                                 }
@@ -2285,23 +2285,23 @@ namespace RaldaZa.QD2013.Model
                             // value is 0 and whose base names 材料费, 人工费 or 机械费 get Je set to 0
                             // instead of being recorded.
                             ZhdjFy.WithTzAndDeDataFy.Clear();
-                            FyTable.SearchItems((z) => {
+                            FyTable.ForEachItem((z) => {
                                 
                                 if (financeValue == 0 && financeSystemClBase.Contains("材料费"))
                                 {
-                                    z.JE = 0;
+                                    z.HJ = 0;
                                 }
                                 else if (financeValue == 0 && financeSystemClBase.Contains("人工费"))
                                 {
-                                    z.JE = 0;
+                                    z.HJ = 0;
                                 }
                                 else if (financeValue == 0 && financeSystemClBase.Contains("机械费"))
                                 {
-                                    z.JE = 0;
+                                    z.HJ = 0;
                                 }
                                 else
                                 {
-                                    ZhdjFy.WithTzAndDeDataFy[z.Lb] = (double)z.Je;
+                                    ZhdjFy.WithTzAndDeDataFy[z.Lb] = z.HJ;
                                 }
                                 
                                 return false;
@@ -2335,12 +2335,12 @@ namespace RaldaZa.QD2013.Model
                 {
                     // Je and Fl are replaced by the stored formula values rounded to 2 places; for
                     // example, 12.3456 becomes 12.35.
-                    var t1 = p.Fy_Anhui_lb[VariableConstant.JEGS].ToString();
+                    var t1 = p.Fy_Anhui_lb[VariableConstant.JEGS]?.ToString();
                     if (t1!=null)
                     {
-                        p.JE = t1.ToDouble().Round(2);
+                        p.HJ = t1.ToDouble().Round(2);
                     }
-                    var t2 = p.Fy_Anhui_lb[VariableConstant.FLGS].ToString(); ;
+                    var t2 = p.Fy_Anhui_lb[VariableConstant.FLGS]?.ToString(); ;
                     if (t2 != null)
                     {
                         p.FL = t2.ToDouble().Round(2);
@@ -2477,11 +2477,11 @@ namespace RaldaZa.QD2013.Model
                 foreach (FyItem fyitem in Product.ConstructFyTable)
                 {
 
-                    fyitem.JE = 0;
+                    fyitem.HJ = 0;
                     fyitem.MC = "";
                     fyitem.FL = 0.00;
                     fyitem.Jsjg = "";
-                    fyitem.Jsjs.Value = "";
+                    fyitem.Jsjs = 0;
                     fyitem.Jsjc = "";
                 }
                 FyTable.IsChangedFy = true;
@@ -2497,7 +2497,7 @@ namespace RaldaZa.QD2013.Model
             }
             FyTable.ForEachItem((x) =>
             {
-                x.JE = 0;
+                x.HJ = 0;
                 return true;
             });
             if (Tssix.In("005", "007"))
@@ -2542,14 +2542,14 @@ namespace RaldaZa.QD2013.Model
 
             foreach (FyItem item in FyTable)
             {
-                item.JE = 0;
+                item.HJ = 0;
                 // Amounts are zeroed and locked. Only the "部标平台使用的" code takes its amount from the
                 // parent's table, which requires Parent to be an XmItem.
-                item.JE.LockType = LockType.Lock;
+                item.IsCustomHj = true;
                 if (item.Bm == "部标平台使用的")
                 {
                     FyTable rangeFe = ((XmItem)Parent).FyTable;
-                    item.JE.Value = rangeFe[item.Bm].Je;
+                    item.HJ = rangeFe[item.Bm].HJ;
                 }
             }
         }
@@ -2687,9 +2687,9 @@ namespace RaldaZa.QD2013.Model
         private HLItem FindAndCreateCustomCl(CustomClLx clLx, bool isAutoCreate = true)
         {
             // Finds or creates one custom labour, material or machine HL item. Existing items of
-            // the same kind are merged into a scratch Element first. A new item is built only when
+            // the same kind are merged into a scratch HLItem first. A new item is built only when
             // the merged values contain a non-zero entry.
-            var cljgHelper = new CljgHelper(this);
+            var cljgHelper = new CljgHelper(Document);
 
             string hljslb;
             string lb;
@@ -2712,7 +2712,7 @@ namespace RaldaZa.QD2013.Model
                     // throws.
                     throw new Exception();
             }
-            var element = new Element(this);
+            var element = new HLItem();
 
             Action<HLItem> action = delegate (HLItem x)
             {
@@ -2720,7 +2720,7 @@ namespace RaldaZa.QD2013.Model
                 {
                     if (cljgHelper.CheckAndCopyValueFromHlItem(x, element))
                     {
-                        element.ParentXm.HLItems.Remove(x);
+                        HLItems.Remove(x);
                         return;
                     }
                 }
@@ -2822,7 +2822,7 @@ namespace RaldaZa.QD2013.Model
                 // The entry is kept in HLItems, marked invalid and zeroed, rather than removed.
                 qtCl.IsInvalid = true;
                 qtCl.WithJshzDataFy.Foreach(p => p.Value = 0);
-                qtCl.SL.Value = 0;
+                qtCl.SL = 0;
                 qtCl.Slx.Value = "";
                 qtCl.SlxStore.Value = "0";
             }
@@ -2837,7 +2837,7 @@ namespace RaldaZa.QD2013.Model
             // built from SaveDoc.SaveDocRangeFyTab instead of the item's own FyTable.
             ToCalcedZhDjCx(false);
             (XmType == XmElementType.ConstructXm && (Common.CalcType == CalcTypeEnum.CalcWithOutSpecial ||
-                  Common.CalcType == CalcTypeEnum.CalcWithSpecial) ? new FyTable(SaveDoc.SaveDocRangeFyTab) : FyTable).DoCalcEx();
+                  Common.CalcType == CalcTypeEnum.CalcWithSpecial) ? new FyTable(Common.SaveDoc.SaveDocRangeFyTab) : FyTable).DoCalcEx();
 
             if (!Common.SaveDoc.AnHuiVersion)
             {
@@ -2852,15 +2852,15 @@ namespace RaldaZa.QD2013.Model
                 //根据第二张费用表设置类型
                 if (FyTable.Lb == "清单综合单价费用")
                 {
-                    FyShell sheetSystem = SaveDoc.SaveDocElement_Name_Std_467_SynUnitPriceFees;
+                    FyShell sheetSystem = Common.SaveDoc.SaveDocElement_Name_Std_467_SynUnitPriceFees;
                     // The second fee table may be absent. Item 8 also needs at least nine items
                     // in both tables.
                     if (sheetSystem != null)//第二张费用表可能被用户删掉了
                     {
                         FyItem fyItemOld = sheetSystem.ItemAt(8);
                         FyItem fyItemNew = FyTable.FyItems[8];
-                        if ((fyItemNew.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>() || fyItemNew.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>() && haveNumInMc)
-                            && fyItemOld.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>())
+                        if ((fyItemNew.Lbbm == "1,2,3" || fyItemNew.Lbbm == "1,3" && haveNumInMc)
+                            && fyItemOld.Lbbm == "1,2,3")
                         {
                             int i;
                             // Item 0 is left untouched; the loop starts at index 1.
@@ -2879,8 +2879,8 @@ namespace RaldaZa.QD2013.Model
                                 fyItem.FL = fyItem.FL;
                             }
                         }
-                        else if ((fyItemNew.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>() || fyItemNew.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>() && haveNumInMc)
-                            && fyItemOld.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>())
+                        else if ((fyItemNew.Lbbm == "1,2,3" || fyItemNew.Lbbm == "1,3" && haveNumInMc)
+                            && fyItemOld.Lbbm == "1,3")
                         {
                             int i;
                             for (i = 1; i < FyTable.FyItems.Count; i++)
@@ -2898,8 +2898,8 @@ namespace RaldaZa.QD2013.Model
                                 fyItem.FL = fyItem.FL;
                             }
                         }
-                        else if (fyItemNew.Lbbm.Value == "1,3".ToObject<FeiYongBianMaType>() && !haveNumInMc &&
-                            fyItemOld.Lbbm.Value == "1,2,3".ToObject<FeiYongBianMaType>())
+                        else if (fyItemNew.Lbbm == "1,3" && !haveNumInMc &&
+                            fyItemOld.Lbbm == "1,2,3")
                         {
                             int i;
                             for (i = 1; i < FyTable.FyItems.Count; i++)
@@ -3279,7 +3279,7 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// 清单项目计算共用的状态：特殊材料类别名称、当前计算方式、最近计算的顶层项目。
         /// </summary>
-        private static class Common
+        private static partial class Common
         {
             /// <summary>
             /// 特殊材料（HLItem.SpecialHljslb）的类别名称
