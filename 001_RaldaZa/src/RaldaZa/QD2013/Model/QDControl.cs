@@ -1,20 +1,17 @@
-using System;
-
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>
-    /// 清单界面的刷新通知：模型改了价格后通知界面刷新人材机价格面板
+    /// 清单界面的刷新：模型改了价格后重绘当前工作区的视图（含人材机价格面板）
     /// </summary>
     public static class QDControl
     {
-        /// <summary>
-        /// 人材机价格面板要刷新时发生（由界面订阅）
-        /// </summary>
-        public static event Action PriceClPanelUpdating;
-
         public static void UpdatePriceClPanel()
         {
-            PriceClPanelUpdating?.Invoke();
+            var workspace = Global.AppWorkspace == null ? null : Global.AppWorkspace.ActiveDocumentWorkspace;
+            if (workspace != null)
+            {
+                workspace.RefreshActiveExpansionView(true);
+            }
         }
     }
 }
