@@ -49,5 +49,10 @@ namespace RaldaZa.QD2013
         public static bool IsCopySlFromMaterialFenpei { get; set; }
         public static bool IsNewMaterialSplitWithOldRule { get; set; }
         public static bool IsAutoJxzc { get; set; }
+
+        /// <summary>
+        /// 当前编辑模式（主材设备表的匹配按它取单价）；未设置时为默认模式
+        /// </summary>
+        public static Model.工具类.EditMode EditMode { get; set; }
     }
 }

@@ -11,6 +11,17 @@ namespace RaldaZa.Framework.Extension
     public static class EnumerableQueryExtensions
     {
         /// <summary>
+        /// 平均值；zeroWhenEmpty 为 true 时空集合得 0（不抛异常）
+        /// </summary>
+        public static double Average<T>(this IEnumerable<T> items, Func<T, double> selector, bool zeroWhenEmpty)
+        {
+            var values = items.Select(selector).ToList();
+            if (values.Count == 0 && zeroWhenEmpty)
+                return 0;
+            return values.Average();
+        }
+
+        /// <summary>
         /// 按 keySelector 去重，每个键只留第一项，顺序不变
         /// </summary>
         public static IEnumerable<T> DistinctBy<T, TKey>(this IEnumerable<T> items, Func<T, TKey> keySelector)

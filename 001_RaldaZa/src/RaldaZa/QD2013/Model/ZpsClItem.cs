@@ -764,6 +764,56 @@ namespace RaldaZa.QD2013.Model
         public long BkID { get; set; }
 
         /// <summary>
+        /// 材料行所在的整棵树：文档，不在文档中时为最上一级元素
+        /// </summary>
+        [XmlIgnore]
+        public ZpsClRoot Root
+        {
+            get
+            {
+                Element top = Document;
+                if (top == null)
+                {
+                    top = this;
+                    while (top.Parent != null)
+                        top = top.Parent;
+                }
+                return new ZpsClRoot(top);
+            }
+        }
+
+        /// <summary>
+        /// 配送类型（1 为辅材垫付的配送行，GetJe 合计这些行）
+        /// </summary>
+        public int ClsPsType
+        {
+            get { int value; int.TryParse(ElementXm.ExtPropValue("ClsPsType") + "", out value); return value; }
+            set { ElementXm.SetExtPropValue("ClsPsType", value.ToString()); }
+        }
+
+        // 固定值（SQ.SQ > 0）时 ZP_ 扩展属性的取值：数量、金额（定值）、是否补库材料、含值
+
+        private double GetZcSl(object param)
+        {
+            return SL;
+        }
+
+        private double GetZcJE(object param)
+        {
+            return GetZcDz();
+        }
+
+        private bool GetZcIsBk(object param)
+        {
+            return BkID > 0;
+        }
+
+        private double GetZcHz(object param)
+        {
+            return HZ;
+        }
+
+        /// <summary>
         /// 措施项目中的排序类别
         /// </summary>
         public ZpsClSortType SortOfCsxm { get; set; }

@@ -139,5 +139,47 @@ namespace RaldaZa.QD2013.QDCommon
         public string NewDW { get; set; }
         public string NewGG { get; set; }
         public string NewLB { get; set; }
+
+        /// <summary>
+        /// 设置 target 的属性 propertyName；BH、MC、DW、GG、LB 的改动记下来：Old* 留第一次改动前的值，New* 为最新的值
+        /// </summary>
+        public void SetEditValueHystrix(object target, string propertyName, object value)
+        {
+            var prop = target.GetType().GetProperty(propertyName);
+            if (prop == null || !prop.CanWrite)
+            {
+                return;
+            }
+            var oldValue = prop.CanRead ? prop.GetValue(target, null) : null;
+            prop.SetValue(target, value, null);
+            var thisProp = GetType().GetProperty("New" + propertyName);
+            if (thisProp == null)
+            {
+                return;
+            }
+            var oldProp = GetType().GetProperty("Old" + propertyName);
+            if (oldProp.GetValue(this, null) == null)
+            {
+                oldProp.SetValue(this, oldValue?.ToString() ?? "", null);
+            }
+            thisProp.SetValue(this, value?.ToString(), null);
+        }
+
+        /// <summary>
+        /// target 有可写的属性 propertyName 时才设置（值按属性的类型转换），没有时不做什么
+        /// </summary>
+        public void SetByCheck(object target, string propertyName, object value)
+        {
+            var prop = target.GetType().GetProperty(propertyName);
+            if (prop == null || !prop.CanWrite)
+            {
+                return;
+            }
+            if (value != null && !prop.PropertyType.IsInstanceOfType(value))
+            {
+                value = System.Convert.ChangeType(value, System.Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType);
+            }
+            prop.SetValue(target, value, null);
+        }
     }
 }

@@ -215,6 +215,41 @@ namespace RaldaZa.QD2013.Model.材料
         /// 独立定额明细: the entries whose competition is checked count for the line's KZJ
         /// </summary>
         public List<DwEdmxItem> DwEdmxList { get; set; } = new List<DwEdmxItem>();
+
+        /// <summary>
+        /// 行的 XML 形式：元素名为类型名，每个有值的简单属性（数字、文字、布尔）一个属性
+        /// </summary>
+        public System.Xml.Linq.XElement ToXElement()
+        {
+            var element = new System.Xml.Linq.XElement(GetType().Name);
+            foreach (var prop in GetType().GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+            {
+                if (!prop.CanRead || prop.GetIndexParameters().Length > 0
+                    || !(prop.PropertyType.IsPrimitive || prop.PropertyType == typeof(string) || prop.PropertyType == typeof(decimal)))
+                {
+                    continue;
+                }
+                var value = prop.GetValue(this, null);
+                if (value != null)
+                {
+                    element.SetAttributeValue(prop.Name, value);
+                }
+            }
+            return element;
+        }
+
+        [NonSerialized]
+        private RaldaZa.QD2013.QDCommon.DwZyClSbItemPlus _dwZyClSbItemPlus;
+
+        /// <summary>
+        /// 导入时对本行的改动记录（编号、名称、单位、规格、类别改动前后的值）
+        /// </summary>
+        [XmlIgnore]
+        public RaldaZa.QD2013.QDCommon.DwZyClSbItemPlus DwZyClSbItemPlus
+        {
+            get { return _dwZyClSbItemPlus; }
+            set { _dwZyClSbItemPlus = value; }
+        }
     }
     /// <summary>
     /// <para> 定位单项的子目处理结果DwTargetInfo的字段 List<DwZyClSbItem> 对象</para>
@@ -355,6 +390,11 @@ namespace RaldaZa.QD2013.Model.材料
         public double BZBFB { get; set; }
 
         /// <summary>
+        /// 自定义的审核口径（按其规范取成分材料的单价）；未设置时为 null
+        /// </summary>
+        public ZyClShCustom SHCustom { get; set; }
+
+        /// <summary>
         /// 独立定额明细: the entries whose competition is checked count for the line's KZJ
         /// </summary>
         public List<DwEdmxItem> DwEdmxList { get; set; } = new List<DwEdmxItem>();
@@ -368,6 +408,16 @@ namespace RaldaZa.QD2013.Model.材料
     {
         public string BH { get; set; }
         public bool IsChecked { get; set; }
+    }
+
+    /// <summary>
+    /// 主材设备行自定义的审核口径
+    /// </summary>
+    [Serializable]
+    public class ZyClShCustom
+    {
+        /// <summary>规范（如 湖北 的规范，成分材料单价全额计入）</summary>
+        public string 规范 { get; set; }
     }
 
     [Serializable]

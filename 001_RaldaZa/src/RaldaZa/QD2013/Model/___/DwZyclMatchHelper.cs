@@ -183,7 +183,7 @@ namespace RaldaZa.QD2013.Model.工具类
             }
             // Extra fields are filled only when xmlDict holds this material name with a non-zero
             // Sl.
-            if (xmlDict.Keys.Contains(item.MC) && xmlDict[item.MC].Sl != 0)
+            if (xmlDict.Keys.Contains(item.MC) && xmlDict[item.MC].SL != 0)
             {
                 item.DwZyClSbItemPlus.SetByCheck(item, Model.材料.DwZyClSbItem.var_ResultMaterials, xmlDict[item.MC].VariableInfos);
                 item.DwZyClSbItemPlus.SetByCheck(item, Model.材料.DwZyClSbItem.var_ClZyclTjfs, xmlDict[item.MC].Id);
@@ -243,6 +243,19 @@ namespace RaldaZa.QD2013.Model.工具类
         /// <param name="text"></param>
         /// <param name="defValue"></param>
         /// <returns></returns>
+        /// <summary>
+        /// 按值类型读文本的方法（AttribAs 用）：读得出时返回 true 并给出值
+        /// </summary>
+        public delegate bool TypeTryParse(string text, out object value);
+
+        private readonly Dictionary<Type, TypeTryParse> TypeTryParseEventy = new Dictionary<Type, TypeTryParse>
+        {
+            { typeof(double), (string text, out object value) => { var ok = double.TryParse(text, out var v); value = v; return ok; } },
+            { typeof(decimal), (string text, out object value) => { var ok = decimal.TryParse(text, out var v); value = v; return ok; } },
+            { typeof(int), (string text, out object value) => { var ok = int.TryParse(text, out var v); value = v; return ok; } },
+            { typeof(long), (string text, out object value) => { var ok = long.TryParse(text, out var v); value = v; return ok; } },
+        };
+
         private TValue AttribAs<TValue>(string text, TValue defValue = default(TValue))
         {
 

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Xml.Linq;
 using RaldaZa.Framework.Extension;
+using RaldaZa.Framework.Core;
 
 namespace RaldaZa.QD2013.Model.工具类
 {
@@ -40,7 +41,7 @@ namespace RaldaZa.QD2013.Model.工具类
             if (items.Count() > 0)
             {
                 helper.MatchXmZycl(items, Global.EditMode);
-                App.Instance.LogMessage("以初始化文件时自动匹配主材设备情况：" + doc.GetCurDwgc()?.CurValue?.工程名称??"");
+                Logger.Info("以初始化文件时自动匹配主材设备情况：" + (doc.GetCurDwgc()?.Name ?? ""));
                 return true;
             }
             return false;
@@ -77,6 +78,70 @@ namespace RaldaZa.QD2013.Model.工具类
             {
                 XmZyClMatchItems[index] = newItem;
             }
+        }
+
+        /// <summary>
+        /// 匹配项目的主材设备：每个主材设备行（XmZyClSbItems）一个匹配项，并在每个清单下写入
+        /// 主材设备表（有了它，XmDocumentCheckAndInit 不再重复匹配）。计价模式下写入单价（导入时更改的单价），
+        /// 其他模式只写数量。
+        /// </summary>
+        public void MatchXmZycl(IEnumerable<XElement> items, EditMode editMode)
+        {
+            foreach (var sb in XmZyClSbItems.Where(sb => !XmZyClMatchItems.Any(m => m.XmZyClSbItem == sb)))
+            {
+                XmZyClMatchItems.Add(new XmZyClMatchItem { XmZyClSbItem = sb });
+            }
+            foreach (var item in items.ToList())
+            {
+                item.Add(new XElement("主材设备表", XmZyClSbItems.Select(x => new XElement("ClItem",
+                    new XAttribute("BH", x.BH ?? ""), new XAttribute("MC", x.MC ?? ""),
+                    new XAttribute("GG", x.GG ?? ""), new XAttribute("DW", x.DW ?? ""),
+                    new XAttribute("LB", x.LB ?? ""), new XAttribute("SL", x.SLStr ?? x.SL.ToString()),
+                    new XAttribute("DJ", editMode == EditMode.计价模式 ? x.DJ : 0),
+                    new XAttribute("AAA", x.AAA), new XAttribute("BBB", x.BBB), new XAttribute("BZBFB", x.BZBFB)))));
+            }
+        }
+
+        /// <summary>
+        /// 从现有数据加载：读回 MatchXmZycl 写在各清单下的 主材设备表 行（同一材料只读一次）
+        /// </summary>
+        private void LoadFromXElement(XElement xDwgc)
+        {
+            foreach (var row in xDwgc.Descendants("主材设备表").Elements())
+            {
+                var sb = new XmZyClSbItem
+                {
+                    BH = row.Attribute("BH")?.Value,
+                    MC = row.Attribute("MC")?.Value,
+                    GG = row.Attribute("GG")?.Value,
+                    DW = row.Attribute("DW")?.Value,
+                    LB = row.Attribute("LB")?.Value,
+                    SLStr = row.Attribute("SL")?.Value,
+                    SL = MathUtils.GetDoubleNoeof(row.Attribute("SL")?.Value),
+                    DJ = MathUtils.GetDoubleNoeof(row.Attribute("DJ")?.Value),
+                    AAA = MathUtils.GetDoubleNoeof(row.Attribute("AAA")?.Value),
+                    BBB = MathUtils.GetDoubleNoeof(row.Attribute("BBB")?.Value),
+                    BZBFB = MathUtils.GetDoubleNoeof(row.Attribute("BZBFB")?.Value)
+                };
+                if (XmZyClSbItems.Any(x => x.BH == sb.BH && x.MC == sb.MC && x.GG == sb.GG && x.DW == sb.DW))
+                    continue;
+                XmZyClSbItems.Add(sb);
+                XmZyClMatchItems.Add(new XmZyClMatchItem { XmZyClSbItem = sb });
+            }
+        }
+    }
+
+    /// <summary>
+    /// 主材设备行单价的比较口径
+    /// </summary>
+    public static class CompareDictionary
+    {
+        public enum XmZyClStatePtype
+        {
+            /// <summary>不含税指导价</summary>
+            含BHSJZ,
+            /// <summary>含税指导价</summary>
+            含HSJZ,
         }
     }
 
@@ -116,7 +181,7 @@ namespace RaldaZa.QD2013.Model.工具类
             // A price is returned only in 计价模式 or when the trimmed unit is 元. Otherwise the result
             // is an empty string, which callers must accept.
             if(ImportContext.EditMode == EditMode.计价模式 || MathUtils.equalsWith(dw, "元"))
-                return MathUtils.GetDoubleNoeof(XmZyClSbItem.DJ, ClHzItems.Average(GetClHzBaseDj, true),0).ConvertString();
+                return MathUtils.GetDoubleNoeof(XmZyClSbItem.DJ, ClHzItems.Average(GetClHzBaseDj, true),0).ToString();
             else 
                 return ""; 
         }
@@ -128,11 +193,11 @@ namespace RaldaZa.QD2013.Model.工具类
                 foreach (var item in ClHzItems)
                 {
                     // For 湖北 rule sets the component price counts in full. Otherwise machinery
-                    // prices are scaled by BBB percent and other items by AAA percent. Example: DJ
+                    // (台班) prices are scaled by BBB percent and other items by AAA percent. Example: DJ
                     // 200 with AAA 9 adds 18.
                     if (XmZyClSbItem.SHCustom != null && Contains(XmZyClSbItem.SHCustom.规范, "湖北"))
                         sum += item.DJ;
-                    else if (item.ClItem.GetType() == typeof(材料.MachineryItem))
+                    else if (item.ClItem.Lb2 == ClType.tb)
                         sum += item.DJ * XmZyClSbItem.BBB / 100;
                     else
                         sum += item.DJ * XmZyClSbItem.AAA / 100;
@@ -147,6 +212,25 @@ namespace RaldaZa.QD2013.Model.工具类
         public string FXCBFD { get { return "<硬编码>"; } }
 
         public double HJ { get; set; }
+
+        /// <summary>
+        /// 单价：主材设备行的单价
+        /// </summary>
+        public double DJ { get { return XmZyClSbItem.DJ; } }
+
+        /// <summary>
+        /// 指导价：不含税口径为单价本身，含税口径为单价*(1+税率)
+        /// </summary>
+        private static double adhe(double dj, CompareDictionary.XmZyClStatePtype ptype, double taxRate)
+        {
+            return ptype == CompareDictionary.XmZyClStatePtype.含HSJZ ? dj * (1 + taxRate) : dj;
+        }
+
+        private static bool Contains(string text, string value)
+        {
+            return text != null && text.Contains(value);
+        }
+
         public string GetXfl()
         {
             string xfl = "";
@@ -207,25 +291,25 @@ namespace RaldaZa.QD2013.Model.工具类
 
         private double GetClHzBaseDj(ClHz.ClHzItem x)
         {
-            // The branch order matters. A zero or blank DJ is handled first. With the 不含税 bit set,
-            // BHSJ is used when present, else DJ / 1.17 (DJ 117 gives 100 before the BBB share is
-            // added). Without that bit the result is 0.
+            // The branch order matters. A zero or blank DJ is handled first. Under 一般计税 (prices
+            // without tax) the 不含税单价 BHSDJ is used when non-zero, else DJ / 1.17 (DJ 117 gives
+            // 100 before the BBB share is added). Under the other tax modes the result is 0.
             var item = x.ClItem;
 
             // 则赋值为其他规范的单价*（1+增值税率）
-            if (MathUtils.ZeroJudge(item.DJ) || string.IsNullOrEmpty(item.DJ.TrimSpace()))
+            if (MathUtils.ZeroJudge(item.DJ) || string.IsNullOrEmpty((item.DJ + "").TrimSpace()))
             {
                 return GetAdjustedDj(item.DJ);
             }
 
             // 赋值为不含税单价
-            if (!((ImportContext.PayTaxMode & GcPayTaxMode.不含税) == 0 ) && item.BHSJ != null)
+            if (ImportContext.PayTaxMode == GcPayTaxMode.yb && item.BHSDJ != 0)
             {
-                return GetAdjustedDj(item.BHSJ);
+                return GetAdjustedDj(item.BHSDJ);
             }
 
             // 赋值为本色
-            if (!((ImportContext.PayTaxMode & GcPayTaxMode.不含税) == 0) && item.BHSJ == null)
+            if (ImportContext.PayTaxMode == GcPayTaxMode.yb && item.BHSDJ == 0)
             {
                 return GetAdjustedDj(item.DJ / 1.17);
             }

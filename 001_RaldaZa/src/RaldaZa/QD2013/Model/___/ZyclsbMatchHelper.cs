@@ -6,6 +6,7 @@ using System.Diagnostics.Eventing.Reader;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Xml.Linq;
+using RaldaZa.Framework.Core;
 
 namespace RaldaZa.QD2013.Model.工具类
 {
@@ -45,7 +46,7 @@ namespace RaldaZa.QD2013.Model.工具类
                     if (list.Count() > 0)
                     {
                         helper.MatchDwZycl(item, Global.EditMode);//state为null 将先匹配一次
-                        App.Instance.LogMessage("以初始化文件时自动匹配主材设备情况：" + doc.Name + "  "+ item.Attribute("RESOURCE_PATH").Value);
+                        Logger.Info("以初始化文件时自动匹配主材设备情况：" + doc.Name + "  "+ item.Attribute("RESOURCE_PATH").Value);
                     }
                 }
                 // This returns true once any table lacks a 主材设备表 child, even when no resource
@@ -131,5 +132,59 @@ namespace RaldaZa.QD2013.Model.工具类
             }
         }
         /*内部静态方法不利于多线程扩展*/
+
+        /// <summary>
+        /// 匹配一张定额主材设备表：表中的材料行读入主材设备表（DwZyClSbItems），每行一个匹配项，
+        /// 再把这些行写为表下的 主材设备表 子元素（有了它，DocumentCheckAndInit 不再重复匹配）。
+        /// 计价模式下写入单价（导入时更改的单价），其他模式只写数量。
+        /// </summary>
+        public void MatchDwZycl(XElement table, EditMode editMode)
+        {
+            var rows = table.Elements().Where(x => x.Name != "主材设备表" && x.Attribute("BH") != null).ToList();
+            var start = DwZyClSbItems.Count;
+            FillDwZyClSbItems(DwZyClSbItems, rows, table.Attribute("LB")?.Value ?? "");
+            var added = DwZyClSbItems.Skip(start).ToList();
+            ZyClMatchItems.AddRange(added.Select(x => new ZyClMatchItem { DwZyClSbItem = x, ClHzItems = new List<ClHz.ClHzItem>() }));
+            table.Add(new XElement("主材设备表", added.Select(x => new XElement("ClItem",
+                new XAttribute("RID", x.RID), new XAttribute("MID", x.MID),
+                new XAttribute("BH", x.BH ?? ""), new XAttribute("MC", x.MC ?? ""),
+                new XAttribute("GG", x.GG ?? ""), new XAttribute("DW", x.DW ?? ""),
+                new XAttribute("SL", x.SL), new XAttribute("DJ", editMode == EditMode.计价模式 ? x.DJ : 0),
+                new XAttribute("HJ", x.HJ), new XAttribute("BBB", x.BBB), new XAttribute("AAA", x.AAA)))));
+        }
+
+        /// <summary>
+        /// 从现有数据加载：读回 MatchDwZycl 写在各张定额主材设备表下的 主材设备表 行
+        /// </summary>
+        private void LoadFromXElement(XElement xDwgc)
+        {
+            foreach (var table in xDwgc.Elements("定额主材设备表"))
+            {
+                var lb = table.Attribute("LB")?.Value ?? "";
+                foreach (var row in table.Elements("主材设备表").Elements())
+                {
+                    var mat = new DwZyClSbItem
+                    {
+                        Index = DwZyClSbItems.Count + "",
+                        RID = MathUtils.GetIntNoeof(row.Attribute("RID")?.Value),
+                        MID = MathUtils.GetIntNoeof(row.Attribute("MID")?.Value),
+                        LB = lb,
+                        BH = row.Attribute("BH")?.Value,
+                        MC = row.Attribute("MC")?.Value,
+                        GG = row.Attribute("GG")?.Value,
+                        DW = row.Attribute("DW")?.Value,
+                        SLStr = row.Attribute("SL")?.Value,
+                        SL = MathUtils.GetDoubleNoeof(row.Attribute("SL")?.Value),
+                        DJStr = row.Attribute("DJ")?.Value,
+                        DJ = MathUtils.GetDoubleNoeof(row.Attribute("DJ")?.Value),
+                        HJ = MathUtils.GetDoubleNoeof(row.Attribute("HJ")?.Value),
+                        BBB = MathUtils.GetDoubleNoeof(row.Attribute("BBB")?.Value),
+                        AAA = MathUtils.GetDoubleNoeof(row.Attribute("AAA")?.Value)
+                    };
+                    DwZyClSbItems.Add(mat);
+                    ZyClMatchItems.Add(new ZyClMatchItem { DwZyClSbItem = mat, ClHzItems = new List<ClHz.ClHzItem>() });
+                }
+            }
+        }
     }
 }

@@ -241,6 +241,41 @@ namespace RaldaZa.QD2013.Model.工具类
         public string Gccllxbm { get; set; }
         public string Gcclmc { get; set; }
         public string Qdtz { get; set; }
+
+        /// <summary>
+        /// 专业类型（如 建筑-房屋维修）；资源文件未写明时为 "未知"
+        /// </summary>
+        public string Ptype { get; set; } = "未知";
+
+        /// <summary>
+        /// 读入资源文件（XML）中的材料行，每行一个匹配项；专业类型取根元素的 Ptype 属性。
+        /// 文件不存在时返回空表。
+        /// </summary>
+        public static List<ZyClMatchItem> CreateDocItem(string resourcePath, Enums.InputSourceType sourceType)
+        {
+            var result = new List<ZyClMatchItem>();
+            if (string.IsNullOrEmpty(resourcePath) || !System.IO.File.Exists(resourcePath))
+                return result;
+            var root = System.Xml.Linq.XDocument.Load(resourcePath).Root;
+            var ptype = root.Attribute("Ptype")?.Value ?? "未知";
+            foreach (var row in root.Descendants().Where(x => x.Attribute("BH") != null))
+            {
+                result.Add(new ZyClMatchItem
+                {
+                    Ptype = ptype,
+                    ClHzItems = new List<ClHzItem>(),
+                    DwZyClSbItem = new Model.材料.DwZyClSbItem
+                    {
+                        BH = row.Attribute("BH").Value,
+                        MC = row.Attribute("MC")?.Value,
+                        GG = row.Attribute("GG")?.Value,
+                        DW = row.Attribute("DW")?.Value,
+                        SourceType = (int)sourceType
+                    }
+                });
+            }
+            return result;
+        }
     }
 
     public class ZyclMatchSetting
