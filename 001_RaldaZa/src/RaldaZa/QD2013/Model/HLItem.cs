@@ -2258,6 +2258,29 @@ namespace RaldaZa.QD2013.Model {
             get { return YSSL * (1 + SH / 100); }
         }
 
+        /// <summary>
+        /// The lines below this one, as the project calculator walks them (List).
+        /// </summary>
+        [XmlIgnore]
+        public HLList Children
+        {
+            get { return List; }
+        }
+
+        /// <summary>
+        /// Forgets where the line's quantity came from (ClrSource), so the calculator collects
+        /// it again.
+        /// </summary>
+        public void ClearSource()
+        {
+            ClrSource = null;
+        }
+
+        /// <summary>
+        /// 类别映射: the kind of line the calculator treats apart.
+        /// </summary>
+        public LbMapType LbMapType { get; set; }
+
         #region 换算记录
 
         DeHsLogList _deHsLogs;

@@ -54,4 +54,13 @@ namespace RaldaZa.QD2013.Model
         默认格式 = 0,
         标准清单格式 = 1,
     }
+
+    /// <summary>
+    /// 类别映射 of a resource line (HLItem.LbMapType).
+    /// </summary>
+    public enum LbMapType
+    {
+        None = 0,
+        锚杆 = 1,
+    }
 }
