@@ -49,5 +49,10 @@ namespace RaldaZa.QD2013
         public static bool IsCopySlFromMaterialFenpei { get; set; }
         public static bool IsNewMaterialSplitWithOldRule { get; set; }
         public static bool IsAutoJxzc { get; set; }
+
+        /// <summary>
+        /// 当前工程的设置（其他专业费率表 OK.QtList），随程序一份
+        /// </summary>
+        public static Model.CurrentProjectSetting CurrentProject { get; } = new Model.CurrentProjectSetting();
     }
 }

@@ -28,5 +28,15 @@ namespace RaldaZa.QD2013.Model
 		}
 
 		private string _bh;
+
+		/// <summary>
+		/// 清掉记下的值，只留编号 BH
+		/// </summary>
+		public void WipeOff()
+		{
+			var bh = this._bh;
+			this.Clear();
+			this._bh = bh;
+		}
 	}
 }

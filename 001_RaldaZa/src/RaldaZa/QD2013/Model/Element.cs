@@ -1166,5 +1166,19 @@ namespace RaldaZa.QD2013.Model {
 
         // Plain values the callers read and write; each keeps the value last set.
         public string 工程量表 { get; set; }
+
+        /// <summary>
+        /// 记下本元素名为 propertyName 的属性的值 value（撤销时写回），fieldName 为记录名
+        /// </summary>
+        protected IMemento CreateFieldMemento(string fieldName, string propertyName, object value) {
+            return new ElementFieldMemento(this, fieldName, propertyName, value);
+        }
+
+        /// <summary>
+        /// 记下本元素的一个子对象 value（id 为其标识，撤销时写回名为 name 的属性，若有）
+        /// </summary>
+        protected IMemento CreateObjectMemento(string id, string name, object value) {
+            return new ElementFieldMemento(this, id, name, value);
+        }
     }
 }

@@ -119,5 +119,38 @@ namespace RaldaZa.QD2013.Model
         public string Zwmc { get; set; }
         public static string FlItem_XTFLZGC { get; set; }
         public string Id { get; set; }
+
+        /// <summary>
+        /// 安全文明施工费的取费口径（套用后费率随之）
+        /// </summary>
+        public bool AqwmQym { get; set; }
+
+        /// <summary>
+        /// 费率只读、不随模板更新
+        /// </summary>
+        public bool Rdbwb { get; set; }
+
+        /// <summary>
+        /// 用户自定的费率项：名称为 mc，费率 0
+        /// </summary>
+        public static FlItem CreateCustom(string mc)
+        {
+            var item = new FlItem();
+            item.Mc = mc;
+            item.Id = Guid.NewGuid().ToString();
+            return item;
+        }
+
+        /// <summary>
+        /// 按本费率生成的费用项：名称与费率取自本项
+        /// </summary>
+        public FyItem CreateFyItem()
+        {
+            var fyItem = new FyItem();
+            fyItem.Name = Mc;
+            fyItem.ZFl = Id;
+            fyItem.FL = Fl;
+            return fyItem;
+        }
     }
 }

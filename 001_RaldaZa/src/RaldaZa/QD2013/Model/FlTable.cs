@@ -278,26 +278,26 @@ namespace RaldaZa.QD2013.Model
         {
             this.TryRestoreElements();   //加载默认值
 
-            // First pass: collect every item flagged XTFL, and drop the flag from those whose QFLB
-            // is not in blList.
+            // First pass: collect every item with a system rate (XtFl not 0), and clear the rate of
+            // those whose QFLB is not in blList.
             var tmp = new List<FlItem>();
 
             foreach (var flItem in m_FlItems)
             {
-                if (flItem.XtFl)
+                if (flItem.XtFl != 0)
                 {
                     tmp.Add(flItem);
 
                     if (!blList.Contains(flItem.QFLB))
                     {
-                        flItem.XtFl = false;
+                        flItem.XtFl = 0;
                     }
                 }
             }
 
             // Second pass: for each listed category, take the first previously flagged item of
-            // that category. The flag is set again on the first item sharing its category and
-            // name. Categories with no flagged item are skipped.
+            // that category. Its system rate is set again on the first item sharing its category
+            // and name. Categories with no flagged item are skipped.
             foreach (var item in blList)
             {
                 var fl = tmp.FirstOrDefault(p => p.QFLB == item);
@@ -314,7 +314,7 @@ namespace RaldaZa.QD2013.Model
                     continue;
                 }
 
-                fl2.XtFl = true;
+                fl2.XtFl = fl.XtFl;
             }
         }
         #endregion

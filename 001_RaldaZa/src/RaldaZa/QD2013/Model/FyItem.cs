@@ -364,7 +364,7 @@ namespace RaldaZa.QD2013.Model
                 object v = null;
                 if (base.GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, ref v) == true)
                 {
-                    if (ValTools.GetString(v) == "YES" || Owner.ValOwnerType == ValOwnerType.EstTenderUnit)
+                    if (ValTools.GetString(v) == "YES" || (Owner as IValOwner)?.ValOwnerType == ValOwnerType.EstTenderUnit)
                     {
                         d = value;
                     }
@@ -1046,6 +1046,47 @@ namespace RaldaZa.QD2013.Model
                 return (referenced == null ? 0 : referenced.HJ).ToString(System.Globalization.CultureInfo.InvariantCulture);
             });
             return SortComPrint.CalcExpression(text, out value);
+        }
+
+        /// <summary>
+        /// 单位工程项目造价计算的费用表：第一次取用时建一张空表（挂在本项下），其后按用户所加的项填写
+        /// </summary>
+        private void FillDefalutDwFyList()
+        {
+            _fyItems = new FyList(this);
+            _fyItems.SetOwner(this);
+        }
+            /// <summary>
+        /// 属性表中“自定费率”的键
+        /// </summary>
+        public const string CstrZdfl = "Zdfl";
+
+        /// <summary>
+        /// 本项的公式（按名，如 gsbds 估算表达式）；Execute 时以本项所在表算出并记入 HJ
+        /// </summary>
+        [XmlIgnore]
+        public Dictionary<string, FyItemFormula> FormulaXtext
+        {
+            get { return _formulaXtext ?? (_formulaXtext = new Dictionary<string, FyItemFormula>()); }
+        }
+        [NonSerialized] private Dictionary<string, FyItemFormula> _formulaXtext;
+
+        /// <summary>
+        /// 是否分部前费用（计入 FyList.SumFbqHj）
+        /// </summary>
+        public bool Fbq { get; set; }
+
+        public bool IsFbq()
+        {
+            return Fbq;
+        }
+
+        /// <summary>
+        /// 把本项（费率项所生成的费用项）的费率套到 target 上；由所返回对象的 IF 决定是否真的套用
+        /// </summary>
+        public FyItemApply ApplyAt(FyItem target)
+        {
+            return new FyItemApply(this, target);
         }
     }
 }

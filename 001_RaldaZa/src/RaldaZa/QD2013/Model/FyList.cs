@@ -330,5 +330,21 @@ namespace RaldaZa.QD2013.Model
             foreach (var group in this.GroupBy(p => string.IsNullOrEmpty(p.BH) ? Tuple.Create(1, p.Name) : Tuple.Create(0, p.BH)).ToList())
                 action(group);
         }
+
+        /// <summary>
+        /// 取费率的费用项（IsFlItem），按表中次序
+        /// </summary>
+        public List<FyItem> XhMhScjj()
+        {
+            return this.Where(p => p.IsFlItem()).ToList();
+        }
+
+        /// <summary>
+        /// 计算后的取值：每一费用项（含子项）重算金额
+        /// </summary>
+        public void Evaluation()
+        {
+            ForEachFyItems(item => item.UpdateJe());
+        }
     }
 }

@@ -212,11 +212,11 @@ namespace RaldaZa.QD2013.Model
             var tjgzjf = GetViewElement().ValuationGc.CalcParams.GetTjgzjf();
             ForEachStoreInfo(item =>
             {
-                ((ClValueStoreInfo)item).WipeOff();
+                ((ClValueStore)item).WipeOff();
             }, StoreElementType.CA);
             ForEachStoreInfo(item =>
             {
-                ((ClValueStoreInfo)item).WipeOff();
+                ((ClValueStore)item).WipeOff();
             }, StoreElementType.Jcc);
             FyItems.ForEach(item =>
             {
@@ -614,6 +614,14 @@ namespace RaldaZa.QD2013.Model
                 zjfs = new XmZjfsInfo { 名称 = lbbm };
             }
             return true;
+        }
+
+        /// <summary>
+        /// 撤销记录中的字段名
+        /// </summary>
+        public static class FieldNames
+        {
+            public const string ZMbId = "ZMbId";
         }
     }
 
