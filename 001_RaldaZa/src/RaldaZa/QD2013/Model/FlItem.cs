@@ -152,5 +152,34 @@ namespace RaldaZa.QD2013.Model
             fyItem.FL = Fl;
             return fyItem;
         }
+
+        /// <summary>
+        /// 子费率项（Items），没有时为空
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<FlItem> ChildElements
+        {
+            get { return (System.Collections.Generic.IEnumerable<FlItem>)Items ?? new FlItem[0]; }
+        }
+
+        /// <summary>
+        /// 有子费率项时为 true
+        /// </summary>
+        public bool TryRestoreElements()
+        {
+            return Items != null && Items.Count > 0;
+        }
+
+        [NonSerialized]
+        private Func<FlMemento> _getMemento;
+
+        /// <summary>
+        /// 取本项的记录；默认记下本项此刻的费率，调用者可换上加了内容的
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Func<FlMemento> GetMemento
+        {
+            get { return _getMemento ?? (() => new FlMemento(this)); }
+            set { _getMemento = value; }
+        }
     }
 }

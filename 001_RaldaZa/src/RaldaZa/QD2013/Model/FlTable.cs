@@ -323,6 +323,55 @@ namespace RaldaZa.QD2013.Model
         public bool HasLoopList { get; set; }
         public long Mbid0 { get; set; }
         public NumericDataSourceKind DataSourceKind { get; set; }
+
+        [NonSerialized]
+        private Dictionary<string, System.Collections.IList> _eleLists;
+
+        /// <summary>
+        /// 本表另存的元素列表（如取费类别 XmlNodeConst.CP_QFLB），按节点名；第一次取用时为空表
+        /// </summary>
+        public List<T> GetEleList<T>(string nodeName)
+        {
+            if (_eleLists == null)
+                _eleLists = new Dictionary<string, System.Collections.IList>();
+            System.Collections.IList list;
+            if (!_eleLists.TryGetValue(nodeName, out list))
+            {
+                list = new List<T>();
+                _eleLists[nodeName] = list;
+            }
+            return (List<T>)list;
+        }
+
+        /// <summary>
+        /// 备好费率项列表（没有时建一张空表）；有费率项时为 true
+        /// </summary>
+        public bool TryRestoreElements()
+        {
+            GetChildElementList();
+            return m_FlItems.Count > 0;
+        }
+
+        /// <summary>
+        /// 费率项（顶层），没有时为空
+        /// </summary>
+        public IEnumerable<FlItem> ChildElements
+        {
+            get { return (IEnumerable<FlItem>)m_FlItems ?? new FlItem[0]; }
+        }
+
+        [NonSerialized]
+        private Func<IEnumerable<FlMemento>> _getMemento;
+
+        /// <summary>
+        /// 取本表各费率项的记录；定额取费表（FyDeTable.ResetFlTable）可换上自己的，默认为每一顶层费率项的 GetMemento
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Func<IEnumerable<FlMemento>> GetMemento
+        {
+            get { return _getMemento ?? (() => ChildElements.Select(p => p.GetMemento()).ToList()); }
+            set { _getMemento = value; }
+        }
     }
 
     [Serializable()]

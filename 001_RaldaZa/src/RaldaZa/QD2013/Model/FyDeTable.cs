@@ -155,7 +155,7 @@ namespace RaldaZa.QD2013.Model
                     var mi = item.GetMemento;
                     Func<FyDeFyList, FyDeFyItem> func = fflist => 
                         {
-                            if (string.IsNullOrEmpty(item.ZWMC))
+                            if (string.IsNullOrEmpty(item.Zwmc))
                             {
                                 return null;
                             }
@@ -163,20 +163,20 @@ namespace RaldaZa.QD2013.Model
                             // A ZWMC of the form "x|y" is matched on the part after the bar, so
                             // "x|y" looks up "y". Any other form, including one with more than one
                             // bar, uses the whole name.
-                            var itemArr = item.ZWMC.Split('|');
+                            var itemArr = item.Zwmc.Split('|');
 
                             if (itemArr.Length == 2)
                             {
                                 return fflist.GetMatchItem(finder, itemArr[1]);
                             }
 
-                            return fflist.GetMatchItem(finder, item.ZWMC);
+                            return fflist.GetMatchItem(finder, item.Zwmc);
                         };
 
                     item.GetMemento = () =>
                     {
                         var memo = mi();
-                        var tmpItem = this.FyDeFyItems.GetCacheItem("ResetFlTable|" + item.ZWMC, func);
+                        var tmpItem = this.FyDeFyItems.GetCacheItem("ResetFlTable|" + item.Zwmc, func);
 
                         memo.DFfItem = tmpItem;
                         memo.Tag = this.IsDefault ? "*" : "";
