@@ -7,7 +7,7 @@ using RaldaZa.Framework.Extension;
 namespace RaldaZa.QD2013.Model
 {
     [Serializable]
-    public partial class DalrenorGsFyItem : FyItem
+    public partial class DalrenorGsFyItem : FyItem, IEnumerable<DalrenorGsFyItem>
     {
         #region "定义变量"
 
@@ -878,7 +878,6 @@ namespace RaldaZa.QD2013.Model
         public double RCTGFY { get; set; }
         public double FJ { get; set; }
         public string FJXH { get; set; }
-        public int Level { get; set; }
         public string FYZT { get; set; }
         public string FYJS { get; set; }
         public string FYXMZF { get; set; }
@@ -889,6 +888,135 @@ namespace RaldaZa.QD2013.Model
         public double JXFFYBL { get; set; }
         public double ZHjz { get; set; }
         public double ZHFy { get; set; }
+
+        /// <summary>
+        /// 所属工程目录的计算类别（GcCatalog.GCType）
+        /// </summary>
+        public int GcType { get; set; }
+
+        /// <summary>
+        /// 是否按招标量相乘（JE×Slval 计入招标量）
+        /// </summary>
+        public bool IsChengfa { get; set; }
+
+        /// <summary>
+        /// 招标量
+        /// </summary>
+        public double Slval { get; set; }
+
+        /// <summary>
+        /// 所在的费用表（DalrenorGsFyList）
+        /// </summary>
+        public new DalrenorGsFyList Owner
+        {
+            get { return base.Owner as DalrenorGsFyList; }
+        }
+
+        /// <summary>
+        /// 上级费用项：所在表的所有者为费用项时是它，否则为 null
+        /// </summary>
+        public DalrenorGsFyItem ParentFyItem
+        {
+            get { return this.Owner == null ? null : this.Owner.GetOwner() as DalrenorGsFyItem; }
+        }
+
+        /// <summary>
+        /// 子项（DalrenorGsFyItems）
+        /// </summary>
+        IEnumerator<DalrenorGsFyItem> IEnumerable<DalrenorGsFyItem>.GetEnumerator()
+        {
+            return this.DalrenorGsFyItems.GetEnumerator();
+        }
+
+        /// <summary>
+        /// 计算直接费：有子项时为各子项计算直接费之和，否则为 ZJE
+        /// </summary>
+        public double CalZJE()
+        {
+            if (_DalrenorGsFyItems == null || _DalrenorGsFyItems.Count == 0)
+            {
+                return this.ZJE;
+            }
+            return _DalrenorGsFyItems.Sum(p => p.CalZJE());
+        }
+
+        /// <summary>
+        /// 招标量的取数行：本项下各层的全部子项；没有子项时为 null
+        /// </summary>
+        public List<DalrenorGsFyItem> GetFyzbsl()
+        {
+            if (_DalrenorGsFyItems == null || _DalrenorGsFyItems.Count == 0)
+            {
+                return null;
+            }
+            var result = new List<DalrenorGsFyItem>();
+            foreach (var item in _DalrenorGsFyItems)
+            {
+                result.Add(item);
+                var children = item.GetFyzbsl();
+                if (children != null)
+                {
+                    result.AddRange(children);
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 用于比较的单位：去掉首尾空白的 DW，没有时为 ""
+        /// </summary>
+        public string GetCompareDW()
+        {
+            return (this.DW ?? "").Trim();
+        }
+
+        /// <summary>
+        /// 本项及其子项各一行记入报表：汇总模板名、项目模板名、序号、名称、单位、金额，以制表符分隔
+        /// </summary>
+        public void AppendToReport(string hzMbMc, string mbMc, System.Text.StringBuilder bllist)
+        {
+            bllist.Append(hzMbMc).Append('\t')
+                  .Append(mbMc).Append('\t')
+                  .Append(this.Xh).Append('\t')
+                  .Append(this.Name).Append('\t')
+                  .Append(this.DW).Append('\t')
+                  .Append(this.JE.ToString(System.Globalization.CultureInfo.InvariantCulture))
+                  .AppendLine();
+            if (_DalrenorGsFyItems != null)
+            {
+                foreach (var item in _DalrenorGsFyItems)
+                {
+                    item.AppendToReport(hzMbMc, mbMc, bllist);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 更新单位：没有单位时取模板的单位（Unit）
+        /// </summary>
+        public void DoUpdataDW()
+        {
+            if (string.IsNullOrWhiteSpace(this.DW))
+            {
+                this.DW = this.Unit;
+            }
+        }
+
+        /// <summary>
+        /// 按子项算金额：有子项时 JE 为各子项 JE 之和（子项先各自算），没有子项时不变
+        /// </summary>
+        public void CalcBhszje()
+        {
+            if (_DalrenorGsFyItems == null || _DalrenorGsFyItems.Count == 0)
+            {
+                return;
+            }
+            foreach (var item in _DalrenorGsFyItems)
+            {
+                item.CalcBhszje();
+            }
+            this.JE = _DalrenorGsFyItems.Sum(p => p.JE);
+        }
     }
 
 }

@@ -354,5 +354,75 @@ namespace RaldaZa.QD2013.Model
         /// True while the list is being rebuilt (set before the Clear, cleared after the last Add).
         /// </summary>
         public bool BaseRemove { get; set; }
+
+        /// <summary>
+        /// 所属的估算汇总（表的所有者）；子项的表为 null
+        /// </summary>
+        public DalrenorGsHzInfo Owner
+        {
+            get { return this.GetOwner() as DalrenorGsHzInfo; }
+        }
+
+        /// <summary>
+        /// 本表的缓存文件（CreateNewCacheFilePath 所建）
+        /// </summary>
+        [NonSerialized]
+        private string _cacheFile;
+
+        public string CacheFile
+        {
+            get { return _cacheFile; }
+        }
+
+        /// <summary>
+        /// 是否自计算免费（为 true 时保存前清掉各表的可用编号类别）
+        /// </summary>
+        public bool ZiJSMF { get; set; }
+
+        /// <summary>
+        /// 给本表一个新的缓存文件路径（临时目录下，每次不同），所有者为 owner
+        /// </summary>
+        public void CreateNewCacheFilePath(CacheFileSyBaseItem owner)
+        {
+            this.SetOwner(owner);
+            _cacheFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(),
+                string.Format("{0}_{1}.cache", owner.GetType().Name, Guid.NewGuid().ToString("N")));
+        }
+
+        /// <summary>
+        /// 把本表及其下各层费用项的子表依次交给 action（父表在前）
+        /// </summary>
+        public void ForEach(Action<DalrenorGsFyList> action)
+        {
+            action(this);
+            foreach (var item in this.ToList())
+            {
+                if (item.DalrenorGsFyItems.Count > 0)
+                {
+                    item.DalrenorGsFyItems.ForEach(action);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 工程费用：工程费项（IsGcFy）的金额之和
+        /// </summary>
+        public double GetGcfyVal()
+        {
+            return this.Where(p => p.IsGcFy).Sum(p => p.JE);
+        }
+
+        /// <summary>
+        /// 依次计算各项的金额，每算完一项以百分数报告进度
+        /// </summary>
+        public void CalcOrders(Action<int> progress)
+        {
+            var items = this.ToList();
+            for (int i = 0; i < items.Count; i++)
+            {
+                items[i].UpdateJe();
+                progress((i + 1) * 100 / items.Count);
+            }
+        }
     }
 }

@@ -749,6 +749,56 @@ namespace RaldaZa.QD2013.Model
         public DalrenorGsHzRegion Region { get; set; } = new DalrenorGsHzRegion();
 
         /// <summary>
+        /// 修改项目表（与费用表一样有自己的缓存文件）
+        /// </summary>
+        public DalrenorGsXGList XgItems { get; set; }
+
+        /// <summary>
+        /// 是否有未保存的改动
+        /// </summary>
+        [XmlIgnore]
+        public bool IsChange { get; private set; }
+
+        public void SetIsChange(bool isChange)
+        {
+            this.IsChange = isChange;
+        }
+
+        /// <summary>
+        /// 计算进度（百分数），DoSave 中逐项报告
+        /// </summary>
+        public event Action<int> ProcessUpdate;
+
+        public void DoProcessUpdate(int percent)
+        {
+            var handler = this.ProcessUpdate;
+            if (handler != null)
+            {
+                handler(percent);
+            }
+        }
+
+        /// <summary>
+        /// 缓存文件（CacheFile）内容的 MD5（十六进制小写）；没有缓存文件时为 null
+        /// </summary>
+        [XmlIgnore]
+        public string CacheMd5 { get; private set; }
+
+        public void UpdataCacheMd5()
+        {
+            if (String.IsNullOrEmpty(this.CacheFile) || !System.IO.File.Exists(this.CacheFile))
+            {
+                this.CacheMd5 = null;
+                return;
+            }
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+            using (var stream = System.IO.File.OpenRead(this.CacheFile))
+            {
+                this.CacheMd5 = BitConverter.ToString(md5.ComputeHash(stream)).Replace("-", "").ToLowerInvariant();
+            }
+        }
+
+        /// <summary>
         /// After the document changed, a finished summary is marked as changed and not calculated,
         /// so the next save groups and computes it again (the same reset BeforeCalc does).
         /// </summary>
@@ -770,6 +820,22 @@ namespace RaldaZa.QD2013.Model
             if (doc == null || this.FyItems == null)
                 return;
             this.BeforeCalc(false);
+        }
+    }
+
+    /// <summary>
+    /// 估算汇总的修改项目表
+    /// </summary>
+    [Serializable]
+    public class DalrenorGsXGList : DalrenorGsFyList
+    {
+        public DalrenorGsXGList()
+        {
+        }
+
+        public DalrenorGsXGList(object owner)
+            : base(owner)
+        {
         }
     }
 

@@ -306,7 +306,7 @@ namespace RaldaZa.QD2013.Model
                     default:
                         // In Jj mode with no listed selection, these three template ids use 体系3
                         // and every other template uses 体系4.
-                        if (MBID == "30001W01" || MBID == "30001W02" || MBID == "30001W03")
+                        if (ReversalMbid() == "30001W01" || ReversalMbid() == "30001W02" || ReversalMbid() == "30001W03")
                         {
                             return AnalzeElementType.体系3;
                         }
@@ -328,6 +328,21 @@ namespace RaldaZa.QD2013.Model
         public bool IsForceKeepAqwmsgf
         {
             get; set;
+        }
+
+        /// <summary>
+        /// 工程模板的版本
+        /// </summary>
+        public GcTemplet Version { get; set; }
+
+        /// <summary>
+        /// 暂估清单的地区模式（默认 Region1）
+        /// </summary>
+        public QdMode ZgQdMode { get; set; }
+
+        public QdMode GetZgQdMode()
+        {
+            return ZgQdMode;
         }
 
         public void SetForceKeepAqwmsgf()

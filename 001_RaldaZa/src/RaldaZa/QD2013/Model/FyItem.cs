@@ -1088,5 +1088,13 @@ namespace RaldaZa.QD2013.Model
         {
             return new FyItemApply(this, target);
         }
+
+        /// <summary>
+        /// 模板中的顺序号、单位、层级（1 为顶层）与元数据（模板所带的原始内容），按模板取来的费用项带着它们
+        /// </summary>
+        public int SeqNum { get; set; }
+        public string Unit { get; set; }
+        public int Level { get; set; }
+        public string METADATA { get; set; }
     }
 }
