@@ -1,12 +1,19 @@
-using RaldaZa.QD2013.PrjCalc;
-
 namespace RaldaZa.QD2013.Model.Calc
 {
     /// <summary>
-    /// 项目、含量计算器的工厂；计算交给工程计算助手（ProjectCalcHelper）
+    /// 项目、含量计算器的工厂；计算交给文档所在工作区的计算器（ICalcer）
     /// </summary>
     public static class CalcFactory
     {
+        /// <summary>
+        /// 元素所在文档的工作区的计算器；文档未在工作区打开时为空
+        /// </summary>
+        public static ICalcer Calcer(Element element)
+        {
+            var document = element.Document;
+            return document == null || document.Workspace == null ? null : document.Workspace.Calcer;
+        }
+
         public static XmCalc CreateXmCalc(XmItem xmItem)
         {
             return new XmCalc(xmItem);
@@ -54,7 +61,7 @@ namespace RaldaZa.QD2013.Model.Calc
         /// </summary>
         public override void CalcXmSl()
         {
-            new ProjectCalcHelper().Calc(_xmItem, new CalcParams());
+            CalcFactory.Calcer(_xmItem)?.CalcElement(_xmItem);
         }
 
         /// <summary>
@@ -62,8 +69,11 @@ namespace RaldaZa.QD2013.Model.Calc
         /// </summary>
         public void CalcZhDjCjCxByDe(FyTable zhDj, object param, bool isKeepConst, bool skipSerializer)
         {
-            FyTable calced = new ProjectCalcHelper().CalcZhdjByXmItem(_xmItem);
-            zhDj.LoadFrom(calced);
+            FyTable calced = CalcFactory.Calcer(_xmItem)?.CalcZhdjByXmItem(_xmItem);
+            if (calced != null)
+            {
+                zhDj.LoadFrom(calced);
+            }
         }
     }
 
@@ -86,7 +96,7 @@ namespace RaldaZa.QD2013.Model.Calc
         /// </summary>
         public void Settings()
         {
-            Run(() => new ProjectCalcHelper().Calc(_hlItem, new CalcParams()));
+            Run(() => CalcFactory.Calcer(_hlItem)?.CalcElement(_hlItem));
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace RaldaZa.QD2013.Model.Calc.ZQCalc
 
         public void CalcXm()
         {
-            new PrjCalc.ProjectCalcHelper().Calc(_xmItem, new PrjCalc.CalcParams());
+            CalcFactory.Calcer(_xmItem)?.CalcElement(_xmItem);
             StoreXmValue = _xmItem.SQ.Clone();
         }
     }
