@@ -370,5 +370,32 @@ namespace RaldaZa.QD2013.Model
 		public string JSBT { get; set; }
 		/// <summary> 控制内容（分析页面扩展的名称或规格） </summary>
 		public string CtrlContent { get; set; }
+
+		/// <summary> 交换 XML 中材料行的用量属性名 </summary>
+		public const string kdl = nameof(kdl);
+
+		/// <summary>
+		/// 汇总项作为元素：汇总项本身（计算中的临时值在它上面）
+		/// </summary>
+		[System.Xml.Serialization.XmlIgnore]
+		public Element Element
+		{
+			get { return this; }
+		}
+
+		/// <summary>
+		/// 汇总项所在的单位工程；不在单位工程下时为 null
+		/// </summary>
+		[System.Xml.Serialization.XmlIgnore]
+		public Dwgc Dwgc
+		{
+			get
+			{
+				var element = this.Parent;
+				while (element != null && !(element is Dwgc))
+					element = element.Parent;
+				return element as Dwgc;
+			}
+		}
 	}
 }

@@ -115,5 +115,60 @@ namespace RaldaZa.QD2013.Model
         {
             Logger.Error("[" + logType + "] " + (this.FileName ?? this.Name) + ": " + message);
         }
+
+        /// <summary>
+        /// 文档中的单位工程
+        /// </summary>
+        public List<Dwgc> Dwgcs_Colleted
+        {
+            get
+            {
+                var list = new List<Dwgc>();
+                this.ForEachElements<Dwgc>(list.Add, false, true);
+                return list;
+            }
+        }
+
+        /// <summary>
+        /// 文档的交换 XML：元素 Dwgc（Name 为文档名，TempIndex 为 0，当前工程文件），其下每个单位工程各有
+        /// ZLCLInfos/ZlSbInfos/ClInfos/ClInfo（主要材料表中类别为辅材的行）、ZGCLInfos/ZgSbInfos/ClInfos/ClInfo（其余的行）、
+        /// JJCLInfos/JjSbInfos（LB 为 主要加工、辅助加工 各一，其下 ListGcMxItem 为加工材料表中该类别的行），
+        /// 各部分的 Name 为单位工程名。建好的 XML 记为 DwgsGetProject.Value
+        /// </summary>
+        public System.Xml.Linq.XElement GetDwgcElements()
+        {
+            Func<object, string, System.Xml.Linq.XElement> row = (item, name) =>
+            {
+                var element = item is 材料.DwZyClSbItem sb ? sb.ToXElement() : new System.Xml.Linq.XElement(name);
+                element.Name = name;
+                return element;
+            };
+            var root = new System.Xml.Linq.XElement(nameof(Dwgc),
+                new System.Xml.Linq.XAttribute(nameof(Name), this.Name ?? ""),
+                new System.Xml.Linq.XAttribute("TempIndex", 0));
+            foreach (var dwgc in Dwgcs_Colleted)
+            {
+                var zyRows = dwgc.DwgcZyClSbItems ?? new List<材料.DwZyClSbItem>();
+                var jgRows = (IEnumerable<材料.DwJgclItem>)dwgc.JgclMatchHelper?.DwJgClItems ?? new List<材料.DwJgclItem>();
+                var name = new System.Xml.Linq.XAttribute(nameof(Name), dwgc.Name ?? "");
+                var jjcl = new System.Xml.Linq.XElement("JJCLInfos", name,
+                    System.Linq.Enumerable.Select(new[] { 材料.DwJgclItem.主要加工, 材料.DwJgclItem.辅助加工 },
+                        lb => new System.Xml.Linq.XElement("JjSbInfos", new System.Xml.Linq.XAttribute(nameof(材料.DwJgclItem.LB), lb),
+                            System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(jgRows, x => x.LB == lb), x => row(x, 材料.XTag.ListGcMxItem)))));
+                root.Add(
+                    new System.Xml.Linq.XElement("ZLCLInfos", name,
+                        new System.Xml.Linq.XElement("ZlSbInfos", new System.Xml.Linq.XElement(工具类.ImportHelper.ClInfos,
+                            System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(zyRows, x => x.LB == "辅材"), x => row(x, "ClInfo"))))),
+                    new System.Xml.Linq.XElement("ZGCLInfos", name,
+                        new System.Xml.Linq.XElement("ZgSbInfos", new System.Xml.Linq.XElement(工具类.ImportHelper.ClInfos,
+                            System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(zyRows, x => x.LB != "辅材"), x => row(x, "ClInfo"))))),
+                    jjcl);
+                dwgc.XElement = jjcl;
+            }
+            var xDocument = new System.Xml.Linq.XDocument(root);
+            工具类.XDwgcDocument.Register(xDocument, this);
+            工具类.DwgsGetProject.Value = root;
+            return root;
+        }
     }
 }

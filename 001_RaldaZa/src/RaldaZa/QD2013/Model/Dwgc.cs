@@ -136,5 +136,78 @@ namespace RaldaZa.QD2013.Model
         {
             get { return _dqgl ?? (_dqgl = new Dqgl()); }
         }
+
+        /// <summary>
+        /// 是否汇总的单位工程（其加工材料表的行也从其他单位工程取，见 SourceDwgcName2XElements）
+        /// </summary>
+        public bool IsGs { get; set; }
+
+        [NonSerialized]
+        private System.Xml.Linq.XElement _xElement;
+
+        /// <summary>
+        /// 本单位工程在文档交换 XML 中的元素（Document.GetDwgcElements 设置）
+        /// </summary>
+        [XmlIgnore]
+        public System.Xml.Linq.XElement XElement
+        {
+            get { return _xElement; }
+            set { _xElement = value; }
+        }
+
+        [NonSerialized]
+        private List<JgclMatchItem> _jgClMatchItems;
+
+        /// <summary>
+        /// 加工材料匹配项
+        /// </summary>
+        [XmlIgnore]
+        public List<JgclMatchItem> JgClMatchItems
+        {
+            get { return _jgClMatchItems ?? (_jgClMatchItems = new List<JgclMatchItem>()); }
+        }
+
+        [NonSerialized]
+        private Dictionary<string, List<DwgcSourceXElement>> _sourceDwgcName2XElements;
+
+        /// <summary>
+        /// 加工材料匹配项的行（XML 形式），按行所来自的单位工程名
+        /// </summary>
+        [XmlIgnore]
+        public Dictionary<string, List<DwgcSourceXElement>> SourceDwgcName2XElements
+        {
+            get { return _sourceDwgcName2XElements ?? (_sourceDwgcName2XElements = new Dictionary<string, List<DwgcSourceXElement>>()); }
+        }
+
+        /// <summary>
+        /// 按加工材料匹配项重建 SourceDwgcName2XElements（没有来源名的行算本单位工程的）
+        /// </summary>
+        public void UpdateZyclMatchItems()
+        {
+            SourceDwgcName2XElements.Clear();
+            foreach (var matchItem in JgClMatchItems)
+            {
+                if (matchItem.DwJgClItem == null)
+                    continue;
+                var key = matchItem.DwJgClItem.SourceDwgcName ?? this.Name ?? "";
+                List<DwgcSourceXElement> list;
+                if (!SourceDwgcName2XElements.TryGetValue(key, out list))
+                {
+                    SourceDwgcName2XElements.Add(key, list = new List<DwgcSourceXElement>());
+                }
+                list.Add(new DwgcSourceXElement(matchItem.DwJgClItem.ToXElement()));
+            }
+        }
+
+        /// <summary>
+        /// 元素在 XML 中的路径：从根起各级的 Name 属性（没有时为元素名），以 / 分隔；null 时为空串
+        /// </summary>
+        public static string GetPath(System.Xml.Linq.XElement element)
+        {
+            if (element == null)
+                return "";
+            return string.Join("/", System.Linq.Enumerable.Select(System.Linq.Enumerable.Reverse(element.AncestorsAndSelf()),
+                x => x.Attribute(nameof(Name))?.Value ?? x.Name.LocalName));
+        }
     }
 }

@@ -337,6 +337,17 @@ namespace RaldaZa.QD2013.Model {
 
         private string name;
 
+        [NonSerialized]
+        private 工具类.ElementTempTag _tempTag;
+
+        /// <summary>
+        /// 计算中留在元素上的临时值（分摊的用量与合计等），不保存
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public 工具类.ElementTempTag tempTag {
+            get { return _tempTag ?? (_tempTag = new 工具类.ElementTempTag()); }
+        }
+
         /// <summary>
         /// 标识
         /// </summary>

@@ -298,6 +298,42 @@ namespace RaldaZa.QD2013.Model.材料
 
         // Plain values the callers read and write; each keeps the value last set.
         public string MxId { get; set; }
+
+        /// <summary>
+        /// 行所来自的元素的路径（Dwgc.GetPath）
+        /// </summary>
+        public string SourcePath { get; set; }
+
+        /// <summary>
+        /// 行所依据的 XML 元素（RefreshData 从它读值）
+        /// </summary>
+        [XmlIgnore]
+        public System.Xml.Linq.XElement XElement_UnderBinding_Legacy { get; set; }
+
+        /// <summary>
+        /// 从 XElement_UnderBinding_Legacy 重读各属性：每个可写的属性取同名 XML 属性的值（按属性类型转换）；
+        /// 元素没有该属性时取 staticProperties（工程的属性）中的同名值；都没有时不变
+        /// </summary>
+        public void RefreshData(Dictionary<string, string> staticProperties)
+        {
+            var element = XElement_UnderBinding_Legacy;
+            if (element == null)
+                return;
+            foreach (var prop in GetType().GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+            {
+                if (!prop.CanWrite || prop.GetIndexParameters().Length > 0
+                    || !(prop.PropertyType.IsPrimitive || prop.PropertyType == typeof(string) || prop.PropertyType == typeof(decimal)))
+                {
+                    continue;
+                }
+                string text = element.Attribute(prop.Name)?.Value;
+                if (text == null && (staticProperties == null || !staticProperties.TryGetValue(prop.Name, out text)))
+                {
+                    continue;
+                }
+                prop.SetValue(this, RaldaZa.Framework.Extension.PropertyInfoExtensions.GetSetableValue(prop, text), null);
+            }
+        }
     }
     /// <summary>
     /// 定位的单项子目的树节点.Items属性的类型

@@ -61,7 +61,7 @@ namespace RaldaZa.QD2013.Model.工具类
         /// <summary>
         /// 单位加工材料表
         /// </summary>
-        public List<DwJgclItem> DwJgClItems
+        public DwJgclTable DwJgClItems
         {
             get;
         }
@@ -86,7 +86,7 @@ namespace RaldaZa.QD2013.Model.工具类
 
             #region 初始化 单位加工材料表
 
-            DwJgClItems = new List<DwJgclItem>();
+            DwJgClItems = new DwJgclTable();
 
             var ZYES = xDwgc.Elements("JJCLInfos")
                 .SelectMany(xe => xe.Elements("JjSbInfos"))
@@ -132,7 +132,7 @@ namespace RaldaZa.QD2013.Model.工具类
             }
             catch (Exception)
             {
-                this.DwJgClItems = new List<DwJgclItem>();
+                this.DwJgClItems = new DwJgclTable();
                 return;
             }
             // 辅助加工 is optional; when it is null its rows are skipped below.
@@ -231,7 +231,7 @@ namespace RaldaZa.QD2013.Model.工具类
                                         where SourceDwgcName2XElementsKey.Key != dw.Name
                                         from jgclItem in SourceDwgcName2XElementsKey.Value
                                         where jgclItem != null
-                                        let detectResult = Tuple.Create(dw.XElement.GetDocument().FilePath, Dwgc.GetPath(jgclItem.Element(Dwgc.Name)), worker.GetHashCode())
+                                        let detectResult = Tuple.Create(dw.XElement.GetDocument().FilePath, Dwgc.GetPath(jgclItem.Element(nameof(Dwgc.Name))), worker.GetHashCode())
                                         where !jgclItem.tempTag.TryRemoveDetected(detectResult)
                                         let item = new DwJgclItem
                                         {
@@ -353,7 +353,7 @@ namespace RaldaZa.QD2013.Model.工具类
                 {
                     continue;
                 }
-                if (!ClHzBLL.SingleInstance.ClHzItems.TryGetValue(item.Attribute(Element.ID)?.Value ?? "", out var bi))
+                if (!ClHzBLL.SingleInstance.ClHzItems.TryGetValue(item.Attribute("ID")?.Value ?? "", out var bi))
                 {
                     continue;
                 }
@@ -440,7 +440,7 @@ namespace RaldaZa.QD2013.Model.工具类
                     lock (List)
                     {
                         dwZyClSbItem.SourceDwgcName = tempXc.Name;
-                        dwZyClSbItem.SourcePath = Dwgc.GetXElement(item);
+                        dwZyClSbItem.SourcePath = Dwgc.GetPath(item);
 
                         tempXc.JgClMatchItems.Add(new JgclMatchItem { DwJgClItem = dwZyClSbItem });
                     }
@@ -460,18 +460,18 @@ namespace RaldaZa.QD2013.Model.工具类
                         {
                             // When the row after the anchor has a different LB, that row is
                             // flagged IsNull.
-                            if (ClMatchItem2.Index + 1 < List.Count
-                                && ClMatchItem2.LB != List[ClMatchItem2.Index + 1].LB
+                            if (List.IndexOf(ClMatchItem2) + 1 < List.Count
+                                && ClMatchItem2.LB != List[List.IndexOf(ClMatchItem2) + 1].LB
                                 )
                             {
-                                List[ClMatchItem2.Index + 1].IsNull = true;
+                                List[List.IndexOf(ClMatchItem2) + 1].IsNull = true;
                             }
 
                             // Every item is inserted at the same position after the anchor, so a
                             // group a, b, c after X ends up X, c, b, a.
                             xcItem.ForEach((JgclMatchItem a) =>
                             {
-                                a.DwJgClItem.Index = ClMatchItem2.Index + 1;
+                                a.DwJgClItem.Index = (List.IndexOf(ClMatchItem2) + 1).ToString();
                                 var num = List.IndexOf(ClMatchItem2) + 1;
                                 List.Insert(num, a.DwJgClItem);
                             });
@@ -483,7 +483,7 @@ namespace RaldaZa.QD2013.Model.工具类
                     // MatchedDwgc comes from the first ClHzItem, and only when its ClID is in
                     // ClHzItems.
                     if (item_2.ClHzItems != null && item_2.ClHzItems.Count > 0
-                        && ClHzBLL.SingleInstance.ClHzItems.TryGetValue(item_2.ClHzItems[0].ClID, out var clhzItem))
+                        && ClHzBLL.SingleInstance.ClHzItems.TryGetValue(item_2.ClHzItems[0].ID.ToString(), out var clhzItem))
                     {
 
                         item_2.MatchedDwgc = clhzItem.Dwgc;
@@ -522,7 +522,7 @@ namespace RaldaZa.QD2013.Model.工具类
                 }
                 // Plain concatenation, so "a.xml" and "B" give "a.xmlB". The unit project must
                 // carry a Name attribute.
-                var sbTotalCounterDicKey = xe.GetDocument().FilePath + xe.GetDwgc().Attribute(Element.Name).Value;
+                var sbTotalCounterDicKey = xe.GetDocument().FilePath + xe.GetDwgc().Attribute(nameof(Element.Name)).Value;
                 sbTotalCounterDic.TryGetValue(sbTotalCounterDicKey, out var tempXc);
                 var xE = new XElement(xe)
                 {
@@ -550,7 +550,7 @@ namespace RaldaZa.QD2013.Model.工具类
                 JgclMatchItem item = new JgclMatchItem
                 {
                     DwJgClItem = dwZyClSbItem,
-                    SourcePath =Dwgc.GetXElement(xe)
+                    SourcePath =Dwgc.GetPath(xe)
                 };
                 tempXc.JgClMatchItems.Add(item);
 
@@ -593,6 +593,40 @@ namespace RaldaZa.QD2013.Model.工具类
 
         }
         #endregion
+
+        /// <summary>
+        /// 清单材料作为加工材料表的一行
+        /// </summary>
+        DwJgclItem GetDwJgclItemFromQDCL(QDCL qdcl)
+        {
+            return new DwJgclItem
+            {
+                BH = qdcl.BH,
+                MC = qdcl.MC,
+                GG = qdcl.GG,
+                DW = qdcl.DW,
+                SL = qdcl.SL,
+                DJ = qdcl.DJ,
+                LB = DwJgclItem.计价材料表
+            };
+        }
+
+        /// <summary>
+        /// 行类别的排列序号：固定工料机、主要加工、辅助加工、计价材料表依次为 0 到 3，其他（含空）排在最后
+        /// </summary>
+        static int GetSortOrderIndex(string lb2)
+        {
+            var index = Array.IndexOf(new[] { "固定工料机", DwJgclItem.主要加工, DwJgclItem.辅助加工, DwJgclItem.计价材料表 }, lb2);
+            return index < 0 ? 4 : index;
+        }
+
+        /// <summary>
+        /// 材料行所属的组：其单位工程所在文件的序号（TempIndex，0 为当前工程文件）
+        /// </summary>
+        static int GetXcIndex(XElement item, ConcurrentDictionary<int, Dwgc> xcList)
+        {
+            return item.GetDwgc().TempIndex;
+        }
     }
 
     /// <summary>
@@ -752,7 +786,7 @@ namespace RaldaZa.QD2013.Model.工具类
 
         public string GetDJ()
         {
-            return this.DwJgClItem.DJ;
+            return this.DwJgClItem.DJ.ToString();
         }
 
         public  string GetXfl()
@@ -776,7 +810,7 @@ namespace RaldaZa.QD2013.Model.工具类
         {
             get
             {
-                // Sums XMSL_Calc of matched items with no QDCLCalcTemps items; items that have
+                // Sums SL of matched items with no QDCLCalcTemps items; items that have
                 // them count 0. ClHzItems must be non-null. For example 5 + 3 with SL 6 gives 2.
                 var hejiD = ClHzItems.Sum(
                       clhz =>
@@ -784,7 +818,7 @@ namespace RaldaZa.QD2013.Model.工具类
                           var tempItems =
                               clhz.Element
                                  .GetTempElements<ClHzBLL.QDCLCalcTemps>().items;
-                          return tempItems == null ? clhz.ClItem.XMSL_Calc : 0;
+                          return tempItems == null ? clhz.ClItem.SL : 0;
                       });
                 return hejiD - this.SL;
             }
@@ -797,8 +831,8 @@ namespace RaldaZa.QD2013.Model.工具类
         {
             get
             {
-                // For example SLDiff 2, DJ 10 and XMDJ_Calc total 1.5 give 2 × 11.5 = 23.
-                return this.SLDiff * (DwJgClItem.DJ.AsDouble() + ClHzItems.Sum(x => x.ClItem.XMDJ_Calc));
+                // For example SLDiff 2, DJ 10 and matched DJ total 1.5 give 2 × 11.5 = 23.
+                return this.SLDiff * (DwJgClItem.DJ + ClHzItems.Sum(x => x.ClItem.DJ));
             }
         }
         #endregion
@@ -817,6 +851,28 @@ namespace RaldaZa.QD2013.Model.工具类
 
         }
 
+        /// <summary>
+        /// 同一材料（编号、名称、规格、单位都相同）的行并入本项：数量（kdl 属性，没有时为 0）加到本项的数量上
+        /// </summary>
+        public bool TryAddClItem(XElement item)
+        {
+            if (DwJgClItem == null
+                || (item.Attribute(nameof(DwJgclItem.BH))?.Value ?? "") != (DwJgClItem.BH ?? "")
+                || (item.Attribute(nameof(DwJgclItem.MC))?.Value ?? "") != (DwJgClItem.MC ?? "")
+                || (item.Attribute(nameof(DwJgclItem.GG))?.Value ?? "") != (DwJgClItem.GG ?? "")
+                || (item.Attribute(nameof(DwJgclItem.DW))?.Value ?? "") != (DwJgClItem.DW ?? ""))
+            {
+                return false;
+            }
+            DwJgClItem.SL += MathUtils.GetDoubleNoeof(item.Attribute(ClHzBaseItem.kdl)?.Value);
+            return true;
+        }
+
+        /// <summary>
+        /// 单价取整的下浮区间（见 Dj）
+        /// </summary>
+        public double DownArea { get; set; }
+
         double Dj(double dj)
         {
             // Rounds only when (dj − DownArea) × DownArea exceeds 1000. For example DownArea 10
@@ -826,10 +882,10 @@ namespace RaldaZa.QD2013.Model.工具类
 
         double Hl(ClHzItem x)
         {
-            // Calculated items use XMSL_Calc; the others use the apportioned total fenTanHj.
+            // Calculated items use SL; the others use the apportioned total fenTanHj.
             if (x.Element.tempTag.IsCalc)
             {
-                return x.ClItem.XMSL_Calc;
+                return x.ClItem.SL;
             }
             return x.Element.tempTag.fenTanHj;
         }
