@@ -74,5 +74,21 @@ namespace RaldaZa.Framework.UIBase
             File.AppendAllText(Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd") + ".log"),
                 DateTime.Now.ToString("HH:mm:ss ") + message + Environment.NewLine);
         }
+
+        /// <summary>
+        /// 按名称在 assembly 中找类型：先按全名，再按短名（第一个）；找不到时为 null
+        /// </summary>
+        public static Type GetTypeEx(System.Reflection.Assembly assembly, string typeName)
+        {
+            var type = assembly.GetType(typeName, false);
+            if (type != null)
+                return type;
+            foreach (var candidate in assembly.GetTypes())
+            {
+                if (candidate.Name == typeName)
+                    return candidate;
+            }
+            return null;
+        }
     }
 }

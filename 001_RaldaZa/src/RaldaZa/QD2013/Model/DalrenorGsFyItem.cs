@@ -1003,6 +1003,114 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 本项的取值信息（本项自己所带的 RCTGFY 等）
+        /// </summary>
+        public DalrenorGsFyItem FyItemInf
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// 由建筑工程费转入安装工程费的各笔（JZGCFAZQ 为转入的金额）
+        /// </summary>
+        public List<JzgcfAzgcfTransfer> JZGCFCRAZGCF { get; } = new List<JzgcfAzgcfTransfer>();
+
+        /// <summary>
+        /// 专业及其计算数据（按专业取费用项模板时记下）
+        /// </summary>
+        [NonSerialized]
+        private CalcDataDic _szyDataDic;
+
+        public CalcDataDic SzyDataDic
+        {
+            get { return _szyDataDic; }
+        }
+
+        public void SET_SZY(string zy, CalcDataDic szyDataDic)
+        {
+            this.GCZY = zy;
+            this._szyDataDic = szyDataDic;
+        }
+
+        /// <summary>
+        /// 编号：pBh 不空时本项取 pBh；子项依次编为“本项编号-1”“本项编号-2”……
+        /// </summary>
+        private void DoUpdateBh(string pBh)
+        {
+            if (string.IsNullOrEmpty(pBh) == false)
+            {
+                base.BH = pBh;
+            }
+            if (_DalrenorGsFyItems == null)
+            {
+                return;
+            }
+            int index = 0;
+            foreach (var item in _DalrenorGsFyItems)
+            {
+                item.UpdateBh(string.Format("{0}-{1}", base.BH, ++index));
+            }
+        }
+
+        /// <summary>
+        /// 是否已在费用指标中：同表中另有同一费目名称的项
+        /// </summary>
+        public bool IsInFyZb()
+        {
+            return this.IsInFyZbGetFindFyItem() != null;
+        }
+
+        /// <summary>
+        /// 同表中费目名称相同的另一项（第一个）；没有时为 null
+        /// </summary>
+        public DalrenorGsFyItem IsInFyZbGetFindFyItem()
+        {
+            if (this.Owner == null || string.IsNullOrEmpty(this.FyMc))
+            {
+                return null;
+            }
+            return this.Owner.FirstOrDefault(p => p != this && p.FyMc == this.FyMc);
+        }
+
+        /// <summary>
+        /// 可用的编号类别、工程量可用的编号类别（保存前按设置清掉）
+        /// </summary>
+        public string CanUseIDType { get; set; }
+        public string CanUseIDType_GQL { get; set; }
+
+        /// <summary>
+        /// 计算所用的表头（合同信息与估算汇总），LoadResource 时记下
+        /// </summary>
+        [NonSerialized]
+        private toolive _resource;
+
+        public toolive Resource
+        {
+            get { return _resource; }
+        }
+
+        /// <summary>
+        /// 取计算所需的资源：记下表头；reload 时按专业的计算数据重取模板的顺序号、单位、层级与元数据（没有模板时不动）
+        /// </summary>
+        public void LoadResource(bool reload, toolive refobj)
+        {
+            this._resource = refobj;
+            if (reload == false || this._szyDataDic == null)
+            {
+                return;
+            }
+            var template = this._szyDataDic.GetFyItem(this.MC);
+            if (template == null)
+            {
+                return;
+            }
+            this.SeqNum = template.SeqNum;
+            this.Unit = template.Unit;
+            this.Level = template.Level;
+            this.METADATA = template.METADATA;
+        }
+
+        /// <summary>
         /// 按子项算金额：有子项时 JE 为各子项 JE 之和（子项先各自算），没有子项时不变
         /// </summary>
         public void CalcBhszje()
@@ -1019,4 +1127,14 @@ namespace RaldaZa.QD2013.Model
         }
     }
 
+    /// <summary>
+    /// 由建筑工程费转入安装工程费的一笔
+    /// </summary>
+    [Serializable]
+    public class JzgcfAzgcfTransfer
+    {
+        public string Name { get; set; }
+
+        public double JZGCFAZQ { get; set; }
+    }
 }

@@ -405,6 +405,28 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 清掉各项的可用编号类别
+        /// </summary>
+        public void ClearCanUseIDType()
+        {
+            foreach (var item in this)
+            {
+                item.CanUseIDType = null;
+            }
+        }
+
+        /// <summary>
+        /// 清掉各项的工程量可用编号类别
+        /// </summary>
+        public void ClearCanUseIDType_GQL()
+        {
+            foreach (var item in this)
+            {
+                item.CanUseIDType_GQL = null;
+            }
+        }
+
+        /// <summary>
         /// 工程费用：工程费项（IsGcFy）的金额之和
         /// </summary>
         public double GetGcfyVal()

@@ -12,6 +12,7 @@ using DevExpress.XtraTreeList.Nodes;
 
 using System.Data.Common;
 using Newtonsoft.Json;
+using RaldaZa.Framework.UIBase;
 using Newtonsoft.Json.Linq;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors.DXErrorProvider;
@@ -747,6 +748,17 @@ namespace RaldaZa.QD2013.Model
         /// 地区费用设置 (region settings of the estimate summary)
         /// </summary>
         public DalrenorGsHzRegion Region { get; set; } = new DalrenorGsHzRegion();
+
+        /// <summary>
+        /// 汇总所依的数据信息（合同模块启用时为 HetongInfo）
+        /// </summary>
+        [XmlIgnore]
+        public GsDtInfo DtInfo { get; set; } = new GsDtInfo();
+
+        /// <summary>
+        /// 取数的期别（DtInfo.DboInfo 的最新日月旬），保存时记下
+        /// </summary>
+        public string DboType { get; set; }
 
         /// <summary>
         /// 修改项目表（与费用表一样有自己的缓存文件）

@@ -68,5 +68,27 @@ namespace RaldaZa.QD2013.Model
         // Plain values the callers read and write; each keeps the value last set.
         public string Key { get; set; }
         public string itemValue { get; set; }
+
+        /// <summary>
+        /// 本参数作为其它费项目（CXM）时的归属：计入建筑工程费、计入清单
+        /// </summary>
+        public GcKeyValueCxm F_CXM { get; set; } = new GcKeyValueCxm();
+    }
+
+    /// <summary>
+    /// 其它费项目参数的归属
+    /// </summary>
+    [Serializable]
+    public class GcKeyValueCxm
+    {
+        /// <summary>
+        /// 计入建筑工程费的其它费
+        /// </summary>
+        public bool CxmIsQTF_JZB { get; set; }
+
+        /// <summary>
+        /// 计入清单的其它费
+        /// </summary>
+        public bool CxmIsQTF_ListBill { get; set; }
     }
 }

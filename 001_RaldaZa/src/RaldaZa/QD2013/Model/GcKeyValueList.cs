@@ -141,5 +141,13 @@ namespace RaldaZa.QD2013.Model
             T item = GetItemByName(name);
             return item != null && item.ValueAsBool();
         }
+
+        /// <summary>
+        /// 其它费项目合计：match 选中的各参数的数值（ValueAsFloat）之和
+        /// </summary>
+        public double GetTotalQTFJCXMValue(Func<T, bool> match)
+        {
+            return this.Where(match).Sum(p => p.ValueAsFloat());
+        }
     }
 }

@@ -360,6 +360,11 @@ namespace RaldaZa.QD2013.Model
     public interface IGcCatalogList : IElementList, IQList
     {
         new GcCatalog this[int index]{ get; set; }
+
+        /// <summary>
+        /// 各汇总口径（键如 DalrenorGsFyList.GetTjKey()）下各专业的计算数据
+        /// </summary>
+        Dictionary<string, Dictionary<string, CalcDataDic>> AllBgDataDic { get; }
     }
 
     public interface IXmValue : IBaseValue
