@@ -1090,6 +1090,23 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 计算所用的值存储（送审 SQ）
+        /// </summary>
+        [XmlIgnore]
+        public XmValueStoreInfo StoreInfo
+        {
+            get { return SQ; }
+        }
+
+        /// <summary>
+        /// 清掉按计价调整保存的计算结果（Fy_Anhui_lb），计算前做
+        /// </summary>
+        public void ClearTz()
+        {
+            Fy_Anhui_lb.Clear();
+        }
+
+        /// <summary>
         /// 模板中的顺序号、单位、层级（1 为顶层）与元数据（模板所带的原始内容），按模板取来的费用项带着它们
         /// </summary>
         public int SeqNum { get; set; }

@@ -617,6 +617,19 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 调价后直接费（计算前交给各费用项）
+        /// </summary>
+        public double TJGZJF { get; set; }
+
+        /// <summary>
+        /// 费用表的视图元素：读文件与取计价参数
+        /// </summary>
+        public FyTableView GetViewElement()
+        {
+            return new FyTableView(this);
+        }
+
+        /// <summary>
         /// 撤销记录中的字段名
         /// </summary>
         public static class FieldNames

@@ -375,5 +375,17 @@ namespace RaldaZa.QD2013.Model
 		{
 			return Math.Round(this.SL * this.DJ, 2) == Math.Round(this.HJ, 2);
 		}
+
+		/// <summary>
+		/// 计算时所用的工程直接费与调价后直接费（FyTable.BeforeCalc 交来）
+		/// </summary>
+		public double CalcZjf { get; set; }
+		public double CalcTjgzjf { get; set; }
+
+		public void SetCalcZjflv(double zjf, double tjgzjf)
+		{
+			this.CalcZjf = zjf;
+			this.CalcTjgzjf = tjgzjf;
+		}
 	}
 }
