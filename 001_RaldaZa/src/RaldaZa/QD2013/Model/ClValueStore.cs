@@ -30,6 +30,11 @@ namespace RaldaZa.QD2013.Model
 		private string _bh;
 
 		/// <summary>
+		/// 所属分项工程的工程类型（ClValueStoreInfoList.UpdateZgFactor 交来）
+		/// </summary>
+		public GclxInt? Gclx { get; set; }
+
+		/// <summary>
 		/// 清掉记下的值，只留编号 BH
 		/// </summary>
 		public void WipeOff()

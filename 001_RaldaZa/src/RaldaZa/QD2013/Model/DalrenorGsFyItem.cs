@@ -447,10 +447,21 @@ namespace RaldaZa.QD2013.Model
         {
             get
             {
-                // GLF is not part of this sum.
+                // A value set from the project's items (DalrenorGsFyList.CalcTjFy) stands;
+                // otherwise it is the sum of the parts. GLF is not part of this sum.
+                if (this._dwjz.HasValue)
+                {
+                    return this._dwjz.Value;
+                }
                 return (double)(this.RGF + this.CLF + this.SBF + this.JXF);
             }
+            set
+            {
+                this._dwjz = value;
+            }
         }
+
+        private double? _dwjz;
 
         /// <summary>
         /// 建筑工程费

@@ -331,6 +331,11 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 工程类型；未定时为 null
+        /// </summary>
+        public GclxInt? Gclx { get; set; }
+
+        /// <summary>
         /// 工程模板的版本
         /// </summary>
         public GcTemplet Version { get; set; }
