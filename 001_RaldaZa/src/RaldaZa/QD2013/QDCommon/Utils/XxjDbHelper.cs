@@ -733,12 +733,6 @@ namespace RaldaZa.QD2013.QDCommon.Utils
             public string Mc_Gg_Dw
             {
                 get { return CLMC + CLGG + CLDW; }
-            /// 名称、规格、单位 one after another, the text a search by name, specification and
-            /// unit looks in (JgFileDb.SearchXxjMatInfo).
-            /// </summary>
-            public string Mc_Gg_Dw
-            {
-                get { return (CLMC ?? "") + (CLGG ?? "") + (CLDW ?? ""); }
             }
         }
         #endregion
