@@ -23,7 +23,7 @@ namespace RaldaZa.QD2013.Model
                 elementsfind = elements.OrderBy(p => p.Idx);
             // ToList builds every removal memento now, in Idx order unless isSortByIdx is false,
             // so later changes to the source collection do not change the list returned.
-            return new MementoList(elementsfind.Select(element => element.GenRemoveMemento()).ToList());
+            return new MementoGroup(elementsfind.Select(element => element.GenRemoveMemento()).ToList());
         }
     }
 }

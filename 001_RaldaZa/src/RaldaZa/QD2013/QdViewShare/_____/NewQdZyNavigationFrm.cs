@@ -265,7 +265,7 @@ namespace RaldaZa.QD2013.QdViewShare.新清单指引
         /// <summary>
         /// 将他们按youhua转换datable
         /// </summary>
-        public static DataTable GetDataTable(List<DeItem> qdTzDeItems, TreeListNode pNode, Dictionary<string, string> standardDict, string qdbh, cxTreeList tlXmList)
+        public static DataTable GetDataTable(List<QDCommon.DeItem> qdTzDeItems, TreeListNode pNode, Dictionary<string, string> standardDict, string qdbh, cxTreeList tlXmList)
         {
             DataTable table = new DataTable();
             table.Columns.Add("封面");
