@@ -1,3 +1,5 @@
+using System;
+
 namespace RaldaZa.BinarySerializer.Infrastructure
 {
     /// <summary>
@@ -40,9 +42,13 @@ namespace RaldaZa.BinarySerializer.Infrastructure
     }
 
     /// <summary>
-    /// Called with an object read from the data and the object that owns it.
+    /// The hook called when an object is given its owner (QObject.SetOwner): SetHandler, when set,
+    /// is called with the owner and the object.
     /// </summary>
-    public delegate void SetOwner(object value, object owner);
+    public class SetOwner
+    {
+        public static Action<object, object> SetHandler;
+    }
 
     /// <summary>
     /// Gives the dictionary compression table whose MD5 the data names.

@@ -463,6 +463,7 @@ namespace RaldaZa.Framework.Core
         public virtual void SetOwner(object owner)
         {
             this._owner = owner;
+            global::RaldaZa.BinarySerializer.Infrastructure.SetOwner.SetHandler?.Invoke(owner, this);
         }
 
         // 深复制一个对象

@@ -105,5 +105,13 @@ namespace RaldaZa.Framework.Extension
         {
             element.AddAttrib(name, value);
         }
+
+        /// <summary>
+        /// 节点的 Xml 文本（不缩进）
+        /// </summary>
+        public static string ToXmlString(this XElement element)
+        {
+            return element.ToString(SaveOptions.DisableFormatting);
+        }
     }
 }

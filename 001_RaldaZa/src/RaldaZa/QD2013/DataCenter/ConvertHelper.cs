@@ -75,5 +75,20 @@ namespace RaldaZa.QD2013.DataCenter
                 return null;
             }
         }
+
+        /// <summary>
+        /// Marks the end of the real text of a stored string: what follows it is dropped when the
+        /// string is read back.
+        /// </summary>
+        public const string NullStringFlag = "[NULL]";
+
+        /// <summary>
+        /// Extracts a large entry of the given kind (a price or machine-shift file) to a cache file
+        /// and gives the file's path.
+        /// </summary>
+        public static string ReadLargeFlex(RaldaZa.Framework.Core.Security.IPackReader reader, RaldaZa.QD2013.Model.DataKind kind)
+        {
+            return reader.ExtractCacheFile();
+        }
     }
 }

@@ -12,6 +12,7 @@ using RaldaZa.QD2013.Model.Analyze;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RaldaZa.Framework.Extension;
+using RaldaZa.QD2013.DataCenter;
 
 namespace RaldaZa.QD2013.Model {
     partial class Document {
@@ -77,7 +78,7 @@ namespace RaldaZa.QD2013.Model {
                 case ReadAddType.SaveLog:
                     break;
                 case ReadAddType.Gc:
-                    ElementBase el =GetChild(reader.Name,true);
+                    Element el =GetChild(reader.Name,true);
                     if (null != el) {
                         if (!(el is Dwgc)) {
                             el = el.Parent;

@@ -273,7 +273,7 @@ namespace RaldaZa.QD2013.Model
 
         public override bool SaveTo(string filename, QObjSaveOption option = null)
         {
-            if (QObjHelper.CheckSaveQObj(this.FileStoreName, this, out var flag, bool.TryParse((string)(this.GcInfo.Params as dynamic).extractOnSave, out var _extractOnSave) && _extractOnSave == false))
+            if (QObjHelper.CheckSaveQObj(this.FileStoreName, this, out var flag, bool.TryParse((string)(this.GcInfo.Params as dynamic)?.extractOnSave, out var _extractOnSave) && _extractOnSave == false))
             {
                 if (FileName == null)
                 {

@@ -28,6 +28,14 @@ namespace RaldaZa.QD2013.Model
             if (this._qfLbHelper != null) this._qfLbHelper.Dispose();
         }
 
+        /// <summary>
+        /// The document these helpers work for.
+        /// </summary>
+        public Document Document
+        {
+            get { return this._document; }
+        }
+
         public CljgHelper CljgHelper
         {
             get { return this._cljgHelper ?? (this._cljgHelper = new CljgHelper(this._document)); }

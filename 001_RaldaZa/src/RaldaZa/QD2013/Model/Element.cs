@@ -1070,6 +1070,27 @@ namespace RaldaZa.QD2013.Model {
         public string zcclf { get; set; }
         public string zjf { get; set; }
         public string CompRation { get; set; }
+
+        /// <summary>
+        /// Calls action for the topmost unit project (Dwgc) above or at this element and for every
+        /// element under it; for an element under no unit project, for itself and every element under it.
+        /// </summary>
+        public void ForEachInTopDw(Action<Element> action) {
+            Element top = this;
+            for(Element element = this; element != null; element = element.Parent) {
+                if(element is Dwgc) {
+                    top = element;
+                }
+            }
+            top.ForEachElements<Element>(action, true, true);
+        }
+
+        /// <summary>
+        /// Marks this element as not calculated; option tells what made its values stale.
+        /// </summary>
+        public void ResetCalcState(ResetCalcStateOption option) {
+            this.InternalSetCalcState(false);
+        }
     }
 
     [Serializable]

@@ -150,5 +150,11 @@ namespace RaldaZa.QD2013.Model
         // Plain values the callers read and write; each keeps the value last set.
         public string RegListPath { get; set; }
         public bool SfOpenGc { get; set; }
+
+        /// <summary>The index of the registered list in use (copied to HzCl.RegIndex when the project is written).</summary>
+        public int RegIndex { get; set; }
+
+        /// <summary>The registered list (copied to HzCl.RegList when the project is written).</summary>
+        public List<string> RegList { get; set; }
     }
 }

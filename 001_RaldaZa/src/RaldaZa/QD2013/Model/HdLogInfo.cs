@@ -99,6 +99,23 @@ namespace RaldaZa.QD2013.Model
             this.sinkLog.Add(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " SavedCount=" + this.SavedCount);
         }
 
+        /// <summary>
+        /// The log as XML: the save count and, for each machine, lock and software entry, its
+        /// kind, time index and hash (GetHashcode2), the form the project keeps (GcInfo.LogInfo).
+        /// </summary>
+        public System.Xml.Linq.XElement CreateMyHzm3()
+        {
+            var root = new System.Xml.Linq.XElement("Log", new System.Xml.Linq.XAttribute("SavedCount", this.SavedCount));
+            foreach (RyjInfoLogByTimeBaseElement item in this.HdItems.Cast<RyjInfoLogByTimeBaseElement>()
+                .Concat(this.CspItems).Concat(this.SoftWareItems))
+            {
+                root.Add(new System.Xml.Linq.XElement(item.GetType().Name,
+                    new System.Xml.Linq.XAttribute("Time", item.时间索引 ?? ""),
+                    new System.Xml.Linq.XAttribute("Hash", item.GetHashcode2())));
+            }
+            return root;
+        }
+
         public void EmptyGcMms()
         {
             this.gcMnList.Clear();

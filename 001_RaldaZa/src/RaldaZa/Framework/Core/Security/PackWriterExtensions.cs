@@ -23,5 +23,37 @@ namespace RaldaZa.Framework.Core.Security
         {
             writer.Write(name, "", stream => action(new global::App.PackIO.PackWriter(stream, false)));
         }
+
+        /// <summary>
+        /// 把 stream 的前 length 个字节写成名为 name 的项
+        /// </summary>
+        public static void Write(this IPackWriter writer, string name, long length, System.IO.Stream stream)
+        {
+            writer.Write(name, "", output =>
+            {
+                byte[] buffer = new byte[81920];
+                long left = length;
+                while (left > 0)
+                {
+                    int read = stream.Read(buffer, 0, (int)Math.Min(buffer.Length, left));
+                    if (read <= 0)
+                        break;
+                    output.Write(buffer, 0, read);
+                    left -= read;
+                }
+            });
+        }
+
+        /// <summary>
+        /// 把文本 text（UTF-8）写成名为 name 的项
+        /// </summary>
+        public static void WriteZXmllj(this IPackWriter writer, string name, string text, string comment)
+        {
+            writer.Write(name, comment ?? "", output =>
+            {
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(text ?? "");
+                output.Write(bytes, 0, bytes.Length);
+            });
+        }
     }
 }

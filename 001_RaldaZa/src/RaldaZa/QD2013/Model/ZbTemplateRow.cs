@@ -1,0 +1,11 @@
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// One row of the project's indicator templates (Document.ZbTemplatesForIgnoreAndRecv).
+    /// </summary>
+    public class ZbTemplateRow
+    {
+        /// <summary>The kind of the row; rows of kind 0 are dropped when they are read.</summary>
+        public int Type { get; set; }
+    }
+}
