@@ -389,5 +389,13 @@ namespace RaldaZa.Framework.Extension
             count = parts.Length - 1;
             return parts[parts.Length - 1];
         }
+
+        /// <summary>
+        /// 文本的 UTF-8 字节
+        /// </summary>
+        public static byte[] AsFromUtf8String(this string text)
+        {
+            return System.Text.Encoding.UTF8.GetBytes(text);
+        }
     }
 }

@@ -292,9 +292,9 @@ namespace RaldaZa.QD2013.Model {
                     var tmp = json.AsFromUtf8String();
                     writerEx.Write(tmp);
                 }
-                var fn = Path.GetFileName(FileName);
+                var fn = System.IO.Path.GetFileName(FileName);
                 DefaultUpdateDebugLogs((elb) => {
-                    return GcDataInfo.IsHaveErrInfo ? ProgressActionResult.ErrForce : ProgressActionResult.Return;
+                    return GcInfo.IsHaveErrInfo ? ProgressActionResult.ErrForce : ProgressActionResult.Return;
                 }, writer as JsonPackWriter, refreshWaitInfo: ("写入二级日志", fn));
                 printStyle pFfx = null;
                 List<Action<Stream>> KindWriteActions = new List<Action<Stream>>();
@@ -316,7 +316,7 @@ namespace RaldaZa.QD2013.Model {
                             }
                         }
                         DefaultUpdateDebugLogs((child) => {
-                            return GcDataInfo.IsHaveErrInfo ? ProgressActionResult.ErrForce : ProgressActionResult.Return;
+                            return GcInfo.IsHaveErrInfo ? ProgressActionResult.ErrForce : ProgressActionResult.Return;
                         }, writer as JsonPackWriter, refreshWaitInfo: ("写入三级数据", elb.GetCaptionName()));
 
                     } catch (Exception ex) {

@@ -2340,5 +2340,58 @@ namespace RaldaZa.QD2013.Model
         /// Numbering settings of the catalog (codes QdBmHelper skips).
         /// </summary>
         public GcCatalogSetting Setting { get; set; } = new GcCatalogSetting();
+
+        [NonSerialized]
+        private xmRowColTblWidth[] _tblWcWidths;
+
+        [NonSerialized]
+        private printStyle _printStyle;
+
+        /// <summary>
+        /// The column widths of the catalog's print table; null while none were laid out.
+        /// </summary>
+        public xmRowColTblWidth[] GetTblWcWidths()
+        {
+            return this._tblWcWidths;
+        }
+
+        /// <summary>
+        /// The print style of the catalog's tables, made on first use.
+        /// </summary>
+        public printStyle GetPFfx()
+        {
+            return this._printStyle ?? (this._printStyle = new printStyle());
+        }
+
+        /// <summary>
+        /// The width of the catalog's print table: the sum of its column widths (0 while none were
+        /// laid out). isPrint is kept for the callers' form.
+        /// </summary>
+        public double GetPWidth(bool isPrint)
+        {
+            return this._tblWcWidths == null ? 0 : this._tblWcWidths.Sum(p => p.Width);
+        }
+
+        /// <summary>
+        /// The actions that write the catalog's data of each kind when the project is written as a
+        /// package (Document.WriteToAddtch), in order; KindWriteActionsAllocCaptionKinds holds the
+        /// caption kind of each, at the same index.
+        /// </summary>
+        [XmlIgnore]
+        public List<Action<System.IO.Stream>> KindWriteActions { get; } = new List<Action<System.IO.Stream>>();
+
+        /// <summary>
+        /// The caption kind of each action of KindWriteActions, at the same index.
+        /// </summary>
+        [XmlIgnore]
+        public List<string> KindWriteActionsAllocCaptionKinds { get; } = new List<string>();
+
+        /// <summary>
+        /// The name the catalog is shown under in captions.
+        /// </summary>
+        public string GetCaptionName()
+        {
+            return this.Name;
+        }
     }
 }

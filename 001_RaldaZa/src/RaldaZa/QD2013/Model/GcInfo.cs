@@ -49,6 +49,12 @@ namespace RaldaZa.QD2013.Model
         /// <summary>Free parameters of the project (a JSON object after reading).</summary>
         public object Params { get; set; }
 
+        /// <summary>Whether the last check of the project found an error (CheckKind.Kind_Error).</summary>
+        public bool IsHaveErrInfo
+        {
+            get { return this.checkKindList.Exists(k => k.CheckKind_Kind == CheckKind.Kind_Error); }
+        }
+
         private List<CheckKind> checkKindList = new List<CheckKind>();
 
         /// <summary>The findings of the last check of the project.</summary>

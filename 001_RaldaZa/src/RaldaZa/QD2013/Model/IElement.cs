@@ -133,6 +133,8 @@ namespace RaldaZa.QD2013.Model
         QtJx = 1L << 26,
         QtCl = 1L << 27,
         NotXmList = 1L << 28,
+        // 合同暂估: the lists of provisional sums of the contract.
+        HtZanGu = 1L << 29,
     }
 
     /// <summary>

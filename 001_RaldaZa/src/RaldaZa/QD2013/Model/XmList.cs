@@ -249,6 +249,30 @@ namespace RaldaZa.QD2013.Model
             catalog.ForEachXmItems(item => result.Items.Add(item), isChildXms);
             return result;
         }
+
+        /// <summary>
+        /// Gives the list's row named caption the amount value (HJ); a row of that name is added
+        /// when the list has none.
+        /// </summary>
+        public void SetLockedRateCostValue(Document document, string caption, double value)
+        {
+            XmItem row = this.FirstOrDefault(p => p.MC == caption);
+            if (row == null)
+            {
+                row = new XmItem();
+                row.MC = caption;
+                this.Add(row);
+            }
+            row.HJ = value;
+        }
+
+        /// <summary>
+        /// Marks the list and its rows calculated once its amounts were worked out.
+        /// </summary>
+        public void AfterHlCalc(Document document)
+        {
+            this.SetCalcState(true);
+        }
     }
 
     /// <summary>

@@ -6,6 +6,11 @@ namespace RaldaZa.Framework.Core.Security
     public interface IPackWriter
     {
         /// <summary>
+        /// The stream the writer writes its entries to.
+        /// </summary>
+        Stream BaseStream { get; }
+
+        /// <summary>
         /// isCrypted defaults to true, so callers that omit it get the crypted form.
         /// </summary>
         void Write(string name, string comment, string file, bool isCrypted = true);

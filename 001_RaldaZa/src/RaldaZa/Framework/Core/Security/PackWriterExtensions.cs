@@ -45,6 +45,26 @@ namespace RaldaZa.Framework.Core.Security
         }
 
         /// <summary>
+        /// 把已写的数据送入底层的流
+        /// </summary>
+        public static void Flush(this IPackWriter writer)
+        {
+            if (writer.BaseStream != null)
+                writer.BaseStream.Flush();
+        }
+
+        /// <summary>
+        /// 写完：送出已写的数据；持有资源的写入器(IDisposable)随之释放
+        /// </summary>
+        public static void Close(this IPackWriter writer)
+        {
+            writer.Flush();
+            var disposable = writer as IDisposable;
+            if (disposable != null)
+                disposable.Dispose();
+        }
+
+        /// <summary>
         /// 把文本 text（UTF-8）写成名为 name 的项
         /// </summary>
         public static void WriteZXmllj(this IPackWriter writer, string name, string text, string comment)

@@ -22,6 +22,11 @@ namespace RaldaZa.QD2013.Model.ReadWrite
             _zipOutput = zipOutput;
         }
 
+        public Stream BaseStream
+        {
+            get { return _zipOutput; }
+        }
+
         /// <summary>
         /// Parameter order differs from the other overloads: the file goes before the comment in
         /// PutNextEntry.
