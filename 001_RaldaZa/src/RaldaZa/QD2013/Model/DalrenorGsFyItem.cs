@@ -7,7 +7,7 @@ using RaldaZa.Framework.Extension;
 namespace RaldaZa.QD2013.Model
 {
     [Serializable]
-    public partial class DalrenorGsFyItem : FyItem
+    public partial class DalrenorGsFyItem : FyItem, IEnumerable<DalrenorGsFyItem>
     {
         #region "定义变量"
 
@@ -447,10 +447,21 @@ namespace RaldaZa.QD2013.Model
         {
             get
             {
-                // GLF is not part of this sum.
+                // A value set from the project's items (DalrenorGsFyList.CalcTjFy) stands;
+                // otherwise it is the sum of the parts. GLF is not part of this sum.
+                if (this._dwjz.HasValue)
+                {
+                    return this._dwjz.Value;
+                }
                 return (double)(this.RGF + this.CLF + this.SBF + this.JXF);
             }
+            set
+            {
+                this._dwjz = value;
+            }
         }
+
+        private double? _dwjz;
 
         /// <summary>
         /// 建筑工程费
@@ -878,7 +889,6 @@ namespace RaldaZa.QD2013.Model
         public double RCTGFY { get; set; }
         public double FJ { get; set; }
         public string FJXH { get; set; }
-        public int Level { get; set; }
         public string FYZT { get; set; }
         public string FYJS { get; set; }
         public string FYXMZF { get; set; }
@@ -889,6 +899,253 @@ namespace RaldaZa.QD2013.Model
         public double JXFFYBL { get; set; }
         public double ZHjz { get; set; }
         public double ZHFy { get; set; }
+
+        /// <summary>
+        /// 所属工程目录的计算类别（GcCatalog.GCType）
+        /// </summary>
+        public int GcType { get; set; }
+
+        /// <summary>
+        /// 是否按招标量相乘（JE×Slval 计入招标量）
+        /// </summary>
+        public bool IsChengfa { get; set; }
+
+        /// <summary>
+        /// 招标量
+        /// </summary>
+        public double Slval { get; set; }
+
+        /// <summary>
+        /// 所在的费用表（DalrenorGsFyList）
+        /// </summary>
+        public new DalrenorGsFyList Owner
+        {
+            get { return base.Owner as DalrenorGsFyList; }
+        }
+
+        /// <summary>
+        /// 上级费用项：所在表的所有者为费用项时是它，否则为 null
+        /// </summary>
+        public DalrenorGsFyItem ParentFyItem
+        {
+            get { return this.Owner == null ? null : this.Owner.GetOwner() as DalrenorGsFyItem; }
+        }
+
+        /// <summary>
+        /// 子项（DalrenorGsFyItems）
+        /// </summary>
+        IEnumerator<DalrenorGsFyItem> IEnumerable<DalrenorGsFyItem>.GetEnumerator()
+        {
+            return this.DalrenorGsFyItems.GetEnumerator();
+        }
+
+        /// <summary>
+        /// 计算直接费：有子项时为各子项计算直接费之和，否则为 ZJE
+        /// </summary>
+        public double CalZJE()
+        {
+            if (_DalrenorGsFyItems == null || _DalrenorGsFyItems.Count == 0)
+            {
+                return this.ZJE;
+            }
+            return _DalrenorGsFyItems.Sum(p => p.CalZJE());
+        }
+
+        /// <summary>
+        /// 招标量的取数行：本项下各层的全部子项；没有子项时为 null
+        /// </summary>
+        public List<DalrenorGsFyItem> GetFyzbsl()
+        {
+            if (_DalrenorGsFyItems == null || _DalrenorGsFyItems.Count == 0)
+            {
+                return null;
+            }
+            var result = new List<DalrenorGsFyItem>();
+            foreach (var item in _DalrenorGsFyItems)
+            {
+                result.Add(item);
+                var children = item.GetFyzbsl();
+                if (children != null)
+                {
+                    result.AddRange(children);
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// 用于比较的单位：去掉首尾空白的 DW，没有时为 ""
+        /// </summary>
+        public string GetCompareDW()
+        {
+            return (this.DW ?? "").Trim();
+        }
+
+        /// <summary>
+        /// 本项及其子项各一行记入报表：汇总模板名、项目模板名、序号、名称、单位、金额，以制表符分隔
+        /// </summary>
+        public void AppendToReport(string hzMbMc, string mbMc, System.Text.StringBuilder bllist)
+        {
+            bllist.Append(hzMbMc).Append('\t')
+                  .Append(mbMc).Append('\t')
+                  .Append(this.Xh).Append('\t')
+                  .Append(this.Name).Append('\t')
+                  .Append(this.DW).Append('\t')
+                  .Append(this.JE.ToString(System.Globalization.CultureInfo.InvariantCulture))
+                  .AppendLine();
+            if (_DalrenorGsFyItems != null)
+            {
+                foreach (var item in _DalrenorGsFyItems)
+                {
+                    item.AppendToReport(hzMbMc, mbMc, bllist);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 更新单位：没有单位时取模板的单位（Unit）
+        /// </summary>
+        public void DoUpdataDW()
+        {
+            if (string.IsNullOrWhiteSpace(this.DW))
+            {
+                this.DW = this.Unit;
+            }
+        }
+
+        /// <summary>
+        /// 本项的取值信息（本项自己所带的 RCTGFY 等）
+        /// </summary>
+        public DalrenorGsFyItem FyItemInf
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// 由建筑工程费转入安装工程费的各笔（JZGCFAZQ 为转入的金额）
+        /// </summary>
+        public List<JzgcfAzgcfTransfer> JZGCFCRAZGCF { get; } = new List<JzgcfAzgcfTransfer>();
+
+        /// <summary>
+        /// 专业及其计算数据（按专业取费用项模板时记下）
+        /// </summary>
+        [NonSerialized]
+        private CalcDataDic _szyDataDic;
+
+        public CalcDataDic SzyDataDic
+        {
+            get { return _szyDataDic; }
+        }
+
+        public void SET_SZY(string zy, CalcDataDic szyDataDic)
+        {
+            this.GCZY = zy;
+            this._szyDataDic = szyDataDic;
+        }
+
+        /// <summary>
+        /// 编号：pBh 不空时本项取 pBh；子项依次编为“本项编号-1”“本项编号-2”……
+        /// </summary>
+        private void DoUpdateBh(string pBh)
+        {
+            if (string.IsNullOrEmpty(pBh) == false)
+            {
+                base.BH = pBh;
+            }
+            if (_DalrenorGsFyItems == null)
+            {
+                return;
+            }
+            int index = 0;
+            foreach (var item in _DalrenorGsFyItems)
+            {
+                item.UpdateBh(string.Format("{0}-{1}", base.BH, ++index));
+            }
+        }
+
+        /// <summary>
+        /// 是否已在费用指标中：同表中另有同一费目名称的项
+        /// </summary>
+        public bool IsInFyZb()
+        {
+            return this.IsInFyZbGetFindFyItem() != null;
+        }
+
+        /// <summary>
+        /// 同表中费目名称相同的另一项（第一个）；没有时为 null
+        /// </summary>
+        public DalrenorGsFyItem IsInFyZbGetFindFyItem()
+        {
+            if (this.Owner == null || string.IsNullOrEmpty(this.FyMc))
+            {
+                return null;
+            }
+            return this.Owner.FirstOrDefault(p => p != this && p.FyMc == this.FyMc);
+        }
+
+        /// <summary>
+        /// 可用的编号类别、工程量可用的编号类别（保存前按设置清掉）
+        /// </summary>
+        public string CanUseIDType { get; set; }
+        public string CanUseIDType_GQL { get; set; }
+
+        /// <summary>
+        /// 计算所用的表头（合同信息与估算汇总），LoadResource 时记下
+        /// </summary>
+        [NonSerialized]
+        private toolive _resource;
+
+        public toolive Resource
+        {
+            get { return _resource; }
+        }
+
+        /// <summary>
+        /// 取计算所需的资源：记下表头；reload 时按专业的计算数据重取模板的顺序号、单位、层级与元数据（没有模板时不动）
+        /// </summary>
+        public void LoadResource(bool reload, toolive refobj)
+        {
+            this._resource = refobj;
+            if (reload == false || this._szyDataDic == null)
+            {
+                return;
+            }
+            var template = this._szyDataDic.GetFyItem(this.MC);
+            if (template == null)
+            {
+                return;
+            }
+            this.SeqNum = template.SeqNum;
+            this.Unit = template.Unit;
+            this.Level = template.Level;
+            this.METADATA = template.METADATA;
+        }
+
+        /// <summary>
+        /// 按子项算金额：有子项时 JE 为各子项 JE 之和（子项先各自算），没有子项时不变
+        /// </summary>
+        public void CalcBhszje()
+        {
+            if (_DalrenorGsFyItems == null || _DalrenorGsFyItems.Count == 0)
+            {
+                return;
+            }
+            foreach (var item in _DalrenorGsFyItems)
+            {
+                item.CalcBhszje();
+            }
+            this.JE = _DalrenorGsFyItems.Sum(p => p.JE);
+        }
     }
 
+    /// <summary>
+    /// 由建筑工程费转入安装工程费的一笔
+    /// </summary>
+    [Serializable]
+    public class JzgcfAzgcfTransfer
+    {
+        public string Name { get; set; }
+
+        public double JZGCFAZQ { get; set; }
+    }
 }

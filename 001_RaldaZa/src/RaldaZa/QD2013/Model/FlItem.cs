@@ -119,5 +119,67 @@ namespace RaldaZa.QD2013.Model
         public string Zwmc { get; set; }
         public static string FlItem_XTFLZGC { get; set; }
         public string Id { get; set; }
+
+        /// <summary>
+        /// 安全文明施工费的取费口径（套用后费率随之）
+        /// </summary>
+        public bool AqwmQym { get; set; }
+
+        /// <summary>
+        /// 费率只读、不随模板更新
+        /// </summary>
+        public bool Rdbwb { get; set; }
+
+        /// <summary>
+        /// 用户自定的费率项：名称为 mc，费率 0
+        /// </summary>
+        public static FlItem CreateCustom(string mc)
+        {
+            var item = new FlItem();
+            item.Mc = mc;
+            item.Id = Guid.NewGuid().ToString();
+            return item;
+        }
+
+        /// <summary>
+        /// 按本费率生成的费用项：名称与费率取自本项
+        /// </summary>
+        public FyItem CreateFyItem()
+        {
+            var fyItem = new FyItem();
+            fyItem.Name = Mc;
+            fyItem.ZFl = Id;
+            fyItem.FL = Fl;
+            return fyItem;
+        }
+
+        /// <summary>
+        /// 子费率项（Items），没有时为空
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<FlItem> ChildElements
+        {
+            get { return (System.Collections.Generic.IEnumerable<FlItem>)Items ?? new FlItem[0]; }
+        }
+
+        /// <summary>
+        /// 有子费率项时为 true
+        /// </summary>
+        public bool TryRestoreElements()
+        {
+            return Items != null && Items.Count > 0;
+        }
+
+        [NonSerialized]
+        private Func<FlMemento> _getMemento;
+
+        /// <summary>
+        /// 取本项的记录；默认记下本项此刻的费率，调用者可换上加了内容的
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Func<FlMemento> GetMemento
+        {
+            get { return _getMemento ?? (() => new FlMemento(this)); }
+            set { _getMemento = value; }
+        }
     }
 }

@@ -212,11 +212,11 @@ namespace RaldaZa.QD2013.Model
             var tjgzjf = GetViewElement().ValuationGc.CalcParams.GetTjgzjf();
             ForEachStoreInfo(item =>
             {
-                ((ClValueStoreInfo)item).WipeOff();
+                ((ClValueStore)item).WipeOff();
             }, StoreElementType.CA);
             ForEachStoreInfo(item =>
             {
-                ((ClValueStoreInfo)item).WipeOff();
+                ((ClValueStore)item).WipeOff();
             }, StoreElementType.Jcc);
             FyItems.ForEach(item =>
             {
@@ -614,6 +614,27 @@ namespace RaldaZa.QD2013.Model
                 zjfs = new XmZjfsInfo { 名称 = lbbm };
             }
             return true;
+        }
+
+        /// <summary>
+        /// 调价后直接费（计算前交给各费用项）
+        /// </summary>
+        public double TJGZJF { get; set; }
+
+        /// <summary>
+        /// 费用表的视图元素：读文件与取计价参数
+        /// </summary>
+        public FyTableView GetViewElement()
+        {
+            return new FyTableView(this);
+        }
+
+        /// <summary>
+        /// 撤销记录中的字段名
+        /// </summary>
+        public static class FieldNames
+        {
+            public const string ZMbId = "ZMbId";
         }
     }
 
