@@ -184,5 +184,10 @@ namespace RaldaZa.QD2013 {
         public string Wf { get { return _material.Wf; } }
         public string EffectiveLb { get { return _material.EffectiveLb; } }
         public string TzZZC { get { return _material.TzZZC; } }
+        public string PYM { get { return _material.PYM; } }
+        public string SJTM { get { return _material.SJTM; } }
+        public string MaterialType { get { return _material.MaterialType; } }
+        public double bhsDJ { get { return _material.bhsDJ; } }
+        public string JGM { get { return _material.JGM; } }
     }
 }

@@ -484,6 +484,16 @@ namespace RaldaZa.QD2013
       /// 调整主材 mark
       /// </summary>
       string TzZZC { get; }
+
+      string PYM { get; }
+
+      string SJTM { get; }
+
+      string MaterialType { get; }
+
+      double bhsDJ { get; }
+
+      string JGM { get; }
     }
 
     public interface IMaterialDataX

@@ -166,5 +166,12 @@ namespace RaldaZa.QD2013
         public string Wf { get { return null; } }
         public string EffectiveLb { get { return LB; } }
         public string TzZZC { get { return null; } }
+
+        /// <summary>
+        /// Price-library columns (xxjmx SJTM, bhscldj, JGM) kept with the material.
+        /// </summary>
+        public string SJTM { get; set; }
+        public double bhsDJ { get; set; }
+        public string JGM { get; set; }
     }
 }

@@ -37,5 +37,11 @@ namespace RaldaZa.QD2013.Model
         public virtual void AssignValue(IBaseStoreInfo info)
         {
         }
+
+        /// <summary>
+        /// 规费项目 work data carried with the store info; a new, empty one until set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GFXMWorkInfo GFXMWorkInfo { get; set; } = new GFXMWorkInfo();
     }
 }

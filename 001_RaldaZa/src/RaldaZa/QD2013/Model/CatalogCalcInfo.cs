@@ -26,5 +26,11 @@ namespace RaldaZa.QD2013.Model
         /// 造价方式 code of the catalog; "-1" when it was reset.
         /// </summary>
         public string Zjfs { get; set; }
+
+        /// <summary>
+        /// The rate table of the rating system; a catalog with its own rates takes a clone of it
+        /// (GcCatalog.FixedCustomFl20180101).
+        /// </summary>
+        public FlTable FL { get; set; }
     }
 }

@@ -1055,5 +1055,13 @@ namespace RaldaZa.QD2013.Model
         /// The category the material goes by: its LB.
         /// </summary>
         public virtual string EffectiveLb { get { return LB; } }
+        /// <summary>
+        /// Price-library columns (xxjmx SJTM, material type, JGM) kept with the material;
+        /// bhsDJ is its price without tax, BHSDJ.
+        /// </summary>
+        public string SJTM { get; set; }
+        public string MaterialType { get; set; }
+        public string JGM { get; set; }
+        public double bhsDJ { get { return BHSDJ; } }
     }
 }

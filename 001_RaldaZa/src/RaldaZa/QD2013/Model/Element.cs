@@ -1070,6 +1070,11 @@ namespace RaldaZa.QD2013.Model {
         public string zcclf { get; set; }
         public string zjf { get; set; }
         public string CompRation { get; set; }
+
+        /// <summary>
+        /// The file-adjustment options chosen for the program (read by WjtzXm).
+        /// </summary>
+        public static MjzOptionSetting MjzOptionJson { get; set; } = new MjzOptionSetting();
     }
 
     [Serializable]

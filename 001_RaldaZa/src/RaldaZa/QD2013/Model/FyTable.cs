@@ -502,5 +502,11 @@ namespace RaldaZa.QD2013.Model
             ResetCustomDlqfFy();
             SetNotCalced();
         }
+
+        /// <summary>
+        /// 计费办法 of the quota fee table; a catalog marks no fee taking without it
+        /// (GcCatalog.QfThis).
+        /// </summary>
+        public string JFBL { get; set; }
     }
 }

@@ -265,7 +265,7 @@ namespace RaldaZa.QD2013.Model
         /// 获取默认的
         /// </summary>
         /// <returns></returns>
-        public FyDeTable GetDefaultTable()
+        public FyTable GetDefaultTable()
         {
             #region 造价
             // Order of choice: the Mbfy table whose Rule equals the program rating system,
@@ -281,10 +281,10 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         /// <param name="mbid"></param>
         /// <returns></returns>
-        public FyDeTable GetFyDeTableByZMbid(string mbid)
+        public FyTable GetFyDeTableByZMbid(string mbid)
         {
             var item = this.FindMbsyx(mbid.ZMBID());
-            var result = item as FyDeTable;
+            var result = item;
             return result;
         }
         /// <summary>
@@ -292,10 +292,10 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         /// <param name="mbid"></param>
         /// <returns></returns>
-        public FyDeTable GetFyDeTableByMbId(string mbid)
+        public FyTable GetFyDeTableByMbId(string mbid)
         {
             var item = this.FindMbsyx(mbid);
-            var result = item as FyDeTable;
+            var result = item;
             return result;
         }
         /// <summary>
@@ -818,7 +818,7 @@ namespace RaldaZa.QD2013.Model
         /// 获取当前定额费率表
         /// </summary>
         /// <returns></returns>
-        public FyDeTable GetFyDe()
+        public FyTable GetFyDe()
         {
             #region
             return QdQuery.FindQfBoundMbsyx(this, this.FyTables);
@@ -828,7 +828,7 @@ namespace RaldaZa.QD2013.Model
         /// 按费用标准获取定额费率表
         /// </summary>
         /// <returns></returns>
-        private FyDeTable GetFyDeTableByRation(string ration)
+        private FyTable GetFyDeTableByRation(string ration)
         {
             #region
             var item = this.FyTables.Find(p =>
@@ -845,7 +845,7 @@ namespace RaldaZa.QD2013.Model
 
                 return true;
             });
-            return item as FyDeTable;
+            return item;
             #endregion
         }
         /// <summary>
@@ -2340,5 +2340,35 @@ namespace RaldaZa.QD2013.Model
         /// Numbering settings of the catalog (codes QdBmHelper skips).
         /// </summary>
         public GcCatalogSetting Setting { get; set; } = new GcCatalogSetting();
+
+        /// <summary>
+        /// Whether the value given is this catalog's code (BM), ignoring case; a DestDir names
+        /// its catalog this way.
+        /// </summary>
+        public bool ConstEquals(string value)
+        {
+            return !string.IsNullOrEmpty(value) && string.Equals(this.BM, value, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// 造价系数 of the catalog (FixedZjfs_Yj20180502 compares it with each item's).
+        /// </summary>
+        public double ZXBS { get; set; }
+
+        /// <summary>
+        /// The fee table of the given template id (MBID); null when there is none.
+        /// </summary>
+        public FyTable FindMbsyx(string mbid)
+        {
+            return this.FyTables.FirstOrDefault(p => p.MBID == mbid);
+        }
+
+        /// <summary>
+        /// The first fee table that matches; null when there is none.
+        /// </summary>
+        public FyTable FindMbsyx(Func<FyTable, bool> match)
+        {
+            return this.FyTables.FirstOrDefault(match);
+        }
     }
 }

@@ -104,5 +104,28 @@ namespace RaldaZa.QD2013.Model
         void IBaseStoreInfo.Pop() { }
         void IBaseStoreInfo.Clear() { }
         void IBaseStoreInfo.AssignValue(IBaseStoreInfo info) { }
+
+        /// <summary>
+        /// Code of the catalog this one's items belong to (GcCatalog.GetDestCatalog).
+        /// </summary>
+        public string DestDir { get; set; }
+        /// <summary>
+        /// 项目特征 of the catalog, handed to the template engine.
+        /// </summary>
+        public string XMTZ { get; set; }
+        /// <summary>
+        /// 计算规费项目: whether the fee items are calculated (GcCatalog.GetDwsl).
+        /// </summary>
+        public ConfirmedStatus JSGFXM { get; set; }
+        /// <summary>
+        /// 结构类型
+        /// </summary>
+        public string JGLX { get; set; }
+
+        /// <summary>
+        /// 规费项目 work data carried with the store info; a new, empty one until set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GFXMWorkInfo GFXMWorkInfo { get; set; } = new GFXMWorkInfo();
     }
 }

@@ -9,5 +9,10 @@ namespace RaldaZa.QD2013.Model
         void Pop();
         void Clear();
         void AssignValue(IBaseStoreInfo info);
+        /// <summary>
+        /// 规费项目 work data the store info carries (GcCatalog.ForEachStoreInfo renews it when
+        /// each specialty sums its own items).
+        /// </summary>
+        GFXMWorkInfo GFXMWorkInfo { get; set; }
     }
 }

@@ -14,6 +14,10 @@ namespace RaldaZa.QD2013.Model
         bool ToFindCalcedValue(string name, ref double value);
         IEnumerable<IInfoItem> GetInfoItems();
         IEnumerable<IInfoGroup> GetGroups();
+        /// <summary>
+        /// 审核工程量合价: the audited quantity total of the items (GcCatalog.SetSHJGCLHJ).
+        /// </summary>
+        double SHJGCLHJ { get; set; }
     }
 
     public interface IInfoBase

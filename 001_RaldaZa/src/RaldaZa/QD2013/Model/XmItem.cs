@@ -3313,6 +3313,16 @@ namespace RaldaZa.QD2013.Model
             /// </summary>
             public static XmItem LastCalcTopXm { get; set; }
         }
+
+        /// <summary>
+        /// The item's parameters (name and value), checked before a strict-matching calculation.
+        /// </summary>
+        public List<XmJjgd> Jjgd { get; set; } = new List<XmJjgd>();
+
+        /// <summary>
+        /// 审核工程量合价 of the item; GcCatalog.SetSHJGCLHJ sums it over the top items.
+        /// </summary>
+        public double SHJGCLHJ { get; set; }
     }
 
 

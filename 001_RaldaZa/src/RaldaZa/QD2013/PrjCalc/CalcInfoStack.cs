@@ -472,6 +472,11 @@ namespace RaldaZa.QD2013.PrjCalc
                 item.Value = item.Value * num;
             }
         }
+
+        /// <summary>
+        /// 审核工程量合价 of the catalog calculated (GcCatalog.SetSHJGCLHJ).
+        /// </summary>
+        public double SHJGCLHJ { get; set; }
     }
 
     //存贮计算环境变量的栈

@@ -226,13 +226,13 @@ namespace RaldaZa.QD2013.QDBusiness
                         {
                             if (paramVal.Contains(Define.MjzOption.RoadTunnelOption.TresbQueDingSymbol))
                             {
-                                MessageBoxEx.Show($"《{xm.Mc}》{paramVal}，包含{Define.MjzOption.RoadTunnelOption.TresbQueDingSymbol},请确定是否需要设置具体参数值之后再进行计算。", "警告");
+                                MessageBoxEx.Show($"《{xm.MC}》{paramVal}，包含{Define.MjzOption.RoadTunnelOption.TresbQueDingSymbol},请确定是否需要设置具体参数值之后再进行计算。", "警告");
                                 return;
                             }
                         }
                        else
                         {
-                            MessageBoxEx.Show($"“{xm.Mc}” 《{jjgd.Xmmc}》参数值为空，请确定是否需要设置具体参数值之后再进行计算。", "警告");
+                            MessageBoxEx.Show($"“{xm.MC}” 《{jjgd.Xmmc}》参数值为空，请确定是否需要设置具体参数值之后再进行计算。", "警告");
                             return;
                         }
                     }
@@ -402,6 +402,49 @@ namespace RaldaZa.QD2013.QDBusiness
             this.LoadConditionXm(this.Document);
         }
         #endregion
+        #region 文件互斥列表
+        /// <summary>
+        /// The environment the file runs in (the program's configuration).
+        /// </summary>
+        public WjtzEnv Env { get; } = new WjtzEnv();
+
+        /// <summary>
+        /// 互斥说明文件列表: the IDs of the other files of the document that share this file's
+        /// MutualID; empty without a document or a MutualID.
+        /// </summary>
+        private List<string> LoadFileIdList()
+        {
+            if (this.Document == null || string.IsNullOrWhiteSpace(this.MutualID))
+                return new List<string>();
+            return this.Document.WjtzXms.Where(x => x != this && x.MutualID == this.MutualID).Select(x => x.ID).ToList();
+        }
+
+        /// <summary>
+        /// The files of the document shut out by another file of their MutualID that is executed.
+        /// </summary>
+        public List<WjtzXm> CheckExcludeList(Document document)
+        {
+            return document.WjtzXms.Where(x => !x.IsExec && !string.IsNullOrWhiteSpace(x.MutualID)
+                && document.WjtzXms.Any(y => y != x && y.IsExec && y.MutualID == x.MutualID)).ToList();
+        }
+
+        /// <summary>
+        /// 条件项目: the items of the document whose name contains this file's Condition (none
+        /// when the file has no Condition).
+        /// </summary>
+        public List<XmItem> ConditionXms { get; private set; } = new List<XmItem>();
+
+        /// <summary>
+        /// Loads ConditionXms from the document's items.
+        /// </summary>
+        public void LoadConditionXm(Document document)
+        {
+            this.ConditionXms = string.IsNullOrWhiteSpace(this.Condition)
+                ? new List<XmItem>()
+                : document.Xms.Where(x => (x.MC ?? string.Empty).Contains(this.Condition)).ToList();
+        }
+        #endregion
+
         #region ctor
         /// <summary>
         /// ctor

@@ -321,5 +321,12 @@ namespace RaldaZa.QD2013.QDCommon
         public string Wf { get { return null; } }
         public string EffectiveLb { get { return LB; } }
         public string TzZZC { get { return null; } }
+
+        /// <summary>
+        /// Price-library columns (xxjmx SJTM, material type, bhscldj) kept with the row.
+        /// </summary>
+        public string SJTM { get; set; }
+        public string MaterialType { get; set; }
+        public double bhsDJ { get; set; }
     }
 }

@@ -25,6 +25,12 @@ namespace RaldaZa.QD2013.Model.控制价
         void IBaseStoreInfo.Pop() { }
         void IBaseStoreInfo.Clear() { }
         void IBaseStoreInfo.AssignValue(IBaseStoreInfo info) { }
+
+        /// <summary>
+        /// 规费项目 work data carried with the store info; a new, empty one until set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GFXMWorkInfo GFXMWorkInfo { get; set; } = new GFXMWorkInfo();
     }
 
 }

@@ -727,12 +727,6 @@ namespace RaldaZa.QD2013.QDCommon.Utils
             }
 
             /// <summary>
-            /// Name, specification and unit run together (as ElementFinder.GetMcDwGgCode joins
-            /// them), for searches over all three at once.
-            /// </summary>
-            public string Mc_Gg_Dw
-            {
-                get { return CLMC + CLGG + CLDW; }
             /// 名称、规格、单位 one after another, the text a search by name, specification and
             /// unit looks in (JgFileDb.SearchXxjMatInfo).
             /// </summary>
