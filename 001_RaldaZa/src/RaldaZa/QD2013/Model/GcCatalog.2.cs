@@ -2370,5 +2370,36 @@ namespace RaldaZa.QD2013.Model
         {
             return this.FyTables.FirstOrDefault(match);
         }
+
+        /// <summary>
+        /// The price library (信息价) of the given file for this catalog's price lookups.
+        /// </summary>
+        public JgFileDb GetXxjJgFileDb(string dbFile, bool isLyXxj, bool isBcCl, bool isOnlyApplyLastestClxxj)
+        {
+            return new JgFileDb(dbFile);
+        }
+
+        /// <summary>
+        /// The machine-shift (机械台班) price library for this catalog's price lookups.
+        /// </summary>
+        public JgFileDb GetJxTbJgFileDb()
+        {
+            return new JgFileDb(Xlib.JgJxTbDbFilePath);
+        }
+
+        /// <summary>
+        /// Whether this catalog, or the nearest ancestor that says so, takes device prices from
+        /// the price library (property IsLyDev).
+        /// </summary>
+        public bool GetIsLyDev()
+        {
+            return this.GetRPropValue("IsLyDev", false);
+        }
+
+        /// <summary>
+        /// Set when the adjustment file is there: downward adjustment is then allowed without
+        /// asking the rules (GetAllowDownToAdjust).
+        /// </summary>
+        public static bool blEnabledWhenFileExistBlock { get; set; }
     }
 }

@@ -3323,6 +3323,12 @@ namespace RaldaZa.QD2013.Model
         /// 审核工程量合价 of the item; GcCatalog.SetSHJGCLHJ sums it over the top items.
         /// </summary>
         public double SHJGCLHJ { get; set; }
+
+        /// <summary>
+        /// The item's properties (FBFX: its 分部分项 code, read by GcCatalog.GetFbfxs).
+        /// </summary>
+        [XmlIgnore]
+        public GcPropList PropItems { get; set; } = new GcPropList();
     }
 
 

@@ -328,5 +328,32 @@ namespace RaldaZa.QD2013.QDCommon
         public string SJTM { get; set; }
         public string MaterialType { get; set; }
         public double bhsDJ { get; set; }
+
+        /// <summary>
+        /// Result of the lookup that gave this material; OK unless the lookup says otherwise.
+        /// </summary>
+        public WebCanUsageErrCodes DwRetMsg { get; set; } = WebCanUsageErrCodes.OK;
+
+        /// <summary>
+        /// The material as a row of the price library (xxjmx).
+        /// </summary>
+        public Utils.XxjDbHelper.XxjRow ConvertToRow()
+        {
+            return new Utils.XxjDbHelper.XxjRow
+            {
+                CLBH = BH,
+                CLMC = MC,
+                CLGG = GG,
+                CLDW = DW,
+                CLDJ = DJ,
+                CLLB = LB,
+                PYM = PYM,
+                bhscldj = bhsDJ,
+                JGM = JGM,
+                FDJ = FDJ,
+                bhsFDJ = BHSFDJ,
+                Idx = Idx,
+            };
+        }
     }
 }
