@@ -281,5 +281,23 @@ namespace RaldaZa.QD2013.Model
         {
             return FindTable(FyTableType.ZXF2014);
         }
+
+        private FyTableQfInfo _qfInfo;
+
+        /// <summary>
+        /// 取费信息 of the tables; made on first read.
+        /// </summary>
+        public FyTableQfInfo GetListQfInfo()
+        {
+            return _qfInfo ?? (_qfInfo = new FyTableQfInfo());
+        }
+
+        /// <summary>
+        /// The table whose internal code (SY) is the one given; null when there is none.
+        /// </summary>
+        public FyTable FindMicrocosmByInternalCode(long code)
+        {
+            return this.FirstOrDefault(p => p.SY == code);
+        }
     }
 }

@@ -622,6 +622,14 @@ namespace RaldaZa.QD2013.Model
             }
             return true;
         }
+
+        /// <summary>
+        /// The fee item, at any depth, whose BH is the code given, ignoring case; null when none is.
+        /// </summary>
+        public FyItem GetFYItem(string bh)
+        {
+            return FindItem(p => string.Equals(p.BH, bh, StringComparison.CurrentCultureIgnoreCase));
+        }
     }
 
     /// <summary>

@@ -1855,7 +1855,7 @@ namespace RaldaZa.QD2013.Model
                 if (this.FyTables.GetListQfInfo().GetBasicFeesBySy(ref userFySy))
                 {
                     var fytable = this.FyTables.FindMicrocosmByInternalCode(userFySy);
-                    if (fytable != null && fytable.TableTypeEnum == FyTableType.Mbfy && !fytable.Rule.Equals(QdRule.RULEGUID.GetRealRation(), StringComparison.CurrentCultureIgnoreCase))
+                    if (fytable != null && fytable.FyType == FyTableType.Mbfy && !fytable.Rule.Equals(QdRule.RULEGUID.GetRealRation(), StringComparison.CurrentCultureIgnoreCase))
                     {
                         // 初始化自定义分离表
                         this.FlTable = (FlTable)CalcInfo.FL.Clone();
