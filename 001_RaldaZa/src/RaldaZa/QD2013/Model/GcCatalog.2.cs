@@ -1074,8 +1074,8 @@ namespace RaldaZa.QD2013.Model
                     catalog.AllProps.Foreach(p =>
                         {
                             // Zero means no id and is not collected.
-                            if (p.SY != 0)
-                                ids.Add(p.SY);
+                            if (p.XESY != 0)
+                                ids.Add(p.XESY);
                         });
                 }, true, true);
             return ids;
@@ -1094,8 +1094,8 @@ namespace RaldaZa.QD2013.Model
             {
                 catalog.AllProps.Foreach(p =>
                 {
-                    if (p.OTHER != 0)
-                        ids.Add(p.OTHER);
+                    if (p.JZTBSY != 0)
+                        ids.Add(p.JZTBSY);
                 });
             }, true, true);
             return ids;
@@ -2401,5 +2401,14 @@ namespace RaldaZa.QD2013.Model
         /// asking the rules (GetAllowDownToAdjust).
         /// </summary>
         public static bool blEnabledWhenFileExistBlock { get; set; }
+
+        /// <summary>
+        /// The catalog's property lists that are set: PropItems, then DefPropItems.
+        /// </summary>
+        [XmlIgnore]
+        public IEnumerable<GcPropList> AllProps
+        {
+            get { return new[] { this.PropItems, this.DefPropItems }.Where(p => p != null); }
+        }
     }
 }
