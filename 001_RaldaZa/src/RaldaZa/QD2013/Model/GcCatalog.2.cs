@@ -1858,7 +1858,7 @@ namespace RaldaZa.QD2013.Model
                     if (fytable != null && fytable.FyType == FyTableType.Mbfy && !fytable.Rule.Equals(QdRule.RULEGUID.GetRealRation(), StringComparison.CurrentCultureIgnoreCase))
                     {
                         // 初始化自定义分离表
-                        this.FlTable = (FlTable)CalcInfo.FL.Clone();
+                        this.FlTable = (FlTable)CalcInfo.FL.DeepClone();
                         // The local rate table stays tied to the fee table it was built for.
                         this.FlTable.Mbid0 = userFySy;
                         // GetRealRation keeps this value only when QdQuery has rules for it.
