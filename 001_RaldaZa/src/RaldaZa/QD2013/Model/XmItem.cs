@@ -3328,7 +3328,12 @@ namespace RaldaZa.QD2013.Model
         /// The item's properties (FBFX: its 分部分项 code, read by GcCatalog.GetFbfxs).
         /// </summary>
         [XmlIgnore]
-        public GcPropList PropItems { get; set; } = new GcPropList();
+        public GcPropList PropItems
+        {
+            get { return _propItems ?? (_propItems = new GcPropList()); }
+            set { _propItems = value; }
+        }
+        private GcPropList _propItems;
     }
 
 
