@@ -1047,5 +1047,27 @@ namespace RaldaZa.QD2013.Model
             });
             return SortComPrint.CalcExpression(text, out value);
         }
+
+        /// <summary>
+        /// 企业管理费 setting of the item; null when it has none (GcCatalog.GetQyglfLbs).
+        /// </summary>
+        public FyQyglfSet QyglfSet { get; set; }
+
+        /// <summary>
+        /// The rate the item takes; null for an item that takes no rate (IsFlItem).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public FyFlOnUse FlOnUse
+        {
+            get { return IsFlItem() ? new FyFlOnUse(this) : null; }
+        }
+
+        /// <summary>
+        /// 取费项: an item whose amount is taken as base × rate.
+        /// </summary>
+        public bool IsQfItem()
+        {
+            return IsFlItem();
+        }
     }
 }
