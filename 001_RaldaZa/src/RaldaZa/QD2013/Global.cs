@@ -51,6 +51,11 @@ namespace RaldaZa.QD2013
         public static bool IsAutoJxzc { get; set; }
 
         /// <summary>
+        /// 当前工程的设置（其他专业费率表 OK.QtList），随程序一份
+        /// </summary>
+        public static Model.CurrentProjectSetting CurrentProject { get; } = new Model.CurrentProjectSetting();
+
+        /// <summary>
         /// 当前编辑模式（主材设备表的匹配按它取单价）；未设置时为默认模式
         /// </summary>
         public static Model.工具类.EditMode EditMode { get; set; }

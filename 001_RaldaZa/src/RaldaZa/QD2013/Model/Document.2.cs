@@ -12,6 +12,7 @@ using RaldaZa.QD2013.Model.Analyze;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RaldaZa.Framework.Extension;
+using RaldaZa.QD2013.DataCenter;
 
 namespace RaldaZa.QD2013.Model {
     partial class Document {
@@ -77,7 +78,7 @@ namespace RaldaZa.QD2013.Model {
                 case ReadAddType.SaveLog:
                     break;
                 case ReadAddType.Gc:
-                    ElementBase el =GetChild(reader.Name,true);
+                    Element el =GetChild(reader.Name,true);
                     if (null != el) {
                         if (!(el is Dwgc)) {
                             el = el.Parent;
@@ -291,9 +292,9 @@ namespace RaldaZa.QD2013.Model {
                     var tmp = json.AsFromUtf8String();
                     writerEx.Write(tmp);
                 }
-                var fn = Path.GetFileName(FileName);
+                var fn = System.IO.Path.GetFileName(FileName);
                 DefaultUpdateDebugLogs((elb) => {
-                    return GcDataInfo.IsHaveErrInfo ? ProgressActionResult.ErrForce : ProgressActionResult.Return;
+                    return GcInfo.IsHaveErrInfo ? ProgressActionResult.ErrForce : ProgressActionResult.Return;
                 }, writer as JsonPackWriter, refreshWaitInfo: ("写入二级日志", fn));
                 printStyle pFfx = null;
                 List<Action<Stream>> KindWriteActions = new List<Action<Stream>>();
@@ -315,7 +316,7 @@ namespace RaldaZa.QD2013.Model {
                             }
                         }
                         DefaultUpdateDebugLogs((child) => {
-                            return GcDataInfo.IsHaveErrInfo ? ProgressActionResult.ErrForce : ProgressActionResult.Return;
+                            return GcInfo.IsHaveErrInfo ? ProgressActionResult.ErrForce : ProgressActionResult.Return;
                         }, writer as JsonPackWriter, refreshWaitInfo: ("写入三级数据", elb.GetCaptionName()));
 
                     } catch (Exception ex) {

@@ -133,6 +133,8 @@ namespace RaldaZa.QD2013.Model
         QtJx = 1L << 26,
         QtCl = 1L << 27,
         NotXmList = 1L << 28,
+        // 合同暂估: the lists of provisional sums of the contract.
+        HtZanGu = 1L << 29,
     }
 
     /// <summary>
@@ -360,6 +362,11 @@ namespace RaldaZa.QD2013.Model
     public interface IGcCatalogList : IElementList, IQList
     {
         new GcCatalog this[int index]{ get; set; }
+
+        /// <summary>
+        /// 各汇总口径（键如 DalrenorGsFyList.GetTjKey()）下各专业的计算数据
+        /// </summary>
+        Dictionary<string, Dictionary<string, CalcDataDic>> AllBgDataDic { get; }
     }
 
     public interface IXmValue : IBaseValue
