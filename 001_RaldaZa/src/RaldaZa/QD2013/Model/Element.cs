@@ -1090,6 +1090,11 @@ namespace RaldaZa.QD2013.Model {
         public string CompRation { get; set; }
 
         /// <summary>
+        /// The file-adjustment options chosen for the program (read by WjtzXm).
+        /// </summary>
+        public static MjzOptionSetting MjzOptionJson { get; set; } = new MjzOptionSetting();
+
+        /// <summary>
         /// Calls action for the topmost unit project (Dwgc) above or at this element and for every
         /// element under it; for an element under no unit project, for itself and every element under it.
         /// </summary>

@@ -1049,6 +1049,28 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 企业管理费 setting of the item; null when it has none (GcCatalog.GetQyglfLbs).
+        /// </summary>
+        public FyQyglfSet QyglfSet { get; set; }
+
+        /// <summary>
+        /// The rate the item takes; null for an item that takes no rate (IsFlItem).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public FyFlOnUse FlOnUse
+        {
+            get { return IsFlItem() ? new FyFlOnUse(this) : null; }
+        }
+
+        /// <summary>
+        /// 取费项: an item whose amount is taken as base × rate.
+        /// </summary>
+        public bool IsQfItem()
+        {
+            return IsFlItem();
+        }
+
+        /// <summary>
         /// 单位工程项目造价计算的费用表：第一次取用时建一张空表（挂在本项下），其后按用户所加的项填写
         /// </summary>
         private void FillDefalutDwFyList()

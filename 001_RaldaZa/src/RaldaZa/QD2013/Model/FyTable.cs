@@ -502,6 +502,13 @@ namespace RaldaZa.QD2013.Model
             ResetCustomDlqfFy();
             SetNotCalced();
         }
+
+        /// <summary>
+        /// 计费办法 of the quota fee table; a catalog marks no fee taking without it
+        /// (GcCatalog.QfThis).
+        /// </summary>
+        public string JFBL { get; set; }
+
             /// <summary>
         /// 工程量系数（综合单价按它放大工程量），默认 1
         /// </summary>
@@ -614,6 +621,14 @@ namespace RaldaZa.QD2013.Model
                 zjfs = new XmZjfsInfo { 名称 = lbbm };
             }
             return true;
+        }
+
+        /// <summary>
+        /// The fee item, at any depth, whose BH is the code given, ignoring case; null when none is.
+        /// </summary>
+        public FyItem GetFYItem(string bh)
+        {
+            return FindItem(p => string.Equals(p.BH, bh, StringComparison.CurrentCultureIgnoreCase));
         }
 
         /// <summary>

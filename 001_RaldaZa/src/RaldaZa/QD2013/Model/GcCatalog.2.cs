@@ -265,7 +265,7 @@ namespace RaldaZa.QD2013.Model
         /// 获取默认的
         /// </summary>
         /// <returns></returns>
-        public FyDeTable GetDefaultTable()
+        public FyTable GetDefaultTable()
         {
             #region 造价
             // Order of choice: the Mbfy table whose Rule equals the program rating system,
@@ -281,10 +281,10 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         /// <param name="mbid"></param>
         /// <returns></returns>
-        public FyDeTable GetFyDeTableByZMbid(string mbid)
+        public FyTable GetFyDeTableByZMbid(string mbid)
         {
             var item = this.FindMbsyx(mbid.ZMBID());
-            var result = item as FyDeTable;
+            var result = item;
             return result;
         }
         /// <summary>
@@ -292,10 +292,10 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         /// <param name="mbid"></param>
         /// <returns></returns>
-        public FyDeTable GetFyDeTableByMbId(string mbid)
+        public FyTable GetFyDeTableByMbId(string mbid)
         {
             var item = this.FindMbsyx(mbid);
-            var result = item as FyDeTable;
+            var result = item;
             return result;
         }
         /// <summary>
@@ -818,7 +818,7 @@ namespace RaldaZa.QD2013.Model
         /// 获取当前定额费率表
         /// </summary>
         /// <returns></returns>
-        public FyDeTable GetFyDe()
+        public FyTable GetFyDe()
         {
             #region
             return QdQuery.FindQfBoundMbsyx(this, this.FyTables);
@@ -828,7 +828,7 @@ namespace RaldaZa.QD2013.Model
         /// 按费用标准获取定额费率表
         /// </summary>
         /// <returns></returns>
-        private FyDeTable GetFyDeTableByRation(string ration)
+        private FyTable GetFyDeTableByRation(string ration)
         {
             #region
             var item = this.FyTables.Find(p =>
@@ -845,7 +845,7 @@ namespace RaldaZa.QD2013.Model
 
                 return true;
             });
-            return item as FyDeTable;
+            return item;
             #endregion
         }
         /// <summary>
@@ -1074,8 +1074,8 @@ namespace RaldaZa.QD2013.Model
                     catalog.AllProps.Foreach(p =>
                         {
                             // Zero means no id and is not collected.
-                            if (p.SY != 0)
-                                ids.Add(p.SY);
+                            if (p.XESY != 0)
+                                ids.Add(p.XESY);
                         });
                 }, true, true);
             return ids;
@@ -1094,8 +1094,8 @@ namespace RaldaZa.QD2013.Model
             {
                 catalog.AllProps.Foreach(p =>
                 {
-                    if (p.OTHER != 0)
-                        ids.Add(p.OTHER);
+                    if (p.JZTBSY != 0)
+                        ids.Add(p.JZTBSY);
                 });
             }, true, true);
             return ids;
@@ -1855,10 +1855,10 @@ namespace RaldaZa.QD2013.Model
                 if (this.FyTables.GetListQfInfo().GetBasicFeesBySy(ref userFySy))
                 {
                     var fytable = this.FyTables.FindMicrocosmByInternalCode(userFySy);
-                    if (fytable != null && fytable.TableTypeEnum == FyTableType.Mbfy && !fytable.Rule.Equals(QdRule.RULEGUID.GetRealRation(), StringComparison.CurrentCultureIgnoreCase))
+                    if (fytable != null && fytable.FyType == FyTableType.Mbfy && !fytable.Rule.Equals(QdRule.RULEGUID.GetRealRation(), StringComparison.CurrentCultureIgnoreCase))
                     {
                         // 初始化自定义分离表
-                        this.FlTable = (FlTable)CalcInfo.FL.Clone();
+                        this.FlTable = (FlTable)CalcInfo.FL.DeepClone();
                         // The local rate table stays tied to the fee table it was built for.
                         this.FlTable.Mbid0 = userFySy;
                         // GetRealRation keeps this value only when QdQuery has rules for it.
@@ -2340,6 +2340,76 @@ namespace RaldaZa.QD2013.Model
         /// Numbering settings of the catalog (codes QdBmHelper skips).
         /// </summary>
         public GcCatalogSetting Setting { get; set; } = new GcCatalogSetting();
+
+        /// <summary>
+        /// Whether the value given is this catalog's code (BM), ignoring case; a DestDir names
+        /// its catalog this way.
+        /// </summary>
+        public bool ConstEquals(string value)
+        {
+            return !string.IsNullOrEmpty(value) && string.Equals(this.BM, value, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// 造价系数 of the catalog (FixedZjfs_Yj20180502 compares it with each item's).
+        /// </summary>
+        public double ZXBS { get; set; }
+
+        /// <summary>
+        /// The fee table of the given template id (MBID); null when there is none.
+        /// </summary>
+        public FyTable FindMbsyx(string mbid)
+        {
+            return this.FyTables.FirstOrDefault(p => p.MBID == mbid);
+        }
+
+        /// <summary>
+        /// The first fee table that matches; null when there is none.
+        /// </summary>
+        public FyTable FindMbsyx(Func<FyTable, bool> match)
+        {
+            return this.FyTables.FirstOrDefault(match);
+        }
+
+        /// <summary>
+        /// The price library (信息价) of the given file for this catalog's price lookups.
+        /// </summary>
+        public JgFileDb GetXxjJgFileDb(string dbFile, bool isLyXxj, bool isBcCl, bool isOnlyApplyLastestClxxj)
+        {
+            return new JgFileDb(dbFile);
+        }
+
+        /// <summary>
+        /// The machine-shift (机械台班) price library for this catalog's price lookups.
+        /// </summary>
+        public JgFileDb GetJxTbJgFileDb()
+        {
+            return new JgFileDb(Xlib.JgJxTbDbFilePath);
+        }
+
+        /// <summary>
+        /// Whether this catalog, or the nearest ancestor that says so, takes device prices from
+        /// the price library (property IsLyDev).
+        /// </summary>
+        public bool GetIsLyDev()
+        {
+            return this.GetRPropValue("IsLyDev", false);
+        }
+
+        /// <summary>
+        /// Set when the adjustment file is there: downward adjustment is then allowed without
+        /// asking the rules (GetAllowDownToAdjust).
+        /// </summary>
+        public static bool blEnabledWhenFileExistBlock { get; set; }
+
+        /// <summary>
+        /// The catalog's property lists that are set: PropItems, then DefPropItems.
+        /// </summary>
+        [XmlIgnore]
+        public IEnumerable<GcPropList> AllProps
+        {
+            get { return new[] { this.PropItems, this.DefPropItems }.Where(p => p != null); }
+        }
 
         [NonSerialized]
         private xmRowColTblWidth[] _tblWcWidths;
