@@ -494,3 +494,119 @@ namespace RaldaZa.QD2013.Model
         }
     }
 }
+
+namespace RaldaZa.QD2013.Model
+{
+    // Members the model's helpers read (QdBmHelper, DeHsBmHelper, XmList, DePubHsLog).
+    public partial class XmItem
+    {
+        /// <summary>补充标记 (part of the key GcCatalogSetting.LstIgnoreGlbm skips: BC-GLBM)</summary>
+        public string BC { get; set; }
+
+        /// <summary>关联编码</summary>
+        public string GLBM { get; set; }
+
+        /// <summary>Items marked so are left out when numbers are given (QdBmHelper.GenNewBm/GenFirstBm).</summary>
+        public bool SfDbz { get; set; }
+
+        private List<DurItem> _durItems = new List<DurItem>();
+
+        /// <summary>The item's codes (DUR_BM, DUR_MXBM).</summary>
+        public List<DurItem> DurItems
+        {
+            get { return _durItems ?? (_durItems = new List<DurItem>()); }
+        }
+
+        /// <summary>The codes that hold a DUR_BM.</summary>
+        public List<DurItem> GcDurItems
+        {
+            get { return DurItems.FindAll(p => !string.IsNullOrEmpty(p.DUR_BM)); }
+        }
+
+        /// <summary>Every item below this one, each child before its own children.</summary>
+        public List<XmItem> AllChilds
+        {
+            get
+            {
+                List<XmItem> list = new List<XmItem>();
+                if (Childs != null)
+                {
+                    foreach (XmItem child in Childs.OfType<XmItem>())
+                    {
+                        list.Add(child);
+                        list.AddRange(child.AllChilds);
+                    }
+                }
+                return list;
+            }
+        }
+
+        /// <summary>补充子目: the items below this one that carry a BC mark.</summary>
+        public List<XmItem> FhsmAllChilds
+        {
+            get { return AllChilds.FindAll(p => !string.IsNullOrEmpty(p.BC)); }
+        }
+
+        /// <summary>标记子目: the items below this one related to another code (GLBM).</summary>
+        public List<XmItem> BzGclChilds
+        {
+            get { return AllChilds.FindAll(p => !string.IsNullOrEmpty(p.GLBM)); }
+        }
+
+        /// <summary>核算标志; "5" marks an item made by a conversion of ShiftXm (DeHsBmHelper.DeleteHsXm).</summary>
+        public string HBDJBZ { get; set; } = "";
+
+        /// <summary>The item a conversion item was made from.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmItem ShiftXm { get; set; }
+
+        /// <summary>序号 among the items of one BM.</summary>
+        public int XH { get; set; }
+
+        /// <summary>核算标识 among the items of one BM.</summary>
+        public int HSIdent { get; set; }
+
+        /// <summary>施工项: a list holding one takes no other item (XmList.CanAdd).</summary>
+        public bool IsSgItem { get; set; }
+
+        /// <summary>The item's quota lines (HLItems).</summary>
+        public HLList hlList
+        {
+            get { return HLItems; }
+        }
+
+        /// <summary>Tells the listeners that the item's properties changed (an empty name: all of them).</summary>
+        public void ExecuteProperyChange()
+        {
+            OnPropertyChanged(string.Empty);
+        }
+
+        /// <summary>Gives the item the cost method of the name, keeping its amount expression.</summary>
+        public void UpdateZjfs(string name)
+        {
+            ZJFS = new XmZjfsInfo { 名称 = name, JE = ZJFS == null ? null : ZJFS.JE };
+            ZjfsChanged = true;
+        }
+    }
+
+    /// <summary>
+    /// One code of an item (XmItem.DurItems): DUR_BM, the code, and DUR_MXBM, the detail code.
+    /// </summary>
+    [Serializable]
+    public class DurItem : System.ComponentModel.INotifyPropertyChanged
+    {
+        public string DUR_BM { get; set; }
+        public string DUR_MXBM { get; set; }
+
+        [field: NonSerialized]
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>Tells the listeners that the property of the name changed.</summary>
+        public void PropChanged(string name)
+        {
+            var handler = PropertyChanged;
+            if (handler != null)
+                handler(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+        }
+    }
+}

@@ -42,11 +42,35 @@ namespace RaldaZa.QD2013.Model
         {
             Calced = calced;
             if (Calced)
-                CalcedInfo = new CalcedInfo(this);
+                CalcedInfo = new XmListCalcedInfo(this);
             else
                 CalcedInfo = null;
             OnCalcStateChanged(Calced);
             ForEach(p => p.InternalSetCalcState(calced));
+        }
+
+        /// <summary>
+        /// Raised after the list's calc state was set (InternalSetCalcState), with the new state.
+        /// </summary>
+        [field: NonSerialized]
+        public event Action<bool> CalcStateChanged;
+
+        protected virtual void OnCalcStateChanged(bool calced)
+        {
+            var handler = CalcStateChanged;
+            if (handler != null)
+                handler(calced);
+        }
+
+        /// <summary>
+        /// Adds the item as Add does; unless keepIndex, the item's input order (Index) becomes its
+        /// place in the list.
+        /// </summary>
+        public void Add(XmItem item, bool keepIndex)
+        {
+            Add(item);
+            if (!keepIndex)
+                item.Index = Count - 1;
         }
 
         public virtual void SetCalcState(bool calced)
