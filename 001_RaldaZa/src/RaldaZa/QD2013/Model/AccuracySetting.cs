@@ -219,6 +219,16 @@ namespace RaldaZa.QD2013.Model
         /// <param name="fieldName"></param>
         /// <param name="type"></param>
         /// <returns></returns>
+        /// <summary>
+        /// The type name (GetAccuracyRule's type) of the labour-out fee.
+        /// </summary>
+        private const string 出工费名称 = "出工费";
+
+        /// <summary>
+        /// The labour kind, whose rules are in the group of its name (GetAccuracyGroupName).
+        /// </summary>
+        private const string 人工 = "人工";
+
         public AccuracyRule GetAccuracyRule(string groupName, string fieldName, string type)
         {
             // Only the 出工费名称 type resolves a rule here, taken from the group whose ElementType is
