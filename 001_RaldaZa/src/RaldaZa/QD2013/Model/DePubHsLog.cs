@@ -41,7 +41,7 @@ namespace RaldaZa.QD2013.Model
             // Removes every HLItem whose Bh is one of this step's codes.
             List<string> lbList = GetAllHSbh().ToList();
             lbList.Reverse();
-            List<HLItem> removeHL = xmItem.hlList.FindAll(p => lbList.Contains(p.Bh));
+            List<HLItem> removeHL = xmItem.hlList.FindAll(p => lbList.Contains(p.BH));
             new ListRemove<HLItem>(removeHL).Log(新增模板, 清空对应模板);
         }
 
@@ -52,9 +52,9 @@ namespace RaldaZa.QD2013.Model
             foreach (var item in GetAllHSbh())
             {
                 HLItem hl = xmItem.hlList.Find(p =>
-                    p.Bh == item
+                    p.BH == item
                       && p.Mh == null
-                      && p.DEBh == null
+                      && p.DEBH == null
                     );
                 if (hl == null)
                 {
@@ -93,8 +93,8 @@ namespace RaldaZa.QD2013.Model
         public bool IsFrontOperation(DePubHsLog log)
         {
             // False when any 新增模板 entry lacks DEBh or any 清空对应模板 entry has one.
-            bool isAddTrue = 新增模板.Exists(p => p.DEBh == null);
-            bool isAddFalse = 清空对应模板.Exists(p => p.DEBh != null);
+            bool isAddTrue = 新增模板.Exists(p => p.DEBH == null);
+            bool isAddFalse = 清空对应模板.Exists(p => p.DEBH != null);
             if (isAddTrue || isAddFalse)
                 return false;
             return true;
@@ -115,5 +115,72 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public IMemento Memento { get; set; }
+
+        /// <summary>
+        /// The quota lines this conversion added.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<HLItem> 新增模板 { get; set; } = new List<HLItem>();
+
+        /// <summary>
+        /// The quota lines this conversion cleared.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<HLItem> 清空对应模板 { get; set; } = new List<HLItem>();
+
+        /// <summary>
+        /// The code of the line this conversion deleted.
+        /// </summary>
+        public string 删除编号 { get; set; }
+
+        /// <summary>
+        /// Copies of the lines this conversion added (new lines, the added ones stay as they are).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<HLItem> 复制空模板
+        {
+            get
+            {
+                return 新增模板.Select(p =>
+                {
+                    HLItem copy = new HLItem();
+                    copy.DeepCopyFrom(p);
+                    return copy;
+                }).ToList();
+            }
+        }
+
+        /// <summary>
+        /// The codes (BH) of the lines this conversion added, in the order they were added.
+        /// </summary>
+        public IEnumerable<string> GetAllHSbh()
+        {
+            return 新增模板.Select(p => p.BH);
+        }
+
+        /// <summary>
+        /// The lines with their rations code (DEBH) cleared; the same list is returned.
+        /// </summary>
+        public static List<HLItem> RemovePropDEBhHL(List<HLItem> lines)
+        {
+            lines.ForEach(p => p.DEBH = null);
+            return lines;
+        }
+
+        /// <summary>
+        /// The lines become the ones this conversion added.
+        /// </summary>
+        public void Log(List<HLItem> lines)
+        {
+            新增模板 = lines;
+        }
+
+        /// <summary>
+        /// Hands the lines this conversion added to another log (its Log).
+        /// </summary>
+        public void Log(Action<List<HLItem>> log)
+        {
+            log(新增模板);
+        }
     }
 }

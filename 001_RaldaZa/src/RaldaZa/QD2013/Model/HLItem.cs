@@ -2368,5 +2368,11 @@ namespace RaldaZa.QD2013.Model {
         }
 
         #endregion
+
+        /// <summary>
+        /// 母号: the code of the line this line belongs to, null for a line of its own
+        /// (DePubHsLog.Excute looks for conversion lines with neither Mh nor DEBH).
+        /// </summary>
+        public string Mh { get; set; }
     }
 }
