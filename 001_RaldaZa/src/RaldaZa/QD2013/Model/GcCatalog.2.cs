@@ -2340,5 +2340,19 @@ namespace RaldaZa.QD2013.Model
         /// Numbering settings of the catalog (codes QdBmHelper skips).
         /// </summary>
         public GcCatalogSetting Setting { get; set; } = new GcCatalogSetting();
+
+        // IAnalzeElement's analysis values (AnalzeElementValues): not an indicator, no divisions;
+        // amount GetJe, quantity GetHjYl, feature factor TZXS.
+        bool IAnalzeElement.Iszb { get { return false; } }
+        bool IAnalzeElement.Fbcc { get { return false; } }
+        List<FbfxEl> IAnalzeElement.fbfxElss { get { return AnalzeElementValues.FbfxEls(this); } }
+        FyhzZbItem IAnalzeElement.GcFyhzZbItem { get { return AnalzeElementValues.ZbItem(this); } }
+        double IAnalzeElement.JeForzb() { return GetJe(); }
+        double IAnalzeElement.JeForzj() { return GetJe(); }
+        double IAnalzeElement.SlForzb() { return GetHjYl(); }
+        double IAnalzeElement.SlForzj() { return GetHjYl(); }
+        double IAnalzeElement.ZBMJ() { return TZXS; }
+        double IAnalzeElement.ZBMJZB() { return TZXS; }
+        double IAnalzeElement.GetTotalValueAsFloat(Analyze.FeeProKey key, float baseValue, string name) { return AnalzeElementValues.TotalValue(this, baseValue, name); }
     }
 }

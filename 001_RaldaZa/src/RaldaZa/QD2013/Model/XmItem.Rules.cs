@@ -587,6 +587,20 @@ namespace RaldaZa.QD2013.Model
             ZJFS = new XmZjfsInfo { 名称 = name, JE = ZJFS == null ? null : ZJFS.JE };
             ZjfsChanged = true;
         }
+
+        // IAnalzeElement's analysis values (AnalzeElementValues): not an indicator, no divisions;
+        // amount GetJe, quantity GetHjYl, feature factor TZXS.
+        bool IAnalzeElement.Iszb { get { return false; } }
+        bool IAnalzeElement.Fbcc { get { return false; } }
+        List<FbfxEl> IAnalzeElement.fbfxElss { get { return AnalzeElementValues.FbfxEls(this); } }
+        FyhzZbItem IAnalzeElement.GcFyhzZbItem { get { return AnalzeElementValues.ZbItem(this); } }
+        double IAnalzeElement.JeForzb() { return GetJe(); }
+        double IAnalzeElement.JeForzj() { return GetJe(); }
+        double IAnalzeElement.SlForzb() { return GetHjYl(); }
+        double IAnalzeElement.SlForzj() { return GetHjYl(); }
+        double IAnalzeElement.ZBMJ() { return TZXS; }
+        double IAnalzeElement.ZBMJZB() { return TZXS; }
+        double IAnalzeElement.GetTotalValueAsFloat(Analyze.FeeProKey key, float baseValue, string name) { return AnalzeElementValues.TotalValue(this, baseValue, name); }
     }
 
     /// <summary>
