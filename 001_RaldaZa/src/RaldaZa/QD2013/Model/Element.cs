@@ -1088,6 +1088,32 @@ namespace RaldaZa.QD2013.Model {
         public string zcclf { get; set; }
         public string zjf { get; set; }
         public string CompRation { get; set; }
+
+        /// <summary>
+        /// The file-adjustment options chosen for the program (read by WjtzXm).
+        /// </summary>
+        public static MjzOptionSetting MjzOptionJson { get; set; } = new MjzOptionSetting();
+
+        /// <summary>
+        /// Calls action for the topmost unit project (Dwgc) above or at this element and for every
+        /// element under it; for an element under no unit project, for itself and every element under it.
+        /// </summary>
+        public void ForEachInTopDw(Action<Element> action) {
+            Element top = this;
+            for(Element element = this; element != null; element = element.Parent) {
+                if(element is Dwgc) {
+                    top = element;
+                }
+            }
+            top.ForEachElements<Element>(action, true, true);
+        }
+
+        /// <summary>
+        /// Marks this element as not calculated; option tells what made its values stale.
+        /// </summary>
+        public void ResetCalcState(ResetCalcStateOption option) {
+            this.InternalSetCalcState(false);
+        }
     }
 
     [Serializable]
@@ -1177,5 +1203,19 @@ namespace RaldaZa.QD2013.Model {
 
         // Plain values the callers read and write; each keeps the value last set.
         public string 工程量表 { get; set; }
+
+        /// <summary>
+        /// 记下本元素名为 propertyName 的属性的值 value（撤销时写回），fieldName 为记录名
+        /// </summary>
+        protected IMemento CreateFieldMemento(string fieldName, string propertyName, object value) {
+            return new ElementFieldMemento(this, fieldName, propertyName, value);
+        }
+
+        /// <summary>
+        /// 记下本元素的一个子对象 value（id 为其标识，撤销时写回名为 name 的属性，若有）
+        /// </summary>
+        protected IMemento CreateObjectMemento(string id, string name, object value) {
+            return new ElementFieldMemento(this, id, name, value);
+        }
     }
 }

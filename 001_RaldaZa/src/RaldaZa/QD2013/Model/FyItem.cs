@@ -364,7 +364,7 @@ namespace RaldaZa.QD2013.Model
                 object v = null;
                 if (base.GetExtPropValue(StringDefine.ELEM_ABOU_ElemName, ref v) == true)
                 {
-                    if (ValTools.GetString(v) == "YES" || Owner.ValOwnerType == ValOwnerType.EstTenderUnit)
+                    if (ValTools.GetString(v) == "YES" || (Owner as IValOwner)?.ValOwnerType == ValOwnerType.EstTenderUnit)
                     {
                         d = value;
                     }
@@ -1047,5 +1047,93 @@ namespace RaldaZa.QD2013.Model
             });
             return SortComPrint.CalcExpression(text, out value);
         }
+
+        /// <summary>
+        /// 企业管理费 setting of the item; null when it has none (GcCatalog.GetQyglfLbs).
+        /// </summary>
+        public FyQyglfSet QyglfSet { get; set; }
+
+        /// <summary>
+        /// The rate the item takes; null for an item that takes no rate (IsFlItem).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public FyFlOnUse FlOnUse
+        {
+            get { return IsFlItem() ? new FyFlOnUse(this) : null; }
+        }
+
+        /// <summary>
+        /// 取费项: an item whose amount is taken as base × rate.
+        /// </summary>
+        public bool IsQfItem()
+        {
+            return IsFlItem();
+        }
+
+        /// <summary>
+        /// 单位工程项目造价计算的费用表：第一次取用时建一张空表（挂在本项下），其后按用户所加的项填写
+        /// </summary>
+        private void FillDefalutDwFyList()
+        {
+            _fyItems = new FyList(this);
+            _fyItems.SetOwner(this);
+        }
+            /// <summary>
+        /// 属性表中“自定费率”的键
+        /// </summary>
+        public const string CstrZdfl = "Zdfl";
+
+        /// <summary>
+        /// 本项的公式（按名，如 gsbds 估算表达式）；Execute 时以本项所在表算出并记入 HJ
+        /// </summary>
+        [XmlIgnore]
+        public Dictionary<string, FyItemFormula> FormulaXtext
+        {
+            get { return _formulaXtext ?? (_formulaXtext = new Dictionary<string, FyItemFormula>()); }
+        }
+        [NonSerialized] private Dictionary<string, FyItemFormula> _formulaXtext;
+
+        /// <summary>
+        /// 是否分部前费用（计入 FyList.SumFbqHj）
+        /// </summary>
+        public bool Fbq { get; set; }
+
+        public bool IsFbq()
+        {
+            return Fbq;
+        }
+
+        /// <summary>
+        /// 把本项（费率项所生成的费用项）的费率套到 target 上；由所返回对象的 IF 决定是否真的套用
+        /// </summary>
+        public FyItemApply ApplyAt(FyItem target)
+        {
+            return new FyItemApply(this, target);
+        }
+
+        /// <summary>
+        /// 计算所用的值存储（送审 SQ）
+        /// </summary>
+        [XmlIgnore]
+        public XmValueStoreInfo StoreInfo
+        {
+            get { return SQ; }
+        }
+
+        /// <summary>
+        /// 清掉按计价调整保存的计算结果（Fy_Anhui_lb），计算前做
+        /// </summary>
+        public void ClearTz()
+        {
+            Fy_Anhui_lb.Clear();
+        }
+
+        /// <summary>
+        /// 模板中的顺序号、单位、层级（1 为顶层）与元数据（模板所带的原始内容），按模板取来的费用项带着它们
+        /// </summary>
+        public int SeqNum { get; set; }
+        public string Unit { get; set; }
+        public int Level { get; set; }
+        public string METADATA { get; set; }
     }
 }

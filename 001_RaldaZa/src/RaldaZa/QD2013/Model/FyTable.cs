@@ -212,11 +212,11 @@ namespace RaldaZa.QD2013.Model
             var tjgzjf = GetViewElement().ValuationGc.CalcParams.GetTjgzjf();
             ForEachStoreInfo(item =>
             {
-                ((ClValueStoreInfo)item).WipeOff();
+                ((ClValueStore)item).WipeOff();
             }, StoreElementType.CA);
             ForEachStoreInfo(item =>
             {
-                ((ClValueStoreInfo)item).WipeOff();
+                ((ClValueStore)item).WipeOff();
             }, StoreElementType.Jcc);
             FyItems.ForEach(item =>
             {
@@ -502,6 +502,13 @@ namespace RaldaZa.QD2013.Model
             ResetCustomDlqfFy();
             SetNotCalced();
         }
+
+        /// <summary>
+        /// 计费办法 of the quota fee table; a catalog marks no fee taking without it
+        /// (GcCatalog.QfThis).
+        /// </summary>
+        public string JFBL { get; set; }
+
             /// <summary>
         /// 工程量系数（综合单价按它放大工程量），默认 1
         /// </summary>
@@ -614,6 +621,35 @@ namespace RaldaZa.QD2013.Model
                 zjfs = new XmZjfsInfo { 名称 = lbbm };
             }
             return true;
+        }
+
+        /// <summary>
+        /// The fee item, at any depth, whose BH is the code given, ignoring case; null when none is.
+        /// </summary>
+        public FyItem GetFYItem(string bh)
+        {
+            return FindItem(p => string.Equals(p.BH, bh, StringComparison.CurrentCultureIgnoreCase));
+        }
+
+        /// <summary>
+        /// 调价后直接费（计算前交给各费用项）
+        /// </summary>
+        public double TJGZJF { get; set; }
+
+        /// <summary>
+        /// 费用表的视图元素：读文件与取计价参数
+        /// </summary>
+        public FyTableView GetViewElement()
+        {
+            return new FyTableView(this);
+        }
+
+        /// <summary>
+        /// 撤销记录中的字段名
+        /// </summary>
+        public static class FieldNames
+        {
+            public const string ZMbId = "ZMbId";
         }
     }
 

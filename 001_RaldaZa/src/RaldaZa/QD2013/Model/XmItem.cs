@@ -3186,6 +3186,7 @@ namespace RaldaZa.QD2013.Model
         public double Thrfi { get; set; }
         public double FYJE { get; set; }
         public string JJZCLXBZ { get; set; }
+        public string HBDJBZ { get; set; }
         public string XzqhKey { get; set; }
         public string Memo { get; set; }
         public string Flag_HsXmbm { get; set; }
@@ -3313,6 +3314,27 @@ namespace RaldaZa.QD2013.Model
             /// </summary>
             public static XmItem LastCalcTopXm { get; set; }
         }
+
+        /// <summary>
+        /// The item's parameters (name and value), checked before a strict-matching calculation.
+        /// </summary>
+        public List<XmJjgd> Jjgd { get; set; } = new List<XmJjgd>();
+
+        /// <summary>
+        /// 审核工程量合价 of the item; GcCatalog.SetSHJGCLHJ sums it over the top items.
+        /// </summary>
+        public double SHJGCLHJ { get; set; }
+
+        /// <summary>
+        /// The item's properties (FBFX: its 分部分项 code, read by GcCatalog.GetFbfxs).
+        /// </summary>
+        [XmlIgnore]
+        public GcPropList PropItems
+        {
+            get { return _propItems ?? (_propItems = new GcPropList()); }
+            set { _propItems = value; }
+        }
+        private GcPropList _propItems;
     }
 
 
