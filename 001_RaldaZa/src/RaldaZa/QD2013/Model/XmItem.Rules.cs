@@ -553,9 +553,6 @@ namespace RaldaZa.QD2013.Model
             get { return AllChilds.FindAll(p => !string.IsNullOrEmpty(p.GLBM)); }
         }
 
-        /// <summary>核算标志; "5" marks an item made by a conversion of ShiftXm (DeHsBmHelper.DeleteHsXm).</summary>
-        public string HBDJBZ { get; set; } = "";
-
         /// <summary>The item a conversion item was made from.</summary>
         [System.Xml.Serialization.XmlIgnore]
         public XmItem ShiftXm { get; set; }
