@@ -3186,6 +3186,7 @@ namespace RaldaZa.QD2013.Model
         public double Thrfi { get; set; }
         public double FYJE { get; set; }
         public string JJZCLXBZ { get; set; }
+        public string HBDJBZ { get; set; }
         public string XzqhKey { get; set; }
         public string Memo { get; set; }
         public string Flag_HsXmbm { get; set; }
