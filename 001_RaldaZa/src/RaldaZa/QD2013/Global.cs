@@ -56,6 +56,13 @@ namespace RaldaZa.QD2013
         public static Model.CurrentProjectSetting CurrentProject { get; } = new Model.CurrentProjectSetting();
 
         /// <summary>
+        /// The other ration tables (定额库) a ration is looked up in when the catalog's own table
+        /// lacks it (WsDataContext.GetRation): table name to its structure; empty until filled.
+        /// </summary>
+        public static System.Collections.Generic.Dictionary<string, string> RationTableStructDict { get; } =
+            new System.Collections.Generic.Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>
         /// 当前编辑模式（主材设备表的匹配按它取单价）；未设置时为默认模式
         /// </summary>
         public static Model.工具类.EditMode EditMode { get; set; }

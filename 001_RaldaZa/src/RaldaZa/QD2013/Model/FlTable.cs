@@ -372,6 +372,15 @@ namespace RaldaZa.QD2013.Model
             get { return _getMemento ?? (() => ChildElements.Select(p => p.GetMemento()).ToList()); }
             set { _getMemento = value; }
         }
+
+        /// <summary>
+        /// The fee-rate table for a rate use (GcProp BGFL.SYX.SY): a catalog holds one fee-rate
+        /// table, so it serves every rate use.
+        /// </summary>
+        public FlTable GetFl(long sy)
+        {
+            return this;
+        }
     }
 
     [Serializable()]

@@ -436,5 +436,19 @@ namespace RaldaZa.QD2013.Model
         public string LocationName { get; set; }
         public string FxgcGuid { get; set; }
         public Dictionary<string, List<Fxgc>> XmFxList { get; } = new Dictionary<string, List<Fxgc>>();
+
+        /// <summary>
+        /// 安全文明施工费表: the fee table whose template name names 安全文明; else the catalog's
+        /// quota fee table (Mbfy), where the 安全文明施工费 items stand; null when it has neither.
+        /// </summary>
+        [XmlIgnore]
+        public FyTable AqwmTable
+        {
+            get
+            {
+                return FyTables?.FirstOrDefault(p => p.MBMC != null && p.MBMC.Contains("安全文明"))
+                    ?? FyTables?.FirstOrDefault(p => p.FyType == FyTableType.Mbfy);
+            }
+        }
     }
 }

@@ -1135,5 +1135,37 @@ namespace RaldaZa.QD2013.Model
         public string Unit { get; set; }
         public int Level { get; set; }
         public string METADATA { get; set; }
+
+        /// <summary>
+        /// The item's fee kind: HL for an HL (消耗量) item (GcCatalog.GetFyItems).
+        /// </summary>
+        [XmlIgnore]
+        public FeesType SynTypeEnum
+        {
+            get { return HL ? FeesType.HL : FeesType.None; }
+        }
+
+        /// <summary>
+        /// 结算结果金额: the settled amount the user's money gives the item
+        /// (GcCatalog.FixedZjfs_Yj20180502).
+        /// </summary>
+        public double JSJGMoney { get; set; }
+
+        /// <summary>
+        /// Whether the user may type the item's money: an item that is not read-only.
+        /// </summary>
+        [XmlIgnore]
+        public bool BlCanInput
+        {
+            get { return !IsReadOnly; }
+        }
+
+        /// <summary>
+        /// The memento of the item's current values, taken before it is changed.
+        /// </summary>
+        public IMemento BeginMemento()
+        {
+            return GenerateMemento(MementoKind.ChangedPropValue);
+        }
     }
 }

@@ -346,5 +346,13 @@ namespace RaldaZa.QD2013.Model
         {
             ForEachFyItems(item => item.UpdateJe());
         }
+
+        /// <summary>
+        /// The list's fee items.
+        /// </summary>
+        public IEnumerable<FyItem> DataItems
+        {
+            get { return this; }
+        }
     }
 }

@@ -651,6 +651,73 @@ namespace RaldaZa.QD2013.Model
         {
             public const string ZMbId = "ZMbId";
         }
+
+        /// <summary>
+        /// The table's fee kind: HL when it holds an HL (消耗量) fee item (GcCatalog.GetFyItems).
+        /// </summary>
+        [XmlIgnore]
+        public FeesType SynTypeEnum
+        {
+            get { return FyItems != null && FyItems.Any(p => p.HL) ? FeesType.HL : FeesType.None; }
+        }
+
+        /// <summary>
+        /// The table's child list: its fee items.
+        /// </summary>
+        [XmlIgnore]
+        public FyList ChildList
+        {
+            get { return FyItems; }
+        }
+
+        /// <summary>
+        /// The rates of the table's fee items (GcCatalog.ResetFxgcAqwmFl).
+        /// </summary>
+        [XmlIgnore]
+        public FyTableFl Fl
+        {
+            get { return new FyTableFl(this); }
+        }
+
+        /// <summary>
+        /// Whether this is the catalog's default quota fee table: its first Mbfy table, the one
+        /// GcCatalog.GetFyItems(FyListType.ItemFy) reads.
+        /// </summary>
+        [XmlIgnore]
+        public bool IsDefaultMbfy
+        {
+            get { return FyType == FyTableType.Mbfy && Catalog?.FyTables?.FirstOrDefault(p => p.FyType == FyTableType.Mbfy) == this; }
+        }
+
+        /// <summary>
+        /// Whether the table is hidden.
+        /// </summary>
+        public bool HIDE { get; set; }
+
+        /// <summary>
+        /// 结算结果: the settled amount, as text (ConvertString).
+        /// </summary>
+        public string JSJG { get; set; }
+
+        /// <summary>
+        /// A money value as the table stores it in text: invariant culture, round-trip form.
+        /// </summary>
+        public string ConvertString(double value)
+        {
+            return value.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Sets the property the expression names and returns the memento taken before the change,
+        /// so that undo restores the old value.
+        /// </summary>
+        public IMemento SetPropValue<TValue>(System.Linq.Expressions.Expression<Func<FyTable, TValue>> property, TValue value)
+        {
+            var name = ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name;
+            var memento = GenerateMemento(name);
+            GetType().GetProperty(name).SetValue(this, value, null);
+            return memento;
+        }
     }
 
     /// <summary>

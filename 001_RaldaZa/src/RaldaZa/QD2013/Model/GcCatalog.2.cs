@@ -957,11 +957,11 @@ namespace RaldaZa.QD2013.Model
                 case FyListType.ItemFy:
                     return this.FyTables.FirstOrDefault(p => p.FyType == FyTableType.Mbfy)?.FyItems;
                 case FyListType.ItemHl:
-                    return this.FyTables.FirstOrDefault(p => p.SynTypeEnum == FeesType.HL);
+                    return this.FyTables.FirstOrDefault(p => p.SynTypeEnum == FeesType.HL)?.FyItems;
                 case FyListType.MbfyHl:
                     // Requires a Mbfy table; unlike the two cases above, this one does not fall
                     // back to null.
-                    return this.FyTables.First(p => p.FyType == FyTableType.Mbfy).ChildList.DataItems.FirstOrDefault(p => p.SynTypeEnum == FeesType.HL);
+                    return this.FyTables.First(p => p.FyType == FyTableType.Mbfy).ChildList.DataItems.FirstOrDefault(p => p.SynTypeEnum == FeesType.HL)?.FyItems;
                 default:
                     // Any other list type throws, with the type name as the message.
                     throw new Exception(type.ToString());
@@ -1737,7 +1737,7 @@ namespace RaldaZa.QD2013.Model
 
         public virtual AnalzeElementType GetAnalzeElementType()
         {
-            return new AnalzeElementType(this.XmItems.Count <= 0, true, this.GType == GcType.WORK);
+            return this.XmItems.Count <= 0 ? AnalzeElementType.None : this.GType == GcType.WORK ? AnalzeElementType.Dw : AnalzeElementType.GcCatalog;
         }
         #region 系统位置
         /// <summary>
@@ -2476,5 +2476,29 @@ namespace RaldaZa.QD2013.Model
         double IAnalzeElement.ZBMJ() { return TZXS; }
         double IAnalzeElement.ZBMJZB() { return TZXS; }
         double IAnalzeElement.GetTotalValueAsFloat(Analyze.FeeProKey key, float baseValue, string name) { return AnalzeElementValues.TotalValue(this, baseValue, name); }
+
+        /// <summary>
+        /// Calls the action on the quota fee tables (Mbfy) of this catalog and, with isRecursion,
+        /// of its child catalogs.
+        /// </summary>
+        public void ForeachFyDeTable(Action<FyTable> action, bool isRecursion)
+        {
+            this.ForEachCatalogs<GcCatalog>(catalog =>
+            {
+                if (catalog.FyTables == null) return;
+                foreach (var table in catalog.FyTables.Where(p => p.FyType == FyTableType.Mbfy).ToList())
+                    action(table);
+            }, isRecursion);
+        }
+
+        /// <summary>
+        /// The ration table (定额库) the catalog's rations are looked up in: its ration standard
+        /// (ReversalRation).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string TableName
+        {
+            get { return ReversalRation(); }
+        }
     }
 }

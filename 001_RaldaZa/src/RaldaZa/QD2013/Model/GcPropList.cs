@@ -127,5 +127,11 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public GFXMWorkInfo GFXMWorkInfo { get; set; } = new GFXMWorkInfo();
+
+        /// <summary>
+        /// 变更费率: the fee-rate choice (GcCatalog.GetFlTable); a new one with no key until set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcPropBgfl BGFL { get; set; } = new GcPropBgfl();
     }
 }

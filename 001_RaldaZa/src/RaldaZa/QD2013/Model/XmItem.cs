@@ -3334,6 +3334,27 @@ namespace RaldaZa.QD2013.Model
             set { _propItems = value; }
         }
         private GcPropList _propItems;
+
+        /// <summary>
+        /// Calls the action on the fee items of the item's fee table (FyTable.ForEachFyItems);
+        /// nothing when it has none.
+        /// </summary>
+        public void ForeachFyItems(Action<FyItem> fyAction, bool isLoop)
+        {
+            FyTable?.ForEachFyItems(fyAction, isLoop);
+        }
+
+        /// <summary>
+        /// Actions run once a walk over the item (QdQuery.ExeForeachByGcCatalog) has ended; the
+        /// walk clears them after running them.
+        /// </summary>
+        [NonSerialized, XmlIgnore]
+        public Action EndExeForeachScale;
+
+        /// <summary>
+        /// 造价系数 of the item (GcCatalog.FixedZjfs_Yj20180502 compares it with its catalog's).
+        /// </summary>
+        public double ZXBS { get; set; }
     }
 
 
