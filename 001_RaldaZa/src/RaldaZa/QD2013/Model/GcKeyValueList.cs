@@ -149,5 +149,13 @@ namespace RaldaZa.QD2013.Model
         {
             return this.Where(match).Sum(p => p.ValueAsFloat());
         }
+
+        /// <summary>
+        /// The list's items themselves (a copy, so the list may change while it is read).
+        /// </summary>
+        public List<T> GetOnlyItems()
+        {
+            return this.Where(p => p != null).ToList();
+        }
     }
 }

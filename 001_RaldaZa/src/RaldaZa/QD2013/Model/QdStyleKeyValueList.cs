@@ -1,0 +1,201 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// An entry of a QdStyleKeyValueList that gives its own key (for Add(data)) and its own line
+    /// of text (for ToString).
+    /// </summary>
+    public interface IQdStyleEntry<TKey>
+    {
+        TKey StyleKey { get; }
+
+        /// <summary>
+        /// The entry's line: name + divChar + value, or the name alone when noValue is true;
+        /// null for an entry that gives no line.
+        /// </summary>
+        string StyleText(string divChar, bool noValue);
+    }
+
+    /// <summary>
+    /// A keyed list that keeps the order in which entries were added (项目特征的层级列表).
+    /// </summary>
+    public class QdStyleKeyValueList<TKey, TData> : IEnumerable<KeyValuePair<TKey, TData>>
+    {
+        private readonly List<KeyValuePair<TKey, TData>> _entries = new List<KeyValuePair<TKey, TData>>();
+
+        /// <summary>
+        /// When true, ToString writes each entry's name without its value.
+        /// </summary>
+        public bool NoValueStringify { get; set; }
+
+        public int Count { get { return _entries.Count; } }
+
+        /// <summary>
+        /// Adds the data under the key the data gives itself (IQdStyleEntry.StyleKey).
+        /// </summary>
+        public void Add(TData data)
+        {
+            var entry = data as IQdStyleEntry<TKey>;
+            if (entry == null)
+                throw new InvalidOperationException("The data gives no key; use Add(key, data).");
+            Add(entry.StyleKey, data);
+        }
+
+        /// <summary>
+        /// Adds the data under the key. An entry already under that key is taken out first, so
+        /// the key is held once and the latest entry comes last.
+        /// </summary>
+        public void Add(TKey key, TData data)
+        {
+            int i = IndexOfKey(key);
+            if (i >= 0)
+                _entries.RemoveAt(i);
+            _entries.Add(new KeyValuePair<TKey, TData>(key, data));
+        }
+
+        public bool ContainsKey(TKey key)
+        {
+            return IndexOfKey(key) >= 0;
+        }
+
+        private int IndexOfKey(TKey key)
+        {
+            return _entries.FindIndex(p => EqualityComparer<TKey>.Default.Equals(p.Key, key));
+        }
+
+        /// <summary>
+        /// One line per entry, joined by lineSeparator. Data written once is not written again,
+        /// and an entry that gives no line (null) is left out.
+        /// </summary>
+        public string ToString(string divChar, string lineSeparator)
+        {
+            var written = new HashSet<object>();
+            var lines = new List<string>();
+            foreach (var p in _entries)
+            {
+                if (p.Value != null && !typeof(TData).IsValueType && !written.Add(p.Value))
+                    continue;
+                var entry = p.Value as IQdStyleEntry<TKey>;
+                string line = entry != null
+                    ? entry.StyleText(divChar, NoValueStringify)
+                    : (NoValueStringify ? Convert.ToString(p.Key) : p.Key + divChar + p.Value);
+                if (line != null)
+                    lines.Add(line);
+            }
+            return string.Join(lineSeparator, lines);
+        }
+
+        public IEnumerator<KeyValuePair<TKey, TData>> GetEnumerator()
+        {
+            return _entries.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+    }
+
+    public enum QdTreeNodeType
+    {
+        /// <summary>An entry with nothing under it.</summary>
+        Item,
+        /// <summary>An entry with a sub-list under it.</summary>
+        SubRoot
+    }
+
+    /// <summary>
+    /// A tree over a root list: every key may have a sub-list (GetPoint) whose entries may have
+    /// sub-lists of their own.
+    /// </summary>
+    public class QdTree<TList, TData, TKey, TSub>
+        where TList : QdStyleKeyValueList<TKey, TData>
+        where TSub : QdStyleKeyValueList<TKey, TData>, new()
+    {
+        private readonly Dictionary<TKey, TSub> _subs = new Dictionary<TKey, TSub>();
+
+        public QdTree(TList root)
+        {
+            Root = root;
+        }
+
+        public TList Root { get; private set; }
+
+        /// <summary>
+        /// The node of the whole root list (level 0); its sub-nodes are the root list's entries.
+        /// </summary>
+        public QdTreeNode<TList, TData, TKey, TSub> RootNode
+        {
+            get { return new QdTreeNode<TList, TData, TKey, TSub>(this, QdTreeNodeType.SubRoot, 0, default(TKey), default(TData), Root, null); }
+        }
+
+        /// <summary>
+        /// The sub-list under the key, made empty on first use.
+        /// </summary>
+        public TSub GetPoint(TKey key)
+        {
+            TSub sub;
+            if (!_subs.TryGetValue(key, out sub))
+            {
+                sub = new TSub();
+                _subs[key] = sub;
+            }
+            return sub;
+        }
+
+        internal TSub FindSub(TKey key)
+        {
+            TSub sub;
+            return key != null && _subs.TryGetValue(key, out sub) && sub.Count > 0 ? sub : null;
+        }
+    }
+
+    public class QdTreeNode<TList, TData, TKey, TSub>
+        where TList : QdStyleKeyValueList<TKey, TData>
+        where TSub : QdStyleKeyValueList<TKey, TData>, new()
+    {
+        private readonly QdTree<TList, TData, TKey, TSub> _tree;
+        private readonly QdStyleKeyValueList<TKey, TData> _subList;
+        private readonly HashSet<TKey> _path;
+
+        internal QdTreeNode(QdTree<TList, TData, TKey, TSub> tree, QdTreeNodeType type, int level, TKey key, TData data,
+            QdStyleKeyValueList<TKey, TData> subList, HashSet<TKey> path)
+        {
+            _tree = tree;
+            Type = type;
+            Level = level;
+            Key = key;
+            Data = data;
+            _subList = subList;
+            _path = path ?? new HashSet<TKey>();
+        }
+
+        public QdTreeNodeType Type { get; private set; }
+        public int Level { get; private set; }
+        public TKey Key { get; private set; }
+        public TData Data { get; private set; }
+
+        /// <summary>
+        /// The nodes of the entries under this one, taken at the time of the call. A key that is
+        /// already on the path from the root is not opened again.
+        /// </summary>
+        public List<QdTreeNode<TList, TData, TKey, TSub>> GetSubNodes()
+        {
+            var nodes = new List<QdTreeNode<TList, TData, TKey, TSub>>();
+            if (_subList == null)
+                return nodes;
+            foreach (var p in _subList.ToList())
+            {
+                var path = new HashSet<TKey>(_path);
+                TSub sub = path.Add(p.Key) ? _tree.FindSub(p.Key) : null;
+                nodes.Add(new QdTreeNode<TList, TData, TKey, TSub>(_tree,
+                    sub == null ? QdTreeNodeType.Item : QdTreeNodeType.SubRoot, Level + 1, p.Key, p.Value, sub, path));
+            }
+            return nodes;
+        }
+    }
+}
