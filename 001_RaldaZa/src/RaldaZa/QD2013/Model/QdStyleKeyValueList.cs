@@ -68,16 +68,22 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// One line per entry, joined by lineSeparator. Data written once is not written again,
-        /// and an entry that gives no line (null) is left out.
+        /// One line per entry, joined by lineSeparator. Data held under several keys is written
+        /// once, at its last place, and an entry that gives no line (null) is left out.
         /// </summary>
         public string ToString(string divChar, string lineSeparator)
         {
-            var written = new HashSet<object>();
+            var lastPlace = new Dictionary<object, int>();
+            if (!typeof(TData).IsValueType)
+                for (int i = 0; i < _entries.Count; i++)
+                    if (_entries[i].Value != null)
+                        lastPlace[_entries[i].Value] = i;
             var lines = new List<string>();
-            foreach (var p in _entries)
+            for (int i = 0; i < _entries.Count; i++)
             {
-                if (p.Value != null && !typeof(TData).IsValueType && !written.Add(p.Value))
+                var p = _entries[i];
+                int last;
+                if (p.Value != null && lastPlace.TryGetValue(p.Value, out last) && last != i)
                     continue;
                 var entry = p.Value as IQdStyleEntry<TKey>;
                 string line = entry != null
@@ -147,6 +153,11 @@ namespace RaldaZa.QD2013.Model
             return sub;
         }
 
+        internal bool IsUnderAnother(TKey key)
+        {
+            return _subs.Values.Any(s => s.ContainsKey(key));
+        }
+
         internal TSub FindSub(TKey key)
         {
             TSub sub;
@@ -190,6 +201,10 @@ namespace RaldaZa.QD2013.Model
                 return nodes;
             foreach (var p in _subList.ToList())
             {
+                // An entry of the root list whose key hangs in a sub-list only holds that key's
+                // place: it is reached under its parent, not from the root.
+                if (Level == 0 && _tree.IsUnderAnother(p.Key))
+                    continue;
                 var path = new HashSet<TKey>(_path);
                 TSub sub = path.Add(p.Key) ? _tree.FindSub(p.Key) : null;
                 nodes.Add(new QdTreeNode<TList, TData, TKey, TSub>(_tree,
