@@ -16,8 +16,6 @@ using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.QdViewShare;
-using RaldaZa.QD2013.QdViewShare.自动计算;
-using RaldaZa.QD2013.WorkSpace.AppAction;
 using RaldaZa.QD2013.WorkSpace.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -5,7 +5,6 @@ using System.Linq;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Model;
 using Newtonsoft.Json;
-using RaldaZa.QD2013.QDBusiness.计算.Common;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 
