@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Xml.Linq;
 using System.Collections.Generic;
@@ -5,6 +6,8 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.Analyze;
 using RaldaZa.QD2013.Model.ReadWrite;
 using RaldaZa.QD2013.Model.ReadWrite.PkgProc;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.DataProcess;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -100,6 +103,57 @@ namespace RaldaZa.Tests
             string text = "x";
             Assert.True(finder.GetValueAsString("empty", ref text));
             Assert.Null(text);
+        }
+
+        [Fact]
+        public void Document_SavedThroughTheStartsDataProvider_IsRecordedAndOpensWithItsValues()
+        {
+            AppStart.Init(null);
+            var provider = (DataProvider)Global.AppWorkspace.DataProvider;
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-model-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            var document = new Document(path);
+            document.GcInfo = new GcInfo { PrName = "教学楼" };
+            try
+            {
+                Assert.Equal(path, provider.CheckAndSaveDocument(document));
+                Assert.False(document.DirtyFlags.IsNew);
+                using (SqlTran tran = provider.CreateTran())
+                using (var command = tran.Connection.CreateCommand())
+                {
+                    command.CommandText = "SELECT COUNT(*) FROM DocumentSave WHERE FileName = @FileName";
+                    var parameter = command.CreateParameter();
+                    parameter.ParameterName = "@FileName";
+                    parameter.Value = path;
+                    command.Parameters.Add(parameter);
+                    Assert.Equal(1L, Convert.ToInt64(command.ExecuteScalar()));
+                }
+
+                Document read = DocumentUtils.Load(path);
+                Assert.NotNull(read);
+                Assert.Equal("2.5", read.Version);
+                Assert.Equal("教学楼", read.GcInfo.PrName);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        private static XmTzItem Feature(string key, string parentKey, string name, string description)
+        {
+            return new XmTzItem { GC = new KeyValue { Key = key }, ParentGC = new KeyValue { Key = parentKey }, MC = name, Ms = description };
+        }
+
+        [Fact]
+        public void XmTz_FeatureText_JoinsFeaturesAsNameAndDescriptionLinesAndNumbersTheGroups()
+        {
+            var tz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
+            tz.XmTzItems.Add(Feature("1", "Root", "材质", "C30，P6"));
+            tz.XmTzItems.Add(Feature("2", "Root", "部位", "基础"));
+
+            Assert.Equal("材质:C30，P6\r\n部位:基础", tz.GetGcTzStr());
+            Assert.Equal("材质:C30，1P6\r\n部位:基础", tz.GetGCTZText(xhRule: "分行"));
+            Assert.Equal("材质:C30，1P62部位:基础", tz.GetGCTZText(xhRule: "不分行"));
         }
     }
 }

@@ -8,6 +8,7 @@ using RaldaZa.Framework.AppManager.Security;
 using RaldaZa.Framework.DI;
 using RaldaZa.Framework.Modality;
 using RaldaZa.Framework.Progress;
+using RaldaZa.QD2013;
 using RaldaZa.QD2013.Lock;
 using RaldaZa.QD2013.QDLock;
 using RaldaZa.QD2013.QDLock.Zbqd;
@@ -260,6 +261,20 @@ namespace RaldaZa.Tests
             new LocalCommand(file).SaveSetting();
 
             Assert.Equal("MainFormSettings=10,20,300,200,Normal", File.ReadAllText(file).Trim());
+        }
+
+        [Fact]
+        public void Init_BuildsTheMainWindowWithItsMenuAndSetsTheGlobalWorkspace()
+        {
+            // Init runs once per process (a static guard); a second call returns at once.
+            AppStart.Init(null);
+            AppStart.Init(null);
+            AppWorkspace workspace = Global.AppWorkspace;
+            Assert.NotNull(workspace);
+            Assert.Same(workspace.MainMenu, workspace.MainForm.MdiMenuStrip);
+            Assert.NotEmpty(workspace.MainMenu.Items);
+            Assert.NotNull(workspace.DataProvider);
+            Assert.False(string.IsNullOrEmpty(workspace.MainWindow.Text));
         }
     }
 }

@@ -42,7 +42,7 @@ namespace RaldaZa.Framework.Common
             return expansions;
         }
 
-        private static IEnumerable<Type> GetLoadableTypes(Assembly assembly)
+        internal static IEnumerable<Type> GetLoadableTypes(Assembly assembly)
         {
             try
             {

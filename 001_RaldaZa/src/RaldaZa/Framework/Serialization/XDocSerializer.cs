@@ -129,7 +129,8 @@ namespace RaldaZa.Framework.Serialization
             {
                 foreach (var assembly in Assemblys)
                 {
-                    foreach (Type i in assembly.GetTypes().Where(t => t.HasInterfaceType<IXDocSerializer>()))
+                    // Types this runtime cannot load (fields of types from assemblies it lacks) are passed over.
+                    foreach (Type i in Common.Plugin.GetLoadableTypes(assembly).Where(t => { try { return t.HasInterfaceType<IXDocSerializer>(); } catch (TypeLoadException) { return false; } }))
                     {
                         RegisterTypeToCache(i);
                     }
@@ -171,7 +172,7 @@ namespace RaldaZa.Framework.Serialization
 
         private static Type GetTypeByName2(Assembly assembly, string name)
         {
-            foreach (Type type in assembly.GetTypes())
+            foreach (Type type in Common.Plugin.GetLoadableTypes(assembly))
             {
                 // This comparison is case-sensitive, unlike lookups in cacheTypes.
                 if (type.Name == name || type.FullName == name)
@@ -456,7 +457,8 @@ namespace RaldaZa.Framework.Serialization
             // Member lists are cached per type. The first serialization of a type fills the cache,
             // and later calls reuse it.
             if (!Configuration.XShareData.SerializeMemberCaches.TryGetValue(typeValue, out memberDatas)) {
-                memberDatas = ReflectionUtils.GetMembers(typeValue, BindingFlags.Public | BindingFlags.Instance);
+                // Members written as attributes come first: an attribute cannot follow a child element.
+                memberDatas = ReflectionUtils.GetMembers(typeValue, BindingFlags.Public | BindingFlags.Instance).OrderBy(m => Configuration.XShareData.IsCtrlType(m.Type) && m.Type != Configuration.XShareData.DotNetArrayType ? 0 : 1).ToList();
                 Configuration.XShareData.SerializeMemberCaches.Add(typeValue, memberDatas);
             }
 
@@ -518,6 +520,8 @@ namespace RaldaZa.Framework.Serialization
                         writer.WriteValue(membVal);
                     } else {
                         this._objects.Add(membVal);
+                        if (membVal != null)
+                            InternalSerialize(membVal, writer, membVal.GetType());
                     }
                 } else {
                     writer.WriteValue(membVal);

@@ -105,7 +105,7 @@ namespace RaldaZa.QD2013.Model
                     return text;
                 else
                 {
-                    System.Text.RegularExpressions.Regex regex2 = new System.Text.RegularExpressions.Regex(@"\n");
+                    System.Text.RegularExpressions.Regex regex2 = new System.Text.RegularExpressions.Regex(@"\r?\n");
                     // Each line break is replaced by the next number alone, so the text becomes a
                     // single line.
                     gctzText = regex2.Replace(text, m => { i++; return getGroupsXh(i); });
