@@ -276,5 +276,14 @@ namespace RaldaZa.Tests
             Assert.NotNull(workspace.DataProvider);
             Assert.False(string.IsNullOrEmpty(workspace.MainWindow.Text));
         }
+
+        [Fact]
+        public void ActionFactory_FindsTheActionOfACommandNameInTheProgram()
+        {
+            // The program's assembly holds types built on WPF, which Mono can't load; the lookup skips them.
+            IWorkspaceAction action = new WorkspaceActionFactory().NewAction("工程.重做", 0);
+            Assert.IsType<RaldaZa.QD2013.Actions.HistoryRedoAction>(action);
+            Assert.Equal("工程.重做", action.CmdName);
+        }
     }
 }

@@ -63,14 +63,14 @@ namespace RaldaZa.QD2013
 
 		private static Type[] GetActionTypesFromAssembly<TAction>(Assembly assembly)
 		{
-			return assembly.GetTypes().Where(type => IsInterfaceImplemented(type, typeof(TAction)) && type.IsClass && !type.IsAbstract).ToArray();
+			return RaldaZa.Framework.Common.Plugin.GetLoadableTypes(assembly).Where(type => IsInterfaceImplemented(type, typeof(TAction)) && type.IsClass && !type.IsAbstract).ToArray();
 		}
 
 		private static Type GetActionTypeFromAssembly<TAction>(Assembly assembly, string cmdname, int cmd)
 		{
-			// When several types match, the first in GetTypes order wins. GetTypes throws
-			// ReflectionTypeLoadException if some type cannot load.
-			var type = assembly.GetTypes().FirstOrDefault(delegate (Type t) {
+			// When several types match, the first in GetTypes order wins. Types that cannot load
+			// (under Mono, those built on WPF) are skipped.
+			var type = RaldaZa.Framework.Common.Plugin.GetLoadableTypes(assembly).FirstOrDefault(delegate (Type t) {
 				return ActionUtils.IsInterfaceImplemented(t, typeof(TAction)) && t.IsClass && !t.IsAbstract && ActionUtils.IsEqCmd(t, cmdname, cmd);
 			});
 			return type;
@@ -79,21 +79,21 @@ namespace RaldaZa.QD2013
 		private static Type GetActionTypeFromAssembly<TAction>(string cmdname, int cmd)
 		{
 			// Searches only the assembly that contains ActionUtils.
-			return Assembly.GetExecutingAssembly().GetTypes().FirstOrDefault(delegate (Type t) {
+			return RaldaZa.Framework.Common.Plugin.GetLoadableTypes(Assembly.GetExecutingAssembly()).FirstOrDefault(delegate (Type t) {
 				return ActionUtils.IsInterfaceImplemented(t, typeof(TAction)) && t.IsClass && !t.IsAbstract && ActionUtils.IsEqCmd(t, cmdname, cmd);
 			});
 		}
 
 		private static IEnumerable<Type> GetActionTypesFromAssembly<TAction>(Assembly assembly, string cmdname, int cmd)
 		{
-			return assembly.GetTypes().Where(delegate (Type t) {
+			return RaldaZa.Framework.Common.Plugin.GetLoadableTypes(assembly).Where(delegate (Type t) {
 				return ActionUtils.IsInterfaceImplemented(t, typeof(TAction)) && t.IsClass && !t.IsAbstract && ActionUtils.IsEqCmd(t, cmdname, cmd);
 			});
 		}
 
 		private static IEnumerable<Type> GetActionTypesFromAssembly<TAction>(string cmdname, int cmd)
 		{
-			return Assembly.GetExecutingAssembly().GetTypes().Where(delegate (Type t) {
+			return RaldaZa.Framework.Common.Plugin.GetLoadableTypes(Assembly.GetExecutingAssembly()).Where(delegate (Type t) {
 				return ActionUtils.IsInterfaceImplemented(t, typeof(TAction)) && t.IsClass && !t.IsAbstract && ActionUtils.IsEqCmd(t, cmdname, cmd);
 			});
 		}
