@@ -17,7 +17,7 @@ namespace RaldaZa.QD2013.Actions
         public override void PerformAction(IAppWorkspace appWorkspace)
         {
             // Free mode uses FreeModeTemplate. Every other mode uses DefModeTemplate.
-            var mode = Stores.CurrentProject.开启的模式 == 模式.自由模式
+            var mode = Global.CurrentProject.开启的模式 == 模式.自由模式
                                        ? Document1.FreeModeTemplate
                                        : Document1.DefModeTemplate;
 
@@ -58,7 +58,7 @@ namespace RaldaZa.QD2013.Actions
         public override void PerformAction(IAppWorkspace appWorkspace)
         {
             // Uses the same template rule as NewDocumentAction.
-            var mode = Stores.CurrentProject.开启的模式 == 模式.自由模式
+            var mode = Global.CurrentProject.开启的模式 == 模式.自由模式
                                        ? Document1.FreeModeTemplate
                                        : Document1.DefModeTemplate;
 

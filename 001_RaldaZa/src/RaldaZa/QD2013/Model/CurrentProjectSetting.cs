@@ -8,6 +8,21 @@ namespace RaldaZa.QD2013.Model
     public class CurrentProjectSetting
     {
         public QtSpecialtySetting OK { get; } = new QtSpecialtySetting();
+
+        /// <summary>
+        /// 当前工程开启的模式；自由模式 takes the free-mode template when a project is created
+        /// (NewDocumentAction).
+        /// </summary>
+        public 模式 开启的模式 { get; set; }
+    }
+
+    /// <summary>
+    /// 工程的模式：默认模式 or 自由模式
+    /// </summary>
+    public enum 模式
+    {
+        默认模式,
+        自由模式
     }
 
     /// <summary>
