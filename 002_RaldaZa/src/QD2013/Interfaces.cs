@@ -91,6 +91,12 @@ namespace RaldaZa.QD2013
 
       bool OpenFilesInNewWorkspace(string[] fileNames);
 
+      /// <summary>
+      /// Opens the document in a new document workspace, the project created with the list save
+      /// format given (null: none chosen); returns that workspace, or null when it cannot be opened.
+      /// </summary>
+      IDocumentWorkspace NewDocumentView(Document document, bool? isDefaultProjectSaveType = null);
+
       bool OpenFileInNewWorkspace(string fileName);
 
       Control FindControl();

@@ -1100,6 +1100,15 @@ namespace RaldaZa.QD2013
             }
             return true;
         }
+        public IDocumentWorkspace NewDocumentView(Document document, bool? isDefaultProjectSaveType = null)
+        {
+            document.IsDefaultProjectSaveType = isDefaultProjectSaveType;
+            if (!this.OpenFileInNewWorkspace(document, true))
+            {
+                return null;
+            }
+            return this._dataProvider.CurrentDocumentWorkspace;
+        }
         private void BeforeLoadDocuemnt(Document doc)
         {
             // Begins the project-open state that AppWorkspace_Shown ends.

@@ -1060,6 +1060,12 @@ namespace RaldaZa.QD2013.Model
         public bool IsJjMainFile { get; set; }
         public bool IsModified { get; set; }
         public bool IsNewFile { get; set; }
+
+        /// <summary>
+        /// The list save format chosen when the project was created (NewDocumentAction); null when
+        /// none was chosen.
+        /// </summary>
+        public bool? IsDefaultProjectSaveType { get; set; }
         public bool IsQdJz { get; set; }
         public bool IsQjsdDoc { get; set; }
         public bool IsRecv { get; set; }
