@@ -14,6 +14,8 @@ using RaldaZa.QD2013.QDLock;
 using RaldaZa.QD2013.QDLock.Zbqd;
 using RaldaZa.QD2013.Main;
 using RaldaZa.QD2013.Main.Checking;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.DataProcess;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -284,6 +286,29 @@ namespace RaldaZa.Tests
             IWorkspaceAction action = new WorkspaceActionFactory().NewAction("工程.重做", 0);
             Assert.IsType<RaldaZa.QD2013.Actions.HistoryRedoAction>(action);
             Assert.Equal("工程.重做", action.CmdName);
+        }
+
+        [Fact]
+        public void NewProject_FromATemplateSavedByTheProgram_IsTheTemplatesProjectUnnamedAndFromATemplate()
+        {
+            AppStart.Init(null);
+            var provider = (DataProvider)Global.AppWorkspace.DataProvider;
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-template-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            var template = new Document(path);
+            template.GcInfo = new GcInfo { PrName = "模板工程" };
+            try
+            {
+                provider.CheckAndSaveDocument(template);
+                Document document = new creator_ZybgGcmb(path).Do();
+                Assert.Equal("模板工程", document.GcInfo.PrName);
+                Assert.True(document.IsNewFile);
+                Assert.True(document.IsOpenFromMb());
+                Assert.Null(document.FullPath);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }
