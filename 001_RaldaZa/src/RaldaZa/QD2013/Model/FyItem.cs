@@ -879,25 +879,10 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public void RefreshZjcsOrder(string pBl = "ZJCSHJ")
         {
-            if (_fyItems == null)
-                return;
-            var zjItem = FyItems.FindByBl(pBl);
-            if (zjItem == null)
-                return;
-            foreach (var zjcsitem in zjItem.FyItems)
+            if (_fyItems != null)
             {
-                var searchItem = FyItems.FindByBl(zjcsitem.BL);
-                if (searchItem != null)
-                {
-                    zjItem.FyItems.Add(searchItem);
-                    if (FyItems.FindByBl(zjcsitem.BL) == null)
-                    {
-                        continue;
-                    }
-                    FyItems.LoopRemove(item => item.BL == zjcsitem.BL);
-                }
+                FyItems.RefreshZjcsOrder(pBl);
             }
-            FyItems.ForEach(item => item.RefreshZjcsOrder());
         }
 
         /// <summary>

@@ -354,5 +354,35 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this; }
         }
+    
+        /// <summary>
+        /// Items of this list under the pBl group that also sit in the list itself are moved into the
+        /// group and removed here; then each item reorders its own children (FyTable, FyItem).
+        /// </summary>
+        internal void RefreshZjcsOrder(string pBl)
+        {
+            var zjItem = this.FindByBl(pBl);
+            if (zjItem == null)
+                return;
+            foreach(var zjcsitem in zjItem.FyItems)
+            {
+
+                var searchItem = this.FindByBl(zjcsitem.BL);
+                if (searchItem != null)
+                {
+                    zjItem.FyItems.Add(searchItem);
+
+                    // Removal is skipped when no top-level item with this Bl remains.
+                    if (this.FindByBl(zjcsitem.BL) == null)
+                    {
+                        continue;
+                    }
+                    //删除原始措施
+                    this.LoopRemove(item => item.BL == zjcsitem.BL);
+
+                }
+            }
+            this.ForEach(item => item.RefreshZjcsOrder());
+        }
     }
 }

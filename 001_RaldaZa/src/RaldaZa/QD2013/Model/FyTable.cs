@@ -316,28 +316,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public void RefreshZjcsOrder(string pBl = "ZJCSHJ")
         {
-            var zjItem = FyItems.FindByBl(pBl);
-            if (zjItem == null)
-                return;
-            foreach(var zjcsitem in zjItem.FyItems)
-            {
-
-                var searchItem = FyItems.FindByBl(zjcsitem.BL);
-                if (searchItem != null)
-                {
-                    zjItem.FyItems.Add(searchItem);
-
-                    // Removal is skipped when no top-level item with this Bl remains.
-                    if (FyItems.FindByBl(zjcsitem.BL) == null)
-                    {
-                        continue;
-                    }
-                    //删除原始措施
-                    FyItems.LoopRemove(item => item.BL == zjcsitem.BL);
-
-                }
-            }
-            FyItems.ForEach(item => item.RefreshZjcsOrder());
+            FyItems.RefreshZjcsOrder(pBl);
         }
 
         // Plain values the callers read and write; each keeps the value last set.
