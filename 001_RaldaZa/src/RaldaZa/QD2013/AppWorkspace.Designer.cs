@@ -261,7 +261,7 @@ ssrMain tsSysState=";
             this.timerCheckExprInfo.Tick += new EventHandler(this.timerCheckExprInfo_Tick);
             this.alertControl1 = new AlertControl(this.components);
             this.alertControl1.BeforeFormShow += new AlertFormEventHandler(this.alertControl1_BeforeFormShow);
-            this.pnlClient = new DockPanel { Name = "pnlClient", Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.SystemMdi };
+            this.pnlClient = new DockPanel { Theme = new PlainTheme(), Name = "pnlClient", Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingMdi };
             this.lblCaption = new Label { Name = "lblCaption", Dock = DockStyle.Top, Height = 40, TextAlign = System.Drawing.ContentAlignment.MiddleCenter };
             this.lblDescr = new Label { Name = "lblDescr", Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.TopCenter };
             this.pnlWait = new Panel { Name = "pnlWait", Dock = DockStyle.Fill, Visible = false };
