@@ -1871,9 +1871,10 @@ namespace RaldaZa.QD2013
         }
         private void alertControl1_BeforeFormShow(object sender, AlertFormEventArgs e)
         {
-            // WPF's WorkArea is the primary monitor's work area in device-independent units, which
-            // equal pixels only at 96 DPI.
-            e.AlertForm.Location = new System.Drawing.Point((int)SystemParameters.WorkArea.Right - e.AlertForm.Width, (int)SystemParameters.WorkArea.Bottom - e.AlertForm.Height);
+            // The lower right corner of the primary monitor's work area (WinForms' Screen, which
+            // Mono has, for WPF's SystemParameters.WorkArea, which it lacks).
+            System.Drawing.Rectangle workArea = Screen.PrimaryScreen.WorkingArea;
+            e.AlertForm.Location = new System.Drawing.Point(workArea.Right - e.AlertForm.Width, workArea.Bottom - e.AlertForm.Height);
         }
         private void RefushSysState()
         {

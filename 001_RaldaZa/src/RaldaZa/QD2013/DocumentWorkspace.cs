@@ -168,8 +168,11 @@ namespace RaldaZa.QD2013
 
         public IMessager Messager { get { return this; } }
 
+        /// <summary>
+        /// The data provider of the main window the workspace belongs to.
+        /// </summary>
         public IDataProvider DataProvider {
-            get { return default(IDataProvider); }
+            get { return _appWorkspace != null ? _appWorkspace.DataProvider : null; }
         }
 
         IElementSelection _selection;
@@ -469,8 +472,11 @@ namespace RaldaZa.QD2013
             }
         }
 
+        /// <summary>
+        /// The name the workspace shows for its document (Document.DefaultName); empty without one.
+        /// </summary>
         public string GetFriendlyName() {
-            return default(string);
+            return _document != null ? _document.DefaultName : string.Empty;
         }
 
         public void UnDo() {
@@ -912,15 +918,39 @@ namespace RaldaZa.QD2013
         }
 
         public bool DoSave() {
-            return default(bool);
+            return DoSave(false);
         }
 
+        /// <summary>
+        /// Saves the document to its file through the data provider (which records the save); a
+        /// document without a file is saved as a file the user picks (DoSaveAs).
+        /// </summary>
         public bool DoSave(bool isCalcProject, bool useWaitDlg = true, bool isCheckRyjInfo = true) {
-            return default(bool);
+            if (_document == null)
+                return false;
+            if (isCalcProject)
+                CalcProject();
+            if (string.IsNullOrEmpty(_document.FileName))
+                return DoSaveAs();
+            return DataProvider.CheckAndSaveDocument(_document) != null;
         }
 
+        /// <summary>
+        /// Asks for the file to save the document as, then saves it there; false when the user
+        /// cancels or the save fails.
+        /// </summary>
         public bool DoSaveAs() {
-            return default(bool);
+            if (_document == null)
+                return false;
+            using (System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog())
+            {
+                dialog.Filter = "工程文件|*" + RaldaZa.QD2013.Model.FileExtension.Document_Ex;
+                dialog.FileName = _document.DefaultName;
+                if (dialog.ShowDialog(this.GetWindow()) != System.Windows.Forms.DialogResult.OK)
+                    return false;
+                _document.FileName = dialog.FileName;
+            }
+            return DataProvider.CheckAndSaveDocument(_document) != null;
         }
 
         public bool DoSaveAs(string addName) {

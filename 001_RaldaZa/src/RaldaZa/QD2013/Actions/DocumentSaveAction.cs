@@ -18,38 +18,28 @@ namespace RaldaZa.QD2013.Actions
         {
             var dw = appWorkspace.GetActiveDocumentWorkspace();
 
-            // An InvalidWorkspace holds no project, so nothing is written or announced.
-            if (dw.Content is InvalidWorkspace)
+            // A workspace that holds no project writes and announces nothing.
+            if (dw.Document == null)
             {
                 return;
             }
 
             var document = dw.Document;
 
-            // Writes back to the document's existing FullPath.
-            var result = document.WriteToFile(document.FullPath);
-            var v = (result.Success())
+            // Writes back to the document's existing file (a document without one asks for it).
+            var result = dw.DoSave();
+            var v = result
                 ? "保存工程成功"
                 : "保存工程失败";
 
             // These events and the title, status and alert updates run whether or not the write
             // succeeded. Only the message text differs.
-            dw.EventHandleManager.Trigger(new StateChanged(false, document));
-            dw.EventHandleManager.Trigger(new DataLoad());
+            dw.DataProvider.RaiseDocumentChangedEvent(dw, document);
+            dw.RefreshView();
 
-            dw.GetView().ViewPublicMethods().SetTitle(document.FileCaption());
+            ((System.Windows.Forms.Form)dw.WorkForm).Text = dw.GetFriendlyName();
             appWorkspace.SetAppStatus(v);
             appWorkspace.ShowPopMsg(v);
-
-            dw.GetView().ViewOperatingManager().SendObjectToNextSequence(null);
-
-            // Only View102 windows get the extra save event, and it is raised after the general
-            // refresh.
-            if (document.WindowTypeName == WindowTypes.View102)
-            {
-                //触发02表的保存事件
-                dw.EventHandleManager.Trigger(new Save102_Event(document));
-            }
         }
     }
 }

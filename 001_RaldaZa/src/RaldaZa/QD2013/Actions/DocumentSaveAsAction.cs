@@ -24,29 +24,20 @@ namespace RaldaZa.QD2013.Actions
             // fetched.
             document.FullPath = null;//设置文件名为NULL，以便弹出另存为文件选项
 
-            // FullPath was just cleared, so WriteToFile receives null here.
-            var result = document.WriteToFile(document.FullPath);
-            var v = (result.Success())
+            // FullPath was just cleared, so the save asks for the file.
+            var result = dw.DoSaveAs();
+            var v = result
                 ? "工程保存成功"
                 : "工程保存失败";
 
             // This follows the same post-save sequence as DocumentSaveAction and runs whatever the
             // write result was.
-            dw.EventHandleManager.Trigger(new StateChanged(false, document));
-            dw.EventHandleManager.Trigger(new DataLoad());
+            dw.DataProvider.RaiseDocumentChangedEvent(dw, document);
+            dw.RefreshView();
 
-            dw.GetView().ViewPublicMethods().SetTitle(document.FileCaption());
+            ((System.Windows.Forms.Form)dw.WorkForm).Text = dw.GetFriendlyName();
             appWorkspace.SetAppStatus(v);
             appWorkspace.ShowPopMsg(v);
-
-            dw.GetView().ViewOperatingManager().SendObjectToNextSequence(null);
-
-            // Only View102 windows get the extra save event, after the refresh above.
-            if (document.WindowTypeName == WindowTypes.View102)
-            {
-                //触发02表的保存事件
-                dw.EventHandleManager.Trigger(new Save102_Event(document));
-            }
         }
     }
 }

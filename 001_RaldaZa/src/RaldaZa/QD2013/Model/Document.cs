@@ -1050,7 +1050,10 @@ namespace RaldaZa.QD2013.Model
         public string FileDir { get; set; }
         public string FilePath { get; set; }
         public string FlVersion { get; set; }
-        public string FullPath { get; set; }
+        /// <summary>
+        /// The path of the document's file: the one value FileName holds (the save writes to FileName).
+        /// </summary>
+        public string FullPath { get { return FileName; } set { FileName = value; } }
         public string FullPathBack { get; set; }
         public bool HasGcAqf { get; set; }
         public bool IsBinFormat { get; set; }
