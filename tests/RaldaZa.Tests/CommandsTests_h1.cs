@@ -62,5 +62,62 @@ namespace RaldaZa.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void TenderCapCommands_TurnTheProjectIntoItsTenderCapCopyAndBack()
+        {
+            AppWorkspace app = ShownApp();
+            string path = NewPath("kzj");
+            var document = new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } };
+            try
+            {
+                app.DataProvider.CheckAndSaveDocument(document);
+                IDocumentWorkspace dw = app.NewDocumentView(document);
+                var factory = new WorkspaceActionFactory();
+
+                ((DocumentWorkspaceAction)factory.NewAction("工程.编制转控制价", 0)).PerformAction(dw);
+                Assert.True(document.IsKzjGc());
+                Assert.Equal(path + qdfacacheex.backupExtname_normal, document.FileName);
+                Assert.Equal("教学楼", DocumentUtils.Load(document.FileName).GcInfo.PrName);
+
+                document.GcInfo.PrName = "综合楼";
+                ((DocumentWorkspaceAction)factory.NewAction("工程.控制价转编制", 0)).PerformAction(dw);
+                Assert.Equal(path, document.FileName);
+                Assert.Equal("综合楼", DocumentUtils.Load(path).GcInfo.PrName);
+
+                // A project already of the asked kind is left as it is.
+                ((DocumentWorkspaceAction)factory.NewAction("工程.控制价转编制", 0)).PerformAction(dw);
+                Assert.Equal(path, document.FileName);
+            }
+            finally
+            {
+                File.Delete(path);
+                File.Delete(path + qdfacacheex.backupExtname_normal);
+            }
+        }
+
+        [Fact]
+        public void AuditCommand_TurnsABudgetEstimateIntoAnAuditAndBack()
+        {
+            AppWorkspace app = ShownApp();
+            string path = NewPath("sh");
+            var document = new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } };
+            try
+            {
+                app.DataProvider.CheckAndSaveDocument(document);
+                IDocumentWorkspace dw = app.NewDocumentView(document);
+                var factory = new WorkspaceActionFactory();
+                document.DirtyFlags.Dirty = true;
+                ((DocumentWorkspaceAction)factory.NewAction("工程.编制转审核", 0)).PerformAction(dw);
+                Assert.True(document.IsCheck);
+                Assert.False(document.DirtyFlags.Dirty);
+                ((DocumentWorkspaceAction)factory.NewAction("工程.审核转编制", 0)).PerformAction(dw);
+                Assert.False(document.IsCheck);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -16,5 +16,32 @@ namespace RaldaZa.QD2013.Actions
         private bool isCancel;
 
         private bool isSuccess;
+
+        /// <summary>
+        /// Turns the project into its tender-cap copy (IsToKZJ: Document.ToKzjState) or back into the
+        /// budget estimate's file (ToSqState), then saves it there; a project already of that kind,
+        /// or none, is left as it is.
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            var document = workspace.Document;
+            isCancel = document == null || string.IsNullOrEmpty(document.FileName)
+                || (IsToKZJ ? document.IsKzjGc() : document.IsSqGc());
+            if (isCancel)
+            {
+                return null;
+            }
+
+            if (IsToKZJ)
+            {
+                document.ToKzjState();
+            }
+            else
+            {
+                document.ToSqState();
+            }
+            isSuccess = workspace.DoSave();
+            return null;
+        }
     }
 }
