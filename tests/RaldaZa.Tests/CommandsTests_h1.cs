@@ -40,6 +40,9 @@ namespace RaldaZa.Tests
             var form = (Form)dw.WorkForm;
             Assert.Same(app.MainForm, form.MdiParent);
             Assert.True(form.Visible);
+            // Its MDI client, not the dock panel, is what the main window shows where the document is.
+            var middle = new System.Drawing.Point(app.MainForm.ClientSize.Width / 2, app.MainForm.ClientSize.Height / 2);
+            Assert.IsType<MdiClient>(app.MainForm.GetChildAtPoint(middle));
         }
 
         [Fact]

@@ -274,6 +274,10 @@ ssrMain tsSysState=";
             this.Controls.Add(this.ssrMain);
             this.MainMenuStrip = this.msrMain;
             this.IsMdiContainer = true;
+            // The document forms are MDI children: their MDI client goes in front of the dock panel,
+            // whose cut-out over it (a child window region) Mono does not make.
+            foreach (Control control in this.Controls)
+                if (control is MdiClient) { control.BringToFront(); break; }
             this.Name = "AppWorkspace";
             this.Text = RaldaZa.Framework.AppManager.AppInfo.Title;
             this.ClientSize = new System.Drawing.Size(1024, 700);
