@@ -106,13 +106,16 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void Document_SavedThroughTheStartsDataProvider_IsRecordedAndOpensWithItsValues()
+        public void Document_SavedThroughTheStartsDataProvider_IsRecordedAndOpensWithItsValuesAndCatalogs()
         {
             AppStart.Init(null);
             var provider = (DataProvider)Global.AppWorkspace.DataProvider;
             string path = Path.Combine(Path.GetTempPath(), "raldaza-model-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
             var document = new Document(path);
             document.GcInfo = new GcInfo { PrName = "教学楼" };
+            var single = new Dxgc { Name = "单项一" };
+            document.Catalogs.Add(single);
+            single.Catalogs.Add(new Dwgc { Name = "单位一" });
             try
             {
                 Assert.Equal(path, provider.CheckAndSaveDocument(document));
@@ -132,6 +135,8 @@ namespace RaldaZa.Tests
                 Assert.NotNull(read);
                 Assert.Equal("2.5", read.Version);
                 Assert.Equal("教学楼", read.GcInfo.PrName);
+                Assert.Equal("单项一", Assert.Single(read.Catalogs).Name);
+                Assert.Equal("单位一", Assert.Single(read.Catalogs[0].Catalogs).Name);
             }
             finally
             {

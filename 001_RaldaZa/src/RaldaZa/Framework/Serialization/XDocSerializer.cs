@@ -529,6 +529,21 @@ namespace RaldaZa.Framework.Serialization
 
                 writer.WriteEndElement();
             }
+
+            // A list's items follow its members, each as an element named by its type; the reader adds them back.
+            if (value is IList items) {
+                foreach (object item in items) {
+                    if (item == null || this._objects.Contains(item)) continue;
+                    writer.WriteStartElement(NodeNameFromType(item.GetType()));
+                    if (Configuration.XShareData.IsCtrlType(item.GetType())) {
+                        writer.WriteValue(InternalSerializeValue(item));
+                    } else {
+                        this._objects.Add(item);
+                        InternalSerialize(item, writer, item.GetType());
+                    }
+                    writer.WriteEndElement();
+                }
+            }
         }
         #endregion 序列化流作
 
@@ -980,6 +995,33 @@ namespace RaldaZa.Framework.Serialization
                 }
 
                 MemberInfo member;
+                // An element inside a list that names no member of it is an item: made from its type and added.
+                if (objRc.Obj is IList list && (objRc.MemberInfos == null || !objRc.MemberInfos.ContainsKey(reader.LocalName)))
+                {
+                    string itemTypeName = reader.GetAttribute(XShare.TypeNs);
+                    Type itemType = (itemTypeName != null ? GetTypeByName(itemTypeName) : null) ?? list.GetType().GetGenericArguments().FirstOrDefault();
+                    if (itemType != null && Configuration.XShareData.IsCtrlType(itemType))
+                    {
+                        object val;
+                        TryToConvertValue(itemType, reader.ReadElementContentAsString(), out val);
+                        list.Add(val);
+                        continue;
+                    }
+                    if (itemType != null && itemType.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        bool isEmptyItem = reader.IsEmptyElement;
+                        ObjRc listRc = objRc;
+                        objRc = new ObjRc { Parent = listRc, Obj = Activator.CreateInstance(itemType), MemberInfos = Configuration.XShareData.GetMembersOfType(itemType) };
+                        list.Add(objRc.Obj);
+                        readAttribsAction(objRc);
+                        if (isEmptyItem)
+                            objRc = listRc;
+                        else
+                            objRcs.Push(listRc);
+                        reader.Read();
+                        continue;
+                    }
+                }
                 if (objRc.MemberInfos == null || !objRc.MemberInfos.TryGetValue(reader.LocalName, out member))
                 {
                     // Skip passes over the whole subtree, so its children are never matched
