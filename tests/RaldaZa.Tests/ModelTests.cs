@@ -144,6 +144,19 @@ namespace RaldaZa.Tests
             }
         }
 
+        [Fact]
+        public void Catalog_DeepClone_CopiesTheWholeCatalogThroughItsTemporaryFile()
+        {
+            // The copy is written to a temporary file and read back; its XML is several read buffers long.
+            var single = new Dxgc { Name = "单项一" };
+            single.Catalogs.Add(new Dwgc { Name = "单位一" });
+
+            var copy = (Dxgc)single.DeepClone();
+
+            Assert.Equal("单项一", copy.Name);
+            Assert.Equal("单位一", Assert.Single(copy.Catalogs).Name);
+        }
+
         private static XmTzItem Feature(string key, string parentKey, string name, string description)
         {
             return new XmTzItem { GC = new KeyValue { Key = key }, ParentGC = new KeyValue { Key = parentKey }, MC = name, Ms = description };

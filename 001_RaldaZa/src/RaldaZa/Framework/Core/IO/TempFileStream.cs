@@ -149,7 +149,10 @@ namespace RaldaZa.Framework.Core.IO
             if (_stream is FileStream)
             {
                 int v_s = _stream.Read(buffer, offset, count);
+                // Mono's FileStream.Flush drops the read-ahead buffer without moving back: the read position is put back.
+                long position = _stream.Position;
                 _stream.Flush();
+                _stream.Position = position;
                 return v_s;
             }
             else
