@@ -25,6 +25,18 @@ namespace RaldaZa.Tests
             return app;
         }
 
+        /// <summary>
+        /// Takes the workspace out of the provider and closes its form, so that the next test
+        /// starts without it.
+        /// </summary>
+        private static void CloseView(AppWorkspace app, IDocumentWorkspace dw)
+        {
+            if (dw == null)
+                return;
+            app.RemoveDocumentWorkspace(dw);
+            ((Form)dw.WorkForm).Close();
+        }
+
         private static string NewPath(string name)
         {
             return Path.Combine(Path.GetTempPath(), "raldaza-" + name + "-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
@@ -36,13 +48,20 @@ namespace RaldaZa.Tests
             AppWorkspace app = ShownApp();
             var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
             IDocumentWorkspace dw = app.NewDocumentView(document);
-            Assert.Same(dw, app.GetActiveDocumentWorkspace());
-            var form = (Form)dw.WorkForm;
-            Assert.Same(app.MainForm, form.MdiParent);
-            Assert.True(form.Visible);
-            // Its MDI client, not the dock panel, is what the main window shows where the document is.
-            var middle = new System.Drawing.Point(app.MainForm.ClientSize.Width / 2, app.MainForm.ClientSize.Height / 2);
-            Assert.IsType<MdiClient>(app.MainForm.GetChildAtPoint(middle));
+            try
+            {
+                Assert.Same(dw, app.GetActiveDocumentWorkspace());
+                var form = (Form)dw.WorkForm;
+                Assert.Same(app.MainForm, form.MdiParent);
+                Assert.True(form.Visible);
+                // Its MDI client, not the dock panel, is what the main window shows where the document is.
+                var middle = new System.Drawing.Point(app.MainForm.ClientSize.Width / 2, app.MainForm.ClientSize.Height / 2);
+                Assert.IsType<MdiClient>(app.MainForm.GetChildAtPoint(middle));
+            }
+            finally
+            {
+                CloseView(app, dw);
+            }
         }
 
         [Fact]
@@ -51,10 +70,11 @@ namespace RaldaZa.Tests
             AppWorkspace app = ShownApp();
             string path = NewPath("save");
             var document = new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } };
+            IDocumentWorkspace dw = null;
             try
             {
                 app.DataProvider.CheckAndSaveDocument(document);
-                IDocumentWorkspace dw = app.NewDocumentView(document);
+                dw = app.NewDocumentView(document);
                 document.GcInfo.PrName = "综合楼";
                 AppCommand("工程.保存").PerformAction(app);
                 Assert.Equal("综合楼", DocumentUtils.Load(path).GcInfo.PrName);
@@ -62,6 +82,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
+                CloseView(app, dw);
                 File.Delete(path);
             }
         }
@@ -72,10 +93,11 @@ namespace RaldaZa.Tests
             AppWorkspace app = ShownApp();
             string path = NewPath("kzj");
             var document = new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } };
+            IDocumentWorkspace dw = null;
             try
             {
                 app.DataProvider.CheckAndSaveDocument(document);
-                IDocumentWorkspace dw = app.NewDocumentView(document);
+                dw = app.NewDocumentView(document);
                 var factory = new WorkspaceActionFactory();
 
                 ((DocumentWorkspaceAction)factory.NewAction("工程.编制转控制价", 0)).PerformAction(dw);
@@ -94,6 +116,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
+                CloseView(app, dw);
                 File.Delete(path);
                 File.Delete(path + qdfacacheex.backupExtname_normal);
             }
@@ -105,10 +128,11 @@ namespace RaldaZa.Tests
             AppWorkspace app = ShownApp();
             string path = NewPath("sh");
             var document = new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } };
+            IDocumentWorkspace dw = null;
             try
             {
                 app.DataProvider.CheckAndSaveDocument(document);
-                IDocumentWorkspace dw = app.NewDocumentView(document);
+                dw = app.NewDocumentView(document);
                 var factory = new WorkspaceActionFactory();
                 document.DirtyFlags.Dirty = true;
                 ((DocumentWorkspaceAction)factory.NewAction("工程.编制转审核", 0)).PerformAction(dw);
@@ -119,6 +143,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
+                CloseView(app, dw);
                 File.Delete(path);
             }
         }
