@@ -1,5 +1,6 @@
 using ListViewSorting;
 using RaldaZa.QD2013;
+using App.CatalogCommands;
 
 namespace PH5AeWxae27YkxA8AMc
 {
@@ -7,7 +8,17 @@ namespace PH5AeWxae27YkxA8AMc
     /// 增加单项工程
     /// </summary>
     [Cmd("目录.增加单项工程")]
-    internal class AddSingleProjectCommand : HxTkNIkfSTvUnTDV2Lh
+    internal class AddSingleProjectCommand : CatalogCommand
     {
+        /// <summary>
+        /// Adds a single project (单项工程) as the last one of the main project; it becomes the active
+        /// catalog.
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            workspace.ActiveCatalog = workspace.Document.Add();
+            CatalogsChanged(workspace);
+            return null;
+        }
     }
 }

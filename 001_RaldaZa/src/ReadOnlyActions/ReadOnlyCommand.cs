@@ -8,5 +8,15 @@ namespace ReadOnlyActions
     [Cmd("工程.只读")]
     internal class ReadOnlyCommand : DocumentWorkspaceAction
     {
+        /// <summary>
+        /// Makes the project read-only, in its workspace and in the main window's title.
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            workspace.IsReadOnly = true;
+            workspace.SetEditState(true);
+            workspace.App.SetEditState(true);
+            return null;
+        }
     }
 }

@@ -11,6 +11,15 @@ namespace App.CatalogDelete
 	/// </summary>
 	[Cmd("目录.删除")]
 	internal class CatalogDeleteAction : CatalogCommand
-	{ 
+	{
+		/// <summary>
+		/// Takes the active catalog out of the project; the catalog above it becomes the active one.
+		/// The main project (总工程) is not deleted.
+		/// </summary>
+		public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+		{
+			RemoveCatalog(workspace, GetCatalog(workspace));
+			return null;
+		}
 	}
 }

@@ -8,6 +8,14 @@ namespace App.CatalogExpand
 	/// </summary>
 	[Cmd("目录.展开全部")]
 	internal class ExpandAllAction : CatalogCommand
-	{ 
+	{
+		/// <summary>
+		/// Expands every catalog of the project.
+		/// </summary>
+		public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+		{
+			ExpandCatalogs(workspace, catalog => true);
+			return null;
+		}
 	}
 }

@@ -1,4 +1,5 @@
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
 using App.CellStyles;
 using App.Registry;
@@ -11,6 +12,32 @@ namespace App.CatalogPaste
 	/// </summary>
 	[Cmd("目录.粘贴")]
 	internal class CatalogPasteAction : CatalogCommand
-	{ 
+	{
+		/// <summary>
+		/// Puts a new copy of the catalog last copied or cut into the project: as the last child of
+		/// the active catalog when it holds catalogs of that kind, else right after the active catalog
+		/// when that is of the same kind. The pasted catalog becomes the active one.
+		/// </summary>
+		public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+		{
+			GcCatalog catalog = GetCatalog(workspace);
+			if (CopiedCatalog == null)
+				return null;
+			GcCatalog pasted = (GcCatalog)CopiedCatalog.DeepClone();
+			if (catalog.GetItemType() == pasted.GetType())
+				catalog.Add(pasted);
+			else if (catalog.GetType() == pasted.GetType() && catalog.Parent is GcCatalog)
+			{
+				IGcCatalogList list = ((GcCatalog)catalog.Parent).GetCatalogs();
+				((System.Collections.IList)list).Insert(list.IndexOf(catalog) + 1, pasted);
+				pasted.SetOwner(list);
+			}
+			else
+				return null;
+			pasted.AfterPaste();
+			workspace.ActiveCatalog = pasted;
+			CatalogsChanged(workspace);
+			return null;
+		}
 	}
 }

@@ -10,7 +10,7 @@ namespace App.CatalogTools
 	/// <summary>
 	/// Base for catalog tool commands, built on CatalogCommand.
 	/// </summary>
-	internal class CatalogToolAction : CatalogCommand
+	internal abstract class CatalogToolAction : CatalogCommand
 	{ 
 	}
 }

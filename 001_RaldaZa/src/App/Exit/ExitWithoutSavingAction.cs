@@ -7,6 +7,14 @@ namespace App.Exit
 	/// </summary>
 	[Cmd("不存盘退出")]
 	internal sealed class ExitWithoutSavingAction : AppWorkspaceAction
-	{ 
+	{
+		/// <summary>
+		/// Closes every open project without saving the changes of its data, then the main window.
+		/// </summary>
+		public override void PerformAction(IAppWorkspace appWorkspace)
+		{
+			appWorkspace.CloseAndExit(false);
+			appWorkspace.Close();
+		}
 	}
 }

@@ -1,4 +1,6 @@
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.WorkSpace.工程目录;
+using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
 using App.CellStyles;
 using App.Registry;
@@ -11,6 +13,25 @@ namespace App.SubItems
 	/// </summary>
 	[Cmd("目录.增加分项工程")]
 	internal class AddSubItemAction : CatalogCommand
-	{ 
+	{
+		/// <summary>
+		/// Asks for the name of a new sub-item work (新增一个分项工程) and adds it as the last one of the
+		/// unit project the active catalog belongs to; nothing without a unit project or on cancel.
+		/// </summary>
+		public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+		{
+			Dwgc dwgc = workspace.Document.GetCurDwgc();
+			if (dwgc == null)
+				return null;
+			AddFXGCName form = new AddFXGCName();
+			form.ShowDialog(workspace.GetWindow());
+			if (form.FxgcName == null || form.FxgcName == "*")
+				return null;
+			Fxgc fxgc = dwgc.NewItem(form.FxgcName);
+			dwgc.Add(fxgc);
+			workspace.ActiveCatalog = fxgc;
+			CatalogsChanged(workspace);
+			return null;
+		}
 	}
 }

@@ -2,7 +2,6 @@ using RaldaZa.QD2013;
 using RaldaZa.QD2013.Excel.Core;
 using Newtonsoft.Json;
 using Dapper;
-using RaldaZa.QD2013.Model.FileType;
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using DevExpress.XtraSpreadsheet;
@@ -21,6 +20,14 @@ namespace App.TemplateSave
 	/// </summary>
 	[Cmd("工程.存为系统模版")]
 	internal sealed class SaveAsSystemTemplateAction : DocumentWorkspaceAction
-	{ 
+	{
+		/// <summary>
+		/// Saves the project as a system template (not as the user's own).
+		/// </summary>
+		public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+		{
+			workspace.SaveAsTemplete(false);
+			return null;
+		}
 	}
 }

@@ -1,0 +1,61 @@
+using System;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+
+namespace App.CatalogCommands
+{
+	/// <summary>
+	/// 目录命令: a command of the project catalog (目录.*), run on the workspace's active catalog.
+	/// </summary>
+	internal abstract class CatalogCommand : DocumentWorkspaceAction
+	{
+		/// <summary>
+		/// The catalog last copied or cut (目录.复制, 目录.剪切) that 目录.粘贴 puts in again; one for the
+		/// whole program, so a catalog can be pasted into another open project.
+		/// </summary>
+		protected static GcCatalog CopiedCatalog;
+
+		/// <summary>
+		/// The catalog the command works on: the workspace's active catalog, else its document (总工程).
+		/// </summary>
+		protected static GcCatalog GetCatalog(IDocumentWorkspace workspace)
+		{
+			return workspace.ActiveCatalog ?? workspace.Document;
+		}
+
+		/// <summary>
+		/// Takes the catalog out of the catalog above it, which becomes the active one; the main
+		/// project (总工程) has none and stays.
+		/// </summary>
+		protected static void RemoveCatalog(IDocumentWorkspace workspace, GcCatalog catalog)
+		{
+			GcCatalog parent = catalog.Parent as GcCatalog;
+			if (parent == null)
+				return;
+			catalog.RemoveThis();
+			workspace.ActiveCatalog = parent;
+			CatalogsChanged(workspace);
+		}
+
+		/// <summary>
+		/// Expands (Element.Expanded) the document's catalogs for which expand is true and folds the
+		/// others, then refreshes the catalog's nodes.
+		/// </summary>
+		protected static void ExpandCatalogs(IDocumentWorkspace workspace, Func<GcCatalog, bool> expand)
+		{
+			Document document = workspace.Document;
+			document.Expanded = expand(document);
+			document.ForEachDescendants(catalog => catalog.Expanded = expand(catalog));
+			workspace.RefreshNodes();
+		}
+
+		/// <summary>
+		/// The catalog tree changed: the document counts as changed and its nodes are shown again.
+		/// </summary>
+		protected static void CatalogsChanged(IDocumentWorkspace workspace)
+		{
+			workspace.Document.DirtyFlags.DocDataChanged = true;
+			workspace.RefreshNodes();
+		}
+	}
+}
