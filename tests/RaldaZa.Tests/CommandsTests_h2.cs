@@ -8,8 +8,8 @@ namespace RaldaZa.Tests
     public class CommandsTests_h2
     {
         /// <summary>
-        /// A workspace of the program holding a project of one single project with two unit projects,
-        /// the first with two sub-item works.
+        /// A workspace of the program holding a project of one single project (单项) with two unit
+        /// projects (单位1, 单位2), the first with two sub-item works (分项1, 分项2).
         /// </summary>
         private static DocumentWorkspace NewWorkspace()
         {
@@ -25,25 +25,129 @@ namespace RaldaZa.Tests
             return new DocumentWorkspace { Document = document };
         }
 
+        private static GcCatalog Find(IDocumentWorkspace workspace, string name)
+        {
+            GcCatalog found = null;
+            workspace.Document.ForEachDescendants(c => { if (c.Name == name) found = c; });
+            return found;
+        }
+
         private static void Run(string command, IDocumentWorkspace workspace)
         {
             IWorkspaceAction action = new WorkspaceActionFactory().NewAction(command, 0);
-            Assert.NotNull(action);
-            action.PerformAction(workspace);
+            Assert.Equal(command, action.CmdName);
+            Assert.Null(action.PerformAction(workspace));
         }
 
         [Fact]
-        public void Explore()
+        public void ExpandAll_ExpandsEveryCatalog()
         {
-            var ws = NewWorkspace();
-            var doc = ws.Document;
-            var dx = doc.Catalogs[0];
-            var dw = dx.Catalogs[0];
-            System.Console.WriteLine("dx.Parent=" + dx.Parent + " dw.Parent=" + dw.Parent + " dw.Type=" + dw.GetType() + " fx=" + dw.Catalogs.Count + " " + (dw.Catalogs.Count > 0 ? dw.Catalogs[0].GetType().ToString() + dw.Catalogs[0].Parent : ""));
-            System.Console.WriteLine("XML=" + RaldaZa.Framework.Core.XDocSerializerUtils.XWriteToString(dw, false, false));
-            System.Console.WriteLine("same=" + (dw.Parent == dx) + " " + (dw.Parent == doc) + " " + (dx.Parent == doc)+ " own=" + dw.OwnerAsList());
-            var clone = (GcCatalog)dw.DeepClone();
-            System.Console.WriteLine("clone=" + clone.GetType() + " name=" + clone.Name + " children=" + clone.Catalogs.Count);
+            var workspace = NewWorkspace();
+            Run("目录.展开全部", workspace);
+            Assert.True(workspace.Document.Expanded);
+            Assert.True(Find(workspace, "分项2").Expanded);
+        }
+
+        [Fact]
+        public void ExpandMainProject_ExpandsOnlyTheMainProject()
+        {
+            var workspace = NewWorkspace();
+            Run("目录.展开全部", workspace);
+            Run("目录.展开总工程", workspace);
+            Assert.True(workspace.Document.Expanded);
+            Assert.False(Find(workspace, "单项").Expanded);
+            Assert.False(Find(workspace, "单位1").Expanded);
+        }
+
+        [Fact]
+        public void ExpandUnitProjects_ExpandsDownToTheUnitsAndFoldsTheirSubItems()
+        {
+            var workspace = NewWorkspace();
+            Run("目录.展开全部", workspace);
+            Run("目录.展开单位工程", workspace);
+            Assert.True(Find(workspace, "单项").Expanded);
+            Assert.True(Find(workspace, "单位1").Expanded);
+            Assert.False(Find(workspace, "分项1").Expanded);
+        }
+
+        [Fact]
+        public void Delete_TakesTheActiveCatalogOutAndActivatesTheOneAbove()
+        {
+            var workspace = NewWorkspace();
+            workspace.ActiveCatalog = Find(workspace, "分项1");
+            Run("目录.删除", workspace);
+            Assert.Null(Find(workspace, "分项1"));
+            Assert.Same(Find(workspace, "单位1"), workspace.ActiveCatalog);
+            Assert.Equal(new[] { "分项2" }, Find(workspace, "单位1").Catalogs.Select(c => c.Name));
+            Assert.True(workspace.Document.DirtyFlags.DocDataChanged);
+        }
+
+        [Fact]
+        public void Delete_OnTheMainProject_LeavesTheProjectAsItIs()
+        {
+            var workspace = NewWorkspace();
+            workspace.ActiveCatalog = workspace.Document;
+            Run("目录.删除", workspace);
+            Assert.Single(workspace.Document.Catalogs);
+            Assert.False(workspace.Document.DirtyFlags.DocDataChanged);
+        }
+
+        [Fact]
+        public void CopyThenPaste_OnASibling_PutsACopyRightAfterIt()
+        {
+            var workspace = NewWorkspace();
+            workspace.ActiveCatalog = Find(workspace, "单位1");
+            Run("目录.复制", workspace);
+            workspace.ActiveCatalog = Find(workspace, "单位1");
+            Run("目录.粘贴", workspace);
+            var units = Find(workspace, "单项").Catalogs;
+            Assert.Equal(new[] { "单位1", "单位1", "单位2" }, units.Select(c => c.Name));
+            Assert.NotSame(units[0], units[1]);
+            Assert.Same(units[1], workspace.ActiveCatalog);
+            Assert.Equal(new[] { "分项1", "分项2" }, units[1].Catalogs.Select(c => c.Name));
+        }
+
+        [Fact]
+        public void CutThenPaste_OnTheUnitAbove_MovesTheSubItemThere()
+        {
+            var workspace = NewWorkspace();
+            workspace.ActiveCatalog = Find(workspace, "分项2");
+            Run("目录.剪切", workspace);
+            Assert.Equal(new[] { "分项1" }, Find(workspace, "单位1").Catalogs.Select(c => c.Name));
+            workspace.ActiveCatalog = Find(workspace, "单位2");
+            Run("目录.粘贴", workspace);
+            Assert.Equal(new[] { "分项2" }, Find(workspace, "单位2").Catalogs.Select(c => c.Name));
+        }
+
+        [Fact]
+        public void Paste_OnACatalogOfAnotherLevel_AddsNothing()
+        {
+            var workspace = NewWorkspace();
+            workspace.ActiveCatalog = Find(workspace, "分项1");
+            Run("目录.复制", workspace);
+            workspace.ActiveCatalog = workspace.Document;
+            Run("目录.粘贴", workspace);
+            Assert.Single(workspace.Document.Catalogs);
+            Assert.Equal(2, Find(workspace, "单位1").Catalogs.Count);
+        }
+
+        [Fact]
+        public void AddSingleProject_AddsOneAfterTheOthersAndMakesItActive()
+        {
+            var workspace = NewWorkspace();
+            Run("目录.增加单项工程", workspace);
+            Assert.Equal(2, workspace.Document.Catalogs.Count);
+            Assert.IsType<Dxgc>(workspace.ActiveCatalog);
+            Assert.Same(workspace.Document.Catalogs[1], workspace.ActiveCatalog);
+        }
+
+        [Fact]
+        public void ReadOnly_MakesTheProjectReadOnly()
+        {
+            var workspace = NewWorkspace();
+            workspace.AppWorkspace = Global.AppWorkspace;
+            Run("工程.只读", workspace);
+            Assert.True(workspace.IsReadOnly);
         }
     }
 }

@@ -24,15 +24,27 @@ namespace App.CatalogCommands
 		}
 
 		/// <summary>
+		/// The catalog of the workspace's project that holds the given one among its child catalogs;
+		/// null for the main project (总工程) and for a catalog not in the project.
+		/// </summary>
+		protected static GcCatalog GetParentCatalog(IDocumentWorkspace workspace, GcCatalog catalog)
+		{
+			GcCatalog document = workspace.Document;
+			GcCatalog parent = document.Catalogs.Contains(catalog) ? document : null;
+			document.ForEachDescendants(child => { if (child.Catalogs.Contains(catalog)) parent = child; });
+			return parent;
+		}
+
+		/// <summary>
 		/// Takes the catalog out of the catalog above it, which becomes the active one; the main
 		/// project (总工程) has none and stays.
 		/// </summary>
 		protected static void RemoveCatalog(IDocumentWorkspace workspace, GcCatalog catalog)
 		{
-			GcCatalog parent = catalog.Parent as GcCatalog;
+			GcCatalog parent = GetParentCatalog(workspace, catalog);
 			if (parent == null)
 				return;
-			catalog.RemoveThis();
+			parent.GetCatalogs().Remove(catalog);
 			workspace.ActiveCatalog = parent;
 			CatalogsChanged(workspace);
 		}

@@ -21,15 +21,16 @@ namespace App.CatalogPaste
 		public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
 		{
 			GcCatalog catalog = GetCatalog(workspace);
+			GcCatalog parent = GetParentCatalog(workspace, catalog);
 			if (CopiedCatalog == null)
 				return null;
 			GcCatalog pasted = (GcCatalog)CopiedCatalog.DeepClone();
 			if (catalog.GetItemType() == pasted.GetType())
 				catalog.Add(pasted);
-			else if (catalog.GetType() == pasted.GetType() && catalog.Parent is GcCatalog)
+			else if (catalog.GetType() == pasted.GetType() && parent != null)
 			{
-				IGcCatalogList list = ((GcCatalog)catalog.Parent).GetCatalogs();
-				((System.Collections.IList)list).Insert(list.IndexOf(catalog) + 1, pasted);
+				IGcCatalogList list = parent.GetCatalogs();
+				list.Insert(list.IndexOf(catalog) + 1, pasted);
 				pasted.SetOwner(list);
 			}
 			else

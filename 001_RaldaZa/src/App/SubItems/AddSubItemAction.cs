@@ -20,14 +20,16 @@ namespace App.SubItems
 		/// </summary>
 		public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
 		{
-			Dwgc dwgc = workspace.Document.GetCurDwgc();
+			GcCatalog dwgc = GetCatalog(workspace);
+			while (dwgc != null && !(dwgc is Dwgc))
+				dwgc = GetParentCatalog(workspace, dwgc);
 			if (dwgc == null)
 				return null;
 			AddFXGCName form = new AddFXGCName();
 			form.ShowDialog(workspace.GetWindow());
 			if (form.FxgcName == null || form.FxgcName == "*")
 				return null;
-			Fxgc fxgc = dwgc.NewItem(form.FxgcName);
+			Fxgc fxgc = ((Dwgc)dwgc).NewItem(form.FxgcName);
 			dwgc.Add(fxgc);
 			workspace.ActiveCatalog = fxgc;
 			CatalogsChanged(workspace);

@@ -124,8 +124,9 @@ namespace RaldaZa.Framework.Core.IO
 
         public override long Seek(long offset, SeekOrigin origin)
         {
-            // When backed by a FileStream, Seek, Read and SetLength each follow the call with a
-            // Flush.
+            // When backed by a FileStream, Seek and SetLength each follow the call with a Flush.
+            // Read does not: under Mono a Flush after a read drops the rest of the FileStream's
+            // read buffer, so the next read skips those bytes.
             if (_stream is FileStream)
             {
                 long v = _stream.Seek(offset, origin);
@@ -149,7 +150,6 @@ namespace RaldaZa.Framework.Core.IO
             if (_stream is FileStream)
             {
                 int v_s = _stream.Read(buffer, offset, count);
-                _stream.Flush();
                 return v_s;
             }
             else
