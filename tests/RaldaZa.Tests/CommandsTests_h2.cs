@@ -1,5 +1,8 @@
+using System;
+using System.IO;
 using System.Linq;
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.DataProcess;
 using RaldaZa.QD2013.Model;
 using Xunit;
 
@@ -148,6 +151,37 @@ namespace RaldaZa.Tests
             workspace.AppWorkspace = Global.AppWorkspace;
             Run("工程.只读", workspace);
             Assert.True(workspace.IsReadOnly);
+        }
+
+        [Fact]
+        public void ExitWithoutSaving_LeavesTheChangedProjectsFileAsItWasAndClosesItsWorkspace()
+        {
+            AppStart.Init(null);
+            AppWorkspace main = AppWorkspace.GoldAppWorkspace;
+            var provider = (DataProvider)Global.AppWorkspace.DataProvider;
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-exit-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            var document = new Document(path);
+            document.GcInfo = new GcInfo { PrName = "存过的工程" };
+            var app = new AppWorkspace { DataProvider = provider };
+            try
+            {
+                provider.CheckAndSaveDocument(document);
+                byte[] saved = File.ReadAllBytes(path);
+                document.GcInfo.PrName = "改过的工程";
+                document.DirtyFlags.DocDataChanged = true;
+                provider.DocumentWorkspaces[path] = new DocumentWorkspace { Document = document, AppWorkspace = app };
+
+                ActionUtils.CreateActionByAssembly<IAppAction>("不存盘退出", 0).PerformAction(app);
+
+                Assert.Equal(saved, File.ReadAllBytes(path));
+                Assert.False(provider.DocumentWorkspaces.ContainsKey(path));
+                Assert.Null(app.ActiveDocumentWorkspace);
+            }
+            finally
+            {
+                AppWorkspace.GoldAppWorkspace = main;
+                File.Delete(path);
+            }
         }
     }
 }
