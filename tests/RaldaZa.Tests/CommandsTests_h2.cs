@@ -120,6 +120,7 @@ namespace RaldaZa.Tests
             workspace.ActiveCatalog = Find(workspace, "单位2");
             Run("目录.粘贴", workspace);
             Assert.Equal(new[] { "分项2" }, Find(workspace, "单位2").Catalogs.Select(c => c.Name));
+            Assert.Same(workspace.Document, workspace.ActiveCatalog.Document);
         }
 
         [Fact]

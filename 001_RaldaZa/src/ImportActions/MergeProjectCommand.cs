@@ -22,7 +22,11 @@ namespace ImportActions
                 return null;
             Document source = DocumentUtils.Load(dialog.FileName);
             foreach (Dxgc dxgc in source.Catalogs)
-                workspace.Document.Add((GcCatalog)dxgc.DeepClone());
+            {
+                var copy = (GcCatalog)dxgc.DeepClone();
+                workspace.Document.Add(copy);
+                copy.ChangeDocument(workspace.Document, DocumentChange.ChangeOwner, copy.LX);
+            }
             CatalogsChanged(workspace);
             return null;
         }

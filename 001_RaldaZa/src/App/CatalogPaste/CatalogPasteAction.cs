@@ -16,7 +16,8 @@ namespace App.CatalogPaste
 		/// <summary>
 		/// Puts a new copy of the catalog last copied or cut into the project: as the last child of
 		/// the active catalog when it holds catalogs of that kind, else right after the active catalog
-		/// when that is of the same kind. The pasted catalog becomes the active one.
+		/// when that is of the same kind. Like a catalog GcCatalog.Add makes, the pasted one is tied to
+		/// the project (ChangeDocument); it becomes the active catalog.
 		/// </summary>
 		public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
 		{
@@ -28,13 +29,10 @@ namespace App.CatalogPaste
 			if (catalog.GetItemType() == pasted.GetType())
 				catalog.Add(pasted);
 			else if (catalog.GetType() == pasted.GetType() && parent != null)
-			{
-				IGcCatalogList list = parent.GetCatalogs();
-				list.Insert(list.IndexOf(catalog) + 1, pasted);
-				pasted.SetOwner(list);
-			}
+				parent.GetCatalogs().Insert(parent.GetCatalogs().IndexOf(catalog) + 1, pasted);
 			else
 				return null;
+			pasted.ChangeDocument(workspace.Document, DocumentChange.ChangeOwner, pasted.LX);
 			pasted.AfterPaste();
 			workspace.ActiveCatalog = pasted;
 			CatalogsChanged(workspace);
