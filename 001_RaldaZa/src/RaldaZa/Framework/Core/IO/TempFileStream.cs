@@ -124,9 +124,8 @@ namespace RaldaZa.Framework.Core.IO
 
         public override long Seek(long offset, SeekOrigin origin)
         {
-            // When backed by a FileStream, Seek and SetLength each follow the call with a Flush.
-            // Read does not: under Mono a Flush after a read drops the rest of the FileStream's
-            // read buffer, so the next read skips those bytes.
+            // When backed by a FileStream, Seek, Read and SetLength each follow the call with a
+            // Flush.
             if (_stream is FileStream)
             {
                 long v = _stream.Seek(offset, origin);
@@ -150,6 +149,10 @@ namespace RaldaZa.Framework.Core.IO
             if (_stream is FileStream)
             {
                 int v_s = _stream.Read(buffer, offset, count);
+                // Mono's FileStream.Flush drops the read-ahead buffer without moving back: the read position is put back.
+                long position = _stream.Position;
+                _stream.Flush();
+                _stream.Position = position;
                 return v_s;
             }
             else
