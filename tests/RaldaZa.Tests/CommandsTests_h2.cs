@@ -167,6 +167,29 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void ClearProjectProperties_WithoutTheLock_LeavesThePropertiesAsTheyAre()
+        {
+            var workspace = NewWorkspace();
+            GcCatalog unit = Find(workspace, "单位1");
+            unit.PropItems = new GcPropList();
+            GcProp prop = unit.PropItems.AddProp("结构类型", "框架");
+            workspace.ActiveCatalog = unit;
+            AppWorkspace app = Global.AppWorkspace;
+            IDocumentWorkspace active = app.ActiveDocumentWorkspace;
+            app.ActiveDocumentWorkspace = workspace;
+            try
+            {
+                ActionUtils.CreateActionByAssembly<IAppAction>("工程属性.一键清除", 0).PerformAction(app);
+                Assert.Equal("框架", prop.Value);
+                Assert.False(workspace.Document.DirtyFlags.DocDataChanged);
+            }
+            finally
+            {
+                app.ActiveDocumentWorkspace = active;
+            }
+        }
+
+        [Fact]
         public void ReadOnly_MakesTheProjectReadOnly()
         {
             var workspace = NewWorkspace();
