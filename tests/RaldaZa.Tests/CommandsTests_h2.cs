@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using RaldaZa.QD2013;
+using System.Windows.Forms;
 using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.Main;
 using RaldaZa.QD2013.Model;
 using Xunit;
 
@@ -187,6 +189,36 @@ namespace RaldaZa.Tests
             {
                 app.ActiveDocumentWorkspace = active;
             }
+        }
+
+        [Fact]
+        public void Login_NameAndPasswordTheLockRefuses_SignsNobodyIn()
+        {
+            AppStart.Init(null);
+            var answered = new System.Collections.Generic.List<Form>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    // The lock's refusal (a message box 提示) is closed; the first sign-in dialog
+                    // gets a name and password, the next one is cancelled.
+                    if (form.Text == "提示")
+                        form.Close();
+                    else if (form.Text == "登录" && !answered.Contains(form))
+                    {
+                        answered.Add(form);
+                        form.Controls.OfType<TextBox>().First().Text = "用户";
+                        form.Controls.OfType<TextBox>().Last().Text = "口令";
+                        form.DialogResult = answered.Count == 1 ? DialogResult.OK : DialogResult.Cancel;
+                    }
+                }
+            };
+            timer.Start();
+            ActionUtils.CreateActionByAssembly<IAppAction>("用户.登录", 0).PerformAction(Global.AppWorkspace);
+            timer.Dispose();
+            Assert.Equal(2, answered.Count);
+            Assert.Null(Session.dataProvider.Properties[SessionData.用户名]);
         }
 
         [Fact]
