@@ -14,12 +14,13 @@ namespace RaldaZa.Tests
     {
         /// <summary>
         /// A workspace of the program holding a project of one single project (单项) with two unit
-        /// projects (单位1, 单位2), the first with two sub-item works (分项1, 分项2).
+        /// projects (单位1, 单位2), the first with two sub-item works (分项1, 分项2); with a path, the
+        /// project's file is there.
         /// </summary>
-        private static DocumentWorkspace NewWorkspace()
+        private static DocumentWorkspace NewWorkspace(string path = null)
         {
             AppStart.Init(null);
-            var document = new Document();
+            var document = path == null ? new Document() : new Document(path);
             GcCatalog dxgc = document.Add();
             dxgc.Name = "单项";
             GcCatalog first = dxgc.Add();
@@ -123,6 +124,32 @@ namespace RaldaZa.Tests
             Run("目录.粘贴", workspace);
             Assert.Equal(new[] { "分项2" }, Find(workspace, "单位2").Catalogs.Select(c => c.Name));
             Assert.Same(workspace.Document, workspace.ActiveCatalog.Document);
+        }
+
+        [Fact]
+        public void CopyPasteAndDelete_OnAProjectSavedAndOpenedAgain_WorkOnItsCatalogs()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-catalogs-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            var built = NewWorkspace(path);
+            built.Document.GcInfo = new GcInfo { PrName = "目录工程" };
+            var provider = (DataProvider)Global.AppWorkspace.DataProvider;
+            try
+            {
+                provider.CheckAndSaveDocument(built.Document);
+                var workspace = new DocumentWorkspace { Document = DocumentUtils.Load(path) };
+                workspace.ActiveCatalog = Find(workspace, "单位2");
+                Run("目录.复制", workspace);
+                workspace.ActiveCatalog = Find(workspace, "单项");
+                Run("目录.粘贴", workspace);
+                Assert.Equal(new[] { "单位1", "单位2", "单位2" }, Find(workspace, "单项").Catalogs.Select(c => c.Name));
+                workspace.ActiveCatalog = Find(workspace, "分项2");
+                Run("目录.删除", workspace);
+                Assert.Equal(new[] { "分项1" }, Find(workspace, "单位1").Catalogs.Select(c => c.Name));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
 
         [Fact]
