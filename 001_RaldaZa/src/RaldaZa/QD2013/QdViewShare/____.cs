@@ -15,5 +15,13 @@ namespace RaldaZa.QD2013.QdViewShare
 		/// </summary>
 		private readonly bool _autoConcreteDjSet;
 		private readonly int _catalogId;
+
+		/// <summary>
+		/// Like the other conversion commands, it hands the command to BaseAction.
+		/// </summary>
+		public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+		{
+			return BaseAction(workspace);
+		}
 	}
 }

@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.WorkSpace.输入设置;
 
 namespace RaldaZa.QD2013.WorkSpace.Actions
 {

@@ -8,7 +8,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         public override void PerformAction(IAppWorkspace appWorkspace)
         {
             // The dialog is modal, and the call returns only after it is closed.
-            new AboutProject().ShowDialog();
+            new RaldaZa.QD2013.WorkSpace.Forms.AboutForm().ShowDialog();
         }
     }
 }

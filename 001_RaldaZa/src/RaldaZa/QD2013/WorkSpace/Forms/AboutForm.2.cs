@@ -1,11 +1,6 @@
 using System.Windows.Forms;
-using RaldaZa.QD2013.Common.Common;
-using RaldaZa.QD2013.Common;
 using DevExpress.XtraEditors;
-using RaldaZa.QD2013.Common.Enum;
 using RaldaZa.QD2013.WorkSpace.AppAction;
-using  RaldaZa.QD2013.Common.Utility;
-using RaldaZa.QD2013.Cx.ServiceFactory;
 using Newtonsoft.Json;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
@@ -17,7 +12,6 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 		/// </summary>
 		string splxml = "";
 
-        private System.ComponentModel.IContainer components;
         private Button button1;
         private PictureBox pictureBox1;
 

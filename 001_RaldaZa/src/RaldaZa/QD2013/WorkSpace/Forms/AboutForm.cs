@@ -83,5 +83,14 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 
 		}
 		#endregion
+
+		/// <summary>
+		/// Writes the details, when there are any, over the background picture.
+		/// </summary>
+		private void pictureBoxBack_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		{
+			if (!string.IsNullOrEmpty(_details))
+				e.Graphics.DrawString(_details, this.Font, System.Drawing.Brushes.Black, 20, 20);
+		}
 	}
 }

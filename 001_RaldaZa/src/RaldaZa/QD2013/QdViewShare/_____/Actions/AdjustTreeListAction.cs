@@ -15,6 +15,15 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
             this.PageName = pageName;
         }
 
+        /// <summary>
+        /// Made by the command factory, which passes no arguments: the tree is then the one of the
+        /// active document workspace's active view, and the page is that view's name.
+        /// </summary>
+        protected AdjustTreeListAction()
+            : this(Global.AppWorkspace?.ActiveDocumentWorkspace?.ActiveExpansionView.AsTreeListView()?.TreeList,
+                   Global.AppWorkspace?.ActiveDocumentWorkspace?.ActiveExpansionView?.GetName()) {
+        }
+
         protected string PageName;
 
         protected cxTreeListPlus ActivityTreeList {
