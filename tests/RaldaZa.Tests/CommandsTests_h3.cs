@@ -3,6 +3,7 @@ using RaldaZa.QD2013.HistoryMementos;
 using RaldaZa.QD2013.HsUI.Actions;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审;
+using RaldaZa.QD2013.WorkSpace;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -60,6 +61,16 @@ namespace RaldaZa.Tests
             action.GetType().GetMethod("FocusBySelectNode").Invoke(action, new object[] { new FyItemCompareResult() });
 
             Assert.Same(active, workspace.ActiveCatalog);
+        }
+
+        [Fact]
+        public void CatalogSetProperties_IsACatalogViewActionThatLeavesNoUndoEntry()
+        {
+            DocumentWorkspace workspace = NewWorkspace();
+            IWorkspaceAction action = new WorkspaceActionFactory().NewAction("目录.设置属性", 0);
+
+            Assert.IsAssignableFrom<GcCatalogViewAction>(action);
+            Assert.Null(((DocumentWorkspaceAction)action).PerformAction(workspace));
         }
     }
 }
