@@ -71,6 +71,11 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         private void btnLoadGcCatalog_Click(object sender, EventArgs e)
         {
         }
+
+        /// <summary>
+        /// Whether the dialog is opened to pick catalogs (true) or to adjust the structure (false).
+        /// </summary>
+        public bool IsSelectMode { get; set; }
     }
 
 }

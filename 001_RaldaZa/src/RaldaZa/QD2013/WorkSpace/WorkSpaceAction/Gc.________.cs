@@ -14,7 +14,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
     {
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
-            using (var frm=new 目录结构调整())
+            using (var frm=new CatalogStructAdjuctFrm())
             {
                 // Opened modally outside select mode and disposed on close; returning null keeps
                 // the action out of undo history.
