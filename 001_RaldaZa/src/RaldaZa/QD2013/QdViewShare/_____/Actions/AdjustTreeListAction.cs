@@ -20,8 +20,8 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
         /// active document workspace's active view, and the page is that view's name.
         /// </summary>
         protected AdjustTreeListAction()
-            : this(Global.AppWorkspace?.ActiveDocumentWorkspace?.ActiveExpansionView.AsTreeListView()?.TreeList,
-                   Global.AppWorkspace?.ActiveDocumentWorkspace?.ActiveExpansionView?.GetName()) {
+            : this(Global.AppWorkspace?.GetActiveDocumentWorkspace()?.ActiveExpansionView.AsTreeListView()?.TreeList,
+                   Global.AppWorkspace?.GetActiveDocumentWorkspace()?.ActiveExpansionView?.GetName()) {
         }
 
         protected string PageName;
