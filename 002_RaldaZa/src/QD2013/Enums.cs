@@ -24,7 +24,13 @@ namespace RaldaZa.QD2013
   {
     None,
     Changed,
-    ChangedOther
+    ChangedOther,
+
+    /// <summary>
+    /// A state flag (Element.ExistStateFlag): a change of this element that the other elements
+    /// of its view take up (DataSetExtension.SetChangedForMe).
+    /// </summary>
+    ChangedForMe = 4
   }
 
 }

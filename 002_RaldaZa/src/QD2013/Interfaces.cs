@@ -569,6 +569,31 @@ namespace RaldaZa.QD2013
       /// </summary>
       bool PerformAction(string goupName);
 
+      /// <summary>
+      /// The document the runner works on (null when none is open).
+      /// </summary>
+      Document Document { get; }
+
+      /// <summary>
+      /// Expanded (true) or collapsed (false) state of the runner's tree nodes, by element ident.
+      /// </summary>
+      Dictionary<long, bool> UIBookmark { get; }
+
+      /// <summary>
+      /// The elements the runner's view works on: the active catalog and all under it (null when none).
+      /// </summary>
+      RationSuit RationSuit { get; }
+
+      /// <summary>
+      /// Whether the document was modified.
+      /// </summary>
+      bool IsModified { get; set; }
+
+      /// <summary>
+      /// Decimal places of quantities shown by the runner's views.
+      /// </summary>
+      int DotQty { get; }
+
     }
 
     public interface IViewExpansion : Framework.Common.IExpansion

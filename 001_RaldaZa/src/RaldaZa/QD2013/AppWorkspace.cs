@@ -2339,5 +2339,10 @@ namespace RaldaZa.QD2013
             public int cbData;
             public IntPtr lpData;
         }
+
+        /// <summary>
+        /// 工作区当前的操作模式；视图扩展在创建时记下它
+        /// </summary>
+        public static WorkspaceOperationMode OperationMode { get; set; }
     }
 }

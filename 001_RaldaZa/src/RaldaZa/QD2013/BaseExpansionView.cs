@@ -863,6 +863,51 @@ namespace RaldaZa.QD2013
             }
             return true;
         }
+
+        private readonly System.Collections.Generic.Dictionary<long, bool> _uiBookmark = new System.Collections.Generic.Dictionary<long, bool>();
+
+        /// <summary>
+        /// 视图工作区的文件（没有工作区时为空）
+        /// </summary>
+        [XmlIgnore]
+        public RaldaZa.QD2013.Model.Document Document
+        {
+            get { return Workspace == null ? null : Workspace.Document; }
+        }
+
+        /// <summary>
+        /// 视图中树节点的展开（真）或折叠（假）状态，按元素标识
+        /// </summary>
+        [XmlIgnore]
+        public System.Collections.Generic.Dictionary<long, bool> UIBookmark
+        {
+            get { return _uiBookmark; }
+        }
+
+        /// <summary>
+        /// 视图所操作的元素：工作区的当前分部和它下面的元素（没有当前分部时为空）
+        /// </summary>
+        [XmlIgnore]
+        public RaldaZa.QD2013.Model.RationSuit RationSuit
+        {
+            get { return Workspace == null || Workspace.ActiveCatalog == null ? null : new RaldaZa.QD2013.Model.RationSuit(Workspace.ActiveCatalog); }
+        }
+
+        /// <summary>
+        /// 视图工作区的文件是否已修改（没有文件时为假，设置不起作用）
+        /// </summary>
+        [XmlIgnore]
+        public bool IsModified
+        {
+            get { return Document != null && Document.IsModified; }
+            set { if (Document != null) Document.IsModified = value; }
+        }
+
+        /// <summary>
+        /// 视图显示工程量的小数位数
+        /// </summary>
+        [XmlIgnore]
+        public int DotQty { get; set; } = 3;
         #endregion
 
     }

@@ -1445,6 +1445,35 @@ namespace RaldaZa.QD2013
             Invalidate();
         }
 
+
+        private readonly System.Collections.Generic.Dictionary<long, bool> _uiBookmark = new System.Collections.Generic.Dictionary<long, bool>();
+
+        /// <summary>
+        /// 工作区中树节点的展开（真）或折叠（假）状态，按元素标识
+        /// </summary>
+        public System.Collections.Generic.Dictionary<long, bool> UIBookmark {
+            get { return _uiBookmark; }
+        }
+
+        /// <summary>
+        /// 工作区所操作的元素：当前分部和它下面的元素（没有当前分部时为空）
+        /// </summary>
+        public RaldaZa.QD2013.Model.RationSuit RationSuit {
+            get { return ActiveCatalog == null ? null : new RaldaZa.QD2013.Model.RationSuit(ActiveCatalog); }
+        }
+
+        /// <summary>
+        /// 工作区的文件是否已修改（没有文件时为假，设置不起作用）
+        /// </summary>
+        public bool IsModified {
+            get { return Document != null && Document.IsModified; }
+            set { if (Document != null) Document.IsModified = value; }
+        }
+
+        /// <summary>
+        /// 工作区显示工程量的小数位数
+        /// </summary>
+        public int DotQty { get; set; } = 3;
         RaldaZa.QD2013.PrjCalc.IProjectCalctorHelper _calctor;
     }
 }

@@ -7,6 +7,7 @@ using Newtonsoft.Json.Linq;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013
 {
@@ -536,7 +537,7 @@ namespace RaldaZa.QD2013
         /// <param name="element">相应的Element</param>
         /// <param name="fieldname">字段</param>
         /// <returns>节点的值</returns>
-        private object GetNodeValueBase(Element element, string fieldname)
+        protected object GetNodeValueBase(Element element, string fieldname)
         {
             // Formula rows expose only the getSheetName field, as GsFormula. Every other field is
             // null here, so the caller substitutes the default.

@@ -8,7 +8,7 @@ namespace RaldaZa.QD2013
     /// <summary>
     /// elementList的显示树绑定帮助类
     /// </summary>
-    public class ElementListBandHelper<TView> : ElementListBandHelper where TView : IRuner
+    public class ElementListBandHelper<TView> : ElementListBandHelper where TView : BaseExpansionView
     {
         /// <summary>
         /// 运行实例
@@ -25,6 +25,14 @@ namespace RaldaZa.QD2013
             {
                 _view = value;
             }
+        }
+
+        /// <summary>
+        /// 同 <see cref="View"/>（绑定的窗体）
+        /// </summary>
+        public TView BindingFormsGeneric
+        {
+            get { return this.View; }
         }
 
         /// <summary>
@@ -66,8 +74,8 @@ namespace RaldaZa.QD2013
         public void RefreshWorkspaceActiveView(bool isOnlyRepaint = false)
         {
             // Delegates to the view's workspace; true asks only for a repaint of the active
-            // content.
-            this.View.Workspace.RefreshActiveContent(isOnlyRepaint);
+            // view.
+            this.View.Workspace.RefreshActiveExpansionView(isOnlyRepaint);
         }
 
         /// <summary>

@@ -18,5 +18,10 @@ namespace RaldaZa.QD2013
 		}
 
 		public abstract Control GenerateControl();
+
+		/// <summary>
+		/// 创建本扩展时工作区的操作模式（AppWorkspace.OperationMode）
+		/// </summary>
+		public WorkspaceOperationMode CurrentOperationMode { get; protected set; }
 	}
 }

@@ -51,6 +51,14 @@ namespace RaldaZa.UIControl
         }
 
         /// <summary>
+        /// 当前节点绑定的元素（<see cref="DataItem"/> 不是元素时为空）
+        /// </summary>
+        public RaldaZa.QD2013.Model.Element Element
+        {
+            get { return this.DataItem as RaldaZa.QD2013.Model.Element; }
+        }
+
+        /// <summary>
         /// 获取当前节点 <see cref="Node"/> 绑定的 数据行 指定类型
         /// </summary>
         /// <typeparam name="TDest">数据行 的类型 必须是 <see cref="System.Data.DataRow"/> 的派生类型</typeparam>
@@ -114,6 +122,11 @@ namespace RaldaZa.UIControl
         /// 同 <see cref="Value"/>
         /// </summary>
         public object Val { get { return Value; } set { Value = value; } }
+
+        /// <summary>
+        /// 树表自己为该单元格取得的值（处理本事件之前的 <see cref="Value"/>）
+        /// </summary>
+        public object DefaultValue { get; set; }
     }
 
     /// <summary>
@@ -158,6 +171,11 @@ namespace RaldaZa.UIControl
         /// 设置值的键（列的字段名）
         /// </summary>
         public string Key { get { return FieldName; } }
+
+        /// <summary>
+        /// 同 <see cref="Value"/>（用户输入的新值）
+        /// </summary>
+        public object NewValue { get { return Value; } set { Value = value; } }
 
         /// <summary>
         /// 将值写入节点的该列单元格

@@ -367,7 +367,7 @@ namespace RaldaZa.UIControl
                 value = GetBusObjValue(e.Node.Tag, e.Column.FieldName);
             if (GetNodeValue != null)
             {
-                var args = new GetNodeValueEventArgs(e.Node, e.Column) { Value = value };
+                var args = new GetNodeValueEventArgs(e.Node, e.Column) { Value = value, DefaultValue = value };
                 CurrentTempleteRow = e.Node;
                 GetNodeValue(this, args);
                 value = args.Value;
@@ -1008,6 +1008,42 @@ namespace RaldaZa.UIControl
         public void SetTreeListTag(object tag)
         {
             CxTreeListTag = tag;
+        }
+
+        /// <summary>
+        /// 对每个节点（按树的顺序）执行 action
+        /// </summary>
+        public void NodesIteratorCspsCxjc(Action<TreeListNode> action)
+        {
+            AllNodes().ForEach(action);
+        }
+
+        /// <summary>
+        /// 查找 IDENT 值等于 ident 的节点，没有时为空
+        /// </summary>
+        public TreeListNode FindNodeByIdent(long ident)
+        {
+            return FindNode(node => Equals(node.GetValue("IDENT"), ident));
+        }
+
+        /// <summary>
+        /// 更新选定内容：select 为真时选定焦点节点，否则清空选定
+        /// </summary>
+        public void SetSelectNodes(bool select)
+        {
+            Selection.Clear();
+            if (select && FocusedNode != null)
+                Selection.Add(FocusedNode);
+        }
+
+        /// <summary>
+        /// 定位到 IDENT 为 lastIdent 的节点（书签）；找不到时焦点不动
+        /// </summary>
+        public void UpdateBookmarks(long lastIdent)
+        {
+            TreeListNode node = lastIdent > 0L ? FindNodeByIdent(lastIdent) : null;
+            if (node != null)
+                FocusedNode = node;
         }
         #endregion
     }

@@ -1086,5 +1086,29 @@ namespace RaldaZa.QD2013.Model
         public string 编制类别 { get; set; }
         public string 编号 { get; set; }
         public bool Editable { get; set; }
+
+        /// <summary>
+        /// 按标识查找本文件中的元素
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public DocumentDataSet DataSet {
+            get { return new DocumentDataSet(this); }
+        }
+
+        /// <summary>
+        /// 代码的说明文字
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public SystemUseWithin SystemUseWithin {
+            get { return new SystemUseWithin(); }
+        }
+
+        /// <summary>
+        /// 工程表头值 name（NotWherearesetHelper.GetHeadDictionary），没有时为空
+        /// </summary>
+        public object GetHeadValue(string name) {
+            object value;
+            return RaldaZa.QD2013.NotWherearesetHelper.GetHeadDictionary(this.GcInfo).TryGetValue(name, out value) ? value : null;
+        }
     }
 }

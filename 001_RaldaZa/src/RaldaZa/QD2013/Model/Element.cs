@@ -1114,6 +1114,110 @@ namespace RaldaZa.QD2013.Model {
         public void ResetCalcState(ResetCalcStateOption option) {
             this.InternalSetCalcState(false);
         }
+
+        // Values the element list views (ElementListBandHelper) show and edit; each keeps the value last set;
+        // not stored with the file (derived elements hold some of these names for their own stored values).
+        [XmlIgnore] public string GsFormula { get; set; }
+        [XmlIgnore] public string TypeInfo { get; set; }
+        [XmlIgnore] public int SortIndex { get; set; }
+        [XmlIgnore] public VersionNumber Version { get; set; }
+        [XmlIgnore] public string Formula { get; set; }
+        [XmlIgnore] public string Rations { get; set; }
+        [XmlIgnore] public string ShowFormula { get; set; }
+        [XmlIgnore] public string Comid { get; set; }
+        [XmlIgnore] public string Ad { get; set; }
+        [XmlIgnore] public string FormulaPaperId { get; set; }
+        [XmlIgnore] public string AllAreEos { get; set; }
+        [XmlIgnore] public DivFactorEnum DivFactor { get; set; }
+        [XmlIgnore] public string Remark { get; set; }
+
+        /// <summary>
+        /// 元素的修改状态标志（ExistStateFlag 查看）
+        /// </summary>
+        [XmlIgnore]
+        public ElementChangeState ChangeState { get; set; }
+
+        /// <summary>
+        /// 元素的修改状态中是否有标志 flag（None 从不算有）
+        /// </summary>
+        public bool ExistStateFlag(ElementChangeState flag) {
+            return flag != ElementChangeState.None && (this.ChangeState & flag) == flag;
+        }
+
+        /// <summary>
+        /// 宿主工程的信息（IDENT、GCXMNAME、XMNAME …，见 NodeValueChangeExtandEventArgs.ConfigJssAndBl）
+        /// </summary>
+        [XmlIgnore]
+        public Dictionary<string, string> HostFromArr { get; } = new Dictionary<string, string>();
+
+        /// <summary>
+        /// 是否是计算项目的标识元素：宿主信息中记有 IDENT
+        /// </summary>
+        public bool IsJsxmIdent() {
+            return this.HostFromArr.ContainsKey("IDENT");
+        }
+
+        /// <summary>
+        /// 工程量（GetSl）
+        /// </summary>
+        [XmlIgnore]
+        public double Qty {
+            get { return this.GetSl(); }
+        }
+
+        /// <summary>
+        /// 金额（GetJe）
+        /// </summary>
+        [XmlIgnore]
+        public double Money {
+            get { return this.GetJe(); }
+        }
+
+        /// <summary>
+        /// 不展开下级的元素的金额：下级元素金额之和
+        /// </summary>
+        [XmlIgnore]
+        public double ZeroLeafMoney {
+            get { return this.OfClass<Element>(false).Where(e => e.Parent == this).Sum(e => e.GetJe()); }
+        }
+
+        /// <summary>
+        /// 最上层的祖先元素（没有上级时为自己）
+        /// </summary>
+        [XmlIgnore]
+        public Element Root {
+            get {
+                Element root = this;
+                while(root.Parent != null) {
+                    root = root.Parent;
+                }
+                return root;
+            }
+        }
+
+        /// <summary>
+        /// 以 remark 为本元素求出备注并记下
+        /// </summary>
+        public void SetRemark(Func<Element, string> remark) {
+            this.Remark = remark(this);
+        }
+
+        /// <summary>
+        /// 本元素所在的项目（本元素是项目时为自己，否则最近的上级项目）
+        /// </summary>
+        public XmItem GetXmItem(Document document) {
+            return this as XmItem ?? this.ReversalParent<XmItem>(false);
+        }
+
+        /// <summary>
+        /// 名为 name 的值（GetValue），没有时为空
+        /// </summary>
+        public object this[string name] {
+            get {
+                object value = null;
+                return this.GetValue(name, ref value) ? value : null;
+            }
+        }
     }
 
     [Serializable]

@@ -2500,5 +2500,27 @@ namespace RaldaZa.QD2013.Model
         {
             get { return ReversalRation(); }
         }
+
+        /// <summary>
+        /// 本分部专有的取值、设值（没有时为空，元素按基本规则取值、设值）
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public ICatalogCxJsInfo CxJsInfo { get; set; }
+
+        /// <summary>
+        /// 本分部专有的取值、设值（<see cref="CxJsInfo"/>）
+        /// </summary>
+        public ICatalogCxJsInfo GetCxJsInfo()
+        {
+            return this.CxJsInfo;
+        }
+
+        /// <summary>
+        /// 工程项目结点在视图中显示的值：分部的名称
+        /// </summary>
+        public object GetCatalogValue(Document document, RationSuit rationSuit)
+        {
+            return this.Name;
+        }
     }
 }

@@ -49,6 +49,10 @@ namespace RaldaZa.QD2013.Model
         /// <summary>Free parameters of the project (a JSON object after reading).</summary>
         public object Params { get; set; }
 
+        /// <summary>工程的数据版本（不随文件保存）</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public VersionNumber Version { get; set; }
+
         /// <summary>Whether the last check of the project found an error (CheckKind.Kind_Error).</summary>
         public bool IsHaveErrInfo
         {

@@ -31,6 +31,16 @@ namespace RaldaZa.QD2013.Model
         /// The element object itself, which an undone step focuses.
         /// </summary>
         object Element { get; }
+
+        /// <summary>
+        /// The element's ident.
+        /// </summary>
+        long Ident { get; }
+
+        /// <summary>
+        /// The element's calculation formula as entered.
+        /// </summary>
+        string CompFormula { get; set; }
     }
 
     public interface IElementEnumerable : System.Collections.IEnumerable

@@ -3356,6 +3356,22 @@ namespace RaldaZa.QD2013.Model
         /// 造价系数 of the item (GcCatalog.FixedZjfs_Yj20180502 compares it with its catalog's).
         /// </summary>
         public double ZXBS { get; set; }
+
+        /// <summary>名称（同 MC）</summary>
+        [XmlIgnore]
+        public string Desc { get { return this.MC; } }
+
+        /// <summary>单位（同 DW）</summary>
+        [XmlIgnore]
+        public string UnitName { get { return this.DW; } }
+
+        /// <summary>单位类别（同 DWLB）</summary>
+        [XmlIgnore]
+        public string Unitid { get { return this.DWLB; } }
+
+        /// <summary>项目类别（同 LB）</summary>
+        [XmlIgnore]
+        public string TypeNew { get { return this.LB; } }
     }
 
 
