@@ -1009,6 +1009,32 @@ namespace RaldaZa.UIControl
         {
             CxTreeListTag = tag;
         }
+
+        /// <summary>
+        /// 树表的视图，即树表本身（排序、根值、过滤、列）
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public cxTreeList View
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// 清除所有列的排序
+        /// </summary>
+        public void ClearSort()
+        {
+            foreach (TreeListColumn column in Columns)
+                column.SortOrder = System.Windows.Forms.SortOrder.None;
+        }
+
+        /// <summary>
+        /// 视图的过滤条件文本，空表示不过滤
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public string FilterString { get; set; }
         #endregion
     }
 }

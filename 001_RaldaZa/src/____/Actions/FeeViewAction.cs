@@ -18,5 +18,38 @@ namespace 费用编辑.Actions
                 return this.View;
             }
         }
+
+        /// <summary>
+        /// The fee view the action works on, under the name the fee commands use.
+        /// </summary>
+        public T Doc
+        {
+            get
+            {
+                return this.View;
+            }
+        }
+
+        /// <summary>
+        /// The fee view the command runs on: its view, else the workspace's active expansion view
+        /// when that is a fee view (it then becomes the action's view); null when neither is.
+        /// </summary>
+        protected T GetFirstDocumentAsT(IDocumentWorkspace workspace)
+        {
+            if (this.View == null && workspace != null && workspace.ActiveExpansionView is T)
+                this.View = (T)workspace.ActiveExpansionView;
+            return this.View;
+        }
+
+        /// <summary>
+        /// The name the command's history entry carries: the command name.
+        /// </summary>
+        protected string ExecuteCmd
+        {
+            get
+            {
+                return this.CmdName;
+            }
+        }
     }
 }

@@ -130,7 +130,31 @@ namespace 费用编辑.Forms
             TreeListNodes nodes = this.OperatingTreeList.TreeView.Nodes;
             // The text after '#' is compared with the Bl column, so "#12" finds the node whose Bl
             // is "12".
-            return nodes.FirstNode.SearchNode((TreeListNode node) => (node.GetValue(OperatingTreeList.GetColumnByName("Bl")) != null && (node.GetValue(OperatingTreeList.GetColumnByName("Bl")).ToString() == bl.Substring(1))), false);
+            return OperatingTreeList.AllNodes().FirstOrDefault((TreeListNode node) => (node.GetValue(OperatingTreeList.Columns.ColumnByName("Bl")) != null && (node.GetValue(OperatingTreeList.Columns.ColumnByName("Bl")).ToString() == bl.Substring(1))));
+        }
+
+        /// <summary>
+        /// The tree list with the fee table's items; a new pair on each read.
+        /// </summary>
+        public FeeTreeListRoot cxTreeListRoot
+        {
+            get { return new FeeTreeListRoot(OperatingTreeList, FyTable); }
+        }
+
+        /// <summary>
+        /// The focused node; null when there is no tree list or no focused node.
+        /// </summary>
+        public TreeListNode CurrentNode
+        {
+            get { return OperatingTreeList == null ? null : OperatingTreeList.FocusedNode; }
+        }
+
+        /// <summary>
+        /// The fee item the focused node carries; null when the node carries none.
+        /// </summary>
+        public FyItem GetCurFyItem()
+        {
+            return CurrentNode == null ? null : CurrentNode.Tag as FyItem;
         }
       
     }

@@ -1152,5 +1152,35 @@ namespace RaldaZa.QD2013.Model
         {
             return GenerateMemento(MementoKind.ChangedPropValue);
         }
-    }
+    
+        /// <summary>
+        /// A new fee item inserted just before this one in the list that holds it, with the same
+        /// parent; null when this item is in no list.
+        /// </summary>
+        public FyItem Insert()
+        {
+            var list = this.OwnerAsList() as FyList;
+            if (list == null) return null;
+            var item = new FyItem();
+            item.Parent = this.Parent;
+            list.Insert(list.IndexOf(this), item);
+            item.SetOwner(list);
+            return item;
+        }
+
+        /// <summary>
+        /// Gives this item copies of the source item's fee composition (its child items), after
+        /// the children it already has.
+        /// </summary>
+        public void CloneFyList(FyItem source)
+        {
+            if (source == null || source == this) return;
+            foreach (FyItem child in new List<FyItem>(source.FyItems))
+            {
+                var copy = (FyItem)child.DeepClone();
+                copy.Parent = this;
+                FyItems.Add(copy);
+            }
+        }
+}
 }

@@ -384,5 +384,36 @@ namespace RaldaZa.QD2013.Model
             }
             this.ForEach(item => item.RefreshZjcsOrder());
         }
-    }
+    
+        /// <summary>
+        /// A new fee item appended to this list; its parent is the element that owns the list.
+        /// </summary>
+        public FyItem Insert()
+        {
+            var item = new FyItem();
+            item.Parent = this.GetOwner() as Element;
+            base.Add(item);
+            return item;
+        }
+
+        /// <summary>
+        /// A new fee item appended under the given item, as its last child.
+        /// </summary>
+        public FyItem Insert(FyItem parent)
+        {
+            return parent.FyItems.Insert();
+        }
+
+        /// <summary>
+        /// Removes the fee item the node carries from the list that holds it (this list or the
+        /// children of an item below it); a node without a fee item changes nothing.
+        /// </summary>
+        public void Delete(DevExpress.XtraTreeList.Nodes.TreeListNode node)
+        {
+            var item = node == null ? null : node.Tag as FyItem;
+            if (item == null) return;
+            var list = item.OwnerAsList() as FyList ?? this;
+            list.Remove(item);
+        }
+}
 }

@@ -697,6 +697,15 @@ namespace RaldaZa.QD2013.Model
             GetType().GetProperty(name).SetValue(this, value, null);
             return memento;
         }
+
+        /// <summary>
+        /// The table's top-level fee items, under the name the fee commands use.
+        /// </summary>
+        [XmlIgnore]
+        public FyList FyCollection
+        {
+            get { return FyItems; }
+        }
     }
 
     /// <summary>

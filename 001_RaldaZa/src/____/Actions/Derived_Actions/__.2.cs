@@ -5,7 +5,6 @@ using RaldaZa.QD2013.Model;
 using 费用编辑.Forms;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.费用编辑.Actions.TreeListOperation;
 
 
 
@@ -35,7 +34,7 @@ namespace 费用编辑.Actions.Derived_Actions
                 var fyItem = (FyItem)curFyItem.Insert();
                 fyItem.SubmitScope = "1";
                 AddActionExtand(fyItem, list);
-                return new CommandMemento(ExecuteCmd,list);
+                return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup(ExecuteCmd,list);
             });
         }
         /// <summary>

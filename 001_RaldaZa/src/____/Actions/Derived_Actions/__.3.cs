@@ -1,13 +1,11 @@
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.费用编辑.Actions.Derived_Actions;
 using 费用编辑.Forms;
 using RaldaZa.UIControl;
 using DevExpress.Utils;
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.QD2013.TreeListOperation;
 
 namespace 费用编辑.Actions.Derived_Actions
 {
@@ -15,7 +13,7 @@ namespace 费用编辑.Actions.Derived_Actions
     /// Same flow as 造价汇总_增加, run inside ExecAdd. CJLX and SortId are not set on ordinary items.
     /// </summary>
     [Cmd("费用编辑.增加")]
-    public class 增加 : FeeViewAction<IBaseFeeFormExpansion>
+    public partial class 增加 : FeeViewAction<IBaseFeeFormExpansion>
     {
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
@@ -92,21 +90,5 @@ namespace 费用编辑.Actions.Derived_Actions
                 return null;
             });
         }
-
-        /// <summary>
-        /// Needs the current FyList and, for an FyTable, its 经审减金额 list before setting Csbl, Jsjg
-        /// and JSSSBFB.
-        /// </summary>
-        void AddActionExtand(FyItem curFyItem, System.Collections.Generic.List<IMemento> mtlist)
-        {
-            var fyList = curFyItem.GetCurFyList();
-            if (fyList == null) return;
-            var jsy = (curFyItem as FyTable)?.FindObject<FyList>(fyItem => fyItem.Type == "经审减金额");
-            if (jsy == null) return;
-            jsy.Csbl = "1";
-            jsy.Jsjg = "0";
-            fyList.Semv("JSSSBFB", jsy.Id);
-        }
-
     }
 }

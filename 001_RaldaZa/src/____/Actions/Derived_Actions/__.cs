@@ -7,8 +7,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.TreeListOperation;
-using RaldaZa.QD2013.费用编辑.Actions.TreeListOperation;
 
 namespace 费用编辑.Actions.Derived_Actions
 {
@@ -37,7 +35,7 @@ namespace 费用编辑.Actions.Derived_Actions
 
                 tl.Delete(tln);
                 // No child mementos are collected, so the list passed on is empty.
-                return new CommandMemento(ExecuteCmd, list);
+                return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup(ExecuteCmd, list);
             });
         }
     }

@@ -1,6 +1,5 @@
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.费用编辑.Actions.Derived_Actions;
 using 费用编辑.Forms;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Nodes;
@@ -14,7 +13,7 @@ namespace 费用编辑.Actions.Derived_Actions
     /// any other.
     /// </summary>
     [Cmd("造价汇总_增加")]
-    public class 造价汇总_增加 : FeeViewAction<IBaseFeeFormExpansion>
+    public partial class 造价汇总_增加 : FeeViewAction<IBaseFeeFormExpansion>
     {
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
@@ -87,22 +86,5 @@ namespace 费用编辑.Actions.Derived_Actions
 
             return null;
         }
-
-        /// <summary>
-        /// Same rule as in the insert command. Needs the current FyList and, for an FyTable, its
-        /// 经审减金额 list; otherwise it returns unchanged.
-        /// </summary>
-        void AddActionExtand(FyItem curFyItem, System.Collections.Generic.List<IMemento> mtlist)
-        {
-            var fyList = curFyItem.GetCurFyList();
-            if (fyList == null) return;
-
-            var jsy = (curFyItem as FyTable)?.FindObject<FyList>(fyItem => fyItem.Type == "经审减金额");
-            if (jsy == null) return;
-            jsy.Csbl = "1";
-            jsy.Jsjg = "0";
-            fyList.Semv("JSSSBFB", jsy.Id);
-        }
-
     }
 }

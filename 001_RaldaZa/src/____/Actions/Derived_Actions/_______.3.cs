@@ -1,6 +1,5 @@
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.费用编辑.Actions.Derived_Actions;
 using 费用编辑.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using System;
@@ -13,7 +12,7 @@ namespace 费用编辑.Actions.Derived_Actions
     /// nodes.
     /// </summary>
     [Cmd("费用编辑.造价汇总_插入")]
-    public class 造价汇总_插入 : FeeViewAction<IBaseFeeFormExpansion>
+    public partial class 造价汇总_插入 : FeeViewAction<IBaseFeeFormExpansion>
     {
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
@@ -75,21 +74,5 @@ namespace 费用编辑.Actions.Derived_Actions
             }
             return null;
         }
-
-        /// <summary>
-        /// Same rule as in the insert command: both the current FyList and the 经审减金额 list must
-        /// exist before any field changes.
-        /// </summary>
-        void AddActionExtand(FyItem curFyItem, System.Collections.Generic.List<IMemento> mtlist)
-        { 
-            var fyList = curFyItem.GetCurFyList();
-            if (fyList == null) return;
-            var jsy = (curFyItem as FyTable)?.FindObject<FyList>(fyItem => fyItem.Type == "经审减金额");
-            if (jsy == null) return;
-            jsy.Csbl = "1";
-            jsy.Jsjg = "0";
-            fyList.Semv("JSSSBFB", jsy.Id);
-        }
-
     }
 }

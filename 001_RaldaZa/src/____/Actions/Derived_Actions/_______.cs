@@ -1,6 +1,5 @@
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.费用编辑.Actions.Derived_Actions;
 using 费用编辑.Forms;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Nodes;

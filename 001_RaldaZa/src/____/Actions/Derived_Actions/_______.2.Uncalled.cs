@@ -1,0 +1,29 @@
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using 费用编辑.Forms;
+using RaldaZa.UIControl;
+using DevExpress.XtraTreeList.Nodes;
+using System; 
+using System.Windows.Forms;
+
+namespace 费用编辑.Actions.Derived_Actions
+{
+    public partial class 造价汇总_增加
+    {
+        /// <summary>
+        /// Same rule as in the insert command. Needs the current FyList and, for an FyTable, its
+        /// 经审减金额 list; otherwise it returns unchanged.
+        /// </summary>
+        void AddActionExtand(FyItem curFyItem, System.Collections.Generic.List<IMemento> mtlist)
+        {
+            var fyList = curFyItem.GetCurFyList();
+            if (fyList == null) return;
+
+            var jsy = (curFyItem as FyTable)?.FindObject<FyList>(fyItem => fyItem.Type == "经审减金额");
+            if (jsy == null) return;
+            jsy.Csbl = "1";
+            jsy.Jsjg = "0";
+            fyList.Semv("JSSSBFB", jsy.Id);
+        }
+    }
+}

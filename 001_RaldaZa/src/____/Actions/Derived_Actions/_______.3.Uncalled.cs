@@ -1,0 +1,27 @@
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using 费用编辑.Forms;
+using DevExpress.XtraTreeList.Nodes;
+using System;
+using System.Windows.Forms;
+
+namespace 费用编辑.Actions.Derived_Actions
+{
+    public partial class 造价汇总_插入
+    {
+        /// <summary>
+        /// Same rule as in the insert command: both the current FyList and the 经审减金额 list must
+        /// exist before any field changes.
+        /// </summary>
+        void AddActionExtand(FyItem curFyItem, System.Collections.Generic.List<IMemento> mtlist)
+        { 
+            var fyList = curFyItem.GetCurFyList();
+            if (fyList == null) return;
+            var jsy = (curFyItem as FyTable)?.FindObject<FyList>(fyItem => fyItem.Type == "经审减金额");
+            if (jsy == null) return;
+            jsy.Csbl = "1";
+            jsy.Jsjg = "0";
+            fyList.Semv("JSSSBFB", jsy.Id);
+        }
+    }
+}
