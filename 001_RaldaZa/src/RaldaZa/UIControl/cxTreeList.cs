@@ -1047,6 +1047,17 @@ namespace RaldaZa.UIControl
         }
 
         /// <summary>
+        /// 把 node 在上级 parentNode 的下级中移动一位：moveUp 为 1 时上移，否则下移；index 为它现在的位置
+        /// </summary>
+        public void MoveNode(TreeListNode node, TreeListNode parentNode, int moveUp, int index)
+        {
+            int newIndex = moveUp == 1 ? index - 1 : index + 1;
+            if (node == null || parentNode == null || node.ParentNode != parentNode || newIndex < 0 || newIndex >= parentNode.Nodes.Count)
+                return;
+            this.SetNodeIndex(node, newIndex);
+        }
+
+        /// <summary>
         /// 树表的视图，即树表本身（排序、根值、过滤、列）
         /// </summary>
         [Browsable(false)]

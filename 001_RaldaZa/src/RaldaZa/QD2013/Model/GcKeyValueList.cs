@@ -157,5 +157,31 @@ namespace RaldaZa.QD2013.Model
         {
             return this.Where(p => p != null).ToList();
         }
+
+        /// <summary>
+        /// 把 item 上移一位；已在最前或不在本列表中时不动，为假
+        /// </summary>
+        public bool MoveUp(T item)
+        {
+            int index = this.IndexOf(item);
+            if (index <= 0)
+                return false;
+            this.Remove(item);
+            this.Insert(index - 1, item);
+            return true;
+        }
+
+        /// <summary>
+        /// 把 item 下移一位；已在最后或不在本列表中时不动，为假
+        /// </summary>
+        public bool MoveDown(T item)
+        {
+            int index = this.IndexOf(item);
+            if (index < 0 || index >= this.Count - 1)
+                return false;
+            this.Remove(item);
+            this.Insert(index + 1, item);
+            return true;
+        }
     }
 }

@@ -55,6 +55,24 @@ namespace RaldaZa.QD2013.WorkFeatures.Forms
         }
 
         /// <summary>
+        /// 节点所在的特征分支节点（Tag 为 TzKey 的节点：节点自己或它最近的上级），没有时为空
+        /// </summary>
+        public TreeListNode GetCurXmTzNode(TreeListNode node)
+        {
+            while (node != null && !(node.Tag is TzKey))
+                node = node.ParentNode;
+            return node;
+        }
+
+        /// <summary>
+        /// 节点所属项目（XMBH 单元格）的特征列表，没有时为空
+        /// </summary>
+        public GcKeyValueList<XmTzItem> GetTzxx(TreeListNode node)
+        {
+            return node == null ? null : XmKeyValueOperation.GetTzxx(node.GetValue(WorkfeaturesTreelst.CoulmsValue.XMBH.ToString()) as XmItem);
+        }
+
+        /// <summary>
         /// Follows the workspace's active work item from now on.
         /// </summary>
         public override void Init(IDocumentWorkspace workspace)

@@ -5,7 +5,7 @@ using RaldaZa.UIControl;
 namespace RaldaZa.QD2013.工作特征
 {
     /// <summary>
-    /// 工作特征树: one top-level branch node per kind of content (its Tag is the TreeBranch); the
+    /// 工作特征树: one top-level branch node per kind of content (its Tag is a TzKey naming the TreeBranch); the
     /// rows carry the work item in their XMBH cell, and each feature row carries its XmTzItem in Tag.
     /// </summary>
     public class WorkfeaturesTreelst : cxTreeList
@@ -48,7 +48,7 @@ namespace RaldaZa.QD2013.工作特征
                 this.Nodes.Clear();
                 if (xmItem == null)
                     return;
-                TreeListNode branch = this.AppendNode(new object[] { xmItem, TreeBranch.工作特征.ToString(), null }, null, TreeBranch.工作特征);
+                TreeListNode branch = this.AppendNode(new object[] { xmItem, TreeBranch.工作特征.ToString(), null }, null, new TzKey(TreeBranch.工作特征, xmItem));
                 if (xmItem.XmTz != null && xmItem.XmTz.XmTzItems != null)
                 {
                     foreach (XmTzItem item in xmItem.XmTz.XmTzItems)
@@ -71,7 +71,7 @@ namespace RaldaZa.QD2013.工作特征
         {
             foreach (TreeListNode node in this.Nodes)
             {
-                if (node.Tag is TreeBranch && (TreeBranch)node.Tag == branch)
+                if (node.Tag is TzKey && ((TzKey)node.Tag).Branch == branch)
                     return node;
             }
             return null;

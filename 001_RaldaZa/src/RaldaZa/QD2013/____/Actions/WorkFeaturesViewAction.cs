@@ -14,6 +14,19 @@ namespace RaldaZa.QD2013.工作特征.Actions
     public abstract class WorkFeaturesViewAction : DocumentViewExpansionAction<WorkFeaturesFrm>
     {
         /// <summary>
+        /// 特征列的字段名
+        /// </summary>
+        private const string plFieldName = "MC";
+
+        /// <summary>
+        /// 操作的工作特征视图（同 GetLastView()）
+        /// </summary>
+        public WorkFeaturesFrm Doc
+        {
+            get { return GetLastView(); }
+        }
+
+        /// <summary>
         /// 最近操作的工作特征视图: the view this command works on
         /// </summary>
         public WorkFeaturesFrm GetLastView()
