@@ -81,5 +81,21 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "A", "B", "C" }, Names(xmItem));
             }
         }
+
+        [Fact]
+        public void WorkFeatureDelete_WithTheBranchRowSelected_RefusesAndKeepsTheFeatures()
+        {
+            XmItem xmItem;
+            using (WorkFeaturesFrm view = ViewWithFeatureBFocused(out xmItem))
+            {
+                view.TreeList.FocusedNode = view.TreeList.FocusedNode.ParentNode;
+                view.TreeList.SetSelectNodes(true);
+
+                var error = Assert.Throws<System.Exception>(() => Run("工作特征.删除", view));
+
+                Assert.Equal("当前节点不是工作特征节点！", error.Message);
+                Assert.Equal(new[] { "A", "B", "C" }, Names(xmItem));
+            }
+        }
     }
 }

@@ -447,6 +447,15 @@ namespace RaldaZa.UIControl
         }
 
         /// <summary>
+        /// 重绘节点（节点不在树表中时不做任何事）
+        /// </summary>
+        public static void Refresh(this TreeListNode node)
+        {
+            if (node != null && node.TreeList != null)
+                node.TreeList.InvalidateNode(node);
+        }
+
+        /// <summary>
         /// 管理创建带有新增带扩展属性的表头(由于将表格作为第一个扩展成员的原因，可能未来将移除tree变量，可能不再使用)
         /// </summary>
         /// <param name="treeList"></param>

@@ -1047,6 +1047,14 @@ namespace RaldaZa.UIControl
         }
 
         /// <summary>
+        /// 节点的 Tag 为 T 时为它，否则（或节点为空）为空
+        /// </summary>
+        public T GetTagByNode<T>(TreeListNode node) where T : class
+        {
+            return node == null ? null : node.Tag as T;
+        }
+
+        /// <summary>
         /// 把 node 在上级 parentNode 的下级中移动一位：moveUp 为 1 时上移，否则下移；index 为它现在的位置
         /// </summary>
         public void MoveNode(TreeListNode node, TreeListNode parentNode, int moveUp, int index)

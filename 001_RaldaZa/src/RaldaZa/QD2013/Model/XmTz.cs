@@ -304,5 +304,28 @@ namespace RaldaZa.QD2013.Model
         public string ValueText { get; set; }
         public string XH { get; set; }
         public string XmTZ_Str { get; set; }
+
+        /// <summary>
+        /// 特征的类型：XmTzItemType 的名称（待分配的改为已分配后不再是其中之一）
+        /// </summary>
+        public string Type { get; set; }
+
+        /// <summary>
+        /// 特征的规则提示
+        /// </summary>
+        public string Tips { get; set; }
+
+        /// <summary>
+        /// Type 对应的 XmTzItemType；不是其中之一时为 None
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmTzItemType TypeEnum
+        {
+            get
+            {
+                XmTzItemType type;
+                return System.Enum.TryParse(this.Type, out type) && System.Enum.IsDefined(typeof(XmTzItemType), type) ? type : XmTzItemType.None;
+            }
+        }
     }
 }

@@ -80,6 +80,14 @@ namespace RaldaZa.QD2013.工作特征.Actions
             }
         }
         /// <summary>
+        /// 是否是特征节点（Tag 为 XmTzItem）
+        /// </summary>
+        public bool IsTzxxNode(TreeListNode node)
+        {
+            return node != null && node.Tag is XmTzItem;
+        }
+
+        /// <summary>
         /// 检测
         /// </summary>
         public  void CheckTreeList()
