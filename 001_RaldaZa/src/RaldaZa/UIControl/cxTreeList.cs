@@ -1047,6 +1047,16 @@ namespace RaldaZa.UIControl
         }
 
         /// <summary>
+        /// 最上层的第一个节点，树为空时为空
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public TreeListNode RootNode
+        {
+            get { return Nodes.FirstNode; }
+        }
+
+        /// <summary>
         /// 节点的 Tag 为 T 时为它，否则（或节点为空）为空
         /// </summary>
         public T GetTagByNode<T>(TreeListNode node) where T : class

@@ -1,3 +1,5 @@
+using DevExpress.XtraTreeList.Nodes;
+
 namespace RaldaZa.QD2013.工作特征
 {
     /// <summary>
@@ -11,6 +13,18 @@ namespace RaldaZa.QD2013.工作特征
         public static string GetXmTzTypeTips(string type)
         {
             return string.IsNullOrEmpty(type) ? string.Empty : type.Trim();
+        }
+
+        /// <summary>
+        /// 展开（expand 为真）或折叠节点和它下面的全部节点；节点为空时不做任何事
+        /// </summary>
+        public static void RecursiveExpand(TreeListNode node, bool expand)
+        {
+            if (node == null)
+                return;
+            node.Expanded = expand;
+            foreach (TreeListNode child in node.Nodes)
+                RecursiveExpand(child, expand);
         }
     }
 }

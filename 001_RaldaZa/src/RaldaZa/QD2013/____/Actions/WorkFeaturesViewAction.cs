@@ -88,6 +88,27 @@ namespace RaldaZa.QD2013.工作特征.Actions
         }
 
         /// <summary>
+        /// 替换特征的描述（MC）和值（Value）中的 find 为 replace（全字匹配时只替换与 find 完全相同的文字），
+        /// 并把结果写回节点
+        /// </summary>
+        public void SetReplaceHandle(TreeListNode node, XmTzItem item, string find, string replace, ReplaceType replaceType)
+        {
+            item.MC = ReplaceText(item.MC, find, replace, replaceType);
+            item.Value = ReplaceText(item.Value, find, replace, replaceType);
+            node.SetValue("MC", item.MC);
+            node.SetValue("Value", item.Value);
+        }
+
+        private static string ReplaceText(string text, string find, string replace, ReplaceType replaceType)
+        {
+            if (string.IsNullOrEmpty(text))
+                return text;
+            if (replaceType == ReplaceType.全字匹配)
+                return text == find ? replace : text;
+            return text.Replace(find, replace ?? string.Empty);
+        }
+
+        /// <summary>
         /// 检测
         /// </summary>
         public  void CheckTreeList()
