@@ -97,5 +97,29 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "A", "B", "C" }, Names(xmItem));
             }
         }
+
+        private class ListBand : ElementListBandHelper
+        {
+            protected override IRuner GetRuner()
+            {
+                return null;
+            }
+        }
+
+        [Fact]
+        public void ElementListBand_ShowsTheFilteredElementsAndFocusesTheLastIdent()
+        {
+            var elements = new[] { 1L, 2L, 3L }.Select(ident => new Element { Ident = ident, Name = "e" + ident, IsZeroLeaf = true }).ToList();
+            using (var tree = new RaldaZa.UIControl.cxTreeList())
+            {
+                tree.Columns.AddField("Name").Visible = true;
+
+                new ListBand().Band(tree, elements, 2L, element => element.Ident != 3L, isKeepTop: false);
+
+                Assert.Equal(new object[] { 1L, 2L }, tree.AllNodes().Select(node => node.GetValue(Meta.IDENT)).ToArray());
+                Assert.Equal(2L, tree.FocusedNode.GetValue(Meta.IDENT));
+                Assert.Same(tree.FindNodeByIdent(2L), tree.FocusedNode);
+            }
+        }
     }
 }
