@@ -5,7 +5,7 @@ namespace RaldaZa.QD2013.Model
     /// <summary>
     /// 材料计价文件关联维护类
     /// </summary>
-    public class CljgHelper
+    public class CljgHelper : System.IDisposable
     {
         /// <summary>
         /// These fields are instance state, so the static ReloadXxj and ReloadJxtb cannot reach
@@ -553,5 +553,83 @@ namespace RaldaZa.QD2013.Model
         {
             hlItem.Calced = false;
         }
+
+        #region 材料价格汇总
+        private readonly Dictionary<int, 工具类.ClHz.ClHzItemList> _resultList = new Dictionary<int, 工具类.ClHz.ClHzItemList>();
+        private readonly Dictionary<string, int> _indexByHashCode = new Dictionary<string, int>();
+        private 工具类.ClHz.ClHzItem _current;
+        private int _nextIndex = 1;
+
+        public CljgHelper()
+        {
+        }
+
+        /// <summary> 目录所在文档的材料价格汇总 </summary>
+        public CljgHelper(GcCatalog catalog)
+            : this(catalog == null ? null : catalog.GetDocument())
+        {
+        }
+
+        /// <summary> 材料价格汇总的结果，按汇总序号分组 </summary>
+        public Dictionary<int, 工具类.ClHz.ClHzItemList> ResultList
+        {
+            get { return _resultList; }
+        }
+
+        /// <summary>
+        /// 登记汇总项：同一键（HashCode）的项得到同一个汇总序号，新的键得到下一个序号
+        /// </summary>
+        public void dbj(工具类.ClHz.ClHzItem item)
+        {
+            int index;
+            if (item.HashCode == null || !_indexByHashCode.TryGetValue(item.HashCode, out index))
+            {
+                index = _nextIndex++;
+                if (item.HashCode != null)
+                    _indexByHashCode[item.HashCode] = index;
+            }
+            item.Index = index;
+            _current = item;
+        }
+
+        /// <summary>
+        /// 把最近登记的汇总项放入该序号的结果（已在其中时不再放入）
+        /// </summary>
+        public void dbm(工具类.ClHz.ClHzItemList list)
+        {
+            if (_current != null && !list.Contains(_current))
+                list.Add(_current);
+        }
+
+        /// <summary>
+        /// 整理汇总序号：下一个序号排在已用的序号之后
+        /// </summary>
+        public void HandlerIndex()
+        {
+            foreach (var index in _resultList.Keys)
+                if (index >= _nextIndex)
+                    _nextIndex = index + 1;
+        }
+
+        /// <summary>
+        /// 汇总切换行下的消耗量：满足查询条件与全部过滤条件的每条消耗量登记为汇总项，放入其序号的结果
+        /// </summary>
+        public void haY(工具类.ClHz.FxgcSwitch switchRec, 工具类.ClHz.ClCalcParam param, 工具类.ClHz.QueryHzCondition condition, List<工具类.ClHz.QueryHzCondition> conditions)
+        {
+            foreach (var hlItem in switchRec.OfClass<HLItem>(false))
+            {
+                if (!condition.CalcCondition(hlItem) || conditions.Exists(p => p != null && !p.CalcCondition(hlItem)))
+                    continue;
+                var item = new 工具类.ClHz.ClHzItem();
+                item.FromDrXh((工具类.ClHz.HLRec)hlItem, "");
+                this.dbj(item);
+                工具类.ClHz.ClHzItemList list;
+                if (!_resultList.TryGetValue(item.Index, out list))
+                    _resultList.Add(item.Index, list = new 工具类.ClHz.ClHzItemList());
+                this.dbm(list);
+            }
+        }
+        #endregion
+
     }
 }

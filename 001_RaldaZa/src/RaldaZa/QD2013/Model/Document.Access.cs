@@ -170,5 +170,14 @@ namespace RaldaZa.QD2013.Model
             工具类.DwgsGetProject.Value = root;
             return root;
         }
+
+        [NonSerialized]
+        private DocumentElementFilter _elementFilter;
+
+        /// <summary> The filters the document's views apply (made on first read). </summary>
+        public DocumentElementFilter getElementFilter()
+        {
+            return _elementFilter ?? (_elementFilter = new DocumentElementFilter());
+        }
     }
 }

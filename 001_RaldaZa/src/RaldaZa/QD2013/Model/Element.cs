@@ -1114,6 +1114,13 @@ namespace RaldaZa.QD2013.Model {
         public void ResetCalcState(ResetCalcStateOption option) {
             this.InternalSetCalcState(false);
         }
+
+        /// <summary>
+        /// The element a summary record stands for: the element itself.
+        /// </summary>
+        public Element InnerElement {
+            get { return this; }
+        }
     }
 
     [Serializable]

@@ -7,6 +7,21 @@ namespace RaldaZa.QD2013.Model
     /// </summary>
     public class ElementFilter : IDisposable,IFilterBuilder
     {
+        public ElementFilter()
+        {
+        }
+
+        /// <summary>
+        /// A filter carrying its condition text (e.g. "LB=12") in Condition; like the base filter it
+        /// passes every element, the text is for callers that read it.
+        /// </summary>
+        public ElementFilter(string condition)
+        {
+            this.Condition = condition;
+        }
+
+        public string Condition { get; set; }
+
         public void Dispose()
         { }
 

@@ -450,5 +450,64 @@ namespace RaldaZa.QD2013.Model
                     ?? FyTables?.FirstOrDefault(p => p.FyType == FyTableType.Mbfy);
             }
         }
+
+        #region 材料汇总
+        [NonSerialized]
+        private 工具类.ClHz.FxgcExts _hzExt;
+        [NonSerialized]
+        private 材料.HzClExtendInfos _hzClExtendState = new 材料.HzClExtendInfos();
+
+        /// <summary> 汇总扩展信息（第一次读取时建立） </summary>
+        public 工具类.ClHz.FxgcExts getExt()
+        {
+            return _hzExt ?? (_hzExt = new 工具类.ClHz.FxgcExts());
+        }
+
+        /// <summary> 分项工程的规格 </summary>
+        public IEnumerable<工具类.ClHz.Fxgg> GetChildren()
+        {
+            return this.OfClass<工具类.ClHz.Fxgg>(false);
+        }
+
+        /// <summary> 激活的清单规格：第一个有激活规格的规格给出的；没有时为 null </summary>
+        public 工具类.ClHz.Xmgg getActiveGG()
+        {
+            return this.GetChildren().Select(p => p.getActiveGG()).FirstOrDefault(p => p != null);
+        }
+
+        /// <summary> 分项工程的专题 </summary>
+        public IEnumerable<工具类.ClHz.FxgcZt> GetZtChildren()
+        {
+            return this.OfClass<工具类.ClHz.FxgcZt>(false);
+        }
+
+        /// <summary> 分项工程的切换行 </summary>
+        public IEnumerable<工具类.ClHz.FxgcSwitch> getSwitchChildren()
+        {
+            return this.OfClass<工具类.ClHz.FxgcSwitch>(false);
+        }
+
+        /// <summary> 保存的汇总项扩展状态 </summary>
+        [XmlIgnore]
+        public 材料.HzClExtendInfos ClExtendState { get; set; } = new 材料.HzClExtendInfos();
+
+        /// <summary> 上一次汇总写下的汇总项扩展状态（WirteHzClMarkJg） </summary>
+        public 材料.HzClExtendInfos GetHzClExtendState()
+        {
+            return _hzClExtendState ?? (_hzClExtendState = new 材料.HzClExtendInfos());
+        }
+
+        /// <summary>
+        /// 写下汇总项的扩展状态：items 中也在 marks 中的每一项记为一条（HashCode、HzSz、HzBz）
+        /// </summary>
+        public void WirteHzClMarkJg(IEnumerable<工具类.ClHz.ClHzItem> items, IEnumerable<工具类.ClHz.ClHzItem> marks)
+        {
+            var state = new 材料.HzClExtendInfos();
+            foreach (var item in items.Where(marks.Contains))
+                state.Add((材料.HzClExtendInfo)item);
+            _hzClExtendState = state;
+        }
+        #endregion
+
     }
 }

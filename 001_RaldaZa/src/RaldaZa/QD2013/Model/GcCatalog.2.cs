@@ -2500,5 +2500,44 @@ namespace RaldaZa.QD2013.Model
         {
             get { return ReversalRation(); }
         }
+
+        #region 材料汇总
+        [NonSerialized]
+        private 工具类.ClHz.HzJgList _hzJgList;
+
+        /// <summary> The catalog a summary works on: the catalog itself. </summary>
+        public GcCatalog InnerCatalog
+        {
+            get { return this; }
+        }
+
+        /// <summary> The summary kind of the catalog: fxgc for a Fxgc, danwei for a unit catalog, otherwise None. </summary>
+        public XmListType GetXmListType()
+        {
+            return this is Fxgc ? XmListType.fxgc : this is 工具类.ClHz.Danwei ? XmListType.danwei : XmListType.None;
+        }
+
+        /// <summary> The summary results of the catalog (made on first read). </summary>
+        public 工具类.ClHz.HzJgList getHzJgList()
+        {
+            return _hzJgList ?? (_hzJgList = new 工具类.ClHz.HzJgList());
+        }
+
+        public void ClearHzJgList()
+        {
+            this.getHzJgList().Clear();
+        }
+
+        public void AddHzJg(工具类.ClHz.HzJg hzJg)
+        {
+            this.getHzJgList().Add(hzJg);
+        }
+
+        public 工具类.ClHz.HzJgHelper GetHzJgHelp()
+        {
+            return new 工具类.ClHz.HzJgHelper();
+        }
+        #endregion
+
     }
 }

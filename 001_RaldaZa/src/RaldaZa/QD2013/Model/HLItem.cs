@@ -2411,5 +2411,55 @@ namespace RaldaZa.QD2013.Model {
         double IAnalzeElement.ZBMJ() { return TZXS; }
         double IAnalzeElement.ZBMJZB() { return TZXS; }
         double IAnalzeElement.GetTotalValueAsFloat(Analyze.FeeProKey key, float baseValue, string name) { return AnalzeElementValues.TotalValue(this, baseValue, name); }
+
+        #region 材料汇总
+        /// <summary> 消耗量所属清单项目的对应标识 </summary>
+        public string CorrespondId { get; set; }
+        /// <summary> 所属清单项目的项目编码 </summary>
+        public string XmCode { get; set; }
+        /// <summary> 汇总时关联的清单项目对应标识与项目编码 </summary>
+        public string CORRESPONDID_REL { get; set; }
+        public string HJXMCODE_REL { get; set; }
+        /// <summary> 材料编码 </summary>
+        public string CLCODE { get; set; }
+        /// <summary> 消耗量类别代码（"18" 为参与价格更新的材料） </summary>
+        public string CategoryHLKind { get; set; }
+        /// <summary> 材料单价、材料价值与材料数量 </summary>
+        public float? CLDWDJ { get; set; }
+        public double CLJZ { get; set; }
+        public double CLLIANG { get; set; }
+        /// <summary> 汇总的数量与三个汇总比例（安设、施工草图、控制价） </summary>
+        public double DrQuantity { get; set; }
+        public double AsSl { get; set; } = 1.0;
+        public double SqSl { get; set; } = 1.0;
+        public double KzjSl { get; set; } = 1.0;
+        /// <summary> 上一次汇总给的汇总序号（0 为未汇总） </summary>
+        public int HzIndex { get; set; }
+        /// <summary> 消耗量的汇总结果 </summary>
+        [XmlIgnore]
+        public 工具类.ClHz.HzJgList hzJgList { get; set; }
+        /// <summary> 消耗量所在清单项目的汇总记录；没有时为 null </summary>
+        [XmlIgnore]
+        public HzXmRec HzXmRec { get; set; }
+
+        public HzXmRec getHzXmRec()
+        {
+            return this.HzXmRec;
+        }
+
+        /// <summary> 消耗量的切换记录（SWITCHCORRESPONDID、SWITCHOID） </summary>
+        public HlSwitchRec SwitchRec
+        {
+            get { return new HlSwitchRec { CORRESPONDID = this.SWITCHCORRESPONDID, OID = this.SWITCHOID }; }
+        }
+
+        /// <summary> 把改动记入材料汇总的日志，并标记文档已修改 </summary>
+        public void SaveChanges(工具类.ClHz.ClHzJournal journal)
+        {
+            journal.Log(this);
+            if (this.Document != null)
+                this.Document.IsModified = true;
+        }
+        #endregion
     }
 }

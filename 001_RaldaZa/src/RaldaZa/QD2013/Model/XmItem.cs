@@ -3356,6 +3356,9 @@ namespace RaldaZa.QD2013.Model
         /// 造价系数 of the item (GcCatalog.FixedZjfs_Yj20180502 compares it with its catalog's).
         /// </summary>
         public double ZXBS { get; set; }
+
+        /// <summary> 清单项目的对应标识（消耗量以它归到本项目） </summary>
+        public string CorrespondId { get; set; }
     }
 
 

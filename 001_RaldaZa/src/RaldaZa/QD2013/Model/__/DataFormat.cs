@@ -104,6 +104,42 @@ namespace RaldaZa.QD2013.Model.材料
         {
             this.Lifecycle = phase;
         }
+
+        /// <summary> 汇总项的键（单位与编码名称） </summary>
+        public string HashCode { get; set; }
+
+        /// <summary> 汇总项的汇总标志 </summary>
+        public 工具类.ClHz.HzBz HzBz { get; set; }
+
+        /// <summary>
+        /// 价格计算用的一行：“编码”“名称”“单位”“综合单价”
+        /// </summary>
+        public RaldaZa.Framework.Core.QObject ToQObject()
+        {
+            var row = new RaldaZa.Framework.Core.QObject(this);
+            row["编码"] = this.BH;
+            row["名称"] = this.MC;
+            row["单位"] = this.DW;
+            row["综合单价"] = Convert.ToString(this.DJ);
+            return row;
+        }
+
+        /// <summary>
+        /// 汇总项的扩展信息：键、汇总设置、汇总标志与编码名称规格单位
+        /// </summary>
+        public static explicit operator HzClExtendInfo(工具类.ClHz.ClHzItem item)
+        {
+            var info = new HzClExtendInfo();
+            info.HashCode = item.HashCode;
+            info.HzSz = item.HzSz;
+            info.HzBz = item.HzBz;
+            info.BH = item.BH;
+            info.MC = item.MC;
+            info.GG = item.GG;
+            info.DW = item.DW;
+            info.DJ = item.DJ;
+            return info;
+        }
     }
 
     /// <summary>

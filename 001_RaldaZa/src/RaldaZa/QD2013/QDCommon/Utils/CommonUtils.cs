@@ -78,6 +78,14 @@ namespace RaldaZa.QD2013.QDCommon.Utils
 
         readonly Dictionary<string, TElement> _cache = new Dictionary<string, TElement>();
 
+        /// <summary>
+        /// A finder keyed by each element's text (ToString).
+        /// </summary>
+        public ElementFinder()
+            : this(element => Convert.ToString(element))
+        {
+        }
+
         public ElementFinder(Func<TElement, string> hashFunc)
         {
             if (hashFunc == null)

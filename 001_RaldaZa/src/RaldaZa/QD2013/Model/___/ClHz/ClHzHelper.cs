@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.Framework.Core;
-using RaldaZa.Framework.Generic.ORM;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.材料;
 using RaldaZa.QD2013.QDCommon.Utils;
@@ -43,7 +42,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
 
         #region 职责6-汇总来源 Ly
 
-        private ClHzXmLy _ly = null;
+        private ClHzLyList _ly = null;
 
         #endregion
 
@@ -64,7 +63,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         /// </summary>
         private string GetHashCodeOfClItem(ClItem hlItem)
         {
-            String result = Unit.GetSingleUnitValue(hlItem.Unit) + hlItem.ClCodeAndName.Trim();
+            String result = Unit.GetSingleUnitValue(hlItem.DW) + hlItem.ClCodeAndName.Trim();
             result = result.ToLower();
             result = result.GetHashCode().ToString();
 
@@ -83,7 +82,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             _cljgHelper = new CljgHelper();
 
             Options = new ClHzOption();
-            Ly = new ClHzXmLy();
+            Ly = new ClHzLyList();
             HzCondition = new Dictionary<string, HzCondition>();
             HzFilter = new Dictionary<string, HzFilter>();
             ClHzList = new ClHzItemList();
@@ -156,7 +155,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         /// <summary>
         /// 6-汇总来源 Ly
         /// </summary>
-        public ClHzXmLy Ly
+        public ClHzLyList Ly
         {
             get { return _ly; }
             set { _ly = value; }
@@ -240,7 +239,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         /// <param name="asl">安设比例</param>
         /// <param name="sqSl">施工草图比例</param>
         /// <param name="kzjSl">控制价比例</param>
-        protected void DoHzXmList(IEnumerable<XmItem> aXmList, double asl = 1.0, double sqSl = 1.0, double kzjSl = 1.0)
+        protected void DoHzXmList(IEnumerable<HzObject> aXmList, double asl = 1.0, double sqSl = 1.0, double kzjSl = 1.0)
         {
             // The join matches on both the correspondence id and the project code, so rows with no
             // project code never match. Distinct removes repeats that arise when the project list
@@ -575,7 +574,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
 
         protected virtual void HzDir(GcCatalog gcCatalog, bool isClear = true, bool ignoreTempFx = true)
         {
-            switch (gcCatalog.GetType())
+            switch (gcCatalog.GetXmListType())
             {
                 case XmListType.fxgc:
                     Fxgc fx = gcCatalog.InnerCatalog as Fxgc;
@@ -596,7 +595,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
                                 gcCatalog.InnerCatalog.ClearHzJgList();
                             }
                             var gg = fx.getActiveGG();
-                            using (var cljgHelper = new CljgHelper(new GcCatalog(fx)))
+                            using (var cljgHelper = new CljgHelper(fx))
                             {
                                 HzCondition cdata = option.GetActiveCondition(fx.GetType());
                                 HzConditionBaseFilter baseFilter = new HzConditionBaseFilter();
@@ -774,7 +773,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         /// <summary>
         /// 自动探测
         /// </summary>
-        public void HzAutoDetect(List<GcCatalog> list, ClHzXmLy ly, bool IsClear = true,
+        public void HzAutoDetect(List<GcCatalog> list, ClHzLyList ly, bool IsClear = true,
             bool IsSetExtendState = true, bool ignoreTempFx = true)
         {
             // ly is not checked and must not be null.
@@ -803,7 +802,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
                 SetHzClExtendState(tempItems);
         }
 
-        public void HzAutoDetect(Element element, ClHzXmLy ly, bool IsClear = true,
+        public void HzAutoDetect(Element element, ClHzLyList ly, bool IsClear = true,
             bool IsSetExtendState = true, bool IsZffl = false)
         {
             if (element == null)
@@ -814,7 +813,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
                 ClHzList.Clear();
             }
             var _tempHzList = new ClHzItemList();
-            HzDir(new GcCatalog(element), false);
+            HzDir(element as GcCatalog, false);
             ly.ForEach(item => _tempHzList.AddRange(Ly == null || ly != Ly ?
                           (Context.GetXmsByUID(item.CORRESPONDID).Where(x => x.XmCode == item.XmCode) as IEnumerable<HzObject>)
                           : Ly.Where(x => x.CORRESPONDID == item.CORRESPONDID && x.XmCode == item.XmCode))
@@ -1335,7 +1334,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         private static string GetConditionStr(GcCatalog catalog)
         {
             var gcCatalog = catalog;
-            switch (gcCatalog.GetType())
+            switch (gcCatalog.GetXmListType())
             {
                 case XmListType.fxgc:
                     Fxgc fx = gcCatalog.InnerCatalog as Fxgc;

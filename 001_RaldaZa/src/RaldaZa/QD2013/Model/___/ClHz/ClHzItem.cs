@@ -200,6 +200,73 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         /// <summary> 本行所属的汇总项（不按定额排序时比较其材料） </summary>
         public ClHzBaseItem ClHzModel { get; set; }
 
+        #region 汇总
+        /// <summary> 汇总到本项的消耗量 </summary>
+        [XmlIgnore]
+        public List<HLItem> hlItems { get; } = new List<HLItem>();
+
+        /// <summary> 汇总项的键：单位与编码名称（GetHashCodeOfClItem） </summary>
+        public string HashCode { get; set; }
+
+        /// <summary> 查找同一材料用的键（与 HashCode 相同） </summary>
+        public string Key
+        {
+            get { return this.HashCode; }
+        }
+
+        /// <summary> 材料编码 </summary>
+        public string ClCode
+        {
+            get { return this.BH; }
+        }
+
+        public ResourceType ResourceKind { get; set; }
+
+        /// <summary> 汇总依据（定额明细）、工程内容与其他内容 </summary>
+        public HzMxList HzBsyj { get; set; } = new HzMxList();
+        public HzMxList HzGznr { get; set; } = new HzMxList();
+        public HzMxList HzQtnr { get; set; } = new HzMxList();
+
+        /// <summary> 汇总标志 </summary>
+        public HzBz HzBz { get; set; }
+
+        /// <summary> 清单项目明细；有单价的汇总项不带 </summary>
+        [XmlIgnore]
+        public List<ClHzItem> ClXmmxEntitys { get; set; } = new List<ClHzItem>();
+
+        /// <summary> 本项的明细汇总项 </summary>
+        [XmlIgnore]
+        public List<ClHzItem> Children { get; } = new List<ClHzItem>();
+
+        public void AddChild(ClHzItem item)
+        {
+            if (item != this && !this.Children.Contains(item))
+                this.Children.Add(item);
+        }
+
+        /// <summary>
+        /// 取消耗量记录的材料：编码、名称、规格、单位、单价、数量与消耗量本身；path 为补充编码的路径
+        /// </summary>
+        public void FromDrXh(HLRec rec, string path)
+        {
+            var hlItem = rec.HlItem;
+            this.BH = hlItem.BH;
+            this.MC = hlItem.MC;
+            this.GG = hlItem.GG;
+            this.DW = hlItem.DW;
+            this.DJ = hlItem.DJ;
+            this.CLBH = rec.CLBH;
+            this.DrUnitPrice = (decimal)hlItem.DJ;
+            this.DrQuantity = (decimal)rec.CLYL;
+            this.ClCodeAndName = hlItem.ClCodeAndName;
+            this.BcPath = path;
+            this.HashCode = (Unit.GetSingleUnitValue(hlItem.DW) + (hlItem.ClCodeAndName ?? string.Empty).Trim()).ToLower().GetHashCode().ToString();
+            if (hlItem.HzIndex != 0)
+                this.Index = hlItem.HzIndex;
+            this.hlItems.Add(hlItem);
+        }
+        #endregion
+
         /// <summary>
         /// 供应方式（以整数文本存入 GYFS）
         /// </summary>

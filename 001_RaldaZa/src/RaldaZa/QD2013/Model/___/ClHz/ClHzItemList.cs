@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace RaldaZa.QD2013.Model.工具类.ClHz
 {
@@ -14,6 +15,25 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         {
             item = this.Find(x => x != null && x.Index == index);
             return item != null;
+        }
+
+        /// <summary>
+        /// 键为 hashCode 的第一项；没有时为 null
+        /// </summary>
+        public ClHzItem FindByHashCode(string hashCode)
+        {
+            return this.Find(x => x != null && x.HashCode == hashCode);
+        }
+
+        /// <summary>
+        /// 去掉重复的项（同一键只留第一项），返回留下各项的扩展信息
+        /// </summary>
+        public 材料.HzClExtendInfos DoHzRepeat()
+        {
+            var infos = new 材料.HzClExtendInfos();
+            foreach (var item in this.Where(x => x != null).GroupBy(x => x.HashCode).Select(g => g.First()))
+                infos.Add((材料.HzClExtendInfo)item);
+            return infos;
         }
     }
 }

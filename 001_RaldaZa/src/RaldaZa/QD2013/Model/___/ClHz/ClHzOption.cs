@@ -113,6 +113,37 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         /// <summary>
         /// 取另一组选项的全部设置（汇总条件取同一组对象）
         /// </summary>
+        /// <summary> 各类目录激活的汇总条件 </summary>
+        public Dictionary<DirType, HzCondition> ActiveConditions { get; set; } = new Dictionary<DirType, HzCondition>();
+
+        /// <summary>
+        /// 该类目录激活的汇总条件：分项工程（Fxgc）为 FBGC 的，其他为 JFGC 的；没有时取 HzConditions 的第一个，再没有时为 null
+        /// </summary>
+        public HzCondition GetActiveCondition(System.Type catalogType)
+        {
+            var dirType = catalogType == typeof(Fxgc) ? DirType.FBGC : DirType.JFGC;
+            HzCondition condition;
+            if (ActiveConditions.TryGetValue(dirType, out condition))
+                return condition;
+            foreach (var item in HzConditions.Values)
+                return item;
+            return null;
+        }
+
+        /// <summary>
+        /// 激活该类目录的汇总条件：HzConditions 中第一个适用于 Feature 来源的汇总数据条件；没有时不变
+        /// </summary>
+        public void ApplyActiveCondition(DirType dirType, FenLeiClSource source)
+        {
+            foreach (var item in HzConditions.Values)
+            {
+                if (item.HzMethod != HzCondition.HzMethodType.汇总数据 || (item.ApplyFor & ClSource.Feature) != ClSource.Feature)
+                    continue;
+                ActiveConditions[dirType] = item;
+                return;
+            }
+        }
+
         public void Copy(ClHzOption option)
         {
             if (option == null)

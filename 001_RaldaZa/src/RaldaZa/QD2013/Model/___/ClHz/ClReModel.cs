@@ -174,6 +174,18 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             }
         }
 
+        /// <summary> 记录的消耗量 </summary>
+        public HLItem GetObject()
+        {
+            return HlItem;
+        }
+
+        /// <summary> 消耗量的记录，材料用量取消耗量的数量（SL） </summary>
+        public static explicit operator HLRec(HLItem hlItem)
+        {
+            return new HLRec(hlItem, hlItem.SL);
+        }
+
         [XmlIgnore]
         public string DEBH { get { return DeItem.DEBH; } }
         [XmlIgnore]

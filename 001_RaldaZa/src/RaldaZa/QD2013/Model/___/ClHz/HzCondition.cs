@@ -73,5 +73,8 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         public bool LyToogle { get; set; }
         public bool RowDetect { get; set; }
         public bool SunSum { get; set; }
+
+        /// <summary> 基础过滤的查询条件 </summary>
+        public QueryHzCondition ClCondition { get; set; }
     }
 }

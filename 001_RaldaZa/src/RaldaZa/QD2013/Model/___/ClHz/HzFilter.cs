@@ -42,5 +42,11 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
 
         // Plain values the callers read and write; each keeps the value last set.
         public bool DisableCondition { get; set; }
+
+        /// <summary> 过滤的查询条件（由 Expression 建立） </summary>
+        public QueryHzCondition ClCondition
+        {
+            get { return new QueryHzCondition(new RowCondition { Condition = this.Expression }); }
+        }
     }
 }
