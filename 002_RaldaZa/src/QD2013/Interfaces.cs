@@ -298,6 +298,12 @@ namespace RaldaZa.QD2013
 
       void SpecialtyNameChange(string SpecialtyName);
 
+      /// <summary>
+      /// The data model of the view the workspace works in now (e.g. the material summary's
+      /// ClhzDataModel); null when that view has none.
+      /// </summary>
+      object CurrentData { get; set; }
+
       event EventHandler<EventArgs<InvokeDataObj>> InvokeDataChanged;
 
       event EventHandler<EventArgs<string>> SpecialtyNameChanged;

@@ -44,6 +44,14 @@ namespace RaldaZa.QD2013
         }
 
         /// <summary>
+        /// 记下一个命令的历史记录（与 PushNewMemento 相同）
+        /// </summary>
+        public void AddCommand(IHistoryMemento memento)
+        {
+            PushNewMemento(memento);
+        }
+
+        /// <summary>
         /// Undoes the last step; the memento its undo returns goes on the redo stack.
         /// </summary>
         public void Undo()

@@ -114,6 +114,11 @@ namespace RaldaZa.QD2013.Model
         Sp = 306,
         Spmx = 307,
         Fy = 308,
+        /// <summary>
+        /// 材料汇总项
+        /// </summary>
+        [System.ComponentModel.Description("材料汇总")]
+        ClHz = 309,
     }
 
     /// <summary>

@@ -985,7 +985,11 @@ namespace RaldaZa.QD2013.Model
         public bool Quota { get; set; }
         public double Sn { get; set; }
         public int Sourcetype { get; set; }
-        public bool Visible { get; set; }
+        public override bool Visible { get; set; } = true;
+        /// <summary> 品牌名称的三项（品牌、品牌图号、品牌型号）与材料的特殊标识 </summary>
+        public string PPJT { get; set; }
+        public string PPJH { get; set; }
+        public string ClTsbz { get; set; }
         public int Xh { get; set; }
         public string ZYPH { get; set; }
         public int isxf { get; set; }

@@ -179,5 +179,38 @@ namespace RaldaZa.QD2013.Model
         {
             return _elementFilter ?? (_elementFilter = new DocumentElementFilter());
         }
+
+        /// <summary> 定额完整表达式（带 $ 符号）所在的字段名 </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string QuotaFullExpressDollarAndSign { get; set; }
+
+        /// <summary> The element list form the document shows now (set by the form when it opens). </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public IFuatileBaseForm CurrentFuatileBaseForm { get; set; }
+
+        /// <summary> 工序工料明细的材料及其类型（CxBiaoBeiging 记下） </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<ClItem> GxglMxItems { get; private set; } = new List<ClItem>();
+        [System.Xml.Serialization.XmlIgnore]
+        public 工序工料明细类型 GxglMxType { get; private set; }
+
+        /// <summary>
+        /// 把汇总项下的材料明细记为该类型的工序工料明细
+        /// </summary>
+        public void CxBiaoBeiging(List<ClItem> items, 工序工料明细类型 type)
+        {
+            this.GxglMxItems = new List<ClItem>(items);
+            this.GxglMxType = type;
+        }
+
+        /// <summary>
+        /// 材料明细的核实单价（SHDJ）取其单价（DJ）
+        /// </summary>
+        public void CxLoadClhzHlShdj(List<ClItem> items)
+        {
+            foreach (var item in items)
+                item.SHDJ = item.DJ;
+            this.IsModified = true;
+        }
     }
 }

@@ -1121,6 +1121,52 @@ namespace RaldaZa.QD2013.Model {
         public Element InnerElement {
             get { return this; }
         }
+
+        /// <summary>
+        /// Whether the element shows in a filtered element list (true unless a filter hid it).
+        /// </summary>
+        [XmlIgnore]
+        public virtual bool Visible { get; set; } = true;
+
+        [NonSerialized]
+        private Element _parentItem;
+
+        /// <summary>
+        /// The item this element shows under in an element list (a summary row for its summed
+        /// items); its parent element unless a list set another.
+        /// </summary>
+        [XmlIgnore]
+        public Element ParentItem {
+            get { return _parentItem ?? this.Parent; }
+            set { _parentItem = value; }
+        }
+
+        [NonSerialized]
+        private ClhzRec _clhz;
+
+        /// <summary>
+        /// The element's values by field name, as the material summary reads and writes them.
+        /// </summary>
+        [XmlIgnore]
+        public ClhzRec Clhz {
+            get { return _clhz ?? (_clhz = new ClhzRec(this)); }
+        }
+
+        /// <summary>
+        /// The elements assembled under this one: its child elements (a summary row gives its
+        /// summed items).
+        /// </summary>
+        public virtual List<Element> ChildAssemblyItems {
+            get {
+                var list = new List<Element>();
+                var children = this.GetChildElementList();
+                if (children != null)
+                    foreach (var child in children)
+                        if (child is Element)
+                            list.Add((Element)child);
+                return list;
+            }
+        }
     }
 
     [Serializable]

@@ -2453,6 +2453,16 @@ namespace RaldaZa.QD2013.Model {
             get { return new HlSwitchRec { CORRESPONDID = this.SWITCHCORRESPONDID, OID = this.SWITCHOID }; }
         }
 
+        /// <summary> 品牌 </summary>
+        public string PPJ { get; set; }
+
+        /// <summary> 以备忘把消耗量恢复到备忘时的数据 </summary>
+        public void roolback(IMemento memento)
+        {
+            if (memento != null)
+                memento.UndoIt();
+        }
+
         /// <summary> 把改动记入材料汇总的日志，并标记文档已修改 </summary>
         public void SaveChanges(工具类.ClHz.ClHzJournal journal)
         {

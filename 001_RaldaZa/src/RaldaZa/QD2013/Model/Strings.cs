@@ -73,5 +73,25 @@ namespace RaldaZa.QD2013.Model
             int end = text.IndexOf('[', start);
             return end < 0 ? text.Substring(start) : text.Substring(start, end - start);
         }
+
+        private static readonly StringTexts _instance = new StringTexts();
+
+        /// <summary> 界面与历史记录用的文字 </summary>
+        public static StringTexts Instance
+        {
+            get { return _instance; }
+        }
+
+        /// <summary>
+        /// 界面与历史记录用的文字
+        /// </summary>
+        public class StringTexts
+        {
+            /// <summary> 修改材料汇总项辅材含量的历史记录名（{0} 为材料编号） </summary>
+            public string HLClbz
+            {
+                get { return "修改辅材含量：{0}"; }
+            }
+        }
     }
 }

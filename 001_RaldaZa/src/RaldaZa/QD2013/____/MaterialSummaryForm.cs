@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013.Model;
@@ -12,7 +13,7 @@ namespace RaldaZa.QD2013.材料汇总
     /// 材料汇总视图: the materials of the whole document, summarized (ClHzUtils.GetClhzList), in a
     /// tree bound through MaterialSummaryBandHelp. Its commands are the ClhzViewAction commands.
     /// </summary>
-    public class MaterialSummaryForm : BaseDocumentExpansionView
+    public class MaterialSummaryForm : BaseDocumentExpansionView, IFuatileBaseForm
     {
         private readonly cxTreeList tlItems;
         private List<ClHzItem> _clHzList = new List<ClHzItem>();
@@ -25,7 +26,13 @@ namespace RaldaZa.QD2013.材料汇总
             this.Controls.Add(this.tlItems);
             this.Text = "材料汇总";
             this.BandHelper = new MaterialSummaryBandHelp(this.tlItems, this);
+            this.Data = new ClhzDataModel(this);
         }
+
+        /// <summary>
+        /// 视图的数据（工作区的 CurrentData）
+        /// </summary>
+        public ClhzDataModel Data { get; private set; }
 
         /// <summary>
         /// 材料树的绑定
@@ -51,7 +58,33 @@ namespace RaldaZa.QD2013.材料汇总
         public override void Init(IDocumentWorkspace workspace)
         {
             base.Init(workspace);
+            // The tree knows its workspace and band hook; the document knows this form as its
+            // current element list form (the material summary commands reach it through them).
+            this.tlItems.ActionDocument = workspace as DocumentWorkspace;
+            this.tlItems.AfterSetValue = (element, fieldName) => this.BandHelper.DoAfterSeValue(element as Element, fieldName);
+            if (workspace != null && workspace.Document != null)
+                workspace.Document.CurrentFuatileBaseForm = this;
+            if (workspace != null)
+                workspace.CurrentData = this.Data;
             this.RefreshData();
+        }
+
+        /// <summary>
+        /// 按函数过滤材料树：函数为假的汇总项隐藏（Visible 为假），显示其余的
+        /// </summary>
+        public void BandFilterData(cxTreeList treeList, DelegateElementListFilterFunc filter)
+        {
+            foreach (var item in this._clHzList)
+                item.Visible = filter.IsVisible(item);
+            this.BandHelper.Band(treeList, this._clHzList.Where(p => p.Visible).ToList());
+        }
+
+        /// <summary>
+        /// 按当前的显示重新绑定材料树
+        /// </summary>
+        public void RefreshBands()
+        {
+            this.BandHelper.Band(this.tlItems, this._clHzList.Where(p => p.Visible).ToList());
         }
 
         /// <summary>

@@ -32,6 +32,14 @@ namespace RaldaZa.QD2013.材料汇总.Actions
             get { return ""; }
         }
 
+        /// <summary>
+        /// 命令的名称（其 Cmd 名），用作历史记录的名称
+        /// </summary>
+        public string Text
+        {
+            get { return this.CmdName; }
+        }
+
 
         /// <summary>
         /// 获取选择的 明细
@@ -109,7 +117,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions
         /// <param name="func">要过滤的条件</param>
         public void BandFilterData(Func<Element, bool> func)
         {
-            Document.CurrentFuatileBaseForm.BandFilterData(OperatingTreeList, new DelegateElementListFilterFunc(func));
+            document.CurrentFuatileBaseForm.BandFilterData(OperatingTreeList, new DelegateElementListFilterFunc(func));
         }
 
         /// <summary>
@@ -175,7 +183,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions
                 Document atdoc = work.Document;
                 foreach (HLItem hlItem in childs)
                 {
-                    hlItem.roolback(changArgs.ChangeValue[childs.IndexOf(hlItem)] as Aide.doCommond.Memento);
+                    hlItem.roolback(changArgs.ChangeValue[childs.IndexOf(hlItem)] as IMemento);
                 }
                 atdoc.CurrentFuatileBaseForm.RefreshBands();
             }));

@@ -9,6 +9,7 @@ using System.Collections;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.QD2013.Actions.HistoryCommands;
+using ElementListItem = RaldaZa.QD2013.Model.Element;
 
 namespace RaldaZa.QD2013.材料汇总.Actions
 {
@@ -195,6 +196,12 @@ namespace RaldaZa.QD2013.材料汇总.Actions
         }
         #endregion
 
-       
+        /// <summary>
+        /// 材料汇总界面上 macrodoc 就是 document：视图所在工作区的文档
+        /// </summary>
+        private Document document
+        {
+            get { return this.View == null || this.View.Workspace == null ? null : this.View.Workspace.Document; }
+        }
     }
 }

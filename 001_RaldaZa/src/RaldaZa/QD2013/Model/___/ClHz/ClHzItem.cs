@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Serialization;
 namespace RaldaZa.QD2013.Model.工具类.ClHz
 {
@@ -201,6 +202,17 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         public ClHzBaseItem ClHzModel { get; set; }
 
         #region 汇总
+        public ClHzItem()
+        {
+            this.ElementType = ElementType.ClHz;
+        }
+
+        /// <summary> 汇总到本项的消耗量 </summary>
+        public override List<Element> ChildAssemblyItems
+        {
+            get { return this.hlItems.Cast<Element>().ToList(); }
+        }
+
         /// <summary> 汇总到本项的消耗量 </summary>
         [XmlIgnore]
         public List<HLItem> hlItems { get; } = new List<HLItem>();
@@ -238,6 +250,16 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         [XmlIgnore]
         public List<ClHzItem> Children { get; } = new List<ClHzItem>();
 
+        /// <summary>
+        /// 汇总项现在数据的备忘（撤销时用以恢复）
+        /// </summary>
+        public IMemento copyRedo()
+        {
+            var memento = new ElementDataMemento(this);
+            memento.Store(this);
+            return memento;
+        }
+
         public void AddChild(ClHzItem item)
         {
             if (item != this && !this.Children.Contains(item))
@@ -264,6 +286,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             if (hlItem.HzIndex != 0)
                 this.Index = hlItem.HzIndex;
             this.hlItems.Add(hlItem);
+            hlItem.ParentItem = this;
         }
         #endregion
 

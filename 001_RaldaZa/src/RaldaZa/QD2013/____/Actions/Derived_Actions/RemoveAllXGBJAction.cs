@@ -13,7 +13,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             ClhzDataModel ClhzModel = workspace.CurrentData as ClhzDataModel;
             // Marks are cleared on summary rows and HL records alike. Returning null means this
             // cannot be undone.
-            ClhzModel.ListItem.ForEach(f => f.Xgbj = ""); ClhzModel.HLItems.ForEach(f => f.Xgbj = "");
+            ClhzModel.ListItem.ForEach(f => f.XGBJ = ""); ClhzModel.HLItems.ForEach(f => f.XGBJ = "");
             return null;
         }
 

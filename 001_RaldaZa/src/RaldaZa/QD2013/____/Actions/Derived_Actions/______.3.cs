@@ -24,7 +24,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             m.UndoAction = (GlobalBasePath, h) =>
             {
                 ClhzModel.ResetAllRecordStructs();
-                ClhzModel.ListItem.ForEach(f => f.Xgbj = m.Tag.ToString()); 
+                ClhzModel.ListItem.ForEach(f => f.XGBJ = m.Tag.ToString()); 
                 ClhzModel.HLItems.ForEach(f => f.ClTsbz = "");
             };
             m.Tag = 0;
