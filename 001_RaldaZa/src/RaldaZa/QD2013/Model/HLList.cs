@@ -388,5 +388,15 @@ namespace RaldaZa.QD2013.Model
         {
             RemoveAll(x => !keepSpecial || string.IsNullOrEmpty(x.SpecialHljslb));
         }
+
+        /// <summary>
+        /// Checks that the item is one of this list's items; throws InvalidOperationException (its
+        /// message for the user) when it is not.
+        /// </summary>
+        public void ValidateIfInBaseList(HLItem item)
+        {
+            if (item == null || !this.Contains(item))
+                throw new InvalidOperationException("所选的消耗量不在当前的消耗量列表中。");
+        }
     }
 }

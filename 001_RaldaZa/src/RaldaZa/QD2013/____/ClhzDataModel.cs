@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 
@@ -35,6 +36,26 @@ namespace RaldaZa.QD2013.材料汇总
         public void ResetAllRecordStructs()
         {
             _form.RefreshBands();
+        }
+
+        /// <summary>
+        /// 导出材料汇总表：选定的 Excel 文件（.xlsx）中写入材料树
+        /// </summary>
+        public void ExportExcel()
+        {
+            using (var dialog = new SaveFileDialog { Filter = "Excel 文件(*.xlsx)|*.xlsx", FileName = "材料汇总.xlsx" })
+            {
+                if (dialog.ShowDialog() == DialogResult.OK)
+                    ExportExcel(dialog.FileName);
+            }
+        }
+
+        /// <summary>
+        /// 把材料树（表头与每一行）写入 Excel 文件 filePath
+        /// </summary>
+        public void ExportExcel(string filePath)
+        {
+            _form.OperatingTreeList.ExportToXlsx(filePath);
         }
     }
 }
