@@ -3359,6 +3359,21 @@ namespace RaldaZa.QD2013.Model
 
         /// <summary> 清单项目的对应标识（消耗量以它归到本项目） </summary>
         public string CorrespondId { get; set; }
+        /// <summary>名称（同 MC）</summary>
+        [XmlIgnore]
+        public string Desc { get { return this.MC; } }
+
+        /// <summary>单位（同 DW）</summary>
+        [XmlIgnore]
+        public string UnitName { get { return this.DW; } }
+
+        /// <summary>单位类别（同 DWLB）</summary>
+        [XmlIgnore]
+        public string Unitid { get { return this.DWLB; } }
+
+        /// <summary>项目类别（同 LB）</summary>
+        [XmlIgnore]
+        public string TypeNew { get { return this.LB; } }
     }
 
 
