@@ -1,6 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
+using RaldaZa.QD2013.Model.材料;
 using RaldaZa.QD2013.材料汇总;
 using RaldaZa.QD2013.材料汇总.Actions;
 using Xunit;
@@ -102,6 +106,36 @@ namespace RaldaZa.Tests
                 Assert.Equal("", item.ClTsbz);
                 Assert.Equal("", hlItem.ClTsbz);
             }
+        }
+
+        [Fact]
+        public void SummaryFilterText_OfDigitsIsACategoryAndOtherwiseRenamesTheNameField()
+        {
+            Assert.Equal("LB=12", ClHzHelper.StrToFilter("12").Condition);
+            Assert.Equal("CLMC_DEL like '水泥'", ClHzHelper.StrToFilter("CLMC like '水泥'").Condition);
+        }
+
+        private static ClHzItem Material(string name, Guid one, Guid two, bool main)
+        {
+            return new ClHzItem { MC = name, Categoryoneid = one, Categorytwoid = two, IsZycl = main };
+        }
+
+        [Fact]
+        public void MainMaterialList_WithOneSecondCategory_KeepsOnlyTheMaterialsOfIt()
+        {
+            Guid one = Guid.NewGuid(), two = Guid.NewGuid();
+            var list = new List<ClHzItem> { Material("水泥", one, two, true), Material("砂", one, Guid.NewGuid(), false) };
+            var table = new ZyClSbTable { new ZyClSbItem { Categoryoneid = one, Categorytwoid = two } };
+
+            Assert.Equal(new[] { "水泥" }, list.GetZyClSbList(table).Select(p => p.MC).ToArray());
+        }
+
+        [Fact]
+        public void MainMaterialList_WithoutAnyFirstCategory_IsTheWholeList()
+        {
+            var list = new List<ClHzItem> { Material("水泥", Guid.Empty, Guid.Empty, true), Material("砂", Guid.Empty, Guid.Empty, true) };
+
+            Assert.Same(list, list.GetZyClSbList(new ZyClSbTable()));
         }
 
         [Fact]
