@@ -3357,6 +3357,8 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public double ZXBS { get; set; }
 
+        /// <summary> 清单项目的对应标识（消耗量以它归到本项目） </summary>
+        public string CorrespondId { get; set; }
         /// <summary>名称（同 MC）</summary>
         [XmlIgnore]
         public string Desc { get { return this.MC; } }

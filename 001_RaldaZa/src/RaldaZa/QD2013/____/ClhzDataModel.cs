@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.工具类.ClHz;
+
+namespace RaldaZa.QD2013.材料汇总
+{
+    /// <summary>
+    /// 材料汇总视图的数据（工作区的 CurrentData）：汇总项（ListItem）及其汇总的消耗量（HLItems）
+    /// </summary>
+    public class ClhzDataModel
+    {
+        private readonly MaterialSummaryForm _form;
+
+        public ClhzDataModel(MaterialSummaryForm form)
+        {
+            _form = form;
+        }
+
+        /// <summary> 视图显示的汇总项 </summary>
+        public List<ClHzItem> ListItem
+        {
+            get { return _form.ClHzList; }
+        }
+
+        /// <summary> 汇总项汇总的消耗量（每条一次） </summary>
+        public List<HLItem> HLItems
+        {
+            get { return ListItem.SelectMany(p => p.hlItems).Distinct().ToList(); }
+        }
+
+        /// <summary>
+        /// 按汇总项现在的值重新显示材料树
+        /// </summary>
+        public void ResetAllRecordStructs()
+        {
+            _form.RefreshBands();
+        }
+
+        /// <summary>
+        /// 导出材料汇总表：选定的 Excel 文件（.xlsx）中写入材料树
+        /// </summary>
+        public void ExportExcel()
+        {
+            using (var dialog = new SaveFileDialog { Filter = "Excel 文件(*.xlsx)|*.xlsx", FileName = "材料汇总.xlsx" })
+            {
+                if (dialog.ShowDialog() == DialogResult.OK)
+                    ExportExcel(dialog.FileName);
+            }
+        }
+
+        /// <summary>
+        /// 把材料树（表头与每一行）写入 Excel 文件 filePath
+        /// </summary>
+        public void ExportExcel(string filePath)
+        {
+            _form.OperatingTreeList.ExportToXlsx(filePath);
+        }
+    }
+}
