@@ -173,5 +173,38 @@ namespace RaldaZa.QD2013
         public string SJTM { get; set; }
         public double bhsDJ { get; set; }
         public string JGM { get; set; }
+
+        /// <summary>
+        /// 按信息价来源取得的材料: 核心类别、损耗、市场单价、管理含量类型、工程类别
+        /// </summary>
+        public RaldaZa.QD2013.Data.Core.UnitPrice.CoreElement CoreDataType { get; set; }
+        public double Cl_SH { get; set; }
+        public double Cl_SJDJ { get; set; }
+        public double CL_Type { get; set; }
+        public string CatalogName { get; set; }
+
+        /// <summary>
+        /// 标准成员价格与含量
+        /// </summary>
+        public RaldaZa.QD2013.Data.Core.Material.Model.BzMemberPriceList BzMemberPrice { get; } = new RaldaZa.QD2013.Data.Core.Material.Model.BzMemberPriceList();
+        public RaldaZa.QD2013.Data.Core.Material.Model.BzMemberHlList BzMemberHl { get; } = new RaldaZa.QD2013.Data.Core.Material.Model.BzMemberHlList();
+
+        /// <summary>
+        /// 价格手工取自信息价来源
+        /// </summary>
+        public bool IsManualXxjSource { get; set; }
+
+        /// <summary>
+        /// 各价格字段设定后的单价(<see cref="SetPriceLastValue"/> 记下)
+        /// </summary>
+        public double PriceLastValue { get; private set; }
+
+        /// <summary>
+        /// 记下当前单价为最后的价格
+        /// </summary>
+        public void SetPriceLastValue()
+        {
+            PriceLastValue = DJ;
+        }
     }
 }

@@ -31,7 +31,7 @@ namespace RaldaZa.UIControl
     [Docking(DockingBehavior.Ask)]
     [Designer(typeof(cxTreeListDesigner), typeof(IDesigner))]
     [ToolboxTabName("晨曦控件")]
-    public class cxTreeList : TreeList
+    public partial class cxTreeList : TreeList
     {
         #region 设计属性
 

@@ -2500,5 +2500,40 @@ namespace RaldaZa.QD2013.Model
         {
             get { return ReversalRation(); }
         }
+
+        /// <summary>
+        /// 上级类别(父节点为类别时), 否则为空
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcCatalog ParentCatalog
+        {
+            get { return this.Parent as GcCatalog; }
+        }
+
+        /// <summary>
+        /// 本类别工作所用的信息价库文件(<see cref="Xlib.JgXxjDbFilePath"/>)
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string WorkingVersionLocalPath
+        {
+            get { return Xlib.JgXxjDbFilePath; }
+        }
+
+        /// <summary>
+        /// 类别内容改名(工料机编码或名称改变)之后: 文档标为已修改
+        /// </summary>
+        public void PerformRenameAction()
+        {
+            if (this.Document != null)
+                this.Document.IsModified = true;
+        }
+
+        /// <summary>
+        /// 工料机单价改变之后重算费用(不改单价): 类别及其下级的项目计算状态复位, 下次计算时重算
+        /// </summary>
+        public void PerformChangedPriceAgainFeeButUnitPriceAction()
+        {
+            this.SetCalcedFalse();
+        }
     }
 }

@@ -2411,5 +2411,29 @@ namespace RaldaZa.QD2013.Model {
         double IAnalzeElement.ZBMJ() { return TZXS; }
         double IAnalzeElement.ZBMJZB() { return TZXS; }
         double IAnalzeElement.GetTotalValueAsFloat(Analyze.FeeProKey key, float baseValue, string name) { return AnalzeElementValues.TotalValue(this, baseValue, name); }
+
+        /// <summary>
+        /// 单价是否自动取得(而非用户输入)
+        /// </summary>
+        private bool isAutoDj;
+
+        public bool IsAutoDj()
+        {
+            return this.isAutoDj;
+        }
+
+        public void IsAutoDj(bool value)
+        {
+            this.isAutoDj = value;
+        }
+
+        /// <summary>
+        /// 读 DGZJValue 之前: 临时的调价值(LSDGZJValue)有值时取为当前调价值
+        /// </summary>
+        public void TemporaryComparerClMarkup()
+        {
+            if (this.LSDGZJValue != 0)
+                this.DGZJValue = this.LSDGZJValue;
+        }
     }
 }

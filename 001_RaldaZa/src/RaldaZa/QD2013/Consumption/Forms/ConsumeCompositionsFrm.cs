@@ -1,4 +1,7 @@
+using System;
+using System.Linq;
 using System.Windows.Forms;
+using RaldaZa.QD2013.DataCenter.DataCache;
 using RaldaZa.Framework.Common;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Model;
@@ -100,12 +103,95 @@ namespace RaldaZa.QD2013.Consumption.Forms
             this.gridViewEngineeringConsumption.RefreshDataSource();
         }
 
+        /// <summary>
+        /// 按编号取材料及其价格的服务(信息价库)
+        /// </summary>
+        public IJjDataCache HardPriceService
+        {
+            get { return new XxjDataCache(); }
+        }
+
+        /// <summary>
+        /// 视图的类别数据: 活动类别与工料机的筛选
+        /// </summary>
+        public ConsumeCatalogData Data_Catalog
+        {
+            get { return new ConsumeCatalogData(this); }
+        }
+
+        /// <summary>
+        /// 单价推到列表中其后编号相同的工料机
+        /// </summary>
+        public void SyncDjToNext(HLItem hl)
+        {
+            if (this.HLList == null)
+                return;
+            int index = this.HLList.IndexOf(hl);
+            if (index < 0)
+                return;
+            foreach (HLItem next in this.HLList.Skip(index + 1).Where(p => p.BH == hl.BH).ToList())
+                next.DJ = hl.DJ;
+        }
+
+        /// <summary>
+        /// 文档标为已修改
+        /// </summary>
+        public void SetFlag()
+        {
+            if (this.Workspace != null && this.Workspace.Document != null)
+                this.Workspace.Document.IsModified = true;
+        }
+
+        /// <summary>
+        /// 记下工作区有待保存的改动; 没有工作区时返回真(不重算)
+        /// </summary>
+        public bool SetMemento()
+        {
+            DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
+            if (documentWorkspace == null)
+                return true;
+            documentWorkspace.History.IsDirty = true;
+            return false;
+        }
+
         protected override void Dispose(bool disposing)
         {
             DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
             if (disposing && documentWorkspace != null)
                 documentWorkspace.ActiveXmItemChanged -= this.Workspace_ActiveXmItemChanged;
             base.Dispose(disposing);
+        }
+    }
+
+    /// <summary>
+    /// 消耗量视图的类别数据
+    /// </summary>
+    public class ConsumeCatalogData
+    {
+        private readonly ConsumeCompositionsFrm view;
+
+        public ConsumeCatalogData(ConsumeCompositionsFrm view)
+        {
+            this.view = view;
+        }
+
+        /// <summary>
+        /// 所显示项目的类别, 没有项目时为空
+        /// </summary>
+        public GcCatalog ActiveCatalog
+        {
+            get { return this.view.XmItem == null ? null : this.view.XmItem.Catalog; }
+        }
+
+        /// <summary>
+        /// 只显示符合 filter 的工料机; filter 为空时显示全部
+        /// </summary>
+        public void DoFilterAction(Func<HLItem, bool> filter)
+        {
+            if (filter == null || this.view.HLList == null)
+                this.view.RefreshData();
+            else
+                this.view.BandHelper.Band(this.view.gridViewEngineeringConsumption, this.view.HLList.Where(filter).ToList());
         }
     }
 

@@ -614,6 +614,31 @@ namespace RaldaZa.QD2013.QDCommon.Utils
         /// Property names match the xxjmx column names so GetXxjRowsOfSqlite can map rows through
         /// JSON by name.
         /// </summary>
+        /// <summary>
+        /// 信息价库(dbPath)中编号为 bh 的一行, 没有时为空; 行的材料类型取 materialFlag, 材料标识取其编号
+        /// </summary>
+        public static XxjRow GetLyXxjByCode(string dbPath, int materialFlag, string bh)
+        {
+            List<XxjRow> rows = GetXxjRows(dbPath);
+            XxjRow row = rows == null ? null : rows.FirstOrDefault(m => m.CLBH == bh);
+            if (row != null)
+            {
+                row.ZCType = materialFlag;
+                if (string.IsNullOrWhiteSpace(row.ZCID))
+                    row.ZCID = row.CLBH;
+            }
+            return row;
+        }
+
+        /// <summary>
+        /// 管理含量文字转为数值; 不是数值时为 -1(没有管理含量)
+        /// </summary>
+        public static double CorrectManageHl(string manageHl)
+        {
+            double result;
+            return double.TryParse(manageHl, out result) ? result : -1.0;
+        }
+
         public class XxjRow
         {
             private string _clbh;
@@ -734,6 +759,18 @@ namespace RaldaZa.QD2013.QDCommon.Utils
             {
                 get { return CLMC + CLGG + CLDW; }
             }
+
+            /// <summary>
+            /// 来源信息价行带的: 管理含量、标准成员价格的两部分(B1,B2)、工程类别的两部分(GCLB1,GCLB2)、
+            /// 材料类型与材料标识(取材料时用)
+            /// </summary>
+            public string ManageHl { get; set; }
+            public string B1 { get; set; }
+            public string B2 { get; set; }
+            public string GCLB1 { get; set; }
+            public string GCLB2 { get; set; }
+            public int ZCType { get; set; }
+            public string ZCID { get; set; }
         }
         #endregion
     }

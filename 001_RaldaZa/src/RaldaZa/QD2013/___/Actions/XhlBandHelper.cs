@@ -1,15 +1,10 @@
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.常量;
-using RaldaZa.QD2013.Model.定额;
 using RaldaZa.QD2013.QDCommon.Utils;
 using RaldaZa.UIControl;
 using RaldaZa.QD2013.Data.Core.Material.CustomProvide;
 using RaldaZa.QD2013.Data.Core.Material.Model;
-using RaldaZa.QD2013.Data.Core.Material.Repository;
 using RaldaZa.QD2013.Data.Core.UnitPrice;
-using RaldaZa.QD2013.Data.Core.UnitPrice.ConMixCon.Repository;
-using RaldaZa.QD2013.Data.Service.Core.UnitPrice.ConMixCon;
 using Microsoft.VisualBasic;
 using DevExpress.XtraTreeList.Nodes;
 using Microsoft.CSharp.RuntimeBinder;
@@ -48,7 +43,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 			if (fieldname == "DGZJValue")
 			{
 				var hl = element as HLItem;
-				if (hl != null) base.BindingFormsGeneric.SyncDjToNext(hl);
+				if (hl != null) base.View.SyncDjToNext(hl);
 			}
 		}
 
@@ -179,7 +174,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 			}
 			if (target.CoreDataType == CoreElement.主材 || target.CoreDataType == CoreElement.半成品料)
 			{
-				target.Cl_DJ = source.ManualJgbz ? source.Cl_DJ : 0.0;
+				target.DJ = source.ManualJgbz ? source.Cl_DJ : 0.0;
 				target.Cl_SH = source.ManualSh ? source.CL_SH : 0.0;
 				target.Cl_SJDJ = source.ManualSj ? source.Cl_SJDJ : 0.0;
 			}
@@ -196,12 +191,12 @@ namespace RaldaZa.QD2013.消耗量.Actions
 				return;
 			}
 			target.CL_Type = XxjDbHelper.CorrectManageHl(lyXxj.ManageHl);
-			target.Cl_DJ = lyXxj.SourcePriceResultFromRow;
+			target.DJ = lyXxj.CLDJ;
 			target.BzMemberPrice.Clear();
 			target.BzMemberHl.Clear();
 			if (!string.IsNullOrWhiteSpace(lyXxj.B1) && !string.IsNullOrWhiteSpace(lyXxj.B2))
 			{
-				target.BzMemberPrice.Add(new BzMemberPriceData(lyXxj.B1, lyXxj.B2, lyXxj.DefaultSourcePrice));
+				target.BzMemberPrice.Add(new BzMemberPriceData(lyXxj.B1, lyXxj.B2, lyXxj.CLDJ));
 			}
 			if (!string.IsNullOrWhiteSpace(lyXxj.GCLB1) && !string.IsNullOrWhiteSpace(lyXxj.GCLB2))
 			{
@@ -212,16 +207,16 @@ namespace RaldaZa.QD2013.消耗量.Actions
 				target.BzMemberHl.SetAllCatalogNames(target.CL_Type);
 			}
 			// The unit is filled only when it is blank, so an existing unit wins.
-			if (string.IsNullOrWhiteSpace(target.Unit))
+			if (string.IsNullOrWhiteSpace(target.DW))
 			{
-				target.Unit = lyXxj.Unit;
+				target.DW = lyXxj.CLDW;
 			}
 			target.IsManualXxjSource = true;
 			// Runs last, after every price field is set.
 			target.SetPriceLastValue();
 		}
 
-		private IMaterialData GetInputMaterialByBh(string bh, GcClItem gccl, GcCatalog catalog)
+		private MaterialData GetInputMaterialByBh(string bh, GcClItem gccl, GcCatalog catalog)
 		{
 			if (string.IsNullOrWhiteSpace(bh) || catalog == null || catalog.ParentCatalog == null)
 			{
@@ -252,11 +247,66 @@ namespace RaldaZa.QD2013.消耗量.Actions
 		}
 
 		/// <summary>
+		/// 宿主材料带到信息价(补充材料)记录: 记录取材料的编号、名称、单位与类别; 记录有单价时材料取该单价
+		/// </summary>
+		private static void ApplyHostMaterialToCpi(GcCatalog catalog, CustomCLZC customClzc, MaterialData materialData)
+		{
+			if (customClzc == null || materialData == null)
+			{
+				return;
+			}
+			if (customClzc.CLDJ.HasValue)
+			{
+				materialData.DJ = (double)customClzc.CLDJ.Value;
+			}
+			customClzc.CLBH = materialData.BH;
+			customClzc.CLMC = materialData.MC;
+			customClzc.CLDW = materialData.DW;
+			customClzc.CLLB = materialData.LB;
+		}
+
+		/// <summary>
+		/// 机械台班的价格条件(mctj)为数值时, 即为该机械的单价
+		/// </summary>
+		private void hl_JxcGetJjPriece(HLItem hl, string value)
+		{
+			double price;
+			if (double.TryParse(value, out price))
+			{
+				hl.DJ = price;
+			}
+		}
+
+		/// <summary>
+		/// 重算一条工料机的金额
+		/// </summary>
+		public void CalcSingle(HLItem hl)
+		{
+			hl.UpdateJe();
+		}
+
+		/// <summary>
+		/// 重算视图中全部工料机的金额, 再刷新树
+		/// </summary>
+		public void Recalc()
+		{
+			if (this.View == null || this.View.HLList == null)
+			{
+				return;
+			}
+			foreach (HLItem hl in this.View.HLList)
+			{
+				this.CalcSingle(hl);
+			}
+			this.View.CheckTreeList();
+		}
+
+		/// <summary>
 		/// Always returns false after handling the field.
 		/// </summary>
 		public override bool SetNodeValueExtand(NodeValueChangeExtandEventArgs e)
 		{
-			HLItem hLItem = e.Node.Tag as HLItem;
+			HLItem hLItem = e.Element as HLItem;
 			if (hLItem == null)
 			{
 				return false;
@@ -293,16 +343,16 @@ namespace RaldaZa.QD2013.消耗量.Actions
 				// current BH.
 				if (hLItem.LB == "机" && e.Value != null)
 				{
-					IMaterialData inputMaterialByBh = this.GetInputMaterialByBh(hLItem.BH, null, hLItem.ParentCatalog);
+					MaterialData inputMaterialByBh = this.GetInputMaterialByBh(hLItem.BH, null, hLItem.ParentCatalog);
 					if (inputMaterialByBh != null)
 					{
-						hLItem.ID = inputMaterialByBh.Id;
-						hLItem.BH = inputMaterialByBh.ZcId;
+						hLItem.ID = inputMaterialByBh.ID;
+						hLItem.BH = inputMaterialByBh.BH;
 						hLItem.GCLB = inputMaterialByBh.CatalogName;
 						hLItem.LB = CoreDataConvertFacade.GetLb(inputMaterialByBh.CoreDataType);
-						e.Data.SetFieldValue(InformationEntity.CreateInstance().HLData.Fields.BH, inputMaterialByBh.ZcId.ToString(), false, false);
-						e.Data.SetFieldValue(InformationEntity.CreateInstance().HLData.Fields.GCLB, inputMaterialByBh.CatalogName.ToString(), false, false);
-						e.Data.SetFieldValue(InformationEntity.CreateInstance().HLData.Fields.LB, CoreDataConvertFacade.GetLb(inputMaterialByBh.CoreDataType).ToString(), false, false);
+						e.Element.SetFieldValue(InformationEntity.CreateInstance().HLData.Fields.BH, inputMaterialByBh.BH.ToString(), false, false);
+						e.Element.SetFieldValue(InformationEntity.CreateInstance().HLData.Fields.GCLB, inputMaterialByBh.CatalogName.ToString(), false, false);
+						e.Element.SetFieldValue(InformationEntity.CreateInstance().HLData.Fields.LB, CoreDataConvertFacade.GetLb(inputMaterialByBh.CoreDataType).ToString(), false, false);
 					}
 					// Runs even when no material was found.
 					hl_JxcGetJjPriece(hLItem, e.Value.ToString());
@@ -321,7 +371,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 			HLItem hLItem = hl;
 			CatalogBiz catalogBiz = new CatalogBiz();
 			catalogBiz.ForceApplyMemento();
-			ConsumeCompositionsFrm consumeCompositionsFrm = new ConsumeCompositionsFrm();
+			ConsumeCompositionsFrm consumeCompositionsFrm = this.View;
 			double dj = Convert.ToDouble((string.IsNullOrWhiteSpace(value) || value == "0") ? "0.0001" : value);
 			// dynamic, so LB and DjType are resolved at run time. A null element throws
 			// RuntimeBinderException.
@@ -337,7 +387,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 					if (hLItem.DjType == "lydj")
 					{
 						elementByElement = consumeCompositionsFrm.HLList.GetByIdent(hl.Ident);
-						this.BindingFormsGeneric.gridEngineeringConsumption.SeValue(hl, "*DJ", string.Concat(dj));
+						this.View.gridEngineeringConsumption.SeValue(hl, "*DJ", string.Concat(dj));
 						if (elementByElement.LB == "机")
 						{
 							elementByElement.DjType = "sdj";
@@ -354,7 +404,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 					else if (hLItem.DjType == "hndj")
 					{
 						elementByElement = consumeCompositionsFrm.HLList.GetByIdent(hl.Ident);
-						this.BindingFormsGeneric.gridEngineeringConsumption.SeValue(hl, "*DJ", string.Concat(dj));
+						this.View.gridEngineeringConsumption.SeValue(hl, "*DJ", string.Concat(dj));
 						if (elementByElement.LB == "机")
 						{
 							elementByElement.DjType = "sdj";
@@ -372,7 +422,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 					{
 						hl.DJ = dj;
 						elementByElement = consumeCompositionsFrm.HLList.GetByIdent(hl.Ident);
-						this.BindingFormsGeneric.gridEngineeringConsumption.SeValue(hl, "*DJ", string.Concat(dj));
+						this.View.gridEngineeringConsumption.SeValue(hl, "*DJ", string.Concat(dj));
 						if (elementByElement.LB == "机")
 						{
 							elementByElement.DjType = "sdj";
@@ -392,7 +442,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 			hl.DJ = dj;
 			consumeCompositionsFrm.BandHelper.CalcSingle(hl);
 			elementByElement = consumeCompositionsFrm.HLList.GetByIdent(hl.Ident);
-			this.BindingFormsGeneric.gridEngineeringConsumption.SeValue(hl, "*DJ", string.Concat(dj));
+			this.View.gridEngineeringConsumption.SeValue(hl, "*DJ", string.Concat(dj));
 			if (elementByElement.LB == "机")
 			{
 				elementByElement.DjType = "sdj";
@@ -408,38 +458,38 @@ namespace RaldaZa.QD2013.消耗量.Actions
 		
 		private void ChangedBH(HLItem hl, string newBh)
 		{
-			ConsumeCompositionsFrm consumeCompositionsFrm = new ConsumeCompositionsFrm();
+			ConsumeCompositionsFrm consumeCompositionsFrm = this.View;
 			HLItemHelper valueHelper = new HLItemHelper(hl, newBh, consumeCompositionsFrm.HardPriceService);
 			// Sync and flagging happen only when the composition succeeds.
 			if (valueHelper.DoCompisition())
 			{
-				this.BindingFormsGeneric.SyncDjToNext(hl);
-				this.BindingFormsGeneric.SetFlag();
+				this.View.SyncDjToNext(hl);
+				this.View.SetFlag();
 				return;
 			}
 		}
 		
 		private void ChangedLb(HLItem hlItem, string newlb)
 		{
-			ConsumeCompositionsFrm consumeCompositionsFrm = new ConsumeCompositionsFrm();
+			ConsumeCompositionsFrm consumeCompositionsFrm = this.View;
 			HLItemHelper valueHelper = new HLItemHelper(hlItem, consumeCompositionsFrm.HardPriceService);
 			valueHelper.ChangedLb(newlb);
-			this.BindingFormsGeneric.SyncDjToNext(hlItem);
-			this.BindingFormsGeneric.SetFlag();
+			this.View.SyncDjToNext(hlItem);
+			this.View.SetFlag();
 		}
 		
 		public void CalcActiveCatalog()
 		{
 			// Reset and recalculation happen only when SetMemento returns false. The price action
 			// below runs either way.
-			if (!base.BindingFormsGeneric.SetMemento())
+			if (!base.View.SetMemento())
 			{
 				CatalogBiz.ResetActiveCatalog();
-				this.BindingFormsGeneric.BandHelper.Recalc();
-				if (base.BindingFormsGeneric.Data_Catalog.ActiveCatalog != null)
+				this.View.BandHelper.Recalc();
+				if (base.View.Data_Catalog.ActiveCatalog != null)
 				{
-					base.BindingFormsGeneric.Data_Catalog.ActiveCatalog.PerformRenameAction();
-					base.BindingFormsGeneric.Data_Catalog.DoFilterAction(null);
+					base.View.Data_Catalog.ActiveCatalog.PerformRenameAction();
+					base.View.Data_Catalog.DoFilterAction(null);
 				}
 			}
 			CatalogBiz.ActiveCatalog.PerformChangedPriceAgainFeeButUnitPriceAction();

@@ -1,13 +1,9 @@
 using Microsoft.VisualBasic;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.常量;
-using RaldaZa.QD2013.Model.定额;
 using RaldaZa.QD2013.QDCommon.Utils;
 using RaldaZa.UIControl;
-using RaldaZa.QD2013.Data.Core.Material.CaculateRule.Bz;
 using RaldaZa.QD2013.Data.Core.Material.Model;
-using RaldaZa.QD2013.Data.Core.Material.Repository;
 using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.消耗量.Actions
@@ -164,7 +160,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 				return;
 			}
 			DevExpress.XtraTreeList.Nodes.TreeListNode treeListNode = this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode);
-			while (treeListNode != null && !(treeListNode.Tag is ElementList))
+			while (treeListNode != null && !(treeListNode.Tag is IElementList))
 			{
 				treeListNode = treeListNode.ParentNode;
 			}
