@@ -1,0 +1,76 @@
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Consumption.Forms;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.消耗量.Actions;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// 消耗量 (consumption view) commands, found by name as the program finds them and run on the view.
+    /// </summary>
+    public class CommandsTests_h6
+    {
+        private static HLItem ReadyMixedConcrete(params HLItem[] composition)
+        {
+            var sp = new HLItem { BH = "8021905", MC = "商品砼 C30", Bzclfl = EnumMatType.SP, BcpItems = new HLList() };
+            foreach (HLItem item in composition)
+                sp.BcpItems.Add(item);
+            return sp;
+        }
+
+        [Fact]
+        public void DeleteReadyMixedConcreteComposition_OnTheFocusedLine_LeavesItWithoutComposition()
+        {
+            var action = (XhlViewAction)new WorkspaceActionFactory().NewAction("消耗量.删除商品砼组成", 0);
+            HLItem sp = ReadyMixedConcrete(new HLItem { BH = "0401031", SL = 0.31, DJ = 300 }, new HLItem { BH = "3115001", SL = 0.18, DJ = 5 });
+            using (var form = new ConsumeCompositionsFrm())
+            {
+                form.gridViewEngineeringConsumption.FocusedNode = form.gridViewEngineeringConsumption.AppendNode(sp, null);
+                action.View = form;
+
+                action.PerformAction(null);
+
+                Assert.Empty(sp.BcpItems);
+            }
+        }
+
+        [Fact]
+        public void DeleteReadyMixedConcreteComposition_OnAPlainMaterial_ChangesNothing()
+        {
+            var action = (XhlViewAction)new WorkspaceActionFactory().NewAction("消耗量.删除商品砼组成", 0);
+            var material = new HLItem { BH = "0401031", BcpItems = new HLList() };
+            material.BcpItems.Add(new HLItem { BH = "3115001" });
+            using (var form = new ConsumeCompositionsFrm())
+            {
+                form.gridViewEngineeringConsumption.FocusedNode = form.gridViewEngineeringConsumption.AppendNode(material, null);
+                action.View = form;
+
+                action.PerformAction(null);
+
+                Assert.Single(material.BcpItems);
+            }
+        }
+
+        [Fact]
+        public void UpdateReadyMixedConcretePrice_SetsEachCompositeLineToItsCompositionCost()
+        {
+            var action = (XhlViewAction)new WorkspaceActionFactory().NewAction("消耗量.更新商砼价格", 0);
+            HLItem sp = ReadyMixedConcrete(new HLItem { BH = "0401031", SL = 0.31, DJ = 300 }, new HLItem { BH = "3115001", SL = 0.18, DJ = 5 });
+            var plain = new HLItem { BH = "0101001", SL = 1, DJ = 120 };
+            var item = new XmItem();
+            item.HLItems.Add(sp);
+            item.HLItems.Add(plain);
+            using (var form = new ConsumeCompositionsFrm { Workspace = new DocumentWorkspace { Document = new Document() } })
+            {
+                form.XmItem = item;
+                action.View = form;
+
+                action.PerformAction(null);
+
+                Assert.Equal(0.31 * 300 + 0.18 * 5, sp.DJ, 6);
+                Assert.Equal(120, plain.DJ);
+            }
+        }
+    }
+}
