@@ -30,6 +30,11 @@ namespace RaldaZa.QD2013.消耗量.Actions
 		}
 
 		/// <summary>
+		/// 命令打开的对话框的定位
+		/// </summary>
+		protected readonly XhlFormEntry entry = new XhlFormEntry();
+
+		/// <summary>
 		/// 获取工料机界面操作树,如果无工料机界面则为空
 		/// </summary>
 		public cxTreeList OperatingTreeList
@@ -236,6 +241,20 @@ namespace RaldaZa.QD2013.消耗量.Actions
 				result = null;
 			}
 			return result;
+		}
+	}
+
+	/// <summary>
+	/// 消耗量命令打开的对话框的定位
+	/// </summary>
+	public class XhlFormEntry
+	{
+		/// <summary>
+		/// 对话框放在其所有者(主窗口)的中央
+		/// </summary>
+		public void LocateForm(Form form)
+		{
+			form.StartPosition = FormStartPosition.CenterParent;
 		}
 	}
 }
