@@ -2,6 +2,7 @@ using RaldaZa.QD2013;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.消耗量.Actions;
+using RaldaZa.UIControl;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -70,6 +71,40 @@ namespace RaldaZa.Tests
 
                 Assert.Equal(0.31 * 300 + 0.18 * 5, sp.DJ, 6);
                 Assert.Equal(120, plain.DJ);
+            }
+        }
+
+        [Fact]
+        public void ConsumptionCell_OfAnAdjustmentLine_SplitsCategoryAndTypeWithTypeDefaulting()
+        {
+            using (var form = new ConsumeCompositionsFrm())
+            {
+                XhlBandHelper helper = form.BandHelper;
+                var both = new DgYItem { DGLB = "材,调" };
+                var categoryOnly = new DgYItem { DGLB = "材" };
+                var none = new DgYItem();
+
+                Assert.Equal("材", helper.GetNodeValueExtand(both, "DGLB", null, default(TreeCellState)));
+                Assert.Equal("调", helper.GetNodeValueExtand(both, "DgType", null, default(TreeCellState)));
+                Assert.Equal("定", helper.GetNodeValueExtand(categoryOnly, "dgtype", null, default(TreeCellState)));
+                Assert.Equal("定", helper.GetNodeValueExtand(none, "dglb", null, default(TreeCellState)));
+            }
+        }
+
+        [Fact]
+        public void TypingAZeroPrice_OnAMachineLine_KeepsATinyPriceAndMarksItTyped()
+        {
+            var machine = new HLItem { BH = "990101", YBH = "990101", LB = "机", DJ = 800 };
+            var item = new XmItem();
+            item.HLItems.Add(machine);
+            using (var form = new ConsumeCompositionsFrm { Workspace = new DocumentWorkspace { Document = new Document() } })
+            {
+                form.XmItem = item;
+
+                form.BandHelper.SetNodeValueExtand(new NodeValueChangeExtandEventArgs { Element = machine, FieldName = "DJ", Value = "0" });
+
+                Assert.Equal(0.0001, machine.DJ);
+                Assert.Equal("sdj", machine.DjType);
             }
         }
     }

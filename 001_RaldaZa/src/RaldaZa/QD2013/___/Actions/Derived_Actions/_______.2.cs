@@ -1,11 +1,39 @@
+using System.Linq;
+using System.Windows.Forms;
+using RaldaZa.QD2013.Consumption.Forms;
+using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 {
 	/// <summary>
-	/// Adds no members. The command 消耗量.替换项目工料机 binds to XhlViewAction's behaviour.
+	/// 焦点所在的工料机换为在选择材料对话框中选定的材料(编号、名称、规格、单位、类别与价格); 取消或未选时不做任何事.
 	/// </summary>
 	[Cmd("消耗量.替换项目工料机")]
 	public class 替换项目工料机 : XhlViewAction
 	{
+		public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+		{
+			if (this.View == null && workspace != null)
+				this.View = workspace.ActiveExpansionView as ConsumeCompositionsFrm;
+			HLItem hl = this.View == null ? null : this.TreeList.GetFocusedRow() as HLItem;
+			if (hl == null)
+				return null;
+			using (var selectMaterialFrm = new SelectMaterialFrm())
+			{
+				selectMaterialFrm.SetSelectType = SelectMaterialFrm.SelectMaterialFrmXhlType.XHL;
+				selectMaterialFrm.BtnOKText = "替换";
+				selectMaterialFrm.SelectMaterialListCanBeMultiSelect = false;
+				this.entry.LocateForm(selectMaterialFrm);
+				if (DialogResult.OK != selectMaterialFrm.ShowDialog())
+					return null;
+				IMaterialData material = selectMaterialFrm.SelectedMaterials.FirstOrDefault();
+				if (material == null)
+					return null;
+				hl.AssignMaterial(material, false);
+			}
+			this.MainForm.SetFlag();
+			this.MainForm.RefreshData();
+			return null;
+		}
 	}
 }
