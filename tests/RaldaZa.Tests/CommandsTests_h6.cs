@@ -107,5 +107,24 @@ namespace RaldaZa.Tests
                 Assert.Equal("sdj", machine.DjType);
             }
         }
+
+        [Fact]
+        public void EditingTheCategoryCell_ChangesTheLinesCategoryAndMarksTheDocumentModified()
+        {
+            var line = new HLItem { BH = "0401031", YBH = "0401031", LB = "材", DJ = 300 };
+            var item = new XmItem();
+            item.HLItems.Add(line);
+            var document = new Document();
+            using (var form = new ConsumeCompositionsFrm { Workspace = new DocumentWorkspace { Document = document } })
+            {
+                form.XmItem = item;
+
+                bool handled = form.BandHelper.SetNodeValueExtand(new NodeValueChangeExtandEventArgs { Element = line, FieldName = "LB", Value = "主" });
+
+                Assert.False(handled);
+                Assert.Equal("主", line.LB);
+                Assert.True(document.IsModified);
+            }
+        }
     }
 }
