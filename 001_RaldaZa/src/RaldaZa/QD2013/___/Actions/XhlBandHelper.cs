@@ -363,7 +363,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 		}
 		
 		/// <summary>
-		/// Applies a typed unit price. For 机 and 半 lines, the matching element in a new form's
+		/// Applies a typed unit price. For 机 and 半 lines, the matching element in the view's
 		/// HLList is switched to DjType "sdj".
 		/// </summary>
 		private void ChangedDj(HLItem hl, string value)
