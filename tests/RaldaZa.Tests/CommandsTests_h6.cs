@@ -62,7 +62,8 @@ namespace RaldaZa.Tests
             var item = new XmItem();
             item.HLItems.Add(sp);
             item.HLItems.Add(plain);
-            using (var form = new ConsumeCompositionsFrm { Workspace = new DocumentWorkspace { Document = new Document() } })
+            using (var workspace = new DocumentWorkspace { Document = new Document() })
+            using (var form = new ConsumeCompositionsFrm { Workspace = workspace })
             {
                 form.XmItem = item;
                 action.View = form;
@@ -97,7 +98,8 @@ namespace RaldaZa.Tests
             var machine = new HLItem { BH = "990101", YBH = "990101", LB = "机", DJ = 800 };
             var item = new XmItem();
             item.HLItems.Add(machine);
-            using (var form = new ConsumeCompositionsFrm { Workspace = new DocumentWorkspace { Document = new Document() } })
+            using (var workspace = new DocumentWorkspace { Document = new Document() })
+            using (var form = new ConsumeCompositionsFrm { Workspace = workspace })
             {
                 form.XmItem = item;
 
@@ -115,7 +117,8 @@ namespace RaldaZa.Tests
             var item = new XmItem();
             item.HLItems.Add(line);
             var document = new Document();
-            using (var form = new ConsumeCompositionsFrm { Workspace = new DocumentWorkspace { Document = document } })
+            using (var workspace = new DocumentWorkspace { Document = document })
+            using (var form = new ConsumeCompositionsFrm { Workspace = workspace })
             {
                 form.XmItem = item;
 
