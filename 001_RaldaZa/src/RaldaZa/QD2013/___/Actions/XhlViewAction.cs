@@ -1,13 +1,9 @@
 using Microsoft.VisualBasic;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.常量;
-using RaldaZa.QD2013.Model.定额;
 using RaldaZa.QD2013.QDCommon.Utils;
 using RaldaZa.UIControl;
-using RaldaZa.QD2013.Data.Core.Material.CaculateRule.Bz;
 using RaldaZa.QD2013.Data.Core.Material.Model;
-using RaldaZa.QD2013.Data.Core.Material.Repository;
 using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.消耗量.Actions
@@ -32,6 +28,11 @@ namespace RaldaZa.QD2013.消耗量.Actions
 		{
 			get { return this.View; }
 		}
+
+		/// <summary>
+		/// 命令打开的对话框的定位
+		/// </summary>
+		protected readonly XhlFormEntry entry = new XhlFormEntry();
 
 		/// <summary>
 		/// 获取工料机界面操作树,如果无工料机界面则为空
@@ -164,7 +165,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 				return;
 			}
 			DevExpress.XtraTreeList.Nodes.TreeListNode treeListNode = this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode);
-			while (treeListNode != null && !(treeListNode.Tag is ElementList))
+			while (treeListNode != null && !(treeListNode.Tag is IElementList))
 			{
 				treeListNode = treeListNode.ParentNode;
 			}
@@ -240,6 +241,20 @@ namespace RaldaZa.QD2013.消耗量.Actions
 				result = null;
 			}
 			return result;
+		}
+	}
+
+	/// <summary>
+	/// 消耗量命令打开的对话框的定位
+	/// </summary>
+	public class XhlFormEntry
+	{
+		/// <summary>
+		/// 对话框放在其所有者(主窗口)的中央
+		/// </summary>
+		public void LocateForm(Form form)
+		{
+			form.StartPosition = FormStartPosition.CenterParent;
 		}
 	}
 }
