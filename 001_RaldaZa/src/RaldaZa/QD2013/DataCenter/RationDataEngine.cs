@@ -4,9 +4,8 @@ using System.Data;
 using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.Data.Core.Standard.Model;
 using RaldaZa.QD2013.Data.Core.Standard.Model.MaterialModel;
-using RaldaZa.QD2013.Data.Core.Standard.Model.RationModel.AldActionLink.Condition;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Data.Resources;
+using RaldaZa.QD2013.Data.Resources.ComposeResource;
 using RaldaZa.QD2013.Data.Core.Standard.Model.RationModel;
 
 namespace RaldaZa.QD2013.DataCenter
@@ -22,7 +21,7 @@ namespace RaldaZa.QD2013.DataCenter
         /// "&lt;b&gt;x&lt;/b&gt;" it matches "&lt;b&gt;" and "&lt;/b&gt;" separately instead of the
         /// whole span.
         /// </summary>
-        private static readonly ComposeResource.AnalyzeStringContext AnalyzeStringContext = new ComposeResource.AnalyzeStringContext
+        private static readonly AnalyzeStringContext AnalyzeStringContext = new AnalyzeStringContext
         {
             Pattern = @"<.*?>|</.*?>",
             Behavior = @"Behavior",
@@ -312,7 +311,7 @@ namespace RaldaZa.QD2013.DataCenter
         public List<BaseModel> GetCustomRationData(string path)
         {
             CustomRationDataObject customRationDataObject = new CustomRationDataObject();
-            return customRationDataObject.SelectMethod(path);
+            return customRationDataObject.SelectRationMethod(path);
         }
 
         /// <summary>

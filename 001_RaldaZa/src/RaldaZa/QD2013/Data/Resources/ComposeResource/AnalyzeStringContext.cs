@@ -24,5 +24,28 @@ namespace RaldaZa.QD2013.Data.Resources.ComposeResource
         {
             return context.GetAnalyzeString(str, key);
         }
+
+        /// <summary>
+        /// 没有分析策略的上下文：只记录分析所用的位置（表、行列、匹配式）
+        /// </summary>
+        public AnalyzeStringContext()
+        {
+        }
+
+        /// <summary>
+        /// 匹配式（如去掉标记的正则）
+        /// </summary>
+        public string Pattern { get; set; }
+
+        public string Behavior { get; set; }
+
+        /// <summary>
+        /// 分析的数据所在的表、行（键列）与列
+        /// </summary>
+        public string Table { get; set; }
+
+        public string Row { get; set; }
+
+        public string Column { get; set; }
     }
 }
