@@ -85,5 +85,23 @@ namespace RaldaZa.QD2013
         [XmlIgnore]
         public string NameNoExt { get; set; }
 
+        /// <summary>
+        /// 库中数据所在的表、读取的列（FieldNames）与其默认值（FieldValues）、筛选条件与排序列；
+        /// 由程序按库的用途设置（见 RationNavigationManager），不存入 XML
+        /// </summary>
+        [XmlIgnore]
+        public string TableName { get; set; }
+
+        [XmlIgnore]
+        public string FieldNames { get; set; }
+
+        [XmlIgnore]
+        public string FieldValues { get; set; }
+
+        [XmlIgnore]
+        public string WhereClause { get; set; }
+
+        [XmlIgnore]
+        public string OrderField { get; set; }
     }
 }

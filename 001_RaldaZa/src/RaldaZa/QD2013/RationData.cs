@@ -70,5 +70,30 @@ namespace RaldaZa.QD2013
         public string RationRemark1 { get; set; }
         public string RationRemark2 { get; set; }
         public string RationRemark3 { get; set; }
+
+        /// <summary>
+        /// 定额表 CONDITION 列（简要读法下代替 RationCondition）
+        /// </summary>
+        public string RationValue { get; set; }
+
+        /// <summary>
+        /// 定额表 RATPROVALUE 列
+        /// </summary>
+        public string RatProValue { get; set; }
+
+        /// <summary>
+        /// 定额表 LADDERINFOS 列
+        /// </summary>
+        public string LadderInfos { get; set; }
+
+        /// <summary>
+        /// 数量关联费用（定额表 FEELINKEDRULES 列）
+        /// </summary>
+        public string FeeLinkedRules { get; set; }
+
+        /// <summary>
+        /// 可选子项（定额表 KXITEMRULES 列）
+        /// </summary>
+        public string KxItemRules { get; set; }
     }
 }

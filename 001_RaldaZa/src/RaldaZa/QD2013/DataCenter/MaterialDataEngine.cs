@@ -180,5 +180,15 @@ namespace RaldaZa.QD2013.DataCenter
             JsMaterialCatalogDataObject jsMaterialDataObject = new JsMaterialCatalogDataObject();
             return jsMaterialDataObject.SelectMethod(path);
         }
+
+
+        /// <summary>
+        /// 自定义材料库中上级为 parentId 的材料配比
+        /// </summary>
+        public DataTable GetCustomMaterialPartData(string path, string parentId)
+        {
+            JsMaterialDataObject jsMaterialDataObject = new JsMaterialDataObject();
+            return jsMaterialDataObject.SelectPartMethod(path, Convert.ToInt32(parentId));
+        }
     }
 }

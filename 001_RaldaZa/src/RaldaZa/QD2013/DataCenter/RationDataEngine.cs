@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.Data.Core.Standard.Model;
 using RaldaZa.QD2013.Data.Core.Standard.Model.MaterialModel;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Modular;
 using RaldaZa.QD2013.Data.Resources.ComposeResource;
 using RaldaZa.QD2013.Data.Core.Standard.Model.RationModel;
 
@@ -414,5 +416,163 @@ namespace RaldaZa.QD2013.DataCenter
             JsRationDataObject jsRationDataObject = new JsRationDataObject();
             return jsRationDataObject.SelectMethodByCustomCondition(path, key);
         }
+
+        #region 按库使用（定额导航）
+
+        /// <summary>
+        /// 引擎所用的库：自定义定额库（文件为 GlobalData.RationDatabaseCustom.DbFile）与各专业的标准定额库
+        /// </summary>
+        private readonly List<BaseLibrary> _libraries = new List<BaseLibrary>();
+
+        public RationDataEngine()
+        {
+        }
+
+        public RationDataEngine(IEnumerable<BaseLibrary> libraries)
+        {
+            _libraries.AddRange(libraries);
+        }
+
+        /// <summary>
+        /// 自定义定额库文件
+        /// </summary>
+        public string CustomLibraryPath
+        {
+            get { return GlobalData.RationDatabaseCustom.DbFile; }
+        }
+
+        /// <summary>
+        /// 标准定额库：引擎的库中不是自定义定额库的
+        /// </summary>
+        private IEnumerable<BaseLibrary> StandardLibraries
+        {
+            get { return _libraries.Where(p => p.Path != CustomLibraryPath); }
+        }
+
+        /// <summary>
+        /// 第一个标准定额库的文件；没有时为 null
+        /// </summary>
+        private string StandardPath
+        {
+            get { return StandardLibraries.Select(p => p.Path).FirstOrDefault(); }
+        }
+
+        public DataTable GetRationCatalog() { return GetCatalogData(StandardPath); }
+
+        public DataTable GetRationDataLikeKey(string queryStr) { return GetRationDataLikeKey(StandardPath, queryStr); }
+
+        /// <summary>
+        /// 目录 classId 下的全部定额
+        /// </summary>
+        public DataTable GetRationData(string classId) { return GetRationDataByConditionAndClassId(StandardPath, classId, string.Empty); }
+
+        public DataTable GetRationDataByBh(string bh) { return GetRationDataByBh(StandardPath, bh); }
+
+        /// <summary>
+        /// 依次在各标准定额库中找编号 bh，取第一个找到的库的结果与它的专业名；都没有时为 null 与空专业名
+        /// </summary>
+        public DataTable GetRationDataByBh(string bh, out string specialtyName)
+        {
+            foreach (BaseLibrary library in StandardLibraries)
+            {
+                DataTable table = GetRationDataByBh(library.Path, bh);
+                if (table != null && table.Rows.Count > 0)
+                {
+                    specialtyName = library.Specialty;
+                    return table;
+                }
+            }
+            specialtyName = string.Empty;
+            return null;
+        }
+
+        public IDataReader GetRationDetailData(string rationId) { return GetRationDetailData(StandardPath, rationId); }
+
+        public DataTable GetCustomRationDetailData(string rationId) { return GetCustomRationDetailData(CustomLibraryPath, rationId); }
+
+        /// <summary>
+        /// 编号为 bh 的定额的主材
+        /// </summary>
+        public DataTable GetYzgjZcByBh(string bh) { return GetRationZcByBh(StandardPath, bh); }
+
+        public DataTable GetRationDataByCondition(string key) { return GetRationDataByCondition(StandardPath, key); }
+
+        public DataTable GetRationDataByCustomCondition(string key) { return GetRationDataByCustomCondition(StandardPath, key); }
+
+        public DataTable GetRationDataByConditionAndClassId(string rangebh, string key) { return GetRationDataByConditionAndClassId(StandardPath, rangebh, key); }
+
+        public DataTable GetCustomRationDataByConditionAndClassId(string rangebh, string key) { return GetCustomRationDataByConditionAndClassId(CustomLibraryPath, rangebh, key); }
+
+        public DataTable GetOptionalContent(string rationId) { return GetOptionalContent(StandardPath, rationId); }
+
+        public DataTable GetRationDataById(int id) { return GetRationDataById(StandardPath, id); }
+
+        public DataTable GetCustomRationDataById(int id) { return GetCustomRationDataById(CustomLibraryPath, id); }
+
+        public DataTable GetRationDataByRangebh(string rangebh) { return GetRationDataByConditionAndClassId(StandardPath, rangebh, string.Empty); }
+
+        public DataTable GetRationDataByMc(string mc) { return GetRationDataByMc(StandardPath, mc); }
+
+        public DataTable GetRationDataByMcAndDw(string mc, string dw) { return GetRationDataByMcAndDw(StandardPath, mc, dw); }
+
+        /// <summary>
+        /// 编号为 bh 的标准定额
+        /// </summary>
+        public DataTable GetYzgjItems(string bh) { return GetRationDataByBh(StandardPath, bh); }
+
+        /// <summary>
+        /// 定额的工作内容，各条一行
+        /// </summary>
+        public string GetWorkContent(string rationId)
+        {
+            DataTable table = GetWorkContentByRationID(StandardPath, rationId);
+            return string.Join(Environment.NewLine, table.Rows.Cast<DataRow>().Select(p => p["GZNR"].ToString()));
+        }
+
+        public DataTable GetWorkContentByRationId(string rationId) { return GetWorkContentByRationID(StandardPath, rationId); }
+
+        public DataTable GetRationContentByDeId(string deid) { return GetRationContentByDeId(CustomLibraryPath, deid); }
+
+        public bool InsertRations(List<XmItem> list) { return InsertCustomRation(CustomLibraryPath, list); }
+
+        public bool InsertRations(List<BaseModel> list) { return InsertCustomRation(CustomLibraryPath, list); }
+
+        public bool ReplaceRations(List<BaseModel> addList, string deleteIdList) { return ReplaceRations(CustomLibraryPath, addList, deleteIdList); }
+
+        public int GetMaxSortId(int parentId) { return GetMaxSortId(CustomLibraryPath, parentId); }
+
+        public string InsertRationCatalog(string catalogName, int id, int sort) { return InsertRationCatalog(CustomLibraryPath, catalogName, id, sort); }
+
+        public bool DeleteRationCatalog(int id) { return DeleteRationCatalog(CustomLibraryPath, id); }
+
+        public bool UpdateRationCatalogSort(int id, int sort) { return UpdateRationCatalogSort(CustomLibraryPath, id, sort); }
+
+        public bool UpdateRationCatalogName(int id, string name) { return UpdateRationCatalogName(CustomLibraryPath, id, name); }
+
+        public List<BaseModel> GetCustomRationData() { return GetCustomRationData(CustomLibraryPath); }
+
+        public List<BaseModel> GetCustomRationContentData() { return GetCustomRationContentData(CustomLibraryPath); }
+
+        public List<BaseModel> GetCustomRationContentZcData() { return GetCustomRationContentZcData(CustomLibraryPath); }
+
+        public bool UpdateCustomRationData(BaseModel ration) { return UpdateCustomRationData(CustomLibraryPath, ration); }
+
+        public bool DeleteRations(string idList) { return DeleteRations(CustomLibraryPath, idList); }
+
+        public bool UpdateRation(BaseModel model) { return UpdateRation(CustomLibraryPath, model); }
+
+        public bool InsertRationContents(List<BaseModel> baseModels) { return InsertRationContents(CustomLibraryPath, baseModels); }
+
+        public bool InsertRationContentZc(List<BaseModel> baseModels) { return InsertRationContentZc(CustomLibraryPath, baseModels); }
+
+        public bool DeleteRationContents(string contentidList) { return DeleteRationContents(CustomLibraryPath, contentidList); }
+
+        public bool DeleteRationContentZcs(string zcidList) { return DeleteRationContentZcs(CustomLibraryPath, zcidList); }
+
+        public bool UpdateRationContent(BaseModel model) { return UpdateRationContent(CustomLibraryPath, model); }
+
+        public bool UpdateRationContentZc(BaseModel model) { return UpdateRationContentZc(CustomLibraryPath, model); }
+
+        #endregion
     }
 }

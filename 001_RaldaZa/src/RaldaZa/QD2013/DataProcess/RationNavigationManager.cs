@@ -4,7 +4,7 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using RaldaZa.Framework.Extension;
-using RaldaZa.Framework.Utility;
+using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.DataCenter;
 using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.Data.Core.Standard.Model;
@@ -94,8 +94,8 @@ namespace RaldaZa.QD2013.DataProcess
             {
                 var defaultRationLibrary = new BaseLibrary
                 {
-                    LibraryPath = GlobalData.RationDatabaseCustom.DbFile,
-                    SpecialtyName = GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName],
+                    Path = GlobalData.RationDatabaseCustom.DbFile,
+                    Specialty = GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName],
                     TableName = GlobalData.RationDatabaseCustom.Default_Table,
                     FieldNames = GlobalData.RationDatabaseCustom.Default_Field_Name,
                     FieldValues = GlobalData.RationDatabaseCustom.Default_Field_Value,
@@ -184,8 +184,8 @@ namespace RaldaZa.QD2013.DataProcess
                 : GlobalData.RationDatabaseCustom.DbFile.Trim().EndsWith(".qcl", StringComparison.OrdinalIgnoreCase)
                 ? new BaseLibrary
                 {
-                    LibraryPath = GlobalData.RationDatabase.FirstOrDefault(p => p.SpecialtyName == specialtyName)?.LibraryPath ?? string.Empty,
-                    SpecialtyName = GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName] ?? string.Empty,
+                    Path = GlobalData.RationDatabase.FirstOrDefault(p => p.Specialty == specialtyName)?.Path ?? string.Empty,
+                    Specialty = GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName] ?? string.Empty,
                     TableName = GlobalData.RationDatabaseCustom.Default_Table,
                     FieldNames = GlobalData.RationDatabaseCustom.Default_Field_Name,
                     FieldValues = GlobalData.RationDatabaseCustom.Default_Field_Value,
@@ -194,8 +194,8 @@ namespace RaldaZa.QD2013.DataProcess
                 }
                 : new BaseLibrary
                 {
-                    LibraryPath = GlobalData.RationDatabaseCustom.DbFile ?? string.Empty,
-                    SpecialtyName = GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName] ?? string.Empty,
+                    Path = GlobalData.RationDatabaseCustom.DbFile ?? string.Empty,
+                    Specialty = GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName] ?? string.Empty,
                     TableName = GlobalData.RationDatabaseCustom.Default_Table,
                     FieldNames = GlobalData.RationDatabaseCustom.Default_Field_Name,
                     FieldValues = GlobalData.RationDatabaseCustom.Default_Field_Value,
@@ -214,8 +214,8 @@ namespace RaldaZa.QD2013.DataProcess
             // this library carries no sort order.
             return new BaseLibrary
             {
-                LibraryPath = GlobalData.RationDatabaseCustom.DbFile ?? string.Empty,
-                SpecialtyName = GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName] ?? string.Empty,
+                Path = GlobalData.RationDatabaseCustom.DbFile ?? string.Empty,
+                Specialty = GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName] ?? string.Empty,
                 TableName = GlobalData.RationDatabaseCustom.Default_Table,
                 FieldNames = GlobalData.RationDatabaseCustom.Default_Field_Name,
                 FieldValues = GlobalData.RationDatabaseCustom.Default_Field_Value,
@@ -232,20 +232,20 @@ namespace RaldaZa.QD2013.DataProcess
             // Stays empty when no material library matches the specialty. The returned library
             // then has an empty path.
             string materialLibraryPath = string.Empty;
-            BaseLibrary baseLibrary = GlobalData.MaterialDatabase.FirstOrDefault(p => p.SpecialtyName == _specialtyName);
+            BaseLibrary baseLibrary = GlobalData.MaterialDatabase.FirstOrDefault(p => p.Specialty == _specialtyName);
             if (baseLibrary != null)
             {
                 // Only reached when the first lookup found a match, so this repeated
                 // FirstOrDefault cannot return null.
-                materialLibraryPath = GlobalData.MaterialDatabase.FirstOrDefault(p => p.SpecialtyName == _specialtyName).LibraryPath;
+                materialLibraryPath = GlobalData.MaterialDatabase.FirstOrDefault(p => p.Specialty == _specialtyName).Path;
             }
             // Runs whether or not a match was found, with the path already resolved.
             OnGetMaterialLibrary(GlobalData.MaterialDatabase, materialLibraryPath);
 
             return new BaseLibrary
             {
-                LibraryPath = materialLibraryPath,
-                SpecialtyName = _specialtyName,
+                Path = materialLibraryPath,
+                Specialty = _specialtyName,
                 TableName = GlobalData.MaterialDatabaseCustom.Default_Table,
                 FieldNames = GlobalData.MaterialDatabaseCustom.Default_Field_Name,
                 FieldValues = GlobalData.MaterialDatabaseCustom.Default_Field_Value,
@@ -347,7 +347,7 @@ namespace RaldaZa.QD2013.DataProcess
         {
             try
             {
-                return RationEngine.GetCustomRationData(classId);
+                return RationEngine.GetCustomRationDataByConditionAndClassId(classId, string.Empty);
             }
             catch (Exception ex)
             {
@@ -366,7 +366,7 @@ namespace RaldaZa.QD2013.DataProcess
         {
             try
             {
-                return RationEngine.GetCustomRation(condition);
+                return RationEngine.GetCustomRation(RationEngine.CustomLibraryPath, condition);
             }
             catch (Exception ex)
             {
@@ -459,7 +459,7 @@ namespace RaldaZa.QD2013.DataProcess
         {
             try
             {
-                return MaterialEngine.GetMaterialPartData(bh);
+                return MaterialEngine.GetMaterialPartData(MaterialLibrary.Path, bh);
             }
             catch (Exception ex)
             {
@@ -478,7 +478,7 @@ namespace RaldaZa.QD2013.DataProcess
         {
             // No try/catch. Engine errors propagate, unlike the string overload, which logs and
             // returns null.
-            return MaterialEngine.GetMaterialPartData(clid);
+            return MaterialEngine.GetMaterialPartData(MaterialLibrary.Path, clid);
         }
 
         /// <summary>
@@ -489,7 +489,7 @@ namespace RaldaZa.QD2013.DataProcess
         public DataTable GetCustomMaterialPartData(string parentId)
         {
             // No try/catch. Engine errors reach the caller.
-            return MaterialEngine.GetCustomMaterialPartData(parentId);
+            return MaterialEngine.GetCustomMaterialPartData(GlobalData.MaterialDatabaseCustom.DbFile, parentId);
         }
 
         #endregion
@@ -805,7 +805,7 @@ namespace RaldaZa.QD2013.DataProcess
                     GetRationInfo(data, operate);
                     // Drops whatever materials GetRationInfo loaded, so the entries added here
                     // carry ration fields only.
-                    data.MaterialDatas.Clear();
+                    data.Materials.Clear();
                     rationDatas.Add(data);
                 }
             }
@@ -1606,7 +1606,7 @@ namespace RaldaZa.QD2013.DataProcess
         {
             // Same test as IsIndependentRationLibrary. GetRationLibrary relies on that, so its
             // FirstOrDefault finds what Any found.
-            return p.SpecialtyName == GlobalData.Configs[TemplateResx.you + TemplateResx.define + TemplateResx.rationspeciality];
+            return p.Specialty == GlobalData.Configs[TemplateResx.you + TemplateResx.define + TemplateResx.rationspeciality];
         }
         /// <summary>
         /// 获取独立的数据源
@@ -1615,7 +1615,7 @@ namespace RaldaZa.QD2013.DataProcess
         /// <returns></returns>
         private bool IsIndependentRationLibrary(BaseLibrary p)
         {
-            return p.SpecialtyName == GlobalData.Configs[TemplateResx.you + TemplateResx.define + TemplateResx.rationspeciality];
+            return p.Specialty == GlobalData.Configs[TemplateResx.you + TemplateResx.define + TemplateResx.rationspeciality];
         }
         /// <summary>
         /// 获取独立的材料数据源
@@ -1626,7 +1626,7 @@ namespace RaldaZa.QD2013.DataProcess
         {
             // Uses exact, case-sensitive string equality. The same file written with different
             // case or separators does not match.
-            return p.LibraryPath == GlobalData.MaterialDatabaseCustom.DbFile;
+            return p.Path == GlobalData.MaterialDatabaseCustom.DbFile;
         }
         /// <summary>
         /// 判断数据源是否匹配
@@ -1637,7 +1637,7 @@ namespace RaldaZa.QD2013.DataProcess
         {
             // Matches the configured custom-ration specialty name, which is a different
             // configuration key from the one IsCustomRationLibrary uses.
-            return p.SpecialtyName == GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName];
+            return p.Specialty == GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName];
         }
         /// <summary>
         /// 判断数据源是否匹配
@@ -1646,7 +1646,7 @@ namespace RaldaZa.QD2013.DataProcess
         /// <returns></returns>
         private bool IsCustomRationSpecialty(BaseLibrary p)
         {
-            return p.SpecialtyName == GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName];
+            return p.Specialty == GlobalData.Configs[SpecialtyResx.your + SpecialtyResx.CustomRationSpecialtyName];
         }
         /// <summary>
         /// 判断数据源是否匹配
@@ -1656,7 +1656,36 @@ namespace RaldaZa.QD2013.DataProcess
         private bool MatchesSpecialty(BaseLibrary p)
         {
             // Exact match against the specialty fixed at construction.
-            return p.SpecialtyName == _specialtyName;
+            return p.Specialty == _specialtyName;
         }
+
+        /// <summary>
+        /// 定额具体信息：所属专业与人材机组成（选中的是自定义定额库时读自定义构成）
+        /// </summary>
+        private void GetRationInfo(RationData data, RationNavigationManager operate)
+        {
+            data.SpecialtyName = operate._specialtyName;
+            if (SelectRationInfo.CustomRationSpecialtyName.Equals(SelectRationInfo.SpecialtyName))
+                operate.GetCustomRationDetail(data.Id.ToString(), data.Materials);
+            else
+                operate.GetRationDetail(data.Id.ToString(), data.Materials);
+        }
+
+        /// <summary>
+        /// 定额库集合：自定义定额库之后加入各专业的定额库（同一文件只加一次）
+        /// </summary>
+        private void OnGetRationLibraryList(List<BaseLibrary> rationDatabase, bool applyJxzx, List<BaseLibrary> rationLibraries)
+        {
+            foreach (BaseLibrary library in rationDatabase)
+            {
+                if (!rationLibraries.Any(p => p.Path == library.Path))
+                    rationLibraries.Add(library);
+            }
+        }
+
+        /// <summary>
+        /// 二开：材料库取定之后
+        /// </summary>
+        partial void OnGetMaterialLibrary(List<BaseLibrary> materialDatabase, string materialLibraryPath);
     }
 }

@@ -598,6 +598,20 @@ namespace RaldaZa.QD2013.Model
         double IAnalzeElement.ZBMJ() { return TZXS; }
         double IAnalzeElement.ZBMJZB() { return TZXS; }
         double IAnalzeElement.GetTotalValueAsFloat(Analyze.FeeProKey key, float baseValue, string name) { return AnalzeElementValues.TotalValue(this, baseValue, name); }
+
+        /// <summary>
+        /// 存入自定义定额库时的编号（项目标识 + 上级 + "-" + 排序号，见 RationNavigationManager.InsertRations）
+        /// </summary>
+        public string GCLB_ID { get; set; }
+
+        /// <summary>
+        /// 存入自定义定额库时所属项目的标识
+        /// </summary>
+        public string PropertyId { get; set; }
+
+        public string RationUnit { get; set; }
+
+        public string RationType { get; set; }
     }
 
     /// <summary>

@@ -83,5 +83,10 @@ namespace RaldaZa.QD2013.ProjectManager
             set;
             get;
         }
+
+        /// <summary>
+        /// 项目标识（存入自定义定额库的子目所属项目，见 RationNavigationManager.InsertRations）
+        /// </summary>
+        public string ProjectUID { get; set; } = string.Empty;
     }
 }

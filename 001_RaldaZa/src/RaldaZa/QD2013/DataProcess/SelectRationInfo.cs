@@ -1,0 +1,12 @@
+namespace RaldaZa.QD2013.DataProcess
+{
+    /// <summary>
+    /// 定额导航中当前选中的定额库：它的专业名，与自定义定额库的专业名（两者相同即选中的是自定义定额库）
+    /// </summary>
+    public static class SelectRationInfo
+    {
+        public static string SpecialtyName { get; set; } = string.Empty;
+
+        public static string CustomRationSpecialtyName { get; set; } = string.Empty;
+    }
+}
