@@ -5,7 +5,12 @@ using System.IO;
 using System.Linq;
 using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.Data.Core.Standard.Model;
+using RaldaZa.QD2013;
 using RaldaZa.QD2013.DataCenter;
+using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Modular;
+using RaldaZa.QD2013.QD2016MODEL;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -102,6 +107,63 @@ namespace RaldaZa.Tests
             Assert.Equal(2, engine.GetMaterialPartData(path, "P01").Rows.Count);
             Assert.Equal(2, engine.GetMaterialPartData(path, 4).Rows.Count);
             Assert.Equal("砂浆", engine.GetMaterialData(path, "P01").Rows[0]["CLMC"]);
+        }
+
+
+        private const string RationColumns = "ID integer, RATCATID integer, BH text, MC text, HASH text, DW text, RATE text, BASEPRICE text, RGF text, CLF text, JXF text, GLF text, LRF text, RGRATE text, JXRATE text, JKF text, ZJF text, PZSFJSF text, ZRR text, JSS text, SHR text, TYPE text, CONDITION text, NOTE text, K text, NEWP text, PARENT text, REMARK1 text, REMARK2 text, REMARK3 text";
+
+        /// <summary>
+        /// 一个标准定额库（专业“土建”）与一个自定义定额库，按程序的全局库设置接上定额导航
+        /// </summary>
+        private static RationNavigationManager NewRationNavigation(string standardDb, string customDb)
+        {
+            GlobalData.RationDatabase.Clear();
+            GlobalData.RationDatabase.Add(new BaseLibrary { Path = standardDb, Specialty = "土建" });
+            GlobalData.RationDatabaseCustom.DbFile = customDb;
+            return new RationNavigationManager("土建") { ApplyJxzx = false };
+        }
+
+        [Fact]
+        public void RationNavigation_FirstRationOfACode_PrefersTheRationTypeAndKnowsItsSpecialty()
+        {
+            string standardDb = NewDb("create table Ration (" + RationColumns + ")",
+                "insert into Ration (ID, RATCATID, BH, MC, TYPE) values (1, 2, 'A1-1', '水泥', '材')",
+                "insert into Ration (ID, RATCATID, BH, MC, TYPE) values (2, 2, 'A1-1', '挖土方', '定')",
+                "insert into Ration (ID, RATCATID, BH, MC, TYPE) values (3, 2, 'A1-9', '砂', '材')");
+            RationNavigationManager navigation = NewRationNavigation(standardDb, "");
+
+            Assert.Equal("挖土方", navigation.GetFirstRationData("A1-1").RationMc);
+            Assert.Equal("砂", navigation.GetFirstRationData("A1-9").RationMc);
+            Assert.Null(navigation.GetRationDataByBh1("A1-9"));
+            Assert.Empty(navigation.GetRationData("B-1", false));
+
+            string specialty;
+            List<RationData> found = navigation.GetRationInfoByBh("A1-1", out specialty);
+            Assert.Equal(2, found.Count);
+            Assert.Equal("土建", specialty);
+            Assert.All(found, p => Assert.Equal("土建", p.SpecialtyName));
+        }
+
+        [Fact]
+        public void RationNavigation_InsertRations_NumbersTheItemsAfterTheLargestSortAndStoresThem()
+        {
+            string customDb = NewDb(
+                "create table CustomRation (ID integer primary key, Idx integer, BH text, MC text, DW text, RGF numeric, CLF numeric, JXF numeric, DJ numeric, ZHJ numeric, PYM text, RCID integer, Workid integer, Descr text, dwxs integer, jbdw text, BZ text, LB text, GZNR text)",
+                "create table RationCatalog (ID integer, Idx integer, name text, ParentID integer)",
+                "insert into RationCatalog values (1, 4, '土方', -1)");
+            RationNavigationManager navigation = NewRationNavigation("", customDb);
+            GlobalData.ProjectInfo.ProjectUID = "P";
+            RationModel item = new RationModel { BH = "B-1", MC = "自编子目" };
+
+            Assert.True(navigation.InsertRations(new List<XmItem> { item }, -1, 3));
+            Assert.Equal("P-1-4", item.GCLB_ID);
+            Assert.Equal(5, item.SortId);
+            Assert.Equal(-1, item.PARENT_ID);
+            Assert.Equal(3, item.RATCATID);
+            CustomRation stored = (CustomRation)Assert.Single(navigation.GetCustomRationData());
+            Assert.Equal("自编子目", stored.MC);
+            Assert.Equal(3, stored.RCID);
+            Assert.False(navigation.InsertRations(new List<XmItem>()));
         }
     }
 }

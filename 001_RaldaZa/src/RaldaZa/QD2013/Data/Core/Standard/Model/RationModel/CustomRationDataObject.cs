@@ -79,7 +79,8 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model.RationModel
         }
 
         /// <summary>
-        /// 项目中的子目存为自定义定额：编号、名称、单位、单价、工作内容；sort 不小于 0 时依次作排序号，rcid 为所属目录
+        /// 项目中的子目存为自定义定额：编号、名称、单位、单价、工作内容；排序号在 sort 不小于 0 时依次由 sort 起，
+        /// 否则取子目自己的（SortId）；所属目录取子目自己的（RationModel.RATCATID），不是 RationModel 时为 rcid
         /// </summary>
         public bool InsertAllMethod(string path, List<XmItem> xmItems, int sort, int rcid)
         {
@@ -93,8 +94,8 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model.RationModel
                     DW = item.DW,
                     DJ = (decimal)item.DJ,
                     GZNR = item.GZNR,
-                    Idx = sort < 0 ? (int?)null : sort + models.Count,
-                    RCID = rcid
+                    Idx = sort < 0 ? item.SortId : sort + models.Count,
+                    RCID = item is QD2016MODEL.RationModel ? ((QD2016MODEL.RationModel)item).RATCATID : rcid
                 });
             }
             return InsertModels(path, models);
