@@ -31,7 +31,7 @@ namespace RaldaZa.UIControl
     [Docking(DockingBehavior.Ask)]
     [Designer(typeof(cxTreeListDesigner), typeof(IDesigner))]
     [ToolboxTabName("晨曦控件")]
-    public class cxTreeList : TreeList
+    public partial class cxTreeList : TreeList
     {
         #region 设计属性
 
@@ -367,7 +367,7 @@ namespace RaldaZa.UIControl
                 value = GetBusObjValue(e.Node.Tag, e.Column.FieldName);
             if (GetNodeValue != null)
             {
-                var args = new GetNodeValueEventArgs(e.Node, e.Column) { Value = value };
+                var args = new GetNodeValueEventArgs(e.Node, e.Column) { Value = value, DefaultValue = value };
                 CurrentTempleteRow = e.Node;
                 GetNodeValue(this, args);
                 value = args.Value;
@@ -1009,6 +1009,68 @@ namespace RaldaZa.UIControl
         {
             CxTreeListTag = tag;
         }
+
+        /// <summary>
+        /// 对每个节点（按树的顺序）执行 action
+        /// </summary>
+        public void NodesIteratorCspsCxjc(Action<TreeListNode> action)
+        {
+            AllNodes().ForEach(action);
+        }
+
+        /// <summary>
+        /// 查找 IDENT 值等于 ident 的节点，没有时为空
+        /// </summary>
+        public TreeListNode FindNodeByIdent(long ident)
+        {
+            return FindNode(node => Equals(node.GetValue("IDENT"), ident));
+        }
+
+        /// <summary>
+        /// 更新选定内容：select 为真时选定焦点节点，否则清空选定
+        /// </summary>
+        public void SetSelectNodes(bool select)
+        {
+            Selection.Clear();
+            if (select && FocusedNode != null)
+                Selection.Add(FocusedNode);
+        }
+
+        /// <summary>
+        /// 定位到 IDENT 为 lastIdent 的节点（书签）；找不到时焦点不动
+        /// </summary>
+        public void UpdateBookmarks(long lastIdent)
+        {
+            TreeListNode node = lastIdent > 0L ? FindNodeByIdent(lastIdent) : null;
+            if (node != null)
+                FocusedNode = node;
+        }
+
+        /// <summary>
+        /// 树表的视图，即树表本身（排序、根值、过滤、列）
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public cxTreeList View
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// 清除所有列的排序
+        /// </summary>
+        public void ClearSort()
+        {
+            foreach (TreeListColumn column in Columns)
+                column.SortOrder = System.Windows.Forms.SortOrder.None;
+        }
+
+        /// <summary>
+        /// 视图的过滤条件文本，空表示不过滤
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public string FilterString { get; set; }
         #endregion
     }
 }
