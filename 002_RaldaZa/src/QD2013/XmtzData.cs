@@ -14,5 +14,11 @@ namespace RaldaZa.QD2013
         /// 数据说明
         /// </summary>
         public string ShuoMingValue { get; set; }
+
+
+        /// <summary>
+        /// 项目特征文字（每行“名称：描述”）
+        /// </summary>
+        public string XmtzString { get; set; }
     }
 }

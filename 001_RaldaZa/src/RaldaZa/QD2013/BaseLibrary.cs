@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Xml.Serialization;
+using RaldaZa.QD2013.Data.Common.Utils;
 
 namespace RaldaZa.QD2013
 {
@@ -103,5 +106,56 @@ namespace RaldaZa.QD2013
 
         [XmlIgnore]
         public string OrderField { get; set; }
+
+
+        /// <summary>
+        /// 库的种类，由程序打开库时设定
+        /// </summary>
+        [XmlIgnore]
+        public LibraryTypeEnum LibraryType { get; set; }
+
+        private SqLiteDbHelper _dbHelper;
+
+        /// <summary>
+        /// 库文件（Path）的数据库帮助类，首次使用时建立
+        /// </summary>
+        [XmlIgnore]
+        public SqLiteDbHelper DbHelper
+        {
+            get { return _dbHelper ?? (_dbHelper = new SqLiteDbHelper(Path)); }
+        }
+
+        private List<ZmTable> _zmTables;
+
+        /// <summary>
+        /// 库文件中各表的内容（按表在库中的建立次序），首次使用时读入并留在内存
+        /// </summary>
+        [XmlIgnore]
+        public List<ZmTable> ZmTables
+        {
+            get
+            {
+                if (_zmTables == null)
+                {
+                    _zmTables = new List<ZmTable>();
+                    foreach (DataRow row in DbHelper.ExecuteDataTable("select name from sqlite_master where type='table' order by rowid").Rows)
+                    {
+                        string name = row["name"].ToString();
+                        _zmTables.Add(new ZmTable { Name = name, DataTable = DbHelper.ExecuteDataTable("select * from \"" + name.Replace("\"", "\"\"") + "\"") });
+                    }
+                }
+                return _zmTables;
+            }
+        }
+    }
+
+    /// <summary>
+    /// 库中的一张表：表名与其内容
+    /// </summary>
+    public class ZmTable
+    {
+        public string Name { get; set; }
+
+        public DataTable DataTable { get; set; }
     }
 }

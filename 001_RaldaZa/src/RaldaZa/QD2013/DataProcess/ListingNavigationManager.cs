@@ -13,7 +13,6 @@ using RaldaZa.QD2013.Desk.MsAccess.DataDesk.Qd2013;
 using RaldaZa.QD2013.FileProcess;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Utils;
-using RaldaZa.QD2013.Utils.TreeListProperty;
 using Newtonsoft.Json;
 using Dat = RaldaZa.QD2013.Data.Core.Listing;
 
@@ -127,7 +126,7 @@ namespace RaldaZa.QD2013.DataProcess
             // connection is closed and reopened afterwards so that it sees the new schema.
             var connection = new ADODB.Connection();
             connection.Open(ListingLibrary.DbHelper.Conn.ConnectionString);
-            var catalog = new Catalog {ActiveConnection = connection};
+            var catalog = new ADOX.Catalog {ActiveConnection = connection};
             var adoxTable = catalog.Tables[Engine.GetListListingTableName()];
             adoxTable.Columns.Append(columnName,
                 columnType == "System.Int32" ? DataTypeEnum.adInteger : DataTypeEnum.adBSTR, 0);
@@ -252,7 +251,7 @@ namespace RaldaZa.QD2013.DataProcess
             if (ProgramSetup.GetInstance().ContextSettingInfo.QdzzOpenMode == CompanyQdzzOpenMode.国管定制 &&
                 !ProgramSetup.GetInstance().ContextSettingInfo.RejectCheck)
             {
-                var list = pListings.GroupBy(u => u.dm).Select(grp => grp.First()).ToList();
+                var list = pListings.GroupBy(u => u.BH).Select(grp => grp.First()).ToList();
                 pListings.Clear();
                 pListings.AddRange(list);
                 return true;
@@ -262,7 +261,7 @@ namespace RaldaZa.QD2013.DataProcess
             // doubled. A null list gives an empty string, and GetListingDataByBHList returns null
             // for an empty string. Note that the query uses bh, while matching compares dm with
             // the row's bh.
-            var bhs = pListings == null ? string.Empty : string.Join(",", pListings.Select(p => '\'' + p.bh.Trim(' ').Replace("'", "''") + '\''));
+            var bhs = pListings == null ? string.Empty : string.Join(",", pListings.Select(p => '\'' + p.BH.Trim(' ').Replace("'", "''") + '\''));
             // For this listing name a match on code alone removes an item. Elsewhere the name must
             // also equal xmmc.
             if (!string.IsNullOrWhiteSpace(bhs) && _listingName == "18安徽省电力建设工程定额")
@@ -273,7 +272,7 @@ namespace RaldaZa.QD2013.DataProcess
                 if (datas?.Rows != null)
                     foreach (DataRow dr in datas.Rows)
                         for (var i = pListings.Count - 1; i >= 0; i--)
-                            if (Equals(pListings[i].dm, dr["bh"].ToString()))
+                            if (Equals(pListings[i].BH, dr["bh"].ToString()))
                             {
                                 pListings.RemoveAt(i);
                                 break;
@@ -287,7 +286,7 @@ namespace RaldaZa.QD2013.DataProcess
                 if (datas?.Rows != null)
                     foreach (DataRow dr in datas.Rows)
                         for (var i = pListings.Count - 1; i >= 0; i--)
-                            if (Equals(pListings[i].dm, dr["bh"].ToString()) && Equals(pListings[i].xmmc, dr["mc"].ToString()))
+                            if (Equals(pListings[i].BH, dr["bh"].ToString()) && Equals(pListings[i].MC, dr["mc"].ToString()))
                             {
                                 pListings.RemoveAt(i);
                                 break;
@@ -885,7 +884,7 @@ namespace RaldaZa.QD2013.DataProcess
         {
             // A null ID is sent as an empty string when the item is moved to the new catalog. The
             // returned value reflects the listing update only.
-            var ori = Engine.UpdateCustomListingCatalogIDByListingID(listing.ID ?? "", Catlog);
+            var ori = Engine.UpdateCustomListingCatalogIDByListingID(listing.ID.ToString(), Catlog);
             return Engine.UpdateCustomListing(listing);
         }
 
@@ -979,15 +978,15 @@ namespace RaldaZa.QD2013.DataProcess
         {
             // Returns one more than the largest sibling number under parentId. Direct children of
             // root 1 are numbered by Idx, all others by SortID, so sibling SortIDs 1, 2 and 5 give
-            // 6. Max throws when there are no siblings, and the catch turns that into 1, the same
-            // result as a null catalog.
+            // 6. With no siblings Max gives null, which becomes 1, the same result as a null
+            // catalog.
             try
             {
                 var listingCatalog = Engine.GetCustomListingCatalog();
                 if (listingCatalog == null) return 1;
-                return parentId == 1
+                return (parentId == 1
                     ? listingCatalog.Where(p => p.ParentID == parentId).Max(k => k.Idx) + 1
-                    : listingCatalog.Where(p => p.ParentID == parentId).Max(k => k.SortID) + 1;
+                    : listingCatalog.Where(p => p.ParentID == parentId).Max(k => k.SortID) + 1) ?? 1;
             }
             catch (Exception)
             {
@@ -1067,9 +1066,9 @@ namespace RaldaZa.QD2013.DataProcess
             var qdFjGroupView = new QdFjGroupView
             {
                 name = catalogName,
-                gczybh = ProjectSetup.RaldaZaBasicProgramSetup.GetInstance().CxglSetting.GcmxSetting.GcbdbmSetting
+                gczybh = RaldaZaBasicProgramSetup.GetInstance().CxglSetting.GcmxSetting.GcbdbmSetting
                                      .GcQdCodingRule.GetValue(2).ToString(),
-                Bm = ProjectSetup.RaldaZaBasicProgramSetup.GetInstance().CxglSetting.GcmxSetting.GcbdbmSetting
+                Bm = RaldaZaBasicProgramSetup.GetInstance().CxglSetting.GcmxSetting.GcbdbmSetting
                                  .GcQdCodingRule.GetValue(3).ToString()
             };
 

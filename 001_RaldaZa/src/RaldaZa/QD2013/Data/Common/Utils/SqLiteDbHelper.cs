@@ -403,5 +403,27 @@ namespace RaldaZa.QD2013.Data.Common.Utils
                 new SQLiteConnection(sqlConnectionString);
             return sqlConnection;
         }
+
+
+        /// <summary>
+        /// 库的连接
+        /// </summary>
+        public SQLiteConnection Conn
+        {
+            get { return _dbConn; }
+        }
+
+        /// <summary>
+        /// 表 tableName 中是否有列 columnName（不分大小写）
+        /// </summary>
+        public bool ExistColumn(string tableName, string columnName)
+        {
+            foreach (DataRow row in GetReaderSchema(tableName).Rows)
+            {
+                if (string.Equals(row["ColumnName"].ToString(), columnName, StringComparison.OrdinalIgnoreCase))
+                    return true;
+            }
+            return false;
+        }
     }
 }

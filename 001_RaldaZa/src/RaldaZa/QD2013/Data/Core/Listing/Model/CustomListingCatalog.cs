@@ -54,5 +54,31 @@ namespace RaldaZa.QD2013.Data.Core.Listing.Model
             get { return _notes; }
             set { _notes = value; }
         }
+
+
+        /// <summary>
+        /// 同级中的排序号（顶层目录下的按 Idx 排）
+        /// </summary>
+        public int? SortID { get; set; }
+        public int? Version { get; set; }
+        public int? rcid { get; set; }
+        public int? IsSimpleDj { get; set; }
+        public int? IsInnerGj { get; set; }
+        public int? IsMaterialCompensa { get; set; }
+        public int? IsGcFb { get; set; }
+        public int? IsFixedItem { get; set; }
+
+        /// <summary>
+        /// 工程专业编号
+        /// </summary>
+        public string gczybh { get; set; }
+        public string Bm { get; set; }
+
+        /// <summary>
+        /// 标准工程名称
+        /// </summary>
+        public string bzgcmc { get; set; }
+        public string sczbm { get; set; }
+        public int? BxId { get; set; }
     }
 }

@@ -94,5 +94,27 @@ namespace RaldaZa.QD2013.Data.Core.Listing.Model
         }
 
         #endregion Model
+
+
+        /// <summary>
+        /// 清单表（ID、idx、BH、MC、DW、JSGZ、PYM、CatalogID、ZYID、Dq、Notes、BZ）的一行；表中没有的列不取
+        /// </summary>
+        public Listing(System.Data.DataRow row)
+        {
+            System.Data.DataColumnCollection columns = row.Table.Columns;
+            Func<string, object> value = name => columns.Contains(name) && row[name] != DBNull.Value ? row[name] : null;
+            _id = value("ID") == null ? 0 : Convert.ToInt32(value("ID"));
+            _idx = value("idx") == null ? (int?)null : Convert.ToInt32(value("idx"));
+            _bh = value("BH")?.ToString();
+            _mc = value("MC")?.ToString();
+            _dw = value("DW")?.ToString();
+            _jsgz = value("JSGZ")?.ToString();
+            _pym = value("PYM")?.ToString();
+            _catalogid = value("CatalogID") == null ? (int?)null : Convert.ToInt32(value("CatalogID"));
+            _zyid = value("ZYID") == null ? (int?)null : Convert.ToInt32(value("ZYID"));
+            _dq = value("Dq")?.ToString();
+            _notes = value("Notes")?.ToString();
+            _bz = value("BZ")?.ToString();
+        }
     }
 }

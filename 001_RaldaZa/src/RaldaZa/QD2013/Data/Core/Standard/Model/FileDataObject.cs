@@ -93,12 +93,13 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model
         }
 
         /// <summary>
-        /// 模型的可写简单属性（数字、文字、日期），列名即属性名
+        /// 模型的可写简单属性（数字、文字、日期；标了 XmlIgnore 的不存），列名即属性名
         /// </summary>
         protected static List<PropertyInfo> ColumnProperties(Type type)
         {
             return type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && IsColumnType(p.PropertyType))
+                .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && IsColumnType(p.PropertyType)
+                    && !p.IsDefined(typeof(System.Xml.Serialization.XmlIgnoreAttribute), true))
                 .ToList();
         }
 
@@ -139,8 +140,13 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model
         /// </summary>
         protected static List<BaseModel> ReadModels<T>(DataTable table) where T : BaseModel, new()
         {
+            return ReadRows<T>(table).Cast<BaseModel>().ToList();
+        }
+
+        protected static List<T> ReadRows<T>(DataTable table) where T : new()
+        {
             List<PropertyInfo> props = ColumnProperties(typeof(T));
-            List<BaseModel> models = new List<BaseModel>();
+            List<T> models = new List<T>();
             foreach (DataRow row in table.Rows)
             {
                 T model = new T();

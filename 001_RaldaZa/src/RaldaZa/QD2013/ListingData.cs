@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Data;
+using RaldaZa.QD2013.Data.Core.Listing.Model;
+
+namespace RaldaZa.QD2013
+{
+    /// <summary>
+    /// 一条清单的数据：编号、名称、单位（取自清单表的一行），所属分部分项，与同编号的各行
+    /// </summary>
+    public class ListingData
+    {
+        public ListingData(DataRow row)
+        {
+            ItemCode = row["BH"].ToString();
+            ItemName = row["MC"].ToString();
+            Unit = row["DW"].ToString();
+        }
+
+        public ListingData(string fbfx, DataRow row)
+            : this(row)
+        {
+            Fbfx = fbfx;
+        }
+
+        public string ItemCode { get; set; }
+
+        public string ItemName { get; set; }
+
+        public string Unit { get; set; }
+
+        /// <summary>
+        /// 所属分部分项（表有 fbfx 列且不为空时）
+        /// </summary>
+        public string Fbfx { get; set; }
+
+        public List<Listing> List { get; set; }
+    }
+}
