@@ -165,5 +165,65 @@ namespace RaldaZa.Tests
             Assert.Equal(3, stored.RCID);
             Assert.False(navigation.InsertRations(new List<XmItem>()));
         }
+
+
+        /// <summary>
+        /// 一个按程序建表脚本建的清单库，作为打开的自定义清单库接上清单导航
+        /// </summary>
+        private static string OpenListingLibrary(params string[] sqls)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "h7_qd_" + Guid.NewGuid().ToString("N") + ".db");
+            SqLiteDbHelper helper = new SqLiteDbHelper(path);
+            helper.CreateTables();
+            foreach (string sql in sqls)
+                helper.ExecuteNonQuery(sql);
+            helper.Close();
+            QdDataCenter.ResourceBaseLibrarys.RemoveAll(p => p.LibraryType == LibraryTypeEnum.CGCQD);
+            QdDataCenter.ResourceBaseLibrarys.Add(new BaseLibrary { Path = path, LibraryType = LibraryTypeEnum.CGCQD });
+            return path;
+        }
+
+        [Fact]
+        public void ListingNavigation_FilterExistListings_DropsItemsTheLibraryHoldsWithTheSameCodeAndName()
+        {
+            OpenListingLibrary("insert into Listing (ID, idx, BH, MC, DW) values (1, 1, '010101001', '平整场地', 'm2')");
+            XmItem held = new XmItem { BH = "010101001", MC = "平整场地" };
+            XmItem otherName = new XmItem { BH = "010101001", MC = "挖一般土方" };
+            XmItem absent = new XmItem { BH = "010101002", MC = "挖沟槽土方" };
+            List<XmItem> items = new List<XmItem> { held, otherName, absent };
+
+            Assert.True(new ListingNavigationManager("企业清单").FilterExistListings(items));
+            Assert.Equal(new[] { otherName, absent }, items);
+        }
+
+        [Fact]
+        public void ListingNavigation_FullListing_TakesTheFirstRowAndEveryRowOfTheCode()
+        {
+            OpenListingLibrary("insert into Listing (ID, idx, BH, MC, DW) values (1, 1, '010101001', '平整场地', 'm2')",
+                "insert into Listing (ID, idx, BH, MC, DW) values (2, 2, '010101001', '平整场地', 'm2')");
+            ListingNavigationManager navigation = new ListingNavigationManager("企业清单");
+
+            ListingData data = navigation.GetFullQd("010101001");
+            Assert.Equal("平整场地", data.ItemName);
+            Assert.Equal(new[] { 1, 2 }, data.List.Select(p => p.ID));
+            Assert.Null(navigation.GetListingData(" "));
+        }
+
+        [Fact]
+        public void ListingNavigation_CustomCatalogs_NextSortAfterTheSiblingsAndSubtreeIdsDepthFirst()
+        {
+            OpenListingLibrary(
+                "create table CustomListingCatalog (ID integer, Idx integer, Name text, Code text, ParentID integer, Notes text, SortID integer)",
+                "insert into CustomListingCatalog (ID, Idx, Name, ParentID, SortID) values (1, 1, '根', -1, 1)",
+                "insert into CustomListingCatalog (ID, Idx, Name, ParentID, SortID) values (2, 4, '土方', 1, 9)",
+                "insert into CustomListingCatalog (ID, Idx, Name, ParentID, SortID) values (3, 2, '砌筑', 1, 7)",
+                "insert into CustomListingCatalog (ID, Idx, Name, ParentID, SortID) values (4, 1, '挖方', 2, 5)");
+            ListingNavigationManager navigation = new ListingNavigationManager("企业清单");
+
+            Assert.Equal(5, navigation.GetCustomListingCatalogMaxSortId(1));
+            Assert.Equal(6, navigation.GetCustomListingCatalogMaxSortId(2));
+            Assert.Equal(1, navigation.GetCustomListingCatalogMaxSortId(4));
+            Assert.Equal("1,3,2,4", navigation.GetIDListByDeptTraversalID(1));
+        }
     }
 }

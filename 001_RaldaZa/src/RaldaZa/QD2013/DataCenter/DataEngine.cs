@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 
 namespace RaldaZa.QD2013.DataCenter
 {
@@ -9,11 +8,11 @@ namespace RaldaZa.QD2013.DataCenter
     public static class DataEngine
     {
         /// <summary>
-        /// 程序打开的资源类基础数据库（QdDataCenter.ResourceBaseLibrarys；未设时没有）
+        /// 程序打开的资源类基础数据库（QdDataCenter.ResourceBaseLibrarys）
         /// </summary>
         public static IEnumerable<BaseLibrary> GetOpenedLibraries()
         {
-            return QdDataCenter.ResourceBaseLibrarys ?? Enumerable.Empty<BaseLibrary>();
+            return QdDataCenter.ResourceBaseLibrarys;
         }
     }
 }

@@ -25,7 +25,7 @@ namespace RaldaZa.QD2013.DataCenter
         /// <summary>
         /// 资源类基础数据库
         /// </summary>
-        private static List<BaseLibrary> m_ResourceBaseLibrarys;
+        private static List<BaseLibrary> m_ResourceBaseLibrarys = new List<BaseLibrary>();
 
         /// <summary>
         /// 当前实例
