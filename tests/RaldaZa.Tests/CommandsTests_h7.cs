@@ -225,5 +225,29 @@ namespace RaldaZa.Tests
             Assert.Equal(1, navigation.GetCustomListingCatalogMaxSortId(4));
             Assert.Equal("1,3,2,4", navigation.GetIDListByDeptTraversalID(1));
         }
+
+
+        [Fact]
+        public void ListingNavigation_CustomListings_StoredMovedToACatalogAndDeleted()
+        {
+            OpenListingLibrary("create table CustomListing (ID integer primary key, idx integer, BH text, MC text, DW text, JSGZ text, PYM text, CatalogID integer, ZYID integer, Dq text, Notes text, BZ text)");
+            ListingNavigationManager navigation = new ListingNavigationManager("企业清单");
+
+            Assert.True(navigation.AddCustomListings(new List<RaldaZa.QD2013.Data.Core.Listing.Model.Listing>
+            {
+                new RaldaZa.QD2013.Data.Core.Listing.Model.Listing { BH = "Z01", MC = "自编清单", DW = "项", QdTz = "不存" }
+            }));
+            RaldaZa.QD2013.Data.Core.Listing.Model.Listing stored = Assert.Single(navigation.GetCustomListingData());
+            Assert.Equal("自编清单", stored.MC);
+
+            stored.MC = "改名清单";
+            Assert.True(navigation.UpdateCustomListingData(stored, 7));
+            stored = Assert.Single(navigation.GetCustomListingData());
+            Assert.Equal("改名清单", stored.MC);
+            Assert.Equal(7, stored.CatalogID);
+
+            Assert.True(navigation.DeleteCustomListings(stored.ID.ToString()));
+            Assert.Empty(navigation.GetCustomListingData());
+        }
     }
 }

@@ -207,7 +207,10 @@ namespace RaldaZa.QD2013.DataCenter
 
         public DataSet GetCustomListWorkContentsData(string listingId) { return Custom.WorkContentsAndProperties(listingId); }
 
-        public bool UpdateCustomListing(Data.Core.Listing.Model.Listing listing) { return Custom.Update(listing, "CustomListing"); }
+        /// <summary>
+        /// 更新清单自身的各列；所属目录另由 UpdateCustomListingCatalogID* 改，这里不动
+        /// </summary>
+        public bool UpdateCustomListing(Data.Core.Listing.Model.Listing listing) { return Custom.Update(listing, "CustomListing", "CatalogID"); }
 
         public bool UpdateCustomListingCatalogIDByListingID(string listingId, int catalogId) { return Custom.SetValue("CustomListing", "CatalogID", catalogId, "ID", listingId); }
 

@@ -109,9 +109,12 @@ namespace RaldaZa.QD2013.Data.Core.Listing.Model
             return catalogId == null || catalogId == DBNull.Value ? string.Empty : SubtreeIds(Convert.ToInt32(catalogId));
         }
 
-        public bool Update(object model, string table)
+        /// <summary>
+        /// 模型按 ID 更新；kept 中的列不动
+        /// </summary>
+        public bool Update(object model, string table, params string[] kept)
         {
-            return Update(_path, table, model);
+            return Update(_path, table, model, kept);
         }
 
         public bool Insert<T>(IEnumerable<T> models, string table)

@@ -122,11 +122,11 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model
         }
 
         /// <summary>
-        /// 模型按 ID 更新其余各列
+        /// 模型按 ID 更新其余各列（kept 中的列不动）
         /// </summary>
-        protected static bool Update(string path, string table, object model)
+        protected static bool Update(string path, string table, object model, params string[] kept)
         {
-            List<PropertyInfo> props = ColumnProperties(model.GetType());
+            List<PropertyInfo> props = ColumnProperties(model.GetType()).Where(p => !kept.Contains(p.Name)).ToList();
             PropertyInfo id = props.FirstOrDefault(p => p.Name == "ID");
             if (id == null)
                 return false;
