@@ -1217,5 +1217,40 @@ namespace RaldaZa.QD2013.Model {
         protected IMemento CreateObjectMemento(string id, string name, object value) {
             return new ElementFieldMemento(this, id, name, value);
         }
+
+        /// <summary>
+        /// The element's extension values (such as a fee item's BH, BL or CJLX) stored by name.
+        /// </summary>
+        private Dictionary<string, object> extPropValues;
+
+        /// <summary>
+        /// The extension value stored under name; null when none was stored.
+        /// </summary>
+        public override object GetExtPropValue(string name) {
+            object value = null;
+            return this.GetExtPropValue(name, ref value) ? value : null;
+        }
+
+        /// <summary>
+        /// The extension value stored under name; false, with value unchanged, when none was stored.
+        /// </summary>
+        public override bool GetExtPropValue(string name, ref object value) {
+            object stored;
+            if (name != null && this.extPropValues != null && this.extPropValues.TryGetValue(name, out stored)) {
+                value = stored;
+                return true;
+            }
+            return base.GetExtPropValue(name, ref value);
+        }
+
+        /// <summary>
+        /// Stores value under name, replacing what was there.
+        /// </summary>
+        public override bool SetExPropValue(string name, object value) {
+            if (name == null) return base.SetExPropValue(name, value);
+            if (this.extPropValues == null) this.extPropValues = new Dictionary<string, object>();
+            this.extPropValues[name] = value;
+            return true;
+        }
     }
 }
