@@ -99,5 +99,22 @@ namespace RaldaZa.Tests
             Assert.Equal("0", item.FyItems[1].FindInAttExtention("CJLX"));
             Assert.Same(item, item.FyItems[1].Parent);
         }
+
+        [Fact]
+        public void FeeItemCodes_KeptAsExtensionValues_ReadBackAndFindTheItemByBl()
+        {
+            var table = new FyTableList().FindOrCreateTable(FyTableType.FyZjhz);
+            table.FyItems = new FyList(table);
+            FyItem item = table.FyItems.Insert();
+            table.FyItems.Insert().BL = "ZJF";
+            item.BL = "ZJCSHJ";
+            item.BH = "1.2";
+            item.SetPropValue("CJLX", "2");
+
+            Assert.Equal("1.2", item.BH);
+            Assert.Equal("2", item.FindInAttExtention("CJLX"));
+            Assert.Equal("", item.FindInAttExtention("MISSING"));
+            Assert.Same(item, table.FyItems.FindByBl("ZJCSHJ"));
+        }
     }
 }
