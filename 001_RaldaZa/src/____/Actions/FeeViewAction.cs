@@ -20,12 +20,16 @@ namespace 费用编辑.Actions
         }
 
         /// <summary>
-        /// The fee view the action works on, under the name the fee commands use.
+        /// The fee view the action works on, under the name the fee commands use: its view, else
+        /// the active document workspace's active expansion view when that is a fee view (it then
+        /// becomes the action's view).
         /// </summary>
         public T Doc
         {
             get
             {
+                if (this.View == null && Global.AppWorkspace != null)
+                    GetFirstDocumentAsT(Global.AppWorkspace.GetActiveDocumentWorkspace());
                 return this.View;
             }
         }
