@@ -50,6 +50,23 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void ZjhzAdd_WithItemsButNoFocusedNode_AppendsATopLevelItemAfterThem()
+        {
+            var view = NewZjhzView();
+            FyItem first = view.FyTable.FyItems.Insert();
+            view.FyTable.FyItems.Insert(first);
+
+            Run("造价汇总_增加", view);
+
+            Assert.Equal(2, view.FyTable.FyItems.Count);
+            Assert.Same(first, view.FyTable.FyItems[0]);
+            FyItem added = view.FyTable.FyItems[1];
+            Assert.Equal("0", added.FindInAttExtention("CJLX"));
+            Assert.Equal(3, added.SortId);
+            Assert.Single(first.FyItems);
+        }
+
+        [Fact]
         public void FeeAdd_OnAnEmptyTable_AddsOneItemWithoutCjlxOrNumber()
         {
             var view = NewZjhzView();
