@@ -118,10 +118,11 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void FeeItemCodes_KeptAsExtensionValues_ReadBackAndFindTheItemByBl()
+        public void FeeItemCodes_KeptAsExtensionValues_ReadBackAndFindTheItemByBlPastAnItemWithout()
         {
             var table = new FyTableList().FindOrCreateTable(FyTableType.FyZjhz);
             table.FyItems = new FyList(table);
+            FyItem unset = table.FyItems.Insert();
             FyItem item = table.FyItems.Insert();
             table.FyItems.Insert().BL = "ZJF";
             item.BL = "ZJCSHJ";
@@ -131,7 +132,10 @@ namespace RaldaZa.Tests
             Assert.Equal("1.2", item.BH);
             Assert.Equal("2", item.FindInAttExtention("CJLX"));
             Assert.Equal("", item.FindInAttExtention("MISSING"));
+            // An item without a BL is passed over (its unset text fields read as "").
             Assert.Same(item, table.FyItems.FindByBl("ZJCSHJ"));
+            Assert.Equal("", unset.BL);
+            Assert.Equal("", unset.DW);
         }
     }
 }

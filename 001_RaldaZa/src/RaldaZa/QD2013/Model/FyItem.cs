@@ -287,7 +287,7 @@ namespace RaldaZa.QD2013.Model
         {
             get
             {
-                return base.GetExtPropValue("BL").ToString();
+                return ValTools.GetString(base.GetExtPropValue("BL"));
             }
             set
             {
@@ -320,7 +320,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public string FLBL
         {
-            get { return base.GetExtPropValue("FLBL").ToString(); }
+            get { return ValTools.GetString(base.GetExtPropValue("FLBL")); }
             set { base.SetExPropValue("FLBL", value); }
         }
 
@@ -462,7 +462,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public string JSS
         {
-            get { return base.GetExtPropValue("JSS").ToString(); }
+            get { return ValTools.GetString(base.GetExtPropValue("JSS")); }
             set { base.SetExPropValue("JSS", value); }
         }
 
@@ -487,7 +487,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public string JSBF
         {
-            get { return base.GetExtPropValue("JSBF").ToString(); }
+            get { return ValTools.GetString(base.GetExtPropValue("JSBF")); }
             set { base.SetExPropValue("JSBF", value); }
         }
 
@@ -497,7 +497,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public string DW
         {
-            get { return base.GetExtPropValue("DW").ToString(); }
+            get { return ValTools.GetString(base.GetExtPropValue("DW")); }
             set { base.SetExPropValue("DW", value); }
         }
 
@@ -506,7 +506,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public string LX
         {
-            get { return base.GetExtPropValue("LX").ToString(); }
+            get { return ValTools.GetString(base.GetExtPropValue("LX")); }
             set { base.SetExPropValue("LX", value); }
         }
 
@@ -530,7 +530,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public string CExp
         {
-            get { return base.GetExtPropValue("CEXP").ToString(); }
+            get { return ValTools.GetString(base.GetExtPropValue("CEXP")); }
             set { base.SetExPropValue("CEXP", value); }
         }
 
@@ -1177,7 +1177,7 @@ namespace RaldaZa.QD2013.Model
             if (source == null || source == this) return;
             foreach (FyItem child in new List<FyItem>(source.FyItems))
             {
-                var copy = (FyItem)child.DeepClone();
+                var copy = child.Clone2<FyItem>();
                 copy.Parent = this;
                 FyItems.Add(copy);
             }
