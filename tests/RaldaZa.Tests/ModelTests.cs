@@ -137,6 +137,8 @@ namespace RaldaZa.Tests
                 Assert.Equal("教学楼", read.GcInfo.PrName);
                 Assert.Equal("单项一", Assert.Single(read.Catalogs).Name);
                 Assert.Equal("单位一", Assert.Single(read.Catalogs[0].Catalogs).Name);
+                Assert.Same(read.Catalogs[0], read.Catalogs[0].Catalogs[0].Parent);
+                Assert.Same(read, read.Catalogs[0].Catalogs[0].Document);
             }
             finally
             {

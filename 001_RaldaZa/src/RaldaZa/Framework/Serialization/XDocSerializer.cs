@@ -1013,6 +1013,8 @@ namespace RaldaZa.Framework.Serialization
                         ObjRc listRc = objRc;
                         objRc = new ObjRc { Parent = listRc, Obj = Activator.CreateInstance(itemType), MemberInfos = Configuration.XShareData.GetMembersOfType(itemType) };
                         list.Add(objRc.Obj);
+                        // IList.Add tells the item nothing: it is given the list as its owner, as adding it in code does.
+                        (objRc.Obj as RaldaZa.Framework.Core.ISetOwner)?.SetOwner(list);
                         readAttribsAction(objRc);
                         if (isEmptyItem)
                             objRc = listRc;

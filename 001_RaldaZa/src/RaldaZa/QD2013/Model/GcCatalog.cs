@@ -35,15 +35,18 @@ namespace RaldaZa.QD2013.Model
         {
             get
             {
-                // Created on first read, so the getter never returns null. If null is assigned,
-                // the next read replaces it with an empty list.
+                // Created on first read, owned by this catalog, so the getter never returns null. If
+                // null is assigned, the next read replaces it with an empty list.
                 if (_catalogs == null)
-                    _catalogs = new CatalogList<T>();
+                    _catalogs = new CatalogList<T>(this);
                 return _catalogs;
             }
             set
             {
                 _catalogs = value;
+                // The list's owner is this catalog, so a child's Parent (and Document) is found through it.
+                if (value != null)
+                    value.SetOwner(this);
             }
         }
 
