@@ -765,6 +765,7 @@ namespace RaldaZa.QD2013
             e1.FieldName = e.FieldName;
 
             e1.Element = e.Element;
+            e1.Node = e.Node;
             // ChangeOther keeps its default of false, so the ChangedForMe propagation branch runs
             // for every edit made through this path.
             e1.Value = FilterWhenSet(e.FieldName, e.NewValue);
@@ -834,6 +835,19 @@ namespace RaldaZa.QD2013
         {
             get { return this._changeOther; }
             set { this._changeOther = value; }
+        }
+
+        /// <summary>
+        /// 要改变的值所在的节点（由树表的设值事件来时有）
+        /// </summary>
+        public TreeListNode Node { get; set; }
+
+        /// <summary>
+        /// 同 <see cref="FieldName"/>（列的字段名）
+        /// </summary>
+        public string ColumnName
+        {
+            get { return this.FieldName; }
         }
 
         /// <summary>
