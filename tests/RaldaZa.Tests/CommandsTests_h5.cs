@@ -109,6 +109,103 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void MarketPriceEqualsTaxInclusive_SetsTheMarketPriceByHandAndItsBasePriceFromIt_AndUndoes()
+        {
+            IDocumentWorkspace workspace;
+            ClHzItem item;
+            HLItem hlItem;
+            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
+            {
+                item.Sj_Hsj = 113;
+                item.Shuil = 13;
+                item.Jj = 100;
+
+                IHistoryMemento memento = Run("材料汇总.市场价等于含税价", view, workspace);
+
+                // 市场价等于含税价 gives every ordinary material the value 0, marked as given by hand.
+                Assert.Equal(0, item.Sj_Hsj);
+                Assert.Equal(((int)BsSign.Manual).ToString(), item.Sign);
+                Assert.Equal(0, item.Jj);
+                memento.PerformUndo();
+                Assert.Equal(113, item.Sj_Hsj);
+            }
+        }
+
+        [Fact]
+        public void UpdateTaxInclusivePrice_RecomputesTheConsumptionRecordsPricedByHand()
+        {
+            IDocumentWorkspace workspace;
+            ClHzItem item;
+            HLItem hlItem;
+            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
+            {
+                HLRec rec = Assert.Single(ParamsTls.Get<ClHzItems>(workspace).GetHlItems());
+                rec.Sign = BsSign.Manual.ToDesText();
+                rec.Jj = 100;
+                rec.Fxxs = 110;
+                rec.Shuil = 13;
+
+                Assert.NotNull(Run("材料汇总.更新含税价", view, workspace));
+
+                Assert.Equal(124.3, rec.Sj_Hsj, 6);
+            }
+        }
+
+        [Fact]
+        public void UpdateTaxInclusivePrice_WithoutConsumption_StopsWithAMessage()
+        {
+            IDocumentWorkspace workspace;
+            ClHzItem item;
+            HLItem hlItem;
+            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
+            {
+                view.ClHzList.Clear();
+
+                Assert.Equal("没有汇总工程量.操作停止.", Run("材料汇总.更新含税价", view, workspace).Name);
+            }
+        }
+
+        [Fact]
+        public void BasePriceEqualsControlPrice_TakesTheControlPriceAndTheRatioOfTheMarketPrice()
+        {
+            IDocumentWorkspace workspace;
+            ClHzItem item;
+            HLItem hlItem;
+            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
+            {
+                item.KzJg = 120;
+                item.Jg = 132;
+
+                Assert.NotNull(Run("材料汇总.基准价等于控制价", view, workspace));
+
+                Assert.Equal(120, item.Jj);
+                Assert.Equal(110, item.Fxxs);
+                Assert.Equal(((int)BsSign.Auto).ToString(), item.Sign);
+            }
+        }
+
+        [Fact]
+        public void ByVatRate_MarketPricedMaterialsGetTheirBasePriceAndOthersTheirTaxInclusivePrice()
+        {
+            IDocumentWorkspace workspace;
+            ClHzItem item;
+            HLItem hlItem;
+            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
+            {
+                var sand = new ClHzItem { MC = "砂", Sourcetype = (int)ClSourceTypeEnum.普通材料市场价, Sj_Hsj = 113, Shuil = 13 };
+                view.ClHzList.Add(sand);
+                item.Jj = 100;
+                item.Shuil = 9;
+
+                IHistoryMemento memento = Run("材料汇总.按增值税率计算", view, workspace);
+
+                Assert.Equal(100, sand.JJ, 6);
+                Assert.Equal(109, item.Sj_Hsj, 6);
+                Assert.Equal("按增值税率计算(2条)", memento.Name);
+            }
+        }
+
+        [Fact]
         public void SummaryFilterText_OfDigitsIsACategoryAndOtherwiseRenamesTheNameField()
         {
             Assert.Equal("LB=12", ClHzHelper.StrToFilter("12").Condition);

@@ -66,5 +66,24 @@ namespace RaldaZa.QD2013
         /// 当前编辑模式（主材设备表的匹配按它取单价）；未设置时为默认模式
         /// </summary>
         public static Model.工具类.EditMode EditMode { get; set; }
+
+        /// <summary> 历史记录名称中日期时间的格式 </summary>
+        public const string DateFormat = "yyyy-MM-dd HH:mm";
+
+        /// <summary>
+        /// 含税价：基准价 × 风险系数（%）× (1 + 税率%)；如基准价 100、系数 110、税率 13 得 124.3
+        /// </summary>
+        public static double GetHslJ(double jj, double shuil, double fxxs)
+        {
+            return jj * fxxs / 100 * (1 + shuil / 100);
+        }
+
+        /// <summary>
+        /// 含税价去掉税：含税价 / (1 + 税率%)；如 113、税率 13 得 100
+        /// </summary>
+        public static double TaoGetHsjJ(double sjHsj, double shuil)
+        {
+            return sjHsj / (1 + shuil / 100);
+        }
     }
 }

@@ -63,18 +63,21 @@ namespace RaldaZa.Framework.Core
         }
 
         /// <summary> The three summary rates of the wrapped consumption (安设、施工草图、控制价比例); 0 when unset. </summary>
+        [System.Xml.Serialization.XmlIgnore]
         public double KzjSl
         {
             get { return Convert.ToDouble(this["KzjSl"] ?? 0.0); }
             set { this["KzjSl"] = value; }
         }
 
+        [System.Xml.Serialization.XmlIgnore]
         public double SqSl
         {
             get { return Convert.ToDouble(this["SqSl"] ?? 0.0); }
             set { this["SqSl"] = value; }
         }
 
+        [System.Xml.Serialization.XmlIgnore]
         public double AsSl
         {
             get { return Convert.ToDouble(this["AsSl"] ?? 0.0); }
@@ -82,6 +85,7 @@ namespace RaldaZa.Framework.Core
         }
 
         /// <summary> The adjusted copy kept by FlSpare. </summary>
+        [System.Xml.Serialization.XmlIgnore]
         public QObject Spare { get; private set; }
 
         /// <summary>

@@ -16,7 +16,14 @@ namespace RaldaZa.QD2013.材料汇总
         public ClhzDataModel(MaterialSummaryForm form)
         {
             _form = form;
+            this.Items = new ClHzItems(this);
         }
+
+        /// <summary> 汇总项与消耗量记录（ParamsTls 取的 ClHzItems） </summary>
+        public ClHzItems Items { get; private set; }
+
+        /// <summary> 计算方式参数 </summary>
+        public ClhzModelParam ModelParam { get; } = new ClhzModelParam();
 
         /// <summary> 视图显示的汇总项 </summary>
         public List<ClHzItem> ListItem

@@ -40,6 +40,14 @@ namespace RaldaZa.QD2013.材料汇总.Actions
             get { return this.CmdName; }
         }
 
+        /// <summary>
+        /// 视图所在的工作区
+        /// </summary>
+        protected IDocumentWorkspace ws
+        {
+            get { return this.View == null ? null : this.View.Workspace; }
+        }
+
 
         /// <summary>
         /// 获取选择的 明细

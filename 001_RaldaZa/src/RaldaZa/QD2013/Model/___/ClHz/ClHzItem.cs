@@ -260,6 +260,22 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             return memento;
         }
 
+        /// <summary> 基准价（同 JJ） </summary>
+        public double Jj
+        {
+            get { return this.JJ; }
+            set { this.JJ = value; }
+        }
+
+        /// <summary> 价格的来源标志（BsSign 的整数文本） </summary>
+        public string Sign { get; set; }
+
+        /// <summary> 控制价；没有时为 null </summary>
+        public double? KzJg { get; set; }
+
+        /// <summary> 市场价的来源价格；没有时为 null </summary>
+        public double? Source { get; set; }
+
         public void AddChild(ClHzItem item)
         {
             if (item != this && !this.Children.Contains(item))

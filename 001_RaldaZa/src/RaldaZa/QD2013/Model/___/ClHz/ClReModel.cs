@@ -174,6 +174,12 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             }
         }
 
+        /// <summary> 税率、风险系数（%）、含税市场价与价格的来源标志（BsSign 的整数文本） </summary>
+        public double Shuil;
+        public double Fxxs;
+        public double Sj_Hsj;
+        public string Sign;
+
         /// <summary> 记录的消耗量 </summary>
         public HLItem GetObject()
         {
