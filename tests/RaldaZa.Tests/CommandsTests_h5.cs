@@ -185,6 +185,47 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void BasePriceEqualsInformationPrice_TakesTheInformationPriceWhereThereIsOne()
+        {
+            IDocumentWorkspace workspace;
+            ClHzItem item;
+            HLItem hlItem;
+            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
+            {
+                var sand = new ClHzItem { MC = "砂", Jj = 80 };
+                view.ClHzList.Add(sand);
+                item.Xxj = 105;
+                item.Jg = 126;
+
+                Assert.NotNull(Run("材料汇总.基准价等于信息价", view, workspace));
+
+                Assert.Equal(105, item.Jj);
+                Assert.Equal(120, item.Fxxs);
+                Assert.Equal(80, sand.Jj);
+            }
+        }
+
+        [Fact]
+        public void BasePriceEqualsMarketPrice_TakesTheSourcePriceOrElseTheMarketPriceByHand()
+        {
+            IDocumentWorkspace workspace;
+            ClHzItem item;
+            HLItem hlItem;
+            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
+            {
+                var sand = new ClHzItem { MC = "砂", Source = 130, Jg = 90 };
+                view.ClHzList.Add(sand);
+                item.Jg = 126;
+
+                Assert.NotNull(Run("材料汇总.基准价等于市场价", view, workspace));
+
+                Assert.Equal(126, item.Jj);
+                Assert.Equal(130, sand.Jj);
+                Assert.Equal(((int)BsSign.Manual).ToString(), sand.Sign);
+            }
+        }
+
+        [Fact]
         public void ByVatRate_MarketPricedMaterialsGetTheirBasePriceAndOthersTheirTaxInclusivePrice()
         {
             IDocumentWorkspace workspace;

@@ -41,6 +41,22 @@ namespace RaldaZa.QD2013.材料汇总.Actions
         }
 
         /// <summary>
+        /// 汇总项的信息价（Xxj）
+        /// </summary>
+        protected double GetInfoPirceByZp(ClHzItem item)
+        {
+            return item.Xxj;
+        }
+
+        /// <summary>
+        /// 汇总项的市场价（Jg），没有另给来源价格（Source）时用作来源价格
+        /// </summary>
+        protected double GetSourcePirceByZp(ClHzItem item)
+        {
+            return item.Jg;
+        }
+
+        /// <summary>
         /// 视图所在的工作区
         /// </summary>
         protected IDocumentWorkspace ws
