@@ -261,7 +261,7 @@ ssrMain tsSysState=";
             this.timerCheckExprInfo.Tick += new EventHandler(this.timerCheckExprInfo_Tick);
             this.alertControl1 = new AlertControl(this.components);
             this.alertControl1.BeforeFormShow += new AlertFormEventHandler(this.alertControl1_BeforeFormShow);
-            this.pnlClient = new DockPanel { Name = "pnlClient", Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.SystemMdi };
+            this.pnlClient = new DockPanel { Theme = new PlainTheme(), Name = "pnlClient", Dock = DockStyle.Fill, DocumentStyle = DocumentStyle.DockingMdi };
             this.lblCaption = new Label { Name = "lblCaption", Dock = DockStyle.Top, Height = 40, TextAlign = System.Drawing.ContentAlignment.MiddleCenter };
             this.lblDescr = new Label { Name = "lblDescr", Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.TopCenter };
             this.pnlWait = new Panel { Name = "pnlWait", Dock = DockStyle.Fill, Visible = false };
@@ -274,6 +274,10 @@ ssrMain tsSysState=";
             this.Controls.Add(this.ssrMain);
             this.MainMenuStrip = this.msrMain;
             this.IsMdiContainer = true;
+            // The document forms are MDI children: their MDI client goes in front of the dock panel,
+            // whose cut-out over it (a child window region) Mono does not make.
+            foreach (Control control in this.Controls)
+                if (control is MdiClient) { control.BringToFront(); break; }
             this.Name = "AppWorkspace";
             this.Text = RaldaZa.Framework.AppManager.AppInfo.Title;
             this.ClientSize = new System.Drawing.Size(1024, 700);

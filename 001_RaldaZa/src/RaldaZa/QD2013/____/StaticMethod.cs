@@ -1,0 +1,30 @@
+using DevExpress.XtraTreeList.Nodes;
+
+namespace RaldaZa.QD2013.工作特征
+{
+    /// <summary>
+    /// 工作特征命令共用的方法
+    /// </summary>
+    public static class StaticMethod
+    {
+        /// <summary>
+        /// 特征类型的规则提示：类型的名称，类型为空时为空串
+        /// </summary>
+        public static string GetXmTzTypeTips(string type)
+        {
+            return string.IsNullOrEmpty(type) ? string.Empty : type.Trim();
+        }
+
+        /// <summary>
+        /// 展开（expand 为真）或折叠节点和它下面的全部节点；节点为空时不做任何事
+        /// </summary>
+        public static void RecursiveExpand(TreeListNode node, bool expand)
+        {
+            if (node == null)
+                return;
+            node.Expanded = expand;
+            foreach (TreeListNode child in node.Nodes)
+                RecursiveExpand(child, expand);
+        }
+    }
+}
