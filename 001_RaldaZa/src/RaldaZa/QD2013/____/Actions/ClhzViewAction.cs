@@ -40,6 +40,30 @@ namespace RaldaZa.QD2013.材料汇总.Actions
             get { return this.CmdName; }
         }
 
+        /// <summary>
+        /// 汇总项的信息价（Xxj）
+        /// </summary>
+        protected double GetInfoPirceByZp(ClHzItem item)
+        {
+            return item.Xxj;
+        }
+
+        /// <summary>
+        /// 汇总项的市场价（Jg），没有另给来源价格（Source）时用作来源价格
+        /// </summary>
+        protected double GetSourcePirceByZp(ClHzItem item)
+        {
+            return item.Jg;
+        }
+
+        /// <summary>
+        /// 视图所在的工作区
+        /// </summary>
+        protected IDocumentWorkspace ws
+        {
+            get { return this.View == null ? null : this.View.Workspace; }
+        }
+
 
         /// <summary>
         /// 获取选择的 明细
