@@ -157,6 +157,11 @@ namespace RaldaZa.Tests
 
             Assert.Equal("单项一", copy.Name);
             Assert.Equal("单位一", Assert.Single(copy.Catalogs).Name);
+
+            // A resource line's MaterialType (a number) hides the material's (a text) of the same name.
+            var line = (HLItem)new HLItem { MaterialType = 3, BH = "0101" }.DeepClone();
+            Assert.Equal(3, line.MaterialType);
+            Assert.Equal("0101", line.BH);
         }
 
         private static XmTzItem Feature(string key, string parentKey, string name, string description)

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Reflection;
 using RaldaZa.Framework.Serialization;
@@ -134,8 +135,12 @@ namespace RaldaZa.Framework.Core.Reflection
                 if (!field.IsInitOnly && !field.IsLiteral)
                     members.Add(new VirtualMemberData(field));
             }
-            foreach (PropertyInfo property in type.GetProperties(flags))
+            PropertyInfo[] properties = type.GetProperties(flags);
+            foreach (PropertyInfo property in properties)
             {
+                // A property hidden by one of the same name in a derived class ('new') is left to that one.
+                if (properties.Any(p => p.Name == property.Name && p.DeclaringType.IsSubclassOf(property.DeclaringType)))
+                    continue;
                 if (property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0)
                     members.Add(new VirtualMemberData(property));
             }
