@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.Consumption.Forms;
+using RaldaZa.QD2013.消耗量.Actions;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.QD2013.Model.材料;
@@ -243,6 +245,33 @@ namespace RaldaZa.Tests
                 Assert.Equal(100, sand.JJ, 6);
                 Assert.Equal(109, item.Sj_Hsj, 6);
                 Assert.Equal("按增值税率计算(2条)", memento.Name);
+            }
+        }
+
+        [Fact]
+        public void DeleteConsumption_OfAReadyMixedLine_IsRefusedAndTheLineStays()
+        {
+            var line = new HLItem { BH = "8021905", MC = "商品砼 C30", LB = "商" };
+            var list = new HLList();
+            list.Add(line);
+            var action = (XhlViewAction)new WorkspaceActionFactory().NewAction("消耗量.删除", 0);
+            using (var form = new ConsumeCompositionsFrm())
+            {
+                var tree = form.gridViewEngineeringConsumption;
+                // The consumption view's tree: the list, a group under it, the line under the group.
+                var listNode = tree.AppendNode(null, (DevExpress.XtraTreeList.Nodes.TreeListNode)null);
+                listNode.Tag = list;
+                var groupNode = tree.AppendNode(null, listNode);
+                groupNode.Tag = new HLItem { MC = "材料" };
+                var lineNode = tree.AppendNode(null, groupNode);
+                lineNode.Tag = line;
+                tree.FocusedNode = lineNode;
+                action.View = form;
+                Assert.Same(line, action.SelectItem);
+
+                Assert.Null(action.PerformAction(null));
+
+                Assert.Same(line, Assert.Single(list));
             }
         }
 
