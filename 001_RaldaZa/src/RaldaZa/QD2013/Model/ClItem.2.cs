@@ -986,6 +986,24 @@ namespace RaldaZa.QD2013.Model
         public double Sn { get; set; }
         public int Sourcetype { get; set; }
         public override bool Visible { get; set; } = true;
+
+        /// <summary>
+        /// 合并同一材料时比较单价的精度
+        /// </summary>
+        public enum EnumBJGS
+        {
+            至小数点二位 = 2,
+            至小数点四位 = 4,
+        }
+
+        /// <summary>
+        /// 合并同一材料用的键：编码、名称、规格、单位与按 format 的位数取的单价，以 "|" 连接
+        /// </summary>
+        public string MergeChildCodeAndName(EnumBJGS format)
+        {
+            return string.Join("|", this.BH, this.MC, this.GG, this.DW,
+                Math.Round(this.DJ, (int)format, MidpointRounding.AwayFromZero).ToString("F" + (int)format, System.Globalization.CultureInfo.InvariantCulture));
+        }
         /// <summary> 品牌名称的三项（品牌、品牌图号、品牌型号）与材料的特殊标识 </summary>
         public string PPJT { get; set; }
         public string PPJH { get; set; }

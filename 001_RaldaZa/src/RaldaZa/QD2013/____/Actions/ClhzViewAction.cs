@@ -41,6 +41,14 @@ namespace RaldaZa.QD2013.材料汇总.Actions
         }
 
         /// <summary>
+        /// 材料树中选中的节点
+        /// </summary>
+        public List<DevExpress.XtraTreeList.Nodes.TreeListNode> CurrentNodes
+        {
+            get { return OperatingTreeList.Selection.ToList(); }
+        }
+
+        /// <summary>
         /// 汇总项的信息价（Xxj）
         /// </summary>
         protected double GetInfoPirceByZp(ClHzItem item)

@@ -267,6 +267,11 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             set { this.JJ = value; }
         }
 
+        /// <summary> 可设为主要材料（"是"/"否"）、是否主要材料、是否评标用主要材料（"是"/"否"） </summary>
+        public string HelpCategory { get; set; }
+        public bool IsMainMaterial { get; set; }
+        public string IsEvaluationMaterial { get; set; }
+
         /// <summary> 价格的来源标志（BsSign 的整数文本） </summary>
         public string Sign { get; set; }
 

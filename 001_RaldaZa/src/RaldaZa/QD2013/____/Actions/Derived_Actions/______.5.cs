@@ -38,7 +38,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             m.UndoAction = (GlobalBasePath, h) =>
             {
                 ClhzModel.ResetAllRecordStructs();
-                ClhzModel.HLItems.ForEach(f => { f.IsMainMaterials = false; });
+                ClhzModel.HLItems.ForEach(f => { f.IsMainMaterial = false; });
             };
             return m;
         }
