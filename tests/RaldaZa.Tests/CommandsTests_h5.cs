@@ -321,6 +321,25 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void MaterialFilter_WhenActive_ReloadsTheSummaryAndTitlesTheMenuFilterAgain()
+        {
+            IDocumentWorkspace workspace;
+            ClHzItem item;
+            HLItem hlItem;
+            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
+            {
+                var model = (ClhzDataModel)workspace.CurrentData;
+                model.isFilterCl = true;
+
+                Assert.Null(Run("材料汇总.材料过滤", view, workspace));
+
+                Assert.False(model.isFilterCl);
+                Assert.Empty(view.ClHzList);
+                Assert.Equal("过滤", ClhzViewAction.GetMenuTitle("材料汇总.材料过滤"));
+            }
+        }
+
+        [Fact]
         public void SummaryFilterText_OfDigitsIsACategoryAndOtherwiseRenamesTheNameField()
         {
             Assert.Equal("LB=12", ClHzHelper.StrToFilter("12").Condition);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -35,6 +36,26 @@ namespace RaldaZa.QD2013.材料汇总
         public List<HLItem> HLItems
         {
             get { return ListItem.SelectMany(p => p.hlItems).Distinct().ToList(); }
+        }
+
+        /// <summary> 材料过滤是否生效 </summary>
+        public bool isFilterCl { get; set; }
+
+        /// <summary> 材料过滤所按的日期；没有时为 null </summary>
+        public DateTime? ClDate { get; set; }
+
+        /// <summary> 现在的日期时间 </summary>
+        public DateTime DateNow
+        {
+            get { return DateTime.Now; }
+        }
+
+        /// <summary>
+        /// 重新汇总工程的材料并显示
+        /// </summary>
+        public void InitData()
+        {
+            _form.RefreshData();
         }
 
         /// <summary>

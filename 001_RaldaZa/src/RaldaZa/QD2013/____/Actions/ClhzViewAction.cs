@@ -40,6 +40,27 @@ namespace RaldaZa.QD2013.材料汇总.Actions
             get { return this.CmdName; }
         }
 
+        private static readonly Dictionary<string, string> _menuTitles = new Dictionary<string, string>();
+
+        /// <summary>
+        /// 记下本命令菜单项的文字（如“过滤”“取消过滤”），GetMenuTitle 按命令名读取
+        /// </summary>
+        public void SetFilterMenuTitle(string title)
+        {
+            lock (_menuTitles)
+                _menuTitles[this.CmdName ?? string.Empty] = title;
+        }
+
+        /// <summary>
+        /// 命令菜单项记下的文字；没有记下时为 null
+        /// </summary>
+        public static string GetMenuTitle(string cmdName)
+        {
+            string title;
+            lock (_menuTitles)
+                return _menuTitles.TryGetValue(cmdName ?? string.Empty, out title) ? title : null;
+        }
+
         /// <summary>
         /// 材料树中选中的节点
         /// </summary>
