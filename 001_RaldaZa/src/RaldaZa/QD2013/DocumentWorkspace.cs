@@ -81,7 +81,7 @@ namespace RaldaZa.QD2013
 
         /// <summary>
         /// Builds the parts of the form its members read: the views panel holding the tab control of
-        /// the views, the undo history and the location stack.
+        /// the views with the helper that binds the views to its pages, the undo history and the location stack.
         /// </summary>
         public DocumentWorkspace()
         {
@@ -91,6 +91,11 @@ namespace RaldaZa.QD2013
             this._tcExpansions.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlViews.Controls.Add(this._tcExpansions);
             this.Controls.Add(this.pnlViews);
+            // The views' pages are the tabs of _tcExpansions, made from the view expansions of the plugin folder
+            // (SystemData\Plugin, QdPath.GetSystemPluginPath) and of the program's modules, ordered and shown by the
+            // workspace's tab-page layout.
+            this._expansionsBandHelper = new ExpansionsBandHelper<DevExpress.XtraTab.XtraTabPage, DevExpress.XtraTab.XtraTabControl, IDocumentViewExpansion>(
+                new XtraPageViewControl(this._tcExpansions), this, "DocumentWorkspace", System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "SystemData", "Plugin"), "DocumentWorkspace");
             this.History = new HistoryStack();
             this.Locations = new LocationStack();
         }
@@ -845,7 +850,11 @@ namespace RaldaZa.QD2013
         public bool IsCatalogChanging() {
             return default(bool);
         }
+        /// <summary>
+        /// Shows the views' pages for the new active catalog, keeping the page shown when the layout still shows it.
+        /// </summary>
         private void OnCatalogChanged() {
+            _tcExpansions.SelectedTabPage = _expansionsBandHelper.GenPages(GetFilter(), _tcExpansions.SelectedTabPage);
         }
 
         #region ActiveCatalog（当前分部）

@@ -87,8 +87,8 @@ namespace RaldaZa.QD2013
         bool _isInitExpansionsed;
 
         /// <summary>
-        /// Runs at most once. Views are built from expansionsPath and sorted by the layout. Each
-        /// must be a TPage, or the Cast throws when ToList runs.
+        /// Runs at most once. Views are built from expansionsPath (and the program's modules) and sorted by the
+        /// layout; each view, started on the workspace, fills a page of its own text.
         /// </summary>
         private void InitExpansions(bool useWait = true)
         {
@@ -99,9 +99,32 @@ namespace RaldaZa.QD2013
             if (_expansionViews == null)
             {
                 this._expansionViews = PageViewControlFactory<TViewExpansion>.GenPages(_expansionsPath, useWait);
-                this._expansionViews = ViewExpansionLayoutHelper.GetSortedExpansions(_expansionViews.Cast<TViewExpansion>()).Cast<Control>().ToList();
+                this._expansionViews = ViewExpansionLayoutHelper.GetSortedExpansions(_expansionViews).ToList();
             }
-            this._expansionPages = _expansionViews.Cast<TPage>().ToList();
+            this._expansionPages = _expansionViews.Select(NewPage).ToList();
+        }
+
+        /// <summary>
+        /// The page that shows a view: the view itself when it is a page, else a new page of the view's text holding it.
+        /// </summary>
+        private TPage NewPage(Control view)
+        {
+            if (view is TPage)
+                return (TPage)view;
+            var form = view as Form;
+            if (form != null)
+            {
+                form.TopLevel = false;
+                form.FormBorderStyle = FormBorderStyle.None;
+            }
+            view.Dock = DockStyle.Fill;
+            var initView = view as IInitView;
+            if (initView != null)
+                initView.Init(_workspace);
+            var page = new TPage { Text = view.Text, Name = view.Text };
+            page.Controls.Add(view);
+            view.Visible = true;
+            return page;
         }
 
 
@@ -123,7 +146,8 @@ namespace RaldaZa.QD2013
 
             Control visButton;
 
-            visButton = _pageCntrol.PageControl.Controls.OfType<Control>().FirstOrDefault(x => x as TPageCntrol == null);
+            // A control of the page control that is no page (its button), where it has one.
+            visButton = _pageCntrol.PageControl.Controls.OfType<Control>().FirstOrDefault(x => x as TPage == null);
 
             pages.ForEach(page =>
             {
@@ -131,10 +155,11 @@ namespace RaldaZa.QD2013
                 page.Enabled = true;
                 // Without an activePage, every page is added, even one already present.
                 if (!contains || _pageCntrol.PageControl.Controls.Contains(page) == false)
-                    _pageCntrol.AddPage(page.Text, null);
+                    _pageCntrol.PageControl.Controls.Add(page);
             });
 
-            visButton.Visible = false;
+            if (visButton != null)
+                visButton.Visible = false;
 
             return _pageCntrol.PageControl.Controls.OfType<TPage>().FirstOrDefault(p => p.Text == activePageName);
         }

@@ -51,13 +51,13 @@ namespace RaldaZa.QD2013
         /// </summary>
         public IEnumerable<TViewExpansion> GetSortedExpansions<TViewExpansion>(
             IEnumerable<TViewExpansion> expansions)
-            where TViewExpansion : IViewExpansion
+            where TViewExpansion : System.Windows.Forms.Control
         {
             // The expansions are the view controls: Text is the control's caption, Index its
             // place in the given sequence.
             var tableOrders = GetTableOrders();
             return expansions
-                .Select((expansion, index) => new { Expansion = expansion, Text = (expansion as System.Windows.Forms.Control)?.Text, Index = index })
+                .Select((expansion, index) => new { Expansion = expansion, Text = expansion.Text, Index = index })
                 .OrderBy(puiWindowInfo =>
                 {
                     if (tableOrders.Any(a => a.Name == puiWindowInfo.Text))

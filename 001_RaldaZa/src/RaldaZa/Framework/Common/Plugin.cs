@@ -27,7 +27,7 @@ namespace RaldaZa.Framework.Common
             {
                 foreach (Type type in GetLoadableTypes(assembly))
                 {
-                    if (type.IsClass && !type.IsAbstract && typeof(IExpansionFactory<T>).IsAssignableFrom(type)
+                    if (type.IsClass && !type.IsAbstract && IsFactoryOf<T>(type)
                         && type.GetConstructor(Type.EmptyTypes) != null)
                     {
                         var factory = (IExpansionFactory<T>)Activator.CreateInstance(type);
@@ -40,6 +40,21 @@ namespace RaldaZa.Framework.Common
                 }
             }
             return expansions;
+        }
+
+        /// <summary>
+        /// Whether the type is a factory of T; a type that cannot load (a field of a type of a missing assembly) is none.
+        /// </summary>
+        private static bool IsFactoryOf<T>(Type type)
+        {
+            try
+            {
+                return typeof(IExpansionFactory<T>).IsAssignableFrom(type);
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
         }
 
         internal static IEnumerable<Type> GetLoadableTypes(Assembly assembly)
