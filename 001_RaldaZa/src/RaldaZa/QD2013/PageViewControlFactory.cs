@@ -28,6 +28,8 @@ namespace RaldaZa.QD2013
                 return ViewExpansionsCacheUtils.GetExpansions<TViewExpansion>(expansionsPath)
                     .Concat(Plugin.Instance.GetExpansionsByType<TViewExpansion>())
                     .Select(expansion => expansion.GenerateControl())
+                    // An expansion that supplies no control (取费设置) makes no page.
+                    .Where(control => control != null)
                     .ToList();
             }
             finally
