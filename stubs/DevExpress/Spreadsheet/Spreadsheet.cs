@@ -1289,4 +1289,11 @@ namespace DevExpress.Spreadsheet
             }
         }
     }
+
+    /// <summary>A name defined in a workbook.</summary>
+    public class DefinedName
+    {
+        public DefinedName(string name) { Name = name; }
+        public string Name { get; private set; }
+    }
 }

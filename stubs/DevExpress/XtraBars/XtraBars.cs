@@ -131,5 +131,26 @@ namespace DevExpress.XtraBars.Navigation
 
         public void BeginInit() { }
         public void EndInit() { }
+
+        /// <summary>Raised before another page is selected; Cancel keeps the current page.</summary>
+        public event SelectedPageChangingEventHandler SelectedPageChanging;
+
+        protected override void OnSelecting(TabControlCancelEventArgs e)
+        {
+            base.OnSelecting(e);
+            if (SelectedPageChanging == null || e.Cancel) return;
+            var changing = new SelectedPageChangingEventArgs(SelectedTab, e.TabPage);
+            SelectedPageChanging(this, changing);
+            e.Cancel = changing.Cancel;
+        }
     }
+
+    public class SelectedPageChangingEventArgs : CancelEventArgs
+    {
+        public SelectedPageChangingEventArgs(TabPage oldPage, TabPage page) { OldPage = oldPage; Page = page; }
+        public TabPage OldPage { get; private set; }
+        public TabPage Page { get; private set; }
+    }
+
+    public delegate void SelectedPageChangingEventHandler(object sender, SelectedPageChangingEventArgs e);
 }

@@ -1075,6 +1075,14 @@ namespace DevExpress.XtraEditors
         public object ImageList { get; set; }
     }
 
+    /// <summary>Reports an item of a list box control being drawn; Appearance is what it is drawn with.</summary>
+    public class ListBoxDrawItemEventArgs : EventArgs
+    {
+        public ListBoxDrawItemEventArgs(int index, AppearanceObject appearance) { Index = index; Appearance = appearance; }
+        public int Index { get; private set; }
+        public AppearanceObject Appearance { get; private set; }
+    }
+
     /// <summary>Settings shared by several editors.</summary>
     public class StyleController : Component
     {

@@ -532,6 +532,14 @@ namespace DevExpress.XtraGrid.Views.Base
             finally { syncing = false; }
         }
     }
+
+    /// <summary>Reports a grid cell being drawn.</summary>
+    public class RowCellCustomDrawEventArgs : EventArgs
+    {
+        public RowCellCustomDrawEventArgs(int rowHandle, GridColumn column) { RowHandle = rowHandle; Column = column; }
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+    }
 }
 
 namespace DevExpress.XtraGrid.Views.Grid

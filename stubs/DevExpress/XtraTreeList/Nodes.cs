@@ -250,6 +250,39 @@ namespace DevExpress.XtraTreeList.Nodes
             TreeList list = TreeList;
             return list != null && list.Columns.Count > 0 ? GetDisplayText(list.Columns[0]) : base.ToString();
         }
+
+        /// <summary>The value the node's cell in the column shows.</summary>
+        public object GetDisplayValue(object columnID) { return GetValue(columnID); }
+
+        /// <summary>A read-only node opens no editor in its cells.</summary>
+        public bool ReadOnly { get; set; }
+
+        /// <summary>The node's check box style (Default: as the tree list shows them).</summary>
+        public NodeCheckBoxStyle CheckBoxBehaviour { get; set; }
+
+        private TreeListNodeOptionsRow optionsRow;
+
+        /// <summary>The node's row options.</summary>
+        public TreeListNodeOptionsRow OptionsRow { get { return optionsRow ?? (optionsRow = new TreeListNodeOptionsRow()); } }
+
+        /// <summary>The node's child nodes (its Nodes).</summary>
+        public TreeListNodes ChildNodes { get { return Nodes; } }
+
+        public int ChildNodesCount { get { return Nodes.Count; } }
+
+        /// <summary>Ends the edit in the node's cell: with post the editor's value goes to the cell, else it is dropped.</summary>
+        public void EndEdit(bool post)
+        {
+            TreeList list = TreeList;
+            if (list == null || list.FocusedNode != this) return;
+            if (post) list.CloseEditor(); else list.HideEditor();
+        }
+    }
+
+    /// <summary>Row options of one node.</summary>
+    public class TreeListNodeOptionsRow
+    {
+        public bool FocusCellOnSelect { get; set; }
     }
 
     /// <summary>The child nodes of a node, or the root nodes of a tree list.</summary>
@@ -345,6 +378,14 @@ namespace DevExpress.XtraTreeList.Nodes
         object ICollection.SyncRoot { get { return this; } }
         bool ICollection.IsSynchronized { get { return false; } }
         void ICollection.CopyTo(Array array, int index) { ((ICollection)nodes).CopyTo(array, index); }
+
+        /// <summary>The first of these nodes or their descendants whose field holds the value.</summary>
+        public TreeListNode FindNodeByFieldValue(string fieldName, object cellValue)
+        {
+            foreach (TreeListNode node in TreeListNodesIterator.All(this))
+                if (TreeList.KeyComparer.AreEqual(node.GetValue(fieldName), cellValue)) return node;
+            return null;
+        }
     }
 
     /// <summary>Walks over the nodes of a tree list.</summary>

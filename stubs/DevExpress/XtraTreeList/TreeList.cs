@@ -482,7 +482,7 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>Compares keys of different numeric types or strings by value.</summary>
-        private sealed class KeyComparer : IEqualityComparer<object>
+        internal sealed class KeyComparer : IEqualityComparer<object>
         {
             public static bool AreEqual(object x, object y)
             {
@@ -1000,7 +1000,7 @@ namespace DevExpress.XtraTreeList
 
         private bool CanEdit(TreeListNode node, TreeListColumn column)
         {
-            if (node == null || column == null || !OptionsBehavior.Editable || OptionsBehavior.ReadOnly) return false;
+            if (node == null || column == null || node.ReadOnly || !OptionsBehavior.Editable || OptionsBehavior.ReadOnly) return false;
             if (!column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly) return false;
             return true;
         }
@@ -1487,6 +1487,9 @@ namespace DevExpress.XtraTreeList
             if (disposing) { HideEditor(); UnhookDataSource(); }
             base.Dispose(disposing);
         }
+
+        /// <summary>The check box style the tree list gives its nodes.</summary>
+        public NodeCheckBoxStyle CheckBoxBehaviour { get; set; }
     }
 
     /// <summary>The text typed into the tree list's find box.</summary>

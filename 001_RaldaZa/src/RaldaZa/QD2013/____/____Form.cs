@@ -6,6 +6,7 @@ using RaldaZa.QD2013.Model;
 using DevExpress.XtraTab;
 using DevExpress.XtraTreeList;
 using System.Diagnostics;
+using DevExpress.XtraTreeList.Nodes;
 
 namespace RaldaZa.QD2013.装材汇总
 {

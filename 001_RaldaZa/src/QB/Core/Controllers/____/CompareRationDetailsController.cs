@@ -7,6 +7,7 @@ using System.ComponentModel;
 using QB.Model;
 using QB.Fx.Applications.Services;
 using QB.Core.DataModels;
+using DevExpress.XtraGrid;
 namespace QB.Core.Controllers.商务评审
 {
     [Export]

@@ -479,7 +479,7 @@ namespace RaldaZa.QD2013.QdViewShare.相同清单组价应用
             // 
             this.treeListColumn1.Caption = "Id";
             this.treeListColumn1.FieldName = "ID";
-            this.treeListColumn1.Format.FormatType = System.ComponentModel.FormatType.Numeric;
+            this.treeListColumn1.Format.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.treeListColumn1.MinWidth = 47;
             this.treeListColumn1.Name = "treeListColumn1";
             this.treeListColumn1.Width = 47;
@@ -512,7 +512,7 @@ namespace RaldaZa.QD2013.QdViewShare.相同清单组价应用
             // 
             this.treeListColumn5.Caption = "工程量";
             this.treeListColumn5.FieldName = "XmGcL";
-            this.treeListColumn5.Format.FormatType = System.ComponentModel.FormatType.Numeric;
+            this.treeListColumn5.Format.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.treeListColumn5.Format.FormatString = "0.#####;";
             this.treeListColumn5.MinWidth = 55;
             this.treeListColumn5.Name = "treeListColumn5";
@@ -522,7 +522,7 @@ namespace RaldaZa.QD2013.QdViewShare.相同清单组价应用
             // 
             this.treeListColumn6.Caption = "奖罚系数";
             this.treeListColumn6.FieldName = "JflXs";
-            this.treeListColumn6.Format.FormatType = System.ComponentModel.FormatType.Numeric;
+            this.treeListColumn6.Format.FormatType = DevExpress.Utils.FormatType.Numeric;
             this.treeListColumn6.Format.FormatString = "0.#####;";
             this.treeListColumn6.MinWidth = 55;
             this.treeListColumn6.Name = "treeListColumn6";
@@ -530,7 +530,7 @@ namespace RaldaZa.QD2013.QdViewShare.相同清单组价应用
             // 
             // treeListColumn7
             // 
-            this.treeListColumn7.Format.FormatType = System.ComponentModel.FormatType.DateTime;
+            this.treeListColumn7.Format.FormatType = DevExpress.Utils.FormatType.DateTime;
             this.treeListColumn7.Format.FormatString = "yyyy/M/d HH:mm";
             this.treeListColumn7.Name = "treeListColumn7";
             this.treeListColumn7.OptionsColumn.AllowMove = false;
@@ -539,7 +539,7 @@ namespace RaldaZa.QD2013.QdViewShare.相同清单组价应用
             // 
             // treeListColumn8
             // 
-            this.treeListColumn8.Format.FormatType = System.ComponentModel.FormatType.DateTime;
+            this.treeListColumn8.Format.FormatType = DevExpress.Utils.FormatType.DateTime;
             this.treeListColumn8.Format.FormatString = "yyyy/M/d HH:mm";
             this.treeListColumn8.Name = "treeListColumn8";
             this.treeListColumn8.OptionsColumn.AllowMove = false;

@@ -9,6 +9,7 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
     using RaldaZa.QD2013.QdViewShare.我的本地工程数据;
     using RaldaZa.QD2013.清单定额导航.Base;
     using DevExpress.XtraEditors;
+    using DevExpress.XtraTreeList;
     using DevExpress.XtraTreeList.Nodes;
     using System;
     using System.Collections.Generic;

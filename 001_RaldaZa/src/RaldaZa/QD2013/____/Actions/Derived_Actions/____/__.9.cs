@@ -1,6 +1,7 @@
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.FeeConfig;
+using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
 {

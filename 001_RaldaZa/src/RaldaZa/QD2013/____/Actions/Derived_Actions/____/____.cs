@@ -2,6 +2,7 @@ using System.Linq;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.FeeConfig;
+using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
 {
