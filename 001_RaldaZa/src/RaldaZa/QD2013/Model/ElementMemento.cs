@@ -46,6 +46,14 @@ namespace RaldaZa.QD2013.Model
             _target = element;
         }
 
+        /// <summary>
+        /// The element the record is about (the one Store kept).
+        /// </summary>
+        protected Element Element
+        {
+            get { return _target; }
+        }
+
         // Plain values the callers read and write; each keeps the value last set.
         public long ElementIdent { get; set; }
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using RaldaZa.BinarySerializer;
 using RaldaZa.BinarySerializer.Infrastructure;
 using System.Runtime.CompilerServices;
-using RaldaZa.BinarySerializer.Reader;
-using RaldaZa.BinarySerializer.Texts;
 using RaldaZa.QD2013.Util;
 using RaldaZa.Framework.Core.Reflection;
 using RaldaZa.Framework.Core;
@@ -53,7 +51,7 @@ namespace RaldaZa.QD2013.Model
             // Each stored value is set back onto the element, in dictionary enumeration order.
             _propValues.ForEach(p =>
             {
-                Element.SetProperty(p.Key, p.Value);
+                Element.SetPropertyValue(p.Key, p.Value);
             });
         }
 

@@ -52,7 +52,7 @@ namespace RaldaZa.QD2013.Model
                     .ToDictionary(p => p.Key, p => _propValues[p.Key]);
                 if (propValues.Count == 0) return null;
                 return
-                    new ElementValueMemento<XmItem>((XmItem)_element, propValues);
+                    new ElementPropsMemento2(_element, propValues);
             }
             
             if (_element is ZhItem)
@@ -62,7 +62,7 @@ namespace RaldaZa.QD2013.Model
                     .ToDictionary(p => p.Key, p => _propValues[p.Key]);
                 if (propValues.Count == 0) return null;
                 return
-                    new ElementValueMemento<ZhItem>((ZhItem)_element, propValues);
+                    new ElementPropsMemento2(_element, propValues);
             }
             
             if (_element is JeItem)
@@ -72,7 +72,7 @@ namespace RaldaZa.QD2013.Model
                     .ToDictionary(p => p.Key, p => _propValues[p.Key]);
                 if (propValues.Count == 0) return null;
                 return
-                    new ElementValueMemento<JeItem>((JeItem)_element, propValues);
+                    new ElementPropsMemento2(_element, propValues);
             }
 
             return null;
