@@ -1101,5 +1101,13 @@ namespace RaldaZa.UIControl
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public string FilterString { get; set; }
         #endregion
+
+        /// <summary>
+        /// 开始一次树的操作：操作期间树不重绘，释放时恢复(见 OperationLocker)
+        /// </summary>
+        public OperationLocker CreateOperationLocker()
+        {
+            return new OperationLocker(this);
+        }
     }
 }

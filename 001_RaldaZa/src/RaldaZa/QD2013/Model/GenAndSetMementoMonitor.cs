@@ -8,7 +8,7 @@ namespace RaldaZa.QD2013.Model
     /// Gathers mementos locally and hands them to Monitor on Dispose, so Monitor must be set by
     /// then.
     /// </summary>
-    public class GenAndSetMementoMonitor : List<IMemento>,IDisposable, IMementoMonitor
+    public class GenAndSetMementoMonitor : List<IMemento>,IDisposable, IMementoMonitor, IHistoryMemento
     {
         public IMementoMonitor Monitor;
         public GenAndSetMementoMonitor()
@@ -58,5 +58,51 @@ namespace RaldaZa.QD2013.Model
         public string LX { get; set; }
         public string QTF { get; set; }
         public string ZXRQ { get; set; }
+
+        /// <summary>
+        /// A command's gathered mementos as one history entry: monitor receives them on Dispose,
+        /// document is the one they change.
+        /// </summary>
+        public GenAndSetMementoMonitor(IMementoMonitor monitor, Document document)
+        {
+            Monitor = monitor;
+            Document = document;
+        }
+
+        public Document Document { get; private set; }
+
+        public List<IMemento> Mementos
+        {
+            get { return this; }
+        }
+
+        public int Id { get; set; }
+
+        public string Name { get; set; }
+
+        public Guid SeriesGuid { get; set; }
+
+        public void Close()
+        {
+        }
+
+        public void Flush()
+        {
+        }
+
+        /// <summary>
+        /// Undoes the gathered mementos, last first, as one step (ElementHistoryMementoGroup); the
+        /// returned entry redoes them.
+        /// </summary>
+        public IHistoryMemento PerformUndo()
+        {
+            return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup(Name, this).PerformUndo();
+        }
+
+        public void FocusToElement(Action<object> focusAction)
+        {
+            if (Count > 0)
+                this[0].FocusToElement(focusAction);
+        }
     }
 }
