@@ -1,3 +1,4 @@
+using System.Linq;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
@@ -80,6 +81,20 @@ namespace RaldaZa.Tests
             Assert.Equal(0, selected.DJ);
             Assert.Equal(0.31, selected.SL);
             Assert.Equal(5, other.DJ);
+        }
+
+        [Fact]
+        public void BatchDelete_TakesTheSelectedLinesOutOfTheirList()
+        {
+            var first = new HLItem { BH = "0401031" };
+            var second = new HLItem { BH = "3115001" };
+            var list = new HLList();
+            list.Add(first);
+            list.Add(second);
+            IHistoryMemento history;
+            RunOnSelectedLines("消耗量.批量删除", first, second, out history);
+
+            Assert.Equal(new[] { second }, list.ToArray());
         }
     }
 }

@@ -2,6 +2,7 @@ using System.Linq;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013;
+using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 {
@@ -14,16 +15,17 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
             IMemento m;
-            var mementos = new GenAndSetMementoMonitor(null, _docWorkspaceSrv.CurrentDocument);
+            var mementos = new GenAndSetMementoMonitor(null, MainForm.Workspace.Document);
             using (OperationLocker l = TreeList.CreateOperationLocker())
             {
-                var selection = this.TreeList.Operator.SelectedItems.OfType<TreeListNode>().Select(x => GetHlItem(x));
+                var selection = this.TreeList.Selection.OfType<TreeListNode>().Select(x => TreeList.GetTagByNode<HLItem>(x)).Where(x => x != null && x.Owner is HLList).ToList();
                 foreach (var item in selection)
                 {
-                    var zhck = item.List.DeleteAt(item.Parent.Items.IndexOf(item));
-                    // Uses 子目_名称_消化量_单项单价 only when the list's parent is Xxj and 主材化 is not "1".
-                    // Every other case uses 子目_名称_消化量.
-                    m = new ActionMemento(l, new UpdatePropValueStrategy(zhck, item.List.ParentIsXxj ? PropId.主材化=="1"?PropId.子目_名称_消化量: PropId.子目_名称_消化量_单项单价 : PropId.子目_名称_消化量, ""), TreeList);
+                    // The line leaves the list that holds it; the record puts it back at its place.
+                    var list = (HLList)item.Owner;
+                    int index = list.IndexOf(item);
+                    list.Remove(item);
+                    m = new HLItemRemoveMemento(list, index, item);
                     mementos.Add(m);
                 }
 
@@ -34,7 +36,7 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
                     TreeList.Tag = true;
                 }
 
-                QdDeStateCalc.RaiseSelfCheck(_docWorkspaceSrv.CurrentDocument);
+                mementos.Name = "批量删除";
                 return mementos;
             }
         }
