@@ -4,7 +4,7 @@ namespace RaldaZa.UIControl
 {
     /// <summary>
     /// 一次树操作的锁：创建时树停止重绘(BeginUpdate)，释放时恢复(EndUpdate)；
-    /// 操作完成时调用 RaiseOperaionFinishedEvent 通知 OperationFinished 的订阅者
+    /// 操作完成时调用 RaiseOperaionFinishedEvent：树所在的视图重新显示数据，并通知 OperationFinished 的订阅者
     /// </summary>
     public class OperationLocker : IDisposable
     {
@@ -23,6 +23,9 @@ namespace RaldaZa.UIControl
 
         public void RaiseOperaionFinishedEvent()
         {
+            var view = _treeList.FindForm() as RaldaZa.QD2013.IBaseExpansionView;
+            if (view != null)
+                view.Notify(RaldaZa.QD2013.ViewNotifyState.RefreshData);
             if (OperationFinished != null)
                 OperationFinished(_treeList, EventArgs.Empty);
         }
