@@ -1,10 +1,7 @@
 using RaldaZa.Framework.Common;
 using RaldaZa.Framework.Common.Security;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Plug.取费设置1;
-using RaldaZa.QD2013.WorkSpace.Controls.TreeViewControl;
 using System.Windows.Forms;
-using umbGP.CommonCall;
 
 namespace RaldaZa.QD2013.Plug
 {
