@@ -164,6 +164,29 @@ namespace RaldaZa.Tests
             Assert.Equal("0101", line.BH);
         }
 
+        [Fact]
+        public void NewProject_WalksItsBillItems_ChildItemsBeforeTheirItem()
+        {
+            // A catalog the program makes has its bill-item list on first read; the walk reaches an
+            // item's child items through its Childs (its XmItems), before the item itself.
+            var document = new Document(Path.Combine(Path.GetTempPath(), "raldaza-walk" + FileExtension.Document_Ex));
+            var single = new Dxgc { Name = "单项一" };
+            var unit = new Dwgc { Name = "单位一" };
+            document.Catalogs.Add(single);
+            single.Catalogs.Add(unit);
+            Assert.Empty(document.GetXmItems(true, true));
+
+            var item = new XmItem { MC = "清单" };
+            var child = new XmItem { MC = "子目" };
+            item.XmItems.Add(child);
+            unit.XmItems.Add(item);
+
+            Assert.Equal(new[] { child, item }, document.AllSortedXmData);
+            List<XmItem> walked = document.GetXmItems(true, true);
+            Assert.Contains(item, walked);
+            Assert.Contains(child, walked);
+        }
+
         private static XmTzItem Feature(string key, string parentKey, string name, string description)
         {
             return new XmTzItem { GC = new KeyValue { Key = key }, ParentGC = new KeyValue { Key = parentKey }, MC = name, Ms = description };

@@ -157,13 +157,15 @@ namespace RaldaZa.QD2013.Model
         FyTable = 8,
         GCFY = 9,
         HLItem = 10,
-        List = 11,
+        // The lists whose elements hold their children in Childs (HLList, XmList, FyList) are
+        // walked as OfList by ElementList.ForEachElements.
+        List = OfList,
         OfList = 12,
         QTFY = 13,
         WidthTraversal = 14,
         XMFY = 15,
         无 = 16,
-        清单 = 17,
-        虚拟对象 = 18,
+        清单 = OfList,
+        虚拟对象 = OfList,
     }
 }

@@ -201,7 +201,13 @@ namespace RaldaZa.QD2013.Model
 
         #region 定义
         [TreeInternalNode]
-        public XmList XmItems { get; set; }
+        public XmList XmItems
+        {
+            // Created on first read and owned by this catalog, as the child catalogs are.
+            get { return _xmItems ?? (_xmItems = new XmList(this)); }
+            set { _xmItems = value; }
+        }
+        private XmList _xmItems;
         #endregion
         #region IStoreInfoEnumerable 成员
 
@@ -2282,7 +2288,7 @@ namespace RaldaZa.QD2013.Model
 
         /// <summary>
         /// Every item of this catalog and its child catalogs in tree order: catalogs depth first,
-        /// each item before the items nested under it.
+        /// the items nested under an item before the item (the OfList walk of ForEachElements).
         /// </summary>
         [XmlIgnore]
         public IEnumerable<XmItem> AllSortedXmData
