@@ -17,28 +17,12 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model
     {
         protected static DataTable Query(string path, string sql, params SQLiteParameter[] parameters)
         {
-            SqLiteDbHelper helper = new SqLiteDbHelper(path);
-            try
-            {
-                return helper.ExecuteDataTable(sql, parameters);
-            }
-            finally
-            {
-                helper.Close();
-            }
+            return WithLibrary(path, helper => helper.ExecuteDataTable(sql, parameters));
         }
 
         protected static object Scalar(string path, string sql, params SQLiteParameter[] parameters)
         {
-            SqLiteDbHelper helper = new SqLiteDbHelper(path);
-            try
-            {
-                return helper.ExecuteScalar(sql, parameters);
-            }
-            finally
-            {
-                helper.Close();
-            }
+            return WithLibrary(path, helper => helper.ExecuteScalar(sql, parameters));
         }
 
         /// <summary>
@@ -48,10 +32,18 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model
         {
             if (sqls.Count == 0)
                 return false;
+            return WithLibrary(path, helper => helper.ExecuteNonQuery(sqls, parameters) > 0);
+        }
+
+        /// <summary>
+        /// Opens the library at path, runs work on it and closes it again.
+        /// </summary>
+        private static T WithLibrary<T>(string path, Func<SqLiteDbHelper, T> work)
+        {
             SqLiteDbHelper helper = new SqLiteDbHelper(path);
             try
             {
-                return helper.ExecuteNonQuery(sqls, parameters) > 0;
+                return work(helper);
             }
             finally
             {
