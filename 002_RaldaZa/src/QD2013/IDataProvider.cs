@@ -90,5 +90,10 @@ namespace RaldaZa.QD2013
         /// The records of the work number or address the command may run for; empty when it may not.
         /// </summary>
         IList GetOnlyByCommand(QdCommand command);
+
+        /// <summary>
+        /// The project files whose saves are recorded, each with its last save, the latest first.
+        /// </summary>
+        List<KeyValuePair<string, DateTime>> GetSavedDocuments();
     }
 }

@@ -624,7 +624,9 @@ namespace RaldaZa.QD2013
         }
         IEnumerator IEnumerable.GetEnumerator()
         {
-            foreach (DocumentWorkspace current in this._documentWorkspaces)
+            // The open documents' workspaces are the ones the data provider keeps (it opens and
+            // frees them); a copy, so that a caller may close them while it walks them.
+            foreach (DocumentWorkspace current in this._dataProvider.DocumentWorkspaces.Values.OfType<DocumentWorkspace>().ToList())
             {
                 yield return current;
             }
@@ -1102,6 +1104,12 @@ namespace RaldaZa.QD2013
         }
         public IDocumentWorkspace NewDocumentView(Document document, bool? isDefaultProjectSaveType = null)
         {
+            // The open command reads its files on a thread of its own: the window's part runs on
+            // the window's thread.
+            if (this.InvokeRequired)
+            {
+                return (IDocumentWorkspace)this.Invoke(new Func<IDocumentWorkspace>(() => this.NewDocumentView(document, isDefaultProjectSaveType)));
+            }
             document.IsDefaultProjectSaveType = isDefaultProjectSaveType;
             if (!this.OpenFileInNewWorkspace(document, true))
             {

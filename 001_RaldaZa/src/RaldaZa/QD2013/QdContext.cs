@@ -10,5 +10,24 @@ namespace RaldaZa.QD2013
         /// stored, so that the user is asked.
         /// </summary>
         public static bool? IsDefaultProjectSaveType { get; set; }
+
+        private static readonly CommKeyParam _commKeyParam = new CommKeyParam();
+        private static readonly PersistentAdatperManager _persistentAdatperManager = new PersistentAdatperManager();
+
+        /// <summary>
+        /// The key values the project commands share (which command opened projects last, ...).
+        /// </summary>
+        public static CommKeyParam CommKeyParam
+        {
+            get { return _commKeyParam; }
+        }
+
+        /// <summary>
+        /// Reads project files of the current kind (the open command).
+        /// </summary>
+        public static PersistentAdatperManager PersistentAdatperManager
+        {
+            get { return _persistentAdatperManager; }
+        }
     }
 }

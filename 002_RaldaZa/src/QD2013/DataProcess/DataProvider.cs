@@ -413,5 +413,29 @@ namespace RaldaZa.QD2013.DataProcess
 
         #endregion
         private static DataProvider _instance = null;
+
+        /// <summary>
+        /// The project files whose saves are recorded (CheckAndSaveDocument), each with its last save,
+        /// the latest first.
+        /// </summary>
+        public List<KeyValuePair<string, DateTime>> GetSavedDocuments()
+        {
+            var documents = new List<KeyValuePair<string, DateTime>>();
+            using (SqlTran sqlTran = CreateTran())
+            using (IDbCommand command = sqlTran.Connection.CreateCommand())
+            {
+                command.Transaction = sqlTran.Transaction;
+                command.CommandText = "SELECT FileName, MAX(SaveTime) FROM DocumentSave GROUP BY FileName ORDER BY MAX(SaveTime) DESC";
+                using (IDataReader reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        documents.Add(new KeyValuePair<string, DateTime>(reader.GetString(0),
+                            DateTime.Parse(reader.GetString(1), System.Globalization.CultureInfo.InvariantCulture)));
+                    }
+                }
+            }
+            return documents;
+        }
     }
 }

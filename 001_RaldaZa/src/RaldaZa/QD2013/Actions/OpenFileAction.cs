@@ -23,18 +23,11 @@ namespace RaldaZa.QD2013.Actions
             // early.
             QdContext.CommKeyParam.开启前调用也 = 开启前调用也.打开工程;
 
-            // Opening is refused while the active view's close-button state is true.
-            if (appWorkspace.GetActiveDocumentWorkspace().GetView()
-                .ViewPublicMethods().GetCloseButtonState())
-            {
-                return;
-            }
-
             appWorkspace.SetAppStatus(UpdateStamp.Stamp);
             var openfile = new OpenFileDialog
             {
                 Multiselect = true,
-                Filter = "晨曦计价2013文件|*.QDP;*.QDZ;*.JT2013;*.JT60;*.xml;*.zip"
+                Filter = "工程文件|*" + FileExtension.Document_Ex + "|晨曦计价2013文件|*.QDP;*.QDZ;*.JT2013;*.JT60;*.xml;*.zip"
             };
 
             // dontOpenFileAgain becomes false if any selected file is already open. isOpenNewFile
@@ -127,20 +120,12 @@ namespace RaldaZa.QD2013.Actions
                         doc.FullPath = path;
 
 
-                        // If the active view is an InvalidWorkspace, that workspace switches view
-                        // instead of a new one being opened, and isOpenNewFile is left unchanged.
-                        if (appWorkspace.GetActiveDocumentWorkspace().GetView() is InvalidWorkspace)
-                        {
-                            appWorkspace.GetActiveDocumentWorkspace().SwitchView(doc.WindowTypeName, false);
-                        }
-                        else
-                        {
-                            var dw = appWorkspace.NewDocumentView(doc);
-                            // Marks that a view was created, so uiAction closes the active
-                            // workspace afterwards.
-                            isOpenNewFile = true;
-                            dw.ViewOperatingManager().SendObjectToNextSequence(null);
-                        }
+                        // The document opens in a new workspace (which takes the place of the blank
+                        // one the window starts with).
+                        appWorkspace.NewDocumentView(doc);
+                        // Marks that a view was created, so uiAction closes the active
+                        // workspace afterwards.
+                        isOpenNewFile = true;
                     }
                     else
                     {
@@ -194,8 +179,8 @@ namespace RaldaZa.QD2013.Actions
                         // is captioned with the file name without extension.
                         cd.BackupPath = path;
                         var pd = cd.ConvertToDocument();
-                        pd.CurrentSequence.Caption = Path.GetFileNameWithoutExtension(path);
-                        appWorkspace.NewDocumentView(pd).ViewOperatingManager().SendObjectToNextSequence(null);
+                        pd.TitleDisplay = Path.GetFileNameWithoutExtension(path);
+                        appWorkspace.NewDocumentView(pd);
                         isOpenNewFile = true;
                     }
                 }
@@ -247,13 +232,8 @@ namespace RaldaZa.QD2013.Actions
         /// <returns></returns>
         public override void PerformAction(IAppWorkspace appWorkspace)
         {
-            // Records the caller as 工程台账 before the close-button check.
+            // Records the caller as 工程台账.
             QdContext.CommKeyParam.开启前调用也 = 开启前调用也.工程台账;
-
-            if (appWorkspace.GetActiveDocumentWorkspace().GetView().ViewPublicMethods().GetCloseButtonState())
-            {
-                return;
-            }
 
             // The previous value is saved so that TryGet applies only for the duration of Summary,
             // and is then put back.
@@ -280,11 +260,6 @@ namespace RaldaZa.QD2013.Actions
         {
             // Same as ShowFileListAction, except Summary is called with loadListlib set to false.
             QdContext.CommKeyParam.开启前调用也 = 开启前调用也.工程台账;
-
-            if (appWorkspace.GetActiveDocumentWorkspace().GetView().ViewPublicMethods().GetCloseButtonState())
-            {
-                return;
-            }
 
             // The previous value is saved so that TryGet applies only for the duration of Summary,
             // and is then put back.

@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    public class S5_AppCommandsTests
+    {
+        private static IAppAction AppCommand(string name)
+        {
+            return ActionUtils.CreateActionByAssembly<IAppAction>(typeof(AppWorkspace).Assembly, name, 0);
+        }
+
+        private static AppWorkspace ShownApp()
+        {
+            AppStart.Init(null);
+            AppWorkspace app = Global.AppWorkspace;
+            app.MainForm.Show();
+            return app;
+        }
+
+        private static string NewPath(string name)
+        {
+            return Path.Combine(Path.GetTempPath(), "raldaza-" + name + "-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+        }
+
+        /// <summary>
+        /// Answers the next file dialog (Mono's own dialog window) with the path, as a user types it.
+        /// </summary>
+        private static Timer AnswerFileDialog(string path)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+                if (form == null) return;
+                timer.Stop();
+                object dialog = form.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                var fields = typeof(FileDialog);
+                ((ComboBox)fields.GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = path;
+                ((Button)fields.GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static IDocumentWorkspace WaitForWorkspace(AppWorkspace app, string path)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                IDocumentWorkspace dw = app.Cast<IDocumentWorkspace>().FirstOrDefault(w => w.Document != null && w.Document.FileName == path);
+                if (dw != null) return dw;
+                System.Threading.Thread.Sleep(20);
+            }
+            return null;
+        }
+
+        [Fact]
+        public void OpenCommand_OpensTheProjectFileChosenInItsDialogInANewWorkspace()
+        {
+            AppWorkspace app = ShownApp();
+            string path = NewPath("open");
+            var saved = new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } };
+            IDocumentWorkspace dw = null;
+            try
+            {
+                Assert.NotNull(app.DataProvider.CheckAndSaveDocument(saved));
+                using (AnswerFileDialog(path))
+                {
+                    AppCommand("打开工程").PerformAction(app);
+                }
+                dw = WaitForWorkspace(app, path);
+                Assert.NotNull(dw);
+                Assert.NotSame(saved, dw.Document);
+                Assert.Equal("教学楼", dw.Document.GcInfo.PrName);
+                Assert.Same(dw, app.GetActiveDocumentWorkspace());
+                Assert.Equal(开启前调用也.打开工程, QdContext.CommKeyParam.开启前调用也);
+            }
+            finally
+            {
+                if (dw != null) app.RemoveDocumentWorkspace(dw);
+                File.Delete(path);
+            }
+        }
+    }
+}
