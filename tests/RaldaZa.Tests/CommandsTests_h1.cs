@@ -26,14 +26,16 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// Takes the workspace out of the provider, so that the next test starts without it. Its
-        /// form stays: closing an MDI child throws inside Mono's MdiWindowManager (FormClosed), on
-        /// the UI thread, whose handler (AppStart) then disposes the program's record store.
+        /// Takes the workspace out of the provider and closes its form, so that the next test starts
+        /// without it.
         /// </summary>
         private static void CloseView(AppWorkspace app, IDocumentWorkspace dw)
         {
             if (dw != null)
+            {
                 app.RemoveDocumentWorkspace(dw);
+                ((DocumentWorkspace)dw).CloseDocument();
+            }
         }
 
         private static string NewPath(string name)

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+
 using System.Windows.Forms;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
@@ -85,8 +86,37 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                if (dw != null) app.RemoveDocumentWorkspace(dw);
+                if (dw != null)
+                {
+                    app.RemoveDocumentWorkspace(dw);
+                    ((DocumentWorkspace)dw).CloseDocument();
+                }
                 File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void ClosingADocumentWindow_TakesItOutOfTheMainWindowWithoutAFault()
+        {
+            AppWorkspace app = ShownApp();
+            Exception fault = null;
+            System.Threading.ThreadExceptionEventHandler handler = (sender, e) => fault = e.Exception;
+            Application.ThreadException += handler;
+            try
+            {
+                var dw = (DocumentWorkspace)app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "教学楼" } });
+                var form = (Form)dw.WorkForm;
+                app.RemoveDocumentWorkspace(dw);
+                dw.CloseDocument();
+                Application.DoEvents();
+                Assert.Null(fault);
+                Assert.True(form.IsDisposed);
+                Assert.DoesNotContain(form, app.MainForm.MdiChildren);
+                Assert.NotSame(dw, app.GetActiveDocumentWorkspace());
+            }
+            finally
+            {
+                Application.ThreadException -= handler;
             }
         }
     }

@@ -56,5 +56,39 @@ namespace RaldaZa.QD2013
         {
             return _documentWorkspace.ActiveExpansionView;
         }
+
+        /// <summary>
+        /// True while the form's Closed event is raised.
+        /// </summary>
+        private bool _raisingClosed;
+
+        /// <summary>
+        /// Under Mono the MDI client disposes a closed child while the child's Closed event is still
+        /// being raised (MdiClient.ChildFormClosed, called by the MDI window manager's own Closed
+        /// handler), and the dock panel's handler of Disposed then takes the form out of the main
+        /// window (MdiParent = null) before that handler reads the main window again. So the form is
+        /// disposed only once its Closed event is done: Form.Close disposes it then.
+        /// </summary>
+        protected override void OnClosed(System.EventArgs e)
+        {
+            _raisingClosed = true;
+            try
+            {
+                base.OnClosed(e);
+            }
+            finally
+            {
+                _raisingClosed = false;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _raisingClosed)
+            {
+                return;
+            }
+            base.Dispose(disposing);
+        }
     }
 }
