@@ -119,5 +119,31 @@ namespace RaldaZa.Tests
                 Application.ThreadException -= handler;
             }
         }
+
+        private sealed class RecordingRunner : IActionRuner
+        {
+            public readonly System.Collections.Generic.List<object> Tags = new System.Collections.Generic.List<object>();
+
+            public bool InvokeAction(object tag)
+            {
+                Tags.Add(tag);
+                return true;
+            }
+        }
+
+        [Fact]
+        public void DynamicPanel_MenuItemHandsItsCommandNameToThePanelsRunner()
+        {
+            var runner = new RecordingRunner();
+            var panel = new BaseDynamicPanel { ActionRuner = runner };
+            var menu = new ToolStripMenuItem("工程") { Tag = "" };
+            var item = new ToolStripMenuItem("保存") { Tag = "工程.保存" };
+            menu.DropDownItems.Add(item);
+            var strip = new MenuStrip();
+            strip.Items.Add(menu);
+            panel.BandControls(strip.Items);
+            item.PerformClick();
+            Assert.Equal(new object[] { "工程.保存" }, runner.Tags);
+        }
     }
 }

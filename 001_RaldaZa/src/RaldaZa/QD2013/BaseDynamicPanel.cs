@@ -134,14 +134,14 @@ namespace RaldaZa.QD2013
         {
             if (tag == null)
                 return false;
-            if (tag is IAction)
+            if (tag is IBaseAction)
             {
                 // ActionRuner must be assigned before any click, or this throws
                 // NullReferenceException.
-                ActionRuner.Run((IAction)tag);
+                ActionRuner.InvokeAction((IBaseAction)tag);
             }
             else
-                ActionRuner.Run((string)tag);
+                ActionRuner.InvokeAction((string)tag);
             // true means the action was handed to ActionRuner, not that it succeeded.
             return true;
 

@@ -38,14 +38,14 @@ namespace RaldaZa.QD2013
         {
             try
             {
-                // Any failure is passed to ExceptionHelper rather than thrown, so startup
+                // Any failure is written to the error log rather than thrown, so startup
                 // continues even if the helper cannot be reached.
                 MsgCenter.LaunchIfNotStart(string.Format("{0}config\\PromptSettings.xml", MsgCenter.
                     GetInstallLocation()), null, null);
             }
             catch (Exception ex)
             {
-                ExceptionHelper.HandleException(ex);
+                RaldaZa.QD2013.Main.ClientExceptionHandle.WriteErrorLog(ex, null);
             }
         }
 
@@ -160,7 +160,7 @@ namespace RaldaZa.QD2013
                 {
                     Directory.CreateDirectory(str);
                 }
-                LogUtil.WriteLog("获取菜单密钥文件出现未知异常，异常信息：" + ex.Message, "/WreLog");
+                RaldaZa.QD2013.Main.Log.Info("/WreLog", "获取菜单密钥文件出现未知异常，异常信息：" + ex.Message);
                 result = string.Empty;
             }
             return result;
