@@ -145,5 +145,46 @@ namespace RaldaZa.Tests
             item.PerformClick();
             Assert.Equal(new object[] { "工程.保存" }, runner.Tags);
         }
+
+        [Fact]
+        public void LedgerCommand_ListsTheSavedProjectsAndOpensTheOneChosen()
+        {
+            AppWorkspace app = ShownApp();
+            string path = NewPath("ledger");
+            IDocumentWorkspace dw = null;
+            var listed = new System.Collections.Generic.List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "工程台账" && f.Visible);
+                if (form == null) return;
+                timer.Stop();
+                var files = (ListView)form.Controls.Find("lvFiles", true)[0];
+                foreach (ListViewItem line in files.Items) listed.Add(line.Text);
+                files.Items.Cast<ListViewItem>().First(line => line.Text == path).Selected = true;
+                ((Button)form.Controls.Find("btnOpen", true)[0]).PerformClick();
+            };
+            try
+            {
+                Assert.NotNull(app.DataProvider.CheckAndSaveDocument(new Document(path) { GcInfo = new GcInfo { PrName = "台账楼" } }));
+                timer.Start();
+                AppCommand("工程台账").PerformAction(app);
+                timer.Dispose();
+                // The latest save comes first.
+                Assert.Equal(path, listed[0]);
+                dw = WaitForWorkspace(app, path);
+                Assert.Equal("台账楼", dw.Document.GcInfo.PrName);
+                Assert.Equal(开启前调用也.工程台账, QdContext.CommKeyParam.开启前调用也);
+            }
+            finally
+            {
+                if (dw != null)
+                {
+                    app.RemoveDocumentWorkspace(dw);
+                    ((DocumentWorkspace)dw).CloseDocument();
+                }
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -425,7 +425,7 @@ namespace RaldaZa.QD2013.DataProcess
             using (IDbCommand command = sqlTran.Connection.CreateCommand())
             {
                 command.Transaction = sqlTran.Transaction;
-                command.CommandText = "SELECT FileName, MAX(SaveTime) FROM DocumentSave GROUP BY FileName ORDER BY MAX(SaveTime) DESC";
+                command.CommandText = "SELECT FileName, MAX(SaveTime) FROM DocumentSave GROUP BY FileName ORDER BY MAX(SaveTime) DESC, MAX(rowid) DESC";
                 using (IDataReader reader = command.ExecuteReader())
                 {
                     while (reader.Read())
