@@ -186,5 +186,17 @@ namespace RaldaZa.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void EstimateFeeTemplate_ChildItemsTakeTheirParentsCodeAndTotalFlag()
+        {
+            var template = new RaldaZa.QD2013.WorkSpace.GsFyMb(System.Xml.Linq.XElement.Parse(
+                "<概算><Xm BH='1' Name='工程费用' IsHjx='1' FL='2.5'><Xm Name='建筑工程费' IsHjx='0'/><Xm BH='1.2' Name='安装工程费'/></Xm></概算>"));
+            var item = template.DalrenorGsFyItems.Single();
+            Assert.Equal(2.5, item.FL);
+            Assert.Equal(new[] { "1", "1.2" }, item.DalrenorGsFyItems.Select(child => child.BH));
+            Assert.All(item.DalrenorGsFyItems, child => Assert.True(child.IsHjx));
+            Assert.Equal("", item.DalrenorGsFyItems[0].JSS);
+        }
     }
 }
