@@ -4,7 +4,6 @@ using RaldaZa.QD2013.TemplateCenter;
 using System;
 using System.Windows.Forms;
 
-using RaldaZa.QD2013.Entity;
 using RaldaZa.Framework.Core;
 
 namespace RaldaZa.QD2013.BaseNavigation
@@ -13,7 +12,7 @@ namespace RaldaZa.QD2013.BaseNavigation
 	/// Hosts a navigation panel inside another control. Each callback is a single assignable
 	/// delegate, not a multicast event.
 	/// </summary>
-	public class BaseNavigationViewFrom : Form, RaldaZa.QD2013.TemplateCenter.IBaseDataNavigation, System.IDisposable
+	public class BaseNavigationViewFrom : Form, IBaseDataNavigation, System.IDisposable
 	{
 		internal string _filter;
 
@@ -124,6 +123,22 @@ namespace RaldaZa.QD2013.BaseNavigation
 			set
 			{
 				this._changeSpecialtyNameHandler = value;
+			}
+		}
+	
+		/// <summary>
+		/// Raised by FireViewRefreshData; a view that shows data subscribes to it to show it again.
+		/// </summary>
+		public event System.EventHandler ViewRefreshData;
+
+		/// <summary>
+		/// Raises ViewRefreshData with this view as the sender.
+		/// </summary>
+		public void FireViewRefreshData(System.EventArgs e)
+		{
+			if (this.ViewRefreshData != null)
+			{
+				this.ViewRefreshData(this, e);
 			}
 		}
 	}

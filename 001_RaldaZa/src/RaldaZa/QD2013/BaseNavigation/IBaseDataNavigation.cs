@@ -23,5 +23,11 @@ namespace RaldaZa.QD2013.BaseNavigation
         void Filter(string filter);
 
         Form View { get; }
+
+        /// <summary>
+        /// Tells the view that its data must be shown again (the hosting pane calls it from its
+        /// own RefreshData).
+        /// </summary>
+        void FireViewRefreshData(EventArgs e);
     }
 }

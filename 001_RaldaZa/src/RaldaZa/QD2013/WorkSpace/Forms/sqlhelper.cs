@@ -1,15 +1,15 @@
-using RaldaZa.Framework.Core.DB;
+using RaldaZa.QD2013.Data.Common.Utils;
 using System.Data;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
 {
     public class sqlhelper
     {
-        private DbHelp sqLiteDbHelper;
+        private SqLiteDbHelper sqLiteDbHelper;
 
         public sqlhelper(string path)
         {
-            sqLiteDbHelper = new DbHelp(path);
+            sqLiteDbHelper = new SqLiteDbHelper(path);
         }
         /// <summary>
         /// 获取目录信息
@@ -20,7 +20,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             // In SQLite, rows whose des is empty or NULL both fail the != '' test and are left
             // out.
             string cmd = "SELECT des,qycode,cname,册属性 FROM zj_area where des !='' ";
-            return sqLiteDbHelper.ExecuteDataset(cmd).Tables[0];
+            return sqLiteDbHelper.ExecuteDataTable(cmd);
         }
         /// <summary>
         /// 获取材料 子目信息
@@ -36,7 +36,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                 return new DataTable();
             }
             string cmd = string.Format("SELECT * FROM zj_cl where qycode={0} ", qycode);
-            return sqLiteDbHelper.ExecuteDataset(cmd).Tables[0];
+            return sqLiteDbHelper.ExecuteDataTable(cmd);
         }
     }
 }

@@ -1,0 +1,19 @@
+using RaldaZa.Framework.Common;
+
+namespace RaldaZa.QD2013.清单定额导航
+{
+    /// <summary>
+    /// The listing and ration navigation panes offered to the bill item views (Plugin finds this
+    /// factory by its interface).
+    /// </summary>
+    public class 清单定额导航Expansions : IExpansionFactory<IXmViewExpansion>
+    {
+        public IXmViewExpansion[] GetExpansionInstances()
+        {
+            return new IXmViewExpansion[]
+            {
+                new 目录导航.目录导航()
+            };
+        }
+    }
+}

@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Data.Common.Utils;
+using RaldaZa.QD2013.WorkSpace.Forms;
+using RaldaZa.QD2013.WorkSpace.YunReport;
+using RaldaZa.QD2013.清单定额导航;
+using RaldaZa.QD2013.清单定额导航.目录导航;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The workspace forms and the listing/ration navigation panes (issue 12, session 5).
+    /// </summary>
+    public class S5_WorkspaceFormsTests
+    {
+        private static string NewDirectory()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "s5h2_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(path);
+            return path;
+        }
+
+        [Fact]
+        public void CatalogNavigationPane_IsOfferedToTheBillViews()
+        {
+            var expansion = new 清单定额导航Expansions().GetExpansionInstances().OfType<目录导航>().Single();
+            Assert.Contains(DocumentViewExpansions.GetXmViewExpansions(), e => e is 目录导航);
+
+            var bar = (NavigationBar)expansion.GenerateControl();
+            Assert.Equal("目录导航", bar.Text);
+            Assert.IsType<GclCatalogNavigationForm>(bar.Views.Single());
+        }
+
+        [Fact]
+        public void NavigationBar_OrdersPanesByGroupNumber()
+        {
+            var bar = new NavigationBar();
+            var late = new GclCatalogNavigationForm();
+            var early = new GclCatalogNavigationForm();
+            var middle = new GclCatalogNavigationForm();
+            bar.AddPageGroup(4, "四", late);
+            bar.AddPageGroup(2, "二", early);
+            bar.AddPageGroup(4, "四b", middle);
+            Assert.Equal(new[] { early, late, middle }, bar.Views.ToArray());
+            Assert.Equal("二", bar.Text);
+        }
+
+        [Fact]
+        public void ExportToDirectoryForm_ListsSubFoldersNumberedFirstInNumberOrder()
+        {
+            string root = NewDirectory();
+            foreach (string name in new[] { "附表", "10 汇总", "2 封面" })
+                Directory.CreateDirectory(Path.Combine(root, name));
+
+            using (var form = new ExportToDirectoryForm(root))
+            {
+                TreeView tree = form.Controls.OfType<TreeView>().Single();
+                TreeNode rootNode = tree.Nodes.Cast<TreeNode>().Single();
+                Assert.Equal(new[] { "2 封面", "10 汇总", "附表" }, rootNode.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+                Assert.Equal(Path.Combine(root, "2 封面"), rootNode.Nodes[0].Tag);
+            }
+        }
+
+        [Fact]
+        public void SharedMaterialDatabase_CatalogsLeaveOutRowsWithoutDescription()
+        {
+            string path = Path.Combine(NewDirectory(), "share.db");
+            var db = new SqLiteDbHelper(path);
+            db.ExecuteNonQuery("CREATE TABLE zj_area (des TEXT, qycode INTEGER, cname TEXT, 册属性 TEXT)");
+            db.ExecuteNonQuery("INSERT INTO zj_area VALUES ('土建', 3, '建筑', '城区'), ('', 4, '空', '城区'), (NULL, 5, '无', '郊区')");
+            db.ExecuteNonQuery("CREATE TABLE zj_cl (qycode INTEGER, cl_code TEXT, name TEXT)");
+            db.ExecuteNonQuery("INSERT INTO zj_cl VALUES (3, '1', '水泥'), (4, '2', '砂')");
+            db.Close();
+
+            var helper = new sqlhelper(path);
+            Assert.Equal(new[] { "建筑" }, helper.GetCatalogs().Rows.Cast<System.Data.DataRow>().Select(r => r["cname"]).ToArray());
+            Assert.Equal("水泥", helper.GetMatarials("3").Rows.Cast<System.Data.DataRow>().Single()["name"]);
+            Assert.Equal(0, helper.GetMatarials("3 or 1=1").Rows.Count);
+        }
+    }
+}
