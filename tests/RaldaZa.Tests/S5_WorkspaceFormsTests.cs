@@ -81,5 +81,25 @@ namespace RaldaZa.Tests
             Assert.Equal("水泥", helper.GetMatarials("3").Rows.Cast<System.Data.DataRow>().Single()["name"]);
             Assert.Equal(0, helper.GetMatarials("3 or 1=1").Rows.Count);
         }
+    
+        [Fact]
+        public void MessageBoxForm_WithButtonText_ShowsTheLastLineApartFromTheRest()
+        {
+            using (var form = new MessageBoxForm("第一行\n第二行\n合计 12", "知道了"))
+            {
+                Assert.Equal("合计 12", form.Controls["lbJE"].Text);
+                Assert.Equal("第一行" + Environment.NewLine + "第二行", form.Controls["lbHint"].Text);
+                Assert.Equal("知道了", form.Controls["btnOK"].Text);
+            }
+        }
+
+        [Fact]
+        public void MessageBoxForm_ListOfItems_NamesThemInTheHint()
+        {
+            using (var form = new MessageBoxForm(new[] { "C1", "C2" }, ""))
+            {
+                Assert.Contains("C1,C2", form.Controls["lbHint"].Text);
+            }
+        }
     }
 }
