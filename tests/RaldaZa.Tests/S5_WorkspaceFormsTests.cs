@@ -6,6 +6,8 @@ using RaldaZa.QD2013;
 using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.WorkSpace.Forms;
 using RaldaZa.QD2013.WorkSpace.YunReport;
+using RaldaZa.QD2013.WorkSpace.工程目录;
+using RaldaZa.Framework.Core.YJBA;
 using RaldaZa.QD2013.清单定额导航;
 using RaldaZa.QD2013.清单定额导航.目录导航;
 using Xunit;
@@ -100,6 +102,27 @@ namespace RaldaZa.Tests
             {
                 Assert.Contains("C1,C2", form.Controls["lbHint"].Text);
             }
+        }
+    
+        [Fact]
+        public void CatalogCodingForm_ShowsTheKeptModeAndKeepsTheChosenOneOnClose()
+        {
+            AppStart.Init(null);
+            if (AppWorkspace.GoldAppWorkspace == null)
+                AppWorkspace.GoldAppWorkspace = new AppWorkspace();
+            YJBALoginHelper.XmlConfigPath = Path.Combine(NewDirectory(), "YJBAConfig.xml");
+            YJBALoginHelper.CatalogBmfs = CatalogBmFrm.CatalogBmfs.FsPure;
+
+            using (var form = new CatalogBmFrm())
+            {
+                form.Show();
+                Assert.True(((RadioButton)form.Controls.Find("radioFsPure", true).Single()).Checked);
+                ((RadioButton)form.Controls.Find("radioFsMix", true).Single()).Checked = true;
+                form.Close();
+            }
+
+            Assert.Equal(CatalogBmFrm.CatalogBmfs.FsMix, YJBALoginHelper.CatalogBmfs);
+            Assert.Equal("1", System.Xml.Linq.XElement.Load(YJBALoginHelper.XmlConfigPath).Element("CatalogBmfs").Value);
         }
     }
 }

@@ -30,7 +30,7 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
         public CatalogBmFrm()
         {
             this.InitializeComponent();
-            base.Icon = MainPlatForm.Form_main_sys.Icon;
+            base.Icon = AppWorkspace.GoldAppWorkspace.Icon;
         }
 
         private CatalogBmfs ParseCatalogBmfs(string obj)
