@@ -10,6 +10,7 @@ using RaldaZa.QD2013.WorkSpace.工程目录;
 using RaldaZa.Framework.Core.YJBA;
 using RaldaZa.QD2013.清单定额导航;
 using RaldaZa.QD2013.清单定额导航.目录导航;
+using RaldaZa.QD2013.清单定额导航.相同清单组价应用;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -123,6 +124,17 @@ namespace RaldaZa.Tests
 
             Assert.Equal(CatalogBmFrm.CatalogBmfs.FsMix, YJBALoginHelper.CatalogBmfs);
             Assert.Equal("1", System.Xml.Linq.XElement.Load(YJBALoginHelper.XmlConfigPath).Element("CatalogBmfs").Value);
+        }
+    
+        [Fact]
+        public void SameBillPricingPane_IsOfferedAndHandlesOnlyDealQd()
+        {
+            var expansion = new 清单定额导航Expansions().GetExpansionInstances().OfType<相同清单组价应用>().Single();
+            Assert.Equal("相同清单组价应用", expansion.GetName());
+            var pane = (XtQdZjFrom)((NavigationBar)expansion.GenerateControl()).Views.Single();
+
+            Assert.True(pane.PerformExpansionViewAction("DealQd", new System.Collections.Generic.Dictionary<string, object>()));
+            Assert.False(pane.PerformExpansionViewAction("QDDHExpandNodeByRation", new System.Collections.Generic.Dictionary<string, object>()));
         }
     }
 }
