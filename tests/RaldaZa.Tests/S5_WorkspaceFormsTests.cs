@@ -36,6 +36,11 @@ namespace RaldaZa.Tests
             var bar = (NavigationBar)expansion.GenerateControl();
             Assert.Equal("目录导航", bar.Text);
             Assert.IsType<GclCatalogNavigationForm>(bar.Views.Single());
+
+            var guide = new 清单定额导航Expansions().GetExpansionInstances().OfType<RaldaZa.QD2013.清单定额导航.新清单指引.新清单指引>().Single();
+            var guidePane = ((NavigationBar)guide.GenerateControl()).Views.Single();
+            Assert.IsType<RaldaZa.QD2013.清单定额导航.新清单指引.NewQdzyForm>(guidePane);
+            Assert.False(guidePane.PerformExpansionViewAction("DealQd", new System.Collections.Generic.Dictionary<string, object>()));
         }
 
         [Fact]

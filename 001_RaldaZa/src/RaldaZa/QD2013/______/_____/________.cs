@@ -1,19 +1,12 @@
-using RaldaZa.MvcDocument;
-using RaldaZa.QD2013.EventInterface.DataExchangeEventService;
-using RaldaZa.QD2013.EventInterface.ModelExchageEventService;
-using RaldaZa.QD2013.EventInterface.NavigationFormAction;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.BaseNavigation;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.MvcDocument.Support;               //标准文档元库
-using RaldaZa.QD2013.Rule;
 using RaldaZa.QD2013.QDCommon;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using RaldaZa.QD2013.清单定额导航.Base;
-using RaldaZa.QD2013.EventInterface.ExpansionViewMenu;
 
 namespace RaldaZa.QD2013.清单定额导航.新清单指引
 {
