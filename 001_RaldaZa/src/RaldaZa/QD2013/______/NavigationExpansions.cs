@@ -1,0 +1,21 @@
+using RaldaZa.Framework.Common;
+
+namespace RaldaZa.QD2013.清单定额导航
+{
+    /// <summary>
+    /// The listing and ration navigation panes offered to the bill item views (Plugin finds this
+    /// factory by its interface).
+    /// </summary>
+    public class 清单定额导航Expansions : IExpansionFactory<IXmViewExpansion>
+    {
+        public IXmViewExpansion[] GetExpansionInstances()
+        {
+            return new IXmViewExpansion[]
+            {
+                new 目录导航.目录导航(),
+                new 相同清单组价应用.相同清单组价应用(),
+                new 新清单指引.新清单指引()
+            };
+        }
+    }
+}
