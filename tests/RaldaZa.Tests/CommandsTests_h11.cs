@@ -27,6 +27,8 @@ namespace RaldaZa.Tests
         public void ActiveCatalog_ShowsThePluginViewsAsPagesAndTheSelectedPagesViewIsTheActiveView()
         {
             DocumentWorkspace workspace = WorkspaceOnACatalog();
+            // The layout's first page is the bill view (分部分项); the material summary is its own page.
+            workspace.ShowArea("材料汇总");
 
             var view = Assert.IsType<MaterialSummaryForm>(workspace.ActiveExpansionView);
             Assert.Equal("材料汇总", workspace.ActiveExpansionViewName);
@@ -48,7 +50,8 @@ namespace RaldaZa.Tests
             try
             {
                 Assert.Same(shown, workspace.ActiveExpansionView);
-                Assert.Equal(1, workspace.TcExpansions.TabPages.Count);
+                // 分部分项, 技术措施 and 材料汇总: one page each, not a second set.
+                Assert.Equal(3, workspace.TcExpansions.TabPages.Count);
             }
             finally
             {
@@ -60,6 +63,7 @@ namespace RaldaZa.Tests
         public void MaterialSummaryCommand_RunsOnTheWorkspacesActiveView()
         {
             DocumentWorkspace workspace = WorkspaceOnACatalog();
+            workspace.ShowArea("材料汇总");
             var action = (ClhzViewAction)new WorkspaceActionFactory().NewAction("材料汇总.市场价设置", 0);
 
             Assert.Null(action.PerformAction(workspace));

@@ -807,6 +807,7 @@ namespace RaldaZa.QD2013
         }
 
         public void OnActiveXmItemChanged(RaldaZa.QD2013.Model.XmItem xmItem) {
+            _activeXmItemChanged?.Invoke(this, new RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.Model.XmItem>(xmItem));
         }
 
         /// <summary>
@@ -855,6 +856,7 @@ namespace RaldaZa.QD2013
         /// </summary>
         private void OnCatalogChanged() {
             _tcExpansions.SelectedTabPage = _expansionsBandHelper.GenPages(GetFilter(), _tcExpansions.SelectedTabPage);
+            _activeCatalogChanged?.Invoke(this, System.EventArgs.Empty);
         }
 
         #region ActiveCatalog（当前分部）

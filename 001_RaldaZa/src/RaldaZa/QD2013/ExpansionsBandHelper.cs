@@ -98,7 +98,7 @@ namespace RaldaZa.QD2013
             _isInitExpansionsed = true;
             if (_expansionViews == null)
             {
-                this._expansionViews = PageViewControlFactory<TViewExpansion>.GenPages(_expansionsPath, useWait);
+                this._expansionViews = PageViewControlFactory<TViewExpansion>.GenPages(_expansionsPath, useWait, _workspace);
                 this._expansionViews = ViewExpansionLayoutHelper.GetSortedExpansions(_expansionViews).ToList();
             }
             this._expansionPages = _expansionViews.Select(NewPage).ToList();

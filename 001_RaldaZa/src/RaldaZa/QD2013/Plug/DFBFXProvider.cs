@@ -1,17 +1,11 @@
-using RaldaZa.Framework.Interface;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraEditors.Repository;
-using RaldaZa.JObjectUtility;
 using Newtonsoft.Json.Linq;
-using RaldaZa.Framework.实现.Command;
 using DevExpress.XtraEditors.Controls;
 using System.Windows.Forms;
-using RaldaZa.Framework.变量替换算法;
 using RaldaZa.Framework;
 using RaldaZa.QD2013.Model;
-using static QddTzPlugLibrary.DynamicImportVariable;
-using RaldaZa.QdDyMsgHelper;
 using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Plug;
 using RaldaZa.Framework.Common;

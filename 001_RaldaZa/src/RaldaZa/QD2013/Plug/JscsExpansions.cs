@@ -3,8 +3,6 @@ using RaldaZa.QD2013.Plug;
 using RaldaZa.QD2013.CalculateDetail;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Files;
-using RaldaZa.QdDyMsgHelper;
 
 namespace RaldaZa.QD2013.Plug
 {

@@ -1,0 +1,201 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTab;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013.Model;
+using RaldaZa.UIControl;
+
+namespace RaldaZa.QD2013.CalculateDetail
+{
+    /// <summary>
+    /// 分部分项/技术措施视图: the work items (XmItem) of the workspace's active catalog in a tree,
+    /// their child items below them; the item views (IXmViewExpansion: 消耗量, 工作特征, ...) in tabs
+    /// under the tree follow the focused item through DocumentWorkspace.OnActiveXmItemChanged.
+    /// </summary>
+    public class CalculateDetailView : BaseDocumentExpansionView
+    {
+        /// <summary>
+        /// 项目树
+        /// </summary>
+        public cxTreeList tlItems;
+
+        /// <summary>
+        /// 项目视图的页签 (消耗量, 工作特征, ...)
+        /// </summary>
+        private readonly XtraTabControl _tcItemViews;
+
+        private GcCatalog _catalog;
+
+        public CalculateDetailView(FbFxParam param)
+        {
+            this.Param = param;
+            this.tlItems = new cxTreeList();
+            this.tlItems.Name = "tlItems";
+            this.tlItems.Dock = DockStyle.Fill;
+            this.tlItems.AddColumn("编号", "BH", 100, false);
+            this.tlItems.AddColumn("名称", "MC", 200, false);
+            this.tlItems.AddColumn("单位", "DW", 60, false);
+            this.tlItems.AddColumn("工程量", "SL", 80, false);
+            this.tlItems.AddColumn("单价", "DJ", 80, false);
+            this.tlItems.AddColumn("合价", "HJ", 90, false);
+            this.tlItems.FocusedNodeChanged += this.tlItems_FocusedNodeChanged;
+            this._tcItemViews = new XtraTabControl();
+            this._tcItemViews.Name = "tcItemViews";
+            this._tcItemViews.Dock = DockStyle.Bottom;
+            this._tcItemViews.Height = 220;
+            this.Controls.Add(this.tlItems);
+            this.Controls.Add(this._tcItemViews);
+            // The page is found by this text in the workspace's page layout (TabpageLayoutDocumentWorkspace).
+            this.Text = param.FbFxKind == FbFxKind.措施 ? "技术措施" : "分部分项";
+        }
+
+        /// <summary>
+        /// 视图的参数
+        /// </summary>
+        public FbFxParam Param { get; private set; }
+
+        /// <summary>
+        /// 显示其项目的类别: the workspace's active catalog when the data was last shown
+        /// </summary>
+        public GcCatalog Catalog
+        {
+            get { return this._catalog; }
+        }
+
+        /// <summary>
+        /// 光标所在的项目, null when no item row is focused
+        /// </summary>
+        public XmItem ActiveXmItem
+        {
+            get { return this.tlItems.GetTagByNode<XmItem>(this.tlItems.FocusedNode); }
+        }
+
+        /// <summary>
+        /// Shows the active catalog's items from now on, with the item views of the program below them.
+        /// </summary>
+        public override void Init(IDocumentWorkspace workspace)
+        {
+            base.Init(workspace);
+            if (this.Param.WorkSpace == null)
+                this.Param.WorkSpace = workspace;
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+            {
+                documentWorkspace.ActiveCatalogChanged += this.Workspace_ActiveCatalogChanged;
+                documentWorkspace.TcExpansions.SelectedPageChanged += this.Workspace_SelectedPageChanged;
+            }
+            foreach (IXmViewExpansion expansion in DocumentViewExpansions.GetXmViewExpansions())
+            {
+                Control view = expansion.GenerateControl();
+                if (view == null)
+                    continue;
+                Form form = view as Form;
+                if (form != null)
+                {
+                    form.TopLevel = false;
+                    form.FormBorderStyle = FormBorderStyle.None;
+                }
+                view.Dock = DockStyle.Fill;
+                IInitView initView = view as IInitView;
+                if (initView != null)
+                    initView.Init(workspace);
+                XtraTabPage page = new XtraTabPage();
+                page.Text = view.Text;
+                page.Name = view.Text;
+                page.Controls.Add(view);
+                view.Visible = true;
+                this._tcItemViews.TabPages.Add(page);
+            }
+            this.RefreshData();
+        }
+
+        private void Workspace_ActiveCatalogChanged(object sender, EventArgs e)
+        {
+            this.RefreshData();
+        }
+
+        /// <summary>
+        /// The page of this view was brought to the front: its focused item is the active item now.
+        /// </summary>
+        private void Workspace_SelectedPageChanged(object sender, DevExpress.XtraTab.TabPageChangedEventArgs e)
+        {
+            this.OnActiveXmItemChanged();
+        }
+
+        /// <summary>
+        /// 重新显示活动类别的项目: the tree is emptied when there is no active catalog
+        /// </summary>
+        public override void RefreshData()
+        {
+            DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
+            this._catalog = documentWorkspace == null ? null : documentWorkspace.ActiveCatalog;
+            this.tlItems.BeginUpdate();
+            try
+            {
+                this.tlItems.Nodes.Clear();
+                if (this._catalog != null)
+                {
+                    foreach (XmItem item in this._catalog.XmItems.Where(this.IsShown))
+                        this.AddNode(item, null);
+                }
+            }
+            finally
+            {
+                this.tlItems.EndUpdate();
+            }
+            // The cursor starts on the first row, as on a tree filled without an update block.
+            if (this.tlItems.FocusedNode == null && this.tlItems.Nodes.Count > 0)
+                this.tlItems.FocusedNode = this.tlItems.Nodes[0];
+            this.OnActiveXmItemChanged();
+        }
+
+        /// <summary>
+        /// A top-level item belongs to the 技术措施 page when it is a measure item, else to the 分部分项 page.
+        /// </summary>
+        private bool IsShown(XmItem item)
+        {
+            // A list can hold an empty place (a catalog copied with its lists); it shows no row.
+            if (item == null)
+                return false;
+            bool isMeasure = item.XmType == XmElementType.ConstructXm || item.XmType == XmElementType.ConstructHj;
+            return isMeasure == (this.Param.FbFxKind == FbFxKind.措施);
+        }
+
+        private void AddNode(XmItem item, TreeListNode parent)
+        {
+            TreeListNode node = this.tlItems.AppendNode(item, parent, item);
+            if (item.XmItems == null)
+                return;
+            foreach (XmItem child in item.XmItems.Where(child => child != null))
+                this.AddNode(child, node);
+        }
+
+        private void tlItems_FocusedNodeChanged(object sender, DevExpress.XtraTreeList.FocusedNodeChangedEventArgs e)
+        {
+            this.OnActiveXmItemChanged();
+        }
+
+        /// <summary>
+        /// Tells the workspace (and so the item views) which item is focused now, while this view is
+        /// the shown page: the 分部分项 and 技术措施 pages share the workspace's one active item.
+        /// </summary>
+        private void OnActiveXmItemChanged()
+        {
+            DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
+            if (documentWorkspace != null && documentWorkspace.ActiveExpansionView == this)
+                documentWorkspace.OnActiveXmItemChanged(this.ActiveXmItem);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
+            if (disposing && documentWorkspace != null)
+            {
+                documentWorkspace.ActiveCatalogChanged -= this.Workspace_ActiveCatalogChanged;
+                documentWorkspace.TcExpansions.SelectedPageChanged -= this.Workspace_SelectedPageChanged;
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
