@@ -90,5 +90,13 @@ namespace RaldaZa.Framework.UIBase
             }
             return null;
         }
+
+        /// <summary>
+        /// Whether a key typed into a number box may stand: a digit, the decimal point or an editing key (backspace).
+        /// </summary>
+        public static bool IsNumberChar(System.Windows.Forms.KeyPressEventArgs e)
+        {
+            return char.IsDigit(e.KeyChar) || e.KeyChar == '.' || char.IsControl(e.KeyChar);
+        }
     }
 }

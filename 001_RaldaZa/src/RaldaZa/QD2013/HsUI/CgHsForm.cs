@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using RaldaZa.QD2013.Interface;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
-using DataProcess;
-using DataProcess.GlobalData;
 using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.HsUI

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using RaldaZa.Framework.UIBase;
 
 namespace RaldaZa.QD2013.工程量.右键菜单窗体
 {
