@@ -6,6 +6,7 @@ using RaldaZa.QD2013;
 using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.工程量.Helps;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -104,6 +105,23 @@ namespace RaldaZa.Tests
             {
                 workspace.Hide();
             }
+        }
+
+        [Fact]
+        public void ImportCatalogTree_OfADocument_HoldsItsCatalogsUnderTheRootByName()
+        {
+            var document = new Document();
+            GcCatalog single = document.Add();
+            single.Name = "教学楼";
+            GcCatalog unit = single.Add();
+            unit.Name = "土建";
+            var root = new CatalogData { CatalogList = new List<CatalogData> { new CatalogData("旧", new Dwgc()) } };
+
+            ImportCatalogHelper.LoadDoc(root, document);
+
+            CatalogData singleNode = Assert.Single(root.CatalogList);
+            Assert.Equal("教学楼", singleNode.Caption);
+            Assert.Same(unit, Assert.Single(singleNode.CatalogList).Data);
         }
     }
 }

@@ -21,8 +21,9 @@ namespace RaldaZa.QD2013.工程量.Helps
 
         public CatalogData()
         {
-            // Starts with an empty GcCatalog, so Data is non-null for this constructor.
-            Data = new GcCatalog();
+            // Starts with an empty catalog (a unit project; GcCatalog itself is abstract), so Data is
+            // non-null for this constructor.
+            Data = new Dwgc();
         }
 
         public CatalogData(string caption, GcCatalog data)
@@ -64,7 +65,7 @@ namespace RaldaZa.QD2013.工程量.Helps
     {
         /// <summary>
         /// Builds the tree under Catalog. With isClearData true, existing children are removed
-        /// first. Each GcCatalog in Doc.CatalogList is then added together with all its
+        /// first. Each GcCatalog in Doc.Catalogs is then added together with all its
         /// sub-catalogs.
         /// </summary>
         public static void LoadDoc(CatalogData Catalog, Document Doc, bool isClearData = true)
@@ -83,7 +84,7 @@ namespace RaldaZa.QD2013.工程量.Helps
                 AddChild(Catalog, c.Data);
             }
 
-            foreach (GcCatalog gc in Doc.CatalogList) //gcGcCatalog索引
+            foreach (GcCatalog gc in Doc.Catalogs) //gcGcCatalog索引
             {
                 AddChild(Catalog, gc);
             }
@@ -110,9 +111,9 @@ namespace RaldaZa.QD2013.工程量.Helps
         static void AddChild(CatalogData pCat, GcCatalog gcCat)
         {
 
-            // The node caption is taken from gcCat.Caption(), and the GcCatalog itself is kept as
-            // Data.
-            var cat = new CatalogData(gcCat.Caption(), gcCat);
+            // The node caption is the catalog's name (gcCat.Name), and the GcCatalog itself is kept
+            // as Data.
+            var cat = new CatalogData(gcCat.Name, gcCat);
 
             if (pCat.CatalogList == null)
             {
@@ -121,9 +122,9 @@ namespace RaldaZa.QD2013.工程量.Helps
 
             pCat.CatalogList.Add(cat);
 
-            if (gcCat.CatalogList != null)
+            if (gcCat.Catalogs != null)
             {
-                foreach (GcCatalog gc in gcCat.CatalogList)
+                foreach (GcCatalog gc in gcCat.Catalogs)
                 {
                     AddChild(cat, gc);
                 }
