@@ -23,5 +23,10 @@ namespace RaldaZa.QD2013
 		/// 创建本扩展时工作区的操作模式（AppWorkspace.OperationMode）
 		/// </summary>
 		public WorkspaceOperationMode CurrentOperationMode { get; protected set; }
+
+		/// <summary>
+		/// 扩展所给控件的名称（扩展在 GenerateControl 中设定）
+		/// </summary>
+		public string Name { get; set; }
 	}
 }
