@@ -1,4 +1,9 @@
 using System;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.工具类.ClHz;
+using RaldaZa.QD2013.材料汇总;
+using RaldaZa.QD2013.材料汇总.Actions;
 using RaldaZa.QD2013.取费设置;
 using RaldaZa.QD2013.费用编辑.Expansions;
 using Xunit;
@@ -22,6 +27,73 @@ namespace RaldaZa.Tests
             // The form's cloud client reads its endpoint from the configuration entry
             // "WSUserYunSoap"; the program's configuration names none, so nothing is called.
             Assert.ThrowsAny<InvalidOperationException>(() => new ImportCloudTemplate());
+        }
+    
+        /// <summary>
+        /// The material summary view of a project, its summary holding one item per consumption line
+        /// given, each summed from its line as the summary sums them.
+        /// </summary>
+        private static MaterialSummaryForm Summary(out IDocumentWorkspace workspace, params HLItem[] lines)
+        {
+            workspace = new DocumentWorkspace { Document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } } };
+            var view = new MaterialSummaryForm();
+            view.Init(workspace);
+            foreach (HLItem line in lines)
+            {
+                var item = new ClHzItem();
+                item.FromDrXh((HLRec)line, "");
+                item.Lx = line.Lx;
+                view.ClHzList.Add(item);
+            }
+            return view;
+        }
+
+        private static IHistoryMemento Run(string command, MaterialSummaryForm view, IDocumentWorkspace workspace)
+        {
+            var action = (ClhzViewAction)new WorkspaceActionFactory().NewAction(command, 0);
+            action.View = view;
+            return action.PerformAction(workspace);
+        }
+
+        [Fact]
+        public void MarketPriceEqualsControlPrice_SetsTheMaterialsAndItsConsumptionsTaxedPrice()
+        {
+            IDocumentWorkspace workspace;
+            using (MaterialSummaryForm view = Summary(out workspace, new HLItem { BH = "C0001", MC = "水泥", GG = "P.O42.5", DW = "t", JJ = 100 }))
+            {
+                ClHzItem cement = view.ClHzList[0];
+                cement.KzJg = 113;
+
+                Assert.NotNull(Run("材料汇总.市场价等于控制价", view, workspace));
+
+                Assert.Equal(113, cement.Sj_Hsj);
+                Assert.Equal(BsSign.Manual.ToDesText(), cement.Sign);
+                HLRec record = Assert.Single(ParamsTls.Get<ClHzItems>(workspace).GetHlItems());
+                Assert.Equal(113, record.Sj_Hsj);
+                // The risk factor follows the price: 113 over the base price 100 (no tax) is 113 %.
+                Assert.Equal(113, record.Fxxs);
+            }
+        }
+
+        [Fact]
+        public void MarketPriceEqualsControlPrice_LeavesMainMaterialsAsTheyAre()
+        {
+            IDocumentWorkspace workspace;
+            var cementLine = new HLItem { BH = "C0001", MC = "水泥", DW = "t", JJ = 100 };
+            var steelLine = new HLItem { BH = "C0002", MC = "钢筋", DW = "t", JJ = 4000, Lx = (int)ClLxEnum.主要材料 };
+            using (MaterialSummaryForm view = Summary(out workspace, cementLine, steelLine))
+            {
+                ClHzItem steel = view.ClHzList[1];
+                steel.Sj_Hsj = 4200;
+                steel.KzJg = 4500;
+                view.ClHzList[0].KzJg = 110;
+
+                Run("材料汇总.市场价等于控制价", view, workspace);
+
+                Assert.Equal(110, view.ClHzList[0].Sj_Hsj);
+                Assert.Equal(4200, steel.Sj_Hsj);
+                Assert.Equal(0, ParamsTls.Get<ClHzItems>(workspace).GetHlItems()[1].Sj_Hsj);
+            }
         }
     }
 }

@@ -85,5 +85,15 @@ namespace RaldaZa.QD2013
         {
             return sjHsj / (1 + shuil / 100);
         }
+
+        /// <summary>
+        /// 含税市场价相对于基准价含税的比率，即 GetHslJ 的风险系数（%）除以 100：含税价 / (基准价 × (1 + 税率%))；
+        /// 如基准价 100、税率 13、含税价 124.3 得 1.1。基准价为 0 时为 0
+        /// </summary>
+        public static double TotalRate(Model.工具类.ClHz.HLRec rec)
+        {
+            double withTax = rec.Jj * (1 + rec.Shuil / 100);
+            return withTax == 0 ? 0 : rec.Sj_Hsj / withTax;
+        }
     }
 }

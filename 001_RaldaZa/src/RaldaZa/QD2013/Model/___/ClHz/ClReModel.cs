@@ -246,5 +246,25 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             // xmGclSlXs 1.5 give 4 × 2 / 8 × 1.5 = 1.5; an xs of zero gives infinity or NaN.
             return GCL * (CxMain.ClHeperConfigInfo.IsConvertHz ? CxMain.ClHeperConfigInfo.HzXs / xs : 1) * xmGclSlXs;
         }
+
+        /// <summary> 所记录消耗量的规格 </summary>
+        [XmlIgnore]
+        public string Gg { get { return HlItem.GG; } }
+
+        /// <summary> 所记录消耗量的类别 </summary>
+        [XmlIgnore]
+        public string Lb { get { return HlItem.LB; } }
+
+        /// <summary> 所记录消耗量的材料类型（ClLxEnum 的整数） </summary>
+        [XmlIgnore]
+        public int Lx { get { return HlItem.Lx; } }
+
+        /// <summary>
+        /// 名称与规格，如“水泥 P.O42.5”；没有规格时只是名称（列出找不到对应材料的记录时用）
+        /// </summary>
+        public string GetMCGGString()
+        {
+            return string.IsNullOrEmpty(Gg) ? CLMC : CLMC + " " + Gg;
+        }
     }
 }

@@ -35,16 +35,16 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                             // that have a control price become keys. ToDictionary throws if two of
                             // them share the same key.
                             var clItemDictionary =
-                                clItems.Where(p => p.KzJg != null).ToDictionary(clItem => clItem.Mc + "|" + clItem.Gg + "|" + clItem.Dw+"|"+clItem.Lb);
+                                clItems.Where(p => p.KzJg != null).ToDictionary(clItem => clItem.MC + "|" + clItem.GG + "|" + clItem.DW+"|"+clItem.LB);
                             StringBuilder result = new StringBuilder();
                             foreach (var var in hzs.GetHlItems())
                             {
                                 if (var.Lx != (int) ClLxEnum.普通材料)
                                     continue;
-                                ClItem targetCl;
+                                ClHzItem targetCl;
                                 // The key must be built in the same field order as the dictionary
                                 // key above.
-                                if (clItemDictionary.TryGetValue(var.Mc+"|"+var.Gg + "|"+var.Dw+"|"+var.Lb, out targetCl))
+                                if (clItemDictionary.TryGetValue(var.CLMC+"|"+var.Gg + "|"+var.CLDW+"|"+var.Lb, out targetCl))
                                 {
                                     var.Sj_Hsj = targetCl.Sj_Hsj;
                                     // After the price changes, Fxxs is refreshed as a rounded
@@ -84,14 +84,14 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                                 // price instead of being listed.
                                 var clItemDictionary =
                                     clItems.ToDictionary(
-                                        clItem => clItem.Mc + "|" + clItem.Gg + "|" + clItem.Dw+"|"+clItem.Lb);
+                                        clItem => clItem.MC + "|" + clItem.GG + "|" + clItem.DW+"|"+clItem.LB);
                                 StringBuilder result = new StringBuilder();
                                 foreach (var var in hzs.GetHlItems())
                                 {
                                     if (var.Lx != (int) ClLxEnum.普通材料)
                                         continue;
-                                    ClItem targetCl;
-                                    if (clItemDictionary.TryGetValue(var.Mc + "|" + var.Gg + "|"+var.Dw+"|"+var.Lb, out targetCl))
+                                    ClHzItem targetCl;
+                                    if (clItemDictionary.TryGetValue(var.CLMC + "|" + var.Gg + "|"+var.CLDW+"|"+var.Lb, out targetCl))
                                     {
                                         var.Sj_Hsj = targetCl.Sj_Hsj;
                                         var.Fxxs = (int)Math.Round(Global.TotalRate(var) * 100);
