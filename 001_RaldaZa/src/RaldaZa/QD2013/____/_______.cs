@@ -13,7 +13,7 @@ namespace RaldaZa.QD2013.材料汇总
 
 		private IDocumentWorkspace workspace;
 
-		private List<AdjustmentBase> adjustmentItems;
+		private List<WjtzXm> adjustmentItems;
 
 
 		private IContainer components;
