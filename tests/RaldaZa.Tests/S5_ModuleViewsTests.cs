@@ -95,5 +95,29 @@ namespace RaldaZa.Tests
                 Assert.Equal(0, ParamsTls.Get<ClHzItems>(workspace).GetHlItems()[1].Sj_Hsj);
             }
         }
+    
+        [Fact]
+        public void MarketPriceEqualsControlPrice_Undone_PutsBackThePricesAndSign()
+        {
+            IDocumentWorkspace workspace;
+            using (MaterialSummaryForm view = Summary(out workspace, new HLItem { BH = "C0001", MC = "水泥", DW = "t", JJ = 100 }))
+            {
+                ClHzItem cement = view.ClHzList[0];
+                cement.Sj_Hsj = 95;
+                cement.Sign = BsSign.Auto.ToDesText();
+                cement.KzJg = 120;
+                HLRec record = ParamsTls.Get<ClHzItems>(workspace).GetHlItems()[0];
+                record.Sj_Hsj = 95;
+
+                IHistoryMemento memento = Run("材料汇总.市场价等于控制价", view, workspace);
+                Assert.Equal(120, record.Sj_Hsj);
+                memento.PerformUndo();
+
+                Assert.Equal(95, cement.Sj_Hsj);
+                Assert.Equal(BsSign.Auto.ToDesText(), cement.Sign);
+                Assert.Equal(95, record.Sj_Hsj);
+            }
+        }
     }
 }
+
