@@ -92,6 +92,23 @@ namespace RaldaZa.QD2013.Excel
         /// A single shared instance is built during type initialization; the last argument is a
         /// format string whose {0} takes a name.
         /// </summary>
+        private string _fileName;
+        private string _rootName;
+        private string _itemPath;
+        private string _folderName;
+        private string _nameFilterFormat;
+        /// <summary>
+        /// Keeps where the settings are found: the file name, its root element, the path of the
+        /// items, the folder of the item files and the filter format that picks an item by name.
+        /// </summary>
+        public ExcelFaConfigHelper(string fileName, string rootName, string itemPath, string folderName, string nameFilterFormat)
+        {
+            _fileName = fileName;
+            _rootName = rootName;
+            _itemPath = itemPath;
+            _folderName = folderName;
+            _nameFilterFormat = nameFilterFormat;
+        }
         private static ExcelFaConfigHelper _excelFaConfigHelper = new ExcelFaConfigHelper("项目集合文件.xml", "FAConfig", ".//家族/家族项", "FAfiles", "名称='{0}'");
     }
 }

@@ -468,11 +468,11 @@ namespace RaldaZa.QD2013.QDBusiness
             }
             foreach (CrHsItem item in Items)
             {
-                if (item != null && item.Debh != null)
+                if (item != null && item.Bh != null)
                 {
-                    // Items without Debh are skipped, and for a duplicate Debh the later item
-                    // replaces the earlier one.
-                    HsItems[item.Debh] = item;
+                    // Items without a code (Bh) are skipped, and for a duplicate code the later
+                    // item replaces the earlier one.
+                    HsItems[item.Bh] = item;
                 }
             }
         }

@@ -52,7 +52,7 @@ namespace RaldaZa.QD2013.QDBusiness
         {
             // The group is compared exactly and case-sensitively. An unknown group gives an empty
             // list.
-            return HsItems.Where<TonHsItem>(p => p.HSGROP == hsgroup).ToList();
+            return Items.Where<TonHsItem>(p => p.HSGROP == hsgroup).ToList();
         }
 
     }
