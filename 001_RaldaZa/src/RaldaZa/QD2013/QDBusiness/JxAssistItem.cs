@@ -16,5 +16,17 @@ namespace RaldaZa.QD2013.QDBusiness
         /// </summary>
         private string _name;
         private double _value;
+
+        public string Name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        public double Value
+        {
+            get { return _value; }
+            set { _value = value; }
+        }
     }
 }

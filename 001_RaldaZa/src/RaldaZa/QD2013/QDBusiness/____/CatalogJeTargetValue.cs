@@ -33,7 +33,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
             _catalog = catalog;
             _destValue = destValue;
             _oldValue = 0;
-            _document = _catalog.CurDocument;
+            _document = _catalog.Document;
         }
 
         public double GetValue()
