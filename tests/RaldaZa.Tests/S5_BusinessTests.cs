@@ -1,5 +1,8 @@
+using System;
+using System.IO;
 using System.Xml.Linq;
 using RaldaZa.QD2013.QDBusiness;
+using RaldaZa.QD2013.QDBusiness.工程历史数据查询;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -48,6 +51,53 @@ namespace RaldaZa.Tests
 
             Assert.True(group.IsMatch("A1-3", "C0001"));
             Assert.False(group.IsMatch("A1-5", "C0001"));
+        }
+        /// <summary>
+        /// A project file registered for the history search is kept in the list file: read back
+        /// it is the same entry, a second registration of that file name updates it, and removing
+        /// it saves the list without it.
+        /// </summary>
+        [Fact]
+        public void GcDataSearchConfig_keeps_registered_project_files_in_its_list_file()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "h5-gcsearch-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var listFile = Path.Combine(dir, "list.json");
+                var project = Path.Combine(dir, "教学楼.gc");
+                File.WriteAllText(project, "x");
+
+                var item = new GcDataSearchConfig(listFile).AppendByGcFile(project);
+                var again = new GcDataSearchConfig(listFile);
+                again.AppendByGcFile(project);
+
+                var read = new GcDataSearchConfig(listFile);
+                Assert.Single(read.Items);
+                Assert.Equal(item.Id, read.Items[0].Id);
+                Assert.Equal("教学楼", read.Items[0].Name);
+                Assert.StartsWith("导入于:", read.Items[0].Remark);
+
+                read.RemoveItem(read.Items[0]);
+                Assert.Empty(new GcDataSearchConfig(listFile).Items);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// A file that does not exist is not registered and the list file is not written.
+        /// </summary>
+        [Fact]
+        public void GcDataSearchConfig_ignores_a_missing_project_file()
+        {
+            var listFile = Path.Combine(Path.GetTempPath(), "h5-gcsearch-" + Guid.NewGuid().ToString("N") + ".json");
+            var config = new GcDataSearchConfig(listFile);
+
+            Assert.Null(config.AppendByGcFile(listFile + ".gc"));
+            Assert.False(File.Exists(listFile));
         }
     }
 }

@@ -29,8 +29,8 @@ namespace RaldaZa.QD2013.QDBusiness.文件调整
 
             Func<XElement, Derived_WjtzXm.CsXmWjtzXmCfgItem> nodeParser = x =>
             {
-                Derived_WjtzXm.CsXmWjtzXmCfgItem o = new Derived_WjtzXm.CsXmWjtzXmCfgItem();
-                ReadAttValue(x, out o.BH, out o.MC, out o.FL, out o.JSS, out o.BL, out o.ZY, out o.XMLB, out o.WQZS, out o.BZHGL, out o.JZMJ, out o.JSJS, out o.FBGL, out o.IgnoreSj, out o.LJJZ);
+                ReadAttValue(x, out var bh, out var mc, out var fl, out var jss, out var bl, out var zy, out var xmlb, out var wqzs, out var bzhgl, out var jzmj, out var jsjs, out var fbgl, out var ignoreSj, out var ljjz);
+                Derived_WjtzXm.CsXmWjtzXmCfgItem o = new Derived_WjtzXm.CsXmWjtzXmCfgItem { BH = bh, MC = mc, FL = fl, JSS = jss, BL = bl, ZY = zy, XMLB = xmlb, WQZS = wqzs, BZHGL = bzhgl, JZMJ = jzmj, JSJS = jsjs, FBGL = fbgl, IgnoreSj = ignoreSj, LJJZ = ljjz };
                 return o;
             };
 

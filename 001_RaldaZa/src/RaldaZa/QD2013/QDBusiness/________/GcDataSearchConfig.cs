@@ -50,7 +50,7 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
                 }
                 catch (Exception ert)
                 {
-                    Logger.Instance.AddLog(ert.ToString());
+                    RaldaZa.Framework.Core.Logger.Error(ert.ToString());
                 }
             }
         }
@@ -70,7 +70,7 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
                 }
                 catch (Exception ert)
                 {
-                    Logger.Instance.AddLog(ert.ToString());
+                    RaldaZa.Framework.Core.Logger.Error(ert.ToString());
                 }
             }
         }

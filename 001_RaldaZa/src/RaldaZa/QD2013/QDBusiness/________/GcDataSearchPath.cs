@@ -189,7 +189,7 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
 				}
 				catch (Exception ex)
 				{
-					TempVars.AddFctLog(ex.Message + "\r" + ex.StackTrace);
+					RaldaZa.Framework.Core.Logger.Error(ex.Message + "\r" + ex.StackTrace);
 
 				}
 			}
