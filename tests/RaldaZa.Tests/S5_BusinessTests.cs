@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QDBusiness.工程历史数据查询;
@@ -98,6 +100,51 @@ namespace RaldaZa.Tests
 
             Assert.Null(config.AppendByGcFile(listFile + ".gc"));
             Assert.False(File.Exists(listFile));
+        }
+        /// <summary>
+        /// The rations of a bill item found by the history search are stored as JSON and read
+        /// back whole: texts, numbers and their material lines.
+        /// </summary>
+        [Fact]
+        public void QdInfo_rations_read_back_from_their_json()
+        {
+            var qd = new QdInfo { BH = "010101001001", MC = "平整场地", DW = "m2" };
+            qd.RationItems = new List<RationInfo>
+            {
+                new RationInfo
+                {
+                    BH = "A1-1", MC = "人工平整场地", DJ = 12.5, SL = 0.01, DWXS = 100,
+                    ClItems = new List<ClInfo> { new ClInfo { BH = "00010101", MC = "综合工日" } }
+                }
+            };
+
+            var read = new QdInfo();
+            read.ReadRationFromJson(qd.RationsAsJson());
+
+            var ration = read.RationItems.Single();
+            Assert.Equal("A1-1", ration.BH);
+            Assert.Equal(12.5, ration.DJ);
+            Assert.Equal(0.01, ration.SL);
+            Assert.Equal(100, ration.DWXS);
+            Assert.Equal("综合工日", ration.ClItems.Single().MC);
+        }
+
+        /// <summary>
+        /// A bill item stored without rations stands for one ration "X1" carrying its own
+        /// quantity, price and unit.
+        /// </summary>
+        [Fact]
+        public void QdInfo_without_rations_stands_for_one_ration()
+        {
+            var qd = new QdInfo { BH = "010101001001", MC = "平整场地", DW = "m2", SL = 3, DJ = 12.5 };
+
+            var ration = qd.GetRations().Single();
+
+            Assert.Equal("X1", ration.ID);
+            Assert.Equal("3", ration.CJL);
+            Assert.Equal(12.5, ration.DJ);
+            Assert.Equal("m2", ration.QDDW);
+            Assert.Equal("010101001001 平整场地 m2", ration.DMQC);
         }
     }
 }

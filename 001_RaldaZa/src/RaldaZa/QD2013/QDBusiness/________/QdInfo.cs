@@ -106,7 +106,7 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
                 RationInfo rai = new RationInfo();
                 rai.ID = "X1";
                 rai.CJL = SL.ToString();
-                rai.DJ = DJ.ToString();
+                rai.DJ = DJ;
 
                 rai.DMQC = this.ToString();
                 rai.QDDJ = DJ.ToString();
@@ -126,5 +126,25 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
         {
             return DW;
         }
+
+        /// <summary>
+        /// The entry this one lies under in a search result (the project of a bill item); its
+        /// rations walk up through it to their GcRyjInfo. Left out of serialization like
+        /// RationInfo.Parent.
+        /// </summary>
+        [NonSerialized]
+        internal QdInfo Parent;
+
+        /// <summary>
+        /// 项目名称: the name the entry is known by in the search result (RationInfo.GetIdx joins
+        /// the names of its project and bill item).
+        /// </summary>
+        public string XMMC { get; set; }
+
+        /// <summary>
+        /// 单位系数: the factor the unit is written with, shown before the unit as "(100)m3"; 0 for
+        /// none.
+        /// </summary>
+        public int DWXS { get; set; }
     }
 }

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using Newtonsoft.Json;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
@@ -112,6 +115,102 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
                 return (parent.DWXS == 0 ? "" : "(" + parent.DWXS + ")") + parent.DW;
             }
             return "";
+        }
+
+        /// <summary>
+        /// 序号 of the ration in the record it was read from ("X1" for the one a bill item without
+        /// rations stands for).
+        /// </summary>
+        public string ID { get; set; }
+
+        /// <summary>
+        /// 工程量 as written in the record.
+        /// </summary>
+        public string CJL { get; set; }
+
+        /// <summary>
+        /// 定额全称: code, name and unit of what the ration stands for.
+        /// </summary>
+        public string DMQC { get; set; }
+
+        /// <summary>
+        /// 清单单价 of the bill item the ration belongs to, as written.
+        /// </summary>
+        public string QDDJ { get; set; }
+
+        /// <summary>
+        /// 清单单位 of the bill item the ration belongs to.
+        /// </summary>
+        public string QDDW { get; set; }
+
+        /// <summary>
+        /// The ration as one JSON object of name/text pairs, the form QdInfo.RationsAsJson stores
+        /// and QdInfo.ReadRationFromJson reads back through FromJsonDictionary: every public
+        /// property that has a value, numbers in the invariant culture, lists as their JSON text.
+        /// </summary>
+        public string ToJson()
+        {
+            var values = new Dictionary<string, string>();
+            foreach (PropertyInfo property in typeof(RationInfo).GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (!property.CanRead || !property.CanWrite)
+                {
+                    continue;
+                }
+                object value = property.GetValue(this, null);
+                if (value == null)
+                {
+                    continue;
+                }
+                values[property.Name] = IsPlainValue(property.PropertyType)
+                    ? Convert.ToString(value, CultureInfo.InvariantCulture)
+                    : JsonConvert.SerializeObject(value);
+            }
+            return JsonConvert.SerializeObject(values);
+        }
+
+        /// <summary>
+        /// Sets the properties named in a record written by ToJson; names the ration does not
+        /// have are passed over.
+        /// </summary>
+        public void FromJsonDictionary(Dictionary<string, string> dic)
+        {
+            if (dic == null)
+            {
+                return;
+            }
+            foreach (KeyValuePair<string, string> pair in dic)
+            {
+                PropertyInfo property = typeof(RationInfo).GetProperty(pair.Key, BindingFlags.Public | BindingFlags.Instance);
+                if (property == null || !property.CanWrite || pair.Value == null)
+                {
+                    continue;
+                }
+                Type type = property.PropertyType;
+                object value;
+                if (type == typeof(string))
+                {
+                    value = pair.Value;
+                }
+                else if (type.IsEnum)
+                {
+                    value = Enum.Parse(type, pair.Value);
+                }
+                else if (IsPlainValue(type))
+                {
+                    value = Convert.ChangeType(pair.Value, type, CultureInfo.InvariantCulture);
+                }
+                else
+                {
+                    value = JsonConvert.DeserializeObject(pair.Value, type);
+                }
+                property.SetValue(this, value, null);
+            }
+        }
+
+        private static bool IsPlainValue(Type type)
+        {
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal);
         }
     }
 }
