@@ -146,5 +146,29 @@ namespace RaldaZa.Tests
             Assert.Equal("m2", ration.QDDW);
             Assert.Equal("010101001001 平整场地 m2", ration.DMQC);
         }
+        /// <summary>
+        /// The ration conversions of the settings file apply to the rations whose codes fall in a
+        /// group's range and outside its exclusions; a ration's own conversion is found by code.
+        /// </summary>
+        [Fact]
+        public void CgHsHelper_matches_groups_by_ration_code()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "h5-cghs-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<Root><Group Name=\"土方\" Bmfw=\"A1-1~A1-9,A2-*\" ExcludeFw=\"A1-5\"><Item Name=\"运距\" Debh=\"A1-3\" Xs=\"1.05\" /></Group></Root>");
+            try
+            {
+                var helper = new CgHsHelper(file);
+
+                Assert.Single(helper.GetMatchedItems("A1-3", null));
+                Assert.Single(helper.GetMatchedItems("A2-15", null));
+                Assert.Empty(helper.GetMatchedItems("A1-5", null));
+                Assert.Equal(1.05, helper.GetItemByRationBh("A1-3").Xs);
+                Assert.Null(helper.GetItemByRationBh("A1-4"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }
