@@ -88,10 +88,6 @@ namespace RaldaZa.QD2013.Excel
         {
             return null;
         }
-        /// <summary>
-        /// A single shared instance is built during type initialization; the last argument is a
-        /// format string whose {0} takes a name.
-        /// </summary>
         private string _fileName;
         private string _rootName;
         private string _itemPath;
@@ -109,6 +105,10 @@ namespace RaldaZa.QD2013.Excel
             _folderName = folderName;
             _nameFilterFormat = nameFilterFormat;
         }
+        /// <summary>
+        /// A single shared instance is built during type initialization; the last argument is a
+        /// format string whose {0} takes a name.
+        /// </summary>
         private static ExcelFaConfigHelper _excelFaConfigHelper = new ExcelFaConfigHelper("项目集合文件.xml", "FAConfig", ".//家族/家族项", "FAfiles", "名称='{0}'");
     }
 }
