@@ -170,5 +170,20 @@ namespace RaldaZa.Tests
                 File.Delete(file);
             }
         }
+        /// <summary>
+        /// A bill entry of the conversion settings applies to the rations in its range DERANGE
+        /// (it threw before: the parsed range was never made), and a changed range is read anew.
+        /// </summary>
+        [Fact]
+        public void GrQd_matches_rations_in_its_range()
+        {
+            var qd = new GrQd { BH = "010101001", DERANGE = "A1-1~A1-9" };
+
+            Assert.True(qd.IsMatch("A1-2"));
+            Assert.False(qd.IsMatch("B1-2"));
+
+            qd.DERANGE = "B1-*";
+            Assert.True(qd.IsMatch("B1-2"));
+        }
     }
 }

@@ -38,15 +38,17 @@ namespace RaldaZa.QD2013.QDBusiness
         public string DERANGE
         {
             get { return _derange; }
-            set { _derange = value; }
+            set { _derange = value; _matchs = null; }
         }
         List<BmCodeMatchBaseItem> _matchs;
 
         /// <summary>
-        /// True when any rule in _matchs accepts the code. An empty list gives false.
+        /// True when any rule of the ration range DERANGE (parsed on first use, again after the
+        /// range changes) accepts the code. An empty range gives false.
         /// </summary>
         public bool IsMatch(string rationBh)
         {
+            if (_matchs == null) _matchs = BmCodeMatchFactory.Generate(DERANGE);
             return _matchs.Any(p => p.IsMatch(rationBh));
         }      
     }
