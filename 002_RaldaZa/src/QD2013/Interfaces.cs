@@ -402,6 +402,11 @@ namespace RaldaZa.QD2013
       /// Raised when the workspace form has closed (Form.FormClosed).
       /// </summary>
       event FormClosedEventHandler FormClosed;
+
+      /// <summary>
+      /// Makes the combined-step operation T for this workspace (null when it can not run here).
+      /// </summary>
+      T CreateCombineAction<T>() where T : RaldaZa.QD2013.QdViewShare.CombineForm.XmOperation, new();
     }
 
     /// <summary>

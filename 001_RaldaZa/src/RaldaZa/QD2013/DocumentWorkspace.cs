@@ -1514,5 +1514,12 @@ namespace RaldaZa.QD2013
         /// </summary>
         public int DotQty { get; set; } = 3;
         RaldaZa.QD2013.PrjCalc.IProjectCalctorHelper _calctor;
+
+        /// <summary>
+        /// 创建组合操作（没有打开的文档时为空）
+        /// </summary>
+        public T CreateCombineAction<T>() where T : RaldaZa.QD2013.QdViewShare.CombineForm.XmOperation, new() {
+            return Document == null ? null : new T();
+        }
     }
 }

@@ -231,5 +231,13 @@ namespace RaldaZa.QD2013.QDCommon
         }
 
         #endregion
+
+        /// <summary>
+        /// 以 owner 为父窗口显示错误消息框
+        /// </summary>
+        public static void ShowErrorDialog(this System.Windows.Forms.IWin32Window owner, string message)
+        {
+            System.Windows.Forms.MessageBox.Show(owner, message, "提示", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+        }
     }
 }

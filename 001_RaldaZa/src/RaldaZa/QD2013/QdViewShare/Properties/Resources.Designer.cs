@@ -82,5 +82,14 @@ namespace RaldaZa.QD2013.QdViewShare.Properties
                 return (System.Drawing.Bitmap) RaldaZa.QD2013.QdViewShare.Properties.Resources.ResourceManager.GetObject("反选", RaldaZa.QD2013.QdViewShare.Properties.Resources.resourceCulture);
             }
         }
+
+        internal static System.Drawing.Bitmap wgOh
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return (System.Drawing.Bitmap) RaldaZa.QD2013.QdViewShare.Properties.Resources.ResourceManager.GetObject("wgOh", RaldaZa.QD2013.QdViewShare.Properties.Resources.resourceCulture);
+            }
+        }
     }
 }

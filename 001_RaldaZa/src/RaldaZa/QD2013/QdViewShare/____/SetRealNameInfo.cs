@@ -71,7 +71,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析
             if (Idents.ContainsKey(name))
             {
                 // Unknown names leave the text box unchanged.
-                tbTbrmc.Text = Idents[name].Name;
+                tbTbrmc.Text = Idents[name].Mc;
             }
         }
 

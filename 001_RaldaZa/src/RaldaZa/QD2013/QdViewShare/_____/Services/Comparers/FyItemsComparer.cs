@@ -13,7 +13,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Services.Comparers
         /// <summary>
         /// Null lists count as empty. With 3 items against null, Count yields 3 and 0. The Count
         /// entry is yielded on every call, even when both counts are equal. The base comparison
-        /// still receives the original, possibly null, lists, and null differences from it are
+        /// (the general member-by-member comparer for the list type) still receives the original, possibly null, lists, and null differences from it are
         /// dropped.
         /// </summary>
         public override IEnumerable<Difference> CalculateDifferences(IList<FyItem> obj1, IList<FyItem> obj2)
@@ -25,7 +25,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Services.Comparers
                 string prop = "Count";
                 yield return Settings.DifferenceCreator(prop, c1, c2);
             }
-            foreach (var item in base.CalculateDifferences(obj1, obj2).Where(d => d != null))
+            foreach (var item in Factory.GetObjectsComparer<IList<FyItem>>(Settings, this).CalculateDifferences(obj1, obj2).Where(d => d != null))
             {
                 yield return item;
             }
