@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using RaldaZa.Framework.Core.String;
 using RaldaZa.Framework.Extension;
 
 
