@@ -40,7 +40,7 @@ namespace RaldaZa.QD2013.Model
         NewGcDalrenorBudget_GCCheck,
     }
 
-    internal struct SoftWareIdent
+    internal class SoftWareIdent
     {
         internal string GcVer;
         internal string Ver;

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using RaldaZa.QD2013.Model.ReCall;
 
 namespace RaldaZa.QD2013.Model
 {
@@ -10,6 +9,10 @@ namespace RaldaZa.QD2013.Model
     /// </summary>
     public class HlHsExpRecall : ElementRecall<HLItem>
     {
+        public HlHsExpRecall(HLItem element) : base(element)
+        {
+        }
+
         /// <summary>
         /// 耗量含税表达式
         /// </summary>

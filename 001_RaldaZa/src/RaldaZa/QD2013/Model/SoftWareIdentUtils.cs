@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using RaldaZa.QD2013.QDCommon;
 
 namespace RaldaZa.QD2013.Model
 {
@@ -76,7 +77,7 @@ namespace RaldaZa.QD2013.Model
 		/// </summary>
 		internal static bool IsCompatibleSoftWare(string ident)
 		{
-			return Const.CompatibleSoftWares.Any((SoftWareIdent x) => x.ZbmbIdent == ident);
+			return Const.CompatibleSoftWares.Any((SoftWareIdent x) => x.Ident == ident);
 		}
 
 		/// <summary>
@@ -85,7 +86,7 @@ namespace RaldaZa.QD2013.Model
 		/// </summary>
 		internal static bool IsCompatibleSoftWareGcVer(string ident, string ver)
 		{
-			SoftWareIdent softWareIdent = Const.CompatibleSoftWares.FirstOrDefault((SoftWareIdent x) => x.ZbmbIdent == ident);
+			SoftWareIdent softWareIdent = Const.CompatibleSoftWares.FirstOrDefault((SoftWareIdent x) => x.Ident == ident);
 			bool flag = softWareIdent == null;
 			bool result;
 			if (flag)
