@@ -26,5 +26,10 @@ namespace QB.Fx.Applications.Services
 		/// Save settings to file
 		/// </summary>
 		void Save();
+
+		/// <summary>
+		/// Get the settings stored under key in the named section
+		/// </summary>
+		T GetValue<T>(string section, string key);
 	}
 }
