@@ -807,6 +807,7 @@ namespace RaldaZa.QD2013
         }
 
         public void OnActiveXmItemChanged(RaldaZa.QD2013.Model.XmItem xmItem) {
+            _activeXmItemChanged?.Invoke(this, new RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.Model.XmItem>(xmItem));
         }
 
         /// <summary>
@@ -855,6 +856,7 @@ namespace RaldaZa.QD2013
         /// </summary>
         private void OnCatalogChanged() {
             _tcExpansions.SelectedTabPage = _expansionsBandHelper.GenPages(GetFilter(), _tcExpansions.SelectedTabPage);
+            _activeCatalogChanged?.Invoke(this, System.EventArgs.Empty);
         }
 
         #region ActiveCatalog（当前分部）
@@ -1514,5 +1516,12 @@ namespace RaldaZa.QD2013
         /// </summary>
         public int DotQty { get; set; } = 3;
         RaldaZa.QD2013.PrjCalc.IProjectCalctorHelper _calctor;
+
+        /// <summary>
+        /// 创建组合操作（没有打开的文档时为空）
+        /// </summary>
+        public T CreateCombineAction<T>() where T : RaldaZa.QD2013.QdViewShare.CombineForm.XmOperation, new() {
+            return Document == null ? null : new T();
+        }
     }
 }
