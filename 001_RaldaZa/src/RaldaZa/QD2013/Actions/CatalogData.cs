@@ -1,7 +1,7 @@
 using System;
 using RaldaZa.QD2013.Model;
 
-namespace RaldaZa.QD2013
+namespace RaldaZa.QD2013.Actions
 {
     /// <summary>
     /// How CatalogData.Load went.
