@@ -198,5 +198,48 @@ namespace RaldaZa.Tests
             Assert.All(item.DalrenorGsFyItems, child => Assert.True(child.IsHjx));
             Assert.Equal("", item.DalrenorGsFyItems[0].JSS);
         }
+
+        [Fact]
+        public void OpenCommand_AProjectAlreadyOpen_IsRefusedAndNotOpenedTwice()
+        {
+            AppWorkspace app = ShownApp();
+            string path = NewPath("twice");
+            IDocumentWorkspace dw = null;
+            var told = new System.Collections.Generic.List<string>();
+            try
+            {
+                Assert.NotNull(app.DataProvider.CheckAndSaveDocument(new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } }));
+                dw = app.NewDocumentView(DocumentUtils.Load(path));
+                dw.Document.FileName = path;
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (sender, e) =>
+                {
+                    // The refusal's message box is read and closed.
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                    if (box == null) return;
+                    told.Add(string.Join("|", box.Controls.Cast<Control>().Select(c => c.Text)) + "|" + box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(box));
+                    box.Close();
+                };
+                using (AnswerFileDialog(path))
+                {
+                    timer.Start();
+                    AppCommand("打开工程").PerformAction(app);
+                    timer.Dispose();
+                }
+                for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Assert.Single(told);
+                Assert.Contains("C_OVERRIDE_DOWARD_T", told[0]);
+                Assert.Single(app.Cast<IDocumentWorkspace>().Where(w => w.Document != null && w.Document.FileName == path));
+            }
+            finally
+            {
+                if (dw != null)
+                {
+                    app.RemoveDocumentWorkspace(dw);
+                    ((DocumentWorkspace)dw).CloseDocument();
+                }
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -7,8 +7,8 @@ using System.Windows.Forms;
 namespace RaldaZa.QD2013
 {
     /// <summary>
-    /// 工程台账: the project files whose saves the program has recorded, the latest first; the ones
-    /// chosen open, each in a workspace of its own.
+    /// 工程台账: the project files whose saves the program has recorded and that are still on the
+    /// disk, the latest first; the ones chosen open, each in a workspace of its own.
     /// </summary>
     public static class F1
     {
@@ -19,7 +19,8 @@ namespace RaldaZa.QD2013
         /// program holds no import from it, so the ledger lists the same either way.</param>
         public static void Summary(IAppWorkspace appWorkspace, bool firstOption, bool secondOption, bool loadListlib = true)
         {
-            using (var form = new LedgerForm(appWorkspace.DataProvider.GetSavedDocuments()))
+            // A recorded file that is gone from the disk can't be opened, so it is not listed.
+            using (var form = new LedgerForm(appWorkspace.DataProvider.GetSavedDocuments().Where(document => System.IO.File.Exists(document.Key))))
             {
                 if (form.ShowDialog(appWorkspace.AsForm()) != DialogResult.OK)
                 {
