@@ -7,6 +7,7 @@ using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.工程量.Helps;
+using CatalogData = RaldaZa.QD2013.工程量.Helps.CatalogData;
 using Xunit;
 
 namespace RaldaZa.Tests
