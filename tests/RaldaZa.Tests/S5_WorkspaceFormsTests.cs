@@ -27,18 +27,33 @@ namespace RaldaZa.Tests
             return path;
         }
 
-        [Fact]
-        public void CatalogNavigationPane_IsOfferedToTheBillViews()
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
         {
-            var expansion = new 清单定额导航Expansions().GetExpansionInstances().OfType<目录导航>().Single();
-            Assert.Contains(DocumentViewExpansions.GetXmViewExpansions(), e => e is 目录导航);
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control descendant in Descendants(child))
+                    yield return descendant;
+            }
+        }
 
-            var bar = (NavigationBar)expansion.GenerateControl();
-            Assert.Equal("目录导航", bar.Text);
-            Assert.IsType<GclCatalogNavigationForm>(bar.Views.Single());
+        [Fact]
+        public void BillView_ShowsTheNavigationPanesAmongItsItemViewsStartedOnItsWorkspace()
+        {
+            AppStart.Init(null);
+            var document = new RaldaZa.QD2013.Model.Document();
+            var unit = document.Add();
+            DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            workspace.Document = document;
+            workspace.ActiveCatalog = unit;
 
-            var guide = new 清单定额导航Expansions().GetExpansionInstances().OfType<RaldaZa.QD2013.清单定额导航.新清单指引.新清单指引>().Single();
-            var guidePane = ((NavigationBar)guide.GenerateControl()).Views.Single();
+            workspace.ShowArea("分部分项");
+
+            var bars = Descendants((Control)workspace.ActiveExpansionView).OfType<NavigationBar>().ToList();
+            Assert.Equal(new[] { "目录导航", "相同清单组价应用", "新清单指引" }, bars.Select(b => b.Text).ToArray());
+            Assert.IsType<GclCatalogNavigationForm>(bars[0].Views.Single());
+            Assert.Same(workspace, bars[0].Views.Single().Workspace);
+            var guidePane = bars[2].Views.Single();
             Assert.IsType<RaldaZa.QD2013.清单定额导航.新清单指引.NewQdzyForm>(guidePane);
             Assert.False(guidePane.PerformExpansionViewAction("DealQd", new System.Collections.Generic.Dictionary<string, object>()));
         }
