@@ -34,6 +34,18 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void RealNameDialog_OkWithAnIdentity_ClosesWithOk()
+        {
+            var idents = new Dictionary<string, MyIdentInfo> { { "锁一", new MyIdentInfo { Mc = "甲公司" } } };
+            using (var dialog = new SetRealNameInfo(idents, ""))
+            {
+                typeof(SetRealNameInfo).GetMethod("btnOk_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(dialog, new object[] { null, System.EventArgs.Empty });
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, dialog.DialogResult);
+            }
+        }
+
+        [Fact]
         public void FeeListComparer_DifferentCounts_ReportsCountFirst()
         {
             var comparer = new FyItemsComparer();
