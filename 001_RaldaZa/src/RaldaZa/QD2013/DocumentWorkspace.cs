@@ -388,6 +388,7 @@ namespace RaldaZa.QD2013
         /// 刷新界面节点
         /// </summary>
         public void RefreshNodes() {
+            RefreshCatalog(ActiveCatalog);
         }
 
         /// <summary>
@@ -627,6 +628,8 @@ namespace RaldaZa.QD2013
             OnDocumentChanging(value);
             _document = value;
             if (value != null) value.Workspace = this;
+            if (!IsDisposed)
+                RefreshCatalog(_activeCatalog);
             OnDocumentChanged();
         }
 
@@ -846,6 +849,16 @@ namespace RaldaZa.QD2013
         /// </summary>
         /// <param name="catalog"></param>
         public void RefreshCatalog(RaldaZa.QD2013.Model.GcCatalog catalog) {
+            // The catalog view stands at the left of the views' pages, made with the first list it shows.
+            if (gcCatalogView == null)
+            {
+                gcCatalogView = new GcCatalogView(this);
+                cxSplitter1 = new cxSplitter();
+                cxSplitter1.Dock = System.Windows.Forms.DockStyle.Left;
+                this.Controls.Add(cxSplitter1);
+                this.Controls.Add(gcCatalogView);
+            }
+            gcCatalogView.RefreshCatalogs(catalog);
         }
 
         public bool IsCatalogChanging() {
@@ -1430,9 +1443,13 @@ namespace RaldaZa.QD2013
         }
 
         public void HideCatalogs() {
+            if (gcCatalogView != null)
+                gcCatalogView.Visible = cxSplitter1.Visible = false;
         }
 
         public void CancelHideCatalogs() {
+            if (gcCatalogView != null)
+                gcCatalogView.Visible = cxSplitter1.Visible = true;
         }
 
         public void SetBzzjState(bool isvisiable = true) {

@@ -1,11 +1,133 @@
 using System.Windows.Forms;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013.Model;
+using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013
 {
     /// <summary>
-    /// The view of the project catalog (工程目录) beside a document workspace's pages.
+    /// The view of the project catalog (工程目录) beside a document workspace's pages: the document's
+    /// catalog tree (总工程, 单项工程, 单位工程, 分项工程); the focused catalog is the workspace's active one.
     /// </summary>
     public class GcCatalogView : UserControl
     {
+        /// <summary>
+        /// 目录树: each node's tag is its catalog
+        /// </summary>
+        public cxTreeList tlCatalogs;
+
+        private readonly DocumentWorkspace _workspace;
+
+        /// <summary>
+        /// Set while the tree is filled or follows the workspace: its focus changes make no catalog active.
+        /// </summary>
+        private int _refreshLock;
+
+        public GcCatalogView(DocumentWorkspace workspace)
+        {
+            this._workspace = workspace;
+            this.tlCatalogs = new cxTreeList();
+            this.tlCatalogs.Name = "tlCatalogs";
+            this.tlCatalogs.Dock = DockStyle.Fill;
+            this.tlCatalogs.AddColumn("工程名称", "Name", 200, false);
+            this.tlCatalogs.FocusedNodeChanged += this.tlCatalogs_FocusedNodeChanged;
+            this.tlCatalogs.AfterExpand += this.tlCatalogs_AfterExpandOrCollapse;
+            this.tlCatalogs.AfterCollapse += this.tlCatalogs_AfterExpandOrCollapse;
+            this.Controls.Add(this.tlCatalogs);
+            this.Name = "gcCatalogView";
+            this.Dock = DockStyle.Left;
+            this.Width = 220;
+            workspace.ActiveCatalogChanged += this.Workspace_ActiveCatalogChanged;
+        }
+
+        /// <summary>
+        /// The catalog of the focused node; null when none is focused.
+        /// </summary>
+        public GcCatalog FocusedCatalog
+        {
+            get { return this.tlCatalogs.GetTagByNode<GcCatalog>(this.tlCatalogs.FocusedNode); }
+        }
+
+        /// <summary>
+        /// 刷新分部列表: fills the tree again from the workspace's document, each node expanded as its
+        /// catalog (Element.Expanded); the node of catalog (else of the active catalog) is focused, and
+        /// that catalog becomes the active one.
+        /// </summary>
+        public void RefreshCatalogs(GcCatalog catalog)
+        {
+            Document document = this._workspace.Document;
+            this._refreshLock++;
+            try
+            {
+                this.tlCatalogs.BeginUpdate();
+                try
+                {
+                    this.tlCatalogs.Nodes.Clear();
+                    if (document != null)
+                        this.AddNode(document, this._workspace.GetFriendlyName(), null);
+                }
+                finally
+                {
+                    this.tlCatalogs.EndUpdate();
+                }
+                this.tlCatalogs.FocusedNode = this.tlCatalogs.FindNodeByTag(catalog) ?? this.tlCatalogs.FindNodeByTag(this._workspace.ActiveCatalog);
+            }
+            finally
+            {
+                this._refreshLock--;
+            }
+            if (this.FocusedCatalog != null)
+                this._workspace.ActiveCatalog = this.FocusedCatalog;
+        }
+
+        private void AddNode(GcCatalog catalog, string caption, TreeListNode parent)
+        {
+            TreeListNode node = this.tlCatalogs.AppendNode(new object[] { caption }, parent, catalog);
+            foreach (GcCatalog child in catalog.Catalogs)
+                this.AddNode(child, child.Name, node);
+            node.Expanded = catalog.Expanded;
+        }
+
+        private void tlCatalogs_FocusedNodeChanged(object sender, DevExpress.XtraTreeList.FocusedNodeChangedEventArgs e)
+        {
+            if (this._refreshLock == 0 && this.FocusedCatalog != null)
+                this._workspace.ActiveCatalog = this.FocusedCatalog;
+        }
+
+        /// <summary>
+        /// The user opened or closed a node: its catalog keeps that state (Element.Expanded) for the next fill.
+        /// </summary>
+        private void tlCatalogs_AfterExpandOrCollapse(object sender, DevExpress.XtraTreeList.NodeEventArgs e)
+        {
+            GcCatalog catalog = this.tlCatalogs.GetTagByNode<GcCatalog>(e.Node);
+            if (this._refreshLock == 0 && catalog != null)
+                catalog.Expanded = e.Node.Expanded;
+        }
+
+        /// <summary>
+        /// Another catalog was made active (by a command or a page): its node, when shown, is focused.
+        /// </summary>
+        private void Workspace_ActiveCatalogChanged(object sender, System.EventArgs e)
+        {
+            TreeListNode node = this.tlCatalogs.FindNodeByTag(this._workspace.ActiveCatalog);
+            if (node == null)
+                return;
+            this._refreshLock++;
+            try
+            {
+                this.tlCatalogs.FocusedNode = node;
+            }
+            finally
+            {
+                this._refreshLock--;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                this._workspace.ActiveCatalogChanged -= this.Workspace_ActiveCatalogChanged;
+            base.Dispose(disposing);
+        }
     }
 }
