@@ -95,5 +95,19 @@ namespace RaldaZa.QD2013
         /// 可选子项（定额表 KXITEMRULES 列）
         /// </summary>
         public string KxItemRules { get; set; }
+
+        /// <summary>
+        /// 工程项目: the project item the ration data stands for (read as rationData.XmItem beside the
+        /// ration-list helpers); null when it was read for no item
+        /// </summary>
+        public RaldaZa.QD2013.Model.XmItem XmItem { get; set; }
+
+        /// <summary>
+        /// 从定额数据中获取工程项目: the project item the data stands for (XmItem), whatever document is given
+        /// </summary>
+        public RaldaZa.QD2013.Model.XmItem GetXmItem(RaldaZa.QD2013.Model.Document document)
+        {
+            return this.XmItem;
+        }
     }
 }
