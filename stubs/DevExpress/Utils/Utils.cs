@@ -427,6 +427,11 @@ namespace DevExpress.Utils.Drawing
             foreach (Pen pen in pens.Values) pen.Dispose();
             brushes.Clear(); pens.Clear();
         }
+
+        public void DrawString(string text, Font font, Brush brush, RectangleF bounds)
+        {
+            Graphics.DrawString(text, font, brush, bounds);
+        }
     }
 
     public class GraphicsPaint

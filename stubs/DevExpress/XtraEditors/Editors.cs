@@ -1106,4 +1106,10 @@ namespace DevExpress.XtraEditors
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(owner, text, caption, buttons, icon); }
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) { return MessageBox.Show(owner, text, caption, buttons, icon, defaultButton); }
     }
+
+    /// <summary>The message box that shows a control with buttons. The files only name the type (one variable
+    /// is declared as one); the library gives it no instance members, and nothing calls its static Show.</summary>
+    public class XtraDialog
+    {
+    }
 }

@@ -46,7 +46,10 @@ namespace DevExpress.XtraTreeList.Nodes
         /// <summary>The data record (row or object) the node shows, when the tree list is bound.</summary>
         public object DataRecord { get; internal set; }
 
-        public bool HasChildren { get { return Nodes.Count > 0; } }
+        /// <summary>Whether the node shows as having children: it has child nodes, or the program said so
+        /// (an expand button before its children are added, e.g. when it is expanded).</summary>
+        public bool HasChildren { get { return hasChildren || Nodes.Count > 0; } set { hasChildren = value; TreeList?.Invalidate(); } }
+        private bool hasChildren;
         public bool HasAsParent(TreeListNode node) { for (TreeListNode p = ParentNode; p != null; p = p.ParentNode) if (p == node) return true; return false; }
 
         public int Level { get { int level = 0; for (TreeListNode p = ParentNode; p != null; p = p.ParentNode) level++; return level; } }

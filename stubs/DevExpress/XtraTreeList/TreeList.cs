@@ -1313,7 +1313,7 @@ namespace DevExpress.XtraTreeList
             using (Graphics graphics = CreateGraphics())
             {
                 int width = (int)graphics.MeasureString(column.GetCaption(), Font).Width + 12;
-                foreach (TreeListNode node in GetVisibleNodes())
+                foreach (TreeListNode node in BestFitNodes())
                     width = Math.Max(width, (int)graphics.MeasureString(GetDisplayText(node, column), Font).Width + 8 + (column == FirstVisibleColumn() ? TreeIndent(node) : 0));
                 column.Width = width;
             }
@@ -1326,7 +1326,7 @@ namespace DevExpress.XtraTreeList
                 foreach (TreeListColumn column in GetVisibleColumns())
                 {
                     int width = (int)graphics.MeasureString(column.GetCaption(), Font).Width + 12;
-                    foreach (TreeListNode node in GetVisibleNodes())
+                    foreach (TreeListNode node in BestFitNodes())
                         width = Math.Max(width, (int)graphics.MeasureString(GetDisplayText(node, column), Font).Width + 8 + (column == FirstVisibleColumn() ? TreeIndent(node) : 0));
                     column.Width = width;
                 }
@@ -1490,6 +1490,35 @@ namespace DevExpress.XtraTreeList
 
         /// <summary>The check box style the tree list gives its nodes.</summary>
         public NodeCheckBoxStyle CheckBoxBehaviour { get; set; }
+
+        /// <summary>Whether best fit measures only the nodes shown (not those inside collapsed parents).</summary>
+        public bool BestFitVisibleOnly { get; set; }
+
+        /// <summary>The nodes best fit measures: the shown ones, or all of them.</summary>
+        private IEnumerable<TreeListNode> BestFitNodes()
+        {
+            return BestFitVisibleOnly ? (IEnumerable<TreeListNode>)GetVisibleNodes() : TreeListNodesIterator.All(nodes);
+        }
+
+        /// <summary>Best fit of every shown column; with applyAutoWidth (and no auto width) the columns are then
+        /// scaled so that together they fill the tree list's width.</summary>
+        public void BestFitColumns(bool applyAutoWidth)
+        {
+            BestFitColumns();
+            if (!applyAutoWidth || OptionsView.AutoWidth) return;
+            List<TreeListColumn> shown = GetVisibleColumns();
+            int total = 0;
+            foreach (TreeListColumn column in shown) total += column.Width;
+            int available = DataArea.Width - IndicatorWidthValue;
+            if (total <= 0 || available <= 0) return;
+            int used = 0;
+            for (int i = 0; i < shown.Count; i++)
+            {
+                int width = Math.Max(1, i == shown.Count - 1 ? available - used : shown[i].Width * available / total);
+                used += width;
+                shown[i].Width = width;
+            }
+        }
     }
 
     /// <summary>The text typed into the tree list's find box.</summary>
