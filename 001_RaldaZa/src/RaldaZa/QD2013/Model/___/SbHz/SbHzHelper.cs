@@ -1,6 +1,6 @@
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.QD2013.Model.工具类.Tj;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace RaldaZa.QD2013.Model.工具类.SbHz
 {
@@ -12,6 +12,7 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
         private SbHzItemList _sbHzList;
         public SbHzHelper()
         {
+            _sbHzList = new SbHzItemList(this);
         }
         public SbHzItemList SbHzList
         {
@@ -272,6 +273,47 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
         public bool MoveToIndexTable(SbHzHashCodes sbHzHashCodes, SbHzItem sbhz, int step)
         {
             return default(bool);
+        }
+        /// <summary>
+        /// 取目录及其全部下级目录（深度优先，目录自身在前）中用户输入的设备汇总项，
+        /// 按所在目录分组；没有设备汇总项的目录不列出。
+        /// </summary>
+        /// <param name="curCatalog">当前目录</param>
+        private Dictionary<GcCatalog, List<SbItem>> InitGczh(GcCatalog curCatalog)
+        {
+            Dictionary<GcCatalog, List<SbItem>> result = new Dictionary<GcCatalog, List<SbItem>>();
+            if (curCatalog == null)
+            {
+                return result;
+            }
+            curCatalog.ForEachCatalogs<GcCatalog>(catalog =>
+            {
+                if (catalog.HasSbHzItem())
+                {
+                    result[catalog] = catalog.SbItems.ToList();
+                }
+            }, true, false);
+            return result;
+        }
+        /// <summary>
+        /// 在汇总列表中查找已经汇总了该定额（或指标）的设备汇总项：
+        /// 汇总项本身即是它，或它在汇总项的定额列表中。没有时返回 null。
+        /// </summary>
+        /// <param name="aXHL">定额或用户输入的指标</param>
+        public SbHzItem FindSbItemInXHLList(HLItem aXHL)
+        {
+            if (aXHL == null || this.SbHzList == null)
+            {
+                return null;
+            }
+            foreach (SbHzItem item in this.SbHzList)
+            {
+                if (item == aXHL || item.HlRecList.Contains(aXHL))
+                {
+                    return item;
+                }
+            }
+            return null;
         }
     }
 }

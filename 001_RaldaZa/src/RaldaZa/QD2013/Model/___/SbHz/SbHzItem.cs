@@ -53,6 +53,11 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
         /// <param name="ASl"></param>
         public void AddXHL(HLItem AXHl, double ASl = 1)
         {
+            // The record is kept once; its quantity is applied by WorkItems_C.
+            if (AXHl != null && !_hlRecList.Contains(AXHl))
+            {
+                _hlRecList.Add(AXHl);
+            }
         }
         /// <summary>
         /// 添加构建指标的内涵
@@ -105,6 +110,26 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
                 // InvalidCastException.
                 this.GcInputItemSl = (double)value;
             }
+        }
+        /// <summary>
+        /// 按汇总比例计算汇总项的数量与金额：每条定额记录的数量乘以数量、施工、控制价三个比例后相加为
+        /// DrQuantity，再乘以记录的单价相加为 CLJZ。结果每次重新算出，重复调用不会重复累加。
+        /// </summary>
+        /// <param name="ASl">数量比例</param>
+        /// <param name="ASqSl">施工比例</param>
+        /// <param name="AKzjSl">控制价比例</param>
+        public void WorkItems_C(double ASl = 1, double ASqSl = 1, double AKzjSl = 1)
+        {
+            double quantity = 0;
+            double amount = 0;
+            foreach (HLItem hlItem in _hlRecList)
+            {
+                double sl = ASl * ASqSl * AKzjSl * hlItem.GetSl();
+                quantity += sl;
+                amount += sl * hlItem.DJ;
+            }
+            this.DrQuantity = quantity;
+            this.CLJZ = amount;
         }
     }
 }

@@ -23,6 +23,15 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
         {
             _existedSbHzItems = new Hashtable();
         }
+        /// <summary>
+        /// 构造函数：列表属于该汇总助手，查找已有汇总项时用它。
+        /// </summary>
+        /// <param name="helper"></param>
+        public SbHzItemList(SbHzHelper helper)
+            : this()
+        {
+            _helper = helper;
+        }
 
         /// <summary>
         /// 将造价哈希表中的所有的工程量输入结果清零。

@@ -1,0 +1,39 @@
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.工具类.SbHz;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    public class S5_ModuleViewsH11Tests
+    {
+        [Fact]
+        public void EquipmentSummary_CollectsAnEquipmentLineOnceAndPricesItsQuantity()
+        {
+            var helper = new SbHzHelper();
+            var pump = new HLItem { BH = "S0001", MC = "水泵", DW = "台", SL = 3, DJ = 1200, IsXHL = true };
+
+            SbHzItem first = helper.SbHzList.FindAndAddHlx(pump, 2);
+            SbHzItem again = helper.SbHzList.FindAndAddHlx(pump, 2);
+
+            Assert.Same(first, again);
+            Assert.Same(first, Assert.Single(helper.SbHzList));
+            Assert.Same(pump, Assert.Single(first.HlRecList));
+            Assert.Equal(1, first.GcInputItemSl);
+            Assert.Equal(6, first.DrQuantity);
+            Assert.Equal(7200, first.CLJZ);
+        }
+
+        [Fact]
+        public void EquipmentSummary_ClearingTheProjectInputZeroesTheRepeatCount()
+        {
+            var helper = new SbHzHelper();
+            var pump = new HLItem { BH = "S0001", MC = "水泵", DW = "台", SL = 1, DJ = 500, IsXHL = true };
+            helper.SbHzList.FindAndAddHlx(pump);
+            SbHzItem item = helper.SbHzList.FindAndAddHlx(pump);
+
+            helper.ClearGcInputItemSl();
+
+            Assert.Equal(0, item.GcInputItemSl);
+        }
+    }
+}
