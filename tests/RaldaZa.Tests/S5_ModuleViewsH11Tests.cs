@@ -1,3 +1,4 @@
+using System.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.SbHz;
 using Xunit;
@@ -34,6 +35,23 @@ namespace RaldaZa.Tests
             helper.ClearGcInputItemSl();
 
             Assert.Equal(0, item.GcInputItemSl);
+        }
+
+        [Fact]
+        public void EquipmentSummary_UserEquipmentOfTheProjectsUnits_IsListedOnceEachAfterTheSummaryEntry()
+        {
+            var single = new Dxgc { Name = "单项一" };
+            var unit = new Dwgc { Name = "单位一" };
+            single.Catalogs.Add(unit);
+            unit.SbItems = new SbItemList(unit);
+            unit.SbItems.Add(new SbItem { MC = "水泵" });
+            unit.SbItems.Add(new SbItem { MC = "风机" });
+            var helper = new SbHzHelper();
+
+            helper.AddUserSbItem(single);
+
+            Assert.Equal(3, helper.SbHzList.Count);
+            Assert.Equal(3, helper.SbHzList.Distinct().Count());
         }
     }
 }

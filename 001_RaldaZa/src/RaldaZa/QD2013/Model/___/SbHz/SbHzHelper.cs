@@ -159,6 +159,9 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
                     int index = 0;
                     //将非工程量输入的指标项汇总进去
                     SbHzItem temp = this.SbHzList.FindAndAddSbItem(sbItema, 2);
+                    // FindAndAddSbItem appends a new entry at the end; it is taken out so that the
+                    // insert below lists it once, after the parent.
+                    this.SbHzList.Remove(temp);
                     //添加指标到指标数据集，
                     //不属于工程量指标
                     sbHzItem.AddUserSbhz(sbItema);
@@ -214,6 +217,9 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
                 {
                     //将非工程量输入的指标项汇总进去
                     SbHzItem temp = this.SbHzList.FindAndAddSbItem(sbItema, 2);
+                    // FindAndAddSbItem appends a new entry at the end; it is taken out so that the
+                    // insert below lists it once, after the parent.
+                    this.SbHzList.Remove(temp);
                     //添加指标到指标数据集，
                     //不属于工程量指标
                     sbHzItem.AddUserSbhz(sbItema);
