@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using RaldaZa.QD2013.Model;
 using Xunit;
 
@@ -21,6 +23,28 @@ namespace RaldaZa.Tests
 
             // An item whose FLBL was never set is saved too.
             Assert.Equal("F02", ((FyItem)new FyItem { BH = "F02" }.DeepClone()).BH);
+        }
+
+        [Fact]
+        public void ProjectFile_SavedAndOpened_KeepsItsFlagsAndAddsNoEmptyItems()
+        {
+            // Flags were written as "True"/"False", which the reader takes only as numbers: they came
+            // back unset, and each one read on a list (bill items, lines) added an empty item to it.
+            RaldaZa.QD2013.AppStart.Init(null);
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-flags-" + Guid.NewGuid().ToString("N") + ".gcwj");
+            var document = new Document(path) { GcInfo = new GcInfo { PrName = "标志" }, IsCheck = true };
+            try
+            {
+                Assert.True(document.SaveTo(path));
+                Document opened = DocumentUtils.Load(path);
+                Assert.True(opened.IsCheck);
+                Assert.Empty(opened.XmItems);
+                Assert.DoesNotContain(null, document.XmItems);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }

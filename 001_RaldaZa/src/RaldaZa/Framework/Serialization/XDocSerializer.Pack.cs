@@ -295,6 +295,9 @@ namespace RaldaZa.Framework.Serialization
                 return "";
             if (value is DateTime)
                 return ((DateTime)value).ToString(CultureInfo.CurrentCulture);
+            // The reader takes a bool from a number (TryToConvertValue has no text form for it).
+            if (value is bool)
+                return (bool)value ? "1" : "0";
             var bytes = value as byte[];
             if (bytes != null)
                 return Convert.ToBase64String(bytes);
