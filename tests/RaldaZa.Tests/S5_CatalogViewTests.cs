@@ -78,6 +78,18 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void ExpandAll_OpensEveryNodeOfTheCatalogView()
+        {
+            DocumentWorkspace workspace = WorkspaceOn(Project());
+            GcCatalogView view = CatalogView(workspace);
+
+            new WorkspaceActionFactory().NewAction("目录.展开全部", 0).PerformAction(workspace);
+
+            Assert.True(view.tlCatalogs.Nodes[0].Expanded);
+            Assert.True(NodeOf(view, "教学楼").Expanded);
+        }
+
+        [Fact]
         public void ACatalogMadeActiveElsewhere_IsFocusedAndANodeTheUserClosesStaysClosedAfterARefresh()
         {
             Document document = Project();
