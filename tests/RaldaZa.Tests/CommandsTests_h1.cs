@@ -10,14 +10,14 @@ namespace RaldaZa.Tests
 {
     public class CommandsTests_h1
     {
-        private static IAppAction AppCommand(string name)
+        internal static IAppAction AppCommand(string name)
         {
             // The application commands are found by name as the workspace's factory finds the
             // document commands, among the program's loadable types.
             return ActionUtils.CreateActionByAssembly<IAppAction>(typeof(AppWorkspace).Assembly, name, 0);
         }
 
-        private static AppWorkspace ShownApp()
+        internal static AppWorkspace ShownApp()
         {
             AppStart.Init(null);
             AppWorkspace app = Global.AppWorkspace;
@@ -29,7 +29,7 @@ namespace RaldaZa.Tests
         /// Takes the workspace out of the provider and closes its form, so that the next test starts
         /// without it.
         /// </summary>
-        private static void CloseView(AppWorkspace app, IDocumentWorkspace dw)
+        internal static void CloseView(AppWorkspace app, IDocumentWorkspace dw)
         {
             if (dw != null)
             {

@@ -12,19 +12,6 @@ namespace RaldaZa.Tests
 {
     public class S5_AppCommandsTests
     {
-        private static IAppAction AppCommand(string name)
-        {
-            return ActionUtils.CreateActionByAssembly<IAppAction>(typeof(AppWorkspace).Assembly, name, 0);
-        }
-
-        private static AppWorkspace ShownApp()
-        {
-            AppStart.Init(null);
-            AppWorkspace app = Global.AppWorkspace;
-            app.MainForm.Show();
-            return app;
-        }
-
         private static string NewPath(string name)
         {
             return Path.Combine(Path.GetTempPath(), "raldaza-" + name + "-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
@@ -66,7 +53,7 @@ namespace RaldaZa.Tests
         [Fact]
         public void OpenCommand_OpensTheProjectFileChosenInItsDialogInANewWorkspace()
         {
-            AppWorkspace app = ShownApp();
+            AppWorkspace app = CommandsTests_h1.ShownApp();
             string path = NewPath("open");
             var saved = new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } };
             IDocumentWorkspace dw = null;
@@ -75,7 +62,7 @@ namespace RaldaZa.Tests
                 Assert.NotNull(app.DataProvider.CheckAndSaveDocument(saved));
                 using (AnswerFileDialog(path))
                 {
-                    AppCommand("打开工程").PerformAction(app);
+                    CommandsTests_h1.AppCommand("打开工程").PerformAction(app);
                 }
                 dw = WaitForWorkspace(app, path);
                 Assert.NotNull(dw);
@@ -86,11 +73,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                if (dw != null)
-                {
-                    app.RemoveDocumentWorkspace(dw);
-                    ((DocumentWorkspace)dw).CloseDocument();
-                }
+                CommandsTests_h1.CloseView(app, dw);
                 File.Delete(path);
             }
         }
@@ -98,7 +81,7 @@ namespace RaldaZa.Tests
         [Fact]
         public void ClosingADocumentWindow_TakesItOutOfTheMainWindowWithoutAFault()
         {
-            AppWorkspace app = ShownApp();
+            AppWorkspace app = CommandsTests_h1.ShownApp();
             Exception fault = null;
             System.Threading.ThreadExceptionEventHandler handler = (sender, e) => fault = e.Exception;
             Application.ThreadException += handler;
@@ -149,7 +132,7 @@ namespace RaldaZa.Tests
         [Fact]
         public void LedgerCommand_ListsTheSavedProjectsAndOpensTheOneChosen()
         {
-            AppWorkspace app = ShownApp();
+            AppWorkspace app = CommandsTests_h1.ShownApp();
             string path = NewPath("ledger");
             IDocumentWorkspace dw = null;
             var listed = new System.Collections.Generic.List<string>();
@@ -168,7 +151,7 @@ namespace RaldaZa.Tests
             {
                 Assert.NotNull(app.DataProvider.CheckAndSaveDocument(new Document(path) { GcInfo = new GcInfo { PrName = "台账楼" } }));
                 timer.Start();
-                AppCommand("工程台账").PerformAction(app);
+                CommandsTests_h1.AppCommand("工程台账").PerformAction(app);
                 timer.Dispose();
                 // The latest save comes first.
                 Assert.Equal(path, listed[0]);
@@ -178,11 +161,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                if (dw != null)
-                {
-                    app.RemoveDocumentWorkspace(dw);
-                    ((DocumentWorkspace)dw).CloseDocument();
-                }
+                CommandsTests_h1.CloseView(app, dw);
                 File.Delete(path);
             }
         }
@@ -202,7 +181,7 @@ namespace RaldaZa.Tests
         [Fact]
         public void OpenCommand_AProjectAlreadyOpen_IsRefusedAndNotOpenedTwice()
         {
-            AppWorkspace app = ShownApp();
+            AppWorkspace app = CommandsTests_h1.ShownApp();
             string path = NewPath("twice");
             IDocumentWorkspace dw = null;
             var told = new System.Collections.Generic.List<string>();
@@ -223,7 +202,7 @@ namespace RaldaZa.Tests
                 using (AnswerFileDialog(path))
                 {
                     timer.Start();
-                    AppCommand("打开工程").PerformAction(app);
+                    CommandsTests_h1.AppCommand("打开工程").PerformAction(app);
                     timer.Dispose();
                 }
                 for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
@@ -233,11 +212,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                if (dw != null)
-                {
-                    app.RemoveDocumentWorkspace(dw);
-                    ((DocumentWorkspace)dw).CloseDocument();
-                }
+                CommandsTests_h1.CloseView(app, dw);
                 File.Delete(path);
             }
         }

@@ -849,12 +849,12 @@ namespace RaldaZa.QD2013
         /// </summary>
         /// <param name="catalog"></param>
         public void RefreshCatalog(RaldaZa.QD2013.Model.GcCatalog catalog) {
-            // The catalog view stands at the left of the views' pages, made with the first list it shows.
+            // The catalog view stands above the views' pages, made with the first list it shows.
             if (gcCatalogView == null)
             {
                 gcCatalogView = new GcCatalogView(this);
                 cxSplitter1 = new cxSplitter();
-                cxSplitter1.Dock = System.Windows.Forms.DockStyle.Left;
+                cxSplitter1.Dock = System.Windows.Forms.DockStyle.Top;
                 this.Controls.Add(cxSplitter1);
                 this.Controls.Add(gcCatalogView);
             }

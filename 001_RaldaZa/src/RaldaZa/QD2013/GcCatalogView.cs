@@ -35,8 +35,9 @@ namespace RaldaZa.QD2013
             this.tlCatalogs.AfterCollapse += this.tlCatalogs_AfterExpandOrCollapse;
             this.Controls.Add(this.tlCatalogs);
             this.Name = "gcCatalogView";
-            this.Dock = DockStyle.Left;
-            this.Width = 220;
+            // Above the pages: the workspace's splitter (cxSplitter) is a horizontal one.
+            this.Dock = DockStyle.Top;
+            this.Height = 220;
             workspace.ActiveCatalogChanged += this.Workspace_ActiveCatalogChanged;
         }
 
