@@ -101,13 +101,13 @@ namespace RaldaZa.QD2013
                 this._expansionViews = PageViewControlFactory<TViewExpansion>.GenPages(_expansionsPath, useWait, _workspace);
                 this._expansionViews = ViewExpansionLayoutHelper.GetSortedExpansions(_expansionViews).ToList();
             }
-            this._expansionPages = _expansionViews.Select(NewPage).ToList();
+            this._expansionPages = _expansionViews.Select(view => NewPage(view, _workspace)).ToList();
         }
 
         /// <summary>
         /// The page that shows a view: the view itself when it is a page, else a new page of the view's text holding it.
         /// </summary>
-        private TPage NewPage(Control view)
+        internal static TPage NewPage(Control view, IDocumentWorkspace workspace)
         {
             if (view is TPage)
                 return (TPage)view;
@@ -120,7 +120,7 @@ namespace RaldaZa.QD2013
             view.Dock = DockStyle.Fill;
             var initView = view as IInitView;
             if (initView != null)
-                initView.Init(_workspace);
+                initView.Init(workspace);
             var page = new TPage { Text = view.Text, Name = view.Text };
             page.Controls.Add(view);
             view.Visible = true;

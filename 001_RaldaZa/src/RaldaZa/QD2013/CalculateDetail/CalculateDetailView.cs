@@ -90,22 +90,7 @@ namespace RaldaZa.QD2013.CalculateDetail
                 Control view = expansion.GenerateControl();
                 if (view == null)
                     continue;
-                Form form = view as Form;
-                if (form != null)
-                {
-                    form.TopLevel = false;
-                    form.FormBorderStyle = FormBorderStyle.None;
-                }
-                view.Dock = DockStyle.Fill;
-                IInitView initView = view as IInitView;
-                if (initView != null)
-                    initView.Init(workspace);
-                XtraTabPage page = new XtraTabPage();
-                page.Text = view.Text;
-                page.Name = view.Text;
-                page.Controls.Add(view);
-                view.Visible = true;
-                this._tcItemViews.TabPages.Add(page);
+                this._tcItemViews.TabPages.Add(ExpansionsBandHelper<XtraTabPage, XtraTabControl, IXmViewExpansion>.NewPage(view, workspace));
             }
             this.RefreshData();
         }
