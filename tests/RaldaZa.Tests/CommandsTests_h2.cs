@@ -17,7 +17,7 @@ namespace RaldaZa.Tests
         /// projects (单位1, 单位2), the first with two sub-item works (分项1, 分项2); with a path, the
         /// project's file is there.
         /// </summary>
-        private static DocumentWorkspace NewWorkspace(string path = null)
+        internal static DocumentWorkspace NewWorkspace(string path = null)
         {
             AppStart.Init(null);
             var document = path == null ? new Document() : new Document(path);
@@ -31,14 +31,14 @@ namespace RaldaZa.Tests
             return new DocumentWorkspace { Document = document };
         }
 
-        private static GcCatalog Find(IDocumentWorkspace workspace, string name)
+        internal static GcCatalog Find(IDocumentWorkspace workspace, string name)
         {
             GcCatalog found = null;
             workspace.Document.ForEachDescendants(c => { if (c.Name == name) found = c; });
             return found;
         }
 
-        private static void Run(string command, IDocumentWorkspace workspace)
+        internal static void Run(string command, IDocumentWorkspace workspace)
         {
             IWorkspaceAction action = new WorkspaceActionFactory().NewAction(command, 0);
             Assert.Equal(command, action.CmdName);

@@ -60,14 +60,6 @@ namespace ResetCommands
 	{
 	}
 }
-namespace ShrinkCommands
-{
-
-	[global::RaldaZa.QD2013.Cmd("目录.收缩总工程")]
-	internal class ShrinkProjectCommand : global::DirectoryCommands.DirectoryCommandBase
-	{
-	}
-}
 namespace AnalysisCommands
 {
 
@@ -78,14 +70,6 @@ namespace AnalysisCommands
 	[global::RaldaZa.QD2013.Cmd("工程.指标分析")]
 	[global::RaldaZa.QD2013.CheckDog]
 	internal sealed class IndicatorAnalysisCommand : global::RaldaZa.QD2013.AppWorkspaceAction
-	{
-	}
-}
-namespace ShrinkUnitCommands
-{
-
-	[global::RaldaZa.QD2013.Cmd("目录.收缩单位工程")]
-	internal class ShrinkUnitCommand : global::DirectoryCommands.DirectoryCommandBase
 	{
 	}
 }

@@ -3,7 +3,6 @@ using RaldaZa.QD2013.Excel.Core;
 using RaldaZa.QD2013.Model;
 using Newtonsoft.Json;
 using DevExpress.XtraTreeList.Columns;
-using RaldaZa.QD2013.Model.FileType;
 using App.CellStyles;
 
 namespace App.Budget
