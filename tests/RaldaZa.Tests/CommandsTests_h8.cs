@@ -14,7 +14,7 @@ namespace RaldaZa.Tests
         /// A fee view over the catalog's 造价汇总 table (made as the program makes it) with an empty
         /// item list and a tree list showing no nodes yet.
         /// </summary>
-        private static BaseFeeFormExpansion NewZjhzView()
+        internal static BaseFeeFormExpansion NewZjhzView()
         {
             var table = new FyTableList().FindOrCreateTable(FyTableType.FyZjhz);
             table.FyItems = new FyList(table);
@@ -26,7 +26,7 @@ namespace RaldaZa.Tests
         /// <summary>
         /// The command found by its name as the program finds it, to run on the given fee view.
         /// </summary>
-        private static IHistoryMemento Run(string command, BaseFeeFormExpansion view)
+        internal static IHistoryMemento Run(string command, BaseFeeFormExpansion view)
         {
             AppStart.Init(null);
             var action = (FeeViewAction<IBaseFeeFormExpansion>)new WorkspaceActionFactory().NewAction(command, 0);
