@@ -19,5 +19,17 @@ namespace RaldaZa.Tests
             root.ClearCalcChangedHash();
             Assert.Empty(root.CalcChangedHash);
         }
+
+        [Fact]
+        public void NegativeDeviationList_NamesWhatAnInvalidBidderLacks()
+        {
+            var bidder = new QB.Core.DataModels.BJBidderCompareDataModel { Name = "甲", IsValid = false };
+            bidder.ResultTypeName = QB.Core.DataModels.AmountCompareType.GCLQDQKTBR.ToString();
+            Assert.Equal("投标单位:甲,工程量清单缺失", bidder.GetAllNotValidModel());
+            bidder.ResultTypeName = "报价为空";
+            Assert.Equal("投标单位:甲,说明:报价为空", bidder.GetAllNotValidModel());
+            bidder.IsValid = true;
+            Assert.Equal(string.Empty, bidder.GetAllNotValidModel());
+        }
     }
 }
