@@ -13,7 +13,7 @@ namespace RaldaZa.QD2013.Actions
     /// 关闭活动工作空间
     /// </summary>
     [Cmd("工程.关闭")]
-    internal sealed class CloseWorkspaceAction : AppWorkspaceAction, RaldaZa.QD2013.QdViewShare.Check.IAutoCheck
+    internal sealed partial class CloseWorkspaceAction : AppWorkspaceAction, RaldaZa.QD2013.QdViewShare.Check.IAutoCheck
     {
         /// <summary>
         /// Null means act on the active document workspace. The constructor sets it to target a
@@ -49,54 +49,6 @@ namespace RaldaZa.QD2013.Actions
             }
         }
 
-        //用来判断该工程是否需要检查
-        private bool NeedCheck(Document document)
-        {
-            // Order matters. The scope-wide NeedCheck flag wins first. The substring tests for
-            // "02", "03" and "11" are then tried before the exact ListView comparison, so a window
-            // type containing one of those substrings is decided before reaching it.
-            if (_needCheck)
-            {
-                if (CurrentProjScope.NeedCheck)
-                {
-                    return true;
-                }
-
-                //工程量，检查工程量
-                if (document.WindowTypeName.Contains("02"))
-                {
-                    return true;
-                }
-
-                //主材表，检查主材表
-                else if (document.WindowTypeName.Contains("03"))
-                {
-                    return CurrentProjScope.Checkoption8;
-                }
-
-                //材料表，检查材料
-                else if (document.WindowTypeName.Contains("11"))
-                {
-                    return CurrentProjScope.Checkoption9;
-                }
-
-                //清单计价表检查清单计价表
-                else if (document.WindowTypeName == WindowTypes.ListView)
-                {
-                    return CurrentProjScope.Checkoption6;
-                }
-
-                //其它的都检查
-                else
-                {
-                    return true;
-                }
-
-
-            }
-            return false;
-        }
-
         /// <summary>
         /// 执行动作。将会在工作空间动作执行管理器中调用。
         /// </summary>
@@ -111,10 +63,10 @@ namespace RaldaZa.QD2013.Actions
             if (_closeMe == null)
             {
                 dw = appWorkspace.GetActiveDocumentWorkspace();
-                if (dw.GetView() == null)
+                if (dw.ActiveExpansionView == null)
                 {
                     appWorkspace.RemoveDocumentWorkspace(dw);
-                    dw.EventHandleManager.Trigger(new StateChanged(true, dw.Document));
+                    dw.CloseDocument();
                     return;
                 }
             }
@@ -126,95 +78,43 @@ namespace RaldaZa.QD2013.Actions
             CheckResult = null;
             var document = dw.Document;
 
-            // A default document is never closed here. The workspace switches to the project scope
-            // view instead.
-            if (document.IsDefault)
+            // A default document is never closed here (see KeepDefaultDocument).
+            bool kept = false;
+            KeepDefaultDocument(appWorkspace, dw, document, ref kept);
+            if (kept)
             {
-                var f9 = appWorkspace.GetAppWindow(WindowTypes.ProjectScopeView);
-                dw.SwitchView(f9.ViewName, true);
                 return;
             }
 
-            //工程有修改且需要检查时，自动执行检查工程
-            if (document != null && document.IsDirty && NeedCheck(document))
-            {
-                Dictionary<Element, List<ElementCheckItem>> result;
-
-                //运行检查项函数
-                var start = new ThreadStart(() =>
-                {
-                    result = document.CheckAll();
-                    var pnew = new KeyValuePair<Element, List<ElementCheckItem>>(null, null);
-                    if (result.Count > 0)
-                    {
-                        // Entries keyed by an invalid QdLineLink or QdQuantityLink are dropped, so
-                        // those alone never keep the workspace open.
-                        var otherDelItem = result.Where(kv =>
-                             kv.Key is QdLineLink && (kv.Key as QdLineLink).IsValid == false
-                            || kv.Key is QdQuantityLink && (kv.Key as QdQuantityLink).IsValid == false
-                            ).ToList();
-                        if (otherDelItem.Count() > 0)
-                        {
-                            foreach (var item in otherDelItem)
-                            {
-                                result.Remove(item.Key);
-                            }
-                        }
-                    }
-
-                    if (result.Count > 0)
-                    {
-                        // Only the first remaining entry is used for error binding.
-                        pnew = result.First();
-                    }
-
-                    // Error info is bound only when that entry exists and no project scope step is
-                    // pending.
-                    if (pnew.Value != null && pnew.Key != null && !CurrentProjScope.NeedCurrentProjScopeStep)
-                    {
-                        //清除上个工程未清除的历史记录
-                        if (CheckResult != null && CheckResult.ContainsKey(pnew.Key))
-                            CheckResult.Remove(pnew.Key);
-
-                        //绑定错误事件
-                        BindErrorInfo(pnew);
-                    }
-
-                    CheckResult = result;
-                    // When nothing is left after filtering, the workspace closes from inside the
-                    // worker. Otherwise it stays open and CheckResult holds the errors.
-                    if (result.Count == 0)
-                    {
-                        appWorkspace.RemoveDocumentWorkspace(dw);
-                        dw.EventHandleManager.Trigger(new StateChanged(true, dw.Document));
-                        QPF.CheckFinished();
-                        return;
-                    }
-                });
-
-                var uiAction = new Action(() =>
-                {
-                    // The progress form's abort action is wired to CloseMe, so the user can close
-                    // the project without resolving the errors.
-                    QPF.SetCheckStatus(string.Empty)
-                       .SetCheckAbortEvent(new EventHandler((o, a) => { CloseMe(); }));
-
-                    QPF.TopMost = true;
-                });
-                QPF.StartProgress(start, uiAction, false, null, QPF.Status, new DataFormater());
-            }
-            else
+            // A changed document that needs its check is checked first and closed by the check
+            // (see CheckBeforeClose).
+            bool checking = false;
+            CheckBeforeClose(appWorkspace, dw, document, ref checking);
+            if (!checking)
             {//不检查直接关闭
-                // NextStepAction runs after the close and before StateChanged(true) is raised.
+                // NextStepAction runs after the close and before the document window closes.
                 appWorkspace.RemoveDocumentWorkspace(dw);
                 if (NextStepAction != null)
                 {
                     NextStepAction.PerformAction(appWorkspace);
                 }
 
-                dw.EventHandleManager.Trigger(new StateChanged(true, dw.Document));
+                dw.CloseDocument();
             }
         }
+
+        /// <summary>
+        /// Sets kept when the document is the default one, which stays open (the project scope
+        /// view is shown instead). Written in CloseWorkspaceAction.Check.cs.
+        /// </summary>
+        partial void KeepDefaultDocument(IAppWorkspace appWorkspace, IDocumentWorkspace dw, Document document, ref bool kept);
+
+        /// <summary>
+        /// Sets checking when the document has changed and needs its check: the check then runs
+        /// and closes the workspace itself when nothing is left to fix. Written in
+        /// CloseWorkspaceAction.Check.cs.
+        /// </summary>
+        partial void CheckBeforeClose(IAppWorkspace appWorkspace, IDocumentWorkspace dw, Document document, ref bool checking);
 
         public void ProgressIncrease()
         {
@@ -247,47 +147,6 @@ namespace RaldaZa.QD2013.Actions
 
         public void BindErrorInfo(KeyValuePair<Element, List<ElementCheckItem>> value)
         {
-
-        }
-
-        /// <summary>
-        /// 错误列表中点击关闭按钮
-        /// </summary>
-        private void CloseMe()
-        {
-            CommonProgressFormPackage cpf = null;
-            var th = new Thread(() =>
-            {
-                var appWorkspace = QdContext.AppWorkspace;
-                // Uses the same target rule as PerformAction: the given workspace, otherwise the
-                // active one.
-                var dw = _closeMe == null
-                                    ? appWorkspace.GetActiveDocumentWorkspace()
-                                    : _closeMe;
-                appWorkspace.Close(dw);
-                appWorkspace.SetAppStatus("工程已关闭 - 打开" + UpdateStamp.Stamp);
-                appWorkspace.Close(dw);
-                dw.EventHandleManager.Trigger(new StateChanged(true, dw.Content.GetDocument()));
-                cpf.Do(() => cpf.Close());
-            });
-
-            cpf = CommonProgressFormPackage.New(
-                true,
-                () =>
-                {
-                    th.Start();
-                    // Join keeps the package's start delegate blocked until the close work has
-                    // finished.
-                    th.Join();
-                },
-                "正在关闭工程",
-                "请稍等片刻……",
-                "0%",
-                "100%",
-                true
-                );
-
-            cpf.Start();
 
         }
 

@@ -1,0 +1,61 @@
+using System.Linq;
+using System.Windows.Forms;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// Session 6, issue 12 (the workspace's application commands): the close command.
+    /// </summary>
+    public class S6_WorkSpaceTests
+    {
+        [Fact]
+        public void CloseCommand_ClosesTheActiveProjectsWindowAndTakesItsWorkspaceOut()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
+            IDocumentWorkspace dw = app.NewDocumentView(document);
+            var form = (Form)dw.WorkForm;
+            try
+            {
+                Assert.Same(dw, app.GetActiveDocumentWorkspace());
+                CommandsTests_h1.AppCommand("工程.关闭").PerformAction(app);
+                Application.DoEvents();
+                Assert.True(form.IsDisposed);
+                Assert.Null(dw.Document);
+                Assert.DoesNotContain(dw, app.Cast<IDocumentWorkspace>());
+            }
+            finally
+            {
+                if (!form.IsDisposed)
+                    CommandsTests_h1.CloseView(app, dw);
+            }
+        }
+
+        [Fact]
+        public void CloseCommand_OnAGivenWorkspace_ClosesThatOneAndLeavesTheActiveProjectOpen()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            IDocumentWorkspace first = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "教学楼" } });
+            IDocumentWorkspace second = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "综合楼" } });
+            try
+            {
+                Assert.Same(second, app.GetActiveDocumentWorkspace());
+                var close = (IAppAction)System.Activator.CreateInstance(
+                    CommandsTests_h1.AppCommand("工程.关闭").GetType(), first);
+                close.PerformAction(app);
+                Application.DoEvents();
+                Assert.Null(first.Document);
+                Assert.Equal("综合楼", second.Document.GcInfo.PrName);
+                Assert.Contains(second, app.Cast<IDocumentWorkspace>());
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, first);
+                CommandsTests_h1.CloseView(app, second);
+            }
+        }
+    }
+}
