@@ -1,6 +1,8 @@
 using System.Linq;
 using System.Windows.Forms;
+using RaldaZa.Framework.Core;
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.DataProcess;
 using RaldaZa.QD2013.Model;
 using Xunit;
 
@@ -18,6 +20,10 @@ namespace RaldaZa.Tests
             var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
             IDocumentWorkspace dw = app.NewDocumentView(document);
             var form = (Form)dw.WorkForm;
+            var provider = (DataProvider)app.DataProvider;
+            Document closed = null;
+            System.EventHandler<EventArgs<Document>> onClosed = (sender, e) => closed = e.Arg;
+            provider.DocumentClosed += onClosed;
             try
             {
                 Assert.Same(dw, app.GetActiveDocumentWorkspace());
@@ -25,10 +31,12 @@ namespace RaldaZa.Tests
                 Application.DoEvents();
                 Assert.True(form.IsDisposed);
                 Assert.Null(dw.Document);
+                Assert.Same(document, closed);
                 Assert.DoesNotContain(dw, app.Cast<IDocumentWorkspace>());
             }
             finally
             {
+                provider.DocumentClosed -= onClosed;
                 if (!form.IsDisposed)
                     CommandsTests_h1.CloseView(app, dw);
             }

@@ -134,6 +134,7 @@ namespace RaldaZa.QD2013.Actions
                     if (result.Count == 0)
                     {
                         appWorkspace.RemoveDocumentWorkspace(dw);
+                        dw.DataProvider.RaiseDocumentClosedEvent(dw.Document);
                         dw.CloseDocument();
                         QPF.CheckFinished();
                         return;

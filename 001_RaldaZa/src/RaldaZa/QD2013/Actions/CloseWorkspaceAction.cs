@@ -66,6 +66,7 @@ namespace RaldaZa.QD2013.Actions
                 if (dw.ActiveExpansionView == null)
                 {
                     appWorkspace.RemoveDocumentWorkspace(dw);
+                    dw.DataProvider.RaiseDocumentClosedEvent(dw.Document);
                     dw.CloseDocument();
                     return;
                 }
@@ -99,6 +100,7 @@ namespace RaldaZa.QD2013.Actions
                     NextStepAction.PerformAction(appWorkspace);
                 }
 
+                dw.DataProvider.RaiseDocumentClosedEvent(dw.Document);
                 dw.CloseDocument();
             }
         }
