@@ -65,5 +65,57 @@ namespace RaldaZa.Tests
                 CommandsTests_h1.CloseView(app, second);
             }
         }
+
+        /// <summary>
+        /// Runs 工程.关闭全部 while the questions it asks are answered with the given answer; returns
+        /// its Cancelled and the number of questions.
+        /// </summary>
+        private static bool CloseAll(AppWorkspace app, DialogResult answer, out int asked)
+        {
+            int questions = 0;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                if (box == null) return;
+                questions++;
+                box.DialogResult = answer;
+            };
+            IAppAction closeAll = CommandsTests_h1.AppCommand("工程.关闭全部");
+            timer.Start();
+            closeAll.PerformAction(app);
+            timer.Dispose();
+            Application.DoEvents();
+            asked = questions;
+            return (bool)closeAll.GetType().GetProperty("Cancelled").GetValue(closeAll);
+        }
+
+        [Fact]
+        public void CloseAllCommand_ClosesUnchangedProjectsAndKeepsAChangedOneTheUserDoesNotLetGo()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            IDocumentWorkspace unchanged = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "教学楼" } });
+            IDocumentWorkspace changed = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "综合楼" } });
+            changed.Document.DirtyFlags.Dirty = true;
+            try
+            {
+                int asked;
+                Assert.True(CloseAll(app, DialogResult.No, out asked));
+                Assert.Equal(1, asked);
+                Assert.Null(unchanged.Document);
+                Assert.Equal("综合楼", changed.Document.GcInfo.PrName);
+                Assert.Contains(changed, app.Cast<IDocumentWorkspace>());
+
+                Assert.False(CloseAll(app, DialogResult.Yes, out asked));
+                Assert.Equal(1, asked);
+                Assert.Null(changed.Document);
+                Assert.DoesNotContain(app.Cast<IDocumentWorkspace>(), w => w.Document != null);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, unchanged);
+                CommandsTests_h1.CloseView(app, changed);
+            }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using RaldaZa.Framework.Extension;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.Check;
 
@@ -8,7 +9,7 @@ namespace RaldaZa.QD2013.Actions
     /// 关闭全部工程
     /// </summary>
     [Cmd("工程.关闭全部")]
-    internal sealed class CloseAllWorkspacesAction : AppWorkspaceAction
+    internal sealed partial class CloseAllWorkspacesAction : AppWorkspaceAction
     {
         /// <summary>
         /// True when any document is still dirty after the close pass, meaning at least one project
@@ -31,16 +32,9 @@ namespace RaldaZa.QD2013.Actions
                 return (doc != null && (!doc.BackupFullPath.IsEmpty()));
             }).ToArray();
 
-            var path = SystemSettings.Current.GetKeyWork<ModelUserOptions>().SaveCaptionName;
-            // Before closing, each selected document's FileName is reset to the template save path
-            // for its kind, and FullPathBack is cleared.
-            arr.ToList().ForEach(_ =>
-            {
-                var doc = _.Document;
-                var modelSaveName = QdContext.TemplateManager.GetPath(path, doc.CreateForDocument());
-                doc.FileName = modelSaveName;
-                doc.FullPathBack = null;
-            });
+            // Before closing, each selected document is named after the template store (see
+            // NameAfterTemplates).
+            NameAfterTemplates(arr);
 
             // The helper decides which documents actually close. Only the confirmation text is
             // supplied from here.
@@ -50,9 +44,15 @@ namespace RaldaZa.QD2013.Actions
             Cancelled = appWorkspace.Cast<IDocumentWorkspace>().Any(_ =>
             {
                 var doc = _.Document;
-                return (doc != null && doc.IsDirty);
+                return (doc != null && doc.DirtyFlags.Dirty);
             });
         }
+
+        /// <summary>
+        /// Gives each of the documents the template store's save path for its kind as its file name
+        /// and clears FullPathBack. Written in CloseAllWorkspacesAction.Template.cs.
+        /// </summary>
+        partial void NameAfterTemplates(IDocumentWorkspace[] arr);
     }
 
     /// <summary>
