@@ -20,7 +20,7 @@ namespace RaldaZa.Tests
         /// <summary>
         /// Answers the next file dialog (Mono's own dialog window) with the path, as a user types it.
         /// </summary>
-        private static Timer AnswerFileDialog(string path)
+        internal static Timer AnswerFileDialog(string path)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>

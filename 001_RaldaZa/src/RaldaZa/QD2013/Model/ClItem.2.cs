@@ -974,7 +974,15 @@ namespace RaldaZa.QD2013.Model
         public string BmKey { get; set; }
         public string BqFbfxh { get; set; }
         public string BqFfdh { get; set; }
-        public string ClCodeAndName { get; set; }
+        private string _clCodeAndName;
+        /// <summary>
+        /// 材料的编码与名称（如“0401031 水泥”）；没有另设时取材料的 BH、MC（材料汇总以它与单位区分材料）
+        /// </summary>
+        public string ClCodeAndName
+        {
+            get { return this._clCodeAndName ?? this.BH + " " + this.MC; }
+            set { this._clCodeAndName = value; }
+        }
         public string ClFbfxh { get; set; }
         public string ClFfdh { get; set; }
         public string Clbh { get; set; }

@@ -557,6 +557,7 @@ namespace RaldaZa.QD2013.Model
         #region 材料价格汇总
         private readonly Dictionary<int, 工具类.ClHz.ClHzItemList> _resultList = new Dictionary<int, 工具类.ClHz.ClHzItemList>();
         private readonly Dictionary<string, int> _indexByHashCode = new Dictionary<string, int>();
+        private readonly Dictionary<int, 工具类.ClHz.ClHzItem> _itemByIndex = new Dictionary<int, 工具类.ClHz.ClHzItem>();
         private 工具类.ClHz.ClHzItem _current;
         private int _nextIndex = 1;
 
@@ -577,7 +578,8 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// 登记汇总项：同一键（HashCode）的项得到同一个汇总序号，新的键得到下一个序号
+        /// 登记汇总项：同一键（HashCode）的项得到同一个汇总序号，新的键得到下一个序号；
+        /// 键已登记过时，本项的数量（SL、DrQuantity）与消耗量汇入该序号第一个登记的项
         /// </summary>
         public void dbj(工具类.ClHz.ClHzItem item)
         {
@@ -587,6 +589,18 @@ namespace RaldaZa.QD2013.Model
                 index = _nextIndex++;
                 if (item.HashCode != null)
                     _indexByHashCode[item.HashCode] = index;
+                _itemByIndex[index] = item;
+            }
+            else
+            {
+                var first = _itemByIndex[index];
+                first.SL += item.SL;
+                first.DrQuantity += item.DrQuantity;
+                foreach (var hlItem in item.hlItems)
+                {
+                    first.hlItems.Add(hlItem);
+                    hlItem.ParentItem = first;
+                }
             }
             item.Index = index;
             _current = item;

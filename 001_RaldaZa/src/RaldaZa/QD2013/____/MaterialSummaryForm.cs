@@ -23,6 +23,14 @@ namespace RaldaZa.QD2013.材料汇总
             this.tlItems = new cxTreeList();
             this.tlItems.Name = "tlItems";
             this.tlItems.Dock = DockStyle.Fill;
+            // The summary item's columns as the material filter form (FormFilterMaterial) lists them;
+            // its price is the summed lines' price (DJ).
+            this.tlItems.AddColumn("编码", "BH", 90, false);
+            this.tlItems.AddColumn("名称", "MC", 140, false);
+            this.tlItems.AddColumn("规格", "GG", 90, false);
+            this.tlItems.AddColumn("单位", "DW", 45, false);
+            this.tlItems.AddColumn("数量", "SL", 70, false);
+            this.tlItems.AddColumn("单价", "DJ", 70, false);
             this.Controls.Add(this.tlItems);
             this.Text = "材料汇总";
             this.BandHelper = new MaterialSummaryBandHelp(this.tlItems, this);

@@ -1324,6 +1324,8 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             List<ClHzItem> list = new List<ClHzItem>();
             using (ClHzHelper helper = new ClHzHelper())
             {
+                foreach (HLItem hlItem in document.GetHlItems(false))
+                    helper.FindAndAddHlItem(hlItem);
                 ClOrder aorder = OrderDescriptor.OrderTypeToClOrder(OrderDescriptor.OrderType.材料编码);
                 list = helper.HzFlResult(document.getElementFilter().ClWordFilter.Condition, aorder, false, false);
             }

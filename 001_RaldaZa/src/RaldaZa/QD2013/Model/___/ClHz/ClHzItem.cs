@@ -300,6 +300,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             this.DJ = hlItem.DJ;
             this.CLBH = rec.CLBH;
             this.DrUnitPrice = (decimal)hlItem.DJ;
+            this.SL = rec.CLYL;
             this.DrQuantity = (decimal)rec.CLYL;
             this.ClCodeAndName = hlItem.ClCodeAndName;
             this.BcPath = path;
