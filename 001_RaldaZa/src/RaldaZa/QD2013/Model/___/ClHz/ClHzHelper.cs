@@ -462,7 +462,8 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             ClHzItem lFItem = null;
             // The first row for an Index creates its ResultList entry. The entry is cleared but
             // kept at the end of this method, so later rows with the same Index take the else
-            // branch and only merge HzBsyj into the existing item.
+            // branch and merge HzBsyj into the existing item (dbj above has added their quantity and
+            // line to it).
             if (!_cljgHelper.ResultList.ContainsKey(clHzItem.Index))
             {
                 // A row that matches an existing item by unit and name reuses that item instead of
