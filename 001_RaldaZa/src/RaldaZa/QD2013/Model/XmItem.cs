@@ -40,8 +40,9 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public XmItem()
         {
-            // Child containers always exist after construction. SQ and KZJ are not created here,
-            // so they must be assigned before OriJSSES, UseSQ or UseKZJ use them.
+            // Child containers and the quantity store SQ (read by OriJSSES and UseSQ) always exist
+            // after construction. KZJ is not created here.
+            _sq = new XmValueStoreInfo(this);
             _deHs = new DeHs();
             _zhdjfy = new FyTable();
             _fyTable = new FyTable();
@@ -203,7 +204,7 @@ namespace RaldaZa.QD2013.Model
 
         public string OriJSSES
         {
-            // OriJSSES forwards to the quantity store, so SQ must be set first.
+            // OriJSSES forwards to the quantity store SQ.
             get { return _sq.Exp; }
             set { _sq.Exp = value; }
         }
