@@ -29,6 +29,13 @@ namespace RaldaZa.QD2013.Consumption.Forms
             this.gridViewEngineeringConsumption = new cxTreeList();
             this.gridViewEngineeringConsumption.Name = "gridViewEngineeringConsumption";
             this.gridViewEngineeringConsumption.Dock = DockStyle.Fill;
+            // The columns a designer half would make (no file holds one), as the bill view's.
+            this.gridViewEngineeringConsumption.AddColumn("编号", "BH", 100, false);
+            this.gridViewEngineeringConsumption.AddColumn("名称", "MC", 200, false);
+            this.gridViewEngineeringConsumption.AddColumn("规格", "GG", 100, false);
+            this.gridViewEngineeringConsumption.AddColumn("单位", "DW", 60, false);
+            this.gridViewEngineeringConsumption.AddColumn("数量", "SL", 80, false);
+            this.gridViewEngineeringConsumption.AddColumn("单价", "DJ", 80, false);
             this.Controls.Add(this.gridViewEngineeringConsumption);
             this.Text = "消耗量";
             this.BandHelper = new XhlBandHelper(this.gridViewEngineeringConsumption, this);
