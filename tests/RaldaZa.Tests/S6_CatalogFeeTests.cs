@@ -99,5 +99,31 @@ namespace RaldaZa.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void FyHz_SumsTheUnitsCostSummaryTablesMadeByFindOrCreateTable_IntoTheSingleProjects()
+        {
+            GcCatalog single = NewProject().Add();
+            foreach (double amount in new[] { 10.0, 5.0 })
+            {
+                GcCatalog unit = single.Add();
+                unit.FyTables = new FyTableList();
+                unit.FyTables.FindOrCreateTable(FyTableType.FyZhdj).FyItems = new FyList();
+                FyTable unitTable = unit.FyTables.FindOrCreateTable(FyTableType.FyZjhz);
+                unitTable.FyItems = new FyList(unitTable);
+                FyItem item = unitTable.FyItems.Insert();
+                item.BL = "ZJF";
+                item.ZDHJ = amount;
+            }
+            single.FyTables = new FyTableList();
+            FyTable table = single.FyTables.FindOrCreateTable(FyTableType.FyZjhz);
+            table.FyItems = new FyList(table);
+            table.FyItems.Insert().BL = "zjf";
+
+            single.FyHz(FyTableType.FyZjhz);
+
+            Assert.Equal(15, table.FyItems[0].ZDHJ);
+            Assert.Same(table, single.FyTables.FindTable(FyTableType.FyZjhz));
+        }
     }
 }

@@ -69,7 +69,7 @@ namespace RaldaZa.QD2013.Model
         {
             // Throws when more than one table has this type. Zhdj may hold several tables, so use
             // Zhdjs for that type instead.
-            return this.SingleOrDefault(p => p.FyTableType == fyTableType);
+            return this.SingleOrDefault(p => p.FyType == fyTableType);
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace RaldaZa.QD2013.Model
         {
             // Type plus name must be unique in the list, otherwise this throws rather than picking
             // one.
-            return this.SingleOrDefault(p => p.FyTableType == fyTableType && p.Name == name);
+            return this.SingleOrDefault(p => p.FyType == fyTableType && p.Name == name);
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace RaldaZa.QD2013.Model
             {
                 result = new FyTable();
 
-                result.FyTableType = fyTableType;
+                result.FyType = fyTableType;
 
                 result.Name = name;
 
@@ -144,7 +144,7 @@ namespace RaldaZa.QD2013.Model
 
         public List<FyTable> Zhdjs()
         {
-            List<FyTable> lst = this.Where(p => p.FyTableType == FyTableType.FyZhdj).ToList();
+            List<FyTable> lst = this.Where(p => p.FyType == FyTableType.FyZhdj).ToList();
             // Never returns an empty list. When no Zhdj table exists, one named after the type is
             // created and added.
             if(lst.Count == 0)

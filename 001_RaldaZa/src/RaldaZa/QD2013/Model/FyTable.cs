@@ -332,7 +332,6 @@ namespace RaldaZa.QD2013.Model
         public string Flag_sfEqGcl { get; set; }
         public int FyGSType { get; set; }
         public FyTableType FyListType { get; set; }
-        public FyTableType FyTableType { get; set; }
         public static string Fylb_IsChecked { get; set; }
         public static string Fylb_各项费用名称 { get; set; }
         public static bool HasCLCustomFy { get; set; }
