@@ -485,18 +485,56 @@ namespace RaldaZa.QD2013
             return _document != null ? _document.DefaultName : string.Empty;
         }
 
+        /// <summary>
+        /// Undoes the last recorded step of the history (its memento's undo); the document then
+        /// has changes to save and the active view shows them.
+        /// </summary>
         public void UnDo() {
+            if (History.UndoStack.Count == 0)
+                return;
+            History.Undo();
+            OnHistoryChanged();
         }
 
+        /// <summary>
+        /// Redoes the last undone step (the memento its undo gave back).
+        /// </summary>
         public void ReDo() {
+            if (History.RedoStack.Count == 0)
+                return;
+            History.Redo();
+            OnHistoryChanged();
         }
 
+        private void OnHistoryChanged() {
+            MarkDocumentChanged();
+            IBaseExpansionView view = ActiveExpansionView;
+            if (view != null)
+                view.RefreshView();
+        }
+
+        /// <summary>
+        /// Goes back to the location before the present one (the top of the location stack's
+        /// backward stack is where the workspace stands).
+        /// </summary>
         public void DoBackward() {
+            Locations.StepBackward();
+            LocateTopOfBackward();
+        }
+
+        private void LocateTopOfBackward() {
+            if (Locations.BackwardStack.Count > 0)
+                Locations.BackwardStack[Locations.BackwardStack.Count - 1].DoLocate();
         }
         public void DoRemoveFromLocations(RaldaZa.QD2013.Model.Element element) {
         }
 
+        /// <summary>
+        /// Goes forward again to the location left by DoBackward.
+        /// </summary>
         public void DoForward() {
+            Locations.StepForward();
+            LocateTopOfBackward();
         }
 
         public event System.EventHandler<RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.Model.Document>> DocumentChanging {
@@ -657,15 +695,71 @@ namespace RaldaZa.QD2013
             base.OnResize(e);;
         }
 
+        /// <summary>
+        /// The runner performs an action only when the action says it can run (CanExecute).
+        /// </summary>
         private bool CheckCanExeAction(IWorkspaceAction action) {
-            return default(bool);
+            return action != null && action.CanExecute();
         }
 
+        /// <summary>
+        /// As the main window runs an action asynchronously (AppWorkspace.PerformActionAsync): on a
+        /// thread of its own, which hands the action to the workspace's thread; true when it was
+        /// started.
+        /// </summary>
         public bool PerformActionAsync(IWorkspaceAction action) {
-            return default(bool);
+            if (!CheckCanExeAction(action))
+                return false;
+            new Thread(delegate()
+            {
+                if (InvokeRequired)
+                    Invoke(new System.Func<IWorkspaceAction, bool>(PerformAction), action);
+                else
+                    PerformAction(action);
+            })
+            {
+                CurrentCulture = Thread.CurrentThread.CurrentCulture
+            }.Start();
+            return true;
         }
+
+        /// <summary>
+        /// Runs the action on this workspace; the memento it returns is the step's history entry
+        /// (kept for undo unless the action says otherwise) and the document has changes to save.
+        /// An action returning null changed nothing to record. False when the action can not run.
+        /// </summary>
         public bool PerformAction(IWorkspaceAction action) {
-            return default(bool);
+            if (!CheckCanExeAction(action))
+                return false;
+            IHistoryMemento memento = action.PerformAction(this);
+            if (memento != null)
+            {
+                if (action.IsAppendToUndoList)
+                    History.PushNewMemento(memento);
+                MarkDocumentChanged();
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The workspace's document has changes to save (IsModified, and the dirty flag the close
+        /// and save paths read).
+        /// </summary>
+        private void MarkDocumentChanged() {
+            if (_document == null)
+                return;
+            IsModified = true;
+            _document.DirtyFlags.Dirty = true;
+        }
+
+        /// <summary>
+        /// A recorded element change becomes one step of the history.
+        /// </summary>
+        private void RecordElementChange(string name, RaldaZa.QD2013.Model.IMemento memento) {
+            if (memento == null)
+                return;
+            History.PushNewMemento(new RaldaZa.QD2013.HistoryMementos.ElementHistoryMemento(name, memento));
+            MarkDocumentChanged();
         }
         public bool PerformAction(string goupName) {
             return default(bool);
@@ -673,36 +767,101 @@ namespace RaldaZa.QD2013
         public bool PerformAction(System.Func<IDocumentWorkspace, IHistoryMemento> actionFunc, bool isAsync = false) {
             return default(bool);
         }
+        /// <summary>
+        /// Shows the element: its catalog (the element itself when it is one) becomes the active
+        /// catalog and the active view goes to it; the place is kept on the location stack for
+        /// 向后导航/向前导航.
+        /// </summary>
         public void LocateAction(RaldaZa.QD2013.Model.Element element) {
+            RaldaZa.QD2013.Model.GcCatalog catalog = element as RaldaZa.QD2013.Model.GcCatalog ?? element.Catalog;
+            if (catalog != null)
+                ActiveCatalog = catalog;
+            BaseExpansionView view = ActiveExpansionView as BaseExpansionView;
+            if (view != null)
+                view.GoTofocus(element);
+            Locations.PushNewLocation(element);
         }
+
+        /// <summary>
+        /// The element, already placed in its list, is recorded as added.
+        /// </summary>
         public bool PerformElementAdd(RaldaZa.QD2013.Model.Element element) {
-            return default(bool);
+            return PerformElementAdd(() => element);
         }
 
+        /// <summary>
+        /// The function adds an element and returns it (null: nothing was added).
+        /// </summary>
         public bool PerformElementAdd(System.Func<RaldaZa.QD2013.Model.Element> addFunc) {
-            return default(bool);
+            RaldaZa.QD2013.Model.Element element = addFunc();
+            if (element == null)
+                return false;
+            RecordElementChange("增加", new RaldaZa.QD2013.Model.ElementAddMemento(element));
+            return true;
         }
 
+        /// <summary>
+        /// Marks the element deleted (it stays in its list, marked); undo takes the mark off.
+        /// </summary>
         public bool PerformElementDelete(RaldaZa.QD2013.Model.Element e) {
-            return default(bool);
+            return PerformElementDelete(new[] { e });
         }
 
+        /// <summary>
+        /// Marks the elements deleted, as one step of the history.
+        /// </summary>
         public bool PerformElementDelete(System.Collections.Generic.IEnumerable<RaldaZa.QD2013.Model.Element> elements) {
-            return default(bool);
+            System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento> mementos = new System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento>();
+            foreach (RaldaZa.QD2013.Model.Element element in elements)
+            {
+                if (element.Deleted)
+                    continue;
+                mementos.Add(new RaldaZa.QD2013.Model.ElementDeleteMemento(element));
+                element.DeleteElement();
+            }
+            if (mementos.Count == 0)
+                return false;
+            History.PushNewMemento(new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup("删除", mementos));
+            MarkDocumentChanged();
+            return true;
         }
 
+        /// <summary>
+        /// Moves the element by step places in its list; undo puts it back at its place.
+        /// </summary>
         public bool PerformElementMoveTo(RaldaZa.QD2013.Model.Element e, int step) {
-            return default(bool);
+            RaldaZa.QD2013.Model.ElementPostionMemento memento = new RaldaZa.QD2013.Model.ElementPostionMemento(e);
+            if (!e.MoveTo(step))
+                return false;
+            RecordElementChange("移动", memento);
+            return true;
         }
 
+        /// <summary>
+        /// Runs the change; with isPropValue the element's property values before it are kept
+        /// (ElementPropsMementoBuilder) and the changed ones recorded as a step.
+        /// </summary>
         public bool PerformElementChange<TElement>(TElement element, System.Action<TElement> func, bool isPropValue = true) where TElement : RaldaZa.QD2013.Model.Element {
-            return default(bool);
+            return PerformElementChange(element, x => { func(x); return true; }, isPropValue);
         }
+
+        /// <summary>
+        /// The function tells whether it changed the element; only a change is recorded.
+        /// </summary>
         public bool PerformElementChange<TElement>(TElement element, System.Func<TElement, bool> func, bool isPropValue = true) where TElement : RaldaZa.QD2013.Model.Element {
-            return default(bool);
+            RaldaZa.QD2013.Model.ElementPropsMementoBuilder builder = isPropValue ? new RaldaZa.QD2013.Model.ElementPropsMementoBuilder(element) : null;
+            if (!func(element))
+                return false;
+            if (builder != null)
+                RecordElementChange("修改", builder.GenMemento());
+            return true;
         }
+
+        /// <summary>
+        /// The function gives the element's change state; ElementChangeState.None is no change.
+        /// </summary>
         public bool PerformElementChange<TElement>(TElement element, System.Func<TElement, ElementChangeState> func, bool isPropValue = true) where TElement : RaldaZa.QD2013.Model.Element {
-            return default(bool);
+            return PerformElementChange(element, x => func(x) != ElementChangeState.None, isPropValue);
         }
         public IHistoryMemento DoAction(System.Func<IDocumentWorkspace, IHistoryMemento> action) {
             return action(this);

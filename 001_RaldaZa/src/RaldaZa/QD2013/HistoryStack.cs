@@ -65,5 +65,20 @@ namespace RaldaZa.QD2013
                 RedoStack.Add(reverse);
             IsDirty = true;
         }
+
+        /// <summary>
+        /// Redoes the last undone step: the memento its undo returns goes back on the undo stack.
+        /// </summary>
+        public void Redo()
+        {
+            if (RedoStack.Count == 0)
+                return;
+            IHistoryMemento memento = RedoStack[RedoStack.Count - 1];
+            RedoStack.RemoveAt(RedoStack.Count - 1);
+            IHistoryMemento reverse = memento.PerformUndo();
+            if (reverse != null)
+                UndoStack.Add(reverse);
+            IsDirty = true;
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using RaldaZa.BinarySerializer;
 using RaldaZa.BinarySerializer.Infrastructure;
 using System.Runtime.CompilerServices;
@@ -62,9 +63,9 @@ namespace RaldaZa.QD2013.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override IMemento GenMemento()
         {
-            // The new memento shares the same dictionary. Disposing either one clears the values
-            // of both.
-            var memento = new ElementPropsMemento2(Element, _propValues);
+            // The new memento keeps the element's present values of the same properties, so that
+            // undoing it puts back what this undo changes.
+            var memento = new ElementPropsMemento2(Element, _propValues.Keys.ToDictionary(k => k, k => Element.GetPropertyValue(k)));
             return memento;
         }
         #endregion

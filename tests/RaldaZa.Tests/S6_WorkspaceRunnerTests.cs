@@ -1,0 +1,127 @@
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Consumption.Forms;
+using RaldaZa.QD2013.Main;
+using RaldaZa.QD2013.Model;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.UIControl;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The document workspace's runner (DocumentWorkspace as IRuner): a view's commands, the history
+    /// behind 工程.撤销/重做 and the locations behind 工程.向后导航/向前导航.
+    /// </summary>
+    public class S6_WorkspaceRunnerTests
+    {
+        private static DocumentWorkspace NewWorkspace()
+        {
+            DocumentWorkspace workspace = CommandsTests_h2.NewWorkspace();
+            workspace.AppWorkspace = Global.AppWorkspace;
+            return workspace;
+        }
+
+        /// <summary>
+        /// Runs the command found by name through the workspace's runner, as a view runs it.
+        /// </summary>
+        private static bool Run(string command, IDocumentWorkspace workspace)
+        {
+            return workspace.Runer.PerformAction(workspace.ActionFactory.NewAction(command, 0));
+        }
+
+        [Fact]
+        public void ViewCommand_ChangesTheDocument_UndoPutsItBack_RedoDoesItAgain()
+        {
+            var line = new HLItem { BH = "0401031", SL = 0.31, DJ = 300 };
+            using (DocumentWorkspace workspace = NewWorkspace())
+            using (var form = new ConsumeCompositionsFrm { Workspace = workspace })
+            {
+                cxTreeList tree = form.gridViewEngineeringConsumption;
+                tree.AppendNode(new NodeValue(line), (TreeListNode)null).Selected = true;
+
+                // The view's menu item carries the command's name; a click runs InvokeAction.
+                Assert.True(form.InvokeAction("消耗量.清空主材数量"));
+                Assert.Equal(0, line.SL);
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+                Assert.Single(workspace.History.UndoStack);
+
+                Assert.True(Run("工程.撤销", workspace));
+                Assert.Equal(0.31, line.SL);
+                Assert.Empty(workspace.History.UndoStack);
+
+                Assert.True(Run("工程.重做", workspace));
+                Assert.Equal(0, line.SL);
+                Assert.Single(workspace.History.UndoStack);
+            }
+        }
+
+        [Fact]
+        public void CommandReturningNoHistory_RunsButRecordsNothingAndLeavesTheDocumentUnchanged()
+        {
+            using (DocumentWorkspace workspace = NewWorkspace())
+            {
+                Assert.True(Run("目录.展开全部", workspace));
+                Assert.True(workspace.Document.Expanded);
+                Assert.Empty(workspace.History.UndoStack);
+                Assert.False(workspace.Document.DirtyFlags.Dirty);
+                // With nothing to undo, 工程.撤销 changes nothing either.
+                Run("工程.撤销", workspace);
+                Assert.False(workspace.Document.DirtyFlags.Dirty);
+            }
+        }
+
+        [Fact]
+        public void ElementChangeOfAView_IsUndone_AndAChangeThatSaysNoneIsNotRecorded()
+        {
+            var item = new XmItem { BH = "010101001001", MC = "平整场地" };
+            using (DocumentWorkspace workspace = NewWorkspace())
+            using (var form = new ConsumeCompositionsFrm { Workspace = workspace })
+            {
+                Assert.False(form.PerformElementChange(item, x => false));
+                Assert.Empty(workspace.History.UndoStack);
+
+                Assert.True(form.PerformElementChange(item, x => { x.MC = "挖一般土方"; }));
+                Run("工程.撤销", workspace);
+                Assert.Equal("平整场地", item.MC);
+            }
+        }
+
+        [Fact]
+        public void DeletedElement_IsMarkedInItsList_AndUndoTakesTheMarkOff()
+        {
+            var item = new XmItem { BH = "010101001001" };
+            var list = new XmList();
+            list.Add(item);
+            using (DocumentWorkspace workspace = NewWorkspace())
+            {
+                Assert.True(workspace.Runer.PerformElementDelete(item));
+                Assert.True(item.Deleted);
+                // An element deleted already is no new step.
+                Assert.False(workspace.Runer.PerformElementDelete(item));
+
+                Run("工程.撤销", workspace);
+                Assert.False(item.Deleted);
+                Assert.Same(item, list[0]);
+            }
+        }
+
+        [Fact]
+        public void Navigation_GoesBackToTheLocatedCatalogBefore_AndForwardAgain()
+        {
+            using (DocumentWorkspace workspace = NewWorkspace())
+            {
+                GcCatalog first = CommandsTests_h2.Find(workspace, "单位1");
+                GcCatalog second = CommandsTests_h2.Find(workspace, "单位2");
+                first.DoElementLocation();
+                second.DoElementLocation();
+                Assert.Same(second, workspace.ActiveCatalog);
+
+                Run("工程.向后导航", workspace);
+                Assert.Same(first, workspace.ActiveCatalog);
+
+                Run("工程.向前导航", workspace);
+                Assert.Same(second, workspace.ActiveCatalog);
+            }
+        }
+    }
+}
