@@ -1,3 +1,4 @@
+using System.Linq;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Main;
@@ -102,6 +103,36 @@ namespace RaldaZa.Tests
                 Run("工程.撤销", workspace);
                 Assert.False(item.Deleted);
                 Assert.Same(item, list[0]);
+            }
+        }
+
+        [Fact]
+        public void MovedElement_GoesBackToItsPlaceOnUndo()
+        {
+            var first = new XmItem { BH = "1" };
+            var second = new XmItem { BH = "2" };
+            var list = new XmList();
+            list.Add(first);
+            list.Add(second);
+            using (DocumentWorkspace workspace = NewWorkspace())
+            {
+                Assert.True(workspace.Runer.PerformElementMoveTo(first, 1));
+                Assert.Equal(new[] { second, first }, list.ToArray());
+
+                Run("工程.撤销", workspace);
+                Assert.Equal(new[] { first, second }, list.ToArray());
+            }
+        }
+
+        [Fact]
+        public void AsyncCommand_RunsOnAThreadOfItsOwn()
+        {
+            using (DocumentWorkspace workspace = NewWorkspace())
+            {
+                Assert.True(workspace.Runer.PerformActionAsync(workspace.ActionFactory.NewAction("目录.展开全部", 0)));
+                for (int i = 0; i < 100 && !workspace.Document.Expanded; i++)
+                    System.Threading.Thread.Sleep(50);
+                Assert.True(workspace.Document.Expanded);
             }
         }
 
