@@ -842,6 +842,9 @@ namespace RaldaZa.QD2013
         /// 刷新当前已经激活的页面
         /// </summary>
         public void RefreshView(bool isOnlyRepaint = false) {
+            IBaseExpansionView view = ActiveExpansionView;
+            if (view != null)
+                view.RefreshView(isOnlyRepaint);
         }
 
         /// <summary>
@@ -1140,6 +1143,7 @@ namespace RaldaZa.QD2013
         /// 刷新当前活动界面
         /// </summary>
         public void RefreshActiveExpansionView(bool isOnlyRepaint = false) {
+            RefreshActiveExpansionView(false, isOnlyRepaint);
         }
         /// <summary>
         /// 刷新当前活动界面
@@ -1152,6 +1156,22 @@ namespace RaldaZa.QD2013
         /// 刷新当前活动界面
         /// </summary>
         public void RefreshActiveExpansionView(bool isCalc, bool isOnlyRepaint) {
+            // The catalog list above the pages is refreshed with the view (not for a repaint only).
+            if (_RefreshActiveExpansionViewing)
+                return;
+            _RefreshActiveExpansionViewing = true;
+            try
+            {
+                if (isCalc)
+                    CalcActiveCatalog();
+                if (!isOnlyRepaint)
+                    RefreshCatalog(ActiveCatalog);
+                RefreshView(isOnlyRepaint);
+            }
+            finally
+            {
+                _RefreshActiveExpansionViewing = false;
+            }
         }
         /// <summary>
         /// 检查锁(锁在这个函数里才可以)
