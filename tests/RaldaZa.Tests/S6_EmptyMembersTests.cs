@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.HistoryMementos;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.材料汇总;
 using Xunit;
@@ -57,6 +59,34 @@ namespace RaldaZa.Tests
             finally
             {
                 CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void UndoAndBackwardButtons_AreOfferedOnlyForStepsTheActiveProjectsStacksHold()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            IDocumentWorkspace dw = null;
+            try
+            {
+                var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
+                dw = app.NewDocumentView(document);
+                ToolStripItemCollection buttons = app.tsrMain.Items;
+                Assert.False(buttons["btnUndo"].Enabled);
+                Assert.False(buttons["btnBackward"].Enabled);
+
+                ((DocumentWorkspace)dw).History.PushNewMemento(new NullHistoryMemento());
+                ((DocumentWorkspace)dw).Locations.PushNewLocation(dw.Document);
+                app.DoIdle(app, EventArgs.Empty);
+
+                Assert.True(buttons["btnUndo"].Enabled);
+                Assert.False(buttons["btnRedo"].Enabled);
+                Assert.True(buttons["btnBackward"].Enabled);
+                Assert.False(buttons["btnForward"].Enabled);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, dw);
             }
         }
     }

@@ -764,6 +764,11 @@ namespace RaldaZa.QD2013
         }
         private void UpdateHistoryButtons()
         {
+            // Undo and redo are offered while the active project's history holds a step to take.
+            DocumentWorkspace documentWorkspace = this.GetActiveDocumentWorkspace() as DocumentWorkspace;
+            HistoryStack history = documentWorkspace == null ? null : documentWorkspace.History;
+            this.btnUndo.Enabled = history != null && history.UndoStack.Count > 0;
+            this.btnRedo.Enabled = history != null && history.RedoStack.Count > 0;
         }
         private void HistoryChangedHandler(object sender, System.EventArgs e)
         {
@@ -771,6 +776,11 @@ namespace RaldaZa.QD2013
         }
         private void UpdateLocationButtons()
         {
+            // Backward and forward are offered while the active project's location stacks hold a place.
+            DocumentWorkspace documentWorkspace = this.GetActiveDocumentWorkspace() as DocumentWorkspace;
+            LocationStack locations = documentWorkspace == null ? null : documentWorkspace.Locations;
+            this.btnBackward.Enabled = locations != null && locations.BackwardStack.Count > 0;
+            this.btnForward.Enabled = locations != null && locations.ForwardStack.Count > 0;
         }
         private void LocationChangedHandler(object sender, System.EventArgs e)
         {
