@@ -233,7 +233,17 @@ namespace RaldaZa.QD2013
         public void GoTofocus(RaldaZa.Framework.Core.IQList list) {
         }
 
+        /// <summary>
+        /// Goes to the element: its catalog (the element itself when it is one) becomes the active
+        /// catalog and the active view goes to it (an undone step focuses its element this way).
+        /// </summary>
         public void GoTofocus(RaldaZa.QD2013.Model.Element element) {
+            RaldaZa.QD2013.Model.GcCatalog catalog = element as RaldaZa.QD2013.Model.GcCatalog ?? element.Catalog;
+            if (catalog != null)
+                ActiveCatalog = catalog;
+            BaseExpansionView view = ActiveExpansionView as BaseExpansionView;
+            if (view != null)
+                view.GoTofocus(element);
         }
 
         public void GoTofocus(RaldaZa.QD2013.Model.Element element, object view) {
@@ -768,17 +778,11 @@ namespace RaldaZa.QD2013
             return default(bool);
         }
         /// <summary>
-        /// Shows the element: its catalog (the element itself when it is one) becomes the active
-        /// catalog and the active view goes to it; the place is kept on the location stack for
+        /// Shows the element (GoTofocus); the place is kept on the location stack for
         /// 向后导航/向前导航.
         /// </summary>
         public void LocateAction(RaldaZa.QD2013.Model.Element element) {
-            RaldaZa.QD2013.Model.GcCatalog catalog = element as RaldaZa.QD2013.Model.GcCatalog ?? element.Catalog;
-            if (catalog != null)
-                ActiveCatalog = catalog;
-            BaseExpansionView view = ActiveExpansionView as BaseExpansionView;
-            if (view != null)
-                view.GoTofocus(element);
+            GoTofocus(element);
             Locations.PushNewLocation(element);
         }
 

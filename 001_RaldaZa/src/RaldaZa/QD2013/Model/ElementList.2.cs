@@ -14,7 +14,7 @@ namespace RaldaZa.QD2013.Model
     /// items and the Parent they receive.
     /// </summary>
     [Serializable]
-    public class ElementList<T> : QList<T>, IElementList where T : Element, new()
+    public class ElementList<T> : QList<T>, IElementList, IElementOwner where T : Element, new()
     {
         public EnumerableType EType;
 
@@ -483,6 +483,15 @@ namespace RaldaZa.QD2013.Model
             {
                 this.Add(item);
             }
+        }
+
+        /// <summary>
+        /// An element's owner is the list that holds it (Element.Owner), so the list is the
+        /// owner's children: the undo records find an element's position in it.
+        /// </summary>
+        IList IElementOwner.Children
+        {
+            get { return this; }
         }
 
         /// <summary>

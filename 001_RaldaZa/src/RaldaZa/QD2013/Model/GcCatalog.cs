@@ -156,6 +156,9 @@ namespace RaldaZa.QD2013.Model
                 return null;
             var item = NewItem();
             this.Catalogs.Insert(index, item);
+            // GList.Insert raises no OnItemAdded: the catalog is owned by its list here, as one
+            // added by Add(catalog) is, so its parent is this catalog and undo finds its place.
+            item.SetOwner(this.Catalogs);
             return item;
         }
 

@@ -1,8 +1,8 @@
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>
-    /// An element that holds its child elements in one list; undo records find an element's
-    /// position through it.
+    /// What holds elements in one list (an element list, the owner of the elements it holds);
+    /// undo records find an element's position through it.
     /// </summary>
     public interface IElementOwner
     {
