@@ -51,6 +51,19 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void AddSubdirectory_AddsAUnitProjectUnderTheActiveSingleProject()
+        {
+            var workspace = CommandsTests_h2.NewWorkspace();
+            var single = CommandsTests_h2.Find(workspace, "单项");
+            workspace.ActiveCatalog = single;
+            CommandsTests_h2.Run("目录.增加子目录", workspace);
+            Assert.Equal(3, single.Catalogs.Count);
+            Assert.IsType<RaldaZa.QD2013.Model.Dwgc>(workspace.ActiveCatalog);
+            Assert.Same(single.Catalogs[2], workspace.ActiveCatalog);
+            Assert.True(workspace.Document.DirtyFlags.DocDataChanged);
+        }
+
+        [Fact]
         public void ShrinkMainProject_FoldsEveryCatalog()
         {
             var workspace = CommandsTests_h2.NewWorkspace();

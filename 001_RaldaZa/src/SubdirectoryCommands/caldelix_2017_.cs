@@ -12,17 +12,6 @@ using System.Security;
 using System.Threading;
 using System.Windows.Forms;
 using System.Reflection.Emit;
-namespace SubdirectoryCommands
-{
-	/// <summary>
-	/// The dotted string is the key this command is registered under. Commands with the same prefix
-	/// share a menu group, so renaming the key changes how the command is looked up.
-	/// </summary>
-	[global::RaldaZa.QD2013.Cmd("目录.增加子目录")]
-	internal class AddSubdirectoryCommand : global::DirectoryCommands.DirectoryCommandBase
-	{
-	}
-}
 namespace ExportCommands2
 {
 
