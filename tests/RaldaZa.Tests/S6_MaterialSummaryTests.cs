@@ -19,7 +19,7 @@ namespace RaldaZa.Tests
         /// A project whose unit holds a wall (cement 0.31 t, sand 1.2 m3) and a floor (cement 0.5 t), shown in
         /// a document window of the program on its 材料汇总 page; the floor also holds moreFloorLines.
         /// </summary>
-        private static MaterialSummaryForm SummaryOfWallAndFloor(out DocumentWorkspace workspace, params HLItem[] moreFloorLines)
+        internal static MaterialSummaryForm SummaryOfWallAndFloor(out DocumentWorkspace workspace, params HLItem[] moreFloorLines)
         {
             AppStart.Init(null);
             workspace = Global.AppWorkspace.AddNewDocumentWorkspace();

@@ -269,8 +269,15 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
 
         /// <summary> 可设为主要材料（"是"/"否"）、是否主要材料、是否评标用主要材料（"是"/"否"） </summary>
         public string HelpCategory { get; set; }
-        public bool IsMainMaterial { get; set; }
         public string IsEvaluationMaterial { get; set; }
+
+        /// <summary> 是否主要材料：汇总到本项的消耗量的标志（设置主要材料的撤销清除消耗量的）；没有消耗量时为本项的 </summary>
+        public bool IsMainMaterial
+        {
+            get { return this.hlItems.Count == 0 ? this._isMainMaterial : this.hlItems.Any(p => p.IsMainMaterial); }
+            set { this._isMainMaterial = value; this.hlItems.ForEach(p => p.IsMainMaterial = value); }
+        }
+        private bool _isMainMaterial;
 
         /// <summary> 价格的来源标志（BsSign 的整数文本） </summary>
         public string Sign { get; set; }

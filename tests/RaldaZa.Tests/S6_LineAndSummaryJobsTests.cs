@@ -1,0 +1,76 @@
+using System.Linq;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.工具类.ClHz;
+using RaldaZa.QD2013.材料汇总;
+using RaldaZa.QD2013.材料汇总.Actions;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The material summary's commands on the summary of a project (its lines summed), shown in the program's window.
+    /// </summary>
+    public class S6_LineAndSummaryJobsTests
+    {
+        /// <summary>
+        /// Runs the command on the view with the summary row of the named material selected, as the view's button does.
+        /// </summary>
+        private static IHistoryMemento RunOnRow(string command, MaterialSummaryForm view, DocumentWorkspace workspace, string material)
+        {
+            var tree = view.OperatingTreeList;
+            tree.Selection.Clear();
+            tree.Selection.Add(tree.Nodes.Cast<TreeListNode>().Single(node => ((ClHzItem)tree.GetDataItem(node)).MC == material));
+            var action = (ClhzViewAction)new WorkspaceActionFactory().NewAction(command, 0);
+            action.View = view;
+            return action.PerformAction(workspace);
+        }
+
+        [Fact]
+        public void SetMainMaterial_OnTheSelectedRow_MarksItsLinesInTheProject_KeptOnRefreshAndUndone()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = S6_MaterialSummaryTests.SummaryOfWallAndFloor(out workspace);
+            try
+            {
+                view.ClHzList.ForEach(item => item.HelpCategory = "是");
+
+                IHistoryMemento memento = RunOnRow("材料汇总.设置主要材料", view, workspace, "水泥");
+
+                HLItem[] lines = workspace.Document.GetXmItems(true, true).SelectMany(item => item.HLItems.Cast<HLItem>()).ToArray();
+                Assert.Equal(new[] { true, false, true }, lines.Select(line => line.IsMainMaterial));
+                view.RefreshView();
+                Assert.True(view.ClHzList.Single(item => item.MC == "水泥").IsMainMaterial);
+
+                memento.PerformUndo();
+                Assert.All(lines, line => Assert.False(line.IsMainMaterial));
+                Assert.All(view.ClHzList, item => Assert.False(item.IsMainMaterial));
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void SetEvaluationMaterial_OnTheSelectedRow_LeavesOnlyItsMaterialMarked()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = S6_MaterialSummaryTests.SummaryOfWallAndFloor(out workspace);
+            try
+            {
+                view.ClHzList.ForEach(item => item.IsEvaluationMaterial = "是");
+
+                Assert.NotNull(RunOnRow("材料汇总.设置评标用主要材料", view, workspace, "中砂"));
+
+                Assert.Equal("否", view.ClHzList.Single(item => item.MC == "水泥").IsEvaluationMaterial);
+                Assert.Equal("是", view.ClHzList.Single(item => item.MC == "中砂").IsEvaluationMaterial);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+    }
+}
