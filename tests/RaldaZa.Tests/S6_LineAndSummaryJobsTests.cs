@@ -1,10 +1,14 @@
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.CalculateDetail;
+using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.QD2013.材料汇总;
 using RaldaZa.QD2013.材料汇总.Actions;
+using RaldaZa.QD2013.消耗量.Actions;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -71,6 +75,46 @@ namespace RaldaZa.Tests
             {
                 CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
             }
+        }
+    
+        [Fact]
+        public void BatchDeleteLines_OnTheBillViewsConsumptionPage_TakesTheSelectedLineOutOfTheItem()
+        {
+            var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
+            GcCatalog unit = document.Add();
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            var cement = new HLItem { BH = "0401031", MC = "水泥", SL = 0.31, DJ = 450 };
+            var sand = new HLItem { BH = "0403001", MC = "中砂", SL = 1.2, DJ = 80 };
+            wall.HLItems.Add(cement);
+            wall.HLItems.Add(sand);
+            unit.XmItems.Add(wall);
+            AppStart.Init(null);
+            DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            try
+            {
+                workspace.Document = document;
+                workspace.ActiveCatalog = unit;
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
+                ConsumeCompositionsFrm consumption = Descendants(bill).OfType<ConsumeCompositionsFrm>().Single();
+                consumption.gridViewEngineeringConsumption.Selection.Add(consumption.gridViewEngineeringConsumption.Nodes[0]);
+                var action = (XhlViewAction)new WorkspaceActionFactory().NewAction("消耗量.批量删除", 0);
+                action.View = consumption;
+
+                action.PerformAction(workspace);
+
+                Assert.Same(sand, Assert.Single(wall.HLItems.Cast<HLItem>()));
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
         }
     }
 }

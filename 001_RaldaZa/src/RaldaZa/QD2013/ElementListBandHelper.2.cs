@@ -216,7 +216,7 @@ namespace RaldaZa.QD2013
                     .Select(n => new
                     {
                         El = n,
-                        TreeListNode = treeList.AppendNode(n, trn)//生成节点
+                        TreeListNode = treeList.AppendNode(n, trn, n)//生成节点
                     })
                     .ToList();
 

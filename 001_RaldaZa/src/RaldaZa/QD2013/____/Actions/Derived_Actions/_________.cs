@@ -16,7 +16,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             // Only selected rows already marked "是" count, together with all rows sharing their
             // code-and-name key.
             var selects = (from selectedNode in CurrentNodes
-                          let selectItem = OperatingTreeList.GetDataItem(selectedNode) as ClHzItem
+                          let selectItem = selectedNode.Tag as ClHzItem
                           where selectItem != null && selectItem.IsEvaluationMaterial == "是"
                           let results = ClhzModel.ListItem.AsParallel().Where(f => f.MergeChildCodeAndName(ClItem.EnumBJGS.至小数点四位) == selectItem.MergeChildCodeAndName(ClItem.EnumBJGS.至小数点四位))
                           from result in results
