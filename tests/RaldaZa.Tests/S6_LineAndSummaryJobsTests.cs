@@ -77,34 +77,65 @@ namespace RaldaZa.Tests
             }
         }
     
-        [Fact]
-        public void BatchDeleteLines_OnTheBillViewsConsumptionPage_TakesTheSelectedLineOutOfTheItem()
+        /// <summary>
+        /// The consumption page under the bill view of a project whose unit holds a wall with cement and sand, the wall focused.
+        /// </summary>
+        private static ConsumeCompositionsFrm ConsumptionOfWall(out DocumentWorkspace workspace, out XmItem wall)
         {
             var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
             GcCatalog unit = document.Add();
-            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
-            var cement = new HLItem { BH = "0401031", MC = "水泥", SL = 0.31, DJ = 450 };
-            var sand = new HLItem { BH = "0403001", MC = "中砂", SL = 1.2, DJ = 80 };
-            wall.HLItems.Add(cement);
-            wall.HLItems.Add(sand);
+            wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", SL = 0.31, DJ = 450 });
+            wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", SL = 1.2, DJ = 80 });
             unit.XmItems.Add(wall);
             AppStart.Init(null);
-            DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            workspace.Document = document;
+            workspace.ActiveCatalog = unit;
+            workspace.ShowArea("分部分项");
+            var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+            bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
+            return Descendants(bill).OfType<ConsumeCompositionsFrm>().Single();
+        }
+
+        private static IHistoryMemento Run(string command, ConsumeCompositionsFrm view, DocumentWorkspace workspace)
+        {
+            var action = (XhlViewAction)new WorkspaceActionFactory().NewAction(command, 0);
+            action.View = view;
+            return action.PerformAction(workspace);
+        }
+
+        [Fact]
+        public void BatchDeleteLines_OnTheBillViewsConsumptionPage_TakesTheSelectedLineOutOfTheItem()
+        {
+            DocumentWorkspace workspace;
+            XmItem wall;
+            ConsumeCompositionsFrm consumption = ConsumptionOfWall(out workspace, out wall);
             try
             {
-                workspace.Document = document;
-                workspace.ActiveCatalog = unit;
-                workspace.ShowArea("分部分项");
-                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
-                bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
-                ConsumeCompositionsFrm consumption = Descendants(bill).OfType<ConsumeCompositionsFrm>().Single();
                 consumption.gridViewEngineeringConsumption.Selection.Add(consumption.gridViewEngineeringConsumption.Nodes[0]);
-                var action = (XhlViewAction)new WorkspaceActionFactory().NewAction("消耗量.批量删除", 0);
-                action.View = consumption;
 
-                action.PerformAction(workspace);
+                Run("消耗量.批量删除", consumption, workspace);
 
-                Assert.Same(sand, Assert.Single(wall.HLItems.Cast<HLItem>()));
+                Assert.Equal("中砂", Assert.Single(wall.HLItems.Cast<HLItem>()).MC);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void UpdateReadyMixedConcretePrice_LeavesTheItemsLinesOnTheConsumptionPage()
+        {
+            DocumentWorkspace workspace;
+            XmItem wall;
+            ConsumeCompositionsFrm consumption = ConsumptionOfWall(out workspace, out wall);
+            try
+            {
+                Run("消耗量.更新商砼价格", consumption, workspace);
+
+                Assert.Equal(new[] { "水泥", "中砂" }, consumption.gridViewEngineeringConsumption.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC")));
             }
             finally
             {

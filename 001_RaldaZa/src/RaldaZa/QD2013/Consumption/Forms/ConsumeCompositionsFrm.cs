@@ -100,7 +100,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
         /// </summary>
         public void CheckTreeList()
         {
-            this.gridViewEngineeringConsumption.RefreshDataSource();
+            this.RefreshData();
         }
 
         /// <summary>
