@@ -275,7 +275,14 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         public bool IsMainMaterial
         {
             get { return this.hlItems.Count == 0 ? this._isMainMaterial : this.hlItems.Any(p => p.IsMainMaterial); }
-            set { this._isMainMaterial = value; this.hlItems.ForEach(p => p.IsMainMaterial = value); }
+            set
+            {
+                // Setting the value it already has (as an undo restores every value) leaves the lines as they are.
+                if (value == this.IsMainMaterial)
+                    return;
+                this._isMainMaterial = value;
+                this.hlItems.ForEach(p => p.IsMainMaterial = value);
+            }
         }
         private bool _isMainMaterial;
 
