@@ -11,33 +11,21 @@ namespace RaldaZa.Tests
     /// </summary>
     public class S6_UndoAddDeleteFocusTests
     {
-        private static DocumentWorkspace NewWorkspace()
-        {
-            DocumentWorkspace workspace = CommandsTests_h2.NewWorkspace();
-            workspace.AppWorkspace = Global.AppWorkspace;
-            return workspace;
-        }
-
-        private static void Run(string command, IDocumentWorkspace workspace)
-        {
-            Assert.True(workspace.Runer.PerformAction(workspace.ActionFactory.NewAction(command, 0)));
-        }
-
         [Fact]
         public void AddedItem_IsTakenOutByUndo_AndPutBackByRedo()
         {
             var added = new XmItem { BH = "2" };
             var list = new XmList();
             list.Add(new XmItem { BH = "1" });
-            using (DocumentWorkspace workspace = NewWorkspace())
+            using (DocumentWorkspace workspace = S6_WorkspaceRunnerTests.NewWorkspace())
             using (var form = new ConsumeCompositionsFrm { Workspace = workspace })
             {
                 list.Add(added);
                 Assert.True(form.PerformElementAdd(added));
 
-                Run("工程.撤销", workspace);
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.True(added.Deleted);
-                Run("工程.重做", workspace);
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.重做", workspace));
                 Assert.False(added.Deleted);
             }
         }
@@ -45,16 +33,16 @@ namespace RaldaZa.Tests
         [Fact]
         public void CatalogAddedInTheSession_IsBackAfterItsDeleteIsUndone_AndGoneAgainOnRedo()
         {
-            using (DocumentWorkspace workspace = NewWorkspace())
+            using (DocumentWorkspace workspace = S6_WorkspaceRunnerTests.NewWorkspace())
             using (var form = new ConsumeCompositionsFrm { Workspace = workspace })
             {
                 GcCatalog catalog = CommandsTests_h2.Find(workspace, "分项2");
                 Assert.True(form.PerformElementDelete((Element)catalog));
 
-                Run("工程.撤销", workspace);
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.False(catalog.Deleted);
                 // The redo is an add record's undo: the catalog's list is its owner (IElementOwner).
-                Run("工程.重做", workspace);
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.重做", workspace));
                 Assert.True(catalog.Deleted);
             }
         }
@@ -62,7 +50,7 @@ namespace RaldaZa.Tests
         [Fact]
         public void UndoneStep_TakesTheWorkspaceToItsElementsCatalog()
         {
-            using (DocumentWorkspace workspace = NewWorkspace())
+            using (DocumentWorkspace workspace = S6_WorkspaceRunnerTests.NewWorkspace())
             using (var form = new ConsumeCompositionsFrm { Workspace = workspace })
             {
                 var bill = new XmItem { BH = "010101001001" };
@@ -72,7 +60,7 @@ namespace RaldaZa.Tests
                 Assert.True(form.PerformElementAdd(ration));
                 workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "分项1");
 
-                Run("工程.撤销", workspace);
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal("分项2", workspace.ActiveCatalog.Name);
             }
         }

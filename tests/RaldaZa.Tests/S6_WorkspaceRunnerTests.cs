@@ -15,7 +15,7 @@ namespace RaldaZa.Tests
     /// </summary>
     public class S6_WorkspaceRunnerTests
     {
-        private static DocumentWorkspace NewWorkspace()
+        internal static DocumentWorkspace NewWorkspace()
         {
             DocumentWorkspace workspace = CommandsTests_h2.NewWorkspace();
             workspace.AppWorkspace = Global.AppWorkspace;
@@ -25,7 +25,7 @@ namespace RaldaZa.Tests
         /// <summary>
         /// Runs the command found by name through the workspace's runner, as a view runs it.
         /// </summary>
-        private static bool Run(string command, IDocumentWorkspace workspace)
+        internal static bool Run(string command, IDocumentWorkspace workspace)
         {
             return workspace.Runer.PerformAction(workspace.ActionFactory.NewAction(command, 0));
         }
