@@ -742,6 +742,9 @@ namespace RaldaZa.QD2013
             if (!CheckCanExeAction(action))
                 return false;
             IHistoryMemento memento = action.PerformAction(this);
+            // A command's record redoes the command on the workspace it ran on.
+            if (memento is SingleCmdMemento)
+                ((SingleCmdMemento)memento).Workspace = this;
             if (memento != null)
             {
                 if (action.IsAppendToUndoList)
