@@ -1,5 +1,6 @@
 using System.Linq;
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.材料汇总;
 using Xunit;
 
@@ -30,6 +31,23 @@ namespace RaldaZa.Tests
             finally
             {
                 CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void CatalogPutBackByAnUndoneDelete_KeepsItsPlace_WhenANewStepDropsTheRedo()
+        {
+            using (DocumentWorkspace workspace = S6_WorkspaceRunnerTests.NewWorkspace())
+            {
+                GcCatalog catalog = CommandsTests_h2.Find(workspace, "分项2");
+                Element parent = catalog.Parent;
+                Assert.True(workspace.Runer.PerformElementDelete((Element)catalog));
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+
+                Assert.True(workspace.Runer.PerformElementDelete((Element)CommandsTests_h2.Find(workspace, "分项1")));
+                Assert.Empty(workspace.History.RedoStack);
+                Assert.Same(parent, catalog.Parent);
+                Assert.Same(workspace.Document, catalog.Document);
             }
         }
     }

@@ -31,13 +31,14 @@ namespace RaldaZa.QD2013
         public bool IsDirty { get; set; }
 
         /// <summary>
-        /// A new step: it goes on the undo stack and the redo stack is closed and emptied.
+        /// A new step: it goes on the undo stack and the redo stack is emptied. Its records are not
+        /// closed: closing an element's record disposes the element, and the redo of an undone delete
+        /// holds an element that is back in the model.
         /// </summary>
         public void PushNewMemento(IHistoryMemento memento)
         {
             if (memento == null)
                 return;
-            RedoStack.ForEach(m => m.Close());
             RedoStack.Clear();
             UndoStack.Add(memento);
             IsDirty = true;
