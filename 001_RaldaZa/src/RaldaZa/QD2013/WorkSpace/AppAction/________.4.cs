@@ -13,7 +13,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         /// </summary>
         public override void PerformAction(IAppWorkspace appWorkspace)
         {
-            IDocumentWorkspace documentWorkspace = appWorkspace.ActiveDocumentWorkspace;
+            IDocumentWorkspace documentWorkspace = appWorkspace.GetActiveDocumentWorkspace();
             if (documentWorkspace == null || documentWorkspace.Document == null)
             {
                 MessageBox.Show("没有打开的工程。", "改变工程编辑状态");
