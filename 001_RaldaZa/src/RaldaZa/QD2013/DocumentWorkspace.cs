@@ -500,27 +500,21 @@ namespace RaldaZa.QD2013
         /// has changes to save and the active view shows them.
         /// </summary>
         public void UnDo() {
-            if (History.UndoStack.Count == 0)
-                return;
-            History.Undo();
-            OnHistoryChanged();
+            if (History.Undo())
+                OnHistoryChanged();
         }
 
         /// <summary>
         /// Redoes the last undone step (the memento its undo gave back).
         /// </summary>
         public void ReDo() {
-            if (History.RedoStack.Count == 0)
-                return;
-            History.Redo();
-            OnHistoryChanged();
+            if (History.Redo())
+                OnHistoryChanged();
         }
 
         private void OnHistoryChanged() {
             MarkDocumentChanged();
-            IBaseExpansionView view = ActiveExpansionView;
-            if (view != null)
-                view.RefreshView();
+            RefreshView();
         }
 
         /// <summary>

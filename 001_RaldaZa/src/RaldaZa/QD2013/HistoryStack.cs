@@ -53,33 +53,38 @@ namespace RaldaZa.QD2013
         }
 
         /// <summary>
-        /// Undoes the last step; the memento its undo returns goes on the redo stack.
+        /// Undoes the last step; the memento its undo returns goes on the redo stack. False when
+        /// there is no step to undo.
         /// </summary>
-        public void Undo()
+        public bool Undo()
         {
-            if (UndoStack.Count == 0)
-                return;
-            IHistoryMemento memento = UndoStack[UndoStack.Count - 1];
-            UndoStack.RemoveAt(UndoStack.Count - 1);
-            IHistoryMemento reverse = memento.PerformUndo();
-            if (reverse != null)
-                RedoStack.Add(reverse);
-            IsDirty = true;
+            return Step(UndoStack, RedoStack);
         }
 
         /// <summary>
         /// Redoes the last undone step: the memento its undo returns goes back on the undo stack.
+        /// False when there is no step to redo.
         /// </summary>
-        public void Redo()
+        public bool Redo()
         {
-            if (RedoStack.Count == 0)
-                return;
-            IHistoryMemento memento = RedoStack[RedoStack.Count - 1];
-            RedoStack.RemoveAt(RedoStack.Count - 1);
+            return Step(RedoStack, UndoStack);
+        }
+
+        /// <summary>
+        /// Takes the top memento off one stack, performs its undo and puts the reverse memento on
+        /// the other stack.
+        /// </summary>
+        private bool Step(List<IHistoryMemento> from, List<IHistoryMemento> to)
+        {
+            if (from.Count == 0)
+                return false;
+            IHistoryMemento memento = from[from.Count - 1];
+            from.RemoveAt(from.Count - 1);
             IHistoryMemento reverse = memento.PerformUndo();
             if (reverse != null)
-                UndoStack.Add(reverse);
+                to.Add(reverse);
             IsDirty = true;
+            return true;
         }
     }
 }
