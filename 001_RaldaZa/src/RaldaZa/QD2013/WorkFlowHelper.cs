@@ -12,7 +12,7 @@ namespace RaldaZa.QD2013
         /// <summary>
         /// Closes the open projects: one without unsaved changes at once, one with changes only when
         /// the user answers yes to the question given (it closes without being saved); a project the
-        /// user keeps stays open with its changes.
+        /// user keeps stays open with its changes. Each closes as 工程.关闭 closes the workspace it is given.
         /// </summary>
         public static void CloseDocumentsIfNoChanged(IAppWorkspace appWorkspace, string confirmText)
         {
@@ -28,9 +28,7 @@ namespace RaldaZa.QD2013
                 {
                     continue;
                 }
-                appWorkspace.RemoveDocumentWorkspace(documentWorkspace);
-                documentWorkspace.CloseDocument();
-                documentWorkspace.DataProvider.RaiseDocumentClosedEvent(document);
+                new Actions.CloseWorkspaceAction(documentWorkspace).PerformAction(appWorkspace);
             }
         }
     }
