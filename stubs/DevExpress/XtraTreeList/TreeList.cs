@@ -1321,16 +1321,8 @@ namespace DevExpress.XtraTreeList
 
         public void BestFitColumns()
         {
-            using (Graphics graphics = CreateGraphics())
-            {
-                foreach (TreeListColumn column in GetVisibleColumns())
-                {
-                    int width = (int)graphics.MeasureString(column.GetCaption(), Font).Width + 12;
-                    foreach (TreeListNode node in BestFitNodes())
-                        width = Math.Max(width, (int)graphics.MeasureString(GetDisplayText(node, column), Font).Width + 8 + (column == FirstVisibleColumn() ? TreeIndent(node) : 0));
-                    column.Width = width;
-                }
-            }
+            foreach (TreeListColumn column in GetVisibleColumns())
+                BestFitColumn(column);
         }
 
         #endregion
