@@ -296,6 +296,11 @@ namespace RaldaZa.QD2013.Model.材料
         /// </summary>
         public string QDXH { get; set; }
 
+        /// <summary>
+        /// 行所属定额的编号（NewDwGljFinder 对同一名称规格键只收每个定额的第一行）
+        /// </summary>
+        public string DEDMBH { get; set; }
+
         // Plain values the callers read and write; each keeps the value last set.
         public string MxId { get; set; }
 

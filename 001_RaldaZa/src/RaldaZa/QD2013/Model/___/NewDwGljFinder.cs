@@ -1,4 +1,3 @@
-using CxJsonData.主接口;
 using DevExpress.Spreadsheet;
 using NPOI.SS.Formula.Functions;
 using System;
@@ -59,7 +58,7 @@ namespace RaldaZa.QD2013.Model.工具类
             foreach (var item in _clSbItems)
             {
                 //只取名称为主材的
-                if ((item.SourceType == Enums.InputSourceType.计价材料 || item.SourceType == Enums.InputSourceType.定额) && (MathUtils.equalsWith(item.MC, "主材") || MathUtils.equalsWith(item.MC, "设备")))
+                if ((item.SourceType == (int)Enums.InputSourceType.计价材料 || item.SourceType == (int)Enums.InputSourceType.定额) && (MathUtils.equalsWith(item.MC, "主材") || MathUtils.equalsWith(item.MC, "设备")))
                 {
                     string mcGgHasHkey = GetMcGgHashKey1(item);
                     //不同的可能存在相同的规格及型号
