@@ -80,7 +80,7 @@ namespace RaldaZa.Tests
         /// <summary>
         /// The consumption page under the bill view of a project whose unit holds a wall with cement and sand, the wall focused.
         /// </summary>
-        private static ConsumeCompositionsFrm ConsumptionOfWall(out DocumentWorkspace workspace, out XmItem wall)
+        internal static ConsumeCompositionsFrm ConsumptionOfWall(out DocumentWorkspace workspace, out XmItem wall)
         {
             var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
             GcCatalog unit = document.Add();

@@ -29,11 +29,14 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 				IMaterialData material = selectMaterialFrm.SelectedMaterials.FirstOrDefault();
 				if (material == null)
 					return null;
-				hl.AssignMaterial(material, false);
+				// AssignMaterial hands out a composite material's parts (Progeny) and leaves the line's own values.
+				var memento = new GenAndSetMementoMonitor(null, this.MainForm.Workspace.Document) { Name = "替换项目工料机" };
+				memento.Add(new ElementPropsMemento2(hl, new System.Collections.Generic.Dictionary<string, object> { { "BH", hl.BH }, { "MC", hl.MC }, { "GG", hl.GG }, { "DW", hl.DW }, { "LB", hl.LB }, { "DJ", hl.DJ } }));
+				hl.BH = material.BH; hl.MC = material.MC; hl.GG = material.GG; hl.DW = material.DW; hl.LB = material.LB; hl.DJ = material.DJ;
+				this.MainForm.SetFlag();
+				this.MainForm.RefreshData();
+				return memento;
 			}
-			this.MainForm.SetFlag();
-			this.MainForm.RefreshData();
-			return null;
 		}
 	}
 }
