@@ -131,8 +131,8 @@ namespace RaldaZa.QD2013
 
 
         /// <summary>
-        /// The text of activePage is overwritten by the layout's choice. Returns the added page
-        /// with that name, or null.
+        /// Returns the added page of activePage's text while the layout shows it, else of the
+        /// layout's choice (its first visible page), or null.
         /// </summary>
         public TPage GenPages(string filter, TPage activePage, bool useWait = true)
         {
@@ -142,7 +142,7 @@ namespace RaldaZa.QD2013
             }
             var contains = activePage != null;
             var activePageName = contains ? activePage.Text : "";
-            var pages = ViewExpansionLayoutHelper.GetVisableList(_expansionPages, filter, out activePageName, _curPageName);
+            var pages = ViewExpansionLayoutHelper.GetVisableList(_expansionPages, filter, ref activePageName, _curPageName);
 
             Control visButton;
 

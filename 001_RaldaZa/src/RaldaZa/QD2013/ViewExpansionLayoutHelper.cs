@@ -174,10 +174,10 @@ namespace RaldaZa.QD2013
             return pages;
         }
 
-        public IEnumerable<TControl> GetVisableList<TControl>(IEnumerable<TControl> allPages, string filter, out string activePage, string curPageName) where TControl : System.Windows.Forms.Control
+        public IEnumerable<TControl> GetVisableList<TControl>(IEnumerable<TControl> allPages, string filter, ref string activePage, string curPageName) where TControl : System.Windows.Forms.Control
         {
-            // activePage starts empty, so GetVisTables picks the first visible layout page.
-            activePage = string.Empty;
+            // The page asked for stays active while the layout shows it; else (or when none is
+            // asked for) GetVisTables picks the first visible layout page.
             var visTables = GetVisTables(filter, ref activePage, curPageName);
 
             // Controls without a matching layout page are dropped. The rest are ordered by

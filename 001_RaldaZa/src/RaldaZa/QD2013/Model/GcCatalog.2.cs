@@ -732,8 +732,8 @@ namespace RaldaZa.QD2013.Model
             #region
             this.ForEachCatalogs<GcCatalog>(catalog =>
             {
-                // Every list under XmItems, nested ones included, is filtered by listType.
-                // XmListType.All skips the check.
+                // The catalog's list is filtered by listType (its items' child items are reached
+                // through them). XmListType.All skips the check.
                 catalog.XmItems.ForEachAll(xmlist =>
                 {
                     if (listType == XmListType.All || XmList.CheckListGjType(listType, xmlist.KindEnum))

@@ -232,16 +232,13 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// Runs the action on this list, then on the child lists of its items, depth first.
+        /// Runs the action on this list. The lists of its items' child items are not handed on: the
+        /// walks over a catalog's lists (GcCatalog.ForEachXmLists) reach those items through their
+        /// parents (ForEachElements), and handing their lists as well counted them twice.
         /// </summary>
         public void ForEachAll(Action<XmList> action)
         {
             action(this);
-            foreach (XmItem item in this.ToList())
-            {
-                if (item.XmItems != null)
-                    item.XmItems.ForEachAll(action);
-            }
         }
 
         /// <summary>

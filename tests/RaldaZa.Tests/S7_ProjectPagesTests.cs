@@ -1,0 +1,62 @@
+using System.Linq;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.材料汇总;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The pages of a project shown in the program's window (the bill views, the material summary), each
+    /// switched to as the program switches and showing the project's data.
+    /// </summary>
+    public class S7_ProjectPagesTests
+    {
+        [Fact]
+        public void MaterialSummaryPage_CountsTheLinesOfAChildItemOnce()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = S6_MaterialSummaryTests.SummaryOfWallAndFloor(out workspace);
+            try
+            {
+                XmItem floor = workspace.Document.GetXmItems(false, true).Single(item => item.MC == "水泥砂浆楼地面");
+                var ration = new XmItem { BH = "A9-1", MC = "水泥砂浆找平层", SL = 80 };
+                ration.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 80, SL = 2.3 });
+                floor.XmItems.Add(ration);
+
+                workspace.ShowArea("材料汇总");
+
+                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "3.5", "80" }, S6_MaterialSummaryTests.Rows(view));
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void AnotherCatalogChosenInTheCatalogTree_KeepsThePageShown()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            Document document = S6_WorkspaceRunnerTests.NewWorkspace().Document;
+            document.GcInfo = new GcInfo { PrName = "教学楼" };
+            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            try
+            {
+                var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
+                catalogs.FocusedNode = catalogs.FindNodeByTag(CommandsTests_h2.Find(workspace, "单位1"));
+                workspace.ShowArea("材料汇总");
+                IBaseExpansionView summary = workspace.ActiveExpansionView;
+
+                catalogs.FocusedNode = catalogs.FindNodeByTag(CommandsTests_h2.Find(workspace, "单位2"));
+
+                Assert.Equal("单位2", workspace.ActiveCatalog.Name);
+                Assert.Same(summary, workspace.ActiveExpansionView);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+            }
+        }
+    }
+}
