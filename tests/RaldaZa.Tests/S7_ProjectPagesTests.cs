@@ -12,6 +12,15 @@ namespace RaldaZa.Tests
     /// </summary>
     public class S7_ProjectPagesTests
     {
+        /// <summary>
+        /// The runner tests' project (单项, 单位1 with 分项1 and 分项2, 单位2) in a document window of the main window.
+        /// </summary>
+        private static DocumentWorkspace RunnersProjectInTheMainWindow(AppWorkspace app)
+        {
+            Document document = S6_WorkspaceRunnerTests.NewWorkspace().Document;
+            document.GcInfo = new GcInfo { PrName = "教学楼" };
+            return (DocumentWorkspace)app.NewDocumentView(document);
+        }
         [Fact]
         public void MaterialSummaryPage_CountsTheLinesOfAChildItemOnce()
         {
@@ -38,9 +47,7 @@ namespace RaldaZa.Tests
         public void AnotherCatalogChosenInTheCatalogTree_KeepsThePageShown()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
-            Document document = S6_WorkspaceRunnerTests.NewWorkspace().Document;
-            document.GcInfo = new GcInfo { PrName = "教学楼" };
-            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            DocumentWorkspace workspace = RunnersProjectInTheMainWindow(app);
             try
             {
                 var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
