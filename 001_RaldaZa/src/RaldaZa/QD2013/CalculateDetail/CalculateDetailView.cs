@@ -109,10 +109,12 @@ namespace RaldaZa.QD2013.CalculateDetail
         }
 
         /// <summary>
-        /// 重新显示活动类别的项目: the tree is emptied when there is no active catalog
+        /// 重新显示活动类别的项目: the tree is emptied when there is no active catalog; the focused
+        /// item stays focused while it is shown
         /// </summary>
         public override void RefreshData()
         {
+            XmItem focused = this.ActiveXmItem;
             DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
             this._catalog = documentWorkspace == null ? null : documentWorkspace.ActiveCatalog;
             this.tlItems.BeginUpdate();
@@ -129,10 +131,24 @@ namespace RaldaZa.QD2013.CalculateDetail
             {
                 this.tlItems.EndUpdate();
             }
+            if (focused != null)
+                this.tlItems.FocusedNode = this.tlItems.FindNodeByTag(focused);
             // The cursor starts on the first row, as on a tree filled without an update block.
             if (this.tlItems.FocusedNode == null && this.tlItems.Nodes.Count > 0)
                 this.tlItems.FocusedNode = this.tlItems.Nodes[0];
             this.OnActiveXmItemChanged();
+        }
+
+        /// <summary>
+        /// 刷新视图 (the workspace's RefreshView, after an undo or a save): the items are shown again,
+        /// or only repainted.
+        /// </summary>
+        public override void RefreshView(bool isOnlyRepaint = false)
+        {
+            if (isOnlyRepaint)
+                this.tlItems.Refresh();
+            else
+                this.RefreshData();
         }
 
         /// <summary>
