@@ -66,5 +66,26 @@ namespace RaldaZa.Tests
                 CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void ByVatRate_OnAProjectsSummary_TaxesTheBasePriceOfTheLines()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = S6_MaterialSummaryTests.SummaryOfWallAndFloor(out workspace,
+                new HLItem { BH = "0101001", MC = "钢筋", GG = "HRB400", DW = "t", LB = "材", JJ = 4000, DJ = 4100, SL = 1.5 });
+            try
+            {
+                ClHzItem steel = view.ClHzList.Single(item => item.MC == "钢筋");
+                steel.Shuil = 13;
+
+                RunAnswered("材料汇总.按增值税率计算", view, workspace);
+
+                Assert.Equal(4520, steel.Sj_Hsj, 6);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

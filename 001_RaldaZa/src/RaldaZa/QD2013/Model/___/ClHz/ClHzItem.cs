@@ -302,7 +302,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         }
 
         /// <summary>
-        /// 取消耗量记录的材料：编码、名称、规格、单位、类别、类型、单价、数量与消耗量本身；path 为补充编码的路径
+        /// 取消耗量记录的材料：编码、名称、规格、单位、类别、类型、单价、基准价、数量与消耗量本身；path 为补充编码的路径
         /// </summary>
         public void FromDrXh(HLRec rec, string path)
         {
@@ -314,6 +314,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             this.LB = hlItem.LB;
             this.Lx = hlItem.Lx;
             this.DJ = hlItem.DJ;
+            this.JJ = hlItem.JJ;
             this.CLBH = rec.CLBH;
             this.DrUnitPrice = (decimal)hlItem.DJ;
             this.SL = rec.CLYL;
