@@ -11,8 +11,8 @@ using Xunit;
 namespace RaldaZa.Tests
 {
     /// <summary>
-    /// The calculations and keys the built jobs rest on, run as the jobs run them: the material summary of a project's
-    /// page and its price commands, the fee table's own arithmetic.
+    /// The calculations and keys the built jobs rest on, run as the jobs run them: the price commands on the material
+    /// summary of a project's page, whose items are made from the project's lines.
     /// </summary>
     public class S7_CalculationsTests
     {
