@@ -991,7 +991,9 @@ namespace RaldaZa.Framework.Core
                             return;
                     });
                     stream.Position = 0;
-                    var returnSucceeful = ReadFrom(stream);
+                    // The written file is checked by reading it into a new object: read into this one, it put new
+                    // catalogs and items in place of the ones the open views and workspace hold.
+                    var returnSucceeful = ((QObject)Activator.CreateInstance(GetType())).ReadFrom(stream);
                     if (returnSucceeful == false)
                         return false;
 

@@ -1061,7 +1061,11 @@ namespace RaldaZa.QD2013.Model
         public bool IsClacByBack { get; set; }
         public bool IsJSSMode { get; set; }
         public bool IsJjMainFile { get; set; }
-        public bool IsModified { get; set; }
+        /// <summary>
+        /// The document has changes to save: the dirty flag the close and save paths read and a save clears.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool IsModified { get { return DirtyFlags.Dirty; } set { DirtyFlags.Dirty = value; } }
         public bool IsNewFile { get; set; }
 
         /// <summary>

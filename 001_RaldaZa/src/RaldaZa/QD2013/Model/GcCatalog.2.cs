@@ -205,7 +205,13 @@ namespace RaldaZa.QD2013.Model
         {
             // Created on first read and owned by this catalog, as the child catalogs are.
             get { return _xmItems ?? (_xmItems = new XmList(this)); }
-            set { _xmItems = value; }
+            set
+            {
+                _xmItems = value;
+                // A list set here (as the reader sets it) is owned by this catalog too, so its items' Parent is the catalog.
+                if (value != null)
+                    value.SetOwner(this);
+            }
         }
         private XmList _xmItems;
         #endregion

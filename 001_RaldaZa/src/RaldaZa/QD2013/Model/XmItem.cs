@@ -46,8 +46,8 @@ namespace RaldaZa.QD2013.Model
             _deHs = new DeHs();
             _zhdjfy = new FyTable();
             _fyTable = new FyTable();
-            _hlItems = new HLList();
-            _xmItems = new XmList();
+            _hlItems = new HLList(this);
+            _xmItems = new XmList(this);
             _xmTz = new XmTz();
         }
 
@@ -585,6 +585,9 @@ namespace RaldaZa.QD2013.Model
             set
             {
                 _hlItems = value;
+                // A list set here (as the reader sets it) is owned by this item too, so its lines reach the item.
+                if (value != null)
+                    value.SetOwner(this);
             }
         }
 
@@ -601,6 +604,8 @@ namespace RaldaZa.QD2013.Model
             set
             {
                 _xmItems = value;
+                if (value != null)
+                    value.SetOwner(this);
             }
         }
 
