@@ -991,7 +991,9 @@ namespace RaldaZa.Framework.Core
                             return;
                     });
                     stream.Position = 0;
-                    var returnSucceeful = ReadFrom(stream);
+                    // The check reads the written data into a new object of the type: read into this one, it
+                    // put new child objects (catalogs, items) in place of those the open project's views hold.
+                    var returnSucceeful = ((QObject)Activator.CreateInstance(GetType())).ReadFrom(stream);
                     if (returnSucceeful == false)
                         return false;
 
