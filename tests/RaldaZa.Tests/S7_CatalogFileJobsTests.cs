@@ -18,15 +18,19 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// The runner tests' project (单项 with 单位1: 分项1, 分项2, and 单位2) with a wall in 分项1, saved at path
-        /// and opened in the main window.
+        /// The runner tests' project (单项 with 单位1: 分项1, 分项2, and 单位2) with a wall in 分项1, saved at path.
         /// </summary>
-        private static IDocumentWorkspace OpenedProject(AppWorkspace app, string path)
+        private static void SaveProject(AppWorkspace app, string path)
         {
             Document document = CommandsTests_h2.NewWorkspace(path).Document;
             document.GcInfo = new GcInfo { PrName = Path.GetFileNameWithoutExtension(path) };
             CommandsTests_h2.Find(new DocumentWorkspace { Document = document }, "分项1").XmItems.Add(new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 });
             app.DataProvider.CheckAndSaveDocument(document);
+        }
+
+        private static IDocumentWorkspace OpenedProject(AppWorkspace app, string path)
+        {
+            SaveProject(app, path);
             return app.NewDocumentView(DocumentUtils.Load(path));
         }
 
@@ -86,6 +90,35 @@ namespace RaldaZa.Tests
                 CommandsTests_h1.CloseView(app, from);
                 File.Delete(first);
                 File.Delete(second);
+            }
+        }
+    
+        [Fact]
+        public void ProjectSavedAsAnotherFile_StaysAmongTheOpenProjects_WhenItsFirstFileIsOpenedAgain()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            string first = NewPath("saved-as-from"), other = NewPath("saved-as-to");
+            IDocumentWorkspace dw = null;
+            try
+            {
+                SaveProject(app, first);
+                Assert.True(app.OpenFileInNewWorkspace(first));
+                dw = app.GetActiveDocumentWorkspace();
+                using (S5_AppCommandsTests.AnswerFileDialog(other))
+                    CommandsTests_h1.AppCommand("工程.另存为").PerformAction(app);
+
+                Assert.True(app.OpenFileInNewWorkspace(first));
+
+                var open = app.Cast<IDocumentWorkspace>().ToList();
+                Assert.Contains(dw, open);
+                Assert.Equal(new[] { first, other }, open.Select(w => w.Document.FileName).OrderBy(f => f != first));
+            }
+            finally
+            {
+                foreach (IDocumentWorkspace workspace in app.Cast<IDocumentWorkspace>().ToList())
+                    CommandsTests_h1.CloseView(app, workspace);
+                File.Delete(first);
+                File.Delete(other);
             }
         }
     }

@@ -130,7 +130,9 @@ namespace RaldaZa.QD2013.DataProcess
             }
             DocumentWorkspace documentWorkspace = AddNewDocumentWorkspace();
             documentWorkspace.Document = document;
-            _documentWorkspaces[string.IsNullOrEmpty(document.FileName) ? Guid.NewGuid().ToString("N") : document.FileName] = documentWorkspace;
+            // Each workspace under a key of its own: under its file name, a project saved as another file (工程.另存为)
+            // and its first file opened again shared a key, and the window saved as fell out of the list.
+            _documentWorkspaces[Guid.NewGuid().ToString("N")] = documentWorkspace;
             if (addToMruList && !string.IsNullOrEmpty(document.FileName))
             {
                 AddHisFile(document.FileName);
