@@ -70,7 +70,7 @@ namespace RaldaZa.Tests
         /// Runs 工程.关闭全部 while the questions it asks are answered with the given answer; returns
         /// its Cancelled and the number of questions.
         /// </summary>
-        private static bool CloseAll(AppWorkspace app, DialogResult answer, out int asked)
+        internal static bool CloseAll(AppWorkspace app, DialogResult answer, out int asked)
         {
             int questions = 0;
             var timer = new Timer { Interval = 50 };

@@ -121,5 +121,30 @@ namespace RaldaZa.Tests
                 File.Delete(other);
             }
         }
+    
+        [Fact]
+        public void CloseAll_AfterACatalogIsDeleted_AsksBeforeClosingTheChangedProject()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            string path = NewPath("close-all-changed");
+            IDocumentWorkspace dw = null;
+            try
+            {
+                dw = OpenedProject(app, path);
+                dw.ActiveCatalog = CommandsTests_h2.Find(dw, "单位2");
+                S6_WorkspaceRunnerTests.Run("目录.删除", dw);
+
+                int asked;
+                Assert.True(S6_WorkSpaceTests.CloseAll(app, System.Windows.Forms.DialogResult.No, out asked));
+                Assert.Equal(1, asked);
+                Assert.Contains(dw, app.Cast<IDocumentWorkspace>());
+                Assert.Null(CommandsTests_h2.Find(dw, "单位2"));
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, dw);
+                File.Delete(path);
+            }
+        }
     }
 }

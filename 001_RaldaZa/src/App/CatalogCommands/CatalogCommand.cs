@@ -62,11 +62,13 @@ namespace App.CatalogCommands
 		}
 
 		/// <summary>
-		/// The catalog tree changed: the document counts as changed and its nodes are shown again.
+		/// The catalog tree changed: the document counts as changed and unsaved (Dirty, which 工程.关闭全部 asks
+		/// about; the commands return no record, so the runner does not mark it) and its nodes are shown again.
 		/// </summary>
 		protected static void CatalogsChanged(IDocumentWorkspace workspace)
 		{
 			workspace.Document.DirtyFlags.DocDataChanged = true;
+			workspace.Document.DirtyFlags.Dirty = true;
 			workspace.RefreshNodes();
 		}
 	}
