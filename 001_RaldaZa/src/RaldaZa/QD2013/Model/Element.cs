@@ -349,11 +349,13 @@ namespace RaldaZa.QD2013.Model {
         }
 
         /// <summary>
-        /// 标识
+        /// 标识: an element that has none yet (0) gets a new one (GenerateNewIdent) when it is first read.
         /// </summary>
         /// <value>The ident.</value>
         public long Ident {
             get {
+                if (this.ident == 0L)
+                    this.GenerateNewIdent();
                 return this.ident;
             }
             set {
