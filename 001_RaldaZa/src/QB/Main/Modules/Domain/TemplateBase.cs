@@ -1,4 +1,6 @@
+using QB.Fx;
 using QB.Model;
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
@@ -10,7 +12,7 @@ namespace QB.Main.Modules.Domain
     /// </summary>
     [DataContract]
     [System.Runtime.InteropServices.ComVisible(false)]
-    public abstract class TemplateBase
+    public abstract class TemplateBase : BindableBase
     {
         #region 模板基类的字段
         /// <summary>
@@ -40,6 +42,11 @@ namespace QB.Main.Modules.Domain
             get { return _path; }
             set { _path = value; }
         }
+
+        /// <summary>
+        /// 模板的数据文件（CalcTemplate.Clone 原样复制；文件路径的列表，类型无出处）
+        /// </summary>
+        public List<string> DataFiles { get; set; }
         #endregion
     }
 
