@@ -128,7 +128,10 @@ namespace RaldaZa.QD2013.DataProcess
             {
                 return false;
             }
-            DocumentWorkspace documentWorkspace = AddNewDocumentWorkspace();
+            // The window this provider serves makes the workspace, so that it keeps it with the ones it
+            // shows and hears of its document (AppWorkspace.AddNewDocumentWorkspace).
+            AppWorkspace window = Global.AppWorkspace;
+            DocumentWorkspace documentWorkspace = window != null && window.DataProvider == this ? window.AddNewDocumentWorkspace() : AddNewDocumentWorkspace();
             documentWorkspace.Document = document;
             _documentWorkspaces[string.IsNullOrEmpty(document.FileName) ? Guid.NewGuid().ToString("N") : document.FileName] = documentWorkspace;
             if (addToMruList && !string.IsNullOrEmpty(document.FileName))
