@@ -731,6 +731,7 @@ namespace RaldaZa.QD2013
             // UnInit and closing.
             documentWorkspace.DocumentChanged += new System.EventHandler(this.DocumentWorkspace_DocumentChanged);
             documentWorkspace.DocumentChanging += new System.EventHandler<EventArgs<Document>>(this.DocumentWorkspace_DocumentChanging);
+            documentWorkspace.Locations.Changed += new System.EventHandler(this.LocationChangedHandler);
             this._documentWorkspaces.Add(documentWorkspace);
             return documentWorkspace;
         }
