@@ -6,8 +6,8 @@ using Xunit;
 namespace RaldaZa.Tests
 {
     /// <summary>
-    /// The start and the main window as a user meets them (session 7, h14): what the window does with
-    /// the projects it opens.
+    /// The start and the main window as a user meets them (session 7, h14): the window without a
+    /// licence, and what it does with the projects it opens.
     /// </summary>
     public class S7_StartAndWindowTests
     {
