@@ -128,7 +128,10 @@ namespace RaldaZa.QD2013.DataProcess
             {
                 return false;
             }
-            DocumentWorkspace documentWorkspace = AddNewDocumentWorkspace();
+            // The window this provider serves makes the workspace, so that it keeps it with the ones it
+            // shows and hears of its document (AppWorkspace.AddNewDocumentWorkspace).
+            AppWorkspace window = Global.AppWorkspace;
+            DocumentWorkspace documentWorkspace = window != null && window.DataProvider == this ? window.AddNewDocumentWorkspace() : AddNewDocumentWorkspace();
             documentWorkspace.Document = document;
             // Each workspace under a key of its own: under its file name, a project saved as another file (工程.另存为)
             // and its first file opened again shared a key, and the window saved as fell out of the list.
