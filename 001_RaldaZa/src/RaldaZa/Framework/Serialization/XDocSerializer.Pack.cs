@@ -287,7 +287,7 @@ namespace RaldaZa.Framework.Serialization
 
         #region 值的字符串表述
         /// <summary>
-        /// 【序列化】简单类型的值写成字符串：数值与日期按当前区域(与读入时的解析一致)，字节数组为 Base64，null 为空串
+        /// 【序列化】简单类型的值写成字符串：数值与日期按当前区域(与读入时的解析一致)，小数不用科学计数法，字节数组为 Base64，null 为空串
         /// </summary>
         private string InternalSerializeValue(object value)
         {
@@ -298,6 +298,9 @@ namespace RaldaZa.Framework.Serialization
             // The reader takes a bool from a number (TryToConvertValue has no text form for it).
             if (value is bool)
                 return (bool)value ? "1" : "0";
+            // The reader parses a number as decimal, which takes no exponent ("5E-05").
+            if (value is double || value is float)
+                return ((IFormattable)value).ToString("0.############################", CultureInfo.CurrentCulture);
             var bytes = value as byte[];
             if (bytes != null)
                 return Convert.ToBase64String(bytes);
