@@ -1,6 +1,8 @@
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.材料汇总;
+using RaldaZa.QD2013.材料汇总.Actions;
 using RaldaZa.UIControl;
 using Xunit;
 
@@ -29,6 +31,30 @@ namespace RaldaZa.Tests
                 Assert.Equal(650, machine.DJ);
                 Assert.Equal("sdj", machine.DjType);
                 Assert.NotEqual("sdj", cement.DjType);
+            }
+        }
+
+        [Fact]
+        public void MaterialFilter_RunTwiceOnAProjectsSummary_IsSwitchedOnThenOff()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = S6_MaterialSummaryTests.SummaryOfWallAndFloor(out workspace);
+            try
+            {
+                var model = (ClhzDataModel)workspace.CurrentData;
+                foreach (string title in new[] { "取消过滤", "过滤" })
+                {
+                    var action = (ClhzViewAction)new WorkspaceActionFactory().NewAction("材料汇总.材料过滤", 0);
+                    action.View = view;
+                    action.PerformAction(workspace);
+
+                    Assert.Equal(title, ClhzViewAction.GetMenuTitle("材料汇总.材料过滤"));
+                    Assert.Equal(title == "取消过滤", model.isFilterCl);
+                }
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
             }
         }
     }

@@ -38,8 +38,12 @@ namespace RaldaZa.QD2013.材料汇总
             get { return ListItem.SelectMany(p => p.hlItems).Distinct().ToList(); }
         }
 
-        /// <summary> 材料过滤是否生效 </summary>
-        public bool isFilterCl { get; set; }
+        /// <summary> 材料过滤是否生效：有过滤所按的日期（ClDate）时；设为 false 时去掉该日期，设为 true 时取现在的日期 </summary>
+        public bool isFilterCl
+        {
+            get { return ClDate != null; }
+            set { ClDate = value ? ClDate ?? DateNow : (DateTime?)null; }
+        }
 
         /// <summary> 材料过滤所按的日期；没有时为 null </summary>
         public DateTime? ClDate { get; set; }
