@@ -36,8 +36,8 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                 {
                     return null;
                 }
-                // Requires a previous sibling that is not a TzKey; otherwise nothing moves.
-                TreeListNode prenode = currentNode.PrevNode;
+                // Requires a next sibling that is not a TzKey; otherwise nothing moves.
+                TreeListNode prenode = currentNode.NextNode;
                 if (prenode == null)
                 {
                     return null;
