@@ -325,7 +325,11 @@ namespace RaldaZa.QD2013.Model
                         }
                     }
                 }
-                base.SaveTo(filename, option);
+                // A file that was not written (its folder can't be made, or it doesn't read back) is no save.
+                if (!base.SaveTo(filename, option))
+                {
+                    return false;
+                }
                 RaldaZa.QD2013.BLL.文件编辑.DocumentTabUse.SetDocumentIdent(GetHelpers(), filename);
 
                 RaldaZa.QD2013.BLL.工料机价格修正.Gllj_Qd.SaveToFileFromProjectGlobal(filename);

@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// Framework, data and common code written by earlier sessions, followed through the jobs that go through it.
+    /// </summary>
+    public class S7_DataCommonTests
+    {
+        [Fact]
+        public void SaveCommand_WhenTheFileCannotBeWritten_LeavesTheProjectUnsaved()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            string blocker = Path.Combine(Path.GetTempPath(), "raldaza-blocker-" + Guid.NewGuid().ToString("N"));
+            File.WriteAllText(blocker, "");
+            IDocumentWorkspace dw = null;
+            try
+            {
+                // The project's folder can't be made: a file stands where it would be.
+                DocumentWorkspace built = CommandsTests_h2.NewWorkspace(Path.Combine(blocker, "工程" + FileExtension.Document_Ex));
+                built.Document.GcInfo = new GcInfo { PrName = "车间" };
+                dw = app.NewDocumentView(built.Document);
+                dw.Document.DirtyFlags.Dirty = true;
+                CommandsTests_h1.AppCommand("工程.保存").PerformAction(app);
+
+                Assert.True(dw.Document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, dw);
+                File.Delete(blocker);
+            }
+        }
+    }
+}
