@@ -35,5 +35,22 @@ namespace RaldaZa.Tests
                 File.Delete(blocker);
             }
         }
+
+        [Fact]
+        public void Ledger_OpeningAListedFileThatNoLongerReads_IsRefusedWithoutAFault()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-unreadable-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            File.WriteAllText(path, "no project");
+            try
+            {
+                // 工程台账 opens each chosen file this way (F1.Summary).
+                Assert.False(app.OpenFileInNewWorkspace(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -144,7 +144,7 @@ namespace RaldaZa.QD2013.DataProcess
         }
 
         /// <summary>
-        /// False when the file does not exist.
+        /// False when the file does not exist or holds no document that reads (DocumentUtils.Load gives null).
         /// </summary>
         public bool OpenDocument(string fileName, bool addToMruList)
         {
@@ -153,7 +153,10 @@ namespace RaldaZa.QD2013.DataProcess
                 return false;
             }
             Document document = DocumentUtils.Load(fileName);
-            document.FileName = fileName;
+            if (document != null)
+            {
+                document.FileName = fileName;
+            }
             return OpenDocument(document, addToMruList);
         }
 
