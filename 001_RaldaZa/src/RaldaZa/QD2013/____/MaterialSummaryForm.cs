@@ -74,7 +74,20 @@ namespace RaldaZa.QD2013.材料汇总
                 workspace.Document.CurrentFuatileBaseForm = this;
             if (workspace != null)
                 workspace.CurrentData = this.Data;
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.TcExpansions.SelectedPageChanged += this.Workspace_SelectedPageChanged;
             this.RefreshData();
+        }
+
+        /// <summary>
+        /// The page of this view was brought to the front: the project's materials are summed again,
+        /// as the lines are now (the view is made once, when the project opens).
+        /// </summary>
+        private void Workspace_SelectedPageChanged(object sender, DevExpress.XtraTab.TabPageChangedEventArgs e)
+        {
+            if (this.Workspace != null && this.Workspace.ActiveExpansionView == this)
+                this.RefreshData();
         }
 
         /// <summary>

@@ -1,0 +1,42 @@
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.材料汇总;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// Jobs that run through the workspace, view and command code written in earlier sessions, on a project
+    /// shown in the main window.
+    /// </summary>
+    public class S7_WrittenCodeJobsTests
+    {
+        [Fact]
+        public void MaterialSummaryPageChosenAfterAPaste_SumsTheLinesOfThePastedSubItemWork()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            Document document = S6_WorkspaceRunnerTests.NewWorkspace().Document;
+            document.GcInfo = new GcInfo { PrName = "教学楼" };
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", SL = 0.31, DJ = 450 });
+            CommandsTests_h2.Find(new DocumentWorkspace { Document = document }, "分项1").XmItems.Add(wall);
+            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            try
+            {
+                workspace.ShowArea("分部分项");
+                workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "分项1");
+                S6_WorkspaceRunnerTests.Run("目录.复制", workspace);
+                S6_WorkspaceRunnerTests.Run("目录.粘贴", workspace);
+
+                workspace.ShowArea("材料汇总");
+
+                Assert.Contains(new[] { "0401031", "水泥", "", "t", "0.62", "450" },
+                    S6_MaterialSummaryTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+            }
+        }
+    }
+}
