@@ -1,4 +1,5 @@
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.材料汇总;
 using Xunit;
@@ -32,6 +33,35 @@ namespace RaldaZa.Tests
 
                 Assert.Contains(new[] { "0401031", "水泥", "", "t", "0.62", "450" },
                     S6_MaterialSummaryTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void BackwardNavigation_GoesBackToTheBillItemLocatedBefore()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            Document document = S6_WorkspaceRunnerTests.NewWorkspace().Document;
+            document.GcInfo = new GcInfo { PrName = "教学楼" };
+            GcCatalog unit = CommandsTests_h2.Find(new DocumentWorkspace { Document = document }, "单位2");
+            var site = new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 };
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            unit.XmItems.Add(site);
+            unit.XmItems.Add(wall);
+            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            try
+            {
+                workspace.ShowArea("分部分项");
+                workspace.LocateAction(wall);
+                workspace.LocateAction(CommandsTests_h2.Find(workspace, "分项1"));
+
+                S6_WorkspaceRunnerTests.Run("工程.向后导航", workspace);
+
+                Assert.Same(unit, workspace.ActiveCatalog);
+                Assert.Same(wall, ((CalculateDetailView)workspace.ActiveExpansionView).ActiveXmItem);
             }
             finally
             {

@@ -152,6 +152,17 @@ namespace RaldaZa.QD2013.CalculateDetail
         }
 
         /// <summary>
+        /// Goes to the element (工程.向后导航/向前导航, an undone step): the row of its item (the element itself
+        /// when it is one) is focused, when this view shows it.
+        /// </summary>
+        public override void GoTofocus(Element element)
+        {
+            TreeListNode node = element == null ? null : this.tlItems.FindNodeByTag(element.GetXmItem(null));
+            if (node != null)
+                this.tlItems.FocusedNode = node;
+        }
+
+        /// <summary>
         /// A top-level item belongs to the 技术措施 page when it is a measure item, else to the 分部分项 page.
         /// </summary>
         private bool IsShown(XmItem item)
