@@ -68,5 +68,32 @@ namespace RaldaZa.Tests
                 CommandsTests_h1.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void CatalogDeletedWhileTheMaterialSummaryIsShown_LeavesItsMaterialsOut()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            Document document = S6_WorkspaceRunnerTests.NewWorkspace().Document;
+            document.GcInfo = new GcInfo { PrName = "教学楼" };
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", SL = 0.31, DJ = 450 });
+            CommandsTests_h2.Find(new DocumentWorkspace { Document = document }, "单位2").XmItems.Add(wall);
+            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            try
+            {
+                workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "单位2");
+                workspace.ShowArea("材料汇总");
+                var view = (MaterialSummaryForm)workspace.ActiveExpansionView;
+                Assert.Single(S6_MaterialSummaryTests.Rows(view));
+
+                S6_WorkspaceRunnerTests.Run("目录.删除", workspace);
+
+                Assert.Empty(S6_MaterialSummaryTests.Rows(view));
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -63,13 +63,14 @@ namespace App.CatalogCommands
 
 		/// <summary>
 		/// The catalog tree changed: the document counts as changed and unsaved (Dirty, which 工程.关闭全部 asks
-		/// about; the commands return no record, so the runner does not mark it) and its nodes are shown again.
+		/// about; the commands return no record, so the runner does not mark it); its nodes are shown again,
+		/// and so is the active view (a page of the whole project, as 材料汇总, holds the catalogs' items too).
 		/// </summary>
 		protected static void CatalogsChanged(IDocumentWorkspace workspace)
 		{
 			workspace.Document.DirtyFlags.DocDataChanged = true;
 			workspace.Document.DirtyFlags.Dirty = true;
-			workspace.RefreshNodes();
+			workspace.RefreshActiveExpansionView();
 		}
 	}
 }
