@@ -12,16 +12,26 @@ namespace RaldaZa.Tests
     /// </summary>
     public class S7_WrittenCodeJobsTests
     {
+        /// <summary>
+        /// The runner tests' project (单项, 单位1 with 分项1 and 分项2, 单位2) with a wall (cement 0.31 t) in the catalog
+        /// named, in a document window of the main window.
+        /// </summary>
+        private static DocumentWorkspace ShownProjectWithWall(AppWorkspace app, string catalog, out XmItem wall)
+        {
+            Document document = S6_WorkspaceRunnerTests.NewWorkspace().Document;
+            document.GcInfo = new GcInfo { PrName = "教学楼" };
+            wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", SL = 0.31, DJ = 450 });
+            CommandsTests_h2.Find(new DocumentWorkspace { Document = document }, catalog).XmItems.Add(wall);
+            return (DocumentWorkspace)app.NewDocumentView(document);
+        }
+
         [Fact]
         public void MaterialSummaryPageChosenAfterAPaste_SumsTheLinesOfThePastedSubItemWork()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
-            Document document = S6_WorkspaceRunnerTests.NewWorkspace().Document;
-            document.GcInfo = new GcInfo { PrName = "教学楼" };
-            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
-            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", SL = 0.31, DJ = 450 });
-            CommandsTests_h2.Find(new DocumentWorkspace { Document = document }, "分项1").XmItems.Add(wall);
-            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            XmItem wall;
+            DocumentWorkspace workspace = ShownProjectWithWall(app, "分项1", out wall);
             try
             {
                 workspace.ShowArea("分部分项");
@@ -44,14 +54,10 @@ namespace RaldaZa.Tests
         public void BackwardNavigation_GoesBackToTheBillItemLocatedBefore()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
-            Document document = S6_WorkspaceRunnerTests.NewWorkspace().Document;
-            document.GcInfo = new GcInfo { PrName = "教学楼" };
-            GcCatalog unit = CommandsTests_h2.Find(new DocumentWorkspace { Document = document }, "单位2");
-            var site = new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 };
-            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
-            unit.XmItems.Add(site);
-            unit.XmItems.Add(wall);
-            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            XmItem wall;
+            DocumentWorkspace workspace = ShownProjectWithWall(app, "单位2", out wall);
+            GcCatalog unit = CommandsTests_h2.Find(workspace, "单位2");
+            unit.XmItems.Insert(0, new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 });
             try
             {
                 workspace.ShowArea("分部分项");
@@ -73,12 +79,8 @@ namespace RaldaZa.Tests
         public void CatalogDeletedWhileTheMaterialSummaryIsShown_LeavesItsMaterialsOut()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
-            Document document = S6_WorkspaceRunnerTests.NewWorkspace().Document;
-            document.GcInfo = new GcInfo { PrName = "教学楼" };
-            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
-            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", SL = 0.31, DJ = 450 });
-            CommandsTests_h2.Find(new DocumentWorkspace { Document = document }, "单位2").XmItems.Add(wall);
-            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            XmItem wall;
+            DocumentWorkspace workspace = ShownProjectWithWall(app, "单位2", out wall);
             try
             {
                 workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "单位2");
