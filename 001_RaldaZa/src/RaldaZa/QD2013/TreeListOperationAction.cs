@@ -53,12 +53,23 @@ namespace RaldaZa.QD2013
         }
 
         /// <summary>
-        /// The work is named by the command (its kind when the action has no command name).
+        /// The work is named by the command (its kind when the action has no command name). While
+        /// the body runs the work is the model's memento monitor, so the changes the model reports
+        /// (MementoMonitorVistor.Notify) are recorded in it.
         /// </summary>
         private static IHistoryMemento Exec(AppBaseAction action, string kind, Func<TreeListOperationWork, IHistoryMemento> operation)
         {
             var work = new TreeListOperationWork(string.IsNullOrEmpty(action?.CmdName) ? kind : action.CmdName);
-            return operation(work);
+            IMementoMonitor outer = MementoMonitorVistor.Monitor;
+            MementoMonitorVistor.Monitor = work;
+            try
+            {
+                return operation(work);
+            }
+            finally
+            {
+                MementoMonitorVistor.Monitor = outer;
+            }
         }
     }
 
@@ -66,7 +77,7 @@ namespace RaldaZa.QD2013
     /// One tree-list operation: the model mementos recorded while it runs and the history entry
     /// that undoes them as one step.
     /// </summary>
-    public class TreeListOperationWork
+    public class TreeListOperationWork : IMementoMonitor
     {
         public TreeListOperationWork(string name)
         {
@@ -84,6 +95,40 @@ namespace RaldaZa.QD2013
         public IHistoryMemento Memento
         {
             get { return new ElementHistoryMementoGroup(Name, new List<IMemento>(Mementos)); }
+        }
+
+        /// <summary>
+        /// A change the model reports while the operation runs: its memento is taken at once (before
+        /// the change) and kept.
+        /// </summary>
+        public void Notify(Func<IMemento> func)
+        {
+            IMemento memento = func();
+            if (memento != null)
+                Mementos.Add(memento);
+        }
+
+        public void Notify(Func<IEnumerable<IMemento>> func)
+        {
+            foreach (IMemento memento in func())
+                Notify(() => memento);
+        }
+
+        public void UnDoLast()
+        {
+            if (Mementos.Count > 0)
+                Mementos[Mementos.Count - 1].Undo();
+        }
+
+        public void UnDoList()
+        {
+            for (int i = Mementos.Count - 1; i >= 0; i--)
+                Mementos[i].Undo();
+        }
+
+        public IEnumerable<IMemento> Mementoes
+        {
+            get { return Mementos; }
         }
     }
 }

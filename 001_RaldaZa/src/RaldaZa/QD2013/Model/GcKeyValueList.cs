@@ -159,26 +159,28 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// 把 item 上移一位；已在最前或不在本列表中时不动，为假
+        /// 把 item 上移一位（其原位置报给撤销记录，MementoMonitorVistor）；已在最前或不在本列表中时不动，为假
         /// </summary>
         public bool MoveUp(T item)
         {
             int index = this.IndexOf(item);
             if (index <= 0)
                 return false;
+            MementoMonitorVistor.Notify(() => new ElementPostionMemento(item));
             this.Remove(item);
             this.Insert(index - 1, item);
             return true;
         }
 
         /// <summary>
-        /// 把 item 下移一位；已在最后或不在本列表中时不动，为假
+        /// 把 item 下移一位（其原位置报给撤销记录，MementoMonitorVistor）；已在最后或不在本列表中时不动，为假
         /// </summary>
         public bool MoveDown(T item)
         {
             int index = this.IndexOf(item);
             if (index < 0 || index >= this.Count - 1)
                 return false;
+            MementoMonitorVistor.Notify(() => new ElementPostionMemento(item));
             this.Remove(item);
             this.Insert(index + 1, item);
             return true;
