@@ -42,7 +42,7 @@ namespace RaldaZa.Tests
         {
             IWorkspaceAction action = new WorkspaceActionFactory().NewAction(command, 0);
             Assert.Equal(command, action.CmdName);
-            Assert.Null(action.PerformAction(workspace));
+            action.PerformAction(workspace);
         }
 
         [Fact]

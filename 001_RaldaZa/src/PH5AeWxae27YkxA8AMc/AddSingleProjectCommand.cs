@@ -18,7 +18,7 @@ namespace PH5AeWxae27YkxA8AMc
         {
             workspace.ActiveCatalog = workspace.Document.Add();
             CatalogsChanged(workspace);
-            return null;
+            return AddedCatalog(workspace, workspace.ActiveCatalog);
         }
     }
 }

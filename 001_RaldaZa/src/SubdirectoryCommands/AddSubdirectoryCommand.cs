@@ -22,7 +22,7 @@ namespace SubdirectoryCommands
 				return null;
 			workspace.ActiveCatalog = catalog;
 			CatalogsChanged(workspace);
-			return null;
+			return AddedCatalog(workspace, catalog);
 		}
 	}
 }

@@ -36,16 +36,54 @@ namespace App.CatalogCommands
 		}
 
 		/// <summary>
-		/// Takes the catalog out of the catalog above it, which becomes the active one; the main
-		/// project (总工程) has none and stays.
+		/// Takes the catalog out of the catalog above it, which becomes the active one, and returns the
+		/// undo record; the main project (总工程) has none and stays (null).
 		/// </summary>
-		protected static void RemoveCatalog(IDocumentWorkspace workspace, GcCatalog catalog)
+		protected static IHistoryMemento RemoveCatalog(IDocumentWorkspace workspace, GcCatalog catalog)
 		{
 			GcCatalog parent = GetParentCatalog(workspace, catalog);
 			if (parent == null)
-				return;
-			parent.GetCatalogs().Remove(catalog);
-			workspace.ActiveCatalog = parent;
+				return null;
+			int index = parent.GetCatalogs().IndexOf(catalog);
+			PutCatalog(workspace, parent, catalog, index, false);
+			return CatalogMemento(parent, catalog, index, false);
+		}
+
+		/// <summary>
+		/// The undo record of a catalog the command put into the catalog above it.
+		/// </summary>
+		protected static IHistoryMemento AddedCatalog(IDocumentWorkspace workspace, GcCatalog catalog)
+		{
+			GcCatalog parent = GetParentCatalog(workspace, catalog);
+			return CatalogMemento(parent, catalog, parent.GetCatalogs().IndexOf(catalog), true);
+		}
+
+		/// <summary>
+		/// A command's record (SingleCmdMemento): its undo takes the catalog added out of its parent's list,
+		/// or puts the one taken out back at its index; its redo does the command's change again.
+		/// </summary>
+		private static IHistoryMemento CatalogMemento(GcCatalog parent, GcCatalog catalog, int index, bool added)
+		{
+			SingleCmdMemento memento = new SingleCmdMemento();
+			memento.UndoAction = (workspace, h) => PutCatalog(workspace, parent, catalog, index, !added);
+			memento.RedoAction = (ref ApplyCommand e) => PutCatalog(e.Workspace, parent, catalog, index, added);
+			return memento;
+		}
+
+		/// <summary>
+		/// Puts the catalog in at index of its parent's list (owned by the list) and makes it active, or
+		/// takes it out and makes the parent active.
+		/// </summary>
+		private static void PutCatalog(IDocumentWorkspace workspace, GcCatalog parent, GcCatalog catalog, int index, bool putIn)
+		{
+			if (putIn)
+			{
+				parent.GetCatalogs().Insert(index, catalog);
+				catalog.SetOwner(parent.GetCatalogs());
+			}
+			else
+				parent.GetCatalogs().Remove(catalog);
+			workspace.ActiveCatalog = putIn ? catalog : parent;
 			CatalogsChanged(workspace);
 		}
 
@@ -63,7 +101,7 @@ namespace App.CatalogCommands
 
 		/// <summary>
 		/// The catalog tree changed: the document counts as changed and unsaved (Dirty, which 工程.关闭全部 asks
-		/// about; the commands return no record, so the runner does not mark it); its nodes are shown again,
+		/// about; the runner marks it too when a command returns its record); its nodes are shown again,
 		/// and so is the active view (a page of the whole project, as 材料汇总, holds the catalogs' items too).
 		/// </summary>
 		protected static void CatalogsChanged(IDocumentWorkspace workspace)

@@ -23,7 +23,7 @@ namespace App.CatalogCut
 			if (!(catalog is Document))
 			{
 				CopiedCatalog = (GcCatalog)catalog.DeepClone();
-				RemoveCatalog(workspace, catalog);
+				return RemoveCatalog(workspace, catalog);
 			}
 			return null;
 		}

@@ -18,8 +18,7 @@ namespace App.CatalogDelete
 		/// </summary>
 		public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
 		{
-			RemoveCatalog(workspace, GetCatalog(workspace));
-			return null;
+			return RemoveCatalog(workspace, GetCatalog(workspace));
 		}
 	}
 }

@@ -41,7 +41,7 @@ namespace App.CatalogPaste
 			pasted.AfterPaste();
 			workspace.ActiveCatalog = pasted;
 			CatalogsChanged(workspace);
-			return null;
+			return AddedCatalog(workspace, pasted);
 		}
 	}
 }

@@ -33,7 +33,7 @@ namespace App.SubItems
 			dwgc.Add(fxgc);
 			workspace.ActiveCatalog = fxgc;
 			CatalogsChanged(workspace);
-			return null;
+			return AddedCatalog(workspace, fxgc);
 		}
 	}
 }
