@@ -12,7 +12,7 @@ namespace RaldaZa.Tests
     public class S7_CatalogUndoTests
     {
         [Fact]
-        public void DeletedCatalog_IsBackAtItsPlaceAfterUndo_AndGoneAgainOnRedo_InTheTreeToo()
+        public void DeletedCatalog_IsBackAtItsPlaceAfterUndo_GoneAgainOnRedo_AndBackOnASecondUndo_InTheTreeToo()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
             IDocumentWorkspace dw = null;
@@ -33,6 +33,10 @@ namespace RaldaZa.Tests
                 S6_WorkspaceRunnerTests.Run("工程.重做", dw);
                 Assert.Equal(new[] { "分项2" }, unit.Catalogs.Select(c => c.Name));
                 Assert.Same(unit, dw.ActiveCatalog);
+
+                // The redone step is the one the next undo takes back.
+                S6_WorkspaceRunnerTests.Run("工程.撤销", dw);
+                Assert.Equal(new[] { "分项1", "分项2" }, unit.Catalogs.Select(c => c.Name));
             }
             finally
             {

@@ -66,7 +66,7 @@ namespace App.CatalogCommands
 		{
 			SingleCmdMemento memento = new SingleCmdMemento();
 			memento.UndoAction = (workspace, h) => PutCatalog(workspace, parent, catalog, index, !added);
-			memento.RedoAction = (ref ApplyCommand e) => PutCatalog(e.Workspace, parent, catalog, index, added);
+			memento.RedoAction = (ref ApplyCommand e) => { PutCatalog(e.Workspace, parent, catalog, index, added); e.Data = memento; };
 			return memento;
 		}
 

@@ -52,6 +52,11 @@ namespace RaldaZa.QD2013
                 var e = new ApplyCommand { Workspace = workspace };
                 if (RedoAction != null)
                     RedoAction(ref e);
+                // The record the redone command gives (e.Data) is the step a later undo takes back.
+                var redone = e.Data as SingleCmdMemento;
+                if (redone != null && redone.Workspace == null)
+                    redone.Workspace = workspace;
+                ((CommandHistory)memento).Reverse = e.Data;
             });
         }
 
