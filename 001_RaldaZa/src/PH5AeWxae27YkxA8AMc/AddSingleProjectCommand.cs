@@ -16,9 +16,7 @@ namespace PH5AeWxae27YkxA8AMc
         /// </summary>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
-            workspace.ActiveCatalog = workspace.Document.Add();
-            CatalogsChanged(workspace);
-            return AddedCatalog(workspace, workspace.ActiveCatalog);
+            return AddedCatalog(workspace, workspace.Document.Add());
         }
     }
 }

@@ -20,8 +20,6 @@ namespace SubdirectoryCommands
 			global::RaldaZa.QD2013.Model.GcCatalog catalog = GetCatalog(workspace).Add();
 			if (catalog == null)
 				return null;
-			workspace.ActiveCatalog = catalog;
-			CatalogsChanged(workspace);
 			return AddedCatalog(workspace, catalog);
 		}
 	}

@@ -50,12 +50,24 @@ namespace App.CatalogCommands
 		}
 
 		/// <summary>
-		/// The undo record of a catalog the command put into the catalog above it.
+		/// A catalog the command put into the catalog above it becomes the active one, the tree changed;
+		/// returns the undo record.
 		/// </summary>
 		protected static IHistoryMemento AddedCatalog(IDocumentWorkspace workspace, GcCatalog catalog)
 		{
+			workspace.ActiveCatalog = catalog;
+			CatalogsChanged(workspace);
 			GcCatalog parent = GetParentCatalog(workspace, catalog);
 			return CatalogMemento(parent, catalog, parent.GetCatalogs().IndexOf(catalog), true);
+		}
+
+		/// <summary>
+		/// Puts the catalog in at index of its parent's list, which owns it (GList.Insert sets no owner).
+		/// </summary>
+		protected static void InsertCatalog(GcCatalog parent, GcCatalog catalog, int index)
+		{
+			parent.GetCatalogs().Insert(index, catalog);
+			catalog.SetOwner(parent.GetCatalogs());
 		}
 
 		/// <summary>
@@ -77,10 +89,7 @@ namespace App.CatalogCommands
 		private static void PutCatalog(IDocumentWorkspace workspace, GcCatalog parent, GcCatalog catalog, int index, bool putIn)
 		{
 			if (putIn)
-			{
-				parent.GetCatalogs().Insert(index, catalog);
-				catalog.SetOwner(parent.GetCatalogs());
-			}
+				InsertCatalog(parent, catalog, index);
 			else
 				parent.GetCatalogs().Remove(catalog);
 			workspace.ActiveCatalog = putIn ? catalog : parent;

@@ -27,20 +27,15 @@ namespace App.CatalogPaste
 				return null;
 			GcCatalog pasted = (GcCatalog)CopiedCatalog.DeepClone();
 			// Tied to the project before it is put in, as GcCatalog.NewItem does: the list it goes into is then
-			// its owner, so its Parent is the catalog above it (GList.Insert sets no owner, as in GcCatalog.Insert).
+			// its owner, so its Parent is the catalog above it.
 			pasted.ChangeDocument(workspace.Document, DocumentChange.ChangeOwner, pasted.LX);
 			if (catalog.GetItemType() == pasted.GetType())
 				catalog.Add(pasted);
 			else if (catalog.GetType() == pasted.GetType() && parent != null)
-			{
-				parent.GetCatalogs().Insert(parent.GetCatalogs().IndexOf(catalog) + 1, pasted);
-				pasted.SetOwner(parent.GetCatalogs());
-			}
+				InsertCatalog(parent, pasted, parent.GetCatalogs().IndexOf(catalog) + 1);
 			else
 				return null;
 			pasted.AfterPaste();
-			workspace.ActiveCatalog = pasted;
-			CatalogsChanged(workspace);
 			return AddedCatalog(workspace, pasted);
 		}
 	}

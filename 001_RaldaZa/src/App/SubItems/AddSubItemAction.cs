@@ -31,8 +31,6 @@ namespace App.SubItems
 				return null;
 			Fxgc fxgc = ((Dwgc)dwgc).NewItem(form.FxgcName);
 			dwgc.Add(fxgc);
-			workspace.ActiveCatalog = fxgc;
-			CatalogsChanged(workspace);
 			return AddedCatalog(workspace, fxgc);
 		}
 	}
