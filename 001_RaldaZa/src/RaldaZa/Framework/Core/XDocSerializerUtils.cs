@@ -83,7 +83,7 @@ namespace RaldaZa.Framework.Core
         {
             XDocSerializer serializer = new XDocSerializer(obj.GetType());
             var reader = element.CreateReader();
-            var verobj = serializer.Read(reader);
+            var verobj = serializer.Read(reader, obj);
             // Returns true whenever the serializer produced any object.
             return verobj != null;
         }

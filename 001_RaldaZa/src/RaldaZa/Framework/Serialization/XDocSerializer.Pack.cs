@@ -143,9 +143,9 @@ namespace RaldaZa.Framework.Serialization
         }
 
         /// <summary>
-        /// 读入一个对象：类型取根元素的 type 属性(须为构造时类型或其子类)，否则取构造时的类型
+        /// 读入一个对象：类型取根元素的 type 属性(须为构造时类型或其子类)，否则取构造时的类型；给出 target 时读入 target
         /// </summary>
-        public object Read(XmlReader reader)
+        public object Read(XmlReader reader, object target = null)
         {
             if (reader.MoveToContent() != XmlNodeType.Element)
                 return null;
@@ -161,7 +161,7 @@ namespace RaldaZa.Framework.Serialization
             if (type == null)
                 return null;
 
-            object value = Configuration.XShareData.IsCtrlType(type) || type.IsAbstract ? null : Activator.CreateInstance(type);
+            object value = target ?? (Configuration.XShareData.IsCtrlType(type) || type.IsAbstract ? null : Activator.CreateInstance(type));
             if (value == null && !Configuration.XShareData.IsCtrlType(type))
                 return null;
 
