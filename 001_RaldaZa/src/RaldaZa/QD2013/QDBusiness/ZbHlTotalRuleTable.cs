@@ -738,11 +738,4 @@ namespace RaldaZa.QD2013.QDBusiness
 }
 namespace RaldaZa.QD2013.QDBusiness
 {
-    public class ExportOption
-    {
-
-    }
-}
-namespace RaldaZa.QD2013.QDBusiness
-{
 }

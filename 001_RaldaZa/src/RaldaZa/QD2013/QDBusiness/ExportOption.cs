@@ -1,0 +1,7 @@
+namespace RaldaZa.QD2013.QDBusiness
+{
+    public class ExportOption
+    {
+
+    }
+}
