@@ -591,7 +591,7 @@ namespace DevExpress.XtraTreeList
             }
             owner.Insert(owner.Count, node);
             NodeChanged?.Invoke(this, new NodeChangedEventArgs(node, NodeChangeTypeEnum.Add));
-            if (focusedNode == null && updateCount == 0) SetFocusedNodeCore(node);
+            if (focusedNode == null) SetFocusedNodeCore(node);
             LayoutChangedInternal();
             return node;
         }

@@ -1,0 +1,47 @@
+using System.Linq;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Consumption.Forms;
+using RaldaZa.QD2013.Model;
+using RaldaZa.UIControl;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// Jobs that run from the views and workspace code written in earlier sessions, followed through the
+    /// first commit's commands that reach them.
+    /// </summary>
+    public class S8_ViewReviewTests
+    {
+        private static string FocusedMaterial(cxTreeList tree)
+        {
+            return tree.FocusedNode == null ? null : ((HLItem)tree.FocusedNode.Tag).MC;
+        }
+
+        [Fact]
+        public void ConsumptionPage_KeepsARowFocusedAfterABatchDelete_SoTheNextCommandWorksOnIt()
+        {
+            DocumentWorkspace workspace;
+            XmItem wall;
+            ConsumeCompositionsFrm consumption = S6_LineAndSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
+            cxTreeList tree = consumption.gridViewEngineeringConsumption;
+            try
+            {
+                // The page shown for the wall has its first line focused (and so selected), as the commands expect.
+                Assert.Equal("水泥", FocusedMaterial(tree));
+
+                Assert.True(consumption.InvokeAction("消耗量.批量删除"));
+                Assert.Equal("中砂", FocusedMaterial(tree));
+                Assert.True(consumption.InvokeAction("消耗量.清空主材单价"));
+
+                HLItem sand = Assert.Single(wall.HLItems.Cast<HLItem>());
+                Assert.Equal(0, sand.DJ);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+    }
+}
