@@ -43,5 +43,29 @@ namespace RaldaZa.Tests
                 CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void ConsumptionPage_ShownAgainByACommand_KeepsTheFocusedLine_SoTheNextCommandWorksOnIt()
+        {
+            DocumentWorkspace workspace;
+            XmItem wall;
+            ConsumeCompositionsFrm consumption = S6_LineAndSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
+            cxTreeList tree = consumption.gridViewEngineeringConsumption;
+            try
+            {
+                tree.FocusedNode = tree.Nodes[1];
+
+                // 更新商砼价格 shows the item's lines again (刷新工料机界面树).
+                Assert.True(consumption.InvokeAction("消耗量.更新商砼价格"));
+                Assert.Equal("中砂", FocusedMaterial(tree));
+                Assert.True(consumption.InvokeAction("消耗量.清空主材单价"));
+
+                Assert.Equal(new[] { 450.0, 0 }, wall.HLItems.Cast<HLItem>().Select(line => line.DJ));
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

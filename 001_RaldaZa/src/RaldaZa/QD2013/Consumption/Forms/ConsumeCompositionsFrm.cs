@@ -92,14 +92,16 @@ namespace RaldaZa.QD2013.Consumption.Forms
         }
 
         /// <summary>
-        /// 重新显示当前项目的工料机组成; with no active item the tree is emptied
+        /// 重新显示当前项目的工料机组成; with no active item the tree is emptied; the focused line stays
+        /// focused while it is shown (Band's lastIdent)
         /// </summary>
         public override void RefreshData()
         {
+            Element focused = this.gridViewEngineeringConsumption.GetFocusedRow() as Element;
             if (this.HLList == null)
                 this.gridViewEngineeringConsumption.Nodes.Clear();
             else
-                this.BandHelper.Band(this.gridViewEngineeringConsumption, this.HLList);
+                this.BandHelper.Band(this.gridViewEngineeringConsumption, this.HLList, focused == null ? 0L : focused.Ident);
         }
 
         /// <summary>
