@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Consumption.Forms;
@@ -65,6 +66,46 @@ namespace RaldaZa.Tests
             finally
             {
                 CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        /// <summary>
+        /// Lets the program's message loop run for a moment (a hidden modal form closed by a timer), so that the window
+        /// goes idle as it does between two clicks.
+        /// </summary>
+        private static void RunMessageLoopAWhile()
+        {
+            using (var timer = new Timer { Interval = 50 })
+            using (var loop = new Form { ShowInTaskbar = false, Opacity = 0 })
+            {
+                timer.Tick += (sender, e) => loop.Close();
+                loop.Shown += (sender, e) => timer.Start();
+                loop.ShowDialog();
+            }
+        }
+
+        [Fact]
+        public void UndoButton_FollowsTheStepsACommandAndItsUndoLeave()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            var workspace = (DocumentWorkspace)app.NewDocumentView(S6_WorkspaceRunnerTests.NewWorkspace().Document);
+            ToolStripItemCollection buttons = app.tsrMain.Items;
+            try
+            {
+                workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "单位2");
+                Assert.True(S6_WorkspaceRunnerTests.Run("目录.删除", workspace));
+                RunMessageLoopAWhile();
+                Assert.True(buttons["btnUndo"].Enabled);
+                Assert.False(buttons["btnRedo"].Enabled);
+
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                RunMessageLoopAWhile();
+                Assert.False(buttons["btnUndo"].Enabled);
+                Assert.True(buttons["btnRedo"].Enabled);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
             }
         }
     }

@@ -424,12 +424,13 @@ namespace RaldaZa.QD2013
         }
         /// <summary>
         /// Binds the actions and the menu and toolbar commands, then starts the update and expiry checks
-        /// and the system-state refresh.
+        /// and the system-state refresh; the buttons follow the active project whenever the window is idle.
         /// </summary>
         public void Start()
         {
             this.InitActions();
             this.InitUI();
+            Application.Idle += this.DoIdle;
             this.timerCheckUpdate.Start();
             this.timerCheckExprInfo.Start();
             this.timerGetSysState.Start();
