@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
@@ -102,6 +103,39 @@ namespace RaldaZa.Tests
                 RunMessageLoopAWhile();
                 Assert.False(buttons["btnUndo"].Enabled);
                 Assert.True(buttons["btnRedo"].Enabled);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+            }
+        }
+        [Fact]
+        public void ConsumptionPage_KeepsTheFocusedLineWhenAnUndoShowsTheBillItemsAgain()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            var workspace = (DocumentWorkspace)app.NewDocumentView(S6_WorkspaceRunnerTests.NewWorkspace().Document);
+            try
+            {
+                GcCatalog unit = CommandsTests_h2.Find(workspace, "单位2");
+                var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+                wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", SL = 0.31, DJ = 450 });
+                wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", SL = 1.2, DJ = 80 });
+                unit.XmItems.Add(new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 });
+                unit.XmItems.Add(wall);
+                workspace.ActiveCatalog = unit;
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
+                var consumption = (ConsumeCompositionsFrm)lines.Parent;
+                lines.FocusedNode = lines.Nodes[1];
+                Assert.True(consumption.InvokeAction("消耗量.清空主材单价"));
+
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal("中砂", FocusedMaterial(lines));
+                Assert.True(consumption.InvokeAction("消耗量.清空主材单价"));
+
+                Assert.Equal(new[] { 450.0, 0 }, wall.HLItems.Cast<HLItem>().Select(line => line.DJ));
             }
             finally
             {
