@@ -431,6 +431,7 @@ namespace RaldaZa.QD2013
             this.InitActions();
             this.InitUI();
             Application.Idle += this.DoIdle;
+            this.Disposed += (sender, e) => Application.Idle -= this.DoIdle;
             this.timerCheckUpdate.Start();
             this.timerCheckExprInfo.Start();
             this.timerGetSysState.Start();
