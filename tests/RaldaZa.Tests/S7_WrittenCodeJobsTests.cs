@@ -16,7 +16,7 @@ namespace RaldaZa.Tests
         /// The runner tests' project (单项, 单位1 with 分项1 and 分项2, 单位2) with a wall (cement 0.31 t) in the catalog
         /// named, in a document window of the main window.
         /// </summary>
-        private static DocumentWorkspace ShownProjectWithWall(AppWorkspace app, string catalog, out XmItem wall)
+        internal static DocumentWorkspace ShownProjectWithWall(AppWorkspace app, string catalog, out XmItem wall)
         {
             Document document = S6_WorkspaceRunnerTests.NewWorkspace().Document;
             document.GcInfo = new GcInfo { PrName = "教学楼" };

@@ -22,7 +22,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void ConsumptionPage_KeepsARowFocusedAfterABatchDelete_SoTheNextCommandWorksOnIt()
+        public void ConsumptionPage_ShownAgainByACommand_KeepsALineFocused_SoTheNextCommandWorksOnIt()
         {
             DocumentWorkspace workspace;
             XmItem wall;
@@ -32,37 +32,18 @@ namespace RaldaZa.Tests
             {
                 // The page shown for the wall has its first line focused (and so selected), as the commands expect.
                 Assert.Equal("水泥", FocusedMaterial(tree));
-
-                Assert.True(consumption.InvokeAction("消耗量.批量删除"));
-                Assert.Equal("中砂", FocusedMaterial(tree));
-                Assert.True(consumption.InvokeAction("消耗量.清空主材单价"));
-
-                HLItem sand = Assert.Single(wall.HLItems.Cast<HLItem>());
-                Assert.Equal(0, sand.DJ);
-            }
-            finally
-            {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
-            }
-        }
-
-        [Fact]
-        public void ConsumptionPage_ShownAgainByACommand_KeepsTheFocusedLine_SoTheNextCommandWorksOnIt()
-        {
-            DocumentWorkspace workspace;
-            XmItem wall;
-            ConsumeCompositionsFrm consumption = S6_LineAndSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
-            cxTreeList tree = consumption.gridViewEngineeringConsumption;
-            try
-            {
                 tree.FocusedNode = tree.Nodes[1];
 
-                // 更新商砼价格 shows the item's lines again (刷新工料机界面树).
+                // 更新商砼价格 shows the item's lines again (刷新工料机界面树): the focused line stays focused.
                 Assert.True(consumption.InvokeAction("消耗量.更新商砼价格"));
                 Assert.Equal("中砂", FocusedMaterial(tree));
+                // 批量删除 takes the line out and shows the lines again: the line left is focused.
+                Assert.True(consumption.InvokeAction("消耗量.批量删除"));
+                Assert.Equal("水泥", FocusedMaterial(tree));
                 Assert.True(consumption.InvokeAction("消耗量.清空主材单价"));
 
-                Assert.Equal(new[] { 450.0, 0 }, wall.HLItems.Cast<HLItem>().Select(line => line.DJ));
+                HLItem cement = Assert.Single(wall.HLItems.Cast<HLItem>());
+                Assert.Equal(0, cement.DJ);
             }
             finally
             {
@@ -109,19 +90,18 @@ namespace RaldaZa.Tests
                 CommandsTests_h1.CloseView(app, workspace);
             }
         }
+
         [Fact]
         public void ConsumptionPage_KeepsTheFocusedLineWhenAnUndoShowsTheBillItemsAgain()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
-            var workspace = (DocumentWorkspace)app.NewDocumentView(S6_WorkspaceRunnerTests.NewWorkspace().Document);
+            XmItem wall;
+            DocumentWorkspace workspace = S7_WrittenCodeJobsTests.ShownProjectWithWall(app, "单位2", out wall);
             try
             {
                 GcCatalog unit = CommandsTests_h2.Find(workspace, "单位2");
-                var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
-                wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", SL = 0.31, DJ = 450 });
                 wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", SL = 1.2, DJ = 80 });
-                unit.XmItems.Add(new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 });
-                unit.XmItems.Add(wall);
+                unit.XmItems.Insert(0, new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 });
                 workspace.ActiveCatalog = unit;
                 workspace.ShowArea("分部分项");
                 var bill = (CalculateDetailView)workspace.ActiveExpansionView;
