@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Consumption.Forms;
@@ -51,6 +50,38 @@ namespace RaldaZa.Tests
             }
         }
 
+        [Fact]
+        public void ConsumptionPage_KeepsTheFocusedLineWhenAnUndoShowsTheBillItemsAgain()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = S7_WrittenCodeJobsTests.ShownProjectWithWall(app, "单位2", out wall);
+            try
+            {
+                GcCatalog unit = CommandsTests_h2.Find(workspace, "单位2");
+                wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", SL = 1.2, DJ = 80 });
+                unit.XmItems.Insert(0, new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 });
+                workspace.ActiveCatalog = unit;
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
+                var consumption = (ConsumeCompositionsFrm)lines.Parent;
+                lines.FocusedNode = lines.Nodes[1];
+                Assert.True(consumption.InvokeAction("消耗量.清空主材单价"));
+
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal("中砂", FocusedMaterial(lines));
+                Assert.True(consumption.InvokeAction("消耗量.清空主材单价"));
+
+                Assert.Equal(new[] { 450.0, 0 }, wall.HLItems.Cast<HLItem>().Select(line => line.DJ));
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+            }
+        }
+
         /// <summary>
         /// Lets the program's message loop run for a moment (a hidden modal form closed by a timer), so that the window
         /// goes idle as it does between two clicks.
@@ -84,38 +115,6 @@ namespace RaldaZa.Tests
                 RunMessageLoopAWhile();
                 Assert.False(buttons["btnUndo"].Enabled);
                 Assert.True(buttons["btnRedo"].Enabled);
-            }
-            finally
-            {
-                CommandsTests_h1.CloseView(app, workspace);
-            }
-        }
-
-        [Fact]
-        public void ConsumptionPage_KeepsTheFocusedLineWhenAnUndoShowsTheBillItemsAgain()
-        {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
-            XmItem wall;
-            DocumentWorkspace workspace = S7_WrittenCodeJobsTests.ShownProjectWithWall(app, "单位2", out wall);
-            try
-            {
-                GcCatalog unit = CommandsTests_h2.Find(workspace, "单位2");
-                wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", SL = 1.2, DJ = 80 });
-                unit.XmItems.Insert(0, new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 });
-                workspace.ActiveCatalog = unit;
-                workspace.ShowArea("分部分项");
-                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
-                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
-                var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
-                var consumption = (ConsumeCompositionsFrm)lines.Parent;
-                lines.FocusedNode = lines.Nodes[1];
-                Assert.True(consumption.InvokeAction("消耗量.清空主材单价"));
-
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
-                Assert.Equal("中砂", FocusedMaterial(lines));
-                Assert.True(consumption.InvokeAction("消耗量.清空主材单价"));
-
-                Assert.Equal(new[] { 450.0, 0 }, wall.HLItems.Cast<HLItem>().Select(line => line.DJ));
             }
             finally
             {
