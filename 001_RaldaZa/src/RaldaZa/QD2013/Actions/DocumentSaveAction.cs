@@ -35,7 +35,7 @@ namespace RaldaZa.QD2013.Actions
             // These events and the title, status and alert updates run whether or not the write
             // succeeded. Only the message text differs.
             dw.DataProvider.RaiseDocumentChangedEvent(dw, document);
-            dw.RefreshView();
+            dw.RefreshActiveExpansionView();
 
             ((System.Windows.Forms.Form)dw.WorkForm).Text = dw.GetFriendlyName();
             appWorkspace.SetAppStatus(v);

@@ -33,7 +33,7 @@ namespace RaldaZa.QD2013.Actions
             // This follows the same post-save sequence as DocumentSaveAction and runs whatever the
             // write result was.
             dw.DataProvider.RaiseDocumentChangedEvent(dw, document);
-            dw.RefreshView();
+            dw.RefreshActiveExpansionView();
 
             ((System.Windows.Forms.Form)dw.WorkForm).Text = dw.GetFriendlyName();
             appWorkspace.SetAppStatus(v);
