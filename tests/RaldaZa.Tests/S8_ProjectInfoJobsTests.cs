@@ -64,5 +64,44 @@ namespace RaldaZa.Tests
                 File.Delete(other);
             }
         }
+
+        [Fact]
+        public void TheProjectsInformation_AndItsCatalogsProperties_OpenAgainAsSetAfterASave()
+        {
+            AppStart.Init(null);
+            string path = NewPath("info");
+            Document document = new creator_ZybgGcmb(Template).Do();
+            GcCatalog unit = document.Add().Add();
+            unit.PropItems = new GcPropList(unit);
+            unit.PropItems.AddProp("GSL", "规费费率", "3.5").IsHide = true;
+            unit.PropItems.JSGFXM = ConfirmedStatus.Yes;
+            unit.PropItems.XESY = 7;
+            document.Gcms = new Gcms(document);
+            document.Gcms.Gcgk.Add(new GcgkItem { MC = "建筑面积", Value = "1200", BZ = "m2" });
+            document.编制类别 = "招标控制价";
+            document.JianSheDanWei = "某建设单位";
+            document.PayTaxMode = GcPayTaxMode.jy;
+            try
+            {
+                document.FileName = path;
+                Global.AppWorkspace.DataProvider.CheckAndSaveDocument(document);
+                Document opened = DocumentUtils.Load(path);
+
+                GcCatalog openedUnit = opened.Catalogs[0].Catalogs[0];
+                GcProp rate = openedUnit.PropItems.Single();
+                Assert.Equal(new object[] { "GSL", "规费费率", "3.5", true }, new object[] { rate.Name, rate.MC, rate.Value, rate.IsHide });
+                Assert.Equal(ConfirmedStatus.Yes, openedUnit.PropItems.JSGFXM);
+                Assert.Equal(7, openedUnit.PropItems.XESY);
+                GcgkItem area = opened.Gcms.Gcgk.Single();
+                Assert.Equal(new[] { "建筑面积", "1200", "m2" }, new[] { area.MC, area.Value, area.BZ });
+                Assert.Equal("招标控制价", opened.编制类别);
+                Assert.Equal("某建设单位", opened.JianSheDanWei);
+                Assert.Equal(GcPayTaxMode.jy, opened.PayTaxMode);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }
