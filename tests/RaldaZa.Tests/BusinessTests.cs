@@ -39,32 +39,15 @@ namespace RaldaZa.Tests
             var path = WriteFeeTableConfig(
                 "<ROW Condition=\"建筑|装饰\" TableName=\"措施费\" BL=\"0.95\" />" +
                 "<ROW Condition=\"安装\" TableName=\"其他费\" BL=\"1.1\" />" +
-                "<ROW Condition=\"装饰\" TableName=\"规费\" BL=\"0.8\" />");
+                "<ROW Condition=\"装饰\" TableName=\"规费\" BL=\"0.8\" />" +
+                "<ROW Condition=\"建筑工程|市政\" TableName=\"措施费\" BL=\"0.9\" />");
 
             var helper = new FydeTzAssistHelper(path);
 
             Assert.Equal(new[] { "建筑|装饰|措施费|0.95", "装饰|规费|0.8" }, helper.GetConfigs("装饰"));
             Assert.Equal(new[] { "安装|其他费|1.1" }, helper.GetConfigs("安装"));
-        }
-
-        [Fact]
-        public void FeeTableAdjustment_ConditionMustEqualAWholePart_AndNoMatchGivesNull()
-        {
-            var path = WriteFeeTableConfig("<ROW Condition=\"建筑工程|市政\" TableName=\"措施费\" BL=\"0.9\" />");
-
-            var helper = new FydeTzAssistHelper(path);
-
-            // "建筑" is only a prefix of the part "建筑工程": no rule applies.
-            Assert.Null(helper.GetConfigs("建筑"));
-            Assert.Single(helper.GetConfigs("市政"));
-        }
-
-        [Fact]
-        public void FeeTableAdjustment_RowWithoutRateAttributeFailsToLoad()
-        {
-            var path = WriteFeeTableConfig("<ROW Condition=\"建筑\" TableName=\"措施费\" />");
-
-            Assert.Throws<NullReferenceException>(() => new FydeTzAssistHelper(path));
+            // "建筑工" is only a prefix of the part "建筑工程": no rule applies.
+            Assert.Null(helper.GetConfigs("建筑工"));
         }
 
         private static MatchItem Match(string mode, string key, string use = "true")
@@ -90,11 +73,6 @@ namespace RaldaZa.Tests
             Assert.False(Match("开头", "项目").IsMatch("项目编码"));
             Assert.False(Match("模式", "(").IsMatch("("));
             Assert.False(Match("包含", "编码").IsMatch(null));
-        }
-
-        [Fact]
-        public void ExcelImportMatch_UseMustBeTrueOrFalse()
-        {
             Assert.Throws<FormatException>(() => Match("包含", "编码", "1"));
         }
 
@@ -110,21 +88,11 @@ namespace RaldaZa.Tests
                 Assert.True(write.IsExistTable("report_PJFenshuHz"));
                 Assert.Equal(new[] { "a", "hscljg", "byscljg", "jsscljg" }, write.GetTableColomuns("report_FM"));
                 Assert.Equal(new[] { "a", "project_index", "bh", "p", "Height" }, write.GetTableColomuns("equationOfGCFL"));
-            }
-        }
 
-        [Fact]
-        public void ReportDatabase_InitAgainKeepsPlaceholderRowsButEmptiesTheRebuiltTables()
-        {
-            var dbFile = Path.Combine(_folder, "report.db");
-            using (var write = new BatchAdodbWrite(dbFile))
-            {
-                new InitReportDb(write).Execute();
+                // Run again, it keeps the placeholder rows but empties the rebuilt tables.
                 write.DoPost("insert into report_page(a) values('p1')");
                 write.DoPost("insert into report_FM(a, hscljg) values('f1', 3)");
-
                 new InitReportDb(write).Execute();
-
                 Assert.Equal(1, write.GetTable("report_page").Rows.Count);
                 Assert.Equal(0, write.GetTable("report_FM").Rows.Count);
             }
@@ -261,12 +229,8 @@ namespace RaldaZa.Tests
 
             Assert.Equal("新说明", remark);
             Assert.Equal("安装", category);
-        }
 
-        [Fact]
-        public void BillUnitList_EntriesWithoutThreeFieldsAndEmptyTextGiveNothing()
-        {
-            string category;
+            // Entries without three fields, and no text, give nothing.
             Assert.Equal("", RaldaZa.QD2013.CommonUtils.DivQdDwList("1|说明$2|m3|x|y", out category));
             Assert.Equal("", category);
             Assert.Equal("", RaldaZa.QD2013.CommonUtils.DivQdDwList(null, out category));

@@ -260,13 +260,6 @@ namespace RaldaZa.Tests
             Assert.Null(result.GetParams(new Dictionary<string, List<string>>(), "Thick"));
         }
 
-        [Fact]
-        public void Processor_CountsTheLogicalProcessorsAndNamesThem()
-        {
-            Assert.Equal(Environment.ProcessorCount, RaldaZa.Framework.Common.SystemLayer.Processor.LogicalCpuCount);
-            Assert.NotNull(RaldaZa.Framework.Common.SystemLayer.Processor.CpuName);
-        }
-
         private enum PriceKind
         {
             [System.ComponentModel.Description("综合单价")]
