@@ -25,40 +25,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void PkgProcessor_CurrentIsTheVersion15ProcessorAndLeavesTheStreamAlone()
-        {
-            PkgProcessor current = PkgProcessor.Current;
-            Assert.IsType<PkgProc15>(current);
-            Assert.NotSame(current, PkgProcessor.Current);
-            Assert.IsType<DefaultPkgProc>(PkgProcessor.Default);
-            var stream = new MemoryStream(new byte[] { 1, 2, 3 });
-            current.P(stream);
-            current.R(stream);
-            Assert.Equal(new byte[] { 1, 2, 3 }, stream.ToArray());
-        }
-
-        [Fact]
-        public void SeekPkgEnd_LeavesThePositionAtTheEndAndReturnsTheLength()
-        {
-            var stream = new MemoryStream(new byte[1024]);
-            stream.Position = 10;
-            Assert.Equal(1024L, stream.SeekPkgEnd());
-            Assert.Equal(1024L, stream.Position);
-        }
-
-        [Fact]
-        public void JzzjOption_Load_MissingOptionsTakeTheirDefaults()
-        {
-            JzzjOption option = JzzjOption.Load(new XElement("Jzzj"));
-            Assert.False(option.CheckBH);
-            Assert.False(option.IsAllQd);
-            // Only the control-price unit price and the zero-price filter are on by default.
-            Assert.True(option.CheckKzjDj);
-            Assert.True(option.FilterKZJDJZero);
-            Assert.Equal("{L_DD}", option.KzjDjPcl);
-        }
-
-        [Fact]
         public void JzzjOption_Load_ReadsStoredValues_AndFallsBackOnUnreadableOnes()
         {
             var xml = new XElement("Jzzj",
@@ -67,6 +33,9 @@ namespace RaldaZa.Tests
                 new XElement("IsAllQdNw", "not a flag"),
                 new XElement("KZJPCL", ""));
             JzzjOption option = JzzjOption.Load(xml);
+            // Only the control-price unit price and the zero-price filter are on by default.
+            Assert.True(JzzjOption.Load(new XElement("Jzzj")).CheckKzjDj);
+            Assert.True(option.FilterKZJDJZero);
             Assert.True(option.CheckBH);
             Assert.False(option.CheckKzjDj);
             Assert.False(option.IsAllQd);

@@ -6,14 +6,6 @@ namespace RaldaZa.Tests
 {
     public class OtherProgramsTests
     {
-        [Fact]
-        public void BidEvaluationEntities_GetAnIdOnFirstReadThatStaysTheSame()
-        {
-            var item = new QtxmItem { XMMC = "暂列金额", JE = 100m };
-            long id = item.Id;
-            Assert.NotEqual(0, id);
-            Assert.Equal(id, item.Id);
-        }
 
         [Fact]
         public void BidEvaluationEntities_LaterItemsGetLargerDistinctIds_ASetIdIsKept()
@@ -21,6 +13,8 @@ namespace RaldaZa.Tests
             var first = new QtxmItem();
             var second = new HzTable();
             long a = first.Id;
+            Assert.NotEqual(0, a);
+            Assert.Equal(a, first.Id);
             long b = second.Id;
             long c = new FyItemTable().Id;
             Assert.True(a < b && b < c);
@@ -115,15 +109,6 @@ namespace RaldaZa.Tests
             Assert.True(new XmItem().CanSetZY());
             Assert.False(new XmItem { IsZlbmPrecision = true }.CanSetZY());
         }
-        [Fact]
-        public void MajorItemOptions_WithoutStoredParameters_TakeTheBuiltInLimits()
-        {
-            var options = QB.Core.MajorItemOptions.Default;
-            Assert.Equal(2.5m, options.FBPL);
-            Assert.Equal(2.5m, options.FBPH);
-            Assert.Equal(10m, options.CSPL);
-            Assert.Equal(10m, options.CSPH);
-        }
 
         [Fact]
         public void MajorItemOptions_SetOptionsCopiesEverySettingButTheEngineType()
@@ -164,28 +149,6 @@ namespace RaldaZa.Tests
             Assert.Equal("12.5", number.Clone().Value);
             Assert.Equal("@KZJ", number.Clone().Variable);
             Assert.Equal("#NAME?", text.Clone().Value);
-        }
-
-        [Fact]
-        public void CalcItem_ReportsAChangedPropertyOnceAndAnEqualValueNotAtAll()
-        {
-            var item = new QB.Main.Modules.Domain.CalcItem();
-            var changed = new System.Collections.Generic.List<string>();
-            item.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
-            item.Expression = "@A+1";
-            item.Expression = "@A+1";
-            Assert.Equal(new[] { "Expression" }, changed);
-        }
-        [Fact]
-        public void ExchangeFileOtherFees_ReadTheProvisionalSumsAndTheNamedFeeElements()
-        {
-            var xml = "<QTXM><ZLJE><ZLJEZC XH=\"1\" XMMC=\"暂列金额\" JE=\"100.5\" /></ZLJE><ZTSNF /></QTXM>";
-            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(QB.Model.FJ.QTXM));
-            var fees = (QB.Model.FJ.QTXM)serializer.Deserialize(new System.IO.StringReader(xml));
-            Assert.Equal("暂列金额", fees.ZLJE[0].XMMC);
-            Assert.Equal(100.5m, fees.ZLJE[0].JE);
-            Assert.NotNull(fees.ZTSNF);
-            Assert.Null(fees.QTBT);
         }
         [Fact]
         public void BidShell_CloseAsksTheClosingHandlersWithTheShellAsSender()

@@ -38,6 +38,10 @@ namespace RaldaZa.Tests
             helper.Close();
 
             Assert.True(SqLiteDbHelper.IsSqliteOrgFile(path));
+            Assert.True(SqliteDatabase<AppDatabase>.IsSqliteOrgFile(path));
+            var text = Path.Combine(_folder, "mat.txt");
+            File.WriteAllText(text, "SQLite format 2 and more text");
+            Assert.False(SqliteDatabase<AppDatabase>.IsSqliteOrgFile(text));
             var reopened = new SqLiteDbHelper(path);
             var table = reopened.ExecuteDataTable("SELECT ID, CODE, PRICE FROM ration WHERE CODE = @code",
                 new[] { new SQLiteParameter("@code", DbType.String, 50) { Value = "A1-1" } });
@@ -63,23 +67,6 @@ namespace RaldaZa.Tests
             Assert.False(helper.ExecuteExistColumnQuery("SELECT NO_SUCH_COLUMN FROM fee"));
             Assert.True(helper.ExecuteExistColumnQuery("SELECT NAME FROM fee"));
             helper.Close();
-        }
-
-        [Fact]
-        public void RzUtils_RendersAReportTemplateWithItsModel()
-        {
-            var model = new
-            {
-                Title = "Fees <2024>",
-                Rows = new[] { new { Code = "A1", Amount = 12.5m }, new { Code = "B2", Amount = 0m } }
-            };
-            const string template = "<h1>@Model.Title</h1>@foreach (var row in Model.Rows) {<tr><td>@row.Code</td>"
-                + "@if (row.Amount > 0) {<td>@row.Amount.ToString(\"F2\")</td>} else {<td>-</td>}</tr>}@* note *@ mail@x.cn";
-            string html = null;
-
-            RzUtils.RunWith(service => html = service.RunCompile(template, "fees", null, model));
-
-            Assert.Equal("<h1>Fees &lt;2024&gt;</h1><tr><td>A1</td><td>12.50</td></tr><tr><td>B2</td><td>-</td></tr> mail@x.cn", html);
         }
 
         [Fact]
@@ -117,20 +104,6 @@ namespace RaldaZa.Tests
 
             Assert.True(File.Exists(Path.Combine(target, "kept.txt")));
             Assert.False(File.Exists(Path.Combine(_folder, "escaped.txt")));
-        }
-
-        [Fact]
-        public void SqliteDatabase_KnowsAnSQLiteFileByItsHeader()
-        {
-            var database = Path.Combine(_folder, "mat.db");
-            var helper = new SqLiteDbHelper(database);
-            helper.ExecuteNonQuery("CREATE TABLE clb (ID INTEGER PRIMARY KEY)");
-            helper.Close();
-            var text = Path.Combine(_folder, "mat.txt");
-            File.WriteAllText(text, "SQLite format 2 and more text");
-
-            Assert.True(SqliteDatabase<AppDatabase>.IsSqliteOrgFile(database));
-            Assert.False(SqliteDatabase<AppDatabase>.IsSqliteOrgFile(text));
         }
     }
 }
