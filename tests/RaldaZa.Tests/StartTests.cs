@@ -61,11 +61,7 @@ namespace RaldaZa.Tests
             Assert.Equal("", JjLock.GetLockIdByCurSoft());
             Assert.Equal("", JjLock.PK("data"));
             Assert.Equal("", JjLock.UnPK(""));
-        }
-
-        [Fact]
-        public void MainWindowLockUse_WithTheStandInDevice_IsNotAvailable()
-        {
+            // The main window's lock check asks the same device.
             Assert.False(LockUse.Instance.CheckAvailable());
         }
 

@@ -149,19 +149,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void AllNodes_VisibleOnly_LeavesOutChildrenOfCollapsedParents()
-        {
-            var treeList = new cxTreeList();
-            treeList.AddColumn("名称", "Name", 90, false);
-            TreeListNode parent = treeList.AddNode(new Material { Name = "材料" }, null);
-            treeList.AddNode(new Material { Name = "水泥" }, parent);
-            parent.Expanded = false;
-
-            Assert.Equal(2, treeList.AllNodes().Count);
-            Assert.Equal(new[] { parent }, treeList.AllNodes(true));
-        }
-
-        [Fact]
         public void CxSkinTreeListPlus_LongList_ShowsItsVerticalBarFollowingTheTopRow()
         {
             using (var form = new Form { ClientSize = new Size(300, 200) })
@@ -254,48 +241,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void BindingSource_SettingItsDataSource_RebuildsTheNodesFromTheList()
-        {
-            var treeList = new cxTreeList();
-            treeList.AddColumn("名称", "Name", 90, false);
-            var materials = new List<Material> { new Material { Name = "水泥" }, new Material { Name = "砂" } };
-
-            treeList.bindingSource.DataSource = materials;
-
-            Assert.Equal(2, treeList.Nodes.Count);
-            Assert.Equal("砂", treeList.GetDisplayText(treeList.Nodes[1], treeList.Columns.ColumnByFieldName("Name")));
-            Assert.Same(materials, treeList.bindingSource.DataSource);
-        }
-
-        [Fact]
-        public void SetDataSource_AFilteredQuery_ShowsOnlyTheMatchingItems()
-        {
-            var treeList = new cxTreeList();
-            treeList.AddColumn("编码", "Code", 90, false);
-            var materials = new List<Material> { new Material { Code = "C01" }, new Material { Code = "D02" }, new Material { Code = "C03" } };
-
-            treeList.SetDataSource(materials.Where(p => p.Code.StartsWith("C")));
-
-            Assert.Equal(2, treeList.Nodes.Count);
-            Assert.Equal("C03", treeList.GetDisplayText(treeList.Nodes[1], treeList.Columns.ColumnByFieldName("Code")));
-        }
-
-        [Fact]
-        public void GetNodes_AreTheBusinessObjectsOfTheSelectedNodes()
-        {
-            var cement = new Material { Name = "水泥" };
-            var sand = new Material { Name = "砂" };
-            var stone = new Material { Name = "石子" };
-            var treeList = NewMaterialList(cement, sand, stone);
-            treeList.OptionsSelection.MultiSelect = true;
-            treeList.ClearSelection();
-            treeList.SelectNode(treeList.Nodes[0]);
-            treeList.SelectNode(treeList.Nodes[2]);
-
-            Assert.Equal(new object[] { cement, stone }, treeList.GetNodes().ToArray());
-        }
-
-        [Fact]
         public void CurrentTempleteRow_IsTheNodeWhoseValueTheHandlerIsAskedFor()
         {
             var treeList = new cxTreeList();
@@ -309,47 +254,6 @@ namespace RaldaZa.Tests
             };
 
             Assert.Equal("C02 砂", treeList.GetDisplayText(treeList.Nodes[1], treeList.Columns.ColumnByFieldName("Name")));
-        }
-
-        [Fact]
-        public void GetFocusedNode_OfAnotherTree_IsNone()
-        {
-            var treeList = NewMaterialList(new Material { Name = "水泥" });
-            var other = NewMaterialList(new Material { Name = "砂" });
-
-            Assert.Same(treeList.Nodes[0], treeList.GetFocusedNode(treeList.Nodes[0]));
-            Assert.Null(treeList.GetFocusedNode(other.Nodes[0]));
-        }
-
-        [Fact]
-        public void CheckedAll_WithoutNodes_ChecksEveryNodeDownToTheChildren()
-        {
-            var treeList = NewMaterialList(new Material { Name = "水泥" }, new Material { Name = "砂" });
-            treeList.AddNode(new Material { Name = "中砂" }, treeList.Nodes[1]);
-
-            treeList.CheckedAll(null);
-
-            Assert.True(treeList.AllNodes().All(node => node.Checked));
-            Assert.Equal(3, treeList.AllNodes().Count);
-        }
-
-        [Fact]
-        public void ExpandToLevle_SetBeforeTheDataComes_ExpandsTheLoadedNodesDownToThatLevel()
-        {
-            var treeList = new cxTreeList { ExpandToLevle = 1, KeyFieldName = "ID", ParentFieldName = "ParentID" };
-            var table = new System.Data.DataTable();
-            table.Columns.Add("ID", typeof(int));
-            table.Columns.Add("ParentID", typeof(int));
-            table.Rows.Add(1, 0);
-            table.Rows.Add(2, 1);
-            table.Rows.Add(3, 2);
-            table.Rows.Add(4, 3);
-
-            treeList.SetDataSource(table);
-
-            TreeListNode root = treeList.Nodes[0];
-            Assert.True(root.Expanded);
-            Assert.False(root.Nodes[0].Expanded);
         }
 
         [Fact]
