@@ -234,18 +234,13 @@ namespace RaldaZa.Tests
             Assert.NotSame(first, cache.GetOrAdd(key, load));
             Assert.Equal(2, built);
             cache.Remove(key);
-        }
 
-        [Fact]
-        public void XElementCache_AFailingLoadIsNotKeptSoTheNextCallLoadsAgain()
-        {
-            var cache = RaldaZa.QD2013.QDCommon.Cache.XElementCachingService.Instance;
-            var key = "data-tests-" + Guid.NewGuid();
-
-            Assert.Throws<IOException>(() => cache.GetOrAdd<System.Xml.Linq.XElement>(key, () => { throw new IOException("locked"); }));
-            Assert.Equal("ok", cache.GetOrAdd(key, () => new System.Xml.Linq.XElement("ok")).Name.LocalName);
+            // A failing load is not kept, so the next call loads again.
+            var failing = "data-tests-" + Guid.NewGuid();
+            Assert.Throws<IOException>(() => cache.GetOrAdd<System.Xml.Linq.XElement>(failing, () => { throw new IOException("locked"); }));
+            Assert.Equal("ok", cache.GetOrAdd(failing, () => new System.Xml.Linq.XElement("ok")).Name.LocalName);
             Assert.Throws<ArgumentOutOfRangeException>(() => cache.Add(" ", new System.Xml.Linq.XElement("x")));
-            cache.Remove(key);
+            cache.Remove(failing);
         }
 
         [Fact]

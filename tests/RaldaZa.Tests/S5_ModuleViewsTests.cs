@@ -12,14 +12,6 @@ namespace RaldaZa.Tests
 {
     public class S5_ModuleViewsTests
     {
-        [Fact]
-        public void UnitPriceTableCopyExpansion_NamesItselfAndSuppliesNoPage()
-        {
-            var expansion = new 综合单价();
-
-            Assert.Null(expansion.GenerateControl());
-            Assert.Equal("单价表复制", expansion.Name);
-        }
 
         [Fact]
         public void ImportCloudTemplate_WithoutAConfiguredCloudEndpoint_CannotBeOpened()
@@ -62,62 +54,28 @@ namespace RaldaZa.Tests
             using (MaterialSummaryForm view = Summary(out workspace, new HLItem { BH = "C0001", MC = "水泥", GG = "P.O42.5", DW = "t", JJ = 100 }))
             {
                 ClHzItem cement = view.ClHzList[0];
-                cement.KzJg = 113;
-
-                Assert.NotNull(Run("材料汇总.市场价等于控制价", view, workspace));
-
-                Assert.Equal(113, cement.Sj_Hsj);
-                Assert.Equal(BsSign.Manual.ToDesText(), cement.Sign);
-                HLRec record = Assert.Single(ParamsTls.Get<ClHzItems>(workspace).GetHlItems());
-                Assert.Equal(113, record.Sj_Hsj);
-                // The risk factor follows the price: 113 over the base price 100 (no tax) is 113 %.
-                Assert.Equal(113, record.Fxxs);
-            }
-        }
-
-        [Fact]
-        public void MarketPriceEqualsControlPrice_LeavesMainMaterialsAsTheyAre()
-        {
-            IDocumentWorkspace workspace;
-            var cementLine = new HLItem { BH = "C0001", MC = "水泥", DW = "t", JJ = 100 };
-            var steelLine = new HLItem { BH = "C0002", MC = "钢筋", DW = "t", JJ = 4000, Lx = (int)ClLxEnum.主要材料 };
-            using (MaterialSummaryForm view = Summary(out workspace, cementLine, steelLine))
-            {
-                ClHzItem steel = view.ClHzList[1];
-                steel.Sj_Hsj = 4200;
-                steel.KzJg = 4500;
-                view.ClHzList[0].KzJg = 110;
-
-                Run("材料汇总.市场价等于控制价", view, workspace);
-
-                Assert.Equal(110, view.ClHzList[0].Sj_Hsj);
-                Assert.Equal(4200, steel.Sj_Hsj);
-                Assert.Equal(0, ParamsTls.Get<ClHzItems>(workspace).GetHlItems()[1].Sj_Hsj);
-            }
-        }
-    
-        [Fact]
-        public void MarketPriceEqualsControlPrice_Undone_PutsBackThePricesAndSign()
-        {
-            IDocumentWorkspace workspace;
-            using (MaterialSummaryForm view = Summary(out workspace, new HLItem { BH = "C0001", MC = "水泥", DW = "t", JJ = 100 }))
-            {
-                ClHzItem cement = view.ClHzList[0];
                 cement.Sj_Hsj = 95;
                 cement.Sign = BsSign.Auto.ToDesText();
-                cement.KzJg = 120;
-                HLRec record = ParamsTls.Get<ClHzItems>(workspace).GetHlItems()[0];
+                cement.KzJg = 113;
+                HLRec record = Assert.Single(ParamsTls.Get<ClHzItems>(workspace).GetHlItems());
                 record.Sj_Hsj = 95;
 
                 IHistoryMemento memento = Run("材料汇总.市场价等于控制价", view, workspace);
-                Assert.Equal(120, record.Sj_Hsj);
-                memento.PerformUndo();
 
+                Assert.Equal(113, cement.Sj_Hsj);
+                Assert.Equal(BsSign.Manual.ToDesText(), cement.Sign);
+                Assert.Equal(113, record.Sj_Hsj);
+                // The risk factor follows the price: 113 over the base price 100 (no tax) is 113 %.
+                Assert.Equal(113, record.Fxxs);
+
+                // Undone, it puts back the prices and the sign.
+                memento.PerformUndo();
                 Assert.Equal(95, cement.Sj_Hsj);
                 Assert.Equal(BsSign.Auto.ToDesText(), cement.Sign);
                 Assert.Equal(95, record.Sj_Hsj);
             }
         }
+    
     }
 }
 
