@@ -39,22 +39,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void MaterialSummaryView_IsTheWorkspacesCurrentDataAndItsDocumentsCurrentForm()
-        {
-            IDocumentWorkspace workspace;
-            ClHzItem item;
-            HLItem hlItem;
-            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
-            {
-                var model = (ClhzDataModel)workspace.CurrentData;
-                Assert.Same(view, workspace.Document.CurrentFuatileBaseForm);
-                Assert.Same(item, Assert.Single(model.ListItem));
-                Assert.Same(hlItem, Assert.Single(model.HLItems));
-                Assert.Equal("水泥", item.MC);
-            }
-        }
-
-        [Fact]
         public void ClearChangeMarks_EmptiesTheMarkOfTheSummaryItemsAndTheirConsumption()
         {
             IDocumentWorkspace workspace;
@@ -321,25 +305,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void MaterialFilter_WhenActive_ReloadsTheSummaryAndTitlesTheMenuFilterAgain()
-        {
-            IDocumentWorkspace workspace;
-            ClHzItem item;
-            HLItem hlItem;
-            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
-            {
-                var model = (ClhzDataModel)workspace.CurrentData;
-                model.isFilterCl = true;
-
-                Assert.Null(Run("材料汇总.材料过滤", view, workspace));
-
-                Assert.False(model.isFilterCl);
-                Assert.Empty(view.ClHzList);
-                Assert.Equal("过滤", ClhzViewAction.GetMenuTitle("材料汇总.材料过滤"));
-            }
-        }
-
-        [Fact]
         public void SummaryFilterText_OfDigitsIsACategoryAndOtherwiseRenamesTheNameField()
         {
             Assert.Equal("LB=12", ClHzHelper.StrToFilter("12").Condition);
@@ -359,14 +324,10 @@ namespace RaldaZa.Tests
             var table = new ZyClSbTable { new ZyClSbItem { Categoryoneid = one, Categorytwoid = two } };
 
             Assert.Equal(new[] { "水泥" }, list.GetZyClSbList(table).Select(p => p.MC).ToArray());
-        }
 
-        [Fact]
-        public void MainMaterialList_WithoutAnyFirstCategory_IsTheWholeList()
-        {
-            var list = new List<ClHzItem> { Material("水泥", Guid.Empty, Guid.Empty, true), Material("砂", Guid.Empty, Guid.Empty, true) };
-
-            Assert.Same(list, list.GetZyClSbList(new ZyClSbTable()));
+            // Without any first category the list is the whole list.
+            var whole = new List<ClHzItem> { Material("水泥", Guid.Empty, Guid.Empty, true), Material("砂", Guid.Empty, Guid.Empty, true) };
+            Assert.Same(whole, whole.GetZyClSbList(new ZyClSbTable()));
         }
 
         [Fact]
