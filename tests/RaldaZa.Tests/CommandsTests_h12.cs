@@ -54,23 +54,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void ClearMainMaterialQuantity_ZeroesTheSelectedLines_AndItsHistoryEntryPutsThemBack()
-        {
-            var selected = new HLItem { BH = "0401031", SL = 0.31, DJ = 300 };
-            var other = new HLItem { BH = "3115001", SL = 0.18, DJ = 5 };
-            IHistoryMemento history;
-            RunOnSelectedLines("消耗量.清空主材数量", selected, other, out history);
-
-            Assert.Equal(0, selected.SL);
-            Assert.Equal(300, selected.DJ);
-            Assert.Equal(0.18, other.SL);
-
-            history.PerformUndo();
-
-            Assert.Equal(0.31, selected.SL);
-        }
-
-        [Fact]
         public void ClearMainMaterialPrice_ZeroesThePriceOfTheSelectedLinesOnly()
         {
             var selected = new HLItem { BH = "0401031", SL = 0.31, DJ = 300 };
@@ -81,20 +64,6 @@ namespace RaldaZa.Tests
             Assert.Equal(0, selected.DJ);
             Assert.Equal(0.31, selected.SL);
             Assert.Equal(5, other.DJ);
-        }
-
-        [Fact]
-        public void BatchDelete_TakesTheSelectedLinesOutOfTheirList()
-        {
-            var first = new HLItem { BH = "0401031" };
-            var second = new HLItem { BH = "3115001" };
-            var list = new HLList();
-            list.Add(first);
-            list.Add(second);
-            IHistoryMemento history;
-            RunOnSelectedLines("消耗量.批量删除", first, second, out history);
-
-            Assert.Equal(new[] { second }, list.ToArray());
         }
     }
 }

@@ -38,11 +38,16 @@ namespace RaldaZa.Tests
             using (var form = new ConsumeCompositionsFrm { Workspace = workspace })
             {
                 cxTreeList tree = form.gridViewEngineeringConsumption;
+                tree.OptionsSelection.MultiSelect = true;
                 tree.AppendNode(new NodeValue(line), (TreeListNode)null).Selected = true;
+                var other = new HLItem { BH = "3115001", SL = 0.18, DJ = 5 };
+                tree.AppendNode(new NodeValue(other), (TreeListNode)null);
 
                 // The view's menu item carries the command's name; a click runs InvokeAction.
                 Assert.True(form.InvokeAction("消耗量.清空主材数量"));
                 Assert.Equal(0, line.SL);
+                Assert.Equal(300, line.DJ);
+                Assert.Equal(0.18, other.SL);
                 Assert.True(workspace.Document.DirtyFlags.Dirty);
                 Assert.Single(workspace.History.UndoStack);
 
