@@ -186,16 +186,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void AddSingleProject_AddsOneAfterTheOthersAndMakesItActive()
-        {
-            var workspace = NewWorkspace();
-            Run("目录.增加单项工程", workspace);
-            Assert.Equal(2, workspace.Document.Catalogs.Count);
-            Assert.IsType<Dxgc>(workspace.ActiveCatalog);
-            Assert.Same(workspace.Document.Catalogs[1], workspace.ActiveCatalog);
-        }
-
-        [Fact]
         public void ClearProjectProperties_WithoutTheLock_LeavesThePropertiesAsTheyAre()
         {
             var workspace = NewWorkspace();

@@ -47,20 +47,10 @@ namespace RaldaZa.Tests
             action.GetType().GetMethod("FocusBySelectNode").Invoke(action, new object[] { new FyItemCompareResult { TargetGc = target } });
 
             Assert.Same(target, workspace.ActiveCatalog);
-        }
 
-        [Fact]
-        public void FeeAdjustmentFocus_WithAResultWithoutTarget_KeepsTheActiveCatalog()
-        {
-            DocumentWorkspace workspace = NewWorkspace();
-            var active = new Dwgc();
-            workspace.ActiveCatalog = active;
-            var action = (DocumentWorkspaceAction)new WorkspaceActionFactory().NewAction("费用项调整.定位", 0);
-
-            action.PerformAction(workspace);
+            // A result without a target keeps the active catalog.
             action.GetType().GetMethod("FocusBySelectNode").Invoke(action, new object[] { new FyItemCompareResult() });
-
-            Assert.Same(active, workspace.ActiveCatalog);
+            Assert.Same(target, workspace.ActiveCatalog);
         }
 
         [Fact]

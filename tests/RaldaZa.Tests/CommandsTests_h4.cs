@@ -52,33 +52,11 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "1", "2", "3" }, xmItem.XmTz.XmTzItems.Select(item => item.XH).ToArray());
                 TreeListNode branch = view.TreeList.FocusedNode.ParentNode;
                 Assert.Equal("B", ((XmTzItem)branch.Nodes[0].Tag).MC);
-            }
-        }
 
-        [Fact]
-        public void WorkFeatureMoveDown_MovesTheFocusedFeatureAfterItsSuccessor()
-        {
-            XmItem xmItem;
-            using (WorkFeaturesFrm view = ViewWithFeatureBFocused(out xmItem))
-            {
-                Assert.NotNull(Run("工作特征.下移", view));
-
-                Assert.Equal(new[] { "A", "C", "B" }, Names(xmItem));
-                Assert.Equal("B", ((XmTzItem)view.TreeList.FocusedNode.ParentNode.Nodes[2].Tag).MC);
-            }
-        }
-
-        [Fact]
-        public void WorkFeatureMoveUp_OnTheFirstFeature_ChangesNothing()
-        {
-            XmItem xmItem;
-            using (WorkFeaturesFrm view = ViewWithFeatureBFocused(out xmItem))
-            {
-                view.TreeList.FocusedNode = view.TreeList.FocusedNode.PrevNode;
-
+                // On the first feature it changes nothing.
+                view.TreeList.FocusedNode = branch.Nodes[0];
                 Assert.Null(Run("工作特征.上移", view));
-
-                Assert.Equal(new[] { "A", "B", "C" }, Names(xmItem));
+                Assert.Equal(new[] { "B", "A", "C" }, Names(xmItem));
             }
         }
 

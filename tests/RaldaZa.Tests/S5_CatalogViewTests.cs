@@ -75,6 +75,7 @@ namespace RaldaZa.Tests
             Assert.Equal(2, view.tlCatalogs.Nodes[0].Nodes.Count);
             Assert.Same(workspace.ActiveCatalog, view.FocusedCatalog);
             Assert.Same(workspace.Document.Catalogs[1], view.FocusedCatalog);
+            Assert.IsType<Dxgc>(workspace.ActiveCatalog);
         }
 
         [Fact]
