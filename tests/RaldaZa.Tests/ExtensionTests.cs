@@ -21,17 +21,8 @@ namespace RaldaZa.Tests
         public void RowsWithTheSameCodeAndNameMatchIgnoringSurroundingSpaces()
         {
             Assert.True(Row("1", " 010101 ", "土方 ").MatchValues(Row("2", "010101", " 土方")));
-        }
-
-        [Fact]
-        public void RowWithBlankIdentNeverMatches()
-        {
+            // A row with a blank ident never matches; nor does one whose code the other row lacks.
             Assert.False(Row("  ", "010101", "土方").MatchValues(Row("2", "010101", "土方")));
-        }
-
-        [Fact]
-        public void CodeMissingInTheOtherRowDoesNotMatch()
-        {
             Assert.False(Row("1", "010101", null).MatchValues(Row("2", null, null)));
         }
     }

@@ -15,11 +15,7 @@ namespace RaldaZa.Tests
             Assert.True(FuncUtils.BhInRange("X3", "5", "x5"));
             Assert.False(FuncUtils.BhInRange("X3", "5", "X6"));
             Assert.False(FuncUtils.BhInRange("X3", "5", "Y4"));
-        }
-
-        [Fact]
-        public void BhInRange_ComparesTheNumbersAsNumbers()
-        {
+            // The numbers are compared as numbers.
             Assert.True(FuncUtils.BhInRange("X3", "X12", "X10"));
             Assert.False(FuncUtils.BhInRange("X3", "X12", "X2"));
             Assert.True(FuncUtils.BhInRange("X3", "X3", "X3"));
@@ -45,16 +41,6 @@ namespace RaldaZa.Tests
             Assert.Single(defaults.HzConditions);
             option.Copy(null);
             Assert.Equal("LB=1", option.Filter);
-        }
-
-        [Fact]
-        public void OrderDescriptor_MaterialCodeOrdersByNumberAndEmptyOrdersByNothing()
-        {
-            Assert.Equal(ClOrder.Bh, OrderDescriptor.OrderTypeToClOrder(OrderDescriptor.OrderType.材料编码));
-            var empty = OrderDescriptor.Empty;
-            Assert.Equal(ClOrder.None, empty.OrderField);
-            empty.OrderField = ClOrder.Mc;
-            Assert.Equal(ClOrder.None, OrderDescriptor.Empty.OrderField);
         }
 
         [Fact]

@@ -31,11 +31,7 @@ namespace RaldaZa.Tests
             Assert.Equal("奇数单引号", item.Name);
             Assert.Equal(CheckElementType.Qd | CheckElementType.De, item.ElementType);
             Assert.True(item.HaveRepair);
-        }
-
-        [Fact]
-        public void CheckItem_FromXml_TrailingSeparatorIsRejected()
-        {
+            // A trailing separator is rejected.
             Assert.Throws<System.ArgumentException>(() => new ElementCheckItem(CheckItemXml("Qd|", "false")));
         }
 
@@ -63,6 +59,11 @@ namespace RaldaZa.Tests
 
             Assert.True(comparer.Compare(7m, 7m, out differences));
             Assert.Empty(differences);
+
+            // Without asking for the differences, the objects are judged member by member.
+            var objects = new PriceObjectComparer();
+            Assert.True(objects.Compare(new Price { DJ = 3m }, new Price { DJ = 3m }));
+            Assert.False(objects.Compare(new Price { DJ = 3m }, new Price { DJ = 4m }));
         }
 
         private class Price
@@ -76,15 +77,6 @@ namespace RaldaZa.Tests
             {
                 yield break;
             }
-        }
-
-        [Fact]
-        public void FeeComparer_CompareWithoutDifferences_JudgesMemberByMember()
-        {
-            var comparer = new PriceObjectComparer();
-
-            Assert.True(comparer.Compare(new Price { DJ = 3m }, new Price { DJ = 3m }));
-            Assert.False(comparer.Compare(new Price { DJ = 3m }, new Price { DJ = 4m }));
         }
     }
 }

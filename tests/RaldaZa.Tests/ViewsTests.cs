@@ -20,22 +20,12 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "编码", "单位" }, box.CheckBoxItems().Select(item => item.Description));
                 Assert.Equal(new[] { 0, 2 }, box.CheckBoxItems().Select(item => item.Index));
                 Assert.Equal("编码,单位", box.Text);
-            }
-        }
 
-        [Fact]
-        public void CustomComboBox_UncheckedField_LeavesListAndText()
-        {
-            using (var box = new CustomComboBox())
-            {
-                box.Items.AddRange(new object[] { "编码", "名称" });
-                box.SetItemChecked(0, true);
-                box.SetItemChecked(1, true);
+                // An unchecked field leaves the list and the text.
                 box.SetItemChecked(0, false);
-
                 Assert.False(box.GetItemChecked(0));
-                Assert.Equal(new[] { "名称" }, box.CheckBoxItems().Select(item => item.Description));
-                Assert.Equal("名称", box.Text);
+                Assert.Equal(new[] { "单位" }, box.CheckBoxItems().Select(item => item.Description));
+                Assert.Equal("单位", box.Text);
             }
         }
 
@@ -67,11 +57,8 @@ namespace RaldaZa.Tests
 
                 Assert.Equal(10, tree.TopVisibleNodeIndex);
             }
-        }
 
-        [Fact]
-        public void TreeWheel_HandlerLeavesEvent_TreeScrolls()
-        {
+            // A handler that leaves the event sees its delta, and the tree scrolls.
             using (var tree = TreeWithRows(60))
             {
                 int seenDelta = 0;
