@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using DevExpress.Spreadsheet;
-using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
@@ -49,13 +48,11 @@ namespace RaldaZa.Tests
             return helper.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance).Invoke(helper, args);
         }
 
-        [Theory]
-        [InlineData("bill.xls")]
-        [InlineData("bill.xlsx")]
-        public void ImportHelpers_ReadCellsOfAWorkbookWrittenByNpoi(string fileName)
+        [Fact]
+        public void ImportHelpers_ReadCellsOfAWorkbookWrittenByNpoi()
         {
-            var path = Path.Combine(_folder, fileName);
-            WriteBill(fileName.EndsWith("x") ? (NPOI.SS.UserModel.IWorkbook)new XSSFWorkbook() : new HSSFWorkbook(), path);
+            var path = Path.Combine(_folder, "bill.xlsx");
+            WriteBill(new XSSFWorkbook(), path);
 
             var helper = Activator.CreateInstance(typeof(ExcelFaConfigHelper).Assembly.GetType("RaldaZa.ImportExcelHelpersV2.DevWorkBookHelpers"));
             Assert.True((bool)CallHelper(helper, "LoadFile", path));

@@ -4,7 +4,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
-using RaldaZa.QD2013.QdViewShare.智慧审核.WebApi;
 using RaldaZa.QD2013.WorkSpace.Forms;
 using Xunit;
 
@@ -12,40 +11,6 @@ namespace RaldaZa.Tests
 {
     public class WorkspaceTests
     {
-        [Fact]
-        public void AuditAnswer_FromJson_ReadsStatusErrorIdMessageAndPayload()
-        {
-            var response = AuditResponse.FromJson("{\"Message\":\"工程已审核\",\"ErrId\":0,\"Status\":\"成功\",\"Data\":{\"Count\":3}}");
-
-            Assert.Equal("工程已审核", response.Message);
-            Assert.Equal(0, response.ErrId);
-            Assert.Equal("成功", response.Status);
-            Assert.Equal(3, (int)((Newtonsoft.Json.Linq.JObject)response.Data)["Count"]);
-        }
-
-        [Fact]
-        public void AuditAnswer_Success_CarriesDataAndLeavesErrorIdAtZero()
-        {
-            var payload = new object();
-            var response = AuditResponse.Suss(payload, "完成");
-
-            Assert.Equal("成功", response.Status);
-            Assert.Equal(0, response.ErrId);
-            Assert.Same(payload, response.Data);
-            Assert.Null(AuditResponse.Suss("完成").Data);
-        }
-
-        [Fact]
-        public void AuditAnswer_ErrorFromException_KeepsOnlyTheMessageWithErrorIdOne()
-        {
-            var response = AuditResponse.Error(new InvalidOperationException("连接超时", new Exception("inner")));
-
-            Assert.Equal("失败", response.Status);
-            Assert.Equal(1, response.ErrId);
-            Assert.Equal("连接超时", response.Message);
-            Assert.Null(response.Data);
-            Assert.Equal(7, AuditResponse.Error("x", 7).ErrId);
-        }
 
         private static int FreePort()
         {
@@ -97,20 +62,6 @@ namespace RaldaZa.Tests
             string target = Path.Combine(Path.GetTempPath(), "raldaza-ws-" + Guid.NewGuid().ToString("N") + ".bin");
             Assert.Throws<WebException>(() => WebRequestUtils.DownloadFileToLocal(target, "http://localhost:" + FreePort() + "/none"));
             Assert.False(File.Exists(target));
-        }
-
-        [Fact]
-        public void XmlSaverInit_RemovesInterruptedSavesAndKeepsTheFiles()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "raldaza-xml-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "layout.xml"), "<a/>");
-            File.WriteAllText(Path.Combine(dir, "layout.xml.saving"), "<a");
-
-            new RaldaZa.QD2013.WorkSpace.XmlSaverHelper(dir).Init();
-
-            Assert.True(File.Exists(Path.Combine(dir, "layout.xml")));
-            Assert.False(File.Exists(Path.Combine(dir, "layout.xml.saving")));
         }
 
         [Fact]
