@@ -82,6 +82,11 @@ namespace RaldaZa.Tests
 
                 read.RemoveItem(read.Items[0]);
                 Assert.Empty(new GcDataSearchConfig(listFile).Items);
+
+                // A file that does not exist is not registered and no list file is written.
+                var otherList = Path.Combine(dir, "other.json");
+                Assert.Null(new GcDataSearchConfig(otherList).AppendByGcFile(otherList + ".gc"));
+                Assert.False(File.Exists(otherList));
             }
             finally
             {
@@ -89,18 +94,6 @@ namespace RaldaZa.Tests
             }
         }
 
-        /// <summary>
-        /// A file that does not exist is not registered and the list file is not written.
-        /// </summary>
-        [Fact]
-        public void GcDataSearchConfig_ignores_a_missing_project_file()
-        {
-            var listFile = Path.Combine(Path.GetTempPath(), "h5-gcsearch-" + Guid.NewGuid().ToString("N") + ".json");
-            var config = new GcDataSearchConfig(listFile);
-
-            Assert.Null(config.AppendByGcFile(listFile + ".gc"));
-            Assert.False(File.Exists(listFile));
-        }
         /// <summary>
         /// The rations of a bill item found by the history search are stored as JSON and read
         /// back whole: texts, numbers and their material lines.

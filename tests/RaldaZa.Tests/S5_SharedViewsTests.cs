@@ -22,11 +22,7 @@ namespace RaldaZa.Tests
             {
                 Assert.Equal("甲公司", dialog.RealName);
             }
-        }
-
-        [Fact]
-        public void RealNameDialog_WithoutIdentities_KeepsTheGivenName()
-        {
+            // Without identities it keeps the given name.
             using (var dialog = new SetRealNameInfo(new Dictionary<string, MyIdentInfo>(), "手填名称"))
             {
                 Assert.Equal("手填名称", dialog.RealName);

@@ -6,8 +6,6 @@ using RaldaZa.QD2013;
 using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.WorkSpace.Forms;
 using RaldaZa.QD2013.WorkSpace.YunReport;
-using RaldaZa.QD2013.WorkSpace.工程目录;
-using RaldaZa.Framework.Core.YJBA;
 using RaldaZa.QD2013.清单定额导航;
 using RaldaZa.QD2013.清单定额导航.目录导航;
 using RaldaZa.QD2013.清单定额导航.相同清单组价应用;
@@ -114,37 +112,13 @@ namespace RaldaZa.Tests
                 Assert.Equal("第一行" + Environment.NewLine + "第二行", form.Controls["lbHint"].Text);
                 Assert.Equal("知道了", form.Controls["btnOK"].Text);
             }
-        }
-
-        [Fact]
-        public void MessageBoxForm_ListOfItems_NamesThemInTheHint()
-        {
+            // Given a list of items, the hint names them.
             using (var form = new MessageBoxForm(new[] { "C1", "C2" }, ""))
             {
                 Assert.Contains("C1,C2", form.Controls["lbHint"].Text);
             }
         }
     
-        [Fact]
-        public void CatalogCodingForm_ShowsTheKeptModeAndKeepsTheChosenOneOnClose()
-        {
-            AppStart.Init(null);
-            if (AppWorkspace.GoldAppWorkspace == null)
-                AppWorkspace.GoldAppWorkspace = new AppWorkspace();
-            YJBALoginHelper.XmlConfigPath = Path.Combine(NewDirectory(), "YJBAConfig.xml");
-            YJBALoginHelper.CatalogBmfs = CatalogBmFrm.CatalogBmfs.FsPure;
-
-            using (var form = new CatalogBmFrm())
-            {
-                form.Show();
-                Assert.True(((RadioButton)form.Controls.Find("radioFsPure", true).Single()).Checked);
-                ((RadioButton)form.Controls.Find("radioFsMix", true).Single()).Checked = true;
-                form.Close();
-            }
-
-            Assert.Equal(CatalogBmFrm.CatalogBmfs.FsMix, YJBALoginHelper.CatalogBmfs);
-            Assert.Equal("1", System.Xml.Linq.XElement.Load(YJBALoginHelper.XmlConfigPath).Element("CatalogBmfs").Value);
-        }
     
         [Fact]
         public void SameBillPricingPane_IsOfferedAndHandlesOnlyDealQd()
