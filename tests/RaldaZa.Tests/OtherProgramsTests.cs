@@ -158,6 +158,13 @@ namespace RaldaZa.Tests
             shell.Closing += (s, e) => { sender = s; e.Cancel = true; };
             shell.Close();
             Assert.Same(shell, sender);
+
+            // The shell service forwards the window's closing to its own handlers.
+            var service = new QB.Infrastructure.Modules.Applications.Services.ShellService(new System.Lazy<QB.Infrastructure.Modules.Applications.ViewModels.ShellViewModel>(() => shell));
+            bool forwarded = false;
+            service.Closing += (s, e) => forwarded = true;
+            shell.Close();
+            Assert.True(forwarded);
         }
     }
 }

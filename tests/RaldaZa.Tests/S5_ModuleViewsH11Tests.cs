@@ -27,19 +27,10 @@ namespace RaldaZa.Tests
             Assert.Equal(1, first.GcInputItemSl);
             Assert.Equal(6, first.DrQuantity);
             Assert.Equal(7200, first.CLJZ);
-        }
 
-        [Fact]
-        public void EquipmentSummary_ClearingTheProjectInputZeroesTheRepeatCount()
-        {
-            var helper = new SbHzHelper();
-            var pump = new HLItem { BH = "S0001", MC = "水泵", DW = "台", SL = 1, DJ = 500, IsXHL = true };
-            helper.SbHzList.FindAndAddHlx(pump);
-            SbHzItem item = helper.SbHzList.FindAndAddHlx(pump);
-
+            // Clearing the project input zeroes the repeat count.
             helper.ClearGcInputItemSl();
-
-            Assert.Equal(0, item.GcInputItemSl);
+            Assert.Equal(0, first.GcInputItemSl);
         }
 
         [Fact]

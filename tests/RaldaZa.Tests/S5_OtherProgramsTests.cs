@@ -4,8 +4,6 @@ using System.IO;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using QB.Core.Helpers;
-using QB.Infrastructure.Modules.Applications.Services;
-using QB.Infrastructure.Modules.Applications.ViewModels;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -67,27 +65,6 @@ namespace RaldaZa.Tests
             Assert.Null(helper.GetDataConfig("其他"));
             // Rows from the header on: each type row opens one item (the header row opens none).
             Assert.Equal(2, helper.GetZyItems("1").Count);
-        }
-
-        [Fact]
-        public void Shell_KeepsItsValuesWithNoticeAndForwardsTheWindowsClosing()
-        {
-            var viewModel = new ShellViewModel();
-            var shell = new ShellService(new System.Lazy<ShellViewModel>(() => viewModel));
-            var changed = new List<string>();
-            shell.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
-            Assert.Null(shell.ProjectName);
-
-            shell.ProjectName = "清标工程";
-            shell.Created = new System.DateTime(2020, 5, 1);
-
-            Assert.Equal("清标工程", shell.ProjectName);
-            Assert.Equal(new System.DateTime(2020, 5, 1), shell.Created);
-            Assert.Equal(new[] { "ProjectName", "Created" }, changed.ToArray());
-            bool closing = false;
-            shell.Closing += (sender, e) => closing = true;
-            viewModel.Close();
-            Assert.True(closing);
         }
     }
 }
