@@ -48,7 +48,7 @@ namespace RaldaZa.Tests
             var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
             GcCatalog unit = document.Add();
             var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
-            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", SL = 0.31 });
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", SL = 0.31 });
             var floor = new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 80 };
             unit.XmItems.Add(wall);
             unit.XmItems.Add(floor);
@@ -62,6 +62,11 @@ namespace RaldaZa.Tests
             ConsumeCompositionsFrm consumption = Descendants(view).OfType<ConsumeCompositionsFrm>().Single();
             Assert.Same(wall, consumption.XmItem);
             Assert.Equal("水泥", consumption.gridViewEngineeringConsumption.Nodes[0].GetValue("MC"));
+            // The line shows in the consumption view's columns.
+            var lines = consumption.gridViewEngineeringConsumption;
+            var shown = lines.VisibleColumns.Select(column => lines.GetDisplayText(lines.Nodes[0], column)).ToList();
+            Assert.Contains("水泥", shown);
+            Assert.Contains("0.31", shown);
         }
 
         [Fact]

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
-using System.Linq;
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Model;
 using Xunit;
 
@@ -39,28 +37,6 @@ namespace RaldaZa.Tests
                 CommandsTests_h1.CloseView(app, dw);
                 File.Delete(path);
             }
-        }
-
-        [Fact]
-        public void FocusedBillItem_ShowsItsLinesInTheColumnsOfTheConsumptionView()
-        {
-            AppStart.Init(null);
-            var document = new Document();
-            GcCatalog unit = document.Add();
-            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
-            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", SL = 0.31 });
-            unit.XmItems.Add(wall);
-            DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
-            workspace.Document = document;
-            workspace.ActiveCatalog = unit;
-            workspace.ShowArea("分部分项");
-            var bill = (CalculateDetailView)workspace.ActiveExpansionView;
-            bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
-
-            var lines = bill.Controls.Find("gridViewEngineeringConsumption", true).OfType<RaldaZa.UIControl.cxTreeList>().Single();
-            var shown = lines.VisibleColumns.Select(column => lines.GetDisplayText(lines.Nodes[0], column)).ToList();
-            Assert.Contains("水泥", shown);
-            Assert.Contains("0.31", shown);
         }
     }
 }
