@@ -50,6 +50,10 @@ namespace RaldaZa.Tests
             DeleteUnderPointer(view, target);
 
             Assert.Same(focused, Assert.Single(view.FyTable.FyItems));
+
+            // With the pointer below every node it deletes nothing.
+            DeleteUnderPointer(view, null);
+            Assert.Same(focused, Assert.Single(view.FyTable.FyItems));
         }
 
         [Fact]
@@ -69,18 +73,6 @@ namespace RaldaZa.Tests
 
             Assert.Same(parent, Assert.Single(view.FyTable.FyItems));
             Assert.Same(kept, Assert.Single(parent.FyItems));
-        }
-
-        [Fact]
-        public void FeeDelete_WithThePointerBelowEveryNode_DeletesNothing()
-        {
-            var view = CommandsTests_h8.NewZjhzView();
-            FyItem item = view.FyTable.FyItems.Insert();
-            view.OperatingTreeList.FocusedNode = view.OperatingTreeList.AddNode(item, null);
-
-            DeleteUnderPointer(view, null);
-
-            Assert.Same(item, Assert.Single(view.FyTable.FyItems));
         }
     }
 }
