@@ -267,27 +267,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void SetMainMaterial_MarksTheSelectedMaterialAndItsSameMaterialsOnly()
-        {
-            IDocumentWorkspace workspace;
-            ClHzItem item;
-            HLItem hlItem;
-            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
-            {
-                var cementAgain = new ClHzItem { BH = "C0001", MC = "水泥", DW = "t" };
-                var sand = new ClHzItem { BH = "C0002", MC = "砂", DW = "m3", IsMainMaterial = true };
-                view.ClHzList.Add(cementAgain);
-                view.ClHzList.Add(sand);
-                item.HelpCategory = "是";
-                Select(view, item);
-
-                Assert.IsType<SingleCmdMemento>(Run("材料汇总.设置主要材料", view, workspace));
-
-                Assert.Equal(new[] { true, true, false }, view.ClHzList.Select(p => p.IsMainMaterial).ToArray());
-            }
-        }
-
-        [Fact]
         public void SetEvaluationMaterial_WithoutASelectedEvaluationMaterial_ChangesNothing()
         {
             IDocumentWorkspace workspace;

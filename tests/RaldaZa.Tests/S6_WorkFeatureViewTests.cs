@@ -60,12 +60,8 @@ namespace RaldaZa.Tests
 
                 Assert.Equal(new[] { "C30混凝土", "C20垫层" }, xmItem.XmTz.XmTzItems.Select(item => item.MC).ToArray());
             }
-        }
 
-        [Fact]
-        public void WorkFeatureBatchReplace_LeavesTheUnitFeatureAsItIs()
-        {
-            XmItem xmItem;
+            // A unit feature is left as it is.
             using (WorkFeaturesFrm view = ViewWithFirstFeatureSelected(out xmItem, new[] { "m3", XmTzItemType.计量单位.ToString() }))
             {
                 ReplaceInView(view, "m3", "m2");
