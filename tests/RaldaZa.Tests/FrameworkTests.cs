@@ -365,6 +365,15 @@ namespace RaldaZa.Tests
             Assert.Equal(12, copy.Count);
             Assert.Equal(3.25m, copy.Price);
             Assert.Equal(SampleKind.Material, copy.Kind);
+
+            // The root is told before and after, and no reading mark is left behind.
+            var aop = new SampleAopRecord { Name = "x" };
+            var aopCopy = (SampleAopRecord)RaldaZa.Framework.Core.XDocSerializerUtils.XReadFromString(
+                RaldaZa.Framework.Core.XDocSerializerUtils.XWriteToString(aop), false, typeof(SampleAopRecord));
+            Assert.Equal(new[] { "BeforeSerialize:True", "AfterSerialize:True" }, aop.Seen.ToArray());
+            Assert.Equal(new[] { "BeforeDeSerialize:True", "AfterDeSerialize:True" }, aopCopy.Seen.ToArray());
+            Assert.Equal("x", aopCopy.Name);
+            Assert.False(RaldaZa.Framework.Serialization.XDocSerializer.IsSerializeringOrDeSerializering);
         }
 
         [Fact]
@@ -395,16 +404,13 @@ namespace RaldaZa.Tests
             Assert.Equal('<', (char)stream.ReadByte());
             Assert.True(header.GetCryptInfo().CheckPwd("pw-123"));
             Assert.False(header.GetCryptInfo().CheckPwd("pw-124"));
-        }
 
-        [Fact]
-        public void KeyHeader_LeavesAPlainStreamWhereItWas()
-        {
-            var stream = new MemoryStream(Encoding.UTF8.GetBytes("d3:abc"));
-            var header = new RaldaZa.Framework.Core.Security.KeyHeader(stream);
-            Assert.False(header.IsCryption);
-            Assert.Equal(0, stream.Position);
-            Assert.True(header.GetCryptInfo().IsEmpty());
+            // A plain stream is left where it was.
+            var plain = new MemoryStream(Encoding.UTF8.GetBytes("d3:abc"));
+            var plainHeader = new RaldaZa.Framework.Core.Security.KeyHeader(plain);
+            Assert.False(plainHeader.IsCryption);
+            Assert.Equal(0, plain.Position);
+            Assert.True(plainHeader.GetCryptInfo().IsEmpty());
         }
 
         public class SampleAopRecord : RaldaZa.Framework.Serialization.ISerializerAop
@@ -418,18 +424,6 @@ namespace RaldaZa.Tests
             {
                 Seen.Add(state + ":" + RaldaZa.Framework.Serialization.XDocSerializer.IsSerializeringOrDeSerializering);
             }
-        }
-
-        [Fact]
-        public void XDocSerializer_NotifiesTheRootAndLeavesNoReadingMarkBehind()
-        {
-            var record = new SampleAopRecord { Name = "x" };
-            string xml = RaldaZa.Framework.Core.XDocSerializerUtils.XWriteToString(record);
-            var copy = (SampleAopRecord)RaldaZa.Framework.Core.XDocSerializerUtils.XReadFromString(xml, false, typeof(SampleAopRecord));
-            Assert.Equal(new[] { "BeforeSerialize:True", "AfterSerialize:True" }, record.Seen.ToArray());
-            Assert.Equal(new[] { "BeforeDeSerialize:True", "AfterDeSerialize:True" }, copy.Seen.ToArray());
-            Assert.Equal("x", copy.Name);
-            Assert.False(RaldaZa.Framework.Serialization.XDocSerializer.IsSerializeringOrDeSerializering);
         }
     }
 }
