@@ -86,16 +86,13 @@ namespace RaldaZa.Tests
             Assert.Same(Find(workspace, "单位1"), workspace.ActiveCatalog);
             Assert.Equal(new[] { "分项2" }, Find(workspace, "单位1").Catalogs.Select(c => c.Name));
             Assert.True(workspace.Document.DirtyFlags.DocDataChanged);
-        }
 
-        [Fact]
-        public void Delete_OnTheMainProject_LeavesTheProjectAsItIs()
-        {
-            var workspace = NewWorkspace();
-            workspace.ActiveCatalog = workspace.Document;
-            Run("目录.删除", workspace);
-            Assert.Single(workspace.Document.Catalogs);
-            Assert.False(workspace.Document.DirtyFlags.DocDataChanged);
+            // On the main project it leaves the project as it is.
+            var other = NewWorkspace();
+            other.ActiveCatalog = other.Document;
+            Run("目录.删除", other);
+            Assert.Single(other.Document.Catalogs);
+            Assert.False(other.Document.DirtyFlags.DocDataChanged);
         }
 
         [Fact]

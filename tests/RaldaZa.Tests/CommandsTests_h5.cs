@@ -135,14 +135,8 @@ namespace RaldaZa.Tests
 
                 Assert.Equal(124.3, rec.Sj_Hsj, 6);
             }
-        }
 
-        [Fact]
-        public void UpdateTaxInclusivePrice_WithoutConsumption_StopsWithAMessage()
-        {
-            IDocumentWorkspace workspace;
-            ClHzItem item;
-            HLItem hlItem;
+            // Without consumption it stops with a message.
             using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
             {
                 view.ClHzList.Clear();

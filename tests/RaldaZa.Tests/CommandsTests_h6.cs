@@ -34,12 +34,8 @@ namespace RaldaZa.Tests
 
                 Assert.Empty(sp.BcpItems);
             }
-        }
 
-        [Fact]
-        public void DeleteReadyMixedConcreteComposition_OnAPlainMaterial_ChangesNothing()
-        {
-            var action = (XhlViewAction)new WorkspaceActionFactory().NewAction("消耗量.删除商品砼组成", 0);
+            // On a plain material it changes nothing.
             var material = new HLItem { BH = "0401031", BcpItems = new HLList() };
             material.BcpItems.Add(new HLItem { BH = "3115001" });
             using (var form = new ConsumeCompositionsFrm())

@@ -36,20 +36,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void ZjhzAdd_OnAnEmptyTable_AddsOneOrdinaryItemNumberedAfterTheNewCount()
-        {
-            var view = NewZjhzView();
-
-            Assert.Null(Run("造价汇总_增加", view));
-
-            FyItem item = Assert.Single(view.FyTable.FyItems);
-            Assert.Equal("0", item.FindInAttExtention("CJLX"));
-            // The number is taken after the insert: one item, so 2.
-            Assert.Equal(2, item.SortId);
-            Assert.Same(view.FyTable, item.Parent);
-        }
-
-        [Fact]
         public void ZjhzAdd_WithItemsButNoFocusedNode_AppendsATopLevelItemAfterThem()
         {
             var view = NewZjhzView();
@@ -64,6 +50,14 @@ namespace RaldaZa.Tests
             Assert.Equal("0", added.FindInAttExtention("CJLX"));
             Assert.Equal(3, added.SortId);
             Assert.Single(first.FyItems);
+
+            // On an empty table it adds one ordinary item, numbered after the new count (one item, so 2).
+            var empty = NewZjhzView();
+            Assert.Null(Run("造价汇总_增加", empty));
+            FyItem item = Assert.Single(empty.FyTable.FyItems);
+            Assert.Equal("0", item.FindInAttExtention("CJLX"));
+            Assert.Equal(2, item.SortId);
+            Assert.Same(empty.FyTable, item.Parent);
         }
 
         [Fact]
