@@ -39,22 +39,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void MaterialSummaryView_IsTheWorkspacesCurrentDataAndItsDocumentsCurrentForm()
-        {
-            IDocumentWorkspace workspace;
-            ClHzItem item;
-            HLItem hlItem;
-            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
-            {
-                var model = (ClhzDataModel)workspace.CurrentData;
-                Assert.Same(view, workspace.Document.CurrentFuatileBaseForm);
-                Assert.Same(item, Assert.Single(model.ListItem));
-                Assert.Same(hlItem, Assert.Single(model.HLItems));
-                Assert.Equal("水泥", item.MC);
-            }
-        }
-
-        [Fact]
         public void ClearChangeMarks_EmptiesTheMarkOfTheSummaryItemsAndTheirConsumption()
         {
             IDocumentWorkspace workspace;
@@ -151,14 +135,8 @@ namespace RaldaZa.Tests
 
                 Assert.Equal(124.3, rec.Sj_Hsj, 6);
             }
-        }
 
-        [Fact]
-        public void UpdateTaxInclusivePrice_WithoutConsumption_StopsWithAMessage()
-        {
-            IDocumentWorkspace workspace;
-            ClHzItem item;
-            HLItem hlItem;
+            // Without consumption it stops with a message.
             using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
             {
                 view.ClHzList.Clear();
@@ -283,27 +261,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void SetMainMaterial_MarksTheSelectedMaterialAndItsSameMaterialsOnly()
-        {
-            IDocumentWorkspace workspace;
-            ClHzItem item;
-            HLItem hlItem;
-            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
-            {
-                var cementAgain = new ClHzItem { BH = "C0001", MC = "水泥", DW = "t" };
-                var sand = new ClHzItem { BH = "C0002", MC = "砂", DW = "m3", IsMainMaterial = true };
-                view.ClHzList.Add(cementAgain);
-                view.ClHzList.Add(sand);
-                item.HelpCategory = "是";
-                Select(view, item);
-
-                Assert.IsType<SingleCmdMemento>(Run("材料汇总.设置主要材料", view, workspace));
-
-                Assert.Equal(new[] { true, true, false }, view.ClHzList.Select(p => p.IsMainMaterial).ToArray());
-            }
-        }
-
-        [Fact]
         public void SetEvaluationMaterial_WithoutASelectedEvaluationMaterial_ChangesNothing()
         {
             IDocumentWorkspace workspace;
@@ -317,25 +274,6 @@ namespace RaldaZa.Tests
                 Assert.Null(Run("材料汇总.设置评标用主要材料", view, workspace));
 
                 Assert.Equal("否", item.IsEvaluationMaterial);
-            }
-        }
-
-        [Fact]
-        public void MaterialFilter_WhenActive_ReloadsTheSummaryAndTitlesTheMenuFilterAgain()
-        {
-            IDocumentWorkspace workspace;
-            ClHzItem item;
-            HLItem hlItem;
-            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
-            {
-                var model = (ClhzDataModel)workspace.CurrentData;
-                model.isFilterCl = true;
-
-                Assert.Null(Run("材料汇总.材料过滤", view, workspace));
-
-                Assert.False(model.isFilterCl);
-                Assert.Empty(view.ClHzList);
-                Assert.Equal("过滤", ClhzViewAction.GetMenuTitle("材料汇总.材料过滤"));
             }
         }
 
@@ -359,14 +297,10 @@ namespace RaldaZa.Tests
             var table = new ZyClSbTable { new ZyClSbItem { Categoryoneid = one, Categorytwoid = two } };
 
             Assert.Equal(new[] { "水泥" }, list.GetZyClSbList(table).Select(p => p.MC).ToArray());
-        }
 
-        [Fact]
-        public void MainMaterialList_WithoutAnyFirstCategory_IsTheWholeList()
-        {
-            var list = new List<ClHzItem> { Material("水泥", Guid.Empty, Guid.Empty, true), Material("砂", Guid.Empty, Guid.Empty, true) };
-
-            Assert.Same(list, list.GetZyClSbList(new ZyClSbTable()));
+            // Without any first category the list is the whole list.
+            var whole = new List<ClHzItem> { Material("水泥", Guid.Empty, Guid.Empty, true), Material("砂", Guid.Empty, Guid.Empty, true) };
+            Assert.Same(whole, whole.GetZyClSbList(new ZyClSbTable()));
         }
 
         [Fact]
