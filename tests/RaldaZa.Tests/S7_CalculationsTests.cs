@@ -19,7 +19,7 @@ namespace RaldaZa.Tests
         /// <summary>
         /// Runs the summary command from the page as its button does, closing (and recording) each message box it shows.
         /// </summary>
-        private static List<string> RunAnswered(string command, MaterialSummaryForm view, DocumentWorkspace workspace)
+        internal static List<string> RunAnswered(string command, MaterialSummaryForm view, DocumentWorkspace workspace)
         {
             var shown = new List<string>();
             var action = (ClhzViewAction)new WorkspaceActionFactory().NewAction(command, 0);

@@ -9,12 +9,13 @@ using RaldaZa.QD2013.Model.工具类.ClHz;
 namespace RaldaZa.QD2013.材料汇总
 {
     /// <summary>
-    /// 材料汇总视图的汇总项（GetClItems）及其消耗量记录（GetHlItems，第一次读取时由汇总的消耗量建立）
+    /// 材料汇总视图的汇总项（GetClItems）及其消耗量记录（GetHlItems，每次汇总后第一次读取时由汇总的消耗量建立）
     /// </summary>
     public class ClHzItems
     {
         private readonly ClhzDataModel _model;
         private List<HLRec> _hlRecs;
+        private List<ClHzItem> _summed;
 
         public ClHzItems(ClhzDataModel model)
         {
@@ -28,7 +29,12 @@ namespace RaldaZa.QD2013.材料汇总
 
         public List<HLRec> GetHlItems()
         {
-            return _hlRecs ?? (_hlRecs = _model.HLItems.Select(hl => (HLRec)hl).ToList());
+            if (_hlRecs == null || _summed != _model.ListItem)
+            {
+                _summed = _model.ListItem;
+                _hlRecs = _model.HLItems.Select(hl => (HLRec)hl).ToList();
+            }
+            return _hlRecs;
         }
 
         /// <summary> 另列的税金项（汇总中没有时为空） </summary>

@@ -1,0 +1,77 @@
+using System.Linq;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.CalculateDetail;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.材料汇总;
+using RaldaZa.UIControl;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The quantity, consumption and material jobs followed end to end: run from their views through the workspace's
+    /// runner on a project, then what the pages show, the file and undo/redo.
+    /// </summary>
+    public class S8_LineJobsTests
+    {
+        /// <summary>
+        /// A project whose unit 单位1 holds a wall (cement 0.31 t, sand 1.2 m3) and a floor (cement 0.5 t), in a document
+        /// window of the main window, the unit chosen.
+        /// </summary>
+        private static DocumentWorkspace ShownWallAndFloor(AppWorkspace app)
+        {
+            Document document = S6_WorkspaceRunnerTests.NewWorkspace().Document;
+            document.GcInfo = new GcInfo { PrName = "教学楼" };
+            GcCatalog unit = CommandsTests_h2.Find(new DocumentWorkspace { Document = document }, "单位1");
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", DJ = 450, SL = 0.31 });
+            wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 80, SL = 1.2 });
+            var floor = new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 80 };
+            floor.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", DJ = 450, SL = 0.5 });
+            unit.XmItems.Add(wall);
+            unit.XmItems.Add(floor);
+            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            workspace.ActiveCatalog = unit;
+            return workspace;
+        }
+
+        /// <summary>
+        /// The consumption page of the bill page's first item, the bill page shown.
+        /// </summary>
+        private static cxTreeList LinesOfFirstItem(DocumentWorkspace workspace)
+        {
+            workspace.ShowArea("分部分项");
+            var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+            bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
+            return (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
+        }
+
+        [Fact]
+        public void MarketPriceEqualsControlPrice_AfterALineIsDeletedOnTheConsumptionPage_ReadsTheLinesSummedNow()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            DocumentWorkspace workspace = ShownWallAndFloor(app);
+            try
+            {
+                workspace.ShowArea("材料汇总");
+                var view = (MaterialSummaryForm)workspace.ActiveExpansionView;
+                Assert.Empty(S7_CalculationsTests.RunAnswered("材料汇总.更新含税价", view, workspace));
+                // The wall's sand is deleted on the bill page's consumption page, then the summary page is chosen again.
+                cxTreeList lines = LinesOfFirstItem(workspace);
+                lines.Selection.Add(lines.Nodes[1]);
+                Assert.True(((BaseDocumentExpansionView)lines.Parent).InvokeAction((object)"消耗量.批量删除"));
+                workspace.ShowArea("材料汇总");
+                Assert.Equal(new[] { "水泥" }, view.ClHzList.Select(item => item.MC));
+                view.ClHzList.ForEach(item => item.KzJg = 460);
+
+                Assert.Empty(S7_CalculationsTests.RunAnswered("材料汇总.市场价等于控制价", view, workspace));
+
+                Assert.Equal(new[] { 460.0, 460.0 }, ParamsTls.Get<ClHzItems>(workspace).GetHlItems().Select(rec => rec.Sj_Hsj));
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+            }
+        }
+    }
+}
