@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Model;
@@ -71,6 +74,56 @@ namespace RaldaZa.Tests
             finally
             {
                 CommandsTests_h1.CloseView(app, workspace);
+            }
+        }
+        [Fact]
+        public void LineCommands_OnAProjectFromTheTemplateOpenedFromItsFile_ReachTheSummaryUndoAndTheFile()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-h8-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
+            var made = (DocumentWorkspace)app.NewDocumentView(new creator_ZybgGcmb(template).Do());
+            CommandsTests_h2.Run("目录.增加单项工程", made);
+            GcCatalog unit = made.ActiveCatalog.Add();
+            unit.Name = "土建";
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", DJ = 450, SL = 0.31 });
+            var ration = new XmItem { BH = "A3-1", MC = "砖墙", SL = 12 };
+            ration.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 80, SL = 1.2 });
+            ration.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", DJ = 450, SL = 0.5 });
+            wall.XmItems.Add(ration);
+            unit.XmItems.Add(wall);
+            made.Document.FileName = path;
+            CommandsTests_h1.AppCommand("工程.保存").PerformAction(app);
+            CommandsTests_h1.CloseView(app, made);
+            var workspace = (DocumentWorkspace)app.NewDocumentView(DocumentUtils.Load(path));
+            try
+            {
+                var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
+                catalogs.FocusedNode = catalogs.FindNodeByTag(CommandsTests_h2.Find(workspace, "土建"));
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                bill.tlItems.FocusedNode = bill.tlItems.Nodes[0].Nodes[0];
+                var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
+                Assert.Equal(new object[] { "中砂", "水泥" }, lines.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC")));
+                lines.Selection.Add(lines.Nodes[1]);
+                Assert.True(((BaseDocumentExpansionView)lines.Parent).InvokeAction((object)"消耗量.批量删除"));
+
+                workspace.ShowArea("材料汇总");
+                Assert.Equal(new[] { new[] { "0401031", "水泥", "P.O42.5", "t", "0.31", "450" }, new[] { "0403001", "中砂", "", "m3", "1.2", "80" } },
+                    S6_MaterialSummaryTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "0.81", "450" }, S6_MaterialSummaryTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.重做", workspace));
+                CommandsTests_h1.AppCommand("工程.保存").PerformAction(app);
+
+                XmItem opened = CommandsTests_h2.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "土建").XmItems[0].XmItems[0];
+                Assert.Equal("中砂", Assert.Single(opened.HLItems.Cast<HLItem>()).MC);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+                File.Delete(path);
             }
         }
     }
