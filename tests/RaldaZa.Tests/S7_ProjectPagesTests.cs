@@ -20,7 +20,7 @@ namespace RaldaZa.Tests
         /// <summary>
         /// The runner tests' project (单项, 单位1 with 分项1 and 分项2, 单位2) in a document window of the main window.
         /// </summary>
-        private static DocumentWorkspace RunnersProjectInTheMainWindow(AppWorkspace app)
+        internal static DocumentWorkspace RunnersProjectInTheMainWindow(AppWorkspace app)
         {
             Document document = S6_WorkspaceRunnerTests.NewWorkspace().Document;
             document.GcInfo = new GcInfo { PrName = "教学楼" };

@@ -18,14 +18,13 @@ namespace RaldaZa.Tests
     public class S8_LineJobsTests
     {
         /// <summary>
-        /// A project whose unit 单位1 holds a wall (cement 0.31 t, sand 1.2 m3) and a floor (cement 0.5 t), in a document
-        /// window of the main window, the unit chosen.
+        /// The runner tests' project in a document window of the main window, its unit 单位1 holding a wall (cement 0.31 t,
+        /// sand 1.2 m3) and a floor (cement 0.5 t), the unit chosen.
         /// </summary>
         private static DocumentWorkspace ShownWallAndFloor(AppWorkspace app)
         {
-            Document document = S6_WorkspaceRunnerTests.NewWorkspace().Document;
-            document.GcInfo = new GcInfo { PrName = "教学楼" };
-            GcCatalog unit = CommandsTests_h2.Find(new DocumentWorkspace { Document = document }, "单位1");
+            DocumentWorkspace workspace = S7_ProjectPagesTests.RunnersProjectInTheMainWindow(app);
+            GcCatalog unit = CommandsTests_h2.Find(workspace, "单位1");
             var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
             wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", DJ = 450, SL = 0.31 });
             wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 80, SL = 1.2 });
@@ -33,7 +32,6 @@ namespace RaldaZa.Tests
             floor.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", DJ = 450, SL = 0.5 });
             unit.XmItems.Add(wall);
             unit.XmItems.Add(floor);
-            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
             workspace.ActiveCatalog = unit;
             return workspace;
         }
