@@ -19,7 +19,7 @@ namespace RaldaZa.Tests
         /// Runs the command from the page with the wall's first line focused, answering its dialogs: a message box is
         /// closed, the material dialog is read and answered with the material (picked as from its library list) or cancelled.
         /// </summary>
-        private static List<string> RunAnswered(string command, ConsumeCompositionsFrm consumption, XXJMaterial material)
+        internal static List<string> RunAnswered(string command, ConsumeCompositionsFrm consumption, XXJMaterial material)
         {
             var shown = new List<string>();
             consumption.gridViewEngineeringConsumption.FocusedNode = consumption.gridViewEngineeringConsumption.Nodes[0];

@@ -4,6 +4,8 @@ using System.Linq;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.CalculateDetail;
+using RaldaZa.QD2013.Consumption.Forms;
+using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.材料汇总;
 using RaldaZa.UIControl;
@@ -117,6 +119,35 @@ namespace RaldaZa.Tests
 
                 XmItem opened = CommandsTests_h2.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "土建").XmItems[0].XmItems[0];
                 Assert.Equal("中砂", Assert.Single(opened.HLItems.Cast<HLItem>()).MC);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+                File.Delete(path);
+            }
+        }
+        [Fact]
+        public void LineReplacedOnAnOpenedProject_IsSummedAsItsNewMaterial()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-h8-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            DocumentWorkspace built = ShownWallAndFloor(app);
+            built.Document.FileName = path;
+            CommandsTests_h1.AppCommand("工程.保存").PerformAction(app);
+            CommandsTests_h1.CloseView(app, built);
+            var workspace = (DocumentWorkspace)app.NewDocumentView(DocumentUtils.Load(path));
+            try
+            {
+                workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "单位1");
+                cxTreeList lines = LinesOfFirstItem(workspace);
+                var whiteCement = new XXJMaterial { BH = "0401032", MC = "白水泥", GG = "P.W32.5", DW = "t", LB = "材", DJ = 620 };
+                S7_ConsumptionJobsTests.RunAnswered("消耗量.替换项目工料机", (ConsumeCompositionsFrm)lines.Parent, whiteCement);
+
+                workspace.ShowArea("材料汇总");
+
+                string[][] rows = S6_MaterialSummaryTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView);
+                Assert.Contains(new[] { "0401032", "白水泥", "P.W32.5", "t", "0.31", "620" }, rows);
+                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "0.5", "450" }, rows);
             }
             finally
             {

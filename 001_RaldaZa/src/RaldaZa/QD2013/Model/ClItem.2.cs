@@ -978,6 +978,7 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// 材料的编码与名称（如“0401031 水泥”）；没有另设时取材料的 BH、MC（材料汇总以它与单位区分材料）
         /// </summary>
+        [XmlIgnore()]
         public string ClCodeAndName
         {
             get { return this._clCodeAndName ?? this.BH + " " + this.MC; }
