@@ -297,7 +297,11 @@ namespace RaldaZa.QD2013.Model
 
         // Plain values the callers read and write; each keeps the value last set.
         public string LB { get; set; }
-        public string Ms { get; set; }
+        /// <summary>
+        /// 特征值: the first commit's name (ReBuildByText, GetTzText) for the feature's Value
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string Ms { get { return Value; } set { Value = value; } }
         public string Text { get; set; }
         public string Tz { get; set; }
         public string Unit { get; set; }
