@@ -115,5 +115,23 @@ namespace RaldaZa.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void WorkFeatureDelete_OnAnItemWithAnEmptyToBeAllocatedGroup_AsksFirst_CancelKeepsTheRow_OkRemovesIt()
+        {
+            string path = Path.GetTempFileName() + FileExtension.Document_Ex;
+            XmItem item;
+            DocumentWorkspace workspace = ProjectWithItem(path, out item, new[] { "待分配", "", XmTzItemType.待分配工作特征.ToString() },
+                new[] { "砖品种", "MU10", "" }, new[] { "砂浆", "M5", "" });
+            using (WorkFeaturesFrm view = ViewFocusedOn(workspace, item, "砖品种"))
+            {
+                var shown = new List<string>();
+                foreach (string button in new[] { "Cancel", "OK" })
+                    RunAnswered(() => view.InvokeAction("工作特征.删除"), shown, button);
+
+                Assert.Equal(new[] { "确定要删除此节点吗？", "确定要删除此节点吗？" }, shown);
+                Assert.Equal(new[] { "待分配", "砂浆" }, view.TreeList.AllNodes().Where(n => n.Tag is XmTzItem).Select(n => ((XmTzItem)n.Tag).MC));
+            }
+        }
     }
 }

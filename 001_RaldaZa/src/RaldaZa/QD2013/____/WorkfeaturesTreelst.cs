@@ -5,8 +5,9 @@ using RaldaZa.UIControl;
 namespace RaldaZa.QD2013.工作特征
 {
     /// <summary>
-    /// 工作特征树: one top-level branch node per kind of content (its Tag is a TzKey naming the TreeBranch); the
-    /// rows carry the work item in their XMBH cell, and each feature row carries its XmTzItem in Tag.
+    /// 工作特征树: one top-level branch node per kind of content, under it the item's feature group, then the
+    /// features (branch and group rows have a TzKey in Tag); the rows carry the work item in their XMBH cell,
+    /// and each feature row carries its XmTzItem in Tag.
     /// </summary>
     public class WorkfeaturesTreelst : cxTreeList
     {
@@ -38,7 +39,7 @@ namespace RaldaZa.QD2013.工作特征
         }
 
         /// <summary>
-        /// 显示项目的工作特征; a null item or an item without features leaves only the branch row
+        /// 显示项目的工作特征; a null item leaves no row, an item without features only the branch and group rows
         /// </summary>
         public void ShowXmItem(XmItem xmItem)
         {
@@ -49,14 +50,15 @@ namespace RaldaZa.QD2013.工作特征
                 if (xmItem == null)
                     return;
                 TreeListNode branch = this.AppendNode(new object[] { xmItem, TreeBranch.工作特征.ToString(), null }, null, new TzKey(TreeBranch.工作特征, xmItem));
+                TreeListNode group = this.AppendNode(new object[] { xmItem, xmItem.MC, null }, branch, new TzKey(TreeBranch.工作特征, xmItem));
                 if (xmItem.XmTz != null && xmItem.XmTz.XmTzItems != null)
                 {
                     foreach (XmTzItem item in xmItem.XmTz.XmTzItems)
                     {
-                        this.AppendNode(new object[] { xmItem, item.MC, item.Value }, branch, item);
+                        this.AppendNode(new object[] { xmItem, item.MC, item.Value }, group, item);
                     }
                 }
-                branch.Expanded = true;
+                branch.Expanded = group.Expanded = true;
             }
             finally
             {
