@@ -92,7 +92,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void WorkFeatureBatchReplace_OfAFeaturesValue_ShownInTheView_ReachesTheItemsFeatureTextAndTheFile()
+        public void WorkFeatureValue_ShownInTheView_ReplacedOrTyped_ReachesTheItemsFeatureTextAndTheFile()
         {
             string path = Path.GetTempFileName() + FileExtension.Document_Ex;
             XmItem item;
@@ -107,8 +107,20 @@ namespace RaldaZa.Tests
 
                     Assert.Equal("M7.5", view.TreeList.FocusedNode.GetValue("Value"));
                     Assert.Equal("砂浆:M7.5\r\n墙厚:240", item.XmTz.GetGCTZText());
+
+                    // A value typed into the 特征值 cell of another feature.
+                    view.Show();
+                    Application.DoEvents();
+                    view.TreeList.FocusedNode = view.TreeList.AllNodes().Last();
+                    view.TreeList.FocusedColumn = view.TreeList.Columns.ColumnByFieldName("Value");
+                    view.TreeList.ShowEditor();
+                    Assert.True(view.TreeList.IsEditing);
+                    view.TreeList.EditingValue = "370";
+                    view.TreeList.CloseEditor();
+                    Assert.Equal("370", view.TreeList.FocusedNode.GetValue("Value"));
+                    Assert.Equal("砂浆:M7.5\r\n墙厚:370", item.XmTz.GetGCTZText());
                 }
-                Assert.Equal("砂浆:M7.5\r\n墙厚:240", SavedAndOpened(workspace, path).XmTz.GetGCTZText());
+                Assert.Equal("砂浆:M7.5\r\n墙厚:370", SavedAndOpened(workspace, path).XmTz.GetGCTZText());
             }
             finally
             {

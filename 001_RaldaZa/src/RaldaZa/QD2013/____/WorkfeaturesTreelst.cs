@@ -34,8 +34,8 @@ namespace RaldaZa.QD2013.工作特征
         public WorkfeaturesTreelst()
         {
             this.Columns.AddField(CoulmsValue.XMBH.ToString()).Visible = false;
-            this.Columns.AddField("MC").Caption = "特征";
-            this.Columns.AddField("Value").Caption = "特征值";
+            this.Columns.AddVisible("MC", "特征");
+            this.Columns.AddVisible("Value", "特征值");
         }
 
         /// <summary>
