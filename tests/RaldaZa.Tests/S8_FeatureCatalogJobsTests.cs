@@ -8,6 +8,7 @@ using RaldaZa.QD2013.DataProcess;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.WorkFeatures.Forms;
 using RaldaZa.QD2013.工作特征;
+using RaldaZa.UIControl;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -124,6 +125,38 @@ namespace RaldaZa.Tests
             }
             finally
             {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void CatalogTree_ANodeTheUserClosesOrOpens_StaysSoAfterASaveAndOpen()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-expand-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            Document document = new creator_ZybgGcmb(Template).Do();
+            GcCatalog single = document.Add();
+            single.Name = "教学楼";
+            single.Expanded = true;
+            GcCatalog unit = single.Add();
+            unit.Name = "土建";
+            unit.Add().Name = "砌筑";
+            var dw = (DocumentWorkspace)app.NewDocumentView(document);
+            try
+            {
+                cxTreeList tree = dw.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
+                tree.FindNodeByTag(single).Expanded = false;
+                tree.FindNodeByTag(unit).Expanded = true;
+                dw.Document.FileName = path;
+                CommandsTests_h1.AppCommand("工程.保存").PerformAction(app);
+
+                var opened = new DocumentWorkspace { Document = DocumentUtils.Load(path) };
+                Assert.False(CommandsTests_h2.Find(opened, "教学楼").Expanded);
+                Assert.True(CommandsTests_h2.Find(opened, "土建").Expanded);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, dw);
                 File.Delete(path);
             }
         }
