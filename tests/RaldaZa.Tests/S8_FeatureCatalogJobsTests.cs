@@ -162,15 +162,27 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void WorkFeatureDelete_OnAnItemWithAnEmptyToBeAllocatedGroup_AsksFirst_CancelKeepsTheRow_OkRemovesIt()
+        public void WorkFeatureDelete_RefusedWhileTheToBeAllocatedGroupHoldsFeatures_OnceEmptyAsksFirst_CancelKeepsTheRow_OkRemovesIt()
         {
             string path = Path.GetTempFileName() + FileExtension.Document_Ex;
             XmItem item;
             DocumentWorkspace workspace = ProjectWithItem(path, out item, new[] { "待分配", "", XmTzItemType.待分配工作特征.ToString() },
-                new[] { "砖品种", "MU10", "" }, new[] { "砂浆", "M5", "" });
+                new[] { "强度", "C20", "" }, new[] { "砖品种", "MU10", "" }, new[] { "砂浆", "M5", "" });
+            XmTzItem held = item.XmTz.XmTzItems[1];
+            held.ParentGC.Key = "待分配";
             using (WorkFeaturesFrm view = ViewFocusedOn(workspace, item, "砖品种"))
             {
+                Assert.Same(held, view.TreeList.FindNodeByTag(item.XmTz.XmTzItems[0]).Nodes[0].Tag);
                 var shown = new List<string>();
+                RunAnswered(() => view.InvokeAction("工作特征.删除"), shown, "OK");
+                Assert.Equal(new[] { "待分配工作特征不为空，操作不成功！请先清空待分配工作特征" }, shown);
+                Assert.NotNull(view.TreeList.FindNodeByTag(item.XmTz.XmTzItems[2]));
+
+                item.XmTz.XmTzItems.Remove(held);
+                view.XmItem = item;
+                view.TreeList.FocusedNode = view.TreeList.FindNodeByTag(item.XmTz.XmTzItems[1]);
+                view.TreeList.SetSelectNodes(true);
+                shown.Clear();
                 foreach (string button in new[] { "Cancel", "OK" })
                     RunAnswered(() => view.InvokeAction("工作特征.删除"), shown, button);
 

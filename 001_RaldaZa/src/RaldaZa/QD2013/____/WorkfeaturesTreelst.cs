@@ -1,3 +1,4 @@
+using System.Linq;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
@@ -6,7 +7,7 @@ namespace RaldaZa.QD2013.工作特征
 {
     /// <summary>
     /// 工作特征树: one top-level branch node per kind of content, under it the item's feature group, then the
-    /// features (branch and group rows have a TzKey in Tag); the rows carry the work item in their XMBH cell,
+    /// features, each under the row of the feature its ParentGC names (branch and group rows have a TzKey in Tag); the rows carry the work item in their XMBH cell,
     /// and each feature row carries its XmTzItem in Tag.
     /// </summary>
     public class WorkfeaturesTreelst : cxTreeList
@@ -55,7 +56,9 @@ namespace RaldaZa.QD2013.工作特征
                 {
                     foreach (XmTzItem item in xmItem.XmTz.XmTzItems)
                     {
-                        this.AppendNode(new object[] { xmItem, item.MC, item.Value }, group, item);
+                        // A feature whose ParentGC names another one's GC (as GetGcTzStr reads them) hangs under its row.
+                        XmTzItem parent = xmItem.XmTz.XmTzItems.FirstOrDefault(p => p != item && p.GC.Key != null && p.GC.Key == item.ParentGC.Key);
+                        this.AppendNode(new object[] { xmItem, item.MC, item.Value }, this.FindNodeByTag(parent) ?? group, item);
                     }
                 }
                 branch.Expanded = group.Expanded = true;
