@@ -14,13 +14,13 @@ namespace RaldaZa.Tests
     /// </summary>
     public class S6_CatalogFeeTests
     {
-        private static Document NewProject()
+        internal static Document NewProject()
         {
             AppStart.Init(null);
             return new creator_ZybgGcmb(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex)).Do();
         }
 
-        private static string NewPath(string name)
+        internal static string NewPath(string name)
         {
             return Path.Combine(Path.GetTempPath(), "raldaza-" + name + "-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
         }

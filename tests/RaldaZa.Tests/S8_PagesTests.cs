@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using DevExpress.XtraTreeList.Nodes;
@@ -37,9 +36,8 @@ namespace RaldaZa.Tests
         public void MeasureListOfAnOpenedProject_ShowsOnTheMeasuresPageOnly_AndThePagesFollowTheCatalogsAndTheCatalogCommands()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
-            string path = Path.Combine(Path.GetTempPath(), "raldaza-h19-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
-            var made = (DocumentWorkspace)app.NewDocumentView(new creator_ZybgGcmb(template).Do());
+            string path = S6_CatalogFeeTests.NewPath("h19");
+            var made = (DocumentWorkspace)app.NewDocumentView(S6_CatalogFeeTests.NewProject());
             CommandsTests_h2.Run("目录.增加单项工程", made);
             made.ActiveCatalog.Name = "单项";
             CommandsTests_h2.Run("目录.增加单项工程", made);
