@@ -36,6 +36,7 @@ namespace RaldaZa.Tests
 
                 // The changed project is saved first; then the upgrade's picture covers the main window until it is clicked.
                 Assert.Equal(catalogs + 1, DocumentUtils.Load(path).Catalogs.Count);
+                Assert.False(workspace.IsModified);
                 Form picture = Application.OpenForms.Cast<Form>().Last();
                 Assert.Same(app, picture.Owner);
                 Assert.Equal(app.ClientSize, picture.Size);
