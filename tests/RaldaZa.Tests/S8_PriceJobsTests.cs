@@ -24,7 +24,6 @@ namespace RaldaZa.Tests
             CommandsTests_h1.AppCommand("工程.保存").PerformAction(app);
             CommandsTests_h1.CloseView(app, made);
             var workspace = (DocumentWorkspace)app.NewDocumentView(DocumentUtils.Load(path));
-            IDocumentWorkspace reopened = null;
             try
             {
                 int catalogs = workspace.Document.Catalogs.Count;
@@ -40,8 +39,8 @@ namespace RaldaZa.Tests
                 Form picture = Application.OpenForms.Cast<Form>().Last();
                 Assert.Same(app, picture.Owner);
                 Assert.Equal(app.ClientSize, picture.Size);
-                picture.Controls.OfType<PictureBox>().Single().GetType().GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(picture.Controls[0], new object[] { EventArgs.Empty });
+                PictureBox shown = picture.Controls.OfType<PictureBox>().Single();
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(shown, new object[] { EventArgs.Empty });
                 Assert.DoesNotContain(picture, Application.OpenForms.Cast<Form>());
                 Assert.Equal(catalogs + 1, workspace.Document.Catalogs.Count);
             }
@@ -49,8 +48,7 @@ namespace RaldaZa.Tests
             {
                 CommandsTests_h1.CloseView(app, workspace);
                 // Opening a project closes the blank window the upgrade keeps while at most one project is open.
-                reopened = app.NewDocumentView(DocumentUtils.Load(path));
-                CommandsTests_h1.CloseView(app, reopened);
+                CommandsTests_h1.CloseView(app, app.NewDocumentView(DocumentUtils.Load(path)));
                 File.Delete(path);
             }
         }
