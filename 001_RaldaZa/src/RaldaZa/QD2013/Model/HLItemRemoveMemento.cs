@@ -1,4 +1,5 @@
 using System;
+using RaldaZa.QD2013.Model.XsItemExp;
 
 namespace RaldaZa.QD2013.Model
 {
@@ -39,6 +40,9 @@ namespace RaldaZa.QD2013.Model
 
         public override void FocusToElement(Action<object> focusAction)
         {
+            XmItem xm = XsElementFunc.FindOwner<XmItem>(_target);
+            if (xm != null)
+                xm.FocusToElement(focusAction);
         }
 
         public override MementoKind GetKind()
