@@ -30,7 +30,7 @@ namespace RaldaZa.Tests
         /// <summary>
         /// The consumption page of the item on the bill page of the workspace's active catalog.
         /// </summary>
-        private static cxTreeList LinesOf(DocumentWorkspace workspace, XmItem item)
+        internal static cxTreeList LinesOf(DocumentWorkspace workspace, XmItem item)
         {
             workspace.ShowArea("分部分项");
             var bill = (CalculateDetailView)workspace.ActiveExpansionView;
@@ -38,7 +38,7 @@ namespace RaldaZa.Tests
             return (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
         }
 
-        private static object[] Shown(cxTreeList lines)
+        internal static object[] Shown(cxTreeList lines)
         {
             return lines.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC")).ToArray();
         }

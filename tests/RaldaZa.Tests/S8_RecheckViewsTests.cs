@@ -1,5 +1,4 @@
 using System.Linq;
-using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Model;
@@ -24,10 +23,7 @@ namespace RaldaZa.Tests
             try
             {
                 workspace.ActiveCatalog = unit;
-                workspace.ShowArea("分部分项");
-                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
-                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
-                var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
+                cxTreeList lines = S8_MixedUndoTests.LinesOf(workspace, wall);
                 lines.Selection.Add(lines.Nodes[1]);
                 Assert.True(((BaseDocumentExpansionView)lines.Parent).InvokeAction((object)"消耗量.批量删除"));
 
@@ -35,10 +31,10 @@ namespace RaldaZa.Tests
                 workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "单位1");
                 Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Same(unit, workspace.ActiveCatalog);
-                bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
                 Assert.Same(wall, bill.tlItems.FocusedNode.Tag);
                 lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
-                Assert.Equal(new object[] { "水泥", "中砂" }, lines.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC")).ToArray());
+                Assert.Equal(new object[] { "水泥", "中砂" }, S8_MixedUndoTests.Shown(lines));
             }
             finally
             {
