@@ -82,6 +82,19 @@ namespace RaldaZa.QD2013
             }
         }
 
+        /// <summary>
+        /// A window closed by its own close box takes its project out as 工程.关闭 does (the
+        /// workspace-given CloseWorkspaceAction, which nothing else starts); one closed by 工程.关闭
+        /// or the main window is already out of the data provider.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            IDataProvider provider = _documentWorkspace.DataProvider;
+            if (provider != null && provider.DocumentWorkspaces.ContainsValue(_documentWorkspace))
+                new Actions.CloseWorkspaceAction(_documentWorkspace).PerformAction(_documentWorkspace.App);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && _raisingClosed)
