@@ -61,7 +61,7 @@ namespace RaldaZa.Tests
                 Assert.Empty(S7_CalculationsTests.RunAnswered("材料汇总.更新含税价", view, workspace));
                 // The wall's sand is deleted on the bill page's consumption page, then the summary page is chosen again.
                 cxTreeList lines = LinesOfFirstItem(workspace);
-                lines.Selection.Add(lines.Nodes[1]);
+                lines.Selection.Set(lines.Nodes[1]);
                 Assert.True(((BaseDocumentExpansionView)lines.Parent).InvokeAction((object)"消耗量.批量删除"));
                 workspace.ShowArea("材料汇总");
                 Assert.Equal(new[] { "水泥" }, view.ClHzList.Select(item => item.MC));
@@ -106,7 +106,7 @@ namespace RaldaZa.Tests
                 bill.tlItems.FocusedNode = bill.tlItems.Nodes[0].Nodes[0];
                 var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
                 Assert.Equal(new object[] { "中砂", "水泥" }, lines.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC")));
-                lines.Selection.Add(lines.Nodes[1]);
+                lines.Selection.Set(lines.Nodes[1]);
                 Assert.True(((BaseDocumentExpansionView)lines.Parent).InvokeAction((object)"消耗量.批量删除"));
 
                 workspace.ShowArea("材料汇总");

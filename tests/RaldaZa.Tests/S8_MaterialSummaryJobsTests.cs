@@ -68,6 +68,7 @@ namespace RaldaZa.Tests
                 var tree = view.OperatingTreeList;
                 // The user clicks the cement row; its 是 cell (HelpCategory, which no column of the built page shows) is set.
                 tree.FocusedNode = tree.Nodes.Cast<TreeListNode>().Single(node => (string)node.GetValue("MC") == "水泥");
+                tree.SetSelectNodes(true);
                 view.ClHzList.Single(item => item.MC == "水泥").HelpCategory = "是";
 
                 Assert.True(view.InvokeAction((object)"材料汇总.设置主要材料"));

@@ -71,7 +71,7 @@ namespace RaldaZa.Tests
                 GcCatalog added = workspace.ActiveCatalog;
                 workspace.ActiveCatalog = unit;
                 cxTreeList lines = LinesOf(workspace, wall);
-                lines.Selection.Add(lines.Nodes[1]);
+                lines.Selection.Set(lines.Nodes[1]);
                 Assert.True(((BaseDocumentExpansionView)lines.Parent).InvokeAction((object)"消耗量.批量删除"));
 
                 // The first undo puts the line back on the page shown; the second takes the single project out.

@@ -1349,9 +1349,8 @@ namespace DevExpress.XtraTreeList
             if (hit.HitInfoType == HitInfoType.Button) { hit.Node.Expanded = !hit.Node.Expanded; return; }
             if (OptionsSelection.MultiSelect)
             {
-                if ((ModifierKeys & Keys.Control) != 0) { if (selection.Contains(hit.Node)) selection.Remove(hit.Node); else selection.Add(hit.Node); }
-                else if ((ModifierKeys & Keys.Shift) != 0 && focusedNode != null) selection.SelectRange(focusedNode, hit.Node);
-                else selection.Set(new[] { hit.Node });
+                if ((ModifierKeys & Keys.Control) != 0) { if (selection.Contains(hit.Node)) selection.Remove(hit.Node); else selection.Add(hit.Node); selectionAnchor = hit.Node; }
+                else SelectByUser(hit.Node, (ModifierKeys & Keys.Shift) != 0, focusedNode);
             }
             FocusedNode = hit.Node;
             if (focusedNode != hit.Node) return;
@@ -1428,10 +1427,23 @@ namespace DevExpress.XtraTreeList
             return base.IsInputKey(keyData);
         }
 
+        /// <summary>
+        /// In multi-select mode, the node the user focuses is selected alone, or with SHIFT the shown nodes from
+        /// where the user's selection began (the node focused before, when none began) to it.
+        /// </summary>
+        private void SelectByUser(TreeListNode node, bool range, TreeListNode from)
+        {
+            if (!range || selectionAnchor == null || GetVisibleIndexByNode(selectionAnchor) < 0) selectionAnchor = range && from != null ? from : node;
+            if (range) selection.SelectRange(selectionAnchor, node); else selection.Set(node);
+        }
+
+        private TreeListNode selectionAnchor;
+
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
             if (e.Handled) return;
+            TreeListNode before = focusedNode;
             List<TreeListNode> shown = GetVisibleNodes();
             int index = GetVisibleIndexByNode(focusedNode);
             switch (e.KeyCode)
@@ -1460,6 +1472,7 @@ namespace DevExpress.XtraTreeList
                 case Keys.Enter: case Keys.F2: ShowEditor(); break;
                 default: return;
             }
+            if (OptionsSelection.MultiSelect && focusedNode != null && focusedNode != before) SelectByUser(focusedNode, e.Shift, before);
             e.Handled = true;
         }
 

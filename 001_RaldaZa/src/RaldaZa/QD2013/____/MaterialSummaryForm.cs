@@ -23,6 +23,8 @@ namespace RaldaZa.QD2013.材料汇总
             this.tlItems = new cxTreeList();
             this.tlItems.Name = "tlItems";
             this.tlItems.Dock = DockStyle.Fill;
+            // The summary commands act on every selected row (CurrentNodes, SelectItems).
+            this.tlItems.OptionsSelection.MultiSelect = true;
             // The summary item's columns as the material filter form (FormFilterMaterial) lists them;
             // its price is the summed lines' price (DJ).
             this.tlItems.AddColumn("编码", "BH", 90, false);

@@ -29,6 +29,8 @@ namespace RaldaZa.QD2013.Consumption.Forms
             this.gridViewEngineeringConsumption = new cxTreeList();
             this.gridViewEngineeringConsumption.Name = "gridViewEngineeringConsumption";
             this.gridViewEngineeringConsumption.Dock = DockStyle.Fill;
+            // 批量删除 and the 清空 commands act on every selected line.
+            this.gridViewEngineeringConsumption.OptionsSelection.MultiSelect = true;
             // The columns a designer half would make (no file holds one), as the bill view's.
             this.gridViewEngineeringConsumption.AddColumn("编号", "BH", 100, false);
             this.gridViewEngineeringConsumption.AddColumn("名称", "MC", 200, false);
