@@ -198,11 +198,11 @@ namespace DevExpress.XtraTreeList
             get { return dataSource; }
             set
             {
-                if (ReferenceEquals(dataSource, value)) { RefreshDataSource(); return; }
+                if (ReferenceEquals(dataSource, value)) { ReloadNodes(); return; }
                 UnhookDataSource();
                 dataSource = value;
                 HookDataSource();
-                RefreshDataSource();
+                ReloadNodes();
                 DataSourceChanged?.Invoke(this, EventArgs.Empty);
             }
         }
@@ -275,7 +275,7 @@ namespace DevExpress.XtraTreeList
         public void EndInit()
         {
             initializing = false;
-            if (reloadPending) RefreshDataSource();
+            if (reloadPending) ReloadNodes();
             LayoutChangedInternal();
         }
 
@@ -286,7 +286,7 @@ namespace DevExpress.XtraTreeList
             if (updateCount > 0) updateCount--;
             if (updateCount == 0)
             {
-                if (reloadPending) RefreshDataSource();
+                if (reloadPending) ReloadNodes();
                 LayoutChangedInternal();
             }
         }
@@ -316,7 +316,7 @@ namespace DevExpress.XtraTreeList
         public void EndDataUpdate() { EndUpdate(); }
         public void BeginSort() { BeginUpdate(); }
         public void EndSort() { EndUpdate(); }
-        public void ForceInitialize() { if (reloadPending) { initializing = false; RefreshDataSource(); } }
+        public void ForceInitialize() { if (reloadPending) { initializing = false; ReloadNodes(); } }
 
         /// <summary>Recomputes the rows and redraws (after columns, nodes or their visibility change).</summary>
         private bool buildingVisibleNodes;
@@ -393,8 +393,14 @@ namespace DevExpress.XtraTreeList
             return null;
         }
 
-        /// <summary>Rebuilds the nodes from the data source, keeping the focused record when it is still there.</summary>
+        /// <summary>Rebuilds the nodes from the data source, keeping the focused record when it is still there; a tree
+        /// without a data source (unbound, its nodes appended by code) is left as it is.</summary>
         public void RefreshDataSource()
+        {
+            if (dataSource != null) ReloadNodes();
+        }
+
+        private void ReloadNodes()
         {
             if (updateCount > 0 || initializing) { reloadPending = true; return; }
             reloadPending = false;

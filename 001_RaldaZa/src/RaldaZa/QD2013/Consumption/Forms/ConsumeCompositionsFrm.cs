@@ -31,13 +31,14 @@ namespace RaldaZa.QD2013.Consumption.Forms
             this.gridViewEngineeringConsumption.Dock = DockStyle.Fill;
             // 批量删除 and the 清空 commands act on every selected line.
             this.gridViewEngineeringConsumption.OptionsSelection.MultiSelect = true;
-            // The columns a designer half would make (no file holds one), as the bill view's.
+            // The columns a designer half would make (no file holds one), as the bill view's; 单价 takes what the user
+            // types, which the band helper puts into the line (XhlBandHelper.SetNodeValueExtand).
             this.gridViewEngineeringConsumption.AddColumn("编号", "BH", 100, false);
             this.gridViewEngineeringConsumption.AddColumn("名称", "MC", 200, false);
             this.gridViewEngineeringConsumption.AddColumn("规格", "GG", 100, false);
             this.gridViewEngineeringConsumption.AddColumn("单位", "DW", 60, false);
             this.gridViewEngineeringConsumption.AddColumn("数量", "SL", 80, false);
-            this.gridViewEngineeringConsumption.AddColumn("单价", "DJ", 80, false);
+            this.gridViewEngineeringConsumption.AddColumn("单价", "DJ", 80, false, true);
             this.Controls.Add(this.gridViewEngineeringConsumption);
             this.Text = "消耗量";
             this.BandHelper = new XhlBandHelper(this.gridViewEngineeringConsumption, this);

@@ -28,11 +28,12 @@ namespace RaldaZa.QD2013.消耗量.Actions
 		}
 
 		/// <summary>
-		/// 操作消耗量视图的工料机树
+		/// 操作消耗量视图的工料机树; 用户修改的单元格值经 DoSetNodeValue 写入工料机
 		/// </summary>
 		public XhlBandHelper(cxTreeList treeList, ConsumeCompositionsFrm view)
 			: base(treeList, view)
 		{
+			treeList.DoSetNodeValue = this.DoSetNodeValue;
 		}
 		
 		/// <summary>
