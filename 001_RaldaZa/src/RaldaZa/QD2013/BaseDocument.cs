@@ -84,8 +84,9 @@ namespace RaldaZa.QD2013
 
         /// <summary>
         /// A window closed by its own close box takes its project out as 工程.关闭 does (the
-        /// workspace-given CloseWorkspaceAction, which nothing else starts); one closed by 工程.关闭
-        /// or the main window is already out of the data provider.
+        /// workspace-given CloseWorkspaceAction, which nothing else starts), as does one the main window's
+        /// close box closes (AppWorkspace_FormClosing closes a changed project's window); one closed by
+        /// 工程.关闭 or 不存盘退出 (CloseAndExit) is already out of the data provider.
         /// </summary>
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
