@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.Framework.Common;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.工作特征;
@@ -115,6 +116,19 @@ namespace RaldaZa.QD2013.WorkFeatures.Forms
         public override string GetName()
         {
             return "工作特征";
+        }
+    }
+
+    /// <summary>
+    /// Offers the 工作特征 item view to the bill view (the program's 工作特征Expansions lists five item views that exist nowhere).
+    /// </summary>
+    public class WorkFeaturesExpansions : IExpansionFactory<IXmViewExpansion>
+    {
+        private static readonly IXmViewExpansion[] expansions = new IXmViewExpansion[] { new WorkFeaturesExpansion() };
+
+        public IXmViewExpansion[] GetExpansionInstances()
+        {
+            return expansions;
         }
     }
 }

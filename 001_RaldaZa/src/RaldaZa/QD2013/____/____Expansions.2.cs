@@ -16,8 +16,7 @@ namespace RaldaZa.QD2013.工作特征 {
             new 结构类型Expansion(),
             new 地上面积Expansion(),
             new 地下面积Expansion(),
-            new 非建筑面积Expansion(),
-            new RaldaZa.QD2013.WorkFeatures.Forms.WorkFeaturesExpansion()
+            new 非建筑面积Expansion()
         };
 
         /// <summary>
