@@ -20,6 +20,17 @@ namespace RaldaZa.Tests
     public class S8_LineJobsTests
     {
         /// <summary>
+        /// Saves the project made in the main window to path by 工程.保存, closes its window and opens the file again.
+        /// </summary>
+        internal static DocumentWorkspace SavedAndOpened(AppWorkspace app, DocumentWorkspace made, string path)
+        {
+            made.Document.FileName = path;
+            CommandsTests_h1.AppCommand("工程.保存").PerformAction(app);
+            CommandsTests_h1.CloseView(app, made);
+            return (DocumentWorkspace)app.NewDocumentView(DocumentUtils.Load(path));
+        }
+
+        /// <summary>
         /// The runner tests' project in a document window of the main window, its unit 单位1 holding a wall (cement 0.31 t,
         /// sand 1.2 m3) and a floor (cement 0.5 t), the unit chosen.
         /// </summary>
@@ -93,10 +104,7 @@ namespace RaldaZa.Tests
             ration.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", DJ = 450, SL = 0.5 });
             wall.XmItems.Add(ration);
             unit.XmItems.Add(wall);
-            made.Document.FileName = path;
-            CommandsTests_h1.AppCommand("工程.保存").PerformAction(app);
-            CommandsTests_h1.CloseView(app, made);
-            var workspace = (DocumentWorkspace)app.NewDocumentView(DocumentUtils.Load(path));
+            var workspace = S8_LineJobsTests.SavedAndOpened(app, made, path);
             try
             {
                 var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;

@@ -40,10 +40,7 @@ namespace RaldaZa.Tests
             floor.HLItems.Add(new HLItem { BH = "990101", MC = "灰浆搅拌机", DW = "台班", LB = "机", DJ = 200, SL = 0.4 });
             unit.XmItems.Add(wall);
             unit.XmItems.Add(floor);
-            made.Document.FileName = path;
-            CommandsTests_h1.AppCommand("工程.保存").PerformAction(app);
-            CommandsTests_h1.CloseView(app, made);
-            var workspace = (DocumentWorkspace)app.NewDocumentView(DocumentUtils.Load(path));
+            var workspace = S8_LineJobsTests.SavedAndOpened(app, made, path);
             var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
             catalogs.FocusedNode = catalogs.FindNodeByTag(CommandsTests_h2.Find(workspace, "土建"));
             return workspace;

@@ -59,10 +59,7 @@ namespace RaldaZa.Tests
             var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", DW = "m3", SL = 12, DJ = 300 };
             wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", DJ = 450, SL = 0.31 });
             made.ActiveCatalog.XmItems.Add(wall);
-            made.Document.FileName = path;
-            CommandsTests_h1.AppCommand("工程.保存").PerformAction(app);
-            CommandsTests_h1.CloseView(app, made);
-            var workspace = (DocumentWorkspace)app.NewDocumentView(DocumentUtils.Load(path));
+            var workspace = S8_LineJobsTests.SavedAndOpened(app, made, path);
             try
             {
                 var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
