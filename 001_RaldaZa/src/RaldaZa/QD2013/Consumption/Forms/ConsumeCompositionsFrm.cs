@@ -31,9 +31,10 @@ namespace RaldaZa.QD2013.Consumption.Forms
             this.gridViewEngineeringConsumption.Dock = DockStyle.Fill;
             // 批量删除 and the 清空 commands act on every selected line.
             this.gridViewEngineeringConsumption.OptionsSelection.MultiSelect = true;
-            // The columns a designer half would make (no file holds one), as the bill view's; 单价 takes what the user
-            // types, which the band helper puts into the line (XhlBandHelper.SetNodeValueExtand).
+            // The columns a designer half would make (no file holds one), as the bill view's; 单价 and 类别 take what the
+            // user types, which the band helper puts into the line (XhlBandHelper.SetNodeValueExtand).
             this.gridViewEngineeringConsumption.AddColumn("编号", "BH", 100, false);
+            this.gridViewEngineeringConsumption.AddColumn("类别", "LB", 50, false, true);
             this.gridViewEngineeringConsumption.AddColumn("名称", "MC", 200, false);
             this.gridViewEngineeringConsumption.AddColumn("规格", "GG", 100, false);
             this.gridViewEngineeringConsumption.AddColumn("单位", "DW", 60, false);
