@@ -23,7 +23,7 @@ namespace RaldaZa.Tests
         /// <summary>
         /// Answers the next visible form of type T with the answer given, while the command runs.
         /// </summary>
-        private static void RunAnswered<T>(Action run, Action<T> answer) where T : Form
+        internal static void RunAnswered<T>(Action run, Action<T> answer) where T : Form
         {
             using (var timer = new Timer { Interval = 50 })
             {

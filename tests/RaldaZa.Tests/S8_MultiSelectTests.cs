@@ -29,9 +29,9 @@ namespace RaldaZa.Tests
         [DllImport("libXtst.so.6")] private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool press, IntPtr delay);
         [DllImport("libXtst.so.6")] private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, IntPtr delay);
 
-        private const int XkControl = 0xffe3, XkShift = 0xffe1, XkDown = 0xff54;
+        internal const int XkControl = 0xffe3, XkShift = 0xffe1, XkDown = 0xff54;
 
-        private static void Pump()
+        internal static void Pump()
         {
             for (int i = 0; i < 15; i++)
             {
@@ -80,7 +80,7 @@ namespace RaldaZa.Tests
         /// <summary>
         /// The user clicks the shown row of the node with the left button, holding the given keys (keysyms).
         /// </summary>
-        private static void Click(TreeListNode node, params int[] held)
+        internal static void Click(TreeListNode node, params int[] held)
         {
             var tree = (cxTreeList)node.TreeList;
             Point point = Point.Empty;

@@ -15,7 +15,7 @@ namespace RaldaZa.Tests
     /// </summary>
     public class S8_PluginPagesTests
     {
-        private static void Features(XmItem item, params string[] names)
+        internal static void Features(XmItem item, params string[] names)
         {
             item.XmTz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
             foreach (string name in names)
@@ -25,6 +25,21 @@ namespace RaldaZa.Tests
         private static string[] Shown(WorkFeaturesFrm view)
         {
             return view.TreeList.AllNodes().Where(node => node.Tag is XmTzItem).Select(node => ((XmTzItem)node.Tag).MC).ToArray();
+        }
+
+        /// <summary>
+        /// The user chooses the catalog in the window's tree, shows 分部分项 and brings its 工作特征 item page to the front.
+        /// </summary>
+        internal static WorkFeaturesFrm FeaturePage(DocumentWorkspace workspace, GcCatalog catalog, out CalculateDetailView bill)
+        {
+            var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
+            catalogs.FocusedNode = catalogs.FindNodeByTag(catalog);
+            workspace.ShowArea("分部分项");
+            bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
+            var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
+            XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Text == "工作特征");
+            itemPages.SelectedTabPage = page;
+            return page.Controls.OfType<WorkFeaturesFrm>().Single();
         }
 
         [Fact]
@@ -40,14 +55,8 @@ namespace RaldaZa.Tests
                 var floor = new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 80 };
                 Features(floor, "厚度");
                 unit.XmItems.Add(floor);
-                var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
-                catalogs.FocusedNode = catalogs.FindNodeByTag(unit);
-                workspace.ShowArea("分部分项");
-                var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
-                var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
-                XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Text == "工作特征");
-                itemPages.SelectedTabPage = page;
-                WorkFeaturesFrm features = page.Controls.OfType<WorkFeaturesFrm>().Single();
+                CalculateDetailView bill;
+                WorkFeaturesFrm features = FeaturePage(workspace, unit, out bill);
 
                 // The page shows the features of the focused item and follows another item focused in the bill page.
                 Assert.Equal(new[] { "砖品种", "砂浆" }, Shown(features));

@@ -22,6 +22,8 @@ namespace RaldaZa.QD2013.WorkFeatures.Forms
             this._treeList = new WorkfeaturesTreelst();
             this._treeList.Name = "tlWorkFeatures";
             this._treeList.Dock = DockStyle.Fill;
+            // 批量替换 (and 清单特征.显示规则) act on every selected feature.
+            this._treeList.OptionsSelection.MultiSelect = true;
             this.Controls.Add(this._treeList);
             this.Text = "工作特征";
         }
