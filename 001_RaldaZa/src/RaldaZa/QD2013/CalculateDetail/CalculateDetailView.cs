@@ -117,8 +117,8 @@ namespace RaldaZa.QD2013.CalculateDetail
             XmItem focused = this.ActiveXmItem;
             DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
             this._catalog = documentWorkspace == null ? null : documentWorkspace.ActiveCatalog;
-            // The item pages hear of the focused item once it is focused again, not of the rows in between.
-            this.tlItems.BeginFocusNodeChanged();
+            // The item pages hear of the focused item once, after it is focused again, not of the rows in between.
+            this.tlItems.FocusedNodeChanged -= this.tlItems_FocusedNodeChanged;
             this.tlItems.BeginUpdate();
             try
             {
@@ -138,7 +138,7 @@ namespace RaldaZa.QD2013.CalculateDetail
             // The cursor starts on the first row, as on a tree filled without an update block.
             if (this.tlItems.FocusedNode == null && this.tlItems.Nodes.Count > 0)
                 this.tlItems.FocusedNode = this.tlItems.Nodes[0];
-            this.tlItems.EndFocusNodeChanged();
+            this.tlItems.FocusedNodeChanged += this.tlItems_FocusedNodeChanged;
             this.OnActiveXmItemChanged();
         }
 
