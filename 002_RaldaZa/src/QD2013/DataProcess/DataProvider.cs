@@ -315,12 +315,14 @@ namespace RaldaZa.QD2013.DataProcess
 
         /// <summary>
         /// Saves the document to its file and records the save in the transaction; null when the
-        /// document has no file or the save fails.
+        /// document has no file or the save fails. The transaction is then rolled back: the callers
+        /// abandon it (信息价升级 returns without committing), and it holds the record's write lock.
         /// </summary>
         public string CheckAndSaveDocument(Document document, SqlTran sqlTran)
         {
             if (string.IsNullOrEmpty(document.FileName) || !document.SaveTo(document.FileName))
             {
+                sqlTran.Dispose();
                 return null;
             }
             document.DirtyFlags.Dirty = false;
