@@ -98,13 +98,21 @@ namespace App.CatalogCommands
 
 		/// <summary>
 		/// Expands (Element.Expanded) the document's catalogs for which expand is true and folds the
-		/// others, then refreshes the catalog's nodes.
+		/// others, then refreshes the catalog's nodes. An active catalog folded out of sight hands its
+		/// place to the highest folded catalog above it, as a tree moves its focus off a node it folds
+		/// (focusing the hidden node would open its branch again).
 		/// </summary>
 		protected static void ExpandCatalogs(IDocumentWorkspace workspace, Func<GcCatalog, bool> expand)
 		{
 			Document document = workspace.Document;
 			document.Expanded = expand(document);
 			document.ForEachDescendants(catalog => catalog.Expanded = expand(catalog));
+			GcCatalog shown = null;
+			for (GcCatalog above = GetParentCatalog(workspace, GetCatalog(workspace)); above != null; above = GetParentCatalog(workspace, above))
+				if (!above.Expanded)
+					shown = above;
+			if (shown != null)
+				workspace.ActiveCatalog = shown;
 			workspace.RefreshNodes();
 		}
 

@@ -96,12 +96,13 @@ namespace RaldaZa.QD2013
         }
 
         /// <summary>
-        /// The user opened or closed a node: its catalog keeps that state (Element.Expanded) for the next fill.
+        /// A node was opened or closed, by the user or by focusing a catalog inside it: its catalog keeps
+        /// that state (Element.Expanded) for the next fill.
         /// </summary>
         private void tlCatalogs_AfterExpandOrCollapse(object sender, DevExpress.XtraTreeList.NodeEventArgs e)
         {
             GcCatalog catalog = this.tlCatalogs.GetTagByNode<GcCatalog>(e.Node);
-            if (this._refreshLock == 0 && catalog != null)
+            if (catalog != null)
                 catalog.Expanded = e.Node.Expanded;
         }
 
