@@ -2183,7 +2183,9 @@ namespace RaldaZa.QD2013
         /// <summary>
         /// The deleted-character check of an opened document (System.ini IfCheckDocDelChar): the
         /// control characters (a deleted character shows as one, e.g. DEL) are taken out of the texts
-        /// of the node, its children and the nodes after it; a document so mended counts as changed.
+        /// of the node, its children and the nodes after it, and out of the element a node shows when
+        /// the text is its value (the catalog tree holds copies of the names); a document so mended
+        /// counts as changed.
         /// </summary>
         private void RecursiveCheckDocDelChar(DocumentWorkspace documentWorkspace, TreeListNode treeListNode)
         {
@@ -2200,6 +2202,8 @@ namespace RaldaZa.QD2013
                     if (mended != text)
                     {
                         node.SetValue(column, mended);
+                        if (node.Tag != null && Equals(node.Tag.GetPropertyValue(column.FieldName), text))
+                            node.Tag.GetProperties().SetPropertyValue(column.FieldName, mended);
                         if (documentWorkspace.Document != null)
                         {
                             documentWorkspace.Document.DirtyFlags.Dirty = true;

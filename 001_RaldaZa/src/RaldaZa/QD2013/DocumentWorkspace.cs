@@ -1180,10 +1180,11 @@ namespace RaldaZa.QD2013
         }
 
         /// <summary>
-        /// The tree list of the active view: the first one among its controls.
+        /// The tree list of the active view: the first one among its controls; with no view shown (as
+        /// when a project has just opened), the catalog tree.
         /// </summary>
         public DevExpress.XtraTreeList.TreeList TreeList {
-            get { return FindTreeList(ActiveExpansionView as System.Windows.Forms.Control); }
+            get { return FindTreeList(ActiveExpansionView as System.Windows.Forms.Control) ?? FindTreeList(gcCatalogView); }
         }
 
         private static DevExpress.XtraTreeList.TreeList FindTreeList(System.Windows.Forms.Control control) {
