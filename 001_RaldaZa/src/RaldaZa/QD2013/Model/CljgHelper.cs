@@ -579,7 +579,7 @@ namespace RaldaZa.QD2013.Model
 
         /// <summary>
         /// 登记汇总项：同一键（HashCode）的项得到同一个汇总序号，新的键得到下一个序号；
-        /// 键已登记过时，本项的数量（SL、DrQuantity）与消耗量汇入该序号第一个登记的项
+        /// 键已登记过时，本项的数量（SL、DrQuantity，折为该项的单位：键不计单位的数量前缀，0.1 个“10t”为 1 个“t”）与消耗量汇入该序号第一个登记的项
         /// </summary>
         public void dbj(工具类.ClHz.ClHzItem item)
         {
@@ -594,8 +594,9 @@ namespace RaldaZa.QD2013.Model
             else
             {
                 var first = _itemByIndex[index];
-                first.SL += item.SL;
-                first.DrQuantity += item.DrQuantity;
+                double scale = UnitMultiple(item.DW) / UnitMultiple(first.DW);
+                first.SL += item.SL * scale;
+                first.DrQuantity += item.DrQuantity * (decimal)scale;
                 foreach (var hlItem in item.hlItems)
                 {
                     first.hlItems.Add(hlItem);
@@ -604,6 +605,15 @@ namespace RaldaZa.QD2013.Model
             }
             item.Index = index;
             _current = item;
+        }
+
+        /// <summary> 单位的数量前缀（“10t”为 10）；没有时为 1 </summary>
+        private static double UnitMultiple(string unit)
+        {
+            string text = (unit ?? string.Empty).Trim();
+            double multiple;
+            return double.TryParse(text.Substring(0, text.Length - 工具类.ClHz.Unit.GetSingleUnitValue(text).Length), System.Globalization.NumberStyles.Float,
+                System.Globalization.CultureInfo.InvariantCulture, out multiple) && multiple > 0 ? multiple : 1;
         }
 
         /// <summary>
