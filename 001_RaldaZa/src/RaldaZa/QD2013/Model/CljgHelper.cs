@@ -594,9 +594,9 @@ namespace RaldaZa.QD2013.Model
             else
             {
                 var first = _itemByIndex[index];
-                double scale = UnitMultiple(item.DW) / UnitMultiple(first.DW);
-                first.SL += item.SL * scale;
-                first.DrQuantity += item.DrQuantity * (decimal)scale;
+                double multiple = UnitMultiple(item.DW), firstMultiple = UnitMultiple(first.DW);
+                first.SL += item.SL * multiple / firstMultiple;
+                first.DrQuantity += item.DrQuantity * (decimal)multiple / (decimal)firstMultiple;
                 foreach (var hlItem in item.hlItems)
                 {
                     first.hlItems.Add(hlItem);
