@@ -162,27 +162,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void AddSubItem_WithTheNameGivenInItsDialog_AddsItLastUnderTheActiveUnit()
-        {
-            var workspace = NewWorkspace();
-            workspace.ActiveCatalog = Find(workspace, "分项1");
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                var form = System.Windows.Forms.Application.OpenForms.OfType<RaldaZa.QD2013.WorkSpace.工程目录.AddFXGCName>().FirstOrDefault();
-                if (form == null) return;
-                timer.Stop();
-                form.Controls["txtFxgcName"].Text = "分项3";
-                ((System.Windows.Forms.Button)form.Controls["btnOK"]).PerformClick();
-            };
-            timer.Start();
-            Run("目录.增加分项工程", workspace);
-            timer.Dispose();
-            Assert.Equal(new[] { "分项1", "分项2", "分项3" }, Find(workspace, "单位1").Catalogs.Select(c => c.Name));
-            Assert.Same(Find(workspace, "分项3"), workspace.ActiveCatalog);
-        }
-
-        [Fact]
         public void ClearProjectProperties_WithoutTheLock_LeavesThePropertiesAsTheyAre()
         {
             var workspace = NewWorkspace();

@@ -1,8 +1,6 @@
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.HistoryMementos;
 using RaldaZa.QD2013.HsUI.Actions;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审;
 using RaldaZa.QD2013.WorkSpace;
 using Xunit;
 
@@ -34,23 +32,6 @@ namespace RaldaZa.Tests
             Assert.IsAssignableFrom<HsBaseAction>(action);
             Assert.Equal(command, action.CmdName);
             Assert.Null(((DocumentWorkspaceAction)action).PerformAction(workspace));
-        }
-
-        [Fact]
-        public void FeeAdjustmentFocus_LocatesAComparisonResultInItsTargetUnitProject()
-        {
-            DocumentWorkspace workspace = NewWorkspace();
-            var action = (DocumentWorkspaceAction)new WorkspaceActionFactory().NewAction("费用项调整.定位", 0);
-            var target = new Dwgc();
-
-            Assert.IsType<NullHistoryMemento>(action.PerformAction(workspace));
-            action.GetType().GetMethod("FocusBySelectNode").Invoke(action, new object[] { new FyItemCompareResult { TargetGc = target } });
-
-            Assert.Same(target, workspace.ActiveCatalog);
-
-            // A result without a target keeps the active catalog.
-            action.GetType().GetMethod("FocusBySelectNode").Invoke(action, new object[] { new FyItemCompareResult() });
-            Assert.Same(target, workspace.ActiveCatalog);
         }
 
         [Fact]

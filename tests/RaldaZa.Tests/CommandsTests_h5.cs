@@ -39,62 +39,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void ClearChangeMarks_EmptiesTheMarkOfTheSummaryItemsAndTheirConsumption()
-        {
-            IDocumentWorkspace workspace;
-            ClHzItem item;
-            HLItem hlItem;
-            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
-            {
-                item.XGBJ = "2";
-                hlItem.XGBJ = "1";
-
-                Assert.Null(Run("材料汇总.清空修改标记", view, workspace));
-
-                Assert.Equal("", item.XGBJ);
-                Assert.Equal("", hlItem.XGBJ);
-            }
-        }
-
-        [Fact]
-        public void ClearBrandNames_EmptiesTheThreeBrandFieldsAndGivesAnUndoStepNamedByTheCommand()
-        {
-            IDocumentWorkspace workspace;
-            ClHzItem item;
-            HLItem hlItem;
-            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
-            {
-                item.PPJ = "海螺";
-                item.PPJT = "P.O";
-                item.PPJH = "42.5";
-                hlItem.PPJ = "海螺";
-
-                var memento = Assert.IsType<SingleCmdMemento>(Run("材料汇总.清空品牌名称", view, workspace));
-
-                Assert.Equal("材料汇总.清空品牌名称", memento.Name);
-                Assert.Equal(new[] { "", "", "", "" }, new[] { item.PPJ, item.PPJT, item.PPJH, hlItem.PPJ });
-            }
-        }
-
-        [Fact]
-        public void ClearSpecialMarks_EmptiesTheSpecialMarkOfTheSummaryItemsAndTheirConsumption()
-        {
-            IDocumentWorkspace workspace;
-            ClHzItem item;
-            HLItem hlItem;
-            using (MaterialSummaryForm view = SummaryOfCement(out workspace, out item, out hlItem))
-            {
-                item.ClTsbz = "甲供";
-                hlItem.ClTsbz = "甲供";
-
-                Assert.NotNull(Run("材料汇总.清空特殊标识", view, workspace));
-
-                Assert.Equal("", item.ClTsbz);
-                Assert.Equal("", hlItem.ClTsbz);
-            }
-        }
-
-        [Fact]
         public void MarketPriceEqualsTaxInclusive_SetsTheMarketPriceByHandAndItsBasePriceFromIt_AndUndoes()
         {
             IDocumentWorkspace workspace;

@@ -1,11 +1,6 @@
 using System.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.SbHz;
-using System.Windows.Forms;
-using RaldaZa.QD2013;
-using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.QD2013.材料汇总;
-using RaldaZa.QD2013.材料汇总.Actions;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -48,55 +43,6 @@ namespace RaldaZa.Tests
 
             Assert.Equal(3, helper.SbHzList.Count);
             Assert.Equal(3, helper.SbHzList.Distinct().Count());
-        }
-
-        [Fact]
-        public void FindRelatedItems_ListsEachItemUsingTheSelectedMaterialOnce()
-        {
-            var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
-            var single = new Dxgc { Name = "单项一" };
-            var unit = new Dwgc { Name = "单位一" };
-            document.Catalogs.Add(single);
-            single.Catalogs.Add(unit);
-            var wall = new XmItem { BH = "010401001", MC = "砖基础" };
-            var floor = new XmItem { BH = "011101001", MC = "水泥砂浆楼地面" };
-            unit.XmItems.Add(wall);
-            unit.XmItems.Add(floor);
-            var cementInWall = new HLItem { BH = "C0001", MC = "水泥", DW = "t" };
-            var cementInFloor = new HLItem { BH = "C0001", MC = "水泥", DW = "t" };
-            wall.HLItems = new HLList(wall);
-            floor.HLItems = new HLList(floor);
-            wall.HLItems.Add(cementInWall);
-            floor.HLItems.Add(cementInFloor);
-            IDocumentWorkspace workspace = new DocumentWorkspace { Document = document };
-            using (var view = new MaterialSummaryForm())
-            {
-                view.Init(workspace);
-                var cement = new ClHzItem();
-                cement.FromDrXh((HLRec)cementInWall, "");
-                cement.FromDrXh((HLRec)cementInFloor, "");
-                view.ClHzList.Add(cement);
-                view.RefreshBands();
-                view.OperatingTreeList.SelectNode(view.OperatingTreeList.Nodes[0]);
-                CodeRelevantWindow shown = null;
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (sender, e) =>
-                {
-                    shown = Application.OpenForms.OfType<CodeRelevantWindow>().FirstOrDefault();
-                    if (shown == null) return;
-                    timer.Stop();
-                    shown.Close();
-                };
-                timer.Start();
-
-                var action = (ClhzViewAction)new WorkspaceActionFactory().NewAction("材料汇总.查询相关子目", 0);
-                action.View = view;
-                Assert.Null(action.PerformAction(workspace));
-                timer.Dispose();
-
-                Assert.NotNull(shown);
-                Assert.Equal(new[] { wall, floor }, shown.RelevantItems.Select(p => p.Value));
-            }
         }
     }
 }

@@ -8,7 +8,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.QD2013.材料汇总;
 using RaldaZa.QD2013.材料汇总.Actions;
-using RaldaZa.QD2013.消耗量.Actions;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -29,32 +28,6 @@ namespace RaldaZa.Tests
             var action = (ClhzViewAction)new WorkspaceActionFactory().NewAction(command, 0);
             action.View = view;
             return action.PerformAction(workspace);
-        }
-
-        [Fact]
-        public void SetMainMaterial_OnTheSelectedRow_MarksItsLinesInTheProject_KeptOnRefreshAndUndone()
-        {
-            DocumentWorkspace workspace;
-            MaterialSummaryForm view = S6_MaterialSummaryTests.SummaryOfWallAndFloor(out workspace);
-            try
-            {
-                view.ClHzList.ForEach(item => item.HelpCategory = "是");
-
-                IHistoryMemento memento = RunOnRow("材料汇总.设置主要材料", view, workspace, "水泥");
-
-                HLItem[] lines = workspace.Document.GetXmItems(true, true).SelectMany(item => item.HLItems.Cast<HLItem>()).ToArray();
-                Assert.Equal(new[] { true, false, true }, lines.Select(line => line.IsMainMaterial));
-                view.RefreshView();
-                Assert.True(view.ClHzList.Single(item => item.MC == "水泥").IsMainMaterial);
-
-                memento.PerformUndo();
-                Assert.All(lines, line => Assert.False(line.IsMainMaterial));
-                Assert.All(view.ClHzList, item => Assert.False(item.IsMainMaterial));
-            }
-            finally
-            {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
-            }
         }
 
         [Fact]
@@ -96,51 +69,6 @@ namespace RaldaZa.Tests
             var bill = (CalculateDetailView)workspace.ActiveExpansionView;
             bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
             return Descendants(bill).OfType<ConsumeCompositionsFrm>().Single();
-        }
-
-        private static IHistoryMemento Run(string command, ConsumeCompositionsFrm view, DocumentWorkspace workspace)
-        {
-            var action = (XhlViewAction)new WorkspaceActionFactory().NewAction(command, 0);
-            action.View = view;
-            return action.PerformAction(workspace);
-        }
-
-        [Fact]
-        public void BatchDeleteLines_OnTheBillViewsConsumptionPage_TakesTheSelectedLineOutOfTheItem()
-        {
-            DocumentWorkspace workspace;
-            XmItem wall;
-            ConsumeCompositionsFrm consumption = ConsumptionOfWall(out workspace, out wall);
-            try
-            {
-                consumption.gridViewEngineeringConsumption.Selection.Add(consumption.gridViewEngineeringConsumption.Nodes[0]);
-
-                Run("消耗量.批量删除", consumption, workspace);
-
-                Assert.Equal("中砂", Assert.Single(wall.HLItems.Cast<HLItem>()).MC);
-            }
-            finally
-            {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
-            }
-        }
-
-        [Fact]
-        public void UpdateReadyMixedConcretePrice_LeavesTheItemsLinesOnTheConsumptionPage()
-        {
-            DocumentWorkspace workspace;
-            XmItem wall;
-            ConsumeCompositionsFrm consumption = ConsumptionOfWall(out workspace, out wall);
-            try
-            {
-                Run("消耗量.更新商砼价格", consumption, workspace);
-
-                Assert.Equal(new[] { "水泥", "中砂" }, consumption.gridViewEngineeringConsumption.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC")));
-            }
-            finally
-            {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
-            }
         }
 
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)

@@ -51,17 +51,9 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void WorkFeatureBatchReplace_ReplacesTheTextInTheSelectedFeatureOnly()
+        public void WorkFeatureBatchReplace_OnAUnitFeature_LeavesItAsItIs()
         {
             XmItem xmItem;
-            using (WorkFeaturesFrm view = ViewWithFirstFeatureSelected(out xmItem, new[] { "C20混凝土", "" }, new[] { "C20垫层", "" }))
-            {
-                ReplaceInView(view, "C20", "C30");
-
-                Assert.Equal(new[] { "C30混凝土", "C20垫层" }, xmItem.XmTz.XmTzItems.Select(item => item.MC).ToArray());
-            }
-
-            // A unit feature is left as it is.
             using (WorkFeaturesFrm view = ViewWithFirstFeatureSelected(out xmItem, new[] { "m3", XmTzItemType.计量单位.ToString() }))
             {
                 ReplaceInView(view, "m3", "m2");

@@ -61,6 +61,7 @@ namespace RaldaZa.Tests
                 });
 
                 Assert.True(workspace.Document.DirtyFlags.Dirty);
+                Assert.Same(CommandsTests_h2.Find(workspace, "分项3"), workspace.ActiveCatalog);
                 var view = workspace.Controls.OfType<GcCatalogView>().Single();
                 Assert.NotNull(view.tlCatalogs.FindNode(n => view.tlCatalogs.GetTagByNode<GcCatalog>(n).Name == "分项3"));
                 workspace.Document.FileName = path;

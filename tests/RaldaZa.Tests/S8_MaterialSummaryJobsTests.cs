@@ -66,7 +66,8 @@ namespace RaldaZa.Tests
                 // The user clicks the cement row; its 是 cell (HelpCategory, which no column of the built page shows) is set.
                 tree.FocusedNode = tree.Nodes.Cast<TreeListNode>().Single(node => (string)node.GetValue("MC") == "水泥");
                 tree.SetSelectNodes(true);
-                view.ClHzList.Single(item => item.MC == "水泥").HelpCategory = "是";
+                ClHzItem cement = view.ClHzList.Single(item => item.MC == "水泥");
+                cement.HelpCategory = "是";
 
                 Assert.True(view.InvokeAction((object)"材料汇总.设置主要材料"));
                 Assert.True(view.InvokeAction((object)"材料汇总.清空修改标记"));
@@ -77,8 +78,10 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "水泥", "水泥" }, lines.Where(line => line.IsMainMaterial).Select(line => line.MC));
                 HLItem wallCement = lines.First(line => line.MC == "水泥");
                 Assert.Equal(new[] { "", "", "" }, new[] { wallCement.XGBJ, wallCement.PPJ, wallCement.ClTsbz });
+                Assert.Equal(new[] { "", "", "", "", "" }, new[] { cement.XGBJ, cement.PPJ, cement.PPJT, cement.PPJH, cement.ClTsbz });
                 // 清空修改标记 records no step (its body returns none); the other three each record one.
                 Assert.Equal(3, workspace.History.UndoStack.Count);
+                Assert.Equal("材料汇总.清空品牌名称", workspace.History.UndoStack[1].Name);
                 Assert.True(workspace.Document.DirtyFlags.Dirty);
 
                 CommandsTests_h1.AppCommand("工程.保存").PerformAction(app);
@@ -91,6 +94,7 @@ namespace RaldaZa.Tests
                 for (int i = 0; i < 3; i++)
                     Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.All(lines, line => Assert.False(line.IsMainMaterial));
+                Assert.All(view.ClHzList, item => Assert.False(item.IsMainMaterial));
 
                 // The saved project, opened again, shows cement as its main material on the page.
                 CommandsTests_h1.CloseView(app, workspace);

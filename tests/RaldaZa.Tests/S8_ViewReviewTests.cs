@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Consumption.Forms;
@@ -36,6 +37,7 @@ namespace RaldaZa.Tests
                 // 更新商砼价格 shows the item's lines again (刷新工料机界面树): the focused line stays focused.
                 Assert.True(consumption.InvokeAction("消耗量.更新商砼价格"));
                 Assert.Equal("中砂", FocusedMaterial(tree));
+                Assert.Equal(new[] { "水泥", "中砂" }, tree.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC")));
                 // 批量删除 takes the line out and shows the lines again: the line left is focused.
                 Assert.True(consumption.InvokeAction("消耗量.批量删除"));
                 Assert.Equal("水泥", FocusedMaterial(tree));
@@ -43,6 +45,7 @@ namespace RaldaZa.Tests
 
                 HLItem cement = Assert.Single(wall.HLItems.Cast<HLItem>());
                 Assert.Equal(0, cement.DJ);
+                Assert.Equal(0.31, cement.SL);
             }
             finally
             {
