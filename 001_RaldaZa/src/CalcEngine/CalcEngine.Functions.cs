@@ -79,7 +79,13 @@ namespace CalcEngine
         {
             var value = (double)valueExpr;
             var factor = Math.Pow(10, (int)(double)digitsExpr);
-            return Math.Sign(value) * fn(Math.Abs(value) * factor) / factor;
+            var scaled = Math.Abs(value) * factor;
+            // taken as written (through decimal, as ROUND does): 4.35 * 100 is 434.99999999999994 in binary
+            if (scaled < 7.9e27)
+            {
+                scaled = (double)(decimal)scaled;
+            }
+            return Math.Sign(value) * fn(scaled) / factor;
         }
 
         static string Left(string s, int n)
