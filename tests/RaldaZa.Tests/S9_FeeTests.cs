@@ -1,3 +1,5 @@
+using System.Linq;
+using RaldaZa.QD2013.Model;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -8,6 +10,25 @@ namespace RaldaZa.Tests
     /// </summary>
     public class S9_FeeTests
     {
+        [Fact]
+        public void FeeTable_DoCalcEx_WorksTheRowsOutInRowOrder_WhenRowsWithoutACodeStandBetweenCodedOnes()
+        {
+            var table = new FyTable();
+            table.FyItems = new FyList(table);
+            // a row a fee command added (no code) between coded rows, and another one after them
+            foreach (var row in new[] { new[] { "1", "1", "100" }, new[] { "", "2", "$1" }, new[] { "3", "3", "$2*2" }, new[] { "", "4", "$3" } })
+            {
+                FyItem item = table.FyItems.Insert();
+                item.BH = row[0];
+                item.Xh = row[1];
+                item.Jsjg = row[2];
+            }
+
+            table.DoCalcEx();
+
+            Assert.Equal(new double[] { 100, 100, 200, 200 }, table.FyItems.Select(f => f.HJ));
+        }
+
         [Fact]
         public void CalcEngine_RoundUpAndDown_TakeTheValueAsWritten()
         {

@@ -570,19 +570,25 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// 逐项计算：计算基础的计算式（Jsjg）能算出时记入基数，金额为基数乘费率（%）；费率为 0 时金额即基数
+        /// 逐项（按行序）计算：计算基础的计算式（Jsjg）能算出时记入基数，金额为基数乘费率（%）；费率为 0 时金额即基数
         /// </summary>
         public void DoCalcEx()
         {
-            ForEachItem(p =>
+            // row by row, each row before its children (ForEachItem takes the rows sharing a BH, or without one a name, together)
+            void calc(FyList list)
             {
-                if (p.CalcEx(p.Jsjg, p, null, out double value, out string baseStr))
+                foreach (FyItem p in list.ToList())
                 {
-                    p.JS = value;
-                    p.HJ = p.FL == 0 ? value : RaldaZa.Framework.Extension.CnMath.Round(value * p.FL / 100);
+                    if (p.CalcEx(p.Jsjg, p, null, out double value, out string baseStr))
+                    {
+                        p.JS = value;
+                        p.HJ = p.FL == 0 ? value : RaldaZa.Framework.Extension.CnMath.Round(value * p.FL / 100);
+                    }
+                    if (p.HasFyItems())
+                        calc(p.FyItems);
                 }
-                return true;
-            });
+            }
+            calc(FyItems);
         }
 
         /// <summary>
