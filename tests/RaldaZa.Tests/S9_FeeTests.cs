@@ -30,6 +30,22 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void FeeTable_DoCalcEx_TakesARowWhoseFormulaDividesByZeroAsNotWorkedOut_AndGoesOn()
+        {
+            var table = new FyTable();
+            table.FyItems = new FyList(table);
+            foreach (var formula in new[] { "100", "$1%$9", "$1" })
+            {
+                table.FyItems.Insert().Jsjg = formula;
+                table.FyItems.Last().Xh = table.FyItems.Count.ToString();
+            }
+
+            table.DoCalcEx();
+
+            Assert.Equal(new double[] { 100, 0, 100 }, table.FyItems.Select(f => f.HJ));
+        }
+
+        [Fact]
         public void CalcEngine_RoundUpAndDown_TakeTheValueAsWritten()
         {
             var ce = new CalcEngine.CalcEngine();

@@ -28,7 +28,7 @@ namespace RaldaZa.QD2013.Model
                     return !double.IsNaN(value) && !double.IsInfinity(value);
                 }
             }
-            catch (Exception ex) when (ex is EvaluateException || ex is SyntaxErrorException || ex is InvalidCastException || ex is FormatException || ex is OverflowException)
+            catch (Exception ex) when (ex is EvaluateException || ex is SyntaxErrorException || ex is InvalidCastException || ex is FormatException || ex is OverflowException || ex is DivideByZeroException)
             {
                 value = 0;
                 return false;
