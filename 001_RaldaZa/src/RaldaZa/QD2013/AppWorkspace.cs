@@ -1123,7 +1123,9 @@ namespace RaldaZa.QD2013
             {
                 return (IDocumentWorkspace)this.Invoke(new Func<IDocumentWorkspace>(() => this.NewDocumentView(document, isDefaultProjectSaveType)));
             }
-            document.IsDefaultProjectSaveType = isDefaultProjectSaveType;
+            // A project opened from its file (no format given) keeps the format it was saved with.
+            if (isDefaultProjectSaveType != null)
+                document.IsDefaultProjectSaveType = isDefaultProjectSaveType;
             if (!this.OpenFileInNewWorkspace(document, true))
             {
                 return null;

@@ -22,9 +22,7 @@ namespace RaldaZa.QD2013.Actions
             var document = dw.Document;
             // Unlike DocumentSaveAction, there is no InvalidWorkspace check before the document is
             // fetched.
-            document.FullPath = null;//设置文件名为NULL，以便弹出另存为文件选项
-
-            // FullPath was just cleared, so the save asks for the file.
+            // DoSaveAs always asks for the file, so the project keeps its file when the dialog is cancelled.
             var result = dw.DoSaveAs();
             var v = result
                 ? "工程保存成功"
