@@ -93,7 +93,8 @@ namespace RaldaZa.QD2013
 
       /// <summary>
       /// Opens the document in a new document workspace, the project created with the list save
-      /// format given (null: none chosen); returns that workspace, or null when it cannot be opened.
+      /// format given (null: none given, the document keeps its own); returns that workspace, or null
+      /// when it cannot be opened.
       /// </summary>
       IDocumentWorkspace NewDocumentView(Document document, bool? isDefaultProjectSaveType = null);
 

@@ -38,7 +38,7 @@ namespace RaldaZa.QD2013.Actions
                 }
             }
 
-            // Runs even after Cancel, so the project is still created with a null save type.
+            // Runs even after Cancel: the project keeps the template's save type (none in the shipped templates).
             appWorkspace.NewDocumentView(doc, isDefaultProjectSaveType);
 
         }
