@@ -21,7 +21,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void SaveAs_CancelledInItsDialog_LeavesTheProjectWithItsFileAndTitle()
+        public void SaveAs_CancelledOrToAFileThatCanNotBeWritten_LeavesTheProjectWithItsFileAndTitle()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
             string path = NewPath("save-as-cancel");
@@ -43,7 +43,12 @@ namespace RaldaZa.Tests
                 dw = app.GetActiveDocumentWorkspace();
                 cancel.Start();
                 CommandsTests_h1.AppCommand("工程.另存为").PerformAction(app);
+                Assert.Equal(path, dw.Document.FileName);
+                Assert.Equal(Path.GetFileNameWithoutExtension(path), ((Form)dw.WorkForm).Text);
 
+                // A file chosen where none can be made (/proc) is not written: 工程保存失败, and the project keeps its file.
+                using (S5_AppCommandsTests.AnswerFileDialog("/proc/raldaza-save-as" + FileExtension.Document_Ex))
+                    CommandsTests_h1.AppCommand("工程.另存为").PerformAction(app);
                 Assert.Equal(path, dw.Document.FileName);
                 Assert.Equal(Path.GetFileNameWithoutExtension(path), ((Form)dw.WorkForm).Text);
             }

@@ -1124,11 +1124,12 @@ namespace RaldaZa.QD2013
 
         /// <summary>
         /// Asks for the file to save the document as, then saves it there; false when the user
-        /// cancels or the save fails.
+        /// cancels or the save fails (the document then keeps the file it had).
         /// </summary>
         public bool DoSaveAs() {
             if (_document == null)
                 return false;
+            string fileName = _document.FileName;
             using (System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog())
             {
                 dialog.Filter = "工程文件|*" + RaldaZa.QD2013.Model.FileExtension.Document_Ex;
@@ -1137,7 +1138,10 @@ namespace RaldaZa.QD2013
                     return false;
                 _document.FileName = dialog.FileName;
             }
-            return DataProvider.CheckAndSaveDocument(_document) != null;
+            if (DataProvider.CheckAndSaveDocument(_document) != null)
+                return true;
+            _document.FileName = fileName;
+            return false;
         }
 
         public bool DoSaveAs(string addName) {
