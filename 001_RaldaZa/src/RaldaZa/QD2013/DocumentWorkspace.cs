@@ -730,7 +730,8 @@ namespace RaldaZa.QD2013
         /// <summary>
         /// Runs the action on this workspace; the memento it returns is the step's history entry
         /// (kept for undo unless the action says otherwise) and the document has changes to save.
-        /// An action returning null changed nothing to record. False when the action can not run.
+        /// An action returning null, or the NullHistoryMemento of a command that changes no data, changed
+        /// nothing to record. False when the action can not run.
         /// </summary>
         public bool PerformAction(IWorkspaceAction action) {
             if (!CheckCanExeAction(action))
@@ -739,7 +740,7 @@ namespace RaldaZa.QD2013
             // A command's record redoes the command on the workspace it ran on.
             if (memento is SingleCmdMemento)
                 ((SingleCmdMemento)memento).Workspace = this;
-            if (memento != null)
+            if (memento != null && !(memento is RaldaZa.QD2013.HistoryMementos.NullHistoryMemento))
             {
                 if (action.IsAppendToUndoList)
                     History.PushNewMemento(memento);
