@@ -34,13 +34,13 @@ namespace RaldaZa.QD2013.Model
 
         /// <summary>
         /// The name a document is known by until it is given one: its file name without the
-        /// extension, or its element name when it has no file yet.
+        /// extension, or, when it has no file yet, its title (TitleDisplay) or else its element name.
         /// </summary>
         public string DefaultName
         {
             get
             {
-                return string.IsNullOrEmpty(this.FileName) ? this.Name : System.IO.Path.GetFileNameWithoutExtension(this.FileName);
+                return string.IsNullOrEmpty(this.FileName) ? (string.IsNullOrEmpty(this.TitleDisplay) ? this.Name : this.TitleDisplay) : System.IO.Path.GetFileNameWithoutExtension(this.FileName);
             }
         }
     }
