@@ -10,7 +10,7 @@ namespace RaldaZa.QD2013.CalculateDetail
 {
     /// <summary>
     /// 分部分项/技术措施视图: the work items (XmItem) of the workspace's active catalog in a tree,
-    /// their child items below them; the item views (IXmViewExpansion: 消耗量, 工作特征, ...) in tabs
+    /// their child items below them (a row open as its item's Expanded); the item views (IXmViewExpansion: 消耗量, 工作特征, ...) in tabs
     /// under the tree follow the focused item through DocumentWorkspace.OnActiveXmItemChanged.
     /// </summary>
     public class CalculateDetailView : BaseDocumentExpansionView
@@ -40,6 +40,8 @@ namespace RaldaZa.QD2013.CalculateDetail
             this.tlItems.AddColumn("单价", "DJ", 80, false);
             this.tlItems.AddColumn("合价", "HJ", 90, false);
             this.tlItems.FocusedNodeChanged += this.tlItems_FocusedNodeChanged;
+            this.tlItems.AfterExpand += this.tlItems_AfterExpandOrCollapse;
+            this.tlItems.AfterCollapse += this.tlItems_AfterExpandOrCollapse;
             this._tcItemViews = new XtraTabControl();
             this._tcItemViews.Name = "tcItemViews";
             this._tcItemViews.Dock = DockStyle.Bottom;
@@ -184,6 +186,18 @@ namespace RaldaZa.QD2013.CalculateDetail
                 return;
             foreach (XmItem child in item.XmItems.Where(child => child != null))
                 this.AddNode(child, node);
+            node.Expanded = item.Expanded;
+        }
+
+        /// <summary>
+        /// An item's row was opened or closed (by the user, or by focusing a row inside it): the item keeps that
+        /// state (Element.Expanded, which the file keeps) for the next fill.
+        /// </summary>
+        private void tlItems_AfterExpandOrCollapse(object sender, DevExpress.XtraTreeList.NodeEventArgs e)
+        {
+            XmItem item = this.tlItems.GetTagByNode<XmItem>(e.Node);
+            if (item != null)
+                item.Expanded = e.Node.Expanded;
         }
 
         private void tlItems_FocusedNodeChanged(object sender, DevExpress.XtraTreeList.FocusedNodeChangedEventArgs e)
