@@ -80,7 +80,11 @@ namespace DevExpress.XtraBars.Alerter
 
         public event AlertFormEventHandler BeforeFormShow;
 
-        /// <summary>Shows a small window with a caption and text; handlers may move it before it shows.</summary>
+        /// <summary>How long, in milliseconds, an alert window stays while the pointer is not on it (the library's 7000).</summary>
+        public int AutoFormDelay { get; set; } = 7000;
+
+        /// <summary>Shows a small window with a caption and text; handlers may move it before it shows. As the
+        /// library's, the window closes by itself once the pointer has been off it for AutoFormDelay.</summary>
         public void Show(Form owner, string caption, string text)
         {
             var form = new Form
@@ -92,11 +96,18 @@ namespace DevExpress.XtraBars.Alerter
                 TopMost = true,
                 Size = new Size(260, 120),
             };
-            form.Controls.Add(new Label { Text = text, Dock = DockStyle.Fill });
+            var label = new Label { Text = text, Dock = DockStyle.Fill };
+            form.Controls.Add(label);
             var area = Screen.PrimaryScreen.WorkingArea;
             form.Location = new Point(area.Right - form.Width, area.Bottom - form.Height);
+            var timer = new Timer { Interval = AutoFormDelay };
+            timer.Tick += (sender, e) => form.Close();
+            label.MouseEnter += (sender, e) => timer.Stop();
+            label.MouseLeave += (sender, e) => timer.Start();
+            form.FormClosed += (sender, e) => timer.Dispose();
             BeforeFormShow?.Invoke(this, new AlertFormEventArgs(form));
             form.Show(owner);
+            timer.Start();
         }
     }
 
