@@ -611,8 +611,13 @@ namespace RaldaZa.QD2013.Model
         private static double UnitMultiple(string unit)
         {
             string text = (unit ?? string.Empty).Trim();
+            // The key's prefix takes every decimal digit (char.IsDigit, full-width １０ too): each is read by its value.
+            char[] prefix = text.Substring(0, text.Length - 工具类.ClHz.Unit.GetSingleUnitValue(text).Length).ToCharArray();
+            for (int i = 0; i < prefix.Length; i++)
+                if (char.IsDigit(prefix[i]))
+                    prefix[i] = (char)('0' + (int)char.GetNumericValue(prefix[i]));
             double multiple;
-            return double.TryParse(text.Substring(0, text.Length - 工具类.ClHz.Unit.GetSingleUnitValue(text).Length), System.Globalization.NumberStyles.Float,
+            return double.TryParse(new string(prefix), System.Globalization.NumberStyles.Float,
                 System.Globalization.CultureInfo.InvariantCulture, out multiple) && multiple > 0 ? multiple : 1;
         }
 
