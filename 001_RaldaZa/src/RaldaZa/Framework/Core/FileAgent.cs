@@ -5,7 +5,7 @@ using RaldaZa.Framework.Core.IO;
 namespace RaldaZa.Framework.Core
 {
     /// <summary>
-    /// 文件操作代理：临时文件、建目录、复制移动。文件被占用时抛出 FileInUseException
+    /// 文件操作代理：临时文件、建目录、复制移动。文件被占用(建目录与复制时也包括无权访问)时抛出 FileInUseException
     /// </summary>
     public static class FileAgent
     {
@@ -42,7 +42,7 @@ namespace RaldaZa.Framework.Core
             {
                 return PathTools.CreateFilePath(file);
             }
-            catch (IOException ex)
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
                 throw new FileInUseException(file, ex);
             }
@@ -99,7 +99,7 @@ namespace RaldaZa.Framework.Core
                 PathTools.CreateFilePath(dest);
                 File.Copy(source, dest, true);
             }
-            catch (IOException ex)
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
                 throw new FileInUseException(dest, ex);
             }
