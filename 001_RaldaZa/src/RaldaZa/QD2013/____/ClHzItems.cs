@@ -238,22 +238,13 @@ namespace RaldaZa.QD2013.材料汇总
     }
 
     /// <summary>
-    /// 没有做修改的命令的记录：Name 为给用户的说明
+    /// 没有做修改的命令的记录(命令就此停止, 不记入撤销, 工程不算修改)：Name 为给用户的说明
     /// </summary>
-    public class IniMemento : HistoryMemento
+    public class IniMemento : NullHistoryMemento
     {
         public IniMemento(ClHzItems hzs, string message)
-            : base(message)
         {
-        }
-
-        protected override IHistoryMemento OnUndo()
-        {
-            return new NullHistoryMemento();
-        }
-
-        public override void FocusToElement(Action<object> focusAction)
-        {
+            Name = message;
         }
     }
 
