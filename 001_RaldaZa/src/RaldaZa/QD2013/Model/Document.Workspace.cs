@@ -14,7 +14,7 @@ namespace RaldaZa.QD2013.Model
 
         /// <summary>
         /// The workspace that shows this document; set by the workspace when it takes the
-        /// document (DocumentWorkspace.Document), null while no workspace shows it.
+        /// document (DocumentWorkspace.Document) and kept after that workspace closes.
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public IDocumentWorkspace Workspace
