@@ -16,15 +16,10 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
             string blocker = Path.Combine(Path.GetTempPath(), "raldaza-blocker-" + Guid.NewGuid().ToString("N"));
-            File.WriteAllText(blocker, "");
             IDocumentWorkspace dw = null;
             try
             {
-                // The project's folder can't be made: a file stands where it would be.
-                DocumentWorkspace built = CommandsTests_h2.NewWorkspace(Path.Combine(blocker, "工程" + FileExtension.Document_Ex));
-                built.Document.GcInfo = new GcInfo { PrName = "车间" };
-                dw = app.NewDocumentView(built.Document);
-                dw.Document.DirtyFlags.Dirty = true;
+                dw = ShownChangedProjectInABlockedFolder(app, blocker);
                 CommandsTests_h1.AppCommand("工程.保存").PerformAction(app);
 
                 Assert.True(dw.Document.DirtyFlags.Dirty);
@@ -34,6 +29,19 @@ namespace RaldaZa.Tests
                 CommandsTests_h1.CloseView(app, dw);
                 File.Delete(blocker);
             }
+        }
+
+        /// <summary>
+        /// A changed project shown in the main window whose folder can't be made: the file blocker stands where it would be.
+        /// </summary>
+        internal static IDocumentWorkspace ShownChangedProjectInABlockedFolder(AppWorkspace app, string blocker)
+        {
+            File.WriteAllText(blocker, "");
+            DocumentWorkspace built = CommandsTests_h2.NewWorkspace(Path.Combine(blocker, "工程" + FileExtension.Document_Ex));
+            built.Document.GcInfo = new GcInfo { PrName = "车间" };
+            IDocumentWorkspace dw = app.NewDocumentView(built.Document);
+            dw.Document.DirtyFlags.Dirty = true;
+            return dw;
         }
 
         [Fact]

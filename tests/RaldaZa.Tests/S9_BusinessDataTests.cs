@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.Model;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -18,15 +17,11 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
             string blocker = Path.Combine(Path.GetTempPath(), "raldaza-blocker-" + Guid.NewGuid().ToString("N"));
-            File.WriteAllText(blocker, "");
             IDocumentWorkspace dw = null;
             try
             {
                 // The changed project's folder can't be made, so the upgrade's save of it fails and the upgrade stops.
-                DocumentWorkspace built = CommandsTests_h2.NewWorkspace(Path.Combine(blocker, "工程" + FileExtension.Document_Ex));
-                built.Document.GcInfo = new GcInfo { PrName = "车间" };
-                dw = app.NewDocumentView(built.Document);
-                dw.Document.DirtyFlags.Dirty = true;
+                dw = S7_DataCommonTests.ShownChangedProjectInABlockedFolder(app, blocker);
                 var menu = (ToolStripMenuItem)app.MainMenu.Items["miSystem"];
                 menu.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "信息价升级").PerformClick();
 
