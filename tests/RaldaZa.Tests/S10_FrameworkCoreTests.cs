@@ -15,7 +15,7 @@ namespace RaldaZa.Tests
         public void SaveAs_ToAFolderThatRefusesAccess_FailsAndKeepsTheProjectsFile()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
-            string path = Path.Combine(Path.GetTempPath(), "raldaza-denied-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            string path = S6_CatalogFeeTests.NewPath("denied");
             IDocumentWorkspace dw = null;
             try
             {

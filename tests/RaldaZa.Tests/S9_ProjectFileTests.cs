@@ -15,16 +15,11 @@ namespace RaldaZa.Tests
     /// </summary>
     public class S9_ProjectFileTests
     {
-        private static string NewPath(string name)
-        {
-            return Path.Combine(Path.GetTempPath(), "raldaza-" + name + "-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-        }
-
         [Fact]
         public void SaveAs_CancelledOrToAFileThatCanNotBeWritten_LeavesTheProjectWithItsFileAndTitle()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
-            string path = NewPath("save-as-cancel");
+            string path = S6_CatalogFeeTests.NewPath("save-as-cancel");
             IDocumentWorkspace dw = null;
             // The save dialog is cancelled as a user cancels it.
             var cancel = new Timer { Interval = 50 };
@@ -64,7 +59,7 @@ namespace RaldaZa.Tests
         public void OpenCommand_KeepsTheListSaveFormatTheNewProjectWasSavedWith()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
-            string path = NewPath("save-format");
+            string path = S6_CatalogFeeTests.NewPath("save-format");
             string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
             IDocumentWorkspace made = null, opened = null;
             try

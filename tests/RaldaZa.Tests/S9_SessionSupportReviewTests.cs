@@ -17,7 +17,7 @@ namespace RaldaZa.Tests
         public void OpenCommand_AProjectOpenedInCompatibilityMode_IsCaptionedWithItsFileName()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
-            string saved = Path.Combine(Path.GetTempPath(), "raldaza-compat-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            string saved = S6_CatalogFeeTests.NewPath("compat");
             string qdp = Path.ChangeExtension(saved, ".QDP");
             IDocumentWorkspace dw = null;
             // The notice 以兼容模式打开工程文件。 is closed as a user closes it.

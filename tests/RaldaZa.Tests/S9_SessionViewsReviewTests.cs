@@ -19,7 +19,7 @@ namespace RaldaZa.Tests
             AppWorkspace app = CommandsTests_h1.ShownApp();
             XmItem wall;
             DocumentWorkspace workspace = S7_WrittenCodeJobsTests.ShownProjectWithWall(app, "单位2", out wall);
-            string path = Path.Combine(Path.GetTempPath(), "raldaza-h19-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            string path = S6_CatalogFeeTests.NewPath("h19");
             workspace.Document.FileName = path;
             try
             {

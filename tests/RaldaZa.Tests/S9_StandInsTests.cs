@@ -20,7 +20,7 @@ namespace RaldaZa.Tests
         public void SaveCommand_ItsAlertWindowClosesByItself_AsTheLibrarysAlertDoes()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
-            string path = Path.Combine(Path.GetTempPath(), "raldaza-alert-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            string path = S6_CatalogFeeTests.NewPath("alert");
             var document = new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } };
             IDocumentWorkspace dw = null;
             try
