@@ -1,16 +1,24 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using RaldaZa.QD2013;
 using System.Windows.Forms;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.Framework.Core.YJBA;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.DataProcess;
 using RaldaZa.QD2013.Main;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.WorkSpace.工程目录;
 using Xunit;
 
 namespace RaldaZa.Tests
 {
-    public class CommandsTests_h2
+    /// <summary>
+    /// The catalog commands (目录.*) and the catalog tree (工程目录) of a project, on a workspace of the program and in the main window.
+    /// </summary>
+    public class CatalogCommandsTests
     {
         /// <summary>
         /// A workspace of the program holding a project of one single project (单项) with two unit
@@ -250,6 +258,364 @@ namespace RaldaZa.Tests
             finally
             {
                 AppWorkspace.GoldAppWorkspace = main;
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void CatalogCode_ShowsTheStoredModeAndKeepsTheOneChosen()
+        {
+            var workspace = CatalogCommandsTests.NewWorkspace();
+            string path = YJBALoginHelper.XmlConfigPath;
+            CatalogBmFrm.CatalogBmfs mode = YJBALoginHelper.CatalogBmfs;
+            YJBALoginHelper.XmlConfigPath = Path.GetTempFileName();
+            YJBALoginHelper.CatalogBmfs = CatalogBmFrm.CatalogBmfs.FsMix;
+            bool shownMix = false;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                var form = Application.OpenForms.OfType<CatalogBmFrm>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                timer.Stop();
+                var group = form.Controls["groupBox1"];
+                shownMix = ((RadioButton)group.Controls["radioFsMix"]).Checked;
+                ((RadioButton)group.Controls["radioFsPure"]).Checked = true;
+                ((Button)form.Controls["btnOk"]).PerformClick();
+            };
+            try
+            {
+                timer.Start();
+                CatalogCommandsTests.Run("目录.目录编码", workspace);
+                Assert.True(shownMix);
+                Assert.Equal(CatalogBmFrm.CatalogBmfs.FsPure, YJBALoginHelper.CatalogBmfs);
+                Assert.Contains(">2<", File.ReadAllText(YJBALoginHelper.XmlConfigPath));
+            }
+            finally
+            {
+                timer.Dispose();
+                File.Delete(YJBALoginHelper.XmlConfigPath);
+                YJBALoginHelper.XmlConfigPath = path;
+                YJBALoginHelper.CatalogBmfs = mode;
+            }
+        }
+
+        [Fact]
+        public void AddSubdirectory_AddsAUnitProjectUnderTheActiveSingleProject()
+        {
+            var workspace = CatalogCommandsTests.NewWorkspace();
+            var single = CatalogCommandsTests.Find(workspace, "单项");
+            workspace.ActiveCatalog = single;
+            CatalogCommandsTests.Run("目录.增加子目录", workspace);
+            Assert.Equal(3, single.Catalogs.Count);
+            Assert.IsType<RaldaZa.QD2013.Model.Dwgc>(workspace.ActiveCatalog);
+            Assert.Same(single.Catalogs[2], workspace.ActiveCatalog);
+            Assert.True(workspace.Document.DirtyFlags.DocDataChanged);
+        }
+
+        [Fact]
+        public void ShrinkMainProject_FoldsEveryCatalog()
+        {
+            var workspace = CatalogCommandsTests.NewWorkspace();
+            CatalogCommandsTests.Run("目录.展开全部", workspace);
+            CatalogCommandsTests.Run("目录.收缩总工程", workspace);
+            Assert.False(workspace.Document.Expanded);
+            Assert.False(CatalogCommandsTests.Find(workspace, "单项").Expanded);
+            Assert.False(CatalogCommandsTests.Find(workspace, "分项1").Expanded);
+        }
+
+        [Fact]
+        public void ShrinkUnitProjects_ShowsTheUnitsFolded()
+        {
+            var workspace = CatalogCommandsTests.NewWorkspace();
+            CatalogCommandsTests.Run("目录.展开全部", workspace);
+            CatalogCommandsTests.Run("目录.收缩单位工程", workspace);
+            Assert.True(workspace.Document.Expanded);
+            Assert.True(CatalogCommandsTests.Find(workspace, "单项").Expanded);
+            Assert.False(CatalogCommandsTests.Find(workspace, "单位1").Expanded);
+            Assert.False(CatalogCommandsTests.Find(workspace, "分项1").Expanded);
+        }
+
+        /// <summary>
+        /// The runner tests' project shown in the main window, with its catalog view.
+        /// </summary>
+        private static IDocumentWorkspace Shown(AppWorkspace app, out GcCatalogView view)
+        {
+            IDocumentWorkspace dw = app.NewDocumentView(CatalogCommandsTests.NewWorkspace().Document);
+            view = ((DocumentWorkspace)dw).Controls.OfType<GcCatalogView>().Single();
+            return dw;
+        }
+
+        [Fact]
+        public void ShrinkMainProject_WithASubItemWorkActive_FoldsTheTree_AndTheMainProjectBecomesActive()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            GcCatalogView view;
+            IDocumentWorkspace dw = Shown(app, out view);
+            try
+            {
+                dw.ActiveCatalog = CatalogCommandsTests.Find(dw, "分项1");
+                WorkspaceRunnerTests.Run("目录.收缩总工程", dw);
+
+                Assert.False(view.tlCatalogs.Nodes[0].Expanded);
+                Assert.Same(dw.Document, dw.ActiveCatalog);
+                Assert.Same(dw.Document, view.FocusedCatalog);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, dw);
+            }
+        }
+
+        [Fact]
+        public void UnitOpenedToShowTheSubItemWorkAddedInIt_StaysOpenWhenTheNextCommandRefillsTheTree()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            GcCatalogView view;
+            IDocumentWorkspace dw = Shown(app, out view);
+            try
+            {
+                GcCatalog unit = CatalogCommandsTests.Find(dw, "单位2");
+                dw.ActiveCatalog = unit;
+                WorkspaceRunnerTests.Run("目录.增加子目录", dw);
+                view.tlCatalogs.FocusedNode = view.tlCatalogs.FindNodeByTag(dw.Document);
+                WorkspaceRunnerTests.Run("目录.增加单项工程", dw);
+
+                Assert.True(view.tlCatalogs.FindNodeByTag(unit).Expanded);
+                Assert.True(unit.Expanded);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, dw);
+            }
+        }
+
+        private static DocumentWorkspace WorkspaceOn(Document document)
+        {
+            AppStart.Init(null);
+            DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            workspace.Document = document;
+            return workspace;
+        }
+
+        private static Document Project()
+        {
+            var document = new Document { Name = "教学楼工程" };
+            GcCatalog single = document.Add();
+            single.Name = "教学楼";
+            single.Add().Name = "土建";
+            single.Add().Name = "安装";
+            return document;
+        }
+
+        private static GcCatalogView CatalogView(DocumentWorkspace workspace)
+        {
+            return workspace.Controls.OfType<GcCatalogView>().Single();
+        }
+
+        private static TreeListNode NodeOf(GcCatalogView view, string name)
+        {
+            return view.tlCatalogs.FindNode(n => view.tlCatalogs.GetTagByNode<GcCatalog>(n).Name == name);
+        }
+
+        [Fact]
+        public void FocusingAUnitInTheCatalogView_MakesItActiveAndTheBillPageShowsItsItems()
+        {
+            Document document = Project();
+            GcCatalog unit = document.Catalogs[0].Catalogs[0];
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙" };
+            unit.XmItems.Add(wall);
+            DocumentWorkspace workspace = WorkspaceOn(document);
+            GcCatalogView view = CatalogView(workspace);
+
+            TreeListNode root = view.tlCatalogs.Nodes.Cast<TreeListNode>().Single();
+            Assert.Same(document, view.tlCatalogs.GetTagByNode<GcCatalog>(root));
+            Assert.Equal("教学楼工程", root.GetValue("Name"));
+            Assert.Equal(new[] { "土建", "安装" }, root.Nodes[0].Nodes.Cast<TreeListNode>().Select(n => n.GetValue("Name")));
+            view.tlCatalogs.FocusedNode = NodeOf(view, "土建");
+
+            Assert.Same(unit, workspace.ActiveCatalog);
+            workspace.ShowArea("分部分项");
+            CalculateDetailView bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
+            Assert.Same(wall, bill.tlItems.GetTagByNode<XmItem>(bill.tlItems.Nodes[0]));
+        }
+
+        [Fact]
+        public void ASingleProjectAddedByItsCommand_IsListedAndFocusedAsTheActiveCatalog()
+        {
+            DocumentWorkspace workspace = WorkspaceOn(Project());
+            GcCatalogView view = CatalogView(workspace);
+
+            new WorkspaceActionFactory().NewAction("目录.增加单项工程", 0).PerformAction(workspace);
+
+            Assert.Equal(2, view.tlCatalogs.Nodes[0].Nodes.Count);
+            Assert.Same(workspace.ActiveCatalog, view.FocusedCatalog);
+            Assert.Same(workspace.Document.Catalogs[1], view.FocusedCatalog);
+            Assert.IsType<Dxgc>(workspace.ActiveCatalog);
+        }
+
+        [Fact]
+        public void ExpandAll_OpensEveryNodeOfTheCatalogView()
+        {
+            DocumentWorkspace workspace = WorkspaceOn(Project());
+            GcCatalogView view = CatalogView(workspace);
+
+            new WorkspaceActionFactory().NewAction("目录.展开全部", 0).PerformAction(workspace);
+
+            Assert.True(view.tlCatalogs.Nodes[0].Expanded);
+            Assert.True(NodeOf(view, "教学楼").Expanded);
+        }
+
+        [Fact]
+        public void ACatalogMadeActiveElsewhere_IsFocusedAndANodeTheUserClosesStaysClosedAfterARefresh()
+        {
+            Document document = Project();
+            document.Expanded = true;
+            document.Catalogs[0].Expanded = true;
+            DocumentWorkspace workspace = WorkspaceOn(document);
+            GcCatalogView view = CatalogView(workspace);
+
+            workspace.ActiveCatalog = document.Catalogs[0].Catalogs[1];
+            Assert.Same(NodeOf(view, "安装"), view.tlCatalogs.FocusedNode);
+            view.tlCatalogs.FocusedNode = view.tlCatalogs.Nodes[0];
+            NodeOf(view, "教学楼").Expanded = false;
+            workspace.RefreshCatalog(null);
+
+            Assert.Same(document, workspace.ActiveCatalog);
+            Assert.True(view.tlCatalogs.Nodes[0].Expanded);
+            Assert.False(NodeOf(view, "教学楼").Expanded);
+        }
+
+        private static string NewPath(string name)
+        {
+            return Path.Combine(Path.GetTempPath(), "raldaza-" + name + "-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+        }
+
+        /// <summary>
+        /// The runner tests' project (单项 with 单位1: 分项1, 分项2, and 单位2) with a wall in 分项1, saved at path.
+        /// </summary>
+        private static void SaveProject(AppWorkspace app, string path)
+        {
+            Document document = CatalogCommandsTests.NewWorkspace(path).Document;
+            document.GcInfo = new GcInfo { PrName = Path.GetFileNameWithoutExtension(path) };
+            CatalogCommandsTests.Find(new DocumentWorkspace { Document = document }, "分项1").XmItems.Add(new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 });
+            app.DataProvider.CheckAndSaveDocument(document);
+        }
+
+        private static IDocumentWorkspace OpenedProject(AppWorkspace app, string path)
+        {
+            SaveProject(app, path);
+            return app.NewDocumentView(DocumentUtils.Load(path));
+        }
+
+        [Fact]
+        public void AddSubdirectory_AfterASave_AddsTheUnitToTheSingleProjectTheWindowShows()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string path = NewPath("catalog-save");
+            IDocumentWorkspace dw = null;
+            try
+            {
+                dw = OpenedProject(app, path);
+                WorkspaceRunnerTests.Run("目录.增加单项工程", dw);
+                GcCatalog single = dw.ActiveCatalog;
+                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+
+                WorkspaceRunnerTests.Run("目录.增加子目录", dw);
+
+                Assert.Single(dw.Document.Catalogs[1].Catalogs);
+                Assert.Same(single, dw.Document.Catalogs[1]);
+                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                Assert.Single(DocumentUtils.Load(path).Catalogs[1].Catalogs);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, dw);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void CopyInOneWindow_PasteInTheOther_PutsTheSubItemWorkUnderTheActiveUnitOfThatProject()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string first = NewPath("copy-from"), second = NewPath("paste-into");
+            IDocumentWorkspace from = null, into = null;
+            try
+            {
+                from = OpenedProject(app, first);
+                into = OpenedProject(app, second);
+                from.ActiveCatalog = CatalogCommandsTests.Find(from, "分项1");
+                WorkspaceRunnerTests.Run("目录.复制", from);
+                GcCatalog unit = CatalogCommandsTests.Find(into, "单位2");
+                into.ActiveCatalog = unit;
+
+                WorkspaceRunnerTests.Run("目录.粘贴", into);
+
+                GcCatalog pasted = into.ActiveCatalog;
+                Assert.Same(pasted, unit.Catalogs.Single());
+                Assert.Same(unit, pasted.Parent);
+                Assert.Equal("实心砖墙", pasted.XmItems.Single().MC);
+                Assert.Equal(2, CatalogCommandsTests.Find(from, "单位1").Catalogs.Count);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, into);
+                ProjectFileJobsTests.CloseView(app, from);
+                File.Delete(first);
+                File.Delete(second);
+            }
+        }
+    
+        [Fact]
+        public void ProjectSavedAsAnotherFile_StaysAmongTheOpenProjects_WhenItsFirstFileIsOpenedAgain()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string first = NewPath("saved-as-from"), other = NewPath("saved-as-to");
+            IDocumentWorkspace dw = null;
+            try
+            {
+                SaveProject(app, first);
+                Assert.True(app.OpenFileInNewWorkspace(first));
+                dw = app.GetActiveDocumentWorkspace();
+                using (MainWindowTests.AnswerFileDialog(other))
+                    ProjectFileJobsTests.AppCommand("工程.另存为").PerformAction(app);
+
+                Assert.True(app.OpenFileInNewWorkspace(first));
+
+                var open = app.Cast<IDocumentWorkspace>().ToList();
+                Assert.Contains(dw, open);
+                Assert.Equal(new[] { first, other }, open.Select(w => w.Document.FileName).OrderBy(f => f != first));
+            }
+            finally
+            {
+                foreach (IDocumentWorkspace workspace in app.Cast<IDocumentWorkspace>().ToList())
+                    ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(first);
+                File.Delete(other);
+            }
+        }
+    
+        [Fact]
+        public void CloseAll_AfterACatalogIsDeleted_AsksBeforeClosingTheChangedProject()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string path = NewPath("close-all-changed");
+            IDocumentWorkspace dw = null;
+            try
+            {
+                dw = OpenedProject(app, path);
+                dw.ActiveCatalog = CatalogCommandsTests.Find(dw, "单位2");
+                WorkspaceRunnerTests.Run("目录.删除", dw);
+
+                int asked;
+                Assert.True(MainWindowTests.CloseAll(app, System.Windows.Forms.DialogResult.No, out asked));
+                Assert.Equal(1, asked);
+                Assert.Contains(dw, app.Cast<IDocumentWorkspace>());
+                Assert.Null(CatalogCommandsTests.Find(dw, "单位2"));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, dw);
                 File.Delete(path);
             }
         }

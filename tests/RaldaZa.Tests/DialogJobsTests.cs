@@ -14,11 +14,9 @@ using Xunit;
 namespace RaldaZa.Tests
 {
     /// <summary>
-    /// The dialogs the built commands open, followed end to end (session 8): the command run as the
-    /// program runs it, its form answered as a user does, then the project looked at (the view, the
-    /// unsaved mark, the file after a save and open).
+    /// The dialogs the built commands open, followed end to end: the command run as the program runs it, its form answered as a user does, then the project looked at (the view, the unsaved mark, the file after a save and open).
     /// </summary>
-    public class S8_DialogJobsTests
+    public class DialogJobsTests
     {
         /// <summary>
         /// Answers the next visible form of type T with the answer given, while the command runs.
@@ -42,36 +40,36 @@ namespace RaldaZa.Tests
         [Fact]
         public void AddSubItem_OnAShownProject_CancelLeavesTheProject_OkAddsTheNamedWorkUnsavedShownAndKept()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             XmItem wall;
-            DocumentWorkspace workspace = S7_WrittenCodeJobsTests.ShownProjectWithWall(app, "分项1", out wall);
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
             string path = Path.Combine(Path.GetTempPath(), "raldaza-add-sub-item-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
             try
             {
-                workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "分项1");
-                RunAnswered<AddFXGCName>(() => S6_WorkspaceRunnerTests.Run("目录.增加分项工程", workspace), form =>
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
+                RunAnswered<AddFXGCName>(() => WorkspaceRunnerTests.Run("目录.增加分项工程", workspace), form =>
                     ((Button)form.Controls["btnCancel"]).PerformClick());
-                Assert.Equal(new[] { "分项1", "分项2" }, CommandsTests_h2.Find(workspace, "单位1").Catalogs.Select(c => c.Name));
+                Assert.Equal(new[] { "分项1", "分项2" }, CatalogCommandsTests.Find(workspace, "单位1").Catalogs.Select(c => c.Name));
                 Assert.False(workspace.Document.DirtyFlags.Dirty);
 
-                RunAnswered<AddFXGCName>(() => S6_WorkspaceRunnerTests.Run("目录.增加分项工程", workspace), form =>
+                RunAnswered<AddFXGCName>(() => WorkspaceRunnerTests.Run("目录.增加分项工程", workspace), form =>
                 {
                     form.Controls["txtFxgcName"].Text = "分项3";
                     ((Button)form.Controls["btnOK"]).PerformClick();
                 });
 
                 Assert.True(workspace.Document.DirtyFlags.Dirty);
-                Assert.Same(CommandsTests_h2.Find(workspace, "分项3"), workspace.ActiveCatalog);
+                Assert.Same(CatalogCommandsTests.Find(workspace, "分项3"), workspace.ActiveCatalog);
                 var view = workspace.Controls.OfType<GcCatalogView>().Single();
                 Assert.NotNull(view.tlCatalogs.FindNode(n => view.tlCatalogs.GetTagByNode<GcCatalog>(n).Name == "分项3"));
                 workspace.Document.FileName = path;
-                CommandsTests_h1.AppCommand("工程.保存").PerformAction(app);
+                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
                 var opened = new DocumentWorkspace { Document = DocumentUtils.Load(path) };
-                Assert.Equal(new[] { "分项1", "分项2", "分项3" }, CommandsTests_h2.Find(opened, "单位1").Catalogs.Select(c => c.Name));
+                Assert.Equal(new[] { "分项1", "分项2", "分项3" }, CatalogCommandsTests.Find(opened, "单位1").Catalogs.Select(c => c.Name));
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, workspace);
+                ProjectFileJobsTests.CloseView(app, workspace);
                 File.Delete(path);
             }
         }
@@ -79,11 +77,11 @@ namespace RaldaZa.Tests
         [Fact]
         public void WorkFeatureBatchReplace_FromTheViewOfAProjectsItem_CancelChangesNothing_OkReplacesInTheFeatureText()
         {
-            DocumentWorkspace workspace = S6_WorkspaceRunnerTests.NewWorkspace();
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
             var item = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
             item.XmTz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
             item.XmTz.XmTzItems.Add(new XmTzItem { MC = "C20混凝土", Ms = "甲", GC = new KeyValue { Key = "砼" }, ParentGC = new KeyValue { Key = "Root" } });
-            CommandsTests_h2.Find(workspace, "单位1").XmItems.Add(item);
+            CatalogCommandsTests.Find(workspace, "单位1").XmItems.Add(item);
             using (var view = new WorkFeaturesFrm { Workspace = workspace })
             {
                 view.XmItem = item;
@@ -107,13 +105,13 @@ namespace RaldaZa.Tests
         [Fact]
         public void RelatedItemsQuery_FromTheMaterialSummaryPageOfAShownProject_ListsTheItemsUsingTheSelectedMaterial()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             XmItem wall;
-            DocumentWorkspace workspace = S7_WrittenCodeJobsTests.ShownProjectWithWall(app, "分项1", out wall);
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
             try
             {
                 workspace.ShowArea("分部分项");
-                workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "分项1");
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
                 workspace.ShowArea("材料汇总");
                 var page = (MaterialSummaryForm)workspace.ActiveExpansionView;
                 page.OperatingTreeList.SelectNode(page.OperatingTreeList.Nodes[0]);
@@ -129,7 +127,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, workspace);
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
     }

@@ -1,6 +1,13 @@
+using System;
+using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.DataProcess;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.WorkFeatures.Forms;
 using RaldaZa.UIControl;
 using Xunit;
 using 费用编辑.Actions;
@@ -8,7 +15,10 @@ using 费用编辑.Forms;
 
 namespace RaldaZa.Tests
 {
-    public class CommandsTests_h8
+    /// <summary>
+    /// The fee-editing commands run from the fee views through the workspace's runner, the fee tables worked out (FyTable.DoCalcEx) and the formula evaluator as its callers use it.
+    /// </summary>
+    public class FeeEditingJobsTests
     {
         /// <summary>
         /// A fee view over the catalog's 造价汇总 table (made as the program makes it) with an empty
@@ -130,6 +140,284 @@ namespace RaldaZa.Tests
             Assert.Same(item, table.FyItems.FindByBl("ZJCSHJ"));
             Assert.Equal("", unset.BL);
             Assert.Equal("", unset.DW);
+        }
+
+        /// <summary>
+        /// Runs the command from the view as its menu item does, answering Yes to the question it asks.
+        /// </summary>
+        private static bool RunAnsweredYes(BaseFeeFormExpansion view, string command)
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                    Button yes = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                    if (yes != null) yes.PerformClick();
+                };
+                timer.Start();
+                return view.InvokeAction(command);
+            }
+        }
+
+        [Fact]
+        public void CostSummaryAdd_OnAMaterialRow_GivesTheNewRowACopyOfItsComposition_WhichTheTableWorksOutAndTheFileKeeps()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-fee-material-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            AppStart.Init(null);
+            Document document = new creator_ZybgGcmb(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex)).Do();
+            document.FileName = path;
+            GcCatalog unit = document.Add().Add();
+            unit.FyTables = new FyTableList();
+            FyTable table = unit.FyTables.FindOrCreateTable(FyTableType.FyZjhz);
+            table.FyItems = new FyList(table);
+            FyItem direct = table.FyItems.Insert();
+            direct.MC = "直接费";
+            FyItem material = table.FyItems.Insert();
+            material.MC = "材料";
+            material.SetPropValue("CJLX", "2");
+            FyItem steel = table.FyItems.Insert(material);
+            steel.MC = "钢筋";
+            steel.Xh = "1";
+            steel.Jsjg = "400";
+            FyItem loss = table.FyItems.Insert(material);
+            loss.MC = "损耗";
+            loss.Xh = "2";
+            loss.Jsjg = "$1";
+            loss.FLBL = "2";
+            var tree = new cxTreeList();
+            var view = new BaseFeeFormExpansion { FyTable = table, OperatingTreeList = tree, Workspace = new DocumentWorkspace { Document = document, AppWorkspace = Global.AppWorkspace } };
+            tree.AddNode(direct, null);
+            tree.FocusedNode = tree.AddNode(material, null);
+            try
+            {
+                // 你选择的节点为素材节点，可选择插入该节点 ... is answered Yes.
+                Assert.True(RunAnsweredYes(view, "造价汇总_增加"));
+
+                FyItem added = table.FyItems[1];
+                Assert.Equal(new[] { "直接费", "", "材料" }, table.FyItems.Select(f => f.MC));
+                Assert.Equal("2", added.FindInAttExtention("CJLX"));
+                Assert.Equal(new[] { "钢筋", "损耗" }, added.FyItems.Select(f => f.MC));
+                Assert.NotSame(steel, added.FyItems[0]);
+                table.DoCalcEx();
+                Assert.Equal(new double[] { 400, 8 }, added.FyItems.Select(f => f.HJ));
+                ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(document);
+                FyItem opened = DocumentUtils.Load(path).Catalogs[0].Catalogs[0].FyTables.Single().FyItems[1];
+                Assert.Equal(new[] { "钢筋", "损耗" }, opened.FyItems.Select(f => f.MC));
+                Assert.Equal(new double[] { 400, 8 }, opened.FyItems.Select(f => f.HJ));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void FeeTable_DoCalcEx_WorksTheRowsOutInRowOrder_WhenRowsWithoutACodeStandBetweenCodedOnes()
+        {
+            var table = new FyTable();
+            table.FyItems = new FyList(table);
+            // a row a fee command added (no code) between coded rows, and another one after them
+            foreach (var row in new[] { new[] { "1", "1", "100" }, new[] { "", "2", "$1" }, new[] { "3", "3", "$2*2" }, new[] { "", "4", "$3" } })
+            {
+                FyItem item = table.FyItems.Insert();
+                item.BH = row[0];
+                item.Xh = row[1];
+                item.Jsjg = row[2];
+            }
+
+            table.DoCalcEx();
+
+            Assert.Equal(new double[] { 100, 100, 200, 200 }, table.FyItems.Select(f => f.HJ));
+        }
+
+        [Fact]
+        public void FeeTable_DoCalcEx_TakesARowWhoseFormulaDividesByZeroAsNotWorkedOut_AndGoesOn()
+        {
+            var table = new FyTable();
+            table.FyItems = new FyList(table);
+            foreach (var formula in new[] { "100", "$1%$9", "$1" })
+            {
+                table.FyItems.Insert().Jsjg = formula;
+                table.FyItems.Last().Xh = table.FyItems.Count.ToString();
+            }
+
+            table.DoCalcEx();
+
+            Assert.Equal(new double[] { 100, 0, 100 }, table.FyItems.Select(f => f.HJ));
+        }
+
+        [Fact]
+        public void CalcEngine_RoundUpAndDown_TakeTheValueAsWritten()
+        {
+            var ce = new CalcEngine.CalcEngine();
+            Assert.Equal(4.35, ce.Evaluate("ROUNDDOWN(4.35, 2)"));
+            Assert.Equal(2.2, ce.Evaluate("ROUNDUP(2.2, 2)"));
+        }
+
+        /// <summary>
+        /// Shows the fee view's tree in a window, puts the pointer over the given node (or below
+        /// every node) and runs 费用编辑.删除, found by its name, on the view.
+        /// </summary>
+        private static void DeleteUnderPointer(BaseFeeFormExpansion view, TreeListNode target)
+        {
+            var tree = view.OperatingTreeList;
+            using (var form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0), Size = new Size(400, 300) })
+            {
+                tree.Dock = DockStyle.Fill;
+                form.Controls.Add(tree);
+                form.Show();
+                Application.DoEvents();
+                Point point = new Point(tree.ClientSize.Width / 2, tree.ClientSize.Height - 2);
+                for (int y = 0; target != null && y < tree.ClientSize.Height; y++)
+                {
+                    if (tree.CalcHitInfo(new Point(point.X, y)).Node == target)
+                    {
+                        point.Y = y;
+                        break;
+                    }
+                }
+                Cursor.Position = tree.PointToScreen(point);
+                Application.DoEvents();
+                FeeEditingJobsTests.Run("费用编辑.删除", view);
+                form.Controls.Remove(tree);
+            }
+        }
+
+        [Fact]
+        public void FeeDelete_DeletesTheItemUnderThePointer_NotTheFocusedOne()
+        {
+            var view = FeeEditingJobsTests.NewZjhzView();
+            FyItem focused = view.FyTable.FyItems.Insert();
+            FyItem pointed = view.FyTable.FyItems.Insert();
+            view.OperatingTreeList.FocusedNode = view.OperatingTreeList.AddNode(focused, null);
+            TreeListNode target = view.OperatingTreeList.AddNode(pointed, null);
+
+            DeleteUnderPointer(view, target);
+
+            Assert.Same(focused, Assert.Single(view.FyTable.FyItems));
+
+            // With the pointer below every node it deletes nothing.
+            DeleteUnderPointer(view, null);
+            Assert.Same(focused, Assert.Single(view.FyTable.FyItems));
+        }
+
+        [Fact]
+        public void FeeDelete_AChildUnderThePointer_LeavesItsParentAndSibling()
+        {
+            var view = FeeEditingJobsTests.NewZjhzView();
+            FyItem parent = view.FyTable.FyItems.Insert();
+            FyItem kept = view.FyTable.FyItems.Insert(parent);
+            FyItem pointed = view.FyTable.FyItems.Insert(parent);
+            TreeListNode parentNode = view.OperatingTreeList.AddNode(parent, null);
+            view.OperatingTreeList.FocusedNode = parentNode;
+            view.OperatingTreeList.AddNode(kept, parentNode);
+            TreeListNode target = view.OperatingTreeList.AddNode(pointed, parentNode);
+            parentNode.Expanded = true;
+
+            DeleteUnderPointer(view, target);
+
+            Assert.Same(parent, Assert.Single(view.FyTable.FyItems));
+            Assert.Same(kept, Assert.Single(parent.FyItems));
+        }
+
+        private static Document SaveAndOpen(DocumentWorkspace workspace, string path)
+        {
+            ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(workspace.Document);
+            return DocumentUtils.Load(path);
+        }
+
+        private static DocumentWorkspace NewProject(string path)
+        {
+            DocumentWorkspace workspace = CatalogCommandsTests.NewWorkspace(path);
+            workspace.AppWorkspace = Global.AppWorkspace;
+            workspace.Document.GcInfo = new GcInfo { PrName = "教学楼" };
+            return workspace;
+        }
+
+        [Fact]
+        public void WorkFeatureMoveDown_OfAnItemsFirstFeature_PutsItAfterTheSecond_TheTextFollowsAndTheFileKeepsIt()
+        {
+            string path = Path.GetTempFileName() + FileExtension.Document_Ex;
+            DocumentWorkspace workspace = NewProject(path);
+            var item = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            item.XmTz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
+            foreach (string name in new[] { "砖品种", "砂浆", "墙厚" })
+                item.XmTz.XmTzItems.Add(new XmTzItem { MC = name, Ms = "甲", GC = new KeyValue { Key = name }, ParentGC = new KeyValue { Key = "Root" } });
+            CatalogCommandsTests.Find(workspace, "单位1").XmItems.Add(item);
+            try
+            {
+                using (var view = new WorkFeaturesFrm { Workspace = workspace })
+                {
+                    view.XmItem = item;
+                    view.TreeList.FocusedNode = view.TreeList.AllNodes().First(node => node.Tag is XmTzItem);
+                    view.TreeList.SetSelectNodes(true);
+
+                    Assert.True(view.InvokeAction("工作特征.下移"));
+
+                    Assert.Equal(new[] { "砂浆", "砖品种", "墙厚" }, item.XmTz.XmTzItems.Select(f => f.MC));
+                    Assert.Equal("砂浆:甲\r\n砖品种:甲\r\n墙厚:甲", item.XmTz.GetGCTZText());
+                    Assert.Equal("砖品种", ((XmTzItem)view.TreeList.FocusedNode.ParentNode.Nodes[1].Tag).MC);
+                }
+                XmItem opened = CatalogCommandsTests.Find(new DocumentWorkspace { Document = SaveAndOpen(workspace, path) }, "单位1").XmItems[0];
+                Assert.Equal(new[] { "砂浆", "砖品种", "墙厚" }, opened.XmTz.XmTzItems.Select(f => f.MC));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void CostSummaryInsert_OnAnOpenedProjectsFeeTable_PutsTheRowBeforeTheFocusedOne_WhichTheTableCalculatesAndTheFileKeeps()
+        {
+            string path = Path.GetTempFileName() + FileExtension.Document_Ex;
+            DocumentWorkspace workspace = NewProject(path);
+            GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1");
+            unit.FyTables = new FyTableList();
+            FyTable table = unit.FyTables.FindOrCreateTable(FyTableType.FyZjhz);
+            table.FyItems = new FyList(table);
+            FyItem direct = table.FyItems.Insert();
+            direct.Xh = "1";
+            direct.Jsjg = "1000";
+            table.FyItems.Insert().Xh = "2";
+            try
+            {
+                var openedWorkspace = new DocumentWorkspace { Document = SaveAndOpen(workspace, path), AppWorkspace = Global.AppWorkspace };
+                table = CatalogCommandsTests.Find(openedWorkspace, "单位1").FyTables.Single();
+                var tree = new cxTreeList();
+                var view = new BaseFeeFormExpansion { FyTable = table, OperatingTreeList = tree, Workspace = openedWorkspace };
+                tree.AddNode(table.FyItems[0], null);
+                tree.FocusedNode = tree.AddNode(table.FyItems[1], null);
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    // 是否已当前所选费用为同级费用？ is answered Yes.
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                        Button yes = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                        if (yes != null) yes.PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(view.InvokeAction("费用编辑.造价汇总_插入"));
+                }
+
+                FyItem inserted = table.FyItems[1];
+                Assert.Equal(new[] { "1", null, "2" }, table.FyItems.Select(f => f.Xh));
+                Assert.Equal("0", inserted.FindInAttExtention("CJLX"));
+                inserted.Xh = "3";
+                inserted.Jsjg = "$1";
+                inserted.FLBL = "3.5";
+                table.DoCalcEx();
+                Assert.Equal(35, inserted.HJ);
+                Assert.Empty(openedWorkspace.History.UndoStack);
+                FyTable reopened = CatalogCommandsTests.Find(new DocumentWorkspace { Document = SaveAndOpen(openedWorkspace, path) }, "单位1").FyTables.Single();
+                Assert.Equal(new double[] { 1000, 35, 0 }, reopened.FyItems.Select(f => f.HJ));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }

@@ -1,16 +1,24 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-
 using System.Windows.Forms;
+using RaldaZa.Framework.AppManager;
+using RaldaZa.Framework.Core;
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.Main;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.WorkSpace.Forms;
 using Xunit;
 
 namespace RaldaZa.Tests
 {
-    public class S5_AppCommandsTests
+    /// <summary>
+    /// The start and the main window: the application commands (open, close, ledger, about), the window without a licence, and the projects it opens and closes.
+    /// </summary>
+    public class MainWindowTests
     {
         private static string NewPath(string name)
         {
@@ -53,7 +61,7 @@ namespace RaldaZa.Tests
         [Fact]
         public void OpenCommand_OpensTheProjectFileChosenInItsDialogInANewWorkspace()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = NewPath("open");
             var saved = new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } };
             IDocumentWorkspace dw = null;
@@ -62,7 +70,7 @@ namespace RaldaZa.Tests
                 Assert.NotNull(app.DataProvider.CheckAndSaveDocument(saved));
                 using (AnswerFileDialog(path))
                 {
-                    CommandsTests_h1.AppCommand("打开工程").PerformAction(app);
+                    ProjectFileJobsTests.AppCommand("打开工程").PerformAction(app);
                 }
                 dw = WaitForWorkspace(app, path);
                 Assert.NotNull(dw);
@@ -73,7 +81,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, dw);
+                ProjectFileJobsTests.CloseView(app, dw);
                 File.Delete(path);
             }
         }
@@ -81,7 +89,7 @@ namespace RaldaZa.Tests
         [Fact]
         public void ClosingADocumentWindow_TakesItOutOfTheMainWindowWithoutAFault()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             Exception fault = null;
             System.Threading.ThreadExceptionEventHandler handler = (sender, e) => fault = e.Exception;
             Application.ThreadException += handler;
@@ -132,7 +140,7 @@ namespace RaldaZa.Tests
         [Fact]
         public void LedgerCommand_ListsTheSavedProjectsAndOpensTheOneChosen()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = NewPath("ledger");
             IDocumentWorkspace dw = null;
             var listed = new System.Collections.Generic.List<string>();
@@ -151,7 +159,7 @@ namespace RaldaZa.Tests
             {
                 Assert.NotNull(app.DataProvider.CheckAndSaveDocument(new Document(path) { GcInfo = new GcInfo { PrName = "台账楼" } }));
                 timer.Start();
-                CommandsTests_h1.AppCommand("工程台账").PerformAction(app);
+                ProjectFileJobsTests.AppCommand("工程台账").PerformAction(app);
                 timer.Dispose();
                 // The latest save comes first.
                 Assert.Equal(path, listed[0]);
@@ -161,7 +169,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, dw);
+                ProjectFileJobsTests.CloseView(app, dw);
                 File.Delete(path);
             }
         }
@@ -181,7 +189,7 @@ namespace RaldaZa.Tests
         [Fact]
         public void OpenCommand_AProjectAlreadyOpen_IsRefusedAndNotOpenedTwice()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = NewPath("twice");
             IDocumentWorkspace dw = null;
             var told = new System.Collections.Generic.List<string>();
@@ -202,7 +210,7 @@ namespace RaldaZa.Tests
                 using (AnswerFileDialog(path))
                 {
                     timer.Start();
-                    CommandsTests_h1.AppCommand("打开工程").PerformAction(app);
+                    ProjectFileJobsTests.AppCommand("打开工程").PerformAction(app);
                     timer.Dispose();
                 }
                 for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
@@ -212,9 +220,293 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, dw);
+                ProjectFileJobsTests.CloseView(app, dw);
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void CloseCommand_ClosesTheActiveProjectsWindowAndTakesItsWorkspaceOut()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
+            IDocumentWorkspace dw = app.NewDocumentView(document);
+            var form = (Form)dw.WorkForm;
+            var provider = (DataProvider)app.DataProvider;
+            Document closed = null;
+            System.EventHandler<EventArgs<Document>> onClosed = (sender, e) => closed = e.Arg;
+            provider.DocumentClosed += onClosed;
+            try
+            {
+                Assert.Same(dw, app.GetActiveDocumentWorkspace());
+                ProjectFileJobsTests.AppCommand("工程.关闭").PerformAction(app);
+                Application.DoEvents();
+                Assert.True(form.IsDisposed);
+                Assert.Null(dw.Document);
+                Assert.Same(document, closed);
+                Assert.DoesNotContain(dw, app.Cast<IDocumentWorkspace>());
+            }
+            finally
+            {
+                provider.DocumentClosed -= onClosed;
+                if (!form.IsDisposed)
+                    ProjectFileJobsTests.CloseView(app, dw);
+            }
+        }
+
+        [Fact]
+        public void CloseCommand_OnAGivenWorkspace_ClosesThatOneAndLeavesTheActiveProjectOpen()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            IDocumentWorkspace first = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "教学楼" } });
+            IDocumentWorkspace second = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "综合楼" } });
+            try
+            {
+                Assert.Same(second, app.GetActiveDocumentWorkspace());
+                var close = (IAppAction)System.Activator.CreateInstance(
+                    ProjectFileJobsTests.AppCommand("工程.关闭").GetType(), first);
+                close.PerformAction(app);
+                Application.DoEvents();
+                Assert.Null(first.Document);
+                Assert.Equal("综合楼", second.Document.GcInfo.PrName);
+                Assert.Contains(second, app.Cast<IDocumentWorkspace>());
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, first);
+                ProjectFileJobsTests.CloseView(app, second);
+            }
+        }
+
+        /// <summary>
+        /// Runs 工程.关闭全部 while the questions it asks are answered with the given answer; returns
+        /// its Cancelled and the number of questions.
+        /// </summary>
+        internal static bool CloseAll(AppWorkspace app, DialogResult answer, out int asked)
+        {
+            int questions = 0;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                if (box == null) return;
+                questions++;
+                box.DialogResult = answer;
+            };
+            IAppAction closeAll = ProjectFileJobsTests.AppCommand("工程.关闭全部");
+            timer.Start();
+            closeAll.PerformAction(app);
+            timer.Dispose();
+            Application.DoEvents();
+            asked = questions;
+            return (bool)closeAll.GetType().GetProperty("Cancelled").GetValue(closeAll);
+        }
+
+        [Fact]
+        public void CloseAllCommand_ClosesUnchangedProjectsAndKeepsAChangedOneTheUserDoesNotLetGo()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            IDocumentWorkspace unchanged = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "教学楼" } });
+            IDocumentWorkspace changed = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "综合楼" } });
+            changed.Document.DirtyFlags.Dirty = true;
+            try
+            {
+                int asked;
+                Assert.True(CloseAll(app, DialogResult.No, out asked));
+                Assert.Equal(1, asked);
+                Assert.Null(unchanged.Document);
+                Assert.Equal("综合楼", changed.Document.GcInfo.PrName);
+                Assert.Contains(changed, app.Cast<IDocumentWorkspace>());
+
+                Assert.False(CloseAll(app, DialogResult.Yes, out asked));
+                Assert.Equal(1, asked);
+                Assert.Null(changed.Document);
+                Assert.DoesNotContain(app.Cast<IDocumentWorkspace>(), w => w.Document != null);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, unchanged);
+                ProjectFileJobsTests.CloseView(app, changed);
+            }
+        }
+
+        [Fact]
+        public void WithoutALicence_TheWindowOffersReadOnlyOpenHidesMemberFunctionsAndSignsNoOneIn()
+        {
+            // AppWorkspace.InitUI and InitUserInfo, with the stand-in lock that finds no lock and refuses.
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var file = (ToolStripMenuItem)app.MainMenu.Items["miFile"];
+            Assert.True(file.DropDownItems["miReadOnly"].Available);
+            Assert.False(app.MainMenu.Items["mmiMemberFuns"].Available);
+            Assert.Equal("未登录", app.tsrMain.Items["tsBtnUserInfo"].Text);
+        }
+
+        [Fact]
+        public void OpenedProject_TheWindowMakesItsWorkspace_AndNamesItInItsCaption()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var document = new Document { Name = "综合楼" };
+            IDocumentWorkspace dw = app.NewDocumentView(document);
+            try
+            {
+                Assert.EndsWith(" 综合楼", app.Text);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, dw);
+            }
+        }
+
+        [Fact]
+        public void SteppingBackInAnOpenedProject_TheToolbarOffersForward()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var document = new Document();
+            GcCatalog single = document.Add();
+            GcCatalog first = single.Add();
+            GcCatalog second = single.Add();
+            IDocumentWorkspace dw = app.NewDocumentView(document);
+            try
+            {
+                first.DoElementLocation();
+                second.DoElementLocation();
+                Assert.False(app.tsrMain.Items["btnForward"].Enabled);
+                WorkspaceRunnerTests.Run("工程.向后导航", dw);
+                Assert.True(app.tsrMain.Items["btnForward"].Enabled);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, dw);
+            }
+        }
+
+        [Fact]
+        public void ProjectOpened_WithTheDeletedCharacterCheckOn_OpensWithTheCharacterTakenOutOfItsCatalogName()
+        {
+            // System.ini [System] IfCheckDocDelChar=1, read by SystemCfg.
+            string ini = Path.GetTempFileName();
+            File.WriteAllText(ini, "[System]\nIfCheckDocDelChar=1\n");
+            FieldInfo setting = typeof(SystemCfg).GetField("_ini", BindingFlags.Instance | BindingFlags.NonPublic);
+            object shipped = setting.GetValue(SystemCfg.Instance);
+            setting.SetValue(SystemCfg.Instance, new SystemIni(ini));
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            IDocumentWorkspace dw = null;
+            try
+            {
+                Document document = WorkspaceRunnerTests.NewWorkspace().Document;
+                GcCatalog first = CatalogCommandsTests.Find(new DocumentWorkspace { Document = document }, "分项1");
+                first.Name = "分项\u007f1";
+                dw = app.NewDocumentView(document);
+                Assert.Equal("分项1", first.Name);
+                Assert.True(document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                setting.SetValue(SystemCfg.Instance, shipped);
+                File.Delete(ini);
+                ProjectFileJobsTests.CloseView(app, dw);
+            }
+        }
+
+        [Fact]
+        public void OpenCommand_AProjectOpenedInCompatibilityMode_IsCaptionedWithItsFileName()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string saved = TemplateProjectTests.NewPath("compat");
+            string qdp = Path.ChangeExtension(saved, ".QDP");
+            IDocumentWorkspace dw = null;
+            // The notice 以兼容模式打开工程文件。 is closed as a user closes it.
+            var boxes = new Timer { Interval = 50 };
+            boxes.Tick += (sender, e) => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible)?.Close();
+            try
+            {
+                Assert.NotNull(app.DataProvider.CheckAndSaveDocument(new Document(saved) { GcInfo = new GcInfo { PrName = "教学楼" } }));
+                File.Copy(saved, qdp);
+                boxes.Start();
+                using (MainWindowTests.AnswerFileDialog(qdp))
+                    ProjectFileJobsTests.AppCommand("打开工程").PerformAction(app);
+                for (int i = 0; i < 500 && dw == null; i++, System.Threading.Thread.Sleep(20))
+                {
+                    Application.DoEvents();
+                    dw = app.Cast<IDocumentWorkspace>().FirstOrDefault(w => w.Document != null && w.Document.BackupFullPath == qdp);
+                }
+                Assert.Null(dw.Document.FileName);
+                Assert.Equal(Path.GetFileNameWithoutExtension(qdp), ((Form)dw.WorkForm).Text);
+            }
+            finally
+            {
+                boxes.Dispose();
+                ProjectFileJobsTests.CloseView(app, dw);
+                File.Delete(saved);
+                File.Delete(qdp);
+            }
+        }
+
+        [Fact]
+        public void ProjectWindowClosedByItsCloseBox_LeavesTheOpenProjects_SoOpenProjectOpensItAgain()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-closebox-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            var told = new List<string>();
+            IDocumentWorkspace again = null;
+            try
+            {
+                Assert.NotNull(app.DataProvider.CheckAndSaveDocument(new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } }));
+                Assert.True(app.OpenFileInNewWorkspace(path));
+                IDocumentWorkspace first = app.GetActiveDocumentWorkspace();
+
+                // The window's own close box, not 工程.关闭.
+                ((Form)first.WorkForm).Close();
+
+                using (var boxes = new Timer { Interval = 50 })
+                {
+                    // A refusal's message box is noted and closed.
+                    boxes.Tick += (sender, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                        if (box == null) return;
+                        told.Add(box.Text);
+                        box.Close();
+                    };
+                    boxes.Start();
+                    using (MainWindowTests.AnswerFileDialog(path))
+                        ProjectFileJobsTests.AppCommand("打开工程").PerformAction(app);
+                    for (int i = 0; i < 500 && again == null; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                        again = app.Cast<IDocumentWorkspace>().FirstOrDefault(w => w.Document != null && w.Document.FileName == path);
+                    }
+                }
+                Assert.Empty(told);
+                Assert.NotNull(again);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, again);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void AboutCommand_ShowsTheAboutWindowWithItsPicture()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            bool pictureShown = false;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                Form about = Application.OpenForms.OfType<AboutForm>().FirstOrDefault(f => f.Visible);
+                if (about == null) return;
+                timer.Stop();
+                pictureShown = about.Controls.OfType<PictureBox>().Single().Image != null;
+                about.Close();
+            };
+            timer.Start();
+            ProjectFileJobsTests.AppCommand("关于").PerformAction(app);
+            timer.Dispose();
+
+            Assert.True(pictureShown);
         }
     }
 }

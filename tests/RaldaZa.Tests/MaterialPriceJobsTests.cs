@@ -1,19 +1,24 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Consumption.Forms;
-using RaldaZa.QD2013.消耗量.Actions;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.QD2013.Model.材料;
 using RaldaZa.QD2013.材料汇总;
 using RaldaZa.QD2013.材料汇总.Actions;
+using RaldaZa.QD2013.消耗量.Actions;
 using Xunit;
 
 namespace RaldaZa.Tests
 {
-    public class CommandsTests_h5
+    /// <summary>
+    /// The price commands of the material summary (market, base, tax-inclusive and control prices, 信息价) run on a project's summary and its lines.
+    /// </summary>
+    public class MaterialPriceJobsTests
     {
         /// <summary>
         /// The material summary view in the workspace of a project, its summary holding one material
@@ -260,6 +265,157 @@ namespace RaldaZa.Tests
                 Assert.Null(Run("材料汇总.查询历史单价", view, workspace));
 
                 Assert.Equal("2", item.XGBJ);
+            }
+        }
+
+        /// <summary>
+        /// Runs the summary command from the page as its button does, closing (and recording) each message box it shows.
+        /// </summary>
+        internal static List<string> RunAnswered(string command, MaterialSummaryForm view, DocumentWorkspace workspace)
+        {
+            var shown = new List<string>();
+            var action = (ClhzViewAction)new WorkspaceActionFactory().NewAction(command, 0);
+            action.View = view;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        shown.Add(dialog.Text);
+                        dialog.Close();
+                    }
+                };
+                timer.Start();
+                action.PerformAction(workspace);
+            }
+            return shown;
+        }
+
+        [Fact]
+        public void MarketPriceEqualsControlPrice_OnAProjectsSummary_ReachesTheLinesOfEachCategory_AndLeavesMainMaterials()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = MaterialSummaryJobsTests.SummaryOfWallAndFloor(out workspace,
+                new HLItem { BH = "0101001", MC = "钢筋", GG = "HRB400", DW = "t", LB = "材", DJ = 4000, SL = 1.5 },
+                new HLItem { BH = "0501001", MC = "地砖", GG = "600*600", DW = "m2", LB = "主", Lx = (int)ClLxEnum.主要材料, DJ = 60, SL = 82 });
+            try
+            {
+                view.ClHzList.ForEach(item => item.KzJg = item.DJ + 10);
+                ClHzItem tile = view.ClHzList.Single(item => item.MC == "地砖");
+                tile.Sj_Hsj = 65;
+                tile.KzJg = 70;
+
+                List<string> shown = RunAnswered("材料汇总.市场价等于控制价", view, workspace);
+
+                Assert.Empty(shown);
+                HLRec[] records = ParamsTls.Get<ClHzItems>(workspace).GetHlItems().ToArray();
+                Assert.Equal(4010, records.Single(rec => rec.CLMC == "钢筋").Sj_Hsj);
+                Assert.Equal(65, tile.Sj_Hsj);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void ByVatRate_OnAProjectsSummary_TaxesTheBasePriceOfTheLines()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = MaterialSummaryJobsTests.SummaryOfWallAndFloor(out workspace,
+                new HLItem { BH = "0101001", MC = "钢筋", GG = "HRB400", DW = "t", LB = "材", JJ = 4000, DJ = 4100, SL = 1.5 });
+            try
+            {
+                ClHzItem steel = view.ClHzList.Single(item => item.MC == "钢筋");
+                steel.Shuil = 13;
+
+                RunAnswered("材料汇总.按增值税率计算", view, workspace);
+
+                Assert.Equal(4520, steel.Sj_Hsj, 6);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void UpdateTaxInclusivePrice_OnASummaryWithoutLines_StopsWithoutAnUndoStepOrAChangedProject()
+        {
+            using (DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace())
+            using (var view = new MaterialSummaryForm())
+            {
+                view.Init(workspace);
+                // The command stops with its IniMemento ("没有汇总工程量.操作停止."), run as the view's menu runs it.
+                Assert.True(view.InvokeAction((object)"材料汇总.更新含税价"));
+                Assert.Empty(workspace.History.UndoStack);
+                Assert.False(workspace.Document.DirtyFlags.Dirty);
+            }
+        }
+
+        [Fact]
+        public void InfoPriceUpgrade_FromTheMenuWithAChangedProjectOpen_SavesItAndShowsItsWindowUntilClicked()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
+            var made = (DocumentWorkspace)app.NewDocumentView(new creator_ZybgGcmb(template).Do());
+            made.Document.FileName = path;
+            ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+            ProjectFileJobsTests.CloseView(app, made);
+            var workspace = (DocumentWorkspace)app.NewDocumentView(DocumentUtils.Load(path));
+            try
+            {
+                int catalogs = workspace.Document.Catalogs.Count;
+                Assert.True(WorkspaceRunnerTests.Run("目录.增加单项工程", workspace));
+                Assert.True(workspace.IsModified);
+                var menu = (ToolStripMenuItem)app.MainMenu.Items["miSystem"];
+
+                menu.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "信息价升级").PerformClick();
+
+                // The changed project is saved first; then the upgrade's picture covers the main window until it is clicked.
+                Assert.Equal(catalogs + 1, DocumentUtils.Load(path).Catalogs.Count);
+                Assert.False(workspace.IsModified);
+                Form picture = Application.OpenForms.Cast<Form>().Last();
+                Assert.Same(app, picture.Owner);
+                Assert.Equal(app.ClientSize, picture.Size);
+                PictureBox shown = picture.Controls.OfType<PictureBox>().Single();
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(shown, new object[] { EventArgs.Empty });
+                Assert.DoesNotContain(picture, Application.OpenForms.Cast<Form>());
+                Assert.Equal(catalogs + 1, workspace.Document.Catalogs.Count);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                // Opening a project closes the blank window the upgrade keeps while at most one project is open.
+                ProjectFileJobsTests.CloseView(app, app.NewDocumentView(DocumentUtils.Load(path)));
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void InfoPriceUpgrade_WhoseSaveFails_LeavesTheSaveRecordOpenToLaterSaves()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string blocker = Path.Combine(Path.GetTempPath(), "raldaza-blocker-" + Guid.NewGuid().ToString("N"));
+            IDocumentWorkspace dw = null;
+            try
+            {
+                // The changed project's folder can't be made, so the upgrade's save of it fails and the upgrade stops.
+                dw = ProjectFileJobsTests.ShownChangedProjectInABlockedFolder(app, blocker);
+                var menu = (ToolStripMenuItem)app.MainMenu.Items["miSystem"];
+                menu.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "信息价升级").PerformClick();
+
+                // The save record takes later saves and listings (the ledger's) at once.
+                DateTime start = DateTime.Now;
+                app.DataProvider.GetSavedDocuments();
+                Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(5));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, dw);
+                File.Delete(blocker);
             }
         }
     }

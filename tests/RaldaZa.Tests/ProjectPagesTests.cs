@@ -1,21 +1,29 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using CatalogData = RaldaZa.QD2013.工程量.Helps.CatalogData;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Consumption.Forms;
+using RaldaZa.QD2013.HistoryMementos;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.工程量.Helps;
-using CatalogData = RaldaZa.QD2013.工程量.Helps.CatalogData;
+using RaldaZa.QD2013.材料汇总;
+using RaldaZa.QD2013.材料汇总.Actions;
+using RaldaZa.QD2013.消耗量.Actions;
+using RaldaZa.UIControl;
 using Xunit;
 
 namespace RaldaZa.Tests
 {
     /// <summary>
-    /// The bill views (分部分项, 技术措施) as the document workspace makes them from their plugins.
+    /// The pages of a project's window (分部分项, 技术措施, 材料汇总 and the item pages) as the document workspace makes them from their plugins, switched to as the program switches and showing the project's data.
     /// </summary>
-    public class S5_BillViewsTests
+    public class ProjectPagesTests
     {
         private static DocumentWorkspace WorkspaceOn(GcCatalog catalog, Document document)
         {
@@ -128,6 +136,599 @@ namespace RaldaZa.Tests
             CatalogData singleNode = Assert.Single(root.CatalogList);
             Assert.Equal("教学楼", singleNode.Caption);
             Assert.Same(unit, Assert.Single(singleNode.CatalogList).Data);
+        }
+
+        private static object[][] Rows(cxTreeList tree)
+        {
+            return tree.Nodes.Cast<TreeListNode>()
+                .SelectMany(node => new[] { node }.Concat(node.Nodes.Cast<TreeListNode>()))
+                .Select(node => tree.Columns.Cast<DevExpress.XtraTreeList.Columns.TreeListColumn>().Select(column => node.GetValue(column.FieldName)).ToArray())
+                .ToArray();
+        }
+
+        private static CalculateDetailView Page(DocumentWorkspace workspace, string name)
+        {
+            workspace.ShowArea(name);
+            return Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
+        }
+
+        [Fact]
+        public void MeasureListOfAnOpenedProject_ShowsOnTheMeasuresPageOnly_AndThePagesFollowTheCatalogsAndTheCatalogCommands()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string path = TemplateProjectTests.NewPath("pages");
+            var made = (DocumentWorkspace)app.NewDocumentView(TemplateProjectTests.NewProject());
+            CatalogCommandsTests.Run("目录.增加单项工程", made);
+            made.ActiveCatalog.Name = "单项";
+            CatalogCommandsTests.Run("目录.增加单项工程", made);
+            made.ActiveCatalog.Name = "单项2";
+            made.ActiveCatalog = CatalogCommandsTests.Find(made, "单项");
+            Assert.True(WorkspaceRunnerTests.Run("目录.增加子目录", made));
+            made.ActiveCatalog.Name = "措施";
+            // A measure list, as a file holds it (no built job makes one: see the README).
+            made.ActiveCatalog.XmItems.XmType = XmElementType.ConstructXm;
+            var scaffold = new XmItem { BH = "011701001001", MC = "综合脚手架", DW = "m2", SL = 600, DJ = 25 };
+            scaffold.HLItems.Add(new HLItem { BH = "3501011", MC = "脚手架钢管", DW = "kg", DJ = 5, SL = 120 });
+            var ration = new XmItem { BH = "A17-1", MC = "钢管脚手架", SL = 600 };
+            ration.HLItems.Add(new HLItem { BH = "3501021", MC = "扣件", DW = "个", DJ = 6, SL = 80 });
+            scaffold.XmItems.Add(ration);
+            made.ActiveCatalog.XmItems.Add(scaffold);
+            made.ActiveCatalog = CatalogCommandsTests.Find(made, "单项");
+            Assert.True(WorkspaceRunnerTests.Run("目录.增加子目录", made));
+            made.ActiveCatalog.Name = "土建";
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", DW = "m3", SL = 12, DJ = 300 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", DJ = 450, SL = 0.31 });
+            made.ActiveCatalog.XmItems.Add(wall);
+            var workspace = ConsumptionJobsTests.SavedAndOpened(app, made, path);
+            try
+            {
+                var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
+                GcCatalog measures = CatalogCommandsTests.Find(workspace, "措施");
+                catalogs.FocusedNode = catalogs.FindNodeByTag(measures);
+
+                // 技术措施 lists the measure item with its child item, in the bill columns; 分部分项 none of them.
+                CalculateDetailView measuresPage = Page(workspace, "技术措施");
+                Assert.Equal(new[] { new object[] { "011701001001", "综合脚手架", "m2", 600.0, 25.0, 0.0 }, new object[] { "A17-1", "钢管脚手架", null, 600.0, 0.0, 0.0 } },
+                    Rows(measuresPage.tlItems));
+                var lines = (cxTreeList)measuresPage.Controls.Find("gridViewEngineeringConsumption", true).Single();
+                Assert.Equal(new object[] { "脚手架钢管" }, lines.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC")));
+                Assert.Empty(Page(workspace, "分部分项").tlItems.Nodes);
+                workspace.ShowArea("材料汇总");
+                var summary = (MaterialSummaryForm)workspace.ActiveExpansionView;
+                Assert.Equal(new[] { "水泥", "脚手架钢管", "扣件" }, summary.ClHzList.Select(item => item.MC));
+
+                // Another catalog: the bill pages show its items.
+                catalogs.FocusedNode = catalogs.FindNodeByTag(CatalogCommandsTests.Find(workspace, "土建"));
+                Assert.Empty(Page(workspace, "技术措施").tlItems.Nodes);
+                Assert.Equal("实心砖墙", Page(workspace, "分部分项").tlItems.Nodes.Cast<TreeListNode>().Single().GetValue("MC"));
+
+                // The measure catalog cut and pasted into the other single project, on the summary page, then undone.
+                workspace.ShowArea("材料汇总");
+                catalogs.FocusedNode = catalogs.FindNodeByTag(measures);
+                Assert.True(WorkspaceRunnerTests.Run("目录.剪切", workspace));
+                Assert.Equal(new[] { "水泥" }, summary.ClHzList.Select(item => item.MC));
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单项2");
+                Assert.True(WorkspaceRunnerTests.Run("目录.粘贴", workspace));
+                Assert.Equal(3, summary.ClHzList.Count);
+                Assert.Equal("综合脚手架", Page(workspace, "技术措施").tlItems.Nodes.Cast<TreeListNode>().Single().GetValue("MC"));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Same(measures, workspace.ActiveCatalog);
+                Assert.Equal(2, Rows(Page(workspace, "技术措施").tlItems).Length);
+                Assert.Empty(Page(workspace, "分部分项").tlItems.Nodes);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// The runner tests' project (单项, 单位1 with 分项1 and 分项2, 单位2) in a document window of the main window.
+        /// </summary>
+        internal static DocumentWorkspace RunnersProjectInTheMainWindow(AppWorkspace app)
+        {
+            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
+            document.GcInfo = new GcInfo { PrName = "教学楼" };
+            return (DocumentWorkspace)app.NewDocumentView(document);
+        }
+        [Fact]
+        public void MaterialSummaryPage_CountsTheLinesOfAChildItemOnce()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = MaterialSummaryJobsTests.SummaryOfWallAndFloor(out workspace);
+            try
+            {
+                XmItem floor = workspace.Document.GetXmItems(false, true).Single(item => item.MC == "水泥砂浆楼地面");
+                var ration = new XmItem { BH = "A9-1", MC = "水泥砂浆找平层", SL = 80 };
+                ration.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 80, SL = 2.3 });
+                floor.XmItems.Add(ration);
+
+                workspace.ShowArea("材料汇总");
+
+                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "3.5", "80" }, MaterialSummaryJobsTests.Rows(view));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void AnotherCatalogChosenInTheCatalogTree_KeepsThePageShown()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = RunnersProjectInTheMainWindow(app);
+            try
+            {
+                var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
+                catalogs.FocusedNode = catalogs.FindNodeByTag(CatalogCommandsTests.Find(workspace, "单位1"));
+                workspace.ShowArea("材料汇总");
+                IBaseExpansionView summary = workspace.ActiveExpansionView;
+
+                catalogs.FocusedNode = catalogs.FindNodeByTag(CatalogCommandsTests.Find(workspace, "单位2"));
+
+                Assert.Equal("单位2", workspace.ActiveCatalog.Name);
+                Assert.Same(summary, workspace.ActiveExpansionView);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+    
+
+        [Fact]
+        public void ConsumptionPageOfTheFocusedItem_ShowsALineAgainWhenItsDeleteIsUndone()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = RunnersProjectInTheMainWindow(app);
+            try
+            {
+                GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位2");
+                var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+                wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", SL = 0.31, DJ = 450 });
+                wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", SL = 1.2, DJ = 80 });
+                unit.XmItems.Add(new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 });
+                unit.XmItems.Add(wall);
+                workspace.ActiveCatalog = unit;
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
+                lines.Selection.Add(lines.Nodes[0]);
+                var delete = (XhlViewAction)workspace.ActionFactory.NewAction("消耗量.批量删除", 0);
+                delete.View = (ConsumeCompositionsFrm)lines.Parent;
+                Assert.True(workspace.Runer.PerformAction(delete));
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+
+                Assert.Equal(new[] { "水泥", "中砂" }, lines.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC")));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        /// <summary>
+        /// A document window made as the program makes it, showing a project with a single project in it
+        /// as its active catalog.
+        /// </summary>
+        private static DocumentWorkspace WorkspaceOnACatalog()
+        {
+            AppStart.Init(null);
+            DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
+            GcCatalog single = document.Add();
+            workspace.Document = document;
+            workspace.ActiveCatalog = single;
+            return workspace;
+        }
+
+        [Fact]
+        public void ActiveCatalog_ShowsThePluginViewsAsPagesAndTheSelectedPagesViewIsTheActiveView()
+        {
+            DocumentWorkspace workspace = WorkspaceOnACatalog();
+            // The layout's first page is the bill view (分部分项); the material summary is its own page.
+            workspace.ShowArea("材料汇总");
+
+            var view = Assert.IsType<MaterialSummaryForm>(workspace.ActiveExpansionView);
+            Assert.Equal("材料汇总", workspace.ActiveExpansionViewName);
+            Assert.Same(view, workspace.TcExpansions.SelectedTabPage.Controls[0]);
+            // The view was started on the workspace it is shown in.
+            Assert.Same(workspace, view.Workspace);
+        }
+
+        [Fact]
+        public void ActiveCatalogChangedAgain_KeepsTheShownPageAndItsView()
+        {
+            DocumentWorkspace workspace = WorkspaceOnACatalog();
+            // Shown as the program shows it: the layout keeps only pages that are visible.
+            workspace.Show();
+            IBaseExpansionView shown = workspace.ActiveExpansionView;
+
+            workspace.ActiveCatalog = workspace.Document.Add();
+
+            try
+            {
+                Assert.Same(shown, workspace.ActiveExpansionView);
+                // 分部分项, 技术措施 and 材料汇总: one page each, not a second set.
+                Assert.Equal(3, workspace.TcExpansions.TabPages.Count);
+            }
+            finally
+            {
+                workspace.Hide();
+            }
+        }
+
+        [Fact]
+        public void MaterialSummaryCommand_RunsOnTheWorkspacesActiveView()
+        {
+            DocumentWorkspace workspace = WorkspaceOnACatalog();
+            workspace.ShowArea("材料汇总");
+            var action = (ClhzViewAction)new WorkspaceActionFactory().NewAction("材料汇总.市场价设置", 0);
+
+            Assert.Null(action.PerformAction(workspace));
+
+            Assert.Same(workspace.ActiveExpansionView, action.View);
+        }
+
+        [Fact]
+        public void BillPage_ItemRowOpenedByTheUser_StaysOpenAfterASave_AndTheFileKeepsIt()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位2", out wall);
+            string path = TemplateProjectTests.NewPath("pages");
+            workspace.Document.FileName = path;
+            try
+            {
+                wall.XmItems.Add(new XmItem { BH = "A3-1", MC = "砖砌体", SL = 12 });
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位2");
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                bill.tlItems.FindNodeByTag(wall).Expanded = true;
+
+                // 工程.保存 shows the page's items again: the row the user opened stays open, and the file keeps it open.
+                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                Assert.True(bill.tlItems.FindNodeByTag(wall).Expanded);
+                Assert.True(CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位2").XmItems[0].Expanded);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// The rows of the bill view, a child item's row after its item's and indented.
+        /// </summary>
+        private static string[] Rows(CalculateDetailView view)
+        {
+            var rows = new List<string>();
+            view.tlItems.NodesIterator.DoOperation(node => rows.Add((node.ParentNode == null ? "" : "  ") + node.GetValue("BH") + "/" + node.GetValue("SL")));
+            return rows.ToArray();
+        }
+
+        [Fact]
+        public void PastedSubItemWork_ShowsCopiesOfItsItemsAndRations_ChangedApartFromTheOriginals_AndBothOpenAfterASave()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-" + System.Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
+            document.GcInfo = new GcInfo { PrName = "教学楼" };
+            document.FileName = path;
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            var ration = new XmItem { BH = "A3-1", MC = "砖墙", SL = 12 };
+            ration.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 80, SL = 1.2 });
+            wall.XmItems.Add(ration);
+            GcCatalog work = CatalogCommandsTests.Find(new DocumentWorkspace { Document = document }, "分项1");
+            work.XmItems.Add(new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 });
+            work.XmItems.Add(wall);
+            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            try
+            {
+                workspace.ActiveCatalog = work;
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                WorkspaceRunnerTests.Run("目录.复制", workspace);
+                WorkspaceRunnerTests.Run("目录.粘贴", workspace);
+
+                GcCatalog pasted = workspace.ActiveCatalog;
+                Assert.NotSame(work, pasted);
+                Assert.Equal(new[] { "010101001001/100", "010401003001/12", "  A3-1/12" }, Rows(bill));
+                XmItem pastedRation = pasted.XmItems[1].XmItems.Single();
+                Assert.NotSame(ration, pastedRation);
+                Assert.True(bill.PerformElementChange(pastedRation, x => { x.SL = 3; x.HLItems[0].SL = 0.3; }));
+                Assert.Equal(12, ration.SL);
+                Assert.Equal(1.2, ration.HLItems[0].SL);
+
+                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                GcCatalog unit = DocumentUtils.Load(path).Catalogs[0].Catalogs[0];
+                Assert.Equal(new[] { "分项1:A3-1/12/1.2", "分项1:A3-1/3/0.3", "分项2:" },
+                    unit.Catalogs.Select(c => c.Name + ":" + string.Join(",", c.XmItems.SelectMany(x => x.XmItems).Select(r => r.BH + "/" + r.SL + "/" + r.HLItems[0].SL))));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(path);
+            }
+        }
+
+        private static string FocusedMaterial(cxTreeList tree)
+        {
+            return tree.FocusedNode == null ? null : ((HLItem)tree.FocusedNode.Tag).MC;
+        }
+
+        [Fact]
+        public void ConsumptionPage_ShownAgainByACommand_KeepsALineFocused_SoTheNextCommandWorksOnIt()
+        {
+            DocumentWorkspace workspace;
+            XmItem wall;
+            ConsumeCompositionsFrm consumption = MaterialSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
+            cxTreeList tree = consumption.gridViewEngineeringConsumption;
+            try
+            {
+                // The page shown for the wall has its first line focused (and so selected), as the commands expect.
+                Assert.Equal("水泥", FocusedMaterial(tree));
+                tree.FocusedNode = tree.Nodes[1];
+
+                // 更新商砼价格 shows the item's lines again (刷新工料机界面树): the focused line stays focused.
+                Assert.True(consumption.InvokeAction("消耗量.更新商砼价格"));
+                Assert.Equal("中砂", FocusedMaterial(tree));
+                Assert.Equal(new[] { "水泥", "中砂" }, tree.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC")));
+                // 批量删除 takes the line out and shows the lines again: the line left is focused.
+                Assert.True(consumption.InvokeAction("消耗量.批量删除"));
+                Assert.Equal("水泥", FocusedMaterial(tree));
+                Assert.True(consumption.InvokeAction("消耗量.清空主材单价"));
+
+                HLItem cement = Assert.Single(wall.HLItems.Cast<HLItem>());
+                Assert.Equal(0, cement.DJ);
+                Assert.Equal(0.31, cement.SL);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void ConsumptionPage_KeepsTheFocusedLineWhenAnUndoShowsTheBillItemsAgain()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位2", out wall);
+            try
+            {
+                GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位2");
+                wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", SL = 1.2, DJ = 80 });
+                unit.XmItems.Insert(0, new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 });
+                workspace.ActiveCatalog = unit;
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
+                var consumption = (ConsumeCompositionsFrm)lines.Parent;
+                lines.FocusedNode = lines.Nodes[1];
+                Assert.True(consumption.InvokeAction("消耗量.清空主材单价"));
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal("中砂", FocusedMaterial(lines));
+                Assert.True(consumption.InvokeAction("消耗量.清空主材单价"));
+
+                Assert.Equal(new[] { 450.0, 0 }, wall.HLItems.Cast<HLItem>().Select(line => line.DJ));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        /// <summary>
+        /// Lets the program's message loop run for a moment (a hidden modal form closed by a timer), so that the window
+        /// goes idle as it does between two clicks.
+        /// </summary>
+        private static void RunMessageLoopAWhile()
+        {
+            using (var timer = new Timer { Interval = 50 })
+            using (var loop = new Form { ShowInTaskbar = false, Opacity = 0 })
+            {
+                timer.Tick += (sender, e) => loop.Close();
+                loop.Shown += (sender, e) => timer.Start();
+                loop.ShowDialog();
+            }
+        }
+
+        [Fact]
+        public void UndoButton_FollowsTheStepsACommandAndItsUndoLeave()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var workspace = (DocumentWorkspace)app.NewDocumentView(WorkspaceRunnerTests.NewWorkspace().Document);
+            ToolStripItemCollection buttons = app.tsrMain.Items;
+            try
+            {
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位2");
+                Assert.True(WorkspaceRunnerTests.Run("目录.删除", workspace));
+                RunMessageLoopAWhile();
+                Assert.True(buttons["btnUndo"].Enabled);
+                Assert.False(buttons["btnRedo"].Enabled);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                RunMessageLoopAWhile();
+                Assert.False(buttons["btnUndo"].Enabled);
+                Assert.True(buttons["btnRedo"].Enabled);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        /// <summary>
+        /// The runner tests' project (单项, 单位1 with 分项1 and 分项2, 单位2) with a wall (cement 0.31 t) in the catalog
+        /// named, in a document window of the main window.
+        /// </summary>
+        internal static DocumentWorkspace ShownProjectWithWall(AppWorkspace app, string catalog, out XmItem wall)
+        {
+            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
+            document.GcInfo = new GcInfo { PrName = "教学楼" };
+            wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", SL = 0.31, DJ = 450 });
+            CatalogCommandsTests.Find(new DocumentWorkspace { Document = document }, catalog).XmItems.Add(wall);
+            return (DocumentWorkspace)app.NewDocumentView(document);
+        }
+
+        [Fact]
+        public void MaterialSummaryPageChosenAfterAPaste_SumsTheLinesOfThePastedSubItemWork()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ShownProjectWithWall(app, "分项1", out wall);
+            try
+            {
+                workspace.ShowArea("分部分项");
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
+                WorkspaceRunnerTests.Run("目录.复制", workspace);
+                WorkspaceRunnerTests.Run("目录.粘贴", workspace);
+
+                workspace.ShowArea("材料汇总");
+
+                Assert.Contains(new[] { "0401031", "水泥", "", "t", "0.62", "450" },
+                    MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void BackwardNavigation_GoesBackToTheBillItemLocatedBefore()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ShownProjectWithWall(app, "单位2", out wall);
+            GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位2");
+            unit.XmItems.Insert(0, new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 });
+            try
+            {
+                workspace.ShowArea("分部分项");
+                workspace.LocateAction(wall);
+                workspace.LocateAction(CatalogCommandsTests.Find(workspace, "分项1"));
+
+                WorkspaceRunnerTests.Run("工程.向后导航", workspace);
+
+                Assert.Same(unit, workspace.ActiveCatalog);
+                Assert.Same(wall, ((CalculateDetailView)workspace.ActiveExpansionView).ActiveXmItem);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void CatalogDeletedWhileTheMaterialSummaryIsShown_LeavesItsMaterialsOut()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ShownProjectWithWall(app, "单位2", out wall);
+            try
+            {
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位2");
+                workspace.ShowArea("材料汇总");
+                var view = (MaterialSummaryForm)workspace.ActiveExpansionView;
+                Assert.Single(MaterialSummaryJobsTests.Rows(view));
+
+                WorkspaceRunnerTests.Run("目录.删除", workspace);
+
+                Assert.Empty(MaterialSummaryJobsTests.Rows(view));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void SaveCommand_RefreshesThePageShownWithTheSavedProject()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-refresh-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            var document = new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } };
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", DJ = 450, SL = 0.31 });
+            document.Add().XmItems.Add(wall);
+            IDocumentWorkspace dw = null;
+            try
+            {
+                app.DataProvider.CheckAndSaveDocument(document);
+                dw = app.NewDocumentView(document);
+                dw.ActiveCatalog = dw.Document;
+                dw.ShowArea("材料汇总");
+                var view = Assert.IsType<MaterialSummaryForm>(dw.ActiveExpansionView);
+                dw.Document.GetXmItems(true, true).Single().HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 80, SL = 1.2 });
+
+                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+
+                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "1.2", "80" }, MaterialSummaryJobsTests.Rows(view));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, dw);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void ShowingThePageAlreadyShown_RefreshesIt()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = MaterialSummaryJobsTests.SummaryOfWallAndFloor(out workspace);
+            try
+            {
+                XmItem wall = workspace.Document.GetXmItems(true, true).Single(item => item.MC == "实心砖墙");
+                wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 80, SL = 1 });
+
+                workspace.ShowArea("材料汇总");
+
+                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "2.2", "80" }, MaterialSummaryJobsTests.Rows(view));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void UndoAndBackwardButtons_AreOfferedOnlyForStepsTheActiveProjectsStacksHold()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            IDocumentWorkspace dw = null;
+            try
+            {
+                var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
+                dw = app.NewDocumentView(document);
+                ToolStripItemCollection buttons = app.tsrMain.Items;
+                Assert.False(buttons["btnUndo"].Enabled);
+                Assert.False(buttons["btnBackward"].Enabled);
+
+                ((DocumentWorkspace)dw).History.PushNewMemento(new NullHistoryMemento());
+                ((DocumentWorkspace)dw).Locations.PushNewLocation(dw.Document);
+                app.DoIdle(app, EventArgs.Empty);
+
+                Assert.True(buttons["btnUndo"].Enabled);
+                Assert.False(buttons["btnRedo"].Enabled);
+                Assert.True(buttons["btnBackward"].Enabled);
+                Assert.False(buttons["btnForward"].Enabled);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, dw);
+            }
         }
     }
 }

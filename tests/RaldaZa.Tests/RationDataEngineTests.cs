@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using RaldaZa.QD2013;
 using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.Data.Core.Standard.Model;
-using RaldaZa.QD2013;
 using RaldaZa.QD2013.DataCenter;
 using RaldaZa.QD2013.DataProcess;
 using RaldaZa.QD2013.Model;
@@ -18,11 +18,11 @@ namespace RaldaZa.Tests
     /// <summary>
     /// 分部分项（清单、定额）命令与它们所靠的定额、材料数据引擎
     /// </summary>
-    public class CommandsTests_h7
+    public class RationDataEngineTests
     {
         private static string NewDb(params string[] creates)
         {
-            string path = Path.Combine(Path.GetTempPath(), "h7_" + Guid.NewGuid().ToString("N") + ".db");
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-ration-" + Guid.NewGuid().ToString("N") + ".db");
             SqLiteDbHelper helper = new SqLiteDbHelper(path);
             foreach (string sql in creates)
                 helper.ExecuteNonQuery(sql);
@@ -172,7 +172,7 @@ namespace RaldaZa.Tests
         /// </summary>
         private static string OpenListingLibrary(params string[] sqls)
         {
-            string path = Path.Combine(Path.GetTempPath(), "h7_qd_" + Guid.NewGuid().ToString("N") + ".db");
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-listing-" + Guid.NewGuid().ToString("N") + ".db");
             SqLiteDbHelper helper = new SqLiteDbHelper(path);
             helper.CreateTables();
             foreach (string sql in sqls)

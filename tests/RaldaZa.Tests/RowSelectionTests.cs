@@ -16,11 +16,9 @@ using Xunit;
 namespace RaldaZa.Tests
 {
     /// <summary>
-    /// The consumption and material summary pages select several rows, as their commands (批量删除, the 清空 and mark
-    /// commands) act on every selected row: rows picked by the user's clicks and keys in the main window, then the
-    /// command run from the page.
+    /// The consumption and material summary pages select several rows, as their commands (批量删除, the 清空 and mark commands) act on every selected row: rows picked by the user's clicks and keys in the main window, then the command run from the page.
     /// </summary>
-    public class S8_MultiSelectTests
+    public class RowSelectionTests
     {
         [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(IntPtr name);
         [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
@@ -103,17 +101,17 @@ namespace RaldaZa.Tests
         /// </summary>
         private static DocumentWorkspace ShownWallOfThreeLines(AppWorkspace app, out XmItem wall)
         {
-            DocumentWorkspace workspace = S7_WrittenCodeJobsTests.ShownProjectWithWall(app, "单位2", out wall);
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位2", out wall);
             wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", SL = 1.2, DJ = 80 });
             wall.HLItems.Add(new HLItem { BH = "00010101", MC = "综合工日", DW = "工日", SL = 2.5, DJ = 120 });
-            workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "单位2");
+            workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位2");
             return workspace;
         }
 
         [Fact]
         public void BatchDelete_OfTwoLinesClickedWithCtrl_DeletesBoth_AndUndoBringsBothBack()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             XmItem wall;
             DocumentWorkspace workspace = ShownWallOfThreeLines(app, out wall);
             try
@@ -133,20 +131,20 @@ namespace RaldaZa.Tests
 
                 Assert.Equal(new object[] { "中砂" }, Shown(lines));
                 Assert.Equal(new[] { "中砂" }, wall.HLItems.Cast<HLItem>().Select(line => line.MC));
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(new object[] { "水泥", "中砂", "综合工日" }, Shown(lines));
                 Assert.Equal(new[] { "水泥", "中砂", "综合工日" }, wall.HLItems.Cast<HLItem>().Select(line => line.MC));
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, workspace);
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
 
         [Fact]
         public void SetMainMaterials_OnTwoRowsPickedByClickAndShiftDown_MarksTheLinesOfBoth_NotOfTheOther()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             XmItem wall;
             DocumentWorkspace workspace = ShownWallOfThreeLines(app, out wall);
             try
@@ -164,12 +162,12 @@ namespace RaldaZa.Tests
                 Assert.True(view.InvokeAction((object)"材料汇总.设置主要材料"));
 
                 Assert.Equal(new[] { "水泥", "中砂" }, wall.HLItems.Cast<HLItem>().Where(line => line.IsMainMaterial).Select(line => line.MC));
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.All(wall.HLItems.Cast<HLItem>(), line => Assert.False(line.IsMainMaterial));
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, workspace);
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
     }

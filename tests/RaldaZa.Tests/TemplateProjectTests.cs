@@ -9,10 +9,9 @@ using Xunit;
 namespace RaldaZa.Tests
 {
     /// <summary>
-    /// The catalog commands and the fee tables on a project made as 新建工程 makes it, from the
-    /// default template the build ships.
+    /// The catalog commands and the fee tables on a project made as 新建工程 makes it, from the default template the build ships.
     /// </summary>
-    public class S6_CatalogFeeTests
+    public class TemplateProjectTests
     {
         internal static Document NewProject()
         {
@@ -38,15 +37,15 @@ namespace RaldaZa.Tests
             string source = NewPath("merge-source"), merged = NewPath("merged");
             try
             {
-                DocumentWorkspace other = CommandsTests_h2.NewWorkspace(source);
+                DocumentWorkspace other = CatalogCommandsTests.NewWorkspace(source);
                 other.Document.GcInfo = new GcInfo { PrName = "源工程" };
                 ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(other.Document);
                 DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
                 workspace.Document = NewProject();
-                CommandsTests_h2.Run("目录.增加单项工程", workspace);
+                CatalogCommandsTests.Run("目录.增加单项工程", workspace);
 
-                using (S5_AppCommandsTests.AnswerFileDialog(source))
-                    CommandsTests_h2.Run("目录.导入(合并)工程", workspace);
+                using (MainWindowTests.AnswerFileDialog(source))
+                    CatalogCommandsTests.Run("目录.导入(合并)工程", workspace);
 
                 GcCatalog single = workspace.Document.Catalogs[1];
                 Assert.Equal("单项", single.Name);

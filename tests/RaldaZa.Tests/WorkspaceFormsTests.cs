@@ -14,13 +14,13 @@ using Xunit;
 namespace RaldaZa.Tests
 {
     /// <summary>
-    /// The workspace forms and the listing/ration navigation panes (issue 12, session 5).
+    /// The workspace forms and the listing/ration navigation panes.
     /// </summary>
-    public class S5_WorkspaceFormsTests
+    public class WorkspaceFormsTests
     {
         private static string NewDirectory()
         {
-            string path = Path.Combine(Path.GetTempPath(), "s5h2_" + Guid.NewGuid().ToString("N"));
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-forms-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(path);
             return path;
         }

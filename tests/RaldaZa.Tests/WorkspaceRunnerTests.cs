@@ -1,23 +1,24 @@
 using System.Linq;
+using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Consumption.Forms;
+using RaldaZa.QD2013.HsUI.Actions;
 using RaldaZa.QD2013.Main;
 using RaldaZa.QD2013.Model;
-using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013.WorkSpace;
 using RaldaZa.UIControl;
 using Xunit;
 
 namespace RaldaZa.Tests
 {
     /// <summary>
-    /// The document workspace's runner (DocumentWorkspace as IRuner): a view's commands, the history
-    /// behind 工程.撤销/重做 and the locations behind 工程.向后导航/向前导航.
+    /// The document workspace's runner (DocumentWorkspace as IRuner): a view's commands, the history behind 工程.撤销/重做 and the locations behind 工程.向后导航/向前导航.
     /// </summary>
-    public class S6_WorkspaceRunnerTests
+    public class WorkspaceRunnerTests
     {
         internal static DocumentWorkspace NewWorkspace()
         {
-            DocumentWorkspace workspace = CommandsTests_h2.NewWorkspace();
+            DocumentWorkspace workspace = CatalogCommandsTests.NewWorkspace();
             workspace.AppWorkspace = Global.AppWorkspace;
             return workspace;
         }
@@ -146,8 +147,8 @@ namespace RaldaZa.Tests
         {
             using (DocumentWorkspace workspace = NewWorkspace())
             {
-                GcCatalog first = CommandsTests_h2.Find(workspace, "单位1");
-                GcCatalog second = CommandsTests_h2.Find(workspace, "单位2");
+                GcCatalog first = CatalogCommandsTests.Find(workspace, "单位1");
+                GcCatalog second = CatalogCommandsTests.Find(workspace, "单位2");
                 first.DoElementLocation();
                 second.DoElementLocation();
                 Assert.Same(second, workspace.ActiveCatalog);
@@ -158,6 +159,55 @@ namespace RaldaZa.Tests
                 Run("工程.向前导航", workspace);
                 Assert.Same(second, workspace.ActiveCatalog);
             }
+        }
+
+        [Fact]
+        public void CommandThatChangesNoData_RunThroughTheRunner_LeavesTheProjectSavedAndNothingToUndo()
+        {
+            // 费用项调整.定位 returns the first commit's NullHistoryMemento, its mark of a command that changes no data.
+            using (DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace())
+            {
+                workspace.Document.DirtyFlags.Dirty = false;
+                Assert.True(WorkspaceRunnerTests.Run("费用项调整.定位", workspace));
+                Assert.False(workspace.Document.DirtyFlags.Dirty);
+                Assert.Empty(workspace.History.UndoStack);
+            }
+        }
+
+        private static DocumentWorkspace NewBareWorkspace()
+        {
+            AppStart.Init(null);
+            return Global.AppWorkspace.AddNewDocumentWorkspace();
+        }
+
+        [Theory]
+        [InlineData("砼换算")]
+        [InlineData("块换算")]
+        [InlineData("基本换算")]
+        [InlineData("工日换算")]
+        [InlineData("肯定换算")]
+        [InlineData("插入换算")]
+        [InlineData("超高换算")]
+        [InlineData("叠加换算")]
+        [InlineData("自动换算")]
+        public void ConversionCommand_OnAWorkspaceShowingNoView_DoesNothingAndLeavesNoUndoEntry(string command)
+        {
+            DocumentWorkspace workspace = NewBareWorkspace();
+            IWorkspaceAction action = new WorkspaceActionFactory().NewAction(command, 0);
+
+            Assert.IsAssignableFrom<HsBaseAction>(action);
+            Assert.Equal(command, action.CmdName);
+            Assert.Null(((DocumentWorkspaceAction)action).PerformAction(workspace));
+        }
+
+        [Fact]
+        public void CatalogSetProperties_IsACatalogViewActionThatLeavesNoUndoEntry()
+        {
+            DocumentWorkspace workspace = NewBareWorkspace();
+            IWorkspaceAction action = new WorkspaceActionFactory().NewAction("目录.设置属性", 0);
+
+            Assert.IsAssignableFrom<GcCatalogViewAction>(action);
+            Assert.Null(((DocumentWorkspaceAction)action).PerformAction(workspace));
         }
     }
 }
