@@ -1,4 +1,3 @@
-using RaldaZa.Utilities;
 using System;
 using System.Collections.Generic;
 using RaldaZa.QD2013.Model;

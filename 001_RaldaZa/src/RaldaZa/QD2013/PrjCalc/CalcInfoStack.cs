@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.QD2013.ExcelImpExp;
-using RaldaZa.QD2013.ComData;
 using RaldaZa.QD2013.Model;
-using HlProject.EpUtils;
 
 namespace RaldaZa.QD2013.PrjCalc
 {
@@ -141,7 +138,7 @@ namespace RaldaZa.QD2013.PrjCalc
             // show in both places.
             foreach (InfoGroup p in _groupItems.FindAll(delegate (InfoGroup g)
             {
-                return (g.GroupType & aGroupType) != InfosGroupType.Null;
+                return (g.InfoGroupType & aGroupType) != InfosGroupType.Null;
             }))
                 _infoItems.AddRange(p.Items);
         }
@@ -150,13 +147,13 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             var infoGruop = _groupItems.Find(delegate (InfoGroup p)
             {
-                return (p.Ident == ident) && ((p.GroupType & aGroupType) != InfosGroupType.Null);
+                return (p.Ident == ident) && ((p.InfoGroupType & aGroupType) != InfosGroupType.Null);
             });
             if (infoGruop == null)
             {
                 infoGruop = new InfoGroup();
                 infoGruop.Ident = ident;
-                infoGruop.GroupType = aGroupType;
+                infoGruop.InfoGroupType = aGroupType;
                 _groupItems.Add(infoGruop);
             }
             infoGruop.CopyItemList(aList);
@@ -176,7 +173,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             var infoGruop = _groupItems.Find(delegate (InfoGroup p)
             {
-                return (p.Ident == ident) && ((p.GroupType & aGroupType) != InfosGroupType.Null);
+                return (p.Ident == ident) && ((p.InfoGroupType & aGroupType) != InfosGroupType.Null);
             });
             if (infoGruop == null)
             {
@@ -184,7 +181,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     return null;
                 infoGruop = new InfoGroup();
                 infoGruop.Ident = ident;
-                infoGruop.GroupType = aGroupType;
+                infoGruop.InfoGroupType = aGroupType;
                 _groupItems.Add(infoGruop);
             }
             return infoGruop.Items;
@@ -318,7 +315,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 var items = aInfo._groupItems.FindAll(
                     delegate (InfoGroup cc)
                     {
-                        return (cc.GroupType & groupType) != 0;
+                        return (cc.InfoGroupType & groupType) != 0;
                     });
                 //定额类型完全匹配
                 foreach (InfoGroup p in items)
@@ -387,7 +384,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     {
                         aLst.Add(ii.Clone() as InfoItem);
                     }
-                    temp.PushIDentInfo(ig.Ident, aLst, ig.GroupType);
+                    temp.PushIDentInfo(ig.Ident, aLst, ig.InfoGroupType);
                 }
             }
             return temp;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
 using RaldaZa.Utility;
-using LorneRen.PrjCalc;
 using RaldaZa.QD2013.Util;
 using RaldaZa.QD2013.Model;
 using RaldaZa.Framework;
@@ -371,7 +370,7 @@ namespace RaldaZa.QD2013.PrjCalc
             // tax-mode branch.
             if (payTaxMode != null)
             {
-                if (payTaxMode.Mode == TaxMode.YB)
+                if (payTaxMode == GcPayTaxMode.yb)
                 {
                     if (isStagnated)
                     {
@@ -783,5 +782,10 @@ namespace RaldaZa.QD2013.PrjCalc
             infoGroup.Assign(this);
             return infoGroup;
         }
+
+        /// <summary>
+        /// 子名称：groups of one Name are told apart by it (InfoGroupExtension.AddCopys)
+        /// </summary>
+        public string SubName { get; set; }
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Data.Table;
-using RaldaZa.Framework.Core.Parsers;
 
 namespace RaldaZa.QD2013.PrjCalc
 {

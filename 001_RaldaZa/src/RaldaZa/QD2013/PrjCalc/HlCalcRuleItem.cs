@@ -24,6 +24,10 @@ namespace RaldaZa.QD2013.PrjCalc
         public override void Assign(XElement element)
         {
             base.Assign(element);
+            // The rule's texts by their place in the element, as GetValue reads them.
+            _values = new List<string>();
+            foreach (XElement child in element.Elements())
+                _values.Add(child.Value);
 
         }
 
@@ -128,6 +132,31 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             return "";
         }
+
+        private List<string> _values;
+
+        /// <summary>
+        /// The text at place index of the rule's element (see Assign); null past its end.
+        /// </summary>
+        public string GetValue(int index)
+        {
+            return _values != null && index >= 0 && index < _values.Count ? _values[index] : null;
+        }
+
+        /// <summary>
+        /// 所属内项：the rule of Hljsb2 of the same Mc (HlCalcRuleList.BuildLink)
+        /// </summary>
+        public HlCalcRuleItem Sfnx { get; set; }
+
+        /// <summary>
+        /// 是否有效（HlTotalRuleTable.GetValidRules）
+        /// </summary>
+        public bool Yxpd { get; set; }
+
+        /// <summary>
+        /// 值
+        /// </summary>
+        public double Value { get; set; }
     }
 
 }

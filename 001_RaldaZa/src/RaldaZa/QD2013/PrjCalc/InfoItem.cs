@@ -42,7 +42,7 @@ namespace RaldaZa.QD2013.PrjCalc
             var item = groups.Find(g => g.Name == name);
             if (item == null && isCreate)
             {
-                groups.Add(item = new InfoGroup() { Name = name, GroupType = aGroupType });
+                groups.Add(item = new InfoGroup() { Name = name, InfoGroupType = aGroupType });
             }
             return item;
         }
@@ -69,10 +69,10 @@ namespace RaldaZa.QD2013.PrjCalc
                     // InfosGroupType.All matches every group type. Any other value keeps only
                     // groups of that exact type.
                     if (aGroupType != InfosGroupType.All
-                        && item.GroupType != aGroupType)
+                        && item.InfoGroupType != aGroupType)
                         continue;
 
-                    ret.AddRange(item.Infos);
+                    ret.AddRange(item.Items);
                 }                   
             }
 
@@ -83,7 +83,7 @@ namespace RaldaZa.QD2013.PrjCalc
             {
                 var item = groups.FindOrCreate(name, isCreate);
                 if (item != null)
-                    ret.AddRange(item.Infos);
+                    ret.AddRange(item.Items);
             }
 
             return ret;
@@ -117,17 +117,17 @@ namespace RaldaZa.QD2013.PrjCalc
             // filtered.
             foreach (var item in list)
             {
-                if (item.Infos.Any())
+                if (item.Items.Any())
                 {
                     var newitem = copyItems.FirstOrDefault(t => t.Name == item.Name && t.SubName == item.SubName);
                     if (newitem != null)
-                        item.Infos.AddRange(newitem.Infos);
+                        item.Items.AddRange(newitem.Items);
                 }
                 else
                 {
-                    var newitem = copyItems.FirstOrDefault(t => t.Name == item.Name && t.SubName == item.SubName && t.GroupType == item.GroupType);
+                    var newitem = copyItems.FirstOrDefault(t => t.Name == item.Name && t.SubName == item.SubName && t.InfoGroupType == item.InfoGroupType);
                     if (newitem != null)
-                        item.Infos.AddRange(newitem.Infos);
+                        item.Items.AddRange(newitem.Items);
                 }
             }
         }
@@ -269,9 +269,9 @@ namespace RaldaZa.QD2013.PrjCalc
         /// <param name="ruleItem"></param>
         public void Assign(HlCalcRuleItem ruleItem)
         {
-            this.Name = ruleItem.Code;
+            this.Name = ruleItem.Bl;
             this.Value = ruleItem.Value;
-            this.Caption = ruleItem.Name;
+            this.Caption = ruleItem.Mc;
             // Lx becomes the highest index from 0 to 99 whose rule value is non-empty, or 0 if
             // none is set. For example, values at indexes 2 and 5 give Lx = 5.
             int max = 0;
@@ -310,6 +310,109 @@ namespace RaldaZa.QD2013.PrjCalc
             var ret = new InfoItem(this);
 
             return ret;
+        }
+        #endregion
+
+        #region 费用
+        /// <summary>
+        /// 直接费
+        /// </summary>
+        public double Zjf { get; set; }
+
+        /// <summary>
+        /// 计价费
+        /// </summary>
+        public double Jsf { get; set; }
+
+        /// <summary>
+        /// 费用合计
+        /// </summary>
+        public double Hzfy { get; set; }
+
+        /// <summary>
+        /// 计费合计
+        /// </summary>
+        public double Jfhj { get; set; }
+
+        /// <summary>
+        /// 管理费
+        /// </summary>
+        public double Glf { get; set; }
+
+        /// <summary>
+        /// 利润
+        /// </summary>
+        public double Lrf { get; set; }
+
+        /// <summary>
+        /// 设备费
+        /// </summary>
+        public double Sbf { get; set; }
+
+        /// <summary>
+        /// 分包控制费
+        /// </summary>
+        public double Fbkzf { get; set; }
+
+        /// <summary>
+        /// 税金（规费）
+        /// </summary>
+        public double Sg { get; set; }
+
+        /// <summary>
+        /// 机械费
+        /// </summary>
+        public double Jx { get; set; }
+
+        /// <summary>
+        /// 技术管理与措施（建筑基价费值）
+        /// </summary>
+        public double JsglycJzjfz { get; set; }
+
+        /// <summary>
+        /// 材料数量
+        /// </summary>
+        public double Clsl { get; set; }
+
+        /// <summary>
+        /// Adds value to the item (InfoExtension.AddValue finds or makes it by name): to Value, and to the fee
+        /// named by name (直接费, 计价费, 费用合计) as well. A caption given replaces the item's; a rule item
+        /// given becomes its RuleItem. isAddLinks is not read: an item holds no links.
+        /// </summary>
+        public void AddValue(bool isAddLinks, string caption, string name, InfoItemOriginType origin, double value, HlCalcRuleItem ruleItem = null)
+        {
+            if (!string.IsNullOrEmpty(caption))
+                Caption = caption;
+            Origin = origin;
+            if (ruleItem != null)
+                RuleItem = ruleItem;
+            Value += value;
+            if (name == "直接费")
+                Zjf += value;
+            else if (name == "计价费")
+                Jsf += value;
+            else if (name == "费用合计")
+                Hzfy += value;
+        }
+
+        /// <summary>
+        /// Multiplies the value and every fee by value.
+        /// </summary>
+        public void Mutiply(double value)
+        {
+            Value *= value;
+            Zjf *= value;
+            Jsf *= value;
+            Hzfy *= value;
+            Jfhj *= value;
+            Glf *= value;
+            Lrf *= value;
+            Sbf *= value;
+            Fbkzf *= value;
+            Sg *= value;
+            Jx *= value;
+            JsglycJzjfz *= value;
+            Clsl *= value;
         }
         #endregion
 

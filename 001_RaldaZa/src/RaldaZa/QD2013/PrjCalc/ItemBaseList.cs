@@ -16,7 +16,13 @@ namespace RaldaZa.QD2013.PrjCalc
 
     public class InfoItemList : ItemBaseList<InfoItem>
     {
-        
+        /// <summary>
+        /// Disposes the items the list holds (InfoGroup.Dispose).
+        /// </summary>
+        public void Dispose()
+        {
+            ForEach(item => item.Dispose());
+        }
     }
 
     public class InfoGroupList : ItemBaseList<InfoGroup>

@@ -11,6 +11,10 @@ namespace RaldaZa.QD2013.PrjCalc
         All = 1,
         Je,
         Sl,
+        /// <summary>
+        /// 计入（InfoExtension.AddInfo/AddValue 的开关）
+        /// </summary>
+        atYes,
     }
 
     /// <summary>
@@ -71,6 +75,34 @@ namespace RaldaZa.QD2013.PrjCalc
         市场价差,
         单位材料,
         指标价,
+        /// <summary>
+        /// 直接费
+        /// </summary>
+        zjf,
+        /// <summary>
+        /// 计价费
+        /// </summary>
+        jsf,
+        /// <summary>
+        /// 汇总金额
+        /// </summary>
+        hzje,
+        /// <summary>
+        /// 汇总费用
+        /// </summary>
+        hzfy,
+        /// <summary>
+        /// 计算费用
+        /// </summary>
+        jsfy,
+    }
+
+    /// <summary>
+    /// A fee-table calculator of the project calculator: FyCxCalctor (the item and catalog fee tables) and
+    /// GsFyCxCalctor (the summary tables).
+    /// </summary>
+    public interface IFyCxCalctor
+    {
     }
 
     public interface IProjectCalctorHelper

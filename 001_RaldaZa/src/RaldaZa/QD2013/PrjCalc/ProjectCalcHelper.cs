@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.CalcItem;
 using RaldaZa.QD2013.Model;
 using System;
 using System.Collections.Generic;

@@ -1,17 +1,7 @@
-using RaldaZa.Framework.Core.Parsers;
-using RaldaZa.Framework.Core.Parsers.SCalc;
-using RaldaZa.Framework.Core.Script;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
-using RaldaZa.QD2013.QDBusiness.Bxhlgf;
-using RaldaZa.QD2013.QDBusiness.Fs;
-using RaldaZa.QD2013.QDBusiness.FySfbz.Service;
-using RaldaZa.QD2013.QDBusiness.Project;
 using RaldaZa.QD2013.QDBusiness.计算;
 using RaldaZa.QD2013.QDBusiness.计算.Common;
-using RaldaZa.QD2013.Service;
-using RaldaZa.QD2013.Services;
-using RaldaZa.QD2013.SFCS;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -90,5 +90,26 @@ namespace RaldaZa.QD2013.PrjCalc
                 return;
             }
         }
+
+        /// <summary>
+        /// The text of the attribute name of element, else of its child element name; null when it has neither.
+        /// </summary>
+        protected static string GetStr(XElement element, string name)
+        {
+            XAttribute attribute = element.Attribute(name);
+            if (attribute != null)
+                return attribute.Value;
+            XElement child = element.Element(name);
+            return child == null ? null : child.Value;
+        }
+
+        /// <summary>
+        /// GetStr read as a whole number; 0 when it is missing or no number.
+        /// </summary>
+        protected static int GetInt(XElement element, string name)
+        {
+            int value;
+            return int.TryParse(GetStr(element, name), out value) ? value : 0;
+        }
     }
 }

@@ -4,7 +4,6 @@ using System.Data;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QDBusiness.文件调整;
-using RaldaZa.QD2013.QDBusiness.文件调整.Derived_GljGZ;
 using RaldaZa.QD2013.QDBusiness.文件调整.Derived_WjtzXm;
 
 namespace RaldaZa.QD2013.PrjCalc
