@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013.Model;
+using HlProject.EpUtils;
 
 namespace RaldaZa.QD2013.PrjCalc
 {
@@ -264,7 +265,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             InfoItem Result = FindOrCreate(hlCalcRuleItem.Mc);
             if (Result != null)
-                Result.CalcRule = hlCalcRuleItem;
+                Result.RuleItem = hlCalcRuleItem;
             return Result;
         }
 
@@ -503,7 +504,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             if (ruleTable != null)
             {
-                this._rules = ruleTable.GetRules();
+                this._rules = ruleTable.GetValidRules();
             }
             _Caches = new CalcedInfo();
             _stack = new Stack<CalcedInfo>();

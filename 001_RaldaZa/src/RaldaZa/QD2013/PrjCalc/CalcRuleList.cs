@@ -787,5 +787,20 @@ namespace RaldaZa.QD2013.PrjCalc
         /// 子名称：groups of one Name are told apart by it (InfoGroupExtension.AddCopys)
         /// </summary>
         public string SubName { get; set; }
+
+        /// <summary>
+        /// 标识：the calculated object whose items the group keeps (CalcedInfo.PushCurIDentInfo)
+        /// </summary>
+        public string Ident { get; set; }
+
+        /// <summary>
+        /// The group's items become copies of the items of list.
+        /// </summary>
+        public void CopyItemList(List<InfoItem> list)
+        {
+            Items.Clear();
+            foreach (InfoItem item in list)
+                Items.Add(item.Clone());
+        }
     }
 }

@@ -396,6 +396,21 @@ namespace RaldaZa.QD2013.PrjCalc
         }
 
         /// <summary>
+        /// 标识：the kind of a linked item (LX_linecostxmj) that CalcedInfo.AddOtherInfo leaves out unless asked
+        /// </summary>
+        public string Ident { get; set; }
+
+        /// <summary>
+        /// 对象标记, cleared when a whole value is stored (CalcedInfo.AddValue)
+        /// </summary>
+        public int ObjTag { get; set; }
+
+        /// <summary>
+        /// 参数1, cleared with ObjTag
+        /// </summary>
+        public double P1 { get; set; }
+
+        /// <summary>
         /// Multiplies the value and every fee by value.
         /// </summary>
         public void Mutiply(double value)

@@ -15,6 +15,10 @@ namespace RaldaZa.QD2013.PrjCalc
         /// 计入（InfoExtension.AddInfo/AddValue 的开关）
         /// </summary>
         atYes,
+        /// <summary>
+        /// 计入（CalcedInfo.AddOtherInfo：the flag of an item's kind Lx）
+        /// </summary>
+        Add,
     }
 
     /// <summary>
@@ -115,15 +119,21 @@ namespace RaldaZa.QD2013.PrjCalc
         void DoCalcSQData(object element);
     }
 
+    /// <summary>
+    /// The kinds of an info group, as flags: the callers test a group's kind with &amp; against the kind asked
+    /// for, so All holds every kind and Null none.
+    /// </summary>
+    [Flags]
     public enum InfosGroupType
     {
-        All,
-        Fbfxxm,
-        Jscsxm,
-        Lxxm,
-        Zzcsxm,
-        Qtxm,
-        Zjhzxm,
+        Null = 0,
+        Fbfxxm = 1,
+        Jscsxm = 2,
+        Lxxm = 4,
+        Zzcsxm = 8,
+        Qtxm = 16,
+        Zjhzxm = 32,
+        All = Fbfxxm | Jscsxm | Lxxm | Zzcsxm | Qtxm | Zjhzxm,
     }
 
     public enum TotalType

@@ -1,0 +1,47 @@
+using System.Linq;
+using System.Xml.Linq;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.PrjCalc;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The parts of the project calculator (QD2013/PrjCalc) that are built: the rule table's choice of the machine
+    /// rules by tax mode, and the calculation info that keeps each calculated object's values under its ident.
+    /// </summary>
+    public class ProjectCalculationTests
+    {
+        [Fact]
+        public void RuleTable_TakesTheMachineRulesOfTheProjectsTaxModeAndAdjustment()
+        {
+            var table = new HlTotalRuleTable();
+            table.jxzxjsbList.Init(new XElement("Groups",
+                new XElement("Group", new XAttribute("taxmode", "一般计税"), new XAttribute("stagnated", "false"),
+                    new XElement("Rule", new XAttribute("Bl", "JX_YB"), new XElement("Gzgs", "1"))),
+                new XElement("Group", new XAttribute("taxmode", "一般计税"), new XAttribute("stagnated", "true"),
+                    new XElement("Rule", new XAttribute("Bl", "JX_YB_TZ"), new XElement("Gzgs", "1"))),
+                new XElement("Group", new XAttribute("taxmode", "简易计税"), new XAttribute("stagnated", "false"),
+                    new XElement("Rule", new XAttribute("Bl", "JX_JY"), new XElement("Gzgs", "1")))));
+
+            Assert.Equal("JX_YB", table.GetJxzxRules(false, GcPayTaxMode.yb).Single().Bl);
+            Assert.Equal("JX_YB_TZ", table.GetJxzxRules(true, GcPayTaxMode.yb).Single().Bl);
+            Assert.Equal("JX_JY", table.GetJxzxRules(false, GcPayTaxMode.jy).Single().Bl);
+            Assert.Null(table.GetJxzxRules(true, GcPayTaxMode.jy));
+        }
+
+        [Fact]
+        public void CalcedInfo_KeepsAnObjectsValuesUnderItsIdentAndBringsThemBackForAllKinds()
+        {
+            var info = new CalcedInfo();
+            info.AddValue("RGF", 120);
+            info.PushCurIDentInfo("清单1", InfosGroupType.Fbfxxm);
+            info.Clear();
+            Assert.Empty(info.InfoItems);
+
+            info.ClearIdents();
+
+            Assert.Equal(120, info.FindCalcedValue("RGF"));
+        }
+    }
+}
