@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RaldaZa.QD2013.ExcelImpExp;
-using RaldaZa.QD2013.ComData;
 using RaldaZa.QD2013.Model;
 using HlProject.EpUtils;
 
@@ -141,7 +139,7 @@ namespace RaldaZa.QD2013.PrjCalc
             // show in both places.
             foreach (InfoGroup p in _groupItems.FindAll(delegate (InfoGroup g)
             {
-                return (g.GroupType & aGroupType) != InfosGroupType.Null;
+                return (g.InfoGroupType & aGroupType) != InfosGroupType.Null;
             }))
                 _infoItems.AddRange(p.Items);
         }
@@ -150,13 +148,13 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             var infoGruop = _groupItems.Find(delegate (InfoGroup p)
             {
-                return (p.Ident == ident) && ((p.GroupType & aGroupType) != InfosGroupType.Null);
+                return (p.Ident == ident) && ((p.InfoGroupType & aGroupType) != InfosGroupType.Null);
             });
             if (infoGruop == null)
             {
                 infoGruop = new InfoGroup();
                 infoGruop.Ident = ident;
-                infoGruop.GroupType = aGroupType;
+                infoGruop.InfoGroupType = aGroupType;
                 _groupItems.Add(infoGruop);
             }
             infoGruop.CopyItemList(aList);
@@ -176,7 +174,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             var infoGruop = _groupItems.Find(delegate (InfoGroup p)
             {
-                return (p.Ident == ident) && ((p.GroupType & aGroupType) != InfosGroupType.Null);
+                return (p.Ident == ident) && ((p.InfoGroupType & aGroupType) != InfosGroupType.Null);
             });
             if (infoGruop == null)
             {
@@ -184,7 +182,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     return null;
                 infoGruop = new InfoGroup();
                 infoGruop.Ident = ident;
-                infoGruop.GroupType = aGroupType;
+                infoGruop.InfoGroupType = aGroupType;
                 _groupItems.Add(infoGruop);
             }
             return infoGruop.Items;
@@ -267,7 +265,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             InfoItem Result = FindOrCreate(hlCalcRuleItem.Mc);
             if (Result != null)
-                Result.CalcRule = hlCalcRuleItem;
+                Result.RuleItem = hlCalcRuleItem;
             return Result;
         }
 
@@ -318,7 +316,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 var items = aInfo._groupItems.FindAll(
                     delegate (InfoGroup cc)
                     {
-                        return (cc.GroupType & groupType) != 0;
+                        return (cc.InfoGroupType & groupType) != 0;
                     });
                 //定额类型完全匹配
                 foreach (InfoGroup p in items)
@@ -387,7 +385,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     {
                         aLst.Add(ii.Clone() as InfoItem);
                     }
-                    temp.PushIDentInfo(ig.Ident, aLst, ig.GroupType);
+                    temp.PushIDentInfo(ig.Ident, aLst, ig.InfoGroupType);
                 }
             }
             return temp;
@@ -506,7 +504,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             if (ruleTable != null)
             {
-                this._rules = ruleTable.GetRules();
+                this._rules = ruleTable.GetValidRules();
             }
             _Caches = new CalcedInfo();
             _stack = new Stack<CalcedInfo>();

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
 using RaldaZa.Utility;
-using LorneRen.PrjCalc;
 using RaldaZa.QD2013.Util;
 using RaldaZa.QD2013.Model;
 using RaldaZa.Framework;
@@ -371,7 +370,7 @@ namespace RaldaZa.QD2013.PrjCalc
             // tax-mode branch.
             if (payTaxMode != null)
             {
-                if (payTaxMode.Mode == TaxMode.YB)
+                if (payTaxMode == GcPayTaxMode.yb)
                 {
                     if (isStagnated)
                     {
@@ -782,6 +781,26 @@ namespace RaldaZa.QD2013.PrjCalc
             InfoGroup infoGroup = new InfoGroup();
             infoGroup.Assign(this);
             return infoGroup;
+        }
+
+        /// <summary>
+        /// 子名称：groups of one Name are told apart by it (InfoGroupExtension.AddCopys)
+        /// </summary>
+        public string SubName { get; set; }
+
+        /// <summary>
+        /// 标识：the calculated object whose items the group keeps (CalcedInfo.PushCurIDentInfo)
+        /// </summary>
+        public string Ident { get; set; }
+
+        /// <summary>
+        /// The group's items become copies of the items of list.
+        /// </summary>
+        public void CopyItemList(List<InfoItem> list)
+        {
+            Items.Clear();
+            foreach (InfoItem item in list)
+                Items.Add(item.Clone());
         }
     }
 }

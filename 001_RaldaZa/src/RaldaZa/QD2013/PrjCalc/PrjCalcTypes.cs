@@ -11,6 +11,14 @@ namespace RaldaZa.QD2013.PrjCalc
         All = 1,
         Je,
         Sl,
+        /// <summary>
+        /// 计入（InfoExtension.AddInfo/AddValue 的开关）
+        /// </summary>
+        atYes,
+        /// <summary>
+        /// 计入（CalcedInfo.AddOtherInfo：the flag of an item's kind Lx）
+        /// </summary>
+        Add,
     }
 
     /// <summary>
@@ -71,6 +79,34 @@ namespace RaldaZa.QD2013.PrjCalc
         市场价差,
         单位材料,
         指标价,
+        /// <summary>
+        /// 直接费
+        /// </summary>
+        zjf,
+        /// <summary>
+        /// 计价费
+        /// </summary>
+        jsf,
+        /// <summary>
+        /// 汇总金额
+        /// </summary>
+        hzje,
+        /// <summary>
+        /// 汇总费用
+        /// </summary>
+        hzfy,
+        /// <summary>
+        /// 计算费用
+        /// </summary>
+        jsfy,
+    }
+
+    /// <summary>
+    /// A fee-table calculator of the project calculator: FyCxCalctor (the item and catalog fee tables) and
+    /// GsFyCxCalctor (the summary tables).
+    /// </summary>
+    public interface IFyCxCalctor
+    {
     }
 
     public interface IProjectCalctorHelper
@@ -83,15 +119,21 @@ namespace RaldaZa.QD2013.PrjCalc
         void DoCalcSQData(object element);
     }
 
+    /// <summary>
+    /// The kinds of an info group, as flags: the callers test a group's kind with &amp; against the kind asked
+    /// for, so All holds every kind and Null none.
+    /// </summary>
+    [Flags]
     public enum InfosGroupType
     {
-        All,
-        Fbfxxm,
-        Jscsxm,
-        Lxxm,
-        Zzcsxm,
-        Qtxm,
-        Zjhzxm,
+        Null = 0,
+        Fbfxxm = 1,
+        Jscsxm = 2,
+        Lxxm = 4,
+        Zzcsxm = 8,
+        Qtxm = 16,
+        Zjhzxm = 32,
+        All = Fbfxxm | Jscsxm | Lxxm | Zzcsxm | Qtxm | Zjhzxm,
     }
 
     public enum TotalType
