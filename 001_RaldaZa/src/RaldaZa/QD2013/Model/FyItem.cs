@@ -1182,5 +1182,31 @@ namespace RaldaZa.QD2013.Model
                 FyItems.Add(copy);
             }
         }
+
+        /// <summary>
+        /// The submit scope of the fee (费用编辑.插入 gives a new fee "1"), kept as an extended field.
+        /// </summary>
+        public string SubmitScope
+        {
+            get { return FindInAttExtention("SubmitScope"); }
+            set { SetPropValue("SubmitScope", value); }
+        }
+
+        /// <summary>
+        /// The calculation ratio of the fee as text, kept as an extended field.
+        /// </summary>
+        public string Csbl
+        {
+            get { return FindInAttExtention("CSBL"); }
+            set { SetPropValue("CSBL", value); }
+        }
+
+        /// <summary>
+        /// The fee list that holds this item; null when it is in none.
+        /// </summary>
+        public FyList GetCurFyList()
+        {
+            return this.OwnerAsList() as FyList;
+        }
 }
 }

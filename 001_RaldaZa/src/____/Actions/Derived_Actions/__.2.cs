@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
 using 费用编辑.Forms;
@@ -38,20 +39,20 @@ namespace 费用编辑.Actions.Derived_Actions
             });
         }
         /// <summary>
-        /// Needs both a current FyList and, when the item is an FyTable, an FyList of type 经审减金额;
-        /// without either nothing changes. That list gets Csbl "1" and Jsjg "0", and its Id is
-        /// written to JSSSBFB.
+        /// Needs both a current FyList and, in it, a fee of type (FYLX) 经审减金额; without either
+        /// nothing changes. That fee gets Csbl "1" and Jsjg "0", and its Id is written to the new
+        /// fee's JSSSBFB.
         /// </summary>
         void AddActionExtand(FyItem curFyItem, List<IMemento> mtlist)
         {
          
             var fyList= curFyItem.GetCurFyList();
             if (fyList == null) return;
-            var jsy = (curFyItem as FyTable)?.FindObject<FyList>(fyItem => fyItem.Type == "经审减金额");
+            var jsy = fyList.FirstOrDefault(fyItem => fyItem.FYLX == "经审减金额");
             if (jsy == null) return;
             jsy.Csbl = "1";
             jsy.Jsjg = "0";
-            fyList.Semv("JSSSBFB",  jsy.Id);
+            curFyItem.SetPropValue("JSSSBFB", jsy.Id);
         }
 
     }

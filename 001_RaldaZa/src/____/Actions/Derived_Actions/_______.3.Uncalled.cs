@@ -1,3 +1,4 @@
+using System.Linq;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
 using 费用编辑.Forms;
@@ -17,11 +18,11 @@ namespace 费用编辑.Actions.Derived_Actions
         { 
             var fyList = curFyItem.GetCurFyList();
             if (fyList == null) return;
-            var jsy = (curFyItem as FyTable)?.FindObject<FyList>(fyItem => fyItem.Type == "经审减金额");
+            var jsy = fyList.FirstOrDefault(fyItem => fyItem.FYLX == "经审减金额");
             if (jsy == null) return;
             jsy.Csbl = "1";
             jsy.Jsjg = "0";
-            fyList.Semv("JSSSBFB", jsy.Id);
+            curFyItem.SetPropValue("JSSSBFB", jsy.Id);
         }
     }
 }
