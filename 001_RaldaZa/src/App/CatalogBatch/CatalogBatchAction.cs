@@ -11,6 +11,19 @@ namespace App.CatalogBatch
 	/// </summary>
 	[Cmd("目录.批量操作")]
 	internal class CatalogBatchAction : CatalogCommand
-	{ 
+	{
+		/// <summary>
+		/// Shows the batch settings of the project's catalogs (BatchSetCsForm) over the workspace's
+		/// window; what it sets there is shown again when it closes.
+		/// </summary>
+		public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+		{
+			using (var form = new RaldaZa.QD2013.WorkSpace.工程目录.BatchSetCsForm(workspace))
+			{
+				if (form.ShowDialog(workspace.GetWindow()) == System.Windows.Forms.DialogResult.OK)
+					CatalogsChanged(workspace);
+			}
+			return null;
+		}
 	}
 }

@@ -158,7 +158,27 @@ namespace RaldaZa.QD2013
         void RefushProjectInfo() {
         }
 
+        /// <summary>
+        /// The project's pages are made read-only or editable again: each view shown in the
+        /// workspace's tabs is told (IBaseExpansionView.SetEditState).
+        /// </summary>
         public void SetEditState(bool readOnly) {
+            _isReadOnly = readOnly;
+            ForEachExpansionView(view => view.SetEditState(readOnly));
+        }
+
+        /// <summary>
+        /// Each view shown in the workspace's tabs.
+        /// </summary>
+        private void ForEachExpansionView(System.Action<IBaseExpansionView> action) {
+            if (_tcExpansions == null)
+                return;
+            foreach (DevExpress.XtraTab.XtraTabPage page in _tcExpansions.TabPages)
+            {
+                IBaseExpansionView view = _expansionsBandHelper.GetControl(page);
+                if (view != null)
+                    action(view);
+            }
         }
 
         #endregion
@@ -1152,8 +1172,43 @@ namespace RaldaZa.QD2013
 
         #endregion
 
+        /// <summary>
+        /// Saves the project as a template under the name the user gives: a system template goes
+        /// among those 新建工程 reads (SystemData/DataCommon beside the program; the mode's own
+        /// template, 默认模式 or 自由模式, is offered), a user's own into the user's template folder
+        /// (UserTemplateFolder). The project keeps its own file and unsaved state. False when the
+        /// dialog is cancelled or the file cannot be written.
+        /// </summary>
         public bool SaveAsTemplete(bool aIsUser) {
-            return default(bool);
+            if (_document == null)
+                return false;
+            string folder = aIsUser ? UserTemplateFolder : System.IO.Path.GetDirectoryName(RaldaZa.QD2013.Model.Document1.DefModeTemplate);
+            System.IO.Directory.CreateDirectory(folder);
+            string path;
+            using (System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog())
+            {
+                dialog.Title = aIsUser ? "另存为我的模板" : "另存为系统模板";
+                dialog.Filter = "工程模板|*" + RaldaZa.QD2013.Model.FileExtension.Document_Ex;
+                dialog.InitialDirectory = folder;
+                dialog.FileName = aIsUser ? _document.DefaultName : System.IO.Path.GetFileName(Global.CurrentProject.开启的模式 == 模式.自由模式
+                    ? RaldaZa.QD2013.Model.Document1.FreeModeTemplate
+                    : RaldaZa.QD2013.Model.Document1.DefModeTemplate);
+                if (dialog.ShowDialog(this.GetWindow()) != System.Windows.Forms.DialogResult.OK)
+                    return false;
+                path = dialog.FileName;
+            }
+            // A project never saved takes the file it is first written to as its own: the template is not.
+            string fileName = _document.FileName;
+            bool saved = _document.SaveTo(path);
+            _document.FileName = fileName;
+            return saved;
+        }
+
+        /// <summary>
+        /// The folder of the user's own project templates (另存为我的模板), in the user's settings.
+        /// </summary>
+        public static string UserTemplateFolder {
+            get { return System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "RaldaZa", "Templates"); }
         }
         #region 主窗体中的文档窗体
         private BaseDocument _workForm;
@@ -1426,7 +1481,11 @@ namespace RaldaZa.QD2013
         }
 
 
+        /// <summary>
+        /// The size code (1 small, 2 medium, 3 large) goes to each view shown in the workspace's tabs.
+        /// </summary>
         public void SetFontSize(int size) {
+            ForEachExpansionView(view => view.SetFontSize(size));
         }
 
 

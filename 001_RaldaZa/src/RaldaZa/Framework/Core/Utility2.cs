@@ -65,17 +65,38 @@ namespace RaldaZa.Framework.Core
             public short milliseconds;
         }
 
+        /// <summary>
+        /// Opens the home page of the product's service (SystemIni's address) in the browser.
+        /// </summary>
         public static void LaunchWebSite(IWin32Window owner)
         {
+            LaunchWebSite(owner, "");
         }
 
+        /// <summary>
+        /// Opens the page of the product's service (SystemIni's address) in the browser.
+        /// </summary>
         public static void LaunchWebSite(IWin32Window owner, string page)
         {
+            OpenUrl(owner, RaldaZa.Framework.AppManager.CloudServiceClient.ServiceUri(false, page ?? ""));
         }
 
+        /// <summary>
+        /// Opens the address with the program the system opens it with (the browser); false, after
+        /// a message naming the address, when none can be started.
+        /// </summary>
         public static bool OpenUrl(IWin32Window owner, string url)
         {
-            return default(bool);
+            try
+            {
+                System.Diagnostics.Process.Start(url);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(owner, "无法打开网页 " + url + "：" + ex.Message, "提示");
+                return false;
+            }
         }
 
         public static Control FindFocus()

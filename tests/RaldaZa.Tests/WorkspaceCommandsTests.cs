@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.Model;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The application commands of the main window's menus (QD2013/WorkSpace/AppAction), found by
+    /// name as the window's object factory finds them and run on a project open in the window; the
+    /// questions and messages they show are answered as a user answers them.
+    /// </summary>
+    public class WorkspaceCommandsTests
+    {
+        /// <summary>
+        /// Runs the application command while every message box it shows is answered with the given
+        /// answer; returns the texts of the boxes ("caption: text").
+        /// </summary>
+        internal static List<string> RunAnswered(string command, AppWorkspace app, DialogResult answer = DialogResult.OK)
+        {
+            var shown = new List<string>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        shown.Add(box.Text + ": " + (text == null ? "" : text.GetValue(box)));
+                        box.DialogResult = answer;
+                    }
+                };
+                timer.Start();
+                CommandsTests_h1.AppCommand(command).PerformAction(app);
+            }
+            return shown;
+        }
+
+        /// <summary>
+        /// The runner tests' project with a wall whose lines are the ones given, open in the main window.
+        /// </summary>
+        internal static DocumentWorkspace ProjectWithWall(AppWorkspace app, params HLItem[] lines)
+        {
+            DocumentWorkspace made = S6_WorkspaceRunnerTests.NewWorkspace();
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            foreach (HLItem line in lines)
+                wall.HLItems.Add(line);
+            CommandsTests_h2.Find(made, "分项1").XmItems.Add(wall);
+            made.Document.GcInfo = new GcInfo { PrName = "教学楼" };
+            return (DocumentWorkspace)app.NewDocumentView(made.Document);
+        }
+
+        [Fact]
+        public void WebPages_EachOpensItsOwnPageOfTheServiceAddress_AndSaysSoWhenNoBrowserStarts()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            var pages = new Dictionary<string, string>
+            {
+                { "省工料机信息网", "/gljxxw" },
+                { "定额问题解答", "/dewtjd" },
+                { "软件操作说明", "/czsm" },
+                { "费用定额", "/fydebz" },
+                { "晨曦科技首页", "/" },
+            };
+            string address = new RaldaZa.Framework.AppManager.SystemIni().GetUri(false).TrimEnd('/');
+            foreach (KeyValuePair<string, string> page in pages)
+            {
+                List<string> shown = RunAnswered(page.Key, app);
+                // This machine has no browser the system opens addresses with: the page's address is named.
+                Assert.Single(shown);
+                Assert.Contains("无法打开网页 " + address + page.Value + "：", shown[0]);
+            }
+        }
+
+        [Fact]
+        public void LockRealNameTool_WithoutTheLock_IsRefused()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            List<string> shown = RunAnswered("锁实名工具", app);
+            Assert.Equal(new[] { "锁实名工具: 未检测到加密锁，不能使用锁实名工具。" }, shown);
+        }
+
+        [Fact]
+        public void FillProjectProperties_WithoutTheLock_LeavesTheEmptyPropertiesEmpty()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            try
+            {
+                GcCatalog unit = CommandsTests_h2.Find(workspace, "单位1");
+                unit.PropItems = new GcPropList();
+                GcProp prop = unit.PropItems.AddProp("结构类型", "");
+                prop.ValueList = "框架;砖混";
+                workspace.ActiveCatalog = unit;
+                app.ActiveDocumentWorkspace = workspace;
+                RunAnswered("工程属性.一键填写", app);
+                Assert.Equal("", prop.Value);
+                Assert.False(workspace.Document.DirtyFlags.DocDataChanged);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void UpdateFeeRationVersion_No_LeavesTheRates_Yes_SetsEveryCatalogsRatesAnew()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            try
+            {
+                var catalogs = new List<GcCatalog> { CommandsTests_h2.Find(workspace, "单位1"), CommandsTests_h2.Find(workspace, "分项2") };
+                foreach (GcCatalog catalog in catalogs)
+                {
+                    catalog.FyTables = new FyTableList();
+                    catalog.AllowAutoFl = false;
+                }
+
+                List<string> asked = RunAnswered("工程.更新费用定额版本", app, DialogResult.No);
+                Assert.Single(asked);
+                Assert.All(catalogs, catalog => Assert.False(catalog.AllowAutoFl));
+                Assert.False(workspace.Document.DirtyFlags.Dirty);
+
+                RunAnswered("工程.更新费用定额版本", app, DialogResult.Yes);
+                Assert.All(catalogs, catalog => Assert.True(catalog.AllowAutoFl));
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void UpdateCalculationRule_Yes_PutsTheDefaultRuleInPlaceOfTheProjectsOwn()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            try
+            {
+                JsGzInfo own = new JsGzInfo { CondialogInfo = "{\"条件\":1}" };
+                workspace.Document.JsgzInfo = own;
+
+                List<string> asked = RunAnswered("工程.更新默认计算规则", app, DialogResult.Yes);
+
+                Assert.Equal(new[] { "更新计算规则: 是否将工程的计算规则更新为默认计算规则？" }, asked);
+                Assert.NotSame(own, workspace.Document.JsgzInfo);
+                Assert.Null(workspace.Document.JsgzInfo.CondialogInfo);
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void InformationPriceLibrary_TheChosenLibraryBecomesTheOneThePriceLookupsOpen()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            string chosen = Path.Combine(Path.GetTempPath(), "raldaza-xxj-" + Guid.NewGuid().ToString("N") + ".db");
+            string library = Xlib.JgXxjDbFilePath;
+            string kept = File.Exists(library) ? library + ".kept" : null;
+            File.WriteAllBytes(chosen, new byte[] { 1, 2, 3, 4 });
+            try
+            {
+                if (kept != null)
+                    File.Copy(library, kept, true);
+                using (S5_AppCommandsTests.AnswerFileDialog(chosen))
+                    CommandsTests_h1.AppCommand("信息价库维护").PerformAction(app);
+                Assert.Equal(new byte[] { 1, 2, 3, 4 }, File.ReadAllBytes(library));
+            }
+            finally
+            {
+                if (kept != null)
+                    File.Copy(kept, library, true);
+                else
+                    File.Delete(library);
+                File.Delete(chosen);
+                if (kept != null)
+                    File.Delete(kept);
+            }
+        }
+
+        [Fact]
+        public void UserSupplementaryMaterials_ListsTheProjectsSupplementaryLinesOnce_AndNotTheOthers()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app,
+                new HLItem { BH = "BC001", MC = "防水卷材", GG = "3mm", DW = "m2", LB = "补充材料", DJ = 25, SL = 1 },
+                new HLItem { BH = "0401031", MC = "水泥", DW = "t", LB = "材", DJ = 450, SL = 0.31 });
+            try
+            {
+                CommandsTests_h2.Find(workspace, "分项2").XmItems.Add(new XmItem { MC = "防水层", HLItems = { new HLItem { BH = "BC001", MC = "防水卷材", GG = "3mm", DW = "m2", LB = "补充材料", DJ = 25, SL = 2 } } });
+
+                List<string> shown = RunAnswered("用户补充材料", app);
+
+                Assert.Equal(new[] { "用户补充材料: BC001  防水卷材  3mm  m2  25" }, shown);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void SaveAsSystemTemplate_WritesTheProjectAsTheTemplateChosen_AndLeavesTheProjectsOwnFileAndState()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app, new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
+            string template = Path.Combine(Path.GetDirectoryName(Document1.DefModeTemplate), "raldaza-template-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            try
+            {
+                string fileName = workspace.Document.FileName;
+                workspace.Document.DirtyFlags.Dirty = true;
+                using (S5_AppCommandsTests.AnswerFileDialog(template))
+                    CommandsTests_h2.Run("工程.存为系统模版", workspace);
+
+                Assert.Equal(fileName, workspace.Document.FileName);
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+                Document saved = DocumentUtils.Load(template);
+                Assert.Equal("教学楼", saved.GcInfo.PrName);
+                Assert.Equal("实心砖墙", saved.GetXmItems(false, true).Single().MC);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+                File.Delete(template);
+            }
+        }
+    }
+}
