@@ -43,6 +43,41 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
+        /// Runs the command while each visible form it shows is handed to answer (a message box is
+        /// recorded as "caption: text" and closed).
+        /// </summary>
+        internal static List<string> RunAnswered(Action run, Action<Form> answer)
+        {
+            var shown = new List<string>();
+            var answered = new HashSet<Form>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                    {
+                        if (form.GetType().Name == "MessageBoxForm")
+                        {
+                            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                            shown.Add(form.Text + ": " + (text == null ? "" : text.GetValue(form)));
+                            form.Close();
+                        }
+                        else if (answered.Add(form))
+                            answer(form);
+                    }
+                };
+                timer.Start();
+                run();
+            }
+            return shown;
+        }
+
+        private static T Field<T>(Form form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+        }
+
+        /// <summary>
         /// The runner tests' project with a wall whose lines are the ones given, open in the main window.
         /// </summary>
         internal static DocumentWorkspace ProjectWithWall(AppWorkspace app, params HLItem[] lines)
@@ -233,6 +268,126 @@ namespace RaldaZa.Tests
             {
                 CommandsTests_h1.CloseView(app, workspace);
                 File.Delete(template);
+            }
+        }
+
+        [Fact]
+        public void SetPassword_TheNewPasswordTyped_IsTheProjectsAfterASaveAndOpen_AndTheNextChangeAsksForIt()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            string path = S6_CatalogFeeTests.NewPath("password");
+            try
+            {
+                List<string> shown = RunAnswered(() => CommandsTests_h2.Run("工程.设置密码", workspace), form =>
+                {
+                    Assert.False(Field<TextBox>(form, "txtPasswordOrg").Visible);
+                    Field<TextBox>(form, "txtPassword").Text = "abc123";
+                    Field<TextBox>(form, "txtPasswordAgain").Text = "abc123";
+                    Field<Button>(form, "btnOK").PerformClick();
+                });
+                Assert.Equal(new[] { ": 设置成功！请保存工程文件以使您的设置生效。" }, shown);
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+
+                workspace.Document.FileName = path;
+                app.DataProvider.CheckAndSaveDocument(workspace.Document);
+                Document opened = DocumentUtils.Load(path);
+                Assert.True(opened.RcCryptInfo.CheckPwd("abc123"));
+                Assert.False(opened.RcCryptInfo.CheckPwd("abc124"));
+
+                RunAnswered(() => CommandsTests_h2.Run("工程.设置密码", workspace), form =>
+                {
+                    Assert.True(Field<TextBox>(form, "txtPasswordOrg").Visible);
+                    Field<Button>(form, "btnCancel").PerformClick();
+                });
+                Assert.True(workspace.Document.RcCryptInfo.CheckPwd("abc123"));
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void ProjectStructure_ShowsTheCatalogsWithTheirItemsAndLines()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app, new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
+            try
+            {
+                var tree = new List<string>();
+                RunAnswered(() => S6_WorkspaceRunnerTests.Run("工程.工程结构", workspace), form =>
+                {
+                    Assert.Equal("工程结构", form.Text);
+                    Action<TreeNodeCollection, string> walk = null;
+                    walk = (nodes, indent) =>
+                    {
+                        foreach (TreeNode node in nodes)
+                        {
+                            tree.Add(indent + node.Text);
+                            walk(node.Nodes, indent + " ");
+                        }
+                    };
+                    walk(Field<TreeView>(form, "treeView1").Nodes, "");
+                    form.Close();
+                });
+                Assert.Equal(new[] { workspace.Document.Name ?? "", " 单项", "  单位1", "   分项1", "    010401003001 实心砖墙", "     0401031 水泥", "   分项2", "  单位2" }, tree);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void DataAdaptation_ListsTheSharedDatabasesCatalogs_AndCopiesTheChosenMaterialRoundedIntoTheMaterials()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            string folder = RaldaZa.QD2013.WorkSpace.Forms.PathHelper.GetTestSharePath();
+            var kept = Directory.GetFiles(folder).ToDictionary(file => file, File.ReadAllBytes);
+            foreach (string file in kept.Keys)
+                File.Delete(file);
+            string db = Path.Combine(folder, "shared.db");
+            System.Data.SQLite.SQLiteConnection.CreateFile(db);
+            using (var connection = new System.Data.SQLite.SQLiteConnection("Data Source=" + db))
+            {
+                connection.Open();
+                foreach (string sql in new[]
+                {
+                    "CREATE TABLE zj_area (des TEXT, qycode INTEGER, cname TEXT, 册属性 TEXT)",
+                    "CREATE TABLE zj_cl (qycode INTEGER, cl_code TEXT, name TEXT, unit TEXT, bcj REAL)",
+                    "INSERT INTO zj_area VALUES ('砌体', 7, '福州', '福建')",
+                    "INSERT INTO zj_cl VALUES (7, '1', '水泥', 't', 452.456)",
+                })
+                    new System.Data.SQLite.SQLiteCommand(sql, connection).ExecuteNonQuery();
+            }
+            try
+            {
+                object[] copied = null;
+                RunAnswered(() => S6_WorkspaceRunnerTests.Run("工程.数据适配", workspace), form =>
+                {
+                    TreeView catalogs = Field<TreeView>(form, "catalogtree");
+                    TreeNode area = catalogs.Nodes[0].Nodes["福建"];
+                    Assert.Equal("福州", area.Nodes["7"].Text);
+                    catalogs.SelectedNode = area.Nodes["7"];
+                    TreeView materials = Field<TreeView>(form, "cltree");
+                    Assert.Equal("水泥", materials.Nodes["1"].Text);
+                    materials.SelectedNode = materials.Nodes["1"];
+                    form.Controls.OfType<ToolStrip>().Single().Items["toolStripButton1"].PerformClick();
+                    var table = (System.Data.DataTable)Field<DataGridView>(form, "dgvMaterial").DataSource;
+                    copied = table.Rows.Cast<System.Data.DataRow>().Single().ItemArray;
+                    Field<Button>(form, "button1").PerformClick();
+                });
+                Assert.Equal(new object[] { "1", "水泥", "t", 452.46, 0.0 }, copied);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(app, workspace);
+                File.Delete(db);
+                foreach (KeyValuePair<string, byte[]> file in kept)
+                    File.WriteAllBytes(file.Key, file.Value);
             }
         }
     }

@@ -10,5 +10,18 @@ namespace DataAdapterActions
     [Cmd("工程.数据适配")]
     internal class DataAdapterCommand : DocumentWorkspaceAction
     {
+        /// <summary>
+        /// Shows the data adaptation window (DataAdaptation: the shared material catalogs of the
+        /// shared folder's database) over the workspace's window.
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            using (var form = new RaldaZa.QD2013.WorkSpace.Forms.DataAdaptation())
+            {
+                form.Init();
+                form.ShowDialog(workspace.GetWindow());
+            }
+            return null;
+        }
     }
 }

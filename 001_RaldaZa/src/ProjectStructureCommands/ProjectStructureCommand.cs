@@ -17,5 +17,18 @@ namespace ProjectStructureCommands
     [Cmd("工程.工程结构")]
     internal class ProjectStructureCommand : DocumentWorkspaceAction
     {
+        /// <summary>
+        /// Shows the structure of the project (its catalogs, their bill items and lines) in the
+        /// catalog tree window (GcCalogTreeViewFrm) over the workspace's window.
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            using (var form = new RaldaZa.QD2013.WorkSpace.Forms.GcCalogTreeViewFrm(workspace.Document))
+            {
+                form.Text = "工程结构";
+                form.ShowDialog(workspace.GetWindow());
+            }
+            return null;
+        }
     }
 }

@@ -1,5 +1,3 @@
-using RaldaZa.QD2013.QdViewShare.Check;
-
 namespace RaldaZa.QD2013.Actions
 {
     /// <summary>
@@ -17,22 +15,23 @@ namespace RaldaZa.QD2013.Actions
         {
             var dw = workspace;
             var document = dw.Document;
-            // pwd_ChangePwdInner and pwd_ChangePwdFinished surround the dialog. Finished is raised
-            // whether the user confirms or cancels.
-            dw.EventHandleManager.Trigger(new pwd_ChangePwdInner());
-
+            // The project's password is kept as its encryption info (RcCryptInfo, the password's
+            // MD5): a project with one asks for the old password before a new one is taken.
             {
-                var form = new set_Pwd(document);
-                if (form.ShowDialog(dw.GetWindow()) == System.Windows.Forms.DialogResult.OK)
+                RaldaZa.Framework.Core.RcCryptInfo cryptInfo = document.RcCryptInfo;
+                bool isNew = cryptInfo == null || cryptInfo.IsEmpty();
+                string password = null;
+                if (RaldaZa.Framework.UIBase.ChangeOrNewPasswordForm.ChangeOrNewPassword(isNew, ref password, old => cryptInfo.CheckPwd(old)))
                 {
                     // Nothing is written to disk here, which is why the message tells the user to
                     // save the project.
-                    dw.EventHandleManager.Trigger(new StateChanged(false, document));
+                    document.RcCryptInfo = new RaldaZa.Framework.Core.RcCryptInfo(password, RaldaZa.Framework.Core.RcCryptLv.Sample);
+                    document.DirtyFlags.DocDataChanged = true;
+                    document.DirtyFlags.Dirty = true;
                     System.Windows.Forms.MessageBox.Show(@"设置成功！请保存工程文件以使您的设置生效。");
                 }
             }
 
-            dw.EventHandleManager.Trigger(new pwd_ChangePwdFinished());
             // Returns null, so setting a password adds no undo entry.
             return null;
         }

@@ -1,5 +1,6 @@
 using RaldaZa.QD2013.Model;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -29,26 +30,37 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 
 
         /// <summary>
-        /// 定额-子目-构件目录树
+        /// 定额-子目-构件目录树: one node a catalog (its name), under it its catalogs, then its bill
+        /// items (code and name) with their consumption lines (code and name) under each.
         /// </summary>
         /// <param name="treeView"></param>
         /// <param name="element"></param>
         private void BuildContent(TreeView treeView, Element element)
         {
+            GcCatalog catalog = element as GcCatalog;
+            if (catalog == null)
+                return;
+            treeView.Nodes.Add(CatalogNode(catalog));
+            treeView.ExpandAll();
+        }
 
-            // Each branch catalog item gives one top-level node with no child nodes.
-            foreach (ContentItem item in element.BranchCatalog)
+        private static TreeNode CatalogNode(GcCatalog catalog)
+        {
+            TreeNode node = new TreeNode(catalog.Name);
+            foreach (GcCatalog child in catalog.GetCatalogs().Cast<GcCatalog>())
             {
-                //分部的目录tree节点
-                TreeNode fbNode = new TreeNode();
-                fbNode.Text = item.Code + " " + item.Content;
-
-                foreach (KeyValuePair<string, Element> child in element.ChildrenPairs)
-                {
-                    fbNode.Text = child.Key + child.Value.Main.Image;
-                }
-                treeView.Nodes.Add(fbNode);
+                node.Nodes.Add(CatalogNode(child));
             }
+            foreach (XmItem xmItem in catalog.XmItems)
+            {
+                TreeNode itemNode = new TreeNode((xmItem.BH + " " + xmItem.MC).Trim());
+                foreach (HLItem line in xmItem.HLItems)
+                {
+                    itemNode.Nodes.Add((line.BH + " " + line.MC).Trim());
+                }
+                node.Nodes.Add(itemNode);
+            }
+            return node;
         }
     }
 }

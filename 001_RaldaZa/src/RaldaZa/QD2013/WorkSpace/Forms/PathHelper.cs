@@ -13,7 +13,9 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         {
             // The folder is created on demand, so callers can list it without checking. A blank
             // fileName returns the folder itself.
-            string path = @"C:\Users\Public\Documents\构件挂接";
+            // The public documents folder (C:\Users\Public\Documents on Windows), asked of the system so
+            // that the folder is one on every system the program runs on.
+            string path = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonDocuments), "构件挂接");
             if (!Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);
