@@ -242,5 +242,11 @@ namespace QB.Model
             get { return isSelected; }
             set { isSelected = value; }
         }
+    
+        /// <summary>
+        /// 措施分部: a measure section (CSFBGC) rather than a bill section.
+        /// </summary>
+        [DataMember]
+        public bool IsMeasures { get; set; }
     }
 }

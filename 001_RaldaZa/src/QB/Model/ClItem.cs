@@ -280,5 +280,11 @@ namespace QB.Model
 
             return ret;
         }
+    
+        /// <summary>
+        /// 类别 of the line in the exchange file ("xmlb", "qfbz", ...; ParseService).
+        /// </summary>
+        [IgnoreDataMember]
+        public string Type { get; set; }
     }
 }

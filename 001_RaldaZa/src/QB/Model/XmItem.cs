@@ -493,5 +493,23 @@ namespace QB.Model
         }
         [IgnoreDataMember()]
         public string KeyStr { get; set; }
+    
+        /// <summary>
+        /// 项目类别: "xmlb" for a bill item, "csxmlb" for a measure item (ParseService).
+        /// </summary>
+        [IgnoreDataMember()]
+        public string Type { get; set; }
+
+        /// <summary>
+        /// 序号 as the exchange file numbers the item within its section.
+        /// </summary>
+        [IgnoreDataMember()]
+        public string ItemOrderNumber { get; set; }
+
+        /// <summary>
+        /// 工程量 as the exchange file gives it.
+        /// </summary>
+        [IgnoreDataMember()]
+        public decimal Count { get; set; }
     }
 }

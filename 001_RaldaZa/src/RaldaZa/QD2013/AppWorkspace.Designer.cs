@@ -234,6 +234,8 @@ ssrMain tsSysState=";
                     ((ToolStripDropDownItem)owner).DropDownItems.Add(item);
                 }
             }
+            // 清标检查 sits in the 项目 menu's drop-down too; it carries the toolbar button's command.
+            this.tsrBtnCheckProjectByQb.Tag = "tsrBtnCheckProjectByQb1";
             this.tsmiDebug.Visible = false;
             this.tsmiAutoAdjustDebug.Visible = false;
             this.miReadOnly.Visible = false;

@@ -520,9 +520,9 @@ namespace RaldaZa.QD2013
             QdMainFormEmbedCmdFactory qdMainFormEmbedCmdFactory = new QdMainFormEmbedCmdFactory(this, this._dataProvider);
             qdCommandFilter.InitCommandForMainForm(qdMainFormEmbedCmdFactory);
             ObjectFactory objectFactory = SysConfig.Current.ActionManager.ObjectFactory;
-            // Only top-level items of the menu and toolbar are bound; drop-down children are not
-            // visited.
-            foreach (ToolStripItem item in this.msrMain.Items)
+            // Only top-level items of the menu and toolbar are bound, and 清标检查 of the 项目 menu;
+            // other drop-down children are not visited.
+            foreach (ToolStripItem item in this.msrMain.Items.Cast<ToolStripItem>().Concat(new ToolStripItem[] { this.tsrBtnCheckProjectByQb }))
             {
                 try
                 {

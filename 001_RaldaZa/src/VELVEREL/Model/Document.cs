@@ -324,6 +324,12 @@ namespace QB.Model
         public Document()
         {
         }
+
+        /// <summary>
+        /// 交换文件的完整路径 the document was read from (ParseService.Parse).
+        /// </summary>
+        [DataMember]
+        public string XmlPath { get; set; }
     }
 
     [Serializable]

@@ -57,6 +57,24 @@ namespace QB.App.Lite
 			ParseService.WriteToDocument(this.root, this.filePath);
 		}
 
+		/// <summary>
+		/// The file's unit projects (DWGC), each with its sections (FBGC) as children.
+		/// </summary>
+		private static IEnumerable<QbCatalog> LoadCatalogs(GCZJWJ root)
+		{
+			List<QbCatalog> list = new List<QbCatalog>();
+			foreach (DWGC dwgc in root.DWGC ?? new DWGC[0])
+			{
+				QbCatalog catalog = new QbCatalog { Code = dwgc.BH, Name = dwgc.DWGCMC };
+				foreach (FBGC fbgc in dwgc.FBGC ?? new FBGC[0])
+				{
+					catalog.Children.Add(new QbCatalog { Name = fbgc.FBGCMC });
+				}
+				list.Add(catalog);
+			}
+			return list;
+		}
+
 		private static void ValidationCallBack(object sender, ValidationEventArgs e)
 		{
 			throw new Exception("Validation error in line: " + e.Exception.LineNumber.ToString() + ". Message: " + e.Message + ".\nFile is invalid!");

@@ -129,13 +129,13 @@ namespace QB.Core.Controllers
         {
             // Each reset creates a new result object, so references taken earlier still point at
             // the old result.
-            _evaluationResult = new EvaluationResult();
+            _evaluationResult = new EvaluationResult(this);
 
-            // IsSuit is true only when no bidder has status Failed. With no bidders at all it is
-            // true. With 3 bidders and 1 Failed it is false.
+            // IsSuit is true only when no bidder is marked invalid. With no bidders at all it is
+            // true. With 3 bidders and 1 invalid it is false.
             _evaluationResult.IsSuit =
-                Root.Document.QuotationDocument.Biders
-                    .Where(b => b.Status == Document.DataCheckStatus.Failed)
+                Root.Bidders
+                    .Where(b => !b.IsValid)
                     .ToList().Count == 0;
         }
     }

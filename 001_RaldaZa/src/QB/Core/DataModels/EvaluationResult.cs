@@ -54,6 +54,11 @@ namespace QB.Core.DataModels
             this._results.Clear();
         }
 
+        /// <summary>
+        /// 是否合格: no bidder of the evaluated root is marked invalid (EvaluationControllerBase).
+        /// </summary>
+        public bool IsSuit { get; set; }
+
        
     }
 }

@@ -22,6 +22,10 @@ namespace QB.Core.DataModels
         /// 数量（工程量）不一致
         /// </summary>
         ValueMismatch,
+        /// <summary>
+        /// 单价（综合单价）不一致
+        /// </summary>
+        PriceMismatch,
     }
 
     public interface ICanSelect

@@ -35,5 +35,13 @@ namespace QB.Model.FJ
         /// <summary>增值税率</summary>
         [XmlAttribute()]
         public decimal ZZSL { get; set; }
+
+        /// <summary>单位工程名称</summary>
+        [XmlAttribute()]
+        public string DWGCMC { get; set; }
+
+        /// <summary>分部工程: the unit's bill sections, each holding its QDXM rows.</summary>
+        [XmlElement("FBGC")]
+        public FBGC[] FBGC { get; set; }
     }
 }

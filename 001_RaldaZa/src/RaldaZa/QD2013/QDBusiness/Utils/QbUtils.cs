@@ -2,54 +2,20 @@ using System;
 using System.Text;
 using System.IO;
 using System.Diagnostics;
-using RaldaZa.GraphicEngineFramework;
 using Microsoft.Win32;
-using WelvaTra.ZxReport;
 using QB.Core;
 using QB.Core.DataModels;
-using RaldaZa.QD2013.MultiDataSources.Bll;
-using WelvaTra.QDService;
 using RaldaZa.Framework.Core.Http;
-using RaldaZa.QD2013.QDSDK;
 using System.Security.Cryptography;
 using RaldaZa.Framework.Core.Http.Authenticators;
-using RalmeLin;
-using CaldeVel.Core;
-using CaldeVel.DLL;
-using CaldeVel.Info;
-using RaldaZa.QD2013.QDRpt;
 using DevExpress.Spreadsheet;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.Runtime;
-using RaldaZa.QD2013.QDBusiness.ToolWindowContents.TBDetailHeader;
 using DevExpress.XtraRichEdit;
 using QB.Core.Base;
+using QB.App.Lite;
+using RaldaZa.QD2013.QDBusiness.Qb;
 namespace RaldaZa.QD2013.QDBusiness.Utils
 {
-    public class QbSoftNotFoundException : ApplicationException
-    {
-        public QbSoftNotFoundException(string message) :
-            base(message)
-        {
-        }
-    }
-
-    public class QbOptions
-    {
-        public bool ExportLocateInfo { get; set; }
-        public bool IsDoTbReport { get; set; }
-        public string KZJFilePath { get; set; }
-        public bool UseRate { get; set; }
-        public bool DocumentAqwmsgfOptionLock { get; set; }
-        public bool JjyjLockAqwmsgf { get; set; }
-        public string Kzj { get; set; }
-        public string Mbj { get; set; }
-        public decimal Bkjzf { get; set; }
-        public string BBType { get; set; }
-        public bool IgnoreXmtzControlChars { get; set; }
-        public bool HiddenFX { get; set; }
-    }
-
     public class ZYItemsAmplitudeSetting
     {
         public string _fbfxDownText { get; set; }
@@ -61,7 +27,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
         public bool ZYCLSTB { get; set; }
     }
 
-    public static class QbUtils
+    public static partial class QbUtils
     {
         /// <summary>
         /// The EvaluationResult is discarded, and itemName is passed as null.
@@ -80,22 +46,42 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
         {
             // TotalSeconds keeps the fraction, so sub-second steps still log non-zero values.
             string time = "处理用时：" + (DateTime.Now - startT).TotalSeconds + "秒";
-            Log.Write(string.Format("{0},{1}", processName, time), "", Level.DEBUG);
+            RaldaZa.Framework.Core.Log.Write(string.Format("{0},{1}", processName, time), "", RaldaZa.Framework.Core.LogLevels.Debug);
             startT = DateTime.Now;
         }
 
         /// <summary>
-        /// All report work is forwarded to GungnirEngineHelper with the same arguments.
+        /// The options become QB's report options (SetConfigure), with the tender's file first and the
+        /// bid's second among its input files; QB's evaluation does the work.
         /// </summary>
         public static EvaluationResult GetReportOnly(string zbfilePath, string tbfilePath, string outputPath,
             QbOptions options, ZYItemsAmplitudeSetting zyitemsAS, string itemName, System.Threading.CancellationToken cancellationToken)
         {
-            return GungnirEngineHelper.GetReportOnly(zbfilePath, tbfilePath, outputPath, options, zyitemsAS, itemName, cancellationToken);
+            QbReportOptions reportOptions = new QbReportOptions();
+            MajorItemOptions mio = MajorItemOptions.Default;
+            MajorMaterialOptions mmo = MajorMaterialOptions.Default;
+            SetConfigure(options, zyitemsAS, ref reportOptions, ref mio, ref mmo);
+            reportOptions.InputFiles = new System.Collections.Generic.List<string> { zbfilePath, tbfilePath };
+            reportOptions.OnputFile = outputPath;
+            return QbReportOnly.ExportOnly(reportOptions, mio, mmo, itemName, cancellationToken);
         }
 
         private static void SetConfigure(QbOptions options, ZYItemsAmplitudeSetting zyitemsAS,
             ref QbReportOptions reportOptions, ref MajorItemOptions mio, ref MajorMaterialOptions mmo)
         {
+            if (options != null)
+            {
+                reportOptions.ExportLocateInfo = options.ExportLocateInfo;
+                reportOptions.UseRate = options.UseRate;
+                reportOptions.DocumentAqwmsgfOptionLock = options.DocumentAqwmsgfOptionLock;
+                reportOptions.JjyjLockAqwmsgf = options.JjyjLockAqwmsgf;
+                reportOptions.Kzj = options.Kzj;
+                reportOptions.Mbj = options.Mbj;
+                reportOptions.Bkjzf = options.Bkjzf;
+                reportOptions.BBType = options.BBType;
+                reportOptions.IgnoreXmtzControlChars = options.IgnoreXmtzControlChars;
+                reportOptions.HiddenFX = options.HiddenFX;
+            }
         }
 
         private static bool Launch(string args, string path = null)
@@ -114,7 +100,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
             // OpenSubKey returns null when the key is absent; a using block on null skips Dispose.
             using (var localSubkey = Registry.CurrentUser.OpenSubKey(subKey))
             {
-                return UtilsEx.ObjValue(localSubkey, "InstallLocation");
+                return localSubkey == null ? null : localSubkey.GetValue("InstallLocation") as string;
             }
         }
 
@@ -123,7 +109,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
             string InstallLocation = GetInstallLocation();
             // An empty string from the registry is treated the same as a missing key.
             if (string.IsNullOrEmpty(InstallLocation))
-                InstallLocation = Envir.QdInstallPath;
+                InstallLocation = System.Windows.Forms.Application.StartupPath;
             return InstallLocation;
         }
 
@@ -144,40 +130,9 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
             return null;
         }
 
-        public class RaldaZaAuthenticator : AuthenticatorBase
-        {
-            /// <summary>
-            /// One static lock shared by every authenticator instance, so only one thread at a time
-            /// reads the token file or refreshes the token.
-            /// </summary>
-            private static readonly object TokenLock = new object();
-
-            private static string GetHeader(string hash1, string hash2, Encoding encoding)
-            {
-                return null;
-            }
-
-            protected override Parameter GetAuthenticationParameter(string accessToken)
-            {
-                RaldaZa4s4aAccessToken fscToken = null;
-                // Load and refresh stay under one lock, so two threads that both see an expired
-                // token cannot both refresh it.
-                lock (TokenLock) {
-                    if (File.Exists(RaldaZa4s4aAccessToken.FilePath)) {
-                        fscToken = RaldaZa4s4aAccessToken.Load(RaldaZa4s4aAccessToken.FilePath);
-                    }
-                    // Refresh when the file is missing, fails to load, or its AvailableTime is
-                    // already in the past; otherwise reuse the stored token without a round trip.
-                    if (fscToken == null || fscToken.AvailableTime < DateTimeExtension.Now()) {
-                        fscToken = RaldaZa4s4aAccessToken.UpdateToken();
-                    }
-                }
-                return default(Parameter); 
-            }
-        }
-
         public static void GetZYXM(object outdoc, string FileName, ref string reportXmlFilePath, ref System.IO.MemoryStream reportXmlFileStream, IZYSettingExcelHelper xmSettingExcel = null, IZYSettingExcelHelper clSettingExcel = null)
         {
+            QbServiceProvider.GetQbService().ShowZYSettings(outdoc, FileName, ref reportXmlFilePath, ref reportXmlFileStream);
         }
 
         private static string GetFileHash(string filepath)

@@ -1,0 +1,20 @@
+using System;
+
+namespace QB.Core.Common
+{
+    /// <summary>
+    /// QB's error log, handed on to the program's log (log4net, logger "RaldaZa").
+    /// </summary>
+    public static class LogHelper
+    {
+        public static void Error(string message)
+        {
+            RaldaZa.Framework.Logging.LogHelper.ErrorLog(null, message);
+        }
+
+        public static void Error(string message, Exception exception)
+        {
+            RaldaZa.Framework.Logging.LogHelper.ErrorLog(exception, message);
+        }
+    }
+}
