@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using CancellationToken = System.Threading.CancellationToken;
+using QB.Core.DataModels;
+using RaldaZa.QD2013.QDBusiness.Qb;
+using RaldaZa.QD2013.QDBusiness.Utils;
 using System.Windows.Forms;
 using QB.Model.FJ;
 using RaldaZa.Framework.Core.Common;
@@ -25,17 +29,26 @@ namespace RaldaZa.Tests
         /// </summary>
         private static string WriteExchangeFile(string name, params QDXM[] items)
         {
+            return WriteExchangeFile(name, new FBGC { FBGCMC = "土石方工程", Items = items.Cast<object>().ToArray() });
+        }
+
+        private static string WriteExchangeFile(string name, params FBGC[] sections)
+        {
             string path = Path.Combine(Path.GetTempPath(), "raldaza-" + name + "-" + Guid.NewGuid().ToString("N") + ".xml");
             var file = new GCZJWJ
             {
                 GCMC = "教学楼",
-                DWGC = new[]
-                {
-                    new DWGC { BH = "1", DWGCMC = "土建工程", FBGC = new[] { new FBGC { FBGCMC = "土石方工程", Items = items.Cast<object>().ToArray() } } }
-                }
+                DWGC = new[] { new DWGC { BH = "1", DWGCMC = "土建工程", FBGC = sections } }
             };
             ParseService.WriteToDocument(file, path);
             return path;
+        }
+
+        private static string[] Messages(string tender, string bid, string evaluation)
+        {
+            EvaluationResult result = QbUtils.GetReportOnly(tender, bid, null, new QbOptions(), new ZYItemsAmplitudeSetting(), evaluation, CancellationToken.None);
+            Assert.Equal(evaluation, result.Name);
+            return result.Results.Single().Results.Select(r => r.Message).ToArray();
         }
 
         /// <summary>
@@ -85,6 +98,27 @@ namespace RaldaZa.Tests
             finally
             {
                 if (shown != null) shown.Close();
+                File.Delete(tender);
+                File.Delete(bid);
+            }
+        }
+
+        [Fact]
+        public void Evaluations_FindATotalThatIsNotQuantityTimesPrice_AndASectionTheBidLacksOrAdds()
+        {
+            QDXM wrongTotal = Item("010101002001", "挖一般土方", 80m, 32m);
+            wrongTotal.HJ = 2600m;
+            string tender = WriteExchangeFile("tender", new FBGC { FBGCMC = "土石方工程", Items = new object[] { Item("010101002001", "挖一般土方", 80m, 32m) } },
+                new FBGC { FBGCMC = "砌筑工程", Items = new object[] { Item("010401001001", "砖基础", 20m, 410m) } });
+            string bid = WriteExchangeFile("bid", new FBGC { FBGCMC = "土石方工程", Items = new object[] { wrongTotal } },
+                new FBGC { FBGCMC = "混凝土工程", Items = new object[0] });
+            try
+            {
+                Assert.Equal(new[] { "清单金额与单价×工程量不等：010101002001 挖一般土方，80×32=2560，合价2600" }, Messages(tender, bid, "报价一致性"));
+                Assert.Equal(new[] { "投标文件缺少：土建工程/砌筑工程", "投标文件多出：土建工程/混凝土工程" }, Messages(tender, bid, "组价评标"));
+            }
+            finally
+            {
                 File.Delete(tender);
                 File.Delete(bid);
             }

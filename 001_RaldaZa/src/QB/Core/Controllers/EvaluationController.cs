@@ -26,7 +26,7 @@ namespace QB.Core.Controllers
         public EvaluationController(IParseService parseService)
         {
             _parseService = parseService;
-            _evaluations = new List<IEvaluationController> { new CompareQdEvaluation() };
+            _evaluations = new List<IEvaluationController> { new CompareQdEvaluation(), new CompareCatalogEvaluation(), new MajorItemEvaluation(), new MajorMaterialEvaluation(), new CompareBjUtyEvaluation() };
         }
 
         public DocumentRoot Root

@@ -138,5 +138,41 @@ namespace QB.Core.Controllers
                     .Where(b => !b.IsValid)
                     .ToList().Count == 0;
         }
+
+        /// <summary>
+        /// The bill items of every catalog of the document, in file order (none for a null document).
+        /// </summary>
+        protected static List<XmItem> GetXmItems(Document document)
+        {
+            List<XmItem> items = new List<XmItem>();
+            if (document != null && document.RootCatalog != null)
+            {
+                CollectXmItems(document.RootCatalog, items);
+            }
+            return items;
+        }
+
+        private static void CollectXmItems(Catalog catalog, List<XmItem> items)
+        {
+            if (catalog.XmItems != null)
+            {
+                items.AddRange(catalog.XmItems);
+            }
+            if (catalog.Catalogs != null)
+            {
+                foreach (Catalog child in catalog.Catalogs)
+                {
+                    CollectXmItems(child, items);
+                }
+            }
+        }
+
+        /// <summary>
+        /// An item's place in its file: its section path and code, the same in the tender and a bid.
+        /// </summary>
+        protected static string KeyOf(XmItem item)
+        {
+            return item.CatalogPath + "|" + item.BH;
+        }
     }
 }

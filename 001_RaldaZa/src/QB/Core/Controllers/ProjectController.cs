@@ -169,5 +169,13 @@ namespace QB.Core.Controllers
             get { return _projectDirectory; }
             set { _projectDirectory = value; }
         }
+
+        /// <summary>
+        /// 当前项目: the project the project service holds.
+        /// </summary>
+        public QB.Main.Modules.Domain.Project CurrentProject
+        {
+            get { return _projectService.Project; }
+        }
     }
 }

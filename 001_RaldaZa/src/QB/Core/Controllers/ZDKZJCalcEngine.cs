@@ -11,7 +11,7 @@ namespace QB.Core.Controllers
     /// Formula engine bound to one CalcController. Identifiers starting with "@" are first matched
     /// against that controller's calc items.
     /// </summary>
-    class ZDKZJCalcEngine : CalcEngine
+    class ZDKZJCalcEngine : global::CalcEngine.CalcEngine
     {
         private readonly CalcController _ctrl;
 

@@ -7,6 +7,7 @@ using QB.Core.Controllers;
 using QB.Core.DataModels;
 using QB.Core.Dto;
 using QB.Core.Services;
+using QB.Core.ViewModels;
 using QB.Infrastructure.Interfaces;
 using QB.Model;
 

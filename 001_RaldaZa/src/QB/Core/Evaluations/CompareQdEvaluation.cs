@@ -98,42 +98,9 @@ namespace QB.Core.Evaluations
             });
         }
 
-        private static string KeyOf(XmItem item)
-        {
-            return item.CatalogPath + "|" + item.BH;
-        }
-
         private static string Describe(XmItem item)
         {
             return item.BH + " " + item.MC;
-        }
-
-        /// <summary>
-        /// The bill items of every section of the document, in file order.
-        /// </summary>
-        private static List<XmItem> GetXmItems(Document document)
-        {
-            List<XmItem> items = new List<XmItem>();
-            if (document != null && document.RootCatalog != null)
-            {
-                Collect(document.RootCatalog, items);
-            }
-            return items;
-        }
-
-        private static void Collect(Catalog catalog, List<XmItem> items)
-        {
-            if (catalog.XmItems != null)
-            {
-                items.AddRange(catalog.XmItems);
-            }
-            if (catalog.Catalogs != null)
-            {
-                foreach (Catalog child in catalog.Catalogs)
-                {
-                    Collect(child, items);
-                }
-            }
         }
     }
 }
