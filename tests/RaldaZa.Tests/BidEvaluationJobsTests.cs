@@ -78,7 +78,7 @@ namespace RaldaZa.Tests
         {
             string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m), Item("010103001001", "回填方", 60m, 18m));
             string bid = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 29.8m));
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             Form shown = null;
             try
             {

@@ -16,15 +16,15 @@ namespace RaldaZa.Tests
     {
         private static DocumentWorkspace WithLines(out XmItem wall, out XmItem floor)
         {
-            DocumentWorkspace workspace = S6_WorkspaceRunnerTests.NewWorkspace();
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
             wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
             wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "42.5", DW = "t", DJ = 450, SL = 0.31 });
             wall.HLItems.Add(new HLItem { BH = "", MC = "防水卷材", GG = "3mm", DW = "m2", DJ = 25, SL = 1 });
             wall.HLItems.Add(new HLItem { BH = "", MC = "水泥", GG = "42.5", DW = "t", DJ = 450, SL = 0.1 });
-            CommandsTests_h2.Find(workspace, "分项1").XmItems.Add(wall);
+            CatalogCommandsTests.Find(workspace, "分项1").XmItems.Add(wall);
             floor = new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 80 };
             floor.HLItems.Add(new HLItem { BH = "", MC = "地砖", GG = "600*600", DW = "m2", DJ = 60, SL = 82 });
-            CommandsTests_h2.Find(workspace, "单位2").Add().XmItems.Add(floor);
+            CatalogCommandsTests.Find(workspace, "单位2").Add().XmItems.Add(floor);
             return workspace;
         }
 
@@ -33,9 +33,9 @@ namespace RaldaZa.Tests
         {
             XmItem wall, floor;
             DocumentWorkspace workspace = WithLines(out wall, out floor);
-            workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "单位1");
+            workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位1");
 
-            Assert.True(S6_WorkspaceRunnerTests.Run("目录.消耗量编码", workspace));
+            Assert.True(WorkspaceRunnerTests.Run("目录.消耗量编码", workspace));
 
             Assert.Equal(new[] { "0401031", "BC001", "0401031" }, wall.HLItems.Cast<HLItem>().Select(line => line.BH));
             Assert.Equal("", floor.HLItems.Cast<HLItem>().Single().BH);
@@ -45,8 +45,8 @@ namespace RaldaZa.Tests
         [Fact]
         public void CatalogReset_SetsTheRatesOfTheActiveCatalogAndThoseUnderIt_AndNoOthers()
         {
-            DocumentWorkspace workspace = S6_WorkspaceRunnerTests.NewWorkspace();
-            GcCatalog unit = CommandsTests_h2.Find(workspace, "单位1"), part = CommandsTests_h2.Find(workspace, "分项2"), other = CommandsTests_h2.Find(workspace, "单位2");
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1"), part = CatalogCommandsTests.Find(workspace, "分项2"), other = CatalogCommandsTests.Find(workspace, "单位2");
             foreach (GcCatalog catalog in new[] { unit, part, other })
             {
                 catalog.FyTables = new FyTableList();
@@ -54,7 +54,7 @@ namespace RaldaZa.Tests
             }
             workspace.ActiveCatalog = unit;
 
-            S6_WorkspaceRunnerTests.Run("目录.重置", workspace);
+            WorkspaceRunnerTests.Run("目录.重置", workspace);
 
             Assert.True(unit.AllowAutoFl);
             Assert.True(part.AllowAutoFl);
@@ -65,8 +65,8 @@ namespace RaldaZa.Tests
         [Fact]
         public void VariableTable_ShowsTheActiveCatalogsVariablesOneALine()
         {
-            DocumentWorkspace workspace = S6_WorkspaceRunnerTests.NewWorkspace();
-            GcCatalog unit = CommandsTests_h2.Find(workspace, "单位1");
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1");
             unit.Var = "层高=3.6;层数=5";
             workspace.ActiveCatalog = unit;
             var shown = new List<string>();
@@ -81,7 +81,7 @@ namespace RaldaZa.Tests
                     }
                 };
                 timer.Start();
-                S6_WorkspaceRunnerTests.Run("目录.计算变量表", workspace);
+                WorkspaceRunnerTests.Run("目录.计算变量表", workspace);
             }
             Assert.Equal(new[] { "单位1 计算变量表: 层高=3.6\n层数=5" }, shown);
         }

@@ -37,7 +37,7 @@ namespace RaldaZa.Tests
                     }
                 };
                 timer.Start();
-                CommandsTests_h1.AppCommand(command).PerformAction(app);
+                ProjectFileJobsTests.AppCommand(command).PerformAction(app);
             }
             return shown;
         }
@@ -82,11 +82,11 @@ namespace RaldaZa.Tests
         /// </summary>
         internal static DocumentWorkspace ProjectWithWall(AppWorkspace app, params HLItem[] lines)
         {
-            DocumentWorkspace made = S6_WorkspaceRunnerTests.NewWorkspace();
+            DocumentWorkspace made = WorkspaceRunnerTests.NewWorkspace();
             var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
             foreach (HLItem line in lines)
                 wall.HLItems.Add(line);
-            CommandsTests_h2.Find(made, "分项1").XmItems.Add(wall);
+            CatalogCommandsTests.Find(made, "分项1").XmItems.Add(wall);
             made.Document.GcInfo = new GcInfo { PrName = "教学楼" };
             return (DocumentWorkspace)app.NewDocumentView(made.Document);
         }
@@ -94,7 +94,7 @@ namespace RaldaZa.Tests
         [Fact]
         public void WebPages_EachOpensItsOwnPageOfTheServiceAddress_AndSaysSoWhenNoBrowserStarts()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             var pages = new Dictionary<string, string>
             {
                 { "省工料机信息网", "/gljxxw" },
@@ -116,7 +116,7 @@ namespace RaldaZa.Tests
         [Fact]
         public void LockRealNameTool_WithoutTheLock_IsRefused()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             List<string> shown = RunAnswered("锁实名工具", app);
             Assert.Equal(new[] { "锁实名工具: 未检测到加密锁，不能使用锁实名工具。" }, shown);
         }
@@ -124,11 +124,11 @@ namespace RaldaZa.Tests
         [Fact]
         public void FillProjectProperties_WithoutTheLock_LeavesTheEmptyPropertiesEmpty()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = ProjectWithWall(app);
             try
             {
-                GcCatalog unit = CommandsTests_h2.Find(workspace, "单位1");
+                GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1");
                 unit.PropItems = new GcPropList();
                 GcProp prop = unit.PropItems.AddProp("结构类型", "");
                 prop.ValueList = "框架;砖混";
@@ -140,18 +140,18 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, workspace);
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
 
         [Fact]
         public void UpdateFeeRationVersion_No_LeavesTheRates_Yes_SetsEveryCatalogsRatesAnew()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = ProjectWithWall(app);
             try
             {
-                var catalogs = new List<GcCatalog> { CommandsTests_h2.Find(workspace, "单位1"), CommandsTests_h2.Find(workspace, "分项2") };
+                var catalogs = new List<GcCatalog> { CatalogCommandsTests.Find(workspace, "单位1"), CatalogCommandsTests.Find(workspace, "分项2") };
                 foreach (GcCatalog catalog in catalogs)
                 {
                     catalog.FyTables = new FyTableList();
@@ -169,14 +169,14 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, workspace);
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
 
         [Fact]
         public void UpdateCalculationRule_Yes_PutsTheDefaultRuleInPlaceOfTheProjectsOwn()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = ProjectWithWall(app);
             try
             {
@@ -192,14 +192,14 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, workspace);
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
 
         [Fact]
         public void InformationPriceLibrary_TheChosenLibraryBecomesTheOneThePriceLookupsOpen()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string chosen = Path.Combine(Path.GetTempPath(), "raldaza-xxj-" + Guid.NewGuid().ToString("N") + ".db");
             string library = Xlib.JgXxjDbFilePath;
             string kept = File.Exists(library) ? library + ".kept" : null;
@@ -208,8 +208,8 @@ namespace RaldaZa.Tests
             {
                 if (kept != null)
                     File.Copy(library, kept, true);
-                using (S5_AppCommandsTests.AnswerFileDialog(chosen))
-                    CommandsTests_h1.AppCommand("信息价库维护").PerformAction(app);
+                using (MainWindowTests.AnswerFileDialog(chosen))
+                    ProjectFileJobsTests.AppCommand("信息价库维护").PerformAction(app);
                 Assert.Equal(new byte[] { 1, 2, 3, 4 }, File.ReadAllBytes(library));
             }
             finally
@@ -227,13 +227,13 @@ namespace RaldaZa.Tests
         [Fact]
         public void UserSupplementaryMaterials_ListsTheProjectsSupplementaryLinesOnce_AndNotTheOthers()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = ProjectWithWall(app,
                 new HLItem { BH = "BC001", MC = "防水卷材", GG = "3mm", DW = "m2", LB = "补充材料", DJ = 25, SL = 1 },
                 new HLItem { BH = "0401031", MC = "水泥", DW = "t", LB = "材", DJ = 450, SL = 0.31 });
             try
             {
-                CommandsTests_h2.Find(workspace, "分项2").XmItems.Add(new XmItem { MC = "防水层", HLItems = { new HLItem { BH = "BC001", MC = "防水卷材", GG = "3mm", DW = "m2", LB = "补充材料", DJ = 25, SL = 2 } } });
+                CatalogCommandsTests.Find(workspace, "分项2").XmItems.Add(new XmItem { MC = "防水层", HLItems = { new HLItem { BH = "BC001", MC = "防水卷材", GG = "3mm", DW = "m2", LB = "补充材料", DJ = 25, SL = 2 } } });
 
                 List<string> shown = RunAnswered("用户补充材料", app);
 
@@ -241,22 +241,22 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, workspace);
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
 
         [Fact]
         public void SaveAsSystemTemplate_WritesTheProjectAsTheTemplateChosen_AndLeavesTheProjectsOwnFileAndState()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = ProjectWithWall(app, new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
             string template = Path.Combine(Path.GetDirectoryName(Document1.DefModeTemplate), "raldaza-template-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
             try
             {
                 string fileName = workspace.Document.FileName;
                 workspace.Document.DirtyFlags.Dirty = true;
-                using (S5_AppCommandsTests.AnswerFileDialog(template))
-                    CommandsTests_h2.Run("工程.存为系统模版", workspace);
+                using (MainWindowTests.AnswerFileDialog(template))
+                    CatalogCommandsTests.Run("工程.存为系统模版", workspace);
 
                 Assert.Equal(fileName, workspace.Document.FileName);
                 Assert.True(workspace.Document.DirtyFlags.Dirty);
@@ -266,7 +266,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, workspace);
+                ProjectFileJobsTests.CloseView(app, workspace);
                 File.Delete(template);
             }
         }
@@ -274,12 +274,12 @@ namespace RaldaZa.Tests
         [Fact]
         public void SetPassword_TheNewPasswordTyped_IsTheProjectsAfterASaveAndOpen_AndTheNextChangeAsksForIt()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = ProjectWithWall(app);
-            string path = S6_CatalogFeeTests.NewPath("password");
+            string path = TemplateProjectTests.NewPath("password");
             try
             {
-                List<string> shown = RunAnswered(() => CommandsTests_h2.Run("工程.设置密码", workspace), form =>
+                List<string> shown = RunAnswered(() => CatalogCommandsTests.Run("工程.设置密码", workspace), form =>
                 {
                     Assert.False(Field<TextBox>(form, "txtPasswordOrg").Visible);
                     Field<TextBox>(form, "txtPassword").Text = "abc123";
@@ -295,7 +295,7 @@ namespace RaldaZa.Tests
                 Assert.True(opened.RcCryptInfo.CheckPwd("abc123"));
                 Assert.False(opened.RcCryptInfo.CheckPwd("abc124"));
 
-                RunAnswered(() => CommandsTests_h2.Run("工程.设置密码", workspace), form =>
+                RunAnswered(() => CatalogCommandsTests.Run("工程.设置密码", workspace), form =>
                 {
                     Assert.True(Field<TextBox>(form, "txtPasswordOrg").Visible);
                     Field<Button>(form, "btnCancel").PerformClick();
@@ -304,7 +304,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, workspace);
+                ProjectFileJobsTests.CloseView(app, workspace);
                 File.Delete(path);
             }
         }
@@ -312,12 +312,12 @@ namespace RaldaZa.Tests
         [Fact]
         public void ProjectStructure_ShowsTheCatalogsWithTheirItemsAndLines()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = ProjectWithWall(app, new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
             try
             {
                 var tree = new List<string>();
-                RunAnswered(() => S6_WorkspaceRunnerTests.Run("工程.工程结构", workspace), form =>
+                RunAnswered(() => WorkspaceRunnerTests.Run("工程.工程结构", workspace), form =>
                 {
                     Assert.Equal("工程结构", form.Text);
                     Action<TreeNodeCollection, string> walk = null;
@@ -336,14 +336,14 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, workspace);
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
 
         [Fact]
         public void DataAdaptation_ListsTheSharedDatabasesCatalogs_AndCopiesTheChosenMaterialRoundedIntoTheMaterials()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = ProjectWithWall(app);
             string folder = RaldaZa.QD2013.WorkSpace.Forms.PathHelper.GetTestSharePath();
             var kept = Directory.GetFiles(folder).ToDictionary(file => file, File.ReadAllBytes);
@@ -366,7 +366,7 @@ namespace RaldaZa.Tests
             try
             {
                 object[] copied = null;
-                RunAnswered(() => S6_WorkspaceRunnerTests.Run("工程.数据适配", workspace), form =>
+                RunAnswered(() => WorkspaceRunnerTests.Run("工程.数据适配", workspace), form =>
                 {
                     TreeView catalogs = Field<TreeView>(form, "catalogtree");
                     TreeNode area = catalogs.Nodes[0].Nodes["福建"];
@@ -384,7 +384,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, workspace);
+                ProjectFileJobsTests.CloseView(app, workspace);
                 File.Delete(db);
                 foreach (KeyValuePair<string, byte[]> file in kept)
                     File.WriteAllBytes(file.Key, file.Value);
