@@ -327,12 +327,15 @@ namespace RaldaZa.QD2013
         /// 计算前的准备工作
         /// </summary>
         public void BeforeCalc() {
+            // The background calculation pauses while a calculation runs.
+            StopAsyncCalc();
         }
 
         /// <summary>
         /// 计算完成以后需要处理的事情
         /// </summary>
         public void AfterCalc() {
+            ReSetAsyncCalc();
         }
 
         /// <summary>
@@ -340,6 +343,20 @@ namespace RaldaZa.QD2013
         /// </summary>
         /// <param name="forceCalc">是否强制计算</param>
         public void CalcProject(bool forceCalc = false, System.Nullable<System.Threading.CancellationToken> token = null) {
+            if (Document == null || _calctor == null)
+                return;
+            RaldaZa.QD2013.PrjCalc.CalcParams calcParams = new RaldaZa.QD2013.PrjCalc.CalcParams { 是否强制计算 = forceCalc };
+            if (token.HasValue)
+                calcParams.CancellationTokenSource = System.Threading.CancellationTokenSource.CreateLinkedTokenSource(token.Value);
+            BeforeCalc();
+            try
+            {
+                _calctor.Calc(Document, calcParams);
+            }
+            finally
+            {
+                AfterCalc();
+            }
         }
 
         /// <summary>
@@ -347,51 +364,111 @@ namespace RaldaZa.QD2013
         /// </summary>
         /// <param name="forceCalc">是否强制重算</param>
         public void CalcActiveCatalog(bool forceCalc = false) {
+            if (ActiveCatalog != null)
+                CalcElement(ActiveCatalog, forceCalc);
         }
 
         /// <summary>
         /// 计算施组数据
         /// </summary>
         public void CalcSQ() {
+            if (Document != null && _calctor != null)
+                _calctor.DoCalcSQData(Document);
         }
 
         /// <summary>
         /// 计算当前分部逻辑
         /// </summary>
         public void CalcActiveCatalogOfBcphj() {
+            RaldaZa.QD2013.Model.GcCatalog catalog = ActiveCatalog;
+            if (catalog == null || _calctor == null)
+                return;
+            // The engine hands each line of the active catalog's items (and of their child items) to its action.
+            _calctor.CalcHLxOfBcphj((calcHl, b1, b2) =>
+            {
+                System.Action<RaldaZa.QD2013.Model.XmList> walk = null;
+                walk = xms =>
+                {
+                    foreach (RaldaZa.QD2013.Model.XmItem xm in xms)
+                    {
+                        foreach (RaldaZa.QD2013.Model.HLItem hl in xm.HLItems)
+                            calcHl(hl);
+                        walk(xm.XmItems);
+                    }
+                };
+                walk(catalog.XmItems);
+            });
         }
 
         /// <summary>
         /// 计算单项工程、单位工程模板下的单项或者单位
         /// </summary>
         public void CalcXmList(RaldaZa.QD2013.Model.XmList xmList, bool forceCalc = false) {
+            if (xmList != null && _calctor != null)
+                _calctor.Calc(xmList, new RaldaZa.QD2013.PrjCalc.CalcParams { 是否强制计算 = forceCalc });
         }
 
         /// <summary>
         /// 计算总项、单项、单位、分部分项，根据计算类型来定
         /// </summary>
         public void Calc(CalcType calcType, bool forceCalc = false) {
+            switch (calcType)
+            {
+                case CalcType.Project:
+                    CalcProject(forceCalc);
+                    break;
+                case CalcType.Gshz:
+                    if (Document != null && _calctor != null)
+                        _calctor.DoCalcGsFyCx(Document);
+                    break;
+                default:
+                    // The sections (分部分项, 措施, 其他, 造价汇总) are parts of the active catalog's calculation.
+                    CalcActiveCatalog(forceCalc);
+                    break;
+            }
         }
 
         /// <summary>
         /// 计算（控制计算前、计算后事件接口的执行）
         /// </summary>
         public void CalcElement(RaldaZa.QD2013.Model.Element element, bool forceCalc = true) {
+            if (element == null || _calctor == null)
+                return;
+            BeforeCalc();
+            try
+            {
+                _calctor.Calc(element, new RaldaZa.QD2013.PrjCalc.CalcParams { 是否强制计算 = forceCalc });
+            }
+            finally
+            {
+                AfterCalc();
+            }
         }
 
         #endregion
 
         public void CalcProjectWithoutAqwm(RaldaZa.QD2013.Model.Document doc) {
+            if (doc == null || _calctor == null)
+                return;
+            // The whole project without adjusting the safety and civilized construction fee rates (安全文明施工费).
+            _calctor.Calc(doc, new RaldaZa.QD2013.PrjCalc.CalcParams { 是否自动调整安全文明施工费费率 = false, 是否锁定并自动调整安全文明施工费费率 = false });
         }
 
         /// <summary>
         /// 计算子单位工程列表
         /// </summary>
         public RaldaZa.QD2013.Model.FyTable CalcZhdjByXmItem(RaldaZa.QD2013.Model.XmItem xmItem) {
-            return default(RaldaZa.QD2013.Model.FyTable);
+            if (xmItem == null || _calctor == null)
+                return default(RaldaZa.QD2013.Model.FyTable);
+            return _calctor.CalcZhdjByXmItem(xmItem);
         }
 
         public void CalcTopXm() {
+            // Each top item of the active catalog.
+            if (ActiveCatalog == null)
+                return;
+            foreach (RaldaZa.QD2013.Model.XmItem xm in ActiveCatalog.XmItems)
+                CalcElement(xm);
         }
 
         /// <summary>
