@@ -31,6 +31,20 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void ShippedRuleFile_GivesTheLineRulesForLabourMaterialAndMachine_AndTheRationRules_OnceEachAfterAReload()
+        {
+            var table = new HlTotalRuleTable();
+            table.ReLoadDatasetValues(true);
+            table.ReLoadDatasetValues(true);
+
+            Assert.Equal("3", table.Ver);
+            Assert.Equal(new[] { "RGF:人工:类别:hzje", "CLF:材料:类别:hzje", "JXF:机械:类别:hzje" },
+                table.GetValidRules().Select(r => r.Bl + ":" + r.Nr + ":" + r.HMatch + ":" + r.Hlx).ToArray());
+            Assert.Equal(new[] { "ZJF:zjf:RGF+CLF+JXF", "HJ:hzje:ZJF" },
+                table.Dejslbb.Select(r => r.Bl + ":" + r.Hlx + ":" + r.Nr2).ToArray());
+        }
+
+        [Fact]
         public void CalcedInfo_KeepsAnObjectsValuesUnderItsIdentAndBringsThemBackForAllKinds()
         {
             var info = new CalcedInfo();

@@ -639,5 +639,113 @@ namespace RaldaZa.QD2013.PrjCalc
             // This disposes only the snapshot's lists. Its InfoItem objects now live in the cache.
             item.Dispose();
         }
+
+        /// <summary>
+        /// The objects being calculated (project, catalog, list, item, line, material), the one calculated now on top.
+        /// </summary>
+        private readonly Stack<object> _objs = new Stack<object>();
+
+        /// <summary>
+        /// The object calculated now (the top of the objects); null when none is set.
+        /// </summary>
+        public object CalcedObj
+        {
+            get { return _objs.Count > 0 ? _objs.Peek() : null; }
+        }
+
+        /// <summary>
+        /// How many objects are being calculated.
+        /// </summary>
+        public int Count
+        {
+            get { return _objs.Count; }
+        }
+
+        /// <summary>
+        /// The values of the calculation at the object on top (the cache of values).
+        /// </summary>
+        public CalcedInfo Info
+        {
+            get { return _Caches; }
+        }
+
+        /// <summary>
+        /// Starts again from obj alone; the values already gathered stay.
+        /// </summary>
+        public CalcInfoStack ClearAndSetObj(object obj)
+        {
+            _objs.Clear();
+            _objs.Push(obj);
+            return this;
+        }
+
+        /// <summary>
+        /// Empties the values gathered, all of them.
+        /// </summary>
+        public CalcInfoStack ClearAllAsNull()
+        {
+            _Caches.Clear(true);
+            return this;
+        }
+
+        /// <summary>
+        /// Puts obj on top of the objects being calculated.
+        /// </summary>
+        public CalcInfoStack Push<T>(T obj)
+        {
+            _objs.Push(obj);
+            return this;
+        }
+
+        /// <summary>
+        /// Takes the top object off; null when there is none or it is no T.
+        /// </summary>
+        public T Pop<T>() where T : class
+        {
+            return _objs.Count > 0 ? _objs.Pop() as T : null;
+        }
+
+        /// <summary>
+        /// A stack of the same rules, objects and flags with a copy of the values, so what a calculation on the copy
+        /// gathers stays out of this one.
+        /// </summary>
+        public CalcInfoStack Clone()
+        {
+            CalcInfoStack clone = new CalcInfoStack(null);
+            clone._rules = _rules;
+            clone._Caches = _Caches.CloneObj(true);
+            foreach (object obj in _objs.Reverse())
+                clone._objs.Push(obj);
+            clone.NoXsCalcHj = NoXsCalcHj;
+            clone.UnAccurateCalcXs = UnAccurateCalcXs;
+            clone.IsDoChangeDwsZgjsrgfFlag = IsDoChangeDwsZgjsrgfFlag;
+            clone.CalcIgnoredHlBhs = CalcIgnoredHlBhs;
+            return clone;
+        }
+
+        /// <summary>
+        /// 合价不乘系数：set while a catalog's bill lists are walked.
+        /// </summary>
+        public bool NoXsCalcHj { get; set; }
+
+        /// <summary>
+        /// 系数不精确计算：set while the calculation takes an item's factor as not exact.
+        /// </summary>
+        public bool UnAccurateCalcXs { get; set; }
+
+        /// <summary>
+        /// Set during the second pass over an item's fee table, after the quantity was changed (DeUnit.ChangeDwsZgjsrgf).
+        /// </summary>
+        public bool IsDoChangeDwsZgjsrgfFlag { get; set; }
+
+        /// <summary>
+        /// Codes of the lines whose price the calculation takes as 0.
+        /// </summary>
+        public HashSet<string> CalcIgnoredHlBhs
+        {
+            get { return _calcIgnoredHlBhs; }
+            set { _calcIgnoredHlBhs = value ?? new HashSet<string>(); }
+        }
+        private HashSet<string> _calcIgnoredHlBhs = new HashSet<string>();
     }
 }

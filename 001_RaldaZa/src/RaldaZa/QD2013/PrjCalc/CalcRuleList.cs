@@ -470,6 +470,22 @@ namespace RaldaZa.QD2013.PrjCalc
             _loadedFileName = path;
         }
 
+        /// <summary>
+        /// Reads the rule file again into emptied lists (ProjectCalcHelper.ReLoadHltotalRuleFile); without force, only
+        /// when the file read last is another.
+        /// </summary>
+        public void ReLoadDatasetValues(bool force)
+        {
+            if (!force && _loadedFileName == GetDefaultCalcRuleFileName())
+                return;
+            Hljsb2.Clear();
+            Hljslbb.Clear();
+            Dejslbb.Clear();
+            VarsOperation.Clear();
+            _cachedjxruld = false;
+            LoadFromFile();
+        }
+
         private string GetVer(XElement element)
         {
             XElement[] Xels = element.Elements().ToArray();

@@ -1,4 +1,4 @@
-using RaldaZa.QD2013.PrjCalc;
+﻿using RaldaZa.QD2013.PrjCalc;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
@@ -19,11 +19,16 @@ namespace RaldaZa.QD2013.PrjCalc
         }
 
         /// <summary>
-        /// Adds nothing to the base read, so only Nr2 and NeedCalc come from the XML element.
+        /// Adds to the base read the match (HMatch, Match), the kind of total (Hlx) and whether the rule is in force (Yxpd).
         /// </summary>
         public override void Assign(XElement element)
         {
             base.Assign(element);
+            HMatch = (HTotalMatch)GetInt(element, "HMatch");
+            Match = GetStr(element, "Match");
+            Hlx = (HlTotalType)GetInt(element, "Hlx");
+            bool yxpd;
+            Yxpd = bool.TryParse(GetStr(element, "Yxpd"), out yxpd) && yxpd;
             // The rule's texts by their place in the element, as GetValue reads them.
             _values = new List<string>();
             foreach (XElement child in element.Elements())

@@ -51,7 +51,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 {
                     return default(GcPayTaxMode);
                 }
-                return this._calcingProject.TaxMode;
+                return this._calcingProject.PayTaxMode;
             }
         }
         /// <summary>
@@ -63,12 +63,12 @@ namespace RaldaZa.QD2013.PrjCalc
             this._prjectRule = prjectRule;
             this._parser = ParserManager.DefaultParser;
             this._parser.ScriptFunctionCalced += this.OnScriptFunctionCalced;
-            this._calcInfoStack = new CalcInfoStack(this);
+            this._calcInfoStack = new CalcInfoStack(hlTotalRule);
             this._hlTotalRuleTable = hlTotalRule;
         }
         public CalcInfoStack NewCalcInfoStack()
         {
-            return new CalcInfoStack(this);
+            return new CalcInfoStack(this._hlTotalRuleTable);
         }
         public void Dispose()
         {
@@ -101,7 +101,7 @@ namespace RaldaZa.QD2013.PrjCalc
         private void CalcCatalog(GcCatalog gcCatalog, bool aIsClear = false)
         {
             bool flag = this.JudgeMjz2023Number25();
-            CalcInfoStack calcInfoStack = new CalcInfoStack(this);
+            CalcInfoStack calcInfoStack = new CalcInfoStack(this._hlTotalRuleTable);
             if (aIsClear)
             {
                 this._calcingProject.ClearCalcBuffers();
@@ -131,7 +131,7 @@ namespace RaldaZa.QD2013.PrjCalc
             {
                 this._calcingProject.ClearCalcBuffers();
                 this.ReadCalcRules();
-                this.DoCalcQXm(xmItem, new CalcInfoStack(this));
+                this.DoCalcQXm(xmItem, new CalcInfoStack(this._hlTotalRuleTable));
             }
             GcCatalog gcCatalog = (xmItem.Parent as IGetGcCatalog).GetGcCatalog();
             this._calcInfoStack.ClearAndSetObj(gcCatalog);
@@ -368,7 +368,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 XmItem xmItem = dList.Select(delegate (Document y)
                 {
                     XmItem result;
-                    if (y.Deleted == 1)
+                    if (y.Deleted)
                     {
                         result = null;
                     }
@@ -380,7 +380,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 }).FirstOrDefault((XmItem y) => y != null && y.SourceDocument == null) ?? dList.Select(delegate (Document y)
                 {
                     XmItem result;
-                    if (y.Deleted == 1)
+                    if (y.Deleted)
                     {
                         result = null;
                     }
@@ -403,14 +403,14 @@ namespace RaldaZa.QD2013.PrjCalc
         private double DoCalcCatalogXmList(XmList xmList, CalcInfoStack calcInfoStack)
         {
             double result = 0.0;
-            if (xmList.Parent.Deleted == 1)
+            if (xmList.Parent.Deleted)
             {
                 return result;
             }
             XmListType type = xmList.Type;
             if (type <= XmListType.设备费 || type == XmListType.其他项目清单)
             {
-                result = this.DoCalcXmList(xmList.Children, calcInfoStack, 1.0);
+                result = this.DoCalcXmList(xmList, calcInfoStack, 1.0);
             }
             return result;
         }
@@ -483,7 +483,7 @@ namespace RaldaZa.QD2013.PrjCalc
             this._calcInfoStack.ClearAndSetObj(xmList).Push<InfoItem>(zhFyCalcedTable);
             if (!this.breakDoCalc)
             {
-                this.DoCalcXmList(xmList.Children, this._calcInfoStack, 1.0);
+                this.DoCalcXmList(xmList, this._calcInfoStack, 1.0);
             }
         }
         /// <summary>
@@ -580,7 +580,7 @@ namespace RaldaZa.QD2013.PrjCalc
         /// </summary>
         private void DoTotalXmListThTzSl(XmList xmList, List<XmItem> des, Dictionary<string, ThTzTotalInfo> grhzTotalInfos, double sl = 1.0)
         {
-            xmList.Children.ForEach(delegate (XmItem xm)
+            xmList.ForEach(delegate (XmItem xm)
             {
                 string text = xm.Flag_HsXmbm;
                 if (string.IsNullOrEmpty(text))
@@ -647,7 +647,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             des.ToList<XmItem>().ForEach(delegate (XmItem xm)
             {
-                FyTable fyTable = xm.ZhDjCxTable;
+                FyTable fyTable = xm.ZhdjFy;
                 string text = (xm.Flag_HsXmbm ?? xm.Owner.Flag_Owner ?? "").Trim();
                 if (!text.IsEmptyString())
                 {
@@ -709,7 +709,7 @@ namespace RaldaZa.QD2013.PrjCalc
             List<FyItem> fitems = new List<FyItem>();
             des.ToList<XmItem>().ForEach(delegate (XmItem xm)
             {
-                FyTable fyTable = xm.ZhDjCxTable;
+                FyTable fyTable = xm.ZhdjFy;
                 string text = (xm.Flag_HsXmbm ?? xm.Owner.Flag_Owner ?? "").Trim();
                 if (!text.IsEmptyString())
                 {
@@ -731,9 +731,9 @@ namespace RaldaZa.QD2013.PrjCalc
                     if (thtzTotalInfos.ContainsKey(text))
                     {
                         fitems.Clear();
-                        if (xm.ZhDjCxTable != null)
+                        if (xm.ZhdjFy != null)
                         {
-                            fitems.AddRange(from i in xm.ZhDjCxTable.Items
+                            fitems.AddRange(from i in xm.ZhdjFy.Items
                                             where !i.Flag_NotAssignValue
                                             select i);
                         }
@@ -758,7 +758,7 @@ namespace RaldaZa.QD2013.PrjCalc
             double sl = 1.0;
             if (this.IsExecuteGrhz())
             {
-                xmList.Children.ForEach(delegate (XmItem xm)
+                xmList.ForEach(delegate (XmItem xm)
                 {
                     if (xm.Ty_Flag == "1")
                     {
@@ -774,14 +774,14 @@ namespace RaldaZa.QD2013.PrjCalc
         private void DoTotalXmListGrSl(XmList xmList, List<XmItem> des, Dictionary<string, GrhzTotalInfo> grhzTotalInfos, Dictionary<string, GrhzTotalInfo> tygrhzTotalInfos, double sl = 1.0)
         {
             this.DoTotalTyGrSl(xmList, tygrhzTotalInfos);
-            xmList.Children.ForEach(delegate (XmItem xm)
+            xmList.ForEach(delegate (XmItem xm)
             {
                 string text = (xm.Flag_HsXmbm ?? xm.Owner.Flag_Owner ?? "").Trim();
                 this.AddTotalInfoToDic(text, xm.SL * sl, xm.Flag_Gr, xm.Flag_Zczj, xm.Flag_GrContent, xm.Zczj_1, xm.Flag_GrContent_1, grhzTotalInfos, xm, 1.0);
             });
-            this.DoAssignGrSl(xmList.Children, grhzTotalInfos, true);
+            this.DoAssignGrSl(xmList, grhzTotalInfos, true);
             DeSpecGcDictify.HandSpecialInfo(xmList.ParentDocument);
-            this.DoAssignThtzSl(xmList.Children, this._calcingProject.ParentGcList.XmThTzMap, true);
+            this.DoAssignThtzSl(xmList, this._calcingProject.ParentGcList.XmThTzMap, true);
         }
         private bool IsExecuteGrhz()
         {
@@ -847,12 +847,12 @@ namespace RaldaZa.QD2013.PrjCalc
                 return;
             }
             Document document = xmList.Parent as Document;
-            if (document == null || document.Deleted == 1)
+            if (document == null || document.Deleted)
             {
                 return;
             }
             this.ThrowIfCancellationRequested();
-            if (xmItem.Deleted == 0)
+            if (!xmItem.Deleted)
             {
                 if (!this.breakDoCalc)
                 {
@@ -862,7 +862,7 @@ namespace RaldaZa.QD2013.PrjCalc
         }
         private void DoCalcChildDe(XmItem adex, CalcInfoStack aCalcInfoStack)
         {
-            adex.ChildDes.ForEach(delegate (XmItem xmItem)
+            adex.XmItems.ForEach(delegate (XmItem xmItem)
             {
                 this.InternalCalcDe(xmItem, aCalcInfoStack);
             });
@@ -875,11 +875,11 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             // The HL list is copied before the calculation, so the HL pass below sees the items
             // present at the start.
-            List<HLItem> hLItems = deItem.ZhDj_HL.ToList<HLItem>();
-            if (deItem.ZhDj_Index == "1" || deItem.ZhDjCxTable.IsSelfCalced)
+            List<HLItem> hLItems = deItem.HLItems.ToList<HLItem>();
+            if (deItem.ZhDj_Index == "1" || deItem.ZhdjFy.IsSelfCalced)
             {
                 this.DoFormatHj(aCalcInfoStack, true);
-                this.UpdateXmItemSpecialValue(deItem, deItem.ZhDjCxTable);
+                this.UpdateXmItemSpecialValue(deItem, deItem.ZhdjFy);
             }
             else
             {
@@ -887,14 +887,14 @@ namespace RaldaZa.QD2013.PrjCalc
                 deItem.UpdateZhdjCalcedValue(fyTable);
                 // Source values are reset from the freshly calculated table before the HL items
                 // modify it.
-                DeUnit.NewDe(deItem.ZhDjCxTable).InitSourceValue();
+                DeUnit.NewDe(deItem.ZhdjFy).InitSourceValue();
                 if (hLItems.Count > 0)
                 {
                     this.DoCalcHlList(hLItems, aCalcInfoStack);
                 }
                 this.UpdateXmItemSpecialValue(deItem, fyTable);
             }
-            return deItem.ZhDjCxTable;
+            return deItem.ZhdjFy;
         }
         private void UpdateXmItemSpecialValue(XmItem deItem, FyTable zhdjtable)
         {
@@ -1292,19 +1292,19 @@ namespace RaldaZa.QD2013.PrjCalc
                 return;
             }
             Document document = xmList.Parent as Document;
-            if (document == null || document.Deleted == 1)
+            if (document == null || document.Deleted)
             {
                 return;
             }
             xmItem.IsForceSource = false;
-            if (xmItem.Deleted == 0)
+            if (!xmItem.Deleted)
             {
                 this.ThrowIfCancellationRequested();
                 GcCatalog gcCatalog = (xmItem.Parent as IGetGcCatalog).GetGcCatalog();
                 double sl = Utils.CheckNotIsCalcDiseaseAndGetSl(xmItem);
                 // Child quotas are totalled first, so DeCalcInfo holds their sums before the table
                 // pass.
-                if (xmItem.ChildDes.Count > 0)
+                if (xmItem.XmItems.Count > 0)
                 {
                     this.DoTotalChildCatalogQdXm(xmItem, gcCatalog);
                 }
@@ -1355,7 +1355,7 @@ namespace RaldaZa.QD2013.PrjCalc
                         xmItem.ClearCalcInfoAfterCalc();
                     }
                 }
-                else if (xmItem.ChildDes.Count == 0)
+                else if (xmItem.XmItems.Count == 0)
                 {
                     CalcInfo deCalcInfo = new CalcInfo();
                     deCalcInfo.ClearZerosInItem();
@@ -1378,12 +1378,12 @@ namespace RaldaZa.QD2013.PrjCalc
         /// </summary>
         private void DoCalcQdFyTable(XmItem xmItem, CalcInfoStack aCalcInfoStack, double sl)
         {
-            FyTable zhDjCxTable = xmItem.ZhDjCxTable;
+            FyTable zhDjCxTable = xmItem.ZhdjFy;
             // A "2" fylx item with no reference, or with the default pair, is pointed at the
             // 综合单价计算表 identified by Flag_Bzxz as a Guid.
-            if (xmItem.Flag_FylxIndex == "2" && (xmItem.ZhDjCxTable.RefMapValue == null || xmItem.ZhDjCxTable.RefMapValue.Equals(default(KeyValuePair<FyTableType, Guid>))))
+            if (xmItem.Flag_FylxIndex == "2" && (xmItem.ZhdjFy.RefMapValue == null || xmItem.ZhdjFy.RefMapValue.Equals(default(KeyValuePair<FyTableType, Guid>))))
             {
-                xmItem.ZhDjCxTable.RefMapValue = new KeyValuePair<FyTableType, Guid>(FyTableType.综合单价计算表, xmItem.Flag_Bzxz.ToGuid());
+                xmItem.ZhdjFy.RefMapValue = new KeyValuePair<FyTableType, Guid>(FyTableType.综合单价计算表, xmItem.Flag_Bzxz.ToGuid());
             }
             IEnumerable<FyItem> fyItems = zhDjCxTable.FyItems.Where((FyItem i) => !i.Flag_NotAssignValue);
             List<FyItem> list = new List<FyItem>();
@@ -1473,7 +1473,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             Document document = xmItem.Parent.Parent as Document;
             ExpressionEntity expressionEntity = new ExpressionEntity();
-            expressionEntity.FyItems = xmItem.ZhDjCxTable.Items.ToList<FyItem>();
+            expressionEntity.FyItems = xmItem.ZhdjFy.Items.ToList<FyItem>();
             expressionEntity.DEID = xmItem.ID;
             expressionEntity.DataMap = xmItem.Flag_Ratio;
             expressionEntity.Project_type = ((int.Parse(xmItem.Flag_Dalrenor_Mode) == 3) ? "12" : "03");
@@ -1483,7 +1483,7 @@ namespace RaldaZa.QD2013.PrjCalc
             expressionEntity.DoCalc();
             expressionEntity.CutOddDivideSectionFyItemsData();
             xmItem.CsfHj = expressionEntity.FeeTotal.Hj;
-            return xmItem.ZhDjCxTable;
+            return xmItem.ZhdjFy;
         }
         /// <summary>
         /// Is4SecCalc is decided from the instance stack but set on the passed stack. It is reset
@@ -1641,7 +1641,7 @@ namespace RaldaZa.QD2013.PrjCalc
         }
         public FyTable CaclZhdjFyTable(XmItem xmItem)
         {
-            ZhFyCalcedTable zhDjCxTable = xmItem.ZhDjCxTable;
+            ZhFyCalcedTable zhDjCxTable = xmItem.ZhdjFy;
             return zhDjCxTable;
         }
         /// <summary>
@@ -1728,7 +1728,7 @@ namespace RaldaZa.QD2013.PrjCalc
                         {
                             return;
                         }
-                        if (document.Deleted == 1)
+                        if (document.Deleted)
                         {
                             return;
                         }
@@ -1778,7 +1778,7 @@ namespace RaldaZa.QD2013.PrjCalc
                             {
                                 return;
                             }
-                            if (document.Deleted == 1)
+                            if (document.Deleted)
                             {
                                 return;
                             }
@@ -1804,7 +1804,7 @@ namespace RaldaZa.QD2013.PrjCalc
                                 {
                                     return;
                                 }
-                                if (document.Deleted == 1)
+                                if (document.Deleted)
                                 {
                                     return;
                                 }
@@ -1836,7 +1836,7 @@ namespace RaldaZa.QD2013.PrjCalc
                         }
                     }
                 }
-                if (document != null && document.Deleted == 1)
+                if (document != null && document.Deleted)
                 {
                     return;
                 }
@@ -1939,7 +1939,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 if (xmItem != null)
                 {
                     XmItem curXmItem = xmItem.Parent as XmItem;
-                    if (curXmItem == null && xmItem.Deleted == 0)
+                    if (curXmItem == null && !xmItem.Deleted)
                     {
                         this.CalcXm(xmItem, false);
                     }
@@ -1947,11 +1947,11 @@ namespace RaldaZa.QD2013.PrjCalc
                     {
                         // Climbs past deleted XmItem ancestors, so a change under a deleted parent
                         // is calculated through the nearest live one.
-                        while (curXmItem != null && curXmItem.Deleted == 1 && curXmItem.Parent is XmItem)
+                        while (curXmItem != null && curXmItem.Deleted && curXmItem.Parent is XmItem)
                         {
                             curXmItem = curXmItem.Parent as XmItem;
                         }
-                        if (curXmItem != null && curXmItem.Deleted != 1)
+                        if (curXmItem != null && !curXmItem.Deleted)
                         {
                             // A live top-level ancestor (ParentBh "0") causes its whole catalog to
                             // be recalculated, and the stack is then re-rooted on the project for

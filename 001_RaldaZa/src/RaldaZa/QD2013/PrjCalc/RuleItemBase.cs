@@ -77,10 +77,15 @@ namespace RaldaZa.QD2013.PrjCalc
             set { _nr2 = value; }
         }
         /// <summary>
-        /// Only Nr2 is read from XML here. A missing Gzgs child throws NullReferenceException.
+        /// The name, variable, code and base (Mc, Bl, Nr, Bz) and the formula Nr2 (Gzgs) are read from XML here. A
+        /// missing Gzgs child throws NullReferenceException.
         /// </summary>
         public virtual void Assign(XElement element)
         {
+            Mc = GetStr(element, "Mc");
+            Bl = GetStr(element, "Bl");
+            Nr = GetStr(element, "Nr");
+            Bz = GetStr(element, "Bz");
             // The value is trimmed, so a whitespace-only formula counts as empty and sets
             // NeedCalc. A non-empty formula leaves NeedCalc unchanged.
             _nr2 = element.Element("Gzgs").Value.Trim();
