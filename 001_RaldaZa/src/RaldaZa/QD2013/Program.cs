@@ -12,5 +12,13 @@ namespace RaldaZa.QD2013
             AppStart.Start();
             Application.Run(Global.AppWorkspace);
         }
+
+        /// <summary>
+        /// 数值的文本（与区域设置无关），如供应方式存为其整数文本
+        /// </summary>
+        public static string ToString(double value)
+        {
+            return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
     }
 }

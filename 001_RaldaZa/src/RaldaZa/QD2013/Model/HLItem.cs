@@ -2494,5 +2494,15 @@ namespace RaldaZa.QD2013.Model {
             if (this.LSDGZJValue != 0)
                 this.DGZJValue = this.LSDGZJValue;
         }
+
+        /// <summary>
+        /// 单价的说明：单价的来源价格（市场价、信息价等）与其标志
+        /// </summary>
+        public UnitPriceExplain UnitPriceExplain
+        {
+            get { return this._unitPriceExplain ?? (this._unitPriceExplain = new UnitPriceExplain()); }
+            set { this._unitPriceExplain = value; }
+        }
+        private UnitPriceExplain _unitPriceExplain;
     }
 }

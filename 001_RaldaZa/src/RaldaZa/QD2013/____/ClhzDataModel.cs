@@ -30,6 +30,7 @@ namespace RaldaZa.QD2013.材料汇总
         public List<ClHzItem> ListItem
         {
             get { return _form.ClHzList; }
+            set { _form.ClHzList = value; }
         }
 
         /// <summary> 汇总项汇总的消耗量（每条一次） </summary>
@@ -88,6 +89,80 @@ namespace RaldaZa.QD2013.材料汇总
         public void ExportExcel(string filePath)
         {
             _form.OperatingTreeList.ExportToXlsx(filePath);
+        }
+
+        /// <summary>
+        /// 按汇总项（ListItem）现在的值重新绑定材料树
+        /// </summary>
+        public void UpdateDataSource()
+        {
+            _form.RefreshBands();
+        }
+
+        // 命令经 MapHLInfo 改动之前的消耗量备忘，每条一次（撤销时写回）
+        private readonly Dictionary<HLItem, IMemento> _lineMementos = new Dictionary<HLItem, IMemento>();
+
+        private IEnumerable<HLItem> VisitLines()
+        {
+            foreach (var line in HLItems)
+            {
+                if (!_lineMementos.ContainsKey(line))
+                    _lineMementos[line] = line.CreateMemento();
+                yield return line;
+            }
+        }
+
+        /// <summary>
+        /// 对每条汇总的消耗量执行 action（改动前记下其备忘）
+        /// </summary>
+        public void MapHLInfo(Action<HLItem> action)
+        {
+            foreach (var line in VisitLines().ToList())
+                action(line);
+        }
+
+        /// <summary>
+        /// 对每条汇总的消耗量执行 action；参数为一对：[0] 汇总所按的消耗量记录, [1] 工程中的消耗量（本页两者为同一条）
+        /// </summary>
+        public void MapHLInfo(Action<HLItem[]> action)
+        {
+            foreach (var line in VisitLines().ToList())
+                action(new[] { line, line });
+        }
+
+        /// <summary>
+        /// 取出（并清空）MapHLInfo 记下的消耗量备忘
+        /// </summary>
+        public List<IMemento> TakeLineMementos()
+        {
+            var result = _lineMementos.Values.ToList();
+            _lineMementos.Clear();
+            return result;
+        }
+
+        /// <summary>
+        /// 市场价调整的对话框开着或已确定（取消时清除）
+        /// </summary>
+        public bool adjustScj { get; set; }
+
+        /// <summary>
+        /// 材料类别的模板：汇总项的类别（LB）与已设的材料类别（CLLB）
+        /// </summary>
+        public List<ConfigValue_t> GetCLLbTemplate()
+        {
+            return new List<ConfigValue_t>
+            {
+                new ConfigValue_t(ListItem.Select(p => p.LB).Where(p => !string.IsNullOrWhiteSpace(p))),
+                new ConfigValue_t(ListItem.Select(p => p.CLLB).Where(p => !string.IsNullOrWhiteSpace(p)))
+            };
+        }
+
+        /// <summary>
+        /// 选中的结点所示的汇总项
+        /// </summary>
+        public List<ClHzItem> GetSelects(IEnumerable<DevExpress.XtraTreeList.Nodes.TreeListNode> nodes)
+        {
+            return nodes.Select(p => p.Tag as ClHzItem).Where(p => p != null).ToList();
         }
     }
 }

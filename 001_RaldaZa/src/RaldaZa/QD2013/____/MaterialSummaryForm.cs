@@ -63,6 +63,7 @@ namespace RaldaZa.QD2013.材料汇总
         public List<ClHzItem> ClHzList
         {
             get { return this._clHzList; }
+            set { this._clHzList = value ?? new List<ClHzItem>(); }
         }
 
         public override void Init(IDocumentWorkspace workspace)

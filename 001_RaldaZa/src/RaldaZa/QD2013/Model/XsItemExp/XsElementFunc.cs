@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -40,7 +41,9 @@ namespace RaldaZa.QD2013.Model.XsItemExp
             }
             foreach (KeyValuePair<string, object> pair in values)
             {
-                PropertyInfo property = element.GetType().GetProperty(pair.Key, BindingFlags.Public | BindingFlags.Instance);
+                // A property hidden by one of the same name in a derived class is found twice; the most derived is set.
+                var candidates = element.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.Name == pair.Key && p.GetIndexParameters().Length == 0).ToList();
+                PropertyInfo property = candidates.FirstOrDefault(p => candidates.All(q => q.DeclaringType.IsAssignableFrom(p.DeclaringType)));
                 if (property != null && property.CanWrite)
                 {
                     property.SetValue(element, pair.Value, null);

@@ -377,5 +377,27 @@ namespace RaldaZa.QD2013.材料汇总.Actions
             OperatingTreeList.BandedGridView.ActiveFilterString = rightFilter;
             OperatingTreeList.EndUpdate();
         }
+
+        /// <summary>
+        /// 数据改动之后：撤销记录取得页面的数据、工作区、命令名与改动前的消耗量备忘，材料树按现在的值重新绑定，
+        /// 选择清空
+        /// </summary>
+        protected void clearSelectionAfterUpdateDataSource(IHistoryMemento history, IDocumentWorkspace workspace)
+        {
+            ClhzDataModel model = workspace.CurrentData as ClhzDataModel;
+            var record = history as memento.AfterMovePackageColumnMemento;
+            if (record != null)
+            {
+                record.Model = model;
+                record.Workspace = workspace;
+                record.Text = this.CmdName;
+                if (model != null)
+                    record.LineMementos.AddRange(model.TakeLineMementos());
+            }
+            if (model != null)
+                model.UpdateDataSource();
+            if (this.View != null)
+                OperatingTreeList.Selection.Clear();
+        }
     }
 }

@@ -356,5 +356,10 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             供应方式,
             替换B,
         }
+
+        /// <summary>
+        /// 风险幅度（设置风险调差所设的范围文本）；没有时为空
+        /// </summary>
+        public string BreakLimit { get; set; } = string.Empty;
     }
 }

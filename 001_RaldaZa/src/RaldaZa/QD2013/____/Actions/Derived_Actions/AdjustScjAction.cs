@@ -42,9 +42,9 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             ClhzModel.adjustScj = false;
             return null;
         }
-        private global::RaldaZa.QD2013.Model.IMemento CreateMemento()
+        private memento.AfterMovePackageColumnMemento CreateMemento()
         {
-            SingleCmdMemento m = new SingleCmdMemento();
+            var m = new memento.AfterMovePackageColumnMemento();
             m.Command = this;
             m.RedoAction = (ref ApplyCommand e) =>
             {

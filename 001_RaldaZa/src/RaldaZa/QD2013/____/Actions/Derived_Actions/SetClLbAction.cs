@@ -36,7 +36,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             // A deferred query, evaluated again at each use.
             var selects = ClhzModel.ListItem.Where(g => select.Where(l => l.MergeChildCodeAndName(ClItem.EnumBJGS.至小数点四位) == g.MergeChildCodeAndName(ClItem.EnumBJGS.至小数点四位)).Count() > 0);
             // Matching rows get the category and the 材料类别 modification mark.
-            ClhzModel.ListItem.ForEach(f => { if (selects.Contains(f)) { f.CLLB = w.SelectedValue; f.Xgbj = ((int)ClHzItem.EnumXgbj.材料类别).ToString(); } });
+            ClhzModel.ListItem.ForEach(f => { if (selects.Contains(f)) { f.CLLB = w.SelectedValue; f.XGBJ = ((int)ClHzItem.EnumXgbj.材料类别).ToString(); } });
             List<HLItem> replaceHLs = new List<HLItem>();
             List<ClItem[]> replaceCls = new List<ClItem[]>();
             // HL pairs are only collected for the undo selection. Their category is not changed
@@ -59,9 +59,9 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             oldSelection.Xm = null;
             return memento;
         }
-        private global::RaldaZa.QD2013.Model.IMemento CreateMemento()
+        private memento.AfterMovePackageColumnMemento CreateMemento()
         {
-            SingleCmdMemento m = new SingleCmdMemento();
+            var m = new memento.AfterMovePackageColumnMemento();
             m.Command = this;
             m.RedoAction = (ref ApplyCommand e) =>
             {

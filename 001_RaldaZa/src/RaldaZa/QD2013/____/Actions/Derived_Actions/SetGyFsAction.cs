@@ -21,17 +21,17 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                         return true;
                 }
                 return false;
-            }).Select(r =>(ClHzItem)r.Tag);
+            }).Select(r =>(ClHzItem)r.Tag).ToList();
             if (select.Count() == 0) { return null; }
             // The dialog defaults to 地材. Choosing 不操作 cancels.
             ClHzItem.EnumGyFs gyfs = WindowBase3.GetValue<ClHzItem.EnumGyFs>(ClHzItem.EnumGyFs.地材, "供应方式");
             if (gyfs == ClHzItem.EnumGyFs.不操作) { return null; }
-            // select and selects are deferred queries. They are evaluated again at each use,
-            // against the current GYFS values.
+            // The selected rows are taken once (ToList), so the rows and lines that match them
+            // are found after the rows' mode is set.
             var selects = ClhzModel.ListItem.Where(g => select.Where(l => l.MergeChildCodeAndName(ClItem.EnumBJGS.至小数点四位) == g.MergeChildCodeAndName(ClItem.EnumBJGS.至小数点四位)).Count() > 0);
             // Supply mode is stored as the enum's integer text.
             string s_gyfs = Program.ToString((int)gyfs);
-            ClhzModel.ListItem.ForEach(f => { if (selects.Contains(f)) { f.GYFS = s_gyfs; f.Xgbj = ((int)ClHzItem.EnumXgbj.供应方式).ToString(); } });
+            ClhzModel.ListItem.ForEach(f => { if (selects.Contains(f)) { f.Gyfs = s_gyfs; f.XGBJ = ((int)ClHzItem.EnumXgbj.供应方式).ToString(); } });
             List<HLItem> replaceHLs = new List<HLItem>();
             List<ClItem[]> replaceCls = new List<ClItem[]>();
             // Matching HL pairs take the mode on both members and are collected for the undo
@@ -41,8 +41,8 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                 if (selects.Where(k => k.MergeChildCodeAndName(ClItem.EnumBJGS.至小数点四位) == f[0].MergeChildCodeAndName(ClItem.EnumBJGS.至小数点四位)).Count() > 0)
                 {
                     replaceCls.Add(f);
-                    f[1].GYFS=
-                        f[0].GYFS=s_gyfs;
+                    f[1].Gyfs=
+                        f[0].Gyfs=s_gyfs;
                     replaceHLs.Add(f[0]);
                 }
             });
@@ -56,9 +56,9 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             oldSelection.Xm = null;
             return memento;
         }
-        private global::RaldaZa.QD2013.Model.IMemento CreateMemento()
+        private memento.AfterMovePackageColumnMemento CreateMemento()
         {
-            SingleCmdMemento m = new SingleCmdMemento();
+            var m = new memento.AfterMovePackageColumnMemento();
             m.Command = this;
             m.RedoAction = (ref ApplyCommand e) =>
             {

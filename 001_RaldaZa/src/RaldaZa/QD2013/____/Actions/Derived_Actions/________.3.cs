@@ -1,4 +1,3 @@
-using RaldaZa.QD2013.Model.ViewModel.Entities;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using DevExpress.XtraGrid.Views.Grid;
 using System;
@@ -44,9 +43,9 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             oldSelection.Xm = null;
             return memento;
         }
-        private global::RaldaZa.QD2013.Model.IMemento 设置风险承包幅度StartMemento(ClhzDataModel ClhzModel, IDocumentWorkspace workspace)
+        private memento.AfterMovePackageColumnMemento 设置风险承包幅度StartMemento(ClhzDataModel ClhzModel, IDocumentWorkspace workspace)
         {
-            SingleCmdMemento m = new SingleCmdMemento();
+            var m = new memento.AfterMovePackageColumnMemento();
             m.Command = this;
             m.RedoAction = (ref ApplyCommand e) =>
             {
