@@ -201,5 +201,49 @@ namespace RaldaZa.Tests
                 CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void TaxedPrice_AtThirteenPercent_SetsEachRowsRateAndTaxedPrice()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace);
+            try
+            {
+                int steps = workspace.History.UndoStack.Count;
+                RunAnswered(view, "材料汇总.计算税后单价", window => Type(window, "txtTax", "13"));
+
+                ClHzItem cement = view.ClHzList.Single(item => item.MC == "水泥");
+                Assert.Equal(13, cement.Shuil);
+                Assert.Equal(508.5, cement.Sj_Hsj);
+                Assert.Equal(90.4, view.ClHzList.Single(item => item.MC == "中砂").Sj_Hsj);
+                // The command records an unnamed step (its record is given no text).
+                Assert.Equal(steps + 1, workspace.History.UndoStack.Count);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void CustomQuery_ByName_ShowsOnlyTheMatchingRows_AnEmptyQueryShowsAllAgain()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace);
+            try
+            {
+                RunAnswered(view, "材料汇总.自定义查询", window => Type(window, "txtFilter", "砂"));
+                Assert.Equal(new[] { "中砂" }, view.OperatingTreeList.Nodes.Cast<TreeListNode>().Select(node => (string)node.GetValue("MC")));
+                Assert.Equal("砂", view.Data.FilterExpression);
+
+                RunAnswered(view, "材料汇总.自定义查询", window => Type(window, "txtFilter", ""));
+                Assert.Equal(2, view.OperatingTreeList.Nodes.Count);
+                Assert.Equal("", view.Data.FilterExpression);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

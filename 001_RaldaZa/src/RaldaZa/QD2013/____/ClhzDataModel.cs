@@ -164,5 +164,37 @@ namespace RaldaZa.QD2013.材料汇总
         {
             return nodes.Select(p => p.Tag as ClHzItem).Where(p => p != null).ToList();
         }
+
+        /// <summary>
+        /// 自定义查询的条件：汇总项的编码或名称所含的文本；空为不过滤
+        /// </summary>
+        public string FilterExpression { get; set; } = string.Empty;
+
+        /// <summary>
+        /// 自定义查询：用户输入条件（ClhzFilterWindow），确定后只显示编码或名称含其文本的汇总项；
+        /// 输入为空时先调用 clear 再显示全部，否则显示之后调用 apply；取消时不变
+        /// </summary>
+        public void SetFilter(GridControlSource source, Action clear, Action apply)
+        {
+            using (var window = new ClhzFilterWindow(FilterExpression))
+            {
+                if (window.ShowDialog() != DialogResult.OK)
+                    return;
+                string text = window.FilterExpression;
+                if (string.IsNullOrEmpty(text))
+                {
+                    if (clear != null)
+                        clear();
+                    ListItem.ForEach(p => p.Visible = true);
+                    UpdateDataSource();
+                    return;
+                }
+                FilterExpression = text;
+                ListItem.ForEach(p => p.Visible = (p.BH ?? string.Empty).Contains(text) || (p.MC ?? string.Empty).Contains(text));
+                UpdateDataSource();
+                if (apply != null)
+                    apply();
+            }
+        }
     }
 }
