@@ -1,4 +1,5 @@
 using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.工作特征
 {
@@ -25,6 +26,24 @@ namespace RaldaZa.QD2013.工作特征
             node.Expanded = expand;
             foreach (TreeListNode child in node.Nodes)
                 RecursiveExpand(child, expand);
+        }
+
+        /// <summary>
+        /// 复制特征时不检查工程量的项目类型（清单项目）
+        /// </summary>
+        public const string SelectItemType = "清单";
+
+        /// <summary>
+        /// 特征变更记录的种类：变更
+        /// </summary>
+        public const string QDGCL_BG = "变更";
+
+        /// <summary>
+        /// 项目的工程量（复制时检查用）；项目为空时为 0
+        /// </summary>
+        public static double GetSXJA(XmItem xmItem)
+        {
+            return xmItem == null ? 0 : xmItem.SL;
         }
     }
 }

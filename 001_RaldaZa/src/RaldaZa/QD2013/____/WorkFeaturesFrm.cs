@@ -103,6 +103,43 @@ namespace RaldaZa.QD2013.WorkFeatures.Forms
                 documentWorkspace.ActiveXmItemChanged -= this.Workspace_ActiveXmItemChanged;
             base.Dispose(disposing);
         }
+
+        /// <summary>
+        /// 复制的特征行（工作特征.复制/复制全部 记下，覆盖粘贴 读取）；没有复制时为空
+        /// </summary>
+        public TreeListNode CopyNode { get; set; }
+
+        /// <summary>
+        /// 当前（焦点）节点
+        /// </summary>
+        public TreeListNode CurrentNode
+        {
+            get { return this._treeList.FocusedNode; }
+        }
+
+        /// <summary>
+        /// 视图所在的工程工作区
+        /// </summary>
+        public IDocumentWorkspace GetCurrentTempWorkSpace()
+        {
+            return this.Workspace;
+        }
+
+        /// <summary>
+        /// 视图所在的程序工作区
+        /// </summary>
+        public MainWorkSpace GetCurrentWorkSpace()
+        {
+            return new MainWorkSpace(this.Workspace);
+        }
+
+        /// <summary>
+        /// 视图所在的程序工作区（同 GetCurrentWorkSpace()）
+        /// </summary>
+        public MainWorkSpace MainWorkSpace
+        {
+            get { return this.GetCurrentWorkSpace(); }
+        }
     }
 
     /// <summary>

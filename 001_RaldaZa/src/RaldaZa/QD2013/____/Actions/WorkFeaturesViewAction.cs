@@ -146,5 +146,30 @@ namespace RaldaZa.QD2013.工作特征.Actions
             }
         }
 
+        /// <summary>
+        /// 本地复制：记下复制的行（xmItem 为空时为整组），供粘贴读取
+        /// </summary>
+        public void Menu_CopyAction_ForLocal(TreeListNode selectedNode, XmItem xmItem, TreeListNode node)
+        {
+            Doc.CopyNode = xmItem == null ? node : selectedNode;
+        }
+
+        /// <summary>
+        /// 复制给其它清单：同本地复制，视图转到其它清单后粘贴
+        /// </summary>
+        public void Menu_CopyAction_ForOther(TreeListNode selectedNode, XmItem xmItem, TreeListNode node)
+        {
+            Menu_CopyAction_ForLocal(selectedNode, xmItem, node);
+        }
+
+        /// <summary>
+        /// 复制的工程量 gcl 不超过目标项目的工程量时为目标的工程量文字，超过（或没有目标）时为空串
+        /// </summary>
+        public string CheckCopyCanUse(cxTreeList treeList, decimal gcl, XmItem xmItem, TreeListNode node)
+        {
+            if (xmItem == null || gcl > (decimal)xmItem.SL)
+                return string.Empty;
+            return xmItem.SL.ToString();
+        }
     }
 }

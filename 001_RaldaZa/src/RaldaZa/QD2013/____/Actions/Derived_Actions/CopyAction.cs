@@ -33,8 +33,8 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                 {
                     return null;
                 }
-                // CopyNode is set to the feature group of the focused node's parent, and cleared
-                // when the command ends.
+                // CopyNode is set to the feature group of the focused node's parent; the local and
+                // other-list copies then keep the copied row in it for a paste.
                 Doc.CopyNode = Doc.GetCurXmTzNode(selectedNode.ParentNode);//得到工具栏，后赋值为当前的父节点，在复制其它项目时候得到要得到的特征树
                 XmItem xmItem = node.GetValue(WorkfeaturesTreelst.CoulmsValue.XMBH.ToString()) as XmItem;
                 if (copyType == CopyType.模板)
@@ -63,10 +63,6 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                 {
                     Menu_CopyAction_ForOther(selectedNode, xmItem, node);
                 }
-
-                // Cleared on every path that reaches here, so CopyNode lives only for the length
-                // of this command.
-                Doc.CopyNode = null;
 
                 return null;
             });

@@ -57,10 +57,6 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                 {
                     Menu_CopyAction_ForOther(selectedNode, null, selectedNode);
                 }
-
-                // Cleared on every path that reaches here, so CopyNode lives only for the length
-                // of this command.
-                Doc.CopyNode = null;
                 return null;
             });
         }

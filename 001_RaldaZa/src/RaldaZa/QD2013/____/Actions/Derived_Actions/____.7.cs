@@ -37,7 +37,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                 var selectItem = node.Tag as XmTzItem;
                 if (selectItem == null) return null;
                 //得到当前选择节点的工程量
-                var gcl = node.GetValue(WorkfeaturesTreelst.CoulmsValue.XMBH.ToString()) as string;//得到当前节点的工程量
+                var gcl = node.GetValue(WorkfeaturesTreelst.CoulmsValue.XMBH.ToString());//得到当前节点的工程量
                 if (gcl == null) return null;
 
                 var tmpXmTzItem = Doc.CopyNode.Tag as XmTzItem;
@@ -50,7 +50,9 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                 // The log is written before SetCoverPasteXmItem changes the item.
                 HistoryInserTool.TzBgCreateZbBgLogHistoryMementos(xmItem, userInfo, StaticMethod.QDGCL_BG);
                 SetXmItemWhenNodeInsertAction.SetCoverPasteXmItem(
-                    ControlUtil.cxTreeListRoot.DataCollection as ElementList, selectItem, tmpXmTzItem);
+                    XmKeyValueOperation.GetTzxx(xmItem), selectItem, tmpXmTzItem);
+                node.SetValue("MC", selectItem.MC);
+                node.SetValue("Value", selectItem.Value);
 
                 return work.Memento;
             });

@@ -1,0 +1,136 @@
+using System.IO;
+using System.Linq;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.WorkFeatures.Forms;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The work-feature commands (工作特征.*) run from the item's feature view through the workspace's
+    /// runner on a project made as 新建工程 makes it, then saved and opened again.
+    /// </summary>
+    public class WorkFeatureCommandsTests
+    {
+        /// <summary>
+        /// A project with one bill item in 单位1 whose features are named (each with the value 甲 plus its name).
+        /// </summary>
+        private static DocumentWorkspace ProjectWithItem(string path, out XmItem item, params string[] features)
+        {
+            DocumentWorkspace workspace = CommandsTests_h2.NewWorkspace(path);
+            workspace.AppWorkspace = Global.AppWorkspace;
+            workspace.Document.GcInfo = new GcInfo { PrName = "教学楼" };
+            item = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            item.XmTz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
+            foreach (string name in features)
+                item.XmTz.XmTzItems.Add(new XmTzItem { MC = name, Ms = "甲" + name, GC = new KeyValue { Key = name }, ParentGC = new KeyValue { Key = "Root" } });
+            CommandsTests_h2.Find(workspace, "单位1").XmItems.Add(item);
+            return workspace;
+        }
+
+        private static WorkFeaturesFrm View(DocumentWorkspace workspace, XmItem item)
+        {
+            var view = new WorkFeaturesFrm { Workspace = workspace };
+            view.XmItem = item;
+            return view;
+        }
+
+        private static void Focus(WorkFeaturesFrm view, string feature)
+        {
+            view.TreeList.FocusedNode = view.TreeList.AllNodes().First(node => node.Tag is XmTzItem && ((XmTzItem)node.Tag).MC == feature);
+            view.TreeList.SetSelectNodes(true);
+        }
+
+        private static XmItem SavedAndOpened(DocumentWorkspace workspace, string path)
+        {
+            ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(workspace.Document);
+            return CommandsTests_h2.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位1").XmItems.OfType<XmItem>().First();
+        }
+
+        [Fact]
+        public void WorkFeatureInsert_PutsAnEmptyFeatureBeforeTheFocusedOne_FocusesItsRow_AndTheFileKeepsIt()
+        {
+            string path = Path.GetTempFileName() + FileExtension.Document_Ex;
+            XmItem item;
+            DocumentWorkspace workspace = ProjectWithItem(path, out item, "砖品种", "砂浆");
+            try
+            {
+                using (WorkFeaturesFrm view = View(workspace, item))
+                {
+                    Focus(view, "砂浆");
+                    Assert.True(view.InvokeAction("工作特征.插入"));
+
+                    Assert.Equal(new[] { "砖品种", "", "砂浆" }, item.XmTz.XmTzItems.Select(f => f.MC));
+                    Assert.Equal(new[] { "1", "2", "3" }, item.XmTz.XmTzItems.Select(f => f.XH));
+                    Assert.Same(item.XmTz.XmTzItems[1], view.TreeList.FocusedNode.Tag);
+                    Assert.NotEmpty(workspace.History.UndoStack);
+                }
+                Assert.Equal(new[] { "砖品种", "", "砂浆" }, SavedAndOpened(workspace, path).XmTz.XmTzItems.Select(f => f.MC));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void WorkFeatureCopy_ThenCoverPaste_OnAnotherFeature_OverwritesItsNameAndValue_AndTheFileKeepsIt()
+        {
+            string path = Path.GetTempFileName() + FileExtension.Document_Ex;
+            XmItem item;
+            DocumentWorkspace workspace = ProjectWithItem(path, out item, "砖品种", "砂浆", "墙厚");
+            try
+            {
+                using (WorkFeaturesFrm view = View(workspace, item))
+                {
+                    Focus(view, "砂浆");
+                    Assert.True(view.InvokeAction("工作特征.复制"));
+                    Assert.Same(item.XmTz.XmTzItems[1], view.CopyNode.Tag);
+                    Assert.Empty(workspace.History.UndoStack);
+
+                    Focus(view, "墙厚");
+                    Assert.True(view.InvokeAction("工作特征.覆盖粘贴"));
+
+                    Assert.Equal(new[] { "砖品种", "砂浆", "砂浆" }, item.XmTz.XmTzItems.Select(f => f.MC));
+                    Assert.Equal("甲砂浆", item.XmTz.XmTzItems[2].Ms);
+                    Assert.Equal("甲砂浆", view.TreeList.FocusedNode.GetValue("Value"));
+                }
+                Assert.Equal(new[] { "甲砖品种", "甲砂浆", "甲砂浆" }, SavedAndOpened(workspace, path).XmTz.XmTzItems.Select(f => f.Ms));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void WorkFeatureCopyAll_KeepsTheWholeGroupAsTheCopy_WhichCoverPasteDoesNotPutOnAFeature()
+        {
+            string path = Path.GetTempFileName() + FileExtension.Document_Ex;
+            XmItem item;
+            DocumentWorkspace workspace = ProjectWithItem(path, out item, "砖品种", "砂浆");
+            try
+            {
+                using (WorkFeaturesFrm view = View(workspace, item))
+                {
+                    Focus(view, "砂浆");
+                    view.TreeList.FocusedNode = view.TreeList.FocusedNode.ParentNode;
+                    view.TreeList.SetSelectNodes(true);
+                    Assert.True(view.InvokeAction("工作特征.复制全部"));
+                    Assert.Same(view.TreeList.FocusedNode, view.CopyNode);
+
+                    Focus(view, "砂浆");
+                    Assert.True(view.InvokeAction("工作特征.覆盖粘贴"));
+                    Assert.Equal(new[] { "砖品种", "砂浆" }, item.XmTz.XmTzItems.Select(f => f.MC));
+                    Assert.Empty(workspace.History.UndoStack);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
