@@ -25,7 +25,7 @@ namespace RaldaZa.Tests
             item = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
             item.XmTz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
             foreach (string name in features)
-                item.XmTz.XmTzItems.Add(new XmTzItem { MC = name, Ms = "甲" + name, GC = new KeyValue { Key = name }, ParentGC = new KeyValue { Key = "Root" } });
+                item.XmTz.XmTzItems.Add(new XmTzItem { MC = name, Ms = "甲" + name, Type = "", GC = new KeyValue { Key = name }, ParentGC = new KeyValue { Key = "Root" } });
             CommandsTests_h2.Find(workspace, "单位1").XmItems.Add(item);
             return workspace;
         }
@@ -126,6 +126,37 @@ namespace RaldaZa.Tests
                     Assert.Equal(new[] { "砖品种", "砂浆" }, item.XmTz.XmTzItems.Select(f => f.MC));
                     Assert.Empty(workspace.History.UndoStack);
                 }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void WorkFeatureAdd_PutsAnEmptyFeatureLast_AndAllocatesAToBeAllocatedFeatureTheOrdinaryFeaturesText()
+        {
+            string path = Path.GetTempFileName() + FileExtension.Document_Ex;
+            XmItem item;
+            DocumentWorkspace workspace = ProjectWithItem(path, out item, "砖品种", "待分配");
+            XmTzItem toAllocate = item.XmTz.XmTzItems[1];
+            toAllocate.Type = XmTzItemType.待分配工作特征.ToString();
+            toAllocate.Text = "规格数据值";
+            try
+            {
+                using (WorkFeaturesFrm view = View(workspace, item))
+                {
+                    Focus(view, "砖品种");
+                    Assert.True(view.InvokeAction("工作特征.增加"));
+
+                    Assert.Equal(new[] { "砖品种", "待分配", "" }, item.XmTz.XmTzItems.Select(f => f.MC));
+                    // With a feature allocated, the group's row is focused.
+                    Assert.Same(view.TreeList.FindNodeByTag(item.XmTz.XmTzItems[2]).ParentNode, view.TreeList.FocusedNode);
+                    Assert.Equal("已分配工作特征", toAllocate.Type);
+                    Assert.Equal("规格数据值砖品种:甲砖品种", toAllocate.Text);
+                    Assert.NotEmpty(workspace.History.UndoStack);
+                }
+                Assert.Equal(new[] { "砖品种", "待分配", "" }, SavedAndOpened(workspace, path).XmTz.XmTzItems.Select(f => f.MC));
             }
             finally
             {

@@ -89,6 +89,24 @@ namespace RaldaZa.UIControl
         /// 单元格 可选值 编辑器
         /// </summary>
         public RepositoryItemComboBox CellEditor { get; set; }
+
+        /// <summary>
+        /// 单元格所在的树
+        /// </summary>
+        public cxTreeList TreeList
+        {
+            get { return this.Column == null ? null : this.Column.TreeList as cxTreeList; }
+        }
+
+        /// <summary>
+        /// 单元格只读
+        /// </summary>
+        public bool ReadOnly { get; set; }
+
+        /// <summary>
+        /// 单元格显示为只读
+        /// </summary>
+        public bool DisplayReadOnly { get; set; }
     }
 
     /// <summary>

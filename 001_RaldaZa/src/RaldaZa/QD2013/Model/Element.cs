@@ -1273,6 +1273,21 @@ namespace RaldaZa.QD2013.Model {
                 return this.GetValue(name, ref value) ? value : null;
             }
         }
+
+        /// <summary>
+        /// 字段（属性或扩展值）的文字；没有时为空
+        /// </summary>
+        public string GetFieldValue(string name) {
+            object value = this[name];
+            return value == null ? null : value.ToString();
+        }
+
+        /// <summary>
+        /// 把扩展值 name 设为 value
+        /// </summary>
+        public void SetField(string name, object value) {
+            this.SetExPropValue(name, value);
+        }
     }
 
     [Serializable]

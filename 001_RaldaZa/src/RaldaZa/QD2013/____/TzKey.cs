@@ -1,3 +1,4 @@
+using System.Linq;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.工作特征
@@ -18,5 +19,17 @@ namespace RaldaZa.QD2013.工作特征
 
         /// <summary>特征所属的项目</summary>
         public XmItem XmItem { get; private set; }
+
+        /// <summary>
+        /// 项目已有的普通特征（有描述，不是待分配、已分配的）的文字，各为“描述:值”，以“；”隔开
+        /// </summary>
+        public string GetAllocatedOrdinaryCharacteristicText()
+        {
+            GcKeyValueList<XmTzItem> list = XmKeyValueOperation.GetTzxx(this.XmItem);
+            if (list == null)
+                return string.Empty;
+            return string.Join("；", list.Where(p => !string.IsNullOrEmpty(p.MC)).Where(p => string.IsNullOrEmpty(p.Type) || !(p.Type.StartsWith("待分配") || p.Type.StartsWith("已分配")))
+                .Select(p => p.GetTzText()));
+        }
     }
 }

@@ -75,23 +75,23 @@ namespace RaldaZa.QD2013.工作特征.Actions
         /// </summary>
         public override  bool SetNodeValueExtand(NodeValueChangeExtandEventArgs e)
         {
-            switch (e.Tlc.EditingColumn.FieldName)
+            switch (e.FieldName)
             {
                 // The edited value is written to KJXM of the first item three levels up whose BXDM
                 // equals the element's ID and whose KJXM is bxx. The loop stops after that one
                 // item.
                 case "BXMC":
                     //修改工料文件中备选项内容
-                    Element element = e.Tl.GetDataRecordByNode(e.Tln) as Element;
+                    Element element = e.Element;
                     if (element != null)
                     {
-                        foreach (GlrcbzjList item in element.Parent.Parent.Parent.Children)
+                        foreach (GlrcbzjList item in ((IElementOwner)element.Parent.Parent.Parent).Children)
                         {
                             if (element.GetFieldValue("ID") == item.GetFieldValue(GlrcbzjList.FieldName.BXDM) && item.GetFieldValue(GlrcbzjList.FieldName.KJXM) == GlrcbzjList.KJXMCategory.bxx)
                             {
-                                e.Tl.BeginUpdate();
-                                item.SetField(GlrcbzjList.FieldName.KJXM, e.Tlc.EditValue);
-                                e.Tl.EndUpdate();
+                                TreeList.BeginUpdate();
+                                item.SetField(GlrcbzjList.FieldName.KJXM, e.Value);
+                                TreeList.EndUpdate();
                                 break;
                             }
                         }
@@ -101,6 +101,11 @@ namespace RaldaZa.QD2013.工作特征.Actions
             // The base handler runs after the KJXM update.
             return base.SetNodeValueExtand(e);
         }
+
+        /// <summary>
+        /// 是否有保存外观设置的权限
+        /// </summary>
+        private bool bpqx;
 
         public override void DoAfterLoadData()
         {
@@ -127,5 +132,48 @@ namespace RaldaZa.QD2013.工作特征.Actions
             }
         }
 
+        private cxTreeList _setTreeList;
+        private IDocumentWorkspace _controller;
+
+        /// <summary>
+        /// 操作的特征树（SetTreelist 设定的优先）
+        /// </summary>
+        public override cxTreeList OperatingTreeList
+        {
+            get { return this._setTreeList ?? base.OperatingTreeList; }
+        }
+
+        /// <summary>
+        /// 设定操作的特征树
+        /// </summary>
+        public void SetTreelist(cxTreeList treeList)
+        {
+            this._setTreeList = treeList;
+        }
+
+        /// <summary>
+        /// 设定操作所在的工程工作区
+        /// </summary>
+        public void SetController(IDocumentWorkspace controller)
+        {
+            this._controller = controller;
+        }
+
+        /// <summary>
+        /// 设定所在的工作特征视图
+        /// </summary>
+        public void SetDocumentWorkSpace(WorkFeaturesFrm view)
+        {
+            this.View = view;
+        }
+
+        /// <summary>
+        /// 特征增加后的处理：按特征的类型给出它的规则提示
+        /// </summary>
+        public void AddNodeHandle(string type, XmTzItem item)
+        {
+            if (item != null)
+                item.Tips = StaticMethod.GetXmTzTypeTips(type);
+        }
     }
 }

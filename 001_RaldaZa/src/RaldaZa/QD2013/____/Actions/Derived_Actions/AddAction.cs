@@ -39,7 +39,9 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                 //得到当前选择节点的工程量
                 string gcl = node.GetValue(WorkfeaturesTreelst.CoulmsValue.XMBH.ToString()) as string;//得到当前节点的工程量
 
-                SetXmItemWhenNodeInsertAction.SetXmItemWhenNodeInsert(xmItem, gcl, string.Empty);
+                XmTzItem added = SetXmItemWhenNodeInsertAction.SetXmItemWhenNodeInsert(xmItem, gcl, string.Empty);
+                Doc.RefreshData();
+                FocuseThisNode(OperatingTreeList.FindNodeByTag(added));
                 TreeListNode bandNode = Doc.GetCurXmTzNode(OperatingTreeList.FocusedNode);
                 if (bandNode != null)
                 {
@@ -77,7 +79,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                         OperatingTreeList.FocusedNode = bandNode;
                         foreach (var item in allocatedStringItemList)
                         {
-                            OperatingTreeList.View.ValidateNode(item);
+                            OperatingTreeList.View.InvalidateNode(OperatingTreeList.FindNodeByTag(item));
                             OperatingTreeList.View.InvalidateNode(bandNode);
                         }
                     }
