@@ -159,12 +159,16 @@ namespace RaldaZa.Tests
             FyTable third = NewTable(project.Add(), FyTableType.FyZjhz);
             Add(third.FyItems, "直接费");
 
-            Assert.True(ViewOn(document, own, tax).InvokeAction("费用编辑.造价汇总_插入到所有分项"));
+            var view = ViewOn(document, own, tax);
+            Assert.True(view.InvokeAction("费用编辑.造价汇总_插入到所有分项"));
 
             Assert.Equal(new[] { "直接费/", "税金/3.5", "合计/" }, second.FyItems.Select(f => f.MC + "/" + f.Jsjg));
             Assert.Equal(new[] { "直接费/", "税金/3.5" }, third.FyItems.Select(f => f.MC + "/" + f.Jsjg));
             Assert.NotSame(tax, third.FyItems[1]);
             Assert.Single(own.FyItems);
+            Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", (DocumentWorkspace)view.Workspace));
+            Assert.Equal(new[] { "直接费/", "税金/3", "合计/" }, second.FyItems.Select(f => f.MC + "/" + f.Jsjg));
+            Assert.Equal(new[] { "直接费/" }, third.FyItems.Select(f => f.MC + "/" + f.Jsjg));
         }
 
         [Fact]

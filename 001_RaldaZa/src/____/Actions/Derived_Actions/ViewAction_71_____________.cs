@@ -52,8 +52,8 @@ namespace 费用编辑.Actions.Derived_Actions
             if (olditem != null)
             {
                 int index = list.IndexOf(olditem);
-                mtlist.Add(new ElementDeleteMemento(olditem));
                 list.Remove(olditem);
+                mtlist.Add(new FyItemRemoveMemento(list, index, olditem));
                 list.Insert(index, newitem);
             }
             else
@@ -61,7 +61,7 @@ namespace 费用编辑.Actions.Derived_Actions
                 list.Add(newitem);
             }
             newitem.SetOwner(list);
-            mtlist.Add(new ElementAddMemento(newitem));
+            mtlist.Add(new FyItemRemoveMemento(list, list.IndexOf(newitem), newitem, false));
         }
     }
 }

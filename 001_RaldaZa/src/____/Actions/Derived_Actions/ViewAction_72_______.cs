@@ -26,8 +26,8 @@ namespace 费用编辑.Actions.Derived_Actions
             if (item.Code == "F-其他费用-管理费") return null;
             if (!isExe) return null;
 
-            var list = new List<IMemento> { new ElementDeleteMemento(item) };
             FyList fyList = item.GetCurFyList();
+            var list = new List<IMemento> { new FyItemRemoveMemento(fyList, fyList.IndexOf(item), item) };
             fyList.Remove(item);
             var treenode = doc.CurrentNode;
             if (treenode != null)

@@ -1,113 +1,65 @@
-using System;
+using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
 using System.Windows.Forms;
-using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.PrjCalc;
 
 namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 {
     /// <summary>
-    /// Inserts the materials picked in the dialog before the focused row.
+    /// Inserts the materials picked in the dialog before the focused row (at the end of the list
+    /// when no line is focused), as new lines of the item's consumption with their 编号, 名称, 规格,
+    /// 单位, 类别 and 单价; one undo step. Cancel or no pick changes nothing.
     /// </summary>
     [Cmd("消耗量.增加")]
     public class AddAction:XhlViewAction
     {
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
-        { 
-            using (SelectMaterialFrm selectMaterialFrm = new SelectMaterialFrm())
-            {
-                var templt = _docWorkspaceSrv.CurrentDocument.PrjTree.AllDeItems.FirstOrDefault(x => x.Type == GclType.定额);
-                // The focused row must be an HlMatchItem, because its DocTempType is read next.
-                var item = this.TreeList.FocusedNode.GetValue("Tag") as HlMatchItem;
-                bool flag = item.DocTempType == DocumentTreeItemType2.清单控制价 ||
-                  item.DocTempType == DocumentTreeItemType2.投标报价 ||
-                  item.DocTempType == DocumentTreeItemType2.竣工结算 ||
-                  item.DocTempType == DocumentTreeItemType2.清单标底;
-                selectMaterialFrm.CanSelectMaterial = flag;
-                // 定额子目 uses SHJSQD, and 消耗量子目 and 双控指标子目 use XHL, all editable. Other row types
-                // keep the default and are not editable.
-                var allowEditing = false;
-                //工程量清单的双控也没法修改工料机.
-                if (item.Type == GclType.定额子目)
-                {
-                    selectMaterialFrm.SetSelectType = SelectMaterialFrm.SelectMaterialFrmXhlType.SHJSQD; allowEditing = true;
-                }
-                else if (item.Type == GclType.消耗量子目)
-                {
-                    selectMaterialFrm.SetSelectType = SelectMaterialFrm.SelectMaterialFrmXhlType.XHL; allowEditing = true;
-                }
-                else if (item.Type == GclType.双控指标子目)
-                {
-                    allowEditing = true;
-                    selectMaterialFrm.SetSelectType = SelectMaterialFrm.SelectMaterialFrmXhlType.XHL;
-                }
-                selectMaterialFrm.CanEditMaterial = item.DocTempType == DocumentTreeItemType2.双控指标;
-
-                selectMaterialFrm.CanEditMaterial = allowEditing;
-
-                selectMaterialFrm.SelectXXJMaterialListEvent += SelectMaterialFrm_SelectXXJMaterialListEvent;
-                //双控置顶屏蔽暂估材料
-                if (item.DocTempType == DocumentTreeItemType2.双控指标)
-                {
-                    // Dual-control documents clear and disable the 暂估 checkbox.
-                    selectMaterialFrm.ZGChk = false;
-                    selectMaterialFrm.ZGChkEnabled = false;
-                }
-                entry.LocateForm(selectMaterialFrm);
-                if (DialogResult.OK == selectMaterialFrm.ShowDialog())
-                {
-                    var node = TreeList.FocusedNode;
-                    var list = node.ParentNode.GetValue("Tag") as HLList;
-                    using (var l = TreeList.CreateOperationLocker())
-                    {
-                        var selectHl = node.GetValue("Tag") as HLItem;
-                        
-                        // The selection is cleared before the insert.
-                        TreeList.Operator.Clear();
-
-                        DoAddHl(_docWorkspaceSrv.CurrentDocument, node, list, selectHl, selectMaterialFrm.Materials, selectMaterialFrm.UseKzj, new GenAndSetMementoMonitor(null, _docWorkspaceSrv.CurrentDocument));
-                        l.RaiseOperaionFinishedEvent();
-                    }
-                    QdDeStateCalc.RaiseSelfCheck(_docWorkspaceSrv.CurrentDocument);
-                    return new GenAndSetMementoMonitor(null, _docWorkspaceSrv.CurrentDocument);
-                }
-                else
-                {
-                    return null;
-                }
-            }
+        {
+            if (this.View == null && workspace != null)
+                this.View = workspace.ActiveExpansionView as ConsumeCompositionsFrm;
+            HLList list = this.View == null ? null : this.MainForm.HLList;
+            if (list == null)
+                return null;
+            HLItem selectHl = this.TreeList.GetFocusedRow() as HLItem;
+            int index = selectHl == null ? list.Count : list.IndexOf(selectHl);
+            return AddPicked(list, index < 0 ? list.Count : index, "增加", "增加", true);
         }
 
         /// <summary>
-        /// If the focused node has no Nodes collection, inserts before the list row whose Gcid
-        /// matches the parent node, and returns without change when there is no parent. Otherwise
-        /// inserts before the focused row.
+        /// Opens the material dialog (消耗量 materials; several may be picked when multiSelect) and puts
+        /// a new line for each picked material into the list from index on; with a removed line, that
+        /// line is then taken out of the list in the same undo step.
         /// </summary>
-        private void SelectMaterialFrm_SelectXXJMaterialListEvent(object sender, SelectXXJMaterialListEventArgs e)
+        internal IHistoryMemento AddPicked(HLList list, int index, string okText, string name, bool multiSelect, HLItem removed = null)
         {
-            var node = TreeList.FocusedNode;
-            var list = node.ParentNode.GetValue("Tag") as HLList;
-            using (var l = TreeList.CreateOperationLocker())
+            using (SelectMaterialFrm selectMaterialFrm = new SelectMaterialFrm())
             {
-                HLItem selecthl;
-                if (TreeList.FocusedNode.Nodes == null)
+                selectMaterialFrm.SetSelectType = SelectMaterialFrm.SelectMaterialFrmXhlType.XHL;
+                selectMaterialFrm.BtnOKText = okText;
+                selectMaterialFrm.SelectMaterialListCanBeMultiSelect = multiSelect;
+                entry.LocateForm(selectMaterialFrm);
+                if (DialogResult.OK != selectMaterialFrm.ShowDialog())
+                    return null;
+                List<IMaterialData> materials = selectMaterialFrm.SelectedMaterials.ToList();
+                if (materials.Count == 0)
+                    return null;
+                var memento = new GenAndSetMementoMonitor(null, this.MainForm.Workspace.Document) { Name = name };
+                foreach (IMaterialData material in materials)
                 {
-                    var p = TreeList.FocusedNode.ParentNode;
-                    if (null == p) return;
-                    selecthl = list.Items.FirstOrDefault(x => x.Gcid == (p.GetValue("Tag") as DataRecordBase).Gcid);
-                    DoAddHl(_docWorkspaceSrv.CurrentDocument, p, list, selecthl, e.Materials, e.UseKzj, new GenAndSetMementoMonitor(null, _docWorkspaceSrv.CurrentDocument));
+                    var hl = new HLItem { BH = material.BH, MC = material.MC, GG = material.GG, DW = material.DW, LB = material.LB, DJ = material.DJ };
+                    list.Insert(index, hl);
+                    memento.Add(new HLItemRemoveMemento(list, index++, hl, false));
                 }
-                else
+                if (removed != null)
                 {
-                    selecthl = list.Items.FirstOrDefault(x => x == (TreeList.FocusedNode.GetValue("Tag") as DataRecordBase));
-                    if (null == TreeList.FocusedNode.Nodes) TreeList.SetExpanded(node, true);
-                    DoAddHl(_docWorkspaceSrv.CurrentDocument, node, list, selecthl, e.Materials, e.UseKzj, new GenAndSetMementoMonitor(null, _docWorkspaceSrv.CurrentDocument));
+                    memento.Add(new HLItemRemoveMemento(list, list.IndexOf(removed), removed));
+                    list.Remove(removed);
                 }
-                l.RaiseOperaionFinishedEvent();
-                QdDeStateCalc.RaiseSelfCheck(_docWorkspaceSrv.CurrentDocument);
+                this.MainForm.SetFlag();
+                this.MainForm.RefreshData();
+                return memento;
             }
         }
     }
