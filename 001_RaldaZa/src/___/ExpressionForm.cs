@@ -24,7 +24,6 @@ namespace 计算式
     {
         private int FontSize = 10;
         public XmItem _xmitem = null;
-        public ExpHelper _exphelper;
         private ExpressionBandHelper _bandhelper;
         private IContainer components = null;
         private ToolStrip toolStrip1;
@@ -78,7 +77,105 @@ namespace 计算式
             InitializeComponent();
             // This panel has no property grid layout, and ShowGridLayoutDesigner below does
             // nothing.
-            PropertyGridLayout = null;
+            _bandhelper = new ExpressionBandHelper(null, this);
+        }
+
+        /// <summary>
+        /// Shows the formula lines of the workspace's active work item from now on.
+        /// </summary>
+        public override void Init(IDocumentWorkspace workspace)
+        {
+            base.Init(workspace);
+            _bandhelper = new ExpressionBandHelper(workspace, this);
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.ActiveXmItemChanged += this.Workspace_ActiveXmItemChanged;
+        }
+
+        private void Workspace_ActiveXmItemChanged(object sender, EventArgs<XmItem> e)
+        {
+            this.XmItem = e.Arg;
+        }
+
+        /// <summary>
+        /// The work item whose formula lines the panel shows; setting it shows them.
+        /// </summary>
+        public XmItem XmItem
+        {
+            get { return _xmitem; }
+            set
+            {
+                _xmitem = value;
+                RefreshData();
+            }
+        }
+
+        /// <summary>
+        /// The panel's band helper (the lines it shows).
+        /// </summary>
+        public ExpressionBandHelper BandHelper
+        {
+            get { return _bandhelper; }
+        }
+
+        /// <summary>
+        /// The toolbar's buttons carry their command names; a click runs the command on this panel.
+        /// </summary>
+        private void toolStripCommand_Click(object sender, EventArgs e)
+        {
+            this.InvokeAction(((ToolStripItem)sender).Tag);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new Container();
+            this.toolStrip1 = new ToolStrip();
+            this.toolStripButton1 = new ToolStripButton { Text = "插入", Tag = "计算式.插入" };
+            this.toolStripButton2 = new ToolStripButton { Text = "追加", Tag = "计算式.追加" };
+            this.toolStripButton3 = new ToolStripButton { Text = "删除", Tag = "计算式.删除" };
+            this.toolStripSeparator1 = new ToolStripSeparator();
+            this.toolStripButton4 = new ToolStripButton { Text = "复制", Tag = "计算式.复制" };
+            this.toolStripButton5 = new ToolStripButton { Text = "粘贴", Tag = "计算式.粘贴" };
+            this.toolStripSeparator2 = new ToolStripSeparator();
+            this.tsbOpenCalcLib = new ToolStripButton { Text = "图形计算式", Tag = "计算式.追加图形计算式" };
+            this.rslResult = new ToolStripLabel();
+            foreach (ToolStripItem button in new ToolStripItem[] { toolStripButton1, toolStripButton2, toolStripButton3, toolStripButton4, toolStripButton5, tsbOpenCalcLib })
+                button.Click += this.toolStripCommand_Click;
+            this.toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton1, toolStripButton2, toolStripButton3, toolStripSeparator1, toolStripButton4, toolStripButton5, toolStripSeparator2, tsbOpenCalcLib, rslResult });
+            this.toolStrip1.Dock = DockStyle.Top;
+
+            this.treeList1 = new cxTreeList();
+            this.treeList1.Name = "treeList1";
+            this.treeList1.Dock = DockStyle.Fill;
+            this.repositoryItemCheckEdit1 = new RepositoryItemCheckEdit();
+            this.repositoryItemCheckEdit1.CheckStateChanged += this.repositoryItemCheckEdit1_CheckStateChanged;
+            this.treeListColumn1 = this.treeList1.AddColumn("说明", "Desc", 160, false, true);
+            this.treeListColumn2 = this.treeList1.AddColumn("计算式", "Exp", 260, false, true);
+            this.treeListColumn3 = this.treeList1.AddColumn("结果", "Result", 90, false);
+            this.treeListColumn4 = this.treeList1.AddColumn("累加", "IsAdd", 50, false, true);
+            this.treeListColumn4.ColumnEdit = this.repositoryItemCheckEdit1;
+            this.treeList1.CellValueChanged += this.treeList1_CellValueChanged;
+            this.treeList1.ShowingEditor += this.treeList1_ShowingEditor;
+            this.treeList1.CustomDrawNodeCell += this.treeList1_CustomDrawNodeCell;
+            this.treeList1.NodeCellStyle += this.treeList1_NodeCellStyle;
+
+            this.cxTreeList1 = new cxTreeList();
+            this.cxTreeList1.Name = "cxTreeList1";
+            this.cxTreeList1.Dock = DockStyle.Fill;
+            this.treeListColumn6 = this.cxTreeList1.AddColumn("说明", "Desc", 160, false);
+            this.treeListColumn7 = this.cxTreeList1.AddColumn("计算式", "Exp", 260, false);
+            this.treeListColumn8 = this.cxTreeList1.AddColumn("结果", "Result", 90, false);
+
+            this.panel1 = new Panel { Dock = DockStyle.Fill };
+            this.panel2 = new Panel { Dock = DockStyle.Bottom, Height = 120 };
+            this.cxSplitter1 = new cxSplitter { Dock = DockStyle.Bottom };
+            this.panel1.Controls.Add(this.treeList1);
+            this.panel2.Controls.Add(this.cxTreeList1);
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.cxSplitter1);
+            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.toolStrip1);
+            this.Text = "计算式";
         }
 
         public override void ShowGridLayoutDesigner()
@@ -99,7 +196,7 @@ namespace 计算式
 
         protected override void RepaintControl()
         {
-            treeList1.RepaintTable();
+            treeList1.Invalidate();
         }
 
         /// <summary>
@@ -107,8 +204,6 @@ namespace 计算式
         /// </summary>
         public override void RefreshData()
         {
-            treeList1.RebindingData(treeList1.TopVisibleNode);
-
             BandActions();
         }
 
@@ -117,12 +212,11 @@ namespace 计算式
         /// </summary>
         internal void RefushExpResult()
         {
-            treeList1.RebindingData(treeList1.TopVisibleNode);
+            treeList1.Bind();
         }
 
         /// <summary>
-        /// BandJss skips a list that already has a DataSource, so repeated calls attach no extra
-        /// handlers.
+        /// Both lists show the item's lines; BandJss attaches its handlers to a list only once.
         /// </summary>
         public override void BandActions()
         {
@@ -193,13 +287,11 @@ namespace 计算式
         }
 
         /// <summary>
-        /// Runs the workspace command ShowProjectIn.
+        /// Was to run the workspace command ShowProjectIn, which nothing here defines; the button is
+        /// not made, and this does nothing.
         /// </summary>
         private void toolStripButton6_Click(object sender, EventArgs e)
         {
-
-            workspace.ActionManager.AppActByCommandId((int)EnumDocumentMessageID.ShowProjectIn);
-
         }
 
         #endregion
@@ -207,6 +299,14 @@ namespace 计算式
         private void treeList1_NodeCellStyle(object sender, GetCustomNodeCellStyleEventArgs e)
         {
              
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
+            if (disposing && documentWorkspace != null)
+                documentWorkspace.ActiveXmItemChanged -= this.Workspace_ActiveXmItemChanged;
+            base.Dispose(disposing);
         }
     }
 

@@ -11,86 +11,94 @@ using RaldaZa.QD2013.Model;
 namespace 计算式.Action
 {
     /// <summary>
-    /// Binds formula tree lists to the shared ExpHelper data source and supplies each cell's value
-    /// from ExpHelper results.
+    /// Binds formula tree lists to the formula lines (ExpInfo) of the panel's work item: one row per
+    /// line, its cells the line's properties named by the columns (Desc, Exp, Result, IsAdd).
     /// </summary>
     public class ExpressionBandHelper
     {
         private readonly IDocumentWorkspace _ws;
-        private readonly ExpHelper _exphelper;
+        private readonly ExpressionForm _view;
         private object _prevfoucedtag;
         private cxTreeList _treeList;
-        public ExpressionBandHelper(IDocumentWorkspace ws,ExpHelper exphelper)
+        public ExpressionBandHelper(IDocumentWorkspace ws, ExpressionForm view)
         {
             _ws = ws;
-            _exphelper = exphelper;
+            _view = view;
+        }
+
+        /// <summary>
+        /// The formula lines of the panel's work item; null while no item is shown.
+        /// </summary>
+        public ElementList<ExpLine> Lines
+        {
+            get
+            {
+                XmItem item = _view._xmitem;
+                if (item == null) return null;
+                if (item.ExpInfo == null) item.ExpInfo = new ElementList<ExpLine>(item);
+                return item.ExpInfo;
+            }
         }
 
         protected void DoGetNodeValue(object sender, GetNodeValueEventArgs e)
         {
-            // The node Tag is the lookup key for its Jss_Item, so a node without a Tag throws
-            // here.
-            Jss_Item process = _exphelper.GetResult(e.Node.Tag.ToString());
-            //锁定定额(部分)的数量
-            if (e.Node.Level == 1 && (e.Node.ParentNode.GetDisplayText(0) == "建筑" || e.Node.ParentNode.GetDisplayText(0) == "装饰" || e.Node.ParentNode.GetDisplayText(0) == "板块"))
+            // A row's Result shows empty until the line has been worked out (Result starts NaN).
+            ExpLine process = e.Node.Tag as ExpLine;
+            if (process != null && e.FieldName == "Result" && double.IsNaN(process.Result))
             {
-                // The lock depends on the parent row's column 0 text, so renaming the 建筑, 装饰 or 板块
-                // group captions removes it.
-                e.ReadOnly = true;
+                e.NodeValue = null;
             }
-
-            e.NodeValue = process;
         }
 
+        /// <summary>
+        /// What the user types into 说明, 计算式 or 累加 goes into the line.
+        /// </summary>
         protected void DoSetNodeValue(object sender, SetNodeValueEventArgs e)
         {
+            ExpLine line = e.Node.Tag as ExpLine;
+            if (line == null) return;
+            switch (e.FieldName)
+            {
+                case "Desc": line.Desc = Convert.ToString(e.Value); break;
+                case "Exp": line.Exp = Convert.ToString(e.Value); break;
+                case "IsAdd": line.IsAdd = Convert.ToBoolean(e.Value); break;
+                default: return;
+            }
+            DoAfterSet(true);
         }
 
         public void SetEditState(bool readOnly)
         { }
 
         /// <summary>
-        /// Order matters here: recalculate only the focused formula, rebind the formula data, then
-        /// refresh the navigation bar and current view so they show the new figures. IsneedCal is
-        /// not read.
+        /// Marks the document changed and rebinds the formula data. IsneedCal is not read.
         /// </summary>
         public void DoAfterSet(bool IsneedCal)
         {
-             //单独计算该计算项的数据   IsneedCal
-
-            _ws.ExpHelper.SingleCalcExpAnalyData(_ws.ExpHelper._XmItem.FocusedJss);
-            _ws.ExpHelper.BindExpressViewData();
-
-            if (_ws.NavigationBar != null)
-                _ws.NavigationBar.RefreshData();
-
-            if (_ws.ActiveExpansionView != null)
-            {           
-                _ws.ActiveExpansionView.RefreshData();
-            }
+            if (_ws != null && _ws.Document != null)
+                _ws.Document.IsModified = true;
+            _view.RefushExpResult();
         }
 
         public void BandJss(cxTreeList treeList, bool isOri = false)
-        {           
-            // Only a list without a DataSource is bound, so each list gets its handlers once.
-            // _treeList ends up holding the last list bound.
-            if (treeList != null && treeList.DataSource == null)
+        {
+            if (treeList == null) return;
+            // The handlers are attached once, when the list is first bound.
+            if (treeList != _treeList && treeList.Tag == null)
             {
-                treeList.DataSource = ExpHelper.TreeListDataSource;
-                treeList.ParentFieldName = "PID";
-                treeList.KeyFieldName = "UID";
-
-                _treeList = treeList;
-                treeList.ShowButtonMode = ShowButtonModeEnum.ShowOnlyInEditor;
+                treeList.Tag = this;
                 treeList.GetNodeValue += DoGetNodeValue;
                 treeList.SetNodeValue += DoSetNodeValue;
-                treeList.Columns["COL_Input"].OptionsColumn.AllowMove = false;
-                // Groups rows by unit text to build one summary row per unit.
-                treeList.GroupBy<BasicCell>(delegate(BasicCell de) { return de.DanwText; });//分类统计计算式汇总行
-
-                 
-                treeList.RefreshDataSource();
-            }                               
+            }
+            _treeList = treeList;
+            _prevfoucedtag = treeList.GetFocusedRow();
+            treeList.Items = Lines;
+            // The focused line stays focused when it is still shown.
+            if (_prevfoucedtag != null)
+            {
+                var node = treeList.AllNodes().FirstOrDefault(n => n.Tag == _prevfoucedtag);
+                if (node != null) treeList.FocusedNode = node;
+            }
         }
 
     }

@@ -37,7 +37,7 @@ namespace 费用编辑.Actions.Derived_Actions
             newitem.Fylb = "费用其他";
             newitem.Parent = item;
             item.FyItems.Add(newitem);
-            var list = new List<IMemento> { new FyItemRemoveMemento(item.FyItems, item.FyItems.IndexOf(newitem), newitem, false) };
+            var list = new List<IMemento> { new ElementListItemMemento<FyItem>(item.FyItems, item.FyItems.IndexOf(newitem), newitem, false) };
             return new ElementHistoryMementoGroup(ExecuteCmd, list);
         }
     }

@@ -53,7 +53,7 @@ namespace 费用编辑.Actions.Derived_Actions
             {
                 int index = list.IndexOf(olditem);
                 list.Remove(olditem);
-                mtlist.Add(new FyItemRemoveMemento(list, index, olditem));
+                mtlist.Add(new ElementListItemMemento<FyItem>(list, index, olditem));
                 list.Insert(index, newitem);
             }
             else
@@ -61,7 +61,7 @@ namespace 费用编辑.Actions.Derived_Actions
                 list.Add(newitem);
             }
             newitem.SetOwner(list);
-            mtlist.Add(new FyItemRemoveMemento(list, list.IndexOf(newitem), newitem, false));
+            mtlist.Add(new ElementListItemMemento<FyItem>(list, list.IndexOf(newitem), newitem, false));
         }
     }
 }

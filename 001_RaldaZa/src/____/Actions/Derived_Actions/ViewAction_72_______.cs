@@ -27,7 +27,7 @@ namespace 费用编辑.Actions.Derived_Actions
             if (!isExe) return null;
 
             FyList fyList = item.GetCurFyList();
-            var list = new List<IMemento> { new FyItemRemoveMemento(fyList, fyList.IndexOf(item), item) };
+            var list = new List<IMemento> { new ElementListItemMemento<FyItem>(fyList, fyList.IndexOf(item), item) };
             fyList.Remove(item);
             var treenode = doc.CurrentNode;
             if (treenode != null)

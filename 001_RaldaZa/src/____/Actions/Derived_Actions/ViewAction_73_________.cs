@@ -30,7 +30,7 @@ namespace 费用编辑.Actions.Derived_Actions
             };
             newitem.Parent = item;
             item.FyItems.Add(newitem);
-            var list = new List<IMemento> { new FyItemRemoveMemento(item.FyItems, item.FyItems.IndexOf(newitem), newitem, false) };
+            var list = new List<IMemento> { new ElementListItemMemento<FyItem>(item.FyItems, item.FyItems.IndexOf(newitem), newitem, false) };
             return new ElementHistoryMementoGroup(ExecuteCmd, list);
         }
     }

@@ -41,7 +41,7 @@ namespace 费用编辑.Actions.Derived_Actions
                 FyItem newitem = fyTable.FyItems.Insert();
                 newitem.MC = name;
                 newitem.Fylb = "费用其他";
-                mtlist.Add(new FyItemRemoveMemento(fyTable.FyItems, fyTable.FyItems.IndexOf(newitem), newitem, false));
+                mtlist.Add(new ElementListItemMemento<FyItem>(fyTable.FyItems, fyTable.FyItems.IndexOf(newitem), newitem, false));
             }
             if (mtlist.Count == 0) return null;
             return new ElementHistoryMementoGroup(ExecuteCmd, mtlist);

@@ -3,21 +3,22 @@ using System;
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>
-    /// Undo record of a fee taken out of its list (the fee-editing commands): UndoIt puts the fee
-    /// back at the place it had; the record it reports (GenMemento) takes it out again. With
-    /// removed false it is the record of a fee put in, and UndoIt takes it out.
+    /// Undo record of an element taken out of its list (the fee-editing and formula commands):
+    /// UndoIt puts the element back at the place it had; the record it reports (GenMemento) takes
+    /// it out again. With removed false it is the record of an element put in, and UndoIt takes it
+    /// out.
     /// </summary>
     [Serializable]
-    public class FyItemRemoveMemento : ElementMemento
+    public class ElementListItemMemento<TElement> : ElementMemento where TElement : Element, new()
     {
-        private readonly FyList _list;
+        private readonly ElementList<TElement> _list;
         private readonly int _index;
         private readonly bool _removed;
 
         /// <summary>
         /// item was at index of list; removed tells whether it is out of the list now.
         /// </summary>
-        public FyItemRemoveMemento(FyList list, int index, FyItem item, bool removed = true)
+        public ElementListItemMemento(ElementList<TElement> list, int index, TElement item, bool removed = true)
             : base(item)
         {
             _list = list;
@@ -28,14 +29,14 @@ namespace RaldaZa.QD2013.Model
         public override void UndoIt()
         {
             if (_removed)
-                _list.Insert(Math.Min(_index, _list.Count), (FyItem)_target);
+                _list.Insert(Math.Min(_index, _list.Count), (TElement)_target);
             else
-                _list.Remove((FyItem)_target);
+                _list.Remove((TElement)_target);
         }
 
         public override IMemento GenMemento()
         {
-            return new FyItemRemoveMemento(_list, _index, (FyItem)_target, !_removed);
+            return new ElementListItemMemento<TElement>(_list, _index, (TElement)_target, !_removed);
         }
 
         public override void FocusToElement(Action<object> focusAction)
@@ -50,7 +51,7 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// The fee lives on (in its list or in the redo record), so it is not disposed.
+        /// The element lives on (in its list or in the redo record), so it is not disposed.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
