@@ -18,5 +18,72 @@ namespace PriceAdjustActions
         private readonly object adjustSettings;
 
         private readonly object adjustState;
+
+        /// <summary>
+        /// Asks the amount the active catalog (the whole project when none is active) is to come to,
+        /// showing its amount now, and brings it there: the unit price of each of its lines is
+        /// multiplied by the same factor (Adjuster over a CatalogJeTargetValue). Its record's undo puts
+        /// the prices back.
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            GcCatalog catalog = workspace.ActiveCatalog ?? workspace.Document;
+            return AdjustPriceTo(workspace, catalog, "一键调价");
+        }
+
+        /// <summary>
+        /// Asks the target amount of the catalog and adjusts its lines' prices to it; null when the
+        /// user cancels, the catalog has no amount or the answer is no amount.
+        /// </summary>
+        internal static IHistoryMemento AdjustPriceTo(IDocumentWorkspace workspace, GcCatalog catalog, string title)
+        {
+            var target = new RaldaZa.QD2013.QDBusiness.自动调价.CatalogJeTargetValue(catalog);
+            double now = target.GetValue();
+            if (now == 0)
+            {
+                XtraMessageBox.Show(workspace.GetWindow(), "没有可调整的金额。", title);
+                return null;
+            }
+            double destValue = 0;
+            string answer = now.ToString("0.##");
+            if (!RaldaZa.Framework.Common.InputBoxFrm.ShowInputBox(title, "当前金额 " + now.ToString("0.##") + "，调整到：", ref answer,
+                text =>
+                {
+                    if (double.TryParse(text, out destValue) && destValue > 0)
+                        return true;
+                    XtraMessageBox.Show("请输入大于0的金额。", title);
+                    return false;
+                }))
+                return null;
+            destValue = double.Parse(answer);
+            // The items kept for the record are the ones adjusted: each gets the one factor.
+            var items = target.GetAdjustItems();
+            target.DestValue = destValue;
+            new RaldaZa.QD2013.QDBusiness.自动调价.Adjuster(target).AdjustTo(item => item.AdjustValue = destValue / now, items);
+            Changed(workspace);
+            SingleCmdMemento memento = new SingleCmdMemento { Text = title, Workspace = workspace };
+            memento.UndoAction = (ws, h) =>
+            {
+                foreach (var item in items)
+                    item.Line.DJ = item.SourceValue;
+                Changed(ws);
+            };
+            memento.RedoAction = (ref ApplyCommand e) =>
+            {
+                foreach (var item in items)
+                    if (item.PredictValue.HasValue)
+                        item.Line.DJ = item.PredictValue.Value;
+                Changed(e.Workspace);
+                e.Data = memento;
+            };
+            return memento;
+        }
+
+        private static void Changed(IDocumentWorkspace workspace)
+        {
+            workspace.Document.DirtyFlags.DocDataChanged = true;
+            workspace.Document.DirtyFlags.Dirty = true;
+            workspace.RefreshActiveExpansionView();
+        }
     }
 }

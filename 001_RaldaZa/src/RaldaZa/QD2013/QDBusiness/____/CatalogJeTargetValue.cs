@@ -32,23 +32,67 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
         {
             _catalog = catalog;
             _destValue = destValue;
-            _oldValue = 0;
             _document = _catalog.Document;
+            _oldValue = GetValue();
         }
 
+        /// <summary>
+        /// The amount (金额) of the catalog: over the bill items of the catalog and the catalogs under
+        /// it, each item's quantity times the amount of its lines (quantity times unit price).
+        /// </summary>
         public double GetValue()
         {
-            return 0;
+            double value = 0;
+            _catalog.ForEachXmItems(xmItem =>
+            {
+                if (xmItem.HLItems == null)
+                    return;
+                double lines = 0;
+                foreach (HLItem line in xmItem.HLItems)
+                    lines += line.SL * line.DJ;
+                value += xmItem.SL * lines;
+            }, true, true);
+            return value;
         }
 
+        /// <summary>
+        /// The target less the catalog's amount now.
+        /// </summary>
         public double GetDiffValue()
         {
-            return 0;
+            return GetDiffValue(GetValue());
         }
 
         public double GetDiffValue(double curValue)
         {
-            return 0;
+            return _destValue - curValue;
+        }
+
+        /// <summary>
+        /// The amount of the catalog when this target was made.
+        /// </summary>
+        public double OldValue
+        {
+            get { return _oldValue; }
+        }
+
+        /// <summary>
+        /// An adjust item for each line with a price of the catalog's bill items (and of the catalogs
+        /// under it); a line several items share is listed once.
+        /// </summary>
+        public System.Collections.Generic.List<TargetValueAdjustItem> GetAdjustItems()
+        {
+            var items = new System.Collections.Generic.List<TargetValueAdjustItem>();
+            var seen = new System.Collections.Generic.HashSet<HLItem>();
+            _catalog.ForEachXmItems(xmItem =>
+            {
+                if (xmItem.HLItems == null)
+                    return;
+                foreach (HLItem line in xmItem.HLItems)
+                    if (line.DJ != 0 && seen.Add(line))
+                        items.Add(new TargetValueAdjustItem(line) { TargetValue = this });
+            }, true, true);
+            return items;
         }
 
 

@@ -1,0 +1,110 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The price adjustments to a target amount (工程.一键调价 on the active catalog, 工程.工程自动调价 on
+    /// the whole project), run through the workspace's runner with the amount typed into their input
+    /// box, then undone and redone.
+    /// </summary>
+    public class PriceAdjustCommandsTests
+    {
+        private static DocumentWorkspace Project(out XmItem wall, out XmItem floor)
+        {
+            DocumentWorkspace workspace = S6_WorkspaceRunnerTests.NewWorkspace();
+            wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
+            wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 50, SL = 2 });
+            CommandsTests_h2.Find(workspace, "分项1").XmItems.Add(wall);
+            floor = new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 10 };
+            floor.HLItems.Add(new HLItem { BH = "0501001", MC = "地砖", DW = "m2", DJ = 60, SL = 1.02 });
+            CommandsTests_h2.Find(workspace, "分项2").XmItems.Add(floor);
+            return workspace;
+        }
+
+        private static double[] Prices(params XmItem[] items)
+        {
+            return items.SelectMany(item => item.HLItems.Cast<HLItem>()).Select(line => System.Math.Round(line.DJ, 6)).ToArray();
+        }
+
+        /// <summary>
+        /// Runs the command typing the answers into its input box in turn (each OK pressed after the
+        /// timer's tick, so that a message it shows is answered too); returns the prompts shown and
+        /// the messages ("caption: text").
+        /// </summary>
+        private static List<string> RunTyped(string command, DocumentWorkspace workspace, params string[] answers)
+        {
+            var shown = new List<string>();
+            int next = 0;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                    {
+                        if (form.GetType().Name == "MessageBoxForm")
+                        {
+                            shown.Add(form.Text + ": " + form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form));
+                            form.Close();
+                        }
+                        else if (form is RaldaZa.Framework.Common.InputBoxFrm && next < answers.Length && Application.OpenForms.Cast<Form>().Last() == form)
+                        {
+                            if (next == 0)
+                                shown.Add(form.Text + ": " + form.Controls.Find("lblPrompt", true).Single().Text);
+                            form.Controls.Find("txtValue", true).Single().Text = answers[next++];
+                            var ok = (Button)form.Controls.Find("btnOK", true).Single();
+                            form.BeginInvoke(new MethodInvoker(ok.PerformClick));
+                        }
+                    }
+                };
+                timer.Start();
+                Assert.True(S6_WorkspaceRunnerTests.Run(command, workspace));
+            }
+            return shown;
+        }
+
+        [Fact]
+        public void OneClickAdjust_BringsTheActiveCatalogToTheAmountTyped_WithOneFactor_AndUndoPutsThePricesBack()
+        {
+            XmItem wall, floor;
+            DocumentWorkspace workspace = Project(out wall, out floor);
+            workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "分项1");
+
+            // 12 × (0.31 × 450 + 2 × 50) = 2874, brought to 5748: every price of 分项1 doubles.
+            List<string> shown = RunTyped("工程.一键调价", workspace, "-1", "5748");
+
+            Assert.Equal(new[] { "一键调价: 当前金额 2874，调整到：", "一键调价: 请输入大于0的金额。" }, shown);
+            Assert.Equal(new[] { 900.0, 100.0, 60.0 }, Prices(wall, floor));
+            Assert.True(workspace.Document.DirtyFlags.Dirty);
+
+            Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+            Assert.Equal(new[] { 450.0, 50.0, 60.0 }, Prices(wall, floor));
+            Assert.True(S6_WorkspaceRunnerTests.Run("工程.重做", workspace));
+            Assert.Equal(new[] { 900.0, 100.0, 60.0 }, Prices(wall, floor));
+        }
+
+        [Fact]
+        public void AutoAdjust_BringsTheWholeProjectToTheAmountTyped_AndCancelChangesNothing()
+        {
+            XmItem wall, floor;
+            DocumentWorkspace workspace = Project(out wall, out floor);
+            workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "分项1");
+
+            WorkspaceCommandsTests.RunAnswered(() => S6_WorkspaceRunnerTests.Run("工程.工程自动调价", workspace), form =>
+                ((Button)form.Controls.Find("btnCancel", true).Single()).PerformClick());
+            Assert.Equal(new[] { 450.0, 50.0, 60.0 }, Prices(wall, floor));
+            Assert.False(workspace.Document.DirtyFlags.Dirty);
+
+            // 2874 + 10 × 1.02 × 60 = 3486, brought to 1743: every price of the project halves.
+            List<string> shown = RunTyped("工程.工程自动调价", workspace, "1743");
+
+            Assert.Equal(new[] { "工程自动调价: 当前金额 3486，调整到：" }, shown);
+            Assert.Equal(new[] { 225.0, 25.0, 30.0 }, Prices(wall, floor));
+        }
+    }
+}
