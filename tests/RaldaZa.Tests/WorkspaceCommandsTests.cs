@@ -390,5 +390,37 @@ namespace RaldaZa.Tests
                     File.WriteAllBytes(file.Key, file.Value);
             }
         }
+
+        [Fact]
+        public void SetFont_TheSizeChosen_GoesToTheGridsAndIsKeptForTheSession_CancelKeepsIt()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            int before = RaldaZa.QD2013.Main.Session.GridUseFontManager.FontSize;
+            try
+            {
+                RunAnswered(() => CommandsTests_h1.AppCommand("设置字体").PerformAction(app), form =>
+                {
+                    var sizes = Field<ListBox>(form, "listBox1");
+                    Assert.Equal(new[] { "小", "中", "大" }, sizes.Items.Cast<string>());
+                    sizes.SelectedItem = "大";
+                    Field<Button>(form, "button1").PerformClick();
+                });
+                Assert.Equal(3, RaldaZa.QD2013.Main.Session.GridUseFontManager.FontSize);
+                Assert.Equal(3, RaldaZa.QD2013.Main.Session.dataProvider.Properties[RaldaZa.QD2013.Main.SessionData.窗体字体大小]);
+
+                RunAnswered(() => CommandsTests_h1.AppCommand("设置字体").PerformAction(app), form =>
+                {
+                    var sizes = Field<ListBox>(form, "listBox1");
+                    Assert.Equal("大", sizes.SelectedItem);
+                    sizes.SelectedItem = "小";
+                    Field<Button>(form, "button2").PerformClick();
+                });
+                Assert.Equal(3, RaldaZa.QD2013.Main.Session.GridUseFontManager.FontSize);
+            }
+            finally
+            {
+                RaldaZa.QD2013.Main.Session.GridUseFontManager.SetFontSize(before);
+            }
+        }
     }
 }

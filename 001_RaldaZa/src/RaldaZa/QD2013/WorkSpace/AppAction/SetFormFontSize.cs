@@ -1,4 +1,3 @@
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
@@ -6,24 +5,21 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
     [Cmd("设置字体")]
     sealed class SetFormFontSize : AppWorkspaceAction
     {
+        /// <summary>
+        /// Shows the font sizes (SetFontForm); the size chosen goes to the program's grids and to the
+        /// open project's pages and is kept for the next start (AppWorkspace.SetFontSize).
+        /// </summary>
         public override void PerformAction(IAppWorkspace appWorkspace)
         {
-            new SetForm((item, fontJson) =>
+            // The size now: 1 small, 2 medium, 3 large.
+            string current = new[] { "小", "中", "大" }[RaldaZa.QD2013.Main.Session.GridUseFontManager.FontSize - 1];
+            using (var form = new RaldaZa.QD2013.WorkSpace.Forms.SetFontForm(current))
             {
-                // The settings are saved before any form is reloaded.
-                var info = atom.jsonJsonConvertFunc<SettingInfo>(fontJson);
-                SettingsFile.SaveObject(info, SettingsFile.FontFile);
-                // Only forms deriving from BaseForm are reloaded. Other open forms keep their
-                // current font.
-                Application.OpenForms.Do(form =>
+                if (form.ShowDialog(appWorkspace.AsForm()) == DialogResult.OK && form.SelectedSize != null)
                 {
-                    var baseForm = form as BaseForm;
-                    if (baseForm != null)
-                    {
-                        baseForm.Reload(item, info.Font);
-                    }
-                });
-            });
+                    appWorkspace.SetFontSize(form.SelectedSize);
+                }
+            }
         }
     }
 }
