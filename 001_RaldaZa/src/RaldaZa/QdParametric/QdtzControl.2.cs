@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using CxGccAssistant;
 using Newtonsoft.Json;
 
 namespace RaldaZa.QdParametric

@@ -31,7 +31,7 @@ namespace RaldaZa.UIControl
         public int MaxDisplayIndex { get; set; }
 
         /// <summary>
-        /// TreeList must be assigned before this setter runs. Loading walks TreeList.Nodes, and the
+        /// TreeList must be assigned before this setter runs. Loading walks tvColumns.Nodes, and the
         /// height combo's TextChanged handler writes to TreeList.
         /// </summary>
         public string XmlLayout
@@ -98,7 +98,9 @@ namespace RaldaZa.UIControl
             set
             {
                 _TreeList = value;
-                _XmlLayoutDoc.LoadXml(TreeList.GetLayout());
+                _XmlLayoutDoc.LoadXml(TreeList.XmlLayout);
+                tvColumns.Nodes.Clear();
+                AddColumnNodes(tvColumns.Nodes, _XmlLayoutDoc.DocumentElement.SelectSingleNode("Columns").ChildNodes);
                 LoadLayoutFromXmlDocument();
             }
         }
@@ -243,7 +245,7 @@ namespace RaldaZa.UIControl
                         appendColumns(item, columnOfTreeView.Nodes);
                 }
             };
-            appendColumns(columnsOfXml, TreeList.Nodes);
+            appendColumns(columnsOfXml, tvColumns.Nodes);
         }
 
         private void LoadLayoutFromXmlDocument()
@@ -366,7 +368,7 @@ namespace RaldaZa.UIControl
 
             // The root must contain a Columns element. The count below is added onto
             // MaxDisplayIndex's current value and includes checked nodes at every depth.
-            loadFromXml(TreeList.Nodes, _XmlLayoutDoc.DocumentElement.SelectSingleNode("Columns").ChildNodes);
+            loadFromXml(tvColumns.Nodes, _XmlLayoutDoc.DocumentElement.SelectSingleNode("Columns").ChildNodes);
             Action<TreeNode> countChecked = null;
             countChecked = delegate (TreeNode node)
             {
@@ -375,7 +377,7 @@ namespace RaldaZa.UIControl
                 foreach (TreeNode children in node.Nodes)
                     countChecked(children);
             };
-            foreach (TreeNode node in TreeList.Nodes)
+            foreach (TreeNode node in tvColumns.Nodes)
             {
                 countChecked(node);
             }
@@ -399,7 +401,7 @@ namespace RaldaZa.UIControl
             {
                 // Each node is re-added at the end of its parent's children. Clearing the list
                 // makes a repeated call a no-op.
-                TreeNode newNode = TreeList.SelectNode(((TypeSaveLayoutInfo)hiddenNode.Tag).fieldName).Parent;
+                TreeNode newNode = FindColumnNode(tvColumns.Nodes, ((TypeSaveLayoutInfo)hiddenNode.Tag).fieldName).Parent;
                 newNode.Nodes.Add(hiddenNode);
             }
             _hiddenTreeNodes.Clear();
@@ -549,7 +551,7 @@ namespace RaldaZa.UIControl
             {
                 str = "自定义" + ++lab;
             }
-            while ((!string.IsNullOrWhiteSpace(caption) && ColumnCaptionExists(str, false)) || find(str, TreeList.Nodes));
+            while ((!string.IsNullOrWhiteSpace(caption) && ColumnCaptionExists(str, false)) || find(str, tvColumns.Nodes));
             return str;
         }
 
@@ -580,7 +582,7 @@ namespace RaldaZa.UIControl
 
                 return false;
             };
-            return find(pCaptionText, TreeList.Nodes);
+            return find(pCaptionText, tvColumns.Nodes);
         }
 
         private void btnAppendField_Click(object sender, EventArgs e)
@@ -624,16 +626,16 @@ namespace RaldaZa.UIControl
                 _UsedColumnNames = new Stack<string>();
                 TreeNode oldNode = tvColumns.SelectedNode;
                 tvColumns.SelectedNode = null;
-                for (int i = 0; i < TreeList.Nodes.Count; i++)
+                for (int i = 0; i < tvColumns.Nodes.Count; i++)
                 {
-                    TypeSaveLayoutInfo tag = (TypeSaveLayoutInfo)TreeList.Nodes[i].Tag;
+                    TypeSaveLayoutInfo tag = (TypeSaveLayoutInfo)tvColumns.Nodes[i].Tag;
                     _UsedColumnNames.Push(tag.fieldName);
                 }
                 tvColumns.SelectedNode = oldNode;
             }
             do
             {
-                str = "N" + TreeList.Nodes.Count + "_" + (_UsedColumnNames.Count + 1);
+                str = "N" + tvColumns.Nodes.Count + "_" + (_UsedColumnNames.Count + 1);
             }
             while (_UsedColumnNames.Contains(str));
             _UsedColumnNames.Push(str);
@@ -791,9 +793,9 @@ namespace RaldaZa.UIControl
                         action(subNode.Nodes);
                     }
                 };
-                for (int i = parentIndex; i < TreeList.Nodes.Count; i++)
+                for (int i = parentIndex; i < tvColumns.Nodes.Count; i++)
                 {
-                    TreeNode cuNode = TreeList.Nodes[i];
+                    TreeNode cuNode = tvColumns.Nodes[i];
                     TypeSaveLayoutInfo item2 = (TypeSaveLayoutInfo)cuNode.Tag;
                     item2.caption = item2.oldCaption;
                     cuNode.Text = item2.oldCaption;
@@ -876,7 +878,7 @@ namespace RaldaZa.UIControl
                 }
                 else
                 {
-                    TreeList.Nodes.Add(new TreeNode("                        ")
+                    tvColumns.Nodes.Add(new TreeNode("                        ")
                     {
                         ForeColor = Color.LightGray,
                         ImageIndex = 15,
@@ -901,9 +903,9 @@ namespace RaldaZa.UIControl
                             freeze(child);
                     };
                     // Starts at Count - 2 to skip the marker just appended.
-                    for (int i = TreeList.Nodes.Count - 2; i >= 0; i--)
+                    for (int i = tvColumns.Nodes.Count - 2; i >= 0; i--)
                     {
-                        TreeNode node = TreeList.Nodes[i];
+                        TreeNode node = tvColumns.Nodes[i];
                         freeze(node);
                     }
                 }
@@ -1018,7 +1020,7 @@ namespace RaldaZa.UIControl
             // OptionsHeader takes the raw text, while the row height comes from the selected item.
             // This also fires while XmlLayout is being set.
             TreeList.OptionsHeader = cbUnifiedHeight.Text;
-            TreeList.RowHeightValue = Utils.ObjToInt(cbUnifiedHeight.SelectedItem);
+            TreeList.RowHeight = Convert.ToInt32(cbUnifiedHeight.SelectedItem);
         }
 
         private void cboCustomVar_SelectedIndexChanged(object sender, EventArgs e)
@@ -1135,6 +1137,42 @@ namespace RaldaZa.UIControl
                 components.Dispose();
             }
             base.Dispose(disposing);
+        }
+    
+        /// <summary>
+        /// One node per Column element (bands with their columns below them), each tagged with the column's field name;
+        /// LoadLayoutFromXmlDocument then reads the rest of each element into its node by position.
+        /// </summary>
+        private static void AddColumnNodes(TreeNodeCollection nodes, XmlNodeList columns)
+        {
+            foreach (XmlNode column in columns)
+            {
+                if (column.Name != "Column")
+                    continue;
+                TreeNode node = new TreeNode(((XmlElement)column).GetAttribute("Caption"))
+                {
+                    Tag = new TypeSaveLayoutInfo { fieldName = ((XmlElement)column).GetAttribute("FieldName") }
+                };
+                nodes.Add(node);
+                AddColumnNodes(node.Nodes, column.ChildNodes);
+            }
+        }
+
+        /// <summary>
+        /// The column node of the given field name, searched through all levels; null if none.
+        /// </summary>
+        private static TreeNode FindColumnNode(TreeNodeCollection nodes, string fieldName)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                TypeSaveLayoutInfo info = node.Tag as TypeSaveLayoutInfo;
+                if (info != null && info.fieldName == fieldName)
+                    return node;
+                TreeNode found = FindColumnNode(node.Nodes, fieldName);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
     }
 }

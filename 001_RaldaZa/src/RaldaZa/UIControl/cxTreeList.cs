@@ -1109,5 +1109,10 @@ namespace RaldaZa.UIControl
         {
             return new OperationLocker(this);
         }
+
+        /// <summary>
+        /// The unified row height text the layout designer (LayoutDesignerForm) last set for this tree.
+        /// </summary>
+        public string OptionsHeader { get; set; }
     }
 }

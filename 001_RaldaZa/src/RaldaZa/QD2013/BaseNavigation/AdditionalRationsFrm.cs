@@ -1,13 +1,6 @@
-using RaldaZa.QD2013.Entity;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.Properties;
-using RaldaZa.QD2013.Repository;
 using RaldaZa.QD2013.TemplateCenter;
-using RaldaZa.Framework.AppFrame;
-using RaldaZa.Framework.AppFrame.Interface;
-using RaldaZa.Framework.Utils;
 using DevExpress.Utils;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;

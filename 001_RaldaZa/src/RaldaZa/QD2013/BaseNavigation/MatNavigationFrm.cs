@@ -6,11 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013.DataProcess;
 
-using RaldaZa.QD2013.Data.Core.Material.Bll;
-using RaldaZa.QD2013.Data.Core.Material.BllInProt;
 using RaldaZa.QD2013.Data.Core.Material.Model;
-using RaldaZa.QD2013.Data.Core.Model;
-using RaldaZa.QD2013.Data.Core.App.DataImpl;
 using DevExpress.XtraTreeList;
 using DevExpress.Utils;
 using RaldaZa.QD2013.TemplateCenter;

@@ -7,24 +7,10 @@ using System.Windows.Forms;
 using RaldaZa.QD2013.DataProcess;
 
 using System.ComponentModel;
-using RaldaZa.QD2013.Bll.Core.BasicsIn;
-using RaldaZa.QD2013.Data.Core.Constents;
-using RaldaZa.QD2013.Bll.Core.BasicsSt;
 using DevExpress.XtraTreeList;
 using DevExpress.Utils;
-using RaldaZa.QD2013.Utils.Behavior.NewTableInfo;
-using RaldaZa.QD2013.Bll.Core.EngineeringIn;
-using RaldaZa.QD2013.Data.Core.Model;
 using RaldaZa.Data;
-using RaldaZa.QD2013.Bll.Core.ReportIn;
-using RaldaZa.QD2013.Data.Core.BasicsSt.DataImpl;
-using RaldaZa.QD2013.Data.Core.Engineering.Bll;
-using RaldaZa.QD2013.Data.Core.Model.BasicDt.RationMatch;
-using RaldaZa.QD2013.Data.Core.App.DataImpl;
-using RaldaZa.QD2013.Data.Core.BasicsDt.DataImpl;
-using RaldaZa.QD2013.Operation.Core.DataOper;
 using RaldaZa;
-using RaldaZa.QD2013.ProjectForm;
 using RaldaZa.QD2013.TemplateCenter;
 
 namespace RaldaZa.QD2013.BaseNavigation

@@ -1,13 +1,8 @@
-using RaldaZa.QD2013.BaseDefination;
-using RaldaZa.QD2013.Common.Encapsulation;
-using RaldaZa.QD2013.Common.UtilityHelper;
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.GclrKh;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness.定额勘误;
 using RaldaZa.QD2013.QDBusiness.工程历史数据查询;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.QDDataManage;
 using RaldaZa.QD2013.TemplateCenter;
 using RaldaZa.QD2013.WorkSpace.WorkSpaceAction;
 using DevExpress.XtraEditors;

@@ -2,7 +2,6 @@ namespace RaldaZa.QD2013.DataCenter
 {
     using System;
     using System.Collections.Generic;
-    using RaldaZa.QD2013.Common.Utility;
 
     /// <summary>
     /// Field layout and current value of one input item in the detailed project template. Values

@@ -13,9 +13,7 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors.Repository;
 using NPOI;
 using RaldaZa.QD2013.Model.材料;
-using RaldaZa.QD2013.BusinessLogic;
 using System.Dynamic;
-using RaldaZa.QD2013.Model.HL;
 
 namespace RaldaZa.QD2013.QdViewShare
 {

@@ -13,7 +13,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using DevExpress.XtraEditors;
 using DevExpress.XtraBars.Navigation;
-using RaldaZa.QD2013.QD.Forms.ConsMgr;
 
 namespace RaldaZa.QD2013.QdViewShare
 {

@@ -1,8 +1,3 @@
-using RaldaZa.HashCoding;
-using RaldaZa.Interface;
-using RaldaZa.QD2013.Model.Request;
-using RaldaZa.TemplateEngine;
-using RaldaZa.TemplateEngine.TareEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;

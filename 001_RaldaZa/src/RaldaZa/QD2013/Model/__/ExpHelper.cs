@@ -1,6 +1,4 @@
-using RaldaZa.Exp;
 using RaldaZa.QD2013.Model.组价;
-using RaldaZa.ZgsPrj;
 using System;
 using System.Linq;
 using System.Collections.Generic;

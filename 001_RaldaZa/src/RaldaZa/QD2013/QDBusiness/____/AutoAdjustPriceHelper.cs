@@ -1,4 +1,3 @@
-using Lordavio;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,8 +4,6 @@ using System.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.材料;
 using RaldaZa.QD2013.Model.工具类;
-using RaldaZa.QD2013.QDBusiness.工作空间;
-using RaldaZa.QD2013.Utilities.文字处理工具;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 
 namespace RaldaZa.QD2013.QDBusiness.材料指引

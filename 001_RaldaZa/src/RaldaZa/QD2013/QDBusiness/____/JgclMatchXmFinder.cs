@@ -4,15 +4,8 @@ using System.Linq;
 using System.Text;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类;
-using RaldaZa.QD2013.QDBusiness.DataSource;
-using RaldaZa.QD2013.QDBusiness.计算式引擎;
-using RaldaZa.QD2013.QDBusiness.新规模材料库;
-using AvaryaZygote.Common.Core; 
-using RaldaZa.QD2013.Model.工具类.Zls;
 using RaldaZa.QD2013.Model.材料;
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using SZN.Interface.CalculatingEngine;
-using RaldaZa.QD2013.QDBusiness.材料代换关系管理;
 
 namespace RaldaZa.QD2013.QDBusiness.材料指引
 {

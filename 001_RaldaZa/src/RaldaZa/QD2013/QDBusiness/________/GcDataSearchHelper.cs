@@ -2,19 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.IO;
-using RaldaZa.Framework.Core.Analyzer;
-using RaldaZa.Framework.Core.Lucene.Store;
-using RaldaZa.Framework.Core.Lucene.Index;
-using RaldaZa.Framework.Core.Lucene.SearcherIndex;
-using RaldaZa.Framework.Core.Lucene.Util;
-using RaldaZa.Framework.Core.Lucene.Analysis.Standard;
-using RaldaZa.Framework.Core.Lucene.Documents;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Jama;
-using RaldaZa.Framework.Core.Tools;
 using Newtonsoft.Json;
-using RaldaZa.Framework.Core.Segment.Setting;
-using RaldaZa.Framework.Core.Lucene;
 using RaldaZa.Framework.Extension;
 namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
 {

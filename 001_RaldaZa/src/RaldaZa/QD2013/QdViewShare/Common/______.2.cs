@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RaldaZa.QD2013.QDCommon.查询解析类;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Extension;
-using RaldaZa.Def.Default;
 using Newtonsoft.Json;
-using RaldaZaLicenseManagement;
 using RaldaZa.QD2013.QdViewShare.CombineForm;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.IProject;
 using RaldaZa.QD2013.Model.工具类.预制构件;
 
 namespace RaldaZa.QD2013.QdViewShare.Common

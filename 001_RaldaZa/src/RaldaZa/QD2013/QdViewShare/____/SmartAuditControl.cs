@@ -1,15 +1,8 @@
-using RaldaZa.APP;
-using RaldaZa.APP.ScForm;
-using RaldaZa.ASProject.Common;
-using RaldaZa.DataUtils.Api;
-using RaldaZa.DataUtils;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Report;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QdView; // 引用 IDocumentWorkspace 所在的命名空间
 using RaldaZa.QD2013.QdViewShare;
 using RaldaZa.UIControl;
-using RaldaZa.XmItemManager;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Nodes;

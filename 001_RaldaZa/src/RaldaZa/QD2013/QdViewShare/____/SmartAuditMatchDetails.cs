@@ -1,7 +1,4 @@
-using RaldaZa.DataUtils.Api;
-using RaldaZa.DataUtils;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.QdView; // 引用新的接口定义
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Nodes;
 using System;
@@ -15,8 +12,6 @@ using System.Drawing.Drawing2D;
 using System.Data;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework;
-using RaldaZa.XmItemManager.QdViews;
-using RaldaZa.ASProject.Common;
 
 namespace RaldaZa.QD2013.QdViewShare.智慧审核
 {

@@ -5,17 +5,10 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.Controls;
-using RaldaZa.QD2013.BasCode.Other;
 using RaldaZa.QD2013.BaseNavigation;
-using RaldaZa.QD2013.CommonProcess;
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.ExportAndPrint;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.OtherSet;
-using RaldaZa.QD2013.QDBusiness.BusinessProcess;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.QDReport;
 using RaldaZa.QD2013.Util;
 using RaldaZa.UIControl;
 using DevExpress.Utils;
@@ -26,7 +19,6 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Nodes.Operations;
 using DevExpress.XtraTreeList.ViewInfo;
-using RaldaZa.QD2013.QDBusiness.GCCX;
 
 namespace RaldaZa.QD2013.QdViewShare.新清单指引
 {

@@ -1,7 +1,3 @@
-using RaldaZa.QD2013.DataBase;
-using RaldaZa.QD2013.DataProvider;
-using RaldaZa.QD2013.HelperLibrary;
-using RaldaZa.QD2013.LibraryRepository;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.QdViewShare.其它材料价格引用;
 using System;

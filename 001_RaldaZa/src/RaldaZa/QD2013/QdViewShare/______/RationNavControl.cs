@@ -5,16 +5,12 @@ using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.BaseNavigation;
 using RaldaZa.QD2013.DataProcess;
-using RaldaZa.QD2013.QDPreference;
-using RaldaZa.QD2013.QdViewShare.QDCommon;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.TemplateCenter;
 using RaldaZa.QdParametric;
 using System.Text.RegularExpressions;
-using RaldaZa.QD.XJH;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
-using RaldaZa.QD2013.Adnin;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness.定额勘误;
 

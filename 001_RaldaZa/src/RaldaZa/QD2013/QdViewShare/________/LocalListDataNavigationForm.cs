@@ -1,14 +1,9 @@
 using System.Windows.Forms;
-using RaldaZa.Framework.FileSvr;
-using RaldaZa.Framework.DbAccess;
-using RaldaZa.QD2013.Business;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.QDBusiness.工程历史数据查询;
 using RaldaZa.QD2013.BaseNavigation;
-using RaldaZa.QD2013.GcView;
 using RaldaZa.Framework.Core;
-using RaldaZa.QD2013.工程库;
 
 namespace RaldaZa.QD2013.QdViewShare.我的本地工程数据
 {

@@ -3,7 +3,6 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
     using RaldaZa.QD2013;
     using RaldaZa.QD2013.DataProcess;
     using RaldaZa.QD2013.Model;
-    using RaldaZa.QD2013.Settings;
     using System;
     using System.Collections.Generic;
     using System.Linq;

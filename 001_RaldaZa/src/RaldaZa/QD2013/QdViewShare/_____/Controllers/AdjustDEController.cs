@@ -1,8 +1,5 @@
-using RaldaZa.GLJ.Domain;
-using RaldaZa.GLJ.Domain.Model;
 using RaldaZa.QD2013.Model;
 using Newtonsoft.Json;
-using RaldaZa.QD2013.QdViewShare.费用项调整.Business;
 using RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审;
 using System.ServiceModel;
 using System.Windows.Forms;
@@ -13,9 +10,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using RaldaZa.QD2013.QdViewShare.费用项调整.Controllers.WebService;
-using RaldaZa.QD2013.QdViewShare.费用项调整.Views.WebService;
-using RaldaZa.QD2013.QdView费用项调整.Forms.商务评审;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controllers
 {

@@ -1,10 +1,7 @@
-using RaldaZa.Framework.Common.PopupDialog;
 using RaldaZa.QD2013.BaseNavigation;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.企业数据.Interface;
-using RaldaZa.QD2013.QdViewShare.企业数据.UI;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.ViewImplement;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,3 @@
-using RaldaZa.Framework.Common.PopupDialog;
-using RaldaZa.QD2013.HelperLibrary;
 using RaldaZa.QD2013.Model;
 using System;
 using System.ComponentModel;

@@ -1,13 +1,7 @@
 using RaldaZa.QD2013.BaseNavigation;
 using RaldaZa.QD2013.Model;
-using RaldaZa.Framework.Common.CxControl;
-using RaldaZa.QD2013.DataBase;
-using RaldaZa.QD2013.HelperLibrary;
-using RaldaZa.QD2013.ImplementTreeNode;
 using RaldaZa.QD2013.QdViewShare.企业数据.Interface;
-using RaldaZa.QD2013.QdViewShare.企业数据.UI;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.ViewImplement;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
