@@ -142,7 +142,7 @@ namespace RaldaZa.QD2013.QDCommon
         /// </summary>
         public static GcPropEditorConfigHelper GetHelper()
         {
-            string xClassPath = Path.Combine(RaldaZa.QD2013.Utils.ProgramSetup.GetInstance().SystemDataPath, @"Config\工路文件", "造价分析_属性编辑器配置.xml");
+            string xClassPath = Path.Combine(RaldaZa.QD2013.Utils.ProgramSetup.GetInstance().ContextSettingInfo.SystemDataPath, @"Config\工路文件", "造价分析_属性编辑器配置.xml");
             var def = new GcPropEditorConfigHelper();
             def.Load(xClassPath);
             return def;
