@@ -34,42 +34,49 @@ namespace RaldaZa.QD2013.清单定额导航.换算信息
         public override void Init(IDocumentWorkspace xmWorkspace)
         {
             base.Init(xmWorkspace);
+            DocumentWorkspace documentWorkspace = xmWorkspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.ActiveXmItemChanged += this.Workspace_ActiveXmItemChanged;
+        }
+
+        private void Workspace_ActiveXmItemChanged(object sender, RaldaZa.Framework.Core.EventArgs<XmItem> e)
+        {
+            _deItem = e.Arg;
+            ShowDeHsLogs();
         }
         #endregion
         #region 属性
+        private XmItem _deItem;
         /// <summary>
-        /// The current quota is fetched again on every read, and it can be null.
+        /// The quota that is current in the workspace (the item the bill page last made active); it can be null.
         /// </summary>
         XmItem DeItem
         {
             get
             {
-                return RunTimeCallBackService.GetCurentRation(XmWorkspace);
+                return _deItem;
             }
         }
         #endregion
         #region 显示当前定额的换算记录
         public void ShowDeHsLogs()
         {
-            // With no current quota the grid keeps its old rows. A quota without a Luj attribute
+            // With no current quota the grid keeps its old rows. A quota without conversion logs
             // clears the grid and leaves it empty.
             if (DeItem == null) return;
             grdLogs.Rows.Clear();
-            if (DeItem.Attributes["Luj"] == null) return;
-            DataTable dt = DeHsDataAccess.GetHsItems(DeItem.Attributes["Luj"]);
-            for (int i = 0; i < dt.Rows.Count; i++)
+            if (DeItem.DeHs == null || DeItem.DeHs.DePubHsLogs == null) return;
+            foreach (DePubHsLog log in DeItem.DeHs.DePubHsLogs)
             {
-                // Only the fourth field of each record is shown, one grid row per record.
-                grdLogs.Rows.Add(dt.Rows[i][3].ToString());
+                // Only the name of each conversion is shown, one grid row per log entry.
+                grdLogs.Rows.Add(log.HsName);
             }
         }
         #endregion
         #region 刷新
         public override void RefreshData()
         {
-            // The logs are reloaded before VsLags values are cleared.
             ShowDeHsLogs();
-            VsLags.ClearAllControlValues();
         }
         #endregion
         #region 窗体关闭事件：仅Dispose
@@ -79,6 +86,9 @@ namespace RaldaZa.QD2013.清单定额导航.换算信息
             {
                 if (components != null) { components.Dispose(); }
             }
+            DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
+            if (disposing && documentWorkspace != null)
+                documentWorkspace.ActiveXmItemChanged -= this.Workspace_ActiveXmItemChanged;
             base.Dispose(disposing);
 
         }
