@@ -123,5 +123,22 @@ namespace RaldaZa.Tests
                 File.Delete(bid);
             }
         }
+
+        [Fact]
+        public void NewProjectSettings_ListTheEvaluationsTheControllerRuns_AndTheDefaultTemplatesAddCommandNamesItsItems()
+        {
+            var settings = new QB.Main.Modules.Domain.ProjectSettings();
+            Assert.Equal(new[] { "清单评审", "组价评标", "主要项目评审", "主要材料评审", "报价一致性" }, settings.EvalItems.Select(e => e.Name));
+            Assert.Equal("QB.Core.Evaluations.CompareQdEvaluation", settings.EvalItems[0].FullClassName);
+            Assert.Equal(2, settings.CalcTemplate.Decimals);
+
+            var view = new QB.Core.ViewModels.CalcTemplateViewModel { calcItem = settings.CalcTemplate };
+            view.AddItemCommand.Execute(null);
+            view.AddItemCommand.Execute(null);
+            Assert.Equal(new[] { "@1", "@2" }, settings.CalcTemplate.CalcItems.Select(i => i.Variable));
+            view.SelectedItem = settings.CalcTemplate.CalcItems[0];
+            view.RemoveItemCommand.Execute(null);
+            Assert.Equal("@2", settings.CalcTemplate.CalcItems.Single().Variable);
+        }
     }
 }

@@ -9,5 +9,9 @@ namespace QB.Model
         Invitation,
         NonCompeteFee,
         ReserveFee,
+        /// <summary>
+        /// 分部分项工程(建筑工程版): the bill part of a unit project.
+        /// </summary>
+        XmGcFbfxItemBuildingVersion,
     }
 }

@@ -95,12 +95,12 @@ namespace QB.Core.Controllers
         }
         /// <summary>
         /// Accepts only non-null Catalog objects. Any other object type is rejected, and so is a
-        /// catalog whose Name is exactly "111".
+        /// catalog whose MC (name) is exactly "111".
         /// </summary>
         private bool Filter(object o)
         {
             var c = o as Catalog;
-            return c != null && c.Name != "111";
+            return c != null && c.MC != "111";
         }
         #endregion
 

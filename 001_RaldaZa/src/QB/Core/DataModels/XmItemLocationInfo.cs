@@ -22,5 +22,19 @@ namespace QB.Core.DataModels
             get { return _zbXmItem; }
             set { _zbXmItem = value; }
         }
+
+        public XmItemLocationInfo()
+        {
+        }
+
+        /// <summary>
+        /// The place of a measure item: its number (Position) and name (Path). OnlyLocation locates
+        /// it without a bill item to correct (ZbXmItem stays null).
+        /// </summary>
+        public XmItemLocationInfo(ZjcsItem zjcsItem, XmItemLocationInfoMode mode)
+        {
+            this.Position = zjcsItem.XH;
+            this.Path = zjcsItem.XMMC;
+        }
     }
 }

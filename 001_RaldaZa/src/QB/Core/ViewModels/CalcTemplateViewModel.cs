@@ -48,6 +48,15 @@ namespace QB.Core.ViewModels
 
         public ICommand RemoveItemCommand { get; set; }
 
+        /// <summary>
+        /// The grid's add and remove buttons are bound to Add and Remove.
+        /// </summary>
+        public CalcTemplateViewModel()
+        {
+            this.AddItemCommand = new DelegateCommand(this.Add);
+            this.RemoveItemCommand = new DelegateCommand(this.Remove);
+        }
+
         public ICommand SaveCalcItemsCommand { get; set; }
 
     }

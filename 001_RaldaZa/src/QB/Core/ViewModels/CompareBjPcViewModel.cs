@@ -64,7 +64,7 @@ namespace QB.Core.ViewModels
             // OrderBy is stable, so rows with equal unit prices keep their previous relative
             // order.
             var k = (from t in n
-                     orderby t.UnitPrice ascending
+                     orderby t.Tbj ascending
                      select t).ToList();
 
             return k;
@@ -73,7 +73,7 @@ namespace QB.Core.ViewModels
         List<Bjpc> OrderFilterDes(List<Bjpc> n)
         {
                 var k = (from t in n
-                         orderby t.UnitPrice descending
+                         orderby t.Tbj descending
                          select t).ToList();
 
                 return k;

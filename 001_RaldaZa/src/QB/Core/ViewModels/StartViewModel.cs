@@ -17,12 +17,12 @@ namespace QB.Core.ViewModels
         /// </summary>
         public IFileService FileService
         {
-            get { return Services.GetInstance<IFileService>(); }
+            get { return QB.App.Lite.Notifier.Resolve<IFileService>(); }
         }
 
         public IProjectService ProjectService
         {
-            get { return Services.GetInstance<IProjectService>(); }
+            get { return QB.App.Lite.Notifier.Resolve<IProjectService>(); }
         }
 
     }

@@ -46,9 +46,8 @@ namespace QB.Core.ViewModels
         /// </summary>
         public void Show(object owner)
         {
-            // Owner is set before ShowDialog so the dialog opens modal to that window.
-            _View.Owner = owner;
-            _View.ShowDialog();
+            // The view opens with the owner window as its owner.
+            View.Show(owner);
         }
         /// <summary>
         /// 确定
@@ -57,7 +56,7 @@ namespace QB.Core.ViewModels
         {
             // Result is set before Close so it is already true when ShowDialog returns.
             this.Result = true;
-            _View.Close();
+            View.Close();
         }
     }
 }

@@ -62,5 +62,28 @@ namespace QB.Main.Modules.Domain
             };
             return template;
         }
+
+        /// <summary>
+        /// 默认计算模板: no calculation items, results to two places (as ProjectSettings' defaults).
+        /// </summary>
+        public static CalcTemplate DefaultCalcTemplate()
+        {
+            return new CalcTemplate { Name = "默认模板", Decimals = 2, Description = "默认模板" };
+        }
+
+        /// <summary>
+        /// Gives each calculation item without a variable name (變數名稱) the name its formulas
+        /// reach it by: "@" and its place in the list ("@1", "@2", ...).
+        /// </summary>
+        public void SetExpressionNames()
+        {
+            for (int i = 0; i < _calcItems.Count; i++)
+            {
+                if (string.IsNullOrEmpty(_calcItems[i].Variable))
+                {
+                    _calcItems[i].Variable = "@" + (i + 1);
+                }
+            }
+        }
     }
 }
