@@ -11,7 +11,7 @@ namespace RaldaZa.Tests
     /// <summary>
     /// The consumption page's commands run from the page of a project's bill item (the wall's lines, the first
     /// focused), found by name and run through the workspace's runner, the material dialog answered with a picked
-    /// material (S7_ConsumptionJobsTests.RunAnswered).
+    /// material (ConsumptionJobsTests.RunAnswered).
     /// </summary>
     public class ConsumptionCommandsTests
     {
@@ -28,24 +28,24 @@ namespace RaldaZa.Tests
         {
             DocumentWorkspace workspace;
             XmItem wall;
-            ConsumeCompositionsFrm consumption = S6_LineAndSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
+            ConsumeCompositionsFrm consumption = MaterialSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
             try
             {
                 string[] before = Names(wall);
                 var whiteCement = new XXJMaterial { BH = "0401032", MC = "白水泥", GG = "P.W32.5", DW = "t", LB = "材", DJ = 620 };
 
-                Assert.Equal(new[] { dialog }, S7_ConsumptionJobsTests.RunAnswered(command, consumption, whiteCement));
+                Assert.Equal(new[] { dialog }, ConsumptionJobsTests.RunAnswered(command, consumption, whiteCement));
 
                 var expected = before.ToList();
                 expected.Insert(at, "0401032/白水泥/620");
                 Assert.Equal(expected, Names(wall));
                 Assert.Equal("白水泥", consumption.gridViewEngineeringConsumption.Nodes[at].GetValue("MC"));
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(before, Names(wall));
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -56,20 +56,20 @@ namespace RaldaZa.Tests
         {
             DocumentWorkspace workspace;
             XmItem wall;
-            ConsumeCompositionsFrm consumption = S6_LineAndSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
+            ConsumeCompositionsFrm consumption = MaterialSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
             try
             {
                 string[] before = Names(wall);
 
-                Assert.Equal(new[] { "替换 XHL" }, S7_ConsumptionJobsTests.RunAnswered("消耗量.替换", consumption, WhiteCement));
+                Assert.Equal(new[] { "替换 XHL" }, ConsumptionJobsTests.RunAnswered("消耗量.替换", consumption, WhiteCement));
 
                 Assert.Equal(new[] { "0401032/白水泥/620", before[1] }, Names(wall));
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(before, Names(wall));
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -78,20 +78,20 @@ namespace RaldaZa.Tests
         {
             DocumentWorkspace workspace;
             XmItem wall;
-            ConsumeCompositionsFrm consumption = S6_LineAndSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
+            ConsumeCompositionsFrm consumption = MaterialSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
             try
             {
                 string[] before = Names(wall);
 
-                Assert.Equal(new[] { "调用 XHL" }, S7_ConsumptionJobsTests.RunAnswered("消耗量.调用补充库", consumption, WhiteCement));
+                Assert.Equal(new[] { "调用 XHL" }, ConsumptionJobsTests.RunAnswered("消耗量.调用补充库", consumption, WhiteCement));
                 Assert.Equal(before.Concat(new[] { "0401032/白水泥/620" }), Names(wall));
 
-                S7_ConsumptionJobsTests.RunAnswered("消耗量.调用补充库", consumption, WhiteCement);
+                ConsumptionJobsTests.RunAnswered("消耗量.调用补充库", consumption, WhiteCement);
                 Assert.Equal(before.Concat(new[] { "0401032/白水泥/620" }), Names(wall));
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -100,7 +100,7 @@ namespace RaldaZa.Tests
         {
             DocumentWorkspace workspace;
             XmItem wall;
-            ConsumeCompositionsFrm consumption = S6_LineAndSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
+            ConsumeCompositionsFrm consumption = MaterialSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
             try
             {
                 var lines = wall.HLItems.Cast<HLItem>().ToList();
@@ -109,15 +109,15 @@ namespace RaldaZa.Tests
                 wall.HLItems.Add(new HLItem { BH = "0405001", MC = "碎石", LB = "材", SL = 0.8, DJ = 60 });
                 consumption.RefreshData();
 
-                Assert.Empty(S7_ConsumptionJobsTests.RunAnswered("消耗量.品牌价", consumption, null));
+                Assert.Empty(ConsumptionJobsTests.RunAnswered("消耗量.品牌价", consumption, null));
 
                 Assert.Equal(new[] { "海螺", "海螺", null }, wall.HLItems.Cast<HLItem>().Select(line => line.PPJ));
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Null(lines[1].PPJ);
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -126,20 +126,20 @@ namespace RaldaZa.Tests
         {
             DocumentWorkspace workspace;
             XmItem wall;
-            ConsumeCompositionsFrm consumption = S6_LineAndSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
+            ConsumeCompositionsFrm consumption = MaterialSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
             try
             {
                 string[] before = Names(wall);
                 Clipboard.SetText("0401032\t白水泥\tP.W32.5\tt\t材\t620\t0.3\r\n\t\r\n0405001\t碎石");
 
-                Assert.Empty(S7_ConsumptionJobsTests.RunAnswered("消耗量.粘贴", consumption, null));
+                Assert.Empty(ConsumptionJobsTests.RunAnswered("消耗量.粘贴", consumption, null));
 
                 Assert.Equal(new[] { "0401032/白水泥/620", "0405001/碎石/0" }.Concat(before), Names(wall));
                 Assert.Equal(0.3, ((HLItem)wall.HLItems[0]).SL);
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -148,24 +148,24 @@ namespace RaldaZa.Tests
         {
             DocumentWorkspace workspace;
             XmItem wall;
-            ConsumeCompositionsFrm consumption = S6_LineAndSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
+            ConsumeCompositionsFrm consumption = MaterialSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
             try
             {
                 // Without a control price it says so (a message) and changes nothing.
-                Assert.Equal(new[] { "message" }, S7_ConsumptionJobsTests.RunAnswered("消耗量.清单控制价反算数量", consumption, null));
+                Assert.Equal(new[] { "message" }, ConsumptionJobsTests.RunAnswered("消耗量.清单控制价反算数量", consumption, null));
                 Assert.Equal(0.31, ((HLItem)wall.HLItems[0]).SL);
 
                 // 0.31 x 450 + 1.2 x 80 = 235.5; the control price 250 needs 14.5 / 450 more cement.
                 wall.KZJ = new XmValueStoreInfo(wall) { DJ = 250 };
-                Assert.Equal(new[] { "message" }, S7_ConsumptionJobsTests.RunAnswered("消耗量.清单控制价反算数量", consumption, null));
+                Assert.Equal(new[] { "message" }, ConsumptionJobsTests.RunAnswered("消耗量.清单控制价反算数量", consumption, null));
 
                 Assert.Equal(0.3422, ((HLItem)wall.HLItems[0]).SL);
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(0.31, ((HLItem)wall.HLItems[0]).SL);
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
     }

@@ -27,7 +27,7 @@ namespace RaldaZa.Tests
         /// </summary>
         private static ExpressionForm ExpressionOfWall(out DocumentWorkspace workspace, out XmItem wall, int focused)
         {
-            S6_LineAndSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
+            MaterialSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
             ExpressionForm expression = Descendants((Control)workspace.ActiveExpansionView).OfType<ExpressionForm>().Single();
             Assert.Same(wall, expression.XmItem);
             wall.ExpInfo = new ElementList<ExpLine>(wall);
@@ -57,12 +57,12 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "墙长/12+8", "扣门/-2.1", "/" }, Lines(wall));
                 Assert.True(wall.ExpInfo[2].IsAdd);
                 Assert.Equal(3, expression.OperatingTreeList.Nodes.Count);
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(new[] { "墙长/12+8", "扣门/-2.1" }, Lines(wall));
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -80,7 +80,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -95,12 +95,12 @@ namespace RaldaZa.Tests
                 Assert.True(expression.InvokeAction("计算式.删除"));
 
                 Assert.Equal(new[] { "扣门/-2.1" }, Lines(wall));
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(new[] { "墙长/12+8", "扣门/-2.1" }, Lines(wall));
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -124,7 +124,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -153,7 +153,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
     }

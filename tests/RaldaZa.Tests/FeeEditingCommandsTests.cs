@@ -166,7 +166,7 @@ namespace RaldaZa.Tests
             Assert.Equal(new[] { "直接费/", "税金/3.5" }, third.FyItems.Select(f => f.MC + "/" + f.Jsjg));
             Assert.NotSame(tax, third.FyItems[1]);
             Assert.Single(own.FyItems);
-            Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", (DocumentWorkspace)view.Workspace));
+            Assert.True(WorkspaceRunnerTests.Run("工程.撤销", (DocumentWorkspace)view.Workspace));
             Assert.Equal(new[] { "直接费/", "税金/3", "合计/" }, second.FyItems.Select(f => f.MC + "/" + f.Jsjg));
             Assert.Equal(new[] { "直接费/" }, third.FyItems.Select(f => f.MC + "/" + f.Jsjg));
         }

@@ -31,7 +31,7 @@ namespace RaldaZa.Tests
 
                 // Shown as a dialog, the user hides 名称 and presses OK.
                 DialogResult result = DialogResult.None;
-                S8_DialogJobsTests.RunAnswered<LayoutDesignerForm>(() => result = form.ShowDialog(), shown =>
+                DialogJobsTests.RunAnswered<LayoutDesignerForm>(() => result = form.ShowDialog(), shown =>
                 {
                     columns.Nodes[1].Checked = false;
                     ((Button)shown.Controls.Find("btnOk", true).Single()).PerformClick();

@@ -24,10 +24,10 @@ namespace RaldaZa.Tests
         /// </summary>
         private static MaterialSummaryForm Page(out DocumentWorkspace workspace)
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
             workspace = (DocumentWorkspace)app.NewDocumentView(new creator_ZybgGcmb(template).Do());
-            CommandsTests_h2.Run("目录.增加单项工程", workspace);
+            CatalogCommandsTests.Run("目录.增加单项工程", workspace);
             GcCatalog unit = workspace.ActiveCatalog.Add();
             unit.Name = "土建";
             var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
@@ -118,12 +118,12 @@ namespace RaldaZa.Tests
                 Assert.All(Lines(workspace, "中砂"), line => Assert.True(string.IsNullOrEmpty(line.Gyfs)));
                 Assert.Equal("材料汇总.设置供应方式", workspace.History.UndoStack.Last().Name);
 
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.All(Lines(workspace, "水泥"), line => Assert.True(string.IsNullOrEmpty(line.Gyfs)));
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -145,7 +145,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -168,7 +168,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -198,7 +198,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -221,7 +221,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -242,7 +242,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
     }

@@ -27,12 +27,12 @@ namespace RaldaZa.Tests
         [Fact]
         public void ConversionInfoPage_OfTheBillPage_ListsTheConversionsOfTheFocusedItem()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             XmItem wall;
-            DocumentWorkspace workspace = S7_WrittenCodeJobsTests.ShownProjectWithWall(app, "单位1", out wall);
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
             try
             {
-                GcCatalog unit = CommandsTests_h2.Find(workspace, "单位1");
+                GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1");
                 var ration = new XmItem { BH = "A4-1", MC = "混水砖墙", SL = 12 };
                 ration.DeHs.DePubHsLogs = new ElementList<DePubHsLog>();
                 ration.DeHs.NewHsLog(HsType.JbHs, "砂浆换M7.5");
@@ -57,7 +57,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(app, workspace);
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
     }

@@ -16,14 +16,14 @@ namespace RaldaZa.Tests
     {
         private static DocumentWorkspace Project(out XmItem wall, out XmItem floor)
         {
-            DocumentWorkspace workspace = S6_WorkspaceRunnerTests.NewWorkspace();
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
             wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
             wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
             wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 50, SL = 2 });
-            CommandsTests_h2.Find(workspace, "分项1").XmItems.Add(wall);
+            CatalogCommandsTests.Find(workspace, "分项1").XmItems.Add(wall);
             floor = new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 10 };
             floor.HLItems.Add(new HLItem { BH = "0501001", MC = "地砖", DW = "m2", DJ = 60, SL = 1.02 });
-            CommandsTests_h2.Find(workspace, "分项2").XmItems.Add(floor);
+            CatalogCommandsTests.Find(workspace, "分项2").XmItems.Add(floor);
             return workspace;
         }
 
@@ -63,7 +63,7 @@ namespace RaldaZa.Tests
                     }
                 };
                 timer.Start();
-                Assert.True(S6_WorkspaceRunnerTests.Run(command, workspace));
+                Assert.True(WorkspaceRunnerTests.Run(command, workspace));
             }
             return shown;
         }
@@ -73,7 +73,7 @@ namespace RaldaZa.Tests
         {
             XmItem wall, floor;
             DocumentWorkspace workspace = Project(out wall, out floor);
-            workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "分项1");
+            workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
 
             // 12 × (0.31 × 450 + 2 × 50) = 2874, brought to 5748: every price of 分项1 doubles.
             List<string> shown = RunTyped("工程.一键调价", workspace, "-1", "5748");
@@ -82,9 +82,9 @@ namespace RaldaZa.Tests
             Assert.Equal(new[] { 900.0, 100.0, 60.0 }, Prices(wall, floor));
             Assert.True(workspace.Document.DirtyFlags.Dirty);
 
-            Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+            Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
             Assert.Equal(new[] { 450.0, 50.0, 60.0 }, Prices(wall, floor));
-            Assert.True(S6_WorkspaceRunnerTests.Run("工程.重做", workspace));
+            Assert.True(WorkspaceRunnerTests.Run("工程.重做", workspace));
             Assert.Equal(new[] { 900.0, 100.0, 60.0 }, Prices(wall, floor));
         }
 
@@ -93,9 +93,9 @@ namespace RaldaZa.Tests
         {
             XmItem wall, floor;
             DocumentWorkspace workspace = Project(out wall, out floor);
-            workspace.ActiveCatalog = CommandsTests_h2.Find(workspace, "分项1");
+            workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
 
-            WorkspaceCommandsTests.RunAnswered(() => S6_WorkspaceRunnerTests.Run("工程.工程自动调价", workspace), form =>
+            WorkspaceCommandsTests.RunAnswered(() => WorkspaceRunnerTests.Run("工程.工程自动调价", workspace), form =>
                 ((Button)form.Controls.Find("btnCancel", true).Single()).PerformClick());
             Assert.Equal(new[] { 450.0, 50.0, 60.0 }, Prices(wall, floor));
             Assert.False(workspace.Document.DirtyFlags.Dirty);

@@ -19,14 +19,14 @@ namespace RaldaZa.Tests
         /// </summary>
         private static DocumentWorkspace ProjectWithItem(string path, out XmItem item, params string[] features)
         {
-            DocumentWorkspace workspace = CommandsTests_h2.NewWorkspace(path);
+            DocumentWorkspace workspace = CatalogCommandsTests.NewWorkspace(path);
             workspace.AppWorkspace = Global.AppWorkspace;
             workspace.Document.GcInfo = new GcInfo { PrName = "教学楼" };
             item = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
             item.XmTz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
             foreach (string name in features)
                 item.XmTz.XmTzItems.Add(new XmTzItem { MC = name, Ms = "甲" + name, Type = "", GC = new KeyValue { Key = name }, ParentGC = new KeyValue { Key = "Root" } });
-            CommandsTests_h2.Find(workspace, "单位1").XmItems.Add(item);
+            CatalogCommandsTests.Find(workspace, "单位1").XmItems.Add(item);
             return workspace;
         }
 
@@ -46,7 +46,7 @@ namespace RaldaZa.Tests
         private static XmItem SavedAndOpened(DocumentWorkspace workspace, string path)
         {
             ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(workspace.Document);
-            return CommandsTests_h2.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位1").XmItems.OfType<XmItem>().First();
+            return CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位1").XmItems.OfType<XmItem>().First();
         }
 
         [Fact]

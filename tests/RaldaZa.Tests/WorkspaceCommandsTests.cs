@@ -394,11 +394,11 @@ namespace RaldaZa.Tests
         [Fact]
         public void SetFont_TheSizeChosen_GoesToTheGridsAndIsKeptForTheSession_CancelKeepsIt()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             int before = RaldaZa.QD2013.Main.Session.GridUseFontManager.FontSize;
             try
             {
-                RunAnswered(() => CommandsTests_h1.AppCommand("设置字体").PerformAction(app), form =>
+                RunAnswered(() => ProjectFileJobsTests.AppCommand("设置字体").PerformAction(app), form =>
                 {
                     var sizes = Field<ListBox>(form, "listBox1");
                     Assert.Equal(new[] { "小", "中", "大" }, sizes.Items.Cast<string>());
@@ -408,7 +408,7 @@ namespace RaldaZa.Tests
                 Assert.Equal(3, RaldaZa.QD2013.Main.Session.GridUseFontManager.FontSize);
                 Assert.Equal(3, RaldaZa.QD2013.Main.Session.dataProvider.Properties[RaldaZa.QD2013.Main.SessionData.窗体字体大小]);
 
-                RunAnswered(() => CommandsTests_h1.AppCommand("设置字体").PerformAction(app), form =>
+                RunAnswered(() => ProjectFileJobsTests.AppCommand("设置字体").PerformAction(app), form =>
                 {
                     var sizes = Field<ListBox>(form, "listBox1");
                     Assert.Equal("大", sizes.SelectedItem);
