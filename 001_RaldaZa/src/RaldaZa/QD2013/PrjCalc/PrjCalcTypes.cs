@@ -136,6 +136,18 @@ namespace RaldaZa.QD2013.PrjCalc
         All = Fbfxxm | Jscsxm | Lxxm | Zzcsxm | Qtxm | Zjhzxm,
     }
 
+    /// <summary>
+    /// The work ProjectCalcHelper sets up on a calculator (ProjectCalctor.CalcSpecial): the calculation of an element,
+    /// the summary fee tables filled or calculated, the construction-plan (施组) fees.
+    /// </summary>
+    public enum CalcSpecialType
+    {
+        CalcHlOnlyXmRgf,
+        CalcSpecialTypeCalcFyBl_1,
+        CalcSpecialTypeCalcFyCx_1,
+        CalcHlOnlyRGCLF,
+    }
+
     public enum TotalType
     {
         无,

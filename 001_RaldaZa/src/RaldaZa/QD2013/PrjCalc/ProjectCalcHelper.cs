@@ -1,4 +1,5 @@
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.WorkSpace.Forms;
 using System;
 using System.Collections.Generic;
 using System.Collections;

@@ -1,7 +1,9 @@
-using RaldaZa.Framework.Core.Parsers;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace RaldaZa.QD2013.PrjCalc
 {
@@ -34,12 +36,141 @@ namespace RaldaZa.QD2013.PrjCalc
 		private CalcParams calcParams;
 
 		/// <summary>
-		/// Auto-property with no backing logic; any caller may set it at any time.
+		/// The work set up for BeginCalc (CalcSpecial, CalcSpecialElements, CalcHLxOfBcphj,
+		/// CalcZhdjByXmItemToFySectionTable), run in the order set.
 		/// </summary>
-		public bool KeepConstInfo
+		private readonly List<Action> _pendingCalcs = new List<Action>();
+
+		/// <summary>
+		/// A calculator of no project rules yet whose rule table is set afterwards (ProjectCalcHelper).
+		/// </summary>
+		public ProjectCalctor() : this(new PrjectRule(), null)
 		{
-			get;
-			set;
+		}
+
+		/// <summary>
+		/// The rule table the calculation reads; the rule file is read into it the first time.
+		/// </summary>
+		public HlTotalRuleTable HlTotalRuleTable
+		{
+			get { return this._hlTotalRuleTable; }
+			set
+			{
+				this._hlTotalRuleTable = value;
+				if (value != null)
+				{
+					value.ReLoadDatasetValues(false);
+				}
+				this._calcInfoStack = new CalcInfoStack(value);
+			}
+		}
+
+		/// <summary>
+		/// The project being calculated.
+		/// </summary>
+		public Document CalcingProject
+		{
+			get { return this._calcingProject; }
+		}
+
+		/// <summary>
+		/// Each formula worked out by the parser gives a cancelled calculation its stop.
+		/// </summary>
+		private void OnScriptFunctionCalced(object sender, EventArgs e)
+		{
+			this.ThrowIfCancellationRequested();
+		}
+
+		/// <summary>
+		/// Sets up the work of a kind on obj for BeginCalc.
+		/// </summary>
+		public void CalcSpecial(object obj, CalcSpecialType type, CalcParams calcParams)
+		{
+			switch (type)
+			{
+				case CalcSpecialType.CalcSpecialTypeCalcFyBl_1:
+					this._pendingCalcs.Add(() => this.DoCalcGsFyCx(obj as Document, false, true));
+					break;
+				case CalcSpecialType.CalcSpecialTypeCalcFyCx_1:
+					this._pendingCalcs.Add(() => this.DoCalcGsFyCx(obj as Document, false, false));
+					break;
+				case CalcSpecialType.CalcHlOnlyRGCLF:
+					this._pendingCalcs.Add(() => this.DoCalcFySQ(obj));
+					break;
+				default:
+					this._pendingCalcs.Add(() => this.Calc(obj, calcParams));
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Sets up the calculation of the elements for BeginCalc.
+		/// </summary>
+		public void CalcSpecialElements(IList elements, CalcSpecialType type, CalcParams calcParams)
+		{
+			this._pendingCalcs.Add(() => this.CalcElements(elements, calcParams));
+		}
+
+		/// <summary>
+		/// Sets up for BeginCalc the lines loop hands on, each calculated by DoCalcHLxOfBcphj.
+		/// </summary>
+		public void CalcHLxOfBcphj(Action<Action<HLItem>, bool, bool> loop)
+		{
+			this._pendingCalcs.Add(() => loop(this.DoCalcHLxOfBcphj, false, false));
+		}
+
+		/// <summary>
+		/// Sets up for BeginCalc the item's unit-price fee table, whose rows are then copied into fyTable.
+		/// </summary>
+		public void CalcZhdjByXmItemToFySectionTable(XmItem xmItem, FyTable fyTable)
+		{
+			this._pendingCalcs.Add(delegate
+			{
+				FyTable calced = this.CaclZhdjFyTable(xmItem);
+				if (calced != null && fyTable != null)
+				{
+					fyTable.FyItems.Clear();
+					foreach (FyItem fyItem in calced.FyItems)
+					{
+						fyTable.FyItems.Add(fyItem);
+					}
+				}
+			});
+		}
+
+		/// <summary>
+		/// Runs the work set up, in the order set.
+		/// </summary>
+		public void BeginCalc()
+		{
+			List<Action> calcs = this._pendingCalcs.ToList();
+			this._pendingCalcs.Clear();
+			foreach (Action calc in calcs)
+			{
+				calc();
+			}
+		}
+
+		/// <summary>
+		/// Sums the amounts of the lines (not deleted); before the calculation (isCalced false) each line's amount is
+		/// first its quantity times its price.
+		/// </summary>
+		private double TotalHlList(IEnumerable<HLItem> hlList, bool isCalced)
+		{
+			double total = 0.0;
+			foreach (HLItem hlItem in hlList)
+			{
+				if (hlItem.Deleted)
+				{
+					continue;
+				}
+				if (!isCalced)
+				{
+					hlItem.HJ = hlItem.SL * hlItem.DJ;
+				}
+				total += hlItem.HJ;
+			}
+			return total;
 		}
 	}
 }

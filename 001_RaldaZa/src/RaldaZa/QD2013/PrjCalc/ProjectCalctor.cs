@@ -180,9 +180,8 @@ namespace RaldaZa.QD2013.PrjCalc
         private void DoRoundCousomFys(GcCatalog gcCatalog, ICalcedInfo calcedInfo)
         {
             int num = 0;
-            // Precondition: gcCatalog must be a Document whose Document property is also a
-            // Document. Otherwise a cast yields null and the rule lookup throws.
-            if (!int.TryParse((((gcCatalog as Document).Document as Document).GetPrjectRule().Rule.Find(delegate (PrjectRuleItem x)
+            // The places come from the project rules the calculator loaded (LoadDocumentRules).
+            if (!int.TryParse((this._prjectRule.Rule.Find(delegate (PrjectRuleItem x)
             {
                 string ruleID = x.RuleID;
                 return ruleID == "RULE_RoundCousomFys";
@@ -216,7 +215,7 @@ namespace RaldaZa.QD2013.PrjCalc
             this.DoCalcCatalogXmList(gcCatalog, calcInfoStack);
             if (isMjz2023Number25)
             {
-                gcCatalog.UpdateMjz2023ClFlBl(this._calcingProject.GetPrjectRule());
+                gcCatalog.UpdateMjz2023ClFlBl(this._prjectRule);
             }
             // Cleared before the SQ pass. DoCalcFySQ clears it again for each table it
             // recalculates.
@@ -253,7 +252,7 @@ namespace RaldaZa.QD2013.PrjCalc
         /// </summary>
         private bool IsSqCatalog(GcCatalog cat)
         {
-            PrjectRuleItem prjectRuleItem = this._calcingProject.GetPrjectRule().Rule.Find((PrjectRuleItem x) => x.RuleID == "RULE_Sqbl");
+            PrjectRuleItem prjectRuleItem = this._prjectRule.Rule.Find((PrjectRuleItem x) => x.RuleID == "RULE_Sqbl");
             return prjectRuleItem != null && prjectRuleItem.Rule == "1";
         }
         /// <summary>
@@ -314,7 +313,7 @@ namespace RaldaZa.QD2013.PrjCalc
         private void DoUpdateCsFl(GcCatalog gcCatalog)
         {
             gcCatalog.CalcedFlag.CsFlCalced = true;
-            PrjectRuleItem prjectRuleItem = this._calcingProject.GetPrjectRule().Rule.Find((PrjectRuleItem x) => x.RuleID == "RULE_UpdateDalrenorCsflByFysc");
+            PrjectRuleItem prjectRuleItem = this._prjectRule.Rule.Find((PrjectRuleItem x) => x.RuleID == "RULE_UpdateDalrenorCsflByFysc");
             if (prjectRuleItem != null && prjectRuleItem.Rule == "1")
             {
                 gcCatalog.CalcedFlag.CsFlCalced = false;
@@ -420,7 +419,7 @@ namespace RaldaZa.QD2013.PrjCalc
             // These three types are never walked and give 0.
             if (type != XmListType.结算价材料费差额 && type != XmListType.结算价材料费合价 && type != XmListType.清单单列工程费Ⅰ)
             {
-                XmList xmList = gcCatalog.FindXmList(type);
+                XmList xmList = gcCatalog.GetXmItems(type);
                 if (xmList != null)
                 {
                     result = this.DoCalcCatalogXmList(xmList, calcInfoStack);
@@ -785,7 +784,7 @@ namespace RaldaZa.QD2013.PrjCalc
         }
         private bool IsExecuteGrhz()
         {
-            PrjectRuleItem prjectRuleItem = this._calcingProject.GetPrjectRule().Rule.Find((PrjectRuleItem x) => x.RuleID == "RULE_BhGrhzOrJxhz");
+            PrjectRuleItem prjectRuleItem = this._prjectRule.Rule.Find((PrjectRuleItem x) => x.RuleID == "RULE_BhGrhzOrJxhz");
             return prjectRuleItem != null && prjectRuleItem.Rule == "1";
         }
         /// <summary>

@@ -26,5 +26,13 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 
             return path;
         }
+
+        /// <summary>
+        /// 用户的工程计算规则设置文件（PrjectRule.LoadSetFile）：程序旁 SystemData\SystemConfig\CalcRulePrj.xml
+        /// </summary>
+        public static string GetUserDataCalcRulePrjFile()
+        {
+            return Path.Combine(Application.StartupPath, "SystemData", "SystemConfig", "CalcRulePrj.xml");
+        }
     }
 }
