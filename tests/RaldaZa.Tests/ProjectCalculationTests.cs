@@ -45,6 +45,25 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void FeeTable_IsWorkedOutFromTheGatheredValues_WithRatesAndTheRowsAbove()
+        {
+            var stack = new CalcInfoStack(null);
+            stack.AddValue("RGF", 100);
+            stack.AddValue("CLF", 250.5);
+            var table = new FyTable();
+            table.FyItems = new FyList(table);
+            table.FyItems.Add(new FyItem { Xh = "1", BL = "ZJF", Jsjg = "RGF+CLF" });
+            table.FyItems.Add(new FyItem { Xh = "2", BL = "GLF", Jsjg = "RGF", FLBL = "12" });
+            table.FyItems.Add(new FyItem { Xh = "3", BL = "HJ", Jsjg = "ZJF+GLF" });
+            table.FyItems.Add(new FyItem { Xh = "4", BL = "BAD", Jsjg = "RGF+", HJ = 7 });
+
+            new Document().Calc(stack, table);
+
+            Assert.Equal(new[] { 350.5, 12, 362.5, 7 }, table.FyItems.Select(r => r.HJ).ToArray());
+            Assert.Equal(100, table.FyItems[1].JS);
+        }
+
+        [Fact]
         public void CalcedInfo_KeepsAnObjectsValuesUnderItsIdentAndBringsThemBackForAllKinds()
         {
             var info = new CalcedInfo();

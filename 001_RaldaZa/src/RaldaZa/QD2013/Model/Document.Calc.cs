@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 
 namespace RaldaZa.QD2013.Model
 {
@@ -19,6 +22,72 @@ namespace RaldaZa.QD2013.Model
                     this._calcEngine = new DocumentCalcEngine();
                 }
                 return this._calcEngine;
+            }
+        }
+
+        /// <summary>
+        /// Works the fee table out with the values the calculation gathered (ProjectCalctor): row by row, each row
+        /// before its children, the row's base (Jsjg) is a formula whose names are the code (BL) of a row worked out
+        /// before, else a value of stack; JS is its value and HJ is JS × FL % (JS when FL is 0). A base the parser can
+        /// not work out leaves its row as it was. Returns the table.
+        /// </summary>
+        public FyTable Calc(RaldaZa.QD2013.PrjCalc.CalcInfoStack stack, FyTable table)
+        {
+            if (table == null || table.FyItems == null)
+            {
+                return table;
+            }
+            Dictionary<string, double> rows = new Dictionary<string, double>(StringComparer.OrdinalIgnoreCase);
+            ICalctor parser = RaldaZa.QD2013.PrjCalc.ParserManager.DefaultParser;
+            Func<string, double> getValue = name =>
+            {
+                double value;
+                if (rows.TryGetValue(name, out value))
+                {
+                    return value;
+                }
+                return stack == null ? 0.0 : stack.FindCalcedValue(name);
+            };
+            void calc(FyList list)
+            {
+                foreach (FyItem p in list.ToList())
+                {
+                    if (!string.IsNullOrWhiteSpace(p.Jsjg))
+                    {
+                        parser.Channel.ReInitialize();
+                        double value;
+                        if (TryParseFormula(parser, p.Jsjg, getValue, out value))
+                        {
+                            p.JS = value;
+                            p.HJ = p.FL == 0 ? value : RaldaZa.Framework.Extension.CnMath.Round(value * p.FL / 100);
+                        }
+                    }
+                    if (!string.IsNullOrEmpty(p.BL))
+                    {
+                        rows[p.BL] = p.HJ;
+                    }
+                    if (p.HasFyItems())
+                    {
+                        calc(p.FyItems);
+                    }
+                }
+            }
+            calc(table.FyItems);
+            return table;
+        }
+
+        private static bool TryParseFormula(ICalctor parser, string exp, Func<string, double> getValue, out double value)
+        {
+            value = 0.0;
+            try
+            {
+                value = Convert.ToDouble(parser.Parse(exp, getValue), CultureInfo.InvariantCulture);
+                return true;
+            }
+            // The formula engine reports a formula it can not read with a plain Exception; a cancelled run goes on up.
+            catch (Exception ex) when (!(ex is OperationCanceledException))
+            {
+                return false;
             }
         }
 

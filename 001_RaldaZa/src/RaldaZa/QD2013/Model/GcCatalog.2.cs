@@ -2367,6 +2367,35 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public double ZXBS { get; set; }
 
+        [NonSerialized]
+        private CalcedFlag _calcedFlag;
+
+        /// <summary>
+        /// Which parts of this catalog's calculation are done (ProjectCalctor).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public CalcedFlag CalcedFlag
+        {
+            get { return _calcedFlag ?? (_calcedFlag = new CalcedFlag()); }
+        }
+
+        /// <summary>
+        /// A catalog the calculation walks: one not deleted.
+        /// </summary>
+        public bool CanBeCalculated()
+        {
+            return !Deleted;
+        }
+
+        /// <summary>
+        /// The catalog holds a list of the kind with items in it.
+        /// </summary>
+        public bool HasXmList(XmListType type)
+        {
+            XmList list = GetXmItems(type);
+            return list != null && list.Count > 0;
+        }
+
         /// <summary>
         /// The fee table of the given template id (MBID); null when there is none.
         /// </summary>

@@ -197,6 +197,15 @@ namespace RaldaZa.QD2013.Model
 
         // Plain values the callers read and write; each keeps the value last set.
         public XmListType Type { get; set; }
+
+        /// <summary>
+        /// The element the list belongs to (its catalog or item).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Element Parent
+        {
+            get { return GetOwner() as Element; }
+        }
         public string XmItems { get; set; }
 
         /// <summary>

@@ -118,7 +118,21 @@ namespace RaldaZa.QD2013.PrjCalc
         public override void Assign(XElement element)
         {
             Bl = GetStr(element, "Bl");
+            Clbh = GetStr(element, "Clbh");
             base.Assign(element);
+        }
+
+        /// <summary>
+        /// 材料编号：the material the machine's price is worked out with (pushed on the calculation while it is)
+        /// </summary>
+        public string Clbh { get; set; }
+
+        /// <summary>
+        /// 计算公式：the rule's formula (Gzgs)
+        /// </summary>
+        public string Jsgs
+        {
+            get { return Nr2; }
         }
     }
 

@@ -152,6 +152,21 @@ namespace RaldaZa.QD2013.PrjCalc
 		}
 
 		/// <summary>
+		/// The unit-price fee table (综合单价费用) the ration's unit price is worked out with: its own, made empty
+		/// the first time.
+		/// </summary>
+		private FyTable CalcZhdjFyTable(XmItem deItem)
+		{
+			if (deItem.ZhdjFy == null)
+			{
+				FyTable fyTable = new FyTable();
+				fyTable.FyItems = new FyList(fyTable);
+				deItem.ZhdjFy = fyTable;
+			}
+			return deItem.ZhdjFy;
+		}
+
+		/// <summary>
 		/// Sums the amounts of the lines (not deleted); before the calculation (isCalced false) each line's amount is
 		/// first its quantity times its price.
 		/// </summary>

@@ -133,7 +133,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 this.ReadCalcRules();
                 this.DoCalcQXm(xmItem, new CalcInfoStack(this._hlTotalRuleTable));
             }
-            GcCatalog gcCatalog = (xmItem.Parent as IGetGcCatalog).GetGcCatalog();
+            GcCatalog gcCatalog = xmItem.ReversalParent<GcCatalog>(false);
             this._calcInfoStack.ClearAndSetObj(gcCatalog);
             this.DoCalcQXm(xmItem, this._calcInfoStack);
         }
@@ -732,7 +732,7 @@ namespace RaldaZa.QD2013.PrjCalc
                         fitems.Clear();
                         if (xm.ZhdjFy != null)
                         {
-                            fitems.AddRange(from i in xm.ZhdjFy.Items
+                            fitems.AddRange(from i in xm.ZhdjFy.FyItems
                                             where !i.Flag_NotAssignValue
                                             select i);
                         }
@@ -779,7 +779,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 this.AddTotalInfoToDic(text, xm.SL * sl, xm.Flag_Gr, xm.Flag_Zczj, xm.Flag_GrContent, xm.Zczj_1, xm.Flag_GrContent_1, grhzTotalInfos, xm, 1.0);
             });
             this.DoAssignGrSl(xmList, grhzTotalInfos, true);
-            DeSpecGcDictify.HandSpecialInfo(xmList.ParentDocument);
+            DeSpecGcDictify.HandSpecialInfo(xmList.GetDocument());
             this.DoAssignThtzSl(xmList, this._calcingProject.ParentGcList.XmThTzMap, true);
         }
         private bool IsExecuteGrhz()
@@ -1299,7 +1299,7 @@ namespace RaldaZa.QD2013.PrjCalc
             if (!xmItem.Deleted)
             {
                 this.ThrowIfCancellationRequested();
-                GcCatalog gcCatalog = (xmItem.Parent as IGetGcCatalog).GetGcCatalog();
+                GcCatalog gcCatalog = xmItem.ReversalParent<GcCatalog>(false);
                 double sl = Utils.CheckNotIsCalcDiseaseAndGetSl(xmItem);
                 // Child quotas are totalled first, so DeCalcInfo holds their sums before the table
                 // pass.
@@ -1472,7 +1472,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             Document document = xmItem.Parent.Parent as Document;
             ExpressionEntity expressionEntity = new ExpressionEntity();
-            expressionEntity.FyItems = xmItem.ZhdjFy.Items.ToList<FyItem>();
+            expressionEntity.FyItems = xmItem.ZhdjFy.FyItems.ToList<FyItem>();
             expressionEntity.DEID = xmItem.ID;
             expressionEntity.DataMap = xmItem.Flag_Ratio;
             expressionEntity.Project_type = ((int.Parse(xmItem.Flag_Dalrenor_Mode) == 3) ? "12" : "03");
@@ -1909,7 +1909,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 Element element = obj as Element;
                 if (element != null)
                 {
-                    Document document = element.ParentDocument;
+                    Document document = element.GetDocument();
                     if (document != null && this._calcingProject.Ident != document.Ident)
                     {
                         if (this._calcingProject != null)
@@ -1957,7 +1957,7 @@ namespace RaldaZa.QD2013.PrjCalc
                             // the next element.
                             if (curXmItem.ParentBh == "0")
                             {
-                                this.CalcCatalog((curXmItem.Parent as IGetGcCatalog).GetGcCatalog(), false);
+                                this.CalcCatalog(curXmItem.ReversalParent<GcCatalog>(false), false);
                                 this._calcInfoStack.ClearAndSetObj(this._calcingProject);
                             }
                             else
@@ -2165,7 +2165,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     // mode, a 2016-template-to-Bxhl stack, fee-ratio type SLBXHL, the 四川省转土建旧转新
                     // conversion type, and a catalog Sl source ending in
                     // ";anquanwenmingshigongfei".
-                    if (this._calcingProject.TaxMode == GcPayTaxMode.ManualTax && calcInfoStack.IsSc2016TemplToBxhlProject && fyblType == FyBlHqType.SLBXHL.GetHashCode() && this.CalcingProject.ConvertType == ProjectConvertType.四川省转土建旧转新 && isAqwmSource)
+                    if (this._calcingProject.PayTaxMode == GcPayTaxMode.ManualTax && calcInfoStack.IsSc2016TemplToBxhlProject && fyblType == FyBlHqType.SLBXHL.GetHashCode() && this.CalcingProject.ConvertType == ProjectConvertType.四川省转土建旧转新 && isAqwmSource)
                     {
                         TaxLibNormalHelper.FillSqblItemBySc2016_4xQd(this._calcingProject, calcInfoStack, calcInfoStack.Info, gcCatalog);
                     }
@@ -2188,7 +2188,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 TaxLibNormalHelper.SumFyGsFromFy(fyTable, gcCatalog);
                 // Under NewTax the table is calculated again with the ordinary fee path, and both
                 // sums are repeated so they reflect that second pass.
-                if (this._calcingProject.TaxMode == GcPayTaxMode.NewTax)
+                if (this._calcingProject.PayTaxMode == GcPayTaxMode.NewTax)
                 {
                     gcCatalog.CalcedFlag.FySfbzCalced = false;
                     this.DoCalcFyCxHj(fyTable, calcInfoStack, false, InfoItemOriginType.无);
