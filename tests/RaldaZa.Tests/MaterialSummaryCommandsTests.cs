@@ -245,5 +245,58 @@ namespace RaldaZa.Tests
                 CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void Find_ByPartOfAName_ShowsTheRowsFound_TextNotFoundSaysSoAndShowsNone()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace);
+            try
+            {
+                List<string> shown = RunAnswered(view, "材料汇总.查找", window => Type(window, "searchControl", "水"));
+                Assert.Empty(shown);
+                Assert.Equal(new[] { "水泥" }, view.OperatingTreeList.Nodes.Cast<TreeListNode>().Select(node => (string)node.GetValue("MC")));
+
+                // A unit is found too (t, also 10t).
+                RunAnswered(view, "材料汇总.查找", window => Type(window, "searchControl", "m3"));
+                Assert.Equal(new[] { "中砂" }, view.OperatingTreeList.Nodes.Cast<TreeListNode>().Select(node => (string)node.GetValue("MC")));
+
+                shown = RunAnswered(view, "材料汇总.查找", window => Type(window, "searchControl", "钢筋"));
+                Assert.Equal(new[] { "没有找到满足条件的信息。" }, shown);
+                Assert.Equal(0, view.OperatingTreeList.Nodes.Count);
+
+                // The page summed anew keeps the search.
+                view.Data.InitData();
+                Assert.Equal(0, view.OperatingTreeList.Nodes.Count);
+                RunAnswered(view, "材料汇总.查找", window => Type(window, "searchControl", ""));
+                Assert.Equal(2, view.OperatingTreeList.Nodes.Count);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void BatchSelect_ByShareOfTheAmount_PicksTheRowsAtOrAboveIt()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace);
+            try
+            {
+                // Cement 0.81 t x 450 = 364.5 of 460.5 (79 %), sand 1.2 m3 x 80 = 96 (21 %).
+                RunAnswered(view, "材料汇总.批量选择", window => Type(window, "txtClp", "50"));
+
+                Assert.True(view.ClHzList.Single(item => item.MC == "水泥").选中);
+                Assert.False(view.ClHzList.Single(item => item.MC == "中砂").选中);
+                Assert.Equal("50", view.Data.AdjustClp);
+                Assert.False(view.Data.isFilterCl);
+                Assert.Equal("材料汇总.批量选择", workspace.History.UndoStack.Last().Name);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -5,6 +5,11 @@ namespace RaldaZa.QD2013
 {
     static class Program
     {
+        /// <summary>
+        /// 长的操作（查找、统计）被用户取消；开始一个这样的操作时清除
+        /// </summary>
+        public static bool Cancel;
+
         [STAThread]
         static void Main()
         {

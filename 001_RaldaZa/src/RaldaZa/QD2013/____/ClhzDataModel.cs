@@ -61,6 +61,11 @@ namespace RaldaZa.QD2013.材料汇总
         public void InitData()
         {
             _form.RefreshData();
+            if (ClItemListChangedAction != null)
+            {
+                ClItemListChangedAction();
+                UpdateDataSource();
+            }
         }
 
         /// <summary>
@@ -194,6 +199,52 @@ namespace RaldaZa.QD2013.材料汇总
                 UpdateDataSource();
                 if (apply != null)
                     apply();
+            }
+        }
+
+        /// <summary>
+        /// 批量选择所按的金额占比（%）的文本；设定时金额（数量 × 单价）占全部的比例不小于它的汇总项选中（选中），其余不选
+        /// </summary>
+        public string AdjustClp
+        {
+            get { return _adjustClp; }
+            set
+            {
+                _adjustClp = value;
+                double clp;
+                if (!double.TryParse(value, out clp))
+                    return;
+                double total = ListItem.Sum(p => p.SL * p.DJ);
+                ListItem.ForEach(p => p.选中 = total > 0 && p.SL * p.DJ * 100 / total >= clp);
+            }
+        }
+        private string _adjustClp;
+
+        /// <summary> 批量选择可否导出临时编号 </summary>
+        public bool EnableExportTempID { get; set; }
+
+        /// <summary> 查找的条件：汇总项满足其一即显示；null 为不过滤 </summary>
+        public Func<ClHzItem, bool>[] CLFilterCriteria { get; set; }
+
+        /// <summary> 汇总项重新汇总之后再做的（如再按查找的条件过滤） </summary>
+        public Action ClItemListChangedAction { get; set; }
+
+        public void SetClItemListChangedAction(Action action)
+        {
+            ClItemListChangedAction = action;
+        }
+
+        /// <summary>
+        /// 查找：用户在搜索框中输入文本（ClhzSearchWindow），确定后以搜索框调用 search，再按汇总项现在的显示重新绑定材料树
+        /// </summary>
+        public void RefernceSearch(IWin32Window owner, EventHandler search)
+        {
+            using (var window = new ClhzSearchWindow())
+            {
+                if (window.ShowDialog(owner) != DialogResult.OK)
+                    return;
+                search(window.Search, EventArgs.Empty);
+                UpdateDataSource();
             }
         }
     }

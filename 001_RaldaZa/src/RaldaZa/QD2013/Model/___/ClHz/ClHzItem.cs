@@ -361,5 +361,21 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         /// 风险幅度（设置风险调差所设的范围文本）；没有时为空
         /// </summary>
         public string BreakLimit { get; set; } = string.Empty;
+
+        /// <summary>
+        /// 单位与 unit 相同（不计数量前缀，如 10t 与 t）
+        /// </summary>
+        public bool LikeUnit(string unit)
+        {
+            return string.Equals(Unit.GetSingleUnitValue(this.DW ?? string.Empty), Unit.GetSingleUnitValue(unit ?? string.Empty), StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// 名称含 text
+        /// </summary>
+        public bool MaterialNameContains(string text)
+        {
+            return (this.MC ?? string.Empty).Contains(text);
+        }
     }
 }

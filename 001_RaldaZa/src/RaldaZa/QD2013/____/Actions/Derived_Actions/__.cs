@@ -25,9 +25,9 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                 else
                 {
                     Program.Cancel = false;
-                    // A row stays visible only when it passes all four tests: LikeUnit, exact
-                    // code, name contains, and exact DWH.
-                    Func<ClHzItem, bool>[] itemFilter = { item => item.LikeUnit(text), item => item.Code == text, item => item.MaterialNameContains(text), item => item.DWH == text };
+                    // A row stays visible when it passes one of the four tests: LikeUnit, exact
+                    // code, name contains, and exact unit.
+                    Func<ClHzItem, bool>[] itemFilter = { item => item.LikeUnit(text), item => item.BH == text, item => item.MaterialNameContains(text), item => item.DW == text };
 
                     ClhzModel.CLFilterCriteria = itemFilter;
                     Action changedAction = () =>
@@ -35,14 +35,14 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                         if (ClhzModel.CLFilterCriteria == null) { return; }
                         ClhzModel.ListItem.ForEach(item =>
                         {
-                            item.Visible = ClhzModel.CLFilterCriteria.Where(r => !r(item)).Count() == 0;
+                            item.Visible = ClhzModel.CLFilterCriteria.Any(r => r(item));
                         });
                     };
                     // Registered so later list changes reapply the filter. The hook stops once the
                     // criteria become null. It is also run once now.
                     ClhzModel.SetClItemListChangedAction(changedAction);
                     changedAction();
-                    if (ClhzModel.ListItem.Exists(item => item.Visible) == false) System.Windows.MessageBox.Show("没有找到满足条件的信息。", "提示", System.Windows.MessageBoxButton.OK);
+                    if (ClhzModel.ListItem.Exists(item => item.Visible) == false) System.Windows.Forms.MessageBox.Show("没有找到满足条件的信息。", "提示", System.Windows.Forms.MessageBoxButtons.OK);
                 }
             });
             return null;

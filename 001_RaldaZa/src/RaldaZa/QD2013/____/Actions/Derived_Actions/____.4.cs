@@ -13,7 +13,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             ClhzDataModel ClhzModel = workspace.CurrentData as ClhzDataModel;
             // AdjustClp is set only when the dialog passes a non-null value.
             Action<double?> action = (i) => { if (i != null) ClhzModel.AdjustClp = i.ToString(); };
-            System.Windows.Window win = new BatchSelection(ClhzModel.EnableExportTempID, action);
+            var win = new BatchSelection(ClhzModel.EnableExportTempID, action);
 
             // The memento is created and the selection cleared before the dialog opens.
             var memento = CreateMemento();
@@ -27,9 +27,9 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             afterMovePackageColumnMemento.UpdateAllZCJE();
             return memento;
         }
-        private global::RaldaZa.QD2013.Model.IMemento CreateMemento()
+        private memento.AfterMovePackageColumnMemento CreateMemento()
         {
-            SingleCmdMemento m = new SingleCmdMemento();
+            var m = new memento.AfterMovePackageColumnMemento();
             m.Command = this;
             m.RedoAction = (ref ApplyCommand e) =>
             {
