@@ -298,5 +298,34 @@ namespace RaldaZa.Tests
                 CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void MarketPriceEqualsInfoPrice_OnAnAdjustedRow_TakesTheAdjustedPrice_AndTheInfoPriceAsMarketPrice()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace);
+            try
+            {
+                RunAnswered(view, "材料汇总.市场价调整", window => Type(window, "txtRate", "10"));
+                ClHzItem cement = view.ClHzList.Single(item => item.MC == "水泥");
+                // The adjusted price and the information price, which no column of the page shows.
+                cement.UnitPrice214 = 480;
+                cement.Xxj = 430;
+                int steps = workspace.History.UndoStack.Count;
+
+                Select(view, "水泥");
+                Assert.Empty(RunAnswered(view, "材料汇总.市场价等于信息价", window => { }));
+
+                Assert.Equal(480, cement.UnitPrice市场价);
+                Assert.Equal(480, cement.UnitPrice);
+                Assert.Equal(430, cement.市场价);
+                Assert.Equal(0, view.ClHzList.Single(item => item.MC == "中砂").UnitPrice);
+                Assert.Equal(steps + 1, workspace.History.UndoStack.Count);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

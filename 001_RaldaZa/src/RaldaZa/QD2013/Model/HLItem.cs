@@ -2504,5 +2504,17 @@ namespace RaldaZa.QD2013.Model {
             set { this._unitPriceExplain = value; }
         }
         private UnitPriceExplain _unitPriceExplain;
+
+        /// <summary> 来源材料的调整类型（如 市场价调整） </summary>
+        public string LYClTzlx { get; set; }
+
+        /// <summary> 安拆费 </summary>
+        public double ZCFY { get; set; }
+
+        /// <summary> 商品混凝土含安拆费的调整价 </summary>
+        public double DJ4 { get; set; }
+
+        /// <summary> 单价说明的一份副本（市场价等于信息价之前的） </summary>
+        public UnitPriceExplain E_1 { get; set; }
     }
 }

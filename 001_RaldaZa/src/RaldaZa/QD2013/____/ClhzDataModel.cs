@@ -247,5 +247,13 @@ namespace RaldaZa.QD2013.材料汇总
                 UpdateDataSource();
             }
         }
+
+        /// <summary>
+        /// 材料树中选中的汇总项，按表格视图的方式读写
+        /// </summary>
+        public ClhzRowsView gridView1
+        {
+            get { return new ClhzRowsView(() => _form.OperatingTreeList.Selection.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(p => p.Tag as ClHzItem).Where(p => p != null).ToList()); }
+        }
     }
 }

@@ -105,7 +105,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         public double ShiChangDanJia { get; set; }
         public double Singova { get; set; }
         public decimal Sjbj { get; set; }
-        public int UnitPrice214 { get; set; }
+        public double? UnitPrice214 { get; set; }
         public string XGBJMX { get; set; }
         public string XH { get; set; }
         public double XJ { get; set; }
@@ -377,5 +377,8 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         {
             return (this.MC ?? string.Empty).Contains(text);
         }
+
+        /// <summary> 市场价调整所取的市场单价 </summary>
+        public double UnitPrice市场价 { get; set; }
     }
 }

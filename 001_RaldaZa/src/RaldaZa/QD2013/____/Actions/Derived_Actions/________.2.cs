@@ -92,9 +92,9 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             oldSelection.Xm = null;
             return memento;
         }
-        private global::RaldaZa.QD2013.Model.IMemento CreateMemento()
+        private memento.AfterMovePackageColumnMemento CreateMemento()
         {
-            SingleCmdMemento m = new SingleCmdMemento();
+            var m = new memento.AfterMovePackageColumnMemento();
             m.Command = this;
             m.RedoAction = (ref ApplyCommand e) =>
             {
