@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.DataProcess;
 using RaldaZa.QD2013.Model;
@@ -157,6 +158,42 @@ namespace RaldaZa.Tests
                     Assert.NotEmpty(workspace.History.UndoStack);
                 }
                 Assert.Equal(new[] { "砖品种", "待分配", "" }, SavedAndOpened(workspace, path).XmTz.XmTzItems.Select(f => f.MC));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void WorkFeatureDelete_AnsweredOk_TakesTheFeatureOutOfTheItem_AndTheFileKeepsItOut()
+        {
+            string path = Path.GetTempFileName() + FileExtension.Document_Ex;
+            XmItem item;
+            DocumentWorkspace workspace = ProjectWithItem(path, out item, "待分配", "砖品种", "砂浆");
+            item.XmTz.XmTzItems[0].Type = XmTzItemType.待分配工作特征.ToString();
+            try
+            {
+                using (WorkFeaturesFrm view = View(workspace, item))
+                {
+                    Focus(view, "砖品种");
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        // 确定要删除此节点吗？ is answered OK.
+                        timer.Tick += (sender, e) =>
+                        {
+                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                            Button ok = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                            if (ok != null) ok.PerformClick();
+                        };
+                        timer.Start();
+                        Assert.True(view.InvokeAction("工作特征.删除"));
+                    }
+
+                    Assert.Equal(new[] { "待分配", "砂浆" }, item.XmTz.XmTzItems.Select(f => f.MC));
+                    Assert.Equal("待分配:甲待分配\r\n砂浆:甲砂浆", item.XmTz.GetGCTZText());
+                }
+                Assert.Equal(new[] { "待分配", "砂浆" }, SavedAndOpened(workspace, path).XmTz.XmTzItems.Select(f => f.MC));
             }
             finally
             {

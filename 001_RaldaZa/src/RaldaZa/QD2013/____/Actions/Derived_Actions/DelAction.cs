@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.工作特征.Actions;
@@ -80,7 +82,24 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                    dialogResult = MessageBox.Show("确定要删除此节点吗？", "系统提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                    if (dialogResult == DialogResult.OK)
                    {
+                       XmTzItem deleted = OperatingTreeList.GetTagByNode<XmTzItem>(selectedNode);
                        OperatingTreeList.DeleteNode(selectedNode);
+                       // The feature (with the features under it) leaves the item as its row leaves the tree.
+                       GcKeyValueList<XmTzItem> list = XmKeyValueOperation.GetTzxx(xmItem);
+                       if (list != null && deleted != null)
+                       {
+                           var keys = new HashSet<string> { deleted.GC.Key };
+                           list.Remove(deleted);
+                           foreach (XmTzItem under in list.ToList())
+                           {
+                               if (under.ParentGC.Key != null && keys.Contains(under.ParentGC.Key))
+                               {
+                                   keys.Add(under.GC.Key);
+                                   list.Remove(under);
+                               }
+                           }
+                           XmKeyValueOperation.OrderByTzxx(xmItem);
+                       }
                        // An undo record is returned only when a node was actually deleted.
                        return work.Memento;
                    }
