@@ -200,5 +200,40 @@ namespace RaldaZa.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void WorkFeaturePaste_OnAnotherItemsGroupRow_AddsTheCopiedFeatureToThatItem_AndTheFileKeepsIt()
+        {
+            string path = Path.GetTempFileName() + FileExtension.Document_Ex;
+            XmItem item;
+            DocumentWorkspace workspace = ProjectWithItem(path, out item, "砖品种", "砂浆");
+            var other = new XmItem { BH = "010401003002", MC = "多孔砖墙", SL = 5 };
+            CommandsTests_h2.Find(workspace, "单位1").XmItems.Add(other);
+            try
+            {
+                using (WorkFeaturesFrm view = View(workspace, item))
+                {
+                    Focus(view, "砂浆");
+                    Assert.True(view.InvokeAction("工作特征.复制"));
+
+                    view.XmItem = other;
+                    view.TreeList.FocusedNode = view.TreeList.Nodes[0].Nodes[0];
+                    view.TreeList.SetSelectNodes(true);
+                    Assert.True(view.InvokeAction("工作特征.粘贴"));
+
+                    Assert.Equal(new[] { "砂浆" }, other.XmTz.XmTzItems.Select(f => f.MC));
+                    Assert.Equal("甲砂浆", other.XmTz.XmTzItems[0].Ms);
+                    Assert.Same(other.XmTz.XmTzItems[0], view.TreeList.FocusedNode.Tag);
+                    Assert.Equal(new[] { "砖品种", "砂浆" }, item.XmTz.XmTzItems.Select(f => f.MC));
+                }
+                ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(workspace.Document);
+                XmItem opened = CommandsTests_h2.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位1").XmItems.OfType<XmItem>().Last();
+                Assert.Equal("砂浆:甲砂浆", opened.XmTz.GetGCTZText());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

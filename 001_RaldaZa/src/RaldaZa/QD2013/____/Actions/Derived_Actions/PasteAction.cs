@@ -1,6 +1,6 @@
 using RaldaZa.QD2013.QDCommon.Utils;
 using RaldaZa.QD2013.Model;
-using System;
+using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 {
@@ -9,62 +9,37 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 	{
 		
 		/// <summary>
-		/// The target is the active feature item. Otherwise a new empty item is attached to a
-		/// selected Fxgc, and with several selected, to the one with the fewest Tzs.
+		/// The target is the focused feature. Otherwise (a group row focused) a new empty feature is
+		/// added to the view's item. The copied feature (工作特征.复制) is then put on the target.
 		/// </summary>
 		public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
 		{
-			XmTzItem tzItem = null;
-			if (workspace.GetActiveModel() is XmTzItem)
-				tzItem = (workspace.GetActiveModel() as XmTzItem);
-			else if (base.SelectFxgcItems != null && base.SelectFxgcItems.Count > 0)
+			return TreeListOperationAction.ExecPaste(this, work =>
 			{
-				tzItem = new XmTzItem();
-				tzItem.Tz = "";
-				if (base.SelectFxgcItems.Count == 1)
+				XmTzItem tzItem = null;
+				object activeModel = Doc.CurrentNode == null ? null : Doc.CurrentNode.Tag;
+				if (activeModel is XmTzItem)
+					tzItem = (activeModel as XmTzItem);
+				else if (Doc.XmItem != null)
 				{
-					base.SelectFxgcItems[0].m_Xmtzs.Add(tzItem);
-					tzItem.ParentFx = base.SelectFxgcItems[0];
+					tzItem = SetXmItemWhenNodeInsertAction.SetXmItemWhenNodeInsert(Doc.XmItem, null, string.Empty);
+					tzItem.Tz = "";
 				}
-				else if (base.SelectFxgcItems.Count > 1)
+				else
+					MessageBox.Show("没有可粘贴的工作内容！");
+				XmTzItem copied = Doc.CopyNode == null ? null : Doc.CopyNode.Tag as XmTzItem;
+				if (tzItem != null && copied != null && copied != tzItem)
 				{
-					// Starting at int.MaxValue makes the first Fxgc win the first comparison. The
-					// strict < keeps the earliest one on ties.
-					int num = int.MaxValue;
-					Fxgc fxgc = null;
-					foreach (Fxgc current in this.SelectFxgcItems)
-					{
-						if (current.Tzs.Count < num)
-						{
-							num = current.Tzs.Count;
-							fxgc = current;
-						}
-					}
-					fxgc.m_Xmtzs.Add(tzItem);
-					tzItem.ParentFx = fxgc;
+					SetXmItemWhenNodeInsertAction.SetCoverPasteXmItem(XmKeyValueOperation.GetTzxx(Doc.XmItem), tzItem, copied);
+					tzItem.Tz = copied.Tz;
 				}
-			}
-			else
-				EventAggregatorStore.EventAggregator.GetEvent<ShowMessageEvent>().Publish("没有可粘贴的工作内容！");
-			if (tzItem != null && QDCommon.Model.ClipboardManager.AllowPaste<Tz>(Clipboard))
-			{
-				Tz mementoDataSource = QDCommon.Model.ClipboardManager.GetMementoDataSource<Tz>(this.Clipboard);
-				tzItem.Tz = mementoDataSource.Content;
-				HistoryMemento historyMemento = new HistoryMemento();
-				historyMemento.AddMemento(new ActionMemento(workspace, () => tzItem));
-				if (tzItem.ParentFx != null)
-				{
-					historyMemento.AddMemento(new PathSelectMemento(() => tzItem));
-					tzItem.ParentFx.Isaddtzs = true;
-				}
-				workspace.ApplyHistoryMemento(new HistoryCommand(historyMemento), false);
-				AppEvents.Mediator.Publish("FocusItemType", tzItem);
-			}
-			// These run on every path, including when nothing was pasted.
-			base.PerformAction(workspace);
-		    base.RefreshFeaturesTree();
-			// Undo is recorded through ApplyHistoryMemento above, not through this return value.
-			return null;
+				if (tzItem == null)
+					return null;
+				// The view shows the item again, with the pasted feature's row focused.
+				Doc.RefreshData();
+				FocuseThisNode(OperatingTreeList.FindNodeByTag(tzItem));
+				return work.Memento;
+			});
 		}
 	}
 }
