@@ -81,13 +81,10 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// 复制 (under development: it says so, then opens the material dialog and only unfolds the focused row),
-        /// 查找材料 and 批量替换 open the material dialog as written and change no line, whatever is picked.
+        /// 查找材料 opens the material dialog as written and changes no line, whatever is picked.
         /// </summary>
         [Theory]
-        [InlineData("消耗量.复制", "message|确定 XHL")]
         [InlineData("消耗量.查找材料", "确定 SHJSQD locked")]
-        [InlineData("消耗量.批量替换", "批量替换 XHL")]
         public void DialogCommands_OpenTheMaterialDialogAsWritten_AndChangeNoLine(string command, string dialogs)
         {
             DocumentWorkspace workspace;

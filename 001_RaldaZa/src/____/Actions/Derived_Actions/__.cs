@@ -32,9 +32,14 @@ namespace 费用编辑.Actions.Derived_Actions
                 var curFyItem = Doc.GetCurFyItem();
                 if (curFyItem == null) return null;
                 var list = new List<IMemento>();
+                var item = tln.Tag as FyItem;
+                var fyList = item == null ? null : item.GetCurFyList() ?? tl;
+                int index = fyList == null ? -1 : fyList.IndexOf(item);
 
                 tl.Delete(tln);
-                // No child mementos are collected, so the list passed on is empty.
+                // The removed fee's record lets 工程.撤销 put it back in its place.
+                if (index >= 0 && fyList.IndexOf(item) < 0)
+                    list.Add(new ElementListItemMemento<FyItem>(fyList, index, item));
                 return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup(ExecuteCmd, list);
             });
         }

@@ -1,33 +1,28 @@
+using System.Globalization;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Consumption.Forms;
+using RaldaZa.QD2013.Model;
 using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 {
     /// <summary>
-    /// Shows a message and opens the dialog. OK only expands the focused node. Always returns null
-    /// and records no undo entry.
+    /// Puts the focused line on the clipboard as a row of text, its 编号, 名称, 规格, 单位, 类别, 单价
+    /// and 数量 separated by tabs (what 消耗量.粘贴 reads, and what a spreadsheet takes). Changes no
+    /// line, always returns null and records no undo entry.
     /// </summary>
     [Cmd("消耗量.复制")]
     public class CopyAction:XhlViewAction
     {
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
-            MessageBox.Show("正在开发...");
-
-            using (SelectMaterialFrm selectMaterialFrm = new SelectMaterialFrm())
-            {
-                if (DialogResult.OK == selectMaterialFrm.ShowDialog())
-                {
-                    TreeList.SetExpanded(TreeList.FocusedNode, true);
-                }
-                else
-                {
-                    return null;
-                }
-
-            }
-
+            if (this.View == null && workspace != null)
+                this.View = workspace.ActiveExpansionView as ConsumeCompositionsFrm;
+            HLItem hl = this.View == null ? null : this.TreeList.GetFocusedRow() as HLItem;
+            if (hl == null)
+                return null;
+            Clipboard.SetText(string.Join("\t", hl.BH, hl.MC, hl.GG, hl.DW, hl.LB,
+                hl.DJ.ToString(CultureInfo.InvariantCulture), hl.SL.ToString(CultureInfo.InvariantCulture)));
             return null;
         }
     }
