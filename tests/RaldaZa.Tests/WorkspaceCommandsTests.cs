@@ -422,5 +422,24 @@ namespace RaldaZa.Tests
                 RaldaZa.QD2013.Main.Session.GridUseFontManager.SetFontSize(before);
             }
         }
+
+        [Fact]
+        public void MultiFunctionCalculator_WorksOutTheExpressionTyped_KeepsItInTheList_AndSaysSoOfOneItCannot()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            var results = new List<string>();
+            RunAnswered(() => CommandsTests_h1.AppCommand("多功能计算器").PerformAction(app), form =>
+            {
+                foreach (string expression in new[] { "（3+4）×2.5", "10÷4-1", "3+", "2*x" })
+                {
+                    Field<TextBox>(form, "txtExpression").Text = expression;
+                    Field<Button>(form, "btnCalc").PerformClick();
+                    results.Add(Field<Label>(form, "lblResult").Text);
+                }
+                results.AddRange(Field<ListBox>(form, "lstHistory").Items.Cast<string>());
+                Field<Button>(form, "btnClose").PerformClick();
+            });
+            Assert.Equal(new[] { "17.5", "1.5", "表达式有误", "表达式有误", "10÷4-1=1.5", "（3+4）×2.5=17.5" }, results);
+        }
     }
 }

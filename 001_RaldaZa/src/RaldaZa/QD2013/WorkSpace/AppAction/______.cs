@@ -11,9 +11,10 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
     {
         public override void PerformAction(IAppWorkspace appWorkspace)
         {
-            // Shown modally with the main dock form as owner, so the command returns only after
+            // Shown modally with the main window as owner, so the command returns only after
             // the calculator closes.
-            new Form多功能计算器(appWorkspace).ShowDialog(MainForm.DockForm);
+            using (var form = new Form多功能计算器(appWorkspace))
+                form.ShowDialog(appWorkspace.AsForm());
         }
     }
 }
