@@ -441,5 +441,35 @@ namespace RaldaZa.Tests
             });
             Assert.Equal(new[] { "17.5", "1.5", "表达式有误", "表达式有误", "10÷4-1=1.5", "（3+4）×2.5=17.5" }, results);
         }
+
+        [Fact]
+        public void CommonCharacters_TheCharacterClickedAndInserted_GoesIntoTheMainWindowsFocusedTextBox()
+        {
+            AppWorkspace app = CommandsTests_h1.ShownApp();
+            var box = new TextBox { Text = "面积20" };
+            app.MainForm.Controls.Add(box);
+            try
+            {
+                app.MainForm.ActiveControl = box;
+                box.SelectionStart = box.Text.Length;
+                var offered = new List<string>();
+                RunAnswered(() => CommandsTests_h1.AppCommand("常用字符").PerformAction(app), form =>
+                {
+                    Panel chars = Field<Panel>(form, "panel1");
+                    offered.AddRange(chars.Controls.Cast<Control>().Select(c => c.Text));
+                    ((Button)chars.Controls.Cast<Control>().Single(c => c.Text == "㎡")).PerformClick();
+                    Assert.Equal("㎡", Field<Label>(form, "lblPreview").Text);
+                    Field<Button>(form, "btnIns").PerformClick();
+                    Field<Button>(form, "btnCancel").PerformClick();
+                });
+                Assert.Equal(RaldaZa.QD2013.WorkSpace.Forms.FrequentlyUsedChars.DefaultChars.Split(' '), offered);
+                Assert.Equal("面积20㎡", box.Text);
+            }
+            finally
+            {
+                app.MainForm.Controls.Remove(box);
+                box.Dispose();
+            }
+        }
     }
 }

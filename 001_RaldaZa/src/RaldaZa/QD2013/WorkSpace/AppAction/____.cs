@@ -14,14 +14,15 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
     [Cmd("常用字符")]
     public class 常用字符 : AppWorkspaceAction
     {
+        /// <summary>
+        /// Shows the palette of the common characters (FrequentlyUsedChars, the characters of its
+        /// settings file) over the main window; the character chosen goes into the text box that has
+        /// the focus there.
+        /// </summary>
         public override void PerformAction(IAppWorkspace appWorkspace)
         {
-            // The configured text is trimmed and every semicolon is removed before it reaches
-            // AnncUtil.GetStrLines.
-            string body = AnncUtil.GetStrLines(MyAppConfig.GetInstance().常用字符内容.Trim().Replace(";", ""));
-            new Utils.CloudDeleteForm(body).ShowDialog();
-            // ShowDialog blocks, so this runs only after the dialog is closed.
-            MyIdentInfo.IdentAccess();
+            using (var form = new RaldaZa.QD2013.WorkSpace.Forms.FrequentlyUsedChars(appWorkspace.AsForm()))
+                form.ShowDialog(appWorkspace.AsForm());
         }
     }
 }

@@ -97,5 +97,114 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 		{
 			
 		}
+
+		/// <summary>
+		/// The characters offered when the settings file names none.
+		/// </summary>
+		public const string DefaultChars = "① ② ③ ④ ⑤ ⑥ ⑦ ⑧ ⑨ ⑩ ㎡ m³ ㎏ ㎜ ㎝ ℃ ° ± × ÷ ≤ ≥ ≠ ‰ φ Φ Ⅰ Ⅱ Ⅲ Ⅳ";
+
+		/// <summary>
+		/// The settings file of the characters (常用字符.ini beside the program: section 常用字符, key
+		/// 字符, the characters separated by spaces).
+		/// </summary>
+		public static string CharsFile
+		{
+			get { return System.IO.Path.Combine(Application.StartupPath, "常用字符.ini"); }
+		}
+
+		/// <summary>
+		/// The palette over mainForm: a character clicked is shown (lblPreview), 插入 puts it into the
+		/// text box that has the focus in mainForm.
+		/// </summary>
+		public FrequentlyUsedChars(System.Windows.Forms.Form mainForm)
+		{
+			_mainForm = mainForm;
+			InitializeComponent();
+			_iniFile = new IniFile(CharsFile);
+			Init();
+		}
+
+		/// <summary>
+		/// One button a character of the settings file, laid out in rows across panel1.
+		/// </summary>
+		private void DoLoadChar()
+		{
+			ClearControl(panel1);
+			string chars = _iniFile.ReadString("常用字符", "字符", DefaultChars);
+			int x = 4, y = 4;
+			foreach (string ch in chars.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				Button button = new Button { Text = ch, Name = "char" + panel1.Controls.Count, Width = Math.Max(32, GetTextWidth(ch) + 16), Height = 28 };
+				if (x + button.Width > panel1.ClientSize.Width && x > 4)
+				{
+					x = 4;
+					y += button.Height + 4;
+				}
+				button.Location = new Point(x, y);
+				x += button.Width + 4;
+				button.Click += (sender, e) => lblPreview.Text = ((Button)sender).Text;
+				panel1.Controls.Add(button);
+			}
+		}
+
+		/// <summary>
+		/// The character shown in the preview.
+		/// </summary>
+		public string SelectedChars
+		{
+			get { return lblPreview.Text; }
+		}
+
+		private void btnIns_Click(object sender, EventArgs e)
+		{
+			// The text box with the focus in the main window, through its nested containers.
+			Control target = _mainForm;
+			while (target is ContainerControl && ((ContainerControl)target).ActiveControl != null)
+				target = ((ContainerControl)target).ActiveControl;
+			TextBoxBase box = target as TextBoxBase;
+			if (box != null && !string.IsNullOrEmpty(SelectedChars))
+				box.SelectedText = SelectedChars;
+		}
+
+		private void btnCancel_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.tabControl1 = new TabControl { Name = "tabControl1", Dock = DockStyle.Fill };
+			this.tabPage1 = new TabPage { Name = "tabPage1", Text = "常用字符" };
+			this.tabPage2 = new TabPage { Name = "tabPage2", Text = "说明" };
+			this.panel1 = new Panel { Name = "panel1", Dock = DockStyle.Fill, AutoScroll = true };
+			this.lblPreview = new Label { Name = "lblPreview", Dock = DockStyle.Bottom, Height = 32, TextAlign = ContentAlignment.MiddleCenter, Font = new Font(this.Font.FontFamily, 14f) };
+			this.btnIns = new Button { Name = "btnIns", Text = "插入", Location = new Point(200, 6) };
+			this.btnCancel = new Button { Name = "btnCancel", Text = "关闭", Location = new Point(285, 6), DialogResult = DialogResult.Cancel };
+			this.btnEdit = new LinkLabel { Name = "btnEdit", Text = "编辑字符", Location = new Point(8, 10), AutoSize = true };
+			this.contextMenuStrip1 = new ContextMenuStrip(this.components) { Name = "contextMenuStrip1" };
+			this.当前的输入框是ToolStripMenuItem = new ToolStripMenuItem { Name = "当前的输入框是ToolStripMenuItem", Text = "当前的输入框是" };
+			this.contextMenuStrip1.Items.Add(this.当前的输入框是ToolStripMenuItem);
+			Panel bottom = new Panel { Dock = DockStyle.Bottom, Height = 36 };
+			bottom.Controls.Add(this.btnEdit);
+			bottom.Controls.Add(this.btnIns);
+			bottom.Controls.Add(this.btnCancel);
+			this.tabPage1.Controls.Add(this.panel1);
+			this.tabPage2.Controls.Add(new Label { Dock = DockStyle.Fill, Text = "点击字符预览，按“插入”放入当前的输入框；字符在程序目录的常用字符.ini中设置。" });
+			this.tabControl1.TabPages.Add(this.tabPage1);
+			this.tabControl1.TabPages.Add(this.tabPage2);
+			this.panel1.MouseClick += new MouseEventHandler(this.panel1_MouseClick);
+			this.btnIns.Click += new EventHandler(this.btnIns_Click);
+			this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
+			this.Controls.Add(this.tabControl1);
+			this.Controls.Add(this.lblPreview);
+			this.Controls.Add(bottom);
+			this.ContextMenuStrip = this.contextMenuStrip1;
+			this.CancelButton = this.btnCancel;
+			this.ClientSize = new Size(380, 260);
+			this.StartPosition = FormStartPosition.CenterParent;
+			this.Name = "FrequentlyUsedChars";
+			this.Text = "常用字符";
+		}
 	}
 }
