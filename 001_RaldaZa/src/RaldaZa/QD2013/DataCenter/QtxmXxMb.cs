@@ -107,7 +107,7 @@ namespace RaldaZa.QD2013.DataCenter
         /// 重置当前项目的非预算的项目列表，根据费率重新读取内容
         /// </summary>
         /// <param name="fyTable"></param>
-        public bool ResetFyTable(FyTable fyTable, string bl, string parentbh = null, ReCall.FyItemFinder fyItemFinder = null, string mbid="")
+        public bool ResetFyTable(FyTable fyTable, string bl, string parentbh = null, Action<string> fyItemFinder = null, string mbid="")
         {
             // The return value is needInsert, not success. It is true only when a leaf named Dxjh
             // was reached, even though fee rows may have been added in either case.
