@@ -68,7 +68,20 @@ namespace RaldaZa.QD2013.QDCommon
         /// </summary>
         public string ClientId { get; set; }
         public string Scope { get; set; }
-     
+
+        /// <summary>
+        /// 认证服务的地址
+        /// </summary>
+        public string HttpUrl { get; set; }
+        public string HttpUrl2 { get; set; }
+
+        /// <summary>
+        /// 以账户和密码登录认证服务：没有可达的认证服务，登录一律不通过
+        /// </summary>
+        public RaldaZa.QD2013.Main.LoginResult Login(string userName, string password)
+        {
+            return new RaldaZa.QD2013.Main.LoginResult { IsSucceed = false, Message = "没有可用的认证服务器" };
+        }
     }
 
     /// <summary>

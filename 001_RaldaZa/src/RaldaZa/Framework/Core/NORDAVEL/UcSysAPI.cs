@@ -361,10 +361,10 @@ namespace RaldaZa.Framework.Core.NORDAVEL
             {
                 if (WebBrower.NetIsOK() == false)
                 {
-                    login= new LoginResult
+                    login= new RaldaZa.QD2013.Main.LoginResult
                     {
-                        IsSuccess=false,
-                        Msg="无法连接到计价平台服务器，请检查网络是否连通"
+                        IsSucceed=false,
+                        Message="无法连接到计价平台服务器，请检查网络是否连通"
                     };
                     break;
                 }
@@ -375,17 +375,17 @@ namespace RaldaZa.Framework.Core.NORDAVEL
                 }
                 catch (Exception err)
                 {
-                    login = new LoginResult
+                    login = new RaldaZa.QD2013.Main.LoginResult
                     {
-                        IsSuccess=false,
-                        Msg=err.ToString()
+                        IsSucceed=false,
+                        Message=err.ToString()
                     };
                 }
             }
             while (false);
-            bool flg = ((LoginResult)login).IsSuccess;
+            bool flg = ((RaldaZa.QD2013.Main.LoginResult)login).IsSucceed;
 
-            return flg ? null : ((LoginResult)login).Msg;
+            return flg ? null : ((RaldaZa.QD2013.Main.LoginResult)login).Message;
         }
 
         public static IdentityClient GetIdentityClient()
@@ -641,6 +641,23 @@ namespace RaldaZa.Framework.Core.NORDAVEL
             return "";
         }
         #endregion
+
+        /// <summary>
+        /// 易云平台 试用版 登录判断（本地库 dbPath）：试用版的登录不可用，一律不通过
+        /// </summary>
+        public bool IsLoginResult(string userName, string userPwd, string dbPath, out string loginTime)
+        {
+            loginTime = null;
+            return false;
+        }
+
+        /// <summary>
+        /// 由令牌取账户信息：认证服务器不可达，没有账户信息（null）
+        /// </summary>
+        private UserInfo GetUserInfoFromToken(string tokenID)
+        {
+            return null;
+        }
     }
     public class UserInfo
     {
