@@ -511,5 +511,11 @@ namespace QB.Model
         /// </summary>
         [IgnoreDataMember()]
         public decimal Count { get; set; }
+
+        /// <summary>
+        /// 规格型号
+        /// </summary>
+        [IgnoreDataMember()]
+        public string GG { get; set; }
     }
 }

@@ -103,5 +103,35 @@ namespace QB.Core.DataModels
         {
             _results.Clear();
         }
+
+        private readonly List<BidderXmItemReplaceRecord> _replaceRecords = new List<BidderXmItemReplaceRecord>();
+
+        /// <summary>
+        /// The bill items of this bidder's file that were replaced, each with its replacement.
+        /// </summary>
+        public List<BidderXmItemReplaceRecord> ReplaceRecords
+        {
+            get { return _replaceRecords; }
+        }
+
+        /// <summary>
+        /// The record that replaced the item, or null when it was not replaced.
+        /// </summary>
+        public BidderXmItemReplaceRecord GetReplaceRecord(XmItem item)
+        {
+            return _replaceRecords.Find(r => ReferenceEquals(r.Original, item));
+        }
+
+        /// <summary>
+        /// Where the item stands in the bidder's file: its section path and code.
+        /// </summary>
+        public XmItemLocationInfo GetLocationInfo(XmItem item, Document document)
+        {
+            if (item == null)
+            {
+                return null;
+            }
+            return new XmItemLocationInfo { ZbXmItem = item, Position = item.CatalogPath, Path = item.BH, Page = document == null ? null : document.FileName };
+        }
     }
 }

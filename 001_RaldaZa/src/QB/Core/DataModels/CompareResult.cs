@@ -53,5 +53,10 @@ namespace QB.Core.DataModels
             }
             _message = string.Format( "{0} / {1}", _message, message );
         }
+
+        /// <summary>
+        /// The item the result is about (a bill item of the compared document, ...).
+        /// </summary>
+        public T Value { get; set; }
     }
 }

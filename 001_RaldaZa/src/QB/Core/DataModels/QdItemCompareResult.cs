@@ -96,11 +96,10 @@ namespace QB.Core.DataModels
         public XmItemLocationInfo LocationInfo
         {
             // This locates DisplayValue, so the replacement item is used when one exists. It needs
-            // BidderResult, ZBDocument and ZBDocument.Root to be set. CanLocate runs this getter
-            // on every read.
+            // BidderResult to be set. CanLocate runs this getter on every read.
             get
             {
-                return BidderResult.GetLocationInfo(this.DisplayValue, this.ZBDocument.Root.AssignTo);
+                return BidderResult.GetLocationInfo(this.DisplayValue, this.ZBDocument);
             }
         }
     }

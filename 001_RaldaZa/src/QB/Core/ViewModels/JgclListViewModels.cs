@@ -45,7 +45,7 @@ namespace QB.Core.ViewModels
             {
                 _DisplayAll = value;
                 OnPropertyChanged("DisplayAll");
-                // Replaces the filter on each set: true shows all, false hides items whose IsPass
+                // Replaces the filter on each set: true shows all, false hides items whose IsValid
                 // equals false. Items must be set first, and every item must be a
                 // QdItemCompareResult.
                 Items.Filter = new Predicate<object>(item =>
@@ -55,7 +55,7 @@ namespace QB.Core.ViewModels
                         return true;
                     else
                     {
-                        if (dm.IsPass == false)
+                        if (dm.IsValid == false)
                         {
                             return false;
                         }
