@@ -50,15 +50,15 @@ namespace QB.Core.ViewModels
             // "Bridge" gives "Bridge.xty", while "Bridge.v2" leaves the stored name untouched.
             if (!String.IsNullOrEmpty(_projectName)&&!_projectName.Contains("."))
             {
-                QBApp.SetFileName(_projectName + ".xty");
+                QBApplication.Instance.SetFileName(_projectName + ".xty");
 
             }
             }
         }
         /// <summary>
-        /// Reads back whatever QBApp last stored, which may have been set outside this dialog.
+        /// Reads back whatever QB's application state last stored, which may have been set outside this dialog.
         /// </summary>
-        public string FileName { get { return QBApp.GetFileName(); }
+        public string FileName { get { return QBApplication.Instance.GetFileName(); }
         }
         public string Location { get; set; }
 
@@ -100,9 +100,9 @@ namespace QB.Core.ViewModels
 
             // Runs after the dialog has closed. It stores the bare name without an extension, but
             // only if no file name was stored, for example when the setter skipped a dotted name.
-            if (string.IsNullOrEmpty(QBApp.GetFileName()))
+            if (string.IsNullOrEmpty(QBApplication.Instance.GetFileName()))
             {
-                QBApp.SetFileName(ProjectName);
+                QBApplication.Instance.SetFileName(ProjectName);
             } 
 
         }

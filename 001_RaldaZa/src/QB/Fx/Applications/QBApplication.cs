@@ -18,5 +18,20 @@ namespace QB.Fx.Applications
         }
 
         public object SelectedItem { get; set; }
+
+        private string _fileName;
+
+        /// <summary>
+        /// The file name of the project being made or opened.
+        /// </summary>
+        public string GetFileName()
+        {
+            return _fileName;
+        }
+
+        public void SetFileName(string fileName)
+        {
+            _fileName = fileName;
+        }
     }
 }

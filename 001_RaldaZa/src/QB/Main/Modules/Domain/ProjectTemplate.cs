@@ -80,5 +80,10 @@ namespace QB.Main.Modules.Domain
 
             return projectTemplate;
         }
+
+        /// <summary>
+        /// 项目位置: the folder a new project made from the template goes into.
+        /// </summary>
+        public string Location { get; set; }
     }
 }
