@@ -123,7 +123,6 @@ namespace QB.Model.FJ
             this.ReadProperties(gczjwj, document);
             // The catalog tree: the project, its unit projects (DWGC), their sections (FBGC) and
             // the bill items (QDXM) of each section, numbered in file order.
-            _catalogOrderNumber = 0;
             Catalog root = new Catalog { MC = gczjwj.GCMC, BH = gczjwj.GCBH, Path = gczjwj.GCMC, Document = document, Catalogs = new List<Catalog>(), XmItems = new List<XmItem>() };
             DWGC[] dwgcs = gczjwj.DWGC ?? new DWGC[0];
             for (int i = 0; i < dwgcs.Length; i++)
