@@ -174,14 +174,14 @@ namespace RaldaZa.Tests
         {
             DocumentWorkspace workspace;
             XmItem wall;
-            ConsumeCompositionsFrm consumption = S6_LineAndSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
+            ConsumeCompositionsFrm consumption = MaterialSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
             try
             {
                 string[] before = Names(wall);
 
-                Assert.Empty(S7_ConsumptionJobsTests.RunAnswered("消耗量.复制", consumption, null));
+                Assert.Empty(ConsumptionJobsTests.RunAnswered("消耗量.复制", consumption, null));
                 Assert.Equal(before, Names(wall));
-                Assert.Empty(S7_ConsumptionJobsTests.RunAnswered("消耗量.粘贴", consumption, null));
+                Assert.Empty(ConsumptionJobsTests.RunAnswered("消耗量.粘贴", consumption, null));
 
                 Assert.Equal(new[] { before[0] }.Concat(before), Names(wall));
                 Assert.NotSame(wall.HLItems[0], wall.HLItems[1]);
@@ -189,7 +189,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -198,22 +198,22 @@ namespace RaldaZa.Tests
         {
             DocumentWorkspace workspace;
             XmItem wall;
-            ConsumeCompositionsFrm consumption = S6_LineAndSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
+            ConsumeCompositionsFrm consumption = MaterialSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
             try
             {
                 wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", SL = 0.05, DJ = 450 });
                 consumption.RefreshData();
                 string[] before = Names(wall);
 
-                Assert.Equal(new[] { "批量替换 XHL" }, S7_ConsumptionJobsTests.RunAnswered("消耗量.批量替换", consumption, WhiteCement));
+                Assert.Equal(new[] { "批量替换 XHL" }, ConsumptionJobsTests.RunAnswered("消耗量.批量替换", consumption, WhiteCement));
 
                 Assert.Equal(new[] { "0401032/白水泥/620", before[1], "0401032/白水泥/620" }, Names(wall));
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(before, Names(wall));
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -222,16 +222,16 @@ namespace RaldaZa.Tests
         {
             DocumentWorkspace workspace;
             XmItem wall;
-            ConsumeCompositionsFrm consumption = S6_LineAndSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
+            ConsumeCompositionsFrm consumption = MaterialSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
             try
             {
-                S7_ConsumptionJobsTests.RunAnswered("消耗量.查找材料", consumption, new XXJMaterial { BH = "0403001", MC = "中砂" });
+                ConsumptionJobsTests.RunAnswered("消耗量.查找材料", consumption, new XXJMaterial { BH = "0403001", MC = "中砂" });
 
                 Assert.Same(wall.HLItems[1], consumption.gridViewEngineeringConsumption.GetFocusedRow());
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
     }

@@ -208,7 +208,7 @@ namespace RaldaZa.Tests
             XmItem item;
             DocumentWorkspace workspace = ProjectWithItem(path, out item, "砖品种", "砂浆");
             var other = new XmItem { BH = "010401003002", MC = "多孔砖墙", SL = 5 };
-            CommandsTests_h2.Find(workspace, "单位1").XmItems.Add(other);
+            CatalogCommandsTests.Find(workspace, "单位1").XmItems.Add(other);
             try
             {
                 using (WorkFeaturesFrm view = View(workspace, item))
@@ -227,7 +227,7 @@ namespace RaldaZa.Tests
                     Assert.Equal(new[] { "砖品种", "砂浆" }, item.XmTz.XmTzItems.Select(f => f.MC));
                 }
                 ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(workspace.Document);
-                XmItem opened = CommandsTests_h2.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位1").XmItems.OfType<XmItem>().Last();
+                XmItem opened = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位1").XmItems.OfType<XmItem>().Last();
                 Assert.Equal("砂浆:甲砂浆", opened.XmTz.GetGCTZText());
             }
             finally

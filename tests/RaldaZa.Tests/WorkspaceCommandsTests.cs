@@ -426,9 +426,9 @@ namespace RaldaZa.Tests
         [Fact]
         public void MultiFunctionCalculator_WorksOutTheExpressionTyped_KeepsItInTheList_AndSaysSoOfOneItCannot()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             var results = new List<string>();
-            RunAnswered(() => CommandsTests_h1.AppCommand("多功能计算器").PerformAction(app), form =>
+            RunAnswered(() => ProjectFileJobsTests.AppCommand("多功能计算器").PerformAction(app), form =>
             {
                 foreach (string expression in new[] { "（3+4）×2.5", "10÷4-1", "3+", "2*x" })
                 {
@@ -445,7 +445,7 @@ namespace RaldaZa.Tests
         [Fact]
         public void CommonCharacters_TheCharacterClickedAndInserted_GoesIntoTheMainWindowsFocusedTextBox()
         {
-            AppWorkspace app = CommandsTests_h1.ShownApp();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             var box = new TextBox { Text = "面积20" };
             app.MainForm.Controls.Add(box);
             try
@@ -453,7 +453,7 @@ namespace RaldaZa.Tests
                 app.MainForm.ActiveControl = box;
                 box.SelectionStart = box.Text.Length;
                 var offered = new List<string>();
-                RunAnswered(() => CommandsTests_h1.AppCommand("常用字符").PerformAction(app), form =>
+                RunAnswered(() => ProjectFileJobsTests.AppCommand("常用字符").PerformAction(app), form =>
                 {
                     Panel chars = Field<Panel>(form, "panel1");
                     offered.AddRange(chars.Controls.Cast<Control>().Select(c => c.Text));
