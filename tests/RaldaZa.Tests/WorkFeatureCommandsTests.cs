@@ -66,7 +66,12 @@ namespace RaldaZa.Tests
                     Assert.Equal(new[] { "砖品种", "", "砂浆" }, item.XmTz.XmTzItems.Select(f => f.MC));
                     Assert.Equal(new[] { "1", "2", "3" }, item.XmTz.XmTzItems.Select(f => f.XH));
                     Assert.Same(item.XmTz.XmTzItems[1], view.TreeList.FocusedNode.Tag);
-                    Assert.NotEmpty(workspace.History.UndoStack);
+
+                    // 工程.撤销 takes the feature out again, its redo puts it back.
+                    Assert.True(workspace.History.Undo());
+                    Assert.Equal(new[] { "砖品种", "砂浆" }, item.XmTz.XmTzItems.Select(f => f.MC));
+                    Assert.True(workspace.History.Redo());
+                    Assert.Equal(new[] { "砖品种", "", "砂浆" }, item.XmTz.XmTzItems.Select(f => f.MC));
                 }
                 Assert.Equal(new[] { "砖品种", "", "砂浆" }, SavedAndOpened(workspace, path).XmTz.XmTzItems.Select(f => f.MC));
             }
@@ -192,6 +197,11 @@ namespace RaldaZa.Tests
 
                     Assert.Equal(new[] { "待分配", "砂浆" }, item.XmTz.XmTzItems.Select(f => f.MC));
                     Assert.Equal("待分配:甲待分配\r\n砂浆:甲砂浆", item.XmTz.GetGCTZText());
+
+                    // 工程.撤销 brings the feature back in its place; its redo takes it out again.
+                    Assert.True(workspace.History.Undo());
+                    Assert.Equal(new[] { "待分配", "砖品种", "砂浆" }, item.XmTz.XmTzItems.Select(f => f.MC));
+                    Assert.True(workspace.History.Redo());
                 }
                 Assert.Equal(new[] { "待分配", "砂浆" }, SavedAndOpened(workspace, path).XmTz.XmTzItems.Select(f => f.MC));
             }

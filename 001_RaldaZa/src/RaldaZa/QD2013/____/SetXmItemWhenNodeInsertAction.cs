@@ -25,8 +25,8 @@ namespace RaldaZa.QD2013.工作特征
             while (list.Any(p => p.GC != null && p.GC.Key == no.ToString()))
                 no++;
             var item = new XmTzItem { MC = text ?? string.Empty, Ms = string.Empty, Type = string.Empty, GC = new KeyValue { Key = no.ToString() }, ParentGC = new KeyValue { Key = "Root" } };
+            MementoMonitorVistor.Notify(() => new FeatureListMemento(xmItem.XmTz));
             list.Add(item);
-            MementoMonitorVistor.Notify(() => new ElementAddMemento(item));
             XmKeyValueOperation.OrderByTzxx(xmItem);
             return item;
         }

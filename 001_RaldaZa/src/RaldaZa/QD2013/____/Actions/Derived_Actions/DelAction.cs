@@ -89,6 +89,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                        if (list != null && deleted != null)
                        {
                            var keys = new HashSet<string> { deleted.GC.Key };
+                           MementoMonitorVistor.Notify(() => new FeatureListMemento(xmItem.XmTz));
                            list.Remove(deleted);
                            foreach (XmTzItem under in list.ToList())
                            {

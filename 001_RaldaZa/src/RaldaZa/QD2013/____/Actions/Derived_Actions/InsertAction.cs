@@ -30,6 +30,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                 }
                 XmTzItem current = OperatingTreeList.FocusedNode.Tag as XmTzItem;
                 XmTzItem item = SetXmItemWhenNodeInsertAction.SetXmItemWhenNodeInsert(xmItem, null, string.Empty);
+                // The list as it was before the insert is already recorded, so the move below is undone with it.
                 if (current != null)
                 {
                     GcKeyValueList<XmTzItem> list = XmKeyValueOperation.GetTzxx(xmItem);
