@@ -112,6 +112,41 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void WorkFeatureCopyAll_ThenPasteOnAnotherItem_AddsAllTheCopiedItemsFeatures_AndTheFileKeepsThem()
+        {
+            string path = Path.GetTempFileName() + FileExtension.Document_Ex;
+            XmItem item;
+            DocumentWorkspace workspace = ProjectWithItem(path, out item, "砖品种", "砂浆");
+            var other = new XmItem { BH = "010401003002", MC = "多孔砖墙", SL = 5 };
+            other.XmTz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
+            other.XmTz.XmTzItems.Add(new XmTzItem { MC = "墙厚", Ms = "240", Type = "", GC = new KeyValue { Key = "1" }, ParentGC = new KeyValue { Key = "Root" } });
+            CommandsTests_h2.Find(workspace, "单位1").XmItems.Add(other);
+            try
+            {
+                using (WorkFeaturesFrm view = View(workspace, item))
+                {
+                    view.TreeList.FocusedNode = view.TreeList.Nodes[0].Nodes[0];
+                    view.TreeList.SetSelectNodes(true);
+                    Assert.True(view.InvokeAction("工作特征.复制全部"));
+
+                    view.XmItem = other;
+                    Focus(view, "墙厚");
+                    Assert.True(view.InvokeAction("工作特征.粘贴"));
+
+                    Assert.Equal(new[] { "墙厚", "砖品种", "砂浆" }, other.XmTz.XmTzItems.Select(f => f.MC));
+                    Assert.Equal(3, view.TreeList.AllNodes().Count(n => n.Tag is XmTzItem));
+                }
+                ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(workspace.Document);
+                XmItem opened = CommandsTests_h2.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位1").XmItems.OfType<XmItem>().Last();
+                Assert.Equal("墙厚:240\r\n砖品种:甲砖品种\r\n砂浆:甲砂浆", opened.XmTz.GetGCTZText());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void WorkFeatureCopyAll_KeepsTheWholeGroupAsTheCopy_WhichCoverPasteDoesNotPutOnAFeature()
         {
             string path = Path.GetTempFileName() + FileExtension.Document_Ex;
