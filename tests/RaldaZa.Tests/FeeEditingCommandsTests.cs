@@ -126,22 +126,34 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void OtherFeeDelete_RemovesAFeeOfTheGroup_ButKeepsItsManagementFee()
+        public void OtherFeeDelete_HidesAndMarksAFeeOfTheGroup_ButOnlyHidesItsManagementFee()
         {
             Document document = NewDocument();
             FyTable table = NewTable(document.Add().Add(), FyTableType.FyQt);
             FyItem group = Add(table.FyItems, "其他费用", "F-其他费用");
+            group.Objname = "其他费用";
             FyItem management = Add(group.FyItems, "管理费", "F-其他费用-管理费");
             FyItem survey = Add(group.FyItems, "勘察费", "F-其他费用-勘察费");
+            survey.Pcode = group.Code;
+            survey.IsBdOtherFy = true;
+            FyItem design = Add(group.FyItems, "设计费", "F-其他费用-设计费");
 
             var view = ViewOn(document, table, survey);
             Assert.True(view.InvokeAction("费用编辑.其他费_删除"));
-            Assert.Equal(new[] { "管理费" }, group.FyItems.Select(f => f.MC));
+            Assert.Equal(new[] { true, false, true }, group.FyItems.Select(f => f.Visible));
+            Assert.True(survey.NeedDelete);
+            Assert.False(view.OperatingTreeList.Nodes[0].Nodes[1].Visible);
             Assert.Same(group, view.GetCurFyItem());
 
             view.OperatingTreeList.FocusedNode = view.OperatingTreeList.Nodes[0].Nodes[0];
             Assert.True(view.InvokeAction("费用编辑.其他费_删除"));
-            Assert.Equal(new[] { "管理费" }, group.FyItems.Select(f => f.MC));
+            Assert.False(management.Visible);
+            Assert.False(management.NeedDelete);
+
+            // A fee of the group that is no other fee of its kind stays as it is.
+            view.OperatingTreeList.FocusedNode = view.OperatingTreeList.Nodes[0].Nodes[2];
+            Assert.True(view.InvokeAction("费用编辑.其他费_删除"));
+            Assert.True(design.Visible);
         }
 
         [Fact]

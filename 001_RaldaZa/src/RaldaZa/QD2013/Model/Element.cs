@@ -1073,7 +1073,7 @@ namespace RaldaZa.QD2013.Model {
         public int Is甲供分包 { get; set; }
         public string ParentID { get; set; }
         public static string Propertyname_IsRequired { get; set; }
-        public static string Propertyname_IsVisble { get; set; }
+        public static string Propertyname_IsVisble { get; set; } = nameof(Visible);
         public static string Propertyname_LockModel { get; set; }
         public double SwitchSHDJ { get; set; }
         public string Tag { get; set; }
@@ -1288,6 +1288,17 @@ namespace RaldaZa.QD2013.Model {
         public void SetField(string name, object value) {
             this.SetExPropValue(name, value);
         }
+
+        /// <summary>
+        /// The name of NeedDelete, under which commands set it by name.
+        /// </summary>
+        public static string Propertyname_NeedDelete { get; set; } = nameof(NeedDelete);
+
+        /// <summary>
+        /// Whether the element is marked to be deleted (a hidden fee the user removed).
+        /// </summary>
+        [XmlIgnore]
+        public bool NeedDelete { get; set; }
     }
 
     [Serializable]

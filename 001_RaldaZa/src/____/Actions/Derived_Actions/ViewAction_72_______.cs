@@ -1,6 +1,6 @@
 using RaldaZa.QD2013;
-using RaldaZa.QD2013.HistoryMementos;
 using RaldaZa.QD2013.Model;
+using RaldaZa.UIControl;
 using 费用编辑.Forms;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,33 +10,54 @@ namespace 费用编辑.Actions.Derived_Actions
     public class 其他费_删除 : FeeViewAction< IBaseFeeFormExpansion>
     {
         /// <summary>
-        /// Deletes the focused fee when it sits under the "其他费用" item (by its name or its MC).
-        /// "F-其他费用-管理费" is never deleted, and a fee elsewhere is left as it is. Focus moves to
-        /// the parent's node so it does not rest on a deleted node.
+        /// "F-其他费用-管理费" is only hidden. An other-fee item that meets the code rules is hidden,
+        /// flagged NeedDelete, and its tree node is hidden. An IsBdOtherFy item named "坝后电站" is
+        /// only hidden. Everything else returns null.
         /// </summary>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
-            var doc = GetFirstDocumentAsT(workspace);
-            FyItem item = doc == null ? null : doc.GetCurFyItem();
-            if (item == null) return null;
-            FyItem fyItem = item.Parent as FyItem;
-            bool isExe = fyItem != null && (fyItem.Objname == "其他费用" || fyItem.MC == "其他费用");
-
-            // This is checked before the other rules, so this code is always kept.
-            if (item.Code == "F-其他费用-管理费") return null;
-            if (!isExe) return null;
-
-            FyList fyList = item.GetCurFyList();
-            var list = new List<IMemento> { new ElementListItemMemento<FyItem>(fyList, fyList.IndexOf(item), item) };
-            fyList.Remove(item);
-            var treenode = doc.CurrentNode;
-            if (treenode != null)
+            FyItem item = GetFirstDocumentAsT(workspace).GetCurFyItem();
+            if (item != null)
             {
-                var parentNode = treenode.ParentNode;
-                treenode.TreeList.DeleteNode(treenode);
-                if (parentNode != null) parentNode.TreeList.FocusedNode = parentNode;
+                // The parent is looked up only among top-level items.
+                FyItem fyItem = GetFirstDocumentAsT(workspace).FyTable.FyItems.Where(q => q.Code== item.Pcode).FirstOrDefault();
+                // The parent code must be longer than 2 characters and the item code longer than
+                // 6, the same rule the insert commands use.
+                bool isExe = fyItem != null && fyItem.Objname == "其他费用" && fyItem.Code.Length > 2 && item.Code.Length > 6;
+
+                // This is checked before the other rules, so this code is always only hidden.
+                if(item.Code=="F-其他费用-管理费")
+                {
+                    return new Memento(workspace, null, () =>
+                   {
+                       item.SetPropertyValue(Element.Propertyname_IsVisble, false);
+                   });
+                }
+
+                if (isExe && item.IsBdOtherFy && fyItem != null)
+                    return new Memento(workspace, null,
+                        () =>
+                        {
+                            item.SetPropertyValue(Element.Propertyname_IsVisble, false);
+                            item.SetPropertyValue(Element.Propertyname_NeedDelete, true);
+
+                            // The node of the current fee is the view's focused node.
+                            var treenode = FyView.CurrentNode;
+                            if (treenode != null)
+                            {
+                                treenode.Visible = false;
+                                // Focus moves to the parent so it does not rest on a hidden node.
+                                treenode.TreeList.FocusedNode = treenode.ParentNode;
+                            }
+                        });
+               if(item.IsBdOtherFy && item.Objname == "坝后电站")
+                    return new Memento(workspace, null, () =>
+                    {
+                        item.SetPropertyValue(Element.Propertyname_IsVisble, false);
+                    });
             }
-            return new ElementHistoryMementoGroup(ExecuteCmd, list);
+
+            return null;
         }
     }
 
