@@ -120,7 +120,7 @@ namespace RaldaZa.Tests
             var other = new XmItem { BH = "010401003002", MC = "多孔砖墙", SL = 5 };
             other.XmTz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
             other.XmTz.XmTzItems.Add(new XmTzItem { MC = "墙厚", Ms = "240", Type = "", GC = new KeyValue { Key = "1" }, ParentGC = new KeyValue { Key = "Root" } });
-            CommandsTests_h2.Find(workspace, "单位1").XmItems.Add(other);
+            CatalogCommandsTests.Find(workspace, "单位1").XmItems.Add(other);
             try
             {
                 using (WorkFeaturesFrm view = View(workspace, item))
@@ -137,7 +137,7 @@ namespace RaldaZa.Tests
                     Assert.Equal(3, view.TreeList.AllNodes().Count(n => n.Tag is XmTzItem));
                 }
                 ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(workspace.Document);
-                XmItem opened = CommandsTests_h2.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位1").XmItems.OfType<XmItem>().Last();
+                XmItem opened = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位1").XmItems.OfType<XmItem>().Last();
                 Assert.Equal("墙厚:240\r\n砖品种:甲砖品种\r\n砂浆:甲砂浆", opened.XmTz.GetGCTZText());
             }
             finally
