@@ -62,5 +62,16 @@ namespace RaldaZa.Framework.Extension
             }
             return result;
         }
+
+        /// <summary>
+        /// The items are null or none.
+        /// </summary>
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> items)
+        {
+            if (items == null)
+                return true;
+            using (IEnumerator<T> e = items.GetEnumerator())
+                return !e.MoveNext();
+        }
     }
 }

@@ -41,5 +41,15 @@ namespace RaldaZa.Framework.Extension
 
             return ewriter.ToString();
         }
+
+        /// <summary>
+        /// Whether the list holds an item (that meets match, when given); null for a list that is null.
+        /// </summary>
+        public static bool? AnyAsNull<T>(this List<T> list, System.Func<T, bool> match = null)
+        {
+            if (list == null)
+                return null;
+            return match == null ? list.Count > 0 : list.Exists(new System.Predicate<T>(match));
+        }
     }
 }

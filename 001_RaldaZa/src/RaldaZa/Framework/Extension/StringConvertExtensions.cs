@@ -397,5 +397,16 @@ namespace RaldaZa.Framework.Extension
         {
             return System.Text.Encoding.UTF8.GetBytes(text);
         }
+
+        /// <summary>
+        /// The text as a whole number (trimmed first when trim is set); defaultValue when it is none.
+        /// </summary>
+        public static int ToInt32OrDefault(this string text, int defaultValue, bool trim = false)
+        {
+            int value;
+            if (text != null && trim)
+                text = text.Trim();
+            return int.TryParse(text, out value) ? value : defaultValue;
+        }
     }
 }

@@ -506,6 +506,7 @@ namespace RaldaZa.QD2013.PrjCalc
             {
                 this._rules = ruleTable.GetValidRules();
             }
+            this._ruleTable = ruleTable;
             _Caches = new CalcedInfo();
             _stack = new Stack<CalcedInfo>();
         }
@@ -713,6 +714,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             CalcInfoStack clone = new CalcInfoStack(null);
             clone._rules = _rules;
+            clone._ruleTable = _ruleTable;
             clone._Caches = _Caches.CloneObj(true);
             foreach (object obj in _objs.Reverse())
                 clone._objs.Push(obj);
@@ -747,5 +749,27 @@ namespace RaldaZa.QD2013.PrjCalc
             set { _calcIgnoredHlBhs = value ?? new HashSet<string>(); }
         }
         private HashSet<string> _calcIgnoredHlBhs = new HashSet<string>();
+
+        private HlTotalRuleTable _ruleTable;
+
+        /// <summary>
+        /// The machine rule (not stagnated) of the tax mode of the project being calculated whose name is the line's
+        /// code; null when there is none.
+        /// </summary>
+        public JxzxCalcRuleItem GetJxzxRuleItemByCode(string code)
+        {
+            Document document = _objs.OfType<Document>().FirstOrDefault();
+            if (document == null)
+            {
+                Element element = CalcedObj as Element;
+                document = element == null ? null : element.GetDocument();
+            }
+            if (_ruleTable == null || document == null)
+            {
+                return null;
+            }
+            JxzxCalcRuleGroup group = _ruleTable.GetJxzxRules(false, document.PayTaxMode);
+            return group == null ? null : group.GetRuleItem(code);
+        }
     }
 }

@@ -97,6 +97,22 @@ namespace RaldaZa.QD2013.PrjCalc
                 cancellationTokenSource = value;
             }
         }
+
+        /// <summary>
+        /// 是否重新读取工程的计算规则（ProjectCalctor.ReadCalcRules；强制计算时总是读取）
+        /// </summary>
+        public bool ReloadCalcRules { get; set; }
+
+        /// <summary>
+        /// Stops the run (OperationCanceledException) once its cancellation was asked for.
+        /// </summary>
+        public void ThrowIfCancellationRequested()
+        {
+            if (cancellationTokenSource != null)
+            {
+                cancellationTokenSource.Token.ThrowIfCancellationRequested();
+            }
+        }
         #endregion
     }
 }

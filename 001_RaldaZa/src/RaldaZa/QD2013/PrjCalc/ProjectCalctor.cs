@@ -840,12 +840,12 @@ namespace RaldaZa.QD2013.PrjCalc
             {
                 return;
             }
-            XmList xmList = xmItem.Parent as XmList;
+            XmList xmList = xmItem.Owner as XmList;
             if (xmList == null)
             {
                 return;
             }
-            Document document = xmList.Parent as Document;
+            GcCatalog document = xmList.Parent as GcCatalog;
             if (document == null || document.Deleted)
             {
                 return;
@@ -1276,7 +1276,7 @@ namespace RaldaZa.QD2013.PrjCalc
             return Math.Round(value, xsws, MidpointRounding.AwayFromZero);
         }
         /// <summary>
-        /// The item must sit in an XmList under a live Document. Deleted items are skipped after
+        /// The item must sit in an XmList of a live catalog. Deleted items are skipped after
         /// IsForceSource is reset.
         /// </summary>
         private void DoCalcQdXm(XmItem xmItem, CalcInfoStack aCalcInfoStack)
@@ -1285,12 +1285,12 @@ namespace RaldaZa.QD2013.PrjCalc
             {
                 return;
             }
-            XmList xmList = xmItem.Parent as XmList;
+            XmList xmList = xmItem.Owner as XmList;
             if (xmList == null)
             {
                 return;
             }
-            Document document = xmList.Parent as Document;
+            GcCatalog document = xmList.Parent as GcCatalog;
             if (document == null || document.Deleted)
             {
                 return;
@@ -1690,10 +1690,9 @@ namespace RaldaZa.QD2013.PrjCalc
             try
             {
                 this.ThrowIfCancellationRequested();
-                // Any GcCatalog is swapped for its parent before dispatch. That includes a
-                // Document passed in, because Document is treated as a GcCatalog elsewhere in this
-                // class.
-                if (obj is GcCatalog)
+                // Any GcCatalog but the project (itself the top catalog here) is swapped for its
+                // parent before dispatch.
+                if (obj is GcCatalog && !(obj is Document))
                 {
                     obj = (obj as GcCatalog).Parent;
                 }
@@ -1722,7 +1721,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     XmItem xmItem = obj as XmItem;
                     if (xmItem != null)
                     {
-                        document = (xmItem.Parent.Parent as Document);
+                        document = xmItem.GetDocument();
                         if (document == null)
                         {
                             return;
@@ -1772,7 +1771,7 @@ namespace RaldaZa.QD2013.PrjCalc
                         GcCatalog gcCatalog = obj as GcCatalog;
                         if (gcCatalog != null)
                         {
-                            document = (gcCatalog.Parent as Document);
+                            document = gcCatalog.GetDocument();
                             if (document == null)
                             {
                                 return;
@@ -1798,7 +1797,7 @@ namespace RaldaZa.QD2013.PrjCalc
                             XmList xmList = obj as XmList;
                             if (xmList != null)
                             {
-                                document = (xmList.Parent.Parent as Document);
+                                document = xmList.GetDocument();
                                 if (document == null)
                                 {
                                     return;
@@ -1903,7 +1902,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             bool flag = false;
             this._calcInfoStack.ClearAndSetObj(this._calcingProject);
-            this.PrepareCatalogCalc(this._calcingProject.GetCatalog());
+            this.PrepareCatalogCalc(this._calcingProject);
             foreach (object obj in list)
             {
                 Element element = obj as Element;
@@ -2103,7 +2102,7 @@ namespace RaldaZa.QD2013.PrjCalc
             }
             else
             {
-                gcCatalog = (obj as Document).GetCatalog();
+                gcCatalog = obj as Document;
             }
             double num;
             if (gcCatalog != null)
