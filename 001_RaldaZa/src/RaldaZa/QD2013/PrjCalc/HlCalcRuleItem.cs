@@ -29,6 +29,12 @@ namespace RaldaZa.QD2013.PrjCalc
             Hlx = (HlTotalType)GetInt(element, "Hlx");
             bool yxpd;
             Yxpd = bool.TryParse(GetStr(element, "Yxpd"), out yxpd) && yxpd;
+            InfoFormType = GetInt(element, "InfoFormType");
+            double number;
+            XsValue = double.TryParse(GetStr(element, "Xs"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number) ? number : 0.0;
+            KeepOldValue = double.TryParse(GetStr(element, "KeepOldValue"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number) ? number : 0.0;
+            bool sfqcljs;
+            SfqcljsValue = bool.TryParse(GetStr(element, "Sfqcljs"), out sfqcljs) && sfqcljs;
             // The rule's texts by their place in the element, as GetValue reads them.
             _values = new List<string>();
             foreach (XElement child in element.Elements())
@@ -162,6 +168,26 @@ namespace RaldaZa.QD2013.PrjCalc
         /// 值
         /// </summary>
         public double Value { get; set; }
+
+        /// <summary>
+        /// 汇入的信息表（the kind of info the rule's value goes to; 0 the item's own）
+        /// </summary>
+        public int InfoFormType { get; set; }
+
+        /// <summary>
+        /// 系数：the factor of the totals 乘以系数后计算 and 除以系数
+        /// </summary>
+        public double XsValue { get; set; }
+
+        /// <summary>
+        /// 保留原值：not 0 when the rule starts from the value it replaces
+        /// </summary>
+        public double KeepOldValue { get; set; }
+
+        /// <summary>
+        /// 是否取材料计算值：the rule takes the calculation's factor itself
+        /// </summary>
+        public bool SfqcljsValue { get; set; }
     }
 
 }

@@ -43,7 +43,7 @@ namespace RaldaZa.QD2013.PrjCalc
     }
 
     /// <summary>
-    /// QDBusiness declares a same-named enum without 指标. The two are distinct types, and 指标 (10)
+    /// QDBusiness declares a same-named enum without 指标, 合价 and 工程量. The two are distinct types, and 指标 (10)
     /// has no name there.
     /// </summary>
     public enum HTotalMatch
@@ -59,10 +59,12 @@ namespace RaldaZa.QD2013.PrjCalc
         主要材料,
         材料来源,
         指标,
+        合价,
+        工程量,
     }
 
     /// <summary>
-    /// A same-named enum with identical members exists in QDBusiness; converting between them needs
+    /// A same-named enum with the same members up to jsfy exists in QDBusiness; converting between them needs
     /// a cast.
     /// </summary>
     public enum HlTotalType
@@ -99,6 +101,9 @@ namespace RaldaZa.QD2013.PrjCalc
         /// 计算费用
         /// </summary>
         jsfy,
+        直接计算,
+        乘以系数后计算,
+        除以系数,
     }
 
     /// <summary>
