@@ -127,5 +127,26 @@ namespace RaldaZa.QD2013.HsUI
         private DataGridViewTextBoxColumn dataGridViewTextBoxColumn8;
 
         public HLItem CurHlItem { get; }
+
+        /// <summary>
+        /// Name of the action the form carries out in the combined window (砼换算).
+        /// </summary>
+        public string ActionName { get; set; } = "砼换算";
+
+        /// <summary>
+        /// Prepares the form for the combined window: its caption is the action's name.
+        /// </summary>
+        public void CombineFormInit()
+        {
+            this.Text = ActionName;
+        }
+
+        /// <summary>
+        /// Applies the form's action: the form closes with OK, for its caller to read.
+        /// </summary>
+        public void DoAction()
+        {
+            this.DialogResult = DialogResult.OK;
+        }
     }
 }

@@ -55,5 +55,23 @@ namespace RaldaZa.QD2013.工程量.Forms
         /// </summary>
         public string ActionName { get; set; }
         public IDocumentWorkspace Workspace { get; set; }
+
+        /// <summary>
+        /// Prepares the dialog for the combined window: the chosen list starts empty and the
+        /// caption is the action's name.
+        /// </summary>
+        public void CombineFormInit()
+        {
+            FzdexzItemLst = new List<FzdexzItem>();
+            this.Text = ActionName;
+        }
+
+        /// <summary>
+        /// Applies the dialog's action: it closes with OK, the chosen items left in FzdexzItemLst.
+        /// </summary>
+        public void DoAction()
+        {
+            this.DialogResult = DialogResult.OK;
+        }
     }
 }
