@@ -1,0 +1,109 @@
+using System.Linq;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.CalculateDetail;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.项目;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The bill-quantity commands (工程量.*) run from the bill view (分部分项) of a project's unit, found by name
+    /// through the view's action factory and run by the workspace's runner, on the focused item.
+    /// </summary>
+    public class BillQuantityCommandsTests
+    {
+        private static CalculateDetailView BillOf(out DocumentWorkspace workspace, params XmItem[] items)
+        {
+            var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
+            GcCatalog unit = document.Add();
+            foreach (XmItem item in items)
+                unit.XmItems.Add(item);
+            AppStart.Init(null);
+            workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            workspace.Document = document;
+            workspace.ActiveCatalog = unit;
+            workspace.ShowArea("分部分项");
+            var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+            bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
+            return bill;
+        }
+
+        [Fact]
+        public void UpdateQuantity_SumsTheCountedFormulaLines_UndoPutsTheQuantityBack()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.ExpInfo = new ElementList<ExpLine>(wall);
+            wall.ExpInfo.Add(new ExpLine { Desc = "墙长", Exp = "(12+8)*0.5", IsAdd = true });
+            wall.ExpInfo.Add(new ExpLine { Desc = "扣门", Exp = "-2.1", IsAdd = true });
+            wall.ExpInfo.Add(new ExpLine { Desc = "备注", Exp = "99", IsAdd = false });
+            wall.ExpInfo.Add(new ExpLine { Desc = "空", Exp = "", IsAdd = true });
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                Assert.True(bill.InvokeAction("工程量.更新工程量"));
+
+                Assert.Equal(7.9, wall.SL, 6);
+                Assert.Equal(new[] { 10, -2.1, 99 }, wall.ExpInfo.Take(3).Select(line => line.Result));
+                Assert.True(double.IsNaN(wall.ExpInfo[3].Result));
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(12, wall.SL);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void NameSync_GivesTheFocusedItemsNameToTheOtherItemsOfItsCode_UndoPutsThemBack()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙 240", SL = 12 };
+            var sameCode = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 3 };
+            var otherCode = new XmItem { BH = "010401003002", MC = "实心砖墙", SL = 5 };
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall, sameCode, otherCode);
+            try
+            {
+                Assert.True(bill.InvokeAction("工程量.名称同步修改"));
+
+                Assert.Equal(new[] { "实心砖墙 240", "实心砖墙 240", "实心砖墙" }, new[] { wall.MC, sameCode.MC, otherCode.MC });
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal("实心砖墙", sameCode.MC);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        /// <summary>
+        /// These are found and run from the bill view but do nothing yet (no ration library, importer, upload or
+        /// back-calculation dialog here: see the README).
+        /// </summary>
+        [Theory]
+        [InlineData("工程量.更新定额")]
+        [InlineData("工程量.材料编码")]
+        [InlineData("工程.清单综合单价反算")]
+        [InlineData("工程量.Excel导入")]
+        [InlineData("工程量.上传清单组价")]
+        public void CommandsWithoutTheirPlace_RunAndChangeNothing(string command)
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                Assert.True(bill.InvokeAction(command));
+
+                Assert.Equal(new object[] { "010401003001", "实心砖墙", 12.0 }, new object[] { wall.BH, wall.MC, wall.SL });
+                Assert.Empty(workspace.History.UndoStack);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+    }
+}
