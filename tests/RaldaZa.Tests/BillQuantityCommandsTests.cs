@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Windows.Forms;
+using RaldaZa.Framework.Common;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Model;
@@ -71,6 +73,59 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "实心砖墙 240", "实心砖墙 240", "实心砖墙" }, new[] { wall.MC, sameCode.MC, otherCode.MC });
                 Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal("实心砖墙", sameCode.MC);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void ForceUnitPrice_SetsTheAnsweredPriceAndItsTotal_UndoPutsThemBack()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12, DJ = 100, HJ = 1200 };
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        InputBoxFrm box = Application.OpenForms.OfType<InputBoxFrm>().FirstOrDefault(f => f.Visible);
+                        if (box == null) return;
+                        Assert.Equal("100", box.Controls.OfType<TextBox>().Single().Text);
+                        box.Controls.OfType<TextBox>().Single().Text = "125.5";
+                        box.Controls.OfType<Button>().Single(b => b.Name == "btnOK").PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("工程量.强制修改清单综合单价"));
+                }
+
+                Assert.Equal(new[] { 125.5, 1506 }, new[] { wall.DJ, wall.HJ });
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { 100.0, 1200 }, new[] { wall.DJ, wall.HJ });
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void UpdateControlPrice_GivesTheItemsQuantityAndPricesToItsControlPrice_UndoTakesItBack()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12, DJ = 100, HJ = 1200 };
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                Assert.Null(wall.KZJ);
+                Assert.True(bill.InvokeAction("工程量.更新控制价量价"));
+
+                Assert.Equal(new[] { 12.0, 100, 1200 }, new[] { wall.KZJ.SL, wall.KZJ.DJ, wall.KZJ.HJ });
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Null(wall.KZJ);
             }
             finally
             {
