@@ -3,6 +3,8 @@ using System.Windows.Forms;
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.CalculateDetail;
+using RaldaZa.QD2013.Consumption.Forms;
+using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.项目;
 using Xunit;
@@ -126,6 +128,40 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { 12.0, 100, 1200 }, new[] { wall.KZJ.SL, wall.KZJ.DJ, wall.KZJ.HJ });
                 Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Null(wall.KZJ);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void OtherMaterialLibrary_PricesTheItemsLinesOfThePickedCode_UndoPutsThePriceBack()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", SL = 0.31, DJ = 450 });
+            wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", SL = 1.2, DJ = 80 });
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        SelectMaterialFrm select = Application.OpenForms.OfType<SelectMaterialFrm>().FirstOrDefault(f => f.Visible);
+                        if (select == null) return;
+                        ListBox list = select.Controls.OfType<ListBox>().Single();
+                        list.SelectedIndex = list.Items.Add(new XXJMaterial { BH = "0401031", MC = "水泥", DJ = 480 });
+                        select.DialogResult = DialogResult.OK;
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("调用其它材料库"));
+                }
+
+                Assert.Equal(new[] { 480.0, 80 }, wall.HLItems.Cast<HLItem>().Select(hl => hl.DJ));
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(450, ((HLItem)wall.HLItems[0]).DJ);
             }
             finally
             {
