@@ -1,0 +1,200 @@
+using System.Linq;
+using System.Windows.Forms;
+using RaldaZa.Framework.Common;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.CalculateDetail;
+using RaldaZa.QD2013.Consumption.Forms;
+using RaldaZa.QD2013.QDCommon;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.项目;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The bill-quantity commands (工程量.*) run from the bill view (分部分项) of a project's unit, found by name
+    /// through the view's action factory and run by the workspace's runner, on the focused item.
+    /// </summary>
+    public class BillQuantityCommandsTests
+    {
+        private static CalculateDetailView BillOf(out DocumentWorkspace workspace, params XmItem[] items)
+        {
+            var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
+            GcCatalog unit = document.Add();
+            foreach (XmItem item in items)
+                unit.XmItems.Add(item);
+            AppStart.Init(null);
+            workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            workspace.Document = document;
+            workspace.ActiveCatalog = unit;
+            workspace.ShowArea("分部分项");
+            var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+            bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
+            return bill;
+        }
+
+        [Fact]
+        public void UpdateQuantity_SumsTheCountedFormulaLines_UndoPutsTheQuantityBack()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.ExpInfo = new ElementList<ExpLine>(wall);
+            wall.ExpInfo.Add(new ExpLine { Desc = "墙长", Exp = "(12+8)*0.5", IsAdd = true });
+            wall.ExpInfo.Add(new ExpLine { Desc = "扣门", Exp = "-2.1", IsAdd = true });
+            wall.ExpInfo.Add(new ExpLine { Desc = "备注", Exp = "99", IsAdd = false });
+            wall.ExpInfo.Add(new ExpLine { Desc = "空", Exp = "", IsAdd = true });
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                Assert.True(bill.InvokeAction("工程量.更新工程量"));
+
+                Assert.Equal(7.9, wall.SL, 6);
+                Assert.Equal(new[] { 10, -2.1, 99 }, wall.ExpInfo.Take(3).Select(line => line.Result));
+                Assert.True(double.IsNaN(wall.ExpInfo[3].Result));
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(12, wall.SL);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void NameSync_GivesTheFocusedItemsNameToTheOtherItemsOfItsCode_UndoPutsThemBack()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙 240", SL = 12 };
+            var sameCode = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 3 };
+            var otherCode = new XmItem { BH = "010401003002", MC = "实心砖墙", SL = 5 };
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall, sameCode, otherCode);
+            try
+            {
+                Assert.True(bill.InvokeAction("工程量.名称同步修改"));
+
+                Assert.Equal(new[] { "实心砖墙 240", "实心砖墙 240", "实心砖墙" }, new[] { wall.MC, sameCode.MC, otherCode.MC });
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal("实心砖墙", sameCode.MC);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void ForceUnitPrice_SetsTheAnsweredPriceAndItsTotal_UndoPutsThemBack()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12, DJ = 100, HJ = 1200 };
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        InputBoxFrm box = Application.OpenForms.OfType<InputBoxFrm>().FirstOrDefault(f => f.Visible);
+                        if (box == null) return;
+                        Assert.Equal("100", box.Controls.OfType<TextBox>().Single().Text);
+                        box.Controls.OfType<TextBox>().Single().Text = "125.5";
+                        box.Controls.OfType<Button>().Single(b => b.Name == "btnOK").PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("工程量.强制修改清单综合单价"));
+                }
+
+                Assert.Equal(new[] { 125.5, 1506 }, new[] { wall.DJ, wall.HJ });
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { 100.0, 1200 }, new[] { wall.DJ, wall.HJ });
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void UpdateControlPrice_GivesTheItemsQuantityAndPricesToItsControlPrice_UndoTakesItBack()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12, DJ = 100, HJ = 1200 };
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                Assert.Null(wall.KZJ);
+                Assert.True(bill.InvokeAction("工程量.更新控制价量价"));
+
+                Assert.Equal(new[] { 12.0, 100, 1200 }, new[] { wall.KZJ.SL, wall.KZJ.DJ, wall.KZJ.HJ });
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Null(wall.KZJ);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void OtherMaterialLibrary_PricesTheItemsLinesOfThePickedCode_UndoPutsThePriceBack()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", SL = 0.31, DJ = 450 });
+            wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", SL = 1.2, DJ = 80 });
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        SelectMaterialFrm select = Application.OpenForms.OfType<SelectMaterialFrm>().FirstOrDefault(f => f.Visible);
+                        if (select == null) return;
+                        ListBox list = select.Controls.OfType<ListBox>().Single();
+                        list.SelectedIndex = list.Items.Add(new XXJMaterial { BH = "0401031", MC = "水泥", DJ = 480 });
+                        select.DialogResult = DialogResult.OK;
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("调用其它材料库"));
+                }
+
+                Assert.Equal(new[] { 480.0, 80 }, wall.HLItems.Cast<HLItem>().Select(hl => hl.DJ));
+                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(450, ((HLItem)wall.HLItems[0]).DJ);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        /// <summary>
+        /// These are found and run from the bill view but do nothing yet (no ration library, importer, upload or
+        /// back-calculation dialog here: see the README).
+        /// </summary>
+        [Theory]
+        [InlineData("工程量.更新定额")]
+        [InlineData("工程量.材料编码")]
+        [InlineData("工程.清单综合单价反算")]
+        [InlineData("工程量.Excel导入")]
+        [InlineData("工程量.上传清单组价")]
+        public void CommandsWithoutTheirPlace_RunAndChangeNothing(string command)
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                Assert.True(bill.InvokeAction(command));
+
+                Assert.Equal(new object[] { "010401003001", "实心砖墙", 12.0 }, new object[] { wall.BH, wall.MC, wall.SL });
+                Assert.Empty(workspace.History.UndoStack);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+    }
+}
