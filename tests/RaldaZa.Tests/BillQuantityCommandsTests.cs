@@ -51,12 +51,12 @@ namespace RaldaZa.Tests
                 Assert.Equal(7.9, wall.SL, 6);
                 Assert.Equal(new[] { 10, -2.1, 99 }, wall.ExpInfo.Take(3).Select(line => line.Result));
                 Assert.True(double.IsNaN(wall.ExpInfo[3].Result));
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(12, wall.SL);
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -73,12 +73,12 @@ namespace RaldaZa.Tests
                 Assert.True(bill.InvokeAction("工程量.名称同步修改"));
 
                 Assert.Equal(new[] { "实心砖墙 240", "实心砖墙 240", "实心砖墙" }, new[] { wall.MC, sameCode.MC, otherCode.MC });
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal("实心砖墙", sameCode.MC);
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -105,12 +105,12 @@ namespace RaldaZa.Tests
                 }
 
                 Assert.Equal(new[] { 125.5, 1506 }, new[] { wall.DJ, wall.HJ });
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(new[] { 100.0, 1200 }, new[] { wall.DJ, wall.HJ });
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -126,12 +126,12 @@ namespace RaldaZa.Tests
                 Assert.True(bill.InvokeAction("工程量.更新控制价量价"));
 
                 Assert.Equal(new[] { 12.0, 100, 1200 }, new[] { wall.KZJ.SL, wall.KZJ.DJ, wall.KZJ.HJ });
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Null(wall.KZJ);
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -160,12 +160,12 @@ namespace RaldaZa.Tests
                 }
 
                 Assert.Equal(new[] { 480.0, 80 }, wall.HLItems.Cast<HLItem>().Select(hl => hl.DJ));
-                Assert.True(S6_WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(450, ((HLItem)wall.HLItems[0]).DJ);
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
 
@@ -193,7 +193,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
     }
