@@ -22,7 +22,7 @@ namespace RaldaZa.Tests
         /// A project from the template whose unit 土建 holds a wall (cement, sand) and a floor (cement), its 材料汇总
         /// page shown.
         /// </summary>
-        private static MaterialSummaryForm Page(out DocumentWorkspace workspace)
+        private static MaterialSummaryForm Page(out DocumentWorkspace workspace, params HLItem[] moreFloorLines)
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
             string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
@@ -35,6 +35,8 @@ namespace RaldaZa.Tests
             wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", LB = "材", DJ = 80, SL = 1.2 });
             var floor = new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 80 };
             floor.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", LB = "材", DJ = 450, SL = 0.5 });
+            foreach (HLItem line in moreFloorLines)
+                floor.HLItems.Add(line);
             unit.XmItems.Add(wall);
             unit.XmItems.Add(floor);
             workspace.ActiveCatalog = unit;
@@ -324,6 +326,36 @@ namespace RaldaZa.Tests
             }
             finally
             {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void MachineTable_ListsTheMachines_APriceChangedAndImportedReachesTheRowAndItsLine()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace, new HLItem { BH = "990101", MC = "灰浆搅拌机", DW = "台班", LB = "机", DJ = 200, SL = 0.4 });
+            RaldaZa.QD2013.材料汇总.WpfWindowHost host = null;
+            try
+            {
+                Assert.True(view.InvokeAction((object)"材料汇总.机械一体化"));
+                host = Application.OpenForms.OfType<RaldaZa.QD2013.材料汇总.WpfWindowHost>().Single();
+                Assert.Equal("机械与配套材料一体化表格批量修改与导入", host.Text);
+                var grid = (DataGridView)host.Controls.Find("gridMachines", true).Single();
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("灰浆搅拌机", grid.Rows[0].Cells["MC"].Value);
+
+                grid.Rows[0].Cells["DJ"].Value = "220";
+                ((Button)host.Controls.Find("btnImport", true).Single()).PerformClick();
+
+                Assert.Equal(220, view.ClHzList.Single(item => item.MC == "灰浆搅拌机").DJ);
+                Assert.Equal(220, Lines(workspace, "灰浆搅拌机").Single().DJ);
+                Assert.Equal(450, Lines(workspace, "水泥").First().DJ);
+            }
+            finally
+            {
+                if (host != null)
+                    host.Close();
                 CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
             }
         }
