@@ -359,5 +359,28 @@ namespace RaldaZa.Tests
                 CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void Filter_AfterABatchSelection_ShowsThePickedRows_RunAgainShowsAll()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace);
+            try
+            {
+                RunAnswered(view, "材料汇总.批量选择", window => Type(window, "txtClp", "50"));
+
+                Assert.True(view.InvokeAction((object)"材料汇总.过滤"));
+                Assert.Equal(new[] { "水泥" }, view.OperatingTreeList.Nodes.Cast<TreeListNode>().Select(node => (string)node.GetValue("MC")));
+                Assert.Equal("取消过滤", RaldaZa.QD2013.材料汇总.Actions.ClhzViewAction.GetMenuTitle("材料汇总.过滤"));
+
+                Assert.True(view.InvokeAction((object)"材料汇总.过滤"));
+                Assert.Equal(2, view.OperatingTreeList.Nodes.Count);
+                Assert.Equal("过滤", RaldaZa.QD2013.材料汇总.Actions.ClhzViewAction.GetMenuTitle("材料汇总.过滤"));
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -255,5 +255,55 @@ namespace RaldaZa.QD2013.材料汇总
         {
             get { return new ClhzRowsView(() => _form.OperatingTreeList.Selection.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(p => p.Tag as ClHzItem).Where(p => p != null).ToList()); }
         }
+
+        /// <summary> 材料树的查找选项 </summary>
+        public DevExpress.XtraTreeList.TreeListOptionsFind OptionsFind
+        {
+            get { return _form.OperatingTreeList.OptionsFind; }
+        }
+
+        /// <summary> 过滤（只显示取用的材料）是否打开 </summary>
+        public bool isFirstOpenBQCL { get; set; }
+
+        private DevExpress.XtraGrid.GridControl _grid3;
+
+        /// <summary>
+        /// 页面汇总项的表格视图，带取用列（GWLB）；其列的过滤由 IsOpenReplaceCL 用到材料树
+        /// </summary>
+        public DevExpress.XtraGrid.Views.Grid.GridView gridView3
+        {
+            get
+            {
+                if (_grid3 == null)
+                {
+                    _grid3 = new DevExpress.XtraGrid.GridControl();
+                    var view = new DevExpress.XtraGrid.Views.Grid.GridView();
+                    _grid3.MainView = view;
+                    view.Columns.Add(new DevExpress.XtraGrid.Columns.GridColumn { Name = "colGWLB", FieldName = "GWLB", Caption = "取用", Visible = true });
+                }
+                _grid3.DataSource = ListItem;
+                return (DevExpress.XtraGrid.Views.Grid.GridView)_grid3.MainView;
+            }
+        }
+
+        /// <summary>
+        /// 设为 true 时材料树只显示表格视图（gridView3）按其列的过滤留下的汇总项
+        /// </summary>
+        public bool IsOpenReplaceCL
+        {
+            get { return _isOpenReplaceCL; }
+            set
+            {
+                _isOpenReplaceCL = value;
+                if (!value)
+                    return;
+                var view = gridView3;
+                view.RefreshData();
+                var shown = Enumerable.Range(0, view.RowCount).Select(i => view.GetRow(i)).ToList();
+                ListItem.ForEach(p => p.Visible = shown.Contains(p));
+                UpdateDataSource();
+            }
+        }
+        private bool _isOpenReplaceCL;
     }
 }

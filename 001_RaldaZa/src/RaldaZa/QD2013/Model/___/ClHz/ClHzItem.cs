@@ -380,5 +380,11 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
 
         /// <summary> 市场价调整所取的市场单价 </summary>
         public double UnitPrice市场价 { get; set; }
+
+        /// <summary> 取用标志：批量选择选中的为 取用，其余为 不取用 </summary>
+        public string GWLB
+        {
+            get { return this.选中 ? "取用" : "不取用"; }
+        }
     }
 }
