@@ -382,5 +382,35 @@ namespace RaldaZa.Tests
                 CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void CostAnalysis_OfAnAdjustedRowWithABrand_KeepsTheBrandsPricesOnOk()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace);
+            try
+            {
+                RunAnswered(view, "材料汇总.市场价调整", window => Type(window, "txtRate", "10"));
+                ClHzItem cement = view.ClHzList.Single(item => item.MC == "水泥");
+                // The brand column (brand|row key), which no column of the page shows.
+                cement.PPJH = "海螺|0401031";
+
+                Select(view, "水泥");
+                RunAnswered(view, "材料汇总.成本分析", window =>
+                {
+                    Assert.IsType<FrmCostAnalyse>(window);
+                    ((Button)window.Controls.Find("btnOK", true).Single()).PerformClick();
+                });
+
+                // No row has the key "0401031" alone, so the brand's price is 0.
+                Assert.Equal("0", cement.PPJH);
+                Assert.Equal("海螺|0401031|0", cement.PPJT);
+                Assert.Null(view.ClHzList.Single(item => item.MC == "中砂").PPJT);
+            }
+            finally
+            {
+                CommandsTests_h1.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -36,6 +36,7 @@ namespace RaldaZa.QD2013.材料汇总
             {
                 double price = Math.Round(item.DJ * (1 + rate / 100), 2, MidpointRounding.AwayFromZero);
                 item.市场价 = price;
+                item.UnitPrice市场价 = price;
                 item.E_UnitPrice = "市场价调整";
                 item.DJ = price;
             }

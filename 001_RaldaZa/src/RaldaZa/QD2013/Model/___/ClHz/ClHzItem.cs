@@ -386,5 +386,10 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         {
             get { return this.选中 ? "取用" : "不取用"; }
         }
+
+        /// <summary> 加权平均、综合后信息价取定与信息价取定所得的单价；没有时为 null </summary>
+        public double? UnitPrice加权平均 { get; set; }
+        public double? UnitPrice综合后信息价取定 { get; set; }
+        public double? UnitPrice信息价 { get; set; }
     }
 }

@@ -51,7 +51,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                     AsParallel().AsOrdered().Select(delegate (ClHzItem r)
                     {
                         if (r != null)
-                            return (r.KcDW != "/" && r.DwDeveloping != "/") ? r.UnitPrice214.Value.Desimal() / r.DwDeveloping.Desimal() : r.UnitPrice214 ?? 0;
+                            return (r.KcDW != "/" && r.DwDeveloping != "/") ? (double)((decimal)r.UnitPrice214.Value / r.DwDeveloping.Desimal()) : r.UnitPrice214 ?? 0;
                         else
                             return 0;
                     }).
