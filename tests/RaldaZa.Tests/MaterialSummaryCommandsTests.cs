@@ -22,7 +22,7 @@ namespace RaldaZa.Tests
         /// A project from the template whose unit 土建 holds a wall (cement, sand) and a floor (cement), its 材料汇总
         /// page shown.
         /// </summary>
-        private static MaterialSummaryForm Page(out DocumentWorkspace workspace)
+        private static MaterialSummaryForm Page(out DocumentWorkspace workspace, params HLItem[] moreFloorLines)
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
@@ -35,6 +35,8 @@ namespace RaldaZa.Tests
             wall.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", LB = "材", DJ = 80, SL = 1.2 });
             var floor = new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 80 };
             floor.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", LB = "材", DJ = 450, SL = 0.5 });
+            foreach (HLItem line in moreFloorLines)
+                floor.HLItems.Add(line);
             unit.XmItems.Add(wall);
             unit.XmItems.Add(floor);
             workspace.ActiveCatalog = unit;
@@ -321,6 +323,89 @@ namespace RaldaZa.Tests
                 Assert.Equal(430, cement.市场价);
                 Assert.Equal(0, view.ClHzList.Single(item => item.MC == "中砂").UnitPrice);
                 Assert.Equal(steps + 1, workspace.History.UndoStack.Count);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void MachineTable_ListsTheMachines_APriceChangedAndImportedReachesTheRowAndItsLine()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace, new HLItem { BH = "990101", MC = "灰浆搅拌机", DW = "台班", LB = "机", DJ = 200, SL = 0.4 });
+            RaldaZa.QD2013.材料汇总.WpfWindowHost host = null;
+            try
+            {
+                Assert.True(view.InvokeAction((object)"材料汇总.机械一体化"));
+                host = Application.OpenForms.OfType<RaldaZa.QD2013.材料汇总.WpfWindowHost>().Single();
+                Assert.Equal("机械与配套材料一体化表格批量修改与导入", host.Text);
+                var grid = (DataGridView)host.Controls.Find("gridMachines", true).Single();
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("灰浆搅拌机", grid.Rows[0].Cells["MC"].Value);
+
+                grid.Rows[0].Cells["DJ"].Value = "220";
+                ((Button)host.Controls.Find("btnImport", true).Single()).PerformClick();
+
+                Assert.Equal(220, view.ClHzList.Single(item => item.MC == "灰浆搅拌机").DJ);
+                Assert.Equal(220, Lines(workspace, "灰浆搅拌机").Single().DJ);
+                Assert.Equal(450, Lines(workspace, "水泥").First().DJ);
+            }
+            finally
+            {
+                if (host != null)
+                    host.Close();
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void Filter_AfterABatchSelection_ShowsThePickedRows_RunAgainShowsAll()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace);
+            try
+            {
+                RunAnswered(view, "材料汇总.批量选择", window => Type(window, "txtClp", "50"));
+
+                Assert.True(view.InvokeAction((object)"材料汇总.过滤"));
+                Assert.Equal(new[] { "水泥" }, view.OperatingTreeList.Nodes.Cast<TreeListNode>().Select(node => (string)node.GetValue("MC")));
+                Assert.Equal("取消过滤", RaldaZa.QD2013.材料汇总.Actions.ClhzViewAction.GetMenuTitle("材料汇总.过滤"));
+
+                Assert.True(view.InvokeAction((object)"材料汇总.过滤"));
+                Assert.Equal(2, view.OperatingTreeList.Nodes.Count);
+                Assert.Equal("过滤", RaldaZa.QD2013.材料汇总.Actions.ClhzViewAction.GetMenuTitle("材料汇总.过滤"));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void CostAnalysis_OfAnAdjustedRowWithABrand_KeepsTheBrandsPricesOnOk()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace);
+            try
+            {
+                RunAnswered(view, "材料汇总.市场价调整", window => Type(window, "txtRate", "10"));
+                ClHzItem cement = view.ClHzList.Single(item => item.MC == "水泥");
+                // The brand column (brand|row key), which no column of the page shows.
+                cement.PPJH = "海螺|0401031";
+
+                Select(view, "水泥");
+                RunAnswered(view, "材料汇总.成本分析", window =>
+                {
+                    Assert.IsType<FrmCostAnalyse>(window);
+                    ((Button)window.Controls.Find("btnOK", true).Single()).PerformClick();
+                });
+
+                // No row has the key "0401031" alone, so the brand's price is 0.
+                Assert.Equal("0", cement.PPJH);
+                Assert.Equal("海螺|0401031|0", cement.PPJT);
+                Assert.Null(view.ClHzList.Single(item => item.MC == "中砂").PPJT);
             }
             finally
             {
