@@ -14,5 +14,17 @@ namespace ProblemAnalysis
         /// Errors collected by the analysis run.
         /// </summary>
         private List<DocumentError> errors;
+
+        /// <summary>
+        /// Looks at the project for the problems the analysis knows and shows them in the problem
+        /// analysis window (问题分析窗体), where each can be mended and the project looked at again.
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            errors = RaldaZa.QD2013.WorkSpace.Forms.问题分析窗体.CheckProject(workspace);
+            using (var form = new RaldaZa.QD2013.WorkSpace.Forms.问题分析窗体(workspace, errors))
+                form.ShowDialog(workspace.GetWindow());
+            return null;
+        }
     }
 }

@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QdViewShare.问题分析.Actions;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// 工程.问题分析: the kinds of problem look at the project, the window lists what they find, a
+    /// problem's operation mends it and the project is looked at again.
+    /// </summary>
+    public class ProblemAnalysisCommandsTests
+    {
+        /// <summary>
+        /// A kind of problem as the analysis finds them (a DocumentError with a static CheckAndCrate):
+        /// bill items without a quantity; its mend gives them 1.
+        /// </summary>
+        public class NoQuantityError : DocumentError
+        {
+            private List<XmItem> _items;
+
+            public static NoQuantityError CheckAndCrate(CheckArg arg)
+            {
+                List<XmItem> items = arg.Document.GetXmItems(false, true).Where(item => item.MC == "实心砖墙" && item.SL == 0).ToList();
+                if (items.Count == 0)
+                    return null;
+                return new NoQuantityError { _items = items, ItemName = "工程量为零的清单", ErrType = 1, ErrorContent = items.Count + " 条清单没有工程量", ShowSetButton = true, SetContent = "设为1" };
+            }
+
+            public override bool Operation()
+            {
+                _items.ForEach(item => item.SL = 1);
+                return true;
+            }
+
+            public override bool GetParams() { return true; }
+
+            public override void DefaultSet() { }
+
+            public override void Check() { }
+        }
+
+        [Fact]
+        public void ProblemAnalysis_ListsTheProblemFound_ItsOperationMendsIt_AndTheProjectIsLookedAtAgain()
+        {
+            DocumentWorkspace workspace = S6_WorkspaceRunnerTests.NewWorkspace();
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 0 };
+            CommandsTests_h2.Find(workspace, "分项1").XmItems.Add(wall);
+            var rows = new List<string>();
+            string after = null;
+            WorkspaceCommandsTests.RunAnswered(() => S6_WorkspaceRunnerTests.Run("工程.问题分析", workspace), form =>
+            {
+                var grid = (DataGridView)form.Controls["dataGridView1"];
+                rows.Add(form.Text);
+                rows.AddRange(grid.Rows.Cast<DataGridViewRow>().Select(row => string.Join("|", row.Cells.Cast<DataGridViewCell>().Skip(1).Select(cell => cell.Value))));
+                typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["colOperate"].Index, 0) });
+                after = form.Text + " " + grid.Rows.Count;
+                form.Close();
+            });
+            Assert.Equal(new[] { "问题分析：发现 1 个问题", "工程量为零的清单|1|1 条清单没有工程量|设为1" }, rows);
+            Assert.Equal(1, wall.SL);
+            Assert.True(workspace.Document.DirtyFlags.Dirty);
+            Assert.Equal("问题分析：没有发现问题 0", after);
+        }
+    }
+}
