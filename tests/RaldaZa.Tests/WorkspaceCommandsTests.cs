@@ -395,6 +395,8 @@ namespace RaldaZa.Tests
         public void SetFont_TheSizeChosen_GoesToTheGridsAndIsKeptForTheSession_CancelKeepsIt()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
+            // The size reaches the active project's window: a project is open in the main window.
+            DocumentWorkspace workspace = ProjectWithWall(app);
             int before = RaldaZa.QD2013.Main.Session.GridUseFontManager.FontSize;
             try
             {
@@ -419,7 +421,9 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                RaldaZa.QD2013.Main.Session.GridUseFontManager.SetFontSize(before);
+                // The size before goes back the same way, to the grids and the project's pages.
+                app.SetFontSize(new[] { "小", "中", "大" }[before - 1]);
+                CommandsTests_h1.CloseView(app, workspace);
             }
         }
 
@@ -443,14 +447,16 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void CommonCharacters_TheCharacterClickedAndInserted_GoesIntoTheMainWindowsFocusedTextBox()
+        public void CommonCharacters_TheCharacterClickedAndInserted_GoesIntoTheFocusedTextBoxOfTheActiveProjectsWindow()
         {
             AppWorkspace app = CommandsTests_h1.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            var window = (Form)workspace.WorkForm;
             var box = new TextBox { Text = "面积20" };
-            app.MainForm.Controls.Add(box);
+            window.Controls.Add(box);
             try
             {
-                app.MainForm.ActiveControl = box;
+                window.ActiveControl = box;
                 box.SelectionStart = box.Text.Length;
                 var offered = new List<string>();
                 RunAnswered(() => CommandsTests_h1.AppCommand("常用字符").PerformAction(app), form =>
@@ -467,8 +473,9 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                app.MainForm.Controls.Remove(box);
+                window.Controls.Remove(box);
                 box.Dispose();
+                CommandsTests_h1.CloseView(app, workspace);
             }
         }
     }

@@ -157,10 +157,19 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 
 		private void btnIns_Click(object sender, EventArgs e)
 		{
-			// The text box with the focus in the main window, through its nested containers.
+			// The text box with the focus in the main window: in its active document window, through
+			// the nested containers.
 			Control target = _mainForm;
-			while (target is ContainerControl && ((ContainerControl)target).ActiveControl != null)
-				target = ((ContainerControl)target).ActiveControl;
+			while (true)
+			{
+				System.Windows.Forms.Form form = target as System.Windows.Forms.Form;
+				if (form != null && form.IsMdiContainer && form.ActiveMdiChild != null)
+					target = form.ActiveMdiChild;
+				else if (target is ContainerControl && ((ContainerControl)target).ActiveControl != null && !(((ContainerControl)target).ActiveControl is MdiClient))
+					target = ((ContainerControl)target).ActiveControl;
+				else
+					break;
+			}
 			TextBoxBase box = target as TextBoxBase;
 			if (box != null && !string.IsNullOrEmpty(SelectedChars))
 				box.SelectedText = SelectedChars;
