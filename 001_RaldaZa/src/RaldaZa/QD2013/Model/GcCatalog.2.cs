@@ -2397,6 +2397,117 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// The fee info the catalog's calculated values go to (the unit-price info).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public FyTableType ETypeFlag { get; set; } = FyTableType.FyZhdj;
+
+        /// <summary>
+        /// The catalog's lists of items the calculation walks first (its own list and those of its child catalogs).
+        /// </summary>
+        public List<XmList> YjCejList
+        {
+            get
+            {
+                List<XmList> lists = new List<XmList>();
+                this.ForEachXmLists(lists.Add, true);
+                return lists;
+            }
+        }
+
+        /// <summary>
+        /// The lists priced separately (单列); this model keeps none.
+        /// </summary>
+        public List<XmList> DlPdZcs
+        {
+            get { return new List<XmList>(); }
+        }
+
+        /// <summary>
+        /// The items of the catalog's prefabricated-parts (预制构件) list.
+        /// </summary>
+        public List<XmItem> YzgjList
+        {
+            get { return this.GetXmItems(XmListType.Yzgj, false, false); }
+        }
+
+        /// <summary>
+        /// The list of adjusted items (调整) whose quantities the calculation totals.
+        /// </summary>
+        public XmList NdTzList
+        {
+            get { return this.GetXmItems(XmListType.Tz); }
+        }
+
+        /// <summary>
+        /// The adjusted quantities totalled by item code in the last calculation; null when none.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        internal Dictionary<string, RaldaZa.QD2013.QDBusiness.计算.Common.ThTzTotalInfo> XmThTzMap { get; set; }
+
+        /// <summary>
+        /// Unmarks the items the last calculation marked (XmItem.IsXmTag).
+        /// </summary>
+        public void ClearXmTag()
+        {
+            this.GetXmItems(true, true).ForEach(p => p.IsXmTag = false);
+        }
+
+        /// <summary>
+        /// Forgets the adjusted quantities the last calculation totalled.
+        /// </summary>
+        public void ClearOriginXmsValue()
+        {
+            this.XmThTzMap = null;
+        }
+
+        /// <summary>
+        /// Drops the values the last calculation left on the catalog's lists.
+        /// </summary>
+        public void ClearCacheListInfo()
+        {
+            this.ForEachXmLists(list => list.CalcedInfo = null, true);
+        }
+
+        /// <summary>
+        /// Takes the values of the catalog's calculation into calcedInfo (nothing when it is the catalog's own).
+        /// </summary>
+        public void GetCatalogCalcInfo(RaldaZa.QD2013.PrjCalc.CalcedInfo calcedInfo, FyTableType type, bool isClear, bool isAll)
+        {
+            if (calcedInfo == null || calcedInfo == this.CalcedInfo || this.CalcedInfo == null)
+            {
+                return;
+            }
+            foreach (IInfoItem item in this.CalcedInfo.GetInfoItems().ToList())
+            {
+                calcedInfo.AddValue(item.Name, item.Value);
+            }
+        }
+
+        /// <summary>
+        /// Marks the measure-fee rates of the catalog as brought up to date.
+        /// </summary>
+        public void UpdateCsFlInfos(bool isClear, object source)
+        {
+            this.CalcedFlag.CsFlCalced = true;
+        }
+
+        /// <summary>
+        /// The 2023 material-rate ratios (RULE_IsMjz2023Number25); this model holds no such ratios.
+        /// </summary>
+        public void UpdateMjz2023ClFlBl(RaldaZa.QD2013.PrjCalc.PrjectRule rule)
+        {
+        }
+
+        /// <summary>
+        /// A catalog of the machine-special (机械专项) kind; this model has none.
+        /// </summary>
+        public bool IsJxzxCatalog()
+        {
+            return false;
+        }
+
+        /// <summary>
         /// The fee table of the given template id (MBID); null when there is none.
         /// </summary>
         public FyTable FindMbsyx(string mbid)

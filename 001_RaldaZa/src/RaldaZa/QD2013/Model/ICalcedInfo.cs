@@ -18,6 +18,26 @@ namespace RaldaZa.QD2013.Model
         /// 审核工程量合价: the audited quantity total of the items (GcCatalog.SetSHJGCLHJ).
         /// </summary>
         double SHJGCLHJ { get; set; }
+        /// <summary>
+        /// The four fee infos of a catalog's calculation, pushed in this order (ProjectCalctor.DoCalcGcCatalog):
+        /// 综合单价, 措施, 措施 without profit, 其他.
+        /// </summary>
+        RaldaZa.QD2013.PrjCalc.InfoItem Info0 { get; }
+        RaldaZa.QD2013.PrjCalc.InfoItem Info1 { get; }
+        RaldaZa.QD2013.PrjCalc.InfoItem Info2 { get; }
+        RaldaZa.QD2013.PrjCalc.InfoItem Info3 { get; }
+        /// <summary>
+        /// The combined unit-price fee table calculated for the catalog; null until one is set.
+        /// </summary>
+        FyTable ZhFyCalcedTable { get; set; }
+        /// <summary>
+        /// The other fee tables calculated for the catalog.
+        /// </summary>
+        List<FyTable> Fys { get; }
+        /// <summary>
+        /// Takes each row's amount (HJ) of the fee tables as the value named by the row's code (BL).
+        /// </summary>
+        void UpdateFromFyTables();
     }
 
     public interface IInfoBase

@@ -54,5 +54,30 @@ namespace RaldaZa.QD2013.Model
         {
             return Enumerable.Empty<IInfoGroup>();
         }
+
+        private readonly RaldaZa.QD2013.PrjCalc.InfoItem[] _fyInfos =
+        {
+            new RaldaZa.QD2013.PrjCalc.InfoItem(), new RaldaZa.QD2013.PrjCalc.InfoItem(),
+            new RaldaZa.QD2013.PrjCalc.InfoItem(), new RaldaZa.QD2013.PrjCalc.InfoItem()
+        };
+        private readonly List<FyTable> _fys = new List<FyTable>();
+
+        public RaldaZa.QD2013.PrjCalc.InfoItem Info0 { get { return _fyInfos[0]; } }
+        public RaldaZa.QD2013.PrjCalc.InfoItem Info1 { get { return _fyInfos[1]; } }
+        public RaldaZa.QD2013.PrjCalc.InfoItem Info2 { get { return _fyInfos[2]; } }
+        public RaldaZa.QD2013.PrjCalc.InfoItem Info3 { get { return _fyInfos[3]; } }
+        public FyTable ZhFyCalcedTable { get; set; }
+        public List<FyTable> Fys { get { return _fys; } }
+
+        public void UpdateFromFyTables()
+        {
+            foreach (FyTable table in new[] { ZhFyCalcedTable }.Concat(_fys).Where(t => t != null))
+            {
+                foreach (FyItem item in table.FindItems(x => !string.IsNullOrEmpty(x.BL)))
+                {
+                    _values[item.BL] = item.HJ;
+                }
+            }
+        }
     }
 }

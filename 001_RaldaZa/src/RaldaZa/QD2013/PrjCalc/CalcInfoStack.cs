@@ -475,6 +475,92 @@ namespace RaldaZa.QD2013.PrjCalc
         /// 审核工程量合价 of the catalog calculated (GcCatalog.SetSHJGCLHJ).
         /// </summary>
         public double SHJGCLHJ { get; set; }
+
+        /// <summary>
+        /// 合价: the value named HJ (the rule table's total).
+        /// </summary>
+        public double Hj
+        {
+            get { return FindCalcedValue("HJ"); }
+            set { FindOrCreate("HJ").Value = value; }
+        }
+
+        /// <summary>
+        /// 计算数量 as its text; "1" when the total is not to be rescaled by the unit.
+        /// </summary>
+        public string JsSl { get; set; } = "1";
+
+        /// <summary>
+        /// The four fees FY01..FY04 the rules gather (the values of those names).
+        /// </summary>
+        public double FY01 { get { return FindCalcedValue("FY01"); } }
+        public double FY02 { get { return FindCalcedValue("FY02"); } }
+        public double FY03 { get { return FindCalcedValue("FY03"); } }
+        public double FY04 { get { return FindCalcedValue("FY04"); } }
+
+        /// <summary>
+        /// Set while a fee table of a second-calculation project is worked out.
+        /// </summary>
+        public bool Is4SecCalc { get; set; }
+
+        /// <summary>
+        /// Drops the items whose value is 0.
+        /// </summary>
+        /// <summary>
+        /// The item of the rule's code (Bl), made when missing.
+        /// </summary>
+        public InfoItem GetItemGcld(HlCalcRuleItem ruleItem)
+        {
+            return FindOrCreate(ruleItem);
+        }
+
+        public void ClearZerosInItem()
+        {
+            _infoItems.RemoveAll(x => x.Value == 0.0);
+        }
+
+        /// <summary>
+        /// The value gathered under name (a variable of obj's calculation); false when there is none.
+        /// </summary>
+        public bool GetDoubleValueByHashName(object obj, string name, out double value)
+        {
+            value = 0.0;
+            return ToFindCalcedValue(name, ref value);
+        }
+
+        /// <summary>
+        /// The value gathered under the name a property of type is given in a formula (Type.Name.name); false when none.
+        /// </summary>
+        public bool GetDoubleValueByHash(Type type, string name, out double value)
+        {
+            value = 0.0;
+            return type != null && ToFindCalcedValue(type.Name + "." + name, ref value);
+        }
+
+        private readonly InfoItem[] _fyInfos =
+        {
+            new InfoItem(), new InfoItem(),
+            new InfoItem(), new InfoItem()
+        };
+        private readonly List<FyTable> _fys = new List<FyTable>();
+
+        public InfoItem Info0 { get { return _fyInfos[0]; } }
+        public InfoItem Info1 { get { return _fyInfos[1]; } }
+        public InfoItem Info2 { get { return _fyInfos[2]; } }
+        public InfoItem Info3 { get { return _fyInfos[3]; } }
+        public FyTable ZhFyCalcedTable { get; set; }
+        public List<FyTable> Fys { get { return _fys; } }
+
+        public void UpdateFromFyTables()
+        {
+            foreach (FyTable table in new[] { ZhFyCalcedTable }.Concat(_fys).Where(t => t != null))
+            {
+                foreach (FyItem item in table.FindItems(x => !string.IsNullOrEmpty(x.BL)))
+                {
+                    AddValue(item.BL, item.HJ);
+                }
+            }
+        }
     }
 
     //存贮计算环境变量的栈
@@ -770,6 +856,54 @@ namespace RaldaZa.QD2013.PrjCalc
             }
             JxzxCalcRuleGroup group = _ruleTable.GetJxzxRules(false, document.PayTaxMode);
             return group == null ? null : group.GetRuleItem(code);
+        }
+
+        /// <summary>
+        /// The values the rules gather for the item calculated now (the values of the calculation at the top).
+        /// </summary>
+        public CalcedInfo GetInfoFromTopAndPushAuto(XmItem xmItem, int infoFormType)
+        {
+            return Info;
+        }
+
+        /// <summary>
+        /// A project of the second-calculation kind; this model has none.
+        /// </summary>
+        public bool IsSecPrj()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Set when the rations' construction-plan fees (申请) are stated.
+        /// </summary>
+        public bool HasDeSqZed { get; set; }
+
+        /// <summary>
+        /// A 2016 template project converted to the line-summary kind; this model has none.
+        /// </summary>
+        public bool IsSc2016TemplToBxhlProject { get; set; }
+
+        /// <summary>
+        /// The origin the items gathered from a fee table are given (SetInfoItemBaseOrigin), with that table.
+        /// </summary>
+        public InfoItemOriginType BaseOrigin { get; private set; }
+        public FyTable BaseOriginTable { get; private set; }
+
+        public void SetInfoItemBaseOrigin(InfoItemOriginType origin, FyTable fyTable)
+        {
+            BaseOrigin = origin;
+            BaseOriginTable = fyTable;
+        }
+
+        /// <summary>
+        /// A value held apart from the values gathered (special values); this model keeps none.
+        /// </summary>
+        public static bool IsSpecialValueObj(Element obj, CalcInfoStack calcInfoStack, string name, out int num, out Document document)
+        {
+            num = 0;
+            document = null;
+            return false;
         }
     }
 }

@@ -429,6 +429,61 @@ namespace RaldaZa.QD2013.PrjCalc
             JsglycJzjfz *= value;
             Clsl *= value;
         }
+
+        /// <summary>
+        /// 合价: the item's value.
+        /// </summary>
+        public double Hj
+        {
+            get { return Value; }
+            set { Value = value; }
+        }
+
+        /// <summary>
+        /// Rounds the value and every fee to ws places (half away from zero).
+        /// </summary>
+        public void RoundFy(int ws)
+        {
+            Func<double, double> round = x => Math.Round(x, ws, MidpointRounding.AwayFromZero);
+            Value = round(Value);
+            Zjf = round(Zjf);
+            Jsf = round(Jsf);
+            Hzfy = round(Hzfy);
+            Jfhj = round(Jfhj);
+            Glf = round(Glf);
+            Lrf = round(Lrf);
+            Sbf = round(Sbf);
+            Fbkzf = round(Fbkzf);
+            Sg = round(Sg);
+            Jx = round(Jx);
+            JsglycJzjfz = round(JsglycJzjfz);
+            Clsl = round(Clsl);
+        }
+
+        /// <summary>
+        /// Sets the value and its kind (ObjTag) for the catalog's fee info of the given table kind.
+        /// </summary>
+        public void SetVarDValue(FyTableType type, int objTag, double value)
+        {
+            Value = value;
+            ObjTag = objTag;
+        }
+
+        /// <summary>
+        /// Starts the value again from the rule's kept value (KeepOldValue).
+        /// </summary>
+        public void InitializeFromReplaceValue(HlCalcRuleItem ruleItem)
+        {
+            Value = ruleItem.KeepOldValue;
+        }
+
+        /// <summary>
+        /// Takes the total (HJ) of the catalog's items as the value.
+        /// </summary>
+        public void FillXmlbXfCsXmSr(GcCatalog gcCatalog)
+        {
+            Value = gcCatalog.GetXmItems(false, false).Sum(p => p.HJ);
+        }
         #endregion
 
     }

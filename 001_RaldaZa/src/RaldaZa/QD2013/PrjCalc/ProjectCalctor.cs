@@ -90,7 +90,7 @@ namespace RaldaZa.QD2013.PrjCalc
         /// </summary>
         public double GetClDjByZhDj(XmItem deItem, string cllb)
         {
-            double num = TaxLibNormalHelper.CalcZhDjByCx(deItem, FyTableType.综合单价, CalcItemMode.临时计算, false, null);
+            double num = TaxLibNormalHelper.CalcZhDjByCx(deItem, FyTableType.FyZhdj, CalcItemMode.临时计算, false, null);
             ClItem clItem = deItem.FindClByCLBH(cllb, this._calcingProject.GcClList);
             if (clItem != null)
             {
@@ -225,7 +225,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 double num;
                 // The SQ total of each table is written to the same local and then discarded.
                 this.DoCalcFySQ(gcCatalog.CalcedInfo.ZhFyCalcedTable, calcInfoStack, gcCatalog, out num);
-                gcCatalog.CalcedInfo.Fys.ForEach(delegate (FyCalcedTable x)
+                gcCatalog.CalcedInfo.Fys.ForEach(delegate (FyTable x)
                 {
                     this.DoCalcFySQ(x, calcInfoStack, gcCatalog, out num);
                 });
@@ -264,15 +264,15 @@ namespace RaldaZa.QD2013.PrjCalc
             CalcedInfo cachedInfo = calcedInfo as CalcedInfo;
             switch (type)
             {
-                case FyTableType.综合单价费用:
+                case FyTableType.FyZhdj:
                     break;
-                case FyTableType.子目施工组织措施项目费表:
+                case FyTableType.FyCs:
                     cachedInfo.Info1.FillXmlbXfCsXmSr(gcCatalog);
                     return;
-                case FyTableType.子目施工组织措施无利润项目费表:
+                case FyTableType.FyQtFy:
                     cachedInfo.Info2.FillXmlbXfCsXmSr(gcCatalog);
                     return;
-                case FyTableType.子目其他项目费表:
+                case FyTableType.FyQt:
                     cachedInfo.Info3.FillXmlbXfCsXmSr(gcCatalog);
                     return;
                 default:
@@ -286,10 +286,10 @@ namespace RaldaZa.QD2013.PrjCalc
         /// </summary>
         private void SetCatalogCalcInfoByXmListType(GcCatalog gcCatalog, CalcInfoStack calcInfoStack)
         {
-            if (gcCatalog.HasXmList(XmListType.措施费) || gcCatalog.HasXmList(XmListType.安文费))
+            if (gcCatalog.HasXmList(XmListType.Cs) || gcCatalog.HasXmList(XmListType.Cs))
             {
-                this._calcingProject.Calc(calcInfoStack, FyTableType.子目施工组织措施项目费表);
-                this._calcingProject.Calc(calcInfoStack, FyTableType.子目施工组织措施无利润项目费表);
+                this._calcingProject.Calc(calcInfoStack, FyTableType.FyCs);
+                this._calcingProject.Calc(calcInfoStack, FyTableType.FyQtFy);
             }
         }
         /// <summary>
@@ -407,7 +407,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 return result;
             }
             XmListType type = xmList.Type;
-            if (type <= XmListType.设备费 || type == XmListType.其他项目清单)
+            if (type <= XmListType.Yzgj || type == XmListType.Lx)
             {
                 result = this.DoCalcXmList(xmList, calcInfoStack, 1.0);
             }
@@ -417,7 +417,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             double result = 0.0;
             // These three types are never walked and give 0.
-            if (type != XmListType.结算价材料费差额 && type != XmListType.结算价材料费合价 && type != XmListType.清单单列工程费Ⅰ)
+            if (type != XmListType.ClJj && type != XmListType.Cl && type != XmListType.Fbfx)
             {
                 XmList xmList = gcCatalog.GetXmItems(type);
                 if (xmList != null)
@@ -436,17 +436,17 @@ namespace RaldaZa.QD2013.PrjCalc
             calcInfoStack.SetInfoItemBaseOrigin(InfoItemOriginType.清单, gcCatalog.CalcedInfo.ZhFyCalcedTable);
             // NoXsCalcHj is true only while these three lists are walked, in this order.
             calcInfoStack.NoXsCalcHj = true;
-            if (gcCatalog.HasXmList(XmListType.清单计价))
+            if (gcCatalog.HasXmList(XmListType.Fbfx))
             {
-                this.DoCalcCatalogXmList(gcCatalog, XmListType.清单计价, calcInfoStack);
+                this.DoCalcCatalogXmList(gcCatalog, XmListType.Fbfx, calcInfoStack);
             }
-            if (gcCatalog.HasXmList(XmListType.清单计价材料预算价差合价))
+            if (gcCatalog.HasXmList(XmListType.ClJj))
             {
-                this.DoCalcCatalogXmList(gcCatalog, XmListType.清单计价材料预算价差合价, calcInfoStack);
+                this.DoCalcCatalogXmList(gcCatalog, XmListType.ClJj, calcInfoStack);
             }
-            if (gcCatalog.HasXmList(XmListType.铝合金外墙面2016差额合价))
+            if (gcCatalog.HasXmList(XmListType.ClJj))
             {
-                this.DoCalcCatalogXmList(gcCatalog, XmListType.铝合金外墙面2016差额合价, calcInfoStack);
+                this.DoCalcCatalogXmList(gcCatalog, XmListType.ClJj, calcInfoStack);
             }
             calcInfoStack.NoXsCalcHj = false;
             calcInfoStack.Clear();
@@ -458,7 +458,7 @@ namespace RaldaZa.QD2013.PrjCalc
         private void CalcXmList(XmList xmList)
         {
             this.breakDoCalc = false;
-            ZhFyCalcedTable zhFyCalcedTable = xmList.Parent.ZhFyCalcedTable;
+            FyTable zhFyCalcedTable = xmList.Parent.ZhFyCalcedTable;
             CalcedFlag calcedFlag = xmList.Parent.CalcedFlag;
             DePubHsLog depubHsLog = depubLogser.GetDePubHsLog(xmList.Owner.Flag_Owner);
             bool isSplitRgfjs = depubHsLog != null && depubHsLog.IsSplitRgfjs;
@@ -500,7 +500,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 xmList.DlPdZjcsZcClList.ForEach(delegate (ZpsClList sr)
                 {
                     sr.XmList.WjllSl = this.DoCalcDlPdXmList(sr);
-                    sr.XmList.XmListType = XmListType.暂估费.ToString();
+                    sr.XmList.XmListType = XmListType.HtZanGu.ToString();
                     if (sr.XmList.SrInfos != null && sr.XmList.SrInfos.Count > 0)
                     {
                         foreach (XmListType key in sr.XmList.SrInfos.Select((KeyValuePair<XmListType, double> x) => x.Key).ToList<XmListType>())
@@ -522,9 +522,9 @@ namespace RaldaZa.QD2013.PrjCalc
                 });
                 // 单列组价 and 单列载入总价 use different totalling methods. Any other type skips totalling
                 // but still refreshes the catalog info.
-                if (!(dlzcType == ZcListType.单列组价))
+                if (!(dlzcType == ZcListType.ZcOnly))
                 {
-                    if (dlzcType == ZcListType.单列载入总价)
+                    if (dlzcType == ZcListType.SbOnly)
                     {
                         xmList.TotalDlPdZjcsZcClZcRgJxFy((CalcedInfo)gcCatalog.CalcedInfo);
                     }
@@ -533,7 +533,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 {
                     xmList.TatalDlPdZjcsZcClZcRgJxFy((CalcedInfo)gcCatalog.CalcedInfo);
                 }
-                gcCatalog.GetCatalogCalcInfo((CalcedInfo)gcCatalog.CalcedInfo, FyTableType.子目费表, false, true);
+                gcCatalog.GetCatalogCalcInfo((CalcedInfo)gcCatalog.CalcedInfo, FyTableType.FyZhdj, false, true);
             });
         }
         /// <summary>
@@ -904,7 +904,7 @@ namespace RaldaZa.QD2013.PrjCalc
         /// </summary>
         private void DoFormatHj(CalcInfoStack aCalcInfoStack, bool isZhdj)
         {
-            CalcInfo info = aCalcInfoStack.Info;
+            CalcedInfo info = aCalcInfoStack.Info;
             double num = info.Hj;
             if (info.JsSl != "1")
             {
@@ -1115,7 +1115,7 @@ namespace RaldaZa.QD2013.PrjCalc
         /// </summary>
         private void DoCollectInfoToVarsForm(HLItem hlItem, IEnumerable<HlCalcRuleItem> hlRuleItems, CalcInfoStack aCalcInfoStack, double aXs = 1.0)
         {
-            InfoItem info = null;
+            CalcedInfo info = null;
             HlCalcRuleItem lastRuleItem = null;
             using (Wrplog wrplog = new Wrplog(true, 490, false))
             {
@@ -1146,7 +1146,7 @@ namespace RaldaZa.QD2013.PrjCalc
         /// Recalculates the owner's children and HL total first, so num is current before it is
         /// distributed.
         /// </summary>
-        private void AddHlxValueToVar(HLItem hlItem, HlCalcRuleItem ruleItem, HlTotalType ahTotalType, CalcInfoStack aCalcInfoStack, InfoItem info = null, double aXs = 1.0)
+        private void AddHlxValueToVar(HLItem hlItem, HlCalcRuleItem ruleItem, HlTotalType ahTotalType, CalcInfoStack aCalcInfoStack, CalcedInfo info = null, double aXs = 1.0)
         {
             if (info == null)
             {
@@ -1249,11 +1249,11 @@ namespace RaldaZa.QD2013.PrjCalc
             aFyCx.SetIsFyfBz(false);
             aFyCx.ClearFlJl();
             aFyCx.ClearBlValueAndFbcsType();
-            if (aFyCx.InfoTag == FyTableType.安全文明施工费表 || aFyCx.InfoTag == FyTableType.安全文明施工费表02)
+            if (aFyCx.InfoTag == FyTableType.FyCs || aFyCx.InfoTag == FyTableType.FyCs)
             {
                 result = this.DoCalcFyBlBz(aFyCx, aCalcInfoStack, isFillBl);
             }
-            else if (aFyCx.InfoTag == FyTableType.安全防护文明施工增加内容计算表)
+            else if (aFyCx.InfoTag == FyTableType.FyCs)
             {
                 result = this.DoCalcDzjsCclAqwmsgfFyCxHj(aFyCx, aCalcInfoStack, isFillBl);
             }
@@ -1314,7 +1314,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     if (xmItem.DeCalcInfo != null)
                     {
                         aCalcInfoStack.Push(xmItem);
-                        CalcInfo deCalcInfo = xmItem.DeCalcInfo;
+                        CalcedInfo deCalcInfo = xmItem.DeCalcInfo;
                         double fy01 = deCalcInfo.FY01;
                         double fy02 = deCalcInfo.FY02;
                         double fy03 = deCalcInfo.FY03;
@@ -1347,7 +1347,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     }
                     else
                     {
-                        CalcInfo deCalcInfo = new CalcInfo();
+                        CalcedInfo deCalcInfo = new CalcedInfo();
                         deCalcInfo.ClearZerosInItem();
                         xmItem.DeCalcInfo = deCalcInfo;
                         xmItem.CsfHj = deCalcInfo.Hj;
@@ -1356,17 +1356,17 @@ namespace RaldaZa.QD2013.PrjCalc
                 }
                 else if (xmItem.XmItems.Count == 0)
                 {
-                    CalcInfo deCalcInfo = new CalcInfo();
+                    CalcedInfo deCalcInfo = new CalcedInfo();
                     deCalcInfo.ClearZerosInItem();
                     xmItem.DeCalcInfo = deCalcInfo;
                     xmItem.CsfHj = 0.0;
                 }
                 (from x in xmItem.XmListList
-                 where x.Type == XmListType.Unknown
+                 where x.Type == XmListType.None
                  select x).ToList<XmList>().ForEach(delegate (XmList childList)
                  {
                      // Lists still of Unknown type are reclassified after the item is calculated.
-                     childList.Type = XmListType.商砼基层数量;
+                     childList.Type = XmListType.None;
                  });
             }
         }
@@ -1382,7 +1382,7 @@ namespace RaldaZa.QD2013.PrjCalc
             // 综合单价计算表 identified by Flag_Bzxz as a Guid.
             if (xmItem.Flag_FylxIndex == "2" && (xmItem.ZhdjFy.RefMapValue == null || xmItem.ZhdjFy.RefMapValue.Equals(default(KeyValuePair<FyTableType, Guid>))))
             {
-                xmItem.ZhdjFy.RefMapValue = new KeyValuePair<FyTableType, Guid>(FyTableType.综合单价计算表, xmItem.Flag_Bzxz.ToGuid());
+                xmItem.ZhdjFy.RefMapValue = new KeyValuePair<FyTableType, Guid>(FyTableType.FyZhdj, xmItem.Flag_Bzxz.ToGuid());
             }
             IEnumerable<FyItem> fyItems = zhDjCxTable.FyItems.Where((FyItem i) => !i.Flag_NotAssignValue);
             List<FyItem> list = new List<FyItem>();
@@ -1640,7 +1640,7 @@ namespace RaldaZa.QD2013.PrjCalc
         }
         public FyTable CaclZhdjFyTable(XmItem xmItem)
         {
-            ZhFyCalcedTable zhDjCxTable = xmItem.ZhdjFy;
+            FyTable zhDjCxTable = xmItem.ZhdjFy;
             return zhDjCxTable;
         }
         /// <summary>
@@ -2108,7 +2108,7 @@ namespace RaldaZa.QD2013.PrjCalc
             if (gcCatalog != null)
             {
                 this.DoCalcFySQ(gcCatalog.CalcedInfo.ZhFyCalcedTable, this._calcInfoStack, gcCatalog, out num);
-                gcCatalog.CalcedInfo.Fys.ForEach(delegate (FyCalcedTable x)
+                gcCatalog.CalcedInfo.Fys.ForEach(delegate (FyTable x)
                 {
                     this.DoCalcFySQ(x, this._calcInfoStack, gcCatalog, out num);
                 });
@@ -2145,7 +2145,7 @@ namespace RaldaZa.QD2013.PrjCalc
                         fyTable.GetItem(tag).HjValue = -1.0;
                     }
                 }
-                if (fyTable.FyType == FyTableType.安全文明施工费表 || fyTable.FyType == FyTableType.安全文明施工费表02)
+                if (fyTable.FyType == FyTableType.FyCs || fyTable.FyType == FyTableType.FyCs)
                 {
                     this.SetSqblItemToZhdjInfo(fyTable, calcInfoStack);
                     fyTable.FillBlValueWhenSpecial();
@@ -2164,12 +2164,12 @@ namespace RaldaZa.QD2013.PrjCalc
                     // mode, a 2016-template-to-Bxhl stack, fee-ratio type SLBXHL, the 四川省转土建旧转新
                     // conversion type, and a catalog Sl source ending in
                     // ";anquanwenmingshigongfei".
-                    if (this._calcingProject.PayTaxMode == GcPayTaxMode.ManualTax && calcInfoStack.IsSc2016TemplToBxhlProject && fyblType == FyBlHqType.SLBXHL.GetHashCode() && this.CalcingProject.ConvertType == ProjectConvertType.四川省转土建旧转新 && isAqwmSource)
+                    if (this._calcingProject.PayTaxMode == GcPayTaxMode.SimpleTax && calcInfoStack.IsSc2016TemplToBxhlProject && fyblType == FyBlHqType.SLBXHL.GetHashCode() && this.CalcingProject.ConvertType == ProjectConvertType.四川省转土建旧转新 && isAqwmSource)
                     {
                         TaxLibNormalHelper.FillSqblItemBySc2016_4xQd(this._calcingProject, calcInfoStack, calcInfoStack.Info, gcCatalog);
                     }
                 }
-                FyCalcedTable fyCalcedTable = fyTable as FyCalcedTable;
+                FyTable fyCalcedTable = fyTable as FyTable;
                 if (fyCalcedTable != null)
                 {
                     fyCalcedTable.CalcFixedApprovalFxg();
@@ -2187,7 +2187,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 TaxLibNormalHelper.SumFyGsFromFy(fyTable, gcCatalog);
                 // Under NewTax the table is calculated again with the ordinary fee path, and both
                 // sums are repeated so they reflect that second pass.
-                if (this._calcingProject.PayTaxMode == GcPayTaxMode.NewTax)
+                if (this._calcingProject.PayTaxMode == GcPayTaxMode.GeneralTax)
                 {
                     gcCatalog.CalcedFlag.FySfbzCalced = false;
                     this.DoCalcFyCxHj(fyTable, calcInfoStack, false, InfoItemOriginType.无);
