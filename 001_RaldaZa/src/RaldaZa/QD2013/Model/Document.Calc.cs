@@ -76,6 +76,42 @@ namespace RaldaZa.QD2013.Model
             return table;
         }
 
+        /// <summary>
+        /// Works the ration rules (the rule table's Dejslbb) out over the values the calculation gathered: in order,
+        /// each rule's formula (Hjlx) over the values becomes the value of its code (Bl), so a later rule reads an
+        /// earlier one (直接费 ZJF = RGF+CLF+JXF, then 合价 HJ = ZJF). A formula the parser can not read leaves its value.
+        /// </summary>
+        public RaldaZa.QD2013.PrjCalc.CalcedInfo Calc(RaldaZa.QD2013.PrjCalc.CalcInfoStack stack, RaldaZa.QD2013.PrjCalc.CalcedInfo info)
+        {
+            if (stack == null || stack.RuleTable == null || stack.RuleTable.Dejslbb == null || info == null)
+            {
+                return info;
+            }
+            ICalctor parser = RaldaZa.QD2013.PrjCalc.ParserManager.DefaultParser;
+            foreach (RaldaZa.QD2013.PrjCalc.DeCalcRuleItem rule in stack.RuleTable.Dejslbb)
+            {
+                if (string.IsNullOrEmpty(rule.Bl) || string.IsNullOrWhiteSpace(rule.Hjlx))
+                {
+                    continue;
+                }
+                parser.Channel.ReInitialize();
+                double value;
+                if (TryParseFormula(parser, rule.Hjlx, info.FindCalcedValue, out value))
+                {
+                    info.AddValue(rule.Bl, value);
+                }
+            }
+            return info;
+        }
+
+        /// <summary>
+        /// Works out the project's fee table of the given kind (the first of its FyTables of that kind); null when none.
+        /// </summary>
+        public FyTable Calc(RaldaZa.QD2013.PrjCalc.CalcInfoStack stack, FyTableType type)
+        {
+            return this.Calc(stack, this.FyTables.FirstOrDefault(p => (p.FyType & type) != 0));
+        }
+
         private static bool TryParseFormula(ICalctor parser, string exp, Func<string, double> getValue, out double value)
         {
             value = 0.0;

@@ -1121,5 +1121,43 @@ namespace RaldaZa.QD2013.Model
             object value;
             return RaldaZa.QD2013.NotWherearesetHelper.GetHeadDictionary(this.GcInfo).TryGetValue(name, out value) ? value : null;
         }
+
+        /// <summary>
+        /// Gives each catalog of the project empty calculation values (its fee infos and tables) before a calculation.
+        /// </summary>
+        public void ClearCalcBuffers()
+        {
+            this.ForEachCatalogs<GcCatalog>(p => p.CalcedInfo = new RaldaZa.QD2013.PrjCalc.CalcedInfo(), true, false);
+        }
+
+        /// <summary>
+        /// The project takes part in a calculation from now (Calcing is counted up), until UnRegisterCalcedEvent.
+        /// </summary>
+        public void RegisterCalcedEvent()
+        {
+            this.Calcing++;
+        }
+
+        public void UnRegisterCalcedEvent()
+        {
+            if (this.Calcing > 0)
+            {
+                this.Calcing--;
+            }
+        }
+
+        /// <summary>
+        /// The projects this one holds as sub-projects (virtual sub-documents); this model keeps none.
+        /// </summary>
+        public System.Collections.Generic.List<Document> VSubDocument
+        {
+            get { return new System.Collections.Generic.List<Document>(); }
+        }
+
+        /// <summary>
+        /// How the project was converted from an older one (not at all unless a conversion set it).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public RaldaZa.QD2013.PrjCalc.ProjectConvertType ConvertType { get; set; }
     }
 }

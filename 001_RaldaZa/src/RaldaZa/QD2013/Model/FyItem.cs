@@ -1208,5 +1208,17 @@ namespace RaldaZa.QD2013.Model
         {
             return this.OwnerAsList() as FyList;
         }
+
+        /// <summary>
+        /// The construction-plan (申请) fee code of the row; null when none.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string Flag_Sfzed { get; set; }
+
+        /// <summary>
+        /// The row's amount is held apart from the calculation (a special value).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool IsSpecialValue { get; set; }
 }
 }

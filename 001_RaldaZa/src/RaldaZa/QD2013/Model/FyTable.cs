@@ -711,6 +711,64 @@ namespace RaldaZa.QD2013.Model
         {
             get { return FyItems; }
         }
+
+        /// <summary>
+        /// The table's amounts were set by hand (not worked out by the calculation), so a calculation keeps them.
+        /// </summary>
+        [XmlIgnore]
+        public bool IsSelfCalced { get; set; }
+
+        /// <summary>
+        /// The kind and id of the template table this table refers to; null when none.
+        /// </summary>
+        [XmlIgnore]
+        public KeyValuePair<FyTableType, Guid>? RefMapValue { get; set; }
+
+        /// <summary>
+        /// The kind of fee info the table's values go to.
+        /// </summary>
+        [XmlIgnore]
+        public FyTableType InfoTag { get; set; }
+
+        /// <summary>
+        /// A unit-price table (综合单价), one of a bill item, or any other fee table.
+        /// </summary>
+        public bool IsZhdjTable()
+        {
+            return (FyType & FyTableType.FyZhdj) != 0;
+        }
+
+        public bool IsQdFyTable()
+        {
+            return Owner is XmItem;
+        }
+
+        public bool IsFyTable()
+        {
+            return !IsZhdjTable() && !IsQdFyTable();
+        }
+
+        /// <summary>
+        /// The kind of the table's values in the calculation (SetInfoTag).
+        /// </summary>
+        [XmlIgnore]
+        public RaldaZa.QD2013.PrjCalc.InfoItemCxType CxType { get; private set; }
+
+        public void SetInfoTag(RaldaZa.QD2013.PrjCalc.InfoItemCxType cxType)
+        {
+            CxType = cxType;
+        }
+
+        /// <summary>
+        /// The table's rows follow the fee standard (费用标准); cleared before each calculation of the table.
+        /// </summary>
+        [XmlIgnore]
+        public bool IsFyfBz { get; private set; }
+
+        public void SetIsFyfBz(bool isFyfBz)
+        {
+            IsFyfBz = isFyfBz;
+        }
     }
 
     /// <summary>

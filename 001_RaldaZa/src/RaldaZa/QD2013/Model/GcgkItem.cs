@@ -397,5 +397,17 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this.OfType<GcRuleItem>(); }
         }
+
+        /// <summary>
+        /// Takes the rules of rules in place of this list's.
+        /// </summary>
+        public void CopyFrom(GcRuleList rules)
+        {
+            this.Clear();
+            if (rules != null)
+            {
+                this.AddRange(rules.ToList());
+            }
+        }
     }
 }

@@ -2516,5 +2516,20 @@ namespace RaldaZa.QD2013.Model {
 
         /// <summary> 单价说明的一份副本（市场价等于信息价之前的） </summary>
         public UnitPriceExplain E_1 { get; set; }
+
+        /// <summary>
+        /// A percentage line (HLMode.百分比): its amount is its quantity (a percent) of the amounts of the other lines
+        /// of its ration that are not deleted and not percentages.
+        /// </summary>
+        public void SetPercentHlValueAndBmjsbds(RaldaZa.QD2013.PrjCalc.CalcInfoStack calcInfoStack)
+        {
+            XmItem deItem = this.GetXmItem();
+            if (deItem == null)
+            {
+                return;
+            }
+            double total = deItem.HLItems.Where(p => p != this && !p.Deleted && !p.IsPercentHl).Sum(p => p.HJ);
+            this.HJ = total * this.SL / 100.0;
+        }
     }
 }

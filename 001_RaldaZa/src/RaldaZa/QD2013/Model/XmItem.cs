@@ -3380,6 +3380,85 @@ namespace RaldaZa.QD2013.Model
         /// <summary>项目类别（同 LB）</summary>
         [XmlIgnore]
         public string TypeNew { get { return this.LB; } }
+
+        /// <summary>
+        /// The values the calculation gathered for the item's rations (their fees); null until calculated.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public RaldaZa.QD2013.PrjCalc.CalcedInfo DeCalcInfo { get; set; }
+
+        /// <summary>
+        /// Drops the values gathered for the item once its amounts are taken.
+        /// </summary>
+        public void ClearCalcInfoAfterCalc()
+        {
+            if (this.DeCalcInfo != null)
+            {
+                this.DeCalcInfo.Clear(true);
+            }
+        }
+
+        /// <summary>
+        /// The lists of items the item holds (its child items).
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public List<XmList> XmListList
+        {
+            get { return new List<XmList> { this.XmItems }; }
+        }
+
+        /// <summary>
+        /// Takes the unit price worked out with the unit-price fee table: the table becomes the item's, ZHDJ and DJ
+        /// are the table's total (ZhDjCxCalcedHj when set, else the amount of its last top row), HJ is SL × DJ.
+        /// </summary>
+        public void UpdateZhdjCalcedValue(FyTable fyTable)
+        {
+            if (fyTable == null)
+            {
+                return;
+            }
+            this.ZhdjFy = fyTable;
+            double zhdj = fyTable.ZhDjCxCalcedHj;
+            if (zhdj == 0.0 && fyTable.FyItems != null && fyTable.FyItems.Count > 0)
+            {
+                zhdj = fyTable.FyItems[fyTable.FyItems.Count - 1].HJ;
+            }
+            this.ZHDJ = zhdj;
+            this.DJ = zhdj;
+            this.HJ = this.SL * this.DJ;
+        }
+
+        /// <summary>
+        /// 工程量 the item had before an adjustment (调整), and the separately priced (单列) quantity of a 第三方检测 item.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public double Flag_GcSl { get; set; }
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public double Flag_Dlpd_Jfq_Sl { get; set; }
+
+        /// <summary>
+        /// "1" for an item totalled into the work-item (工日) summary.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Ty_Flag { get; set; }
+
+        /// <summary>
+        /// The construction-plan (申请) fee codes stated for the item; null when none.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Flag_Sfzed { get; set; }
+
+        /// <summary>
+        /// The code the item was imported under (the link code other projects find it by).
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Flag_ImportBh { get; set; }
+
+        /// <summary>
+        /// The project the item was copied from; null for an item of its own project.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public Document SourceDocument { get; set; }
     }
 
 

@@ -303,6 +303,48 @@ namespace RaldaZa.QD2013.Model
         {
             this.SetCalcState(true);
         }
+
+        /// <summary>
+        /// 第三方检测费率 (percent) of the list's items; null when none is set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public double? Dsf_Jfq_Fl { get; set; }
+
+        /// <summary>
+        /// The values the calculation gathered for the list's materials and for its labour; null until calculated.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public RaldaZa.QD2013.PrjCalc.CalcedInfo ClCalcInfo { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public RaldaZa.QD2013.PrjCalc.CalcedInfo RgCalcInfo { get; set; }
+
+        /// <summary>
+        /// The separately priced material lists of the list (单列); this model keeps none.
+        /// </summary>
+        public List<ZpsClList> DlPdZjcsZcClList
+        {
+            get { return new List<ZpsClList>(); }
+        }
+
+        /// <summary>
+        /// The quantity of a separately priced list (the sum of its items'), and its totals by list kind.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public double WjllSl { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public Dictionary<XmListType, double> SrInfos { get; set; }
+
+        /// <summary>
+        /// Sets the total of the list kind (name: the part it belongs to, e.g. 方案).
+        /// </summary>
+        public void SetSrInfo(string name, XmListType type, double value)
+        {
+            if (this.SrInfos == null)
+            {
+                this.SrInfos = new Dictionary<XmListType, double>();
+            }
+            this.SrInfos[type] = value;
+        }
     }
 
     /// <summary>

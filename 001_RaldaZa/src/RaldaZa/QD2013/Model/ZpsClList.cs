@@ -177,5 +177,19 @@ namespace RaldaZa.QD2013.Model
         }
 
         #endregion
+
+        /// <summary>
+        /// The list of items priced with these materials (a separately priced list); null when none.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmList XmList { get; set; }
+
+        /// <summary>
+        /// The items of XmList (none without one).
+        /// </summary>
+        public System.Collections.Generic.List<XmItem> Children
+        {
+            get { return this.XmList == null ? new System.Collections.Generic.List<XmItem>() : this.XmList.ToList(); }
+        }
     }
 }

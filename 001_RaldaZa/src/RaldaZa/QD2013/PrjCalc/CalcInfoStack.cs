@@ -514,6 +514,11 @@ namespace RaldaZa.QD2013.PrjCalc
             return FindOrCreate(ruleItem);
         }
 
+        /// <summary>
+        /// 第三方检测费率 (percent) the values are taken with; null when none.
+        /// </summary>
+        public double? Dsf_Jfq_Fl { get; set; }
+
         public void ClearZerosInItem()
         {
             _infoItems.RemoveAll(x => x.Value == 0.0);
@@ -899,6 +904,14 @@ namespace RaldaZa.QD2013.PrjCalc
         /// <summary>
         /// A value held apart from the values gathered (special values); this model keeps none.
         /// </summary>
+        /// <summary>
+        /// The rule table the calculation reads (null when it was made without one).
+        /// </summary>
+        public HlTotalRuleTable RuleTable
+        {
+            get { return _ruleTable; }
+        }
+
         public static bool IsSpecialValueObj(Element obj, CalcInfoStack calcInfoStack, string name, out int num, out Document document)
         {
             num = 0;

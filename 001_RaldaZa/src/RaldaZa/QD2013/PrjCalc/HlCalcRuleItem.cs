@@ -155,6 +155,14 @@ namespace RaldaZa.QD2013.PrjCalc
         }
 
         /// <summary>
+        /// The name of the value the rule adds to (its code Bl), what it matches (its content Nr) and its formula
+        /// (the first text of its element, Gzgs): the three a rule must have to be gathered.
+        /// </summary>
+        public string FieldName { get { return Bl; } }
+        public string Paths { get { return Nr; } }
+        public string RuleValue { get { return GetValue(0); } }
+
+        /// <summary>
         /// 所属内项：the rule of Hljsb2 of the same Mc (HlCalcRuleList.BuildLink)
         /// </summary>
         public HlCalcRuleItem Sfnx { get; set; }

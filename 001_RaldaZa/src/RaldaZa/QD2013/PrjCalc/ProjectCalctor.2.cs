@@ -187,5 +187,122 @@ namespace RaldaZa.QD2013.PrjCalc
 			}
 			return total;
 		}
+
+		/// <summary>
+		/// The line rules in force that the line meets (by its category, code, name or unit equal to the rule's
+		/// content Nr, or its amount or quantity unit through MachHlx), in the table's order; calcRuleItem is the first.
+		/// False when it meets none.
+		/// </summary>
+		private bool IsMeetCalcRules(HLItem hlItem, out HlCalcRuleItem calcRuleItem, out HlCalcRuleGroup group)
+		{
+			calcRuleItem = null;
+			group = new HlCalcRuleGroup();
+			IEnumerable<HlCalcRuleItem> rules = this._calcInfoStack.Rules ?? Enumerable.Empty<HlCalcRuleItem>();
+			foreach (HlCalcRuleItem rule in rules)
+			{
+				if (rule.Yxpd && this.IsMeetCalcRule(hlItem, rule))
+				{
+					group.RuleItems.Add(rule);
+				}
+			}
+			calcRuleItem = group.RuleItems.FirstOrDefault();
+			return calcRuleItem != null;
+		}
+
+		/// <summary>
+		/// As the form above; rule is the machine rules of the project's tax mode when the line's code has one.
+		/// </summary>
+		private bool IsMeetCalcRules(HLItem hlItem, out HlCalcRuleItem calcRuleItem, out JxzxCalcRuleGroup rule)
+		{
+			HlCalcRuleGroup group;
+			bool isMeet = this.IsMeetCalcRules(hlItem, out calcRuleItem, out group);
+			rule = null;
+			if (this._hlTotalRuleTable != null && this._calcingProject != null && this._calcInfoStack.GetJxzxRuleItemByCode(hlItem.BH) != null)
+			{
+				rule = this._hlTotalRuleTable.GetJxzxRules(false, this._calcingProject.PayTaxMode);
+			}
+			return isMeet;
+		}
+
+		private bool IsMeetCalcRule(HLItem hlItem, HlCalcRuleItem rule)
+		{
+			switch (rule.HMatch)
+			{
+				case HTotalMatch.类别:
+					return hlItem.LB == rule.Nr;
+				case HTotalMatch.编码:
+					return hlItem.BH == rule.Nr;
+				case HTotalMatch.名称:
+					return hlItem.MC == rule.Nr;
+				case HTotalMatch.单位:
+					return hlItem.DW == rule.Nr;
+				case HTotalMatch.合价:
+				case HTotalMatch.工程量:
+					return this.MachHlx(hlItem, rule.Nr, rule.HMatch);
+				default:
+					return false;
+			}
+		}
+
+		/// <summary>
+		/// Gives the project and each of its catalogs calculation values (their fee infos and tables) where they have none.
+		/// </summary>
+		private void PrepareCatalogCalc(Document doc)
+		{
+			if (doc == null)
+			{
+				return;
+			}
+			if (!(doc.CalcedInfo is CalcedInfo))
+			{
+				doc.CalcedInfo = new CalcedInfo();
+			}
+			doc.ForEachCatalogs<GcCatalog>(delegate (GcCatalog gcCatalog)
+			{
+				if (!(gcCatalog.CalcedInfo is CalcedInfo))
+				{
+					gcCatalog.CalcedInfo = new CalcedInfo();
+				}
+			}, true, false);
+		}
+
+		/// <summary>
+		/// Calculates the bill item's child items (its rations) on a stack of their own and keeps the values their
+		/// rules gathered as the item's DeCalcInfo; the item is marked (IsXmTag) as one whose children were totalled.
+		/// </summary>
+		private void DoTotalChildCatalogQdXm(XmItem xmItem, GcCatalog gcCatalog)
+		{
+			CalcInfoStack calcInfoStack = this.NewCalcInfoStack();
+			calcInfoStack.ClearAndSetObj(gcCatalog).Push<XmItem>(xmItem);
+			this.DoCalcChildDe(xmItem, calcInfoStack);
+			xmItem.DeCalcInfo = calcInfoStack.CloneInfo(false) as CalcedInfo;
+			xmItem.IsXmTag = true;
+		}
+
+		/// <summary>
+		/// The rule's formula (RuleValue) worked out on the object being calculated (the top of the calculation's stack).
+		/// </summary>
+		internal double CalcRuleValue(HlCalcRuleItem ruleItem)
+		{
+			return this.CalcExp(ruleItem.RuleValue, this._calcInfoStack.CalcedObj as Element, this._calcInfoStack);
+		}
+	}
+
+	/// <summary>
+	/// The rule step of the calculation on the values gathered.
+	/// </summary>
+	internal static class CalcedInfoRuleExtension
+	{
+		/// <summary>
+		/// Adds to the value of the rule's code (Bl) xs times the rule's formula worked out by the calculator.
+		/// </summary>
+		public static void CalcByHlCalcRuleItem(this CalcedInfo info, HlCalcRuleItem ruleItem, double xs, ProjectCalctor calctor)
+		{
+			InfoItem item = info.GetItemGcld(ruleItem);
+			if (item != null)
+			{
+				item.Value += xs * calctor.CalcRuleValue(ruleItem);
+			}
+		}
 	}
 }

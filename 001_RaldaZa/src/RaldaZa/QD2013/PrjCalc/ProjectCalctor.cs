@@ -145,7 +145,7 @@ namespace RaldaZa.QD2013.PrjCalc
             if (this._lastCalcedProject != this._calcingProject)
             {
                 this._lastCalcedProject = this._calcingProject;
-                this._calcingProject.Rules.CopyFrom(rules);
+                this._calcingProject.Settings.Rules.CopyFrom(rules);
             }
         }
         /// <summary>
@@ -373,7 +373,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     }
                     else
                     {
-                        result = y.GetAllXmList().Find((XmItem p) => p.Flag_ImportBh == x);
+                        result = y.GetXmItems(true, true).Find((XmItem p) => p.Flag_ImportBh == x);
                     }
                     return result;
                 }).FirstOrDefault((XmItem y) => y != null && y.SourceDocument == null) ?? dList.Select(delegate (Document y)
@@ -385,7 +385,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     }
                     else
                     {
-                        result = y.GetAllXmList().Find((XmItem p) => p.Flag_ImportBh == x);
+                        result = y.GetXmItems(true, true).Find((XmItem p) => p.Flag_ImportBh == x);
                     }
                     return result;
                 }).FirstOrDefault((XmItem y) => y != null);
@@ -474,12 +474,12 @@ namespace RaldaZa.QD2013.PrjCalc
                     return;
                 }
             }
-            else if (zhFyCalcedTable.IsSelfCalced && calcedFlag.IsAllCalced() && xmList.CalcInfo != null)
+            else if (zhFyCalcedTable.IsSelfCalced && calcedFlag.IsAllCalced() && xmList.CalcedInfo != null)
             {
                 return;
             }
             this.ThrowIfCancellationRequested();
-            this._calcInfoStack.ClearAndSetObj(xmList).Push<InfoItem>(zhFyCalcedTable);
+            this._calcInfoStack.ClearAndSetObj(xmList).Push<FyTable>(zhFyCalcedTable);
             if (!this.breakDoCalc)
             {
                 this.DoCalcXmList(xmList, this._calcInfoStack, 1.0);
@@ -500,7 +500,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 xmList.DlPdZjcsZcClList.ForEach(delegate (ZpsClList sr)
                 {
                     sr.XmList.WjllSl = this.DoCalcDlPdXmList(sr);
-                    sr.XmList.XmListType = XmListType.HtZanGu.ToString();
+                    sr.XmList.XmListType = XmListType.HtZanGu;
                     if (sr.XmList.SrInfos != null && sr.XmList.SrInfos.Count > 0)
                     {
                         foreach (XmListType key in sr.XmList.SrInfos.Select((KeyValuePair<XmListType, double> x) => x.Key).ToList<XmListType>())
@@ -1002,7 +1002,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 string clbh = jxzxRuleItemByCode.Clbh;
                 if (!string.IsNullOrEmpty(clbh))
                 {
-                    this._calcInfoStack.Push(hlItem.Owner.Flag_Cllb.Find((ClItem bh) => bh.Bh == clbh));
+                    this._calcInfoStack.Push(hlItem.GetXmItem().HLItems.Find((HLItem bh) => bh.BH == clbh));
                 }
             }
             this.ThrowIfCancellationRequested();
@@ -1152,8 +1152,8 @@ namespace RaldaZa.QD2013.PrjCalc
             {
                 info = aCalcInfoStack.GetInfoFromTopAndPushAuto(aCalcInfoStack.CalcedObj as XmItem, ruleItem.InfoFormType.GetHashCode());
             }
-            this.DoCalcXmList(hlItem.Owner.Children, aCalcInfoStack, aXs);
-            double num = this.DoTotalChildHlList(hlItem.Owner.Children, aCalcInfoStack, true);
+            this.DoCalcXmList(hlItem.GetXmItem().XmItems, aCalcInfoStack, aXs);
+            double num = this.DoTotalChildHlList(hlItem.GetXmItem().HLItems, aCalcInfoStack, true);
             switch (ahTotalType)
             {
                 case HlTotalType.直接计算:
@@ -1194,10 +1194,10 @@ namespace RaldaZa.QD2013.PrjCalc
                     }
                     break;
             }
-            TaxLibNormalHelper.TotalBhDalrenorRgClxx(info, hlItem.Owner, this);
+            TaxLibNormalHelper.TotalBhDalrenorRgClxx(info, hlItem.GetXmItem(), this);
             if (hlItem.IsFbHl || hlItem.Flag_Lx12_3 == "1" || hlItem.Flag_Lx34 == "1")
             {
-                TaxLibNormalHelper.TatalDalrenorCl(info, hlItem.Owner);
+                TaxLibNormalHelper.TatalDalrenorCl(info, hlItem.GetXmItem());
             }
             if (hlItem.IsSyHl)
             {
@@ -1531,7 +1531,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 {
                     if (obj.Tag is string)
                     {
-                        return (double)"clhj".HashCode();
+                        return (double)"clhj".GetHashCode();
                     }
                     return 2016.0;
                 }
@@ -1576,7 +1576,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 {
                     if (obj.Tag is string)
                     {
-                        value = (double)"clhj".HashCode();
+                        value = (double)"clhj".GetHashCode();
                         return true;
                     }
                     value = 2016.0;
@@ -1631,7 +1631,7 @@ namespace RaldaZa.QD2013.PrjCalc
         public void DoCalcHLxOfBcphj(HLItem hlItem)
         {
             CalcInfoStack calcInfoStack = this._calcInfoStack;
-            this.SetSHJGCLHJ(hlItem.Owner.Parent as GcCatalog, (CalcedInfo)(hlItem.Owner.Parent as GcCatalog).CalcedInfo);
+            this.SetSHJGCLHJ(hlItem.GetXmItem().ReversalParent<GcCatalog>(false), (CalcedInfo)(hlItem.GetXmItem().ReversalParent<GcCatalog>(false)).CalcedInfo);
             this.DoTotalChildHlList(new HLItem[]
             {
                 hlItem
@@ -1659,7 +1659,7 @@ namespace RaldaZa.QD2013.PrjCalc
                         // The Zgj amount is the provided price times Kgsl, for example 12.5 × 8 =
                         // 100.
                         hlItem.Flag_ZgjHtje = DataParser.Keep2Double(hlItem.Flag_ZgjProvidePrice * hlItem.Flag_Kgsl);
-                        hlItem.ClJxzxHtje = hlItem.RealHlHtje.Clone<double>();
+                        hlItem.ClJxzxHtje = hlItem.RealHlHtje;
                     }
                 }
             }
@@ -1674,7 +1674,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 if (hlItem.Flag_ZgjFlag.IsYesStr() && hlItem.Flag_ZgjProvidePrice > 0.0)
                 {
                     hlItem.Flag_ZgjHtje = DataParser.Keep2Double(hlItem.Flag_ZgjProvidePrice * hlItem.Flag_Kgsl);
-                    hlItem.ClJxzxHtje = hlItem.RealHlHtje.Clone<double>();
+                    hlItem.ClJxzxHtje = hlItem.RealHlHtje;
                 }
                 hlItem.PriceInfactType = "1";
             }
@@ -1983,7 +1983,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 }
                 // The rule-change check runs after every element. Its result decides whether a
                 // later document switch ends the loop.
-                if (CalcRuleHelper.IsCalcRuleChanged(this._calcingProject.Rules))
+                if (CalcRuleHelper.IsCalcRuleChanged(this._calcingProject.Settings.Rules))
                 {
                     GcRuleList gcRuleList = CalcRuleHelper.PrepareCalcRulesWithoutFrom(this._calcingProject);
                     this.SaveRules(gcRuleList);
@@ -2164,7 +2164,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     // mode, a 2016-template-to-Bxhl stack, fee-ratio type SLBXHL, the 四川省转土建旧转新
                     // conversion type, and a catalog Sl source ending in
                     // ";anquanwenmingshigongfei".
-                    if (this._calcingProject.PayTaxMode == GcPayTaxMode.SimpleTax && calcInfoStack.IsSc2016TemplToBxhlProject && fyblType == FyBlHqType.SLBXHL.GetHashCode() && this.CalcingProject.ConvertType == ProjectConvertType.四川省转土建旧转新 && isAqwmSource)
+                    if (this._calcingProject.PayTaxMode == GcPayTaxMode.jy && calcInfoStack.IsSc2016TemplToBxhlProject && fyblType == FyBlHqType.SLBXHL.GetHashCode() && this.CalcingProject.ConvertType == ProjectConvertType.四川省转土建旧转新 && isAqwmSource)
                     {
                         TaxLibNormalHelper.FillSqblItemBySc2016_4xQd(this._calcingProject, calcInfoStack, calcInfoStack.Info, gcCatalog);
                     }
@@ -2187,7 +2187,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 TaxLibNormalHelper.SumFyGsFromFy(fyTable, gcCatalog);
                 // Under NewTax the table is calculated again with the ordinary fee path, and both
                 // sums are repeated so they reflect that second pass.
-                if (this._calcingProject.PayTaxMode == GcPayTaxMode.GeneralTax)
+                if (this._calcingProject.PayTaxMode == GcPayTaxMode.yb)
                 {
                     gcCatalog.CalcedFlag.FySfbzCalced = false;
                     this.DoCalcFyCxHj(fyTable, calcInfoStack, false, InfoItemOriginType.无);

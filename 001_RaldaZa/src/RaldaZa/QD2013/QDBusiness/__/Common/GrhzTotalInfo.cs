@@ -44,6 +44,48 @@ namespace RaldaZa.QD2013.QDBusiness.计算.Common
         /// </summary>
         public GrhzTotalInfo()
         { }
+
+        /// <summary>
+        /// The total of the code hsbm, started with the labour and machine quantities and amounts of the items (xs: the
+        /// factor they are taken with).
+        /// </summary>
+        public GrhzTotalInfo(string hsbm, double rgsl, double jxsl, double rghj, double jxhj, XmItem xm, double xs)
+            : this(hsbm, rgsl, jxsl, rghj, jxhj, xm == null ? new List<XmItem>() : new List<XmItem> { xm }, xs)
+        { }
+
+        public GrhzTotalInfo(string hsbm, double rgsl, double jxsl, double rghj, double jxhj, List<XmItem> xms, double xs)
+        {
+            Hsbm = hsbm;
+            Xs = xs;
+            xmlist = new List<XmItem>(xms ?? new List<XmItem>());
+            Total(rgsl, jxsl, rghj, jxhj);
+        }
         #endregion
+
+        /// <summary>汇总编码: the code the quantities are totalled by.</summary>
+        public string Hsbm { get; set; }
+
+        public double Xs { get; set; }
+
+        /// <summary>The items totalled.</summary>
+        public List<XmItem> XmItems
+        {
+            get { return xmlist ?? (xmlist = new List<XmItem>()); }
+        }
+
+        /// <summary>The totals: labour and machine quantities and amounts.</summary>
+        public double HJRgsl { get { return RgSl; } }
+        public double HJJxsl { get { return JxSl; } }
+        public double HJRghj { get { return RgHj; } }
+        public double HJJxhj { get { return JxHj; } }
+
+        /// <summary>Adds the labour and machine quantities and amounts.</summary>
+        public void Total(double rgsl, double jxsl, double rghj, double jxhj)
+        {
+            RgSl += rgsl;
+            JxSl += jxsl;
+            RgHj += rghj;
+            JxHj += jxhj;
+        }
     }
 }
