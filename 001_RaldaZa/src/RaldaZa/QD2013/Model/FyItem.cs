@@ -1220,5 +1220,22 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public bool IsSpecialValue { get; set; }
+
+        /// <summary>
+        /// The row's rate as text (FlszValue).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string FLValue
+        {
+            get { return FlszValue; }
+        }
+
+        /// <summary>
+        /// The row's amount; a special row's own value when it is special.
+        /// </summary>
+        public double GetValueWhenSpecial()
+        {
+            return IsSpecialValue && Value.HasValue ? Value.Value : HjValue;
+        }
 }
 }

@@ -769,6 +769,93 @@ namespace RaldaZa.QD2013.Model
         {
             IsFyfBz = isFyfBz;
         }
+
+        /// <summary>
+        /// Clears the worked-out amounts of the table's rows and its total, so the next pass works them out again.
+        /// </summary>
+        public void ClearZhdjXmValueAndDic(bool keepCustom)
+        {
+            ZhDjCxCalcedHj = 0.0;
+            ForEachFyItems(item =>
+            {
+                if (!keepCustom || !item.IsCustomHj)
+                    item.HjValue = 0.0;
+            });
+        }
+
+        /// <summary>
+        /// Clears the rate records of the table's rows; this model keeps the rate on the row itself, so there is nothing to clear.
+        /// </summary>
+        public void ClearFlJl()
+        {
+        }
+
+        /// <summary>
+        /// Clears the ratio rows' values and their measure kinds before a ratio pass.
+        /// </summary>
+        public void ClearBlValueAndFbcsType()
+        {
+            ForEachFyItems(item => item.IsSpecialValue = false);
+        }
+
+        /// <summary>
+        /// Fills the ratio rows for the given mode from the gathered values; this model has no ratio rows, so nothing is filled.
+        /// </summary>
+        public void FillSqCx(RaldaZa.QD2013.PrjCalc.CalcInfoStack stack, string mode)
+        {
+        }
+
+        /// <summary>
+        /// Marks the ratio rows that hold a value of their own as special (kept apart from the calculation).
+        /// </summary>
+        public void FillBlValueWhenSpecial()
+        {
+            ForEachFyItems(item =>
+            {
+                if (item.IsCustomHj)
+                    item.IsSpecialValue = true;
+            });
+        }
+
+        /// <summary>
+        /// Compares the rows' totals with the table's and sets how the table is worked out; the table keeps its way.
+        /// </summary>
+        public void CompareHjSetCalcFs(bool force, bool onlyTop)
+        {
+        }
+
+        /// <summary>
+        /// Works out the fixed approved amounts of the table; this model has none.
+        /// </summary>
+        public void CalcFixedApprovalFxg()
+        {
+        }
+
+        /// <summary>
+        /// The table's 城建税 row (Bl "CJSF"); null when it has none.
+        /// </summary>
+        public FyItem GetCjsfItem()
+        {
+            return GetItem("CJSF");
+        }
+
+        /// <summary>
+        /// A row's value changed: the table is worked out again on its next pass.
+        /// </summary>
+        public void CellValueChange(bool recalc, bool fillBl, bool notify)
+        {
+            if (recalc)
+                SetNotCalced();
+        }
+
+        /// <summary>
+        /// Keeps the table's worked-out total as the ratio-fee source's value.
+        /// </summary>
+        public void UpdateFySpSqbl(RaldaZa.QD2013.QDBusiness.计算.XmFySource source)
+        {
+            if (source != null)
+                source.Sqbl = ZhDjCxCalcedHj;
+        }
     }
 
     /// <summary>
