@@ -1159,5 +1159,56 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public RaldaZa.QD2013.PrjCalc.ProjectConvertType ConvertType { get; set; }
+
+        /// <summary>
+        /// The project's coefficient its formulas are worked out with (1: none).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public double Xs { get; set; } = 1.0;
+
+        /// <summary>
+        /// The catalog whose adjusted-quantity map the project's items read: the project itself.
+        /// </summary>
+        public GcCatalog ParentGcList
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// Marks the project's formats as handed in for a calculation; this model keeps no format state.
+        /// </summary>
+        public void SetFmtSubmittedForCalc()
+        {
+        }
+
+        /// <summary>
+        /// The import codes of the project's items linked under linkBh (their Flag_ImportBh starts with it).
+        /// </summary>
+        public System.Collections.Generic.List<string> GetLinkNodeBhList(string linkBh)
+        {
+            return GetXmItems(true, true)
+                .Where(x => !string.IsNullOrEmpty(x.Flag_ImportBh) && (string.IsNullOrEmpty(linkBh) || x.Flag_ImportBh.StartsWith(linkBh)))
+                .Select(x => x.Flag_ImportBh)
+                .Distinct()
+                .ToList();
+        }
+
+        /// <summary>
+        /// The project's item with the given import code or id; null when none.
+        /// </summary>
+        public XmItem FindElementById(string id)
+        {
+            return GetXmItems(true, true).Find(x => x.Flag_ImportBh == id || x.Guid == id);
+        }
+
+        /// <summary>
+        /// Collects the catalog's item variables into the gathered values: the sum of its items' amounts as its HJ.
+        /// </summary>
+        public void DoCollectXmsVarsValue(GcCatalog catalog, RaldaZa.QD2013.PrjCalc.CalcedInfo cacheInfos)
+        {
+            if (catalog == null || cacheInfos == null)
+                return;
+            cacheInfos.Info0.FillXmlbXfCsXmSr(catalog);
+        }
     }
 }

@@ -3459,6 +3459,127 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [XmlIgnore, Newtonsoft.Json.JsonIgnore]
         public Document SourceDocument { get; set; }
+
+        /// <summary>
+        /// The item's id as the fee calculation names it (its Guid).
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string ID
+        {
+            get { return Guid; }
+        }
+
+        /// <summary>
+        /// The id of the unit-price table a "2" fee-kind item is worked out with.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Flag_Bzxz { get; set; }
+
+        /// <summary>
+        /// The ratio map the item's fee rows are worked out with.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Flag_Ratio { get; set; }
+
+        /// <summary>
+        /// The work-item (工日) flag, code and contents of the item's labour and machine totals.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Flag_Gr { get; set; }
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Flag_GrContent { get; set; }
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Flag_GrContent_1 { get; set; }
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Flag_Zczj { get; set; }
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Zczj_1 { get; set; }
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Flag_Jx { get; set; }
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Flag_JxContent { get; set; }
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Flag_JxContent_1 { get; set; }
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Tag_1 { get; set; }
+
+        /// <summary>
+        /// The values the item's unit-price table worked out, by row code.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public Dictionary<string, double> ZhdjXmValues { get; } = new Dictionary<string, double>();
+
+        /// <summary>
+        /// The code of the item the item stands under (its owner's BH); null at the top.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Flag_Owner
+        {
+            get
+            {
+                XmItem owner = Owner as XmItem;
+                return owner == null ? null : owner.BH;
+            }
+        }
+
+        /// <summary>
+        /// Clears the item's worked-out unit-price values (and its table's, when clearTable).
+        /// </summary>
+        public void ClearZhdjXmValueAndDic(bool keepCustom, object source, bool clearTable)
+        {
+            ZhdjXmValues.Clear();
+            if (clearTable && ZhdjFy != null)
+            {
+                ZhdjFy.ClearZhdjXmValueAndDic(keepCustom);
+            }
+        }
+
+        /// <summary>
+        /// Hands the item's worked-out unit prices on to the item linked to it (one imported under its code).
+        /// </summary>
+        public void CloneInfoToLinkDes(XmItem linkDe, bool withPrice, RaldaZa.QD2013.PrjCalc.EOpType opType)
+        {
+            if (linkDe == null || linkDe == this || !withPrice)
+                return;
+            linkDe.DJ = DJ;
+            linkDe.ZHDJ = ZHDJ;
+        }
+
+        /// <summary>
+        /// Clears the labour, machine and adjusted-material direct costs a machine catalog keeps apart; this model keeps none apart.
+        /// </summary>
+        public void ClearsRgJxTzhClZjfs()
+        {
+        }
+
+        /// <summary>
+        /// Fills the material-split lists of the item before its rations are worked out; this model has no such lists.
+        /// </summary>
+        public void FillClfpbXmListValues(bool recalc)
+        {
+        }
+
+        /// <summary>
+        /// Fills the price lists of the item's sub-works before its rations are worked out; this model has no such lists.
+        /// </summary>
+        public void FillFxgcPriceChildsXmListValues()
+        {
+        }
+
+        /// <summary>
+        /// Shows the adjusted-quantity tag of an item taken from another project as its own; this model keeps one tag.
+        /// </summary>
+        public void ConvertSourceThtzTemItemTagToDisplayJgjxg()
+        {
+        }
     }
 
 

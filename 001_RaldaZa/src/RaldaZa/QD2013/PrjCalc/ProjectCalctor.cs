@@ -584,7 +584,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 string text = xm.Flag_HsXmbm;
                 if (string.IsNullOrEmpty(text))
                 {
-                    text = xm.Owner.Flag_Owner;
+                    text = xm.Flag_Owner;
                 }
                 this.AddTotalInfoToDic(text, xm.SL * sl, grhzTotalInfos, xm, 1.0);
             });
@@ -647,7 +647,7 @@ namespace RaldaZa.QD2013.PrjCalc
             des.ToList<XmItem>().ForEach(delegate (XmItem xm)
             {
                 FyTable fyTable = xm.ZhdjFy;
-                string text = (xm.Flag_HsXmbm ?? xm.Owner.Flag_Owner ?? "").Trim();
+                string text = (xm.Flag_HsXmbm ?? xm.Flag_Owner ?? "").Trim();
                 if (!text.IsEmptyString())
                 {
                     // With the keep flag, only items whose Sl differs from the source item's
@@ -709,7 +709,7 @@ namespace RaldaZa.QD2013.PrjCalc
             des.ToList<XmItem>().ForEach(delegate (XmItem xm)
             {
                 FyTable fyTable = xm.ZhdjFy;
-                string text = (xm.Flag_HsXmbm ?? xm.Owner.Flag_Owner ?? "").Trim();
+                string text = (xm.Flag_HsXmbm ?? xm.Flag_Owner ?? "").Trim();
                 if (!text.IsEmptyString())
                 {
                     if (iskeepThtztag)
@@ -761,7 +761,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 {
                     if (xm.Ty_Flag == "1")
                     {
-                        this.AddTotalInfoToDic(xm.Owner.Flag_Owner, xm.SL * sl, xm.Flag_Jx, xm.Tag, xm.Flag_JxContent, xm.Tag_1, xm.Flag_JxContent_1, tygrhzTotalInfos, xm, 1.0);
+                        this.AddTotalInfoToDic(xm.Flag_Owner, xm.SL * sl, xm.Flag_Jx, xm.Tag, xm.Flag_JxContent, xm.Tag_1, xm.Flag_JxContent_1, tygrhzTotalInfos, xm, 1.0);
                     }
                 });
             }
@@ -775,7 +775,7 @@ namespace RaldaZa.QD2013.PrjCalc
             this.DoTotalTyGrSl(xmList, tygrhzTotalInfos);
             xmList.ForEach(delegate (XmItem xm)
             {
-                string text = (xm.Flag_HsXmbm ?? xm.Owner.Flag_Owner ?? "").Trim();
+                string text = (xm.Flag_HsXmbm ?? xm.Flag_Owner ?? "").Trim();
                 this.AddTotalInfoToDic(text, xm.SL * sl, xm.Flag_Gr, xm.Flag_Zczj, xm.Flag_GrContent, xm.Zczj_1, xm.Flag_GrContent_1, grhzTotalInfos, xm, 1.0);
             });
             this.DoAssignGrSl(xmList, grhzTotalInfos, true);
@@ -833,6 +833,22 @@ namespace RaldaZa.QD2013.PrjCalc
                 GrhzTotalInfo value = new GrhzTotalInfo(key, rgsl, jxsl, rghj, jxhj, xm, xs);
                 grhzTotalInfos.Add(value.Hsbm, value);
             }
+        }
+        /// <summary>
+        /// A work-item total from an item's flag and contents: with the flag "1" the item's
+        /// quantity times its two contents counts as labour and machine quantity of the key.
+        /// </summary>
+        private void AddTotalInfoToDic(string key, double sl, string flag, string code, string content, string code1, string content1, Dictionary<string, GrhzTotalInfo> grhzTotalInfos, XmItem xm, double xs = 1.0)
+        {
+            if (flag != "1")
+            {
+                return;
+            }
+            double rg;
+            double jx;
+            double.TryParse(content, NumberStyles.Float, CultureInfo.InvariantCulture, out rg);
+            double.TryParse(content1, NumberStyles.Float, CultureInfo.InvariantCulture, out jx);
+            this.AddTotalInfoToDic(key, sl * rg, sl * jx, 0.0, 0.0, grhzTotalInfos, xm, xs);
         }
         private void DoCalcQXm(XmItem xmItem, CalcInfoStack calcInfoStack)
         {
