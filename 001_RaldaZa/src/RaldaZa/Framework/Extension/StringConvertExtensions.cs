@@ -408,5 +408,14 @@ namespace RaldaZa.Framework.Extension
                 text = text.Trim();
             return int.TryParse(text, out value) ? value : defaultValue;
         }
+
+        /// <summary>
+        /// The Guid the text holds; Guid.Empty for null, empty or other text.
+        /// </summary>
+        public static System.Guid ToGuid(this string text)
+        {
+            System.Guid value;
+            return System.Guid.TryParse(text, out value) ? value : System.Guid.Empty;
+        }
     }
 }

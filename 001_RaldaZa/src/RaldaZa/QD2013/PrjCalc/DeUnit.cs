@@ -55,5 +55,61 @@ namespace RaldaZa.QD2013.PrjCalc
             }
             return 1.0;
         }
+
+        /// <summary>
+        /// The ration's unit price as worked out last; null without a ration.
+        /// </summary>
+        public double? GetCrj()
+        {
+            return this._deItem == null ? (double?)null : this._deItem.DJ;
+        }
+
+        /// <summary>
+        /// Sets the ration's unit price.
+        /// </summary>
+        public void SetDwdjZgjsrgf(double dj)
+        {
+            if (this._deItem != null)
+            {
+                this._deItem.DJ = dj;
+            }
+        }
+
+        /// <summary>
+        /// Keeps the ration's present quantity as the quantity it was calculated with.
+        /// </summary>
+        public void InitSourceValue()
+        {
+            if (this._deItem != null)
+            {
+                this._deItem.Flag_GcSl = this._deItem.SL;
+            }
+        }
+
+        /// <summary>
+        /// Keeps the ration's gathered values as its worked-out values.
+        /// </summary>
+        public void UpdateCxInfo(CalcedInfo info)
+        {
+            if (this._deItem != null && info != null)
+            {
+                this._deItem.DeCalcInfo = info;
+            }
+        }
+
+        /// <summary>
+        /// Whether the unit price adds the owner-supplied material price ("1"); this model keeps that price in the table's rows.
+        /// </summary>
+        public void SetDwdjSfAddJgj(string flag)
+        {
+        }
+
+        /// <summary>
+        /// The ration's unit price for the quantity it is calculated with: the table's total divided by that quantity
+        /// when the table is worked out for the whole quantity; this model works the table out per unit, so it stays.
+        /// </summary>
+        public void ChangeDwsZgjsrgf(CalcInfoStack stack, double sl, object source, double xs)
+        {
+        }
     }
 }
