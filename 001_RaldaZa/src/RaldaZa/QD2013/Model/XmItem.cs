@@ -3580,6 +3580,17 @@ namespace RaldaZa.QD2013.Model
         public void ConvertSourceThtzTemItemTagToDisplayJgjxg()
         {
         }
+
+        /// <summary>
+        /// The item of the given code in the project the item was taken from (its own project when none); the item
+        /// itself when no other has the code. With inSubDocuments false only that project is searched.
+        /// </summary>
+        public XmItem GetXmItem(string bh, bool inSubDocuments)
+        {
+            Document document = SourceDocument ?? GetDocument();
+            XmItem found = document == null ? null : document.GetXmItems(true, true).Find(x => x != this && x.BH == bh);
+            return found ?? this;
+        }
     }
 
 

@@ -782,6 +782,14 @@ namespace RaldaZa.QD2013.PrjCalc
             DeSpecGcDictify.HandSpecialInfo(xmList.GetDocument());
             this.DoAssignThtzSl(xmList, this._calcingProject.ParentGcList.XmThTzMap, true);
         }
+        /// <summary>
+        /// The text of the project rule with the given id; defaultValue when the project has no such rule.
+        /// </summary>
+        private string GetZhFyCalcRuleByScodeDefaultValue(string ruleId, string defaultValue)
+        {
+            PrjectRuleItem prjectRuleItem = this._prjectRule.Rule.Find((PrjectRuleItem x) => x.RuleID == ruleId);
+            return prjectRuleItem == null || prjectRuleItem.Rule == null ? defaultValue : prjectRuleItem.Rule;
+        }
         private bool IsExecuteGrhz()
         {
             PrjectRuleItem prjectRuleItem = this._prjectRule.Rule.Find((PrjectRuleItem x) => x.RuleID == "RULE_BhGrhzOrJxhz");
