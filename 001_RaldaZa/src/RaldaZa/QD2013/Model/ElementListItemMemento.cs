@@ -11,9 +11,9 @@ namespace RaldaZa.QD2013.Model
     [Serializable]
     public class ElementListItemMemento<TElement> : ElementMemento where TElement : Element, new()
     {
-        private readonly ElementList<TElement> _list;
-        private readonly int _index;
-        private readonly bool _removed;
+        protected readonly ElementList<TElement> _list;
+        protected readonly int _index;
+        protected readonly bool _removed;
 
         /// <summary>
         /// item was at index of list; removed tells whether it is out of the list now.
