@@ -388,5 +388,28 @@ namespace RaldaZa.Tests
             view.RemoveItemCommand.Execute(null);
             Assert.Equal("@2", settings.CalcTemplate.CalcItems.Single().Variable);
         }
+
+        [Fact]
+        public void ControlPriceCalculation_WorksOutEachItemFromTheItemsItsFormulaNames()
+        {
+            var template = QB.Main.Modules.Domain.CalcTemplate.DefaultCalcTemplate();
+            template.CalcItems.Add(new QB.Main.Modules.Domain.CalcItem { Name = "分部分项工程费", Expression = "1000" });
+            template.CalcItems.Add(new QB.Main.Modules.Domain.CalcItem { Name = "措施项目费", Expression = "@1*0.1" });
+            template.CalcItems.Add(new QB.Main.Modules.Domain.CalcItem { Name = "招标控制价", Expression = "@1+@2" });
+            template.SetExpressionNames();
+            var templateView = new QB.Core.ViewModels.ZDKZJCalcTemplateViewModel { CalcItems = template.CalcItems };
+            Type type = typeof(QB.Core.Controllers.EvaluationController).Assembly.GetType("QB.Core.Controllers.CalcController");
+            object controller = Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { null, templateView, null, null }, null);
+            type.GetMethod("Initialize").Invoke(controller, null);
+            type.GetMethod("Run").Invoke(controller, null);
+            Assert.Equal(new[] { 1000m, 100m, 1100m }, template.CalcItems.Select(i => Convert.ToDecimal(i.Value)));
+
+            template.CalcItems[0].Expression = "2000";
+            Assert.Equal(2000m, Convert.ToDecimal(template.CalcItems[0].Value));
+            template.CalcItems[2].Expression = "@9";
+            Assert.Equal("#NAME?", template.CalcItems[2].Value);
+            type.GetMethod("Update").Invoke(controller, null);
+            Assert.Equal(200m, Convert.ToDecimal(template.CalcItems[1].Value));
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace CalcEngine
         {
             _chDecimal = '.';
             _chEscape = '"';
-            _idChars = "_$";
+            _idChars = "_$@";
             _tkTbl = GetSymbolTable();
             _fnTbl = new Dictionary<string, FunctionDefinition>(StringComparer.OrdinalIgnoreCase);
             _vars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
@@ -191,7 +191,7 @@ namespace CalcEngine
                     }
 
                     // member of the data context, read when evaluated
-                    var dc = _dataContext;
+                    var dc = DataContext;
                     if (dc != null && dc.GetType().GetProperty(id) != null)
                     {
                         var pi = dc.GetType().GetProperty(id);
@@ -199,11 +199,16 @@ namespace CalcEngine
                         break;
                     }
 
-                    // name known to the resolver
-                    var resolve = _fnResolveName;
-                    if (resolve != null && resolve(id) != null)
+                    // name known to the resolver (or to a derived engine), read when evaluated;
+                    // an object that holds a value gives that value
+                    if (GetExternalObject(id) != null)
                     {
-                        x = new NameExpression(() => resolve(id));
+                        x = new NameExpression(() =>
+                        {
+                            var ext = GetExternalObject(id);
+                            var vo = ext as QB.Fx.CalcEngine.IValueObject;
+                            return vo != null ? vo.GetValue() : ext;
+                        });
                         break;
                     }
                     Throw("Unexpected identifier '" + id + "'.");

@@ -61,5 +61,15 @@ namespace CalcEngine
             public Dictionary<string, Person> ChildrenDct { get; private set; }
             public DateTime Birth { get; set; }
         }
+
+        /// <summary>
+        /// The object a name stands for when it is neither a variable nor a data context member: the
+        /// name resolver's value (null: the name is unknown). A derived engine adds its own names.
+        /// </summary>
+        public virtual object GetExternalObject(string identifier)
+        {
+            var resolve = _fnResolveName;
+            return resolve != null ? resolve(identifier) : null;
+        }
     }
 }

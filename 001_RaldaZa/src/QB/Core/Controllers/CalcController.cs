@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
 using System.Windows;
@@ -19,6 +20,7 @@ namespace QB.Core.Controllers
 	{
 		private readonly ProjectSettingsController _projectSettingsController;
 		private readonly TemplateController _templateController;
+		private readonly ZDKZJCalcTemplateViewModel _zdkzjCalcTemplateViewModel;
 
 		private ZDKZJCalcEngine _ce;
 
@@ -35,6 +37,7 @@ namespace QB.Core.Controllers
 		{
 			_projectSettingsController = projectSettingsController;
 			_templateController = templateController;
+			_zdkzjCalcTemplateViewModel = zdkzjCalcTemplateViewModel;
 		}
 
 		public DocumentRoot Root
@@ -59,13 +62,21 @@ namespace QB.Core.Controllers
 		/// 模块初始化
 		/// </summary>
 		public void Initialize()
-		{}
+		{
+			this.LoadCalcItems();
+			if (this._zdkzjCalcTemplateViewModel != null)
+			{
+				this._zdkzjCalcTemplateViewModel.PropertyChanged += this._zdkzjCalcTemplateViewModel_PropertyChanged;
+			}
+		}
 
 		/// <summary>
 		/// 模块运行
 		/// </summary>
 		public void Run()
-		{}
+		{
+			this.Calculate();
+		}
 
 		private void Item_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
@@ -82,50 +93,125 @@ namespace QB.Core.Controllers
 		/// 计算项目载入
 		/// </summary>
 		private void LoadCalcItems()
-		{}
-
-		public void Update()
-		{}
-
-		public void UpdateEach()
-		{}
-
-		public void Calculate()
-		{}
-
-		public void CalculateEach()
-		{}
-
-		private void Calculate(CalcItem item)
-		{}
+		{
+			if (this.CalcItems != null)
+			{
+				foreach (CalcItem old in this.CalcItems)
+				{
+					old.PropertyChanged -= this.Item_PropertyChanged;
+				}
+			}
+			// The items of the calculation template being edited (none before one is chosen).
+			ObservableCollection<CalcItem> items = this._zdkzjCalcTemplateViewModel == null ? null : this._zdkzjCalcTemplateViewModel.CalcItems;
+			this.CalcItems = items ?? new ObservableCollection<CalcItem>();
+			foreach (CalcItem item in this.CalcItems)
+			{
+				item.PropertyChanged += this.Item_PropertyChanged;
+			}
+		}
 
 		/// <summary>
-		/// Returns null when the item's path has no template, the template has no CalcItemTemplate,
-		/// or the expression is blank.
+		/// The template's items are read again and all of them calculated.
+		/// </summary>
+		public void Update()
+		{
+			this.LoadCalcItems();
+			this.Calculate();
+		}
+
+		/// <summary>
+		/// The template's items are read again and each calculated on its own.
+		/// </summary>
+		public void UpdateEach()
+		{
+			this.LoadCalcItems();
+			this.CalculateEach();
+		}
+
+		/// <summary>
+		/// Every item's value, in the template's order; a formula that cannot be worked out gives
+		/// "#NAME?".
+		/// </summary>
+		public void Calculate()
+		{
+			foreach (CalcItem item in this.CalcItems.ToList())
+			{
+				this.Calculate(item);
+			}
+		}
+
+		/// <summary>
+		/// Each item's value on its own: an item whose formula cannot be worked out is left as it was.
+		/// </summary>
+		public void CalculateEach()
+		{
+			foreach (CalcItem item in this.CalcItems.ToList())
+			{
+				try
+				{
+					item.Value = this.Evaluate(item);
+				}
+				catch (Exception)
+				{
+				}
+			}
+		}
+
+		private void Calculate(CalcItem item)
+		{
+			object value;
+			try
+			{
+				value = this.Evaluate(item);
+			}
+			catch (Exception)
+			{
+				value = "#NAME?";
+			}
+			item.Value = value;
+		}
+
+		/// <summary>
+		/// The engine that works out the items' formulas ("@1", "@2": the other items).
+		/// </summary>
+		public ZDKZJCalcEngine GetEngine()
+		{
+			if (this._ce == null)
+			{
+				this._ce = new ZDKZJCalcEngine(this);
+			}
+			return this._ce;
+		}
+
+		/// <summary>
+		/// What the formulas' plain names are read from: the controller's data context.
+		/// </summary>
+		public object GetLocateEnvironment()
+		{
+			return this._dataContext;
+		}
+
+		/// <summary>
+		/// Returns null when the item has no formula or the formula is blank.
 		/// </summary>
 		public object Evaluate(CalcItem item)
 		{
-			Optional<TemplateFile> optional;
-			TemplateFile file;
-			// The key pairs this fixed GUID with item.Path, so only templates stored under that
-			// GUID are found.
-			this._templateController.Templates.TryGetValue(Tuple.Create<object, string>(new Guid("989F80DF-881C-4D50-8E6F-6A7A0E6348CA"), item.Path), out optional);
-			if (optional.TryGet(out file))
+			// The item carries its formula (this model keeps no template file per item path).
+			CalcItem template2 = item;
 			{
-				CalcItemTemplate template2 = file.CalcItemTemplate;
-				if (template2 != null)
+				if (template2 != null && template2.Expression != null)
 				{
 					// Trimming makes a whitespace-only template count as blank.
-					string expression = template2.Template.Trim();
+					string expression = template2.Expression.Trim();
 					if (!string.IsNullOrEmpty(expression))
 					{
-						// Created on the first non-blank expression and reused afterwards, keeping
-						// the CalcItems it received then.
+						// Created on the first non-blank expression and reused afterwards; it reads
+						// the controller's CalcItems as they stand.
 						if (this._ce == null)
 						{
-							this._ce = new ZDKZJCalcEngine(this._templateController, this.CalcItems);
+							this._ce = new ZDKZJCalcEngine(this);
 						}
-						return this._ce.Calculate(expression);
+						return this._ce.Evaluate(expression);
 					}
 				}
 			}

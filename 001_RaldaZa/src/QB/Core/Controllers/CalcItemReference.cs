@@ -42,8 +42,8 @@ namespace QB.Core.Controllers
 
             if (string.IsNullOrEmpty(item.Rate))
             {
-                if (item.ItemType == CalcItemType.表格 || item.Formula.IndexOf("<?") >= 0)
-                    return item.Formula;
+                if (item.ItemType == CalcItemType.表格 || item.Expression.IndexOf("<?") >= 0)
+                    return item.Expression;
                 else
                     return item.TryGetFormulaResult(); //因为Formula可能引用Rate值
           }
@@ -52,7 +52,7 @@ namespace QB.Core.Controllers
             // references is calculated by the engine.
             if (item.Rate.IndexOf("@") < 0)
                 return item.Rate;
-            return _ctrl.GetEngine().Calculate(item.Rate);
+            return _ctrl.GetEngine().Evaluate(item.Rate);
         }
     }
 }

@@ -29,9 +29,10 @@ namespace QB.Core.Controllers
         Dictionary<string, Dictionary<string, string>> Keys;
 
         [ImportingConstructor]
-        public TemplateController(IEnvironmentService environmentService)
+        public TemplateController(IEnvironmentService environmentService, IFileService fileService)
         {
             _environmentService = environmentService;
+            _fileService = fileService;
         }
         List<ProjectTemplate> _projectTemplates; // project
         List<CalcTemplate> _calcTemplates; // calcitem
@@ -104,14 +105,14 @@ namespace QB.Core.Controllers
                 // Only "独立费用IVTH" reads free.xml. Every other name, including "施工取费表2013", reads
                 // main.xml.
                 if (j.Name == "施工取费表2013")
-                    j.CalcItems = this.GetCalcItems(@"Config\main.xml").CalcItems;
+                    j.CalcTemplate = this.GetCalcItems(@"Config\main.xml");
                 else if (j.Name == "独立费用IVTH")
-                    j.CalcItems = this.GetCalcItems(@"Config\free.xml").CalcItems;
+                    j.CalcTemplate = this.GetCalcItems(@"Config\free.xml");
                 else
-                    j.CalcItems = this.GetCalcItems(@"Config\main.xml").CalcItems;
+                    j.CalcTemplate = this.GetCalcItems(@"Config\main.xml");
 
                 //if the topitem is not 0, probably to exception
-                j.CalcItems[0].Parent = null;
+                j.CalcTemplate.CalcItems[0].Parent = null;
                 j.EvalItems = null;
                 // Each loaded item list must hold at least one item. The first item is the root,
                 // and its Parent is cleared.
@@ -158,14 +159,14 @@ namespace QB.Core.Controllers
             if (file.Length >1)
             {
                 if (template.Name == "施工取费表2013")
-                    template.CalcItems = this.GetCalcItems(@"Config\main.xml").CalcItems;
+                    template.CalcTemplate = this.GetCalcItems(@"Config\main.xml");
                 else if (template.Name == "独立费用IVTH")
-                    template.CalcItems = this.GetCalcItems(@"Config\free.xml").CalcItems;
+                    template.CalcTemplate = this.GetCalcItems(@"Config\free.xml");
                 else
-                    template.CalcItems = this.GetCalcItems(@"Config\main.xml").CalcItems;
+                    template.CalcTemplate = this.GetCalcItems(@"Config\main.xml");
 
                 //if the topitem is not 0, probably to exception
-                template.CalcItems[0].Parent = null;
+                template.CalcTemplate.CalcItems[0].Parent = null;
                 template.EvalItems = null;
                 template.EvalItems = this.GetEvalitems(@"Config\zx.xml");
                 template.EvalItems[0].Parent = null;

@@ -79,5 +79,10 @@ namespace QB.Infrastructure.Interfaces.Applications
         /// implies the other.
         /// </summary>
         void Shutdown();
+
+        /// <summary>
+        /// Creates the folder (and those above it) unless it is there.
+        /// </summary>
+        void CreateDir(string path);
 	}
 }

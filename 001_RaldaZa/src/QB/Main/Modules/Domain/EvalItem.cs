@@ -102,6 +102,9 @@ namespace QB.Main.Modules.Domain
 
             return item;
         }
+
+        /// <summary>上级评审项 (null: a top item)</summary>
+        public EvalItem Parent { get; set; }
     }
 
 }

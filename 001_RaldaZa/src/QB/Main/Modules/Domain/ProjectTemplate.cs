@@ -85,5 +85,22 @@ namespace QB.Main.Modules.Domain
         /// 项目位置: the folder a new project made from the template goes into.
         /// </summary>
         public string Location { get; set; }
+
+        /// <summary>
+        /// Readies the template once its items are loaded: its calculation items get the names their
+        /// formulas reach them by ("@1", "@2"), and with a folder, a new project of the template goes
+        /// into that folder's subfolder of the template's name.
+        /// </summary>
+        public void Init(string folder = null)
+        {
+            if (this.CalcTemplate != null)
+            {
+                this.CalcTemplate.SetExpressionNames();
+            }
+            if (folder != null)
+            {
+                this.Location = System.IO.Path.Combine(folder, this.Name ?? string.Empty);
+            }
+        }
     }
 }

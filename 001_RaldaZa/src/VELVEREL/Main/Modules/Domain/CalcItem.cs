@@ -95,5 +95,50 @@ namespace QB.Main.Modules.Domain
             double number;
             return double.TryParse(value, out number);
         }
+
+        /// <summary>项目类型: 计算 (a formula, the default), 计价 (its value is its code), 表格 (its formula is a table)</summary>
+        public CalcItemType ItemType { get; set; }
+
+        /// <summary>编码: what a 计价 item stands for</summary>
+        public string Code { get; set; }
+
+        /// <summary>费率: a rate formula that may name other items ("@1"); empty: the item's value is its formula's</summary>
+        public string Rate { get; set; }
+
+        /// <summary>
+        /// Whether a formula's name stands for this item: its variable name ("@1"), in any case.
+        /// </summary>
+        public bool IsLocatedBy(string identifier)
+        {
+            return !string.IsNullOrEmpty(this.Variable) && string.Equals(this.Variable, identifier, System.StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// The value worked out from the formula: the calculated Value, else the formula read as a
+        /// number, else 0.
+        /// </summary>
+        public object TryGetFormulaResult()
+        {
+            if (this.Value != null && IsNumeric(this.Value.ToString()))
+                return this.Value;
+            decimal number;
+            if (this.Expression != null && decimal.TryParse(this.Expression.Trim(), out number))
+                return number;
+            return 0m;
+        }
+
+        /// <summary>上級項目 (null: a top item)</summary>
+        public CalcItem Parent { get; set; }
+    }
+}
+
+namespace QB.Main.Modules.Domain
+{
+    /// <summary>计算式项目的类型</summary>
+    public enum CalcItemType
+    {
+        计算,
+        计价,
+        表格
     }
 }

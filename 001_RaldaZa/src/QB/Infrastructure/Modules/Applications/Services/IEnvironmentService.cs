@@ -46,5 +46,15 @@ namespace QB.Infrastructure.Modules.Applications.Services
 		string RootDirectory { get; }
 
 		#endregion
+
+		/// <summary>
+		/// Gets the program's folder (the template item files lie below it).
+		/// </summary>
+		string AppPath { get; }
+
+		/// <summary>
+		/// Gets the content folders below the template folder.
+		/// </summary>
+		EnvironmentFolders Folders { get; }
 	}
 }

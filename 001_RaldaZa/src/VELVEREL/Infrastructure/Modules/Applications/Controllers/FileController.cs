@@ -313,6 +313,13 @@ namespace QB.Infrastructure.Modules.Applications.Controllers
             var bytes = System.Text.Encoding.Unicode.GetBytes(text);
             stream.Write(bytes, 0, bytes.Length);
         }
+        /// <summary>建立資料夾（已有則不動）</summary>
+        public void CreateDir(string path)
+        {
+            if (!Directory.Exists(path))
+                Directory.CreateDirectory(path);
+        }
+
         /// <summary>
         /// Hands an already open stream to ZipFile.Add; the stream is read when the update is
         /// committed, not when it is set.
