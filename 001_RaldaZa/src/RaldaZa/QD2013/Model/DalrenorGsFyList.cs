@@ -446,5 +446,43 @@ namespace RaldaZa.QD2013.Model
                 progress((i + 1) * 100 / items.Count);
             }
         }
+
+        /// <summary>
+        /// The row a calculation pass is working on; null between passes.
+        /// </summary>
+        [NonSerialized]
+        public FyItem CurrItem;
+
+        /// <summary>
+        /// The sum of the given rows' amounts; a row without an amount counts as 0.
+        /// </summary>
+        public double Calc(IEnumerable<FyItem> items)
+        {
+            return items.Sum(p => p.Value ?? 0);
+        }
+
+        /// <summary>
+        /// The first row whose name or code (BL) is the given one; null when none is.
+        /// </summary>
+        public FyItem Find(string name)
+        {
+            return this.FirstOrDefault(p => p.Name == name || p.BL == name);
+        }
+
+        /// <summary>
+        /// The summary (估算) row of the given name or code: a row marked IsGs, among this list's rows and, with
+        /// allowDown, the rows under them; null when none is.
+        /// </summary>
+        public FyItem GetGsItem(string name, bool allowDown)
+        {
+            foreach (var item in this)
+            {
+                var rows = allowDown ? item.GetChildItemsFromThis() : new FyItem[] { item };
+                var found = rows.FirstOrDefault(p => p.IsGs && (p.Name == name || p.BL == name));
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
     }
 }

@@ -833,6 +833,27 @@ namespace RaldaZa.QD2013.Model
                 return;
             this.BeforeCalc(false);
         }
+
+        /// <summary>
+        /// 指定费用类型: after its rows are worked out, 1 recalculates the system's specified fees of the
+        /// table (No), 2 those set by parameters, 0 none.
+        /// </summary>
+        public int ZdFyType { get; set; }
+
+        /// <summary>
+        /// The table's number among the summary tables (the specified fees are kept by it).
+        /// </summary>
+        public int No { get; set; }
+
+        /// <summary>
+        /// The mark the variables of this table are read under.
+        /// </summary>
+        public string MarkCode { get; set; }
+
+        /// <summary>
+        /// A summary row is also looked for among the rows under the table's rows.
+        /// </summary>
+        public bool AllowDown { get; set; }
     }
 
     /// <summary>

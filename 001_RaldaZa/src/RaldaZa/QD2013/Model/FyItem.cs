@@ -1237,5 +1237,88 @@ namespace RaldaZa.QD2013.Model
         {
             return IsSpecialValue && Value.HasValue ? Value.Value : HjValue;
         }
+
+        /// <summary>
+        /// 预算: the row belongs to a budget table (FyCxCalctor sets it on every row it passes).
+        /// </summary>
+        [XmlIgnore]
+        public bool YS { get; set; }
+
+        /// <summary>
+        /// The row's amount as worked out, before any rounding (0 when it has none).
+        /// </summary>
+        [XmlIgnore]
+        public double RawValue
+        {
+            get { return Value ?? 0; }
+        }
+
+        /// <summary>
+        /// The row's amount a parent row sums (0 when it has none).
+        /// </summary>
+        [XmlIgnore]
+        public double TotalValue
+        {
+            get { return Value ?? 0; }
+        }
+
+        /// <summary>
+        /// The rows under this one; with allLevels also the rows under those, each after its parent.
+        /// </summary>
+        public IEnumerable<FyItem> GetChildItems(bool allLevels)
+        {
+            if (_fyItems == null)
+                yield break;
+            foreach (FyItem child in _fyItems)
+            {
+                yield return child;
+                if (allLevels)
+                {
+                    foreach (FyItem grandChild in child.GetChildItems(true))
+                        yield return grandChild;
+                }
+            }
+        }
+
+        /// <summary>
+        /// This row and every row under it, each before the rows under it.
+        /// </summary>
+        public IEnumerable<FyItem> GetChildItemsFromThis()
+        {
+            yield return this;
+            foreach (FyItem child in GetChildItems(true))
+                yield return child;
+        }
+
+        /// <summary>
+        /// The first row directly under this one whose code (BL) or name is the given one; null when none is.
+        /// </summary>
+        public FyItem GetFirstChildItem(string name)
+        {
+            foreach (FyItem child in GetChildItems(false))
+            {
+                if (child.BL == name || child.Name == name)
+                    return child;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// An amount rounded half away from zero to the fee-table places of the rule (WS_FYCXHJ), two without one.
+        /// </summary>
+        public static double RoundValue(double value, RaldaZa.QD2013.PrjCalc.PrjectRule rule = null)
+        {
+            int ws = rule == null ? 2 : rule.WS_FYCXHJ;
+            return Math.Round(value, ws, MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>
+        /// Sets the row's amount from its base and rate: Jsjs × Fx / 100 (the base itself when the rate is 0),
+        /// rounded by the rule.
+        /// </summary>
+        public void SetValue(RaldaZa.QD2013.PrjCalc.PrjectRule rule)
+        {
+            Value = RoundValue(Fx == 0 ? Jsjs : Jsjs * Fx / 100, rule);
+        }
 }
 }

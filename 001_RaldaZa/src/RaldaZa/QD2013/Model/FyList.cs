@@ -415,5 +415,13 @@ namespace RaldaZa.QD2013.Model
             var list = item.OwnerAsList() as FyList ?? this;
             list.Remove(item);
         }
+
+        /// <summary>
+        /// The first item whose name or code (BL) is the given one; null when none is.
+        /// </summary>
+        public FyItem Find(string name)
+        {
+            return this.FirstOrDefault(p => p.Name == name || p.BL == name);
+        }
 }
 }

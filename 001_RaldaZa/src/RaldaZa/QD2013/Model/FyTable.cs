@@ -856,6 +856,42 @@ namespace RaldaZa.QD2013.Model
             if (source != null)
                 source.Sqbl = ZhDjCxCalcedHj;
         }
+
+        /// <summary>
+        /// The kind of project the table is taken for (FyCxCalctor: a project summary table GC with IsZJHZ
+        /// takes the small earthwork amounts off its bases).
+        /// </summary>
+        public HlProjectType HlProjectType { get; set; }
+
+        /// <summary>
+        /// 人工费率 (a fee row whose rate is set as 人工费*费率 takes it)
+        /// </summary>
+        public double RgFl { get; set; }
+
+        /// <summary>
+        /// 工程个数: the unit count the labour price-difference row is multiplied by.
+        /// </summary>
+        public double GCGS { get; set; }
+
+        /// <summary>
+        /// The construction-plan (施组) factor its bases are multiplied by; none when null.
+        /// </summary>
+        public FyTableXs XS { get; set; }
+
+        /// <summary>
+        /// The construction-plan labour rows (施组人工费参数): each row's Expression is worked out and summed.
+        /// </summary>
+        public List<FyItem> SQRGFCS { get; } = new List<FyItem>();
+
+        /// <summary>
+        /// The construction-plan machine-use rows (施组机械使用费参数).
+        /// </summary>
+        public List<FyItem> SQJXSYFCS { get; } = new List<FyItem>();
+
+        /// <summary>
+        /// The construction-plan fee rows (施组费用参数).
+        /// </summary>
+        public List<FyItem> SQFYCS { get; } = new List<FyItem>();
     }
 
     /// <summary>
@@ -866,5 +902,26 @@ namespace RaldaZa.QD2013.Model
     {
         public string Name { get; set; }
         public string Value { get; set; }
+    }
+
+    /// <summary>
+    /// The construction-plan factor of a fee table (FyTable.XS).
+    /// </summary>
+    [Serializable]
+    public class FyTableXs
+    {
+        public double Xs { get; set; } = 1;
+    }
+
+    /// <summary>
+    /// The kind of project a fee table is taken for.
+    /// </summary>
+    public enum HlProjectType
+    {
+        None,
+        /// <summary>
+        /// 工程 (a project's summary)
+        /// </summary>
+        GC,
     }
 }

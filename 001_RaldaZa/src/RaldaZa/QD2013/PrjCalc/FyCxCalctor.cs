@@ -51,7 +51,7 @@ namespace RaldaZa.QD2013.PrjCalc
             _isAllowDownToAdjust = fyTable.AllowDown;
             _xfl = fyTable.XFL;
             _IsAdjustByKzjFl = fyTable.CykzjFLJustByFBF;
-            DoCalcFyList(_fyList.Items);
+            DoCalcFyList(_fyList);
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace RaldaZa.QD2013.PrjCalc
             _fyList = fyTable.FyItems;
             CurFyTable = fyTable;
             CurFyTableType = fyTable.FyListType;
-            DoCalcSQFyList(_fyList.Items);
+            DoCalcSQFyList(_fyList);
         }
 
         private void DoCalcFyList(IEnumerable<FyItem> fyList)
@@ -228,7 +228,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     fyItem.Jsjs = Convert.ToDouble(FyHlParser.Eval(CurFyTable, "rcjldj").Value);
                     break;
             }
-            return fyItem.Value;
+            return fyItem.Value ?? 0;
         }
 
         private void DoCalcFyItem(FyItem fyItem)
@@ -239,7 +239,7 @@ namespace RaldaZa.QD2013.PrjCalc
             // The current value of the DJCLF item, or 0 if there is none, is the amount subtracted
             // in the DJCLF and QY1 special cases.
             var djclfItem = _fyList.Find("DJCLF");
-            DoCalcJsJs(fyItem, djclfItem == null ? 0 : djclfItem.Value);
+            DoCalcJsJs(fyItem, djclfItem == null ? 0 : djclfItem.Value ?? 0);
             
             var flRet = 0.0;
             switch (fyItem.Flsz)
@@ -428,7 +428,7 @@ namespace RaldaZa.QD2013.PrjCalc
 
         private void DoCalcRgJc(FyItem fyItem)
         {
-            var fbfxgcrgf = fyItem.Parent.GetFirstChildItem("RGF").TotalValue;
+            var fbfxgcrgf = fyItem.ParentAsFyItem().GetFirstChildItem("RGF").TotalValue;
             var fbzcs = FyHlParser.Eval(CurFyTable, "UNIT00").Value.ToString();
             var gzjjc = FyHlParser.Eval(CurFyTable, "MONEY00").Value.ToString();
 
@@ -480,7 +480,7 @@ namespace RaldaZa.QD2013.PrjCalc
         private double GetVarValue(string varname)
         {
             double retd;
-            if (FindInFyLists(CurFyTable.FyList.Items, varname, out retd)) return retd;
+            if (FindInFyLists(CurFyTable.FyItems, varname, out retd)) return retd;
             return Convert.ToDouble(FyHlParser.Eval(CurFyTable, varname, GetSQValue).Value);
         }
 
@@ -556,7 +556,7 @@ namespace RaldaZa.QD2013.PrjCalc
                             return true;                               
                         }
                     }
-                    value = item.Value;
+                    value = item.Value ?? 0;
                     return true;
                 }
             }

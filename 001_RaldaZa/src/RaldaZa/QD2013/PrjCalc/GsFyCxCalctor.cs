@@ -69,9 +69,9 @@ namespace RaldaZa.QD2013.PrjCalc
                       
             _varProc = aVarProc;
             _varProcEx = aVarProcEx;
-            _fyList = fyTable.FyList;
+            _fyList = fyTable.FyItems;
             CurFyTable = fyTable;
-            DoCalcFyList(_fyList.Items);
+            DoCalcFyList(_fyList);
         }
 
         private void DoCalcFyList(IEnumerable<DalrenorGsFyItem> fyList)
@@ -101,7 +101,7 @@ namespace RaldaZa.QD2013.PrjCalc
         bool HasUpdateFyItemByJss(string jss)
         {
             FyItem item = null;
-            foreach (var t in _fyList.Items)
+            foreach (var t in _fyList)
             {
                 if (IsQtf)
                 {
@@ -147,7 +147,7 @@ namespace RaldaZa.QD2013.PrjCalc
             // Only items with a strictly lower SortIndex count, so the item and its equal-index
             // peers are excluded from the base.
             var infos = new List<FyItem>();
-            foreach (var t in _fyList.Items)
+            foreach (var t in _fyList)
             {
                 if (t.SortIndex < fyItem.SortIndex)
                     infos.Add(t);
@@ -177,7 +177,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             double retd;
             // Fee items are looked up before the table's own variables.
-            if (FindInFyLists(_fyList.Items, varname, out retd)) return retd;
+            if (FindInFyLists(_fyList, varname, out retd)) return retd;
             return Convert.ToDouble(FyHlParser.Eval(CurFyTable, varname).Value);
         }
 
@@ -201,7 +201,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 if (item.Name == name)
                 {
                     {
-                        value = item.Value;
+                        value = item.Value ?? 0;
                         return true;
                     }
                 }
@@ -212,7 +212,7 @@ namespace RaldaZa.QD2013.PrjCalc
             var gsItem = _fyList.GetGsItem(name, CurFyTable.AllowDown);
             if (gsItem != null)
             {
-                value = gsItem.Value;
+                value = gsItem.Value ?? 0;
                 return true;
             }
             value = 0;

@@ -173,7 +173,7 @@ namespace RaldaZa.QD2013.PrjCalc
 
     /// <summary>
     /// Both out parameters must be assigned by every handler, including when the variable is not
-    /// known.
+    /// known. (The handler a VariableProc looks a variable up with.)
     /// </summary>
-    public delegate void VariableProc(string varname, out double value, out bool founded);
+    public delegate void VariableProcHandler(string varname, out double value, out bool founded);
 }

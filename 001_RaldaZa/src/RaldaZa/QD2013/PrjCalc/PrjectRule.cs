@@ -110,6 +110,66 @@ namespace RaldaZa.QD2013.PrjCalc
             // contains.
             ReSetDefault();
         }
+
+        /// <summary>
+        /// The rule of the projects whose safety fee is adjusted by bill item (按清单调整): the safety-fee helper
+        /// compares its calculator's rule with it.
+        /// </summary>
+        public static readonly PrjectRule BYQDDRULE = new PrjectRule();
+
+        /// <summary>
+        /// Recalculates the specified fees (指定费用) of a summary table after its rows are worked out.
+        /// </summary>
+        public ZdCalcProcessor ZdCalcProcessor { get; } = new ZdCalcProcessor();
+
+        /// <summary>
+        /// Whether the fee row is the enterprise's statutory fees (规费): its code is GF or its name holds 规费.
+        /// </summary>
+        public bool IsQyGf(RaldaZa.QD2013.Model.FyItem item)
+        {
+            if (item == null)
+                return false;
+            return string.Equals(item.BL, "GF", StringComparison.OrdinalIgnoreCase)
+                || (item.Name != null && item.Name.Contains("规费"))
+                || (item.MC != null && item.MC.Contains("规费"));
+        }
+
+        /// <summary>
+        /// 措施项目费用小计合计: the rule holds no project, so it gives 0 and a fee row reading CSXMZJ keeps to
+        /// its other value sources.
+        /// </summary>
+        public double CalcCSXMFYXJHJ()
+        {
+            return 0.0;
+        }
+
+        /// <summary>
+        /// 其他项目费用小计合计: as CalcCSXMFYXJHJ, 0.
+        /// </summary>
+        public double CalcQTXMFYXJHJ()
+        {
+            return 0.0;
+        }
     }
-    
+
+    /// <summary>
+    /// Recalculates the specified fees (指定费用) of a summary table by its number. The program keeps no specified
+    /// fees beside a table's rows, so there is nothing to recalculate.
+    /// </summary>
+    public class ZdCalcProcessor
+    {
+        /// <summary>
+        /// The system's specified fees of the table.
+        /// </summary>
+        public void ReCalcSysZdFeiyong(int no)
+        {
+        }
+
+        /// <summary>
+        /// The specified fees set by parameters of the table.
+        /// </summary>
+        public void ReCalcParamZdFeiyong(int no)
+        {
+        }
+    }
 }
