@@ -2,10 +2,15 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTab;
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.BaseNavigation;
 using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.清单定额导航;
 using RaldaZa.QD2013.清单定额导航.换算信息;
+using RaldaZa.QD2013.清单定额导航.定额导航;
+using System;
+using System.Reflection;
+using DevExpress.XtraTreeList;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -54,6 +59,56 @@ namespace RaldaZa.Tests
                 // An item without conversions shows none.
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
                 Assert.Empty(Logs(pane));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        /// <summary>
+        /// The user shows 分部分项 with a ration library open, brings the 定额导航 item page to the front, picks a class
+        /// of the library and double-clicks a ration: the ration goes under the focused bill, and 工程.撤销 takes it out.
+        /// </summary>
+        [Fact]
+        public void RationNavigationPage_OfTheBillPage_AddsTheDoubleClickedRationUnderTheFocusedBill()
+        {
+            string library = RationDataEngineTests.NewDb(
+                "create table RationCatalog (ID integer, Idx integer, Name text, ParentID integer)",
+                "insert into RationCatalog values (1, 1, '砌筑工程', -1)",
+                "insert into RationCatalog values (2, 1, '砖砌体', 1)",
+                "create table Ration (" + RationDataEngineTests.RationColumns + ")",
+                "insert into Ration (ID, RATCATID, BH, MC, DW, BASEPRICE, RGF) values (10, 2, 'A4-1', '混水砖墙', 'm3', '300', '100')",
+                "insert into Ration (ID, RATCATID, BH, MC, DW, BASEPRICE, RGF) values (11, 2, 'A4-2', '多孔砖墙', 'm3', '320', '110')");
+            RationDataEngineTests.NewRationNavigation(library, "");
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位1");
+                workspace.ShowArea("分部分项");
+                var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
+                XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Controls.OfType<GclRationNavigationForm>().Any());
+                itemPages.SelectedTabPage = page;
+                var navigation = page.Controls.OfType<GclRationNavigationForm>().Single().Controls.OfType<RationNavigationFrm>().Single();
+
+                var classes = (TreeView)navigation.Controls.Find("tvClass", true).Single();
+                Assert.Equal("砌筑工程", classes.Nodes[0].Text);
+                classes.SelectedNode = classes.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "砖砌体");
+                var rations = (TreeList)navigation.Controls.Find("tlRation", true).Single();
+                Assert.Equal(2, rations.Nodes.Count);
+                rations.FocusedNode = rations.FindNodeByFieldValue("DeBh", "A4-2");
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rations, new object[] { EventArgs.Empty });
+
+                XmItem ration = wall.XmItems.Single(p => !p.Deleted);
+                Assert.Equal(new[] { "A4-2", "多孔砖墙", "m3" }, new[] { ration.BH, ration.MC, ration.DW });
+                Assert.Same(ration, bill.ActiveXmItem);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(ration.Deleted);
             }
             finally
             {

@@ -20,7 +20,7 @@ namespace RaldaZa.Tests
     /// </summary>
     public class RationDataEngineTests
     {
-        private static string NewDb(params string[] creates)
+        internal static string NewDb(params string[] creates)
         {
             string path = Path.Combine(Path.GetTempPath(), "raldaza-ration-" + Guid.NewGuid().ToString("N") + ".db");
             SqLiteDbHelper helper = new SqLiteDbHelper(path);
@@ -110,12 +110,12 @@ namespace RaldaZa.Tests
         }
 
 
-        private const string RationColumns = "ID integer, RATCATID integer, BH text, MC text, HASH text, DW text, RATE text, BASEPRICE text, RGF text, CLF text, JXF text, GLF text, LRF text, RGRATE text, JXRATE text, JKF text, ZJF text, PZSFJSF text, ZRR text, JSS text, SHR text, TYPE text, CONDITION text, NOTE text, K text, NEWP text, PARENT text, REMARK1 text, REMARK2 text, REMARK3 text";
+        internal const string RationColumns = "ID integer, RATCATID integer, BH text, MC text, HASH text, DW text, RATE text, BASEPRICE text, RGF text, CLF text, JXF text, GLF text, LRF text, RGRATE text, JXRATE text, JKF text, ZJF text, PZSFJSF text, ZRR text, JSS text, SHR text, TYPE text, CONDITION text, NOTE text, K text, NEWP text, PARENT text, REMARK1 text, REMARK2 text, REMARK3 text";
 
         /// <summary>
         /// 一个标准定额库（专业“土建”）与一个自定义定额库，按程序的全局库设置接上定额导航
         /// </summary>
-        private static RationNavigationManager NewRationNavigation(string standardDb, string customDb)
+        internal static RationNavigationManager NewRationNavigation(string standardDb, string customDb)
         {
             GlobalData.RationDatabase.Clear();
             GlobalData.RationDatabase.Add(new BaseLibrary { Path = standardDb, Specialty = "土建" });

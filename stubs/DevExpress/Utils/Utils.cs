@@ -11,6 +11,17 @@ using DevExpress.Utils.Drawing;
 
 namespace DevExpress.Utils
 {
+    /// <summary>The fonts the library paints with: SummaryHilightFont, the bold default font of highlighted cells.</summary>
+    public static class DXFonts
+    {
+        private static Font summaryHilightFont;
+
+        public static Font SummaryHilightFont
+        {
+            get { return summaryHilightFont ?? (summaryHilightFont = new Font(Control.DefaultFont, FontStyle.Bold)); }
+        }
+    }
+
     /// <summary>The toolbox tab a control is listed under in the designer.</summary>
     [AttributeUsage(AttributeTargets.Class)]
     public class ToolboxTabNameAttribute : Attribute

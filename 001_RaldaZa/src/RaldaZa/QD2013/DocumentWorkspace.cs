@@ -542,6 +542,9 @@ namespace RaldaZa.QD2013
         #region 数据调用工作维护
 
         public void InvokeData(RaldaZa.QD2013.QDCommon.InvokeDataObj data) {
+            // The views that take called data (the bill page takes a ration) hear of it.
+            if (data != null && _invokeDataChanged != null)
+                _invokeDataChanged(this, new RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>(data));
         }
         public void SpecialtyNameChange(string data) {
         }

@@ -6,5 +6,13 @@ namespace RaldaZa.Framework.Core
 	public abstract class LogHelper
 	{
 		internal static LogHelper instance;
+
+		/// <summary>
+		/// 记下一条运行信息（写入程序的日志）
+		/// </summary>
+		public static void WriteExMessage(string message)
+		{
+			log4net.LogManager.GetLogger("RaldaZa").Info(message);
+		}
 	}
 }

@@ -141,5 +141,17 @@ namespace RaldaZa.QD2013.BaseNavigation
 				this.ViewRefreshData(this, e);
 			}
 		}
+
+		/// <summary>
+		/// What the view keeps of its state; null until a view keeps something.
+		/// </summary>
+		public NavigationMemento CurrentMemento { get; protected set; }
+
+		/// <summary>
+		/// A view with current data calls it again; this base has none.
+		/// </summary>
+		public virtual void RaiseInvokeDataEvent(bool isReplace, bool isAuto)
+		{
+		}
 	}
 }

@@ -29,5 +29,16 @@ namespace RaldaZa.QD2013.BaseNavigation
         /// own RefreshData).
         /// </summary>
         void FireViewRefreshData(EventArgs e);
+
+        /// <summary>
+        /// What the view keeps of its state (null until it keeps something).
+        /// </summary>
+        NavigationMemento CurrentMemento { get; }
+
+        /// <summary>
+        /// Calls the view's current data again (as a double click on it does); isReplace asks to replace the
+        /// current item with it, isAuto to let the host choose.
+        /// </summary>
+        void RaiseInvokeDataEvent(bool isReplace, bool isAuto);
     }
 }

@@ -12,6 +12,7 @@ using DevExpress.Utils;
 using RaldaZa.Data;
 using RaldaZa;
 using RaldaZa.QD2013.TemplateCenter;
+using RaldaZa.QD2013.Data.Common.Utils;
 
 namespace RaldaZa.QD2013.BaseNavigation
 {
@@ -101,7 +102,7 @@ namespace RaldaZa.QD2013.BaseNavigation
             }
             else
             {
-                string bh = nds.Owner.Tag.ToString();
+                string bh = OwnerOf(this.tvClass.Nodes, nds).Tag.ToString();
                 nodes = this.dtClass.Select(ChildDataName.DingE_BH + " = '" + bh.Replace("'", "''") + "'");
             }
 
@@ -119,6 +120,22 @@ namespace RaldaZa.QD2013.BaseNavigation
                 nds.Add(nd);
                 GengeralClass(nd.Nodes, ref selectedNode);
             }
+        }
+
+        /// <summary>
+        /// 持有节点集合 nds 的节点（nds 为某节点的下级集合时），在 nodes 及其下级中找
+        /// </summary>
+        private static TreeNode OwnerOf(TreeNodeCollection nodes, TreeNodeCollection nds)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (node.Nodes == nds)
+                    return node;
+                TreeNode owner = OwnerOf(node.Nodes, nds);
+                if (owner != null)
+                    return owner;
+            }
+            return null;
         }
 
         /// <summary>
@@ -214,6 +231,25 @@ namespace RaldaZa.QD2013.BaseNavigation
         /// <param name="e"></param>
         private void tlRation_DoubleClick(object sender, EventArgs e)
         {
+            // The focused ration goes to the host as the data to call, with the kind of action chosen.
+            if (this.tlRation.FocusedNode == null)
+                return;
+            DataRow dr = this.RowOf(this.tlRation.FocusedNode);
+            if (dr == null || dr.RowState == DataRowState.Deleted)
+                return;
+            RationData data = this.operate.GetRationData(dr);
+            data.SpecialtyName = this.SpecialtyName;
+            this.InvokeDataHandler(this, new RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>(new RaldaZa.QD2013.QDCommon.InvokeDataObj(data, this.pnlAddKind.Kind)));
+        }
+
+        /// <summary>
+        /// The library row a node of the ration list shows (the list holds it as a row view).
+        /// </summary>
+        private DataRow RowOf(DevExpress.XtraTreeList.Nodes.TreeListNode node)
+        {
+            object record = this.tlRation.GetDataRecordByNode(node);
+            DataRowView view = record as DataRowView;
+            return view != null ? view.Row : record as DataRow;
         }
         #endregion
         #endregion 数据流程
@@ -284,7 +320,7 @@ namespace RaldaZa.QD2013.BaseNavigation
         {
             if (e.Column == this.treeListColumn1)
             {
-                DataRow dr = (DataRow)this.tlRation.GetDataRecordByNode(e.Node);
+                DataRow dr = this.RowOf(e.Node);
                 if (dr.RowState != System.Data.DataRowState.Deleted)
                 {
                     switch (e.Node.GetValue(TreeColumnName.sys_nodeType).ToString())
@@ -304,6 +340,178 @@ namespace RaldaZa.QD2013.BaseNavigation
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// The catalog tree (left, with its title) and the search box above the ration list (right),
+        /// with the panel that chooses how a called ration is added.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.tlRation = new DevExpress.XtraTreeList.TreeList();
+            this.treeListColumn1 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn2 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn3 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn4 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn5 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn6 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.panel4 = new System.Windows.Forms.Panel();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.pnlLeft = new System.Windows.Forms.Panel();
+            this.pnlLeftTop = new System.Windows.Forms.Panel();
+            this.panel5 = new System.Windows.Forms.Panel();
+            this.tvClass = new System.Windows.Forms.TreeView();
+            this.lblTitle = new System.Windows.Forms.Label();
+            this.pnlLeftBottom = new System.Windows.Forms.Panel();
+            this.panel6 = new System.Windows.Forms.Panel();
+            this.txtSearch = new System.Windows.Forms.TextBox();
+            this.lblSearch = new System.Windows.Forms.Label();
+            this.splitter1 = new System.Windows.Forms.Splitter();
+            this.pnlMain = new System.Windows.Forms.Panel();
+            this.pnlAddKind = new InvokeDataActionKindPanle();
+            this.SuspendLayout();
+            //
+            // tlRation
+            //
+            this.treeListColumn1.Caption = "编号";
+            this.treeListColumn1.FieldName = ChildDataName.DeBh;
+            this.treeListColumn1.Visible = true;
+            this.treeListColumn1.Width = 90;
+            this.treeListColumn2.Caption = "名称";
+            this.treeListColumn2.FieldName = ChildDataName.DeMc;
+            this.treeListColumn2.Visible = true;
+            this.treeListColumn2.Width = 200;
+            this.treeListColumn3.Caption = "单位";
+            this.treeListColumn3.FieldName = ChildDataName.DeDw;
+            this.treeListColumn3.Visible = true;
+            this.treeListColumn3.Width = 50;
+            this.treeListColumn4.Caption = "基价";
+            this.treeListColumn4.FieldName = ChildDataName.DeJj;
+            this.treeListColumn4.Visible = true;
+            this.treeListColumn4.Width = 70;
+            this.treeListColumn5.Caption = "人工费";
+            this.treeListColumn5.FieldName = ChildDataName.DeRgf;
+            this.treeListColumn5.Visible = true;
+            this.treeListColumn5.Width = 70;
+            this.treeListColumn6.Caption = "材料费";
+            this.treeListColumn6.FieldName = ChildDataName.DeClf;
+            this.treeListColumn6.Visible = true;
+            this.treeListColumn6.Width = 70;
+            this.tlRation.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+                this.treeListColumn1, this.treeListColumn2, this.treeListColumn3,
+                this.treeListColumn4, this.treeListColumn5, this.treeListColumn6 });
+            this.tlRation.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlRation.Name = "tlRation";
+            this.tlRation.OptionsBehavior.Editable = false;
+            this.tlRation.CustomDrawNodeIndicator += new DevExpress.XtraTreeList.CustomDrawNodeIndicatorEventHandler(this.tlRation_CustomDrawNodeIndicator);
+            this.tlRation.CustomDrawColumnHeader += new DevExpress.XtraTreeList.CustomDrawColumnHeaderEventHandler(this.tlRation_CustomDrawColumnHeader);
+            this.tlRation.CustomDrawNodeCell += new DevExpress.XtraTreeList.CustomDrawNodeCellEventHandler(this.tlRation_CustomDrawNodeCell);
+            this.tlRation.DoubleClick += new System.EventHandler(this.tlRation_DoubleClick);
+            this.tlRation.MouseDown += new System.Windows.Forms.MouseEventHandler(this.MouseEventHandler);
+            //
+            // search box above the list
+            //
+            this.lblSearch.Dock = System.Windows.Forms.DockStyle.Left;
+            this.lblSearch.Name = "lblSearch";
+            this.lblSearch.Text = "查找";
+            this.lblSearch.Width = 40;
+            this.lblSearch.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.txtSearch.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.txtSearch.Name = "txtSearch";
+            this.txtSearch.TextChanged += new System.EventHandler(this.txtSearch_TextChanged);
+            this.panel6.Controls.Add(this.txtSearch);
+            this.panel6.Controls.Add(this.lblSearch);
+            this.panel6.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel6.Height = 24;
+            this.panel6.Name = "panel6";
+            this.pnlAddKind.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlAddKind.Name = "pnlAddKind";
+            this.panel4.Controls.Add(this.tlRation);
+            this.panel4.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel4.Name = "panel4";
+            this.pnlMain.Controls.Add(this.panel4);
+            this.pnlMain.Controls.Add(this.pnlAddKind);
+            this.pnlMain.Controls.Add(this.panel6);
+            this.pnlMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlMain.Name = "pnlMain";
+            //
+            // catalog tree on the left
+            //
+            this.lblTitle.Dock = System.Windows.Forms.DockStyle.Top;
+            this.lblTitle.Height = 22;
+            this.lblTitle.Name = "lblTitle";
+            this.lblTitle.Text = "定额类别";
+            this.lblTitle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.tvClass.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tvClass.HideSelection = false;
+            this.tvClass.Name = "tvClass";
+            this.tvClass.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvClass_AfterSelect);
+            this.tvClass.BeforeSelect += new System.Windows.Forms.TreeViewCancelEventHandler(this.tvClass_BeforeSelect);
+            this.tvClass.Leave += new System.EventHandler(this.tvClass_Leave);
+            this.panel5.Controls.Add(this.tvClass);
+            this.panel5.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel5.Name = "panel5";
+            this.pnlLeftTop.Controls.Add(this.panel5);
+            this.pnlLeftTop.Controls.Add(this.lblTitle);
+            this.pnlLeftTop.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlLeftTop.Name = "pnlLeftTop";
+            this.pnlLeftBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlLeftBottom.Height = 0;
+            this.pnlLeftBottom.Name = "pnlLeftBottom";
+            this.pnlLeft.Controls.Add(this.pnlLeftTop);
+            this.pnlLeft.Controls.Add(this.pnlLeftBottom);
+            this.pnlLeft.Dock = System.Windows.Forms.DockStyle.Left;
+            this.pnlLeft.Name = "pnlLeft";
+            this.pnlLeft.Width = 180;
+            this.splitter1.Dock = System.Windows.Forms.DockStyle.Left;
+            this.splitter1.Name = "splitter1";
+            this.panel2.Controls.Add(this.pnlMain);
+            this.panel2.Controls.Add(this.splitter1);
+            this.panel2.Controls.Add(this.pnlLeft);
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel2.Name = "panel2";
+            //
+            // RationNavigationFrm
+            //
+            this.ClientSize = new System.Drawing.Size(640, 400);
+            this.Controls.Add(this.panel2);
+            this.Name = "RationNavigationFrm";
+            this.Text = "定额导航";
+            this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// The ration to find: the list focuses the row of that code when the shown class holds it.
+        /// </summary>
+        public string CategoryFilterStr
+        {
+            get { return this.RationBH; }
+            set
+            {
+                this.RationBH = value;
+                if (!string.IsNullOrEmpty(value))
+                    this.SelectedTreeListNode(value);
+            }
+        }
+
+        /// <summary>
+        /// The catalog tree and the ration list are written in the given size.
+        /// </summary>
+        public void SetFontSize(int size)
+        {
+            if (size <= 0)
+                return;
+            this.tvClass.Font = new Font(this.tvClass.Font.FontFamily, size);
+            this.tlRation.Font = new Font(this.tlRation.Font.FontFamily, size);
+        }
+
+        /// <summary>
+        /// Calls the focused ration again, as a double click on it does.
+        /// </summary>
+        public override void RaiseInvokeDataEvent(bool isReplace, bool isAuto)
+        {
+            this.tlRation_DoubleClick(this, EventArgs.Empty);
         }
 
         private System.ComponentModel.IContainer components;

@@ -86,6 +86,7 @@ namespace RaldaZa.QD2013.CalculateDetail
             {
                 documentWorkspace.ActiveCatalogChanged += this.Workspace_ActiveCatalogChanged;
                 documentWorkspace.TcExpansions.SelectedPageChanged += this.Workspace_SelectedPageChanged;
+                documentWorkspace.InvokeDataChanged += this.Workspace_InvokeDataChanged;
             }
             foreach (IXmViewExpansion expansion in DocumentViewExpansions.GetXmViewExpansions())
             {
@@ -216,6 +217,34 @@ namespace RaldaZa.QD2013.CalculateDetail
                 documentWorkspace.OnActiveXmItemChanged(this.ActiveXmItem);
         }
 
+        /// <summary>
+        /// A ration called from a navigation pane (定额导航) goes into the shown bill page as a ration item: under the
+        /// focused item (a bill), beside the focused ration, or at the end of the active catalog when no row is
+        /// focused; it is one step of the history and is focused.
+        /// </summary>
+        private void Workspace_InvokeDataChanged(object sender, RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj> e)
+        {
+            DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
+            RationData data = e == null || e.Arg == null ? null : e.Arg.Data as RationData;
+            if (data == null || documentWorkspace == null || documentWorkspace.ActiveExpansionView != this || this._catalog == null)
+                return;
+            XmItem focused = this.ActiveXmItem;
+            XmList list;
+            if (focused == null)
+                list = this._catalog.XmItems;
+            else if (focused.XmType != XmElementType.Dex && focused.XmType != XmElementType.FzDex)
+                list = focused.XmItems;
+            else if (focused.Parent is XmItem)
+                list = ((XmItem)focused.Parent).XmItems;
+            else
+                list = this._catalog.XmItems;
+            XmItem ration = new XmItem { BH = data.RationBh, MC = data.RationMc, DW = data.RationUnit };
+            list.Add(ration);
+            this.PerformElementAdd(ration);
+            this.RefreshData();
+            this.tlItems.FocusedNode = this.tlItems.FindNodeByTag(ration);
+        }
+
         protected override void Dispose(bool disposing)
         {
             DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
@@ -223,6 +252,7 @@ namespace RaldaZa.QD2013.CalculateDetail
             {
                 documentWorkspace.ActiveCatalogChanged -= this.Workspace_ActiveCatalogChanged;
                 documentWorkspace.TcExpansions.SelectedPageChanged -= this.Workspace_SelectedPageChanged;
+                documentWorkspace.InvokeDataChanged -= this.Workspace_InvokeDataChanged;
             }
             base.Dispose(disposing);
         }

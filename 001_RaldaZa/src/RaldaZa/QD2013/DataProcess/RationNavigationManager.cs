@@ -1687,5 +1687,160 @@ namespace RaldaZa.QD2013.DataProcess
         /// 二开：材料库取定之后
         /// </summary>
         partial void OnGetMaterialLibrary(List<BaseLibrary> materialDatabase, string materialLibraryPath);
+
+        #region 定额导航窗体的数据（RationNavigationFrm）
+
+        private DataTable _lastRationTable;
+
+        /// <summary>
+        /// 定额导航打开时：忘掉上次读到的定额
+        /// </summary>
+        public void Init()
+        {
+            _lastRationTable = null;
+            SelectDeFirstNodeBH = null;
+        }
+
+        /// <summary>
+        /// 上次读到的第一条定额的编号（导航打开后定位到它），没有定额时为 null
+        /// </summary>
+        public string SelectDeFirstNodeBH { get; private set; }
+
+        /// <summary>
+        /// 读定额库原表的工具（不经过类别）
+        /// </summary>
+        public RationNavigationManager OperImpl
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// 定额库的类别表：从 root 选出的顶层类别起，连同它们下面的各级类别；每个类别先交给 keep（它的补充种类值，
+        /// 定额库的类别没有这一列时为空），keep 为 false 的类别连同其下级不显示
+        /// </summary>
+        public DataTable GetMainData(Func<VirtualDataForBasics[], bool> keep, Func<RationNavigationRow, bool> root)
+        {
+            DataTable classes = new DataTable();
+            classes.Columns.Add(ChildDataName.GCType_BH, typeof(string));
+            classes.Columns.Add(ChildDataName.GCType, typeof(string));
+            classes.Columns.Add(ChildDataName.DingE_BH, typeof(string));
+            DataTable catalog = GetRationCatalog();
+            if (catalog == null)
+                return classes;
+            List<RationNavigationRow> rows = new List<RationNavigationRow>();
+            foreach (DataRow dr in catalog.Rows)
+            {
+                rows.Add(new RationNavigationRow
+                {
+                    定额编码 = dr["ID"].ToString(),
+                    父定额编码 = catalog.Columns.Contains("ParentID") && dr["ParentID"] != DBNull.Value ? dr["ParentID"].ToString() : "-1",
+                    名称 = catalog.Columns.Contains("Name") ? dr["Name"].ToString() : string.Empty,
+                    Row = dr
+                });
+            }
+            foreach (RationNavigationRow row in rows.Where(root))
+                AddClass(classes, rows, row, null, keep);
+            return classes;
+        }
+
+        private void AddClass(DataTable classes, List<RationNavigationRow> rows, RationNavigationRow row, string parent, Func<VirtualDataForBasics[], bool> keep)
+        {
+            VirtualDataForBasics[] kinds = row.Row.Table.Columns.Contains("SUPTYPE")
+                ? new[] { new VirtualDataForBasics(row.Row["SUPTYPE"]) } : new VirtualDataForBasics[0];
+            if (keep != null && !keep(kinds))
+                return;
+            classes.Rows.Add(row.定额编码, row.名称, (object)parent ?? DBNull.Value);
+            foreach (RationNavigationRow child in rows.Where(p => p.父定额编码 == row.定额编码 && p != row))
+                AddClass(classes, rows, child, row.定额编码, keep);
+        }
+
+        /// <summary>
+        /// 类别下的定额：定额库中 where 选中的定额（父定额编码为所属类别的 ID），加上导航树的行号字段
+        /// </summary>
+        public DataTable GetMainData(Func<RationNavigationRow, bool> where)
+        {
+            DataTable rations = GetRationDataLikeKey(string.Empty);
+            return ToNavigationTable(rations, where);
+        }
+
+        /// <summary>
+        /// 定额库中 where 选中的定额（不按类别分）
+        /// </summary>
+        public DataTable GetMainDataFromBase(Func<RationNavigationRow, bool> where)
+        {
+            return ToNavigationTable(GetRationDataLikeKey(string.Empty), where);
+        }
+
+        private DataTable ToNavigationTable(DataTable rations, Func<RationNavigationRow, bool> where)
+        {
+            DataTable table = rations == null ? new DataTable() : rations.Clone();
+            table.Columns.Add(TreeColumnName.sys_Id, typeof(int));
+            table.Columns.Add(TreeColumnName.parentId, typeof(int));
+            table.Columns.Add(TreeColumnName.sys_nodeType, typeof(string));
+            table.Columns.Add(ChildDataName.DeBh, typeof(string));
+            table.Columns.Add(ChildDataName.DeMc, typeof(string));
+            table.Columns.Add(ChildDataName.DeDw, typeof(string));
+            table.Columns.Add(ChildDataName.DeJj, typeof(string));
+            table.Columns.Add(ChildDataName.DeRgf, typeof(string));
+            table.Columns.Add(ChildDataName.DeClf, typeof(string));
+            table.Columns.Add(ChildDataName.DeJxf, typeof(string));
+            if (rations != null)
+            {
+                foreach (DataRow dr in rations.Rows)
+                {
+                    RationNavigationRow row = new RationNavigationRow
+                    {
+                        定额编码 = dr["BH"].ToString(),
+                        父定额编码 = rations.Columns.Contains("RATCATID") && dr["RATCATID"] != DBNull.Value ? dr["RATCATID"].ToString() : "-1",
+                        名称 = dr["MC"].ToString(),
+                        Row = dr
+                    };
+                    if (!where(row))
+                        continue;
+                    DataRow added = table.Rows.Add(dr.ItemArray);
+                    int id = Convert.ToInt32(dr["ID"]);
+                    int parent;
+                    added[TreeColumnName.sys_Id] = id;
+                    added[TreeColumnName.parentId] = rations.Columns.Contains("PARENT") && int.TryParse(dr["PARENT"].ToString(), out parent) ? parent : -1;
+                    added[TreeColumnName.sys_nodeType] = "2";
+                    added[ChildDataName.DeBh] = dr["BH"];
+                    added[ChildDataName.DeMc] = dr["MC"];
+                    added[ChildDataName.DeDw] = rations.Columns.Contains("DW") ? dr["DW"] : DBNull.Value;
+                    added[ChildDataName.DeJj] = rations.Columns.Contains("BASEPRICE") ? dr["BASEPRICE"] : DBNull.Value;
+                    added[ChildDataName.DeRgf] = rations.Columns.Contains("RGF") ? dr["RGF"] : DBNull.Value;
+                    added[ChildDataName.DeClf] = rations.Columns.Contains("CLF") ? dr["CLF"] : DBNull.Value;
+                    added[ChildDataName.DeJxf] = rations.Columns.Contains("JXF") ? dr["JXF"] : DBNull.Value;
+                }
+            }
+            _lastRationTable = table;
+            SelectDeFirstNodeBH = table.Rows.Count > 0 ? table.Rows[0][ChildDataName.DeBh].ToString() : null;
+            return table;
+        }
+
+        /// <summary>
+        /// 上次读到的定额在导航树上的位置：一行一个节点（ID 行号，ParentID 上级行号，附属定额在它的主定额下；
+        /// 上级不在这些定额中时为顶层 "-1"），Name 为编号，Condition 为名称
+        /// </summary>
+        public List<TreeNodeData> GetTreeNodeData()
+        {
+            List<TreeNodeData> nodes = new List<TreeNodeData>();
+            if (_lastRationTable == null)
+                return nodes;
+            HashSet<string> ids = new HashSet<string>(_lastRationTable.Rows.Cast<DataRow>().Select(p => p[TreeColumnName.sys_Id].ToString()));
+            foreach (DataRow dr in _lastRationTable.Rows)
+            {
+                string parent = dr[TreeColumnName.parentId].ToString();
+                nodes.Add(new TreeNodeData
+                {
+                    ID = dr[TreeColumnName.sys_Id].ToString(),
+                    ParentID = ids.Contains(parent) ? parent : "-1",
+                    Name = dr[ChildDataName.DeBh].ToString(),
+                    Condition = dr[ChildDataName.DeMc].ToString()
+                });
+            }
+            return nodes;
+        }
+
+        #endregion
     }
 }

@@ -13,6 +13,7 @@ namespace RaldaZa.QD2013.清单定额导航
             return new IXmViewExpansion[]
             {
                 new 目录导航.目录导航(),
+                new 定额导航.定额导航(),
                 new 相同清单组价应用.相同清单组价应用(),
                 new 新清单指引.新清单指引(),
                 new 换算信息.换算信息()

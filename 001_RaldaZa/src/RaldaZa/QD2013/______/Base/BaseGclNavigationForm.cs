@@ -24,7 +24,39 @@ namespace RaldaZa.QD2013.清单定额导航.Base
             set
             {
                 _navigation = value;
+                // The pane hears what its navigation view calls and the specialty it changes to.
+                if (_navigation != null)
+                {
+                    _navigation.OnInvokeDataHandler = this.OnInvokeDataHandler;
+                    _navigation.OnChangeSpecialtyNameHandler = this.OnChangeSpecialtyNameHandler;
+                }
             }
+        }
+
+        /// <summary>
+        /// Whether the ration (isOpenDe) or bill (isOpenQd) navigation of this pane has been asked to open.
+        /// </summary>
+        protected bool isOpenDe;
+        protected bool isOpenQd;
+
+        /// <summary>
+        /// The document of the pane is its workspace's; setting it changes nothing.
+        /// </summary>
+        public new RaldaZa.QD2013.Model.Document Document
+        {
+            get { return base.Document; }
+            set { }
+        }
+
+        /// <summary>
+        /// A navigation view placed on the pane is the pane's navigation.
+        /// </summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            IBaseDataNavigation navigation = e.Control as IBaseDataNavigation;
+            if (navigation != null)
+                this.Navigation = navigation;
         }
         
         public BaseGclNavigationForm()
@@ -65,13 +97,19 @@ namespace RaldaZa.QD2013.清单定额导航.Base
             base.RefreshData();
         }
 
+        /// <summary>
+        /// The navigation view calls data (a ration, a bill): the workspace takes it.
+        /// </summary>
         private void OnInvokeDataHandler(object sender, EventArgs<InvokeDataObj> e)
         {
+            if (this.Workspace != null && e != null)
+                this.Workspace.InvokeData(e.Arg);
         }
 
         private void OnChangeSpecialtyNameHandler(object sender, EventArgs<string> e)
         {
-
+            if (this.Workspace != null && e != null)
+                this.Workspace.SpecialtyNameChange(e.Arg);
         }
 
         

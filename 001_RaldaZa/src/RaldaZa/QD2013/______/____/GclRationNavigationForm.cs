@@ -10,7 +10,7 @@ namespace RaldaZa.QD2013.清单定额导航.定额导航
     using System.Windows.Forms;
 
     /// <summary>
-    /// Hosts a DeNavForm as a borderless child that fills this form.
+    /// Hosts a RationNavigationFrm as a borderless child that fills this form.
     /// </summary>
     public class GclRationNavigationForm : BaseGclNavigationForm
     {
@@ -27,7 +27,7 @@ namespace RaldaZa.QD2013.清单定额导航.定额导航
 
         protected override IBaseDataNavigation GenerateNavigationView()
         {
-            return (IBaseDataNavigation) BuilderExtraFunctionHelper.GenerateNavigationView<DeNavForm>(DataViewPosition.BottomLeftSide, new EventHandler<ViewNotifyState>(this.ActiveCatalogChanged));
+            return (IBaseDataNavigation) BuilderExtraFunctionHelper.GenerateNavigationView<RationNavigationFrm>(DataViewPosition.BottomLeftSide, new EventHandler<ViewNotifyState>(this.ActiveCatalogChanged));
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace RaldaZa.QD2013.清单定额导航.定额导航
                 base.FindForm().WindowState = this._LastWindowState;
                 base.Parent.Dock = DockStyle.Fill;
             }
-            if ((base.FindForm().Parent == null) && (base.Parent.Name == "我的定额受控文件Form"))
+            if ((base.FindForm().Parent == null) && (base.Parent?.Name == "我的定额受控文件Form"))
             {
                 base.Parent.Dock = DockStyle.Fill;
             }
@@ -64,7 +64,7 @@ namespace RaldaZa.QD2013.清单定额导航.定额导航
         }
 
         /// <summary>
-        /// The setter is ignored unless the child is a DeNavForm. The getter then keeps returning
+        /// The setter is ignored unless the child is a RationNavigationFrm. The getter then keeps returning
         /// the previous value.
         /// </summary>
         public string CurrentRation
@@ -73,9 +73,9 @@ namespace RaldaZa.QD2013.清单定额导航.定额导航
                 this._currentRation;
             set
             {
-                if (this._nav is DeNavForm)
+                if (this._nav is RationNavigationFrm)
                 {
-                    ((DeNavForm) this._nav).CategoryFilterStr = value;
+                    ((RationNavigationFrm) this._nav).CategoryFilterStr = value;
                     this._currentRation = value;
                 }
             }
@@ -105,11 +105,19 @@ namespace RaldaZa.QD2013.清单定额导航.定额导航
             }
         }
 
+        /// <summary>
+        /// The navigation view's notice (its data read): as a change of the active catalog.
+        /// </summary>
+        public void ActiveCatalogChanged(object sender, ViewNotifyState state)
+        {
+            this.ActiveCatalogChanged(sender, EventArgs.Empty);
+        }
+
         public override void SetFontSize(int size)
         {
-            if (this._nav is DeNavForm)
+            if (this._nav is RationNavigationFrm)
             {
-                ((DeNavForm) this._nav).SetFontSize(size);
+                ((RationNavigationFrm) this._nav).SetFontSize(size);
             }
         }
 
