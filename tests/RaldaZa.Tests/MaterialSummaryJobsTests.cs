@@ -718,5 +718,37 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void ReplaceBrandPrice_OnABrandedRow_TakesThePriceOfTheSameNamedRowWithoutABrand_UndoPutsItBack()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace, new HLItem { BH = "0401032", MC = "水泥", GG = "P.O32.5", DW = "t", LB = "材", DJ = 400, SL = 1 });
+            try
+            {
+                ClHzItem branded = view.ClHzList.Single(item => item.MC == "水泥" && item.GG == "P.O42.5");
+                branded.PPJ = "海螺";
+                // The replacing row's unit price, which no column of the page shows.
+                view.ClHzList.Single(item => item.GG == "P.O32.5").UnitPrice = 400;
+
+                Select(view, "水泥");
+                view.OperatingTreeList.FocusedNode = view.OperatingTreeList.FindNodeByTag(branded);
+                Assert.True(view.InvokeAction((object)"材料汇总.替换品牌价"));
+
+                Assert.Equal(400, branded.UnitPrice);
+                Assert.Equal(400, branded.UnitPrice市场价);
+                Assert.Equal(((int)ClHzItem.EnumXgbj.替换B).ToString(), branded.XGBJ);
+                Assert.Equal(new double[] { 400, 400, 400 }, Lines(workspace, "水泥").Select(line => line.DJ));
+                Assert.Equal(80, Lines(workspace, "中砂").Single().DJ);
+                Assert.Equal("材料汇总.替换品牌价", workspace.History.UndoStack.Last().Name);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new double[] { 450, 450, 400 }, Lines(workspace, "水泥").Select(line => line.DJ));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

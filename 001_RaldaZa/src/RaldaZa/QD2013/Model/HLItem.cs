@@ -2531,5 +2531,8 @@ namespace RaldaZa.QD2013.Model {
             double total = deItem.HLItems.Where(p => p != this && !p.Deleted && !p.IsPercentHl).Sum(p => p.HJ);
             this.HJ = total * this.SL / 100.0;
         }
+
+        /// <summary> 主材单价（替换品牌价时随汇总项取得） </summary>
+        public double ZCDJ { get; set; }
     }
 }

@@ -305,5 +305,37 @@ namespace RaldaZa.QD2013.材料汇总
             }
         }
         private bool _isOpenReplaceCL;
+
+        /// <summary>
+        /// 与 item 同名（MC）、同单位、不带品牌（PPJ 为空）的另一个汇总项（替换品牌价所取的价格）；没有时为 null
+        /// </summary>
+        public ClHzItem GetClhzByMC(ClHzItem item, IDocumentWorkspace workspace)
+        {
+            return ListItem.FirstOrDefault(p => p != item && p.MC == item.MC && p.LikeUnit(item.DW) && string.IsNullOrEmpty(p.PPJ));
+        }
+
+        /// <summary>
+        /// 汇总项 item 所汇总的第一条消耗量；没有时为 null
+        /// </summary>
+        public HLItem FindHLItem(ClHzItem item, IDocumentWorkspace workspace)
+        {
+            return item == null ? null : item.hlItems.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// 汇总了消耗量 line 的汇总项；没有时为 null
+        /// </summary>
+        public ClHzItem FindClItem(ClItem line, IDocumentWorkspace workspace)
+        {
+            return ListItem.FirstOrDefault(p => p.hlItems.Contains(line as HLItem));
+        }
+
+        /// <summary>
+        /// 同 MapHLInfo：对每条汇总的消耗量执行 action，参数为 [0] 汇总所按的消耗量记录, [1] 工程中的消耗量
+        /// </summary>
+        public void MapClInfo(Action<HLItem[]> action)
+        {
+            MapHLInfo(action);
+        }
     }
 }

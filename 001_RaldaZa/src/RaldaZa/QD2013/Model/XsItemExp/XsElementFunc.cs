@@ -71,8 +71,8 @@ namespace RaldaZa.QD2013.Model.XsItemExp
                 return;
             }
             dataStream.Position = 0;
-            MethodInfo fromStream = typeof(QObject).GetMethod("FromStream").MakeGenericMethod(element.GetType());
-            Element copy = (Element)fromStream.Invoke(null, new object[] { dataStream });
+            // Read back as ReadElement wrote it (XWriteTo), into an element of the same type.
+            Element copy = (Element)XDocSerializerUtils.XReadFrom(dataStream, element.GetType());
             SetProperties(element, CloneProperties(copy));
         }
 

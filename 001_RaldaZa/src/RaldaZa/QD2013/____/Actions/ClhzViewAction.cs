@@ -93,7 +93,6 @@ namespace RaldaZa.QD2013.材料汇总.Actions
             get { return this.View == null ? null : this.View.Workspace; }
         }
 
-
         /// <summary>
         /// 获取选择的 明细
         /// </summary>
@@ -398,6 +397,14 @@ namespace RaldaZa.QD2013.材料汇总.Actions
                 model.UpdateDataSource();
             if (this.View != null)
                 OperatingTreeList.Selection.Clear();
+        }
+
+        /// <summary>
+        /// 材料树中焦点所在的节点；没有时为 null
+        /// </summary>
+        public DevExpress.XtraTreeList.Nodes.TreeListNode CurrentNode
+        {
+            get { return OperatingTreeList.FocusedNode; }
         }
     }
 }

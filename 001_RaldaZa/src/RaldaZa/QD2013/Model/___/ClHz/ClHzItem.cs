@@ -391,5 +391,8 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         public double? UnitPrice加权平均 { get; set; }
         public double? UnitPrice综合后信息价取定 { get; set; }
         public double? UnitPrice信息价 { get; set; }
+
+        /// <summary> 安拆费（替换品牌价时写入消耗量的单价说明） </summary>
+        public double ZCFY { get; set; }
     }
 }

@@ -1,5 +1,4 @@
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.ViewModel.Entities;
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using DevExpress.XtraGrid.Views.Grid;
@@ -44,7 +43,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                 ClhzModel.MapHLInfo(f =>
                 {
                     // Only HL entries equal to the selected row are touched.
-                    if (selectItem.Equals(f) == false) return;
+                    if (selectItem.hlItems.Contains(f) == false) return;
                     // HL entries without their own brand price copy the row's prices. This happens
                     // only when the replacement also has an HL record.
                     if (string.IsNullOrEmpty(f.PPJ))
@@ -52,8 +51,8 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                         HLItem replaceHL = ClhzModel.FindHLItem(replace, workspace);
                         if (replaceHL != null)
                         {
-                            f.UnitPrice = selectItem.UnitPrice;
-                            f.UnitPrice市场价 = selectItem.UnitPrice;
+                            f.DJ = selectItem.UnitPrice;
+                            f.UnitPriceExplain.市场价 = selectItem.UnitPrice;
                             f.ZCDJ = selectItem.ZCDJ;
                             f.DJ4 = selectItem.DJ4;
                         }
@@ -72,21 +71,21 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                         }
                         // Material pairs match when cls[0] formats to the same code-and-name key,
                         // with prices at four decimals.
-                        string ppjColumns = selectItem.PPJT.MergeChildCodeAndName(ClItem.EnumBJGS.至小数点四位);
+                        string ppjColumns = selectItem.MergeChildCodeAndName(ClItem.EnumBJGS.至小数点四位);
                         ClhzModel.MapClInfo(cls =>
                         {
                             if (cls[0].MergeChildCodeAndName(ClItem.EnumBJGS.至小数点四位) != ppjColumns) return;
                             ClItem refCL = cls[0];
-                            referenceModel.ClItem refItem = ClhzModel.FindClItem(refCL.OriginalElement as referenceModel.ClItem, workspace);
-                            if (selectItem.PPJT.Equals(refItem))
+                            ClHzItem refItem = ClhzModel.FindClItem(refCL, workspace);
+                            if (selectItem.Equals(refItem))
                             {
                                 HLItem replaceHL = ClhzModel.FindHLItem(replace, workspace);
                                 if (replaceHL != null)
                                 {
                                     // cls[1] takes the prices as text and joins the lists used to
                                     // restore the selection on undo.
-                                    cls[1].DJ = selectItem.UnitPrice.ToString();
-                                    cls[1].UnitPriceExplain.市场价 = selectItem.UnitPrice.ToString();
+                                    cls[1].DJ = selectItem.UnitPrice;
+                                    cls[1].UnitPriceExplain.市场价 = selectItem.UnitPrice;
                                     cls[1].UnitPriceExplain.安拆费 = selectItem.ZCFY;
                                     cls[1].UnitPriceExplain.商品混凝土含安拆费调整价 = selectItem.DJ4;
                                     cls[1].PPJ = selectItem.PPJ;
@@ -153,7 +152,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             for (int i = 0; i < ClhzModel.ListItem.Count; i++)
             {
                 var item = ClhzModel.ListItem[i];
-                if (item.LikeUnit(selectItem))
+                if (item.LikeUnit(selectItem.DW) && item.MergeChildCodeAndName(ClItem.EnumBJGS.至小数点四位) == selectItem.MergeChildCodeAndName(ClItem.EnumBJGS.至小数点四位))
                 {
                     index = i; break;
                 }
@@ -166,9 +165,9 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
         /// Redo reruns the whole command. Undo expects the history item to be an
         /// AfterMovePackageColumnMemento.
         /// </summary>
-        private global::RaldaZa.QD2013.Model.IMemento CreateMemento()
+        private memento.AfterMovePackageColumnMemento CreateMemento()
         {
-            SingleCmdMemento m = new SingleCmdMemento();
+            var m = new memento.AfterMovePackageColumnMemento();
             m.Command = this;
             m.RedoAction = (ref ApplyCommand e) =>
             {
