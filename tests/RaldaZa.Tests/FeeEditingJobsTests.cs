@@ -492,7 +492,10 @@ namespace RaldaZa.Tests
         {
             Document document = NewDocument();
             FyTable table = NewTable(document.Add().Add(), FyTableType.FyQt);
-            FyItem other = Add(table.FyItems, "其他费用", "E-其他费用-");
+            FyItem group = Add(table.FyItems, "其他费用", "E-其他费用");
+            group.Objname = "其他费用";
+            FyItem other = Add(group.FyItems, "其他费用", "E-其他费用-管理费");
+            other.Pcode = group.Code;
             other.IsBdOtherFy = true;
             other.Objname = "管理费";
             other.Jsjg = "200";
@@ -503,10 +506,13 @@ namespace RaldaZa.Tests
             view.OperatingTreeList.FocusedNode = view.OperatingTreeList.Nodes[1];
             Assert.True(view.InvokeAction("费用编辑.增加子项"));
 
+            // The copy is coded after the item's code and name, then, as a child of the item, after
+            // its own code and name.
             FyItem copy = other.FyItems.Single();
-            Assert.Equal(new[] { "E-其他费用-管理费", "其他费用", "200", "费用其他" }, new[] { copy.Code, copy.MC, copy.Jsjg, copy.Fylb });
+            Assert.Equal(new[] { "E-其他费用-管理费管理费-管理费", "其他费用", "200", "费用其他" }, new[] { copy.Code, copy.MC, copy.Jsjg, copy.Fylb });
             Assert.Same(other, copy.Parent);
-            Assert.Equal(new[] { "J-其他费用-" }, plain.FyItems.Select(f => f.Code));
+            // Outside the other fees, and outside a control-price project's view, nothing is added.
+            Assert.Empty(plain.FyItems);
         }
 
         [Fact]
@@ -515,7 +521,9 @@ namespace RaldaZa.Tests
             Document document = NewDocument();
             FyTable table = NewTable(document.Add().Add(), FyTableType.FyQt);
             FyItem group = Add(table.FyItems, "其他费用", "F-其他费用");
+            group.Objname = "其他费用";
             FyItem survey = Add(group.FyItems, "勘察费", "F-其他费用-勘察费");
+            survey.Pcode = group.Code;
             FyItem outside = Add(table.FyItems, "税金", "F-税金");
 
             var view = ViewOn(document, table, survey);
@@ -523,8 +531,10 @@ namespace RaldaZa.Tests
             view.OperatingTreeList.FocusedNode = view.OperatingTreeList.Nodes[1];
             Assert.True(view.InvokeAction("费用编辑.其他费_增加子项"));
 
-            Assert.Equal(new[] { "F-其他费用-勘察费-" }, survey.FyItems.Select(f => f.Code));
-            Assert.Equal("费用其他", survey.FyItems[0].Fylb);
+            // The group is copied, with its fees, into the group under the group's code and name.
+            Assert.Equal(new[] { "F-其他费用-勘察费", "F-其他费用-其他费用" }, group.FyItems.Select(f => f.Code));
+            Assert.Equal("费用其他", group.FyItems[1].Fylb);
+            Assert.Equal(new[] { "勘察费" }, group.FyItems[1].FyItems.Select(f => f.MC));
             Assert.Empty(outside.FyItems);
         }
 

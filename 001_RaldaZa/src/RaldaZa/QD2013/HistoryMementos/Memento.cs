@@ -4,9 +4,10 @@ namespace RaldaZa.QD2013
 {
     /// <summary>
     /// A command's step given as delegates: the redo action runs when the memento is made (the
-    /// command's change), and undoing runs the undo action; either may be null.
+    /// command's change), and undoing runs the undo action; either may be null. As a model record
+    /// (IMemento) among a command's records, UndoIt runs the undo action.
     /// </summary>
-    public class Memento : HistoryMemento
+    public class Memento : HistoryMemento, RaldaZa.QD2013.Model.IMemento
     {
         private readonly IDocumentWorkspace _workspace;
         private readonly Action _undo;
@@ -30,5 +31,27 @@ namespace RaldaZa.QD2013
         public override void FocusToElement(Action<object> focusAction)
         {
         }
-    }
+    
+        public void UndoIt()
+        {
+            if (_undo != null)
+                _undo();
+        }
+
+        RaldaZa.QD2013.Model.IMemento RaldaZa.QD2013.Model.IMemento.Undo()
+        {
+            UndoIt();
+            return null;
+        }
+
+        RaldaZa.QD2013.Model.IElement RaldaZa.QD2013.Model.IMemento.GetElement
+        {
+            get { return null; }
+        }
+
+        RaldaZa.QD2013.Model.MementoKind RaldaZa.QD2013.Model.IMemento.GetKind()
+        {
+            return RaldaZa.QD2013.Model.MementoKind.None;
+        }
+}
 }

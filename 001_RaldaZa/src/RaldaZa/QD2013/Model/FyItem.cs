@@ -1237,5 +1237,55 @@ namespace RaldaZa.QD2013.Model
         {
             return IsSpecialValue && Value.HasValue ? Value.Value : HjValue;
         }
+
+        /// <summary>
+        /// A copy of the fee with its sub-fees (Clone2).
+        /// </summary>
+        public object Clone()
+        {
+            return Clone2<FyItem>();
+        }
+
+        /// <summary>
+        /// Whether the fee is new, changed or as read, for saving.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public ElementState ElementState { get; set; }
+
+        /// <summary>
+        /// Puts a fee into the table under the fee its Pcode names: this fee or the nearest of its
+        /// parents of that code, else this fee. A fee already in a list stays where it is.
+        /// </summary>
+        public void Addd(FyItem item)
+        {
+            if (item == null || item.IndexInList() >= 0)
+                return;
+            FyItem owner = this;
+            while (owner != null && owner.Code != item.Pcode)
+                owner = owner.ParentAsFyItem();
+            owner = owner ?? this;
+            item.Parent = owner;
+            owner.FyItems.Add(item);
+        }
+
+        /// <summary>
+        /// The fee's estimate amounts (预计), the bid amount and amounts put in and checked.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public double Yj1 { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public double Yj2 { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public double In_bj { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public double In_je { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public double True_je { get; set; }
+
+        /// <summary>
+        /// Tells which elements a walk of the fee's tree goes on into.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public TreeFowardStateMachine TreeFowardStateMachine { get; set; }
 }
 }

@@ -856,6 +856,24 @@ namespace RaldaZa.QD2013.Model
             if (source != null)
                 source.Sqbl = ZhDjCxCalcedHj;
         }
+
+        /// <summary>
+        /// Orders the fees of the list and of each sub-list by their SortId; fees of one SortId keep
+        /// their order.
+        /// </summary>
+        public void SortChildNode(FyList list)
+        {
+            if (list == null)
+                return;
+            var order = list.ToList();
+            list.Sort((a, b) =>
+            {
+                int c = a.SortId.CompareTo(b.SortId);
+                return c != 0 ? c : order.IndexOf(a).CompareTo(order.IndexOf(b));
+            });
+            foreach (FyItem item in order)
+                SortChildNode(item.FyItems);
+        }
     }
 
     /// <summary>
