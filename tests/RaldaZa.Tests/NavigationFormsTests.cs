@@ -100,13 +100,20 @@ namespace RaldaZa.Tests
                 classes.SelectedNode = classes.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "砖砌体");
                 var rations = (TreeList)navigation.Controls.Find("tlRation", true).Single();
                 Assert.Equal(2, rations.Nodes.Count);
+                MethodInfo doubleClick = typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic);
                 rations.FocusedNode = rations.FindNodeByFieldValue("DeBh", "A4-2");
-                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rations, new object[] { EventArgs.Empty });
+                doubleClick.Invoke(rations, new object[] { EventArgs.Empty });
 
                 XmItem ration = wall.XmItems.Single(p => !p.Deleted);
                 Assert.Equal(new[] { "A4-2", "多孔砖墙", "m3" }, new[] { ration.BH, ration.MC, ration.DW });
                 Assert.Same(ration, bill.ActiveXmItem);
 
+                // With the new ration focused, the next one goes beside it, under the same bill.
+                rations.FocusedNode = rations.FindNodeByFieldValue("DeBh", "A4-1");
+                doubleClick.Invoke(rations, new object[] { EventArgs.Empty });
+                Assert.Equal(new[] { "A4-2", "A4-1" }, wall.XmItems.Where(p => !p.Deleted).Select(p => p.BH).ToArray());
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.True(ration.Deleted);
             }

@@ -35,7 +35,7 @@ namespace RaldaZa.QD2013.BaseNavigation
 		/// Loaded on the first FillDetail and reused after that. UnInit doesn't reset it, so it
 		/// survives a later Init.
 		/// </summary>
-		private System.Collections.Generic.List<RaldaZa.QD2013.TemplateCenter.TreeNodeData> treeList;
+		private System.Collections.Generic.List<RaldaZa.QD2013.Data.Common.Utils.TreeNodeData> treeList;
 
 		/// <summary>
 		/// Null until Init finds a project that matches all four current codes. FillDetail and
@@ -244,11 +244,11 @@ namespace RaldaZa.QD2013.BaseNavigation
 				pmrd.OrderCode = tn.Tag.ToString();
 				this.treeList = this.operate.GetPmListingInfoTree(pmCls, pmrd);
 			}
-			using (System.Collections.Generic.List<RaldaZa.QD2013.TemplateCenter.TreeNodeData>.Enumerator enumerator = this.treeList.GetEnumerator())
+			using (System.Collections.Generic.List<RaldaZa.QD2013.Data.Common.Utils.TreeNodeData>.Enumerator enumerator = this.treeList.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
-					RaldaZa.QD2013.TemplateCenter.TreeNodeData item = enumerator.Current;
+					RaldaZa.QD2013.Data.Common.Utils.TreeNodeData item = enumerator.Current;
 					if (item.OrderCode == tn.Tag.ToString())
 					{
 						System.Data.DataRow newDr = this.dtDeTail.NewRow();

@@ -219,8 +219,8 @@ namespace RaldaZa.QD2013.CalculateDetail
 
         /// <summary>
         /// A ration called from a navigation pane (定额导航) goes into the shown bill page as a ration item: under the
-        /// focused item (a bill), beside the focused ration, or at the end of the active catalog when no row is
-        /// focused; it is one step of the history and is focused.
+        /// focused top-level item (a bill), beside a focused item under another (a ration), or at the end of the
+        /// active catalog when no row is focused; it is one step of the history and is focused.
         /// </summary>
         private void Workspace_InvokeDataChanged(object sender, RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj> e)
         {
@@ -229,15 +229,9 @@ namespace RaldaZa.QD2013.CalculateDetail
             if (data == null || documentWorkspace == null || documentWorkspace.ActiveExpansionView != this || this._catalog == null)
                 return;
             XmItem focused = this.ActiveXmItem;
-            XmList list;
-            if (focused == null)
-                list = this._catalog.XmItems;
-            else if (focused.XmType != XmElementType.Dex && focused.XmType != XmElementType.FzDex)
-                list = focused.XmItems;
-            else if (focused.Parent is XmItem)
-                list = ((XmItem)focused.Parent).XmItems;
-            else
-                list = this._catalog.XmItems;
+            // A top-level row is a bill (the ration goes under it); a row under another is a ration (it goes beside it).
+            XmItem owner = focused == null ? null : this.tlItems.GetTagByNode<XmItem>(this.tlItems.FocusedNode.ParentNode) ?? focused;
+            XmList list = owner == null ? this._catalog.XmItems : owner.XmItems;
             XmItem ration = new XmItem { BH = data.RationBh, MC = data.RationMc, DW = data.RationUnit };
             list.Add(ration);
             this.PerformElementAdd(ration);
