@@ -547,6 +547,9 @@ namespace RaldaZa.QD2013
                 _invokeDataChanged(this, new RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>(data));
         }
         public void SpecialtyNameChange(string data) {
+            // The views that follow the specialty (a navigation pane changed to another) hear of it.
+            if (_specialtyNameChanged != null)
+                _specialtyNameChanged(this, new RaldaZa.Framework.Core.EventArgs<string>(data));
         }
         #endregion
 
