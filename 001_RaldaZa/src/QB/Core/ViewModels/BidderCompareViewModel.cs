@@ -18,7 +18,7 @@ namespace QB.Core.ViewModels
         {
             get {
                 // An unset bidder shows as an empty name rather than null.
-                return this._bidder == null? "": this._bidder.TotalName;
+                return this._bidder == null? "": this._bidder.Name;
             }
         }
         public string BH
@@ -26,7 +26,7 @@ namespace QB.Core.ViewModels
             get
             {
                 // An unset bidder shows as an empty code rather than null.
-                return this._bidder == null ? "" : this._bidder.BH;
+                return this._bidder == null ? "" : this._bidder.Alias;
             }
         }
         public QB.Model.Bidder Bidder {
@@ -60,7 +60,7 @@ namespace QB.Core.ViewModels
             foreach (var model in this.Items)
             {
                 List<string> sline = new List<string>();
-                sline.Add(model.Document.Name);
+                sline.Add(model.Document.GCMC);
                 rows.Add(sline);
 
             }
@@ -98,7 +98,7 @@ namespace QB.Core.ViewModels
             get
             {
                 // Throws NullReferenceException if Document has not been set.
-                return this._document.Name;
+                return this._document.GCMC;
             }
         }
 
@@ -140,7 +140,7 @@ namespace QB.Core.ViewModels
                 }
                 else if (this._catalog != null)
                 {
-                    return this._catalog.Folder;
+                    return this._catalog.MC;
                 }
 
                 return null;

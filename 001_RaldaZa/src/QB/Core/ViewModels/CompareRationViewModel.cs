@@ -112,7 +112,7 @@ namespace QB.Core.ViewModels
                         return true;
                     else
                     {
-                        if(dm.Result.IsPass==false)
+                        if(dm.IsValid==false)
                         {
                             return false;
                         }

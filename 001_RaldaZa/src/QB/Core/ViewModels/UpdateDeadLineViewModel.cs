@@ -86,7 +86,7 @@ namespace QB.Core.ViewModels
         /// </summary>
         public void Close()
         {
-            this._View.Close();
+            this.View.Close();
         }
         /// <summary>
         /// 对话框显示
@@ -95,8 +95,8 @@ namespace QB.Core.ViewModels
         public bool Showdialog(object owner)
         {
             // Owner is set before ShowDialog. The value returned is the dialog's own result.
-            _View.Owner = owner;
-            return _View.ShowDialog();
+            View.Owner = owner;
+            return View.ShowDialog();
         }
         /// <summary>
         /// 确定

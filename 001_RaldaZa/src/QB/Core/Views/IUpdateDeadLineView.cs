@@ -10,5 +10,11 @@ namespace QB.Core.Views
 		void Close();
 
 		void ShowDialog(object owner);
+
+		/// <summary>The window the dialog is shown over.</summary>
+		object Owner { get; set; }
+
+		/// <summary>Shows the dialog over its Owner; true when it was confirmed.</summary>
+		bool ShowDialog();
 	}
 }

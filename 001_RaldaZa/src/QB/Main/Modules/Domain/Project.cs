@@ -244,5 +244,10 @@ namespace QB.Main.Modules.Domain
 
             return project;
         }
+
+        /// <summary>
+        /// 项目模板: the templates the project's deadline dialog offers (none until they are set).
+        /// </summary>
+        public System.Collections.ObjectModel.ObservableCollection<ProjectTemplate> ProjectTemplates { get; set; }
     }
 }
