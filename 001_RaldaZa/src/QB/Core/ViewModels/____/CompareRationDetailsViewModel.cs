@@ -56,10 +56,10 @@ namespace QB.Core.ViewModels.商务评审
         { 
             // The dialog is always owned by the application's main window. DataContext is set
             // before ShowView so bindings resolve against this view model.
-            var view = _getView();
+            var view = this.View;
             view.DataContext = this;
             (view as DevExpress.Xpf.Core.DialogWindow).Owner = System.Windows.Application.Current.MainWindow ;
-            view.ShowView();
+            view.ShowDialog(owner);
             // The refresh is raised with this view model as sender, after ShowView returns.
             CatalogSectionSummaryEvents.RaiseRefresh(this, new CatalogSectionSummaryRefreshRequestEventArgs());
         }
