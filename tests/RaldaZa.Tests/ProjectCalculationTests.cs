@@ -76,5 +76,131 @@ namespace RaldaZa.Tests
 
             Assert.Equal(120, info.FindCalcedValue("RGF"));
         }
+
+        // ---- The fee-table calculators (FyCxCalctor, GsFyCxCalctor) and the safety-fee adjustment (AqwmsgfAdjustHelper) ----
+
+        private static FyItem FeeRow(FyList list, string bl, int sortIndex, double? value = null)
+        {
+            var row = new FyItem { BL = bl, SortIndex = sortIndex, Value = value };
+            list.Add(row);
+            return row;
+        }
+
+        [Fact]
+        public void FeeRowCalculator_TakesAFormulaOfTheRowsAboveAtItsRate_AndSumsTheRowsUpToAnIndex()
+        {
+            var table = new FyTable();
+            table.FyItems = new FyList(table);
+            var rgf = FeeRow(table.FyItems, "RGF", 1, 100);
+            FeeRow(table.FyItems, "CLF", 2, 300);
+            var aqf = FeeRow(table.FyItems, "AQWMSGF", 3);
+            aqf.SelfFlag = 6;
+            aqf.Gslx = 0;
+            aqf.Gssz = "RGF+CLF";
+            aqf.FlszValue = "2.5";
+            var total = FeeRow(table.FyItems, "HJ", 4);
+            total.SelfFlag = 6;
+            total.Gslx = 1;
+            total.Gssz = "3";
+
+            new FyCxCalctor(new PrjectRule()).CalcFyCx(table, new VariableProc());
+
+            Assert.Equal(400, aqf.Jsjs);
+            Assert.Equal(2.5, aqf.Fx);
+            Assert.Equal(10, aqf.Value);
+            Assert.Equal(410, total.Value);
+            Assert.Equal(100, rgf.Value);
+        }
+
+        [Fact]
+        public void FeeRowCalculator_MatchedRate_IsTheShareOfItsRowsLeftAfterTheLastCalculatedOne_UnlessTheTableAllowsDown()
+        {
+            foreach (bool allowDown in new[] { false, true })
+            {
+                var table = new FyTable { AllowDown = allowDown };
+                table.FyItems = new FyList(table);
+                var parent = FeeRow(table.FyItems, "CSF", 1);
+                parent.SelfFlag = 6;
+                parent.Gslx = 8;
+                parent.Gssz = "0";
+                parent.Flsz = 1;
+                parent.Fx = 5;
+                FeeRow(parent.FyItems, "CSF1", 1, 700);
+                FeeRow(parent.FyItems, "CSF2", 2, 300).SelfFlag = 6;
+
+                new FyCxCalctor(new PrjectRule()).CalcFyCx(table, new VariableProc());
+
+                Assert.Equal(1000, parent.Jsjs);
+                Assert.Equal(allowDown ? 5 : 70, parent.Fx);
+                Assert.Equal(allowDown ? (double?)null : 700, parent.Value);
+            }
+        }
+
+        [Fact]
+        public void SummaryFeeRowCalculator_TakesItsRateOfTheRowsBeforeItsIndex_NotTheRowsOfItsOwnIndex()
+        {
+            var table = new DalrenorGsHzInfo { FyItems = new DalrenorGsFyList() };
+            foreach (var row in new[] { new DalrenorGsFyItem { BL = "A", SortIndex = 1, Value = 1000 },
+                new DalrenorGsFyItem { BL = "B", SortIndex = 2, Value = 500 },
+                new DalrenorGsFyItem { BL = "C", SortIndex = 3, SelfFlag = 6, Fx = 3, Flsz = 2 },
+                new DalrenorGsFyItem { BL = "D", SortIndex = 3, SelfFlag = 6, Fx = 10 } })
+                table.FyItems.Add(row);
+
+            new GsFyCxCalctor(new PrjectRule()).CalcFyCx(table, new VariableProc(), new VariableProc(), false);
+
+            Assert.Equal(new double?[] { 1000, 500, 45, 150 }, table.FyItems.Select(r => r.Value).ToArray());
+            Assert.Equal(2, table.FyItems[2].Flsz);
+        }
+
+        private static FyItem SafetyFeeRow(GcCatalog work, string rate, double systemRate, double amount)
+        {
+            work.FyTables = new FyTableList();
+            FyTable table = work.FyTables.FindOrCreateTable(FyTableType.FyCs);
+            table.FyItems = new FyList(table);
+            FyItem row = table.FyItems.Insert();
+            row.MC = "安全文明施工费";
+            row.FLBL = rate;
+            row.XTFL = systemRate;
+            row.Jsjs = 10000;
+            row.JS = 10000;
+            row.Value = amount;
+            return row;
+        }
+
+        [Fact]
+        public void SafetyFeeAdjustment_AfterAProjectIsCalculated_RaisesASubPartWorksRateToTheProjectsLeast_AndKeepsItsAmount()
+        {
+            Document doc = TemplateProjectTests.NewProject();
+            GcCatalog unit = doc.Add().Add();
+            GcCatalog low = unit.Add(), high = unit.Add();
+            FyItem lowRow = SafetyFeeRow(low, "1.5", 2, 150);
+            FyItem highRow = SafetyFeeRow(high, "3", 2, 300);
+            doc.Options.Aqwmsgf.Fbfx = true;
+            doc.Options.Aqwmsgf.Fl = 2;
+
+            new AqwmsgfAdjustHelper(new AqwmsgfAdjustParam { PrjectRule = new PrjectRule(), ProjectCalctor = new ProjectCalctor() })
+                .对比方案明细(doc);
+
+            Assert.Equal(2, lowRow.FL);
+            Assert.Equal(150, lowRow.Value);
+            Assert.Equal(3, highRow.FL);
+            Assert.Equal(300, highRow.Value);
+        }
+
+        [Fact]
+        public void SafetyFeeAdjustment_ByBillItem_PutsTheSafetyRatesBackToTheSystemsRate()
+        {
+            Document doc = TemplateProjectTests.NewProject();
+            GcCatalog work = doc.Add().Add().Add();
+            FyItem row = SafetyFeeRow(work, "1.5", 2.5, 150);
+            row.Jsjs = 0;
+            doc.Options.Aqwmsgf.Fbfx = true;
+
+            new AqwmsgfAdjustHelper(new AqwmsgfAdjustParam { PrjectRule = PrjectRule.BYQDDRULE, ProjectCalctor = new ProjectCalctor() })
+                .对比方案明细(doc);
+
+            Assert.Equal(2.5, row.FL);
+            Assert.Equal(10000, row.BASE);
+        }
     }
 }

@@ -661,7 +661,8 @@ namespace RaldaZa.QD2013.Model
         {
             get
             {
-                return _options;
+                // Made on first read: nothing else makes a project's options.
+                return _options ?? (_options = new DocumentOptions());
             }
             set
             {
@@ -1210,5 +1211,134 @@ namespace RaldaZa.QD2013.Model
                 return;
             cacheInfos.Info0.FillXmlbXfCsXmSr(catalog);
         }
+
+        #region 安全文明施工费调整 (AqwmsgfAdjustHelper)
+        /// <summary>
+        /// 分部: the sub-part works directly under the project's unit works.
+        /// </summary>
+        [JsonIgnore]
+        public List<Fxgc> fbList
+        {
+            get { return this.Dwgcs.SelectMany(dw => dw.FBFXList).ToList(); }
+        }
+
+        /// <summary>
+        /// 分项工程: every sub-part work of the project.
+        /// </summary>
+        [JsonIgnore]
+        public List<Fxgc> fxgclist
+        {
+            get { return this.Fxgcs; }
+        }
+
+        /// <summary>
+        /// 建筑安装工程: the works of building and installation, the project's sub-part works (fbList).
+        /// </summary>
+        [JsonIgnore]
+        public List<Fxgc> jzazList
+        {
+            get { return this.fbList; }
+        }
+
+        /// <summary>
+        /// 计价类别工程及附件 (other project items): this model keeps no such works, so the list is empty.
+        /// </summary>
+        [JsonIgnore]
+        public List<Fxgc> qtxmList
+        {
+            get { return new List<Fxgc>(); }
+        }
+
+        /// <summary>
+        /// 区域配置工程 (works of the cost summary): none in this model, so the list is empty.
+        /// </summary>
+        [JsonIgnore]
+        public List<Fxgc> gczjList
+        {
+            get { return new List<Fxgc>(); }
+        }
+
+        /// <summary>
+        /// 其他工程 (works under a special fee's index): none in this model, so the list is empty.
+        /// </summary>
+        [JsonIgnore]
+        public List<Fxgc> otherGcList
+        {
+            get { return new List<Fxgc>(); }
+        }
+        #endregion
+
+        #region 措施费调整 (ZjcsAdjustHelper)
+        [NonSerialized]
+        private XmZaoInfo _xmzao;
+        [NonSerialized]
+        private XmJgZaoInfo _xmjgzao;
+        [NonSerialized]
+        private XmJgCatalogInfo _xmJgCatalog;
+        [NonSerialized]
+        private CalcSchemeLog _schemeLog;
+
+        /// <summary>
+        /// 项目造价选项 of the measure-fee adjustment.
+        /// </summary>
+        [JsonIgnore]
+        public XmZaoInfo XMZAO
+        {
+            get { return _xmzao ?? (_xmzao = new XmZaoInfo()); }
+        }
+
+        /// <summary>
+        /// The values the measure-fee adjustment reads and writes.
+        /// </summary>
+        [JsonIgnore]
+        public XmJgZaoInfo XMJGZAO
+        {
+            get { return _xmjgzao ?? (_xmjgzao = new XmJgZaoInfo()); }
+        }
+
+        /// <summary>
+        /// The project's price catalog (its fee rows as a data table).
+        /// </summary>
+        [JsonIgnore]
+        public XmJgCatalogInfo XMJgCatalog
+        {
+            get { return _xmJgCatalog ?? (_xmJgCatalog = new XmJgCatalogInfo()); }
+        }
+
+        /// <summary>
+        /// The trace of the measure-fee adjustment.
+        /// </summary>
+        [JsonIgnore]
+        public CalcSchemeLog 日志
+        {
+            get { return _schemeLog ?? (_schemeLog = new CalcSchemeLog()); }
+        }
+
+        /// <summary>
+        /// The gathering of the project's sub-part works.
+        /// </summary>
+        [JsonIgnore]
+        public XmYjb yjb
+        {
+            get { return new XmYjb(this); }
+        }
+
+        /// <summary>
+        /// The root of the project's sub-part works.
+        /// </summary>
+        [JsonIgnore]
+        public FxgcRoot FxgcRoot
+        {
+            get { return new FxgcRoot(this); }
+        }
+
+        /// <summary>
+        /// The project's own settings (JG独享设置): its Jjyj.
+        /// </summary>
+        public Jjyj FetchFreeSetting()
+        {
+            return this.Jjyj;
+        }
+        #endregion
     }
 }

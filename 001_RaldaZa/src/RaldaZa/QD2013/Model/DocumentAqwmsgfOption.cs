@@ -45,5 +45,60 @@ namespace RaldaZa.QD2013.Model
             [MethodImpl(MethodImplOptions.NoInlining)]
             set { m_bLockClScjWhenMinus = value; }
         }
+
+        /// <summary>
+        /// The safety fee of the building and installation works (jzazList) is adjusted.
+        /// </summary>
+        public bool Jzazgc { get; set; }
+
+        /// <summary>
+        /// The safety fee of the works of other items and attachments (qtxmList) is adjusted.
+        /// </summary>
+        public bool JjlbGcAndFj { get; set; }
+
+        /// <summary>
+        /// The safety fee of the works of the cost summary (gczjList) is adjusted.
+        /// </summary>
+        public bool QypzGc { get; set; }
+
+        /// <summary>
+        /// The safety fee of the other works (otherGcList) is adjusted.
+        /// </summary>
+        public bool QtGc { get; set; }
+
+        /// <summary>
+        /// The safety fee of the sub-part works (fbList) is adjusted.
+        /// </summary>
+        public bool Fbfx { get; set; }
+
+        /// <summary>
+        /// The unit's safety fee is adjusted a second time (the automatic adjustment of a unit is then skipped).
+        /// </summary>
+        public bool TwiceAdj { get; set; }
+
+        /// <summary>
+        /// The control-price rate (%) a held safety fee is taken at, and the least rate a safety-fee row keeps.
+        /// </summary>
+        public double Fl { get; set; }
+
+        /// <summary>
+        /// How the safety fee is held: at the control price, plain, or at a user's amount.
+        /// </summary>
+        public RaldaZa.QD2013.PrjCalc.ProjectCalctor.AqwmsgfType Type { get; set; }
+
+        /// <summary>
+        /// The unit work's safety fee (单位安全费) a held fee is made up to.
+        /// </summary>
+        public double Dwaqf { get; set; }
+
+        /// <summary>
+        /// The building and installation works' safety fee (建筑安装安全费).
+        /// </summary>
+        public double Jzazaqf { get; set; }
+
+        /// <summary>
+        /// The user's safety fee (自定义安全费).
+        /// </summary>
+        public double Zdyaqf { get; set; }
     }
 }

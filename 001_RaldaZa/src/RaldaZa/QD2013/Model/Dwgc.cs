@@ -2,6 +2,7 @@ using RaldaZa.QD2013.Model.材料;
 using RaldaZa.QD2013.Model.工具类;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Serialization;
 
 namespace RaldaZa.QD2013.Model
@@ -208,6 +209,15 @@ namespace RaldaZa.QD2013.Model
                 return "";
             return string.Join("/", System.Linq.Enumerable.Select(System.Linq.Enumerable.Reverse(element.AncestorsAndSelf()),
                 x => x.Attribute(nameof(Name))?.Value ?? x.Name.LocalName));
+        }
+
+        /// <summary>
+        /// 分部分项: the sub-part works directly under the unit work.
+        /// </summary>
+        [XmlIgnore]
+        public List<Fxgc> FBFXList
+        {
+            get { return this.Fxgcs.Where(p => p.ParentFxgc == null).ToList(); }
         }
     }
 }

@@ -509,5 +509,148 @@ namespace RaldaZa.QD2013.Model
         }
         #endregion
 
+
+        #region 安全文明施工费调整 (AqwmsgfAdjustHelper)
+        /// <summary>
+        /// This sub-part work and those below it, in tree order.
+        /// </summary>
+        public List<Fxgc> GetAllSubItems()
+        {
+            return this.Fxgcs;
+        }
+
+        /// <summary>
+        /// The safety-fee rows of the work's own fee tables.
+        /// </summary>
+        [XmlIgnore]
+        public List<FyItem> jxfyItems
+        {
+            get { return this.GetJxfyItems().Select(p => p.aqf).ToList(); }
+        }
+
+        /// <summary>
+        /// Every row of the work's own fee tables.
+        /// </summary>
+        [XmlIgnore]
+        public List<FyItem> fxfyList
+        {
+            get { return this.GetOwnFyRows(true).ToList(); }
+        }
+
+        /// <summary>
+        /// The rows of the work's cost (the rows of its own fee tables, as fxfyList).
+        /// </summary>
+        [XmlIgnore]
+        public List<FyItem> wcfyList
+        {
+            get { return fxfyList; }
+        }
+
+        /// <summary>
+        /// 特殊费用: the sum of the amounts of the work's safety-fee rows.
+        /// </summary>
+        [XmlIgnore]
+        public double TSFY
+        {
+            get { return jxfyItems.Sum(p => p.Value ?? 0); }
+        }
+
+        /// <summary>
+        /// 费用: the sum of the amounts of the work's top fee rows.
+        /// </summary>
+        [XmlIgnore]
+        public double FEE
+        {
+            get { return this.GetOwnFyRows(false).Sum(p => p.Value ?? 0); }
+        }
+
+        /// <summary>
+        /// 含税计项合计: the work's amount (HJ) the safety fee's percentage K is taken of.
+        /// </summary>
+        [XmlIgnore]
+        public double HSJXHJ
+        {
+            get { return this.HJ; }
+        }
+
+        /// <summary>
+        /// The number of the complex (group of works of one name) the work belongs to.
+        /// </summary>
+        public int ComplexIdNumber { get; set; }
+
+        /// <summary>
+        /// The work's name.
+        /// </summary>
+        [XmlIgnore]
+        public string NAME
+        {
+            get { return this.Name; }
+        }
+        #endregion
+
+        #region 措施费调整 (ZjcsAdjustHelper)
+        /// <summary>
+        /// The civil specialty (土建) of the work.
+        /// </summary>
+        [XmlIgnore]
+        public FxgcZyInfo TJ
+        {
+            get { return new FxgcZyInfo("土建"); }
+        }
+
+        /// <summary>
+        /// The installation specialty (安装) of the work.
+        /// </summary>
+        [XmlIgnore]
+        public FxgcZyInfo WA
+        {
+            get { return new FxgcZyInfo("安装"); }
+        }
+
+        /// <summary>
+        /// 项目类别名称 (Xmlb).
+        /// </summary>
+        [XmlIgnore]
+        public string XMLBMC
+        {
+            get { return this.Xmlb; }
+        }
+
+        [NonSerialized]
+        private FxgcMainCatalog _maineCatalog;
+
+        /// <summary>
+        /// The work's main catalog (the rate standard chosen for it).
+        /// </summary>
+        [XmlIgnore]
+        public FxgcMainCatalog MaineCatalog
+        {
+            get { return _maineCatalog ?? (_maineCatalog = new FxgcMainCatalog()); }
+        }
+
+        /// <summary>
+        /// The measure-fee row (措施费) of the work's own fee tables: the first row whose name holds 措施; null when
+        /// none does. With allLevels the rows under the tables' rows are looked at too.
+        /// </summary>
+        public FyItem GetJjgCsfyFyItem(bool allLevels)
+        {
+            FyItem found = null;
+            this.ForEachFyItems(fy =>
+            {
+                if (found == null && fy.NAME != null && fy.NAME.Contains("措施"))
+                    found = fy;
+            }, allLevels, false);
+            return found;
+        }
+
+        /// <summary>
+        /// Hands the work and each work below it to the action.
+        /// </summary>
+        public void ForeachNormalGc(Action<GcCatalog> action)
+        {
+            foreach (var fxgc in this.Fxgcs)
+                action(fxgc);
+        }
+        #endregion
     }
 }

@@ -1320,5 +1320,109 @@ namespace RaldaZa.QD2013.Model
         {
             Value = RoundValue(Fx == 0 ? Jsjs : Jsjs * Fx / 100, rule);
         }
+
+        #region 安全文明施工费调整 (AqwmsgfAdjustHelper)
+        /// <summary>
+        /// The row is the safety fee (安全文明施工费): its name holds 安全文明 or its code is AQWMSGF.
+        /// </summary>
+        [XmlIgnore]
+        public bool IsAqwmsgf
+        {
+            get
+            {
+                return (MC != null && MC.Contains("安全文明")) || (Name != null && Name.Contains("安全文明"))
+                    || string.Equals(BL, "AQWMSGF", StringComparison.OrdinalIgnoreCase);
+            }
+        }
+
+        /// <summary>
+        /// The row's name: its MC, else its element name.
+        /// </summary>
+        [XmlIgnore]
+        public string NAME
+        {
+            get { return string.IsNullOrEmpty(MC) ? Name : MC; }
+        }
+
+        /// <summary>
+        /// The row's kind: 1 for a row taken at a rate (it has a rate text FLBL), 0 otherwise.
+        /// </summary>
+        [XmlIgnore]
+        public int TYPE
+        {
+            get { return string.IsNullOrEmpty(FLBL) ? 0 : 1; }
+        }
+
+        /// <summary>
+        /// The base the row's rate is applied to (Jsjs).
+        /// </summary>
+        [XmlIgnore]
+        public double BASE
+        {
+            get { return Jsjs; }
+            set { Jsjs = value; }
+        }
+
+        /// <summary>
+        /// The rate the row is held at; -1 when it is not held (worked out again).
+        /// </summary>
+        public double VirtualValue4FL { get; set; } = -1;
+
+        /// <summary>
+        /// The material fee the row is held at; -1 when it is not held.
+        /// </summary>
+        public double VirtualValue4Clfy { get; set; } = -1;
+
+        /// <summary>
+        /// 费率百分比 of the taxed counted total (HSJXHJ) the row's amount is; 0 when the amount RJ is taken as is.
+        /// </summary>
+        public double K { get; set; }
+
+        /// <summary>
+        /// The row's amount as entered (入价).
+        /// </summary>
+        public double RJ { get; set; }
+
+        [NonSerialized]
+        private int _editDepth;
+
+        /// <summary>
+        /// Starts an edit of the row's values; EndEdit ends it.
+        /// </summary>
+        public void BeginEdit()
+        {
+            _editDepth++;
+        }
+
+        /// <summary>
+        /// Ends an edit begun by BeginEdit: once the outermost ends, the row is to be calculated again.
+        /// </summary>
+        public void EndEdit()
+        {
+            if (_editDepth > 0)
+                _editDepth--;
+            if (_editDepth == 0)
+                SetCalcedFalse();
+        }
+
+        /// <summary>
+        /// The value the row holds for the named property (null when it holds none).
+        /// </summary>
+        public object GetPropertyDefaultValue(string name)
+        {
+            object value = null;
+            base.GetExtPropValue(name, ref value);
+            return value;
+        }
+        #endregion
+
+        /// <summary>
+        /// The rule the row is taken by: its code (BL); null for a row without a code.
+        /// </summary>
+        [XmlIgnore]
+        public FyRuleNode RuleNode
+        {
+            get { return string.IsNullOrEmpty(BL) ? null : new FyRuleNode(BL); }
+        }
 }
 }

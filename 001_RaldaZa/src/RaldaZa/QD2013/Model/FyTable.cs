@@ -892,6 +892,46 @@ namespace RaldaZa.QD2013.Model
         /// The construction-plan fee rows (施组费用参数).
         /// </summary>
         public List<FyItem> SQFYCS { get; } = new List<FyItem>();
+
+        /// <summary>
+        /// The column of a price fee table's rows that holds a row's budget number.
+        /// </summary>
+        public const string 预算序列号 = "预算序列号";
+
+        /// <summary>
+        /// A fee table made from the rows of a project's price fee table (not the deleted ones): a row each, its
+        /// code (BL) the row's budget number.
+        /// </summary>
+        public FyTable(System.Data.DataTable fytree, BusinessWork work)
+        {
+            FyItems = new FyList(this);
+            if (fytree == null)
+                return;
+            foreach (System.Data.DataRow row in fytree.Rows)
+            {
+                if (row.RowState == System.Data.DataRowState.Deleted)
+                    continue;
+                var fy = new FyItem();
+                fy.BL = fytree.Columns.Contains(预算序列号) ? row[预算序列号] + "" : "";
+                FyItems.Add(fy);
+            }
+        }
+
+        /// <summary>
+        /// The table's row at the position; null when there is none.
+        /// </summary>
+        public FyItem this[int index]
+        {
+            get { return FyItems != null && index >= 0 && index < FyItems.Count ? FyItems[index] : null; }
+        }
+
+        /// <summary>
+        /// 计费基数: the base the table's fees are charged on, the base given.
+        /// </summary>
+        public double JFJS(double js, bool isSq, bool isKzj)
+        {
+            return js;
+        }
     }
 
     /// <summary>

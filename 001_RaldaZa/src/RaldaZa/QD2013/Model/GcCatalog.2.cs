@@ -2747,5 +2747,132 @@ namespace RaldaZa.QD2013.Model
         {
             return this.Name;
         }
+
+        #region 安全文明施工费调整 (AqwmsgfAdjustHelper)
+        /// <summary>
+        /// 合价: the sum of the amounts (HJ) of the catalog's top bill items, its child catalogs' included.
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public double HJ
+        {
+            get { return this.GetXmItems(false, true).Sum(p => p.HJ); }
+        }
+
+        /// <summary>
+        /// 清单合价: the sum of quantity × unit price (SL × DJ) of the catalog's top bill items, its child catalogs'
+        /// included (the bill's amount before a calculation).
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public double QDHJ
+        {
+            get { return this.GetXmItems(false, true).Sum(p => p.SL * p.DJ); }
+        }
+
+        /// <summary>
+        /// 材料费: the sum of the amounts (HJ) of the material lines (LB 材料) of the catalog's items, its child
+        /// catalogs' included.
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public double CLFY
+        {
+            get
+            {
+                double clfy = 0;
+                this.ForEachHlItems(hl =>
+                {
+                    if (hl.LB == "材料")
+                        clfy += hl.HJ;
+                }, false, true);
+                return clfy;
+            }
+        }
+
+
+        /// <summary>
+        /// The kind of the catalog by its level: the project, a single work, a unit work or a sub-part work.
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public GcTypeEnum TypeEnum
+        {
+            get
+            {
+                if (this is Document) return GcTypeEnum.Xm;
+                if (this is Dxgc) return GcTypeEnum.Dx;
+                if (this is Dwgc) return GcTypeEnum.Dw;
+                if (this is Fxgc) return GcTypeEnum.Fbfx;
+                return GcTypeEnum.Other;
+            }
+        }
+
+        /// <summary>
+        /// The catalog takes a safety fee (安全文明施工费): one of its own fee rows is one.
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public bool IsAqwmsgf
+        {
+            get { return this.GetJxfyItems().Count > 0; }
+        }
+
+        /// <summary>
+        /// The safety-fee rows of the catalog's own fee tables, each with the row it is counted under (its parent
+        /// row, else itself) and the catalog.
+        /// </summary>
+        public List<JxfyItem> GetJxfyItems()
+        {
+            return this.GetOwnFyRows(true)
+                .Where(fy => fy.IsAqwmsgf)
+                .Select(fy => new JxfyItem(fy, fy.Parent as FyItem ?? fy, this))
+                .ToList();
+        }
+
+        /// <summary>
+        /// The rows of the catalog's own fee tables (of every kind), in table order; with allLevels each row is
+        /// followed by the rows under it.
+        /// </summary>
+        public IEnumerable<FyItem> GetOwnFyRows(bool allLevels)
+        {
+            if (this.FyTables == null)
+                yield break;
+            foreach (FyTable table in this.FyTables.ToList())
+            {
+                if (table == null || table.FyItems == null)
+                    continue;
+                foreach (FyItem row in table.FyItems.ToList())
+                {
+                    if (allLevels)
+                    {
+                        foreach (FyItem each in row.GetChildItemsFromThis())
+                            yield return each;
+                    }
+                    else
+                    {
+                        yield return row;
+                    }
+                }
+            }
+        }
+
+        [NonSerialized]
+        private Dictionary<string, KeyValuePair<double, TempValueClearType>> _temporaryValues;
+
+        /// <summary>
+        /// Keeps the value a property shows until the clear event (a calculation) drops it.
+        /// </summary>
+        public void keepPropertyTemporaryValue(string name, double value, TempValueClearType clearType)
+        {
+            if (_temporaryValues == null)
+                _temporaryValues = new Dictionary<string, KeyValuePair<double, TempValueClearType>>();
+            _temporaryValues[name] = new KeyValuePair<double, TempValueClearType>(value, clearType);
+        }
+        #endregion
+
+        /// <summary>
+        /// 结算工程造价: the catalog's amount (HJ).
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public double JSGCZJ
+        {
+            get { return this.HJ; }
+        }
     }
 }

@@ -42,6 +42,11 @@ namespace RaldaZa.QD2013.Model
         // Plain values the callers read and write; each keeps the value last set.
         public bool IsEnableYaGl { get; set; }
         public bool IsRaldaZa { get; set; }
+
+        /// <summary>
+        /// 安全文明施工费: the settings the safety fee is adjusted by.
+        /// </summary>
+        public DocumentAqwmsgfOption Aqwmsgf { get; set; } = new DocumentAqwmsgfOption();
     }
 
    

@@ -114,6 +114,15 @@ namespace RaldaZa.QD2013.Model
         #endregion
         #endregion
 
+
+        /// <summary>
+        /// The JG settings (JjgdItems) as a list; empty when there are none.
+        /// </summary>
+        [XmlIgnore]
+        public System.Collections.Generic.List<JjgdItem> Jjgd
+        {
+            get { return _jjgdItems == null ? new System.Collections.Generic.List<JjgdItem>() : _jjgdItems.ToList(); }
+        }
     }
 
     /// <summary>

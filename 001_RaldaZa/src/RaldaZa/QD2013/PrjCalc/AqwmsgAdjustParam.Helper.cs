@@ -105,6 +105,20 @@ namespace RaldaZa.QD2013.PrjCalc
             }
         }
 
+        /// <summary>
+        /// 对比方案明细: after the whole project is calculated, the safety fee of each catalog directly under the
+        /// project is set against its base and adjusted (Execute).
+        /// </summary>
+        public void 对比方案明细(Document doc)
+        {
+            if (doc == null)
+                return;
+            foreach (var catalog in doc.Catalogs)
+            {
+                this.Execute(catalog);
+            }
+        }
+
         private List<AqwmsgAdjustItem> GetAqwmsgfList(Document doc)
         {
             List<AqwmsgAdjustItem> aqwmCatalogList = new List<AqwmsgAdjustItem>();
@@ -116,7 +130,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 doc.jzazList.ForEach(x => x.GetAllSubItems().ForEach(p =>
                 {
                     if (p.IsAqwmsgf == true)
-                        aqwmCatalogList.Add(new AqwmsgAdjustItem(this._param));
+                        aqwmCatalogList.Add(new AqwmsgAdjustItem(this._param) { IsJZorAZ = true }.Load(p));
                 }));
             }
             if (model.JjlbGcAndFj)
@@ -124,7 +138,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 doc.qtxmList.ForEach(x => x.GetAllSubItems().ForEach(p =>
                 {
                     if (p.IsAqwmsgf == true)
-                        aqwmCatalogList.Add(new AqwmsgAdjustItem(this._param));
+                        aqwmCatalogList.Add(new AqwmsgAdjustItem(this._param) { IsJJLBAndFj = true }.Load(p));
                 }));
             }
             if (model.QypzGc)
@@ -132,7 +146,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 doc.gczjList.ForEach(x => x.GetAllSubItems().ForEach(p =>
                 {
                     if (p.IsAqwmsgf == true)
-                        aqwmCatalogList.Add(new AqwmsgAdjustItem(this._param));
+                        aqwmCatalogList.Add(new AqwmsgAdjustItem(this._param).Load(p));
                 }));
             }
             if (model.QtGc)
@@ -140,7 +154,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 doc.otherGcList.ForEach(x => x.GetAllSubItems().ForEach(p =>
                 {
                     if (p.IsAqwmsgf == true)
-                        aqwmCatalogList.Add(new AqwmsgAdjustItem(this._param));
+                        aqwmCatalogList.Add(new AqwmsgAdjustItem(this._param).Load(p));
                 }));
             }
             if (model.Fbfx)
@@ -148,7 +162,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 doc.fbList.ForEach(x => x.GetAllSubItems().ForEach(p =>
                 {
                     if (p.IsAqwmsgf == true)
-                        aqwmCatalogList.Add(new AqwmsgAdjustItem(this._param));
+                        aqwmCatalogList.Add(new AqwmsgAdjustItem(this._param).Load(p));
                 }));
             }
             return aqwmCatalogList;
@@ -613,6 +627,25 @@ namespace RaldaZa.QD2013.PrjCalc
 
 
 
+    public partial class ProjectCalctor
+    {
+        /// <summary>
+        /// How the safety fee is held (DocumentAqwmsgfOption.Type): plain, at the control price, at a user's amount.
+        /// </summary>
+        public enum AqwmsgfType
+        {
+            PT,
+            KZJ,
+            ZDY,
+        }
+
+        /// <summary>
+        /// 计价类别工程清单计数: the unit and sub-part catalogs' safety fee is held at a rate (GetNewFlFx) rather than an
+        /// amount.
+        /// </summary>
+        public bool jjlbgcqdCount { get; set; }
+    }
+
     public class AqwmsgfAdjustParam
     {
         public ProjectCalctor ProjectCalctor;
@@ -707,6 +740,30 @@ namespace RaldaZa.QD2013.PrjCalc
      
         public void Update()
         {
+            // The adjusted amount goes to the fee row; an item without a row changes nothing.
+            if (this.Fyitem != null)
+                this.Fyitem.Value = this.HJ;
+        }
+
+        /// <summary>
+        /// Takes the work and its (first) safety-fee row, with the row's base, rate, system rate and amount; a
+        /// row whose amount the user set is not adjusted.
+        /// </summary>
+        public AqwmsgAdjustItem Load(Fxgc work)
+        {
+            this.GcCatalog = work;
+            this.Fyitem = work.jxfyItems.FirstOrDefault();
+            if (this.Fyitem != null)
+            {
+                this.JS = this.Fyitem.BASE;
+                this.FL = this.Fyitem.FL;
+                this.XTFL = this.Fyitem.XTFL;
+                this.HJ = this.Fyitem.Value ?? 0;
+                this.IsCustomFl = this.Fyitem.IsCustomFl;
+                this.IsCustomHj = this.Fyitem.IsCustomHj;
+                this.IsCanAdjust = !this.Fyitem.IsCustomHj;
+            }
+            return this;
         }
         #endregion
     }

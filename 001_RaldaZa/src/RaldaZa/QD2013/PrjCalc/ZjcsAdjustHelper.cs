@@ -80,9 +80,9 @@ namespace RaldaZa.QD2013.PrjCalc
                 if (ifEmptyCatalog != null)
                 {
                     //使用空目录
-                    var emptyCatalog = new GcCatalog
+                    var emptyCatalog = new Fxgc
                     {
-                        Document = doc
+                        Parent = doc
                     };
                     var zjcsEmptyCatalog = new ZjcsAdjustItem(this._param)
                     {
@@ -267,7 +267,7 @@ namespace RaldaZa.QD2013.PrjCalc
 
             // Rows 4, 5 and 6 of the fee table each receive the same base, and the sum of the
             // three returned values is stored.
-            doc.XMJGZAO.每平方米综合单价 = (CsXmHelper.SetFyItemValue(export.Item(4) as FyItem, jshj, false) + CsXmHelper.SetFyItemValue(export.Item(5) as FyItem, jshj, false) + CsXmHelper.SetFyItemValue(export.Item(6) as FyItem, jshj, false));
+            doc.XMJGZAO.每平方米综合单价 = (CsXmHelper.SetFyItemValue(export[4] as FyItem, jshj, false) + CsXmHelper.SetFyItemValue(export[5] as FyItem, jshj, false) + CsXmHelper.SetFyItemValue(export[6] as FyItem, jshj, false));
             doc.XMJGZAO.费用调整表 = export;
             // The item is looked up by the fee table's string form. When none is found, the
             // charging base is set to 0 instead of being computed.

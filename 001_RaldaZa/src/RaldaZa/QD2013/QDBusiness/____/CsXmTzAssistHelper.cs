@@ -89,6 +89,36 @@ namespace RaldaZa.QD2013.QDBusiness.文件调整
             var attB_lldm = x.Attribute("LJJZ");
             ljjz = attB_lldm == null ? null : attB_lldm.Value;
         }
+
+        /// <summary>
+        /// An adjustment helper for a calculation (ZjcsAdjustHelper): no rule file is read; Configs starts empty.
+        /// </summary>
+        public CsXmTzAssistHelper(CsXmTzAssistParam param)
+        {
+            Param = param;
+            Configs = new List<Derived_WjtzXm.CsXmWjtzXmCfgItem>();
+        }
+
+        public CsXmTzAssistParam Param { get; private set; }
+
+        /// <summary>
+        /// The sub-part works chosen for the adjustment.
+        /// </summary>
+        public List<Fxgc> SelectedFxgcs { get; } = new List<Fxgc>();
+
+        /// <summary>
+        /// The rate adjustments of the measure items by the standard they derive from.
+        /// </summary>
+        public CsJgItem CsJgItem { get; } = new CsJgItem();
+
+        /// <summary>
+        /// Hands each chosen sub-part work to the action.
+        /// </summary>
+        public void ForEachSelectedFxgcs(Action<Fxgc> action)
+        {
+            foreach (var fxgc in SelectedFxgcs.ToList())
+                action(fxgc);
+        }
     }
 
     public class ZjcsItemBandConfigHelper

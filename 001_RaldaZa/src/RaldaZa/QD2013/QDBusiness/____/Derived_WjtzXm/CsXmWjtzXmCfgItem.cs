@@ -234,5 +234,63 @@ namespace RaldaZa.QD2013.QDBusiness.文件调整.Derived_WjtzXm
 				_Area = value;
 			}
 		}
+
+		/// <summary>
+		/// 专业 (ZY)
+		/// </summary>
+		public string 专业
+		{
+			get { return ZY; }
+		}
+
+		/// <summary>
+		/// 项目类别 (XMLB)
+		/// </summary>
+		public string 项目类别
+		{
+			get { return XMLB; }
+		}
+
+		/// <summary>
+		/// The rule lists the works on an empty catalog: it names no code (BH) and no name (MC).
+		/// </summary>
+		public bool IsEmptyCatalog
+		{
+			get { return string.IsNullOrEmpty(BH) && string.IsNullOrEmpty(MC); }
+		}
+
+		/// <summary>
+		/// 单位工程级别: how a matched work is listed ("1" moved out to the unit and listed, "2" moved out,
+		/// deducted and listed, "5" listed on its own).
+		/// </summary>
+		public string DwcLevel { get; set; }
+
+		/// <summary>
+		/// The rule's ratio BL as a number; 0 when it is none.
+		/// </summary>
+		public double BlValue
+		{
+			get
+			{
+				double value;
+				return double.TryParse(BL, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : 0.0;
+			}
+		}
+
+		/// <summary>
+		/// The rule applies to a catalog of the code: the rule names no code, or the catalog's code starts with it.
+		/// </summary>
+		public bool MatchFilter(string code, double jshj)
+		{
+			return string.IsNullOrEmpty(BH) || (code != null && code.StartsWith(BH, System.StringComparison.Ordinal));
+		}
+
+		/// <summary>
+		/// The rules of a measure-item adjustment file (read as CsXmTzAssistHelper reads one).
+		/// </summary>
+		public static System.Collections.Generic.List<CsXmWjtzXmCfgItem> GetItemsFrom(string fileName)
+		{
+			return new CsXmTzAssistHelper(fileName).Configs;
+		}
 	}
 }
