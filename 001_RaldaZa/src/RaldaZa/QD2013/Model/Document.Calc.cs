@@ -151,5 +151,60 @@ namespace RaldaZa.QD2013.Model
             }
             return (T)Activator.CreateInstance(typeof(T), true);
         }
+
+        /// <summary>
+        /// The project's information as calculation variables; null while the project gives none.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public RaldaZa.QD2013.PrjCalc.ICalcedInformation PrjInfo { get; set; }
+
+        /// <summary>
+        /// Load: the values of info (the variables of a T) become values of the project's calculation; Save: the
+        /// project's values of those names go back into info.
+        /// </summary>
+        public void UpdateCalcVarValues<T>(RaldaZa.QD2013.PrjCalc.CalcedInfo info, RaldaZa.QD2013.PrjCalc.EOpType opType)
+        {
+            RaldaZa.QD2013.PrjCalc.CalcedInfo own = this.CalcedInfo as RaldaZa.QD2013.PrjCalc.CalcedInfo;
+            if (info == null || own == null)
+            {
+                return;
+            }
+            foreach (RaldaZa.QD2013.PrjCalc.InfoItem item in info.InfoItems.ToList())
+            {
+                if (opType == RaldaZa.QD2013.PrjCalc.EOpType.Load)
+                {
+                    own.AddValue(item.Name, item.Value);
+                }
+                else
+                {
+                    info.AddValue(item.Name, own.FindCalcedValue(item.Name));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The project's fee bases (费用计算): its cost summary table (造价汇总); null when it has none.
+        /// </summary>
+        public FyTable GetFyjs()
+        {
+            return this.FyTables.FirstOrDefault(p => (p.FyType & FyTableType.FyZjhz) != 0);
+        }
+
+        /// <summary>
+        /// The sheet cell set for the kind of position given (the rules shown on the project's sheet). This model keeps
+        /// no such sheet, so there is none.
+        /// </summary>
+        public RaldaZa.QD2013.PrjCalc.DocumentArea GetSunSettedPosCellInfo(RaldaZa.QD2013.PrjCalc.CellMapType type)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The project's materials: the lines of all its items, child items too.
+        /// </summary>
+        public List<ClItem> GcClList
+        {
+            get { return this.GetXmItems(true, true).SelectMany(p => p.HLItems.Cast<ClItem>()).ToList(); }
+        }
     }
 }

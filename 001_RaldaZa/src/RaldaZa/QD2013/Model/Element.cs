@@ -1299,6 +1299,13 @@ namespace RaldaZa.QD2013.Model {
         /// </summary>
         [XmlIgnore]
         public bool NeedDelete { get; set; }
+
+        /// <summary>
+        /// The element as the project it stands for: itself when it is one, else the project it belongs to.
+        /// </summary>
+        public Document ThroughAsDocument() {
+            return this as Document ?? this.Document;
+        }
     }
 
     [Serializable]

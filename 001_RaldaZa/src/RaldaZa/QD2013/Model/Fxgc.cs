@@ -509,5 +509,13 @@ namespace RaldaZa.QD2013.Model
         }
         #endregion
 
+
+        /// <summary>
+        /// The rations of the work (its items and their child items).
+        /// </summary>
+        public List<XmItem> Flag_FxgcDes
+        {
+            get { return this.GetXmItems(true, true); }
+        }
     }
 }

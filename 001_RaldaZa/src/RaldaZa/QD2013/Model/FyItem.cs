@@ -758,7 +758,11 @@ namespace RaldaZa.QD2013.Model
         public string GcSelector { get; set; }
         public string GclType { get; set; }
         public int Gslx { get; set; }
-        public double HjValue { get; set; }
+        /// <summary>
+        /// The row's worked-out amount as the calculation sets and reads it: its amount HJ.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public double HjValue { get { return this.HJ; } set { this.HJ = value; } }
         public string Id { get; set; }
         public bool IsBdOtherFy { get; set; }
         public bool IsGs { get; set; }
@@ -778,7 +782,12 @@ namespace RaldaZa.QD2013.Model
         public static string Propertyname_Yj2 { get; set; }
         public int QiTaQuanXianGuiDing { get; set; }
         public string Qtfy { get; set; }
-        public string ReferenceObjs { get; set; }
+        /// <summary>
+        /// The names the row's formula (FValue) reads, first the kind of its reference; none until the table is filled
+        /// for the calculation.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string[] ReferenceObjs { get; set; } = new string[0];
         public double SES { get; set; }
         public double SJ { get; set; }
         public int SelfFlag { get; set; }

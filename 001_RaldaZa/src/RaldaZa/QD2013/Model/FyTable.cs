@@ -51,7 +51,16 @@ namespace RaldaZa.QD2013.Model
         public string MBMC { get; set; }
         public string FeeType { get; set; }
 
-        public FyList FyItems { get; set; }
+        private FyList _fyItems;
+
+        /// <summary>
+        /// The table's rows; an empty list of the table on first read when none was set.
+        /// </summary>
+        public FyList FyItems
+        {
+            get { return _fyItems ?? (_fyItems = new FyList(this)); }
+            set { _fyItems = value; }
+        }
         public FyTableType FyType { get; set; }
 
         public bool IsForceKeepAqwmsgf

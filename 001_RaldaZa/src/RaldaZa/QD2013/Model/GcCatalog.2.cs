@@ -2747,5 +2747,13 @@ namespace RaldaZa.QD2013.Model
         {
             return this.Name;
         }
+
+        /// <summary>
+        /// The special source (定额特殊来源) recorded for a value of the catalog; this model records none, so null.
+        /// </summary>
+        public string GetDeSpecialSource(RaldaZa.QD2013.PrjCalc.Gc value, object arg)
+        {
+            return null;
+        }
     }
 }

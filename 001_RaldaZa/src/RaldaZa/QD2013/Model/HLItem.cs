@@ -2531,5 +2531,17 @@ namespace RaldaZa.QD2013.Model {
             double total = deItem.HLItems.Where(p => p != this && !p.Deleted && !p.IsPercentHl).Sum(p => p.HJ);
             this.HJ = total * this.SL / 100.0;
         }
+
+        /// <summary>
+        /// A profit-and-loss line (损益) priced at 45 or less has its contract amount worked out as quantity × price
+        /// (to cents); a dearer line keeps the amount it was given.
+        /// </summary>
+        public void SetHtje_By_Price_Le_45()
+        {
+            if (this.DJ <= 45.0)
+            {
+                this.RealHlHtje = RaldaZa.Framework.Extension.CnMath.Round(this.SL * this.DJ);
+            }
+        }
     }
 }

@@ -44,7 +44,7 @@ namespace RaldaZa.QD2013.Model
             // after construction. KZJ is not created here.
             _sq = new XmValueStoreInfo(this);
             _deHs = new DeHs();
-            _zhdjfy = new FyTable();
+            ZhdjFy = new FyTable();
             _fyTable = new FyTable();
             _hlItems = new HLList(this);
             _xmItems = new XmList(this);
@@ -650,12 +650,17 @@ namespace RaldaZa.QD2013.Model
 
 
         /// <summary>
-        /// 子节点--综合单价费用文件
+        /// 子节点--综合单价费用文件 (the item is its owner, which the calculation reads the table's item by)
         /// </summary>
         public FyTable ZhdjFy
         {
             get { return _zhdjfy; }
-            set {   _zhdjfy = value; }
+            set
+            {
+                _zhdjfy = value;
+                if (value != null)
+                    value.SetOwner(this);
+            }
         }
 
         FyTable _fyTable;
@@ -3103,7 +3108,10 @@ namespace RaldaZa.QD2013.Model
         public string Serial { get; set; }
         public bool Sfbc { get; set; }
         public string Sfm { get; set; }
-        public string Sfzedpx { get; set; }
+        /// <summary>
+        /// "1" for an item the calculation works out (every item, unless set otherwise).
+        /// </summary>
+        public string Sfzedpx { get; set; } = "1";
         public int SortId { get; set; }
         public bool SourceFlag { get; set; }
         public bool SsIsZd { get; set; }
@@ -3590,6 +3598,49 @@ namespace RaldaZa.QD2013.Model
             Document document = SourceDocument ?? GetDocument();
             XmItem found = document == null ? null : document.GetXmItems(true, true).Find(x => x != this && x.BH == bh);
             return found ?? this;
+        }
+
+        /// <summary>
+        /// The code of the ration (定额号) a line price change is recorded under: the item's code.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string HLCode
+        {
+            get { return this.BH; }
+        }
+
+        /// <summary>
+        /// The item's line of the material code, else the material of that code in clList; null when neither holds it.
+        /// </summary>
+        public ClItem FindClByCLBH(string clbh, IEnumerable<ClItem> clList)
+        {
+            ClItem found = this.HLItems.FirstOrDefault(p => p.BH == clbh);
+            if (found == null && clList != null)
+            {
+                found = clList.FirstOrDefault(p => p != null && p.BH == clbh);
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// Gives the fee rows the values of the input item (输入值): each row's base (JS) is the item's quantity and its
+        /// amount that base times its rate (the base when it has none); with keepValues rows that have an amount keep it.
+        /// </summary>
+        public void SetItemSrValues(List<FyItem> fyItems, XmItem srItem, bool keepValues)
+        {
+            if (fyItems == null || srItem == null)
+            {
+                return;
+            }
+            foreach (FyItem fyItem in fyItems)
+            {
+                if (keepValues && fyItem.HJ != 0.0)
+                {
+                    continue;
+                }
+                fyItem.JS = srItem.SL;
+                fyItem.HJ = fyItem.FL == 0 ? srItem.SL : RaldaZa.Framework.Extension.CnMath.Round(srItem.SL * fyItem.FL / 100);
+            }
         }
     }
 

@@ -259,12 +259,12 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// A new list with the catalog's items of the given list type (top-level items only). The
-        /// items are listed without the add hooks, so they keep their owner and XmType.
+        /// A new list with the catalog's items of the given list type (top-level items only), the catalog its
+        /// Parent. The items are listed without the add hooks, so they keep their owner and XmType.
         /// </summary>
         public static XmList GetXmList(GcCatalog catalog, XmListType type)
         {
-            XmList result = new XmList();
+            XmList result = new XmList(catalog);
             catalog.ForEachXmItems(item => result.Items.Add(item), type, false);
             return result;
         }
@@ -344,6 +344,47 @@ namespace RaldaZa.QD2013.Model
                 this.SrInfos = new Dictionary<XmListType, double>();
             }
             this.SrInfos[type] = value;
+        }
+
+        /// <summary>
+        /// A list needs no fees worked out when it holds no item that is not deleted (nothing to cost), whatever the
+        /// ration-publication log says.
+        /// </summary>
+        public bool NeedsNotCaclAnyFys(RaldaZa.QD2013.PrjCalc.DePubHsLog depubHsLog)
+        {
+            return !this.Any(p => p != null && !p.Deleted);
+        }
+
+        /// <summary>
+        /// Adds the labour, machine and material amounts of the list's separately priced loaded-total lists (单列载入总价)
+        /// to info (RGF, JXF, CLF).
+        /// </summary>
+        public void TotalDlPdZjcsZcClZcRgJxFy(RaldaZa.QD2013.PrjCalc.CalcedInfo info)
+        {
+            this.DlPdZjcsZcClList.ForEach(sr => sr.Children.ForEach(xm => AddRgJxClFy(info, xm)));
+        }
+
+        /// <summary>
+        /// As TotalDlPdZjcsZcClZcRgJxFy for the separately priced composed lists (单列组价).
+        /// </summary>
+        public void TatalDlPdZjcsZcClZcRgJxFy(RaldaZa.QD2013.PrjCalc.CalcedInfo info)
+        {
+            this.DlPdZjcsZcClList.ForEach(sr => sr.Children.ForEach(xm => AddRgJxClFy(info, xm)));
+        }
+
+        private static void AddRgJxClFy(RaldaZa.QD2013.PrjCalc.CalcedInfo info, XmItem xm)
+        {
+            if (info == null || xm == null || xm.Deleted)
+            {
+                return;
+            }
+            foreach (HLItem hl in xm.HLItems)
+            {
+                if (!hl.Deleted)
+                {
+                    info.AddValue(hl.LB == "人工" ? "RGF" : hl.LB == "机械" ? "JXF" : "CLF", hl.SL * hl.DJ * xm.SL);
+                }
+            }
         }
     }
 

@@ -511,7 +511,10 @@ namespace RaldaZa.QD2013.PrjCalc
         /// </summary>
         public InfoItem GetItemGcld(HlCalcRuleItem ruleItem)
         {
-            return FindOrCreate(ruleItem);
+            InfoItem item = FindOrCreate(string.IsNullOrEmpty(ruleItem.Bl) ? ruleItem.Mc : ruleItem.Bl);
+            if (item != null)
+                item.RuleItem = ruleItem;
+            return item;
         }
 
         /// <summary>
@@ -525,12 +528,33 @@ namespace RaldaZa.QD2013.PrjCalc
         }
 
         /// <summary>
-        /// The value gathered under name (a variable of obj's calculation); false when there is none.
+        /// The value of name in obj's calculation (the values an item's rations gave it, DeCalcInfo; for a row of an
+        /// item's fee table those of the item), else the value gathered under name, else obj's number property of that
+        /// name (a line's SL, DJ, ...); false when there is none.
         /// </summary>
         public bool GetDoubleValueByHashName(object obj, string name, out double value)
         {
             value = 0.0;
-            return ToFindCalcedValue(name, ref value);
+            RaldaZa.QD2013.Model.XmItem xmItem = obj as RaldaZa.QD2013.Model.XmItem;
+            if (xmItem == null && obj is RaldaZa.QD2013.Model.FyItem)
+            {
+                RaldaZa.QD2013.Model.FyTable table = ((RaldaZa.QD2013.Model.FyItem)obj).ReversalParent<RaldaZa.QD2013.Model.FyTable>(false);
+                xmItem = table == null ? null : table.GetOwner() as RaldaZa.QD2013.Model.XmItem;
+            }
+            if (xmItem != null && xmItem.DeCalcInfo != null && xmItem.DeCalcInfo != this && xmItem.DeCalcInfo.ToFindCalcedValue(name, ref value))
+                return true;
+            if (ToFindCalcedValue(name, ref value))
+                return true;
+            System.Reflection.PropertyInfo property = obj == null || string.IsNullOrEmpty(name) ? null : obj.GetType().GetProperty(name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+            if (property == null || property.GetIndexParameters().Length > 0)
+                return false;
+            object propertyValue = property.GetValue(obj, null);
+            if (propertyValue is double || propertyValue is int || propertyValue is decimal || propertyValue is float || propertyValue is long)
+            {
+                value = System.Convert.ToDouble(propertyValue, System.Globalization.CultureInfo.InvariantCulture);
+                return true;
+            }
+            return false;
         }
 
         /// <summary>

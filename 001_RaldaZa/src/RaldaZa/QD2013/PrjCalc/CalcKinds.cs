@@ -63,3 +63,14 @@ namespace RaldaZa.QD2013.PrjCalc
         规则显示
     }
 }
+
+namespace RaldaZa.QD2013.PrjCalc
+{
+    /// <summary>
+    /// The values of a catalog whose special source (GcCatalog.GetDeSpecialSource) is asked: its quantity.
+    /// </summary>
+    public enum Gc
+    {
+        Sl
+    }
+}

@@ -119,8 +119,16 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             Bl = GetStr(element, "Bl");
             Clbh = GetStr(element, "Clbh");
+            double price;
+            double.TryParse(GetStr(element, "JZProvidePrice"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out price);
+            JZProvidePrice = price;
             base.Assign(element);
         }
+
+        /// <summary>
+        /// 基准供应价：the machine's base supply price (0 when the rule gives none).
+        /// </summary>
+        public double JZProvidePrice { get; set; }
 
         /// <summary>
         /// 材料编号：the material the machine's price is worked out with (pushed on the calculation while it is)
@@ -160,7 +168,13 @@ namespace RaldaZa.QD2013.PrjCalc
                 grp.Stagnated = stagnated;
                 // Every child element becomes an item, whatever its element name.
                 foreach (XElement item in group.Elements())
+                {
                     grp.NewItem(item);
+                    // The same rule as a line rule, whose code, content and formula the line's values are gathered by.
+                    HlCalcRuleItem lineRule = new HlCalcRuleItem();
+                    lineRule.Assign(item);
+                    grp.RuleItems.Add(lineRule);
+                }
                 Add(grp);
             }
         }
@@ -230,6 +244,16 @@ namespace RaldaZa.QD2013.PrjCalc
         public JxzxCalcRuleItem GetRuleItem(string ybh)
         {
             return Find(x => x.Mc == ybh);
+        }
+
+        private readonly List<HlCalcRuleItem> _ruleItems = new List<HlCalcRuleItem>();
+
+        /// <summary>
+        /// The group's rules as line rules (HlCalcRuleItem), in the group's order.
+        /// </summary>
+        public List<HlCalcRuleItem> RuleItems
+        {
+            get { return _ruleItems; }
         }
     }
 

@@ -105,11 +105,16 @@ namespace RaldaZa.QD2013.PrjCalc
         }
 
         /// <summary>
-        /// The ration's unit price for the quantity it is calculated with: the table's total divided by that quantity
-        /// when the table is worked out for the whole quantity; this model works the table out per unit, so it stays.
+        /// The item's unit price and amount from its worked-out unit-price table (worked out per unit): the unit price is
+        /// the table's total (XmItem.UpdateZhdjCalcedValue), the amount that price times the quantity sl it is calculated with.
         /// </summary>
         public void ChangeDwsZgjsrgf(CalcInfoStack stack, double sl, object source, double xs)
         {
+            if (this._deItem != null && this._fyTable != null)
+            {
+                this._deItem.UpdateZhdjCalcedValue(this._fyTable);
+                this._deItem.HJ = sl * this._deItem.DJ;
+            }
         }
     }
 }

@@ -24,7 +24,8 @@ namespace RaldaZa.QD2013.PrjCalc
     /// <summary>
     /// What a calculation run covers, as ProjectCalctor decides it from the object it is given: the
     /// whole project (Xx), a top-level XmItem (Xm), an XmItem below another (Fx), a GcCatalog (Gc)
-    /// or an XmList (List); anything but Xx is a partial calculation.
+    /// or an XmList (List); anything but Xx is a partial calculation. None: an object the calculation does not cover
+    /// (the run breaks off).
     /// </summary>
     public enum DocumentCalcTarget
     {
@@ -33,6 +34,7 @@ namespace RaldaZa.QD2013.PrjCalc
         Fx,
         Gc,
         List,
+        None,
     }
 
     public enum FindType

@@ -4,6 +4,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
+using System.Text.RegularExpressions;
 
 namespace RaldaZa.QD2013.PrjCalc
 {
@@ -152,8 +154,8 @@ namespace RaldaZa.QD2013.PrjCalc
 		}
 
 		/// <summary>
-		/// The unit-price fee table (综合单价费用) the ration's unit price is worked out with: its own, made empty
-		/// the first time.
+		/// The unit-price fee table (综合单价费用) the ration's unit price is worked out with: its own, made the first time;
+		/// a table without rows takes those of the unit-price table above it (FillZhdjFyTable).
 		/// </summary>
 		private FyTable CalcZhdjFyTable(XmItem deItem)
 		{
@@ -163,6 +165,7 @@ namespace RaldaZa.QD2013.PrjCalc
 				fyTable.FyItems = new FyList(fyTable);
 				deItem.ZhdjFy = fyTable;
 			}
+			this.FillZhdjFyTable(deItem.ZhdjFy, false, InfoItemOriginType.无);
 			return deItem.ZhdjFy;
 		}
 
@@ -267,24 +270,320 @@ namespace RaldaZa.QD2013.PrjCalc
 		}
 
 		/// <summary>
-		/// Calculates the bill item's child items (its rations) on a stack of their own and keeps the values their
-		/// rules gathered as the item's DeCalcInfo; the item is marked (IsXmTag) as one whose children were totalled.
+		/// Calculates each of the bill item's child items (its rations) on a stack of its own: its unit-price table and
+		/// lines (InternalCalcDe), the ration rules over the lines' values (kept as the ration's DeCalcInfo) and its unit
+		/// price from its table worked out with them. The item keeps the sum of its rations' values per its own unit as
+		/// its DeCalcInfo and is marked (IsXmTag) as one whose children were totalled.
 		/// </summary>
 		private void DoTotalChildCatalogQdXm(XmItem xmItem, GcCatalog gcCatalog)
 		{
-			CalcInfoStack calcInfoStack = this.NewCalcInfoStack();
-			calcInfoStack.ClearAndSetObj(gcCatalog).Push<XmItem>(xmItem);
-			this.DoCalcChildDe(xmItem, calcInfoStack);
-			xmItem.DeCalcInfo = calcInfoStack.CloneInfo(false) as CalcedInfo;
+			CalcedInfo total = new CalcedInfo();
+			foreach (XmItem deItem in xmItem.XmItems.ToList())
+			{
+				if (deItem.Deleted)
+				{
+					continue;
+				}
+				CalcInfoStack calcInfoStack = this.NewCalcInfoStack();
+				calcInfoStack.ClearAndSetObj(gcCatalog).Push<XmItem>(xmItem);
+				this.InternalCalcDe(deItem, calcInfoStack);
+				// The ration rules (ZJF, HJ) over its lines' values; the ration keeps them, and its unit-price table,
+				// worked out before its lines (InternalCalcDe), is worked out again with them for its unit price.
+				this._calcingProject.Calc(calcInfoStack, calcInfoStack.Info);
+				deItem.DeCalcInfo = calcInfoStack.CloneInfo(false) as CalcedInfo;
+				if (!(deItem.ZhDj_Index == "1" || deItem.ZhdjFy.IsSelfCalced))
+				{
+					deItem.UpdateZhdjCalcedValue(this._calcingProject.Calc(calcInfoStack, deItem.ZhdjFy));
+				}
+				// Per unit of the item: the ration's values (per its own unit) times its quantity over the item's.
+				double xs = xmItem.SL != 0.0 ? deItem.SL / xmItem.SL : deItem.SL;
+				foreach (InfoItem item in deItem.DeCalcInfo.InfoItems.ToList())
+				{
+					total.AddValue(item.Name, total.FindCalcedValue(item.Name) + item.Value * xs);
+				}
+			}
+			xmItem.DeCalcInfo = total;
 			xmItem.IsXmTag = true;
 		}
 
 		/// <summary>
-		/// The rule's formula (RuleValue) worked out on the object being calculated (the top of the calculation's stack).
+		/// The rule's formula (RuleValue) worked out on the line whose values are gathered, else on the object being
+		/// calculated (the top of the calculation's stack).
 		/// </summary>
 		internal double CalcRuleValue(HlCalcRuleItem ruleItem)
 		{
-			return this.CalcExp(ruleItem.RuleValue, this._calcInfoStack.CalcedObj as Element, this._calcInfoStack);
+			return this.CalcExp(ruleItem.RuleValue, (Element)this._collectingHl ?? this._calcInfoStack.CalcedObj as Element, this._calcInfoStack);
+		}
+
+		/// <summary>
+		/// The line whose values the rules gather now (DoCollectInfoToVarsForm); the rules' formulas read its values.
+		/// </summary>
+		private HLItem _collectingHl;
+
+		/// <summary>
+		/// The values worked out for the catalog (its CalcedInfo); null when it has none of the calculation's kind.
+		/// </summary>
+		public CalcedInfo GetGcCatalogCalcedInfos(GcCatalog catalog)
+		{
+			return catalog == null ? null : catalog.CalcedInfo as CalcedInfo;
+		}
+
+		/// <summary>
+		/// The formula worked out over the values of info, else the values the stack gathered; an empty formula gives 0.
+		/// </summary>
+		private double CalcExp(string exp, CalcedInfo info, CalcInfoStack aCalcInfoStack)
+		{
+			if (string.IsNullOrEmpty(exp))
+			{
+				return 0.0;
+			}
+			this._parser.Channel.ReInitialize();
+			return DataParser.GetDoubleFromText(this._parser.Parse(exp, delegate (string name)
+			{
+				double value = 0.0;
+				if (info != null && info.ToFindCalcedValue(name, ref value))
+				{
+					return value;
+				}
+				return aCalcInfoStack.FindCalcedValue(name);
+			}), 0.0);
+		}
+
+		/// <summary>
+		/// Fills an item's unit-price fee table (综合单价) for the calculation. A table without rows first takes the rows of
+		/// the unit-price table of the item above it (as an item newly put under a priced item takes them), else of the
+		/// unit-price table with rows of its catalog or the nearest catalog above, else of the project. With isFill each
+		/// row with a base (Jsjg) gets the formula it is worked out by (FValue: its base, in which each row named by its
+		/// number "$n" or its code stands as that row's formula, times its rate % when it has one) and the names that
+		/// formula reads (ReferenceObjs); a row without a base, or whose formula reads no name, keeps a value of its own
+		/// (FValue "1", the value as its value text).
+		/// </summary>
+		private void FillZhdjFyTable(FyTable table, bool isFill, InfoItemOriginType origin)
+		{
+			if (table == null)
+			{
+				return;
+			}
+			if (table.FyItems == null)
+			{
+				table.FyItems = new FyList(table);
+			}
+			if (table.FyItems.Count == 0)
+			{
+				FyTable source = this.FindZhdjTemplate(table.Owner as XmItem);
+				if (source != null)
+				{
+					foreach (FyItem row in source.FyItems)
+					{
+						FyItem copy = table.FyItems.Insert();
+						copy.DeepCopyFrom(row);
+						// The number, name, code, base and rate the calculation reads, whatever the copy kept.
+						copy.Xh = row.Xh;
+						copy.MC = row.MC;
+						copy.BL = row.BL;
+						copy.Jsjg = row.Jsjg;
+						copy.FLBL = row.FLBL;
+					}
+				}
+			}
+			if (!isFill)
+			{
+				return;
+			}
+			Dictionary<string, string> formulas = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+			Regex nameRegex = new Regex(@"\$\d+|[A-Za-z_\u4e00-\u9fa5][A-Za-z0-9_\.\u4e00-\u9fa5]*");
+			foreach (FyItem row in table.FyItems)
+			{
+				string formula = null;
+				if (!string.IsNullOrWhiteSpace(row.Jsjg))
+				{
+					formula = nameRegex.Replace(row.Jsjg, delegate (Match m)
+					{
+						string known;
+						return formulas.TryGetValue(m.Value, out known) ? "(" + known + ")" : m.Value;
+					});
+					if (row.FL != 0.0)
+					{
+						formula = "(" + formula + ")*" + row.FL.ToString(CultureInfo.InvariantCulture) + "/100";
+					}
+					string[] names = nameRegex.Matches(formula).Cast<Match>().Select(m => m.Value).Distinct().ToArray();
+					if (names.Length > 0)
+					{
+						row.FValue = formula;
+						row.ReferenceObjs = names;
+					}
+					else
+					{
+						row.FValue = "1";
+						row.ReferenceObjs = new string[0];
+						row.Flag_DwsyValueExpression = this.CalcExp(formula, (CalcedInfo)null, this._calcInfoStack).ToString(CultureInfo.InvariantCulture);
+					}
+				}
+				else
+				{
+					row.FValue = "1";
+					row.ReferenceObjs = new string[0];
+					row.Flag_DwsyValueExpression = row.HJ.ToString(CultureInfo.InvariantCulture);
+				}
+				string rowFormula = row.FValue == "1" ? row.Flag_DwsyValueExpression : row.FValue;
+				if (!string.IsNullOrEmpty(row.Xh))
+				{
+					formulas["$" + row.Xh] = rowFormula;
+				}
+				if (!string.IsNullOrEmpty(row.BL))
+				{
+					formulas[row.BL] = rowFormula;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The unit-price table with rows whose rows an item's empty table takes: the parent item's, else the first of its
+		/// catalog or the nearest catalog above; null when none has rows.
+		/// </summary>
+		private FyTable FindZhdjTemplate(XmItem xmItem)
+		{
+			if (xmItem == null)
+			{
+				return null;
+			}
+			XmItem parentXm = xmItem.Parent as XmItem;
+			if (parentXm != null && parentXm.ZhdjFy != null && parentXm.ZhdjFy.FyItems != null && parentXm.ZhdjFy.FyItems.Count > 0)
+			{
+				return parentXm.ZhdjFy;
+			}
+			for (GcCatalog catalog = xmItem.ReversalParent<GcCatalog>(false); catalog != null; catalog = catalog.Parent as GcCatalog)
+			{
+				FyTable found = catalog.FyTables == null ? null : catalog.FyTables.FirstOrDefault(t => t.IsZhdjTable() && t.FyItems != null && t.FyItems.Count > 0);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The measures fee table by its rate standard (费率标准): worked out as any fee table (DoCalcCommonFyBlBz).
+		/// </summary>
+		private double DoCalcFyBlBz(FyTable aFyCx, CalcInfoStack aCalcInfoStack, bool isFillBl)
+		{
+			return this.DoCalcCommonFyBlBz(aFyCx, aCalcInfoStack, isFillBl, InfoItemOriginType.无);
+		}
+
+		/// <summary>
+		/// The safety and civilised construction fee table (安全文明施工费): worked out as any fee table (DoCalcCommonFyBlBz).
+		/// </summary>
+		private double DoCalcDzjsCclAqwmsgfFyCxHj(FyTable aFyCx, CalcInfoStack aCalcInfoStack, bool isFillBl)
+		{
+			return this.DoCalcCommonFyBlBz(aFyCx, aCalcInfoStack, isFillBl, InfoItemOriginType.无);
+		}
+
+		/// <summary>
+		/// A fee table worked out over the values the calculation gathered (Document.Calc: each row's base over the rows
+		/// before it and the values, its amount the base times its rate); each row's amount with a code becomes a value
+		/// of that code for what is worked out after it. With isFillBl the table is marked changed. Returns the amount of
+		/// the table's last top row (0 for a table without rows).
+		/// </summary>
+		private double DoCalcCommonFyBlBz(FyTable aFyCx, CalcInfoStack aCalcInfoStack, bool isFillBl, InfoItemOriginType origin)
+		{
+			if (aFyCx == null || aFyCx.FyItems == null || aFyCx.FyItems.Count == 0)
+			{
+				return 0.0;
+			}
+			this._calcingProject.Calc(aCalcInfoStack, aFyCx);
+			foreach (FyItem fyItem in aFyCx.FyItems)
+			{
+				if (!string.IsNullOrEmpty(fyItem.BL))
+				{
+					aCalcInfoStack.AddValue(fyItem.BL, fyItem.HJ);
+				}
+			}
+			if (isFillBl)
+			{
+				aFyCx.CellValueChange(false, true, true);
+			}
+			return aFyCx.FyItems[aFyCx.FyItems.Count - 1].HJ;
+		}
+
+		/// <summary>
+		/// The quantity an item's table works its amounts out with in the second mode (计算数量 by fee row): the rate value
+		/// (FLValue) of the first row of mode 2 whose first reference is "13" (the quantity reference); 1 when it is no number.
+		/// </summary>
+		private double CalcHljslGsMode2ByFy(FyTable zhDjCxTable, CalcInfoStack aCalcInfoStack)
+		{
+			FyItem row = zhDjCxTable.FyItems.FirstOrDefault((FyItem i) => i.FyMode == 2 && i.ReferenceObjs != null && i.ReferenceObjs.Length > 0 && i.ReferenceObjs[0] == "13");
+			double value;
+			if (row != null && double.TryParse(row.FLValue, NumberStyles.Any, CultureInfo.CurrentCulture.NumberFormat, out value))
+			{
+				return value;
+			}
+			return 1.0;
+		}
+
+		/// <summary>
+		/// A rule shown on the project's sheet ("[name:formula:condition]"): when the condition (opExp, none counts as met)
+		/// works out to a value other than 0, the formula (a percentage of the catalog's items' amounts in the percentage
+		/// mode) plus the value given becomes the value dxval of the catalog of code bh (a name-less value is not kept).
+		/// </summary>
+		private void CalcCsHlValueByIndexAndFillToCatalog(string bh, string dxval, string exp, HLMode hlMode, string opExp, double value)
+		{
+			GcCatalog catalog = null;
+			this._calcingProject.ForEachCatalogs<GcCatalog>(delegate (GcCatalog c)
+			{
+				if (catalog == null && c.Bh == bh)
+				{
+					catalog = c;
+				}
+			}, true, false);
+			if (catalog == null || string.IsNullOrEmpty(dxval))
+			{
+				return;
+			}
+			if (!string.IsNullOrWhiteSpace(opExp) && this.CalcExp(opExp, catalog, this._calcInfoStack) == 0.0)
+			{
+				return;
+			}
+			double result = this.CalcExp(exp, catalog, this._calcInfoStack);
+			if (hlMode == HLMode.百分比)
+			{
+				result = catalog.GetXmItems(false, true).Sum((XmItem x) => x.HJ) * result / 100.0;
+			}
+			CalcedInfo info = catalog.CalcedInfo as CalcedInfo;
+			if (info != null)
+			{
+				info.AddValue(dxval, value + result);
+			}
+		}
+
+		private void CalcCsHlValueByIndexAndFillToCatalog(string bh, string dxval, string exp, HLMode hlMode, string opExp, double? value)
+		{
+			this.CalcCsHlValueByIndexAndFillToCatalog(bh, dxval, exp, hlMode, opExp, value ?? 0.0);
+		}
+
+		/// <summary>
+		/// The rows of a ratio fee table (送取比例) with a code become values of the calculation (the unit-price info reads them).
+		/// </summary>
+		private void SetSqblItemToZhdjInfo(FyTable fyTable, CalcInfoStack calcInfoStack)
+		{
+			foreach (FyItem fyItem in fyTable.FyItems)
+			{
+				if (!string.IsNullOrEmpty(fyItem.BL))
+				{
+					calcInfoStack.AddValue(fyItem.BL, fyItem.HJ);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The estimate fee rows (the project's fee bases) worked out over the values the calculation gathered.
+		/// </summary>
+		private void CalcGsFyItem(FyTable fyjs)
+		{
+			if (fyjs != null)
+			{
+				this._calcingProject.Calc(this._calcInfoStack, fyjs);
+			}
 		}
 	}
 

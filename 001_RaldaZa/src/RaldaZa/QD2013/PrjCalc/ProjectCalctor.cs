@@ -108,6 +108,18 @@ namespace RaldaZa.QD2013.PrjCalc
                 this.ReadCalcRules();
                 this.DoCalcGcCatalog(gcCatalog, calcInfoStack, flag);
             }
+            // The catalogs below (the project's single and unit works) are calculated first, the lowest first, so the
+            // catalog above reads their worked-out values.
+            List<GcCatalog> children = new List<GcCatalog>();
+            gcCatalog.ForEachCatalogs<GcCatalog>(delegate (GcCatalog c)
+            {
+                if (c != gcCatalog)
+                {
+                    children.Add(c);
+                }
+            }, true, true);
+            children.Reverse();
+            children.ForEach(c => this.DoCalcGcCatalog(c, calcInfoStack, flag));
             this.DoCalcGcCatalog(gcCatalog, calcInfoStack, flag);
         }
         /// <summary>
@@ -416,8 +428,9 @@ namespace RaldaZa.QD2013.PrjCalc
         internal double DoCalcCatalogXmList(GcCatalog gcCatalog, XmListType type, CalcInfoStack calcInfoStack)
         {
             double result = 0.0;
-            // These three types are never walked and give 0.
-            if (type != XmListType.ClJj && type != XmListType.Cl && type != XmListType.Fbfx)
+            // These types are never walked and give 0 (the settlement price difference and the separate list Ⅰ are
+            // no bill lists of this model: NotXmList).
+            if (type != XmListType.NotXmList && type != XmListType.Cl)
             {
                 XmList xmList = gcCatalog.GetXmItems(type);
                 if (xmList != null)
@@ -436,9 +449,10 @@ namespace RaldaZa.QD2013.PrjCalc
             calcInfoStack.SetInfoItemBaseOrigin(InfoItemOriginType.清单, gcCatalog.CalcedInfo.ZhFyCalcedTable);
             // NoXsCalcHj is true only while these three lists are walked, in this order.
             calcInfoStack.NoXsCalcHj = true;
-            if (gcCatalog.HasXmList(XmListType.Fbfx))
+            // The bill list (清单计价): this model keeps a catalog's bill items in its one list, of no kind (All finds it).
+            if (gcCatalog.HasXmList(XmListType.All))
             {
-                this.DoCalcCatalogXmList(gcCatalog, XmListType.Fbfx, calcInfoStack);
+                this.DoCalcCatalogXmList(gcCatalog, XmListType.All, calcInfoStack);
             }
             if (gcCatalog.HasXmList(XmListType.ClJj))
             {
@@ -458,9 +472,10 @@ namespace RaldaZa.QD2013.PrjCalc
         private void CalcXmList(XmList xmList)
         {
             this.breakDoCalc = false;
-            FyTable zhFyCalcedTable = xmList.Parent.ZhFyCalcedTable;
-            CalcedFlag calcedFlag = xmList.Parent.CalcedFlag;
-            DePubHsLog depubHsLog = depubLogser.GetDePubHsLog(xmList.Owner.Flag_Owner);
+            // The list's catalog (its parent, or the catalog above the item that holds it) keeps the table and flags.
+            FyTable zhFyCalcedTable = xmList.Parent.ReversalParent<GcCatalog>(true).CalcedInfo.ZhFyCalcedTable;
+            CalcedFlag calcedFlag = xmList.Parent.ReversalParent<GcCatalog>(true).CalcedFlag;
+            DePubHsLog depubHsLog = depubLogser.GetDePubHsLog((xmList.Parent as XmItem)?.Flag_Owner);
             bool isSplitRgfjs = depubHsLog != null && depubHsLog.IsSplitRgfjs;
             if (xmList.NeedsNotCaclAnyFys(depubHsLog))
             {
@@ -565,7 +580,7 @@ namespace RaldaZa.QD2013.PrjCalc
         private void DoTatalCatalogXmThTzGcl(GcCatalog gcCatalog)
         {
             gcCatalog.XmThTzMap = null;
-            if (gcCatalog.NdTzList.Owner != null)
+            if (gcCatalog.NdTzList.Parent != null)
             {
                 Dictionary<string, ThTzTotalInfo> dictionary = new Dictionary<string, ThTzTotalInfo>();
                 List<XmItem> des = new List<XmItem>();
@@ -1126,7 +1141,7 @@ namespace RaldaZa.QD2013.PrjCalc
         /// </summary>
         private double GetYzgjDj(Fxgc fxgc, string bh)
         {
-            XmItem xmItem = fxgc.Flag_FxgcDes.Find((XmItem x) => x.Bh == bh);
+            XmItem xmItem = fxgc.Flag_FxgcDes.Find((XmItem x) => x.BH == bh);
             if (xmItem != null)
             {
                 return xmItem.DJ;
@@ -1141,6 +1156,8 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             CalcedInfo info = null;
             HlCalcRuleItem lastRuleItem = null;
+            // The rules' formulas are worked out on the line (CalcRuleValue).
+            this._collectingHl = hlItem;
             using (Wrplog wrplog = new Wrplog(true, 490, false))
             {
                 hlRuleItems.ToList<HlCalcRuleItem>().ForEach(delegate (HlCalcRuleItem ruleItem)
@@ -1153,6 +1170,7 @@ namespace RaldaZa.QD2013.PrjCalc
                     }
                 });
             }
+            this._collectingHl = null;
         }
         /// <summary>
         /// 合价 matches through MapUtils, and 工程量 compares against the unit taken from StringGcl. Any
@@ -1847,7 +1865,7 @@ namespace RaldaZa.QD2013.PrjCalc
                             {
                                 // An object of any other type unbinds the current project. The
                                 // null check at 1560 then ends the call with nothing calculated.
-                                calcTarget = DocumentCalcTarget.Xx;
+                                calcTarget = DocumentCalcTarget.None;
                                 this.breakDoCalc = true;
                                 if (this._calcingProject != null)
                                 {
@@ -1867,7 +1885,9 @@ namespace RaldaZa.QD2013.PrjCalc
                     return;
                 }
                 this._calcingProject.SetFmtSubmittedForCalc();
-                this.breakDoCalc = (calcTarget == DocumentCalcTarget.Xx);
+                // The project and its catalogs get their calculation values before any is walked.
+                this.PrepareCatalogCalc(this._calcingProject);
+                this.breakDoCalc = (calcTarget == DocumentCalcTarget.None);
                 ICalcedInformation prjInfo = this._calcingProject.PrjInfo;
                 if (prjInfo != null)
                 {

@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QDBusiness.计算.Common;
 
 namespace RaldaZa.QD2013.QDBusiness.计算
 {
@@ -32,5 +33,14 @@ namespace RaldaZa.QD2013.QDBusiness.计算
             }
             return Regex.Replace(gcl, @"^[\s\d\.\+\-\*/\(\)]+", "");
         }
-    }
+    
+        /// <summary>
+        /// A temporary item standing for an adjustment total (替换调整): its code is the total's key, its quantity the
+        /// total's quantity times its factor.
+        /// </summary>
+        internal static XmItem CreateTemItemFromThTzTotalInfo(ThTzTotalInfo info)
+        {
+            return new XmItem { BH = info.Hsbm, SL = info.Sl * info.Xs };
+        }
+}
 }
