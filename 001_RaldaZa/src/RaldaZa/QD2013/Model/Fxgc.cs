@@ -652,5 +652,13 @@ namespace RaldaZa.QD2013.Model
                 action(fxgc);
         }
         #endregion
+
+        /// <summary>
+        /// The rations of the work (its items and their child items).
+        /// </summary>
+        public List<XmItem> Flag_FxgcDes
+        {
+            get { return this.GetXmItems(true, true); }
+        }
     }
 }

@@ -2874,5 +2874,13 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this.HJ; }
         }
+
+        /// <summary>
+        /// The special source (定额特殊来源) recorded for a value of the catalog; this model records none, so null.
+        /// </summary>
+        public string GetDeSpecialSource(RaldaZa.QD2013.PrjCalc.Gc value, object arg)
+        {
+            return null;
+        }
     }
 }
