@@ -2532,6 +2532,18 @@ namespace RaldaZa.QD2013.Model {
             this.HJ = total * this.SL / 100.0;
         }
 
+        /// <summary>
+        /// A profit-and-loss line (损益) priced at 45 or less has its contract amount worked out as quantity × price
+        /// (to cents); a dearer line keeps the amount it was given.
+        /// </summary>
+        public void SetHtje_By_Price_Le_45()
+        {
+            if (this.DJ <= 45.0)
+            {
+                this.RealHlHtje = RaldaZa.Framework.Extension.CnMath.Round(this.SL * this.DJ);
+            }
+        }
+
         /// <summary> 主材单价（替换品牌价时随汇总项取得） </summary>
         public double ZCDJ { get; set; }
     }
