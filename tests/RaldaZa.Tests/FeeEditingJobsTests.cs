@@ -610,5 +610,106 @@ namespace RaldaZa.Tests
             Assert.Equal(new[] { "直接费", "安全文明施工费", "规费" }, table.FyItems.Select(f => f.MC));
             Assert.Equal("费用其他", table.FyItems[2].Fylb);
         }
+
+        /// <summary>
+        /// A sub-project (分项1) of a new unit of a new single project of the document.
+        /// </summary>
+        private static GcCatalog SubProject(Document document)
+        {
+            GcCatalog fxgc = document.Add().Add().Add();
+            fxgc.Name = "分项1";
+            return fxgc;
+        }
+
+        [Fact]
+        public void Reset_ShowsTheSubProjectsRowsAgain_ButAnOtherFeeStaysHiddenWhenTheSettingKeepsIt()
+        {
+            Document document = NewDocument();
+            FyTable table = NewTable(SubProject(document), FyTableType.FyZjhz);
+            FyItem direct = Add(table.FyItems, "直接费", "直接费");
+            FyItem other = Add(table.FyItems, "零星材料费", FyTable.Fycode_零星材料费);
+            other.Objname = FyTable.Fyname_零星材料费;
+            direct.Visible = other.Visible = false;
+            Global.OtherSetting["重组时保留其它费"] = "是";
+            try
+            {
+                Assert.True(ViewOn(document, table, direct).InvokeAction("费用编辑.重置"));
+            }
+            finally
+            {
+                Global.OtherSetting.Remove("重组时保留其它费");
+            }
+
+            Assert.True(direct.Visible);
+            Assert.False(other.Visible);
+        }
+
+        [Fact]
+        public void Reset_WithTheControlPriceBinding_ZeroesInputTaxRowsHidesUnboundRowsAndDeletesAnUncountedTotal()
+        {
+            Document document = NewDocument();
+            FyTable table = NewTable(SubProject(document), FyTableType.FyZjhz);
+            FyItem bound = Add(table.FyItems, "直接费", "ZJF");
+            FyItem tax = Add(table.FyItems, "进项税额", "JXS");
+            tax.Yj1 = 12;
+            FyItem unbound = Add(table.FyItems, "规费", "GF");
+            unbound.In_jz = 0;
+            FyItem total = Add(table.FyItems, "合计", "HJ");
+            total.In_jz = 0;
+            total.Objname = "合计";
+            bound.Objname = "直接费";
+            tax.Objname = "进项税额";
+            unbound.Objname = "规费";
+            Global.IsKzjFeeBand = true;
+            Global.KzjModelList.Add(new KzjModel { ID = "ZJF" });
+            try
+            {
+                Assert.True(ViewOn(document, table, bound).InvokeAction("费用编辑.重置"));
+            }
+            finally
+            {
+                Global.IsKzjFeeBand = false;
+                Global.KzjModelList.Clear();
+            }
+
+            Assert.Equal(0, tax.Yj1);
+            Assert.Equal(0, tax.In_jz);
+            Assert.True(tax.Visible);
+            Assert.True(bound.Visible);
+            Assert.False(unbound.Visible);
+            Assert.True(total.Deleted);
+        }
+
+        [Fact]
+        public void LockControlPrice_LocksTheProjectFeesAndEachSubProjectsFeeLists_AndUndoUnlocksThem()
+        {
+            Document document = NewDocument();
+            FyItem projectFee = Add(NewTable(document, FyTableType.FyZjhz).FyItems, "工程造价");
+            FyTable table = NewTable(SubProject(document), FyTableType.FyZjhz);
+            FyItem group = Add(table.FyItems, "直接费");
+            var view = ViewOn(document, table, group);
+
+            Assert.True(view.InvokeAction("费用编辑.锁定控制价"));
+
+            Assert.True(projectFee.LockModel);
+            Assert.True(group.FyItems.LockModel);
+            Assert.Single(((DocumentWorkspace)view.Workspace).History.UndoStack);
+            Assert.True(view.InvokeAction("工程.撤销"));
+            Assert.False(projectFee.LockModel);
+            Assert.False(group.FyItems.LockModel);
+        }
+
+        [Fact]
+        public void CostSummaryReset_RunsTheFeeResetOnItsView()
+        {
+            Document document = NewDocument();
+            FyTable table = NewTable(SubProject(document), FyTableType.FyZjhz);
+            FyItem direct = Add(table.FyItems, "直接费", "直接费");
+            direct.Visible = false;
+
+            Assert.True(ViewOn(document, table, direct).InvokeAction("费用编辑.造价汇总_重置"));
+
+            Assert.True(direct.Visible);
+        }
     }
 }

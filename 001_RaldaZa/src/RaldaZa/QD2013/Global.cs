@@ -95,5 +95,22 @@ namespace RaldaZa.QD2013
             double withTax = rec.Jj * (1 + rec.Shuil / 100);
             return withTax == 0 ? 0 : rec.Sj_Hsj / withTax;
         }
+
+        /// <summary>
+        /// The program's other settings by name (e.g. 重组时保留其它费 = 是); a name not set reads null.
+        /// </summary>
+        public static System.Collections.Specialized.StringDictionary OtherSetting { get; } =
+            new System.Collections.Specialized.StringDictionary();
+
+        /// <summary>
+        /// Whether the fee views bind the control-price (控制价) fee rows (KzjModelList).
+        /// </summary>
+        public static bool IsKzjFeeBand { get; set; }
+
+        /// <summary>
+        /// The control-price (控制价) fee rows a bound 造价汇总 table keeps, by fee code (ID).
+        /// </summary>
+        public static System.Collections.Generic.List<Model.KzjModel> KzjModelList { get; } =
+            new System.Collections.Generic.List<Model.KzjModel>();
     }
 }

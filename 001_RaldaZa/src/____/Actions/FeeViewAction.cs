@@ -55,5 +55,69 @@ namespace 费用编辑.Actions
                 return this.CmdName;
             }
         }
+
+        /// <summary>
+        /// The project state the fee commands read through the view: its sub-project, the fee
+        /// tables of the view's kind by sub-project and the project; null when the view shows no
+        /// fee table of a sub-project.
+        /// </summary>
+        protected LastWjtz _LastWjtz
+        {
+            get { return LastWjtz.Of(Doc); }
+        }
+
+        /// <summary>
+        /// The view the command works on, as the fee commands name it.
+        /// </summary>
+        protected T UIFace
+        {
+            get { return Doc; }
+        }
+
+        /// <summary>
+        /// The fee view the command works on, as the fee commands name it.
+        /// </summary>
+        protected T _FeeCtrl
+        {
+            get { return Doc; }
+        }
+
+        /// <summary>
+        /// The command as the view's window, whose ViewBase runs the view's other commands
+        /// (OnViewCmd).
+        /// </summary>
+        public FeeViewAction<T> Window
+        {
+            get { return this; }
+        }
+
+        public FeeViewAction<T> ViewBase
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// Runs the fee command of that name, found as the program finds it, on this command's view
+        /// (whose list the band helper binds), and hands back what it records; null when no fee
+        /// command has the name.
+        /// </summary>
+        public IHistoryMemento OnViewCmd(string cmd, object bandHelper, object args)
+        {
+            IDocumentWorkspace workspace = Global.AppWorkspace == null ? null : Global.AppWorkspace.GetActiveDocumentWorkspace();
+            var action = (workspace != null ? workspace.ActionFactory : new WorkspaceActionFactory()).NewAction(cmd, 0) as FeeViewAction<T>;
+            if (action == null)
+                return null;
+            action.View = this.View;
+            return action.PerformAction(workspace);
+        }
+
+        /// <summary>
+        /// Shows the view's data again after a command changed it.
+        /// </summary>
+        protected void UpdateView()
+        {
+            if (Doc != null)
+                Doc.RefreshView();
+        }
     }
 }

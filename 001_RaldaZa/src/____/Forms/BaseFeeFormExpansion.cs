@@ -156,6 +156,14 @@ namespace 费用编辑.Forms
         {
             return CurrentNode == null ? null : CurrentNode.Tag as FyItem;
         }
+
+        /// <summary>
+        /// The band helper of the view's fee list, on this view; null when it has no tree list.
+        /// </summary>
+        public ElementListBandHelper FyInfolistBandHelper
+        {
+            get { return OperatingTreeList == null ? null : new ElementListBandHelper<BaseFeeFormExpansion>(this); }
+        }
       
     }
 }

@@ -24,5 +24,10 @@ namespace 费用编辑.Forms
         /// The fee item of the focused node; null when none.
         /// </summary>
         RaldaZa.QD2013.Model.FyItem GetCurFyItem();
+
+        /// <summary>
+        /// The band helper of the view's fee list; null when the view has no tree list.
+        /// </summary>
+        RaldaZa.QD2013.ElementListBandHelper FyInfolistBandHelper { get; }
     }
 }

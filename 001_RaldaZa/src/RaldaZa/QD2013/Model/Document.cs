@@ -1210,5 +1210,14 @@ namespace RaldaZa.QD2013.Model
                 return;
             cacheInfos.Info0.FillXmlbXfCsXmSr(catalog);
         }
+
+        /// <summary>
+        /// The project's own fee table (its 造价汇总 table); an empty table when it has none.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public FyTable Fylist
+        {
+            get { return (FyTables == null ? null : FyTables.ZjHz()) ?? new FyTable(); }
+        }
     }
 }

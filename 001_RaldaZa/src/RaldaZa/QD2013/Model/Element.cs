@@ -1074,7 +1074,7 @@ namespace RaldaZa.QD2013.Model {
         public string ParentID { get; set; }
         public static string Propertyname_IsRequired { get; set; }
         public static string Propertyname_IsVisble { get; set; } = nameof(Visible);
-        public static string Propertyname_LockModel { get; set; }
+        public static string Propertyname_LockModel { get; set; } = "LockModel";
         public double SwitchSHDJ { get; set; }
         public string Tag { get; set; }
         public string Type { get; set; }

@@ -654,5 +654,10 @@ namespace RaldaZa.QD2013.Model
             }, isDoChilds);
             return dict;
         }
+
+        /// <summary>
+        /// Locked by 锁定控制价: the list stands as the control price fixed it.
+        /// </summary>
+        public bool LockModel { get; set; }
     }
 }

@@ -509,5 +509,28 @@ namespace RaldaZa.QD2013.Model
         }
         #endregion
 
+        /// <summary>
+        /// The sub-project's 造价汇总 fee table; null when it has none.
+        /// </summary>
+        [XmlIgnore]
+        public FyTable FyTable
+        {
+            get { return FyTables == null ? null : FyTables.ZjHz(); }
+        }
+
+        /// <summary>
+        /// The sub-project's client-supplied (甲供) price lists: materials and machines by group,
+        /// labour and main materials, and its other direct fees (其他直接费). 锁定控制价 locks them.
+        /// </summary>
+        [XmlIgnore]
+        public JgPriceLists Jgcl { get; } = new JgPriceLists();
+        [XmlIgnore]
+        public JgPriceLists Jgjx { get; } = new JgPriceLists();
+        [XmlIgnore]
+        public JgPriceList Jgrg { get; } = new JgPriceList();
+        [XmlIgnore]
+        public JgPriceList Jgzz { get; } = new JgPriceList();
+        [XmlIgnore]
+        public FyList QtZjfItems { get; } = new FyList();
     }
 }

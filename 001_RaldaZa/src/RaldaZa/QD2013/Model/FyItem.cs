@@ -1237,5 +1237,33 @@ namespace RaldaZa.QD2013.Model
         {
             return IsSpecialValue && Value.HasValue ? Value.Value : HjValue;
         }
+
+        /// <summary>
+        /// Whether the row counts in the cost (计入造价): 1 yes, 0 no. A row counts unless set.
+        /// </summary>
+        public double In_jz { get; set; } = 1;
+
+        /// <summary>
+        /// The row's four amounts of the control-price (控制价) fee binding.
+        /// </summary>
+        public double Yj1 { get; set; }
+        public double Yj2 { get; set; }
+        public double Yj3 { get; set; }
+        public double Yj4 { get; set; }
+
+        /// <summary>
+        /// Locked by 锁定控制价: the row stands as the control price fixed it.
+        /// </summary>
+        public bool LockModel { get; set; }
+
+        /// <summary>
+        /// The row's own fee list (its children), as the fee groups of a table (FyTable.ListFyLb) give it.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public FyList List
+        {
+            get { return FyItems; }
+        }
 }
 }

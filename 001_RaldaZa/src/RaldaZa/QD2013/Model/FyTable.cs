@@ -856,6 +856,100 @@ namespace RaldaZa.QD2013.Model
             if (source != null)
                 source.Sqbl = ZhDjCxCalcedHj;
         }
+
+        /// <summary>
+        /// The codes and names of the 造价汇总 table's other fees and of the 造价汇总 row, as the fee
+        /// commands (费用编辑.重置) look them up: each code is the fee's name.
+        /// </summary>
+        public const string Fycode_零星材料费 = "零星材料费";
+        public const string Fyname_零星材料费 = "零星材料费";
+        public const string Fycode_外包劳务费 = "外包劳务费";
+        public const string Fyname_外包劳务费 = "外包劳务费";
+        public const string Fycode_施工企业设备使用费 = "施工企业设备使用费";
+        public const string Fyname_施工企业设备使用费 = "施工企业设备使用费";
+        public const string Fycode_造价汇总 = "造价汇总";
+
+        [NonSerialized]
+        private List<FyItem> _beforeReset;
+
+        /// <summary>
+        /// The table's top-level fee items.
+        /// </summary>
+        [XmlIgnore]
+        [JsonIgnore]
+        public FyList List
+        {
+            get { return FyItems ?? (FyItems = new FyList(this)); }
+        }
+
+        /// <summary>
+        /// Every fee item of the table at any depth, parents before their children.
+        /// </summary>
+        [XmlIgnore]
+        [JsonIgnore]
+        public List<FyItem> ListAll
+        {
+            get
+            {
+                var all = new List<FyItem>();
+                Action<FyList> add = null;
+                add = list =>
+                {
+                    foreach (FyItem fyItem in list)
+                    {
+                        all.Add(fyItem);
+                        if (fyItem.HasFyItems())
+                            add(fyItem.FyItems);
+                    }
+                };
+                if (FyItems != null)
+                    add(FyItems);
+                return all;
+            }
+        }
+
+        /// <summary>
+        /// The table's fee groups (its top-level items), each with its own list of fees (FyItem.List).
+        /// </summary>
+        [XmlIgnore]
+        [JsonIgnore]
+        public List<FyItem> ListFyLb
+        {
+            get { return List.ToList(); }
+        }
+
+        /// <summary>
+        /// 重置: every fee row is shown again. What each row was before is kept for SetValue.
+        /// </summary>
+        public void Reset()
+        {
+            _beforeReset = ListAll.Select(p =>
+            {
+                // The copy (its saved values) takes the row's visibility too, which no file keeps.
+                FyItem copy = p.Clone2<FyItem>();
+                copy.Visible = p.Visible;
+                return copy;
+            }).ToList();
+            foreach (var fyItem in ListAll)
+                fyItem.Visible = true;
+        }
+
+        /// <summary>
+        /// The row of that code (or, when none has it, of that name) takes back the visibility that
+        /// value reads from the row as it was before the last Reset. Nothing changes when there
+        /// was no Reset or the row is missing.
+        /// </summary>
+        public void SetValue(string code, string name, Func<FyItem, bool> value)
+        {
+            if (_beforeReset == null)
+                return;
+            FyItem before = _beforeReset.FirstOrDefault(p => p.Code == code)
+                ?? _beforeReset.FirstOrDefault(p => p.Objname == name);
+            FyItem item = ListAll.FirstOrDefault(p => p.Code == code)
+                ?? ListAll.FirstOrDefault(p => p.Objname == name);
+            if (before != null && item != null)
+                item.Visible = value(before);
+        }
     }
 
     /// <summary>

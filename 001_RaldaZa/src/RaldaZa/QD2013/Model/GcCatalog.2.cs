@@ -2747,5 +2747,17 @@ namespace RaldaZa.QD2013.Model
         {
             return this.Name;
         }
+
+        /// <summary>
+        /// The catalog's kind as the fee commands name it: 单项工程 (Dxgc), 单元工程 (Dwgc), 分部工程
+        /// (Fxgc), 分项工程 (ZFxgc); empty for any other catalog.
+        /// </summary>
+        public string GcLb
+        {
+            get
+            {
+                return this is ZFxgc ? "分项工程" : this is Fxgc ? "分部工程" : this is Dwgc ? "单元工程" : this is Dxgc ? "单项工程" : "";
+            }
+        }
     }
 }

@@ -25,13 +25,13 @@ namespace RaldaZa.QD2013.费用编辑.Actions.Derived_Actions
             if (isSaveOtherFee)
             {
                 fyTable.SetValue(FyTable.Fycode_零星材料费,
-                    FyTable.Fyname_零星材料费, (x) =>x.IsVisble);
+                    FyTable.Fyname_零星材料费, (x) =>x.Visible);
 
                 fyTable.SetValue(FyTable.Fycode_外包劳务费,
-                    FyTable.Fyname_外包劳务费, (x) => x.IsVisble);
+                    FyTable.Fyname_外包劳务费, (x) => x.Visible);
 
                 fyTable.SetValue(FyTable.Fycode_施工企业设备使用费,
-                    FyTable.Fyname_施工企业设备使用费, (x) => x.IsVisble);
+                    FyTable.Fyname_施工企业设备使用费, (x) => x.Visible);
             }
 
             FyItem zjhzItem = fyTable.FyItems.FirstOrDefault
@@ -48,7 +48,7 @@ namespace RaldaZa.QD2013.费用编辑.Actions.Derived_Actions
                     // Only children of 造价汇总 flagged IsBdOtherFy are reapplied. Other children stay
                     // as Reset left them.
                     if(!fyItem.IsBdOtherFy) continue;
-                    fyTable.SetValue(fyItem.Code,fyItem.Objname,(q)=>q.IsVisble);
+                    fyTable.SetValue(fyItem.Code,fyItem.Objname,(q)=>q.Visible);
                 }
             }
         }
@@ -57,9 +57,9 @@ namespace RaldaZa.QD2013.费用编辑.Actions.Derived_Actions
         /// </summary>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
-            if (_LastWjtz != null && _LastWjtz.FxgcFyTableDic.ContainsKey(_LastWjtz.CurFxgc.Gcmc))
+            if (_LastWjtz != null && _LastWjtz.FxgcFyTableDic.ContainsKey(_LastWjtz.CurFxgc.Name))
             {
-                FyTable fytable = _LastWjtz.FxgcFyTableDic[_LastWjtz.CurFxgc.Gcmc];
+                FyTable fytable = _LastWjtz.FxgcFyTableDic[_LastWjtz.CurFxgc.Name];
                 // Only the exact text "是" keeps the other fees. A missing or different value does
                 // not.
                 bool isSaveOtherFee = Global.OtherSetting["重组时保留其它费"] == "是";
@@ -112,7 +112,7 @@ namespace RaldaZa.QD2013.费用编辑.Actions.Derived_Actions
                     {
                         var cii = fxgc.FyTable.ListAll.Find(p => p.Code == fyItem.Code);
                         if (cii != null&& cii.Parent!=null)
-                            cii.Parent.Children.Remove(cii);
+                            cii.Parent.Childs.Remove(cii);
                     }
                     fyItem.SetPropertyValue(Element.Propertyname_IsVisble, false);
                 }
@@ -125,7 +125,7 @@ namespace RaldaZa.QD2013.费用编辑.Actions.Derived_Actions
             if (s.Count> 0)
                 foreach (var fyItem in s)
             {
-                fyItem.Deleted();
+                fyItem.DeleteElement();
             }
             
         }

@@ -3,6 +3,8 @@ using RaldaZa.QD2013.Model;
 using 费用编辑.Actions;
 using 费用编辑.Forms;
 using System.Collections.Generic;
+using RaldaZa.Framework;
+using RaldaZa.Framework.Extension;
 namespace RaldaZa.QD2013.费用编辑.Actions.Derived_Actions
 {
     /// <summary>
@@ -17,7 +19,7 @@ namespace RaldaZa.QD2013.费用编辑.Actions.Derived_Actions
         /// </summary>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
-            if (_LastWjtz != null && _LastWjtz.FxgcFyTableDic.ContainsKey(_LastWjtz.CurFxgc.Gcmc))
+            if (_LastWjtz != null && _LastWjtz.FxgcFyTableDic.ContainsKey(_LastWjtz.CurFxgc.Name))
             {
                 foreach (FyItem fy in _LastWjtz.CurWjtz.Fylist.ListAll)
                 {
@@ -26,7 +28,7 @@ namespace RaldaZa.QD2013.费用编辑.Actions.Derived_Actions
 
                 // Each list locked here must also be unlocked in the Memento delegate below. A
                 // list missing there stays locked after the lock is reversed.
-                foreach (Fxgc fxgc in _LastWjtz.CurWjtz.GCML.ListAllFxgc)
+                foreach (Fxgc fxgc in _LastWjtz.CurWjtz.Fxgcs)
                 {
                     fxgc.FyTable.ListFyLb.Each(p =>
                     p.List.SetPropertyValue(Element.Propertyname_LockModel, true));
@@ -56,7 +58,7 @@ namespace RaldaZa.QD2013.费用编辑.Actions.Derived_Actions
                             fy.SetPropertyValue(Element.Propertyname_LockModel, false);
                         }
 
-                        foreach (Fxgc fxgc in _LastWjtz.CurWjtz.GCML.ListAllFxgc)
+                        foreach (Fxgc fxgc in _LastWjtz.CurWjtz.Fxgcs)
                         {
                             fxgc.FyTable.ListFyLb.Each(p =>
                             p.List.SetPropertyValue(Element.Propertyname_LockModel, false));

@@ -25,7 +25,7 @@ namespace RaldaZa.QD2013.费用编辑.Actions.Derived_Actions
             if (SilenceExe)
                 return null;
 
-            if (_LastWjtz != null && _LastWjtz.FxgcFyTableDic.ContainsKey(_LastWjtz.CurFxgc.Gcmc))
+            if (_LastWjtz != null && _LastWjtz.FxgcFyTableDic.ContainsKey(_LastWjtz.CurFxgc.Name))
             {
                 //费用编辑窗体形式
                 if (_FeeCtrl.FyInfolistBandHelper == null) return null;
@@ -42,10 +42,10 @@ namespace RaldaZa.QD2013.费用编辑.Actions.Derived_Actions
         private IEnumerable<GcCatalog> GetAllFxgc(Document document)
         {
             // Only the first "单元工程" catalog is searched.
-            List<GcCatalog> hh = document.UnitGcCatalog.GcCatalogs.Where
+            List<GcCatalog> hh = document.Dwgcs.Cast<GcCatalog>().Where
                 (xx => xx.GcLb == "单元工程").ToList();
 
-            List<GcCatalog> zh = hh[0].GcCatalogs.Where
+            List<GcCatalog> zh = hh[0].Catalogs.Where
                 (xx => xx.GcLb == "分部工程").ToList();
 
             List<GcCatalog> fxs = new List<GcCatalog>();
@@ -58,7 +58,7 @@ namespace RaldaZa.QD2013.费用编辑.Actions.Derived_Actions
                 foreach (var gcCatalog in zh)
                 {
 
-                    var vs = gcCatalog.GcCatalogs.Where(xx => xx.GcLb == "分项工程").ToList();
+                    var vs = gcCatalog.Catalogs.Where(xx => xx.GcLb == "分项工程").ToList();
 
                     fxs.AddRange(vs);
                 }
