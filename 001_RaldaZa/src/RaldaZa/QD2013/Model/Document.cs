@@ -1340,5 +1340,14 @@ namespace RaldaZa.QD2013.Model
             return this.Jjyj;
         }
         #endregion
+
+        /// <summary>
+        /// The project's own fee table (its 造价汇总 table); an empty table when it has none.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public FyTable Fylist
+        {
+            get { return (FyTables == null ? null : FyTables.ZjHz()) ?? new FyTable(); }
+        }
     }
 }
