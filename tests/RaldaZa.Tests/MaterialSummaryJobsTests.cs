@@ -750,5 +750,75 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        /// <summary>
+        /// Runs the command from the page as its button does, the user answering Yes to each question it asks.
+        /// </summary>
+        private static void RunAnsweredYes(MaterialSummaryForm view, string command)
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+                        form.DialogResult = DialogResult.Yes;
+                };
+                timer.Start();
+                Assert.True(view.InvokeAction((object)command));
+            }
+        }
+
+        [Fact]
+        public void MergeMaterials_OfTwoCementRows_LeavesOneRowWithBothQuantities_AndKeepsTheRowsBefore()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace, new HLItem { BH = "0401033", MC = "水泥", GG = "P.O42.5", DW = "t", LB = "材", DJ = 460, SL = 0.2 });
+            try
+            {
+                Assert.Equal(2, view.ClHzList.Count(item => item.MC == "水泥"));
+                Select(view, "水泥");
+                RunAnsweredYes(view, "材料汇总.合并材料");
+
+                Assert.Equal(new[] { "水泥", "中砂" }.OrderBy(n => n), view.OperatingTreeList.Nodes.Cast<TreeListNode>().Select(node => (string)node.GetValue("MC")).OrderBy(n => n));
+                ClHzItem merged = view.ClHzList.Single(item => item.MC == "水泥" && item.Visible);
+                Assert.Equal(1.01, merged.SL, 6);
+                Assert.Equal(3, merged.hlItems.Count);
+                Assert.Equal("根据《辅材含量》计算", merged.Gclname);
+                HLItem before = merged.ClHllist.hlItems.Single();
+                Assert.Equal(HLItem.OriginHL, before.BH);
+                Assert.Equal(2, before.DecDatacontent.Children.Single().Children.Count);
+                Assert.Contains(merged.ClHllist, merged.Children);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void Delete_TheSandRow_MarksItsLineDeletedAndHidesTheRow_UndoBringsThemBack()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace);
+            try
+            {
+                Select(view, "中砂");
+                Assert.True(view.InvokeAction((object)"材料汇总.删除"));
+
+                Assert.True(Lines(workspace, "中砂").Single().Deleted);
+                Assert.All(Lines(workspace, "水泥"), line => Assert.False(line.Deleted));
+                Assert.Equal(new[] { "水泥" }, view.OperatingTreeList.Nodes.Cast<TreeListNode>().Select(node => (string)node.GetValue("MC")));
+                Assert.Equal("材料汇总.删除", workspace.History.UndoStack.Last().Name);
+                Assert.True(workspace.Document.IsModified);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.False(Lines(workspace, "中砂").Single().Deleted);
+                Assert.Equal(2, view.OperatingTreeList.Nodes.Count);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

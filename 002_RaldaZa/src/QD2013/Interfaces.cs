@@ -305,6 +305,11 @@ namespace RaldaZa.QD2013
       /// </summary>
       object CurrentData { get; set; }
 
+      /// <summary>
+      /// 材料汇总中待删除的汇总项与消耗量记录（删除命令读取，删除之后清空）
+      /// </summary>
+      RaldaZa.QD2013.材料汇总.DelItemModel DelItemMd { get; }
+
       event EventHandler<EventArgs<InvokeDataObj>> InvokeDataChanged;
 
       event EventHandler<EventArgs<string>> SpecialtyNameChanged;

@@ -1862,5 +1862,18 @@ namespace RaldaZa.QD2013
         public T CreateCombineAction<T>() where T : RaldaZa.QD2013.QdViewShare.CombineForm.XmOperation, new() {
             return Document == null ? null : new T();
         }
+
+        /// <summary>
+        /// 材料汇总中待删除的汇总项与消耗量记录
+        /// </summary>
+        public RaldaZa.QD2013.材料汇总.DelItemModel DelItemMd { get; } = new RaldaZa.QD2013.材料汇总.DelItemModel();
+
+        /// <summary>
+        /// 工作区的文档（同 Document）
+        /// </summary>
+        public Model.Document xdoc
+        {
+            get { return this.Document; }
+        }
     }
 }

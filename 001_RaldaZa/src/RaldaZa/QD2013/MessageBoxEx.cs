@@ -42,5 +42,17 @@ namespace RaldaZa.QD2013
         {
             return MessageBox.Show(owner, text, caption, buttons, icon);
         }
+
+        /// <summary> 提示（只有确定按钮） </summary>
+        public static DialogResult ShowAlert(string text)
+        {
+            return MessageBox.Show(text, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        /// <summary> 是/否的询问 </summary>
+        public static DialogResult ShowYesNoAndTips(string text)
+        {
+            return MessageBox.Show(text, "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+        }
     }
 }

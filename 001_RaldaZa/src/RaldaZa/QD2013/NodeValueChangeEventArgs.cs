@@ -43,5 +43,17 @@ namespace RaldaZa.QD2013
         void BandFilterData(cxTreeList treeList, DelegateElementListFilterFunc filter);
 
         void RefreshBands();
+
+        /// <summary> 表中显示的内容 </summary>
+        IFuatileShowList ShowList { get; }
+    }
+
+    /// <summary>
+    /// 元素表显示的内容
+    /// </summary>
+    public interface IFuatileShowList
+    {
+        /// <summary> 各行按其所属重新显示 </summary>
+        void AllFixOwnerIds();
     }
 }

@@ -182,7 +182,7 @@ namespace RaldaZa.QD2013.Model
 
         /// <summary> 定额完整表达式（带 $ 符号）所在的字段名 </summary>
         [System.Xml.Serialization.XmlIgnore]
-        public string QuotaFullExpressDollarAndSign { get; set; }
+        public string QuotaFullExpressDollarAndSign { get; set; } = "QuotaFullExpress$";
 
         /// <summary> The element list form the document shows now (set by the form when it opens). </summary>
         [System.Xml.Serialization.XmlIgnore]

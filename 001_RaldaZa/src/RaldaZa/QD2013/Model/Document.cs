@@ -1210,5 +1210,16 @@ namespace RaldaZa.QD2013.Model
                 return;
             cacheInfos.Info0.FillXmlbXfCsXmSr(catalog);
         }
+
+        /// <summary> 文档正在编辑的方式（删除等是否记入撤销） </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public DocumentEditingFrom EditingFrom { get; } = new DocumentEditingFrom();
+
+        /// <summary> 文档的编辑方式 </summary>
+        public class DocumentEditingFrom
+        {
+            /// <summary> 命令的改动记入撤销 </summary>
+            public bool UseHistoryCmd { get; set; } = true;
+        }
     }
 }

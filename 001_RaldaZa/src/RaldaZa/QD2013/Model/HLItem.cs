@@ -2534,5 +2534,33 @@ namespace RaldaZa.QD2013.Model {
 
         /// <summary> 主材单价（替换品牌价时随汇总项取得） </summary>
         public double ZCDJ { get; set; }
+
+        /// <summary> 合并材料时记下合并之前辅材含量的消耗量的编码 </summary>
+        public const string OriginHL = "OriginHL";
+
+        /// <summary> 编码所在的字段名 </summary>
+        public string CodeFieldName
+        {
+            get { return "BH"; }
+        }
+
+        /// <summary> 按字段名设值：有该名的可写属性时设属性，否则设为扩展值 </summary>
+        public void SetFieldValue(string name, object value)
+        {
+            var property = this.GetType().GetProperty(name);
+            if (property != null && property.CanWrite && (value == null || property.PropertyType.IsInstanceOfType(value)))
+                property.SetValue(this, value, null);
+            else
+                this.SetField(name, value);
+        }
+
+        /// <summary> 消耗量带的记录（合并材料记下的合并之前的辅材含量） </summary>
+        public Xml数据管理类.DecDataRec DecDatacontent { get; } = new Xml数据管理类.DecDataRec();
+
+        /// <summary> 消耗量在材料汇总中的记录 </summary>
+        public 工具类.ClHz.HLRec ContainsHLRec
+        {
+            get { return (工具类.ClHz.HLRec)this; }
+        }
     }
 }

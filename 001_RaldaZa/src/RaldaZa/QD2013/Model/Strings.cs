@@ -92,6 +92,12 @@ namespace RaldaZa.QD2013.Model
             {
                 get { return "修改辅材含量：{0}"; }
             }
+
+            /// <summary> 合并材料之前的确认（合并后的汇总项按辅材含量计算） </summary>
+            public string HlDataInputCheckTip
+            {
+                get { return "合并后的材料将根据《辅材含量》计算，是否继续？"; }
+            }
         }
     }
 }

@@ -130,6 +130,27 @@ namespace RaldaZa.QD2013.材料汇总
             else
                 this.RefreshData();
         }
+
+        /// <summary> 材料树显示的汇总项 </summary>
+        public IFuatileShowList ShowList
+        {
+            get { return new ClhzShowList(this); }
+        }
+
+        private class ClhzShowList : IFuatileShowList
+        {
+            private readonly MaterialSummaryForm _form;
+
+            public ClhzShowList(MaterialSummaryForm form)
+            {
+                _form = form;
+            }
+
+            public void AllFixOwnerIds()
+            {
+                _form.RefreshBands();
+            }
+        }
     }
 
     /// <summary>

@@ -394,5 +394,56 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
 
         /// <summary> 安拆费（替换品牌价时写入消耗量的单价说明） </summary>
         public double ZCFY { get; set; }
+
+        /// <summary> 记录合并之前数据时取的字段 </summary>
+        public IEnumerable<string> GetAvalibleFields()
+        {
+            return new[] { "BH", "MC", "GG", "DW", "SL", "DJ" };
+        }
+
+        /// <summary> 汇总项的辅材含量（其下的消耗量） </summary>
+        public ClHlList ClHllist
+        {
+            get { return _clHllist ?? (_clHllist = new ClHlList()); }
+        }
+        [NonSerialized]
+        private ClHlList _clHllist;
+
+        /// <summary> 汇总项所汇总的消耗量记录（删除明细时从中去掉） </summary>
+        public List<HLRec> SelectDataSource
+        {
+            get { return _selectDataSource ?? (_selectDataSource = hlItems.Select(hl => (HLRec)hl).ToList()); }
+        }
+        [NonSerialized]
+        private List<HLRec> _selectDataSource;
+
+        /// <summary> 删除明细：args.ChangeItem 的消耗量记录从汇总项中去掉，其消耗量标为删除 </summary>
+        public void DeleteHLmx(RaldaZa.QD2013.材料汇总.DoCommandEventArgs args)
+        {
+            var recs = args.ChangeItem as IEnumerable<HLRec>;
+            if (recs == null)
+                return;
+            foreach (HLRec rec in recs.ToList())
+            {
+                SelectDataSource.Remove(rec);
+                if (rec.HlItem != null)
+                    rec.HlItem.Deleted = true;
+            }
+        }
+
+        /// <summary> 删除明细之前的备忘，撤销时用 </summary>
+        public List<IMemento> RedoMementos { get; } = new List<IMemento>();
+
+        /// <summary> 记下删除明细之前的备忘 </summary>
+        public void applyRedo(IMemento memento)
+        {
+            RedoMementos.Add(memento);
+        }
+
+        /// <summary> 明细改动之后：汇总的消耗量取留下的记录的消耗量 </summary>
+        public void DoValueChanged()
+        {
+            hlItems.RemoveAll(hl => !SelectDataSource.Any(rec => rec.HlItem == hl));
+        }
     }
 }

@@ -35,5 +35,31 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
                 infos.Add((材料.HzClExtendInfo)item);
             return infos;
         }
+
+        /// <summary>
+        /// 各项可否合并为一项：名称、规格相同，单位相同（不计数量前缀）
+        /// </summary>
+        public bool AllClhzMerge()
+        {
+            if (this.Count == 0)
+                return false;
+            ClHzItem first = this[0];
+            return this.All(x => x.MC == first.MC && x.GG == first.GG && x.LikeUnit(first.DW));
+        }
+
+        /// <summary>
+        /// 把各项合并到第一项：数量相加，汇总的消耗量并入；其余各项不再显示（Visible 为假）。返回第一项
+        /// </summary>
+        public ClHzItem MergeAll()
+        {
+            ClHzItem dest = this[0];
+            foreach (ClHzItem item in this.Skip(1))
+            {
+                dest.SL += item.SL;
+                dest.hlItems.AddRange(item.hlItems.Where(hl => !dest.hlItems.Contains(hl)));
+                item.Visible = false;
+            }
+            return dest;
+        }
     }
 }

@@ -266,5 +266,11 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         {
             return string.IsNullOrEmpty(Gg) ? CLMC : CLMC + " " + Gg;
         }
+
+        /// <summary> 记录的消耗量的编码 </summary>
+        public string HLITEM_CODE
+        {
+            get { return HlItem == null ? null : HlItem.Code; }
+        }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类.ClHz;
+using RaldaZa.QD2013.Model.Xml数据管理类;
 
 namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
 {
@@ -23,20 +24,20 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             // Fewer than two selected summary rows aborts with no change.
             if (clhzlist.Count <= 1)
             {
-                MessageBox.ShowAlert("选择要合并的材料数量必须大于 1" + Environment.NewLine + "合并出错！");
+                MessageBoxEx.ShowAlert("选择要合并的材料数量必须大于 1" + Environment.NewLine + "合并出错！");
                 return null;
             }
 
             ///目前只考虑完善所有规格相同的材料
             if (!clhzlist.AllClhzMerge())
             {
-                MessageBox.ShowAlert("选择要合并的材料信息不一致 不能合并" + Environment.NewLine + "合并出错！");
+                MessageBoxEx.ShowAlert("选择要合并的材料信息不一致 不能合并" + Environment.NewLine + "合并出错！");
                 return null;
             }
 
             // Confirmation is asked only after both checks pass; declining leaves the data
             // untouched.
-            if (MessageBox.ShowYesNoAndTips(Strings.Instance.HlDataInputCheckTip) != System.Windows.Forms.DialogResult.Yes)
+            if (MessageBoxEx.ShowYesNoAndTips(Strings.Instance.HlDataInputCheckTip) != System.Windows.Forms.DialogResult.Yes)
             {
                 return null;
             }

@@ -110,7 +110,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                         var ss = d as ClHzItem;
                         List<HLRec> needdelvalue = new List<HLRec>();
 
-                        foreach (var c in workspace.DelItemMd.HLRecs)
+                        foreach (var c in ws.DelItemMd.HLRecs)
                         {
                             // Matching is by HLITEM_CODE and takes the first match per pending
                             // record. Repeats are removed by Distinct before the history delete.
@@ -148,7 +148,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                 document.CurrentFuatileBaseForm.RefreshBands();
                 document.CurrentFuatileBaseForm.ShowList.AllFixOwnerIds();
                 // The pending lists are cleared only after every summary row has been processed.
-                workspace.DelItemMd.ResetContent();        // 重置
+                ws.DelItemMd.ResetContent();        // 重置
             });
 
             System.Threading.ThreadPool.QueueUserWorkItem(callback);
