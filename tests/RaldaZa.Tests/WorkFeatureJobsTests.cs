@@ -698,5 +698,47 @@ namespace RaldaZa.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void BatchAppend_OfTheDataValueFeature_InsertsTheFeatureTextsNamedInIt()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                wall.XmTz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
+                var dataValue = new XmTzItem { MC = "墙厚", Type = XmTzItemType.数据值.ToString(), Text = "厚度数据值", GC = new KeyValue { Key = "墙厚" }, ParentGC = new KeyValue { Key = "Root" } };
+                var thickness = new XmTzItem { MC = "厚度", Type = "厚度", Text = "240", GC = new KeyValue { Key = "厚度" }, ParentGC = new KeyValue { Key = "Root" } };
+                wall.XmTz.XmTzItems.Add(dataValue);
+                wall.XmTz.XmTzItems.Add(thickness);
+                CalculateDetailView bill;
+                WorkFeaturesFrm features = FeaturePage(workspace, CatalogCommandsTests.Find(workspace, "单位1"), out bill);
+                Focus(features, "墙厚");
+
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<UserWorkFeaturesAppend>().FirstOrDefault(f => f.Visible);
+                        if (dialog == null) return;
+                        timer.Stop();
+                        var list = (CheckedListBox)dialog.Controls.Find("lstFeatures", true).Single();
+                        list.SetItemChecked(list.Items.Cast<object>().ToList().FindIndex(entry => entry.ToString().StartsWith("墙厚")), true);
+                        ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(features.InvokeAction("工作特征.批量追加"));
+                }
+
+                // The thickness is put after its type name in the data value's text, which then takes its data part once more.
+                Assert.Equal("厚度240数据值数据值厚度240数据值", dataValue.Text);
+                Assert.Equal("240", thickness.Text);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

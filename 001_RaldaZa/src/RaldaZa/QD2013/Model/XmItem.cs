@@ -3001,7 +3001,6 @@ namespace RaldaZa.QD2013.Model
         public override string Code { get; set; }
         public int ColType { get; set; }
         public string Content { get; set; }
-        public int Count { get; set; }
         public double CsfHj { get; set; }
         public string CurBQIndex { get; set; }
         public int CurHlCount { get; set; }
@@ -3590,6 +3589,37 @@ namespace RaldaZa.QD2013.Model
             Document document = SourceDocument ?? GetDocument();
             XmItem found = document == null ? null : document.GetXmItems(true, true).Find(x => x != this && x.BH == bh);
             return found ?? this;
+        }
+
+        /// <summary> 项目的工作特征的条数 </summary>
+        public int Count
+        {
+            get { return this.XmTz == null || this.XmTz.XmTzItems == null ? 0 : this.XmTz.XmTzItems.Count; }
+        }
+
+        /// <summary> 项目的第 index 条工作特征 </summary>
+        public XmTzItem this[int index]
+        {
+            get { return this.XmTz.XmTzItems[index]; }
+        }
+
+        /// <summary> 项目的工作特征中满足 match 的各条 </summary>
+        public List<XmTzItem> FindAll(Predicate<XmTzItem> match)
+        {
+            return this.XmTz == null || this.XmTz.XmTzItems == null ? new List<XmTzItem>() : this.XmTz.XmTzItems.Where(p => match(p)).ToList();
+        }
+
+        /// <summary> 工作特征 item 在项目的工作特征中的位置；没有时为 -1 </summary>
+        public int IndexOf(XmTzItem item)
+        {
+            return this.XmTz == null || this.XmTz.XmTzItems == null ? -1 : this.XmTz.XmTzItems.IndexOf(item);
+        }
+
+        /// <summary> 项目字段的名称 </summary>
+        public static class FieldName
+        {
+            /// <summary> 清单类型（取费类别，以 _ 分开的各段，第 3、4 段为直接费与其它费率） </summary>
+            public const string QDLJ = "QDLJ";
         }
     }
 

@@ -331,5 +331,11 @@ namespace RaldaZa.QD2013.Model
                 return System.Enum.TryParse(this.Type, out type) && System.Enum.IsDefined(typeof(XmTzItemType), type) ? type : XmTzItemType.None;
             }
         }
+
+        /// <summary> 特征的内容（其值） </summary>
+        public string InnerText
+        {
+            get { return this.Value; }
+        }
     }
 }

@@ -45,5 +45,14 @@ namespace RaldaZa.QD2013.工作特征
         {
             return xmItem == null ? 0 : xmItem.SL;
         }
+
+        /// <summary> 清单类型中没有直接费费率时取的费率（千分之） </summary>
+        public static int QFBH_ZJF = 0;
+
+        /// <summary> 清单类型中没有其它费率时取的费率（千分之） </summary>
+        public static int QFBH_ljf = 0;
+
+        /// <summary> 清单工程量的显示格式（两位小数） </summary>
+        public static string QDGCL_XXWS = "0.00";
     }
 }
