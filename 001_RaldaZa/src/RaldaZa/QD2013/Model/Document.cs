@@ -1349,5 +1349,16 @@ namespace RaldaZa.QD2013.Model
         {
             get { return (FyTables == null ? null : FyTables.ZjHz()) ?? new FyTable(); }
         }
+
+        /// <summary> 文档正在编辑的方式（删除等是否记入撤销） </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public DocumentEditingFrom EditingFrom { get; } = new DocumentEditingFrom();
+
+        /// <summary> 文档的编辑方式 </summary>
+        public class DocumentEditingFrom
+        {
+            /// <summary> 命令的改动记入撤销 </summary>
+            public bool UseHistoryCmd { get; set; } = true;
+        }
     }
 }
