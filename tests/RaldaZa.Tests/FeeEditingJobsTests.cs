@@ -570,30 +570,45 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void InsertIntoAllUnits_ReplacesTheFeeOfTheSameName_OrAppendsIt_InEveryOtherUnitsSummary()
+        public void InsertIntoAllUnits_ReplacesTheFeeOfTheSameName_InTheSummaryAndEveryUnitsSummary()
         {
             Document document = NewDocument();
             GcCatalog project = document.Add();
             FyTable own = NewTable(project.Add(), FyTableType.FyZjhz);
-            FyItem tax = Add(own.FyItems, "税金");
+            FyItem sum = Add(own.FyItems, "造价汇总", "F-造价汇总");
+            sum.Objname = "造价汇总";
+            FyItem tax = Add(sum.FyItems, "税金", "F-造价汇总-税金");
+            tax.Pcode = sum.Code;
+            tax.Objname = "税金";
+            tax.Fylb = "费用其他";
             tax.Jsjg = "3.5";
+            FyItem summary = Add(own.FyItems, "汇总", "C");
+            FyItem summaryTax = Add(summary.FyItems, "税金", "C-税金");
+            summaryTax.Pcode = summary.Code;
+            summaryTax.Objname = "税金";
             FyTable second = NewTable(project.Add(), FyTableType.FyZjhz);
             Add(second.FyItems, "直接费");
-            Add(second.FyItems, "税金").Jsjg = "3";
-            Add(second.FyItems, "合计");
+            FyItem secondTax = Add(second.FyItems, "税金", "F-税金");
+            secondTax.Pcode = "F";
+            secondTax.Objname = "税金";
+            secondTax.Jsjg = "3";
             FyTable third = NewTable(project.Add(), FyTableType.FyZjhz);
             Add(third.FyItems, "直接费");
 
             var view = ViewOn(document, own, tax);
             Assert.True(view.InvokeAction("费用编辑.造价汇总_插入到所有分项"));
 
-            Assert.Equal(new[] { "直接费/", "税金/3.5", "合计/" }, second.FyItems.Select(f => f.MC + "/" + f.Jsjg));
-            Assert.Equal(new[] { "直接费/", "税金/3.5" }, third.FyItems.Select(f => f.MC + "/" + f.Jsjg));
-            Assert.NotSame(tax, third.FyItems[1]);
-            Assert.Single(own.FyItems);
+            // The fee of the same name is deleted and a copy of the focused fee put beside it, coded
+            // under the fee's parent code.
+            Assert.True(summaryTax.Deleted);
+            Assert.Equal(new[] { "C-税金/3.5" }, summary.FyItems.Where(f => !f.Deleted).Select(f => f.Code + "/" + f.Jsjg));
+            Assert.True(secondTax.Deleted);
+            Assert.Equal(new[] { "直接费/", "税金/3.5" }, second.FyItems.Where(f => !f.Deleted).Select(f => f.MC + "/" + f.Jsjg));
+            Assert.Equal("F-税金", second.FyItems.Last().Code);
+            Assert.Equal(new[] { "直接费" }, third.FyItems.Select(f => f.MC));
             Assert.True(WorkspaceRunnerTests.Run("工程.撤销", (DocumentWorkspace)view.Workspace));
-            Assert.Equal(new[] { "直接费/", "税金/3", "合计/" }, second.FyItems.Select(f => f.MC + "/" + f.Jsjg));
-            Assert.Equal(new[] { "直接费/" }, third.FyItems.Select(f => f.MC + "/" + f.Jsjg));
+            Assert.Equal(new[] { "直接费/", "税金/3" }, second.FyItems.Where(f => !f.Deleted).Select(f => f.MC + "/" + f.Jsjg));
+            Assert.Equal(new[] { "C-税金" }, summary.FyItems.Where(f => !f.Deleted).Select(f => f.Code));
         }
 
         [Fact]

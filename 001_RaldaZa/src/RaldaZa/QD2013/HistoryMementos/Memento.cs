@@ -21,6 +21,14 @@ namespace RaldaZa.QD2013
                 redo();
         }
 
+        /// <summary>
+        /// A step on an element given change first: the change runs now, undoing runs undo.
+        /// </summary>
+        public Memento(IDocumentWorkspace workspace, Action redo, Action undo, RaldaZa.QD2013.Model.Element element)
+            : this(workspace, undo, redo)
+        {
+        }
+
         protected override IHistoryMemento OnUndo()
         {
             if (_undo != null)

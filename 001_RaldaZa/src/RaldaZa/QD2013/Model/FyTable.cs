@@ -874,6 +874,51 @@ namespace RaldaZa.QD2013.Model
             foreach (FyItem item in order)
                 SortChildNode(item.FyItems);
         }
+
+        /// <summary>
+        /// Every fee of the table, each followed by its sub-fees.
+        /// </summary>
+        [XmlIgnore]
+        public List<FyItem> ListAll
+        {
+            get
+            {
+                var all = new List<FyItem>();
+                Action<FyList> add = null;
+                add = list =>
+                {
+                    if (list == null) return;
+                    foreach (FyItem item in list)
+                    {
+                        all.Add(item);
+                        add(item.FyItems);
+                    }
+                };
+                add(FyItems);
+                return all;
+            }
+        }
+
+        /// <summary>
+        /// The 造价汇总 tables of every catalog of the document, the catalogs in tree order.
+        /// </summary>
+        public static List<FyTable> ListAllZjhz(Document document)
+        {
+            var tables = new List<FyTable>();
+            if (document == null) return tables;
+            var catalogs = new List<GcCatalog>();
+            foreach (GcCatalog top in document.Catalogs)
+            {
+                catalogs.Add(top);
+                top.ForEachDescendants(catalogs.Add);
+            }
+            foreach (var catalog in catalogs)
+            {
+                FyTable zjhz = catalog.FyTables == null ? null : catalog.FyTables.ZjHz();
+                if (zjhz != null) tables.Add(zjhz);
+            }
+            return tables;
+        }
     }
 
     /// <summary>
