@@ -196,5 +196,42 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void VariableTable_ShowsTheUnitsVariables_AndKeepsTheRowsTheUserLeavesOnOK()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            workspace.ActiveCatalog.Var = "L=12\r\nH=3";
+            try
+            {
+                var shown = new System.Collections.Generic.List<string>();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<RaldaZa.QD2013.工程量.Forms.FrmZaLiangDialog>().FirstOrDefault(f => f.Visible);
+                        if (dialog == null) return;
+                        timer.Stop();
+                        shown.Add(dialog.Text);
+                        foreach (DataGridViewRow row in dialog.gridVars.Rows)
+                            if (!row.IsNewRow) shown.Add(row.Cells[0].Value + "=" + row.Cells[1].Value);
+                        dialog.gridVars.Rows[1].Cells[1].Value = "3.6";
+                        dialog.gridVars.Rows.Add("B", "0.24");
+                        dialog.btnOK.PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("工程量.计算变量表"));
+                }
+
+                Assert.Equal(new[] { "工程量计算变量表 - 实心砖墙", "L=12", "H=3" }, shown);
+                Assert.Equal("L=12\r\nH=3.6\r\nB=0.24", workspace.ActiveCatalog.Var);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -7,6 +7,7 @@ using RaldaZa.QD2013.DataCenter;
 using RaldaZa.QD2013.QDCommon;
 using System.Runtime.Remoting;
 using System.Xml.Serialization;
+using RaldaZa.QD2013.工程量.Forms;
 
 namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
 {
@@ -19,7 +20,7 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
         /// </summary>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
-            var curXm = workspace.CurItem as XmItem;            
+            var curXm = (GetView(workspace) == null ? null : SelectItem) as XmItem;            
             if (curXm == null) return null;
 
             FrmZaLiangDialog frm = new FrmZaLiangDialog();            
