@@ -233,5 +233,48 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void PricingFilter_KeepsTheRateGivenForThePricedItem_AndSaysSo()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.XmItems.Add(new XmItem { BH = "A3-1", MC = "砖墙", SL = 12 });
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                var shown = new System.Collections.Generic.List<string>();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                        {
+                            var dialog = form as RaldaZa.QD2013.工程量.Forms.FrmZjfq;
+                            if (dialog != null)
+                            {
+                                shown.Add(dialog.Text + " " + dialog.numRate.Value);
+                                dialog.numRate.Value = 80;
+                                dialog.btnOK.PerformClick();
+                            }
+                            else if (form.GetType().Name == "MessageBoxForm")
+                            {
+                                shown.Add("message");
+                                form.Close();
+                            }
+                        }
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("工程量.组价过滤"));
+                }
+
+                Assert.Equal(new[] { "组价过滤 0", "message" }, shown);
+                Assert.Equal(80, wall.ZJMatchRate);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -3591,6 +3591,11 @@ namespace RaldaZa.QD2013.Model
             XmItem found = document == null ? null : document.GetXmItems(true, true).Find(x => x != this && x.BH == bh);
             return found ?? this;
         }
+
+        /// <summary>
+        /// The lowest match rate (%) a pricing found for the bill item must reach to be offered (组价过滤); 0 offers all.
+        /// </summary>
+        public double ZJMatchRate { get; set; }
     }
 
 

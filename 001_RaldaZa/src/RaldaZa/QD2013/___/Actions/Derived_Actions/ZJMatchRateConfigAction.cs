@@ -13,6 +13,7 @@ using RaldaZa.QD2013.DataCenter.DataCache;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Xml.Serialization;
+using RaldaZa.QD2013.工程量.Forms;
 
 namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
 {
@@ -22,7 +23,7 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
 
-            var xm = workspace.CurItem as XmItem;
+            var xm = (GetView(workspace) == null ? null : SelectItem) as XmItem;
            
             // Errors are thrown rather than shown as messages. An item with no children has no
             // pricing to filter.
@@ -30,7 +31,7 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
             {
                 throw new Exception("请选择工程量清单项目行！");
             }
-            if (xm.Children.Count() == 0)
+            if (xm.XmItems.Count() == 0)
             {
                 throw new Exception("该清单项未设置组价！");
             }
@@ -42,11 +43,11 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
             }
             // Notification is sent only for items with a row state other than None. The session
             // update and success message always follow, even if the dialog was cancelled.
-            if (xm.RowState != RowStates.None)
+            if (!xm.Deleted)
             {
-                xm.PostData(new NotifyArgs(xm, NotifyType.EntityChanged));
+                xm.SetDocumentChanged();
             }
-            workspace.UpdateXMDAtaInSeesion();
+            RepaintView();
             MessageService.ShowMessage("设置成功！");
 
             return null;
