@@ -1053,6 +1053,27 @@ namespace RaldaZa.QD2013.Model
             if (before != null && item != null)
                 item.Visible = value(before);
         }
+
+        /// <summary>
+        /// The 造价汇总 tables of every catalog of the document, the catalogs in tree order.
+        /// </summary>
+        public static List<FyTable> ListAllZjhz(Document document)
+        {
+            var tables = new List<FyTable>();
+            if (document == null) return tables;
+            var catalogs = new List<GcCatalog>();
+            foreach (GcCatalog top in document.Catalogs)
+            {
+                catalogs.Add(top);
+                top.ForEachDescendants(catalogs.Add);
+            }
+            foreach (var catalog in catalogs)
+            {
+                FyTable zjhz = catalog.FyTables == null ? null : catalog.FyTables.ZjHz();
+                if (zjhz != null) tables.Add(zjhz);
+            }
+            return tables;
+        }
     }
 
     /// <summary>

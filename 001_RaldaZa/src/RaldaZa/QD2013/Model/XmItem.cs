@@ -3672,6 +3672,11 @@ namespace RaldaZa.QD2013.Model
             /// <summary> 清单类型（取费类别，以 _ 分开的各段，第 3、4 段为直接费与其它费率） </summary>
             public const string QDLJ = "QDLJ";
         }
+
+        /// <summary>
+        /// The lowest match rate (%) a pricing found for the bill item must reach to be offered (组价过滤); 0 offers all.
+        /// </summary>
+        public double ZJMatchRate { get; set; }
     }
 
 
