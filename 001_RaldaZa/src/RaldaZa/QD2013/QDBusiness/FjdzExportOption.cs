@@ -63,7 +63,7 @@ namespace RaldaZa.QD2013.QDBusiness
             get { return m_KindPlus; }
             set { m_KindPlus = value; }
         }
-        public RaldaZa.QD2013.Model.DzWdType DzWdType
+        public DzWdType DzWdType
         {
             get { return m_DzWdType; }
             set { m_DzWdType = value; }
@@ -168,7 +168,7 @@ namespace RaldaZa.QD2013.QDBusiness
             this.m_DzType = this.m_KindPlus.GetDzBtn();
             // The default layout is 福建县市建表格式. The version flags below read whatever DzBb holds at
             // the moment they are called.
-            this.m_DzBb = DzBb.福建县市建表格式;
+            this.m_DzBb = DzBb.导则2017V0;
             this.m_IsRemoveLastLineBreak = false;
         }
         /// <summary>
@@ -186,14 +186,14 @@ namespace RaldaZa.QD2013.QDBusiness
         /// are declared. Which flag implies which comes from where each threshold member sits in
         /// the enum, not from the numbers in these property names.
         /// </summary>
-        public bool 版本大于等于2017V1 { get => this.DzBb >= DzBb.福建省住房和城乡建设厅2016年第345号文附表三; }
-        public bool 版本大于等于2017V2 { get => this.DzBb >= DzBb.福建省住房和城乡建设厅2017年第315号文_2; }
-        public bool 版本大于等于2017V3 { get => this.DzBb >= DzBb.福建省住房和城乡建设厅2019年第343号文_2; }
-        public bool 版本大于等于2017V4 { get => this.DzBb >= DzBb.福建省住房和城乡建设厅2019年第343号文_3; }
-        public bool 版本大于等于2017V5 { get => this.DzBb >= DzBb.福建省住房和城乡建设厅2017年第315号文_1; }
-        public bool 版本大于等于2017V6 { get => this.DzBb >= DzBb.福建省住房和城乡建设厅2016年第345号文附表一; }
+        public bool 版本大于等于2017V1 { get => this.DzBb >= DzBb.导则2017V1; }
+        public bool 版本大于等于2017V2 { get => this.DzBb >= DzBb.导则2017V2; }
+        public bool 版本大于等于2017V3 { get => this.DzBb >= DzBb.导则2017V3; }
+        public bool 版本大于等于2017V4 { get => this.DzBb >= DzBb.导则2017V4; }
+        public bool 版本大于等于2017V5 { get => this.DzBb >= DzBb.导则2017V5; }
+        public bool 版本大于等于2017V6 { get => this.DzBb >= DzBb.导则2017V6; }
 
-        public bool 版本大于等于2024V1 { get => this.DzBb >= DzBb.福建省住房和城乡建设厅2024年第231号文_0; }
+        public bool 版本大于等于2024V1 { get => this.DzBb >= DzBb.导则2024V1; }
 
         /// <summary>
         /// The role flags read only KindPlus. GCLQD counts as 招标, 工程文件 and 承包人报表 at once. ZbBa is
@@ -216,15 +216,54 @@ namespace RaldaZa.QD2013.QDBusiness
         {
             if (this.m_WaitDialog != null)
             {
-                this.m_WaitDialog.ChangeWaitDescription(description);
+                this.m_WaitDialog.SetDescription(description);
             }
         }
         public void SetWaitCaption(string caption)
         {
             if (this.m_WaitDialog != null)
             {
-                this.m_WaitDialog.ChangeWaitCaption(caption);
+                this.m_WaitDialog.SetCaption(caption);
             }
         }
+
+        /// <summary>
+        /// An option for one export: its name (Kind), whether the project is worked out first, the
+        /// export kind (also KindPlus), how the bills are viewed, the export's control and
+        /// no-action modes, the explanation written, and the data the bid record is checked
+        /// against (JGTZData).
+        /// </summary>
+        public FjdzExportOption(string kind, bool isNeedCalcProject, FjDzType fjDzType, BetViewMode betViewMode,
+            ExportControlMode controlMode, NoneActionMode noneActionMode, FjdzExplainDef explainDef, JgtzData jgtzData)
+            : this()
+        {
+            this.m_DzType = kind;
+            this.m_IsNeedCalcProject = isNeedCalcProject;
+            this.m_KindPlus = fjDzType;
+            this.BetViewMode = betViewMode;
+            this.ControlMode = controlMode;
+            this.NoneActionMode = noneActionMode;
+            this.ExplainDef = explainDef;
+            this.JGTZData = jgtzData ?? new JgtzData();
+        }
+
+        /// <summary>
+        /// The export kind (the same as KindPlus).
+        /// </summary>
+        public FjDzType FjDzType
+        {
+            get { return m_KindPlus; }
+            set { m_KindPlus = value; }
+        }
+
+        public BetViewMode BetViewMode { get; set; }
+        public ExportControlMode ControlMode { get; set; }
+        public NoneActionMode NoneActionMode { get; set; }
+        public FjdzExplainDef ExplainDef { get; set; }
+
+        /// <summary>
+        /// The witnessed cost data (见证造价数据) the bid record is checked against.
+        /// </summary>
+        public JgtzData JGTZData { get; set; }
     }
 }

@@ -41,6 +41,7 @@ namespace RaldaZa.QD2013.QDBusiness
     {
         造价电子数据交换导则文件,
         业绩备案导则文件,
+        工程量计算表,
     }
 
     /// <summary>
@@ -66,6 +67,27 @@ namespace RaldaZa.QD2013.QDBusiness
         招标控制价报表,
         工程文件,
         承包人提供的主材表,
+        // The export kinds the export commands and options name (FjdzExportOption,
+        // BaseFjDzExportAction, 导出业绩备案导则, 导出为定额计价).
+        MainProject,
+        TBSub,
+        GCLQD,
+        ZbBa,
+        业绩备案,
+        导出为定额计价,
+        导出为投标单位机械费组合法,
+        导出为招标控制价机械费组合法,
+        导出为投标单位工料机组合法,
+        招标控制价工料机组合法,
+        导出为建筑面积计算规范符合性说明表,
+        导出为消耗量对比说明表,
+        导出为清单指引L小工程表插图印章通行,
+        导出为清单指引L_1反算数据表,
+        导出为清单指引L小工程表,
+        导出为清单指引L_1,
+        导出为清单指引L独立费用,
+        导出为解析确定,
+        导出为单价工料机显示示例表,
     }
 
     /// <summary>

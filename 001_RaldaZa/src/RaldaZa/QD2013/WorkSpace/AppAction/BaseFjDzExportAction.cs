@@ -3,6 +3,7 @@ using RaldaZa.QD2013.Lock;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QDBusiness.Utils;
+using RaldaZa.QD2013.QDBusiness.Qb;
 using RaldaZa.QD2013.QDCommon.Interface;
 using ICSharpCode.SharpZipLib.Zip;
 using System;
@@ -401,6 +402,83 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                 // QbOptions always starts null, and no constructor argument sets it.
                 QbOptions = null;
             }
+        }
+
+        /// <summary>
+        /// The base runs no export of its own: each export command over it overrides this, and
+        /// ExeExport is called directly.
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The view the command works in: the pages of a workspace that holds a project are a sheet
+        /// view of it; a workspace without a project gives none.
+        /// </summary>
+        protected IDocumentView GetActiveView(IDocumentWorkspace workspace)
+        {
+            return workspace == null || workspace.Document == null ? null : new WorkspaceSheetView(workspace);
+        }
+
+        /// <summary>
+        /// The number columns of the budget data, which keep their own default (no "") for new rows.
+        /// </summary>
+        protected static readonly string[] XjXmmcExclude = { "zhdj", "hj" };
+
+        /// <summary>
+        /// Writes the exchange file (福建建设工程造价电子数据资源交换导则): the project, its units
+        /// (DWGC), their sections (FBGC) and the bill items (QDXM) of the budget data, to the
+        /// options' save path; the report's workbook goes beside it (.xls).
+        /// </summary>
+        protected void ExportFjzczyjh(ExportParas paras, System.Data.DataTable dt, Stream xls, string title)
+        {
+            string path = paras.SavePath;
+            if (string.IsNullOrEmpty(path))
+                return;
+            var units = new List<global::QB.Model.FJ.DWGC>();
+            foreach (var byUnit in dt.Rows.Cast<System.Data.DataRow>().GroupBy(r => Convert.ToString(r[MainSystemWorkspace.dfbdwh_Key])))
+            {
+                var sections = new List<global::QB.Model.FJ.FBGC>();
+                foreach (var bySection in byUnit.GroupBy(r => Convert.ToString(r[MainSystemWorkspace.fbdwh_Key])))
+                {
+                    var items = bySection.Select(r => (object)new global::QB.Model.FJ.QDXM
+                    {
+                        XMBM = Convert.ToString(r["xmbm"]),
+                        XMMC = Convert.ToString(r["xmmc"]),
+                        JLDW = Convert.ToString(r["jldw"]),
+                        XMTZ = Convert.ToString(r["xmtz"]),
+                        GCSL = ToDecimal(r[constStr.sl_Key]),
+                        ZHDJ = ToDecimal(r["zhdj"]),
+                        HJ = ToDecimal(r["hj"]),
+                    }).ToArray();
+                    sections.Add(new global::QB.Model.FJ.FBGC { FBGCMC = bySection.Key, Items = items, FBGCFHJ = items.Cast<global::QB.Model.FJ.QDXM>().Sum(q => q.HJ) });
+                }
+                units.Add(new global::QB.Model.FJ.DWGC { BH = (units.Count + 1).ToString(), DWGCMC = byUnit.Key, FBGC = sections.ToArray() });
+            }
+            var file = new global::QB.Model.FJ.GCZJWJ
+            {
+                GCMC = dt.Rows.Count > 0 ? Convert.ToString(dt.Rows[0]["gcmc"]) : Path.GetFileNameWithoutExtension(paras.FileName ?? ""),
+                BZLB = paras.Mode,
+                VER = paras.DzVer,
+                DWGC = units.ToArray(),
+            };
+            global::QB.Model.FJ.ParseService.WriteToDocument(file, path);
+            if (xls != null)
+            {
+                using (FileStream stream = File.Create(Path.ChangeExtension(path, ".xls")))
+                {
+                    xls.Position = 0;
+                    xls.CopyTo(stream);
+                }
+            }
+            AppMessageBox.ShowHintMessage(title + "导出成功：" + path);
+        }
+
+        private static decimal ToDecimal(object value)
+        {
+            return value == null || value == DBNull.Value || Convert.ToString(value) == "" ? 0m : Convert.ToDecimal(value);
         }
     }
 }

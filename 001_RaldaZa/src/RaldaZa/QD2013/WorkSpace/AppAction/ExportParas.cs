@@ -23,7 +23,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         private bool isOverride;
         private bool exportExcelOfCbr;
         private bool changeJss;
-        private RaldaZa.QD2013.QDBusiness.Utils.QbOptions qbOptions;
+        private RaldaZa.QD2013.QDBusiness.Qb.QbOptions qbOptions;
         /// <summary>
         /// When set, SilentTbFile names the file used for the export that runs without dialogs.
         /// </summary>
@@ -41,7 +41,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         public bool IsOverride { get { return this.isOverride; } set { this.isOverride = value; } }
         public bool ExportExcelOfCbr { get { return this.exportExcelOfCbr; } set { this.exportExcelOfCbr = value; } }
         public bool ChangeJss { get { return this.changeJss; } set { this.changeJss = value; } }
-        public RaldaZa.QD2013.QDBusiness.Utils.QbOptions QbOptions { get { return this.qbOptions; } set { this.qbOptions = value; } }
+        public RaldaZa.QD2013.QDBusiness.Qb.QbOptions QbOptions { get { return this.qbOptions; } set { this.qbOptions = value; } }
 
         public bool Silent { get { return this.silent; } set { this.silent = value; } }
 

@@ -1,18 +1,11 @@
 using RaldaZa.Framework.Common;
 using RaldaZa.Framework.Common.Security;
-using RaldaZa.EasyBuilder.PropertyGrid;
 using RaldaZa.Framework.Core.MBFile;
-using RaldaZa.Framework.Core.Services;
-using RaldaZa.Framework.Core.Tenant;
-using RaldaZa.QD2013.Business;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Plug;
 using RaldaZa.QD2013.QDBusiness;
-using RaldaZa.QD2013.QDCommon.Models;
 using RaldaZa.QD2013.QdViewShare;
 using RaldaZa.QD2013.QdViewShare.Check;
-using RaldaZa.QD2013.QdViewShare.ServerClient;
-using RaldaZa.QD2013.UI;
 using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
@@ -33,14 +26,9 @@ using System.IO;
 using System.Linq;
 using System.Web;
 using System.Windows.Forms;
-using umbGP.CommonCall;
-using static QdWorkSpace.AppAction.报警管理系统;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using Microsoft.ApplicationBlocks.Data;
-using RaldaZa.QD2013.QDCommon.Common;
-using RaldaZa.QD2013.QdViewShare.ServiceClient;
-using RaldaZa.QD2013.QDCommon.DataObjects;
 using System.Data.SqlClient;
 using System.Runtime.Remoting.Contexts;
 using ICSharpCode.SharpZipLib.Core;
@@ -213,7 +201,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             }
 
             // Each export command passes its own value here: 9, 10, 0, 8 or 7.
-            RaldaZa.QD2013.QDBusiness.Utils.QbOptions qbOption = QDBusiness.Utils.QbOptionsDlg.ShowIt(9);
+            RaldaZa.QD2013.QDBusiness.Qb.QbOptions qbOption = QDBusiness.Utils.QbOptionsDlg.ShowIt(9);
             // A null result ends the command, and nothing else is exported.
             if (qbOption.IsNull())
                 return null;
@@ -275,7 +263,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                     dc.DefaultValue = "";
             }
 
-            RaldaZa.QD2013.QDBusiness.Utils.QbOptions qbOption = QDBusiness.Utils.QbOptionsDlg.ShowIt(10);
+            RaldaZa.QD2013.QDBusiness.Qb.QbOptions qbOption = QDBusiness.Utils.QbOptionsDlg.ShowIt(10);
             if (qbOption.IsNull())
                 return null;
             paras.QbOptions = qbOption;
@@ -333,7 +321,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                     dc.DefaultValue = "";
             }
 
-            RaldaZa.QD2013.QDBusiness.Utils.QbOptions qbOption = QDBusiness.Utils.QbOptionsDlg.ShowIt(0);
+            RaldaZa.QD2013.QDBusiness.Qb.QbOptions qbOption = QDBusiness.Utils.QbOptionsDlg.ShowIt(0);
             if (qbOption.IsNull())
                 return null;
             paras.QbOptions = qbOption;
@@ -397,7 +385,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                     dc.DefaultValue = "";
             }
 
-            RaldaZa.QD2013.QDBusiness.Utils.QbOptions qbOption = QDBusiness.Utils.QbOptionsDlg.ShowIt(8);
+            RaldaZa.QD2013.QDBusiness.Qb.QbOptions qbOption = QDBusiness.Utils.QbOptionsDlg.ShowIt(8);
             if (qbOption.IsNull())
                 return null;
             paras.QbOptions = qbOption;
@@ -455,7 +443,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                     dc.DefaultValue = "";
             }
 
-            RaldaZa.QD2013.QDBusiness.Utils.QbOptions qbOption = QDBusiness.Utils.QbOptionsDlg.ShowIt(7);
+            RaldaZa.QD2013.QDBusiness.Qb.QbOptions qbOption = QDBusiness.Utils.QbOptionsDlg.ShowIt(7);
             if (qbOption.IsNull())
                 return null;
             paras.QbOptions = qbOption;
