@@ -1210,5 +1210,47 @@ namespace RaldaZa.QD2013.Model
                 return;
             cacheInfos.Info0.FillXmlbXfCsXmSr(catalog);
         }
+
+        /// <summary>
+        /// The project as the exchange-file exports see it: its fee table (GetService) and whether it
+        /// is a filtered bid-record version.
+        /// </summary>
+        public DocumentProject Project
+        {
+            get { return new DocumentProject(this); }
+        }
+
+        /// <summary>
+        /// The project's fee-inclusion flags the exports read (none is set in this model).
+        /// </summary>
+        public CxProperty CxProperty
+        {
+            get { return new CxProperty(); }
+        }
+
+        /// <summary>
+        /// The project's basic information the exports write (province, bidder).
+        /// </summary>
+        public BasicInfo BasicInfo
+        {
+            get { return new BasicInfo { Province = "福建", TbrMc = GcInfo == null ? "" : GcInfo.PrName }; }
+        }
+
+        /// <summary>
+        /// The project's worked-out totals as the exchange-file exports read them.
+        /// </summary>
+        public QdGljCalcPackage QdGljCalcPackage
+        {
+            get { return new QdGljCalcPackage(this); }
+        }
+
+        /// <summary>
+        /// The amount of the project's lines of a kind outside the bill items' own amount; this
+        /// model keeps no such lines, so it is 0.
+        /// </summary>
+        public double GetExtSum(GljType type)
+        {
+            return 0;
+        }
     }
 }

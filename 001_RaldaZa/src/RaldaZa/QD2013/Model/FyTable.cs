@@ -856,6 +856,20 @@ namespace RaldaZa.QD2013.Model
             if (source != null)
                 source.Sqbl = ZhDjCxCalcedHj;
         }
+
+        /// <summary>
+        /// The table's modules as a bid record is checked: the table itself is one schedule, its fee
+        /// items the module's entries (name, code).
+        /// </summary>
+        public System.Collections.Generic.List<FyModule> Modules
+        {
+            get
+            {
+                var datas = new System.Collections.Generic.List<FyModuleItem>();
+                ForEachFyItems(i => datas.Add(new FyModuleItem { FyName = i.MC, ColumnC = i.BH }));
+                return new System.Collections.Generic.List<FyModule> { new FyModule { Schedule = Name, FyName = Name, Datas = datas } };
+            }
+        }
     }
 
     /// <summary>

@@ -480,5 +480,81 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         {
             return value == null || value == DBNull.Value || Convert.ToString(value) == "" ? 0m : Convert.ToDecimal(value);
         }
+
+        /// <summary>
+        /// Exports the workspace's project as the option's kind: the options dialog takes the file
+        /// (FjdzExportOptionsSettings), the project's bill data is gathered and the exchange file
+        /// written there. Null when the workspace holds no project; a failure with no message when
+        /// the dialog is cancelled.
+        /// </summary>
+        private ResultLog DoExport(IDocumentWorkspace workspace, IReportBuilder reportBuilder, ExeParas p)
+        {
+            Document doc = workspace.Document;
+            if (doc == null)
+                return null;
+            ExportParas paras = new ExportParas { FileName = doc.FileName, DzVer = "G2017", Mode = p.option.Kind };
+            using (FjdzExportOptionsSettings dialog = new FjdzExportOptionsSettings())
+            {
+                dialog.Paras = paras;
+                dialog.ShowDialog();
+                if (!dialog.Saved)
+                    return new ResultLog(false, "");
+                paras = dialog.Paras;
+            }
+            p.saveDir = Path.GetDirectoryName(paras.SavePath);
+            p.fileName = Path.GetFileName(paras.SavePath);
+            p.option.SetWaitCaption(p.option.Kind);
+            ResultLog.Init(paras.SavePath, doc, doc.FileName);
+            CheckBidRecord(doc, p.option);
+            MainSystemWorkspace.ExportZtbData(paras.FileName, "定额");
+            System.Data.DataTable dt = QwFjdzCommon.GetBudgetReportData(paras.FileName).Tables[0];
+            ExportFjzczyjh(paras, dt, null, p.option.Kind);
+            p.IsNeedCalcProject = p.option.IsNeedCalcProject && doc.DirtyFlags.Dirty;
+            return new ResultLog(true, "") { DestFile = paras.SavePath };
+        }
+
+        /// <summary>
+        /// A bill item's worked-out info as the bid-record prices read it: its bid (合同价) and the item.
+        /// </summary>
+        internal interface ICalcedInfo
+        {
+            double Bid { get; }
+            XmItem Qd { get; }
+        }
+
+        /// <summary>
+        /// The construction-condition rates of the bid-record prices.
+        /// </summary>
+        internal static class CalcUtil
+        {
+            /// <summary>具备施工条件的百分率: the table's rate (FL) of its row so named, as a fraction; 1 without one.</summary>
+            public static double Get具备施工条件的百分率(FyTable ft)
+            {
+                var row = ft == null ? null : ft.FindItems(i => i.MC == "具备施工条件的百分率").FirstOrDefault();
+                return row == null ? 1 : DecimalUtil.ToRate(row.FL);
+            }
+
+            /// <summary>费用计算基础: the item's quantity.</summary>
+            public static double Get费用计算基础(XmItem qd)
+            {
+                return qd == null ? 0 : qd.SL;
+            }
+
+            /// <summary>按照施工条件增减百分率: the percentage the text gives (e.g. "5" or "5%"); 0 when none.</summary>
+            public static double Get按照施工条件增减百分率(string bl)
+            {
+                double value;
+                return double.TryParse((bl ?? "").Trim().TrimEnd('%'), out value) ? value : 0;
+            }
+        }
+
+        internal static class DecimalUtil
+        {
+            /// <summary>A percentage as a fraction: 5 gives 0.05.</summary>
+            public static double ToRate(double percent)
+            {
+                return percent / 100;
+            }
+        }
     }
 }

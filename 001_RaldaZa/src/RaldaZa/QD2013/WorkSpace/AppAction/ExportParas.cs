@@ -65,5 +65,15 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         }
         #endregion
 
+
+        // The lock's real-name and software/hardware information (eclb, flkn, cj, bb, name, license,
+        // version) the exchange file may carry. No lock is read, so the export carries none of them.
+        private bool 是否带eclbValue() { return false; }
+        private bool 是否带flknValue() { return false; }
+        private bool 是否带cjValue() { return false; }
+        private bool 是否带bbValue() { return false; }
+        private bool 是否带nameValue() { return false; }
+        private bool 是否带licenseValue() { return false; }
+        private bool 是否带versionValue() { return false; }
     }
 }

@@ -74,7 +74,9 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             AppWorkspace app = Global.AppWorkspace;
             if (app == null)
                 return null;
-            return app.Cast<IDocumentWorkspace>().Select(w => w.Document)
+            // The active project first: several open projects not saved yet share the empty name.
+            IDocumentWorkspace active = app.ActiveDocumentWorkspace;
+            return new[] { active }.Concat(app.Cast<IDocumentWorkspace>()).Where(w => w != null).Select(w => w.Document)
                 .FirstOrDefault(d => d != null && (d.FileName ?? "") == (fileName ?? ""));
         }
     }
