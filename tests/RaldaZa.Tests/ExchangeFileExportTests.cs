@@ -77,5 +77,103 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        private static string NewPath()
+        {
+            return Path.Combine(Path.GetTempPath(), "raldaza-fjdz-" + System.Guid.NewGuid().ToString("N") + ".xml");
+        }
+
+        /// <summary>
+        /// Answers the export's dialogs as a user: the options with the file, the bid-evaluation
+        /// options and the tender bill's confirmation with OK; returns the dialogs' titles in turn.
+        /// </summary>
+        private static List<string> RunExport(string command, DocumentWorkspace workspace, string path, List<string> dialogs)
+        {
+            return WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run(command, workspace), form =>
+            {
+                dialogs.Add(form.Text);
+                if (form.Text == "导出选项")
+                    AnswerOptions(form, path);
+                else
+                    ((Button)form.Controls.Find("btnOK", false).Single()).PerformClick();
+            });
+        }
+
+        [Fact]
+        public void ExportGuideline_WritesTheExchangeFileAndTheReportsWorkbookBesideIt()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            string path = NewPath();
+            try
+            {
+                var dialogs = new List<string>();
+                List<string> shown = RunExport("工程.导出导则", workspace, path, dialogs);
+                Assert.Equal(new[] { "导出选项" }, dialogs);
+                Assert.Equal(new[] { "提示: 福建建设工程造价电子数据资源交换导则导出成功：" + path }, shown);
+                GCZJWJ file = ParseService.ReadFromDocument<GCZJWJ>(path);
+                Assert.Equal("yslclj", file.BZLB);
+                Assert.Equal("G2017", file.VER);
+                Assert.Equal(new[] { "010401003001" }, file.DWGC.SelectMany(u => u.FBGC).SelectMany(f => f.Items).Cast<QDXM>().Select(q => q.XMBM));
+                Assert.True(new FileInfo(Path.ChangeExtension(path, ".xls")).Length > 0);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(path);
+                File.Delete(Path.ChangeExtension(path, ".xls"));
+            }
+        }
+
+        [Theory]
+        [InlineData("工程.投标报价", new[] { "导出选项", "清标选项", "导出选项" })]
+        [InlineData("工程.招标控制价(公布用)", new[] { "导出选项", "清标选项", "导出选项" })]
+        [InlineData("工程.预算造价(评标用)", new[] { "导出选项", "清标选项", "导出选项" })]
+        [InlineData("工程.招标清单(公布用)", new[] { "导出选项", "招标清单确认", "清标选项", "导出选项" })]
+        [InlineData("工程.招标清单(含定额)(公布用)", new[] { "导出选项", "招标清单确认", "清标选项", "导出选项" })]
+        public void BidExports_AskTheirOptions_ThenWriteTheGuidelinesExchangeFile(string command, string[] expectedDialogs)
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            string path = NewPath();
+            try
+            {
+                var dialogs = new List<string>();
+                RunExport(command, workspace, path, dialogs);
+                Assert.Equal(expectedDialogs, dialogs);
+                GCZJWJ file = ParseService.ReadFromDocument<GCZJWJ>(path);
+                Assert.Equal("教学楼", file.GCMC);
+                Assert.Equal("实心砖墙", file.DWGC.SelectMany(u => u.FBGC).SelectMany(f => f.Items).Cast<QDXM>().Single().XMMC);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(path);
+                File.Delete(Path.ChangeExtension(path, ".xls"));
+            }
+        }
+
+        [Fact]
+        public void BidExport_TheBidEvaluationOptionsCancelled_WritesNoFile()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            string path = NewPath();
+            try
+            {
+                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.投标报价", workspace), form =>
+                {
+                    if (form.Text == "导出选项")
+                        AnswerOptions(form, path);
+                    else
+                        ((Button)form.Controls.Find("btnCancel", false).Single()).PerformClick();
+                });
+                Assert.False(File.Exists(path));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -478,5 +478,88 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void SetReadOnlyPassword_TheNewPasswordTyped_IsTheProjectsReadOnlyPasswordAfterASaveAndOpen()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            string path = TemplateProjectTests.NewPath("readonly-password");
+            try
+            {
+                List<string> shown = RunAnswered(() => CatalogCommandsTests.Run("工程.设置工程只读密码", workspace), form =>
+                {
+                    Assert.False(Field<TextBox>(form, "txtPasswordOrg").Visible);
+                    Field<TextBox>(form, "txtPassword").Text = "ro123";
+                    Field<TextBox>(form, "txtPasswordAgain").Text = "ro123";
+                    Field<Button>(form, "btnOK").PerformClick();
+                });
+                Assert.Equal(new[] { ": 设置成功！请保存工程文件以使您的设置生效。" }, shown);
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+                Assert.Null(workspace.Document.RcCryptInfo);
+
+                workspace.Document.FileName = path;
+                app.DataProvider.CheckAndSaveDocument(workspace.Document);
+                Document opened = DocumentUtils.Load(path);
+                Assert.True(opened.ReadOnlycCryptInfo.CheckPwd("ro123"));
+                Assert.False(opened.ReadOnlycCryptInfo.CheckPwd("ro124"));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(path);
+            }
+        }
+
+        [Theory]
+        [InlineData("清单说明")]
+        [InlineData("定额说明")]
+        public void Explanations_ShowTheExplanationsTextOfTheSystemData(string command)
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string folder = Path.Combine(Application.StartupPath, "SystemData", "DataCommon");
+            string text = Path.Combine(folder, command + ".txt");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(text, command + "：第一章 总说明");
+            try
+            {
+                string title = null, shownText = null;
+                RunAnswered(() => ProjectFileJobsTests.AppCommand(command).PerformAction(app), form =>
+                {
+                    title = form.Text;
+                    shownText = Field<TextBox>(form, "txtExplain").Text;
+                    form.Close();
+                });
+                Assert.Equal(command, title);
+                Assert.Equal(command + "：第一章 总说明", shownText);
+            }
+            finally
+            {
+                File.Delete(text);
+            }
+        }
+
+        [Fact]
+        public void PackageDatabaseCommands_WithNobodySignedIn_ShowNothingAndLeaveTheProject()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            try
+            {
+                workspace.Document.DirtyFlags.Dirty = false;
+                var forms = new List<string>();
+                foreach (string command in new[] { "系统用户补充定额", "系统基础数据维护", "系统计算器" })
+                {
+                    List<string> shown = RunAnswered(() => ProjectFileJobsTests.AppCommand(command).PerformAction(app), form => { forms.Add(form.Text); form.Close(); });
+                    Assert.Empty(shown);
+                }
+                Assert.Empty(forms);
+                Assert.False(workspace.Document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -75,6 +75,21 @@ namespace RaldaZa.QD2013
             // The default allows execution; subclasses override this to block it.
             return true;
         }
+
+        /// <summary>
+        /// The service the command works with, handed on from the command that starts it.
+        /// </summary>
+        public object Server { get; set; }
+
+        /// <summary>
+        /// The registration state handed on from the command that starts it.
+        /// </summary>
+        public bool IsRegistered { get; set; }
+
+        /// <summary>
+        /// The project the command works on, handed on from the command that starts it.
+        /// </summary>
+        public RaldaZa.QD2013.Model.Document Project { get; set; }
     }
 
     /// <summary>

@@ -1252,5 +1252,22 @@ namespace RaldaZa.QD2013.Model
         {
             return 0;
         }
+
+        /// <summary>
+        /// The project's type in the package database ("22" for a construction project there); a
+        /// project of this model has none.
+        /// </summary>
+        public string ProjectType
+        {
+            get { return ""; }
+        }
+
+        /// <summary>
+        /// The connection text of the project's database: its file.
+        /// </summary>
+        public string ConnectionString
+        {
+            get { return FileName ?? ""; }
+        }
     }
 }

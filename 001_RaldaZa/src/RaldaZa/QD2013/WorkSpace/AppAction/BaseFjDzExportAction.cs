@@ -478,7 +478,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
 
         private static decimal ToDecimal(object value)
         {
-            return value == null || value == DBNull.Value || Convert.ToString(value) == "" ? 0m : Convert.ToDecimal(value);
+            return value == null || value == DBNull.Value || Convert.ToString(value) == "" ? 0m : Convert.ToDecimal(value, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -26,6 +26,7 @@ using System.IO;
 using System.Linq;
 using System.Web;
 using System.Windows.Forms;
+using static QdWorkSpace.AppAction.报警管理系统;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using Microsoft.ApplicationBlocks.Data;
@@ -479,6 +480,20 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
 
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
+            var document = workspace.Document;
+            // The read-only password is kept as the project's read-only encryption info
+            // (ReadOnlycCryptInfo, the password's MD5), as 工程.设置密码 keeps the project's own: a
+            // project with one asks for the old read-only password before a new one is taken.
+            RaldaZa.Framework.Core.RcCryptInfo cryptInfo = document.ReadOnlycCryptInfo;
+            bool isNew = cryptInfo == null || cryptInfo.IsEmpty();
+            string password = null;
+            if (RaldaZa.Framework.UIBase.ChangeOrNewPasswordForm.ChangeOrNewPassword(isNew, ref password, old => cryptInfo.CheckPwd(old)))
+            {
+                document.ReadOnlycCryptInfo = new RaldaZa.Framework.Core.RcCryptInfo(password, RaldaZa.Framework.Core.RcCryptLv.Sample);
+                document.DirtyFlags.DocDataChanged = true;
+                document.DirtyFlags.Dirty = true;
+                System.Windows.Forms.MessageBox.Show(@"设置成功！请保存工程文件以使您的设置生效。");
+            }
             return null;
         }
 

@@ -32,9 +32,10 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             table.Columns.Add("xmbm");
             table.Columns.Add("xmmc");
             table.Columns.Add("jldw");
-            table.Columns.Add(constStr.sl_Key, typeof(decimal));
-            table.Columns.Add("zhdj", typeof(decimal));
-            table.Columns.Add("hj", typeof(decimal));
+            // The report data is text, numbers too (written invariantly), as the report shows it.
+            table.Columns.Add(constStr.sl_Key);
+            table.Columns.Add("zhdj");
+            table.Columns.Add("hj");
             table.Columns.Add("xmtz");
             table.ExtendedProperties["kind"] = kind;
             if (document != null)
@@ -50,7 +51,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                     {
                         string features = item.XmTz == null ? "" : item.XmTz.GetGCTZText();
                         table.Rows.Add(project, unit, catalog.Name, item.BH, item.MC, item.DW,
-                            (decimal)item.SL, (decimal)item.DJ, (decimal)(item.SL * item.DJ), features);
+                            Text(item.SL), Text(item.DJ), Text(item.SL * item.DJ), features);
                     }
                 });
             }
@@ -58,6 +59,11 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             data.Tables.Add(table);
             gathered[fileName ?? ""] = data;
             IReadDatabaseCommon.LastFileName = fileName;
+        }
+
+        private static string Text(double value)
+        {
+            return ((decimal)value).ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
