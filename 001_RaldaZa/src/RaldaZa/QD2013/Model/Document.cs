@@ -1360,5 +1360,64 @@ namespace RaldaZa.QD2013.Model
             /// <summary> 命令的改动记入撤销 </summary>
             public bool UseHistoryCmd { get; set; } = true;
         }
+
+        /// <summary>
+        /// The project as the exchange-file exports see it: its fee table (GetService) and whether it
+        /// is a filtered bid-record version.
+        /// </summary>
+        public DocumentProject Project
+        {
+            get { return new DocumentProject(this); }
+        }
+
+        /// <summary>
+        /// The project's fee-inclusion flags the exports read (none is set in this model).
+        /// </summary>
+        public CxProperty CxProperty
+        {
+            get { return new CxProperty(); }
+        }
+
+        /// <summary>
+        /// The project's basic information the exports write (province, bidder).
+        /// </summary>
+        public BasicInfo BasicInfo
+        {
+            get { return new BasicInfo { Province = "福建", TbrMc = GcInfo == null ? "" : GcInfo.PrName }; }
+        }
+
+        /// <summary>
+        /// The project's worked-out totals as the exchange-file exports read them.
+        /// </summary>
+        public QdGljCalcPackage QdGljCalcPackage
+        {
+            get { return new QdGljCalcPackage(this); }
+        }
+
+        /// <summary>
+        /// The amount of the project's lines of a kind outside the bill items' own amount; this
+        /// model keeps no such lines, so it is 0.
+        /// </summary>
+        public double GetExtSum(GljType type)
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// The project's type in the package database ("22" for a construction project there); a
+        /// project of this model has none.
+        /// </summary>
+        public string ProjectType
+        {
+            get { return ""; }
+        }
+
+        /// <summary>
+        /// The connection text of the project's database: its file.
+        /// </summary>
+        public string ConnectionString
+        {
+            get { return FileName ?? ""; }
+        }
     }
 }

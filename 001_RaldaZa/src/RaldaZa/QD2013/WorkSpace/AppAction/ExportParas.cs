@@ -23,7 +23,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         private bool isOverride;
         private bool exportExcelOfCbr;
         private bool changeJss;
-        private RaldaZa.QD2013.QDBusiness.Utils.QbOptions qbOptions;
+        private RaldaZa.QD2013.QDBusiness.Qb.QbOptions qbOptions;
         /// <summary>
         /// When set, SilentTbFile names the file used for the export that runs without dialogs.
         /// </summary>
@@ -41,7 +41,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         public bool IsOverride { get { return this.isOverride; } set { this.isOverride = value; } }
         public bool ExportExcelOfCbr { get { return this.exportExcelOfCbr; } set { this.exportExcelOfCbr = value; } }
         public bool ChangeJss { get { return this.changeJss; } set { this.changeJss = value; } }
-        public RaldaZa.QD2013.QDBusiness.Utils.QbOptions QbOptions { get { return this.qbOptions; } set { this.qbOptions = value; } }
+        public RaldaZa.QD2013.QDBusiness.Qb.QbOptions QbOptions { get { return this.qbOptions; } set { this.qbOptions = value; } }
 
         public bool Silent { get { return this.silent; } set { this.silent = value; } }
 
@@ -65,5 +65,15 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         }
         #endregion
 
+
+        // The lock's real-name and software/hardware information (eclb, flkn, cj, bb, name, license,
+        // version) the exchange file may carry. No lock is read, so the export carries none of them.
+        private bool 是否带eclbValue() { return false; }
+        private bool 是否带flknValue() { return false; }
+        private bool 是否带cjValue() { return false; }
+        private bool 是否带bbValue() { return false; }
+        private bool 是否带nameValue() { return false; }
+        private bool 是否带licenseValue() { return false; }
+        private bool 是否带versionValue() { return false; }
     }
 }
