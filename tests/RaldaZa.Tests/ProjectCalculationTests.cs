@@ -163,7 +163,7 @@ namespace RaldaZa.Tests
             row.XTFL = systemRate;
             row.Jsjs = 10000;
             row.JS = 10000;
-            row.Value = amount;
+            row.HJ = amount;
             return row;
         }
 
@@ -182,9 +182,26 @@ namespace RaldaZa.Tests
                 .对比方案明细(doc);
 
             Assert.Equal(2, lowRow.FL);
-            Assert.Equal(150, lowRow.Value);
+            Assert.Equal(150, lowRow.HJ);
             Assert.Equal(3, highRow.FL);
-            Assert.Equal(300, highRow.Value);
+            Assert.Equal(300, highRow.HJ);
+        }
+
+        [Fact]
+        public void SafetyFeeAdjustment_TurnsTheBaseLeftOutsideTheBuildingWorksIntoTheirSafetyFeeAtItsSystemRate()
+        {
+            Document doc = TemplateProjectTests.NewProject();
+            GcCatalog unit = doc.Add().Add();
+            GcCatalog building = unit.Add(), other = unit.Add();
+            building.XmItems.Add(new XmItem { MC = "砖墙", HJ = 1000 });
+            other.XmItems.Add(new XmItem { MC = "道路", HJ = 4000 });
+            FyItem row = SafetyFeeRow(building, "3", 2, 30);
+            doc.Options.Aqwmsgf.Jzazgc = true;
+
+            new AqwmsgfAdjustHelper(new AqwmsgfAdjustParam { PrjectRule = new PrjectRule(), ProjectCalctor = new ProjectCalctor() })
+                .对比方案明细(doc);
+
+            Assert.Equal(4000 * 2 / 100.0, row.HJ, 6);
         }
 
         [Fact]

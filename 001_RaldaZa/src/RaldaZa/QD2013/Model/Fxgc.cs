@@ -547,21 +547,21 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// 特殊费用: the sum of the amounts of the work's safety-fee rows.
+        /// 特殊费用: the sum of the amounts (HJ) of the work's safety-fee rows.
         /// </summary>
         [XmlIgnore]
         public double TSFY
         {
-            get { return jxfyItems.Sum(p => p.Value ?? 0); }
+            get { return jxfyItems.Sum(p => p.HJ); }
         }
 
         /// <summary>
-        /// 费用: the sum of the amounts of the work's top fee rows.
+        /// 费用: the sum of the amounts (HJ) of the work's top fee rows.
         /// </summary>
         [XmlIgnore]
         public double FEE
         {
-            get { return this.GetOwnFyRows(false).Sum(p => p.Value ?? 0); }
+            get { return this.GetOwnFyRows(false).Sum(p => p.HJ); }
         }
 
         /// <summary>
@@ -634,13 +634,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public FyItem GetJjgCsfyFyItem(bool allLevels)
         {
-            FyItem found = null;
-            this.ForEachFyItems(fy =>
-            {
-                if (found == null && fy.NAME != null && fy.NAME.Contains("措施"))
-                    found = fy;
-            }, allLevels, false);
-            return found;
+            return this.GetOwnFyRows(allLevels).FirstOrDefault(fy => fy.NAME != null && fy.NAME.Contains("措施"));
         }
 
         /// <summary>

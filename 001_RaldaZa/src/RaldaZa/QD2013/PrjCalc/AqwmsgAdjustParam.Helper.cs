@@ -742,7 +742,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             // The adjusted amount goes to the fee row; an item without a row changes nothing.
             if (this.Fyitem != null)
-                this.Fyitem.Value = this.HJ;
+                this.Fyitem.HJ = this.HJ;
         }
 
         /// <summary>
@@ -758,7 +758,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 this.JS = this.Fyitem.BASE;
                 this.FL = this.Fyitem.FL;
                 this.XTFL = this.Fyitem.XTFL;
-                this.HJ = this.Fyitem.Value ?? 0;
+                this.HJ = this.Fyitem.HJ;
                 this.IsCustomFl = this.Fyitem.IsCustomFl;
                 this.IsCustomHj = this.Fyitem.IsCustomHj;
                 this.IsCanAdjust = !this.Fyitem.IsCustomHj;

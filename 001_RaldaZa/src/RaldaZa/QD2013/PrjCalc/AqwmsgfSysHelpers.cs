@@ -29,13 +29,14 @@ namespace RaldaZa.QD2013.PrjCalc
     }
 
     /// <summary>
-    /// Keeps the safety fees of a project within their limit (AqwmsgfAdjustHelper.AdjustLimitAqwmsgf).
+    /// Keeps the safety-fee rates of a project within their limit (AqwmsgfAdjustHelper.AdjustLimitAqwmsgf; the
+    /// adjusted amounts are written afterwards).
     /// </summary>
     public static class Aqwmsgfupdatehelper
     {
         /// <summary>
         /// 按清单: a safety-fee row of the project's sub-part works whose rate is below the project's control-price
-        /// rate (Options.Aqwmsgf.Fl) is raised to it, and its amount worked out again (base × rate / 100).
+        /// rate (Options.Aqwmsgf.Fl) is raised to it.
         /// </summary>
         public static void qd(Document doc)
         {
@@ -47,10 +48,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 foreach (var aqf in fx.jxfyItems)
                 {
                     if (aqf.FL < limit)
-                    {
                         aqf.FLBL = limit.ToString(CultureInfo.InvariantCulture);
-                        aqf.Value = FyItem.RoundValue(aqf.BASE * limit / 100);
-                    }
                 }
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.PrjCalc
@@ -20,17 +21,16 @@ namespace RaldaZa.QD2013.PrjCalc
         }
 
         /// <summary>
-        /// Sets the fee row's base and works its amount out (base × rate / 100, the base when it has no rate);
-        /// returns the amount, 0 for no row. With keepRate false the row's rate stays as it is.
+        /// Sets the fee row's base JS and works its amount HJ out (JS × FL / 100, JS when it has no rate, as a fee
+        /// table is worked out); returns the amount, 0 for no row. The row's rate stays as it is.
         /// </summary>
         public static double SetFyItemValue(FyItem fy, double js, bool keepRate)
         {
             if (fy == null)
                 return 0.0;
-            fy.Jsjs = js;
-            fy.Fx = fy.FL;
-            fy.SetValue(null);
-            return fy.Value ?? 0;
+            fy.JS = js;
+            fy.HJ = FyItem.RoundValue(fy.FL == 0 ? js : js * fy.FL / 100);
+            return fy.HJ;
         }
     }
 
@@ -47,19 +47,15 @@ namespace RaldaZa.QD2013.PrjCalc
         }
 
         /// <summary>
-        /// The value of the code: a fee row of the project's own tables with that code; NaN when none has it.
+        /// The value of the code: the amount (HJ) of a fee row of the project's own tables with that code; NaN when
+        /// none has it.
         /// </summary>
         public double GetCodeValue(string code)
         {
-            double value = double.NaN;
             if (_doc == null)
-                return value;
-            _doc.ForEachFyItems(fy =>
-            {
-                if (double.IsNaN(value) && string.Equals(fy.BL, code, StringComparison.OrdinalIgnoreCase))
-                    value = fy.Value ?? 0;
-            }, true, false);
-            return value;
+                return double.NaN;
+            var row = _doc.GetOwnFyRows(true).FirstOrDefault(fy => string.Equals(fy.BL, code, StringComparison.OrdinalIgnoreCase));
+            return row == null ? double.NaN : row.HJ;
         }
     }
 
