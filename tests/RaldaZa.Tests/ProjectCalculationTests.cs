@@ -1,5 +1,9 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.DataProcess;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.PrjCalc;
 using Xunit;
@@ -7,8 +11,10 @@ using Xunit;
 namespace RaldaZa.Tests
 {
     /// <summary>
-    /// The parts of the project calculator (QD2013/PrjCalc) that are built: the rule table's choice of the machine
-    /// rules by tax mode, and the calculation info that keeps each calculated object's values under its ident.
+    /// The project calculator (QD2013/PrjCalc): the rule table's choice of the machine rules by tax mode, the
+    /// calculation info that keeps each calculated object's values under its ident, the fee-table calculators and the
+    /// safety-fee adjustment, and a project calculated as the program calculates it (its workspace's engine) from its
+    /// items' rations and their lines.
     /// </summary>
     public class ProjectCalculationTests
     {
@@ -202,5 +208,131 @@ namespace RaldaZa.Tests
             Assert.Equal(2.5, row.FL);
             Assert.Equal(10000, row.BASE);
         }
-    }
+    
+
+        /// <summary>
+        /// A project made by 新建工程 (its template's unit-price table: 人工费 RGF, 材料费 CLF, 机械费 JXF, 综合单价 their
+        /// sum) in a document window, whose unit work under a single work holds the items; each item holds one ration
+        /// of the lines given (each line: category, quantity per unit of the ration, price).
+        /// </summary>
+        private static DocumentWorkspace NewProjectWithItems(out GcCatalog unit)
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
+            var workspace = (DocumentWorkspace)app.NewDocumentView(new creator_ZybgGcmb(template).Do());
+            CatalogCommandsTests.Run("目录.增加单项工程", workspace);
+            unit = workspace.ActiveCatalog.Add();
+            unit.Name = "土建";
+            workspace.ActiveCatalog = unit;
+            return workspace;
+        }
+
+        private static XmItem Item(GcCatalog unit, string bh, double sl, double deSl, params object[] lines)
+        {
+            var item = new XmItem { BH = bh, MC = "清单" + bh, SL = sl };
+            var de = new XmItem { BH = bh + "-定额", MC = "定额" + bh, DW = "m2", SL = deSl };
+            for (int i = 0; i < lines.Length; i += 3)
+                de.HLItems.Add(new HLItem { BH = bh + "-" + i, MC = (string)lines[i] + i, LB = (string)lines[i], SL = (double)lines[i + 1], DJ = (double)lines[i + 2] });
+            item.XmItems.Add(de);
+            unit.XmItems.Add(item);
+            return item;
+        }
+
+        private static string Values(CalcedInfo info)
+        {
+            return string.Join(" ", new[] { "RGF", "CLF", "JXF", "ZJF", "HJ" }.Select(n => n + "=" + info.FindCalcedValue(n)));
+        }
+
+        [Fact]
+        public void NewProject_ItsItemsAreCalculatedFromTheirRationsLines_BySaveAndAfterAPriceChange_AndTheAmountsOpenAgain()
+        {
+            string path = TemplateProjectTests.NewPath("calc");
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem first = Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0);
+                XmItem second = Item(unit, "010101002001", 4, 4, "人工", 1.0, 120.0, "材料", 2.0, 35.0, "机械", 0.5, 100.0);
+                XmItem firstDe = first.XmItems[0], secondDe = second.XmItems[0];
+
+                using (MainWindowTests.AnswerFileDialog(path))
+                    Assert.True(workspace.DoSave(true));
+
+                Assert.Equal(new double[] { 50, 100, 80 }, firstDe.HLItems.Select(l => l.HJ));
+                Assert.Equal("RGF=50 CLF=100 JXF=80 ZJF=230 HJ=230", Values(firstDe.DeCalcInfo));
+                Assert.Equal(new double[] { 230, 230, 460 }, new[] { firstDe.DJ, firstDe.ZHDJ, firstDe.HJ });
+                Assert.Equal("RGF=10 CLF=20 JXF=16 ZJF=46 HJ=46", Values(first.DeCalcInfo));
+                Assert.Equal(new double[] { 46, 46, 460 }, new[] { first.DJ, first.ZHDJ, first.HJ });
+                Assert.Equal(new double[] { 10, 20, 16, 46 }, first.ZhdjFy.FyItems.Select(f => f.HJ));
+                Assert.Equal(new double[] { 240, 240, 960 }, new[] { second.DJ, second.ZHDJ, second.HJ });
+                Assert.Equal(960, secondDe.HJ);
+
+                // The cement of the first ration dearer: the program's calculation after a command (DoCalcDocumentEx).
+                firstDe.HLItems[1].DJ = 500;
+                Global.AppWorkspace.DataProvider.DoCalcDocumentEx(workspace.Document);
+
+                Assert.Equal(125, firstDe.HLItems[1].HJ);
+                Assert.Equal(new double[] { 255, 510 }, new[] { firstDe.DJ, firstDe.HJ });
+                Assert.Equal(new double[] { 51, 51, 510 }, new[] { first.DJ, first.ZHDJ, first.HJ });
+                Assert.Equal(960, second.HJ);
+
+                Assert.True(workspace.DoSave(true));
+                XmItem[] opened = DocumentUtils.Load(path).GetXmItems(true, true).Where(x => x.XmItems.Count > 0).ToArray();
+                Assert.Equal(new double[] { 51, 510, 240, 960 }, opened.SelectMany(x => new[] { x.DJ, x.HJ }));
+                Assert.Equal(new double[] { 255, 510 }, new[] { opened[0].XmItems[0].DJ, opened[0].XmItems[0].HJ });
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void ALineOfACategoryNoRuleNames_IsPricedButAddsToNoFee_AndTheRationsDirectCostLeavesItOut()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = Item(unit, "010101003001", 2, 2, "人工", 1.0, 100.0, "设备", 1.0, 5000.0, "材料", 1.0, 10.0, "机械", 1.0, 20.0);
+                XmItem de = item.XmItems[0];
+
+                workspace.CalcProject(true);
+
+                Assert.Equal(5000, de.HLItems[1].HJ);
+                Assert.Equal("RGF=100 CLF=10 JXF=20 ZJF=130 HJ=130", Values(de.DeCalcInfo));
+                Assert.Equal(new double[] { 130, 260 }, new[] { de.DJ, de.HJ });
+                Assert.Equal(new double[] { 130, 260 }, new[] { item.DJ, item.HJ });
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void TheUnitPriceTablesRows_ReadTheRowsAboveByNumberWithTheirRates_ForTheRationAndItsItem()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                FyList rows = workspace.Document.FyTables.Single(t => t.IsZhdjTable()).FyItems;
+                rows[1].Jsjg = "$1";
+                rows[1].FLBL = "20";
+                rows[3].Jsjg = "$1+$2+CLF+JXF";
+                XmItem item = Item(unit, "010101004001", 5, 10, "人工", 1.0, 100.0, "材料", 1.0, 30.0, "机械", 1.0, 10.0);
+                XmItem de = item.XmItems[0];
+
+                workspace.CalcActiveCatalog(true);
+
+                Assert.Equal(new double[] { 100, 20, 10, 160 }, de.ZhdjFy.FyItems.Select(f => f.HJ));
+                Assert.Equal(new double[] { 160, 1600 }, new[] { de.DJ, de.HJ });
+                Assert.Equal(new double[] { 200, 40, 20, 320 }, item.ZhdjFy.FyItems.Select(f => f.HJ));
+                Assert.Equal(new double[] { 320, 1600 }, new[] { item.DJ, item.HJ });
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+}
 }

@@ -98,6 +98,8 @@ namespace RaldaZa.QD2013
                 new XtraPageViewControl(this._tcExpansions), this, "DocumentWorkspace", System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "SystemData", "Plugin"), "DocumentWorkspace");
             this.History = new HistoryStack();
             this.Locations = new LocationStack();
+            // The workspace's calculation engine (its ICalcer members hand on to it).
+            this._calctor = new RaldaZa.QD2013.PrjCalc.ProjectCalcHelper();
         }
 
         #region 方法

@@ -28,7 +28,7 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// Works the fee table out with the values the calculation gathered (ProjectCalctor): row by row, each row
         /// before its children, the row's base (Jsjg) is a formula whose names are the code (BL) of a row worked out
-        /// before, else a value of stack; JS is its value and HJ is JS × FL % (JS when FL is 0). A base the parser can
+        /// before, else a value of stack, and in which "$n" is the amount of the row numbered n (Xh) worked out before; JS is its value and HJ is JS × FL % (JS when FL is 0). A base the parser can
         /// not work out leaves its row as it was. Returns the table.
         /// </summary>
         public FyTable Calc(RaldaZa.QD2013.PrjCalc.CalcInfoStack stack, FyTable table)
@@ -38,6 +38,7 @@ namespace RaldaZa.QD2013.Model
                 return table;
             }
             Dictionary<string, double> rows = new Dictionary<string, double>(StringComparer.OrdinalIgnoreCase);
+            Dictionary<string, double> numberedRows = new Dictionary<string, double>();
             ICalctor parser = RaldaZa.QD2013.PrjCalc.ParserManager.DefaultParser;
             Func<string, double> getValue = name =>
             {
@@ -56,7 +57,13 @@ namespace RaldaZa.QD2013.Model
                     {
                         parser.Channel.ReInitialize();
                         double value;
-                        if (TryParseFormula(parser, p.Jsjg, getValue, out value))
+                        // A row named by its number ("$n") stands as the amount of that row worked out before.
+                        string exp = System.Text.RegularExpressions.Regex.Replace(p.Jsjg, @"\$(\d+)", m =>
+                        {
+                            double numbered;
+                            return numberedRows.TryGetValue(m.Groups[1].Value, out numbered) ? "(" + numbered.ToString("R", CultureInfo.InvariantCulture) + ")" : m.Value;
+                        });
+                        if (TryParseFormula(parser, exp, getValue, out value))
                         {
                             p.JS = value;
                             p.HJ = p.FL == 0 ? value : RaldaZa.Framework.Extension.CnMath.Round(value * p.FL / 100);
@@ -65,6 +72,10 @@ namespace RaldaZa.QD2013.Model
                     if (!string.IsNullOrEmpty(p.BL))
                     {
                         rows[p.BL] = p.HJ;
+                    }
+                    if (!string.IsNullOrEmpty(p.Xh))
+                    {
+                        numberedRows[p.Xh] = p.HJ;
                     }
                     if (p.HasFyItems())
                     {
