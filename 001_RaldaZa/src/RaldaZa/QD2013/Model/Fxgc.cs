@@ -510,6 +510,14 @@ namespace RaldaZa.QD2013.Model
         #endregion
 
 
+        /// <summary>
+        /// The rations of the work (its items and their child items).
+        /// </summary>
+        public List<XmItem> Flag_FxgcDes
+        {
+            get { return this.GetXmItems(true, true); }
+        }
+
         #region 安全文明施工费调整 (AqwmsgfAdjustHelper)
         /// <summary>
         /// This sub-part work and those below it, in tree order.
@@ -646,13 +654,5 @@ namespace RaldaZa.QD2013.Model
                 action(fxgc);
         }
         #endregion
-
-        /// <summary>
-        /// The rations of the work (its items and their child items).
-        /// </summary>
-        public List<XmItem> Flag_FxgcDes
-        {
-            get { return this.GetXmItems(true, true); }
-        }
     }
 }
