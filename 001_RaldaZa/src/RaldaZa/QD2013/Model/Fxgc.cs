@@ -510,6 +510,14 @@ namespace RaldaZa.QD2013.Model
         #endregion
 
 
+        /// <summary>
+        /// The rations of the work (its items and their child items).
+        /// </summary>
+        public List<XmItem> Flag_FxgcDes
+        {
+            get { return this.GetXmItems(true, true); }
+        }
+
         #region 安全文明施工费调整 (AqwmsgfAdjustHelper)
         /// <summary>
         /// This sub-part work and those below it, in tree order.
@@ -547,21 +555,21 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// 特殊费用: the sum of the amounts of the work's safety-fee rows.
+        /// 特殊费用: the sum of the amounts (HJ) of the work's safety-fee rows.
         /// </summary>
         [XmlIgnore]
         public double TSFY
         {
-            get { return jxfyItems.Sum(p => p.Value ?? 0); }
+            get { return jxfyItems.Sum(p => p.HJ); }
         }
 
         /// <summary>
-        /// 费用: the sum of the amounts of the work's top fee rows.
+        /// 费用: the sum of the amounts (HJ) of the work's top fee rows.
         /// </summary>
         [XmlIgnore]
         public double FEE
         {
-            get { return this.GetOwnFyRows(false).Sum(p => p.Value ?? 0); }
+            get { return this.GetOwnFyRows(false).Sum(p => p.HJ); }
         }
 
         /// <summary>
@@ -634,13 +642,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public FyItem GetJjgCsfyFyItem(bool allLevels)
         {
-            FyItem found = null;
-            this.ForEachFyItems(fy =>
-            {
-                if (found == null && fy.NAME != null && fy.NAME.Contains("措施"))
-                    found = fy;
-            }, allLevels, false);
-            return found;
+            return this.GetOwnFyRows(allLevels).FirstOrDefault(fy => fy.NAME != null && fy.NAME.Contains("措施"));
         }
 
         /// <summary>
@@ -652,14 +654,6 @@ namespace RaldaZa.QD2013.Model
                 action(fxgc);
         }
         #endregion
-
-        /// <summary>
-        /// The rations of the work (its items and their child items).
-        /// </summary>
-        public List<XmItem> Flag_FxgcDes
-        {
-            get { return this.GetXmItems(true, true); }
-        }
         /// <summary>
         /// The sub-project's 造价汇总 fee table; null when it has none.
         /// </summary>

@@ -2748,6 +2748,14 @@ namespace RaldaZa.QD2013.Model
             return this.Name;
         }
 
+        /// <summary>
+        /// The special source (定额特殊来源) recorded for a value of the catalog; this model records none, so null.
+        /// </summary>
+        public string GetDeSpecialSource(RaldaZa.QD2013.PrjCalc.Gc value, object arg)
+        {
+            return null;
+        }
+
         #region 安全文明施工费调整 (AqwmsgfAdjustHelper)
         /// <summary>
         /// 合价: the sum of the amounts (HJ) of the catalog's top bill items, its child catalogs' included.
@@ -2873,14 +2881,6 @@ namespace RaldaZa.QD2013.Model
         public double JSGCZJ
         {
             get { return this.HJ; }
-        }
-
-        /// <summary>
-        /// The special source (定额特殊来源) recorded for a value of the catalog; this model records none, so null.
-        /// </summary>
-        public string GetDeSpecialSource(RaldaZa.QD2013.PrjCalc.Gc value, object arg)
-        {
-            return null;
         }
 
         /// <summary>
