@@ -276,5 +276,40 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void ResetBillCodes_GivesItemsOfAnOldCodeTheCurrentEditionsCode_KeepingTheirSerial()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            var block = new XmItem { BH = "010402001002", MC = "砌块墙", SL = 5 };
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall, block);
+            CommonHelper.qdcodes["010401003"] = new[] { "010401003", "010401012" };
+            try
+            {
+                var asked = new System.Collections.Generic.List<string>();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                        Button yes = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                        if (yes == null) return;
+                        asked.Add(box.Text);
+                        yes.PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("工程量.重置清单编码"));
+                }
+
+                Assert.Equal(new[] { "提示" }, asked);
+                Assert.Equal(new[] { "010401012001", "010402001002" }, new[] { wall.BH, block.BH });
+            }
+            finally
+            {
+                CommonHelper.qdcodes.Clear();
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

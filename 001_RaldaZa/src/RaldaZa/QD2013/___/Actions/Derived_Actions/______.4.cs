@@ -13,7 +13,7 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
         /// </summary>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
-            var xms = workspace.RecentProject.Where(x => x.RowState != RowStates.Deleted && x.RowState != RowStates.None).ToArray();
+            var xms = (GetView(workspace) == null ? new System.Collections.Generic.List<XmItem>() : AllXmList).Where(x => !x.Deleted && !x.IsCatalog()).ToArray();
             if (!xms.Any())
             {
                 MessageService.ShowMessage("未发现可替换清单编码的子目！");
@@ -27,7 +27,7 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
             // current edition.
             xms = xms.Where(x => 
             {
-                var origin = BusinessHelper.GetOriginalQDCode(x.bh);
+                var origin = BusinessHelper.GetOriginalQDCode(x.BH);
                 var orign_codes = CommonHelper.qdcodes.TryGet(origin);
                 return orign_codes != null && orign_codes.Length > 1;
             }).ToArray();
@@ -39,11 +39,11 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
 
             foreach (var xm in xms)
             {
-                var origin = BusinessHelper.GetOriginalQDCode(xm.bh);
+                var origin = BusinessHelper.GetOriginalQDCode(xm.BH);
                 var code = CommonHelper.qdcodes.TryGet(origin).Last();
                 // The suffix after the original prefix is kept. Example: with a 9-character origin
                 // and a 12-character code, the last 3 characters stay.
-                xm.bh = code + xm.bh.Substring(origin.Length);
+                xm.BH = code + xm.BH.Substring(origin.Length);
             }
 
             return null;

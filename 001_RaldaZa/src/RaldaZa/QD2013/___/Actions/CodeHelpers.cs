@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+
+namespace RaldaZa.QD2013
+{
+    /// <summary>
+    /// Bill codes: the original (national) part of a bill item's code.
+    /// </summary>
+    public static class BusinessHelper
+    {
+        /// <summary>
+        /// The first nine characters of a bill code (its national code, without the item's three-digit
+        /// serial); a shorter code is its own original; null gives "".
+        /// </summary>
+        public static string GetOriginalQDCode(string bh)
+        {
+            if (bh == null) return "";
+            return bh.Length > 9 ? bh.Substring(0, 9) : bh;
+        }
+    }
+
+    /// <summary>
+    /// Code tables the bill commands read.
+    /// </summary>
+    public static class CommonHelper
+    {
+        /// <summary>
+        /// The codes an original bill code has in the bill code editions the program is given, oldest
+        /// first (the last is the current one); empty until an edition table is given.
+        /// </summary>
+        public static readonly Dictionary<string, string[]> qdcodes = new Dictionary<string, string[]>();
+
+        /// <summary>
+        /// The value of the key; default when the dictionary has none (or the key is null).
+        /// </summary>
+        public static TValue TryGet<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key)
+        {
+            TValue value;
+            if (dictionary == null || key == null || !dictionary.TryGetValue(key, out value))
+                return default(TValue);
+            return value;
+        }
+    }
+}
