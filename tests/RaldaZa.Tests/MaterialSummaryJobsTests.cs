@@ -820,5 +820,131 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void ContractorMaterialList_ReplacesTheChosenRowByTheChosenMaterial_InTheRowAndItsLines()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace, new HLItem { BH = "0403002", MC = "粗砂", DW = "m3", LB = "材", DJ = 90, SL = 0.5 });
+            try
+            {
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<ReClhz_承包人提供的主要材料和设备清单Dialog>().FirstOrDefault(f => f.Visible);
+                        if (dialog == null) return;
+                        timer.Stop();
+                        var rows = (ListBox)dialog.Controls.Find("lstRows", true).Single();
+                        rows.SelectedItem = rows.Items.Cast<ClhzReplaceRow>().Single(row => row.Item.MC == "中砂");
+                        var materials = (ListBox)dialog.Controls.Find("lstMaterials", true).Single();
+                        materials.SelectedItem = materials.Items.Cast<ClhzReplaceRow>().Single(row => row.Item.MC == "粗砂");
+                        ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(view.InvokeAction((object)"材料汇总.承包人提供的主要材料和设备清单"));
+                }
+
+                Assert.Empty(Lines(workspace, "中砂"));
+                HLItem[] coarse = Lines(workspace, "粗砂");
+                Assert.Equal(2, coarse.Length);
+                Assert.All(coarse, line => Assert.Equal(new object[] { "0403002", 90.0 }, new object[] { line.BH, line.DJ }));
+                Assert.Equal(2, view.ClHzList.Count(item => item.MC == "粗砂"));
+                Assert.StartsWith("替换材料(1条被替换.", workspace.History.UndoStack.Last().Name);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        /// <summary> Runs 材料汇总.批量替换材料, its dialog answered: the sand row replaced by coarse sand. </summary>
+        private static void RunAnsweredReplace(MaterialSummaryForm view)
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<ReplaceMaterialsDialog>().FirstOrDefault(f => f.Visible);
+                    if (dialog == null) return;
+                    timer.Stop();
+                    var rows = (ListBox)dialog.Controls.Find("lstRows", true).Single();
+                    rows.SelectedItem = rows.Items.Cast<ClhzReplaceRow>().Single(row => row.Item.MC == "中砂");
+                    var materials = (ListBox)dialog.Controls.Find("lstMaterials", true).Single();
+                    materials.SelectedItem = materials.Items.Cast<ClhzReplaceRow>().Single(row => row.Item.MC == "粗砂");
+                    ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
+                };
+                timer.Start();
+                Assert.True(view.InvokeAction((object)"材料汇总.批量替换材料"));
+            }
+        }
+
+        [Fact]
+        public void BatchReplaceMaterial_ByAnOwnMaterial_ReplacesTheChosenRowAndItsLines_WithoutOwnMaterialsStops()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace, new HLItem { BH = "0403002", MC = "粗砂", DW = "m3", LB = "材", DJ = 90, SL = 0.5 });
+            try
+            {
+                // Without the project's own materials the command stops, changing nothing.
+                int steps = workspace.History.UndoStack.Count;
+                RunAnsweredReplace(view);
+                Assert.Single(Lines(workspace, "中砂"));
+                Assert.Equal(steps, workspace.History.UndoStack.Count);
+
+                var own = new DwZyClSbItemReplace();
+                own.ClItemReplace.Add(view.ClHzList.Single(item => item.MC == "粗砂"), new RaldaZa.QD2013.Model.材料.DwZyClSbItem { MC = "粗砂", TypeName = "甲供" });
+                view.Data.Items.DwZyClSbItemsList.GetItemList().ItemList.Add(own);
+                RunAnsweredReplace(view);
+                Assert.Empty(Lines(workspace, "中砂"));
+                HLItem[] coarse = Lines(workspace, "粗砂");
+                Assert.Equal(2, coarse.Length);
+                Assert.All(coarse, line => Assert.Equal(new object[] { "0403002", 90.0 }, new object[] { line.BH, line.DJ }));
+                Assert.Equal(2, view.ClHzList.Count(item => item.MC == "粗砂"));
+                Assert.StartsWith("替换材料(1条被替换.", workspace.History.UndoStack.Last().Name);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void BatchReplaceCode_OfTheSand_GivesItsLineTheNewCodeAndCategory_UndoPutsThemBack()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace);
+            try
+            {
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<InputNewBhDialog>().FirstOrDefault(f => f.Visible);
+                        if (dialog == null) return;
+                        timer.Stop();
+                        dialog.txtOldBh.Text = "0403001";
+                        dialog.txtNewBh.Text = "0403009";
+                        dialog.txtLb.Text = "主";
+                        ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(view.InvokeAction((object)"材料汇总.批量替换编码"));
+                }
+
+                HLItem sand = Lines(workspace, "中砂").Single();
+                Assert.Equal(new[] { "0403009", "主" }, new[] { sand.BH, sand.LB });
+                Assert.Equal("0403009", view.ClHzList.Single(item => item.MC == "中砂").BH);
+                Assert.All(Lines(workspace, "水泥"), line => Assert.Equal("0401031", line.BH));
+                Assert.Equal("1条清单替换完成(0403001->0403009)", workspace.History.UndoStack.Last().Name);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { "0403001", "材" }, new[] { sand.BH, sand.LB });
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

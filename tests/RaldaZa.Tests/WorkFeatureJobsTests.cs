@@ -740,5 +740,35 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void MoveRight_PutsTheItemsFeatureContentIntoANewFeature_ShownAll_UndoTakesItOff()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                Features(wall, "砖品种");
+                wall.ContentFeatrues = "  砂浆:M5\r\n墙厚:240 ";
+                CalculateDetailView bill;
+                WorkFeaturesFrm features = FeaturePage(workspace, CatalogCommandsTests.Find(workspace, "单位1"), out bill);
+
+                Assert.True(features.InvokeAction("工作特征.右移"));
+
+                Assert.Equal("砂浆:M5\n墙厚:240", wall.ContentFeatrues);
+                XmTzItem added = wall.XmTz.XmTzItems.Last();
+                Assert.Equal("砂浆:M5\n墙厚:240", added.Ms);
+                Assert.Equal(new[] { "砖品种", "砂浆:M5\n墙厚:240" }, Shown(features));
+                Assert.Equal(XmTzShowType.全部显示, wall.Showxmtz);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { "砖品种" }, wall.XmTz.XmTzItems.Select(f => f.MC));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

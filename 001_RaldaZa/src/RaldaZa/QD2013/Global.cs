@@ -95,5 +95,11 @@ namespace RaldaZa.QD2013
             double withTax = rec.Jj * (1 + rec.Shuil / 100);
             return withTax == 0 ? 0 : rec.Sj_Hsj / withTax;
         }
+
+        /// <summary> 序号 xh 所在单位工程的编号：序号去掉末四位（不足时为 0） </summary>
+        public static string GetDwbh(int xh)
+        {
+            return (xh / 10000).ToString();
+        }
     }
 }

@@ -31,5 +31,21 @@ namespace RaldaZa.QD2013
             int value;
             return int.TryParse(ConfigurationManager.AppSettings[key], out value) ? value : 0;
         }
+
+        /// <summary> 工作特征内容的浮动费率（%）的选项名 </summary>
+        public const string FeaturesContentPreferenceFloatRate = "FeaturesContentPreferenceFloatRate";
+
+        /// <summary> 程序是否为该版本（version 为版本号）；本程序不分版本 </summary>
+        public static bool ShowVersion(string version)
+        {
+            return false;
+        }
+
+        /// <summary> 数值选项的值；没有设时为 0 </summary>
+        public static float GetSngGlobalValue(string key)
+        {
+            float value;
+            return float.TryParse(ConfigurationManager.AppSettings[key], out value) ? value : 0;
+        }
     }
 }

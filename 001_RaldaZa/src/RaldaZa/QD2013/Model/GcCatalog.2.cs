@@ -2747,5 +2747,8 @@ namespace RaldaZa.QD2013.Model
         {
             return this.Name;
         }
+
+        /// <summary> 目录在其来源工程中的标识；没有时为 null </summary>
+        public string Sid { get; set; }
     }
 }

@@ -104,5 +104,41 @@ namespace RaldaZa.QD2013.Model
             if (Count > 0)
                 this[0].FocusToElement(focusAction);
         }
+
+        /// <summary> 记下 item 现在的数据（撤销时恢复）；item 为元素时取其数据备忘 </summary>
+        public void SetMVInherit(object item)
+        {
+            var element = item as Element;
+            if (element != null)
+            {
+                var memento = new ElementDataMemento(element);
+                memento.Store(element);
+                Add(memento);
+            }
+        }
+
+        /// <summary> 以 text 为名称的本记录（hzs、name、viewName 为记录所属的数据、其名称与视图） </summary>
+        public IHistoryMemento GetSimpleCompositeMemento(object hzs, string name, string viewName, string text)
+        {
+            Name = text;
+            return this;
+        }
+
+        /// <summary> 记下 item 现在的数据（撤销时恢复）；name 为将要改动的字段 </summary>
+        public void SetMV(object item, string name)
+        {
+            SetMVInherit(item);
+        }
+
+        /// <summary> 改动完成（记下的数据即改动之前的） </summary>
+        public void After()
+        {
+        }
+
+        /// <summary> 以 text 为名称的本记录 </summary>
+        public IHistoryMemento GetCompositeMemento(object hzs, string name, string viewName, string text)
+        {
+            return GetSimpleCompositeMemento(hzs, name, viewName, text);
+        }
     }
 }

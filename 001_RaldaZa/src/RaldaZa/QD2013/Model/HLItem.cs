@@ -2562,5 +2562,15 @@ namespace RaldaZa.QD2013.Model {
         {
             get { return (工具类.ClHz.HLRec)this; }
         }
+
+        /// <summary> 编码与类别的字段名（记下改动时用） </summary>
+        public static string dynBhName = "BH";
+        public static string dynLbName = "LB";
+
+        /// <summary> 消耗量上由别的数据得出的值（消耗量本身不缓存这样的值） </summary>
+        public 工具类.ClHz.ClhzDynamics Dynamics
+        {
+            get { return new 工具类.ClHz.ClhzDynamics(null); }
+        }
     }
 }

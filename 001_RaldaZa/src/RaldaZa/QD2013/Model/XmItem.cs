@@ -3621,6 +3621,26 @@ namespace RaldaZa.QD2013.Model
             /// <summary> 清单类型（取费类别，以 _ 分开的各段，第 3、4 段为直接费与其它费率） </summary>
             public const string QDLJ = "QDLJ";
         }
+
+        /// <summary> 项目所在的分项工程；没有时为 null </summary>
+        [XmlIgnore]
+        public Fxgc ParentFx
+        {
+            get { return this.ReversalParent<Fxgc>(false); }
+        }
+
+        /// <summary> 项目的特征内容（其工作特征的说明文字） </summary>
+        [XmlIgnore]
+        public string ContentFeatrues
+        {
+            get { return this.XmTz == null ? null : this.XmTz.Text; }
+            set
+            {
+                if (this.XmTz == null)
+                    this.XmTz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
+                this.XmTz.Text = value;
+            }
+        }
     }
 
 

@@ -337,5 +337,39 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this.Value; }
         }
+
+        /// <summary> 特征的文字（其值） </summary>
+        public string StrTz
+        {
+            get { return this.Value; }
+            set { this.Value = value; }
+        }
+
+        /// <summary>
+        /// 把本特征加到其项目（ParentXm）的工作特征之后（已在其中时不再加），名称为空时取其文字；返回撤销这一加入的记录
+        /// </summary>
+        public IHistoryMemento PerformSaveAction()
+        {
+            XmItem xm = this.ParentXm;
+            if (xm == null)
+                return null;
+            if (xm.XmTz == null)
+                xm.XmTz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
+            if (xm.XmTz.XmTzItems == null)
+                xm.XmTz.XmTzItems = new GcKeyValueList<XmTzItem>();
+            GcKeyValueList<XmTzItem> list = xm.XmTz.XmTzItems;
+            if (list.Contains(this))
+                return null;
+            var memento = new RaldaZa.QD2013.工作特征.FeatureListMemento(xm.XmTz);
+            int no = list.Count(p => p.ParentGC != null && p.ParentGC.Key == "Root") + 1;
+            while (list.Any(p => p.GC != null && p.GC.Key == no.ToString()))
+                no++;
+            this.GC = new KeyValue { Key = no.ToString() };
+            this.ParentGC = new KeyValue { Key = "Root" };
+            if (string.IsNullOrEmpty(this.MC))
+                this.MC = this.StrTz ?? string.Empty;
+            list.Add(this);
+            return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup("工作特征.右移", new System.Collections.Generic.List<IMemento> { memento });
+        }
     }
 }

@@ -39,6 +39,15 @@ namespace RaldaZa.QD2013.材料汇总
 
         /// <summary> 另列的税金项（汇总中没有时为空） </summary>
         public List<ClHzItem> SjItems { get; } = new List<ClHzItem>();
+
+        /// <summary> 定额的自有资源材料（自有材料与其替换的汇总项）；没有时为空 </summary>
+        public DwZyClSbItemsList DwZyClSbItemsList { get; } = new DwZyClSbItemsList();
+
+        /// <summary> 自有材料的各条 </summary>
+        public List<DwZyClSbItemReplace> GetDwZyClSbItemsList()
+        {
+            return DwZyClSbItemsList.GetItemList().ItemList;
+        }
     }
 
     /// <summary>
@@ -68,6 +77,7 @@ namespace RaldaZa.QD2013.材料汇总
     {
         public const string ClHzItemName = "ClHzItems";
         public const string ModelParam = "ModelParam";
+        public const string DwZyClItemName = "DwZyClItems";
 
         /// <summary> 工作区当前视图数据中类型为 T 的参数；没有时为 null </summary>
         public static T Get<T>(IDocumentWorkspace workspace) where T : class
@@ -243,6 +253,11 @@ namespace RaldaZa.QD2013.材料汇总
     public class IniMemento : NullHistoryMemento
     {
         public IniMemento(ClHzItems hzs, string message)
+        {
+            Name = message;
+        }
+
+        public IniMemento(IDocumentWorkspace workspace, string message)
         {
             Name = message;
         }

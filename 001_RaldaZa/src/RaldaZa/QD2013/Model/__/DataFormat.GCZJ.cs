@@ -250,6 +250,16 @@ namespace RaldaZa.QD2013.Model.材料
             get { return _dwZyClSbItemPlus; }
             set { _dwZyClSbItemPlus = value; }
         }
+
+        /// <summary> 含税市场价、税率、风险系数、包装系数与市场价（替换材料时写入汇总项） </summary>
+        public double SjHsj { get; set; }
+        public double Shuil { get; set; }
+        public double Fxxs { get; set; }
+        public double Bzxs { get; set; }
+        public double Jg { get; set; }
+
+        /// <summary> 自有材料的类型名称（供材、定设、甲供、暂估主材、乙供） </summary>
+        public string TypeName { get; set; }
     }
     /// <summary>
     /// <para> 定位单项的子目处理结果DwTargetInfo的字段 List<DwZyClSbItem> 对象</para>

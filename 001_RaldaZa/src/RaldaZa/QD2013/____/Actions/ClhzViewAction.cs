@@ -406,5 +406,14 @@ namespace RaldaZa.QD2013.材料汇总.Actions
         {
             get { return OperatingTreeList.FocusedNode; }
         }
+
+        /// <summary> 工程量清单目录（各单位工程的材料表）；本程序的工程不另存这样的目录，为 null </summary>
+        protected ClhzUnitCatalog currentGCC
+        {
+            get { return null; }
+        }
+
+        /// <summary> 各单位工程的材料表，按单位编号；本程序的工程不另存，为空 </summary>
+        protected Dictionary<string, ClhzUnitBill> curDwgcMap { get; } = new Dictionary<string, ClhzUnitBill>();
     }
 }

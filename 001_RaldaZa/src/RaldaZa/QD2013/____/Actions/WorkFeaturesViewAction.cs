@@ -171,5 +171,24 @@ namespace RaldaZa.QD2013.工作特征.Actions
                 return string.Empty;
             return xmItem.SL.ToString();
         }
+
+        /// <summary> 项目特征内容移入特征 tz 的文字：项目的特征内容 </summary>
+        public string GetTzValue(XmItem xm, XmTzItem tz)
+        {
+            return xm.ContentFeatrues ?? string.Empty;
+        }
+
+        /// <summary> 工作特征页按项目现在的特征重新显示 </summary>
+        public void ShowFeaturesTree()
+        {
+            if (this.View != null)
+                this.View.RefreshData();
+        }
+
+        /// <summary> 记下命令的错误 </summary>
+        public void WriteLog(string text)
+        {
+            System.Diagnostics.Trace.WriteLine(text);
+        }
     }
 }

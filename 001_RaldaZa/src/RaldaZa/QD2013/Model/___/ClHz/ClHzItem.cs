@@ -445,5 +445,8 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         {
             hlItems.RemoveAll(hl => !SelectDataSource.Any(rec => rec.HlItem == hl));
         }
+
+        /// <summary> 来源类型的名称 </summary>
+        public string SourceTypeName { get; set; }
     }
 }

@@ -272,5 +272,33 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         {
             get { return HlItem == null ? null : HlItem.Code; }
         }
+
+        /// <summary> 记录的消耗量的编码 </summary>
+        public string BH
+        {
+            get { return HlItem == null ? CLBH : HlItem.BH; }
+        }
+
+        /// <summary> 记录按其消耗量重新取得的编码、名称与单位 </summary>
+        public ClhzDynamics Dynamics
+        {
+            get
+            {
+                return new ClhzDynamics(() =>
+                {
+                    if (HlItem == null)
+                        return;
+                    CLBH = HlItem.BH;
+                    CLMC = HlItem.MC;
+                    CLDW = HlItem.DW;
+                });
+            }
+        }
+
+        /// <summary> 记录的消耗量 </summary>
+        public static implicit operator HLItem(HLRec rec)
+        {
+            return rec == null ? null : rec.HlItem;
+        }
     }
 }

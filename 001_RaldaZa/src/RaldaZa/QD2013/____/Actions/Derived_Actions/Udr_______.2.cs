@@ -16,7 +16,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
     {
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
-            var ws = workspace as IXtWjsWorkspace;
+            var ws = workspace as IDocumentWorkspace;
             if (ws == null)
                 throw new NullReferenceException("ws");
 
@@ -33,7 +33,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             if (isOk != true || rm.SelectedClItem == null || rm.SelectROW == null)
                 return new IniMemento(workspace, "输入不正确,撤消操作");
             
-            var allItems = hzItems.GetItems();
+            var allItems = hzItems.GetClItems();
             if (allItems == null || allItems.Count <= 0)
                 return new IniMemento(hzItems, "无数据,撤消操作");
             
@@ -66,7 +66,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
         /// </summary>
         public IHistoryMemento PerformAction1(IDocumentWorkspace workspace)
         {
-            var ws = workspace as IXtWjsWorkspace;
+            var ws = workspace as IDocumentWorkspace;
             if (ws == null)
                 throw new NullReferenceException("ws");
 
@@ -95,13 +95,13 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                     // case-insensitive category compare under the current culture. Find yields
                     // null when nothing matches.
                     var ClHzItem = CSTls.Exam<ClHzItem>(
-                    dwGcs.GetItems().Find
+                    dwGcs.GetClItems().Find
                         (
                             x =>
-                                x.Mc == item1.Key.Mc &&
-                                x.Gg == item1.Key.Gg &&
-                                x.Dw == item1.Key.Dw &&
-                                string.Equals(item1.Key.Lb, x.Lb, StringComparison.CurrentCultureIgnoreCase) &&
+                                x.MC == item1.Key.MC &&
+                                x.GG == item1.Key.GG &&
+                                x.DW == item1.Key.DW &&
+                                string.Equals(item1.Key.LB, x.LB, StringComparison.CurrentCultureIgnoreCase) &&
                                 x.Jg == item1.Key.Jg &&
                                 x.SourceTypeName == item1.Key.SourceTypeName &&
                                 x.Source == item1.Key.Source

@@ -14,7 +14,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
     {
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
-            var ws = workspace as IXtWjsWorkspace;
+            var ws = workspace as IDocumentWorkspace;
             if (ws == null)
                 throw new NullReferenceException("ws");
 
@@ -30,7 +30,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             if (hls == null) return new IniMemento(ws, "无汇总数据的输入,撤消此次操作");
 
             // Matching on the old code is an exact, case-sensitive string comparison.
-            var hllist = hzs.GetHlItems().FindAll(p => p.Bh == oldBh);
+            var hllist = hzs.GetHlItems().FindAll(p => p.BH == oldBh);
             if (hllist == null || hllist.Count == 0)
                 return new IniMemento(hzs, "工程量清单替换没有进行");
 
@@ -70,16 +70,16 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             if (currentGCC != null)
             {
                 // The catalogue row is looked up by Xh first, then by code, name and spec. At this
-                // point hl.Bh already holds the new code.
+                // point hl.BH already holds the new code.
                 var gclbH = currentGCC.GetGclbH(hl.Xh) ??
-                            currentGCC.FindItemInAll(p => p.Bh == hl.Bh && p.Mc == hl.Mc && p.Gg == hl.Gg);
+                            currentGCC.FindItemInAll(p => p.BH == hl.BH && p.MC == hl.MC && p.GG == hl.GG);
                 if (gclbH != null)
                 {
                     // The found row is replaced in the list of the unit keyed by Global.GetDwbh of
                     // its Xh, and that list is recorded.
                     var value = currentGCC.DwgcEqualsByCompareToCatalogXu[Global.GetDwbh(gclbH.Xh)];
                     value.ItemList.ReplaceOrAdd(gclbH, hl);
-                    value.Bh = Global.GetDwbh(hl.Xh);
+                    value.BH = Global.GetDwbh(hl.Xh);
 
                     mt.SetMV(value, "ItemList");
                     return;
@@ -90,7 +90,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                 var bDw = item.Value;
                 // For rows whose Xh has at least 8 characters, every unit is visited. Other units
                 // drop rows with the old code, while the row's own unit renames them.
-                if (hl.Xh.Length >= 8)
+                if (hl.Xh.ToString().Length >= 8)
                 {
                     // Information-price rows with the old code get the new category in every unit,
                     // before the removal below.
@@ -98,9 +98,9 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                     {
                         bDw.ItemList.ForEach(p =>
                         {
-                            if (p.Sourcetype == (int)ClSourceTypeEnum.普通材料信息价 && p.Bh == old)
+                            if (p.Sourcetype == (int)ClSourceTypeEnum.普通材料信息价 && p.BH == old)
                             {
-                                p.Lb = newLb;
+                                p.LB = newLb;
                                 mt.SetMV(p, HLItem.dynLbName);
                                 p.Dynamics.RefreshInstance();
                             }
@@ -108,16 +108,16 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                     }
                     if (item.Key != Global.GetDwbh(hl.Xh))
                     {
-                        bDw.ItemList.RemoveAll(p => p.Bh == old);
+                        bDw.ItemList.RemoveAll(p => p.BH == old);
                         continue;
                     }
                     bDw.ItemList.ForEach(p =>
                     {
-                        if (p.Bh != old) return;
+                        if (p.BH != old) return;
 
                         mt.SetMV(p, HLItem.dynBhName);
-                        p.Bh = newBh;
-                        p.Lb = newLb;
+                        p.BH = newBh;
+                        p.LB = newLb;
 
                         mt.SetMV(p, HLItem.dynLbName);
                     });
@@ -133,8 +133,8 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                     bDw.ItemList.Add(hl);
                     continue;
                 }
-                target.Bh = newBh;
-                target.Lb = newLb;
+                target.BH = newBh;
+                target.LB = newLb;
                 mt.SetMV(target, HLItem.dynBhName);
                 mt.SetMV(target, HLItem.dynLbName);
             }
@@ -151,12 +151,12 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             
             if (currentGCC != null)
             {
-                var gclbH = currentGCC.GetGclbH(hlItem.Xh) ?? currentGCC.FindItemInAll(p => p.Bh == hlItem.Bh && p.Mc == hlItem.Mc && p.Gg == hlItem.Gg);
+                var gclbH = currentGCC.GetGclbH(hlItem.Xh) ?? currentGCC.FindItemInAll(p => p.BH == hlItem.BH && p.MC == hlItem.MC && p.GG == hlItem.GG);
                 if (gclbH != null)
                 {
                     var value = currentGCC.DwgcEqualsByCompareToCatalogXu[Global.GetDwbh(gclbH.Xh)];
                     value.ItemList.ReplaceOrAdd(gclbH, hlItem);
-                    value.Bh = Global.GetDwbh(hlItem.Xh);
+                    value.BH = Global.GetDwbh(hlItem.Xh);
 
                     mementoes.SetMV(value, "ItemList");
                     return;
@@ -172,7 +172,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                     var.ItemList.Add(hlItem);
                     continue;
                 }
-                target.Lb = newlb;
+                target.LB = newlb;
                 mementoes.SetMV(target, HLItem.dynLbName);
             }
         }

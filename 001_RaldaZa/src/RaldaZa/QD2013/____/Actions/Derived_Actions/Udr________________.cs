@@ -15,7 +15,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
     {
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
-            var ws = workspace as IXtWjsWorkspace;
+            var ws = workspace as IDocumentWorkspace;
             if (ws == null)
                 throw new NullReferenceException("ws");
 
@@ -31,7 +31,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             if (isOk != true || rm.SelectedClItem == null || rm.SelectROW == null)
                 return new IniMemento(workspace, "输入不正确,撤消操作");
 
-            var allItems = hzItems.GetItems();
+            var allItems = hzItems.GetClItems();
             if (allItems == null || allItems.Count <= 0)
                 return new IniMemento(hzItems, "无数据,撤消操作");
 

@@ -22,7 +22,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                 var xmTz = new XmTzItem();
                 xmTz.ParentXm = (XmItem)wfViewModel.ActiveXm;
                 xmTz.ParentXm.Showxmtz = XmTzShowType.全部显示;
-                var memput = new HistoryMemento();
+                var memput = new CompositeHistoryMemento();
                 if (GlobalOptions.ShowVersion("309"))
                 {
                     // The same factor as SetXmtz, applied again on each run. A rate of 10 turns
