@@ -112,5 +112,11 @@ namespace RaldaZa.QD2013
         /// </summary>
         public static System.Collections.Generic.List<Model.KzjModel> KzjModelList { get; } =
             new System.Collections.Generic.List<Model.KzjModel>();
+
+        /// <summary> 序号 xh 所在单位工程的编号：序号去掉末四位（不足时为 0） </summary>
+        public static string GetDwbh(int xh)
+        {
+            return (xh / 10000).ToString();
+        }
     }
 }

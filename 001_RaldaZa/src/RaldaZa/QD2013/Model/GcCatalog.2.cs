@@ -2894,5 +2894,8 @@ namespace RaldaZa.QD2013.Model
                 return this is ZFxgc ? "分项工程" : this is Fxgc ? "分部工程" : this is Dwgc ? "单元工程" : this is Dxgc ? "单项工程" : "";
             }
         }
+
+        /// <summary> 目录在其来源工程中的标识；没有时为 null </summary>
+        public string Sid { get; set; }
     }
 }

@@ -3677,6 +3677,26 @@ namespace RaldaZa.QD2013.Model
         /// The lowest match rate (%) a pricing found for the bill item must reach to be offered (组价过滤); 0 offers all.
         /// </summary>
         public double ZJMatchRate { get; set; }
+
+        /// <summary> 项目所在的分项工程；没有时为 null </summary>
+        [XmlIgnore]
+        public Fxgc ParentFx
+        {
+            get { return this.ReversalParent<Fxgc>(false); }
+        }
+
+        /// <summary> 项目的特征内容（其工作特征的说明文字） </summary>
+        [XmlIgnore]
+        public string ContentFeatrues
+        {
+            get { return this.XmTz == null ? null : this.XmTz.Text; }
+            set
+            {
+                if (this.XmTz == null)
+                    this.XmTz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
+                this.XmTz.Text = value;
+            }
+        }
     }
 
 
