@@ -248,5 +248,18 @@ namespace QB.Model
         /// </summary>
         [DataMember]
         public bool IsMeasures { get; set; }
+
+        /// <summary>
+        /// 标识: what kind of catalog this is ("单项工程", "GLOBAL_NOTE" for the laws and rules
+        /// catalog); none is given by the exchange-file reader.
+        /// </summary>
+        [DataMember]
+        public string Ident { get; set; }
+
+        /// <summary>
+        /// 设备层: a catalog that holds the equipment of its project.
+        /// </summary>
+        [DataMember]
+        public bool IsSbLayer { get; set; }
     }
 }
