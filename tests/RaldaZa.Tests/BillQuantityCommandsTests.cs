@@ -196,5 +196,85 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void VariableTable_ShowsTheUnitsVariables_AndKeepsTheRowsTheUserLeavesOnOK()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            workspace.ActiveCatalog.Var = "L=12\r\nH=3";
+            try
+            {
+                var shown = new System.Collections.Generic.List<string>();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<RaldaZa.QD2013.工程量.Forms.FrmZaLiangDialog>().FirstOrDefault(f => f.Visible);
+                        if (dialog == null) return;
+                        timer.Stop();
+                        shown.Add(dialog.Text);
+                        foreach (DataGridViewRow row in dialog.gridVars.Rows)
+                            if (!row.IsNewRow) shown.Add(row.Cells[0].Value + "=" + row.Cells[1].Value);
+                        dialog.gridVars.Rows[1].Cells[1].Value = "3.6";
+                        dialog.gridVars.Rows.Add("B", "0.24");
+                        dialog.btnOK.PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("工程量.计算变量表"));
+                }
+
+                Assert.Equal(new[] { "工程量计算变量表 - 实心砖墙", "L=12", "H=3" }, shown);
+                Assert.Equal("L=12\r\nH=3.6\r\nB=0.24", workspace.ActiveCatalog.Var);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void PricingFilter_KeepsTheRateGivenForThePricedItem_AndSaysSo()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.XmItems.Add(new XmItem { BH = "A3-1", MC = "砖墙", SL = 12 });
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                var shown = new System.Collections.Generic.List<string>();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                        {
+                            var dialog = form as RaldaZa.QD2013.工程量.Forms.FrmZjfq;
+                            if (dialog != null)
+                            {
+                                shown.Add(dialog.Text + " " + dialog.numRate.Value);
+                                dialog.numRate.Value = 80;
+                                dialog.btnOK.PerformClick();
+                            }
+                            else if (form.GetType().Name == "MessageBoxForm")
+                            {
+                                shown.Add("message");
+                                form.Close();
+                            }
+                        }
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("工程量.组价过滤"));
+                }
+
+                Assert.Equal(new[] { "组价过滤 0", "message" }, shown);
+                Assert.Equal(80, wall.ZJMatchRate);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -492,7 +492,10 @@ namespace RaldaZa.Tests
         {
             Document document = NewDocument();
             FyTable table = NewTable(document.Add().Add(), FyTableType.FyQt);
-            FyItem other = Add(table.FyItems, "其他费用", "E-其他费用-");
+            FyItem group = Add(table.FyItems, "其他费用", "E-其他费用");
+            group.Objname = "其他费用";
+            FyItem other = Add(group.FyItems, "其他费用", "E-其他费用-管理费");
+            other.Pcode = group.Code;
             other.IsBdOtherFy = true;
             other.Objname = "管理费";
             other.Jsjg = "200";
@@ -503,10 +506,13 @@ namespace RaldaZa.Tests
             view.OperatingTreeList.FocusedNode = view.OperatingTreeList.Nodes[1];
             Assert.True(view.InvokeAction("费用编辑.增加子项"));
 
+            // The copy is coded after the item's code and name, then, as a child of the item, after
+            // its own code and name.
             FyItem copy = other.FyItems.Single();
-            Assert.Equal(new[] { "E-其他费用-管理费", "其他费用", "200", "费用其他" }, new[] { copy.Code, copy.MC, copy.Jsjg, copy.Fylb });
+            Assert.Equal(new[] { "E-其他费用-管理费管理费-管理费", "其他费用", "200", "费用其他" }, new[] { copy.Code, copy.MC, copy.Jsjg, copy.Fylb });
             Assert.Same(other, copy.Parent);
-            Assert.Equal(new[] { "J-其他费用-" }, plain.FyItems.Select(f => f.Code));
+            // Outside the other fees, and outside a control-price project's view, nothing is added.
+            Assert.Empty(plain.FyItems);
         }
 
         [Fact]
@@ -515,7 +521,9 @@ namespace RaldaZa.Tests
             Document document = NewDocument();
             FyTable table = NewTable(document.Add().Add(), FyTableType.FyQt);
             FyItem group = Add(table.FyItems, "其他费用", "F-其他费用");
+            group.Objname = "其他费用";
             FyItem survey = Add(group.FyItems, "勘察费", "F-其他费用-勘察费");
+            survey.Pcode = group.Code;
             FyItem outside = Add(table.FyItems, "税金", "F-税金");
 
             var view = ViewOn(document, table, survey);
@@ -523,8 +531,10 @@ namespace RaldaZa.Tests
             view.OperatingTreeList.FocusedNode = view.OperatingTreeList.Nodes[1];
             Assert.True(view.InvokeAction("费用编辑.其他费_增加子项"));
 
-            Assert.Equal(new[] { "F-其他费用-勘察费-" }, survey.FyItems.Select(f => f.Code));
-            Assert.Equal("费用其他", survey.FyItems[0].Fylb);
+            // The group is copied, with its fees, into the group under the group's code and name.
+            Assert.Equal(new[] { "F-其他费用-勘察费", "F-其他费用-其他费用" }, group.FyItems.Select(f => f.Code));
+            Assert.Equal("费用其他", group.FyItems[1].Fylb);
+            Assert.Equal(new[] { "勘察费" }, group.FyItems[1].FyItems.Select(f => f.MC));
             Assert.Empty(outside.FyItems);
         }
 
@@ -560,30 +570,45 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void InsertIntoAllUnits_ReplacesTheFeeOfTheSameName_OrAppendsIt_InEveryOtherUnitsSummary()
+        public void InsertIntoAllUnits_ReplacesTheFeeOfTheSameName_InTheSummaryAndEveryUnitsSummary()
         {
             Document document = NewDocument();
             GcCatalog project = document.Add();
             FyTable own = NewTable(project.Add(), FyTableType.FyZjhz);
-            FyItem tax = Add(own.FyItems, "税金");
+            FyItem sum = Add(own.FyItems, "造价汇总", "F-造价汇总");
+            sum.Objname = "造价汇总";
+            FyItem tax = Add(sum.FyItems, "税金", "F-造价汇总-税金");
+            tax.Pcode = sum.Code;
+            tax.Objname = "税金";
+            tax.Fylb = "费用其他";
             tax.Jsjg = "3.5";
+            FyItem summary = Add(own.FyItems, "汇总", "C");
+            FyItem summaryTax = Add(summary.FyItems, "税金", "C-税金");
+            summaryTax.Pcode = summary.Code;
+            summaryTax.Objname = "税金";
             FyTable second = NewTable(project.Add(), FyTableType.FyZjhz);
             Add(second.FyItems, "直接费");
-            Add(second.FyItems, "税金").Jsjg = "3";
-            Add(second.FyItems, "合计");
+            FyItem secondTax = Add(second.FyItems, "税金", "F-税金");
+            secondTax.Pcode = "F";
+            secondTax.Objname = "税金";
+            secondTax.Jsjg = "3";
             FyTable third = NewTable(project.Add(), FyTableType.FyZjhz);
             Add(third.FyItems, "直接费");
 
             var view = ViewOn(document, own, tax);
             Assert.True(view.InvokeAction("费用编辑.造价汇总_插入到所有分项"));
 
-            Assert.Equal(new[] { "直接费/", "税金/3.5", "合计/" }, second.FyItems.Select(f => f.MC + "/" + f.Jsjg));
-            Assert.Equal(new[] { "直接费/", "税金/3.5" }, third.FyItems.Select(f => f.MC + "/" + f.Jsjg));
-            Assert.NotSame(tax, third.FyItems[1]);
-            Assert.Single(own.FyItems);
+            // The fee of the same name is deleted and a copy of the focused fee put beside it, coded
+            // under the fee's parent code.
+            Assert.True(summaryTax.Deleted);
+            Assert.Equal(new[] { "C-税金/3.5" }, summary.FyItems.Where(f => !f.Deleted).Select(f => f.Code + "/" + f.Jsjg));
+            Assert.True(secondTax.Deleted);
+            Assert.Equal(new[] { "直接费/", "税金/3.5" }, second.FyItems.Where(f => !f.Deleted).Select(f => f.MC + "/" + f.Jsjg));
+            Assert.Equal("F-税金", second.FyItems.Last().Code);
+            Assert.Equal(new[] { "直接费" }, third.FyItems.Select(f => f.MC));
             Assert.True(WorkspaceRunnerTests.Run("工程.撤销", (DocumentWorkspace)view.Workspace));
-            Assert.Equal(new[] { "直接费/", "税金/3", "合计/" }, second.FyItems.Select(f => f.MC + "/" + f.Jsjg));
-            Assert.Equal(new[] { "直接费/" }, third.FyItems.Select(f => f.MC + "/" + f.Jsjg));
+            Assert.Equal(new[] { "直接费/", "税金/3" }, second.FyItems.Where(f => !f.Deleted).Select(f => f.MC + "/" + f.Jsjg));
+            Assert.Equal(new[] { "C-税金" }, summary.FyItems.Where(f => !f.Deleted).Select(f => f.Code));
         }
 
         [Fact]
@@ -609,6 +634,107 @@ namespace RaldaZa.Tests
 
             Assert.Equal(new[] { "直接费", "安全文明施工费", "规费" }, table.FyItems.Select(f => f.MC));
             Assert.Equal("费用其他", table.FyItems[2].Fylb);
+        }
+
+        /// <summary>
+        /// A sub-project (分项1) of a new unit of a new single project of the document.
+        /// </summary>
+        private static GcCatalog SubProject(Document document)
+        {
+            GcCatalog fxgc = document.Add().Add().Add();
+            fxgc.Name = "分项1";
+            return fxgc;
+        }
+
+        [Fact]
+        public void Reset_ShowsTheSubProjectsRowsAgain_ButAnOtherFeeStaysHiddenWhenTheSettingKeepsIt()
+        {
+            Document document = NewDocument();
+            FyTable table = NewTable(SubProject(document), FyTableType.FyZjhz);
+            FyItem direct = Add(table.FyItems, "直接费", "直接费");
+            FyItem other = Add(table.FyItems, "零星材料费", FyTable.Fycode_零星材料费);
+            other.Objname = FyTable.Fyname_零星材料费;
+            direct.Visible = other.Visible = false;
+            Global.OtherSetting["重组时保留其它费"] = "是";
+            try
+            {
+                Assert.True(ViewOn(document, table, direct).InvokeAction("费用编辑.重置"));
+            }
+            finally
+            {
+                Global.OtherSetting.Remove("重组时保留其它费");
+            }
+
+            Assert.True(direct.Visible);
+            Assert.False(other.Visible);
+        }
+
+        [Fact]
+        public void Reset_WithTheControlPriceBinding_ZeroesInputTaxRowsHidesUnboundRowsAndDeletesAnUncountedTotal()
+        {
+            Document document = NewDocument();
+            FyTable table = NewTable(SubProject(document), FyTableType.FyZjhz);
+            FyItem bound = Add(table.FyItems, "直接费", "ZJF");
+            FyItem tax = Add(table.FyItems, "进项税额", "JXS");
+            tax.Yj1 = 12;
+            FyItem unbound = Add(table.FyItems, "规费", "GF");
+            unbound.In_jz = 0;
+            FyItem total = Add(table.FyItems, "合计", "HJ");
+            total.In_jz = 0;
+            total.Objname = "合计";
+            bound.Objname = "直接费";
+            tax.Objname = "进项税额";
+            unbound.Objname = "规费";
+            Global.IsKzjFeeBand = true;
+            Global.KzjModelList.Add(new KzjModel { ID = "ZJF" });
+            try
+            {
+                Assert.True(ViewOn(document, table, bound).InvokeAction("费用编辑.重置"));
+            }
+            finally
+            {
+                Global.IsKzjFeeBand = false;
+                Global.KzjModelList.Clear();
+            }
+
+            Assert.Equal(0, tax.Yj1);
+            Assert.Equal(0, tax.In_jz);
+            Assert.True(tax.Visible);
+            Assert.True(bound.Visible);
+            Assert.False(unbound.Visible);
+            Assert.True(total.Deleted);
+        }
+
+        [Fact]
+        public void LockControlPrice_LocksTheProjectFeesAndEachSubProjectsFeeLists_AndUndoUnlocksThem()
+        {
+            Document document = NewDocument();
+            FyItem projectFee = Add(NewTable(document, FyTableType.FyZjhz).FyItems, "工程造价");
+            FyTable table = NewTable(SubProject(document), FyTableType.FyZjhz);
+            FyItem group = Add(table.FyItems, "直接费");
+            var view = ViewOn(document, table, group);
+
+            Assert.True(view.InvokeAction("费用编辑.锁定控制价"));
+
+            Assert.True(projectFee.LockModel);
+            Assert.True(group.FyItems.LockModel);
+            Assert.Single(((DocumentWorkspace)view.Workspace).History.UndoStack);
+            Assert.True(view.InvokeAction("工程.撤销"));
+            Assert.False(projectFee.LockModel);
+            Assert.False(group.FyItems.LockModel);
+        }
+
+        [Fact]
+        public void CostSummaryReset_RunsTheFeeResetOnItsView()
+        {
+            Document document = NewDocument();
+            FyTable table = NewTable(SubProject(document), FyTableType.FyZjhz);
+            FyItem direct = Add(table.FyItems, "直接费", "直接费");
+            direct.Visible = false;
+
+            Assert.True(ViewOn(document, table, direct).InvokeAction("费用编辑.造价汇总_重置"));
+
+            Assert.True(direct.Visible);
         }
     }
 }

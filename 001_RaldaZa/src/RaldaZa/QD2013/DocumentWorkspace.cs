@@ -542,8 +542,14 @@ namespace RaldaZa.QD2013
         #region 数据调用工作维护
 
         public void InvokeData(RaldaZa.QD2013.QDCommon.InvokeDataObj data) {
+            // The views that take called data (the bill page takes a ration) hear of it.
+            if (data != null && _invokeDataChanged != null)
+                _invokeDataChanged(this, new RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>(data));
         }
         public void SpecialtyNameChange(string data) {
+            // The views that follow the specialty (a navigation pane changed to another) hear of it.
+            if (_specialtyNameChanged != null)
+                _specialtyNameChanged(this, new RaldaZa.Framework.Core.EventArgs<string>(data));
         }
         #endregion
 
@@ -1861,6 +1867,19 @@ namespace RaldaZa.QD2013
         /// </summary>
         public T CreateCombineAction<T>() where T : RaldaZa.QD2013.QdViewShare.CombineForm.XmOperation, new() {
             return Document == null ? null : new T();
+        }
+
+        /// <summary>
+        /// 材料汇总中待删除的汇总项与消耗量记录
+        /// </summary>
+        public RaldaZa.QD2013.材料汇总.DelItemModel DelItemMd { get; } = new RaldaZa.QD2013.材料汇总.DelItemModel();
+
+        /// <summary>
+        /// 工作区的文档（同 Document）
+        /// </summary>
+        public Model.Document xdoc
+        {
+            get { return this.Document; }
         }
     }
 }

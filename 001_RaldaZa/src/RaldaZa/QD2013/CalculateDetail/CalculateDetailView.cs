@@ -86,6 +86,7 @@ namespace RaldaZa.QD2013.CalculateDetail
             {
                 documentWorkspace.ActiveCatalogChanged += this.Workspace_ActiveCatalogChanged;
                 documentWorkspace.TcExpansions.SelectedPageChanged += this.Workspace_SelectedPageChanged;
+                documentWorkspace.InvokeDataChanged += this.Workspace_InvokeDataChanged;
             }
             foreach (IXmViewExpansion expansion in DocumentViewExpansions.GetXmViewExpansions())
             {
@@ -216,6 +217,28 @@ namespace RaldaZa.QD2013.CalculateDetail
                 documentWorkspace.OnActiveXmItemChanged(this.ActiveXmItem);
         }
 
+        /// <summary>
+        /// A ration called from a navigation pane (定额导航) goes into the shown bill page as a ration item: under the
+        /// focused top-level item (a bill), beside a focused item under another (a ration), or at the end of the
+        /// active catalog when no row is focused; it is one step of the history and is focused.
+        /// </summary>
+        private void Workspace_InvokeDataChanged(object sender, RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj> e)
+        {
+            DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
+            RationData data = e == null || e.Arg == null ? null : e.Arg.Data as RationData;
+            if (data == null || documentWorkspace == null || documentWorkspace.ActiveExpansionView != this || this._catalog == null)
+                return;
+            XmItem focused = this.ActiveXmItem;
+            // A top-level row is a bill (the ration goes under it); a row under another is a ration (it goes beside it).
+            XmItem owner = focused == null ? null : this.tlItems.GetTagByNode<XmItem>(this.tlItems.FocusedNode.ParentNode) ?? focused;
+            XmList list = owner == null ? this._catalog.XmItems : owner.XmItems;
+            XmItem ration = new XmItem { BH = data.RationBh, MC = data.RationMc, DW = data.RationUnit };
+            list.Add(ration);
+            this.PerformElementAdd(ration);
+            this.RefreshData();
+            this.tlItems.FocusedNode = this.tlItems.FindNodeByTag(ration);
+        }
+
         protected override void Dispose(bool disposing)
         {
             DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
@@ -223,6 +246,7 @@ namespace RaldaZa.QD2013.CalculateDetail
             {
                 documentWorkspace.ActiveCatalogChanged -= this.Workspace_ActiveCatalogChanged;
                 documentWorkspace.TcExpansions.SelectedPageChanged -= this.Workspace_SelectedPageChanged;
+                documentWorkspace.InvokeDataChanged -= this.Workspace_InvokeDataChanged;
             }
             base.Dispose(disposing);
         }

@@ -1074,7 +1074,7 @@ namespace RaldaZa.QD2013.Model {
         public string ParentID { get; set; }
         public static string Propertyname_IsRequired { get; set; }
         public static string Propertyname_IsVisble { get; set; } = nameof(Visible);
-        public static string Propertyname_LockModel { get; set; }
+        public static string Propertyname_LockModel { get; set; } = "LockModel";
         public double SwitchSHDJ { get; set; }
         public string Tag { get; set; }
         public string Type { get; set; }
@@ -1299,6 +1299,13 @@ namespace RaldaZa.QD2013.Model {
         /// </summary>
         [XmlIgnore]
         public bool NeedDelete { get; set; }
+
+        /// <summary>
+        /// The element as the project it stands for: itself when it is one, else the project it belongs to.
+        /// </summary>
+        public Document ThroughAsDocument() {
+            return this as Document ?? this.Document;
+        }
     }
 
     [Serializable]

@@ -758,7 +758,11 @@ namespace RaldaZa.QD2013.Model
         public string GcSelector { get; set; }
         public string GclType { get; set; }
         public int Gslx { get; set; }
-        public double HjValue { get; set; }
+        /// <summary>
+        /// The row's worked-out amount as the calculation sets and reads it: its amount HJ.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public double HjValue { get { return this.HJ; } set { this.HJ = value; } }
         public string Id { get; set; }
         public bool IsBdOtherFy { get; set; }
         public bool IsGs { get; set; }
@@ -778,7 +782,12 @@ namespace RaldaZa.QD2013.Model
         public static string Propertyname_Yj2 { get; set; }
         public int QiTaQuanXianGuiDing { get; set; }
         public string Qtfy { get; set; }
-        public string ReferenceObjs { get; set; }
+        /// <summary>
+        /// The names the row's formula (FValue) reads, first the kind of its reference; none until the table is filled
+        /// for the calculation.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string[] ReferenceObjs { get; set; } = new string[0];
         public double SES { get; set; }
         public double SJ { get; set; }
         public int SelfFlag { get; set; }
@@ -1236,6 +1245,269 @@ namespace RaldaZa.QD2013.Model
         public double GetValueWhenSpecial()
         {
             return IsSpecialValue && Value.HasValue ? Value.Value : HjValue;
+        }
+
+        /// <summary>
+        /// 预算: the row belongs to a budget table (FyCxCalctor sets it on every row it passes).
+        /// </summary>
+        [XmlIgnore]
+        public bool YS { get; set; }
+
+        /// <summary>
+        /// The row's amount as worked out, before any rounding (0 when it has none).
+        /// </summary>
+        [XmlIgnore]
+        public double RawValue
+        {
+            get { return Value ?? 0; }
+        }
+
+        /// <summary>
+        /// The row's amount a parent row sums (0 when it has none).
+        /// </summary>
+        [XmlIgnore]
+        public double TotalValue
+        {
+            get { return Value ?? 0; }
+        }
+
+        /// <summary>
+        /// The rows under this one; with allLevels also the rows under those, each after its parent.
+        /// </summary>
+        public IEnumerable<FyItem> GetChildItems(bool allLevels)
+        {
+            if (_fyItems == null)
+                yield break;
+            foreach (FyItem child in _fyItems)
+            {
+                yield return child;
+                if (allLevels)
+                {
+                    foreach (FyItem grandChild in child.GetChildItems(true))
+                        yield return grandChild;
+                }
+            }
+        }
+
+        /// <summary>
+        /// This row and every row under it, each before the rows under it.
+        /// </summary>
+        public IEnumerable<FyItem> GetChildItemsFromThis()
+        {
+            yield return this;
+            foreach (FyItem child in GetChildItems(true))
+                yield return child;
+        }
+
+        /// <summary>
+        /// The first row directly under this one whose code (BL) or name is the given one; null when none is.
+        /// </summary>
+        public FyItem GetFirstChildItem(string name)
+        {
+            foreach (FyItem child in GetChildItems(false))
+            {
+                if (child.BL == name || child.Name == name)
+                    return child;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// An amount rounded half away from zero to the fee-table places of the rule (WS_FYCXHJ), two without one.
+        /// </summary>
+        public static double RoundValue(double value, RaldaZa.QD2013.PrjCalc.PrjectRule rule = null)
+        {
+            int ws = rule == null ? 2 : rule.WS_FYCXHJ;
+            return Math.Round(value, ws, MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>
+        /// Sets the row's amount from its base and rate: Jsjs × Fx / 100 (the base itself when the rate is 0),
+        /// rounded by the rule.
+        /// </summary>
+        public void SetValue(RaldaZa.QD2013.PrjCalc.PrjectRule rule)
+        {
+            Value = RoundValue(Fx == 0 ? Jsjs : Jsjs * Fx / 100, rule);
+        }
+
+        #region 安全文明施工费调整 (AqwmsgfAdjustHelper)
+        /// <summary>
+        /// The row is the safety fee (安全文明施工费): its name holds 安全文明 or its code is AQWMSGF.
+        /// </summary>
+        [XmlIgnore]
+        public bool IsAqwmsgf
+        {
+            get
+            {
+                return (MC != null && MC.Contains("安全文明")) || (Name != null && Name.Contains("安全文明"))
+                    || string.Equals(BL, "AQWMSGF", StringComparison.OrdinalIgnoreCase);
+            }
+        }
+
+        /// <summary>
+        /// The row's name: its MC, else its element name.
+        /// </summary>
+        [XmlIgnore]
+        public string NAME
+        {
+            get { return string.IsNullOrEmpty(MC) ? Name : MC; }
+        }
+
+        /// <summary>
+        /// The row's kind: 1 for a row taken at a rate (it has a rate text FLBL), 0 otherwise.
+        /// </summary>
+        [XmlIgnore]
+        public int TYPE
+        {
+            get { return string.IsNullOrEmpty(FLBL) ? 0 : 1; }
+        }
+
+        /// <summary>
+        /// The base the row's rate is applied to (Jsjs).
+        /// </summary>
+        [XmlIgnore]
+        public double BASE
+        {
+            get { return Jsjs; }
+            set { Jsjs = value; }
+        }
+
+        /// <summary>
+        /// The rate the row is held at; -1 when it is not held (worked out again).
+        /// </summary>
+        public double VirtualValue4FL { get; set; } = -1;
+
+        /// <summary>
+        /// The material fee the row is held at; -1 when it is not held.
+        /// </summary>
+        public double VirtualValue4Clfy { get; set; } = -1;
+
+        /// <summary>
+        /// 费率百分比 of the taxed counted total (HSJXHJ) the row's amount is; 0 when the amount RJ is taken as is.
+        /// </summary>
+        public double K { get; set; }
+
+        /// <summary>
+        /// The row's amount as entered (入价).
+        /// </summary>
+        public double RJ { get; set; }
+
+        [NonSerialized]
+        private int _editDepth;
+
+        /// <summary>
+        /// Starts an edit of the row's values; EndEdit ends it.
+        /// </summary>
+        public void BeginEdit()
+        {
+            _editDepth++;
+        }
+
+        /// <summary>
+        /// Ends an edit begun by BeginEdit: once the outermost ends, the row is to be calculated again.
+        /// </summary>
+        public void EndEdit()
+        {
+            if (_editDepth > 0)
+                _editDepth--;
+            if (_editDepth == 0)
+                SetCalcedFalse();
+        }
+
+        /// <summary>
+        /// The value the row holds for the named property (null when it holds none).
+        /// </summary>
+        public object GetPropertyDefaultValue(string name)
+        {
+            object value = null;
+            base.GetExtPropValue(name, ref value);
+            return value;
+        }
+        #endregion
+
+        /// <summary>
+        /// The rule the row is taken by: its code (BL); null for a row without a code.
+        /// </summary>
+        [XmlIgnore]
+        public FyRuleNode RuleNode
+        {
+            get { return string.IsNullOrEmpty(BL) ? null : new FyRuleNode(BL); }
+        }
+
+        /// <summary>
+        /// A copy of the fee with its sub-fees (Clone2).
+        /// </summary>
+        public object Clone()
+        {
+            return Clone2<FyItem>();
+        }
+
+        /// <summary>
+        /// Whether the fee is new, changed or as read, for saving.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public ElementState ElementState { get; set; }
+
+        /// <summary>
+        /// Puts a fee into the table under the fee its Pcode names: this fee or the nearest of its
+        /// parents of that code, else this fee. A fee already in a list stays where it is.
+        /// </summary>
+        public void Addd(FyItem item)
+        {
+            if (item == null || item.IndexInList() >= 0)
+                return;
+            FyItem owner = this;
+            while (owner != null && owner.Code != item.Pcode)
+                owner = owner.ParentAsFyItem();
+            owner = owner ?? this;
+            item.Parent = owner;
+            owner.FyItems.Add(item);
+        }
+
+        /// <summary>
+        /// The fee's estimate amounts (预计), the bid amount and amounts put in and checked.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public double Yj1 { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public double Yj2 { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public double In_bj { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public double In_je { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public double True_je { get; set; }
+
+        /// <summary>
+        /// Tells which elements a walk of the fee's tree goes on into.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public TreeFowardStateMachine TreeFowardStateMachine { get; set; }
+
+        /// <summary>
+        /// Whether the row counts in the cost (计入造价): 1 yes, 0 no. A row counts unless set.
+        /// </summary>
+        public double In_jz { get; set; } = 1;
+
+        /// <summary>
+        /// The row's third and fourth amounts of the control-price (控制价) fee binding (Yj1 and Yj2 stand above).
+        /// </summary>
+        public double Yj3 { get; set; }
+        public double Yj4 { get; set; }
+
+        /// <summary>
+        /// Locked by 锁定控制价: the row stands as the control price fixed it.
+        /// </summary>
+        public bool LockModel { get; set; }
+
+        /// <summary>
+        /// The row's own fee list (its children), as the fee groups of a table (FyTable.ListFyLb) give it.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public FyList List
+        {
+            get { return FyItems; }
         }
 }
 }

@@ -51,7 +51,16 @@ namespace RaldaZa.QD2013.Model
         public string MBMC { get; set; }
         public string FeeType { get; set; }
 
-        public FyList FyItems { get; set; }
+        private FyList _fyItems;
+
+        /// <summary>
+        /// The table's rows; an empty list of the table on first read when none was set.
+        /// </summary>
+        public FyList FyItems
+        {
+            get { return _fyItems ?? (_fyItems = new FyList(this)); }
+            set { _fyItems = value; }
+        }
         public FyTableType FyType { get; set; }
 
         public bool IsForceKeepAqwmsgf
@@ -856,6 +865,229 @@ namespace RaldaZa.QD2013.Model
             if (source != null)
                 source.Sqbl = ZhDjCxCalcedHj;
         }
+
+        /// <summary>
+        /// The kind of project the table is taken for (FyCxCalctor: a project summary table GC with IsZJHZ
+        /// takes the small earthwork amounts off its bases).
+        /// </summary>
+        public HlProjectType HlProjectType { get; set; }
+
+        /// <summary>
+        /// 人工费率 (a fee row whose rate is set as 人工费*费率 takes it)
+        /// </summary>
+        public double RgFl { get; set; }
+
+        /// <summary>
+        /// 工程个数: the unit count the labour price-difference row is multiplied by.
+        /// </summary>
+        public double GCGS { get; set; }
+
+        /// <summary>
+        /// The construction-plan (施组) factor its bases are multiplied by; none when null.
+        /// </summary>
+        public FyTableXs XS { get; set; }
+
+        /// <summary>
+        /// The construction-plan labour rows (施组人工费参数): each row's Expression is worked out and summed.
+        /// </summary>
+        public List<FyItem> SQRGFCS { get; } = new List<FyItem>();
+
+        /// <summary>
+        /// The construction-plan machine-use rows (施组机械使用费参数).
+        /// </summary>
+        public List<FyItem> SQJXSYFCS { get; } = new List<FyItem>();
+
+        /// <summary>
+        /// The construction-plan fee rows (施组费用参数).
+        /// </summary>
+        public List<FyItem> SQFYCS { get; } = new List<FyItem>();
+
+        /// <summary>
+        /// The column of a price fee table's rows that holds a row's budget number.
+        /// </summary>
+        public const string 预算序列号 = "预算序列号";
+
+        /// <summary>
+        /// A fee table made from the rows of a project's price fee table (not the deleted ones): a row each, its
+        /// code (BL) the row's budget number.
+        /// </summary>
+        public FyTable(System.Data.DataTable fytree, BusinessWork work)
+        {
+            FyItems = new FyList(this);
+            if (fytree == null)
+                return;
+            foreach (System.Data.DataRow row in fytree.Rows)
+            {
+                if (row.RowState == System.Data.DataRowState.Deleted)
+                    continue;
+                var fy = new FyItem();
+                fy.BL = fytree.Columns.Contains(预算序列号) ? row[预算序列号] + "" : "";
+                FyItems.Add(fy);
+            }
+        }
+
+        /// <summary>
+        /// The table's row at the position; null when there is none.
+        /// </summary>
+        public FyItem this[int index]
+        {
+            get { return FyItems != null && index >= 0 && index < FyItems.Count ? FyItems[index] : null; }
+        }
+
+        /// <summary>
+        /// 计费基数: the base the table's fees are charged on, the base given.
+        /// </summary>
+        public double JFJS(double js, bool isSq, bool isKzj)
+        {
+            return js;
+        }
+
+        /// <summary>
+        /// Orders the fees of the list and of each sub-list by their SortId; fees of one SortId keep
+        /// their order.
+        /// </summary>
+        public void SortChildNode(FyList list)
+        {
+            if (list == null)
+                return;
+            var order = list.ToList();
+            list.Sort((a, b) =>
+            {
+                int c = a.SortId.CompareTo(b.SortId);
+                return c != 0 ? c : order.IndexOf(a).CompareTo(order.IndexOf(b));
+            });
+            foreach (FyItem item in order)
+                SortChildNode(item.FyItems);
+        }
+
+        /// <summary>
+        /// The codes and names of the 造价汇总 table's other fees and of the 造价汇总 row, as the fee
+        /// commands (费用编辑.重置) look them up: each code is the fee's name.
+        /// </summary>
+        public const string Fycode_零星材料费 = "零星材料费";
+        public const string Fyname_零星材料费 = "零星材料费";
+        public const string Fycode_外包劳务费 = "外包劳务费";
+        public const string Fyname_外包劳务费 = "外包劳务费";
+        public const string Fycode_施工企业设备使用费 = "施工企业设备使用费";
+        public const string Fyname_施工企业设备使用费 = "施工企业设备使用费";
+        public const string Fycode_造价汇总 = "造价汇总";
+
+        [NonSerialized]
+        private List<FyItem> _beforeReset;
+
+        /// <summary>
+        /// The table's top-level fee items.
+        /// </summary>
+        [XmlIgnore]
+        [JsonIgnore]
+        public FyList List
+        {
+            get { return FyItems ?? (FyItems = new FyList(this)); }
+        }
+
+        /// <summary>
+        /// Every fee item of the table at any depth, parents before their children.
+        /// </summary>
+        [XmlIgnore]
+        [JsonIgnore]
+        public List<FyItem> ListAll
+        {
+            get
+            {
+                var all = new List<FyItem>();
+                Action<FyList> add = null;
+                add = list =>
+                {
+                    foreach (FyItem fyItem in list)
+                    {
+                        all.Add(fyItem);
+                        if (fyItem.HasFyItems())
+                            add(fyItem.FyItems);
+                    }
+                };
+                if (FyItems != null)
+                    add(FyItems);
+                return all;
+            }
+        }
+
+        /// <summary>
+        /// The table's fee groups (its top-level items), each with its own list of fees (FyItem.List).
+        /// </summary>
+        [XmlIgnore]
+        [JsonIgnore]
+        public List<FyItem> ListFyLb
+        {
+            get { return List.ToList(); }
+        }
+
+        /// <summary>
+        /// 重置: every fee row is shown again. What each row was before is kept for SetValue.
+        /// </summary>
+        public void Reset()
+        {
+            _beforeReset = ListAll.Select(p =>
+            {
+                // The copy (its saved values) takes the row's visibility too, which no file keeps.
+                FyItem copy = p.Clone2<FyItem>();
+                copy.Visible = p.Visible;
+                return copy;
+            }).ToList();
+            foreach (var fyItem in ListAll)
+                fyItem.Visible = true;
+        }
+
+        /// <summary>
+        /// The row of that code (or, when none has it, of that name) takes back the visibility that
+        /// value reads from the row as it was before the last Reset. Nothing changes when there
+        /// was no Reset or the row is missing.
+        /// </summary>
+        public void SetValue(string code, string name, Func<FyItem, bool> value)
+        {
+            if (_beforeReset == null)
+                return;
+            FyItem before = _beforeReset.FirstOrDefault(p => p.Code == code)
+                ?? _beforeReset.FirstOrDefault(p => p.Objname == name);
+            FyItem item = ListAll.FirstOrDefault(p => p.Code == code)
+                ?? ListAll.FirstOrDefault(p => p.Objname == name);
+            if (before != null && item != null)
+                item.Visible = value(before);
+        }
+
+        /// <summary>
+        /// The 造价汇总 tables of every catalog of the document, the catalogs in tree order.
+        /// </summary>
+        public static List<FyTable> ListAllZjhz(Document document)
+        {
+            var tables = new List<FyTable>();
+            if (document == null) return tables;
+            var catalogs = new List<GcCatalog>();
+            foreach (GcCatalog top in document.Catalogs)
+            {
+                catalogs.Add(top);
+                top.ForEachDescendants(catalogs.Add);
+            }
+            foreach (var catalog in catalogs)
+            {
+                FyTable zjhz = catalog.FyTables == null ? null : catalog.FyTables.ZjHz();
+                if (zjhz != null) tables.Add(zjhz);
+            }
+            return tables;
+        }
+
+        /// <summary>
+        /// The table's modules as a bid record is checked: the table itself is one schedule, its fee
+        /// items the module's entries (name, code).
+        /// </summary>
+        public System.Collections.Generic.List<FyModule> Modules
+        {
+            get
+            {
+                var datas = new System.Collections.Generic.List<FyModuleItem>();
+                ForEachFyItems(i => datas.Add(new FyModuleItem { FyName = i.MC, ColumnC = i.BH }));
+                return new System.Collections.Generic.List<FyModule> { new FyModule { Schedule = Name, FyName = Name, Datas = datas } };
+            }
+        }
     }
 
     /// <summary>
@@ -866,5 +1098,26 @@ namespace RaldaZa.QD2013.Model
     {
         public string Name { get; set; }
         public string Value { get; set; }
+    }
+
+    /// <summary>
+    /// The construction-plan factor of a fee table (FyTable.XS).
+    /// </summary>
+    [Serializable]
+    public class FyTableXs
+    {
+        public double Xs { get; set; } = 1;
+    }
+
+    /// <summary>
+    /// The kind of project a fee table is taken for.
+    /// </summary>
+    public enum HlProjectType
+    {
+        None,
+        /// <summary>
+        /// 工程 (a project's summary)
+        /// </summary>
+        GC,
     }
 }

@@ -44,7 +44,7 @@ namespace RaldaZa.QD2013.Model
             // after construction. KZJ is not created here.
             _sq = new XmValueStoreInfo(this);
             _deHs = new DeHs();
-            _zhdjfy = new FyTable();
+            ZhdjFy = new FyTable();
             _fyTable = new FyTable();
             _hlItems = new HLList(this);
             _xmItems = new XmList(this);
@@ -650,12 +650,17 @@ namespace RaldaZa.QD2013.Model
 
 
         /// <summary>
-        /// 子节点--综合单价费用文件
+        /// 子节点--综合单价费用文件 (the item is its owner, which the calculation reads the table's item by)
         /// </summary>
         public FyTable ZhdjFy
         {
             get { return _zhdjfy; }
-            set {   _zhdjfy = value; }
+            set
+            {
+                _zhdjfy = value;
+                if (value != null)
+                    value.SetOwner(this);
+            }
         }
 
         FyTable _fyTable;
@@ -3001,7 +3006,6 @@ namespace RaldaZa.QD2013.Model
         public override string Code { get; set; }
         public int ColType { get; set; }
         public string Content { get; set; }
-        public int Count { get; set; }
         public double CsfHj { get; set; }
         public string CurBQIndex { get; set; }
         public int CurHlCount { get; set; }
@@ -3103,7 +3107,10 @@ namespace RaldaZa.QD2013.Model
         public string Serial { get; set; }
         public bool Sfbc { get; set; }
         public string Sfm { get; set; }
-        public string Sfzedpx { get; set; }
+        /// <summary>
+        /// "1" for an item the calculation works out (every item, unless set otherwise).
+        /// </summary>
+        public string Sfzedpx { get; set; } = "1";
         public int SortId { get; set; }
         public bool SourceFlag { get; set; }
         public bool SsIsZd { get; set; }
@@ -3591,6 +3598,85 @@ namespace RaldaZa.QD2013.Model
             XmItem found = document == null ? null : document.GetXmItems(true, true).Find(x => x != this && x.BH == bh);
             return found ?? this;
         }
+
+        /// <summary>
+        /// The code of the ration (定额号) a line price change is recorded under: the item's code.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string HLCode
+        {
+            get { return this.BH; }
+        }
+
+        /// <summary>
+        /// The item's line of the material code, else the material of that code in clList; null when neither holds it.
+        /// </summary>
+        public ClItem FindClByCLBH(string clbh, IEnumerable<ClItem> clList)
+        {
+            ClItem found = this.HLItems.FirstOrDefault(p => p.BH == clbh);
+            if (found == null && clList != null)
+            {
+                found = clList.FirstOrDefault(p => p != null && p.BH == clbh);
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// Gives the fee rows the values of the input item (输入值): each row's base (JS) is the item's quantity and its
+        /// amount that base times its rate (the base when it has none); with keepValues rows that have an amount keep it.
+        /// </summary>
+        public void SetItemSrValues(List<FyItem> fyItems, XmItem srItem, bool keepValues)
+        {
+            if (fyItems == null || srItem == null)
+            {
+                return;
+            }
+            foreach (FyItem fyItem in fyItems)
+            {
+                if (keepValues && fyItem.HJ != 0.0)
+                {
+                    continue;
+                }
+                fyItem.JS = srItem.SL;
+                fyItem.HJ = fyItem.FL == 0 ? srItem.SL : RaldaZa.Framework.Extension.CnMath.Round(srItem.SL * fyItem.FL / 100);
+            }
+        }
+
+        /// <summary> 项目的工作特征的条数 </summary>
+        public int Count
+        {
+            get { return this.XmTz == null || this.XmTz.XmTzItems == null ? 0 : this.XmTz.XmTzItems.Count; }
+        }
+
+        /// <summary> 项目的第 index 条工作特征 </summary>
+        public XmTzItem this[int index]
+        {
+            get { return this.XmTz.XmTzItems[index]; }
+        }
+
+        /// <summary> 项目的工作特征中满足 match 的各条 </summary>
+        public List<XmTzItem> FindAll(Predicate<XmTzItem> match)
+        {
+            return this.XmTz == null || this.XmTz.XmTzItems == null ? new List<XmTzItem>() : this.XmTz.XmTzItems.Where(p => match(p)).ToList();
+        }
+
+        /// <summary> 工作特征 item 在项目的工作特征中的位置；没有时为 -1 </summary>
+        public int IndexOf(XmTzItem item)
+        {
+            return this.XmTz == null || this.XmTz.XmTzItems == null ? -1 : this.XmTz.XmTzItems.IndexOf(item);
+        }
+
+        /// <summary> 项目字段的名称 </summary>
+        public static class FieldName
+        {
+            /// <summary> 清单类型（取费类别，以 _ 分开的各段，第 3、4 段为直接费与其它费率） </summary>
+            public const string QDLJ = "QDLJ";
+        }
+
+        /// <summary>
+        /// The lowest match rate (%) a pricing found for the bill item must reach to be offered (组价过滤); 0 offers all.
+        /// </summary>
+        public double ZJMatchRate { get; set; }
     }
 
 

@@ -3,6 +3,7 @@ using RaldaZa.QD2013.Lock;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QDBusiness.Utils;
+using RaldaZa.QD2013.QDBusiness.Qb;
 using RaldaZa.QD2013.QDCommon.Interface;
 using ICSharpCode.SharpZipLib.Zip;
 using System;
@@ -400,6 +401,159 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                 waitForm = w;
                 // QbOptions always starts null, and no constructor argument sets it.
                 QbOptions = null;
+            }
+        }
+
+        /// <summary>
+        /// The base runs no export of its own: each export command over it overrides this, and
+        /// ExeExport is called directly.
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The view the command works in: the pages of a workspace that holds a project are a sheet
+        /// view of it; a workspace without a project gives none.
+        /// </summary>
+        protected IDocumentView GetActiveView(IDocumentWorkspace workspace)
+        {
+            return workspace == null || workspace.Document == null ? null : new WorkspaceSheetView(workspace);
+        }
+
+        /// <summary>
+        /// The number columns of the budget data, which keep their own default (no "") for new rows.
+        /// </summary>
+        protected static readonly string[] XjXmmcExclude = { "zhdj", "hj" };
+
+        /// <summary>
+        /// Writes the exchange file (福建建设工程造价电子数据资源交换导则): the project, its units
+        /// (DWGC), their sections (FBGC) and the bill items (QDXM) of the budget data, to the
+        /// options' save path; the report's workbook goes beside it (.xls).
+        /// </summary>
+        protected void ExportFjzczyjh(ExportParas paras, System.Data.DataTable dt, Stream xls, string title)
+        {
+            string path = paras.SavePath;
+            if (string.IsNullOrEmpty(path))
+                return;
+            var units = new List<global::QB.Model.FJ.DWGC>();
+            foreach (var byUnit in dt.Rows.Cast<System.Data.DataRow>().GroupBy(r => Convert.ToString(r[MainSystemWorkspace.dfbdwh_Key])))
+            {
+                var sections = new List<global::QB.Model.FJ.FBGC>();
+                foreach (var bySection in byUnit.GroupBy(r => Convert.ToString(r[MainSystemWorkspace.fbdwh_Key])))
+                {
+                    var items = bySection.Select(r => (object)new global::QB.Model.FJ.QDXM
+                    {
+                        XMBM = Convert.ToString(r["xmbm"]),
+                        XMMC = Convert.ToString(r["xmmc"]),
+                        JLDW = Convert.ToString(r["jldw"]),
+                        XMTZ = Convert.ToString(r["xmtz"]),
+                        GCSL = ToDecimal(r[constStr.sl_Key]),
+                        ZHDJ = ToDecimal(r["zhdj"]),
+                        HJ = ToDecimal(r["hj"]),
+                    }).ToArray();
+                    sections.Add(new global::QB.Model.FJ.FBGC { FBGCMC = bySection.Key, Items = items, FBGCFHJ = items.Cast<global::QB.Model.FJ.QDXM>().Sum(q => q.HJ) });
+                }
+                units.Add(new global::QB.Model.FJ.DWGC { BH = (units.Count + 1).ToString(), DWGCMC = byUnit.Key, FBGC = sections.ToArray() });
+            }
+            var file = new global::QB.Model.FJ.GCZJWJ
+            {
+                GCMC = dt.Rows.Count > 0 ? Convert.ToString(dt.Rows[0]["gcmc"]) : Path.GetFileNameWithoutExtension(paras.FileName ?? ""),
+                BZLB = paras.Mode,
+                VER = paras.DzVer,
+                DWGC = units.ToArray(),
+            };
+            global::QB.Model.FJ.ParseService.WriteToDocument(file, path);
+            if (xls != null)
+            {
+                using (FileStream stream = File.Create(Path.ChangeExtension(path, ".xls")))
+                {
+                    xls.Position = 0;
+                    xls.CopyTo(stream);
+                }
+            }
+            AppMessageBox.ShowHintMessage(title + "导出成功：" + path);
+        }
+
+        private static decimal ToDecimal(object value)
+        {
+            return value == null || value == DBNull.Value || Convert.ToString(value) == "" ? 0m : Convert.ToDecimal(value, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Exports the workspace's project as the option's kind: the options dialog takes the file
+        /// (FjdzExportOptionsSettings), the project's bill data is gathered and the exchange file
+        /// written there. Null when the workspace holds no project; a failure with no message when
+        /// the dialog is cancelled.
+        /// </summary>
+        private ResultLog DoExport(IDocumentWorkspace workspace, IReportBuilder reportBuilder, ExeParas p)
+        {
+            Document doc = workspace.Document;
+            if (doc == null)
+                return null;
+            ExportParas paras = new ExportParas { FileName = doc.FileName, DzVer = "G2017", Mode = p.option.Kind };
+            using (FjdzExportOptionsSettings dialog = new FjdzExportOptionsSettings())
+            {
+                dialog.Paras = paras;
+                dialog.ShowDialog();
+                if (!dialog.Saved)
+                    return new ResultLog(false, "");
+                paras = dialog.Paras;
+            }
+            p.saveDir = Path.GetDirectoryName(paras.SavePath);
+            p.fileName = Path.GetFileName(paras.SavePath);
+            p.option.SetWaitCaption(p.option.Kind);
+            ResultLog.Init(paras.SavePath, doc, doc.FileName);
+            CheckBidRecord(doc, p.option);
+            MainSystemWorkspace.ExportZtbData(paras.FileName, "定额");
+            System.Data.DataTable dt = QwFjdzCommon.GetBudgetReportData(paras.FileName).Tables[0];
+            ExportFjzczyjh(paras, dt, null, p.option.Kind);
+            p.IsNeedCalcProject = p.option.IsNeedCalcProject && doc.DirtyFlags.Dirty;
+            return new ResultLog(true, "") { DestFile = paras.SavePath };
+        }
+
+        /// <summary>
+        /// A bill item's worked-out info as the bid-record prices read it: its bid (合同价) and the item.
+        /// </summary>
+        internal interface ICalcedInfo
+        {
+            double Bid { get; }
+            XmItem Qd { get; }
+        }
+
+        /// <summary>
+        /// The construction-condition rates of the bid-record prices.
+        /// </summary>
+        internal static class CalcUtil
+        {
+            /// <summary>具备施工条件的百分率: the table's rate (FL) of its row so named, as a fraction; 1 without one.</summary>
+            public static double Get具备施工条件的百分率(FyTable ft)
+            {
+                var row = ft == null ? null : ft.FindItems(i => i.MC == "具备施工条件的百分率").FirstOrDefault();
+                return row == null ? 1 : DecimalUtil.ToRate(row.FL);
+            }
+
+            /// <summary>费用计算基础: the item's quantity.</summary>
+            public static double Get费用计算基础(XmItem qd)
+            {
+                return qd == null ? 0 : qd.SL;
+            }
+
+            /// <summary>按照施工条件增减百分率: the percentage the text gives (e.g. "5" or "5%"); 0 when none.</summary>
+            public static double Get按照施工条件增减百分率(string bl)
+            {
+                double value;
+                return double.TryParse((bl ?? "").Trim().TrimEnd('%'), out value) ? value : 0;
+            }
+        }
+
+        internal static class DecimalUtil
+        {
+            /// <summary>A percentage as a fraction: 5 gives 0.05.</summary>
+            public static double ToRate(double percent)
+            {
+                return percent / 100;
             }
         }
     }
