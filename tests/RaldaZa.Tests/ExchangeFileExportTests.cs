@@ -17,7 +17,7 @@ namespace RaldaZa.Tests
     /// </summary>
     public class ExchangeFileExportTests
     {
-        private static void AnswerOptions(Form form, string path)
+        internal static void AnswerOptions(Form form, string path)
         {
             Assert.Equal("导出选项", form.Text);
             ((TextBox)form.Controls.Find("txtSavePath", false).Single()).Text = path;

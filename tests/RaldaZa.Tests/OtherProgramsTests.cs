@@ -411,5 +411,46 @@ namespace RaldaZa.Tests
             type.GetMethod("Update").Invoke(controller, null);
             Assert.Equal(200m, Convert.ToDecimal(template.CalcItems[1].Value));
         }
+
+        [Fact]
+        public void CheckProjectByQb_OnTheProgramsOwnExports_ListsTheChangedPriceAndTheItemTheBidLeftOut()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            var section = CatalogCommandsTests.Find(workspace, "分项1");
+            var wall = section.XmItems.OfType<RaldaZa.QD2013.Model.XmItem>().Single();
+            wall.DJ = 450;
+            section.XmItems.Add(new RaldaZa.QD2013.Model.XmItem { BH = "010501001001", MC = "垫层", SL = 3, DJ = 380 });
+            string tender = Path.Combine(Path.GetTempPath(), "raldaza-qb-tender-" + Guid.NewGuid().ToString("N") + ".xml");
+            string bid = Path.Combine(Path.GetTempPath(), "raldaza-qb-bid-" + Guid.NewGuid().ToString("N") + ".xml");
+            Form shown = null;
+            try
+            {
+                // The tender is exported, then the bid from the same project with another wall price and without the 垫层.
+                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, tender));
+                wall.DJ = 430;
+                section.XmItems.Remove(section.XmItems.OfType<RaldaZa.QD2013.Model.XmItem>().Single(x => x.BH == "010501001001"));
+                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, bid));
+
+                object action;
+                Assert.True(SysConfig.Current.ActionManager.ObjectFactory.CreateInstance("Generic", "tsrBtnCheckProjectByQb1", out action));
+                using (AnswerFileDialogs(tender, bid))
+                {
+                    ((IAppAction)action).PerformAction(app);
+                }
+                shown = Application.OpenForms.Cast<Form>().Single(f => f.Text == "清标检查");
+                string[] lines = ((ListBox)shown.Controls["lstResults"]).Items.Cast<string>().ToArray();
+                Assert.Equal(2, lines.Length);
+                Assert.Contains(lines, l => l.Contains("综合单价不一致") && l.Contains("010401003001") && l.Contains("450") && l.Contains("430"));
+                Assert.Contains(lines, l => l.Contains("投标文件缺少清单项目") && l.Contains("010501001001 垫层"));
+            }
+            finally
+            {
+                if (shown != null) shown.Close();
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(tender);
+                File.Delete(bid);
+            }
+        }
     }
 }
