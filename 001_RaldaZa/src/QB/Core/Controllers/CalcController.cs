@@ -198,8 +198,9 @@ namespace QB.Core.Controllers
 		{
 			// The item carries its formula (this model keeps no template file per item path).
 			CalcItem template2 = item;
+			if (template2 != null)
 			{
-				if (template2 != null && template2.Expression != null)
+				if (template2.Expression != null)
 				{
 					// Trimming makes a whitespace-only template count as blank.
 					string expression = template2.Expression.Trim();
