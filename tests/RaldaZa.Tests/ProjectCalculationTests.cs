@@ -274,6 +274,8 @@ namespace RaldaZa.Tests
                 Assert.Equal(new double[] { 255, 510 }, new[] { firstDe.DJ, firstDe.HJ });
                 Assert.Equal(new double[] { 51, 51, 510 }, new[] { first.DJ, first.ZHDJ, first.HJ });
                 Assert.Equal(960, second.HJ);
+                Assert.Equal(1470, unit.HJ);
+                Assert.Equal(1470, workspace.Document.HJ);
 
                 Assert.True(workspace.DoSave(true));
                 XmItem[] opened = DocumentUtils.Load(path).GetXmItems(true, true).Where(x => x.XmItems.Count > 0).ToArray();
