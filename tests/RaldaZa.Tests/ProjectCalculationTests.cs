@@ -353,5 +353,29 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void CalculatingOneRation_CalculatesTheItemItStandsUnder_AndLeavesADeletedRationOut()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = Item(unit, "010101005001", 10, 10, "人工", 1.0, 50.0, "材料", 1.0, 20.0, "机械", 1.0, 10.0);
+                var deleted = new XmItem { BH = "010101005001-删", SL = 10, Deleted = true };
+                deleted.HLItems.Add(new HLItem { LB = "人工", SL = 1, DJ = 1000 });
+                item.XmItems.Add(deleted);
+                XmItem de = item.XmItems[0];
+                de.HLItems[0].DJ = 60;
+
+                workspace.CalcElement(de);
+
+                Assert.Equal(new double[] { 90, 900 }, new[] { de.DJ, de.HJ });
+                Assert.Equal(new double[] { 90, 900 }, new[] { item.DJ, item.HJ });
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
 }
 }
