@@ -291,6 +291,8 @@ namespace RaldaZa.Tests
                 Assert.Equal(new double[] { 255, 510 }, new[] { firstDe.DJ, firstDe.HJ });
                 Assert.Equal(new double[] { 51, 51, 510 }, new[] { first.DJ, first.ZHDJ, first.HJ });
                 Assert.Equal(960, second.HJ);
+                Assert.Equal(1470, unit.HJ);
+                Assert.Equal(1470, workspace.Document.HJ);
 
                 Assert.True(workspace.DoSave(true));
                 XmItem[] opened = DocumentUtils.Load(path).GetXmItems(true, true).Where(x => x.XmItems.Count > 0).ToArray();
@@ -345,6 +347,30 @@ namespace RaldaZa.Tests
                 Assert.Equal(new double[] { 160, 1600 }, new[] { de.DJ, de.HJ });
                 Assert.Equal(new double[] { 200, 40, 20, 320 }, item.ZhdjFy.FyItems.Select(f => f.HJ));
                 Assert.Equal(new double[] { 320, 1600 }, new[] { item.DJ, item.HJ });
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void CalculatingOneRation_CalculatesTheItemItStandsUnder_AndLeavesADeletedRationOut()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = Item(unit, "010101005001", 10, 10, "人工", 1.0, 50.0, "材料", 1.0, 20.0, "机械", 1.0, 10.0);
+                var deleted = new XmItem { BH = "010101005001-删", SL = 10, Deleted = true };
+                deleted.HLItems.Add(new HLItem { LB = "人工", SL = 1, DJ = 1000 });
+                item.XmItems.Add(deleted);
+                XmItem de = item.XmItems[0];
+                de.HLItems[0].DJ = 60;
+
+                workspace.CalcElement(de);
+
+                Assert.Equal(new double[] { 90, 900 }, new[] { de.DJ, de.HJ });
+                Assert.Equal(new double[] { 90, 900 }, new[] { item.DJ, item.HJ });
             }
             finally
             {

@@ -510,14 +510,6 @@ namespace RaldaZa.QD2013.Model
         #endregion
 
 
-        /// <summary>
-        /// The rations of the work (its items and their child items).
-        /// </summary>
-        public List<XmItem> Flag_FxgcDes
-        {
-            get { return this.GetXmItems(true, true); }
-        }
-
         #region 安全文明施工费调整 (AqwmsgfAdjustHelper)
         /// <summary>
         /// This sub-part work and those below it, in tree order.
@@ -654,6 +646,14 @@ namespace RaldaZa.QD2013.Model
                 action(fxgc);
         }
         #endregion
+
+        /// <summary>
+        /// The rations of the work (its items and their child items).
+        /// </summary>
+        public List<XmItem> Flag_FxgcDes
+        {
+            get { return this.GetXmItems(true, true); }
+        }
         /// <summary>
         /// The sub-project's 造价汇总 fee table; null when it has none.
         /// </summary>
