@@ -24,20 +24,22 @@ namespace RaldaZa.Tests
             ((Button)form.Controls.Find("btnOK", false).Single()).PerformClick();
         }
 
-        [Fact]
-        public void PerformanceRecordExport_WritesTheProjectsBillItemsUnderTheirUnitAndSection_AsAnExchangeFileReadBack()
+        [Theory]
+        [InlineData("工程.导出业绩备案导则", "业绩备案导则")]
+        [InlineData("工程.导出为定额计价", "导出为定额计价")]
+        public void KindExports_WriteTheProjectsBillItemsUnderTheirUnitAndSection_AsAnExchangeFileReadBack(string command, string kind)
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app, new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
             string path = Path.Combine(Path.GetTempPath(), "raldaza-yjba-" + System.Guid.NewGuid().ToString("N") + ".xml");
             try
             {
-                List<string> shown = WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => AnswerOptions(form, path));
-                Assert.Equal(new[] { "提示: 业绩备案导则导出成功：" + path }, shown);
+                List<string> shown = WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run(command, workspace), form => AnswerOptions(form, path));
+                Assert.Equal(new[] { "提示: " + kind + "导出成功：" + path }, shown);
 
                 GCZJWJ file = ParseService.ReadFromDocument<GCZJWJ>(path);
                 Assert.Equal("教学楼", file.GCMC);
-                Assert.Equal("业绩备案导则", file.BZLB);
+                Assert.Equal(kind, file.BZLB);
                 DWGC unit = Assert.Single(file.DWGC);
                 Assert.Equal("单位1", unit.DWGCMC);
                 FBGC section = Assert.Single(unit.FBGC);

@@ -1269,5 +1269,27 @@ namespace RaldaZa.QD2013.Model
         {
             get { return FileName ?? ""; }
         }
+
+        [NonSerialized]
+        private XxjFile _xxjFile;
+
+        [NonSerialized]
+        private JxtbFile _jxtbFile;
+
+        /// <summary>
+        /// The price rows the project hands in with its export.
+        /// </summary>
+        public XxjFile XxjFile
+        {
+            get { return _xxjFile ?? (_xxjFile = new XxjFile()); }
+        }
+
+        /// <summary>
+        /// The project's machine-shift price rows.
+        /// </summary>
+        public JxtbFile JxtbFile
+        {
+            get { return _jxtbFile ?? (_jxtbFile = new JxtbFile()); }
+        }
     }
 }

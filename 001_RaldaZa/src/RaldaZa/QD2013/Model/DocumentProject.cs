@@ -25,7 +25,8 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// The project's service of the type: its fee table (the first catalog's first table).
+        /// The project's service of the type: its fee table (the first catalog's first table), its
+        /// machine-shift service (prices handed in the default way).
         /// </summary>
         public T GetService<T>() where T : class
         {
@@ -35,6 +36,8 @@ namespace RaldaZa.QD2013.Model
                 document.ForEachDescendants(c => { if (table == null && c.FyTables != null) table = c.FyTables.OfType<FyTable>().FirstOrDefault(); });
                 return table as T;
             }
+            if (typeof(T) == typeof(Jxtb))
+                return new Jxtb() as T;
             return null;
         }
     }

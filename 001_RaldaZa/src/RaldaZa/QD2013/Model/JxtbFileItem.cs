@@ -19,5 +19,14 @@ namespace RaldaZa.QD2013.Model
 
         // Plain values the callers read and write; each keeps the value last set.
         public int Year { get; set; }
+
+        // A machine-shift price row (JxtbFile.Data): whether it is estimated, bill code and name,
+        // unit, the unit-project kind it belongs to, price.
+        public bool 是否暂估 { get; set; }
+        public string Qdbh { get; set; }
+        public string Qdxm { get; set; }
+        public string Unit { get; set; }
+        public string Ssdwgclb { get; set; }
+        public double Price { get; set; }
     }
 }

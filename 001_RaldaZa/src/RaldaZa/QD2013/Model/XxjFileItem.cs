@@ -21,5 +21,30 @@ namespace RaldaZa.QD2013.Model
         public string CreateTime { get; set; }
         public string PubDate { get; set; }
         public string Jd { get; set; }
+
+        // A price row handed in with the export (XxjFile.Data): bill code and name, company, mark
+        // ("2" for an estimated row), unit, amount and quantity, the ration's amount and quantity,
+        // the price text.
+        public string Qdbh { get; set; }
+        public string Qdxm { get; set; }
+        public string Qymc { get; set; }
+        public string Bz { get; set; }
+        public string Unit { get; set; }
+        public double JE { get; set; }
+        public double SL { get; set; }
+        public double De_JE { get; set; }
+        public double De_SL { get; set; }
+        public string Jg { get; set; }
+
+        private string _guid = global::System.Guid.NewGuid().ToString();
+
+        /// <summary>
+        /// The row's own identity, new with each row.
+        /// </summary>
+        public string Guid
+        {
+            get { return _guid; }
+            set { _guid = value; }
+        }
     }
 }
