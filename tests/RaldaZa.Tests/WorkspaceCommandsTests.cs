@@ -561,5 +561,47 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void BatchExportReports_CopiesTheTickedReportFoldersIntoTheDatedFolderOfTheVersionTyped()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            string templates = Path.Combine(Application.StartupPath, "SystemData", "批量输出报表");
+            string output = Path.Combine(Path.GetTempPath(), "raldaza-reports-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(templates, "输出报表"));
+            Directory.CreateDirectory(Path.Combine(templates, "造价文件"));
+            File.WriteAllText(Path.Combine(templates, "输出报表", "封面.txt"), "封面");
+            File.WriteAllText(Path.Combine(templates, "造价文件", "工程.txt"), "工程");
+            try
+            {
+                workspace.Document.DirtyFlags.Dirty = false;
+                List<string> listed = null;
+                List<string> shown = RunAnswered(() => CatalogCommandsTests.Run("工程.批量输出报表", workspace), form =>
+                {
+                    Assert.Equal("批量输出报表", form.Text);
+                    Field<TextBox>(form, "tbOutputPath").Text = output;
+                    Field<TextBox>(form, "tbVrn").Text = "V1";
+                    CheckedListBox list = Field<CheckedListBox>(form, "lstReports");
+                    listed = list.Items.Cast<string>().Select(p => p.Substring(templates.Length + 1)).ToList();
+                    list.SetItemChecked(list.Items.IndexOf(Path.Combine(templates, "输出报表")), true);
+                    Field<Button>(form, "btnOk").PerformClick();
+                });
+                Assert.Empty(shown);
+                Assert.Contains("输出报表", listed);
+                Assert.Contains("造价文件", listed);
+                string dated = Path.Combine(output, DateTime.Now.ToString("yyMMdd") + "V1");
+                Assert.Equal("封面", File.ReadAllText(Path.Combine(dated, "输出报表", "封面.txt")));
+                Assert.False(Directory.Exists(Path.Combine(dated, "造价文件")));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                Directory.Delete(templates, true);
+                if (Directory.Exists(output))
+                    Directory.Delete(output, true);
+                RaldaZa.QD2013.WorkSpace.WorkSpaceAction.WorkSpaceParams.Instance.OutputReportRootDir = null;
+            }
+        }
     }
 }

@@ -8,6 +8,7 @@ using RaldaZa.QD2013.QDCommon.Interface;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.WorkSpace.Forms;
 using RaldaZa.Framework.Core;
+using RaldaZa.Framework.Core.WinForm.WaitForm;
 
 namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 {
@@ -265,9 +266,9 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 {
                     if (FileReportName.ToArray()[i].StartsWith(reportPath))
                     {
-                        // Keys drop the first four characters of the full path, so lines saved in
-                        // batchexport.xml must use the same form to match.
-                        shortPath = FileReportName.ToArray()[i].Substring(4);
+                        // Keys are the full paths (the copy below reads from them), so lines saved
+                        // in batchexport.xml must use the same form to match.
+                        shortPath = FileReportName.ToArray()[i];
                         if (!ReportItemsDict.ContainsKey(shortPath))
                         {
                             if (dictionary.Keys.Contains(shortPath))

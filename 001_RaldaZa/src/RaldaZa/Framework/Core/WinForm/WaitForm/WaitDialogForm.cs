@@ -195,5 +195,24 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
             this.ResumeLayout(false);
 
         }
+
+        /// <summary>
+        /// A warning of the job that waits on nothing (the wait dialog's own warning box).
+        /// </summary>
+        public static void ShowWarning(string text)
+        {
+            MessageBox.Show(text, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        /// <summary>
+        /// Runs the job while the wait dialog shows, handing it the dialog to report its steps to.
+        /// </summary>
+        public static void Show(Action<RaldaZa.Framework.Core.IWaitDialogChanger> job)
+        {
+            using (var changer = new RaldaZa.Framework.Core.WaitDialogChanger("请稍候...", "正在处理"))
+            {
+                job(changer);
+            }
+        }
 	}
 }
