@@ -508,5 +508,28 @@ namespace RaldaZa.Tests
 
             Assert.True(pictureShown);
         }
+
+        [Fact]
+        public void CloseAllCommand_AChangedProjectMadeFromCatalogDataThatStaysOpen_IsNamedAfterTheUsersTemplateOfItsKind()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            IDocumentWorkspace fromData = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "教学楼" }, BackupFullPath = "目录数据.cpc", FullPathBack = "目录数据.bak" });
+            IDocumentWorkspace own = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "综合楼" }, FileName = "综合楼.gcwj" });
+            fromData.Document.DirtyFlags.Dirty = true;
+            own.Document.DirtyFlags.Dirty = true;
+            try
+            {
+                int asked;
+                Assert.True(CloseAll(app, DialogResult.No, out asked));
+                Assert.Equal(Path.Combine(DocumentWorkspace.UserTemplateFolder, Global.CurrentProject.开启的模式.ToString(), "我的模板" + FileExtension.Document_Ex), fromData.Document.FileName);
+                Assert.Null(fromData.Document.FullPathBack);
+                Assert.Equal("综合楼.gcwj", own.Document.FileName);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, fromData);
+                ProjectFileJobsTests.CloseView(app, own);
+            }
+        }
     }
 }

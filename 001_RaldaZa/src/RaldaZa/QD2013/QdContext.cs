@@ -29,5 +29,13 @@ namespace RaldaZa.QD2013
         {
             get { return _persistentAdatperManager; }
         }
+
+        /// <summary>
+        /// The template store the projects' templates are kept in.
+        /// </summary>
+        public static RaldaZa.QD2013.TemplateCenter.TemplateManager TemplateManager
+        {
+            get { return RaldaZa.QD2013.TemplateCenter.TemplateManager.Instance; }
+        }
     }
 }

@@ -1291,5 +1291,14 @@ namespace RaldaZa.QD2013.Model
         {
             get { return _jxtbFile ?? (_jxtbFile = new JxtbFile()); }
         }
+
+        /// <summary>
+        /// The kind of template the project is kept as: the mode the program runs in (默认模式,
+        /// 自由模式).
+        /// </summary>
+        public string CreateForDocument()
+        {
+            return Global.CurrentProject.开启的模式.ToString();
+        }
     }
 }
