@@ -182,9 +182,8 @@ namespace RaldaZa.QD2013.QDBusiness
         }
 
         /// <summary>
-        /// These flags compare DzBb by enum order, so they depend on the order in which the members
-        /// are declared. Which flag implies which comes from where each threshold member sits in
-        /// the enum, not from the numbers in these property names.
+        /// These flags compare DzBb by the guidelines' numbers (导则2017V0 = 0 up to 导则2024V2 = 8),
+        /// so each flag holds for its guideline and every newer one.
         /// </summary>
         public bool 版本大于等于2017V1 { get => this.DzBb >= DzBb.导则2017V1; }
         public bool 版本大于等于2017V2 { get => this.DzBb >= DzBb.导则2017V2; }
