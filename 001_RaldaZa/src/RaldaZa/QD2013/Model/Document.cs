@@ -1419,5 +1419,36 @@ namespace RaldaZa.QD2013.Model
         {
             get { return FileName ?? ""; }
         }
+
+        [NonSerialized]
+        private XxjFile _xxjFile;
+
+        [NonSerialized]
+        private JxtbFile _jxtbFile;
+
+        /// <summary>
+        /// The price rows the project hands in with its export.
+        /// </summary>
+        public XxjFile XxjFile
+        {
+            get { return _xxjFile ?? (_xxjFile = new XxjFile()); }
+        }
+
+        /// <summary>
+        /// The project's machine-shift price rows.
+        /// </summary>
+        public JxtbFile JxtbFile
+        {
+            get { return _jxtbFile ?? (_jxtbFile = new JxtbFile()); }
+        }
+
+        /// <summary>
+        /// The kind of template the project is kept as: the mode the program runs in (默认模式,
+        /// 自由模式).
+        /// </summary>
+        public string CreateForDocument()
+        {
+            return Global.CurrentProject.开启的模式.ToString();
+        }
     }
 }
