@@ -122,5 +122,53 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        /// <summary>
+        /// The user shows 分部分项 with a listing library open, brings the 清单导航 item page to the front, picks a class
+        /// of the library and double-clicks a bill: the bill goes to the end of the unit, and 工程.撤销 takes it out.
+        /// </summary>
+        [Fact]
+        public void BillNavigationPage_OfTheBillPage_AddsTheDoubleClickedBillToTheActiveCatalog()
+        {
+            RationDataEngineTests.OpenListingLibrary(
+                "insert into Catalog (ID, ParentID, Sort, Code, Name) values (1, -1, 1, '0104', '砌筑工程')",
+                "insert into Catalog (ID, ParentID, Sort, Code, Name) values (2, 1, 1, '010401', '砖砌体')",
+                "insert into Listing (ID, idx, BH, MC, DW, CatalogID) values (10, 1, '010401001', '砖基础', 'm3', 2)",
+                "insert into Listing (ID, idx, BH, MC, DW, CatalogID) values (11, 2, '010401003', '实心砖墙', 'm3', 2)");
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1");
+                workspace.ActiveCatalog = unit;
+                workspace.ShowArea("分部分项");
+                var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
+                var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
+                XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Controls.Find("BillNavigationFrm", true).Any());
+                itemPages.SelectedTabPage = page;
+                var navigation = (BillNavigationFrm)page.Controls.Find("BillNavigationFrm", true).Single();
+
+                var classes = (TreeView)navigation.Controls.Find("tvClass", true).Single();
+                Assert.Equal("砌筑工程", classes.Nodes[0].Nodes[0].Text);
+                classes.SelectedNode = classes.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "砖砌体");
+                var listings = (TreeList)navigation.Controls.Find("tlListing", true).Single();
+                Assert.Equal(2, listings.Nodes.Count);
+                listings.FocusedNode = listings.FindNodeByFieldValue("BH", "010401003");
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(listings, new object[] { EventArgs.Empty });
+
+                XmItem added = unit.XmItems.Last(p => !p.Deleted);
+                Assert.Equal(new[] { "010401003", "实心砖墙", "m3" }, new[] { added.BH, added.MC, added.DW });
+                Assert.Same(added, bill.ActiveXmItem);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.True(added.Deleted);
+                Assert.False(wall.Deleted);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -170,7 +170,7 @@ namespace RaldaZa.Tests
         /// <summary>
         /// 一个按程序建表脚本建的清单库，作为打开的自定义清单库接上清单导航
         /// </summary>
-        private static string OpenListingLibrary(params string[] sqls)
+        internal static string OpenListingLibrary(params string[] sqls)
         {
             string path = Path.Combine(Path.GetTempPath(), "raldaza-listing-" + Guid.NewGuid().ToString("N") + ".db");
             SqLiteDbHelper helper = new SqLiteDbHelper(path);

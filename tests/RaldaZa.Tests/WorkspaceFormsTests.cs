@@ -48,10 +48,10 @@ namespace RaldaZa.Tests
             workspace.ShowArea("分部分项");
 
             var bars = Descendants((Control)workspace.ActiveExpansionView).OfType<NavigationBar>().ToList();
-            Assert.Equal(new[] { "目录导航", "相同清单组价应用", "新清单指引", "换算信息" }, bars.Select(b => b.Text).ToArray());
+            Assert.Equal(new[] { "目录导航", "清单导航", "相同清单组价应用", "新清单指引", "换算信息" }, bars.Select(b => b.Text).ToArray());
             Assert.IsType<GclCatalogNavigationForm>(bars[0].Views.Single());
             Assert.Same(workspace, bars[0].Views.Single().Workspace);
-            var guidePane = bars[2].Views.Single();
+            var guidePane = bars[3].Views.Single();
             Assert.IsType<RaldaZa.QD2013.清单定额导航.新清单指引.NewQdzyForm>(guidePane);
             Assert.False(guidePane.PerformExpansionViewAction("DealQd", new System.Collections.Generic.Dictionary<string, object>()));
         }

@@ -413,6 +413,36 @@ namespace RaldaZa.QD2013
       /// Makes the combined-step operation T for this workspace (null when it can not run here).
       /// </summary>
       T CreateCombineAction<T>() where T : RaldaZa.QD2013.QdViewShare.CombineForm.XmOperation, new();
+
+      /// <summary>
+      /// 清单导航所读库的数据库（打开的清单库；没有时为 null）
+      /// </summary>
+      RaldaZa.QD2013.Data.Common.Utils.SqLiteDbHelper IndividualPriceFileProvider { get; }
+
+      /// <summary>
+      /// 在 IndividualPriceFileProvider 上查询
+      /// </summary>
+      System.Data.DataTable ExecuteDataTable(string sql);
+
+      /// <summary>
+      /// 在 IndividualPriceFileProvider 上查询一个值；sql 中的 ? 依次取 args
+      /// </summary>
+      object ExecuteScalar(string sql, object[] args);
+
+      /// <summary>
+      /// 导出数据所记的数据版本
+      /// </summary>
+      string DBVersion();
+
+      /// <summary>
+      /// 工程的名称等信息
+      /// </summary>
+      RaldaZa.QD2013.QDCommon.ProjectInfomation ProjectInfomation { get; }
+
+      /// <summary>
+      /// 记下一条系统日志
+      /// </summary>
+      void RecordSystemLog(string message);
     }
 
     /// <summary>

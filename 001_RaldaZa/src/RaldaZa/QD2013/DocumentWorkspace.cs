@@ -1883,5 +1883,59 @@ namespace RaldaZa.QD2013
         {
             get { return this.Document; }
         }
+
+        /// <summary>
+        /// 清单导航所读库的数据库：打开的清单库（没有时为 null）
+        /// </summary>
+        public RaldaZa.QD2013.Data.Common.Utils.SqLiteDbHelper IndividualPriceFileProvider
+        {
+            get
+            {
+                BaseLibrary library = System.Linq.Enumerable.FirstOrDefault(RaldaZa.QD2013.DataCenter.DataEngine.GetOpenedLibraries(), p => p.LibraryType == LibraryTypeEnum.CGCQD);
+                return library == null ? null : library.DbHelper;
+            }
+        }
+
+        public System.Data.DataTable ExecuteDataTable(string sql)
+        {
+            return IndividualPriceFileProvider.ExecuteDataTable(sql);
+        }
+
+        public object ExecuteScalar(string sql, object[] args)
+        {
+            // Each ? takes the next argument as a parameter.
+            System.Collections.Generic.List<System.Data.SQLite.SQLiteParameter> parameters = new System.Collections.Generic.List<System.Data.SQLite.SQLiteParameter>();
+            System.Text.StringBuilder text = new System.Text.StringBuilder();
+            foreach (char c in sql)
+            {
+                if (c == '?' && args != null && parameters.Count < args.Length)
+                {
+                    string name = "@p" + parameters.Count;
+                    parameters.Add(new System.Data.SQLite.SQLiteParameter(name, args[parameters.Count]));
+                    text.Append(name);
+                }
+                else
+                    text.Append(c);
+            }
+            return IndividualPriceFileProvider.ExecuteScalar(text.ToString(), parameters.ToArray());
+        }
+
+        /// <summary>
+        /// 导出数据所记的数据版本：程序的版本
+        /// </summary>
+        public string DBVersion()
+        {
+            return typeof(DocumentWorkspace).Assembly.GetName().Version.ToString();
+        }
+
+        public RaldaZa.QD2013.QDCommon.ProjectInfomation ProjectInfomation
+        {
+            get { return new RaldaZa.QD2013.QDCommon.ProjectInfomation(this.GetFriendlyName()); }
+        }
+
+        public void RecordSystemLog(string message)
+        {
+            RaldaZa.Framework.Core.LogHelper.WriteExMessage(message);
+        }
     }
 }

@@ -34,5 +34,22 @@ namespace RaldaZa.QD2013
         public string Fbfx { get; set; }
 
         public List<Listing> List { get; set; }
+
+        /// <summary>
+        /// 数据类型：清单
+        /// </summary>
+        public const string SJLX_QD = "清单";
+
+        /// <summary>
+        /// 从导航取得的清单（编号、名称另填）
+        /// </summary>
+        public ListingData()
+        {
+        }
+
+        /// <summary>
+        /// 数据类型（SJLX_QD 等）
+        /// </summary>
+        public string Type { get; set; }
     }
 }

@@ -98,5 +98,10 @@ namespace RaldaZa.QD2013
         /// 刷新视图命令
         /// </summary>
         RefreshActions,
+
+        /// <summary>
+        /// 工作区的文档改变（导航窗格重新读入数据）
+        /// </summary>
+        文档改变,
     }
 }

@@ -274,5 +274,51 @@ namespace RaldaZa.QD2013.DataCenter
         public bool DeleteCustomListingsProperties(string listingId) { return Custom.Delete("CustomListingProperties", new KeyValuePair<string, object>("ListingID", listingId)); }
 
         #endregion
+
+        #region 清单指引（ListingGuideManager）
+
+        /// <summary>
+        /// 此后的查询用 helper 的库
+        /// </summary>
+        public void SetDbHelper(SqLiteDbHelper helper)
+        {
+            _path = helper == null ? null : helper.DbPath;
+        }
+
+        /// <summary>
+        /// 清单指引表（ListingGuide）中 id 的一行；没有时为 null
+        /// </summary>
+        public DataRow GetListingGuideById(string id)
+        {
+            DataTable table = Query("select * from ListingGuide where id=@id", new SQLiteParameter("@id", id));
+            return table == null || table.Rows.Count == 0 ? null : table.Rows[0];
+        }
+
+        /// <summary>
+        /// 编号为 bh 的第一条清单；没有时为 null
+        /// </summary>
+        public Data.Core.Listing.Model.Listing GetEntityById(string bh)
+        {
+            DataTable table = Query("select ID, BH, MC, DW from Listing where BH=@bh order by idx", new SQLiteParameter("@bh", bh));
+            if (table == null || table.Rows.Count == 0)
+                return null;
+            DataRow row = table.Rows[0];
+            return new Data.Core.Listing.Model.Listing { ID = Convert.ToInt32(row["ID"]), BH = row["BH"].ToString(), MC = row["MC"].ToString(), DW = row["DW"].ToString() };
+        }
+
+        /// <summary>
+        /// 引擎所用的库（SetState 还原）
+        /// </summary>
+        public string GetListTable()
+        {
+            return _path;
+        }
+
+        public void SetState(string state)
+        {
+            _path = state;
+        }
+
+        #endregion
     }
 }

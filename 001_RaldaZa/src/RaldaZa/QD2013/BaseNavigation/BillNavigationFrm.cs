@@ -298,7 +298,15 @@ namespace RaldaZa.QD2013.BaseNavigation
         /// </summary>
         private void InvokeDataAction()
         {
-            
+            // The focused bill (a top-level node) goes to the host with the kind the panel shows.
+            ListingData data = GetFocusedData();
+            if (data == null)
+                return;
+            DataRow row = tlListing.FocusedNode.Tag as DataRow;
+            if (row != null && row.Table.Columns.Contains("DW"))
+                data.Unit = row["DW"].ToString();
+            this.ListingData = data;
+            this.InvokeDataHandler(this, new RaldaZa.Framework.Core.EventArgs<InvokeDataObj>(new InvokeDataObj(data, this.pnlQdKind.Kind)));
         }
 
         /// <summary>
@@ -318,8 +326,8 @@ namespace RaldaZa.QD2013.BaseNavigation
             // Marks the data as a bill item for its consumers.
             qdz.Type = ListingData.SJLX_QD;
 
-            if (!string.IsNullOrEmpty(node.GetDisplayText(0))) qdz.ListingBH = node.GetDisplayText(0);
-            if (!string.IsNullOrEmpty(node.GetDisplayText(1))) qdz.ListingMC = node.GetDisplayText(1);
+            if (!string.IsNullOrEmpty(node.GetDisplayText(0))) qdz.ItemCode = node.GetDisplayText(0);
+            if (!string.IsNullOrEmpty(node.GetDisplayText(1))) qdz.ItemName = node.GetDisplayText(1);
             return qdz;
         }
         
@@ -330,6 +338,7 @@ namespace RaldaZa.QD2013.BaseNavigation
         /// <param name="e"></param>
         private void tlListing_DoubleClick(object sender, EventArgs e)
         {
+            InvokeDataAction();
         }
 
         private void tlListing_CustomDrawColumnHeader(object sender, DevExpress.XtraTreeList.CustomDrawColumnHeaderEventArgs e)
@@ -433,7 +442,7 @@ namespace RaldaZa.QD2013.BaseNavigation
                 string code = this.tvClass.SelectedNode == null ? string.Empty : this.tvClass.SelectedNode.Text.Replace(" ", "").Replace("-", "");
 
                 rtxRule.Text = "";
-                DataTable dtRule = this._workspace.ExecuteDataTable("Select RULE from Building_Classify_t where layerseq='" + code.Replace("'", "''") + "'");
+                DataTable dtRule = _workspace.ExecuteDataTable("Select RULE from Building_Classify_t where layerseq='" + code.Replace("'", "''") + "'");
                 if (dtRule.Rows.Count > 0)
                 {
                     // Only the first matching rule row is shown.
@@ -585,7 +594,7 @@ namespace RaldaZa.QD2013.BaseNavigation
                 // split on ';'. For example, "ZY01;ZY01;ZY01;ZY01" gives "zy", while mixed codes,
                 // fewer than four parts, or a first code of ZY0000 give "gc". Leading empty parts
                 // are skipped because gz stays empty until a non-empty part arrives.
-                string[] gzLabel = this._workspace.ExecuteScalar("SELECT ForecastProject_t FROM Quota_Classify_t WHERE QDBH=? ", new object[] { node.Text }).ToString().Split(new char[] { ';' });
+                string[] gzLabel = _workspace.ExecuteScalar("SELECT ForecastProject_t FROM Quota_Classify_t WHERE QDBH=? ", new object[] { node.Text }).ToString().Split(new char[] { ';' });
                 if (gzLabel.Length < 4) return "gc";//清单properties里不标记;时
                 foreach (string s in gzLabel)
                 {
@@ -926,10 +935,10 @@ namespace RaldaZa.QD2013.BaseNavigation
                             Item.SetAttributeValue("PRO_NAME", row["PRO_NAME"].ToString());
                             
                             // IFNULL uses COMPLEMENTQDID when it is set and falls back to QDID.
-                            var relationQdbh = this._workspace.ExecuteScalar("select IFNULL(COMPLEMENTQDID, QDID)  from gclgzms where XH = ?", new object[] { xh });
+                            var relationQdbh = _workspace.ExecuteScalar("select IFNULL(COMPLEMENTQDID, QDID)  from gclgzms where XH = ?", new object[] { xh });
                             // PROIDs holds comma-separated ids; each id is looked up together with
                             // the feature name.
-                            var tlist = this._workspace.ExecuteScalar("select PROIDs from XM_QdRelationPro where QDBH = ?", new object[] { Convert.ToString(relationQdbh) }).ToString().Split(',');
+                            var tlist = _workspace.ExecuteScalar("select PROIDs from XM_QdRelationPro where QDBH = ?", new object[] { Convert.ToString(relationQdbh) }).ToString().Split(',');
                             foreach (string s in tlist)
                             {   
                                 ItemValue.SetValue(_workspace.ExecuteScalar("select PRO_VALUE  from  XM_ProValue where ProID = ? and pro_name = ?", new object[] { s, row["PRO_NAME"].ToString() }).ToString());
@@ -1053,7 +1062,7 @@ where xmtz.qdbh in (
             catch (Exception ex)
             {
                 // Errors are logged and not rethrown, so the checkbox keeps its new state.
-                this._workspace.RecordSystemLog("设置发生错误 " + ex.Message);
+                _workspace.RecordSystemLog("设置发生错误 " + ex.Message);
             }
         }
 
@@ -1064,7 +1073,7 @@ where xmtz.qdbh in (
         public void ckbXmtzHs2CheckState()
         {
             string qdbh = (QdBh ?? string.Empty).Replace("'", "''");
-            DataTable dtCount = this._workspace.ExecuteDataTable($"SELECT XMHSFS FROM GCLGZMS_WORK gcgz inner join gclgzms gcms on gcgz.ID = gcms.GCLGZMSWORKID WHERE QDID = '{qdbh}'");
+            DataTable dtCount = _workspace.ExecuteDataTable($"SELECT XMHSFS FROM GCLGZMS_WORK gcgz inner join gclgzms gcms on gcgz.ID = gcms.GCLGZMSWORKID WHERE QDID = '{qdbh}'");
             foreach (DataRow dr in dtCount.Rows)
             {
                 if (Convert.ToString(dr[0]) == "1.1") ckbXmtzHs2.Checked = true;
@@ -1533,6 +1542,88 @@ where xmtz.qdbh in (
             this.panel2.ResumeLayout(false);
             this.panel2.PerformLayout();
             this.ResumeLayout(false);
+        }
+
+        #endregion
+
+        #region 宿主窗格调用的方法
+
+        /// <summary>
+        /// 规则、特征文字的显示：各行去掉首尾空白，空行不显示
+        /// </summary>
+        private string FormatRTXText(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+                return string.Empty;
+            return string.Join("\r\n", text.Replace("\r\n", "\n").Split('\n').Select(p => p.Trim()).Where(p => p.Length > 0));
+        }
+
+        /// <summary>
+        /// 类别树：一个根节点（清单库），其下按类别表的上下级放各类别；类别节点的标记为类别序号（XH）
+        /// </summary>
+        private void FillClassTree()
+        {
+            tvClass.Nodes.Clear();
+            TreeNode root = tvClass.Nodes.Add(string.IsNullOrEmpty(_listingName) ? "清单" : _listingName);
+            root.Tag = new ListtingCatalog(root.Text, string.Empty, null);
+            if (dtClass == null)
+                return;
+            Action<TreeNodeCollection, int> fill = null;
+            fill = delegate (TreeNodeCollection nodes, int parent)
+            {
+                foreach (DataRow row in dtClass.Select("PARENTID=" + parent))
+                {
+                    int xh = (int)row["XH"];
+                    string code = row["LAYERSEQ"].ToString();
+                    TreeNode node = nodes.Add(row["MC"].ToString());
+                    node.ToolTipText = code;
+                    node.Tag = new ListtingCatalog(node.Text, code, xh);
+                    fill(node.Nodes, xh);
+                }
+            };
+            fill(root.Nodes, -1);
+            root.Expand();
+        }
+
+        private int _flag;
+
+        /// <summary>
+        /// 按定额反查清单时找到的工作内容（没有时为 null）
+        /// </summary>
+        public object currentExpandCrtl;
+
+        /// <summary>
+        /// 读入 document 所用清单库的类别与清单，显示类别树，绑定清单树
+        /// </summary>
+        public void SetDataSource(RaldaZa.QD2013.Model.Document document)
+        {
+            if (_manager == null)
+                _manager = new ListingGuideManager(dtClass, dtDeTail);
+            RefreshData();
+            FillClassTree();
+            Init();
+            _flag = 1;
+        }
+
+        /// <summary>
+        /// 清单列表是否显示着
+        /// </summary>
+        public bool GetIsExpansion()
+        {
+            return !this.splitContainer2.Panel1Collapsed;
+        }
+
+        /// <summary>
+        /// 1：数据已读入
+        /// </summary>
+        public int GetFlag()
+        {
+            return _flag;
+        }
+
+        public override void RaiseInvokeDataEvent(bool isReplace, bool isAuto)
+        {
+            InvokeDataAction();
         }
 
         #endregion

@@ -158,5 +158,24 @@ namespace RaldaZa.QD2013.BaseNavigation
             ResumeLayout(false);
 
         }
+
+        /// <summary>
+        /// 面板所在的导航窗体
+        /// </summary>
+        public Form Frm { get; private set; }
+
+        public void SetFrm(Form frm)
+        {
+            this.Frm = frm;
+        }
+
+        /// <summary>
+        /// 面板的底色
+        /// </summary>
+        public void SetBaseBackColor(Color color)
+        {
+            this.BackColor = color;
+            this.flowLayoutPanel1.BackColor = color;
+        }
     }
 }

@@ -218,6 +218,7 @@ namespace RaldaZa.QD2013.CalculateDetail
         }
 
         /// <summary>
+        /// A bill called from 清单导航 goes to the end of the active catalog as a bill item.
         /// A ration called from a navigation pane (定额导航) goes into the shown bill page as a ration item: under the
         /// focused top-level item (a bill), beside a focused item under another (a ration), or at the end of the
         /// active catalog when no row is focused; it is one step of the history and is focused.
@@ -226,8 +227,19 @@ namespace RaldaZa.QD2013.CalculateDetail
         {
             DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
             RationData data = e == null || e.Arg == null ? null : e.Arg.Data as RationData;
-            if (data == null || documentWorkspace == null || documentWorkspace.ActiveExpansionView != this || this._catalog == null)
+            ListingData listing = e == null || e.Arg == null ? null : e.Arg.Data as ListingData;
+            if ((data == null && listing == null) || documentWorkspace == null || documentWorkspace.ActiveExpansionView != this || this._catalog == null)
                 return;
+            if (listing != null)
+            {
+                // A bill called from 清单导航 goes to the end of the active catalog.
+                XmItem bill = new XmItem { BH = listing.ItemCode, MC = listing.ItemName, DW = listing.Unit };
+                this._catalog.XmItems.Add(bill);
+                this.PerformElementAdd(bill);
+                this.RefreshData();
+                this.tlItems.FocusedNode = this.tlItems.FindNodeByTag(bill);
+                return;
+            }
             XmItem focused = this.ActiveXmItem;
             // A top-level row is a bill (the ration goes under it); a row under another is a ration (it goes beside it).
             XmItem owner = focused == null ? null : this.tlItems.GetTagByNode<XmItem>(this.tlItems.FocusedNode.ParentNode) ?? focused;

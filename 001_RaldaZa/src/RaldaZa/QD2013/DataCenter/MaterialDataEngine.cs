@@ -190,5 +190,23 @@ namespace RaldaZa.QD2013.DataCenter
             JsMaterialDataObject jsMaterialDataObject = new JsMaterialDataObject();
             return jsMaterialDataObject.SelectPartMethod(path, Convert.ToInt32(parentId));
         }
+
+        private RaldaZa.QD2013.Data.Common.Utils.SqLiteDbHelper _dbHelper;
+
+        /// <summary>
+        /// 此后不带库路径的查询用 helper 的库
+        /// </summary>
+        public void SetDbHelper(RaldaZa.QD2013.Data.Common.Utils.SqLiteDbHelper helper)
+        {
+            _dbHelper = helper;
+        }
+
+        /// <summary>
+        /// 材料表（Material）中合 condition 的行，取 select 列
+        /// </summary>
+        public DataTable GetDataTableByConditionAndSelectWithProcess(string select, string condition)
+        {
+            return _dbHelper.ExecuteDataTable("select " + select + " from Material where " + condition);
+        }
     }
 }

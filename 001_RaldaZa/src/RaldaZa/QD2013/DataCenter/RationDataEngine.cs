@@ -574,5 +574,41 @@ namespace RaldaZa.QD2013.DataCenter
         public bool UpdateRationContentZc(BaseModel model) { return UpdateRationContentZc(CustomLibraryPath, model); }
 
         #endregion
+
+        #region 清单指引下的定额（ListingGuideManager）
+
+        /// <summary>
+        /// 此后不带库路径的查询用 helper 的库
+        /// </summary>
+        public void SetDbHelper(SqLiteDbHelper helper)
+        {
+            sqliteHelp = helper;
+        }
+
+        /// <summary>
+        /// 清单（清单 ID）所指引的定额：定额库中 QDID 为它的定额
+        /// </summary>
+        public DataTable GetRationListByListId(string listingId)
+        {
+            return sqliteHelp.ExecuteDataTable("select * from Ration where QDID=@id", new[] { new System.Data.SQLite.SQLiteParameter("@id", listingId) });
+        }
+
+        /// <summary>
+        /// 清单（清单编号）所指引的定额：定额库中 QDBH 为它的定额
+        /// </summary>
+        public DataTable GetRationListByListBh(string bh)
+        {
+            return sqliteHelp.ExecuteDataTable("select * from Ration where QDBH=@bh", new[] { new System.Data.SQLite.SQLiteParameter("@bh", bh) });
+        }
+
+        /// <summary>
+        /// 定额的组成（RationContent 中 RationID 为它的行）
+        /// </summary>
+        public IDataReader GetRationContentDataReader(string rationId)
+        {
+            return sqliteHelp.ExecuteReader("select * from RationContent where RationID=@id", new[] { new System.Data.SQLite.SQLiteParameter("@id", rationId) });
+        }
+
+        #endregion
     }
 }

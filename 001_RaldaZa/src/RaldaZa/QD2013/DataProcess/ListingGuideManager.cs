@@ -62,7 +62,7 @@ namespace RaldaZa.QD2013.DataProcess
         [MethodImpl(MethodImplOptions.NoInlining)]
         private BaseLibrary GetListingGuidLibrary()
         {
-            BaseLibrary res = DataEngine.GetOpenedLibraries().FirstOrDefault(p => p.LibraryType == LibraryTypeEnum.GCLGF && p.SpecialtyName == _specialtyName);
+            BaseLibrary res = DataEngine.GetOpenedLibraries().FirstOrDefault(p => p.LibraryType == LibraryTypeEnum.GCLGF && p.Specialty == _specialtyName);
             return res;
         }
 
@@ -161,7 +161,7 @@ namespace RaldaZa.QD2013.DataProcess
             if (string.IsNullOrWhiteSpace(listingName))
             {
                 var entity = ListingEngine.GetEntityById(bh);
-                return entity == null ? string.Empty : entity.id;
+                return entity == null ? string.Empty : entity.ID.ToString();
             }
             else
             {
@@ -295,9 +295,94 @@ namespace RaldaZa.QD2013.DataProcess
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsSameSpecialty(BaseLibrary p)
         {
-            bool boo =  p.SpecialtyName == _specialtyName;
+            bool boo =  p.Specialty == _specialtyName;
             return boo;
         }
 
+        #region 清单导航窗体的数据（BillNavigationFrm）
+
+        private readonly DataTable _classData;
+        private readonly DataTable _detailData;
+
+        /// <summary>
+        /// 清单导航：带着导航已读到的类别表与清单表（可为 null）
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ListingGuideManager(DataTable classData, DataTable detailData)
+        {
+            _classData = classData;
+            _detailData = detailData;
+        }
+
+        /// <summary>
+        /// 导航已读到的类别表、清单表
+        /// </summary>
+        public DataTable ClassData { get { return _classData; } }
+
+        public DataTable DetailData { get { return _detailData; } }
+
+        /// <summary>
+        /// 打开的清单库（没有时表为空）的类别（Catalog）：XH 类别 ID，PARENTID 上级类别（顶层为 -1），MC 名称，LAYERSEQ 与 categorycode
+        /// 类别编码，RULE 计算规则（Content），FYITEMS_T 项目特征（Remark）；qdBh 不影响类别
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable QueryClassData(string qdBh)
+        {
+            DataTable classes = new DataTable();
+            classes.Columns.Add("XH", typeof(int));
+            classes.Columns.Add("PARENTID", typeof(int));
+            classes.Columns.Add("MC", typeof(string));
+            classes.Columns.Add("LAYERSEQ", typeof(string));
+            classes.Columns.Add("categorycode", typeof(string));
+            classes.Columns.Add("RULE", typeof(string));
+            classes.Columns.Add("FYITEMS_T", typeof(string));
+            ListingDataEngine engine = new ListingDataEngine();
+            if (engine.Path == null)
+                return classes;
+            DataTable catalog = engine.GetCatalogData(string.Empty);
+            if (catalog == null)
+                return classes;
+            foreach (DataRow dr in catalog.Rows)
+            {
+                int parent;
+                classes.Rows.Add(Convert.ToInt32(dr["ID"]), int.TryParse(dr["ParentID"].ToString(), out parent) ? parent : -1,
+                    dr["Name"].ToString(), dr["Code"].ToString(), dr["Code"].ToString(), dr["Content"].ToString(), dr["Remark"].ToString());
+            }
+            return classes;
+        }
+
+        /// <summary>
+        /// 打开的清单库的清单（Listing）：XH 清单 ID，CLASSID_I 所属类别，BH/MC/DW/DQ/BZ，PARENTID -1（清单都在顶层）；
+        /// qdBh、specialtyName 不影响清单
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable QueryDetailData(string qdBh, string specialtyName)
+        {
+            DataTable details = new DataTable();
+            details.Columns.Add("XH", typeof(int));
+            details.Columns.Add("PARENTID", typeof(int));
+            details.Columns.Add("CLASSID_I", typeof(int));
+            details.Columns.Add("BH", typeof(string));
+            details.Columns.Add("MC", typeof(string));
+            details.Columns.Add("DW", typeof(string));
+            details.Columns.Add("DQ", typeof(string));
+            details.Columns.Add("BZ", typeof(string));
+            ListingDataEngine engine = new ListingDataEngine();
+            if (engine.Path == null)
+                return details;
+            DataTable listings = engine.GetAllList();
+            if (listings == null)
+                return details;
+            foreach (DataRow dr in listings.Rows)
+            {
+                int catalog;
+                details.Rows.Add(Convert.ToInt32(dr["ID"]), -1, int.TryParse(dr["CatalogID"].ToString(), out catalog) ? catalog : -1,
+                    dr["BH"].ToString(), dr["MC"].ToString(), dr["DW"].ToString(),
+                    listings.Columns.Contains("Dq") ? dr["Dq"].ToString() : string.Empty, listings.Columns.Contains("BZ") ? dr["BZ"].ToString() : string.Empty);
+            }
+            return details;
+        }
+
+        #endregion
     }
 }

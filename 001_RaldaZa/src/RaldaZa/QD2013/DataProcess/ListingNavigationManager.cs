@@ -1251,5 +1251,39 @@ namespace RaldaZa.QD2013.DataProcess
         {
             return x != null;
         }
+
+        #region 清单导航窗体（BillNavigationFrm）
+
+        private ListingGuideManager _guideManager;
+
+        /// <summary>
+        /// 清单导航：带着导航的清单指引
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ListingNavigationManager(ListingGuideManager guideManager)
+        {
+            _guideManager = guideManager;
+        }
+
+        /// <summary>
+        /// 把清单表 data（XH 为键，PARENTID 为上级）显示在清单树上，每个节点的 Tag 为它的行；data 为 null 时清空
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void GetListingData(ref DevExpress.XtraTreeList.TreeList treeList, DataTable data)
+        {
+            treeList.KeyFieldName = "XH";
+            treeList.ParentFieldName = "PARENTID";
+            treeList.RootValue = -1;
+            treeList.DataSource = data;
+            if (data == null)
+                return;
+            foreach (DevExpress.XtraTreeList.Nodes.TreeListNode node in treeList.FindNodes(p => true))
+            {
+                System.Data.DataRowView view = node.DataRecord as System.Data.DataRowView;
+                node.Tag = view != null ? view.Row : node.DataRecord;
+            }
+        }
+
+        #endregion
     }
 }

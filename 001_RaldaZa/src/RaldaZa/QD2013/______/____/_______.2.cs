@@ -31,10 +31,40 @@ namespace RaldaZa.QD2013.清单定额导航.清单导航
             InitializeComponent();
         }
         #endregion
+        /// <summary>
+        /// 窗格的清单导航视图
+        /// </summary>
+        private BillNavigationFrm _nav;
+
+        /// <summary>
+        /// 把清单导航视图放进窗格（充满、无边框），随即按工作区的文档读入数据
+        /// </summary>
+        public override void Init(IDocumentWorkspace workspace)
+        {
+            base.Init(workspace);
+            Form navView = (Form)this.GenerateNavigationView();
+            navView.TopLevel = false;
+            navView.Dock = DockStyle.Fill;
+            navView.FormBorderStyle = FormBorderStyle.None;
+            base.Controls.Add(navView);
+            navView.Show();
+            this._nav = (BillNavigationFrm)navView;
+            this.Notify(ViewNotifyState.文档改变);
+        }
+
+        /// <summary>
+        /// 工作区点到清单时：导航定位到上次调用的清单
+        /// </summary>
+        private void SelectHandler(QuerySource source)
+        {
+            if (source == QuerySource.清单 && _nav.ListingData != null)
+                _nav.LocationListing(_nav.ListingData.ItemCode);
+        }
+
         #region 初始化：继承
         protected override RaldaZa.QD2013.BaseNavigation.IBaseDataNavigation GenerateNavigationView()
         {
-            RaldaZa.QD2013.BaseNavigation.IBaseDataNavigation navDisplayer = new NavigationBillSelect();
+            RaldaZa.QD2013.BaseNavigation.IBaseDataNavigation navDisplayer = new BillNavigationFrm(null, Workspace);
             return navDisplayer;
         }
         #endregion
@@ -52,7 +82,7 @@ namespace RaldaZa.QD2013.清单定额导航.清单导航
                 // The view is rebound to the new document before the select event is registered
                 // and run, so that the event works on the new data.
                 case ViewNotifyState.文档改变:
-                    _nav.SetDataSource(XmWorkspace.XmDocument);
+                    _nav.SetDataSource(Workspace.Document);
                     //清单指引点击单元格变化
                     RunTimeCallBackService.XtNavigationEventManager.AddAndExecuteEvent(new NavigationEvent(SelectHandler, QuerySource.清单));
                     break;
@@ -65,7 +95,7 @@ namespace RaldaZa.QD2013.清单定额导航.清单导航
             // The node is expanded only when the view is expanded and its flag is 1.
             // RationCatalogIsExpansion is reset to false in either case.
             if (_nav.GetIsExpansion() && _nav.GetFlag() == 1)
-                _nav.currentExpandCrtl = RunTimeCallBackService.ScdeNode(XmWorkspace, Ration);  //根据shdm 寻找工作内容，如果工作内容已存在那么返回列，如果不存在返回空值
+                _nav.currentExpandCrtl = RunTimeCallBackService.ScdeNode(Workspace, Ration);  //根据shdm 寻找工作内容，如果工作内容已存在那么返回列，如果不存在返回空值
             RaldaZa.QD2013.QDCommon.QDAutoHiddenForm.RationCatalogIsExpansion = false;
         }
         #endregion

@@ -425,5 +425,22 @@ namespace RaldaZa.QD2013.Data.Common.Utils
             }
             return false;
         }
+
+        /// <summary>
+        /// 执行一条修改语句；source 说明修改的来由（记入日志）
+        /// </summary>
+        public int ExecuteNonQuery(string sqlStr, string source)
+        {
+            RaldaZa.Framework.Core.LogHelper.WriteExMessage(source + ": " + sqlStr);
+            return ExecuteNonQuery(sqlStr);
+        }
+
+        /// <summary>
+        /// 库文件路径
+        /// </summary>
+        public string DbPath
+        {
+            get { return _dbPath; }
+        }
     }
 }
