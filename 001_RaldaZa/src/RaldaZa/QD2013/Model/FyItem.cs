@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 namespace RaldaZa.QD2013.Model
 {
     [Serializable]
-    public class FyItem : ValuationElement, IElementEnumerable, IEnumerable, IXmValue,IBaseValue
+    public class FyItem : ValuationElement, IElementEnumerable, IEnumerable, IXmValue,IBaseValue, IInfoItem
     {
         private FyList _fyItems;
         private XmValueStoreInfo _sq;
@@ -1509,5 +1509,37 @@ namespace RaldaZa.QD2013.Model
         {
             get { return FyItems; }
         }
+
+        /// <summary>
+        /// The fee database the fee panels query (a stand-in: no fee database ships, so queries give no rows).
+        /// </summary>
+        public static RaldaZa.QD2013.费用编辑.Forms.Shared.FeeDatabase Database { get; set; } = new RaldaZa.QD2013.费用编辑.Forms.Shared.FeeDatabase();
+
+        /// <summary>
+        /// The row's key in the fee database: its Id.
+        /// </summary>
+        public string UID
+        {
+            get { return Id; }
+        }
+
+        public string Uid
+        {
+            get { return Id; }
+        }
+
+        /// <summary>
+        /// As a value of the variable panel (SysVarsPopForm): a fee row is listed under 费用 by its name and named by its
+        /// code (BL) in an expression, with its amount; rows without a code are not listed.
+        /// </summary>
+        InfoItemOriginType IInfoItem.Origin { get { return (InfoItemOriginType)Origin; } }
+        string IInfoItem.Caption { get { return MC; } }
+        double IInfoItem.Value { get { return HJ; } }
+        public string EditorGroup { get { return "费用"; } }
+        public string ItemName { get { return MC; } }
+        public string ItemKey { get { return BL; } }
+        bool IInfoItem.Visible { get { return !string.IsNullOrEmpty(BL); } }
+        public InfoItemOriginType GetInfoItemOriginType() { return (InfoItemOriginType)Origin; }
+        public InfoItemType GetInfoItemType() { return InfoItemType.Fy; }
 }
 }

@@ -55,6 +55,18 @@ namespace RaldaZa.QD2013.Model
         InfoItemOriginType Origin { get; }
         string Caption { get; }
         double Value { get; }
+        /// <summary>
+        /// The group the variable panel (SysVarsPopForm) lists the value under; an empty group hides it there.
+        /// </summary>
+        string EditorGroup { get; }
+        /// <summary>
+        /// The name the variable panel shows and the key an expression names the value by.
+        /// </summary>
+        string ItemName { get; }
+        string ItemKey { get; }
+        bool Visible { get; }
+        InfoItemOriginType GetInfoItemOriginType();
+        InfoItemType GetInfoItemType();
     }
 
     /// <summary>
@@ -74,5 +86,17 @@ namespace RaldaZa.QD2013.Model
         Sje = 1 << 7,
         Zte = 1 << 8,
         清单 = 1 << 9,
+    }
+
+    /// <summary>
+    /// How an expression names a value: a fee [name], a project info [[name]], a constant ((name)) or a bare
+    /// calculation parameter.
+    /// </summary>
+    public enum InfoItemType
+    {
+        Fy,
+        Info,
+        Const,
+        CalcPara,
     }
 }

@@ -486,6 +486,15 @@ namespace RaldaZa.QD2013.PrjCalc
         }
         #endregion
 
+        /// <summary>
+        /// The variable panel lists a calculated value under 其他变量, by its caption, named by its name.
+        /// </summary>
+        public string EditorGroup { get { return "其他变量"; } }
+        public string ItemName { get { return Caption; } }
+        public string ItemKey { get { return Name; } }
+        public bool Visible { get { return true; } }
+        public InfoItemOriginType GetInfoItemOriginType() { return Origin; }
+        public InfoItemType GetInfoItemType() { return InfoItemType.Info; }
     }
     #endregion
 }

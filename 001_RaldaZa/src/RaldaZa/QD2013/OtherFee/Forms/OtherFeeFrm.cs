@@ -7,6 +7,8 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using System.Collections;
+using System.Linq;
+using RaldaZa.QD2013;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -320,6 +322,182 @@ namespace RaldaZa.QD2013.OtherFee.Forms
             {
                 return this.PopControl.Controls[0] as SysVarsPopForm;
             }
+        }
+
+        /// <summary>
+        /// 其他费用 page: the unit's 其它费 table (FyTableType.FyQt), its base (计算基础) edited in the variable panel.
+        /// </summary>
+        public OtherFeeFrm()
+        {
+            InitializeComponent();
+            Text = "其他费用";
+        }
+
+        public override void Init(IDocumentWorkspace workspace)
+        {
+            base.Init(workspace);
+            RefreshData();
+        }
+
+        /// <summary>
+        /// The fee table of the unit shown, taken anew from the workspace's current catalog.
+        /// </summary>
+        public override void RefreshData()
+        {
+            var catalog = Workspace == null ? null : Workspace.ActiveCatalog as GcCatalog;
+            if (catalog != null && catalog.FyTables == null) catalog.FyTables = new FyTableList(catalog);
+            FyTable = catalog == null ? null : catalog.FyTables.FindOrCreateTable(FyTableType.FyQt);
+            QntFeeItems = FyTable == null ? null : FyTable.FyItems.Cast<IInfoItem>();
+            FyInfolistBandHelper.Band(tlCostFee, FyTable == null ? (IEnumerable)new List<FyItem>() : FyTable.FyItems);
+        }
+
+        public override void AfterRefreshData()
+        {
+            RefreshData();
+        }
+
+        private void repositoryItemPopupContainerEdit1_QueryPopUp(object sender, CancelEventArgs e)
+        {
+            FyItem item = GetCurFyItem();
+            if (item == null)
+            {
+                e.Cancel = true;
+                return;
+            }
+            popForm.Item = item;
+            popForm.UsuaJss = null;
+            popForm.JssString = item.Jsjc;
+            popForm.InitializeObject();
+        }
+
+        /// <summary>
+        /// The panel closed: the focused fee takes the edited expression as its base.
+        /// </summary>
+        private void repositoryItemPopupContainerEdit1_QueryResultValue(object sender, QueryResultValueEventArgs e)
+        {
+            FyItem item = popForm.Item;
+            if (item == null || !popForm.IsJssChanged) return;
+            item.Jsjc = popForm.EditedJssString;
+            e.Value = item.Jsjc;
+            tlCostFee.Refresh();
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new Container();
+            this.tlCostFee = new RaldaZa.UIControl.cxTreeList();
+            this.tlCostFee.Name = "tlCostFee";
+            this.tlCostFee.Dock = DockStyle.Fill;
+            this.treeListColumn1 = this.tlCostFee.AddColumn("序号", "BL", 60, false);
+            this.treeListColumn2 = this.tlCostFee.AddColumn("名称", "MC", 160, false);
+            this.treeListColumn3 = this.tlCostFee.AddColumn("计算基础", "Jsjc", 160, false, true);
+            this.treeListColumn4 = this.tlCostFee.AddColumn("金额", "HJ", 90, false);
+            this.PopControl = new PopupContainerControl();
+            this.popForm = new SysVarsPopForm(this);
+            this.popForm.Dock = DockStyle.Fill;
+            this.popForm.PopControl = this.PopControl;
+            this.PopControl.Size = this.popForm.Size;
+            this.PopControl.Controls.Add(this.popForm);
+            this.repositoryItemPopupContainerEdit1 = new RepositoryItemPopupContainerEdit();
+            this.repositoryItemPopupContainerEdit1.PopupControl = this.PopControl;
+            this.repositoryItemPopupContainerEdit1.QueryPopUp += this.repositoryItemPopupContainerEdit1_QueryPopUp;
+            this.repositoryItemPopupContainerEdit1.QueryResultValue += this.repositoryItemPopupContainerEdit1_QueryResultValue;
+            this.treeListColumn3.ColumnEdit = this.repositoryItemPopupContainerEdit1;
+            this.OperatingTreeList = this.tlCostFee;
+            this.Controls.Add(this.tlCostFee);
+        }
+
+        #region ISysVarPopup
+        public FyList GetFyList()
+        {
+            return FyTable == null ? null : FyTable.FyItems;
+        }
+
+        public string GetDefaultOriginFilter()
+        {
+            return "其他费用";
+        }
+
+        public IEnumerable<IInfoItem> GetInfoItems()
+        {
+            return QntFeeItems ?? new List<IInfoItem>();
+        }
+
+        public bool IsOriginFilterVisible
+        {
+            get { return true; }
+        }
+
+        public string GetOriginFilterByInfoItemOriginType(InfoItemOriginType originType)
+        {
+            return originType == InfoItemOriginType.无 ? GetDefaultOriginFilter() : originType.ToString();
+        }
+
+        public int ExcuteDataReader(string sql, params object[] parameters)
+        {
+            int count;
+            return int.TryParse(FyItem.Database.ExecuteScalarString(sql, parameters), out count) ? count : 0;
+        }
+
+        /// <summary>
+        /// Other fees may name the fees of the table in their base.
+        /// </summary>
+        public bool CanCalcExtendVar
+        {
+            get { return true; }
+        }
+
+        public System.Drawing.Color ForeColorFalse
+        {
+            get { return System.Drawing.Color.Black; }
+        }
+
+        public bool GetHasGuifanKey(Control control)
+        {
+            return control is Button;
+        }
+
+        public System.EventHandler KeyClick
+        {
+            get { return null; }
+        }
+
+        public void Tongji()
+        {
+            RefreshData();
+        }
+        #endregion
+    }
+}
+
+namespace RaldaZa.QD2013.OtherFee.Forms
+{
+    /// <summary>
+    /// 其他费用 document page: each generated control is a new OtherFeeFrm.
+    /// </summary>
+    public class OtherFeeExpansion : DocumentViewExpansion
+    {
+        public override System.Windows.Forms.Control GenerateControl()
+        {
+            return new OtherFeeFrm();
+        }
+
+        public override string GetName()
+        {
+            return "其他费用";
+        }
+    }
+
+    public class OtherFeeExpansions : RaldaZa.Framework.Common.IExpansionFactory<IDocumentViewExpansion>
+    {
+        private static readonly IDocumentViewExpansion[] expansions = new IDocumentViewExpansion[]
+        {
+            new OtherFeeExpansion()
+        };
+
+        public IDocumentViewExpansion[] GetExpansionInstances()
+        {
+            return expansions;
         }
     }
 }

@@ -649,8 +649,173 @@ namespace RaldaZa.QD2013.费用编辑.Forms.Shared
             
         }
 
+        private ItemType curItemType;
 
+        /// <summary>
+        /// Whether the panel is shown as an editor's drop-down (set by the constructor).
+        /// </summary>
+        public bool EditorStyle { get; set; }
 
+        /// <summary>
+        /// The expression as edited in the panel, with the backslashes shown for slashes turned back.
+        /// </summary>
+        public string EditedJssString
+        {
+            get { return txtJss.Text.Trim().Replace('\\', '/'); }
+        }
 
+        /// <summary>
+        /// Whether the edited expression differs from the one given, and the owner lets it be edited.
+        /// </summary>
+        public bool IsJssChanged
+        {
+            get { return CanJssEdit(true); }
+        }
+
+        /// <summary>
+        /// Fills the origin filter and the variable list from the owner.
+        /// </summary>
+        public void InitializeObject()
+        {
+            _items = null;
+            lstOrigins.Items.Clear();
+            Band();
+            BandItems();
+        }
+
+        private void AddItem(IInfoItem item, string name, string key, ItemType itemType)
+        {
+            var lvi = new TypedListViewItem(name, itemType) { Name = key, Tag = item };
+            lvi.SubItems.Add(key);
+            lvi.SubItems.Add(item.Value.ToString());
+            lvItems.Items.Add(lvi);
+        }
+
+        /// <summary>
+        /// Whether a name may stand in the expression where fees and filter information may not be named: only names
+        /// that are no fee of the owner's list.
+        /// </summary>
+        private bool IsFyComputable(string name)
+        {
+            string key = name.Trim('[', ']');
+            return Fylist == null || Fylist.FindByBl(key) == null;
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.panel1 = new Panel();
+            this.label2 = new Label();
+            this.panel2 = new Panel();
+            this.panel5 = new Panel();
+            this.lstOrigins = new ListBox();
+            this.panel4 = new Panel();
+            this.label1 = new Label();
+            this.panel3 = new Panel();
+            this.panel6 = new Panel();
+            this.lvItems = new ListView();
+            this.columnHeader1 = new ColumnHeader();
+            this.columnHeader2 = new ColumnHeader();
+            this.columnHeader3 = new ColumnHeader();
+            this.toolStrip2 = new ToolStrip();
+            this.toolStripLabel1 = new ToolStripLabel();
+            this.txtInfo = new ToolStripLabel();
+            this.btnClopyVarName = new ToolStripButton();
+            this.toolStripButton1 = new ToolStripButton();
+            this.pnlIdents = new FlowLayoutPanel();
+            this.button1 = new Button();
+            this.button2 = new Button();
+            this.button3 = new Button();
+            this.button4 = new Button();
+            this.txtJss = new RichTextBox();
+            this.errorProvider1 = new ErrorProvider(this.components);
+            this.lblerror = new Label();
+            this.SuspendLayout();
+
+            this.label2.Dock = DockStyle.Top;
+            this.label2.Text = "来源";
+            this.lstOrigins.Dock = DockStyle.Fill;
+            this.lstOrigins.SelectedIndexChanged += (sender, e) =>
+            {
+                if (lstOrigins.SelectedItem != null) lastSelectOriginFilter = lstOrigins.SelectedItem.ToString();
+            };
+            this.panel5.Dock = DockStyle.Fill;
+            this.panel5.Controls.Add(this.lstOrigins);
+            this.panel1.Dock = DockStyle.Left;
+            this.panel1.Width = 120;
+            this.panel1.Controls.Add(this.panel5);
+            this.panel1.Controls.Add(this.label2);
+
+            this.label1.Dock = DockStyle.Fill;
+            this.label1.Text = "变量";
+            this.panel4.Dock = DockStyle.Top;
+            this.panel4.Height = 20;
+            this.panel4.Controls.Add(this.label1);
+            this.columnHeader1.Text = "名称";
+            this.columnHeader1.Width = 160;
+            this.columnHeader2.Text = "变量";
+            this.columnHeader2.Width = 80;
+            this.columnHeader3.Text = "值";
+            this.columnHeader3.Width = 80;
+            this.lvItems.Columns.AddRange(new ColumnHeader[] { this.columnHeader1, this.columnHeader2, this.columnHeader3 });
+            this.lvItems.Dock = DockStyle.Fill;
+            this.lvItems.FullRowSelect = true;
+            this.lvItems.HideSelection = false;
+            this.lvItems.View = View.Details;
+            this.lvItems.DoubleClick += this.lvItems_DoubleClick;
+            this.toolStripLabel1.Text = "说明:";
+            this.btnClopyVarName.Text = "复制变量名";
+            this.btnClopyVarName.Click += this.btnClopyVarName_Click;
+            this.toolStripButton1.Text = "重新加载";
+            this.toolStripButton1.Click += this.toolStripButton1_Click;
+            this.toolStrip2.Dock = DockStyle.Bottom;
+            this.toolStrip2.Items.AddRange(new ToolStripItem[] { this.toolStripLabel1, this.txtInfo, this.btnClopyVarName, this.toolStripButton1 });
+            this.button1.Text = "确定";
+            this.button1.Visible = false;
+            this.button1.Click += this.button1_Click;
+            this.button2.Text = "取消";
+            this.button2.Visible = false;
+            this.button2.Click += this.button2_Click;
+            this.button3.Text = "清除";
+            this.button3.Visible = false;
+            this.button3.Click += this.button3_Click;
+            this.button4.Text = "还原";
+            this.button4.Visible = false;
+            this.button4.Click += this.button4_Click;
+            this.panel6.Dock = DockStyle.Bottom;
+            this.panel6.Height = 28;
+            this.panel6.Controls.AddRange(new Control[] { this.button1, this.button2, this.button3, this.button4 });
+            this.panel3.Dock = DockStyle.Fill;
+            this.panel3.Controls.Add(this.lvItems);
+            this.panel3.Controls.Add(this.toolStrip2);
+            this.panel3.Controls.Add(this.panel6);
+            this.panel2.Dock = DockStyle.Fill;
+            this.panel2.Controls.Add(this.panel3);
+            this.panel2.Controls.Add(this.panel4);
+
+            // The operator keys: a click puts the key's caption into the expression (BtnClick).
+            this.pnlIdents.Dock = DockStyle.Bottom;
+            this.pnlIdents.Height = 30;
+            foreach (string key in new[] { "+", "-", "*", "/", "(", ")" })
+            {
+                var btn = new Button { Text = key, Width = 30 };
+                btn.Click += this.BtnClick;
+                this.pnlIdents.Controls.Add(btn);
+            }
+            this.txtJss.Dock = DockStyle.Bottom;
+            this.txtJss.Height = 48;
+            this.txtJss.TextChanged += this.txtJss_TextChanged;
+            this.lblerror.Dock = DockStyle.Bottom;
+            this.lblerror.Height = 18;
+            this.errorProvider1.ContainerControl = this;
+
+            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.pnlIdents);
+            this.Controls.Add(this.txtJss);
+            this.Controls.Add(this.lblerror);
+            this.Size = new Size(520, 320);
+            this.ResumeLayout(false);
+        }
     }
 }

@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.OtherFee.Forms;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The 其他费用 page (OtherFeeFrm) and its variable panel (SysVarsPopForm).
+    /// </summary>
+    public class OtherFeePageTests
+    {
+        private static IEnumerable<Control> AllControls(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control inner in AllControls(child))
+                    yield return inner;
+            }
+        }
+
+        [Fact]
+        public void FeeBase_PickedInTheVariablePanel_BecomesTheFeesBase()
+        {
+            AppStart.Init(null);
+            DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            try
+            {
+                var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
+                GcCatalog unit = document.Add();
+                unit.FyTables = new FyTableList(unit);
+                FyTable table = unit.FyTables.FindOrCreateTable(FyTableType.FyQt);
+                FyItem reserve = table.FyItems.Insert();
+                reserve.BL = "ZLJ";
+                reserve.MC = "暂列金额";
+                reserve.HJ = 1000;
+                FyItem service = table.FyItems.Insert();
+                service.BL = "ZCBFWF";
+                service.MC = "总承包服务费";
+                workspace.Document = document;
+                workspace.ActiveCatalog = unit;
+                workspace.ShowArea("其他费用");
+                OtherFeeFrm view = Assert.IsType<OtherFeeFrm>(workspace.ActiveExpansionView);
+
+                Assert.Equal(2, view.tlCostFee.Nodes.Count);
+                TreeListNode serviceNode = view.tlCostFee.Nodes.Cast<TreeListNode>().Single(n => n.Tag == service);
+                view.tlCostFee.FocusedNode = serviceNode;
+                view.tlCostFee.FocusedColumn = view.tlCostFee.Columns["Jsjc"];
+                view.tlCostFee.ShowEditor();
+                var editor = Assert.IsType<PopupContainerEdit>(view.tlCostFee.ActiveEditor);
+                editor.ShowPopup();
+
+                // The panel lists the table's fees by name and code; the user writes the base from them and closes it.
+                ListView variables = AllControls(view.MyPop1).OfType<ListView>().Single();
+                Assert.Contains(variables.Items.Cast<ListViewItem>(), item => item.Text == "暂列金额" && item.Name == "ZLJ");
+                RichTextBox expression = AllControls(view.MyPop1).OfType<RichTextBox>().Single();
+                expression.Text = "[ZLJ]*0.05";
+                editor.ClosePopup();
+
+                Assert.Equal("[ZLJ]*0.05", service.Jsjc);
+                Assert.Null(reserve.Jsjc);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+    }
+}
