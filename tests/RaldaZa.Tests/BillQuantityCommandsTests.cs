@@ -311,5 +311,51 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void ResetRationCodes_GivesEachRationTheNewestLibraryCodeOfItsFirstFiveCharacters_ButNotMachineFees()
+        {
+            string library = RationDataEngineTests.NewDb("create table Ration (" + RationDataEngineTests.RationColumns + ")",
+                "insert into Ration (ID, RATCATID, BH, MC, DW, TYPE) values (1, 2, 'A3-0010', '砖墙', 'm3', '定')",
+                "insert into Ration (ID, RATCATID, BH, MC, DW, TYPE) values (2, 2, 'A3-0015', '实心砖墙(新)', '10m3', '定')",
+                "insert into Ration (ID, RATCATID, BH, MC, DW, TYPE) values (3, 2, 'JX0019', '机械费(新)', '元', '定')");
+            RationDataEngineTests.NewRationNavigation(library, "");
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            var brick = new XmItem { BH = "A3-0012", MC = "砖墙", DW = "m3", SL = 12 };
+            var machine = new XmItem { BH = "JX0011", MC = "机械费", SL = 1 };
+            var other = new XmItem { BH = "B1-0001", MC = "抹灰", SL = 3 };
+            wall.XmItems.Add(brick);
+            wall.XmItems.Add(machine);
+            wall.XmItems.Add(other);
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                var asked = new System.Collections.Generic.List<string>();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                        Button yes = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                        if (yes == null) return;
+                        asked.Add(box.Text);
+                        yes.PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("工程量.重置定额编码"));
+                }
+
+                Assert.Single(asked);
+                Assert.Equal(new[] { "A3-0015", "实心砖墙(新)", "10m3" }, new[] { brick.BH, brick.MC, brick.DW });
+                Assert.Equal("JX0011", machine.BH);
+                Assert.Equal(new[] { "B1-0001", "抹灰" }, new[] { other.BH, other.MC });
+                Assert.Equal("010401003001", wall.BH);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -1842,5 +1842,19 @@ namespace RaldaZa.QD2013.DataProcess
         }
 
         #endregion
+
+        /// <summary>
+        /// The ration of the ration library that a code matches fuzzily (its first five characters): of the library's
+        /// rations whose code begins with them, the last (the newest); null when there is none.
+        /// </summary>
+        public RationData GetRationByQdCode(string code)
+        {
+            if (string.IsNullOrEmpty(code)) return null;
+            string prefix = code.Length > 5 ? code.Substring(0, 5) : code;
+            DataTable table = GetRationDataLikeKey(prefix);
+            if (table == null) return null;
+            DataRow row = table.Rows.Cast<DataRow>().LastOrDefault(r => (r["BH"] + "").StartsWith(prefix, StringComparison.Ordinal));
+            return row == null ? null : GetFirstRationData(row["BH"] + "");
+        }
     }
 }

@@ -23,5 +23,28 @@ namespace RaldaZa.QD2013.Interface
 			get;
 			set;
 		}
+
+		public NotifyArgs()
+		{
+		}
+
+		public NotifyArgs(Element element, NotifyType type)
+		{
+			Element = element;
+			Type = type;
+		}
+
+		/// <summary>
+		/// What happened to the element.
+		/// </summary>
+		public NotifyType Type { get; set; }
+	}
+
+	/// <summary>
+	/// What a notice (NotifyArgs) tells of an element.
+	/// </summary>
+	public enum NotifyType
+	{
+		EntityChanged,
 	}
 }

@@ -13,7 +13,7 @@ namespace RaldaZa.QD2013.Model
     /// and UnExcute apply or revert it on an item.
     /// </summary>
     [Serializable]
-    public abstract class BaseDeHsLog : IdentElement
+    public abstract class BaseDeHsLog : IdentElement, IMemento
     {
         private string _hsHlData;
         private HsType _HsType;
@@ -94,5 +94,33 @@ namespace RaldaZa.QD2013.Model
         public long HsId { get; set; }
         public HlHsLb HsLb { get; set; }
         public string Bh { get; set; }
+
+        /// <summary>
+        /// As a record kept with its ration (XmItem.RefCollections): the log itself is the record; undoing the
+        /// record does not take the conversion off (UnExcute does).
+        /// </summary>
+        public IMemento Undo()
+        {
+            return null;
+        }
+
+        public void FocusToElement(Action<object> focusAction)
+        {
+            if (focusAction != null) focusAction(this);
+        }
+
+        public IElement GetElement
+        {
+            get { return this; }
+        }
+
+        public void UndoIt()
+        {
+        }
+
+        public MementoKind GetKind()
+        {
+            return MementoKind.DataChange;
+        }
     }
 }

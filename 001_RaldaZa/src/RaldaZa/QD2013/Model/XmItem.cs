@@ -3677,6 +3677,34 @@ namespace RaldaZa.QD2013.Model
         /// The lowest match rate (%) a pricing found for the bill item must reach to be offered (组价过滤); 0 offers all.
         /// </summary>
         public double ZJMatchRate { get; set; }
+
+        /// <summary>
+        /// The records that refer to the ration: the conversion logs of its lines.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public IEnumerable<IMemento> RefCollections
+        {
+            get { return HLItems.SelectMany(line => line._DeHsLogs).Cast<IMemento>(); }
+        }
+
+        /// <summary>
+        /// Fills a ration's library columns (code, name, unit) from the ration library.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public QdStandardColumnFillHandler QdStandardColumnFillHandler
+        {
+            get { return QdStandardColumnFillHandler.Instance; }
+        }
+
+        /// <summary>
+        /// Tells the views that the item changed: the workspace's page is redrawn.
+        /// </summary>
+        public void PostData(RaldaZa.QD2013.Interface.NotifyArgs args)
+        {
+            (Global.AppWorkspace?.GetActiveDocumentWorkspace() as DocumentWorkspace)?.RefreshActiveExpansionView(true);
+        }
     }
 
 

@@ -39,5 +39,13 @@ namespace RaldaZa.QD2013
                 return default(TValue);
             return value;
         }
+
+        /// <summary>
+        /// Whether a ration code is a machine-fee code (机械费, JX...), which 重置定额编码 leaves as it is.
+        /// </summary>
+        public static bool IsEquipmentFee(string bh)
+        {
+            return bh != null && bh.StartsWith("JX", System.StringComparison.OrdinalIgnoreCase);
+        }
     }
 }

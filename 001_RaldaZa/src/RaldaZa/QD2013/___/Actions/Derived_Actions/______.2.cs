@@ -9,6 +9,7 @@ using RaldaZa.QD2013.QDCommon;
 using System.Runtime.Remoting;
 using System.Linq;
 using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.Interface;
 
 namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
 {
@@ -18,10 +19,10 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
     [Cmd("工程量.重置定额编码")]
     public class 重套定额编码 : FbfxViewAction
     {
-       public RationNavigationManager RationNavigationManager { get; }
+       public RationNavigationManager RationNavigationManager { get; } = new RationNavigationManager();
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
-            var xms = workspace.RecentProject.Where(x => x.RowState != RowStates.Deleted&& x.RowState!=RowStates.None).ToArray();
+            var xms = (GetView(workspace) == null ? new List<XmItem>() : AllXmList).Where(x => !x.Deleted && !x.IsCatalog()).ToArray();
             if (!xms.Any())
             {
                 MessageService.ShowMessage("未发现可替换定额编码的子目！");
@@ -29,7 +30,7 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
             }
             // Deferred query. GroupBy below buffers its groups on first enumeration, so changing
             // bh inside the loop does not regroup.
-            var allDe = xms.SelectMany(x => x);
+            var allDe = xms.SelectMany(x => x.XmItems);
             if (!MessageService.AskQuestion("重置定额编码将会以模糊匹配方式[前5位匹配]替换所选工程量清单中所有定额子目编码为最新编码，是否确定？"))
                 return null;
             // Logs are snapshotted by DBId before any code changes. Items without logs are not
@@ -41,7 +42,7 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
                 if (hss.Any())
                     FrmMainForm.Hslogs.Add(de.DBId, new List<IMemento>(hss));
             }
-            var groups = allDe.GroupBy(p => p.bh);
+            var groups = allDe.GroupBy(p => p.BH);
             foreach(var group in groups)
             {
                 // Groups with no matching ration are left untouched.
@@ -51,11 +52,11 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
                 foreach(var de in group)
                 {
                     // Equipment-fee codes are never changed.
-                    if (CommonHelper.IsEquipmentFee(de.bh))//不修改机械费
+                    if (CommonHelper.IsEquipmentFee(de.BH))//不修改机械费
                         continue;
 
-                    de.bh = ration.Code;
-                    de.QdStandardColumnFillHandler.SetRationAttribute(de, de.bh, null, ration.Name, ration.Unit);
+                    de.BH = ration.RationBh;
+                    de.QdStandardColumnFillHandler.SetRationAttribute(de, de.BH, null, ration.RationMc, ration.RationUnit);
                     de.PostData(new NotifyArgs(de, NotifyType.EntityChanged));
                 }
             }
