@@ -109,6 +109,8 @@ namespace RaldaZa.QD2013.Model
             if (focusAction != null) focusAction(this);
         }
 
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         public IElement GetElement
         {
             get { return this; }

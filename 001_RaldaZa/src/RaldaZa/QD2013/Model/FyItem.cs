@@ -1518,11 +1518,15 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// The row's key in the fee database: its Id.
         /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         public string UID
         {
             get { return Id; }
         }
 
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         public string Uid
         {
             get { return Id; }
@@ -1535,8 +1539,14 @@ namespace RaldaZa.QD2013.Model
         InfoItemOriginType IInfoItem.Origin { get { return (InfoItemOriginType)Origin; } }
         string IInfoItem.Caption { get { return MC; } }
         double IInfoItem.Value { get { return HJ; } }
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         public string EditorGroup { get { return "费用"; } }
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         public string ItemName { get { return MC; } }
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         public string ItemKey { get { return BL; } }
         bool IInfoItem.Visible { get { return !string.IsNullOrEmpty(BL); } }
         public InfoItemOriginType GetInfoItemOriginType() { return (InfoItemOriginType)Origin; }
