@@ -3697,6 +3697,34 @@ namespace RaldaZa.QD2013.Model
                 this.XmTz.Text = value;
             }
         }
+
+        /// <summary>
+        /// The records that refer to the ration: the conversion logs of its lines.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public IEnumerable<IMemento> RefCollections
+        {
+            get { return HLItems.SelectMany(line => line._DeHsLogs).Cast<IMemento>(); }
+        }
+
+        /// <summary>
+        /// Fills a ration's library columns (code, name, unit) from the ration library.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public QdStandardColumnFillHandler QdStandardColumnFillHandler
+        {
+            get { return QdStandardColumnFillHandler.Instance; }
+        }
+
+        /// <summary>
+        /// Tells the views that the item changed: the workspace's page is redrawn.
+        /// </summary>
+        public void PostData(RaldaZa.QD2013.Interface.NotifyArgs args)
+        {
+            (Global.AppWorkspace?.GetActiveDocumentWorkspace() as DocumentWorkspace)?.RefreshActiveExpansionView(true);
+        }
     }
 
 
