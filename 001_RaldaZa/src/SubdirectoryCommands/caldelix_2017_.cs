@@ -23,6 +23,13 @@ namespace ExportCommands2
 	[global::RaldaZa.QD2013.DisableAutoSave]
 	internal sealed class ExportPerformanceGuideCommand : global::RaldaZa.QD2013.DocumentWorkspaceAction
 	{
+		/// <summary>
+		/// A second copy of 工程.导出业绩备案导则: runs the export the program keeps under that name.
+		/// </summary>
+		public override global::RaldaZa.QD2013.IHistoryMemento PerformAction(global::RaldaZa.QD2013.IDocumentWorkspace workspace)
+		{
+			return new global::RaldaZa.QD2013.WorkSpace.AppAction.导出业绩备案导则().PerformAction(workspace);
+		}
 	}
 }
 namespace ExportCommands
@@ -31,6 +38,14 @@ namespace ExportCommands
 	[global::RaldaZa.QD2013.Cmd("工程.导出水务抢修价格包")]
 	internal sealed class ExportWaterPriceCommand : global::RaldaZa.QD2013.DocumentWorkspaceAction
 	{
+		/// <summary>
+		/// Writes the project's priced bill (投标报价) as the exchange file of the kind "水务抢修价格包".
+		/// </summary>
+		public override global::RaldaZa.QD2013.IHistoryMemento PerformAction(global::RaldaZa.QD2013.IDocumentWorkspace workspace)
+		{
+			new global::RaldaZa.QD2013.WorkSpace.AppAction.BaseFjDzExportAction().ExeExport(workspace, "水务抢修价格包", global::RaldaZa.QD2013.QDBusiness.FjDzType.投标报价);
+			return null;
+		}
 	}
 }
 namespace ProjectInfoCommands
@@ -39,14 +54,34 @@ namespace ProjectInfoCommands
 	[global::RaldaZa.QD2013.Cmd("工程.工程信息报告")]
 	internal class ProjectReportCommand : global::RaldaZa.QD2013.DocumentWorkspaceAction
 	{
+		/// <summary>
+		/// A second copy of 工程.工程信息报告: runs the report the program keeps under that name.
+		/// </summary>
+		public override global::RaldaZa.QD2013.IHistoryMemento PerformAction(global::RaldaZa.QD2013.IDocumentWorkspace workspace)
+		{
+			return new global::RaldaZa.QD2013.WorkSpace.WorkSpaceAction.工程信息报告().PerformAction(workspace);
+		}
 	}
 }
 namespace ResetCommands
 {
 
 	[global::RaldaZa.QD2013.Cmd("目录.重置属性")]
-	internal class ResetPropertiesCommand : global::DirectoryCommands.DirectoryCommandBase
+	internal class ResetPropertiesCommand : global::App.CatalogCommands.CatalogCommand
 	{
+		/// <summary>
+		/// Sets the properties (工程属性) of the active catalog back to empty values; the project counts as changed.
+		/// </summary>
+		public override global::RaldaZa.QD2013.IHistoryMemento PerformAction(global::RaldaZa.QD2013.IDocumentWorkspace workspace)
+		{
+			global::RaldaZa.QD2013.Model.GcCatalog catalog = GetCatalog(workspace);
+			if (catalog == null || catalog.PropItems == null)
+				return null;
+			foreach (global::RaldaZa.QD2013.Model.GcProp prop in catalog.PropItems)
+				prop.Value = "";
+			CatalogsChanged(workspace);
+			return null;
+		}
 	}
 }
 namespace AnalysisCommands
@@ -60,6 +95,20 @@ namespace AnalysisCommands
 	[global::RaldaZa.QD2013.CheckDog]
 	internal sealed class IndicatorAnalysisCommand : global::RaldaZa.QD2013.AppWorkspaceAction
 	{
+		/// <summary>
+		/// Opens the index analysis (指标分析) of the active project: its analysis form works out the
+		/// indexes of the project's catalogs, bill items, rations and amounts.
+		/// </summary>
+		public override void PerformAction(global::RaldaZa.QD2013.IAppWorkspace appWorkspace)
+		{
+			global::RaldaZa.QD2013.IDocumentWorkspace workspace = appWorkspace.ActiveDocumentWorkspace;
+			if (workspace == null || workspace.Document == null)
+				return;
+			using (global::QdAnalyzeReport.ZbFxDataForm form = new global::QdAnalyzeReport.ZbFxDataForm(workspace))
+			{
+				form.ShowDialog();
+			}
+		}
 	}
 }
 namespace ItemCollections
@@ -203,16 +252,43 @@ namespace BatchCommands
 {
 
 	[global::RaldaZa.QD2013.Cmd("目录.批量设置措施节点")]
-	internal class BatchMeasureCommand : global::DirectoryCommands.DirectoryCommandBase
+	internal class BatchMeasureCommand : global::App.CatalogCommands.CatalogCommand
 	{
+		/// <summary>
+		/// Marks the active catalog and every catalog under it as a measure node (措施节点, IsCsxm).
+		/// </summary>
+		public override global::RaldaZa.QD2013.IHistoryMemento PerformAction(global::RaldaZa.QD2013.IDocumentWorkspace workspace)
+		{
+			global::RaldaZa.QD2013.Model.GcCatalog catalog = GetCatalog(workspace);
+			if (catalog == null)
+				return null;
+			catalog.ForEachCatalogs<global::RaldaZa.QD2013.Model.GcCatalog>(c => c.IsCsxm = true, true);
+			CatalogsChanged(workspace);
+			return null;
+		}
 	}
 }
 namespace PowerCommands
 {
 
 	[global::RaldaZa.QD2013.Cmd("目录.类电力增加")]
-	internal class PowerAddCommand : global::DirectoryCommands.DirectoryCommandBase
+	internal class PowerAddCommand : global::App.CatalogCommands.CatalogCommand
 	{
+		/// <summary>
+		/// Adds a sub-item work (分项工程) named 类电力 as the last one of the unit project the active
+		/// catalog belongs to; nothing without a unit project.
+		/// </summary>
+		public override global::RaldaZa.QD2013.IHistoryMemento PerformAction(global::RaldaZa.QD2013.IDocumentWorkspace workspace)
+		{
+			global::RaldaZa.QD2013.Model.GcCatalog dwgc = GetCatalog(workspace);
+			while (dwgc != null && !(dwgc is global::RaldaZa.QD2013.Model.Dwgc))
+				dwgc = GetParentCatalog(workspace, dwgc);
+			if (dwgc == null)
+				return null;
+			global::RaldaZa.QD2013.Model.Fxgc fxgc = ((global::RaldaZa.QD2013.Model.Dwgc)dwgc).NewItem("类电力");
+			dwgc.Add(fxgc);
+			return AddedCatalog(workspace, fxgc);
+		}
 	}
 }
 namespace BidHardwareCommands
@@ -221,6 +297,13 @@ namespace BidHardwareCommands
 	[global::RaldaZa.QD2013.Cmd("工程.检查投标硬件信息")]
 	internal class CheckBidHardwareCommand : global::RaldaZa.QD2013.DocumentWorkspaceAction
 	{
+		/// <summary>
+		/// A second copy of 工程.检查投标硬件信息: runs the check the program keeps under that name.
+		/// </summary>
+		public override global::RaldaZa.QD2013.IHistoryMemento PerformAction(global::RaldaZa.QD2013.IDocumentWorkspace workspace)
+		{
+			return new global::RaldaZa.QD2013.WorkSpace.WorkSpaceAction.检查投标硬件信息().PerformAction(workspace);
+		}
 	}
 }
 namespace TextRecords
@@ -246,6 +329,14 @@ namespace TableCommands
 		/// </summary>
 		[DllImport("user32.dll", EntryPoint = "GetFocus")]
 		public static extern nint GetFocusedWindow();
+
+		/// <summary>
+		/// A second copy of 工程.表格设置: runs the grid layout designer the program keeps under that name.
+		/// </summary>
+		public override void PerformAction(global::RaldaZa.QD2013.IAppWorkspace appWorkspace)
+		{
+			new global::RaldaZa.QD2013.WorkSpace.Actions.RunGridLayoutDesigner().PerformAction(appWorkspace);
+		}
 	}
 }
 namespace ServiceModels
@@ -563,6 +654,24 @@ namespace JsonHosting2
 		private static global::System.Type settingsType;
 
 		private static object instance;
+
+		/// <summary>
+		/// A second copy of JsonHosting.JsonHost: the same Newtonsoft.Json reading and writing.
+		/// </summary>
+		public string Write(object value, bool indented = false)
+		{
+			return global::Newtonsoft.Json.JsonConvert.SerializeObject(value, indented ? global::Newtonsoft.Json.Formatting.Indented : global::Newtonsoft.Json.Formatting.None);
+		}
+
+		public object Read(string json, global::System.Type type)
+		{
+			return global::Newtonsoft.Json.JsonConvert.DeserializeObject(json, type);
+		}
+
+		public object Convert(object obj, global::System.Type targetType)
+		{
+			return obj == null ? null : global::Newtonsoft.Json.Linq.JToken.FromObject(obj).ToObject(targetType);
+		}
 	}
 }
 namespace OwnerDataViews
@@ -955,6 +1064,15 @@ namespace ClHzComparers
 	/// </summary>
 	internal class ClHzItemComparer : Comparer<global::RaldaZa.QD2013.Model.工具类.ClHz.ClHzItem>
 	{
+		/// <summary>
+		/// Orders the material rows by their code (ordinal); a null row comes first.
+		/// </summary>
+		public override int Compare(global::RaldaZa.QD2013.Model.工具类.ClHz.ClHzItem x, global::RaldaZa.QD2013.Model.工具类.ClHz.ClHzItem y)
+		{
+			if (x == null || y == null)
+				return x == null ? (y == null ? 0 : -1) : 1;
+			return string.CompareOrdinal(x.Code, y.Code);
+		}
 	}
 }
 namespace ByteHolders

@@ -51,7 +51,7 @@ namespace RaldaZa.QD2013.Model.Analyze
         /// <summary>
         /// 图纸的元素字典
         /// </summary>
-        private Dictionary<AnalzeElementType, FilteredElementCollector> _elementsDictionary = new Dictionary<AnalzeElementType, FilteredElementCollector>();
+        private Dictionary<AnalzeElementType, FilteredElementCollector<Element>> _elementsDictionary = new Dictionary<AnalzeElementType, FilteredElementCollector<Element>>();
 
         /// <summary>
         /// 定额代码转换码  尽量使用批量调用 ,这个变量用来缓存
@@ -457,9 +457,9 @@ namespace RaldaZa.QD2013.Model.Analyze
         /// </summary>
         /// <param name="type"></param>
         /// <returns>过滤器</returns>
-        public FilteredElementCollector GetElements(AnalzeElementType type)
+        public FilteredElementCollector<Element> GetElements(AnalzeElementType type)
         {
-            FilteredElementCollector value;
+            FilteredElementCollector<Element> value;
             lock (this._elementsDictionary)
             {
                 this._elementsDictionary.TryGetValue(type, out value);
