@@ -106,7 +106,7 @@ namespace AnalysisCommands
 				return;
 			using (global::QdAnalyzeReport.ZbFxDataForm form = new global::QdAnalyzeReport.ZbFxDataForm(workspace))
 			{
-				form.ShowDialog();
+				form.ShowDialog(workspace.GetWindow());
 			}
 		}
 	}
