@@ -377,5 +377,46 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
-}
+
+        [Fact]
+        public void NewProject_UnitsAndProjectsCostSummaryRows_AreTheItemsTotal_AfterASave()
+        {
+            string path = TemplateProjectTests.NewPath("calc-zjhz");
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0);
+
+                using (MainWindowTests.AnswerFileDialog(path))
+                    Assert.True(workspace.DoSave(true));
+
+                Assert.Equal(460, item.HJ);
+                Assert.Equal(new double[] { 460, 460 }, unit.FyTables.ZjHz().FyItems.Select(f => f.HJ));
+                Assert.Equal(new double[] { 460, 460 }, workspace.Document.FyTables.ZjHz().FyItems.Select(f => f.HJ));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void FeeRowCalculator_AmountItWorksOut_IsTheRowsAmountTheViewsShow()
+        {
+            var table = new FyTable();
+            table.FyItems = new FyList(table);
+            FeeRow(table.FyItems, "RGF", 1, 200);
+            var glf = FeeRow(table.FyItems, "GLF", 2);
+            glf.SelfFlag = 6;
+            glf.Gslx = 0;
+            glf.Gssz = "RGF";
+            glf.FlszValue = "10";
+
+            new FyCxCalctor(new PrjectRule()).CalcFyCx(table, new VariableProc());
+
+            Assert.Equal(20, glf.HJ);
+            Assert.Equal(new double[] { 200, 20 }, table.FyItems.Select(f => f.HJ));
+        }
+    }
 }

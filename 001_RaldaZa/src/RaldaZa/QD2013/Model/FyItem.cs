@@ -807,7 +807,11 @@ namespace RaldaZa.QD2013.Model
         public string 费用分类 { get; set; }
         public double Fx { get; set; }
         public string Gssz { get; set; }
-        public double? Value { get; set; }
+        private double? _value;
+        /// <summary>
+        /// The amount the fee-table calculators (FyCxCalctor, GsFyCxCalctor) work out; a value set is also the row's amount HJ.
+        /// </summary>
+        public double? Value { get { return _value; } set { _value = value; if (value.HasValue) HJ = value.Value; } }
         public string Pcode { get; set; }
         public int SortId { get; set; }
         public string Expr { get; set; }

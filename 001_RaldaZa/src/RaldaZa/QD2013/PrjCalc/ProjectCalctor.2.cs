@@ -576,6 +576,47 @@ namespace RaldaZa.QD2013.PrjCalc
 		}
 
 		/// <summary>
+		/// The catalog's cost summary table (造价汇总, FyTables.ZjHz()) worked out as any fee table (DoCalcCommonFyBlBz)
+		/// over the catalog's items' amounts, the value FBFXGCZJ (分部分项工程造价, GcCatalog.HJ). A catalog whose table
+		/// has no rows takes those of the project's (新建工程's template holds one); nothing without either.
+		/// </summary>
+		private void DoCalcCatalogZjHz(GcCatalog gcCatalog)
+		{
+			FyTable table = gcCatalog.FyTables == null ? null : gcCatalog.FyTables.ZjHz();
+			if (table == null || table.FyItems == null || table.FyItems.Count == 0)
+			{
+				FyTable source = this._calcingProject.FyTables == null ? null : this._calcingProject.FyTables.ZjHz();
+				if (source == null || source.FyItems == null || source.FyItems.Count == 0)
+				{
+					return;
+				}
+				if (gcCatalog.FyTables == null)
+				{
+					gcCatalog.FyTables = new FyTableList(gcCatalog);
+				}
+				table = gcCatalog.FyTables.FindOrCreateTable(FyTableType.FyZjhz);
+				if (table.FyItems == null)
+				{
+					table.FyItems = new FyList(table);
+				}
+				foreach (FyItem row in source.FyItems)
+				{
+					FyItem copy = table.FyItems.Insert();
+					copy.DeepCopyFrom(row);
+					// The number, name, code and base the calculation reads, whatever the copy kept.
+					copy.Xh = row.Xh;
+					copy.MC = row.MC;
+					copy.BL = row.BL;
+					copy.Jsjg = row.Jsjg;
+				}
+			}
+			CalcInfoStack calcInfoStack = this.NewCalcInfoStack();
+			calcInfoStack.ClearAndSetObj(gcCatalog);
+			calcInfoStack.AddValue("FBFXGCZJ", gcCatalog.HJ);
+			this.DoCalcCommonFyBlBz(table, calcInfoStack, false, InfoItemOriginType.无);
+		}
+
+		/// <summary>
 		/// The estimate fee rows (the project's fee bases) worked out over the values the calculation gathered.
 		/// </summary>
 		private void CalcGsFyItem(FyTable fyjs)

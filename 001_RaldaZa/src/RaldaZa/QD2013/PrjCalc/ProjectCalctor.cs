@@ -65,6 +65,10 @@ namespace RaldaZa.QD2013.PrjCalc
             this._parser.ScriptFunctionCalced += this.OnScriptFunctionCalced;
             this._calcInfoStack = new CalcInfoStack(hlTotalRule);
             this._hlTotalRuleTable = hlTotalRule;
+            this._fyCxCalctor = this.fyCxCalctor = new FyCxCalctor(prjectRule);
+            this._gsFyCxCalctor = this.gsFyCxCalctor = new GsFyCxCalctor(prjectRule);
+            this._adjustHelper = new AqwmsgfAdjustHelper(new AqwmsgfAdjustParam { ProjectCalctor = this, PrjectRule = prjectRule });
+            this._zjcsAdjustHelper = new ZjcsAdjustHelper(new ZjcsAdjustParam { ProjectCalctor = this, PrjectRule = prjectRule });
         }
         public CalcInfoStack NewCalcInfoStack()
         {
@@ -225,6 +229,7 @@ namespace RaldaZa.QD2013.PrjCalc
             calcInfoStack.ClearAndSetObj(gcCatalog).Push<InfoItem>(gcCatalog.CalcedInfo.Info0).Push<InfoItem>(gcCatalog.CalcedInfo.Info1).Push<InfoItem>(gcCatalog.CalcedInfo.Info2)
                 .Push<InfoItem>(gcCatalog.CalcedInfo.Info3);
             this.DoCalcCatalogXmList(gcCatalog, calcInfoStack);
+            this.DoCalcCatalogZjHz(gcCatalog);
             if (isMjz2023Number25)
             {
                 gcCatalog.UpdateMjz2023ClFlBl(this._prjectRule);
