@@ -354,8 +354,8 @@ namespace RaldaZa.Tests
             try
             {
                 Assert.Same(shown, workspace.ActiveExpansionView);
-                // 分部分项, 技术措施 and 材料汇总: one page each, not a second set.
-                Assert.Equal(3, workspace.TcExpansions.TabPages.Count);
+                // 分部分项, 技术措施, 材料汇总 and 计价依据: one page each, not a second set.
+                Assert.Equal(4, workspace.TcExpansions.TabPages.Count);
             }
             finally
             {

@@ -329,6 +329,23 @@ namespace RaldaZa.QD2013
 
       bool PerformAction(IWorkspaceAction action);
 
+      /// <summary>
+      /// The ID the project's settings are kept under (its file, else its document's identity).
+      /// </summary>
+      string DatabaseId { get; }
+
+      /// <summary>
+      /// The ID the project's worked-out totals are kept under: its DatabaseId.
+      /// </summary>
+      string LockID { get; }
+
+      /// <summary>
+      /// The workspace's setting of that name; null when it is not set.
+      /// </summary>
+      string GetConfig(string name);
+
+      void SetConfig(string name, string value);
+
       bool PerformDestAction(string action);
 
       bool PerformCatalogViewAction(string action);

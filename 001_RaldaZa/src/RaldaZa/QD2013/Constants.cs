@@ -35,5 +35,22 @@ namespace RaldaZa.QD2013
 
         /// <summary>工程材料指标 file of the new kind.</summary>
         public const string NEW_GCCLZB_Ext = ".gcclzb";
+
+        /// <summary>
+        /// The program's stored option lists; MORI holds the options (选项) by name (MC) with their values.
+        /// </summary>
+        public static class Repository
+        {
+            public static System.Collections.Generic.List<MoriItem> MORI { get; } = new System.Collections.Generic.List<MoriItem>();
+        }
+
+        /// <summary>
+        /// An option of the program: its name (MC) and value.
+        /// </summary>
+        public class MoriItem
+        {
+            public string MC { get; set; }
+            public string Value { get; set; }
+        }
     }
 }

@@ -1862,5 +1862,34 @@ namespace RaldaZa.QD2013
         public T CreateCombineAction<T>() where T : RaldaZa.QD2013.QdViewShare.CombineForm.XmOperation, new() {
             return Document == null ? null : new T();
         }
+
+        /// <summary>
+        /// The ID the project's settings are kept under: its file, else its document's identity.
+        /// </summary>
+        public string DatabaseId {
+            get {
+                if (Document == null)
+                    return "";
+                return string.IsNullOrEmpty(Document.FileName) ? "document-" + System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(Document) : Document.FileName;
+            }
+        }
+
+        public string LockID {
+            get { return DatabaseId; }
+        }
+
+        private readonly System.Collections.Generic.Dictionary<string, string> _configs = new System.Collections.Generic.Dictionary<string, string>();
+
+        /// <summary>
+        /// The workspace's setting of that name (e.g. PrintTime1); null when it is not set.
+        /// </summary>
+        public string GetConfig(string name) {
+            string value;
+            return _configs.TryGetValue(name, out value) ? value : null;
+        }
+
+        public void SetConfig(string name, string value) {
+            _configs[name] = value;
+        }
     }
 }

@@ -2759,5 +2759,15 @@ namespace RaldaZa.QD2013.Model
                 return this is ZFxgc ? "分项工程" : this is Fxgc ? "分部工程" : this is Dwgc ? "单元工程" : this is Dxgc ? "单项工程" : "";
             }
         }
+
+        /// <summary>
+        /// 建筑面积: the building area the valuation basis works with (0 when not given).
+        /// </summary>
+        public double 建筑面积 { get; set; }
+
+        /// <summary>
+        /// 开工日期: the day the works start; not given, it is the earliest day.
+        /// </summary>
+        public DateTime 开工日期 { get; set; }
     }
 }

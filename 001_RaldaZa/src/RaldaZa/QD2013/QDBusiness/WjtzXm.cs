@@ -455,5 +455,20 @@ namespace RaldaZa.QD2013.QDBusiness
             this.Loaded = true;
         }
         #endregion
+
+        /// <summary>
+        /// 是否可用预 (usable in advance): a rule a project started before 1 Feb 2013 cannot use beforehand.
+        /// </summary>
+        [JsonIgnore]
+        public bool SfKyyJ { get; set; } = true;
+
+        /// <summary>
+        /// The project properties the rule applies to; false when it names none.
+        /// </summary>
+        public bool GetContext(out List<GcProp> context)
+        {
+            context = new List<GcProp>();
+            return false;
+        }
     }
 }

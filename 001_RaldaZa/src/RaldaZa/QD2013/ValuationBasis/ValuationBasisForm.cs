@@ -1,7 +1,5 @@
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.Repositories;
-using RaldaZa.QD2013.Model.ViewModels;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QDBusiness.文件调整;
 using RaldaZa.QD2013.QDBusiness.文件调整.Derived_WjtzXm;
@@ -138,10 +136,12 @@ namespace RaldaZa.QD2013.ValuationBasis
         }
 
         public override void Init(IDocumentWorkspace workspace) {
+            base.Init(workspace);
             RegListener (tlAdjustFile);
             tvCatalogsInfo.ExpandAll();
             BandCityList();
             LoadWjTzInfo();
+            BandActions();
         }
 
         /// <summary>
@@ -489,12 +489,12 @@ namespace RaldaZa.QD2013.ValuationBasis
 
             // Acts only when the rule is being ticked. Unticking a rule never changes other rows,
             // and a rule with a null MutualID has no exclusions.
-            if (wjtzXm.SfXz) {
+            if (wjtzXm.IsExec) {
                 // 根据wjtzXm的MutualID属性，检查是否与其他节点的排他性有冲突
                 if (null == wjtzXm.MutualID) return;
 
                 // 获取有冲突的节点列表
-                nonExclusionItems = CheckExclusionByMutualID(wjtzXm.MutualID);
+                nonExclusionItems = CheckExclusionByMutualID(wjtzXm.MutualID.Split(','));
 
                 // 若有与操作项发生冲突的节点，则取消它们的勾选状态
                 if (nonExclusionItems.Count > 0) {
@@ -646,7 +646,7 @@ namespace RaldaZa.QD2013.ValuationBasis
                 return;
             var val_znts_pzznjzmj = ValuationBasisForm.LocalRepository.V_Config.Find(p => p.Name == "AdjustBuildingArea");
             if (val_znts_pzznjzmj != null)
-                (val_znts_pzznjzmj as ValConfigJsonAgent).Value = (zjzmj).Str();
+                (val_znts_pzznjzmj as ValConfigJsonAgent).Value = (zjzmj).ToString();
 
             ValuationBasisForm.LocalRepository.UpdateItem(val_znts_pzznjzmj);
         }
@@ -742,7 +742,7 @@ namespace RaldaZa.QD2013.ValuationBasis
                 if (fy == null || fy.Items.Count == 0)
                     continue;
 
-                fyItem = fy.Items.Find(p => p.ItemMC == "安全文明措施费"); 
+                fyItem = fy.Items.Find(p => p.MC == "安全文明措施费"); 
 
                 foreach (FyItem loopVarItem in fy.Items) {
                     if (loopVarItem.GcSelector == fxgc.Selector)
