@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
+using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.ValuationBasis;
 using Xunit;
 
@@ -42,6 +43,56 @@ namespace RaldaZa.Tests
                 Assert.False(FyItemNames.AutoCalcAqwmbzf(workspace));
                 Assert.Equal("安全文明施工费采用手工维护", auto.Text);
                 Assert.True(document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void ChangePrefabricatedPrice_FromThePagesButton_PricesTheLinesOfTheChosenCode_AndUndoPutsTheOldPriceBack()
+        {
+            AppStart.Init(null);
+            DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            Document document = TemplateProjectTests.NewProject();
+            GcCatalog unit = document.Add().Add();
+            var beam = new XmItem { BH = "010510001001", MC = "预制矩形梁", SL = 4 };
+            var prefab = new HLItem { BH = "0433011", MC = "预制梁", DW = "m3", DJ = 450, SL = 1 };
+            var cement = new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.3 };
+            beam.HLItems.Add(prefab);
+            beam.HLItems.Add(cement);
+            unit.XmItems.Add(beam);
+            workspace.Document = document;
+            workspace.ActiveCatalog = unit;
+            try
+            {
+                workspace.ShowArea("计价依据");
+                var page = Assert.IsType<ValuationBasisForm>(workspace.ActiveExpansionView);
+                var button = ((ToolStrip)page.Controls.Find("toolStrip1", true).Single()).Items.Cast<ToolStripItem>()
+                    .Single(item => (item.Tag as string) == "计价依据.更换预制构件信息价");
+                string shown = null;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        ShowToolDlg dialog = Application.OpenForms.OfType<ShowToolDlg>().FirstOrDefault(f => f.Visible);
+                        if (dialog == null) return;
+                        shown = dialog.ToolItem;
+                        dialog.Table.Rows.Add("0433011", "预制梁", "", "m3", "520", "2026-11");
+                        dialog.RefreshRows();
+                        ((ListBox)dialog.Controls.Find("lstRows", true).Single()).SelectedIndex = 0;
+                        dialog.DialogResult = DialogResult.OK;
+                    };
+                    timer.Start();
+                    button.PerformClick();
+                }
+
+                Assert.Equal("预制构件信息价", shown);
+                Assert.Equal(520, prefab.DJ);
+                Assert.Equal(450, cement.DJ);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(450, prefab.DJ);
             }
             finally
             {

@@ -841,6 +841,14 @@ namespace RaldaZa.QD2013.ValuationBasis
             }
             base.Dispose(disposing);
         }
+
+        /// <summary>
+        /// The window the page's dialogs belong to: the page.
+        /// </summary>
+        public IWin32Window ParentTabPage
+        {
+            get { return this; }
+        }
     }
 
 }

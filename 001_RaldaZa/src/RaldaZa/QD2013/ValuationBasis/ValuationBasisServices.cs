@@ -410,7 +410,9 @@ namespace RaldaZa.QD2013.ValuationBasis
 namespace RaldaZa.QD2013.Business
 {
     /// <summary>
-    /// A project's extra information by name (ProjectBuildArea, City), as the valuation-basis page reads it.
+    /// A project's extra information by name, as the valuation-basis page reads it: ProjectBuildArea
+    /// the current catalog's building area, City the name of the project's region (the one its job
+    /// setting City names, else the first the region list offers).
     /// </summary>
     public static class ExtInfoRepository
     {
@@ -421,7 +423,12 @@ namespace RaldaZa.QD2013.Business
                 return "";
             if (name == "ProjectBuildArea")
                 return catalog.建筑面积.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            return new RaldaZa.QD2013.ValuationBasis.JobSettingContext(workspace.DatabaseId).Read<string>(name) ?? "";
+            if (name != "City")
+                return "";
+            string code = new RaldaZa.QD2013.ValuationBasis.JobSettingContext(workspace.DatabaseId).Read<string>(name);
+            var regions = RaldaZa.QD2013.ValuationBasis.GroupRepositories.XzAreaRepository.FindByParent(RaldaZa.QD2013.ValuationBasis.ZhinengClient.SheHuiJiBie);
+            var region = regions.FirstOrDefault(p => p.行政地区代码 == code) ?? regions.FirstOrDefault();
+            return region == null ? "" : region.行政地区名称;
         }
     }
 }
