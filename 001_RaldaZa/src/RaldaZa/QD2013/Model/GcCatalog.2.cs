@@ -2897,5 +2897,15 @@ namespace RaldaZa.QD2013.Model
 
         /// <summary> 目录在其来源工程中的标识；没有时为 null </summary>
         public string Sid { get; set; }
+
+        /// <summary>
+        /// 建筑面积: the building area the valuation basis works with (0 when not given).
+        /// </summary>
+        public double 建筑面积 { get; set; }
+
+        /// <summary>
+        /// 开工日期: the day the works start; not given, it is the earliest day.
+        /// </summary>
+        public DateTime 开工日期 { get; set; }
     }
 }
