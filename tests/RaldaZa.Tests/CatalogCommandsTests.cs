@@ -692,5 +692,27 @@ namespace RaldaZa.Tests
             }
             Assert.Equal(new[] { "单位1 计算变量表: 层高=3.6\n层数=5" }, shown);
         }
+
+        [Fact]
+        public void FeatureTextToList_MakesEachNamedLineOfTheTextAFeatureNumberedInOrder_AndShowsTheList()
+        {
+            var workspace = NewWorkspace();
+            GcCatalog unit = Find(workspace, "单位1");
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙" };
+            wall.XmTz.Text = "砖品种:标准砖\r\n\r\n墙体类型:实心墙\n砂浆强度等级:M5";
+            wall.XmTz.UseText = true;
+            Find(workspace, "分项1").XmItems.Add(wall);
+            workspace.ActiveCatalog = unit;
+
+            Run("目录.清单特征文本转列表", workspace);
+
+            Assert.False(wall.XmTz.UseText);
+            List<XmTzItem> features = wall.XmTz.XmTzItems.ToList();
+            Assert.Equal(new[] { "砖品种", "墙体类型", "砂浆强度等级" }, features.Select(f => f.MC));
+            Assert.Equal(new[] { "标准砖", "实心墙", "M5" }, features.Select(f => f.Ms));
+            Assert.Equal(new[] { "1", "2", "3" }, features.Select(f => f.GC.Key));
+            Assert.All(features, f => Assert.Equal("Root", f.ParentGC.Key));
+            Assert.Equal("砖品种:标准砖\r\n墙体类型:实心墙\r\n砂浆强度等级:M5", wall.XmTz.GetGcTzStr());
+        }
     }
 }

@@ -40,6 +40,12 @@ namespace RaldaZa.QD2013.Model
         public void Add(TData data)
         {
             var entry = data as IQdStyleEntry<TKey>;
+            if (entry == null && data is TKey)
+            {
+                // A key alone (a level list of strings): its value is the one EntryInvoked gives.
+                AddKey((TKey)(object)data);
+                return;
+            }
             if (entry == null)
                 throw new InvalidOperationException("The data gives no key; use Add(key, data).");
             Add(entry.StyleKey, data);
@@ -104,6 +110,84 @@ namespace RaldaZa.QD2013.Model
         {
             return GetEnumerator();
         }
+
+        /// <summary>
+        /// Called for an entry added by its key alone (Add of a key, or the indexer reading a key
+        /// not held yet); it gives the entry its value.
+        /// </summary>
+        public Action<QdStyleEntry<TKey, TData>> EntryInvoked { get; set; }
+
+        // The place of the entry last set through the indexer (-1: none yet).
+        private int _lastSet = -1;
+
+        private TData AddKey(TKey key)
+        {
+            var entry = new QdStyleEntry<TKey, TData> { Key = key };
+            if (EntryInvoked != null)
+                EntryInvoked(entry);
+            Add(key, entry.Value);
+            return entry.Value;
+        }
+
+        /// <summary>
+        /// The value under the key (a key not held yet is added through EntryInvoked); setting
+        /// it keeps the entry's place.
+        /// </summary>
+        public TData this[TKey key]
+        {
+            get
+            {
+                int i = IndexOfKey(key);
+                return i >= 0 ? _entries[i].Value : AddKey(key);
+            }
+            set
+            {
+                int i = IndexOfKey(key);
+                if (i < 0)
+                {
+                    Add(key, value);
+                    i = _entries.Count - 1;
+                }
+                else
+                    _entries[i] = new KeyValuePair<TKey, TData>(key, value);
+                _lastSet = i;
+            }
+        }
+
+        /// <summary>
+        /// Gives every entry after the one last set through the indexer (every entry when none
+        /// was set) the value, and returns the list.
+        /// </summary>
+        public QdStyleKeyValueList<TKey, TData> SetSubsequent(TData value)
+        {
+            for (int i = _lastSet + 1; i < _entries.Count; i++)
+                _entries[i] = new KeyValuePair<TKey, TData>(_entries[i].Key, value);
+            return this;
+        }
+
+        /// <summary>
+        /// The level path: with NoValueStringify, the keys joined by "."; else the values from the
+        /// first entry up to the last one that is not zero (or empty), joined by ".", and "Root"
+        /// when every value is zero.
+        /// </summary>
+        public override string ToString()
+        {
+            if (NoValueStringify)
+                return string.Join(".", _entries.Select(p => Convert.ToString(p.Key)));
+            int last = _entries.FindLastIndex(p => { var v = Convert.ToString(p.Value); return v != "" && v != "0"; });
+            if (last < 0)
+                return "Root";
+            return string.Join(".", _entries.Take(last + 1).Select(p => Convert.ToString(p.Value)));
+        }
+    }
+
+    /// <summary>
+    /// An entry of a QdStyleKeyValueList handed to its EntryInvoked.
+    /// </summary>
+    public class QdStyleEntry<TKey, TData>
+    {
+        public TKey Key { get; set; }
+        public TData Value { get; set; }
     }
 
     public enum QdTreeNodeType

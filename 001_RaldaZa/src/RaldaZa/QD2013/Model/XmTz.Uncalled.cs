@@ -1,6 +1,5 @@
-// Members of XmTz that nothing calls yet, moved here unchanged from XmTz.cs: they go through
-// classes that are not yet written (DBTempl, DbCosFuDetail), and the start needs XmTz. This file
-// joins the build (grow-build) once they compile.
+// XmTz.ReBuildByText (目录.清单特征文本转列表), moved here from XmTz.cs; it goes through the
+// feature templates (DBTempl) and the cost details (DbCosFuDetail).
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.Extension;
 using RaldaZa.QD2013.Core;
@@ -43,6 +42,9 @@ namespace RaldaZa.QD2013.Model
             }
             else
             {
+                // A feature kept as text only has no list yet.
+                if (XmTzItems == null)
+                    XmTzItems = new GcKeyValueList<XmTzItem>(this);
                 //清除原数据
                 if(clearData)
                     XmTzItems.Clear();
@@ -93,17 +95,21 @@ namespace RaldaZa.QD2013.Model
                     var xmtz = new XmTzItem();
                     xmtz.LB = mcType.LB;
 
+                    // The item's level and those under it start again, so the path is its parent's;
+                    // the item takes the number after the last one of its level.
+                    int lastXh = currentXh[xmtz.LB].ToInt();
+                    currentXh[xmtz.LB] = "0";
+                    currentXh.SetSubsequent("0");
                     currentXh.NoValueStringify = false;
                     // The parent key is the level path before this item is numbered. The item's
                     // own key at 276 is the path after it is numbered.
                     xmtz.ParentGC.Key = currentXh.ToString();
                     currentXh.NoValueStringify = true;
 
-                    // A level whose counter is still zero or below takes LB minus one as its
-                    // number; otherwise it restarts at 1.
-                    if (currentXh[xmtz.LB].ToInt() <= 0)
+                    // The first item of a level is 1, each next one the number after the last.
+                    if (lastXh > 0)
                     {
-                        xmtz.XH = (xmtz.LB.ToInt() - 1).ToString();
+                        xmtz.XH = (lastXh + 1).ToString();
                     }
                     else
                         xmtz.XH = "1";
