@@ -770,5 +770,39 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void MoveAllRight_PutsTheCopiedFeatureOnTheShownItem_WithItsTextAsContent_AndReportsDoneForBothLists()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            var messages = new List<string>();
+            Action<object> listen = payload => { if (payload is string) messages.Add((string)payload); };
+            EventAggregatorStore.AppEvent.Published += listen;
+            try
+            {
+                Features(wall, "砖品种", "砂浆");
+                CalculateDetailView bill;
+                WorkFeaturesFrm features = FeaturePage(workspace, CatalogCommandsTests.Find(workspace, "单位1"), out bill);
+                Focus(features, "砂浆");
+                Assert.True(features.InvokeAction("工作特征.复制"));
+
+                Assert.True(features.InvokeAction("工作特征.全部右移"));
+
+                Assert.Equal(new[] { "砖品种", "砂浆", "砂浆" }, wall.XmTz.XmTzItems.Select(f => f.MC));
+                XmTzItem added = wall.XmTz.XmTzItems.Last();
+                Assert.NotSame(wall.XmTz.XmTzItems[1], added);
+                Assert.Same(wall, added.ParentXm);
+                Assert.Equal("砂浆:甲", added.Tz);
+                Assert.Equal(new[] { "处理完成!", "处理完成!" }, messages);
+                Assert.Equal("正在添加特征内容，请稍后...", WorkFeaturesMainForm.LastProcessing.Message);
+            }
+            finally
+            {
+                EventAggregatorStore.AppEvent.Published -= listen;
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

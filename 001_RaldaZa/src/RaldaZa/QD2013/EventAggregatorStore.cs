@@ -17,6 +17,18 @@ namespace RaldaZa.QD2013
         {
             get { return appEvent; }
         }
+
+        /// <summary> 按事件类型取通道：各类事件都走程序级事件通道 </summary>
+        public static EventAggregatorChannels EventAggregator { get; } = new EventAggregatorChannels();
+    }
+
+    /// <summary> 按事件类型取的发布通道 </summary>
+    public class EventAggregatorChannels
+    {
+        public AppEventChannel GetEvent<TEvent>()
+        {
+            return EventAggregatorStore.AppEvent;
+        }
     }
 
     /// <summary>

@@ -34,5 +34,12 @@ namespace RaldaZa.Framework.GcFindEngine
             return System.String.Concat(Mc, ":", Nr);
         }
 
+
+        /// <summary> 特征内容（同 Nr） </summary>
+        public string Content
+        {
+            get { return _nr; }
+            set { _nr = value; }
+        }
     }
 }

@@ -3697,6 +3697,64 @@ namespace RaldaZa.QD2013.Model
                 this.XmTz.Text = value;
             }
         }
+
+        /// <summary> 项目的工作特征（同 XmTz.XmTzItems；没有时先建空表） </summary>
+        [XmlIgnore]
+        public GcKeyValueList<XmTzItem> m_Xmtzs
+        {
+            get
+            {
+                if (this.XmTz == null)
+                    this.XmTz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
+                if (this.XmTz.XmTzItems == null)
+                    this.XmTz.XmTzItems = new GcKeyValueList<XmTzItem>();
+                return this.XmTz.XmTzItems;
+            }
+        }
+
+        /// <summary> 项目的各条工作特征 </summary>
+        [XmlIgnore]
+        public IEnumerable<XmTzItem> XmTzs
+        {
+            get { return this.m_Xmtzs; }
+        }
+
+        /// <summary> 分部分项中项目的工作特征 </summary>
+        [XmlIgnore]
+        public XmTz XmTzList
+        {
+            get { return this.XmTz; }
+        }
+
+        /// <summary> 措施项目中项目的工作特征（本程序一个项目只有一组特征，同 XmTzList） </summary>
+        [XmlIgnore]
+        public XmTz XmTzListCS
+        {
+            get { return this.XmTz; }
+        }
+
+        /// <summary>
+        /// 使项目的这些工作特征生效：没有编号的给下一个顶层编号（上级为 Root），名称为空时取其文字；返回 null（不另记撤销）
+        /// </summary>
+        public IHistoryMemento Dotz(List<XmTzItem> items)
+        {
+            GcKeyValueList<XmTzItem> list = this.m_Xmtzs;
+            foreach (XmTzItem item in items)
+            {
+                if (item.GC != null && !string.IsNullOrEmpty(item.GC.Key))
+                    continue;
+                int no = list.Count(p => p.ParentGC != null && p.ParentGC.Key == "Root") + 1;
+                while (list.Any(p => p.GC != null && p.GC.Key == no.ToString()))
+                    no++;
+                item.GC = new KeyValue { Key = no.ToString() };
+                item.ParentGC = new KeyValue { Key = "Root" };
+                if (string.IsNullOrEmpty(item.MC))
+                    item.MC = item.Tz ?? string.Empty;
+                if (!list.Contains(item))
+                    list.Add(item);
+            }
+            return null;
+        }
     }
 
 

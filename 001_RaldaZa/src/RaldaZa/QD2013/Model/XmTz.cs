@@ -205,6 +205,30 @@ namespace RaldaZa.QD2013.Model
         public static string XmTzKey { get; set; }
         public static string myKey { get; set; }
         public string TZ { get; set; }
+
+        /// <summary> 逐条取特征 </summary>
+        public System.Collections.Generic.IEnumerator<XmTzItem> GetEnumerator()
+        {
+            return (XmTzItems ?? new GcKeyValueList<XmTzItem>()).GetEnumerator();
+        }
+
+        /// <summary>
+        /// 这组特征作一条新特征：名称、值、文字取第一条（没有时取 TZ），上级项目为该条的项目
+        /// </summary>
+        public XmTzItem ToXmTzItem()
+        {
+            XmTzItem first = XmTzItems == null ? null : XmTzItems.FirstOrDefault();
+            var item = new XmTzItem { Tz = TZ };
+            if (first != null)
+            {
+                item.MC = first.MC;
+                item.Ms = first.Ms;
+                item.Text = first.Text;
+                item.Type = first.Type;
+                item.ParentXm = first.ParentXm;
+            }
+            return item;
+        }
     }
 
     [Serializable()]
@@ -370,6 +394,34 @@ namespace RaldaZa.QD2013.Model
                 this.MC = this.StrTz ?? string.Empty;
             list.Add(this);
             return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup("工作特征.右移", new System.Collections.Generic.List<IMemento> { memento });
+        }
+
+        /// <summary> 所在的审定项目（本程序无审定，不用时为 null） </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public SdItem ParentSd { get; set; }
+
+        /// <summary> 特征内容的单价系数（按浮动费率调整）；默认 1 </summary>
+        public double PriceFromPer { get; set; } = 1;
+
+        /// <summary> 特征所在项目的名称 </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string ItemName
+        {
+            get { return ParentXm == null ? string.Empty : ParentXm.MC ?? string.Empty; }
+        }
+
+        /// <summary> 特征所在项目的单位 </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string Dw
+        {
+            get { return ParentXm == null ? string.Empty : ParentXm.DW ?? string.Empty; }
+        }
+
+        /// <summary> 特征所在项目的金额 </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public double XmJE
+        {
+            get { return ParentXm == null ? 0 : ParentXm.JE; }
         }
     }
 }

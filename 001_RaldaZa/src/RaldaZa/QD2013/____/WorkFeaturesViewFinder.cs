@@ -43,7 +43,27 @@ namespace RaldaZa.QD2013.工作特征
         public WorkFeaturesViewModel GetActiveDocumentViewModel()
         {
             WorkFeaturesFrm view = FindView(_workspace);
-            return new WorkFeaturesViewModel { ActiveXm = view == null ? null : view.XmItem };
+            var model = new WorkFeaturesViewModel { ActiveXm = view == null ? null : view.XmItem };
+            var document = _workspace is DocumentWorkspace ? ((DocumentWorkspace)_workspace).Document : null;
+            if (document != null)
+            {
+                foreach (XmItem xm in document.Xms)
+                {
+                    Fxgc fx = xm.ParentFx;
+                    if (fx != null && fx.IsCsCatalog)
+                        model.JsItem.Add(xm);
+                    else
+                        model.GcItem.Add(xm);
+                }
+            }
+            return model;
+        }
+
+        /// <summary> 活动文档视图所示的模型：工作特征页的项目；没有时为 null </summary>
+        public object GetActiveDocumentView(bool create)
+        {
+            WorkFeaturesFrm view = FindView(_workspace);
+            return view == null ? null : view.XmItem;
         }
 
         /// <summary> 工作特征页 </summary>
@@ -58,6 +78,12 @@ namespace RaldaZa.QD2013.工作特征
     {
         /// <summary> 页所示的项目 </summary>
         public XmItem ActiveXm { get; set; }
+
+        /// <summary> 工程分部分项的项目 </summary>
+        public List<XmItem> GcItem { get; } = new List<XmItem>();
+
+        /// <summary> 工程措施项目的项目 </summary>
+        public List<XmItem> JsItem { get; } = new List<XmItem>();
     }
 
     /// <summary> 工作特征页的操作 </summary>
@@ -104,6 +130,12 @@ namespace RaldaZa.QD2013.工作特征
     /// <summary> 工作区的活动模型 </summary>
     public static class WorkFeaturesWorkspaceExtensions
     {
+        /// <summary> 工作区的文档管理连接：由它取工作特征页的数据 </summary>
+        public static WorkFeaturesConnector GetDocumentManagerConnector(this IDocumentWorkspace workspace)
+        {
+            return new WorkFeaturesConnector(workspace);
+        }
+
         /// <summary> 工作区中工作特征页所示的项目；没有时为 null </summary>
         public static object GetActiveModel(this IDocumentWorkspace workspace)
         {
@@ -172,5 +204,108 @@ namespace RaldaZa.QD2013.工作特征
         {
             _mementos.ForEach(m => m.FocusToElement(focusAction));
         }
+    }
+
+    /// <summary> 工作区到工作特征页数据的连接 </summary>
+    public class WorkFeaturesConnector
+    {
+        private readonly IDocumentWorkspace _workspace;
+
+        public WorkFeaturesConnector(IDocumentWorkspace workspace)
+        {
+            _workspace = workspace;
+        }
+
+        public WorkFeaturesConnector GetModelContractPropertyListConnector()
+        {
+            return this;
+        }
+
+        /// <summary> 工作特征页的数据（现取） </summary>
+        public WorkFeaturesViewModel ViewModel
+        {
+            get { return new DocumentViewFinder(_workspace).GetActiveDocumentViewModel(); }
+        }
+    }
+
+    /// <summary> 在后台发布命令事件：交给程序级事件通道 </summary>
+    public class WorkFeaturesEventAggregator
+    {
+        public void PublishOnBackgroundThreadAsync(object message)
+        {
+            EventAggregatorStore.AppEvent.Publish(message);
+        }
+    }
+
+    /// <summary> 导入处理完成（或进行中）的事件 </summary>
+    public class CmdImportProcessingEvent
+    {
+        public CmdImportProcessingEvent(ProcessingData data)
+        {
+            Data = data;
+        }
+
+        public ProcessingData Data { get; private set; }
+    }
+
+    /// <summary> 提示消息的事件 </summary>
+    public class ShowMessageEvent
+    {
+    }
+
+    /// <summary> 命令所在的主窗口：处理进度记在页上，要时刷新工作特征页 </summary>
+    public class WorkFeaturesMainForm
+    {
+        private readonly WorkFeaturesFrm _view;
+
+        public WorkFeaturesMainForm(WorkFeaturesFrm view)
+        {
+            _view = view;
+        }
+
+        /// <summary> 最近一次处理进度 </summary>
+        public static ProcessingData LastProcessing { get; private set; }
+
+        public void CmdImportProcessing(ProcessingData data)
+        {
+            LastProcessing = data;
+            if (data != null && data.IsRefreshGridView && _view != null)
+                _view.RefreshData();
+        }
+    }
+
+    /// <summary> 在工作线程上算一个表达式，等它算完；出错时记下错误 </summary>
+    public class EvalTimeOut
+    {
+        private System.Threading.Thread _thread;
+
+        public Exception Exception { get; private set; }
+
+        public void StartEvent(Action action)
+        {
+            _thread = new System.Threading.Thread(() =>
+            {
+                try { action(); }
+                catch (Exception ex) { Exception = ex; }
+            });
+            _thread.Start();
+        }
+
+        public void WaitOneInfinite()
+        {
+            if (_thread != null)
+                _thread.Join();
+        }
+    }
+
+    /// <summary>
+    /// 一次处理的进度：总步数、已到步数、提示文字，及是否刷新表格
+    /// </summary>
+    public class ProcessingData
+    {
+        public int Step { get; set; }
+        public int StepPosition { get; set; }
+        public string Message { get; set; }
+        public bool IsRefreshGridView { get; set; }
     }
 }

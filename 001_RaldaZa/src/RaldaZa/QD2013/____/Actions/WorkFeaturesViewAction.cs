@@ -190,5 +190,20 @@ namespace RaldaZa.QD2013.工作特征.Actions
         {
             System.Diagnostics.Trace.WriteLine(text);
         }
+
+        /// <summary> 剪贴板：工作特征页复制的行 </summary>
+        public object Clipboard
+        {
+            get { return this.View == null ? null : this.View.CopyNode; }
+        }
+
+        /// <summary> 命令所在的主窗口 </summary>
+        public WorkFeaturesMainForm MainForm
+        {
+            get { return new WorkFeaturesMainForm(this.View); }
+        }
+
+        /// <summary> 后台事件的发布 </summary>
+        protected readonly WorkFeaturesEventAggregator eventAggregator = new WorkFeaturesEventAggregator();
     }
 }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using RaldaZa.Framework.GcFindEngine;
 
 namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 {
@@ -33,7 +34,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 				                // With an Fxgc active, only items under that Fxgc are taken, and
 				                // only bill items.
 				                var xmItems = workspace.GetActiveModel() is Fxgc ? (xmList.Where(x => x.ParentFx.Equals(workspace.GetActiveModel())).Where(func2).ToList()) : xmList.Where(func).ToList();
-				                MainForm.CmdImportProcessing(new RaldaZa.Common.ProcessingData
+				                MainForm.CmdImportProcessing(new ProcessingData
 				                {
 				                    Step = xmItems.Count,
 				                    StepPosition = 0,
@@ -55,14 +56,14 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 			                tzItem.ParentSd = (workspace.GetActiveModel() as SdItem);
 			            else if (workspace.GetActiveModel() is XmItem)
 			                tzItem.ParentXm = (workspace.GetActiveModel() as XmItem);
-			            if (tzItem != null && QDCommon.Model.ClipboardManager.AllowPaste<XmTz>(Clipboard))
+			            if (tzItem != null && ClipboardManager.AllowPaste<XmTz>(Clipboard))
 			            {
-			                XmTz mementoDataSource = QDCommon.Model.ClipboardManager.GetMementoDataSource<XmTz>(this.Clipboard);
+			                XmTz mementoDataSource = ClipboardManager.GetMementoDataSource<XmTz>(this.Clipboard);
 			                tzItem.Tz = mementoDataSource.TZ;
 			            }
-			            else if (tzItem != null && QDCommon.Model.ClipboardManager.AllowPaste<Tz>(Clipboard))
+			            else if (tzItem != null && ClipboardManager.AllowPaste<Tz>(Clipboard))
 			            {
-			                Tz mementoDataSource = QDCommon.Model.ClipboardManager.GetMementoDataSource<Tz>(this.Clipboard);
+			                Tz mementoDataSource = ClipboardManager.GetMementoDataSource<Tz>(this.Clipboard);
 			                tzItem.Tz = mementoDataSource.Content;
 			            }
 
@@ -75,8 +76,8 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 			            }
 			        };
 
-                HistoryMemento historyMemento = new HistoryMemento();
-				XmTzItem xmTzItem = QDCommon.Model.ClipboardManager.GetMementoDataSource<XmTz>(this.Clipboard).ToXmTzItem();
+                CompositeHistoryMemento historyMemento = new CompositeHistoryMemento();
+				XmTzItem xmTzItem = ClipboardManager.GetMementoDataSource<XmTz>(this.Clipboard).ToXmTzItem();
 			    DocumentViewFinder finder = new DocumentViewFinder(workspace);
 				var m = finder.GetActiveDocumentView(false);
 			    // m is the active document view. An XmItem or CsfxgcModel receives the clipboard
