@@ -804,5 +804,37 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void ShowSetting_OnTheShownItem_ShowsAllItsFeaturesAgain_AndTheStatusSaysSo()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            var published = new List<object>();
+            Action<object> listen = published.Add;
+            EventAggregatorStore.AppEvent.Published += listen;
+            try
+            {
+                Features(wall, "砖品种");
+                wall.Showxmtz = XmTzShowType.无特征;
+                CalculateDetailView bill;
+                WorkFeaturesFrm features = FeaturePage(workspace, CatalogCommandsTests.Find(workspace, "单位1"), out bill);
+
+                Assert.True(features.InvokeAction("工作特征.显示设置"));
+
+                Assert.Equal(XmTzShowType.全部显示, wall.Showxmtz);
+                Assert.Equal("全部显示", WorkFeaturesMainForm.StatusLabel.Text);
+                HistoryCommand command = Assert.IsType<HistoryCommand>(Assert.Single(published));
+                wall.XmTz.XmTzItems[0].Shown = false;
+                command.Execute();
+                Assert.True(wall.XmTz.XmTzItems[0].Shown);
+            }
+            finally
+            {
+                EventAggregatorStore.AppEvent.Published -= listen;
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

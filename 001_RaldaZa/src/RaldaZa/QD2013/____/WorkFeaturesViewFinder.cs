@@ -137,6 +137,15 @@ namespace RaldaZa.QD2013.工作特征
         }
 
         /// <summary> 工作区中工作特征页所示的项目；没有时为 null </summary>
+        /// <summary> 执行命令的操作，把它返回的记录放进工作区的撤销栈 </summary>
+        public static void ApplyHistoryMemento(this IDocumentWorkspace workspace, HistoryCommand command)
+        {
+            IHistoryMemento memento = command.Execute();
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (memento != null && documentWorkspace != null)
+                documentWorkspace.History.PushNewMemento(memento);
+        }
+
         public static object GetActiveModel(this IDocumentWorkspace workspace)
         {
             WorkFeaturesFrm view = DocumentViewFinder.FindView(workspace);
@@ -254,8 +263,17 @@ namespace RaldaZa.QD2013.工作特征
     }
 
     /// <summary> 命令所在的主窗口：处理进度记在页上，要时刷新工作特征页 </summary>
-    public class WorkFeaturesMainForm
+    public class WorkFeaturesMainForm : BaseForm
     {
+        /// <summary> 状态栏上工作特征显示方式的文字 </summary>
+        public Label LbTzxsValue
+        {
+            get { return StatusLabel; }
+        }
+
+        /// <summary> 状态栏上的那个标签（各命令共用） </summary>
+        public static Label StatusLabel { get; } = new Label();
+
         private readonly WorkFeaturesFrm _view;
 
         public WorkFeaturesMainForm(WorkFeaturesFrm view)
@@ -307,5 +325,106 @@ namespace RaldaZa.QD2013.工作特征
         public int StepPosition { get; set; }
         public string Message { get; set; }
         public bool IsRefreshGridView { get; set; }
+    }
+
+    /// <summary> 主窗口的底：按显示设置的菜单名取状态栏文字 </summary>
+    public class BaseForm
+    {
+        /// <summary> 菜单栏（本程序不另设，名 → 文字取自固定表） </summary>
+        public object barManager;
+
+        private static readonly Dictionary<string, string> captions = new Dictionary<string, string>
+        {
+            { "特征显示设置_标题", "(全部显示)" },
+            { "特征显示设置_部分项目工作内容", "(部分显示)" },
+            { "特征显示设置_无特征", "(无特征)" },
+            { "特征显示设置_既没有结构模板特征", "(既没有结构模板特征)" },
+        };
+
+        /// <summary> 菜单项 key 的文字（带括号）；没有时为 key </summary>
+        public string FrmSetUpBgColor(object barManager, string key)
+        {
+            string text;
+            return captions.TryGetValue(key, out text) ? text : key;
+        }
+    }
+
+    /// <summary> 一个操作：执行时返回它的撤销记录 </summary>
+    public class ActionMemento
+    {
+        private readonly Func<HistoryMemento> _action;
+
+        public ActionMemento(Func<HistoryMemento> action, object undo = null)
+        {
+            _action = action;
+        }
+
+        public HistoryMemento Execute()
+        {
+            return _action == null ? null : _action();
+        }
+    }
+
+    /// <summary> 要放进撤销栈的命令 </summary>
+    public class HistoryCommand
+    {
+        public HistoryCommand(ActionMemento action)
+        {
+            Action = action;
+        }
+
+        public ActionMemento Action { get; private set; }
+
+        public IHistoryMemento Execute()
+        {
+            return Action == null ? null : Action.Execute();
+        }
+    }
+
+    /// <summary> 打开的工程窗口：各窗口工程的项目 </summary>
+    public static class XmViewFactory
+    {
+        public static IEnumerable<XmViewForm> Forms
+        {
+            get
+            {
+                return Application.OpenForms.Cast<Form>()
+                    .SelectMany(form => new[] { form }.Concat(Descendants(form)))
+                    .OfType<DocumentWorkspace>()
+                    .Where(workspace => workspace.Document != null)
+                    .Select(workspace => new XmViewForm(workspace.Document.Xms));
+            }
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                    yield return grandChild;
+            }
+        }
+    }
+
+    /// <summary> 一个工程窗口的项目 </summary>
+    public class XmViewForm
+    {
+        public XmViewForm(List<XmItem> xms)
+        {
+            AllXmList = xms;
+        }
+
+        public List<XmItem> AllXmList { get; private set; }
+    }
+
+    /// <summary> 特征显示的筛选 </summary>
+    public static class NodeFilter
+    {
+        /// <summary> 显示设置的路径值 value 是否含特征（非 0 为含） </summary>
+        public static bool? IsIncludeTzNoSave(int value)
+        {
+            return value != 0;
+        }
     }
 }

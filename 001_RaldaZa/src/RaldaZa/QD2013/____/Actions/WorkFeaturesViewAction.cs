@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.WorkFeatures.Forms;
@@ -205,5 +206,45 @@ namespace RaldaZa.QD2013.工作特征.Actions
 
         /// <summary> 后台事件的发布 </summary>
         protected readonly WorkFeaturesEventAggregator eventAggregator = new WorkFeaturesEventAggregator();
+
+        /// <summary> 项目特征显示方式改前的值（显示设置还原为它）；默认全部显示 </summary>
+        public XmTzShowType? OldValueShowxmtz { get; set; } = XmTzShowType.全部显示;
+
+        /// <summary> 不论显示与否，都显示特征的描述提示 </summary>
+        protected bool alwaysShowTzWithDescribe;
+
+        /// <summary> 一组特征的各条显示（show 为真）或不显示；返回还原各条原显示状态的记录 </summary>
+        public IHistoryMemento SetXmtz(XmTz xmtz, bool show)
+        {
+            if (xmtz == null || xmtz.XmTzItems == null)
+                return null;
+            var shown = xmtz.XmTzItems.ToDictionary(item => item, item => item.Shown);
+            foreach (XmTzItem item in xmtz.XmTzItems)
+                item.Shown = show;
+            return new ShownMemento(shown);
+        }
+
+        private class ShownMemento : HistoryMemento
+        {
+            private readonly Dictionary<XmTzItem, bool> _shown;
+
+            public ShownMemento(Dictionary<XmTzItem, bool> shown)
+                : base(string.Empty)
+            {
+                _shown = shown;
+            }
+
+            protected override IHistoryMemento OnUndo()
+            {
+                var redo = _shown.ToDictionary(p => p.Key, p => p.Key.Shown);
+                foreach (var pair in _shown)
+                    pair.Key.Shown = pair.Value;
+                return new ShownMemento(redo);
+            }
+
+            public override void FocusToElement(System.Action<object> focusAction)
+            {
+            }
+        }
     }
 }

@@ -95,7 +95,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 		/// <returns>项目特征显示状态历史</returns>
 		public HistoryMemento ShowOrHideTz(List<XmItem> xmList, bool showTzOfAll, bool showTzWithDescribe)
 		{
-			HistoryMemento historyMemento = new HistoryMemento();
+			CompositeHistoryMemento historyMemento = new CompositeHistoryMemento();
 			try
 			{
 			    // Items left at 无特征 without either flag are hidden, and only those results go into
