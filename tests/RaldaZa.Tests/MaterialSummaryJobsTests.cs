@@ -946,5 +946,30 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void SupplementaryCode_GivesTheRowWithoutACodeTheFirstFreeBcCode_InTheRowAndItsLines()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace,
+                new HLItem { BH = "", MC = "自拌砂浆", DW = "m3", LB = "材", DJ = 200, SL = 2 },
+                new HLItem { BH = "BC001", MC = "补充石材", DW = "m2", LB = "材", DJ = 90, SL = 3 });
+            try
+            {
+                Assert.True(view.InvokeAction((object)"材料汇总.补充编码"));
+
+                Assert.Equal("BC002", view.ClHzList.Single(item => item.MC == "自拌砂浆").BH);
+                Assert.Equal("BC002", Lines(workspace, "自拌砂浆").Single().BH);
+                Assert.Equal("BC001", Lines(workspace, "补充石材").Single().BH);
+                Assert.Equal(new[] { "0401031", "0401031" }, Lines(workspace, "水泥").Select(line => line.BH));
+                var memento = Assert.IsType<SingleCmdMemento>(workspace.History.UndoStack.Last());
+                Assert.Same(workspace.Document, memento.Object_pre);
+                Assert.Equal(view.ClHzList.Count, ((Document)memento.Object_after).Clhz.Count);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -413,6 +413,18 @@ namespace RaldaZa.QD2013
       /// Makes the combined-step operation T for this workspace (null when it can not run here).
       /// </summary>
       T CreateCombineAction<T>() where T : RaldaZa.QD2013.QdViewShare.CombineForm.XmOperation, new();
+
+        /// <summary> 工作区记下的显示状态（各行的展开、焦点等） </summary>
+        DisplayMementoManager DisplayMementoManager { get; }
+
+        /// <summary> 工作区的计数（后台汇总开始时清零） </summary>
+        int Count_Value { get; set; }
+
+        /// <summary> 工作区所选的对象：其工程 </summary>
+        object SelectedObject { get; }
+
+        /// <summary> 重新选定对象 selected（工程），各页按它重新显示 </summary>
+        void SelectedObjectChanged(object selected);
     }
 
     /// <summary>

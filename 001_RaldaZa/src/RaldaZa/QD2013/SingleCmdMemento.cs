@@ -63,5 +63,10 @@ namespace RaldaZa.QD2013
         public override void FocusToElement(Action<object> focusAction)
         {
         }
+        /// <summary> 命令之前的对象（如工程） </summary>
+        public object Object_pre { get; set; }
+
+        /// <summary> 命令之后的对象（如工程的副本） </summary>
+        public object Object_after { get; set; }
     }
 }

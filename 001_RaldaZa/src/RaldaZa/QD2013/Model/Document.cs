@@ -1419,5 +1419,26 @@ namespace RaldaZa.QD2013.Model
         {
             get { return FileName ?? ""; }
         }
+
+        /// <summary> 工程的材料汇总（补充编码等后台汇总时所用） </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<RaldaZa.QD2013.Model.工具类.ClHz.ClHzItem> Clhz { get; private set; } = new List<RaldaZa.QD2013.Model.工具类.ClHz.ClHzItem>();
+
+        /// <summary> 材料汇总的分区 </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public RaldaZa.QD2013.Model.工具类.ClHz.Nodes ClhzPartition { get; set; } = new RaldaZa.QD2013.Model.工具类.ClHz.Nodes();
+
+        /// <summary> 材料指标（没有时为 null） </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public object CLZB { get; set; }
+
+        /// <summary> 工程的一个副本：与本工程共用其目录与项目，材料汇总为空 </summary>
+        public Document Clone()
+        {
+            var clone = (Document)this.MemberwiseClone();
+            clone.Clhz = new List<RaldaZa.QD2013.Model.工具类.ClHz.ClHzItem>();
+            clone.ClhzPartition = new RaldaZa.QD2013.Model.工具类.ClHz.Nodes();
+            return clone;
+        }
     }
 }

@@ -32,7 +32,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                 List<DisplayMemento> displayMementos = workspace.DisplayMementoManager.Mementos;
                 workspace.Count_Value = 0;
                 memento.Command = this;
-                Project project = workspace.SelectedObject as Project;
+                Document project = workspace.SelectedObject as Document;
                 // The clone receives every current summary row. The original project is kept as
                 // Object_pre.
                 var new_project = project.Clone();
