@@ -145,9 +145,6 @@ namespace RaldaZa.QD2013.Model
         NotXmList = 1L << 28,
         // 合同暂估: the lists of provisional sums of the contract.
         HtZanGu = 1L << 29,
-        // The Chinese names of the two bill lists, the same values as Fbfx and Cs.
-        分部分项 = Fbfx,
-        措施项目 = Cs,
     }
 
     /// <summary>

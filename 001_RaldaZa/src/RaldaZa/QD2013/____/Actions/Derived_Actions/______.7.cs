@@ -104,13 +104,13 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 			                                    {
 			                                        foreach (var item in xmList)
 			                                            if (showTzOfAll || item.Showxmtz != XmTzShowType.无特征 || showTzWithDescribe)
-			                                                this.SetXmtz(type == XmListType.措施项目 ? item.XmTzListCS : item.XmTzList, showTzOfAll || item.Showxmtz == XmTzShowType.全部显示 || showTzWithDescribe);
+			                                                this.SetXmtz(type == XmListType.Cs ? item.XmTzListCS : item.XmTzList, showTzOfAll || item.Showxmtz == XmTzShowType.全部显示 || showTzWithDescribe);
 			                                            else
-			                                                historyMemento.AddMemento(SetXmtz(type == XmListType.措施项目 ? item.XmTzListCS : item.XmTzList, false));
+			                                                historyMemento.AddMemento(SetXmtz(type == XmListType.Cs ? item.XmTzListCS : item.XmTzList, false));
 			                                    };
 			    // Both lists are processed before the features tree is redrawn.
-			    action(XmListType.分部分项);
-			    action(XmListType.措施项目);
+			    action(XmListType.Fbfx);
+			    action(XmListType.Cs);
 			    ShowFeaturesTree();
 			}
 			catch (Exception)

@@ -23,7 +23,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 				    {
 				        Action<XmListType> action = type =>
 				            {
-				                var xmList = type == XmListType.分部分项 ? workFeaturesviewModel.GcItem : workFeaturesviewModel.JsItem;
+				                var xmList = type == XmListType.Fbfx ? workFeaturesviewModel.GcItem : workFeaturesviewModel.JsItem;
 				                // When ProjectAddContentShowUnitPrice is on, only bill items pass.
 				                // Items with Isauto != 0 pass only when
 				                // WorkEtContentContainsQuotas is on.
@@ -44,8 +44,8 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 				                // Published once per list, so twice per run.
 				                EventAggregatorStore.EventAggregator.GetEvent<ShowMessageEvent>().Publish("处理完成!");
 				            };
-                    action(XmListType.分部分项);
-				    action(XmListType.措施项目);
+                    action(XmListType.Fbfx);
+				    action(XmListType.Cs);
                };
 
 			    // Sets the parent from the active model, then the text from the clipboard. XmTz
