@@ -836,5 +836,27 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void ShowSetting_WithNoItemShown_ShowsTheFeaturesOfEveryItemOfTheOpenProjects()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                Features(wall, "砖品种", "砂浆");
+                wall.XmTz.XmTzItems.ForEach(feature => feature.Shown = false);
+
+                Assert.True(WorkspaceRunnerTests.Run("工作特征.显示设置", workspace));
+
+                Assert.Equal(new[] { true, true }, wall.XmTz.XmTzItems.Select(feature => feature.Shown));
+                Assert.Equal("全部显示", WorkFeaturesMainForm.StatusLabel.Text);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }
