@@ -770,5 +770,93 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void MoveAllRight_PutsTheCopiedFeatureOnTheShownItem_WithItsTextAsContent_AndReportsDoneForBothLists()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            var messages = new List<string>();
+            Action<object> listen = payload => { if (payload is string) messages.Add((string)payload); };
+            EventAggregatorStore.AppEvent.Published += listen;
+            try
+            {
+                Features(wall, "砖品种", "砂浆");
+                CalculateDetailView bill;
+                WorkFeaturesFrm features = FeaturePage(workspace, CatalogCommandsTests.Find(workspace, "单位1"), out bill);
+                Focus(features, "砂浆");
+                Assert.True(features.InvokeAction("工作特征.复制"));
+
+                Assert.True(features.InvokeAction("工作特征.全部右移"));
+
+                Assert.Equal(new[] { "砖品种", "砂浆", "砂浆" }, wall.XmTz.XmTzItems.Select(f => f.MC));
+                XmTzItem added = wall.XmTz.XmTzItems.Last();
+                Assert.NotSame(wall.XmTz.XmTzItems[1], added);
+                Assert.Same(wall, added.ParentXm);
+                Assert.Equal("砂浆:甲", added.Tz);
+                Assert.Equal(new[] { "处理完成!", "处理完成!" }, messages);
+                Assert.Equal("正在添加特征内容，请稍后...", WorkFeaturesMainForm.LastProcessing.Message);
+            }
+            finally
+            {
+                EventAggregatorStore.AppEvent.Published -= listen;
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void ShowSetting_OnTheShownItem_ShowsAllItsFeaturesAgain_AndTheStatusSaysSo()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            var published = new List<object>();
+            Action<object> listen = published.Add;
+            EventAggregatorStore.AppEvent.Published += listen;
+            try
+            {
+                Features(wall, "砖品种");
+                wall.Showxmtz = XmTzShowType.无特征;
+                CalculateDetailView bill;
+                WorkFeaturesFrm features = FeaturePage(workspace, CatalogCommandsTests.Find(workspace, "单位1"), out bill);
+
+                Assert.True(features.InvokeAction("工作特征.显示设置"));
+
+                Assert.Equal(XmTzShowType.全部显示, wall.Showxmtz);
+                Assert.Equal("全部显示", WorkFeaturesMainForm.StatusLabel.Text);
+                HistoryCommand command = Assert.IsType<HistoryCommand>(Assert.Single(published));
+                wall.XmTz.XmTzItems[0].Shown = false;
+                command.Execute();
+                Assert.True(wall.XmTz.XmTzItems[0].Shown);
+            }
+            finally
+            {
+                EventAggregatorStore.AppEvent.Published -= listen;
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void ShowSetting_WithNoItemShown_ShowsTheFeaturesOfEveryItemOfTheOpenProjects()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                Features(wall, "砖品种", "砂浆");
+                wall.XmTz.XmTzItems.ForEach(feature => feature.Shown = false);
+
+                Assert.True(WorkspaceRunnerTests.Run("工作特征.显示设置", workspace));
+
+                Assert.Equal(new[] { true, true }, wall.XmTz.XmTzItems.Select(feature => feature.Shown));
+                Assert.Equal("全部显示", WorkFeaturesMainForm.StatusLabel.Text);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using RaldaZa.Framework.GcFindEngine;
 
 namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 {
@@ -22,7 +23,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 				    {
 				        Action<XmListType> action = type =>
 				            {
-				                var xmList = type == XmListType.分部分项 ? workFeaturesviewModel.GcItem : workFeaturesviewModel.JsItem;
+				                var xmList = type == XmListType.Fbfx ? workFeaturesviewModel.GcItem : workFeaturesviewModel.JsItem;
 				                // When ProjectAddContentShowUnitPrice is on, only bill items pass.
 				                // Items with Isauto != 0 pass only when
 				                // WorkEtContentContainsQuotas is on.
@@ -33,7 +34,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 				                // With an Fxgc active, only items under that Fxgc are taken, and
 				                // only bill items.
 				                var xmItems = workspace.GetActiveModel() is Fxgc ? (xmList.Where(x => x.ParentFx.Equals(workspace.GetActiveModel())).Where(func2).ToList()) : xmList.Where(func).ToList();
-				                MainForm.CmdImportProcessing(new RaldaZa.Common.ProcessingData
+				                MainForm.CmdImportProcessing(new ProcessingData
 				                {
 				                    Step = xmItems.Count,
 				                    StepPosition = 0,
@@ -43,8 +44,8 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 				                // Published once per list, so twice per run.
 				                EventAggregatorStore.EventAggregator.GetEvent<ShowMessageEvent>().Publish("处理完成!");
 				            };
-                    action(XmListType.分部分项);
-				    action(XmListType.措施项目);
+                    action(XmListType.Fbfx);
+				    action(XmListType.Cs);
                };
 
 			    // Sets the parent from the active model, then the text from the clipboard. XmTz
@@ -55,14 +56,14 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 			                tzItem.ParentSd = (workspace.GetActiveModel() as SdItem);
 			            else if (workspace.GetActiveModel() is XmItem)
 			                tzItem.ParentXm = (workspace.GetActiveModel() as XmItem);
-			            if (tzItem != null && QDCommon.Model.ClipboardManager.AllowPaste<XmTz>(Clipboard))
+			            if (tzItem != null && ClipboardManager.AllowPaste<XmTz>(Clipboard))
 			            {
-			                XmTz mementoDataSource = QDCommon.Model.ClipboardManager.GetMementoDataSource<XmTz>(this.Clipboard);
+			                XmTz mementoDataSource = ClipboardManager.GetMementoDataSource<XmTz>(this.Clipboard);
 			                tzItem.Tz = mementoDataSource.TZ;
 			            }
-			            else if (tzItem != null && QDCommon.Model.ClipboardManager.AllowPaste<Tz>(Clipboard))
+			            else if (tzItem != null && ClipboardManager.AllowPaste<Tz>(Clipboard))
 			            {
-			                Tz mementoDataSource = QDCommon.Model.ClipboardManager.GetMementoDataSource<Tz>(this.Clipboard);
+			                Tz mementoDataSource = ClipboardManager.GetMementoDataSource<Tz>(this.Clipboard);
 			                tzItem.Tz = mementoDataSource.Content;
 			            }
 
@@ -75,8 +76,8 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 			            }
 			        };
 
-                HistoryMemento historyMemento = new HistoryMemento();
-				XmTzItem xmTzItem = QDCommon.Model.ClipboardManager.GetMementoDataSource<XmTz>(this.Clipboard).ToXmTzItem();
+                CompositeHistoryMemento historyMemento = new CompositeHistoryMemento();
+				XmTzItem xmTzItem = ClipboardManager.GetMementoDataSource<XmTz>(this.Clipboard).ToXmTzItem();
 			    DocumentViewFinder finder = new DocumentViewFinder(workspace);
 				var m = finder.GetActiveDocumentView(false);
 			    // m is the active document view. An XmItem or CsfxgcModel receives the clipboard
