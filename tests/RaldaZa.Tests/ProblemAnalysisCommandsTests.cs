@@ -67,5 +67,43 @@ namespace RaldaZa.Tests
             Assert.True(workspace.Document.DirtyFlags.Dirty);
             Assert.Equal("问题分析：没有发现问题 0", after);
         }
+
+        /// <summary>
+        /// The problems 工程.问题分析 lists for the project: the window's title and its rows (name, type).
+        /// </summary>
+        private static List<string> AnalysisRows(DocumentWorkspace workspace)
+        {
+            var rows = new List<string>();
+            WorkspaceCommandsTests.RunAnswered(() => WorkspaceRunnerTests.Run("工程.问题分析", workspace), form =>
+            {
+                var grid = (DataGridView)form.Controls["dataGridView1"];
+                rows.Add(form.Text);
+                rows.AddRange(grid.Rows.Cast<DataGridViewRow>().Select(row => string.Join("|", row.Cells.Cast<DataGridViewCell>().Skip(1).Take(2).Select(cell => cell.Value))));
+                form.Close();
+            });
+            return rows;
+        }
+
+        [Fact]
+        public void KeyEquipmentRationItemWithoutRations_IsReportedWhileARationTemplateIsSet_AndNotOnceItHasARation()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var pump = new XmItem { BH = "030109001001", MC = "离心式泵", Func = "中文要求", Func2 = "重点设备定额" };
+            CatalogCommandsTests.Find(workspace, "单位1").XmItems.Add(pump);
+            try
+            {
+                CSettings.AddinSetting.DemxmbPath = "定额模板.xml";
+                Assert.Equal(new[] { "问题分析：发现 1 个问题", "|4" }, AnalysisRows(workspace));
+                pump.XmItems.Add(new DeItem { BH = "A1-1", MC = "泵安装" });
+                Assert.Equal(new[] { "问题分析：没有发现问题" }, AnalysisRows(workspace));
+                pump.XmItems.Clear();
+                CSettings.AddinSetting.DemxmbPath = null;
+                Assert.Equal(new[] { "问题分析：没有发现问题" }, AnalysisRows(workspace));
+            }
+            finally
+            {
+                CSettings.AddinSetting.DemxmbPath = null;
+            }
+        }
     }
 }

@@ -109,5 +109,16 @@ namespace RaldaZa.QD2013
         {
             return this.XmItem;
         }
+
+        /// <summary> 工程量 </summary>
+        public double Gcgzl { get; set; }
+
+        /// <summary>
+        /// The rations this one brings, by code: itself.
+        /// </summary>
+        public Dictionary<string, RationData> GetRationDatas()
+        {
+            return new Dictionary<string, RationData> { { this.BH ?? "", this } };
+        }
     }
 }

@@ -1842,5 +1842,27 @@ namespace RaldaZa.QD2013.DataProcess
         }
 
         #endregion
-    }
+    
+private readonly List<RationData> _navData = new List<RationData>();
+
+        /// <summary> 是否计算清单单价 </summary>
+        public bool IsCalQdPrices { get; set; }
+
+        /// <summary> The rations the last navigation finished with, in order. </summary>
+        public List<RationData> EndData { get; } = new List<RationData>();
+
+        /// <summary> Takes a ration in. </summary>
+        public void Nav(RationItem item)
+        {
+            this._navData.Add(item.Data);
+        }
+
+        /// <summary> Ends the navigation: the rations taken in become EndData. </summary>
+        public void ProcessFinish()
+        {
+            this.EndData.Clear();
+            this.EndData.AddRange(this._navData);
+            this._navData.Clear();
+        }
+        }
 }

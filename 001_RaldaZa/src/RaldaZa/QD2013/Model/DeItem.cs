@@ -27,6 +27,30 @@ namespace RaldaZa.QD2013.Model
         public int XMPx { get; set; }
         /// <summary> 标准人工的汇总方式 </summary>
         public BzrgType BZRGTYPE { get; set; }
+        public DeItem()
+        {
+        }
+
+        /// <summary>
+        /// A ration under a bill, as a rebuild of the bill's rations makes it: its order, code, quantity and kind.
+        /// </summary>
+        public DeItem(int index, int mode, string parentNo, string rationNo, string name, double gcl, string type, object qdData, bool notUpdateMc)
+        {
+            this.Index = index;
+            this.XMPx = index;
+            this.BH = rationNo;
+            this.MC = name;
+            this.Sl = gcl;
+            this.GCLB = type;
+        }
+
+        /// <summary> 所属清单 </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmItem XmItem
+        {
+            get { return this.Parent as XmItem; }
+            set { this.Parent = value; }
+        }
     }
 
     /// <summary>

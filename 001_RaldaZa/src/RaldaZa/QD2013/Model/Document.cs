@@ -1450,5 +1450,22 @@ namespace RaldaZa.QD2013.Model
         {
             return Global.CurrentProject.开启的模式.ToString();
         }
+
+        /// <summary>
+        /// The undo record of an element's present values.
+        /// </summary>
+        public IMemento GetMemento<T>(T element) where T : Element
+        {
+            return element.GenerateMemento(MementoKind.ChangedPropValue);
+        }
+
+        /// <summary>
+        /// Takes a change in: the document is marked changed.
+        /// </summary>
+        public void Commit(IMemento memento)
+        {
+            this.DirtyFlags.DocDataChanged = true;
+            this.DirtyFlags.Dirty = true;
+        }
     }
 }

@@ -3697,6 +3697,10 @@ namespace RaldaZa.QD2013.Model
                 this.XmTz.Text = value;
             }
         }
+
+        /// <summary> 清单的工程数据（重设定额时交给新定额） </summary>
+        [XmlIgnore]
+        public object ProjectQdData { get; set; }
     }
 
 

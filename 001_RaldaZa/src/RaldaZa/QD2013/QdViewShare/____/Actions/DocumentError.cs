@@ -57,5 +57,14 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
        public string SetContent { get; set; }
        public string ErrorContent { get; set; }
        public bool ShowSetButton { get; set; }
+
+       /// <summary>
+       /// Brings the project's extension data up to the template set in the add-in settings; true when any changed.
+       /// No extension data is kept apart from the items, so nothing changes.
+       /// </summary>
+       public bool TryUpdateExtand()
+       {
+           return false;
+       }
     }
 }

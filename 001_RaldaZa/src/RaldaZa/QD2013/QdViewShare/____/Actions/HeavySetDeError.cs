@@ -61,7 +61,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                     {
                         return error;
                     }
-                    if (item.XmChildren.RationInfos.Count != 0)
+                    if (item.DeItems.Count != 0)
                     {
                         continue;
                     }
@@ -103,7 +103,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                     {
                         continue;
                     }
-                    if (item.XmChildren.RationInfos.Count != 0)
+                    if (item.DeItems.Count != 0)
                     {
                         continue;
                     }
@@ -120,14 +120,14 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
         }
 
         /// <summary>
-        /// Rebuilds xm's rations from EndData. Each entry becomes a RationInfo with mode fixed at
+        /// Rebuilds xm's rations from EndData. Each entry becomes a DeItem with mode fixed at
         /// 1, numbered from 0.
         /// </summary>
         private void ResetDe(XmItem xm, RationData data)
         {
             Dictionary<string, RationData> rationDatas = data.GetRationDatas();
-            // Navigation draws on all ration groups from ProjectGlV1, not on the document.
-            RationNavigationManager mananger = new RationNavigationManager(ProjectGlV1.Instance.GetAllRationGroup()) {
+            // Navigation draws on the ration library, not on the document.
+            RationNavigationManager mananger = new RationNavigationManager() {
                 IsCalQdPrices = false
             };
             foreach (RationItem item in new RationItemReader(base.Document, rationDatas).ReadRationList())
@@ -136,17 +136,17 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
             }
             mananger.ProcessFinish();
             int index = 0;
-            if (xm.XmChildren.RationInfos.Count != 0)
+            if (xm.DeItems.Count != 0)
             {
-                xm.XmChildren.RationInfos.Clear();
+                xm.DeItems.ForEach(p => xm.XmItems.Remove(p));
             }
             foreach (RationData data2 in mananger.EndData)
             {
                 int num2 = 1;
-                RationInfo info = new RationInfo(index, num2, data.RationNo, data2.RationNo, null, data2.Gcgzl, data2.RationType, xm.ProjectQdData, this.NotUpdateMc);
+                DeItem info = new DeItem(index, num2, data.BH, data2.BH, null, data2.Gcgzl, data2.LB, xm.ProjectQdData, this.NotUpdateMc);
                 info.XmItem = xm;
-                info.Parent = xm.XmChildren;
-                xm.XmChildren.RationInfos.Add(info);
+                info.Parent = xm;
+                xm.XmItems.Add(info);
                 index++;
             }
             IMemento parentMemento = base.Document.GetMemento<XmItem>(xm);
