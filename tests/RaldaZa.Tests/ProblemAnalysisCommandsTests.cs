@@ -105,5 +105,26 @@ namespace RaldaZa.Tests
                 CSettings.AddinSetting.DemxmbPath = null;
             }
         }
+
+        [Fact]
+        public void KeyEquipmentBillItemWithoutBills_IsReportedWhileAFeatureTemplateIsSet_AndNotOnceItHasABill()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var boiler = new XmItem { BH = "030201001001", MC = "锅炉", Func = "中文要求", Func2 = "重点设备清单" };
+            CatalogCommandsTests.Find(workspace, "单位1").XmItems.Add(boiler);
+            try
+            {
+                CSettings.AddinSetting.QdtzmbPath = "清单特征模板.xml";
+                Assert.Equal(new[] { "问题分析：发现 1 个问题", "|4" }, AnalysisRows(workspace));
+                boiler.XmItems.Add(new DeItem { BH = "A1-1", MC = "锅炉安装" });
+                Assert.Equal(new[] { "问题分析：发现 1 个问题", "|4" }, AnalysisRows(workspace));
+                boiler.XmItems.Add(new XmItem { BH = "030201001002", MC = "锅炉本体" });
+                Assert.Equal(new[] { "问题分析：没有发现问题" }, AnalysisRows(workspace));
+            }
+            finally
+            {
+                CSettings.AddinSetting.QdtzmbPath = null;
+            }
+        }
     }
 }

@@ -443,6 +443,11 @@ namespace RaldaZa.QD2013
       /// 记下一条系统日志
       /// </summary>
       void RecordSystemLog(string message);
+
+      /// <summary>
+      /// 工作区所运行任务的数据（未设置时为 null）
+      /// </summary>
+      object TaskData { get; set; }
     }
 
     /// <summary>

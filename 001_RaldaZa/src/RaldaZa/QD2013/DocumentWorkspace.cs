@@ -1937,5 +1937,10 @@ namespace RaldaZa.QD2013
         {
             RaldaZa.Framework.Core.LogHelper.WriteExMessage(message);
         }
+
+        /// <summary>
+        /// The data of the task this workspace runs; null until a task sets it.
+        /// </summary>
+        public object TaskData { get; set; }
     }
 }

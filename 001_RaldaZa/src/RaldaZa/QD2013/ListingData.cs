@@ -51,5 +51,28 @@ namespace RaldaZa.QD2013
         /// 数据类型（SJLX_QD 等）
         /// </summary>
         public string Type { get; set; }
+
+        /// <summary> 方式 </summary>
+        public int Mode { get; set; }
+
+        /// <summary> 项目数量 </summary>
+        public double Xmsl { get; set; }
+
+        /// <summary> 关联计算数量 </summary>
+        public double Gljsl { get; set; }
+
+        /// <summary> The level code of the listing: its code. </summary>
+        public string GetLevelCode()
+        {
+            return this.ItemCode;
+        }
+
+        /// <summary>
+        /// The listings this one brings, by code: itself.
+        /// </summary>
+        public Dictionary<string, ListingData> GetListingDatas()
+        {
+            return new Dictionary<string, ListingData> { { this.ItemCode ?? "", this } };
+        }
     }
 }

@@ -1285,5 +1285,34 @@ namespace RaldaZa.QD2013.DataProcess
         }
 
         #endregion
+
+        private readonly List<ListingData> _navData = new List<ListingData>();
+
+        /// <summary>
+        /// Navigation for the listings of a project.
+        /// </summary>
+        public ListingNavigationManager(Document document)
+        {
+        }
+
+        /// <summary> 是否计算上级信息 </summary>
+        public bool IsCalParentInfo { get; set; }
+
+        /// <summary> The listings the last navigation finished with, in order. </summary>
+        public List<ListingData> EndData { get; } = new List<ListingData>();
+
+        /// <summary> Takes a listing in. </summary>
+        public void Nav(ListingItem item)
+        {
+            this._navData.Add(item.Data);
+        }
+
+        /// <summary> Ends the navigation: the listings taken in become EndData. </summary>
+        public void ProcessFinish()
+        {
+            this.EndData.Clear();
+            this.EndData.AddRange(this._navData);
+            this._navData.Clear();
+        }
     }
 }

@@ -3701,6 +3701,21 @@ namespace RaldaZa.QD2013.Model
         /// <summary> 清单的工程数据（重设定额时交给新定额） </summary>
         [XmlIgnore]
         public object ProjectQdData { get; set; }
+
+        /// <summary>
+        /// A bill under another, as a rebuild of an item's bills makes it: its order, code, name, unit and quantities.
+        /// </summary>
+        public XmItem(int index, int mode, string levelCode, string name, string unit, double xmsl, double gljsl, object qdData, bool notUpdateMc)
+            : this()
+        {
+            this.Index = index;
+            this.BH = levelCode;
+            this.MC = name;
+            this.DW = unit;
+            this.SL = xmsl;
+            this.Gcl = gljsl;
+            this.ProjectQdData = qdData;
+        }
     }
 
 

@@ -64,7 +64,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                     {
                         return error;
                     }
-                    if (item.XmChildren.ListingInfos.Count != 0)
+                    if (item.XmItems.Count(p => !(p is DeItem)) != 0)
                     {
                         continue;
                     }
@@ -106,7 +106,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                     {
                         continue;
                     }
-                    if (item.XmChildren.ListingInfos.Count != 0)
+                    if (item.XmItems.Count(p => !(p is DeItem)) != 0)
                     {
                         continue;
                     }
@@ -128,7 +128,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
 
         /// <summary>
         /// Rebuilds xm's listings. Navigation turns the listing data into EndData, and each entry
-        /// becomes a ListingInfo numbered from 0 in EndData order.
+        /// becomes a bill under xm numbered from 0 in EndData order.
         /// </summary>
         private void ResetQd(XmItem xm, ListingData data)
         {
@@ -143,17 +143,17 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
             mananger.ProcessFinish();
             int index = 0;
             // Clearing first keeps the new indexes contiguous from 0.
-            if (xm.XmChildren.ListingInfos.Count != 0)
+            if (xm.XmItems.Count(p => !(p is DeItem)) != 0)
             {
-                xm.XmChildren.ListingInfos.Clear();
+                xm.XmItems.Where(p => !(p is DeItem)).ToList().ForEach(p => xm.XmItems.Remove(p));
             }
             foreach (ListingData data2 in mananger.EndData)
             {
                 int num2 = data2.Mode;
-                ListingInfo info = new ListingInfo(index, num2, data.GetLevelCode(), data2.Name, data2.Xmdw, data2.Xmsl, data2.Gljsl, xm.ProjectQdData, this.NotUpdateMc);
-                info.XmItem = xm;
-                info.Parent = xm.XmChildren;
-                xm.XmChildren.ListingInfos.Add(info);
+                XmItem info = new XmItem(index, num2, data.GetLevelCode(), data2.ItemName, data2.Unit, data2.Xmsl, data2.Gljsl, xm.ProjectQdData, this.NotUpdateMc);
+                info.Parent = xm;
+                info.Parent = xm;
+                xm.XmItems.Add(info);
                 index++;
             }
             IMemento parentMemento = base.Document.GetMemento<XmItem>(xm);
