@@ -472,6 +472,11 @@ namespace RaldaZa.QD2013
 
         /// <summary> 重新选定对象 selected（工程），各页按它重新显示 </summary>
         void SelectedObjectChanged(object selected);
+
+      /// <summary>
+      /// 工作区所运行任务的数据（未设置时为 null）
+      /// </summary>
+      object TaskData { get; set; }
     }
 
     /// <summary>

@@ -1966,5 +1966,10 @@ namespace RaldaZa.QD2013
         public void SetConfig(string name, string value) {
             _configs[name] = value;
         }
+
+        /// <summary>
+        /// The data of the task this workspace runs; null until a task sets it.
+        /// </summary>
+        public object TaskData { get; set; }
     }
 }

@@ -1471,5 +1471,22 @@ namespace RaldaZa.QD2013.Model
             clone.ClhzPartition = new RaldaZa.QD2013.Model.工具类.ClHz.Nodes();
             return clone;
         }
+
+        /// <summary>
+        /// The undo record of an element's present values.
+        /// </summary>
+        public IMemento GetMemento<T>(T element) where T : Element
+        {
+            return element.GenerateMemento(MementoKind.ChangedPropValue);
+        }
+
+        /// <summary>
+        /// Takes a change in: the document is marked changed.
+        /// </summary>
+        public void Commit(IMemento memento)
+        {
+            this.DirtyFlags.DocDataChanged = true;
+            this.DirtyFlags.Dirty = true;
+        }
     }
 }
