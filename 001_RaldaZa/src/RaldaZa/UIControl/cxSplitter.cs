@@ -786,7 +786,10 @@ namespace RaldaZa.UIControl
         /// </summary>
         private void CreateHotZone()
         {
-            Height = 8;
+            // A bar docked left or right takes its height from the dock layout; snapping it to 8
+            // would start the layout again without end.
+            if (Dock != DockStyle.Left && Dock != DockStyle.Right)
+                Height = 8;
         }
 
         #endregion
@@ -801,7 +804,7 @@ namespace RaldaZa.UIControl
             if (_HotZone != null) DrawHotZone(canvas, bounds);
         }
         /// <summary>
-        /// Any resize snaps Height back to 8.
+        /// Any resize snaps Height back to 8, unless the bar is docked left or right.
         /// </summary>
         protected override void OnSizeChanged(EventArgs e)
         {
