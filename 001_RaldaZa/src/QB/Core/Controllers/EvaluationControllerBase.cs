@@ -86,7 +86,9 @@ namespace QB.Core.Controllers
         /// <param name="br"></param>
         public virtual void JudgeResult(BidderResult br)
         {
-
+            // A bidder passes when none of its results is invalid.
+            br.Errors = br.Results.Count(r => !r.IsValid);
+            br.IsValid = br.Errors == 0;
         }
         /// <summary>
         /// if you use this method , it will result code jump to initialize method.

@@ -55,12 +55,6 @@ namespace QB.Core.Evaluations
             }
         }
 
-        public override void JudgeResult(BidderResult br)
-        {
-            br.Errors = br.Results.Count(r => !r.IsValid);
-            br.IsValid = br.Errors == 0;
-        }
-
         private static void Add(BidderResult bidderResult, Catalog tenderCatalog, Catalog bidCatalog, CatalogCompareResultTypes type, string message)
         {
             bidderResult.AddResult(new CompareResult(bidderResult) { Value1 = tenderCatalog, Value2 = bidCatalog, IsValid = false, Message = message, ResultTypeName = type.ToString() });

@@ -42,12 +42,6 @@ namespace QB.Core.Evaluations
             }
         }
 
-        public override void JudgeResult(BidderResult br)
-        {
-            br.Errors = br.Results.Count(r => !r.IsValid);
-            br.IsValid = br.Errors == 0;
-        }
-
         public override IEnumerable<ValidationResult> GetResults()
         {
             return this.EvaluationResult.Results.Select(r => new ValidationResult(this.Name, r.Bidder, r.IsValid, r.Errors)).ToList();

@@ -66,11 +66,5 @@ namespace QB.Core.Evaluations
                 this.EvaluationResult.AddResult(bidderResult);
             }
         }
-
-        public override void JudgeResult(BidderResult br)
-        {
-            br.Errors = br.Results.Count(r => !r.IsValid);
-            br.IsValid = br.Errors == 0;
-        }
     }
 }

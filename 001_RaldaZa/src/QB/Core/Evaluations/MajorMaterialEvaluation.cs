@@ -68,12 +68,6 @@ namespace QB.Core.Evaluations
             }
         }
 
-        public override void JudgeResult(BidderResult br)
-        {
-            br.Errors = br.Results.Count(r => !r.IsValid);
-            br.IsValid = br.Errors == 0;
-        }
-
         private static List<ClItem> GetClItems(Document document)
         {
             List<ClItem> items = new List<ClItem>();
