@@ -418,5 +418,58 @@ namespace RaldaZa.Tests
             Assert.Equal(20, glf.HJ);
             Assert.Equal(new double[] { 200, 20 }, table.FyItems.Select(f => f.HJ));
         }
-    }
+
+        [Fact]
+        public void AnItemHoldingLinesWithoutARation_IsPricedFromItsLines()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                var item = new XmItem { BH = "010101006001", MC = "清单", DW = "m3", SL = 3 };
+                item.HLItems.Add(new HLItem { BH = "R1", MC = "人工", LB = "人工", SL = 1, DJ = 100 });
+                item.HLItems.Add(new HLItem { BH = "C1", MC = "材料", LB = "材料", SL = 2, DJ = 30 });
+                item.HLItems.Add(new HLItem { BH = "J1", MC = "机械", LB = "机械", SL = 0.5, DJ = 40 });
+                unit.XmItems.Add(item);
+
+                workspace.CalcProject(true);
+
+                Assert.Equal(new double[] { 100, 60, 20 }, item.HLItems.Select(l => l.HJ));
+                Assert.Equal("RGF=100 CLF=60 JXF=20 ZJF=180 HJ=180", Values(item.DeCalcInfo));
+                Assert.Equal(new double[] { 180, 180, 540 }, new[] { item.DJ, item.ZHDJ, item.HJ });
+                Assert.Equal(540, unit.HJ);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void FeeRowsCodes_AreKeptByASave_AndARowReadsAnotherByItsCode()
+        {
+            string path = TemplateProjectTests.NewPath("calc-bl");
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                FyList rows = workspace.Document.FyTables.ZjHz().FyItems;
+                rows[0].BL = "FBHJ";
+                rows[1].BL = "ZJ";
+                rows[1].Jsjg = "FBHJ";
+                Item(unit, "010101007001", 2, 2, "人工", 1.0, 100.0);
+
+                using (MainWindowTests.AnswerFileDialog(path))
+                    Assert.True(workspace.DoSave(true));
+
+                Assert.Equal(new double[] { 200, 200 }, rows.Select(f => f.HJ));
+                FyList opened = DocumentUtils.Load(path).FyTables.ZjHz().FyItems;
+                Assert.Equal(new[] { "FBHJ", "ZJ" }, opened.Select(f => f.BL));
+                Assert.Equal("FBHJ", opened[1].Jsjg);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+                File.Delete(path);
+            }
+        }
+}
 }

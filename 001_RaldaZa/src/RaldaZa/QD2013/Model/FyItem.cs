@@ -280,9 +280,8 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// C 标记
+        /// C 标记 (the row's code, kept in the project file as its number, name and rate are)
         /// </summary>
-        [XmlIgnore]
         public string BL
         {
             get

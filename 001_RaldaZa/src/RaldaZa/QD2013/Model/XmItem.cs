@@ -3802,6 +3802,23 @@ namespace RaldaZa.QD2013.Model
             this.Gcl = gljsl;
             this.ProjectQdData = qdData;
         }
+
+        /// <summary>
+        /// The rations the item's price is totalled from (the calculation's child rations): its child items; an item
+        /// that holds resource lines and no child items is its own ration.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public List<XmItem> ChildDes
+        {
+            get
+            {
+                if (this.XmItems.Count == 0 && this.HLItems.Count > 0)
+                {
+                    return new List<XmItem> { this };
+                }
+                return this.XmItems.ToList();
+            }
+        }
     }
 
 

@@ -278,7 +278,7 @@ namespace RaldaZa.QD2013.PrjCalc
 		private void DoTotalChildCatalogQdXm(XmItem xmItem, GcCatalog gcCatalog)
 		{
 			CalcedInfo total = new CalcedInfo();
-			foreach (XmItem deItem in xmItem.XmItems.ToList())
+			foreach (XmItem deItem in xmItem.ChildDes)
 			{
 				if (deItem.Deleted)
 				{

@@ -905,7 +905,7 @@ namespace RaldaZa.QD2013.PrjCalc
         }
         private void DoCalcChildDe(XmItem adex, CalcInfoStack aCalcInfoStack)
         {
-            adex.XmItems.ForEach(delegate (XmItem xmItem)
+            adex.ChildDes.ForEach(delegate (XmItem xmItem)
             {
                 this.InternalCalcDe(xmItem, aCalcInfoStack);
             });
@@ -1350,7 +1350,7 @@ namespace RaldaZa.QD2013.PrjCalc
                 double sl = Utils.CheckNotIsCalcDiseaseAndGetSl(xmItem);
                 // Child quotas are totalled first, so DeCalcInfo holds their sums before the table
                 // pass.
-                if (xmItem.XmItems.Count > 0)
+                if (xmItem.ChildDes.Count > 0)
                 {
                     this.DoTotalChildCatalogQdXm(xmItem, gcCatalog);
                 }
@@ -1401,7 +1401,7 @@ namespace RaldaZa.QD2013.PrjCalc
                         xmItem.ClearCalcInfoAfterCalc();
                     }
                 }
-                else if (xmItem.XmItems.Count == 0)
+                else if (xmItem.ChildDes.Count == 0)
                 {
                     CalcedInfo deCalcInfo = new CalcedInfo();
                     deCalcInfo.ClearZerosInItem();
