@@ -471,5 +471,38 @@ namespace RaldaZa.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void SelfCalculatingRows_OfTheCostSummaryAndOfTheEstimateSummary_AreWorkedOutByTheProjectsCalculation()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                Document doc = workspace.Document;
+                FyList rows = doc.FyTables.ZjHz().FyItems;
+                rows[0].BL = "FBHJ";
+                FyItem safety = rows.Insert();
+                safety.MC = "安全文明施工费";
+                safety.SelfFlag = 6;
+                safety.Gslx = 0;
+                safety.Gssz = "FBHJ";
+                safety.FlszValue = "3";
+                doc.DalrenorGsHzInfo = new DalrenorGsHzInfo { FyItems = new DalrenorGsFyList() };
+                doc.DalrenorGsHzInfo.FyItems.Add(new DalrenorGsFyItem { BL = "GCF", SortIndex = 1, Value = 2000 });
+                var design = new DalrenorGsFyItem { BL = "SJF", SortIndex = 2, SelfFlag = 6, Fx = 5 };
+                doc.DalrenorGsHzInfo.FyItems.Add(design);
+                Item(unit, "010101008001", 10, 10, "人工", 1.0, 50.0, "材料", 1.0, 50.0);
+
+                workspace.CalcProject(true);
+
+                Assert.Equal(1000, rows[0].HJ);
+                Assert.Equal(new double[] { 1000, 3, 30 }, new[] { safety.Jsjs, safety.Fx, safety.HJ });
+                Assert.Equal(100, design.Value);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
 }
 }

@@ -28,7 +28,7 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// Works the fee table out with the values the calculation gathered (ProjectCalctor): row by row, each row
         /// before its children, the row's base (Jsjg) is a formula whose names are the code (BL) of a row worked out
-        /// before, else a value of stack, and in which "$n" is the amount of the row numbered n (Xh) worked out before; JS is its value and HJ is JS × FL % (JS when FL is 0). A base the parser can
+        /// before, else a value of stack, and in which "$n" is the amount of the row numbered n (Xh) worked out before; JS is its value and HJ (and Value) is JS × FL % (JS when FL is 0). A base the parser can
         /// not work out leaves its row as it was. Returns the table.
         /// </summary>
         public FyTable Calc(RaldaZa.QD2013.PrjCalc.CalcInfoStack stack, FyTable table)
@@ -66,7 +66,8 @@ namespace RaldaZa.QD2013.Model
                         if (TryParseFormula(parser, exp, getValue, out value))
                         {
                             p.JS = value;
-                            p.HJ = p.FL == 0 ? value : RaldaZa.Framework.Extension.CnMath.Round(value * p.FL / 100);
+                            // The amount is also the row's value (Value, which the fee-table calculators read).
+                            p.Value = p.FL == 0 ? value : RaldaZa.Framework.Extension.CnMath.Round(value * p.FL / 100);
                         }
                     }
                     if (!string.IsNullOrEmpty(p.BL))

@@ -492,6 +492,9 @@ namespace RaldaZa.QD2013.PrjCalc
 				return 0.0;
 			}
 			this._calcingProject.Calc(aCalcInfoStack, aFyCx);
+			// The table's self-calculating rows (SelfFlag 6, 自动计算) by their kind of base and rate, over the rows
+			// worked out above.
+			this._fyCxCalctor.CalcFyCx(aFyCx, this.NewVariableProc(aCalcInfoStack));
 			foreach (FyItem fyItem in aFyCx.FyItems)
 			{
 				if (!string.IsNullOrEmpty(fyItem.BL))
@@ -614,6 +617,27 @@ namespace RaldaZa.QD2013.PrjCalc
 			calcInfoStack.ClearAndSetObj(gcCatalog);
 			calcInfoStack.AddValue("FBFXGCZJ", gcCatalog.HJ);
 			this.DoCalcCommonFyBlBz(table, calcInfoStack, false, InfoItemOriginType.无);
+		}
+
+		/// <summary>
+		/// The variables a fee-table calculator (FyCxCalctor, GsFyCxCalctor) reads beside its table's rows: the values
+		/// the calculation gathered on the stack; the sub-part works' cost (FBFXGCZJ) among them is also the value the
+		/// rows FBFXGCZJ and JSZ sum.
+		/// </summary>
+		private VariableProc NewVariableProc(CalcInfoStack calcInfoStack)
+		{
+			VariableProc varProc = new VariableProc();
+			varProc.Handler = delegate (string varname, out double value, out bool founded)
+			{
+				value = 0.0;
+				founded = calcInfoStack != null && calcInfoStack.ToFindCalcedValue(varname, ref value);
+			};
+			double fbfxgczj = 0.0;
+			if (calcInfoStack != null && calcInfoStack.ToFindCalcedValue("FBFXGCZJ", ref fbfxgczj))
+			{
+				varProc.FbfxGcZjItems.Add(new InfoItem { Name = "FBFXGCZJ", Value = fbfxgczj });
+			}
+			return varProc;
 		}
 
 		/// <summary>

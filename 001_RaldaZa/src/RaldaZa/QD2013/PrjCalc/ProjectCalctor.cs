@@ -2051,6 +2051,11 @@ namespace RaldaZa.QD2013.PrjCalc
             {
                 this.CalcGsFyItem(doc.GetFyjs());
             }
+            // The self-calculating rows of the project's estimate summary (概算汇总), where it has one.
+            if (doc.DalrenorGsHzInfo != null)
+            {
+                this._gsFyCxCalctor.CalcFyCx(doc.DalrenorGsHzInfo, this.NewVariableProc(this._calcInfoStack), this.NewVariableProc(null), isQtf);
+            }
             DocumentArea sunSettedPosCellInfo = doc.GetSunSettedPosCellInfo(CellMapType.规则显示);
             if (sunSettedPosCellInfo == null)
             {
