@@ -504,5 +504,38 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void MeasureFeeAdjustment_ReadsTheShippedRuleFileForEachWork_AndFindsNoWorkToAdjust()
+        {
+            Document doc = TemplateProjectTests.NewProject();
+            doc.Add().Add().Add();
+            var calctor = new ProjectCalctor();
+
+            var items = new ZjcsAdjustHelper(new ZjcsAdjustParam { ProjectCalctor = calctor, PrjectRule = new PrjectRule() })
+                .GetZjcsfyList(doc, "土建");
+
+            Assert.Empty(items);
+            Assert.Equal(new[] { "CsXmWjtzXmCfg.xml" }, calctor.WjtzXmCfgMgr.RecentServerFileProvider);
+        }
+
+        [Fact]
+        public void CalculatingTheItemListOfAUnit_PricesItsItems()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = Item(unit, "010101009001", 4, 4, "人工", 1.0, 30.0, "材料", 2.0, 10.0);
+
+                workspace.CalcXmList(unit.XmItems, true);
+
+                Assert.Equal(new double[] { 50, 200 }, new[] { item.XmItems[0].DJ, item.XmItems[0].HJ });
+                Assert.Equal(new double[] { 50, 200 }, new[] { item.DJ, item.HJ });
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
 }
 }

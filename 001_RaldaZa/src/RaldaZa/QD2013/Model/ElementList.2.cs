@@ -78,14 +78,15 @@ namespace RaldaZa.QD2013.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Document GetDocument()
         {
-            // This is null when the owner is not an IDocument. NewItem, and everything built on
-            // it, then fails with a NullReferenceException.
+            // The owner itself when it is the project (an IDocument); an owner below it (a unit, an
+            // item) gives the project it belongs to; null for a list of no element.
             IDocument idocument = this.LogicObj as IDocument;
             bool flag = idocument == null;
             Document result;
             if (flag)
             {
-                result = null;
+                Element owner = this.LogicObj as Element;
+                result = owner == null ? null : owner.Document;
             }
             else
             {

@@ -248,7 +248,9 @@ namespace RaldaZa.QD2013.PrjCalc
 		}
 
 		/// <summary>
-		/// Gives the project and each of its catalogs calculation values (their fee infos and tables) where they have none.
+		/// Gives the project and each of its catalogs calculation values (their fee infos and tables) where they have none:
+		/// their CalcedInfo with the table of their worked-out combined fees (ZhFyCalcedTable, the table an item list's
+		/// calculation starts from).
 		/// </summary>
 		private void PrepareCatalogCalc(Document doc)
 		{
@@ -260,13 +262,25 @@ namespace RaldaZa.QD2013.PrjCalc
 			{
 				doc.CalcedInfo = new CalcedInfo();
 			}
+			PrepareCalcedTable(doc.CalcedInfo);
 			doc.ForEachCatalogs<GcCatalog>(delegate (GcCatalog gcCatalog)
 			{
 				if (!(gcCatalog.CalcedInfo is CalcedInfo))
 				{
 					gcCatalog.CalcedInfo = new CalcedInfo();
 				}
+				PrepareCalcedTable(gcCatalog.CalcedInfo);
 			}, true, false);
+		}
+
+		private static void PrepareCalcedTable(ICalcedInfo info)
+		{
+			if (info.ZhFyCalcedTable == null)
+			{
+				FyTable table = new FyTable();
+				table.FyItems = new FyList(table);
+				info.ZhFyCalcedTable = table;
+			}
 		}
 
 		/// <summary>
