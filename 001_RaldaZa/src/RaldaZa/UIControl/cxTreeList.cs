@@ -1114,5 +1114,29 @@ namespace RaldaZa.UIControl
         /// The unified row height text the layout designer (LayoutDesignerForm) last set for this tree.
         /// </summary>
         public string OptionsHeader { get; set; }
+
+        /// <summary>
+        /// Shows the bands (column groups) of the tree.
+        /// </summary>
+        public bool BandsEnabled
+        {
+            get { return OptionsView.ShowBandsMode; }
+            set { OptionsView.ShowBandsMode = value; }
+        }
+
+        /// <summary>
+        /// The column that shows the tree's nodes (the first one shown); null without columns.
+        /// </summary>
+        public TreeListColumn NodesColumn
+        {
+            get
+            {
+                TreeListColumn first = null;
+                foreach (TreeListColumn column in Columns)
+                    if (column.VisibleIndex >= 0 && (first == null || column.VisibleIndex < first.VisibleIndex))
+                        first = column;
+                return first;
+            }
+        }
     }
 }

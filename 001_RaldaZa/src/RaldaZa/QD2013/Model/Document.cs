@@ -493,10 +493,15 @@ namespace RaldaZa.QD2013.Model
                 _gcClTable = value;
             }
         }
+        /// <summary>
+        /// The project's pricing rules (计价依据); a project that has none yet is given an empty one, with no rules.
+        /// </summary>
         public Jjyj Jjyj
         {
             get
             {
+                if (_jjyj == null)
+                    _jjyj = new Jjyj(this) { JjgdItems = new ElementList<JjgdItem>() };
                 return _jjyj;
             }
             set

@@ -677,5 +677,19 @@ namespace RaldaZa.QD2013.Model
         public JgPriceList Jgzz { get; } = new JgPriceList();
         [XmlIgnore]
         public FyList QtZjfItems { get; } = new FyList();
+
+        /// <summary>
+        /// The sub-project's cost (工程造价) as the cost summary page reads it: its total and its contract price (发包价).
+        /// </summary>
+        [XmlIgnore]
+        public Gczj gczj
+        {
+            get { return new Gczj(this); }
+        }
+
+        /// <summary>
+        /// 发包价: the cost summary page's total times the factor the user gave (发包价系数).
+        /// </summary>
+        public string Fbj { get; set; }
     }
 }

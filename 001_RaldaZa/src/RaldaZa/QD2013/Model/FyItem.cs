@@ -1555,5 +1555,15 @@ namespace RaldaZa.QD2013.Model
         bool IInfoItem.Visible { get { return !string.IsNullOrEmpty(BL); } }
         public InfoItemOriginType GetInfoItemOriginType() { return (InfoItemOriginType)Origin; }
         public InfoItemType GetInfoItemType() { return InfoItemType.Fy; }
+
+        /// <summary>
+        /// 送取比例: the share of the row's amount sent on (非均匀 calculation of the cost summary page); 0 sends none.
+        /// </summary>
+        public double sqbl { get; set; }
+
+        /// <summary>
+        /// The row's amount without its rate (the 非均匀 calculation's base), as text.
+        /// </summary>
+        public string je2021 { get; set; }
 }
 }

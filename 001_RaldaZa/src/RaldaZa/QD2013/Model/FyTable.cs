@@ -1088,6 +1088,11 @@ namespace RaldaZa.QD2013.Model
                 return new System.Collections.Generic.List<FyModule> { new FyModule { Schedule = Name, FyName = Name, Datas = datas } };
             }
         }
+
+        /// <summary>
+        /// The tax template (应税服务模板...) the table's fees follow; the cost summary page reads it when its template changes.
+        /// </summary>
+        public string XtmbNoXz { get; set; }
     }
 
     /// <summary>

@@ -162,6 +162,11 @@ namespace RaldaZa.QD2013.Model
         public string IndexName { get; set; }
         public string Text { get; set; }
         public bool Yn { get; set; }
+
+        // The cost summary page's tax and fee columns of a pricing rule (临时税, 临时费) and its management fee, as text.
+        public string linshui { get; set; }
+        public string linFei { get; set; }
+        public string glf { get; set; }
     }
 
 }

@@ -152,17 +152,17 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         {
             // The first matching standard wins, so the order of these checks matters when a
             // standard satisfies more than one test.
-            if (BiaoZhunHelper.IsTjdBz(curFxgc.fb.tbbz))
+            if (BiaoZhunHelper.IsTjdBz(curFxgc.GetRealRation()))
                 return "费用汇总表";
-            else if (BiaoZhunHelper.IsGljsYuebbz(curFxgc.fb.tbbz))
+            else if (BiaoZhunHelper.IsGljsYuebbz(curFxgc.GetRealRation()))
                 return "管理计算月报表";
-            else if (BiaoZhunHelper.IsGljqDiaoBoBiaoNew(curFxgc.fb.tbbz))
+            else if (BiaoZhunHelper.IsGljqDiaoBoBiaoNew(curFxgc.GetRealRation()))
                 return "管理费股份制南苏(超概)";
-            else if (BiaoZhunHelper.IsGljsma(curFxgc.fb.tbbz))//管理计算明安361
+            else if (BiaoZhunHelper.IsGljsma(curFxgc.GetRealRation()))//管理计算明安361
                 return "管理费汇总表";
-            else if (BiaoZhunHelper.IsJgclManHs(curFxgc.fb.tbbz))//加工材料135
+            else if (BiaoZhunHelper.IsJgclManHs(curFxgc.GetRealRation()))//加工材料135
                 return "加工材料简易计算";
-            else if (BiaoZhunHelper.IsWzhtHs(curFxgc.fb.tbbz))//物资行天15
+            else if (BiaoZhunHelper.IsWzhtHs(curFxgc.GetRealRation()))//物资行天15
                 return "物资行天15营业税0.0314%";
             else
                 return base.GetFyTableType();
@@ -183,9 +183,9 @@ namespace RaldaZa.QD2013.CostSummary.Forms
             get
             {
                 // Returns null both when there is no current item and when it has no fee table.
-                if (curFxgc == null || curFxgc.fyTable == null) return null;
+                if (curFxgc == null || curFxgc.FyTable == null) return null;
 
-                return curFxgc.fyTable;
+                return curFxgc.FyTable;
             }
         }
 
@@ -220,7 +220,7 @@ namespace RaldaZa.QD2013.CostSummary.Forms
             // Returns null, not an empty list, when the current node is not an Fxgc node.
             if (!IsCurrentNodeFxgc) return null;
 
-            return new List<FyTable>() { curFxgc.fyTable };
+            return new List<FyTable>() { curFxgc.FyTable };
         }
 
         private void btnModifyOther_Click(object sender, EventArgs e)
@@ -381,7 +381,7 @@ namespace RaldaZa.QD2013.CostSummary.Forms
 
         private void btn仅应用本单位工程_Click(object sender, EventArgs e)
         {
-            if (!bllCom.CheckFyTable(curFxgc.fyTable))
+            if (!bllCom.CheckFyTable(curFxgc.FyTable))
             {
                 ShowError("费用表数据可能存在错误！");
                 return;
@@ -396,18 +396,18 @@ namespace RaldaZa.QD2013.CostSummary.Forms
             {
                 #region 动态非均匀关系计算
                 //处理系数 直接费 税金 差额 三个步骤合并为一个
-                var temp = bllCom.GetFyItemsWithFxCol(curFxgc.fyTable);
+                var temp = bllCom.GetFyItemsWithFxCol(curFxgc.FyTable);
                 // This single call covers the coefficient, direct-fee, tax and difference steps.
                 // The rows in temp are then rewritten below: sqbl goes back to 0 and je is copied
                 // from je2021.
-                var BlAndSqDic = WjtzXmCalc2.CalcFegldWithType(curFxgc.gcType, curFxgc.wjtzXm, temp,
+                var BlAndSqDic = WjtzXmCalc2.CalcFegldWithType(curFxgc.GType, curFxgc.Doc.Jjyj, temp,
                     curFxgc.gczj.zj,
-                    curFxgc.wjtzXm.JjgdItems.Where(x => bllCom.FyItemInJjgd(x.itemcode)), false);
+                    curFxgc.Doc.Jjyj.JjgdItems.Where(x => bllCom.FyItemInJjgd(x.IndexName)), false);
 
                 temp.ForEach(fy =>
                     {
                         fy.sqbl = 0;
-                        fy.je = StringHelper.DoubleToStr(fy.je2021.ToDouble());//费率不送到金额里去,但是非均匀计算又要用金额
+                        fy.Amount = StringHelper.DoubleToStr(fy.je2021.ToDouble());//费率不送到金额里去,但是非均匀计算又要用金额
                     });
                 #endregion
             }
@@ -417,7 +417,7 @@ namespace RaldaZa.QD2013.CostSummary.Forms
                 // Select is lazy, so the ToList call is what actually runs the lambda and zeroes
                 // sqbl. Without it no item would change. The same applies to every
                 // Select(...).ToList() in this file.
-                curFxgc.fyTable.FyItems.Select(x =>
+                curFxgc.FyTable.FyItems.Select(x =>
                 {
                     x.sqbl = 0;
                     return x;
@@ -534,15 +534,15 @@ namespace RaldaZa.QD2013.CostSummary.Forms
                 string xzkj = "";
                 // If XtmbNoXz matches none of the three names, xzkj keeps its initial value, and
                 // that is what goes into the matching je fields.
-                if (curFxgc.fyTable.XtmbNoXz == "应税服务模板-无形资产不动产")
+                if (curFxgc.FyTable.XtmbNoXz == "应税服务模板-无形资产不动产")
                 {
                     xzkj = "证券机构以质押式卖出回购方式买入的股票alianba";
                 }
-                else if (curFxgc.fyTable.XtmbNoXz == "应税服务模板")
+                else if (curFxgc.FyTable.XtmbNoXz == "应税服务模板")
                 {
                     xzkj = xzkj = "交通运输业建筑安装劳务公路管理部门征收的公路运输管理费";
                 }
-                else if (curFxgc.fyTable.XtmbNoXz == "应税服务模板-死亡赔偿金")
+                else if (curFxgc.FyTable.XtmbNoXz == "应税服务模板-死亡赔偿金")
                 {
                     xzkj = xzkj = "除铁路建设基金免征外其他都征收";
                 }
@@ -552,26 +552,26 @@ namespace RaldaZa.QD2013.CostSummary.Forms
                 HtIsWzsbxt = false;
                 QDBusiness.WjtzXmCalc2.Obj.LinshuiBm = "0103";
 
-                curFxgc.wjtzXm.JjgdItems.Where(i => i.linshui.Contains("补征税金")).Select(i =>
+                curFxgc.Doc.Jjyj.JjgdItems.Where(i => i.linshui.Contains("补征税金")).Select(i =>
                 {
                     i.linshui = "0.00";
                     return i;
                 }).ToList();
 
-                curFxgc.fyTable.FyItems.Where(fy => fy.itemname.Contains("补征税金")).Select(fy => { fy.je = xzkj; return fy; }).ToList();
+                curFxgc.FyTable.FyItems.Where(fy => fy.MC.Contains("补征税金")).Select(fy => { fy.Amount = xzkj; return fy; }).ToList();
 
-                curFxgc.wjtzXm.JjgdItems.Where(i => i.linshui.Contains("补征附加费")).Select(i =>
+                curFxgc.Doc.Jjyj.JjgdItems.Where(i => i.linshui.Contains("补征附加费")).Select(i =>
                 {
                     i.linshui = "0.00";
                     return i;
                 }).ToList();
-                curFxgc.fyTable.FyItems.Where(fy => fy.itemname.Contains("补征附加费")).Select(fy =>
+                curFxgc.FyTable.FyItems.Where(fy => fy.MC.Contains("补征附加费")).Select(fy =>
                 {
-                    fy.je = "0.00";
+                    fy.Amount = "0.00";
                     return fy;
                 }).ToList();
 
-                curFxgc.wjtzXm.JjgdItems.Where(i => i.linFei.Contains("补征附加费")).Select(i =>
+                curFxgc.Doc.Jjyj.JjgdItems.Where(i => i.linFei.Contains("补征附加费")).Select(i =>
                 {
                     i.linFei = "0.00";
                     return i;
@@ -597,20 +597,20 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         public void ChangeFlMb(Fxgc fx)
         {
             //标准行中费用模版 第一第二个条目应该对应.工程竣工结算汇总表中的规费项目中的规费模块 第一个是工程排污费 第二个是社会保障费
-            var mingzhang1 = bllFeeTemplate.GetFeeItemsByBiaoZhun(curFxgc.fb.tbbz,
+            var mingzhang1 = bllFeeTemplate.GetFeeItemsByBiaoZhun(curFxgc.GetRealRation(),
                 FeeTemplate.TemplateFeeType.工程竣工结算汇总).Take(1).FirstOrDefault().Type;
 
-            var mingzhang2 = bllFeeTemplate.GetFeeItemsByBiaoZhun(curFxgc.fb.tbbz,
+            var mingzhang2 = bllFeeTemplate.GetFeeItemsByBiaoZhun(curFxgc.GetRealRation(),
                 FeeTemplate.TemplateFeeType.工程竣工结算汇总).Skip(1).Take(1).FirstOrDefault().Type;
 
-            var xm1 = fx.wjtzXm.JjgdItems.Where(i => i.itemname.Contains(mingzhang1));
-            var xm2 = fx.wjtzXm.JjgdItems.Where(i => i.itemname.Contains(mingzhang2));
+            var xm1 = fx.Doc.Jjyj.JjgdItems.Where(i => i.Text.Contains(mingzhang1));
+            var xm2 = fx.Doc.Jjyj.JjgdItems.Where(i => i.Text.Contains(mingzhang2));
 
             // The loop variable is not used, so SwitchFirstGfItem runs once per matched title
             // item. It doesn't run at all when nothing matches.
-            foreach (var item in xm1.SelectMany(i => bllJjgdFee.GetItemsByTitle(i.itemcode)))
+            foreach (var item in xm1.SelectMany(i => bllJjgdFee.GetItemsByTitle(i.IndexName)))
                 SwitchFirstGfItem(fx);
-            foreach (var item in xm2.SelectMany(i => bllJjgdFee.GetItemsByTitle(i.itemcode)))
+            foreach (var item in xm2.SelectMany(i => bllJjgdFee.GetItemsByTitle(i.IndexName)))
                 SwitchSecondGfItem(fx);
         }
 
@@ -623,15 +623,15 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         {
             // This needs at least three template items; Skip(2) on a shorter list leaves
             // FirstOrDefault null.
-            var mingzhang = bllFeeTemplate.GetFeeItemsByBiaoZhun(curFxgc.fb.tbbz,
+            var mingzhang = bllFeeTemplate.GetFeeItemsByBiaoZhun(curFxgc.GetRealRation(),
                 FeeTemplate.TemplateFeeType.工程竣工结算汇总).Skip(2).Take(1).FirstOrDefault().Type;
-            var xm1 = fx.wjtzXm.JjgdItems.Where(i => i.itemname.Contains(mingzhang));
+            var xm1 = fx.Doc.Jjyj.JjgdItems.Where(i => i.Text.Contains(mingzhang));
         }
 
 
         public void ChangeJgclMb(Fxgc fx)
         {
-            fx.wjtzXm.JjgdItems.Where(i => i.itemname.Contains("甲供主材费")).Select(i => { i.glf = fx.gczj.jgclhsf; return i; }).ToList();
+            fx.Doc.Jjyj.JjgdItems.Where(i => i.Text.Contains("甲供主材费")).Select(i => { i.glf = fx.gczj.jgclhsf; return i; }).ToList();
         }
 
 
@@ -640,11 +640,11 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         /// Each code is removed only if present, so calling this twice has no further effect. It
         /// always returns true.
         /// </summary>
-        private bool RemoveGfItems(WjtzXm x)
+        private bool RemoveGfItems(Jjyj x)
         {
-            if (x.JjgdItems.Any(i => i.itemcode.Equals("0201")))
+            if (x.JjgdItems.Any(i => i.IndexName.Equals("0201")))
                 bllJjgdFee.RemoveItem(x, "0201");
-            if (x.JjgdItems.Any(i => i.itemcode.Equals("0202")))
+            if (x.JjgdItems.Any(i => i.IndexName.Equals("0202")))
                 bllJjgdFee.RemoveItem(x, "0202");
             return true;
         }
@@ -653,11 +653,11 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         /// After this, 0201 is present exactly as far as this check ensures, and 0202 is gone.
         /// Running it again adds nothing.
         /// </summary>
-        private bool KeepPwfOnly(WjtzXm x)
+        private bool KeepPwfOnly(Jjyj x)
         {
-            if (!x.JjgdItems.Any(i => i.itemcode.Equals("0201")))
+            if (!x.JjgdItems.Any(i => i.IndexName.Equals("0201")))
                 bllJjgdFee.AddItem(x, "0201", "工程排污费");
-            if (x.JjgdItems.Any(i => i.itemcode.Equals("0202")))
+            if (x.JjgdItems.Any(i => i.IndexName.Equals("0202")))
                 bllJjgdFee.RemoveItem(x, "0202");
             return true;
         }
@@ -665,11 +665,11 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         /// <summary>
         /// This mirrors KeepPwfOnly: 0201 is removed and 0202 is added only when missing.
         /// </summary>
-        private bool KeepSbfOnly(WjtzXm x)
+        private bool KeepSbfOnly(Jjyj x)
         {
-            if (x.JjgdItems.Any(i => i.itemcode.Equals("0201")))
+            if (x.JjgdItems.Any(i => i.IndexName.Equals("0201")))
                 bllJjgdFee.RemoveItem(x, "0201");
-            if (!x.JjgdItems.Any(i => i.itemcode.Equals("0202")))
+            if (!x.JjgdItems.Any(i => i.IndexName.Equals("0202")))
                 bllJjgdFee.AddItem(x, "0202", "社会保障费");
             return true;
         }
@@ -679,7 +679,7 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         {
             // ht is keyed by itemname. Names seen for the first time get 0.0 and existing entries
             // keep their value. Fee items sharing a name share one entry.
-            x.fy.Select(i => new { itemname = i.itemname, old = this.ht[i.itemname] == null ? 0.0 : this.ht[i.itemname] }).ToList().ForEach(j => this.ht[j.itemname] = j.old);
+            x.FyTable.FyItems.Select(i => new { itemname = i.MC, old = this.ht[i.MC] == null ? 0.0 : this.ht[i.MC] }).ToList().ForEach(j => this.ht[j.itemname] = j.old);
         }
 
         private void repositoryItemPopupContainerEdit1_ButtonClick(object sender, ButtonPressedEventArgs e)
@@ -694,6 +694,373 @@ namespace RaldaZa.QD2013.CostSummary.Forms
 
             this._mypop1.InitializeObject();
             this.Popup();
+        }
+
+
+        #region 页面成员
+        /// <summary>
+        /// The sub-project (分项工程) the page shows: the workspace's active catalog when it is one; null otherwise.
+        /// </summary>
+        private Fxgc curFxgc
+        {
+            get { return Workspace == null ? null : Workspace.ActiveCatalog as Fxgc; }
+        }
+
+        /// <summary>
+        /// The page stands on a sub-project (分项工程).
+        /// </summary>
+        private bool IsCurrentNodeFxgc
+        {
+            get { return curFxgc != null; }
+        }
+
+        /// <summary>
+        /// The focused row is a fee row (费用项).
+        /// </summary>
+        private bool isCurrentNodeFy
+        {
+            get { return GetCurFyItem() != null; }
+        }
+
+        /// <summary>
+        /// Set when the data is loaded anew, so the next calculation starts from the new rows.
+        /// </summary>
+        public bool RunNewCalc { get; set; }
+
+        /// <summary>
+        /// Set when 服务等相关费用's notice was not confirmed: the template change then leaves the variables as they are.
+        /// </summary>
+        public bool HtIsWzsbxt { get; set; }
+
+        /// <summary>
+        /// The fee template (费用模板) chosen before the present one; put back when a change is refused.
+        /// </summary>
+        public object OldSelectedItem { get; set; }
+
+        private readonly BllCommon bllCom = new BllCommon();
+        private readonly BllFeeTemplate bllFeeTemplate = new BllFeeTemplate();
+        private readonly BllJjgdFee bllJjgdFee = new BllJjgdFee();
+
+        /// <summary>
+        /// 造价汇总 page: the sub-project's cost summary table (FyTableType.FyZjhz), worked out by the calculation.
+        /// </summary>
+        public override void Init(IDocumentWorkspace workspace)
+        {
+            base.Init(workspace);
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.TcExpansions.SelectedPageChanged += this.Workspace_SelectedPageChanged;
+            LoadData();
+        }
+
+        /// <summary>
+        /// The page was brought to the front: the sub-project's rows are shown as they are now (the page is made
+        /// before the calculation gives the table its rows).
+        /// </summary>
+        private void Workspace_SelectedPageChanged(object sender, DevExpress.XtraTab.TabPageChangedEventArgs e)
+        {
+            if (this.Workspace != null && this.Workspace.ActiveExpansionView == this)
+                LoadData();
+        }
+
+        private void LoadData()
+        {
+            RunNewCalc = true;
+            FormationTreeHelper.LoadFyTreeData(tlCostSummary, curFxgc);
+            RefreshColumnsSetting();
+        }
+
+        /// <summary>
+        /// A fee row's name is read-only when the row is (IsReadOnly) or its list is locked (锁定控制价).
+        /// </summary>
+        private bool IsFyNodeNameReadOnly()
+        {
+            FyItem item = GetCurFyItem();
+            FyList list = item == null ? null : item.Owner as FyList;
+            return item == null || item.IsReadOnly || (list != null && list.LockModel);
+        }
+
+        private void ShowError(string message)
+        {
+            MessageBoxEx.Show(this, message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        private void ShowMessage(string message)
+        {
+            MessageBoxEx.Show(this, message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        /// <summary>
+        /// The column captions of the table's kind (the bands' captions name the table), and the non-uniform
+        /// (非均匀) columns shown only when the setting shows them.
+        /// </summary>
+        private void RefreshColumnsSetting()
+        {
+            treeListBand1.Caption = FyTable == null ? "造价汇总" : (string.IsNullOrEmpty(FyTable.Name) ? GetFyTableType() : FyTable.Name);
+            bool show;
+            bool.TryParse(Resources.SysParams.GetInstance().ShowFegl, out show);
+            foreach (string name in new[] { "分部非均匀系数", "措施非均匀系数", "非均匀系数", "非均匀系数税金" })
+                tlCostSummary.Columns[name].Visible = show;
+        }
+
+        /// <summary>
+        /// The focused row's fee is the one the fee commands act on; the page is repainted to show it.
+        /// </summary>
+        private void RefreshFocusedNode()
+        {
+            tlCostSummary.Invalidate();
+        }
+
+        private void SetFontSizeInternal(cxTreeList tree, int size)
+        {
+            tree.Font = new System.Drawing.Font(tree.Font.FontFamily, size);
+        }
+
+        /// <summary>
+        /// Works the sub-project out again (its cost summary with it) and shows the new amounts.
+        /// </summary>
+        private void ReCalc()
+        {
+            CommonOperations.RecalcUpdate();
+        }
+
+        /// <summary>
+        /// Opens the focused row's base (计算基础) editor with its variable panel.
+        /// </summary>
+        private void Popup()
+        {
+            var editor = tlCostSummary.ActiveEditor as PopupContainerEdit;
+            if (editor != null)
+                editor.ShowPopup();
+        }
+
+        /// <summary>
+        /// 规费模板的第一条: keeps only the 工程排污费 item (0201).
+        /// </summary>
+        private void SwitchFirstGfItem(Fxgc fx)
+        {
+            KeepPwfOnly(fx.Doc.Jjyj);
+        }
+
+        /// <summary>
+        /// 规费模板的第二条: keeps only the 社会保障费 item (0202).
+        /// </summary>
+        private void SwitchSecondGfItem(Fxgc fx)
+        {
+            KeepSbfOnly(fx.Doc.Jjyj);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new Container();
+            this.toolStrip1 = new ToolStrip();
+            this.lbFymb = new ToolStripLabel("费用模板");
+            this.FymbItems = new ToolStripComboBox();
+            this.FymbItems.Name = "FymbItems";
+            this.FymbItems.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.FymbItems.Items.AddRange(new object[] { "一般计税模板", "限额内出口货物、劳务和服务", "服务等相关费用" });
+            this.toolStripSeparator1 = new ToolStripSeparator();
+            this.lbl百分比 = new ToolStripLabel("发包价系数");
+            this.edt发包价系数 = new ToolStripTextBox();
+            this.edt发包价系数.Name = "edt发包价系数";
+            this.edt发包价系数.Text = "1";
+            this.edt发包价系数.KeyDown += this.edtFbXs_KeyDown;
+            this.edt发包价系数.Leave += this.edtFbXs_Leave;
+            this.btn执行发包价 = new ToolStripButton("执行发包价");
+            this.btn执行发包价.Name = "btn执行发包价";
+            this.btn执行发包价.Click += this.btnIncludeFbjMb_Click;
+            this.toolStripSeparator2 = new ToolStripSeparator();
+            this.btn仅应用本单位工程 = new ToolStripButton("仅应用本单位工程");
+            this.btn仅应用本单位工程.Name = "btn仅应用本单位工程";
+            this.btn仅应用本单位工程.CheckOnClick = true;
+            this.btn仅应用本单位工程.Click += this.btn仅应用本单位工程_Click;
+            this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.lbFymb, this.FymbItems, this.toolStripSeparator1, this.lbl百分比, this.edt发包价系数, this.btn执行发包价, this.toolStripSeparator2, this.btn仅应用本单位工程 });
+            this.toolStrip1.Name = "toolStrip1";
+            this.toolStrip1.Dock = DockStyle.Top;
+
+            this.tlCostSummary = new RaldaZa.UIControl.cxTreeList();
+            this.tlCostSummary.Name = "tlCostSummary";
+            this.tlCostSummary.Dock = DockStyle.Fill;
+            this.treeListColumn1 = this.tlCostSummary.AddColumn("序号", "Xh", 50, false, true);
+            this.treeListColumn2 = this.tlCostSummary.AddColumn("名称", "MC", 180, false, true);
+            this.treeListColumn226 = this.tlCostSummary.AddColumn("计算基础", "Jsjg", 160, false, true);
+            this.treeListColumn227 = this.tlCostSummary.AddColumn("费率(%)", "FLBL", 70, false, true);
+            this.treeListColumn228 = this.tlCostSummary.AddColumn("金额", "HJ", 100, false);
+            this.treeListColumn228.Name = "金额";
+            this.treeListColumn229 = this.tlCostSummary.AddColumn("代号", "BL", 80, false, true);
+            this.treeListColumn230 = this.tlCostSummary.AddColumn("费用类别", "Fylb", 80, false, true);
+            this.treeListColumn231 = this.tlCostSummary.AddColumn("分部非均匀系数", "分部非均匀系数", 90, true);
+            this.treeListColumn231.Name = "分部非均匀系数";
+            this.treeListColumn232 = this.tlCostSummary.AddColumn("措施非均匀系数", "措施非均匀系数", 90, true);
+            this.treeListColumn232.Name = "措施非均匀系数";
+            this.treeListColumn235 = this.tlCostSummary.AddColumn("非均匀系数", "非均匀系数", 90, true);
+            this.treeListColumn235.Name = "非均匀系数";
+            this.treeListColumn236 = this.tlCostSummary.AddColumn("非均匀系数税金", "非均匀系数税金", 90, true);
+            this.treeListColumn236.Name = "非均匀系数税金";
+            this.序号列 = this.treeListColumn1;
+            this.treeListBand1 = new TreeListBand { Caption = "造价汇总" };
+            this.tlCostSummary.Bands.Add(this.treeListBand1);
+            foreach (TreeListColumn column in this.tlCostSummary.Columns)
+                this.treeListBand1.Columns.Add(column);
+
+            this.readonlyEdit = new RepositoryItemTextEdit();
+            this.readonlyEdit.ReadOnly = true;
+            this.repositoryItemComboBox1 = new RepositoryItemComboBox();
+            this.repositoryItemComboBox1.EditValueChanged += this.repositoryItemComboBox1_EditValueChanged;
+
+            this.PopControl = new PopupContainerControl();
+            this._mypop1 = new SysVarsPopForm(this);
+            this._mypop1.Dock = DockStyle.Fill;
+            this._mypop1.PopControl = this.PopControl;
+            this.PopControl.Size = this._mypop1.Size;
+            this.PopControl.Controls.Add(this._mypop1);
+            this._popEdit = new RepositoryItemPopupContainerEdit();
+            this._popEdit.PopupControl = this.PopControl;
+            this._popEdit.ButtonClick += this.repositoryItemPopupContainerEdit1_ButtonClick;
+            this._popEdit.QueryPopUp += this._popEdit_QueryPopUp;
+            this._popEdit.QueryResultValue += this._popEdit_QueryResultValue;
+            this.treeListColumn226.ColumnEdit = this._popEdit;
+
+            this.tlCostSummary.NodeCellStyle += this.tlCostSummary_NodeCellStyle;
+            this.tlCostSummary.CustomDrawNodeCell += this.tlCostSummary_CustomDrawNodeCell;
+            this.tlCostSummary.ShowingEditor += this.tlCostSummary_ShowingEditor;
+            this.tlCostSummary.CustomNodeCellEdit += this.tlCostSummary_CustomNodeCellEdit;
+            this.tlCostSummary.FocusedNodeChanged += this.tlCostSummary_FocusedNodeChanged;
+            this.tlCostSummary.DoubleClick += this.tlCostSummary_DoubleClick;
+            this.tlCostSummary.KeyDown += this.tlCostSummary_KeyDown;
+            this.FymbItems.SelectedIndexChanged += this.FymbItems_SelectedIndexChanged;
+            this.FymbItems.DropDown += (sender, e) => this.OldSelectedItem = this.FymbItems.SelectedItem;
+
+            this.OperatingTreeList = this.tlCostSummary;
+            this.Text = "造价汇总";
+            this.Controls.Add(this.tlCostSummary);
+            this.Controls.Add(this.toolStrip1);
+        }
+
+        /// <summary>
+        /// The focused fee's base (计算基础) goes into the variable panel before it opens.
+        /// </summary>
+        private void _popEdit_QueryPopUp(object sender, CancelEventArgs e)
+        {
+            FyItem item = GetCurFyItem();
+            if (item == null)
+            {
+                e.Cancel = true;
+                return;
+            }
+            _mypop1.Item = item;
+            _mypop1.UsuaJss = null;
+            _mypop1.JssString = item.Jsjg;
+            _mypop1.InitializeObject();
+        }
+
+        /// <summary>
+        /// The panel closed: the fee takes the edited expression as its base and the sub-project is worked out again.
+        /// </summary>
+        private void _popEdit_QueryResultValue(object sender, QueryResultValueEventArgs e)
+        {
+            FyItem item = _mypop1.Item;
+            if (item == null || !_mypop1.IsJssChanged) return;
+            item.Jsjg = _mypop1.EditedJssString;
+            e.Value = item.Jsjg;
+            ReCalc();
+        }
+
+        private RepositoryItemTextEdit readonlyEdit;
+        private TreeListColumn 序号列;
+        #endregion
+
+        #region ISysVarPopup
+        public FyList GetFyList()
+        {
+            return FyTable == null ? null : FyTable.FyItems;
+        }
+
+        public string GetDefaultOriginFilter()
+        {
+            return "造价汇总";
+        }
+
+        public IEnumerable<IInfoItem> GetInfoItems()
+        {
+            return _lst ?? new List<IInfoItem>();
+        }
+
+        public bool IsOriginFilterVisible
+        {
+            get { return true; }
+        }
+
+        public string GetOriginFilterByInfoItemOriginType(InfoItemOriginType originType)
+        {
+            return originType == InfoItemOriginType.无 ? GetDefaultOriginFilter() : originType.ToString();
+        }
+
+        public int ExcuteDataReader(string sql, params object[] parameters)
+        {
+            int count;
+            return int.TryParse(FyItem.Database.ExecuteScalarString(sql, parameters), out count) ? count : 0;
+        }
+
+        /// <summary>
+        /// The cost summary's rows may name the other rows of the table in their base.
+        /// </summary>
+        public bool CanCalcExtendVar
+        {
+            get { return true; }
+        }
+
+        public System.Drawing.Color ForeColorFalse
+        {
+            get { return System.Drawing.Color.Black; }
+        }
+
+        public bool GetHasGuifanKey(Control control)
+        {
+            return control is Button;
+        }
+
+        public EventHandler KeyClick
+        {
+            get { return null; }
+        }
+
+        public void Tongji()
+        {
+            RefreshData();
+        }
+        #endregion
+    }
+}
+
+namespace RaldaZa.QD2013.CostSummary.Forms
+{
+    /// <summary>
+    /// 造价汇总 document page: each generated control is a new CostSummaryFrm.
+    /// </summary>
+    public class CostSummaryExpansion : DocumentViewExpansion
+    {
+        public override System.Windows.Forms.Control GenerateControl()
+        {
+            return new CostSummaryFrm();
+        }
+
+        public override string GetName()
+        {
+            return "造价汇总";
+        }
+    }
+
+    public class CostSummaryExpansions : RaldaZa.Framework.Common.IExpansionFactory<IDocumentViewExpansion>
+    {
+        private static readonly IDocumentViewExpansion[] expansions = new IDocumentViewExpansion[]
+        {
+            new CostSummaryExpansion()
+        };
+
+        public IDocumentViewExpansion[] GetExpansionInstances()
+        {
+            return expansions;
         }
     }
 }

@@ -681,6 +681,8 @@ namespace RaldaZa.QD2013.费用编辑.Forms.Shared
             lstOrigins.Items.Clear();
             Band();
             BandItems();
+            Fxgc fxgc = OwnerFxgc();
+            if (Init != null && fxgc != null) Init(fxgc);
         }
 
         private void AddItem(IInfoItem item, string name, string key, ItemType itemType)
@@ -816,6 +818,21 @@ namespace RaldaZa.QD2013.费用编辑.Forms.Shared
             this.Controls.Add(this.lblerror);
             this.Size = new Size(520, 320);
             this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// Raised when the panel is filled for a row of a sub-project (分项工程): the host keeps the values before the edit.
+        /// </summary>
+        public event Action<Fxgc> Init;
+
+        /// <summary>
+        /// The sub-project the edited row belongs to; null when it belongs to none.
+        /// </summary>
+        private Fxgc OwnerFxgc()
+        {
+            for (Element e = Item == null ? null : Item.Parent; e != null; e = e.Parent)
+                if (e is Fxgc) return (Fxgc)e;
+            return null;
         }
     }
 }

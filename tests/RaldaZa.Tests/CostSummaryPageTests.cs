@@ -1,0 +1,219 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.CostSummary.Forms;
+using RaldaZa.QD2013.Model;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The 造价汇总 page (CostSummaryFrm) as the document workspace makes it from its plugin, on a project made by 新建工程:
+    /// the sub-project's cost summary rows as the calculation works them out, and the jobs the page does on them.
+    /// </summary>
+    public class CostSummaryPageTests
+    {
+        /// <summary>
+        /// A 新建工程 project with a sub-project (分项1) holding one bill item of 1000, worked out and active in its document window of the main window.
+        /// </summary>
+        private static DocumentWorkspace NewProjectOnASubProject(out Fxgc fxgc)
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            Document document = TemplateProjectTests.NewProject();
+            fxgc = (Fxgc)document.Add().Add().Add();
+            fxgc.Name = "分项1";
+            // A sub-project's bill items are worked out with their unit's lists; its amount (FBFXGCZJ) is what the
+            // summary reads.
+            fxgc.XmItems.Add(new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 10, DJ = 100, HJ = 1000 });
+            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            workspace.ActiveCatalog = fxgc;
+            workspace.CalcElement(document);
+            return workspace;
+        }
+
+        private static CostSummaryFrm ShowPage(DocumentWorkspace workspace)
+        {
+            workspace.ShowArea("造价汇总");
+            return Assert.IsType<CostSummaryFrm>(workspace.ActiveExpansionView);
+        }
+
+        private static IEnumerable<FyItem> Rows(CostSummaryFrm page)
+        {
+            return page.tlCostSummary.AllNodes().Select(n => n.Tag).Cast<FyItem>();
+        }
+
+        [Fact]
+        public void CostSummaryPage_OnANewProjectsSubProject_ShowsTheRowsTheCalculationWorkedOut()
+        {
+            Fxgc fxgc;
+            DocumentWorkspace workspace = NewProjectOnASubProject(out fxgc);
+            try
+            {
+                CostSummaryFrm page = ShowPage(workspace);
+
+                FyTable table = fxgc.FyTables.ZjHz();
+                Assert.NotEmpty(table.FyItems);
+                Assert.Same(table, page.FyTable);
+                Assert.Equal(table.FyItems.Cast<FyItem>(), Rows(page).Where(r => table.FyItems.Contains(r)));
+                Assert.Equal(1000, fxgc.HJ);
+                Assert.All(table.FyItems.Cast<FyItem>(), r => Assert.Equal(1000, r.HJ));
+                FyItem first = table.FyItems.Cast<FyItem>().First();
+                TreeListNode node = page.tlCostSummary.AllNodes().First(n => n.Tag == first);
+                Assert.Equal(first.MC, node.GetDisplayText(page.tlCostSummary.Columns["MC"]));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        /// <summary>
+        /// Runs the job on the shown page of a fresh project's sub-project, closing the window after.
+        /// </summary>
+        private static void OnThePage(System.Action<CostSummaryFrm, Fxgc, DocumentWorkspace> job)
+        {
+            Fxgc fxgc;
+            DocumentWorkspace workspace = NewProjectOnASubProject(out fxgc);
+            try
+            {
+                job(ShowPage(workspace), fxgc, workspace);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void ContractPriceFactor_ConfirmedWithEnter_GivesTheSubProjectItsContractPrice()
+        {
+            OnThePage((page, fxgc, workspace) =>
+            {
+                page.edt发包价系数.Text = "0.95";
+                // Enter in the box, as the user presses it.
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(page.edt发包价系数.TextBox, new object[] { new KeyEventArgs(Keys.Enter) });
+
+                Assert.Equal("950", fxgc.Fbj);
+                Assert.Equal("950", fxgc.gczj.fbj);
+            });
+        }
+
+        [Fact]
+        public void OnlyThisUnit_CheckedAndUnchecked_SendsNoShareOfAnyRow_AndKeepsTheAmountsWithoutRate()
+        {
+            OnThePage((page, fxgc, workspace) =>
+            {
+                FyItem first = fxgc.FyTable.FyItems.Cast<FyItem>().First();
+                first.sqbl = 0.5;
+
+                page.btn仅应用本单位工程.PerformClick();
+
+                Assert.True(page.btn仅应用本单位工程.Checked);
+                Assert.All(fxgc.FyTable.FyItems.Cast<FyItem>(), r => Assert.Equal(0, r.sqbl));
+                Assert.All(fxgc.FyTable.FyItems.Cast<FyItem>(), r => Assert.Equal("1000", r.Amount));
+                Assert.False(page.tlCostSummary.Columns["非均匀系数"].Visible);
+
+                first.sqbl = 0.5;
+                page.btn仅应用本单位工程.PerformClick();
+
+                Assert.False(page.btn仅应用本单位工程.Checked);
+                Assert.Equal(0, first.sqbl);
+            });
+        }
+
+        [Fact]
+        public void FeeTemplate_ChangedToTheExportOne_TakesItsTaxCodes_AndBackToTheGeneralOne()
+        {
+            OnThePage((page, fxgc, workspace) =>
+            {
+                try
+                {
+                    page.FymbItems.SelectedItem = "限额内出口货物、劳务和服务";
+
+                    Assert.Equal("0103", RaldaZa.QD2013.QDBusiness.WjtzXmCalc2.Obj.LinshuiBm);
+                    Assert.Equal("0107", RaldaZa.QD2013.QDBusiness.WjtzXmCalc2.Obj.LinFeiBm);
+                    Assert.Equal("0119", RaldaZa.QD2013.QDBusiness.WjtzXmCalc2.Obj.LinjiaoshuifujiaBm);
+                    Assert.All(fxgc.FyTable.FyItems.Cast<FyItem>(), r => Assert.Equal(1000, r.HJ));
+                }
+                finally
+                {
+                    page.FymbItems.SelectedItem = "一般计税模板";
+                }
+                Assert.Equal("0104", RaldaZa.QD2013.QDBusiness.WjtzXmCalc2.Obj.LinshuiBm);
+            });
+        }
+
+        [Fact]
+        public void ServiceFeeTemplate_ItsNoticeAnsweredOk_ClearsTheSupplementaryTaxRows()
+        {
+            OnThePage((page, fxgc, workspace) =>
+            {
+                FyItem tax = fxgc.FyTable.FyItems.Insert();
+                tax.MC = "补征附加费";
+                tax.Amount = "12";
+                fxgc.FyTable.XtmbNoXz = "应税服务模板";
+                try
+                {
+                    DialogJobsTests.RunAnswered<FrmMsgLable2>(() => page.FymbItems.SelectedItem = "服务等相关费用",
+                        notice => ((Button)notice.Controls.Find("btnOk", true).Single()).PerformClick());
+
+                    Assert.Equal("0.00", tax.Amount);
+                    Assert.False(page.HtIsWzsbxt);
+                }
+                finally
+                {
+                    page.FymbItems.SelectedItem = "一般计税模板";
+                }
+            });
+        }
+
+        [Fact]
+        public void FeeBase_EditedInTheVariablePanel_BecomesTheRowsBase_AndTheRowIsWorkedOutAgain()
+        {
+            OnThePage((page, fxgc, workspace) =>
+            {
+                FyItem first = fxgc.FyTable.FyItems.Cast<FyItem>().First();
+                page.tlCostSummary.FocusedNode = page.tlCostSummary.AllNodes().First(n => n.Tag == first);
+                page.tlCostSummary.FocusedColumn = page.tlCostSummary.Columns["Jsjg"];
+                page.tlCostSummary.ShowEditor();
+                var editor = Assert.IsType<DevExpress.XtraEditors.PopupContainerEdit>(page.tlCostSummary.ActiveEditor);
+                editor.ShowPopup();
+
+                RichTextBox expression = Descendants(page.PopControl).OfType<RichTextBox>().Single();
+                expression.Text = "FBFXGCZJ*0.5";
+                editor.ClosePopup();
+
+                Assert.Equal("FBFXGCZJ*0.5", first.Jsjg);
+                Assert.Equal(500, first.HJ);
+            });
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control inner in Descendants(child))
+                    yield return inner;
+            }
+        }
+
+        [Fact]
+        public void CostSummaryAdd_InvokedOnThePage_AddsARowToTheSubProjectsTable()
+        {
+            OnThePage((page, fxgc, workspace) =>
+            {
+                int count = fxgc.FyTable.FyItems.Count;
+                page.tlCostSummary.FocusedNode = null;
+
+                Assert.True(page.InvokeAction("造价汇总_增加"));
+
+                Assert.Equal(count + 1, fxgc.FyTable.FyItems.Count);
+            });
+        }
+    }
+}
