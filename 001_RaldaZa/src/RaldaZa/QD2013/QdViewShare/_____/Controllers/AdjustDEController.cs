@@ -38,5 +38,10 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controllers
         {
 
         }
+
+        public AdjustDEController(IDocumentWorkspace workspace)
+            : base(workspace)
+        {
+        }
     }
 }

@@ -39,5 +39,15 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controllers
 
         }
 
+
+        /// <summary>
+        /// The controller of the other-fee page; onPresenterCreated is told of the workspace's presenter when one is made.
+        /// </summary>
+        public AdjustQTFController(IDocumentWorkspace workspace, System.Action<DocumentWorkspacePresenter> onPresenterCreated)
+            : base(workspace)
+        {
+            if (onPresenterCreated != null)
+                onPresenterCreated(new DocumentWorkspacePresenter(workspace));
+        }
     }
 }

@@ -39,5 +39,10 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controllers
 
         }
 
+
+        public AdjustZJCSFController(IWin32Window owner, IDocumentWorkspace workspace)
+            : base(owner, workspace)
+        {
+        }
     }
 }

@@ -6,8 +6,8 @@ using System.Runtime.CompilerServices;
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审
 {
     /// <summary>
-    /// One row of the bid-versus-tender comparison. The plain properties read Target when it is set
-    /// and Source otherwise, so at least one of them must be non-null.
+    /// One row of the bid-versus-tender comparison. The plain properties read Value2 when it is set
+    /// and Value1 otherwise, so at least one of them must be non-null.
     /// </summary>
     public class QdItemCompareResult : CompareResult<XmItem>
     {
@@ -18,23 +18,23 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审
         /// <summary>
         /// 编号
         /// </summary>
-        public string BH { get { return Target == null ? Source.BH : Target.BH; } }
+        public string BH { get { return Value2 == null ? Value1.BH : Value2.BH; } }
         /// <summary>
         /// 预算编号
         /// </summary>
         public string ZBDEBH { get {
-            // Returns the first ZBDEBH that differs from its own BH, checking Source before
-            // Target. The result is null when neither differs, so an equal code is not shown
+            // Returns the first ZBDEBH that differs from its own BH, checking Value1 before
+            // Value2. The result is null when neither differs, so an equal code is not shown
             // twice.
-            if (Source != null)
+            if (Value1 != null)
             {
-                if (Source.ZBDEBH != Source.BH)
-                    return Source.ZBDEBH;
+                if (Value1.ZBDEBH != Value1.BH)
+                    return Value1.ZBDEBH;
             }
-            if (Target != null)
+            if (Value2 != null)
             {
-                if (Target.ZBDEBH != Target.BH)
-                    return Target.ZBDEBH;
+                if (Value2.ZBDEBH != Value2.BH)
+                    return Value2.ZBDEBH;
             }
             return null;
         } }
@@ -45,22 +45,22 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审
         {
             // TBDEBH is compared with ZBDEBH, not with BH. It appears only where the bid code
             // departs from the budget code.
-            if (Source != null)
+            if (Value1 != null)
             {
-                if (Source.ZBDEBH != Source.TBDEBH)
-                    return Source.TBDEBH;
+                if (Value1.ZBDEBH != Value1.TBDEBH)
+                    return Value1.TBDEBH;
             }
-            if (Target != null)
+            if (Value2 != null)
             {
-                if (Target.ZBDEBH != Target.TBDEBH)
-                    return Target.TBDEBH;
+                if (Value2.ZBDEBH != Value2.TBDEBH)
+                    return Value2.TBDEBH;
             }
             return null;
         } }
         /// <summary>
         /// 名称
         /// </summary>
-        public string MC { get { return Target == null ? Source.MC : Target.MC; } }
+        public string MC { get { return Value2 == null ? Value1.MC : Value2.MC; } }
         /// <summary>
         /// 预算名称
         /// </summary>
@@ -68,15 +68,15 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审
         {
             // Same rule as ZBDEBH, applied to names. The result is null unless ZBDEMC differs from
             // MC.
-            if (Source != null)
+            if (Value1 != null)
             {
-                if (Source.ZBDEMC != Source.MC)
-                    return Source.ZBDEMC;
+                if (Value1.ZBDEMC != Value1.MC)
+                    return Value1.ZBDEMC;
             }
-            if (Target != null)
+            if (Value2 != null)
             {
-                if (Target.ZBDEMC != Target.MC)
-                    return Target.ZBDEMC;
+                if (Value2.ZBDEMC != Value2.MC)
+                    return Value2.ZBDEMC;
             }
             return null;
         } }
@@ -87,37 +87,37 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审
         {
             // TBDEMC appears only where it differs from ZBDEMC. LocationInfo relies on it being
             // empty for unchanged rows.
-            if (Source != null)
+            if (Value1 != null)
             {
-                if (Source.ZBDEMC != Source.TBDEMC)
-                    return Source.TBDEMC;
+                if (Value1.ZBDEMC != Value1.TBDEMC)
+                    return Value1.TBDEMC;
             }
-            if (Target != null)
+            if (Value2 != null)
             {
-                if (Target.ZBDEMC != Target.TBDEMC)
-                    return Target.TBDEMC;
+                if (Value2.ZBDEMC != Value2.TBDEMC)
+                    return Value2.TBDEMC;
             }
             return null;
         } }
         /// <summary>
         /// 单位
         /// </summary>
-        public string DW { get { return Target == null ? Source.DW : Target.DW; } }
+        public string DW { get { return Value2 == null ? Value1.DW : Value2.DW; } }
         /// <summary>
         /// 预算单位
         /// </summary>
         public string ZBDW { get
         {
             // Same rule for units. The result is null unless ZBDW differs from DW.
-            if (Source != null)
+            if (Value1 != null)
             {
-                if (Source.ZBDW != Source.DW)
-                    return Source.ZBDW;
+                if (Value1.ZBDW != Value1.DW)
+                    return Value1.ZBDW;
             }
-            if (Target != null)
+            if (Value2 != null)
             {
-                if (Target.ZBDW != Target.DW)
-                    return Target.ZBDW;
+                if (Value2.ZBDW != Value2.DW)
+                    return Value2.ZBDW;
             }
             return null;
         } }
@@ -126,38 +126,38 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审
         /// </summary>
         public string TBDW { get
         {
-            if (Source != null)
+            if (Value1 != null)
             {
-                if (Source.ZBDW != Source.TBDW)
-                    return Source.TBDW;
+                if (Value1.ZBDW != Value1.TBDW)
+                    return Value1.TBDW;
             }
-            if (Target != null)
+            if (Value2 != null)
             {
-                if (Target.ZBDW != Target.TBDW)
-                    return Target.TBDW;
+                if (Value2.ZBDW != Value2.TBDW)
+                    return Value2.TBDW;
             }
             return null;
         } }
         /// <summary>
         /// 工程量
         /// </summary>
-        public double SL { get { return Target == null ? Source.SL : Target.SL; } }
+        public double SL { get { return Value2 == null ? Value1.SL : Value2.SL; } }
         /// <summary>
         /// 预算工程量
         /// </summary>
         public double? ZBSL { get
         {
-            if (Source != null)
+            if (Value1 != null)
             {
                 // Quantities count as equal within 1e-4. For example, ZBSL 10.00005 against SL 10
                 // gives null, while 10.001 returns 10.001.
-                if (Math.Abs(Source.ZBSL - Source.SL) > 1e-4)
-                    return Source.ZBSL;
+                if (Math.Abs(Value1.ZBSL - Value1.SL) > 1e-4)
+                    return Value1.ZBSL;
             }
-            if (Target != null)
+            if (Value2 != null)
             {
-                if (Math.Abs(Target.ZBSL - Target.SL) > 1e-4)
-                    return Target.ZBSL;
+                if (Math.Abs(Value2.ZBSL - Value2.SL) > 1e-4)
+                    return Value2.ZBSL;
             }
             return null;
         } }
@@ -166,36 +166,36 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审
         /// </summary>
         public double? TBSL { get
         {
-            if (Source != null)
+            if (Value1 != null)
             {
                 // The bid quantity is returned itself, not the difference, and only when it is
                 // more than 1e-4 from ZBSL.
-                if (Math.Abs(Source.ZBSL - Source.TBSL) > 1e-4)
-                    return Source.TBSL;
+                if (Math.Abs(Value1.ZBSL - Value1.TBSL) > 1e-4)
+                    return Value1.TBSL;
             }
-            if (Target != null)
+            if (Value2 != null)
             {
-                if (Math.Abs(Target.ZBSL - Target.TBSL) > 1e-4)
-                    return Target.TBSL;
+                if (Math.Abs(Value2.ZBSL - Value2.TBSL) > 1e-4)
+                    return Value2.TBSL;
             }
             return null;
         } }
         /// <summary>
         /// 综合单价
         /// </summary>
-        public double DJ { get { return Target == null ? Source.DJ : Target.DJ; } }
+        public double DJ { get { return Value2 == null ? Value1.DJ : Value2.DJ; } }
         /// <summary>
         /// 控制价综合单价
         /// </summary>
-        public double KZJDJ { get { return Target == null ? Source.KZJDJ : Target.KZJDJ; } }
+        public double KZJDJ { get { return Value2 == null ? Value1.KZJDJ : Value2.KZJDJ; } }
         /// <summary>
         /// 合价
         /// </summary>
-        public double HJ { get { return Target == null ? Source.HJ : Target.HJ; } }
+        public double HJ { get { return Value2 == null ? Value1.HJ : Value2.HJ; } }
         /// <summary>
         /// 规格
         /// </summary>
-        public string GG { get { return Target == null ? Source.GG : Target.GG; } }
+        public string GG { get { return Value2 == null ? Value1.GG : Value2.GG; } }
         /// <summary>
         /// 比较定位信息
         /// </summary>
@@ -207,7 +207,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审
         /// <summary>
         /// 显示内容
         /// </summary>
-        public XmItem DisplayValue { get { return Target != null ? Target : Source; } }
+        public XmItem DisplayValue { get { return Value2 != null ? Value2 : Value1; } }
 
         /// <summary>
         /// 用于呈现的目标目录，这样可以将目标定位到一个居于节点最后面的位置，把增加的项目显示在目标下方
@@ -233,7 +233,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审
             get
         {
             // False when the budget quantity equals SL within 1e-4, or when there is no differing
-            // budget quantity and SL is 0. For example, Source ZBSL 5, Source SL 3 and Target SL 5
+            // budget quantity and SL is 0. For example, Value1 ZBSL 5, Value1 SL 3 and Value2 SL 5
             // give false.
             return !((ZBSL.HasValue && Math.Abs(ZBSL.Value - SL) <= 1e-4) || (ZBSL == null && SL == 0));
         }
