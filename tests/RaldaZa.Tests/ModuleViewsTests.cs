@@ -18,11 +18,16 @@ namespace RaldaZa.Tests
     public class ModuleViewsTests
     {
         [Fact]
-        public void ImportCloudTemplate_WithoutAConfiguredCloudEndpoint_CannotBeOpened()
+        public void ImportCloudTemplate_WithoutAConfiguredCloudEndpoint_ListsNoTemplates()
         {
             // The form's cloud client reads its endpoint from the configuration entry
             // "WSUserYunSoap"; the program's configuration names none, so nothing is called.
-            Assert.ThrowsAny<InvalidOperationException>(() => new ImportCloudTemplate());
+            using (var form = new ImportCloudTemplate(null))
+            {
+                form.Show();
+                Assert.Empty(((System.Windows.Forms.ListBox)form.Controls.Find("listBox1", true).Single()).Items);
+                Assert.StartsWith("云平台没有应答", form.Controls.Find("label1", true).Single().Text);
+            }
         }
     
         /// <summary>

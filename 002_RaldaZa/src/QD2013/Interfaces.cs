@@ -477,6 +477,11 @@ namespace RaldaZa.QD2013
       /// 工作区所运行任务的数据（未设置时为 null）
       /// </summary>
       object TaskData { get; set; }
+
+      /// <summary>
+      /// 工作区的文件操作（选取要读入、写出的文件）
+      /// </summary>
+      WorkspaceFileOperation OP { get; }
     }
 
     /// <summary>

@@ -1971,5 +1971,15 @@ namespace RaldaZa.QD2013
         /// The data of the task this workspace runs; null until a task sets it.
         /// </summary>
         public object TaskData { get; set; }
+
+        private WorkspaceFileOperation _op;
+
+        /// <summary>
+        /// 工作区的文件操作（以文件对话框选取文件）
+        /// </summary>
+        public WorkspaceFileOperation OP
+        {
+            get { return _op ?? (_op = new WorkspaceFileOperation(this)); }
+        }
     }
 }

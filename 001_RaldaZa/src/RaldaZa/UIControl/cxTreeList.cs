@@ -1114,5 +1114,121 @@ namespace RaldaZa.UIControl
         /// The unified row height text the layout designer (LayoutDesignerForm) last set for this tree.
         /// </summary>
         public string OptionsHeader { get; set; }
+
+        #region 取费设置页所用
+        /// <summary>
+        /// 示出该元素（Tag）的节点；没有时为空
+        /// </summary>
+        public TreeListNode GetNodeByElement(object element)
+        {
+            if (element == null)
+                return null;
+            return FindNodeByTag(Nodes, element);
+        }
+
+        private static TreeListNode FindNodeByTag(TreeListNodes nodes, object element)
+        {
+            foreach (TreeListNode node in nodes)
+            {
+                if (node.Tag == element)
+                    return node;
+                TreeListNode found = FindNodeByTag(node.Nodes, element);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 清去节点的子节点
+        /// </summary>
+        public void ClearNodes(TreeListNode node)
+        {
+            if (node == null)
+                return;
+            foreach (TreeListNode child in node.Nodes.ToList())
+                DeleteNode(child);
+        }
+
+        /// <summary>
+        /// 在 target 处插入节点：insert 得到 target 所示的元素、target 的父节点与位置——target 的位置，
+        /// target 在焦点节点之前时少一（焦点节点移去后的位置之前一位）——再加 offset
+        /// </summary>
+        public TreeListNode InsertNode<T>(Func<T, TreeListNode, int, TreeListNode> insert, TreeListNode target, int offset) where T : class
+        {
+            if (target == null)
+                return null;
+            int index = GetNodeIndex(target);
+            TreeListNode focused = FocusedNode;
+            if (focused != null && focused.ParentNode == target.ParentNode && index < GetNodeIndex(focused))
+                index--;
+            return insert(target.Tag as T, target.ParentNode, index + offset);
+        }
+
+        /// <summary>
+        /// 选中节点并使之成为焦点
+        /// </summary>
+        public void quickSelectNode(TreeListNode node)
+        {
+            if (node == null)
+                return;
+            Selection.Clear();
+            SelectNode(node);
+            FocusedNode = node;
+        }
+
+        /// <summary>
+        /// 当前节点的编辑记入（关闭编辑器后重示）
+        /// </summary>
+        public void UpdateCurrentNode(bool refresh)
+        {
+            if (refresh)
+                Invalidate();
+        }
+
+        /// <summary>
+        /// 结束一切编辑
+        /// </summary>
+        public void CloseEditAllAction()
+        {
+            CloseEditor();
+        }
+
+        /// <summary>
+        /// 选中的节点（没有选中时为焦点节点），作可记附加信息的节点
+        /// </summary>
+        public IEnumerable<cxTreeListNode> GetMultipleSelectedNodeGroup()
+        {
+            var nodes = Selection.Count > 0 ? Selection.ToList() : (FocusedNode == null ? new List<TreeListNode>() : new List<TreeListNode> { FocusedNode });
+            return nodes.Select(n => new cxTreeListNode(n)).ToList();
+        }
+
+        /// <summary>
+        /// 对节点（及同时选中的其他节点）逐一执行
+        /// </summary>
+        public void OperNode(TreeListNode node, Action<TreeListNode> action)
+        {
+            var nodes = Selection.Count > 1 ? Selection.ToList() : new List<TreeListNode> { node };
+            foreach (TreeListNode each in nodes)
+                if (each != null)
+                    action(each);
+        }
+
+        /// <summary>
+        /// 重示各节点的值
+        /// </summary>
+        public void RefreshData()
+        {
+            Invalidate();
+        }
+
+        /// <summary>
+        /// 树的根（全部展开等）
+        /// </summary>
+        public cxTreeListRoot Root
+        {
+            get { return new cxTreeListRoot(this); }
+        }
+        #endregion
     }
 }

@@ -19,7 +19,7 @@ using RaldaZa.QD2013.Actions;
 
 namespace RaldaZa.QD2013.FeeConfig
 {
-    public class FeeConfigForm : BaseFeeConfigForm
+    public partial class FeeConfigForm : BaseFeeConfigForm
     {
         /// <summary>
         /// Both lists start empty rather than null, so code can enumerate them or add to them
@@ -125,6 +125,7 @@ namespace RaldaZa.QD2013.FeeConfig
 
         public FeeConfigForm()
         {
+            InitializeComponent();
         }
 
         /// <summary>
@@ -157,6 +158,204 @@ namespace RaldaZa.QD2013.FeeConfig
 
         private void treeListFYTJ_FocusedNodeChanged(object sender, FocusedNodeChangedEventArgs e)
         {
+        }
+
+        /// <summary>
+        /// 综合费用树：通用取费（取费模板的各费用列表与费用）
+        /// </summary>
+        public override cxTreeList ZhfyTreeList
+        {
+            get { return treeListTYQF; }
+        }
+
+        /// <summary>
+        /// 综合单价树：费用统计（综合单价表的费用及金额）
+        /// </summary>
+        public override cxTreeList Zhdj_TreeList
+        {
+            get { return treeListFYTJ; }
+        }
+
+        /// <summary>
+        /// 费率明细树：企管费等费率
+        /// </summary>
+        public override cxTreeList QdGridView
+        {
+            get { return treeListQGF; }
+        }
+
+        /// <summary>
+        /// 取费类别（造价模板下拉框所列）
+        /// </summary>
+        public static readonly string[] FeeCategories = { "51-2013", "52-2013", "53-2013", "54-2013", "57-2013" };
+
+        /// <summary>
+        /// 页在工作区中启动：按当前目录建起数据并示出
+        /// </summary>
+        public override void Init(IDocumentWorkspace workspace)
+        {
+            base.Init(workspace);
+            RefreshData();
+        }
+
+        /// <summary>
+        /// 按工作区的当前目录重建数据：取费模板树、综合单价树与费率明细
+        /// </summary>
+        public override void RefreshData()
+        {
+            string lbId = Store == null ? null : Store.LbId;
+            Store = new BaseFeeConfigStore(Workspace, Workspace == null ? null : Workspace.ActiveCatalog);
+            Store.LbId = lbId ?? (cbbZjMb.SelectedItem as string ?? "");
+            Store.Changed += (sender, e) => FillZhfy();
+            Store.DetailsChanged += (sender, e) => FillDetails();
+            FillZhfy();
+            Store.RefreshGZInstance();
+            lblExtProps.Text = Store.TempleteInfo;
+        }
+
+        /// <summary>
+        /// 费率明细树：Store 所示的费率行
+        /// </summary>
+        private void FillDetails()
+        {
+            treeListQGF.ClearNodes();
+            foreach (FlItem row in Store.ShownDetails)
+                treeListQGF.AppendNode(row, null).Tag = row;
+        }
+
+        private void cbbZjMb_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            if (Store != null)
+                Store.LbId = cbbZjMb.SelectedItem as string ?? "";
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new Container();
+            this.SuspendLayout();
+            #region 主工具栏：模板的费用
+            this.toolStrip1 = new ToolStrip { Name = "toolStrip1", Dock = DockStyle.Top };
+            this.toolStripLabel1 = new ToolStripLabel("综合单价取费");
+            this.toolStripButton1 = new ToolStripButton("增加") { Tag = "取费设置.增加" };
+            this.toolStripButton2 = new ToolStripButton("插入") { Tag = "取费设置.插入" };
+            this.toolStripButton3 = new ToolStripButton("增加子项") { Tag = "取费设置.增加子项" };
+            this.toolStripButton4 = new ToolStripButton("删除") { Tag = "取费设置.删除" };
+            this.toolStripSeparator1 = new ToolStripSeparator();
+            this.toolStripButton5 = new ToolStripButton("上移") { Tag = "取费设置.上移" };
+            this.toolStripButton6 = new ToolStripButton("下移") { Tag = "取费设置.下移" };
+            this.toolStripSeparator2 = new ToolStripSeparator();
+            this.toolStripButton7 = new ToolStripButton("复制") { Tag = "取费设置.复制" };
+            this.toolStripButton8 = new ToolStripButton("粘帖") { Tag = "取费设置.粘帖" };
+            this.toolStripSeparator3 = new ToolStripSeparator();
+            this.toolStripButton9 = new ToolStripButton("重置") { Tag = "取费设置.重置" };
+            this.toolStripSeparator7 = new ToolStripSeparator();
+            this.toolStripSplitButton1 = new ToolStripSplitButton("导入") { Tag = "取费设置.导入" };
+            this.toolStripMenuItem1 = new ToolStripMenuItem("导入模板文件") { Tag = "取费设置.导入" };
+            this.toolStripSeparator5 = new ToolStripSeparator();
+            this.toolStripMenuItem2 = new ToolStripMenuItem("导入云模板") { Tag = "取费设置.导入云模板" };
+            this.toolStripSplitButton1.DropDownItems.AddRange(new ToolStripItem[] { this.toolStripMenuItem1, this.toolStripSeparator5, this.toolStripMenuItem2 });
+            this.toolStripSplitButton2 = new ToolStripSplitButton("导出") { Tag = "取费设置.导出" };
+            this.toolStripMenuItem3 = new ToolStripMenuItem("导出模板文件") { Tag = "取费设置.导出" };
+            this.toolStripSeparator6 = new ToolStripSeparator();
+            this.toolStripMenuItem4 = new ToolStripMenuItem("导出到云平台") { Tag = "取费设置.导出到云平台" };
+            this.toolStripSplitButton2.DropDownItems.AddRange(new ToolStripItem[] { this.toolStripMenuItem3, this.toolStripSeparator6, this.toolStripMenuItem4 });
+            this.toolStrip1.Items.AddRange(new ToolStripItem[] {
+                this.toolStripLabel1, this.toolStripButton1, this.toolStripButton2, this.toolStripButton3, this.toolStripButton4,
+                this.toolStripSeparator1, this.toolStripButton5, this.toolStripButton6, this.toolStripSeparator2,
+                this.toolStripButton7, this.toolStripButton8, this.toolStripSeparator3, this.toolStripButton9,
+                this.toolStripSeparator7, this.toolStripSplitButton1, this.toolStripSplitButton2 });
+            #endregion
+            #region 分部控制台：模板详细
+            this.toolStrip2 = new ToolStrip { Name = "toolStrip2", Dock = DockStyle.Top };
+            this.toolStripLabel2 = new ToolStripLabel("取费类别");
+            this.toolStripLabel3 = new ToolStripLabel("");
+            this.toolStripButton10 = new ToolStripButton("模板详细") { Tag = "取费设置.模板详细" };
+            this.toolStrip2.Items.AddRange(new ToolStripItem[] { this.toolStripLabel2, this.toolStripLabel3, this.toolStripButton10 });
+            #endregion
+            #region 费用控制台：费率表
+            this.toolStrip3 = new ToolStrip { Name = "toolStrip3", Dock = DockStyle.Top };
+            this.toolStripButton11 = new ToolStripButton("管理费调整") { Tag = "费率表.管理费调整" };
+            this.toolStripButton12 = new ToolStripButton("使用系统费率") { Tag = "费率表.使用系统费率" };
+            this.toolStripButton13 = new ToolStripButton("应用于本单位工程") { Tag = "费率表.应用于本单位工程" };
+            this.toolStripSeparator4 = new ToolStripSeparator();
+            this.toolStripButton14 = new ToolStripButton("统一综合单价") { Tag = "取费设置.统一综合单价" };
+            this.toolStrip3.Items.AddRange(new ToolStripItem[] { this.toolStripButton11, this.toolStripButton12, this.toolStripButton13, this.toolStripSeparator4, this.toolStripButton14 });
+            #endregion
+            foreach (ToolStrip strip in new[] { this.toolStrip1, this.toolStrip2, this.toolStrip3 })
+                foreach (ToolStripItem item in strip.Items)
+                {
+                    if (item is ToolStripButton && item.Tag != null)
+                        item.Click += this.DoActionClick;
+                    var split = item as ToolStripSplitButton;
+                    if (split != null)
+                    {
+                        split.ButtonClick += this.DoActionClick;
+                        foreach (ToolStripItem menu in split.DropDownItems)
+                            if (menu.Tag != null)
+                                menu.Click += this.DoActionClick;
+                    }
+                }
+            #region 取费类别
+            this.panel8 = new Panel { Name = "panel8", Dock = DockStyle.Top, Height = 28 };
+            this.label2 = new Label { Name = "label2", Text = "造价模板", AutoSize = true, Left = 4, Top = 6 };
+            this.cbbZjMb = new ComboBox { Name = "cbbZjMb", DropDownStyle = ComboBoxStyle.DropDownList, Left = 70, Top = 2, Width = 160 };
+            this.cbbZjMb.Items.AddRange(FeeCategories);
+            this.cbbZjMb.SelectedIndexChanged += this.cbbZjMb_SelectedIndexChanged;
+            this.lblExtProps = new Label { Name = "lblExtProps", AutoSize = true, Left = 240, Top = 6 };
+            this.panel8.Controls.Add(this.label2);
+            this.panel8.Controls.Add(this.cbbZjMb);
+            this.panel8.Controls.Add(this.lblExtProps);
+            #endregion
+            #region 通用取费（综合费用树）
+            this.treeListTYQF = new cxTreeList { Name = "treeListTYQF", Dock = DockStyle.Fill };
+            this.colISDEF = this.treeListTYQF.AddColumn("选择", "column_0", 40, true);
+            this.colISDEF.Name = "column_0";
+            this.colXMMC = this.treeListTYQF.AddColumn("序号", "column_1", 40, true);
+            this.colXMMC.Name = "column_1";
+            this.colBH = this.treeListTYQF.AddColumn("费用代码", "费用代码", 90, false);
+            this.colBH.Name = "column_3";
+            this.colMC = this.treeListTYQF.AddColumn("名称", "MC", 180, false, true);
+            this.colMC.Name = "column1";
+            this.colJSS = this.treeListTYQF.AddColumn("计算基础", "Jsjc", 160, false, true);
+            this.colFL = this.treeListTYQF.AddColumn("费率(%)", "FL", 70, false, true);
+            this.colXMNR = this.treeListTYQF.AddColumn("金额", "HJ", 90, false);
+            this.colXMNR.Name = "column22";
+            this.colBL = this.treeListTYQF.AddColumn("键", "column_6", 40, true);
+            this.colBL.Name = "column_6";
+            this.panel1 = new Panel { Name = "panel1", Dock = DockStyle.Fill };
+            this.panel1.Controls.Add(this.treeListTYQF);
+            this.panel1.Controls.Add(this.panel8);
+            this.panel1.Controls.Add(this.toolStrip2);
+            this.panel1.Controls.Add(this.toolStrip1);
+            #endregion
+            #region 费用统计（综合单价树）与企管费等费率
+            this.treeListFYTJ = new cxTreeList { Name = "treeListFYTJ", Dock = DockStyle.Fill };
+            this.treeListFYTJ.AddColumn("序号", "BL", 60, false);
+            this.treeListFYTJ.AddColumn("名称", "MC", 140, false);
+            this.treeListFYTJ.AddColumn("金额", "HJ", 80, false);
+            this.panel2 = new Panel { Name = "panel2", Dock = DockStyle.Right, Width = 300 };
+            this.label3 = new Label { Name = "label3", Text = "综合单价", Dock = DockStyle.Top, Height = 20 };
+            this.panel2.Controls.Add(this.treeListFYTJ);
+            this.panel2.Controls.Add(this.label3);
+            this.treeListQGF = new cxTreeList { Name = "treeListQGF", Dock = DockStyle.Fill };
+            this.colLB = this.treeListQGF.AddColumn("名称", "Mc", 160, false);
+            this.treeListColumn3333333 = this.treeListQGF.AddColumn("费率(%)", "Fl", 70, false, true);
+            this.colXTFL = this.treeListQGF.AddColumn("系统费率", "XtFl", 70, false);
+            this.panel3 = new Panel { Name = "panel3", Dock = DockStyle.Bottom, Height = 160 };
+            this.label4 = new Label { Name = "label4", Text = "企管费等费率表", Dock = DockStyle.Top, Height = 20 };
+            this.panel3.Controls.Add(this.treeListQGF);
+            this.panel3.Controls.Add(this.toolStrip3);
+            this.panel3.Controls.Add(this.label4);
+            this.cxSplitter1 = new cxSplitter { Dock = DockStyle.Right };
+            this.cxSplitter2 = new cxSplitter { Dock = DockStyle.Bottom };
+            #endregion
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.cxSplitter1);
+            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.cxSplitter2);
+            this.Controls.Add(this.panel3);
+            this.Text = "取费设置";
+            this.ResumeLayout(false);
         }
     }
 }

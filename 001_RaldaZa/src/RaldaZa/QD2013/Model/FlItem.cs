@@ -181,5 +181,128 @@ namespace RaldaZa.QD2013.Model
             get { return _getMemento ?? (() => new FlMemento(this)); }
             set { _getMemento = value; }
         }
+
+        #region 取费设置（费率行）
+        /// <summary>
+        /// 费率行下的明细行（按清单分列的费率行），第一次取用时为空表
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public System.Collections.Generic.List<FlItem> DataList
+        {
+            get { return _dataList ?? (_dataList = new System.Collections.Generic.List<FlItem>()); }
+        }
+
+        [NonSerialized]
+        private System.Collections.Generic.List<FlItem> _dataList;
+
+        /// <summary>
+        /// 费率行的金额（数或其文字）
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public object Je { get; set; }
+
+        /// <summary>
+        /// 计费的单价（基数单价时为清单的人工费）
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public decimal UnitPrice { get; set; }
+
+        /// <summary>
+        /// 单价的文字（清空时重取单价）
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string sUnitPrice { get; set; }
+
+        /// <summary>
+        /// 金额的出处（表格中的单元格位置）
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string JeFrom { get; set; }
+
+        /// <summary>
+        /// 费率的文字："0" 为不计费率（金额即单价）
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string sfl { get; set; }
+
+        /// <summary>
+        /// 费率行所对的清单
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmItem QdItem { get; set; }
+
+        /// <summary>
+        /// 固定下来的综合单价
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public decimal 综合单价 { get; set; }
+
+        /// <summary>
+        /// 费率行所对的定额编号
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string 定额编号 { get; set; }
+
+        /// <summary>
+        /// 取费设置页所示的名称
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string sName { get; set; }
+
+        /// <summary>
+        /// 费率取自的列名
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string RateColum { get; set; }
+
+        /// <summary>
+        /// 费用分类（一 至 七）
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string 费用分类 { get; set; }
+
+        /// <summary>
+        /// 费率行适用的条件（计税方式等）；空表为不限
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public System.Collections.Generic.List<string> TjList
+        {
+            get { return _tjList ?? (_tjList = new System.Collections.Generic.List<string>()); }
+        }
+
+        [NonSerialized]
+        private System.Collections.Generic.List<string> _tjList;
+
+        /// <summary>
+        /// 费率文字所表的费率（百分数）；不是数时为 0
+        /// </summary>
+        public decimal ConvertFl(string fl)
+        {
+            decimal value;
+            return decimal.TryParse((fl ?? "").Trim().TrimEnd('%'), out value) ? value : 0m;
+        }
+
+        /// <summary>
+        /// 金额（数或文字）作数；不是数时为 0
+        /// </summary>
+        public static double ToNumber(object je)
+        {
+            double value;
+            return je == null ? 0 : double.TryParse(je.ToString(), out value) ? value : 0;
+        }
+
+        /// <summary>
+        /// 复制一行：名称、费率与取费设置页的各值，不带明细行
+        /// </summary>
+        public FlItem CloneData()
+        {
+            return new FlItem
+            {
+                Mc = Mc, Zwmc = Zwmc, Fl = Fl, XtFl = XtFl, QFLB = QFLB, FL_LB = FL_LB,
+                Je = Je, UnitPrice = UnitPrice, sUnitPrice = sUnitPrice, sfl = sfl, QdItem = QdItem,
+                综合单价 = 综合单价, 定额编号 = 定额编号, sName = sName, RateColum = RateColum, 费用分类 = 费用分类,
+            };
+        }
+        #endregion
     }
 }

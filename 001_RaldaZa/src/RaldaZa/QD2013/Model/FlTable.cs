@@ -381,6 +381,64 @@ namespace RaldaZa.QD2013.Model
         {
             return this;
         }
+
+        #region 取费设置（费率表的数组）
+        /// <summary>
+        /// 费率表的费率数组：其费率项作一个数组
+        /// </summary>
+        public List<FlArray> AllArrays
+        {
+            get
+            {
+                TryRestoreElements();
+                if (_arrays == null)
+                    _arrays = new List<FlArray> { new FlArray(m_FlItems) };
+                _arrays[0].DataList.Clear();
+                _arrays[0].DataList.AddRange(m_FlItems);
+                return _arrays;
+            }
+        }
+
+        [NonSerialized]
+        private List<FlArray> _arrays;
+
+        /// <summary>
+        /// 费率明细（规费等页所示）：费率表的各费率项
+        /// </summary>
+        public List<FlItem> GetDetailsWf()
+        {
+            TryRestoreElements();
+            return m_FlItems.ToList();
+        }
+
+        /// <summary>
+        /// 重算费率项：各行（及其明细行）的金额为单价 × 费率 %（费率文字为 "0" 时即单价）
+        /// </summary>
+        public void Calc()
+        {
+            foreach (var row in GetDetailsWf())
+                CalcRow(row);
+        }
+
+        /// <summary>
+        /// 全部重算（含各明细行）
+        /// </summary>
+        public void CalcWholeAll()
+        {
+            foreach (var row in GetDetailsWf())
+            {
+                foreach (var detail in row.DataList)
+                    CalcRow(detail);
+                CalcRow(row);
+            }
+        }
+
+        private static void CalcRow(FlItem row)
+        {
+            decimal fl = row.sfl == null ? (decimal)row.Fl : row.ConvertFl(row.sfl);
+            row.Je = row.sfl == "0" ? row.UnitPrice : Math.Round(row.UnitPrice * fl / 100, 2);
+        }
+        #endregion
     }
 
     [Serializable()]
@@ -425,5 +483,91 @@ namespace RaldaZa.QD2013.Model
             // matches FL_LB "A,B".
             return this.FirstOrDefault(p => p.Zwmc == name && (p.FL_LB == "全部" || p.FL_LB.Contains(lb)));
         }
+
+        #region 取费设置（费率数组）
+        [NonSerialized]
+        private List<FlArray> _allArrays;
+
+        /// <summary>
+        /// 费率数组：属于一个费用的列表第一次取用时有一个数组（该费用的费率行），否则为空
+        /// </summary>
+        public List<FlArray> AllArrays
+        {
+            get
+            {
+                if (_allArrays == null)
+                {
+                    _allArrays = new List<FlArray>();
+                    if (GetOwner() is FyItem)
+                        _allArrays.Add(new FlArray(this));
+                }
+                return _allArrays;
+            }
+        }
+
+        /// <summary>
+        /// 送审、审定、设计、投标的工程量（文字）
+        /// </summary>
+        public string SrcVolume { get; set; }
+        public string EstimateVolume { get; set; }
+        public string DesignVolume { get; set; }
+        public string BidVolume { get; set; }
+
+        /// <summary>
+        /// 费用的金额（写入的值与其工程量下的值）
+        /// </summary>
+        public object WJe { get; set; }
+        public object RJe { get; set; }
+
+        /// <summary>
+        /// 由一行费率行起重算：该行及其后各行的金额为单价 × 费率 %（费率文字为 "0" 时即单价），所属费用的合价为各行之和
+        /// </summary>
+        public void call_calculation(FlItem from)
+        {
+            var rows = AllArrays.SelectMany(p => p.DataList).ToList();
+            int start = Math.Max(0, rows.IndexOf(from));
+            for (int i = start; i < rows.Count; i++)
+            {
+                var row = rows[i];
+                if (row == from && row.Je != null && row.UnitPrice == 0)
+                    continue;
+                row.Je = row.sfl == "0" ? row.UnitPrice : Math.Round(row.UnitPrice * row.ConvertFl(row.sfl ?? row.Fl.ToString()) / 100, 2);
+            }
+            var owner = GetOwner() as FyItem;
+            if (owner != null)
+                owner.HJ = rows.Sum(p => FlItem.ToNumber(p.Je));
+        }
+
+        /// <summary>
+        /// 按费用分类设比例：与该费用同分类的费率行中第一行的费率即其费率
+        /// </summary>
+        public void SetBl(FyItem fyItem)
+        {
+            var row = this.FirstOrDefault(p => p.费用分类 == fyItem.费用分类 || p.费用分类 == fyItem.bFl);
+            if (row != null)
+                fyItem.FL = row.Fl;
+        }
+
+        /// <summary>
+        /// 按费用分类设不计税的比例：同 SetBl，费率为该行的系统费率（未设时为其费率）
+        /// </summary>
+        public void set_bfl_bl(FyItem fyItem)
+        {
+            var row = this.FirstOrDefault(p => p.费用分类 == fyItem.费用分类 || p.费用分类 == fyItem.bFl);
+            if (row != null)
+                fyItem.FL = row.XtFl != 0 ? row.XtFl : row.Fl;
+        }
+
+        /// <summary>
+        /// 收入另一列表的费率行
+        /// </summary>
+        public void Add(FlList list)
+        {
+            if (list == null || list == this)
+                return;
+            foreach (var item in list.ToList())
+                base.Add(item);
+        }
+        #endregion
     }
 }

@@ -1555,5 +1555,88 @@ namespace RaldaZa.QD2013.Model
         bool IInfoItem.Visible { get { return !string.IsNullOrEmpty(BL); } }
         public InfoItemOriginType GetInfoItemOriginType() { return (InfoItemOriginType)Origin; }
         public InfoItemType GetInfoItemType() { return InfoItemType.Fy; }
+
+        #region 取费设置（费用模板）
+        /// <summary>
+        /// 费用代码：费用行的编码（BL）
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string 费用代码 { get { return BL ?? ""; } set { BL = value; } }
+
+        [NonSerialized]
+        private FlList _flList;
+
+        /// <summary>
+        /// 本费用的费率行（取费设置页的费率数组），第一次取用时为空表
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public FlList FlList { get { return _flList ?? (_flList = new FlList(this)); } }
+
+        /// <summary>
+        /// 人工费来源的费率数组（基数单价的费用由此取人工费）：本费用的费率数组
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public List<FlArray> lyRgf { get { return FlList.AllArrays; } }
+
+        /// <summary>
+        /// 费率依据的费率数组（其费率行的名称、费率列名）：本费用的费率数组
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public List<FlArray> sRateYj { get { return FlList.AllArrays; } }
+
+        /// <summary>
+        /// 取费设置页所示的名称（与 MC 分开记）
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string sName { get; set; }
+
+        /// <summary>
+        /// 取值方式：基数单价、比例、比例(不计税)；空同比例
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string ValueType { get; set; }
+
+        /// <summary>
+        /// 计算基础所依的费用列表的费用代码
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string bh_jsjc { get; set; }
+
+        /// <summary>
+        /// 按费率行定比例：费用的合价为其各费率行金额之和，费率取第一行的费率
+        /// </summary>
+        public void SetBl()
+        {
+            var rows = System.Linq.Enumerable.ToList(System.Linq.Enumerable.SelectMany(FlList.AllArrays, p => p.DataList));
+            HJ = System.Linq.Enumerable.Sum(rows, p => FlItem.ToNumber(p.Je));
+            if (rows.Count > 0)
+                FL = rows[0].Fl;
+        }
+
+        /// <summary>
+        /// 假删除：费用不再显示并记为待删（不从表中移去）；返回记下的标记 "1"
+        /// </summary>
+        public string 假删除()
+        {
+            Visible = false;
+            NeedDelete = true;
+            return "1";
+        }
+
+        /// <summary>
+        /// 把费用当作费用列表走：其子费用列表
+        /// </summary>
+        public static explicit operator FyList(FyItem item)
+        {
+            return item == null ? null : item.FyItems;
+        }
+        #endregion
 }
 }

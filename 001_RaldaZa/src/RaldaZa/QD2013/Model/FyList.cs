@@ -423,5 +423,98 @@ namespace RaldaZa.QD2013.Model
         {
             return this.FirstOrDefault(p => p.Name == name || p.BL == name);
         }
+
+        #region 取费设置（费用模板）
+        /// <summary>
+        /// 列表的费用（作为数据行的列表）：本表自身
+        /// </summary>
+        public FyList DataList
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// 列表中各费用的费率数组，按费用的次序
+        /// </summary>
+        public List<FlArray> AllArrays
+        {
+            get { return this.SelectMany(p => p.FlList.AllArrays).ToList(); }
+        }
+
+        [NonSerialized]
+        private FlList _flList;
+
+        /// <summary>
+        /// 列表的费率行（按费用分类设比例时所取），第一次取用时为空表
+        /// </summary>
+        public FlList FlList
+        {
+            get { return _flList ?? (_flList = new FlList()); }
+        }
+
+        [NonSerialized]
+        private FeeStaticInfo _staticInfo;
+
+        /// <summary>
+        /// 列表在取费设置页记下的附加信息（按类别、键）
+        /// </summary>
+        public FeeStaticInfo StaticInfo
+        {
+            get { return _staticInfo ?? (_staticInfo = new FeeStaticInfo()); }
+        }
+
+        /// <summary>
+        /// 列表的费用代码：所属费用的编码，否则列表的名称
+        /// </summary>
+        public string 费用代码
+        {
+            get
+            {
+                var owner = GetOwner() as FyItem;
+                if (owner != null)
+                    return owner.费用代码;
+                var table = GetOwner() as FyTable;
+                return table != null ? (table.Name ?? "") : (Name ?? "");
+            }
+        }
+
+        /// <summary>
+        /// 列表所依的费用（其合计行）的编码；列表为空时为空串
+        /// </summary>
+        public string 依据code
+        {
+            get
+            {
+                var hj = this.Count == 0 ? null : GetHjItem();
+                return hj == null ? "" : hj.费用代码;
+            }
+        }
+
+        /// <summary>
+        /// 按费用分类设不计税的比例：与该费用同分类的费率行中第一行的费率即其费率
+        /// </summary>
+        public void set_bfl_bl(FyItem fyItem)
+        {
+            FlList.set_bfl_bl(fyItem);
+        }
+
+        /// <summary>
+        /// 把本列表的费用抄入取费设置：有同一费用表（或同一费用代码）的列表时替换其费用，否则加入本列表
+        /// </summary>
+        public void CopyTo(FeeTemplate config)
+        {
+            var owner = GetOwner() as FyTable;
+            var same = config.FirstOrDefault(p => p != this && owner != null && config.TableOf(p) == owner)
+                ?? config.FirstOrDefault(p => p != this && p.费用代码 == this.费用代码);
+            if (same == null)
+            {
+                config.Add(this);
+                return;
+            }
+            same.Clear();
+            foreach (var item in this.ToList())
+                same.Add(item);
+        }
+        #endregion
 }
 }

@@ -3802,6 +3802,18 @@ namespace RaldaZa.QD2013.Model
             this.Gcl = gljsl;
             this.ProjectQdData = qdData;
         }
+
+        /// <summary>
+        /// 人工费（取费设置的基数单价所取）：审定的人工费
+        /// </summary>
+        [XmlIgnore]
+        public double RgCost { get { return UseSQ().RGF; } }
+
+        /// <summary>
+        /// 综合单价（ZHDJ）
+        /// </summary>
+        [XmlIgnore]
+        public decimal ZhDj { get { return (decimal)ZHDJ; } }
     }
 
 

@@ -10,8 +10,8 @@ namespace RaldaZa.QD2013.Plug
         #region ...
         public override System.Windows.Forms.Control GenerateControl()
         {
-            // Returns null, so this expansion supplies no control.
-            return null;
+            // The 取费设置 page: each generated control is a new FeeConfigForm.
+            return new RaldaZa.QD2013.FeeConfig.FeeConfigForm();
         }
 
         public override string GetName()
@@ -26,7 +26,10 @@ namespace RaldaZa.QD2013.Plug
 
     public class 取费设置Expansions : IExpansionFactory<IDocumentViewExpansion>
     {
-        private static readonly IDocumentViewExpansion[] expansions;
+        private static readonly IDocumentViewExpansion[] expansions = new IDocumentViewExpansion[]
+        {
+            new 取费设置()
+        };
         public IDocumentViewExpansion[] GetExpansionInstances() { return 取费设置Expansions.expansions; }
 
 

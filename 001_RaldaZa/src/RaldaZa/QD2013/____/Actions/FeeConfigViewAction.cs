@@ -285,5 +285,22 @@ namespace RaldaZa.QD2013.取费设置.Actions
         }
 
         #endregion
+
+        /// <summary>
+        /// 视图的数据（取费模板、费率表）
+        /// </summary>
+        public BaseFeeConfigStore Store
+        {
+            get { return DocumentView.Store; }
+        }
+
+        /// <summary>
+        /// 移去节点：示出费用的节点从树上移去（费用已假删除，仍在其列表中）；其他节点不动
+        /// </summary>
+        protected void DeleteNodeElement(cxTreeListNode node)
+        {
+            if (node.GetDisplayElement() is FyItem)
+                ZhfyTreeList.DeleteNode(node);
+        }
     }
 }

@@ -31,9 +31,9 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
                 bool isLastChild = brothers.LastIndexOf(ZhfyTreeList.FocusedNode) == brothers.Count - 1;
                 if (!isLastChild)
                 {
-                    Element fromData = ZhfyTreeList.FocusedNode.GetDisplayElement();
+                    Element fromData = ZhfyTreeList.FocusedNode.GetDisplayElement() as Element;
                     TreeListNode from = ZhfyTreeList.GetNodeByElement(fromData);
-                    Element toData = brothers[brothers.LastIndexOf(ZhfyTreeList.FocusedNode) + 1].GetDisplayElement();
+                    Element toData = brothers[brothers.LastIndexOf(ZhfyTreeList.FocusedNode) + 1].GetDisplayElement() as Element;
                     TreeListNode to = ZhfyTreeList.GetNodeByElement(toData);
 
 

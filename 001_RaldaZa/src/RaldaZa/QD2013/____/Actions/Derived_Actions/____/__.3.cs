@@ -31,9 +31,9 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
                 bool isFirstChild = brothers.IndexOf(ZhfyTreeList.FocusedNode) == 0;
                 if (!isFirstChild)
                 {
-                    Element fromData = ZhfyTreeList.FocusedNode.GetDisplayElement();
+                    Element fromData = ZhfyTreeList.FocusedNode.GetDisplayElement() as Element;
                     TreeListNode from = ZhfyTreeList.GetNodeByElement(fromData);
-                    Element toData = brothers[brothers.IndexOf(ZhfyTreeList.FocusedNode) - 1].GetDisplayElement();
+                    Element toData = brothers[brothers.IndexOf(ZhfyTreeList.FocusedNode) - 1].GetDisplayElement() as Element;
                     TreeListNode to = ZhfyTreeList.GetNodeByElement(toData);
                     FyItem fromitem = fromData as FyItem;
                     if (fromitem != null)

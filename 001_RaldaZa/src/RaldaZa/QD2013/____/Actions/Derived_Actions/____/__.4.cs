@@ -36,6 +36,9 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
                         {
                             return null;
                         }
+                        // The chosen template file's lists replace the lists of the same code.
+                        FeeConfigFileIO.Load(Store.config, path, Store.Zhdj_Table == null ? null : Store.Zhdj_Table.FyItems);
+                        Store.RefreshMBShow();
                     }
                 }
                 // Online mode skips the file prompt and reaches this point directly.

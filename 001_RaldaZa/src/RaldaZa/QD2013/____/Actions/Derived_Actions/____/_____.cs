@@ -33,7 +33,7 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
         /// </summary>
         private void ShowImportCloudTemplate(IDocumentWorkspace workspace, List<IMemento> mementos)
         {
-            ImportCloudTemplateForm importCloudTempleForm = new ImportCloudTemplateForm(null);
+            ImportCloudTemplate importCloudTempleForm = new ImportCloudTemplate(null);
             IDocumentFormActivator.CreateForm(importCloudTempleForm);
             if (importCloudTempleForm.ShowDialog() == System.Windows.Forms.DialogResult.Yes)
             {
