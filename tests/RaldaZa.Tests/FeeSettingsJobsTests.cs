@@ -103,5 +103,402 @@ namespace RaldaZa.Tests
                 Close(workspace);
             }
         }
+
+        [Fact]
+        public void Insert_OnAFee_AppendsAnUncodedFeeToItsList()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                FyList zhdj = Zhdj(workspace);
+                int count = zhdj.Count;
+                Focus(page, zhdj[0]);
+
+                Assert.True(page.InvokeAction("取费设置.插入"));
+
+                Assert.Equal(count + 1, zhdj.Count);
+                Assert.Equal("", zhdj[count].费用代码);
+                Assert.Same(zhdj[count], page.ZhfyTreeList.FocusedNode.Tag);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void AddSubItem_OnAFeeWithSubItems_AddsOneToThem()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace, (document, unit) =>
+                document.FyTables.Single(t => t.IsZhdjTable()).FyItems.Last().FyItems.Insert().MC = "人工");
+            try
+            {
+                FyItem total = Zhdj(workspace).Last();
+                Focus(page, total);
+
+                Assert.True(page.InvokeAction("取费设置.增加子项"));
+
+                Assert.Equal(2, total.FyItems.Count);
+                Assert.Equal("人工", total.FyItems[0].MC);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void Delete_HidesTheFocusedFeeAndMarksItsListChanged()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                FyList zhdj = Zhdj(workspace);
+                FyItem fee = zhdj[1];
+                Focus(page, fee);
+
+                Assert.True(page.InvokeAction("取费设置.删除"));
+
+                Assert.True(fee.NeedDelete);
+                Assert.False(fee.Visible);
+                Assert.Null(page.ZhfyTreeList.GetNodeByElement(fee));
+                Assert.Equal("1", zhdj.StaticInfo.Get("费用条目改变").ToString());
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void MoveUp_PutsTheFocusedFeeBeforeTheOneAboveIt()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                FyList zhdj = Zhdj(workspace);
+                FyItem first = zhdj[0], second = zhdj[1];
+                Focus(page, second);
+
+                Assert.True(page.InvokeAction("取费设置.上移"));
+
+                Assert.Same(second, zhdj[0]);
+                Assert.Same(first, zhdj[1]);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void MoveDown_PutsTheFocusedFeeAfterTheOneBelowIt()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                FyList zhdj = Zhdj(workspace);
+                FyItem first = zhdj[0], second = zhdj[1];
+                Focus(page, first);
+
+                Assert.True(page.InvokeAction("取费设置.下移"));
+
+                Assert.Same(second, zhdj[0]);
+                Assert.Same(first, zhdj[1]);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void Copy_GivesTheFocusedFeeACopyOfTheFirstTemplatesFees()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                FyList zhdj = Zhdj(workspace);
+                var first = (FyList)page.ZhfyTreeList.Nodes[0].Tag;
+                Assert.NotEmpty(first);
+                FyItem fee = zhdj[0];
+                Focus(page, fee);
+
+                Assert.True(page.InvokeAction("取费设置.复制"));
+
+                Assert.Equal(first.Select(p => p.MC), fee.FyItems.Select(p => p.MC));
+                Assert.DoesNotContain(fee.FyItems, p => first.Contains(p));
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void Paste_PutsTheClipboardsFeesAfterTheFocusedFee()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                FyList zhdj = Zhdj(workspace);
+                Focus(page, zhdj[0]);
+                Clipboard.SetText("AQF\t安全费\tRGF\t2");
+
+                Assert.True(page.InvokeAction("取费设置.粘帖"));
+
+                Assert.Equal("AQF", zhdj[1].BL);
+                Assert.Equal("安全费", zhdj[1].MC);
+                Assert.Equal("RGF", zhdj[1].Jsjc);
+                Assert.Equal(2, zhdj[1].FL);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void Reset_PutsTheTemplatesUnitPriceFeesBack()
+        {
+            string[] template = Names(TemplateProjectTests.NewProject().FyTables.Single(t => t.IsZhdjTable()).FyItems);
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace, (document, unit) =>
+            {
+                FyList list = document.FyTables.Single(t => t.IsZhdjTable()).FyItems;
+                list.Remove(list.Last());
+                list[0].MC = "改过的人工费";
+            });
+            try
+            {
+                Assert.True(page.InvokeAction("取费设置.重置"));
+
+                Assert.Equal(template, Names(Zhdj(workspace)));
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void Import_ReadsTheChosenTemplateFileIntoTheUnitPriceTable()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-fee-template-" + Guid.NewGuid().ToString("N") + ".cxjfmb");
+            File.WriteAllText(path, "<取费模板><费用列表 代码=\"X\"><费用 编码=\"RGF\" 名称=\"人工费2\" 计算基础=\"RGF\" 费率=\"100\" /><费用 编码=\"CLF\" 名称=\"材料费2\" 计算基础=\"CLF\" 费率=\"100\" /></费用列表></取费模板>");
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                using (MainWindowTests.AnswerFileDialog(path))
+                    Assert.True(page.InvokeAction("取费设置.导入"));
+
+                Assert.Equal(new[] { "人工费2", "材料费2" }, Names(Zhdj(workspace)));
+                Assert.Equal("RGF", Zhdj(workspace)[0].BL);
+                Assert.Equal(2, page.ZhfyTreeList.Nodes.Cast<TreeListNode>().Single(n => n.Tag == Zhdj(workspace)).Nodes.Count);
+            }
+            finally
+            {
+                Close(workspace);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void Export_WritesTheTemplatesFeesToTheChosenFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-fee-template-" + Guid.NewGuid().ToString("N") + ".cxjfmb");
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                using (MainWindowTests.AnswerFileDialog(path))
+                    Assert.True(page.InvokeAction("取费设置.导出"));
+
+                var names = System.Xml.Linq.XElement.Load(path).Descendants("费用").Select(e => (string)e.Attribute("名称")).ToList();
+                foreach (string name in Names(Zhdj(workspace)))
+                    Assert.Contains(name, names);
+            }
+            finally
+            {
+                Close(workspace);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void ImportCloudTemplate_ListsNothingWhileTheCloudDoesNotAnswer_AndCancelLeavesTheTemplate()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                string[] before = Names(Zhdj(workspace));
+                string said = null;
+                DialogJobsTests.RunAnswered<ImportCloudTemplate>(() => Assert.True(page.InvokeAction("取费设置.导入云模板")), form =>
+                {
+                    said = form.Controls.Find("label1", true).Single().Text;
+                    Assert.Empty(((ListBox)form.Controls.Find("listBox1", true).Single()).Items);
+                    ((Button)form.Controls.Find("button2", true).Single()).PerformClick();
+                });
+
+                Assert.StartsWith("云平台没有应答", said);
+                Assert.Equal(before, Names(Zhdj(workspace)));
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void ExportToCloud_ShowsTheTemplatesListsToUpload()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                string[] shown = null;
+                DialogJobsTests.RunAnswered<ExportCloudTemplatForm>(() => Assert.True(page.InvokeAction("取费设置.导出到云平台")), form =>
+                {
+                    shown = ((ListBox)form.Controls.Find("lstLists", true).Single()).Items.Cast<string>().ToArray();
+                    ((Button)form.Controls.Find("btnCancel", true).Single()).PerformClick();
+                });
+
+                Assert.Contains(shown, s => s.EndsWith("（" + Zhdj(workspace).Count + "项）"));
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void UnifyUnitPrice_FixesEachRateRowsUnitPrice_AfterTheWarningIsAnsweredYes()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                var row = new FlItem { UnitPrice = 12.5m };
+                Zhdj(workspace)[0].FlList.AllArrays[0].DataList.Add(row);
+                var asked = new System.Collections.Generic.List<string>();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                        Button answer = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "OK");
+                        if (answer == null) return;
+                        asked.Add(answer.Text);
+                        answer.PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(page.InvokeAction("取费设置.统一综合单价"));
+                }
+
+                Assert.Equal(new[] { "Yes", "OK" }, asked);
+                Assert.Equal(12.5m, row.综合单价);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void TemplateDetails_HandsThePageTheTemplatesDetails()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                Assert.True(page.InvokeAction("取费设置.模板详细"));
+
+                Assert.Contains("：" + Zhdj(workspace).Count + "项", page.templeteInfo);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        /// <summary>
+        /// The page of a project whose unit has a rate table with a 管理费 row (Glf) of the rate and system rate
+        /// given, and whose unit-price table's first fee is coded Glf.
+        /// </summary>
+        private static FeeConfigForm PageWithManagementFee(out DocumentWorkspace workspace, double fl, double xtFl)
+        {
+            return Page(out workspace, (document, unit) =>
+            {
+                unit.FlTable = new FlTable();
+                ((FlList)unit.FlTable.GetChildElementList()).Add(new FlItem { Mc = "Glf", Fl = fl, XtFl = xtFl });
+                document.FyTables.Single(t => t.IsZhdjTable()).FyItems[0].BL = "Glf";
+            });
+        }
+
+        [Fact]
+        public void ManagementFeeAdjustment_ForAChosenFeeCategory_GivesTheGlfFeeTheRateTablesRate()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = PageWithManagementFee(out workspace, 8, 0);
+            try
+            {
+                FyItem glf = Zhdj(workspace)[0];
+                Assert.True(page.InvokeAction("费率表.管理费调整"));
+                Assert.NotEqual(8, glf.FL);
+
+                ((ComboBox)page.Controls.Find("cbbZjMb", true).Single()).SelectedItem = "51-2013";
+                Assert.True(page.InvokeAction("费率表.管理费调整"));
+
+                Assert.Equal(8, glf.FL);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void UseSystemRates_GivesTheFeeAndTheRateRowTheSystemRate()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = PageWithManagementFee(out workspace, 8, 9);
+            try
+            {
+                Assert.True(page.InvokeAction("费率表.使用系统费率"));
+
+                Assert.Equal(9, Zhdj(workspace)[0].FL);
+                Assert.Equal(9, page.Store.FlTable.GetDetailsWf().Single().Fl);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void ApplyToThisUnit_GivesTheFeeTheRateTablesRate()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = PageWithManagementFee(out workspace, 7, 9);
+            try
+            {
+                Assert.True(page.InvokeAction("费率表.应用于本单位工程"));
+
+                Assert.Equal(7, Zhdj(workspace)[0].FL);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
     }
 }

@@ -238,11 +238,11 @@ namespace RaldaZa.QD2013.取费设置
         public string SzInfo = "";
 
         /// <summary>
-        /// 模板详细信息（模板的名称与其各费用列表）
+        /// 模板详细信息：各费用列表的费用表名与费用数，如“综合单价：4项”
         /// </summary>
         public string TempleteInfo
         {
-            get { return string.Join("；", config.Select(p => p.费用代码 + "：" + p.Count + "项")); }
+            get { return string.Join("；", config.Select(p => (config.TableOf(p) == null ? p.费用代码 : config.TableOf(p).Name) + "：" + p.Count + "项")); }
         }
 
         /// <summary>
