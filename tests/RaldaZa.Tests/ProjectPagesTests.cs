@@ -354,8 +354,9 @@ namespace RaldaZa.Tests
             try
             {
                 Assert.Same(shown, workspace.ActiveExpansionView);
-                // 分部分项, 技术措施, 材料汇总, 计价依据, 其他费用 and 造价汇总: one page each, not a second set.
-                Assert.Equal(6, workspace.TcExpansions.TabPages.Count);
+                // Each page of the layout once (分部分项, 技术措施, 取费设置, 材料汇总, ...), not a second set.
+                var names = workspace.TcExpansions.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Select(p => p.Text).ToList();
+                Assert.Equal(names.Distinct().Count(), names.Count);
             }
             finally
             {
