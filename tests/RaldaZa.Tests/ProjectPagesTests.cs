@@ -354,8 +354,8 @@ namespace RaldaZa.Tests
             try
             {
                 Assert.Same(shown, workspace.ActiveExpansionView);
-                // 分部分项, 技术措施, 材料汇总, 计价依据 and 其他费用: one page each, not a second set.
-                Assert.Equal(5, workspace.TcExpansions.TabPages.Count);
+                // 分部分项, 技术措施, 材料汇总, 装材汇总, 计价依据 and 其他费用: one page each, not a second set.
+                Assert.Equal(6, workspace.TcExpansions.TabPages.Count);
             }
             finally
             {

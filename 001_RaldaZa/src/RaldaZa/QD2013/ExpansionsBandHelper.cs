@@ -163,5 +163,21 @@ namespace RaldaZa.QD2013
 
             return _pageCntrol.PageControl.Controls.OfType<TPage>().FirstOrDefault(p => p.Text == activePageName);
         }
+
+        /// <summary>
+        /// The page shown: the first visible page of the page control, or null.
+        /// </summary>
+        public TPage ActivePage
+        {
+            get { return _pageCntrol.PageControl.Controls.OfType<TPage>().FirstOrDefault(p => p.Visible); }
+        }
+
+        /// <summary>
+        /// The head of the page shown: the page itself (its Tag the model it shows), or null.
+        /// </summary>
+        public object ActivePageHead
+        {
+            get { return ActivePage; }
+        }
     }
 }

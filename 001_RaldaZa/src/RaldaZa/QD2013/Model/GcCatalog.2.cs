@@ -2907,5 +2907,18 @@ namespace RaldaZa.QD2013.Model
         /// 开工日期: the day the works start; not given, it is the earliest day.
         /// </summary>
         public DateTime 开工日期 { get; set; }
+
+        /// <summary>
+        /// 目录的标识（Ident）作文字
+        /// </summary>
+        public string GuidId
+        {
+            get { return Ident.ToString(); }
+        }
+
+        /// <summary>
+        /// 是否招标工程（装材汇总的甲供清单不计其材料）
+        /// </summary>
+        public bool IsZbGc { get; set; }
     }
 }

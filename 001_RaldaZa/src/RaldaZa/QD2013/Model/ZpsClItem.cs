@@ -825,6 +825,77 @@ namespace RaldaZa.QD2013.Model
         {
             return item.IsYGCL || item.IsYGSB;
         }
+
+        /// <summary>
+        /// 装材汇总的行所在的项目（汇总项或其定额）
+        /// </summary>
+        [XmlIgnore]
+        public XmItem Xm { get; set; }
+
+        /// <summary>
+        /// 行显示的装材（项目的主材、设备行）；汇总项的行为空
+        /// </summary>
+        [XmlIgnore]
+        public HLItem CurClItem { get; set; }
+
+        /// <summary>
+        /// 装材汇总树中节点的行（节点的 Tag）
+        /// </summary>
+        public static ZpsClItem FromNode(DevExpress.XtraTreeList.Nodes.TreeListNode node)
+        {
+            return node == null ? null : node.Tag as ZpsClItem;
+        }
+
+        /// <summary>
+        /// The row of an installation material line of holder, under the summary item coded xmBh.
+        /// </summary>
+        public static ZpsClItem OfLine(XmItem holder, HLItem line, string xmBh)
+        {
+            ZpsClItem row = new ZpsClItem { Xm = holder, CurClItem = line };
+            row.XmBh = xmBh;
+            row.UpdateClItemInfo();
+            return row;
+        }
+
+        /// <summary>
+        /// 运距(km)：装材行的扩展属性“运距”
+        /// </summary>
+        [XmlIgnore]
+        public double YJ
+        {
+            get
+            {
+                double yj;
+                return CurClItem != null && double.TryParse(CurClItem.GetExtPropValue("运距") + "", out yj) ? yj : 0;
+            }
+            set
+            {
+                if (CurClItem != null)
+                    CurClItem.SetExPropValue("运距", value);
+            }
+        }
+
+        /// <summary>
+        /// 按装材行重新取行的编号、名称、规格、单位、数量、单价和标记
+        /// </summary>
+        public void UpdateClItemInfo()
+        {
+            if (CurClItem == null)
+                return;
+            BH = CurClItem.BH;
+            CLMC = CurClItem.MC;
+            CLGG = CurClItem.GG;
+            CLDW = CurClItem.DW;
+            SL = CurClItem.SL;
+            DJ = CurClItem.DJ;
+            MarkSymbol = CurClItem.YXMark;
+        }
+
+        // 甲供清单的行（编号、名称、数量、单位）
+        public string guid { get; set; }
+        public string gzmc { get; set; }
+        public string sl { get; set; }
+        public string dw { get; set; }
     }
 
     /// <summary>

@@ -843,6 +843,47 @@ namespace RaldaZa.QD2013.ValuationBasis
         }
 
         /// <summary>
+        /// The page's own commands: 机械台班另存为 saves the project's machine shifts.
+        /// </summary>
+        public override bool PerformExpansionViewAction(string actionName, Dictionary<string, object> dirObjects) {
+            if (actionName == "机械台班另存为") {
+                JxtbSaveAs();
+                return true;
+            }
+            return base.PerformExpansionViewAction(actionName, dirObjects);
+        }
+
+        //机械台班另存为: 工程中的机械台班(类别 机), 每个编号一行, 另存为 Excel 文件
+        private void JxtbSaveAs() {
+            if (Workspace == null || Workspace.Document == null)
+                return;
+            List<HLItem> jxtbs = Workspace.Document.GetHlItems(true, true).Where(p => p.LB == "机")
+                .GroupBy(p => p.BH + "|" + p.MC + "|" + p.GG + "|" + p.DW).Select(g => g.First()).ToList();
+            using (SaveFileDialog dialog = new SaveFileDialog()) {
+                dialog.Filter = "Excel文件|*.xls";
+                dialog.FileName = "机械台班.xls";
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                    return;
+                NPOI.HSSF.UserModel.HSSFWorkbook book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+                NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("机械台班");
+                string[] heads = { "编号", "名称", "规格型号", "单位", "台班单价" };
+                NPOI.SS.UserModel.IRow head = sheet.CreateRow(0);
+                for (int i = 0; i < heads.Length; i++)
+                    head.CreateCell(i).SetCellValue(heads[i]);
+                for (int n = 0; n < jxtbs.Count; n++) {
+                    NPOI.SS.UserModel.IRow row = sheet.CreateRow(n + 1);
+                    row.CreateCell(0).SetCellValue(jxtbs[n].BH ?? "");
+                    row.CreateCell(1).SetCellValue(jxtbs[n].MC ?? "");
+                    row.CreateCell(2).SetCellValue(jxtbs[n].GG ?? "");
+                    row.CreateCell(3).SetCellValue(jxtbs[n].DW ?? "");
+                    row.CreateCell(4).SetCellValue(jxtbs[n].DJ);
+                }
+                using (System.IO.FileStream file = System.IO.File.Create(dialog.FileName))
+                    book.Write(file);
+            }
+        }
+
+        /// <summary>
         /// The window the page's dialogs belong to: the page.
         /// </summary>
         public IWin32Window ParentTabPage

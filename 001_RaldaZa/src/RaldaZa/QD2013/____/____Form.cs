@@ -272,5 +272,225 @@ namespace RaldaZa.QD2013.装材汇总
                 return Convert.ToBoolean(uiZdzjWzfl.EditValue); ;
             }
         }
+
+        private DevExpress.XtraEditors.CheckEdit uiZdzjWzfl;
+        private PageViewControl<XtraTabPage, XtraTabControl> pageControl;
+
+        public 装材汇总Form()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The page's controls: the toolbar (toolStrip1, a button per command, its Tag the command's
+        /// name), the installation-material tree (treeList1 in pnlClient) and the navigation tabs
+        /// (tabControl in pnlBottom).
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.toolStrip1 = new ToolStrip();
+            this.pnlClient = new Panel();
+            this.pnlBottom = new Panel();
+            this.treeList1 = new cxTreeList();
+            this.tabControl = new XtraTabControl();
+            this.uiZdzjWzfl = new DevExpress.XtraEditors.CheckEdit();
+            ToolStripButton[] buttons = {
+                this.toolStripButton1 = new ToolStripButton(), this.toolStripButton2 = new ToolStripButton(),
+                this.toolStripButton3 = new ToolStripButton(), this.toolStripButton4 = new ToolStripButton(),
+                this.toolStripButton5 = new ToolStripButton(), this.toolStripButton6 = new ToolStripButton(),
+                this.toolStripButton7 = new ToolStripButton() };
+            string[] commands = { "插入", "粘贴", "标记", "运距设置", "装材库", "套定额", "批量设置" };
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                buttons[i].Name = "toolStripButton" + (i + 1);
+                buttons[i].Text = commands[i];
+                buttons[i].Tag = "装材汇总." + commands[i];
+                buttons[i].Click += new EventHandler(this.DoActionClick);
+            }
+            this.toolStrip1.Name = "toolStrip1";
+            this.toolStrip1.Items.AddRange(buttons);
+            this.toolStrip1.Dock = DockStyle.Top;
+            this.uiZdzjWzfl.Name = "uiZdzjWzfl";
+            this.uiZdzjWzfl.EditValue = false;
+            this.treeList1.Name = "treeList1";
+            this.treeList1.Dock = DockStyle.Fill;
+            this.treeList1.OptionsSelection.MultiSelect = true;
+            this.treeList1.AddColumn("编码", "BH", 90, false);
+            this.treeList1.AddColumn("名称", "CLMC", 160, false);
+            this.treeList1.AddColumn("规格型号", "CLGG", 100, false);
+            this.treeList1.AddColumn("单位", "CLDW", 45, false);
+            this.treeList1.AddColumn("数量", "SL", 70, false);
+            this.treeList1.AddColumn("单价", "DJ", 70, false);
+            this.treeList1.AddColumn("标记", "MarkSymbol", 40, false);
+            this.treeList1.AddColumn("运距", "YJ", 50, false);
+            this.pnlClient.Name = "pnlClient";
+            this.pnlClient.Dock = DockStyle.Fill;
+            this.pnlClient.Controls.Add(this.treeList1);
+            this.tabControl.Name = "tabControl";
+            this.tabControl.Dock = DockStyle.Fill;
+            this.pnlBottom.Name = "pnlBottom";
+            this.pnlBottom.Dock = DockStyle.Bottom;
+            this.pnlBottom.Height = 0;
+            this.pnlBottom.Controls.Add(this.tabControl);
+            this.Controls.Add(this.pnlClient);
+            this.Controls.Add(this.pnlBottom);
+            this.Controls.Add(this.toolStrip1);
+            this.Text = "装材汇总";
+            this.pageControl = new ZcHzPageControl(this.tabControl);
+        }
+
+        public override void Init(IDocumentWorkspace workspace)
+        {
+            base.Init(workspace);
+            this.treeList1.ActionDocument = workspace as DocumentWorkspace;
+            this.bandHelper = new ExpansionsBandHelper<XtraTabPage, XtraTabControl, IZcHzViewExpansion>(pageControl, workspace, "装材汇总", null, null);
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.TcExpansions.SelectedPageChanged += delegate
+                {
+                    if (this.Workspace != null && this.Workspace.ActiveExpansionView == this)
+                        this.RefreshData();
+                };
+            this.RefreshData();
+        }
+
+        /// <summary>
+        /// 装材汇总的树: the active unit's summary items with their installation materials below them
+        /// </summary>
+        public cxTreeList Tree
+        {
+            get { return this.treeList1; }
+        }
+
+        /// <summary>
+        /// The page's catalogs: a node per unit work of the project (its Tag the catalog).
+        /// </summary>
+        public List<TreeListNode> Catalogs
+        {
+            get
+            {
+                List<TreeListNode> nodes = new List<TreeListNode>();
+                if (Workspace == null || Workspace.Document == null)
+                    return nodes;
+                TreeList catalogs = new TreeList();
+                foreach (GcCatalog unit in ZcHzServices.Units(Workspace.Document))
+                {
+                    TreeListNode node = catalogs.AppendNode(new object[] { unit.Name }, null);
+                    node.Tag = unit;
+                    nodes.Add(node);
+                }
+                return nodes;
+            }
+        }
+
+        /// <summary>
+        /// The model a node or a page shows: its Tag when that is a T; without one, the workspace's
+        /// active catalog.
+        /// </summary>
+        public T SingleItemToModel<T>(object head) where T : class
+        {
+            TreeListNode node = head as TreeListNode;
+            Control page = head as Control;
+            T model = node != null ? node.Tag as T : page != null ? page.Tag as T : head as T;
+            if (model == null && Workspace != null)
+                model = Workspace.ActiveCatalog as T;
+            return model;
+        }
+
+        /// <summary> The project's catalogs. </summary>
+        public ZcHzServices FxgcServices
+        {
+            get { return new ZcHzServices(Workspace == null ? null : Workspace.Document); }
+        }
+
+        /// <summary> The owner-supplied lines of a catalog. </summary>
+        public ZcHzServices mbGsServices
+        {
+            get { return FxgcServices; }
+        }
+
+        /// <summary> The catalogs' own rows. </summary>
+        public ZcHzServices DataProvider
+        {
+            get { return FxgcServices; }
+        }
+
+        /// <summary>
+        /// Shows the active unit's installation materials anew.
+        /// </summary>
+        public override void RefreshData()
+        {
+            this.treeList1.BeginUpdate();
+            this.treeList1.ClearNodes();
+            foreach (ZpsClItem item in this.ZpsClItems)
+                AppendRow(item, null);
+            this.treeList1.EndUpdate();
+            this.treeList1.ExpandAll();
+        }
+
+        public override void RefreshView(bool isOnlyRepaint = false)
+        {
+            this.RefreshData();
+        }
+
+        /// <summary>
+        /// A row of the tree for item and rows below it for its children.
+        /// </summary>
+        internal TreeListNode AppendRow(ZpsClItem item, TreeListNode parent)
+        {
+            TreeListNode node = this.treeList1.AppendNode(new object[] { item.BH, item.CLMC, item.CLGG, item.CLDW, item.SL, item.DJ, item.MarkSymbol, item.YJ }, parent);
+            node.Tag = item;
+            foreach (ZpsClItem child in item.ZpsClItems)
+                AppendRow(child, node);
+            return node;
+        }
+
+        /// <summary>
+        /// The page's own commands: 标记 marks the focused installation material (or takes its mark
+        /// off); 运距设置 sets the haul distance (km) of the selected materials.
+        /// </summary>
+        public override bool PerformExpansionViewAction(string actionName, Dictionary<string, object> dirObjects)
+        {
+            if (actionName == "装材汇总.标记")
+            {
+                ZpsClItem item = ZpsClItem.FromNode(this.treeList1.FocusedNode);
+                if (item == null || item.CurClItem == null)
+                    return false;
+                item.CurClItem.YXMark = string.IsNullOrEmpty(item.CurClItem.YXMark) ? "★" : null;
+                RefreshData();
+                return true;
+            }
+            if (actionName == "装材汇总.运距设置")
+            {
+                List<ZpsClItem> items = new List<ZpsClItem>();
+                foreach (TreeListNode node in this.treeList1.Selection)
+                {
+                    ZpsClItem item = ZpsClItem.FromNode(node);
+                    if (item != null && item.CurClItem != null)
+                        items.Add(item);
+                }
+                if (items.Count == 0)
+                    return false;
+                string value = items[0].YJ == 0 ? "" : items[0].YJ.ToString();
+                if (!RaldaZa.Framework.Common.InputBoxFrm.ShowInputBox("运距设置", "运距(km)：", ref value, v => { double d; return double.TryParse(v, out d) && d >= 0; }))
+                    return false;
+                double yj = double.Parse(value);
+                items.ForEach(item => item.YJ = yj);
+                RefreshData();
+                return true;
+            }
+            return base.PerformExpansionViewAction(actionName, dirObjects);
+        }
+
+        /// <summary>
+        /// The navigation tabs' page control.
+        /// </summary>
+        private class ZcHzPageControl : PageViewControl<XtraTabPage, XtraTabControl>
+        {
+            public ZcHzPageControl(XtraTabControl control) : base(control)
+            {
+            }
+        }
     }
 }

@@ -1,0 +1,124 @@
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.Framework.Common;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.装材汇总;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The installation-material page (装材汇总) as the document workspace makes it from its layout, and its commands,
+    /// on a project made by 新建工程.
+    /// </summary>
+    public class InstallationMaterialsJobsTests
+    {
+        /// <summary>
+        /// A unit whose pipe item holds a ration with a main material (pipe) and a plain material, and a second item with
+        /// an equipment line; the 装材汇总 page shown.
+        /// </summary>
+        private static 装材汇总Form PageOfPipes(out DocumentWorkspace workspace, out HLItem pipe)
+        {
+            AppStart.Init(null);
+            workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            Document document = TemplateProjectTests.NewProject();
+            GcCatalog unit = document.Add().Add();
+            unit.Name = "安装";
+            var item = new XmItem { BH = "031001006001", MC = "塑料给水管", DW = "m", SL = 120 };
+            var ration = new XmItem { BH = "C10-1", MC = "给水管安装", DW = "10m", SL = 12 };
+            pipe = new HLItem { BH = "1701001", MC = "PPR给水管", GG = "DN20", DW = "m", LB = "主", DJ = 8, SL = 10.2 };
+            ration.HLItems.Add(pipe);
+            ration.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", LB = "材", DJ = 450, SL = 0.01 });
+            item.XmItems.Add(ration);
+            var pump = new XmItem { BH = "030109001001", MC = "离心泵", DW = "台", SL = 1 };
+            pump.HLItems.Add(new HLItem { BH = "5001001", MC = "离心泵", GG = "IS50", DW = "台", LB = "设", DJ = 3000, SL = 1 });
+            unit.XmItems.Add(item);
+            unit.XmItems.Add(pump);
+            workspace.Document = document;
+            workspace.ActiveCatalog = unit;
+            workspace.ShowArea("装材汇总");
+            return Assert.IsType<装材汇总Form>(workspace.ActiveExpansionView);
+        }
+
+        private static TreeListNode RowOf(装材汇总Form page, string bh)
+        {
+            return page.Tree.AllNodes(true).Single(node => ZpsClItem.FromNode(node).BH == bh && ZpsClItem.FromNode(node).CurClItem != null);
+        }
+
+        [Fact]
+        public void Page_ShowsEachItemWithItsInstallationMaterials()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            装材汇总Form page = PageOfPipes(out workspace, out pipe);
+            try
+            {
+                TreeListNode[] items = page.Tree.Nodes.Cast<TreeListNode>().ToArray();
+                Assert.Equal(new[] { "031001006001", "030109001001" }, items.Select(n => ZpsClItem.FromNode(n).BH));
+                Assert.Equal(new[] { "1701001" }, items[0].Nodes.Cast<TreeListNode>().Select(n => ZpsClItem.FromNode(n).BH));
+                Assert.Same(pipe, ZpsClItem.FromNode(items[0].Nodes[0]).CurClItem);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void MarkCommand_MarksTheFocusedMaterial_AndAgainTakesTheMarkOff()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            装材汇总Form page = PageOfPipes(out workspace, out pipe);
+            try
+            {
+                page.Tree.FocusedNode = RowOf(page, "1701001");
+                WorkspaceRunnerTests.Run("装材汇总.标记", workspace);
+                Assert.Equal("★", pipe.YXMark);
+                Assert.Equal("★", ZpsClItem.FromNode(RowOf(page, "1701001")).MarkSymbol);
+
+                page.Tree.FocusedNode = RowOf(page, "1701001");
+                WorkspaceRunnerTests.Run("装材汇总.标记", workspace);
+                Assert.Null(pipe.YXMark);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void HaulDistanceCommand_SetsTheAnsweredDistanceOnTheSelectedMaterials()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            装材汇总Form page = PageOfPipes(out workspace, out pipe);
+            try
+            {
+                RowOf(page, "1701001").Selected = true;
+                RowOf(page, "5001001").Selected = true;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        InputBoxFrm box = Application.OpenForms.OfType<InputBoxFrm>().FirstOrDefault(f => f.Visible);
+                        if (box == null) return;
+                        box.Controls.OfType<TextBox>().Single().Text = "15";
+                        box.Controls.OfType<Button>().Single(b => b.Name == "btnOK").PerformClick();
+                    };
+                    timer.Start();
+                    WorkspaceRunnerTests.Run("装材汇总.运距设置", workspace);
+                }
+
+                Assert.Equal(15.0, pipe.GetExtPropValue("运距"));
+                Assert.Equal(15, ZpsClItem.FromNode(RowOf(page, "5001001")).YJ);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+    }
+}
