@@ -4,6 +4,7 @@ using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.装材汇总;
 using Xunit;
 
@@ -114,6 +115,74 @@ namespace RaldaZa.Tests
 
                 Assert.Equal(15.0, pipe.GetExtPropValue("运距"));
                 Assert.Equal(15, ZpsClItem.FromNode(RowOf(page, "5001001")).YJ);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void PasteCommand_CopiesTheFocusedMaterialJustAfterIt_AndUndoTakesTheCopyOut()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            装材汇总Form page = PageOfPipes(out workspace, out pipe);
+            try
+            {
+                TreeListNode row = RowOf(page, "1701001");
+                page.Tree.FocusedNode = row;
+                row.Selected = true;
+                XmItem ration = ZpsClItem.FromNode(row).Xm;
+
+                Assert.True(WorkspaceRunnerTests.Run("装材汇总.粘贴", workspace));
+
+                Assert.Equal(new[] { "1701001", "1701001", "0401031" }, ration.HLItems.Select(l => l.BH));
+                Assert.Equal("DN20", ration.HLItems[1].GG);
+                Assert.Equal(2, page.Tree.AllNodes(true).Count(n => ZpsClItem.FromNode(n).BH == "1701001"));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { "1701001", "0401031" }, ration.HLItems.Select(l => l.BH));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void MaterialLibraryCommand_WritesTheChosenSpecAndQuantityIntoTheFocusedMaterial_AndUndoPutsThemBack()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            装材汇总Form page = PageOfPipes(out workspace, out pipe);
+            try
+            {
+                page.Tree.FocusedNode = RowOf(page, "1701001");
+                string shown = null;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        ShowToolDlg dialog = Application.OpenForms.OfType<ShowToolDlg>().FirstOrDefault(f => f.Visible);
+                        if (dialog == null) return;
+                        shown = dialog.ToolItem;
+                        dialog.Table.Rows.Add("1701001", "PPR给水管", "DN25", "m", "", "1.02", "", "");
+                        dialog.RefreshRows();
+                        ((ListBox)dialog.Controls.Find("lstRows", true).Single()).SelectedIndex = 0;
+                        dialog.DialogResult = DialogResult.OK;
+                    };
+                    timer.Start();
+                    Assert.True(WorkspaceRunnerTests.Run("装材汇总.装材库", workspace));
+                }
+
+                Assert.Equal("装材库", shown);
+                Assert.Contains("编号='XZB" + "1001006001" + "1701001", (string)page.Values["装材库.根据编号查找用sql"]);
+                Assert.Equal("DN25", pipe.GG);
+                Assert.Equal(1.02, pipe.SL);
+                Assert.Equal("DN25", ZpsClItem.FromNode(RowOf(page, "1701001")).CLGG);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal("DN20", pipe.GG);
+                Assert.Equal(10.2, pipe.SL);
             }
             finally
             {

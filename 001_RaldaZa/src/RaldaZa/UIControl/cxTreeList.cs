@@ -1114,5 +1114,21 @@ namespace RaldaZa.UIControl
         /// The unified row height text the layout designer (LayoutDesignerForm) last set for this tree.
         /// </summary>
         public string OptionsHeader { get; set; }
+
+        /// <summary>
+        /// 焦点节点
+        /// </summary>
+        public TreeListNode focusedNode
+        {
+            get { return FocusedNode; }
+        }
+
+        /// <summary>
+        /// 在 parentNode 下取一个新行（追加的空节点）
+        /// </summary>
+        public TreeListNode NewRowGet(TreeListNode parentNode)
+        {
+            return AppendNode(null, parentNode);
+        }
     }
 }

@@ -2584,5 +2584,25 @@ namespace RaldaZa.QD2013.Model {
         {
             get { return new 工具类.ClHz.ClhzDynamics(null); }
         }
+
+        /// <summary>
+        /// 按装材库的规格文字更新装材：“规格型号”或“规格型号,单方数量”，数量为数时也取作数量
+        /// </summary>
+        public void UpdateClItemInfo(string info)
+        {
+            string[] parts = (info ?? string.Empty).Split(',');
+            GG = parts[0];
+            double sl;
+            if (parts.Length > 1 && double.TryParse(parts[1], out sl))
+                SL = sl;
+        }
+
+        /// <summary>
+        /// 装材库中找不到的装材：数量为 0
+        /// </summary>
+        public void UpdateClItemInfo_Sl0()
+        {
+            SL = 0;
+        }
     }
 }

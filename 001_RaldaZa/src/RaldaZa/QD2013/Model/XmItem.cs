@@ -3802,6 +3802,14 @@ namespace RaldaZa.QD2013.Model
             this.Gcl = gljsl;
             this.ProjectQdData = qdData;
         }
+
+        /// <summary>
+        /// 编号的规范写法：去掉空白，字母大写（空为空串）
+        /// </summary>
+        public static string NormalizeXh(string xh)
+        {
+            return string.IsNullOrEmpty(xh) ? string.Empty : new string(xh.Where(c => !char.IsWhiteSpace(c)).ToArray()).ToUpperInvariant();
+        }
     }
 
 

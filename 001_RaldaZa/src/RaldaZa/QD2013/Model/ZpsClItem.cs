@@ -853,6 +853,8 @@ namespace RaldaZa.QD2013.Model
         {
             ZpsClItem row = new ZpsClItem { Xm = holder, CurClItem = line };
             row.XmBh = xmBh;
+            row.CurChildCount = 1;
+            row.xh = XmItem.NormalizeXh(line.BH);
             row.UpdateClItemInfo();
             return row;
         }
@@ -891,11 +893,95 @@ namespace RaldaZa.QD2013.Model
             MarkSymbol = CurClItem.YXMark;
         }
 
+        /// <summary>
+        /// 第 i 个下级行
+        /// </summary>
+        public ZpsClItem GetChild(int i)
+        {
+            return ZpsClItems[i];
+        }
+
+        /// <summary>
+        /// 最后一个下级行；没有时为空
+        /// </summary>
+        [XmlIgnore]
+        public ZpsClItem LastChild
+        {
+            get { return ZpsClItems.Count == 0 ? null : ZpsClItems[ZpsClItems.Count - 1]; }
+        }
+
+        /// <summary>
+        /// 行所在的价表（BkID）
+        /// </summary>
+        [XmlIgnore]
+        public long Bkid
+        {
+            get { return BkID; }
+            set { BkID = value; }
+        }
+
+        /// <summary>
+        /// 行的序号（装材库按它认出与价表关联的行）
+        /// </summary>
+        public string xh { get; set; }
+
+        /// <summary>
+        /// 行的编号（装材库的编号由项目编号的第三位起接上它）
+        /// </summary>
+        [XmlIgnore]
+        public string Bh
+        {
+            get { return BH; }
+        }
+
+        /// <summary>
+        /// 行与取定价表的关联；没有关联时无效
+        /// </summary>
+        [XmlIgnore]
+        public ZcPriceLink Link
+        {
+            get { return _link = _link ?? new ZcPriceLink(); }
+            set { _link = value; }
+        }
+
+        private ZcPriceLink _link;
+
+        /// <summary>
+        /// 可以由装材库取材料：装材行，或下面有装材的汇总行
+        /// </summary>
+        public bool CanAddMaterial()
+        {
+            return CurClItem != null || ZpsClItems.Count > 0;
+        }
+
+        /// <summary>
+        /// 对每个下级行（含更下级）执行 each；一行的下级都做完后对该行执行 after
+        /// </summary>
+        public void ForEachChildAll(Action<ZpsClItem> each, Action<ZpsClItem> after)
+        {
+            foreach (ZpsClItem child in ZpsClItems.Cast<ZpsClItem>().ToList())
+            {
+                each(child);
+                child.ForEachChildAll(each, after);
+                after(child);
+            }
+        }
+
         // 甲供清单的行（编号、名称、数量、单位）
         public string guid { get; set; }
         public string gzmc { get; set; }
         public string sl { get; set; }
         public string dw { get; set; }
+    }
+
+    /// <summary>
+    /// 装材行与取定价表的关联：有效时为价表的期数
+    /// </summary>
+    public class ZcPriceLink
+    {
+        public bool IsValid { get; set; }
+
+        public string period { get; set; }
     }
 
     /// <summary>

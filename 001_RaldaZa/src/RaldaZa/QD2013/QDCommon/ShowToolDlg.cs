@@ -17,10 +17,26 @@ namespace RaldaZa.QD2013.QDCommon
         private readonly Button btnCancel;
 
         public ShowToolDlg(string toolItem, bool multiSelect = false)
+            : this(toolItem, multiSelect, new[] { "编号", "名称", "规格", "单位", "sampprice", "period" })
+        {
+        }
+
+        /// <summary>
+        /// The dialog of a numbered query: 47 the installation-material library (装材库: 编号, 名称,
+        /// 规格型号, 单位, period, 单方数量, iiiii, 专业类).
+        /// </summary>
+        public ShowToolDlg(int toolId, bool multiSelect = false)
+            : this(toolId == 47 ? "装材库" : toolId.ToString(), multiSelect,
+                   new[] { "编号", "名称", "规格型号", "单位", "period", "单方数量", "iiiii", "专业类" })
+        {
+        }
+
+        private ShowToolDlg(string toolItem, bool multiSelect, string[] columns)
         {
             ToolItem = toolItem;
+            CurToolBoxItem = new ToolBoxItem();
             Table = new DataTable(toolItem);
-            foreach (string column in new[] { "编号", "名称", "规格", "单位", "sampprice", "period" })
+            foreach (string column in columns)
                 Table.Columns.Add(column);
             Text = toolItem;
             lstRows = new ListBox { Dock = DockStyle.Fill, Name = "lstRows", SelectionMode = multiSelect ? SelectionMode.MultiExtended : SelectionMode.One };
@@ -28,7 +44,7 @@ namespace RaldaZa.QD2013.QDCommon
             {
                 var row = e.ListItem as DataRow;
                 if (row != null)
-                    e.Value = string.Format("{0} {1} {2} {3} {4}", row["编号"], row["名称"], row["规格"], row["单位"], row["sampprice"]);
+                    e.Value = string.Join(" ", row.ItemArray.Take(5));
             };
             btnOK = new Button { Name = "btnOK", Text = "确定", DialogResult = DialogResult.OK, Dock = DockStyle.Right };
             btnCancel = new Button { Name = "btnCancel", Text = "取消", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
@@ -40,6 +56,21 @@ namespace RaldaZa.QD2013.QDCommon
             AcceptButton = btnOK;
             CancelButton = btnCancel;
             Shown += (sender, e) => RefreshRows();
+        }
+
+        /// <summary>
+        /// The query's tool item: its parameters (e.g. kind, the kind of price asked for).
+        /// </summary>
+        public ToolBoxItem CurToolBoxItem { get; private set; }
+
+        public class ToolBoxItem
+        {
+            private readonly System.Collections.Generic.Dictionary<string, object> _params = new System.Collections.Generic.Dictionary<string, object>();
+
+            public System.Collections.Generic.Dictionary<string, object> Params
+            {
+                get { return _params; }
+            }
         }
 
         /// <summary>

@@ -350,9 +350,29 @@ namespace RaldaZa.QD2013.装材汇总
                 documentWorkspace.TcExpansions.SelectedPageChanged += delegate
                 {
                     if (this.Workspace != null && this.Workspace.ActiveExpansionView == this)
+                    {
+                        Shown = this;
                         this.RefreshData();
+                    }
                 };
+            Shown = this;
             this.RefreshData();
+        }
+
+        /// <summary>
+        /// The 装材汇总 page shown last (the page a command made by its name works on when no view is
+        /// given to it).
+        /// </summary>
+        public static 装材汇总Form Shown { get; private set; }
+
+        private readonly System.Collections.Hashtable _values = new System.Collections.Hashtable();
+
+        /// <summary>
+        /// The page's values by key (e.g. 装材库.根据编号查找用sql, the query the library dialog runs).
+        /// </summary>
+        public System.Collections.Hashtable Values
+        {
+            get { return _values; }
         }
 
         /// <summary>
