@@ -1254,5 +1254,21 @@ namespace RaldaZa.UIControl
             get { return new cxTreeListRoot(this); }
         }
         #endregion
+
+        /// <summary>
+        /// 焦点节点
+        /// </summary>
+        public TreeListNode focusedNode
+        {
+            get { return FocusedNode; }
+        }
+
+        /// <summary>
+        /// 在 parentNode 下取一个新行（追加的空节点）
+        /// </summary>
+        public TreeListNode NewRowGet(TreeListNode parentNode)
+        {
+            return AppendNode(null, parentNode);
+        }
     }
 }

@@ -825,6 +825,163 @@ namespace RaldaZa.QD2013.Model
         {
             return item.IsYGCL || item.IsYGSB;
         }
+
+        /// <summary>
+        /// 装材汇总的行所在的项目（汇总项或其定额）
+        /// </summary>
+        [XmlIgnore]
+        public XmItem Xm { get; set; }
+
+        /// <summary>
+        /// 行显示的装材（项目的主材、设备行）；汇总项的行为空
+        /// </summary>
+        [XmlIgnore]
+        public HLItem CurClItem { get; set; }
+
+        /// <summary>
+        /// 装材汇总树中节点的行（节点的 Tag）
+        /// </summary>
+        public static ZpsClItem FromNode(DevExpress.XtraTreeList.Nodes.TreeListNode node)
+        {
+            return node == null ? null : node.Tag as ZpsClItem;
+        }
+
+        /// <summary>
+        /// The row of an installation material line of holder, under the summary item coded xmBh.
+        /// </summary>
+        public static ZpsClItem OfLine(XmItem holder, HLItem line, string xmBh)
+        {
+            ZpsClItem row = new ZpsClItem { Xm = holder, CurClItem = line };
+            row.XmBh = xmBh;
+            row.CurChildCount = 1;
+            row.xh = XmItem.NormalizeXh(line.BH);
+            row.UpdateClItemInfo();
+            return row;
+        }
+
+        /// <summary>
+        /// 运距(km)：装材行的扩展属性“运距”
+        /// </summary>
+        [XmlIgnore]
+        public double YJ
+        {
+            get
+            {
+                double yj;
+                return CurClItem != null && double.TryParse(CurClItem.GetExtPropValue("运距") + "", out yj) ? yj : 0;
+            }
+            set
+            {
+                if (CurClItem != null)
+                    CurClItem.SetExPropValue("运距", value);
+            }
+        }
+
+        /// <summary>
+        /// 按装材行重新取行的编号、名称、规格、单位、数量、单价和标记
+        /// </summary>
+        public void UpdateClItemInfo()
+        {
+            if (CurClItem == null)
+                return;
+            BH = CurClItem.BH;
+            CLMC = CurClItem.MC;
+            CLGG = CurClItem.GG;
+            CLDW = CurClItem.DW;
+            SL = CurClItem.SL;
+            DJ = CurClItem.DJ;
+            MarkSymbol = CurClItem.YXMark;
+        }
+
+        /// <summary>
+        /// 第 i 个下级行
+        /// </summary>
+        public ZpsClItem GetChild(int i)
+        {
+            return ZpsClItems[i];
+        }
+
+        /// <summary>
+        /// 最后一个下级行；没有时为空
+        /// </summary>
+        [XmlIgnore]
+        public ZpsClItem LastChild
+        {
+            get { return ZpsClItems.Count == 0 ? null : ZpsClItems[ZpsClItems.Count - 1]; }
+        }
+
+        /// <summary>
+        /// 行所在的价表（BkID）
+        /// </summary>
+        [XmlIgnore]
+        public long Bkid
+        {
+            get { return BkID; }
+            set { BkID = value; }
+        }
+
+        /// <summary>
+        /// 行的序号（装材库按它认出与价表关联的行）
+        /// </summary>
+        public string xh { get; set; }
+
+        /// <summary>
+        /// 行的编号（装材库的编号由项目编号的第三位起接上它）
+        /// </summary>
+        [XmlIgnore]
+        public string Bh
+        {
+            get { return BH; }
+        }
+
+        /// <summary>
+        /// 行与取定价表的关联；没有关联时无效
+        /// </summary>
+        [XmlIgnore]
+        public ZcPriceLink Link
+        {
+            get { return _link = _link ?? new ZcPriceLink(); }
+            set { _link = value; }
+        }
+
+        private ZcPriceLink _link;
+
+        /// <summary>
+        /// 可以由装材库取材料：装材行，或下面有装材的汇总行
+        /// </summary>
+        public bool CanAddMaterial()
+        {
+            return CurClItem != null || ZpsClItems.Count > 0;
+        }
+
+        /// <summary>
+        /// 对每个下级行（含更下级）执行 each；一行的下级都做完后对该行执行 after
+        /// </summary>
+        public void ForEachChildAll(Action<ZpsClItem> each, Action<ZpsClItem> after)
+        {
+            foreach (ZpsClItem child in ZpsClItems.Cast<ZpsClItem>().ToList())
+            {
+                each(child);
+                child.ForEachChildAll(each, after);
+                after(child);
+            }
+        }
+
+        // 甲供清单的行（编号、名称、数量、单位）
+        public string guid { get; set; }
+        public string gzmc { get; set; }
+        public string sl { get; set; }
+        public string dw { get; set; }
+    }
+
+    /// <summary>
+    /// 装材行与取定价表的关联：有效时为价表的期数
+    /// </summary>
+    public class ZcPriceLink
+    {
+        public bool IsValid { get; set; }
+
+        public string period { get; set; }
     }
 
     /// <summary>
