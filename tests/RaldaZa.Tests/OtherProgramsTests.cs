@@ -452,5 +452,31 @@ namespace RaldaZa.Tests
                 File.Delete(bid);
             }
         }
+
+        [Fact]
+        public void MajorMaterialEvaluation_OnTheProgramsOwnExports_ListsTheMaterialTheBidPricedOtherwise()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var cement = new RaldaZa.QD2013.Model.HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 };
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app, cement);
+            string tender = Path.Combine(Path.GetTempPath(), "raldaza-qb-tender-" + Guid.NewGuid().ToString("N") + ".xml");
+            string bid = Path.Combine(Path.GetTempPath(), "raldaza-qb-bid-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                // The tender is exported, then the bid from the same project with another cement price.
+                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, tender));
+                cement.DJ = 480;
+                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, bid));
+
+                string message = Assert.Single(Messages(tender, bid, "主要材料评审"));
+                Assert.Contains("0401031 水泥，招标450，投标480", message);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(tender);
+                File.Delete(bid);
+            }
+        }
     }
 }

@@ -286,5 +286,11 @@ namespace QB.Model
         /// </summary>
         [IgnoreDataMember]
         public string Type { get; set; }
+
+        /// <summary>
+        /// 是否暂估: the material's price is provisional (the exchange file's CLXX IsZG).
+        /// </summary>
+        [DataMember]
+        public bool IsZgj { get; set; }
     }
 }

@@ -43,5 +43,9 @@ namespace QB.Model.FJ
         /// <summary>分部工程: the unit's bill sections, each holding its QDXM rows.</summary>
         [XmlElement("FBGC")]
         public FBGC[] FBGC { get; set; }
+
+        /// <summary>主要材料设备: the unit's main materials (ZYCL), equipment (ZYSB) and machines (ZYJX).</summary>
+        [XmlElement("ZYCLSB")]
+        public ZYCLSB ZYCLSB { get; set; }
     }
 }

@@ -6,37 +6,12 @@ namespace QB.Model.FJ
     using System.Text;
 
     /// <summary>
-    /// The parsers of ParseService that nothing calls: materials, fees, investment and other-cost
+    /// The parsers of ParseService that nothing calls: labour, machines, equipment, fees, investment and other-cost
     /// rows, read into another generation of the model (ClItem.Price/Nums/Charge, Zljezc, Zgjzc,
     /// QtfzcItem, Fyxmzc, FYXM.FYXMFL, TZXM.CalMethod, SGDW.ZGJX), moved here unchanged.
     /// </summary>
     public partial class ParseService
     {
-        /// <summary>
-        /// 解析清单组价－材料
-        /// </summary>
-        /// <param name="clxx"></param>
-        /// <returns></returns>
-        private ClItem ParseClItem(CLXX clxx)
-        {
-            var item = new ClItem();
-            item.ParentId = 0;
-
-            item.Price.Code = clxx.BH;
-            item.Price.Name = clxx.MC;
-            item.Price.Specification = clxx.GG;
-            item.Price.Unit = clxx.DW;
-            //money
-            item.Price.ConstructionFactorPrice = Convert.ToDouble(clxx.SQDJ);
-            if (!String.IsNullOrEmpty(clxx.SHDJ))
-                item.Price.MarketPrice = Convert.ToDouble(clxx.SHDJ);
-            //res
-            item.Nums = Convert.ToDecimal(clxx.SL);
-            item.Charge = 0;
-            item.IsZgj = clxx.IsZG;
-            return item;
-        }
-
         /// <summary>
         /// 解析清单组价－人工
         /// </summary>

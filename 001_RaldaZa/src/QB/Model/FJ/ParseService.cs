@@ -165,6 +165,18 @@ namespace QB.Model.FJ
                         fb.XmItems.Add(xmItem);
                     }
                 }
+                // The unit's main materials (主要材料设备/ZYCL): its ClItems, each priced at its
+                // reviewed price where one is given, else at its submitted one.
+                dw.ClItems = new List<ClItem>();
+                CLXX[] clxxs = (dwgc.ZYCLSB == null ? null : dwgc.ZYCLSB.ZYCL) ?? new CLXX[0];
+                foreach (CLXX clxx in clxxs)
+                {
+                    ClItem clItem = ParseClItem(clxx);
+                    clItem.CatalogId = dw.Id;
+                    clItem.DWGCMC = dw.MC;
+                    clItem.DJ = clItem.SHDJ != 0 ? clItem.SHDJ : clItem.SQDJ;
+                    dw.ClItems.Add(clItem);
+                }
             }
             document.SetRootCatalog(root);
             return document;
@@ -326,6 +338,31 @@ namespace QB.Model.FJ
             item.Type = "qfbz";
             item.ParentId = ParentId;
 
+            return item;
+        }
+
+        /// <summary>
+        /// 解析清单组价－材料
+        /// </summary>
+        /// <param name="clxx"></param>
+        /// <returns></returns>
+        private ClItem ParseClItem(CLXX clxx)
+        {
+            var item = new ClItem();
+            item.ParentId = 0;
+
+            item.BH = clxx.BH;
+            item.MC = clxx.MC;
+            item.GG = clxx.GG;
+            item.DW = clxx.DW;
+            //money
+            item.SQDJ = Convert.ToDecimal(clxx.SQDJ);
+            if (!String.IsNullOrEmpty(clxx.SHDJ))
+                item.SHDJ = Convert.ToDecimal(clxx.SHDJ);
+            //res
+            item.SL = Convert.ToDecimal(clxx.SL);
+            item.JE = 0;
+            item.IsZgj = clxx.IsZG;
             return item;
         }
 

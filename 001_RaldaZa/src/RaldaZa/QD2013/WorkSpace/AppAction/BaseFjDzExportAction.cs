@@ -455,7 +455,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                     }).ToArray();
                     sections.Add(new global::QB.Model.FJ.FBGC { FBGCMC = bySection.Key, Items = items, FBGCFHJ = items.Cast<global::QB.Model.FJ.QDXM>().Sum(q => q.HJ) });
                 }
-                units.Add(new global::QB.Model.FJ.DWGC { BH = (units.Count + 1).ToString(), DWGCMC = byUnit.Key, FBGC = sections.ToArray() });
+                units.Add(new global::QB.Model.FJ.DWGC { BH = (units.Count + 1).ToString(), DWGCMC = byUnit.Key, FBGC = sections.ToArray(), ZYCLSB = UnitMaterials(dt, byUnit.Key) });
             }
             var file = new global::QB.Model.FJ.GCZJWJ
             {
@@ -474,6 +474,29 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                 }
             }
             AppMessageBox.ShowHintMessage(title + "导出成功：" + path);
+        }
+
+        /// <summary>
+        /// The unit's main materials (主要材料设备, ZYCL): the unit's material summary gathered beside
+        /// the bill data (ClHz), each at its summed quantity and price (送审单价); none without that table.
+        /// </summary>
+        private static global::QB.Model.FJ.ZYCLSB UnitMaterials(System.Data.DataTable dt, string unit)
+        {
+            System.Data.DataTable materials = dt.DataSet == null ? null : dt.DataSet.Tables["ClHz"];
+            if (materials == null)
+                return null;
+            return new global::QB.Model.FJ.ZYCLSB
+            {
+                ZYCL = materials.Rows.Cast<System.Data.DataRow>().Where(r => Convert.ToString(r[MainSystemWorkspace.dfbdwh_Key]) == unit).Select(r => new global::QB.Model.FJ.CLXX
+                {
+                    BH = Convert.ToString(r["clbh"]),
+                    MC = Convert.ToString(r["clmc"]),
+                    GG = Convert.ToString(r["gg"]),
+                    DW = Convert.ToString(r["dw"]),
+                    SL = ToDecimal(r[constStr.sl_Key]),
+                    SQDJ = ToDecimal(r["dj"]),
+                }).ToArray(),
+            };
         }
 
         private static decimal ToDecimal(object value)

@@ -2,12 +2,14 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.工具类.ClHz;
 
 namespace RaldaZa.QD2013.WorkSpace.AppAction
 {
     /// <summary>
     /// Gathers an open project's bill data for the exchange-file exports (招投标数据): one row a bill
-    /// item, with the unit (dfbdwh) and section (fbdwh) it stands in; QwFjdzCommon hands the rows on.
+    /// item, with the unit (dfbdwh) and section (fbdwh) it stands in, and (second table, ClHz) one row
+    /// a material of each unit's material summary; QwFjdzCommon hands the rows on.
     /// </summary>
     public static class MainSystemWorkspace
     {
@@ -38,6 +40,15 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             table.Columns.Add("hj");
             table.Columns.Add("xmtz");
             table.ExtendedProperties["kind"] = kind;
+            DataTable materials = new DataTable("ClHz");
+            materials.Columns.Add(dfbdwh_Key);
+            materials.Columns.Add("clbh");
+            materials.Columns.Add("clmc");
+            materials.Columns.Add("gg");
+            materials.Columns.Add("dw");
+            materials.Columns.Add(constStr.sl_Key);
+            materials.Columns.Add("dj");
+            var units = new List<KeyValuePair<string, GcCatalog>>();
             if (document != null)
             {
                 string project = document.GcInfo != null && !string.IsNullOrEmpty(document.GcInfo.PrName) ? document.GcInfo.PrName : document.Name;
@@ -47,6 +58,9 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                         return;
                     GcCatalog owner = catalog.Parent as GcCatalog;
                     string unit = owner == null ? catalog.Name : owner.Name;
+                    GcCatalog unitCatalog = owner ?? catalog as GcCatalog;
+                    if (unitCatalog != null && !units.Any(u => u.Value == unitCatalog))
+                        units.Add(new KeyValuePair<string, GcCatalog>(unit, unitCatalog));
                     foreach (XmItem item in catalog.XmItems.OfType<XmItem>())
                     {
                         string features = item.XmTz == null ? "" : item.XmTz.GetGCTZText();
@@ -55,10 +69,31 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                     }
                 });
             }
+            foreach (KeyValuePair<string, GcCatalog> unit in units)
+            {
+                foreach (ClHzItem material in UnitMaterials(document, unit.Value))
+                    materials.Rows.Add(unit.Key, material.BH, material.MC, material.GG, material.DW, Text(material.SL), Text(material.DJ));
+            }
             DataSet data = new DataSet();
             data.Tables.Add(table);
+            data.Tables.Add(materials);
             gathered[fileName ?? ""] = data;
             IReadDatabaseCommon.LastFileName = fileName;
+        }
+
+        /// <summary>
+        /// The unit's material summary: its consumption lines summed as the material summary page
+        /// sums the project's (ClHzUtils.GetClhzList), in material-code order.
+        /// </summary>
+        private static List<ClHzItem> UnitMaterials(Document document, GcCatalog unit)
+        {
+            using (ClHzHelper helper = new ClHzHelper())
+            {
+                foreach (HLItem hlItem in unit.GetHlItems(false))
+                    helper.FindAndAddHlItem(hlItem);
+                ClOrder order = OrderDescriptor.OrderTypeToClOrder(OrderDescriptor.OrderType.材料编码);
+                return helper.HzFlResult(document.getElementFilter().ClWordFilter.Condition, order, false, false);
+            }
         }
 
         private static string Text(double value)
