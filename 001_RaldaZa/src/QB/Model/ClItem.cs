@@ -174,7 +174,19 @@ namespace QB.Model
         /// Only GLF counts here, though CanSetZY also accepts GLXM and ZM.
         /// </summary>
         [IgnoreDataMember]
-        public bool IsZY { get { return this.LB == "GLF"; } }
+        public bool IsZY
+        {
+            get { return this.LB == "GLF"; }
+            // Marked a main item, the row takes the class that makes it one (GLF); unmarked, it
+            // loses that class.
+            set
+            {
+                if (value)
+                    this.LB = "GLF";
+                else if (this.LB == "GLF")
+                    this.LB = null;
+            }
+        }
 
         public bool CanSetZY()
         {
@@ -292,5 +304,70 @@ namespace QB.Model
         /// </summary>
         [DataMember]
         public bool IsZgj { get; set; }
+
+        /// <summary>
+        /// A row of the main-material list made from a stored row (null for none); isExpand starts
+        /// its match list (MatchZyItems) empty, for the rows it will hold.
+        /// </summary>
+        public ClItem(bool isExpand, ClItemRow row)
+            : this()
+        {
+            if (isExpand)
+                this.MatchZyItems = new List<IClItem>();
+        }
+
+        /// <summary>单位 of the main-material list's row (the ClDW of the row it shows).</summary>
+        public string ClDW { get; set; }
+
+        /// <summary>代号</summary>
+        public string ClDH { get; set; }
+
+        /// <summary>The row was added by the program (the wage rows of the list).</summary>
+        public bool Flag { get; set; }
+
+        public DateTime CreateDate { get; set; }
+
+        /// <summary>人工费金额</summary>
+        public double GRFJE { get; set; }
+
+        /// <summary>材料费金额</summary>
+        public double CLFJE { get; set; }
+
+        /// <summary>机械费金额</summary>
+        public double JXFJE { get; set; }
+
+        /// <summary>综合费金额</summary>
+        public double ZHGFJE { get; set; }
+
+        /// <summary>管理费金额</summary>
+        public double GLFJE { get; set; }
+
+        /// <summary>一级工日单价</summary>
+        public double PriceFirstRank { get; set; }
+
+        /// <summary>The row was merged (合并) from an imported report.</summary>
+        public bool Hbdw { get; set; }
+
+        /// <summary>机械单价费: the row's price is a machine price.</summary>
+        public bool JXDJF { get; set; }
+
+        /// <summary>材料单价费: the row's price is a material price.</summary>
+        public bool CLDJF { get; set; }
+
+        /// <summary>甲供来源</summary>
+        public string JGSource { get; set; }
+
+        /// <summary>修改前金额: the price the row had before a wage row was put beside it.</summary>
+        public double XiuGaiMaJE { get; set; }
+
+        /// <summary>
+        /// Makes the row a sub-row (of the given row type) of a main-material row: its match list
+        /// starts empty.
+        /// </summary>
+        public void InitClItemExpand(int rowType)
+        {
+            this.RowType = rowType;
+            this.MatchZyItems = new List<IClItem>();
+        }
     }
 }

@@ -42,7 +42,7 @@ namespace QB.Model
         int RowType { get; set; }
         int RowPriority { get; set; }
         int ZYState { get; set; }
-        bool IsZY { get; }
+        bool IsZY { get; set; }
         bool IsJG { get; set; }
         bool IsAssign { get; set; }
         string ClBH { get; set; }
@@ -65,5 +65,8 @@ namespace QB.Model
         double ZYJGCost { get; set; }
         double ZYGLJECost { get; set; }
         List<IClItem> MatchZyItems { get; set; }
+        string ClDW { get; set; }
+        bool CLDJF { get; set; }
+        double XiuGaiMaJE { get; set; }
     }
 }

@@ -25,6 +25,22 @@ namespace RaldaZa.QD2013
         /// </summary>
         private static bool _inited = false;
 
+        /// <summary>
+        /// Registers QB's service. Its views are WPF windows, which load only where WPF is: under
+        /// Mono the service's type cannot load, nothing is registered and the reason is logged.
+        /// </summary>
+        private static void RegisterQbService()
+        {
+            try
+            {
+                QB.App.Lite.QbServiceProvider.Register();
+            }
+            catch (Exception ex) when (ex is TypeLoadException || ex is System.IO.FileNotFoundException)
+            {
+                Framework.Core.Log.Write("QbService", "清标服务未注册：" + ex.Message, Framework.Core.LogLevels.Warn);
+            }
+        }
+
         public static void Init(Action<String> doWriteInfo)
         {
             if (_inited)
@@ -62,6 +78,10 @@ namespace RaldaZa.QD2013
 
             // The callback is stored as given, including null.
             Framework.AppManager.ProductInfo.WriteInfoAction = doWriteInfo;
+
+            // The bid evaluation's service (QB's main items and materials settings), which
+            // QbServiceProvider.GetQbService resolves.
+            RegisterQbService();
 
             Application.ApplicationExit += Application_ApplicationExit;
 

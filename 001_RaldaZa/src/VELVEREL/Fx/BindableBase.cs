@@ -117,6 +117,7 @@ namespace QB.Fx
 		///<param name="e">属性</param>
 		protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)
 		{
+			QB.Fx.Applications.ViewModel.PropertyName = e.PropertyName;
 			// Copied to a local so that a handler removed on another thread after the null check
 			// cannot cause a NullReferenceException.
 			var handler = _PropertyChanged;

@@ -330,6 +330,31 @@ namespace QB.Model
         /// </summary>
         [DataMember]
         public string XmlPath { get; set; }
+
+        /// <summary>
+        /// The unit code (单位编码) the document's materials are classed under (IJjFile.IsCLLBByUnitCode).
+        /// </summary>
+        [IgnoreDataMember]
+        public string InputUnitCode { get; set; }
+
+        /// <summary>
+        /// 人工单位: the unit labour rows are counted in; 工日 unless set.
+        /// </summary>
+        [IgnoreDataMember]
+        public string rgdwStr { get; set; } = "工日";
+
+        /// <summary>
+        /// The main materials chosen in the main-material list (ZYCLItemListViewModel.DoPrFilter).
+        /// </summary>
+        [IgnoreDataMember]
+        public List<IClItem> ClItems { get; set; }
+
+        /// <summary>
+        /// The main items and main materials the settings window shows (ZYXM2, ZYCL2); null when the
+        /// document holds none.
+        /// </summary>
+        [IgnoreDataMember]
+        public QB.Core.Dto.CorData CorData { get; set; }
     }
 
     [Serializable]

@@ -10,5 +10,13 @@ namespace QB.App.Lite
 		{
 			return Notifier.Resolve<IQbService>();
 		}
+
+		/// <summary>
+		/// Registers QB's service (a QbService) with the program's locator, where Notifier finds it.
+		/// </summary>
+		public static void Register()
+		{
+			RaldaZa.Framework.DI.I.I1.Register<IQbService>(new QbService());
+		}
 	}
 }

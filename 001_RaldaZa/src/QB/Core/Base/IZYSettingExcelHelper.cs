@@ -39,6 +39,20 @@ namespace QB.Core.Base
         /// </summary>
         bool ShowExcelForm(out bool AdditionalUpdate, out List<ZyItem> listZyItems);
 
+        /// <summary>
+        /// The helper is a form, hosted in the list's view (not top-level, without border, filling
+        /// its host) and shown there; its DialogResult tells whether the import was confirmed.
+        /// </summary>
+        bool TopLevel { get; set; }
+
+        System.Windows.Forms.FormBorderStyle FormBorderStyle { get; set; }
+
+        System.Windows.Forms.DockStyle Dock { get; set; }
+
+        System.Windows.Forms.DialogResult DialogResult { get; set; }
+
+        void Show();
+
 		#endregion 
       
 	}

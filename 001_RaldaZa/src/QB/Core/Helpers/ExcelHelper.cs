@@ -677,5 +677,20 @@ namespace QB.Core.Helpers
         {
 
         }
+
+        /// <summary>
+        /// 单项预算 (the row's unit budget) of a main-material row read from a workbook.
+        /// </summary>
+        public double SingleBudget { get; set; }
+
+        /// <summary>
+        /// 建议系数: the budget times it gives the row's price.
+        /// </summary>
+        public double Advice { get; set; }
+
+        /// <summary>
+        /// 合计
+        /// </summary>
+        public decimal Total { get; set; }
     }
 }

@@ -232,10 +232,10 @@ namespace QB.Core.ViewModels
             ClItemsView.Filter = null;
             AllClItems.ForEach(p => p.IsAssign = false);
             ClItems.ForEach(p => p.IsAssign = false);
-            SelectAllCommand = new RelayCommand(SelectAll);
-            CancelSelectAllCommand = new RelayCommand(CancelSelectAll);
-            batchSelectCommand = new RelayCommand(batchSelect);
-            batchCancelCommand = new RelayCommand(batchCancel);
+            SelectAllCommand = new DelegateCommand(SelectAll);
+            CancelSelectAllCommand = new DelegateCommand(CancelSelectAll);
+            batchSelectCommand = new DelegateCommand(batchSelect);
+            batchCancelCommand = new DelegateCommand(batchCancel);
             ClItemsView.Filter = delegate (object tempItem)
             {
                 IClItem newCL = tempItem as IClItem;
@@ -262,10 +262,10 @@ namespace QB.Core.ViewModels
             ClItemsView.Filter = null;
             AllClItems.ForEach(p => p.IsAssign = false);
             ClItems.ForEach(p => p.IsAssign = false);
-            SelectAllCommand = new RelayCommand(SelectAll);
-            CancelSelectAllCommand = new RelayCommand(CancelSelectAll);
-            batchSelectCommand = new RelayCommand(batchSelect);
-            batchCancelCommand = new RelayCommand(batchCancel);
+            SelectAllCommand = new DelegateCommand(SelectAll);
+            CancelSelectAllCommand = new DelegateCommand(CancelSelectAll);
+            batchSelectCommand = new DelegateCommand(batchSelect);
+            batchCancelCommand = new DelegateCommand(batchCancel);
             ClItemsView.Filter = delegate (object tempItem)
             {
                 IClItem newCL = tempItem as IClItem;
@@ -291,10 +291,10 @@ namespace QB.Core.ViewModels
             ClItemsView.Filter = null;
             AllClItems.ForEach(p => p.IsAssign = false);
             ClItems.ForEach(p => p.IsAssign = false);
-            SelectAllCommand = new RelayCommand(SelectAll);
-            CancelSelectAllCommand = new RelayCommand(CancelSelectAll);
-            batchSelectCommand = new RelayCommand(batchSelect);
-            batchCancelCommand = new RelayCommand(batchCancel);
+            SelectAllCommand = new DelegateCommand(SelectAll);
+            CancelSelectAllCommand = new DelegateCommand(CancelSelectAll);
+            batchSelectCommand = new DelegateCommand(batchSelect);
+            batchCancelCommand = new DelegateCommand(batchCancel);
             ClItemsView.Filter = delegate (object tempItem)
             {
                 IClItem newCL = tempItem as IClItem;
@@ -414,10 +414,10 @@ namespace QB.Core.ViewModels
             ClItemsView.Filter = null;
             AllClItems.ForEach(p => p.IsAssign = false);
             ClItems.ForEach(p => p.IsAssign = false);
-            SelectAllCommand = new RelayCommand(SelectAll);
-            CancelSelectAllCommand = new RelayCommand(CancelSelectAll);
-            batchSelectCommand = new RelayCommand(batchSelect);
-            batchCancelCommand = new RelayCommand(batchCancel);
+            SelectAllCommand = new DelegateCommand(SelectAll);
+            CancelSelectAllCommand = new DelegateCommand(CancelSelectAll);
+            batchSelectCommand = new DelegateCommand(batchSelect);
+            batchCancelCommand = new DelegateCommand(batchCancel);
             ClItemsView.Filter = delegate (object tempItem)
             {
                 IClItem newCL = tempItem as IClItem;
@@ -469,9 +469,9 @@ namespace QB.Core.ViewModels
                 // Example: SingleBudget 12.5 and Advice 0.8 give 10, which must equal the first
                 // match's ClJE. The 12.5 must also equal RGJE + CLJE + JXJE + ZJGCJE + GLJE,
                 // rounded to four places.
-                var temps = excellist.Where(p => p.Name.Trim() == oneZycl.MatchZyItems[0].ClName.Trim()
-                        && (p.Guige.Trim() == oneZycl.MatchZyItems[0].ClSpec.Trim())
-                        && p.Unit.Trim() == oneZycl.MatchZyItems[0].ClDW.Trim()
+                var temps = excellist.Where(p => p.MC.Trim() == oneZycl.MatchZyItems[0].ClName.Trim()
+                        && (p.GG.Trim() == oneZycl.MatchZyItems[0].ClSpec.Trim())
+                        && p.DW.Trim() == oneZycl.MatchZyItems[0].ClDW.Trim()
                         && (Math.Round(p.SingleBudget * p.Advice, 4) == oneZycl.MatchZyItems[0].ClJE)
                         && (Math.Round(p.SingleBudget, 4) == Math.Round(oneZycl.RGJE + oneZycl.CLJE + oneZycl.JXJE + oneZycl.ZJGCJE + oneZycl.GLJE, 4))).ToList();
                 if (temps !=null &&temps.Count > 0)
@@ -507,13 +507,13 @@ namespace QB.Core.ViewModels
             List<ZyItem> newList = new List<ZyItem>();
             for (int i = 0; i < templist.Count(); i++)
             {
-                if (!(newList.Any(p => p.Code == templist[i].Code &&
-                            p.Name == templist[i].Name
+                if (!(newList.Any(p => p.BM == templist[i].BM &&
+                            p.MC == templist[i].MC
                             && p.SingleBudget == templist[i].SingleBudget
                             && p.Advice == templist[i].Advice
-                            && p.Num == templist[i].Num
+                            && p.SL == templist[i].SL
                             && p.Total == templist[i].Total
-                            && p.Guige == templist[i].Guige
+                            && p.GG == templist[i].GG
                             )))
                 {
                     newList.Add(templist[i]);
@@ -646,7 +646,7 @@ namespace QB.Core.ViewModels
                         ClJE = rgModel.GrJeTwo,
                         ClLB = "四类工人",
                         Flag = true,
-                        ClType = 3,
+                        ClType = (QB.Core.EnumType.ClType)3,
                         CreateDate = DateTime.Now
                     };
 
@@ -661,7 +661,7 @@ namespace QB.Core.ViewModels
                         ClJE = 0,
                         ClLB = "四类工人",
                         Flag = true,
-                        ClType = 3,
+                        ClType = (QB.Core.EnumType.ClType)3,
                         CreateDate = DateTime.Now
                     };
 
@@ -678,7 +678,7 @@ namespace QB.Core.ViewModels
                         cl.ClBH = Guid.NewGuid().ToString();
                         
                         cl.ClName = rgModel.GrName;
-                        cl.ClType = 3;
+                        cl.ClType = (QB.Core.EnumType.ClType)3;
                         cl.ClLB = "四类工人";
                         cl.JXDJF = true;
                         cl.JGSource = "";
@@ -1091,7 +1091,7 @@ namespace QB.Core.ViewModels
         private ClItem SetZyitem(XmlElement cs, string lb)
         {
             ClItem tempClItem = new ClItem(false, null);
-            tempClItem.ClType = 3;
+            tempClItem.ClType = (QB.Core.EnumType.ClType)3;
             if (lb == "RGF")
             {
                 tempClItem.RowType = 3;
@@ -1144,5 +1144,49 @@ namespace QB.Core.ViewModels
             }
             return tempClItem;
         }
+
+        /// <summary>
+        /// An empty list (MEF makes it so, and so do the design-time samples).
+        /// </summary>
+        public ZYCLItemListViewModel()
+        {
+        }
+
+        /// <summary>
+        /// The settings window's material list: its rows (ClItems, and a copy in AllClItems) are the
+        /// main materials given (datas); the items given (datas2) are the equipment items
+        /// (SbXmItemsSource) the main-item list shows. None given, none listed.
+        /// </summary>
+        public ZYCLItemListViewModel(QB.Core.Dto.ZYCLSBDATA[] datas, QB.Core.Dto.ZYCLSBDATA[] datas2)
+            : this()
+        {
+            List<IClItem> items = (datas ?? new QB.Core.Dto.ZYCLSBDATA[0]).Select(d => (IClItem)new ClItem(true, null)
+            {
+                ClBH = d.BH,
+                ClName = d.MC,
+                ClSpec = d.GG,
+                ClDW = d.DW,
+                ClSL = (double)d.SL,
+                ClJE = (double)d.DJ,
+            }).ToList();
+            this.ClItems = items;
+            this.AllClItems = QB.Core.Helpers.ZYCLCalc.CopyClItem(this.ClItems);
+            this.SbXmItemsSource = (datas2 ?? new QB.Core.Dto.ZYCLSBDATA[0]).Select(d =>
+            {
+                XmItem item = new XmItem { BH = d.BH, MC = d.MC, DW = d.DW, SL = d.SL, DJ = d.DJ };
+                item.SetZY(d.IsZY);
+                return (IXmItem)item;
+            }).ToList();
+        }
+
+        /// <summary>
+        /// The equipment items (设备项目) the main-item list shows (ZYXMItemListViewModel).
+        /// </summary>
+        public List<IXmItem> SbXmItemsSource { get; set; }
+
+        /// <summary>
+        /// The main materials and equipment the settings window offers (QbService.ShowZYSettings).
+        /// </summary>
+        public System.Collections.ObjectModel.ObservableCollection<QB.Core.Dto.ZYCLSBDATA> ClDictionary { get; set; }
     }
 }

@@ -19,6 +19,11 @@ namespace QB.Core.ViewModels
         public string WindowName { get; set; }
 
         /// <summary>
+        /// The report file the settings attach (QbService.ShowZYSettings).
+        /// </summary>
+        public string ReportXmlFilePath { get; set; }
+
+        /// <summary>
         /// ShowDialog is modal. Show opens the same window without waiting, so the owner stays
         /// usable.
         /// </summary>

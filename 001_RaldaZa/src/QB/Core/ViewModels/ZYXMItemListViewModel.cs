@@ -59,5 +59,22 @@ namespace QB.Core.ViewModels
         public bool IsFxChecked { get; set; }
 
         public bool IsCSChecked { get; set; }
+
+        /// <summary>
+        /// An empty list (MEF makes it so).
+        /// </summary>
+        public ZYXMItemListViewModel()
+        {
+        }
+
+        /// <summary>
+        /// The main-item list of the given items: all of them shown (XmItems) and kept (AllData).
+        /// </summary>
+        public ZYXMItemListViewModel(IEnumerable<IXmItem> source)
+            : this()
+        {
+            this.XmItems = source;
+            this.AllData = source;
+        }
     }
 }

@@ -82,4 +82,13 @@ namespace QB.Fx.Applications
             
         }
     }
+
+    /// <summary>
+    /// The name of the property a view model last told of a change (BindableBase.OnPropertyChanged),
+    /// which a view model's handler of that change reads (ZYCLItemListViewModel.DoPrFilter).
+    /// </summary>
+    public static class ViewModel
+    {
+        public static string PropertyName { get; set; }
+    }
 }

@@ -438,6 +438,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             if (string.IsNullOrEmpty(path))
                 return;
             var units = new List<global::QB.Model.FJ.DWGC>();
+            System.Data.DataTable materials = (dt.DataSet ?? QwFjdzCommon.GetBudgetReportData(paras.FileName)).Tables["ClHz"];
             foreach (var byUnit in dt.Rows.Cast<System.Data.DataRow>().GroupBy(r => Convert.ToString(r[MainSystemWorkspace.dfbdwh_Key])))
             {
                 var sections = new List<global::QB.Model.FJ.FBGC>();
@@ -455,7 +456,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                     }).ToArray();
                     sections.Add(new global::QB.Model.FJ.FBGC { FBGCMC = bySection.Key, Items = items, FBGCFHJ = items.Cast<global::QB.Model.FJ.QDXM>().Sum(q => q.HJ) });
                 }
-                units.Add(new global::QB.Model.FJ.DWGC { BH = (units.Count + 1).ToString(), DWGCMC = byUnit.Key, FBGC = sections.ToArray(), ZYCLSB = UnitMaterials(dt, byUnit.Key) });
+                units.Add(new global::QB.Model.FJ.DWGC { BH = (units.Count + 1).ToString(), DWGCMC = byUnit.Key, FBGC = sections.ToArray(), ZYCLSB = UnitMaterials(materials, byUnit.Key) });
             }
             var file = new global::QB.Model.FJ.GCZJWJ
             {
@@ -478,11 +479,11 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
 
         /// <summary>
         /// The unit's main materials (主要材料设备, ZYCL): the unit's material summary gathered beside
-        /// the bill data (ClHz), each at its summed quantity and price (送审单价); none without that table.
+        /// the bill data (the ClHz table), each at its summed quantity and price (送审单价); none without
+        /// that table.
         /// </summary>
-        private static global::QB.Model.FJ.ZYCLSB UnitMaterials(System.Data.DataTable dt, string unit)
+        private static global::QB.Model.FJ.ZYCLSB UnitMaterials(System.Data.DataTable materials, string unit)
         {
-            System.Data.DataTable materials = dt.DataSet == null ? null : dt.DataSet.Tables["ClHz"];
             if (materials == null)
                 return null;
             return new global::QB.Model.FJ.ZYCLSB

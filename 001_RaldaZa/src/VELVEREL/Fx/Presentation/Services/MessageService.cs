@@ -118,5 +118,22 @@ namespace QB.Fx.Presentation.Services
 			// Anything but Yes, including closing the box, counts as false.
 			return Show(owner, message, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
 		}
+
+		/// <summary>
+		/// Shows a view window as a dialog, owned by owner when that is a Window, with dataContext as
+		/// its data context when one is given; null for a view that is no window.
+		/// </summary>
+		public bool? Show(object view, object owner, object dataContext)
+		{
+			var window = view as Window;
+			if (window == null)
+				return null;
+			var ownerWindow = owner as Window;
+			if (ownerWindow != null)
+				window.Owner = ownerWindow;
+			if (dataContext != null)
+				window.DataContext = dataContext;
+			return window.ShowDialog();
+		}
 	}
 }
