@@ -1,3 +1,4 @@
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -120,6 +121,80 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "问题分析：发现 1 个问题", "|4" }, AnalysisRows(workspace));
                 boiler.XmItems.Add(new XmItem { BH = "030201001002", MC = "锅炉本体" });
                 Assert.Equal(new[] { "问题分析：没有发现问题" }, AnalysisRows(workspace));
+            }
+            finally
+            {
+                CSettings.AddinSetting.QdtzmbPath = null;
+            }
+        }
+
+        /// <summary>
+        /// Clicks the mend of the analysis window's first row while each options form it opens is answered.
+        /// </summary>
+        private static List<string> MendFirstRow(DocumentWorkspace workspace, Action<Form> answerOptions)
+        {
+            var titles = new List<string>();
+            WorkspaceCommandsTests.RunAnswered(() => WorkspaceRunnerTests.Run("工程.问题分析", workspace), form =>
+            {
+                if (form.Controls["dataGridView1"] != null)
+                {
+                    // Clicked once the answer returns, so the options form it opens is answered in turn.
+                    form.BeginInvoke(new Action(() =>
+                    {
+                        var grid = (DataGridView)form.Controls["dataGridView1"];
+                        typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["colOperate"].Index, 0) });
+                        titles.Add(form.Text);
+                        form.Close();
+                    }));
+                    return;
+                }
+                titles.Add(form.Text);
+                answerOptions(form);
+            });
+            return titles;
+        }
+
+        [Fact]
+        public void KeyEquipmentRationMend_AsksTheRationInItsForm_CancelKeepsTheItem_OkGivesItTheRation()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var pump = new XmItem { BH = "030109001001", MC = "离心式泵", Func = "中文要求", Func2 = "重点设备定额" };
+            CatalogCommandsTests.Find(workspace, "单位1").XmItems.Add(pump);
+            try
+            {
+                CSettings.AddinSetting.DemxmbPath = "定额模板.xml";
+                Assert.Equal(new[] { "重点设备定额", "问题分析：发现 1 个问题" }, MendFirstRow(workspace, form => ((Button)form.Controls["btnCancel"]).PerformClick()));
+                Assert.Empty(pump.XmItems);
+                Assert.Equal(new[] { "重点设备定额", "问题分析：没有发现问题" }, MendFirstRow(workspace, form =>
+                {
+                    form.Controls["cbxRation"].Text = "A1-1";
+                    ((Button)form.Controls["btnOK"]).PerformClick();
+                }));
+                Assert.Equal(new[] { "A1-1" }, pump.XmItems.OfType<DeItem>().Select(de => de.BH));
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                CSettings.AddinSetting.DemxmbPath = null;
+            }
+        }
+
+        [Fact]
+        public void KeyEquipmentBillMend_AsksTheBillInItsForm_OkGivesTheItemTheBill()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var boiler = new XmItem { BH = "030201001001", MC = "锅炉", DW = "台", Func = "中文要求", Func2 = "重点设备清单" };
+            CatalogCommandsTests.Find(workspace, "单位1").XmItems.Add(boiler);
+            try
+            {
+                CSettings.AddinSetting.QdtzmbPath = "清单特征模板.xml";
+                Assert.Equal(new[] { "重点设备清单", "问题分析：没有发现问题" }, MendFirstRow(workspace, form =>
+                {
+                    form.Controls["textBox1"].Text = "030201001002";
+                    ((Button)form.Controls["btnOK"]).PerformClick();
+                }));
+                Assert.Equal(new[] { "030201001002|锅炉|台" }, boiler.XmItems.Where(item => !(item is DeItem)).Select(item => item.BH + "|" + item.MC + "|" + item.DW));
             }
             finally
             {

@@ -1091,6 +1091,9 @@ namespace RaldaZa.QD2013.Model
         public string Scbj { get; set; }
         public string ShiGongDanWei { get; set; }
         public string StandardType { get; set; }
+        /// <summary> 量价复核表 (DataAccess.CreateQDReview); null until a review is made </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public System.Data.DataTable DtQuantityReview { get; set; }
         public string Version { get; set; }
         public string Xmbzxsdws_new { get; set; }
         public string 名称 { get; set; }

@@ -27,6 +27,20 @@ namespace RaldaZa.QD2013.Model
         {
             return DataVersion == DEVersion;
         }
+
+        /// <summary>
+        /// An empty 量价复核 (quantity and price review) table: one row per reviewed bill.
+        /// </summary>
+        public static System.Data.DataTable CreateQDReview()
+        {
+            System.Data.DataTable table = new System.Data.DataTable("QDReview");
+            table.Columns.Add("BH", typeof(string));
+            table.Columns.Add("MC", typeof(string));
+            table.Columns.Add("DW", typeof(string));
+            table.Columns.Add("SL", typeof(double));
+            table.Columns.Add("DJ", typeof(double));
+            return table;
+        }
     }
 
     /// <summary>

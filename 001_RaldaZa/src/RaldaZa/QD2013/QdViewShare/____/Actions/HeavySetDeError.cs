@@ -14,6 +14,14 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
         private bool _notUpdateMc;
 
         /// <summary>
+        /// The row offers its mend (the options form, then the rebuild).
+        /// </summary>
+        public HeavySetDeError()
+        {
+            base.ShowSetButton = true;
+        }
+
+        /// <summary>
         /// Same check as the listing version, but for "重点设备定额" items with no RationInfos. Returns
         /// null when DemxmbPath is not set.
         /// </summary>
@@ -78,6 +86,10 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
         /// </summary>
         public override bool Operation()
         {
+            if (!this.AskOptions())
+            {
+                return false;
+            }
             List<XmItem> source = new List<XmItem>();
             foreach (Dwgc dwgc in base.Document.Dwgcs)
             {
@@ -114,7 +126,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                                      where p.Index == this.Index
                                      select p)
             {
-                this.ResetDe(item2, null);
+                this.ResetDe(item2, string.IsNullOrWhiteSpace(this.RationNo) ? null : new RationData { BH = this.RationNo });
             }
             return true;
         }
@@ -125,6 +137,10 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
         /// </summary>
         private void ResetDe(XmItem xm, RationData data)
         {
+            if (data == null)
+            {
+                return;
+            }
             Dictionary<string, RationData> rationDatas = data.GetRationDatas();
             // Navigation draws on the ration library, not on the document.
             RationNavigationManager mananger = new RationNavigationManager() {
@@ -203,6 +219,39 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
             {
                 this._notUpdateMc = value;
             }
+        }
+
+        /// <summary>
+        /// What the options form records: OK gives Success, cancel gives Cancle.
+        /// </summary>
+        public static readonly HeavySetDeError Success = new HeavySetDeError();
+        public static readonly HeavySetDeError Cancle = new HeavySetDeError();
+
+        /// <summary> 定额：the ration the rebuild brings to the item, as chosen in the options form </summary>
+        public string RationNo { get; set; }
+
+        /// <summary>
+        /// The mend's options, asked in the HeavySetDe form; false when the user cancels.
+        /// </summary>
+        private bool AskOptions()
+        {
+            if (base.Document.Info == null)
+            {
+                // A project made from no template file holds no file information: the form reads an empty one.
+                base.Document.Info = new TempleteInfo();
+            }
+            using (HeavySetDe form = new HeavySetDe { Document = base.Document, HsDeError = this })
+            {
+                form.Init();
+                form.ShowDialog();
+                if (form.HsDeError != Success)
+                {
+                    return false;
+                }
+                this.NotUpdateMc = form.NotUpdateMc;
+                this.RationNo = form.RationNo;
+            }
+            return true;
         }
     }
 }

@@ -16,6 +16,14 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
         private bool _genQdtz;
 
         /// <summary>
+        /// The row offers its mend (the options form, then the rebuild).
+        /// </summary>
+        public HeavySetQdError()
+        {
+            base.ShowSetButton = true;
+        }
+
+        /// <summary>
         /// Reports items where Func is "中文要求", Func2 is "重点设备清单", and Func1 and Fyprivydx are
         /// blank. Returns null when QdtzmbPath is not set.
         /// </summary>
@@ -81,6 +89,10 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
         /// </summary>
         public override bool Operation()
         {
+            if (!this.AskOptions())
+            {
+                return false;
+            }
             List<XmItem> source = new List<XmItem>();
             foreach (Dwgc dwgc in base.Document.Dwgcs)
             {
@@ -120,7 +132,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                                          where p.Index == this.Index
                                          select p)
                 {
-                    this.ResetQd(item2, null);
+                    this.ResetQd(item2, string.IsNullOrWhiteSpace(this.ListingNo) ? null : new ListingData { ItemCode = this.ListingNo, ItemName = item2.MC, Unit = item2.DW, Xmsl = item2.SL });
                 }
                 return true;
             }
@@ -132,6 +144,10 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
         /// </summary>
         private void ResetQd(XmItem xm, ListingData data)
         {
+            if (data == null)
+            {
+                return;
+            }
             Dictionary<string, ListingData> listingDatas = data.GetListingDatas();
             ListingNavigationManager mananger = new ListingNavigationManager(base.Document) {
                 IsCalParentInfo = false
@@ -235,6 +251,41 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
             {
                 this._genQdtz = value;
             }
+        }
+
+        /// <summary>
+        /// What the options form records: OK gives Success, cancel gives Cancle.
+        /// </summary>
+        public static readonly HeavySetQdError Success = new HeavySetQdError();
+        public static readonly HeavySetQdError Cancle = new HeavySetQdError();
+
+        /// <summary> 清单：the listing the rebuild brings to the item, as chosen in the options form </summary>
+        public string ListingNo { get; set; }
+
+        /// <summary>
+        /// The mend's options, asked in the HeavySetQd form; false when the user cancels.
+        /// </summary>
+        private bool AskOptions()
+        {
+            if (base.Document.Info == null)
+            {
+                // A project made from no template file holds no file information: the form reads an empty one.
+                base.Document.Info = new TempleteInfo();
+            }
+            using (HeavySetQd form = new HeavySetQd { Document = base.Document, HeavySetQdError = this })
+            {
+                form.Init();
+                form.ShowDialog();
+                if (form.HeavySetQdError != Success)
+                {
+                    return false;
+                }
+                this.NotUpdateMc = form.NotUpdateMc;
+                this.GenQdtz = form.GenQdtz;
+                this.QdtzOption = form.QdtzOption;
+                this.ListingNo = form.ListingNo;
+            }
+            return true;
         }
     }
 }
