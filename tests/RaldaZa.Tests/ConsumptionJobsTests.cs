@@ -527,9 +527,9 @@ namespace RaldaZa.Tests
         }
 
         [Theory]
-        [InlineData("消耗量.增加", "增加 XHL", 0)]
-        [InlineData("消耗量.插入", "插入 XHL", 1)]
-        [InlineData("消耗量.添加项目工料机", "添加 XHL", 0)]
+        [InlineData("消耗量.增加", "确定 XHL", 0)]
+        [InlineData("消耗量.插入", "确定 XHL", 1)]
+        [InlineData("消耗量.添加项目工料机", "确定 XHL", 0)]
         public void AddAndInsert_PutThePickedMaterialBeforeOrAfterTheFocusedLine_UndoTakesItOut(string command, string dialog, int at)
         {
             DocumentWorkspace workspace;

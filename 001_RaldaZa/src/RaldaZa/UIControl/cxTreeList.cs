@@ -1114,5 +1114,17 @@ namespace RaldaZa.UIControl
         /// The unified row height text the layout designer (LayoutDesignerForm) last set for this tree.
         /// </summary>
         public string OptionsHeader { get; set; }
+
+        /// <summary>
+        /// 树的操作对象：一次操作所针对的节点（选中的节点）
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public TreeListOperator Operator
+        {
+            get { return _operator ?? (_operator = new TreeListOperator(this)); }
+        }
+
+        private TreeListOperator _operator;
     }
 }

@@ -1488,5 +1488,16 @@ namespace RaldaZa.QD2013.Model
             this.DirtyFlags.DocDataChanged = true;
             this.DirtyFlags.Dirty = true;
         }
+
+        /// <summary>
+        /// 工程的全部定额（GetXmItems 的项目中是定额的）
+        /// </summary>
+        public List<XmItem> AllDeItems
+        {
+            get
+            {
+                return GetXmItems(true, true).Where(item => item.IsDe()).ToList();
+            }
+        }
     }
 }

@@ -2584,5 +2584,51 @@ namespace RaldaZa.QD2013.Model {
         {
             get { return new 工具类.ClHz.ClhzDynamics(null); }
         }
+
+        /// <summary> 消耗量所在工程文件的种类：控制价工程(IsKzjGc)为清单控制价，其余为投标报价 </summary>
+        [XmlIgnore]
+        public DocumentTreeItemType2 DocTempType
+        {
+            get
+            {
+                var document = GetDocument();
+                return document != null && document.IsKzjGc() ? DocumentTreeItemType2.清单控制价 : DocumentTreeItemType2.投标报价;
+            }
+        }
+
+        /// <summary> 消耗量所在分部的名称（选材料对话框的提示），没有时为空 </summary>
+        [XmlIgnore]
+        public string HL_分部 { get; set; }
+
+        /// <summary> 主材行（类别为"主"）：品牌价等先改它们 </summary>
+        [XmlIgnore]
+        public bool IsPriority
+        {
+            get { return LB == "主"; }
+        }
+
+        /// <summary> 名为 name 的表达式值："品牌"为品牌价(PPJ)，其余为同名的扩展值；没有时为空 </summary>
+        public string GetExp(string name)
+        {
+            if (name == "品牌")
+                return PPJ;
+            return GetFieldValue(name);
+        }
+
+        /// <summary> 把名为 name 的表达式值设为 value（"品牌"设品牌价 PPJ，其余设扩展值） </summary>
+        public void SetExp(string name, string value)
+        {
+            if (name == "品牌")
+                PPJ = value;
+            else
+                SetField(name, value);
+        }
+
+        /// <summary> 行的种类：消耗量的一行是工料机 </summary>
+        [XmlIgnore]
+        public GclType GclType
+        {
+            get { return GclType.工料机; }
+        }
     }
 }

@@ -398,5 +398,50 @@ namespace RaldaZa.QD2013.Model
             if (item == null || !this.Contains(item))
                 throw new InvalidOperationException("所选的消耗量不在当前的消耗量列表中。");
         }
+
+        /// <summary>
+        /// 这些消耗量属于甲供材料（所在的行取自甲供材料）
+        /// </summary>
+        public bool ParentIsJgcl
+        {
+            get
+            {
+                var owner = this.GetOwner() as HLItem;
+                return owner != null && owner.IsFromJgcl;
+            }
+        }
+
+        /// <summary>
+        /// 这些消耗量所属行的种类：定额的为定额，清单项目的为工程量清单项目，一条消耗量下的为消耗量子目；没有所属时为 None
+        /// </summary>
+        public GclType ParentGcltType
+        {
+            get
+            {
+                var owner = this.GetOwner();
+                var xm = owner as XmItem;
+                if (xm != null)
+                    return xm.IsDe() ? GclType.定额 : GclType.工程量清单项目;
+                return owner is HLItem ? GclType.消耗量子目 : GclType.None;
+            }
+        }
+
+        /// <summary>
+        /// 把 item 放在 before 之前（before 不在表中时放在最后），返回 item
+        /// </summary>
+        public HLItem AddBefore(HLItem before, HLItem item)
+        {
+            int index = before == null ? -1 : this.IndexOf(before);
+            this.Insert(index < 0 ? this.Count : index, item);
+            return item;
+        }
+
+        /// <summary>
+        /// 同 <see cref="AddBefore"/>
+        /// </summary>
+        public HLItem InsertBefore(HLItem before, HLItem item)
+        {
+            return AddBefore(before, item);
+        }
     }
 }

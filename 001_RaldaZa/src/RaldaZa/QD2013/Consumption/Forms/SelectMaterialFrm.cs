@@ -54,9 +54,14 @@ namespace RaldaZa.QD2013.Consumption.Forms
 
             this.btnOK = new Button { Text = "确定", DialogResult = DialogResult.OK, Dock = DockStyle.Right };
             var btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
+            var btnApply = new Button { Text = "应用", Dock = DockStyle.Right };
+            btnApply.Click += (sender, e) => this.OnSelectXXJMaterialList();
+            this.chkZG = new CheckBox { Text = "暂估", Dock = DockStyle.Left };
             var buttons = new Panel { Dock = DockStyle.Bottom, Height = 30 };
             buttons.Controls.Add(this.btnOK);
             buttons.Controls.Add(btnCancel);
+            buttons.Controls.Add(btnApply);
+            buttons.Controls.Add(this.chkZG);
 
             this.Controls.Add(this.listMaterials);
             this.Controls.Add(this.comboBoxEdit1);
@@ -111,6 +116,64 @@ namespace RaldaZa.QD2013.Consumption.Forms
         public List<IMaterialData> SelectedMaterials
         {
             get { return this.listMaterials.SelectedItems.Cast<IMaterialData>().ToList(); }
+        }
+
+        private readonly CheckBox chkZG;
+
+        /// <summary>
+        /// 选中的(第一条)材料；没有选时为空
+        /// </summary>
+        public IMaterialData SelectMaterial
+        {
+            get { return this.SelectedMaterials.FirstOrDefault(); }
+        }
+
+        /// <summary>
+        /// 能否改所选材料(数量、单价)
+        /// </summary>
+        public bool CanEditMaterial { get; set; }
+
+        /// <summary>
+        /// 所选材料作暂估材料
+        /// </summary>
+        public bool ZGChk
+        {
+            get { return this.chkZG.Checked; }
+            set { this.chkZG.Checked = value; }
+        }
+
+        /// <summary>
+        /// 能否勾选暂估
+        /// </summary>
+        public bool ZGChkEnabled
+        {
+            get { return this.chkZG.Enabled; }
+            set { this.chkZG.Enabled = value; }
+        }
+
+        /// <summary>
+        /// 用控制价(所选材料取控制价单价)
+        /// </summary>
+        public bool UseKzj { get; set; }
+
+        /// <summary>
+        /// 打开时所在清单的名称、定额、分部(查找材料的提示)
+        /// </summary>
+        public string HL_名称 { get; set; }
+        public string HL_定额 { get; set; }
+        public string HL_分部 { get; set; }
+
+        /// <summary>
+        /// 按"应用"：所选材料交给订阅者，对话框不关
+        /// </summary>
+        public event EventHandler<SelectXXJMaterialListEventArgs> SelectXXJMaterialListEvent;
+
+        private void OnSelectXXJMaterialList()
+        {
+            var materials = this.SelectedMaterials;
+            if (materials.Count == 0 || this.SelectXXJMaterialListEvent == null)
+                return;
+            this.SelectXXJMaterialListEvent(this, new SelectXXJMaterialListEventArgs(materials, this.UseKzj, this));
         }
 
         private void FillList()
