@@ -1270,5 +1270,17 @@ namespace RaldaZa.UIControl
         {
             return AppendNode(null, parentNode);
         }
+
+        /// <summary>
+        /// 树的操作对象：一次操作所针对的节点（选中的节点）
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public TreeListOperator Operator
+        {
+            get { return _operator ?? (_operator = new TreeListOperator(this)); }
+        }
+
+        private TreeListOperator _operator;
     }
 }
