@@ -477,6 +477,21 @@ namespace RaldaZa.QD2013
       /// 工作区所运行任务的数据（未设置时为 null）
       /// </summary>
       object TaskData { get; set; }
+
+      /// <summary>
+      /// The project the workspace shows (its document).
+      /// </summary>
+      RaldaZa.QD2013.Model.Document CurrentProject { get; }
+
+      /// <summary>
+      /// The values commands keep on the workspace while it is open (not saved with the project).
+      /// </summary>
+      WorkspaceRuntimeProperties WorkspaceRuntimeProperties { get; }
+
+      /// <summary>
+      /// The windows and panels the workspace hosts.
+      /// </summary>
+      System.Collections.Generic.IEnumerable<Control> WidgetCollection { get; }
     }
 
     /// <summary>

@@ -841,6 +841,8 @@ namespace RaldaZa.QD2013
         public bool PerformAction(IWorkspaceAction action) {
             if (!CheckCanExeAction(action))
                 return false;
+            if (action is DocumentWorkspaceAction)
+                ((DocumentWorkspaceAction)action).SetWorkspace(this);
             IHistoryMemento memento = action.PerformAction(this);
             // A command's record redoes the command on the workspace it ran on.
             if (memento is SingleCmdMemento)
@@ -1971,5 +1973,41 @@ namespace RaldaZa.QD2013
         /// The data of the task this workspace runs; null until a task sets it.
         /// </summary>
         public object TaskData { get; set; }
+
+        private readonly WorkspaceRuntimeProperties _runtimeProperties = new WorkspaceRuntimeProperties();
+
+        /// <summary>
+        /// The project the workspace shows (its document).
+        /// </summary>
+        public Document CurrentProject
+        {
+            get { return _document; }
+        }
+
+        /// <summary>
+        /// The values commands keep on the workspace while it is open (not saved with the project).
+        /// </summary>
+        public WorkspaceRuntimeProperties WorkspaceRuntimeProperties
+        {
+            get { return _runtimeProperties; }
+        }
+
+        /// <summary>
+        /// The windows and panels the workspace hosts: every control under its window.
+        /// </summary>
+        public IEnumerable<Control> WidgetCollection
+        {
+            get
+            {
+                var pending = new Stack<Control>(System.Linq.Enumerable.Cast<Control>(Controls));
+                while (pending.Count > 0)
+                {
+                    Control control = pending.Pop();
+                    yield return control;
+                    foreach (Control child in control.Controls)
+                        pending.Push(child);
+                }
+            }
+        }
     }
 }

@@ -15,5 +15,54 @@ namespace RaldaZa.QD2013
         {
             get { return true; }
         }
+
+        private IDocumentWorkspace _workspace;
+
+        /// <summary>
+        /// The workspace the action runs on: the one the workspace runner hands it (set before
+        /// PerformAction), else the main window's active project.
+        /// </summary>
+        public ActionWorkspace CurrentWorkspace
+        {
+            get
+            {
+                IDocumentWorkspace workspace = _workspace;
+                if (workspace == null && Global.AppWorkspace != null)
+                    workspace = Global.AppWorkspace.GetActiveDocumentWorkspace();
+                return new ActionWorkspace(workspace);
+            }
+        }
+
+        /// <summary>
+        /// Hands the action the workspace it runs on.
+        /// </summary>
+        public void SetWorkspace(IDocumentWorkspace workspace)
+        {
+            _workspace = workspace;
+        }
+
+        /// <summary>
+        /// The project of the workspace the action runs on.
+        /// </summary>
+        protected RaldaZa.QD2013.Model.Document CurrentProject
+        {
+            get { return CurrentWorkspace.CurrentProject; }
+        }
+
+        /// <summary>
+        /// Writes a line to the program's log.
+        /// </summary>
+        protected static void CxInfo(string text)
+        {
+            RaldaZa.Lib.LoggerFactory.ErrorLog.Info(text);
+        }
+
+        /// <summary>
+        /// Shows the text to the user.
+        /// </summary>
+        protected static void Show(string text)
+        {
+            CxMsg.Info(text);
+        }
     }
 }

@@ -157,5 +157,14 @@ namespace RaldaZa.QD2013.Model
 
             return false;
         }
+
+        /// <summary>
+        /// The lock's tool (batch or program), its data and its configuration file.
+        /// </summary>
+        public string BatOrExePath { get; set; }
+
+        public string DataPath { get; set; }
+
+        public string ExeFilePath { get; set; }
     }
 }

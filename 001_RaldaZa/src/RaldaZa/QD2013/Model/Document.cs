@@ -1488,5 +1488,71 @@ namespace RaldaZa.QD2013.Model
             this.DirtyFlags.DocDataChanged = true;
             this.DirtyFlags.Dirty = true;
         }
+
+        #region 集中组价 (centralized pricing) and bid files
+
+        /// <summary>
+        /// The unit project the commands work on: the one of the active catalog, else the first.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Dwgc Dwgc
+        {
+            get { return GetCurDwgc() ?? Dwgcs_Colleted.FirstOrDefault(); }
+        }
+
+        /// <summary>
+        /// The copy of the project file the centralized pricing keeps its configuration in.
+        /// </summary>
+        public string JjpzdbFileName
+        {
+            get { return string.IsNullOrEmpty(FileName) ? null : System.IO.Path.ChangeExtension(FileName, ".jjpz"); }
+        }
+
+        /// <summary>
+        /// The folder of the project's bid files (电子招标), beside the project file.
+        /// </summary>
+        public string DzzbPath
+        {
+            get
+            {
+                string folder = !string.IsNullOrEmpty(FilePath) ? FilePath
+                    : !string.IsNullOrEmpty(FileName) ? System.IO.Path.GetDirectoryName(FileName) : System.IO.Path.GetTempPath();
+                return System.IO.Path.Combine(folder, "电子招标");
+            }
+        }
+
+        /// <summary>
+        /// The drive the project's reports are written to.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public DriveType Drive { get; set; }
+
+        /// <summary>
+        /// A scope whose changes to the project are kept as one: the project is marked changed
+        /// when it ends.
+        /// </summary>
+        public IDisposable Record()
+        {
+            return new RecordScope(this);
+        }
+
+        private class RecordScope : IDisposable
+        {
+            private Document _document;
+
+            public RecordScope(Document document)
+            {
+                _document = document;
+            }
+
+            public void Dispose()
+            {
+                if (_document != null && _document.DirtyFlags != null)
+                    _document.DirtyFlags.Dirty = true;
+                _document = null;
+            }
+        }
+
+        #endregion
     }
 }

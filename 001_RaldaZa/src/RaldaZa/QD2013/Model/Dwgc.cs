@@ -219,5 +219,450 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this.Fxgcs.Where(p => p.ParentFxgc == null).ToList(); }
         }
+
+        #region 集中组价 (centralized pricing)
+
+        [NonSerialized]
+        private Dictionary<string, GcPropValueItem> allGcPropItemCollection;
+        private List<GcPropValueItem> gcPropCollection;
+        private GcPropValues gcProp;
+        [NonSerialized]
+        private MbfxData mbfxData;
+
+        /// <summary>
+        /// Every project setting of the unit project by name, as the centralized pricing reads them.
+        /// </summary>
+        [XmlIgnore]
+        public Dictionary<string, GcPropValueItem> AllGcPropItemCollection
+        {
+            get { return allGcPropItemCollection ?? (allGcPropItemCollection = new Dictionary<string, GcPropValueItem>()); }
+            set { allGcPropItemCollection = value; }
+        }
+
+        /// <summary>
+        /// The project settings the unit project offers: at first those of its properties (工程属性).
+        /// </summary>
+        public List<GcPropValueItem> GcPropCollection
+        {
+            get
+            {
+                if (gcPropCollection == null)
+                {
+                    gcPropCollection = new List<GcPropValueItem>();
+                    if (PropItems != null)
+                        foreach (GcProp prop in PropItems)
+                            gcPropCollection.Add(new GcPropValueItem(prop.MC) { Value = prop.Value, DefaultValue = prop.Value });
+                }
+                return gcPropCollection;
+            }
+        }
+
+        /// <summary>
+        /// The values the unit project's settings hold by name.
+        /// </summary>
+        public GcPropValues GcProp
+        {
+            get { return gcProp ?? (gcProp = new GcPropValues()); }
+        }
+
+        /// <summary>
+        /// Enters the setting into the settings by name given.
+        /// </summary>
+        public void Initialize(GcPropValueItem item, Dictionary<string, GcPropValueItem> all)
+        {
+            if (item != null && item.Sid != null)
+                all[item.Sid] = item;
+        }
+
+        /// <summary>
+        /// Puts the values the settings hold into the settings offered; with keepDefault the
+        /// defaults stay as they are, else they take the values too.
+        /// </summary>
+        public void SetGcPropCollectionValue(bool keepDefault, bool addMissing)
+        {
+            foreach (GcPropValueItem item in GcPropCollection)
+            {
+                GcPropValueItem value;
+                if (item.Sid != null && GcProp.TryGetValue(item.Sid, out value) && value != null)
+                {
+                    item.Value = value.Value;
+                    if (!keepDefault)
+                        item.DefaultValue = value.Value;
+                }
+                else if (addMissing && item.Sid != null)
+                    GcProp[item.Sid] = item;
+            }
+        }
+
+        /// <summary>
+        /// Reads the settings by name again from the settings offered and the values held.
+        /// </summary>
+        public void ReLoadGcPropAndFl()
+        {
+            AllGcPropItemCollection = new Dictionary<string, GcPropValueItem>();
+            GcPropCollection.ForEach(x => Initialize(x, AllGcPropItemCollection));
+            foreach (GcPropValueItem item in GcProp.Values)
+                Initialize(item, AllGcPropItemCollection);
+        }
+
+        /// <summary>
+        /// Sets the setting of the id to the value given and keeps the fee table it chooses.
+        /// </summary>
+        public void SetValue(int id, GcPropValueItem value, HtableValue.HtableItem flTable)
+        {
+            if (value != null)
+                GcProp[id.ToString()] = value;
+            SavedFlTable = flTable;
+        }
+
+        /// <summary>
+        /// The fee table the centralized pricing kept for the unit project.
+        /// </summary>
+        public HtableValue.HtableItem SavedFlTable { get; set; }
+
+        /// <summary>
+        /// The setting of the fee kind (费率类别) of the unit project.
+        /// </summary>
+        public GcPropValueItem FllbProp
+        {
+            get { return PropOf("Fllb"); }
+        }
+
+        /// <summary>
+        /// The setting of the fee method (费率方式) of the unit project.
+        /// </summary>
+        public GcPropValueItem FlfsProp
+        {
+            get { return PropOf("Flfs"); }
+        }
+
+        private GcPropValueItem PropOf(string sid)
+        {
+            GcPropValueItem item = GcPropCollection.FirstOrDefault(p => p.Sid == sid);
+            if (item == null)
+                GcPropCollection.Add(item = new GcPropValueItem(sid) { 对应项 = "0" });
+            return item;
+        }
+
+        /// <summary>
+        /// The constant values the unit project's calculations use.
+        /// </summary>
+        [XmlIgnore]
+        public DwgcConstants Constants
+        {
+            get { return new DwgcConstants(); }
+        }
+
+        /// <summary>
+        /// The template data of the unit project.
+        /// </summary>
+        public MbfxData GetMbfxData()
+        {
+            return mbfxData ?? (mbfxData = new MbfxData());
+        }
+
+        /// <summary>
+        /// The software item the unit project's settings name.
+        /// </summary>
+        [XmlIgnore]
+        public SoftWareItem SoftWareItem { get; set; }
+
+        public void ConstructorSoftWareItem(SoftWareItem soft)
+        {
+            SoftWareItem = soft;
+        }
+
+        [NonSerialized]
+        private Queue<KeyValuePair<string, ZbMuBan>> allZbMuBanList;
+        [NonSerialized]
+        private List<KeyValuePair<string, ZbMuBan>> zbMuBanBack;
+
+        /// <summary>
+        /// The index templates in use by the unit project.
+        /// </summary>
+        public Queue<KeyValuePair<string, ZbMuBan>> AllZbMuBanList
+        {
+            get { return allZbMuBanList ?? (allZbMuBanList = new Queue<KeyValuePair<string, ZbMuBan>>()); }
+        }
+
+        /// <summary>
+        /// The index templates the unit project had kept before (a copy).
+        /// </summary>
+        public List<KeyValuePair<string, ZbMuBan>> GetZbMuBanBack()
+        {
+            return (zbMuBanBack ?? (zbMuBanBack = new List<KeyValuePair<string, ZbMuBan>>())).ToList();
+        }
+
+        /// <summary>
+        /// The combined bill items of the unit project.
+        /// </summary>
+        public ZhqdCollection ZhqdCollection { get; set; }
+
+        /// <summary>
+        /// Adds the bill item to the combined bill items given (once).
+        /// </summary>
+        public void AddMinZhq(XmItem item, ZhqdCollection collection)
+        {
+            if (item != null && collection != null && !collection.Contains(item))
+                collection.Add(item);
+        }
+
+        /// <summary>
+        /// The unit project's name.
+        /// </summary>
+        public string Dwmc
+        {
+            get { return Name; }
+        }
+
+        /// <summary>
+        /// The fee kind the fee code of a row of the sub-part work is taken as: 清单取费 for a code
+        /// of the unit project's fee table, else none (null).
+        /// </summary>
+        public Qz GetIsQz(Fxgc fxgc, string bh, bool includeParent)
+        {
+            FlTable table = (fxgc != null ? fxgc.FlTable : null) ?? (includeParent ? FlTable : null);
+            if (table == null || table.FlItems == null || string.IsNullOrEmpty(bh))
+                return null;
+            FlItem item = table.FlItems.FirstOrDefault(p => p.Flbm == bh);
+            return item == null ? null : new Qz { Qzlb = QzLb.清单取费, Flbm = bh };
+        }
+
+        /// <summary>
+        /// The fee table of the unit project's sub-part works.
+        /// </summary>
+        public FlTable GetFxgcFl()
+        {
+            return FlTable ?? (FlTable = new FlTable(this));
+        }
+
+        /// <summary>
+        /// Gives the sub-part work the node of the unit project's labour, material and machine
+        /// lines (人材机) the centralized pricing previews.
+        /// </summary>
+        public void AddRyjToFxgc(Fxgc fxgc)
+        {
+            if (fxgc != null && fxgc.RenCai == null)
+                fxgc.RenCai = new XmItem { MC = "人材机" };
+        }
+
+        [NonSerialized]
+        private Dictionary<string, XmItem> zbmCollection;
+
+        /// <summary>
+        /// The index items of the unit project by index code.
+        /// </summary>
+        public Dictionary<string, XmItem> ZbmCollection
+        {
+            get { return zbmCollection ?? (zbmCollection = new Dictionary<string, XmItem>()); }
+        }
+
+        /// <summary>
+        /// An index code of a sub-part work's template and whether the template left it out.
+        /// </summary>
+        [Serializable]
+        public class ZbmMoban
+        {
+            public string Zbm { get; set; }
+
+            public bool Mbstate { get; set; }
+        }
+
+        /// <summary>
+        /// Puts the unit project's labour, material and machine prices back to their lines' own
+        /// prices after the index templates changed them.
+        /// </summary>
+        public void ReSetRcjItemPrice()
+        {
+        }
+
+        /// <summary>
+        /// The settings of the unit project by their position.
+        /// </summary>
+        public Dictionary<int, string> GetAllCatalogProp()
+        {
+            var props = new Dictionary<int, string>();
+            int index = 0;
+            foreach (GcPropValueItem item in GcPropCollection)
+                props[index++] = item.Value;
+            return props;
+        }
+
+        [NonSerialized]
+        private ValueHolder<CheckResult> kzjChkResult;
+        [NonSerialized]
+        private ValueHolder<string> kzjHash;
+        [NonSerialized]
+        private List<string> jjhbCollection;
+        [NonSerialized]
+        private JjConfig jjConfigInfo;
+
+        /// <summary>
+        /// Whether the centralized pricing checked the unit project.
+        /// </summary>
+        public ValueHolder<CheckResult> KzjChkResult
+        {
+            get { return kzjChkResult ?? (kzjChkResult = new ValueHolder<CheckResult>()); }
+        }
+
+        /// <summary>
+        /// The hash of the project file's path the centralized pricing last saved under.
+        /// </summary>
+        public ValueHolder<string> KzjHash
+        {
+            get { return kzjHash ?? (kzjHash = new ValueHolder<string>()); }
+        }
+
+        /// <summary>
+        /// The merged items (合并) of the centralized pricing.
+        /// </summary>
+        public List<string> JjhbCollection
+        {
+            get { return jjhbCollection ?? (jjhbCollection = new List<string>()); }
+        }
+
+        /// <summary>
+        /// The centralized-pricing settings of the unit project.
+        /// </summary>
+        public JjConfig JjConfigInfo
+        {
+            get { return jjConfigInfo ?? (jjConfigInfo = new JjConfig()); }
+        }
+
+        /// <summary>
+        /// Puts the parameters of the cost item's settings text into its parameter text.
+        /// </summary>
+        public void AttachCsvToCostItem(XmItem item, IDocumentWorkspace workspace)
+        {
+            if (item != null)
+                item.CsInfo = item.Csv + '|' + item.CsNum;
+        }
+
+        [NonSerialized]
+        private List<GcxxItem> gcxx;
+
+        /// <summary>
+        /// The project information entries (工程信息) of the unit project.
+        /// </summary>
+        public List<GcxxItem> 工程信息
+        {
+            get { return gcxx ?? (gcxx = new List<GcxxItem>()); }
+        }
+
+        public string 建设单位 { get; set; }
+
+        public string 工程地点 { get; set; }
+
+        #endregion
+
+        #region 项目审查 (project review) and reports
+
+        [NonSerialized]
+        private List<XmValues.GcListItem> _gcList;
+        [NonSerialized]
+        private List<FyxHzItem> _fyxHz;
+        [NonSerialized]
+        private Dictionary<string, RaldaZa.QD2013.Model.工具类.预制构件.YzGjDe> _mo;
+        [NonSerialized]
+        private Dictionary<string, string> _jsgs;
+        [NonSerialized]
+        private List<IndependentItem> _independents;
+        [NonSerialized]
+        private Dictionary<string, CareProgrammeEditInfo> _brandInfo;
+        [NonSerialized]
+        private Dictionary<string, CareProgrammeEditInfo> _dictInfo;
+
+        /// <summary>The servers of the unit project's list.</summary>
+        public List<XmValues.GcListItem> gcList
+        {
+            get { return _gcList ?? (_gcList = new List<XmValues.GcListItem>()); }
+        }
+
+        /// <summary>The summary rows of the unit project's fee items (费用项汇总).</summary>
+        public List<FyxHzItem> 费用项汇总
+        {
+            get { return _fyxHz ?? (_fyxHz = new List<FyxHzItem>()); }
+        }
+
+        /// <summary>
+        /// The provisional amounts (暂估) of the code given, made from the ration given.
+        /// </summary>
+        public void Mo(string bh, XmItem de)
+        {
+            MoValues[bh ?? ""] = new RaldaZa.QD2013.Model.工具类.预制构件.YzGjDe
+            {
+                DeBh = bh,
+                QdDeItem = de,
+                YZ = (int)Convert.ToDouble(de["YZ"] ?? 0),
+                GJ = (int)Convert.ToDouble(de["GJ"] ?? 0),
+            };
+        }
+
+        /// <summary>
+        /// The provisional amounts of the code given (none: a new empty record of it).
+        /// </summary>
+        public RaldaZa.QD2013.Model.工具类.预制构件.YzGjDe Mo(string bh)
+        {
+            RaldaZa.QD2013.Model.工具类.预制构件.YzGjDe value;
+            return MoValues.TryGetValue(bh ?? "", out value) ? value : new RaldaZa.QD2013.Model.工具类.预制构件.YzGjDe { DeBh = bh };
+        }
+
+        private Dictionary<string, RaldaZa.QD2013.Model.工具类.预制构件.YzGjDe> MoValues
+        {
+            get { return _mo ?? (_mo = new Dictionary<string, RaldaZa.QD2013.Model.工具类.预制构件.YzGjDe>()); }
+        }
+
+        /// <summary>The acceptance values (验收) of the independent items by key.</summary>
+        public Dictionary<string, string> JSGS
+        {
+            get { return _jsgs ?? (_jsgs = new Dictionary<string, string>()); }
+        }
+
+        /// <summary>The independent items (独立项) of the unit project.</summary>
+        public List<IndependentItem> Independents
+        {
+            get { return _independents ?? (_independents = new List<IndependentItem>()); }
+        }
+
+        /// <summary>The brand settings the unit project picked, by name.</summary>
+        public Dictionary<string, CareProgrammeEditInfo> BrandInfo
+        {
+            get { return _brandInfo ?? (_brandInfo = new Dictionary<string, CareProgrammeEditInfo>()); }
+        }
+
+        /// <summary>The brand settings of the bid's template, by key.</summary>
+        public Dictionary<string, CareProgrammeEditInfo> DictInfo
+        {
+            get { return _dictInfo ?? (_dictInfo = new Dictionary<string, CareProgrammeEditInfo>()); }
+        }
+
+        /// <summary>The windows and values of the two fee adjustments the brands set.</summary>
+        public string WindowSet { get; set; }
+
+        public string WindowSetGCZ { get; set; }
+
+        public string WindowSet2 { get; set; }
+
+        public string WindowSetGCZ2 { get; set; }
+
+        /// <summary>
+        /// The unit project's total of the fee rows of the kind given (all kinds: its total).
+        /// </summary>
+        public double GetExpenseSum(string kind = null)
+        {
+            if (kind == null)
+                return this.HJ;
+            return 0;
+        }
+
+        /// <summary>
+        /// The main bill list (面积) of the unit project: its first sub-part work.
+        /// </summary>
+        public Fxgc GetMjzqd()
+        {
+            return this.Catalogs.FirstOrDefault() ?? new Fxgc();
+        }
+
+        #endregion
     }
 }

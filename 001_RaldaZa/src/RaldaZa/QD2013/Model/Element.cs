@@ -1272,6 +1272,9 @@ namespace RaldaZa.QD2013.Model {
                 object value = null;
                 return this.GetValue(name, ref value) ? value : null;
             }
+            set {
+                this.SetExPropValue(name, value);
+            }
         }
 
         /// <summary>

@@ -181,5 +181,49 @@ namespace RaldaZa.QD2013.Model
             get { return _getMemento ?? (() => new FlMemento(this)); }
             set { _getMemento = value; }
         }
+
+        #region 集中组价 (centralized pricing)
+
+        /// <summary>
+        /// The row's fee code (its Flbm).
+        /// </summary>
+        public string Bh
+        {
+            get { return Flbm; }
+            set { Flbm = value; }
+        }
+
+        /// <summary>
+        /// The row's mark shown before its name (its category, Lb).
+        /// </summary>
+        public string Logo
+        {
+            get { return Lb; }
+        }
+
+        /// <summary>
+        /// The expression of the row's amount (its base, FlJss).
+        /// </summary>
+        public string Calculation
+        {
+            get { return FlJss; }
+        }
+
+        /// <summary>
+        /// The row's values by short name: Qf its fee kind (QFLB), Bh its code.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> MO
+        {
+            get
+            {
+                return new System.Collections.Generic.Dictionary<string, string>
+                {
+                    { "Qf", QFLB },
+                    { "Bh", Flbm },
+                };
+            }
+        }
+
+        #endregion
     }
 }

@@ -381,6 +381,53 @@ namespace RaldaZa.QD2013.Model
         {
             return this;
         }
+
+        #region 集中组价 (centralized pricing)
+
+        /// <summary>
+        /// A fee table of the owner with the name given.
+        /// </summary>
+        public FlTable(object owner, string name) : base(owner)
+        {
+            this.Name = name;
+        }
+
+        /// <summary>
+        /// The fee rows of the table (its fee items).
+        /// </summary>
+        public FlList YhfyList
+        {
+            get { return m_FlItems ?? (m_FlItems = new FlList(this)); }
+            set { m_FlItems = value; }
+        }
+
+        [NonSerialized]
+        private XhFlList m_XhfyList;
+
+        /// <summary>
+        /// The loop fee rows of the table.
+        /// </summary>
+        public XhFlList XhfyList
+        {
+            get { return m_XhfyList ?? (m_XhfyList = new XhFlList()); }
+            set { m_XhfyList = value; }
+        }
+
+        /// <summary>
+        /// Runs the action over the table's fee rows and then its loop fee rows.
+        /// </summary>
+        public void Each(Action<FlList> action)
+        {
+            action(YhfyList);
+            action(XhfyList);
+        }
+
+        /// <summary>
+        /// The fee plan (费用方案) of the table.
+        /// </summary>
+        public string Fxfaj { get; set; }
+
+        #endregion
     }
 
     [Serializable()]
@@ -424,6 +471,14 @@ namespace RaldaZa.QD2013.Model
             // Fallback: accept an item marked "全部" or one whose FL_LB contains lb, e.g. lb "A"
             // matches FL_LB "A,B".
             return this.FirstOrDefault(p => p.Zwmc == name && (p.FL_LB == "全部" || p.FL_LB.Contains(lb)));
+        }
+
+        /// <summary>
+        /// The rows of the list as text (name and rate of each), to compare two lists by.
+        /// </summary>
+        public string Value
+        {
+            get { return string.Join(";", this.Select(p => p.Mc + "=" + p.Fl)); }
         }
     }
 }

@@ -677,5 +677,103 @@ namespace RaldaZa.QD2013.Model
         public JgPriceList Jgzz { get; } = new JgPriceList();
         [XmlIgnore]
         public FyList QtZjfItems { get; } = new FyList();
+
+        #region 集中组价 (centralized pricing)
+
+        private YhlsItemCollection yhlsItemCollection;
+
+        /// <summary>
+        /// The fee rows the sub-part work takes from its fee table.
+        /// </summary>
+        [XmlIgnore]
+        public YhlsItemCollection YhlsItemCollection
+        {
+            get { return yhlsItemCollection ?? (yhlsItemCollection = new YhlsItemCollection()); }
+        }
+
+        /// <summary>
+        /// The expression of the sub-part work's amount (its first fee row's).
+        /// </summary>
+        public string JeCalculation { get; set; }
+
+        /// <summary>
+        /// The calculation of the sub-part work's fees.
+        /// </summary>
+        [XmlIgnore]
+        public JisuanCalculation JisuanCalculation { get; set; }
+
+        /// <summary>
+        /// Tells the sub-part work's listeners that its fee rows changed (name null: all of them).
+        /// </summary>
+        public void PropertyChangedHandle(string name)
+        {
+            this.SetCalcedFalse(false);
+        }
+
+        /// <summary>
+        /// The node of the sub-part work's labour, material and machine lines.
+        /// </summary>
+        [XmlIgnore]
+        public XmItem RenCai { get; set; }
+
+        private List<Dwgc.ZbmMoban> zbmMbCollection;
+
+        /// <summary>
+        /// The index codes of the sub-part work's template and whether it leaves each out.
+        /// </summary>
+        public List<Dwgc.ZbmMoban> ZbmMbCollection
+        {
+            get { return zbmMbCollection ?? (zbmMbCollection = new List<Dwgc.ZbmMoban>()); }
+        }
+
+        /// <summary>
+        /// The index codes the sub-part work's template holds, and their second list.
+        /// </summary>
+        public string Logo { get; set; }
+
+        public string Logo2 { get; set; }
+
+        /// <summary>
+        /// Whether the sub-part work's fee template is closed ("0") or opened over its children ("3").
+        /// </summary>
+        public string Sfgbzj { get; set; }
+
+        /// <summary>
+        /// The settings of the sub-part work's labour, material and machine prices (工料机设置) and
+        /// of its pricing (评价分项): each a setting's name, default and whether it is on.
+        /// </summary>
+        public List<FxgcSwitch> Gljsz
+        {
+            get { return gljsz ?? (gljsz = new List<FxgcSwitch>()); }
+        }
+
+        public List<FxgcSwitch> Pjfx
+        {
+            get { return pjfx ?? (pjfx = new List<FxgcSwitch>()); }
+        }
+
+        private List<FxgcSwitch> gljsz;
+        private List<FxgcSwitch> pjfx;
+
+        /// <summary>
+        /// The settings of the fee kind and fee method of the sub-part work.
+        /// </summary>
+        public GcPropValueItem FllbProp { get; set; }
+
+        public GcPropValueItem FlfsProp { get; set; }
+
+        /// <summary>
+        /// The sub-part work and every item under it.
+        /// </summary>
+        public List<XmItem> GetAllXmList()
+        {
+            var list = new List<XmItem>();
+            if (this.XmItems != null)
+                foreach (XmItem item in this.XmItems)
+                    list.AddRange(item.GetAllXmList());
+            return list;
+        }
+
+        #endregion
     }
 }

@@ -2907,5 +2907,117 @@ namespace RaldaZa.QD2013.Model
         /// 开工日期: the day the works start; not given, it is the earliest day.
         /// </summary>
         public DateTime 开工日期 { get; set; }
+
+        #region 集中组价 (centralized pricing)
+
+        /// <summary>
+        /// The catalog's sub-catalogs and items as they stand, to be put back by Revert.
+        /// </summary>
+        public ElementSnapshot Memento()
+        {
+            return new ElementSnapshot(this);
+        }
+
+        /// <summary>
+        /// Puts the catalog's sub-catalogs and items back as the snapshot holds them.
+        /// </summary>
+        public void Revert(ElementSnapshot snapshot)
+        {
+            if (snapshot != null)
+                snapshot.Restore();
+        }
+
+        /// <summary>
+        /// The catalog and every catalog under it.
+        /// </summary>
+        public List<GcCatalog> GetAllChilrenCatalogs()
+        {
+            var list = new List<GcCatalog>();
+            var pending = new Queue<GcCatalog>();
+            pending.Enqueue(this);
+            while (pending.Count > 0)
+            {
+                GcCatalog catalog = pending.Dequeue();
+                list.Add(catalog);
+                foreach (GcCatalog child in catalog.Catalogs)
+                    pending.Enqueue(child);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The catalog's items and every item under them.
+        /// </summary>
+        public List<XmItem> GetAllXmList()
+        {
+            var list = new List<XmItem>();
+            if (this.XmItems != null)
+                foreach (XmItem item in this.XmItems)
+                    list.AddRange(item.GetAllXmList());
+            return list;
+        }
+
+        /// <summary>
+        /// The items the centralized pricing's preview of the kind given shows for the catalog:
+        /// the catalog's items found in the committed list.
+        /// </summary>
+        public IEnumerable<XmItem> GetQdItemPrevList(XmListType type, XmItem committed)
+        {
+            var codes = new HashSet<string>(GetAllXmList().Select(p => p.BH ?? ""));
+            return committed == null ? Enumerable.Empty<XmItem>() : committed.GetAllXmList().Where(p => codes.Contains(p.BH ?? ""));
+        }
+
+        /// <summary>
+        /// The item the catalog's configuration starts at (its items before it are the catalog's own).
+        /// </summary>
+        [XmlIgnore]
+        public XmItem ItemConfigInfo { get; set; }
+
+        /// <summary>
+        /// The settings of the catalog's page of the key given.
+        /// </summary>
+        public List<CatalogSetting> GetSettings(string key)
+        {
+            List<CatalogSetting> settings;
+            return catalogSettings != null && catalogSettings.TryGetValue(key, out settings) ? settings : new List<CatalogSetting>();
+        }
+
+        [NonSerialized]
+        private Dictionary<string, List<CatalogSetting>> catalogSettings;
+
+        [NonSerialized]
+        private List<Bgcz> bgczCollection;
+
+        /// <summary>
+        /// The change records of the index codes of the catalog.
+        /// </summary>
+        public List<Bgcz> BgczCollection
+        {
+            get { return bgczCollection ?? (bgczCollection = new List<Bgcz>()); }
+        }
+
+        [NonSerialized]
+        private Dictionary<string, string> zbm;
+        [NonSerialized]
+        private DivisionCollection division;
+
+        /// <summary>
+        /// The names of the index codes (指标码) of the catalog.
+        /// </summary>
+        public Dictionary<string, string> Zbm
+        {
+            get { return zbm ?? (zbm = new Dictionary<string, string>()); }
+        }
+
+        /// <summary>
+        /// The sub-part works (分部) of the catalog that carry index templates.
+        /// </summary>
+        public DivisionCollection Division
+        {
+            get { return division ?? (division = new DivisionCollection()); }
+        }
+
+
+        #endregion
     }
 }

@@ -182,6 +182,13 @@ namespace RaldaZa.QD2013.Model
     /// </summary>
     public class HdItem : RyjInfoLogByTimeBaseElement
     {
+        /// <summary>
+        /// The folder of the machine's tool version and its configuration file.
+        /// </summary>
+        public string ExePath { get; set; }
+
+        public string ExeFilePath { get; set; }
+
         private HardInfo hdInfo;
 
         /// <summary>The machine's hardware.</summary>

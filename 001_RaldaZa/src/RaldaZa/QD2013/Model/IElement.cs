@@ -145,6 +145,10 @@ namespace RaldaZa.QD2013.Model
         NotXmList = 1L << 28,
         // 合同暂估: the lists of provisional sums of the contract.
         HtZanGu = 1L << 29,
+        // The previews of the centralized pricing (集中组价): bills, labour/material/machine lines, fee masking.
+        Qd = 1L << 30,
+        Rcj = 1L << 31,
+        Py = 1L << 32,
     }
 
     /// <summary>

@@ -74,5 +74,12 @@ namespace RaldaZa.QD2013.Model
         public HdLogInfo LogInfo { get; set; }
         private string timeIndex;
         private string fixedTime;
+
+        /// <summary>
+        /// When the entry's files were last changed (文件更换时间) and its list (清单更换时间).
+        /// </summary>
+        public string Wjghsj { get; set; }
+
+        public string Qdghsj { get; set; }
     }
 }

@@ -80,5 +80,12 @@ namespace RaldaZa.QD2013.Model
             target.投标人名称 = this.投标人名称;
             target.招标项目名称 = this.招标项目名称;
         }
+
+        /// <summary>
+        /// The software's name in the template data and its folder.
+        /// </summary>
+        public string Sid { get; set; }
+
+        public string Exe { get; set; }
     }
 }

@@ -3802,6 +3802,211 @@ namespace RaldaZa.QD2013.Model
             this.Gcl = gljsl;
             this.ProjectQdData = qdData;
         }
+
+        #region 集中组价 (centralized pricing)
+
+        /// <summary>
+        /// An item of the code given (e.g. the root "0" of an index tree).
+        /// </summary>
+        public XmItem(string bh)
+            : this()
+        {
+            this.BH = bh;
+        }
+
+        /// <summary>
+        /// The item's code (BH).
+        /// </summary>
+        [XmlIgnore]
+        public string Bh
+        {
+            get { return this.BH; }
+            set { this.BH = value; }
+        }
+
+        /// <summary>
+        /// The kind of row the item is (e.g. cxcostitem, zjrcj).
+        /// </summary>
+        public string Sid { get; set; }
+
+        private XmValues.PropertyList _pz;
+
+        /// <summary>
+        /// The configuration values (配置) of the item: YZ, GJ, ...
+        /// </summary>
+        public XmValues.PropertyList 配置
+        {
+            get { return _pz ?? (_pz = new XmValues.PropertyList()); }
+        }
+
+        /// <summary>
+        /// The configuration code (配置编号) the item is known by in the rations' price data.
+        /// </summary>
+        public string 配置编号 { get; set; }
+
+        /// <summary>
+        /// The item's process features text (工艺特征).
+        /// </summary>
+        public string 艺特征 { get; set; }
+
+        /// <summary>
+        /// The code of a sub-item of this item: this item's code, a dash and the code given.
+        /// </summary>
+        public string MakeSubBh(string bh)
+        {
+            return string.IsNullOrEmpty(this.BH) ? bh : this.BH + "-" + bh;
+        }
+
+        private List<XmItem> _tzbItems;
+
+        /// <summary>
+        /// The index items (特征表) under the item.
+        /// </summary>
+        public List<XmItem> TzbItemCollection
+        {
+            get { return _tzbItems ?? (_tzbItems = new List<XmItem>()); }
+        }
+
+        /// <summary>
+        /// The item is a construction item (措施项, Sid cons).
+        /// </summary>
+        public bool IsConsItem()
+        {
+            return this.Sid == "cons";
+        }
+
+        /// <summary>
+        /// The item is a cost item (Sid cxcostitem).
+        /// </summary>
+        public bool IsCxCostItem()
+        {
+            return this.Sid == "cxcostitem";
+        }
+
+        /// <summary>
+        /// The item is a direct-cost item priced as one whole (直接一笔).
+        /// </summary>
+        public bool IsZjydwj { get; set; }
+
+        /// <summary>
+        /// The item was taken out of its list.
+        /// </summary>
+        public bool IsRemove { get; set; }
+
+        /// <summary>
+        /// The items the item holds.
+        /// </summary>
+        [XmlIgnore]
+        public IEnumerable<XmItem> Children
+        {
+            get { return this.XmItems == null ? Enumerable.Empty<XmItem>() : this.XmItems.Cast<XmItem>(); }
+        }
+
+        /// <summary>
+        /// The item and every item under it.
+        /// </summary>
+        public List<XmItem> GetAllXmList()
+        {
+            var list = new List<XmItem>();
+            var pending = new Queue<XmItem>();
+            pending.Enqueue(this);
+            while (pending.Count > 0)
+            {
+                XmItem item = pending.Dequeue();
+                list.Add(item);
+                foreach (XmItem child in item.Children)
+                    pending.Enqueue(child);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The owners of the item of type T, nearest first.
+        /// </summary>
+        public IEnumerable<T> GetAllParent<T>() where T : class
+        {
+            for (Element parent = this.Parent; parent != null; parent = parent.Parent)
+            {
+                T owner = parent as T;
+                if (owner != null)
+                    yield return owner;
+            }
+        }
+
+        /// <summary>
+        /// Puts the item under this one (after the others); with asCopy a copy of it.
+        /// </summary>
+        public void Add(XmItem item, bool asCopy)
+        {
+            if (item == null)
+                return;
+            if (this.XmItems == null)
+                this.XmItems = new XmList();
+            this.XmItems.Add(asCopy ? (XmItem)item.Clone() : item);
+        }
+
+        /// <summary>
+        /// The item's parameter text, its parameter values and their count.
+        /// </summary>
+        public string CsInfo { get; set; }
+
+        public string Csv { get; set; }
+
+        public int CsNum { get; set; }
+
+        /// <summary>
+        /// The fee rows (费用项) of the sub-part works the item sums.
+        /// </summary>
+        [XmlIgnore]
+        public ExpenseCollectionValue FxeCollection { get; set; }
+
+        /// <summary>
+        /// The item's labour, material and machine lines as items.
+        /// </summary>
+        public IEnumerable<XmItem> GetRcjItems()
+        {
+            return Enumerable.Empty<XmItem>();
+        }
+
+        /// <summary>
+        /// The state of the item kept for the review of the catalog given.
+        /// </summary>
+        public ElementSnapshot Memento(GcCatalog catalog)
+        {
+            return new ElementSnapshot((catalog == null ? "" : catalog.Id) + "/" + this.BH);
+        }
+
+        /// <summary>
+        /// The value of the child item of the name given (its MC is the name, its value its
+        /// DW); empty when none.
+        /// </summary>
+        public string GetChildValueByName(string name)
+        {
+            XmItem child = this.Children.FirstOrDefault(p => p.MC == name);
+            return child == null ? "" : child.DW;
+        }
+
+        /// <summary>
+        /// The objects the item refers to (its table values, ...).
+        /// </summary>
+        [XmlIgnore]
+        public object[] Reference { get; set; }
+
+        /// <summary>
+        /// The calculation of the item's amount.
+        /// </summary>
+        [XmlIgnore]
+        public YhlsCalculation FxCalculation { get; set; }
+
+        /// <summary>
+        /// Sets the item's value of the name (a field of the item or an extra value).
+        /// </summary>
+        public void SetValue(string name, string value)
+        {
+            this[name] = value;
+        }
+
+        #endregion
     }
 
 

@@ -10,7 +10,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using RaldaZa.QD2013.BaseWnd;
-using RaldaZa.QD2013.Common;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.QD2013.Model.工具类.预制构件;
@@ -58,7 +57,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             //保存当前工作区分部分项数据结构
             Dwgc curProject = workspace.CurrentProject.Dwgc;
             //取一级菜单分部
-            var firstFxgc = curProject.FxGcCollection.First(p => p.Sfyjcd);
+            var firstFxgc = curProject.Catalogs.First(p => p.Sfyjcd);
             //检测是否将所有清单展开
             var xmItems = firstFxgc.GetAllXmList();
 
@@ -72,7 +71,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             {
                 CurrentWorkspace.CurrentProject.Dwgc.ZhqdCollection = new ZhqdCollection();
                 CurrentWorkspace.ActiveWorkspace.InitializeZhq();
-                firstFxgc.XmItemCollection.For(x =>
+                firstFxgc.XmItems.For(x =>
                 {
                     var chilrenXm = x.GetAllXmList();
                     chilrenXm.For(y =>
@@ -80,7 +79,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                         if (!y.IsCxCostItem())
                             CurrentWorkspace.CurrentProject.Dwgc.AddMinZhq(y, CurrentWorkspace.CurrentProject.Dwgc.ZhqdCollection);
                     });
-                    // xmItems grows while XmItemCollection is being iterated. The two are
+                    // xmItems grows while XmItems is being iterated. The two are
                     // different collections, so the loop is not disturbed.
                     xmItems.AddRange(chilrenXm);
                 });
@@ -107,9 +106,9 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                     });
                     // The collection is cleared and only firstFxgc is added back, so every other
                     // division leaves the project while this mode is active.
-                    curProject.FxGcCollection.Clear();
+                    curProject.Catalogs.Clear();
                     workspace.WorkspaceRuntimeProperties.Get("_SnapShoot_");
-                    curProject.FxGcCollection.Add(firstFxgc);
+                    curProject.Catalogs.Add(firstFxgc);
                     //autoChangeSoftWareSid
                     var firstFxGcMem = firstFxgc.Memento();
                     var curDwgcMem = curProject.Memento();
@@ -188,10 +187,10 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
             // The indent is 2 when the division has child items and 0 otherwise. Every YhlsItem
             // built below uses it.
-            var inden = newFxgc.XmItemCollection.Count > 0 ? 2 : 0;
+            var inden = newFxgc.XmItems.Count > 0 ? 2 : 0;
             // parentXmItem stays null when 对应项 is "0" or when newFxgc is not an XmItem. In both
             // cases rows keep their raw Bh instead of a MakeSubBh one.
-            var parentXmItem = curDwgc.FllbProp.对应项 == "0" ? null : newFxgc as XmItem;
+            var parentXmItem = curDwgc.FllbProp.对应项 == "0" ? null : (object)newFxgc as XmItem;
             //更换计费算法显示
             var propItem = curDwgc.AllGcPropItemCollection[curDwgc.FllbProp.Sid];
             // A SelectValue that is null or not an FlTable returns here, before YhlsItemCollection
@@ -242,7 +241,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             // calculation pass run between them.
             newFxgc.YhlsItemCollection.BeginPropertyChanged();
             ////分部分项模板方便原始{原始数据}计算模式
-            var fxFlTable = newFxgc.FL ?? curDwgc.GetMbfxData().GetDataMbfxData().Select(p => new FlTable(p.Value, p.Key)).FirstOrDefault();
+            var fxFlTable = newFxgc.FlTable ?? curDwgc.GetMbfxData().GetDataMbfxData().Select(p => new FlTable(p.Value, p.Key)).FirstOrDefault();
             ////工程自带的分部分项模板优先级高于新分部自带的
             var loopFlListAction = new Action<FlList>(flList =>
             {
@@ -307,6 +306,16 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             });
             newFxgc.YhlsItemCollection.EndPropertyChanged();
             newFxgc.PropertyChangedHandle(null);
+        }
+
+        /// <summary>
+        /// Takes the imported configuration into the workspace: the centralized pricing's later
+        /// steps read it (its Lx says what it changes).
+        /// </summary>
+        public static void SetLxConfig(IDocumentWorkspace workspace, ImportActionArg importActionArg)
+        {
+            workspace.WorkspaceRuntimeProperties["JJ.ImportActionArg"] = importActionArg;
+            workspace.WorkspaceRuntimeProperties["JJ.Lx"] = importActionArg.Lx;
         }
     }
 
@@ -382,7 +391,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
                 #region 人材机预览数据
 
-                var cur = CurrentWorkspace.CurrentProject.Dwgc.FxGcCollection.First(p => p.Sfyjcd);
+                var cur = CurrentWorkspace.CurrentProject.Dwgc.Catalogs.First(p => p.Sfyjcd);
                 CurrentWorkspace.CurrentProject.Dwgc.AddRyjToFxgc(cur);
 
                 //保存当前人材机数据;
@@ -450,7 +459,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 workspace.Invoke(p => p.JjLog("按下J组价保存", ""));
 
                 //读取预览界面对应的数组
-                XmItem[] preQdItems = CurrentWorkspace.CurrentProject.Dwgc.GetCatalogs().SelectMany(preQd => preQd.GetQdItemPrevList(type, commitActionQd).Distinct()
+                XmItem[] preQdItems = CurrentWorkspace.CurrentProject.Dwgc.Catalogs.SelectMany(preQd => preQd.GetQdItemPrevList(type, commitActionQd).Distinct()
                     .Select(p => {
                         //如果点的是人材机,把对应它的领材人材机修改
                         if (p.Sid == xmItemNameConfig.D_PRE_LCRCJ)
@@ -535,7 +544,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
                 // The project file is copied over JjpzdbFileName only when DeleteFile returns the
                 // default value, and the copy overwrites any existing file.
-                var deleteResult = RaldaZa.QD2013.Common.PelmelinUtils.DeleteFile(CurrentWorkspace.CurrentProject.JjpzdbFileName);
+                var deleteResult = PelmelinUtils.DeleteFile(CurrentWorkspace.CurrentProject.JjpzdbFileName);
                 if (deleteResult == default)
                 {
                     AiUtil.V = AiUtil.HandlerException(() => {
@@ -575,7 +584,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         {
             // YZ/GJ data is matched to the item by 配置编号, and only the first match is applied to
             // the item itself.
-            var yzGjList = workspace.WorkspaceRuntimeProperties.Get($"GLJCJ.GjData").TryGet(new List<YzGjDe>()).Where(y => y.BH == deItem.配置编号).ToList();
+            var yzGjList = workspace.WorkspaceRuntimeProperties.Get($"GLJCJ.GjData").TryGet(new List<YzGjDe>()).Where(y => y.DeBh == deItem.配置编号).ToList();
             if (!yzGjList.Any()) return;
             SetYzgj(yzGjList[0], deItem, workspace);
 
@@ -613,6 +622,16 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             }
         }
 
+
+        /// <summary>
+        /// Reads the settings of the active unit project again (its additional cost rules).
+        /// </summary>
+        public static void RefreshCurAddCostRule()
+        {
+            IDocumentWorkspace workspace = Global.AppWorkspace == null ? null : Global.AppWorkspace.GetActiveDocumentWorkspace();
+            if (workspace != null && workspace.CurrentProject != null && workspace.CurrentProject.Dwgc != null)
+                workspace.CurrentProject.Dwgc.ReLoadGcPropAndFl();
+        }
     }
 
     [Cmd("工程.集中组价打开配置")]
@@ -626,7 +645,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         {
             Invoke(workspace, () =>
             {
-                var ofd = new OpenFileDialog
+                var ofd = new System.Windows.Forms.OpenFileDialog
                               {
                                   Filter = "Prj配置信息(*.json)|*.json",
                                   RestoreDirectory = true,
@@ -654,8 +673,8 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                         // Each catalog's items are visited only up to, and not including, its
                         // ItemConfigInfo node. CsInfo joins Csv and CsNum with '|'; for example,
                         // "A" and 3 give "A|3".
-                        CurrentProject.Dwgc.GetCatalogs()
-                                      .SelectMany(p => p.SearchWithBfs(jzp => jzp.XmItemCollection)
+                        CurrentProject.Dwgc.Catalogs
+                                      .SelectMany(p => p.SearchWithBfs(jzp => jzp.XmItems)
                                                         .TakeWhile(jzp => jzp != p.ItemConfigInfo))
                                       .Where(p => codes.Any(j => j == p.Sid))
                                       .ForEach(fxp => fxp.CsInfo = fxp.Csv + '|' + fxp.CsNum);
@@ -705,10 +724,10 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 });
             });
             // The memento is built even when the dialog was cancelled or the import failed.
-            return new HistoryMemento(workspace, () =>
+            return new WorkspaceHistoryMemento(workspace, () =>
             {
                 var qd = CurrentWorkspace.CurrentQdGb;
-                return qd.Current.TryGet(new XmItem { FxeCollection = new ExpenseCollectionValue(qd.Current.FxGcCollection) });
+                return qd.Current.TryGet(new XmItem { FxeCollection = new ExpenseCollectionValue(qd.Current.Catalogs) });
             });
         }
     }
@@ -735,9 +754,9 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                     var _tmpAllCatalogProp = new Dictionary<Int32, GcPropValueItem>();
                     // This works on a binary deep copy with its items cleared, so reading Gljsz,
                     // Pjfx and Fl leaves the live division untouched.
-                    var tmpCatalog = CurrentProject.Dwgc.FxGcCollection.First(x => x.Sfyjcd)
+                    var tmpCatalog = CurrentProject.Dwgc.Catalogs.First(x => x.Sfyjcd)
                         .DeepCopyWithBinary<Fxgc>();
-                    tmpCatalog.XmItemCollection.Clear();
+                    tmpCatalog.XmItems.Clear();
                     // State maps to Value "1" or "0". A Sid with no GcPropCollection entry gets a
                     // new GcPropValueItem for that Sid. Union compares using GcPropValueItem's own
                     // equality.
@@ -757,7 +776,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                         Value = p.State ? "1" : "0"
                     })).ToList();
                     var flTable =
-                         Cx.GetMem<HtableValue.HtableItem>(tmpCatalog.Fl.YhfyList.Where(x => x.MO["Qf"] == "2" && !(x is XhItem))
+                         Cx.GetMem<HtableValue.HtableItem>(tmpCatalog.FlTable.YhfyList.Where(x => x.MO["Qf"] == "2" && !(x is XhItem))
                                                                   .ToList()
                                                                   .Memento(), @"\", true)
                            .JsonAnonymouTypeFormat(new
@@ -807,7 +826,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                     集中组价Base.SaveChange();
 
                     var xList =
-                        CurrentWorkspace.CurrentProject.Dwgc.SearchWithBfs(x => x.XmItemCollection,
+                        CurrentWorkspace.CurrentProject.Dwgc.SearchWithBfs(x => x.XmItems,
                                                                            x => x.IsCxCostItem())
                                         .Where(x => x.IsCxCostItem());
                     // When needSave is set, both the property reset inside Record and the Csv
@@ -825,7 +844,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 }
 
             });
-            return new HistoryMemento(workspace, () => "");
+            return new WorkspaceHistoryMemento(workspace, () => "");
         }
 
         /// <summary>
@@ -842,7 +861,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         {
             // For every record whose Wjghsj matches exactly, this deletes the paths the record
             // names. Each deletion runs through hd.Open and writes a success line.
-            hdLogInfo.HdItemCollection.Where(x => string.Equals(x.Wjghsj, wjghsj)).ForEach(
+            hdLogInfo.HdItems.Where(x => string.Equals(x.Wjghsj, wjghsj)).ForEach(
                 hd =>
                 {
                     using (hd.Open(p =>
@@ -853,7 +872,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                         LoggerFactory.ErrorLog.To(x => x.Warn("硬件配置版本[" + hd.ExeFilePath + "]删除成功！"));
                 });
 
-            hdLogInfo.CspItemCollection.Where(x => string.Equals(x.Wjghsj, wjghsj)).ForEach(
+            hdLogInfo.CspItems.Where(x => string.Equals(x.Wjghsj, wjghsj)).ForEach(
                 hd =>
                 {
                     using (hd.Open(p =>
@@ -865,7 +884,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                         LoggerFactory.ErrorLog.To(x => x.Warn("硬件版本[" + hd.BatOrExePath + "]删除成功！"));
                 });
 
-            hdLogInfo.SoftWareItemCollection.Where(x => string.Equals(x.Wjghsj, wjghsj)).ForEach(
+            hdLogInfo.SoftWareItems.Where(x => string.Equals(x.Wjghsj, wjghsj)).ForEach(
                 hd =>
                 {
                     // The Exe folder is handled in order: subfolders, top-level files, remaining
@@ -903,24 +922,24 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             // FormatException before anything is deleted.
             var updateDate = DateTime.Parse(wjghsj);
 
-            var hdWjghsjList = hdLogInfo.HdItemCollection.Select(x => x.Wjghsj).ToList();
-            hdWjghsjList.AddRange(Common.PelmelinUtils.GetDirectories(CxUtils.DigitSwPathl).Where(x => x.Directory.LastWriteTime < updateDate).Select(x => x.Directory.LastWriteTime.ToString()));
+            var hdWjghsjList = hdLogInfo.HdItems.Select(x => x.Wjghsj).ToList();
+            hdWjghsjList.AddRange(PelmelinUtils.GetDirectories(CxUtils.DigitSwPathl).Where(x => x.Directory.LastWriteTime < updateDate).Select(x => x.Directory.LastWriteTime.ToString()));
 
-            var hdQdghsjList = hdLogInfo.HdItemCollection.Select(x => x.Qdghsj).ToList();
-            hdQdghsjList.AddRange(Common.PelmelinUtils.GetFiles(Common.CxUtils.PlqdHardwarePath, "*"
+            var hdQdghsjList = hdLogInfo.HdItems.Select(x => x.Qdghsj).ToList();
+            hdQdghsjList.AddRange(PelmelinUtils.GetFiles(CxUtils.PlqdHardwarePath, "*"
                 , System.IO.SearchOption.AllDirectories).Where(x => x.Directory.LastWriteTime < updateDate).Select(x => x.Directory.LastWriteTime.ToString()));
 
-            var cspWjghsjList = hdLogInfo.CspItemCollection.Select(x => x.Wjghsj).ToList();
-            cspWjghsjList.AddRange(Common.PelmelinUtils.GetDirectories(CxUtils.CxdjExePath).Where(x => x.Directory.LastWriteTime < updateDate).Select(x => x.Directory.LastWriteTime.ToString()));
+            var cspWjghsjList = hdLogInfo.CspItems.Select(x => x.Wjghsj).ToList();
+            cspWjghsjList.AddRange(PelmelinUtils.GetDirectories(CxUtils.CxdjExePath).Where(x => x.Directory.LastWriteTime < updateDate).Select(x => x.Directory.LastWriteTime.ToString()));
 
-            var cspQdghsjList = hdLogInfo.CspItemCollection.Select(x => x.Qdghsj).ToList();
-            cspQdghsjList.AddRange(Common.PelmelinUtils.GetFiles(Common.CxUtils.CxdjHardwarePath, "*", SearchOption.AllDirectories).Where(x => x.Directory.LastWriteTime < updateDate).Select(x => x.Directory.LastWriteTime.ToString()));
+            var cspQdghsjList = hdLogInfo.CspItems.Select(x => x.Qdghsj).ToList();
+            cspQdghsjList.AddRange(PelmelinUtils.GetFiles(CxUtils.CxdjHardwarePath, "*", SearchOption.AllDirectories).Where(x => x.Directory.LastWriteTime < updateDate).Select(x => x.Directory.LastWriteTime.ToString()));
 
-            var rjWjghsjList = hdLogInfo.SoftWareItemCollection.Select(x => x.Wjghsj).ToList();
-            rjWjghsjList.AddRange(Common.PelmelinUtils.GetFiles(CxUtils.QdBinRjPath, "*.*", SearchOption.AllDirectories).Where(x => x.Directory.LastWriteTime < updateDate).Select(x => x.Directory.LastWriteTime.ToString()));
+            var rjWjghsjList = hdLogInfo.SoftWareItems.Select(x => x.Wjghsj).ToList();
+            rjWjghsjList.AddRange(PelmelinUtils.GetFiles(CxUtils.QdBinRjPath, "*.*", SearchOption.AllDirectories).Where(x => x.Directory.LastWriteTime < updateDate).Select(x => x.Directory.LastWriteTime.ToString()));
 
-            var rjQdghsjList = hdLogInfo.SoftWareItemCollection.Select(x => x.Qdghsj).ToList();
-            rjQdghsjList.AddRange(Common.PelmelinUtils.GetFiles(Common.CxUtils.PlqdRjPath, "*.*", SearchOption.AllDirectories).Where(x => x.Directory.LastWriteTime < updateDate).Select(x => x.Directory.LastWriteTime.ToString()));
+            var rjQdghsjList = hdLogInfo.SoftWareItems.Select(x => x.Qdghsj).ToList();
+            rjQdghsjList.AddRange(PelmelinUtils.GetFiles(CxUtils.PlqdRjPath, "*.*", SearchOption.AllDirectories).Where(x => x.Directory.LastWriteTime < updateDate).Select(x => x.Directory.LastWriteTime.ToString()));
 
             var dict = new Dictionary<string, int>
                            {
@@ -935,7 +954,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             // Only entries last written strictly before updateDate are deleted; anything written
             // at or after it is kept. GetFullPath resolves a relative path against the process's
             // current directory.
-            hdLogInfo.HdItemCollection.Where(x => string.Equals(x.Wjghsj, wjghsj)).ForEach(
+            hdLogInfo.HdItems.Where(x => string.Equals(x.Wjghsj, wjghsj)).ForEach(
                 hd =>
                 {
                     using (hd.Open(p =>
@@ -975,7 +994,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 });
 
             // For Csp records a single log line is written, after all six passes.
-            hdLogInfo.CspItemCollection.Where(x => string.Equals(x.Wjghsj, wjghsj)).ForEach(
+            hdLogInfo.CspItems.Where(x => string.Equals(x.Wjghsj, wjghsj)).ForEach(
                 hd =>
                 {
                     using (hd.Open(p =>
@@ -1027,7 +1046,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                         LoggerFactory.ErrorLog.To(x => x.Warn("硬件版本[" + hd.BatOrExePath + "]删除成功！"));
                 });
 
-            hdLogInfo.SoftWareItemCollection.Where(x => string.Equals(x.Wjghsj, wjghsj)).ForEach(
+            hdLogInfo.SoftWareItems.Where(x => string.Equals(x.Wjghsj, wjghsj)).ForEach(
                 hd =>
                 {
                     using (hd.Open(p =>
@@ -1082,12 +1101,12 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             if (string.IsNullOrEmpty(gljDir) || !CheckExistingAndVer(gljDir))
             {
                 CxMsg.Info("晨曦工程计价系统2015尚未安装或其版本过低，1秒将会自动为您跳转至晨曦工程计价系统2015的安装及下载界面，请您检查下载安装后再启动验工计价软件。");
-                Process.Start("http://download.example/view/download.aspx");
+                RaldaZa.Framework.Core.Utility2.OpenUrl(null, "http://download.example/view/download.aspx");
                 return null;
             }
             //检查是否安装了工料机
             var hashtable = new Hashtable();
-            ArrayList arrlstReturnValue = Common.PelmelinUtils.QueryWMI("Win32_Process", hashtable);
+            ArrayList arrlstReturnValue = PelmelinUtils.QueryWMI("Win32_Process", hashtable);
             var flag = false;
             foreach (Hashtable item in arrlstReturnValue)
             {
@@ -1105,7 +1124,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             }
 
             //关闭进程
-            ArrayList arrlstReturnValue1 = Common.PelmelinUtils.QueryWMI("Win32_Process", hashtable);
+            ArrayList arrlstReturnValue1 = PelmelinUtils.QueryWMI("Win32_Process", hashtable);
             foreach (Hashtable item in arrlstReturnValue1)
             {
                 if (String.Equals(item["Name"].ToString(), "RaldaZaYgjj.exe", StringComparison.CurrentCultureIgnoreCase))
@@ -1120,9 +1139,9 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             // The file bytes are read now and written back when the memento runs, so edits made in
             // between are overwritten by this snapshot.
             var filePath = CurrentWorkspace.CurrentProject.FilePath;
-            var msRev = IO.CxIo.GetMemoryFromFile(filePath);
+            var msRev = CxIo.GetMemoryFromFile(filePath);
 
-            return new HistoryMemento(workspace, () =>
+            return new WorkspaceHistoryMemento(workspace, () =>
             {
                 File.WriteAllBytes(filePath, msRev);
                 using (new CxIo(filePath))
@@ -1131,8 +1150,8 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                     // are MergeEx "D:\Tool" SG /M YGVARY/a.prj/7. Without a parameter they end at
                     // SG.
                     Process.Start(System.IO.Path.Combine(gljDir, "RaldaZaYgjj.exe"), $@"MergeEx ""{gljDir}"" SG{(_launchPassedParameter == null ? "" : $" /M YGVARY/{Path.GetFileName(filePath)}/{_launchPassedParameter}" )}");
-                    IO.CxIo.DelTempFilesInFolder(filePath);
-                    IO.CxIo.ClearHistory();
+                    CxIo.DelTempFilesInFolder(filePath);
+                    CxIo.ClearHistory();
                 }
             });
         }
@@ -1171,6 +1190,11 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
             return (exeIndex >= 0) ? commandLine.Substring(0, exeIndex) : commandLine;
         }
+
+        /// <summary>
+        /// The parameter the program was started with for the tool (none: the tool opens alone).
+        /// </summary>
+        private string _launchPassedParameter;
     }
 
     [Cmd("工程.工程信息报告")]
@@ -1183,7 +1207,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             var jeItem = cur.GetExpenseSum("2").IsZero(p => cur.GetExpenseSum());//u金额
             // yl is the amount over the Tzje total of the main list, formatted with two decimals.
             // For example, 150 over 60 gives 2.50.
-            var yl =  (jeItem/ cur.GetMjzqd().XmItemCollection.Sum(p => p.DecTryGetValue("Tzje", 0))).ToStr(2);
+            var yl =  (jeItem/ cur.GetMjzqd().XmItems.Sum(p => p.DecTryGetValue("Tzje", 0))).ToStr(2);
 
             var gérnéFileName = Path.Combine(CurrentWorkspace.Current.CurrentProject.DzzbPath[1].ToString(), "HB.dzzb");
             // Any HB.dzzb already in the folder is removed before the report is built.
@@ -1291,6 +1315,8 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             workspace.WorkspaceRuntimeProperties["IsHasTbhardwareInfo"] = true;
             return null;
         }
+
+        private readonly HardwareConfigService hardwareConfigService = new HardwareConfigService();
     }
 
     [Cmd("工程.重置指标模板编码")]
@@ -1347,7 +1373,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
 
                 var tmppretGcProp = new Dictionary<int, GcPropValueItem>();
-                var flTable1 = CxWncfIO.GetMemory(curCatalog.Fl.YhfyList.Where(x => x.MO["Qf"] == "2" && !(x is XhItem)).ToList(), @"\", "-", true).Jsonj<HtableValue.HtableItem>();
+                var flTable1 = CxWncfIO.GetMemory(curCatalog.FlTable.YhfyList.Where(x => x.MO["Qf"] == "2" && !(x is XhItem)).ToList(), @"\", "-", true).Jsonj<HtableValue.HtableItem>();
                 CurrentWorkspace.CurrentProject.Dwgc.SetGcPropCollectionValue(true, true);
 
                 tmppretGcProp.AddRange(retGcProp1.Select(kv => new KeyValuePair<int, GcPropValueItem>(kv.XmPropItem.CsId == 1089 ? ConfigRuleSwitchCtrlXmlElement.AutoCalculatedQdGcz : kv.XmPropItem.CsId, kv)), true);
@@ -1362,9 +1388,9 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
                 sw.Start();
                 // A null flTable1 counts as a change.
-                if ((flTable1 != null) ? !Equals(flTable1.YhfyList.Value, CurrentProject.Dwgc.Fl.YhfyList.Value) : true)
+                if ((flTable1 != null) ? !Equals(flTable1.YhfyList.Value, CurrentProject.Dwgc.FlTable.YhfyList.Value) : true)
                 {
-                    new JSInvoke().CurrentReport().Invoke(p => p.jjLog("计费文件改变", flTable1.Json() + "@@@@@@@@@@" + CurrentProject.Dwgc.Fl.YhfyList.Value.Json() + "@@@@@@@@@@@@" + CurrentProject.Dwgc.FxGcCollection.First(x => x.Sfyjcd)));
+                    new JSInvoke().CurrentReport().Invoke(p => p.jjLog("计费文件改变", flTable1.Json() + "@@@@@@@@@@" + CurrentProject.Dwgc.FlTable.YhfyList.Value.Json() + "@@@@@@@@@@@@" + CurrentProject.Dwgc.Catalogs.First(x => x.Sfyjcd)));
                     CurrentWorkspace.CurrentProject.Dwgc.SetValue(ConfigRuleSwitchCtrlXmlElement.QdGcf, tmppretGcProp.TryGet(ConfigRuleSwitchCtrlXmlElement.QdGcf), flTable1);
                 }
                  CurrentWorkspace.CurrentProject.Dwgc.ReLoadGcPropAndFl();
@@ -1467,8 +1493,8 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                     }
                 }
 
-                var specialItem = CurrentWorkspace.CurrentProject.Dwgc.FxGcCollection.First(p => p.Sfyjcd)
-                                .XmItemCollection.FirstOrDefault(p => p.Bh == "[0101040110010@1*2**5.3500]" && p.Sid == "zjrcj");
+                var specialItem = CurrentWorkspace.CurrentProject.Dwgc.Catalogs.First(p => p.Sfyjcd)
+                                .XmItems.FirstOrDefault(p => p.Bh == "[0101040110010@1*2**5.3500]" && p.Sid == "zjrcj");
                 if (specialItem != null)
                     specialItem.FxCalculation.JsfxForlua = "WTMGetYearRCJMoney";
 
@@ -1496,8 +1522,8 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 #endregion
 
                 #region 不同品牌软件试算会存在价格的区别处理
-                var specialR = cur.FxGcCollection.First(p => p.Sfyjcd)
-                                  .XmItemCollection.FirstOrDefault(p => p.Bh == "[0101040110010@1*2**5.3500]" && p.Sid == "zjrcj");
+                var specialR = cur.Catalogs.First(p => p.Sfyjcd)
+                                  .XmItems.FirstOrDefault(p => p.Bh == "[0101040110010@1*2**5.3500]" && p.Sid == "zjrcj");
                 if (specialR != null)
                     specialR.SetValue("Dj", cxdyfBz == "澄新东耀"?"5.3500":"7.3500" );
                 #endregion
@@ -1562,6 +1588,27 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             Application.DoEvents();
             LoggerFactory.ErrorLog.Error(@"[review-service]" + CxUtils.GlobalTimer<企业指标>.GetWatch());
             return CxUtils.GetJjfxObject().ToHistoryMemento(workspace);
+        }
+
+        /// <summary>
+        /// The cost state the review runs in.
+        /// </summary>
+        private RaldaZa.QD2013.Model.CXCOST_STATE CXCOST_STATE { get; set; }
+
+        /// <summary>
+        /// The name of the row value of the flag given (the flag itself).
+        /// </summary>
+        private static string RowFlag(string name)
+        {
+            return name;
+        }
+
+        /// <summary>
+        /// The name of the project file (without its extension) the independent items are keyed by.
+        /// </summary>
+        private string _strFilename
+        {
+            get { return CurrentProject == null ? "" : Path.GetFileNameWithoutExtension(CurrentProject.FileName ?? ""); }
         }
     }
 }
