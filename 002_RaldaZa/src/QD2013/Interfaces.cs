@@ -482,6 +482,21 @@ namespace RaldaZa.QD2013
       /// 工作区的文件操作（选取要读入、写出的文件）
       /// </summary>
       WorkspaceFileOperation OP { get; }
+
+      /// <summary>
+      /// The project the workspace shows (its document).
+      /// </summary>
+      RaldaZa.QD2013.Model.Document CurrentProject { get; }
+
+      /// <summary>
+      /// The values commands keep on the workspace while it is open (not saved with the project).
+      /// </summary>
+      WorkspaceRuntimeProperties WorkspaceRuntimeProperties { get; }
+
+      /// <summary>
+      /// The windows and panels the workspace hosts.
+      /// </summary>
+      System.Collections.Generic.IEnumerable<Control> WidgetCollection { get; }
     }
 
     /// <summary>
