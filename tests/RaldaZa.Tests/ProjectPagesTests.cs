@@ -117,7 +117,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                workspace.Hide();
+                workspace.Close();
             }
         }
 
@@ -360,7 +360,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                workspace.Hide();
+                workspace.Close();
             }
         }
 

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
+using FeeTemplate = RaldaZa.QD2013.QDBusiness.FeeTemplate;
 using RaldaZa.UIControl;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
