@@ -25,8 +25,24 @@ namespace RaldaZa.Tests
             return ActionUtils.CreateActionByAssembly<IAppAction>(typeof(AppWorkspace).Assembly, name, 0);
         }
 
+        private static bool _unloadCleanup;
+
         internal static AppWorkspace ShownApp()
         {
+            if (!_unloadCleanup)
+            {
+                _unloadCleanup = true;
+                // At the test domain's unload Mono finalizes every control still alive, after the X connection the
+                // finalizers need is gone (the run then hangs there): the forms still open are disposed and the
+                // controls left undisposed are finalized first, while the connection stands.
+                AppDomain.CurrentDomain.DomainUnload += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                        form.Dispose();
+                    GC.Collect();
+                    GC.WaitForPendingFinalizers();
+                };
+            }
             AppStart.Init(null);
             AppWorkspace app = Global.AppWorkspace;
             app.MainForm.Show();
