@@ -141,5 +141,59 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void ChangeInformationPrice_FromThePagesButton_PricesTheLinesOfTheChosenCodes_AndUndoPutsTheOldPricesBack()
+        {
+            AppStart.Init(null);
+            DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            Document document = TemplateProjectTests.NewProject();
+            GcCatalog unit = document.Add().Add();
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            var cement = new HLItem { BH = "0401031", MC = "水泥", DW = "t", LB = "材", DJ = 450, SL = 0.31 };
+            var sand = new HLItem { BH = "0403001", MC = "中砂", DW = "m3", LB = "材", DJ = 80, SL = 1.2 };
+            wall.HLItems.Add(cement);
+            wall.HLItems.Add(sand);
+            unit.XmItems.Add(wall);
+            workspace.Document = document;
+            workspace.ActiveCatalog = unit;
+            try
+            {
+                workspace.ShowArea("计价依据");
+                var page = Assert.IsType<ValuationBasisForm>(workspace.ActiveExpansionView);
+                var button = ((ToolStrip)page.Controls.Find("toolStrip1", true).Single()).Items.Cast<ToolStripItem>()
+                    .Single(item => (item.Tag as string) == "计价依据.更换信息价");
+                string shown = null;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        ShowToolDlg dialog = Application.OpenForms.OfType<ShowToolDlg>().FirstOrDefault(f => f.Visible);
+                        if (dialog == null) return;
+                        shown = dialog.ToolItem;
+                        dialog.Table.Rows.Add("0401031", "水泥", "P.O42.5", "t", "480", "2026-11");
+                        dialog.Table.Rows.Add("0403001", "中砂", "", "m3", "95", "2026-11");
+                        dialog.RefreshRows();
+                        var rows = (ListBox)dialog.Controls.Find("lstRows", true).Single();
+                        rows.SetSelected(0, true);
+                        rows.SetSelected(1, true);
+                        dialog.DialogResult = DialogResult.OK;
+                    };
+                    timer.Start();
+                    button.PerformClick();
+                }
+
+                Assert.Equal("信息价", shown);
+                Assert.Equal(480, cement.DJ);
+                Assert.Equal(95, sand.DJ);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(450, cement.DJ);
+                Assert.Equal(80, sand.DJ);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -677,5 +677,83 @@ namespace RaldaZa.QD2013.Model
         public JgPriceList Jgzz { get; } = new JgPriceList();
         [XmlIgnore]
         public FyList QtZjfItems { get; } = new FyList();
+
+        /// <summary>
+        /// 分项的项目（汇总项）
+        /// </summary>
+        [XmlIgnore]
+        public XmList XmList
+        {
+            get { return XmItems; }
+        }
+
+        /// <summary>
+        /// 分项在计价依据中的记忆：分项本身
+        /// </summary>
+        [XmlIgnore]
+        public object GetMemory
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// 项目的下级（定额）取项目的序号
+        /// </summary>
+        public void SetChildSameXh()
+        {
+            foreach (XmItem xm in XmItems)
+                foreach (XmItem child in xm.XmItems)
+                    child.Xh = xm.Xh;
+        }
+
+        /// <summary>
+        /// 重算分项的金额；不记下撤销的记录（为空）
+        /// </summary>
+        public IMemento CalcAllGojAndCalcAllSaveFxJjsl()
+        {
+            UpdateJe();
+            return null;
+        }
+
+        /// <summary>
+        /// 重算分项的金额（三个开关不改变重算的做法）
+        /// </summary>
+        public void CalcAllSaveFx2(bool all, bool onlyZc, bool keepSl)
+        {
+            UpdateJe();
+        }
+
+        /// <summary>
+        /// 换了价格之后更新分项的市场金额：重算
+        /// </summary>
+        public void 更新工程市场()
+        {
+            UpdateJe();
+        }
+
+        /// <summary>
+        /// 按计价依据的设置刷新地材：重算
+        /// </summary>
+        public void 套计价依据设置地材刷新()
+        {
+            UpdateJe();
+        }
+
+        /// <summary>
+        /// 分项保留的价表（装材行的 BkID）
+        /// </summary>
+        [XmlIgnore]
+        public HashSet<long> ReservedBkids { get; } = new HashSet<long>();
+
+        /// <summary>
+        /// 记下分项装材行所在的价表为保留的价表
+        /// </summary>
+        public void AddReservedBkidsProcessInf()
+        {
+            if (ZpsZcItems != null)
+                foreach (ZpsClItem item in ZpsZcItems)
+                    if (item.BkID > 0)
+                        ReservedBkids.Add(item.BkID);
+        }
     }
 }

@@ -140,5 +140,83 @@ namespace RaldaZa.QD2013.Model
         {
             return GetSimpleCompositeMemento(hzs, name, viewName, text);
         }
+
+        /// <summary>
+        /// A monitor of the records taken while a project (a catalog) is worked on.
+        /// </summary>
+        public GenAndSetMementoMonitor(GcCatalog project)
+        {
+            Project = project;
+            Document = project == null ? null : project.Document as Document;
+        }
+
+        /// <summary>
+        /// The project (catalog) worked on.
+        /// </summary>
+        public GcCatalog Project { get; private set; }
+
+        /// <summary>
+        /// The stage the work is at.
+        /// </summary>
+        public MementoStage stage;
+
+        /// <summary>
+        /// Adds a record (a null one is left out).
+        /// </summary>
+        public void AddMementoWithClone(IMemento memento)
+        {
+            if (memento != null)
+                Add(memento);
+        }
+
+        /// <summary>
+        /// Records the element as it is now (id names the step that asks).
+        /// </summary>
+        public void AddMonitor(object item, int id)
+        {
+            SetMVInherit(item);
+        }
+
+        /// <summary>
+        /// Records each element as it is now (id names the step that asks).
+        /// </summary>
+        public void AddMonitorCore2(System.Collections.IEnumerable items, int id)
+        {
+            if (items == null)
+                return;
+            foreach (object item in items)
+                SetMVInherit(item);
+        }
+
+        /// <summary>
+        /// The records taken, as one model record: undoing it undoes them, last first.
+        /// </summary>
+        public IMemento doneMemento()
+        {
+            return new MementoGroupOfMonitor(this);
+        }
+
+        /// <summary>
+        /// The records taken, as one history step.
+        /// </summary>
+        public IHistoryMemento genMemento()
+        {
+            return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup(Name, this.ToList());
+        }
+
+        /// <summary>
+        /// A monitor's records as one model record.
+        /// </summary>
+        private class MementoGroupOfMonitor : RaldaZa.QD2013.Memento
+        {
+            public MementoGroupOfMonitor(GenAndSetMementoMonitor monitor)
+                : base(null, () =>
+                {
+                    for (int i = monitor.Count - 1; i >= 0; i--)
+                        monitor[i].Undo();
+                })
+            {
+            }
+        }
     }
 }

@@ -3804,6 +3804,19 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 价格类型：定额价或定额预算价
+        /// </summary>
+        public PriceType PriceType { get; set; }
+
+        /// <summary>
+        /// 项目的合价（按计价依据换价时作为预算价）
+        /// </summary>
+        public double TotalHjfJjgc
+        {
+            get { return HJ; }
+        }
+
+        /// <summary>
         /// 编号的规范写法：去掉空白，字母大写（空为空串）
         /// </summary>
         public static string NormalizeXh(string xh)

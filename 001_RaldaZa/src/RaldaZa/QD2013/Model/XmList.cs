@@ -206,7 +206,6 @@ namespace RaldaZa.QD2013.Model
         {
             get { return GetOwner() as Element; }
         }
-        public string XmItems { get; set; }
 
         /// <summary>
         /// The kind of the list, as the list-type filters compare it.
@@ -385,6 +384,31 @@ namespace RaldaZa.QD2013.Model
                     info.AddValue(hl.LB == "人工" ? "RGF" : hl.LB == "机械" ? "JXF" : "CLF", hl.SL * hl.DJ * xm.SL);
                 }
             }
+        }
+
+        /// <summary>
+        /// 列表中的项目
+        /// </summary>
+        public XmItem[] XmItems
+        {
+            get { return this.ToArray(); }
+        }
+
+        /// <summary>
+        /// 删除项目
+        /// </summary>
+        public void DeleteRow(XmItem xm)
+        {
+            Remove(xm);
+        }
+
+        /// <summary>
+        /// 按装材（主材、设备）的价格更新项目：每个项目重算金额（两个参数为空时为全部）
+        /// </summary>
+        public void UpDataXmByZcks(object zcks, object bks)
+        {
+            foreach (XmItem xm in this.ToList())
+                xm.UpdateJe();
         }
     }
 

@@ -35,7 +35,7 @@ namespace RaldaZa.QD2013.QDCommon
         {
             ToolItem = toolItem;
             CurToolBoxItem = new ToolBoxItem();
-            Table = new DataTable(toolItem);
+            Table = new RedefineTable(toolItem);
             foreach (string column in columns)
                 Table.Columns.Add(column);
             Text = toolItem;
@@ -102,6 +102,58 @@ namespace RaldaZa.QD2013.QDCommon
             foreach (DataRow row in lstRows.SelectedItems.Cast<DataRow>())
                 result.ImportRow(row);
             return result;
+        }
+    }
+
+    /// <summary>
+    /// A price row that can be asked of its kind (a row of kind 2 is a budget value).
+    /// </summary>
+    public interface IRedefine
+    {
+        object this[string columnName] { get; set; }
+
+        bool Mycast2(string kind);
+    }
+
+    /// <summary>
+    /// The dialog's price table: its rows are IRedefine rows.
+    /// </summary>
+    public class RedefineTable : DataTable
+    {
+        public RedefineTable(string name)
+            : base(name)
+        {
+        }
+
+        protected override Type GetRowType()
+        {
+            return typeof(RedefineRow);
+        }
+
+        protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+        {
+            return new RedefineRow(builder);
+        }
+
+        protected override DataTable CreateInstance()
+        {
+            return new RedefineTable(TableName);
+        }
+    }
+
+    /// <summary>
+    /// A price row: its kind is its kind column (none: no kind).
+    /// </summary>
+    public class RedefineRow : DataRow, IRedefine
+    {
+        internal RedefineRow(DataRowBuilder builder)
+            : base(builder)
+        {
+        }
+
+        public bool Mycast2(string kind)
+        {
+            return Table.Columns.Contains("kind") && Convert.ToString(this["kind"]) == kind;
         }
     }
 }

@@ -138,6 +138,7 @@ namespace RaldaZa.QD2013.ValuationBasis
         public override void Init(IDocumentWorkspace workspace) {
             base.Init(workspace);
             RegListener (tlAdjustFile);
+            BandCatalogs();
             tvCatalogsInfo.ExpandAll();
             BandCityList();
             LoadWjTzInfo();
@@ -225,6 +226,7 @@ namespace RaldaZa.QD2013.ValuationBasis
         /// 刷新界面数据
         /// </summary>
         public override void RefreshData() {
+            BandCatalogs();
             // 取得当前工程目录
             var catalog = BusinessDataService.GetFxgcCatalog(Workspace);
 
@@ -840,6 +842,30 @@ namespace RaldaZa.QD2013.ValuationBasis
                 components.Dispose();
             }
             base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// 工程目录树: the project's catalogs (each node's Tag its catalog), the active catalog focused.
+        /// </summary>
+        private void BandCatalogs() {
+            tvCatalogsInfo.BeginUpdate();
+            tvCatalogsInfo.ClearNodes();
+            if (Workspace != null && Workspace.Document != null)
+                AddCatalogNode(Workspace.Document, null);
+            tvCatalogsInfo.EndUpdate();
+            tvCatalogsInfo.ExpandAll();
+            TreeListNode active = tvCatalogsInfo.FindNodeByTag(Workspace == null ? null : Workspace.ActiveCatalog);
+            if (active != null) {
+                tvCatalogsInfo.FocusedNode = active;
+                active.Selected = true;
+            }
+        }
+
+        private void AddCatalogNode(GcCatalog catalog, TreeListNode parent) {
+            TreeListNode node = tvCatalogsInfo.AppendNode(new object[] { catalog.Name }, parent);
+            node.Tag = catalog;
+            foreach (GcCatalog child in catalog)
+                AddCatalogNode(child, node);
         }
 
         /// <summary>

@@ -16,5 +16,31 @@ namespace RaldaZa.QD2013.Model
                 DJ = line.DJ, SL = line.SL, ClTsbz = line.ClTsbz
             };
         }
+
+        /// <summary>
+        /// 各分项的装材行数（装材汇总按需要重新数）
+        /// </summary>
+        public static readonly System.Collections.Generic.Dictionary<long, int> FxgcClItemsCount = new System.Collections.Generic.Dictionary<long, int>();
+
+        /// <summary>
+        /// 换价之后各分项的装材行要重新数
+        /// </summary>
+        public static void ResetFxgcClItemsCount()
+        {
+            FxgcClItemsCount.Clear();
+        }
+
+        /// <summary>
+        /// 分项的第四类价差（计价）方式
+        /// </summary>
+        public static int FxgcJjf4 { get; private set; }
+
+        /// <summary>
+        /// 设定分项的第四类价差（计价）方式
+        /// </summary>
+        public static void SetFxgcJjf4(int value)
+        {
+            FxgcJjf4 = value;
+        }
     }
 }
