@@ -189,5 +189,34 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void InsertCommand_AddsANewMainMaterialToTheFocusedItemAndItsRow_AndUndoTakesItOut()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            装材汇总Form page = PageOfPipes(out workspace, out pipe);
+            try
+            {
+                TreeListNode itemRow = page.Tree.Nodes[0];
+                page.Tree.FocusedNode = itemRow;
+                itemRow.Selected = true;
+                XmItem item = ZpsClItem.FromNode(itemRow).Xm;
+
+                Assert.True(WorkspaceRunnerTests.Run("装材汇总.插入", workspace));
+
+                HLItem added = Assert.Single(item.HLItems);
+                Assert.Equal("主", added.LB);
+                Assert.Equal(2, itemRow.Nodes.Count);
+                Assert.Same(added, ZpsClItem.FromNode(itemRow.Nodes[1]).CurClItem);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Empty(item.HLItems);
+                Assert.Single(page.Tree.Nodes[0].Nodes);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -1094,5 +1094,14 @@ namespace RaldaZa.QD2013.Model
         public string MaterialType { get; set; }
         public string JGM { get; set; }
         public double bhsDJ { get { return BHSDJ; } }
+
+        /// <summary>
+        /// 记下项目的材料信息（如“2-项/序号”）及其工程、价表
+        /// </summary>
+        public static void SetMaterialInfo(XmItem xm, string info, GcCatalog project, long bkId)
+        {
+            if (xm != null)
+                xm.SetExPropValue("MaterialInfo", info);
+        }
     }
 }

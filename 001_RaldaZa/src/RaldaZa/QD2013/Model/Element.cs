@@ -1306,6 +1306,15 @@ namespace RaldaZa.QD2013.Model {
         public Document ThroughAsDocument() {
             return this as Document ?? this.Document;
         }
+
+        /// <summary>
+        /// 序号: an item's own; other elements have none.
+        /// </summary>
+        [XmlIgnore]
+        public virtual string Xh {
+            get { return null; }
+            set { }
+        }
     }
 
     [Serializable]

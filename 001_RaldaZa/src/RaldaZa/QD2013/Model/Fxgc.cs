@@ -746,6 +746,13 @@ namespace RaldaZa.QD2013.Model
         public HashSet<long> ReservedBkids { get; } = new HashSet<long>();
 
         /// <summary>
+        /// 套子墙：按套子墙的规则给分项加墙的项目；这里没有规则（HLItem.CanTzc 都为假），不加
+        /// </summary>
+        public void 创建套子墙(object selectParams, object genFx, GenAndSetMementoMonitor monitor)
+        {
+        }
+
+        /// <summary>
         /// 记下分项装材行所在的价表为保留的价表
         /// </summary>
         public void AddReservedBkidsProcessInf()

@@ -2920,5 +2920,21 @@ namespace RaldaZa.QD2013.Model
         /// 是否招标工程（装材汇总的甲供清单不计其材料）
         /// </summary>
         public bool IsZbGc { get; set; }
+
+        /// <summary>
+        /// 目录在表中的名称：它的名称
+        /// </summary>
+        public string SheetName
+        {
+            get { return Name; }
+        }
+
+        /// <summary>
+        /// 工程中价表的编号：目录的项目中名称含 name 的（如“清单”）的价表
+        /// </summary>
+        public long[] GetFxgcBkids(string name)
+        {
+            return GetXmItems(true).Where(p => p.BkID > 0 && (p.MC ?? string.Empty).Contains(name)).Select(p => p.BkID).Distinct().ToArray();
+        }
     }
 }

@@ -2598,6 +2598,36 @@ namespace RaldaZa.QD2013.Model {
         }
 
         /// <summary>
+        /// 装材能否套子墙：这里没有套子墙的规则，都不能
+        /// </summary>
+        public bool CanTzc()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// 装材所在的价表（项目的价表）
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public long[] Bkids
+        {
+            get
+            {
+                XmItem xm = GetXmItem();
+                return xm == null ? new long[0] : new[] { xm.BkID };
+            }
+        }
+
+        /// <summary>
+        /// 清单描述行：装材的名称规格写入它的说明（备注为空时）
+        /// </summary>
+        public void SetQdMsRow()
+        {
+            if (string.IsNullOrEmpty(BZ))
+                BZ = (MC + " " + GG).Trim();
+        }
+
+        /// <summary>
         /// 装材库中找不到的装材：数量为 0
         /// </summary>
         public void UpdateClItemInfo_Sl0()

@@ -3121,7 +3121,7 @@ namespace RaldaZa.QD2013.Model
         public string Text { get; set; }
         public string TypeDes { get; set; }
         public string Unit { get; set; }
-        public string Xh { get; set; }
+        public override string Xh { get; set; }
         public string XieYiType { get; set; }
         public string XmCode { get; set; }
         public string XmName { get; set; }
@@ -3801,6 +3801,117 @@ namespace RaldaZa.QD2013.Model
             this.SL = xmsl;
             this.Gcl = gljsl;
             this.ProjectQdData = qdData;
+        }
+
+        /// <summary>
+        /// 层级：单位下的项目为 0，其下级（定额）逐级加 1
+        /// </summary>
+        public int Level
+        {
+            get
+            {
+                XmItem parent = Parent as XmItem;
+                return parent == null ? 0 : parent.Level + 1;
+            }
+        }
+
+        /// <summary>
+        /// 上级项目；最上一级的项目为它本身
+        /// </summary>
+        public XmItem ParentXmitem
+        {
+            get { return Parent as XmItem ?? this; }
+        }
+
+        /// <summary>
+        /// 有装材（主材、设备）的下级项目
+        /// </summary>
+        public List<XmItem> children
+        {
+            get { return XmItems.Cast<XmItem>().Where(p => p.CurClItem != null).ToList(); }
+        }
+
+        private HLItem _curClItem;
+
+        /// <summary>
+        /// 项目当前的装材：最后加入的，否则第一个主材或设备行（没有为空）
+        /// </summary>
+        public HLItem CurClItem
+        {
+            get { return _curClItem != null && HLItems.Contains(_curClItem) ? _curClItem : HLItems.Cast<HLItem>().FirstOrDefault(p => p.LB == "主" || p.LB == "设"); }
+            set { _curClItem = value; }
+        }
+
+        /// <summary>
+        /// 项目当前的清单行：项目本身
+        /// </summary>
+        public XmItem CurQdRow
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// 项目的价表
+        /// </summary>
+        public long BkID { get; set; }
+
+        /// <summary>
+        /// 项目及其下级的装材（主材、设备行）
+        /// </summary>
+        public List<HLItem> LocalClItems
+        {
+            get
+            {
+                List<HLItem> lines = HLItems.Cast<HLItem>().Where(p => p.LB == "主" || p.LB == "设").ToList();
+                foreach (XmItem child in XmItems)
+                    lines.AddRange(child.LocalClItems);
+                return lines;
+            }
+        }
+
+        /// <summary>
+        /// 上一次记下的装材
+        /// </summary>
+        public List<HLItem> OldClItems { get; private set; } = new List<HLItem>();
+
+        /// <summary>
+        /// 记下项目现在的装材为上一次的装材（价表 bkId 的）
+        /// </summary>
+        public void UPData2OldClItems(long bkId)
+        {
+            OldClItems = LocalClItems;
+        }
+
+        /// <summary>
+        /// 最上一级的项目（汇总项）
+        /// </summary>
+        public XmItem GetKzdPureParent()
+        {
+            XmItem top = this;
+            while (top.Parent is XmItem)
+                top = (XmItem)top.Parent;
+            return top;
+        }
+
+        /// <summary>
+        /// 在项目中加一个新的装材（主材）行：排在 after 的装材之后（否则最后），装材汇总树中 parent 的行下加它的行
+        /// </summary>
+        public DevExpress.XtraTreeList.Nodes.TreeListNode NewRow(RaldaZa.QD2013.Model.ZcChildRows rows, ZpsClItem parent, ZpsClItem after)
+        {
+            HLItem line = new HLItem { LB = "主", Lx = (int)工具类.ClHz.ClLxEnum.主要材料 };
+            int index = after == null || after.CurClItem == null ? -1 : HLItems.IndexOf(after.CurClItem);
+            if (index < 0)
+                HLItems.Add(line);
+            else
+                HLItems.Insert(index + 1, line);
+            CurClItem = line;
+            ZpsClItem row = ZpsClItem.OfLine(this, line, parent.XmBh);
+            parent.ZpsClItems.Add(row);
+            parent.ChildCount = parent.ZpsClItems.Count;
+            DevExpress.XtraTreeList.Nodes.TreeListNode parentNode = rows.Tree.FindNodeByTag(parent);
+            DevExpress.XtraTreeList.Nodes.TreeListNode node = rows.Tree.AppendNode(new object[] { row.BH, row.CLMC, row.CLGG, row.CLDW, row.SL, row.DJ }, parentNode);
+            node.Tag = row;
+            return node;
         }
 
         /// <summary>

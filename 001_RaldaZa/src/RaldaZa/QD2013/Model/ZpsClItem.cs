@@ -733,7 +733,8 @@ namespace RaldaZa.QD2013.Model
         public int Kind { get; set; }
         public string Lbbm { get; set; }
         public string LeftClItems { get; set; }
-        public string LinkedXms { get; set; }
+        [XmlIgnore]
+        public XmItem[] LinkedXms { get; set; } = new XmItem[0];
         public string LjClmc { get; set; }
         public string Mc { get; set; }
         public double RL { get; set; }
@@ -965,6 +966,50 @@ namespace RaldaZa.QD2013.Model
                 child.ForEachChildAll(each, after);
                 after(child);
             }
+        }
+
+        /// <summary>
+        /// 行及其下级按装材重新取信息
+        /// </summary>
+        public ZpsClItem UpdateMoreClItemInfo()
+        {
+            UpdateClItemInfo();
+            foreach (ZpsClItem child in ZpsClItems)
+                child.UpdateMoreClItemInfo();
+            return this;
+        }
+
+        /// <summary>
+        /// 把行的信息写回装材汇总树中它的节点
+        /// </summary>
+        public void ColumPaste()
+        {
+            RaldaZa.QD2013.装材汇总.装材汇总Form page = RaldaZa.QD2013.装材汇总.装材汇总Form.Shown;
+            DevExpress.XtraTreeList.Nodes.TreeListNode node = page == null || page.IsDisposed ? null : page.Tree.FindNodeByTag(this);
+            if (node == null)
+                return;
+            object[] values = { BH, CLMC, CLGG, CLDW, SL, DJ, MarkSymbol, YJ };
+            for (int i = 0; i < values.Length && i < page.Tree.Columns.Count; i++)
+                node.SetValue(page.Tree.Columns[i], values[i]);
+        }
+
+        /// <summary>
+        /// 设定行的价差分析实际金额
+        /// </summary>
+        public void SetJJfxFactCost(double value)
+        {
+            JgfJe = value;
+        }
+
+        /// <summary>
+        /// 行所在的最上一级行（汇总项）的价表单据
+        /// </summary>
+        public RaldaZa.QD2013.Model.AxZchzBill GetMostZcParentMnt(DevExpress.XtraTreeList.Nodes.TreeListNode node)
+        {
+            while (node != null && node.ParentNode != null)
+                node = node.ParentNode;
+            ZpsClItem top = FromNode(node) ?? this;
+            return new AxZchzBill(top);
         }
 
         // 甲供清单的行（编号、名称、数量、单位）

@@ -18,6 +18,26 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 新行还没有下级行
+        /// </summary>
+        public static void SetXhChildrenZero(DevExpress.XtraTreeList.Nodes.TreeListNode node)
+        {
+            ZpsClItem row = ZpsClItem.FromNode(node);
+            if (row != null)
+                row.ChildCount = 0;
+        }
+
+        /// <summary>
+        /// 汇总项（pitem2）加上项目的当前装材行：已在它或其下级中的不再加
+        /// </summary>
+        public static void AddXmClItem(XmItem pitem2, Element pitem, DevExpress.XtraTreeList.Nodes.TreeListNode node, HLItem line, XmItem qdRow, long bkId)
+        {
+            if (pitem2 == null || line == null || pitem2.LocalClItems.Contains(line))
+                return;
+            pitem2.HLItems.Add(line);
+        }
+
+        /// <summary>
         /// 各分项的装材行数（装材汇总按需要重新数）
         /// </summary>
         public static readonly System.Collections.Generic.Dictionary<long, int> FxgcClItemsCount = new System.Collections.Generic.Dictionary<long, int>();

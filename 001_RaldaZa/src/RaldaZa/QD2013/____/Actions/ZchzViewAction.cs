@@ -218,6 +218,212 @@ namespace RaldaZa.QD2013.装材汇总.Actions
         }
 
         /// <summary>
+        /// The lines of the page's items as they were when the command first saved them.
+        /// </summary>
+        private List<System.Tuple<XmItem, List<HLItem>>> _savedLines;
+
+        /// <summary>
+        /// 保存当前台账: the first call keeps the lines of the page's items (and their rations); each
+        /// call gives the step that puts those lines back.
+        /// </summary>
+        protected IHistoryMemento SaveCurTz()
+        {
+            装材汇总Form page = Page;
+            if (_savedLines == null)
+            {
+                _savedLines = new List<System.Tuple<XmItem, List<HLItem>>>();
+                foreach (ZpsClItem row in page.Tree.Nodes.Cast<TreeListNode>().Select(ZpsClItem.FromNode).Where(p => p != null && p.Xm != null))
+                    SaveLines(row.Xm);
+            }
+            var saved = _savedLines.ToList();
+            return new Memento(page.Workspace, () =>
+            {
+                foreach (var lines in saved)
+                {
+                    lines.Item1.HLItems.Clear();
+                    lines.Item2.ForEach(p => lines.Item1.HLItems.Add(p));
+                }
+                page.RefreshData();
+            });
+        }
+
+        private void SaveLines(XmItem xm)
+        {
+            _savedLines.Add(System.Tuple.Create(xm, xm.HLItems.Cast<HLItem>().ToList()));
+            foreach (XmItem child in xm.XmItems)
+                SaveLines(child);
+        }
+
+        /// <summary>
+        /// The unit works (analysis projects) the page shows.
+        /// </summary>
+        protected ZcFxgcs fxgcs
+        {
+            get { return new ZcFxgcs(Page); }
+        }
+
+        /// <summary>
+        /// The page's unit: its item list, its sub-item works, the selected rows.
+        /// </summary>
+        protected class ZcFxgcs : List<Fxgc>
+        {
+            private readonly 装材汇总Form _page;
+
+            public ZcFxgcs(装材汇总Form page)
+            {
+                _page = page;
+                GcCatalog unit = page.ActiveCatalog;
+                if (unit != null)
+                    unit.ForEachCatalogs<Fxgc>(p => Add(p), true);
+            }
+
+            /// <summary>
+            /// The unit's item lists (CurXmList: the items the page shows).
+            /// </summary>
+            public ZcXmLists XmLists
+            {
+                get { return new ZcXmLists(_page.ActiveCatalog == null ? new XmList() : _page.ActiveCatalog.XmItems); }
+            }
+
+            /// <summary>
+            /// The selected rows of the page.
+            /// </summary>
+            public ZpsClItem[] AllSelZcItems
+            {
+                get { return _page.Tree.Selection.Cast<TreeListNode>().Select(ZpsClItem.FromNode).Where(p => p != null).ToArray(); }
+            }
+
+            public int Length
+            {
+                get { return Count; }
+            }
+
+            /// <summary>
+            /// The unit the page shows (the current project).
+            /// </summary>
+            public GcCatalog 当前工程
+            {
+                get { return _page.ActiveCatalog; }
+            }
+
+            /// <summary>
+            /// The analysis projects linked to the project: none links to another here.
+            /// </summary>
+            public List<GcCatalog> 关联当前分析工程(GcCatalog project)
+            {
+                return new List<GcCatalog>();
+            }
+        }
+
+        /// <summary>
+        /// A unit's item lists: CurXmList the one shown.
+        /// </summary>
+        protected class ZcXmLists
+        {
+            public ZcXmLists(XmList current)
+            {
+                CurXmList = current;
+            }
+
+            public XmList CurXmList { get; private set; }
+        }
+
+        /// <summary>
+        /// The page's own hook on the price tables' binding.
+        /// </summary>
+        protected object BookBind
+        {
+            get { return Page; }
+        }
+
+        /// <summary>
+        /// The sheet the page shows its rows in: its tree.
+        /// </summary>
+        protected cxTreeList Sheet
+        {
+            get { return Page.Tree; }
+        }
+
+        /// <summary>
+        /// The page's rows new materials go under.
+        /// </summary>
+        protected ZcChildRows CurChildClItems
+        {
+            get { return new ZcChildRows(Page.Tree); }
+        }
+
+        /// <summary>
+        /// The analysis project: the page's unit.
+        /// </summary>
+        protected GcCatalog 当前分析工程
+        {
+            get { return Page.ActiveCatalog; }
+        }
+
+        /// <summary>
+        /// Whether the sub-item work holds a price table of those ids.
+        /// </summary>
+        protected bool IsIncludeBk(Fxgc fxgc, long[] bkids)
+        {
+            return fxgc.GetXmItems(true).Any(p => bkids.Contains(p.BkID));
+        }
+
+        /// <summary>
+        /// What the wall set of a row is chosen by: the row.
+        /// </summary>
+        protected object CreateWzbFunctionSelectPrarams(ZpsClItem row)
+        {
+            return row;
+        }
+
+        /// <summary>
+        /// The sub-item works made while a wall set is made: none.
+        /// </summary>
+        protected object GenFx
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// Quick pricing (清单计价快速生成): off.
+        /// </summary>
+        protected bool isqdjj
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// Whether the third materials (earthwork sleepers) are added with the wall sets: no.
+        /// </summary>
+        protected bool isAdd3zc
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// 套土石方枕木: the earthwork sleeper items of the rows; no such rules ship, so none are added.
+        /// </summary>
+        protected void 套土石方枕木(ZpsClItem[] rows, ZcFxgcs fxgcs)
+        {
+        }
+
+        /// <summary>
+        /// The rows' items worked out again.
+        /// </summary>
+        protected void CalcSumSetIxm(ZpsClItem[] rows)
+        {
+            foreach (ZpsClItem row in rows.Where(p => p != null && p.Xm != null))
+                row.Xm.UpdateJe();
+        }
+
+        /// <summary>
+        /// 套子墙 of the rows: no wall-set rules ship (HLItem.CanTzc), so none is made.
+        /// </summary>
+        protected void 套子墙(ZpsClItem[] rows)
+        {
+        }
+
+        /// <summary>
         /// The 装材汇总 commands' shared checks and values.
         /// </summary>
         protected static class Common
@@ -242,6 +448,17 @@ namespace RaldaZa.QD2013.装材汇总.Actions
                 public static bool 彩钢板变百叶窗
                 {
                     get { return false; }
+                }
+            }
+
+            public static class Utils
+            {
+                /// <summary>
+                /// How many of the items the predicate holds for.
+                /// </summary>
+                public static int CountOf<T>(IEnumerable<T> items, System.Func<T, bool> predicate)
+                {
+                    return items.Count(predicate);
                 }
             }
 
