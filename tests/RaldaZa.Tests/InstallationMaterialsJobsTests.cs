@@ -218,5 +218,61 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void BatchSettingsCommand_WritesTheWorkbooksRowIntoTheSelectedItemsMaterials()
+        {
+            AppStart.Init(null);
+            DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            Document document = TemplateProjectTests.NewProject();
+            var work = Assert.IsType<Fxgc>(document.Add().Add().Add());
+            work.Name = "给排水";
+            var item = new XmItem { BH = "031001006001", MC = "塑料给水管", DW = "m", SL = 120 };
+            var ration = new XmItem { BH = "C10-1", MC = "给水管安装", DW = "10m", SL = 12 };
+            var pipe = new HLItem { BH = "1701001", MC = "PPR给水管", GG = "DN20", DW = "m", LB = "主", DJ = 8, SL = 10.2 };
+            ration.HLItems.Add(pipe);
+            item.XmItems.Add(ration);
+            var pump = new XmItem { BH = "030109001001", MC = "离心泵", DW = "台", SL = 1 };
+            var pumpLine = new HLItem { BH = "5001001", MC = "离心泵", DW = "台", LB = "设", DJ = 3000, SL = 1 };
+            pump.HLItems.Add(pumpLine);
+            work.XmItems.Add(item);
+            work.XmItems.Add(pump);
+            workspace.Document = document;
+            workspace.ActiveCatalog = work;
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-plsz-" + System.Guid.NewGuid().ToString("N") + ".xlsx");
+            var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            string[][] rows =
+            {
+                new[] { "dwlb", "xm", "bhbh", "gljnumjg", "1+(调差比例)", "ydh", "zd" },
+                new[] { "子目课题行", "塑料给水管", "是", "是", "否", "1", "0" },
+                new[] { "子目课题行", "离心泵", "是", "否", "否", "2", "1" }
+            };
+            var sheet = book.CreateSheet("设置");
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++)
+                    (sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c).SetCellValue(rows[r][c]);
+            book.CreateSheet("市场").CreateRow(0).CreateCell(0).SetCellValue("zd");
+            using (var file = System.IO.File.Create(path))
+                book.Write(file);
+            try
+            {
+                workspace.ShowArea("装材汇总");
+                var page = Assert.IsType<装材汇总Form>(workspace.ActiveExpansionView);
+                page.Tree.Nodes[0].Selected = true;
+                page.Tree.FocusedNode = page.Tree.Nodes[0];
+
+                using (MainWindowTests.AnswerFileDialog(path))
+                    WorkspaceRunnerTests.Run("装材汇总.批量设置", workspace);
+
+                Assert.Equal("甲供", pipe.ClTsbz);
+                Assert.Equal(true, pipe.GetExtPropValue("三材"));
+                Assert.Null(pumpLine.ClTsbz);
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

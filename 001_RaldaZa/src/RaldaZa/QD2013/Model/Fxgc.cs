@@ -753,6 +753,69 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 分项的装材预算表
+        /// </summary>
+        [XmlIgnore]
+        public ZcZlsTable Zls表 { get; } = new ZcZlsTable();
+
+        /// <summary>
+        /// 分项所在的单位工程（当前工程）；不在单位工程下时为它本身
+        /// </summary>
+        [XmlIgnore]
+        public GcCatalog 当前工程
+        {
+            get
+            {
+                Element p = Parent;
+                while (p != null && !(p is Dwgc))
+                    p = p.Parent;
+                return p as GcCatalog ?? this;
+            }
+        }
+
+        /// <summary>
+        /// 分项中名称含 name 的项目的价表；没有为 -1
+        /// </summary>
+        public long GetZpsClItemBkid(string name)
+        {
+            XmItem xm = XmItems.Cast<XmItem>().FirstOrDefault(p => (p.MC ?? string.Empty).Contains(name));
+            return xm == null ? -1 : xm.BkID;
+        }
+
+        /// <summary>
+        /// 按批量设置表的一行填写分项中项目 xm 的装材（三材费表的设置）：bhbh 为“是”时装材为甲供，为“否”时
+        /// 去掉甲供；gljnumjg 为“是”时装材记为三材（扩展值“三材”）。给出装材的价表；没有预算定额（de 为空）。
+        /// xm 不在这个分项中时不填写。
+        /// </summary>
+        public IEnumerable<long> 获取填写三材费表刷新ClItem3(XmItem xm, System.Data.DataRow drow, bool flag1, bool flag2, int wfsh, out ZcYsDe de)
+        {
+            de = null;
+            List<long> bkids = new List<long>();
+            if (!GetXmItems(true).Contains(xm))
+                return bkids;
+            foreach (HLItem line in xm.LocalClItems)
+            {
+                line.ClTsbz = flag1 ? "甲供" : null;
+                line.SetExPropValue("三材", flag2);
+                XmItem holder = line.GetXmItem();
+                if (holder != null && holder.BkID > 0)
+                    bkids.Add(holder.BkID);
+            }
+            return bkids;
+        }
+
+        /// <summary>
+        /// As the six-argument form; the market-data switches, the other projects, the caches and the
+        /// filter name where the values come from, which the settings written do not depend on.
+        /// </summary>
+        public IEnumerable<long> 获取填写三材费表刷新ClItem3(bool marketSwitch, XmItem xm, System.Data.DataRow drow, bool flag1, bool flag2,
+            bool isAdd3zc, IEnumerable<Fxgc> fxgcs, object next, object marketFxgcs, System.Collections.Hashtable ht1,
+            System.Collections.Hashtable ht2, object wgSaveFx3, Func<object, bool> filter, out ZcYsDe de)
+        {
+            return 获取填写三材费表刷新ClItem3(xm, drow, flag1, flag2, 0, out de);
+        }
+
+        /// <summary>
         /// 记下分项装材行所在的价表为保留的价表
         /// </summary>
         public void AddReservedBkidsProcessInf()

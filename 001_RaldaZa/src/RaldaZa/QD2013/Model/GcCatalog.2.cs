@@ -2922,6 +2922,14 @@ namespace RaldaZa.QD2013.Model
         public bool IsZbGc { get; set; }
 
         /// <summary>
+        /// 先数出目录的装材（主材、设备行）数
+        /// </summary>
+        public void PreDetectZcs()
+        {
+            ZcHelper.FxgcClItemsCount[Ident] = GetHlItems(true).Count(p => p.LB == "主" || p.LB == "设");
+        }
+
+        /// <summary>
         /// 目录在表中的名称：它的名称
         /// </summary>
         public string SheetName

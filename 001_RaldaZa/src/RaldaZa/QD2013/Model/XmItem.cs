@@ -3915,6 +3915,27 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 项目当前的预算清单：键为项目的编号
+        /// </summary>
+        public ZcYsQd CurQdBQ
+        {
+            get { return new ZcYsQd(BH); }
+        }
+
+        /// <summary>
+        /// 批量设置写过的价表
+        /// </summary>
+        public HashSet<long> WorkedBkids { get; private set; } = new HashSet<long>();
+
+        /// <summary>
+        /// 记下批量设置写过的价表
+        /// </summary>
+        public void UpdateCurBQItemsWorkedFlag(HashSet<long> bkids)
+        {
+            WorkedBkids = new HashSet<long>(bkids);
+        }
+
+        /// <summary>
         /// 价格类型：定额价或定额预算价
         /// </summary>
         public PriceType PriceType { get; set; }

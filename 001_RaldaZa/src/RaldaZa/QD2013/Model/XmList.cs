@@ -395,6 +395,14 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 列表中最上一级的项目（汇总项）
+        /// </summary>
+        public XmItem[] UnlevelXmItems
+        {
+            get { return this.Where(p => p.Level == 0).ToArray(); }
+        }
+
+        /// <summary>
         /// 删除项目
         /// </summary>
         public void DeleteRow(XmItem xm)

@@ -160,3 +160,42 @@ namespace RaldaZa.QD2013.Model
         }
     }
 }
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// The rows a command is limited to: the selected top rows of the 装材汇总 page (null: no row is
+    /// selected, so every row counts).
+    /// </summary>
+    public class SelectZcItemsMonitor
+    {
+        public SelectZcItemsMonitor(string name, ZpsClItem[] selected)
+        {
+            Name = name;
+            AllSelZcItems = selected;
+        }
+
+        public string Name { get; private set; }
+
+        public ZpsClItem[] AllSelZcItems { get; private set; }
+
+        /// <summary>
+        /// Whether no row is selected (the command is not limited).
+        /// </summary>
+        public bool IsNull()
+        {
+            return AllSelZcItems.Length == 0;
+        }
+    }
+
+    /// <summary>
+    /// Makes the monitor of the selected rows among nodes.
+    /// </summary>
+    public static class TempMonitor<T> where T : ZpsClItem
+    {
+        public static SelectZcItemsMonitor Create(string name, IEnumerable<TreeListNode> nodes)
+        {
+            return new SelectZcItemsMonitor(name, nodes.Where(n => n.Selected).Select(ZpsClItem.FromNode).OfType<T>().Cast<ZpsClItem>().ToArray());
+        }
+    }
+}

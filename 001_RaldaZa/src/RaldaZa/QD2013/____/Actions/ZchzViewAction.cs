@@ -299,6 +299,31 @@ namespace RaldaZa.QD2013.装材汇总.Actions
             }
 
             /// <summary>
+            /// The sub-item works in the project's order.
+            /// </summary>
+            public ZcFxgcs SortedFxgcs
+            {
+                get { return this; }
+            }
+
+            /// <summary>
+            /// Whether the budget tables are cleared in the installation materials (pairing by row
+            /// index): no.
+            /// </summary>
+            public bool ClearZlsInZc
+            {
+                get { return false; }
+            }
+
+            /// <summary>
+            /// All the sub-item works.
+            /// </summary>
+            public ZcFxgcs AllFxgcs
+            {
+                get { return this; }
+            }
+
+            /// <summary>
             /// The unit the page shows (the current project).
             /// </summary>
             public GcCatalog 当前工程
@@ -424,6 +449,120 @@ namespace RaldaZa.QD2013.装材汇总.Actions
         }
 
         /// <summary>
+        /// The sub-item works the workbook's rows are paired with (the page's).
+        /// </summary>
+        protected ZcFxgcs _fxgcs
+        {
+            get { return fxgcs; }
+        }
+
+        /// <summary>
+        /// The workbook of the batch settings, chosen in a file dialog ("" when cancelled); names: the
+        /// names of the items of the selected rows (the items the settings are kept for).
+        /// </summary>
+        protected string GetFilename(out System.Collections.Specialized.StringCollection names)
+        {
+            names = new System.Collections.Specialized.StringCollection();
+            foreach (ZpsClItem row in Tree.Selection.Cast<TreeListNode>().Select(ZpsClItem.FromNode).Where(p => p != null && p.Xm != null))
+                if (!names.Contains(row.Xm.MC))
+                    names.Add(row.Xm.MC);
+            using (System.Windows.Forms.OpenFileDialog dialog = new System.Windows.Forms.OpenFileDialog())
+            {
+                dialog.Filter = "Excel文件|*.xls;*.xlsx";
+                return dialog.ShowDialog(Page) == System.Windows.Forms.DialogResult.OK ? dialog.FileName : "";
+            }
+        }
+
+        /// <summary>
+        /// The name of the top level of rows.
+        /// </summary>
+        protected string 大类Lv0Name
+        {
+            get { return "大类"; }
+        }
+
+        /// <summary>
+        /// Every row of the page.
+        /// </summary>
+        protected IEnumerable<TreeListNode> AllNodes
+        {
+            get { return Page.Tree.AllNodes(true); }
+        }
+
+        /// <summary>
+        /// Whether the settings are written straight from the workbook's first sheet (its rows in
+        /// order): yes.
+        /// </summary>
+        protected bool 布价钱
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// A yes/no cell: "是" is yes.
+        /// </summary>
+        protected bool 是否_(string value)
+        {
+            return (value ?? string.Empty).Trim() == "是";
+        }
+
+        /// <summary>
+        /// Whether market data is switched in (the second sheet's rows are used): no.
+        /// </summary>
+        protected bool 切换布尔市场数据获取
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// The sub-item works the market data is switched in for: the page's.
+        /// </summary>
+        protected ZcFxgcs 切换布尔市场数据获取_fxgcs
+        {
+            get { return fxgcs; }
+        }
+
+        /// <summary>
+        /// The step after (none) and the save of the third sheet (none).
+        /// </summary>
+        protected object next
+        {
+            get { return null; }
+        }
+
+        protected object wgSaveFx3
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// Whether the row is a section's (分部) bottom summary row (dwlb 分部汇总).
+        /// </summary>
+        protected bool Is分布工程底部汇总项(System.Data.DataRow row)
+        {
+            return row.Table.Columns.Contains("dwlb") && System.Convert.ToString(row["dwlb"]) == "分部汇总";
+        }
+
+        /// <summary>
+        /// Keeps the names (joined by &amp;) of the items whose settings were written in the project.
+        /// </summary>
+        protected void 银行保存(GcCatalog project, string names, bool quick)
+        {
+            project.SetExPropValue("银行保存", names);
+        }
+
+        /// <summary>
+        /// The items of those names (joined by &amp;) are priced by their adjustment ratio (1 + ratio).
+        /// </summary>
+        protected void 采用调整比例计价(ZcFxgcs works, string names, bool quick)
+        {
+            string[] list = names.Split('&');
+            foreach (Fxgc fxgc in works)
+                foreach (XmItem xm in fxgc.GetXmItems(true).Where(p => list.Contains(p.MC)))
+                    xm.SetExPropValue("采用调整比例计价", true);
+        }
+
+        /// <summary>
         /// The 装材汇总 commands' shared checks and values.
         /// </summary>
         protected static class Common
@@ -453,6 +592,23 @@ namespace RaldaZa.QD2013.装材汇总.Actions
 
             public static class Utils
             {
+                /// <summary>
+                /// Makes sure the temporary folder the workbooks are read through exists.
+                /// </summary>
+                public static void EnsureTempLogo()
+                {
+                    System.IO.Directory.CreateDirectory(System.IO.Path.GetTempPath());
+                }
+
+                /// <summary>
+                /// The second-level element of a key ("a.b.c" gives "b"; a key of one part gives it).
+                /// </summary>
+                public static string Extract二级要素(string key)
+                {
+                    string[] parts = (key ?? string.Empty).Split('.');
+                    return parts.Length > 1 ? parts[1] : parts[0];
+                }
+
                 /// <summary>
                 /// How many of the items the predicate holds for.
                 /// </summary>
