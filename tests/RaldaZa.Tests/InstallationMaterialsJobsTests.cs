@@ -83,6 +83,8 @@ namespace RaldaZa.Tests
                 page.Tree.FocusedNode = RowOf(page, "1701001");
                 WorkspaceRunnerTests.Run("装材汇总.标记", workspace);
                 Assert.Null(pipe.YXMark);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal("★", pipe.YXMark);
             }
             finally
             {
@@ -115,6 +117,8 @@ namespace RaldaZa.Tests
 
                 Assert.Equal(15.0, pipe.GetExtPropValue("运距"));
                 Assert.Equal(15, ZpsClItem.FromNode(RowOf(page, "5001001")).YJ);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(0.0, pipe.GetExtPropValue("运距"));
             }
             finally
             {

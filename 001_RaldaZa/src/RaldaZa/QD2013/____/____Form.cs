@@ -468,7 +468,8 @@ namespace RaldaZa.QD2013.装材汇总
 
         /// <summary>
         /// The page's own commands: 标记 marks the focused installation material (or takes its mark
-        /// off); 运距设置 sets the haul distance (km) of the selected materials.
+        /// off); 运距设置 sets the haul distance (km) of the selected materials. Each is a step of the
+        /// workspace's history (工程.撤销 undoes it).
         /// </summary>
         public override bool PerformExpansionViewAction(string actionName, Dictionary<string, object> dirObjects)
         {
@@ -477,9 +478,13 @@ namespace RaldaZa.QD2013.装材汇总
                 ZpsClItem item = ZpsClItem.FromNode(this.treeList1.FocusedNode);
                 if (item == null || item.CurClItem == null)
                     return false;
-                item.CurClItem.YXMark = string.IsNullOrEmpty(item.CurClItem.YXMark) ? "★" : null;
-                RefreshData();
-                return true;
+                HLItem line = item.CurClItem;
+                string before = line.YXMark;
+                return this.PerformAction(ws => new Memento(ws, () => { line.YXMark = before; RefreshData(); }, () =>
+                {
+                    line.YXMark = string.IsNullOrEmpty(before) ? "★" : null;
+                    RefreshData();
+                }), false);
             }
             if (actionName == "装材汇总.运距设置")
             {
@@ -496,9 +501,17 @@ namespace RaldaZa.QD2013.装材汇总
                 if (!RaldaZa.Framework.Common.InputBoxFrm.ShowInputBox("运距设置", "运距(km)：", ref value, v => { double d; return double.TryParse(v, out d) && d >= 0; }))
                     return false;
                 double yj = double.Parse(value);
-                items.ForEach(item => item.YJ = yj);
-                RefreshData();
-                return true;
+                List<double> before = items.ConvertAll(item => item.YJ);
+                return this.PerformAction(ws => new Memento(ws, () =>
+                {
+                    for (int i = 0; i < items.Count; i++)
+                        items[i].YJ = before[i];
+                    RefreshData();
+                }, () =>
+                {
+                    items.ForEach(item => item.YJ = yj);
+                    RefreshData();
+                }), false);
             }
             return base.PerformExpansionViewAction(actionName, dirObjects);
         }
