@@ -248,7 +248,9 @@ namespace RaldaZa.QD2013.PrjCalc
 		}
 
 		/// <summary>
-		/// Gives the project and each of its catalogs calculation values (their fee infos and tables) where they have none.
+		/// Gives the project and each of its catalogs calculation values (their fee infos and tables) where they have none:
+		/// their CalcedInfo with the table of their worked-out combined fees (ZhFyCalcedTable, the table an item list's
+		/// calculation starts from).
 		/// </summary>
 		private void PrepareCatalogCalc(Document doc)
 		{
@@ -260,13 +262,25 @@ namespace RaldaZa.QD2013.PrjCalc
 			{
 				doc.CalcedInfo = new CalcedInfo();
 			}
+			PrepareCalcedTable(doc.CalcedInfo);
 			doc.ForEachCatalogs<GcCatalog>(delegate (GcCatalog gcCatalog)
 			{
 				if (!(gcCatalog.CalcedInfo is CalcedInfo))
 				{
 					gcCatalog.CalcedInfo = new CalcedInfo();
 				}
+				PrepareCalcedTable(gcCatalog.CalcedInfo);
 			}, true, false);
+		}
+
+		private static void PrepareCalcedTable(ICalcedInfo info)
+		{
+			if (info.ZhFyCalcedTable == null)
+			{
+				FyTable table = new FyTable();
+				table.FyItems = new FyList(table);
+				info.ZhFyCalcedTable = table;
+			}
 		}
 
 		/// <summary>
@@ -278,7 +292,7 @@ namespace RaldaZa.QD2013.PrjCalc
 		private void DoTotalChildCatalogQdXm(XmItem xmItem, GcCatalog gcCatalog)
 		{
 			CalcedInfo total = new CalcedInfo();
-			foreach (XmItem deItem in xmItem.XmItems.ToList())
+			foreach (XmItem deItem in xmItem.ChildDes)
 			{
 				if (deItem.Deleted)
 				{
@@ -492,6 +506,9 @@ namespace RaldaZa.QD2013.PrjCalc
 				return 0.0;
 			}
 			this._calcingProject.Calc(aCalcInfoStack, aFyCx);
+			// The table's self-calculating rows (SelfFlag 6, 自动计算) by their kind of base and rate, over the rows
+			// worked out above.
+			this._fyCxCalctor.CalcFyCx(aFyCx, this.NewVariableProc(aCalcInfoStack));
 			foreach (FyItem fyItem in aFyCx.FyItems)
 			{
 				if (!string.IsNullOrEmpty(fyItem.BL))
@@ -614,6 +631,27 @@ namespace RaldaZa.QD2013.PrjCalc
 			calcInfoStack.ClearAndSetObj(gcCatalog);
 			calcInfoStack.AddValue("FBFXGCZJ", gcCatalog.HJ);
 			this.DoCalcCommonFyBlBz(table, calcInfoStack, false, InfoItemOriginType.无);
+		}
+
+		/// <summary>
+		/// The variables a fee-table calculator (FyCxCalctor, GsFyCxCalctor) reads beside its table's rows: the values
+		/// the calculation gathered on the stack; the sub-part works' cost (FBFXGCZJ) among them is also the value the
+		/// rows FBFXGCZJ and JSZ sum.
+		/// </summary>
+		private VariableProc NewVariableProc(CalcInfoStack calcInfoStack)
+		{
+			VariableProc varProc = new VariableProc();
+			varProc.Handler = delegate (string varname, out double value, out bool founded)
+			{
+				value = 0.0;
+				founded = calcInfoStack != null && calcInfoStack.ToFindCalcedValue(varname, ref value);
+			};
+			double fbfxgczj = 0.0;
+			if (calcInfoStack != null && calcInfoStack.ToFindCalcedValue("FBFXGCZJ", ref fbfxgczj))
+			{
+				varProc.FbfxGcZjItems.Add(new InfoItem { Name = "FBFXGCZJ", Value = fbfxgczj });
+			}
+			return varProc;
 		}
 
 		/// <summary>
