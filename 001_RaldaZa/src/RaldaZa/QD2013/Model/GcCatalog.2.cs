@@ -2921,6 +2921,30 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public bool IsZbGc { get; set; }
 
+        /// <summary>
+        /// 先数出目录的装材（主材、设备行）数
+        /// </summary>
+        public void PreDetectZcs()
+        {
+            ZcHelper.FxgcClItemsCount[Ident] = GetHlItems(true).Count(p => p.LB == "主" || p.LB == "设");
+        }
+
+        /// <summary>
+        /// 目录在表中的名称：它的名称
+        /// </summary>
+        public string SheetName
+        {
+            get { return Name; }
+        }
+
+        /// <summary>
+        /// 工程中价表的编号：目录的项目中名称含 name 的（如“清单”）的价表
+        /// </summary>
+        public long[] GetFxgcBkids(string name)
+        {
+            return GetXmItems(true).Where(p => p.BkID > 0 && (p.MC ?? string.Empty).Contains(name)).Select(p => p.BkID).Distinct().ToArray();
+        }
+
         #region 集中组价 (centralized pricing)
 
         /// <summary>

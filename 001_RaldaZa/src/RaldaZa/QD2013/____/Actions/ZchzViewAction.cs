@@ -218,6 +218,351 @@ namespace RaldaZa.QD2013.装材汇总.Actions
         }
 
         /// <summary>
+        /// The lines of the page's items as they were when the command first saved them.
+        /// </summary>
+        private List<System.Tuple<XmItem, List<HLItem>>> _savedLines;
+
+        /// <summary>
+        /// 保存当前台账: the first call keeps the lines of the page's items (and their rations); each
+        /// call gives the step that puts those lines back.
+        /// </summary>
+        protected IHistoryMemento SaveCurTz()
+        {
+            装材汇总Form page = Page;
+            if (_savedLines == null)
+            {
+                _savedLines = new List<System.Tuple<XmItem, List<HLItem>>>();
+                foreach (ZpsClItem row in page.Tree.Nodes.Cast<TreeListNode>().Select(ZpsClItem.FromNode).Where(p => p != null && p.Xm != null))
+                    SaveLines(row.Xm);
+            }
+            var saved = _savedLines.ToList();
+            return new Memento(page.Workspace, () =>
+            {
+                foreach (var lines in saved)
+                {
+                    lines.Item1.HLItems.Clear();
+                    lines.Item2.ForEach(p => lines.Item1.HLItems.Add(p));
+                }
+                page.RefreshData();
+            });
+        }
+
+        private void SaveLines(XmItem xm)
+        {
+            _savedLines.Add(System.Tuple.Create(xm, xm.HLItems.Cast<HLItem>().ToList()));
+            foreach (XmItem child in xm.XmItems)
+                SaveLines(child);
+        }
+
+        /// <summary>
+        /// The unit works (analysis projects) the page shows.
+        /// </summary>
+        protected ZcFxgcs fxgcs
+        {
+            get { return new ZcFxgcs(Page); }
+        }
+
+        /// <summary>
+        /// The page's unit: its item list, its sub-item works, the selected rows.
+        /// </summary>
+        protected class ZcFxgcs : List<Fxgc>
+        {
+            private readonly 装材汇总Form _page;
+
+            public ZcFxgcs(装材汇总Form page)
+            {
+                _page = page;
+                GcCatalog unit = page.ActiveCatalog;
+                if (unit != null)
+                    unit.ForEachCatalogs<Fxgc>(p => Add(p), true);
+            }
+
+            /// <summary>
+            /// The unit's item lists (CurXmList: the items the page shows).
+            /// </summary>
+            public ZcXmLists XmLists
+            {
+                get { return new ZcXmLists(_page.ActiveCatalog == null ? new XmList() : _page.ActiveCatalog.XmItems); }
+            }
+
+            /// <summary>
+            /// The selected rows of the page.
+            /// </summary>
+            public ZpsClItem[] AllSelZcItems
+            {
+                get { return _page.Tree.Selection.Cast<TreeListNode>().Select(ZpsClItem.FromNode).Where(p => p != null).ToArray(); }
+            }
+
+            public int Length
+            {
+                get { return Count; }
+            }
+
+            /// <summary>
+            /// The sub-item works in the project's order.
+            /// </summary>
+            public ZcFxgcs SortedFxgcs
+            {
+                get { return this; }
+            }
+
+            /// <summary>
+            /// Whether the budget tables are cleared in the installation materials (pairing by row
+            /// index): no.
+            /// </summary>
+            public bool ClearZlsInZc
+            {
+                get { return false; }
+            }
+
+            /// <summary>
+            /// All the sub-item works.
+            /// </summary>
+            public ZcFxgcs AllFxgcs
+            {
+                get { return this; }
+            }
+
+            /// <summary>
+            /// The unit the page shows (the current project).
+            /// </summary>
+            public GcCatalog 当前工程
+            {
+                get { return _page.ActiveCatalog; }
+            }
+
+            /// <summary>
+            /// The analysis projects linked to the project: none links to another here.
+            /// </summary>
+            public List<GcCatalog> 关联当前分析工程(GcCatalog project)
+            {
+                return new List<GcCatalog>();
+            }
+        }
+
+        /// <summary>
+        /// A unit's item lists: CurXmList the one shown.
+        /// </summary>
+        protected class ZcXmLists
+        {
+            public ZcXmLists(XmList current)
+            {
+                CurXmList = current;
+            }
+
+            public XmList CurXmList { get; private set; }
+        }
+
+        /// <summary>
+        /// The page's own hook on the price tables' binding.
+        /// </summary>
+        protected object BookBind
+        {
+            get { return Page; }
+        }
+
+        /// <summary>
+        /// The sheet the page shows its rows in: its tree.
+        /// </summary>
+        protected cxTreeList Sheet
+        {
+            get { return Page.Tree; }
+        }
+
+        /// <summary>
+        /// The page's rows new materials go under.
+        /// </summary>
+        protected ZcChildRows CurChildClItems
+        {
+            get { return new ZcChildRows(Page.Tree); }
+        }
+
+        /// <summary>
+        /// The analysis project: the page's unit.
+        /// </summary>
+        protected GcCatalog 当前分析工程
+        {
+            get { return Page.ActiveCatalog; }
+        }
+
+        /// <summary>
+        /// Whether the sub-item work holds a price table of those ids.
+        /// </summary>
+        protected bool IsIncludeBk(Fxgc fxgc, long[] bkids)
+        {
+            return fxgc.GetXmItems(true).Any(p => bkids.Contains(p.BkID));
+        }
+
+        /// <summary>
+        /// What the wall set of a row is chosen by: the row.
+        /// </summary>
+        protected object CreateWzbFunctionSelectPrarams(ZpsClItem row)
+        {
+            return row;
+        }
+
+        /// <summary>
+        /// The sub-item works made while a wall set is made: none.
+        /// </summary>
+        protected object GenFx
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// Quick pricing (清单计价快速生成): off.
+        /// </summary>
+        protected bool isqdjj
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// Whether the third materials (earthwork sleepers) are added with the wall sets: no.
+        /// </summary>
+        protected bool isAdd3zc
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// 套土石方枕木: the earthwork sleeper items of the rows; no such rules ship, so none are added.
+        /// </summary>
+        protected void 套土石方枕木(ZpsClItem[] rows, ZcFxgcs fxgcs)
+        {
+        }
+
+        /// <summary>
+        /// The rows' items worked out again.
+        /// </summary>
+        protected void CalcSumSetIxm(ZpsClItem[] rows)
+        {
+            foreach (ZpsClItem row in rows.Where(p => p != null && p.Xm != null))
+                row.Xm.UpdateJe();
+        }
+
+        /// <summary>
+        /// 套子墙 of the rows: no wall-set rules ship (HLItem.CanTzc), so none is made.
+        /// </summary>
+        protected void 套子墙(ZpsClItem[] rows)
+        {
+        }
+
+        /// <summary>
+        /// The sub-item works the workbook's rows are paired with (the page's).
+        /// </summary>
+        protected ZcFxgcs _fxgcs
+        {
+            get { return fxgcs; }
+        }
+
+        /// <summary>
+        /// The workbook of the batch settings, chosen in a file dialog ("" when cancelled); names: the
+        /// names of the items of the selected rows (the items the settings are kept for).
+        /// </summary>
+        protected string GetFilename(out System.Collections.Specialized.StringCollection names)
+        {
+            names = new System.Collections.Specialized.StringCollection();
+            foreach (ZpsClItem row in Tree.Selection.Cast<TreeListNode>().Select(ZpsClItem.FromNode).Where(p => p != null && p.Xm != null))
+                if (!names.Contains(row.Xm.MC))
+                    names.Add(row.Xm.MC);
+            using (System.Windows.Forms.OpenFileDialog dialog = new System.Windows.Forms.OpenFileDialog())
+            {
+                dialog.Filter = "Excel文件|*.xls;*.xlsx";
+                return dialog.ShowDialog(Page) == System.Windows.Forms.DialogResult.OK ? dialog.FileName : "";
+            }
+        }
+
+        /// <summary>
+        /// The name of the top level of rows.
+        /// </summary>
+        protected string 大类Lv0Name
+        {
+            get { return "大类"; }
+        }
+
+        /// <summary>
+        /// Every row of the page.
+        /// </summary>
+        protected IEnumerable<TreeListNode> AllNodes
+        {
+            get { return Page.Tree.AllNodes(true); }
+        }
+
+        /// <summary>
+        /// Whether the settings are written straight from the workbook's first sheet (its rows in
+        /// order): yes.
+        /// </summary>
+        protected bool 布价钱
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// A yes/no cell: "是" is yes.
+        /// </summary>
+        protected bool 是否_(string value)
+        {
+            return (value ?? string.Empty).Trim() == "是";
+        }
+
+        /// <summary>
+        /// Whether market data is switched in (the second sheet's rows are used): no.
+        /// </summary>
+        protected bool 切换布尔市场数据获取
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// The sub-item works the market data is switched in for: the page's.
+        /// </summary>
+        protected ZcFxgcs 切换布尔市场数据获取_fxgcs
+        {
+            get { return fxgcs; }
+        }
+
+        /// <summary>
+        /// The step after (none) and the save of the third sheet (none).
+        /// </summary>
+        protected object next
+        {
+            get { return null; }
+        }
+
+        protected object wgSaveFx3
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// Whether the row is a section's (分部) bottom summary row (dwlb 分部汇总).
+        /// </summary>
+        protected bool Is分布工程底部汇总项(System.Data.DataRow row)
+        {
+            return row.Table.Columns.Contains("dwlb") && System.Convert.ToString(row["dwlb"]) == "分部汇总";
+        }
+
+        /// <summary>
+        /// Keeps the names (joined by &amp;) of the items whose settings were written in the project.
+        /// </summary>
+        protected void 银行保存(GcCatalog project, string names, bool quick)
+        {
+            project.SetExPropValue("银行保存", names);
+        }
+
+        /// <summary>
+        /// The items of those names (joined by &amp;) are priced by their adjustment ratio (1 + ratio).
+        /// </summary>
+        protected void 采用调整比例计价(ZcFxgcs works, string names, bool quick)
+        {
+            string[] list = names.Split('&');
+            foreach (Fxgc fxgc in works)
+                foreach (XmItem xm in fxgc.GetXmItems(true).Where(p => list.Contains(p.MC)))
+                    xm.SetExPropValue("采用调整比例计价", true);
+        }
+
+        /// <summary>
         /// The 装材汇总 commands' shared checks and values.
         /// </summary>
         protected static class Common
@@ -242,6 +587,34 @@ namespace RaldaZa.QD2013.装材汇总.Actions
                 public static bool 彩钢板变百叶窗
                 {
                     get { return false; }
+                }
+            }
+
+            public static class Utils
+            {
+                /// <summary>
+                /// Makes sure the temporary folder the workbooks are read through exists.
+                /// </summary>
+                public static void EnsureTempLogo()
+                {
+                    System.IO.Directory.CreateDirectory(System.IO.Path.GetTempPath());
+                }
+
+                /// <summary>
+                /// The second-level element of a key ("a.b.c" gives "b"; a key of one part gives it).
+                /// </summary>
+                public static string Extract二级要素(string key)
+                {
+                    string[] parts = (key ?? string.Empty).Split('.');
+                    return parts.Length > 1 ? parts[1] : parts[0];
+                }
+
+                /// <summary>
+                /// How many of the items the predicate holds for.
+                /// </summary>
+                public static int CountOf<T>(IEnumerable<T> items, System.Func<T, bool> predicate)
+                {
+                    return items.Count(predicate);
                 }
             }
 
