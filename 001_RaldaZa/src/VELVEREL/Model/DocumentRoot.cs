@@ -237,6 +237,20 @@ namespace QB.Model
         private void OnDeserializing(StreamingContext context)
         {
         }
+
+        /// <summary>
+        /// The document is a design template (设计模板), whose main-material settings may be edited
+        /// (ZYCLSettingsViewModel.ShowDialog); false for a project's own document.
+        /// </summary>
+        [IgnoreDataMember]
+        public bool IsDesignTemplate { get; set; }
+
+        /// <summary>
+        /// What the document is edited for (the catalog or project whose section summaries follow
+        /// its changes); null when none.
+        /// </summary>
+        [IgnoreDataMember]
+        public object AssignTo { get; set; }
     }
 
 }

@@ -1,4 +1,5 @@
 using DevExpress.XtraTreeList.Nodes;
+using QB.Core.Services;
 using QB.Core.Views;
 using QB.Fx;
 using QB.Fx.Applications;
@@ -24,7 +25,7 @@ namespace QB.Core.ViewModels
             set
             {
                 _catalogsView = value;
-                NotifyOfPropertyChange("CatalogsView");
+                RaisePropertyChanged("CatalogsView");
             }
         }
 
@@ -35,7 +36,7 @@ namespace QB.Core.ViewModels
             set
             {
                 _itemsView = value;
-                NotifyOfPropertyChange("ItemsView");
+                RaisePropertyChanged("ItemsView");
             }
         }
 
@@ -59,10 +60,10 @@ namespace QB.Core.ViewModels
                 // root.AssignTo is refreshed.
                 WorkBackgroundManager.Global.InvokeSyncAction(() =>
                 {
-                     IZYCLSettingsView view = _getView();
+                     IZYCLSettingsView view = View;
                     view.DataContext = this;
                     (view as DevExpress.Xpf.Core.DialogWindow).Owner = owner as System.Windows.Window;
-                    view.ShowZYCLSettingsView();
+                    view.ShowDialog(owner);
                     CatalogSectionSummaryEvents.RaiseRefresh(root.AssignTo, new CatalogSectionSummaryRefreshRequestEventArgs());
                 });
 
