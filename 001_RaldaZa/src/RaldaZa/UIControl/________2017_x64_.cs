@@ -202,6 +202,14 @@ namespace RaldaZa.UIControl
         {
             Node.SetValue(Column, value);
         }
+
+        /// <summary>
+        /// The value set is a ticked check box (a check column's true).
+        /// </summary>
+        public bool Checked
+        {
+            get { return Value is bool && (bool)Value; }
+        }
     }
 
     /// <summary>

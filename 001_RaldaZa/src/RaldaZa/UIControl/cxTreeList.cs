@@ -1114,5 +1114,23 @@ namespace RaldaZa.UIControl
         /// The unified row height text the layout designer (LayoutDesignerForm) last set for this tree.
         /// </summary>
         public string OptionsHeader { get; set; }
+
+        /// <summary>
+        /// 添加文本列: a read-only column of the field, captioned with its name.
+        /// </summary>
+        public TreeListColumn AddTextColumn(string fieldName)
+        {
+            return AddColumn(fieldName, fieldName, 100, false);
+        }
+
+        /// <summary>
+        /// 添加编辑列: an editable check-box column of the field, captioned with its name.
+        /// </summary>
+        public TreeListColumn AddEditColumn(string fieldName)
+        {
+            TreeListColumn column = AddColumn(fieldName, fieldName, 50, false, true);
+            column.ColumnEdit = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+            return column;
+        }
     }
 }

@@ -13,6 +13,7 @@ using DevExpress.XtraTreeList;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.Excel.Core;
 using RaldaZa.UIControl;
+using RaldaZa.Data.Winform.Common;
 
 namespace QB.Presentation.Common
 {
@@ -387,7 +388,7 @@ namespace QB.Presentation.Common
         /// <param name="e"></param>
         private void DoSetNodeValue(object sender, SetNodeValueEventArgs e)
         {
-            SetNodeValue(e.Data as CDataRow, e.Checked);
+            SetNodeValue(e.DataItem as CDataRow, e.Checked);
         }
 
         /// <summary>
@@ -686,5 +687,19 @@ namespace QB.Presentation.Common
         {
         }
 
+        /// <summary>
+        /// A matching criterion was ticked or unticked: the boxes' states become the criteria
+        /// (IsCheckMc, IsCheckDw, IsCheakGg, IsCheakDj), and the rows from the given one on are handed
+        /// on to the data listeners again.
+        /// </summary>
+        private void CheckChanged(List<CDataRow> datas, int index)
+        {
+            this.IsCheckMc = chkMC.Checked;
+            this.IsCheckDw = chkDW.Checked;
+            this.IsCheakGg = chkGG.Checked;
+            this.IsCheakDj = chkDJ.Checked;
+            this.Datas = datas == null ? null : datas.Skip(index).ToList();
+            GetDatas();
+        }
     }
 }

@@ -128,5 +128,19 @@ namespace RaldaZa.QD2013.Excel.Core
             }
             return false;
         }
+
+        /// <summary>
+        /// The row this row is matched to (a summary row's material, a material's summary row); null
+        /// while unmatched.
+        /// </summary>
+        public CDataRow RefRow { get; set; }
+
+        /// <summary>
+        /// 编码: the row's Code value.
+        /// </summary>
+        public string BH
+        {
+            get { return GetValue("Code"); }
+        }
     }
 }
