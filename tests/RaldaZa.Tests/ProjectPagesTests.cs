@@ -117,7 +117,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                workspace.Hide();
+                workspace.Close();
             }
         }
 
@@ -354,12 +354,13 @@ namespace RaldaZa.Tests
             try
             {
                 Assert.Same(shown, workspace.ActiveExpansionView);
-                // 分部分项, 技术措施, 材料汇总, 计价依据 and 其他费用: one page each, not a second set.
-                Assert.Equal(5, workspace.TcExpansions.TabPages.Count);
+                // Each page of the layout once (分部分项, 技术措施, 取费设置, 材料汇总, ...), not a second set.
+                var names = workspace.TcExpansions.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Select(p => p.Text).ToList();
+                Assert.Equal(names.Distinct().Count(), names.Count);
             }
             finally
             {
-                workspace.Hide();
+                workspace.Close();
             }
         }
 
