@@ -537,5 +537,25 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
-}
+
+        [Fact]
+        public void AnItemsUnitPriceTable_AsTheWorkspaceGivesIt_IsWorkedOut_AndTheItemKeepsItsOwnRows()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = Item(unit, "010101010001", 2, 2, "人工", 1.0, 30.0, "材料", 2.0, 10.0);
+
+                FyTable table = workspace.CalcZhdjByXmItem(item);
+
+                Assert.Equal(new double[] { 30, 20, 0, 50 }, table.FyItems.Select(f => f.HJ));
+                Assert.Equal(50, item.DJ);
+                Assert.All(item.ZhdjFy.FyItems, f => Assert.Same(item.ZhdjFy.FyItems, f.Owner));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+    }
 }

@@ -122,20 +122,18 @@ namespace RaldaZa.QD2013.PrjCalc
 		}
 
 		/// <summary>
-		/// Sets up for BeginCalc the item's unit-price fee table, whose rows are then copied into fyTable.
+		/// Sets up for BeginCalc the item's unit-price fee table: the item is worked out (as Calc works an item out),
+		/// then its table is copied into fyTable (the item keeps its own rows).
 		/// </summary>
 		public void CalcZhdjByXmItemToFySectionTable(XmItem xmItem, FyTable fyTable)
 		{
 			this._pendingCalcs.Add(delegate
 			{
+				this.Calc(xmItem, null);
 				FyTable calced = this.CaclZhdjFyTable(xmItem);
 				if (calced != null && fyTable != null)
 				{
-					fyTable.FyItems.Clear();
-					foreach (FyItem fyItem in calced.FyItems)
-					{
-						fyTable.FyItems.Add(fyItem);
-					}
+					fyTable.LoadFrom(calced);
 				}
 			});
 		}
