@@ -557,5 +557,26 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void APercentageLine_IsItsShareOfTheOtherLinesOfItsOwnRation()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                Item(unit, "010101012001", 1, 1, "人工", 1.0, 100.0);
+                XmItem second = Item(unit, "010101013001", 1, 1, "人工", 1.0, 50.0, "材料", 1.0, 30.0);
+                var percent = new HLItem { BH = "QTCLF", MC = "其他材料费", LB = "其他", SL = 10, Flag_Jslx = "1", IsPercentHl = true };
+                second.XmItems[0].HLItems.Add(percent);
+
+                workspace.CalcProject(true);
+
+                Assert.Equal(8, percent.HJ);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

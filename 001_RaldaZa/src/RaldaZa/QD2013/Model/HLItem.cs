@@ -447,7 +447,9 @@ namespace RaldaZa.QD2013.Model {
         /// <returns></returns>
         public XmItem GetXmItem()
         {
-            var xmItem = Context.ProjectDocData.GetXmItemKey(Segment, PageNumber, IndexNumber);
+            // The item the line stands under; only a line under none is looked up by its position (segment, page,
+            // index), which this model gives no line.
+            var xmItem = this.ReversalParent<XmItem>(false) ?? Context.ProjectDocData.GetXmItemKey(Segment, PageNumber, IndexNumber);
             return xmItem;
         }
 
