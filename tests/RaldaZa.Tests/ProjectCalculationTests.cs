@@ -578,5 +578,24 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void TheActiveCatalogsLines_WorkedOutAgain_TakeANewPrice_EvenBeforeTheProjectWasCalculated()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = Item(unit, "010101014001", 2, 2, "人工", 1.5, 30.0, "材料", 2.0, 10.0);
+                item.XmItems[0].HLItems[0].DJ = 40;
+
+                workspace.CalcActiveCatalogOfBcphj();
+
+                Assert.Equal(new double[] { 60, 20 }, item.XmItems[0].HLItems.Select(l => l.HJ));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

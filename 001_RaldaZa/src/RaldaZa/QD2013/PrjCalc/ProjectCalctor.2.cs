@@ -97,7 +97,11 @@ namespace RaldaZa.QD2013.PrjCalc
 					this._pendingCalcs.Add(() => this.DoCalcGsFyCx(obj as Document, false, false));
 					break;
 				case CalcSpecialType.CalcHlOnlyRGCLF:
-					this._pendingCalcs.Add(() => this.DoCalcFySQ(obj));
+					this._pendingCalcs.Add(delegate
+					{
+						this.BindProject(obj as Element);
+						this.DoCalcFySQ(obj);
+					});
 					break;
 				default:
 					this._pendingCalcs.Add(() => this.Calc(obj, calcParams));
@@ -118,7 +122,26 @@ namespace RaldaZa.QD2013.PrjCalc
 		/// </summary>
 		public void CalcHLxOfBcphj(Action<Action<HLItem>, bool, bool> loop)
 		{
-			this._pendingCalcs.Add(() => loop(this.DoCalcHLxOfBcphj, false, false));
+			this._pendingCalcs.Add(() => loop(delegate (HLItem hlItem)
+			{
+				this.BindProject(hlItem);
+				this.DoCalcHLxOfBcphj(hlItem);
+			}, false, false));
+		}
+
+		/// <summary>
+		/// The element's project becomes the one calculated, its catalogs given their calculation values where they have
+		/// none, as Calc binds the project it calculates (a calculator made for one job starts with none).
+		/// </summary>
+		private void BindProject(Element element)
+		{
+			Document document = element == null ? null : element.GetDocument();
+			if (document == null)
+			{
+				return;
+			}
+			this._calcingProject = document;
+			this.PrepareCatalogCalc(document);
 		}
 
 		/// <summary>
