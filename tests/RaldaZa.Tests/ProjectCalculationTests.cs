@@ -597,5 +597,26 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void ALineCalculatedByItsSettings_IsWorkedOutWithTheItemItStandsUnder()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = Item(unit, "010101015001", 2, 2, "人工", 1.0, 30.0, "材料", 2.0, 10.0);
+                HLItem labour = item.XmItems[0].HLItems[0];
+                labour.DJ = 45;
+
+                RaldaZa.QD2013.Model.Calc.CalcFactory.CreateHlItemCalc(labour, false).Settings();
+
+                Assert.Equal(45, labour.HJ);
+                Assert.Equal(new double[] { 65, 130 }, new[] { item.DJ, item.HJ });
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

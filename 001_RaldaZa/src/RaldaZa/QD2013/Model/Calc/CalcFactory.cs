@@ -92,11 +92,11 @@ namespace RaldaZa.QD2013.Model.Calc
         }
 
         /// <summary>
-        /// 按含量的设置计算它
+        /// 按含量的设置计算它：计算它所在的项目（计算器只算目录、项目列表和项目，含量随项目算出）
         /// </summary>
         public void Settings()
         {
-            Run(() => CalcFactory.Calcer(_hlItem)?.CalcElement(_hlItem));
+            Run(() => CalcFactory.Calcer(_hlItem)?.CalcElement((Element)_hlItem.GetXmItem() ?? _hlItem));
         }
 
         /// <summary>
