@@ -618,5 +618,27 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void ProjectCalculatedWithoutTheSafetyFeeAdjustment_KeepsAWorksLowerRate_TheFullCalculationRaisesIt()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                FyItem row = SafetyFeeRow(unit.Add(), "1.5", 2, 150);
+                workspace.Document.Options.Aqwmsgf.Fbfx = true;
+                workspace.Document.Options.Aqwmsgf.Fl = 2;
+
+                workspace.CalcProjectWithoutAqwm(workspace.Document);
+                Assert.Equal(1.5, row.FL);
+
+                workspace.CalcProject(true);
+                Assert.Equal(2, row.FL);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

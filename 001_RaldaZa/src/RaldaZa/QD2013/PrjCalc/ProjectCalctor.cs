@@ -1909,7 +1909,8 @@ namespace RaldaZa.QD2013.PrjCalc
                         this._needFullCalc = false;
                     }
                     this.CalcCatalog(this._calcingProject, false);
-                    if (this._adjustHelper != null)
+                    // The safety-fee rates are adjusted unless the run asks otherwise (CalcProjectWithoutAqwm).
+                    if (this._adjustHelper != null && (calcParams == null || calcParams.是否自动调整安全文明施工费费率))
                     {
                         this._adjustHelper.对比方案明细(this._calcingProject);
                     }
