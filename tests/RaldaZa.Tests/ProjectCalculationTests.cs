@@ -537,5 +537,108 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
-}
+
+        [Fact]
+        public void AnItemsUnitPriceTable_AsTheWorkspaceGivesIt_IsWorkedOut_AndTheItemKeepsItsOwnRows()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = Item(unit, "010101010001", 2, 2, "人工", 1.0, 30.0, "材料", 2.0, 10.0);
+
+                FyTable table = workspace.CalcZhdjByXmItem(item);
+
+                Assert.Equal(new double[] { 30, 20, 0, 50 }, table.FyItems.Select(f => f.HJ));
+                Assert.Equal(50, item.DJ);
+                Assert.All(item.ZhdjFy.FyItems, f => Assert.Same(item.ZhdjFy.FyItems, f.Owner));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void APercentageLine_IsItsShareOfTheOtherLinesOfItsOwnRation()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                Item(unit, "010101012001", 1, 1, "人工", 1.0, 100.0);
+                XmItem second = Item(unit, "010101013001", 1, 1, "人工", 1.0, 50.0, "材料", 1.0, 30.0);
+                var percent = new HLItem { BH = "QTCLF", MC = "其他材料费", LB = "其他", SL = 10, Flag_Jslx = "1", IsPercentHl = true };
+                second.XmItems[0].HLItems.Add(percent);
+
+                workspace.CalcProject(true);
+
+                Assert.Equal(8, percent.HJ);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void TheActiveCatalogsLines_WorkedOutAgain_TakeANewPrice_EvenBeforeTheProjectWasCalculated()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = Item(unit, "010101014001", 2, 2, "人工", 1.5, 30.0, "材料", 2.0, 10.0);
+                item.XmItems[0].HLItems[0].DJ = 40;
+
+                workspace.CalcActiveCatalogOfBcphj();
+
+                Assert.Equal(new double[] { 60, 20 }, item.XmItems[0].HLItems.Select(l => l.HJ));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void ALineCalculatedByItsSettings_IsWorkedOutWithTheItemItStandsUnder()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = Item(unit, "010101015001", 2, 2, "人工", 1.0, 30.0, "材料", 2.0, 10.0);
+                HLItem labour = item.XmItems[0].HLItems[0];
+                labour.DJ = 45;
+
+                RaldaZa.QD2013.Model.Calc.CalcFactory.CreateHlItemCalc(labour, false).Settings();
+
+                Assert.Equal(45, labour.HJ);
+                Assert.Equal(new double[] { 65, 130 }, new[] { item.DJ, item.HJ });
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void ProjectCalculatedWithoutTheSafetyFeeAdjustment_KeepsAWorksLowerRate_TheFullCalculationRaisesIt()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                FyItem row = SafetyFeeRow(unit.Add(), "1.5", 2, 150);
+                workspace.Document.Options.Aqwmsgf.Fbfx = true;
+                workspace.Document.Options.Aqwmsgf.Fl = 2;
+
+                workspace.CalcProjectWithoutAqwm(workspace.Document);
+                Assert.Equal(1.5, row.FL);
+
+                workspace.CalcProject(true);
+                Assert.Equal(2, row.FL);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+    }
 }
