@@ -357,5 +357,88 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        /// <summary>
+        /// A machine library that has the machines it is given (by code).
+        /// </summary>
+        private class MachineLibrary : RaldaZa.QD2013.DataCenter.DataCache.IJjDataCache
+        {
+            public readonly System.Collections.Generic.List<XXJMaterial> Machines = new System.Collections.Generic.List<XXJMaterial>();
+            public IMaterialData GetMaterialData(string bh) { return Machines.FirstOrDefault(m => m.BH == bh); }
+            public IMaterialData GetMaterialData(IBaseReadClInfo clInfo) { return GetMaterialData(clInfo.BH); }
+            public bool ChangeReplace { get { return Machines.Count > 0; } }
+            public void LoadData() { }
+            public IMaterialData GetClforbh(string bh) { return GetMaterialData(bh); }
+        }
+
+        [Fact]
+        public void RefitMachines_GivesTheRationsMachineLinesTheLibrarysMachineOfTheirCode_AfterTheUserAgrees()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            var brick = new XmItem { BH = "A3-0012", MC = "砖墙", DW = "m3", SL = 12 };
+            var mixer = new HLItem { BH = "C12", MC = "灰浆搅拌机", DW = "台班", LB = "机", DJ = 80, SL = 0.04 };
+            var cement = new HLItem { BH = "0401031", MC = "水泥", DW = "t", LB = "材", DJ = 450, SL = 0.31 };
+            brick.HLItems.Add(mixer);
+            brick.HLItems.Add(cement);
+            wall.XmItems.Add(brick);
+            var library = new MachineLibrary();
+            library.Machines.Add(new XXJMaterial { BH = "C12", MC = "灰浆搅拌机 200L", GG = "200L", DW = "台班", LB = "机", DJ = 96 });
+            library.Machines.Add(new XXJMaterial { BH = "0401031", MC = "水泥 P.O42.5", DW = "t", LB = "材", DJ = 500 });
+            RaldaZa.QD2013.DataCenter.DataCache.JJGlobalData.CurJj = library;
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                var asked = new System.Collections.Generic.List<string>();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                        Button yes = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                        if (yes == null) return;
+                        asked.Add(box.Text);
+                        yes.PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("工程量.重套机械"));
+                }
+
+                Assert.Single(asked);
+                Assert.Equal(new object[] { "C12", "灰浆搅拌机 200L", "200L", 96.0 }, new object[] { mixer.BH, mixer.MC, mixer.GG, mixer.DJ });
+                // Not a machine code: the material line keeps its own values.
+                Assert.Equal(new object[] { "水泥", 450.0 }, new object[] { cement.MC, cement.DJ });
+            }
+            finally
+            {
+                RaldaZa.QD2013.DataCenter.DataCache.JJGlobalData.CurJj = null;
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void AutoCatalogNodes_PutsASectionBeforeEachChapterOfTheBillCodes_UndoTakesThemOut()
+        {
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            var block = new XmItem { BH = "010402001001", MC = "砌块墙", SL = 8 };
+            var column = new XmItem { BH = "010502001001", MC = "矩形柱", SL = 3 };
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall, block, column);
+            try
+            {
+                Assert.True(bill.InvokeAction("工程量.自动生成目录节点"));
+
+                GcCatalog unit = workspace.ActiveCatalog;
+                Assert.Equal(new[] { "0104", "010401003001", "010402001001", "0105", "010502001001" }, unit.XmItems.Select(x => x.BH));
+                Assert.Equal(XmElementType.Catalog, unit.XmItems[0].XmType);
+                Assert.Equal(1, 师徒关系.current.Count(师徒关系.径自动生成目录节点));
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { "010401003001", "010402001001", "010502001001" }, unit.XmItems.Select(x => x.BH));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -262,5 +262,44 @@ namespace RaldaZa.QD2013.CalculateDetail
             }
             base.Dispose(disposing);
         }
+
+        /// <summary>
+        /// 清单表格（项目树）
+        /// </summary>
+        public cxTreeList QdGridView
+        {
+            get { return this.tlItems; }
+        }
+
+        /// <summary>
+        /// 在后台建立目录（分部）节点：建在视图所示类别的项目表中，按所选的行
+        /// </summary>
+        public System.ComponentModel.BackgroundWorker backgroundWorker1
+        {
+            get
+            {
+                if (_backgroundWorker1 == null)
+                {
+                    _backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
+                    _backgroundWorker1.DoWork += (sender, e) =>
+                    {
+                        if (this.Catalog != null)
+                            this.Invoke((Action)(() => RaldaZa.QD2013.工程量.PierceGridViewHelper.CreateCatalog(this.Catalog.XmItems, this.tlItems, null)));
+                    };
+                    _backgroundWorker1.RunWorkerCompleted += (sender, e) => this.RefreshData();
+                }
+                return _backgroundWorker1;
+            }
+        }
+
+        private System.ComponentModel.BackgroundWorker _backgroundWorker1;
+
+        /// <summary>
+        /// 所选行的项目（次序为树的次序）
+        /// </summary>
+        public System.Collections.Generic.List<XmItem> GetSelectedItems()
+        {
+            return this.tlItems.AllNodes().Where(node => this.tlItems.Selection.Contains(node)).Select(node => node.Tag as XmItem).Where(item => item != null).ToList();
+        }
     }
 }

@@ -3802,6 +3802,13 @@ namespace RaldaZa.QD2013.Model
             this.Gcl = gljsl;
             this.ProjectQdData = qdData;
         }
+
+        /// <summary>
+        /// 定额交给计算的数据（重新取数据时清空）
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string postXML { get; set; }
     }
 
 

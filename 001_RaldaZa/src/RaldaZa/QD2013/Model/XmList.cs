@@ -386,6 +386,31 @@ namespace RaldaZa.QD2013.Model
                 }
             }
         }
+        /// <summary>
+        /// 表的各项，作为一组
+        /// </summary>
+        public List<XmItem[]> AllArrays
+        {
+            get { return new List<XmItem[]> { this.ToArray() }; }
+        }
+
+        /// <summary>
+        /// 撤销记录：表中现在的各项及其次序
+        /// </summary>
+        public IMemento CreateMemento()
+        {
+            return new XmListMemento(this);
+        }
+
+        /// <summary>
+        /// 把 items 从 index 起放进表（index 超出表时放在最后）
+        /// </summary>
+        public void TryInsertRange(int index, IEnumerable<XmItem> items)
+        {
+            int at = Math.Max(0, Math.Min(index, this.Count));
+            foreach (XmItem item in items.ToList())
+                this.Insert(at++, item);
+        }
     }
 
     /// <summary>
@@ -429,5 +454,6 @@ namespace RaldaZa.QD2013.Model
                 return s2.CompareTo(s1);
 
         }
+
     }
 }

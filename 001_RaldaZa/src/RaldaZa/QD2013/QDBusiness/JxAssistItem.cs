@@ -28,5 +28,15 @@ namespace RaldaZa.QD2013.QDBusiness
             get { return _value; }
             set { _value = value; }
         }
+
+        /// <summary>
+        /// 辅助项对应的工料机原编号
+        /// </summary>
+        public string clybh { get; set; }
+
+        /// <summary>
+        /// 辅助项对应的工料机
+        /// </summary>
+        public IMaterialData JObj { get; set; }
     }
 }

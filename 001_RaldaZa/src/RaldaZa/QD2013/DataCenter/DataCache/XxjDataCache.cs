@@ -21,5 +21,29 @@ namespace RaldaZa.QD2013.DataCenter.DataCache
         {
             return clInfo == null ? null : this.GetMaterialData(clInfo.BH);
         }
+
+        /// <summary>
+        /// 信息价库有材料（重套机械由它替换）
+        /// </summary>
+        public bool ChangeReplace
+        {
+            get
+            {
+                List<XXJMaterial> materials = XxjDbHelper.GetXxj(Xlib.JgXxjDbFilePath);
+                return materials != null && materials.Count > 0;
+            }
+        }
+
+        /// <summary>
+        /// 每次查找都读库，无须先读
+        /// </summary>
+        public void LoadData()
+        {
+        }
+
+        public IMaterialData GetClforbh(string bh)
+        {
+            return this.GetMaterialData(bh);
+        }
     }
 }

@@ -24,6 +24,14 @@ namespace RaldaZa.QD2013
     public static class CommonHelper
     {
         /// <summary>
+        /// 远程（涨价远程）材料：其数据随上级定额重新取
+        /// </summary>
+        public static bool IsRisingRemote(RaldaZa.QD2013.Model.MaterialType type)
+        {
+            return type == RaldaZa.QD2013.Model.MaterialType.涨价远程;
+        }
+
+        /// <summary>
         /// The codes an original bill code has in the bill code editions the program is given, oldest
         /// first (the last is the current one); empty until an edition table is given.
         /// </summary>

@@ -91,5 +91,35 @@ namespace RaldaZa.QD2013.工程量.Actions
             View.RefreshData();
         }
         #endregion
+
+        /// <summary>
+        /// 所选的清单: the items of the view's selected rows, else the focused item
+        /// </summary>
+        public List<XmItem> SelectedXmItems
+        {
+            get
+            {
+                var items = View.tlItems.Selection.Cast<TreeListNode>().Select(node => node.Tag as XmItem).Where(item => item != null).ToList();
+                if (items.Count == 0 && SelectItem != null)
+                    items.Add(SelectItem);
+                return items;
+            }
+        }
+
+        /// <summary>
+        /// 清单视图的数据
+        /// </summary>
+        protected FbfxStore Store
+        {
+            get { return new FbfxStore(View); }
+        }
+
+        /// <summary>
+        /// 命令所在的清单视图
+        /// </summary>
+        protected CalculateDetailView DocumentView
+        {
+            get { return View; }
+        }
     }
 }

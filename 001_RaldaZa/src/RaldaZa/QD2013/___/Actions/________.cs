@@ -2,7 +2,6 @@ using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.工程量;
 using RaldaZa.QD2013.工程量.Actions;
-using DevExpress.XtraGrid.Views.Grid;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +21,7 @@ namespace RaldaZa.QD2013.工程量.Actions
         /// <returns>历史备忘</returns>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
+            this.GetView(workspace);
             return workspace.DoAction(work =>
             {
                 // Index 5 builds the catalog on the background worker and skips clearing.
@@ -51,13 +51,19 @@ namespace RaldaZa.QD2013.工程量.Actions
                 }
                 // ps is emptied so removals from this run are not reinserted on the next run.
                 ps.Clear();
-                return Store.XmTable.CreateMemento();
+                // The record of the table before the catalog was built is what undo puts back.
+                return mem;
             });
         }
         /// <summary>
         /// Uses the selected items, or otherwise all items that are not bzc or are checked. Nothing
         /// is removed if any of these items has a qddm for which IsClist is true.
         /// </summary>
+        /// <summary>
+        /// The items ClearCatalogNode took out, by the place they go back to.
+        /// </summary>
+        private readonly Dictionary<int, XmItem> ps = new Dictionary<int, XmItem>();
+
         private void ClearCatalogNode()
         {
             List<XmItem> items = new List<XmItem>();
@@ -69,11 +75,11 @@ namespace RaldaZa.QD2013.工程量.Actions
             {
                 items = Store.Active.XmTable.AllArrays
                         .SelectMany(p => p)
-                        .Where(x => (!x.bzc.ToBool() || x.检查))
+                        .Where(x => (!(x.XmType == XmElementType.Catalog) || x.IsSelect))
                         .ToList();
             }
             List<XmItem> childItems = items;
-            if (childItems.Count > 0 && !childItems.Any(x => x.qddm.IsClist()))
+            if (childItems.Count > 0 && !childItems.Any(x => x.XmType == XmElementType.Catalog))
             {
                 childItems.ForEach(item =>
                 {
@@ -81,9 +87,9 @@ namespace RaldaZa.QD2013.工程量.Actions
                     if (iIndex >= 0 && iIndex < Store.Active.XmTable.Count)
                     {
                         Store.Active.XmTable.RemoveAt(iIndex);
-                        // The key is the table count after removal. For example, removing one item
-                        // from a table of 10 records key 9.
-                        ps[Store.Active.XmTable.Count] = item;
+                        // The key is the place the item had before any was taken out: the items go
+                        // in table order, so each taken out before it stood before it.
+                        ps[iIndex + ps.Count] = item;
                     }
                 });
                 if (ps.Count > 0)

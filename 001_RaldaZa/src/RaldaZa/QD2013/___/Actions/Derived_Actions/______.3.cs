@@ -11,6 +11,8 @@ using System.Runtime.Remoting;
 using System.Linq;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.DataCenter.DataCache;
+using RaldaZa.QD2013.Interface;
+using RaldaZa.QD2013.PrjCalc;
 using log4net;
 
 namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
@@ -18,7 +20,7 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
     [Cmd("工程量.重套机械")]
     public class 重套机械 : FbfxViewAction
     {
-        public Dictionary<string, List<JxAssistItem>> AssistItems { get; }
+        public Dictionary<string, List<JxAssistItem>> AssistItems { get; } = new Dictionary<string, List<JxAssistItem>>();
 
         private IJjDataCache curJxk { get { return JJGlobalData.CurJj; } }
 
@@ -29,6 +31,7 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
         /// </summary>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
+            this.GetView(workspace);
             //杭州补充定额不需要替换换算后机械，郑州需要包含
             if (FrmMainForm.BbType == BbType.杭州标准 || FrmMainForm.BbType == BbType.北京标准)
             {
@@ -41,7 +44,7 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
                     return null;
             }
 
-            var xms = workspace.RecentProject.Where(x => x.RowState != RowStates.Deleted&& x.RowState!=RowStates.None).ToArray();
+            var xms = this.SelectedXmItems.Where(x => !x.Deleted).ToArray();
             if (!xms.Any())
             {
                 MessageService.ShowMessage("未发现相关定额子目！");
@@ -56,32 +59,33 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
 
             foreach(var xm in xms)
             {
-                foreach(var de in xm.Cast<DexItem>())
+                foreach(var de in xm.XmItems.Cast<XmItem>())
                 {
-                    var cls = de.Cast<HLItem>().Where(AllowReplace).ToArray();
+                    var cls = de.HLItems.Cast<HLItem>().Where(AllowReplace).ToArray();
                     if (!cls.Any())
                         continue;
-                    // The predicate rewrites hl.bh to CLYBH as a side effect. ToArray runs it
-                    // exactly once; a deferred query would rewrite on every enumeration.
+                    // The predicate rewrites hl.BH to the material's code as a side effect. ToArray
+                    // runs it exactly once; a deferred query would rewrite on every enumeration.
                     var options = cls.Where(
                         (hl) =>
                         {
-                            var material = this.GetMaterialData(hl.bh);
+                            var material = this.GetMaterialData(hl.BH);
                             if (material == null)
                                 return false;
-                            // A grouped material is skipped when its group entry has sm > 1. The
-                            // group must contain the material's CLYBH, or candidate is null.
-                            if (material.Group != null)
+                            // A grouped material is skipped when its group entry has a quantity
+                            // over 1. The group must contain the material's code, or candidate is
+                            // null.
+                            if (material.Group() != null)
                             {
-                                var group = this.GetMaterialData(material.Group.CLYBH);
+                                var group = this.GetMaterialData(material.Group().BH);
                                 if(group != null)
                                 {
-                                    var candidate = group.Contents.FirstOrDefault(m => m.CLYBH == material.CLYBH);
-                                    if(candidate.sm > 1)
+                                    var candidate = group.Contents().FirstOrDefault(m => m.BH == material.BH);
+                                    if(candidate.SL > 1)
                                         return false;
                                 }
                             }
-                            hl.bh = material.CLYBH;
+                            hl.BH = material.BH;
                             return true;
                         }
                         ).ToArray();
@@ -107,7 +111,7 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
                 IsExec = true;
             }
             var de = this.curJxk.GetClforbh(bh);
-            return null == de ? string.Empty : de.bh;
+            return null == de ? string.Empty : de.BH;
         }
         #region AllowReplace
         /// <summary>
@@ -120,7 +124,7 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
             // Categorised content, IsDzyRltClmc and IsTzgf items are never replaced. Accepted
             // codes start with "1-", or start with "C" and are at most 3 characters after
             // trimming, so "C12" is accepted and "C123" is not.
-            var hlCode = hl.Code;
+            var hlCode = hl.BH;
 
             // 如果是归类的内容：
             if (hl.MaterialType == (int)MaterialType.归类内容 || hl.IsDzyRltClmc || hl.IsTzgf)
@@ -149,31 +153,39 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
             if (selecthl == null)
                 return;
 
-            var curXm = workspace.CurItem as XmItem;
-            var curDe = workspace.CurItem as DexItem ?? ((workspace.CurItem as HLItem)?.OwnerDeItem as DexItem);
+            var curXm = workspace.CurrentData as XmItem;
+            var curDe = workspace.CurrentData as XmItem ?? ((workspace.CurrentData as HLItem)?.GetXmItem(workspace.Document));
             // Cleared before the index check, so it is cleared even when the method returns early.
             curXm.QuantityGuidOp = string.Empty;
 
-            int i = selecthl.OwnedDex.OfType<IMemento>().FindIndex(x => x.CurItem == selecthl);
+            int i = curDe.RefCollections.ToList().FindIndex(x => x.GetElement == selecthl);
             if (i < 0)
                 return;
 
-            curDe.RefCollections.FirstOrDefault(x => x is GclHzItem)?.PostData(new NotifyArgs());
+            (curDe.RefCollections.FirstOrDefault(x => x is GclHzItem) as GclHzItem)?.PostData(new NotifyArgs());
 
             // For rising-remote material types, postXML is cleared before the global reset.
             if (CommonHelper.IsRisingRemote((MaterialType)selecthl.MaterialType))
                 curDe.postXML = null;
 
-            workspace.ResetGlobalDePerform(curDe, InvokeDataActionKind.Add);
+            QdDeStateCalc.RaiseSelfCheck(workspace.Document);
         }
         #endregion
         #region ResetHlByAssistFile
         /// <summary>
-        /// 根据辅助参数替换
+        /// 根据辅助参数替换: the line takes the name, specification, unit and price of the machine of
+        /// its (new) code in the library
         /// </summary>
         /// <param name="hl"></param>
         private void ResetHlByAssistFile(HLItem hl)
         {
+            var material = this.GetMaterialData(hl.BH);
+            if (material == null)
+                return;
+            hl.MC = material.MC;
+            hl.GG = material.GG;
+            hl.DW = material.DW;
+            hl.DJ = material.DJ;
         }
         #endregion
     }
