@@ -580,7 +580,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void CallLibrary_AppendsThePickedMaterial_ButNotASecondLineOfTheSameCode()
+        public void CallLibrary_MarksTheItemsFeeRowsOfTheRegulationFeeAsFromTheSupplementaryLibrary()
         {
             DocumentWorkspace workspace;
             XmItem wall;
@@ -588,12 +588,17 @@ namespace RaldaZa.Tests
             try
             {
                 string[] before = Names(wall);
+                wall.FyTable = new FyTable();
+                FyItem fee = wall.FyTable.FyItems.Insert();
+                fee.MC = "规费";
+                FyItem safety = wall.FyTable.FyItems.Insert();
+                safety.MC = "安全文明施工费";
 
-                Assert.Equal(new[] { "调用 XHL" }, ConsumptionJobsTests.RunAnswered("消耗量.调用补充库", consumption, WhiteCement));
-                Assert.Equal(before.Concat(new[] { "0401032/白水泥/620" }), Names(wall));
+                Assert.Empty(ConsumptionJobsTests.RunAnswered("消耗量.调用补充库", consumption, WhiteCement));
 
-                ConsumptionJobsTests.RunAnswered("消耗量.调用补充库", consumption, WhiteCement);
-                Assert.Equal(before.Concat(new[] { "0401032/白水泥/620" }), Names(wall));
+                Assert.True(fee.IsFromBs);
+                Assert.False(safety.IsFromBs);
+                Assert.Equal(before, Names(wall));
             }
             finally
             {

@@ -1490,6 +1490,14 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 工程文件的种类：控制价工程（IsKzjGc）为清单控制价，其余为投标报价
+        /// </summary>
+        public DocumentTreeItemType2 DocTempType
+        {
+            get { return IsKzjGc() ? DocumentTreeItemType2.清单控制价 : DocumentTreeItemType2.投标报价; }
+        }
+
+        /// <summary>
         /// 工程的全部定额（GetXmItems 的项目中是定额的）
         /// </summary>
         public List<XmItem> AllDeItems

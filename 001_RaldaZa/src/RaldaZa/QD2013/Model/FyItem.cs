@@ -1555,5 +1555,23 @@ namespace RaldaZa.QD2013.Model
         bool IInfoItem.Visible { get { return !string.IsNullOrEmpty(BL); } }
         public InfoItemOriginType GetInfoItemOriginType() { return (InfoItemOriginType)Origin; }
         public InfoItemType GetInfoItemType() { return InfoItemType.Fy; }
+
+        /// <summary>
+        /// 费用行的种类：名称或类别含"规费"的为总规费子目，其余为其他费用
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GclType FyGclType
+        {
+            get
+            {
+                return (MC ?? "").Contains("规费") || (Fylb ?? "").Contains("规费")
+                    ? Model.GclType.其他费用_费率_规费_总规费_子目 : Model.GclType.其他费用;
+            }
+        }
+
+        /// <summary>
+        /// 该费用取自补充库
+        /// </summary>
+        public bool IsFromBs { get; set; }
 }
 }

@@ -1076,6 +1076,16 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 表的各行（顶层的费用项）
+        /// </summary>
+        [XmlIgnore]
+        [JsonIgnore]
+        public FyList Rows
+        {
+            get { return FyItems; }
+        }
+
+        /// <summary>
         /// The table's modules as a bid record is checked: the table itself is one schedule, its fee
         /// items the module's entries (name, code).
         /// </summary>

@@ -2592,7 +2592,7 @@ namespace RaldaZa.QD2013.Model {
             get
             {
                 var document = GetDocument();
-                return document != null && document.IsKzjGc() ? DocumentTreeItemType2.清单控制价 : DocumentTreeItemType2.投标报价;
+                return document != null ? document.DocTempType : DocumentTreeItemType2.投标报价;
             }
         }
 
@@ -2613,6 +2613,12 @@ namespace RaldaZa.QD2013.Model {
             if (name == "品牌")
                 return PPJ;
             return GetFieldValue(name);
+        }
+
+        /// <summary> 名为 name 的表达式值（同 GetExp；withDefault 不改取法） </summary>
+        public string GetExp(string name, bool withDefault)
+        {
+            return GetExp(name);
         }
 
         /// <summary> 把名为 name 的表达式值设为 value（"品牌"设品牌价 PPJ，其余设扩展值） </summary>

@@ -3809,6 +3809,26 @@ namespace RaldaZa.QD2013.Model
         [XmlIgnore]
         [Newtonsoft.Json.JsonIgnore]
         public string postXML { get; set; }
+
+        /// <summary>
+        /// 清单计价的分部费用表：项目的综合单价费用表（ZhdjFy）；没有时为空表
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public FyTable Qdjj_Jsfy_Fbf
+        {
+            get { return ZhdjFy ?? new FyTable(); }
+        }
+
+        /// <summary>
+        /// 清单计价的其他项目费用表：项目的费用表（FyTable）；没有时为空表
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public FyTable Qdjj_Jsfy_Qtxmf
+        {
+            get { return FyTable ?? new FyTable(); }
+        }
     }
 
 

@@ -246,6 +246,22 @@ namespace RaldaZa.QD2013.消耗量.Actions
 		/// <summary>
 		/// 消耗量视图所在的文档工作区
 		/// </summary>
+		/// <summary>
+		/// 命令的入口：重算与提示
+		/// </summary>
+		protected XhlEntry Entry
+		{
+			get { return new XhlEntry(this.MainForm); }
+		}
+
+		/// <summary>
+		/// 命令的名称（其撤销记录的名称）
+		/// </summary>
+		protected string ActionTitle
+		{
+			get { return this.CmdName; }
+		}
+
 		protected IDocumentWorkspace _docWorkspaceSrv
 		{
 			get { return this.MainForm == null ? null : this.MainForm.Workspace; }
@@ -270,6 +286,31 @@ namespace RaldaZa.QD2013.消耗量.Actions
 				hlList.Insert(index, hl);
 				htlist.Add(new HLItemRemoveMemento(hlList, index++, hl, false));
 			}
+		}
+	}
+
+	/// <summary>
+	/// 消耗量命令的入口：重算费用、提示
+	/// </summary>
+	public class XhlEntry
+	{
+		private readonly ConsumeCompositionsFrm _view;
+
+		public XhlEntry(ConsumeCompositionsFrm view)
+		{
+			_view = view;
+		}
+
+		/// <summary>
+		/// 重算这些种类的费用：工程记下有待保存、重算的改动，消耗量界面重新显示
+		/// </summary>
+		public void CalculatorFeiYong(System.Collections.Generic.IEnumerable<GclType> types)
+		{
+			if (_view == null)
+				return;
+			if (_view.Workspace != null)
+				RaldaZa.QD2013.PrjCalc.QdDeStateCalc.RaiseSelfCheck(_view.Workspace.Document);
+			_view.RefreshData();
 		}
 	}
 

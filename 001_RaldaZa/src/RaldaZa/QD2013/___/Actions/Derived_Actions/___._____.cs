@@ -1,15 +1,13 @@
-using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013;
+using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 {
     /// <summary>
-    /// Calls materials from the library into the item: the materials picked in the dialog are put
-    /// at the end of the list as new lines (those of 消耗量.增加), except a material whose 编号 the
-    /// list already has, which is skipped with a message. One undo step.
+    /// Flags as IsFromBs every 总规费 子目 row in the Fbf and Qtxmf tables not already flagged. The
+    /// returned memento recomputes 其他费用 and 其他费用_费率.
     /// </summary>
     [Cmd("消耗量.调用补充库")]
     public class 调用补充库 : XhlViewAction
@@ -18,24 +16,45 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
         {
             if (this.View == null && workspace != null)
                 this.View = workspace.ActiveExpansionView as ConsumeCompositionsFrm;
-            HLList list = this.View == null ? null : this.MainForm.HLList;
-            if (list == null)
+            if (this.View == null)
                 return null;
-            var before = new HashSet<string>(list.Select(item => item.BH));
-            var memento = new AddAction { View = this.View }.AddPicked(list, list.Count, "调用", "调用补充库", true);
-            if (memento == null)
-                return null;
-            // Lines of a 编号 the list had before are taken out again within the same step.
-            var doubled = list.Skip(list.Count - ((GenAndSetMementoMonitor)memento).Count).Where(item => before.Contains(item.BH)).ToList();
-            foreach (var item in doubled)
+            var xxjItem = this.MainForm.XmItem;
+            var fType = GclType.其他费用_费率_规费_总规费_子目;
+            if (_docWorkspaceSrv.Document.DocTempType == DocumentTreeItemType2.清单标底)
             {
-                ((GenAndSetMementoMonitor)memento).Add(new HLItemRemoveMemento(list, list.IndexOf(item), item));
-                list.Remove(item);
-                EventAggregatorStore.AppEvent.Publish("已经存在补充材料编号相同的消耗量！");
+                fType = GclType.其他费用_费率_规费_总规费_子目;
             }
-            if (doubled.Count > 0)
-                this.MainForm.RefreshData();
-            return memento;
+
+            var fbiaoItems = from item in xxjItem.Qdjj_Jsfy_Fbf.Rows
+                             where item.FyGclType == fType
+                             where item.IsFromBs == false
+                             select item;//规费
+            var items = from item in xxjItem.Qdjj_Jsfy_Qtxmf.Rows
+                        where item.FyGclType == fType
+                        where item.IsFromBs == false
+                        select item;//规费
+            if (items.Count() > 0)
+            {
+                // ToList materialises the rows before the flag changes, because the query filters
+                // on that same flag.
+                items.ToList().ForEach(item=> item.IsFromBs = true);
+            }
+
+            if (fbiaoItems.Count() > 0)
+            {
+                fbiaoItems.ToList().ForEach(item => item.IsFromBs = true);
+            }
+            return new UpdateMemento(
+               () => Entry.CalculatorFeiYong(new[] { GclType.其他费用, GclType.其他费用_费率 }),
+               new CompoundActionMementoMonitor(ActionTitle, _docWorkspaceSrv.Document)
+               ).mementos;
+        }
+
+        private HsType GetHsType(HLItem hl, string type)
+        {
+            var 专业 = hl.GetExp(ExpIdTable.g_b_Flag425_ZY, false);
+            var 厂家 = hl.GetExp(ExpIdTable.g_b_Flag425_CJ, false);
+            return HsType.CommonXs;
         }
     }
 }
