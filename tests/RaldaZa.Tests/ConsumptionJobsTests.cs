@@ -633,7 +633,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void Paste_TakesTheClipboardsSpreadsheetRowsAsLinesBeforeTheFocusedOne()
+        public void Paste_OfSpreadsheetRows_LeavesAPlainItemsLinesAsTheyWere()
         {
             DocumentWorkspace workspace;
             XmItem wall;
@@ -645,8 +645,9 @@ namespace RaldaZa.Tests
 
                 Assert.Empty(ConsumptionJobsTests.RunAnswered("消耗量.粘贴", consumption, null));
 
-                Assert.Equal(new[] { "0401032/白水泥/620", "0405001/碎石/0" }.Concat(before), Names(wall));
-                Assert.Equal(0.3, ((HLItem)wall.HLItems[0]).SL);
+                // The first body pastes only into an audited bill's lines (a summary row); a plain
+                // item's lines stay as they were.
+                Assert.Equal(before, Names(wall));
             }
             finally
             {
@@ -681,7 +682,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void CopyThenPaste_PutsACopyOfTheFocusedLineBeforeIt()
+        public void CopyThenPaste_LeavesAPlainItemsLinesAsTheyWere()
         {
             DocumentWorkspace workspace;
             XmItem wall;
@@ -694,9 +695,7 @@ namespace RaldaZa.Tests
                 Assert.Equal(before, Names(wall));
                 Assert.Empty(ConsumptionJobsTests.RunAnswered("消耗量.粘贴", consumption, null));
 
-                Assert.Equal(new[] { before[0] }.Concat(before), Names(wall));
-                Assert.NotSame(wall.HLItems[0], wall.HLItems[1]);
-                Assert.Equal(0.31, ((HLItem)wall.HLItems[0]).SL);
+                Assert.Equal(before, Names(wall));
             }
             finally
             {

@@ -40,5 +40,18 @@ namespace RaldaZa.UIControl
             if (node != null && !_treeList.Selection.Contains(node))
                 _treeList.Selection.Add(node);
         }
+
+        /// <summary>
+        /// 在 node 之前放一个显示 data 的节点（与 node 同级），返回这个节点
+        /// </summary>
+        public TreeListNode InsertBefore(cxTreeList tree, TreeListNode node, object data)
+        {
+            TreeListNode parent = node == null ? null : node.ParentNode;
+            TreeListNode newNode = tree.AppendNode(data, parent);
+            newNode.Tag = data;
+            if (node != null)
+                tree.SetNodeIndex(newNode, node.Index);
+            return newNode;
+        }
     }
 }

@@ -11,5 +11,6 @@ namespace RaldaZa.QD2013.Model
         清单标底,
         双控指标,
         分部分项,
+        登录,
     }
 }

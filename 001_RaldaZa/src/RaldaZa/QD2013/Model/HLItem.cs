@@ -2636,5 +2636,16 @@ namespace RaldaZa.QD2013.Model {
         {
             get { return GclType.工料机; }
         }
+
+        /// <summary> 消耗量自己的表达式值（计算基数等算出的值） </summary>
+        [XmlIgnore]
+        public Dictionary<string, object> InnerExps { get; } = new Dictionary<string, object>();
+
+        /// <summary> 消耗量所属的项目；没有时为空 </summary>
+        [XmlIgnore]
+        public XmItem ItemParent
+        {
+            get { return (this.Owner as HLList)?.Parent; }
+        }
     }
 }

@@ -443,5 +443,29 @@ namespace RaldaZa.QD2013.Model
         {
             return AddBefore(before, item);
         }
+
+        /// <summary>
+        /// 这些消耗量属于审定的清单：这一版的消耗量不分审定，没有这样的
+        /// </summary>
+        public bool ParentIsSged
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// 这些消耗量属于工程量表（一条消耗量下的组成）
+        /// </summary>
+        public bool ParentIsGclList
+        {
+            get { return this.GetOwner() is HLItem; }
+        }
+
+        /// <summary>
+        /// 这些消耗量所属的项目；没有时为空
+        /// </summary>
+        public XmItem Parent
+        {
+            get { return this.GetOwner() as XmItem; }
+        }
     }
 }

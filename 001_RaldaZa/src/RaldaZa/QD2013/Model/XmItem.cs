@@ -3829,6 +3829,13 @@ namespace RaldaZa.QD2013.Model
         {
             get { return FyTable ?? new FyTable(); }
         }
+
+        /// <summary>
+        /// 项目的表达式值（如 "Gcl"：清单的计算基数算出的工程量）
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public Dictionary<string, object> Exps { get; } = new Dictionary<string, object>();
     }
 
 

@@ -215,6 +215,16 @@ namespace RaldaZa.QD2013.PrjCalc
             CalcedInfo calcedInfo = calc.GetGcCatalogCalcedInfos(catalog);
             return calcedInfo;
         }
+
+        /// <summary>
+        /// 消耗量在项目中的用量：消耗量的数量乘项目的工程量（没有项目时为消耗量的数量）
+        /// </summary>
+        public static double GetExpXk(RaldaZa.QD2013.Model.HLItem hl, RaldaZa.QD2013.Model.XmItem parent)
+        {
+            if (hl == null)
+                return 0;
+            return parent == null ? hl.SL : hl.SL * parent.SL;
+        }
     }
     
 

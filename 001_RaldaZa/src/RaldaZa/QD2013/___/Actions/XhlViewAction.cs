@@ -262,6 +262,14 @@ namespace RaldaZa.QD2013.消耗量.Actions
 			get { return this.CmdName; }
 		}
 
+		/// <summary>
+		/// 节点所示的消耗量；不是消耗量时为空
+		/// </summary>
+		protected HLItem GetHlItem(DevExpress.XtraTreeList.Nodes.TreeListNode node)
+		{
+			return node == null ? null : node.Tag as HLItem;
+		}
+
 		protected IDocumentWorkspace _docWorkspaceSrv
 		{
 			get { return this.MainForm == null ? null : this.MainForm.Workspace; }

@@ -1,19 +1,16 @@
 using System;
-using System.Collections.Generic;
-using System.Globalization;
-using System.Windows.Forms;
 using RaldaZa.QD2013;
+using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
 using System.Linq;
+using RaldaZa.UIControl;
+using RaldaZa.QD2013.PrjCalc;
 
 namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 {
     /// <summary>
-    /// Pastes the rows of the clipboard's text before the focused line (at the end of the list when
-    /// no line is focused), as from a spreadsheet: one line per row, its tab-separated cells taken
-    /// as 编号, 名称, 规格, 单位, 类别, 单价 and 数量 (later cells may be missing; a row without 编号 is
-    /// skipped). One undo step; a clipboard without such rows changes nothing.
+    /// Acts only when the focused Tag is exactly a line (HLItem). A derived type returns null.
     /// </summary>
     [Cmd("消耗量.粘贴")]
     public class PasteAction : XhlViewAction
@@ -22,52 +19,120 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
         {
             if (this.View == null && workspace != null)
                 this.View = workspace.ActiveExpansionView as ConsumeCompositionsFrm;
-            HLList hlList = this.View == null ? null : this.MainForm.HLList;
-            if (hlList == null || !Clipboard.ContainsText())
+            if (this.View == null || TreeList.FocusedNode == null)
                 return null;
-            var selectItem = this.TreeList.GetFocusedRow() as HLItem;
-            int index = selectItem == null ? hlList.Count : hlList.IndexOf(selectItem);
-            if (index < 0)
-                index = hlList.Count;
+            HLList hlList = this.MainForm.HLList;
 
-            List<HLItem> pasted = Clipboard.GetText().Split(new[] { "\r\n", "\n" }, StringSplitOptions.None)
-                .Select(row => row.Split('\t'))
-                .Where(cells => cells[0].Trim().Length > 0)
-                .Select(cells => new HLItem
-                {
-                    BH = Cell(cells, 0),
-                    MC = Cell(cells, 1),
-                    GG = Cell(cells, 2),
-                    DW = Cell(cells, 3),
-                    LB = Cell(cells, 4),
-                    DJ = Number(Cell(cells, 5)),
-                    SL = Number(Cell(cells, 6)),
-                }).ToList();
-            if (pasted.Count == 0)
-                return null;
-            var memento = new GenAndSetMementoMonitor(null, this.MainForm.Workspace.Document) { Name = "粘贴" };
-            foreach (var hl in pasted)
+            ClipBoardForPaste cbp = new ClipBoardForPaste(_docWorkspaceSrv.Document.DocTempType, _docWorkspaceSrv.Document);
+
+            var selectTreeNode = TreeList.FocusedNode;
+            var selectItem = TreeList.FocusedNode.Tag;
+
+            #region 工程量清单向工料机粘贴
+            //如果当前的对象是工料机.并且是清单的工料机里面的
+
+            if (selectItem.GetType() != typeof(HLItem)) return null;
+
+            if (selectItem is HLItem)
             {
-                hlList.Insert(index, hl);
-                memento.Add(new HLItemRemoveMemento(hlList, index++, hl, false));
-            }
-            this.MainForm.SetFlag();
-            this.MainForm.RefreshData();
-            return memento;
-        }
+                var hl = selectItem as HLItem;
+                // Rows whose list parent is both Sged and Qd always return null, whatever the
+                // clipboard type.
+                if (this.MainForm.HLList.ParentIsSged && this.MainForm.HLList.ParentIsQd)
+                {
+                    switch (cbp.Type)
+                    {
+                        case DocumentTreeItemType2.登录:
+                            return null;
 
-        private static string Cell(string[] cells, int i)
-        {
-            return i < cells.Length ? cells[i].Trim() : "";
+                        default:
+                            return null;
+                    }
+                }
+            }
+
+            #endregion
+
+            int index = 0;
+
+            if (selectItem is HLItem)
+            {
+                var selectHlTemp = selectItem as HLItem;
+
+                if (hlList.ParentIsQd && this.MainForm.HLList.ParentIsGclList == false)
+                {
+                    // For a 定额子目 under a Qd list, moves to the first 工料机 child and takes that
+                    // child's index.
+                    if (selectHlTemp.GclType == GclType.定额子目)
+                    {
+                        selectTreeNode = selectTreeNode.Nodes.Cast<TreeListNode>().FirstOrDefault(x => GetHlItem(x).GclType == GclType.工料机);
+                        selectHlTemp = selectTreeNode.Tag as HLItem;
+                        index = this.MainForm.HLList.IndexOf(selectTreeNode.Tag as HLItem);
+                    }
+                }
+                else
+                {
+                    index = this.MainForm.HLList.IndexOf(selectTreeNode.Tag as HLItem);
+                }
+                //判断值集合的长度
+                if (cbp.Length < this.MainForm.HLList.Count - index)
+                {
+                    AddChildNodes(TreeList, selectTreeNode, selectHlTemp);
+                }
+            }
+
+            return null;
         }
 
         /// <summary>
-        /// A cell's number; an empty or unreadable cell gives 0.
+        /// Only for Sged lists. Stores the 计算基数 value in the parent's Exps["Gcl"], then sets Gcl =
+        /// ee / parent Gcl × that value. With ee 20, parent Gcl 100 and value 50, Gcl becomes 10.
+        /// Parent Gcl is read after Exps["Gcl"] is written.
         /// </summary>
-        private static double Number(string cell)
+        private void AddChildNodes(cxTreeList tree, TreeListNode parentNode, HLItem ParentItem)
         {
-            double value;
-            return double.TryParse(cell, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : 0;
+            if (this.MainForm.HLList.ParentIsSged)
+            {
+                var fbfxgclItem = this.MainForm.HLList.FirstOrDefault(x => x.GclType == GclType.工程量清单父行);
+                CalcExp exp = new CalcExp((JgExpHelper)ParentItem.GetExp("计算基数"));
+                // The item's code and name are added to the expression only when a 工程量清单父行 row
+                // exists.
+                if (null != fbfxgclItem)
+                {
+                   exp.SysExpList.AddBm(fbfxgclItem.Bm);
+                   exp.SysExpList.AddXm(fbfxgclItem.Name);
+                }
+                exp.Render(ParentItem.InnerExps, ParentItem.ItemParent);
+                var qdgclsl = exp.Value;
+                this.MainForm.HLList.Parent.Exps["Gcl"] = qdgclsl;
+                var temp = parentNode.Tag;
+                var ee = ProjectCalcHelper.GetExpXk(temp as HLItem, this.MainForm.HLList.Parent);
+                var ee2 = ee / this.MainForm.HLList.Parent.Gcl;
+                var gclx = ee2 * qdgclsl;
+                ParentItem.GCL = gclx;
+
+
+                // A fixed summary row with unit % and all amounts zero, inserted before
+                // parentNode.
+                var rowItem = new HlMatchItem();
+
+                rowItem.MatBm = "030701001002";
+                rowItem.MatName = "清单组价栏";
+                rowItem.MatDw = "%";
+                rowItem.MatDj = 0;
+                rowItem.MatSl = 0;
+                rowItem.MatBz = "";
+                rowItem.MatZfy = 0;
+                rowItem.MatZGFlag = 0;
+                rowItem.MatGCM = "";
+                rowItem.MatZGFlag = 0;
+                rowItem.Ext = "";
+
+
+                var newNode = tree.Operator.InsertBefore(tree, parentNode, rowItem);
+                tree.InvalidateRow(newNode.Id);
+                QdDeStateCalc.RaiseSelfCheck(_docWorkspaceSrv.Document);
+            }
         }
     }
 }
