@@ -744,5 +744,41 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void AddProjectMaterial_OnAnOpenedProject_IsSavedWithTheFileAndReadBack()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
+            var made = (DocumentWorkspace)app.NewDocumentView(new creator_ZybgGcmb(template).Do());
+            CatalogCommandsTests.Run("目录.增加单项工程", made);
+            GcCatalog unit = made.ActiveCatalog.Add();
+            unit.Name = "土建";
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", DJ = 450, SL = 0.31 });
+            unit.XmItems.Add(wall);
+            var workspace = ConsumptionJobsTests.SavedAndOpened(app, made, path);
+            try
+            {
+                var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
+                catalogs.FocusedNode = catalogs.FindNodeByTag(CatalogCommandsTests.Find(workspace, "土建"));
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
+                var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
+
+                Assert.Equal(new[] { "确定 XHL" }, RunAnswered("消耗量.添加项目工料机", (ConsumeCompositionsFrm)lines.Parent, WhiteCement));
+                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+
+                XmItem opened = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "土建").XmItems[0];
+                Assert.Equal(new[] { "0401032/白水泥/620", "0401031/水泥/450" }, Names(opened));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(path);
+            }
+        }
     }
 }
