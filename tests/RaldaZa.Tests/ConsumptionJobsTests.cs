@@ -580,7 +580,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void CallLibrary_AppendsThePickedMaterial_ButNotASecondLineOfTheSameCode()
+        public void CallLibrary_MarksTheItemsFeeRowsOfTheRegulationFeeAsFromTheSupplementaryLibrary()
         {
             DocumentWorkspace workspace;
             XmItem wall;
@@ -588,12 +588,17 @@ namespace RaldaZa.Tests
             try
             {
                 string[] before = Names(wall);
+                wall.FyTable = new FyTable();
+                FyItem fee = wall.FyTable.FyItems.Insert();
+                fee.MC = "规费";
+                FyItem safety = wall.FyTable.FyItems.Insert();
+                safety.MC = "安全文明施工费";
 
-                Assert.Equal(new[] { "调用 XHL" }, ConsumptionJobsTests.RunAnswered("消耗量.调用补充库", consumption, WhiteCement));
-                Assert.Equal(before.Concat(new[] { "0401032/白水泥/620" }), Names(wall));
+                Assert.Empty(ConsumptionJobsTests.RunAnswered("消耗量.调用补充库", consumption, WhiteCement));
 
-                ConsumptionJobsTests.RunAnswered("消耗量.调用补充库", consumption, WhiteCement);
-                Assert.Equal(before.Concat(new[] { "0401032/白水泥/620" }), Names(wall));
+                Assert.True(fee.IsFromBs);
+                Assert.False(safety.IsFromBs);
+                Assert.Equal(before, Names(wall));
             }
             finally
             {
@@ -628,7 +633,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void Paste_TakesTheClipboardsSpreadsheetRowsAsLinesBeforeTheFocusedOne()
+        public void Paste_OfSpreadsheetRows_LeavesAPlainItemsLinesAsTheyWere()
         {
             DocumentWorkspace workspace;
             XmItem wall;
@@ -640,8 +645,9 @@ namespace RaldaZa.Tests
 
                 Assert.Empty(ConsumptionJobsTests.RunAnswered("消耗量.粘贴", consumption, null));
 
-                Assert.Equal(new[] { "0401032/白水泥/620", "0405001/碎石/0" }.Concat(before), Names(wall));
-                Assert.Equal(0.3, ((HLItem)wall.HLItems[0]).SL);
+                // The first body pastes only into an audited bill's lines (a summary row); a plain
+                // item's lines stay as they were.
+                Assert.Equal(before, Names(wall));
             }
             finally
             {
@@ -676,7 +682,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void CopyThenPaste_PutsACopyOfTheFocusedLineBeforeIt()
+        public void CopyThenPaste_LeavesAPlainItemsLinesAsTheyWere()
         {
             DocumentWorkspace workspace;
             XmItem wall;
@@ -689,9 +695,7 @@ namespace RaldaZa.Tests
                 Assert.Equal(before, Names(wall));
                 Assert.Empty(ConsumptionJobsTests.RunAnswered("消耗量.粘贴", consumption, null));
 
-                Assert.Equal(new[] { before[0] }.Concat(before), Names(wall));
-                Assert.NotSame(wall.HLItems[0], wall.HLItems[1]);
-                Assert.Equal(0.31, ((HLItem)wall.HLItems[0]).SL);
+                Assert.Equal(before, Names(wall));
             }
             finally
             {
@@ -738,6 +742,42 @@ namespace RaldaZa.Tests
             finally
             {
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void AddProjectMaterial_OnAnOpenedProject_IsSavedWithTheFileAndReadBack()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
+            var made = (DocumentWorkspace)app.NewDocumentView(new creator_ZybgGcmb(template).Do());
+            CatalogCommandsTests.Run("目录.增加单项工程", made);
+            GcCatalog unit = made.ActiveCatalog.Add();
+            unit.Name = "土建";
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", DJ = 450, SL = 0.31 });
+            unit.XmItems.Add(wall);
+            var workspace = ConsumptionJobsTests.SavedAndOpened(app, made, path);
+            try
+            {
+                var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
+                catalogs.FocusedNode = catalogs.FindNodeByTag(CatalogCommandsTests.Find(workspace, "土建"));
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
+                var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
+
+                Assert.Equal(new[] { "确定 XHL" }, RunAnswered("消耗量.添加项目工料机", (ConsumeCompositionsFrm)lines.Parent, WhiteCement));
+                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+
+                XmItem opened = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "土建").XmItems[0];
+                Assert.Equal(new[] { "0401032/白水泥/620", "0401031/水泥/450" }, Names(opened));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(path);
             }
         }
     }

@@ -2644,7 +2644,7 @@ namespace RaldaZa.QD2013.Model {
             get
             {
                 var document = GetDocument();
-                return document != null && document.IsKzjGc() ? DocumentTreeItemType2.清单控制价 : DocumentTreeItemType2.投标报价;
+                return document != null ? document.DocTempType : DocumentTreeItemType2.投标报价;
             }
         }
 
@@ -2667,6 +2667,12 @@ namespace RaldaZa.QD2013.Model {
             return GetFieldValue(name);
         }
 
+        /// <summary> 名为 name 的表达式值（同 GetExp；withDefault 不改取法） </summary>
+        public string GetExp(string name, bool withDefault)
+        {
+            return GetExp(name);
+        }
+
         /// <summary> 把名为 name 的表达式值设为 value（"品牌"设品牌价 PPJ，其余设扩展值） </summary>
         public void SetExp(string name, string value)
         {
@@ -2681,6 +2687,17 @@ namespace RaldaZa.QD2013.Model {
         public GclType GclType
         {
             get { return GclType.工料机; }
+        }
+
+        /// <summary> 消耗量自己的表达式值（计算基数等算出的值） </summary>
+        [XmlIgnore]
+        public Dictionary<string, object> InnerExps { get; } = new Dictionary<string, object>();
+
+        /// <summary> 消耗量所属的项目；没有时为空 </summary>
+        [XmlIgnore]
+        public XmItem ItemParent
+        {
+            get { return (this.Owner as HLList)?.Parent; }
         }
     }
 }

@@ -4189,6 +4189,40 @@ namespace RaldaZa.QD2013.Model
         }
 
         #endregion
+
+        /// <summary>
+        /// 定额交给计算的数据（重新取数据时清空）
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string postXML { get; set; }
+
+        /// <summary>
+        /// 清单计价的分部费用表：项目的综合单价费用表（ZhdjFy）；没有时为空表
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public FyTable Qdjj_Jsfy_Fbf
+        {
+            get { return ZhdjFy ?? new FyTable(); }
+        }
+
+        /// <summary>
+        /// 清单计价的其他项目费用表：项目的费用表（FyTable）；没有时为空表
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public FyTable Qdjj_Jsfy_Qtxmf
+        {
+            get { return FyTable ?? new FyTable(); }
+        }
+
+        /// <summary>
+        /// 项目的表达式值（如 "Gcl"：清单的计算基数算出的工程量）
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public Dictionary<string, object> Exps { get; } = new Dictionary<string, object>();
     }
 
 
