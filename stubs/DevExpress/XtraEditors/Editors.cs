@@ -405,6 +405,17 @@ namespace DevExpress.XtraEditors
 
         private bool closing;
 
+        protected override void Dispose(bool disposing)
+        {
+            // The drop-down window is no child of the editor's form: it goes with the editor.
+            if (disposing && dropDown != null)
+            {
+                dropDown.Dispose();
+                dropDown = null;
+            }
+            base.Dispose(disposing);
+        }
+
         private void OnDropDownClosed(ToolStripDropDownCloseReason reason)
         {
             if (closing) return;
