@@ -500,5 +500,27 @@ namespace RaldaZa.Tests
                 Close(workspace);
             }
         }
+
+        [Fact]
+        public void RenamingAFeeOnThePage_EmptiesItsRateRows()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                FyItem fee = Zhdj(workspace)[0];
+                fee.FlList.AllArrays[0].DataList.Add(new FlItem { UnitPrice = 3 });
+                TreeListNode node = Focus(page, fee);
+
+                node.SetValue(page.ZhfyTreeList.Columns["MC"], "人工费（调整）");
+
+                Assert.Equal("人工费（调整）", fee.MC);
+                Assert.Empty(fee.FlList.AllArrays[0].DataList);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
     }
 }

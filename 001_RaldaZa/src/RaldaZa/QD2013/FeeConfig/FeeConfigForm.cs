@@ -223,6 +223,17 @@ namespace RaldaZa.QD2013.FeeConfig
                 treeListQGF.AppendNode(row, null).Tag = row;
         }
 
+        /// <summary>
+        /// 一格改过后由通用取费树的帮手处理（名称列作“费用名称”）
+        /// </summary>
+        private void treeListTYQF_CellValueChanged(object sender, CellValueChangedEventArgs e)
+        {
+            var element = e.Node == null ? null : e.Node.DataRecord as Element;
+            if (element == null || e.Column == null)
+                return;
+            BandHelper1.DoAfterSeValue(element, e.Column.FieldName == "MC" ? "费用名称" : e.Column.FieldName);
+        }
+
         private void cbbZjMb_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             if (Store != null)
@@ -322,6 +333,7 @@ namespace RaldaZa.QD2013.FeeConfig
             this.colXMNR.Name = "column22";
             this.colBL = this.treeListTYQF.AddColumn("键", "column_6", 40, true);
             this.colBL.Name = "column_6";
+            this.treeListTYQF.CellValueChanged += this.treeListTYQF_CellValueChanged;
             this.panel1 = new Panel { Name = "panel1", Dock = DockStyle.Fill };
             this.panel1.Controls.Add(this.treeListTYQF);
             this.panel1.Controls.Add(this.panel8);
