@@ -522,5 +522,32 @@ namespace RaldaZa.Tests
                 Close(workspace);
             }
         }
+
+        [Fact]
+        public void ManagementFeeWindow_SetsTheProjectRateOfThePagesRateTable_AndUndoPutsItBack()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = PageWithManagementFee(out workspace, 8, 0);
+            try
+            {
+                var button = ((ToolStrip)page.Controls.Find("toolStrip3", true).Single()).Items.Cast<ToolStripItem>().Single(i => i.Text == "管理费管理");
+                button.PerformClick();
+                GlfManagerForm form = Application.OpenForms.OfType<GlfManagerForm>().Single(f => f.Visible);
+                FlList rates = (FlList)page.Store.FlTable.GetChildElementList();
+
+                // The box applies a value as it changes (its 确定 applies it again).
+                ((NumericUpDown)form.Controls.Find("numericUpDown1", true).Single()).Value = 5;
+
+                Assert.Equal(5, rates.xmfl.Value);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(0, rates.xmfl.Value);
+                form.Close();
+                Assert.False(form.Visible);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
     }
 }

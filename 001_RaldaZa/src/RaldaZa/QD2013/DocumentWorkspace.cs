@@ -877,8 +877,20 @@ namespace RaldaZa.QD2013
         public bool PerformAction(string goupName) {
             return default(bool);
         }
+        /// <summary>
+        /// Runs the function on this workspace (at once, also when isAsync); the memento it returns
+        /// is the step's history entry, as for an action. False when there is no function.
+        /// </summary>
         public bool PerformAction(System.Func<IDocumentWorkspace, IHistoryMemento> actionFunc, bool isAsync = false) {
-            return default(bool);
+            if (actionFunc == null)
+                return false;
+            IHistoryMemento memento = actionFunc(this);
+            if (memento != null && !(memento is RaldaZa.QD2013.HistoryMementos.NullHistoryMemento))
+            {
+                History.PushNewMemento(memento);
+                MarkDocumentChanged();
+            }
+            return true;
         }
         /// <summary>
         /// Shows the element (GoTofocus); the place is kept on the location stack for

@@ -234,6 +234,40 @@ namespace RaldaZa.QD2013.FeeConfig
             BandHelper1.DoAfterSeValue(element, e.Column.FieldName == "MC" ? "费用名称" : e.Column.FieldName);
         }
 
+        /// <summary>
+        /// 管理费管理：打开（或再示出）管理费窗口，编辑本页费率表的项目费率、甲供材料费率与取费依据；
+        /// 没有目录带费率表时，费率表放到费用表所在的目录上
+        /// </summary>
+        private void toolStripButton15_Click(object sender, System.EventArgs e)
+        {
+            if (Store.TablesOwner != null && Store.TablesOwner.FlTable == null)
+                Store.TablesOwner.FlTable = Store.FlTable;
+            GlfManagerForm form = null;
+            try
+            {
+                form = GlfManagerForm.GetInstance();
+            }
+            catch (System.Exception)
+            {
+            }
+            if (form == null || form.IsDisposed)
+            {
+                form = new GlfManagerForm();
+                form.FormClosing += (s, args) =>
+                {
+                    if (args.CloseReason == CloseReason.UserClosing)
+                    {
+                        args.Cancel = true;
+                        ((Form)s).Hide();
+                    }
+                };
+            }
+            form.FlList = (FlList)Store.FlTable.GetChildElementList();
+            form.Workspace = Workspace;
+            form.RefreshData = RefreshData;
+            form.Init(FindForm(), ShowManangerForm.X, ShowManangerForm.Y);
+        }
+
         private void cbbZjMb_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             if (Store != null)
@@ -290,7 +324,9 @@ namespace RaldaZa.QD2013.FeeConfig
             this.toolStripButton13 = new ToolStripButton("应用于本单位工程") { Tag = "费率表.应用于本单位工程" };
             this.toolStripSeparator4 = new ToolStripSeparator();
             this.toolStripButton14 = new ToolStripButton("统一综合单价") { Tag = "取费设置.统一综合单价" };
-            this.toolStrip3.Items.AddRange(new ToolStripItem[] { this.toolStripButton11, this.toolStripButton12, this.toolStripButton13, this.toolStripSeparator4, this.toolStripButton14 });
+            this.toolStripButton15 = new ToolStripButton("管理费管理") { Name = "toolStripButton15" };
+            this.toolStripButton15.Click += this.toolStripButton15_Click;
+            this.toolStrip3.Items.AddRange(new ToolStripItem[] { this.toolStripButton11, this.toolStripButton12, this.toolStripButton13, this.toolStripSeparator4, this.toolStripButton14, this.toolStripButton15 });
             #endregion
             foreach (ToolStrip strip in new[] { this.toolStrip1, this.toolStrip2, this.toolStrip3 })
                 foreach (ToolStripItem item in strip.Items)

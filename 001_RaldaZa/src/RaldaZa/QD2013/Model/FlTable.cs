@@ -569,5 +569,32 @@ namespace RaldaZa.QD2013.Model
                 base.Add(item);
         }
         #endregion
+
+        #region 管理费管理的费率值
+        /// <summary>
+        /// 项目费率（名为 xmfl 的费率行）
+        /// </summary>
+        public FlValueItem xmfl { get { return new FlValueItem(this, "xmfl", "项目费率"); } }
+
+        /// <summary>
+        /// 工程费率（gcfl）
+        /// </summary>
+        public FlValueItem gcfl { get { return new FlValueItem(this, "gcfl", "工程费率"); } }
+
+        /// <summary>
+        /// 材料调差费率（cldcfl）
+        /// </summary>
+        public FlValueItem cldcfl { get { return new FlValueItem(this, "cldcfl", "材料调差费率"); } }
+
+        /// <summary>
+        /// 全局的甲供材料费率（jgclfl）；没有该行时为空
+        /// </summary>
+        public FlOptionalValueItem jgclfl { get { return new FlOptionalValueItem(this, "jgclfl", "甲供材料费率"); } }
+
+        /// <summary>
+        /// 取费依据（计价文件）的费率（gclType）
+        /// </summary>
+        public FlValueItem gclType { get { return new FlValueItem(this, "gclType", "取费依据"); } }
+        #endregion
     }
 }
