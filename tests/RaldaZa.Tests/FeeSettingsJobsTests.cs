@@ -547,6 +547,32 @@ namespace RaldaZa.Tests
             finally
             {
                 Close(workspace);
+                GlfManagerForm.GetInstance().Dispose();
+            }
+        }
+
+        [Fact]
+        public void FeeSettingsPageInTheMainWindow_RunsACommandByNameOnTheProjectsTemplate()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var workspace = (DocumentWorkspace)app.NewDocumentView(TemplateProjectTests.NewProject());
+            try
+            {
+                workspace.ActiveCatalog = workspace.Document.Add().Add();
+                workspace.ShowArea("取费设置");
+                var page = Assert.IsType<FeeConfigForm>(workspace.ActiveExpansionView);
+                FyList zhdj = Zhdj(workspace);
+                int count = zhdj.Count;
+                Focus(page, zhdj[0]);
+
+                // Run by name through the workspace's runner, as the menu runs it: on the active page.
+                Assert.True(WorkspaceRunnerTests.Run("取费设置.增加", workspace));
+
+                Assert.Equal(count + 1, zhdj.Count);
+            }
+            finally
+            {
+                Close(workspace);
             }
         }
     }

@@ -199,12 +199,12 @@ namespace RaldaZa.QD2013.FeeConfig
         }
 
         /// <summary>
-        /// 按工作区的当前目录重建数据：取费模板树、综合单价树与费率明细
+        /// 按工作区的当前目录（没有时为工程）重建数据：取费模板树、综合单价树与费率明细
         /// </summary>
         public override void RefreshData()
         {
             string lbId = Store == null ? null : Store.LbId;
-            Store = new BaseFeeConfigStore(Workspace, Workspace == null ? null : Workspace.ActiveCatalog);
+            Store = new BaseFeeConfigStore(Workspace, Workspace == null ? null : Workspace.ActiveCatalog ?? Workspace.Document);
             Store.LbId = lbId ?? (cbbZjMb.SelectedItem as string ?? "");
             Store.Changed += (sender, e) => FillZhfy();
             Store.DetailsChanged += (sender, e) => FillDetails();

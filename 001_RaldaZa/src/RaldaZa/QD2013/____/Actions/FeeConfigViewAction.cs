@@ -16,11 +16,16 @@ namespace RaldaZa.QD2013.取费设置.Actions
     public abstract class FeeConfigViewAction : DocumentViewExpansionAction<BaseFeeConfigForm>
     {
         /// <summary>
-        /// 操作的取费设置视图
+        /// 操作的取费设置视图：命令的视图，否则当前工程的活动页（为取费设置页时）
         /// </summary>
         protected BaseFeeConfigForm DocumentView
         {
-            get { return this.View; }
+            get
+            {
+                if (this.View == null && Global.AppWorkspace != null && Global.AppWorkspace.GetActiveDocumentWorkspace() != null)
+                    this.View = Global.AppWorkspace.GetActiveDocumentWorkspace().ActiveExpansionView as BaseFeeConfigForm;
+                return this.View;
+            }
         }
 
         public cxTreeList ZhfyTreeList { get { return DocumentView.ZhfyTreeList; } }
