@@ -575,5 +575,29 @@ namespace RaldaZa.Tests
                 Close(workspace);
             }
         }
+
+        [Fact]
+        public void AnotherActiveCatalogWithItsOwnFeeTables_IsShownOnThePage()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                GcCatalog other = workspace.Document.Add().Add();
+                other.FyTables = new FyTableList(other);
+                FyTable own = other.FyTables.FindOrCreateTable(FyTableType.FyZhdj);
+                own.FyItems.Insert().MC = "本单位人工费";
+
+                workspace.ActiveCatalog = other;
+
+                TreeListNode root = page.ZhfyTreeList.Nodes.Cast<TreeListNode>().Single();
+                Assert.Same(own.FyItems, root.Tag);
+                Assert.Equal("本单位人工费", ((FyItem)root.Nodes[0].Tag).MC);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
     }
 }

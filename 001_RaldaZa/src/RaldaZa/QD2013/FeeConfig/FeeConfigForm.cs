@@ -195,7 +195,28 @@ namespace RaldaZa.QD2013.FeeConfig
         public override void Init(IDocumentWorkspace workspace)
         {
             base.Init(workspace);
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.ActiveCatalogChanged += this.Workspace_ActiveCatalogChanged;
             RefreshData();
+        }
+
+        /// <summary>
+        /// 工作区换了当前目录：按新目录重建
+        /// </summary>
+        private void Workspace_ActiveCatalogChanged(object sender, System.EventArgs e)
+        {
+            RefreshData();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
+            if (disposing && documentWorkspace != null)
+                documentWorkspace.ActiveCatalogChanged -= this.Workspace_ActiveCatalogChanged;
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
         }
 
         /// <summary>
@@ -211,6 +232,21 @@ namespace RaldaZa.QD2013.FeeConfig
             FillZhfy();
             Store.RefreshGZInstance();
             lblExtProps.Text = Store.TempleteInfo;
+        }
+
+        /// <summary>
+        /// 页重示：只重画时重画各树，否则按当前目录重建
+        /// </summary>
+        public override void RefreshView(bool isOnlyRepaint = false)
+        {
+            if (isOnlyRepaint)
+            {
+                treeListTYQF.Invalidate();
+                treeListFYTJ.Invalidate();
+                treeListQGF.Invalidate();
+            }
+            else
+                RefreshData();
         }
 
         /// <summary>

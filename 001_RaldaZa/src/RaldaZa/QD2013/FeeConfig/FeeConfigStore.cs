@@ -7,7 +7,7 @@ using RaldaZa.QD2013.Model;
 namespace RaldaZa.QD2013.取费设置
 {
     /// <summary>
-    /// 取费设置页的数据：当前单位工程（没有费用表时往上直到工程）的各费用表作取费模板（config），
+    /// 取费设置页的数据：当前目录（没有综合单价表时往上第一个有的目录，新工程为工程）的各费用表作取费模板（config），
     /// 其综合单价表、费率表，页上各节点所示的元素（ElementMap）与取费参数。
     /// </summary>
     public class BaseFeeConfigStore
@@ -20,7 +20,7 @@ namespace RaldaZa.QD2013.取费设置
             Workspace = workspace;
             Catalog = catalog;
             GcCatalog owner = catalog;
-            while (owner != null && (owner.FyTables == null || owner.FyTables.Count == 0))
+            while (owner != null && (owner.FyTables == null || !owner.FyTables.Any(p => p.IsZhdjTable())))
                 owner = owner.Parent as GcCatalog;
             TablesOwner = owner ?? catalog;
             var tables = TablesOwner == null || TablesOwner.FyTables == null ? new List<FyTable>() : TablesOwner.FyTables.ToList();
@@ -51,7 +51,7 @@ namespace RaldaZa.QD2013.取费设置
         public GcCatalog Catalog { get; private set; }
 
         /// <summary>
-        /// 费用表所在的目录（当前目录或其上第一个有费用表的目录）
+        /// 费用表所在的目录（当前目录或其上第一个有综合单价表的目录）
         /// </summary>
         public GcCatalog TablesOwner { get; private set; }
 
