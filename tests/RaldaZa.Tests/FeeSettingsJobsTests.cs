@@ -500,5 +500,104 @@ namespace RaldaZa.Tests
                 Close(workspace);
             }
         }
+
+        [Fact]
+        public void RenamingAFeeOnThePage_EmptiesItsRateRows()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                FyItem fee = Zhdj(workspace)[0];
+                fee.FlList.AllArrays[0].DataList.Add(new FlItem { UnitPrice = 3 });
+                TreeListNode node = Focus(page, fee);
+
+                node.SetValue(page.ZhfyTreeList.Columns["MC"], "人工费（调整）");
+
+                Assert.Equal("人工费（调整）", fee.MC);
+                Assert.Empty(fee.FlList.AllArrays[0].DataList);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void ManagementFeeWindow_SetsTheProjectRateOfThePagesRateTable_AndUndoPutsItBack()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = PageWithManagementFee(out workspace, 8, 0);
+            try
+            {
+                var button = ((ToolStrip)page.Controls.Find("toolStrip3", true).Single()).Items.Cast<ToolStripItem>().Single(i => i.Text == "管理费管理");
+                button.PerformClick();
+                GlfManagerForm form = Application.OpenForms.OfType<GlfManagerForm>().Single(f => f.Visible);
+                FlList rates = (FlList)page.Store.FlTable.GetChildElementList();
+
+                // The box applies a value as it changes (its 确定 applies it again).
+                ((NumericUpDown)form.Controls.Find("numericUpDown1", true).Single()).Value = 5;
+
+                Assert.Equal(5, rates.xmfl.Value);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(0, rates.xmfl.Value);
+                form.Close();
+                Assert.False(form.Visible);
+            }
+            finally
+            {
+                Close(workspace);
+                GlfManagerForm.GetInstance().Dispose();
+            }
+        }
+
+        [Fact]
+        public void FeeSettingsPageInTheMainWindow_RunsACommandByNameOnTheProjectsTemplate()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var workspace = (DocumentWorkspace)app.NewDocumentView(TemplateProjectTests.NewProject());
+            try
+            {
+                workspace.ActiveCatalog = workspace.Document.Add().Add();
+                workspace.ShowArea("取费设置");
+                var page = Assert.IsType<FeeConfigForm>(workspace.ActiveExpansionView);
+                FyList zhdj = Zhdj(workspace);
+                int count = zhdj.Count;
+                Focus(page, zhdj[0]);
+
+                // Run by name through the workspace's runner, as the menu runs it: on the active page.
+                Assert.True(WorkspaceRunnerTests.Run("取费设置.增加", workspace));
+
+                Assert.Equal(count + 1, zhdj.Count);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void AnotherActiveCatalogWithItsOwnFeeTables_IsShownOnThePage()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                GcCatalog other = workspace.Document.Add().Add();
+                other.FyTables = new FyTableList(other);
+                FyTable own = other.FyTables.FindOrCreateTable(FyTableType.FyZhdj);
+                own.FyItems.Insert().MC = "本单位人工费";
+
+                workspace.ActiveCatalog = other;
+
+                TreeListNode root = page.ZhfyTreeList.Nodes.Cast<TreeListNode>().Single();
+                Assert.Same(own.FyItems, root.Tag);
+                Assert.Equal("本单位人工费", ((FyItem)root.Nodes[0].Tag).MC);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
     }
 }

@@ -195,22 +195,58 @@ namespace RaldaZa.QD2013.FeeConfig
         public override void Init(IDocumentWorkspace workspace)
         {
             base.Init(workspace);
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.ActiveCatalogChanged += this.Workspace_ActiveCatalogChanged;
             RefreshData();
         }
 
         /// <summary>
-        /// 按工作区的当前目录重建数据：取费模板树、综合单价树与费率明细
+        /// 工作区换了当前目录：按新目录重建
+        /// </summary>
+        private void Workspace_ActiveCatalogChanged(object sender, System.EventArgs e)
+        {
+            RefreshData();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
+            if (disposing && documentWorkspace != null)
+                documentWorkspace.ActiveCatalogChanged -= this.Workspace_ActiveCatalogChanged;
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// 按工作区的当前目录（没有时为工程）重建数据：取费模板树、综合单价树与费率明细
         /// </summary>
         public override void RefreshData()
         {
             string lbId = Store == null ? null : Store.LbId;
-            Store = new BaseFeeConfigStore(Workspace, Workspace == null ? null : Workspace.ActiveCatalog);
+            Store = new BaseFeeConfigStore(Workspace, Workspace == null ? null : Workspace.ActiveCatalog ?? Workspace.Document);
             Store.LbId = lbId ?? (cbbZjMb.SelectedItem as string ?? "");
             Store.Changed += (sender, e) => FillZhfy();
             Store.DetailsChanged += (sender, e) => FillDetails();
             FillZhfy();
             Store.RefreshGZInstance();
             lblExtProps.Text = Store.TempleteInfo;
+        }
+
+        /// <summary>
+        /// 页重示：只重画时重画各树，否则按当前目录重建
+        /// </summary>
+        public override void RefreshView(bool isOnlyRepaint = false)
+        {
+            if (isOnlyRepaint)
+            {
+                treeListTYQF.Invalidate();
+                treeListFYTJ.Invalidate();
+                treeListQGF.Invalidate();
+            }
+            else
+                RefreshData();
         }
 
         /// <summary>
@@ -221,6 +257,51 @@ namespace RaldaZa.QD2013.FeeConfig
             treeListQGF.ClearNodes();
             foreach (FlItem row in Store.ShownDetails)
                 treeListQGF.AppendNode(row, null).Tag = row;
+        }
+
+        /// <summary>
+        /// 一格改过后由通用取费树的帮手处理（名称列作“费用名称”）
+        /// </summary>
+        private void treeListTYQF_CellValueChanged(object sender, CellValueChangedEventArgs e)
+        {
+            var element = e.Node == null ? null : e.Node.DataRecord as Element;
+            if (element == null || e.Column == null)
+                return;
+            BandHelper1.DoAfterSeValue(element, e.Column.FieldName == "MC" ? "费用名称" : e.Column.FieldName);
+        }
+
+        /// <summary>
+        /// 管理费管理：打开（或再示出）管理费窗口，编辑本页费率表的项目费率、甲供材料费率与取费依据；
+        /// 没有目录带费率表时，费率表放到费用表所在的目录上
+        /// </summary>
+        private void toolStripButton15_Click(object sender, System.EventArgs e)
+        {
+            if (Store.TablesOwner != null && Store.TablesOwner.FlTable == null)
+                Store.TablesOwner.FlTable = Store.FlTable;
+            GlfManagerForm form = null;
+            try
+            {
+                form = GlfManagerForm.GetInstance();
+            }
+            catch (System.Exception)
+            {
+            }
+            if (form == null || form.IsDisposed)
+            {
+                form = new GlfManagerForm();
+                form.FormClosing += (s, args) =>
+                {
+                    if (args.CloseReason == CloseReason.UserClosing)
+                    {
+                        args.Cancel = true;
+                        ((Form)s).Hide();
+                    }
+                };
+            }
+            form.FlList = (FlList)Store.FlTable.GetChildElementList();
+            form.Workspace = Workspace;
+            form.RefreshData = RefreshData;
+            form.Init(FindForm(), ShowManangerForm.X, ShowManangerForm.Y);
         }
 
         private void cbbZjMb_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -279,7 +360,9 @@ namespace RaldaZa.QD2013.FeeConfig
             this.toolStripButton13 = new ToolStripButton("应用于本单位工程") { Tag = "费率表.应用于本单位工程" };
             this.toolStripSeparator4 = new ToolStripSeparator();
             this.toolStripButton14 = new ToolStripButton("统一综合单价") { Tag = "取费设置.统一综合单价" };
-            this.toolStrip3.Items.AddRange(new ToolStripItem[] { this.toolStripButton11, this.toolStripButton12, this.toolStripButton13, this.toolStripSeparator4, this.toolStripButton14 });
+            this.toolStripButton15 = new ToolStripButton("管理费管理") { Name = "toolStripButton15" };
+            this.toolStripButton15.Click += this.toolStripButton15_Click;
+            this.toolStrip3.Items.AddRange(new ToolStripItem[] { this.toolStripButton11, this.toolStripButton12, this.toolStripButton13, this.toolStripSeparator4, this.toolStripButton14, this.toolStripButton15 });
             #endregion
             foreach (ToolStrip strip in new[] { this.toolStrip1, this.toolStrip2, this.toolStrip3 })
                 foreach (ToolStripItem item in strip.Items)
@@ -322,6 +405,7 @@ namespace RaldaZa.QD2013.FeeConfig
             this.colXMNR.Name = "column22";
             this.colBL = this.treeListTYQF.AddColumn("键", "column_6", 40, true);
             this.colBL.Name = "column_6";
+            this.treeListTYQF.CellValueChanged += this.treeListTYQF_CellValueChanged;
             this.panel1 = new Panel { Name = "panel1", Dock = DockStyle.Fill };
             this.panel1.Controls.Add(this.treeListTYQF);
             this.panel1.Controls.Add(this.panel8);
