@@ -170,5 +170,39 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void IntelligentDataPopup_ListsTheProjectsBillsWhoseCodeHoldsWhatIsTyped_AndAClickHandsTheBillsCodeOn()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            wall.IndentifyCode = "010401003001";
+            wall.XmItems.Add(new DeItem { BH = "A3-1", MC = "砖砌体", IndentifyCode = "010401-A3-1" });
+            try
+            {
+                string picked = null;
+                using (var popup = new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.IntelligentDataNavigationFrm(app.MainForm) { SetXmItemBh = bh => picked = bh })
+                {
+                    popup.Show();
+                    popup.Init("0401", XmElementType.QdItem);
+                    var list = (ListBox)popup.Controls["lbItems"];
+                    for (int i = 0; i < 200 && list.Items.Count == 0; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(10);
+                    }
+                    Assert.Equal(new[] { "010401003001" }, list.Items.Cast<XmItem>().Select(item => item.IndentifyCode));
+                    list.SelectedIndex = 0;
+                    typeof(ListBox).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                    Assert.Equal("010401003001", picked);
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
 using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.Data.Common.Utils;
 
 using RaldaZa.QD2013.Data.Core.Material.Model;
 using DevExpress.XtraTreeList;

@@ -1,4 +1,5 @@
 using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness.定额勘误;
 using RaldaZa.QD2013.QDBusiness.工程历史数据查询;

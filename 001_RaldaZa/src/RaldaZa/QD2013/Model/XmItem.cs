@@ -3219,6 +3219,10 @@ namespace RaldaZa.QD2013.Model
         public string Tzxx { get; set; }
         public string UNITS_ID { get; set; }
         public string IndentifyCode { get; set; }
+        /// <summary> 含量 (a ration's rate under its bill) </summary>
+        public double Rate { get; set; }
+        /// <summary> 定额库：the ration library the item comes from </summary>
+        public string Ration { get; set; }
 
         /// <summary>
         /// 按综合金额折算：值乘以本项目的综合金额（ZHJE），批量换算时按金额加权求和用。

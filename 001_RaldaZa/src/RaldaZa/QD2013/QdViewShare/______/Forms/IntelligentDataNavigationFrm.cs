@@ -192,7 +192,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
                     exGroup
                 },
                 GroupOperatorEx = GroupOperatorEx.And
-            }, XmElementType.Cons).ForEach(quota=> AddBandList(XmController.QdDataHelper.GetSameRationDexpCondition($"'{quota.Bh?.Replace("'", "''")}'", filterRation)
+            }, XmElementType.Cons).ForEach(quota=> AddBandList(XmController.QdDataHelper.GetSameRationDexpCondition($"'{quota.BH?.Replace("'", "''")}'", filterRation)
                     .Select(de => CreateSameDe(quota, de))));
         }
 
@@ -302,6 +302,27 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
         private void IntelligentDataNavigationFrm_SizeChanged(object sender, EventArgs e)
         {
 
+        }
+
+        private void InitializeComponent()
+        {
+            this.lbItems = new ListBox();
+            this.SuspendLayout();
+            this.lbItems.Name = "lbItems";
+            this.lbItems.Dock = DockStyle.Fill;
+            this.lbItems.BorderStyle = BorderStyle.FixedSingle;
+            this.lbItems.DrawMode = DrawMode.OwnerDrawFixed;
+            this.lbItems.IntegralHeight = false;
+            this.lbItems.DrawItem += new DrawItemEventHandler(this.lbItems_DrawItem);
+            this.lbItems.MouseClick += new MouseEventHandler(this.lbItems_MouseClick);
+            this.lbItems.MouseDoubleClick += new MouseEventHandler(this.lbItems_MouseDoubleClick);
+            this.ClientSize = new Size(260, 200);
+            this.Controls.Add(this.lbItems);
+            this.Name = "IntelligentDataNavigationFrm";
+            this.Text = "智能联想";
+            this.FormClosing += new FormClosingEventHandler(this.IntelligentDataNavigationFrm_FormClosing);
+            this.SizeChanged += new EventHandler(this.IntelligentDataNavigationFrm_SizeChanged);
+            this.ResumeLayout(false);
         }
 
         protected override void Dispose(bool disposing)
