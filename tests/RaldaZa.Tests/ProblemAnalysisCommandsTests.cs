@@ -201,5 +201,42 @@ namespace RaldaZa.Tests
                 CSettings.AddinSetting.QdtzmbPath = null;
             }
         }
+
+        [Fact]
+        public void CheckProject_RunsTheTickedCheckItems_ListsTheBillsTheyFind_AndSaysSoWhenNoneIsFound()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            var door = new XmItem { BH = "010801001001", MC = "", SL = 0 };
+            CatalogCommandsTests.Find(workspace, "分项1").XmItems.Add(door);
+            IDocumentWorkspace shown = null;
+            try
+            {
+                List<string> said = WorkspaceCommandsTests.RunAnswered(() => WorkspaceRunnerTests.Run("工程.一键检查", workspace), form =>
+                {
+                    var items = (CheckedListBox)form.Controls["clbItems"];
+                    for (int i = 0; i < items.Items.Count; i++)
+                        items.SetItemChecked(i, (string)items.Items[i] == "数量为零");
+                    ((Button)form.Controls["btnOK"]).PerformClick();
+                });
+                Assert.Equal(new[] { "检查结果: 010801001001 : 数量为零" }, said);
+
+                door.SL = 2;
+                said = WorkspaceCommandsTests.RunAnswered(() => WorkspaceRunnerTests.Run("工程.一键检查", (DocumentWorkspace)app.GetActiveDocumentWorkspace()), form =>
+                    ((Button)form.Controls["btnOK"]).PerformClick());
+                Assert.Equal(new[] { ": " + Constants.RESULT_CHECK_SUCCESS }, said);
+                shown = app.GetActiveDocumentWorkspace();
+                Assert.DoesNotContain(workspace, app.DataProvider.DocumentWorkspaces.Values);
+                Assert.Same(workspace.Document, shown.Document);
+            }
+            finally
+            {
+                RaldaZa.QD2013.QdViewShare.Check.DocumentCheck.CheckItems = RaldaZa.QD2013.QdViewShare.Check.DocumentCheck.Items.Select(p => p.Key).ToList();
+                ProjectFileJobsTests.CloseView(app, workspace);
+                if (shown != null && shown != workspace)
+                    ProjectFileJobsTests.CloseView(app, shown);
+            }
+        }
     }
 }

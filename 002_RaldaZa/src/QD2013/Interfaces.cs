@@ -249,6 +249,11 @@ namespace RaldaZa.QD2013
 
       bool IsDisposed { get; }
 
+      /// <summary>
+      /// Opens the views of the workspace's elements (the document's window after a check).
+      /// </summary>
+      ViewOpenManager ViewOpenManager { get; }
+
         bool Focused { get; }
 
       IWsDataContext DataContext { get; }

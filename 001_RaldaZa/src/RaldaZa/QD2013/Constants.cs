@@ -36,6 +36,9 @@ namespace RaldaZa.QD2013
         /// <summary>工程材料指标 file of the new kind.</summary>
         public const string NEW_GCCLZB_Ext = ".gcclzb";
 
+        /// <summary>What 工程.一键检查 says when the check finds no problem.</summary>
+        public const string RESULT_CHECK_SUCCESS = "检查完成，没有发现问题！";
+
         /// <summary>
         /// The program's stored option lists; MORI holds the options (选项) by name (MC) with their values.
         /// </summary>

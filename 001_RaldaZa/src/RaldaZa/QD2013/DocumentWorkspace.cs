@@ -1971,5 +1971,15 @@ namespace RaldaZa.QD2013
         /// The data of the task this workspace runs; null until a task sets it.
         /// </summary>
         public object TaskData { get; set; }
+
+        private ViewOpenManager _viewOpenManager;
+
+        /// <summary>
+        /// Opens the views of this workspace's elements.
+        /// </summary>
+        public ViewOpenManager ViewOpenManager
+        {
+            get { return _viewOpenManager ?? (_viewOpenManager = new ViewOpenManager(this)); }
+        }
     }
 }
