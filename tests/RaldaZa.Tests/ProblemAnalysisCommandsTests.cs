@@ -238,5 +238,30 @@ namespace RaldaZa.Tests
                     ProjectFileJobsTests.CloseView(app, shown);
             }
         }
+
+        [Fact]
+        public void CheckProject_CancelledInTheCheckItemsForm_RunsNoCheck_AndKeepsTheProjectsWindowAndChoice()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            wall.SL = 0;
+            try
+            {
+                List<string> said = WorkspaceCommandsTests.RunAnswered(() => WorkspaceRunnerTests.Run("工程.一键检查", workspace), form =>
+                {
+                    var items = (CheckedListBox)form.Controls["clbItems"];
+                    items.SetItemChecked(0, false);
+                    ((Button)form.Controls["btnCancel"]).PerformClick();
+                });
+                Assert.Empty(said);
+                Assert.False(workspace.IsDisposed);
+                Assert.Contains("清单名称为空", RaldaZa.QD2013.QdViewShare.Check.DocumentCheck.CheckItems);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -77,5 +77,25 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航
         {
             return GetSameRationDexpCondition(quotedBh, rationName);
         }
+
+        private static readonly Dictionary<XmElementType, string> typeNames = new Dictionary<XmElementType, string>
+        {
+            { XmElementType.QdItem, "清单" },
+            { XmElementType.Cons, "定额" },
+            { XmElementType.ItemCategory, "同编号定额" },
+        };
+
+        /// <summary>
+        /// The name a category button shows: the kind its tag names (QdItem, Cons, ItemCategory);
+        /// the tag itself when it names no such kind.
+        /// </summary>
+        public string GetXmItemTypeName(XmElementType type, string tag)
+        {
+            XmElementType kind;
+            string name;
+            if (System.Enum.TryParse(tag, out kind) && typeNames.TryGetValue(kind, out name))
+                return name;
+            return tag;
+        }
     }
 }

@@ -18,6 +18,7 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraEditors;
 using System.Drawing;
 using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.Data.Common.Utils;
 using Newtonsoft.Json;
 
 namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms

@@ -1,4 +1,5 @@
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.BaseNavigation;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -54,6 +55,36 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
         private void IntelligentRationCatalogFrm_Load(object sender, EventArgs e)
         {
 
+        }
+
+        private Panel panel1;
+
+        private void InitializeComponent()
+        {
+            this.panel1 = new Panel();
+            this.SuspendLayout();
+            this.panel1.Name = "panel1";
+            this.panel1.Dock = DockStyle.Fill;
+            string[] kinds = { XmElementType.QdItem.ToString(), XmElementType.Cons.ToString(), XmElementType.ItemCategory.ToString() };
+            for (int i = 0; i < kinds.Length; i++)
+            {
+                Button button = new Button
+                {
+                    Name = "btn" + kinds[i],
+                    Tag = kinds[i],
+                    Text = kinds[i],
+                    Location = new Point(4 + i * 84, 4),
+                    Size = new Size(80, 24)
+                };
+                button.Click += new EventHandler(this.FilterClick);
+                this.panel1.Controls.Add(button);
+            }
+            this.ClientSize = new Size(260, 32);
+            this.Controls.Add(this.panel1);
+            this.Name = "IntelligentRationCatalogFrm";
+            this.Text = "类别";
+            this.Load += new EventHandler(this.IntelligentRationCatalogFrm_Load);
+            this.ResumeLayout(false);
         }
 
         protected override void Dispose(bool disposing)
