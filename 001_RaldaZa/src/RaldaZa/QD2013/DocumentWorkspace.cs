@@ -2031,5 +2031,15 @@ namespace RaldaZa.QD2013
                 }
             }
         }
+
+        private ViewOpenManager _viewOpenManager;
+
+        /// <summary>
+        /// Opens the views of this workspace's elements.
+        /// </summary>
+        public ViewOpenManager ViewOpenManager
+        {
+            get { return _viewOpenManager ?? (_viewOpenManager = new ViewOpenManager(this)); }
+        }
     }
 }
