@@ -203,16 +203,38 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void CostSummaryAdd_InvokedOnThePage_AddsARowToTheSubProjectsTable()
+        public void CostSummaryAdd_FromThePagesMenu_AddsARowToTheSubProjectsTable()
         {
             OnThePage((page, fxgc, workspace) =>
             {
                 int count = fxgc.FyTable.FyItems.Count;
                 page.tlCostSummary.FocusedNode = null;
+                ToolStripItem add = page.tlCostSummary.ContextMenuStrip.Items.Cast<ToolStripItem>()
+                    .Single(item => (item.Tag as string) == "造价汇总_增加");
 
-                Assert.True(page.InvokeAction("造价汇总_增加"));
+                add.PerformClick();
 
                 Assert.Equal(count + 1, fxgc.FyTable.FyItems.Count);
+            });
+        }
+
+        [Fact]
+        public void AnotherSubProjectChosen_WhileThePageIsShown_ShowsItsRows()
+        {
+            OnThePage((page, fxgc, workspace) =>
+            {
+                GcCatalog unit = workspace.Document.Catalogs.Last().Catalogs.Last();
+                Assert.Contains(fxgc, unit.Catalogs);
+                var other = (Fxgc)unit.Add();
+                other.Name = "分项2";
+                other.XmItems.Add(new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 80, DJ = 5, HJ = 400 });
+                workspace.CalcElement(workspace.Document);
+
+                workspace.ActiveCatalog = other;
+
+                Assert.Same(page, workspace.ActiveExpansionView);
+                Assert.Equal(other.FyTable.FyItems.Cast<FyItem>(), Rows(page));
+                Assert.All(Rows(page), r => Assert.Equal(400, r.HJ));
             });
         }
     }

@@ -749,15 +749,20 @@ namespace RaldaZa.QD2013.CostSummary.Forms
             base.Init(workspace);
             DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
             if (documentWorkspace != null)
+            {
                 documentWorkspace.TcExpansions.SelectedPageChanged += this.Workspace_SelectedPageChanged;
+                documentWorkspace.ActiveCatalogChanged += this.Workspace_SelectedPageChanged;
+            }
+            BandControls(cmsCostSummary.Items);
+            BandActions();
             LoadData();
         }
 
         /// <summary>
-        /// The page was brought to the front: the sub-project's rows are shown as they are now (the page is made
-        /// before the calculation gives the table its rows).
+        /// The page was brought to the front, or another catalog was chosen while it is: the sub-project's rows are
+        /// shown as they are now (the page is made before the calculation gives the table its rows).
         /// </summary>
-        private void Workspace_SelectedPageChanged(object sender, DevExpress.XtraTab.TabPageChangedEventArgs e)
+        private void Workspace_SelectedPageChanged(object sender, EventArgs e)
         {
             if (this.Workspace != null && this.Workspace.ActiveExpansionView == this)
                 LoadData();
@@ -930,6 +935,21 @@ namespace RaldaZa.QD2013.CostSummary.Forms
             this.tlCostSummary.KeyDown += this.tlCostSummary_KeyDown;
             this.FymbItems.SelectedIndexChanged += this.FymbItems_SelectedIndexChanged;
             this.FymbItems.DropDown += (sender, e) => this.OldSelectedItem = this.FymbItems.SelectedItem;
+
+            // The fee commands of the cost summary, each item carrying its command's name.
+            this.cmsCostSummary = new ContextMenuStrip(this.components);
+            this.cmsCostSummary.Name = "cmsCostSummary";
+            this.插入ToolStripMenuItem = new ToolStripMenuItem("插入") { Name = "插入ToolStripMenuItem", Tag = "费用编辑.造价汇总_插入" };
+            this.cmsCostSummary.Items.AddRange(new ToolStripItem[]
+            {
+                new ToolStripMenuItem("增加") { Name = "tsmiAdd", Tag = "造价汇总_增加" },
+                this.插入ToolStripMenuItem,
+                new ToolStripMenuItem("增加子项") { Name = "tsmiAddChild", Tag = "费用编辑.造价汇总_增加子项" },
+                new ToolStripMenuItem("插入到所有分项") { Name = "tsmiInsertAll", Tag = "费用编辑.造价汇总_插入到所有分项" },
+                new ToolStripMenuItem("删除") { Name = "tsmiDelete", Tag = "费用编辑.造价汇总_删除" },
+                new ToolStripMenuItem("重置") { Name = "tsmiReset", Tag = "费用编辑.造价汇总_重置" },
+            });
+            this.tlCostSummary.ContextMenuStrip = this.cmsCostSummary;
 
             this.OperatingTreeList = this.tlCostSummary;
             this.Text = "造价汇总";
