@@ -237,5 +237,25 @@ namespace RaldaZa.Tests
                 Assert.All(Rows(page), r => Assert.Equal(400, r.HJ));
             });
         }
+
+        [Fact]
+        public void ContractPriceTemplate_OnAContractPriceSummary_ShowsItsRows_OnAnotherSaysItIsOnlyForThem()
+        {
+            OnThePage((page, fxgc, workspace) =>
+            {
+                FyItem first = fxgc.FyTable.FyItems.Cast<FyItem>().First();
+                first.Visible = false;
+
+                List<string> shown = WorkspaceCommandsTests.RunAnswered(() => page.btn执行发包价.PerformClick(), form => { });
+
+                Assert.Contains(shown, text => text.Contains("仅发包类汇总表可以应用二次费用模板"));
+                Assert.False(first.Visible);
+
+                fxgc.FyTable.Name = "发包价汇总表";
+                page.btn执行发包价.PerformClick();
+
+                Assert.True(first.Visible);
+            });
+        }
     }
 }
