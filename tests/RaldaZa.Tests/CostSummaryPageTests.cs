@@ -12,7 +12,7 @@ namespace RaldaZa.Tests
 {
     /// <summary>
     /// The 造价汇总 page (CostSummaryFrm) as the document workspace makes it from its plugin, on a project made by 新建工程:
-    /// the sub-project's cost summary rows as the calculation works them out, and the jobs the page does on them.
+    /// the active catalog's cost summary rows as the calculation works them out, and the jobs the page does on them.
     /// </summary>
     public class CostSummaryPageTests
     {
@@ -256,6 +256,38 @@ namespace RaldaZa.Tests
 
                 Assert.True(first.Visible);
             });
+        }
+
+        [Fact]
+        public void CostSummaryPage_OnANewProjectsUnit_ShowsTheRowsWorkedOutFromItsRationsLines()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var workspace = (DocumentWorkspace)app.NewDocumentView(TemplateProjectTests.NewProject());
+            try
+            {
+                CatalogCommandsTests.Run("目录.增加单项工程", workspace);
+                GcCatalog unit = workspace.ActiveCatalog.Add();
+                unit.Name = "土建";
+                var item = new XmItem { BH = "010101001001", MC = "平整场地", SL = 10 };
+                var ration = new XmItem { BH = "A1-1", MC = "人工平整场地", DW = "m2", SL = 2 };
+                ration.HLItems.Add(new HLItem { BH = "0001", MC = "人工", LB = "人工", SL = 0.5, DJ = 100 });
+                ration.HLItems.Add(new HLItem { BH = "0002", MC = "材料", LB = "材料", SL = 0.25, DJ = 400 });
+                ration.HLItems.Add(new HLItem { BH = "0003", MC = "机械", LB = "机械", SL = 0.1, DJ = 800 });
+                item.XmItems.Add(ration);
+                unit.XmItems.Add(item);
+                workspace.ActiveCatalog = unit;
+                Global.AppWorkspace.DataProvider.DoCalcDocumentEx(workspace.Document);
+
+                CostSummaryFrm page = ShowPage(workspace);
+
+                Assert.Equal(460, item.HJ);
+                Assert.Equal(unit.FyTables.ZjHz().FyItems.Cast<FyItem>(), Rows(page));
+                Assert.All(Rows(page), r => Assert.Equal(460, r.HJ));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
         }
     }
 }

@@ -12,9 +12,9 @@ namespace RaldaZa.UIControl
     public static class FormationTreeHelper
     {
         /// <summary>
-        /// Shows the sub-project's cost summary rows, each child under its row; nothing without a sub-project or table.
+        /// Shows the catalog's cost summary rows, each child under its row; nothing without a catalog or table.
         /// </summary>
-        public static void LoadFyTreeData(cxTreeList tree, Fxgc fxgc)
+        public static void LoadFyTreeData(cxTreeList tree, GcCatalog fxgc)
         {
             tree.BeginUnboundLoad();
             try

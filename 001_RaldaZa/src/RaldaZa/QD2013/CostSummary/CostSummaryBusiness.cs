@@ -6,7 +6,7 @@ using RaldaZa.QD2013.Model;
 namespace RaldaZa.QD2013.QDBusiness
 {
     /// <summary>
-    /// The checks and row lists the cost summary page (造价汇总) asks of a sub-project's fee table.
+    /// The checks and row lists the cost summary page (造价汇总) asks of a catalog's fee table.
     /// </summary>
     public class BllCommon
     {
@@ -21,7 +21,7 @@ namespace RaldaZa.QD2013.QDBusiness
         /// <summary>
         /// A contract-price summary (发包类汇总表): its table's name speaks of 发包.
         /// </summary>
-        public bool IsRenderXfFb(Fxgc fxgc)
+        public bool IsRenderXfFb(GcCatalog fxgc)
         {
             return fxgc != null && fxgc.FyTable != null && fxgc.FyTable.Name != null && fxgc.FyTable.Name.Contains("发包");
         }
@@ -29,7 +29,7 @@ namespace RaldaZa.QD2013.QDBusiness
         /// <summary>
         /// Takes the table's rows into (include) or out of the summary shown: each row is shown or hidden.
         /// </summary>
-        public void OprIncludeFeeItem(Fxgc fxgc, bool include)
+        public void OprIncludeFeeItem(GcCatalog fxgc, bool include)
         {
             foreach (FyItem item in GetFyItemsWithFxCol(fxgc.FyTable))
                 item.Visible = include;
@@ -163,7 +163,7 @@ namespace RaldaZa.QD2013.QDBusiness
     }
 
     /// <summary>
-    /// Which standard (费用标准) a sub-project follows, for the cost summary's table kind. The standards these name
+    /// Which standard (费用标准) a catalog follows, for the cost summary's table kind. The standards these name
     /// ship with no file of this program, so none matches.
     /// </summary>
     public static class BiaoZhunHelper
@@ -177,14 +177,14 @@ namespace RaldaZa.QD2013.QDBusiness
     }
 
     /// <summary>
-    /// The variables (变量) of a sub-project's fee table.
+    /// The variables (变量) of a catalog's fee table.
     /// </summary>
     public static class VarsHelper
     {
         /// <summary>
-        /// Works the sub-project's cost summary out again, so its variables take the new template's values.
+        /// Works the catalog's cost summary out again, so its variables take the new template's values.
         /// </summary>
-        public static void RefreshSetNewValue(Fxgc fxgc)
+        public static void RefreshSetNewValue(GcCatalog fxgc)
         {
             if (fxgc != null && fxgc.FyTable != null && fxgc.FyTable.FyItems != null)
                 fxgc.FyTable.DoCalcEx();

@@ -654,14 +654,6 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this.GetXmItems(true, true); }
         }
-        /// <summary>
-        /// The sub-project's 造价汇总 fee table; null when it has none.
-        /// </summary>
-        [XmlIgnore]
-        public FyTable FyTable
-        {
-            get { return FyTables == null ? null : FyTables.ZjHz(); }
-        }
 
         /// <summary>
         /// The sub-project's client-supplied (甲供) price lists: materials and machines by group,
@@ -678,18 +670,5 @@ namespace RaldaZa.QD2013.Model
         [XmlIgnore]
         public FyList QtZjfItems { get; } = new FyList();
 
-        /// <summary>
-        /// The sub-project's cost (工程造价) as the cost summary page reads it: its total and its contract price (发包价).
-        /// </summary>
-        [XmlIgnore]
-        public Gczj gczj
-        {
-            get { return new Gczj(this); }
-        }
-
-        /// <summary>
-        /// 发包价: the cost summary page's total times the factor the user gave (发包价系数).
-        /// </summary>
-        public string Fbj { get; set; }
     }
 }

@@ -2907,5 +2907,28 @@ namespace RaldaZa.QD2013.Model
         /// 开工日期: the day the works start; not given, it is the earliest day.
         /// </summary>
         public DateTime 开工日期 { get; set; }
+
+        /// <summary>
+        /// The catalog's 造价汇总 fee table; null when it has none.
+        /// </summary>
+        [XmlIgnore]
+        public FyTable FyTable
+        {
+            get { return FyTables == null ? null : FyTables.ZjHz(); }
+        }
+
+        /// <summary>
+        /// The catalog's cost (工程造价) as the cost summary page reads it: its total and its contract price (发包价).
+        /// </summary>
+        [XmlIgnore]
+        public Gczj gczj
+        {
+            get { return new Gczj(this); }
+        }
+
+        /// <summary>
+        /// 发包价: the cost summary page's total times the factor the user gave (发包价系数).
+        /// </summary>
+        public string Fbj { get; set; }
     }
 }

@@ -3,14 +3,14 @@ using System.Linq;
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>
-    /// 工程造价 of a sub-project as the cost summary page (造价汇总) reads it: the total of its cost summary table,
+    /// 工程造价 of a catalog as the cost summary page (造价汇总) reads it: the total of its cost summary table,
     /// its contract price (发包价) and its client-supplied material recovery fee (甲供材料回收费).
     /// </summary>
     public class Gczj
     {
-        private readonly Fxgc _owner;
+        private readonly GcCatalog _owner;
 
-        public Gczj(Fxgc owner)
+        public Gczj(GcCatalog owner)
         {
             _owner = owner;
         }
@@ -30,7 +30,7 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// 发包价, kept on the sub-project.
+        /// 发包价, kept on the catalog.
         /// </summary>
         public string fbj
         {

@@ -699,11 +699,11 @@ namespace RaldaZa.QD2013.CostSummary.Forms
 
         #region 页面成员
         /// <summary>
-        /// The sub-project (分项工程) the page shows: the workspace's active catalog when it is one; null otherwise.
+        /// The catalog the page shows (a sub-project, 分项工程, or a unit or single work): the workspace's active catalog.
         /// </summary>
-        private Fxgc curFxgc
+        private GcCatalog curFxgc
         {
-            get { return Workspace == null ? null : Workspace.ActiveCatalog as Fxgc; }
+            get { return Workspace == null ? null : Workspace.ActiveCatalog as GcCatalog; }
         }
 
         /// <summary>
@@ -711,7 +711,7 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         /// </summary>
         private bool IsCurrentNodeFxgc
         {
-            get { return curFxgc != null; }
+            get { return curFxgc is Fxgc; }
         }
 
         /// <summary>
@@ -742,7 +742,7 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         private readonly BllJjgdFee bllJjgdFee = new BllJjgdFee();
 
         /// <summary>
-        /// 造价汇总 page: the sub-project's cost summary table (FyTableType.FyZjhz), worked out by the calculation.
+        /// 造价汇总 page: the active catalog's cost summary table (FyTableType.FyZjhz), worked out by the calculation.
         /// </summary>
         public override void Init(IDocumentWorkspace workspace)
         {
@@ -759,7 +759,7 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         }
 
         /// <summary>
-        /// The page was brought to the front, or another catalog was chosen while it is: the sub-project's rows are
+        /// The page was brought to the front, or another catalog was chosen while it is: the catalog's rows are
         /// shown as they are now (the page is made before the calculation gives the table its rows).
         /// </summary>
         private void Workspace_SelectedPageChanged(object sender, EventArgs e)
@@ -822,7 +822,7 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         }
 
         /// <summary>
-        /// Works the sub-project out again (its cost summary with it) and shows the new amounts.
+        /// Works the catalog out again (its cost summary with it) and shows the new amounts.
         /// </summary>
         private void ReCalc()
         {
@@ -975,7 +975,7 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         }
 
         /// <summary>
-        /// The panel closed: the fee takes the edited expression as its base and the sub-project is worked out again.
+        /// The panel closed: the fee takes the edited expression as its base and the catalog is worked out again.
         /// </summary>
         private void _popEdit_QueryResultValue(object sender, QueryResultValueEventArgs e)
         {
