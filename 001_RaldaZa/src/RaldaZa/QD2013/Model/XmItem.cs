@@ -3802,6 +3802,19 @@ namespace RaldaZa.QD2013.Model
             this.Gcl = gljsl;
             this.ProjectQdData = qdData;
         }
+
+        // The values a bid review compares an item by: the budget's (预算, ZB) and the bid's (投标书, TB) ration code,
+        // name, unit and quantity, the control price's unit price (控制价综合单价) and the specification (规格).
+        public string ZBDEBH { get; set; }
+        public string TBDEBH { get; set; }
+        public string ZBDEMC { get; set; }
+        public string TBDEMC { get; set; }
+        public string ZBDW { get; set; }
+        public string TBDW { get; set; }
+        public double ZBSL { get; set; }
+        public double TBSL { get; set; }
+        public double KZJDJ { get; set; }
+        public string GG { get; set; }
     }
 
 

@@ -38,5 +38,10 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels
     public class XmItemLocationInfo : LocationInfo
     {
         public Model.XmItem ZbXmItem { get; set; }
+
+        /// <summary>
+        /// The item a location stands for when no compared item matches: its code, name, unit and quantity.
+        /// </summary>
+        public Model.XmItem BaseCatalog { get; set; }
     }
 }

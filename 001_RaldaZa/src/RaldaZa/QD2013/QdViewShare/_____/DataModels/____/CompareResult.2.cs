@@ -61,6 +61,11 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审
             // yields just the argument.
             Message += message;
         }
+
+        /// <summary>
+        /// Where the compared pair stands, for locating it; null until a comparison sets it.
+        /// </summary>
+        public XmItemLocationInfo Location { get; set; }
     }
 
 

@@ -251,12 +251,12 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审
                 {
                     return new XmItemLocationInfo()
                     {
-                        BaseCatalog = new GcCatalog(true, false)
+                        BaseCatalog = new XmItem()
                         {
-                            编码 = this.BH,
-                            名称 = this.MC,
-                            单位 = this.DW,
-                            工程量 = this.SL,
+                            BH = this.BH,
+                            MC = this.MC,
+                            DW = this.DW,
+                            SL = this.SL,
                         }
                     };
                 }
