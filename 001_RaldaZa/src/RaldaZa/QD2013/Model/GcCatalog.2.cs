@@ -3056,5 +3056,28 @@ namespace RaldaZa.QD2013.Model
 
 
         #endregion
+
+        /// <summary>
+        /// The catalog's 造价汇总 fee table; null when it has none.
+        /// </summary>
+        [XmlIgnore]
+        public FyTable FyTable
+        {
+            get { return FyTables == null ? null : FyTables.ZjHz(); }
+        }
+
+        /// <summary>
+        /// The catalog's cost (工程造价) as the cost summary page reads it: its total and its contract price (发包价).
+        /// </summary>
+        [XmlIgnore]
+        public Gczj gczj
+        {
+            get { return new Gczj(this); }
+        }
+
+        /// <summary>
+        /// 发包价: the cost summary page's total times the factor the user gave (发包价系数).
+        /// </summary>
+        public string Fbj { get; set; }
     }
 }

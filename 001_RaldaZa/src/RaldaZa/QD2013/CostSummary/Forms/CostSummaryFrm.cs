@@ -700,11 +700,11 @@ namespace RaldaZa.QD2013.CostSummary.Forms
 
         #region 页面成员
         /// <summary>
-        /// The sub-project (分项工程) the page shows: the workspace's active catalog when it is one; null otherwise.
+        /// The catalog the page shows (a sub-project, 分项工程, or a unit or single work): the workspace's active catalog.
         /// </summary>
-        private Fxgc curFxgc
+        private GcCatalog curFxgc
         {
-            get { return Workspace == null ? null : Workspace.ActiveCatalog as Fxgc; }
+            get { return Workspace == null ? null : Workspace.ActiveCatalog as GcCatalog; }
         }
 
         /// <summary>
@@ -712,7 +712,7 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         /// </summary>
         private bool IsCurrentNodeFxgc
         {
-            get { return curFxgc != null; }
+            get { return curFxgc is Fxgc; }
         }
 
         /// <summary>
@@ -743,22 +743,27 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         private readonly BllJjgdFee bllJjgdFee = new BllJjgdFee();
 
         /// <summary>
-        /// 造价汇总 page: the sub-project's cost summary table (FyTableType.FyZjhz), worked out by the calculation.
+        /// 造价汇总 page: the active catalog's cost summary table (FyTableType.FyZjhz), worked out by the calculation.
         /// </summary>
         public override void Init(IDocumentWorkspace workspace)
         {
             base.Init(workspace);
             DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
             if (documentWorkspace != null)
+            {
                 documentWorkspace.TcExpansions.SelectedPageChanged += this.Workspace_SelectedPageChanged;
+                documentWorkspace.ActiveCatalogChanged += this.Workspace_SelectedPageChanged;
+            }
+            BandControls(cmsCostSummary.Items);
+            BandActions();
             LoadData();
         }
 
         /// <summary>
-        /// The page was brought to the front: the sub-project's rows are shown as they are now (the page is made
-        /// before the calculation gives the table its rows).
+        /// The page was brought to the front, or another catalog was chosen while it is: the catalog's rows are
+        /// shown as they are now (the page is made before the calculation gives the table its rows).
         /// </summary>
-        private void Workspace_SelectedPageChanged(object sender, DevExpress.XtraTab.TabPageChangedEventArgs e)
+        private void Workspace_SelectedPageChanged(object sender, EventArgs e)
         {
             if (this.Workspace != null && this.Workspace.ActiveExpansionView == this)
                 LoadData();
@@ -818,7 +823,7 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         }
 
         /// <summary>
-        /// Works the sub-project out again (its cost summary with it) and shows the new amounts.
+        /// Works the catalog out again (its cost summary with it) and shows the new amounts.
         /// </summary>
         private void ReCalc()
         {
@@ -932,6 +937,21 @@ namespace RaldaZa.QD2013.CostSummary.Forms
             this.FymbItems.SelectedIndexChanged += this.FymbItems_SelectedIndexChanged;
             this.FymbItems.DropDown += (sender, e) => this.OldSelectedItem = this.FymbItems.SelectedItem;
 
+            // The fee commands of the cost summary, each item carrying its command's name.
+            this.cmsCostSummary = new ContextMenuStrip(this.components);
+            this.cmsCostSummary.Name = "cmsCostSummary";
+            this.插入ToolStripMenuItem = new ToolStripMenuItem("插入") { Name = "插入ToolStripMenuItem", Tag = "费用编辑.造价汇总_插入" };
+            this.cmsCostSummary.Items.AddRange(new ToolStripItem[]
+            {
+                new ToolStripMenuItem("增加") { Name = "tsmiAdd", Tag = "造价汇总_增加" },
+                this.插入ToolStripMenuItem,
+                new ToolStripMenuItem("增加子项") { Name = "tsmiAddChild", Tag = "费用编辑.造价汇总_增加子项" },
+                new ToolStripMenuItem("插入到所有分项") { Name = "tsmiInsertAll", Tag = "费用编辑.造价汇总_插入到所有分项" },
+                new ToolStripMenuItem("删除") { Name = "tsmiDelete", Tag = "费用编辑.造价汇总_删除" },
+                new ToolStripMenuItem("重置") { Name = "tsmiReset", Tag = "费用编辑.造价汇总_重置" },
+            });
+            this.tlCostSummary.ContextMenuStrip = this.cmsCostSummary;
+
             this.OperatingTreeList = this.tlCostSummary;
             this.Text = "造价汇总";
             this.Controls.Add(this.tlCostSummary);
@@ -956,7 +976,7 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         }
 
         /// <summary>
-        /// The panel closed: the fee takes the edited expression as its base and the sub-project is worked out again.
+        /// The panel closed: the fee takes the edited expression as its base and the catalog is worked out again.
         /// </summary>
         private void _popEdit_QueryResultValue(object sender, QueryResultValueEventArgs e)
         {
