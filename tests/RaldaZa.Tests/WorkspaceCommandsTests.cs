@@ -603,5 +603,253 @@ namespace RaldaZa.Tests
                 RaldaZa.QD2013.WorkSpace.WorkSpaceAction.WorkSpaceParams.Instance.OutputReportRootDir = null;
             }
         }
+
+        /// <summary>
+        /// The runner tests' project with a wall, open in the main window as a centralized-pricing
+        /// workspace shows it: its review window and pricing settings panel hosted, its first
+        /// sub-part work the first-level one.
+        /// </summary>
+        private static DocumentWorkspace CentralPricingProject(AppWorkspace app)
+        {
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            workspace.Controls.Add(new RaldaZa.QD2013.BaseWnd.JJRWNW());
+            workspace.Controls.Add(new RaldaZa.QD2013.BaseWnd.JjConfigWnd());
+            var first = (Fxgc)CatalogCommandsTests.Find(workspace, "分项1");
+            first.Sfyjcd = true;
+            first.FlTable = new FlTable(first);
+            return workspace;
+        }
+
+        private static List<string> RunCommand(string command, IDocumentWorkspace workspace, Action<Form> answer = null)
+        {
+            return RunAnswered(() => Assert.True(WorkspaceRunnerTests.Run(command, workspace)), answer ?? (form => form.Close()));
+        }
+
+        [Fact]
+        public void CentralPricing_WithoutItsReviewWindow_SaysSo_WithIt_LocksTheTabAndKeepsOnlyTheFirstLevelPart()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace plain = ProjectWithWall(app);
+            DocumentWorkspace workspace = null;
+            try
+            {
+                Assert.Equal(new[] { "提示: 该工作区没有包含集中组价核查界面，请重新打开项目！" }, RunCommand("工程.集中组价", plain));
+                Assert.False(plain.WorkspaceRuntimeProperties.GetBool(TabCommand.LockedName));
+
+                workspace = CentralPricingProject(app);
+                Dwgc unit = workspace.CurrentProject.Dwgc;
+                Assert.Equal(2, unit.Catalogs.Count);
+                Assert.Empty(RunCommand("工程.集中组价", workspace));
+                Assert.True(workspace.WorkspaceRuntimeProperties.GetBool(TabCommand.LockedName));
+                Assert.True(workspace.WorkspaceRuntimeProperties.GetBool("__Create.JJCatlog.Open__"));
+                Assert.True(workspace.WorkspaceRuntimeProperties.GetBool("IsJJ"));
+                Assert.Equal(new[] { "分项1" }, unit.Catalogs.Select(p => p.Name).ToArray());
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, plain);
+                if (workspace != null)
+                    ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void LeaveCentralPricing_AfterASave_UnlocksTheTabAndLeavesTheModeWithTheProjectOpen()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = CentralPricingProject(app);
+            try
+            {
+                RunCommand("工程.集中组价", workspace);
+                workspace.WorkspaceRuntimeProperties.SetBool("IsSaveData", true);
+                Assert.Empty(RunCommand("工程.退出集中组价", workspace));
+                Assert.False(workspace.WorkspaceRuntimeProperties.GetBool(TabCommand.LockedName));
+                Assert.False(workspace.WorkspaceRuntimeProperties.GetBool("__Create.JJCatlog.Open__"));
+                Assert.False(workspace.WorkspaceRuntimeProperties.GetBool("IsJJ"));
+                Assert.False(workspace.IsDisposed);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void CentralPricingSave_CopiesTheProjectFileToItsConfigurationFile_AndRecordsTheUnitProject()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = CentralPricingProject(app);
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-jj-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            try
+            {
+                workspace.Document.FileName = path;
+                Assert.True(workspace.DoSave(false, false, false));
+                RaldaZa.QD2013.Model.CxUtils.OperationRecord.Operations.Value.Yjccsz = null;
+                Assert.Empty(RunCommand("工程.集中组价保存", workspace));
+                Assert.True(new FileInfo(workspace.Document.JjpzdbFileName).Length > 0);
+                Assert.Contains("单位1", RaldaZa.QD2013.Model.CxUtils.OperationRecord.Operations.Value.Yjccsz);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                foreach (string file in new[] { path, Path.ChangeExtension(path, ".jjpz") })
+                    if (File.Exists(file))
+                        File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void CentralPricingOpenConfiguration_TakesTheChosenFilesItemKindsAndMarksWhatItChanges()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            string config = Path.Combine(Path.GetTempPath(), "raldaza-jjpz-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(config, "{\"Lx\":0,\"导入清单项\":\"cxcostitem\",\"导入指标\":\"\",\"Xf\":[{\"Bh\":\"A\",\"Bz\":\"324080\"}],\"ScItem\":[{\"Sfyj\":false}],\"Fl\":{}}", System.Text.Encoding.Default);
+            try
+            {
+                XmItem wall = CatalogCommandsTests.Find(workspace, "分项1").XmItems.Cast<XmItem>().Single();
+                wall.Sid = "cxcostitem";
+                wall.Csv = "墙厚";
+                wall.CsNum = 2;
+                using (MainWindowTests.AnswerFileDialog(config))
+                    Assert.Empty(RunCommand("工程.集中组价打开配置", workspace));
+                Assert.Equal("墙厚|2", wall.CsInfo);
+                Assert.Equal(1 | 2, workspace.WorkspaceRuntimeProperties["JJ.Lx"]);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(config);
+            }
+        }
+
+        [Fact]
+        public void CentralPricingSaveConfiguration_KeepsThePathsHashAndSetsTheCheckBack()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = CentralPricingProject(app);
+            try
+            {
+                Dwgc unit = workspace.CurrentProject.Dwgc;
+                unit.BgczCollection.Add(new Bgcz { Zbbh = "-" });
+                unit.JjhbCollection.Add("合并");
+                Assert.Empty(RunCommand("工程.集中组价保存配置", workspace));
+                Assert.Equal(RaldaZa.QD2013.WorkSpace.WorkSpaceAction.集中组价Extensions.MD5EncryptTwo(workspace.Document.FilePath), unit.KzjHash.Value);
+                Assert.False(unit.KzjChkResult.Value.IsChecked);
+                Assert.Empty(unit.BgczCollection);
+                Assert.Empty(unit.JjhbCollection);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void AcceptanceValuation_WithoutTheToolInstalled_SaysSoAndNamesTheDownloadPage()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            try
+            {
+                List<string> shown = RunCommand("工程.验工计价", workspace);
+                Assert.StartsWith("提示: 晨曦工程计价系统2015尚未安装或其版本过低", shown[0]);
+                Assert.Contains("无法打开网页 http://download.example/view/download.aspx：", shown[1]);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void ProjectInformationReport_WritesTheReportOfTheProjectToTheReportDrive()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            string folder = RaldaZa.QD2013.Model.CxUtils.ProjectChgFilePath;
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "report-daily-data-batch.jqp"), "批处理");
+            try
+            {
+                workspace.Document.FileName = "/tmp/教学楼.qdy";
+                Assert.Empty(RunCommand("工程.工程信息报告", workspace));
+                string report = File.ReadAllText(folder + "Dzzb");
+                Assert.Contains("教学楼.qdy", report);
+                Assert.EndsWith("批处理", report);
+            }
+            finally
+            {
+                workspace.Document.FileName = null;
+                ProjectFileJobsTests.CloseView(app, workspace);
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void CheckBidHardwareInformation_ReadsTheBidFolderOnce_AndSaysSoOfTheRegionWithoutSupport()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            string supp = RaldaZa.QD2013.Model.CxUtils.QdBinSuppInfoJs;
+            string project = Path.Combine(Path.GetTempPath(), "raldaza-bid-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Assert.Equal(new[] { "提示: 全国清单不支持地区" }, RunCommand("工程.检查投标硬件信息", workspace));
+                File.WriteAllText(supp, "{}");
+                workspace.Document.FilePath = project;
+                Directory.CreateDirectory(Path.Combine(workspace.Document.DzzbPath, "投标硬件信息"));
+                File.WriteAllText(Path.Combine(workspace.Document.DzzbPath, "投标硬件信息", "锁.dat"), "x");
+                Assert.Empty(RunCommand("工程.检查投标硬件信息", workspace));
+                Assert.True(workspace.WorkspaceRuntimeProperties.GetBool("IsHasTbhardwareInfo"));
+                Assert.IsType<HdLogInfo>(workspace.WorkspaceRuntimeProperties["SjPwsj"]);
+                Assert.Equal(new[] { "提示: 投标硬件信息已导入,请勿重新点击该按钮" }, RunCommand("工程.检查投标硬件信息", workspace));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(supp);
+                if (Directory.Exists(project))
+                    Directory.Delete(project, true);
+            }
+        }
+
+        [Fact]
+        public void ResetIndexTemplateCodes_GivesEachPartTheUnitsIndexCodes_LeavingOutThoseItsTemplateHolds()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = CentralPricingProject(app);
+            try
+            {
+                Dwgc unit = workspace.CurrentProject.Dwgc;
+                var part = new ZFxgc { Name = "分部1", Logo = "A01B02" };
+                unit.Division["分部1"] = part;
+                unit.ZbmCollection["A01"] = new XmItem("A01");
+                unit.ZbmCollection["C03"] = new XmItem("C03");
+                Assert.Empty(RunCommand("工程.重置指标模板编码", workspace));
+                Assert.Equal(new[] { "A01:False", "C03:True" }, part.ZbmMbCollection.Select(p => p.Zbm + ":" + p.Mbstate).ToArray());
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void ProjectReview_WithoutTheReviewService_SaysSoAndLeavesTheProject()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            try
+            {
+                workspace.Document.DirtyFlags.Dirty = false;
+                Assert.Equal(new[] { "提示: 项目审查需要登录审查服务，本机无法连接该服务。" }, RunCommand("工程.项目审查", workspace));
+                Assert.False(workspace.Document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -1497,7 +1497,13 @@ namespace RaldaZa.QD2013.Model
         [System.Xml.Serialization.XmlIgnore]
         public Dwgc Dwgc
         {
-            get { return GetCurDwgc() ?? Dwgcs_Colleted.FirstOrDefault(); }
+            get
+            {
+                Dwgc found = GetCurDwgc();
+                if (found == null)
+                    ForEachDescendants(c => { if (found == null && c is Dwgc) found = (Dwgc)c; });
+                return found;
+            }
         }
 
         /// <summary>

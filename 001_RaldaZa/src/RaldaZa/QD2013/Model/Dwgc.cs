@@ -235,7 +235,12 @@ namespace RaldaZa.QD2013.Model
         [XmlIgnore]
         public Dictionary<string, GcPropValueItem> AllGcPropItemCollection
         {
-            get { return allGcPropItemCollection ?? (allGcPropItemCollection = new Dictionary<string, GcPropValueItem>()); }
+            get
+            {
+                if (allGcPropItemCollection == null)
+                    ReLoadGcPropAndFl();
+                return allGcPropItemCollection;
+            }
             set { allGcPropItemCollection = value; }
         }
 
@@ -252,6 +257,8 @@ namespace RaldaZa.QD2013.Model
                     if (PropItems != null)
                         foreach (GcProp prop in PropItems)
                             gcPropCollection.Add(new GcPropValueItem(prop.MC) { Value = prop.Value, DefaultValue = prop.Value });
+                    // The fee table setting (清单工程费): it chooses the unit project's fee table.
+                    gcPropCollection.Add(new GcPropValueItem(RaldaZa.QD2013.ConfigRuleSwitchCtrlXmlElement.QdGcf) { CsId = RaldaZa.QD2013.ConfigRuleSwitchCtrlXmlElement.QdGcf });
                 }
                 return gcPropCollection;
             }
@@ -299,6 +306,9 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public void ReLoadGcPropAndFl()
         {
+            GcPropValueItem feeTable = GcPropCollection.FirstOrDefault(p => p.Sid == RaldaZa.QD2013.ConfigRuleSwitchCtrlXmlElement.QdGcf);
+            if (feeTable != null)
+                feeTable.SelectValue = FlTable;
             AllGcPropItemCollection = new Dictionary<string, GcPropValueItem>();
             GcPropCollection.ForEach(x => Initialize(x, AllGcPropItemCollection));
             foreach (GcPropValueItem item in GcProp.Values)

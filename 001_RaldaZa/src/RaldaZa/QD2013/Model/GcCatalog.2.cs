@@ -2928,6 +2928,15 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// The catalog's fee table, or an empty one when it has none (the empty one is not kept).
+        /// </summary>
+        [XmlIgnore]
+        public FlTable Fl
+        {
+            get { return FlTable ?? new FlTable(this); }
+        }
+
+        /// <summary>
         /// The catalog and every catalog under it.
         /// </summary>
         public List<GcCatalog> GetAllChilrenCatalogs()

@@ -776,7 +776,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                         Value = p.State ? "1" : "0"
                     })).ToList();
                     var flTable =
-                         Cx.GetMem<HtableValue.HtableItem>(tmpCatalog.FlTable.YhfyList.Where(x => x.MO["Qf"] == "2" && !(x is XhItem))
+                         Cx.GetMem<HtableValue.HtableItem>(tmpCatalog.Fl.YhfyList.Where(x => x.MO["Qf"] == "2" && !(x is XhItem))
                                                                   .ToList()
                                                                   .Memento(), @"\", true)
                            .JsonAnonymouTypeFormat(new
@@ -1373,7 +1373,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
 
                 var tmppretGcProp = new Dictionary<int, GcPropValueItem>();
-                var flTable1 = CxWncfIO.GetMemory(curCatalog.FlTable.YhfyList.Where(x => x.MO["Qf"] == "2" && !(x is XhItem)).ToList(), @"\", "-", true).Jsonj<HtableValue.HtableItem>();
+                var flTable1 = CxWncfIO.GetMemory(curCatalog.Fl.YhfyList.Where(x => x.MO["Qf"] == "2" && !(x is XhItem)).ToList(), @"\", "-", true).Jsonj<HtableValue.HtableItem>();
                 CurrentWorkspace.CurrentProject.Dwgc.SetGcPropCollectionValue(true, true);
 
                 tmppretGcProp.AddRange(retGcProp1.Select(kv => new KeyValuePair<int, GcPropValueItem>(kv.XmPropItem.CsId == 1089 ? ConfigRuleSwitchCtrlXmlElement.AutoCalculatedQdGcz : kv.XmPropItem.CsId, kv)), true);
@@ -1388,9 +1388,9 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
                 sw.Start();
                 // A null flTable1 counts as a change.
-                if ((flTable1 != null) ? !Equals(flTable1.YhfyList.Value, CurrentProject.Dwgc.FlTable.YhfyList.Value) : true)
+                if ((flTable1 != null) ? !Equals(flTable1.YhfyList.Value, CurrentProject.Dwgc.Fl.YhfyList.Value) : true)
                 {
-                    new JSInvoke().CurrentReport().Invoke(p => p.jjLog("计费文件改变", flTable1.Json() + "@@@@@@@@@@" + CurrentProject.Dwgc.FlTable.YhfyList.Value.Json() + "@@@@@@@@@@@@" + CurrentProject.Dwgc.Catalogs.First(x => x.Sfyjcd)));
+                    new JSInvoke().CurrentReport().Invoke(p => p.jjLog("计费文件改变", flTable1.Json() + "@@@@@@@@@@" + CurrentProject.Dwgc.Fl.YhfyList.Value.Json() + "@@@@@@@@@@@@" + CurrentProject.Dwgc.Catalogs.First(x => x.Sfyjcd)));
                     CurrentWorkspace.CurrentProject.Dwgc.SetValue(ConfigRuleSwitchCtrlXmlElement.QdGcf, tmppretGcProp.TryGet(ConfigRuleSwitchCtrlXmlElement.QdGcf), flTable1);
                 }
                  CurrentWorkspace.CurrentProject.Dwgc.ReLoadGcPropAndFl();

@@ -153,13 +153,32 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
         }
 
-        /// <summary>A deep copy of the object (binary serialization).</summary>
+        /// <summary>
+        /// A deep copy of the object (binary serialization). A catalog whose data holds parts that
+        /// cannot be serialized is copied with an item list of its own (copies of its items) and
+        /// its other parts shared.
+        /// </summary>
         public static T DeepCopyWithBinary<T>(this T value)
         {
             var formatter = new BinaryFormatter();
             using (var stream = new MemoryStream())
             {
-                formatter.Serialize(stream, value);
+                try
+                {
+                    formatter.Serialize(stream, value);
+                }
+                catch (System.Runtime.Serialization.SerializationException)
+                {
+                    var catalog = value as GcCatalog;
+                    if (catalog == null)
+                        throw;
+                    var copy = (GcCatalog)typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(catalog, null);
+                    var items = new XmList();
+                    foreach (XmItem item in catalog.XmItems)
+                        items.Add(item.Clone());
+                    copy.XmItems = items;
+                    return (T)(object)copy;
+                }
                 stream.Position = 0;
                 return (T)formatter.Deserialize(stream);
             }
