@@ -712,7 +712,7 @@ namespace RaldaZa.Tests
                 wall.Csv = "墙厚";
                 wall.CsNum = 2;
                 using (MainWindowTests.AnswerFileDialog(config))
-                    Assert.Empty(RunCommand("工程.集中组价打开配置", workspace));
+                    Assert.Empty(RunCommand("工程.集中组价打开配置", workspace, form => { }));
                 Assert.Equal("墙厚|2", wall.CsInfo);
                 Assert.Equal(1 | 2, workspace.WorkspaceRuntimeProperties["JJ.Lx"]);
             }
@@ -845,6 +845,26 @@ namespace RaldaZa.Tests
                 workspace.Document.DirtyFlags.Dirty = false;
                 Assert.Equal(new[] { "提示: 项目审查需要登录审查服务，本机无法连接该服务。" }, RunCommand("工程.项目审查", workspace));
                 Assert.False(workspace.Document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void EnterpriseOAIntegration_ShowsItsWindowSayingTheOAServiceCannotBeReached()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            try
+            {
+                Assert.True(WorkspaceRunnerTests.Run("工程.企业OA集成", workspace));
+                Form shown = Application.OpenForms.OfType<RaldaZa.QD2013.WorkSpace.Forms.EntOAIntegrationFrm>().Single();
+                Assert.Equal("企业OA集成", shown.Text);
+                Assert.Equal("企业OA集成需要连接企业OA服务，本机无法连接该服务。", Field<Label>(shown, "lblState").Text);
+                Field<Button>(shown, "btnClose").PerformClick();
+                Assert.Empty(Application.OpenForms.OfType<RaldaZa.QD2013.WorkSpace.Forms.EntOAIntegrationFrm>());
             }
             finally
             {
