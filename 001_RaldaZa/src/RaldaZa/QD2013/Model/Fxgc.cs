@@ -818,7 +818,6 @@ namespace RaldaZa.QD2013.Model
                         ReservedBkids.Add(item.BkID);
         }
 
-
         #region 集中组价 (centralized pricing)
 
         private YhlsItemCollection yhlsItemCollection;
