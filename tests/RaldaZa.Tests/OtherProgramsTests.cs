@@ -376,7 +376,7 @@ namespace RaldaZa.Tests
         public void NewProjectSettings_ListTheEvaluationsTheControllerRuns_AndTheDefaultTemplatesAddCommandNamesItsItems()
         {
             var settings = new QB.Main.Modules.Domain.ProjectSettings();
-            Assert.Equal(new[] { "清单评审", "组价评标", "主要项目评审", "主要材料评审", "报价一致性" }, settings.EvalItems.Select(e => e.Name));
+            Assert.Equal(new[] { "清单评审", "组价评标", "主要项目评审", "主要材料评审", "报价一致性", "报价汇总" }, settings.EvalItems.Select(e => e.Name));
             Assert.Equal("QB.Core.Evaluations.CompareQdEvaluation", settings.EvalItems[0].FullClassName);
             Assert.Equal(2, settings.CalcTemplate.Decimals);
 
@@ -470,6 +470,36 @@ namespace RaldaZa.Tests
 
                 string message = Assert.Single(Messages(tender, bid, "主要材料评审"));
                 Assert.Contains("0401031 水泥，招标450，投标480", message);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(tender);
+                File.Delete(bid);
+            }
+        }
+
+        [Fact]
+        public void AmountEvaluation_OnTheProgramsOwnExports_SumsTheBidsPricesPerUnitAndInAll()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            var wall = CatalogCommandsTests.Find(workspace, "分项1").XmItems.OfType<RaldaZa.QD2013.Model.XmItem>().Single();
+            wall.DJ = 450;
+            string tender = Path.Combine(Path.GetTempPath(), "raldaza-qb-tender-" + Guid.NewGuid().ToString("N") + ".xml");
+            string bid = Path.Combine(Path.GetTempPath(), "raldaza-qb-bid-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                // The tender is exported, then the bid from the same project with another wall price (12 × 430).
+                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, tender));
+                wall.DJ = 430;
+                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, bid));
+
+                EvaluationResult result = QbUtils.GetReportOnly(tender, bid, null, new QbOptions(), new ZYItemsAmplitudeSetting(), "报价汇总", CancellationToken.None);
+                var rows = ((QB.Core.ViewModels.CompareAmountViewModel)result.Evaluation.ViewModel).AmountCompareDataModels;
+                AmountCompareDataModel row = Assert.Single(rows);
+                Assert.Equal(5160m, row.TotalPrice);
+                Assert.Equal(5160m, Assert.Single(row.Column).TotalPrice);
             }
             finally
             {

@@ -264,5 +264,33 @@ namespace QB.Core
         /// </summary>
         public string engineType { get; set; }
 
+    
+        public QbReportOptions()
+        {
+        }
+
+        /// <summary>
+        /// The options of one report sheet of an evaluation, as the evaluations give them.
+        /// </summary>
+        public QbReportOptions(int order, int level, int decimalPlaces, string title, bool summary, int fixedColumns, bool showHeader, string companyName)
+        {
+            Order = order;
+            Level = level;
+            DecimalPlaces = decimalPlaces;
+            Title = title;
+            Summary = summary;
+            FixedColumns = fixedColumns;
+            ShowHeader = showHeader;
+            CompanyName = companyName;
+        }
+
+        public int Order { get; set; }
+        public int Level { get; set; }
+        public int DecimalPlaces { get; set; }
+        public string Title { get; set; }
+        public bool Summary { get; set; }
+        public int FixedColumns { get; set; }
+        public bool ShowHeader { get; set; }
+        public string CompanyName { get; set; }
     }
 }

@@ -214,5 +214,18 @@ namespace QB.Model
             get;
             set;
         }
+	
+        /// <summary>
+        /// The bidder's own file (its bid), read beside it.
+        /// </summary>
+        public Document Document { get; set; }
+
+        /// <summary>
+        /// The bid passed the opening check: the bidder is valid and enabled.
+        /// </summary>
+        public bool BiddingCheck
+        {
+            get { return IsValid && IsEnabled; }
+        }
 	}
 }

@@ -355,6 +355,35 @@ namespace QB.Model
         /// </summary>
         [IgnoreDataMember]
         public QB.Core.Dto.CorData CorData { get; set; }
+
+        /// <summary>
+        /// What a checker extracted from the file (DefaultBiddingChecker: the units' price rows).
+        /// </summary>
+        [IgnoreDataMember]
+        public object ParseResult { get; set; }
+
+        /// <summary>
+        /// The file's total price: the sum of its bill items' totals (HJ); msg tells that every unit was summed.
+        /// </summary>
+        public decimal GetTotalPrice(out string msg)
+        {
+            msg = "所有文件均已汇总";
+            decimal total = 0m;
+            CollectTotal(RootCatalog, ref total);
+            return total;
+        }
+
+        private static void CollectTotal(Catalog catalog, ref decimal total)
+        {
+            if (catalog == null)
+                return;
+            if (catalog.XmItems != null)
+                foreach (XmItem item in catalog.XmItems)
+                    total += item.HJ;
+            if (catalog.Catalogs != null)
+                foreach (Catalog child in catalog.Catalogs)
+                    CollectTotal(child, ref total);
+        }
     }
 
     [Serializable]

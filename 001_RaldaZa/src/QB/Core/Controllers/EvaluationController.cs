@@ -26,7 +26,7 @@ namespace QB.Core.Controllers
         public EvaluationController(IParseService parseService)
         {
             _parseService = parseService;
-            _evaluations = new List<IEvaluationController> { new CompareQdEvaluation(), new CompareCatalogEvaluation(), new MajorItemEvaluation(), new MajorMaterialEvaluation(), new CompareBjUtyEvaluation() };
+            _evaluations = new List<IEvaluationController> { new CompareQdEvaluation(), new CompareCatalogEvaluation(), new MajorItemEvaluation(), new MajorMaterialEvaluation(), new CompareBjUtyEvaluation(), new CompareAmountEvaluation() };
         }
 
         public DocumentRoot Root
@@ -54,7 +54,8 @@ namespace QB.Core.Controllers
                 {
                     Name = string.IsNullOrEmpty(document.TBRMC) ? Path.GetFileNameWithoutExtension(tbFile) : document.TBRMC,
                     IsValid = true,
-                    IsEnabled = true
+                    IsEnabled = true,
+                    Document = document
                 });
             }
             _root = root;

@@ -176,5 +176,54 @@ namespace QB.Core.Controllers
         {
             return item.CatalogPath + "|" + item.BH;
         }
+
+        private QbConfigProperties _qbConfigProperties;
+        private List<object> _reportList;
+
+        /// <summary>
+        /// The evaluation's settings; the defaults until set.
+        /// </summary>
+        public QbConfigProperties QbConfigProperties
+        {
+            get { return _qbConfigProperties ?? (_qbConfigProperties = new QbConfigProperties()); }
+            set { _qbConfigProperties = value; }
+        }
+
+        /// <summary>
+        /// The bid opening's result of each bidder of the root: the bidder and whether its bid passed
+        /// the opening check; null before Initialize.
+        /// </summary>
+        public List<BidderResult> BidOpenResultList
+        {
+            get
+            {
+                if (Root == null)
+                    return null;
+                return Root.Bidders.Select(b => new BidderResult(b, EvaluationResult) { BiddingCheck = b.BiddingCheck }).ToList();
+            }
+        }
+
+        /// <summary>
+        /// How the last run ended, and its message when it failed.
+        /// </summary>
+        public ControllerStatus Status { get; set; }
+
+        public string ErrorMessage { get; set; }
+
+        /// <summary>
+        /// The reports the last run made, in the order made.
+        /// </summary>
+        public List<object> ReportList
+        {
+            get { return _reportList ?? (_reportList = new List<object>()); }
+        }
+
+        /// <summary>
+        /// Resolves the bidders' documents by the file path and part name the setup names; the
+        /// bidders' own documents stay when it names no path.
+        /// </summary>
+        protected virtual void ResolveDocumentByDataHandler(DeviationUnitSetup data)
+        {
+        }
     }
 }

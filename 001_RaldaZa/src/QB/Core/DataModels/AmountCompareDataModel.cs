@@ -70,5 +70,34 @@ namespace QB.Core.DataModels
         /// 是否晚到的投标文件
         /// </summary>
         public bool IsBigThan { get; set; }
+    
+        /// <summary>
+        /// 投标人
+        /// </summary>
+        public QB.Model.Bidder Bidder { get; set; }
+        /// <summary>
+        /// 投标总价
+        /// </summary>
+        public decimal TotalPrice { get; set; }
+        /// <summary>
+        /// 投标文件
+        /// </summary>
+        public QB.Model.Document TDocument { get; set; }
+        /// <summary>
+        /// 所在文件
+        /// </summary>
+        public QB.Model.Document Document { get; set; }
+        /// <summary>
+        /// 各单位工程的行
+        /// </summary>
+        public List<AmountCompareDataModel> Column { get; set; }
+        /// <summary>
+        /// 通过开标检查
+        /// </summary>
+        public bool BiddingCheck { get; set; }
+        /// <summary>
+        /// 显示颜色
+        /// </summary>
+        public string Color { get; set; }
     }
 }

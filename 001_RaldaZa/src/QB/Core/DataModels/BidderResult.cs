@@ -133,5 +133,10 @@ namespace QB.Core.DataModels
             }
             return new XmItemLocationInfo { ZbXmItem = item, Position = item.CatalogPath, Path = item.BH, Page = document == null ? null : document.FileName };
         }
+    
+        /// <summary>
+        /// The bidder's bid passed the opening check (Bidder.BiddingCheck when made by the evaluation).
+        /// </summary>
+        public bool BiddingCheck { get; set; }
     }
 }

@@ -22,6 +22,19 @@ namespace QB.Core.Evaluations
     {
         private CompareAmountViewModel _viewModel;
 
+        public CompareAmountEvaluation()
+            : base("报价汇总")
+        {
+        }
+
+        /// <summary>
+        /// The run without a window is the run itself (its rows are the view model's).
+        /// </summary>
+        public override void RunOnly()
+        {
+            this.Run();
+        }
+
         public override object ViewModel
         {
             get { return this._viewModel; }

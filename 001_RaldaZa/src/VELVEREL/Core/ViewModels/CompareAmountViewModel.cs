@@ -46,6 +46,11 @@ namespace QB.Core.ViewModels
             (this.View as ICompareAmountView).CollapseAll();
 
         }
+    
+        /// <summary>
+        /// The bidders' price rows, ordered by total (CompareAmountEvaluation).
+        /// </summary>
+        public List<AmountCompareDataModel> AmountCompareDataModels { get; set; }
     }
 
 }
