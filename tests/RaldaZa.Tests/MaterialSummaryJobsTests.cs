@@ -69,8 +69,8 @@ namespace RaldaZa.Tests
                     view.OperatingTreeList.Columns.Cast<TreeListColumn>().Select(c => c.Caption));
                 string[][] rows = Rows(view);
                 Assert.Equal(2, rows.Length);
-                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "0.81", "450" }, rows);
-                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "1.2", "80" }, rows);
+                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "43.72", "450" }, rows);
+                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "14.4", "80" }, rows);
             }
             finally
             {
@@ -88,8 +88,8 @@ namespace RaldaZa.Tests
             {
                 string[][] rows = Rows(view);
                 Assert.Equal(3, rows.Length);
-                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "0.81", "450" }, rows);
-                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "kg", "20", "0.45" }, rows);
+                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "43.72", "450" }, rows);
+                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "kg", "1600", "0.45" }, rows);
             }
             finally
             {
@@ -111,8 +111,8 @@ namespace RaldaZa.Tests
 
                 string[][] rows = Rows(view);
                 Assert.Equal(2, rows.Length);
-                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "0.81", "450" }, rows);
-                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "3.5", "80" }, rows);
+                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "43.72", "450" }, rows);
+                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "198.4", "80" }, rows);
             }
             finally
             {
@@ -137,7 +137,7 @@ namespace RaldaZa.Tests
                     ISheet sheet = new XSSFWorkbook(stream).GetSheetAt(0);
                     Assert.Equal(new[] { "编码", "名称", "规格", "单位", "数量", "单价" }, sheet.GetRow(0).Cells.Select(c => c.StringCellValue));
                     IRow cement = Enumerable.Range(1, sheet.LastRowNum).Select(sheet.GetRow).Single(r => r.GetCell(1).StringCellValue == "水泥");
-                    Assert.Equal(0.81, cement.GetCell(4).NumericCellValue, 6);
+                    Assert.Equal(43.72, cement.GetCell(4).NumericCellValue, 6);
                     Assert.Equal(2, sheet.LastRowNum);
                 }
             }
@@ -311,12 +311,12 @@ namespace RaldaZa.Tests
         public void LineInAUnitWithAQuantityPrefix_IsSummedInTheRowsUnit(string unit)
         {
             DocumentWorkspace workspace;
-            // 0.1 of 10t is 1 t: with the wall's 0.31 t and the floor's 0.5 t the cement row holds 1.81 t.
+            // 0.1 of 10t is 1 t a unit of the floor (80): with the wall's 0.31 t (of 12) and the floor's 0.5 t the cement row holds 123.72 t.
             MaterialSummaryForm view = MaterialSummaryJobsTests.SummaryOfWallAndFloor(out workspace,
                 new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = unit, DJ = 4500, SL = 0.1 });
             try
             {
-                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "1.81", "450" }, MaterialSummaryJobsTests.Rows(view));
+                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "123.72", "450" }, MaterialSummaryJobsTests.Rows(view));
             }
             finally
             {
@@ -592,7 +592,7 @@ namespace RaldaZa.Tests
             MaterialSummaryForm view = Page(out workspace);
             try
             {
-                // Cement 0.81 t x 450 = 364.5 of 460.5 (79 %), sand 1.2 m3 x 80 = 96 (21 %).
+                // Cement 43.72 t x 450 = 19674 of 20826 (94 %), sand 14.4 m3 x 80 = 1152 (6 %).
                 RunAnswered(view, "材料汇总.批量选择", window => Type(window, "txtClp", "50"));
 
                 Assert.True(view.ClHzList.Single(item => item.MC == "水泥").选中);
@@ -781,7 +781,7 @@ namespace RaldaZa.Tests
 
                 Assert.Equal(new[] { "水泥", "中砂" }.OrderBy(n => n), view.OperatingTreeList.Nodes.Cast<TreeListNode>().Select(node => (string)node.GetValue("MC")).OrderBy(n => n));
                 ClHzItem merged = view.ClHzList.Single(item => item.MC == "水泥" && item.Visible);
-                Assert.Equal(1.01, merged.SL, 6);
+                Assert.Equal(59.72, merged.SL, 6);
                 Assert.Equal(3, merged.hlItems.Count);
                 Assert.Equal("根据《辅材含量》计算", merged.Gclname);
                 HLItem before = merged.ClHllist.hlItems.Single();
@@ -965,6 +965,25 @@ namespace RaldaZa.Tests
                 var memento = Assert.IsType<SingleCmdMemento>(workspace.History.UndoStack.Last());
                 Assert.Same(workspace.Document, memento.Object_pre);
                 Assert.Equal(view.ClHzList.Count, ((Document)memento.Object_after).Clhz.Count);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void NewProjectsLineUnderARation_IsSummedAsItsQuantityTimesTheRations()
+        {
+            // The ration's quantity (2) is its own amount of work within the item (10); its line holds 3 a unit of it.
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "材料", 3.0, 50.0);
+                workspace.ShowArea("材料汇总");
+
+                ClHzItem row = Assert.IsType<MaterialSummaryForm>(workspace.ActiveExpansionView).ClHzList.Single();
+                Assert.Equal(new double[] { 6, 50 }, new[] { row.SL, row.DJ });
             }
             finally
             {

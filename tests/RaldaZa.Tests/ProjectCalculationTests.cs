@@ -232,7 +232,7 @@ namespace RaldaZa.Tests
         /// sum) in a document window, whose unit work under a single work holds the items; each item holds one ration
         /// of the lines given (each line: category, quantity per unit of the ration, price).
         /// </summary>
-        private static DocumentWorkspace NewProjectWithItems(out GcCatalog unit)
+        internal static DocumentWorkspace NewProjectWithItems(out GcCatalog unit)
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
@@ -244,7 +244,7 @@ namespace RaldaZa.Tests
             return workspace;
         }
 
-        private static XmItem Item(GcCatalog unit, string bh, double sl, double deSl, params object[] lines)
+        internal static XmItem Item(GcCatalog unit, string bh, double sl, double deSl, params object[] lines)
         {
             var item = new XmItem { BH = bh, MC = "清单" + bh, SL = sl };
             var de = new XmItem { BH = bh + "-定额", MC = "定额" + bh, DW = "m2", SL = deSl };

@@ -73,7 +73,11 @@ namespace RaldaZa.QD2013.Model.XsItemExp
             dataStream.Position = 0;
             // Read back as ReadElement wrote it (XWriteTo), into an element of the same type.
             Element copy = (Element)XDocSerializerUtils.XReadFrom(dataStream, element.GetType());
-            SetProperties(element, CloneProperties(copy));
+            Dictionary<string, object> values = CloneProperties(copy);
+            // The stream holds no parent or owner (neither is serialized): the element stays where it stands.
+            values.Remove("Parent");
+            values.Remove("Owner");
+            SetProperties(element, values);
         }
 
         /// <summary>

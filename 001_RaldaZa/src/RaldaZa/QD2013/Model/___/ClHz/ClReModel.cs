@@ -186,10 +186,11 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             return HlItem;
         }
 
-        /// <summary> 消耗量的记录，材料用量取消耗量的数量（SL） </summary>
+        /// <summary> 消耗量的记录，材料用量为消耗量的数量（SL，每单位所属项目）乘以所属项目（定额或清单）的数量；不在项目下的取其数量 </summary>
         public static explicit operator HLRec(HLItem hlItem)
         {
-            return new HLRec(hlItem, hlItem.SL);
+            XmItem xmItem = hlItem.GetXmItem();
+            return new HLRec(hlItem, xmItem == null ? hlItem.SL : hlItem.SL * xmItem.SL);
         }
 
         [XmlIgnore]
