@@ -871,5 +871,66 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void TableSettings_OpensTheFocusedTablesLayout_AndOkKeepsTheColumnTheUserHid()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            try
+            {
+                RaldaZa.UIControl.cxTreeList tree = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
+                tree.XmlLayout = "<Layout ScrollRows=\"1\"><Columns>" +
+                    "<Column FieldName=\"BH\" Caption=\"编号\" Visible=\"true\" VisibleIndex=\"1\" Width=\"80\" />" +
+                    "<Column FieldName=\"MC\" Caption=\"名称\" Visible=\"true\" VisibleIndex=\"2\" Width=\"120\" />" +
+                    "</Columns></Layout>";
+                workspace.ActiveControl = tree;
+                RunAnswered(() => ProjectFileJobsTests.AppCommand("工程.表格设置").PerformAction(app), form =>
+                {
+                    var columns = Field<TreeView>(form, "tvColumns");
+                    Assert.Equal(new[] { "编号", "名称" }, columns.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+                    columns.Nodes[1].Checked = false;
+                    Field<Button>(form, "btnOk").PerformClick();
+                });
+                var saved = System.Xml.Linq.XDocument.Parse(tree.XmlLayout).Descendants("Column").ToDictionary(c => (string)c.Attribute("FieldName"));
+                Assert.Equal("true", (string)saved["BH"].Attribute("Visible"));
+                Assert.Equal("false", (string)saved["MC"].Attribute("Visible"));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void InputSettings_OkKeepsTheEditorParametersTyped_InTheInputSetFile()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string file = RaldaZa.QD2013.WorkSpace.Forms.PathHelper.GetInputSetFile();
+            string before = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                RunAnswered(() => ProjectFileJobsTests.AppCommand("输入设置").PerformAction(app), form =>
+                {
+                    Field<TextBox>(form, "txtParameters").Text = " 回车跳到下一列 ";
+                    Field<Button>(form, "btnEnter").PerformClick();
+                });
+                Assert.Equal("回车跳到下一列", File.ReadAllText(file));
+            }
+            finally
+            {
+                if (before == null)
+                    File.Delete(file);
+                else
+                    File.WriteAllText(file, before);
+            }
+        }
+
+        [Fact]
+        public void RemoteControl_WithoutTheRemoteAssistanceProgram_SaysSo()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            Assert.Equal(new[] { "远程控制: 未找到远程协助程序（远程协助.exe），不能进行远程协助。" }, RunAnswered("远程控制", app));
+        }
     }
 }

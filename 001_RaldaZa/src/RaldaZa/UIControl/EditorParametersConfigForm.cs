@@ -24,6 +24,11 @@ namespace RaldaZa.UIControl
         private Panel panelMain = null;
 
         private Panel panelBottom = null;
+
+        public EditorParametersConfigForm()
+        {
+            InitializeComponent();
+        }
         
         /// <summary>
         /// Skips a null container, so Dispose still works if InitializeComponent never ran.

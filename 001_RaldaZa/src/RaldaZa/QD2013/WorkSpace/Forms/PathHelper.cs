@@ -36,5 +36,13 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         {
             return Path.Combine(Application.StartupPath, "SystemData", "SystemConfig", "CalcRulePrj.xml");
         }
+
+        /// <summary>
+        /// 输入设置（编辑器通用参数）文件：程序旁 SystemData\SystemConfig\InputConfig.gs
+        /// </summary>
+        public static string GetInputSetFile()
+        {
+            return Path.Combine(Application.StartupPath, "SystemData", "SystemConfig", "InputConfig.gs");
+        }
     }
 }
