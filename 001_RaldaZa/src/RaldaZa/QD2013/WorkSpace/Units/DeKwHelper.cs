@@ -20,6 +20,10 @@ namespace RaldaZa.QD2013.WorkSpace.Units
         public DekwHelper(IDocumentWorkspace curWorkspace)
         {
             CurWorkSpace = curWorkspace;
+            // The correction files are read when the mapping file is there; else there are none.
+            DekwFiles = System.IO.File.Exists(KwwjPath) ? null : new List<DekwFile>();
+            if (DekwFiles == null)
+                LoadConfigData();
         }
 
         public List<DekwFile> DekwFiles
