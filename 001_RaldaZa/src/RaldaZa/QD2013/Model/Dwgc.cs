@@ -674,5 +674,45 @@ namespace RaldaZa.QD2013.Model
         }
 
         #endregion
+
+        #region 业绩备案 (performance filing)
+
+        /// <summary>
+        /// The unit project's code (its Bh).
+        /// </summary>
+        [XmlIgnore]
+        public string GCBH
+        {
+            get { return Bh; }
+        }
+
+        /// <summary>
+        /// The name of the single project (单项工程) the filing lists the unit project under.
+        /// </summary>
+        [XmlIgnore]
+        public string FxgcName { get; set; }
+
+        /// <summary>
+        /// The unit project of the code in the main window's active project, as the filing names
+        /// it: its single project's name (dwgcname); empty when there is none.
+        /// </summary>
+        public static DwgcObj GetDwgcObj(string gcbh)
+        {
+            Dwgc found = null;
+            IDocumentWorkspace workspace = Global.AppWorkspace == null ? null : Global.AppWorkspace.GetActiveDocumentWorkspace();
+            if (workspace != null && workspace.Document != null)
+                found = workspace.Document.Dwgcs_Colleted.FirstOrDefault(p => p.Bh == gcbh);
+            return new DwgcObj { dwgcname = found == null || found.Parent == null ? "" : ((Element)found.Parent).Name };
+        }
+
+        /// <summary>
+        /// A unit project as the filing names it.
+        /// </summary>
+        public class DwgcObj
+        {
+            public string dwgcname;
+        }
+
+        #endregion
     }
 }

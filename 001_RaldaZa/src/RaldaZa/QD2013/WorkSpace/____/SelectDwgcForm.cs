@@ -95,5 +95,58 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
                 base.Close();
             }
         }
+
+        /// <summary>
+        /// Takes the unit project off the selected ones.
+        /// </summary>
+        private void RemoveDwgc(RaldaZa.QD2013.Model.Dwgc dwgc)
+        {
+            this.DwgcList.Remove(dwgc);
+        }
+
+        /// <summary>
+        /// Makes the window's controls: the prompt, the tree of unit projects with check boxes,
+        /// the auto-select and OK buttons.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.label1 = new Label();
+            this.treeViewDwgc = new TreeView();
+            this.ButtonGetSelected = new Button();
+            this.YesButton = new Button();
+            this.SuspendLayout();
+            this.label1.Location = new Point(12, 9);
+            this.label1.Size = new Size(300, 20);
+            this.label1.Name = "label1";
+            this.label1.Text = "请勾选要备案的单位工程：";
+            this.treeViewDwgc.CheckBoxes = true;
+            this.treeViewDwgc.Location = new Point(12, 32);
+            this.treeViewDwgc.Size = new Size(360, 300);
+            this.treeViewDwgc.Name = "treeViewDwgc";
+            this.treeViewDwgc.AfterCheck += new TreeViewEventHandler(this.treeViewDwgc_AfterCheck);
+            this.ButtonGetSelected.Location = new Point(184, 342);
+            this.ButtonGetSelected.Size = new Size(90, 26);
+            this.ButtonGetSelected.Name = "ButtonGetSelected";
+            this.ButtonGetSelected.Text = "自动勾选";
+            this.ButtonGetSelected.Click += new EventHandler(this.ButtonGetSelected_Click);
+            this.YesButton.Location = new Point(282, 342);
+            this.YesButton.Size = new Size(90, 26);
+            this.YesButton.Name = "YesButton";
+            this.YesButton.Text = "确定";
+            this.YesButton.Click += new EventHandler(this.YesButton_Click);
+            this.ClientSize = new Size(384, 380);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.treeViewDwgc);
+            this.Controls.Add(this.ButtonGetSelected);
+            this.Controls.Add(this.YesButton);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Name = "SelectDwgcForm";
+            this.Text = "业绩备案工程选择";
+            this.ResumeLayout(false);
+        }
     }
 }

@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using RaldaZa.QD2013.Model;
+
+namespace RaldaZa.QD2013.WorkSpace.业绩备案
+{
+    /// <summary>
+    /// The program's main window (the window's icon is taken from it); with no main window, a
+    /// hidden window with the default icon.
+    /// </summary>
+    internal static class MainPlatForm
+    {
+        private static Form placeholder;
+
+        public static Form Form_main_sys
+        {
+            get
+            {
+                if (Global.AppWorkspace != null)
+                    return Global.AppWorkspace;
+                return placeholder ?? (placeholder = new Form());
+            }
+        }
+    }
+
+    /// <summary>
+    /// The filing data of the sheet now shown: the unit projects of the active project that hold
+    /// items are the ones it files.
+    /// </summary>
+    internal static class RowBizHelper
+    {
+        public static SheetRowBiz GetCurSheetRowBiz()
+        {
+            IDocumentWorkspace workspace = Global.AppWorkspace == null ? null : Global.AppWorkspace.GetActiveDocumentWorkspace();
+            return new SheetRowBiz(workspace == null ? null : workspace.Document);
+        }
+
+        internal class SheetRowBiz
+        {
+            public SheetRowBiz(Document document)
+            {
+                SheetBizImpl = new SheetBiz(document);
+            }
+
+            public SheetBiz SheetBizImpl { get; private set; }
+        }
+
+        internal class SheetBiz
+        {
+            private readonly Document _document;
+
+            public SheetBiz(Document document)
+            {
+                _document = document;
+            }
+
+            /// <summary>
+            /// The ids (as the tree's nodes show them) of the unit projects that hold items.
+            /// </summary>
+            public List<string> GetDwgcUidLst()
+            {
+                if (_document == null)
+                    return new List<string>();
+                return _document.Dwgcs_Colleted.Where(p => p.GetAllChilrenCatalogs().Any(c => c.XmItems.Count > 0)).Select(p => p.ToString()).ToList();
+            }
+        }
+    }
+}
