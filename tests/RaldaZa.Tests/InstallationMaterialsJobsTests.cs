@@ -278,5 +278,44 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void ApplyRationCommand_PutsTheAnsweredRationOverTheItemsOwnMaterialLine()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            装材汇总Form page = PageOfPipes(out workspace, out pipe);
+            try
+            {
+                Assert.IsType<Fxgc>(((Dwgc)workspace.ActiveCatalog).Add());
+                TreeListNode pumpRow = RowOf(page, "5001001");
+                XmItem pump = ZpsClItem.FromNode(pumpRow).Xm;
+                HLItem pumpLine = pump.CurClItem;
+                pumpRow.Selected = true;
+                page.Tree.FocusedNode = pumpRow;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        InputBoxFrm box = Application.OpenForms.OfType<InputBoxFrm>().FirstOrDefault(f => f.Visible);
+                        if (box == null) return;
+                        box.Controls.OfType<TextBox>().Single().Text = "C1-8";
+                        box.Controls.OfType<Button>().Single(b => b.Name == "btnOK").PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(WorkspaceRunnerTests.Run("装材汇总.套定额", workspace));
+                }
+
+                XmItem ration = Assert.IsType<XmItem>(Assert.Single(pump.XmItems));
+                Assert.Equal("C1-8", ration.BH);
+                Assert.Equal(pump.SL, ration.SL);
+                Assert.Empty(pump.HLItems);
+                Assert.Same(pumpLine, Assert.Single(ration.HLItems));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

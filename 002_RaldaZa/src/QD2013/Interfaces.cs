@@ -497,6 +497,11 @@ namespace RaldaZa.QD2013
       /// The windows and panels the workspace hosts.
       /// </summary>
       System.Collections.Generic.IEnumerable<Control> WidgetCollection { get; }
+
+      /// <summary>
+      /// The page (view) the workspace shows now; a command's history step names it.
+      /// </summary>
+      object CurrentTabPage { get; }
     }
 
     /// <summary>

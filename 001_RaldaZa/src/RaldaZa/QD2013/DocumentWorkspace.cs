@@ -2019,5 +2019,13 @@ namespace RaldaZa.QD2013
                 }
             }
         }
+
+        /// <summary>
+        /// The page (view) shown now.
+        /// </summary>
+        public object CurrentTabPage
+        {
+            get { return ActiveExpansionView; }
+        }
     }
 }

@@ -1282,5 +1282,68 @@ namespace RaldaZa.UIControl
         }
 
         private TreeListOperator _operator;
+
+        /// <summary>
+        /// 套定额: runs a change on the tree with the tree's drawing held until it is done.
+        /// </summary>
+        public void cxTreeList1熙1熙一起变动Use(Action<cxTreeList> change)
+        {
+            BeginUpdate();
+            try
+            {
+                change(this);
+            }
+            finally
+            {
+                EndUpdate();
+            }
+        }
+
+        /// <summary>
+        /// Puts the pricing columns' values back after a pricing run: the tree is drawn again.
+        /// </summary>
+        public void SetJjCb()
+        {
+            Refresh();
+        }
+
+        /// <summary>
+        /// Tells the tree that the rows' quantity flags changed: it is drawn again.
+        /// </summary>
+        public void NotifyIBGclBool()
+        {
+            Invalidate();
+        }
+
+        /// <summary>
+        /// How many rows the tree holds, and the row at a position (in the tree's order).
+        /// </summary>
+        public int Count
+        {
+            get { return GetAllNodes().Count; }
+        }
+
+        public TreeListNode this[int index]
+        {
+            get { return GetAllNodes()[index]; }
+        }
+
+        /// <summary>
+        /// Takes a row (and its rows) out of the tree.
+        /// </summary>
+        public void Delete(TreeListNode node)
+        {
+            if (node != null)
+                DeleteNode(node);
+        }
+
+        /// <summary>
+        /// Takes the row at that position out when it is one of the last added rows (added: how many).
+        /// </summary>
+        public void Delete(TreeListNode node, int index, int added)
+        {
+            if (added > 0 && index >= Count - added)
+                Delete(node);
+        }
     }
 }

@@ -1103,5 +1103,23 @@ namespace RaldaZa.QD2013.Model
             if (xm != null)
                 xm.SetExPropValue("MaterialInfo", info);
         }
+
+        /// <summary>
+        /// 套定额: the file (work) the line came from, the budget rations it is bound to, its quantity in a
+        /// sub-item work and the page row it stands for.
+        /// </summary>
+        [XmlIgnore]
+        public string Filename { get; set; }
+
+        [XmlIgnore]
+        public List<ZcYsDe> YsDes { get; } = new List<ZcYsDe>();
+
+        public void SetSl(FxgcSlNum sl)
+        {
+            SL = sl.Value;
+        }
+
+        [XmlIgnore]
+        public ZpsClItem DestItem { get; set; }
     }
 }

@@ -937,5 +937,131 @@ namespace RaldaZa.QD2013.Model
         }
 
         #endregion
+
+        /// <summary>
+        /// 清单计价快速生成 (quick pricing), 保存清单计价上期, 仅修订 (revision only) and 保存清单材料标记:
+        /// the work's settings, all off unless set.
+        /// </summary>
+        [XmlIgnore]
+        public bool isQuickGenJJ { get; set; }
+
+        [XmlIgnore]
+        public bool isSaveQdJjSq { get; set; }
+
+        [XmlIgnore]
+        public bool isYz { get; set; }
+
+        [XmlIgnore]
+        public bool isSaveQdClLbl { get; set; }
+
+        /// <summary>
+        /// A worked-out value of a formula (NaN: it could not be worked out).
+        /// </summary>
+        public class CalcResult
+        {
+            public CalcResult(double value)
+            {
+                Value = value;
+            }
+
+            public double Value { get; private set; }
+        }
+
+        /// <summary>
+        /// 更新上期: the previous period's amounts are the work's amounts as they are now.
+        /// </summary>
+        public void 更新上期()
+        {
+            UpdateJe();
+        }
+
+        /// <summary>
+        /// Forgets the errors the last run noted.
+        /// </summary>
+        public void ClearErrInf()
+        {
+            ZcErrors.Clear();
+        }
+
+        [XmlIgnore]
+        public List<string> ZcErrors { get; } = new List<string>();
+
+        /// <summary>
+        /// Works the amounts of all the work's items out again (the quantities the pricing takes).
+        /// </summary>
+        public void SysAllSqGclJjsl()
+        {
+            UpdateJe();
+        }
+
+        /// <summary>
+        /// 套定额设置标记: marks the rows' materials as set with a ration (their items' ration key).
+        /// </summary>
+        public void 套定额设置标记(ZpsClItem[] items)
+        {
+            foreach (ZpsClItem item in items)
+                if (item.Xm != null)
+                    item.Xm.YdhItemSetted = item.Xm.XmItems.Count > 0;
+        }
+
+        /// <summary>
+        /// The price tables of the work's bills (清单) in use.
+        /// </summary>
+        public long[] GetSyQdBkids()
+        {
+            return GetFxgcBkids("清单");
+        }
+
+        /// <summary>
+        /// The work's budget ration of a summary row: the row's rations' total and its quantity.
+        /// </summary>
+        public YsDeItem GetYsde(XmItem zchzxm)
+        {
+            return new YsDeItem { ZchzItem = zchzxm, HJ = zchzxm.XmItems.Cast<XmItem>().Sum(p => p.HJ), 库存量数 = zchzxm.SL, bkid = zchzxm.BkID };
+        }
+
+        /// <summary>
+        /// The page row of the work that holds the line of the same code as cl.
+        /// </summary>
+        public ZpsClItem Get对应工料机(ClItem cl, ZpsClItem clItem)
+        {
+            if (ZpsZcItems != null)
+                foreach (ZpsClItem row in ZpsZcItems)
+                    if (row.CurClItem != null && row.CurClItem.BH == cl.BH)
+                        return row;
+            return clItem;
+        }
+
+        /// <summary>
+        /// The analysis consumption of the work's materials, by price table.
+        /// </summary>
+        [XmlIgnore]
+        public Dictionary<long, double> 分析消耗 { get; } = new Dictionary<long, double>();
+
+        /// <summary>
+        /// Takes a local material's (地材) analysis consumption of that price table off.
+        /// </summary>
+        public void 干掉地材分析消耗(long bkid, double slnum)
+        {
+            分析消耗.Remove(bkid);
+        }
+
+        /// <summary>
+        /// Adds a consumption to the analysis column of its price table.
+        /// </summary>
+        public void 累加分析消耗列工料机消耗(object 价格组成, long bkid, double slnum)
+        {
+            double sum;
+            分析消耗.TryGetValue(bkid, out sum);
+            分析消耗[bkid] = sum + slnum;
+        }
+
+        /// <summary>
+        /// The sub-item works under this one.
+        /// </summary>
+        public Fxgc[] GetChilds()
+        {
+            return Catalogs.OfType<Fxgc>().ToArray();
+        }
     }
 }

@@ -3056,5 +3056,73 @@ namespace RaldaZa.QD2013.Model
 
 
         #endregion
+
+        /// <summary>
+        /// 套定额: the main-material and equipment lines of the project's items, by the item's ration key
+        /// (its code when it has none), each line's file the project's name.
+        /// </summary>
+        public Dictionary<string, ClItem[]> RecreateJjPreItemsYdh()
+        {
+            var dict = new Dictionary<string, ClItem[]>();
+            foreach (XmItem xm in GetXmItems(true))
+            {
+                HLItem[] lines = xm.HLItems.Cast<HLItem>().Where(p => p.LB == "主" || p.LB == "设").ToArray();
+                if (lines.Length == 0)
+                    continue;
+                foreach (HLItem line in lines)
+                    line.Filename = Name;
+                dict[xm.GclXID] = lines;
+            }
+            return dict;
+        }
+
+        /// <summary>
+        /// The consumption bound to the bills' price tables: the lines of dict whose keys are items of the
+        /// works that use one of the price tables (all lines when no table is named).
+        /// </summary>
+        public Dictionary<string, ClItem[]> Bind消耗量(IEnumerable<Fxgc> fxgcs, Dictionary<string, ClItem[]> dict, long[] qdbkids, long bkid)
+        {
+            if (qdbkids == null || qdbkids.Length == 0)
+                return new Dictionary<string, ClItem[]>(dict);
+            HashSet<string> keys = new HashSet<string>(fxgcs.SelectMany(p => p.GetXmItems(true)).Where(p => qdbkids.Contains(p.BkID)).Select(p => p.GclXID));
+            return dict.Where(p => keys.Contains(p.Key)).ToDictionary(p => p.Key, p => p.Value);
+        }
+
+        /// <summary>
+        /// The project's fee tables (费率) in use: the fee tables of its items' price tables.
+        /// </summary>
+        public long[] AllHfs()
+        {
+            return GetXmItems(true).Select(p => p.BkID).Where(p => p > 0).Distinct().ToArray();
+        }
+
+        /// <summary>
+        /// The project's price table and all its price tables (the project's, then its items').
+        /// </summary>
+        public long BkId
+        {
+            get { return GetAllBkidsValue().FirstOrDefault(); }
+        }
+
+        public long[] GetAllBkidsValue()
+        {
+            return AllHfs();
+        }
+
+        /// <summary>
+        /// How the project's lines of a kind (“清单”) are matched: the handling of the bills' consumption.
+        /// </summary>
+        public GcLineMatch GetLineMatch(string kind)
+        {
+            return new GcLineMatch(kind);
+        }
+
+        /// <summary>
+        /// The analysis projects linked to the project: none links to another here.
+        /// </summary>
+        public List<GcCatalog> 关联当前分析工程(GcCatalog project)
+        {
+            return new List<GcCatalog>();
+        }
     }
 }

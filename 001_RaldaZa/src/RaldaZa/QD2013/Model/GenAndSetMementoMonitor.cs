@@ -199,9 +199,73 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// The records taken, as one history step.
         /// </summary>
-        public IHistoryMemento genMemento()
+        public MonitorStepMemento genMemento()
         {
-            return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup(Name, this.ToList());
+            return new MonitorStepMemento(Name, this.ToList());
+        }
+
+        /// <summary>
+        /// The records of the set stage: genMemento already holds every record taken, so this step holds none.
+        /// </summary>
+        public MonitorStepMemento setMemento()
+        {
+            return new MonitorStepMemento(Name, new List<IMemento>());
+        }
+
+        /// <summary>
+        /// The monitor that many analysis projects are worked on under: the first one's.
+        /// </summary>
+        public GenAndSetMementoMonitor(List<GcCatalog> projects)
+            : this(projects == null ? null : projects.FirstOrDefault())
+        {
+        }
+
+        /// <summary>
+        /// Takes the records between a gen and a set step as the line's: they stay in the monitor.
+        /// </summary>
+        public void UpdataMemento(IMemento gen, IMemento set)
+        {
+        }
+
+        /// <summary>
+        /// Records as one history step that is a model record too.
+        /// </summary>
+        public class MonitorStepMemento : RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup, IMemento
+        {
+            private readonly List<IMemento> _records;
+
+            public MonitorStepMemento(string name, List<IMemento> records)
+                : base(name, records)
+            {
+                _records = records;
+            }
+
+            public IMemento Undo()
+            {
+                var redo = new List<IMemento>();
+                for (int i = _records.Count - 1; i >= 0; i--)
+                    redo.Insert(0, _records[i].Undo());
+                return new MonitorStepMemento(Name, redo);
+            }
+
+            public IElement GetElement
+            {
+                get { return _records.Count > 0 ? _records[0].GetElement : null; }
+            }
+
+            public void UndoIt()
+            {
+                Undo();
+            }
+
+            public MementoKind GetKind()
+            {
+                return _records.Count > 0 ? _records[0].GetKind() : default(MementoKind);
+            }
+
+            public void Dispose()
+            {
+            }
         }
 
         /// <summary>

@@ -2680,5 +2680,21 @@ namespace RaldaZa.QD2013.Model {
         {
             get { return GclType.工料机; }
         }
+
+        /// <summary>
+        /// 套定额: the line's consumptions in the analysis projects (by key), its own quantity formula
+        /// (null: none), whether it may be edited locally, and its price source.
+        /// </summary>
+        [XmlIgnore]
+        public Dictionary<string, 分析消耗Item> 分析工程对应分析消耗 { get; } = new Dictionary<string, 分析消耗Item>();
+
+        [XmlIgnore]
+        public string isNewSl { get; set; }
+
+        [XmlIgnore]
+        public bool isCanLocalEdit { get; set; }
+
+        [XmlIgnore]
+        public string 价格来源 { get; set; }
     }
 }

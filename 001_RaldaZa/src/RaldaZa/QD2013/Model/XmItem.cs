@@ -3875,11 +3875,12 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// 项目及其下级的装材（主材、设备行）
         /// </summary>
-        public List<HLItem> LocalClItems
+        public ZcLocalLines LocalClItems
         {
             get
             {
-                List<HLItem> lines = HLItems.Cast<HLItem>().Where(p => p.LB == "主" || p.LB == "设").ToList();
+                ZcLocalLines lines = new ZcLocalLines(this);
+                lines.AddRange(HLItems.Cast<HLItem>().Where(p => p.LB == "主" || p.LB == "设"));
                 foreach (XmItem child in XmItems)
                     lines.AddRange(child.LocalClItems);
                 return lines;
@@ -4189,6 +4190,107 @@ namespace RaldaZa.QD2013.Model
         }
 
         #endregion
+
+        /// <summary>
+        /// 套定额: the row's conversion settings (none unless set), its consumption entries (none), its
+        /// name as the consumption names it (its name), and whether a ration was set on it.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public XmYzParam YzParam { get; set; }
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public List<XmXhlYz> XhlOrYzxsYzAll { get; set; }
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Yymc
+        {
+            get { return MC; }
+        }
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public bool YdhItemSetted { get; set; }
+
+        /// <summary>
+        /// The item a linked row stands for: the item itself.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public XmItem Xm
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// The summary row's id in the installation materials' tree (its ration key, else its code).
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string GclXID
+        {
+            get { return string.IsNullOrEmpty(YsdeKey) ? BH : YsdeKey; }
+        }
+
+        /// <summary>
+        /// Whether the item is the same summary row as another (same code and name).
+        /// </summary>
+        public bool CompareGclNX(XmItem other)
+        {
+            return other != null && (other == this || other.BH == BH && other.MC == MC);
+        }
+
+        /// <summary>
+        /// The item's quantity entries (its quantity).
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public double ZstgcZams
+        {
+            get { return SL; }
+        }
+
+        /// <summary>
+        /// The pricing analysis (计价分析) record of the item: whether it has its ration quantity.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public JjFxQdMsr JjFxQdJjMsrgc { get; set; }
+
+        /// <summary>
+        /// 生成计价分析: sets a ration on an item that holds its main-material lines itself. The ration's
+        /// code is asked for (offered: the ration cached for the main material's code); the ration library
+        /// gives its name and unit; the ration is made under the item and takes the item's lines, with the
+        /// item's quantity.
+        /// </summary>
+        public void SetJJfxQdMs()
+        {
+            HLItem main = CurClItem;
+            if (main == null)
+                return;
+            string bh = ZcYsDeCache.RationCodeOf(main.BH);
+            if (!RaldaZa.Framework.Common.InputBoxFrm.ShowInputBox("套定额", "定额编号：", ref bh, v => !string.IsNullOrWhiteSpace(v)))
+                return;
+            XmItem ration = TzcFactory.CreateDeItem(this, bh.Trim());
+            ZcYsDeCache.SetRationCode(main.BH, ration.BH);
+            JjFxQdJjMsrgc = new JjFxQdMsr { HasJjgcl = true };
+            UpdateJe();
+        }
+
+        /// <summary>
+        /// The item's first resource line (its price sample), whose price source is set again.
+        /// </summary>
+        public HLItem GetJcSamp()
+        {
+            HLItem line = HLItems.Cast<HLItem>().FirstOrDefault();
+            if (line == null)
+                foreach (XmItem child in XmItems)
+                    if ((line = child.GetJcSamp()) != null)
+                        break;
+            return line;
+        }
+
+        /// <summary>
+        /// The item or the item under it of that ration key (the item itself when none is).
+        /// </summary>
+        public XmItem GetItemByYsdeKey(string key)
+        {
+            return GetAllXmList().FirstOrDefault(p => p.YsdeKey == key) ?? this;
+        }
     }
 
 

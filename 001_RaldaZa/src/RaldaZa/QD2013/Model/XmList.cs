@@ -418,6 +418,46 @@ namespace RaldaZa.QD2013.Model
             foreach (XmItem xm in this.ToList())
                 xm.UpdateJe();
         }
+
+        /// <summary>
+        /// 套定额: the position of the first item the predicate holds for (-1: none).
+        /// </summary>
+        public int IndexOf(System.Func<XmItem, bool> predicate)
+        {
+            XmItem[] items = XmItems;
+            for (int i = 0; i < items.Length; i++)
+                if (predicate(items[i]))
+                    return i;
+            return -1;
+        }
+
+        /// <summary>
+        /// Puts each item's child items at the level under it (their number taken from it).
+        /// </summary>
+        public void Levelup()
+        {
+            foreach (XmItem item in XmItems)
+                foreach (XmItem child in item.XmItems)
+                    child.Xh = item.Xh;
+        }
+
+        /// <summary>
+        /// The summary items: the items at the top level.
+        /// </summary>
+        public IEnumerable<XmItem> GetHzxms()
+        {
+            return XmItems.Where(p => p.Level == 0);
+        }
+
+        /// <summary>
+        /// Works every item's amounts out again; the result puts the columns back on the page.
+        /// </summary>
+        public XmListCalced CalcAllGoz()
+        {
+            foreach (XmItem item in XmItems)
+                item.UpdateJe();
+            return new XmListCalced(this);
+        }
     }
 
     /// <summary>

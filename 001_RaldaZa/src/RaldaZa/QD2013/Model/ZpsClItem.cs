@@ -732,7 +732,7 @@ namespace RaldaZa.QD2013.Model
         public double JgfJe { get; set; }
         public int Kind { get; set; }
         public string Lbbm { get; set; }
-        public string LeftClItems { get; set; }
+        public string LeftClItems { get; set; } = "";
         [XmlIgnore]
         public XmItem[] LinkedXms { get; set; } = new XmItem[0];
         public string LjClmc { get; set; }
@@ -1017,6 +1017,98 @@ namespace RaldaZa.QD2013.Model
         public string gzmc { get; set; }
         public string sl { get; set; }
         public string dw { get; set; }
+
+        /// <summary>
+        /// 套定额: the row's price tables (its own).
+        /// </summary>
+        [XmlIgnore]
+        public long[] Bkids
+        {
+            get { return new[] { BkID }; }
+        }
+
+        /// <summary>
+        /// The work the row stands in: its analysis project is the row's item (the unit is its parent).
+        /// </summary>
+        [XmlIgnore]
+        public ZpsRowWork 当前工程
+        {
+            get { return new ZpsRowWork(Xm); }
+        }
+
+        /// <summary>
+        /// The row's quantity formula (SlExp).
+        /// </summary>
+        [XmlIgnore]
+        public ZpsSlNum SlNum
+        {
+            get { return new ZpsSlNum(SlExp); }
+        }
+
+        /// <summary>
+        /// The row's item priced again.
+        /// </summary>
+        public void SetFxjj()
+        {
+            if (Xm != null)
+                Xm.UpdateJe();
+        }
+
+        /// <summary>
+        /// Whether a pricing analysis can be made for the row: it stands for an item.
+        /// </summary>
+        [XmlIgnore]
+        public bool CanQuickGenJjOrIsSq
+        {
+            get { return Xm != null; }
+        }
+
+        /// <summary>
+        /// Each item of the row that holds its main material itself, with no ration set on it yet.
+        /// </summary>
+        public void ForEachNotSetted(Action<XmItem> action)
+        {
+            if (Xm != null && Xm.XmItems.Count == 0 && Xm.CurClItem != null)
+                action(Xm);
+        }
+
+        /// <summary>
+        /// The kind (人/料/机/主/设) of the item's first line as the pricing analysis names it ("材" is "料").
+        /// </summary>
+        public string GetJjLbType(XmItem x)
+        {
+            HLItem line = x.GetJcSamp();
+            return line == null ? "" : line.LB == "材" ? "料" : line.LB;
+        }
+
+        /// <summary>
+        /// After 套定额: the row takes its line's values again; whether the row's item has a ration.
+        /// </summary>
+        public bool SetAndGetIsYdhItemLbl(int mode = 0)
+        {
+            UpdateClItemInfo();
+            return Xm != null && Xm.XmItems.Count > 0;
+        }
+
+        /// <summary>
+        /// The row's ration key (its item's).
+        /// </summary>
+        [XmlIgnore]
+        public string YsdeKey
+        {
+            get { return Xm == null ? null : Xm.YsdeKey; }
+        }
+
+        /// <summary>
+        /// The row takes the name, kind and amount given, then its line's other values.
+        /// </summary>
+        public void UpdateClItemInfo(string mc, string gyfs, string lb, double hj)
+        {
+            UpdateClItemInfo();
+            Mc = mc;
+            this.lb = lb;
+            JeTotal = hj;
+        }
     }
 
     /// <summary>

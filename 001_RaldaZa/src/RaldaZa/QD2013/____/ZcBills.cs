@@ -104,6 +104,14 @@ namespace RaldaZa.QD2013.Model
         {
             return _bound.Contains(bkId);
         }
+
+        /// <summary>
+        /// Whether the item's price table is bound.
+        /// </summary>
+        public bool TestBk_I(XmItem item)
+        {
+            return item != null && TestBk(item.BkID);
+        }
     }
 
     /// <summary>

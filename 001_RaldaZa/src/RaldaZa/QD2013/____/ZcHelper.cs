@@ -62,5 +62,22 @@ namespace RaldaZa.QD2013.Model
         {
             FxgcJjf4 = value;
         }
+
+        /// <summary>
+        /// 套定额: the material line got for each ration key and page row ("key-bkid"), and whether it was
+        /// made new.
+        /// </summary>
+        public static readonly System.Collections.Generic.Dictionary<string, DoneNewClItem> dicneworold = new System.Collections.Generic.Dictionary<string, DoneNewClItem>();
+
+        /// <summary>
+        /// After 套定额: the rows take their lines' values again, and the lines got for the rows are
+        /// forgotten.
+        /// </summary>
+        public static void ResetXms(ZpsClItem[] items, XmList xmList, System.Collections.Generic.IEnumerable<Fxgc> fxgcs, System.Collections.Generic.HashSet<long> bkids, object bookmark, GcCatalog project, string source)
+        {
+            foreach (ZpsClItem item in items)
+                item.UpdateClItemInfo();
+            dicneworold.Clear();
+        }
     }
 }

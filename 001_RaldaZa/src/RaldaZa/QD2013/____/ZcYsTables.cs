@@ -13,6 +13,11 @@ namespace RaldaZa.QD2013.Model
         {
             get { return _qds; }
         }
+
+        /// <summary>
+        /// The budget rations worked out for the table (emptied after a quick-pricing run).
+        /// </summary>
+        public List<ZcYsDe> ZcYsDes { get; } = new List<ZcYsDe>();
     }
 
     /// <summary>
@@ -30,6 +35,11 @@ namespace RaldaZa.QD2013.Model
                 return key != null && _qds.TryGetValue(key, out qd) ? qd : null;
             }
             set { _qds[key] = value; }
+        }
+
+        public void Clear()
+        {
+            _qds.Clear();
         }
     }
 
@@ -82,6 +92,14 @@ namespace RaldaZa.QD2013.Model
         }
 
         public Dictionary<string, double> HsDic { get; private set; }
+
+        /// <summary>
+        /// The ration's code: its summary item's.
+        /// </summary>
+        public string Bh
+        {
+            get { return ZchzItem == null ? null : ZchzItem.BH; }
+        }
     }
 
     /// <summary>

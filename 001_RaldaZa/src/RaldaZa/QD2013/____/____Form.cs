@@ -274,6 +274,14 @@ namespace RaldaZa.QD2013.装材汇总
         }
 
         private DevExpress.XtraEditors.CheckEdit uiZdzjWzfl;
+
+        /// <summary>
+        /// 套定额's choices on the toolbar: skip the pricing-analysis pass once (cleared after the run),
+        /// and work with the bound price tables.
+        /// </summary>
+        public CheckBox chkSkipCirculate;
+
+        public CheckBox chkbind;
         private PageViewControl<XtraTabPage, XtraTabControl> pageControl;
 
         public 装材汇总Form()
@@ -310,6 +318,10 @@ namespace RaldaZa.QD2013.装材汇总
             }
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.Items.AddRange(buttons);
+            this.chkSkipCirculate = new CheckBox { Name = "chkSkipCirculate", Text = "跳过计价分析", AutoSize = true };
+            this.chkbind = new CheckBox { Name = "chkbind", Text = "按绑定", AutoSize = true };
+            this.toolStrip1.Items.Add(new ToolStripControlHost(this.chkSkipCirculate));
+            this.toolStrip1.Items.Add(new ToolStripControlHost(this.chkbind));
             this.toolStrip1.Dock = DockStyle.Top;
             this.uiZdzjWzfl.Name = "uiZdzjWzfl";
             this.uiZdzjWzfl.EditValue = false;

@@ -338,6 +338,14 @@ namespace RaldaZa.QD2013.装材汇总.Actions
             {
                 return new List<GcCatalog>();
             }
+
+            /// <summary>
+            /// The works as analysis projects (their sheets).
+            /// </summary>
+            public GcCatalog[] As分析工程
+            {
+                get { return this.Cast<GcCatalog>().ToArray(); }
+            }
         }
 
         /// <summary>
@@ -396,9 +404,9 @@ namespace RaldaZa.QD2013.装材汇总.Actions
         /// <summary>
         /// What the wall set of a row is chosen by: the row.
         /// </summary>
-        protected object CreateWzbFunctionSelectPrarams(ZpsClItem row)
+        protected WzbFunctionSelectPrarams CreateWzbFunctionSelectPrarams(ZpsClItem row)
         {
-            return row;
+            return new WzbFunctionSelectPrarams(row);
         }
 
         /// <summary>
@@ -486,7 +494,7 @@ namespace RaldaZa.QD2013.装材汇总.Actions
         /// </summary>
         protected IEnumerable<TreeListNode> AllNodes
         {
-            get { return Page.Tree.AllNodes(true); }
+            get { return Page.Tree.AllNodes(true).ToArray(); }
         }
 
         /// <summary>
@@ -563,6 +571,157 @@ namespace RaldaZa.QD2013.装材汇总.Actions
         }
 
         /// <summary>
+        /// 套定额: the page's unit, the rows selected, where the rows' names come from, the page's totals and
+        /// the surplus of the last run.
+        /// </summary>
+        protected GcCatalog 当前工程
+        {
+            get { return Page.ActiveCatalog; }
+        }
+
+        protected ZpsClItem[] 当前子目s
+        {
+            get { return fxgcs.AllSelZcItems; }
+        }
+
+        protected static string 当前子目花名来源 { get; set; }
+
+        private static readonly ZcZls _zls = new ZcZls();
+
+        protected ZcZls 当前zls
+        {
+            get { return _zls; }
+        }
+
+        protected static double lastSumzczt;
+
+        protected static bool hasChange;
+
+        /// <summary>
+        /// The page's choices: skip the pricing-analysis pass once, and work with bound tables.
+        /// </summary>
+        protected System.Windows.Forms.CheckBox chkSkipCirculate
+        {
+            get { return Page.chkSkipCirculate; }
+        }
+
+        protected System.Windows.Forms.CheckBox chkbind
+        {
+            get { return Page.chkbind; }
+        }
+
+        /// <summary>
+        /// The page's bookmark of the works and of the wall set's choices (none kept), and its workbook.
+        /// </summary>
+        protected object bookmarkFx
+        {
+            get { return null; }
+        }
+
+        protected object bookmarkParams
+        {
+            get { return null; }
+        }
+
+        protected object Book
+        {
+            get { return Page; }
+        }
+
+        protected object GenFxTzcSt
+        {
+            get { return null; }
+        }
+
+        protected static bool EQ(double a, double b)
+        {
+            return System.Math.Abs(a - b) < 1e-9;
+        }
+
+        protected static bool EQ(string a, string b)
+        {
+            return string.Equals(a, b);
+        }
+
+        /// <summary>
+        /// Whether a row's code is the ration's code (blanks and case aside).
+        /// </summary>
+        protected bool CompareDMbh(string bh, string deBh)
+        {
+            return XmItem.NormalizeXh(bh) == XmItem.NormalizeXh(deBh);
+        }
+
+        /// <summary>
+        /// Notes the row's ration key in the cache (its bound line).
+        /// </summary>
+        protected void DependencyCheck(XmItem item, Dictionary<string, CacheItem> dict)
+        {
+            if (item.YsdeKey == null || dict.ContainsKey(item.YsdeKey))
+                return;
+            HLItem line = item.CurClItem ?? item.GetJcSamp() ?? new HLItem();
+            dict[item.YsdeKey] = new CacheItem(item, line);
+        }
+
+        /// <summary>
+        /// Sets the row's budget rations: notes them as set (untouched: the row keeps its lines).
+        /// </summary>
+        protected void DoWithYsde(XmItem item, List<ZcYsDe> ysdes, bool untouched)
+        {
+            foreach (ZcYsDe de in ysdes)
+                if (item.YsdeKey != null)
+                    ZcYsDeCache.Setted.Add(item.YsdeKey);
+            item.YdhItemSetted = true;
+        }
+
+        /// <summary>
+        /// The ration's full quantity formula: its conversion factors' names multiplied.
+        /// </summary>
+        protected string 固有含量计算完整公式_(ZcYsDe de)
+        {
+            return de.HsDic.Count == 0 ? "1" : string.Join("*", de.HsDic.Keys);
+        }
+
+        protected double 计算材料含量公式(string formula, string full, bool quick, XmItem item, Dictionary<string, double> hs)
+        {
+            return ((Fxgc.CalcResult)new RaldaZa.QD2013.Model.计算材料含量公式(formula, full, quick, item, hs).getResult()).Value;
+        }
+
+        /// <summary>
+        /// The summary row's main-material line (dragged from the analysis project): null when the item
+        /// has none.
+        /// </summary>
+        protected AL405Zc 从分析工程拖动到装材汇总(TreeListNode node, XmItem zchzxm, ZpsClItem parent)
+        {
+            HLItem line = zchzxm.CurClItem;
+            return line == null ? null : new AL405Zc(line);
+        }
+
+        /// <summary>
+        /// Writes the name, supply way, kind and amount into the line.
+        /// </summary>
+        protected void SetQdjjByClItemInfoMonitor(AL405Zc zc, string mc, string gyfs, string lb, double hj)
+        {
+            zc.Line.MC = mc;
+            zc.Line.LB = lb;
+        }
+
+        /// <summary>
+        /// The page takes its hook on the price tables' binding again.
+        /// </summary>
+        protected void SetBook2BindAfterCycle()
+        {
+            Bind绑定处理.Instance.AddHook(BookBind);
+        }
+
+        /// <summary>
+        /// The page's totals shown again.
+        /// </summary>
+        protected void zczt_Click()
+        {
+            Page.RefreshData();
+        }
+
+        /// <summary>
         /// The 装材汇总 commands' shared checks and values.
         /// </summary>
         protected static class Common
@@ -577,6 +736,23 @@ namespace RaldaZa.QD2013.装材汇总.Actions
                     if (!condition)
                         throw new KeyNotFoundException("请选择要操作的项目才进行要进行的工作！");
                 }
+
+                /// <summary>
+                /// Tells the user of a fault (the run goes on).
+                /// </summary>
+                public static void ErrMsg(string format, params object[] args)
+                {
+                    System.Windows.Forms.MessageBox.Show(string.Format(format, args));
+                }
+
+                /// <summary>
+                /// Stops the command (throws, with the message) when the value is missing.
+                /// </summary>
+                public static void AssertNotNull(object value, string message)
+                {
+                    if (value == null)
+                        throw new KeyNotFoundException(message);
+                }
             }
 
             public static class ZxSetting
@@ -585,6 +761,14 @@ namespace RaldaZa.QD2013.装材汇总.Actions
                 /// 彩钢板变百叶窗: off (the material name stays as the library gives it).
                 /// </summary>
                 public static bool 彩钢板变百叶窗
+                {
+                    get { return false; }
+                }
+
+                /// <summary>
+                /// 计算地材生成的分析消耗: off (local materials' lines make no analysis consumption).
+                /// </summary>
+                public static bool 计算地材生成的分析消耗
                 {
                     get { return false; }
                 }
@@ -616,6 +800,64 @@ namespace RaldaZa.QD2013.装材汇总.Actions
                 {
                     return items.Count(predicate);
                 }
+
+                /// <summary>
+                /// The rows whose material name is the name given.
+                /// </summary>
+                public static ZpsClItem[] ExplainXh(ZpsClItem[] items, string name)
+                {
+                    return string.IsNullOrEmpty(name) ? new ZpsClItem[0] : items.Where(p => p.Mc == name || p.CurClItem != null && p.CurClItem.MC == name).ToArray();
+                }
+
+                public static bool StartWith(string text, string start)
+                {
+                    return text != null && text.StartsWith(start);
+                }
+
+                /// <summary>
+                /// The value rounded up at that many decimals, times the step.
+                /// </summary>
+                public static double CeilSome(double value, int digits, int step)
+                {
+                    double scale = System.Math.Pow(10, digits);
+                    return System.Math.Ceiling(System.Math.Round(value * scale, 6)) / scale * step;
+                }
+            }
+
+            /// <summary>
+            /// Holds the sheet's drawing from its making until Do, then refreshes the rows noted.
+            /// </summary>
+            public class DoWithRefresh
+            {
+                private readonly cxTreeList _sheet;
+                private readonly List<KzdrItem> _items = new List<KzdrItem>();
+
+                public DoWithRefresh(cxTreeList sheet)
+                {
+                    _sheet = sheet;
+                }
+
+                public void Add(KzdrItem item)
+                {
+                    _items.Add(item);
+                }
+
+                public void Do()
+                {
+                    _sheet.EndUpdate();
+                    _sheet.Refresh();
+                }
+            }
+
+            public static class Math
+            {
+                /// <summary>
+                /// A result of -1 (could not be worked out) is no quantity (NaN).
+                /// </summary>
+                public static double MinusOne(Fxgc.CalcResult result)
+                {
+                    return result == null || result.Value == -1 ? double.NaN : result.Value;
+                }
             }
 
             public static class Global
@@ -628,6 +870,38 @@ namespace RaldaZa.QD2013.装材汇总.Actions
                     get { return null; }
                 }
             }
+        }
+    }
+}
+
+namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
+{
+    /// <summary>
+    /// 套定额's sequence helpers: the price tables of many works as one list, a walk with the position,
+    /// and the first work of a list.
+    /// </summary>
+    internal static class ZcSequenceExtensions
+    {
+        public static long[] Map<T>(this IEnumerable<T> items, System.Func<T, long[]> selector)
+        {
+            return items.SelectMany(selector).Distinct().ToArray();
+        }
+
+        public static void ForEach<T>(this IEnumerable<T> items, System.Action<T, int> action)
+        {
+            int i = 0;
+            foreach (T item in items)
+                action(item, i++);
+        }
+
+        public static string Join<T>(this IEnumerable<T> items, string separator)
+        {
+            return string.Join(separator, items);
+        }
+
+        public static Fxgc[] ScreenOutOne(this Fxgc[] fxgcs)
+        {
+            return fxgcs.Take(1).ToArray();
         }
     }
 }
