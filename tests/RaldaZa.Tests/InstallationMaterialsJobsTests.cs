@@ -317,5 +317,44 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void UpdatePrefabDataCommand_OpensTheUpdate_WhichDropsTheRepeatedRowsOfAList()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            装材汇总Form page = PageOfPipes(out workspace, out pipe);
+            try
+            {
+                Fxgc fxgc = Assert.IsType<Fxgc>(((Dwgc)workspace.ActiveCatalog).Add());
+                var list = new ZpsClItem { XmName = "墙板" };
+                list.ZpsClItems.Add(new ZpsClItem { StampCode = "QB-1" });
+                list.ZpsClItems.Add(new ZpsClItem { StampCode = "QB-1" });
+                list.ZpsClItems.Add(new ZpsClItem { StampCode = "QB-2" });
+                fxgc.ZpsZcItems = new ZpsClList { list };
+                bool shown = false;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+                            box.Close();
+                        UpdateZcForm form = Application.OpenForms.OfType<UpdateZcForm>().FirstOrDefault(f => f.Visible);
+                        if (form == null || Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == "MessageBoxForm")) return;
+                        shown = true;
+                        form.Controls.Find("btnCancel", true).OfType<Button>().Single().PerformClick();
+                    };
+                    timer.Start();
+                    WorkspaceRunnerTests.Run("装材汇总.更新装配数据", workspace);
+                }
+
+                Assert.True(shown);
+                Assert.Equal(new[] { "QB-1", "QB-2" }, list.ZpsClItems.Cast<ZpsClItem>().Select(p => p.StampCode).ToArray());
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -502,6 +502,11 @@ namespace RaldaZa.QD2013
       /// The page (view) the workspace shows now; a command's history step names it.
       /// </summary>
       object CurrentTabPage { get; }
+
+      /// <summary>
+      /// Runs a monitored piece of work as a command: its step goes on the history.
+      /// </summary>
+      WorkspaceUndoManager UndoManager { get; }
     }
 
     /// <summary>

@@ -2027,5 +2027,13 @@ namespace RaldaZa.QD2013
         {
             get { return ActiveExpansionView; }
         }
+
+        /// <summary>
+        /// Runs monitored work as a command (its step on the history).
+        /// </summary>
+        public WorkspaceUndoManager UndoManager
+        {
+            get { return new WorkspaceUndoManager(this); }
+        }
     }
 }

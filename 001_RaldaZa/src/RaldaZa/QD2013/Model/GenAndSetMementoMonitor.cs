@@ -221,6 +221,17 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// A monitor of a piece of work still to run (by the workspace's undo manager): the work gives its
+        /// history step.
+        /// </summary>
+        public GenAndSetMementoMonitor(Func<IDocumentWorkspace, IHistoryMemento> work)
+        {
+            Work = work;
+        }
+
+        public Func<IDocumentWorkspace, IHistoryMemento> Work { get; private set; }
+
+        /// <summary>
         /// Takes the records between a gen and a set step as the line's: they stay in the monitor.
         /// </summary>
         public void UpdataMemento(IMemento gen, IMemento set)

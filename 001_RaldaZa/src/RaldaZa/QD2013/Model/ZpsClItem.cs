@@ -1109,6 +1109,34 @@ namespace RaldaZa.QD2013.Model
             this.lb = lb;
             JeTotal = hj;
         }
+
+        /// <summary>
+        /// The catalog the row's list stands in (the row's parent).
+        /// </summary>
+        [XmlIgnore]
+        public object DataZpsCatalog
+        {
+            get { return Parent; }
+        }
+
+        /// <summary>
+        /// The row's value of a tree column: the property of that name, else the extended value.
+        /// </summary>
+        public object GetNodeValue(string fieldName)
+        {
+            System.Reflection.PropertyInfo property = fieldName == null ? null : GetType().GetProperty(fieldName);
+            return property != null && property.GetIndexParameters().Length == 0 ? property.GetValue(this, null) : GetExtPropValue(fieldName);
+        }
+
+        /// <summary>
+        /// Takes the row out of the list that holds it.
+        /// </summary>
+        public void Delete()
+        {
+            System.Collections.IList list = Owner as System.Collections.IList;
+            if (list != null)
+                list.Remove(this);
+        }
     }
 
     /// <summary>

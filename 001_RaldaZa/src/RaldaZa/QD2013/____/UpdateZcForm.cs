@@ -752,6 +752,28 @@ namespace RaldaZa.QD2013.装材汇总
             MatchFields = new List<string> { _tableHeardConfig[3].FirstOrDefault(x => x.Value == index).Key };
         }
 
+        /// <summary>
+        /// The database's tables to choose from (on the database tab).
+        /// </summary>
+        private ComboBox cbbSetZpsTypes;
+
+        /// <summary>
+        /// A row's values, one per tree column (by the column's field name).
+        /// </summary>
+        private object[] MakeRowData(ZpsClItem item)
+        {
+            return this.treeList1.Columns.Cast<TreeListColumn>().Select(c => item.GetNodeValue(c.FieldName)).ToArray();
+        }
+
+        /// <summary>
+        /// Selects (or clears) every row of the tree.
+        /// </summary>
+        private void SetSelections(bool selected)
+        {
+            foreach (TreeListNode node in this.treeList1.Nodes)
+                node.Selected = selected;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -959,6 +981,12 @@ namespace RaldaZa.QD2013.装材汇总
             this.panel3.Controls.Add(this.label4);
             this.panel3.Controls.Add(this.button2);
             this.panel3.Controls.Add(this.ZpsDbPath);
+            this.cbbSetZpsTypes = new ComboBox();
+            this.cbbSetZpsTypes.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cbbSetZpsTypes.Location = new System.Drawing.Point(8, 70);
+            this.cbbSetZpsTypes.Name = "cbbSetZpsTypes";
+            this.cbbSetZpsTypes.Size = new System.Drawing.Size(200, 20);
+            this.panel3.Controls.Add(this.cbbSetZpsTypes);
             this.panel3.Controls.Add(this.label3);
             this.panel3.Dock = DockStyle.Top;
             this.panel3.Location = new System.Drawing.Point(3, 3);

@@ -318,6 +318,9 @@ namespace RaldaZa.QD2013.装材汇总
             }
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.Items.AddRange(buttons);
+            ToolStripButton updateButton = new ToolStripButton { Name = "toolStripButton8", Text = "更新装配数据", Tag = "装材汇总.更新装配数据" };
+            updateButton.Click += new EventHandler(this.DoActionClick);
+            this.toolStrip1.Items.Add(updateButton);
             this.chkSkipCirculate = new CheckBox { Name = "chkSkipCirculate", Text = "跳过计价分析", AutoSize = true };
             this.chkbind = new CheckBox { Name = "chkbind", Text = "按绑定", AutoSize = true };
             this.toolStrip1.Items.Add(new ToolStripControlHost(this.chkSkipCirculate));
