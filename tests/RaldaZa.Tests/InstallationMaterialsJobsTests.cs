@@ -288,6 +288,10 @@ namespace RaldaZa.Tests
             try
             {
                 Assert.IsType<Fxgc>(((Dwgc)workspace.ActiveCatalog).Add());
+                string library = RationDataEngineTests.NewDb("create table Ration (" + RationDataEngineTests.RationColumns + ")",
+                    "insert into Ration (ID, RATCATID, BH, MC, DW, TYPE) values (1, 2, 'C1-8', '离心泵安装', '台', '定')");
+                RationDataEngineTests.NewRationNavigation(library, "");
+                RaldaZa.QD2013.Modular.GlobalData.Configs[RaldaZa.QD2013.Modular.SpecialtyResx.Specialtyname] = "土建";
                 TreeListNode pumpRow = RowOf(page, "5001001");
                 XmItem pump = ZpsClItem.FromNode(pumpRow).Xm;
                 HLItem pumpLine = pump.CurClItem;
@@ -308,6 +312,7 @@ namespace RaldaZa.Tests
 
                 XmItem ration = Assert.IsType<XmItem>(Assert.Single(pump.XmItems));
                 Assert.Equal("C1-8", ration.BH);
+                Assert.Equal("离心泵安装", ration.MC);
                 Assert.Equal(pump.SL, ration.SL);
                 Assert.Empty(pump.HLItems);
                 Assert.Same(pumpLine, Assert.Single(ration.HLItems));

@@ -279,9 +279,9 @@ namespace RaldaZa.QD2013.装材汇总
         /// 套定额's choices on the toolbar: skip the pricing-analysis pass once (cleared after the run),
         /// and work with the bound price tables.
         /// </summary>
-        public CheckBox chkSkipCirculate;
+        public ToolStripButton chkSkipCirculate;
 
-        public CheckBox chkbind;
+        public ToolStripButton chkbind;
         private PageViewControl<XtraTabPage, XtraTabControl> pageControl;
 
         public 装材汇总Form()
@@ -321,10 +321,10 @@ namespace RaldaZa.QD2013.装材汇总
             ToolStripButton updateButton = new ToolStripButton { Name = "toolStripButton8", Text = "更新装配数据", Tag = "装材汇总.更新装配数据" };
             updateButton.Click += new EventHandler(this.DoActionClick);
             this.toolStrip1.Items.Add(updateButton);
-            this.chkSkipCirculate = new CheckBox { Name = "chkSkipCirculate", Text = "跳过计价分析", AutoSize = true };
-            this.chkbind = new CheckBox { Name = "chkbind", Text = "按绑定", AutoSize = true };
-            this.toolStrip1.Items.Add(new ToolStripControlHost(this.chkSkipCirculate));
-            this.toolStrip1.Items.Add(new ToolStripControlHost(this.chkbind));
+            this.chkSkipCirculate = new ToolStripButton { Name = "chkSkipCirculate", Text = "跳过计价分析", CheckOnClick = true };
+            this.chkbind = new ToolStripButton { Name = "chkbind", Text = "按绑定", CheckOnClick = true };
+            this.toolStrip1.Items.Add(this.chkSkipCirculate);
+            this.toolStrip1.Items.Add(this.chkbind);
             this.toolStrip1.Dock = DockStyle.Top;
             this.uiZdzjWzfl.Name = "uiZdzjWzfl";
             this.uiZdzjWzfl.EditValue = false;

@@ -600,12 +600,12 @@ namespace RaldaZa.QD2013.装材汇总.Actions
         /// <summary>
         /// The page's choices: skip the pricing-analysis pass once, and work with bound tables.
         /// </summary>
-        protected System.Windows.Forms.CheckBox chkSkipCirculate
+        protected System.Windows.Forms.ToolStripButton chkSkipCirculate
         {
             get { return Page.chkSkipCirculate; }
         }
 
-        protected System.Windows.Forms.CheckBox chkbind
+        protected System.Windows.Forms.ToolStripButton chkbind
         {
             get { return Page.chkbind; }
         }
