@@ -278,5 +278,88 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void ApplyRationCommand_PutsTheAnsweredRationOverTheItemsOwnMaterialLine()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            装材汇总Form page = PageOfPipes(out workspace, out pipe);
+            try
+            {
+                Assert.IsType<Fxgc>(((Dwgc)workspace.ActiveCatalog).Add());
+                string library = RationDataEngineTests.NewDb("create table Ration (" + RationDataEngineTests.RationColumns + ")",
+                    "insert into Ration (ID, RATCATID, BH, MC, DW, TYPE) values (1, 2, 'C1-8', '离心泵安装', '台', '定')");
+                RationDataEngineTests.NewRationNavigation(library, "");
+                RaldaZa.QD2013.Modular.GlobalData.Configs[RaldaZa.QD2013.Modular.SpecialtyResx.Specialtyname] = "土建";
+                TreeListNode pumpRow = RowOf(page, "5001001");
+                XmItem pump = ZpsClItem.FromNode(pumpRow).Xm;
+                HLItem pumpLine = pump.CurClItem;
+                pumpRow.Selected = true;
+                page.Tree.FocusedNode = pumpRow;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        InputBoxFrm box = Application.OpenForms.OfType<InputBoxFrm>().FirstOrDefault(f => f.Visible);
+                        if (box == null) return;
+                        box.Controls.OfType<TextBox>().Single().Text = "C1-8";
+                        box.Controls.OfType<Button>().Single(b => b.Name == "btnOK").PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(WorkspaceRunnerTests.Run("装材汇总.套定额", workspace));
+                }
+
+                XmItem ration = Assert.IsType<XmItem>(Assert.Single(pump.XmItems));
+                Assert.Equal("C1-8", ration.BH);
+                Assert.Equal("离心泵安装", ration.MC);
+                Assert.Equal(pump.SL, ration.SL);
+                Assert.Empty(pump.HLItems);
+                Assert.Same(pumpLine, Assert.Single(ration.HLItems));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void UpdatePrefabDataCommand_OpensTheUpdate_WhichDropsTheRepeatedRowsOfAList()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            装材汇总Form page = PageOfPipes(out workspace, out pipe);
+            try
+            {
+                Fxgc fxgc = Assert.IsType<Fxgc>(((Dwgc)workspace.ActiveCatalog).Add());
+                var list = new ZpsClItem { XmName = "墙板" };
+                list.ZpsClItems.Add(new ZpsClItem { StampCode = "QB-1" });
+                list.ZpsClItems.Add(new ZpsClItem { StampCode = "QB-1" });
+                list.ZpsClItems.Add(new ZpsClItem { StampCode = "QB-2" });
+                fxgc.ZpsZcItems = new ZpsClList { list };
+                bool shown = false;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+                            box.Close();
+                        UpdateZcForm form = Application.OpenForms.OfType<UpdateZcForm>().FirstOrDefault(f => f.Visible);
+                        if (form == null || Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == "MessageBoxForm")) return;
+                        shown = true;
+                        form.Controls.Find("btnCancel", true).OfType<Button>().Single().PerformClick();
+                    };
+                    timer.Start();
+                    WorkspaceRunnerTests.Run("装材汇总.更新装配数据", workspace);
+                }
+
+                Assert.True(shown);
+                Assert.Equal(new[] { "QB-1", "QB-2" }, list.ZpsClItems.Cast<ZpsClItem>().Select(p => p.StampCode).ToArray());
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

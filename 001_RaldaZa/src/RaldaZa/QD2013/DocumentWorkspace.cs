@@ -2041,5 +2041,21 @@ namespace RaldaZa.QD2013
         {
             get { return _viewOpenManager ?? (_viewOpenManager = new ViewOpenManager(this)); }
         }
+
+        /// <summary>
+        /// The page (view) shown now.
+        /// </summary>
+        public object CurrentTabPage
+        {
+            get { return ActiveExpansionView; }
+        }
+
+        /// <summary>
+        /// Runs monitored work as a command (its step on the history).
+        /// </summary>
+        public WorkspaceUndoManager UndoManager
+        {
+            get { return new WorkspaceUndoManager(this); }
+        }
     }
 }

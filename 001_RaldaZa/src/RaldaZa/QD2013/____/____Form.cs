@@ -274,6 +274,14 @@ namespace RaldaZa.QD2013.装材汇总
         }
 
         private DevExpress.XtraEditors.CheckEdit uiZdzjWzfl;
+
+        /// <summary>
+        /// 套定额's choices on the toolbar: skip the pricing-analysis pass once (cleared after the run),
+        /// and work with the bound price tables.
+        /// </summary>
+        public ToolStripButton chkSkipCirculate;
+
+        public ToolStripButton chkbind;
         private PageViewControl<XtraTabPage, XtraTabControl> pageControl;
 
         public 装材汇总Form()
@@ -310,6 +318,13 @@ namespace RaldaZa.QD2013.装材汇总
             }
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.Items.AddRange(buttons);
+            ToolStripButton updateButton = new ToolStripButton { Name = "toolStripButton8", Text = "更新装配数据", Tag = "装材汇总.更新装配数据" };
+            updateButton.Click += new EventHandler(this.DoActionClick);
+            this.toolStrip1.Items.Add(updateButton);
+            this.chkSkipCirculate = new ToolStripButton { Name = "chkSkipCirculate", Text = "跳过计价分析", CheckOnClick = true };
+            this.chkbind = new ToolStripButton { Name = "chkbind", Text = "按绑定", CheckOnClick = true };
+            this.toolStrip1.Items.Add(this.chkSkipCirculate);
+            this.toolStrip1.Items.Add(this.chkbind);
             this.toolStrip1.Dock = DockStyle.Top;
             this.uiZdzjWzfl.Name = "uiZdzjWzfl";
             this.uiZdzjWzfl.EditValue = false;
