@@ -599,5 +599,84 @@ namespace RaldaZa.Tests
                 Close(workspace);
             }
         }
+
+        [Fact]
+        public void RateRowSetOnThePage_IsInTheProjectSavedAndOpenedAgain()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            var made = (DocumentWorkspace)app.NewDocumentView(TemplateProjectTests.NewProject());
+            DocumentWorkspace opened = null;
+            try
+            {
+                made.ActiveCatalog = made.Document.Add().Add();
+                made.ShowArea("取费设置");
+                var page = Assert.IsType<FeeConfigForm>(made.ActiveExpansionView);
+                FyItem fee = Zhdj(made)[0];
+                page.Store.config.AllArrays.Single(a => a.OwnerItem == fee).DataList.Add(new FlItem { Mc = "Rgf", Fl = 12 });
+
+                opened = ConsumptionJobsTests.SavedAndOpened(app, made, path);
+
+                FlItem row = Zhdj(opened)[0].FlList.AllArrays[0].DataList.Single();
+                Assert.Equal("Rgf", row.Mc);
+                Assert.Equal(12, row.Fl);
+            }
+            finally
+            {
+                if (opened != null)
+                    Close(opened);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void ApplyToThisUnit_GivesTheUnitsSubItemWorksFeesTheRateTablesRate()
+        {
+            FyItem workFee = null;
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace, (document, unit) =>
+            {
+                unit.FlTable = new FlTable();
+                ((FlList)unit.FlTable.GetChildElementList()).Add(new FlItem { Mc = "Glf", Fl = 7, XtFl = 9 });
+                var work = Assert.IsType<Fxgc>(unit.Add());
+                work.FyTables = new FyTableList(work);
+                workFee = work.FyTables.FindOrCreateTable(FyTableType.FyZhdj).FyItems.Insert();
+                workFee.BL = "Glf";
+                workFee.FL = 3;
+            });
+            try
+            {
+                Assert.True(page.InvokeAction("费率表.应用于本单位工程"));
+
+                Assert.Equal(7, workFee.FL);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void MoveUp_UndoPutsTheFeesBackInTheirOrder()
+        {
+            DocumentWorkspace workspace;
+            FeeConfigForm page = Page(out workspace);
+            try
+            {
+                FyList zhdj = Zhdj(workspace);
+                FyItem first = zhdj[0], second = zhdj[1];
+                Focus(page, second);
+                Assert.True(page.InvokeAction("取费设置.上移"));
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+
+                Assert.Same(first, zhdj[0]);
+                Assert.Same(second, zhdj[1]);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
     }
 }

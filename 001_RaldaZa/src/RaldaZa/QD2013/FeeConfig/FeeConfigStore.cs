@@ -25,6 +25,10 @@ namespace RaldaZa.QD2013.取费设置
             TablesOwner = owner ?? catalog;
             var tables = TablesOwner == null || TablesOwner.FyTables == null ? new List<FyTable>() : TablesOwner.FyTables.ToList();
             config = new FeeTemplate(tables);
+            // 表一：页所在目录下的分项工程（FxgcList），使用系统费率、应用于本单位工程按它重设各分项工程的综合单价表
+            var 表一 = new FlArray(config) { Name = "表一" };
+            (catalog == null ? new List<Fxgc>() : catalog.Fxgcs).ForEach(p => 表一.StaticInfo.Add("FxgcList", p));
+            config.OtherArrays.Add(表一);
             Zhdj_Table = tables.FirstOrDefault(p => p.IsZhdjTable()) ?? tables.FirstOrDefault();
             GcCatalog flOwner = catalog;
             while (flOwner != null && flOwner.FlTable == null)

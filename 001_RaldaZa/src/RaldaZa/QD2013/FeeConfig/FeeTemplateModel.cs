@@ -59,7 +59,7 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// 费率行
         /// </summary>
-        public List<FlItem> DataList { get; } = new List<FlItem>();
+        public List<FlItem> DataList { get; set; } = new List<FlItem>();
 
         /// <summary>
         /// 数组记下的附加信息（按类别、键）
@@ -212,7 +212,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public List<FlArray> AllArrays
         {
-            get { return _lists.SelectMany(p => p.AllArrays).ToList(); }
+            get { return _lists.SelectMany(p => p.AllArrays).Concat(OtherArrays).ToList(); }
         }
 
         /// <summary>
@@ -269,6 +269,11 @@ namespace RaldaZa.QD2013.Model
         {
             return GetEnumerator();
         }
+
+        /// <summary>
+        /// 不属于费用的费率数组（如"表一"），排在 AllArrays 的各费用的数组之后
+        /// </summary>
+        public List<FlArray> OtherArrays { get; } = new List<FlArray>();
     }
 
     /// <summary>

@@ -1584,6 +1584,12 @@ namespace RaldaZa.QD2013.Model
         public FlList FlList { get { return _flList ?? (_flList = new FlList(this)); } }
 
         /// <summary>
+        /// 本费用的费率行（费率数组的行），随工程文件保存、读回
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public List<FlItem> FlDataList { get { return FlList.AllArrays[0].DataList; } set { FlList.AllArrays[0].DataList = value; } }
+
+        /// <summary>
         /// 人工费来源的费率数组（基数单价的费用由此取人工费）：本费用的费率数组
         /// </summary>
         [XmlIgnore]

@@ -78,9 +78,10 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
                     (insertData as FyItem).FlList.BidVolume = "";
                     Store.RefreshMBShow();
                 }
-                // Only the second memento is returned, and it is returned even when nothing moved.
+                // The first memento is the step (undo puts the fees back as before the move); it is returned even when nothing moved.
+                IHistoryMemento memento = Store.CreateMemento();
                 Store.CreateMemento();
-                return Store.CreateMemento();
+                return memento;
             });
         }
     }
