@@ -177,5 +177,33 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void CostDataExport_WritesTheUnitsBillItemWithItsCodeAndAmount_ToTheChosenFile()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app, new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
+            string path = NewPath();
+            try
+            {
+                XmItem wall = workspace.Document.GetXmItems(true).Single(x => x.BH == "010401003001");
+                List<string> shown;
+                using (MainWindowTests.AnswerFileDialog(path))
+                    shown = WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出建设工程造价数据", workspace), form => { });
+                Assert.Equal(new[] { "提示: 建设工程造价数据导出成功：" + path }, shown);
+
+                System.Xml.Linq.XElement root = System.Xml.Linq.XElement.Load(path);
+                System.Xml.Linq.XElement item = System.Xml.Linq.Extensions.Elements(root.Descendants("UNIT_PROJECT"), "SUB_ITEM")
+                    .Single(e => (string)e.Attribute("CODE") == "010401003001");
+                Assert.Equal("12", (string)item.Attribute("QUANTITY"));
+                Assert.Equal(wall.HJ.ToString(System.Globalization.CultureInfo.InvariantCulture), (string)item.Attribute("AMOUNT"));
+                Assert.Equal("0401031", (string)item.Element("RESOURCE").Attribute("CODE"));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -226,5 +226,25 @@ namespace RaldaZa.Framework.Extension
             element.RemoveAttributes();
             element.Add(attributes);
         }
+
+        /// <summary>
+        /// One BRANCH child a child item of the item (its rations), each filled by fill.
+        /// </summary>
+        public static XElement AddBranches(this XElement element, RaldaZa.QD2013.Model.XmItem item, Action<XElement, RaldaZa.QD2013.Model.XmItem> fill)
+        {
+            foreach (RaldaZa.QD2013.Model.XmItem child in item.XmItems.OfType<RaldaZa.QD2013.Model.XmItem>())
+                fill(element.AddSubElement("BRANCH"), child);
+            return element;
+        }
+
+        /// <summary>
+        /// One BRANCH child a bill item of the sub-part work.
+        /// </summary>
+        public static XElement AddBranches(this XElement element, RaldaZa.QD2013.Model.Fxgc fxgc, Action<XElement, RaldaZa.QD2013.Model.XmItem> fill)
+        {
+            foreach (RaldaZa.QD2013.Model.XmItem child in fxgc.GetXmLists())
+                fill(element.AddSubElement("BRANCH"), child);
+            return element;
+        }
     }
 }

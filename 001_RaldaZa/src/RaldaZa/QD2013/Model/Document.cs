@@ -1587,5 +1587,30 @@ namespace RaldaZa.QD2013.Model
         }
 
         #endregion
+
+        /// <summary>
+        /// 工程信息 as the 建设工程造价数据 export reads it: the project itself, with its unit works.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Document t0_projectinfo
+        {
+            get { return this; }
+        }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public List<Dwgc> Dwgcs
+        {
+            get
+            {
+                var units = new List<Dwgc>();
+                ForEachDescendants(catalog =>
+                {
+                    var unit = catalog as Dwgc;
+                    if (unit != null && !units.Contains(unit))
+                        units.Add(unit);
+                });
+                return units;
+            }
+        }
     }
 }

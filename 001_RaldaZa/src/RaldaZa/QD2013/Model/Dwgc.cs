@@ -674,5 +674,60 @@ namespace RaldaZa.QD2013.Model
         }
 
         #endregion
+
+        #region 建设工程造价数据 export
+
+        [XmlIgnore]
+        public XmTree 树结构
+        {
+            get { return new XmTree(this); }
+        }
+
+        /// <summary>
+        /// The unit's sub-part works by the part of the bill they stand in: 分部分项 (t1) are those directly
+        /// under the unit, the measures (t3) those under another sub-part work; the other parts are empty here.
+        /// </summary>
+        [XmlIgnore] public List<Fxgc> t1_flgcs { get { return FBFXList; } }
+        [XmlIgnore] public List<Fxgc> t2_glrgrys { get { return new List<Fxgc>(); } }
+        [XmlIgnore] public List<Fxgc> t3_zcxms { get { return Fxgcs.Where(p => p.ParentFxgc != null).ToList(); } }
+        [XmlIgnore] public List<Fxgc> t4_cgfbgcs { get { return new List<Fxgc>(); } }
+        [XmlIgnore] public List<Fxgc> t5_jsdlgcs { get { return new List<Fxgc>(); } }
+        [XmlIgnore] public List<Fxgc> t8_qtxms { get { return new List<Fxgc>(); } }
+
+        /// <summary>
+        /// The unit's material summary: its resource lines summed as the material summary page sums them.
+        /// </summary>
+        [XmlIgnore]
+        public RaldaZa.QD2013.Model.工具类.ClHz.ClHzItemList DwgcCl
+        {
+            get
+            {
+                var list = new RaldaZa.QD2013.Model.工具类.ClHz.ClHzItemList();
+                Element p = this;
+                while (p != null && !(p is Document))
+                    p = p.Parent;
+                var document = p as Document;
+                if (document == null)
+                    return list;
+                using (var helper = new RaldaZa.QD2013.Model.工具类.ClHz.ClHzHelper())
+                {
+                    foreach (HLItem hlItem in GetHlItems(false))
+                        helper.FindAndAddHlItem(hlItem);
+                    var order = RaldaZa.QD2013.Model.工具类.ClHz.OrderDescriptor.OrderTypeToClOrder(RaldaZa.QD2013.Model.工具类.ClHz.OrderDescriptor.OrderType.材料编码);
+                    list.AddRange(helper.HzFlResult(document.getElementFilter().ClWordFilter.Condition, order, false, false));
+                }
+                return list;
+            }
+        }
+
+        /// <summary>
+        /// The unit's calculated costs (造价汇总).
+        /// </summary>
+        public ICalcedInfo ToCxZgc()
+        {
+            return GetCalcedInfo();
+        }
+
+        #endregion
     }
 }

@@ -915,5 +915,51 @@ namespace RaldaZa.QD2013.Model
         }
 
         #endregion
+
+        #region 建设工程造价数据 export
+
+        /// <summary>
+        /// The sub-part work's items and rations in tree order, and its bill items (the list items).
+        /// </summary>
+        [XmlIgnore]
+        public XmTree 树结构
+        {
+            get { return new XmTree(this); }
+        }
+
+        public List<XmItem> GetXmLists()
+        {
+            return XmItems.OfType<XmItem>().ToList();
+        }
+
+        /// <summary>
+        /// 专业类型: the sub-part work's trade, by its first item's.
+        /// </summary>
+        [XmlIgnore]
+        public 专业类别 专业类型
+        {
+            get { return GetXmItems(false).Select(t => t.专业类别).FirstOrDefault(); }
+        }
+
+        /// <summary>
+        /// The fee tables the export writes, by kind: 暂列金额, 材料暂估, 专业暂估, 总承包服务费, 签证与索赔,
+        /// the sub-part work itself as its own calculated costs (t06_hjdf), 独立取费 as tax and 其它费用 as statutory fees.
+        /// </summary>
+        private FyTable TableOf(FyTableType type)
+        {
+            return FyTables.FindTable(type) ?? new FyTable();
+        }
+
+        [XmlIgnore] public FyTable t02_zlje { get { return TableOf(FyTableType.FyZlj); } }
+        [XmlIgnore] public FyTable t03_zgcl { get { return TableOf(FyTableType.FyClzgdj); } }
+        [XmlIgnore] public FyTable t04_zldj { get { return TableOf(FyTableType.FyZyzgj); } }
+        [XmlIgnore] public FyTable t05_zyfyb { get { return TableOf(FyTableType.FyZcbfwf); } }
+        [XmlIgnore] public FyTable t051_xcqzfy { get { return TableOf(FyTableType.FySpxcqz); } }
+        [XmlIgnore] public FyTable t061_klfy { get { return TableOf(FyTableType.FySpxcqz); } }
+        [XmlIgnore] public Fxgc t06_hjdf { get { return this; } }
+        [XmlIgnore] public FyTable t062_tax { get { return TableOf(FyTableType.FyDlqf); } }
+        [XmlIgnore] public FyTable t07_fljjf { get { return TableOf(FyTableType.FyQtFy); } }
+
+        #endregion
     }
 }

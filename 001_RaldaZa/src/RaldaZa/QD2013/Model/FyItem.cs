@@ -1665,5 +1665,47 @@ namespace RaldaZa.QD2013.Model
         /// 该费用取自补充库
         /// </summary>
         public bool IsFromBs { get; set; }
+
+        /// <summary>
+        /// The row's values as the 建设工程造价数据 export writes them: its rate (FL, formula FLBL) and its
+        /// amount (HJ, formula JSS), by the row's name.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Dictionary<string, FyStatValue> 各项统计值
+        {
+            get
+            {
+                var values = new Dictionary<string, FyStatValue>();
+                values[(MC ?? BL ?? "") + "费率"] = new FyStatValue { Value = FL, 计算公式 = FLBL };
+                values[(MC ?? BL ?? "") + "金额"] = new FyStatValue { Value = HJ, 计算公式 = JSS };
+                return values;
+            }
+        }
+
+        /// <summary>
+        /// The row's code (BH) as its id in the export.
+        /// </summary>
+        public string EntityId
+        {
+            get { return BH; }
+        }
+
+        public string ID
+        {
+            get { return BL; }
+        }
+
+        /// <summary>
+        /// The row's amount as text (invariant), and its calculation (JSS).
+        /// </summary>
+        public string 指标
+        {
+            get { return HJ.ToString(System.Globalization.CultureInfo.InvariantCulture); }
+        }
+
+        public string 公式
+        {
+            get { return JSS; }
+        }
 }
 }

@@ -1103,6 +1103,39 @@ namespace RaldaZa.QD2013.Model
         /// The tax template (应税服务模板...) the table's fees follow; the cost summary page reads it when its template changes.
         /// </summary>
         public string XtmbNoXz { get; set; }
+
+        /// <summary>
+        /// The table's rows (建设工程造价数据 export).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<FyItem> Items
+        {
+            get { return FyItems.OfType<FyItem>().ToList(); }
+        }
+
+        /// <summary>
+        /// The table's position, code, rate and formula as the export writes a tax or fee table:
+        /// its first row's code (BL), rate (FL) and calculation base (JSJC).
+        /// </summary>
+        public int Index
+        {
+            get { return (int)FyType; }
+        }
+
+        public string Code
+        {
+            get { return Items.Select(t => t.BL).FirstOrDefault(); }
+        }
+
+        public double 比例
+        {
+            get { return Items.Select(t => t.FL).FirstOrDefault(); }
+        }
+
+        public string 公式
+        {
+            get { return Items.Select(t => t.公式).FirstOrDefault(); }
+        }
     }
 
     /// <summary>

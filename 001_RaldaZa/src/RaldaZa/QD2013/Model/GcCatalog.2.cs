@@ -3088,5 +3088,13 @@ namespace RaldaZa.QD2013.Model
         /// 发包价: the cost summary page's total times the factor the user gave (发包价系数).
         /// </summary>
         public string Fbj { get; set; }
+
+        /// <summary>
+        /// The catalog's calculated values; those of its items when it holds none of its own.
+        /// </summary>
+        public ICalcedInfo GetCalcedInfo()
+        {
+            return this.CalcedInfo ?? new XmListCalcedInfo(this.XmItems ?? new XmList());
+        }
     }
 }

@@ -38,6 +38,18 @@ namespace RaldaZa.QD2013.Model
         /// Takes each row's amount (HJ) of the fee tables as the value named by the row's code (BL).
         /// </summary>
         void UpdateFromFyTables();
+        /// <summary>
+        /// The calculated values by name (建设工程造价数据 exports them as the catalog's costs).
+        /// </summary>
+        System.Collections.Generic.Dictionary<string, FyStatValue> 各项统计值 { get; }
+        /// <summary>
+        /// The values of the other fees (其它费) by name.
+        /// </summary>
+        System.Collections.Generic.Dictionary<string, FyStatValue> 各项其他统计值 { get; }
+        /// <summary>
+        /// The rows of the fee tables calculated for the catalog.
+        /// </summary>
+        List<FyItem> Items { get; }
     }
 
     public interface IInfoBase

@@ -4240,6 +4240,87 @@ namespace RaldaZa.QD2013.Model
         public double TBSL { get; set; }
         public double KZJDJ { get; set; }
         public string GG { get; set; }
+
+        #region 建设工程造价数据 export
+
+        /// <summary>
+        /// The item's id in the export (ID), and the id of the bill item a ration stands under.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string EntityId
+        {
+            get { return ID; }
+        }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public string XmId
+        {
+            get { return ParentXm == null ? null : ParentXm.ID; }
+        }
+
+        /// <summary>
+        /// 所有项目信息: the items of the list item's part of the tree (set by the export).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<XmItem> t50_syxmxx { get; set; }
+
+        /// <summary>
+        /// The item's plain values as (name, text) pairs: code, name, unit, quantity, price, amount.
+        /// </summary>
+        public List<KeyValuePair<string, string>> ToNpoiArray()
+        {
+            Func<double, string> text = v => v.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            return new List<KeyValuePair<string, string>>
+            {
+                new KeyValuePair<string, string>("BH", BH),
+                new KeyValuePair<string, string>("MC", MC),
+                new KeyValuePair<string, string>("DW", DW),
+                new KeyValuePair<string, string>("SL", text(SL)),
+                new KeyValuePair<string, string>("DJ", text(DJ)),
+                new KeyValuePair<string, string>("HJ", text(HJ)),
+            };
+        }
+
+        /// <summary>
+        /// 关联工程分类: the id of the catalog the item stands in.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string GLGCFLID
+        {
+            get { GcCatalog catalog = GetCatalog(); return catalog == null ? null : catalog.Id; }
+        }
+
+        /// <summary>
+        /// The ids of the items under this one.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<string> 子类别Ids
+        {
+            get { return XmItems.OfType<XmItem>().Select(t => t.ID).ToList(); }
+        }
+
+        /// <summary>
+        /// 科目: the item's kind (Lx).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public int 科目
+        {
+            get { return Lx; }
+        }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public GXmGljPrice XmGljPrice
+        {
+            get { return new GXmGljPrice(this); }
+        }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public 专业类别 专业类别 { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public XmAzbj 安装部件 { get; } = new XmAzbj();
+
+        #endregion
     }
 
 

@@ -229,6 +229,28 @@ namespace RaldaZa.QD2013.Model
             }
             return item;
         }
+
+        #region 建设工程造价数据 export
+
+        /// <summary>
+        /// The features by the part of the description they stand in: 特征描述 (t01) holds them all; the
+        /// sub-part, measure, quantity-list parts and the material attachments are empty here.
+        /// </summary>
+        public System.Collections.Generic.List<XmTzItem> t01_tzgsbcs { get { return XmTzItems.OfType<XmTzItem>().ToList(); } }
+        public System.Collections.Generic.List<XmTzItem> t02_fbfxgcs { get { return new System.Collections.Generic.List<XmTzItem>(); } }
+        public System.Collections.Generic.List<XmTzItem> t03_dcsxnrs { get { return new System.Collections.Generic.List<XmTzItem>(); } }
+        public System.Collections.Generic.List<XmTzItem> t04_gclqds { get { return new System.Collections.Generic.List<XmTzItem>(); } }
+        public XmTzCl cl { get { return new XmTzCl(); } }
+
+        /// <summary>
+        /// The item the features describe.
+        /// </summary>
+        public static implicit operator XmItem(XmTz tz)
+        {
+            return tz == null ? null : tz.Parent as XmItem;
+        }
+
+        #endregion
     }
 
     [Serializable()]
@@ -423,5 +445,26 @@ namespace RaldaZa.QD2013.Model
         {
             get { return ParentXm == null ? 0 : ParentXm.JE; }
         }
+
+        /// <summary>
+        /// 附加值: the feature's value as a number (0 when it is none).
+        /// </summary>
+        public double 附加值
+        {
+            get { return ValueAsFloat(); }
+        }
+    }
+
+    /// <summary>
+    /// The material part of an item's features (主材分类 and its attachments).
+    /// </summary>
+    public class XmTzCl
+    {
+        public XmTzClFl ZCFL { get; } = new XmTzClFl();
+    }
+
+    public class XmTzClFl
+    {
+        public System.Collections.Generic.List<XmTzItem> ZgcClAttachInfo { get; } = new System.Collections.Generic.List<XmTzItem>();
     }
 }

@@ -590,6 +590,21 @@ namespace RaldaZa.QD2013.PrjCalc
                 }
             }
         }
+
+        public Dictionary<string, FyStatValue> 各项统计值
+        {
+            get { return FyStatValue.Of(GetInfoItems()); }
+        }
+
+        public Dictionary<string, FyStatValue> 各项其他统计值
+        {
+            get { return FyStatValue.Of(GetInfoItems().Where(t => (t.Origin & InfoItemOriginType.其它费) != 0)); }
+        }
+
+        public List<FyItem> Items
+        {
+            get { return FyStatValue.ItemsOf(ZhFyCalcedTable, _fys); }
+        }
     }
 
     //存贮计算环境变量的栈

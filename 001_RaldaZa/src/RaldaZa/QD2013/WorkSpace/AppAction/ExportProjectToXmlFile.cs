@@ -1,18 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using RaldaZa.QD2013.Dal.Db;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.工程量清单.子目工料机汇总表;
-using RaldaZa.QD2013.Model.工程量清单.计算程序.人材机汇总;
-using RaldaZa.QD2013.Dal.工具类;
-using RaldaZa.QD2013.Model.工程量清单.规范校验;
-using RaldaZa.QD2013.WorkSpace.WorkDialog;
-using RaldaZa.QD2013.Model.工程量清单.概预算书.建设工程费用汇总表;
-using RaldaZa.QD2013.Functional;
-using RaldaZa.QD2013.WorkSpace.SpecifyMaterialManager;
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.QD2013.WorkSpace.WorkDialog.Presenter.工具_数据对比.比较子目工料机_UI;
 using RaldaZa.Framework.Extension;
 #pragma warning disable 618
 
@@ -58,7 +48,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             AddSystemInfo(doc, zGc);
             AddOptions(doc, zGc);
             var projectInfo = AddSubElement(doc, "PROJECT_INFO");
-            AddAtt(projectInfo, "Version", AppSettings.Version);
+            AddAtt(projectInfo, "Version", System.Windows.Forms.Application.ProductVersion);
             AddProjectInfo(projectInfo, zGc);
             AddAttrInfos(projectInfo, zGc);
             AddAddInfos(projectInfo, zGc);
@@ -163,7 +153,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         void AddDwgcs(XElement projectGroup, Dwgc dwgc)
         {
             var e单位工程 = projectGroup.AddSubElement("UNIT_PROJECT");
-            AddAtt(e单位工程, "file_id", dwgc.Id.ToString());
+            AddAtt(e单位工程, "file_id", dwgc.Id?.ToString());
             // Every tree node gets its own SUB_ITEM, in GetNodes order. LIST_PROJECT is appended
             // only after all of them.
             dwgc.树结构.GetNodes().ForEach(t =>
@@ -178,7 +168,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         void AddCsxm(XElement projectItem, Fxgc fxgc)
         {
             var csxm = projectItem.AddSubElement("TEMP_ANALYSIS");
-            AddAtt(csxm, "file_id", fxgc.Id.ToString());
+            AddAtt(csxm, "file_id", fxgc.Id?.ToString());
 
             var measureTable = csxm.AddSubElement("MEASURE_TABLE");
             AddAtt(measureTable, "TYPE", GetSpecialty(fxgc.专业类型));
@@ -308,9 +298,9 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             foreach (var item in cl)
             {
                 var e0 = resources.AddSubElement("RESOURCE");
-                e0.AddAtt("id", item.EntityId);
-                e0.AddAtt("name", item.名称);
-                e0.AddAtt("value", item.数量.DoubleToStr());
+                e0.AddAtt("id", item.BH);
+                e0.AddAtt("name", item.MC);
+                e0.AddAtt("value", item.SL.DoubleToStr());
             }
         }
 
@@ -322,7 +312,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         void AddExtraTable(XElement projectItem, Fxgc dxgc)
         {
             var extraGroup = projectItem.AddSubElement("EXTRATABLE");
-            extraGroup.AddAtt("id", dxgc.Id.ToString());
+            extraGroup.AddAtt("id", dxgc.Id?.ToString());
             dxgc.t06_hjdf.GetCalcedInfo().Items.ForEach(fyItem =>
             {
                 var extra = extraGroup.AddSubElement("EXTRA");
@@ -334,7 +324,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         void AddProvisionalSums(XElement projectItem, Fxgc dxgc)
         {
             var provisionalSums = projectItem.AddSubElement("PROVISIONALS");
-            provisionalSums.AddAtt("id", dxgc.Id.ToString());
+            provisionalSums.AddAtt("id", dxgc.Id?.ToString());
             dxgc.t02_zlje.FyItems.ForEach(fyItem =>
             {
                 var provinsional = provisionalSums.AddSubElement("PROVINSIONAL");
@@ -345,7 +335,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         void AddMaterialAppriaisals(XElement projectItem, Fxgc fxgc)
         {
             var materialAppriaisals = projectItem.AddSubElement("MATERIAPPRAISALS");
-            materialAppriaisals.AddAtt("id", fxgc.Id.ToString());
+            materialAppriaisals.AddAtt("id", fxgc.Id?.ToString());
             fxgc.t03_zgcl.Items.ForEach(fyItem =>
             {
                 var materialAppriaisal = materialAppriaisals.AddSubElement("MATERIAALPPRAISAL");
@@ -357,7 +347,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         void AddSpecityAppriaisals(XElement projectItem, Fxgc dxgc)
         {
             var specityAppriaisals = projectItem.AddSubElement("SPECITYAPPRAISALS");
-            specityAppriaisals.AddAtt("id", dxgc.Id.ToString());
+            specityAppriaisals.AddAtt("id", dxgc.Id?.ToString());
             dxgc.t04_zldj.Items.ForEach(fyItem =>
             {
                 var specityAppriaisal = specityAppriaisals.AddSubElement("SPECITYAPPRAISAL");
@@ -369,7 +359,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         void AddDayWorks(XElement projectItem, Fxgc fxgc)
         {
             var dayWorksGroup = projectItem.AddSubElement("DAYWorks");
-            dayWorksGroup.AddAtt("id", fxgc.Id.ToString());
+            dayWorksGroup.AddAtt("id", fxgc.Id?.ToString());
             fxgc.树结构.GetNodes().Cast<XmItem>().Do(item =>
             {
                 var dayWork = dayWorksGroup.AddSubElement("DAYWork");
@@ -383,7 +373,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         void AddServiceCosts(XElement projectItem, Fxgc dxgc)
         {
             var serviceCostsGroup = projectItem.AddSubElement("SERVICECOSTS");
-            serviceCostsGroup.AddAtt("id", dxgc.Id.ToString());
+            serviceCostsGroup.AddAtt("id", dxgc.Id?.ToString());
             dxgc.t05_zyfyb.Items.ForEach(fyItem =>
             {
                 var serviceCosts = serviceCostsGroup.AddSubElement("SERVICECOST");
@@ -395,7 +385,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         void AddClaimsCosts(XElement projectItem, Fxgc dxgc)
         {
             var claimsCosts = projectItem.AddSubElement("CLAIMSCOSTS");
-            claimsCosts.AddAtt("id", dxgc.Id.ToString());
+            claimsCosts.AddAtt("id", dxgc.Id?.ToString());
             dxgc.t061_klfy.Items.ForEach(fyItem =>
             {
                 var claimsCost = claimsCosts.AddSubElement("CLAIMSCOST");
@@ -407,7 +397,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         void AddSiteInstructionCosts(XElement projectItem, Fxgc dxgc)
         {
             var sitevisaCosts = projectItem.AddSubElement("SITEVISACOSTS");
-            sitevisaCosts.AddAtt("id", dxgc.Id.ToString());
+            sitevisaCosts.AddAtt("id", dxgc.Id?.ToString());
             dxgc.t051_xcqzfy.Items.ForEach(fyItem =>
             {
                 var sitevisaCost = sitevisaCosts.AddSubElement("SITEVISACOST");
@@ -517,8 +507,8 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         {
             var items = resElements.AddSubElement("INSTALL_ATTRIBUTE");
             // Installation lookups apply to installation works and to items flagged as physical
-            // quantity. A null flag counts as false.
-            var isResInstall = xm.专业类别 == 专业类别.安装工程 || (xm.是否实物量 ?? false);
+            // quantity.
+            var isResInstall = xm.专业类别 == 专业类别.安装工程 || xm.是否实物量;
             var needValues = new[] { new KeyValuePair<string, string>("INSTALL_CHANGE_RATE", "换算系数"),
                                      new KeyValuePair<string, string>("INSTALL_QUNAITIY_VALUE", "全价"),
                                      new KeyValuePair<string, string>("INSTALL_SEPCIAL_VALUE", "特性"), };
@@ -531,5 +521,165 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             new KeyValuePair<string, string>("INSTALL_SEPCIAL_VALUE", "特性公式"), };
             needFormats.Do(t => items.AddSubElement(t.Key).AddAtt("VALUE", isResInstall ? xm.安装部件.Get(H工料机名称CODE.人工费, t.Value) : xm.安装部件.Get(t.Value, "人工")));
         }
+
+        /// <summary>
+        /// A sub-part work's PROPERTY entries are those of its bill items.
+        /// </summary>
+        void AddListProjects(XElement listprojects, Fxgc fxgc)
+        {
+            fxgc.GetXmLists().ForEach(xm => AddListProjects(listprojects, xm));
+        }
+
+        /// <summary>
+        /// A unit work's costs are those of its calculation.
+        /// </summary>
+        void AddCosts(XElement xe, Dwgc dwgc)
+        {
+            AddCosts(xe, dwgc.GetCalcedInfo());
+        }
+
+        /// <summary>
+        /// A SUMMARY of the calculated values: one ITEM each, its name, value and formula.
+        /// </summary>
+        void AddSummary(XElement summary, ICalcedInfo info)
+        {
+            info.各项统计值.Do(t =>
+            {
+                var item = summary.AddSubElement("ITEM");
+                AddAtt(item, "NAME", t.Key);
+                AddAtt(item, "VALUE", t.Value.DoubleToStr());
+                AddAtt(item, "MEMO", t.Value.计算公式);
+            });
+        }
+
+        void AddSummary(XElement projectItem, ICalcedInfo info, out XElement summary)
+        {
+            summary = projectItem.AddSubElement("SUMMARY");
+            AddSummary(summary, info);
+        }
+
+        /// <summary>
+        /// The catalog's name (project, unit work) as the element's NAME.
+        /// </summary>
+        void AddSystemInfo(XElement e, GcCatalog catalog)
+        {
+            AddAtt(e, "NAME", catalog.Name);
+        }
+
+        /// <summary>
+        /// The project file the data comes from.
+        /// </summary>
+        void AddOptions(XElement doc, Document zGc)
+        {
+            var options = AddSubElement(doc, "OPTIONS");
+            AddAtt(options, "FILE_NAME", System.IO.Path.GetFileName(zGc.FileName ?? ""));
+        }
+
+        void AddProjectInfo(XElement projectInfo, Document zGc)
+        {
+            AddAtt(projectInfo, "PROJECT_NAME", zGc.GcInfo != null && !string.IsNullOrEmpty(zGc.GcInfo.PrName) ? zGc.GcInfo.PrName : zGc.Name);
+        }
+
+        /// <summary>
+        /// The project's attributes and additional infos are those of its unit works, one after another.
+        /// </summary>
+        void AddAttrInfos(XElement projectItem, Document zGc)
+        {
+            zGc.t0_projectinfo.Dwgcs.ForEach(dwgc => AddAttrInfos(projectItem, dwgc));
+        }
+
+        void AddAddInfos(XElement projectItem, Document zGc)
+        {
+            zGc.t0_projectinfo.Dwgcs.ForEach(dwgc => AddAddInfos(projectItem, dwgc));
+        }
+
+        /// <summary>
+        /// The client-supplied (甲供) resource lines of the project, one SPECIFY_MATERIAL each.
+        /// </summary>
+        void AddSpecifyMaterial(XElement doc, Document zGc)
+        {
+            var materials = AddSubElement(doc, "SPECIFY_MATERIALS");
+            foreach (HLItem line in zGc.GetHlItems(false).Where(t => t.ClTsbz == "甲供"))
+            {
+                var material = AddSubElement(materials, "SPECIFY_MATERIAL");
+                AddAtt(material, "CODE", line.BH);
+                AddAtt(material, "NAME", line.MC);
+                AddAtt(material, "UNIT", line.DW);
+                AddAtt(material, "QUANTITY", line.SL.DoubleToStr());
+                AddAtt(material, "PRICE", line.DJ.DoubleToStr());
+            }
+        }
+
+        /// <summary>
+        /// A fee or statistic name as an XML name (characters XML names do not take are encoded).
+        /// </summary>
+        static string QdName(string key)
+        {
+            return System.Xml.XmlConvert.EncodeLocalName(key);
+        }
+
+        /// <summary>
+        /// A bill item or ration: its attributes, then its resource lines.
+        /// </summary>
+        void GetXmItem(XmItem item, XElement e)
+        {
+            if (item == null)
+                return;
+            AddXmItemAttribute(item, e);
+            foreach (HLItem line in item.HLItems.OfType<HLItem>())
+            {
+                var resource = AddSubElement(e, "RESOURCE");
+                AddAtt(resource, "CODE", line.BH);
+                AddAtt(resource, "NAME", line.MC);
+                AddAtt(resource, "UNIT", line.DW);
+                AddAtt(resource, "QUANTITY", line.SL.DoubleToStr());
+                AddAtt(resource, "PRICE", line.DJ.DoubleToStr());
+            }
+        }
+
+        void AddXmItemAttribute(XmItem item, XElement e)
+        {
+            if (item == null)
+                return;
+            AddAtt(e, "CODE", item.BH);
+            AddAtt(e, "NAME", item.MC);
+            AddAtt(e, "UNIT", item.DW);
+            AddAtt(e, "QUANTITY", item.SL.DoubleToStr());
+            AddAtt(e, "PRICE", item.DJ.DoubleToStr());
+            AddAtt(e, "AMOUNT", item.HJ.DoubleToStr());
+        }
+
+        static string GetSpecialty(object specialty)
+        {
+            return specialty == null ? "" : specialty.ToString();
+        }
+
+        void AddAttValue(XElement projectItem, string elementName, object item, string value)
+        {
+            var e = AddSubElement(projectItem, elementName);
+            AddAtt(e, "NAME", item == null ? null : item.ToString());
+            AddAtt(e, "VALUE", value);
+        }
+
+        /// <summary>
+        /// Asks the file to write (建设工程造价数据, .xml) and writes the project's cost data to it:
+        /// the root element holds what SetZgc gathers from the open project.
+        /// </summary>
+        public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
+        {
+            string path;
+            using (var dialog = new System.Windows.Forms.SaveFileDialog { Filter = "建设工程造价数据(*.xml)|*.xml", FileName = workspace.Document.Name + ".xml" })
+            {
+                if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    return null;
+                path = dialog.FileName;
+            }
+            var root = new XElement("CONSTRUCTION_PROJECT");
+            SetZgc(root, workspace.Document);
+            new XDocument(new XDeclaration("1.0", "utf-8", null), root).Save(path);
+            System.Windows.Forms.MessageBox.Show("建设工程造价数据导出成功：" + path, "提示");
+            return null;
+        }
+
     }
 }
