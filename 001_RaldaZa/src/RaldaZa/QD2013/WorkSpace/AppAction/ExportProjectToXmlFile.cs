@@ -261,6 +261,10 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
 
         void AddAttrInfos(XElement projectItem, Dwgc dwgc)
         {
+            // One EXTINFO a property of the unit work (工程属性), its name and value.
+            if (dwgc.PropItems != null)
+                foreach (GcProp prop in dwgc.PropItems)
+                    AddAttValue(projectItem, "EXTINFO", prop.MC, prop.Value == null ? null : prop.Value.ToString());
         }
 
         /// <summary>
