@@ -3156,5 +3156,13 @@ namespace RaldaZa.QD2013.Model
         {
             return new List<GcCatalog>();
         }
+
+        /// <summary>
+        /// The catalog's calculated values; those of its items when it holds none of its own.
+        /// </summary>
+        public ICalcedInfo GetCalcedInfo()
+        {
+            return this.CalcedInfo ?? new XmListCalcedInfo(this.XmItems ?? new XmList());
+        }
     }
 }
