@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using RaldaZa.QD2013.Consumption.Model;
 using RaldaZa.QD2013.Consumption.Forms;
-using RaldaZa.QD2013.Consumption.Controller;
 using System.Data;
 using Newtonsoft.Json;
 using RaldaZa.QD2013;
@@ -12,7 +10,6 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using System.Data.OleDb;
 using DevExpress.XtraTreeList.Nodes;
-using RaldaZa.QD2013.XmlHelper;
 
 namespace RaldaZa.QD2013.Consumption.Forms
 {

@@ -127,6 +127,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
         public RaldaZa.UIControl.cxTreeList tlMaterial;
         private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn13;
         private System.Windows.Forms.CheckBox chkZXLB;
+        private System.Windows.Forms.CheckBox chkFilter;
         #endregion
 
         public MaterialBatchReplaceFrm()
@@ -158,10 +159,10 @@ namespace RaldaZa.QD2013.Consumption.Forms
             }
             checkEdit.EditValue = checkEdit.Checked;
             TreeListNode node = this.tlMaterial.FocusedNode;
-            tlMaterial.SetNodeValue(node, this.chkSelect.Name, checkEdit.Checked);
+            node.SetNodeValue(this.chkSelect.Name, checkEdit.Checked);
             // The value is written to the focused node first, and the cascade reads it back from
             // there. Nodes whose tag is not a BaseItem change only themselves.
-            if (this.tlMaterial.FocusedNode.Tag is BaseItem)
+            if (this.tlMaterial.FocusedNode.Tag is ValuationElement)
             {
                 CheckChildNodeByParentNode(node);
                 CheckParentNodeByChildNode(node);
@@ -179,7 +180,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
             {
                 if (IsCheckEnabled(childnode))
                 {
-                    tlMaterial.SetNodeValue(childnode, this.chkSelect.Name, nodes.GetValue(this.chkSelect) == null || !(bool)nodes.GetValue(this.chkSelect) ? false : true);
+                    childnode.SetNodeValue(this.chkSelect.Name, nodes.GetValue(this.chkSelect) == null || !(bool)nodes.GetValue(this.chkSelect) ? false : true);
                     //设置字节点的子结点也是如此
                     if (childnode.FirstNode != null)
                         CheckChildNodeByParentNode(childnode);
@@ -216,11 +217,11 @@ namespace RaldaZa.QD2013.Consumption.Forms
 
                 if (allChildIsSelected)
                 {
-                    tlMaterial.SetNodeValue(parentNode, this.chkSelect.Name, true);
+                    parentNode.SetNodeValue(this.chkSelect.Name, true);
                 }
                 else
                 {
-                    tlMaterial.SetNodeValue(parentNode, this.chkSelect.Name, false);
+                    parentNode.SetNodeValue(this.chkSelect.Name, false);
                 }
 
                 // Recursion stops at a top-level node, but that node's own value has already been
@@ -236,7 +237,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
         {
             // A node counts as used only when its value is a non-null true. A null value becomes
             // DBNull.Value.
-            e.isUsed = (tlMaterial.GetValue(e.Node) != null && (bool)tlMaterial.GetValue(e.Node));
+            e.isUsed = (tlMaterial.GetValue(e.Column, e.Node) != null && (bool)tlMaterial.GetValue(e.Column, e.Node));
             e.Value = e.Value == null ? DBNull.Value : (object)e.Value;
         }
 
@@ -328,7 +329,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
                         dexNode = RaldaZa.QD2013.Common.TreeListNodeHelper.Add(tlMaterial, deItem, deNode);
                         // The new node starts with the check state read from qdItem, and null
                         // counts as unchecked.
-                        tlMaterial.SetNodeValue(dexNode, this.chkSelect.Name, qdItem.GetValue(this.chkSelect) == null ? false : (bool)qdItem.GetValue(this.chkSelect));
+                        dexNode.SetNodeValue(this.chkSelect.Name, qdItem.GetValue(this.chkSelect) == null ? false : (bool)qdItem.GetValue(this.chkSelect));
 
                         Action<XmItem> funcXmAction = delegate(XmItem xm)
                         {
@@ -604,6 +605,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
             this.chkDEMC = new System.Windows.Forms.CheckBox();
             this.chkDEBH = new System.Windows.Forms.CheckBox();
             this.chkZXLB = new System.Windows.Forms.CheckBox();
+            this.chkFilter = new System.Windows.Forms.CheckBox();
             this.tabMaterial = new System.Windows.Forms.TabControl();
             this.tpZGC = new System.Windows.Forms.TabPage();
             this.rdoList = new System.Windows.Forms.RadioButton();
@@ -741,8 +743,17 @@ namespace RaldaZa.QD2013.Consumption.Forms
             this.chkZXLB.Location = new System.Drawing.Point(280, 44);
             this.chkZXLB.Name = "chkZXLB";
             // 
+            // chkFilter
+            // 
+            this.chkFilter.AutoSize = true;
+            this.chkFilter.Location = new System.Drawing.Point(400, 44);
+            this.chkFilter.Name = "chkFilter";
+            this.chkFilter.Text = "只显示选中";
+            this.chkFilter.CheckedChanged += new System.EventHandler(this.chkFilter_CheckedChanged);
+            // 
             // groupBox2
             // 
+            this.groupBox2.Controls.Add(this.chkFilter);
             this.groupBox2.Controls.Add(this.chkZXLB);
             this.groupBox2.Controls.Add(this.chkCLDW);
             this.groupBox2.Controls.Add(this.chkCLMC);
@@ -1013,6 +1024,14 @@ namespace RaldaZa.QD2013.Consumption.Forms
             this.ResumeLayout(false);
         }
 
+        /// <summary>
+        /// A node takes part in checking when it holds an item of the project; nodes whose tag was
+        /// cleared (the quota rows) do not.
+        /// </summary>
+        private bool IsCheckEnabled(TreeListNode node)
+        {
+            return node != null && node.Tag != null;
+        }
     }
 
     /// <summary>
