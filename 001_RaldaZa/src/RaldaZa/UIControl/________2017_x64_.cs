@@ -145,6 +145,11 @@ namespace RaldaZa.UIControl
         /// 树表自己为该单元格取得的值（处理本事件之前的 <see cref="Value"/>）
         /// </summary>
         public object DefaultValue { get; set; }
+
+        /// <summary>
+        /// Whether the handler counts the node as used (its check cell holds true).
+        /// </summary>
+        public bool isUsed { get; set; }
     }
 
     /// <summary>

@@ -261,8 +261,8 @@ namespace RaldaZa.QD2013.Consumption.Forms
             TreeListNode deNode = null;
             TreeListNode dexNode = null;
             TreeListNode xhlNode = null;
-            QdDocument qdDocument = DocumentWorkspace.Document as QdDocument;
-            string mainLb = DocumentWorkspace.Document is QdDocument ? "定额项" : "消耗量项";
+            Document qdDocument = DocumentWorkspace.Document as Document;
+            string mainLb = DocumentWorkspace.Document is Document ? "定额项" : "消耗量项";
 
             string qdlj = "定额路径";
 
@@ -281,10 +281,10 @@ namespace RaldaZa.QD2013.Consumption.Forms
                 return true;
             };
 
-            foreach (var fxgc in qdDocument.QdFxgcs)
+            foreach (var fxgc in qdDocument.Fxgcs)
             {
                 fxgcNode = RaldaZa.QD2013.Common.TreeListNodeHelper.Add(tlMaterial, fxgc, null);
-                qdlj = DocumentWorkspace.Document is QdDocument ? GetQDLJ(fxgc) : "";
+                qdlj = DocumentWorkspace.Document is Document ? GetQDLJ(fxgc) : "";
                 if (tlMaterial != null && tlMaterial.Columns["qdlj"] != null)
                 {
                     tlMaterial.Columns["qdlj"].Visible = true;
@@ -303,7 +303,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
                         qdItem.AttachedQuertLj = qdlj;
 
 
-                        qdlj = DocumentWorkspace.Document is QdDocument ? GetQDLJ((Fxgc)qdItem.Parent) : "";
+                        qdlj = DocumentWorkspace.Document is Document ? GetQDLJ((Fxgc)qdItem.Parent) : "";
                         if (tlMaterial != null && tlMaterial.Columns["qdlj"] != null)
                         {
                             tlMaterial.Columns["qdlj"].Visible = true;
@@ -528,7 +528,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
             // The tree is refreshed before GetAllHL reads the nodes.
             this.tlMaterial.RefreshDataSource();
 
-            if (MainFormDW.ActiveXmDW.Document is QdDocument)
+            if (MainFormDW.ActiveXmDW.Document is Document)
             {
                 if ("定额材料".Equals(lblMaterial.Text.Trim()))
                 {
