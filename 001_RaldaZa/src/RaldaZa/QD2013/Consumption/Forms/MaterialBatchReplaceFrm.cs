@@ -291,10 +291,10 @@ namespace RaldaZa.QD2013.Consumption.Forms
                     tlMaterial.Columns["qdlj"].Caption = mainLb;
                 }
 
-                foreach (Qd qd in fxgc.QdList)
+                foreach (XmItem qd in fxgc.XmItems)
                 {
                     qdNode = RaldaZa.QD2013.Common.TreeListNodeHelper.Add(tlMaterial, qd, fxgcNode);
-                    foreach (var qdItem in fxgc.GetQdItems(qd))
+                    foreach (var qdItem in qd.DeItems)
                     {
                         // The value attached here is the one computed before this item. For the
                         // first item of a fxgc it comes from the fxgc itself; after that it comes
@@ -333,7 +333,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
 
                         Action<XmItem> funcXmAction = delegate(XmItem xm)
                         {
-                            var hlItemList1 = qdItem.HlItems;
+                            var hlItemList1 = qdItem.HLItems;
 
                             foreach (HLItem hl in hlItemList1)
                             {
