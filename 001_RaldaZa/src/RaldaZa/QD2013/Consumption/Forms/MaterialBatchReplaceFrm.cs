@@ -127,6 +127,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
         public RaldaZa.UIControl.cxTreeList tlMaterial;
         private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn13;
         private System.Windows.Forms.CheckBox chkZXLB;
+        private System.Windows.Forms.CheckBox chkFilter;
         #endregion
 
         public MaterialBatchReplaceFrm()
@@ -158,10 +159,10 @@ namespace RaldaZa.QD2013.Consumption.Forms
             }
             checkEdit.EditValue = checkEdit.Checked;
             TreeListNode node = this.tlMaterial.FocusedNode;
-            tlMaterial.SetNodeValue(node, this.chkSelect.Name, checkEdit.Checked);
+            node.SetNodeValue(this.chkSelect.Name, checkEdit.Checked);
             // The value is written to the focused node first, and the cascade reads it back from
             // there. Nodes whose tag is not a BaseItem change only themselves.
-            if (this.tlMaterial.FocusedNode.Tag is BaseItem)
+            if (this.tlMaterial.FocusedNode.Tag is ValuationElement)
             {
                 CheckChildNodeByParentNode(node);
                 CheckParentNodeByChildNode(node);
@@ -179,7 +180,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
             {
                 if (IsCheckEnabled(childnode))
                 {
-                    tlMaterial.SetNodeValue(childnode, this.chkSelect.Name, nodes.GetValue(this.chkSelect) == null || !(bool)nodes.GetValue(this.chkSelect) ? false : true);
+                    childnode.SetNodeValue(this.chkSelect.Name, nodes.GetValue(this.chkSelect) == null || !(bool)nodes.GetValue(this.chkSelect) ? false : true);
                     //设置字节点的子结点也是如此
                     if (childnode.FirstNode != null)
                         CheckChildNodeByParentNode(childnode);
@@ -216,11 +217,11 @@ namespace RaldaZa.QD2013.Consumption.Forms
 
                 if (allChildIsSelected)
                 {
-                    tlMaterial.SetNodeValue(parentNode, this.chkSelect.Name, true);
+                    parentNode.SetNodeValue(this.chkSelect.Name, true);
                 }
                 else
                 {
-                    tlMaterial.SetNodeValue(parentNode, this.chkSelect.Name, false);
+                    parentNode.SetNodeValue(this.chkSelect.Name, false);
                 }
 
                 // Recursion stops at a top-level node, but that node's own value has already been
@@ -236,7 +237,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
         {
             // A node counts as used only when its value is a non-null true. A null value becomes
             // DBNull.Value.
-            e.isUsed = (tlMaterial.GetValue(e.Node) != null && (bool)tlMaterial.GetValue(e.Node));
+            e.isUsed = (tlMaterial.GetValue(e.Column, e.Node) != null && (bool)tlMaterial.GetValue(e.Column, e.Node));
             e.Value = e.Value == null ? DBNull.Value : (object)e.Value;
         }
 
@@ -260,8 +261,8 @@ namespace RaldaZa.QD2013.Consumption.Forms
             TreeListNode deNode = null;
             TreeListNode dexNode = null;
             TreeListNode xhlNode = null;
-            QdDocument qdDocument = DocumentWorkspace.Document as QdDocument;
-            string mainLb = DocumentWorkspace.Document is QdDocument ? "定额项" : "消耗量项";
+            Document qdDocument = DocumentWorkspace.Document as Document;
+            string mainLb = DocumentWorkspace.Document is Document ? "定额项" : "消耗量项";
 
             string qdlj = "定额路径";
 
@@ -280,20 +281,20 @@ namespace RaldaZa.QD2013.Consumption.Forms
                 return true;
             };
 
-            foreach (var fxgc in qdDocument.QdFxgcs)
+            foreach (var fxgc in qdDocument.Fxgcs)
             {
                 fxgcNode = RaldaZa.QD2013.Common.TreeListNodeHelper.Add(tlMaterial, fxgc, null);
-                qdlj = DocumentWorkspace.Document is QdDocument ? GetQDLJ(fxgc) : "";
+                qdlj = DocumentWorkspace.Document is Document ? GetQDLJ(fxgc) : "";
                 if (tlMaterial != null && tlMaterial.Columns["qdlj"] != null)
                 {
                     tlMaterial.Columns["qdlj"].Visible = true;
                     tlMaterial.Columns["qdlj"].Caption = mainLb;
                 }
 
-                foreach (Qd qd in fxgc.QdList)
+                foreach (XmItem qd in fxgc.XmItems)
                 {
                     qdNode = RaldaZa.QD2013.Common.TreeListNodeHelper.Add(tlMaterial, qd, fxgcNode);
-                    foreach (var qdItem in fxgc.GetQdItems(qd))
+                    foreach (var qdItem in qd.DeItems)
                     {
                         // The value attached here is the one computed before this item. For the
                         // first item of a fxgc it comes from the fxgc itself; after that it comes
@@ -302,7 +303,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
                         qdItem.AttachedQuertLj = qdlj;
 
 
-                        qdlj = DocumentWorkspace.Document is QdDocument ? GetQDLJ((Fxgc)qdItem.Parent) : "";
+                        qdlj = DocumentWorkspace.Document is Document ? GetQDLJ((Fxgc)qdItem.Parent) : "";
                         if (tlMaterial != null && tlMaterial.Columns["qdlj"] != null)
                         {
                             tlMaterial.Columns["qdlj"].Visible = true;
@@ -328,11 +329,11 @@ namespace RaldaZa.QD2013.Consumption.Forms
                         dexNode = RaldaZa.QD2013.Common.TreeListNodeHelper.Add(tlMaterial, deItem, deNode);
                         // The new node starts with the check state read from qdItem, and null
                         // counts as unchecked.
-                        tlMaterial.SetNodeValue(dexNode, this.chkSelect.Name, qdItem.GetValue(this.chkSelect) == null ? false : (bool)qdItem.GetValue(this.chkSelect));
+                        dexNode.SetNodeValue(this.chkSelect.Name, qdItem.GetValue(this.chkSelect) == null ? false : (bool)qdItem.GetValue(this.chkSelect));
 
                         Action<XmItem> funcXmAction = delegate(XmItem xm)
                         {
-                            var hlItemList1 = qdItem.HlItems;
+                            var hlItemList1 = qdItem.HLItems;
 
                             foreach (HLItem hl in hlItemList1)
                             {
@@ -527,7 +528,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
             // The tree is refreshed before GetAllHL reads the nodes.
             this.tlMaterial.RefreshDataSource();
 
-            if (MainFormDW.ActiveXmDW.Document is QdDocument)
+            if (MainFormDW.ActiveXmDW.Document is Document)
             {
                 if ("定额材料".Equals(lblMaterial.Text.Trim()))
                 {
@@ -604,6 +605,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
             this.chkDEMC = new System.Windows.Forms.CheckBox();
             this.chkDEBH = new System.Windows.Forms.CheckBox();
             this.chkZXLB = new System.Windows.Forms.CheckBox();
+            this.chkFilter = new System.Windows.Forms.CheckBox();
             this.tabMaterial = new System.Windows.Forms.TabControl();
             this.tpZGC = new System.Windows.Forms.TabPage();
             this.rdoList = new System.Windows.Forms.RadioButton();
@@ -741,8 +743,17 @@ namespace RaldaZa.QD2013.Consumption.Forms
             this.chkZXLB.Location = new System.Drawing.Point(280, 44);
             this.chkZXLB.Name = "chkZXLB";
             // 
+            // chkFilter
+            // 
+            this.chkFilter.AutoSize = true;
+            this.chkFilter.Location = new System.Drawing.Point(400, 44);
+            this.chkFilter.Name = "chkFilter";
+            this.chkFilter.Text = "只显示选中";
+            this.chkFilter.CheckedChanged += new System.EventHandler(this.chkFilter_CheckedChanged);
+            // 
             // groupBox2
             // 
+            this.groupBox2.Controls.Add(this.chkFilter);
             this.groupBox2.Controls.Add(this.chkZXLB);
             this.groupBox2.Controls.Add(this.chkCLDW);
             this.groupBox2.Controls.Add(this.chkCLMC);
@@ -1013,6 +1024,14 @@ namespace RaldaZa.QD2013.Consumption.Forms
             this.ResumeLayout(false);
         }
 
+        /// <summary>
+        /// A node takes part in checking when it holds an item of the project; nodes whose tag was
+        /// cleared (the quota rows) do not.
+        /// </summary>
+        private bool IsCheckEnabled(TreeListNode node)
+        {
+            return node != null && node.Tag != null;
+        }
     }
 
     /// <summary>
