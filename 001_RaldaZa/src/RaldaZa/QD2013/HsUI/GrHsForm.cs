@@ -166,7 +166,7 @@ namespace RaldaZa.QD2013.HsUI
                     btn.TabIndex = this._radioButtons.Count;
                     gbxy += 45;
                     btn.ForeColor = System.Drawing.Color.Blue;
-                    btn.Text = hsGroup.CName;
+                    btn.Text = hsGroup.Name;
                     // The button keeps its radio in Tag. Clicking checks the radio, and
                     // CheckedChanged then runs DoGroupClick.
                     btn.Tag = rb;
@@ -187,7 +187,7 @@ namespace RaldaZa.QD2013.HsUI
                     gbHsGroups.Controls.Add(btn);
                     gbHsGroups.Controls.SetChildIndex(btn, 1);
 
-                    rb.Text = hsGroup.CName;
+                    rb.Text = hsGroup.Name;
                     rb.Tag = hsGroup;
                     rb.CheckedChanged += DoGroupClick;
                     rb.TabIndex = this._radioButtons.Count;
@@ -646,7 +646,7 @@ namespace RaldaZa.QD2013.HsUI
                 _hsGroup = new CgHsGroup();
                 _hsGroup.CNotDisplay = false;
                 _hsGroup.CGUID = "UserHLGGUID";
-                _hsGroup.CName = "换算功能组";
+                _hsGroup.Name = "换算功能组";
             } else {
                 var g = this.CurrentHsGroup;
                 if (g == null) {
@@ -656,7 +656,7 @@ namespace RaldaZa.QD2013.HsUI
                 g = new CgHsGroup();
                 g.CNotDisplay = false;
                 g.CGUID = "UserHLGGUID";
-                g.CName = "换算功能组";
+                g.Name = "换算功能组";
                 _hsGroup = g;
             }
             // All conversion options are unticked before the run.

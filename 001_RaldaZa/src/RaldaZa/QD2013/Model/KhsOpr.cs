@@ -77,5 +77,26 @@ namespace RaldaZa.QD2013.Model
         public double ZCDJZJF { get; set; }
         public string EndCode { get; set; }
         public string RCGL { get; set; }
+
+        // The batch conversion dialog (DeBatchHsForm) sums and divides these as numbers: labour
+        // (RG), machine (JX), main material (ZC) and equipment (SB) fee bases (FJS), quantity
+        // factors (SLXS) and unit-price additions (DJZJS, DJZJF), with the fee parts FCS, SK, QYGL
+        // and QT; each keeps the value last set.
+        public double FCS { get; set; }
+        public double SK { get; set; }
+        public double QYGL { get; set; }
+        public double QT { get; set; }
+        public double RGFJS { get; set; }
+        public double RGSLXS { get; set; }
+        public double RGDJZJS { get; set; }
+        public double RGDJZJF { get; set; }
+        public double JXSLXS { get; set; }
+        public double JXDJZJS { get; set; }
+        public double JXDJZJF { get; set; }
+        public double ZCFJS { get; set; }
+        public double ZCSLXS { get; set; }
+        public double ZCDJZJS { get; set; }
+        public double SBFJS { get; set; }
+        public double SBDJZJS { get; set; }
     }
 }

@@ -295,6 +295,17 @@ namespace RaldaZa.QD2013.QDBusiness
             // therefore matches nothing.
             return _matchs.Any(p => p.IsMatch(rationBh)) && !_excludeMatchs.Any(p => p.IsMatch(rationBh));
         }
+
+        /// <summary>
+        /// The group's key, matched case-insensitively by the conversion dialog (GrHsForm) when it
+        /// preselects a group; empty when not set.
+        /// </summary>
+        public string CGUID { get; set; } = string.Empty;
+
+        /// <summary>
+        /// True hides the group from the conversion dialog's group buttons.
+        /// </summary>
+        public bool CNotDisplay { get; set; }
     }
 
     public abstract class BmCodeMatchBaseItem
