@@ -785,5 +785,179 @@ namespace RaldaZa.QD2013.HsUI
             this.xmSelectionControl1.Init();
         }
 
+        /// <summary>
+        /// Lays out the dialog: the project selector on top; the conversion groups (gbHsGroups,
+        /// filled by BandGroups) and options on the left; the rations found (lstRations, grouped
+        /// G0 ordinary, G1 adjustment factor, G2 added) with their select buttons in the middle; the
+        /// conversion items (lvHsItems) and the log on the right; 换算, 取消换算 and 关闭 at the bottom.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.ultraPanel1 = new System.Windows.Forms.Panel();
+            this.ultraPanel2 = new System.Windows.Forms.Panel();
+            this.ultraPanel3 = new System.Windows.Forms.Panel();
+            this.ultraPanel5 = new System.Windows.Forms.Panel();
+            this.ultraPanel6 = new System.Windows.Forms.Panel();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.panel3 = new System.Windows.Forms.Panel();
+            this.imageList1 = new System.Windows.Forms.ImageList(this.components);
+            this.lstRations = new System.Windows.Forms.ListView();
+            this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
+            this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
+            this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
+            this.lvHsItems = new System.Windows.Forms.ListView();
+            this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
+            this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
+            this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
+            this.btnSelectAll = new DevExpress.XtraEditors.SimpleButton();
+            this.btnUnselectAll = new DevExpress.XtraEditors.SimpleButton();
+            this.btnReverseSelect = new DevExpress.XtraEditors.SimpleButton();
+            this.btnHS = new DevExpress.XtraEditors.SimpleButton();
+            this.btnCancelCgHs = new DevExpress.XtraEditors.SimpleButton();
+            this.btnClose = new DevExpress.XtraEditors.SimpleButton();
+            this.label2 = new System.Windows.Forms.Label();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.gbHsGroups = new System.Windows.Forms.GroupBox();
+            this.txtLog = new System.Windows.Forms.TextBox();
+            this.xmSelectionControl1 = new XmSelectionControl();
+            this.chkTsfTy = new System.Windows.Forms.CheckBox();
+            this.chkIsshowAll = new System.Windows.Forms.CheckBox();
+            this.SuspendLayout();
+            // xmSelectionControl1
+            this.xmSelectionControl1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.xmSelectionControl1.Height = 60;
+            this.xmSelectionControl1.Name = "xmSelectionControl1";
+            // ultraPanel1: left, the conversion groups and options
+            this.ultraPanel1.Dock = System.Windows.Forms.DockStyle.Left;
+            this.ultraPanel1.Width = 340;
+            this.ultraPanel1.Name = "ultraPanel1";
+            this.gbHsGroups.Dock = System.Windows.Forms.DockStyle.Top;
+            this.gbHsGroups.Height = 230;
+            this.gbHsGroups.Text = "换算功能组";
+            this.gbHsGroups.Name = "gbHsGroups";
+            this.label2.AutoSize = true;
+            this.label2.Text = "选择换算功能组后，勾选要换算的定额，按“换算”执行";
+            this.label2.Name = "label2";
+            this.gbHsGroups.Controls.Add(this.label2);
+            this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupBox1.Height = 70;
+            this.groupBox1.Text = "选项";
+            this.groupBox1.Name = "groupBox1";
+            this.chkIsshowAll.Text = "显示全部换算";
+            this.chkIsshowAll.Location = new System.Drawing.Point(8, 20);
+            this.chkIsshowAll.AutoSize = true;
+            this.chkIsshowAll.Name = "chkIsshowAll";
+            this.chkIsshowAll.CheckedChanged += new System.EventHandler(this.chkIsshowAll_CheckedChanged);
+            this.chkTsfTy.Text = "记录换算分析错误";
+            this.chkTsfTy.Location = new System.Drawing.Point(8, 44);
+            this.chkTsfTy.AutoSize = true;
+            this.chkTsfTy.Name = "chkTsfTy";
+            this.groupBox1.Controls.Add(this.chkIsshowAll);
+            this.groupBox1.Controls.Add(this.chkTsfTy);
+            this.ultraPanel1.Controls.Add(this.groupBox1);
+            this.ultraPanel1.Controls.Add(this.gbHsGroups);
+            // ultraPanel2: middle, the rations found
+            this.ultraPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ultraPanel2.Name = "ultraPanel2";
+            this.columnHeader1.Text = "编号";
+            this.columnHeader2.Text = "名称";
+            this.columnHeader3.Text = "说明";
+            this.lstRations.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.columnHeader1, this.columnHeader2, this.columnHeader3 });
+            this.lstRations.Groups.AddRange(new System.Windows.Forms.ListViewGroup[] {
+                new System.Windows.Forms.ListViewGroup("G0", "普通定额"),
+                new System.Windows.Forms.ListViewGroup("G1", "调整系数"),
+                new System.Windows.Forms.ListViewGroup("G2", "增项") });
+            this.lstRations.CheckBoxes = true;
+            this.lstRations.FullRowSelect = true;
+            this.lstRations.View = System.Windows.Forms.View.Details;
+            this.lstRations.SmallImageList = this.imageList1;
+            this.lstRations.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lstRations.Name = "lstRations";
+            this.ultraPanel5.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.ultraPanel5.Height = 32;
+            this.ultraPanel5.Name = "ultraPanel5";
+            this.btnSelectAll.Text = "全选";
+            this.btnSelectAll.Location = new System.Drawing.Point(4, 4);
+            this.btnSelectAll.Name = "btnSelectAll";
+            this.btnSelectAll.Click += new System.EventHandler(this.btnSelectAll_Click);
+            this.btnUnselectAll.Text = "全不选";
+            this.btnUnselectAll.Location = new System.Drawing.Point(84, 4);
+            this.btnUnselectAll.Name = "btnUnselectAll";
+            this.btnUnselectAll.Click += new System.EventHandler(this.btnUnselectAll_Click);
+            this.btnReverseSelect.Text = "反选";
+            this.btnReverseSelect.Location = new System.Drawing.Point(164, 4);
+            this.btnReverseSelect.Name = "btnReverseSelect";
+            this.btnReverseSelect.Click += new System.EventHandler(this.btnReverseSelect_Click);
+            this.ultraPanel5.Controls.Add(this.btnSelectAll);
+            this.ultraPanel5.Controls.Add(this.btnUnselectAll);
+            this.ultraPanel5.Controls.Add(this.btnReverseSelect);
+            this.ultraPanel2.Controls.Add(this.lstRations);
+            this.ultraPanel2.Controls.Add(this.ultraPanel5);
+            // ultraPanel6: right, the conversion items and the log
+            this.ultraPanel6.Dock = System.Windows.Forms.DockStyle.Right;
+            this.ultraPanel6.Width = 300;
+            this.ultraPanel6.Name = "ultraPanel6";
+            this.columnHeader4.Text = "换算项";
+            this.columnHeader5.Text = "系数";
+            this.columnHeader6.Text = "说明";
+            this.lvHsItems.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.columnHeader4, this.columnHeader5, this.columnHeader6 });
+            this.lvHsItems.CheckBoxes = true;
+            this.lvHsItems.FullRowSelect = true;
+            this.lvHsItems.View = System.Windows.Forms.View.Details;
+            this.lvHsItems.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lvHsItems.Name = "lvHsItems";
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel2.Name = "panel2";
+            this.panel2.Controls.Add(this.lvHsItems);
+            this.panel3.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panel3.Height = 100;
+            this.panel3.Name = "panel3";
+            this.txtLog.Multiline = true;
+            this.txtLog.ReadOnly = true;
+            this.txtLog.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.txtLog.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.txtLog.Name = "txtLog";
+            this.panel3.Controls.Add(this.txtLog);
+            this.ultraPanel6.Controls.Add(this.panel2);
+            this.ultraPanel6.Controls.Add(this.panel3);
+            // ultraPanel3: bottom, the commands
+            this.ultraPanel3.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.ultraPanel3.Height = 40;
+            this.ultraPanel3.Name = "ultraPanel3";
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Right;
+            this.panel1.Width = 260;
+            this.panel1.Name = "panel1";
+            this.btnHS.Text = "换算";
+            this.btnHS.Location = new System.Drawing.Point(4, 8);
+            this.btnHS.Name = "btnHS";
+            this.btnHS.Click += new System.EventHandler(this.btnHS_Click);
+            this.btnCancelCgHs.Text = "取消换算";
+            this.btnCancelCgHs.Location = new System.Drawing.Point(88, 8);
+            this.btnCancelCgHs.Name = "btnCancelCgHs";
+            this.btnCancelCgHs.Click += new System.EventHandler(this.btnCancelCgHs_Click);
+            this.btnClose.Text = "关闭";
+            this.btnClose.Location = new System.Drawing.Point(172, 8);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Click += new System.EventHandler(this.btnCancel_Click);
+            this.panel1.Controls.Add(this.btnHS);
+            this.panel1.Controls.Add(this.btnCancelCgHs);
+            this.panel1.Controls.Add(this.btnClose);
+            this.ultraPanel3.Controls.Add(this.panel1);
+            // GrHsForm
+            this.ClientSize = new System.Drawing.Size(960, 560);
+            this.Controls.Add(this.ultraPanel2);
+            this.Controls.Add(this.ultraPanel6);
+            this.Controls.Add(this.ultraPanel1);
+            this.Controls.Add(this.ultraPanel3);
+            this.Controls.Add(this.xmSelectionControl1);
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Name = "GrHsForm";
+            this.Text = "工日换算";
+            this.Shown += new System.EventHandler(this.GrHsForm_Shown);
+            this.ResumeLayout(false);
+        }
+
     }
 }
