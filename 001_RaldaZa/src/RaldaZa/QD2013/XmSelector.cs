@@ -1,3 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using RaldaZa.QD2013.Model;
+
 namespace RaldaZa.QD2013
 {
     /// <summary>
@@ -7,6 +13,98 @@ namespace RaldaZa.QD2013
     {
         public XmSelector()
         {
+        }
+
+        // What the conversion dialogs (GrHsForm) ask of their selector: the workspace and the
+        // items it was given, the item in hand, the bill items among them and a status line.
+
+        public IDocumentWorkspace Workspace { get; set; }
+
+        /// <summary>
+        /// The item the dialog works on (the focused bill item or ration).
+        /// </summary>
+        public XmItem XmItem { get; set; }
+
+        /// <summary>
+        /// The object that started the current step, kept so a step can put it back.
+        /// </summary>
+        public object Sender { get; set; }
+
+        /// <summary>
+        /// The status line the dialog shows; the last text set.
+        /// </summary>
+        public string Prompt { get; set; }
+
+        public void Init(IDocumentWorkspace workspace, IEnumerable<XmItem> xmItems)
+        {
+            this.Workspace = workspace;
+            this.Init(XmSelectionType.子目和独立项, null, xmItems);
+            this.XmItem = xmItems == null ? null : xmItems.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The items given to Init.
+        /// </summary>
+        public IEnumerable<XmItem> DataSource
+        {
+            get { return this.CurXmItems ?? Enumerable.Empty<XmItem>(); }
+        }
+
+        public bool HasItems
+        {
+            get { return this.DataSource.Any(); }
+        }
+
+        /// <summary>
+        /// The item in hand when it is a bill item, else the first bill item given.
+        /// </summary>
+        public XmItem FirstQdItem
+        {
+            get
+            {
+                if (this.XmItem != null && this.XmItem.IsQd)
+                    return this.XmItem;
+                return this.DataSource.FirstOrDefault(p => p.IsQd);
+            }
+        }
+
+        /// <summary>
+        /// The bill items given, in their order, for a conversion run.
+        /// </summary>
+        public IEnumerable<XmItem> GetNextQdItems()
+        {
+            return this.DataSource.Where(p => p.IsQd).ToList();
+        }
+
+        /// <summary>
+        /// Makes the item the one in hand again (after its conversion was taken back).
+        /// </summary>
+        public void CheckXmItem(XmItem xmItem)
+        {
+            this.XmItem = xmItem;
+        }
+
+        /// <summary>
+        /// Shows the wait cursor until the returned object is disposed.
+        /// </summary>
+        public IDisposable WaitForm()
+        {
+            return new WaitCursorScope();
+        }
+
+        private sealed class WaitCursorScope : IDisposable
+        {
+            private readonly Cursor _cursor = Cursor.Current;
+
+            public WaitCursorScope()
+            {
+                Cursor.Current = Cursors.WaitCursor;
+            }
+
+            public void Dispose()
+            {
+                Cursor.Current = _cursor;
+            }
         }
     }
 }
