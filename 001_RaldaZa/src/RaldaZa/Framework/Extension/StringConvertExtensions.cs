@@ -74,6 +74,18 @@ namespace RaldaZa.Framework.Extension
         }
 
         /// <summary>
+        /// null, DBNull or what does not read as a number give 0; a float is taken by its shown
+        /// digits (1.1f gives 1.1, not 1.10000002384)
+        /// </summary>
+        public static double CxToDouble(this object value)
+        {
+            if (value == null || value is DBNull) return 0;
+            if (value is float) return double.Parse(((float)value).ToString("R", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+            double result;
+            return double.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out result) ? result : 0;
+        }
+
+        /// <summary>
         /// null 得空串，用于拼接计算式
         /// </summary>
         public static string ShieldingNull(this string value)
