@@ -3088,5 +3088,20 @@ namespace RaldaZa.QD2013.Model
         /// 发包价: the cost summary page's total times the factor the user gave (发包价系数).
         /// </summary>
         public string Fbj { get; set; }
+    
+        /// <summary>
+        /// The catalog's myCatalog node in the XML view of the project's catalogs that the batch
+        /// settings (目录.批量操作) read and prune (CatalogXmlMode); null outside it.
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public System.Xml.XmlElement Element { get; set; }
+
+        /// <summary>
+        /// Whether the catalog holds anything: child catalogs or bill items.
+        /// </summary>
+        public bool ExistsContent()
+        {
+            return GetCatalogs().Count > 0 || GetXmItems(false, false).Count > 0;
+        }
     }
 }

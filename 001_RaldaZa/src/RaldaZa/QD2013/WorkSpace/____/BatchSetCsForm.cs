@@ -42,14 +42,14 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
 		private void CreateCatalog()
 		{
 			tvCatalog.Nodes.Clear();
-			XmlElement root = documentWorkspace.PricingMode.Catalogs;
+			XmlElement root = documentWorkspace.PricingMode().Catalogs;
 			// Only the first level-1 catalog becomes the root. With none, the tree stays empty and
 			// both actions only save and close.
 			XmlElement first = root.SelectSingleNode("myCatalog[@level='1']") as XmlElement;
 			if (first != null)
 			{
 				TreeNode firstNode = new TreeNode(first.GetAttribute("name"));
-				RaldaZa.QD2013.Model.GcCatalog firstCatalog = new  RaldaZa.QD2013.Model.GcCatalog(documentWorkspace.PricingMode,first);
+				RaldaZa.QD2013.Model.GcCatalog firstCatalog = documentWorkspace.PricingMode().CatalogOf(first);
 				NodeData firstData = new NodeData();
 				firstData.Catalog = firstCatalog;
 				firstNode.Tag = firstData;
@@ -71,7 +71,7 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
 				for(int i=0; i < clist.Length; i++)
 				{
                     XmlElement xoj = clist[i];
-                    catalogs[i] = new RaldaZa.QD2013.Model.GcCatalog(documentWorkspace.PricingMode, xoj);
+                    catalogs[i] = documentWorkspace.PricingMode().CatalogOf(xoj);
                     // Catalogs without content get no tree node, so neither batch action ever
                     // removes them.
                     if (catalogs[i].ExistsContent())
@@ -202,7 +202,7 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
 
 		private void btnSet_Click(object sender, System.EventArgs e)
 		{
-			if(Modal.IfConfirm("批量设置标准目录要删除所有未选中的目录，以及目录的清理项目，如果结果不满意，可以用 CTRL-Z 撤消操作。\r\n\r\n 要进行批量设置吗?", tvCatalog) != DialogResult.Yes)
+			if(RaldaZa.QD2013.WorkSpace.工程目录.Modal.IfConfirm("批量设置标准目录要删除所有未选中的目录，以及目录的清理项目，如果结果不满意，可以用 CTRL-Z 撤消操作。\r\n\r\n 要进行批量设置吗?", tvCatalog) != DialogResult.Yes)
 				return;
 			
 			// Created and registered before any element is removed, because the undo offered in
@@ -332,7 +332,7 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
 
 		private void btnCheckAllEmpty_Click(object sender, System.EventArgs e)
 		{
-			if(Modal.IfConfirm("批量设置清空所有的目录要删除所有目录的清理项目，如果结果不满意，可以用 CTRL-Z 撤消操作。\r\n\r\n 要进行批量设置吗?", tvCatalog) != DialogResult.Yes)
+			if(RaldaZa.QD2013.WorkSpace.工程目录.Modal.IfConfirm("批量设置清空所有的目录要删除所有目录的清理项目，如果结果不满意，可以用 CTRL-Z 撤消操作。\r\n\r\n 要进行批量设置吗?", tvCatalog) != DialogResult.Yes)
 				return;
 			
 			// As in btnSet_Click, registered before anything is removed.
@@ -482,8 +482,8 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
                     element.Name == "myCatalog"
                     || (element.Name == "清单项目" && element.GetAttribute("费用类别") == "clearitem");
             };
-            IHistoryMemento memento = new 撤销删除目录(w.PricingMode.Catalogs, select, 宋体 => true, 材料 => true, 机械 => true);
-            w.PricingMode.AddHistoryMemento(memento);
+            IHistoryMemento memento = new 撤销删除目录(w.PricingMode().Catalogs, select, 宋体 => true, 材料 => true, 机械 => true);
+            w.PricingMode().AddHistoryMemento(memento);
             return memento;
         }
 	}
