@@ -3164,5 +3164,20 @@ namespace RaldaZa.QD2013.Model
         {
             return this.CalcedInfo ?? new XmListCalcedInfo(this.XmItems ?? new XmList());
         }
+    
+        /// <summary>
+        /// The catalog's myCatalog node in the XML view of the project's catalogs that the batch
+        /// settings (目录.批量操作) read and prune (CatalogXmlMode); null outside it.
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public System.Xml.XmlElement Element { get; set; }
+
+        /// <summary>
+        /// Whether the catalog holds anything: child catalogs or bill items.
+        /// </summary>
+        public bool ExistsContent()
+        {
+            return GetCatalogs().Count > 0 || GetXmItems(false, false).Count > 0;
+        }
     }
 }
