@@ -640,5 +640,37 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void EstimateSummaryWindow_ARateTypedIntoARow_WorksTheSummaryOutAgain()
+        {
+            GcCatalog unit;
+            DocumentWorkspace workspace = NewProjectWithItems(out unit);
+            try
+            {
+                var hzInfo = new DalrenorGsHzInfo(workspace.Document);
+                hzInfo.FyItems = new DalrenorGsFyList(hzInfo);
+                var works = new DalrenorGsFyItem { Name = "建安工程费", SortIndex = 0, Value = 10000 };
+                var reserve = new DalrenorGsFyItem { Name = "预备费", SortIndex = 1, SelfFlag = 6, Fx = 3, Value = 300 };
+                hzInfo.FyItems.Add(works);
+                hzInfo.FyItems.Add(reserve);
+                workspace.Document.DalrenorGsHzInfo = hzInfo;
+
+                using (var form = new RaldaZa.QD2013.WorkSpace.城建院概算汇总窗口 { Workspace = workspace })
+                {
+                    form.Show();
+                    var node = form.subProjectTreeList.Nodes[1];
+                    node.SetValue(form.subProjectTreeList.Columns.ColumnByFieldName("Fx"), 5.0);
+
+                    Assert.Equal(10000, reserve.Jsjs);
+                    Assert.Equal(500, reserve.Value.Value, 6);
+                    Assert.Equal(500.0, Convert.ToDouble(form.subProjectTreeList.Nodes[1].GetValue(form.subProjectTreeList.Columns.ColumnByFieldName("Value"))), 6);
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

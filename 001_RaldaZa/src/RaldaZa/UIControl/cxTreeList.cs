@@ -1300,5 +1300,12 @@ namespace RaldaZa.UIControl
         }
 
         private TreeListOperator _operator;
+
+        /// <summary>
+        /// 概算汇总信息：the estimate summary the tree shows (set by the estimate summary window).
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public RaldaZa.QD2013.Model.DalrenorGsHzInfo dalrenorGsHzInfo;
     }
 }
