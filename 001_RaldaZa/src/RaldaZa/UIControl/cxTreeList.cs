@@ -1363,5 +1363,12 @@ namespace RaldaZa.UIControl
             if (added > 0 && index >= Count - added)
                 Delete(node);
         }
+
+        /// <summary>
+        /// 概算汇总信息：the estimate summary the tree shows (set by the estimate summary window).
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public RaldaZa.QD2013.Model.DalrenorGsHzInfo dalrenorGsHzInfo;
     }
 }
