@@ -714,5 +714,63 @@ namespace RaldaZa.Tests
             Assert.All(features, f => Assert.Equal("Root", f.ParentGC.Key));
             Assert.Equal("砖品种:标准砖\r\n墙体类型:实心墙\r\n砂浆强度等级:M5", wall.XmTz.GetGcTzStr());
         }
+
+        [Fact]
+        public void CatalogBatch_EmptyAll_RemovesTheSubItemWorkLeftUnticked_AndKeepsTheTickedOne()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            GcCatalog single = null;
+            workspace.Document.ForEachDescendants(c => { if (c.GetCatalogs().Cast<GcCatalog>().Contains(unit)) single = c; });
+            GcCatalog other = single.Add();
+            single.Name = "单项";
+            other.Name = "安装";
+            GcCatalog ticked = unit.Add(), unticked = other.Add();
+            ticked.Name = "分项A";
+            unticked.Name = "分项B";
+            foreach (GcCatalog part in new[] { ticked, unticked })
+            {
+                GcCatalog inner = part.Add();
+                inner.Name = part.Name + "-1";
+                inner.XmItems.Add(new XmItem { BH = "010101001001", MC = "平整场地", SL = 1 });
+            }
+            try
+            {
+                bool clicked = false;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        // The confirmation is answered Yes.
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                        Button yes = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                        if (yes != null)
+                            yes.PerformClick();
+                        BatchSetCsForm form = Application.OpenForms.OfType<BatchSetCsForm>().FirstOrDefault(f => f.Visible);
+                        if (form == null || clicked)
+                            return;
+                        clicked = true;
+                        TreeView tree = form.Controls.OfType<TreeView>().Single();
+                        // 分项B ticked and unticked again is a work with nothing ticked (state 0), which goes; 分项A stays ticked.
+                        TreeNode[] works = tree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).ToArray();
+                        TreeNode workB = works.Single(n => n.Text == "分项B");
+                        workB.Checked = true;
+                        workB.Checked = false;
+                        works.Single(n => n.Text == "分项A").Checked = true;
+                        // Clicked after the tick, so that the timer answers the confirmation the click asks.
+                        form.BeginInvoke(new Action(() => form.Controls.OfType<Button>().Single(b => b.Text == "批量清空目录").PerformClick()));
+                    };
+                    timer.Start();
+                    WorkspaceRunnerTests.Run("目录.批量操作", workspace);
+                }
+                Assert.True(clicked);
+                var names = new List<string>();
+                workspace.Document.ForEachDescendants(c => names.Add(c.Name));
+                Assert.Equal("单项,土建,分项A,分项A-1,安装", string.Join(",", names));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }
