@@ -266,7 +266,7 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { null, "sdj" }, wallLines.Select(line => line.DjType));
                 Assert.Equal(new[] { "水泥 450", "灰浆搅拌机 650" }, lines.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC") + " " + node.GetDisplayText("DJ")));
                 workspace.ShowArea("材料汇总");
-                Assert.Contains(new[] { "990610010", "灰浆搅拌机", "", "台班", "0.6", "650" }, MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
+                Assert.Contains(new[] { "990610010", "灰浆搅拌机", "", "台班", "0.6", "650", "390" }, MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
                 ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
                 HLItem saved = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位2").XmItems[0].HLItems.Cast<HLItem>().Last();
                 Assert.Equal("灰浆搅拌机 650 sdj", saved.MC + " " + saved.DJ + " " + saved.DjType);
@@ -318,7 +318,7 @@ namespace RaldaZa.Tests
                 workspace.ShowArea("材料汇总");
                 // The summary sums both lines in one row (code, name and unit), whose category is the first line's.
                 var summary = (MaterialSummaryForm)workspace.ActiveExpansionView;
-                Assert.Equal(new[] { "0401031", "水泥", "", "t", "13.72", "450" }, MaterialSummaryJobsTests.Rows(summary).Single());
+                Assert.Equal(new[] { "0401031", "水泥", "", "t", "13.72", "450", "6174" }, MaterialSummaryJobsTests.Rows(summary).Single());
                 Assert.Equal("主", summary.OperatingTreeList.Nodes[0].GetValue("LB"));
                 ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
                 GcCatalog saved = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位2");
@@ -430,10 +430,10 @@ namespace RaldaZa.Tests
                 Assert.True(((BaseDocumentExpansionView)lines.Parent).InvokeAction((object)"消耗量.批量删除"));
 
                 workspace.ShowArea("材料汇总");
-                Assert.Equal(new[] { new[] { "0401031", "水泥", "P.O42.5", "t", "3.72", "450" }, new[] { "0403001", "中砂", "", "m3", "14.4", "80" } },
+                Assert.Equal(new[] { new[] { "0401031", "水泥", "P.O42.5", "t", "3.72", "450", "1674" }, new[] { "0403001", "中砂", "", "m3", "14.4", "80", "1152" } },
                     MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
-                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "9.72", "450" }, MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
+                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "9.72", "450", "4374" }, MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
                 Assert.True(WorkspaceRunnerTests.Run("工程.重做", workspace));
                 ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
 
@@ -466,8 +466,8 @@ namespace RaldaZa.Tests
                 workspace.ShowArea("材料汇总");
 
                 string[][] rows = MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView);
-                Assert.Contains(new[] { "0401032", "白水泥", "P.W32.5", "t", "3.72", "620" }, rows);
-                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "40", "450" }, rows);
+                Assert.Contains(new[] { "0401032", "白水泥", "P.W32.5", "t", "3.72", "620", "2306.4" }, rows);
+                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "40", "450", "18000" }, rows);
             }
             finally
             {

@@ -65,12 +65,12 @@ namespace RaldaZa.Tests
             MaterialSummaryForm view = SummaryOfWallAndFloor(out workspace);
             try
             {
-                Assert.Equal(new[] { "编码", "名称", "规格", "单位", "数量", "单价" },
+                Assert.Equal(new[] { "编码", "名称", "规格", "单位", "数量", "单价", "合价" },
                     view.OperatingTreeList.Columns.Cast<TreeListColumn>().Select(c => c.Caption));
                 string[][] rows = Rows(view);
                 Assert.Equal(2, rows.Length);
-                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "43.72", "450" }, rows);
-                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "14.4", "80" }, rows);
+                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "43.72", "450", "19674" }, rows);
+                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "14.4", "80", "1152" }, rows);
             }
             finally
             {
@@ -88,8 +88,8 @@ namespace RaldaZa.Tests
             {
                 string[][] rows = Rows(view);
                 Assert.Equal(3, rows.Length);
-                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "43.72", "450" }, rows);
-                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "kg", "1600", "0.45" }, rows);
+                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "43.72", "450", "19674" }, rows);
+                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "kg", "1600", "0.45", "720" }, rows);
             }
             finally
             {
@@ -111,8 +111,8 @@ namespace RaldaZa.Tests
 
                 string[][] rows = Rows(view);
                 Assert.Equal(2, rows.Length);
-                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "43.72", "450" }, rows);
-                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "198.4", "80" }, rows);
+                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "43.72", "450", "19674" }, rows);
+                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "198.4", "80", "15872" }, rows);
             }
             finally
             {
@@ -135,7 +135,7 @@ namespace RaldaZa.Tests
                 using (var stream = File.OpenRead(path))
                 {
                     ISheet sheet = new XSSFWorkbook(stream).GetSheetAt(0);
-                    Assert.Equal(new[] { "编码", "名称", "规格", "单位", "数量", "单价" }, sheet.GetRow(0).Cells.Select(c => c.StringCellValue));
+                    Assert.Equal(new[] { "编码", "名称", "规格", "单位", "数量", "单价", "合价" }, sheet.GetRow(0).Cells.Select(c => c.StringCellValue));
                     IRow cement = Enumerable.Range(1, sheet.LastRowNum).Select(sheet.GetRow).Single(r => r.GetCell(1).StringCellValue == "水泥");
                     Assert.Equal(43.72, cement.GetCell(4).NumericCellValue, 6);
                     Assert.Equal(2, sheet.LastRowNum);
@@ -316,7 +316,7 @@ namespace RaldaZa.Tests
                 new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = unit, DJ = 4500, SL = 0.1 });
             try
             {
-                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "123.72", "450" }, MaterialSummaryJobsTests.Rows(view));
+                Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "123.72", "450", "55674" }, MaterialSummaryJobsTests.Rows(view));
             }
             finally
             {

@@ -6,6 +6,7 @@ using RaldaZa.QD2013;
 using RaldaZa.QD2013.DataProcess;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.PrjCalc;
+using RaldaZa.QD2013.材料汇总;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -293,6 +294,9 @@ namespace RaldaZa.Tests
                 Assert.Equal(960, second.HJ);
                 Assert.Equal(1470, unit.HJ);
                 Assert.Equal(1470, workspace.Document.HJ);
+                workspace.ShowArea("材料汇总");
+                Assert.Contains(new[] { "010101001001-3", "材料3", "", "", "0.5", "500", "250" },
+                    MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
 
                 Assert.True(workspace.DoSave(true));
                 XmItem[] opened = DocumentUtils.Load(path).GetXmItems(true, true).Where(x => x.XmItems.Count > 0).ToArray();

@@ -247,7 +247,7 @@ namespace RaldaZa.Tests
 
                 workspace.ShowArea("材料汇总");
 
-                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "198.4", "80" }, MaterialSummaryJobsTests.Rows(view));
+                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "198.4", "80", "15872" }, MaterialSummaryJobsTests.Rows(view));
             }
             finally
             {
@@ -597,7 +597,7 @@ namespace RaldaZa.Tests
 
                 workspace.ShowArea("材料汇总");
 
-                Assert.Contains(new[] { "0401031", "水泥", "", "t", "7.44", "450" },
+                Assert.Contains(new[] { "0401031", "水泥", "", "t", "7.44", "450", "3348" },
                     MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
             }
             finally
@@ -675,7 +675,7 @@ namespace RaldaZa.Tests
 
                 ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
 
-                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "14.4", "80" }, MaterialSummaryJobsTests.Rows(view));
+                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "14.4", "80", "1152" }, MaterialSummaryJobsTests.Rows(view));
             }
             finally
             {
@@ -696,7 +696,7 @@ namespace RaldaZa.Tests
 
                 workspace.ShowArea("材料汇总");
 
-                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "26.4", "80" }, MaterialSummaryJobsTests.Rows(view));
+                Assert.Contains(new[] { "0403001", "中砂", "", "m3", "26.4", "80", "2112" }, MaterialSummaryJobsTests.Rows(view));
             }
             finally
             {

@@ -579,7 +579,7 @@ namespace RaldaZa.QD2013.Model
 
         /// <summary>
         /// 登记汇总项：同一键（HashCode）的项得到同一个汇总序号，新的键得到下一个序号；
-        /// 键已登记过时，本项的数量（SL、DrQuantity，折为该项的单位：键不计单位的数量前缀，0.1 个“10t”为 1 个“t”）与消耗量汇入该序号第一个登记的项
+        /// 键已登记过时，本项的数量（SL、DrQuantity，折为该项的单位：键不计单位的数量前缀，0.1 个“10t”为 1 个“t”）、合计与消耗量汇入该序号第一个登记的项
         /// </summary>
         public void dbj(工具类.ClHz.ClHzItem item)
         {
@@ -597,6 +597,7 @@ namespace RaldaZa.QD2013.Model
                 double multiple = UnitMultiple(item.DW), firstMultiple = UnitMultiple(first.DW);
                 first.SL += item.SL * multiple / firstMultiple;
                 first.DrQuantity += item.DrQuantity * (decimal)multiple / (decimal)firstMultiple;
+                first.HJ += item.HJ;
                 foreach (var hlItem in item.hlItems)
                 {
                     first.hlItems.Add(hlItem);

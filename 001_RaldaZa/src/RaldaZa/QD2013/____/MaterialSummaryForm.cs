@@ -26,13 +26,14 @@ namespace RaldaZa.QD2013.材料汇总
             // The summary commands act on every selected row (CurrentNodes, SelectItems).
             this.tlItems.OptionsSelection.MultiSelect = true;
             // The summary item's columns as the material filter form (FormFilterMaterial) lists them;
-            // its price is the summed lines' price (DJ).
+            // its price is the summed lines' price (DJ), its amount quantity × price (HJ).
             this.tlItems.AddColumn("编码", "BH", 90, false);
             this.tlItems.AddColumn("名称", "MC", 140, false);
             this.tlItems.AddColumn("规格", "GG", 90, false);
             this.tlItems.AddColumn("单位", "DW", 45, false);
             this.tlItems.AddColumn("数量", "SL", 70, false);
             this.tlItems.AddColumn("单价", "DJ", 70, false);
+            this.tlItems.AddColumn("合价", "HJ", 80, false);
             this.Controls.Add(this.tlItems);
             this.Text = "材料汇总";
             this.BandHelper = new MaterialSummaryBandHelp(this.tlItems, this);

@@ -122,7 +122,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         public double KZJDJ { get; set; }
 
         /// <summary>
-        /// 合计
+        /// 合计：汇总的各条消耗量的数量 × 单价之和
         /// </summary>
         public double HJ { get; set; }
 
@@ -319,6 +319,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             this.DrUnitPrice = (decimal)hlItem.DJ;
             this.SL = rec.CLYL;
             this.DrQuantity = (decimal)rec.CLYL;
+            this.HJ = rec.CLYL * hlItem.DJ;
             this.ClCodeAndName = hlItem.ClCodeAndName;
             this.BcPath = path;
             this.HashCode = (Unit.GetSingleUnitValue(hlItem.DW) + (hlItem.ClCodeAndName ?? string.Empty).Trim()).ToLower().GetHashCode().ToString();
