@@ -932,5 +932,39 @@ namespace RaldaZa.Tests
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             Assert.Equal(new[] { "远程控制: 未找到远程协助程序（远程协助.exe），不能进行远程协助。" }, RunAnswered("远程控制", app));
         }
+
+        [Fact]
+        public void PrecisionSettings_OkPutsTheDecimalPlacesTyped_IntoTheProjectsAccuracySetting_CancelLeavesThem()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            try
+            {
+                workspace.Document.IsModified = false;
+                RunAnswered(() => ProjectFileJobsTests.AppCommand("精度设置").PerformAction(app), form =>
+                {
+                    Assert.Equal(2, Field<NumericUpDown>(form, "numXmDj").Value);
+                    Field<NumericUpDown>(form, "numXmDj").Value = 4;
+                    Field<NumericUpDown>(form, "numZchj").Value = 0;
+                    Field<Button>(form, "button1").PerformClick();
+                });
+                AccuracySetting setting = workspace.Document.Settings.AccuracySetting;
+                Assert.Equal(4, setting.GetAccuracyGroupByKey("清单.综合单价").GetAccuracyRuleByKey("清单.综合单价").Value);
+                Assert.Equal(0, setting.GetAccuracyGroupByKey("主材.合价").GetAccuracyRuleByKey("主材.合价").Value);
+                Assert.True(workspace.Document.IsModified);
+
+                RunAnswered(() => ProjectFileJobsTests.AppCommand("精度设置").PerformAction(app), form =>
+                {
+                    Assert.Equal(4, Field<NumericUpDown>(form, "numXmDj").Value);
+                    Field<NumericUpDown>(form, "numXmDj").Value = 1;
+                    Field<Button>(form, "button2").PerformClick();
+                });
+                Assert.Equal(4, setting.GetAccuracyGroupByKey("清单.综合单价").GetAccuracyRuleByKey("清单.综合单价").Value);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

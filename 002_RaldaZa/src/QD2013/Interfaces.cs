@@ -512,6 +512,17 @@ namespace RaldaZa.QD2013
       /// Runs a monitored piece of work as a command: its step goes on the history.
       /// </summary>
       WorkspaceUndoManager UndoManager { get; }
+
+      /// <summary>
+      /// The project's property settings (the project-properties window's rows); null when none
+      /// are held.
+      /// </summary>
+      PropertySettingsModel Property { get; }
+
+      /// <summary>
+      /// Keeps the property settings given as the project's.
+      /// </summary>
+      void SetProperty(PropertySettingsModel property);
     }
 
     /// <summary>

@@ -2057,5 +2057,21 @@ namespace RaldaZa.QD2013
         {
             get { return new WorkspaceUndoManager(this); }
         }
+
+        /// <summary>
+        /// The project's property settings, held in the window's Tag; null when none are held.
+        /// </summary>
+        public RaldaZa.QD2013.Model.PropertySettingsModel Property
+        {
+            get { return Tag as RaldaZa.QD2013.Model.PropertySettingsModel; }
+        }
+
+        /// <summary>
+        /// Keeps the property settings given as the project's (in the window's Tag).
+        /// </summary>
+        public void SetProperty(RaldaZa.QD2013.Model.PropertySettingsModel property)
+        {
+            Tag = property;
+        }
     }
 }

@@ -150,6 +150,11 @@ namespace RaldaZa.UIControl
         /// Whether the handler counts the node as used (its check cell holds true).
         /// </summary>
         public bool isUsed { get; set; }
+
+        /// <summary>
+        /// 取值的键（列的字段名）
+        /// </summary>
+        public string Key { get { return FieldName; } }
     }
 
     /// <summary>

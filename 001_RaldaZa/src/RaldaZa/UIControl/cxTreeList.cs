@@ -1370,5 +1370,62 @@ namespace RaldaZa.UIControl
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public RaldaZa.QD2013.Model.DalrenorGsHzInfo dalrenorGsHzInfo;
+
+        /// <summary>
+        /// Makes the tree ready for the rows AddRootNode gives it: no rows, cells editable unless
+        /// the tree is read-only.
+        /// </summary>
+        public void Init()
+        {
+            ClearAll();
+            OptionsBehavior.Editable = !ReadOnly;
+        }
+
+        /// <summary>
+        /// Shows the rows given (each a root node) and keeps them as <see cref="Items"/>.
+        /// </summary>
+        public void AddRootNode(IList rows)
+        {
+            Items = rows;
+        }
+
+        /// <summary>
+        /// Fits the tree to the owner it is shown in: the owner's font, the columns as wide as the
+        /// tree.
+        /// </summary>
+        public void WrapZf(Control owner)
+        {
+            Font = owner.Font;
+            OptionsView.AutoWidth = true;
+        }
+
+        /// <summary>
+        /// The row the settings are read from: the focused one, else the first.
+        /// </summary>
+        public TreeListNode GetFreeTreeNode()
+        {
+            if (FocusedNode != null)
+                return FocusedNode;
+            List<TreeListNode> nodes = GetAllNodes();
+            return nodes.Count == 0 ? null : nodes[0];
+        }
+
+        /// <summary>
+        /// Focuses the first row whose value in the key column reads as value.
+        /// </summary>
+        public void SetValueByKey(string key, string value)
+        {
+            TreeListNode node = GetAllNodes().FirstOrDefault(x => Convert.ToString(x.GetValue(key)) == value);
+            if (node != null)
+                FocusedNode = node;
+        }
+
+        /// <summary>
+        /// The values of the selected rows in the key column that are T.
+        /// </summary>
+        public List<T> GetAllSelectedNodes<T>(object key)
+        {
+            return SelectedNodes.Select(x => x.GetValue(key)).OfType<T>().ToList();
+        }
     }
 }

@@ -206,5 +206,10 @@ namespace RaldaZa.QD2013.Model
 
         // Plain values the callers read and write; each keeps the value last set.
         public string Key { get; set; }
+
+        /// <summary>
+        /// The setting row kind the rule is the default of (a setting row's 缺省精度信息).
+        /// </summary>
+        public RaldaZa.UIControl.CxEnumType.CostItemManageType CostItemManageType { get; set; }
 	}
 }

@@ -1612,5 +1612,27 @@ namespace RaldaZa.QD2013.Model
                 return units;
             }
         }
+
+        /// <summary>
+        /// The project's accuracy setting (精度设置) in its settings; made, empty, when the project
+        /// has none yet.
+        /// </summary>
+        public AccuracySetting GetAccuracySetting()
+        {
+            if (Settings == null)
+                Settings = new GcSettings(this);
+            if (Settings.AccuracySetting == null)
+                Settings.AccuracySetting = new AccuracySetting(Settings);
+            return Settings.AccuracySetting;
+        }
+
+        /// <summary>
+        /// Takes in a change made through a memento of one of the project's elements: the project
+        /// is to be saved.
+        /// </summary>
+        public void Update(IMemento memento)
+        {
+            IsModified = true;
+        }
     }
 }

@@ -96,8 +96,8 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
 
             // The memento is already updated at this point, so the data source receives the new
             // value and the workspace is marked dirty.
-            _Workspace.IsModify = true;
-            _Workspace.DataSource.Update(m);
+            _Workspace.Runer.IsModified = true;
+            _Workspace.Document.Update(m);
         }
         #endregion
 
@@ -207,6 +207,7 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
             InitDwSetting();
             InitBhSetting();
             InitModelSetting();
+            LoadAccuracyBoxes();
         }
 
         /// <summary>
@@ -264,7 +265,7 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
             // to PropertySettingsModel.
             tlUnifiedItems.SetTreeListTag(_Workspace.Tag);
             tlUnifiedItems.Init();
-            tlUnifiedItems.OnNodeValueChanged += _Workspace.OnNodeValueChanged;
+            tlUnifiedItems.SetNodeValue += DoSetNodeValueEvent;
             tlUnifiedItems.AddRootNode(unifiedFeeItemTree);
 
             this.tlUnifiedItems = tlUnifiedItems;
@@ -285,7 +286,7 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
                 _Workspace.Tag as PropertySettingsModel);
             tlDwItems.SetTreeListTag(_Workspace.Tag);
             tlDwItems.Init();
-            tlDwItems.OnNodeValueChanged += _Workspace.OnNodeValueChanged;
+            tlDwItems.SetNodeValue += DoSetNodeValueEvent;
             tlDwItems.AddRootNode(unifiedFeeItemTree);
             this.tlDwItems = tlDwItems;
             this.tlDwItems.WrapZf(this);
@@ -307,7 +308,7 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
 
             tlBhItems.SetTreeListTag(_Workspace.Tag);
             tlBhItems.Init();
-            tlBhItems.OnNodeValueChanged += _Workspace.OnNodeValueChanged;
+            tlBhItems.SetNodeValue += DoSetNodeValueEvent;
             tlBhItems.AddRootNode(unifiedFeeItemTree);
             this.tlBhItems = tlBhItems;
 
@@ -350,7 +351,7 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
             #region 精度设置
             {
                 AccuracySetting accuracySetting =
-                                _Workspace.BaseProject.GetAccuracySetting();
+                                _Workspace.Document.GetAccuracySetting();
                 _OriginalAccuracySetting = accuracySetting;
             }
             #endregion
@@ -599,6 +600,102 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
         {
             if (_Workspace != null)
                 _Workspace.SetProperty(_Workspace.Property);
+        }
+        #endregion
+
+        #region 精度
+        /// <summary>
+        /// The accuracy group (AccuracyGroup.ElementType, "{part}.{field}") each precision box
+        /// sets; its label shows the same words.
+        /// </summary>
+        private Dictionary<NumericUpDown, string> AccuracyBoxes
+        {
+            get
+            {
+                return new Dictionary<NumericUpDown, string>
+                {
+                    { numZj, "工程.总造价" },
+                    { numXmSl, "清单.工程量" },
+                    { numXmDj, "清单.综合单价" },
+                    { numXmHj, "清单.综合合价" },
+                    { numHlTj, "子目.含量" },
+                    { numHlDj, "子目.单价" },
+                    { numHlHj, "子目.合价" },
+                    { numZcsl, "主材.数量" },
+                    { numZcdj, "主材.单价" },
+                    { numZchj, "主材.合价" },
+                    { numQtxmhj, "其他项目.合价" },
+                    { numJghshj, "甲供核算.合价" },
+                };
+            }
+        }
+
+        /// <summary>
+        /// Decimal places a box shows when the project has no rule for it yet.
+        /// </summary>
+        private const int 缺省小数位数 = 2;
+
+        /// <summary>
+        /// Shows the decimal places of the project's accuracy setting in the boxes.
+        /// </summary>
+        private void LoadAccuracyBoxes()
+        {
+            AccuracySetting setting = _Workspace.Document.GetAccuracySetting();
+            foreach (KeyValuePair<NumericUpDown, string> box in AccuracyBoxes)
+            {
+                AccuracyGroup group = setting.GetAccuracyGroupByKey(box.Value);
+                AccuracyRule rule = group == null || group.AccuracyRules == null ? null : group.GetAccuracyRuleByKey(box.Value);
+                box.Key.Value = Math.Max(box.Key.Minimum, Math.Min(box.Key.Maximum, rule == null ? 缺省小数位数 : rule.Value));
+            }
+        }
+
+        /// <summary>
+        /// Writes the decimal places of the enabled boxes into the project's accuracy setting (a
+        /// group and rule are made for a field that has none) and marks the project changed.
+        /// </summary>
+        private void SaveAccuracyBoxes()
+        {
+            AccuracySetting setting = _Workspace.Document.GetAccuracySetting();
+            foreach (KeyValuePair<NumericUpDown, string> box in AccuracyBoxes.Where(x => x.Key.Enabled))
+            {
+                AccuracyGroup group = setting.GetAccuracyGroupByKey(box.Value);
+                if (group == null)
+                {
+                    string[] parts = box.Value.Split('.');
+                    group = new AccuracyGroup(setting) { ElementType = box.Value, GroupName = parts[0], FieldName = parts[1] };
+                    setting.AccuracyGroups.Add(group);
+                    setting.ResetAche();
+                }
+                if (group.AccuracyRules == null)
+                    group.AccuracyRules = new ElementList<AccuracyRule>();
+                AccuracyRule rule = group.GetAccuracyRuleByKey(box.Value);
+                if (rule == null)
+                {
+                    rule = new AccuracyRule(group) { Key = box.Value };
+                    group.AccuracyRules.Add(rule);
+                    group.ResetAche();
+                }
+                rule.Value = (int)box.Key.Value;
+            }
+            _Workspace.Runer.IsModified = true;
+        }
+
+        /// <summary>
+        /// 确定: the boxes go into the project and the window closes.
+        /// </summary>
+        private void button1_Click(object sender, EventArgs e)
+        {
+            if (!_isReadOnly)
+                SaveAccuracyBoxes();
+            DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// 取消: the window closes and the project keeps its precisions.
+        /// </summary>
+        private void button2_Click(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.Cancel;
         }
         #endregion
 
@@ -889,9 +986,65 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
             this.checkBox1.Name = "checkBox1";
             this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
             // 
+            // the precision boxes: 清单 page (tpQd) and 定额 page (tpDe), a label left of each box
+            // 
+            this.tpQd.Text = "清单精度";
+            this.tpDe.Text = "定额精度";
+            this.panel6.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBox4.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBox4.Text = "小数位数";
+            this.tpQd.Controls.Add(this.panel6);
+            this.tpDe.Controls.Add(this.groupBox4);
+            System.Windows.Forms.Label[] qdLabels = { this.label2, this.label3, this.label4, this.label5, this.label6, this.label7, this.label8 };
+            System.Windows.Forms.NumericUpDown[] qdBoxes = { this.numZj, this.numXmSl, this.numXmDj, this.numXmHj, this.numHlTj, this.numHlDj, this.numHlHj };
+            System.Windows.Forms.Label[] deLabels = { this.lblzcsl, this.lblzcdj, this.lblzchj, this.label9, this.label10 };
+            System.Windows.Forms.NumericUpDown[] deBoxes = { this.numZcsl, this.numZcdj, this.numZchj, this.numQtxmhj, this.numJghshj };
+            string[] qdTexts = { "总造价", "清单工程量", "清单综合单价", "清单综合合价", "子目含量", "子目单价", "子目合价" };
+            string[] deTexts = { "主材数量", "主材单价", "主材合价", "其他项目合价", "甲供核算合价" };
+            for (int i = 0; i < qdBoxes.Length; i++)
+            {
+                qdLabels[i].Text = qdTexts[i];
+                qdLabels[i].SetBounds(12, 15 + i * 30, 100, 21);
+                qdBoxes[i].SetBounds(120, 12 + i * 30, 60, 21);
+                qdBoxes[i].Maximum = 10;
+                this.panel6.Controls.Add(qdLabels[i]);
+                this.panel6.Controls.Add(qdBoxes[i]);
+            }
+            for (int i = 0; i < deBoxes.Length; i++)
+            {
+                deLabels[i].Text = deTexts[i];
+                deLabels[i].SetBounds(12, 27 + i * 30, 100, 21);
+                deBoxes[i].SetBounds(120, 24 + i * 30, 60, 21);
+                deBoxes[i].Maximum = 10;
+                this.groupBox4.Controls.Add(deLabels[i]);
+                this.groupBox4.Controls.Add(deBoxes[i]);
+            }
+            this.checkBox1.Text = "主材单价不取整";
+            this.checkBox1.SetBounds(190, 54, 140, 21);
+            this.groupBox4.Controls.Add(this.checkBox1);
+            // 
+            // panel1: 确定 (button1) and 取消 (button2)
+            // 
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panel1.Height = 40;
+            this.button1.Text = "确定";
+            this.button1.SetBounds(200, 8, 75, 25);
+            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.button2.Text = "取消";
+            this.button2.SetBounds(285, 8, 75, 25);
+            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.panel1.Controls.Add(this.button1);
+            this.panel1.Controls.Add(this.button2);
+            // 
             // 工程属性窗体
             // 
+            this.Text = "工程属性";
+            this.ClientSize = new System.Drawing.Size(380, 320);
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.AcceptButton = this.button1;
+            this.CancelButton = this.button2;
             this.Controls.Add(this.tabGclJdSetting);
+            this.Controls.Add(this.panel1);
             this.Name = "工程属性窗体";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.工程属性窗体_FormClosed);
             this.toolStrip6.ResumeLayout(false);
