@@ -934,10 +934,11 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void PrecisionSettings_OkPutsTheDecimalPlacesTyped_IntoTheProjectsAccuracySetting_CancelLeavesThem()
+        public void PrecisionSettings_OkPutsTheDecimalPlacesTyped_IntoTheProjectsAccuracySetting_KeptInItsFile_CancelLeavesThem()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = ProjectWithWall(app);
+            string path = TemplateProjectTests.NewPath("precision");
             try
             {
                 workspace.Document.IsModified = false;
@@ -952,6 +953,10 @@ namespace RaldaZa.Tests
                 Assert.Equal(4, setting.GetAccuracyGroupByKey("清单.综合单价").GetAccuracyRuleByKey("清单.综合单价").Value);
                 Assert.Equal(0, setting.GetAccuracyGroupByKey("主材.合价").GetAccuracyRuleByKey("主材.合价").Value);
                 Assert.True(workspace.Document.IsModified);
+                workspace.Document.FileName = path;
+                app.DataProvider.CheckAndSaveDocument(workspace.Document);
+                Document opened = DocumentUtils.Load(path);
+                Assert.Equal(4, opened.Settings.AccuracySetting.GetAccuracyGroupByKey("清单.综合单价").GetAccuracyRuleByKey("清单.综合单价").Value);
 
                 RunAnswered(() => ProjectFileJobsTests.AppCommand("精度设置").PerformAction(app), form =>
                 {
@@ -964,6 +969,7 @@ namespace RaldaZa.Tests
             finally
             {
                 ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(path);
             }
         }
     }
