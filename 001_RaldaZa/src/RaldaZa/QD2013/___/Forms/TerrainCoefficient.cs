@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
-using Feature = RaldaZa.QD2013.Model.Feature;
 using RaldaZa.QD2013.Model.地形系数;
 using RaldaZa.UIControl;
 using DevExpress.XtraEditors.Repository;

@@ -5,9 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.加载项;
 using RaldaZa.QD2013.Model.组价;
-using RaldaZa.QD2013.Model.清单接口;
 using RaldaZa.QD2013.QDBusiness;
 using DevExpress.XtraTreeList.Nodes.Operations;
 using RaldaZa.QD2013.Model.工具类;
@@ -15,6 +13,7 @@ using RaldaZa.QD2013.工程量.Controls;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.UIControl;
 using RaldaZa.Framework.Extension;
+using Xhl = RaldaZa.QD2013.Model.组价.Xhl;
 
 namespace RaldaZa.QD2013.工程量.Forms
 {

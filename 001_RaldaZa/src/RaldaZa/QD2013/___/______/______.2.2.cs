@@ -1,7 +1,6 @@
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013.Excel.Core;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.XmProperty;
 using System;
 using System.Windows.Forms;
 using RaldaZa.UIControl;
@@ -140,7 +139,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体 {
             this.Controls.Add(this.panel2);
             this.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-            this.Icon = global::RaldaZa.QD2013.右键菜单窗体.Properties.Resources.RaldaZaIcon;
+            this.Icon = RaldaZa.Framework.Static_G1.GetAppIcon();
             this.Name = "清空标识窗体";
             this.Text = "导入清空标识";
             this.Load += new System.EventHandler(this.ConvertSelectionTypeForm_Load);
@@ -157,5 +156,37 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体 {
 
         private GroupBox groupBoxQdqx;
         private XmSelectionControl xmSelectionControl1;
+
+        public 清空标识窗体() {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The workspace whose units the scope lists.
+        /// </summary>
+        public IDocumentWorkspace Workspace {
+            get { return xmSelectionControl1.Workspace; }
+            set { xmSelectionControl1.Workspace = value; }
+        }
+
+        private void ConvertSelectionTypeForm_Load(object sender, EventArgs e) {
+            xmSelectionControl1.Init();
+        }
+
+        /// <summary>
+        /// 取消
+        /// </summary>
+        private void 标识8(object sender, EventArgs e) {
+            this.DialogResult = DialogResult.Cancel;
+            this.Close();
+        }
+
+        /// <summary>
+        /// 确定: the chosen scope is the answer.
+        /// </summary>
+        private void 标识7(object sender, EventArgs e) {
+            this.DialogResult = DialogResult.OK;
+            this.Close();
+        }
     }
 }

@@ -8,7 +8,6 @@ using DevExpress.XtraTreeList.Nodes;
 
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.XmProperty;
 using RaldaZa.QD2013.TemplateCenter;
 using RaldaZa.UIControl;
 

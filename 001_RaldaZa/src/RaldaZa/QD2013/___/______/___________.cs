@@ -13,7 +13,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
     public partial class 复制定额于相同清单窗体 : Form
     {
         private IDocumentWorkspace _workspace;
-        private ActionModel _ActionModel;
+        private IAppWorkspace _ActionModel = Global.AppWorkspace;
         private List<IMemento> _mementoes;
         private bool _Change;
         private Dictionary<int, List<XmItem>> _defaultItems;//扩展表格的默认XmItem
@@ -109,7 +109,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         {
             // This is null when the active editor is not a Document. Callers above then fail on
             // their first member access.
-            get { return _ActionModel.ActiveEditor as Document; }
+            get { return _ActionModel.ActiveDocumentWorkspace.Document as Document; }
             
         }
 
