@@ -52,6 +52,13 @@ namespace RaldaZa.QD2013.DataProcess
         }
 
         /// <summary>
+        /// A manager with no listing named yet (Init names it).
+        /// </summary>
+        public ListingNavigationManager()
+        {
+        }
+
+        /// <summary>
         /// The custom library is cached once it is found. While none is open, the null result is
         /// not cached, and the lookup runs again on the next access.
         /// </summary>

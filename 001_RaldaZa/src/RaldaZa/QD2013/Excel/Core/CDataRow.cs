@@ -142,5 +142,35 @@ namespace RaldaZa.QD2013.Excel.Core
         {
             get { return GetValue("Code"); }
         }
+
+        /// <summary>
+        /// The file (sheet) the row was read from.
+        /// </summary>
+        public string FileName_Row { get; set; }
+
+        /// <summary>
+        /// A value by name (null when the row has none); setting adds or replaces it.
+        /// </summary>
+        public string this[string name]
+        {
+            get { return GetValue(name); }
+            set { this.Values[name] = value; }
+        }
+
+        /// <summary>
+        /// The row's name and value pairs.
+        /// </summary>
+        public IEnumerator<KeyValuePair<string, string>> GetEnumerator()
+        {
+            return this.Values.GetEnumerator();
+        }
+
+        /// <summary>
+        /// The row's values, in the order they were added.
+        /// </summary>
+        public IEnumerable<string> ValueCollection
+        {
+            get { return this.Values.Values; }
+        }
     }
 }

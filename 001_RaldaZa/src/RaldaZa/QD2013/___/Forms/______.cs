@@ -178,5 +178,69 @@ namespace RaldaZa.QD2013.工程量.Forms
             // passed through unchanged to SaveBinding.
             TfPropertyBind.SaveBinding(Workspace, 2);
         }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.panel1 = new Panel();
+            this.panel2 = new Panel();
+            this.panel3 = new Panel();
+            this.panel4 = new Panel();
+            this.panel5 = new Panel();
+            this.显示定额专业类型Label = new Label();
+            this.label2 = new Label();
+            this.toolStrip1 = new ToolStrip();
+            this.toolStrip2 = new ToolStrip();
+            this.tlTfItem = new RaldaZa.UIControl.cxTreeList();
+            this.tlDeItems = new RaldaZa.UIControl.cxTreeList();
+            this.SuspendLayout();
+            // panel4: the title naming the fee type
+            this.显示定额专业类型Label.AutoSize = true;
+            this.显示定额专业类型Label.Location = new System.Drawing.Point(8, 8);
+            this.显示定额专业类型Label.Name = "显示定额专业类型Label";
+            this.显示定额专业类型Label.Text = "标准土方工程";
+            this.panel4.Controls.Add(this.显示定额专业类型Label);
+            this.panel4.Dock = DockStyle.Top;
+            this.panel4.Height = 30;
+            this.panel4.Name = "panel4";
+            // panel1: the earthwork items
+            this.tlTfItem.Dock = DockStyle.Fill;
+            this.tlTfItem.Name = "tlTfItem";
+            this.toolStrip1.Dock = DockStyle.Top;
+            this.toolStrip1.Name = "toolStrip1";
+            this.panel1.Controls.Add(this.tlTfItem);
+            this.panel1.Controls.Add(this.toolStrip1);
+            this.panel1.Dock = DockStyle.Fill;
+            this.panel1.Name = "panel1";
+            // panel2: the rations of the focused item
+            this.label2.Dock = DockStyle.Top;
+            this.label2.Name = "label2";
+            this.label2.Text = "定额";
+            this.tlDeItems.Dock = DockStyle.Fill;
+            this.tlDeItems.Name = "tlDeItems";
+            this.toolStrip2.Dock = DockStyle.Top;
+            this.toolStrip2.Name = "toolStrip2";
+            this.panel5.Controls.Add(this.tlDeItems);
+            this.panel5.Controls.Add(this.toolStrip2);
+            this.panel5.Controls.Add(this.label2);
+            this.panel5.Dock = DockStyle.Fill;
+            this.panel5.Name = "panel5";
+            this.panel2.Controls.Add(this.panel5);
+            this.panel2.Dock = DockStyle.Bottom;
+            this.panel2.Height = 220;
+            this.panel2.Name = "panel2";
+            this.panel3.Controls.Add(this.panel1);
+            this.panel3.Controls.Add(this.panel2);
+            this.panel3.Dock = DockStyle.Fill;
+            this.panel3.Name = "panel3";
+            // 标准土方窗体
+            this.ClientSize = new System.Drawing.Size(760, 560);
+            this.Controls.Add(this.panel3);
+            this.Controls.Add(this.panel4);
+            this.Name = "标准土方窗体";
+            this.Text = "标准土方";
+            this.FormClosing += new FormClosingEventHandler(this.标准土方窗体_FormClosing);
+            this.ResumeLayout(false);
+        }
     }
 }

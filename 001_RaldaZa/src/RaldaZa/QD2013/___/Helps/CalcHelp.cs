@@ -26,5 +26,13 @@ namespace RaldaZa.QD2013.工程量.Helps
         public XmItem FxColumnData { get; set; }
         public CDataRow ExcelColumnData { get; set; }
         public List<CDataRow> MatchedExcelData { get; set; }
+        /// <summary>
+        /// The kind of file the row's materials come from (matched against CDataRow.FileName_Row).
+        /// </summary>
+        public string FileType { get; set; }
+        /// <summary>
+        /// The row's own values, in the order of the fields shown beside them.
+        /// </summary>
+        public List<string> Values { get; set; }
     }
 }
