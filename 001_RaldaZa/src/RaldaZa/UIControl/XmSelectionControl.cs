@@ -158,5 +158,28 @@ namespace RaldaZa.UIControl
                 return this.Type.GetDescription();
             }
         }
+
+        /// <summary>
+        /// 可选工程的文件路径
+        /// </summary>
+        public System.Collections.Generic.List<string> XmPaths { get; set; }
+
+        /// <summary>
+        /// 工程树是否全部展开
+        /// </summary>
+        public bool IsAllExpanded { get; set; }
+
+        /// <summary>
+        /// 选择方式（当前工程或所选工程），写到所操作的 XmSelector
+        /// </summary>
+        public XmSelectionType 选择之
+        {
+            get { return this._selector != null ? this._selector.SelectionType : XmSelectionType.Current; }
+            set
+            {
+                if (this._selector != null)
+                    this._selector.SelectionType = value;
+            }
+        }
     }
 }

@@ -4423,6 +4423,14 @@ namespace RaldaZa.QD2013.Model
         public XmAzbj 安装部件 { get; } = new XmAzbj();
 
         #endregion
+
+        /// <summary>
+        /// 清单项才生成动态任务（组价、组装定额的查找任务）
+        /// </summary>
+        public bool IsNeedAddTasks(RaldaZa.QD2013.基础单价.IXmDynamicTaskFactory factory)
+        {
+            return factory != null && IsQd;
+        }
     }
 
 

@@ -226,5 +226,48 @@ namespace RaldaZa.QD2013.材料汇总
         /// DropDownList style, so only listed entries can be chosen and no text can be typed.
         /// </summary>
         private ComboBox cbbCl;
+
+        public HistoryDJForm(List<PriceInfo> prices)
+        {
+            InitializeComponent();
+            _prices = prices ?? new List<PriceInfo>();
+        }
+
+        /// <summary>
+        /// 行号显示在行指示器上（从 1 开始）
+        /// </summary>
+        private void gvClPrice_CustomDrawRowIndicator(object sender, DevExpress.XtraGrid.Views.Grid.RowIndicatorCustomDrawEventArgs e)
+        {
+            if (e.Info.IsRowIndicator && e.RowHandle >= 0)
+            {
+                e.Info.DisplayText = (e.RowHandle + 1).ToString();
+            }
+        }
+
+        /// <summary>
+        /// 下拉框选中的材料为当前材料，表格显示它的价格
+        /// </summary>
+        private void cbbCl_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (cbbCl.SelectedIndex < 0 || cbbCl.SelectedIndex >= _prices.Count)
+            {
+                return;
+            }
+            _curIndex = cbbCl.SelectedIndex;
+            gcClPrice.DataSource = new List<PriceInfo> { _prices[_curIndex] };
+        }
+
+        private void HistoryDJForm_Shown(object sender, EventArgs e)
+        {
+            cbbCl.Items.Clear();
+            for (int i = 0; i < _prices.Count; i++)
+            {
+                cbbCl.Items.Add(_prices[i].ToString());
+            }
+            if (_curIndex < cbbCl.Items.Count)
+            {
+                cbbCl.SelectedIndex = _curIndex;
+            }
+        }
     }
 }

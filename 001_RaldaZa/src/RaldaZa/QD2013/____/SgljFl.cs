@@ -56,8 +56,8 @@ namespace RaldaZa.QD2013.材料汇总
             {
                 return;
             }
-            lb = data.CATALOG_TYPE;
-            lbName = data.CATALOG_NAME;
+            lb = data.CateCode;
+            lbName = data.CateName;
             this.Close();
             this.DialogResult = DialogResult.OK;
         }
@@ -80,13 +80,13 @@ namespace RaldaZa.QD2013.材料汇总
                     rbtSet_Click(null, null);
                 }
             }
-            catch (Exceptions.ResultException ex)
+            catch (RaldaZa.Framework.Core.Exceptions.ResultException ex)
             {
-                MessageBoxHelper.ShowTips("author:张明" + ex.Message);
+                MessageBoxEx.Show("author:张明" + ex.Message);
             }
             catch (Exception ex)
             {
-                ExceptionProcess.Process(ex);
+                RaldaZa.QD2013.Main.ClientExceptionHandle.ShowExceptionMessageBox(ex);
             }
 
         }

@@ -67,5 +67,10 @@ namespace RaldaZa.QD2013.基础单价 {
         /// </summary>
         public XmSelectionControl xmSelectionControl1;
         #endregion
+
+        /// <summary>
+        /// 本窗体所选工程的文件路径
+        /// </summary>
+        public string XmPath { get; set; }
     }
 }

@@ -268,5 +268,167 @@ namespace RaldaZa.QD2013.材料汇总
         private ToolStripSeparator toolStripSeparator1;
         private ToolStripSeparator toolStripSeparator2;
         private RaldaZa.UIControl.cxTreeList tlItems;
+
+        #region Windows 窗体设计器生成的代码
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.toolStrip1 = new System.Windows.Forms.ToolStrip();
+            this.btnAllSelect = new System.Windows.Forms.ToolStripButton();
+            this.btnNotSelect = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.btnUpSelect = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
+            this.tlItems = new RaldaZa.UIControl.cxTreeList();
+            this.ckbXz = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+            this.treeListColumn1 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListBand1 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListColumn2 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListBand2 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListColumn3 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListBand3 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListColumn4 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListBand4 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListColumn5 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListBand5 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListColumn6 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListBand6 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListColumn7 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListBand7 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.toolStrip1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // toolStrip1
+            // 
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.btnAllSelect,
+            this.btnNotSelect,
+            this.toolStripSeparator1,
+            this.btnUpSelect,
+            this.toolStripSeparator2,
+            this.toolStripButton1});
+            this.toolStrip1.Location = new System.Drawing.Point(0, 0);
+            this.toolStrip1.Name = "toolStrip1";
+            this.toolStrip1.Size = new System.Drawing.Size(760, 25);
+            this.toolStrip1.TabIndex = 0;
+            this.btnAllSelect.Name = "btnAllSelect";
+            this.btnAllSelect.Text = "全选";
+            this.btnAllSelect.Click += new System.EventHandler(this.btnAllSelect_Click);
+            this.btnNotSelect.Name = "btnNotSelect";
+            this.btnNotSelect.Text = "全不选";
+            this.btnNotSelect.Click += new System.EventHandler(this.btnNotSelect_Click);
+            this.btnUpSelect.Name = "btnUpSelect";
+            this.btnUpSelect.Text = "上下反选";
+            this.btnUpSelect.Click += new System.EventHandler(this.btnUpSelect_Click);
+            this.toolStripButton1.Name = "toolStripButton1";
+            this.toolStripButton1.Text = "仅显示选中";
+            this.toolStripButton1.Click += new System.EventHandler(this.ChkIsOnlyShowCheckEvent);
+            // 
+            // ckbXz
+            // 
+            this.ckbXz.Name = "ckbXz";
+            // 
+            // treeListColumn1
+            // 
+            this.treeListColumn1.Caption = "编码";
+            this.treeListColumn1.FieldName = "BH";
+            this.treeListColumn1.Name = "treeListColumn1";
+            this.treeListColumn1.Visible = true;
+            this.treeListColumn1.VisibleIndex = 0;
+            this.treeListBand1.Caption = "编码";
+            this.treeListBand1.Columns.Add(this.treeListColumn1);
+            // 
+            // treeListColumn2
+            // 
+            this.treeListColumn2.Caption = "名称";
+            this.treeListColumn2.FieldName = "MC";
+            this.treeListColumn2.Name = "treeListColumn2";
+            this.treeListColumn2.Visible = true;
+            this.treeListColumn2.VisibleIndex = 1;
+            this.treeListBand2.Caption = "名称";
+            this.treeListBand2.Columns.Add(this.treeListColumn2);
+            // 
+            // treeListColumn3
+            // 
+            this.treeListColumn3.Caption = "规格型号";
+            this.treeListColumn3.FieldName = "GG";
+            this.treeListColumn3.Name = "treeListColumn3";
+            this.treeListColumn3.Visible = true;
+            this.treeListColumn3.VisibleIndex = 2;
+            this.treeListBand3.Caption = "规格型号";
+            this.treeListBand3.Columns.Add(this.treeListColumn3);
+            // 
+            // treeListColumn4
+            // 
+            this.treeListColumn4.Caption = "单位";
+            this.treeListColumn4.FieldName = "DW";
+            this.treeListColumn4.Name = "treeListColumn4";
+            this.treeListColumn4.Visible = true;
+            this.treeListColumn4.VisibleIndex = 3;
+            this.treeListBand4.Caption = "单位";
+            this.treeListBand4.Columns.Add(this.treeListColumn4);
+            // 
+            // treeListColumn5
+            // 
+            this.treeListColumn5.Caption = "合计";
+            this.treeListColumn5.FieldName = "HJ";
+            this.treeListColumn5.Name = "treeListColumn5";
+            this.treeListColumn5.Visible = true;
+            this.treeListColumn5.VisibleIndex = 4;
+            this.treeListBand5.Caption = "合计";
+            this.treeListBand5.Columns.Add(this.treeListColumn5);
+            // 
+            // treeListColumn6
+            // 
+            this.treeListColumn6.Caption = "相关项目";
+            this.treeListColumn6.FieldName = "XmItem";
+            this.treeListColumn6.Name = "treeListColumn6";
+            this.treeListColumn6.Visible = true;
+            this.treeListColumn6.VisibleIndex = 5;
+            this.treeListBand6.Caption = "相关项目";
+            this.treeListBand6.Columns.Add(this.treeListColumn6);
+            // 
+            // treeListColumn7
+            // 
+            this.treeListColumn7.Caption = "材料含量";
+            this.treeListColumn7.FieldName = "Clyl";
+            this.treeListColumn7.Name = "treeListColumn7";
+            this.treeListColumn7.Visible = true;
+            this.treeListColumn7.VisibleIndex = 6;
+            this.treeListBand7.Caption = "材料含量";
+            this.treeListBand7.Columns.Add(this.treeListColumn7);
+            // 
+            // tlItems
+            // 
+            this.tlItems.Bands.AddRange(new DevExpress.XtraTreeList.Columns.TreeListBand[] {
+            this.treeListBand1, this.treeListBand2, this.treeListBand3, this.treeListBand4,
+            this.treeListBand5, this.treeListBand6, this.treeListBand7});
+            this.tlItems.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+            this.treeListColumn1, this.treeListColumn2, this.treeListColumn3, this.treeListColumn4,
+            this.treeListColumn5, this.treeListColumn6, this.treeListColumn7});
+            this.tlItems.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlItems.Name = "tlItems";
+            this.tlItems.TabIndex = 1;
+            this.tlItems.GetNodeValue = this.DoGetNodeValue;
+            this.tlItems.AfterCheckNode += new DevExpress.XtraTreeList.NodeEventHandler(this.tlItems_AfterCheckNode);
+            this.tlItems.CustomDrawFooterCell += new DevExpress.XtraTreeList.CustomDrawFooterCellEventHandler(this.tlItems_CustomDrawFooterCell);
+            this.tlItems.DoubleClick += new System.EventHandler(this.tlItems_DoubleClick);
+            // 
+            // 相关项目合计窗体
+            // 
+            this.ClientSize = new System.Drawing.Size(760, 460);
+            this.Controls.Add(this.tlItems);
+            this.Controls.Add(this.toolStrip1);
+            this.Name = "相关项目合计窗体";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "相关项目合计";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.相关项目合计窗体_FormClosed);
+            this.toolStrip1.ResumeLayout(false);
+            this.toolStrip1.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+        #endregion
     }
 }

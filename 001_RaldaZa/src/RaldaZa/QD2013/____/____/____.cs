@@ -15,7 +15,7 @@ namespace RaldaZa.QD2013.材料汇总.设备汇总
         /// </summary>
         public override Control GenerateControl()
         {
-            ProjectCalculator.Calculate(this.Document.DocumentWorkspace.Project);
+            this.Workspace.Calcer.CalcProject();
             return base.GenerateControl();
         }
 
@@ -24,7 +24,7 @@ namespace RaldaZa.QD2013.材料汇总.设备汇总
         /// </summary>
         public override string GetName()
         {
-            return Path.GetFileNameWithoutExtension(base.Document.Uri.FileString);
+            return Path.GetFileNameWithoutExtension(base.Workspace.Document.FilePath);
         }
     }
 }
