@@ -62,5 +62,10 @@ namespace RaldaZa.QD2013.QDCommon
         {
             return null;
         }
+
+        /// <summary>
+        /// 价格文件的类别（询价稿、机械台班）
+        /// </summary>
+        public string Bm { get; set; }
     }
 }

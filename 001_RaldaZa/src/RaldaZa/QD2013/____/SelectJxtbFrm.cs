@@ -85,7 +85,7 @@ namespace RaldaZa.QD2013.计价依据
                 return;
             }
             this.SelectedItem = new QDCommon.InfoPrice();
-            this.SelectedItem.Mc = this.lboxMachineClass.SelectedItem.ToString();
+            this.SelectedItem.Name = this.lboxMachineClass.SelectedItem.ToString();
             this.SelectedItem.Bm = "机械台班";
             this.DialogResult = DialogResult.OK;
         }
@@ -135,7 +135,7 @@ namespace RaldaZa.QD2013.计价依据
                 return;
             }
             this.SelectedItem = new QDCommon.InfoPrice();
-            this.SelectedItem.Mc = this.lboxMachineClass.SelectedItem.ToString();
+            this.SelectedItem.Name = this.lboxMachineClass.SelectedItem.ToString();
             this.SelectedItem.Bm = "机械台班";
             this.DialogResult = DialogResult.OK;
         }
