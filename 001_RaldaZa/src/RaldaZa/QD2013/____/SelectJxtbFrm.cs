@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace RaldaZa.QD2013.计价依据
 {
     /// <summary>
-    /// Picks a machinery shift-rate table by name. The result has Bm "机械台班" and Mc set to the
+    /// Picks a machinery shift-rate table by name. The result has Bm "机械台班" and Name set to the
     /// chosen list text.
     /// </summary>
     public class SelectJxtbFrm : Form

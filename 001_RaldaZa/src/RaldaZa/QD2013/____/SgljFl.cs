@@ -9,7 +9,7 @@ namespace RaldaZa.QD2013.材料汇总
 {
     /// <summary>
     /// Dialog for picking a category from tvCatalogs. After DialogResult.OK, the caller reads lb
-    /// (CATALOG_TYPE) and lbName (CATALOG_NAME) of the chosen node.
+    /// (CateCode) and lbName (CateName) of the chosen node.
     /// </summary>
     public class SgljFl : Form
     {
