@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace RaldaZa.QD2013.计价依据
 {
     /// <summary>
-    /// Picks a machinery shift-rate table by name. The result has Bm "机械台班" and Mc set to the
+    /// Picks a machinery shift-rate table by name. The result has Bm "机械台班" and Name set to the
     /// chosen list text.
     /// </summary>
     public class SelectJxtbFrm : Form
@@ -85,7 +85,7 @@ namespace RaldaZa.QD2013.计价依据
                 return;
             }
             this.SelectedItem = new QDCommon.InfoPrice();
-            this.SelectedItem.Mc = this.lboxMachineClass.SelectedItem.ToString();
+            this.SelectedItem.Name = this.lboxMachineClass.SelectedItem.ToString();
             this.SelectedItem.Bm = "机械台班";
             this.DialogResult = DialogResult.OK;
         }
@@ -135,7 +135,7 @@ namespace RaldaZa.QD2013.计价依据
                 return;
             }
             this.SelectedItem = new QDCommon.InfoPrice();
-            this.SelectedItem.Mc = this.lboxMachineClass.SelectedItem.ToString();
+            this.SelectedItem.Name = this.lboxMachineClass.SelectedItem.ToString();
             this.SelectedItem.Bm = "机械台班";
             this.DialogResult = DialogResult.OK;
         }

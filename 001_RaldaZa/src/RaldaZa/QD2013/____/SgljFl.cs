@@ -9,7 +9,7 @@ namespace RaldaZa.QD2013.材料汇总
 {
     /// <summary>
     /// Dialog for picking a category from tvCatalogs. After DialogResult.OK, the caller reads lb
-    /// (CATALOG_TYPE) and lbName (CATALOG_NAME) of the chosen node.
+    /// (CateCode) and lbName (CateName) of the chosen node.
     /// </summary>
     public class SgljFl : Form
     {
@@ -56,8 +56,8 @@ namespace RaldaZa.QD2013.材料汇总
             {
                 return;
             }
-            lb = data.CATALOG_TYPE;
-            lbName = data.CATALOG_NAME;
+            lb = data.CateCode;
+            lbName = data.CateName;
             this.Close();
             this.DialogResult = DialogResult.OK;
         }
@@ -80,13 +80,13 @@ namespace RaldaZa.QD2013.材料汇总
                     rbtSet_Click(null, null);
                 }
             }
-            catch (Exceptions.ResultException ex)
+            catch (RaldaZa.Framework.Core.Exceptions.ResultException ex)
             {
-                MessageBoxHelper.ShowTips("author:张明" + ex.Message);
+                MessageBoxEx.Show("author:张明" + ex.Message);
             }
             catch (Exception ex)
             {
-                ExceptionProcess.Process(ex);
+                RaldaZa.QD2013.Main.ClientExceptionHandle.ShowExceptionMessageBox(ex);
             }
 
         }
