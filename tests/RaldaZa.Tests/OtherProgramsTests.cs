@@ -376,7 +376,7 @@ namespace RaldaZa.Tests
         public void NewProjectSettings_ListTheEvaluationsTheControllerRuns_AndTheDefaultTemplatesAddCommandNamesItsItems()
         {
             var settings = new QB.Main.Modules.Domain.ProjectSettings();
-            Assert.Equal(new[] { "清单评审", "组价评标", "主要项目评审", "主要材料评审", "报价一致性", "报价汇总" }, settings.EvalItems.Select(e => e.Name));
+            Assert.Equal(new[] { "清单评审", "组价评标", "主要项目评审", "主要材料评审", "报价一致性", "报价汇总", "标价偏差" }, settings.EvalItems.Select(e => e.Name));
             Assert.Equal("QB.Core.Evaluations.CompareQdEvaluation", settings.EvalItems[0].FullClassName);
             Assert.Equal(2, settings.CalcTemplate.Decimals);
 
@@ -500,6 +500,36 @@ namespace RaldaZa.Tests
                 AmountCompareDataModel row = Assert.Single(rows);
                 Assert.Equal(5160m, row.TotalPrice);
                 Assert.Equal(5160m, Assert.Single(row.Column).TotalPrice);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(tender);
+                File.Delete(bid);
+            }
+        }
+
+        [Fact]
+        public void PriceDeviationEvaluation_OnTheProgramsOwnExports_GivesTheBidsTotalAndItsGapToTheControlPrice()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            var wall = CatalogCommandsTests.Find(workspace, "分项1").XmItems.OfType<RaldaZa.QD2013.Model.XmItem>().Single();
+            wall.DJ = 450;
+            string tender = Path.Combine(Path.GetTempPath(), "raldaza-qb-tender-" + Guid.NewGuid().ToString("N") + ".xml");
+            string bid = Path.Combine(Path.GetTempPath(), "raldaza-qb-bid-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, tender));
+                wall.DJ = 430;
+                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, bid));
+
+                EvaluationResult result = QbUtils.GetReportOnly(tender, bid, null, new QbOptions(), new ZYItemsAmplitudeSetting(), "标价偏差", CancellationToken.None);
+                var rows = ((QB.Core.ViewModels.CompareBjpcViewModel)result.Evaluation.ViewModel).Bjpcs;
+                Bjpc row = Assert.Single(rows);
+                Assert.Equal(5160m, row.Pc);
+                Assert.Equal((decimal.Parse(row.Max) - 5160m).ToString("f2"), row.ControlRisk);
+                Assert.Equal("0.00%", row.PtageStr);
             }
             finally
             {

@@ -16,5 +16,13 @@ namespace QB.Core.Common
         {
             RaldaZa.Framework.Logging.LogHelper.ErrorLog(exception, message);
         }
+
+        /// <summary>
+        /// A debug line of a step (where) and what it did.
+        /// </summary>
+        public static void Debug(string where, string message)
+        {
+            RaldaZa.Framework.Core.Log.Write(where + ": " + message, "", RaldaZa.Framework.Core.LogLevels.Debug);
+        }
     }
 }

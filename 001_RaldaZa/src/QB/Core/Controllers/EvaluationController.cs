@@ -26,7 +26,7 @@ namespace QB.Core.Controllers
         public EvaluationController(IParseService parseService)
         {
             _parseService = parseService;
-            _evaluations = new List<IEvaluationController> { new CompareQdEvaluation(), new CompareCatalogEvaluation(), new MajorItemEvaluation(), new MajorMaterialEvaluation(), new CompareBjUtyEvaluation(), new CompareAmountEvaluation() };
+            _evaluations = new List<IEvaluationController> { new CompareQdEvaluation(), new CompareCatalogEvaluation(), new MajorItemEvaluation(), new MajorMaterialEvaluation(), new CompareBjUtyEvaluation(), new CompareAmountEvaluation(), new CompareBjpcEvaluation() };
         }
 
         public DocumentRoot Root

@@ -79,5 +79,65 @@ namespace QB.Core.DataModels
         {
             get; set;
         }
+
+        /// <summary>
+        /// 投标人
+        /// </summary>
+        public QB.Model.Bidder Bidder { get; set; }
+
+        /// <summary>
+        /// 投标中位价
+        /// </summary>
+        public String MiddlePrice { get; set; }
+
+        /// <summary>
+        /// 投标平均价
+        /// </summary>
+        public String Mean { get; set; }
+
+        /// <summary>
+        /// 投标方差
+        /// </summary>
+        public String StandardDeviation { get; set; }
+
+        /// <summary>
+        /// 投标标准差
+        /// </summary>
+        public String Noe { get; set; }
+
+        /// <summary>
+        /// 招标中位价
+        /// </summary>
+        public String Mid { get; set; }
+
+        /// <summary>
+        /// 招标限价
+        /// </summary>
+        public String Max { get; set; }
+
+        /// <summary>
+        /// 招标限价减投标报价
+        /// </summary>
+        public String ControlRisk { get; set; }
+
+        /// <summary>
+        /// 招标中位价减投标报价
+        /// </summary>
+        public String MidRisk { get; set; }
+
+        /// <summary>
+        /// 对招标限价的偏差率 (%)
+        /// </summary>
+        public String ERR2 { get; set; }
+
+        /// <summary>
+        /// 对招标中位价的偏差率 (%)
+        /// </summary>
+        public String ERR3 { get; set; }
+
+        /// <summary>
+        /// 风险得分
+        /// </summary>
+        public String RiskToPD { get; set; }
     }
 }

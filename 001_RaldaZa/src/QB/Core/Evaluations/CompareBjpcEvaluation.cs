@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 
+using QB.Core.Common;
 using QB.Core.Controllers;
 using QB.Core.DataModels;
 using QB.Core.Dto;
@@ -21,7 +22,7 @@ namespace QB.Core.Evaluations
     public class CompareBjpcEvaluation : EvaluationControllerBase, IEvaluationController
     {
         private GetJssHelper getJssHelper;
-        private CompareBjpcViewModel _viewModel;
+        protected CompareBjpcViewModel _viewModel;
         private readonly QbReportOptions qbOptions = new QbReportOptions(
                    3,
                    2,
@@ -31,6 +32,19 @@ namespace QB.Core.Evaluations
                    0,
                    true,
                    "电子评标报告");
+
+        public CompareBjpcEvaluation()
+            : base("标价偏差")
+        {
+        }
+
+        /// <summary>
+        /// The run without a window is the run itself (its rows are the view model's).
+        /// </summary>
+        public override void RunOnly()
+        {
+            this.Run();
+        }
 
         public override object ViewModel
         {
@@ -49,7 +63,7 @@ namespace QB.Core.Evaluations
 
              _viewModel = new CompareBjpcViewModel
              {
-                 BjpcList = result
+                 Bjpcs = result
              };
             var f = new ReportBjpc(this.qbOptions, result);
             this.ReportList.Add(f);
@@ -106,7 +120,7 @@ namespace QB.Core.Evaluations
                     var b = new Bjpc
                     {
                         Bidder = item,
-                        Pc = geths.GetBidderPriceByBidderPartInfo(item, "投标报价", "E"),
+                        Pc = decimal.Parse(geths.GetBidderPriceByBidderPartInfo(item, "投标报价", "E")),
                         MiddlePrice = geths.GetBidderPriceByBidderPartInfo(item, "投标中位价", "E"),
                         Mean = geths.GetBidderPriceByBidderPartInfo(item, "投标平均价", "E"),
                         StandardDeviation =
@@ -131,6 +145,28 @@ namespace QB.Core.Evaluations
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// 相对误差: each bid's deviation from the mean of the listed bids, in percent to two places
+        /// (Ptage, and PtageStr with a % sign); nothing when there is no list or the mean is 0.
+        /// </summary>
+        protected void CalcRelativeError(List<Bjpc> bjpcs)
+        {
+            if (bjpcs == null || bjpcs.Count == 0)
+            {
+                return;
+            }
+            decimal mean = bjpcs.Average(x => x.Pc);
+            if (mean == 0)
+            {
+                return;
+            }
+            foreach (Bjpc bjpc in bjpcs)
+            {
+                bjpc.Ptage = ((bjpc.Pc - mean) / mean * 100).ToDecimal(2, 0);
+                bjpc.PtageStr = bjpc.Ptage.ToString("f2") + "%";
+            }
         }
     }
 }

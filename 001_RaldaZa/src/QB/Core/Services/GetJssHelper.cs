@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Xml;
 using System.Xml.Schema;
 using QB.Core.Helpers;
+using QB.Model;
 
 namespace QB.Core.Services
 {
@@ -66,6 +68,69 @@ namespace QB.Core.Services
             });
             // Any message, warning or error, counts as failure.
             return sb.Length == 0;
+        }
+
+        /// <summary>
+        /// The formula service the figures are asked of.
+        /// </summary>
+        private readonly JzwContext _context;
+
+        public GetJssHelper(JzwContext context)
+        {
+            _context = context;
+        }
+
+        /// <summary>
+        /// 计算式金额 of a document: the formula (Item1, total less provisional sums and owner-supplied
+        /// materials, as GerJss gives it) and its amount (Item2[0]) on the document's figures; the
+        /// exchange file holds no provisional sums, so ZLJ and ZGJ count 0.
+        /// </summary>
+        public Tuple<string, List<decimal>> GetJssJEFormDoc(Document doc)
+        {
+            string msg;
+            decimal total = doc.GetTotalPrice(out msg);
+            string jss = GerJss(true, false, doc.JGCLF != 0);
+            return new Tuple<string, List<decimal>>(jss, new List<decimal> { RepalceBL(0m, 0m, doc.JGCLF, total, doc.ZBKZJ, jss) });
+        }
+
+        /// <summary>
+        /// 计算式金额 of each bidder's document, in the bidders' order (Item1 the first one's formula).
+        /// </summary>
+        public Tuple<string, List<decimal>> GetJssJEFormBidders(List<Bidder> bidders)
+        {
+            string jss = null;
+            List<decimal> amounts = new List<decimal>();
+            foreach (Bidder bidder in bidders)
+            {
+                Tuple<string, List<decimal>> one = GetJssJEFormDoc(bidder.Document);
+                jss = jss ?? one.Item1;
+                amounts.AddRange(one.Item2);
+            }
+            return new Tuple<string, List<decimal>>(jss, amounts);
+        }
+
+        /// <summary>
+        /// The figure a part (投标报价, 招标限价, 投标中位价, ...) of the bidder's summary holds in the column,
+        /// as the formula service gives it; where it gives none, the bid's own figures: 投标报价 its
+        /// total, 招标限价 the file's control price, any other part 0.
+        /// </summary>
+        public string GetBidderPriceByBidderPartInfo(Bidder bidder, string partName, string column)
+        {
+            string value = _context == null ? null : _context.GetJson("BidderPartInfo", bidder.Name, partName, column);
+            if (!string.IsNullOrEmpty(value))
+            {
+                return value;
+            }
+            string msg;
+            switch (partName)
+            {
+                case "投标报价":
+                    return bidder.Document.GetTotalPrice(out msg).ToString();
+                case "招标限价":
+                    return bidder.Document.ZBKZJ.ToString();
+                default:
+                    return "0";
+            }
         }
     }
 }

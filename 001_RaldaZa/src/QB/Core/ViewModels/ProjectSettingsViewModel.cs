@@ -71,7 +71,7 @@ namespace QB.Core.ViewModels
             // null SelectedEvalTemplate throws here.
             QB.Main.ProjectService.Project.Setting.EvalTemplate.WorksheetQuantityUnit = (int)UnitTypeExtensionMethods.GetUnitType(QB.Main.ProjectService.Project.Setting.WorksheetQuantityUnit);
             // Serialized after all assignments so the file holds the new selections.
-            QB.Main.Xml.Serialize(sFile, typeof(ProjectSetting), QB.Main.ProjectService.Project.Setting);
+            QB.Main.Xml.Serialize(sFile, typeof(ProjectSettings), QB.Main.ProjectService.Project.Setting);
             this.Close();
         }
     }

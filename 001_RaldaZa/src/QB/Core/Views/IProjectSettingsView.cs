@@ -7,7 +7,7 @@ namespace QB.Core.Views
 		/// <summary>
 		/// Same owner-as-object pattern as the other dialogs.
 		/// </summary>
-		void ShowDialog(object owner);
+		bool ShowDialog(object owner);
 
 		void Close();
 	}

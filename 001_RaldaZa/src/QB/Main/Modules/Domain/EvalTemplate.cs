@@ -77,5 +77,10 @@ namespace QB.Main.Modules.Domain
 
             return evalTemplate;
         }
+
+        /// <summary>
+        /// 工作表工程量单位 of the template, as a UnitType number.
+        /// </summary>
+        public int WorksheetQuantityUnit { get; set; }
     }
 }

@@ -249,5 +249,10 @@ namespace QB.Main.Modules.Domain
         /// 项目模板: the templates the project's deadline dialog offers (none until they are set).
         /// </summary>
         public System.Collections.ObjectModel.ObservableCollection<ProjectTemplate> ProjectTemplates { get; set; }
+
+        /// <summary>
+        /// 评标参数: the project's settings (written to import/Setting/ProjectSetting.xml beside the project file).
+        /// </summary>
+        public ProjectSettings Setting { get; set; }
     }
 }

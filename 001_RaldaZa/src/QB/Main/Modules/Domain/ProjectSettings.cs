@@ -73,5 +73,11 @@ namespace QB.Main.Modules.Domain
 
             this._evalItems = Evaluators.GetEvalItems();
         }
+
+        /// <summary>
+        /// 工作表工程量单位: the unit name of the worksheets' amounts (元 or 万元).
+        /// </summary>
+        [DataMember]
+        public string WorksheetQuantityUnit { get; set; }
     }
 }

@@ -1,0 +1,24 @@
+using System;
+
+namespace QB.Core
+{
+    /// <summary>
+    /// Rounding of QB's amounts.
+    /// </summary>
+    public static class DecimalExtensions
+    {
+        /// <summary>
+        /// The value to the given places: mode 0 rounds half away from zero, any other mode cuts the
+        /// further places off.
+        /// </summary>
+        public static decimal ToDecimal(this decimal value, int decimals, int mode)
+        {
+            if (mode == 0)
+            {
+                return Math.Round(value, decimals, MidpointRounding.AwayFromZero);
+            }
+            decimal factor = (decimal)Math.Pow(10, decimals);
+            return Math.Truncate(value * factor) / factor;
+        }
+    }
+}
