@@ -73,5 +73,15 @@ namespace QB.Core.Controllers
             GetResult();
             return _viewModel;
         }
+
+        /// <summary>
+        /// 获取结果: compares the checked bids again and shows the rows with their relative errors.
+        /// </summary>
+        private void GetResult()
+        {
+            var result = Compare();
+            CalcRelativeError(result);
+            this._viewModel.Bjpcs = result;
+        }
     }
 }

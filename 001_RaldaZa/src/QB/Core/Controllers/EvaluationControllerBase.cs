@@ -21,7 +21,7 @@ namespace QB.Core.Controllers
     {
         private EvaluationResult _evaluationResult;
 
-        private DocumentRoot _root = null;
+        protected DocumentRoot _root = null;
 
         private Guid _key;
         private string _name;
@@ -225,5 +225,37 @@ namespace QB.Core.Controllers
         protected virtual void ResolveDocumentByDataHandler(DeviationUnitSetup data)
         {
         }
+
+        [NonSerialized]
+        private ProgressService _progressService;
+
+        /// <summary>
+        /// Where the controller posts its long steps (进度).
+        /// </summary>
+        protected ProgressService progressService
+        {
+            get { return _progressService ?? (_progressService = new ProgressService()); }
+        }
+
+        /// <summary>
+        /// Hands the controller its view model's property changes.
+        /// </summary>
+        [NonSerialized]
+        protected InitController _initController = new InitController();
+
+        /// <summary>
+        /// 已选比较标准: a comparison standard (datum) has been chosen.
+        /// </summary>
+        public bool IsSelectedDatum { get; set; }
+
+        /// <summary>
+        /// 统计: the comparison counts statistically.
+        /// </summary>
+        public bool Statistical { get; set; }
+
+        /// <summary>
+        /// 转换成功: the results were already converted for the view, so Show keeps them.
+        /// </summary>
+        public bool IsConversionSuccess { get; set; }
     }
 }

@@ -86,5 +86,33 @@ namespace QB.Core.ViewModels
         #endregion
 
 
+
+        /// <summary>
+        /// The view's message box.
+        /// </summary>
+        public MessageBoxService MessageBoxService { get; } = new MessageBoxService();
+
+        /// <summary>
+        /// 基准偏差价: the chosen comparison standard's price.
+        /// </summary>
+        public decimal DatumPiciPrice { get; set; }
+
+        /// <summary>
+        /// The comparison gave its rows.
+        /// </summary>
+        public bool IsCompareSuccess
+        {
+            get { return Bjpcs != null; }
+        }
+
+        /// <summary>
+        /// Takes out the rows (the view is closing).
+        /// </summary>
+        public void BatchRemove()
+        {
+            Bjpcs = null;
+            BjpcsCopy = null;
+            SelectItem = null;
+        }
     }
 }
