@@ -510,7 +510,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void PriceDeviationEvaluation_OnTheProgramsOwnExports_GivesTheBidsTotalAndItsGapToTheControlPrice()
+        public void PriceDeviationEvaluation_OnTheProgramsOwnExports_GivesEachBidsTotalAndItsDeviationFromTheMean()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
@@ -518,24 +518,29 @@ namespace RaldaZa.Tests
             wall.DJ = 450;
             string tender = Path.Combine(Path.GetTempPath(), "raldaza-qb-tender-" + Guid.NewGuid().ToString("N") + ".xml");
             string bid = Path.Combine(Path.GetTempPath(), "raldaza-qb-bid-" + Guid.NewGuid().ToString("N") + ".xml");
+            string bid2 = Path.Combine(Path.GetTempPath(), "raldaza-qb-bid2-" + Guid.NewGuid().ToString("N") + ".xml");
             try
             {
+                // The tender, then two bids from the same project: 12 × 430 = 5160 and 12 × 470 = 5640 (mean 5400).
                 WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, tender));
                 wall.DJ = 430;
                 WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, bid));
+                wall.DJ = 470;
+                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, bid2));
 
-                EvaluationResult result = QbUtils.GetReportOnly(tender, bid, null, new QbOptions(), new ZYItemsAmplitudeSetting(), "标价偏差", CancellationToken.None);
+                var options = new QB.Core.QbReportOptions { InputFiles = new List<string> { tender, bid, bid2 } };
+                EvaluationResult result = QB.App.Lite.QbReportOnly.ExportOnly(options, QB.Core.MajorItemOptions.Default, QB.Core.MajorMaterialOptions.Default, "标价偏差");
                 var rows = ((QB.Core.ViewModels.CompareBjpcViewModel)result.Evaluation.ViewModel).Bjpcs;
-                Bjpc row = Assert.Single(rows);
-                Assert.Equal(5160m, row.Pc);
-                Assert.Equal((decimal.Parse(row.Max) - 5160m).ToString("f2"), row.ControlRisk);
-                Assert.Equal("0.00%", row.PtageStr);
+                Assert.Equal(new[] { 5160m, 5640m }, rows.Select(r => r.Pc));
+                Assert.Equal(new[] { "-4.44%", "4.44%" }, rows.Select(r => r.PtageStr));
+                Assert.Equal((decimal.Parse(rows[0].Max) - 5160m).ToString("f2"), rows[0].ControlRisk);
             }
             finally
             {
                 ProjectFileJobsTests.CloseView(app, workspace);
                 File.Delete(tender);
                 File.Delete(bid);
+                File.Delete(bid2);
             }
         }
     }
