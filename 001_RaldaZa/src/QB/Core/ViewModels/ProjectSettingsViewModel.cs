@@ -22,6 +22,11 @@ namespace QB.Core.ViewModels
     [ComVisible(false)]
     public class ProjectSettingsViewModel : ViewModel<IProjectSettingsView>
     {
+        public ProjectSettingsViewModel()
+        {
+            this.OkCommand = new DelegateCommand(Ok);
+        }
+
         public ObservableCollection<CalcTemplate> CalcTemplates
         { get; set; }
 
