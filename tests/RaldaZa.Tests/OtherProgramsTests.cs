@@ -376,7 +376,7 @@ namespace RaldaZa.Tests
         public void NewProjectSettings_ListTheEvaluationsTheControllerRuns_AndTheDefaultTemplatesAddCommandNamesItsItems()
         {
             var settings = new QB.Main.Modules.Domain.ProjectSettings();
-            Assert.Equal(new[] { "清单评审", "组价评标", "主要项目评审", "主要材料评审", "报价一致性", "报价汇总" }, settings.EvalItems.Select(e => e.Name));
+            Assert.Equal(new[] { "清单评审", "组价评标", "主要项目评审", "主要材料评审", "报价一致性", "报价汇总", "标价偏差" }, settings.EvalItems.Select(e => e.Name));
             Assert.Equal("QB.Core.Evaluations.CompareQdEvaluation", settings.EvalItems[0].FullClassName);
             Assert.Equal(2, settings.CalcTemplate.Decimals);
 
@@ -506,6 +506,41 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
                 File.Delete(tender);
                 File.Delete(bid);
+            }
+        }
+
+        [Fact]
+        public void PriceDeviationEvaluation_OnTheProgramsOwnExports_GivesEachBidsTotalAndItsDeviationFromTheMean()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            var wall = CatalogCommandsTests.Find(workspace, "分项1").XmItems.OfType<RaldaZa.QD2013.Model.XmItem>().Single();
+            wall.DJ = 450;
+            string tender = Path.Combine(Path.GetTempPath(), "raldaza-qb-tender-" + Guid.NewGuid().ToString("N") + ".xml");
+            string bid = Path.Combine(Path.GetTempPath(), "raldaza-qb-bid-" + Guid.NewGuid().ToString("N") + ".xml");
+            string bid2 = Path.Combine(Path.GetTempPath(), "raldaza-qb-bid2-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                // The tender, then two bids from the same project: 12 × 430 = 5160 and 12 × 470 = 5640 (mean 5400).
+                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, tender));
+                wall.DJ = 430;
+                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, bid));
+                wall.DJ = 470;
+                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, bid2));
+
+                var options = new QB.Core.QbReportOptions { InputFiles = new List<string> { tender, bid, bid2 } };
+                EvaluationResult result = QB.App.Lite.QbReportOnly.ExportOnly(options, QB.Core.MajorItemOptions.Default, QB.Core.MajorMaterialOptions.Default, "标价偏差");
+                var rows = ((QB.Core.ViewModels.CompareBjpcViewModel)result.Evaluation.ViewModel).Bjpcs;
+                Assert.Equal(new[] { 5160m, 5640m }, rows.Select(r => r.Pc));
+                Assert.Equal(new[] { "-4.44%", "4.44%" }, rows.Select(r => r.PtageStr));
+                Assert.Equal((decimal.Parse(rows[0].Max) - 5160m).ToString("f2"), rows[0].ControlRisk);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(tender);
+                File.Delete(bid);
+                File.Delete(bid2);
             }
         }
     }

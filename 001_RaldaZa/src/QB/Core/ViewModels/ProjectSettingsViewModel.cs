@@ -22,6 +22,11 @@ namespace QB.Core.ViewModels
     [ComVisible(false)]
     public class ProjectSettingsViewModel : ViewModel<IProjectSettingsView>
     {
+        public ProjectSettingsViewModel()
+        {
+            this.OkCommand = new DelegateCommand(Ok);
+        }
+
         public ObservableCollection<CalcTemplate> CalcTemplates
         { get; set; }
 
@@ -71,7 +76,7 @@ namespace QB.Core.ViewModels
             // null SelectedEvalTemplate throws here.
             QB.Main.ProjectService.Project.Setting.EvalTemplate.WorksheetQuantityUnit = (int)UnitTypeExtensionMethods.GetUnitType(QB.Main.ProjectService.Project.Setting.WorksheetQuantityUnit);
             // Serialized after all assignments so the file holds the new selections.
-            QB.Main.Xml.Serialize(sFile, typeof(ProjectSetting), QB.Main.ProjectService.Project.Setting);
+            QB.Main.Xml.Serialize(sFile, typeof(ProjectSettings), QB.Main.ProjectService.Project.Setting);
             this.Close();
         }
     }
