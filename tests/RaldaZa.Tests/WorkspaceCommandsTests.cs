@@ -972,5 +972,29 @@ namespace RaldaZa.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void CatalogSetProperties_OpensTheProjectPropertiesWindow_WhoseOkPutsTheTotalsDecimalPlacesIntoTheProject()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            try
+            {
+                workspace.Document.IsModified = false;
+                RunAnswered(() => WorkspaceRunnerTests.Run("目录.设置属性", workspace), form =>
+                {
+                    Assert.Equal("工程属性窗体", form.GetType().Name);
+                    Field<NumericUpDown>(form, "numZj").Value = 0;
+                    Field<Button>(form, "button1").PerformClick();
+                });
+                AccuracySetting setting = workspace.Document.Settings.AccuracySetting;
+                Assert.Equal(0, setting.GetAccuracyGroupByKey("工程.总造价").GetAccuracyRuleByKey("工程.总造价").Value);
+                Assert.True(workspace.Document.IsModified);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

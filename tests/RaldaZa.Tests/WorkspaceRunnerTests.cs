@@ -203,11 +203,12 @@ namespace RaldaZa.Tests
         [Fact]
         public void CatalogSetProperties_IsACatalogViewActionThatLeavesNoUndoEntry()
         {
-            DocumentWorkspace workspace = NewBareWorkspace();
+            DocumentWorkspace workspace = NewWorkspace();
             IWorkspaceAction action = new WorkspaceActionFactory().NewAction("目录.设置属性", 0);
 
             Assert.IsAssignableFrom<GcCatalogViewAction>(action);
-            Assert.Null(((DocumentWorkspaceAction)action).PerformAction(workspace));
+            WorkspaceCommandsTests.RunAnswered(() => Assert.Null(((DocumentWorkspaceAction)action).PerformAction(workspace)),
+                form => form.Close());
         }
     }
 }
