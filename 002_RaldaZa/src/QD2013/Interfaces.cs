@@ -512,6 +512,21 @@ namespace RaldaZa.QD2013
       /// Runs a monitored piece of work as a command: its step goes on the history.
       /// </summary>
       WorkspaceUndoManager UndoManager { get; }
+
+      /// <summary>
+      /// The workspace's kind: QD for a bill (清单) project.
+      /// </summary>
+      string WsType { get; }
+
+      /// <summary>
+      /// The workspace's configuration.
+      /// </summary>
+      WorkspaceConfig Config { get; }
+
+      /// <summary>
+      /// 当前分部分项: the shown bill page's selection and the project's result info; null when no bill page is shown.
+      /// </summary>
+      FbFxBase CurFbFxBase { get; }
     }
 
     /// <summary>

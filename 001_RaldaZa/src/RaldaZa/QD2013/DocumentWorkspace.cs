@@ -2057,5 +2057,50 @@ namespace RaldaZa.QD2013
         {
             get { return new WorkspaceUndoManager(this); }
         }
+
+        /// <summary>
+        /// The workspace's kind: every project of this program is a bill (清单) project.
+        /// </summary>
+        public string WsType
+        {
+            get { return "QD"; }
+        }
+
+        private readonly WorkspaceConfig _config = new WorkspaceConfig();
+
+        public WorkspaceConfig Config
+        {
+            get { return _config; }
+        }
+
+        /// <summary>
+        /// 当前分部分项: the shown bill page's selected rows (the focused row when none is selected), rations
+        /// (rows under another) and bills apart, with the project's tax mode; null when no bill page is shown.
+        /// </summary>
+        public FbFxBase CurFbFxBase
+        {
+            get
+            {
+                var view = ActiveExpansionView as RaldaZa.QD2013.CalculateDetail.CalculateDetailView;
+                if (view == null)
+                    return null;
+                var rows = new List<TreeListNode>();
+                foreach (TreeListNode node in view.tlItems.Selection)
+                    rows.Add(node);
+                if (rows.Count == 0 && view.tlItems.FocusedNode != null)
+                    rows.Add(view.tlItems.FocusedNode);
+                var rations = new List<XmItem>();
+                var bills = new List<XmItem>();
+                foreach (TreeListNode node in rows)
+                {
+                    XmItem item = node.Tag as XmItem;
+                    if (item != null)
+                        (node.ParentNode != null ? rations : bills).Add(item);
+                }
+                GcPayTaxMode mode = _document == null ? GcPayTaxMode.yb : _document.PayTaxMode;
+                string taxMode = mode == GcPayTaxMode.jy ? "简易计税法" : mode == GcPayTaxMode.yys ? "营业税计税法" : "一般计税法";
+                return new FbFxBase(rations, bills, new FbFxResultInfo { DqZzfs = taxMode, FbBzDm = "GB50500-2013" });
+            }
+        }
     }
 }

@@ -429,5 +429,15 @@ namespace RaldaZa.Framework.Extension
             System.Guid value;
             return System.Guid.TryParse(text, out value) ? value : System.Guid.Empty;
         }
+
+        /// <summary>
+        /// Where the part stands in the text (ordinal); -1 when either is null or the part is not in it.
+        /// </summary>
+        public static int CxIndexOf(this string text, string part)
+        {
+            if (text == null || part == null)
+                return -1;
+            return text.IndexOf(part, System.StringComparison.Ordinal);
+        }
     }
 }

@@ -295,6 +295,119 @@ namespace RaldaZa.QD2013.CalculateDetail
         private System.ComponentModel.BackgroundWorker _backgroundWorker1;
 
         /// <summary>
+        /// The conversion commands the workspace hands on to this page (HsBaseAction): 基本换算 opens the batch
+        /// conversion dialog (DeBatchHsForm) on the selected rations.
+        /// </summary>
+        public override bool PerformExpansionViewAction(string actionName, System.Collections.Generic.Dictionary<string, object> dirObjects)
+        {
+            if (actionName == "基本换算")
+                return this.BatchConvert();
+            return base.PerformExpansionViewAction(actionName, dirObjects);
+        }
+
+        /// <summary>
+        /// 基本换算: the dialog lists the selected rations (the focused one when no row is selected), all ticked; on OK
+        /// the ticked rations' lines take the factors typed (DeBatchHsForm.GetKhsOpr), as one step of the history.
+        /// </summary>
+        private bool BatchConvert()
+        {
+            FbFxBase fbfx = this.Workspace == null ? null : this.Workspace.CurFbFxBase;
+            if (fbfx == null || fbfx.FxGclList.Count == 0)
+                return false;
+            using (var form = new RaldaZa.QD2013.HsUI.DeBatchHsForm { WorkSpace = this.Workspace })
+            {
+                form.Init();
+                form.BindRations(fbfx.FxGclList);
+                if (form.ShowDialog(this) != DialogResult.OK)
+                    return false;
+                var rations = form.RationList.ToList();
+                KhsOpr opr = form.GetKhsOpr(rations);
+                if (opr == null || rations.Count == 0)
+                    return false;
+                return this.PerformAction(ws => this.ConvertRations(ws, rations, opr), false);
+            }
+        }
+
+        /// <summary>
+        /// Each line of the rations takes its category's quantity factor (人工 RGSLXS, 材料 QTXPCLFLXS, 机械 JXRGSLXS,
+        /// 主材 ZCSLXS, 设备 SBSLXS) and unit-price factor (RGDJZJS, QTXPCLDJZJS, JXDJZJS, ZCDJZJS, SBDJZJS; 0 leaves the
+        /// price); each ration gets a 基本换算 log naming the factors and is calculated again. Undo puts the lines and
+        /// logs back.
+        /// </summary>
+        private IHistoryMemento ConvertRations(IDocumentWorkspace workspace, System.Collections.Generic.List<XmItem> rations, KhsOpr opr)
+        {
+            var before = new System.Collections.Generic.List<Tuple<HLItem, double, double>>();
+            foreach (XmItem ration in rations)
+                foreach (HLItem line in ration.HLItems)
+                    before.Add(Tuple.Create(line, line.SL, line.DJ));
+            string text = ConversionText(opr);
+            var logs = new System.Collections.Generic.List<Tuple<XmItem, DePubHsLog>>();
+            Action calc = () =>
+            {
+                DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+                if (documentWorkspace != null)
+                    rations.ForEach(ration => documentWorkspace.CalcElement(ration));
+                this.RefreshData();
+            };
+            return new Memento(workspace, () =>
+            {
+                foreach (var line in before)
+                {
+                    line.Item1.SL = line.Item2;
+                    line.Item1.DJ = line.Item3;
+                }
+                foreach (var log in logs)
+                    log.Item1.DeHs.DePubHsLogs.Remove(log.Item2);
+                calc();
+            }, () =>
+            {
+                foreach (var line in before)
+                {
+                    string kind = string.IsNullOrEmpty(line.Item1.LB) ? "材" : line.Item1.LB.Substring(0, 1);
+                    double sl = kind == "人" ? opr.RGSLXS : kind == "机" ? opr.JXRGSLXS : kind == "主" ? opr.ZCSLXS : kind == "设" ? opr.SBSLXS : opr.QTXPCLFLXS;
+                    double dj = kind == "人" ? opr.RGDJZJS : kind == "机" ? opr.JXDJZJS : kind == "主" ? opr.ZCDJZJS : kind == "设" ? opr.SBDJZJS : opr.QTXPCLDJZJS;
+                    // The dialog's factors come as single-precision numbers: 1.1 is taken as 1.1, not 1.10000002384.
+                    line.Item1.SL = line.Item2 * RaldaZa.QD2013.HsUI.NumUti.Round(sl, 6);
+                    if (dj != 0)
+                        line.Item1.DJ = line.Item3 * RaldaZa.QD2013.HsUI.NumUti.Round(dj, 6);
+                }
+                foreach (XmItem ration in rations)
+                {
+                    if (ration.DeHs == null)
+                        ration.DeHs = new DeHs(ration);
+                    if (ration.DeHs.DePubHsLogs == null)
+                        ration.DeHs.DePubHsLogs = new ElementList<DePubHsLog>();
+                    logs.Add(Tuple.Create(ration, ration.DeHs.NewHsLog(HsType.JbHs, text)));
+                }
+                calc();
+            });
+        }
+
+        /// <summary>
+        /// The log's text: each factor that changes something, as 人工数量×1.1 人工单价×1.2 ...
+        /// </summary>
+        private static string ConversionText(KhsOpr opr)
+        {
+            var parts = new System.Collections.Generic.List<string>();
+            Action<string, double, double> add = (name, value, none) =>
+            {
+                if (value != none)
+                    parts.Add(name + "×" + RaldaZa.QD2013.HsUI.NumUti.Round(value, 6));
+            };
+            add("人工数量", opr.RGSLXS, 1);
+            add("材料数量", opr.QTXPCLFLXS, 1);
+            add("机械数量", opr.JXRGSLXS, 1);
+            add("主材数量", opr.ZCSLXS, 1);
+            add("设备数量", opr.SBSLXS, 1);
+            add("人工单价", opr.RGDJZJS, 0);
+            add("材料单价", opr.QTXPCLDJZJS, 0);
+            add("机械单价", opr.JXDJZJS, 0);
+            add("主材单价", opr.ZCDJZJS, 0);
+            add("设备单价", opr.SBDJZJS, 0);
+            return "基本换算 " + string.Join(" ", parts);
+        }
+
+        /// <summary>
         /// 所选行的项目（次序为树的次序）
         /// </summary>
         public System.Collections.Generic.List<XmItem> GetSelectedItems()

@@ -2,6 +2,382 @@ namespace RaldaZa.QD2013.HsUI
 {
     partial class DeBatchHsForm
     {
+        /// <summary>
+        /// The dialog: the rations to convert (ticked, with a filter and select buttons) on the left; on the right the range,
+        /// the 定额合价 box with the unit-price factors (单价系数) and quantity factors (数量系数) of labour (人工), materials
+        /// (材料), machines (机械), main materials (主材) and equipment (设备), the machine labour factor, the price base and the
+        /// switches; OK and Cancel below.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.ultraPanel1 = new System.Windows.Forms.Panel();
+            this.ultraPanel2 = new System.Windows.Forms.Panel();
+            this.ultraPanel3 = new System.Windows.Forms.Panel();
+            this.ultraPanel4 = new System.Windows.Forms.Panel();
+            this.ultraPanel5 = new System.Windows.Forms.Panel();
+            this.ultraPanel6 = new System.Windows.Forms.Panel();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.toolStrip1 = new System.Windows.Forms.ToolStrip();
+            this.btnSelectAllItems = new System.Windows.Forms.ToolStripButton();
+            this.btnUnselectAllItems = new System.Windows.Forms.ToolStripButton();
+            this.btnReverseSelect = new System.Windows.Forms.ToolStripButton();
+            this.toolStripLabel1 = new System.Windows.Forms.ToolStripLabel();
+            this.txtFilter = new System.Windows.Forms.ToolStripTextBox();
+            this.lstRations = new System.Windows.Forms.ListView();
+            this.colCheck = new System.Windows.Forms.ColumnHeader();
+            this.colBH = new System.Windows.Forms.ColumnHeader();
+            this.colMC = new System.Windows.Forms.ColumnHeader();
+            this.rbtnGc = new System.Windows.Forms.RadioButton();
+            this.rbtndx = new System.Windows.Forms.RadioButton();
+            this.rbtnDw = new System.Windows.Forms.RadioButton();
+            this.rbtnFx = new System.Windows.Forms.RadioButton();
+            this.rbtnCurList = new System.Windows.Forms.RadioButton();
+            this.rbtnCur = new System.Windows.Forms.RadioButton();
+            this.rbnDEJJ = new System.Windows.Forms.RadioButton();
+            this.rbnQDDJ = new System.Windows.Forms.RadioButton();
+            this.chkHSBCP = new DevExpress.XtraEditors.CheckEdit();
+            this.chkUncludeZC = new DevExpress.XtraEditors.CheckEdit();
+            this.ceUncludeSb = new DevExpress.XtraEditors.CheckEdit();
+            this.btnOK = new DevExpress.XtraEditors.SimpleButton();
+            this.btnCancel = new DevExpress.XtraEditors.SimpleButton();
+            this.label1 = new System.Windows.Forms.Label();
+            this.label2 = new System.Windows.Forms.Label();
+            this.label3 = new System.Windows.Forms.Label();
+            this.label4 = new System.Windows.Forms.Label();
+            this.label5 = new System.Windows.Forms.Label();
+            this.label6 = new System.Windows.Forms.Label();
+            this.label7 = new System.Windows.Forms.Label();
+            this.label8 = new System.Windows.Forms.Label();
+            this.label9 = new System.Windows.Forms.Label();
+            this.label10 = new System.Windows.Forms.Label();
+            this.label11 = new System.Windows.Forms.Label();
+            this.label13 = new System.Windows.Forms.Label();
+            this.edtRGDJXS = new System.Windows.Forms.TextBox();
+            this.edtFCDJXS = new System.Windows.Forms.TextBox();
+            this.edtJXDJXS = new System.Windows.Forms.TextBox();
+            this.edtZCDJXS = new System.Windows.Forms.TextBox();
+            this.edtSBDJXS = new System.Windows.Forms.TextBox();
+            this.edtRGSLXS = new System.Windows.Forms.TextBox();
+            this.edtFCSLXS = new System.Windows.Forms.TextBox();
+            this.edtJXSLXS = new System.Windows.Forms.TextBox();
+            this.edtZCSLXS = new System.Windows.Forms.TextBox();
+            this.edtSBSLXS = new System.Windows.Forms.TextBox();
+            this.edtJXRGSLXS = new System.Windows.Forms.TextBox();
+            this.edtDEJJ = new System.Windows.Forms.TextBox();
+            this.edtQDDJ = new System.Windows.Forms.TextBox();
+            this.SuspendLayout();
+            // 
+            // lstRations: the rations, a ticked row is converted
+            // 
+            this.lstRations.CheckBoxes = true;
+            this.lstRations.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.colCheck, this.colBH, this.colMC });
+            this.lstRations.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lstRations.FullRowSelect = true;
+            this.lstRations.Name = "lstRations";
+            this.lstRations.View = System.Windows.Forms.View.Details;
+            this.colCheck.Text = "选择";
+            this.colCheck.Width = 40;
+            this.colBH.Text = "编号";
+            this.colBH.Width = 100;
+            this.colMC.Text = "名称";
+            this.colMC.Width = 200;
+            // 
+            // toolStrip1
+            // 
+            this.btnSelectAllItems.Name = "btnSelectAllItems";
+            this.btnSelectAllItems.Text = "全选";
+            this.btnSelectAllItems.Click += new System.EventHandler(this.btnSelectAllItems_Click);
+            this.btnUnselectAllItems.Name = "btnUnselectAllItems";
+            this.btnUnselectAllItems.Text = "全不选";
+            this.btnUnselectAllItems.Click += new System.EventHandler(this.btnUnselectAllItems_Click);
+            this.btnReverseSelect.Name = "btnReverseSelect";
+            this.btnReverseSelect.Text = "反选";
+            this.btnReverseSelect.Click += new System.EventHandler(this.btnReverseSelect_Click);
+            this.toolStripLabel1.Name = "toolStripLabel1";
+            this.toolStripLabel1.Text = "查找";
+            this.txtFilter.Name = "txtFilter";
+            this.txtFilter.TextChanged += new System.EventHandler(this.txtFilter_TextChanged);
+            this.txtFilter.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtFilter_KeyPress);
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.btnSelectAllItems, this.btnUnselectAllItems, this.btnReverseSelect, this.toolStripLabel1, this.txtFilter });
+            this.toolStrip1.Name = "toolStrip1";
+            // 
+            // ultraPanel5: the rations' side
+            // 
+            this.ultraPanel5.Controls.Add(this.lstRations);
+            this.ultraPanel5.Controls.Add(this.toolStrip1);
+            this.ultraPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ultraPanel5.Name = "ultraPanel5";
+            // 
+            // groupBox2: the range
+            // 
+            this.groupBox2.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupBox2.Height = 70;
+            this.groupBox2.Name = "groupBox2";
+            this.groupBox2.Text = "范围";
+            this.rbtnGc.AutoSize = true;
+            this.rbtnGc.Location = new System.Drawing.Point(8, 18);
+            this.rbtnGc.Name = "rbtnGc";
+            this.rbtnGc.Text = "整个工程";
+            this.groupBox2.Controls.Add(this.rbtnGc);
+            this.rbtndx.AutoSize = true;
+            this.rbtndx.Location = new System.Drawing.Point(90, 18);
+            this.rbtndx.Name = "rbtndx";
+            this.rbtndx.Text = "单项工程";
+            this.groupBox2.Controls.Add(this.rbtndx);
+            this.rbtnDw.AutoSize = true;
+            this.rbtnDw.Location = new System.Drawing.Point(172, 18);
+            this.rbtnDw.Name = "rbtnDw";
+            this.rbtnDw.Text = "单位工程";
+            this.groupBox2.Controls.Add(this.rbtnDw);
+            this.rbtnFx.AutoSize = true;
+            this.rbtnFx.Location = new System.Drawing.Point(254, 18);
+            this.rbtnFx.Name = "rbtnFx";
+            this.rbtnFx.Text = "分部分项";
+            this.groupBox2.Controls.Add(this.rbtnFx);
+            this.rbtnCurList.AutoSize = true;
+            this.rbtnCurList.Location = new System.Drawing.Point(8, 42);
+            this.rbtnCurList.Name = "rbtnCurList";
+            this.rbtnCurList.Text = "当前清单";
+            this.groupBox2.Controls.Add(this.rbtnCurList);
+            this.rbtnCur.AutoSize = true;
+            this.rbtnCur.Location = new System.Drawing.Point(90, 42);
+            this.rbtnCur.Name = "rbtnCur";
+            this.rbtnCur.Text = "所选定额";
+            this.groupBox2.Controls.Add(this.rbtnCur);
+            this.rbtnCur.Checked = true;
+            this.rbtnCur.CheckedChanged += new System.EventHandler(this.rbtnCur_CheckedChanged);
+            // 
+            // groupBox1: the factors (定额合价 or 清单合价, set by Init)
+            // 
+            this.groupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Text = "定额合价";
+            this.label5.AutoSize = true;
+            this.label5.Location = new System.Drawing.Point(90, 22);
+            this.label5.Name = "label5";
+            this.label5.Text = "人工";
+            this.groupBox1.Controls.Add(this.label5);
+            this.label6.AutoSize = true;
+            this.label6.Location = new System.Drawing.Point(170, 22);
+            this.label6.Name = "label6";
+            this.label6.Text = "材料";
+            this.groupBox1.Controls.Add(this.label6);
+            this.label7.AutoSize = true;
+            this.label7.Location = new System.Drawing.Point(250, 22);
+            this.label7.Name = "label7";
+            this.label7.Text = "机械";
+            this.groupBox1.Controls.Add(this.label7);
+            this.label8.AutoSize = true;
+            this.label8.Location = new System.Drawing.Point(330, 22);
+            this.label8.Name = "label8";
+            this.label8.Text = "主材";
+            this.groupBox1.Controls.Add(this.label8);
+            this.label9.AutoSize = true;
+            this.label9.Location = new System.Drawing.Point(410, 22);
+            this.label9.Name = "label9";
+            this.label9.Text = "设备";
+            this.groupBox1.Controls.Add(this.label9);
+            this.label10.AutoSize = true;
+            this.label10.Location = new System.Drawing.Point(8, 48);
+            this.label10.Name = "label10";
+            this.label10.Text = "单价系数";
+            this.groupBox1.Controls.Add(this.label10);
+            this.label11.AutoSize = true;
+            this.label11.Location = new System.Drawing.Point(8, 76);
+            this.label11.Name = "label11";
+            this.label11.Text = "数量系数";
+            this.groupBox1.Controls.Add(this.label11);
+            this.label13.AutoSize = true;
+            this.label13.Location = new System.Drawing.Point(8, 104);
+            this.label13.Name = "label13";
+            this.label13.Text = "机械人工数量系数";
+            this.groupBox1.Controls.Add(this.label13);
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(8, 132);
+            this.label2.Name = "label2";
+            this.label2.Text = "定额基价";
+            this.groupBox1.Controls.Add(this.label2);
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(8, 160);
+            this.label1.Name = "label1";
+            this.label1.Text = "清单单价";
+            this.groupBox1.Controls.Add(this.label1);
+            this.edtRGDJXS.Location = new System.Drawing.Point(90, 45);
+            this.edtRGDJXS.Name = "edtRGDJXS";
+            this.edtRGDJXS.Size = new System.Drawing.Size(70, 21);
+            this.edtRGDJXS.Text = "1";
+            this.edtRGDJXS.Leave += new System.EventHandler(this.TextEditFocuseLeave);
+            this.groupBox1.Controls.Add(this.edtRGDJXS);
+            this.edtFCDJXS.Location = new System.Drawing.Point(170, 45);
+            this.edtFCDJXS.Name = "edtFCDJXS";
+            this.edtFCDJXS.Size = new System.Drawing.Size(70, 21);
+            this.edtFCDJXS.Text = "1";
+            this.edtFCDJXS.Leave += new System.EventHandler(this.TextEditFocuseLeave);
+            this.groupBox1.Controls.Add(this.edtFCDJXS);
+            this.edtJXDJXS.Location = new System.Drawing.Point(250, 45);
+            this.edtJXDJXS.Name = "edtJXDJXS";
+            this.edtJXDJXS.Size = new System.Drawing.Size(70, 21);
+            this.edtJXDJXS.Text = "1";
+            this.edtJXDJXS.Leave += new System.EventHandler(this.TextEditFocuseLeave);
+            this.groupBox1.Controls.Add(this.edtJXDJXS);
+            this.edtZCDJXS.Location = new System.Drawing.Point(330, 45);
+            this.edtZCDJXS.Name = "edtZCDJXS";
+            this.edtZCDJXS.Size = new System.Drawing.Size(70, 21);
+            this.edtZCDJXS.Text = "1";
+            this.edtZCDJXS.Leave += new System.EventHandler(this.TextEditFocuseLeave);
+            this.groupBox1.Controls.Add(this.edtZCDJXS);
+            this.edtSBDJXS.Location = new System.Drawing.Point(410, 45);
+            this.edtSBDJXS.Name = "edtSBDJXS";
+            this.edtSBDJXS.Size = new System.Drawing.Size(70, 21);
+            this.edtSBDJXS.Text = "1";
+            this.edtSBDJXS.Leave += new System.EventHandler(this.TextEditFocuseLeave);
+            this.groupBox1.Controls.Add(this.edtSBDJXS);
+            this.edtRGSLXS.Location = new System.Drawing.Point(90, 73);
+            this.edtRGSLXS.Name = "edtRGSLXS";
+            this.edtRGSLXS.Size = new System.Drawing.Size(70, 21);
+            this.edtRGSLXS.Text = "1";
+            this.edtRGSLXS.Leave += new System.EventHandler(this.TextEditFocuseLeave);
+            this.groupBox1.Controls.Add(this.edtRGSLXS);
+            this.edtFCSLXS.Location = new System.Drawing.Point(170, 73);
+            this.edtFCSLXS.Name = "edtFCSLXS";
+            this.edtFCSLXS.Size = new System.Drawing.Size(70, 21);
+            this.edtFCSLXS.Text = "1";
+            this.edtFCSLXS.Leave += new System.EventHandler(this.TextEditFocuseLeave);
+            this.groupBox1.Controls.Add(this.edtFCSLXS);
+            this.edtJXSLXS.Location = new System.Drawing.Point(250, 73);
+            this.edtJXSLXS.Name = "edtJXSLXS";
+            this.edtJXSLXS.Size = new System.Drawing.Size(70, 21);
+            this.edtJXSLXS.Text = "1";
+            this.edtJXSLXS.Leave += new System.EventHandler(this.TextEditFocuseLeave);
+            this.groupBox1.Controls.Add(this.edtJXSLXS);
+            this.edtZCSLXS.Location = new System.Drawing.Point(330, 73);
+            this.edtZCSLXS.Name = "edtZCSLXS";
+            this.edtZCSLXS.Size = new System.Drawing.Size(70, 21);
+            this.edtZCSLXS.Text = "1";
+            this.edtZCSLXS.Leave += new System.EventHandler(this.TextEditFocuseLeave);
+            this.groupBox1.Controls.Add(this.edtZCSLXS);
+            this.edtSBSLXS.Location = new System.Drawing.Point(410, 73);
+            this.edtSBSLXS.Name = "edtSBSLXS";
+            this.edtSBSLXS.Size = new System.Drawing.Size(70, 21);
+            this.edtSBSLXS.Text = "1";
+            this.edtSBSLXS.Leave += new System.EventHandler(this.TextEditFocuseLeave);
+            this.groupBox1.Controls.Add(this.edtSBSLXS);
+            this.edtJXRGSLXS.Location = new System.Drawing.Point(120, 101);
+            this.edtJXRGSLXS.Name = "edtJXRGSLXS";
+            this.edtJXRGSLXS.Size = new System.Drawing.Size(70, 21);
+            this.edtJXRGSLXS.Text = "1";
+            this.edtJXRGSLXS.Leave += new System.EventHandler(this.TextEditFocuseLeave);
+            this.groupBox1.Controls.Add(this.edtJXRGSLXS);
+            this.edtDEJJ.Location = new System.Drawing.Point(90, 129);
+            this.edtDEJJ.Name = "edtDEJJ";
+            this.edtDEJJ.Size = new System.Drawing.Size(70, 21);
+            this.edtDEJJ.Text = "1";
+            this.edtDEJJ.Leave += new System.EventHandler(this.TextEditFocuseLeave);
+            this.groupBox1.Controls.Add(this.edtDEJJ);
+            this.edtQDDJ.Location = new System.Drawing.Point(90, 157);
+            this.edtQDDJ.Name = "edtQDDJ";
+            this.edtQDDJ.Size = new System.Drawing.Size(70, 21);
+            this.edtQDDJ.Text = "1";
+            this.edtQDDJ.Leave += new System.EventHandler(this.TextEditFocuseLeave);
+            this.groupBox1.Controls.Add(this.edtQDDJ);
+            this.edtDEJJ.Click += new System.EventHandler(this.edtDEJJ_Click);
+            this.rbnDEJJ.AutoSize = true;
+            this.rbnDEJJ.Checked = true;
+            this.rbnDEJJ.Location = new System.Drawing.Point(180, 130);
+            this.rbnDEJJ.Name = "rbnDEJJ";
+            this.rbnDEJJ.Text = "按定额基价";
+            this.rbnDEJJ.CheckedChanged += new System.EventHandler(this.rbnDEJJ_CheckedChanged);
+            this.groupBox1.Controls.Add(this.rbnDEJJ);
+            this.rbnQDDJ.AutoSize = true;
+            this.rbnQDDJ.Location = new System.Drawing.Point(180, 158);
+            this.rbnQDDJ.Name = "rbnQDDJ";
+            this.rbnQDDJ.Text = "按清单单价";
+            this.rbnQDDJ.CheckedChanged += new System.EventHandler(this.rbnQDDJ_CheckedChanged);
+            this.groupBox1.Controls.Add(this.rbnQDDJ);
+            this.chkHSBCP.Location = new System.Drawing.Point(8, 188);
+            this.chkHSBCP.Name = "chkHSBCP";
+            this.chkHSBCP.Properties.Caption = "按系数换算";
+            this.chkHSBCP.Size = new System.Drawing.Size(150, 19);
+            this.groupBox1.Controls.Add(this.chkHSBCP);
+            this.chkUncludeZC.Location = new System.Drawing.Point(160, 188);
+            this.chkUncludeZC.Name = "chkUncludeZC";
+            this.chkUncludeZC.Properties.Caption = "不含主材";
+            this.chkUncludeZC.Size = new System.Drawing.Size(120, 19);
+            this.groupBox1.Controls.Add(this.chkUncludeZC);
+            this.ceUncludeSb.Location = new System.Drawing.Point(290, 188);
+            this.ceUncludeSb.Name = "ceUncludeSb";
+            this.ceUncludeSb.Properties.Caption = "不含设备";
+            this.ceUncludeSb.Size = new System.Drawing.Size(120, 19);
+            this.groupBox1.Controls.Add(this.ceUncludeSb);
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(8, 214);
+            this.label3.Name = "label3";
+            this.label3.Text = "系数为1表示不换算";
+            this.groupBox1.Controls.Add(this.label3);
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(200, 214);
+            this.label4.Name = "label4";
+            this.label4.Text = "系数不能为负数";
+            this.groupBox1.Controls.Add(this.label4);
+            // 
+            // ultraPanel2/3: the factors' side
+            // 
+            this.ultraPanel3.Controls.Add(this.groupBox1);
+            this.ultraPanel3.Controls.Add(this.groupBox2);
+            this.ultraPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ultraPanel3.Name = "ultraPanel3";
+            this.ultraPanel2.Controls.Add(this.ultraPanel3);
+            this.ultraPanel2.Dock = System.Windows.Forms.DockStyle.Right;
+            this.ultraPanel2.Name = "ultraPanel2";
+            this.ultraPanel2.Width = 500;
+            // 
+            // ultraPanel4: OK and Cancel
+            // 
+            this.btnOK.Location = new System.Drawing.Point(560, 8);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(75, 25);
+            this.btnOK.Text = "确定";
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            this.btnCancel.Location = new System.Drawing.Point(645, 8);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(75, 25);
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            this.ultraPanel4.Controls.Add(this.btnOK);
+            this.ultraPanel4.Controls.Add(this.btnCancel);
+            this.ultraPanel4.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.ultraPanel4.Height = 40;
+            this.ultraPanel4.Name = "ultraPanel4";
+            this.ultraPanel6.Controls.Add(this.ultraPanel5);
+            this.ultraPanel6.Controls.Add(this.ultraPanel2);
+            this.ultraPanel6.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ultraPanel6.Name = "ultraPanel6";
+            this.panel1.Controls.Add(this.ultraPanel6);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel1.Name = "panel1";
+            this.ultraPanel1.Controls.Add(this.panel1);
+            this.ultraPanel1.Controls.Add(this.ultraPanel4);
+            this.ultraPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ultraPanel1.Name = "ultraPanel1";
+            // 
+            // DeBatchHsForm
+            // 
+            this.AcceptButton = this.btnOK;
+            this.ClientSize = new System.Drawing.Size(860, 420);
+            this.Controls.Add(this.ultraPanel1);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "DeBatchHsForm";
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "批量换算";
+            this.ResumeLayout(false);
+        }
+
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Panel ultraPanel1;
         private System.Windows.Forms.Panel ultraPanel4;

@@ -167,8 +167,8 @@ namespace RaldaZa.QD2013.HsUI
 
             // WorkSpace must be set before Init. Any lists the caller assigned to the two
             // selection properties are replaced here.
-            _CZCTSelectedDeItems = WorkSpace.DbBase.CurFbFxBase.FxGclList;
-            _CZCTSelectedQdItems = WorkSpace.DbBase.CurFbFxBase.FxGljList;
+            _CZCTSelectedDeItems = WorkSpace.CurFbFxBase.FxGclList;
+            _CZCTSelectedQdItems = WorkSpace.CurFbFxBase.FxGljList;
 
             //前面显示的设置
             chkHSBCP.Checked = true;
@@ -259,7 +259,7 @@ namespace RaldaZa.QD2013.HsUI
             };
             foreach (var raldaZaDeXmItem in deItems)
             {
-                addKhsOpr.RCGL += raldaZaDeXmItem.rgf;
+                addKhsOpr.RCGL += raldaZaDeXmItem.RgCost;
                 addKhsOpr.QYGL += raldaZaDeXmItem.QYGL;
                 addKhsOpr.QT += raldaZaDeXmItem.QT;
                 addKhsOpr.JXEDDJXS += raldaZaDeXmItem.JXF;
@@ -418,7 +418,7 @@ namespace RaldaZa.QD2013.HsUI
                 zcSlxs += item.ZHJE * item.ZC_F_S;
 
                 #region 人材机
-                jxRcgl += item.ZhjeTran(item.JXF_F * item.rgf);
+                jxRcgl += item.ZhjeTran(item.JXF_F * item.RgCost);
                 jxJxgl += item.ZhjeTran(item.JXF_F * item.JXF);
                 jxDragl += item.ZhjeTran(item.JXF_F * item.DRAF);
                 jxZcgl += item.ZhjeTran(item.JXF_F * item.ZC_F);
@@ -429,7 +429,7 @@ namespace RaldaZa.QD2013.HsUI
                 jxFcs += item.ZhjeTran(item.JXF_F * item.FCS);
                 jxCkss += item.ZhjeTran(item.JXF_F * item.TXGCCJYYZJ);
                 jxZxs += item.ZhjeTran(item.JXF_F * item.ZXFBZJ);
-                jxRcgls += item.ZhjeTran(item.RGF_F * item.rgf);
+                jxRcgls += item.ZhjeTran(item.RGF_F * item.RgCost);
                 jxJxgls += item.ZhjeTran(item.RGF_F * item.JXF);
                 jxDraGls += item.ZhjeTran(item.RGF_F * item.DRAF);
                 jxZcgls += item.ZhjeTran(item.RGF_F * item.ZC_F);
@@ -440,17 +440,17 @@ namespace RaldaZa.QD2013.HsUI
                 jxJxss += item.ZhjeTran(item.RGF_F * item.JXF);
                 jxCks += item.ZhjeTran(item.RGF_F * item.TXGCCJYYZJ);
                 jxZxss += item.ZhjeTran(item.RGF_F * item.ZXFBZJ);
-                jxrgSlxs += item.ZHJE * item.RGDJZJF * item.rgf;
+                jxrgSlxs += item.ZHJE * item.RGDJZJF * item.RgCost;
                 #endregion
 
                 #region 可抽出
                 kyjxrgSlxs += item.ZhjeTran(item.CCIJE * item.RGF_F * item.RGDJZJF);
-                kyjxRcgl += item.ZhjeTran(item.CCIJE * item.JXF_F * item.rgf);
+                kyjxRcgl += item.ZhjeTran(item.CCIJE * item.JXF_F * item.RgCost);
                 kyjxDragl += item.ZhjeTran(item.CCIJE * item.JXF_F * item.DRAF);
                 kyjxQyss += item.ZhjeTran(item.CCIJE * item.JXF_F * item.QYGL);
                 kyjxQys += item.ZhjeTran(item.CCIJE * item.JXF_F * item.SK);
                 kyjxQts += item.ZhjeTran(item.CCIJE * item.JXF_F * item.QT);
-                kyjxRcgls += item.ZhjeTran(item.CCIJE * item.RGF_F * item.rgf);
+                kyjxRcgls += item.ZhjeTran(item.CCIJE * item.RGF_F * item.RgCost);
                 kyjxDraGls += item.ZhjeTran(item.CCIJE * item.RGF_F * item.DRAF);
                 kyjxQysss += item.ZhjeTran(item.CCIJE * item.RGF_F * item.QYGL);
                 kyjxQyks += item.ZhjeTran(item.CCIJE * item.RGF_F * item.SK);
@@ -829,5 +829,16 @@ namespace RaldaZa.QD2013.HsUI
         {
         }
 
+        /// <summary>
+        /// 列出定额: a ticked row (编号, 名称) per ration, the ration its Tag.
+        /// </summary>
+        public void BindRations(IEnumerable<XmItem> rations)
+        {
+            lstRations.Items.Clear();
+            foreach (XmItem ration in rations)
+            {
+                lstRations.Items.Add(new ListViewItem(new[] { "", ration.BH, ration.MC }) { Checked = true, Tag = ration });
+            }
+        }
     }
 }

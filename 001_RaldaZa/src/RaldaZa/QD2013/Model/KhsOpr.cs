@@ -71,12 +71,12 @@ namespace RaldaZa.QD2013.Model
         public float QTXPCLFLXS { get; set; }
         public float Rg { get; set; }
         public double SBDJZJF { get; set; }
-        public float SBSLXS { get; set; }
+        public double SBSLXS { get; set; }
         public float Sb { get; set; }
         public string StartCode { get; set; }
         public double ZCDJZJF { get; set; }
         public string EndCode { get; set; }
-        public string RCGL { get; set; }
+        public double RCGL { get; set; }
 
         // The batch conversion dialog (DeBatchHsForm) sums and divides these as numbers: labour
         // (RG), machine (JX), main material (ZC) and equipment (SB) fee bases (FJS), quantity
