@@ -527,6 +527,11 @@ namespace RaldaZa.QD2013
       /// 当前分部分项: the shown bill page's selection and the project's result info; null when no bill page is shown.
       /// </summary>
       FbFxBase CurFbFxBase { get; }
+
+      /// <summary>
+      /// 组价工作: the smart composition lookup's switches of this workspace.
+      /// </summary>
+      AssembleWork IAssembleWork { get; }
     }
 
     /// <summary>

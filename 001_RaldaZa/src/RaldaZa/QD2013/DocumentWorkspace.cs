@@ -2102,5 +2102,15 @@ namespace RaldaZa.QD2013
                 return new FbFxBase(rations, bills, new FbFxResultInfo { DqZzfs = taxMode, FbBzDm = "GB50500-2013" });
             }
         }
+
+        private readonly AssembleWork _assembleWork = new AssembleWork();
+
+        /// <summary>
+        /// 组价工作: the smart composition lookup's switches, kept while the project is open.
+        /// </summary>
+        public AssembleWork IAssembleWork
+        {
+            get { return _assembleWork; }
+        }
     }
 }
