@@ -56,5 +56,36 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void BasicConversion_OnAFocusedBill_ListsItsRations_AndANegativeFactorChangesNothing()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0);
+                XmItem de = item.XmItems[0];
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(item);
+                string[] listed = null;
+
+                DialogJobsTests.RunAnswered<DeBatchHsForm>(() => WorkspaceRunnerTests.Run("基本换算", workspace), form =>
+                {
+                    listed = ((ListView)form.Controls.Find("lstRations", true).Single()).Items.Cast<ListViewItem>().Select(row => row.SubItems[1].Text).ToArray();
+                    Type(form, "edtRGSLXS", "-1");
+                    ((SimpleButton)form.Controls.Find("btnOK", true).Single()).PerformClick();
+                });
+
+                Assert.Equal(new[] { de.BH }, listed);
+                Assert.Equal(new[] { 0.5, 0.25 }, de.HLItems.Select(l => l.SL));
+                Assert.Empty(de.DeHs.DePubHsLogs ?? new ElementList<DePubHsLog>());
+                Assert.Empty(workspace.History.UndoStack);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

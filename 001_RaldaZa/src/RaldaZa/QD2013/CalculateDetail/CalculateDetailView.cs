@@ -306,18 +306,22 @@ namespace RaldaZa.QD2013.CalculateDetail
         }
 
         /// <summary>
-        /// 基本换算: the dialog lists the selected rations (the focused one when no row is selected), all ticked; on OK
-        /// the ticked rations' lines take the factors typed (DeBatchHsForm.GetKhsOpr), as one step of the history.
+        /// 基本换算: the dialog lists the selected rations and the rations of the selected bills (the focused row when
+        /// no row is selected), all ticked; on OK the ticked rations' lines take the factors typed
+        /// (DeBatchHsForm.GetKhsOpr), as one step of the history.
         /// </summary>
         private bool BatchConvert()
         {
             FbFxBase fbfx = this.Workspace == null ? null : this.Workspace.CurFbFxBase;
-            if (fbfx == null || fbfx.FxGclList.Count == 0)
+            if (fbfx == null)
+                return false;
+            var rationsShown = fbfx.FxGclList.Concat(fbfx.FxGljList.Where(bill => bill.XmItems != null).SelectMany(bill => bill.XmItems.Where(ration => ration != null))).Distinct().ToList();
+            if (rationsShown.Count == 0)
                 return false;
             using (var form = new RaldaZa.QD2013.HsUI.DeBatchHsForm { WorkSpace = this.Workspace })
             {
                 form.Init();
-                form.BindRations(fbfx.FxGclList);
+                form.BindRations(rationsShown);
                 if (form.ShowDialog(this) != DialogResult.OK)
                     return false;
                 var rations = form.RationList.ToList();
