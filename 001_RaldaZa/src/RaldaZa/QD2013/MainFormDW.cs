@@ -12,5 +12,18 @@ namespace RaldaZa.QD2013
         {
             get { return Global.AppWorkspace == null ? null : Global.AppWorkspace.ActiveDocumentWorkspace; }
         }
+
+        /// <summary>
+        /// The tree of the bill page (分部分项/技术措施) the active workspace shows, null when it shows another page.
+        /// </summary>
+        public static RaldaZa.UIControl.cxTreeList ActiveFbfxTree
+        {
+            get
+            {
+                IDocumentWorkspace workspace = ActiveXmDW;
+                var view = workspace == null ? null : workspace.ActiveExpansionView as RaldaZa.QD2013.CalculateDetail.CalculateDetailView;
+                return view == null ? null : view.tlItems;
+            }
+        }
     }
 }

@@ -1370,5 +1370,49 @@ namespace RaldaZa.UIControl
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public RaldaZa.QD2013.Model.DalrenorGsHzInfo dalrenorGsHzInfo;
+
+        /// <summary>
+        /// 全部勾选的消耗量行: the ticked rows (at any depth) whose tag is a consumption line (HLItem)
+        /// </summary>
+        public List<TreeListNode> GetAllHL()
+        {
+            return AllNodes().Where(node => node.Tag is RaldaZa.QD2013.Model.HLItem && node.Checked).ToList();
+        }
+
+        private Func<TreeListNode, bool> _nodeFilter;
+
+        /// <summary>
+        /// 行过滤: while set, a row shows only when it passes or a row below it does; null shows every row
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Func<TreeListNode, bool> nodeFilter
+        {
+            get { return _nodeFilter; }
+            set
+            {
+                _nodeFilter = value;
+                foreach (TreeListNode node in Nodes)
+                    ApplyNodeFilter(node);
+            }
+        }
+
+        private bool ApplyNodeFilter(TreeListNode node)
+        {
+            bool shown = false;
+            foreach (TreeListNode child in node.Nodes)
+                shown |= ApplyNodeFilter(child);
+            shown |= _nodeFilter == null || _nodeFilter(node);
+            node.Visible = shown;
+            return shown;
+        }
+
+        /// <summary>
+        /// 勾选行过滤: keeps the ticked rows (for nodeFilter)
+        /// </summary>
+        public bool checkStateListFilter(TreeListNode node)
+        {
+            return node.Checked;
+        }
     }
 }

@@ -1121,5 +1121,11 @@ namespace RaldaZa.QD2013.Model
 
         [XmlIgnore]
         public ZpsClItem DestItem { get; set; }
+
+        /// <summary>
+        /// 定额材料已修改: set when the material is put in by a batch replace (MaterialBatchReplaceFrm)
+        /// </summary>
+        [XmlIgnore]
+        public bool IsEdited { get; set; }
     }
 }

@@ -51,6 +51,21 @@ namespace RaldaZa.QD2013.Model
             get { return this.Parent as XmItem; }
             set { this.Parent = value; }
         }
+
+        /// <summary>
+        /// 所附的定额路径: the bill path the batch replace dialog shows beside the ration (MaterialBatchReplaceFrm)
+        /// </summary>
+        [XmlIgnore]
+        public string AttachedQuertLj { get; set; }
+
+        /// <summary>
+        /// 定额子目的标识: the element's identity, as text
+        /// </summary>
+        [XmlIgnore]
+        public string DeItemId
+        {
+            get { return this.Ident.ToString(); }
+        }
     }
 
     /// <summary>

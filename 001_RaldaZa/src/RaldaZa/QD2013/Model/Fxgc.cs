@@ -1087,5 +1087,13 @@ namespace RaldaZa.QD2013.Model
         [XmlIgnore] public FyTable t07_fljjf { get { return TableOf(FyTableType.FyQtFy); } }
 
         #endregion
+
+        /// <summary>
+        /// The catalog of the given kind the 分项工程 stands for: the 分项工程 itself, or null when it is of another kind.
+        /// </summary>
+        public T GetCatalog<T>() where T : GcCatalog
+        {
+            return this as T;
+        }
     }
 }

@@ -2715,5 +2715,18 @@ namespace RaldaZa.QD2013.Model {
 
         [XmlIgnore]
         public string 价格来源 { get; set; }
+
+        /// <summary>
+        /// 所属项目的标识: the identity of the item the line stands under (0 when none)
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public long ParentXmItemId
+        {
+            get
+            {
+                XmItem xm = this.GetXmItem();
+                return xm == null ? 0 : xm.Ident;
+            }
+        }
     }
 }

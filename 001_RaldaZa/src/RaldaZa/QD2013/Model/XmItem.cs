@@ -4423,6 +4423,15 @@ namespace RaldaZa.QD2013.Model
         public XmAzbj 安装部件 { get; } = new XmAzbj();
 
         #endregion
+
+        /// <summary>
+        /// 项目的标识: the element's identity (the lines under it name it as their ParentXmItemId)
+        /// </summary>
+        [XmlIgnore]
+        public long ItemID
+        {
+            get { return this.Ident; }
+        }
     }
 
 

@@ -277,13 +277,13 @@ namespace RaldaZa.QD2013.Consumption.Forms
                 {
                     return false;
                 }
-                xhlNode = RaldaZa.QD2013.Common.TreeListNodeHelper.Add(tlMaterial, hlItem, dexNode);
+                xhlNode = TreeListNodeHelper.Add(tlMaterial, hlItem, dexNode);
                 return true;
             };
 
             foreach (var fxgc in qdDocument.Fxgcs)
             {
-                fxgcNode = RaldaZa.QD2013.Common.TreeListNodeHelper.Add(tlMaterial, fxgc, null);
+                fxgcNode = TreeListNodeHelper.Add(tlMaterial, fxgc, null);
                 qdlj = DocumentWorkspace.Document is Document ? GetQDLJ(fxgc) : "";
                 if (tlMaterial != null && tlMaterial.Columns["qdlj"] != null)
                 {
@@ -293,7 +293,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
 
                 foreach (XmItem qd in fxgc.XmItems)
                 {
-                    qdNode = RaldaZa.QD2013.Common.TreeListNodeHelper.Add(tlMaterial, qd, fxgcNode);
+                    qdNode = TreeListNodeHelper.Add(tlMaterial, qd, fxgcNode);
                     foreach (var qdItem in qd.DeItems)
                     {
                         // The value attached here is the one computed before this item. For the
@@ -310,7 +310,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
                             tlMaterial.Columns["qdlj"].Caption = mainLb;
                         }
 
-                        qdxNode = RaldaZa.QD2013.Common.TreeListNodeHelper.Add(tlMaterial, qdItem, qdNode);
+                        qdxNode = TreeListNodeHelper.Add(tlMaterial, qdItem, qdNode);
 
                         List<DeItem> deItems = deItemList.Where(x => x.DeItemId == qdItem.DeItemId).ToList();
                         // Items with no matching quota record keep their own node but get no quota
@@ -323,13 +323,13 @@ namespace RaldaZa.QD2013.Consumption.Forms
                         // first item's node. A repeat separated by a different id gets a new node.
                         if (deNode == null || (deNode.GetValue("DeItemId") == null) || (deNode.GetValue("DeItemId").ToString() != deItem.DeItemId))
                         {
-                            deNode = RaldaZa.QD2013.Common.TreeListNodeHelper.Add(tlMaterial, deItem, qdxNode);
+                            deNode = TreeListNodeHelper.Add(tlMaterial, deItem, qdxNode);
                         }
 
-                        dexNode = RaldaZa.QD2013.Common.TreeListNodeHelper.Add(tlMaterial, deItem, deNode);
+                        dexNode = TreeListNodeHelper.Add(tlMaterial, deItem, deNode);
                         // The new node starts with the check state read from qdItem, and null
                         // counts as unchecked.
-                        dexNode.SetNodeValue(this.chkSelect.Name, qdItem.GetValue(this.chkSelect) == null ? false : (bool)qdItem.GetValue(this.chkSelect));
+                        dexNode.SetNodeValue(this.chkSelect.Name, qdxNode.GetValue(this.chkSelect) == null ? false : (bool)qdxNode.GetValue(this.chkSelect));
 
                         Action<XmItem> funcXmAction = delegate(XmItem xm)
                         {
@@ -349,7 +349,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
                             // and only its first entry gets a node.
                             if (curDe.HLItems == null || curDe.HLItems.Count == 0)
                             {
-                                curDe.HLItems = RaldaZa.QD2013.Common.HLD2013CommonMethod.GetHlItems(curDe);
+                                curDe.HLItems = HLD2013CommonMethod.GetHlItems(curDe);
                             }
 
                             tryAddHlAction(curDe.HLItems.FirstOrDefault());
@@ -380,10 +380,10 @@ namespace RaldaZa.QD2013.Consumption.Forms
             string flqdlj = "";
             GcCatalog fxgcGcCatalog = fxgc.GetCatalog<GcCatalog>();
             //获取子目录对应的原始定额列表
-            List<TreeListNode> treeListNodes = RaldaZa.QD2013.Common.CatalogCommonMethod.GetMainNodesByCatalog(tlMaterial, MainFormDW.ActiveFbfxTree, fxgcGcCatalog);
+            List<TreeListNode> treeListNodes = CatalogCommonMethod.GetMainNodesByCatalog(tlMaterial, MainFormDW.ActiveFbfxTree, fxgcGcCatalog);
             foreach (TreeListNode treeListNode in treeListNodes)
             {
-                XmItem xm = RaldaZa.QD2013.Common.TreeListNodeHelper.GetXmItem(treeListNode);
+                XmItem xm = TreeListNodeHelper.GetXmItem(treeListNode);
 
                 // With several names or a measure catalog, every match is appended after a comma.
                 // For example, matches with paths "A" and "B" give ",A,B", with a leading comma.
@@ -391,16 +391,16 @@ namespace RaldaZa.QD2013.Consumption.Forms
                 if (fxgcGcCatalog.MainDmlbNames.Contains(",") || fxgcGcCatalog.IsCsFlml)
                 {
                     string[] names = fxgcGcCatalog.MainDmlbNames.Split(new char[] { ',' });
-                    if (names.Contains(xm.DmlbMc.ToString()))
+                    if (names.Contains(xm.Ration.ToString()))
                     {
-                        flqdlj = flqdlj + "," + TreeListNodeHelper.GetXmItem(treeListNode.ParentNode).QueryLj;
+                        flqdlj = flqdlj + "," + TreeListNodeHelper.GetXmItem(treeListNode.ParentNode).GetFieldValue(XmItem.FieldName.QDLJ);
                     }
                 }
                 else
                 {
-                    if (xm.DmlbMc.ToString() == fxgcGcCatalog.MainDmlbNames)
+                    if (xm.Ration.ToString() == fxgcGcCatalog.MainDmlbNames)
                     {
-                        flqdlj = TreeListNodeHelper.GetXmItem(treeListNode.ParentNode).QueryLj;
+                        flqdlj = TreeListNodeHelper.GetXmItem(treeListNode.ParentNode).GetFieldValue(XmItem.FieldName.QDLJ);
                     }
                 }
             }
@@ -532,7 +532,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
             {
                 if ("定额材料".Equals(lblMaterial.Text.Trim()))
                 {
-                    (this.SelectedMaterial as CLItem).IsEdited = true;
+                    (this.SelectedMaterial as ClItem).IsEdited = true;
                 }
             }
 
@@ -1031,6 +1031,30 @@ namespace RaldaZa.QD2013.Consumption.Forms
         private bool IsCheckEnabled(TreeListNode node)
         {
             return node != null && node.Tag != null;
+        }
+
+        /// <summary>
+        /// 批量替换: each line of the rows takes the picked material's 编号, 名称, 规格, 单位, 类别 and 单价 (as
+        /// 消耗量.批量替换 gives the lines of an item); the tree shows them again.
+        /// </summary>
+        private void DoHLItems(List<TreeListNode> nodes)
+        {
+            IMaterialData material = this.SelectedMaterial;
+            if (material == null || nodes == null)
+                return;
+            foreach (TreeListNode node in nodes)
+            {
+                HLItem hl = node.Tag as HLItem;
+                if (hl == null || hl == material)
+                    continue;
+                hl.BH = material.BH;
+                hl.MC = material.MC;
+                hl.GG = material.GG;
+                hl.DW = material.DW;
+                hl.LB = material.LB;
+                hl.DJ = material.DJ;
+            }
+            this.tlMaterial.RefreshDataSource();
         }
     }
 
