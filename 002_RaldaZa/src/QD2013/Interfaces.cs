@@ -523,6 +523,26 @@ namespace RaldaZa.QD2013
       /// Keeps the property settings given as the project's.
       /// </summary>
       void SetProperty(PropertySettingsModel property);
+
+      /// <summary>
+      /// The workspace's kind: QD for a bill (清单) project.
+      /// </summary>
+      string WsType { get; }
+
+      /// <summary>
+      /// The workspace's configuration.
+      /// </summary>
+      WorkspaceConfig Config { get; }
+
+      /// <summary>
+      /// 当前分部分项: the shown bill page's selection and the project's result info; null when no bill page is shown.
+      /// </summary>
+      FbFxBase CurFbFxBase { get; }
+
+      /// <summary>
+      /// 组价工作: the smart composition lookup's switches of this workspace.
+      /// </summary>
+      AssembleWork IAssembleWork { get; }
     }
 
     /// <summary>

@@ -4431,6 +4431,15 @@ namespace RaldaZa.QD2013.Model
         {
             return factory != null && IsQd;
         }
+
+        /// <summary>
+        /// 项目的标识: the element's identity (the lines under it name it as their ParentXmItemId)
+        /// </summary>
+        [XmlIgnore]
+        public long ItemID
+        {
+            get { return this.Ident; }
+        }
     }
 
 
