@@ -1370,5 +1370,13 @@ namespace RaldaZa.UIControl
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public RaldaZa.QD2013.Model.DalrenorGsHzInfo dalrenorGsHzInfo;
+
+        /// <summary>
+        /// The tree's column-layout file, relative to the program's folder (under UserConfig; the
+        /// same name under DefaultConfig holds the layout it starts from).
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public string ConfigPath { get; set; }
     }
 }

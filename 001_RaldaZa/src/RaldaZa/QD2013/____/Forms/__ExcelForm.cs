@@ -419,7 +419,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
         private void SetColStyle(ISheet sheet, int colIndex, string ColName, ICellStyle Centerstyle, ICellStyle Rightstyle, ICellStyle Lefttstyle, MyColumn myColumn)
         {
 
-            LevelColumn column = CurTreeList.GetTreeList().Columns.Cast<LevelColumn>().FirstOrDefault(x => x.Caption == ColName);
+            TreeListColumn column = CurTreeList.GetTreeList().Columns.Cast<TreeListColumn>().FirstOrDefault(x => x.Caption == ColName);
 
             // InitConfig sets ColunmAlign to an empty string, so columns loaded from it take the
             // centred branch.
