@@ -1373,10 +1373,17 @@ namespace RaldaZa.UIControl
 
         /// <summary>
         /// The tree's column-layout file, relative to the program's folder (under UserConfig; the
-        /// same name under DefaultConfig holds the layout it starts from).
+        /// same name under DefaultConfig holds the layout it starts from). Unless set, UserConfig\
+        /// and the tree's name with .xml.
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public string ConfigPath { get; set; }
+        public string ConfigPath
+        {
+            get { return configPath ?? System.IO.Path.Combine("UserConfig", this.Name + ".xml"); }
+            set { configPath = value; }
+        }
+
+        private string configPath;
     }
 }
