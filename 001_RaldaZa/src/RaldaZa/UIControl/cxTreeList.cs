@@ -1471,5 +1471,20 @@ namespace RaldaZa.UIControl
         {
             return node.Checked;
         }
+
+        /// <summary>
+        /// The tree's column-layout file, relative to the program's folder (under UserConfig; the
+        /// same name under DefaultConfig holds the layout it starts from). Unless set, UserConfig\
+        /// and the tree's name with .xml.
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public string ConfigPath
+        {
+            get { return configPath ?? System.IO.Path.Combine("UserConfig", this.Name + ".xml"); }
+            set { configPath = value; }
+        }
+
+        private string configPath;
     }
 }
