@@ -666,6 +666,296 @@ namespace QdAnalyzeReport
 
         #endregion 界面事件方法
 
+        private void InitializeComponent()
+        {
+            this.components = new Container();
+            this.popupContainerControl1 = new PopupContainerControl();
+            this.popupContainerControl2 = new PopupContainerControl();
+            this.treeView1 = new RaldaZa.Framework.UIBase.cxTreeView();
+            this.panel1 = new Panel();
+            this.toolStrip1 = new ToolStrip();
+            this.toolStripButton1 = new ToolStripButton();
+            this.toolStripButton2 = new ToolStripButton();
+            this.toolStripSeparator1 = new ToolStripSeparator();
+            this.toolStrip2 = new ToolStrip();
+            this.listView1 = new ListView();
+            this.label1 = new Label();
+            this.repositoryItemTextEdit1 = new RepositoryItemTextEdit();
+            this.grdItems = new GridControl();
+            this.gridView1 = new GridView();
+            this.colBH = new GridColumn();
+            this.colMc = new GridColumn();
+            this.colDW = new GridColumn();
+            this.colGG = new GridColumn();
+            this.colGSX = new GridColumn();
+            this.colSL = new GridColumn();
+            this.colDJ = new GridColumn();
+            this.colHJ = new GridColumn();
+            this.colLJSD = new GridColumn();
+            this.colXMTZ = new GridColumn();
+            this.colPath = new GridColumn();
+            this.riLJSD = new RepositoryItemComboBox();
+            this.repositoryItemPopupContainerEdit1 = new RepositoryItemPopupContainerEdit();
+            this.repositoryItemPopupContainerEdit2 = new RepositoryItemPopupContainerEdit();
+            this.treeListBand3 = new TreeListBand();
+            this.treeListBand9 = new TreeListBand();
+            this.treeListBand4 = new TreeListBand();
+            this.treeListBand1 = new TreeListBand();
+            this.treeListBand2 = new TreeListBand();
+            this.treeListBand5 = new TreeListBand();
+            this.treeListBand6 = new TreeListBand();
+            this.treeListBand02 = new TreeListBand();
+            this.treeListBand05 = new TreeListBand();
+            this.treeListBand06 = new TreeListBand();
+            this.treeListBand07 = new TreeListBand();
+            this.treeListBand08 = new TreeListBand();
+            this.treeListBand010 = new TreeListBand();
+            this.treeListBand011 = new TreeListBand();
+            this.treeListBand012 = new TreeListBand();
+            this.treeListBand013 = new TreeListBand();
+            this.treeListBand014 = new TreeListBand();
+            this.treeListBand015 = new TreeListBand();
+            this.treeListBand016 = new TreeListBand();
+            this.treeListBand017 = new TreeListBand();
+            this.bm = new TreeListBand();
+            this.mc = new TreeListBand();
+            this.dw = new TreeListBand();
+            this.sl = new TreeListBand();
+            this.hj = new TreeListBand();
+            this.gsx = new TreeListBand();
+            this.lj = new TreeListBand();
+            this.treeListBand7 = new TreeListBand();
+            this.treeListBand8 = new TreeListBand();
+            this.treeListBand10 = new TreeListBand();
+            this.treeListBand11 = new TreeListBand();
+            this.treeListBand12 = new TreeListBand();
+            this.treeListBand13 = new TreeListBand();
+            this.treeListBand14 = new TreeListBand();
+            this.treeListBand15 = new TreeListBand();
+            this.treeListBand16 = new TreeListBand();
+            this.treeListBand17 = new TreeListBand();
+            this.sbm = new TreeListBand();
+            this.smc = new TreeListBand();
+            this.sdw = new TreeListBand();
+            this.ssl = new TreeListBand();
+            this.dj = new TreeListBand();
+            this.shj = new TreeListBand();
+            this.sgsx = new TreeListBand();
+            this.slj = new TreeListBand();
+            this.treeListBand18 = new TreeListBand();
+            this.treeListBand22 = new TreeListBand();
+            this.treeListBand23 = new TreeListBand();
+            this.treeListBand24 = new TreeListBand();
+            this.treeListBind2 = new TreeListBand();
+            this.treeListBind3 = new TreeListBand();
+            this.treeListBind4 = new TreeListBand();
+            this.treeListBind5 = new TreeListBand();
+            this.treeListBind14 = new TreeListBand();
+            this.treeListBind8 = new TreeListBand();
+            this.treeListBind13 = new TreeListBand();
+            this.treeListBind9 = new TreeListBand();
+            this.treeListBind10 = new TreeListBand();
+            this.treeListBind12 = new TreeListBand();
+            this.treeListBind15 = new TreeListBand();
+            this.SuspendLayout();
+            // 
+            // 列宽带: BandGrid sets their widths from the rows' Column index
+            // 
+            this.treeListBand3.Name = "treeListBand3";
+            this.treeListBand9.Name = "treeListBand9";
+            this.treeListBand4.Name = "treeListBand4";
+            this.treeListBand1.Name = "treeListBand1";
+            this.treeListBand2.Name = "treeListBand2";
+            this.treeListBand5.Name = "treeListBand5";
+            this.treeListBand6.Name = "treeListBand6";
+            this.treeListBand02.Name = "treeListBand02";
+            this.treeListBand05.Name = "treeListBand05";
+            this.treeListBand06.Name = "treeListBand06";
+            this.treeListBand07.Name = "treeListBand07";
+            this.treeListBand08.Name = "treeListBand08";
+            this.treeListBand010.Name = "treeListBand010";
+            this.treeListBand011.Name = "treeListBand011";
+            this.treeListBand012.Name = "treeListBand012";
+            this.treeListBand013.Name = "treeListBand013";
+            this.treeListBand014.Name = "treeListBand014";
+            this.treeListBand015.Name = "treeListBand015";
+            this.treeListBand016.Name = "treeListBand016";
+            this.treeListBand017.Name = "treeListBand017";
+            this.bm.Name = "bm";
+            this.mc.Name = "mc";
+            this.dw.Name = "dw";
+            this.sl.Name = "sl";
+            this.hj.Name = "hj";
+            this.gsx.Name = "gsx";
+            this.lj.Name = "lj";
+            this.treeListBand7.Name = "treeListBand7";
+            this.treeListBand8.Name = "treeListBand8";
+            this.treeListBand10.Name = "treeListBand10";
+            this.treeListBand11.Name = "treeListBand11";
+            this.treeListBand12.Name = "treeListBand12";
+            this.treeListBand13.Name = "treeListBand13";
+            this.treeListBand14.Name = "treeListBand14";
+            this.treeListBand15.Name = "treeListBand15";
+            this.treeListBand16.Name = "treeListBand16";
+            this.treeListBand17.Name = "treeListBand17";
+            this.sbm.Name = "sbm";
+            this.smc.Name = "smc";
+            this.sdw.Name = "sdw";
+            this.ssl.Name = "ssl";
+            this.dj.Name = "dj";
+            this.shj.Name = "shj";
+            this.sgsx.Name = "sgsx";
+            this.slj.Name = "slj";
+            this.treeListBand18.Name = "treeListBand18";
+            this.treeListBand22.Name = "treeListBand22";
+            this.treeListBand23.Name = "treeListBand23";
+            this.treeListBand24.Name = "treeListBand24";
+            this.treeListBind2.Name = "treeListBind2";
+            this.treeListBind3.Name = "treeListBind3";
+            this.treeListBind4.Name = "treeListBind4";
+            this.treeListBind5.Name = "treeListBind5";
+            this.treeListBind14.Name = "treeListBind14";
+            this.treeListBind8.Name = "treeListBind8";
+            this.treeListBind13.Name = "treeListBind13";
+            this.treeListBind9.Name = "treeListBind9";
+            this.treeListBind10.Name = "treeListBind10";
+            this.treeListBind12.Name = "treeListBind12";
+            this.treeListBind15.Name = "treeListBind15";
+            // 
+            // toolStrip1: 全部取消
+            // 
+            this.toolStripButton1.Name = "toolStripButton1";
+            this.toolStripButton1.Text = "全部取消";
+            this.toolStripButton1.Click += new EventHandler(this.trbAll_Click);
+            this.toolStripButton2.Name = "toolStripButton2";
+            this.toolStripButton2.Text = "刷新";
+            this.toolStripButton2.Click += delegate (object sender, EventArgs e) { this.RefreshData(); };
+            this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripButton1, this.toolStripSeparator1, this.toolStripButton2 });
+            this.toolStrip1.Name = "toolStrip1";
+            // 
+            // toolStrip2: 显示方式 (trbGsx ... trbSwf: DetailsGSX 0-5; trbSl, trbRcl: DetailsLJSD 0-1)
+            // 
+            this.toolStrip2.Items.Add(new ToolStripControlHost(new CheckBox() { Name = "trbGsx", Text = "归属项", AutoSize = true, BackColor = Color.Transparent }) { Name = "host_trbGsx" });
+            this.toolStrip2.Items.Add(new ToolStripControlHost(new CheckBox() { Name = "trbGcl", Text = "工程量", AutoSize = true, BackColor = Color.Transparent }) { Name = "host_trbGcl" });
+            this.toolStrip2.Items.Add(new ToolStripControlHost(new CheckBox() { Name = "trbCll", Text = "材料量", AutoSize = true, BackColor = Color.Transparent }) { Name = "host_trbCll" });
+            this.toolStrip2.Items.Add(new ToolStripControlHost(new CheckBox() { Name = "trbJxl", Text = "机械量", AutoSize = true, BackColor = Color.Transparent }) { Name = "host_trbJxl" });
+            this.toolStrip2.Items.Add(new ToolStripControlHost(new CheckBox() { Name = "trbGlf", Text = "管理费", AutoSize = true, BackColor = Color.Transparent }) { Name = "host_trbGlf" });
+            this.toolStrip2.Items.Add(new ToolStripControlHost(new CheckBox() { Name = "trbSwf", Text = "税费", AutoSize = true, BackColor = Color.Transparent }) { Name = "host_trbSwf" });
+            this.toolStrip2.Items.Add(new ToolStripControlHost(new CheckBox() { Name = "trbSl", Text = "数量", AutoSize = true, BackColor = Color.Transparent }) { Name = "host_trbSl" });
+            this.toolStrip2.Items.Add(new ToolStripControlHost(new CheckBox() { Name = "trbRcl", Text = "人材量", AutoSize = true, BackColor = Color.Transparent }) { Name = "host_trbRcl" });
+            foreach (ToolStripControlHost host in this.toolStrip2.Items.OfType<ToolStripControlHost>())
+            {
+                ((CheckBox)host.Control).CheckedChanged += new EventHandler(this.tsrbFx_Click);
+            }
+            this.toolStrip2.Name = "toolStrip2";
+            this.label1.AutoSize = true;
+            this.label1.Dock = DockStyle.Right;
+            this.label1.Name = "label1";
+            this.listView1.Dock = DockStyle.Right;
+            this.listView1.Name = "listView1";
+            this.listView1.Size = new Size(0, 0);
+            this.listView1.Visible = false;
+            this.panel1.Controls.Add(this.toolStrip2);
+            this.panel1.Controls.Add(this.toolStrip1);
+            this.panel1.Controls.Add(this.label1);
+            this.panel1.Controls.Add(this.listView1);
+            this.panel1.Dock = DockStyle.Top;
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new Size(900, 52);
+            // 
+            // grdItems: 明细
+            // 
+            this.riLJSD.Name = "riLJSD";
+            this.repositoryItemPopupContainerEdit1.Name = "repositoryItemPopupContainerEdit1";
+            this.repositoryItemPopupContainerEdit1.BeforePopup += new EventHandler(this.repositoryItemPopupContainerEdit1_BeforePopup);
+            this.repositoryItemPopupContainerEdit2.Name = "repositoryItemPopupContainerEdit2";
+            this.repositoryItemPopupContainerEdit2.BeforePopup += new EventHandler(this.repositoryItemPopupContainerEdit2_BeforePopup);
+            this.repositoryItemPopupContainerEdit2.CloseUp += new CloseUpEventHandler(this.repositoryItemPopupContainerEdit2_CloseUp);
+            this.repositoryItemTextEdit1.Name = "repositoryItemTextEdit1";
+            this.colBH.Caption = "编码";
+            this.colBH.FieldName = "BH";
+            this.colBH.Name = "colBH";
+            this.colBH.Visible = true;
+            this.colBH.VisibleIndex = 0;
+            this.colMc.Caption = "名称";
+            this.colMc.FieldName = "MC";
+            this.colMc.Name = "colMc";
+            this.colMc.Visible = true;
+            this.colMc.VisibleIndex = 1;
+            this.colDW.Caption = "单位";
+            this.colDW.FieldName = "DW";
+            this.colDW.Name = "colDW";
+            this.colDW.Visible = true;
+            this.colDW.VisibleIndex = 2;
+            this.colGG.Caption = "规格";
+            this.colGG.FieldName = "GG";
+            this.colGG.Name = "colGG";
+            this.colGG.Visible = true;
+            this.colGG.VisibleIndex = 3;
+            this.colGSX.Caption = "归属项";
+            this.colGSX.FieldName = "GSX";
+            this.colGSX.Name = "colGSX";
+            this.colGSX.Visible = true;
+            this.colGSX.VisibleIndex = 4;
+            this.colSL.Caption = "数量";
+            this.colSL.FieldName = "SL";
+            this.colSL.Name = "colSL";
+            this.colSL.Visible = true;
+            this.colSL.VisibleIndex = 5;
+            this.colDJ.Caption = "单价";
+            this.colDJ.FieldName = "DJ";
+            this.colDJ.Name = "colDJ";
+            this.colDJ.Visible = true;
+            this.colDJ.VisibleIndex = 6;
+            this.colHJ.Caption = "合价";
+            this.colHJ.FieldName = "HJ";
+            this.colHJ.Name = "colHJ";
+            this.colHJ.Visible = true;
+            this.colHJ.VisibleIndex = 7;
+            this.colLJSD.Caption = "累计设定";
+            this.colLJSD.FieldName = "LJSD";
+            this.colLJSD.Name = "colLJSD";
+            this.colLJSD.Visible = true;
+            this.colLJSD.VisibleIndex = 8;
+            this.colXMTZ.Caption = "项目特征";
+            this.colXMTZ.FieldName = "XMTZ";
+            this.colXMTZ.Name = "colXMTZ";
+            this.colXMTZ.Visible = true;
+            this.colXMTZ.VisibleIndex = 9;
+            this.colPath.Caption = "路径";
+            this.colPath.FieldName = "Path";
+            this.colPath.Name = "colPath";
+            this.colPath.Visible = true;
+            this.colPath.VisibleIndex = 10;
+            this.colGSX.ColumnEdit = this.repositoryItemPopupContainerEdit1;
+            this.colLJSD.ColumnEdit = this.riLJSD;
+            this.colXMTZ.ColumnEdit = this.repositoryItemPopupContainerEdit2;
+            this.colMc.ColumnEdit = this.repositoryItemTextEdit1;
+            this.gridView1.Columns.AddRange(new GridColumn[] { this.colBH, this.colMc, this.colDW, this.colGG, this.colGSX, this.colSL, this.colDJ, this.colHJ, this.colLJSD, this.colXMTZ, this.colPath });
+            this.gridView1.GridControl = this.grdItems;
+            this.gridView1.Name = "gridView1";
+            this.gridView1.RowCellStyle += new RowCellStyleEventHandler(this.gridView1_RowCellStyle);
+            this.grdItems.MainView = this.gridView1;
+            this.grdItems.Dock = DockStyle.Fill;
+            this.grdItems.Name = "grdItems";
+            this.popupContainerControl1.Name = "popupContainerControl1";
+            this.popupContainerControl2.Name = "popupContainerControl2";
+            this.treeView1.CheckBoxes = true;
+            this.treeView1.Name = "treeView1";
+            // 
+            // XmGsForm
+            // 
+            this.ClientSize = new Size(900, 560);
+            this.Controls.Add(this.grdItems);
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.popupContainerControl1);
+            this.Controls.Add(this.popupContainerControl2);
+            this.Name = "XmGsForm";
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "项目归属";
+            this.ResumeLayout(false);
+        }
+
         #region 自动生成的
 
         /// <summary> 

@@ -354,7 +354,7 @@ namespace QdAnalyzeReport
 
         private void LLblGsMx_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            ZbFxForm.Instance.ShowFxReport(this.zbprjHelper);
+            GsMxForm.Instance.ShowFxReport(this.zbprjHelper);
         }
 
         private void SaveTemplete()
@@ -384,6 +384,184 @@ namespace QdAnalyzeReport
             //写版本号
             this.zbprjHelper.DecJDB.SetStringProp(QdConstVars.QDWGVER, QDAssistant.SingletonCores, "描述编号");
             this.zbprjHelper.DecJDB.SetStringProp(QdConstVars.QDAPPVER, QDAssistant.SingletonCores.AppVersion, "软件版本");
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.pnlJjMode = new System.Windows.Forms.Panel();
+            this.btnInsertGcgkData = new System.Windows.Forms.Button();
+            this.btnInsertGcData = new System.Windows.Forms.Button();
+            this.btnSave = new System.Windows.Forms.Button();
+            this.btnSelectTemplete = new System.Windows.Forms.Button();
+            this.pnlBzMode = new System.Windows.Forms.Panel();
+            this.label1 = new System.Windows.Forms.Label();
+            this.rbModeEditor = new System.Windows.Forms.RadioButton();
+            this.rbModePreView = new System.Windows.Forms.RadioButton();
+            this.sheetCtl = new SpreadsheetControl();
+            this.LLblGsSet = new System.Windows.Forms.LinkLabel();
+            this.btnFxSet = new System.Windows.Forms.Button();
+            this.label2 = new System.Windows.Forms.Label();
+            this.cbbGsFaList = new System.Windows.Forms.ComboBox();
+            this.LLblGsMx = new System.Windows.Forms.LinkLabel();
+            this.pnlRight = new System.Windows.Forms.Panel();
+            this.splitterGsfa = new cxSplitter();
+            this.label3 = new System.Windows.Forms.Label();
+            this.tbJZMJ = new System.Windows.Forms.TextBox();
+            this.btnJZMJ = new System.Windows.Forms.Button();
+            this.panel1.SuspendLayout();
+            this.panel2.SuspendLayout();
+            this.pnlJjMode.SuspendLayout();
+            this.pnlBzMode.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // pnlBzMode: 编辑 / 预览
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(3, 9);
+            this.label1.Name = "label1";
+            this.label1.Text = "模式：";
+            this.rbModeEditor.AutoSize = true;
+            this.rbModeEditor.Location = new System.Drawing.Point(48, 7);
+            this.rbModeEditor.Name = "rbModeEditor";
+            this.rbModeEditor.Text = "编辑";
+            this.rbModeEditor.CheckedChanged += new System.EventHandler(this.rbModeEditor_CheckedChanged);
+            this.rbModePreView.AutoSize = true;
+            this.rbModePreView.Location = new System.Drawing.Point(100, 7);
+            this.rbModePreView.Name = "rbModePreView";
+            this.rbModePreView.Text = "预览";
+            this.rbModePreView.CheckedChanged += new System.EventHandler(this.rbModeEditor_CheckedChanged);
+            this.pnlBzMode.Controls.Add(this.rbModePreView);
+            this.pnlBzMode.Controls.Add(this.rbModeEditor);
+            this.pnlBzMode.Controls.Add(this.label1);
+            this.pnlBzMode.Dock = System.Windows.Forms.DockStyle.Left;
+            this.pnlBzMode.Name = "pnlBzMode";
+            this.pnlBzMode.Size = new System.Drawing.Size(160, 32);
+            // 
+            // pnlJjMode: 模板与数据插入
+            // 
+            this.btnSelectTemplete.Location = new System.Drawing.Point(3, 4);
+            this.btnSelectTemplete.Name = "btnSelectTemplete";
+            this.btnSelectTemplete.Size = new System.Drawing.Size(75, 23);
+            this.btnSelectTemplete.Text = "选择模板";
+            this.btnSelectTemplete.Click += new System.EventHandler(this.btnSelectTemplete_Click);
+            this.btnSave.Location = new System.Drawing.Point(81, 4);
+            this.btnSave.Name = "btnSave";
+            this.btnSave.Size = new System.Drawing.Size(75, 23);
+            this.btnSave.Text = "保存";
+            this.btnSave.Click += new System.EventHandler(this.btnSaveAsTemplete_Click);
+            this.btnInsertGcData.Location = new System.Drawing.Point(159, 4);
+            this.btnInsertGcData.Name = "btnInsertGcData";
+            this.btnInsertGcData.Size = new System.Drawing.Size(90, 23);
+            this.btnInsertGcData.Text = "插入工程数据";
+            this.btnInsertGcData.Click += new System.EventHandler(this.btnInsertGcData_Click);
+            this.btnInsertGcgkData.Location = new System.Drawing.Point(252, 4);
+            this.btnInsertGcgkData.Name = "btnInsertGcgkData";
+            this.btnInsertGcgkData.Size = new System.Drawing.Size(90, 23);
+            this.btnInsertGcgkData.Text = "插入工程概况";
+            this.btnInsertGcgkData.Click += new System.EventHandler(this.btnInsertGcgkData_Click);
+            this.pnlJjMode.Controls.Add(this.btnInsertGcgkData);
+            this.pnlJjMode.Controls.Add(this.btnInsertGcData);
+            this.pnlJjMode.Controls.Add(this.btnSave);
+            this.pnlJjMode.Controls.Add(this.btnSelectTemplete);
+            this.pnlJjMode.Dock = System.Windows.Forms.DockStyle.Left;
+            this.pnlJjMode.Name = "pnlJjMode";
+            this.pnlJjMode.Size = new System.Drawing.Size(345, 32);
+            // 
+            // 计算方案、建筑面积
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(510, 9);
+            this.label2.Name = "label2";
+            this.label2.Text = "计算方案：";
+            this.cbbGsFaList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbbGsFaList.Location = new System.Drawing.Point(575, 5);
+            this.cbbGsFaList.Name = "cbbGsFaList";
+            this.cbbGsFaList.Size = new System.Drawing.Size(120, 20);
+            this.cbbGsFaList.SelectedIndexChanged += new System.EventHandler(this.cbbGsFaList_SelectedIndexChanged);
+            this.btnFxSet.Location = new System.Drawing.Point(700, 4);
+            this.btnFxSet.Name = "btnFxSet";
+            this.btnFxSet.Size = new System.Drawing.Size(75, 23);
+            this.btnFxSet.Text = "保存设置";
+            this.btnFxSet.Click += new System.EventHandler(this.btnFxSet_Click);
+            this.LLblGsSet.AutoSize = true;
+            this.LLblGsSet.Location = new System.Drawing.Point(780, 9);
+            this.LLblGsSet.Name = "LLblGsSet";
+            this.LLblGsSet.Text = "计算规则";
+            this.LLblGsSet.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.LLblGsSet_LinkClicked);
+            this.LLblGsMx.AutoSize = true;
+            this.LLblGsMx.Location = new System.Drawing.Point(840, 9);
+            this.LLblGsMx.Name = "LLblGsMx";
+            this.LLblGsMx.Text = "计算明细";
+            this.LLblGsMx.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.LLblGsMx_LinkClicked);
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(900, 9);
+            this.label3.Name = "label3";
+            this.tbJZMJ.Location = new System.Drawing.Point(970, 5);
+            this.tbJZMJ.Name = "tbJZMJ";
+            this.tbJZMJ.Size = new System.Drawing.Size(80, 21);
+            this.btnJZMJ.Location = new System.Drawing.Point(1055, 4);
+            this.btnJZMJ.Name = "btnJZMJ";
+            this.btnJZMJ.Size = new System.Drawing.Size(50, 23);
+            this.btnJZMJ.Text = "确定";
+            this.btnJZMJ.Click += new System.EventHandler(this.btnJZMJ_Click);
+            // 
+            // panel1: 顶部工具栏
+            // 
+            this.panel1.Controls.Add(this.btnJZMJ);
+            this.panel1.Controls.Add(this.tbJZMJ);
+            this.panel1.Controls.Add(this.label3);
+            this.panel1.Controls.Add(this.LLblGsMx);
+            this.panel1.Controls.Add(this.LLblGsSet);
+            this.panel1.Controls.Add(this.btnFxSet);
+            this.panel1.Controls.Add(this.cbbGsFaList);
+            this.panel1.Controls.Add(this.label2);
+            this.panel1.Controls.Add(this.pnlJjMode);
+            this.panel1.Controls.Add(this.pnlBzMode);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(1120, 32);
+            // 
+            // panel2: 分析表
+            // 
+            this.sheetCtl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.sheetCtl.Name = "sheetCtl";
+            this.panel2.Controls.Add(this.sheetCtl);
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Left;
+            this.panel2.Name = "panel2";
+            this.panel2.Size = new System.Drawing.Size(700, 560);
+            // 
+            // splitterGsfa
+            // 
+            this.splitterGsfa.Dock = System.Windows.Forms.DockStyle.Left;
+            this.splitterGsfa.Name = "splitterGsfa";
+            this.splitterGsfa.Size = new System.Drawing.Size(cxSplitter.SplitterDefaultSize, 560);
+            // 
+            // pnlRight: 计算方案数据
+            // 
+            this.pnlRight.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlRight.Name = "pnlRight";
+            // 
+            // ZbFxDataForm
+            // 
+            this.ClientSize = new System.Drawing.Size(1120, 592);
+            this.Controls.Add(this.pnlRight);
+            this.Controls.Add(this.splitterGsfa);
+            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.panel1);
+            this.Name = "ZbFxDataForm";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "指标分析";
+            this.Shown += new System.EventHandler(this.ZbFxDataForm_Shown);
+            this.pnlBzMode.ResumeLayout(false);
+            this.pnlBzMode.PerformLayout();
+            this.pnlJjMode.ResumeLayout(false);
+            this.panel2.ResumeLayout(false);
+            this.panel1.ResumeLayout(false);
+            this.panel1.PerformLayout();
+            this.ResumeLayout(false);
         }
     }
 }
