@@ -1005,5 +1005,22 @@ namespace QdAnalyze
             return zbmb;
         }
         #endregion
+
+        /// <summary>
+        /// Name of the project's analysis workbook cache (WorkbookHelper keeps it as .wbk beside the
+        /// program): one per project, by the project's identity.
+        /// </summary>
+        public string CacheFileName
+        {
+            get { return "Zbfx_" + doc.GuidId; }
+        }
+
+        /// <summary>
+        /// Name of the working copy of the cache (.xlsx under TempPlugin).
+        /// </summary>
+        public string CacheFileNameTemp
+        {
+            get { return CacheFileName + "_temp"; }
+        }
     }
 }

@@ -3179,5 +3179,14 @@ namespace RaldaZa.QD2013.Model
         {
             return GetCatalogs().Count > 0 || GetXmItems(false, false).Count > 0;
         }
+
+        /// <summary>
+        /// The catalog and every catalog under it that the condition passes (the index analysis
+        /// walks a project's catalogs this way).
+        /// </summary>
+        public IEnumerable<GcCatalog> GetSelfAndChildby(Func<GcCatalog, bool> predicate)
+        {
+            return GetAllChilrenCatalogs().Where(predicate);
+        }
     }
 }
