@@ -11,5 +11,10 @@ namespace RaldaZa.QD2013.QDCommon
         Sys = 0,
         User = 1,
         Gc = 2,
+
+        /// <summary>
+        /// 只有值的配置项（由现成的 xml 元素建的 CfgItem）
+        /// </summary>
+        ValueOnly = 3,
     }
 }

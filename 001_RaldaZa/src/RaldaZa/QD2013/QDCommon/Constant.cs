@@ -10,5 +10,29 @@ namespace RaldaZa.QD2013.QDCommon
         /// again.
         /// </summary>
         public static object ModuleSetting { get; set; }
+
+        // 配置文件（xml）项的元素名与属性名，CfgItem 按这些名字读写一个配置项
+        public const string CFG_ITEM = "Item";
+        public const string CFG_ATTR_NAME = "Name";
+        public const string CFG_ATTR_VALUE = "Value";
+        public const string CFG_ATTR_GROUP = "Group";
+        public const string CFG_ATTR_VISIBLE = "Visible";
+        public const string CFG_ATTR_ENABLE = "Enable";
+        public const string CFG_ATTR_DEFAULT = "Default";
+        public const string CFG_ATTR_DEFAULTNEW = "DefaultNew";
+        public const string CFG_ATTR_CAPTION = "Caption";
+        public const string CFG_ATTR_ITEMS = "Items";
+        public const string CFG_ATTR_TYPE = "Type";
+        public const string CFG_ATTR_NOTE = "Note";
+
+        /// <summary>
+        /// 默认值的前缀：以它开头的默认值是程序内置的，不是从配置文件读到的
+        /// </summary>
+        public const string CFG_DEFAULT = "Default";
+
+        /// <summary>
+        /// 按片区分列的多个值之间的分隔符（"a,b,c"：第 1、2、3 片区各取一个）
+        /// </summary>
+        public const char RELATION_MForNToNorM_CHAR = ',';
     }
 }
