@@ -6,5 +6,12 @@ namespace RaldaZa.QD2013
     /// </summary>
     public class BaseGclExpansionView : BaseExpansionView
     {
+        /// <summary>
+        /// 放在页签上的标题（界面的显示名）
+        /// </summary>
+        public virtual string BigCaption
+        {
+            get { return this.GetText(); }
+        }
     }
 }

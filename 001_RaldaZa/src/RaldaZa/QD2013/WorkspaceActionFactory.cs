@@ -22,5 +22,14 @@ namespace RaldaZa.QD2013
                 action = ActionUtils.CreateActionByAssembly<IWorkspaceAction>(cmd, cmdid);
             return action;
         }
+
+        /// <summary>
+        /// 选中的界面成为命令先找的地方：先在它的类型所在的程序集里找命令
+        /// </summary>
+        public void segaree(IBaseExpansionView view)
+        {
+            if (view != null)
+                PreferedAssembly = view.GetType().Assembly;
+        }
     }
 }

@@ -86,7 +86,7 @@ namespace RaldaZa.QD2013.清单定额导航.Base
             Debug.Assert(index >= 0 && index < expansionViews.Count, "indx超出范围");
 
   
-            workspace.ActionManager.segaree(expansionViews[index]);
+            Workspace.ActionFactory.segaree(expansionViews[index]);
               
         }
 
@@ -172,6 +172,29 @@ namespace RaldaZa.QD2013.清单定额导航.Base
 
         #endregion
 
+        /// <summary>
+        /// 页签标题的字体
+        /// </summary>
+        private string fontFamily
+        {
+            get { return this.Font.FontFamily.Name; }
+        }
+
+        /// <summary>
+        /// 加页后选中的页（序号）
+        /// </summary>
+        public int LastTabIdx { get; set; }
+
+        /// <summary>
+        /// 选中第 idx 页；没有这一页时不变
+        /// </summary>
+        public void SelectTab(int idx)
+        {
+            if (idx >= 0 && idx < xtraTabControl.TabPages.Count)
+            {
+                xtraTabControl.SelectedTabPageIndex = idx;
+            }
+        }
 
       
     }
@@ -191,7 +214,7 @@ namespace RaldaZa.QD2013.清单定额导航.Base
 
         public override DevExpress.XtraTab.Drawing.BaseTabPainter CreatePainter(IXtraTab tabControl)
         {
-            return new MyTabPainter(tabControl);
+            return new MySkinPainter(tabControl);
         }
 
         #endregion
