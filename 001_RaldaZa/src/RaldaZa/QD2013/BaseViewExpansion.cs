@@ -10,6 +10,21 @@ namespace RaldaZa.QD2013
             // reflected here.
             CurrentOperationMode = AppWorkspace.OperationMode;
         }
+
+        // 导航夹页的说明（派生页在 GetName 中设定）：所在分组、显示名、适用的软件形态、功能模块、显示方式、控件大小与注释
+        public string 分组 { get; set; }
+
+        public string 显示名 { get; set; }
+
+        public ProductStyleType 软件形态 { get; set; }
+
+        public string 功能模块 { get; set; }
+
+        public FormDisplayState 显示方式 { get; set; }
+
+        public FormSizeType 控件大小 { get; set; }
+
+        public string 注释 { get; set; }
     }
 
     public abstract class DocumentViewExpansion : ViewExpansion, IDocumentViewExpansion
