@@ -4423,6 +4423,23 @@ namespace RaldaZa.QD2013.Model
         public XmAzbj 安装部件 { get; } = new XmAzbj();
 
         #endregion
+
+        /// <summary>
+        /// 清单项才生成动态任务（组价、组装定额的查找任务）
+        /// </summary>
+        public bool IsNeedAddTasks(RaldaZa.QD2013.基础单价.IXmDynamicTaskFactory factory)
+        {
+            return factory != null && IsQd;
+        }
+
+        /// <summary>
+        /// 项目的标识: the element's identity (the lines under it name it as their ParentXmItemId)
+        /// </summary>
+        [XmlIgnore]
+        public long ItemID
+        {
+            get { return this.Ident; }
+        }
     }
 
 
