@@ -15,6 +15,15 @@ namespace RaldaZa.Tests
     /// </summary>
     public class RationConversionJobsTests
     {
+        /// <summary>
+        /// The conversion dialogs start from their defaults: the values a dialog last took are kept beside the program
+        /// (`Setups/DialogValues.ini`), where the runner is.
+        /// </summary>
+        public RationConversionJobsTests()
+        {
+            System.IO.File.Delete(System.IO.Path.Combine(Application.StartupPath, "Setups", "DialogValues.ini"));
+        }
+
         private static void Type(Form form, string box, string text)
         {
             form.Controls.Find(box, true).Single().Text = text;
