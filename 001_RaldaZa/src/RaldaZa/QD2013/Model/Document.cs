@@ -1612,5 +1612,39 @@ namespace RaldaZa.QD2013.Model
                 return units;
             }
         }
-    }
+    
+        private FyItemService _servicePersonnel;
+
+        /// <summary>
+        /// The document's fee items as the measure-fee check (费用项调整) finds and puts them back.
+        /// </summary>
+        public FyItemService ServicePersonnel
+        {
+            get { return _servicePersonnel ?? (_servicePersonnel = new FyItemService(this)); }
+        }
+
+        /// <summary>
+        /// The document's working store, where the fee adjustment writes the items it changes.
+        /// </summary>
+        public object WorkingDB
+        {
+            get { return new RaldaZa.QD2013.QdDbLibrary.AccessDB(this); }
+        }
+
+        /// <summary>
+        /// Takes the edits made in the fee adjustment's trees into the document: it is changed.
+        /// </summary>
+        public void DBPost()
+        {
+            this.DirtyFlags.Dirty = true;
+        }
+
+        /// <summary>
+        /// Writes one fee item the fee adjustment changed: the document holding it is changed.
+        /// </summary>
+        public void DBSaveFyItem(RaldaZa.QD2013.QdDbLibrary.AccessDB db, FyItem item)
+        {
+            db.Document.DirtyFlags.Dirty = true;
+        }
+}
 }

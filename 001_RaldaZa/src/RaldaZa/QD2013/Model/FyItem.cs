@@ -1713,5 +1713,25 @@ namespace RaldaZa.QD2013.Model
         {
             get { return JSS; }
         }
+
+        /// <summary>
+        /// The id of the fee item this one stands under; null at the top.
+        /// </summary>
+        public string ParentID
+        {
+            get { FyItem parent = this.Parent as FyItem; return parent == null ? null : parent.Id; }
+        }
+
+        /// <summary>
+        /// The item's state in the measure-fee check (业务状态): 0 as it is, 1 kept by the project,
+        /// 2 taken out and waiting to be put back.
+        /// </summary>
+        public int YWZT { get; set; }
+
+        /// <summary>
+        /// The fee list of the document the item is (put back) in.
+        /// </summary>
+        [XmlIgnore]
+        public FyItemService ServicePersonnel { get; set; }
 }
 }

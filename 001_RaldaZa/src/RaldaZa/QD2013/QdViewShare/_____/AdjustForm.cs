@@ -80,6 +80,24 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.Timer timerCalcProject;
         private System.Windows.Forms.TabPage 定额核对;
+        private System.Windows.Forms.CheckBox chkQd;
+        private System.Windows.Forms.CheckBox chkDe;
+        private System.Windows.Forms.CheckBox chkZjcsf;
+        private System.Windows.Forms.CheckBox chkQtf;
+        private System.Windows.Forms.RadioButton rbtnMissMatch;
+        private System.Windows.Forms.ToolStripButton toolStripBtnExceptAdjusted;
+        private System.Windows.Forms.ToolStripButton toolStripBtnStatus;
+        private System.Windows.Forms.Panel dataGridControl1;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn colHDRemark80;
+        private System.Windows.Forms.CheckBox qbCheckBoxOriNotInspect;
+        private System.Windows.Forms.CheckBox qbCheckBoxOriMastReset;
+        private System.Windows.Forms.CheckBox qbCheckBoxTfDBU;
+        private System.Windows.Forms.CheckBox qbCheckBoxDzzjg;
+        private System.Windows.Forms.CheckBox qbCheckBoxAF;
+        /// <summary>
+        /// Whether the load of the check file reports its failures in message boxes.
+        /// </summary>
+        private bool ShowInf = true;
 
         private bool ShowAll
         {
@@ -1005,6 +1023,24 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
             this.ofdKzjXml = new System.Windows.Forms.OpenFileDialog();
             this.timerCalcProject = new System.Windows.Forms.Timer(this.components);
             this.定额核对 = new System.Windows.Forms.TabPage();
+            // The four section boxes (清单, 定额, 总价措施费, 其他费) stand in toolStrip2, each through a
+            // ToolStripControlHost, all ticked; the remaining settings boxes and the mismatch choice
+            // are held by the form only.
+            this.chkQd = new System.Windows.Forms.CheckBox { Name = "chkQd", Text = "清单", Checked = true, AutoSize = true, BackColor = System.Drawing.Color.Transparent };
+            this.chkDe = new System.Windows.Forms.CheckBox { Name = "chkDe", Text = "定额", Checked = true, AutoSize = true, BackColor = System.Drawing.Color.Transparent };
+            this.chkZjcsf = new System.Windows.Forms.CheckBox { Name = "chkZjcsf", Text = "总价措施费", Checked = true, AutoSize = true, BackColor = System.Drawing.Color.Transparent };
+            this.chkQtf = new System.Windows.Forms.CheckBox { Name = "chkQtf", Text = "其他费", Checked = true, AutoSize = true, BackColor = System.Drawing.Color.Transparent };
+            this.rbtnMissMatch = new System.Windows.Forms.RadioButton { Name = "rbtnMissMatch", Text = "不严格匹配" };
+            this.toolStripBtnExceptAdjusted = new System.Windows.Forms.ToolStripButton { Name = "toolStripBtnExceptAdjusted", Text = "显示全部" };
+            this.toolStripBtnExceptAdjusted.Click += new System.EventHandler(this.toolStripChkShowAll_Click);
+            this.toolStripBtnStatus = new System.Windows.Forms.ToolStripButton { Name = "toolStripBtnStatus", Text = "正在计算...", Visible = false };
+            this.dataGridControl1 = new System.Windows.Forms.Panel { Name = "dataGridControl1" };
+            this.colHDRemark80 = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "colHDRemark80", FieldName = "Remark", Caption = "备注" };
+            this.qbCheckBoxOriNotInspect = new System.Windows.Forms.CheckBox { Name = "qbCheckBoxOriNotInspect" };
+            this.qbCheckBoxOriMastReset = new System.Windows.Forms.CheckBox { Name = "qbCheckBoxOriMastReset" };
+            this.qbCheckBoxTfDBU = new System.Windows.Forms.CheckBox { Name = "qbCheckBoxTfDBU" };
+            this.qbCheckBoxDzzjg = new System.Windows.Forms.CheckBox { Name = "qbCheckBoxDzzjg" };
+            this.qbCheckBoxAF = new System.Windows.Forms.CheckBox { Name = "qbCheckBoxAF" };
             this.pnlBase.SuspendLayout();
             this.pnlMenu.SuspendLayout();
             this.pnlViews1.SuspendLayout();
@@ -1082,7 +1118,13 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
             this.toolStripSeparator1,
             this.toolStripBtnCheckAll,
             this.toolStripBtnUncheckAll,
-            this.toolStripSeparator2});
+            this.toolStripSeparator2,
+            new System.Windows.Forms.ToolStripControlHost(this.chkQd) { Name = "hostChkQd" },
+            new System.Windows.Forms.ToolStripControlHost(this.chkDe) { Name = "hostChkDe" },
+            new System.Windows.Forms.ToolStripControlHost(this.chkZjcsf) { Name = "hostChkZjcsf" },
+            new System.Windows.Forms.ToolStripControlHost(this.chkQtf) { Name = "hostChkQtf" },
+            this.toolStripBtnExceptAdjusted,
+            this.toolStripBtnStatus});
             this.toolStrip2.Location = new System.Drawing.Point(504, 4);
             this.toolStrip2.Name = "toolStrip2";
             this.toolStrip2.Padding = new System.Windows.Forms.Padding(0);
