@@ -2372,5 +2372,17 @@ namespace RaldaZa.QD2013
         /// 工作区当前的操作模式；视图扩展在创建时记下它
         /// </summary>
         public static WorkspaceOperationMode OperationMode { get; set; }
+
+        /// <summary>
+        /// 工具 > 费用项调整: runs the command the item carries (its Tag) on the active document
+        /// window, through that window's runner; nothing without an open project.
+        /// </summary>
+        private void 费用项调整ToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            IDocumentWorkspace workspace = this.GetActiveDocumentWorkspace();
+            if (workspace == null || workspace.Document == null)
+                return;
+            workspace.Runer.PerformAction(workspace.ActionFactory.NewAction((string)((ToolStripItem)sender).Tag, 0));
+        }
     }
 }

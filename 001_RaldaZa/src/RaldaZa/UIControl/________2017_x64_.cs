@@ -150,6 +150,33 @@ namespace RaldaZa.UIControl
         /// Whether the handler counts the node as used (its check cell holds true).
         /// </summary>
         public bool isUsed { get; set; }
+
+        /// <summary>
+        /// The row's caption as a handler marks it (other-fee tree: "~~~~" on a branch).
+        /// </summary>
+        public string Caption { get; set; }
+
+        /// <summary>
+        /// The row a handler that walks the tree row by row is at (ID -1 before the first).
+        /// </summary>
+        public TreeDataSourceNode DataSourceNode { get; set; }
+
+        /// <summary>
+        /// Whether the walking handler gave a row (its Values); false ends the walk.
+        /// </summary>
+        public bool HasValue { get; set; }
+
+        public object[] Values { get; set; }
+
+        /// <summary>
+        /// The value as text, for a handler that reads cells by field name.
+        /// </summary>
+        public string ResultString { get { return Value as string; } set { Value = value; } }
+
+        /// <summary>
+        /// 同 <see cref="CxNodeBaseEventArgs.Node"/>
+        /// </summary>
+        public TreeListNode FocusedNode { get { return Node; } }
     }
 
     /// <summary>
@@ -215,6 +242,11 @@ namespace RaldaZa.UIControl
         {
             get { return Value is bool && (bool)Value; }
         }
+
+        /// <summary>
+        /// The row's caption as a handler marks it (other-fee tree: "~~~~" on a branch).
+        /// </summary>
+        public string Caption { get; set; }
     }
 
     /// <summary>

@@ -1370,5 +1370,15 @@ namespace RaldaZa.UIControl
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public RaldaZa.QD2013.Model.DalrenorGsHzInfo dalrenorGsHzInfo;
+
+        /// <summary>
+        /// Writes a set value where the tree keeps it when no handler does: into the bound business
+        /// object's property; an unbound node already holds it in its cell.
+        /// </summary>
+        public void SaveNodeValue(SetNodeValueEventArgs e)
+        {
+            if (e == null || e.Node == null || e.Column == null) return;
+            SetBusObjValue(e.Node.Tag ?? GetDataRecordByNode(e.Node), e.Column.FieldName, e.Value);
+        }
     }
 }

@@ -92,5 +92,48 @@ namespace RaldaZa.UIControl
 		/// </summary>
 		internal static cxTreeListPlus defaultPlusInstance;
 		#endregion
+
+        /// <summary>
+        /// Raised after a cell's value is changed in its editor.
+        /// </summary>
+        public event System.EventHandler EditValueChanged;
+
+        public cxTreeListPlus()
+        {
+            base.CellValueChanged += (sender, e) =>
+            {
+                System.EventHandler handler = EditValueChanged;
+                if (handler != null) handler(this, System.EventArgs.Empty);
+            };
+        }
+
+        /// <summary>
+        /// Puts every level's nodes back in the order they were added (by node id).
+        /// </summary>
+        public void ReorganizeNodePositionRecursively()
+        {
+            ReorganizeNodePosition(this.Nodes, true);
+        }
+
+        /// <summary>
+        /// Puts the focused node's level back in the order its nodes were added.
+        /// </summary>
+        public void LocalReorganizeNodePositionRecursively()
+        {
+            if (this.FocusedNode == null) return;
+            ReorganizeNodePosition(this.FocusedNode.ParentNode == null ? this.Nodes : this.FocusedNode.ParentNode.Nodes, false);
+        }
+
+        private void ReorganizeNodePosition(TreeListNodes nodes, bool recursive)
+        {
+            var ordered = new System.Collections.Generic.List<TreeListNode>();
+            foreach (TreeListNode node in nodes) ordered.Add(node);
+            ordered.Sort((a, b) => a.Id.CompareTo(b.Id));
+            for (int i = 0; i < ordered.Count; i++)
+            {
+                if (this.GetNodeIndex(ordered[i]) != i) this.SetNodeIndex(ordered[i], i);
+                if (recursive) ReorganizeNodePosition(ordered[i].Nodes, true);
+            }
+        }
 	}
 }

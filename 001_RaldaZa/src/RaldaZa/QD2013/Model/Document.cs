@@ -1646,5 +1646,58 @@ namespace RaldaZa.QD2013.Model
         {
             db.Document.DirtyFlags.Dirty = true;
         }
+
+        /// <summary>
+        /// The folder a check file (费用项调整's .kzjxml) was loaded from.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string RootFileDirPath { get; set; }
+
+        /// <summary>
+        /// The work date (工作日期) a check file carries; the fee adjustment matches documents by it.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string WorkDate { get; set; }
+
+        /// <summary>
+        /// What a loaded check file holds beside its items, handed to the project it checks: its
+        /// quantity files, its elements, its material demands, its definition items and its named
+        /// values (施工取费专业, 施工取费原表...).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<string> XmFiles { get; set; } = new List<string>();
+        [System.Xml.Serialization.XmlIgnore]
+        public List<Element> Elements { get; set; } = new List<Element>();
+        [System.Xml.Serialization.XmlIgnore]
+        public List<ClItem> MatDemands { get; set; } = new List<ClItem>();
+        [System.Xml.Serialization.XmlIgnore]
+        public List<FyItem> DefItems { get; set; } = new List<FyItem>();
+        [System.Xml.Serialization.XmlIgnore]
+        public List<KeyValueProp> KeyValueProps { get; set; } = new List<KeyValueProp>();
+
+        /// <summary>
+        /// The items of the quantity file the fee adjustment filters the project to.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmList XmFileFilters { get; set; } = new XmList();
+
+        /// <summary>
+        /// The fee adjustment's result tables: the first lists the rows the check found no match
+        /// for (file, numbers, remark, kind of difference).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<KzjCheckTable> Tables { get; } = new List<KzjCheckTable> { new KzjCheckTable() };
+
+        /// <summary>
+        /// What a check file says of itself (whether it was made from a bid document).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public KzjCustomFileInfo CustomFileInfo { get; set; } = new KzjCustomFileInfo();
+
+        /// <summary>
+        /// The comparison-result file the project is fixed to, if any (then it takes no adjustment).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XghtzFileInfo XghtzFile { get; set; } = new XghtzFileInfo();
 }
 }

@@ -1,6 +1,7 @@
 using RaldaZa.QD2013.Base;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.费用项调整.AdjustUserControl;
+using RaldaZa.QD2013.QdViewShare.费用项调整.Actions;
 using RaldaZa.QD2013.QdViewShare.费用项调整.Base;
 using RaldaZa.QD2013.QdViewShare.费用项调整.Controls;
 using RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审;
@@ -148,7 +149,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
         /// </summary>
         private AdjustForm(IDocumentWorkspace workspace)
         {
-            this.Text = ProgramInfo.VersionName;
+            this.Text = RaldaZa.Framework.AppManager.AppInfo.Title;
             this.workspace = workspace;
             this.InitializeComponent();
 
@@ -348,7 +349,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
         /// </summary>
         public Document doc
         {
-            get { return this.workspace.ActiveDocumentView.Document; }
+            get { return this.workspace.Document; }
         }
 
         public Document kzjdoc
@@ -421,7 +422,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
                     doc.XmItems.SetParent();
                     // Only the date part is compared. Work dates 2015-03-01 08:00 and 2015-03-01
                     // 17:30 match.
-                    var dws = this.workspace.Project.GetDocuments(p => p.WorkDate.AsDateTime().Value.Date == doc.WorkDate.AsDateTime().Value.Date);
+                    var dws = this.workspace.Document.GetDocuments(p => p.WorkDate.AsDateTime().Value.Date == doc.WorkDate.AsDateTime().Value.Date);
 
                     var curDoc = this.doc;
                     var completeMsg = new StringBuilder();
@@ -523,7 +524,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
 
                     // Scrolls back to row 0 and resyncs the page number after the document's items
                     // were replaced.
-                    var tc = this.workspace.ActiveDocumentView.GetControl() as QdControl;
+                    var tc = this.workspace.ActiveExpansionView.AsTreeListView();
                     tc.ShenScrollToRowIndex(0);
                     this.doc.SyncCurrentPageNo();
                 }
@@ -686,7 +687,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
                     {
                         if (no<=1)
                         {
-                            (this.workspace.ActiveDocumentView.GetControl() as QdControl).ShenScrollToRowIndex(this.doc.Tables[0].Rows.Count - 1);
+                            this.workspace.ActiveExpansionView.AsTreeListView().ShenScrollToRowIndex(this.doc.Tables[0].Rows.Count - 1);
                         }
                         this.doc.Tables[0].Rows.Add(node.GetValue("filePath").AsString(),
                             no,
@@ -800,7 +801,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
                 this.DoChkZjhz();
                 if (count > 0)
                 {
-                    this.workspace.Project.Dirty = true;
+                    this.workspace.Document.IsModified = true;
                     FormHelper.ProgramStatusBar.WriteText1("核对存石量线总费用调整：修改了该项目", Color.DarkRed);
                 }
                 else

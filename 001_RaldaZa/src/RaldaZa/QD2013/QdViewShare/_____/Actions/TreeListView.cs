@@ -13,6 +13,18 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
         }
 
         public cxTreeListPlus TreeList { get; private set; }
+
+        /// <summary>
+        /// Scrolls the tree to its row at the index given (counted over all rows, parents before
+        /// their children) and makes it the focused one; nothing for an index outside the rows.
+        /// </summary>
+        public void ShenScrollToRowIndex(int rowIndex) {
+            if (TreeList == null || rowIndex < 0)
+                return;
+            var rows = TreeList.GetNodeList();
+            if (rowIndex < rows.Count)
+                TreeList.FocusedNode = rows[rowIndex];
+        }
     }
 
     static class TreeListViewExtensions {

@@ -94,11 +94,14 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.AdjustUserControl {
             this.tlCompareQd.EditValueChanged += CheckEditForChose_EditValueChanged;
             this.tlCompareQd.CustomDrawNodeCell += tlCompareQd_CustomDrawNodeCell;
             this.tlCompareQd.CustomDrawNodeIndicator += tlCompareQd_CustomDrawNodeIndicator;
+            // The rows are shown when the page is first shown.
+            this.Load += (sender, e) => this.BindSource();
         }
 
 		private AdjustDEController GetController()
 		{
-			adjustDEController = (AdjustDEController)GetController();
+			if (adjustDEController == null)
+				adjustDEController = new AdjustDEController(workspace);
 			return adjustDEController;
 		}
 
@@ -262,14 +265,14 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.AdjustUserControl {
                 tlCompareQd.Refresh();
                 return;
             }
-            tlCompareQd.SetNodeValue(e.FocusedNode, e.FieldName, e.Value);
+            e.FocusedNode.SetValue(e.FieldName, e.Value);
             tlCompareQd.Refresh();
         }
 
         private void DoGetNodeValueEvent(object sender, GetNodeValueEventArgs e) {
             // A null value passes through. A stored value that is not a string makes the cast
             // throw.
-            e.ResultString = (string)tlCompareQd.GetNodeValue(e.FocusedNode, e.FieldName, "");
+            e.ResultString = (string)(e.FocusedNode.GetValue(e.FieldName) ?? "");
         }
         void tlCompareQd_CustomDrawNodeCell(object sender, CustomDrawNodeCellEventArgs e)
         {
@@ -394,7 +397,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.AdjustUserControl {
             // The editor is closed first so the pending edit is committed before CHOSE is read
             // back.
             tlCompareQd.CloseEditor();
-            var value =Convert.ToBoolean( tlCompareQd.GetNodeValue(tlCompareQd.FocusedNode, "CHOSE"));
+            var value =Convert.ToBoolean( tlCompareQd.FocusedNode.GetValue("CHOSE"));
             foreach (TreeListNode item in tlCompareQd.GetNodeList())
             {
                 if (item == tlCompareQd.FocusedNode)
@@ -757,5 +760,150 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.AdjustUserControl {
             ((ISupportInitialize)(this.riNone)).EndInit();
             this.ResumeLayout(false);
         }
+
+        #region 定额比对行的绑定与调整
+
+        private Document _kzjDocument;
+        private List<QdItemCompareResult> _rows;
+
+        /// <summary>
+        /// The page's tree, as the form names it.
+        /// </summary>
+        public cxTreeListPlus tlDEHD { get { return tlCompareQd; } }
+
+        public void TryPostEditor()
+        {
+            tlCompareQd.PostEditor();
+        }
+
+        /// <summary>
+        /// The comparison rows: each ration of the project (an item under a bill item) with the
+        /// check file's ration of the same code. A row's adjusted quantity and unit price
+        /// (调整后工程量, 调整后综合单价) start at the check file's, or at the ration's own without one.
+        /// </summary>
+        private List<QdItemCompareResult> Rows()
+        {
+            if (_rows != null) return _rows;
+            _rows = new List<QdItemCompareResult>();
+            var own = doc == null ? new List<XmItem>() : doc.Xms.Where(x => x.Parent is XmItem).ToList();
+            var check = _kzjDocument == null ? new List<XmItem>() : _kzjDocument.Xms.Where(x => x.Parent is XmItem).ToList();
+            int xh = 0;
+            foreach (var item in own)
+            {
+                var pair = check.FirstOrDefault(x => x.BH == item.BH);
+                var row = new QdItemCompareResult(item, pair);
+                row.编码 = item.BH;
+                row.SetString("序号", (++xh).ToString());
+                row.SetBool("是否采用_调正前", false);
+                row.SetDecimal("工程量", (decimal)item.SL);
+                string result = _kzjDocument == null ? "相同" : pair == null ? "新增"
+                    : Math.Abs(pair.SL - item.SL) > 1e-6 ? "数量不同" : Math.Abs(pair.DJ - item.DJ) > 1e-6 ? "人材机有修改" : "相同";
+                row.SetString("比较结果", result);
+                row.ResultType = MatchResult(result);
+                row.SetDecimal("调整后工程量", (decimal)(pair != null ? pair.SL : item.SL));
+                row.SetDecimal("调整后综合单价", (decimal)(pair != null ? pair.DJ : item.DJ));
+                row.SetString("结果说明", "");
+                row.SetBool("是否已调整", false);
+                _rows.Add(row);
+            }
+            return _rows;
+        }
+
+        /// <summary>
+        /// Shows the rows again: the choices and adjusted values typed into the tree are first taken
+        /// into the rows (GetQdResults reads them from the nodes), so they stay.
+        /// </summary>
+        public void BindSource()
+        {
+            var typed = tlCompareQd.Nodes.Count > 0 ? GetQdResults() : new List<QdItemCompareResult>();
+            foreach (var row in Rows())
+            {
+                var now = typed.FirstOrDefault(t => Equals(t.GetNamedValue("序号"), row.GetNamedValue("序号")));
+                if (now == null) continue;
+                row.SetBool("是否采用_调正前", (bool)now.GetNamedValue("是否采用_调正前"));
+                row.SetDecimal("调整后工程量", (decimal)now.GetNamedValue("调整后工程量"));
+                row.SetDecimal("调整后综合单价", (decimal)now.GetNamedValue("调整后综合单价"));
+            }
+            tlCompareQd.BeginUnboundLoad();
+            tlCompareQd.ClearNodes();
+            foreach (var row in Rows())
+            {
+                var node = tlCompareQd.AppendNode(null, null);
+                node.Tag = row;
+                bool chosen = Equals(row.GetNamedValue("是否采用_调正前"), true);
+                node.SetValue("CHOSE", chosen.ToString());
+                node.Checked = chosen;
+                node.SetValue("XH", (string)row.GetNamedValue("序号"));
+                node.SetValue("QDBH", row.编码);
+                node.SetValue("TBBH", row.Value1 == null ? "" : row.Value1.BH);
+                node.SetValue("TBMC", row.MC);
+                node.SetValue("TBDW", row.DW);
+                node.SetValue("GCL", Convert.ToString(row.GetNamedValue("工程量")));
+                node.SetValue("TBSL", row.Value1 == null ? "" : row.Value1.SL.ToString());
+                node.SetValue("TBDJ", row.Value1 == null ? "" : row.Value1.DJ.ToString());
+                node.SetValue("KZJSL", row.Value2 == null ? "" : row.Value2.SL.ToString());
+                node.SetValue("KZJDJ", row.Value2 == null ? "" : row.Value2.DJ.ToString());
+                node.SetValue("RESULT", (string)row.GetNamedValue("比较结果"));
+                node.SetValue("TZHGCL", Convert.ToString(row.GetNamedValue("调整后工程量")));
+                node.SetValue("ZGJ", Convert.ToString(row.GetNamedValue("调整后综合单价")));
+                node.SetValue("BZ", (string)row.GetNamedValue("结果说明"));
+                node.SetValue("SFYTZ", Convert.ToString(row.GetNamedValue("是否已调整")));
+                node.SetValue("TZSJ", Convert.ToString(row.GetNamedValue("调整时间")));
+                node.SetValue("GCBM", "");
+                node.SetValue("IS_ROOT", "False");
+            }
+            tlCompareQd.EndUnboundLoad();
+        }
+
+        /// <summary>
+        /// Writes each row's remark (结果说明): adjusted, or the kind of difference.
+        /// </summary>
+        public void HuboRemarkRefresh()
+        {
+            foreach (var row in Rows())
+            {
+                row.SetString("结果说明", Equals(row.GetNamedValue("是否已调整"), true) ? "已调整" : (string)row.GetNamedValue("比较结果"));
+                row.Workload = (string)row.GetNamedValue("结果说明");
+            }
+            tlCompareQd.Refresh();
+        }
+
+        /// <summary>
+        /// Gives each chosen ration its adjusted quantity and unit price; the row is then marked
+        /// adjusted (with the time) and the project changed. Returns the number adjusted.
+        /// </summary>
+        public int AdjustSelectedData(bool recordMemento)
+        {
+            int count = 0;
+            foreach (var row in Rows())
+            {
+                if (row.Value1 == null || !Equals(row.GetNamedValue("是否采用_调正前"), true)) continue;
+                row.Value1.AdjustValueTo(AdjustValueType.数量, Convert.ToDouble(row.GetNamedValue("调整后工程量")));
+                row.Value1.AdjustValueTo(AdjustValueType.单价, Convert.ToDouble(row.GetNamedValue("调整后综合单价")));
+                row.SetBool("是否已调整", true);
+                row.SetBool("是否采用_调正前", false);
+                row.SetString("调整时间", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                count++;
+            }
+            if (count > 0)
+                doc.IsModified = true;
+            return count;
+        }
+
+        /// <summary>
+        /// 核对定额: compares the project's rations with the check file the form loaded, and shows the rows.
+        /// </summary>
+        public void KzjAdjustDede(bool isKzjFileJDYZ, bool recordMemento)
+        {
+            var form = this.FindForm() as AdjustForm;
+            _kzjDocument = form == null ? null : form.kzjdoc;
+            _rows = null;
+            tlCompareQd.ClearNodes();
+            BindSource();
+            HuboRemarkRefresh();
+            GetResults();
+        }
+
+        #endregion
 	}
 }

@@ -43,5 +43,36 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Base
         }
 
         
+
+        private IDocumentWorkspace _workspace;
+        private IWin32Window _owner;
+
+        public FilesHelper()
+        {
+        }
+
+        /// <summary>
+        /// The helper of the fee adjustment form (owner) on the document window given: it keeps the
+        /// check files (.kzjxml) loaded for that window's project.
+        /// </summary>
+        public FilesHelper(IDocumentWorkspace workspace, IWin32Window owner)
+        {
+            _workspace = workspace;
+            _owner = owner;
+        }
+
+        /// <summary>
+        /// Lets go of the check files kept for the window's project.
+        /// </summary>
+        public void UnHookAll()
+        {
+            KzjDocumentCachingService.RemoveAllConfig();
+        }
+
+        public void Dispose()
+        {
+            _workspace = null;
+            _owner = null;
+        }
     }
 }

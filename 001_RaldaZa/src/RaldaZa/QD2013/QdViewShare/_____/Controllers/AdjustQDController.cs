@@ -13,6 +13,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using DevExpress.XtraTreeList;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controllers
 {
@@ -309,5 +310,60 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controllers
 
 
 
+
+        /// <summary>
+        /// The bill page's controller on the page's tree (viewName is the page's name).
+        /// </summary>
+        public AdjustQDController(IDocumentWorkspace workspace, TreeList treeList, string viewName)
+            : base(workspace, treeList, viewName)
+        {
+        }
+
+        private Model.GcBase _currentGcBase;
+
+        /// <summary>
+        /// The cost base of the project the page works on.
+        /// </summary>
+        public Model.GcBase CurrentGcBase
+        {
+            get
+            {
+                if (_currentGcBase == null || _currentGcBase.Document != workspace.Document)
+                    _currentGcBase = new Model.GcBase(workspace.Document);
+                return _currentGcBase;
+            }
+        }
+
+        /// <summary>
+        /// Sets the amount of a cost summary line (on the field given) and the amounts of its parts
+        /// (by part number); the project is then changed.
+        /// </summary>
+        public void AdjustCSF(CsdisplayXh xh, double value, ExpField field, SortedList<int, double> inputValues, bool recordMemento, bool calc)
+        {
+            var values = new SortedList<int, double>(inputValues);
+            values[-1] = value;
+            CurrentGcBase.CsValues[xh + "." + field] = values;
+            workspace.Document.IsModified = true;
+            if (calc) workspace.Document._CalcAll();
+        }
+
+        /// <summary>
+        /// Writes a line of the amounts set to the program's log.
+        /// </summary>
+        public void SaveExpressModifyLog(Model.GcBase gcBase, string propertyName, CxXmGcJsEventType eventType)
+        {
+            System.Diagnostics.Trace.WriteLine(string.Format("{0} {1} {2}: {3}", gcBase.XmlId, propertyName, eventType,
+                string.Join(", ", gcBase.CsValues.Select(p => p.Key + "=" + p.Value[-1]))), "Debug");
+        }
+
+        /// <summary>
+        /// Records the project's step totals as they now stand in the history of the check.
+        /// </summary>
+        public void 更新当前mementos至历史记录(Model.GcBase gcBase)
+        {
+            string user = UserControllerX.用户登录因子.用户姓名;
+            Utility.History.Add(Utility.NewRecord(gcBase, gcBase.GetGcZjGljSjlPropertyName(), CxXmGcJsEventType.当期所有计价文件发生变更, user));
+            Utility.History.Add(Utility.NewRecord(gcBase, gcBase.GetGcZzjGljSjlPropertyName(), CxXmGcJsEventType.当期所有计价文件发生变更, user));
+        }
     }
 }

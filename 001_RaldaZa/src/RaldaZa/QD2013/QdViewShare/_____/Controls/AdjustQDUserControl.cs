@@ -482,7 +482,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
                         // CustomNodeCellEdit does not run during the write; it is reattached right
                         // after.
                         tlCompareQd.CustomNodeCellEdit -= new GetCustomNodeCellEditEventHandler(tlCompareQd_CustomNodeCellEdit);
-                        tlCompareQd.SetNodeValue(e.Node, FcConstants.Column_Chose, true);
+                        e.Node.SetValue(FcConstants.Column_Chose, true);
                         tlCompareQd.CustomNodeCellEdit += new GetCustomNodeCellEditEventHandler(tlCompareQd_CustomNodeCellEdit);
                         tlCompareQd.FocusedNode = e.Node;
                     }
@@ -687,5 +687,270 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
         private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand13;
         private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand41;
         private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand14;
+
+        #region 比对行的绑定与调整
+
+        /// <summary>
+        /// The page's tree, as the form names it.
+        /// </summary>
+        public RaldaZa.UIControl.cxTreeListPlus tlQDHD { get { return tlCompareQd; } }
+
+        /// <summary>
+        /// Ends the edit of the cell being typed in, so its value stands in the tree.
+        /// </summary>
+        public void TryPostEditor()
+        {
+            tlCompareQd.PostEditor();
+        }
+
+        /// <summary>
+        /// Shows the comparison rows again, one node a row (the row its Tag): the choices and the
+        /// target prices typed into the tree are first taken into the rows, so they stay.
+        /// </summary>
+        public void BindSource()
+        {
+            TakeChoices();
+            var rows = GetController().GetRows();
+            tlCompareQd.BeginUnboundLoad();
+            tlCompareQd.ClearNodes();
+            foreach (var row in rows)
+            {
+                object chosen = row.GetNamedValue("是否采用") ?? false;
+                object target = row.GetNamedValue("调整后综合单价");
+                var node = tlCompareQd.AppendNode(new object[]
+                {
+                    chosen, false,
+                    row.Value1 == null ? "" : row.Value1.BH, row.MC, row.DW,
+                    row.Value1 == null ? (object)null : row.Value1.SL,
+                    row.Value1 == null ? (object)null : row.Value1.DJ,
+                    row.Value1 == null ? (object)null : row.Value1.HJ,
+                    row.Value2 == null ? (object)null : row.Value2.SL,
+                    target == null ? (object)null : Convert.ToDouble(target),
+                    row.Value2 == null ? (object)null : row.Value2.HJ,
+                    row, false
+                }, null);
+                node.Tag = row;
+            }
+            tlCompareQd.EndUnboundLoad();
+        }
+
+        /// <summary>
+        /// Takes each row's choice (选) and target unit price (控制价单价) from its node into the row.
+        /// </summary>
+        private void TakeChoices()
+        {
+            foreach (TreeListNode node in tlCompareQd.GetNodeList())
+            {
+                var row = node.Tag as RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审.QdItemCompareResult;
+                if (row == null) continue;
+                row.SetBool("是否采用", Convert.ToBoolean(node.GetValue(FcConstants.Column_Chose) ?? false));
+                object target = node.GetValue(FcConstants.Column_KZJDJ);
+                if (target != null && target.ToString() != "")
+                    row.SetDecimal("调整后综合单价", Convert.ToDecimal(target));
+            }
+        }
+
+        /// <summary>
+        /// Writes each row's remark (the text its cells show): what differs between the project's
+        /// bill item and the check file's, or that it was adjusted.
+        /// </summary>
+        public void HuboRemarkRefresh()
+        {
+            foreach (var row in GetController().GetRows())
+            {
+                if (Equals(row.GetNamedValue("是否已调整"), true))
+                    row.Workload = "已调整";
+                else if (row.Missed)
+                    row.Workload = FcConstants.Tips_TbqdLose;
+                else if (row.Unlist)
+                    row.Workload = row.ResultType == RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审.QdItemCompareResultTypes.BladeQDNotCompared ? row.MC : FcConstants.Tips_BidQdMissing;
+                else
+                    row.Workload = row.ResultType == RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审.QdItemCompareResultTypes.BladeQDEqual ? "相同" : "不一致";
+            }
+            tlCompareQd.Refresh();
+        }
+
+        /// <summary>
+        /// Brings the unit price of each chosen row's bill item to the row's target price: the
+        /// prices of its consumption lines are scaled by one factor (the item's own price is set
+        /// when it has no lines), then the row is marked adjusted and the project changed.
+        /// Returns the number of items adjusted.
+        /// </summary>
+        public int AdjustSelectedData(bool recordMemento)
+        {
+            int count = 0;
+            foreach (var row in GetController().GetRows())
+            {
+                if (row.Value1 == null || !Equals(row.GetNamedValue("是否采用"), true)) continue;
+                object target = row.GetNamedValue("调整后综合单价");
+                if (target == null) continue;
+                AdjustPrice(row.Value1, Convert.ToDouble(target));
+                row.SetBool("是否已调整", true);
+                row.SetBool("是否采用", false);
+                count++;
+            }
+            if (count > 0)
+                doc.IsModified = true;
+            return count;
+        }
+
+        private static void AdjustPrice(RaldaZa.QD2013.Model.XmItem item, double target)
+        {
+            double composed = 0;
+            foreach (RaldaZa.QD2013.Model.HLItem line in item.HLItems)
+                composed += line.SL * line.DJ;
+            if (item.HLItems.Count > 0 && composed != 0)
+            {
+                double factor = target / composed;
+                foreach (RaldaZa.QD2013.Model.HLItem line in item.HLItems)
+                    line.DJ = line.DJ * factor;
+            }
+            item.AdjustValueTo(RaldaZa.QD2013.Model.AdjustValueType.单价, target);
+            item.HJ = item.SL * target;
+        }
+
+        /// <summary>
+        /// 核对清单: compares the project's bill items with the check file the form loaded, and shows
+        /// the rows.
+        /// </summary>
+        public void KzjAdjustQddm(bool isKzjFileJDYZ, bool recordMemento)
+        {
+            var form = this.FindForm() as AdjustForm;
+            ResetKzjFile(form == null ? null : form.kzjdoc, !isKzjFileJDYZ);
+            BindSource();
+            HuboRemarkRefresh();
+        }
+
+        /// <summary>
+        /// A row with rows under it shows its remark in the cell, without the colours of a difference.
+        /// </summary>
+        private void HandleColumnDisplayHaveChild(ref CustomDrawNodeCellEventArgs e)
+        {
+            var data = e.Node.GetValue(FcConstants.Column_Result) as RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审.QdItemCompareResult;
+            e.Appearance.BackColor = Color.White;
+            e.Appearance.ForeColor = FcConstants.WordColorForKongbai;
+            e.DisplayText = data == null ? "" : data.Workload;
+        }
+
+        #endregion
+
+        #region 组件的创建
+
+        /// <summary>
+        /// Makes the page's tree (选, the project's bill item: 编码, 名称, 单位, 数量, 单价, 合价; the check
+        /// file's: 数量, 控制价单价 (the target, typed in), 合价; 结果), its editors and its row menu.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.tlCompareQd = new RaldaZa.UIControl.cxTreeListPlus();
+            this.treeListBand1 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand2 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand3 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand4 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListColumnChose = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnChose", FieldName = FcConstants.Column_Chose, Caption = "选", Visible = true, VisibleIndex = 0, Width = 30 };
+            this.treeListColumnZYXM = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZYXM", FieldName = FcConstants.Column_ZYXM, Caption = "专业项目", Visible = false };
+            this.treeListColumnTBBH = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBBH", FieldName = FcConstants.Column_TBBH, Caption = "编码", Visible = true, VisibleIndex = 1, Width = 110 };
+            this.treeListColumnTBMC = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBMC", FieldName = FcConstants.Column_TBMC, Caption = "名称", Visible = true, VisibleIndex = 2, Width = 160 };
+            this.treeListColumnTBDW = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBDW", FieldName = FcConstants.Column_TBDW, Caption = "单位", Visible = true, VisibleIndex = 3, Width = 50 };
+            this.treeListColumnTBSL = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBSL", FieldName = FcConstants.Column_TBSL, Caption = "数量", Visible = true, VisibleIndex = 4 };
+            this.treeListColumnTBDJ = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBDJ", FieldName = FcConstants.Column_TBDJ, Caption = "单价", Visible = true, VisibleIndex = 5 };
+            this.treeListColumnTBHJ = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBHJ", FieldName = FcConstants.Column_TBHJ, Caption = "合价", Visible = true, VisibleIndex = 6 };
+            this.treeListColumnKZJSL = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnKZJSL", FieldName = FcConstants.Column_KZJSL, Caption = "控制价数量", Visible = true, VisibleIndex = 7 };
+            this.treeListColumnKZJDJ = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnKZJDJ", FieldName = FcConstants.Column_KZJDJ, Caption = "控制价单价", Visible = true, VisibleIndex = 8 };
+            this.treeListColumnKZJHJ = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnKZJHJ", FieldName = FcConstants.Column_KZJHJ, Caption = "控制价合价", Visible = true, VisibleIndex = 9 };
+            this.treeListColumnResult = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnResult", FieldName = FcConstants.Column_Result, Caption = "结果", Visible = true, VisibleIndex = 10, Width = 120 };
+            this.treeListColumn20 = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumn20", FieldName = FcConstants.Column_Children, Visible = false };
+            this.treeListColumnZBBM = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBBM", FieldName = FcConstants.Column_ZBBM, Visible = false };
+            this.treeListColumnKongbai = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnKongbai", Visible = false };
+            this.treeListColumnZBQD = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBQD", FieldName = FcConstants.Column_ZBQD, Visible = false };
+            this.treeListColumnZBMC = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBMC", Visible = false };
+            this.treeListColumnZBTZ = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBTZ", Visible = false };
+            this.treeListColumnZBDW = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBDW", Visible = false };
+            this.treeListColumnZBSL = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBSL", Visible = false };
+            this.treeListColumnZBDJ = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBDJ", Visible = false };
+            this.treeListColumnZBHJ = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBHJ", Visible = false };
+            this.treeListColumnZBGG = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBGG", Visible = false };
+            this.treeListColumnTBQD = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBQD", FieldName = FcConstants.Column_TBQD, Visible = false };
+            this.treeListColumnTBTZ = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBTZ", FieldName = FcConstants.Column_TBTZ, Visible = false };
+            this.CheckEditForZYXM = new RepositoryItemCheckEdit();
+            this.CheckEditForChose = new RepositoryItemCheckEdit();
+            this.repositoryItemCheckEdit1 = new RepositoryItemCheckEdit();
+            this.repositoryItemComboBox1 = new RepositoryItemComboBox();
+            this.repositoryItemComboBox2 = new RepositoryItemComboBox();
+            this.repositoryItemComboBox3 = new RepositoryItemComboBox();
+            this.repositoryItemMemoEdit1 = new RepositoryItemMemoEdit();
+            this.repositoryItemTextEdit1 = new RepositoryItemTextEdit();
+            this.repositoryItemTextEdit2 = new RepositoryItemTextEdit();
+            this.riNone = new RepositoryItemTextEdit { ReadOnly = true };
+            this.treeListColumnChose.ColumnEdit = this.CheckEditForChose;
+            // The columns' order is the order of a row's values (BindSource).
+            this.tlCompareQd.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+                this.treeListColumnChose, this.treeListColumnZYXM, this.treeListColumnTBBH, this.treeListColumnTBMC,
+                this.treeListColumnTBDW, this.treeListColumnTBSL, this.treeListColumnTBDJ, this.treeListColumnTBHJ,
+                this.treeListColumnKZJSL, this.treeListColumnKZJDJ, this.treeListColumnKZJHJ, this.treeListColumnResult,
+                this.treeListColumn20, this.treeListColumnZBBM, this.treeListColumnKongbai, this.treeListColumnZBQD,
+                this.treeListColumnZBMC, this.treeListColumnZBTZ, this.treeListColumnZBDW, this.treeListColumnZBSL,
+                this.treeListColumnZBDJ, this.treeListColumnZBHJ, this.treeListColumnZBGG, this.treeListColumnTBQD,
+                this.treeListColumnTBTZ });
+            this.tlCompareQd.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
+                this.CheckEditForZYXM, this.CheckEditForChose, this.repositoryItemCheckEdit1, this.repositoryItemComboBox1,
+                this.repositoryItemComboBox2, this.repositoryItemComboBox3, this.repositoryItemMemoEdit1,
+                this.repositoryItemTextEdit1, this.repositoryItemTextEdit2, this.riNone });
+            this.tlCompareQd.Name = "tlCompareQd";
+            this.tlCompareQd.Dock = DockStyle.Fill;
+            this.tlCompareQd.CustomDrawNodeCell += new CustomDrawNodeCellEventHandler(this.tlCompareQd_CustomDrawNodeCell);
+            this.tlCompareQd.CustomDrawNodeIndicator += new CustomDrawNodeIndicatorEventHandler(this.tlCompareQd_CustomDrawNodeIndicator);
+            this.tlCompareQd.CustomNodeCellEdit += new GetCustomNodeCellEditEventHandler(this.tlCompareQd_CustomNodeCellEdit);
+            this.tlCompareQd.NodeCellStyle += new GetCustomNodeCellStyleEventHandler(this.tlCompareQd_NodeCellStyle);
+            this.tlCompareQd.MouseDoubleClick += new MouseEventHandler(this.tlCompareQd_MouseDoubleClick);
+            this.CheckEditForChose.EditValueChanged += new EventHandler(this.CheckEditForChose_EditValueChanged);
+            this.msrZJCSF = new ContextMenuStrip(this.components) { Name = "msrZJCSF" };
+            this.miFocus = new ToolStripMenuItem { Name = "miFocus", Text = "定位" };
+            this.toolStripMenuItem4 = new ToolStripSeparator { Name = "toolStripMenuItem4" };
+            this.miCollapse = new ToolStripMenuItem { Name = "miCollapse", Text = "收缩" };
+            this.miCollapseAll = new ToolStripMenuItem { Name = "miCollapseAll", Text = "收缩全部" };
+            this.miCollapseDXGC = new ToolStripMenuItem { Name = "miCollapseDXGC", Text = "收缩单项工程" };
+            this.miCollapseDWGC = new ToolStripMenuItem { Name = "miCollapseDWGC", Text = "收缩单位工程" };
+            this.miExpand = new ToolStripMenuItem { Name = "miExpand", Text = "展开" };
+            this.miExpandAll = new ToolStripMenuItem { Name = "miExpandAll", Text = "展开全部" };
+            this.miExpandDXGC = new ToolStripMenuItem { Name = "miExpandDXGC", Text = "展开单项工程" };
+            this.miExpandDWGC = new ToolStripMenuItem { Name = "miExpandDWGC", Text = "展开单位工程" };
+            this.miCollapse.DropDownItems.AddRange(new ToolStripItem[] { this.miCollapseAll, this.miCollapseDXGC, this.miCollapseDWGC });
+            this.miExpand.DropDownItems.AddRange(new ToolStripItem[] { this.miExpandAll, this.miExpandDXGC, this.miExpandDWGC });
+            this.msrZJCSF.Items.AddRange(new ToolStripItem[] { this.miFocus, this.toolStripMenuItem4, this.miCollapse, this.miExpand });
+            this.tlCompareQd.ContextMenuStrip = this.msrZJCSF;
+            this.treeListBand5 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand6 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand7 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand8 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand9 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand10 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand11 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand12 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand13 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand14 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand15 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand16 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand17 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand19 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand20 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand25 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand28 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand36 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand37 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand38 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand39 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand40 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand41 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand42 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.Controls.Add(this.tlCompareQd);
+            this.Name = "AdjustQDUserControl";
+            this.Size = new Size(1200, 500);
+            // The rows are shown when the page is first shown.
+            this.Load += (sender, e) => this.BindSource();
+        }
+
+        #endregion
     }
 }

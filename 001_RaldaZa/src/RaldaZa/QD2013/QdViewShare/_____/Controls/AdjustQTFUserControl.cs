@@ -20,8 +20,8 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls {
             InitializeComponent();
             this.workspace = workspace;
             // Hooked after InitializeComponent, which creates tlCompare.
-            tlCompare.SetNodeValue += new EventHandler<SetNodeValueEventArgs>(DoSetNodeValueEvent);
-            tlCompare.GetNodeValue += new EventHandler<GetNodeValueEventArgs>(DoGetNodeValueEvent);
+            tlCompare.SetNodeValue += new SetNodeValueEventHandler(DoSetNodeValueEvent);
+            tlCompare.GetNodeValue += new GetNodeValueEventHandler(DoGetNodeValueEvent);
         }
 
         private readonly IDocumentWorkspace workspace;
@@ -494,5 +494,164 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls {
             return 1;
         }
 
+
+        #region 其他费比对行的绑定与调整
+
+        /// <summary>
+        /// The page's tree, as the form names it.
+        /// </summary>
+        public cxTreeListPlus tlQTF { get { return tlCompare; } }
+
+        public void TryPostEditor() {
+            tlCompare.PostEditor();
+        }
+
+        /// <summary>
+        /// Shows the rows again, keeping the items chosen.
+        /// </summary>
+        public void BindSource() {
+            var chosen = Chosen().ToList();
+            GetInstance(this, workspace).LoadData(this, true);
+            foreach (TreeListNode node in tlCompare.GetNodeList())
+                if (node.Tag != null && chosen.Contains(node.Tag))
+                    node.SetValue("值", "True");
+        }
+
+        private System.Collections.Generic.IEnumerable<FyItemCompareResult> Chosen() {
+            return tlCompare.GetNodeList().Where(n => !n.HasChildren && ZyxmProcess.GetOnlyChosedValue(System.Convert.ToString(n.GetValue("值"))))
+                .Select(n => n.Tag as FyItemCompareResult).Where(r => r != null);
+        }
+
+        /// <summary>
+        /// Opens the rows that differ.
+        /// </summary>
+        public void HuboRemarkRefresh() {
+            if (tlCompare.Nodes.Count > 0)
+                ExpandOnlyDiff();
+            tlCompare.Refresh();
+        }
+
+        /// <summary>
+        /// Each chosen item of the project takes the check file's rate and calculation base; the
+        /// project is then changed. Returns the number taken.
+        /// </summary>
+        public int AdjustSelectedData(bool recordMemento) {
+            int count = 0;
+            foreach (var result in Chosen().Where(r => r.Value2 != null).ToList()) {
+                result.Value1.FL = result.Value2.FL;
+                result.Value1.JSS = result.Value2.JSS;
+                count++;
+            }
+            if (count > 0) {
+                workspace.Document.IsModified = true;
+                GetInstance(this, workspace).ResetKzjFile(((AdjustQTFMethods)GetInstance(this, workspace)).KzjDocument, false);
+            }
+            return count;
+        }
+
+        /// <summary>
+        /// 核对其他费: compares the project's other fees with the check file the form loaded, and shows the rows.
+        /// </summary>
+        public void KzjAdjustQtf(bool isKzjFileJDYZ, bool recordMemento) {
+            var form = this.FindForm() as AdjustForm;
+            ResetKzjFile(form == null ? null : form.kzjdoc, !isKzjFileJDYZ);
+            LoadData(true);
+        }
+
+        /// <summary>
+        /// Makes the page's tree: 选 (值), the check file's item (编码, 名称, 计算基数, 费率), the
+        /// project's, and the result; its editors and its row menu.
+        /// </summary>
+        private void InitializeComponent() {
+            this.components = new System.ComponentModel.Container();
+            this.tlCompare = new cxTreeListPlus { Name = "tlCompare", Dock = DockStyle.Fill };
+            this.treeListColumnChose = new TreeListColumn { Name = "treeListColumnChose", FieldName = "值", Caption = "选", Visible = true, VisibleIndex = 0, Width = 40 };
+            this.treeListColumnZBBM = new TreeListColumn { Name = "treeListColumnZBBM", FieldName = "ZBBM", Caption = "控制价编码", Visible = true, VisibleIndex = 1 };
+            this.treeListColumnZBMC = new TreeListColumn { Name = "treeListColumnZBMC", FieldName = "ZBMC", Caption = "控制价名称", Visible = false };
+            this.treeListColumnZBJSS = new TreeListColumn { Name = "treeListColumnZBJSS", FieldName = "ZBJSS", Caption = "计算基数", Visible = true, VisibleIndex = 2 };
+            this.treeListColumnZBFL = new TreeListColumn { Name = "treeListColumnZBFL", FieldName = "ZBFL", Caption = "费率", Visible = true, VisibleIndex = 3 };
+            this.treeListColumnTBBH = new TreeListColumn { Name = "treeListColumnTBBH", FieldName = "TBBH", Caption = "编码", Visible = true, VisibleIndex = 4 };
+            this.treeListColumnTBMC = new TreeListColumn { Name = "treeListColumnTBMC", FieldName = "TBMC", Caption = "名称", Visible = true, VisibleIndex = 5 };
+            this.treeListColumnTBJSS = new TreeListColumn { Name = "treeListColumnTBJSS", FieldName = "TBJSS", Caption = "计算基数", Visible = true, VisibleIndex = 6 };
+            this.treeListColumnTBFL = new TreeListColumn { Name = "treeListColumnTBFL", FieldName = "TBFL", Caption = "费率", Visible = true, VisibleIndex = 7 };
+            this.treeListColumnResult = new TreeListColumn { Name = "treeListColumnResult", FieldName = "Result", Caption = "结果", Visible = false };
+            this.treeListColumn20 = new TreeListColumn { Name = "treeListColumn20", Visible = false };
+            this.treeListColumnKongbai = new TreeListColumn { Name = "treeListColumnKongbai", Visible = false };
+            this.treeListColumnZBBL = new TreeListColumn { Name = "treeListColumnZBBL", Visible = false };
+            this.treeListColumnZBDJ = new TreeListColumn { Name = "treeListColumnZBDJ", Visible = false };
+            this.treeListColumnZBHJ = new TreeListColumn { Name = "treeListColumnZBHJ", Visible = false };
+            this.treeListColumnTBBL = new TreeListColumn { Name = "treeListColumnTBBL", Visible = false };
+            this.treeListColumnTBDJ = new TreeListColumn { Name = "treeListColumnTBDJ", Visible = false };
+            this.treeListColumnTBHJ = new TreeListColumn { Name = "treeListColumnTBHJ", Visible = false };
+            this.CheckEditForZYXM = new RepositoryItemCheckEdit { ValueChecked = "True", ValueUnchecked = "False" };
+            this.CheckEditForChose = new RepositoryItemCheckEdit { ValueChecked = "True", ValueUnchecked = "False" };
+            this.repositoryItemCheckEdit1 = new RepositoryItemCheckEdit();
+            this.repositoryItemComboBox1 = new RepositoryItemComboBox();
+            this.repositoryItemComboBox2 = new RepositoryItemComboBox();
+            this.repositoryItemComboBox3 = new RepositoryItemComboBox();
+            this.repositoryItemMemoEdit1 = new RepositoryItemMemoEdit();
+            this.repositoryItemTextEdit1 = new RepositoryItemTextEdit();
+            this.repositoryItemTextEdit2 = new RepositoryItemTextEdit();
+            this.riNone = new RepositoryItemTextEdit { ReadOnly = true };
+            this.tlCompare.Columns.AddRange(new TreeListColumn[] {
+                this.treeListColumnChose, this.treeListColumnZBBM, this.treeListColumnZBMC, this.treeListColumnZBJSS,
+                this.treeListColumnZBFL, this.treeListColumnTBBH, this.treeListColumnTBMC, this.treeListColumnTBJSS,
+                this.treeListColumnTBFL, this.treeListColumnResult, this.treeListColumn20, this.treeListColumnKongbai,
+                this.treeListColumnZBBL, this.treeListColumnZBDJ, this.treeListColumnZBHJ, this.treeListColumnTBBL,
+                this.treeListColumnTBDJ, this.treeListColumnTBHJ });
+            this.tlCompare.RepositoryItems.AddRange(new RepositoryItem[] {
+                this.CheckEditForZYXM, this.CheckEditForChose, this.repositoryItemCheckEdit1, this.repositoryItemComboBox1,
+                this.repositoryItemComboBox2, this.repositoryItemComboBox3, this.repositoryItemMemoEdit1,
+                this.repositoryItemTextEdit1, this.repositoryItemTextEdit2, this.riNone });
+            this.tlCompare.CustomDrawNodeCell += new CustomDrawNodeCellEventHandler(this.tlCompare_CustomDrawNodeCell);
+            this.tlCompare.CustomNodeCellEdit += new GetCustomNodeCellEditEventHandler(this.tlCompare_CustomNodeCellEdit);
+            this.tlCompare.NodeCellStyle += new GetCustomNodeCellStyleEventHandler(this.tlCompare_NodeCellStyle);
+            this.tlCompare.MouseDoubleClick += new MouseEventHandler(this.tlCompare_MouseDoubleClick);
+            this.msrZJCSF = new ContextMenuStrip(this.components) { Name = "msrZJCSF" };
+            this.miFocus = new ToolStripMenuItem { Name = "miFocus", Text = "定位" };
+            this.toolStripMenuItem4 = new ToolStripSeparator { Name = "toolStripMenuItem4" };
+            this.miCollapse = new ToolStripMenuItem { Name = "miCollapse", Text = "收缩" };
+            this.miCollapseAll = new ToolStripMenuItem { Name = "miCollapseAll", Text = "收缩全部" };
+            this.miCollapseDXGC = new ToolStripMenuItem { Name = "miCollapseDXGC", Text = "收缩单项工程" };
+            this.miCollapseDWGC = new ToolStripMenuItem { Name = "miCollapseDWGC", Text = "收缩单位工程" };
+            this.miExpand = new ToolStripMenuItem { Name = "miExpand", Text = "展开" };
+            this.miExpandAll = new ToolStripMenuItem { Name = "miExpandAll", Text = "展开全部" };
+            this.miExpandDXGC = new ToolStripMenuItem { Name = "miExpandDXGC", Text = "展开单项工程" };
+            this.miExpandDWGC = new ToolStripMenuItem { Name = "miExpandDWGC", Text = "展开单位工程" };
+            this.miCollapse.DropDownItems.AddRange(new ToolStripItem[] { this.miCollapseAll, this.miCollapseDXGC, this.miCollapseDWGC });
+            this.miExpand.DropDownItems.AddRange(new ToolStripItem[] { this.miExpandAll, this.miExpandDXGC, this.miExpandDWGC });
+            this.msrZJCSF.Items.AddRange(new ToolStripItem[] { this.miFocus, this.toolStripMenuItem4, this.miCollapse, this.miExpand });
+            this.tlCompare.ContextMenuStrip = this.msrZJCSF;
+            this.treeListBand1 = new TreeListBand();
+            this.treeListBand2 = new TreeListBand();
+            this.treeListBand3 = new TreeListBand();
+            this.treeListBand4 = new TreeListBand();
+            this.treeListBand5 = new TreeListBand();
+            this.treeListBand6 = new TreeListBand();
+            this.treeListBand7 = new TreeListBand();
+            this.treeListBand8 = new TreeListBand();
+            this.treeListBand10 = new TreeListBand();
+            this.treeListBand11 = new TreeListBand();
+            this.treeListBand12 = new TreeListBand();
+            this.treeListBand13 = new TreeListBand();
+            this.treeListBand14 = new TreeListBand();
+            this.treeListBand19 = new TreeListBand();
+            this.treeListBand25 = new TreeListBand();
+            this.treeListBand28 = new TreeListBand();
+            this.treeListBand36 = new TreeListBand();
+            this.treeListBand37 = new TreeListBand();
+            this.treeListBand38 = new TreeListBand();
+            this.treeListBand39 = new TreeListBand();
+            this.treeListBand40 = new TreeListBand();
+            this.treeListBand41 = new TreeListBand();
+            this.treeListBand42 = new TreeListBand();
+            this.Controls.Add(this.tlCompare);
+            this.Name = "AdjustQTFUserControl";
+            this.Size = new System.Drawing.Size(1200, 500);
+            // The rows are shown when the page is first shown.
+            this.Load += (sender, e) => this.LoadData(true);
+        }
+
+        #endregion
     }
 }

@@ -114,7 +114,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
                 RaldaZa.QD2013.Model.FyItem ParentRow = prow1.KZJMC_FYXM != null ? doc.ServicePersonnel.GetFYItemByID(prow1.KZJMC_FYXM.ParentID) : null;
                 // The tick is written into the row and posted before any re-add, so the saved
                 // state already holds the new value when the item is added back.
-                tlCompare.DoSetNodeValueEvent(e);
+                tlCompare.SaveNodeValue(e);
                 doc.DBPost();
                 // Re-adding and unticking happen only when the check editor's Tag reads "动态恢复"; in
                 // any other mode the tick is just written and posted.
@@ -136,7 +136,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
                                 // the service and not added again. The return also skips the
                                 // opposite-side untick and the PostEditor/RefreshDataSource calls
                                 // at the end.
-                                var set = doc.ServicePersonnel.GetVariableSetByItemID(fy.FYID);
+                                var set = doc.ServicePersonnel.GetVariableSetByItemID(fy.Id);
                                 if (set != null)
                                 {
                                     fy.ServicePersonnel = doc.ServicePersonnel;
@@ -302,5 +302,189 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
         {
             return this.tlCompare;
         }
+
+        #region 措施费比对行的绑定与调整
+
+        /// <summary>
+        /// The lump-sum measure fee page (总价措施费) of the document window given.
+        /// </summary>
+        public AdjustZJCSFUserControl(IDocumentWorkspace workspace)
+        {
+            InitializeComponent();
+            this.workspace = workspace;
+            GetInstance(this, workspace);
+            this.tlCompare.SetNodeValue += new SetNodeValueEventHandler(this.DoSetNodeValueEvent);
+            // The rows are shown when the page is first shown.
+            this.Load += (sender, e) => this.BindSource();
+        }
+
+        /// <summary>
+        /// The page's tree, as the form names it.
+        /// </summary>
+        public cxTreeListPlus tlZJCSF { get { return tlCompare; } }
+
+        public void TryPostEditor()
+        {
+            tlCompare.PostEditor();
+        }
+
+        /// <summary>
+        /// Shows the rows (each node bound to its row, so a tick is written into the row).
+        /// </summary>
+        public void BindSource()
+        {
+            var rows = adjustZJCSFController.DoQdResults();
+            tlCompare.BeginUnboundLoad();
+            tlCompare.ClearNodes();
+            foreach (var row in rows)
+                tlCompare.AppendNode(row, null);
+            tlCompare.EndUnboundLoad();
+        }
+
+        /// <summary>
+        /// Shows the rows' results again.
+        /// </summary>
+        public void HuboRemarkRefresh()
+        {
+            tlCompare.RefreshDataSource();
+        }
+
+        /// <summary>
+        /// Each chosen row's project fee item takes the check file's rate and calculation base (计算
+        /// 基数); a chosen item the project lacks is put back (its state set to kept). The rows are
+        /// made again and the project changed. Returns the number of rows taken.
+        /// </summary>
+        public int AdjustSelectedData(bool recordMemento)
+        {
+            int count = 0;
+            var doc = this.workspace.Document;
+            foreach (var row in adjustZJCSFController.DoQdResults().Where(r => r.Chose && r.KZJMC_FYXM != null))
+            {
+                if (row.GCJ_FYXM != null)
+                {
+                    row.GCJ_FYXM.FL = row.KZJMC_FYXM.FL;
+                    row.GCJ_FYXM.JSS = row.KZJMC_FYXM.JSS;
+                }
+                else if (doc.ServicePersonnel.GetVariableSetByItemID(row.KZJMC_FYXM.Id) == null)
+                {
+                    row.KZJMC_FYXM.ServicePersonnel = doc.ServicePersonnel;
+                    row.KZJMC_FYXM.YWZT = 1;
+                    doc.ServicePersonnel.AddFyItem(row.KZJMC_FYXM);
+                }
+                count++;
+            }
+            if (count > 0)
+            {
+                doc.DBPost();
+                adjustZJCSFController.LoadData(false);
+            }
+            return count;
+        }
+
+        /// <summary>
+        /// 核对总价措施费: compares the project's measure fees with the check file the form loaded,
+        /// and shows the rows.
+        /// </summary>
+        public void KzjAdjustZJCSF(bool isKzjFileJDYZ, bool recordMemento)
+        {
+            var form = this.FindForm() as AdjustForm;
+            ResetKzjFile(form == null ? null : form.kzjdoc, !isKzjFileJDYZ);
+            BindSource();
+        }
+
+        /// <summary>
+        /// Makes the page's tree: 选, the check file's fee (编码, 名称, 计算基数, 费率, 合价), the
+        /// project's, and the result; its editors and its row menu.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.tlCompare = new cxTreeListPlus { Name = "tlCompare", Dock = DockStyle.Fill };
+            this.treeListColumnChose = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnChose", FieldName = "Chose", Caption = "选", Visible = true, VisibleIndex = 0, Width = 30 };
+            this.treeListColumnZBBM = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBBM", FieldName = "ZBBH", Caption = "控制价编码", Visible = true, VisibleIndex = 1 };
+            this.treeListColumnZBMC = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBMC", FieldName = "ZBMC", Caption = "控制价名称", Visible = true, VisibleIndex = 2 };
+            this.treeListColumnZBJSS = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBJSS", FieldName = "ZBJSS", Caption = "计算基数", Visible = true, VisibleIndex = 3 };
+            this.treeListColumnZBFL = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBFL", FieldName = "ZBFL", Caption = "费率", Visible = true, VisibleIndex = 4 };
+            this.treeListColumnZBHJ = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBHJ", FieldName = "ZBHJ", Caption = "合价", Visible = true, VisibleIndex = 5 };
+            this.treeListColumnTBBH = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBBH", FieldName = "TBBH", Caption = "编码", Visible = true, VisibleIndex = 6 };
+            this.treeListColumnTBMC = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBMC", FieldName = "TBMC", Caption = "名称", Visible = true, VisibleIndex = 7 };
+            this.treeListColumnTBJSS = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBJSS", FieldName = "TBJSS", Caption = "计算基数", Visible = true, VisibleIndex = 8 };
+            this.treeListColumnTBFL = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBFL", FieldName = "TBFL", Caption = "费率", Visible = true, VisibleIndex = 9 };
+            this.treeListColumnTBHJ = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBHJ", FieldName = "TBHJ", Caption = "合价", Visible = true, VisibleIndex = 10 };
+            this.treeListColumnResult = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnResult", FieldName = "Result", Caption = "结果", Visible = true, VisibleIndex = 11 };
+            this.treeListColumn20 = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumn20", Visible = false };
+            this.treeListColumnKongbai = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnKongbai", Visible = false };
+            this.treeListColumnZBBL = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBBL", Visible = false };
+            this.treeListColumnZBDJ = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnZBDJ", Visible = false };
+            this.treeListColumnTBBL = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBBL", Visible = false };
+            this.treeListColumnTBDJ = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "treeListColumnTBDJ", Visible = false };
+            this.CheckEditForZYXM = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit { Tag = "确定后恢复" };
+            this.CheckEditForChose = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit { Tag = "确定后恢复" };
+            this.repositoryItemCheckEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+            this.repositoryItemComboBox1 = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+            this.repositoryItemComboBox2 = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+            this.repositoryItemComboBox3 = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+            this.repositoryItemMemoEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit();
+            this.repositoryItemTextEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.repositoryItemTextEdit2 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.riNone = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit { ReadOnly = true };
+            this.treeListColumnChose.ColumnEdit = this.CheckEditForChose;
+            this.tlCompare.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+                this.treeListColumnChose, this.treeListColumnZBBM, this.treeListColumnZBMC, this.treeListColumnZBJSS,
+                this.treeListColumnZBFL, this.treeListColumnZBHJ, this.treeListColumnTBBH, this.treeListColumnTBMC,
+                this.treeListColumnTBJSS, this.treeListColumnTBFL, this.treeListColumnTBHJ, this.treeListColumnResult,
+                this.treeListColumn20, this.treeListColumnKongbai, this.treeListColumnZBBL, this.treeListColumnZBDJ,
+                this.treeListColumnTBBL, this.treeListColumnTBDJ });
+            this.tlCompare.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
+                this.CheckEditForZYXM, this.CheckEditForChose, this.repositoryItemCheckEdit1, this.repositoryItemComboBox1,
+                this.repositoryItemComboBox2, this.repositoryItemComboBox3, this.repositoryItemMemoEdit1,
+                this.repositoryItemTextEdit1, this.repositoryItemTextEdit2, this.riNone });
+            this.tlCompare.CustomDrawNodeCell += new CustomDrawNodeCellEventHandler(this.tlCompare_CustomDrawNodeCell);
+            this.tlCompare.CustomNodeCellEdit += new GetCustomNodeCellEditEventHandler(this.tlCompare_CustomNodeCellEdit);
+            this.tlCompare.NodeCellStyle += new GetCustomNodeCellStyleEventHandler(this.tlCompare_NodeCellStyle);
+            this.msrZJCSF = new ContextMenuStrip(this.components) { Name = "msrZJCSF" };
+            this.miFocus = new ToolStripMenuItem { Name = "miFocus", Text = "定位" };
+            this.toolStripMenuItem4 = new ToolStripSeparator { Name = "toolStripMenuItem4" };
+            this.miCollapse = new ToolStripMenuItem { Name = "miCollapse", Text = "收缩" };
+            this.miCollapseAll = new ToolStripMenuItem { Name = "miCollapseAll", Text = "收缩全部" };
+            this.miCollapseDXGC = new ToolStripMenuItem { Name = "miCollapseDXGC", Text = "收缩单项工程" };
+            this.miCollapseDWGC = new ToolStripMenuItem { Name = "miCollapseDWGC", Text = "收缩单位工程" };
+            this.miExpand = new ToolStripMenuItem { Name = "miExpand", Text = "展开" };
+            this.miExpandAll = new ToolStripMenuItem { Name = "miExpandAll", Text = "展开全部" };
+            this.miExpandDXGC = new ToolStripMenuItem { Name = "miExpandDXGC", Text = "展开单项工程" };
+            this.miExpandDWGC = new ToolStripMenuItem { Name = "miExpandDWGC", Text = "展开单位工程" };
+            this.miCollapse.DropDownItems.AddRange(new ToolStripItem[] { this.miCollapseAll, this.miCollapseDXGC, this.miCollapseDWGC });
+            this.miExpand.DropDownItems.AddRange(new ToolStripItem[] { this.miExpandAll, this.miExpandDXGC, this.miExpandDWGC });
+            this.msrZJCSF.Items.AddRange(new ToolStripItem[] { this.miFocus, this.toolStripMenuItem4, this.miCollapse, this.miExpand });
+            this.tlCompare.ContextMenuStrip = this.msrZJCSF;
+            this.treeListBand1 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand2 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand3 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand4 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand5 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand6 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand7 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand8 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand10 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand11 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand12 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand13 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand14 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand19 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand25 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand28 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand36 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand37 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand38 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand39 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand40 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand41 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand42 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.Controls.Add(this.tlCompare);
+            this.Name = "AdjustZJCSFUserControl";
+            this.Size = new Size(1200, 500);
+        }
+
+        #endregion
     }
 }

@@ -19,6 +19,19 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审
 
         bool _isValid;
 
+        protected CompareResult()
+        {
+        }
+
+        /// <summary>
+        /// The pair compared; either side may be missing.
+        /// </summary>
+        protected CompareResult(T value1, T value2)
+        {
+            _value1 = value1;
+            _value2 = value2;
+        }
+
         public T Value1 => _value1;
 
 

@@ -263,5 +263,60 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审
                 return base.Location;
             }
         }
-    }
+    
+
+        public QdItemCompareResult()
+        {
+        }
+
+        /// <summary>
+        /// The pair compared: the project's bill item (value1) and the check file's (value2); either may be missing.
+        /// </summary>
+        public QdItemCompareResult(XmItem value1, XmItem value2)
+            : base(value1, value2)
+        {
+        }
+
+        /// <summary>
+        /// The text a page shows for the row in its cells.
+        /// </summary>
+        public string Workload { get; set; }
+
+        /// <summary>
+        /// The project's side and the check file's side as shown; "" for a side that is missing.
+        /// </summary>
+        public string DisplayValue1 { get { return Value1 == null ? "" : Value1.BH + " " + Value1.MC; } }
+        public string DisplayValue2 { get { return Value2 == null ? "" : Value2.BH + " " + Value2.MC; } }
+
+        /// <summary>
+        /// The project lacks the check file's item (Missed), or holds one the check file lacks (Unlist).
+        /// </summary>
+        public bool Missed { get { return Value1 == null && Value2 != null; } }
+        public bool Unlist { get { return Value1 != null && Value2 == null; } }
+
+        /// <summary>
+        /// The check file's bill cell of the row: active when the check file holds the item.
+        /// </summary>
+        public QdCompareCell ColumnZBQD { get { return new QdCompareCell { CheckActive = Value2 != null }; } }
+
+        /// <summary>
+        /// 编码
+        /// </summary>
+        public string 编码 { get; set; }
+
+        private readonly System.Collections.Generic.Dictionary<string, object> _namedValues = new System.Collections.Generic.Dictionary<string, object>();
+
+        /// <summary>
+        /// A value of the row under its name (序号, 工程量, 比较结果, 调整后综合单价...); null when none is set.
+        /// </summary>
+        public object GetNamedValue(string name)
+        {
+            object value;
+            return _namedValues.TryGetValue(name, out value) ? value : null;
+        }
+
+        public void SetBool(string name, bool value) { _namedValues[name] = value; }
+        public void SetString(string name, string value) { _namedValues[name] = value; }
+        public void SetDecimal(string name, decimal value) { _namedValues[name] = value; }
+}
 }

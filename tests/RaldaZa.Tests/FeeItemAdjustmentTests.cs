@@ -1,0 +1,68 @@
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QdViewShare.费用项调整;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The fee adjustment form (工具 > 费用项调整, AdjustForm) run as the program runs it: the command
+    /// opens it on the project, its 清单核对 page lists the project's bill items, a user ticks one and
+    /// types its target unit price, and 确定 (answered OK) brings the item to that price.
+    /// </summary>
+    public class FeeItemAdjustmentTests
+    {
+        [Fact]
+        public void ToolsCommand_OpensTheForm_TheTickedBillItemTakesTheTargetPriceOnOk()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            try
+            {
+                workspace.Document.DirtyFlags.Dirty = false;
+                Assert.True(WorkspaceRunnerTests.Run("工具.费用项调整", workspace));
+                AdjustForm form = Application.OpenForms.OfType<AdjustForm>().Single(f => f.Visible);
+                Application.DoEvents();
+
+                var tree = form.GetQDUserControl(workspace).tlQDHD;
+                TreeListNode row = tree.GetNodeList().Single(n => (string)n.GetValue(FcConstants.Column_TBBH) == "010401003001");
+                // Without a check file the target starts at the item's own unit price.
+                Assert.Equal("实心砖墙", row.GetValue(FcConstants.Column_TBMC));
+                Assert.Equal(wall.DJ, (double)row.GetValue(FcConstants.Column_KZJDJ), 6);
+                row.SetValue(FcConstants.Column_Chose, true);
+                row.SetValue(FcConstants.Column_KZJDJ, 279.0);
+
+                var asked = new System.Collections.Generic.List<string>();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                        Button ok = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                        if (ok == null) return;
+                        asked.Add(box.Text);
+                        ok.PerformClick();
+                    };
+                    timer.Start();
+                    ((Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
+                }
+
+                Assert.Equal(new[] { "提示" }, asked);
+                // The item's line prices are scaled by one factor (450 → 900), its unit price is the target.
+                Assert.Equal(900, ((HLItem)wall.HLItems[0]).DJ, 6);
+                Assert.Equal(279, wall.DJ, 6);
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+                Assert.False(form.Visible);
+            }
+            finally
+            {
+                AdjustForm.CloseInstance();
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+    }
+}
