@@ -64,5 +64,55 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+            [Fact]
+        public void ImportedCheckFile_GivesTheTargetPrice_TheTickedBillItemTakesItOnOk()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string saved = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-check-" + System.Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            string checkFile = System.IO.Path.ChangeExtension(saved, ".kzjxml");
+            XmItem checkWall, wall;
+            // The check file: the same project with the wall at 279, saved and named as a check file.
+            DocumentWorkspace check = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out checkWall);
+            checkWall.DJ = 279;
+            using (MainWindowTests.AnswerFileDialog(saved))
+                Assert.True(check.DoSave(false));
+            ProjectFileJobsTests.CloseView(app, check);
+            System.IO.File.Copy(saved, checkFile);
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            try
+            {
+                Assert.True(WorkspaceRunnerTests.Run("工具.费用项调整", workspace));
+                AdjustForm form = Application.OpenForms.OfType<AdjustForm>().Single(f => f.Visible);
+                Application.DoEvents();
+                var import = (ToolStrip)form.Controls.Find("toolStrip1", true).Single();
+                using (MainWindowTests.AnswerFileDialog(checkFile))
+                    import.Items["toolStripButtonKZJWJ"].PerformClick();
+
+                var tree = form.GetQDUserControl(workspace).tlQDHD;
+                TreeListNode row = tree.GetNodeList().Single(n => (string)n.GetValue(FcConstants.Column_TBBH) == "010401003001");
+                Assert.Equal(279, (double)row.GetValue(FcConstants.Column_KZJDJ), 6);
+                row.SetValue(FcConstants.Column_Chose, true);
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                        Button ok = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                        if (ok != null) ok.PerformClick();
+                    };
+                    timer.Start();
+                    ((Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
+                }
+
+                Assert.Equal(279, wall.DJ, 6);
+            }
+            finally
+            {
+                AdjustForm.CloseInstance();
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+                System.IO.File.Delete(saved);
+                System.IO.File.Delete(checkFile);
+            }
+        }
     }
 }

@@ -1653,11 +1653,18 @@ namespace RaldaZa.QD2013.Model
         [System.Xml.Serialization.XmlIgnore]
         public string RootFileDirPath { get; set; }
 
+        private string _workDate;
+
         /// <summary>
         /// The work date (工作日期) a check file carries; the fee adjustment matches documents by it.
+        /// A document with none recorded works on today's date.
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
-        public string WorkDate { get; set; }
+        public string WorkDate
+        {
+            get { return _workDate ?? DateTime.Today.ToString("yyyy-MM-dd"); }
+            set { _workDate = value; }
+        }
 
         /// <summary>
         /// What a loaded check file holds beside its items, handed to the project it checks: its

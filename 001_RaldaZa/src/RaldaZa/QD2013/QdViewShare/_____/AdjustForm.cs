@@ -403,8 +403,8 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
                 var isJz = doc.RootFileDirPath.AsString().Contains("单元工程基础库");
                 if (!isJz)
                 {
-                    // The collections are copied before the XmItems check below. A file with no
-                    // XmItems still leaves the current document holding the loaded collections
+                    // The collections are copied before the item check below. A file with no
+                    // items still leaves the current document holding the loaded collections
                     // when null is returned.
                     this.doc.XmFiles = doc.XmFiles;
                     this.doc.Elements = doc.Elements;
@@ -413,7 +413,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
                     this.doc.DefItems = doc.DefItems;
                     this.doc.KeyValueProps = doc.KeyValueProps;
 
-                    if (doc.XmItems.Count == 0)
+                    if (doc.Xms.Count == 0)
                     {
                         if (ShowInf) FormHelper.ShowErrorMsg("加载定额专业库更新清单核对文件失败！", "提示");
                         return null;
@@ -597,12 +597,15 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
         }
 
         /// <summary>
-        /// This reuses the stored KzjXmlPath and opens no dialog. The tab name is captured first so
-        /// the same page is shown again after the checks.
+        /// The check file is chosen in the open dialog (which starts at the one loaded before);
+        /// nothing is done when it is cancelled. The tab name is captured first so the same page is
+        /// shown again after the checks.
         /// </summary>
         void toolStripButtonKZJWJ_Click(object sender, EventArgs e)
         {
             var PageName = this.tabControlPages.SelectedTab.Text;
+            if (this.ofdKzjXml.ShowDialog(this) != DialogResult.OK) return;
+            this.KzjXmlPath = this.ofdKzjXml.FileName;
             var kzj = JudgeKzjXml(this.KzjXmlPath, false);
             if (kzj != null)
             {

@@ -13,18 +13,6 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
         }
 
         public cxTreeListPlus TreeList { get; private set; }
-
-        /// <summary>
-        /// Scrolls the tree to its row at the index given (counted over all rows, parents before
-        /// their children) and makes it the focused one; nothing for an index outside the rows.
-        /// </summary>
-        public void ShenScrollToRowIndex(int rowIndex) {
-            if (TreeList == null || rowIndex < 0)
-                return;
-            var rows = TreeList.GetNodeList();
-            if (rowIndex < rows.Count)
-                TreeList.FocusedNode = rows[rowIndex];
-        }
     }
 
     static class TreeListViewExtensions {
@@ -44,6 +32,19 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
             if (control is cxTreeListPlus)
                 return (cxTreeListPlus)control;
             return control.Controls.Cast<Control>().Select(FindTreeList).FirstOrDefault(t => t != null);
+        }
+
+        /// <summary>
+        /// Scrolls the view's tree to its row at the index given (counted over all rows, parents
+        /// before their children) and makes it the focused one; nothing without a view or tree, or
+        /// for an index outside the rows.
+        /// </summary>
+        public static void ShenScrollToRowIndex(this TreeListView view, int rowIndex) {
+            if (view == null || view.TreeList == null || rowIndex < 0)
+                return;
+            var rows = view.TreeList.GetNodeList();
+            if (rowIndex < rows.Count)
+                view.TreeList.FocusedNode = rows[rowIndex];
         }
     }
 }
