@@ -1486,5 +1486,15 @@ namespace RaldaZa.UIControl
         }
 
         private string configPath;
+
+        /// <summary>
+        /// Writes a set value where the tree keeps it when no handler does: into the bound business
+        /// object's property; an unbound node already holds it in its cell.
+        /// </summary>
+        public void SaveNodeValue(SetNodeValueEventArgs e)
+        {
+            if (e == null || e.Node == null || e.Column == null) return;
+            SetBusObjValue(e.Node.Tag ?? GetDataRecordByNode(e.Node), e.Column.FieldName, e.Value);
+        }
     }
 }

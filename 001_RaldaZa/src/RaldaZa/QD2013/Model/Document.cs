@@ -1634,5 +1634,99 @@ namespace RaldaZa.QD2013.Model
         {
             IsModified = true;
         }
-    }
+    
+        private FyItemService _servicePersonnel;
+
+        /// <summary>
+        /// The document's fee items as the measure-fee check (费用项调整) finds and puts them back.
+        /// </summary>
+        public FyItemService ServicePersonnel
+        {
+            get { return _servicePersonnel ?? (_servicePersonnel = new FyItemService(this)); }
+        }
+
+        /// <summary>
+        /// The document's working store, where the fee adjustment writes the items it changes.
+        /// </summary>
+        public object WorkingDB
+        {
+            get { return new RaldaZa.QD2013.QdDbLibrary.AccessDB(this); }
+        }
+
+        /// <summary>
+        /// Takes the edits made in the fee adjustment's trees into the document: it is changed.
+        /// </summary>
+        public void DBPost()
+        {
+            this.DirtyFlags.Dirty = true;
+        }
+
+        /// <summary>
+        /// Writes one fee item the fee adjustment changed: the document holding it is changed.
+        /// </summary>
+        public void DBSaveFyItem(RaldaZa.QD2013.QdDbLibrary.AccessDB db, FyItem item)
+        {
+            db.Document.DirtyFlags.Dirty = true;
+        }
+
+        /// <summary>
+        /// The folder a check file (费用项调整's .kzjxml) was loaded from.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string RootFileDirPath { get; set; }
+
+        private string _workDate;
+
+        /// <summary>
+        /// The work date (工作日期) a check file carries; the fee adjustment matches documents by it.
+        /// A document with none recorded works on today's date.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string WorkDate
+        {
+            get { return _workDate ?? DateTime.Today.ToString("yyyy-MM-dd"); }
+            set { _workDate = value; }
+        }
+
+        /// <summary>
+        /// What a loaded check file holds beside its items, handed to the project it checks: its
+        /// quantity files, its elements, its material demands, its definition items and its named
+        /// values (施工取费专业, 施工取费原表...).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<string> XmFiles { get; set; } = new List<string>();
+        [System.Xml.Serialization.XmlIgnore]
+        public List<Element> Elements { get; set; } = new List<Element>();
+        [System.Xml.Serialization.XmlIgnore]
+        public List<ClItem> MatDemands { get; set; } = new List<ClItem>();
+        [System.Xml.Serialization.XmlIgnore]
+        public List<FyItem> DefItems { get; set; } = new List<FyItem>();
+        [System.Xml.Serialization.XmlIgnore]
+        public List<KeyValueProp> KeyValueProps { get; set; } = new List<KeyValueProp>();
+
+        /// <summary>
+        /// The items of the quantity file the fee adjustment filters the project to.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmList XmFileFilters { get; set; } = new XmList();
+
+        /// <summary>
+        /// The fee adjustment's result tables: the first lists the rows the check found no match
+        /// for (file, numbers, remark, kind of difference).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<KzjCheckTable> Tables { get; } = new List<KzjCheckTable> { new KzjCheckTable() };
+
+        /// <summary>
+        /// What a check file says of itself (whether it was made from a bid document).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public KzjCustomFileInfo CustomFileInfo { get; set; } = new KzjCustomFileInfo();
+
+        /// <summary>
+        /// The comparison-result file the project is fixed to, if any (then it takes no adjustment).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XghtzFileInfo XghtzFile { get; set; } = new XghtzFileInfo();
+}
 }

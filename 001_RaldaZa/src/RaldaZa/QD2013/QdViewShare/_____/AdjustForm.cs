@@ -1,6 +1,7 @@
 using RaldaZa.QD2013.Base;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.费用项调整.AdjustUserControl;
+using RaldaZa.QD2013.QdViewShare.费用项调整.Actions;
 using RaldaZa.QD2013.QdViewShare.费用项调整.Base;
 using RaldaZa.QD2013.QdViewShare.费用项调整.Controls;
 using RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审;
@@ -80,6 +81,24 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.Timer timerCalcProject;
         private System.Windows.Forms.TabPage 定额核对;
+        private System.Windows.Forms.CheckBox chkQd;
+        private System.Windows.Forms.CheckBox chkDe;
+        private System.Windows.Forms.CheckBox chkZjcsf;
+        private System.Windows.Forms.CheckBox chkQtf;
+        private System.Windows.Forms.RadioButton rbtnMissMatch;
+        private System.Windows.Forms.ToolStripButton toolStripBtnExceptAdjusted;
+        private System.Windows.Forms.ToolStripButton toolStripBtnStatus;
+        private System.Windows.Forms.Panel dataGridControl1;
+        private DevExpress.XtraTreeList.Columns.TreeListColumn colHDRemark80;
+        private System.Windows.Forms.CheckBox qbCheckBoxOriNotInspect;
+        private System.Windows.Forms.CheckBox qbCheckBoxOriMastReset;
+        private System.Windows.Forms.CheckBox qbCheckBoxTfDBU;
+        private System.Windows.Forms.CheckBox qbCheckBoxDzzjg;
+        private System.Windows.Forms.CheckBox qbCheckBoxAF;
+        /// <summary>
+        /// Whether the load of the check file reports its failures in message boxes.
+        /// </summary>
+        private bool ShowInf = true;
 
         private bool ShowAll
         {
@@ -130,7 +149,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
         /// </summary>
         private AdjustForm(IDocumentWorkspace workspace)
         {
-            this.Text = ProgramInfo.VersionName;
+            this.Text = RaldaZa.Framework.AppManager.AppInfo.Title;
             this.workspace = workspace;
             this.InitializeComponent();
 
@@ -330,7 +349,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
         /// </summary>
         public Document doc
         {
-            get { return this.workspace.ActiveDocumentView.Document; }
+            get { return this.workspace.Document; }
         }
 
         public Document kzjdoc
@@ -384,8 +403,8 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
                 var isJz = doc.RootFileDirPath.AsString().Contains("单元工程基础库");
                 if (!isJz)
                 {
-                    // The collections are copied before the XmItems check below. A file with no
-                    // XmItems still leaves the current document holding the loaded collections
+                    // The collections are copied before the item check below. A file with no
+                    // items still leaves the current document holding the loaded collections
                     // when null is returned.
                     this.doc.XmFiles = doc.XmFiles;
                     this.doc.Elements = doc.Elements;
@@ -394,7 +413,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
                     this.doc.DefItems = doc.DefItems;
                     this.doc.KeyValueProps = doc.KeyValueProps;
 
-                    if (doc.XmItems.Count == 0)
+                    if (doc.Xms.Count == 0)
                     {
                         if (ShowInf) FormHelper.ShowErrorMsg("加载定额专业库更新清单核对文件失败！", "提示");
                         return null;
@@ -403,7 +422,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
                     doc.XmItems.SetParent();
                     // Only the date part is compared. Work dates 2015-03-01 08:00 and 2015-03-01
                     // 17:30 match.
-                    var dws = this.workspace.Project.GetDocuments(p => p.WorkDate.AsDateTime().Value.Date == doc.WorkDate.AsDateTime().Value.Date);
+                    var dws = this.workspace.Document.GetDocuments(p => p.WorkDate.AsDateTime().Value.Date == doc.WorkDate.AsDateTime().Value.Date);
 
                     var curDoc = this.doc;
                     var completeMsg = new StringBuilder();
@@ -505,7 +524,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
 
                     // Scrolls back to row 0 and resyncs the page number after the document's items
                     // were replaced.
-                    var tc = this.workspace.ActiveDocumentView.GetControl() as QdControl;
+                    var tc = this.workspace.ActiveExpansionView.AsTreeListView();
                     tc.ShenScrollToRowIndex(0);
                     this.doc.SyncCurrentPageNo();
                 }
@@ -578,12 +597,15 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
         }
 
         /// <summary>
-        /// This reuses the stored KzjXmlPath and opens no dialog. The tab name is captured first so
-        /// the same page is shown again after the checks.
+        /// The check file is chosen in the open dialog (which starts at the one loaded before);
+        /// nothing is done when it is cancelled. The tab name is captured first so the same page is
+        /// shown again after the checks.
         /// </summary>
         void toolStripButtonKZJWJ_Click(object sender, EventArgs e)
         {
             var PageName = this.tabControlPages.SelectedTab.Text;
+            if (this.ofdKzjXml.ShowDialog(this) != DialogResult.OK) return;
+            this.KzjXmlPath = this.ofdKzjXml.FileName;
             var kzj = JudgeKzjXml(this.KzjXmlPath, false);
             if (kzj != null)
             {
@@ -668,7 +690,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
                     {
                         if (no<=1)
                         {
-                            (this.workspace.ActiveDocumentView.GetControl() as QdControl).ShenScrollToRowIndex(this.doc.Tables[0].Rows.Count - 1);
+                            this.workspace.ActiveExpansionView.AsTreeListView().ShenScrollToRowIndex(this.doc.Tables[0].Rows.Count - 1);
                         }
                         this.doc.Tables[0].Rows.Add(node.GetValue("filePath").AsString(),
                             no,
@@ -782,7 +804,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
                 this.DoChkZjhz();
                 if (count > 0)
                 {
-                    this.workspace.Project.Dirty = true;
+                    this.workspace.Document.IsModified = true;
                     FormHelper.ProgramStatusBar.WriteText1("核对存石量线总费用调整：修改了该项目", Color.DarkRed);
                 }
                 else
@@ -1005,6 +1027,24 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
             this.ofdKzjXml = new System.Windows.Forms.OpenFileDialog();
             this.timerCalcProject = new System.Windows.Forms.Timer(this.components);
             this.定额核对 = new System.Windows.Forms.TabPage();
+            // The four section boxes (清单, 定额, 总价措施费, 其他费) stand in toolStrip2, each through a
+            // ToolStripControlHost, all ticked; the remaining settings boxes and the mismatch choice
+            // are held by the form only.
+            this.chkQd = new System.Windows.Forms.CheckBox { Name = "chkQd", Text = "清单", Checked = true, AutoSize = true, BackColor = System.Drawing.Color.Transparent };
+            this.chkDe = new System.Windows.Forms.CheckBox { Name = "chkDe", Text = "定额", Checked = true, AutoSize = true, BackColor = System.Drawing.Color.Transparent };
+            this.chkZjcsf = new System.Windows.Forms.CheckBox { Name = "chkZjcsf", Text = "总价措施费", Checked = true, AutoSize = true, BackColor = System.Drawing.Color.Transparent };
+            this.chkQtf = new System.Windows.Forms.CheckBox { Name = "chkQtf", Text = "其他费", Checked = true, AutoSize = true, BackColor = System.Drawing.Color.Transparent };
+            this.rbtnMissMatch = new System.Windows.Forms.RadioButton { Name = "rbtnMissMatch", Text = "不严格匹配" };
+            this.toolStripBtnExceptAdjusted = new System.Windows.Forms.ToolStripButton { Name = "toolStripBtnExceptAdjusted", Text = "显示全部" };
+            this.toolStripBtnExceptAdjusted.Click += new System.EventHandler(this.toolStripChkShowAll_Click);
+            this.toolStripBtnStatus = new System.Windows.Forms.ToolStripButton { Name = "toolStripBtnStatus", Text = "正在计算...", Visible = false };
+            this.dataGridControl1 = new System.Windows.Forms.Panel { Name = "dataGridControl1" };
+            this.colHDRemark80 = new DevExpress.XtraTreeList.Columns.TreeListColumn { Name = "colHDRemark80", FieldName = "Remark", Caption = "备注" };
+            this.qbCheckBoxOriNotInspect = new System.Windows.Forms.CheckBox { Name = "qbCheckBoxOriNotInspect" };
+            this.qbCheckBoxOriMastReset = new System.Windows.Forms.CheckBox { Name = "qbCheckBoxOriMastReset" };
+            this.qbCheckBoxTfDBU = new System.Windows.Forms.CheckBox { Name = "qbCheckBoxTfDBU" };
+            this.qbCheckBoxDzzjg = new System.Windows.Forms.CheckBox { Name = "qbCheckBoxDzzjg" };
+            this.qbCheckBoxAF = new System.Windows.Forms.CheckBox { Name = "qbCheckBoxAF" };
             this.pnlBase.SuspendLayout();
             this.pnlMenu.SuspendLayout();
             this.pnlViews1.SuspendLayout();
@@ -1082,7 +1122,13 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
             this.toolStripSeparator1,
             this.toolStripBtnCheckAll,
             this.toolStripBtnUncheckAll,
-            this.toolStripSeparator2});
+            this.toolStripSeparator2,
+            new System.Windows.Forms.ToolStripControlHost(this.chkQd) { Name = "hostChkQd" },
+            new System.Windows.Forms.ToolStripControlHost(this.chkDe) { Name = "hostChkDe" },
+            new System.Windows.Forms.ToolStripControlHost(this.chkZjcsf) { Name = "hostChkZjcsf" },
+            new System.Windows.Forms.ToolStripControlHost(this.chkQtf) { Name = "hostChkQtf" },
+            this.toolStripBtnExceptAdjusted,
+            this.toolStripBtnStatus});
             this.toolStrip2.Location = new System.Drawing.Point(504, 4);
             this.toolStrip2.Name = "toolStrip2";
             this.toolStrip2.Padding = new System.Windows.Forms.Padding(0);

@@ -33,5 +33,18 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
                 return (cxTreeListPlus)control;
             return control.Controls.Cast<Control>().Select(FindTreeList).FirstOrDefault(t => t != null);
         }
+
+        /// <summary>
+        /// Scrolls the view's tree to its row at the index given (counted over all rows, parents
+        /// before their children) and makes it the focused one; nothing without a view or tree, or
+        /// for an index outside the rows.
+        /// </summary>
+        public static void ShenScrollToRowIndex(this TreeListView view, int rowIndex) {
+            if (view == null || view.TreeList == null || rowIndex < 0)
+                return;
+            var rows = view.TreeList.GetNodeList();
+            if (rowIndex < rows.Count)
+                view.TreeList.FocusedNode = rows[rowIndex];
+        }
     }
 }
