@@ -263,5 +263,34 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void BillStandardMend_IsOfferedWhileTheProjectsStandardIsNotListed_AndSetsTheStandardChosenInItsForm()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            string path = RaldaZa.QD2013.QdViewShare.问题分析.Utils.qdStandard2Path;
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            var book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            var sheet = book.CreateSheet("清单执行标准");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("GB50500-2013");
+            sheet.CreateRow(1).CreateCell(0).SetCellValue("GB50854-2013");
+            using (var stream = System.IO.File.Create(path))
+                book.Write(stream);
+            try
+            {
+                Assert.Equal(new[] { "问题分析：发现 1 个问题", "清单执行标准|1" }, AnalysisRows(workspace));
+                Assert.Equal(new[] { "清单执行标准", "问题分析：没有发现问题" }, MendFirstRow(workspace, form =>
+                {
+                    form.Controls["cmbQd"].Text = "GB50854-2013";
+                    ((Button)form.Controls["btnOK"]).PerformClick();
+                }));
+                Assert.Equal("GB50854-2013", workspace.Document.StandardType);
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
+        }
     }
 }

@@ -4423,6 +4423,23 @@ namespace RaldaZa.QD2013.Model
         public XmAzbj 安装部件 { get; } = new XmAzbj();
 
         #endregion
+
+        /// <summary>
+        /// A bill put under an item from a listing name, with the names of the project it belongs to
+        /// (a report listing of 选择工程建设项目总投资统计表子目): its order, code and name.
+        /// </summary>
+        public XmItem(int index, int mode, string levelCode, string name, string prjName, string dwgcName, string fbName, object qdData, bool notUpdateMc)
+            : this()
+        {
+            this.Index = index;
+            this.BH = levelCode;
+            this.MC = name;
+            this.ProjectQdData = qdData;
+        }
+
+        /// <summary> 报表模板：the report template file the bill's listing is printed with </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string GenListing { get; set; }
     }
 
 

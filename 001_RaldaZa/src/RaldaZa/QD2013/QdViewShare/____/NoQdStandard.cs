@@ -126,6 +126,45 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析
             Close();
         }
 
+        private void InitializeComponent()
+        {
+            this.label1 = new Label();
+            this.cmbQd = new ComboBox();
+            this.btnOK = new Button();
+            this.btnCancel = new Button();
+            this.SuspendLayout();
+            this.label1.Name = "label1";
+            this.label1.Text = "请选择清单执行标准：";
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(12, 15);
+            this.cmbQd.Name = "cmbQd";
+            this.cmbQd.Location = new System.Drawing.Point(12, 38);
+            this.cmbQd.Size = new System.Drawing.Size(290, 20);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Text = "确定";
+            this.btnOK.Location = new System.Drawing.Point(146, 72);
+            this.btnOK.Click += new EventHandler(this.btnOK_Click);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Location = new System.Drawing.Point(227, 72);
+            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
+            this.AcceptButton = this.btnOK;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(314, 107);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.cmbQd);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Name = "NoQdStandard";
+            this.Text = "清单执行标准";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

@@ -13,6 +13,8 @@ using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
 {
+    using BaseModel = RaldaZa.QD2013.Data.Core.Standard.Model.BaseModel;
+
     public partial class CustomRationMangerFrm : Form
     {
         List<BaseModel> _deList;

@@ -17,7 +17,25 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
 
         public static QdStandardError CheckAndCrate(CheckArg arg)
         {
-            return null;
+            // Reported when the standards beside the program are known and the project's
+            // standard is none of those its file type may use.
+            if (!System.IO.File.Exists(Utils.qdStandard2Path))
+            {
+                return null;
+            }
+            string fileType = arg.Document.Info == null ? null : arg.Document.Info.FileType;
+            List<string> standards = new QdStandard2(Utils.qdStandard2Path).GetNames(fileType);
+            if (standards.Count == 0 || standards.Contains(arg.Document.StandardType))
+            {
+                return null;
+            }
+            return new QdStandardError {
+                ItemName = "清单执行标准",
+                ErrType = 1,
+                ErrorContent = string.IsNullOrEmpty(arg.Document.StandardType) ? "工程没有选择清单执行标准" : "清单执行标准“" + arg.Document.StandardType + "”不可用",
+                ShowSetButton = true,
+                SetContent = "选择清单执行标准"
+            };
         }
 
         /// <summary>
@@ -27,6 +45,10 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
         /// </summary>
         public override bool Operation()
         {
+            if (!this.AskOptions())
+            {
+                return false;
+            }
             List<XmItem> source = new List<XmItem>();
             foreach (Dwgc dwgc in base.Document.Dwgcs)
             {
@@ -36,11 +58,11 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                     {
                         continue;
                     }
-                    if (item.XmChildren.ListingInfos.Count == 0)
+                    if (item.XmItems.Count(p => !(p is DeItem)) == 0)
                     {
                         continue;
                     }
-                    ListingInfo info = item.XmChildren.ListingInfos[0];
+                    XmItem info = item.XmItems.First(p => !(p is DeItem));
                     if (info.Index > 0xe8)
                     {
                         continue;
@@ -57,14 +79,13 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                 string listing = this.Listing;
                 if (!string.IsNullOrWhiteSpace(this.Listing))
                 {
-                    if (item2.XmChildren.ListingInfos.Count != 0)
+                    if (item2.XmItems.Count(p => !(p is DeItem)) != 0)
                     {
-                        item2.XmChildren.ListingInfos.Clear();
+                        item2.XmItems.Where(p => !(p is DeItem)).ToList().ForEach(p => item2.XmItems.Remove(p));
                     }
-                    ListingInfo info2 = new ListingInfo(0, 1, new LevelCode("0"), listing, base.Document.ProjectInfo.Name, base.Document.ProjectInfo.Name, base.Document.ProjectInfo.Name, item2.ProjectQdData, false);
-                    info2.XmItem = item2;
-                    info2.Parent = item2.XmChildren;
-                    item2.XmChildren.ListingInfos.Add(info2);
+                    XmItem info2 = new XmItem(0, 1, "0", listing, base.Document.GcInfo.PrName, base.Document.GcInfo.PrName, base.Document.GcInfo.PrName, item2.ProjectQdData, false);
+                    info2.Parent = item2;
+                    item2.XmItems.Add(info2);
                     IMemento parentMemento = base.Document.GetMemento<XmItem>(item2);
                     base.Document.Commit(QdMemento.CreatChangedMemento(parentMemento, base.Document.GetMemento<XmItem>(item2)));
                 }
@@ -72,14 +93,14 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                 // summary-table path, and only when its Mc is "单位工程费用汇总表" and Xmbh is "B1". Every
                 // later listing gets the other path.
                 listing = null;
-                if (item2.XmChildren.ListingInfos.Count <= 0)
+                if (item2.XmItems.Count(p => !(p is DeItem)) <= 0)
                 {
                     continue;
                 }
-                foreach (ListingInfo info3 in item2.XmChildren.ListingInfos)
+                foreach (XmItem info3 in item2.XmItems.Where(p => !(p is DeItem)))
                 {
-                    string str = info3.Mc;
-                    if (str == "单位工程费用汇总表" && listing == null && info3.XmItem.ProjectQdData.Xmbh == "B1")
+                    string str = info3.MC;
+                    if (str == "单位工程费用汇总表" && listing == null && item2.BH == "B1")
                     {
                         listing = "D:\\project\\RaldaZa.5.2\\RaldaZa.QD2013\\publishInstaller\\ProgressBar_App\\bin\\Debug\\国际招标模板\\09国际招标清单（类似）\\【（ 分标 ）工程量清单】报价-3.单项工程造价汇总表.wps";
                     }
@@ -127,6 +148,30 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
             set
             {
                 this._listing = value;
+            }
+        }
+
+        /// <summary>
+        /// What the standard form records: OK gives Success, cancel gives Cancle.
+        /// </summary>
+        public static readonly QdStandardError Success = new QdStandardError();
+        public static readonly QdStandardError Cancle = new QdStandardError();
+
+        /// <summary>
+        /// The project's bill standard, chosen in the NoQdStandard form; false when the user cancels.
+        /// </summary>
+        private bool AskOptions()
+        {
+            if (base.Document.Info == null)
+            {
+                // A project made from no template file holds no file information: the form reads an empty one.
+                base.Document.Info = new TempleteInfo();
+            }
+            using (NoQdStandard form = new NoQdStandard { Document = base.Document, QdStandardError = this })
+            {
+                form.Init();
+                form.ShowDialog();
+                return form.QdStandardError == Success;
             }
         }
     }

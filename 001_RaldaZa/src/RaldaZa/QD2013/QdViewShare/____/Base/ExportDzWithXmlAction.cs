@@ -1,5 +1,6 @@
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.QDBusiness.Utils;
+using RaldaZa.QD2013.QDBusiness.Qb;
 using RaldaZa.QD2013.QDCommon;
 using System;
 using System.IO;
