@@ -292,5 +292,31 @@ namespace RaldaZa.Tests
                 System.IO.File.Delete(path);
             }
         }
+
+        [Fact]
+        public void FileAdjustmentMend_ExecutesTheWaitingFeeRateAdjustmentOnTheProject_WhenExecuteIsChosenInItsForm()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var processed = new List<Document>();
+            var adjustment = new RaldaZa.QD2013.QDBusiness.WjtzXm { Name = "2024年人工费调整", ProcessFileAdjustment = doc => processed.Add(doc) };
+            CSettings.AddinSetting.XGTZXMLB.Add(adjustment);
+            try
+            {
+                Assert.Equal(new[] { "问题分析：发现 1 个问题", "费率取定调整文件|1" }, AnalysisRows(workspace));
+                Assert.Equal(new[] { "费率取定调整文件", "问题分析：没有发现问题" }, MendFirstRow(workspace, form =>
+                {
+                    Assert.Contains("2024年人工费调整", form.Controls["label1"].Text);
+                    ((RadioButton)form.Controls["rbExe"]).Checked = true;
+                    ((Button)form.Controls["btnOK"]).PerformClick();
+                }));
+                Assert.Equal(new[] { workspace.Document }, processed);
+                Assert.True(adjustment.IsExec);
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                CSettings.AddinSetting.XGTZXMLB.Clear();
+            }
+        }
     }
 }

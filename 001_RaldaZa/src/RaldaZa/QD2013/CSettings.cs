@@ -31,5 +31,11 @@ namespace RaldaZa.QD2013
         public int MaxListingCount { get; set; }
 
         public int MaxListingRationCount { get; set; }
+
+        /// <summary>
+        /// 相关调整项目列表: the file adjustments (文件调整) the settings bring to projects; those with a
+        /// fee-rate adjustment are what the file-adjustment problem looks at.
+        /// </summary>
+        public System.Collections.Generic.List<RaldaZa.QD2013.QDBusiness.WjtzXm> XGTZXMLB { get; } = new System.Collections.Generic.List<RaldaZa.QD2013.QDBusiness.WjtzXm>();
     }
 }

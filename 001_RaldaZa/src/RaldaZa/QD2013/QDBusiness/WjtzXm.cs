@@ -470,5 +470,32 @@ namespace RaldaZa.QD2013.QDBusiness
             context = new List<GcProp>();
             return false;
         }
+
+        /// <summary>
+        /// 费率取定调整: what the adjustment does to a project when the fee-rate adjustment file is
+        /// executed (问题分析's file adjustment); null for an adjustment that takes no part in it.
+        /// </summary>
+        [JsonIgnore]
+        public Action<Document> ProcessFileAdjustment { get; set; }
+
+        /// <summary>
+        /// The update the file adjustment runs on a project: its processing, after which the
+        /// adjustment counts as executed.
+        /// </summary>
+        [JsonIgnore]
+        public Action<Document> UpdateProc
+        {
+            get
+            {
+                if (this.ProcessFileAdjustment == null)
+                    return null;
+                return doc =>
+                {
+                    this.Document = doc;
+                    this.ProcessFileAdjustment(doc);
+                    this.IsExec = true;
+                };
+            }
+        }
     }
 }

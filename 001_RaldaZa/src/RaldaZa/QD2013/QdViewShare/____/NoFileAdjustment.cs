@@ -45,7 +45,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析
         public void Init()
         {
             AdjustmentFile adFile = new AdjustmentFile();
-            adFile.CreateHintLabel(m_doc.ListEngineerItem);
+            adFile.CreateHintLabel(m_doc.Dwgcs);
             label1.Text = string.Format("{0}\r\n{1}", label1.Text, adFile.HintText);
             if (adFile.AdjustType == 0)
             {
@@ -69,7 +69,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析
                     "费率取定调整文件提示",MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            AdjustHint ah = new AdjustHint(m_doc.ListEngineerItem, Convert.ToInt32(isAdjust));
+            AdjustHint ah = new AdjustHint(m_doc.Dwgcs, Convert.ToInt32(isAdjust));
             var hintStr = ah.HintText;
             // When executing, any of these hints means only an advisory file is produced. The
             // dialog closes with Success and adjustFile is not called.
@@ -114,7 +114,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析
         {
             if (isAdjust == 0)
             {
-                AdjustZero ad = new AdjustZero(m_doc.ListEngineerItem);
+                AdjustZero ad = new AdjustZero(m_doc.Dwgcs);
                 ad.EditZero2();
             }
 
@@ -126,6 +126,58 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析
         {
             fileAdjustmentError = FileAdjustmentError.Cancle;
             Close();
+        }
+
+        /// <summary> 执行: the adjustment file is executed </summary>
+        public bool IsExe
+        {
+            get { return rbExe.Checked; }
+        }
+
+        private void InitializeComponent()
+        {
+            this.label1 = new Label();
+            this.rbExe = new RadioButton();
+            this.rbNoExe = new RadioButton();
+            this.btnOK = new Button();
+            this.btnCancel = new Button();
+            this.SuspendLayout();
+            this.label1.Name = "label1";
+            this.label1.Text = "工程未执行费率取定调整文件，请选择：";
+            this.label1.Location = new System.Drawing.Point(12, 12);
+            this.label1.Size = new System.Drawing.Size(330, 60);
+            this.rbExe.Name = "rbExe";
+            this.rbExe.Text = "执行";
+            this.rbExe.AutoSize = true;
+            this.rbExe.Location = new System.Drawing.Point(12, 80);
+            this.rbNoExe.Name = "rbNoExe";
+            this.rbNoExe.Text = "不执行";
+            this.rbNoExe.AutoSize = true;
+            this.rbNoExe.Location = new System.Drawing.Point(100, 80);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Text = "确定";
+            this.btnOK.Location = new System.Drawing.Point(186, 110);
+            this.btnOK.Click += new EventHandler(this.btnOK_Click);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Location = new System.Drawing.Point(267, 110);
+            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
+            this.AcceptButton = this.btnOK;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(354, 145);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.rbExe);
+            this.Controls.Add(this.rbNoExe);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Name = "NoFileAdjustment";
+            this.Text = "费率取定调整文件";
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
 
         protected override void Dispose(bool disposing)

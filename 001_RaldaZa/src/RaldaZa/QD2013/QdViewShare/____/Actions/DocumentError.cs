@@ -66,5 +66,10 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
        {
            return false;
        }
+
+       /// <summary>
+       /// Where a running mend sends its messages; a row's mend gets one of its own.
+       /// </summary>
+       public RaldaZa.QD2013.QDBusiness.WorkMessages Work { get; set; } = new RaldaZa.QD2013.QDBusiness.WorkMessages();
     }
 }

@@ -29,6 +29,10 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
         /// </summary>
         public override bool Operation()
         {
+            if (!this.AskOptions())
+            {
+                return false;
+            }
             if (this.IsExe)
             {
                 using (IEnumerator<WjtzXm> enumerator3 = CSettings.AddinSetting.XGTZXMLB.Where(p => p.ProcessFileAdjustment != null).GetEnumerator())
@@ -49,7 +53,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                     // to Work.
                     if (string.IsNullOrWhiteSpace(this.Region))
                     {
-                        QdChangeFx.ExeChange(base.Document, false, true, 1, dwgc.Index, -1);
+                        QdChangeFx.ExeChange(base.Document, false, true, 1, base.Document.Dwgcs.IndexOf(dwgc), -1);
                     }
                     else
                     {
@@ -59,7 +63,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                         f.IsCurrent = false;
                         f.IsUpdateCallback = false;
                         f.Mode = QdChangeFx.EzCalMode.自动狭义调整子目;
-                        f.RegionIndex = dwgc.Index;
+                        f.RegionIndex = base.Document.Dwgcs.IndexOf(dwgc);
                         f.Region = this.Region;
                         f.Work = base.Work;
                         QueueWork<Document> work = new QueueWork<Document>(delegate {
@@ -127,6 +131,55 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
             {
                 this._region = value;
             }
+        }
+
+        /// <summary>
+        /// Reported while a file adjustment of the settings that brings a fee-rate adjustment has not
+        /// been executed on the project (nor been turned down in the mend's form).
+        /// </summary>
+        public static FileAdjustmentError CheckAndCrate()
+        {
+            if (!CSettings.AddinSetting.XGTZXMLB.Any(p => p.ProcessFileAdjustment != null && !p.IsExec))
+            {
+                return null;
+            }
+            return new FileAdjustmentError {
+                ItemName = "费率取定调整文件",
+                ErrType = 1,
+                ErrorContent = "工程未执行费率取定调整文件：" + string.Join("、", CSettings.AddinSetting.XGTZXMLB.Where(p => p.ProcessFileAdjustment != null && !p.IsExec).Select(p => p.Name)),
+                ShowSetButton = true,
+                SetContent = "处理"
+            };
+        }
+
+        /// <summary>
+        /// What the adjustment form records: OK gives Success, cancel gives Cancle.
+        /// </summary>
+        public static readonly FileAdjustmentError Success = new FileAdjustmentError();
+        public static readonly FileAdjustmentError Cancle = new FileAdjustmentError();
+
+        /// <summary>
+        /// Whether the adjustment file is executed, asked in the NoFileAdjustment form; false when the
+        /// user cancels.
+        /// </summary>
+        private bool AskOptions()
+        {
+            if (base.Document.Info == null)
+            {
+                // A project made from no template file holds no file information: the form reads an empty one.
+                base.Document.Info = new TempleteInfo();
+            }
+            using (NoFileAdjustment form = new NoFileAdjustment { Document = base.Document, FileAdjustmentError = this })
+            {
+                form.Init();
+                form.ShowDialog();
+                if (form.FileAdjustmentError != Success)
+                {
+                    return false;
+                }
+                this.IsExe = form.IsExe;
+            }
+            return true;
         }
     }
 }

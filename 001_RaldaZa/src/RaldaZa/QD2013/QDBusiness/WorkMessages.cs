@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using RaldaZa.Framework.Core;
+
+namespace RaldaZa.QD2013.QDBusiness
+{
+    /// <summary>
+    /// The messages a running mend or adjustment sends: kept in order and written to the log.
+    /// </summary>
+    public class WorkMessages
+    {
+        private readonly List<string> _messages = new List<string>();
+
+        public IList<string> Messages
+        {
+            get { return _messages; }
+        }
+
+        public void SendMessage(string message)
+        {
+            _messages.Add(message);
+            Logger.Info(message);
+        }
+    }
+}
