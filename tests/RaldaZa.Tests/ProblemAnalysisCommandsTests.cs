@@ -290,6 +290,8 @@ namespace RaldaZa.Tests
             finally
             {
                 System.IO.File.Delete(path);
+                if (!System.IO.Directory.EnumerateFileSystemEntries(System.IO.Path.GetDirectoryName(path)).Any())
+                    System.IO.Directory.Delete(System.IO.Path.GetDirectoryName(path));
             }
         }
 
@@ -312,6 +314,31 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { workspace.Document }, processed);
                 Assert.True(adjustment.IsExec);
                 Assert.True(workspace.Document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                CSettings.AddinSetting.XGTZXMLB.Clear();
+            }
+        }
+
+        [Fact]
+        public void FileAdjustmentMend_TurnsTheAdjustmentDown_WhenDoNotExecuteIsChosen_AndCancelLeavesItWaiting()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var processed = new List<Document>();
+            var adjustment = new RaldaZa.QD2013.QDBusiness.WjtzXm { Name = "2024年人工费调整", ProcessFileAdjustment = doc => processed.Add(doc) };
+            CSettings.AddinSetting.XGTZXMLB.Add(adjustment);
+            try
+            {
+                Assert.Equal(new[] { "费率取定调整文件", "问题分析：发现 1 个问题" }, MendFirstRow(workspace, form => ((Button)form.Controls["btnCancel"]).PerformClick()));
+                Assert.Equal(new[] { "费率取定调整文件", "问题分析：没有发现问题" }, MendFirstRow(workspace, form =>
+                {
+                    ((RadioButton)form.Controls["rbNoExe"]).Checked = true;
+                    ((Button)form.Controls["btnOK"]).PerformClick();
+                }));
+                Assert.Empty(processed);
+                Assert.False(adjustment.IsExec);
+                Assert.Null(adjustment.ProcessFileAdjustment);
             }
             finally
             {
