@@ -268,14 +268,7 @@ namespace RaldaZa.Tests
         public void BillStandardMend_IsOfferedWhileTheProjectsStandardIsNotListed_AndSetsTheStandardChosenInItsForm()
         {
             DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
-            string path = RaldaZa.QD2013.QdViewShare.问题分析.Utils.qdStandard2Path;
-            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
-            var book = new NPOI.HSSF.UserModel.HSSFWorkbook();
-            var sheet = book.CreateSheet("清单执行标准");
-            sheet.CreateRow(0).CreateCell(0).SetCellValue("GB50500-2013");
-            sheet.CreateRow(1).CreateCell(0).SetCellValue("GB50854-2013");
-            using (var stream = System.IO.File.Create(path))
-                book.Write(stream);
+            string path = WriteBillStandards("GB50500-2013", "GB50854-2013");
             try
             {
                 Assert.Equal(new[] { "问题分析：发现 1 个问题", "清单执行标准|1" }, AnalysisRows(workspace));
@@ -289,10 +282,60 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                System.IO.File.Delete(path);
-                if (!System.IO.Directory.EnumerateFileSystemEntries(System.IO.Path.GetDirectoryName(path)).Any())
-                    System.IO.Directory.Delete(System.IO.Path.GetDirectoryName(path));
+                RemoveBillStandards(path);
             }
+        }
+
+        [Fact]
+        public void BillStandardForm_RefusesAStandardOtherThanTheLockedOne_AndCancelKeepsTheProjectsStandard()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            workspace.Document.Info = new TempleteInfo { FileManage = "GB50500-2013" };
+            string path = WriteBillStandards("GB50500-2013", "GB50854-2013");
+            try
+            {
+                bool stayedOpen = false;
+                Assert.Equal(new[] { "清单执行标准", "问题分析：发现 1 个问题" }, MendFirstRow(workspace, form =>
+                {
+                    form.Controls["cmbQd"].Text = "GB50854-2013";
+                    // Clicked once the answer returns, so the message OK shows is closed in turn.
+                    form.BeginInvoke(new Action(() =>
+                    {
+                        ((Button)form.Controls["btnOK"]).PerformClick();
+                        stayedOpen = form.Visible;
+                        ((Button)form.Controls["btnCancel"]).PerformClick();
+                    }));
+                }));
+                Assert.True(stayedOpen);
+                Assert.Null(workspace.Document.StandardType);
+            }
+            finally
+            {
+                RemoveBillStandards(path);
+            }
+        }
+
+        /// <summary>
+        /// The bill standards file beside the program, listing the standards given (for every file type).
+        /// </summary>
+        private static string WriteBillStandards(params string[] names)
+        {
+            string path = RaldaZa.QD2013.QdViewShare.问题分析.Utils.qdStandard2Path;
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            var book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            var sheet = book.CreateSheet("清单执行标准");
+            for (int i = 0; i < names.Length; i++)
+                sheet.CreateRow(i).CreateCell(0).SetCellValue(names[i]);
+            using (var stream = System.IO.File.Create(path))
+                book.Write(stream);
+            return path;
+        }
+
+        private static void RemoveBillStandards(string path)
+        {
+            System.IO.File.Delete(path);
+            if (!System.IO.Directory.EnumerateFileSystemEntries(System.IO.Path.GetDirectoryName(path)).Any())
+                System.IO.Directory.Delete(System.IO.Path.GetDirectoryName(path));
         }
 
         [Fact]
