@@ -7,6 +7,7 @@ using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.项目;
+using RaldaZa.QD2013.工程量.右键菜单窗体;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -170,13 +171,12 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// These are found and run from the bill view but do nothing yet (no ration library, importer, upload or
-        /// back-calculation dialog here: see the README).
+        /// These are found and run from the bill view but do nothing yet (no ration library, importer or upload
+        /// here: see the README).
         /// </summary>
         [Theory]
         [InlineData("工程量.更新定额")]
         [InlineData("工程量.材料编码")]
-        [InlineData("工程.清单综合单价反算")]
         [InlineData("工程量.Excel导入")]
         [InlineData("工程量.上传清单组价")]
         public void CommandsWithoutTheirPlace_RunAndChangeNothing(string command)
@@ -434,6 +434,40 @@ namespace RaldaZa.Tests
                 Assert.Equal(1, 师徒关系.current.Count(师徒关系.径自动生成目录节点));
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(new[] { "010401003001", "010402001001", "010502001001" }, unit.XmItems.Select(x => x.BH));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+        [Fact]
+        public void UnitPriceBackCalculation_ByOnePointOne_OnLabourAndMachine_ScalesTheirQuantitiesAndRaisesTheCheckedItemsUnitPrice()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem first = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "机械", 0.1, 800.0);
+                XmItem second = ProjectCalculationTests.Item(unit, "010101002001", 4, 4, "人工", 1.0, 120.0, "材料", 2.0, 35.0);
+                workspace.ShowArea("分部分项");
+                DialogJobsTests.RunAnswered<清单综合单价反算窗体>(() => Assert.True(WorkspaceRunnerTests.Run("工程.清单综合单价反算", workspace)), form =>
+                {
+                    // The user checks the first item, ticks 人工 and 机械, types 1.1 and presses OK.
+                    var items = (ListView)form.Controls.Find("lstQds", true).Single();
+                    Assert.Equal(new[] { "010101001001", "010101002001" }, items.Items.Cast<ListViewItem>().Select(row => row.SubItems[1].Text));
+                    items.Items[0].Checked = true;
+                    ((CheckBox)form.Controls.Find("ckbRG", true).Single()).Checked = true;
+                    ((CheckBox)form.Controls.Find("ckbJX", true).Single()).Checked = true;
+                    ((NumericUpDown)form.Controls.Find("nudKzjdjRate", true).Single()).Value = 1.1M;
+                    ((Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
+                });
+
+                Assert.Equal(new[] { 0.55, 0.11 }, first.XmItems[0].HLItems.Select(line => System.Math.Round(line.SL, 6)));
+                Assert.Equal(28.6, first.ZHDJ, 6);
+                Assert.Equal(new[] { 1.0, 2.0 }, second.XmItems[0].HLItems.Select(line => line.SL));
+                Assert.Equal(190, second.ZHDJ, 6);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { 0.5, 0.1 }, first.XmItems[0].HLItems.Select(line => line.SL));
             }
             finally
             {

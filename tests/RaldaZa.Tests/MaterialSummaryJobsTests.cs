@@ -990,5 +990,35 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+        [Fact]
+        public void MarketPriceSetting_TypedForTheSelectedCementRow_SetsTheRowAndItsLines_UndoPutsThemBack()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace);
+            try
+            {
+                Select(view, "水泥");
+                DialogJobsTests.RunAnswered<ScjSzForm>(() => Assert.True(view.InvokeAction((object)"材料汇总.市场价设置")), form =>
+                {
+                    // Only the selected row is listed; the user types its price and presses OK.
+                    TreeListNode row = form.treeList1.Nodes.Cast<TreeListNode>().Single();
+                    Assert.Equal("水泥", row.GetValue(2));
+                    row.SetValue(4, "520");
+                    ((Button)form.Controls.Find("btnOk", true).Single()).PerformClick();
+                });
+
+                Assert.Equal(520, view.ClHzList.Single(item => item.MC == "水泥").DJ);
+                Assert.Equal(new double[] { 520, 520 }, Lines(workspace, "水泥").Select(line => line.DJ));
+                Assert.Equal(80, Lines(workspace, "中砂").Single().DJ);
+                Assert.Equal("材料汇总.市场价设置", workspace.History.UndoStack.Last().Name);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new double[] { 450, 450 }, Lines(workspace, "水泥").Select(line => line.DJ));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

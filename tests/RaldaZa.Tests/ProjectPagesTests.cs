@@ -371,7 +371,8 @@ namespace RaldaZa.Tests
             workspace.ShowArea("材料汇总");
             var action = (ClhzViewAction)new WorkspaceActionFactory().NewAction("材料汇总.市场价设置", 0);
 
-            Assert.Null(action.PerformAction(workspace));
+            // Its window is closed unanswered (cancelled).
+            DialogJobsTests.RunAnswered<ScjSzForm>(() => Assert.Null(action.PerformAction(workspace)), form => form.Close());
 
             Assert.Same(workspace.ActiveExpansionView, action.View);
         }

@@ -70,6 +70,43 @@ namespace RaldaZa.UIControl
             var dataRow = this.Node.GetValue(TreeListControlUtils.NodeRowTag);
             return dataRow as TDest;
         }
+
+        // 各节点的键（Guid），随节点保留
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<TreeListNode, object> _nodeGuids = new System.Runtime.CompilerServices.ConditionalWeakTable<TreeListNode, object>();
+
+        /// <summary>
+        /// 节点的键：设置后随节点保留；未设置时为 Guid.Empty
+        /// </summary>
+        public Guid Guid
+        {
+            get
+            {
+                object guid;
+                return this.Node != null && _nodeGuids.TryGetValue(this.Node, out guid) ? (Guid)guid : Guid.Empty;
+            }
+            set
+            {
+                if (this.Node == null) return;
+                _nodeGuids.Remove(this.Node);
+                _nodeGuids.Add(this.Node, value);
+            }
+        }
+
+        /// <summary>
+        /// 列的序号（<see cref="Column"/> 在树的列中的位置）；没有列时为 -1
+        /// </summary>
+        public int ColumnIndex
+        {
+            get { return this.Column == null ? -1 : this.Column.AbsoluteIndex; }
+        }
+
+        /// <summary>
+        /// 节点在树中的行号；没有节点时为 -1
+        /// </summary>
+        public int RowIndex
+        {
+            get { return this.Node == null || this.Node.TreeList == null ? -1 : this.Node.TreeList.GetVisibleIndexByNode(this.Node); }
+        }
     }
 
     /// <summary>
@@ -169,6 +206,11 @@ namespace RaldaZa.UIControl
             : base(node, column)
         {
         }
+
+        /// <summary>
+        /// 值是否按输入写回（处理者置为 false 时不写回）
+        /// </summary>
+        public bool BestValue { get; set; } = true;
 
         /// <summary>
         /// 节点 数值信息 <see cref="CxNodeBaseEventArgs.Column"/> 所属的 值

@@ -1427,5 +1427,40 @@ namespace RaldaZa.UIControl
         {
             return SelectedNodes.Select(x => x.GetValue(key)).OfType<T>().ToList();
         }
+        /// <summary>
+        /// 数值单元格的显示格式（如 "#,##0.0000"）：设置时用于树现有的各列
+        /// </summary>
+        public string DefaultFormat
+        {
+            get { return _defaultFormat; }
+            set
+            {
+                _defaultFormat = value;
+                foreach (TreeListColumn column in this.Columns)
+                {
+                    column.Format.FormatType = FormatType.Numeric;
+                    column.Format.FormatString = value;
+                }
+            }
+        }
+        private string _defaultFormat;
+
+        /// <summary>
+        /// 在根上加一个节点（nodeData 为各列的值 object[]，或节点显示的记录；null 时为空行）
+        /// </summary>
+        public TreeListNode AppendNode(object nodeData)
+        {
+            return base.AppendNode(nodeData, (TreeListNode)null);
+        }
+
+        /// <summary>
+        /// 把 value 写入第 rowIndex 行（可见行号）第 columnIndex 列的单元格；没有该行或列时不写
+        /// </summary>
+        public void SetColumnValue(int columnIndex, int rowIndex, object value)
+        {
+            TreeListNode node = this.GetNodeByVisibleIndex(rowIndex);
+            if (node == null || columnIndex < 0 || columnIndex >= this.Columns.Count) return;
+            node.SetValue(this.Columns[columnIndex], value);
+        }
     }
 }

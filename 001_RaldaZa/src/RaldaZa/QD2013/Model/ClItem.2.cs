@@ -1121,5 +1121,21 @@ namespace RaldaZa.QD2013.Model
 
         [XmlIgnore]
         public ZpsClItem DestItem { get; set; }
+
+        /// <summary> 本条的键：新建时取新的 Guid，复制（Clone）的保留原键 </summary>
+        [XmlIgnore]
+        public Guid Guid { get; set; } = Guid.NewGuid();
+
+        /// <summary> 本条的种类：清单项下的（Bq）、人工辅材（RgJsCl）或主材（ZcCl）；“主”类为主材，其余为清单项下的 </summary>
+        public ClItemType ItemType
+        {
+            get { return this.LB == "主" ? ClItemType.ZcCl : ClItemType.Bq; }
+        }
+
+        /// <summary> 本条的副本（各值相同，键 Guid 相同；所含的列表与本条共用） </summary>
+        public object Clone()
+        {
+            return this.MemberwiseClone();
+        }
     }
 }

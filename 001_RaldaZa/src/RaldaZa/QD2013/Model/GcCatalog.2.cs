@@ -3179,5 +3179,31 @@ namespace RaldaZa.QD2013.Model
         {
             return GetCatalogs().Count > 0 || GetXmItems(false, false).Count > 0;
         }
+
+        #region 清单综合单价反算
+        /// <summary> 本目录及其下各目录的清单 </summary>
+        public List<XmItem> GetAllChildeQdItem()
+        {
+            return this.GetXmItems(true, true).Where(x => x.ItemType == "清单综合单价").ToList();
+        }
+
+        /// <summary> 本目录及其下各目录的分部 </summary>
+        public List<XmItem> GetAllChildeFbfxs()
+        {
+            return this.GetXmItems(true, true).Where(x => x.ItemType == "分部分项").ToList();
+        }
+
+        /// <summary> 本目录所在的单项工程（上一级目录）；没有时为 null </summary>
+        public GcCatalog GetDx()
+        {
+            return this.ParentCatalog;
+        }
+
+        /// <summary> 本目录的取费系数：直接材料费系数为 1 </summary>
+        public System.Xml.Linq.XElement GetFeeElement()
+        {
+            return new System.Xml.Linq.XElement("费用", new System.Xml.Linq.XElement("直接材料费系数", 1));
+        }
+        #endregion
     }
 }

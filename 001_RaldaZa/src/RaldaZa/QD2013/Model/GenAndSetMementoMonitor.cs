@@ -293,5 +293,13 @@ namespace RaldaZa.QD2013.Model
             {
             }
         }
+
+        /// <summary>
+        /// 取得 gen 生成的备忘（如改过值的副本的备忘）并记下；guid 为其所属的条目的键
+        /// </summary>
+        public void Add(Guid guid, Func<IMemento> gen)
+        {
+            this.Add(gen());
+        }
     }
 }

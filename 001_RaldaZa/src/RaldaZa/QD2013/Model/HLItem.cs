@@ -2715,5 +2715,18 @@ namespace RaldaZa.QD2013.Model {
 
         [XmlIgnore]
         public string 价格来源 { get; set; }
+
+        /// <summary> 本条所在清单的种类：清单（Bq）、措施清单（CsBq）或不计的补充（BuheBq）；默认为清单 </summary>
+        public BqType BqType { get; set; } = BqType.Bq;
+
+        /// <summary> 本条所属的清单项；不在清单项下时为 null </summary>
+        public XmItem GCParent
+        {
+            get { return this.Parent as XmItem; }
+        }
+
+        /// <summary> 本条在各清单项中换算材料价所按的倍数；没有时为空 </summary>
+        [XmlIgnore]
+        public List<ClSjbj> Clsjbj { get; } = new List<ClSjbj>();
     }
 }

@@ -4431,6 +4431,95 @@ namespace RaldaZa.QD2013.Model
         {
             return factory != null && IsQd;
         }
+
+        #region 清单综合单价反算
+        /// <summary> 本项的键：Guid，没有时为其标识（Ident） </summary>
+        public string ItemId { get { return string.IsNullOrEmpty(this.Guid) ? this.Ident.ToString() : this.Guid; } }
+
+        /// <summary> 本项所在目录的键；不在目录中时为 null </summary>
+        public string ItemSetId { get { return this.Catalog == null ? null : this.Catalog.Id; } }
+
+        /// <summary> 编码 </summary>
+        public string ItemCode { get { return this.BH; } }
+
+        /// <summary> 排序所按的序号 </summary>
+        public int SortCode { get { return this.XH; } }
+
+        /// <summary> 行的种类：分部（“分部分项”）、清单（不在其他项下的，“清单综合单价”）或清单下的定额（“行”） </summary>
+        public string ItemType
+        {
+            get { return this.IsCatalog() ? "分部分项" : this.ParentXm == null ? "清单综合单价" : "行"; }
+        }
+
+        private IEnumerable<XmItem> Descendants()
+        {
+            foreach (XmItem child in this.XmItems)
+            {
+                yield return child;
+                foreach (XmItem item in child.Descendants())
+                    yield return item;
+            }
+        }
+
+        /// <summary> 本项下的各层清单 </summary>
+        public List<XmItem> GetAllChildeQdItem()
+        {
+            return this.Descendants().Where(x => x.ItemType == "清单综合单价").ToList();
+        }
+
+        /// <summary> 本项下的各层分部 </summary>
+        public List<XmItem> GetAllChildeFbfxs()
+        {
+            return this.Descendants().Where(x => x.ItemType == "分部分项").ToList();
+        }
+
+        /// <summary> 本项的定额（直接所含的项） </summary>
+        public List<XmItem> GetAllChildeGljsd()
+        {
+            return this.XmItems.Cast<XmItem>().ToList();
+        }
+
+        /// <summary>
+        /// 本项每单位的消耗量合价中满足 match 的部分：定额下的消耗量按定额数量占本项数量的比例计，本项直接所含的按 1 计
+        /// </summary>
+        public double GetUnitAmount(Func<HLItem, bool> match)
+        {
+            double amount = this.HLItems.Cast<HLItem>().Where(match).Sum(l => l.SL * l.DJ);
+            foreach (XmItem de in this.XmItems)
+                amount += (this.SL == 0 ? 0 : de.SL / this.SL) * de.HLItems.Cast<HLItem>().Where(match).Sum(l => l.SL * l.DJ);
+            return amount;
+        }
+
+        /// <summary>
+        /// 本项的费用元素，值为其占本项每单位消耗量合价的比例：整理后材料费（全部消耗量）、合计人工费、合计机械费、
+        /// 其他材料费（人工、材料、机械、主材、设备以外的）；没有消耗量时为 0
+        /// </summary>
+        public System.Xml.Linq.XElement Element(string name)
+        {
+            double total = this.GetUnitAmount(l => true);
+            var kinds = new[] { "人工", "材料", "机械", "主材", "设备" };
+            double part;
+            switch (name)
+            {
+                case "合计人工费": part = this.GetUnitAmount(l => l.LB == "人工"); break;
+                case "合计机械费": part = this.GetUnitAmount(l => l.LB == "机械"); break;
+                case "其他材料费": part = this.GetUnitAmount(l => !kinds.Contains(l.LB)); break;
+                default: part = total; break;
+            }
+            return new System.Xml.Linq.XElement(name, total == 0 ? 0 : part / total);
+        }
+
+        /// <summary>
+        /// 本项的结构（序号在 序号 中，并作为 Part 的 Expression）中第一个满足 match 的元素；没有时为 null
+        /// </summary>
+        public System.Xml.Linq.XElement FindStyle(Func<System.Xml.Linq.XElement, bool> match)
+        {
+            var style = new System.Xml.Linq.XElement("清单",
+                new System.Xml.Linq.XElement("序号", this.XH),
+                new System.Xml.Linq.XElement("Part", new System.Xml.Linq.XElement("Expression", this.XH)));
+            return style.Descendants().FirstOrDefault(match);
+        }
+        #endregion
     }
 
 

@@ -325,6 +325,25 @@ namespace RaldaZa.QD2013.QDCommon
             _element.Elements(pIdent).Remove();
             _element.Add(new XElement(pIdent, pValue));
         }
+
+        private static Config _instance;
+
+        /// <summary>
+        /// 程序的设置文件（用户应用数据目录下 RaldaZa/Config.xml），第一次取时载入
+        /// </summary>
+        public static Config Instance
+        {
+            get
+            {
+                if (_instance == null)
+                {
+                    string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "RaldaZa");
+                    Directory.CreateDirectory(folder);
+                    _instance = new Config(Path.Combine(folder, "Config.xml"));
+                }
+                return _instance;
+            }
+        }
     }
 
     /// <summary>

@@ -337,5 +337,34 @@ namespace RaldaZa.QD2013.材料汇总
         {
             MapHLInfo(action);
         }
+        /// <summary>
+        /// 汇总项：selectedOnly 时为材料树中选中的行（没有选中时为全部），否则为全部
+        /// </summary>
+        public IEnumerable<ClHzItem> GetClhzs(bool selectedOnly)
+        {
+            if (selectedOnly)
+            {
+                var selects = GetSelects(_form.OperatingTreeList.Selection.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>());
+                if (selects.Count > 0)
+                    return selects;
+            }
+            return ListItem.ToList();
+        }
+
+        /// <summary>
+        /// 汇总的消耗量中满足 predicate 的（改动前记下其备忘，撤销时写回）
+        /// </summary>
+        public IEnumerable<ClItem> FilterItems(Func<ClItem, bool> predicate)
+        {
+            return VisitLines().Cast<ClItem>().Where(predicate).ToList();
+        }
+
+        /// <summary>
+        /// 汇总的消耗量中满足 predicate 的
+        /// </summary>
+        public IEnumerable<HLItem> FilterBqs(Func<HLItem, bool> predicate)
+        {
+            return HLItems.Where(predicate);
+        }
     }
 }

@@ -11,6 +11,7 @@ using DevExpress.XtraEditors.Repository;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model.工具类.ClHz;
+using RaldaZa.Framework.Core.Extension;
 
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
@@ -49,6 +50,8 @@ namespace RaldaZa.QD2013.材料汇总
             // Four decimals with thousands separators, so 1234.5 shows as 1,234.5000.
             this.treeList1.DefaultFormat = "#,##0.0000";
             this.treeList1.CustomNodeCellEdit += new DevExpress.XtraTreeList.GetCustomNodeCellEditEventHandler(treeList1_CustomNodeCellEdit);
+            // The rows are loaded when the window opens, as the refresh button loads them again.
+            this.Load += (sender, e) => RefreshData();
         }
 
         /// <summary>
@@ -59,7 +62,7 @@ namespace RaldaZa.QD2013.材料汇总
         /// </summary>
         void DoSetNodeValue(object sender, RaldaZa.UIControl.SetNodeValueEventArgs e)
         {
-            switch ((TreeListSetValueColumn)e.Column)
+            switch ((TreeListSetValueColumn)e.ColumnIndex)
             {
                 case TreeListSetValueColumn.Sjbj:
                     ClHzItem item = e.Value as ClHzItem;
@@ -90,7 +93,7 @@ namespace RaldaZa.QD2013.材料汇总
         /// </summary>
         void DoGetNodeValue(object sender, RaldaZa.UIControl.GetNodeValueEventArgs e)
         {
-            switch ((TreeListSetValueColumn)e.Column)
+            switch ((TreeListSetValueColumn)e.ColumnIndex)
             {
                 case TreeListSetValueColumn.Sjbj:
                     if (this._clhzList == null)
@@ -118,7 +121,7 @@ namespace RaldaZa.QD2013.材料汇总
             this.treeList1.ClearNodes();
             if (this.WorkSpace != null)
             {
-                this._clhzList = this.WorkSpace.Commands.GetClhzs(true);
+                this._clhzList = (this.WorkSpace.CurrentData as ClhzDataModel).GetClhzs(true);
                 if (this._clhzList != null)
                 {
                     foreach (var item in this._clhzList)
@@ -131,9 +134,9 @@ namespace RaldaZa.QD2013.材料汇总
                         // the hidden ClHzItem that btnOk_Click and cmbFiedlName_EditValueChanged
                         // read back.
                         node.SetValue(0, item.HaOrItemCode);
-                        node.SetValue(1, item.ItemCode);
-                        node.SetValue(2, item.ItemName);
-                        node.SetValue(3, item.Unit);
+                        node.SetValue(1, item.BH);
+                        node.SetValue(2, item.MC);
+                        node.SetValue(3, item.DW);
                         node.SetValue(5, item);
                     }
                 }
@@ -234,34 +237,34 @@ namespace RaldaZa.QD2013.材料汇总
             // the current cell.
             Func<string, bool> func = delegate(string x) { return row.Cells[j].ToString().Contains(x); };
             if (func(loc.getValue("序号", "Serial No."))){
-                    _tableHeardConfig[index].Add(TreeListSetValueColumn.Xh.ToDescription(), j);
+                    _tableHeardConfig[index].Add(TreeListSetValueColumn.Xh.GetDescription(), j);
                     continue;
             }
             if (func(loc.getValue("人材机", "Labor、Material、Machine")))
             {
-                    _tableHeardConfig[index].Add(TreeListSetValueColumn.Bm.ToDescription(), j);
+                    _tableHeardConfig[index].Add(TreeListSetValueColumn.Bm.GetDescription(), j);
                     continue;
             }
 
             if (func(loc.getValue("预算编号", "Budget No.")))
             {
-                _tableHeardConfig[index].Add(TreeListSetValueColumn.YsBzh.ToDescription(), j);
+                _tableHeardConfig[index].Add(TreeListSetValueColumn.YsBzh.GetDescription(), j);
                 continue;
             }
 
             if (func(loc.getValue("名称及规格", "Name and Specification是")))
             {
-                    _tableHeardConfig[index].Add(TreeListSetValueColumn.Mcjgg.ToDescription(), j);
+                    _tableHeardConfig[index].Add(TreeListSetValueColumn.Mcjgg.GetDescription(), j);
                     continue;
             }
             if (func(loc.getValue("工料机数量", "QTY")))
             {
-                    _tableHeardConfig[index].Add(TreeListSetValueColumn.Sl.ToDescription(), j);
+                    _tableHeardConfig[index].Add(TreeListSetValueColumn.Sl.GetDescription(), j);
                     continue;
             }
             if (func(loc.getValue("市场价（市场安装价）", "Market price")))
                     {
-                _tableHeardConfig[index].Add(TreeListSetValueColumn.Sjbj.ToDescription(), j);
+                _tableHeardConfig[index].Add(TreeListSetValueColumn.Sjbj.GetDescription(), j);
                         continue;
                     }
             #endregion
@@ -357,12 +360,12 @@ namespace RaldaZa.QD2013.材料汇总
         {
             SaveFileDialog sfd = new SaveFileDialog();
             sfd.Title = "保存文件";
-            sfd.Filter = "Excel文件|*.xls";
+            sfd.Filter = "Excel文件|*.xlsx";
             if (sfd.ShowDialog() == DialogResult.OK)
             {
                 // Exports the tree's contents to the chosen file; the dialog filter offers only
-                // .xls.
-                this.treeList1.Export(TreeListExportTypes.ToExcel, sfd.FileName, false);
+                // .xlsx.
+                this.treeList1.ExportToXlsx(sfd.FileName);
                 MessageBox.Show("导出完成");
             }
         }
@@ -394,13 +397,13 @@ namespace RaldaZa.QD2013.材料汇总
                 // An item not yet in the list gets a new Guid and empty DetailItems and is
                 // appended. Union is lazy, so each append wraps _clhzList in another query that is
                 // re-evaluated on every later enumeration.
-                var findItem = this._clhzList.FirstOrDefault(t => t.Equals((IClHz)hzItem));
+                var findItem = this._clhzList.FirstOrDefault(t => t.Equals((ClHzBaseItem)hzItem));
                 if (findItem == null)
                 {
                     findItem = hzItem;
                     findItem.Guid = Guid.NewGuid();
                     findItem.Update();
-                    findItem.DetailItems = new List<Model.工具类.ClHz.ClHzSubItem>();
+                    findItem.DetailItems = new List<Model.工具类.ClHz.HLRec>();
                     this._clhzList = this._clhzList.Union(new ClHzItem[]{ findItem });
                 }
                 else
@@ -414,7 +417,7 @@ namespace RaldaZa.QD2013.材料汇总
                 // Guid makes dict.Add throw.
                 Dictionary<string, ClItem> dict = new Dictionary<string, ClItem>();
                 GenAndSetMementoMonitor mementos = new GenAndSetMementoMonitor();
-                IEnumerable<ClItem> items=this.WorkSpace.Commands.FilterItems(clItem =>
+                IEnumerable<ClItem> items=(this.WorkSpace.CurrentData as ClhzDataModel).FilterItems(clItem =>
                     {
                         bool equal = findItem.Equals(clItem);
                         if (equal)
@@ -434,10 +437,11 @@ namespace RaldaZa.QD2013.材料汇总
                     mementos.Add(clone.Guid, () =>
                     {
                         clone.FaSjbj = value;
-                        return clone.CreateMemento();
+                        return (clone as HLItem).CreateMemento();
                     });
                 }
             }
+            this.DialogResult = DialogResult.OK;
             this.Close();
         }
 
@@ -467,7 +471,7 @@ namespace RaldaZa.QD2013.材料汇总
         {
             // Needs ClHzList to be set. The result is a lazy query, so the code match runs again
             // each time it is enumerated.
-            IEnumerable<HLItem> list = this.WorkSpace.Commands.FilterBqs(item => item.BqType != BqType.BuheBq);
+            IEnumerable<HLItem> list = (this.WorkSpace.CurrentData as ClhzDataModel).FilterBqs(item => item.BqType != BqType.BuheBq);
 
 
             IEnumerable<string> haCodeList = this.ClHzList.Select(t => t.HaOrItemCode);
@@ -498,13 +502,13 @@ namespace RaldaZa.QD2013.材料汇总
                         continue;
                     if (doFunc == null) continue;
                     if (doFunc(h) == false) continue;
-                    GcBill parent = h.GCParent;
+                    XmItem parent = h.GCParent;
                     string Vtype = h.BqType == BqType.CsBq ? "csbqfl" : "bqfl";
                     Guid guid = Guid.NewGuid();
-                    SetMementoCaretaker.GetCaretaker(parent.Id).CreateMemento(guid, new Action(() =>
+                    SetMementoCaretaker.GetCaretaker(parent.ID).CreateMemento(guid, new Action(() =>
                     {
                         h.FinalYsTimes = YsTimes;
-                        h.FixedUnitPrice = item.Sjbj * decimal.Parse(YsTimes) / h.Unit.UnitValue;
+                        h.FixedUnitPrice = item.Sjbj * decimal.Parse(YsTimes) / Unit.GetUnitValue(h.DW);
                     }));
 
                 }
@@ -520,11 +524,11 @@ namespace RaldaZa.QD2013.材料汇总
         {
             foreach (ClSjbj s in h.Clsjbj)
             {
-                if (s.Gclid != h.GCParent.Id)
+                if (s.Gclid != h.GCParent.ID)
                 {
                     continue;
                 }
-                else if (s.Fbfxid == h.GCParent.Id)
+                else if (s.Fbfxid == h.GCParent.ID)
                 {
                     continue;
                 }

@@ -267,6 +267,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             this.colCheck,
             this.colBH,
             this.colMC});
+            this.lstQds.CheckBoxes = true;
             this.lstQds.Dock = System.Windows.Forms.DockStyle.Top;
             this.lstQds.FullRowSelect = true;
             this.lstQds.Items.AddRange(new System.Windows.Forms.ListViewItem[] {

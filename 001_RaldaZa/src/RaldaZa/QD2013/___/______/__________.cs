@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QDCommon;
 
 namespace RaldaZa.QD2013.工程量.右键菜单窗体
 {
@@ -52,7 +53,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             {
                 BandQdList();
                 //加载历史页面设置
-                var arr = StringEncrypter.Decompress(Config.Instance.GetConfig("GCLB-綜Table-Forms-清单综合单价反算", "JsPage", "False|False|False|False|False|False|False|False|False|False|False|False|False|")).Split('|');
+                var arr = StringEncrypter.Decompress(Config.Instance.ReadString("GCLB-綜Table-Forms-清单综合单价反算", "JsPage", "False|False|False|False|False|False|False|False|False|False|False|False|False|")).Split('|');
                 // Only the first 13 fields are parsed as bool; field 13 is free text. Indexes must
                 // match the order written by SaveAdjustConfig.
                 var bl = arr.Take(13).Select(f => bool.Parse(f)).ToList();
@@ -124,7 +125,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         }
         private void BandQdList()
         {
-            var wd = WorkSpace.WorkFrom.StyleBox;
+            var wd = new StyleBox(WorkSpace);
             lstQds.Items.Clear();
             var list = new List<XmItem>();
             void Add(XmItem x)
@@ -174,7 +175,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                 {
                     // Any other row type is replaced by its parent when that parent is a 分部分项 or
                     // 清单综合单价 row.
-                    var itemParent = item.Parent != null && new[] { "分部分项", "清单综合单价" }.Contains(item.Parent.ItemType) ? item.Parent : item;
+                    var itemParent = item.ParentXm != null && new[] { "分部分项", "清单综合单价" }.Contains(item.ParentXm.ItemType) ? item.ParentXm : item;
                     Add(itemParent);
                     lstQds.FindAndStyle(x => x.Text == itemParent.ItemCode).Checked = true;
                 }
@@ -215,6 +216,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         {
             if (nudKzjdjRate.Value == 1)
                 this.Close();
+            TargetRate = (double)nudKzjdjRate.Value;
             // Only checked rows are returned, in list order.
             SelectedQdList = lstQds.Items.Cast<ListViewItem>().Where(qdItem => qdItem.Checked).Select(qdItem => qdItem.Tag as XmItem).ToList();
             this.DialogResult = DialogResult.OK;
@@ -245,17 +247,18 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             var qdValues = QdList.Where(qdItem => lstQds.FindAndStyle(x => x.Tag == qdItem)?.Checked == true);
             // Sum over checked rows of (材料费 − 人工费 − 机械费) × 直接材料费系数 / (1 + 其他材料费). With no rows
             // checked this is 0.
-            var zcValues = qdValues.Sum(qdItem => (Calc.GetJzfXmlAttributeValue(qdItem.Element("整理后材料费").Value) - Calc.GetJzfXmlAttributeValue(qdItem.Element("合计人工费").Value) - Calc.GetJzfXmlAttributeValue(qdItem.Element("合计机械费").Value)) * Calc.GetJzfXmlAttributeValue(qdItem.GetTree().GetFeeElement().Element("直接材料费系数").Value)/(1+Calc.GetJzfXmlAttributeValue(qdItem.Element("其他材料费").Value)));
+            var zcValues = qdValues.Sum(qdItem => (Calc.GetJzfXmlAttributeValue(qdItem.Element("整理后材料费").Value) - Calc.GetJzfXmlAttributeValue(qdItem.Element("合计人工费").Value) - Calc.GetJzfXmlAttributeValue(qdItem.Element("合计机械费").Value)) * Calc.GetJzfXmlAttributeValue(qdItem.Catalog.GetFeeElement().Element("直接材料费系数").Value)/(1+Calc.GetJzfXmlAttributeValue(qdItem.Element("其他材料费").Value)));
             if (ckbZC.Checked)
             {
-                // A sum of 0.456 becomes (int)45.6 = 45. Setting a different Value raises
+                // The box holds a coefficient (as Init and btnOK_Click read it), cut to two
+                // decimals: a sum of 0.456 becomes 0.45. Setting a different Value raises
                 // ValueChanged, which calls this method again.
-                nudKzjdjRate.Value = (int)((zcValues) * 100);
+                nudKzjdjRate.Value = (int)((zcValues) * 100) * 0.01M;
                 return;
             }
             var targetValue = Calc.GetJzfXmlAttributeValue(nudKzjdjRate.Value);
             var zjzbzrgfs = (targetValue - zcValues) /(qdValues.Sum(qdItem => Calc.GetJzfXmlAttributeValue(qdItem.Element("合计人工费").Value) + Calc.GetJzfXmlAttributeValue(qdItem.Element("合计机械费").Value) + Calc.GetJzfXmlAttributeValue(qdItem.Element("其他材料费").Value)));
-            nudKzjdjRate.Value = (int)((zjzbzrgfs + zcValues) * 100);
+            nudKzjdjRate.Value = (int)((zjzbzrgfs + zcValues) * 100) * 0.01M;
         }
         private void btnCancel_Click(object sender, EventArgs e)
         {
@@ -290,7 +293,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         {
             // Field 0 is always written as false. Init reads only field 13 for the text, so
             // anything after a '|' in it is lost on reload.
-            Config.Instance.SetConfig("GCLB-綜Table-Forms-清单综合单价反算", "JsPage", StringEncrypter.Compress(
+            Config.Instance.WriteString("GCLB-綜Table-Forms-清单综合单价反算", "JsPage", StringEncrypter.Compress(
                 $"{false}" +
                 $"|{ckbFbfx.Checked}" +
                 $"|{rbtProject.Checked}" +
@@ -397,6 +400,23 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             }
             else
                 UpdateFrm();
+        }
+
+        /// <summary>
+        /// 调整范围中勾选的类别（消耗量的类别：人工、材料、机械、主材、设备）
+        /// </summary>
+        public List<string> AdjustCategories
+        {
+            get
+            {
+                var result = new List<string>();
+                if (ckbRG.Checked) result.Add("人工");
+                if (ckbCL.Checked) result.Add("材料");
+                if (ckbJX.Checked) result.Add("机械");
+                if (ckbZC.Checked) result.Add("主材");
+                if (ckbSB.Checked) result.Add("设备");
+                return result;
+            }
         }
     }
 }

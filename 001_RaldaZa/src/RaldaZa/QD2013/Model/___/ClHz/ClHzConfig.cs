@@ -186,5 +186,16 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         {
             return GetSingleUnitValue(unit).Replace(" ", string.Empty).ToLowerInvariant();
         }
+
+        /// <summary>
+        /// 单位的数量前缀（“10m3”为 10）；没有前缀或前缀为 0 时为 1
+        /// </summary>
+        public static decimal GetUnitValue(string unit)
+        {
+            var text = (unit ?? string.Empty).Trim();
+            var prefix = text.Substring(0, text.Length - GetSingleUnitValue(text).Length);
+            decimal value;
+            return decimal.TryParse(prefix, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) && value != 0 ? value : 1;
+        }
     }
 }

@@ -449,5 +449,42 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
 
         /// <summary> 来源类型的名称 </summary>
         public string SourceTypeName { get; set; }
+
+        /// <summary>
+        /// 消耗量 line 是否汇总到本项
+        /// </summary>
+        public bool Equals(ClItem line)
+        {
+            return line is HLItem && this.hlItems.Contains((HLItem)line);
+        }
+
+        /// <summary>
+        /// 按设置的市场价（Sjbj）更新本项：市场价与单价取 Sjbj，价格来源记为“市场价设置”；Sjbj 为 0 时不变
+        /// </summary>
+        public void Update()
+        {
+            if (this.Sjbj == 0)
+                return;
+            double price = (double)this.Sjbj;
+            this.市场价 = price;
+            this.UnitPrice市场价 = price;
+            this.DJ = price;
+            this.E_UnitPrice = "市场价设置";
+        }
+
+        /// <summary> 汇总到本项的消耗量记录（同 HLRecList）；设置时换为所给的记录 </summary>
+        [XmlIgnore]
+        public List<HLRec> DetailItems
+        {
+            get { return this.HLRecList; }
+            set
+            {
+                if (this.HLRecList == null)
+                    return;
+                this.HLRecList.Clear();
+                if (value != null)
+                    this.HLRecList.AddRange(value);
+            }
+        }
     }
 }
