@@ -1,3 +1,4 @@
+﻿using System;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -5,6 +6,8 @@ using RaldaZa.QD2013;
 using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.HsUI;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QDCommon;
+using RaldaZa.QD2013.Consumption.Forms;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -81,6 +84,220 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { 0.5, 0.25 }, de.HLItems.Select(l => l.SL));
                 Assert.Empty(de.DeHs.DePubHsLogs ?? new ElementList<DePubHsLog>());
                 Assert.Empty(workspace.History.UndoStack);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        /// <summary>
+        /// Runs a conversion on the shown bill page of a new project with the ration focused (its bill's other rations
+        /// selected with it when given), the dialog T answered.
+        /// </summary>
+        private static void Convert<T>(DocumentWorkspace workspace, string command, XmItem[] rations, Action<T> answer) where T : Form
+        {
+            workspace.ShowArea("分部分项");
+            var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+            bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(rations[0]);
+            // The user clicks the first ration and the others with CTRL.
+            if (rations.Length > 1)
+                foreach (XmItem ration in rations)
+                    bill.tlItems.Selection.Add(bill.tlItems.FindNodeByTag(ration));
+            if (answer == null)
+                Assert.True(WorkspaceRunnerTests.Run(command, workspace));
+            else
+                DialogJobsTests.RunAnswered(() => Assert.True(WorkspaceRunnerTests.Run(command, workspace)), answer);
+            if (typeof(T) == typeof(DeBatchHsForm))
+                foreach (string box in QuantityBoxes)
+                    WindowUti.WriteConfig(box, "1");
+        }
+
+        private static Action<SelectMaterialFrm> Pick(string bh, string mc, double dj)
+        {
+            return form =>
+            {
+                ListBox list = form.Controls.OfType<ListBox>().Single();
+                list.SelectedIndex = list.Items.Add(new XXJMaterial { BH = bh, MC = mc, DW = "m3", DJ = dj });
+                form.DialogResult = DialogResult.OK;
+            };
+        }
+
+        private static readonly string[] QuantityBoxes = { "edtRGSLXS", "edtFCSLXS", "edtJXRGSLXS", "edtZCSLXS", "edtSBSLXS" };
+
+        /// <summary>
+        /// The batch dialog's quantity factors typed (the others 1), then OK; the dialog keeps what it took for next
+        /// time, so they are put back to 1 after the run.
+        /// </summary>
+        private static Action<DeBatchHsForm> Factors(params string[] boxesAndValues)
+        {
+            return form =>
+            {
+                foreach (string box in QuantityBoxes)
+                    Type(form, box, "1");
+                for (int i = 0; i < boxesAndValues.Length; i += 2)
+                    Type(form, boxesAndValues[i], boxesAndValues[i + 1]);
+                ((SimpleButton)form.Controls.Find("btnOK", true).Single()).PerformClick();
+            };
+        }
+
+        [Fact]
+        public void ConcreteConversion_ReplacesTheRationsConcreteLineByThePickedMaterial_UndoPutsItBack()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem de = ProjectCalculationTests.Item(unit, "010501001001", 10, 2, "人工", 0.5, 100.0, "材料", 1.0, 300.0).XmItems[0];
+                de.HLItems[1].MC = "砼C20";
+
+                Convert(workspace, "砼换算", new[] { de }, Pick("8021905", "商品砼C30", 420));
+
+                Assert.Equal(new[] { "人工0", "商品砼C30" }, de.HLItems.Select(l => l.MC));
+                Assert.Equal(new[] { 0.5, 1.0 }, de.HLItems.Select(l => l.SL));
+                Assert.Equal(50 + 420, de.DJ, 6);
+                Assert.Equal("砼换算 砼C20→商品砼C30", de.DeHs.DePubHsLogs.Single().HsName);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal("砼C20", de.HLItems[1].MC);
+                Assert.Equal(350, de.DJ, 6);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void BlockConversion_ReplacesTheRationsBlockLineByThePickedMaterial()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem de = ProjectCalculationTests.Item(unit, "010401003001", 10, 2, "材料", 5.3, 40.0, "材料", 0.2, 200.0).XmItems[0];
+                de.HLItems[0].MC = "标准砖";
+
+                Convert(workspace, "块换算", new[] { de }, Pick("0413091", "加气混凝土砌块", 250));
+
+                Assert.Equal(new[] { "加气混凝土砌块", "材料3" }, de.HLItems.Select(l => l.MC));
+                Assert.Equal(5.3 * 250 + 40, de.DJ, 6);
+                Assert.Equal("块换算 标准砖→加气混凝土砌块", de.DeHs.DePubHsLogs.Single().HsName);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void InsertConversion_AddsAUnitOfThePickedMaterialToTheRation_UndoTakesItOut()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem de = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0).XmItems[0];
+
+                Convert(workspace, "插入换算", new[] { de }, Pick("0401031", "水泥", 450));
+
+                Assert.Equal(new[] { "人工0", "水泥" }, de.HLItems.Select(l => l.MC));
+                Assert.Equal(50 + 450, de.DJ, 6);
+                Assert.Equal("插入换算 水泥", de.DeHs.DePubHsLogs.Single().HsName);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Single(de.HLItems);
+                Assert.Equal(50, de.DJ, 6);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void HeightConversion_TakesTheFactorsOnLabourAndMachineQuantitiesOnly()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem de = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0).XmItems[0];
+
+                Convert(workspace, "超高换算", new[] { de }, Factors("edtRGSLXS", "1.2", "edtJXRGSLXS", "1.5", "edtFCSLXS", "3"));
+
+                Assert.Equal(new[] { 0.6, 0.25, 0.15 }, de.HLItems.Select(l => Math.Round(l.SL, 6)));
+                Assert.Equal(60 + 100 + 120, de.DJ, 6);
+                Assert.Equal("超高换算 人工数量×1.2 机械数量×1.5", de.DeHs.DePubHsLogs.Single().HsName);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void LabourDayConversion_TakesTheFactorOnLabourQuantitiesOnly_UndoPutsThemBack()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem de = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "机械", 0.1, 800.0).XmItems[0];
+
+                Convert(workspace, "工日换算", new[] { de }, Factors("edtRGSLXS", "2", "edtJXRGSLXS", "3"));
+
+                Assert.Equal(new[] { 1.0, 0.1 }, de.HLItems.Select(l => l.SL));
+                Assert.Equal("工日换算 人工数量×2", de.DeHs.DePubHsLogs.Single().HsName);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(0.5, de.HLItems[0].SL);
+                Assert.Empty(de.DeHs.DePubHsLogs);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void DefiniteConversion_TakesEachCategorysQuantityFactor_AndLeavesThePrices()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem de = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0).XmItems[0];
+
+                Convert(workspace, "肯定换算", new[] { de }, Factors("edtFCSLXS", "2"));
+
+                Assert.Equal(new[] { 0.5, 0.5 }, de.HLItems.Select(l => l.SL));
+                Assert.Equal(new[] { 100.0, 400 }, de.HLItems.Select(l => l.DJ));
+                Assert.Equal(250, de.DJ, 6);
+                Assert.Equal("肯定换算 材料数量×2", de.DeHs.DePubHsLogs.Single().HsName);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void StackConversion_AddsTheOtherSelectedRationsLinesToTheFirst_UndoPutsItBack()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0);
+                XmItem de = item.XmItems[0];
+                var extra = new XmItem { BH = "A1-2", MC = "每增10cm", DW = "m2", SL = 2 };
+                extra.HLItems.Add(new HLItem { BH = de.HLItems[0].BH, MC = "人工", LB = "人工", SL = 0.1, DJ = 100 });
+                extra.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", LB = "材料", SL = 0.2, DJ = 450 });
+                item.XmItems.Add(extra);
+
+                Convert<Form>(workspace, "叠加换算", new[] { de, extra }, null);
+
+                Assert.Equal(new[] { 0.6, 0.2 }, de.HLItems.Select(l => Math.Round(l.SL, 6)));
+                Assert.Equal(60 + 90, de.DJ, 6);
+                Assert.Equal(2, extra.HLItems.Count);
+                Assert.Equal("叠加换算 +A1-2", de.DeHs.DePubHsLogs.Single().HsName);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { 0.5 }, de.HLItems.Select(l => l.SL));
             }
             finally
             {

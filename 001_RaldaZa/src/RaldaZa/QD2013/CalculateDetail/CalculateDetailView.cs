@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTab;
@@ -33,6 +33,8 @@ namespace RaldaZa.QD2013.CalculateDetail
             this.tlItems = new cxTreeList();
             this.tlItems.Name = "tlItems";
             this.tlItems.Dock = DockStyle.Fill;
+            // Several rows are picked with CTRL/SHIFT for the commands on the selected rows (GetSelectedItems, CurFbFxBase).
+            this.tlItems.OptionsSelection.MultiSelect = true;
             this.tlItems.AddColumn("编号", "BH", 100, false);
             this.tlItems.AddColumn("名称", "MC", 200, false);
             this.tlItems.AddColumn("单位", "DW", 60, false);
@@ -296,12 +298,29 @@ namespace RaldaZa.QD2013.CalculateDetail
 
         /// <summary>
         /// The conversion commands the workspace hands on to this page (HsBaseAction): 基本换算 opens the batch
-        /// conversion dialog (DeBatchHsForm) on the selected rations.
+        /// conversion dialog (DeBatchHsForm) on the selected rations; 砼换算/块换算 replace the rations' concrete or block
+        /// line by a material picked (SelectMaterialFrm), 插入换算 adds one; 超高换算, 工日换算 and 肯定换算 take quantity
+        /// factors from the batch dialog; 叠加换算 adds the other selected rations' lines to the first.
         /// </summary>
         public override bool PerformExpansionViewAction(string actionName, System.Collections.Generic.Dictionary<string, object> dirObjects)
         {
             if (actionName == "基本换算")
                 return this.BatchConvert();
+            if (actionName == "砼换算")
+                return this.ReplaceLineConvert(actionName, HsType.TonHs, line => line.MC != null && (line.MC.Contains("砼") || line.MC.Contains("混凝土")));
+            if (actionName == "块换算")
+                return this.ReplaceLineConvert(actionName, HsType.ReplaceHl, line => line.MC != null && (line.MC.Contains("砖") || line.MC.Contains("块")));
+            if (actionName == "插入换算")
+                return this.InsertLineConvert();
+            if (actionName == "超高换算")
+                return this.FactorConvert(actionName, HsType.CgHs, opr => new[] { Tuple.Create("人", "人工数量", (double)opr.RGSLXS), Tuple.Create("机", "机械数量", (double)opr.JXRGSLXS) });
+            if (actionName == "工日换算")
+                return this.FactorConvert(actionName, HsType.GrHs, opr => new[] { Tuple.Create("人", "人工数量", (double)opr.RGSLXS) });
+            if (actionName == "肯定换算")
+                return this.FactorConvert(actionName, HsType.KdHs, opr => new[] { Tuple.Create("人", "人工数量", (double)opr.RGSLXS), Tuple.Create("材", "材料数量", (double)opr.QTXPCLFLXS),
+                    Tuple.Create("机", "机械数量", (double)opr.JXRGSLXS), Tuple.Create("主", "主材数量", (double)opr.ZCSLXS), Tuple.Create("设", "设备数量", (double)opr.SBSLXS) });
+            if (actionName == "叠加换算")
+                return this.StackConvert();
             return base.PerformExpansionViewAction(actionName, dirObjects);
         }
 
@@ -315,7 +334,7 @@ namespace RaldaZa.QD2013.CalculateDetail
             FbFxBase fbfx = this.Workspace == null ? null : this.Workspace.CurFbFxBase;
             if (fbfx == null)
                 return false;
-            var rationsShown = fbfx.FxGclList.Concat(fbfx.FxGljList.Where(bill => bill.XmItems != null).SelectMany(bill => bill.XmItems.Where(ration => ration != null))).Distinct().ToList();
+            var rationsShown = SelectedRations(fbfx);
             if (rationsShown.Count == 0)
                 return false;
             using (var form = new RaldaZa.QD2013.HsUI.DeBatchHsForm { WorkSpace = this.Workspace })
@@ -417,6 +436,201 @@ namespace RaldaZa.QD2013.CalculateDetail
         public System.Collections.Generic.List<XmItem> GetSelectedItems()
         {
             return this.tlItems.AllNodes().Where(node => this.tlItems.Selection.Contains(node)).Select(node => node.Tag as XmItem).Where(item => item != null).ToList();
+        }
+
+        /// <summary>
+        /// The rations a conversion works on: the selected rations and the rations of the selected bills, in that order.
+        /// </summary>
+        private static System.Collections.Generic.List<XmItem> SelectedRations(FbFxBase fbfx)
+        {
+            return fbfx.FxGclList.Concat(fbfx.FxGljList.Where(bill => bill.XmItems != null).SelectMany(bill => bill.XmItems.Where(ration => ration != null))).Distinct().ToList();
+        }
+
+        private System.Collections.Generic.List<XmItem> SelectedRations()
+        {
+            FbFxBase fbfx = this.Workspace == null ? null : this.Workspace.CurFbFxBase;
+            return fbfx == null ? new System.Collections.Generic.List<XmItem>() : SelectedRations(fbfx);
+        }
+
+        /// <summary>
+        /// 砼换算/块换算: the selected rations' lines that match (concrete, block) take the material picked in the material
+        /// dialog (code, name, unit, price); their quantity stays.
+        /// </summary>
+        private bool ReplaceLineConvert(string actionName, HsType hsType, Func<HLItem, bool> match)
+        {
+            var rations = this.SelectedRations().Where(ration => ration.HLItems.Any(match)).ToList();
+            if (rations.Count == 0)
+            {
+                DevExpress.XtraEditors.XtraMessageBox.Show("所选定额中没有可换算的材料", actionName);
+                return false;
+            }
+            IMaterialData material = PickMaterial(actionName);
+            if (material == null)
+                return false;
+            return this.PerformAction(ws => this.ConvertRationLines(ws, rations, hsType, ration =>
+            {
+                var names = new System.Collections.Generic.List<string>();
+                foreach (HLItem line in ration.HLItems.Where(match).ToList())
+                {
+                    names.Add(line.MC + "→" + material.MC);
+                    line.BH = material.BH;
+                    line.MC = material.MC;
+                    line.DW = material.DW;
+                    line.DJ = material.DJ;
+                }
+                return actionName + " " + string.Join(" ", names);
+            }), false);
+        }
+
+        /// <summary>
+        /// 插入换算: each selected ration gets a line of the material picked, one unit of it per unit of the ration.
+        /// </summary>
+        private bool InsertLineConvert()
+        {
+            var rations = this.SelectedRations();
+            if (rations.Count == 0)
+                return false;
+            IMaterialData material = PickMaterial("插入换算");
+            if (material == null)
+                return false;
+            var xxj = material as RaldaZa.QD2013.QDCommon.XXJMaterial;
+            string lb = xxj == null || string.IsNullOrEmpty(xxj.LB) ? ClUtils.ClClLb : xxj.LB;
+            return this.PerformAction(ws => this.ConvertRationLines(ws, rations, HsType.CrHs, ration =>
+            {
+                ration.HLItems.Add(new HLItem { BH = material.BH, MC = material.MC, DW = material.DW, LB = lb, SL = 1, DJ = material.DJ });
+                return "插入换算 " + material.MC;
+            }), false);
+        }
+
+        /// <summary>
+        /// The material dialog the consumption page uses, to pick one material; null when cancelled or none picked.
+        /// </summary>
+        private IMaterialData PickMaterial(string actionName)
+        {
+            using (var form = new RaldaZa.QD2013.Consumption.Forms.SelectMaterialFrm())
+            {
+                form.Text = actionName;
+                form.SetSelectType = RaldaZa.QD2013.Consumption.Forms.SelectMaterialFrm.SelectMaterialFrmXhlType.XHL;
+                form.CanSelectMaterial = true;
+                if (form.ShowDialog(this) != DialogResult.OK)
+                    return null;
+                return form.SelectMaterial;
+            }
+        }
+
+        /// <summary>
+        /// 超高换算, 工日换算, 肯定换算: the batch dialog lists the selected rations; on OK the ticked rations' lines of the
+        /// categories given (first letter of LB, 材 when none) take that category's quantity factor typed.
+        /// </summary>
+        private bool FactorConvert(string actionName, HsType hsType, Func<KhsOpr, Tuple<string, string, double>[]> factorsOf)
+        {
+            var rationsShown = this.SelectedRations();
+            if (rationsShown.Count == 0)
+                return false;
+            using (var form = new RaldaZa.QD2013.HsUI.DeBatchHsForm { WorkSpace = this.Workspace })
+            {
+                form.Init();
+                form.Text = actionName;
+                form.BindRations(rationsShown);
+                if (form.ShowDialog(this) != DialogResult.OK)
+                    return false;
+                var rations = form.RationList.ToList();
+                KhsOpr opr = form.GetKhsOpr(rations);
+                if (opr == null || rations.Count == 0)
+                    return false;
+                var factors = factorsOf(opr).Where(f => RaldaZa.QD2013.HsUI.NumUti.Round(f.Item3, 6) != 1).ToList();
+                if (factors.Count == 0)
+                    return false;
+                string text = actionName + " " + string.Join(" ", factors.Select(f => f.Item2 + "×" + RaldaZa.QD2013.HsUI.NumUti.Round(f.Item3, 6)));
+                return this.PerformAction(ws => this.ConvertRationLines(ws, rations, hsType, ration =>
+                {
+                    foreach (HLItem line in ration.HLItems)
+                    {
+                        string kind = string.IsNullOrEmpty(line.LB) ? "材" : line.LB.Substring(0, 1);
+                        var factor = factors.FirstOrDefault(f => f.Item1 == kind);
+                        if (factor != null)
+                            line.SL = line.SL * RaldaZa.QD2013.HsUI.NumUti.Round(factor.Item3, 6);
+                    }
+                    return text;
+                }), false);
+            }
+        }
+
+        /// <summary>
+        /// 叠加换算: the first selected ration takes the lines of the other selected rations, a line of a code it holds
+        /// adding to that line's quantity, another added as a copy.
+        /// </summary>
+        private bool StackConvert()
+        {
+            var rations = this.SelectedRations();
+            if (rations.Count < 2)
+            {
+                DevExpress.XtraEditors.XtraMessageBox.Show("请选择要叠加的两条以上定额, 第一条为被叠加的定额", "叠加换算");
+                return false;
+            }
+            XmItem target = rations[0];
+            var sources = rations.Skip(1).ToList();
+            return this.PerformAction(ws => this.ConvertRationLines(ws, new System.Collections.Generic.List<XmItem> { target }, HsType.DeDj, ration =>
+            {
+                foreach (HLItem line in sources.SelectMany(source => source.HLItems).ToList())
+                {
+                    HLItem same = ration.HLItems.FirstOrDefault(own => own.BH == line.BH);
+                    if (same != null)
+                        same.SL += line.SL;
+                    else
+                        ration.HLItems.Add(new HLItem { BH = line.BH, MC = line.MC, DW = line.DW, LB = line.LB, SL = line.SL, DJ = line.DJ });
+                }
+                return "叠加换算 +" + string.Join(" +", sources.Select(source => source.BH));
+            }), false);
+        }
+
+        /// <summary>
+        /// One step of the history for a conversion: change alters a ration's lines and gives its log's text; each ration
+        /// gets a log of the kind and is calculated again. Undo puts the lines (the list and their values) and logs back.
+        /// </summary>
+        private IHistoryMemento ConvertRationLines(IDocumentWorkspace workspace, System.Collections.Generic.List<XmItem> rations, HsType hsType, Func<XmItem, string> change)
+        {
+            var lists = rations.Select(ration => Tuple.Create(ration, ration.HLItems.ToList())).ToList();
+            var values = rations.SelectMany(ration => ration.HLItems).Select(line => new { Line = line, line.BH, line.MC, line.DW, line.SL, line.DJ }).ToList();
+            var logs = new System.Collections.Generic.List<Tuple<XmItem, DePubHsLog>>();
+            Action calc = () =>
+            {
+                DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+                if (documentWorkspace != null)
+                    rations.ForEach(ration => documentWorkspace.CalcElement(ration));
+                this.RefreshData();
+            };
+            return new Memento(workspace, () =>
+            {
+                foreach (var list in lists)
+                {
+                    list.Item1.HLItems.Clear();
+                    list.Item2.ForEach(line => list.Item1.HLItems.Add(line));
+                }
+                foreach (var value in values)
+                {
+                    value.Line.BH = value.BH;
+                    value.Line.MC = value.MC;
+                    value.Line.DW = value.DW;
+                    value.Line.SL = value.SL;
+                    value.Line.DJ = value.DJ;
+                }
+                foreach (var log in logs)
+                    log.Item1.DeHs.DePubHsLogs.Remove(log.Item2);
+                calc();
+            }, () =>
+            {
+                foreach (XmItem ration in rations)
+                {
+                    string text = change(ration);
+                    if (ration.DeHs == null)
+                        ration.DeHs = new DeHs(ration);
+                    if (ration.DeHs.DePubHsLogs == null)
+                        ration.DeHs.DePubHsLogs = new ElementList<DePubHsLog>();
+                    logs.Add(Tuple.Create(ration, ration.DeHs.NewHsLog(hsType, text)));
+                }
+                calc();
+            });
         }
     }
 }
