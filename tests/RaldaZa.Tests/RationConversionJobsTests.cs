@@ -117,9 +117,6 @@ namespace RaldaZa.Tests
                 Assert.True(WorkspaceRunnerTests.Run(command, workspace));
             else
                 DialogJobsTests.RunAnswered(() => Assert.True(WorkspaceRunnerTests.Run(command, workspace)), answer);
-            if (typeof(T) == typeof(DeBatchHsForm))
-                foreach (string box in QuantityBoxes)
-                    WindowUti.WriteConfig(box, "1");
         }
 
         private static Action<SelectMaterialFrm> Pick(string bh, string mc, double dj)
@@ -135,8 +132,7 @@ namespace RaldaZa.Tests
         private static readonly string[] QuantityBoxes = { "edtRGSLXS", "edtFCSLXS", "edtJXRGSLXS", "edtZCSLXS", "edtSBSLXS" };
 
         /// <summary>
-        /// The batch dialog's quantity factors typed (the others 1), then OK; the dialog keeps what it took for next
-        /// time, so they are put back to 1 after the run.
+        /// The batch dialog's quantity factors typed (the others 1), then OK.
         /// </summary>
         private static Action<DeBatchHsForm> Factors(params string[] boxesAndValues)
         {
