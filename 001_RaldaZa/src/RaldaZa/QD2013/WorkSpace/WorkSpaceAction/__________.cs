@@ -6,6 +6,7 @@ using RaldaZa.QD2013.Model.Interface;
 using RaldaZa.QD2013.WorkSpace.Forms;
 using RaldaZa.QD2013.QDBusiness.工程历史数据查询;
 using RaldaZa.QD2013.QDCommon.BaseClasses;
+using QdInfo = RaldaZa.QD2013.QDBusiness.工程历史数据查询.QdInfo;
 using RaldaZa.QD2013.QDCommon.Interface;
 using RaldaZa.QD2013.WorkSpace.ActionNew;
 using System;
