@@ -996,5 +996,58 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void LocalSmartComposition_CopiesTheRationsOfTheHistoryItemOfTheSameCodeAndName_IntoItemsWithoutRations_UndoTakesThemOut()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string folder = Path.Combine(Path.GetTempPath(), "raldaza-history-" + Guid.NewGuid().ToString("N"));
+            string oldFolder = RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchPath.Default.GcFilesPath;
+            DocumentWorkspace history = ProjectCalculationTests.NewProjectWithItems(out GcCatalog historyUnit);
+            DocumentWorkspace workspace = null;
+            try
+            {
+                ProjectCalculationTests.Item(historyUnit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0);
+                Directory.CreateDirectory(folder);
+                history.Document.FileName = Path.Combine(folder, "历史工程" + FileExtension.Document_Ex);
+                ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(history.Document);
+                RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchPath.Default.GcFilesPath = folder;
+
+                workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+                var wall = new XmItem { BH = "010101001002", MC = "清单010101001001", SL = 5 };
+                unit.XmItems.Add(wall);
+                XmItem priced = ProjectCalculationTests.Item(unit, "010101001003", 1, 1, "人工", 1.0, 10.0);
+                priced.MC = "清单010101001001";
+                var other = new XmItem { BH = "010102001001", MC = "清单010102001001", SL = 1 };
+                unit.XmItems.Add(other);
+
+                RunCommand("工程.工程本地智能组价", workspace, form =>
+                {
+                    Assert.IsType<RaldaZa.QD2013.WorkSpace.Forms.LocalSmartCompositionForm>(form);
+                    Field<RadioButton>(form, "rbnWzjQd").Checked = true;
+                    Field<Button>(form, "btnStart").PerformClick();
+                });
+
+                XmItem de = Assert.Single(wall.XmItems.Cast<XmItem>());
+                Assert.Equal("010101001001-定额", de.BH);
+                Assert.Equal(new[] { "人工", "材料" }, de.HLItems.Select(l => l.LB));
+                Assert.Equal(new double[] { 100, 400 }, de.HLItems.Select(l => l.DJ));
+                Assert.Equal(300, wall.HJ);
+                Assert.Equal("010101001003-定额", Assert.Single(priced.XmItems.Cast<XmItem>()).BH);
+                Assert.Empty(other.XmItems);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Empty(wall.XmItems);
+            }
+            finally
+            {
+                RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchPath.Default.GcFilesPath = oldFolder ?? folder;
+                ProjectFileJobsTests.CloseView(app, history);
+                if (workspace != null)
+                    ProjectFileJobsTests.CloseView(app, workspace);
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
     }
 }

@@ -64,5 +64,22 @@ namespace RaldaZa.QD2013
         {
             CxMsg.Info(text);
         }
+
+        /// <summary>
+        /// What the action did, as its history entry names it.
+        /// </summary>
+        protected string actionDescribe;
+
+        /// <summary>
+        /// Drops the undo and redo lists of the workspace the action runs on (after a step that cannot be undone).
+        /// </summary>
+        protected void RemoveAllHistory()
+        {
+            var history = (CurrentWorkspace.Workspace as DocumentWorkspace)?.History;
+            if (history == null)
+                return;
+            history.UndoStack.Clear();
+            history.RedoStack.Clear();
+        }
     }
 }

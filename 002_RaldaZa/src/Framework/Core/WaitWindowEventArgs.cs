@@ -16,5 +16,25 @@ namespace RaldaZa.Framework.Core
 		private object result;
 
 		private static WaitWindowEventArgs instance;
+
+		/// <summary>The name of the part of the progress drawn (its percent).</summary>
+		public string DrawProcessPercent { get { return "DrawProcessPercent"; } }
+
+		/// <summary>The name of the text shown over the progress.</summary>
+		public string RefreshRectDrawPercent { get { return "RefreshRectDrawPercent"; } }
+
+		/// <summary>True once the job reports progress values.</summary>
+		public bool HaveProcessValue { get; set; }
+
+		/// <summary>The percent of the job still to do (0: done).</summary>
+		public double LeftProcessPercent { get; set; }
+
+		/// <summary>The progress values reported, by name.</summary>
+		public System.Collections.Generic.Dictionary<string, object> ProcessValues { get; } = new System.Collections.Generic.Dictionary<string, object>();
+
+		public void AddProcessValue(string name, object value)
+		{
+			ProcessValues[name] = value;
+		}
 	}
 }

@@ -23,6 +23,8 @@ namespace RaldaZa.QD2013.Model
         /// 营业税计税（营改增前）。
         /// </summary>
         [Description("营业税计税")]
-        yys = 2
+        yys = 2,
+        /// <summary>Amounts fixed by the labour, material and machine lines (金额模式固定人材机).</summary>
+        金额模式固定人材机 = 4
     }
 }

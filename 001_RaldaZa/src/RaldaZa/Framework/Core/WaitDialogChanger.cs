@@ -82,6 +82,33 @@ namespace RaldaZa.Framework.Core
             GC.SuppressFinalize(this);
         }
 
+        public string WaitText { get; set; }
+
+        public void InvokeWaitText(int done)
+        {
+            WaitText = "已完成 " + done;
+            SetDescription(WaitText);
+        }
+
+        public System.Threading.Tasks.ParallelOptions ParallelOptions { get; } = new System.Threading.Tasks.ParallelOptions();
+
+        public void ProgressChanged(string text, int percent)
+        {
+            WaitText = text;
+            // Parts of a job run on other threads: their progress is shown without waiting for the form.
+            if (this.waitDialogForm != null && this.waitDialogForm.InvokeRequired)
+                this.waitDialogForm.BeginInvoke(new SetDescriptionInvoke(this.SetDescription), new object[] { text });
+            else
+                SetDescription(text);
+        }
+
+        public bool UserCanceled { get { return GetIsCanceled(); } }
+
+        public void NextStep()
+        {
+            // Steps are not counted by this dialog: the next step's text comes with ProgressChanged.
+        }
+
         /// <summary>
         /// Always false. This dialog offers no cancellation, so workers polling it never stop
         /// early.

@@ -1127,5 +1127,17 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [XmlIgnore]
         public bool IsEdited { get; set; }
+
+        /// <summary>The kind of the bill item the material belongs to.</summary>
+        [XmlIgnore]
+        public string QdType { get; set; }
+
+        /// <summary>The conversion (换算) text of the material.</summary>
+        [XmlIgnore]
+        public string Zh { get; set; }
+
+        /// <summary>The merge mark (合并标志) of the material.</summary>
+        [XmlIgnore]
+        public string Hbbz { get; set; }
     }
 }

@@ -1728,5 +1728,129 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public XghtzFileInfo XghtzFile { get; set; } = new XghtzFileInfo();
+
+        /// <summary>
+        /// The bill lists of all the project's catalogs.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public DocumentXmLists Items
+        {
+            get
+            {
+                var lists = new List<XmList>();
+                Action<GcCatalog> add = null;
+                add = c =>
+                {
+                    lists.Add(c.XmItems);
+                    foreach (var child in ((System.Collections.IEnumerable)c).OfType<GcCatalog>())
+                        add(child);
+                };
+                add(this);
+                return new DocumentXmLists { Items = lists };
+            }
+        }
+
+        private List<GcCatalog> AllCatalogList()
+        {
+            return RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchUtils.AllCatalogs(this).ToList();
+        }
+
+        /// <summary>The items of the range (the catalog of that number and those under it; -1: the whole project) the predicate passes.</summary>
+        public List<XmItem> GetAllRange(RaldaZa.QD2013.WorkSpace.WorkSpaceAction.Filter<RaldaZa.QD2013.Model.Interface.IXmItem> filter, Func<XmItem, bool> predicate = null)
+        {
+            var catalogs = AllCatalogList();
+            IEnumerable<GcCatalog> range = filter.HeadIndex < 0 || filter.HeadIndex >= catalogs.Count
+                ? catalogs
+                : RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchUtils.AllCatalogs(catalogs[filter.HeadIndex]);
+            return range.SelectMany(c => c.XmItems.Cast<XmItem>()).SelectMany(x => x.AllItems())
+                .Where(x => filter.Pass(x) && (predicate == null || predicate(x))).ToList();
+        }
+
+        /// <summary>The bill items of the catalog of that number and those under it.</summary>
+        public List<XmItem> GetItemsWithParent(int headIndex)
+        {
+            return GetAllRange(new RaldaZa.QD2013.WorkSpace.WorkSpaceAction.Filter<RaldaZa.QD2013.Model.Interface.IXmItem>(headIndex), x => x.ItemKind == XmItemKind.Qingdan);
+        }
+
+        /// <summary>
+        /// The first item of the catalog of that number (given out); returns the item above it, null for a top item.
+        /// </summary>
+        public object GetNodeParentItem(int index, out XmItem item)
+        {
+            var catalogs = AllCatalogList();
+            item = index < 0 || index >= catalogs.Count ? null : catalogs[index].XmItems.Cast<XmItem>().FirstOrDefault();
+            return item == null ? (object)this : item.Parent as XmItem;
+        }
+
+        /// <summary>The top items of all the project's catalogs.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public IEnumerable<XmItem> Children
+        {
+            get { return AllCatalogList().SelectMany(c => c.XmItems.Cast<XmItem>()); }
+        }
+
+        /// <summary>The item of that number among all the project's items (null: none).</summary>
+        public XmItem GetItemById(int? index)
+        {
+            if (index == null)
+                return null;
+            return AllCatalogList().SelectMany(c => c.XmItems.Cast<XmItem>()).SelectMany(x => x.AllItems()).ElementAtOrDefault(index.Value);
+        }
+
+        /// <summary>The bill items' limit prices (最高限价) the pricing drops before it starts; none kept here.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public object FxLimPrice { get; set; }
+
+        public void DeleteAllQdLimitPrice()
+        {
+            FxLimPrice = null;
+        }
+
+        /// <summary>True when the project names the appendix (附录) its bill items must come from; the program keeps none.</summary>
+        public bool CheckAppendixAttribute()
+        {
+            return false;
+        }
+
+        private DocumentKvData _kvData;
+
+        /// <summary>The project's key-value data (appendix, bill relations).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public DocumentKvData KvData
+        {
+            get { return _kvData ?? (_kvData = new DocumentKvData(this)); }
+        }
+
+        public void MarkDirty()
+        {
+            DirtyFlags.Dirty = true;
+        }
+
+        /// <summary>Applies the changes kept for later: the model applies changes at once, so none waits.</summary>
+        public void ExecUpdate()
+        {
+        }
+
+        /// <summary>On: the limit prices come from the data base.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool OpenDbLimitPriceState { get; set; }
+
+        /// <summary>The records the last copy of history data read (null: none kept).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public object CopyDataReadedRecords { get; set; }
+
+        /// <summary>The items a smart pricing loop fills, from the items it is given.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Func<IEnumerable<XmItem>, IEnumerable<XmItem>> SmartLoopApplyData { get; set; }
+
+        /// <summary>Adds the lines to the item of the place (by its tag).</summary>
+        public void GldInsertGaitElement(RaldaZa.QD2013.WorkSpace.WorkSpaceAction.Location location, IEnumerable<HLItem> lines)
+        {
+            var item = GetAllRange(new RaldaZa.QD2013.WorkSpace.WorkSpaceAction.Filter<RaldaZa.QD2013.Model.Interface.IXmItem>()).FirstOrDefault(x => x.Tag == location.Tag);
+            if (item == null)
+                return;
+            foreach (var line in lines.ToList())
+                item.HLItems.Add((HLItem)line.DeepClone());
+        }
 }
 }

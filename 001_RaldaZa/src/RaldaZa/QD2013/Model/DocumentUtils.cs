@@ -234,5 +234,14 @@ namespace RaldaZa.QD2013.Model
             XML = 0,
             Bin = 1,
         }
+
+        /// <summary>
+        /// Saves a project to a file the way the program saves it (the format is the program's own).
+        /// </summary>
+        public static void SaveDocument(string fileName, Document document, DocumentFormat format)
+        {
+            document.FileName = fileName;
+            ((RaldaZa.QD2013.DataProcess.DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(document);
+        }
     }
 }

@@ -71,6 +71,14 @@ namespace RaldaZa.QD2013.Model
             return clSbItem.DefaultMc + clSbItem.DW + clSbItem.GG;
         }
 
+        /// <summary>
+        /// The same key for a priced item: its name, unit and specification.
+        /// </summary>
+        public static string GetHashKey(DwZyClSbItem clSbItem)
+        {
+            return clSbItem.MC + clSbItem.DW + clSbItem.GG;
+        }
+
         private void BulidMcGgDwCache()
         {
             this._mcggdwcl = this._clSbItems.MyToLookup(GetMcGgDwHashKey);
@@ -111,22 +119,22 @@ namespace RaldaZa.QD2013.Model
             else if (clItem.Quota)
             {
                 // Marked quota items get a fresh item that is never added to the lookups; its Id
-                // is Guid.Empty and IsNew is set. In 金额模式固定人材机 mode Sn and Dj are copied as they
+                // is 0 (none) and IsNew is set. In 金额模式固定人材机 mode Sn and Dj are copied as they
                 // are. Otherwise the item's Dj goes into Sn and Dj is 0.
                 return new DwZyClSbItem
                 {
-                    Id = Guid.Empty,
-                    Bh = bh,
-                    Mc = clItem.DefaultMc,
-                    Dw = clItem.DW,
-                    Gg = clItem.GgOld,
-                    Sl = clItem.Dge,
+                    Id = 0,
+                    BH = bh,
+                    MC = clItem.DefaultMc,
+                    DW = clItem.DW,
+                    GG = clItem.GgOld,
+                    SL = clItem.Dge,
                     JSGS = clItem.Dge,
                     QdType = clItem.QdType,
                     
                     Sn = GcPayTaxMode.金额模式固定人材机 == this._payTaxMode ? clItem.Sn : clItem.DJ,
 
-                    Dj = GcPayTaxMode.金额模式固定人材机 == this._payTaxMode ? clItem.DJ : 0,
+                    DJ = GcPayTaxMode.金额模式固定人材机 == this._payTaxMode ? clItem.DJ : 0,
                     Color = Colors.Black,
 
                     Zh = clItem.Zh,
@@ -137,7 +145,7 @@ namespace RaldaZa.QD2013.Model
                 };
             }
 
-            // Marked non-quota items match on Id, compared in its Guid string form to PropId.
+            // Marked non-quota items match on Id, compared in its string form to PropId.
             if (GetClByMcOrGg(key, out items))
             {
                 return items.FirstOrDefault(p => p.Id.ToString()== clItem.PropId && Equals(p.QdType, clItem.QdType));
@@ -236,6 +244,15 @@ namespace RaldaZa.QD2013.Model
         private static string GetKey3(IList<string> tzList)
         {
             return tzList.Count == 2 ? tzList[0] : null;
+        }
+    }
+
+    public static class DwZyClSbLookup
+    {
+        /// <summary>The items grouped by their key (items without a key are left out).</summary>
+        public static IDictionary<string, IEnumerable<T>> MyToLookup<T>(this IEnumerable<T> items, Func<T, string> key)
+        {
+            return items.Where(x => key(x) != null).GroupBy(key).ToDictionary(g => g.Key, g => (IEnumerable<T>)g.ToList());
         }
     }
 }

@@ -769,5 +769,31 @@ namespace RaldaZa.QD2013.Model
         }
 
         #endregion
+
+        /// <summary>The unit project's priced materials and equipment (定位子目材料).</summary>
+        [XmlIgnore]
+        public DwZbItems ZbItems
+        {
+            get { return new DwZbItems(DwgcZyClSbItems); }
+        }
+    }
+
+    /// <summary>
+    /// The priced material items of a unit project.
+    /// </summary>
+    public class DwZbItems
+    {
+        private readonly List<RaldaZa.QD2013.Model.材料.DwZyClSbItem> _items;
+
+        public DwZbItems(List<RaldaZa.QD2013.Model.材料.DwZyClSbItem> items)
+        {
+            _items = items ?? new List<RaldaZa.QD2013.Model.材料.DwZyClSbItem>();
+        }
+
+        /// <summary>The items (a flat list: each is its own first descendant).</summary>
+        public System.Collections.IEnumerable GetDescendantFirsts()
+        {
+            return _items;
+        }
     }
 }

@@ -4457,7 +4457,220 @@ namespace RaldaZa.QD2013.Model
         /// <summary> 报表模板：the report template file the bill's listing is printed with </summary>
         [System.Xml.Serialization.XmlIgnore]
         public string GenListing { get; set; }
+
+        /// <summary>
+        /// A ration is an item under a bill item; a bill item's code starts with 9 digits; any other item is a heading.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmItemKind ItemKind
+        {
+            get
+            {
+                if (Parent is XmItem parentItem && parentItem.ItemKind == XmItemKind.Qingdan)
+                    return XmItemKind.Quota;
+                string bh = BH ?? "";
+                return bh.Length >= 9 && bh.Take(9).All(char.IsDigit) ? XmItemKind.Qingdan : XmItemKind.Project;
+            }
+        }
+
+        /// <summary>A heading item holding bill items of its own (the parent of a built range).</summary>
+        public bool IsBuildParentItem()
+        {
+            return ItemKind == XmItemKind.Project && XmItems.Count > 0;
+        }
+
+        private static IEnumerable<GcCatalog> CatalogsOf(GcCatalog catalog)
+        {
+            yield return catalog;
+            foreach (var child in ((IEnumerable)catalog).OfType<GcCatalog>())
+                foreach (var c in CatalogsOf(child))
+                    yield return c;
+        }
+
+        /// <summary>The number (among the project's catalogs) of the 分项 the item is in; null outside any.</summary>
+        public int? FxContainerId()
+        {
+            var doc = Document;
+            if (doc == null)
+                return null;
+            var catalogs = CatalogsOf(doc).ToList();
+            for (int i = 0; i < catalogs.Count; i++)
+                if (catalogs[i] is Fxgc && catalogs[i].XmItems.Cast<XmItem>().SelectMany(x => x.AllItems()).Contains(this))
+                    return i;
+            return null;
+        }
+
+        /// <summary>The item and all items under it, in their order.</summary>
+        public IEnumerable<XmItem> AllItems()
+        {
+            yield return this;
+            foreach (XmItem child in XmItems.Cast<XmItem>())
+                foreach (var x in child.AllItems())
+                    yield return x;
+        }
+
+        /// <summary>The number of the catalog the item is in, among the project's catalogs (-1: none).</summary>
+        public int IndexOfAllParentItems()
+        {
+            var doc = Document;
+            if (doc == null)
+                return -1;
+            var catalogs = CatalogsOf(doc).ToList();
+            return catalogs.FindIndex(c => c.XmItems.Cast<XmItem>().SelectMany(x => x.AllItems()).Contains(this));
+        }
+
+        /// <summary>The bill items at and under the item.</summary>
+        public List<XmItem> GetItemsWithParent()
+        {
+            return AllItems().Where(x => x.ItemKind == XmItemKind.Qingdan).ToList();
+        }
+
+        /// <summary>True once the item has rations (经验 data or rations of its own are in place).</summary>
+        public bool IbAppliedJyData()
+        {
+            return XmItems.Count > 0;
+        }
+
+        /// <summary>The rations making up the item's 综合单价: their place, and each ration twice (as found, as applied).</summary>
+        public IEnumerable<Tuple<int, XmItem, XmItem>> GetZhdjAndApply()
+        {
+            return XmItems.Cast<XmItem>().Select((de, i) => Tuple.Create(i, de, de));
+        }
+
+        /// <summary>The item's rations, looked up by tag.</summary>
+        [XmlIgnore]
+        public XmNodeStack NodeStack
+        {
+            get { return new XmNodeStack(XmItems.Cast<XmItem>()); }
+        }
+
+        /// <summary>The history record the item was last priced from (null: none).</summary>
+        [XmlIgnore]
+        public RaldaZa.QD2013.QDBusiness.工程历史数据查询.IXmInfo SearchInfo { get; private set; }
+
+        public void SetSearchInfo(RaldaZa.QD2013.QDBusiness.工程历史数据查询.IXmInfo info)
+        {
+            SearchInfo = info;
+        }
+
+        /// <summary>
+        /// The item's own search: the history record it was last priced from, when it has one.
+        /// </summary>
+        public bool DoSearch(bool isTestOrBuildIdx, out RaldaZa.QD2013.QDBusiness.工程历史数据查询.QdInfo result)
+        {
+            var info = SearchInfo as RaldaZa.QD2013.QDBusiness.工程历史数据查询.HistoryXmInfo;
+            result = info == null ? null : new RaldaZa.QD2013.QDBusiness.工程历史数据查询.QdInfo { Id = info.FileName + "#" + info.BH, BH = info.BH, MC = info.MC, DW = info.DW, DataSrc = true, XmInfo = info };
+            return result != null;
+        }
+
+        /// <summary>The search of the item in the local history projects.</summary>
+        public RaldaZa.QD2013.WorkSpace.WorkSpaceAction.XmSearchInfo GetSearchInfo()
+        {
+            return new RaldaZa.QD2013.WorkSpace.WorkSpaceAction.XmSearchInfo(this);
+        }
+
+        /// <summary>
+        /// The key a history bill item must share: the 9-digit code prefix and the name (相似匹配), or the full code
+        /// and the name (精确匹配).
+        /// </summary>
+        [XmlIgnore]
+        public string NodeIideology
+        {
+            get
+            {
+                string bh = BH ?? "";
+                if (RaldaZa.QD2013.QDConfig.SmartCompositionSimilarModeConfig.Current.EnableSimilarMode && bh.Length > 9)
+                    bh = bh.Substring(0, 9);
+                return bh + "|" + MC;
+            }
+        }
+
+        /// <summary>报价查询: the item's price came from a price query.</summary>
+        [XmlIgnore]
+        public bool DataIsBjcx { get; set; }
+
+        /// <summary>清单经济费用 set by hand (null: none).</summary>
+        [XmlIgnore]
+        public double? Qdjjfy { get; set; }
+
+        /// <summary>The tag of the history bill item the item was priced from.</summary>
+        [XmlIgnore]
+        public string TagQd { get; private set; }
+
+        public void SetTagQd(string tag)
+        {
+            TagQd = tag;
+        }
+
+        [XmlIgnore]
+        public object TsEmnums { get; private set; }
+        [XmlIgnore]
+        public object ZjEmnums { get; private set; }
+        [XmlIgnore]
+        public object ClfEmnums { get; private set; }
+
+        public void SetTsEmnums(object value) { TsEmnums = value; }
+        public void SetZjEmnums(object value) { ZjEmnums = value; }
+        public void SetClfEmnums(object value) { ClfEmnums = value; }
+
+        private XmItemFormula _itemFormula;
+
+        /// <summary>The item's price formulas.</summary>
+        [XmlIgnore]
+        public XmItemFormula ItemFormula
+        {
+            get { return _itemFormula ?? (_itemFormula = new XmItemFormula()); }
+        }
+
+        private Dictionary<string, bool> _flags;
+
+        /// <summary>A flag of the item by name (not set: the default).</summary>
+        public bool GetBool(string name, bool defaultValue)
+        {
+            return _flags != null && _flags.TryGetValue(name, out bool value) ? value : defaultValue;
+        }
+
+        /// <summary>The item's calculation list: its rations.</summary>
+        [XmlIgnore]
+        public IEnumerable<object> JsList
+        {
+            get { return XmItems.Cast<object>(); }
+        }
+
+        /// <summary>The item's id in its bill list: its code (null: none).</summary>
+        [XmlIgnore]
+        public string Id
+        {
+            get { return string.IsNullOrEmpty(BH) ? null : BH; }
+        }
     }
 
 
+    public partial class XmItem : RaldaZa.QD2013.Model.Interface.IXmItem
+    {
+    }
+
+    /// <summary>
+    /// The rations of an item, looked up by their tags.
+    /// </summary>
+    public class XmNodeStack
+    {
+        private readonly List<XmItem> _items;
+
+        public XmNodeStack(IEnumerable<XmItem> items)
+        {
+            _items = items.ToList();
+        }
+
+        public XmItem GetItemById(string tag)
+        {
+            return tag == null ? null : _items.FirstOrDefault(x => x.Tag == tag);
+        }
+    }
+
+    public class XmItemFormula
+    {
+        /// <summary>The unit-price (DJ) formula (empty: none).</summary>
+        public string ItemFormula_DJ { get; set; }
+    }
 }

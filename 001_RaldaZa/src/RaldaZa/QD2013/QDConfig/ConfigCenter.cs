@@ -50,9 +50,18 @@ namespace RaldaZa.QD2013.QDConfig
     {
         public bool EnableSimilarMode { get; set; } = true;
 
+        private static SmartCompositionSimilarModeConfig _current;
+
+        /// <summary>The setting as last read or saved.</summary>
+        public static SmartCompositionSimilarModeConfig Current
+        {
+            get { return _current ?? (_current = ConfigCenter.Get<SmartCompositionSimilarModeConfig>()); }
+        }
+
         public void Save()
         {
             ConfigCenter.Save(this);
+            _current = this;
         }
     }
 

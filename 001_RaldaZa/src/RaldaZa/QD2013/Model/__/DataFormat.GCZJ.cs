@@ -260,6 +260,32 @@ namespace RaldaZa.QD2013.Model.材料
 
         /// <summary> 自有材料的类型名称（供材、定设、甲供、暂估主材、乙供） </summary>
         public string TypeName { get; set; }
+
+        /// <summary>An item with a code or a name (an empty row is not looked up).</summary>
+        [XmlIgnore]
+        public bool IsValid
+        {
+            get { return !string.IsNullOrEmpty(BH) || !string.IsNullOrEmpty(MC); }
+        }
+
+        /// <summary>The kind of the bill item the material belongs to.</summary>
+        public string QdType { get; set; }
+
+        /// <summary>The specification before it was last changed.</summary>
+        public string GgOld { get; set; }
+
+        /// <summary>The quantity formula (计算公式).</summary>
+        public double JSGS { get; set; }
+
+        /// <summary>The colour the item is shown in (a System.Windows.Media colour; none: null).</summary>
+        [XmlIgnore]
+        public object Color { get; set; }
+
+        /// <summary>The conversion (换算) text and the merge mark (合并标志), with their values before a change.</summary>
+        public string Zh { get; set; }
+        public string Hbbz { get; set; }
+        public string BaseZh { get; set; }
+        public string BaseHbbz { get; set; }
     }
     /// <summary>
     /// <para> 定位单项的子目处理结果DwTargetInfo的字段 List<DwZyClSbItem> 对象</para>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 using System.IO;
 using RaldaZa.QD2013.Model;
@@ -193,5 +194,70 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
 
         private static string _lastAnalyzerKeyWord_query = null;
         private static string _lastAnalyzerKeyWord_result = null;
+
+        /// <summary>
+        /// The index of all history projects (the "All" folder of the index folders).
+        /// </summary>
+        public GcDataSearchHelper() : this(System.IO.Path.Combine(GcDataSearchPath.Default.IndexFilesPath, "All"))
+        {
+        }
+
+        /// <summary>
+        /// A helper on the same index folder as another.
+        /// </summary>
+        public GcDataSearchHelper(GcDataSearchHelper other) : this(other._path)
+        {
+        }
+
+        private readonly PanGuAnalyzer analyzer = new PanGuAnalyzer();
+
+        /// <summary>
+        /// Indexes the bill items of one history project; gives how many were added (0: none, the project is
+        /// counted as not built).
+        /// </summary>
+        public int InsertData(object w, GcFeeModel feeModel, string xmlPath, GcFeeDocument feeDocument, string id, string info,
+            double fee, List<string> categories, long fileSize, DateTime lastWriteTime, bool isOpenXml, object formats)
+        {
+            int count = 0;
+            BuildIndexByQdInfo(add =>
+            {
+                var helper = new QdInfoHelper(new QdZjHashSet(), Logger.Instance, null);
+                foreach (var catalog in GcDataSearchUtils.AllCatalogs(feeDocument.Document))
+                {
+                    foreach (var qd in helper.Create(catalog.XmItems))
+                    {
+                        qd.Id = id;
+                        add(qd);
+                        count++;
+                    }
+                }
+            });
+            return count;
+        }
+
+        /// <summary>
+        /// The indexed records of the same 9-digit code (and, when given, name and unit), grouped by features;
+        /// a record whose features share more words with tz scores higher.
+        /// </summary>
+        public IEnumerable<GcDataSearchGroup> GetData(object filter, string qdbh, string tz, string qdmc = null, string qddw = null)
+        {
+            string file = System.IO.Path.Combine(_path, IndexWriter.IndexFileName);
+            if (!File.Exists(file))
+                return new GcDataSearchGroup[0];
+            string code = qdbh != null && qdbh.Length >= 9 ? qdbh.Substring(0, 9) : qdbh;
+            var words = new HashSet<string>(AnalyzerKeyword(tz).Split(' '));
+            var found = new List<QdInfo>();
+            foreach (string line in File.ReadAllLines(file))
+            {
+                var qd = JsonConvert.DeserializeObject<QdInfo>(line);
+                if (code != null && (qd.BH == null || !qd.BH.StartsWith(code))) continue;
+                if (qdmc != null && qd.MC != qdmc) continue;
+                if (qddw != null && qd.DW != qddw) continue;
+                qd.Score = (float)LevenshteinDistancePercent(qd.TZ ?? "", tz ?? "")
+                    + AnalyzerKeyword(qd.TZ).Split(' ').Count(words.Contains);
+                found.Add(qd);
+            }
+            return found.GroupBy(x => x.TZ ?? "").Select(g => new GcDataSearchGroup { QdDes = g.Key, QdInfos = g.ToList(), Score = g.Max(x => x.Score) }).ToList();
+        }
     }
 }

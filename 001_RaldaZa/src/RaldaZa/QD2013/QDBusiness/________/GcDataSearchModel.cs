@@ -773,5 +773,13 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
 		public delegate void NextQdAction();
 		public delegate void ShowListAction(IEnumerable<IXmInfo> xmInfos);
 		public delegate void UnLockDyDeAction();
+		/// <summary>
+		/// Drops the helpers and file hashes kept from earlier searches, so the next search reads the history again.
+		/// </summary>
+		public void Reset()
+		{
+			_cacheDict.Clear();
+			_cacheHaCodeDict.Clear();
+		}
 	}
 }

@@ -22,5 +22,9 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
         string GetQdDW();
         IEnumerable<RationInfo> GetRations();
         GcRyjInfo GetRyjInfo();
+        /// <summary>The id of the record the search found (null: not found by a search).</summary>
+        string TstId { get; set; }
+        /// <summary>The module the record comes from.</summary>
+        string Wind { get; set; }
     }
 }

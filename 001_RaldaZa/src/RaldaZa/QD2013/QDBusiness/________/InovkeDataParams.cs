@@ -23,5 +23,17 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
         /// 是否中保留单价
         /// </summary>
         public bool KeepDj;
+
+        /// <summary>Told the failures of a run (their text).</summary>
+        public System.Action<string> failMessageAction;
+
+        /// <summary>Told each bill item filled, with what was filled.</summary>
+        public System.Action<RaldaZa.QD2013.Model.XmItem, object> EachAction;
+
+        public void OnEach(RaldaZa.QD2013.Model.XmItem qd, object filled)
+        {
+            if (EachAction != null)
+                EachAction(qd, filled);
+        }
     }
 }

@@ -146,5 +146,50 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
         /// none.
         /// </summary>
         public int DWXS { get; set; }
+
+        /// <summary>The record of no search (nothing found).</summary>
+        public static QdInfo Default { get; } = new QdInfo();
+
+        /// <summary>The history record's id: its project file and its place there.</summary>
+        public string Id { get; set; }
+
+        public string TstId { get; set; }
+
+        public string Wind { get; set; }
+
+        /// <summary>True for a record found in the history data (not made from the item itself).</summary>
+        public bool DataSrc { get; set; }
+
+        /// <summary>The history bill item found, with its rations.</summary>
+        [JsonIgnore]
+        public HistoryXmInfo XmInfo { get; set; }
+
+        /// <summary>The price range the record's prices give, as shown to the user.</summary>
+        public string MatchPriceDetailRange { get; set; }
+
+        [NonSerialized]
+        public float RatedScore;
+        [NonSerialized]
+        public float FoundScore;
+        [NonSerialized]
+        public float Cl数量Score;
+        [NonSerialized]
+        public float CldScore;
+
+        /// <summary>区域 code of the record (the first 2 digits of its code).</summary>
+        public string QqCode { get { return BH != null && BH.Length >= 2 ? BH.Substring(0, 2) : BH; } }
+
+        /// <summary>The 9-digit code the record matches by.</summary>
+        public string QdCode { get { return BH != null && BH.Length >= 9 ? BH.Substring(0, 9) : BH; } }
+
+        public string QdName { get { return MC; } }
+
+        public string ProcutType { get { return LB; } }
+
+        /// <summary>The record as an index document (one JSON line).</summary>
+        public string ToDocument()
+        {
+            return JsonConvert.SerializeObject(this, Formatting.None);
+        }
     }
 }

@@ -212,5 +212,9 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
         {
             return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal);
         }
+
+        public string TstId { get; set; }
+
+        public string Wind { get; set; }
     }
 }

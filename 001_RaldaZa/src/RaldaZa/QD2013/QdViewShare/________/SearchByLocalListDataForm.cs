@@ -778,6 +778,29 @@ namespace RaldaZa.QD2013.QdViewShare.我的本地工程数据 {
                 return false;
             }
 
+            public string WaitText { get; set; }
+
+            public void InvokeWaitText(int done)
+            {
+                WaitText = "已完成 " + done;
+                SetDescription(WaitText);
+            }
+
+            public System.Threading.Tasks.ParallelOptions ParallelOptions { get; } = new System.Threading.Tasks.ParallelOptions();
+
+            public void ProgressChanged(string text, int percent)
+            {
+                WaitText = text;
+                SetDescription(text);
+            }
+
+            public bool UserCanceled { get { return GetIsCanceled(); } }
+
+            public void NextStep()
+            {
+                // Steps are not counted by this dialog: the next step's text comes with ProgressChanged.
+            }
+
             public void SetCaption(string caption)
             {
             }

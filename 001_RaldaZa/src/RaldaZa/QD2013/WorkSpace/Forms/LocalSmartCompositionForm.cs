@@ -27,7 +27,8 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 		private void btnStart_Click(object sender, EventArgs e)
 		{
 			// Cancel needs no handler: btnCancel carries DialogResult.Cancel from the designer.
-			this.DialogResult = DialogResult.OK;
+			// 开始 saves the choices and searches the history (the command's Ignore).
+			this.DialogResult = DialogResult.Ignore;
 		}
 
 		/// <summary>

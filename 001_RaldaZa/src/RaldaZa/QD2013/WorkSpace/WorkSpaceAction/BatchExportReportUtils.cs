@@ -51,6 +51,17 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         private string outputReportRootDir;
     }
 
+    /// <summary>
+    /// The program's folder: files beside the program are named from it.
+    /// </summary>
+    public class EpAppPaths
+    {
+        public string ExecutablePath(string relative)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, relative);
+        }
+    }
+
     public static class CommonUtil
     {
         /// <summary>
@@ -77,6 +88,164 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             w.SetCaption("批量输出报表");
             w.SetDescription("正在输出报表...");
         }
+
+        /// <summary>The program's folder and the files beside it.</summary>
+        public static EpAppPaths EpApp { get; } = new EpAppPaths();
+
+        /// <summary>True: the library versions are those of the local data base (the mode the last pricing set).</summary>
+        public static bool QdLibVersionIsDb { get; private set; } = true;
+
+        /// <summary>
+        /// Runs the job under the library version of the mode (the program keeps one library version: the job
+        /// just runs).
+        /// </summary>
+        public static T QdLibVersionCache<T>(bool isDb, Func<T> job)
+        {
+            return job();
+        }
+
+        public static void QdLibVersionSetDb(bool isDb)
+        {
+            QdLibVersionIsDb = isDb;
+        }
+
+        /// <summary>
+        /// The 分项 catalogs of the open project, numbered in their order in the project.
+        /// </summary>
+        public static List<XmFxEntry> GetXmFx(IDocumentWorkspace workspace, bool all)
+        {
+            return RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchUtils.AllCatalogs(workspace.Document)
+                .Select((c, i) => new { c, i }).Where(x => x.c is RaldaZa.QD2013.Model.Fxgc)
+                .Select(x => new XmFxEntry { Fxgc = new FxRef { Id = x.i, Catalog = x.c } }).ToList();
+        }
+
+        /// <summary>The material finders of the pricing (by unit project).</summary>
+        public static RaldaZa.QD2013.Model.DwZyClSbFinderCache DwZyClSbFinderCache { get; } = new RaldaZa.QD2013.Model.DwZyClSbFinderCache(RaldaZa.QD2013.Model.GcPayTaxMode.yb);
+
+        /// <summary>The history projects the pricing takes from.</summary>
+        public static DwZyClSbManagerCache DwZyClSbManagerCache { get; } = new DwZyClSbManagerCache();
+
+        /// <summary>Runs the deferred fillings the pricing kept.</summary>
+        public static void GldLoopNewBc_Item(IDocumentWorkspace workspace)
+        {
+            foreach (var item in workspace.GldLoopTakeNewBc())
+                item.Build();
+        }
+
+        public enum BatchType
+        {
+            组价
+        }
+
+        /// <summary>
+        /// A batch job changed the project: it is marked changed, so it asks to be saved.
+        /// </summary>
+        public static void BatchSetOriginalData(RaldaZa.QD2013.Model.Document document, BatchType type)
+        {
+            document.DirtyFlags.Dirty = true;
+        }
+
+        /// <summary>The project file's name (the part the history keeps).</summary>
+        public static void SetProjFileInfo(IDocumentWorkspace workspace, string path, out string relativeFilePath)
+        {
+            relativeFilePath = string.IsNullOrEmpty(path) ? "" : Path.GetFileName(path);
+        }
+
+        public static void RunInWaitDialog(Action job)
+        {
+            job();
+        }
+
+        /// <summary>Calculates the active catalog first (the estimate before the whole project).</summary>
+        public static void EstimatePriceCalc(IDocumentWorkspace workspace)
+        {
+            workspace.Calcer.CalcActiveCatalog(true);
+        }
+
+        /// <summary>
+        /// Calculates the whole project with the workspace's calculator; the handler is told when it is done.
+        /// </summary>
+        public static void RunSumCalc(IDocumentWorkspace workspace, Action<object, WaitWindowEventArgs> handler = null)
+        {
+            workspace.Calcer.CalcProject(true);
+            if (handler != null)
+                handler(workspace, new WaitWindowEventArgs());
+        }
+
+        /// <summary>An item the appendix does not allow is not priced: its search result is dropped.</summary>
+        public static void RemoveChenXsetItem(RaldaZa.QD2013.Model.Document document, RaldaZa.QD2013.Model.XmItem item)
+        {
+            item.SetSearchInfo(null);
+        }
+
+        private static readonly ClcxManager clcxManager = new ClcxManager();
+
+        public static ClcxManager GetClcxManager()
+        {
+            return clcxManager;
+        }
+
+        /// <summary>Gives the item a tag of its own for a while; returns the tag it had.</summary>
+        public static string ReserveTempChangeTagXm(RaldaZa.QD2013.Model.XmItem item)
+        {
+            string old = item.Tag;
+            item.Tag = Guid.NewGuid().ToString("N");
+            return old;
+        }
+
+        public static void RestorePrevChangeTagXm(IDocumentWorkspace workspace, RaldaZa.QD2013.Model.XmItem item, string tag)
+        {
+            item.Tag = tag;
+        }
+
+        /// <summary>The lines of an item as folded details.</summary>
+        public static List<FmlMx> GetGpFxFoldItems(RaldaZa.QD2013.Model.XmItem item)
+        {
+            return item.HLItems.Cast<RaldaZa.QD2013.Model.HLItem>().Select(l => new FmlMx { Line = l }).ToList();
+        }
+
+        /// <summary>A new ration of the bill item's kind (its code and name, no lines yet).</summary>
+        public static RaldaZa.QD2013.Model.XmItem FillNewForDeItem_Type(RaldaZa.QD2013.Model.XmItem qd)
+        {
+            return new RaldaZa.QD2013.Model.XmItem { BH = qd.BH, MC = qd.MC, DW = qd.DW };
+        }
+
+        /// <summary>The bill items of the 分项 (its number; -1: none) with the ration's 9-digit code.</summary>
+        public static List<RaldaZa.QD2013.Model.XmItem> FillNewForMatchPathSs_XmItem(RaldaZa.QD2013.Model.XmItem de, int fxId)
+        {
+            if (fxId < 0 || de.Document == null)
+                return new List<RaldaZa.QD2013.Model.XmItem>();
+            var fx = RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchUtils.AllCatalogs(de.Document).ElementAtOrDefault(fxId);
+            if (fx == null)
+                return new List<RaldaZa.QD2013.Model.XmItem>();
+            string code = de.BH.Length >= 9 ? de.BH.Substring(0, 9) : de.BH;
+            return fx.XmItems.Cast<RaldaZa.QD2013.Model.XmItem>().SelectMany(RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchUtils.BillItems).Where(x => x.BH.StartsWith(code)).ToList();
+        }
+
+        public static RaldaZa.QD2013.Model.XmItem FillNewForDeItem(RaldaZa.QD2013.Model.XmItem de)
+        {
+            return de;
+        }
+
+        /// <summary>The new ration, filled by the given filling.</summary>
+        public static object WriteForMixJsInfo_XmItem(RaldaZa.QD2013.Model.XmItem de, bool mix, object info, Func<RaldaZa.QD2013.Model.XmItem, RaldaZa.QD2013.Model.XmItem> fill)
+        {
+            return fill(de);
+        }
+
+        /// <summary>
+        /// 自动套定额 by appointment: the program keeps no appointed rations for bill items, so none is added.
+        /// </summary>
+        public static void AutoDirectQuotaWithAppoint(RaldaZa.QD2013.Model.Document document, CompositionEntity entity, RaldaZa.QD2013.Model.XmItem qd, object a, object b)
+        {
+        }
+
+        /// <summary>
+        /// 自动套定额 by rule: the program keeps no rules that name rations for bill items, so none is added.
+        /// </summary>
+        public static void AutoDirectQuotaWithRule(RaldaZa.QD2013.Model.Document document, CompositionEntity entity, RaldaZa.QD2013.Model.XmItem qd, object a, object b)
+        {
+        }
     }
 
     public static class FileUtil
@@ -100,6 +269,18 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             foreach (string dir in Directory.GetDirectories(source))
                 CopyDirectory(dir, Path.Combine(target, Path.GetFileName(dir)));
         }
+
+        /// <summary>The file's text; null when there is no such file.</summary>
+        public static string ReadFileAllText(string path)
+        {
+            return File.Exists(path) ? File.ReadAllText(path, Encoding.UTF8) : null;
+        }
+
+        public static void WriteToFile(string path, string text)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text, Encoding.UTF8);
+        }
     }
 
     /// <summary>
@@ -122,6 +303,14 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         {
             return File.ReadAllLines(AttachPath(name), Encoding.UTF8).Where(l => l.Length > 0).ToList();
         }
+
+        /// <summary>
+        /// The catalog a pricing range names (its number among the project's catalogs), else the project.
+        /// </summary>
+        public static RaldaZa.QD2013.Model.GcCatalog WriteForCatalogId(RaldaZa.QD2013.Model.Document document, RaldaZa.QD2013.QDBusiness.工程历史数据查询.LocalCompositionApplyRange range)
+        {
+            return (range.ReferAttr3Int == null ? null : RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchUtils.AllCatalogs(document).ElementAtOrDefault(range.ReferAttr3Int.Value)) ?? document;
+        }
     }
 
     public static class StringUtil
@@ -133,6 +322,11 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         public static bool IsIgnoreFile(string name)
         {
             return string.IsNullOrEmpty(name) || name.StartsWith(".") || name.StartsWith("~$") || string.Equals(name, "Thumbs.db", StringComparison.OrdinalIgnoreCase);
+        }
+
+        public static bool IsExsitFile(this string path)
+        {
+            return File.Exists(path);
         }
     }
 }

@@ -1,14 +1,11 @@
 using RaldaZa.Framework.Core;
-using RaldaZa.Framework.Core.SmartThread;
-using RaldaZa.QD2013.Common;
+using RaldaZa.Framework.Core.WinForm.WaitForm;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.Interface;
 using RaldaZa.QD2013.WorkSpace.Forms;
 using RaldaZa.QD2013.QDBusiness.工程历史数据查询;
-using RaldaZa.QD2013.QDCommon.BaseClasses;
 using QdInfo = RaldaZa.QD2013.QDBusiness.工程历史数据查询.QdInfo;
 using RaldaZa.QD2013.QDCommon.Interface;
-using RaldaZa.QD2013.WorkSpace.ActionNew;
 using System;
 using System.IO;
 using System.Linq;
@@ -93,7 +90,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             // When there is no settings file, default parameters are stored on the active view.
             if (string.IsNullOrEmpty(prefixContent))
             {
-                workspace.ViewMode.ActiveView.SetTagThrityValue("localcomposition.ini:", new LocalCompositionParams());
+                workspace.SetTagThrityValue("localcomposition.ini:", new LocalCompositionParams());
             }
 
             LocalCompositionParams model = string.IsNullOrEmpty(prefixContent) ? null : (LocalCompositionParams)ClassJsonUtil.TryDeserializeObject(prefixContent, typeof(LocalCompositionParams));
@@ -102,13 +99,16 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 model = new LocalCompositionParams();
 
             // The dialog is built under the version cache that matches the stored IsDb.
-            var frm = CommonUtil.QdLibVersionCache(model.ApplyRange.IsDb, () => new AGPat(model));
+            var frm = CommonUtil.QdLibVersionCache(model.ApplyRange.IsDb, () => new LocalSmartCompositionForm(workspace?.Document, this));
 
             DialogResult dr;
 
             try
             {
                 dr = frm.ShowDialog();
+                // The window's choices (its part of the project, its bill range) go into the settings.
+                if (dr != DialogResult.Cancel)
+                    model.Take(frm.GetParams(), workspace);
             }
             finally
             {
@@ -139,6 +139,16 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 DoQdZj(model, true);
             }
 
+            // The rations put in are one step to undo: they are taken out again and the project calculated.
+            var filled = workspace.TakeLocalCompositionFilled();
+            if (filled.Count > 0)
+                return new WorkspaceHistoryMemento(workspace, () =>
+                {
+                    foreach (var f in filled)
+                        f.Item1.XmItems.Remove(f.Item2);
+                    workspace.Calcer.CalcProject(true);
+                });
+
             return null;
         }
 
@@ -146,7 +156,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         {
             _isTestOrBuildIdx = isTestOrBuildIdx;
 
-            var xms = workspace.WorkSpaceDocument.XiangMu;
+            var xms = workspace.Document;
             // All bill limit prices are removed before pricing starts.
             xms.DeleteAllQdLimitPrice();
             
@@ -155,7 +165,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
             var allFxList = CommonUtil.GetXmFx(workspace, true).Select(t => t.Fxgc.Id).ToList();
             var totalXmItem = new List<XmItem>();
-            var xmItem = workspace.WorkSpaceDocument.XiangMu;
+            var xmItem = workspace.Document;
 
             RaldazaWaitDialog.Show((IWaitDialogChanger w) =>
             {
@@ -290,8 +300,8 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 // After pricing, the steps run in order: baseline data, file info, estimate, then
                 // the sum calculation. The logged time covers the sum calculation and the final
                 // wait dialog.
-                CommonUtil.BatchSetOriginalData(workspace.WorkSpaceDocument.XiangMu, CommonUtil.BatchType.组价);
-                CommonUtil.SetProjFileInfo(workspace, workspace.WorkSpaceDocument.SourceFileFullName, out string relativeFilePath);
+                CommonUtil.BatchSetOriginalData(workspace.Document, CommonUtil.BatchType.组价);
+                CommonUtil.SetProjFileInfo(workspace, workspace.Document.FileName, out string relativeFilePath);
 
                 CommonUtil.RunInWaitDialog(() => CommonUtil.EstimatePriceCalc(workspace));
 
@@ -462,7 +472,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                                 return null;
 
                             return CommonUtil.WriteForMixJsInfo_XmItem(newDeItem, true, null, CommonUtil.FillNewForDeItem);
-                        },workspace.WorkSpaceDocument.XiangMu.KvData.GetQdRelationWithParentInfo())
+                        },workspace.Document.KvData.GetQdRelationWithParentInfo())
                     });
             }
         }
@@ -482,7 +492,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             zzsjCache.WriteZc();
 
             // Makes the loop apply data to every XmItem in each JsList.
-            workspace.WorkSpaceDocument.XiangMu.SmartLoopApplyData = x => x.SelectMany(y => y.JsList).OfType<XmItem>();
+            workspace.Document.SmartLoopApplyData = x => x.SelectMany(y => y.JsList).OfType<XmItem>();
 
             Action<object, WaitWindowEventArgs> action = (sender, args) =>
             {
@@ -544,7 +554,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                     if (!bqItem.GetBool("1F_IsGPFz", false))
                         continue;
 
-                    workspace.WorkSpaceDocument.GldInsertGaitElement(new Location(workspace.WorkSpaceDocument.XiangMu, tag),
+                    workspace.Document.GldInsertGaitElement(new Location(workspace.Document, tag),
                         new GldMx
                         {
                             FmlMxList = dataMx
@@ -570,7 +580,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
         private RaldaZa.QD2013.Model.GcCatalog GetTargetCatalog(LocalCompositionApplyRange range)
         {
-            return AttachUtil.WriteForCatalogId(workspace.WorkSpaceDocument.XiangMu, range);
+            return AttachUtil.WriteForCatalogId(workspace.Document, range);
         }
         /// <summary>
         /// Each path type yields the bill items to price. A missing ReferAttr3Int becomes head
@@ -582,32 +592,36 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             switch (range.PathType)
             {
                 case GCHelper.SearchScopeGuide.SearchType.工程:
-                    ret = workspace.WorkSpaceDocument.XiangMu.GetAllRange(Filter.True<IXmItem>(), t => t.ItemKind == XmItemKind.Qingdan);
+                    ret = workspace.Document.GetAllRange(Filter.True<IXmItem>(), t => t.ItemKind == XmItemKind.Qingdan);
                     break;
                 case GCHelper.SearchScopeGuide.SearchType.文件夹:
-                    ret = workspace.WorkSpaceDocument.XiangMu.GetAllRange(new Filter<IXmItem>(headIndex: range.ReferAttr3Int ?? -1),
+                    ret = workspace.Document.GetAllRange(new Filter<IXmItem>(headIndex: range.ReferAttr3Int ?? -1),
                        t => t.ItemKind == XmItemKind.Qingdan);
                     // Folder scope also adds the item from the invite cache.
-                    ret.Add(range.WriteforInviteCache(workspace.WorkSpaceDocument.XiangMu));
+                    ret.Add(range.WriteforInviteCache(workspace.Document));
                     break;
                 case GCHelper.SearchScopeGuide.SearchType.清单:
                     if (range.ReferAttr3Int != null)
-                        ret = new List<XmItem> { workspace.WorkSpaceDocument.XiangMu.GetItemById(range.ReferAttr3Int) };
+                        ret = new List<XmItem> { workspace.Document.GetItemById(range.ReferAttr3Int) };
                     else
-                        ret = new List<XmItem> { range.WriteforInviteCache(workspace.WorkSpaceDocument.XiangMu) };
+                        ret = new List<XmItem> { range.WriteforInviteCache(workspace.Document) };
                     break;
                 case GCHelper.SearchScopeGuide.SearchType.单位工程:
                 case GCHelper.SearchScopeGuide.SearchType.专业:
-                    ret = workspace.WorkSpaceDocument.XiangMu.GetAllRange(new Filter<IXmItem>(headIndex: range.ReferAttr3Int ?? -1),
+                    ret = workspace.Document.GetAllRange(new Filter<IXmItem>(headIndex: range.ReferAttr3Int ?? -1),
                        t => t.ItemKind == XmItemKind.Qingdan);
                     break;
                 case GCHelper.SearchScopeGuide.SearchType.分部工程:
                 case GCHelper.SearchScopeGuide.SearchType.分项:
-                    ret = workspace.WorkSpaceDocument.XiangMu.GetAllRange(Filter.HeadIndex<IXmItem>(x => x.ItemKind == XmItemKind.Qingdan, range.ReferAttr3Int ?? -1));
+                    ret = workspace.Document.GetAllRange(Filter.HeadIndex<IXmItem>(x => x.ItemKind == XmItemKind.Qingdan, range.ReferAttr3Int ?? -1));
                     break;
                 default:
                     return null;
             }
+
+            // Without 应用全部清单项, only the bill items that have no rations yet are priced.
+            if (!isMatchAllQd)
+                ret = ret.Where(t => t != null && t.XmItems.Count == 0).ToList();
 
             return ret;
         }
@@ -653,9 +667,9 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                     var searches = new Func<QdInfo>[]
                     {
                         () => (qd.GetSearchInfo()).DoGc_LocalMarch(qd.NodeIideology),
-                        () => (qd.GetSearchInfo()).DoGc_LocalMarch(qd.NodeIideology, Path.GetFileName(workspace.WorkSpaceDocument.SourceFileFullName)),
-                        () => (qd.GetSearchInfo()).DoGc_LocalMarch(qd.NodeIideology, null, new Filter<string>(new[] { workspace.WorkSpaceDocument.SourceFileFullName },
-                            x => Path.GetFileName(x) != Path.GetFileName(workspace.WorkSpaceDocument.SourceFileFullName)))
+                        () => (qd.GetSearchInfo()).DoGc_LocalMarch(qd.NodeIideology, Path.GetFileName(workspace.Document.FileName)),
+                        () => (qd.GetSearchInfo()).DoGc_LocalMarch(qd.NodeIideology, null, new Filter<string>(new[] { workspace.Document.FileName },
+                            x => Path.GetFileName(x) != Path.GetFileName(workspace.Document.FileName)))
                     };
 
                     foreach (var search in searches)
@@ -690,7 +704,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             // Qdjjfy.
             var dataLow = historyDataUtilNew.FxCalcComponentNew.DoCompositionOnePrice(xminfo, new FxCalcComponentNew.CompositionOnePriceContext
             {
-                CanUseJY=new XmPriceUtil().CanUseJY(workspace.WorkSpaceDocument.XiangMu,curQd),
+                CanUseJY=new XmPriceUtil().CanUseJY(workspace.Document,curQd),
 
                 LibtypePrice = true,
                 FillData = curQd,
@@ -723,11 +737,11 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                             {
                                 // Appointed quotas are tried first; rule-based matching runs only
                                 // when that leaves no details.
-                                CommonUtil.AutoDirectQuotaWithAppoint(workspace.WorkSpaceDocument.XiangMu, entityItem, curQd, null, null);
+                                CommonUtil.AutoDirectQuotaWithAppoint(workspace.Document, entityItem, curQd, null, null);
 
                                 if(entityItem.Mxs.Count==0)
                                 {
-                                    CommonUtil.AutoDirectQuotaWithRule(workspace.WorkSpaceDocument.XiangMu, entityItem, curQd, null, null);
+                                    CommonUtil.AutoDirectQuotaWithRule(workspace.Document, entityItem, curQd, null, null);
                                 }
                             }
 
@@ -784,7 +798,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                             #region
                             // The unit-price formula is rewritten only when JSDJ applies and the
                             // entity is not main material; an empty formula is left as is.
-                            if (new XmPriceUtil(CommonUtil.GetClcxManager()).CanUseJSDJ(workspace.WorkSpaceDocument.XiangMu, curQd) && !entityItem.IsZc())
+                            if (new XmPriceUtil(CommonUtil.GetClcxManager()).CanUseJSDJ(workspace.Document, curQd) && !entityItem.IsZc())
                             {
 
                                 var formulaStr = curQd.ItemFormula.ItemFormula_DJ;
@@ -820,7 +834,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             if (!CommonUtil.EpApp.ExecutablePath(selectPath).IsExsitFile())
                 FileUtil.WriteToFile(CommonUtil.EpApp.ExecutablePath(selectPath),
                     ClassJsonUtil.JavaScriptWithIntelligenceSerializeObject(model));
-            var frm = CommonUtil.QdLibVersionCache(model.ApplyRange.IsDb, () => new AGPat(model));
+            var frm = CommonUtil.QdLibVersionCache(model.ApplyRange.IsDb, () => new LocalSmartCompositionForm(workspace?.Document, this));
 
             if (DialogResult.OK == frm.ShowDialog())
             {

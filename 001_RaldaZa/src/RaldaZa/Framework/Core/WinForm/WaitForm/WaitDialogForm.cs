@@ -205,6 +205,25 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
         }
 
         /// <summary>
+        /// A failure of the job, shown to the user.
+        /// </summary>
+        public static void ShowError(string text)
+        {
+            MessageBox.Show(text, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        /// <summary>
+        /// The progress handler of a job that has no wait dialog of its own: asked once, when the job is done.
+        /// </summary>
+        public static void UpdateProcess(Action<object, RaldaZa.Framework.Core.WaitWindowEventArgs> handler)
+        {
+            handler(null, new RaldaZa.Framework.Core.WaitWindowEventArgs());
+        }
+
+        /// <summary>The statistics of the details filled by the last job (none: null).</summary>
+        public static object StatMx { get; set; }
+
+        /// <summary>
         /// Runs the job while the wait dialog shows, handing it the dialog to report its steps to.
         /// </summary>
         public static void Show(Action<RaldaZa.Framework.Core.IWaitDialogChanger> job)

@@ -81,6 +81,29 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             Description = description;
         }
 
+        public string WaitText { get; set; }
+
+        public void InvokeWaitText(int done)
+        {
+            WaitText = "已完成 " + done;
+            SetDescription(WaitText);
+        }
+
+        public System.Threading.Tasks.ParallelOptions ParallelOptions { get; } = new System.Threading.Tasks.ParallelOptions();
+
+        public void ProgressChanged(string text, int percent)
+        {
+            WaitText = text;
+            SetDescription(text);
+        }
+
+        public bool UserCanceled { get { return false; } }
+
+        public void NextStep()
+        {
+            // Steps are not counted by this dialog: the next step's text comes with ProgressChanged.
+        }
+
         public void Close()
         {
         }
