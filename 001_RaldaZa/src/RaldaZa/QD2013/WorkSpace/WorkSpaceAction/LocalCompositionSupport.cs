@@ -84,9 +84,10 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
     /// </summary>
     public class Filter<T>
     {
-        public Filter(int headIndex = -1)
+        public Filter(int headIndex = -1, Func<T, bool> predicate = null)
         {
             HeadIndex = headIndex;
+            Predicate = predicate;
         }
 
         public Filter(IEnumerable<T> except, Func<T, bool> predicate)
@@ -103,7 +104,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
         public bool Pass(T value)
         {
-            return Predicate == null || Predicate(value);
+            return (Except == null || !Except.Contains(value)) && (Predicate == null || Predicate(value));
         }
     }
 
@@ -116,7 +117,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
         public static Filter<T> HeadIndex<T>(Func<T, bool> predicate, int headIndex)
         {
-            return new Filter<T>(headIndex) { };
+            return new Filter<T>(headIndex, predicate);
         }
     }
 
