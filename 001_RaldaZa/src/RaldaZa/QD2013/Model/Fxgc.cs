@@ -1095,5 +1095,11 @@ namespace RaldaZa.QD2013.Model
         {
             return this as T;
         }
+
+        /// <summary>
+        /// 由定额勘误增加的分项（勘误检查不把它算作原有项）
+        /// </summary>
+        public bool OprIsAdd { get; set; }
+
     }
 }

@@ -2728,5 +2728,19 @@ namespace RaldaZa.QD2013.Model {
                 return xm == null ? 0 : xm.Ident;
             }
         }
+
+        /// <summary>
+        /// 定额消耗量勘误：本行取另一行（source）的消耗量，并记下它的编号（createId）
+        /// </summary>
+        public void CopyReSources(HLItem source, string createId)
+        {
+            SL = source.SL;
+            ReSourceId = createId;
+        }
+
+        /// <summary>
+        /// 消耗量所取自的行的编号（定额消耗量勘误）
+        /// </summary>
+        public string ReSourceId { get; set; }
     }
 }

@@ -4457,6 +4457,11 @@ namespace RaldaZa.QD2013.Model
         /// <summary> 报表模板：the report template file the bill's listing is printed with </summary>
         [System.Xml.Serialization.XmlIgnore]
         public string GenListing { get; set; }
+
+        /// <summary>
+        /// 由定额勘误增加的定额（勘误检查不把它算作原有项）
+        /// </summary>
+        public bool OprIsAdd { get; set; }
     }
 
 

@@ -2,10 +2,12 @@ using RaldaZa.QD2013.Model.定额勘误.Oprs;
 using RaldaZa.QD2013.WorkSpace.Units;
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.QDBusiness.定额勘误
 {
-    public sealed class DekwSupplementDependencyIndex
+    public sealed class DekwSupplementDependencyIndex : IDisposable
     {
         private readonly List<EstablishmentOp> _ops;
 
@@ -212,6 +214,113 @@ namespace RaldaZa.QD2013.QDBusiness.定额勘误
             return "";
         }
 
+        private Document _document;
+
+        /// <summary>
+        /// The index of the prior files against the project: forward (the files' own steps) or, with reverse, the
+        /// steps the files would restore.
+        /// </summary>
+        public static DekwSupplementDependencyIndex Build(IEnumerable<NewDekwFile> priorForwardFiles, Document document, bool reverse)
+        {
+            var index = reverse
+                ? BuildReverseRestoreSuppressIndex(null, null, priorForwardFiles == null ? null : priorForwardFiles.ToList())
+                : Build(priorForwardFiles);
+            index._document = document;
+            return index;
+        }
+
+        /// <summary>
+        /// The project's rations of the code of de on which a prior file established a line; each is handed to the
+        /// collectors given.
+        /// </summary>
+        public IEnumerable<XmItem> Resolve(XmItem de, Action<XmItem> keep, Action<Fxgc> keepFxgc, EstablishIndexResolveMergedbc next)
+        {
+            if (de == null || !HasEstablishedHlForDebh(de.BH))
+            {
+                return new List<XmItem>();
+            }
+
+            var found = NewDekwFile.GetRations(_document).Where(x => x.BH == de.BH).ToList();
+            foreach (var x in found)
+            {
+                if (keep != null) keep(x);
+                var fxgc = FxgcOf(x, _document);
+                if (keepFxgc != null && fxgc != null) keepFxgc(fxgc);
+                if (next != null) next(x);
+            }
+
+            return found;
+        }
+
+        /// <summary>
+        /// Keys of a ration: its original code (what a correction file names).
+        /// </summary>
+        public static void AddAllReplaceKeysOfPhysical(HashSet<string> keys, XmItem de, Document document)
+        {
+            var key = GetOriginalActFromBG(de, document);
+            if (!string.IsNullOrEmpty(key))
+            {
+                keys.Add(key);
+            }
+        }
+
+        /// <summary>
+        /// Keys of a sub-project: those of every ration under its items.
+        /// </summary>
+        public static void AddAllReplaceKeysOfFxgc(HashSet<string> keys, Fxgc fxgc, Document document)
+        {
+            if (fxgc == null)
+            {
+                return;
+            }
+
+            foreach (XmItem x in fxgc.XmItems)
+            {
+                foreach (XmItem de in x.XmItems)
+                {
+                    AddAllReplaceKeysOfPhysical(keys, de, document);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The code the ration had in the library: the code it carries.
+        /// </summary>
+        public static string GetOriginalActFromBG(XmItem de, Document document)
+        {
+            return de == null ? null : de.BH;
+        }
+
+        /// <summary>
+        /// The sub-project of the project whose items hold the ration, if any.
+        /// </summary>
+        public static Fxgc FxgcOf(XmItem de, Document document)
+        {
+            if (de == null || document == null)
+            {
+                return null;
+            }
+
+            foreach (GcCatalog catalog in document.GetSelfAndChildby(c => c is Fxgc))
+            {
+                foreach (XmItem x in catalog.XmItems)
+                {
+                    if (x == de || x.XmItems.Contains(de))
+                    {
+                        return (Fxgc)catalog;
+                    }
+                }
+            }
+
+            return null;
+        }
+
+        public void Dispose()
+        {
+            _ops.Clear();
+            _document = null;
+        }
+
         private sealed class EstablishmentOp
         {
             public EstablishmentOp(string bhFw, string clbh, bool establish)
@@ -226,4 +335,9 @@ namespace RaldaZa.QD2013.QDBusiness.定额勘误
             public bool Establish { get; }
         }
     }
+
+    /// <summary>
+    /// Hands a ration reached by a correction file to the prior files' index.
+    /// </summary>
+    public delegate void EstablishIndexResolveMergedbc(XmItem de);
 }

@@ -10,6 +10,7 @@ using RaldaZa.QD2013.Model.定额勘误;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.WorkSpace;
 using RaldaZa.Framework;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.WorkSpace.Units
 {
@@ -41,7 +42,7 @@ namespace RaldaZa.QD2013.WorkSpace.Units
         {
             get
             {
-                var kwwjpath = PrFilePathHelper.FjConfigDir;
+                var kwwjpath = RaldaZa.QD2013.Utils.ProgramSetup.GetInstance().ContextSettingInfo.SystemDataPath + "\\Config";
                 kwwjpath = kwwjpath + "\\DeKw\\定额勘误清单映射.xml";
                 return kwwjpath;
             }
@@ -100,19 +101,27 @@ namespace RaldaZa.QD2013.WorkSpace.Units
         /// A correction is applied only when every lookup is unambiguous; zero or several matches
         /// skip it without notice.
         /// </summary>
+        /// <summary>
+        /// Every line of the project's rations.
+        /// </summary>
+        private List<HLItem> AllHLItemList
+        {
+            get { return NewDekwFile.GetRations(CurWorkSpace.Document).SelectMany(x => x.HLItems.Cast<HLItem>()).ToList(); }
+        }
+
         public void CheckDocument(DekwFile dekwFile, List<DekwItem> dekwItems)
         {
-            CurWorkSpace.Xmgc.AllXmItemList.ForEach(de =>
+            NewDekwFile.GetRations(CurWorkSpace.Document).ForEach(de =>
             {
                 // An item is collected when its DeName matches an errata entry, together with any
                 // items two Xmfxs levels down whose names also match.
-                if (dekwFile.Kwdes.Any(x => x.Mc == de.DeName))
+                if (dekwFile.Kwdes.Any(x => x.Mc == de.MC))
                 {
                     var xmItems = new List<XmItem>();
                     xmItems.Add(de);
-                    de.Xmfxs.ForEach(p => p.Xmfxs.ForEach(q =>
+                    de.XmItems.Cast<XmItem>().ToList().ForEach(p => p.XmItems.Cast<XmItem>().ToList().ForEach(q =>
                     {
-                        if (dekwFile.Kwdes.Any(x => x.Mc == q.DeName))
+                        if (dekwFile.Kwdes.Any(x => x.Mc == q.MC))
                         {
                             xmItems.Add(q);
                         }
@@ -120,30 +129,30 @@ namespace RaldaZa.QD2013.WorkSpace.Units
 
                     xmItems.ForEach(kw =>
                     {
-                        kw.Xmfxs.ForEach(fxgc =>
+                        kw.HLItems.Cast<HLItem>().ToList().ForEach(fxgc =>
                         {
                             // Single throws if two errata entries share this Mc. A substitution
                             // matches only when its BhFw is non-empty and equals the item's
                             // Numbers, and its Mc equals the row's SubItemName.
-                            var kwDekwHl = dekwFile.Kwdes.Single(p => p.Mc == kw.DeName).Kwhls.Where(h => h.BhFw.HasValue() && h.BhFw == kw.Numbers && h.Mc == fxgc.SubItemName);
+                            var kwDekwHl = dekwFile.Kwdes.Single(p => p.Mc == kw.MC).Kwhls.Where(h => h.BhFw.HasValue() && h.BhFw == kw.BH && h.Mc == fxgc.MC);
                             if (kwDekwHl.Count() == 1)
                             {
                                 var dekw = kwDekwHl.Single();
-                                var ysHl = CurWorkSpace.Xmgc.AllHLItemList.Where(h => h.Mc == dekw.Qdz && (dekw.Ddz.HasNoValue() ||!dekw.Ddz.HasNoValue()));
+                                var ysHl = AllHLItemList.Where(h => h.MC == dekw.Qdz && (dekw.Ddz.IsEmptyString() ||!dekw.Ddz.IsEmptyString()));
                                 // The whole project must hold exactly one substitution named Qdz
                                 // and exactly one named Ddz.
                                 if (ysHl.Count() == 1)
                                 {
-                                    var dhHl = CurWorkSpace.Xmgc.AllHLItemList.Where(h => h.Mc == dekw.Ddz && dekw.Qdz.HasValue());
+                                    var dhHl = AllHLItemList.Where(h => h.MC == dekw.Ddz && dekw.Qdz.HasValue());
                                     if (dhHl.Count() == 1)
                                     {
                                         // CopyReSources is called on the Ddz item's Xmgc with the
                                         // Qdz item's Xmgc and CreateId. Afterwards every machine
                                         // row of the Ddz item gets Priv 1.
-                                        dhHl.Single().Xmgc.CopyReSources(ysHl.Single().Xmgc, ysHl.Single().CreateId);
-                                        foreach (var jxFx in dhHl.Single().Xmgc.JxFxList)
+                                        dhHl.Single().CopyReSources(ysHl.Single(), ysHl.Single().BH);
+                                        foreach (var jxFx in (dhHl.Single().BcpItems?.Cast<HLItem>() ?? Enumerable.Empty<HLItem>()).Where(h => h.LB == "机械"))
                                         {
-                                            jxFx.Jcjxjl.Priv = 1;
+                                            jxFx.XGBJ = "1";
                                         }
                                         // One DekwItem is recorded per applied correction.
                                         dekwItems.Add(new DekwItem(dekw.BhFw, dekw.Qdz, dekw.Ddz){Type = dekw.Wzlx,QdUnit = dekw.Qddw, DdUnit = dekw.Dddw});

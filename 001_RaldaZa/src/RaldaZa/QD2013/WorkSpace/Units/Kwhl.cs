@@ -104,5 +104,18 @@ namespace RaldaZa.QD2013.WorkSpace.Units
                 this.newMc = value;
             }
         }
+
+        // The ration-consumption correction line (定额勘误清单映射): the ration code it applies to, the line name and
+        // table it sits in, the line named in the list (清单值) and in the ration (定额值), the position kind and the
+        // two units.
+        public string BhFw { get; set; }
+        public string Zzhlbz { get; set; }
+        public string Hlbz { get; set; }
+        public string Qdz { get; set; }
+        public string Ddz { get; set; }
+        public string Wzlx { get; set; }
+        public string Qddw { get; set; }
+        public string Dddw { get; set; }
+
     }
 }

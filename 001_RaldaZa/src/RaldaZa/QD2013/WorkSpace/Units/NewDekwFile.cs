@@ -4,6 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Xml.Linq;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.Model.定额勘误.Oprs;
+using RaldaZa.QD2013.QDBusiness.定额勘误;
 
 namespace RaldaZa.QD2013.WorkSpace.Units
 {
@@ -207,7 +210,7 @@ namespace RaldaZa.QD2013.WorkSpace.Units
             // enables the block below. NewAquantity then falls back to 0 and H becomes the negated
             // old quantity.
             bool hasNewAquantity = HasAttribute(hl, "新消耗量", "解析消耗量", "表达式", "新工程量", "新数量", "工程量", "表达式值", "数量", "数量表达式");
-            newKwhl.OldAquantity = ParseDoubleAttributeFirst(hl, "原消耗量", "消耗量", "原工程量", "原数量");
+            newKwhl.OldHl = ParseDoubleAttributeFirst(hl, "原消耗量", "消耗量", "原工程量", "原数量");
             // Required attributes: a missing one throws and aborts the whole file.
             newKwhl.OldYsl = Convert.ToString(hl.Attribute("原预算量").Value);
             newKwhl.OldKssl = Convert.ToString(hl.Attribute("原扣损量").Value);
@@ -215,9 +218,9 @@ namespace RaldaZa.QD2013.WorkSpace.Units
             {
                 // The name list must match the one above. The first name that parses wins, e.g.
                 // 新消耗量="abc" with 表达式="1.2" gives 1.2.
-                newKwhl.NewAquantity = ParseDoubleAttributeFirst(hl, "新消耗量", "解析消耗量", "表达式", "新工程量", "新数量", "工程量", "表达式值", "数量", "数量表达式");
+                newKwhl.NewHl = ParseDoubleAttributeFirst(hl, "新消耗量", "解析消耗量", "表达式", "新工程量", "新数量", "工程量", "表达式值", "数量", "数量表达式");
                 // Change in quantity, e.g. old 2.5 and new 3 give H = 0.5.
-                newKwhl.H = newKwhl.NewAquantity - newKwhl.OldAquantity;
+                newKwhl.H = newKwhl.NewHl - newKwhl.OldHl;
                 newKwhl.NewYsl = FirstNonEmpty(
                     GetDedjAttr(hl, "新预算量"),
                     GetDedjAttr(hl, "预算量"),
@@ -243,7 +246,7 @@ namespace RaldaZa.QD2013.WorkSpace.Units
                 newKwhl.HTm = newKwhl.NewHmtsl - newKwhl.OldHmtsl;
                 // Set only when a new quantity exists, so rows without one keep the default
                 // Modify.
-                newKwhl.Modify = ResolveHlModifyField(newKwhl);
+                newKwhl.ModifyField = ResolveHlModifyField(newKwhl);
             }
             return newKwhl;
         }
@@ -494,6 +497,194 @@ namespace RaldaZa.QD2013.WorkSpace.Units
             get { return _newKwdes; }
             set { _newKwdes = value; }
         }
+
+        #region 勘误检查与执行
+        /// <summary>
+        /// 检查的工程（NewDekwHelper 读入文件时给出）
+        /// </summary>
+        public Document Document { get; set; }
+
+        /// <summary>
+        /// 文件已取消执行（它的勘误被撤回，不再算作已建立的项）
+        /// </summary>
+        public bool IsFk { get; set; }
+
+        /// <summary>
+        /// 文件参与显示与检查
+        /// </summary>
+        public bool IsEnable { get; set; } = true;
+
+        /// <summary>
+        /// 按发布时间、编号排定的执行顺序（从 1 起）
+        /// </summary>
+        public int Sx { get; set; }
+
+        /// <summary>
+        /// 检查得出的勘误步骤（每条定额的一行一步）
+        /// </summary>
+        public List<DekwOpr> NewDekwOprsList { get; set; } = new List<DekwOpr>();
+
+        /// <summary>
+        /// 本文件修改了其中行的定额、为之补充行的定额、替换了行名称的定额
+        /// </summary>
+        public List<XmItem> AdjustmentItems { get; } = new List<XmItem>();
+        public List<XmItem> NewItems { get; } = new List<XmItem>();
+        public List<XmItem> ReplaceItems { get; } = new List<XmItem>();
+
+        /// <summary>
+        /// 检查信息：文件点名的、工程中有的定额
+        /// </summary>
+        public List<string> CheckMessages { get; } = new List<string>();
+
+        /// <summary>
+        /// 工程的定额：各清单项下的子项
+        /// </summary>
+        public static List<XmItem> GetRations(Document doc)
+        {
+            var list = new List<XmItem>();
+            if (doc == null) return list;
+            foreach (XmItem x in doc.GetXmItems(true, true))
+                foreach (XmItem de in x.XmItems)
+                    if (!list.Contains(de)) list.Add(de);
+            return list;
+        }
+
+        static HLItem FindHl(XmItem de, string mc, string findSubStr)
+        {
+            var lines = de.HLItems.Cast<HLItem>();
+            if (!string.IsNullOrEmpty(mc))
+                return lines.FirstOrDefault(h => h.MC == mc);
+            return string.IsNullOrEmpty(findSubStr) ? null : lines.FirstOrDefault(h => h.MC != null && h.MC.Contains(findSubStr));
+        }
+
+        /// <summary>
+        /// 正向检查：工程中编号为文件所列编号的定额，文件给出的行（按原名称或查找子串找到）改为新消耗量、新名称，
+        /// 定额缺的空缺行补上；每条定额一条检查信息，每行一步。
+        /// </summary>
+        public static void CheckData(NewDekwFile file, List<NewDekwItem> items)
+        {
+            CheckData(file, items, false, null);
+        }
+
+        /// <summary>
+        /// 反向检查：已按文件勘误过的定额（行已是新名称、新消耗量）还原为原值；前后文件已建立的行不还原。
+        /// </summary>
+        public static void CheckDataReverse(NewDekwFile file, List<NewDekwItem> items, IList<NewDekwFile> forwardPrefixFiles, IList<NewDekwFile> reverseSuffixFiles)
+        {
+            var index = DekwSupplementDependencyIndex.BuildReverseRestoreSuppressIndex(file, forwardPrefixFiles, reverseSuffixFiles);
+            CheckData(file, items, true, index);
+        }
+
+        static void CheckData(NewDekwFile file, List<NewDekwItem> items, bool reverse, DekwSupplementDependencyIndex suppress)
+        {
+            if (file == null || items == null || file.NewKwdes == null) return;
+            file.NewDekwOprsList.Clear();
+            file.AdjustmentItems.Clear();
+            file.NewItems.Clear();
+            file.ReplaceItems.Clear();
+            foreach (XmItem de in GetRations(file.Document))
+            {
+                foreach (NewKwde kwde in file.NewKwdes.Where(k => !string.IsNullOrEmpty(k.BhFw) && k.BhFw == de.BH))
+                {
+                    var item = new NewDekwItem { File = file, Kwde = kwde, DETail = de, Debh = de.BH, Demc = de.MC, Apply = true };
+                    foreach (NewKwhl kwhl in kwde.NewKwhls ?? new List<NewKwhl>())
+                    {
+                        bool hasNew = !string.IsNullOrEmpty(kwhl.ModifyField);
+                        string newMc = string.IsNullOrEmpty(kwhl.NewMc) ? null : kwhl.NewMc;
+                        HLItem hl = reverse ? FindHl(de, newMc ?? kwhl.OldMc, kwhl.FindSubStr) : FindHl(de, kwhl.OldMc, kwhl.FindSubStr);
+                        if (hl == null) continue;
+                        if (reverse && suppress != null && suppress.HasEstablishedHl(de.BH, hl.BH)) continue;
+                        var opr = new DekwCommonHlOpr
+                        {
+                            Kind = DekwOprKind.Modify,
+                            BhFw = de.BH,
+                            Clbh = hl.BH,
+                            XskOldValue = hl.SL,
+                            XskNewValue = hasNew ? (reverse ? kwhl.OldHl : kwhl.NewHl) : (double?)null,
+                            NewMc = newMc == null ? null : (reverse ? kwhl.OldMc : newMc),
+                            IsUnOpr = reverse
+                        };
+                        if (opr.XskNewValue == null && opr.NewMc == null) continue;
+                        if (opr.XskNewValue == hl.SL && (opr.NewMc == null || opr.NewMc == hl.MC)) continue;
+                        item.Oprs.Add(opr);
+                        if (!file.AdjustmentItems.Contains(de)) file.AdjustmentItems.Add(de);
+                        if (opr.NewMc != null && !file.ReplaceItems.Contains(de)) file.ReplaceItems.Add(de);
+                    }
+                    foreach (NewKwkh kwkh in reverse ? new List<NewKwkh>() : kwde.NewKwkhs ?? new List<NewKwkh>())
+                    {
+                        if (string.IsNullOrEmpty(kwkh.FindSubStr) || FindHl(de, null, kwkh.FindSubStr) != null) continue;
+                        item.Oprs.Add(new DekwSupplementHlOpr { Kind = DekwOprKind.Add, BhFw = de.BH, Clbh = kwkh.NewGljr, Mc = kwkh.FindSubStr, Sl = kwkh.NewAquantity });
+                        if (!file.NewItems.Contains(de)) file.NewItems.Add(de);
+                    }
+                    if (item.Oprs.Count == 0) continue;
+                    item.Message = string.Format("定额[{0}]{1}：{2}{3}处", de.BH, de.MC, reverse ? "还原" : "勘误", item.Oprs.Count);
+                    file.NewDekwOprsList.AddRange(item.Oprs);
+                    items.Add(item);
+                }
+            }
+            AddDebhCheckMessages(file, items.Where(x => x.File == file).ToList());
+        }
+
+        /// <summary>
+        /// 检查信息：所给各项的定额编号一条（同编号只记一次）
+        /// </summary>
+        public static void AddDebhCheckMessages(NewDekwFile file, List<NewDekwItem> items)
+        {
+            if (file == null || items == null) return;
+            foreach (NewDekwItem item in items)
+            {
+                string message = item.Message ?? string.Format("定额[{0}]{1}", item.Debh, item.Demc);
+                if (!file.CheckMessages.Contains(message)) file.CheckMessages.Add(message);
+            }
+        }
+
+        /// <summary>
+        /// 执行所选项的勘误步骤：所执行的步骤记在各项的撤销步骤中
+        /// </summary>
+        public static void Execute(IEnumerable<NewDekwItem> items)
+        {
+            foreach (NewDekwItem item in items.Where(x => x.Apply))
+            {
+                item.UndoOprs.Clear();
+                foreach (DekwOpr opr in item.Oprs)
+                {
+                    DekwOpr undo = opr.Execute(item.DETail);
+                    if (undo != null) item.UndoOprs.Insert(0, undo);
+                }
+            }
+        }
+
+        // The four usage walks hand a ration the file adjusts, adds lines to or replaces lines of to the callers'
+        // collectors: the ration, the sub-project it sits in, and the resolver of the prior files' index.
+        public void ExpandAdjustmentTopTailUsage(XmItem x, Action<XmItem> keep, Action<Fxgc> keepFxgc, EstablishIndexResolveMergedbc resolve = null)
+        {
+            ExpandUsage(x, keep, keepFxgc, resolve);
+        }
+
+        public void ExpandNewTopHalfUsage(XmItem x, Action<XmItem> keep, Action<Fxgc> keepFxgc, EstablishIndexResolveMergedbc resolve = null)
+        {
+            ExpandUsage(x, keep, keepFxgc, resolve);
+        }
+
+        public void ExpandReplaceOldTopTailUsage(XmItem x, Action<XmItem> keep, Action<Fxgc> keepFxgc, EstablishIndexResolveMergedbc resolve = null)
+        {
+            ExpandUsage(x, keep, keepFxgc, resolve);
+        }
+
+        public void ExpandReplaceNewTopHemUsage(XmItem x, Action<XmItem> keep, Action<Fxgc> keepFxgc, EstablishIndexResolveMergedbc resolve = null)
+        {
+            ExpandUsage(x, keep, keepFxgc, resolve);
+        }
+
+        void ExpandUsage(XmItem x, Action<XmItem> keep, Action<Fxgc> keepFxgc, EstablishIndexResolveMergedbc resolve)
+        {
+            if (x == null) return;
+            if (keep != null) keep(x);
+            Fxgc fxgc = DekwSupplementDependencyIndex.FxgcOf(x, Document);
+            if (keepFxgc != null && fxgc != null) keepFxgc(fxgc);
+            if (resolve != null) resolve(x);
+        }
+        #endregion
     }
     #region 单位工程（单位工程信息配置）
     /// <summary>
@@ -595,6 +786,11 @@ namespace RaldaZa.QD2013.WorkSpace.Units
             get { return _newKwDedjs; }
             set { _newKwDedjs = value; }
         }
+        /// <summary>
+        /// 目录勘误（ModifyOldPt）：被替换目录、替换后目录
+        /// </summary>
+        public string OldPath { get; set; }
+        public string NewPath { get; set; }
     }
     /// <summary>
     /// DIY项

@@ -209,6 +209,26 @@ namespace RaldaZa.QD2013.WorkSpace.Units
         public DekwItem()
         {
         }
+
+        /// <summary>
+        /// A consumption correction applied to the ration of code debh: the line named qdz gave its consumption
+        /// to the line named ddz.
+        /// </summary>
+        public DekwItem(string debh, string qdz, string ddz)
+        {
+            this.Debh = debh;
+            this.Clmc = qdz;
+            this.Act = ddz;
+        }
+
+        /// <summary>
+        /// 位置类型、清单单位、定额单位
+        /// </summary>
+        public string Type { get; set; }
+
+        public string QdUnit { get; set; }
+
+        public string DdUnit { get; set; }
     }
 }
 
@@ -263,11 +283,11 @@ namespace RaldaZa.QD2013.WorkSpace.Units
                 // XMLX "A" and Xmid 12 give "D:\Data\KWWJ_A_12\".
                 return string.Concat(new object[]
                 {
-                    Application.DataFolder,
+                    RaldaZa.QD2013.Utils.ProgramSetup.GetInstance().ContextSettingInfo.SystemDataPath,
                     @"\KWWJ_",
-                    Application.XMLX,
+                    this.CurDocument.ProjectType,
                     @"_",
-                    this.CurDocument.Xmid,
+                    this.CurDocument.Id,
                     @"\"
                 });
             }
@@ -278,6 +298,8 @@ namespace RaldaZa.QD2013.WorkSpace.Units
             if (Directory.Exists(this.KwwjPath))
             {
                 this.DekwFiles = OperationXmlDAO.GetKwwjFiles(this.KwwjPath);
+                // The files are checked against this helper's project.
+                this.DekwFiles.ForEach(f => f.Document = this.CurDocument);
             }
             else
             {
@@ -301,7 +323,7 @@ namespace RaldaZa.QD2013.WorkSpace.Units
             // results are copied back by index rather than by rebuilding the list, so the caller's
             // instance holds the new order and fixed-size lists such as arrays also work.
             List<NewDekwFile> sorted = (from f in files
-            orderby f.FbDate, f.ID
+            orderby f.FbSj, f.Id
             select f).ToList<NewDekwFile>();
             for (int i = 0; i < sorted.Count; i++)
             {
@@ -329,7 +351,7 @@ namespace RaldaZa.QD2013.WorkSpace.Units
             {
                 return false;
             }
-            return NewDekwHelper.IsPublishedOnOrBefore(file, pivot.FbDate, pivot.ID);
+            return NewDekwHelper.IsPublishedOnOrBefore(file, pivot.FbSj, pivot.Id);
         }
 
         public static bool IsPublishedOnOrBefore(NewDekwFile file, DateTime pivotDate, int pivotId)
@@ -337,7 +359,7 @@ namespace RaldaZa.QD2013.WorkSpace.Units
             // Compares by date first and uses ID only to break ties, and the full DateTime
             // including its time part is compared. For example, with the same date, a file with ID
             // 3 is on or before a pivot with ID 5, but not before one with ID 2.
-            return file.FbDate < pivotDate || (file.FbDate == pivotDate && file.ID <= pivotId);
+            return file.FbSj < pivotDate || (file.FbSj == pivotDate && file.Id <= pivotId);
         }
 
         public static bool IsPublishedAfter(NewDekwFile file, NewDekwFile pivot)
@@ -349,13 +371,13 @@ namespace RaldaZa.QD2013.WorkSpace.Units
         {
             // This is the exact complement of the DateTime overload of IsPublishedOnOrBefore for
             // the same pivot.
-            return file.FbDate > pivotDate || (file.FbDate == pivotDate && file.ID > pivotId);
+            return file.FbSj > pivotDate || (file.FbSj == pivotDate && file.Id > pivotId);
         }
 
         public static bool IsPublishedOnOrAfter(NewDekwFile file, NewDekwFile pivot)
         {
             // There is no null check, so a null file or pivot throws.
-            return file.FbDate > pivot.FbDate || (file.FbDate == pivot.FbDate && file.ID >= pivot.ID);
+            return file.FbSj > pivot.FbSj || (file.FbSj == pivot.FbSj && file.Id >= pivot.Id);
         }
 
         /// <summary>
@@ -370,12 +392,12 @@ namespace RaldaZa.QD2013.WorkSpace.Units
             }
             foreach (NewDekwFile file in files)
             {
-                file.Tz = 0;
+                file.Sx = 0;
             }
-            List<NewDekwFile> ordered = Enumerable.ToList<NewDekwFile>(Enumerable.ThenBy<NewDekwFile, int>(Enumerable.OrderBy<NewDekwFile, DateTime>(files, (NewDekwFile f) => f.FbDate), (NewDekwFile f) => f.ID));
+            List<NewDekwFile> ordered = Enumerable.ToList<NewDekwFile>(Enumerable.ThenBy<NewDekwFile, int>(Enumerable.OrderBy<NewDekwFile, DateTime>(files, (NewDekwFile f) => f.FbSj), (NewDekwFile f) => f.Id));
             for (int i = 0; i < ordered.Count; i++)
             {
-                ordered[i].Tz = i + 1;
+                ordered[i].Sx = i + 1;
             }
         }
 

@@ -394,5 +394,23 @@ namespace RaldaZa.QD2013.WorkSpace.Units
         }       
 
 
+
+        // The values a correction file's 混凝土 row gives beside the old and new consumption (OldHl, NewHl): the
+        // layer, find text and segment it is matched by, the old and new budget and loss amounts, the change of
+        // consumption (H), the loss unit, the bill key and the mould-table counts with their change (HTm).
+        public string Ptcd { get; set; }
+        public string FindSubStr { get; set; }
+        public string Seg { get; set; }
+        public string OldYsl { get; set; }
+        public string OldKssl { get; set; }
+        public double H { get; set; }
+        public string NewYsl { get; set; }
+        public string NewKssl { get; set; }
+        public string Kssldw { get; set; }
+        public string PtQdKey { get; set; }
+        public double OldHmtsl { get; set; }
+        public double NewHmtsl { get; set; }
+        public double HTm { get; set; }
+
     }
 }

@@ -123,6 +123,17 @@ namespace RaldaZa.QD2013.WorkSpace.Units
             // Always returns false, even when Exps has entries.
             return false;
         }
+
+        // The values a correction file's 空缺行 (a line the ration lacks) gives: the line node and find text, its
+        // consumption, budget and loss amounts, the field it fills and its count.
+        public string NewGljr { get; set; }
+        public string FindSubStr { get; set; }
+        public double NewAquantity { get; set; }
+        public string NewYsl { get; set; }
+        public string NewKssl { get; set; }
+        public string Modify { get; set; }
+        public double? NewGljs { get; set; }
+
     }
 
     

@@ -90,5 +90,16 @@ namespace RaldaZa.QD2013.Model.定额勘误.Oprs
         /// 执行前所取的备忘录，撤销步骤用它还原被修改的行
         /// </summary>
         public IMemento m { get; set; }
+
+        /// <summary>
+        /// 步骤所勘误的定额编号；之前的编号（定额编号被勘误时）
+        /// </summary>
+        public string BhFw { get; set; }
+        public string FormerBhFw { get; set; }
+
+        /// <summary>
+        /// 用户取消了此步
+        /// </summary>
+        public bool Deleted { get; set; }
     }
 }
