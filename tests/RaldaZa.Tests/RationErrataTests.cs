@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013.WorkSpace.Forms;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -62,6 +65,71 @@ namespace RaldaZa.Tests
             finally
             {
                 File.Delete(mapping);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        /// <summary>
+        /// A correction file in the project's correction folder (KWWJ_ under SystemData, named by the project's kind
+        /// and id), in the format the correction window reads: the ration of the code given has its line of the old
+        /// name corrected to the new name and the new consumption.
+        /// </summary>
+        private static string WriteErrataFile(Document doc, string deBh, string oldMc, double oldSl, string newMc, double newSl)
+        {
+            string dir = Path.Combine(ProgramSetup.GetInstance().ContextSettingInfo.SystemDataPath, "KWWJ_" + doc.ProjectType + "_" + doc.Id);
+            Directory.CreateDirectory(dir);
+            string path = Path.Combine(dir, "2024-01.xml");
+            new XElement("定额勘误", new XAttribute("Id", 1),
+                new XElement("文件信息", new XAttribute("文件名称", "2024年第一期定额勘误"), new XAttribute("文件执行", 0), new XAttribute("文件特征", 1),
+                    new XAttribute("修改配置文件", ""), new XAttribute("修改说明文件", path), new XAttribute("备注", "材料消耗量"), new XAttribute("发布时间", "2024-01-15")),
+                new XElement("计算规则",
+                    new XElement("专业", new XAttribute("编号范围", deBh), new XAttribute("操作类型", ""), new XAttribute("专业名称", "土建"),
+                        new XElement("混凝土", new XAttribute("片体层次", ""), new XAttribute("原名称", oldMc), new XAttribute("查找子串", ""), new XAttribute("分段", ""),
+                            new XAttribute("新名称", newMc), new XAttribute("原消耗量", oldSl), new XAttribute("原预算量", ""), new XAttribute("原扣损量", ""),
+                            new XAttribute("新消耗量", newSl), new XAttribute("扣损量单位", ""), new XAttribute("片体清单", ""))))).Save(path);
+            return dir;
+        }
+
+        [Fact]
+        public void RationErrata_ListsTheProjectsRationTheFileNames_AndExecutingGivesItTheCorrectedLine_AsOneStepThatIsUndone()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            XmItem item = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0);
+            ProjectCalculationTests.Item(unit, "010101002001", 4, 4, "人工", 1.0, 120.0, "材料", 2.0, 35.0);
+            XmItem de = item.XmItems[0];
+            string dir = WriteErrataFile(workspace.Document, de.BH, "材料3", 0.25, "水泥3", 0.3);
+            try
+            {
+                workspace.CalcProject(true);
+                Assert.Equal(230, de.DJ);
+
+                WorkspaceCommandsTests.RunAnswered("工程.定额勘误", Global.AppWorkspace);
+                新定额勘误窗体 form = 新定额勘误窗体._Form;
+                Assert.NotNull(form);
+                Application.DoEvents();
+                var results = (RaldaZa.UIControl.cxTreeList)form.Controls.Find("tl检测结果", true).Single();
+                Assert.Equal(new[] { "2024年第一期定额勘误" }, results.Nodes.Cast<TreeListNode>().Select(n => n.GetDisplayText(results.Columns[3])));
+                Assert.Equal(new[] { "定额[010101001001-定额]定额010101001001：勘误1处" },
+                    results.Nodes[0].Nodes.Cast<TreeListNode>().Select(n => n.GetDisplayText(results.Columns[4])));
+
+                ((Button)form.Controls.Find("button3", true).Single()).PerformClick();
+
+                Assert.Equal(new[] { "人工0", "水泥3", "机械6" }, de.HLItems.Cast<HLItem>().Select(l => l.MC));
+                Assert.Equal(new[] { 0.5, 0.3, 0.1 }, de.HLItems.Cast<HLItem>().Select(l => l.SL));
+                Assert.Equal(250, de.DJ);
+                Assert.Single(workspace.History.UndoStack);
+                // Checked again, the project holds nothing more to correct.
+                Assert.Empty(results.Nodes);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { "人工0", "材料3", "机械6" }, de.HLItems.Cast<HLItem>().Select(l => l.MC));
+                Assert.Equal(0.25, de.HLItems[1].SL);
+                Assert.Equal(230, de.DJ);
+            }
+            finally
+            {
+                新定额勘误窗体.CloseInstance();
+                Directory.Delete(dir, true);
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }

@@ -49,5 +49,13 @@ namespace RaldaZa
         {
             return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.SelectMany(arrays, a => a));
         }
+
+        /// <summary>
+        /// The items as a set (repeats once).
+        /// </summary>
+        public static System.Collections.Generic.HashSet<T> ToHS<T>(this System.Collections.Generic.IEnumerable<T> items)
+        {
+            return new System.Collections.Generic.HashSet<T>(items);
+        }
     }
 }

@@ -186,6 +186,32 @@ namespace RaldaZa.UIControl
                     : checkedCount > 0 || partly ? CheckState.Indeterminate : CheckState.Unchecked;
             }
         }
+
+        /// <summary>
+        /// 节点绑定的对象，作为所给类型（不是该类型时为 null）
+        /// </summary>
+        public static T GetItem<T>(this TreeListNode node) where T : class
+        {
+            return node.GetItem() as T;
+        }
+
+        /// <summary>
+        /// 节点的文字：所给列（为 null 时各可见列）的显示文字，以分隔符连接；withChildren 时接上子节点的
+        /// </summary>
+        public static string NodeToString(this TreeListNode node, TreeListColumn column, bool withChildren, string separator)
+        {
+            var parts = new System.Collections.Generic.List<string>();
+            foreach (TreeListColumn c in node.TreeList.Columns)
+                if (column == null ? c.Visible : c == column)
+                {
+                    string text = node.GetDisplayText(c);
+                    if (!string.IsNullOrEmpty(text)) parts.Add(text);
+                }
+            if (withChildren)
+                foreach (TreeListNode child in node.Nodes)
+                    parts.Add(child.NodeToString(column, true, separator));
+            return string.Join(separator, parts);
+        }
     }
 
     /// <summary>

@@ -439,5 +439,13 @@ namespace RaldaZa.Framework.Extension
                 return -1;
             return text.IndexOf(part, System.StringComparison.Ordinal);
         }
+
+        /// <summary>
+        /// The text holds the key (without regard to case); an empty key is found in any text.
+        /// </summary>
+        public static bool SmartSearch(this string value, string key)
+        {
+            return string.IsNullOrEmpty(key) || (value ?? "").IndexOf(key, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
     }
 }

@@ -11,19 +11,14 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
 using RaldaZa.QD2013.Model;
 using RaldaZa.Utility;
-using RaldaZa.Utility.Proj;
 using RaldaZa.QD2013.WorkSpace.Units;
 using RaldaZa.QD2013.WorkSpace;
 using DevExpress.XtraTreeList.Columns;
-using RaldaZa.QD2013.WorkSpace.Wzq;
 using RaldaZa.UIControl;
-using RaldaZa.Sys;
 using System.Collections;
 using RaldaZa.QD2013.Model.定额勘误.Oprs;
 using CalmeVik;
 using DevExpress.XtraEditors.Repository;
-using RaldaZa.QD2013.Model.定额勘误.Oprs.CkOprs;
-using RaldaZa.QD2013.WorkSpace.Units.工与料;
 using System.Runtime.Remoting.Contexts;
 using RaldaZa.Framework.Extension;
 
@@ -417,7 +412,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         {
             // The helper is built from the open workbook's path, and DekwFiles reads its file list
             // from then on.
-            dekwHelper = new NewDekwHelper(WorkSpace.FilesManager.KhWorkBook.FilePath);
+            dekwHelper = new NewDekwHelper(WorkSpace.Document);
             // Each Init resets every file's flags, so earlier choices are not carried over.
             DekwFiles.ForEach(f =>
             {
@@ -749,8 +744,28 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             return qx == fx.WsMd;
         }
 
+        /// <summary>
+        /// Shows the check's results: a row for each file that names rations of the project, under it a row for
+        /// each of those rations (whether it is applied, its place, the ration, the check message).
+        /// </summary>
         void Perform()
         {
+            tl检测结果.BeginUnboundLoad();
+            tl检测结果.ClearNodes();
+            int index = 0;
+            foreach (NewDekwFile dekwFile in DekwFiles.Where(f => f.Items.Count > 0))
+            {
+                TreeListNode fileNode = tl检测结果.AppendNode(new object[] { dekwFile.Tz, null, null, dekwFile.FileMc, null, dekwFile }, (TreeListNode)null);
+                foreach (NewDekwItem item in dekwFile.Items)
+                {
+                    TreeListNode node = tl检测结果.AppendNode(new object[] { item.Apply, null, (index++).ToString(), item.Debh + " " + item.Demc, item.Message, null }, fileNode);
+                    node.Tag = item;
+                    item.Node = node;
+                }
+            }
+            tl检测结果.ExpandAll();
+            tl检测结果.EndUnboundLoad();
+            AdjustStretchColumns();
         }
 
         void CheckData()
@@ -1199,7 +1214,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         /// Until Init creates the helper, every read returns a new empty list, so nothing added to
         /// it then is kept.
         /// </summary>
-        public IList<NewDekwFile> DekwFiles => dekwHelper?.DekwFileList ?? new List<NewDekwFile>();
+        public IList<NewDekwFile> DekwFiles => dekwHelper?.DekwFiles ?? new List<NewDekwFile>();
 
         #region 窗体事件
 
@@ -1339,6 +1354,271 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             return count;
         }
 
+        #endregion
+
+        #region 检查与执行
+
+        public 新定额勘误窗体()
+        {
+            _fileListDesignRowHeight = 22;
+            _resultDesignRowHeight = 22;
+            InitializeComponent();
+            _treeList = tl勘误文件列表;
+            _colA = treeListColumn10;
+            _colB = treeListColumn14;
+        }
+
+        /// <summary>
+        /// Checks each file the user applies against the project: a file marked 取消执行 is checked in reverse
+        /// (its corrections taken back, the files before it kept), the others forward; the results become the
+        /// files' items.
+        /// </summary>
+        void Checking(int progressFrom, int progressTo)
+        {
+            _isCheckingData = true;
+            try
+            {
+                var files = DekwFiles.ToList();
+                for (int i = 0; i < files.Count; i++)
+                {
+                    NewDekwFile dekwFile = files[i];
+                    var found = new List<NewDekwItem>();
+                    if (dekwFile.Tz)
+                    {
+                        if (dekwFile.Deleted)
+                            dekwHelper.CheckDocumentReverse(dekwFile, found, files.Take(i).ToList(), files.Skip(i + 1).ToList());
+                        else
+                            dekwHelper.CheckDocument(dekwFile, found);
+                    }
+                    dekwFile.Items = found;
+                    StaticQueryContextUtils.ReportProgressByRatio(progressFrom, progressTo, i + 1, files.Count);
+                }
+                dekwItems = DekwFiles.GetSubTree();
+            }
+            finally
+            {
+                _isCheckingData = false;
+            }
+        }
+
+        /// <summary>
+        /// Applies the checked rows: each ration gets its corrected lines, as one step of the project's history
+        /// (undo puts the lines back), and the project is calculated; then the project is checked again.
+        /// </summary>
+        void button3_Click(object sender, EventArgs e)
+        {
+            foreach (NewDekwItem item in DekwFiles.SelectMany(f => f.Items).Where(x => x.Node != null))
+                item.Apply = item.Node.GetValue(tl检测结果.Columns[0]).To<bool>();
+            List<NewDekwItem> items = DekwFiles.Where(f => f.Tz).SelectMany(f => f.Items).Where(x => x.Apply).ToList();
+            if (items.Count == 0)
+            {
+                MessageBox.Show(this, "没有要执行的勘误。", Text);
+                return;
+            }
+            NewDekwFile.Execute(items);
+            IDocumentWorkspace workspace = WorkSpace;
+            var memento = new WorkspaceHistoryMemento(workspace, () =>
+            {
+                foreach (NewDekwItem item in Enumerable.Reverse(items))
+                    foreach (DekwOpr opr in item.UndoOprs)
+                        opr.Execute(item.DETail);
+                workspace.Calcer.CalcProject(true);
+            });
+            var documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.History.PushNewMemento(memento);
+            workspace.Document.DirtyFlags.Dirty = true;
+            workspace.Calcer.CalcProject(true);
+            Checking(0, 22);
+            Perform();
+        }
+
+        /// <summary>
+        /// 项的种类：工费修改为工，材料修改为材
+        /// </summary>
+        static DekwOprKind GetOprKind(NewDekwItem item)
+        {
+            var modifyOpr = item.GetDekwOpr() as DekwModifyHlOpr;
+            if (modifyOpr == null || modifyOpr.Hldminfo == null) return DekwOprKind.None;
+            if (modifyOpr.Hldminfo.LogObjType == "Gf") return DekwOprKind.工;
+            if (modifyOpr.Hldminfo.LogObjType == "Ckkh") return DekwOprKind.材;
+            return DekwOprKind.None;
+        }
+
+        /// <summary>
+        /// 项带有替换值
+        /// </summary>
+        static bool IsKhItem(NewDekwItem item)
+        {
+            return item.GetDekwOp().KhOps.Count > 0;
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.button3 = new CalmeVik.GradientButton();
+            this.button2 = new CalmeVik.GradientButton();
+            this.button1 = new CalmeVik.GradientButton();
+            this.label2 = new System.Windows.Forms.Label();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.panel3 = new System.Windows.Forms.Panel();
+            this.panel4 = new System.Windows.Forms.Panel();
+            this.panel5 = new System.Windows.Forms.Panel();
+            this.progressBar1 = new System.Windows.Forms.ProgressBar();
+            this.label1 = new System.Windows.Forms.Label();
+            this.splitContainer1 = new System.Windows.Forms.SplitContainer();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.tl勘误文件列表 = new RaldaZa.UIControl.cxTreeList();
+            this.tl检测结果 = new RaldaZa.UIControl.cxTreeList();
+            this.cbx显示增加 = new System.Windows.Forms.CheckBox();
+            this.cbx显示删除 = new System.Windows.Forms.CheckBox();
+            this.cbx显示修改 = new System.Windows.Forms.CheckBox();
+            this.cbx显示替换 = new System.Windows.Forms.CheckBox();
+            this.cbx显示取消 = new System.Windows.Forms.CheckBox();
+            this.repositoryItemCheckEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+            this.repositoryItemCheckEdit2 = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+            this.repositoryItemButtonEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit();
+            this.repositoryItemPictureEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemPictureEdit();
+            this.treeListBand1 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand2 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand3 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand4 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand5 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand6 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand7 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            // 勘误文件列表：文件名称、应用文件、取消执行、增加数据、原材料、调整栏目，及各行的 IsNew、Apply、Tz
+            this.treeListColumn1 = Column("文件名称", "勘误文件", 0, 200, true);
+            this.treeListColumn2 = Column("应用文件", "应用文件", 1, 60, true);
+            this.treeListColumn3 = Column("T取消执行", "取消执行", 2, 60, true);
+            this.treeListColumn4 = Column("增加数据", "增加数据", 3, 60, true);
+            this.treeListColumn5 = Column("原材料", "原材料", 4, 120, true);
+            this.treeListColumn6 = Column("调整栏目", "调整栏目", 5, 120, true);
+            this.treeListColumn7 = Column("IsNew", "IsNew", -1, 40, false);
+            this.treeListColumn8 = Column("Apply", "Apply", -1, 40, false);
+            this.treeListColumn9 = Column("Tz", "Tz", -1, 40, false);
+            this.treeListColumn2.ColumnEdit = this.repositoryItemCheckEdit2;
+            this.treeListColumn3.ColumnEdit = this.repositoryItemCheckEdit2;
+            this.treeListColumn4.ColumnEdit = this.repositoryItemCheckEdit2;
+            this.tl勘误文件列表.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+                this.treeListColumn1, this.treeListColumn2, this.treeListColumn3, this.treeListColumn4, this.treeListColumn5,
+                this.treeListColumn6, this.treeListColumn7, this.treeListColumn8, this.treeListColumn9});
+            this.tl勘误文件列表.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tl勘误文件列表.Name = "tl勘误文件列表";
+            // 检测结果：执行、图示、指示码、定额（文件行跨列显示文件名）、检查信息、文件
+            this.treeListColumn10 = Column("Apply", "执行", 0, 40, true);
+            this.treeListColumn11 = Column("图示", "", 1, 24, true);
+            this.treeListColumn12 = Column("指示码", "序号", 2, 40, true);
+            this.treeListColumn13 = Column("定额", "定额", 3, 200, true);
+            this.treeListColumn14 = Column("检查信息", "检查信息", 4, 300, true);
+            this.treeListColumn15 = Column("DekwFile", "DekwFile", -1, 40, false);
+            this.treeListColumn16 = Column("备注", "备注", -1, 40, false);
+            this.treeListColumn10.ColumnEdit = this.repositoryItemCheckEdit1;
+            this.treeListColumn11.ColumnEdit = this.repositoryItemPictureEdit1;
+            this.tl检测结果.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+                this.treeListColumn10, this.treeListColumn11, this.treeListColumn12, this.treeListColumn13, this.treeListColumn14,
+                this.treeListColumn15, this.treeListColumn16});
+            this.tl检测结果.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tl检测结果.Name = "tl检测结果";
+            this.tl检测结果.NodeCellStyle += new DevExpress.XtraTreeList.GetCustomNodeCellStyleEventHandler(this.tl检测结果_NodeCellStyle);
+            this.tl检测结果.CustomDrawNodeCell += new DevExpress.XtraTreeList.CustomDrawNodeCellEventHandler(this.tl检测结果_CustomDrawNodeCell);
+            this.tl检测结果.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.tl检测结果_MouseDoubleClick);
+            this.repositoryItemCheckEdit1.CheckedChanged += new System.EventHandler(this.repositoryItemCheckEdit1_CheckedChanged);
+            this.repositoryItemCheckEdit2.CheckedChanged += new System.EventHandler(this.repositoryItemCheckEdit2_CheckedChanged);
+            // 显示选项
+            CheckBox[] boxes = { this.cbx显示增加, this.cbx显示删除, this.cbx显示修改, this.cbx显示替换, this.cbx显示取消 };
+            string[] texts = { "显示增加", "显示删除", "显示修改", "显示替换", "显示取消" };
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                boxes[i].Text = texts[i];
+                boxes[i].Name = "cbx" + texts[i];
+                boxes[i].Checked = true;
+                boxes[i].AutoSize = true;
+                boxes[i].Location = new System.Drawing.Point(8 + i * 90, 6);
+            }
+            this.cbx显示增加.CheckedChanged += new System.EventHandler(this.cbx显示增加_CheckedChanged);
+            this.cbx显示删除.CheckedChanged += new System.EventHandler(this.cbx显示删除_CheckedChanged);
+            this.cbx显示修改.CheckedChanged += new System.EventHandler(this.cbx显示修改_CheckedChanged);
+            this.cbx显示替换.CheckedChanged += new System.EventHandler(this.cbx显示替换_CheckedChanged);
+            this.cbx显示取消.CheckedChanged += new System.EventHandler(this.cbx显示取消_CheckedChanged);
+            this.panel4.Controls.AddRange(boxes);
+            this.panel4.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel4.Height = 30;
+            this.groupBox1.Text = "勘误文件";
+            this.groupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBox1.Controls.Add(this.tl勘误文件列表);
+            this.groupBox2.Text = "检测结果";
+            this.groupBox2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBox2.Controls.Add(this.tl检测结果);
+            this.groupBox2.Controls.Add(this.panel4);
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel2.Controls.Add(this.groupBox1);
+            this.panel3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel3.Controls.Add(this.groupBox2);
+            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            this.splitContainer1.Panel1.Controls.Add(this.panel2);
+            this.splitContainer1.Panel2.Controls.Add(this.panel3);
+            this.splitContainer1.SplitterDistance = 160;
+            // 进度与按钮
+            this.label1.Text = "检测进度";
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(8, 12);
+            this.label2.Text = "勘误文件按发布时间先后执行";
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(8, 36);
+            this.progressBar1.Location = new System.Drawing.Point(80, 14);
+            this.progressBar1.Size = new System.Drawing.Size(200, 10);
+            this.panel5.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel5.Controls.Add(this.progressBar1);
+            this.panel5.Controls.Add(this.label1);
+            this.panel5.Controls.Add(this.label2);
+            this.button1.Text = "关闭";
+            this.button1.Name = "button1";
+            this.button1.Size = new System.Drawing.Size(80, 28);
+            this.button1.Dock = System.Windows.Forms.DockStyle.Right;
+            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.button3.Text = "执行勘误";
+            this.button3.Name = "button3";
+            this.button3.Size = new System.Drawing.Size(80, 28);
+            this.button3.Dock = System.Windows.Forms.DockStyle.Right;
+            this.button3.Click += new System.EventHandler(this.button3_Click);
+            this.button2.Text = "重新检测";
+            this.button2.Name = "button2";
+            this.button2.Size = new System.Drawing.Size(80, 28);
+            this.button2.Dock = System.Windows.Forms.DockStyle.Right;
+            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panel1.Height = 56;
+            this.panel1.Controls.Add(this.panel5);
+            this.panel1.Controls.Add(this.button2);
+            this.panel1.Controls.Add(this.button3);
+            this.panel1.Controls.Add(this.button1);
+            // 新定额勘误窗体
+            this.ClientSize = new System.Drawing.Size(900, 600);
+            this.Controls.Add(this.splitContainer1);
+            this.Controls.Add(this.panel1);
+            this.Name = "新定额勘误窗体";
+            this.Text = "定额勘误";
+            this.Shown += new System.EventHandler(this.新定额勘误窗体_Shown);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.新定额勘误窗体_FormClosed);
+            this.SizeChanged += new System.EventHandler(this.新定额勘误窗体_SizeChanged);
+        }
+
+        static DevExpress.XtraTreeList.Columns.TreeListColumn Column(string name, string caption, int visibleIndex, int width, bool visible)
+        {
+            return new DevExpress.XtraTreeList.Columns.TreeListColumn
+            {
+                Name = name,
+                FieldName = name,
+                Caption = caption,
+                VisibleIndex = visibleIndex,
+                Width = width,
+                MinWidth = 20,
+                Visible = visible
+            };
+        }
         #endregion
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Windows;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.定额勘误.Oprs;
@@ -11,7 +11,7 @@ using RaldaZa.QD2013.QDBusiness.定额勘误;
 namespace RaldaZa.QD2013.WorkSpace.Units
 {
     // 新版 Dekw 文件模型
-    public class NewDekwFile
+    public class NewDekwFile : NewDekwItem
     {
         private int _id;
         private string _mc;
@@ -586,7 +586,7 @@ namespace RaldaZa.QD2013.WorkSpace.Units
             {
                 foreach (NewKwde kwde in file.NewKwdes.Where(k => !string.IsNullOrEmpty(k.BhFw) && k.BhFw == de.BH))
                 {
-                    var item = new NewDekwItem { File = file, Kwde = kwde, DETail = de, Debh = de.BH, Demc = de.MC, Apply = true };
+                    var item = new NewDekwItem { OwnerFile = file, Kwde = kwde, DETail = de, Debh = de.BH, Demc = de.MC, Apply = true };
                     foreach (NewKwhl kwhl in kwde.NewKwhls ?? new List<NewKwhl>())
                     {
                         bool hasNew = !string.IsNullOrEmpty(kwhl.ModifyField);
@@ -622,7 +622,7 @@ namespace RaldaZa.QD2013.WorkSpace.Units
                     items.Add(item);
                 }
             }
-            AddDebhCheckMessages(file, items.Where(x => x.File == file).ToList());
+            AddDebhCheckMessages(file, items.Where(x => x.OwnerFile == file).ToList());
         }
 
         /// <summary>
@@ -684,6 +684,15 @@ namespace RaldaZa.QD2013.WorkSpace.Units
             if (keepFxgc != null && fxgc != null) keepFxgc(fxgc);
             if (resolve != null) resolve(x);
         }
+
+        // The file as the correction window shows it: its items (the check's results), its name and title, and the
+        // user's choices (cancelled, added as new data, state fixed by the group, the sequence column).
+        public List<NewDekwItem> Items { get; set; } = new List<NewDekwItem>();
+        public new string FileMc { get { return Mc; } }
+        public string FileTitle { get { return Bz; } }
+        public bool Deleted { get; set; }
+        public bool TzGz { get; set; }
+        public string BFxBefore { get; set; }
         #endregion
     }
     #region 单位工程（单位工程信息配置）
