@@ -133,5 +133,53 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        /// <summary>
+        /// Edits a cell of the window's tree as a user does (editor opened, value given, editor closed).
+        /// </summary>
+        private static void EditCell(RaldaZa.UIControl.cxTreeList tree, TreeListNode node, string column, object value)
+        {
+            tree.FocusedNode = node;
+            tree.FocusedColumn = tree.Columns[column];
+            tree.ShowEditor();
+            tree.EditingValue = value;
+            tree.CloseEditor();
+        }
+
+        [Fact]
+        public void RationErrata_AFileMarkedCancelled_IsCheckedInReverse_AndExecutingPutsTheOldLineBack()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            XmItem item = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.3, 400.0);
+            XmItem de = item.XmItems[0];
+            // The project as the correction left it: its material line renamed and its consumption changed.
+            ((HLItem)de.HLItems[1]).MC = "水泥3";
+            string dir = WriteErrataFile(workspace.Document, de.BH, "材料3", 0.25, "水泥3", 0.3);
+            try
+            {
+                WorkspaceCommandsTests.RunAnswered("工程.定额勘误", Global.AppWorkspace);
+                新定额勘误窗体 form = 新定额勘误窗体._Form;
+                Application.DoEvents();
+                var files = (RaldaZa.UIControl.cxTreeList)form.Controls.Find("tl勘误文件列表", true).Single();
+                var results = (RaldaZa.UIControl.cxTreeList)form.Controls.Find("tl检测结果", true).Single();
+                Assert.Empty(results.Nodes);
+
+                EditCell(files, files.Nodes[0], "T取消执行", true);
+                ((Button)form.Controls.Find("button2", true).Single()).PerformClick();
+                Assert.Equal(new[] { "定额[010101001001-定额]定额010101001001：还原1处" },
+                    results.Nodes[0].Nodes.Cast<TreeListNode>().Select(n => n.GetDisplayText(results.Columns[4])));
+                ((Button)form.Controls.Find("button3", true).Single()).PerformClick();
+
+                Assert.Equal(new[] { "人工0", "材料3" }, de.HLItems.Cast<HLItem>().Select(l => l.MC));
+                Assert.Equal(0.25, de.HLItems[1].SL);
+                Assert.Equal(150, de.DJ);
+            }
+            finally
+            {
+                新定额勘误窗体.CloseInstance();
+                Directory.Delete(dir, true);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

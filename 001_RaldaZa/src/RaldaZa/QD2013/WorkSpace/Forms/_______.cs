@@ -1506,6 +1506,8 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                 this.treeListColumn6, this.treeListColumn7, this.treeListColumn8, this.treeListColumn9});
             this.tl勘误文件列表.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tl勘误文件列表.Name = "tl勘误文件列表";
+            this.tl勘误文件列表.GetNodeValue += new GetNodeValueEventHandler(this.DoGetNodeValue1);
+            this.tl勘误文件列表.SetNodeValue += new SetNodeValueEventHandler(this.DoSetNodeValue1);
             // 检测结果：执行、图示、指示码、定额（文件行跨列显示文件名）、检查信息、文件
             this.treeListColumn10 = Column("Apply", "执行", 0, 40, true);
             this.treeListColumn11 = Column("图示", "", 1, 24, true);
