@@ -72,7 +72,7 @@ namespace RaldaZa.Tests
         /// <summary>
         /// A correction file in the project's correction folder (KWWJ_ under SystemData, named by the project's kind
         /// and id), in the format the correction window reads: the ration of the code given has its line of the old
-        /// name corrected to the new name and the new consumption.
+        /// name corrected to the new name and the new consumption, code 0401031, unit t and price 450.
         /// </summary>
         private static string WriteErrataFile(Document doc, string deBh, string oldMc, double oldSl, string newMc, double newSl)
         {
@@ -86,7 +86,8 @@ namespace RaldaZa.Tests
                     new XElement("专业", new XAttribute("编号范围", deBh), new XAttribute("操作类型", ""), new XAttribute("专业名称", "土建"),
                         new XElement("混凝土", new XAttribute("片体层次", ""), new XAttribute("原名称", oldMc), new XAttribute("查找子串", ""), new XAttribute("分段", ""),
                             new XAttribute("新名称", newMc), new XAttribute("原消耗量", oldSl), new XAttribute("原预算量", ""), new XAttribute("原扣损量", ""),
-                            new XAttribute("新消耗量", newSl), new XAttribute("扣损量单位", ""), new XAttribute("片体清单", ""))))).Save(path);
+                            new XAttribute("新消耗量", newSl), new XAttribute("扣损量单位", ""), new XAttribute("片体清单", ""),
+                            new XAttribute("新编号", "0401031"), new XAttribute("新单位", "t"), new XAttribute("新单价", 450))))).Save(path);
             return dir;
         }
 
@@ -116,7 +117,9 @@ namespace RaldaZa.Tests
 
                 Assert.Equal(new[] { "人工0", "水泥3", "机械6" }, de.HLItems.Cast<HLItem>().Select(l => l.MC));
                 Assert.Equal(new[] { 0.5, 0.3, 0.1 }, de.HLItems.Cast<HLItem>().Select(l => l.SL));
-                Assert.Equal(250, de.DJ);
+                HLItem corrected = (HLItem)de.HLItems[1];
+                Assert.Equal(new object[] { "0401031", "t", 450.0 }, new object[] { corrected.BH, corrected.DW, corrected.DJ });
+                Assert.Equal(265, de.DJ);
                 Assert.Single(workspace.History.UndoStack);
                 // Checked again, the project holds nothing more to correct.
                 Assert.Empty(results.Nodes);
@@ -124,6 +127,7 @@ namespace RaldaZa.Tests
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(new[] { "人工0", "材料3", "机械6" }, de.HLItems.Cast<HLItem>().Select(l => l.MC));
                 Assert.Equal(0.25, de.HLItems[1].SL);
+                Assert.Equal(new object[] { "010101001001-3", 400.0 }, new object[] { corrected.BH, corrected.DJ });
                 Assert.Equal(230, de.DJ);
             }
             finally

@@ -206,6 +206,12 @@ namespace RaldaZa.QD2013.WorkSpace.Units
             newKwhl.FindSubStr = Convert.ToString(hl.Attribute("查找子串").Value);
             newKwhl.Seg = Convert.ToString(hl.Attribute("分段").Value);
             newKwhl.NewMc = Convert.ToString(hl.Attribute("新名称").Value);
+            // The line's new code, unit and price, when the row gives them (optional).
+            newKwhl.NewBh = GetDedjAttr(hl, "新编号");
+            newKwhl.ModifyDw = HasAttributeValue(hl, "新单位");
+            newKwhl.NewDw = GetDedjAttr(hl, "新单位");
+            newKwhl.ModifyJj = HasAttributeValue(hl, "新单价");
+            newKwhl.NewJj = ParseDoubleAttribute(hl, "新单价");
             // Only presence is checked, so an attribute with an empty or non-numeric value still
             // enables the block below. NewAquantity then falls back to 0 and H becomes the negated
             // old quantity.
@@ -602,10 +608,14 @@ namespace RaldaZa.QD2013.WorkSpace.Units
                             XskOldValue = hl.SL,
                             XskNewValue = hasNew ? (reverse ? kwhl.OldHl : kwhl.NewHl) : (double?)null,
                             NewMc = newMc == null ? null : (reverse ? kwhl.OldMc : newMc),
+                            NewBh = string.IsNullOrEmpty(kwhl.NewBh) || reverse ? null : kwhl.NewBh,
+                            NewDw = kwhl.ModifyDw && !reverse ? kwhl.NewDw : null,
+                            NewDj = kwhl.ModifyJj && !reverse ? kwhl.NewJj : (double?)null,
                             IsUnOpr = reverse
                         };
-                        if (opr.XskNewValue == null && opr.NewMc == null) continue;
-                        if (opr.XskNewValue == hl.SL && (opr.NewMc == null || opr.NewMc == hl.MC)) continue;
+                        if (opr.XskNewValue == null && opr.NewMc == null && opr.NewBh == null && opr.NewDw == null && opr.NewDj == null) continue;
+                        if (opr.XskNewValue == hl.SL && (opr.NewMc == null || opr.NewMc == hl.MC) && (opr.NewBh == null || opr.NewBh == hl.BH)
+                            && (opr.NewDw == null || opr.NewDw == hl.DW) && (opr.NewDj == null || opr.NewDj == hl.DJ)) continue;
                         item.Oprs.Add(opr);
                         if (!file.AdjustmentItems.Contains(de)) file.AdjustmentItems.Add(de);
                         if (opr.NewMc != null && !file.ReplaceItems.Contains(de)) file.ReplaceItems.Add(de);

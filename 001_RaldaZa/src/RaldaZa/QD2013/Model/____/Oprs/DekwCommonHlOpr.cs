@@ -3,7 +3,7 @@ using System.Linq;
 namespace RaldaZa.QD2013.Model.定额勘误.Oprs
 {
     /// <summary>
-    /// 勘误一行：定额中编号为 Clbh 的行改为新消耗量（XskNewValue）、新名称（NewMc）；执行时返回还原它的步骤。
+    /// 勘误一行：定额中编号为 Clbh 的行改为新消耗量（XskNewValue）、新名称（NewMc）、新编号、新单位、新单价；执行时返回还原它的步骤。
     /// </summary>
     public class DekwCommonHlOpr : DekwOpr
     {
@@ -17,6 +17,12 @@ namespace RaldaZa.QD2013.Model.定额勘误.Oprs
         public double? XskNewValue { get; set; }
 
         public string NewMc { get; set; }
+
+        public string NewBh { get; set; }
+
+        public string NewDw { get; set; }
+
+        public double? NewDj { get; set; }
 
         public override DekwOpr Execute(XmItem de)
         {
@@ -33,6 +39,22 @@ namespace RaldaZa.QD2013.Model.定额勘误.Oprs
             {
                 undo.NewMc = hl.MC;
                 hl.MC = NewMc;
+            }
+            if (NewDw != null)
+            {
+                undo.NewDw = hl.DW;
+                hl.DW = NewDw;
+            }
+            if (NewDj.HasValue)
+            {
+                undo.NewDj = hl.DJ;
+                hl.DJ = NewDj.Value;
+            }
+            if (NewBh != null)
+            {
+                undo.Clbh = NewBh;
+                undo.NewBh = hl.BH;
+                hl.BH = NewBh;
             }
             return undo;
         }
