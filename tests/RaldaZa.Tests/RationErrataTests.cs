@@ -112,6 +112,14 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "2024年第一期定额勘误" }, results.Nodes.Cast<TreeListNode>().Select(n => n.GetDisplayText(results.Columns[3])));
                 Assert.Equal(new[] { "定额[010101001001-定额]定额010101001001：勘误1处" },
                     results.Nodes[0].Nodes.Cast<TreeListNode>().Select(n => n.GetDisplayText(results.Columns[4])));
+                // Shown only while a box of its kinds (a line changed and renamed) is ticked.
+                var changed = (CheckBox)form.Controls.Find("cbx显示修改", true).Single();
+                var renamed = (CheckBox)form.Controls.Find("cbx显示替换", true).Single();
+                changed.Checked = false;
+                Assert.Single(results.Nodes[0].Nodes);
+                renamed.Checked = false;
+                Assert.Empty(results.Nodes[0].Nodes);
+                changed.Checked = renamed.Checked = true;
 
                 ((Button)form.Controls.Find("button3", true).Single()).PerformClick();
 

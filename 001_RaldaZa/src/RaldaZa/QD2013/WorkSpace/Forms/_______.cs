@@ -756,7 +756,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             foreach (NewDekwFile dekwFile in DekwFiles.Where(f => f.Items.Count > 0))
             {
                 TreeListNode fileNode = tl检测结果.AppendNode(new object[] { dekwFile.Tz, null, null, dekwFile.FileMc, null, dekwFile }, (TreeListNode)null);
-                foreach (NewDekwItem item in dekwFile.Items)
+                foreach (NewDekwItem item in dekwFile.Items.Where(IsShownByFilter))
                 {
                     TreeListNode node = tl检测结果.AppendNode(new object[] { item.Apply, null, (index++).ToString(), item.Debh + " " + item.Demc, item.Message, null }, fileNode);
                     node.Tag = item;
@@ -776,6 +776,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                 return;
             }
 
+            Perform();
             tl检测结果.RefreshDataSource();
         }
 
@@ -1431,6 +1432,26 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             workspace.Calcer.CalcProject(true);
             Checking(0, 22);
             Perform();
+        }
+
+        /// <summary>
+        /// The result row is shown when one of its steps is of a kind whose box is ticked: 增加 a line added,
+        /// 删除 a line taken out, 修改 a consumption, code, unit or price changed, 替换 a line renamed, 取消 a
+        /// correction taken back.
+        /// </summary>
+        bool IsShownByFilter(NewDekwItem item)
+        {
+            foreach (DekwOpr opr in item.Oprs)
+            {
+                var common = opr as DekwCommonHlOpr;
+                if (opr.IsUnOpr && cbx显示取消.Checked) return true;
+                if (opr.IsUnOpr) continue;
+                if (opr is DekwSupplementHlOpr && cbx显示增加.Checked) return true;
+                if (opr.Kind == DekwOprKind.Delete && cbx显示删除.Checked) return true;
+                if (common != null && common.NewMc != null && cbx显示替换.Checked) return true;
+                if (common != null && (common.XskNewValue != null || common.NewBh != null || common.NewDw != null || common.NewDj != null) && cbx显示修改.Checked) return true;
+            }
+            return false;
         }
 
         /// <summary>
