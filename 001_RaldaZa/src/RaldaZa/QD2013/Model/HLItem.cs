@@ -2741,5 +2741,19 @@ namespace RaldaZa.QD2013.Model {
         /// <summary> 本条在各清单项中换算材料价所按的倍数；没有时为空 </summary>
         [XmlIgnore]
         public List<ClSjbj> Clsjbj { get; } = new List<ClSjbj>();
+
+        /// <summary>
+        /// 定额消耗量勘误：本行取另一行（source）的消耗量，并记下它的编号（createId）
+        /// </summary>
+        public void CopyReSources(HLItem source, string createId)
+        {
+            SL = source.SL;
+            ReSourceId = createId;
+        }
+
+        /// <summary>
+        /// 消耗量所取自的行的编号（定额消耗量勘误）
+        /// </summary>
+        public string ReSourceId { get; set; }
     }
 }

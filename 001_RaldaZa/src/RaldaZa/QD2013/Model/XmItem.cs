@@ -4732,6 +4732,11 @@ namespace RaldaZa.QD2013.Model
         {
             get { return string.IsNullOrEmpty(BH) ? null : BH; }
         }
+
+        /// <summary>
+        /// 由定额勘误增加的定额（勘误检查不把它算作原有项）
+        /// </summary>
+        public bool OprIsAdd { get; set; }
     }
 
 
