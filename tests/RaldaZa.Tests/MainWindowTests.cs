@@ -531,5 +531,64 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, own);
             }
         }
+
+        /// <summary>
+        /// The lines the check's progress window lists (what the check found), or null while it is not shown.
+        /// </summary>
+        private static string[] CheckErrorsShown()
+        {
+            Form shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "CheckProgressForm" && f.Visible);
+            return shown == null ? null : ((ListBox)shown.Controls["lstErrors"]).Items.Cast<string>().ToArray();
+        }
+
+        [Fact]
+        public void CloseCommand_WithItsCheck_KeepsAChangedProjectWhoseCheckItemsFail_ListsThem_AndClosesItOnceMended()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace unchanged = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            CatalogCommandsTests.Find(unchanged, "分项1").XmItems.Add(new XmItem { BH = "010801001001", MC = "木门", SL = 0 });
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            var door = new XmItem { BH = "010801001001", MC = "木门", SL = 0 };
+            CatalogCommandsTests.Find(workspace, "分项1").XmItems.Add(door);
+            try
+            {
+                // The close's check flag (IAutoCheck) is set on the command the factory makes.
+                Func<IDocumentWorkspace, IAppAction> close = dw =>
+                {
+                    var action = (IAppAction)Activator.CreateInstance(ProjectFileJobsTests.AppCommand("工程.关闭").GetType(), dw);
+                    action.GetType().GetField("_needCheck").SetValue(action, true);
+                    return action;
+                };
+                unchanged.ShowArea("分部分项");
+                unchanged.Document.DirtyFlags.Dirty = false;
+                close(unchanged).PerformAction(app);
+                Application.DoEvents();
+                Assert.Null(unchanged.Document);
+                Assert.Null(CheckErrorsShown());
+
+                workspace.ShowArea("分部分项");
+                workspace.Document.DirtyFlags.Dirty = true;
+                close(workspace).PerformAction(app);
+                Application.DoEvents();
+                Assert.Contains(workspace, app.Cast<IDocumentWorkspace>());
+                Assert.Equal(new[] { "010801001001 木门: 数量为零" }, CheckErrorsShown());
+
+                door.SL = 2;
+                close(workspace).PerformAction(app);
+                Application.DoEvents();
+                Assert.Null(workspace.Document);
+                Assert.DoesNotContain(workspace, app.Cast<IDocumentWorkspace>());
+                Assert.Null(CheckErrorsShown());
+            }
+            finally
+            {
+                RaldaZa.QD2013.QdViewShare.Check.QPF.CheckFinished();
+                if (unchanged.Document != null)
+                    ProjectFileJobsTests.CloseView(app, unchanged);
+                if (workspace.Document != null)
+                    ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -543,6 +543,11 @@ namespace RaldaZa.QD2013
       /// 组价工作: the smart composition lookup's switches of this workspace.
       /// </summary>
       AssembleWork IAssembleWork { get; }
+
+      /// <summary>
+      /// Hands the events the workspace triggers (StateChanged, ...) to those who listen.
+      /// </summary>
+      EventHandleManager EventHandleManager { get; }
     }
 
     /// <summary>

@@ -2384,5 +2384,26 @@ namespace RaldaZa.QD2013
                 return;
             workspace.Runer.PerformAction(workspace.ActionFactory.NewAction((string)((ToolStripItem)sender).Tag, 0));
         }
+
+        /// <summary>
+        /// Closes the project's window as 工程.关闭 does (takes the workspace out, tells the document
+        /// closed, closes its window); from another thread it is done on the window's thread. A
+        /// workspace already closed is left alone.
+        /// </summary>
+        public void Close(IDocumentWorkspace dw)
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action(() => this.Close(dw)));
+                return;
+            }
+            if (dw == null || dw.Document == null)
+            {
+                return;
+            }
+            this.RemoveDocumentWorkspace(dw);
+            dw.DataProvider.RaiseDocumentClosedEvent(dw.Document);
+            dw.CloseDocument();
+        }
     }
 }

@@ -2128,5 +2128,15 @@ namespace RaldaZa.QD2013
         {
             get { return _assembleWork; }
         }
+
+        private readonly EventHandleManager _eventHandleManager = new EventHandleManager();
+
+        /// <summary>
+        /// Hands the events the workspace triggers (StateChanged, ...) to those who listen.
+        /// </summary>
+        public EventHandleManager EventHandleManager
+        {
+            get { return _eventHandleManager; }
+        }
     }
 }

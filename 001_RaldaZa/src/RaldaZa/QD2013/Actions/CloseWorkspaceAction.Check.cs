@@ -10,12 +10,9 @@ using RaldaZa.UIControl;
 namespace RaldaZa.QD2013.Actions
 {
     /// <summary>
-    /// The check on close of 工程.关闭 and the default document it keeps open, as written. They
-    /// stand apart from the close itself (CloseWorkspaceAction.cs) because they are written
-    /// against a check model and views the program doesn't hold yet (Document.IsDefault/
-    /// CheckAll/WindowTypeName, CurrentProjScope, QPF, QdLineLink, QdQuantityLink, WindowTypes,
-    /// GetAppWindow, SwitchView, and in CloseMe QdContext.AppWorkspace, IAppWorkspace.Close(dw),
-    /// EventHandleManager/StateChanged, Content); until this file builds, the close runs without them.
+    /// The check on close of 工程.关闭 and the default document it keeps open: a changed project
+    /// that needs its check is checked with the 一键检查 check items (Document.CheckAll) in the
+    /// check's progress window (QPF), and closes only when nothing is left to fix.
     /// </summary>
     partial class CloseWorkspaceAction
     {
@@ -74,7 +71,7 @@ namespace RaldaZa.QD2013.Actions
             if (document.IsDefault)
             {
                 var f9 = appWorkspace.GetAppWindow(WindowTypes.ProjectScopeView);
-                dw.SwitchView(f9.ViewName, true);
+                dw.ActiveExpansionViewName = f9.ViewName;
                 kept = true;
                 return;
             }
@@ -162,7 +159,7 @@ namespace RaldaZa.QD2013.Actions
             CommonProgressFormPackage cpf = null;
             var th = new Thread(() =>
             {
-                var appWorkspace = QdContext.AppWorkspace;
+                var appWorkspace = Global.AppWorkspace;
                 // Uses the same target rule as PerformAction: the given workspace, otherwise the
                 // active one.
                 var dw = _closeMe == null
@@ -171,7 +168,7 @@ namespace RaldaZa.QD2013.Actions
                 appWorkspace.Close(dw);
                 appWorkspace.SetAppStatus("工程已关闭 - 打开" + UpdateStamp.Stamp);
                 appWorkspace.Close(dw);
-                dw.EventHandleManager.Trigger(new StateChanged(true, dw.Content.GetDocument()));
+                dw.EventHandleManager.Trigger(new StateChanged(true, dw.Document));
                 cpf.Do(() => cpf.Close());
             });
 

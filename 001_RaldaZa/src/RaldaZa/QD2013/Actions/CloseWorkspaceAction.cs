@@ -149,7 +149,8 @@ namespace RaldaZa.QD2013.Actions
 
         public void BindErrorInfo(KeyValuePair<Element, List<ElementCheckItem>> value)
         {
-
+            // The element and the check items it fails are listed in the check's progress window.
+            QPF.BindErrorInfo(value);
         }
 
         /// <summary>

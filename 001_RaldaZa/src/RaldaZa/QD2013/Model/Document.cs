@@ -1728,5 +1728,43 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public XghtzFileInfo XghtzFile { get; set; } = new XghtzFileInfo();
+
+        /// <summary>
+        /// Whether this is the default document, which 工程.关闭 keeps open (showing the project
+        /// scope page instead); false for every project the program makes or opens.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool IsDefault { get; set; }
+
+        /// <summary>
+        /// The name of the page (window type) that shows the document: its workspace's active page,
+        /// "" while no workspace shows it.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string WindowTypeName
+        {
+            get { return Workspace == null ? "" : Workspace.ActiveExpansionViewName ?? ""; }
+        }
+
+        /// <summary>
+        /// Runs the check items chosen for 工程.一键检查 (DocumentCheck.CheckItems) over the project's
+        /// bills and rations: each element that fails one, with the items it fails.
+        /// </summary>
+        public Dictionary<Element, List<RaldaZa.QD2013.QdViewShare.Check.ElementCheckItem>> CheckAll()
+        {
+            var result = new Dictionary<Element, List<RaldaZa.QD2013.QdViewShare.Check.ElementCheckItem>>();
+            foreach (XmItem item in GetXmItems(true, true))
+            {
+                var failed = RaldaZa.QD2013.QdViewShare.Check.DocumentCheck.Items
+                    .Where(p => RaldaZa.QD2013.QdViewShare.Check.DocumentCheck.CheckItems.Contains(p.Key) && p.Value(item))
+                    .Select(p => new RaldaZa.QD2013.QdViewShare.Check.ElementCheckItem { Name = p.Key, ErrorInfo = p.Key })
+                    .ToList();
+                if (failed.Count > 0)
+                {
+                    result[item] = failed;
+                }
+            }
+            return result;
+        }
 }
 }

@@ -257,6 +257,13 @@ namespace RaldaZa.QD2013.QdViewShare.Check
             errorInfo = x.Element("ErrorInfo").Value;
             haveRepair = Convert.ToBoolean(x.Element("HaveRepair").Value);
         }
+
+        /// <summary>
+        /// An item made in code (Document.CheckAll: one of the 一键检查 check items by name).
+        /// </summary>
+        public ElementCheckItem()
+        {
+        }
     }
 
     public class ElementCheckPlan
