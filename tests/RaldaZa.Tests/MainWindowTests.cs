@@ -590,5 +590,42 @@ namespace RaldaZa.Tests
                     ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void CloseCommand_WithItsCheck_TheCheckWindowsCloseButton_ClosesTheProjectWithoutMendingIt()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            wall.MC = "";
+            try
+            {
+                var close = (IAppAction)Activator.CreateInstance(ProjectFileJobsTests.AppCommand("工程.关闭").GetType(), workspace);
+                close.GetType().GetField("_needCheck").SetValue(close, true);
+                workspace.ShowArea("分部分项");
+                workspace.Document.DirtyFlags.Dirty = true;
+                close.PerformAction(app);
+                Application.DoEvents();
+                Assert.Equal(new[] { "010401003001 : 清单名称为空" }, CheckErrorsShown());
+
+                Form shown = Application.OpenForms.Cast<Form>().First(f => f.Name == "CheckProgressForm");
+                ((Button)shown.Controls["btnAbort"]).PerformClick();
+                for (int i = 0; i < 20 && workspace.Document != null; i++)
+                {
+                    System.Threading.Thread.Sleep(50);
+                    Application.DoEvents();
+                }
+                Assert.Null(workspace.Document);
+                Assert.DoesNotContain(workspace, app.Cast<IDocumentWorkspace>());
+                Assert.Null(CheckErrorsShown());
+                Assert.Equal("", wall.MC);
+            }
+            finally
+            {
+                RaldaZa.QD2013.QdViewShare.Check.QPF.CheckFinished();
+                if (workspace.Document != null)
+                    ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }
