@@ -544,6 +544,15 @@ namespace RaldaZa.Tests
             }
         }
 
+        /// <summary>
+        /// The message loop runs until the window's idle-time update gives what is awaited (at most about two seconds).
+        /// </summary>
+        private static void RunMessageLoopUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 40 && !done(); i++)
+                RunMessageLoopAWhile();
+        }
+
         [Fact]
         public void UndoButton_FollowsTheStepsACommandAndItsUndoLeave()
         {
@@ -554,12 +563,12 @@ namespace RaldaZa.Tests
             {
                 workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位2");
                 Assert.True(WorkspaceRunnerTests.Run("目录.删除", workspace));
-                RunMessageLoopAWhile();
+                RunMessageLoopUntil(() => buttons["btnUndo"].Enabled);
                 Assert.True(buttons["btnUndo"].Enabled);
                 Assert.False(buttons["btnRedo"].Enabled);
 
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
-                RunMessageLoopAWhile();
+                RunMessageLoopUntil(() => buttons["btnRedo"].Enabled);
                 Assert.False(buttons["btnUndo"].Enabled);
                 Assert.True(buttons["btnRedo"].Enabled);
             }
