@@ -226,5 +226,19 @@ namespace RaldaZa.UIControl
         {
             return nodes.Count > 0 ? nodes[0] : null;
         }
+
+        /// <summary>Shows every condition of a panel.</summary>
+        public static void ExpandAll(System.Windows.Forms.Control panel)
+        {
+            foreach (System.Windows.Forms.Control c in panel.Controls)
+                c.Visible = true;
+        }
+
+        /// <summary>Shows only the ticked conditions of a panel (and what is no tick box).</summary>
+        public static void CollapseAll(System.Windows.Forms.Control panel)
+        {
+            foreach (System.Windows.Forms.Control c in panel.Controls)
+                c.Visible = !(c is System.Windows.Forms.CheckBox) || ((System.Windows.Forms.CheckBox)c).Checked;
+        }
     }
 }

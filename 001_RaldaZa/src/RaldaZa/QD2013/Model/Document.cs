@@ -1890,5 +1890,11 @@ namespace RaldaZa.QD2013.Model
             }
             return result;
         }
+
+        /// <summary>A project of more than one 单项工程 (a complex project), where results go by page.</summary>
+        public bool IsComplexDocument
+        {
+            get { return this.Count<Dxgc>() > 1; }
+        }
 }
 }

@@ -62,5 +62,25 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
         /// Stays zero unless a caller sets it.
         /// </summary>
         public int OutputCount { get; set; }
+
+        // The options of 智能组价's window (NewSmartCompositionForm).
+        public bool IsAddDe { get; set; }
+        public bool IsAddKzjCl { get; set; }
+        public bool IsFsQdZhdj { get; set; }
+        public bool IsBzxGrhz { get; set; }
+        public bool IsApplyHs { get; set; }
+        public bool IsCtDe { get; set; }
+        public int IntNumberOfOneQd { get; set; }
+        public bool IsStageTwo { get; set; }
+        public double PageSize { get; set; }
+        public int InvalidPercent { get; set; }
+        public int NumberLimit { get; set; }
+        public RaldaZa.QD2013.Model.组价.CompositionDataSource DataSource { get; set; }
+        public bool IsCover { get; set; }
+        public bool IsAIDiff { get; set; }
+        public bool IsRecodeClbh { get; set; }
+        public bool OnlyEmpty { get; set; }
+        /// <summary>The bill items the rework takes (none set: none).</summary>
+        public System.Collections.Generic.List<RaldaZa.QD2013.Model.XmItem> XmItems { get; set; }
     }
 }

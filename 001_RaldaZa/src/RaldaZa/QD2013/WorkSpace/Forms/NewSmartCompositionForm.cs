@@ -4,34 +4,15 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using RaldaZa.QD2013.Business;
-using RaldaZa.QD2013.Business.编辑;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.Model;
-using RaldaZa.QD2013.Model.XmModel;
-using RaldaZa.QD2013.Model.工料机;
 using RaldaZa.QD2013.Model.组价;
-using RaldaZa.QD2013.Model.组价Model;
-using RaldaZa.QD2013.Model.取费;
-using RaldaZa.QD2013.Model.措施项目;
-using RaldaZa.QD2013.Model.文档;
-using RaldaZa.QD2013.Model.管理费;
-using RaldaZa.QD2013.Model.计算规则;
 using RaldaZa.QD2013.Utils;
-using RaldaZa.QD2013.Utils.Client;
-using RaldaZa.QD2013.Utils.Compress;
-using RaldaZa.QD2013.Utils.Files;
-using RaldaZa.QD2013.Utils.Xml;
-using RaldaZa.QD2013.WorkSpace.ExcelPrint;
-using RaldaZa.QD2013.WorkSpace.Managers;
-using RaldaZa.QD2013.WorkSpace.Utils;
-using RaldaZa.QD2013.WorkSpace.XmEdit;
 
 using RaldaZa.Framework.Core;
-using RaldaZa.Framework.Core.Controls;
-using RaldaZa.Framework.Core.SmartThread;
 using Newtonsoft.Json;
 
 using RaldaZa.QD2013.QDBusiness.Utils;
+using RaldaZa.UIControl;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
 {
@@ -475,6 +456,66 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             this.checkedComboBoxEdit1.EditValueChanging += new DevExpress.XtraEditors.Controls.ChangingEventHandler(this.checkedComboBoxEdit1_EditValueChanging);
             this.btnExpall.Click += new System.EventHandler(this.btnExpall_Click);
             this.Shown += new System.EventHandler(this.NewSmartCompositionForm_Shown);
+
+            // 数据来源
+            this.label1.Text = "数据来源";
+            this.label1.SetBounds(12, 12, 80, 20);
+            this.rbnComposeData.Text = "个人组价数据";
+            this.rbnComposeData.Checked = true;
+            this.rbnComposeData.Tag = new OptionalParam { Key = "CompositionDataSource", Value = (int)CompositionDataSource.Compose };
+            this.rbnComposeData.SetBounds(0, 0, 120, 22);
+            this.rbnEnterpriseData.Text = "企业数据";
+            this.rbnEnterpriseData.Tag = new OptionalParam { Key = "CompositionDataSource", Value = (int)CompositionDataSource.EnterpriseJmQdDe };
+            this.rbnEnterpriseData.SetBounds(130, 0, 120, 22);
+            this.panel1.Controls.AddRange(new System.Windows.Forms.Control[] { this.rbnComposeData, this.rbnEnterpriseData });
+            this.panel1.SetBounds(100, 10, 380, 24);
+            // 组价范围
+            this.groupBox2.Text = "组价范围";
+            this.rbnWzjQd.Text = "未组价清单";
+            this.rbnWzjQd.Checked = true;
+            this.rbnWzjQd.SetBounds(10, 20, 110, 22);
+            this.rbnAllQd.Text = "全部清单";
+            this.rbnAllQd.SetBounds(130, 20, 110, 22);
+            this.groupBox2.Controls.AddRange(new System.Windows.Forms.Control[] { this.rbnWzjQd, this.rbnAllQd });
+            this.groupBox2.SetBounds(12, 44, 470, 52);
+            // 匹配方式
+            this.rbtExactMatch.Text = "精确匹配";
+            this.rbtExactMatch.Checked = true;
+            this.rbtExactMatch.SetBounds(0, 0, 110, 22);
+            this.rbtBroadMatch.Text = "模糊匹配";
+            this.rbtBroadMatch.SetBounds(120, 0, 110, 22);
+            this.panel6.Controls.AddRange(new System.Windows.Forms.Control[] { this.rbtExactMatch, this.rbtBroadMatch });
+            this.panel6.SetBounds(12, 104, 470, 24);
+            this.ckbRandomOnly.Text = "仅组价空清单";
+            this.ckbRandomOnly.Checked = true;
+            this.ckbRandomOnly.SetBounds(12, 134, 150, 22);
+            this.chkRecodeClbh.Text = "重新编码材料";
+            this.chkRecodeClbh.SetBounds(170, 134, 150, 22);
+            this.ucTrackBar1.SetBounds(12, 162, 470, 30);
+            this.btnSetting.Text = "设置";
+            this.btnSetting.SetBounds(300, 204, 85, 26);
+            this.btnStart.Text = "开始组价";
+            this.btnStart.SetBounds(397, 204, 85, 26);
+            this.ClientSize = new System.Drawing.Size(494, 242);
+            this.Controls.AddRange(new System.Windows.Forms.Control[] { this.label1, this.panel1, this.groupBox2, this.panel6,
+                this.ckbRandomOnly, this.chkRecodeClbh, this.ucTrackBar1, this.btnSetting, this.btnStart });
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Text = "智能组价";
+        }
+
+        /// <summary>Only bill items without rations are priced (组价范围 未组价清单).</summary>
+        public bool OnlyWzjQd
+        {
+            get { return rbnWzjQd.Checked; }
+        }
+
+        /// <summary>The bill item's full code must match (精确匹配).</summary>
+        public bool ExactMatch
+        {
+            get { return rbtExactMatch.Checked; }
         }
 
     }
