@@ -1049,5 +1049,63 @@ namespace RaldaZa.Tests
                     Directory.Delete(folder, true);
             }
         }
-    }
+    
+
+        [Fact]
+        public void SmartComposition_FillsTheItemsOfTheFxWithoutRationsFromTheHistoryItemOfTheSameKey_InOneUndoableStep()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string folder = Path.Combine(Path.GetTempPath(), "raldaza-history-" + Guid.NewGuid().ToString("N"));
+            string oldFolder = RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchPath.Default.GcFilesPath;
+            DocumentWorkspace history = ProjectCalculationTests.NewProjectWithItems(out GcCatalog historyUnit);
+            string saved = Path.Combine(Path.GetTempPath(), "raldaza-smart-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            DocumentWorkspace workspace = null;
+            try
+            {
+                ProjectCalculationTests.Item(historyUnit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0);
+                Directory.CreateDirectory(folder);
+                history.Document.FileName = Path.Combine(folder, "历史工程" + FileExtension.Document_Ex);
+                ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(history.Document);
+                RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchPath.Default.GcFilesPath = folder;
+
+                workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+                unit.Mc = "分项工程";
+                var fx = (Fxgc)unit.Add();
+                var wall = new XmItem { BH = "010101001002", MC = "清单010101001001", SL = 5 };
+                fx.XmItems.Add(wall);
+                var other = new XmItem { BH = "010102001001", MC = "清单010102001001", SL = 1 };
+                fx.XmItems.Add(other);
+                // The pricing asks for a saved project.
+                workspace.Document.FileName = saved;
+                ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(workspace.Document);
+
+                Assert.Empty(RunCommand("工程.工程智能组价", workspace, form =>
+                {
+                    Assert.IsType<RaldaZa.QD2013.WorkSpace.Forms.NewSmartCompositionForm>(form);
+                    Field<RadioButton>(form, "rbnWzjQd").Checked = true;
+                    Field<Button>(form, "btnStart").PerformClick();
+                }));
+
+                XmItem de = Assert.Single(wall.XmItems.Cast<XmItem>());
+                Assert.Equal("010101001001-定额", de.BH);
+                Assert.Equal(new double[] { 100, 400 }, de.HLItems.Select(l => l.DJ));
+                Assert.Empty(other.XmItems);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Empty(wall.XmItems);
+            }
+            finally
+            {
+                RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchPath.Default.GcFilesPath = oldFolder ?? folder;
+                ProjectFileJobsTests.CloseView(app, history);
+                if (workspace != null)
+                {
+                    ProjectFileJobsTests.CloseView(app, workspace);
+                    File.Delete(saved);
+                }
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
+}
 }

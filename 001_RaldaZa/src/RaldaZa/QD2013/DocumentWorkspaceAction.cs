@@ -81,5 +81,9 @@ namespace RaldaZa.QD2013
             history.UndoStack.Clear();
             history.RedoStack.Clear();
         }
+    
+
+        /// <summary>The history stocks a pricing action takes its prices from.</summary>
+        protected RaldaZa.QD2013.WorkSpace.WorkSpaceAction.DwZyClSbManagerCache DwZyClSbManager { get; set; }
     }
 }

@@ -1896,5 +1896,38 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this.Count<Dxgc>() > 1; }
         }
+
+        /// <summary>The item at that place among the project's items (none: null).</summary>
+        public XmItem GetItemAt(int index)
+        {
+            var all = GetXmItems(true, true);
+            return index >= 0 && index < all.Count ? all[index] : null;
+        }
+
+        /// <summary>The text of an item's field by its Chinese name (编码: its code, 名称: its name).</summary>
+        public string GetItemFieldValueAsString(XmItem item, string field, string defaultValue)
+        {
+            switch (field)
+            {
+                case "编码": return item.BH ?? defaultValue;
+                case "名称": return item.MC ?? defaultValue;
+                case "单位": return item.DW ?? defaultValue;
+                default:
+                    object value = null;
+                    return item.GetValue(field, ref value) ? value?.ToString() ?? defaultValue : defaultValue;
+            }
+        }
+
+        /// <summary>The project's items in their order (the last one ends a pricing).</summary>
+        public XmItemSequence XmItemAndSsData
+        {
+            get { return new XmItemSequence(GetXmItems(true, true)); }
+        }
+
+        /// <summary>The item of that tag (none: null).</summary>
+        public XmItem GetItemById(string tag)
+        {
+            return tag == null ? null : GetXmItems(true, true).Find(x => x.Tag == tag);
+        }
 }
 }

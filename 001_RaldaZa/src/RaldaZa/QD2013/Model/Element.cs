@@ -1318,6 +1318,13 @@ namespace RaldaZa.QD2013.Model {
             get { return null; }
             set { }
         }
+
+        /// <summary>The text of a field of the element (none: empty).</summary>
+        public string GetFieldAsString(string name)
+        {
+            object value = null;
+            return GetValue(name, ref value) ? value?.ToString() ?? "" : "";
+        }
     }
 
     [Serializable]

@@ -1101,5 +1101,26 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public bool OprIsAdd { get; set; }
 
+
+        /// <summary>The names of the catalogs above the 分项, from the project down (a/b/c).</summary>
+        [XmlIgnore]
+        public string ParentPath
+        {
+            get
+            {
+                var names = new List<string>();
+                for (var c = ParentCatalog; c != null; c = c.ParentCatalog)
+                    names.Insert(0, c.Mc);
+                return string.Join("/", names);
+            }
+        }
+
+        /// <summary>The 取值层级 the 分项's pricing takes prices at (none set: empty).</summary>
+        [XmlIgnore]
+        public string Qzcj { get; set; }
+
+        /// <summary>The materials library the 分项 prices from (none set: empty).</summary>
+        [XmlIgnore]
+        public string MaterialsLibName { get; set; }
     }
 }

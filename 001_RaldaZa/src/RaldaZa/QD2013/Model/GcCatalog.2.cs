@@ -3214,5 +3214,11 @@ namespace RaldaZa.QD2013.Model
             return new System.Xml.Linq.XElement("费用", new System.Xml.Linq.XElement("直接材料费系数", 1));
         }
         #endregion
+
+        /// <summary>Every item of the catalog, the items under items included.</summary>
+        public IEnumerable<XmItem> GetAllXmItems(Document document)
+        {
+            return XmItems.Cast<XmItem>().SelectMany(x => x.AllItems());
+        }
     }
 }

@@ -6,5 +6,11 @@ namespace RaldaZa.QD2013.Model.Interface
     public interface IXmItem
     {
         XmItemKind ItemKind { get; }
+
+        /// <summary>The pricing found no data for the item (自主组价).</summary>
+        bool SsIsZd { get; set; }
+
+        /// <summary>The item is kept out of the pricing's 挂勾 marks.</summary>
+        bool IsNoGqTag { get; set; }
     }
 }

@@ -4553,14 +4553,20 @@ namespace RaldaZa.QD2013.Model
         [System.Xml.Serialization.XmlIgnore]
         public XmItemKind ItemKind
         {
+            set { _itemKindSet = value; }
             get
             {
+                if (_itemKindSet.HasValue)
+                    return _itemKindSet.Value;
                 if (Parent is XmItem parentItem && parentItem.ItemKind == XmItemKind.Qingdan)
                     return XmItemKind.Quota;
                 string bh = BH ?? "";
                 return bh.Length >= 9 && bh.Take(9).All(char.IsDigit) ? XmItemKind.Qingdan : XmItemKind.Project;
             }
         }
+
+        private XmItemKind? _itemKindSet;
+        private string _nodeIdeologySet;
 
         /// <summary>A heading item holding bill items of its own (the parent of a built range).</summary>
         public bool IsBuildParentItem()
@@ -4665,8 +4671,11 @@ namespace RaldaZa.QD2013.Model
         [XmlIgnore]
         public string NodeIideology
         {
+            set { _nodeIdeologySet = value; }
             get
             {
+                if (_nodeIdeologySet != null)
+                    return _nodeIdeologySet;
                 string bh = BH ?? "";
                 if (RaldaZa.QD2013.QDConfig.SmartCompositionSimilarModeConfig.Current.EnableSimilarMode && bh.Length > 9)
                     bh = bh.Substring(0, 9);
@@ -4709,6 +4718,7 @@ namespace RaldaZa.QD2013.Model
         public XmItemFormula ItemFormula
         {
             get { return _itemFormula ?? (_itemFormula = new XmItemFormula()); }
+            set { _itemFormula = value; }
         }
 
         private Dictionary<string, bool> _flags;
@@ -4737,6 +4747,89 @@ namespace RaldaZa.QD2013.Model
         /// 由定额勘误增加的定额（勘误检查不把它算作原有项）
         /// </summary>
         public bool OprIsAdd { get; set; }
+
+        /// <summary>An item made by a pricing under the bill item of that tag.</summary>
+        public XmItem(string parentTag, Document document) : this()
+        {
+        }
+
+        /// <summary>The item's name (its 名称 MC).</summary>
+        [XmlIgnore]
+        public string Name
+        {
+            get { return MC; }
+            set { MC = value; }
+        }
+
+        /// <summary>The index of the rations a pricing gave the item (null: none).</summary>
+        [XmlIgnore]
+        public string TaoMdIdx { get; set; }
+
+        /// <summary>The item is kept out of the pricing's 挂勾 marks.</summary>
+        [XmlIgnore]
+        public bool IsNoGqTag { get; set; }
+
+        /// <summary>The bill item above a ration (else the item above it).</summary>
+        [XmlIgnore]
+        public XmItem NodeParent
+        {
+            get { return Parent as XmItem; }
+        }
+
+        private object _ssData;
+        private int _quotaItemType;
+        private Dictionary<string, object> _itemExtendDatas;
+
+        /// <summary>Values of the item kept by name.</summary>
+        [XmlIgnore]
+        public Dictionary<string, object> ItemExtendDatas
+        {
+            get { return _itemExtendDatas ?? (_itemExtendDatas = new Dictionary<string, object>()); }
+        }
+
+        /// <summary>The priced entry the item was filled from (none: null).</summary>
+        public RaldaZa.QD2013.WorkSpace.WorkSpaceAction.SsInfo GetSsData()
+        {
+            return _ssData as RaldaZa.QD2013.WorkSpace.WorkSpaceAction.SsInfo;
+        }
+
+        public void SetSsData(RaldaZa.QD2013.WorkSpace.WorkSpaceAction.SsInfo data)
+        {
+            _ssData = data;
+        }
+
+        /// <summary>The kind of item a pricing made it (4: a ration).</summary>
+        public int GetQdItemType
+        {
+            get { return _quotaItemType; }
+        }
+
+        public void SetQuotaItemType(int type)
+        {
+            _quotaItemType = type;
+        }
+
+        /// <summary>Puts an item under this one.</summary>
+        public void InsertItemAt(RaldaZa.QD2013.WorkSpace.WorkSpaceAction.Location location, XmItem item)
+        {
+            if (!XmItems.Contains(item))
+                XmItems.Add(item);
+        }
+
+        /// <summary>Puts an item under this one once.</summary>
+        public void AddChild(XmItem item)
+        {
+            if (!XmItems.Contains(item))
+                XmItems.Add(item);
+        }
+
+        /// <summary>Where the item was filled from, by name.</summary>
+        public void SetSearchInfo(RaldaZa.QD2013.WorkSpace.WorkSpaceAction.SearchInfo info)
+        {
+            _searchInfoName = info;
+        }
+
+        private RaldaZa.QD2013.WorkSpace.WorkSpaceAction.SearchInfo _searchInfoName;
     }
 
 
@@ -4762,9 +4855,36 @@ namespace RaldaZa.QD2013.Model
         }
     }
 
+    /// <summary>The price formulas a pricing gives an item it makes.</summary>
+    public class ItemFormula : XmItemFormula
+    {
+    }
+
+    /// <summary>Items in their order, with the last one.</summary>
+    public class XmItemSequence : List<XmItem>
+    {
+        public XmItemSequence(IEnumerable<XmItem> items) : base(items)
+        {
+        }
+
+        /// <summary>The last item (none: null).</summary>
+        public XmItem Last
+        {
+            get { return Count == 0 ? null : this[Count - 1]; }
+        }
+    }
+
     public class XmItemFormula
     {
         /// <summary>The unit-price (DJ) formula (empty: none).</summary>
         public string ItemFormula_DJ { get; set; }
+
+        /// <summary>The unit of the item's amount.</summary>
+        public string DanWei { get; set; }
+
+        /// <summary>The quantity (GCL) formula.</summary>
+        public string ItemFormula_GCL { get; set; }
+
+        public string ItemFormula_STATE { get; set; }
     }
 }

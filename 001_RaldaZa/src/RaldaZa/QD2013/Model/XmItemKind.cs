@@ -10,7 +10,9 @@ namespace RaldaZa.QD2013.Model
     {
         Project,
         Qingdan,
-        Quota
+        Quota,
+        /// <summary>An item a pricing made itself (自定义).</summary>
+        SelfDefine
     }
 
     /// <summary>
@@ -40,6 +42,25 @@ namespace RaldaZa.QD2013.Model
         public DocumentKvData(Document document)
         {
             _document = document;
+        }
+
+        private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+
+        /// <summary>A value kept in the project by name (none: null).</summary>
+        public object this[string name]
+        {
+            get { return _values.TryGetValue(name, out object value) ? value : null; }
+            set { _values[name] = value; }
+        }
+
+        public string GetString(string name, string defaultValue)
+        {
+            return this[name] as string ?? defaultValue;
+        }
+
+        public bool GetBool(string name, bool defaultValue)
+        {
+            return this[name] is bool b ? b : defaultValue;
         }
 
         public AppendixInfo GetAppendixInfo()

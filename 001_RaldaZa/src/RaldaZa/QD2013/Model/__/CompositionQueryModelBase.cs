@@ -14,6 +14,9 @@ namespace RaldaZa.QD2013.Model.组价
 
         // Plain values the callers read and write; each keeps the value last set.
         public string TaoMdIdx { get; set; }
+
+        /// <summary>The id of the bill item asked for.</summary>
+        public string Id { get; set; }
     }
 
     /// <summary>

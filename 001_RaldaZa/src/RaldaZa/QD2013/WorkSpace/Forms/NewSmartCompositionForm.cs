@@ -506,6 +506,12 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             this.Text = "智能组价";
         }
 
+        /// <summary>The options picked in the window.</summary>
+        public DisruptionGcPara Params
+        {
+            get { return GetDisruptParas(); }
+        }
+
         /// <summary>Only bill items without rations are priced (组价范围 未组价清单).</summary>
         public bool OnlyWzjQd
         {

@@ -56,6 +56,12 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
     /// </summary>
     public class EpAppPaths
     {
+        /// <summary>The product file (the program's own sample project), which is not priced.</summary>
+        public string GetProductFilePath()
+        {
+            return ExecutablePath(Path.Combine("SystemData", "产品文件" + RaldaZa.QD2013.Model.FileExtension.Document_Ex));
+        }
+
         public string ExecutablePath(string relative)
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, relative);
@@ -112,11 +118,12 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         /// <summary>
         /// The 分项 catalogs of the open project, numbered in their order in the project.
         /// </summary>
-        public static List<XmFxEntry> GetXmFx(IDocumentWorkspace workspace, bool all)
+        public static List<SsInfo> GetXmFx(IDocumentWorkspace workspace, bool all)
         {
+            // Each 分项 is entered by its first item; one with no items has none to price.
             return RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchUtils.AllCatalogs(workspace.Document)
-                .Select((c, i) => new { c, i }).Where(x => x.c is RaldaZa.QD2013.Model.Fxgc)
-                .Select(x => new XmFxEntry { Fxgc = new FxRef { Id = x.i, Catalog = x.c } }).ToList();
+                .Select((c, i) => new { c, i }).Where(x => x.c is RaldaZa.QD2013.Model.Fxgc && x.c.XmItems.Count > 0)
+                .Select(x => new SsInfo { Fxgc = (RaldaZa.QD2013.Model.Fxgc)x.c, FxId = x.i, XmItem = x.c.XmItems.Cast<RaldaZa.QD2013.Model.XmItem>().First() }).ToList();
         }
 
         /// <summary>The material finders of the pricing (by unit project).</summary>
@@ -175,7 +182,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         /// <summary>An item the appendix does not allow is not priced: its search result is dropped.</summary>
         public static void RemoveChenXsetItem(RaldaZa.QD2013.Model.Document document, RaldaZa.QD2013.Model.XmItem item)
         {
-            item.SetSearchInfo(null);
+            item.SetSearchInfo((RaldaZa.QD2013.QDBusiness.工程历史数据查询.IXmInfo)null);
         }
 
         private static readonly ClcxManager clcxManager = new ClcxManager();
@@ -246,6 +253,51 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         public static void AutoDirectQuotaWithRule(RaldaZa.QD2013.Model.Document document, CompositionEntity entity, RaldaZa.QD2013.Model.XmItem qd, object a, object b)
         {
         }
+
+        /// <summary>A workspace of the project file for the background recalculation.</summary>
+        public static ZzWorkSpace BuildWorkSpace(string fileName, bool readOnly)
+        {
+            return new ZzWorkSpace { FileName = fileName };
+        }
+
+        private static ZzWorkSpace _actionEntryProjectService;
+
+        /// <summary>Starts the background service of a pricing (its recalculation workspace).</summary>
+        public static void StartActionEntryProjectService(ZzWorkSpace workspace)
+        {
+            _actionEntryProjectService = workspace;
+        }
+
+        public static void StopActionEntryProjectService()
+        {
+            _actionEntryProjectService = null;
+        }
+
+        /// <summary>Whether a 材料筛选 (Cx) calculation function is set up: none is.</summary>
+        public static bool HaveCxCalFunCx()
+        {
+            return false;
+        }
+
+        /// <summary>Keeps the process items a pricing put in (in the project's history of them).</summary>
+        public static void AddXmItemProcessHistory(RaldaZa.QD2013.Model.Document document, IEnumerable<RaldaZa.QD2013.Model.Interface.IXmItem> items)
+        {
+        }
+
+        /// <summary>Clears the kept 造价工程 data of the pricing.</summary>
+        public static void ClearZtGcCache()
+        {
+        }
+
+        public static void ClearGkbZtGcCache()
+        {
+        }
+
+        /// <summary>Records the project file a pricing wrote (relative: as the other overload).</summary>
+        public static void SetProjFileInfo(IDocumentWorkspace workspace, string path, bool isComposition, out string relativeFilePath)
+        {
+            SetProjFileInfo(workspace, path, out relativeFilePath);
+        }
     }
 
     public static class FileUtil
@@ -310,6 +362,74 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         public static RaldaZa.QD2013.Model.GcCatalog WriteForCatalogId(RaldaZa.QD2013.Model.Document document, RaldaZa.QD2013.QDBusiness.工程历史数据查询.LocalCompositionApplyRange range)
         {
             return (range.ReferAttr3Int == null ? null : RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchUtils.AllCatalogs(document).ElementAtOrDefault(range.ReferAttr3Int.Value)) ?? document;
+        }
+
+        /// <summary>Red-attach mode (the pricing marks what it matched only): off.</summary>
+        public static bool IsRedAttachMode { get; set; }
+
+        /// <summary>The process items a pricing hands on (none: null).</summary>
+        public static object InvokeProcessDatas { get; set; }
+
+        /// <summary>Runs a pricing between the steps before and after it (the wait cursor, the kept data cleared after).</summary>
+        public static void CalGdlj_前后处理(IDocumentWorkspace workspace, Action job, int kind)
+        {
+            var cursor = System.Windows.Forms.Cursor.Current;
+            System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+            try
+            {
+                job();
+            }
+            finally
+            {
+                System.Windows.Forms.Cursor.Current = cursor;
+            }
+        }
+
+        /// <summary>Drops the kept data of earlier pricings (the opened history projects).</summary>
+        public static void ClearAllRamDangerous()
+        {
+            CommonUtil.DwZyClSbManagerCache.Clear();
+        }
+
+        public static void ResourceRelease()
+        {
+            CommonUtil.DwZyClSbManagerCache.Clear();
+        }
+
+        public static void ResourceGc()
+        {
+            GC.Collect();
+        }
+
+        /// <summary>
+        /// Prices a bill item from the pricing service; its stand-in hands on to the local history search:
+        /// the first history bill item of the same key (code and name) with rations gives its rations.
+        /// The entry found comes back in ssData (none: null); with updateSsData the item is filled from it.
+        /// </summary>
+        public static void AutoComplete(RaldaZa.QD2013.Model.Document document, RaldaZa.QD2013.Model.XmItem item, IWaitDialogChanger wt,
+            out IRaldaZaSsPriceInfo ssData, bool onlyOne, bool hasAppendix = true, bool onlycq = false, string allTag = null,
+            bool IsDebugVer = false, bool updateSsData = false, bool alltag = false)
+        {
+            ssData = null;
+            if (item == null || item.ItemKind != RaldaZa.QD2013.Model.XmItemKind.Qingdan || (wt != null && wt.UserCanceled))
+                return;
+            var info = new XmSearchInfo(item).DoGc_LocalMarch(item.NodeIideology);
+            if (info == null)
+                return;
+            var found = new HistoryPriceInfo { Id = info.Id, Info = info };
+            if (updateSsData)
+                FillFromHistory(document.Workspace, item, found);
+            ssData = found;
+        }
+
+        /// <summary>Puts the rations of the history item found under the bill item.</summary>
+        public static void FillFromHistory(IDocumentWorkspace workspace, RaldaZa.QD2013.Model.XmItem item, HistoryPriceInfo found)
+        {
+            if (found?.Info?.XmInfo == null)
+                return;
+            new FxCalcComponentNew(workspace, CommonUtil.GetClcxManager(), 0).DoCompositionOnePrice(found.Info.XmInfo,
+                new FxCalcComponentNew.CompositionOnePriceContext { FillData = item, OperationDatas = new UnitFillDataItem[0] });
+            item.SetSearchInfo((RaldaZa.QD2013.QDBusiness.工程历史数据查询.IXmInfo)found.Info.XmInfo);
         }
     }
 

@@ -7,6 +7,8 @@ using RaldaZa.QD2013.Model.组价;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.WorkSpace.Forms;
 using RaldaZa.Framework.Core;
+using RaldaZa.Framework.Core.WinForm.WaitForm;
+using RaldaZa.QD2013.Model.Interface;
 
 namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 {
@@ -33,10 +35,17 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 .Search(x => new pricei_list { ct = x.Ct, ysj_xxlb = 0 });
 
             // A product file cannot be priced; only a project file proceeds.
-            if (workspace.WorkSpaceDocument.SourceFileFullName == CommonUtil.EpApp.GetProductFilePath())
+            if (workspace.Document.FileName == CommonUtil.EpApp.GetProductFilePath())
             {
                 System.Windows.Forms.MessageBox.Show("当前为产品文件，请打开工程文件进行操作!");
                 return null;
+            }
+            // The user picks the options of the pricing in its window; closing it otherwise ends the action.
+            using (var frm = new NewSmartCompositionForm(workspace))
+            {
+                if (frm.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    return null;
+                workspace.SetTagThrityValue("智能组价", frm.Params);
             }
             Log();
             // The user must save first, and declining ends the action with nothing changed.
@@ -50,7 +59,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 AttachUtil.ClearAllRamDangerous();
                 // A separate recalculation workspace, with both ranges off, backs the background
                 // service while Start runs.
-                var zzWorkSpace = CommonUtil.BuildWorkSpace(workspace.WorkSpaceDocument.SourceFileFullName, true);
+                var zzWorkSpace = CommonUtil.BuildWorkSpace(workspace.Document.FileName, true);
                 zzWorkSpace.ConfSjRange = new ConfSjRange { 指标范围 = false, 材机范围 = false };
                 zzWorkSpace.Start = CommandStart.Recalc;
                 //创建后台服务
@@ -83,6 +92,19 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 }
             }, 1);
 
+            // The rations put in are one step to undo: they are taken out again and the project calculated.
+            var filled = workspace.TakeLocalCompositionFilled();
+            if (filled.Count > 0)
+            {
+                workspace.Calcer.CalcProject(true);
+                return new WorkspaceHistoryMemento(workspace, () =>
+                {
+                    foreach (var f in filled)
+                        f.Item1.XmItems.Remove(f.Item2);
+                    workspace.Calcer.CalcProject(true);
+                });
+            }
+
             return null;
         }
 
@@ -93,7 +115,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
         private void Start(IDocumentWorkspace workspace)
         {
-            var xiangmu = workspace.WorkSpaceDocument.XiangMu;
+            var xiangmu = workspace.Document;
             var kvData = xiangmu.KvData;
             var defTempFx = kvData.GetString("默认组价分项", null);
             FxgcExInfo defFx = null;
@@ -107,7 +129,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 {
                     defFx = new FxgcExInfo(xiangmu)
                     {
-                        Fxgc = new Model.Fxgc { Id = int.Parse(fxgcexinfo[0]), Mc = fxgcexinfo[1] },
+                        Fxgc = new Model.Fxgc { Id = int.Parse(fxgcexinfo[0]).ToString(), Mc = fxgcexinfo[1] },
                         XmItem = xiangmu.GetItemAt(int.Parse(fxgcexinfo[2]))
                     };
                     // The default is dropped when its item is gone or has been renamed.
@@ -166,7 +188,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                         allXmList.Add(null);
                     else
                     {
-                        var list = checkTagXminfo.GetAllXmItems(workspace.WorkSpaceDocument.XiangMu).ToList();
+                        var list = checkTagXminfo.GetAllXmItems(workspace.Document).ToList();
                         // Items are sorted by code, ordinal and case-insensitive. Quota rows are
                         // replaced by their parent, so the list holds bill items.
                         list.Sort((a1, a2) => string.Compare(
@@ -179,7 +201,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 fxSortList.Sort((a1, a2) => string.Compare(a1.Fxgc.ParentPath, a2.Fxgc.ParentPath, StringComparison.OrdinalIgnoreCase));
                 #endregion
                 // When there is no appendix info, no item is removed.
-                var aX = (IAppendixInfo)workspace.WorkSpaceDocument.XiangMu.KvData["1f_AppendixInfo"];
+                var aX = (IAppendixInfo)workspace.Document.KvData["1f_AppendixInfo"];
                 if (aX != null)
                 {
                     foreach (var sortXm in allXmList)
@@ -209,13 +231,13 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                     if (xm.IsQuota && xm.Parent.GetFieldAsString("来源").IndexOf("砼稳添加") != -1)
                         return;
                     // An exact match ends the work for this item.
-                    AttachUtil.AutoComplete(workspace.WorkSpaceDocument.XiangMu, item as XmItem, wt, out IRaldaZaSsPriceInfo ssData, false, hasAppendix: false, onlycq: false, allTag: tag, IsDebugVer: IsDebugVer, updateSsData: true);//是否完全匹配
+                    AttachUtil.AutoComplete(workspace.Document, item as XmItem, wt, out IRaldaZaSsPriceInfo ssData, false, hasAppendix: false, onlycq: false, allTag: tag, IsDebugVer: IsDebugVer, updateSsData: true);//是否完全匹配
                     if (ssData != null)
                         return;
 
                     if (xmItems.Count == 0)
                     {
-                        AttachUtil.AutoComplete(workspace.WorkSpaceDocument.XiangMu, item as XmItem, wt, out ssData, false, alltag: true, hasAppendix: false);
+                        AttachUtil.AutoComplete(workspace.Document, item as XmItem, wt, out ssData, false, alltag: true, hasAppendix: false);
                         if (ssData != null)
                         {
                             var id = ssData.Id;
@@ -233,14 +255,14 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
                         // An unmatched item is flagged SsIsZd when no Cx function exists or
                         // QdMaster agrees, unless it is already flagged or marked IsNoGqTag.
-                        if (!CommonUtil.HaveCxCalFunCx() || new XmQdDataCompare().QdMaster(item as XmItem, workspace.WorkSpaceDocument.XiangMu))
+                        if (!CommonUtil.HaveCxCalFunCx() || new XmQdDataCompare().QdMaster(item as XmItem, workspace.Document))
                             if (!item.SsIsZd && !item.IsNoGqTag)
                             {
                                 item.SsIsZd = true;
                             }
                     }
                     // Only the last item writes the parent path tag back to an invalid default.
-                    if (workspace.WorkSpaceDocument.XiangMu.XmItemAndSsData.Last ==item && defFx != null && !defFx.ValidityOfQd)
+                    if (workspace.Document.XmItemAndSsData.Last ==item && defFx != null && !defFx.ValidityOfQd)
                         defFx.SetTagXmParentPathPartQd((item as XmItem).GetSsData()?.Tag ?? "");
                     if (defFx != null)
                     {
@@ -256,7 +278,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                     // row. Each stock cache is cleared after use.
                     if (!AttachUtil.IsRedAttachMode)
                     {
-                        CommonUtil.AddXmItemProcessHistory(workspace.WorkSpaceDocument.XiangMu, xmItems.Cast<IXmItem>());
+                        CommonUtil.AddXmItemProcessHistory(workspace.Document, xmItems.Cast<IXmItem>());
                         AttachUtil.InvokeProcessDatas = null;
 
                         var stockDatas = CommonUtil.DwZyClSbManagerCache.CacheCanUse?.StockDatas;
@@ -279,7 +301,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
                                         foreach (var item in list)
                                         {
-                                            var xmitem = new XmItem(xm.Tag, workspace.WorkSpaceDocument.XiangMu)
+                                            var xmitem = new XmItem(xm.Tag, workspace.Document)
                                             {
                                                 ItemKind = XmItemKind.SelfDefine,
                                                 Name = item.Name,
@@ -299,7 +321,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                                             xmitem.NodeIideology = "";
                                             xmitem.SetSsData(item);
                                             xmitem.SetSearchInfo(new SearchInfo("测试驱动", true));
-                                            workspace.WorkSpaceDocument.XiangMu.GetItemById(xm.Tag).AddChild(xmitem);
+                                            workspace.Document.GetItemById(xm.Tag).AddChild(xmitem);
                                         }
                                     }
                                 }
@@ -334,8 +356,20 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         /// Two entries are equal when both Id and TaoMdIdx match. Null fields hash as 0 or as an
         /// empty string, and unchecked lets the multiply by 397 wrap instead of throwing.
         /// </summary>
-        public class CompositionQueryModelBaseComparer : IEqualityComparer<CompositionQueryModelBase>
+        public class CompositionQueryModelBaseComparer : IEqualityComparer<CompositionQueryModelBase>, IEqualityComparer<XmItem>
         {
+            // Two bill items match when they are two items with the same query model (Id and TaoMdIdx):
+            // an item matches no other item of its own, so only the repeats of a bill item are dropped.
+            public bool Equals(XmItem x, XmItem y)
+            {
+                return !ReferenceEquals(x, y) && Equals(x.QueryModel(), y.QueryModel());
+            }
+
+            public int GetHashCode(XmItem obj)
+            {
+                return GetHashCode(obj.QueryModel());
+            }
+
             public bool Equals(CompositionQueryModelBase x, CompositionQueryModelBase y)
             {
                 return x.Id == y.Id &&

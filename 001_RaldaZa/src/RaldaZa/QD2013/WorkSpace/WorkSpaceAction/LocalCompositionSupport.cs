@@ -291,6 +291,27 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         {
             CommonUtil.DwZyClSbManagerCache.Clear();
         }
+
+        /// <summary>The stock's name: its folder.</summary>
+        public string Ct
+        {
+            get { return Folder; }
+        }
+
+        /// <summary>The price list the stock is narrowed to (none: all).</summary>
+        public pricei_list PriceList { get; set; }
+
+        /// <summary>Ends the use of the opened projects (as WriteGkb).</summary>
+        public void ClearCache()
+        {
+            CommonUtil.DwZyClSbManagerCache.Clear();
+        }
+
+        /// <summary>The process entries of the stock by bill item tag: the history keeps none.</summary>
+        public Dictionary<string, List<SsInfo>> GetProcessItemGroupByQdId(string ct)
+        {
+            return new Dictionary<string, List<SsInfo>>();
+        }
     }
 
     /// <summary>
@@ -330,6 +351,40 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         {
             lock (this)
                 _stock = null;
+        }
+
+        /// <summary>The history stocks opened now (none opened: none).</summary>
+        public List<LocalHistoryStock> StockDatas
+        {
+            get
+            {
+                lock (this)
+                    return _stock == null ? new List<LocalHistoryStock>() : new List<LocalHistoryStock> { _stock };
+            }
+        }
+
+        /// <summary>The cache when a stock can be used (none: null).</summary>
+        public DwZyClSbManagerCache CacheCanUse
+        {
+            get { return StockCanUse == null ? null : this; }
+        }
+
+        /// <summary>Narrows each stock opened to its price list.</summary>
+        public DwZyClSbManagerCache Search(Func<LocalHistoryStock, pricei_list> priceList)
+        {
+            foreach (var stock in StockDatas)
+                stock.PriceList = priceList(stock);
+            return this;
+        }
+
+        /// <summary>The priced entry of that id in the history stock (none: null).</summary>
+        public IRaldaZaSsPriceInfo StockTestGetItemById(string id)
+        {
+            var stock = StockCanUse;
+            var found = stock?.Items.FirstOrDefault(x => x.Item1 + "#" + x.Item2.BH == id);
+            if (found == null)
+                return null;
+            return new HistoryPriceInfo { Id = id, Info = new XmSearchInfo(found.Item2).DoGc_LocalMarch(found.Item2.NodeIideology, System.IO.Path.GetFileName(found.Item1)) };
         }
     }
 
@@ -534,6 +589,11 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         {
             Document = document;
             Tag = tag;
+        }
+
+        /// <summary>The place under an item.</summary>
+        public Location(XmItem item) : this(item.Document, item.Tag)
+        {
         }
 
         public Document Document { get; private set; }

@@ -163,7 +163,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             // IsAjax is forced on for every run.
             localCompositionParams.ApplyRange.IsAjax = true;
 
-            var allFxList = CommonUtil.GetXmFx(workspace, true).Select(t => t.Fxgc.Id).ToList();
+            var allFxList = CommonUtil.GetXmFx(workspace, true).Select(t => t.FxId).ToList();
             var totalXmItem = new List<XmItem>();
             var xmItem = workspace.Document;
 
