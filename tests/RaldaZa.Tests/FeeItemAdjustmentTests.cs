@@ -15,12 +15,28 @@ namespace RaldaZa.Tests
     /// </summary>
     public class FeeItemAdjustmentTests
     {
+        /// <summary>
+        /// A project made by 新建工程 whose sub-item work 分项1 holds a wall priced by its cement line (0.31 t at 450),
+        /// calculated.
+        /// </summary>
+        private static DocumentWorkspace NewProjectWithWall(out XmItem wall)
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            GcCatalog work = unit.Add();
+            work.Name = "分项1";
+            wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", LB = "材料", SL = 0.31, DJ = 450 });
+            work.XmItems.Add(wall);
+            workspace.Calcer.CalcProject(true);
+            return workspace;
+        }
+
         [Fact]
         public void ToolsCommand_OpensTheForm_TheTickedBillItemTakesTheTargetPriceOnOk()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             XmItem wall;
-            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            DocumentWorkspace workspace = NewProjectWithWall(out wall);
             try
             {
                 workspace.Document.DirtyFlags.Dirty = false;
@@ -71,14 +87,15 @@ namespace RaldaZa.Tests
             string saved = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-check-" + System.Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
             string checkFile = System.IO.Path.ChangeExtension(saved, ".kzjxml");
             XmItem checkWall, wall;
-            // The check file: the same project with the wall at 279, saved and named as a check file.
-            DocumentWorkspace check = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out checkWall);
-            checkWall.DJ = 279;
+            // The check file: the same project with the wall at 279 (its cement at 900), saved and named as a check file.
+            DocumentWorkspace check = NewProjectWithWall(out checkWall);
+            ((HLItem)checkWall.HLItems[0]).DJ = 900;
+            check.Calcer.CalcProject(true);
             using (MainWindowTests.AnswerFileDialog(saved))
                 Assert.True(check.DoSave(false));
             ProjectFileJobsTests.CloseView(app, check);
             System.IO.File.Copy(saved, checkFile);
-            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            DocumentWorkspace workspace = NewProjectWithWall(out wall);
             try
             {
                 Assert.True(WorkspaceRunnerTests.Run("工具.费用项调整", workspace));

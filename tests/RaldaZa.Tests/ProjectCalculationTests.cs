@@ -311,6 +311,26 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void AnItemOfASubItemWork_IsCalculatedWithTheProject()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                GcCatalog work = unit.Add();
+                XmItem item = Item(work, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0);
+
+                workspace.Calcer.CalcProject(true);
+
+                Assert.Equal(new double[] { 30, 300 }, new[] { item.DJ, item.HJ });
+                Assert.Equal(300, workspace.Document.HJ);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
         public void ALineOfACategoryNoRuleNames_IsPricedButAddsToNoFee_AndTheRationsDirectCostLeavesItOut()
         {
             DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);

@@ -71,17 +71,18 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// Builds a new list on each call. All adds CA and device items, Jg leaves them out, and
-        /// NonCaDevice also leaves out LxItems. Any other type gives an empty list. The AddRange
-        /// order sets the item order in the result.
+        /// Builds a new list on each call. All adds the sub-item work's own bill items (those its bill
+        /// page holds) and CA and device items, Jg leaves them out, and NonCaDevice also leaves out
+        /// LxItems. Any other type gives an empty list. The AddRange order sets the item order in the result.
         /// </summary>
         public override XmList GetXmItems(XmListType type)
         {
-            var result = new XmList();
+            var result = new XmList(this);
 
             switch (type)
             {
                 case XmListType.All:
+                    result.AddRange(XmItems);
                     result.AddRange(RgfList);
                     result.AddRange(CsItems);
                     result.AddRange(SbList);
