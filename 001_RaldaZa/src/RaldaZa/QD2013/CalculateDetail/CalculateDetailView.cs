@@ -359,50 +359,20 @@ namespace RaldaZa.QD2013.CalculateDetail
         /// </summary>
         private IHistoryMemento ConvertRations(IDocumentWorkspace workspace, System.Collections.Generic.List<XmItem> rations, KhsOpr opr)
         {
-            var before = new System.Collections.Generic.List<Tuple<HLItem, double, double>>();
-            foreach (XmItem ration in rations)
-                foreach (HLItem line in ration.HLItems)
-                    before.Add(Tuple.Create(line, line.SL, line.DJ));
             string text = ConversionText(opr);
-            var logs = new System.Collections.Generic.List<Tuple<XmItem, DePubHsLog>>();
-            Action calc = () =>
+            return ConvertRationLines(workspace, rations, HsType.JbHs, ration =>
             {
-                DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
-                if (documentWorkspace != null)
-                    rations.ForEach(ration => documentWorkspace.CalcElement(ration));
-                this.RefreshData();
-            };
-            return new Memento(workspace, () =>
-            {
-                foreach (var line in before)
+                foreach (HLItem line in ration.HLItems)
                 {
-                    line.Item1.SL = line.Item2;
-                    line.Item1.DJ = line.Item3;
-                }
-                foreach (var log in logs)
-                    log.Item1.DeHs.DePubHsLogs.Remove(log.Item2);
-                calc();
-            }, () =>
-            {
-                foreach (var line in before)
-                {
-                    string kind = string.IsNullOrEmpty(line.Item1.LB) ? "材" : line.Item1.LB.Substring(0, 1);
+                    string kind = string.IsNullOrEmpty(line.LB) ? "材" : line.LB.Substring(0, 1);
                     double sl = kind == "人" ? opr.RGSLXS : kind == "机" ? opr.JXRGSLXS : kind == "主" ? opr.ZCSLXS : kind == "设" ? opr.SBSLXS : opr.QTXPCLFLXS;
                     double dj = kind == "人" ? opr.RGDJZJS : kind == "机" ? opr.JXDJZJS : kind == "主" ? opr.ZCDJZJS : kind == "设" ? opr.SBDJZJS : opr.QTXPCLDJZJS;
                     // The dialog's factors come as single-precision numbers: 1.1 is taken as 1.1, not 1.10000002384.
-                    line.Item1.SL = line.Item2 * RaldaZa.QD2013.HsUI.NumUti.Round(sl, 6);
+                    line.SL = line.SL * RaldaZa.QD2013.HsUI.NumUti.Round(sl, 6);
                     if (dj != 0)
-                        line.Item1.DJ = line.Item3 * RaldaZa.QD2013.HsUI.NumUti.Round(dj, 6);
+                        line.DJ = line.DJ * RaldaZa.QD2013.HsUI.NumUti.Round(dj, 6);
                 }
-                foreach (XmItem ration in rations)
-                {
-                    if (ration.DeHs == null)
-                        ration.DeHs = new DeHs(ration);
-                    if (ration.DeHs.DePubHsLogs == null)
-                        ration.DeHs.DePubHsLogs = new ElementList<DePubHsLog>();
-                    logs.Add(Tuple.Create(ration, ration.DeHs.NewHsLog(HsType.JbHs, text)));
-                }
-                calc();
+                return text;
             });
         }
 
