@@ -337,17 +337,37 @@ namespace RaldaZa.QD2013.CalculateDetail
             var rationsShown = SelectedRations(fbfx);
             if (rationsShown.Count == 0)
                 return false;
+            var asked = this.AskFactors(rationsShown, null);
+            if (asked == null)
+                return false;
+            return this.PerformAction(ws => this.ConvertRations(ws, asked.Item1, asked.Item2), false);
+        }
+
+        /// <summary>
+        /// A line's category for the conversions: the first character of its LB (人, 机, 主, 设, ...), 材 when it has none.
+        /// </summary>
+        private static string LineKind(HLItem line)
+        {
+            return string.IsNullOrEmpty(line.LB) ? "材" : line.LB.Substring(0, 1);
+        }
+
+        /// <summary>
+        /// The batch dialog (captioned when a caption is given) on the rations shown: the rations ticked and the factors
+        /// typed; null when it is cancelled, nothing is ticked or a factor is refused.
+        /// </summary>
+        private Tuple<System.Collections.Generic.List<XmItem>, KhsOpr> AskFactors(System.Collections.Generic.List<XmItem> rationsShown, string caption)
+        {
             using (var form = new RaldaZa.QD2013.HsUI.DeBatchHsForm { WorkSpace = this.Workspace })
             {
                 form.Init();
+                if (caption != null)
+                    form.Text = caption;
                 form.BindRations(rationsShown);
                 if (form.ShowDialog(this) != DialogResult.OK)
-                    return false;
+                    return null;
                 var rations = form.RationList.ToList();
                 KhsOpr opr = form.GetKhsOpr(rations);
-                if (opr == null || rations.Count == 0)
-                    return false;
-                return this.PerformAction(ws => this.ConvertRations(ws, rations, opr), false);
+                return opr == null || rations.Count == 0 ? null : Tuple.Create(rations, opr);
             }
         }
 
@@ -364,7 +384,7 @@ namespace RaldaZa.QD2013.CalculateDetail
             {
                 foreach (HLItem line in ration.HLItems)
                 {
-                    string kind = string.IsNullOrEmpty(line.LB) ? "材" : line.LB.Substring(0, 1);
+                    string kind = LineKind(line);
                     double sl = kind == "人" ? opr.RGSLXS : kind == "机" ? opr.JXRGSLXS : kind == "主" ? opr.ZCSLXS : kind == "设" ? opr.SBSLXS : opr.QTXPCLFLXS;
                     double dj = kind == "人" ? opr.RGDJZJS : kind == "机" ? opr.JXDJZJS : kind == "主" ? opr.ZCDJZJS : kind == "设" ? opr.SBDJZJS : opr.QTXPCLDJZJS;
                     // The dialog's factors come as single-precision numbers: 1.1 is taken as 1.1, not 1.10000002384.
@@ -497,33 +517,25 @@ namespace RaldaZa.QD2013.CalculateDetail
             var rationsShown = this.SelectedRations();
             if (rationsShown.Count == 0)
                 return false;
-            using (var form = new RaldaZa.QD2013.HsUI.DeBatchHsForm { WorkSpace = this.Workspace })
+            var asked = this.AskFactors(rationsShown, actionName);
+            if (asked == null)
+                return false;
+            var rations = asked.Item1;
+            var factors = factorsOf(asked.Item2).Where(f => RaldaZa.QD2013.HsUI.NumUti.Round(f.Item3, 6) != 1).ToList();
+            if (factors.Count == 0)
+                return false;
+            string text = actionName + " " + string.Join(" ", factors.Select(f => f.Item2 + "×" + RaldaZa.QD2013.HsUI.NumUti.Round(f.Item3, 6)));
+            return this.PerformAction(ws => this.ConvertRationLines(ws, rations, hsType, ration =>
             {
-                form.Init();
-                form.Text = actionName;
-                form.BindRations(rationsShown);
-                if (form.ShowDialog(this) != DialogResult.OK)
-                    return false;
-                var rations = form.RationList.ToList();
-                KhsOpr opr = form.GetKhsOpr(rations);
-                if (opr == null || rations.Count == 0)
-                    return false;
-                var factors = factorsOf(opr).Where(f => RaldaZa.QD2013.HsUI.NumUti.Round(f.Item3, 6) != 1).ToList();
-                if (factors.Count == 0)
-                    return false;
-                string text = actionName + " " + string.Join(" ", factors.Select(f => f.Item2 + "×" + RaldaZa.QD2013.HsUI.NumUti.Round(f.Item3, 6)));
-                return this.PerformAction(ws => this.ConvertRationLines(ws, rations, hsType, ration =>
+                foreach (HLItem line in ration.HLItems)
                 {
-                    foreach (HLItem line in ration.HLItems)
-                    {
-                        string kind = string.IsNullOrEmpty(line.LB) ? "材" : line.LB.Substring(0, 1);
-                        var factor = factors.FirstOrDefault(f => f.Item1 == kind);
-                        if (factor != null)
-                            line.SL = line.SL * RaldaZa.QD2013.HsUI.NumUti.Round(factor.Item3, 6);
-                    }
-                    return text;
-                }), false);
-            }
+                    string kind = LineKind(line);
+                    var factor = factors.FirstOrDefault(f => f.Item1 == kind);
+                    if (factor != null)
+                        line.SL = line.SL * RaldaZa.QD2013.HsUI.NumUti.Round(factor.Item3, 6);
+                }
+                return text;
+            }), false);
         }
 
         /// <summary>
