@@ -543,5 +543,37 @@ namespace RaldaZa.Tests
                 File.Delete(bid2);
             }
         }
+
+        [Fact]
+        public void BidCheckSettings_SaveSetsTheRangesAndFlagsOnTheUnitProject_AndTheFormShowsThemAgain()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-qbset-" + Guid.NewGuid().ToString("N") + RaldaZa.QD2013.Model.FileExtension.Document_Ex);
+            DocumentWorkspace workspace = CatalogCommandsTests.NewWorkspace(path);
+            var unit = (RaldaZa.QD2013.Model.Dwgc)CatalogCommandsTests.Find(workspace, "单位1");
+            using (var form = new RaldaZa.QD2013.QDBusiness.投标检测.CheckProjectByQbSettingForm(workspace))
+            {
+                form.Init();
+                form.Show();
+                Func<string, Control> control = name => form.Controls.Find(name, true).Single();
+                control("textBox_FBFXXT").Text = "5";
+                control("textBox_FBFXST").Text = "8";
+                control("textBox_ZYCLXT").Text = "3";
+                control("textBox_ZYCLST").Text = "6";
+                ((CheckBox)control("checkBox1")).Checked = true;
+                ((RadioButton)control("radioButton_金额")).Checked = true;
+                ((Button)control("btn_SettingMain")).PerformClick();
+            }
+            Assert.Equal(new[] { "≤5", "≤8", "≤0", "≤0" }, new[] { unit.ImportantProjectsDown, unit.ImportantProjectsUp, unit.MeasureProjectDown, unit.MeasureProjectUp });
+            Assert.Equal(new[] { "3", "6" }, new[] { unit.Qb_ZYCLXB, unit.Qb_ZYCLXT });
+            Assert.True(unit.QBT_ZCJJF && unit.QDEvaluationStr && unit.QBT_ZYJFSP_JE);
+            Assert.False(unit.QBT_ZYJFSP_FL);
+
+            using (var form = new RaldaZa.QD2013.QDBusiness.投标检测.CheckProjectByQbSettingForm(workspace))
+            {
+                form.Init();
+                Assert.Equal("≤5", form.Controls.Find("textBox_FBFXXT", true).Single().Text);
+                Assert.True(((CheckBox)form.Controls.Find("checkBox1", true).Single()).Checked);
+            }
+        }
     }
 }

@@ -43,5 +43,13 @@ namespace RaldaZa.QD2013.Model
                 return string.IsNullOrEmpty(this.FileName) ? (string.IsNullOrEmpty(this.TitleDisplay) ? this.Name : this.TitleDisplay) : System.IO.Path.GetFileNameWithoutExtension(this.FileName);
             }
         }
+
+        /// <summary>
+        /// The document's file name with its extension, without the folder (empty when it has no file).
+        /// </summary>
+        public string FileShortName
+        {
+            get { return string.IsNullOrEmpty(this.FileName) ? "" : System.IO.Path.GetFileName(this.FileName); }
+        }
     }
 }

@@ -1929,5 +1929,15 @@ namespace RaldaZa.QD2013.Model
         {
             return tag == null ? null : GetXmItems(true, true).Find(x => x.Tag == tag);
         }
+
+        /// <summary>
+        /// The name of the part (unit project) the commands work on, which names its local files
+        /// (清标检查's 本地参数); empty when the project holds none.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string CurrentBlockName
+        {
+            get { return Dwgc == null ? string.Empty : Dwgc.Name; }
+        }
 }
 }

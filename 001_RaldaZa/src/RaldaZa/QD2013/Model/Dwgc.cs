@@ -776,6 +776,13 @@ namespace RaldaZa.QD2013.Model
         {
             get { return new DwZbItems(DwgcZyClSbItems); }
         }
+
+        /// <summary>
+        /// 清标检查 settings: the unit projects whose main-material range (Qb_ZYCLXB/Qb_ZYCLXT) and
+        /// fee-evaluation flags are set with this one; null until set (the settings then stay on this unit only).
+        /// </summary>
+        [XmlIgnore]
+        public List<Dwgc> GcDqCs { get; set; }
     }
 
     /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.QDBusiness.投标检测
 {
@@ -34,34 +35,34 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
         {
             // Replace removes every occurrence of Name in Path. The parameter-file path below
             // instead cuts only the trailing Name.Length characters.
-            string kzjPath = workspace.Document.Path.Replace(workspace.Document.Name, "");
+            string kzjPath = workspace.Document.FileName.Replace(workspace.Document.FileShortName, "");
             // For folder "dir\" and name "A.qd" this gives "dir\(内部勿删)A.qd控制价系数设置.xml". The
             // extension stays in the file name.
-            this.KzjXmlPath = kzjPath + "\\(内部勿删)" + workspace.Document.Name + "控制价系数设置.xml";
+            this.KzjXmlPath = kzjPath + "\\(内部勿删)" + workspace.Document.FileShortName + "控制价系数设置.xml";
             try
             {
                 object 危险性较大的工程key1 = this.KzjXmlPath;
                 object 危险性较大的工程key2 = this.KzjXmlPath;
-                Dwgc 危险性较大的工程 = this.workspace.Workbook.DataContext as Dwgc;
+                Dwgc 危险性较大的工程 = this.workspace.Document.Dwgc;
                 // Per-block local parameter file. For Path "dir\A.qd", Name "A.qd" and block "B1"
                 // it gives "dir\A_B1_本地参数". Only the text before the first '.' is kept, so
                 // "A.v2.qd" also yields "A". It must match the path built in
                 // btn_SettingMain_Click.
                 string filepath = new string[]
                 {
-                     this.workspace.Document.Path.Substring(0, this.workspace.Document.Path.Length - this.workspace.Document.Name.Length),
-                     (this.workspace.Document.Name.Split('.'))[0],
+                     this.workspace.Document.FileName.Substring(0, this.workspace.Document.FileName.Length - this.workspace.Document.FileShortName.Length),
+                     (this.workspace.Document.FileShortName.Split('.'))[0],
                      "_",
                      this.workspace.Document.CurrentBlockName,
                      "_本地参数"
-                }.StrJoin();
+                }.JoinAsString(string.Empty);
                 QdbDAL.LoadFromFilePath(危险性较大的工程key1, filepath, out 危险性较大的工程key2);
                 // The last non-null 综合单价 across all items wins. If none is found, the field keeps
                 // its earlier value.
-                foreach (object obj in 危险性较大的工程.XmMblsItems)
+                foreach (object obj in 危险性较大的工程.GetXmItems(false))
                 {
                     XmItem xmItem = obj as XmItem;
-                    foreach (ClItem clItem in xmItem.ZcfbItems)
+                    foreach (ClItem clItem in xmItem.ZcItems())
                     {
                         bool flag = clItem.综合单价 != null;
                         if (flag)
@@ -338,13 +339,13 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
             {
                 object 危险性较大的工程key1 = KzjXmlPath;
                 object 危险性较大的工程key2 = KzjXmlPath;
-                Dwgc 危险性较大的工程 = workspace.Workbook.DataContext as Dwgc;
+                Dwgc 危险性较大的工程 = workspace.Document.Dwgc;
                 #region 危大工程赋值
                 // Only items whose 综合单价 is already non-null are overwritten, which matches how
                 // Init reads them.
-                foreach (var item in 危险性较大的工程.XmMblsItems)
+                foreach (var item in 危险性较大的工程.GetXmItems(false))
                 {
-                    var zcfbItems = (item as XmItem).ZcfbItems;
+                    var zcfbItems = (item as XmItem).ZcItems();
                     foreach (ClItem item1 in zcfbItems)
                     {
                         if (item1.综合单价 != null)
@@ -397,8 +398,8 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
                 危险性较大的工程.QBT_ZYJFSP_JE = this.radioButton_金额.Checked;
 
                
-                string filepath =  this.workspace.Document.Path.Substring(0, this.workspace.Document.Path.Length - this.workspace.Document.Name.Length) +
-                 this.workspace.Document.Name.Split('.')[0] + "_" + this.workspace.Document.CurrentBlockName + "_本地参数" ;
+                string filepath =  this.workspace.Document.FileName.Substring(0, this.workspace.Document.FileName.Length - this.workspace.Document.FileShortName.Length) +
+                 this.workspace.Document.FileShortName.Split('.')[0] + "_" + this.workspace.Document.CurrentBlockName + "_本地参数" ;
                 //保存至xml文件
                 QdbDAL.SaveAs(危险性较大的工程key1, filepath, out 危险性较大的工程key2);
 
