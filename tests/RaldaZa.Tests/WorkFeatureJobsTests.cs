@@ -858,5 +858,42 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void FilterBills_ShowsOnlyTheItemsHoldingTheFocusedItemsFeatures_UndoShowsAllAgain()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1");
+                Features(wall, "砖品种", "砂浆");
+                var ration = new XmItem { BH = "4-1", MC = "砖墙", SL = 12 };
+                wall.XmItems.Add(ration);
+                var otherWall = new XmItem { BH = "010401003002", MC = "多孔砖墙", SL = 20 };
+                Features(otherWall, "砖品种", "砂浆", "墙厚");
+                var floor = new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 80 };
+                Features(floor, "厚度");
+                unit.XmItems.Add(otherWall);
+                unit.XmItems.Add(floor);
+                CalculateDetailView bill;
+                FeaturePage(workspace, unit, out bill);
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                int uses = 师徒关系.current.Count(师徒关系.径zc);
+
+                Assert.True(WorkspaceRunnerTests.Run("工作特征.筛选清单", workspace));
+
+                Assert.Equal(new object[] { wall, ration, otherWall }, bill.tlItems.AllNodes().Select(node => node.Tag));
+                Assert.Equal(uses + 1, 师徒关系.current.Count(师徒关系.径zc));
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new object[] { wall, ration, otherWall, floor }, bill.tlItems.AllNodes().Select(node => node.Tag));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -19,5 +19,13 @@ namespace RaldaZa.QD2013
                 workspace.Document.IsModified = true;
             return new ElementHistoryMementoGroup("", new List<IMemento> { memento });
         }
+
+        /// <summary>
+        /// 一次操作中又做一次操作：里面那次的记录即这一步
+        /// </summary>
+        public static IHistoryMemento DoAction(this IDocumentWorkspace workspace, Func<IDocumentWorkspace, IHistoryMemento> action)
+        {
+            return action(workspace);
+        }
     }
 }

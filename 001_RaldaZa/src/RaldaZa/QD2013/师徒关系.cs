@@ -9,6 +9,8 @@ namespace RaldaZa.QD2013
     {
         public const string 径自动生成目录节点 = "自动生成目录节点";
 
+        public const string 径zc = "筛选清单";
+
         public static readonly 师徒关系 current = new 师徒关系();
 
         private readonly Dictionary<string, int> _counts = new Dictionary<string, int>();

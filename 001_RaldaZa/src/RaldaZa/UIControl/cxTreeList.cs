@@ -1531,5 +1531,39 @@ namespace RaldaZa.UIControl
             if (node == null || columnIndex < 0 || columnIndex >= this.Columns.Count) return;
             node.SetValue(this.Columns[columnIndex], value);
         }
+
+        /// <summary>
+        /// 所选行的行号（可见行中的位置，树的次序）
+        /// </summary>
+        public int[] GetSelectedRowHandlesCopy()
+        {
+            List<TreeListNode> rows = this.AllNodes(true);
+            return rows.Where(node => this.Selection.Contains(node)).Select(node => rows.IndexOf(node)).ToArray();
+        }
+
+        /// <summary>
+        /// 第 rowHandle 行（可见行号）所示的记录（节点的 Tag）；没有该行时为 null
+        /// </summary>
+        public object GetRow(int rowHandle)
+        {
+            TreeListNode node = this.GetNodeByVisibleIndex(rowHandle);
+            return node == null ? null : node.Tag;
+        }
+
+        /// <summary>
+        /// 光标所在行的行号（可见行中的位置）；没有时为 -1
+        /// </summary>
+        public int FocusedRowHandle
+        {
+            get { return this.FocusedNode == null ? -1 : this.AllNodes(true).IndexOf(this.FocusedNode); }
+        }
+
+        /// <summary>
+        /// 对每一行（全部节点的副本，操作中可改动树）做 action
+        /// </summary>
+        public void OperRowCopy(Action<TreeListNode> action)
+        {
+            this.AllNodes().ToList().ForEach(action);
+        }
     }
 }

@@ -179,7 +179,8 @@ namespace RaldaZa.QD2013.CalculateDetail
             if (item == null)
                 return false;
             bool isMeasure = item.XmType == XmElementType.ConstructXm || item.XmType == XmElementType.ConstructHj;
-            return isMeasure == (this.Param.FbFxKind == FbFxKind.措施);
+            // Under a filter (工作特征.筛选清单) only the items whose features hold the filter's are shown.
+            return isMeasure == (this.Param.FbFxKind == FbFxKind.措施) && (this._catalog == null || this._catalog.XmItems.IsShownBySh(item));
         }
 
         private void AddNode(XmItem item, TreeListNode parent)
@@ -187,7 +188,8 @@ namespace RaldaZa.QD2013.CalculateDetail
             TreeListNode node = this.tlItems.AppendNode(item, parent, item);
             if (item.XmItems == null)
                 return;
-            foreach (XmItem child in item.XmItems.Where(child => child != null))
+            // Under a filter an item shows the children the filter left it (XmItem.FilteredChildren).
+            foreach (XmItem child in (item.FilteredChildren ?? item.XmItems.ToList()).Where(child => child != null))
                 this.AddNode(child, node);
             node.Expanded = item.Expanded;
         }

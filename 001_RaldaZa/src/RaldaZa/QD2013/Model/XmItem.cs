@@ -4830,6 +4830,87 @@ namespace RaldaZa.QD2013.Model
         }
 
         private RaldaZa.QD2013.WorkSpace.WorkSpaceAction.SearchInfo _searchInfoName;
+
+        [NonSerialized]
+        private Dictionary<int, int> _flData;
+
+        /// <summary>
+        /// 筛选清单所按的特征：特征的序号 → 1；空时按全部特征。不存入文件
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public Dictionary<int, int> FlData
+        {
+            get { return _flData ?? (_flData = new Dictionary<int, int>()); }
+            set { _flData = value; }
+        }
+
+        /// <summary>
+        /// 筛选清单的条件：所按各条特征的 名称:描述，以 ; 相连；没有特征时为空串
+        /// </summary>
+        public string getMbFS()
+        {
+            List<XmTzItem> features = this.XmTz == null || this.XmTz.XmTzItems == null ? new List<XmTzItem>() : this.XmTz.XmTzItems.Where(f => f != null).ToList();
+            Dictionary<int, int> chosen = this.FlData;
+            return string.Join(";", features.Where((f, i) => chosen.Count == 0 || chosen.ContainsKey(i)).Select(f => f.MC + ":" + f.Ms));
+        }
+
+        /// <summary>
+        /// 项目的三类费标记（费用类别 → 是否计）；没有标记时为 null。不存入文件
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public Dictionary<string, bool> FY三类费标记 { get; set; }
+
+        [NonSerialized]
+        private List<XmItem> _filteredChildren;
+
+        /// <summary>
+        /// 筛选清单时清单页在本项目下所示的下级项目；null 为全部（未筛选）。不存入文件
+        /// </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public List<XmItem> FilteredChildren
+        {
+            get { return _filteredChildren; }
+            set { _filteredChildren = value; }
+        }
+
+        /// <summary>
+        /// 项目筛选状态（所按特征、三类费标记、所示下级）的记录；撤销时放回
+        /// </summary>
+        public IMemento CreateMemento()
+        {
+            return new XmItemFilterMemento(this, this.Ident.ToString());
+        }
+
+        /// <summary>
+        /// 项目的筛选状态取记录 memento 中的值
+        /// </summary>
+        public void QdItem_setvalue(IMemento memento)
+        {
+            XmItemFilterMemento filterMemento = memento as XmItemFilterMemento;
+            if (filterMemento != null)
+                filterMemento.PutValuesInto(this);
+        }
+
+        /// <summary>
+        /// 重定筛选时所示的下级：pick 得到各下级行的数据（Key 为本项目的 Ident），返回要显示的
+        /// </summary>
+        public void ResetChildren(Func<List<IData>, List<IData>> pick)
+        {
+            List<IData> rows = (this.XmItems == null ? new List<XmItem>() : this.XmItems.Where(child => child != null).ToList())
+                .Select(child => (IData)new XmItemFilterMemento(child, this.Ident.ToString())).ToList();
+            this.FilteredChildren = pick(rows).Select(row => (XmItem)((IMemento)row).GetElement).ToList();
+        }
+
+        /// <summary>
+        /// 清除本行的筛选工作：所按的特征
+        /// </summary>
+        public void ClearWork()
+        {
+            this.FlData.Clear();
+        }
     }
 
 

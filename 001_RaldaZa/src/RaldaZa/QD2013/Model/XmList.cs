@@ -483,6 +483,37 @@ namespace RaldaZa.QD2013.Model
                 item.UpdateJe();
             return new XmListCalced(this);
         }
+
+        [NonSerialized]
+        private List<Tuple<string, int, string>> _shFilters;
+
+        /// <summary>
+        /// 筛选清单的条件（所按项目的编号、位置与特征 名称:描述;...）；没有时不筛选。不存入文件
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<Tuple<string, int, string>> ShFilters
+        {
+            get { return _shFilters ?? (_shFilters = new List<Tuple<string, int, string>>()); }
+        }
+
+        /// <summary>
+        /// 加一个筛选清单的条件：按编号 bh、位置 sort 的项目的特征 shjs
+        /// </summary>
+        public void AddSh(string bh, int sort, string shjs)
+        {
+            ShFilters.Add(Tuple.Create(bh, sort, shjs));
+        }
+
+        /// <summary>
+        /// 清单页是否显示项目：没有筛选条件时都显示；否则项目的特征须含每个条件的各条特征
+        /// </summary>
+        public bool IsShownBySh(XmItem item)
+        {
+            if (_shFilters == null || _shFilters.Count == 0)
+                return true;
+            string[] own = item.getMbFS().Split(';');
+            return _shFilters.All(filter => filter.Item3.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).All(own.Contains));
+        }
     }
 
     /// <summary>

@@ -4,6 +4,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RaldaZa.QD2013.取费设置;
 
 namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 {
@@ -21,11 +22,12 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
         /// </summary>
         XmItem GetQdItem()
         {
-            return (DocumentView.QdGridView.GetSelectedRowHandlesCopy().Length == 0) ? DocumentView.QdGridView.GetRow(DocumentView.QdGridView.FocusedRowHandle) as XmItem : DocumentView.QdGridView.GetSelectedRowHandlesCopy().Select(x => DocumentView.QdGridView.GetRow(x)).Cast<XmItem>().Where(x =>x.项目自定义特征!=null||!string.IsNullOrEmpty(x.CsFfsUFeature)).FirstOrDefault();
+            return (DocumentView.QdGridView.GetSelectedRowHandlesCopy().Length == 0) ? DocumentView.QdGridView.GetRow(DocumentView.QdGridView.FocusedRowHandle) as XmItem : DocumentView.QdGridView.GetSelectedRowHandlesCopy().Select(x => DocumentView.QdGridView.GetRow(x)).Cast<XmItem>().Where(x =>x.XmTz!=null||!string.IsNullOrEmpty(x.ContentFeatrues)).FirstOrDefault();
         }
 
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
+            this.GetView(workspace);
             return workspace.DoAction(work =>
             {
                 XmItem item = GetQdItem();
@@ -53,7 +55,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                             {
                                 item.FlData = dic;
                                 shjs = item.getMbFS();
-                                WorkingDocument.XmTable.AddSh(item.bh_fbfx, item.sort_fbfx, shjs);
+                                WorkingDocument.XmTable.AddSh(item.BH, item.SortIndex, shjs);
                             }
                         }
                         if (item.FY三类费标记 != null)
@@ -61,19 +63,19 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                             item.FY三类费标记.Clear();
                         }
                         IMemento temp = item.CreateMemento(); item.QdItem_setvalue(mem);
-                        if (!item.bzc.ToBool())
+                        if (!(item.XmType == XmElementType.Catalog))
                         {
                             师徒关系.current.upgrade(师徒关系.径zc);
                         }
                         XmItem xmitem = item;
                         // uid comes from the pre-change snapshot, so the child match below uses
                         // the original ID.
-                        string uid = mem.Source.Get("UniqueID").ToStr();
+                        string uid = mem.GetElement.Ident.ToStr();
                         // An item with children keeps a single child: the one whose ID equals uid,
                         // updated from the current memento. Failing that, it keeps the first child
                         // whose ID differs from the first entry's key. An empty child list stays
                         // as it is.
-                        if (item.HasChild)
+                        if (item.HasChild())
                         {
                             loop_learn(mem, item, "筛选清单", temp,
                                 (currentMemento, a) =>
@@ -81,10 +83,10 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                                     xmitem.ResetChildren(nl =>
                                     {
                                         IData child = nl.FirstOrDefault();
-                                        Func<IData, bool> func = (IData data) => nl.First().Key != ((IMemento)data).Source.Get("UniqueID").ToStr();
+                                        Func<IData, bool> func = (IData data) => nl.First().Key != ((IMemento)data).GetElement.Ident.ToStr();
                                         if (child != null)
                                         {
-                                            if (uid == ((IMemento)child).Source.Get("UniqueID").ToStr())
+                                            if (uid == ((IMemento)child).GetElement.Ident.ToStr())
                                             {
                                                 child.CopyFrom(currentMemento);
 
@@ -115,11 +117,11 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                                     {
                                         Func<RaldaZa.QD2013.Model.XmItem, int, bool> func = (p, i) => 
                                         {
-                                            return p.Source.Get("UniqueID").ToStr() == uid;
+                                            return p.Ident.ToStr() == uid;
                                         };
-                                        if (func(row.ToXmItem(), row.Handle))
+                                        if (func(row.ToXmItem(), row.Id))
                                         {
-                                            row.ToXmItem().HasChild = false;
+                                            row.HasChildren = false;
                                             row.ToXmItem().ResetChildren(nl => new List<IData>());
                                             row.ToXmItem().ClearWork();
                                         }
@@ -131,6 +133,44 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                         return Store.CreateMemento();
                     });
             });
+        }
+
+        /// <summary>
+        /// 命令所作用的清单视图的数据
+        /// </summary>
+        private FbfxStore WorkingDocument
+        {
+            get { return Store; }
+        }
+
+        /// <summary>
+        /// 取消项目表上次的筛选：条件、各项目所按的特征与所示的下级都清除，全部显示
+        /// </summary>
+        private void ResetXmItem()
+        {
+            XmList list = Store.XmTable;
+            if (list == null)
+                return;
+            list.ShFilters.Clear();
+            foreach (XmItem x in list.Where(x => x != null))
+            {
+                x.ClearWork();
+                x.FilteredChildren = null;
+            }
+        }
+
+        /// <summary>
+        /// 走过项目表的各项目，按记入项目表的筛选条件分出留下的与筛去的：所按的项目 item 取 after 的状态
+        /// （apply；before 为其步前的状态，即撤销的记录），筛去的项目交给 collect；然后清单页按筛选重新显示。
+        /// </summary>
+        private void loop_learn(IMemento before, XmItem item, string name, IMemento after, Func<IMemento, XmItem, IMemento> apply, Func<List<XmItem>, IEnumerable<IMemento>> collect = null)
+        {
+            XmList list = Store.XmTable;
+            List<XmItem> hidden = list == null ? new List<XmItem>() : list.Where(x => x != null && !list.IsShownBySh(x)).ToList();
+            apply(after, item);
+            if (collect != null)
+                collect(hidden);
+            DocumentView.RefreshData();
         }
     }
 }
