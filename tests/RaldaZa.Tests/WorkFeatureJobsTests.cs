@@ -895,5 +895,36 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void BillQuantityFormMenu_FilterBills_FiltersTheShownBillPage()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1");
+                Features(wall, "砖品种");
+                var floor = new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 80 };
+                Features(floor, "厚度");
+                unit.XmItems.Add(floor);
+                CalculateDetailView bill;
+                FeaturePage(workspace, unit, out bill);
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(floor);
+                using (var form = new RaldaZa.QD2013.BillQuantity.BillQuantityForm())
+                {
+                    form.Init(workspace);
+
+                    form.tlItems.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "筛选清单").PerformClick();
+
+                    Assert.Equal(new object[] { floor }, bill.tlItems.AllNodes().Select(node => node.Tag));
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -843,6 +843,11 @@ namespace RaldaZa.QD2013
         public TreeListNode Node { get; set; }
 
         /// <summary>
+        /// 值所在的列
+        /// </summary>
+        public DevExpress.XtraTreeList.Columns.TreeListColumn Column { get; set; }
+
+        /// <summary>
         /// 同 <see cref="FieldName"/>（列的字段名）
         /// </summary>
         public string ColumnName

@@ -143,7 +143,7 @@ namespace RaldaZa.QD2013.BillQuantity
             InitializeComponent();
             // The name comes from the shared constant, so other code that finds this view by
             // ConstDefine.Const_BillQuantityViewName keeps finding it.
-            ViewName = ConstDefine.Const_BillQuantityViewName;
+            Text = ConstDefine.Const_BillQuantityViewName;
         }
 
         #region IAddXmCopy
@@ -482,5 +482,118 @@ namespace RaldaZa.QD2013.BillQuantity
         private System.Windows.Forms.ToolStripMenuItem 材料编码ToolStripMenuItem;
         private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn30;
         #endregion
+
+        /// <summary>
+        /// 合计定额费列
+        /// </summary>
+        public DevExpress.XtraTreeList.Columns.TreeListColumn Hjdefe;
+
+        /// <summary>
+        /// 组价方式列
+        /// </summary>
+        public DevExpress.XtraTreeList.Columns.TreeListColumn Zjfs;
+
+        /// <summary>
+        /// 项目树的编辑表：其树即 tlItems
+        /// </summary>
+        public TreeEditList treeEditList;
+
+        /// <summary>
+        /// 按暂估价（ZXmJlItem）计量；否则按 XmJlItem
+        /// </summary>
+        public bool IsZCJ { get; set; }
+
+        /// <summary>
+        /// 分类模板（投资比例等本地数据）
+        /// </summary>
+        public ClassifyTempletFactory classifyTempletFactory { get; } = new ClassifyTempletFactory();
+
+        /// <summary>
+        /// 光标所在的行；没有时为 false
+        /// </summary>
+        public bool GetSelectNode(out TreeListNode node)
+        {
+            node = this.tlItems.FocusedNode;
+            return node != null;
+        }
+
+        /// <summary>
+        /// The menu's items (筛选清单, ...) run their commands (Tag) once the view has a workspace.
+        /// </summary>
+        public override void Init(IDocumentWorkspace workspace)
+        {
+            base.Init(workspace);
+            this.BandControls(this.menuGCL.Items);
+        }
+
+        /// <summary>
+        /// The controls the form's code uses: the item tree (with its 单位, 组价方式, 合计定额费 and 清单名称 columns) over
+        /// the bottom panel, and the tree's menu.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.pnlClient = new System.Windows.Forms.Panel();
+            this.pnlBottom = new System.Windows.Forms.Panel();
+            this.tlItems = new RaldaZa.UIControl.cxTreeListPlus();
+            this.menuGCL = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.筛选清单ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.pnlClient.SuspendLayout();
+            this.SuspendLayout();
+            // tlItems
+            this.tlItems.Name = "tlItems";
+            this.tlItems.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlItems.OptionsSelection.MultiSelect = true;
+            this.colDW = this.tlItems.AddColumn("单位", "DW", 60, false);
+            this.Zjfs = this.tlItems.AddColumn("组价方式", "zjfs", 60, false);
+            this.Zjfs.Name = "Zjfs";
+            this.Hjdefe = this.tlItems.AddColumn("合计定额费", "hjdefe", 80, false, true);
+            this.Hjdefe.Name = "Hjdefe";
+            this.tlItems.AddColumn("清单名称", "qmc", 160, false).Name = "qmc";
+            this.tlItems.ContextMenuStrip = this.menuGCL;
+            this.tlItems.OnMouseWheelScroll += this.tlItems_OnMouseWheelScroll;
+            this.treeEditList = new TreeEditList(this.tlItems);
+            // menuGCL
+            this.筛选清单ToolStripMenuItem.Name = "筛选清单ToolStripMenuItem";
+            this.筛选清单ToolStripMenuItem.Text = "筛选清单";
+            this.筛选清单ToolStripMenuItem.Tag = "工作特征.筛选清单";
+            this.menuGCL.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.筛选清单ToolStripMenuItem });
+            this.menuGCL.Name = "menuGCL";
+            // pnlClient
+            this.pnlClient.Controls.Add(this.tlItems);
+            this.pnlClient.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlClient.Name = "pnlClient";
+            // pnlBottom
+            this.pnlBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlBottom.Height = 200;
+            this.pnlBottom.Name = "pnlBottom";
+            // BillQuantityForm
+            this.Controls.Add(this.pnlClient);
+            this.Controls.Add(this.pnlBottom);
+            this.Name = "BillQuantityForm";
+            this.pnlClient.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+    }
+
+    /// <summary>
+    /// 项目树的编辑表
+    /// </summary>
+    public class TreeEditList
+    {
+        public TreeEditList(cxTreeList treeList)
+        {
+            this.TreeList = treeList;
+        }
+
+        public cxTreeList TreeList { get; private set; }
+    }
+
+    /// <summary>
+    /// 分类模板：其本地数据（名称 → 值）
+    /// </summary>
+    public class ClassifyTempletFactory
+    {
+        public System.Collections.Generic.Dictionary<string, object> LocalDataSource { get; } = new System.Collections.Generic.Dictionary<string, object>();
     }
 }

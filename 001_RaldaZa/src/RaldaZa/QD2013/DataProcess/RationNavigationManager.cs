@@ -1878,5 +1878,34 @@ namespace RaldaZa.QD2013.DataProcess
             this.EndData.AddRange(this._navData);
             this._navData.Clear();
         }
+
+        private RationDetail _detail;
+
+        /// <summary>
+        /// 取出的定额明细（工料）
+        /// </summary>
+        public RationDetail Detail
+        {
+            get { return _detail ?? (_detail = new RationDetail()); }
+        }
+    }
+
+    /// <summary>
+    /// 定额明细：各工料
+    /// </summary>
+    public class RationDetail : System.Collections.Generic.List<RaldaZa.QD2013.Model.HLItem>
+    {
+        public void CleanDetail()
+        {
+            Clear();
+        }
+
+        /// <summary>
+        /// 明细中是否有名称为 name 的工料
+        /// </summary>
+        public bool Have(string name)
+        {
+            return Exists(line => line.MC == name);
+        }
     }
 }

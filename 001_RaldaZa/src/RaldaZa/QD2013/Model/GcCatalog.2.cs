@@ -3220,5 +3220,28 @@ namespace RaldaZa.QD2013.Model
         {
             return XmItems.Cast<XmItem>().SelectMany(x => x.AllItems());
         }
+
+        /// <summary> 工程量视图的显示级别：三级（1 为是） </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public int ThreeX { get; set; }
+
+        /// <summary> 类别的清单对象（实施单位等）；没有时为 null </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Element QdObj { get; set; }
+
+        /// <summary> 类别的归属 </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmFlags XmFlags { get; set; }
+
+        /// <summary> 类别下的项目 </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmList ChildrenList
+        {
+            get { return XmItems; }
+        }
+
+        /// <summary> 类别在工程量视图中的上级行（树的节点表）；没有时为 null </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public object ParentList { get; set; }
     }
 }

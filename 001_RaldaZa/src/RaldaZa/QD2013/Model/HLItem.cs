@@ -2755,5 +2755,21 @@ namespace RaldaZa.QD2013.Model {
         /// 消耗量所取自的行的编号（定额消耗量勘误）
         /// </summary>
         public string ReSourceId { get; set; }
+
+        /// <summary>
+        /// 工料的计算数据表（各表一行）；本程序的工料没有，为空表
+        /// </summary>
+        public List<GcData> GetGcList()
+        {
+            return new List<GcData>();
+        }
+    }
+
+    /// <summary>
+    /// 一张计算数据表
+    /// </summary>
+    public class GcData
+    {
+        public System.Data.DataTable Data { get; set; } = new System.Data.DataTable();
     }
 }

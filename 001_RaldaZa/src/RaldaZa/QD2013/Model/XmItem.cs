@@ -4911,6 +4911,35 @@ namespace RaldaZa.QD2013.Model
         {
             this.FlData.Clear();
         }
+
+        /// <summary> 项目的清单对象（其类别等）；没有时为 null。不存入文件 </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public Element QdObj { get; set; }
+
+        [NonSerialized]
+        private XmJlItem _xmJlItem;
+
+        /// <summary> 项目的计量；没有时先建。不存入文件 </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public XmJlItem XmJlItem
+        {
+            get { return _xmJlItem ?? (_xmJlItem = new XmJlItem()); }
+            set { _xmJlItem = value; }
+        }
+
+        [NonSerialized]
+        private XmJlItem _zXmJlItem;
+
+        /// <summary> 项目按暂估价的计量；没有时先建。不存入文件 </summary>
+        [XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public XmJlItem ZXmJlItem
+        {
+            get { return _zXmJlItem ?? (_zXmJlItem = new XmJlItem()); }
+            set { _zXmJlItem = value; }
+        }
     }
 
 

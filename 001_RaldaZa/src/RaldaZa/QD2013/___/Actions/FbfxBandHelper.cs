@@ -109,7 +109,7 @@ namespace RaldaZa.QD2013.工程量.Actions
                         if (hjdefe_old > 0.0)
                         {
                             // Only the first ration item found in the detail list is updated.
-                            HLItem sh = ((XmItemCode)e.Node.Tag).RationNavigationManager.Detail.Find(h => h.IsRation());
+                            HLItem sh = ((XmItemCode)e.Node.Tag).RationNavigationManager.Detail.Find(h => h.IsRation);
 
                             if (sh != null)
                             {
@@ -235,7 +235,7 @@ namespace RaldaZa.QD2013.工程量.Actions
                     if (_topObj.QdObj is Model.GcCatalog && ((Model.GcCatalog)_topObj.QdObj).ChildrenList.Count == 0)
                     {
                         ((TreeListNodes)((Model.GcCatalog)_topObj.QdObj).ParentList).MoveTo((CatalogBase)this.host.designSheet, (CatalogBase)this.host.消息反馈);
-                        MessageHelper.Warn(this.host, "此清单【" + ((Model.GcCatalog)_topObj.QdObj).Xmmc + "】为空清单，存在风险，请核对");
+                        MessageHelper.Warn(this.host, "此清单【" + ((Model.GcCatalog)_topObj.QdObj).Name + "】为空清单，存在风险，请核对");
                     }
                     this.AddChildNodes(this.host.treeEditList.TreeList, node, _topObj);
                     // Catalogs with Bgdw above 0 move to index 0. With two such catalogs A then B,
@@ -383,6 +383,93 @@ namespace RaldaZa.QD2013.工程量.Actions
             }
             if (VisiableChanged == null || ((EventArgs)VisiableChanged) != EventArgs.Empty)
                 this.host.treeEditList.TreeList.RemoveLoading();
+        }
+
+        private MainForm _host;
+
+        /// <summary>
+        /// 视图的计算宿主：其项目树即视图的树
+        /// </summary>
+        private MainForm host
+        {
+            get { return _host ?? (_host = new MainForm(this.View)); }
+        }
+
+        /// <summary>
+        /// 类别标记：1 时改工程量同时改项目的清单对象
+        /// </summary>
+        private int catalogTag;
+
+        /// <summary>
+        /// 界面是否改变了显示：null 或非 EventArgs.Empty 时显示进度
+        /// </summary>
+        private object VisiableChanged;
+
+        /// <summary>
+        /// 已算过的类别（按类别）
+        /// </summary>
+        private readonly Dictionary<object, bool> CalculationMap = new Dictionary<object, bool>();
+
+        /// <summary>
+        /// 视图各项目的可编辑状态与隐去的行
+        /// </summary>
+        private readonly FbfxViewRepository ViewRepository = new FbfxViewRepository();
+
+        /// <summary>
+        /// 基础费用设置的树（按名称点选：人、材、机、设、算）
+        /// </summary>
+        private readonly ClickRecorder TreeListBasicconfigfee = new ClickRecorder();
+
+        /// <summary>
+        /// 光标所在行的定额取数对象
+        /// </summary>
+        private DataProcess.RationNavigationManager RationNavigation
+        {
+            get { return this.RationNavigationManager; }
+        }
+
+        /// <summary>
+        /// 工程量改后：项目的工程量取该值，计量（XmJlItem）随之
+        /// </summary>
+        private void GclInputConfig(XmItem xm, double gcl)
+        {
+            xm.Gcl = gcl;
+        }
+
+        /// <summary>
+        /// 按定额系数（计算的查询）重定系数组的年份等
+        /// </summary>
+        private void UpdateRationCoefficient(string commandText, RationSource source, Gataugroup group, DataTable tjSource)
+        {
+            source.CommandText = commandText;
+            group.TjRows = tjSource == null ? 0 : tjSource.Rows.Count;
+        }
+
+        /// <summary>
+        /// 在 node 下加上项目 item 的各下级项目（及其下级）
+        /// </summary>
+        private void AddChildNodes(cxTreeList treeList, TreeListNode node, XmItem item)
+        {
+            if (item.XmItems == null)
+                return;
+            foreach (XmItem child in item.XmItems.Where(child => child != null))
+                this.AddChildNodes(treeList, treeList.AppendNode(child, node), child);
+        }
+
+        /// <summary>
+        /// 算节点的定额费：其项目（及各下级）的金额重新算过
+        /// </summary>
+        private void CalcDefe(object node, bool withChildren)
+        {
+            TreeListNode treeNode = node as TreeListNode;
+            if (treeNode == null)
+                return;
+            XmItem item = treeNode.Tag as XmItem;
+            if (item != null)
+                item.UpdateJe();
+            if (withChildren)
+                foreach (TreeListNode child in treeNode.Nodes)
+                    this.CalcDefe(child, true);
         }
     }
 }
