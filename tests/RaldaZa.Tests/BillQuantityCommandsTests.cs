@@ -474,5 +474,46 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void BillQuantityFormOtherSettings_AFontSizeChosen_SizesTheBillPage_CancelLinkMarks_TakesThemOff_UndoPutsThemBack()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                CalculateDetailView bill;
+                WorkFeatureJobsTests.FeaturePage(workspace, CatalogCommandsTests.Find(workspace, "单位1"), out bill);
+                wall.SetGrSymbol(true);
+                using (var form = new RaldaZa.QD2013.BillQuantity.BillQuantityForm())
+                {
+                    form.Init(workspace);
+                    form.toolStrip1.Items.Cast<ToolStripItem>().Single(item => item.Text == "其它设置").PerformClick();
+                    var settings = RaldaZa.QD2013.BillQuantity.OtherDisplayConfigForm.GetInstance();
+                    try
+                    {
+                        Assert.True(settings.Visible);
+                        var size = (DevExpress.XtraEditors.ComboBoxEdit)settings.Controls["comboBoxEdit2"];
+                        size.SelectedIndex = size.Properties.Items.IndexOf("10");
+                        Assert.Equal(10f, bill.tlItems.Font.Size);
+
+                        ((Button)settings.Controls["button1"]).PerformClick();
+                        Assert.False(wall.IsGrSymbolMemento());
+
+                        Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                        Assert.True(wall.IsGrSymbolMemento());
+                    }
+                    finally
+                    {
+                        settings.Close();
+                    }
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -228,6 +228,41 @@ namespace RaldaZa.QD2013
 
         IAppWorkspace App { get; }
 
+      /// <summary>
+      /// The rows of the active page: their font and marks.
+      /// </summary>
+      LineOperate ILineOperate { get; }
+
+      /// <summary>
+      /// The element operations' own link and drag lists.
+      /// </summary>
+      ElementOperatePackage IEleOparewPackage { get; }
+
+      /// <summary>
+      /// The elements of the active page's rows.
+      /// </summary>
+      LineFinder IFind { get; }
+
+      /// <summary>
+      /// The active page's grid look (grid lines, shading).
+      /// </summary>
+      SheetsLook Sheets { get; }
+
+      /// <summary>
+      /// The rows' source: the active page's item tree (null without one).
+      /// </summary>
+      object DataSource { get; }
+
+      /// <summary>
+      /// The active page's font.
+      /// </summary>
+      SheetWork ISheetWork { get; }
+
+      /// <summary>
+      /// The window's caption of changes.
+      /// </summary>
+      AppViewCaption IAppView { get; }
+
       IDataProvider DataProvider { get; }
 
       string GetGSJD(GcCatalog gccatalog);
@@ -571,6 +606,11 @@ namespace RaldaZa.QD2013
       IHistoryMemento PerformUndo();
 
       void FocusToElement(Action<object> focusAction);
+
+      /// <summary>
+      /// The element records the step puts back.
+      /// </summary>
+      System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento> MementoList { get; }
     }
 
     public interface IInitView

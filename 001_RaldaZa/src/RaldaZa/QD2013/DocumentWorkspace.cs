@@ -2138,5 +2138,43 @@ namespace RaldaZa.QD2013
         {
             get { return _eventHandleManager; }
         }
+
+        #region 活动页的行
+        /// <summary>
+        /// The active page's first item tree; null without one.
+        /// </summary>
+        private RaldaZa.UIControl.cxTreeList ActivePageTree()
+        {
+            return DocumentWorkspaceLineExtensions.FirstTree(ActiveExpansionView as Control);
+        }
+
+        private LineOperate _lineOperate;
+
+        public LineOperate ILineOperate
+        {
+            get { return _lineOperate ?? (_lineOperate = new LineOperate(ActivePageTree)); }
+        }
+
+        public ElementOperatePackage IEleOparewPackage { get; } = new ElementOperatePackage();
+
+        public LineFinder IFind
+        {
+            get { return new LineFinder(ActivePageTree); }
+        }
+
+        public SheetsLook Sheets { get; } = new SheetsLook();
+
+        public object DataSource
+        {
+            get { return ActivePageTree(); }
+        }
+
+        public SheetWork ISheetWork
+        {
+            get { return new SheetWork(ActivePageTree); }
+        }
+
+        public AppViewCaption IAppView { get; } = new AppViewCaption();
+        #endregion
     }
 }

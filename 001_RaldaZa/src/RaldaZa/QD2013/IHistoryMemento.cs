@@ -128,6 +128,14 @@ namespace RaldaZa.QD2013
         {
             return MementoKind.AppMemento;
         }
+
+        /// <summary>
+        /// The element records the step puts back: none unless the step keeps them.
+        /// </summary>
+        public virtual System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento> MementoList
+        {
+            get { return new System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento>(); }
+        }
     }
 
     /// <summary>

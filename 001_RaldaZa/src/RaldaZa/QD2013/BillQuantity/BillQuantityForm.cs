@@ -527,8 +527,16 @@ namespace RaldaZa.QD2013.BillQuantity
         }
 
         /// <summary>
+        /// 其它设置: the display settings window (预览内容设置) on this view's workspace, beside the view.
+        /// </summary>
+        private void 其它设置_Click(object sender, EventArgs e)
+        {
+            OtherDisplayConfigForm.GetInstance().Init(this, this.Left + 40, this.Top + 40, this.Workspace);
+        }
+
+        /// <summary>
         /// The controls the form's code uses: the item tree (with its 单位, 组价方式, 合计定额费 and 清单名称 columns) over
-        /// the bottom panel, and the tree's menu.
+        /// the bottom panel, the tree's menu and the tool strip (其它设置).
         /// </summary>
         private void InitializeComponent()
         {
@@ -538,6 +546,8 @@ namespace RaldaZa.QD2013.BillQuantity
             this.tlItems = new RaldaZa.UIControl.cxTreeListPlus();
             this.menuGCL = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.筛选清单ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStrip1 = new System.Windows.Forms.ToolStrip();
+            this.其它设置 = new System.Windows.Forms.ToolStripButton();
             this.pnlClient.SuspendLayout();
             this.SuspendLayout();
             // tlItems
@@ -559,6 +569,12 @@ namespace RaldaZa.QD2013.BillQuantity
             this.筛选清单ToolStripMenuItem.Tag = "工作特征.筛选清单";
             this.menuGCL.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.筛选清单ToolStripMenuItem });
             this.menuGCL.Name = "menuGCL";
+            // toolStrip1: 其它设置 opens the display settings (OtherDisplayConfigForm)
+            this.其它设置.Name = "其它设置";
+            this.其它设置.Text = "其它设置";
+            this.其它设置.Click += this.其它设置_Click;
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.其它设置 });
+            this.toolStrip1.Name = "toolStrip1";
             // pnlClient
             this.pnlClient.Controls.Add(this.tlItems);
             this.pnlClient.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -570,6 +586,7 @@ namespace RaldaZa.QD2013.BillQuantity
             // BillQuantityForm
             this.Controls.Add(this.pnlClient);
             this.Controls.Add(this.pnlBottom);
+            this.Controls.Add(this.toolStrip1);
             this.Name = "BillQuantityForm";
             this.pnlClient.ResumeLayout(false);
             this.ResumeLayout(false);

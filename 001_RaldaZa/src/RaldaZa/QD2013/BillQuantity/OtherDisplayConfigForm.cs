@@ -5,6 +5,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
+using less.Controls.RaldaZa;
 
 namespace RaldaZa.QD2013.BillQuantity
 {
@@ -143,18 +144,18 @@ namespace RaldaZa.QD2013.BillQuantity
                     });
                     if (list2.Count > 0)
                     {
-                        IDocumentWorkspace work2 = this._workspace.IAppWork.GetActiveWorkspace();
+                        IDocumentWorkspace work2 = this._workspace.App.GetActiveDocumentWorkspace();
                         if (work2 == null) return null;
                         IHistoryMemento result = RaldaZa.Framework.Core.ProcessContext.HistoryController.NewHistoryHandler(this, list2, ((IHistoryMemento m) =>
                         {
-                            IDocumentWorkspace work3 = this._workspace.IAppWork.GetActiveWorkspace();
+                            IDocumentWorkspace work3 = this._workspace.App.GetActiveDocumentWorkspace();
                             if (work3 == null) return null;
                             RaldaZa.Framework.Core.ProcessContext.HistoryController.BeginHistoryTrans();
                             foreach (IMemento current in m.MementoList)
                             {
                                 ((DataMemento)current).Restore();
                             }
-                            work3.Refreshview();
+                            work3.RefreshView();
                             return RaldaZa.Framework.Core.ProcessContext.HistoryController.EndHistoryTrans();
                         }));
                         RaldaZa.Framework.Core.ProcessContext.HistoryController.SetHistoryHandler(work2, result);

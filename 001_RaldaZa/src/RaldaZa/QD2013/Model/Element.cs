@@ -1325,6 +1325,39 @@ namespace RaldaZa.QD2013.Model {
             object value = null;
             return GetValue(name, ref value) ? value?.ToString() ?? "" : "";
         }
+
+        [NonSerialized]
+        private bool _grSymbol;
+
+        /// <summary>Whether the element carries the ration-link mark (定额联查标识).</summary>
+        public bool IsGrSymbolMemento()
+        {
+            return _grSymbol;
+        }
+
+        /// <summary>Puts the ration-link mark on the element or takes it off.</summary>
+        public void SetGrSymbol(bool value)
+        {
+            _grSymbol = value;
+        }
+
+        [NonSerialized]
+        private bool _isMarkFlag;
+
+        /// <summary>Whether the element's row is marked (not kept in the file).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public bool IsMarkFlag
+        {
+            get { return _isMarkFlag; }
+            set { _isMarkFlag = value; }
+        }
+
+        /// <summary>The record of the element's marks, to put them back.</summary>
+        public IMemento CreateMemento()
+        {
+            return new DataMemento(this);
+        }
     }
 
     [Serializable]

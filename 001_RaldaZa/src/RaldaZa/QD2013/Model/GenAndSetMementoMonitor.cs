@@ -301,5 +301,13 @@ namespace RaldaZa.QD2013.Model
         {
             this.Add(gen());
         }
+
+        /// <summary>
+        /// The element records the step puts back: the monitor's own.
+        /// </summary>
+        public List<IMemento> MementoList
+        {
+            get { return this.ToList(); }
+        }
     }
 }
