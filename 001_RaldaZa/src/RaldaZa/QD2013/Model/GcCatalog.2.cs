@@ -3220,5 +3220,13 @@ namespace RaldaZa.QD2013.Model
         {
             return XmItems.Cast<XmItem>().SelectMany(x => x.AllItems());
         }
+
+        /// <summary>This catalog and every catalog below it (the catalogs a command over the whole catalog works on).</summary>
+        public List<GcCatalog> EnumAsParallel()
+        {
+            List<GcCatalog> list = new List<GcCatalog> { this };
+            list.AddRange(CatalogTreeEnumerator.Descendants(this));
+            return list;
+        }
     }
 }

@@ -8,11 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.BLL;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.Service;
-using RaldaZa.QD2013.Model.工具类.Excel;
-using RaldaZa.QD2013.Model.工具类.Excel.NPOIExcel;
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.QD2013.Model.清单单价.二次装修费;
 
 namespace RaldaZa.QD2013.材料汇总
 {

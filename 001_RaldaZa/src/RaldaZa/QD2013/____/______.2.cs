@@ -15,7 +15,7 @@ namespace RaldaZa.QD2013.编制说明
         public 编制说明窗体()
         {
             this.InitializeComponent();
-            this._explanationForm = new RaldaZa.QD2013.PrepareExplanation.PrepareExplanationForm(this._workspace);
+            this._explanationForm = new RaldaZa.QD2013.PrepareExplanation.PrepareExplanationForm(this.Workspace);
             // A Form has to be non-top-level before it can go into another control's Controls
             // collection, or Windows Forms throws when it is added.
             this._explanationForm.TopLevel = false;

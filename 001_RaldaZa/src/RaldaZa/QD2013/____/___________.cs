@@ -2,7 +2,6 @@ using RaldaZa.QD2013.Excel.Core;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.材料;
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.QD2013.Model.设计概算;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Columns;

@@ -43,17 +43,17 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
             {
                 if (this.chkQdInputSort.Checked)
                 {
-                    qdList.SortByIndex();
+                    qdList.SortByInput();
                 }
                 else if (this.chkQdBhSort.Checked)
                 {
-                    qdList.SortByCode();
+                    qdList.SortByBh();
                 }
                 // Recurses only into items of type QD. Other items keep the order they get from
                 // their parent list's sort.
-                foreach (var item in qdList.Where(x => x.ItemType == XmListType.QD))
+                foreach (var item in qdList.Where(x => x.IsQd))
                 {
-                    funDeSort(item);
+                    funDeSort(item.XmItems);
                 }
             };
             if (this.ActiveCatalog != null)
@@ -62,26 +62,26 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
                 {
                     // Only the first item's Rationlist of each catalog is sorted. First throws
                     // when a catalog has no items.
-                    var xmList = catalog.Items.First().Rationlist;
+                    var xmList = catalog.XmItems;
                     funDeSort(xmList);
                 });
             }
             // Stored as "0" for input order and "1" for code. Init reads the same values back.
             if (this.chkQdInputSort.Checked)
             {
-                App.SetConfigData("QDSortMethod", (0).ToString());
+                Global.OtherSetting["QDSortMethod"] = (0).ToString();
             }
             if (this.chkQdBhSort.Checked)
             {
-                App.SetConfigData("QDSortMethod", (1).ToString());
+                Global.OtherSetting["QDSortMethod"] = (1).ToString();
             }
             if (this.chkDeInputSort.Checked)
             {
-                App.SetConfigData("DESortMethod", (0).ToString());
+                Global.OtherSetting["DESortMethod"] = (0).ToString();
             }
             if (this.chkDeBhSort.Checked)
             {
-                App.SetConfigData("DESortMethod", (1).ToString());
+                Global.OtherSetting["DESortMethod"] = (1).ToString();
             }
             this.Close();
         }
@@ -123,22 +123,22 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
         /// </summary>
         public void Init()
         {
-            if (App.GetConfigData("QDSortMethod") == "0")
+            if (Global.OtherSetting["QDSortMethod"] == "0")
             {
                 this.chkQdInputSort.Checked = true;
                 this.chkQdBhSort.Checked = false;
             }
-            else if (App.GetConfigData("QDSortMethod") == "1")
+            else if (Global.OtherSetting["QDSortMethod"] == "1")
             {
                 this.chkQdInputSort.Checked = false;
                 this.chkQdBhSort.Checked = true;
             }
-            if (App.GetConfigData("DESortMethod") == "0")
+            if (Global.OtherSetting["DESortMethod"] == "0")
             {
                 this.chkDeInputSort.Checked = true;
                 this.chkDeBhSort.Checked = false;
             }
-            else if (App.GetConfigData("DESortMethod") == "1")
+            else if (Global.OtherSetting["DESortMethod"] == "1")
             {
                 this.chkDeInputSort.Checked = false;
                 this.chkDeBhSort.Checked = true;

@@ -11,8 +11,6 @@ using RaldaZa.Framework.Helper;
 using RaldaZa.Framework.Core;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.装材汇总.装材汇总扩展.定额导航;
-using RaldaZa.QD2013.Content;
-using RaldaZa.QD2013.装材汇总.Model;
 
 namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.定额导航
 {

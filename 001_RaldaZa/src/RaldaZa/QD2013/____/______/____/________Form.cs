@@ -10,7 +10,6 @@ using DevExpress.XtraEditors;
 using RaldaZa.QD2013.Model;
 using RaldaZa.Framework.Helper;
 using RaldaZa.QD2013.装材汇总.装材汇总扩展.装材导航;
-using RaldaZa.QD2013.Content;
 
 namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.装材导航
 {

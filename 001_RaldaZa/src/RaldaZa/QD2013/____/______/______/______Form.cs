@@ -14,8 +14,6 @@ using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.装材汇总.装材汇总扩展.组件导航;
 using RaldaZa.QD2013.装材汇总.装材汇总扩展.定额导航;
 using RaldaZa.QD2013.装材汇总.装材汇总扩展.补充装材导航;
-using RaldaZa.QD2013.Content;
-using RaldaZa.QD2013.装材汇总.Model;
 
 namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.补充装材导航
 {
