@@ -548,6 +548,43 @@ namespace RaldaZa.QD2013
       /// Hands the events the workspace triggers (StateChanged, ...) to those who listen.
       /// </summary>
       EventHandleManager EventHandleManager { get; }
+
+      /// <summary>
+      /// Hands a message (e.g. 刷新项目界面) to those listening on AcceptMessage.
+      /// </summary>
+      void SendMessage(string message, object data);
+
+      event RaldaZa.Framework.MessageEvent AcceptMessage;
+
+      /// <summary>
+      /// Keeps a panel's command: its BackAction runs after each undo, its ChangeAction after each redo.
+      /// </summary>
+      void SubscribeCommand(RaldaZa.Framework.CxCommand command);
+
+      /// <summary>
+      /// Keeps a panel's command to run when the workspace's steps are cleared.
+      /// </summary>
+      void ClearSubscribeCommand(RaldaZa.Framework.CxCommand command);
+
+      /// <summary>
+      /// A work of that name, not yet started, that hands each object to work in turn.
+      /// </summary>
+      System.Threading.Tasks.Task CallWork<T>(string name, IEnumerable<T> objects, Action<T> work);
+
+      /// <summary>
+      /// Puts steps made outside the action runner on the workspace's history.
+      /// </summary>
+      HistoryRecorder HistoryRecorder { get; }
+
+      /// <summary>
+      /// The project as the 装材汇总 windows see it.
+      /// </summary>
+      DocumentModel DocumentModel { get; }
+
+      /// <summary>
+      /// The workspace's view (its services).
+      /// </summary>
+      WorkspaceView View { get; }
     }
 
     /// <summary>

@@ -605,16 +605,20 @@ namespace RaldaZa.QD2013
         /// has changes to save and the active view shows them.
         /// </summary>
         public void UnDo() {
-            if (History.Undo())
+            if (History.Undo()) {
                 OnHistoryChanged();
+                RunSubscribedCommands(true);
+            }
         }
 
         /// <summary>
         /// Redoes the last undone step (the memento its undo gave back).
         /// </summary>
         public void ReDo() {
-            if (History.Redo())
+            if (History.Redo()) {
                 OnHistoryChanged();
+                RunSubscribedCommands(false);
+            }
         }
 
         private void OnHistoryChanged() {
@@ -843,7 +847,15 @@ namespace RaldaZa.QD2013
                 return false;
             if (action is DocumentWorkspaceAction)
                 ((DocumentWorkspaceAction)action).SetWorkspace(this);
-            IHistoryMemento memento = action.PerformAction(this);
+            string outerActionName = CurrentActionName;
+            object[] cmds = action.GetType().GetCustomAttributes(typeof(CmdAttribute), false);
+            CurrentActionName = cmds.Length == 0 ? null : ((CmdAttribute)cmds[0]).Name;
+            IHistoryMemento memento;
+            try {
+                memento = action.PerformAction(this);
+            } finally {
+                CurrentActionName = outerActionName;
+            }
             // A command's record redoes the command on the workspace it ran on.
             if (memento is SingleCmdMemento)
                 ((SingleCmdMemento)memento).Workspace = this;
@@ -2138,5 +2150,80 @@ namespace RaldaZa.QD2013
         {
             get { return _eventHandleManager; }
         }
+        /// <summary>
+        /// Raised for each message SendMessage hands on.
+        /// </summary>
+        public event RaldaZa.Framework.MessageEvent AcceptMessage;
+
+        public void SendMessage(string message, object data)
+        {
+            RaldaZa.Framework.MessageEvent handler = AcceptMessage;
+            if (handler != null)
+                handler(this, new RaldaZa.Framework.MessageEventArgs(message, data));
+        }
+
+        private readonly List<RaldaZa.Framework.CxCommand> _subscribedCommands = new List<RaldaZa.Framework.CxCommand>();
+        private readonly List<RaldaZa.Framework.CxCommand> _clearSubscribedCommands = new List<RaldaZa.Framework.CxCommand>();
+
+        public void SubscribeCommand(RaldaZa.Framework.CxCommand command)
+        {
+            _subscribedCommands.Add(command);
+        }
+
+        public void ClearSubscribeCommand(RaldaZa.Framework.CxCommand command)
+        {
+            _clearSubscribedCommands.Add(command);
+        }
+
+        /// <summary>
+        /// Runs the kept commands' BackAction (after an undo) or ChangeAction (after a redo).
+        /// </summary>
+        private void RunSubscribedCommands(bool back)
+        {
+            foreach (RaldaZa.Framework.CxCommand command in _subscribedCommands.ToArray())
+            {
+                Action action = back ? command.BackAction : command.ChangeAction;
+                if (action != null)
+                    action();
+            }
+        }
+
+        public System.Threading.Tasks.Task CallWork<T>(string name, IEnumerable<T> objects, Action<T> work)
+        {
+            return new System.Threading.Tasks.Task(() =>
+            {
+                foreach (T item in objects)
+                    work(item);
+            });
+        }
+        /// <summary>
+        /// Puts steps made outside the action runner on the workspace's history.
+        /// </summary>
+        public HistoryRecorder HistoryRecorder
+        {
+            get { return new HistoryRecorder(History); }
+        }
+        private DocumentModel _documentModel;
+
+        /// <summary>
+        /// The project as the 装材汇总 windows see it (made on first use).
+        /// </summary>
+        public DocumentModel DocumentModel
+        {
+            get { return _documentModel ?? (_documentModel = new DocumentModel(this)); }
+        }
+
+        /// <summary>
+        /// The workspace's view (its services).
+        /// </summary>
+        public WorkspaceView View
+        {
+            get { return new WorkspaceView(this); }
+        }
+
+        /// <summary>
+        /// The command the workspace runs now (its Cmd name); null between commands.
+        /// </summary>
+        public string CurrentActionName { get; private set; }
     }
 }

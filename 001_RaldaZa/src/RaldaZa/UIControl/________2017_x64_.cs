@@ -219,6 +219,29 @@ namespace RaldaZa.UIControl
         /// 同 <see cref="CxNodeBaseEventArgs.Node"/>
         /// </summary>
         public TreeListNode FocusedNode { get { return Node; } }
+
+        /// <summary>
+        /// The "ID" field of the node's record (null when it has none).
+        /// </summary>
+        public object Id
+        {
+            get
+            {
+                if (this.Node == null || this.Node.TreeList == null)
+                    return null;
+                object record = this.Node.TreeList.GetDataRecordByNode(this.Node);
+                System.Reflection.PropertyInfo id = record == null ? null : record.GetType().GetProperty("ID");
+                return id == null ? null : id.GetValue(record, null);
+            }
+        }
+
+        /// <summary>
+        /// The field the cell's column shows.
+        /// </summary>
+        public string PropName
+        {
+            get { return this.Column == null ? null : this.Column.FieldName; }
+        }
     }
 
     /// <summary>

@@ -1531,5 +1531,13 @@ namespace RaldaZa.UIControl
             if (node == null || columnIndex < 0 || columnIndex >= this.Columns.Count) return;
             node.SetValue(this.Columns[columnIndex], value);
         }
+
+        /// <summary>
+        /// Shows the rows' values again (after the records changed outside the tree).
+        /// </summary>
+        public void InvalidateObjectInfo()
+        {
+            this.Invalidate();
+        }
     }
 }

@@ -1123,5 +1123,27 @@ namespace RaldaZa.QD2013.Model
         /// <summary>The materials library the 分项 prices from (none set: empty).</summary>
         [XmlIgnore]
         public string MaterialsLibName { get; set; }
+
+        // The display request the 装材汇总 标记 window hands to ZpsClItem.AccessNodeType.
+
+        /// <summary>标记窗体: the row's symbol type (0 none, 1..7 运输单价 ... 输出框).</summary>
+        [XmlIgnore]
+        public int symboltype;
+
+        /// <summary>标记窗体: the width of the row's mark column.</summary>
+        [XmlIgnore]
+        public int frmwidth;
+
+        /// <summary>标记窗体: the row's colour (ARGB; 0 none).</summary>
+        [XmlIgnore]
+        public int color;
+
+        /// <summary>标记窗体: the row's font size (0 leaves symbol and colour to the request).</summary>
+        [XmlIgnore]
+        public int fontsize;
+
+        /// <summary>标记窗体: collects the rows' states before the change (null: not kept).</summary>
+        [XmlIgnore]
+        public List<IMemento> retList;
     }
 }

@@ -483,6 +483,28 @@ namespace RaldaZa.QD2013.Model
                 item.UpdateJe();
             return new XmListCalced(this);
         }
+
+        /// <summary>
+        /// The items ticked to be taken (QZGCL), those below the items too when isRecursion (the items
+        /// stay in their lists).
+        /// </summary>
+        public XmItemSelection GetQZGCL(bool isRecursion)
+        {
+            XmItemSelection list = new XmItemSelection();
+            Action<XmList> add = null;
+            add = items =>
+            {
+                foreach (XmItem item in items)
+                {
+                    if (item.QZGCL)
+                        list.Add(item);
+                    if (isRecursion && item.XmItems != null)
+                        add(item.XmItems);
+                }
+            };
+            add(this);
+            return list;
+        }
     }
 
     /// <summary>
@@ -527,5 +549,33 @@ namespace RaldaZa.QD2013.Model
 
         }
 
+    }
+}
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Items picked from lists (they stay in the lists that hold them).
+    /// </summary>
+    public class XmItemSelection : List<XmItem>
+    {
+        /// <summary>
+        /// The lines of the items, those of the items below them too when isChildHls.
+        /// </summary>
+        public List<HLItem> GetHLItems(bool isChildHls)
+        {
+            List<HLItem> lines = new List<HLItem>();
+            foreach (XmItem item in this)
+                AddLines(lines, item, isChildHls);
+            return lines;
+        }
+
+        private static void AddLines(List<HLItem> lines, XmItem item, bool isChildHls)
+        {
+            lines.AddRange(item.HLItems.Cast<HLItem>());
+            if (isChildHls && item.XmItems != null)
+                foreach (XmItem child in item.XmItems)
+                    AddLines(lines, child, true);
+        }
     }
 }

@@ -1137,6 +1137,40 @@ namespace RaldaZa.QD2013.Model
             if (list != null)
                 list.Remove(this);
         }
+
+        /// <summary>
+        /// The row's haul values as they are now (运距设置 changes them), to be put back by undo.
+        /// </summary>
+        public IMemento SaveToMemento()
+        {
+            return new ZpsClHaulMemento(this);
+        }
+
+        private static readonly string[] MarkSymbolNames = { "运输单价", "采购保管费", "损耗", "损耗金额", "采保损耗后单价", "运输损耗后单价", "输出框" };
+
+        /// <summary>
+        /// 行的字号（标记窗体设定；0 为默认）
+        /// </summary>
+        public int MarkFontSize { get; set; }
+
+        /// <summary>
+        /// Shows the row as the 标记 window asks (the request's symboltype, color, fontsize): a font
+        /// request sets the row's font size only; otherwise symbol type 1..7 (运输单价, 采购保管费, 损耗,
+        /// 损耗金额, 采保损耗后单价, 运输损耗后单价, 输出框) becomes its MarkSymbol (0: none) and the colour
+        /// its MarkColor. The row's state before is added to the request's retList when it has one.
+        /// </summary>
+        public void AccessNodeType(Fxgc request)
+        {
+            if (request.retList != null)
+                request.retList.Add(new ZpsClMarkMemento(this));
+            if (request.fontsize > 0)
+            {
+                MarkFontSize = request.fontsize;
+                return;
+            }
+            MarkSymbol = request.symboltype > 0 && request.symboltype <= MarkSymbolNames.Length ? MarkSymbolNames[request.symboltype - 1] : null;
+            MarkColor = request.color;
+        }
     }
 
     /// <summary>
@@ -1180,5 +1214,139 @@ namespace RaldaZa.QD2013.Model
     {
         /// <summary> 比例（数量之比）保留的小数位数 </summary>
         public const int DecsRateSl = 4;
+    }
+}
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// The mark (symbol, colour, font size) a 装材汇总 row had before AccessNodeType changed it; undoing puts it back.
+    /// </summary>
+    public class ZpsClMarkMemento : IMemento
+    {
+        private readonly string _markSymbol;
+        private readonly int _markColor;
+        private readonly int _markFontSize;
+
+        public ZpsClMarkMemento(ZpsClItem item)
+        {
+            Item = item;
+            _markSymbol = item.MarkSymbol;
+            _markColor = item.MarkColor;
+            _markFontSize = item.MarkFontSize;
+        }
+
+        public ZpsClItem Item { get; private set; }
+
+        public IMemento Undo()
+        {
+            ZpsClMarkMemento redo = new ZpsClMarkMemento(Item);
+            UndoIt();
+            return redo;
+        }
+
+        public void UndoIt()
+        {
+            Item.MarkSymbol = _markSymbol;
+            Item.MarkColor = _markColor;
+            Item.MarkFontSize = _markFontSize;
+        }
+
+        public void FocusToElement(Action<object> focusAction)
+        {
+            if (focusAction != null)
+                focusAction(Item);
+        }
+
+        public IElement GetElement
+        {
+            get { return Item; }
+        }
+
+        public MementoKind GetKind()
+        {
+            return MementoKind.PropChange;
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    /// <summary>
+    /// The haul values (YSLB, ISCJPS, RL, XZX, XZY, XZZ, ZDXZJ) a 装材汇总 row had; undoing puts them back.
+    /// </summary>
+    public class ZpsClHaulMemento : IMemento
+    {
+        private readonly string _yslb;
+        private readonly bool _iscjps;
+        private readonly double _rl, _xzx, _xzy, _xzz, _zdxzj;
+
+        public ZpsClHaulMemento(ZpsClItem item)
+        {
+            Item = item;
+            _yslb = item.YSLB;
+            _iscjps = item.ISCJPS;
+            _rl = item.RL;
+            _xzx = item.XZX;
+            _xzy = item.XZY;
+            _xzz = item.XZZ;
+            _zdxzj = item.ZDXZJ;
+        }
+
+        public ZpsClItem Item { get; private set; }
+
+        public IMemento Undo()
+        {
+            ZpsClHaulMemento redo = new ZpsClHaulMemento(Item);
+            UndoIt();
+            return redo;
+        }
+
+        public void UndoIt()
+        {
+            Item.YSLB = _yslb;
+            Item.ISCJPS = _iscjps;
+            Item.RL = _rl;
+            Item.XZX = _xzx;
+            Item.XZY = _xzy;
+            Item.XZZ = _xzz;
+            Item.ZDXZJ = _zdxzj;
+        }
+
+        public void FocusToElement(Action<object> focusAction)
+        {
+            if (focusAction != null)
+                focusAction(Item);
+        }
+
+        public IElement GetElement
+        {
+            get { return Item; }
+        }
+
+        public MementoKind GetKind()
+        {
+            return MementoKind.PropChange;
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    /// <summary>
+    /// What the 装材汇总 windows ask of a memento.
+    /// </summary>
+    public static class ZpsClMementoExtensions
+    {
+        /// <summary>
+        /// Whether the memento keeps the row shown by node (of the tree the owner works on).
+        /// </summary>
+        public static bool IsOwner(this IMemento memento, object owner, DevExpress.XtraTreeList.Nodes.TreeListNode node)
+        {
+            ZpsClMarkMemento mark = memento as ZpsClMarkMemento;
+            return mark != null && mark.Item == ZpsClItem.FromNode(node);
+        }
     }
 }

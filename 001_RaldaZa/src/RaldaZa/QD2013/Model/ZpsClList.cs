@@ -191,5 +191,26 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this.XmList == null ? new System.Collections.Generic.List<XmItem>() : this.XmList.ToList(); }
         }
+
+        private readonly System.Collections.Generic.List<IMemento> _keptStates = new System.Collections.Generic.List<IMemento>();
+
+        /// <summary>
+        /// Keeps the rows' states that the mementos hold (ZpsClItem.SaveToMemento), to be put back by
+        /// ReplaceReuiredData; the rows stay in the lists that hold them.
+        /// </summary>
+        public void AddRange(System.Collections.Generic.IEnumerable<IMemento> mementos)
+        {
+            _keptStates.AddRange(mementos);
+        }
+
+        /// <summary>
+        /// Puts back the states kept in data (its AddRange) into the rows they were taken from (below
+        /// parent; null: wherever they are).
+        /// </summary>
+        public void ReplaceReuiredData(ZpsClItem parent, ZpsClList data)
+        {
+            foreach (IMemento state in data._keptStates)
+                state.UndoIt();
+        }
     }
 }

@@ -170,5 +170,10 @@ namespace RaldaZa.QD2013.基础单价
                   ).Start();
         }
 
+        /// <summary>
+        /// The UI thread's context (taken when the panel is made), through which the task list is changed.
+        /// </summary>
+        private readonly System.Threading.SynchronizationContext synchronizationContext =
+            System.Threading.SynchronizationContext.Current ?? new WindowsFormsSynchronizationContext();
     }
 }

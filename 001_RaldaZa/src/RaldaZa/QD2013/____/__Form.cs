@@ -226,7 +226,7 @@ namespace RaldaZa.QD2013.装材汇总
 
                 // If the root is not a GenericNodeBase or carries no ZpsClItem, list stays empty
                 // and nothing is changed.
-                zpsClItem = (forcusedNode as GenericNodeBase)?.GetAttribute<ZpsClItem>();
+                zpsClItem = ZpsClItem.FromNode(forcusedNode);
                 if (zpsClItem != null)
                 {
                     zpsClItem.AccessNodeType(new Fxgc
@@ -292,7 +292,7 @@ namespace RaldaZa.QD2013.装材汇总
             {
                 forcusedNode = forcusedNode.ParentNode;
             }
-            ZpsClItem zpsClItem = (forcusedNode as GenericNodeBase)?.GetAttribute<ZpsClItem>();
+            ZpsClItem zpsClItem = ZpsClItem.FromNode(forcusedNode);
             if (zpsClItem != null)
             {
                 if (isClearRowSymbol == true)
@@ -376,7 +376,7 @@ namespace RaldaZa.QD2013.装材汇总
                 {
                     return;
                 }
-                ZpsClItem zpsClItem = (forcusedNode as GenericNodeBase)?.GetAttribute<ZpsClItem>();
+                ZpsClItem zpsClItem = ZpsClItem.FromNode(forcusedNode);
                 if (zpsClItem != null)
                 {
                     zpsClItem.AccessNodeType(new Fxgc
@@ -452,7 +452,7 @@ namespace RaldaZa.QD2013.装材汇总
             {
                 focusedNode = focusedNode.ParentNode;
             }
-            ZpsClItem fxgc = (focusedNode as GenericNodeBase).GetAttribute<ZpsClItem>();
+            ZpsClItem fxgc = ZpsClItem.FromNode(focusedNode);
             if (fxgc != null)
             {
                 fxgc.AccessNodeType(new Fxgc
@@ -484,7 +484,7 @@ namespace RaldaZa.QD2013.装材汇总
             {
                 focusedNode = focusedNode.ParentNode;
             }
-            ZpsClItem zpsClItem = (focusedNode as GenericNodeBase)?.GetAttribute<ZpsClItem>();
+            ZpsClItem zpsClItem = ZpsClItem.FromNode(focusedNode);
             if (zpsClItem != null)
             {
                 zpsClItem.AccessNodeType(new Fxgc

@@ -35,7 +35,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
 
         private List<ZpsClItem> ZpsClList
         {
-            get { return Workspace.DocumentModel.ZpsClList; }
+            get { return Workspace.DocumentModel.ZpsClList.ToList(); }
         }
 
         public List<HLItem> DataItems
@@ -206,8 +206,8 @@ namespace RaldaZa.QD2013.装材汇总.Forms
                             {
                                 item.ZHDJ = 0M;
                                 item.ZHHJ = 0M;
-                                item.DJ = 0M;
-                                item.HJ = 0M;
+                                item.DJ = 0;
+                                item.HJ = 0;
                             }
 
                             // Option 1 keeps unit prices and zeroes only totals. For main
@@ -216,21 +216,21 @@ namespace RaldaZa.QD2013.装材汇总.Forms
                             if (((item.MXYSLB == "主材") && (this.ZcSelIdx == 1)) && (item.ZCBH == "3"))
                             {
                                  item.ZHHJ = 0M;
-                                item.HJ = 0M;
+                                item.HJ = 0;
                             }
 
                             if (item.MXYSLB == "设备" && this.SbSelIdx == 0)
                             {
                                 item.ZHDJ = 0M;
                                 item.ZHHJ = 0M;
-                                item.DJ = 0M;
-                                item.HJ = 0M;
+                                item.DJ = 0;
+                                item.HJ = 0;
                             }
 
                             if ((item.MXYSLB == "设备") && (this.SbSelIdx == 1))
                             {
                                 item.ZHHJ = 0.00M;
-                                item.HJ = 0.00M;
+                                item.HJ = 0.00;
                             }
 
                         }
@@ -285,7 +285,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
                 {
                     checkLock++;
                     // Works on the siblings of the checked node, through its first parent.
-                    List<XmItem> items = (e.Node.TreeList.GetDataRecordByNode(e.Node) as XmItem).GetParent()[0].Childs;
+                    List<XmItem> items = (e.Node.TreeList.GetDataRecordByNode(e.Node) as XmItem).ParentXm.XmItems.Cast<XmItem>().ToList();
                     // num is checked siblings minus unchecked ones. With 2 ticked and 1 not, num
                     // is 1 and the parent is ticked. With 1 ticked and 2 not, num is -1 and the
                     // parent is cleared.
@@ -303,11 +303,11 @@ namespace RaldaZa.QD2013.装材汇总.Forms
                     }
                     if (Math.Abs(num) < 2)
                     {
-                        (e.Node.TreeList.GetDataRecordByNode(e.Node) as XmItem).GetParent()[0].QZGCL = num > -1;
+                        (e.Node.TreeList.GetDataRecordByNode(e.Node) as XmItem).ParentXm.QZGCL = num > -1;
                     }
                     else
                     {
-                        (e.Node.TreeList.GetDataRecordByNode(e.Node) as XmItem).GetParent()[0].QZGCL = checkLock > -1;
+                        (e.Node.TreeList.GetDataRecordByNode(e.Node) as XmItem).ParentXm.QZGCL = checkLock > -1;
                     }
                     // Reload and repaint so the parent's new check state shows.
                     tlItems.RefreshDataSource();
@@ -571,7 +571,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
             this.toolStripButton4.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
             this.toolStripButton4.Anchor = System.Windows.Forms.AnchorStyles.Right;
             this.toolStripButton4.Font = new System.Drawing.Font("宋体", 10F, System.Drawing.FontStyle.Bold);
-            this.toolStripButton4.Image = global::RaldaZa.QD2013.Resources.save;
+            this.toolStripButton4.Image = global::RaldaZa.QD2013.WorkSpace.Properties.Resources.Save_32x32;
             this.toolStripButton4.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStripButton4.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripButton4.Name = "toolStripButton4";
@@ -585,7 +585,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
             this.toolStripButton3.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
             this.toolStripButton3.Anchor = System.Windows.Forms.AnchorStyles.Right;
             this.toolStripButton3.Font = new System.Drawing.Font("宋体", 10F, System.Drawing.FontStyle.Bold);
-            this.toolStripButton3.Image = global::RaldaZa.QD2013.Resources.main;
+            this.toolStripButton3.Image = global::RaldaZa.QD2013.WorkSpace.Properties.Resources.LoadFrom_32x32;
             this.toolStripButton3.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStripButton3.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripButton3.Name = "toolStripButton3";
@@ -763,5 +763,15 @@ namespace RaldaZa.QD2013.装材汇总.Forms
         private System.Windows.Forms.RadioButton rdbtnKepZcDj;
         private System.Windows.Forms.RadioButton rdbtnZcDj0;
         private DevExpress.XtraEditors.Repository.RepositoryItemComboBox cmbGyfs1;
+
+        /// <summary>
+        /// The window's font: the tree's rows in the font of the window (宋体 9, as its designer sets the
+        /// tool bar in 宋体).
+        /// </summary>
+        private void SetFormFontStyle()
+        {
+            this.Font = new System.Drawing.Font("宋体", 9F);
+            this.tlItems.Font = this.Font;
+        }
     }
 }
