@@ -1565,5 +1565,13 @@ namespace RaldaZa.UIControl
         {
             this.AllNodes().ToList().ForEach(action);
         }
+
+        /// <summary>
+        /// Shows the rows' values again (after the records changed outside the tree).
+        /// </summary>
+        public void InvalidateObjectInfo()
+        {
+            this.Invalidate();
+        }
     }
 }

@@ -3243,5 +3243,13 @@ namespace RaldaZa.QD2013.Model
         /// <summary> 类别在工程量视图中的上级行（树的节点表）；没有时为 null </summary>
         [System.Xml.Serialization.XmlIgnore]
         public object ParentList { get; set; }
+
+        /// <summary>This catalog and every catalog below it (the catalogs a command over the whole catalog works on).</summary>
+        public List<GcCatalog> EnumAsParallel()
+        {
+            List<GcCatalog> list = new List<GcCatalog> { this };
+            list.AddRange(CatalogTreeEnumerator.Descendants(this));
+            return list;
+        }
     }
 }
