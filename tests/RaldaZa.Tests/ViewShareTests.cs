@@ -3,6 +3,7 @@ using System.Linq;
 using System.Xml.Linq;
 using Difference = ObjectsComparer.Difference;
 using DifferenceTypes = ObjectsComparer.DifferenceTypes;
+using RaldaZa.QD2013;
 using RaldaZa.QD2013.Lock;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare.Check;
@@ -123,6 +124,37 @@ namespace RaldaZa.Tests
             Assert.Equal("1", differences[0].Value1);
             Assert.Equal("0", differences[0].Value2);
             Assert.Contains(differences.Skip(1), d => d.DifferenceType == ObjectsComparer.DifferenceTypes.NumberOfElementsMismatch);
+        }
+
+        /// <summary>
+        /// The Excel import's start-position form: shown for a sheet whose first catalog row is a 单项工程 named like one of
+        /// the project's, it names that row, finds the project's 单项工程 and lists the project's catalog tree; finding the
+        /// sheet's 单位工程 in the tree takes that catalog's id and closes with OK.
+        /// </summary>
+        [Fact]
+        public void ExcelImportStartForm_FindsTheProjectsCatalogNamedByTheSheet_AndClosesWithOkOnceItIsFoundInTheTree()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var row = new RaldaZa.QD2013.Excel.Core.CDataRow();
+            row.AddValue("13", "单项工程");
+            row.AddValue("4", "单项");
+            row.AddValue("2", "单项工程");
+            using (var form = new RaldaZa.QD2013.QdViewShare.Excel导入.ImportOptionForm())
+            {
+                form.Init(workspace, row);
+                Assert.Equal("单项  单项工程", form.Controls.Find("tbStartCatalog", true).Single().Text);
+                Assert.Same(CatalogCommandsTests.Find(workspace, "单项"), form.StartGcCatalog);
+                var tree = (System.Windows.Forms.TreeView)form.Controls.Find("tvGcCatalogs", true).Single();
+                Assert.Equal(new[] { "单位1", "单位2" }, tree.Nodes[0].Nodes[0].Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text).ToArray());
+
+                GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位2");
+                unit.Id = "U2";
+                var sheetCatalog = new Dwgc { ShortMsg = "单位2" };
+                form.ReBuildCatalog(tree.Nodes[0], sheetCatalog, "单位工程");
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+                Assert.Equal(unit.Id, sheetCatalog.Id);
+                Assert.Same(sheetCatalog, form.StartGcCatalog);
+            }
         }
     }
 }

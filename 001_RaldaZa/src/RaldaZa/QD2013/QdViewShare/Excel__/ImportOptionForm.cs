@@ -57,11 +57,11 @@ namespace RaldaZa.QD2013.QdViewShare.Excel导入
             // name and column 2 the type. A missing name or type shows as "未识别".
             if (excelFirstCatalogData != null)
             {
-                if (excelFirstCatalogData.Values[13] != null)
+                if (excelFirstCatalogData.GetValue("13") != null)
                 {
-                    string firstCatalogName = excelFirstCatalogData.Values[4] == null ? "未识别" : excelFirstCatalogData.Values[4].ToString();
-                    string firstCatalogType = excelFirstCatalogData.Values[2] == null ? "未识别" : excelFirstCatalogData.Values[2].ToString();
-                    string text = excelFirstCatalogData.Values[13].ToString();
+                    string firstCatalogName = excelFirstCatalogData.GetValue("4") == null ? "未识别" : excelFirstCatalogData.GetValue("4").ToString();
+                    string firstCatalogType = excelFirstCatalogData.GetValue("2") == null ? "未识别" : excelFirstCatalogData.GetValue("2").ToString();
+                    string text = excelFirstCatalogData.GetValue("13").ToString();
                     tbStartCatalog.Text = firstCatalogName + "  " + text;
 
                     // Only a "单项工程" level resolves a start catalog, taking the first one whose
@@ -69,7 +69,7 @@ namespace RaldaZa.QD2013.QdViewShare.Excel导入
                     switch (text)
                     {
                         case "单项工程":
-                            StartGcCatalog = Workspace.Document.GcXmList.Xm_djs.Gc_dxgc.Find(p =>
+                            StartGcCatalog = Workspace.Document.Catalogs.Find(p =>
                                 {
                                     bool isName = p.Name == firstCatalogName;
                                     return isName;
@@ -95,7 +95,7 @@ namespace RaldaZa.QD2013.QdViewShare.Excel导入
         {
             // Each call adds another root node, so binding twice shows the document twice.
             TreeNode root = tvGcCatalogs.Nodes.Add(document.Name);
-            root.Nodes.AddRange(document.GcXmList.Clone().ToTreeNodes());
+            root.Nodes.AddRange(document.Catalogs.ToTreeNodes());
             tvGcCatalogs.ExpandAll();
         }
         /// <summary>
@@ -117,7 +117,7 @@ namespace RaldaZa.QD2013.QdViewShare.Excel导入
 
             if (newNode != null)
             {
-                catalog.Id = newNode.Tag._ToString().ToInt(-1);
+                catalog.Id = ((GcCatalog)newNode.Tag).Id;
                 this.StartGcCatalog = catalog;
                 DialogResult = DialogResult.OK;
                 Close();
@@ -156,7 +156,7 @@ namespace RaldaZa.QD2013.QdViewShare.Excel导入
         {
             GcCatalog gcCatalog = e.Node.Tag as GcCatalog;
             if (gcCatalog != null)
-                tbStartCatalog.Text = gcCatalog.Name + "  " + gcCatalog.Is_CatalogCode._ToString();
+                tbStartCatalog.Text = gcCatalog.Name + "  " + gcCatalog.Bh._ToString();
         }
     }
 }
