@@ -156,5 +156,27 @@ namespace RaldaZa.Tests
                 Assert.Same(sheetCatalog, form.StartGcCatalog);
             }
         }
+
+        /// <summary>
+        /// The information-price download window: it offers the three price sources and the years since 2015 (this year
+        /// chosen, all months); the download service (a stand-in here) finds no area and no file, so choosing the
+        /// 九龙建筑信息中心 source lists no area and no information-price file.
+        /// </summary>
+        [Fact]
+        public void InfoPriceDownloadForm_OffersThePriceSources_AndListsNothingWhenTheServiceFindsNothing()
+        {
+            using (var form = new RaldaZa.QD2013.QdViewShare.InfoPriceUpdateForm())
+            {
+                var sources = (System.Windows.Forms.TreeView)form.Controls.Find("treeView1", true).Single();
+                Assert.Equal(new[] { "保定", "九龙建筑信息中心", "河北省国际招标物流国际招标区" }, sources.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text).ToArray());
+                Assert.Equal(System.DateTime.Now.Year.ToString("0000"), form.SelectedYear);
+                Assert.Equal("全部", form.SelectedMonth);
+
+                sources.SelectedNode = sources.Nodes[1];
+                var areas = (System.Windows.Forms.ListBox)form.Controls.Find("lstArea", true).Single();
+                Assert.Empty(areas.Items);
+                Assert.Empty(((System.Windows.Forms.ListView)form.Controls.Find("lstInfoPrice", true).Single()).Items);
+            }
+        }
     }
 }

@@ -1518,6 +1518,41 @@ namespace RaldaZa.QD2013.QdViewShare
         }
 
         /// <summary>
+        /// 第一个 Tag（或文本）为 key 的节点，含子节点；没有时为 null
+        /// </summary>
+        private static TreeNode FindNodeRecursive(TreeNodeCollection nodes, string key)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (string.Equals(node.Tag as string, key, StringComparison.OrdinalIgnoreCase) || string.Equals(node.Text, key, StringComparison.OrdinalIgnoreCase))
+                    return node;
+                TreeNode found = FindNodeRecursive(node.Nodes, key);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 在 parent 下加地区 area 的节点（文本为名称，Tag 为地区），其子地区在其下
+        /// </summary>
+        private static void AddAreaNodeRecursive(TreeNode parent, XXJAreaDto area)
+        {
+            var node = new TreeNode(area.Name) { Tag = area };
+            parent.Nodes.Add(node);
+            foreach (XXJAreaDto child in area.Children ?? new List<XXJAreaDto>())
+                AddAreaNodeRecursive(node, child);
+        }
+
+        /// <summary>
+        /// 图标换好后重绘信息价列表
+        /// </summary>
+        private void ListInfoPricePrepDrawGraFun()
+        {
+            lstInfoPrice.Invalidate();
+        }
+
+        /// <summary>
         /// Links one WebClient, its temp file and its row in lstDownloading.
         /// RemoveSelectedFromDownloading finds it by row reference.
         /// </summary>

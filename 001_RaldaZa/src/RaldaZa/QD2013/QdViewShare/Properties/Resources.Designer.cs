@@ -91,5 +91,14 @@ namespace RaldaZa.QD2013.QdViewShare.Properties
                 return (System.Drawing.Bitmap) RaldaZa.QD2013.QdViewShare.Properties.Resources.ResourceManager.GetObject("wgOh", RaldaZa.QD2013.QdViewShare.Properties.Resources.resourceCulture);
             }
         }
+
+        internal static System.Drawing.Bitmap ico1_unfold
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return (System.Drawing.Bitmap) RaldaZa.QD2013.QdViewShare.Properties.Resources.ResourceManager.GetObject("ico1_unfold", RaldaZa.QD2013.QdViewShare.Properties.Resources.resourceCulture);
+            }
+        }
     }
 }
