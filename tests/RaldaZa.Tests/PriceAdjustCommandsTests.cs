@@ -106,5 +106,43 @@ namespace RaldaZa.Tests
             Assert.Equal(new[] { "工程自动调价: 当前金额 3486，调整到：" }, shown);
             Assert.Equal(new[] { 225.0, 25.0, 30.0 }, Prices(wall, floor));
         }
+
+        [Fact]
+        public void AutoAdjust_AsksAboutAFactorAbove3_RetriesWithTheNextAmount_AndListsTheLinesWithoutAPrice()
+        {
+            XmItem wall, floor;
+            DocumentWorkspace workspace = Project(out wall, out floor);
+            floor.HLItems.Add(new HLItem { BH = "0599001", MC = "其他材料", DW = "元", DJ = 0, SL = 1 });
+            var seen = new List<string>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                    {
+                        if (form is RaldaZa.QD2013.WorkSpace.Forms.AdjustConfirmForm && form.Controls.Find("btnNo", true).Single().Enabled)
+                        {
+                            // 重新调整 takes clicks once the countdown has let 取消 go.
+                            seen.Add(form.Controls.Find("lbHint", true).Single().Text);
+                            ((Button)form.Controls.Find("btnReAdjust", true).Single()).PerformClick();
+                        }
+                        else if (form is RaldaZa.QD2013.WorkSpace.Forms.AdjustErrorForm)
+                        {
+                            var tabs = (TabControl)form.Controls.Find("tabControl1", true).Single();
+                            seen.Add(string.Join(",", tabs.TabPages.Cast<TabPage>().Select(page => page.Text)));
+                            ((Button)form.Controls.Find("button1", true).Single()).PerformClick();
+                        }
+                    }
+                };
+                timer.Start();
+                // 3486 × 4: the factor 4 is asked about; 重新调整 asks again and 6972 doubles the prices.
+                RunTyped("工程.工程自动调价", workspace, "13944", "6972");
+            }
+
+            Assert.Equal(new[] { "原因：调整系数 4 大于3", "材料价(1),清单价(0)" }, seen);
+            Assert.Equal(new[] { 900.0, 100.0, 120.0, 0.0 }, Prices(wall, floor));
+            Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+            Assert.Equal(new[] { 450.0, 50.0, 60.0, 0.0 }, Prices(wall, floor));
+        }
     }
 }

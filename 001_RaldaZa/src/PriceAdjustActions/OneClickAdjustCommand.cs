@@ -3,6 +3,10 @@ using RaldaZa.QD2013;
 using RaldaZa.QD2013.Model;
 using RaldaZa.Framework.Core;
 using DevExpress.XtraEditors;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using RaldaZa.QD2013.QDBusiness.自动调价;
+using RaldaZa.QD2013.WorkSpace.Forms;
 
 namespace PriceAdjustActions
 {
@@ -46,21 +50,41 @@ namespace PriceAdjustActions
             }
             double destValue = 0;
             string answer = now.ToString("0.##");
-            if (!RaldaZa.Framework.Common.InputBoxFrm.ShowInputBox(title, "当前金额 " + now.ToString("0.##") + "，调整到：", ref answer,
-                text =>
-                {
-                    if (double.TryParse(text, out destValue) && destValue > 0)
-                        return true;
-                    XtraMessageBox.Show("请输入大于0的金额。", title);
-                    return false;
-                }))
-                return null;
-            destValue = double.Parse(answer);
-            // The items kept for the record are the ones adjusted: each gets the one factor.
-            var items = target.GetAdjustItems();
-            target.DestValue = destValue;
-            new RaldaZa.QD2013.QDBusiness.自动调价.Adjuster(target).AdjustTo(item => item.AdjustValue = destValue / now, items);
+            List<TargetValueAdjustItem> items;
+            while (true)
+            {
+                if (!RaldaZa.Framework.Common.InputBoxFrm.ShowInputBox(title, "当前金额 " + now.ToString("0.##") + "，调整到：", ref answer,
+                    text =>
+                    {
+                        if (double.TryParse(text, out destValue) && destValue > 0)
+                            return true;
+                        XtraMessageBox.Show("请输入大于0的金额。", title);
+                        return false;
+                    }))
+                    return null;
+                destValue = double.Parse(answer);
+                // The items kept for the record are the ones adjusted: each gets the one factor.
+                items = target.GetAdjustItems();
+                target.DestValue = destValue;
+                new RaldaZa.QD2013.QDBusiness.自动调价.Adjuster(target).AdjustTo(item => item.AdjustValue = destValue / now, items);
+                // A factor above 3 (the bound the adjustment's coefficients keep) is shown for the user
+                // to accept (确定), to type another amount (重新调整) or to drop (取消, with the log).
+                double factor = destValue / now;
+                if (factor <= MaxFactor)
+                    break;
+                DialogResult confirmed;
+                using (var confirm = new AdjustConfirmForm("调整系数 " + factor.ToString("0.###") + " 大于" + MaxFactor,
+                    title + "：当前金额 " + now.ToString("0.##") + "，调整到 " + destValue.ToString("0.##") + "，调整系数 " + factor.ToString("0.###"), true))
+                    confirmed = confirm.ShowDialog(workspace.GetWindow());
+                if (confirmed == DialogResult.OK)
+                    break;
+                foreach (var item in items)
+                    item.Line.DJ = item.SourceValue;
+                if (confirmed != DialogResult.Retry)
+                    return null;
+            }
             Changed(workspace);
+            ShowNotAdjusted(workspace, catalog);
             SingleCmdMemento memento = new SingleCmdMemento { Text = title, Workspace = workspace };
             memento.UndoAction = (ws, h) =>
             {
@@ -77,6 +101,39 @@ namespace PriceAdjustActions
                 e.Data = memento;
             };
             return memento;
+        }
+
+        /// <summary>
+        /// The greatest factor an adjustment takes without asking.
+        /// </summary>
+        private const double MaxFactor = 3;
+
+        /// <summary>
+        /// Lists what a factor could not move (a line with a quantity and no price; a bill item with a
+        /// quantity none of whose lines has a price) in the adjustment's problem dialog.
+        /// </summary>
+        private static void ShowNotAdjusted(IDocumentWorkspace workspace, GcCatalog catalog)
+        {
+            var notAdjusted = new List<VMAdjustObject>();
+            var seen = new HashSet<HLItem>();
+            catalog.ForEachXmItems(xmItem =>
+            {
+                bool priced = false;
+                if (xmItem.HLItems != null)
+                    foreach (HLItem line in xmItem.HLItems)
+                    {
+                        if (line.DJ != 0)
+                            priced = true;
+                        else if (line.SL != 0 && seen.Add(line))
+                            notAdjusted.Add(new VMAdjustObject { AdjustObject = AdjustElement.FromObject(line), ElementType = ElementMatchType.材料 });
+                    }
+                if (!priced && xmItem.SL != 0)
+                    notAdjusted.Add(new VMAdjustObject { AdjustObject = AdjustElement.FromObject(xmItem), ElementType = ElementMatchType.清单 });
+            }, true, true);
+            if (notAdjusted.Count == 0)
+                return;
+            using (var form = new AdjustErrorForm(notAdjusted))
+                form.ShowDialog(workspace.GetWindow());
         }
 
         private static void Changed(IDocumentWorkspace workspace)

@@ -25,5 +25,10 @@ namespace RaldaZa.QD2013
         {
             return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
+
+        /// <summary>
+        /// 程序的日志（log4net，记录器 "RaldaZa"）
+        /// </summary>
+        public static readonly log4net.ILog Logger = log4net.LogManager.GetLogger("RaldaZa");
     }
 }

@@ -229,5 +229,54 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
         {
             return new AdjustElement(item);
         }
+
+        /// <summary>
+        /// The item this element wraps.
+        /// </summary>
+        public object Item
+        {
+            get { return BaseItem; }
+        }
+
+        /// <summary>
+        /// The wrapped item's code, name, unit, price and quantity, read by name.
+        /// </summary>
+        public AdjustElementValues Element
+        {
+            get { return new AdjustElementValues(BaseItem); }
+        }
+    }
+}
+
+namespace RaldaZa.QD2013.QDBusiness.自动调价
+{
+    /// <summary>
+    /// An adjustable item's code (BH), name (MC), unit (DW), unit price (DJ, ApiPRICE) and quantity
+    /// (SL, ApiRATE), read by name from whatever item it is.
+    /// </summary>
+    public class AdjustElementValues
+    {
+        private readonly object _item;
+
+        public AdjustElementValues(object item)
+        {
+            _item = item;
+        }
+
+        private object Read(string name)
+        {
+            var prop = _item == null ? null : _item.GetType().GetProperty(name);
+            return prop == null ? null : prop.GetValue(_item, null);
+        }
+
+        public string BH { get { return Convert.ToString(Read("BH")); } }
+
+        public string MC { get { return Convert.ToString(Read("MC")); } }
+
+        public string DW { get { return Convert.ToString(Read("DW")); } }
+
+        public double? ApiPRICE { get { object v = Read("DJ"); return v == null ? (double?)null : Convert.ToDouble(v); } }
+
+        public double? ApiRATE { get { object v = Read("SL"); return v == null ? (double?)null : Convert.ToDouble(v); } }
     }
 }

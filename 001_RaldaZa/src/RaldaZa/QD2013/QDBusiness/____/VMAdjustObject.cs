@@ -179,5 +179,14 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 }
             }
         }
+
+        /// <summary>
+        /// Whether the item is a price of a material line (材料价: the lines under the bill items),
+        /// not a bill item's price (清单价).
+        /// </summary>
+        public bool SftoDeal
+        {
+            get { return AdjustObject != null && AdjustObject.Item is ClItem; }
+        }
     }
 }

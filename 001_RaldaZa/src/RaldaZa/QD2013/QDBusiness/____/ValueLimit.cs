@@ -92,5 +92,13 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
         /// 备注
         /// </summary>
         public string Remark { get; set; }
+
+        /// <summary>
+        /// Whether the value lies in the range (a missing bound does not limit).
+        /// </summary>
+        public bool IsMatchType<T>(double value) where T : ValueLimit
+        {
+            return (MinValue == null || value >= MinValue.Value) && (MaxValue == null || value <= MaxValue.Value);
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using RaldaZa.QD2013.WorkSpace.AppAction;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
 {
@@ -120,7 +121,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         private void btnYes_Click(object sender, EventArgs e)
         {
             if (_startSecond > 0) {
-                MsgBox.Error("请勿较快地单击确认按钮，防止错误答应");
+                MsgBox.ShowError("请勿较快地单击确认按钮，防止错误答应");
             } else {
                 this.DialogResult = DialogResult.OK;
                 this.Close();
@@ -151,7 +152,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         private void btnReAdjust_Click(object sender, EventArgs e)
         {
             if (_startSecond > 0) {
-                MsgBox.Error("请勿较快地单击确认按钮，防止错误答应");
+                MsgBox.ShowError("请勿较快地单击确认按钮，防止错误答应");
             } else {
                 // Retry tells the caller to run the adjustment again.
                 DialogResult = DialogResult.Retry;
@@ -167,13 +168,147 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         {
             if (_startSecond > 0)
             {
-                MsgBox.Error("请勿较快地单击确认按钮，防止错误答应");
+                MsgBox.ShowError("请勿较快地单击确认按钮，防止错误答应");
             }
             else 
                 if (SaveAsAction != null) {
                 this.SaveAsAction();
             }
                 this.Close();
+        }
+
+        private System.ComponentModel.IContainer components;
+        private Panel panel1;
+        private Label labelInfo;
+        private Label lbHint;
+        private Label lbTip;
+        private Button btnYes;
+        private Button btnNo;
+        private Button btnReAdjust;
+        private Button btnSaveAs;
+        private Timer tmrCountDown;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// The message (labelInfo, lbHint) above, the buttons below: 确定 (OK), 重新调整 (Retry),
+        /// 取消 (Cancel, with the log), and 另存为 on panel1, which the failure dialog takes away.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.labelInfo = new Label();
+            this.lbHint = new Label();
+            this.lbTip = new Label();
+            this.panel1 = new Panel();
+            this.btnSaveAs = new Button();
+            this.btnYes = new Button();
+            this.btnNo = new Button();
+            this.btnReAdjust = new Button();
+            this.tmrCountDown = new Timer(this.components);
+            this.panel1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // labelInfo
+            // 
+            this.labelInfo.Location = new System.Drawing.Point(12, 12);
+            this.labelInfo.Name = "labelInfo";
+            this.labelInfo.Size = new System.Drawing.Size(420, 20);
+            this.labelInfo.TabIndex = 0;
+            // 
+            // lbHint
+            // 
+            this.lbHint.Location = new System.Drawing.Point(12, 40);
+            this.lbHint.Name = "lbHint";
+            this.lbHint.Size = new System.Drawing.Size(420, 90);
+            this.lbHint.TabIndex = 1;
+            this.lbHint.Text = "原因：";
+            // 
+            // lbTip
+            // 
+            this.lbTip.Location = new System.Drawing.Point(12, 135);
+            this.lbTip.Name = "lbTip";
+            this.lbTip.Size = new System.Drawing.Size(420, 18);
+            this.lbTip.TabIndex = 2;
+            this.lbTip.Text = "请仔细阅读以上提示";
+            this.lbTip.Visible = false;
+            // 
+            // panel1
+            // 
+            this.panel1.Controls.Add(this.btnSaveAs);
+            this.panel1.Location = new System.Drawing.Point(12, 160);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(90, 30);
+            this.panel1.TabIndex = 3;
+            // 
+            // btnSaveAs
+            // 
+            this.btnSaveAs.Location = new System.Drawing.Point(0, 2);
+            this.btnSaveAs.Name = "btnSaveAs";
+            this.btnSaveAs.Size = new System.Drawing.Size(80, 25);
+            this.btnSaveAs.TabIndex = 0;
+            this.btnSaveAs.Text = "另存为";
+            this.btnSaveAs.Click += new EventHandler(this.btnSaveAs_Click);
+            // 
+            // btnYes
+            // 
+            this.btnYes.Location = new System.Drawing.Point(170, 162);
+            this.btnYes.Name = "btnYes";
+            this.btnYes.Size = new System.Drawing.Size(80, 25);
+            this.btnYes.TabIndex = 4;
+            this.btnYes.Text = "确定";
+            this.btnYes.Click += new EventHandler(this.btnYes_Click);
+            // 
+            // btnReAdjust
+            // 
+            this.btnReAdjust.Location = new System.Drawing.Point(260, 162);
+            this.btnReAdjust.Name = "btnReAdjust";
+            this.btnReAdjust.Size = new System.Drawing.Size(80, 25);
+            this.btnReAdjust.TabIndex = 5;
+            this.btnReAdjust.Text = "重新调整";
+            this.btnReAdjust.Click += new EventHandler(this.btnReAdjust_Click);
+            // 
+            // btnNo
+            // 
+            this.btnNo.Location = new System.Drawing.Point(350, 162);
+            this.btnNo.Name = "btnNo";
+            this.btnNo.Size = new System.Drawing.Size(80, 25);
+            this.btnNo.TabIndex = 6;
+            this.btnNo.Text = "取消";
+            this.btnNo.Click += new EventHandler(this.btnNo_Click);
+            // 
+            // tmrCountDown
+            // 
+            this.tmrCountDown.Interval = 1000;
+            this.tmrCountDown.Tick += new EventHandler(this.tmrCountDown_Tick);
+            // 
+            // AdjustConfirmForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(444, 200);
+            this.Controls.Add(this.labelInfo);
+            this.Controls.Add(this.lbHint);
+            this.Controls.Add(this.lbTip);
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.btnYes);
+            this.Controls.Add(this.btnReAdjust);
+            this.Controls.Add(this.btnNo);
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "AdjustConfirmForm";
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "调价确认";
+            this.Load += new EventHandler(this.AdjustConfirmForm_Load);
+            this.panel1.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         }
 
         /// <summary>
-        /// Items with SftoDeal go to the material tab (first page, gcClItems) and the rest go to
+        /// Items with SftoDeal go to the material tab (first page, gridControl1) and the rest go to
         /// the list-price tab. For example, 3 and 5 items give the titles "材料价(3)" and "清单价(5)".
         /// </summary>
         public AdjustErrorForm(List<VMAdjustObject> itemList)
@@ -29,8 +29,8 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             this.tabControl1.TabPages[1].Text = string.Format("清单价({0})", count2);
             // ToArray fixes each grid's rows at construction time. Later changes to itemList do
             // not move items between the tabs.
-            this.gcQdItems.DataSource = itemList.Where(x => !x.SftoDeal).ToArray();
-            this.gcClItems.DataSource = itemList.Where(x => x.SftoDeal).ToArray();
+            this.gridControl2.DataSource = itemList.Where(x => !x.SftoDeal).ToArray();
+            this.gridControl1.DataSource = itemList.Where(x => x.SftoDeal).ToArray();
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         public AdjustErrorForm(string errorMsg)
             : this()
         {
-            this.lbHint.Text = errorMsg;
+            this.label1.Text = errorMsg;
         }
 
         private void btnClose_Click(object sender, EventArgs e)
