@@ -39,6 +39,15 @@ namespace RaldaZa.Tests
         /// </summary>
         private static List<string> RunTyped(string command, DocumentWorkspace workspace, params string[] answers)
         {
+            return RunTyped(command, workspace, null, answers);
+        }
+
+        /// <summary>
+        /// As above, each other dialog handed first to answer (true when it answered it); the result
+        /// summary is applied unless answer takes it.
+        /// </summary>
+        private static List<string> RunTyped(string command, DocumentWorkspace workspace, System.Func<Form, bool> answer, params string[] answers)
+        {
             var shown = new List<string>();
             int next = 0;
             using (var timer = new Timer { Interval = 50 })
@@ -47,7 +56,11 @@ namespace RaldaZa.Tests
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
                     {
-                        if (form.GetType().Name == "MessageBoxForm")
+                        if (answer != null && answer(form))
+                            continue;
+                        if (form is RaldaZa.QD2013.WorkSpace.Forms.AdjustResultSummaryForm)
+                            ((Button)form.Controls.Find("btnApply", true).Single()).PerformClick();
+                        else if (form.GetType().Name == "MessageBoxForm")
                         {
                             shown.Add(form.Text + ": " + form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form));
                             form.Close();
@@ -114,35 +127,59 @@ namespace RaldaZa.Tests
             DocumentWorkspace workspace = Project(out wall, out floor);
             floor.HLItems.Add(new HLItem { BH = "0599001", MC = "其他材料", DW = "元", DJ = 0, SL = 1 });
             var seen = new List<string>();
-            using (var timer = new Timer { Interval = 50 })
+            // 3486 × 4: the factor 4 is asked about; 重新调整 asks again and 6972 doubles the prices.
+            RunTyped("工程.工程自动调价", workspace, form =>
             {
-                timer.Tick += (sender, e) =>
+                if (form is RaldaZa.QD2013.WorkSpace.Forms.AdjustConfirmForm)
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                    // 重新调整 takes clicks once the countdown has let 取消 go.
+                    if (form.Controls.Find("btnNo", true).Single().Enabled)
                     {
-                        if (form is RaldaZa.QD2013.WorkSpace.Forms.AdjustConfirmForm && form.Controls.Find("btnNo", true).Single().Enabled)
-                        {
-                            // 重新调整 takes clicks once the countdown has let 取消 go.
-                            seen.Add(form.Controls.Find("lbHint", true).Single().Text);
-                            ((Button)form.Controls.Find("btnReAdjust", true).Single()).PerformClick();
-                        }
-                        else if (form is RaldaZa.QD2013.WorkSpace.Forms.AdjustErrorForm)
-                        {
-                            var tabs = (TabControl)form.Controls.Find("tabControl1", true).Single();
-                            seen.Add(string.Join(",", tabs.TabPages.Cast<TabPage>().Select(page => page.Text)));
-                            ((Button)form.Controls.Find("button1", true).Single()).PerformClick();
-                        }
+                        seen.Add(form.Controls.Find("lbHint", true).Single().Text);
+                        ((Button)form.Controls.Find("btnReAdjust", true).Single()).PerformClick();
                     }
-                };
-                timer.Start();
-                // 3486 × 4: the factor 4 is asked about; 重新调整 asks again and 6972 doubles the prices.
-                RunTyped("工程.工程自动调价", workspace, "13944", "6972");
-            }
+                    return true;
+                }
+                if (form is RaldaZa.QD2013.WorkSpace.Forms.AdjustErrorForm)
+                {
+                    var tabs = (TabControl)form.Controls.Find("tabControl1", true).Single();
+                    seen.Add(string.Join(",", tabs.TabPages.Cast<TabPage>().Select(page => page.Text)));
+                    ((Button)form.Controls.Find("button1", true).Single()).PerformClick();
+                    return true;
+                }
+                return false;
+            }, "13944", "6972");
 
             Assert.Equal(new[] { "原因：调整系数 4 大于3", "材料价(1),清单价(0)" }, seen);
             Assert.Equal(new[] { 900.0, 100.0, 120.0, 0.0 }, Prices(wall, floor));
             Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
             Assert.Equal(new[] { 450.0, 50.0, 60.0, 0.0 }, Prices(wall, floor));
+        }
+
+        [Fact]
+        public void OneClickAdjust_ShowsTheResultSummary_AndClosingItPutsThePricesBack()
+        {
+            XmItem wall, floor;
+            DocumentWorkspace workspace = Project(out wall, out floor);
+            workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
+            string page = null;
+            RunTyped("工程.一键调价", workspace, form =>
+            {
+                var summary = form as RaldaZa.QD2013.WorkSpace.Forms.AdjustResultSummaryForm;
+                if (summary == null)
+                    return false;
+                page = summary.SummaryHtml();
+                ((Button)form.Controls.Find("btnClose", true).Single()).PerformClick();
+                return true;
+            }, "1437");
+
+            // 2874 halved: the summary gives the amounts and each line's price before and after.
+            Assert.Contains("<td>调整前金额</td><td>2,874.00</td>", page);
+            Assert.Contains("<td>目标金额</td><td>1,437.00</td>", page);
+            Assert.Contains("<td>调整后金额</td><td>1,437.00</td>", page);
+            Assert.Contains("<td>0401031</td><td>水泥</td><td>t</td><td>450</td><td>225</td>", page);
+            Assert.Equal(new[] { 450.0, 50.0, 60.0 }, Prices(wall, floor));
+            Assert.False(workspace.Document.DirtyFlags.Dirty);
         }
     }
 }

@@ -37,11 +37,15 @@ namespace PriceAdjustActions
 
         /// <summary>
         /// Asks the target amount of the catalog and adjusts its lines' prices to it; null when the
-        /// user cancels, the catalog has no amount or the answer is no amount.
+        /// user cancels, the catalog has no amount or the answer is no amount. A factor above 3 is
+        /// asked about (AdjustConfirmForm), the result is shown to be applied or dropped
+        /// (AdjustResultSummaryForm), and what no factor moves is listed (AdjustErrorForm).
         /// </summary>
         internal static IHistoryMemento AdjustPriceTo(IDocumentWorkspace workspace, GcCatalog catalog, string title)
         {
-            var target = new RaldaZa.QD2013.QDBusiness.自动调价.CatalogJeTargetValue(catalog);
+            var target = catalog is Document
+                ? new ProjectTargetValue((Document)catalog)
+                : new RaldaZa.QD2013.QDBusiness.自动调价.CatalogJeTargetValue(catalog);
             double now = target.GetValue();
             if (now == 0)
             {
@@ -51,6 +55,7 @@ namespace PriceAdjustActions
             double destValue = 0;
             string answer = now.ToString("0.##");
             List<TargetValueAdjustItem> items;
+            var helper = new AutoAdjustPriceHelper(target);
             while (true)
             {
                 if (!RaldaZa.Framework.Common.InputBoxFrm.ShowInputBox(title, "当前金额 " + now.ToString("0.##") + "，调整到：", ref answer,
@@ -63,6 +68,8 @@ namespace PriceAdjustActions
                     }))
                     return null;
                 destValue = double.Parse(answer);
+                // The helper keeps the amount before and the difference to the target.
+                helper.TargetValueInit(destValue);
                 // The items kept for the record are the ones adjusted: each gets the one factor.
                 items = target.GetAdjustItems();
                 target.DestValue = destValue;
@@ -82,6 +89,18 @@ namespace PriceAdjustActions
                     item.Line.DJ = item.SourceValue;
                 if (confirmed != DialogResult.Retry)
                     return null;
+            }
+            // The result's summary: 应用 keeps the prices, 关闭 puts them back.
+            double reached = target.GetValue();
+            var result = new OneKeyResult(reached, items, System.Math.Abs(reached - destValue) < 0.01) { SourceTotal = now, TargetTotal = destValue };
+            DialogResult applied;
+            using (var summary = new AdjustResultSummaryForm(result, helper))
+                applied = summary.ShowDialog(workspace.GetWindow());
+            if (applied != DialogResult.OK)
+            {
+                foreach (var item in items)
+                    item.Line.DJ = item.SourceValue;
+                return null;
             }
             Changed(workspace);
             ShowNotAdjusted(workspace, catalog);

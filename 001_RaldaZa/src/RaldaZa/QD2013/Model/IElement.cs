@@ -325,6 +325,62 @@ namespace RaldaZa.QD2013.Model
         double GetValue();
         double GetDiffValue();
         double GetDiffValue(double curValue);
+
+        /// <summary>
+        /// 要求达到的目标值
+        /// </summary>
+        double TargetValue { get; }
+
+        /// <summary>
+        /// 调整总额
+        /// </summary>
+        double TotalAdjustZh { get; }
+
+        /// <summary>
+        /// 计算构成：0 一般计价方式，其他为特殊计价方式
+        /// </summary>
+        int CalculationBasis { get; }
+
+        /// <summary>
+        /// 调价页面的服务（状态存储）
+        /// </summary>
+        TargetValuePageServices PageServices { get; }
+
+        /// <summary>
+        /// 把调整项的对象调到新值并保存
+        /// </summary>
+        void AdjustValueAndSave(object dataObject, double newValue);
+
+        /// <summary>
+        /// 预测值的控制范围（下限 Key，上限 Value）；null 为不限制
+        /// </summary>
+        TargetValueRange GetAdjustControlRange(double baseValue, double total, out Dictionary<double, double> records);
+    }
+
+    /// <summary>
+    /// 调价控制范围：下限 Key，上限 Value
+    /// </summary>
+    public class TargetValueRange
+    {
+        public double Key { get; set; }
+
+        public double Value { get; set; }
+    }
+
+    /// <summary>
+    /// 调价页面的服务
+    /// </summary>
+    public class TargetValuePageServices
+    {
+        public TargetValueStateStore StateStore { get; } = new TargetValueStateStore();
+    }
+
+    /// <summary>
+    /// 调价页面的状态：当前工程的明细
+    /// </summary>
+    public class TargetValueStateStore
+    {
+        public object DocumentProjectDetail { get; set; }
     }
 
     public interface ICanAdjustElement : ITargetValueElement

@@ -39,6 +39,55 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
             IsSuccess = isSuccess;
             FailLogMessage = faillog;
         }
+
+        /// <summary>
+        /// 调整前的合计
+        /// </summary>
+        public double SourceTotal { get; set; }
+
+        /// <summary>
+        /// 要达到的合计
+        /// </summary>
+        public double TargetTotal { get; set; }
+
+        /// <summary>
+        /// 计算构成：0 一般，1 清单含量控制价
+        /// </summary>
+        public int CalculationBasis { get; set; }
+
+        /// <summary>
+        /// 基数比例（调整合计 / 单项造价）
+        /// </summary>
+        public double BaseRate { get; set; }
+
+        /// <summary>
+        /// 子设备控制价（核减金额）
+        /// </summary>
+        public double ChildEquipmentMoney { get; set; }
+
+        public double SubdeviceWriteDatabase_Control { get; set; }
+
+        public double SubdeviceWriteDatabase_Control_Jishu { get; set; }
+
+        /// <summary>
+        /// 子设备的调整项
+        /// </summary>
+        public List<TargetValueAdjustItem> ChilditemsListDetail { get; set; } = new List<TargetValueAdjustItem>();
+
+        /// <summary>
+        /// 工料机的调整项
+        /// </summary>
+        public List<TargetValueAdjustItem> GclInfomation { get; set; } = new List<TargetValueAdjustItem>();
+
+        /// <summary>
+        /// 明细（定额）的调整项
+        /// </summary>
+        public List<TargetValueAdjustItem> DeltailList { get; set; } = new List<TargetValueAdjustItem>();
+
+        /// <summary>
+        /// 明细的合计
+        /// </summary>
+        public double DeltailProjectSum { get; set; }
     }
 
     public class MyRandom : Random

@@ -88,5 +88,15 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 _rules = value;
             }
         }
+
+        /// <summary>
+        /// Whether the group's rules are applied.
+        /// </summary>
+        public bool IsSelected { get; set; }
+
+        /// <summary>
+        /// The kind of item the group adjusts.
+        /// </summary>
+        public ElementMatchType AdjustItem { get; set; }
     }
 }

@@ -56,5 +56,13 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 item.Line.DJ = item.PredictValue.Value;
             }
         }
+
+        /// <summary>
+        /// The target the adjuster works against (the project's detail the adjustment page keeps).
+        /// </summary>
+        public object ProjectDetail
+        {
+            get { return _target; }
+        }
     }
 }

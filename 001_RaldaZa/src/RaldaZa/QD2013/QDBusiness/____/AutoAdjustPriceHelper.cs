@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness.自动调价;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.QDBusiness.自动调价
 {
@@ -64,6 +65,8 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
         public AutoAdjustPriceHelper(ITargetValue targetValue)
         {
             _targetValue = targetValue;
+            _config = AdjustRuleConfigHelper.Current;
+            adjuster = new Adjuster(targetValue);
             AdjustParasInit();
         }
 
@@ -125,20 +128,20 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 // matching. Site, structure, material and labour totals are kept but not counted.
                 if (!CheckAqwmsgfFl())
                 {
-                    if ((ElementMatchType.Types)u.ElementType == ElementMatchType.Types.QT
-                        || (ElementMatchType.Types)u.ElementType == ElementMatchType.Types.QD)
+                    if ((ElementMatchType)u.ElementType == ElementMatchType.QT
+                        || (ElementMatchType)u.ElementType == ElementMatchType.QD)
                     {
                         ed = AdjustStatus.DisMatch;
                     }
-                    if ((ElementMatchType.Types)u.ElementType == ElementMatchType.Types.SG
-                        || (ElementMatchType.Types)u.ElementType == ElementMatchType.Types.JGCS
-                            || (ElementMatchType.Types)u.ElementType == ElementMatchType.Types.CLFHJ
-                                || (ElementMatchType.Types)u.ElementType == ElementMatchType.Types.RGF
-                                || (ElementMatchType.Types)u.ElementType == ElementMatchType.Types.RGF2)
+                    if ((ElementMatchType)u.ElementType == ElementMatchType.SG
+                        || (ElementMatchType)u.ElementType == ElementMatchType.JGCS
+                            || (ElementMatchType)u.ElementType == ElementMatchType.CLFHJ
+                                || (ElementMatchType)u.ElementType == ElementMatchType.RGF
+                                || (ElementMatchType)u.ElementType == ElementMatchType.RGF2)
                         ed = AdjustStatus.NotCounted;
                 }
                 // Equipment is never counted, whatever the fee check returns.
-                if ((ElementMatchType.Types)u.ElementType == ElementMatchType.Types.SB)
+                if ((ElementMatchType)u.ElementType == ElementMatchType.SB)
                     ed = AdjustStatus.NotCounted;
                 double total = u.Total, sourceValue = u.SourceValue;
                 // Only items still unclassified run the selected rules. Pre-classified items keep
@@ -156,7 +159,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 }
                 if (item.AdjustStatus == AdjustStatus.Applied)
                 {
-                    if ((ElementMatchType.Types.SB == (ElementMatchType.Types)item.ElementType) && (u.v55 != "++") &&
+                    if ((ElementMatchType.SB == (ElementMatchType)item.ElementType) && (u.v55 != "++") &&
                         (u.v55 != "--") && (item.SourceValue != 0.0))
                     {
                         item.ValueType = AdjustValueType.PercentFx;
@@ -170,17 +173,17 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                     if (this._extraTotal != 0.0)
                     {
                         item.vmu = Math.Round(_countedTotal,
-                                              item.ElementType == ElementMatchType.Types.BHSRGBFX ? 0 :
-                                              item.ElementType == ElementMatchType.Types.CJCS ? 4 : 2,
+                                              item.ElementType == ElementMatchType.BHSRGBFX ? 0 :
+                                              item.ElementType == ElementMatchType.CJCS ? 4 : 2,
                                               MidpointRounding.AwayFromZero);
                     }
                     else
                     {
                         // BHSRGBFX, CJCS and SXGF contribute 0, so they never raise the counted
                         // total.
-                        item.vmz = (item.ElementType == ElementMatchType.Types.BHSRGBFX ||
-                                    item.ElementType == ElementMatchType.Types.CJCS || (
-                                                                                           ElementMatchType.Types
+                        item.vmz = (item.ElementType == ElementMatchType.BHSRGBFX ||
+                                    item.ElementType == ElementMatchType.CJCS || (
+                                                                                           ElementMatchType
                                                                                                .SXGF) ==
                                     item.ElementType) ? 0 : u.vmu;
                         _countedTotal += item.vmz;
@@ -188,9 +191,9 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 }
                 else
                 {
-                    item.vmz = (item.ElementType == ElementMatchType.Types.BHSRGBFX ||
-                                item.ElementType == ElementMatchType.Types.CJCS || (
-                                                                                       ElementMatchType.Types.SXGF) ==
+                    item.vmz = (item.ElementType == ElementMatchType.BHSRGBFX ||
+                                item.ElementType == ElementMatchType.CJCS || (
+                                                                                       ElementMatchType.SXGF) ==
                                 item.ElementType) ? 0 : u.vmu;
                     // Not-counted items carry vmz but stay out of the counted total.
                     if (item.AdjustStatus != AdjustStatus.NotCounted)
@@ -198,11 +201,11 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 }
                 // The ZJ bit is tested as a flag on ElementTypes. The GF/ZJF check runs after it,
                 // so "Z" overrides "D".
-                if ((ElementMatchType.Types.ZJ & u.ElementTypes) == ElementMatchType.Types.ZJ)
+                if ((ElementMatchType.ZJ & u.ElementTypes) == ElementMatchType.ZJ)
                 {
                     item.vn0 = "D";
                 }
-                if (u.ElementType == (int)ElementMatchType.Types.GF || u.ElementType == (int)ElementMatchType.Types.ZJF)
+                if (u.ElementType == ElementMatchType.GF || u.ElementType == ElementMatchType.ZJF)
                 {
                     item.vn0 = "Z";
                 }
@@ -226,13 +229,13 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
             //要预测的清标
             var qbjItems = adjustClHzItems.Where
                 (b => (b.AdjustStatus == AdjustStatus.Applied
-                       && (ElementMatchType.Types)b.ElementType == ElementMatchType.Types.QBJ));
+                       && (ElementMatchType)b.ElementType == ElementMatchType.QBJ));
             //汇率
             var table = adjustClHzItems.Where(b => b.AdjustStatus == AdjustStatus.NotCounted && b.vna == 1);
             //报价构成工料机
             var bjgcItems = adjustClHzItems.Where
                 (b => b.AdjustStatus == AdjustStatus.Applied
-                      && (ElementMatchType.Types)b.ElementType == ElementMatchType.Types.BJGC
+                      && (ElementMatchType)b.ElementType == ElementMatchType.BJGC
                       && b.ValueType == AdjustValueType.PercentCost);
             var min = _config.BJGCJZCL.Min;
             var max = _config.BJGCJZCL.Max;
@@ -316,15 +319,15 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
             if (adjustClHzItem.ValueType == AdjustValueType.FixedPrice)
             {
                 dictValue = num + d;
-                if (!(adjustClHzItem.MatchType == ElementMatchType.Types.QBJ
-                    || adjustClHzItem.MatchType == ElementMatchType.Types.CLJ))
+                if (!(adjustClHzItem.MatchType == ElementMatchType.QBJ
+                    || adjustClHzItem.MatchType == ElementMatchType.CLJ))
                     dictValue *= rate;
                 d = 1.0;
             }
             else
             {
                 var u = adjustClHzItem.DataObject;
-                if (u.ElementType != (int)ElementMatchType.Types.NBZJF)
+                if (u.ElementType != ElementMatchType.NBZJF)
                 {
                     if (adjustClHzItem.ValueType != AdjustValueType.PercentCost)
                         dictValue = adjustClHzItem.TargetValue * d * para;
@@ -374,7 +377,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
 
             // Labour, material and machine items in the quote breakdown are not bound by the
             // control range.
-            if (adjustClHzItem.ElementType == (int)ElementMatchType.Types.BJGC && adjustClHzItem.ValueType == AdjustValueType.PercentCost)
+            if (adjustClHzItem.ElementType == ElementMatchType.BJGC && adjustClHzItem.ValueType == AdjustValueType.PercentCost)
             {
                 lower = null;
                 upper = null;
@@ -410,15 +413,15 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
             {
                 num3 = adjustClHzItem.TargetValue / (_countedTotal + _extraTotal);
                 dictValue = num + d;
-                if (!(adjustClHzItem.MatchType == ElementMatchType.Types.QBJ
-                    || adjustClHzItem.MatchType == ElementMatchType.Types.CLJ))
+                if (!(adjustClHzItem.MatchType == ElementMatchType.QBJ
+                    || adjustClHzItem.MatchType == ElementMatchType.CLJ))
                     dictValue *= rate;
                 d = 1.0;
             }
             else
             {
                 var u = adjustClHzItem.DataObject;
-                if (u.ElementType != (int)ElementMatchType.Types.NBZJF)
+                if (u.ElementType != ElementMatchType.NBZJF)
                 {
                     //featurn:TFS_1010798 - 工程计价：挂接控制价后，预算版调价清单合价不对
                     double reranjia = 0;
@@ -745,22 +748,22 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                  {
                      switch (kv.MatchType)
                      {
-                         case ElementMatchType.Types.JGCS:
+                         case ElementMatchType.JGCS:
                              break;
-                         case ElementMatchType.Types.QD:
+                         case ElementMatchType.QD:
 
                              break;
-                         case ElementMatchType.Types.QT:
-                         case ElementMatchType.Types.GF:
-                         case ElementMatchType.Types.ZJF:
-                         case ElementMatchType.Types.QBJ:
-                         case ElementMatchType.Types.CL:
-                         case ElementMatchType.Types.DE:
-                         case ElementMatchType.Types.XLHJ:
-                         case ElementMatchType.Types.SB:
-                         case ElementMatchType.Types.aqwmsgf:
-                         case ElementMatchType.Types.JY:
-                         case ElementMatchType.Types.RGF:
+                         case ElementMatchType.QT:
+                         case ElementMatchType.GF:
+                         case ElementMatchType.ZJF:
+                         case ElementMatchType.QBJ:
+                         case ElementMatchType.CL:
+                         case ElementMatchType.DE:
+                         case ElementMatchType.XLHJ:
+                         case ElementMatchType.SB:
+                         case ElementMatchType.aqwmsgf:
+                         case ElementMatchType.JY:
+                         case ElementMatchType.RGF:
 
                              break;
                      }
@@ -780,14 +783,14 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 // Sorts by the source value's CompareHashCode. SB, GF (by MatchType) and ZJF (by
                 // ElementType) items always sort after all others.
                 var ss = x.SourceValue.CompareHashCode().CompareTo(y.SourceValue.CompareHashCode());
-                if ((x.MatchType == ElementMatchType.Types.SB ||
-                    x.MatchType == ElementMatchType.Types.GF ||
-                    x.ElementType == (int)ElementMatchType.Types.ZJF) != (y.MatchType == ElementMatchType.Types.SB
-                    || y.MatchType == ElementMatchType.Types.GF ||
-                    y.ElementType == (int)ElementMatchType.Types.ZJF))
+                if ((x.MatchType == ElementMatchType.SB ||
+                    x.MatchType == ElementMatchType.GF ||
+                    x.ElementType == ElementMatchType.ZJF) != (y.MatchType == ElementMatchType.SB
+                    || y.MatchType == ElementMatchType.GF ||
+                    y.ElementType == ElementMatchType.ZJF))
                 {
-                    ss = (x.MatchType == ElementMatchType.Types.SB ||
-                     x.MatchType == ElementMatchType.Types.GF || x.ElementType == (int)ElementMatchType.Types.ZJF) ? 1 : -1;
+                    ss = (x.MatchType == ElementMatchType.SB ||
+                     x.MatchType == ElementMatchType.GF || x.ElementType == ElementMatchType.ZJF) ? 1 : -1;
                 }
                 return ss;
             }
@@ -805,12 +808,12 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
             public int Compare(TargetValueAdjustItem y, TargetValueAdjustItem x)
             {
                 var ss = x.SourceValue.CompareHashCode().CompareTo(y.SourceValue.CompareHashCode());
-                if ((x.MatchType == ElementMatchType.Types.SB ||
-                    x.MatchType == ElementMatchType.Types.GF || x.ElementType == (int)ElementMatchType.Types.ZJF) != (y.MatchType == ElementMatchType.Types.SB
-                    || y.MatchType == ElementMatchType.Types.GF || y.ElementType == (int)ElementMatchType.Types.ZJF))
+                if ((x.MatchType == ElementMatchType.SB ||
+                    x.MatchType == ElementMatchType.GF || x.ElementType == ElementMatchType.ZJF) != (y.MatchType == ElementMatchType.SB
+                    || y.MatchType == ElementMatchType.GF || y.ElementType == ElementMatchType.ZJF))
                 {
-                    ss = (x.MatchType == ElementMatchType.Types.SB ||
-                     x.MatchType == ElementMatchType.Types.GF || x.ElementType == (int)ElementMatchType.Types.ZJF) ? 1 : -1;
+                    ss = (x.MatchType == ElementMatchType.SB ||
+                     x.MatchType == ElementMatchType.GF || x.ElementType == ElementMatchType.ZJF) ? 1 : -1;
                 }
                 return ss;
             }
@@ -830,7 +833,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 throw new ArgumentException("未选择要调整的项目或者项目未找到", "adjustIndex");
 
             adjustObject = adjustItems[adjustIndex];
-            if (adjustObject.MatchType == ElementMatchType.Types.JGCS)
+            if (adjustObject.MatchType == ElementMatchType.JGCS)
             {
                 AdjustRuleGroups.Find(k => k.AdjustItem == adjustObject.MatchType).IsSelected = true;
             }
@@ -979,6 +982,68 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
             }
             return returnList;
         }
+        #endregion
+
+        #region members the adjustment reads
+
+        /// <summary>
+        /// The amount adjusted so far, and the rate the last prediction took.
+        /// </summary>
+        private double adjusteralready;
+        private double relrate;
+        private readonly Random _random = new Random();
+        private readonly Random r = new Random();
+
+        /// <summary>
+        /// A random whole number from 0 up to (not including) max.
+        /// </summary>
+        private static int GetRandomNum(int max, Random random)
+        {
+            return max <= 0 ? 0 : random.Next(max);
+        }
+
+        private static int GetRandomNum(double max, Random random)
+        {
+            return GetRandomNum((int)max, random);
+        }
+
+        /// <summary>
+        /// The target's amount now.
+        /// </summary>
+        private double GetCurValue()
+        {
+            return _targetValue.GetValue();
+        }
+
+        /// <summary>
+        /// Whether the project's safety and civilisation fee (安全文明施工费) is kept apart: the
+        /// adjustment counts every kind.
+        /// </summary>
+        private bool CheckAqwmsgfFl()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// The rule groups of the adjustment's settings.
+        /// </summary>
+        public List<AdjustRuleGroup> AdjustRuleGroups
+        {
+            get { return _config.RuleGroups ?? (_config.RuleGroups = new List<AdjustRuleGroup>()); }
+        }
+
+        /// <summary>
+        /// The item is adjusted by the rule group of its kind: its kind becomes the group's and its
+        /// value a factor of its price.
+        /// </summary>
+        private void MatchRules(TargetValueAdjustItem item, ElementMatchType adjustItem)
+        {
+            item.MatchType = adjustItem;
+            item.ElementType = adjustItem;
+            item.ValueType = AdjustValueType.PercentCost;
+            item.AdjustStatus = AdjustStatus.Applied;
+        }
+
         #endregion
     }
 }

@@ -90,11 +90,58 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                     return;
                 foreach (HLItem line in xmItem.HLItems)
                     if (line.DJ != 0 && seen.Add(line))
-                        items.Add(new TargetValueAdjustItem(line) { TargetValue = this });
+                        items.Add(new TargetValueAdjustItem(line) { TargetValue = new AdjustTargetValue(this) });
             }, true, true);
             return items;
         }
 
+        public double TargetValue
+        {
+            get { return _destValue; }
+        }
 
+        /// <summary>
+        /// The amount the adjustment is to come to.
+        /// </summary>
+        public double TotalAdjustZh
+        {
+            get { return _destValue; }
+        }
+
+        /// <summary>
+        /// 0: the plain pricing (the lines' prices make the amount).
+        /// </summary>
+        public int CalculationBasis
+        {
+            get { return 0; }
+        }
+
+        private readonly TargetValuePageServices _pageServices = new TargetValuePageServices();
+
+        public TargetValuePageServices PageServices
+        {
+            get { return _pageServices; }
+        }
+
+        /// <summary>
+        /// The view item's element (a line's unit price, a bill item's price) gets the new value.
+        /// </summary>
+        public void AdjustValueAndSave(object dataObject, double newValue)
+        {
+            VMAdjustObject item = dataObject as VMAdjustObject;
+            if (item == null || item.AdjustObject == null)
+                return;
+            item.AdjustObject.AdjustValueTo(AdjustValueType.Dj, newValue);
+            _document.DirtyFlags.DocDataChanged = true;
+        }
+
+        /// <summary>
+        /// A catalog's amount has no control price, so its predictions are not limited.
+        /// </summary>
+        public TargetValueRange GetAdjustControlRange(double baseValue, double total, out System.Collections.Generic.Dictionary<double, double> records)
+        {
+            records = new System.Collections.Generic.Dictionary<double, double>();
+            return null;
+        }
     }
 }

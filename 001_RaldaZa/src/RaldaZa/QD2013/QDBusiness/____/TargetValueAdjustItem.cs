@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.QDBusiness.自动调价
@@ -47,6 +48,86 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
         /// <summary>
         /// The target the item is adjusted toward.
         /// </summary>
-        public ITargetValue TargetValue { get; set; }
+        public AdjustTargetValue TargetValue { get; set; }
+
+        /// <summary>
+        /// An item made from an adjustment view item: its line (when it is one), price and kind.
+        /// </summary>
+        public TargetValueAdjustItem(VMAdjustObject item)
+            : this()
+        {
+            DataObject = item;
+            Line = item.AdjustObject == null ? null : item.AdjustObject.Item as ClItem;
+            SourceValue = item.SourceValue;
+            ElementType = item.ElementType;
+            MatchType = item.ElementType;
+        }
+
+        /// <summary>
+        /// The view item the adjustment item was made from.
+        /// </summary>
+        public VMAdjustObject DataObject { get; set; }
+
+        /// <summary>
+        /// The kind of the item, and the kind of the rule group it matched.
+        /// </summary>
+        public ElementMatchType ElementType { get; set; }
+
+        public ElementMatchType MatchType { get; set; }
+
+        public string ElementTypeName
+        {
+            get { return ElementType.ToString(); }
+        }
+
+        /// <summary>
+        /// What AdjustValue is: a factor of the price (PercentCost), an amount added (FixedPrice), ...
+        /// </summary>
+        public AdjustValueType ValueType { get; set; }
+
+        public AdjustStatus AdjustStatus { get; set; }
+
+        /// <summary>
+        /// The bill item's code the item belongs to.
+        /// </summary>
+        public string QDBH { get; set; }
+
+        /// <summary>
+        /// Taken into the summary rate already.
+        /// </summary>
+        public bool FilteredForHZ { get; set; }
+
+        /// <summary>
+        /// 1 once the item's prediction is made.
+        /// </summary>
+        public int vna { get; set; }
+
+        /// <summary>
+        /// "D" for a cost item, "Z" for a fee item.
+        /// </summary>
+        public string vn0 { get; set; }
+
+        /// <summary>
+        /// The item's share of the counted total, and the counted total it was rounded from.
+        /// </summary>
+        public double vmz { get; set; }
+
+        public double vmu { get; set; }
+
+        /// <summary>
+        /// Decimals of the predicted price and of the amount adjusted.
+        /// </summary>
+        public int Decimai { get; set; } = 2;
+
+        public int AdjustDecimai { get; set; } = 2;
+
+        public bool IsForbidden { get; set; }
+
+        public bool EnableRandom { get; set; }
+
+        /// <summary>
+        /// The lower and upper factor the item may take.
+        /// </summary>
+        public List<double> AdjustRange { get; set; }
     }
 }

@@ -188,5 +188,57 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
         {
             get { return AdjustObject != null && AdjustObject.Item is ClItem; }
         }
+
+        /// <summary>
+        /// The price before the adjustment.
+        /// </summary>
+        public double SourceValue
+        {
+            get { return DJ ?? 0; }
+        }
+
+        /// <summary>
+        /// 合价: price times quantity.
+        /// </summary>
+        public double HeJia
+        {
+            get { return (DJ ?? 0) * (SL ?? 0); }
+        }
+
+        public double Total
+        {
+            get { return HeJia; }
+        }
+
+        /// <summary>
+        /// The item's share of the counted total.
+        /// </summary>
+        public double vmu
+        {
+            get { return HeJia; }
+        }
+
+        /// <summary>
+        /// "++" or "--" when the item's price is only raised or only lowered; none otherwise.
+        /// </summary>
+        public string v55 { get; set; }
+
+        public ElementMatchType ElementTypes
+        {
+            get { return ElementType; }
+        }
+
+        /// <summary>
+        /// Left out of the adjustment's list.
+        /// </summary>
+        public bool isFilter { get; set; }
+
+        /// <summary>
+        /// 清单名称
+        /// </summary>
+        public string QDMC
+        {
+            get { return MC; }
+        }
     }
 }

@@ -33,7 +33,41 @@ namespace RaldaZa.QD2013.WorkSpace.Forms {
             btnApply.Visible = isShowApplyButton;
         }
 
+        /// <summary>
+        /// Shows the result: the amount before, the target, the amount reached and each adjusted
+        /// line's price before and after.
+        /// </summary>
         private void AdjustResultSummaryForm_Load(object sender, System.EventArgs e) {
+            wbrResultDetail.DocumentText = SummaryHtml();
+        }
+
+        /// <summary>
+        /// The summary as an HTML page.
+        /// </summary>
+        public string SummaryHtml() {
+            var html = new System.Text.StringBuilder();
+            html.Append("<html><head><meta charset='utf-8'/></head><body><table border='1' cellspacing='0'>");
+            html.AppendFormat("<tr><td>调整前金额</td><td>{0:N2}</td></tr><tr><td>目标金额</td><td>{1:N2}</td></tr><tr><td>调整后金额</td><td>{2:N2}</td></tr><tr><td>调整项数</td><td>{3}</td></tr></table>",
+                _helper.OriTotalZJ, _helper.TargetValue, _mResult.ResultValue, _mResult.ResultList == null ? 0 : _mResult.ResultList.Count);
+            html.Append("<table border='1' cellspacing='0'><tr><th>编号</th><th>名称</th><th>单位</th><th>原单价</th><th>调整后单价</th></tr>");
+            if (_mResult.ResultList != null)
+                foreach (TargetValueAdjustItem item in _mResult.ResultList) {
+                    if (item.Line == null)
+                        continue;
+                    html.AppendFormat("<tr><td>{0}</td><td>{1}</td><td>{2}</td><td>{3:0.##}</td><td>{4:0.##}</td></tr>",
+                        System.Security.SecurityElement.Escape(item.Line.BH), System.Security.SecurityElement.Escape(item.Line.MC), System.Security.SecurityElement.Escape(item.Line.DW),
+                        item.SourceValue, item.PredictValue ?? item.SourceValue);
+                }
+            html.Append("</table></body></html>");
+            return html.ToString();
+        }
+
+        /// <summary>
+        /// 应用: the adjusted prices are kept.
+        /// </summary>
+        private void btnApply_Click(object sender, System.EventArgs e) {
+            this.DialogResult = DialogResult.OK;
+            this.Close();
         }
 
         private void btnClose_Click(object sender, System.EventArgs e) {
@@ -72,6 +106,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms {
             this.btnApply.TabIndex = 1;
             this.btnApply.Text = "应用";
             this.btnApply.UseVisualStyleBackColor = true;
+            this.btnApply.Click += new EventHandler(this.btnApply_Click);
             // 
             // btnClose
             // 
@@ -92,6 +127,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms {
             this.Controls.Add(this.wbrResultDetail);
             this.Controls.Add(this.btnApply);
             this.Controls.Add(this.btnClose);
+            this.CancelButton = this.btnClose;
             this.Name = "AdjustResultSummaryForm";
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "调价结果汇总";
