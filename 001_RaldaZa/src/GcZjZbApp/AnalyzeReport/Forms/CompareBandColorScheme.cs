@@ -74,5 +74,16 @@ namespace GcZjZbApp.AnalyzeReport.Forms
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
             private set;
         }
+
+        /// <summary>
+        /// A scheme of one background and one text colour for both levels.
+        /// </summary>
+        public CompareBandColorScheme(Color backColor, Color foreColor)
+        {
+            Level1ForeColor = foreColor;
+            Level1BackColor = backColor;
+            Level2ForeColor = foreColor;
+            Level2BackColor = backColor;
+        }
     }
 }

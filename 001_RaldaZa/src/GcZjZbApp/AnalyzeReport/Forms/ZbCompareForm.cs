@@ -386,7 +386,7 @@ namespace GcZjZbApp.AnalyzeReport.Forms
             // null, not an empty list. The path is under the document's own FileDir, so each
             // document keeps its own list.
             if (File.Exists(this._document.FileDir + "/SYS/BdkProjecListModel.xml"))
-                this._bdkProjectListModels = XmlExtensionHelper.ReadFromXml<List<QdAnalyzeReport.ZbCompareExportItem>>(this._document.FileDir + "/SYS/BdkProjecListModel.xml");
+                this._bdkProjectListModels = LorraLor.XmlHelper.Deserialize<List<QdAnalyzeReport.ZbCompareExportItem>>(this._document.FileDir + "/SYS/BdkProjecListModel.xml");
 
             // 初始化树的样式
             InitTreeListStyle();
@@ -398,6 +398,61 @@ namespace GcZjZbApp.AnalyzeReport.Forms
         private void InitTreeListStyle()
         {
         }
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            panel1 = new System.Windows.Forms.Panel();
+            label2 = new System.Windows.Forms.Label();
+            comboBox1 = new CalmeVik.CxComboBox();
+            btnBrowse = new DevExpress.XtraEditors.SimpleButton();
+            btnXmDb = new CalmeVik.GradientButton();
+            splitContainer1 = new System.Windows.Forms.SplitContainer();
+            tvGcCatalog = new CalmeVik.ImageCheckTreeView();
+            tabControl2 = new CalmeVik.CxTabControl();
+            XmzCompare = new System.Windows.Forms.TabPage();
+            JzXmCompareTree = new CalmeVik.CxSkinTreeListPlus();
+            tabPage2 = new System.Windows.Forms.TabPage();
+            JzClCompareTree = new CalmeVik.CxSkinTreeListPlus();
+            imgList1 = new System.Windows.Forms.ImageList(components);
+            toolTipController1 = new DevExpress.Utils.ToolTipController();
+            SuspendLayout();
+
+            label2.Text = "对比工程";
+            label2.Dock = System.Windows.Forms.DockStyle.Left;
+            label2.Width = 70;
+            label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            comboBox1.Dock = System.Windows.Forms.DockStyle.Left;
+            comboBox1.Width = 240;
+            btnBrowse.Text = "浏览…";
+            btnBrowse.Dock = System.Windows.Forms.DockStyle.Left;
+            btnXmDb.Text = "项目对比";
+            btnXmDb.Dock = System.Windows.Forms.DockStyle.Right;
+            panel1.Dock = System.Windows.Forms.DockStyle.Top;
+            panel1.Height = 36;
+            panel1.Controls.AddRange(new System.Windows.Forms.Control[] { btnXmDb, btnBrowse, comboBox1, label2 });
+
+            tvGcCatalog.Dock = System.Windows.Forms.DockStyle.Fill;
+            JzXmCompareTree.Dock = System.Windows.Forms.DockStyle.Fill;
+            JzClCompareTree.Dock = System.Windows.Forms.DockStyle.Fill;
+            XmzCompare.Text = "项目对比";
+            XmzCompare.Controls.Add(JzXmCompareTree);
+            tabPage2.Text = "工料对比";
+            tabPage2.Controls.Add(JzClCompareTree);
+            tabControl2.Dock = System.Windows.Forms.DockStyle.Fill;
+            tabControl2.TabPages.Add(XmzCompare);
+            tabControl2.TabPages.Add(tabPage2);
+            tabControl2.Selected += tabControl1_Selected;
+            splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            splitContainer1.Panel1.Controls.Add(tvGcCatalog);
+            splitContainer1.Panel2.Controls.Add(tabControl2);
+
+            Controls.Add(splitContainer1);
+            Controls.Add(panel1);
+            Text = "指标对比";
+            ClientSize = new System.Drawing.Size(1000, 640);
+            ResumeLayout(false);
+        }
+
 
         /// <summary>
         /// This override does not call base.ScaleControl, so when autoscaling runs, this form's own

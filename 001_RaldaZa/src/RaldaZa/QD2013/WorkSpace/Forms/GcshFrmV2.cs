@@ -1,19 +1,8 @@
-using RaldaZa.QD2013.Data.Access;
-using RaldaZa.QD2013.Data.DataBase;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.Model.GongLiangGuiZe;
-using RaldaZa.QD2013.Model.GongZuoNeiRong;
-using RaldaZa.QD2013.Model.QingDanTiaoMu;
-using RaldaZa.QD2013.Model.QingDanTiaoMu.Dto;
 using RaldaZa.QD2013.Model.工具类;
-using RaldaZa.QD2013.Model.工具类.Ck;
 using RaldaZa.QD2013.Model.工具类.ClHz;
-using RaldaZa.QD2013.Model.工具类.Quds;
-using RaldaZa.QD2013.Model.工料章节;
 using RaldaZa.QD2013.Services;
 using RaldaZa.QD2013.Services.Logs;
-using RaldaZa.QD2013.WorkSpace.Views.ZxJlDocuments;
-using Cxxjdbh;
 using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
@@ -23,8 +12,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using SmartAudit.Service;
-using GcZjZbApp.AnalyzeReport.Models;
-using GcZjZbApp.QuantityArea;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -48,7 +35,6 @@ using Panel = System.Windows.Forms.Panel;
 using PopupMenu = DevExpress.XtraBars.PopupMenu;
 using Timer = System.Windows.Forms.Timer;
 using TextBox = System.Windows.Forms.TextBox;
-using Validator = RaldaZa.QD2013.Model.Validators.Validator;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
 {
@@ -369,6 +355,11 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                 Application.RemoveMessageFilter(_resizeFilter);
             };
 
+            // 合理性 page, and the 工程 page shown first
+            _smartAuditForm = new SmartAuditForm();
+            _smartAuditContainer.Controls.Add(_smartAuditForm);
+            _smartAuditForm.Show();
+            SwitchModule(_activeModule);
         }
 
         // ============================================================
@@ -1243,6 +1234,50 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             _lblProgressPct.Width = 43;
             _lblProgressPct.Height = 23;
 
+            _schemeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            _schemeCombo.Width = 120;
+            _schemeCombo.Items.AddRange(new object[] { "全部", "核增", "核减", "审定新增", "审定删除", "一致" });
+
+            _mpLayout.Dock = System.Windows.Forms.DockStyle.Fill;
+            _mpLayout.ColumnCount = 1;
+            _mpLayout.RowCount = 5;
+            _mpLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 40F));
+            _mpLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 90F));
+            _mpLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 44F));
+            _mpLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            _mpLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            _mainPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            _statusBar.Dock = System.Windows.Forms.DockStyle.Fill;
+            _titleBar.Controls.AddRange(new System.Windows.Forms.Control[] { _btnClose, _btnMaximize, _btnMinimize, _brandLabel });
+            _moduleBar.Controls.AddRange(new System.Windows.Forms.Control[] { _btnDuiBiao, _btnZhiBiao, _btnGongCheng });
+            _summaryBar.Controls.AddRange(new System.Windows.Forms.Control[] { _metricCard1, _metricCard2, _metricCard3, _metricCard4, _metricCard5 });
+            _checkActionGroup.Controls.AddRange(new System.Windows.Forms.Control[] { _btnFix, _btnStartCheck, _schemeCombo, _lblScheme });
+            _sidebarHeader.Controls.AddRange(new System.Windows.Forms.Control[] { _btnInvert, _btnClearAll, _btnSelectAll, _sidebarTitle, _sidebarIcon });
+            _filterPanel.Controls.AddRange(new System.Windows.Forms.Control[] { _filterContentPanel, _vBar });
+            _sidebarInner.Controls.AddRange(new System.Windows.Forms.Control[] { _filterPanel, _sidebarHeader });
+            _sidebar.Controls.Add(_sidebarInner);
+            _loadingOverlay.Controls.Add(_loadingText);
+            _workspace.Controls.AddRange(new System.Windows.Forms.Control[] { _loadingOverlay, _smartAuditContainer, _benchmarkContainer });
+            _workspaceLayout.Controls.Add(_sidebar, 0, 0);
+            _workspaceLayout.Controls.Add(_workspace, 1, 0);
+            _statusBar.Controls.AddRange(new System.Windows.Forms.Control[] { _progressBar, _lblProgressPct, _lblProgressText });
+            _mpLayout.Controls.Add(_moduleBar, 0, 0);
+            _mpLayout.Controls.Add(_summaryBar, 0, 1);
+            _mpLayout.Controls.Add(_checkActionGroup, 0, 2);
+            _workspaceLayout.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            _sidebar.Dock = System.Windows.Forms.DockStyle.Fill;
+            _workspace.Dock = System.Windows.Forms.DockStyle.Fill;
+            _mpLayout.Controls.Add(_workspaceLayout, 0, 3);
+            _mpLayout.Controls.Add(_statusBar, 0, 4);
+            _mainPanel.Controls.Add(_mpLayout);
+            _mainLayout.Controls.Add(_titleBar, 0, 0);
+            _mainLayout.Controls.Add(_mainPanel, 0, 1);
+            Controls.Add(_mainLayout);
+            Text = "审核报告";
+            ClientSize = new System.Drawing.Size(1100, 700);
+            FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+
             _statusBar.ResumeLayout(false);
             ResumeLayout(false);
         }
@@ -1344,6 +1379,323 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         {
             public System.Drawing.Color TextColor;
             public System.Drawing.Color BgColor;
+        }
+        static GcshFrmV2()
+        {
+            Blue = Color.FromArgb(30, 68, 216);
+            Blue700 = Color.FromArgb(21, 48, 160);
+            Blue50 = Color.FromArgb(235, 240, 253);
+            Green = Color.FromArgb(22, 150, 80);
+            Green50 = Color.FromArgb(232, 247, 238);
+            Red = Color.FromArgb(214, 48, 49);
+            Red50 = Color.FromArgb(252, 235, 235);
+            QTBlue = Color.FromArgb(0, 122, 204);
+            QTBlue50 = Color.FromArgb(230, 242, 250);
+            Orange = Color.FromArgb(230, 126, 34);
+            Orange50 = Color.FromArgb(253, 242, 230);
+            Purple = Color.FromArgb(142, 68, 173);
+            Purple50 = Color.FromArgb(244, 236, 247);
+            Cyan = Color.FromArgb(0, 160, 176);
+            Ink = Color.FromArgb(31, 35, 41);
+            Muted = Color.FromArgb(134, 144, 156);
+            Line = Color.FromArgb(220, 223, 230);
+            LineSoft = SmartAuditUiConstants.LineSoft;
+            Surface = Color.White;
+            Page = SmartAuditUiConstants.ContentPanelBg;
+            Panel = Color.FromArgb(250, 251, 252);
+            BadgeFont = new Font("Microsoft YaHei", 8f, FontStyle.Bold);
+        }
+
+        // ============================================================
+        //  审核对比：送审工程与审定工程（当前工程）逐条清单比较
+        // ============================================================
+
+        /// <summary>
+        /// The check of the 工程 page: asks for the sent (送审) project file, compares its bill items
+        /// with the audited (审定) project of the window, the workspace's own, and shows the result
+        /// rows, the sidebar's items that differ and the summary cards.
+        /// </summary>
+        private void StartCheck()
+        {
+            string sentFile;
+            using (var dialog = new OpenFileDialog())
+            {
+                dialog.Title = "选择送审工程";
+                dialog.Filter = "工程文件(*" + FileExtension.Document_Ex + ")|*" + FileExtension.Document_Ex;
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                    return;
+                sentFile = dialog.FileName;
+            }
+            Document sent;
+            try
+            {
+                sent = DocumentUtils.Load(sentFile);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, "送审工程无法打开：" + ex.Message, "审核报告");
+                return;
+            }
+            _lblProgressText.Text = "正在对比送审工程…";
+            _docCheckItem = new DocCheckItem
+            {
+                xmList = CompareProjects(sent, _workSpace.Document),
+                options = Options,
+            };
+            _shData = _docCheckItem;
+            _hasShData = true;
+            _isShenheMode = true;
+            FileResultBook._sidebarItems = _docCheckItem.xmList.Where(p => p.Status != CheckStatus.Pass).ToList();
+            ScanResultBookManager.UserProject.Clear();
+            ScanResultBookManager.UserProject.AddRange(_docCheckItem.xmList);
+            _totalAnomalyCount = FileResultBook._sidebarItems.Count;
+            BuildDataTable(_mpLayout);
+            UpdateMetricCards();
+            _justFinishedCheck = true;
+            _progressBar.Value = _progressBar.Maximum;
+            _lblProgressPct.Text = "100%";
+            _lblProgressText.Text = "对比完成：" + _docCheckItem.xmList.Count + " 条清单，" + _totalAnomalyCount + " 条有差异";
+        }
+
+        /// <summary>
+        /// One row per bill item of either project, paired by 清单编号 (the n-th item of a code in
+        /// the sent project with the n-th of that code in the audited one).
+        /// </summary>
+        internal static List<SmartAuditProjectCheckItem> CompareProjects(Document sent, Document audited)
+        {
+            var rows = new List<SmartAuditProjectCheckItem>();
+            List<XmItem> sentItems = BillItems(sent);
+            var unpaired = sentItems.ToList();
+            foreach (XmItem item in BillItems(audited))
+            {
+                XmItem before = unpaired.FirstOrDefault(p => p.BH == item.BH);
+                if (before != null)
+                    unpaired.Remove(before);
+                rows.Add(CheckRow(before, item, rows.Count + 1));
+            }
+            foreach (XmItem before in unpaired)
+                rows.Add(CheckRow(before, null, rows.Count + 1));
+            return rows;
+        }
+
+        private static List<XmItem> BillItems(Document document)
+        {
+            return document.GetXmItems(XmListType.All, false, true).Where(p => !string.IsNullOrEmpty(p.BH)).ToList();
+        }
+
+        private static SmartAuditProjectCheckItem CheckRow(XmItem sent, XmItem audited, int idx)
+        {
+            XmItem item = audited ?? sent;
+            var row = new SmartAuditProjectCheckItem
+            {
+                Idx = idx,
+                QDBH = item.BH,
+                QDMC = item.MC,
+                DW = item.DW,
+                SQGCL = sent == null ? 0 : sent.SL,
+                DJ = sent == null ? 0 : sent.DJ,
+                SQHJ = sent == null ? 0 : sent.HJ,
+                GCL = audited == null ? 0 : audited.SL,
+                SHDJ = audited == null ? 0 : audited.DJ,
+                SHHJ = audited == null ? 0 : audited.HJ,
+                IsQdx = true,
+            };
+            row.HJ = row.SHHJ;
+            row.SHZJ = row.SHHJ - row.SQHJ;
+            row.QtyDiff = row.GCL - row.SQGCL;
+            if (sent == null)
+                row.Status = CheckStatus.Added;
+            else if (audited == null)
+                row.Status = CheckStatus.Removed;
+            else if (row.SHZJ > 0.005 || (Math.Abs(row.SHZJ) <= 0.005 && row.QtyDiff > 0.0005))
+                row.Status = CheckStatus.Increase;
+            else if (row.SHZJ < -0.005 || (Math.Abs(row.SHZJ) <= 0.005 && row.QtyDiff < -0.0005))
+                row.Status = CheckStatus.Decrease;
+            else
+                row.Status = CheckStatus.Pass;
+            row.Result = StatusText(row.Status);
+            row.Suggestion = row.Status == CheckStatus.Pass ? "" :
+                "工程量 " + row.SQGCL + " → " + row.GCL + "，合价 " + Math.Round(row.SQHJ, 2) + " → " + Math.Round(row.SHHJ, 2);
+            return row;
+        }
+
+        private static string StatusText(CheckStatus status)
+        {
+            switch (status)
+            {
+                case CheckStatus.Increase: return "核增";
+                case CheckStatus.Decrease: return "核减";
+                case CheckStatus.Added: return "审定新增";
+                case CheckStatus.Removed: return "审定删除";
+                case CheckStatus.Pass: return "一致";
+                default: return "";
+            }
+        }
+
+        /// <summary>
+        /// The result grid of the 工程 page, made again when it was released (on 对标) and filled
+        /// with the rows the chosen scheme (_activeFilter) shows.
+        /// </summary>
+        private void BuildDataTable(TableLayoutPanel layout)
+        {
+            layout.SuspendLayout();
+            if (_gridControl == null || _gridControl.IsDisposed)
+            {
+                _gridControl = new GridControl { Dock = DockStyle.Fill, Name = "gridResult" };
+                _gridView = new GridView(_gridControl);
+                _gridControl.MainView = _gridView;
+                _gridView.OptionsBehavior.Editable = false;
+                _gridView.Columns.AddVisible("QDBH", "清单编号");
+                _gridView.Columns.AddVisible("QDMC", "清单名称");
+                _gridView.Columns.AddVisible("DW", "单位");
+                _gridView.Columns.AddVisible("SQGCL", "送审工程量");
+                _gridView.Columns.AddVisible("GCL", "审定工程量");
+                _gridView.Columns.AddVisible("QtyDiff", "量差");
+                _gridView.Columns.AddVisible("SQHJ", "送审合价");
+                _gridView.Columns.AddVisible("SHHJ", "审定合价");
+                _gridView.Columns.AddVisible("SHZJ", "增减金额");
+                _gridView.Columns.AddVisible("Result", "审核结果");
+                _workspace.Controls.Add(_gridControl);
+            }
+            _gridControl.BringToFront();
+            _currentGridViewKey = "gongcheng";
+            List<SmartAuditProjectCheckItem> rows = _docCheckItem == null || _docCheckItem.xmList == null
+                ? new List<SmartAuditProjectCheckItem>()
+                : _docCheckItem.xmList.Where(p => string.IsNullOrEmpty(_activeFilter) || p.Result == _activeFilter).ToList();
+            _gridControl.DataSource = rows;
+            layout.ResumeLayout();
+        }
+
+        /// <summary>
+        /// The summary cards: sent total, audited total, the change, and the counts of items
+        /// increased and decreased (added and removed items count with them).
+        /// </summary>
+        private void UpdateMetricCards()
+        {
+            List<SmartAuditProjectCheckItem> rows = _docCheckItem.xmList;
+            _metricCards = new[] { _metricCard1, _metricCard2, _metricCard3, _metricCard4, _metricCard5 };
+            if (_metricTitleOriginals == null)
+                _metricTitleOriginals = _metricCards.Select(p => p.DrawingText).ToArray();
+            _metricCard1.Value = "送审金额 " + Math.Round(rows.Sum(p => p.SQHJ), 2);
+            _metricCard2.Value = "审定金额 " + Math.Round(rows.Sum(p => p.SHHJ), 2);
+            _metricCard3.Value = "增减金额 " + Math.Round(rows.Sum(p => p.SHZJ), 2);
+            _metricCard4.Value = "核增 " + rows.Count(p => p.Status == CheckStatus.Increase || p.Status == CheckStatus.Added) + " 项";
+            _metricCard5.Value = "核减 " + rows.Count(p => p.Status == CheckStatus.Decrease || p.Status == CheckStatus.Removed) + " 项";
+        }
+
+        private void SchemeCombo_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // 全部 shows every row; any other scheme shows the rows of that result.
+            string scheme = _schemeCombo.SelectedItem as string;
+            _activeFilter = scheme == null || scheme == "全部" ? "" : scheme;
+            if (_gridControl != null && !_gridControl.IsDisposed)
+                BuildDataTable(_mpLayout);
+        }
+
+        /// <summary>
+        /// 找问题: moves the grid's focus to the next row that differs, from the top again after
+        /// the last one.
+        /// </summary>
+        private void _btnFix_Click(object sender, EventArgs e)
+        {
+            if (_gridView == null || _gridView.RowCount == 0)
+                return;
+            int start = _gridView.FocusedRowHandle;
+            for (int i = 1; i <= _gridView.RowCount; i++)
+            {
+                int handle = (start + i) % _gridView.RowCount;
+                if (handle < 0) handle += _gridView.RowCount;
+                var row = _gridView.GetRow(handle) as SmartAuditProjectCheckItem;
+                if (row != null && row.Status != CheckStatus.Pass)
+                {
+                    _gridView.FocusedRowHandle = handle;
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The 对标 page: the index comparison of the project (ZbCompareForm) hosted in the
+        /// benchmark container; made again when it was closed.
+        /// </summary>
+        private void GetDuiBiao(bool showAlone)
+        {
+            if (_zbCompareForm == null || _zbCompareForm.IsDisposed)
+                _zbCompareForm = new GcZjZbApp.AnalyzeReport.Forms.ZbCompareForm(_workSpace.Document);
+            if (showAlone)
+            {
+                _zbCompareForm.Show(this);
+                return;
+            }
+            _zbCompareForm.TopLevel = false;
+            _zbCompareForm.FormBorderStyle = FormBorderStyle.None;
+            _zbCompareForm.Dock = DockStyle.Fill;
+            _benchmarkContainer.Controls.Add(_zbCompareForm);
+            _benchmarkContainer.Dock = DockStyle.Fill;
+            _benchmarkContainer.BringToFront();
+            _zbCompareForm.Show();
+        }
+
+        private void SetModuleButtonActive(Button button, bool active)
+        {
+            button.ForeColor = active ? Blue : Ink;
+            button.FlatAppearance.BorderSize = active ? 2 : 0;
+        }
+
+        /// <summary>The check row (scheme, start, 找问题) shows on the 工程 page only.</summary>
+        private void UpdateToolRowVisibility()
+        {
+            _checkActionGroup.Visible = _activeModule == "gongcheng";
+            if (_gridControl != null && !_gridControl.IsDisposed)
+                _gridControl.Visible = _activeModule == "gongcheng";
+        }
+
+        private void HideModuleOverlay()
+        {
+            _moduleOverlaySpinning = false;
+            if (_moduleOverlay != null)
+                _moduleOverlay.Visible = false;
+        }
+
+        /// <summary>
+        /// Scrolls the sidebar group under the mouse by the wheel's delta; false when the mouse is
+        /// over none (or the window is gone).
+        /// </summary>
+        private bool TryGroupWheelScroll(int delta)
+        {
+            if (IsDisposed)
+                return false;
+            for (int i = 0; i < _groupViewports.Count && i < _groupWheelScrolls.Count; i++)
+            {
+                Panel viewport = _groupViewports[i];
+                if (viewport.IsDisposed || !viewport.Visible)
+                    continue;
+                if (viewport.RectangleToScreen(viewport.ClientRectangle).Contains(Cursor.Position))
+                    return _groupWheelScrolls[i](delta);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The sidebar's count: how many of its check items are ticked, in its title.
+        /// </summary>
+        private void UpdateSidebarCounts()
+        {
+            int ticked = _sidebarChecks.Count(c => c.Checked);
+            _sidebarTitle.Text = "检查是否通过（" + ticked + "/" + _sidebarChecks.Count + "）";
+        }
+
+        private void BtnMinimize_Paint(object sender, PaintEventArgs e) => PaintTitleGlyph(e, _btnMinimize);
+
+        private void BtnMaximize_Paint(object sender, PaintEventArgs e) => PaintTitleGlyph(e, _btnMaximize);
+
+        private void BtnClose_Paint(object sender, PaintEventArgs e) => PaintTitleGlyph(e, _btnClose);
+
+        /// <summary>The title buttons' text colour is transparent: their glyph is painted here.</summary>
+        private static void PaintTitleGlyph(PaintEventArgs e, Button button)
+        {
+            TextRenderer.DrawText(e.Graphics, button.Text, button.Font, button.ClientRectangle, Ink,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
         }
     }
 }

@@ -1,6 +1,4 @@
-using RaldaZa.QD2013.DB;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.UIConfigModel;
 using Newtonsoft.Json;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;

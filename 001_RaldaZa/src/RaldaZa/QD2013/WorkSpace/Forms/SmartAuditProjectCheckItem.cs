@@ -1,6 +1,5 @@
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.工具类;
-using RaldaZa.WCF.XmZB.Dto;
 using Raldaza.Profession.Common.Helpers;
 using Newtonsoft.Json;
 using System.Collections.Generic;
@@ -225,6 +224,11 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         public List<SmartAuditProjectCheckItem> ChildsXmitems { get => childsXmitems; set => childsXmitems = value; }
         public string XxjName { get => xxjName; set => xxjName = value; }
         public string Path { get => path; set => path = value; }
+
+        /// <summary>
+        /// 量差: the audited quantity less the sent one (null before a check compared them).
+        /// </summary>
+        public double? QtyDiff { get; set; }
         #endregion
 
 

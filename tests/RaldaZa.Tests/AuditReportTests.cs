@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.WorkSpace.Forms;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// 审核报告: the audit window (GcshFrmV2) over the open project, the audited one, compares it with
+    /// the sent project's file the user picks, bill item by bill item.
+    /// </summary>
+    public class AuditReportTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        [Fact(Skip = "审核报告's window (GcshFrmV2) holds the index comparison (ZbCompareForm), which is built once QdAnalyze.ZbProjectHelper compiles")]
+        public void AuditReport_ComparesTheSentProjectsFileWithTheOpenProject_AndShowsWhatTheAuditChanged()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string sentPath = TemplateProjectTests.NewPath("sent");
+            DocumentWorkspace sent = ProjectCalculationTests.NewProjectWithItems(out GcCatalog sentUnit);
+            DocumentWorkspace audited = null;
+            try
+            {
+                ProjectCalculationTests.Item(sentUnit, "010101001001", 10, 2, "人工", 0.5, 100.0);
+                ProjectCalculationTests.Item(sentUnit, "010101002001", 4, 4, "人工", 1.0, 120.0);
+                using (MainWindowTests.AnswerFileDialog(sentPath))
+                    Assert.True(sent.DoSave(true));
+
+                // The audit: the first item's quantity up by 2, the second dropped, a third added.
+                audited = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+                ProjectCalculationTests.Item(unit, "010101001001", 12, 2.4, "人工", 0.5, 100.0);
+                ProjectCalculationTests.Item(unit, "010101003001", 1, 1, "人工", 1.0, 30.0);
+                app.DataProvider.DoCalcDocumentEx(audited.Document);
+                app.ActiveDocumentWorkspace = audited;
+
+                var rows = new List<string>();
+                var cards = new List<string>();
+                List<string> shown = WorkspaceCommandsTests.RunAnswered(() => ProjectFileJobsTests.AppCommand("审核报告").PerformAction(app), form =>
+                {
+                    if (form.GetType().Name != "GcshFrmV2")
+                        return;
+                    using (MainWindowTests.AnswerFileDialog(sentPath))
+                        Field<Button>(form, "_btnStartCheck").PerformClick();
+                    var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(form, "_gridView");
+                    for (int i = 0; i < view.RowCount; i++)
+                    {
+                        var row = (SmartAuditProjectCheckItem)view.GetRow(i);
+                        rows.Add(string.Join(" ", row.QDBH, row.SQGCL, row.GCL, row.QtyDiff, row.SQHJ, row.SHHJ, row.SHZJ, row.Result));
+                    }
+                    foreach (string card in new[] { "_metricCard1", "_metricCard3", "_metricCard4", "_metricCard5" })
+                        cards.Add(Field<MetricCard>(form, card).Value);
+                    form.Close();
+                });
+
+                Assert.Empty(shown);
+                Assert.Equal(new[]
+                {
+                    "010101001001 10 12 2 100 120 20 核增",
+                    "010101003001 0 1 1 0 30 30 审定新增",
+                    "010101002001 4 0 -4 480 0 -480 审定删除",
+                }, rows);
+                Assert.Equal(new[] { "送审金额 580", "增减金额 -430", "核增 2 项", "核减 1 项" }, cards);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, sent);
+                if (audited != null)
+                    ProjectFileJobsTests.CloseView(app, audited);
+                File.Delete(sentPath);
+            }
+        }
+    }
+}
