@@ -1107,5 +1107,34 @@ namespace RaldaZa.Tests
                     Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void CloudReports_WithoutTheEnterpriseSignIn_SaysSoAndClosesOnCancel()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            var windows = new List<string>();
+            string message = null;
+            try
+            {
+                app.ActiveDocumentWorkspace = workspace;
+                RunAnswered(() => ProjectFileJobsTests.AppCommand("云报表").PerformAction(app), form =>
+                {
+                    windows.Add(form.Text);
+                    if (form is RaldaZa.QD2013.WorkSpace.YunReport.NetworkErrorForm)
+                    {
+                        message = Field<Label>(form, "lblMsg").Text;
+                        Field<Button>(form, "btnCancel").PerformClick();
+                    }
+                });
+                Assert.Equal(new[] { "云报表", "网络错误" }, windows);
+                Assert.Equal("未登录企业账号，无法连接云报表服务。", message);
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is RaldaZa.QD2013.WorkSpace.YunReport.YunReportForm);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
 }
 }

@@ -40,6 +40,8 @@ namespace RaldaZa.QD2013.WorkSpace.YunReport
         {
             // Must run first, since it creates every control the form uses.
             this.InitializeComponent();
+            if (!string.IsNullOrEmpty(message))
+                this.lblMsg.Text = message;
         }
 
         public void InitData(Document document, Document basedocument, XDocument jskjLibrary)
