@@ -772,5 +772,45 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void ResetProperties_EmptiesTheActiveCatalogsProperties_AndTheProjectCountsAsChanged()
+        {
+            var workspace = NewWorkspace();
+            GcCatalog unit = Find(workspace, "单位1");
+            unit.PropItems = new GcPropList();
+            GcProp prop = unit.PropItems.AddProp("结构类型", "框架");
+            workspace.ActiveCatalog = unit;
+            Run("目录.重置属性", workspace);
+            Assert.Equal("", prop.Value);
+            Assert.True(workspace.Document.DirtyFlags.DocDataChanged);
+        }
+
+        [Fact]
+        public void BatchMeasureNodes_MarksTheActiveCatalogAndEveryCatalogUnderIt_AndNoOther()
+        {
+            var workspace = NewWorkspace();
+            workspace.ActiveCatalog = Find(workspace, "单位1");
+            Run("目录.批量设置措施节点", workspace);
+            Assert.True(Find(workspace, "单位1").IsCsxm);
+            Assert.True(Find(workspace, "分项1").IsCsxm);
+            Assert.True(Find(workspace, "分项2").IsCsxm);
+            Assert.False(Find(workspace, "单位2").IsCsxm);
+            Assert.False(Find(workspace, "单项").IsCsxm);
+        }
+
+        [Fact]
+        public void PowerAdd_AddsASubItemWorkNamed类电力_LastUnderTheUnitOfTheActiveCatalog()
+        {
+            var workspace = NewWorkspace();
+            GcCatalog unit = Find(workspace, "单位1");
+            workspace.ActiveCatalog = Find(workspace, "分项1");
+            Run("目录.类电力增加", workspace);
+            Assert.Equal(3, unit.Catalogs.Count);
+            GcCatalog added = unit.Catalogs[2];
+            Assert.IsType<RaldaZa.QD2013.Model.Fxgc>(added);
+            Assert.Equal("类电力", added.Name);
+            Assert.Same(added, workspace.ActiveCatalog);
+        }
     }
 }

@@ -205,5 +205,29 @@ namespace RaldaZa.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void WaterRepairPriceExport_WritesTheProjectsPricedBillAsAnExchangeFileOfItsKind()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            string path = NewPath();
+            try
+            {
+                var dialogs = new List<string>();
+                RunExport("工程.导出水务抢修价格包", workspace, path, dialogs);
+                Assert.Equal("导出选项", dialogs.First());
+                GCZJWJ file = ParseService.ReadFromDocument<GCZJWJ>(path);
+                Assert.Equal("教学楼", file.GCMC);
+                Assert.Equal("水务抢修价格包", file.BZLB);
+                Assert.Equal("实心砖墙", file.DWGC.SelectMany(u => u.FBGC).SelectMany(f => f.Items).Cast<QDXM>().Single().XMMC);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(path);
+                File.Delete(Path.ChangeExtension(path, ".xls"));
+            }
+        }
     }
 }
