@@ -696,5 +696,76 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void ProjectCalculation_AdjustsTheMeasureFee_OfAWorkWhoseMeasureItemsARuleOfTheRulesFileMatches()
+        {
+            string rules = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "SystemConfig", "CsXmWjtzXmCfg.xml");
+            string shipped = File.ReadAllText(rules);
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                File.WriteAllText(rules, "<CsXmWjtzXmCfg Version=\"1\"><MapItemExzRules><Node ZY=\"土建\" XMLB=\"一类\" MC=\"措施费\" FL=\"2\" BL=\"2.5\" /></MapItemExzRules><LinkProjectExzRules /></CsXmWjtzXmCfg>");
+                var work = (Fxgc)unit.Add();
+                work.Xmlb = "一类";
+                work.XmItems.XmType = XmElementType.ConstructXm;
+                Item(work, "011701001001", 10, 10, "人工", 1.0, 50.0, "材料", 1.0, 50.0);
+                work.FyTables = new FyTableList();
+                FyTable table = work.FyTables.FindOrCreateTable(FyTableType.FyCs);
+                table.FyItems = new FyList(table);
+                FyItem measureFee = table.FyItems.Insert();
+                measureFee.MC = "措施费";
+                measureFee.BL = "M5";
+                Document doc = workspace.Document;
+                doc.XMJGZAO.已计价土建费 = 200000;
+                doc.XMJGZAO.PrjectCalculateContext.ValueRatio = 3;
+                for (int i = 0; i < 7; i++)
+                    doc.XMJgCatalog.fytree.Rows.Add("F" + i);
+
+                workspace.CalcProject(true);
+
+                Assert.Equal(1000, work.JSGCZJ);
+                Assert.Equal(200000, doc.XMJGZAO.LastCsHjTzqJsfl);
+                Assert.Equal(new double[] { 6000, 6000, 6000 }, new[] { 4, 5, 6 }.Select(i => doc.XMJGZAO.费用调整表[i].HJ));
+                Assert.Equal(18000, doc.XMJGZAO.每平方米综合单价);
+            }
+            finally
+            {
+                File.WriteAllText(rules, shipped);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void EstimateSummaryMenu_ShowsTheActiveProjectsSummary_WhichNewProjectsTemplateGivesIt()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                DalrenorGsHzInfo summary = workspace.Document.DalrenorGsHzInfo;
+                Assert.NotNull(summary);
+                summary.FyItems = new DalrenorGsFyList(summary);
+                summary.FyItems.Add(new DalrenorGsFyItem { Name = "建安工程费", SortIndex = 0, Value = 10000 });
+                var tools = (System.Windows.Forms.ToolStripMenuItem)Global.AppWorkspace.MainMenu.Items["miTools"];
+
+                tools.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>().Single(item => item.Text == "概算").PerformClick();
+
+                var form = System.Windows.Forms.Application.OpenForms.OfType<RaldaZa.QD2013.WorkSpace.城建院概算汇总窗口>().Single();
+                try
+                {
+                    Assert.Same(workspace, form.Workspace);
+                    Assert.Same(summary, form.EstimateInfo);
+                    Assert.Equal("建安工程费", form.subProjectTreeList.Nodes.Single().GetValue(form.subProjectTreeList.Columns.ColumnByFieldName("Name")));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -251,6 +251,7 @@ ssrMain tsSysState=";
             // 工具 > 费用项调整 carries its command, run on the active document window.
             this.费用项调整ToolStripMenuItem.Tag = "工具.费用项调整";
             this.费用项调整ToolStripMenuItem.Click += new EventHandler(this.费用项调整ToolStripMenuItem_Click);
+            this.tsMenuDalrenor.Click += new EventHandler(this.tsMenuDalrenor_Click);
             this.软件升级ToolStripMenuItem.Click += new EventHandler(this.软件升级ToolStripMenuItem_Click);
             this.miGenerateMatPriceFiles.Click += new EventHandler(this.miGenerateMatPriceFiles_Click);
             this.tssmiCheckLicExpInfo.Click += new EventHandler(this.tssmiCheckLicExpInfo_Click);

@@ -2386,6 +2386,18 @@ namespace RaldaZa.QD2013
         }
 
         /// <summary>
+        /// 工具 > 概算: shows the estimate summary window (城建院概算汇总窗口) of the active project; nothing without an
+        /// open project.
+        /// </summary>
+        private void tsMenuDalrenor_Click(object sender, System.EventArgs e)
+        {
+            IDocumentWorkspace workspace = this.GetActiveDocumentWorkspace();
+            if (workspace == null || workspace.Document == null)
+                return;
+            new RaldaZa.QD2013.WorkSpace.城建院概算汇总窗口 { Workspace = workspace }.Show(this);
+        }
+
+        /// <summary>
         /// Closes the project's window as 工程.关闭 does (takes the workspace out, tells the document
         /// closed, closes its window); from another thread it is done on the window's thread. A
         /// workspace already closed is left alone.

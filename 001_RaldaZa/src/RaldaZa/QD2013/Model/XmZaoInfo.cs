@@ -77,12 +77,13 @@ namespace RaldaZa.QD2013.Model
 
     /// <summary>
     /// How a project's measure fee is taken (XmJgZaoInfo.PrjectCalculateContext): RatioText names the way
-    /// (CalculateRatioFyType), ValueRatio is the percentage of the total price, Ratio the amount per person.
+    /// (CalculateRatioFyType; a percentage of the total price unless set), ValueRatio is the percentage of the total
+    /// price, Ratio the amount per person.
     /// </summary>
     [Serializable]
     public class PrjectCalculateContext
     {
-        public string RatioText { get; set; }
+        public string RatioText { get; set; } = RaldaZa.QD2013.PrjCalc.CalculateRatioFyType.ByTotalPrice.说明;
         public double ValueRatio { get; set; }
         public double Ratio { get; set; }
     }

@@ -1914,6 +1914,8 @@ namespace RaldaZa.QD2013.PrjCalc
                     {
                         this._adjustHelper.对比方案明细(this._calcingProject);
                     }
+                    // The measure fees of the project's civil works are adjusted by the rules file (CsXmWjtzXmCfg.xml).
+                    this._zjcsAdjustHelper.Execute(this._calcingProject, "土建");
                 }
                 else if (obj is GcCatalog)
                 {

@@ -63,6 +63,9 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             //招济措施费
             var zjcsCatalogList = new List<ZjcsAdjustItem>();
+            // The works adjusted are the project's sub-part works.
+            this._csXmTzAssistHelper.SelectedFxgcs.Clear();
+            this._csXmTzAssistHelper.SelectedFxgcs.AddRange(doc.fbList);
 
             doc.FxgcRoot.ForeachFxgc(fxgc =>
             {
@@ -156,7 +159,9 @@ namespace RaldaZa.QD2013.PrjCalc
                                     var zjcsCatalogItem = new ZjcsAdjustItem(this._param)
                                     {
                                         GcCatalog = catalog,
+                                        JS = jshj,
                                         FL = fl,
+                                        HJ = jshj * fl / 100,
                                         FyItem = fxgc.GetJjgCsfyFyItem(false),
                                         IsCustomFl = true,
                                         IsMatchConfig = true

@@ -261,9 +261,12 @@ namespace RaldaZa.QD2013.QDBusiness.文件调整.Derived_WjtzXm
 
 		/// <summary>
 		/// 单位工程级别: how a matched work is listed ("1" moved out to the unit and listed, "2" moved out,
-		/// deducted and listed, "5" listed on its own).
+		/// deducted and listed, "5" listed on its own): the rule's FL (分类; its rate is BL).
 		/// </summary>
-		public string DwcLevel { get; set; }
+		public string DwcLevel
+		{
+			get { return FL; }
+		}
 
 		/// <summary>
 		/// The rule's ratio BL as a number; 0 when it is none.
