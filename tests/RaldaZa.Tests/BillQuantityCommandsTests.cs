@@ -515,5 +515,50 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void BillQuantityFormImport_AllTickedThenOk_CopiesTheTickedListsIntoANewItemOfTheActiveCatalog()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                var ration = new XmItem { BH = "4-1", MC = "砖墙", DW = "m3", SL = 12 };
+                ration.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", SL = 0.31, DJ = 450 });
+                wall.XmItems.Add(ration);
+                GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1");
+                workspace.ActiveCatalog = unit;
+                workspace.Document.Name = "建筑工程";
+                using (var form = new RaldaZa.QD2013.BillQuantity.BillQuantityForm())
+                {
+                    form.Init(workspace);
+                    form.toolStrip1.Items.Cast<ToolStripItem>().Single(item => item.Text == "导入").PerformClick();
+                    var copy = RaldaZa.QD2013.BillQuantity.CopyProjectDataForm.GoldCopyProjectDataForm;
+                    try
+                    {
+                        Assert.True(copy.Visible);
+                        ((Button)copy.Controls.Find("button4", true).Single()).PerformClick();
+                        ((DevExpress.XtraEditors.SimpleButton)copy.Controls.Find("btnOK", true).Single()).PerformClick();
+
+                        XmItem added = unit.XmItems.OfType<XmItem>().Last();
+                        Assert.Equal("砖墙", added.MC);
+                        Assert.Equal(new[] { added }, form.GoldXmLists);
+                        XmItem copied = Assert.Single(added.XmItems.OfType<XmItem>());
+                        Assert.NotSame(ration, copied);
+                        Assert.Equal(new object[] { "4-1", "砖墙", "m3", 12.0 }, new object[] { copied.BH, copied.MC, copied.DW, copied.SL });
+                        Assert.Equal(new[] { "0401031" }, copied.HLItems.Select(line => line.BH));
+                    }
+                    finally
+                    {
+                        copy.Close();
+                    }
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -1565,5 +1565,20 @@ namespace RaldaZa.UIControl
         {
             this.AllNodes().ToList().ForEach(action);
         }
+
+        /// <summary>
+        /// 在 node 之下（含其本身）勾选显示 element 的行：checkedText 为 True 时勾上，否则取消
+        /// </summary>
+        public void CheckCodeTreeNode(TreeListNode node, object element, string checkedText)
+        {
+            if (node == null)
+                return;
+            bool check;
+            bool.TryParse(checkedText, out check);
+            if (node.Tag == element || node.DataRecord == element)
+                node.Checked = check;
+            foreach (TreeListNode child in node.Nodes)
+                this.CheckCodeTreeNode(child, element, checkedText);
+        }
     }
 }

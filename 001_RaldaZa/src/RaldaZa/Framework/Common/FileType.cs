@@ -16,6 +16,30 @@ namespace RaldaZa.Framework.Common
 
         protected abstract object OnLoad(Stream input, OpenFileParams param);
 
+        /// <summary>
+        /// The program's XML project file.
+        /// </summary>
+        public static FileType Xml { get; } = new XmlProjectFileType();
+
+        /// <summary>
+        /// The program's project file, read as the program opens a project.
+        /// </summary>
+        private class XmlProjectFileType : FileType
+        {
+            public XmlProjectFileType()
+            {
+                name = "工程文件";
+                flags = FileTypeFlags.CanLoad;
+                extensions = new[] { RaldaZa.QD2013.Model.FileExtension.Document_Ex };
+                filter = "工程文件(*" + RaldaZa.QD2013.Model.FileExtension.Document_Ex + ")|*" + RaldaZa.QD2013.Model.FileExtension.Document_Ex;
+            }
+
+            protected override object OnLoad(Stream input, OpenFileParams param)
+            {
+                return RaldaZa.QD2013.Model.DocumentUtils.OpenByJjFile(input);
+            }
+        }
+
         public string[] Extensions
         {
             get

@@ -527,6 +527,72 @@ namespace RaldaZa.QD2013.BillQuantity
         }
 
         /// <summary>
+        /// 上次复制（CopyProjectDataForm）加上的项目
+        /// </summary>
+        public System.Collections.Generic.List<XmItem> GoldXmLists { get; } = new System.Collections.Generic.List<XmItem>();
+
+        /// <summary>
+        /// 可复制的项目表：工作区文档各类别中有下级项目的项目，各一张（活动类别的为活动的）
+        /// </summary>
+        public System.Collections.Generic.List<XmList2> xmlists
+        {
+            get
+            {
+                var lists = new System.Collections.Generic.List<XmList2>();
+                Document document = this.iDocument;
+                if (document == null)
+                    return lists;
+                GcCatalog active = this.Workspace == null ? null : this.Workspace.ActiveCatalog;
+                foreach (GcCatalog catalog in RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchUtils.AllCatalogs(document))
+                {
+                    if (catalog.XmItems == null)
+                        continue;
+                    foreach (XmItem item in catalog.XmItems)
+                    {
+                        if (item == null || item.XmItems == null || item.XmItems.Count == 0)
+                            continue;
+                        XmList2 list;
+                        if (!_xmlists.TryGetValue(item, out list))
+                            _xmlists[item] = list = new XmList2(item);
+                        list.XmList.ActiveFlag = catalog == active;
+                        lists.Add(list);
+                    }
+                }
+                return lists;
+            }
+        }
+
+        private readonly System.Collections.Generic.Dictionary<XmItem, XmList2> _xmlists = new System.Collections.Generic.Dictionary<XmItem, XmList2>();
+
+        /// <summary>
+        /// 在工作区的活动类别末尾加一个名为 name 的项目
+        /// </summary>
+        public XmItem AddNewXm(string name)
+        {
+            XmItem item = new XmItem { MC = name };
+            GcCatalog catalog = this.Workspace == null ? null : this.Workspace.ActiveCatalog;
+            if (catalog != null)
+                catalog.XmItems.Add(item);
+            return item;
+        }
+
+        /// <summary>
+        /// 视图工作区的文档；没有时为 null
+        /// </summary>
+        public Document iDocument
+        {
+            get { return this.Workspace == null ? null : this.Workspace.Document; }
+        }
+
+        /// <summary>
+        /// 导入: the window that copies the items of the project's lists into this view (CopyProjectDataForm).
+        /// </summary>
+        private void btnImport_Click(object sender, EventArgs e)
+        {
+            CopyProjectDataForm.InitAndShow(this);
+        }
+
+        /// <summary>
         /// 其它设置: the display settings window (预览内容设置) on this view's workspace, beside the view.
         /// </summary>
         private void 其它设置_Click(object sender, EventArgs e)
@@ -536,7 +602,7 @@ namespace RaldaZa.QD2013.BillQuantity
 
         /// <summary>
         /// The controls the form's code uses: the item tree (with its 单位, 组价方式, 合计定额费 and 清单名称 columns) over
-        /// the bottom panel, the tree's menu and the tool strip (其它设置).
+        /// the bottom panel, the tree's menu and the tool strip (导入, 其它设置).
         /// </summary>
         private void InitializeComponent()
         {
@@ -548,6 +614,7 @@ namespace RaldaZa.QD2013.BillQuantity
             this.筛选清单ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.其它设置 = new System.Windows.Forms.ToolStripButton();
+            this.btnImport = new System.Windows.Forms.ToolStripButton();
             this.pnlClient.SuspendLayout();
             this.SuspendLayout();
             // tlItems
@@ -573,7 +640,11 @@ namespace RaldaZa.QD2013.BillQuantity
             this.其它设置.Name = "其它设置";
             this.其它设置.Text = "其它设置";
             this.其它设置.Click += this.其它设置_Click;
-            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.其它设置 });
+            // btnImport: 导入 opens the copy window (CopyProjectDataForm)
+            this.btnImport.Name = "btnImport";
+            this.btnImport.Text = "导入";
+            this.btnImport.Click += this.btnImport_Click;
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.btnImport, this.其它设置 });
             this.toolStrip1.Name = "toolStrip1";
             // pnlClient
             this.pnlClient.Controls.Add(this.tlItems);

@@ -64,7 +64,7 @@ namespace RaldaZa.QD2013.BillQuantity
         private string DoGetIndicatorDrawedString(TreeListNode node)
         {
             if (this.tlv.DataSource == null) return null;
-            object nodeValue = tlv.GetNodeValue(node, "1");
+            object nodeValue = node.GetNodeValue("1");
             if (node.HasChildren && (nodeValue.ToString() != ""))
             {
                 return nodeValue.ToString();
@@ -295,7 +295,7 @@ namespace RaldaZa.QD2013.BillQuantity
             {
                 foreach (TreeListNode node in nodes)
                 {
-                    var nodeValue = treeList.GetNodeValue(node, "Name").ToString();
+                    var nodeValue = node.GetNodeValue("Name").ToString();
                     if (node.HasChildren && nodeValue == "建筑工程")
                     {
                         // In insert mode the check state is applied at the matched node itself;
@@ -324,7 +324,7 @@ namespace RaldaZa.QD2013.BillQuantity
                         doLoopNodes(node.Nodes);
                     else
                     {
-                        var nodeValue = treeList.GetNodeValue(node, "Name").ToString();
+                        var nodeValue = node.GetNodeValue("Name").ToString();
                         if (node.HasChildren && (nodeValue == "单位工程" || this.tvCatalogs.SelectedNode.ImageIndex == 8))
                         {
                             if (radioButtonInsert.Checked)
@@ -346,7 +346,7 @@ namespace RaldaZa.QD2013.BillQuantity
             if (node.ImageIndex == 2)
             {
 
-                GcCatalog newCatalog = new GcCatalog(null);
+                GcCatalog newCatalog = new Fxgc();
                 newCatalog.IsCatalogOrWork = false;
                 newCatalog.Work = catalog.Work;
                 node.Tag = newCatalog;
@@ -380,13 +380,13 @@ namespace RaldaZa.QD2013.BillQuantity
             switch (num)
             {
                 case 0:
-                    return element.No;
+                    return element.Xh;
                 case 1:
                     return element.Code;
                 case 2:
                     return element.Name;
                 case 3:
-                    return element.Unit;
+                    return element.GetFieldAsString("DW");
                 case 4:
                     return element.Qty;
                 case 5:
@@ -399,7 +399,7 @@ namespace RaldaZa.QD2013.BillQuantity
             switch (fieldname)
             {
                 case "isMarked1":
-                    return element.IsMarked1();
+                    return element.IsMarkFlag;
                 case "koujian":
                     return element.IsKouJianDelete();
                 case "xishuan":
@@ -603,8 +603,8 @@ namespace RaldaZa.QD2013.BillQuantity
                 this.tvCatalogs.BeginUpdate();
 
                 RaldaZa.QD2013.Model.Document doc = this.XmCopyIntf.IBillquantitform.iDocument;
-                TreeNode newNode = tvCatalogs.Nodes.Add(doc.Topic, doc.Topic, doc.ImageIndex, doc.ImageIndex);
-                newNode.Tag = new RaldaZa.QD2013.Model.GcCatalog(doc);
+                TreeNode newNode = tvCatalogs.Nodes.Add(doc.Name, doc.Name, doc.ImageIndex, doc.ImageIndex);
+                newNode.Tag = doc;
                 AddCatalogNode_New(newNode, doc);
                 this.tvCatalogs.EndUpdate();
                 var Nodes = this.tvCatalogs.Nodes;
@@ -725,6 +725,221 @@ namespace RaldaZa.QD2013.BillQuantity
                 components.Dispose();
             }
             base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// 起始字/关键字
+        /// </summary>
+        private System.Windows.Forms.TextBox tbStartWord;
+
+        /// <summary>
+        /// 勾选（或取消）node 之下的各行
+        /// </summary>
+        private void SelectAll(TreeListNode node, bool check)
+        {
+            foreach (TreeListNode child in node.Nodes)
+            {
+                child.Checked = check;
+                this.SelectAll(child, check);
+            }
+        }
+
+        /// <summary>
+        /// 在 node 下加上文档的各级类别（节点的图为其级别：单项 1，单位 2 ...）
+        /// </summary>
+        private void AddCatalogNode_New(TreeNode node, RaldaZa.QD2013.Model.GcCatalog catalog)
+        {
+            foreach (RaldaZa.QD2013.Model.GcCatalog child in ((System.Collections.IEnumerable)catalog).Cast<RaldaZa.QD2013.Model.GcCatalog>())
+            {
+                int level = node.Level + 1;
+                TreeNode childNode = node.Nodes.Add(child.Name, child.Name, level, level);
+                childNode.Tag = child;
+                this.AddCatalogNode_New(childNode, child);
+            }
+        }
+
+        /// <summary>
+        /// 把 source 的各项目复制到 dest 末尾：编号、名称、单位及其工料（数量、单价）；isCopyGcl 时连工程量，否则工程量为 0。
+        /// isRepCljg、isWjtz 与 options 不改变复制。
+        /// </summary>
+        private void CopyView2Doc(XmList source, XmList dest, bool isRepCljg, bool isWjtz, object options, bool isCopyGcl)
+        {
+            foreach (XmItem item in source.Where(item => item != null).ToList())
+            {
+                XmItem copy = new XmItem { BH = item.BH, MC = item.MC, DW = item.DW, SL = isCopyGcl ? item.SL : 0 };
+                foreach (HLItem line in item.HLItems)
+                    copy.HLItems.Add(new HLItem { BH = line.BH, MC = line.MC, DW = line.DW, LB = line.LB, SL = line.SL, DJ = line.DJ });
+                dest.Add(copy);
+            }
+        }
+
+        /// <summary>
+        /// The controls the form's code uses: the catalog tree and the items tree side by side, the match options
+        /// (分部分项, 技术措施, 计日工; 起始字), the copy options, the add/insert choice, and the buttons.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.panel1 = new Panel();
+            this.panel2 = new Panel();
+            this.panel3 = new Panel();
+            this.panel4 = new Panel();
+            this.panel5 = new Panel();
+            this.panel6 = new Panel();
+            this.cxSplitter1 = new cxSplitter();
+            this.tvCatalogs = new TreeView();
+            this.tlv = new cxTreeList();
+            this.chkIsRepCljg = new CheckBox();
+            this.chkIsWjtz = new CheckBox();
+            this.chkIsCopyGcl = new CheckBox();
+            this.chkAllowdoubleclk = new CheckBox();
+            this.button1 = new Button();
+            this.button2 = new Button();
+            this.button3 = new Button();
+            this.button4 = new Button();
+            this.button5 = new Button();
+            this.groupBox1 = new GroupBox();
+            this.radioButtonInsert = new RadioButton();
+            this.radioButtonAdd = new RadioButton();
+            this.rdbtnfbfx = new RadioButton();
+            this.rdbtnjscs = new RadioButton();
+            this.rdbtnjrg = new RadioButton();
+            this.tbStartWord = new TextBox();
+            this.btnOK = new DevExpress.XtraEditors.SimpleButton();
+            this.btnCancel = new DevExpress.XtraEditors.SimpleButton();
+            this.SuspendLayout();
+            // tvCatalogs
+            this.tvCatalogs.Name = "tvCatalogs";
+            this.tvCatalogs.Dock = DockStyle.Left;
+            this.tvCatalogs.Width = 200;
+            this.tvCatalogs.HideSelection = false;
+            this.tvCatalogs.AfterSelect += this.tvCatalogs_AfterSelect;
+            // tlv
+            this.tlv.Name = "tlv";
+            this.tlv.Dock = DockStyle.Fill;
+            this.tlv.OptionsView.ShowCheckBoxes = true;
+            this.treeListColumnMC = this.tlv.AddColumn("名称", "Name", 200, false);
+            this.treeListColumn1 = this.tlv.AddColumn("序号", "0", 50, false);
+            this.treeListColumn2 = this.tlv.AddColumn("编号", "1", 90, false);
+            this.treeListColumn3 = this.tlv.AddColumn("单位", "3", 60, false);
+            this.treeListColumn4 = this.tlv.AddColumn("工程量", "4", 80, false);
+            this.treeListColumn5 = this.tlv.AddColumn("合价", "6", 80, false);
+            this.tlv.DoubleClick += this.tlv_DoubleClick;
+            this.tlv.AfterCheckNode += this.tlv_AfterCheckNode;
+            // cxSplitter1
+            this.cxSplitter1.Name = "cxSplitter1";
+            this.cxSplitter1.Dock = DockStyle.Left;
+            // panel2: the two trees
+            this.panel2.Name = "panel2";
+            this.panel2.Dock = DockStyle.Fill;
+            this.panel2.Controls.Add(this.tlv);
+            this.panel2.Controls.Add(this.cxSplitter1);
+            this.panel2.Controls.Add(this.tvCatalogs);
+            // panel4: match options
+            this.rdbtnfbfx.Name = "rdbtnfbfx";
+            this.rdbtnfbfx.Text = "分部分项";
+            this.rdbtnfbfx.Location = new System.Drawing.Point(8, 6);
+            this.rdbtnfbfx.Click += this.rdbtnfbfx_Click;
+            this.rdbtnjscs.Name = "rdbtnjscs";
+            this.rdbtnjscs.Text = "技术措施";
+            this.rdbtnjscs.Location = new System.Drawing.Point(110, 6);
+            this.rdbtnjscs.Click += this.rdbtnjscs_Click;
+            this.rdbtnjrg.Name = "rdbtnjrg";
+            this.rdbtnjrg.Text = "计日工";
+            this.rdbtnjrg.Location = new System.Drawing.Point(212, 6);
+            this.rdbtnjrg.Click += this.rdbtnjrg_Click;
+            this.tbStartWord.Name = "tbStartWord";
+            this.tbStartWord.Location = new System.Drawing.Point(314, 6);
+            this.tbStartWord.Width = 120;
+            this.panel4.Name = "panel4";
+            this.panel4.Dock = DockStyle.Top;
+            this.panel4.Height = 32;
+            this.panel4.Controls.AddRange(new Control[] { this.rdbtnfbfx, this.rdbtnjscs, this.rdbtnjrg, this.tbStartWord });
+            // panel5: copy options
+            this.chkIsRepCljg.Name = "chkIsRepCljg";
+            this.chkIsRepCljg.Text = "替换材料价格";
+            this.chkIsRepCljg.Location = new System.Drawing.Point(8, 6);
+            this.chkIsWjtz.Name = "chkIsWjtz";
+            this.chkIsWjtz.Text = "文件调整";
+            this.chkIsWjtz.Location = new System.Drawing.Point(130, 6);
+            this.chkIsCopyGcl.Name = "chkIsCopyGcl";
+            this.chkIsCopyGcl.Text = "复制工程量";
+            this.chkIsCopyGcl.Checked = true;
+            this.chkIsCopyGcl.Location = new System.Drawing.Point(252, 6);
+            this.chkAllowdoubleclk.Name = "chkAllowdoubleclk";
+            this.chkAllowdoubleclk.Text = "允许双击";
+            this.chkAllowdoubleclk.Location = new System.Drawing.Point(374, 6);
+            this.panel5.Name = "panel5";
+            this.panel5.Dock = DockStyle.Top;
+            this.panel5.Height = 32;
+            this.panel5.Controls.AddRange(new Control[] { this.chkIsRepCljg, this.chkIsWjtz, this.chkIsCopyGcl, this.chkAllowdoubleclk });
+            // groupBox1: add or insert
+            this.radioButtonAdd.Name = "radioButtonAdd";
+            this.radioButtonAdd.Text = "添加";
+            this.radioButtonAdd.Checked = true;
+            this.radioButtonAdd.Location = new System.Drawing.Point(8, 16);
+            this.radioButtonInsert.Name = "radioButtonInsert";
+            this.radioButtonInsert.Text = "插入";
+            this.radioButtonInsert.Location = new System.Drawing.Point(110, 16);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Text = "复制方式";
+            this.groupBox1.Dock = DockStyle.Top;
+            this.groupBox1.Height = 44;
+            this.groupBox1.Controls.AddRange(new Control[] { this.radioButtonAdd, this.radioButtonInsert });
+            // panel6: the buttons
+            this.button4.Name = "button4";
+            this.button4.Text = "全选";
+            this.button4.Location = new System.Drawing.Point(8, 6);
+            this.button4.Click += this.button4_Click;
+            this.button5.Name = "button5";
+            this.button5.Text = "全不选";
+            this.button5.Location = new System.Drawing.Point(90, 6);
+            this.button5.Click += this.button5_Click;
+            this.button2.Name = "button2";
+            this.button2.Text = "展开勾选";
+            this.button2.Location = new System.Drawing.Point(172, 6);
+            this.button2.Click += this.button2_Click;
+            this.button3.Name = "button3";
+            this.button3.Text = "取消勾选";
+            this.button3.Location = new System.Drawing.Point(254, 6);
+            this.button3.Click += this.button3_Click;
+            this.button1.Name = "button1";
+            this.button1.Text = "清空";
+            this.button1.Location = new System.Drawing.Point(336, 6);
+            this.button1.Click += this.button1_Click;
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Text = "确定";
+            this.btnOK.Location = new System.Drawing.Point(430, 6);
+            this.btnOK.Click += this.btnOK_Click;
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Location = new System.Drawing.Point(512, 6);
+            this.btnCancel.Click += this.btnCancel_Click;
+            this.panel6.Name = "panel6";
+            this.panel6.Dock = DockStyle.Bottom;
+            this.panel6.Height = 36;
+            this.panel6.Controls.AddRange(new Control[] { this.button4, this.button5, this.button2, this.button3, this.button1, this.btnOK, this.btnCancel });
+            // panel3: the options above the trees
+            this.panel3.Name = "panel3";
+            this.panel3.Dock = DockStyle.Top;
+            this.panel3.Height = 108;
+            this.panel3.Controls.Add(this.groupBox1);
+            this.panel3.Controls.Add(this.panel5);
+            this.panel3.Controls.Add(this.panel4);
+            // panel1
+            this.panel1.Name = "panel1";
+            this.panel1.Dock = DockStyle.Fill;
+            this.panel1.Controls.Add(this.panel2);
+            this.panel1.Controls.Add(this.panel3);
+            this.panel1.Controls.Add(this.panel6);
+            // CopyProjectDataForm
+            this.ClientSize = new System.Drawing.Size(760, 520);
+            this.Controls.Add(this.panel1);
+            this.Name = "CopyProjectDataForm";
+            this.Text = "复制工程数据";
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.FormClosed += this.CopyProjectDataForm_FormClosed;
+            this.ResumeLayout(false);
         }
     }
 }

@@ -1,35 +1,32 @@
-using System;
-
 namespace RaldaZa.QD2013.BillQuantity
 {
     /// <summary>
-    /// 复制项目时的匹配条件 (位标志), FxFb/JscsFb 为单选按钮对应的组合
+    /// 复制项目时的匹配条件 (位标志, int: an item keeps its condition as a number, -1 for none), FxFb/JscsFb 为单选按钮对应的组合
     /// </summary>
-    [Flags]
-    public enum CopyCondition
+    public static class CopyCondition
     {
         /// <summary>编码相同</summary>
-        Code = 1,
+        public const int Code = 1;
         /// <summary>名称相同</summary>
-        Name = 2,
+        public const int Name = 2;
         /// <summary>单位相同</summary>
-        Unit = 4,
+        public const int Unit = 4;
         /// <summary>不复制计算式</summary>
-        NoExpr = 8,
+        public const int NoExpr = 8;
         /// <summary>按起始字匹配</summary>
-        StartWord = 16,
+        public const int StartWord = 16;
         /// <summary>名称含关键字</summary>
-        HitWordForName = 32,
+        public const int HitWordForName = 32;
         /// <summary>编码含关键字</summary>
-        HitWordForCode = 64,
+        public const int HitWordForCode = 64;
         /// <summary>编码, 名称, 单位三项全匹配</summary>
-        ThreeFullMatch = 128,
+        public const int ThreeFullMatch = 128;
         /// <summary>按工具材料关键字匹配</summary>
-        ToolMaterKeyWord = 256,
+        public const int ToolMaterKeyWord = 256;
         /// <summary>分部分项: 编码, 名称, 单位三项全匹配</summary>
-        FxFb = Code | Name | Unit | ThreeFullMatch,
+        public const int FxFb = Code | Name | Unit | ThreeFullMatch;
         /// <summary>技术措施: 名称, 单位及工具材料关键字</summary>
-        JscsFb = Name | Unit | ToolMaterKeyWord,
+        public const int JscsFb = Name | Unit | ToolMaterKeyWord;
     }
 
     /// <summary>
@@ -37,7 +34,7 @@ namespace RaldaZa.QD2013.BillQuantity
     /// </summary>
     public class CopyToModel
     {
-        public CopyCondition Condition { get; set; }
+        public int Condition { get; set; }
 
         public bool IsCodeEquation { get; set; }
 

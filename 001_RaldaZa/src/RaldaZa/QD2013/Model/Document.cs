@@ -1929,5 +1929,62 @@ namespace RaldaZa.QD2013.Model
         {
             return tag == null ? null : GetXmItems(true, true).Find(x => x.Tag == tag);
         }
+
+        /// <summary> The file's format (the program's XML project file). </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public RaldaZa.Framework.Common.FileType FileFormat { get; set; }
+
+        /// <summary> The file's version, as read. </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string FileVersion { get; set; }
+
+        /// <summary> The file header's owner values, as read. </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string UCodeKey { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public string UserID { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public string MachineKey { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public string CreateIdentifier { get; set; }
+
+        /// <summary> The image the document's node shows. </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public int ImageIndex { get; set; }
+
+        /// <summary> The items of the active catalog (the first catalog with items when none is active). </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmList XmLists
+        {
+            get
+            {
+                GcCatalog catalog = this.CurrentCatalog ?? RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchUtils.AllCatalogs(this).FirstOrDefault(c => c.XmItems != null && c.XmItems.Count > 0) ?? this;
+                return catalog.XmItems;
+            }
+        }
+
+        /// <summary>
+        /// Reads a project from its file text into this document: its single projects are taken over.
+        /// </summary>
+        public void LoadXml(string text)
+        {
+            Document loaded = DocumentUtils.OpenByJjFile(new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(text)));
+            foreach (GcCatalog catalog in loaded.Cast<GcCatalog>().ToList())
+                this.Add(catalog);
+        }
+
+        /// <summary> The catalog worked on: the active catalog of the open workspace showing this document; null when none. </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcCatalog CurrentCatalog
+        {
+            get
+            {
+                IDocumentWorkspace workspace = Global.AppWorkspace == null ? null : Global.AppWorkspace.GetActiveDocumentWorkspace();
+                return workspace != null && workspace.Document == this ? workspace.ActiveCatalog : null;
+            }
+        }
 }
 }

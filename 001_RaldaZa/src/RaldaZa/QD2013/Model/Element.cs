@@ -1358,6 +1358,34 @@ namespace RaldaZa.QD2013.Model {
         {
             return new DataMemento(this);
         }
+
+        /// <summary>Whether the element's price takes the 甲供材料 (copied with it).</summary>
+        [XmlIgnore]
+        public bool IsDjJgclYes { get; set; }
+
+        /// <summary>Whether the element's price takes the safety fee (copied with it).</summary>
+        [XmlIgnore]
+        public bool IsDjSafeYes { get; set; }
+
+        /// <summary>Whether the element's price takes the 甲供材料 coefficient (copied with it).</summary>
+        [XmlIgnore]
+        public bool IsDjJgclxishuYes { get; set; }
+
+        /// <summary>The element's amount as shown (text).</summary>
+        [XmlIgnore]
+        public string hj { get; set; }
+
+        /// <summary>Whether the element is deleted as a deduction (扣减).</summary>
+        public bool IsKouJianDelete()
+        {
+            return this.Deleted;
+        }
+
+        /// <summary>Whether the element's amount has a coefficient (its 系数 text is not empty).</summary>
+        public bool IsXiShuNotNull()
+        {
+            return !string.IsNullOrEmpty(this.GetFieldAsString("XS"));
+        }
     }
 
     [Serializable]

@@ -3225,6 +3225,10 @@ namespace RaldaZa.QD2013.Model
         [System.Xml.Serialization.XmlIgnore]
         public int ThreeX { get; set; }
 
+        /// <summary> 类别的工作（复制项目窗体中工作节点的类别共用其类别的） </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public object Work { get; set; }
+
         /// <summary> 类别的清单对象（实施单位等）；没有时为 null </summary>
         [System.Xml.Serialization.XmlIgnore]
         public Element QdObj { get; set; }

@@ -514,6 +514,51 @@ namespace RaldaZa.QD2013.Model
             string[] own = item.getMbFS().Split(';');
             return _shFilters.All(filter => filter.Item3.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).All(own.Contains));
         }
+
+        [NonSerialized]
+        private List<CheckedElement> _checkedList;
+
+        /// <summary>
+        /// 列表的项目，作可勾选的复制项（复制项目窗体）；项目有增减时重建。不存入文件
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<CheckedElement> List
+        {
+            get
+            {
+                List<XmItem> items = this.Where(item => item != null).ToList();
+                if (_checkedList == null || !_checkedList.Select(element => element.Item).SequenceEqual(items))
+                    _checkedList = items.Select(item => new CheckedElement(item)).ToList();
+                return _checkedList;
+            }
+        }
+
+        [NonSerialized]
+        private string _id;
+
+        /// <summary>
+        /// 列表的标识：其所属元素的标识（没有所属时为列表自身的）
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string ID
+        {
+            get
+            {
+                XmItem owner = this.GetOwner() as XmItem;
+                return owner != null ? owner.ID : (_id ?? (_id = Guid.NewGuid().ToString()));
+            }
+        }
+
+        /// <summary>
+        /// 列表的一份新表（经 buffer 复制）：同样的项目
+        /// </summary>
+        public XmList NewXmlList(RaldaZa.QD2013.BillQuantity.MemoryStreamExt buffer)
+        {
+            XmList copy = new XmList(null, this.XmType, this.XmListType);
+            foreach (XmItem item in this.Where(item => item != null))
+                copy.Add(item);
+            return copy;
+        }
     }
 
     /// <summary>
