@@ -1,4 +1,4 @@
-﻿using System;
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -241,14 +241,28 @@ namespace RaldaZa.Tests
         public void LabourDayConversion_TakesTheFactorOnLabourQuantitiesOnly_UndoPutsThemBack()
         {
             DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            // The conversion groups installed beside the program: one whose item doubles the labour of the 010101 rations.
+            string config = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-cghs-" + Guid.NewGuid().ToString("N") + ".xml");
+            System.IO.File.WriteAllText(config, "<CgHs><Group Name=\"夜间施工\" Bmfw=\"010101*\"><Item Name=\"夜间增加工日\" Xs=\"2\" /></Group></CgHs>");
             try
             {
+                RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.Load(config);
                 XmItem de = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "机械", 0.1, 800.0).XmItems[0];
+                string[] listed = null;
 
-                Convert(workspace, "工日换算", new[] { de }, Factors("edtRGSLXS", "2", "edtJXRGSLXS", "3"));
+                // The user picks the group, sees the bill's rations listed and ticked, presses 换算, then 关闭.
+                Convert<GrHsForm>(workspace, "工日换算", new[] { de }, form =>
+                {
+                    form.Controls.Find("gbHsGroups", true).Single().Controls.OfType<SimpleButton>().Single(button => button.Text == "夜间施工").PerformClick();
+                    var rations = (ListView)form.Controls.Find("lstRations", true).Single();
+                    listed = rations.Items.Cast<ListViewItem>().Where(row => row.Checked).Select(row => row.Text).ToArray();
+                    ((SimpleButton)form.Controls.Find("btnHS", true).Single()).PerformClick();
+                    ((SimpleButton)form.Controls.Find("btnClose", true).Single()).PerformClick();
+                });
 
+                Assert.Equal(new[] { de.BH }, listed);
                 Assert.Equal(new[] { 1.0, 0.1 }, de.HLItems.Select(l => l.SL));
-                Assert.Equal("工日换算 人工数量×2", de.DeHs.DePubHsLogs.Single().HsName);
+                Assert.Equal("工日换算 夜间增加工日 人工数量×2", de.DeHs.DePubHsLogs.Single().HsName);
 
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(0.5, de.HLItems[0].SL);
@@ -256,6 +270,8 @@ namespace RaldaZa.Tests
             }
             finally
             {
+                RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.Load(null);
+                System.IO.File.Delete(config);
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }

@@ -548,6 +548,21 @@ namespace RaldaZa.QD2013
       /// Hands the events the workspace triggers (StateChanged, ...) to those who listen.
       /// </summary>
       EventHandleManager EventHandleManager { get; }
+
+        /// <summary>
+        /// Makes mementos of the document's items (the group conversion dialog keeps the ticked rations' state).
+        /// </summary>
+        WsMementoFactory CurrentWsMemento { get; }
+
+        /// <summary>
+        /// Measures stretches of work on the document.
+        /// </summary>
+        IPerformanceService PerformanceService { get; }
+
+        /// <summary>
+        /// Sets back the state kept by HistoryMemento.SaveToByte.
+        /// </summary>
+        void RestoreMemento(byte[] data);
     }
 
     /// <summary>

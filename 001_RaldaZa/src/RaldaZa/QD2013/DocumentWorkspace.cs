@@ -2138,5 +2138,24 @@ namespace RaldaZa.QD2013
         {
             get { return _eventHandleManager; }
         }
+
+        private readonly WsMementoFactory _currentWsMemento = new WsMementoFactory();
+
+        public WsMementoFactory CurrentWsMemento
+        {
+            get { return _currentWsMemento; }
+        }
+
+        private readonly IPerformanceService _performanceService = new PerformanceService();
+
+        public IPerformanceService PerformanceService
+        {
+            get { return _performanceService; }
+        }
+
+        public void RestoreMemento(byte[] data)
+        {
+            HistoryMemento.RestoreFromByte(data);
+        }
     }
 }

@@ -8,6 +8,32 @@ namespace RaldaZa.QD2013
     /// </summary>
     public abstract class HistoryMemento : IHistoryMemento
     {
+        private static readonly System.Collections.Generic.Dictionary<Guid, System.Collections.Generic.List<IMemento>> _saved = new System.Collections.Generic.Dictionary<Guid, System.Collections.Generic.List<IMemento>>();
+
+        /// <summary>
+        /// Keeps the mementos (the state they hold) and gives the key they are kept under; RestoreFromByte takes
+        /// them back once and undoes them.
+        /// </summary>
+        public static byte[] SaveToByte(System.Collections.Generic.IEnumerable<IMemento> mementos)
+        {
+            Guid key = Guid.NewGuid();
+            _saved[key] = new System.Collections.Generic.List<IMemento>(mementos);
+            return key.ToByteArray();
+        }
+
+        /// <summary>
+        /// Sets back the state kept under the key SaveToByte gave; an unknown key sets nothing.
+        /// </summary>
+        public static void RestoreFromByte(byte[] data)
+        {
+            System.Collections.Generic.List<IMemento> mementos;
+            Guid key = new Guid(data);
+            if (!_saved.TryGetValue(key, out mementos))
+                return;
+            _saved.Remove(key);
+            mementos.ForEach(memento => memento.Undo());
+        }
+
         /// <summary>
         /// Shared counter, so ids follow creation order across all mementoes in the process.
         /// </summary>

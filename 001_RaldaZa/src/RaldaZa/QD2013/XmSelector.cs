@@ -62,9 +62,9 @@ namespace RaldaZa.QD2013
         {
             get
             {
-                if (this.XmItem != null && this.XmItem.IsQd)
+                if (this.XmItem != null && IsBill(this.XmItem))
                     return this.XmItem;
-                return this.DataSource.FirstOrDefault(p => p.IsQd);
+                return this.DataSource.FirstOrDefault(IsBill);
             }
         }
 
@@ -73,7 +73,15 @@ namespace RaldaZa.QD2013
         /// </summary>
         public IEnumerable<XmItem> GetNextQdItems()
         {
-            return this.DataSource.Where(p => p.IsQd).ToList();
+            return this.DataSource.Where(IsBill).ToList();
+        }
+
+        /// <summary>
+        /// A bill item: marked so, or of the bill kind (its code of 9 digits and more).
+        /// </summary>
+        private static bool IsBill(XmItem item)
+        {
+            return item.IsQd || item.ItemKind == XmItemKind.Qingdan;
         }
 
         /// <summary>

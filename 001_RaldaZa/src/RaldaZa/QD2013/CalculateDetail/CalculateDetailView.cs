@@ -1,4 +1,4 @@
-﻿using System;
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTab;
@@ -315,7 +315,7 @@ namespace RaldaZa.QD2013.CalculateDetail
             if (actionName == "超高换算")
                 return this.FactorConvert(actionName, HsType.CgHs, opr => new[] { Tuple.Create("人", "人工数量", (double)opr.RGSLXS), Tuple.Create("机", "机械数量", (double)opr.JXRGSLXS) });
             if (actionName == "工日换算")
-                return this.FactorConvert(actionName, HsType.GrHs, opr => new[] { Tuple.Create("人", "人工数量", (double)opr.RGSLXS) });
+                return this.GroupConvert();
             if (actionName == "肯定换算")
                 return this.FactorConvert(actionName, HsType.KdHs, opr => new[] { Tuple.Create("人", "人工数量", (double)opr.RGSLXS), Tuple.Create("材", "材料数量", (double)opr.QTXPCLFLXS),
                     Tuple.Create("机", "机械数量", (double)opr.JXRGSLXS), Tuple.Create("主", "主材数量", (double)opr.ZCSLXS), Tuple.Create("设", "设备数量", (double)opr.SBSLXS) });
@@ -536,6 +536,38 @@ namespace RaldaZa.QD2013.CalculateDetail
                 }
                 return text;
             }), false);
+        }
+
+        /// <summary>
+        /// 工日换算: the group conversion dialog (GrHsForm) on the selected bill items (the bills of the selected
+        /// rations), with the conversion groups configured (CgHs.xml beside the program), else the dialog's own
+        /// 换算功能组; each run of the dialog on a bill is one step of the history (ConvertRationLines).
+        /// </summary>
+        private bool GroupConvert()
+        {
+            FbFxBase fbfx = this.Workspace == null ? null : this.Workspace.CurFbFxBase;
+            if (fbfx == null)
+                return false;
+            var bills = fbfx.FxGljList.Concat(fbfx.FxGclList.Select(ration => ration.ParentXm).Where(bill => bill != null)).Distinct().ToList();
+            if (bills.Count == 0)
+                return false;
+            var groups = RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.HsGroups.Where(group => !group.CNotDisplay).ToList();
+            if (groups.Count == 0)
+                groups.Add(new RaldaZa.QD2013.QDBusiness.CgHsGroup { Name = "换算功能组", CGUID = "UserHLGGUID" });
+            RaldaZa.QD2013.QDBusiness.CgHsGroup.RunConversion = (rations, hsType, change) => this.PerformAction(ws => this.ConvertRationLines(ws, rations, hsType, change), false);
+            try
+            {
+                using (var form = new RaldaZa.QD2013.HsUI.GrHsForm())
+                {
+                    form.Init(this.Workspace, bills, groups, null);
+                    form.ShowDialog(this);
+                }
+            }
+            finally
+            {
+                RaldaZa.QD2013.QDBusiness.CgHsGroup.RunConversion = null;
+            }
+            return true;
         }
 
         /// <summary>

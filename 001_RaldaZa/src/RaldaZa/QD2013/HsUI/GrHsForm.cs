@@ -75,6 +75,7 @@ namespace RaldaZa.QD2013.HsUI
         public GrHsForm()
         {
             InitializeComponent();
+            _selector = new XmSelector();
         }
         IDocumentWorkspace _workspace;
 
@@ -269,6 +270,11 @@ namespace RaldaZa.QD2013.HsUI
                 DoAnalyse(ex);
                 XtraMessageBox.Show("换算功能检查失败:" + ex.Message);
             }
+            // The rations found are listed, and the ticked ones kept for the run.
+            _lockRationlist++;
+            this.BindRationDict();
+            this.BindRationList();
+            _lockRationlist--;
 
         }
 
@@ -377,10 +383,10 @@ namespace RaldaZa.QD2013.HsUI
                 var dexms = new List<ListViewItem>();
                 var dzdxms = new List<ListViewItem>();
                 var dxms = new List<ListViewItem>();
-                var hl = from p in this._workspace.DocumentModel.Entity.HLItems where p.Cghs select p;
+                var hl = from p in this._workspace.Document.GetHlItems(true) where p.Cghs select p;
                 foreach (var hlxm in hl)
                 {
-                    var xmDll = _workspace.DocumentModel.Entity.UserView.Entity.GetItemByBh(hlxm.Xmdll);
+                    var xmDll = _workspace.Document.GetItemByBh(hlxm.Xmdll);
                     if (null == xmDll || xmDll.IsDel)
                     {
                         continue;
@@ -468,7 +474,7 @@ namespace RaldaZa.QD2013.HsUI
                                 lvg = this.lstRations.Groups["G1"];//则为调整系数定额 并加入 调整系数分组 中
                                 dzd.CName = loader.CNAME;
                                 loader.CNAME = dzd.CPoint;
-                                dzd.Index = hlxm.Index ?? 0;
+                                dzd.Index = (int?)hlxm.Index ?? 0;
                                 dzd.BH = hlxm.BH;
                                 dzdxms.Add(listViewItem);
                             }
@@ -564,7 +570,7 @@ namespace RaldaZa.QD2013.HsUI
         void BindRationList()
         {
             // CheckNeedOrder may replace the dictionary, hence the ref.
-            this._workspace.DocumentModel.CheckNeedOrder(ref this._rationDict);
+            this._workspace.Document.CheckNeedOrder(ref this._rationDict);
 
             var query = from p in this._rationDict where p.Value orderby p.Key.BH select p.Key;
 
@@ -594,8 +600,8 @@ namespace RaldaZa.QD2013.HsUI
             XmItem[] array = query1.ToArray<XmItem>();
             object[] array2 = new object[]
             {
-                this._workspace.DocumentModel.Parameter.CurrentModal.Key,
-                this._workspace.DocumentModel.Entity.UserView.Entity
+                this._workspace.Document.Setting,
+                this._workspace.Document
             };
             // A memento of every ticked item is serialized before AddSysRoot runs and restored
             // after it, so those items keep their pre-call state.
@@ -609,8 +615,8 @@ namespace RaldaZa.QD2013.HsUI
             // Captured before the scope opens, so the callback gets the key's JSON as it was
             // before AddSysRoot.
             string text = array2[0].AsJson();
-            using (IPerformanceService performanceService = this._workspace.PerformanceService.CreateNew(this._workspace.DocumentModel.Data)) {
-                DataRow[] features = this._workspace.DocumentModel.Entity.UserView.Entity.AddSysRoot(array, (DataSet ds) => this.CreateFromJson(text));
+            using (IPerformanceService performanceService = this._workspace.PerformanceService.CreateNew(this._workspace.Document)) {
+                DataRow[] features = this._workspace.Document.AddSysRoot(array, (DataSet ds) => this.CreateFromJson(text));
                 this._workspace.RestoreMemento(data);
                 this._workspace.PerformanceService.Add(new EmptyPerformanceContext(performanceService, features));
             }
@@ -619,7 +625,7 @@ namespace RaldaZa.QD2013.HsUI
             // _rationDict.
             var query3 = from p in xmItems where this._rationDict.ContainsKey(p) select p;
             foreach (var i in query3) {
-                i.Cs = this._workspace.DocumentModel.Entity.UserView.Entity.GetItemByBh(i.BH).Cs;
+                i.Cs = this._workspace.Document.GetItemByBh(i.BH).Cs;
             }
             _lockRationlist--;
         }
@@ -786,6 +792,14 @@ namespace RaldaZa.QD2013.HsUI
         }
 
         /// <summary>
+        /// The object a JSON text stands for (the document settings the dialog hands to its view's change).
+        /// </summary>
+        private object CreateFromJson(string json)
+        {
+            return string.IsNullOrEmpty(json) ? null : Newtonsoft.Json.Linq.JToken.Parse(json);
+        }
+
+        /// <summary>
         /// Lays out the dialog: the project selector on top; the conversion groups (gbHsGroups,
         /// filled by BandGroups) and options on the left; the rations found (lstRations, grouped
         /// G0 ordinary, G1 adjustment factor, G2 added) with their select buttons in the middle; the
@@ -875,6 +889,7 @@ namespace RaldaZa.QD2013.HsUI
             this.lstRations.SmallImageList = this.imageList1;
             this.lstRations.Dock = System.Windows.Forms.DockStyle.Fill;
             this.lstRations.Name = "lstRations";
+            this.lstRations.ItemChecked += (sender, e) => this.BindRationCheckedState();
             this.ultraPanel5.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.ultraPanel5.Height = 32;
             this.ultraPanel5.Name = "ultraPanel5";

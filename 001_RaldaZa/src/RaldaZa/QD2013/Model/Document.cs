@@ -1929,5 +1929,34 @@ namespace RaldaZa.QD2013.Model
         {
             return tag == null ? null : GetXmItems(true, true).Find(x => x.Tag == tag);
         }
+
+        /// <summary>The first item of the project with that code (none: null).</summary>
+        public XmItem GetItemByBh(string bh)
+        {
+            return bh == null ? null : GetXmItems(true, true).Find(x => x.BH == bh);
+        }
+
+        /// <summary>
+        /// Puts the rations of the dictionary in the project's order (their ticks kept), when they are not in it.
+        /// </summary>
+        public void CheckNeedOrder(ref Dictionary<XmItem, bool> rationDict)
+        {
+            var order = GetXmItems(true, true);
+            var sorted = rationDict.Keys.OrderBy(x => order.IndexOf(x)).ToList();
+            if (!sorted.SequenceEqual(rationDict.Keys))
+            {
+                var dict = rationDict;
+                rationDict = sorted.ToDictionary(x => x, x => dict[x]);
+            }
+        }
+
+        /// <summary>
+        /// Makes the rations roots of the project's own view (the group conversion dialog's ticked rations): the
+        /// project's rations are its own, so none is added and no row comes back.
+        /// </summary>
+        public System.Data.DataRow[] AddSysRoot(XmItem[] rations, Func<System.Data.DataSet, object> create)
+        {
+            return new System.Data.DataRow[0];
+        }
 }
 }

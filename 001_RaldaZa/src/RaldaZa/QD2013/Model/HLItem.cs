@@ -2755,5 +2755,44 @@ namespace RaldaZa.QD2013.Model {
         /// 消耗量所取自的行的编号（定额消耗量勘误）
         /// </summary>
         public string ReSourceId { get; set; }
+
+        // A line a group conversion stands for (GrHsForm): the mark, the code of the ration it is tied to, and the
+        // texts and figures the dialog takes over onto that ration's row.
+
+        [XmlIgnore]
+        public bool Cghs { get; set; }
+
+        [XmlIgnore]
+        public string Xmdll { get; set; }
+
+        [XmlIgnore]
+        public string BZNr1 { get; set; }
+
+        [XmlIgnore]
+        public string Cldj3 { get; set; }
+
+        [XmlIgnore]
+        public string Czy1 { get; set; }
+
+        [XmlIgnore]
+        public string Cgcj1 { get; set; }
+
+        [XmlIgnore]
+        public string Cgdj3 { get; set; }
+
+        [XmlIgnore]
+        public string Clyj2 { get; set; }
+
+        [XmlIgnore]
+        public double Xsdj { get; set; }
+
+        [XmlIgnore]
+        public double Xsf { get; set; }
+
+        [XmlIgnore]
+        public string Clf3 { get; set; }
+
+        [XmlIgnore]
+        public string Bz3 { get; set; }
     }
 }

@@ -4830,11 +4830,89 @@ namespace RaldaZa.QD2013.Model
         }
 
         private RaldaZa.QD2013.WorkSpace.WorkSpaceAction.SearchInfo _searchInfoName;
+
+        // What the group conversion dialog (GrHsForm) reads of a ration: the bill code it sits under, its kind,
+        // the deleted mark, the unit, remark and name a user view gives it, and its conversion state.
+
+        /// <summary> 所在清单的编号；不在清单下时为空 </summary>
+        public string CQDBH
+        {
+            get { return ParentXm == null ? null : ParentXm.BH; }
+        }
+
+        /// <summary> 定额的类别：普通定额 </summary>
+        public RaldaZa.QD2013.QDBusiness.ItemClass Bz
+        {
+            get { return RaldaZa.QD2013.QDBusiness.ItemClass.定额; }
+        }
+
+        /// <summary> 已删除的标记 </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool IsDel { get; set; }
+
+        /// <summary> 用户视图中的单位、备注、名称；没有时为空 </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string Cdanwei { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public string Cremark3 { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public string Cname1 { get; set; }
+
+        /// <summary> 换算的状态文字（换算对话框从用户视图取回） </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string Cs { get; set; }
+
+        /// <summary>
+        /// The row the group conversion dialog lists the ration by: the ration itself, so a tick on the row is a
+        /// tick on the ration.
+        /// </summary>
+        public RaldaZa.QD2013.QDBusiness.Loader ClonetToLoader()
+        {
+            return this;
+        }
     }
 
 
     public partial class XmItem : RaldaZa.QD2013.Model.Interface.IXmItem
     {
+    }
+
+    /// <summary>
+    /// A ration as a row of the group conversion dialog: the texts taken over from a conversion line are kept
+    /// beside the ration's own; the row's name is the ration's until the dialog gives another.
+    /// </summary>
+    public partial class XmItem : RaldaZa.QD2013.QDBusiness.Loader
+    {
+        private readonly Dictionary<string, string> _loaderTexts = new Dictionary<string, string>();
+
+        private string LoaderText(string name)
+        {
+            string value;
+            return _loaderTexts.TryGetValue(name, out value) ? value : null;
+        }
+
+        string RaldaZa.QD2013.QDBusiness.Loader.CLDJ { get { return LoaderText("CLDJ"); } set { _loaderTexts["CLDJ"] = value; } }
+        string RaldaZa.QD2013.QDBusiness.Loader.CZY { get { return LoaderText("CZY"); } set { _loaderTexts["CZY"] = value; } }
+        string RaldaZa.QD2013.QDBusiness.Loader.CGCJ { get { return LoaderText("CGCJ"); } set { _loaderTexts["CGCJ"] = value; } }
+        string RaldaZa.QD2013.QDBusiness.Loader.CGDJ { get { return LoaderText("CGDJ"); } set { _loaderTexts["CGDJ"] = value; } }
+        double RaldaZa.QD2013.QDBusiness.Loader.XSDJ { get; set; }
+        double RaldaZa.QD2013.QDBusiness.Loader.XSF { get; set; }
+        string RaldaZa.QD2013.QDBusiness.Loader.CLYJ { get { return LoaderText("CLYJ"); } set { _loaderTexts["CLYJ"] = value; } }
+        string RaldaZa.QD2013.QDBusiness.Loader.CLF { get { return LoaderText("CLF"); } set { _loaderTexts["CLF"] = value; } }
+        string RaldaZa.QD2013.QDBusiness.Loader.BZ { get { return LoaderText("BZ"); } set { _loaderTexts["BZ"] = value; } }
+        string RaldaZa.QD2013.QDBusiness.Loader.CNAME { get { return LoaderText("CNAME") ?? MC; } set { _loaderTexts["CNAME"] = value; } }
+        string RaldaZa.QD2013.QDBusiness.Loader.CXMD { get { return null; } }
+        string RaldaZa.QD2013.QDBusiness.Loader.CREMARK { get { return LoaderText("BZ"); } }
+        object RaldaZa.QD2013.QDBusiness.Loader.Ration { get { return null; } }
+        object RaldaZa.QD2013.QDBusiness.Loader.LxSysInfoObj { get; set; }
+
+        /// <summary> The ration's row in the dialog's list. </summary>
+        void RaldaZa.QD2013.QDBusiness.Loader.SetList(int index)
+        {
+            _loaderTexts["List"] = index.ToString();
+        }
     }
 
     /// <summary>

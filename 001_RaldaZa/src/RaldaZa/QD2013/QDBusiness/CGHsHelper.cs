@@ -92,6 +92,7 @@ namespace RaldaZa.QD2013.QDBusiness
                 }
 
                 HsGroups.Add(group);
+                CgHsGroup.dic[string.IsNullOrEmpty(group.CGUID) ? group.Name ?? string.Empty : group.CGUID.ToUpper()] = group;
             }
         }
 
@@ -306,6 +307,142 @@ namespace RaldaZa.QD2013.QDBusiness
         /// True hides the group from the conversion dialog's group buttons.
         /// </summary>
         public bool CNotDisplay { get; set; }
+
+        /// <summary>
+        /// The groups loaded from the configuration (CgHsHelper.Load), by key (CGUID, else name): 显示全部换算 lists them.
+        /// </summary>
+        public static Dictionary<string, CgHsGroup> dic = new Dictionary<string, CgHsGroup>();
+
+        /// <summary>
+        /// The step maker of the bill page that opened the dialog: converts the rations given by the change given
+        /// (which alters a ration's lines and gives its log's text) as one step of the history. Without one a run
+        /// changes the lines and logs directly.
+        /// </summary>
+        public static Func<List<Model.XmItem>, Model.HsType, Func<Model.XmItem, string>, bool> RunConversion { get; set; }
+
+        /// <summary>
+        /// The rations committed for conversion, by bill item; copies of a group share them (Copy).
+        /// </summary>
+        private Dictionary<Model.XmItem, List<Model.XmItem>> _committed = new Dictionary<Model.XmItem, List<Model.XmItem>>();
+
+        public void Copy(CgHsGroup group)
+        {
+            this.Name = group.Name;
+            this.Bmfw = group.Bmfw;
+            this.Group = group.Group;
+            this.ExcludeFw = group.ExcludeFw;
+            this.XMLB = new List<string>(group.XMLB);
+            this.HsItems = new List<CgHsItem>(group.HsItems);
+            this.CGUID = group.CGUID;
+            this.CNotDisplay = group.CNotDisplay;
+            this._committed = group._committed;
+        }
+
+        /// <summary>
+        /// Commits the ticked rations (among those given) of the bill item for conversion; false when none of its
+        /// rations is ticked.
+        /// </summary>
+        public bool CommitCnsItem(Model.XmItem qdItem, IEnumerable<Model.XmItem> rations)
+        {
+            var own = qdItem.XmItems.Cast<Model.XmItem>().Where(de => rations != null && rations.Contains(de)).ToList();
+            _committed[qdItem] = own;
+            return own.Count > 0;
+        }
+
+        /// <summary>
+        /// The conversion items that apply to a ration: the group's own that take its code, or, for a group without
+        /// items (the dialog's 换算功能组), those of the configured groups that take it.
+        /// </summary>
+        private IEnumerable<CgHsItem> ItemsFor(Model.XmItem ration)
+        {
+            IEnumerable<CgHsItem> items = this.HsItems.Count > 0 ? this.HsItems
+                : CghsUtils.HsHelper.GetMatchedItems(ration.BH, null).SelectMany(group => group.HsItems);
+            return items.Where(item => item.Xs != 0 && item.IsMatch(ration.BH) && (string.IsNullOrEmpty(item.Debh) || item.Debh == ration.BH)).ToList();
+        }
+
+        /// <summary>
+        /// 工日换算 of the bill item's committed rations: each ration's labour lines (人工) take the product of the
+        /// factors (Xs) of its conversion items; the log names the items and the factor. One step for the bill.
+        /// </summary>
+        public void Analysis(Model.XmItem qdItem)
+        {
+            List<Model.XmItem> rations;
+            if (!_committed.TryGetValue(qdItem, out rations))
+                return;
+            rations = rations.Where(de => ItemsFor(de).Any()).ToList();
+            if (rations.Count == 0)
+                return;
+            Run(rations, ration =>
+            {
+                var items = ItemsFor(ration).ToList();
+                double factor = items.Aggregate(1.0, (product, item) => product * item.Xs);
+                foreach (Model.HLItem line in ration.HLItems)
+                {
+                    if (!string.IsNullOrEmpty(line.LB) && line.LB.StartsWith("人"))
+                        line.SL = line.SL * factor;
+                }
+                return "工日换算 " + string.Join(" ", items.Select(item => item.Name)) + " 人工数量×" + factor.ToString("R", CultureInfo.InvariantCulture);
+            });
+        }
+
+        /// <summary>
+        /// A bill item none of whose rations is ticked: its rations' 工日换算 are taken back.
+        /// </summary>
+        public void CommitCg0Document(Model.XmItem qdItem)
+        {
+            CommitHsItem(qdItem, null);
+        }
+
+        /// <summary>
+        /// Takes back the 工日换算 of the bill item's rations (all of them when rations is null): their labour lines
+        /// are divided by the factors logged and those logs are removed.
+        /// </summary>
+        public void CommitHsItem(Model.XmItem qdItem, IEnumerable<Model.XmItem> rations)
+        {
+            if (qdItem == null)
+                return;
+            Func<Model.XmItem, List<Model.DePubHsLog>> logsOf = ration => ration.DeHs == null || ration.DeHs.DePubHsLogs == null ? new List<Model.DePubHsLog>()
+                : ration.DeHs.DePubHsLogs.Cast<Model.DePubHsLog>().Where(log => log.HsType == Model.HsType.GrHs && log.HsName != null && log.HsName.Contains("人工数量×")).ToList();
+            var converted = qdItem.XmItems.Cast<Model.XmItem>().Where(de => (rations == null || rations.Contains(de)) && logsOf(de).Count > 0).ToList();
+            if (converted.Count == 0)
+                return;
+            Run(converted, ration =>
+            {
+                foreach (Model.DePubHsLog log in logsOf(ration))
+                {
+                    double factor;
+                    string text = log.HsName.Substring(log.HsName.LastIndexOf('×') + 1);
+                    if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out factor) && factor != 0)
+                    {
+                        foreach (Model.HLItem line in ration.HLItems)
+                        {
+                            if (!string.IsNullOrEmpty(line.LB) && line.LB.StartsWith("人"))
+                                line.SL = line.SL / factor;
+                        }
+                    }
+                    ration.DeHs.DePubHsLogs.Remove(log);
+                }
+                return "取消工日换算";
+            });
+        }
+
+        private static void Run(List<Model.XmItem> rations, Func<Model.XmItem, string> change)
+        {
+            if (RunConversion != null)
+            {
+                RunConversion(rations, Model.HsType.GrHs, change);
+                return;
+            }
+            foreach (Model.XmItem ration in rations)
+            {
+                string text = change(ration);
+                if (ration.DeHs == null)
+                    ration.DeHs = new Model.DeHs(ration);
+                if (ration.DeHs.DePubHsLogs == null)
+                    ration.DeHs.DePubHsLogs = new Model.ElementList<Model.DePubHsLog>();
+                ration.DeHs.NewHsLog(Model.HsType.GrHs, text);
+            }
+        }
     }
 
     public abstract class BmCodeMatchBaseItem
