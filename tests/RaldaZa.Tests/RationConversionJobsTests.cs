@@ -250,12 +250,12 @@ namespace RaldaZa.Tests
                 XmItem de = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "机械", 0.1, 800.0).XmItems[0];
                 string[] listed = null;
 
-                // The user picks the group, sees the bill's rations listed and ticked, presses 换算, then 关闭.
+                // The user sees the bill's rations listed and ticked, picks the group, presses 换算, then 关闭.
                 Convert<GrHsForm>(workspace, "工日换算", new[] { de }, form =>
                 {
-                    form.Controls.Find("gbHsGroups", true).Single().Controls.OfType<SimpleButton>().Single(button => button.Text == "夜间施工").PerformClick();
                     var rations = (ListView)form.Controls.Find("lstRations", true).Single();
                     listed = rations.Items.Cast<ListViewItem>().Where(row => row.Checked).Select(row => row.Text).ToArray();
+                    form.Controls.Find("gbHsGroups", true).Single().Controls.OfType<SimpleButton>().Single(button => button.Text == "夜间施工").PerformClick();
                     ((SimpleButton)form.Controls.Find("btnHS", true).Single()).PerformClick();
                     ((SimpleButton)form.Controls.Find("btnClose", true).Single()).PerformClick();
                 });
@@ -322,6 +322,40 @@ namespace RaldaZa.Tests
             }
             finally
             {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void LabourDayConversion_CancelInTheDialog_TakesTheRunBack()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            string config = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-cghs-" + Guid.NewGuid().ToString("N") + ".xml");
+            System.IO.File.WriteAllText(config, "<CgHs><Group Name=\"夜间施工\" Bmfw=\"010101*\"><Item Name=\"夜间增加工日\" Xs=\"1.5\" /></Group></CgHs>");
+            try
+            {
+                RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.Load(config);
+                XmItem de = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "机械", 0.1, 800.0).XmItems[0];
+                double converted = 0;
+
+                // The user picks the group, presses 换算, then 取消换算, then 关闭.
+                Convert<GrHsForm>(workspace, "工日换算", new[] { de }, form =>
+                {
+                    form.Controls.Find("gbHsGroups", true).Single().Controls.OfType<SimpleButton>().Single(button => button.Text == "夜间施工").PerformClick();
+                    ((SimpleButton)form.Controls.Find("btnHS", true).Single()).PerformClick();
+                    converted = de.HLItems[0].SL;
+                    ((SimpleButton)form.Controls.Find("btnCancelCgHs", true).Single()).PerformClick();
+                    ((SimpleButton)form.Controls.Find("btnClose", true).Single()).PerformClick();
+                });
+
+                Assert.Equal(0.75, converted, 6);
+                Assert.Equal(new[] { 0.5, 0.1 }, de.HLItems.Select(l => Math.Round(l.SL, 6)));
+                Assert.DoesNotContain(de.DeHs.DePubHsLogs, log => log.HsName.Contains("人工数量×"));
+            }
+            finally
+            {
+                RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.Load(null);
+                System.IO.File.Delete(config);
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }

@@ -87,8 +87,8 @@ namespace RaldaZa.QD2013.HsUI
         /// <param name="defGroup">预选取的换算功能组,可为空表示自动选取第1个换算组</param>
         public void Init(IDocumentWorkspace workspace, IEnumerable<XmItem> xmItems, IEnumerable<CgHsGroup> hsGroups, CgHsGroup defGroup) {
             _workspace = workspace;
-            BandGroups(hsGroups, defGroup);
             _selector.Init(workspace, xmItems);
+            BandGroups(hsGroups, defGroup);
         }
 
         /// <summary>
