@@ -620,6 +620,21 @@ namespace RaldaZa.QD2013
       /// The workspace's view (its services).
       /// </summary>
       WorkspaceView View { get; }
+
+        /// <summary>
+        /// Makes mementos of the document's items (the group conversion dialog keeps the ticked rations' state).
+        /// </summary>
+        WsMementoFactory CurrentWsMemento { get; }
+
+        /// <summary>
+        /// Measures stretches of work on the document.
+        /// </summary>
+        IPerformanceService PerformanceService { get; }
+
+        /// <summary>
+        /// Sets back the state kept by HistoryMemento.SaveToByte.
+        /// </summary>
+        void RestoreMemento(byte[] data);
     }
 
     /// <summary>

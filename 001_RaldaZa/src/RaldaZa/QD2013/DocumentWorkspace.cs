@@ -2263,5 +2263,24 @@ namespace RaldaZa.QD2013
         /// The command the workspace runs now (its Cmd name); null between commands.
         /// </summary>
         public string CurrentActionName { get; private set; }
+
+        private readonly WsMementoFactory _currentWsMemento = new WsMementoFactory();
+
+        public WsMementoFactory CurrentWsMemento
+        {
+            get { return _currentWsMemento; }
+        }
+
+        private readonly IPerformanceService _performanceService = new PerformanceService();
+
+        public IPerformanceService PerformanceService
+        {
+            get { return _performanceService; }
+        }
+
+        public void RestoreMemento(byte[] data)
+        {
+            HistoryMemento.RestoreFromByte(data);
+        }
     }
 }
