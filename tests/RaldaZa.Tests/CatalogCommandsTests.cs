@@ -735,34 +735,15 @@ namespace RaldaZa.Tests
             }
             try
             {
-                bool clicked = false;
-                using (var timer = new Timer { Interval = 50 })
+                RunBatch(workspace, tree =>
                 {
-                    timer.Tick += (sender, e) =>
-                    {
-                        // The confirmation is answered Yes.
-                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-                        Button yes = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
-                        if (yes != null)
-                            yes.PerformClick();
-                        BatchSetCsForm form = Application.OpenForms.OfType<BatchSetCsForm>().FirstOrDefault(f => f.Visible);
-                        if (form == null || clicked)
-                            return;
-                        clicked = true;
-                        TreeView tree = form.Controls.OfType<TreeView>().Single();
-                        // 分项B ticked and unticked again is a work with nothing ticked (state 0), which goes; 分项A stays ticked.
-                        TreeNode[] works = tree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).ToArray();
-                        TreeNode workB = works.Single(n => n.Text == "分项B");
-                        workB.Checked = true;
-                        workB.Checked = false;
-                        works.Single(n => n.Text == "分项A").Checked = true;
-                        // Clicked after the tick, so that the timer answers the confirmation the click asks.
-                        form.BeginInvoke(new Action(() => form.Controls.OfType<Button>().Single(b => b.Text == "批量清空目录").PerformClick()));
-                    };
-                    timer.Start();
-                    WorkspaceRunnerTests.Run("目录.批量操作", workspace);
-                }
-                Assert.True(clicked);
+                    // 分项B ticked and unticked again is a work with nothing ticked (state 0), which goes; 分项A stays ticked.
+                    TreeNode[] works = tree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).ToArray();
+                    TreeNode workB = works.Single(n => n.Text == "分项B");
+                    workB.Checked = true;
+                    workB.Checked = false;
+                    works.Single(n => n.Text == "分项A").Checked = true;
+                }, "批量清空目录");
                 var names = new List<string>();
                 workspace.Document.ForEachDescendants(c => names.Add(c.Name));
                 Assert.Equal("单项,土建,分项A,分项A-1,安装", string.Join(",", names));
@@ -811,6 +792,74 @@ namespace RaldaZa.Tests
             Assert.IsType<RaldaZa.QD2013.Model.Fxgc>(added);
             Assert.Equal("类电力", added.Name);
             Assert.Same(added, workspace.ActiveCatalog);
+        }
+
+        /// <summary>
+        /// Runs 目录.批量操作 through the workspace's runner: its window's tree is handed to tick, then the button of that
+        /// text is clicked and the confirmation it asks answered Yes; returns what the runner returned.
+        /// </summary>
+        internal static bool RunBatch(DocumentWorkspace workspace, Action<TreeView> tick, string button)
+        {
+            bool clicked = false, ran;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    Button yes = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                    if (yes != null)
+                        yes.PerformClick();
+                    BatchSetCsForm form = Application.OpenForms.OfType<BatchSetCsForm>().FirstOrDefault(f => f.Visible);
+                    if (form == null || clicked)
+                        return;
+                    clicked = true;
+                    tick(form.Controls.OfType<TreeView>().Single());
+                    // Clicked after the tick, so that the timer answers the confirmation the click asks.
+                    form.BeginInvoke(new Action(() => form.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick()));
+                };
+                timer.Start();
+                ran = WorkspaceRunnerTests.Run("目录.批量操作", workspace);
+            }
+            Assert.True(clicked);
+            return ran;
+        }
+
+        [Fact]
+        public void CatalogBatch_DeleteCatalogs_TakesOutTheUnselectedCatalogsAsOneStep_ThatUndoPutsBackInTheirPlaces()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            GcCatalog single = GetParentOf(workspace, unit);
+            single.Name = "单项";
+            single.Add().Name = "空";
+            GcCatalog other = single.Add();
+            other.Name = "安装";
+            ProjectCalculationTests.Item(unit, "010101001001", 1, 1);
+            ProjectCalculationTests.Item(other, "030101001001", 1, 1);
+            int steps = workspace.History.UndoStack.Count;
+            try
+            {
+                // No catalog of the window is selected: those with content go, the empty one (not listed) stays.
+                Assert.True(RunBatch(workspace, tree => { }, "批量删除目录"));
+                Assert.Equal(new[] { "空" }, single.GetCatalogs().Cast<GcCatalog>().Select(c => c.Name));
+                Assert.Equal(steps + 1, workspace.History.UndoStack.Count);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { "土建", "空", "安装" }, single.GetCatalogs().Cast<GcCatalog>().Select(c => c.Name));
+                Assert.Same(unit, Find(workspace, "土建"));
+                Assert.Equal("030101001001", Find(workspace, "安装").XmItems.Cast<XmItem>().Single().BH);
+                Assert.Equal(steps, workspace.History.UndoStack.Count);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        private static GcCatalog GetParentOf(IDocumentWorkspace workspace, GcCatalog catalog)
+        {
+            GcCatalog parent = null;
+            workspace.Document.ForEachDescendants(c => { if (c.GetCatalogs().Cast<GcCatalog>().Contains(catalog)) parent = c; });
+            return parent;
         }
     }
 }

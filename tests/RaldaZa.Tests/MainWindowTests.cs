@@ -627,5 +627,38 @@ namespace RaldaZa.Tests
                     ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void CloseCommand_AsTheProgramRunsIt_ChecksTheActiveChangedProject_AndKeepsItOpenWhileItsCheckFails()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            wall.MC = "";
+            try
+            {
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
+                workspace.ShowArea("分部分项");
+                workspace.Document.DirtyFlags.Dirty = true;
+                Assert.Same(workspace, app.GetActiveDocumentWorkspace());
+                Assert.NotNull(workspace.ActiveExpansionView);
+                ProjectFileJobsTests.AppCommand("工程.关闭").PerformAction(app);
+                Application.DoEvents();
+                Assert.Contains(workspace, app.Cast<IDocumentWorkspace>());
+                Assert.Equal(new[] { "010401003001 : 清单名称为空" }, CheckErrorsShown());
+
+                wall.MC = "实心砖墙";
+                ProjectFileJobsTests.AppCommand("工程.关闭").PerformAction(app);
+                Application.DoEvents();
+                Assert.Null(workspace.Document);
+                Assert.Null(CheckErrorsShown());
+            }
+            finally
+            {
+                RaldaZa.QD2013.QdViewShare.Check.QPF.CheckFinished();
+                if (workspace.Document != null)
+                    ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

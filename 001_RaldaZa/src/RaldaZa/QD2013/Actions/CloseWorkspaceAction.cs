@@ -34,8 +34,9 @@ namespace RaldaZa.QD2013.Actions
         #region implementIAutoCheck
 
         /// <summary>
-        /// Defaults to false, in which case NeedCheck returns false and closing never starts a
-        /// check.
+        /// Whether this close checks a changed project first (NeedCheck): set for 工程.关闭 as the
+        /// program runs it on the active project; false for a given workspace (a window already
+        /// closing, 工程.关闭全部), which closes without the check.
         /// </summary>
         public bool _needCheck = false;
 
@@ -154,11 +155,11 @@ namespace RaldaZa.QD2013.Actions
         }
 
         /// <summary>
-        /// Closes whichever document workspace is active when PerformAction runs.
+        /// Closes whichever document workspace is active when PerformAction runs, after its check.
         /// </summary>
         public CloseWorkspaceAction()
         {
-            
+            _needCheck = true;
         }
 
         /// <param name="closeMe"></param>

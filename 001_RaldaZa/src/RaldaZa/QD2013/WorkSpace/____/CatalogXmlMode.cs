@@ -68,8 +68,8 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
 		}
 
 		/// <summary>
-		/// The undo record the batch settings register before they remove catalogs; the workspace's
-		/// runner keeps it when the command returns (here it is held for the command to hand on).
+		/// The undo record the batch settings register before they remove catalogs; the command hands it
+		/// to the workspace's runner, which keeps it as the step 工程.撤销 takes back.
 		/// </summary>
 		public void AddHistoryMemento(IHistoryMemento memento)
 		{
@@ -85,6 +85,32 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
 		public void Save()
 		{
 			Save(document);
+		}
+
+		/// <summary>
+		/// Puts back into the catalog above it, at its element's place, every catalog whose element is
+		/// again under its parent's element (the undo of Save).
+		/// </summary>
+		public void Restore()
+		{
+			Restore(document, Catalogs);
+		}
+
+		private void Restore(GcCatalog parent, XmlElement parentElement)
+		{
+			IGcCatalogList list = parent.GetCatalogs();
+			int index = 0;
+			foreach (XmlElement element in parentElement.SelectNodes("myCatalog"))
+			{
+				GcCatalog child = catalogs[element];
+				if (!list.Contains(child))
+				{
+					list.Insert(index, child);
+					child.SetOwner(list);
+				}
+				index = list.IndexOf(child) + 1;
+				Restore(child, element);
+			}
 		}
 
 		private static void Save(GcCatalog parent)
@@ -146,21 +172,24 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
 
 	/// <summary>
 	/// 撤销删除目录: the undo record of the batch settings; it keeps the catalog elements select takes
-	/// (with their places) and, undone, puts back those removed.
+	/// (with their places) and, undone, puts back those removed and their catalogs into the project.
 	/// </summary>
 	public class 撤销删除目录 : SingleCmdMemento
 	{
 		public 撤销删除目录(XmlElement root, Func<XmlElement, bool> select, Func<XmlElement, bool> font, Func<XmlElement, bool> material, Func<XmlElement, bool> machine)
 		{
-			var kept = new List<KeyValuePair<XmlElement, XmlNode>>();
+			var kept = new List<Tuple<XmlElement, XmlNode, XmlNode>>();
 			foreach (XmlElement element in root.SelectNodes(".//*"))
 				if (select(element))
-					kept.Add(new KeyValuePair<XmlElement, XmlNode>(element, element.ParentNode));
+					kept.Add(Tuple.Create(element, element.ParentNode, element.NextSibling));
 			UndoAction = (workspace, h) =>
 			{
-				foreach (var pair in kept)
-					if (pair.Key.ParentNode == null)
-						pair.Value.AppendChild(pair.Key);
+				// Later places first, so the sibling each element went before is back already.
+				for (int i = kept.Count - 1; i >= 0; i--)
+					if (kept[i].Item1.ParentNode == null)
+						kept[i].Item2.InsertBefore(kept[i].Item1, kept[i].Item3);
+				workspace.PricingMode().Restore();
+				workspace.UpdateWorkSpace(h);
 			};
 		}
 	}
