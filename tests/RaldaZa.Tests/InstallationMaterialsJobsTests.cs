@@ -361,5 +361,60 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void UpdatePrefabDataCommand_LoadedTableAndOk_SetTheListsCountsFromTheWorkbook_AndUndoPutsThemBack()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            PageOfPipes(out workspace, out pipe);
+            string path = MainForm.Singleton.ProgramSetting.ZpsConfigPath;
+            try
+            {
+                var book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+                foreach (string name in new[] { "清单项目", "定额编号" })
+                {
+                    NPOI.SS.UserModel.ISheet sheet = book.CreateSheet(name);
+                    object[][] rows = { new object[] { "清单编码", "增减配数量" }, new object[] { "QB-1", 3.0 }, new object[] { "QB-2", 5.0 } };
+                    for (int i = 0; i < rows.Length; i++)
+                    {
+                        NPOI.SS.UserModel.IRow row = sheet.CreateRow(i);
+                        row.CreateCell(0).SetCellValue(rows[i][0].ToString());
+                        if (rows[i][1] is double)
+                            row.CreateCell(1).SetCellValue((double)rows[i][1]);
+                        else
+                            row.CreateCell(1).SetCellValue(rows[i][1].ToString());
+                    }
+                }
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+                using (var file = System.IO.File.Create(path))
+                    book.Write(file);
+                Fxgc fxgc = Assert.IsType<Fxgc>(((Dwgc)workspace.ActiveCatalog).Add());
+                var list = new ZpsClItem { XmName = "墙板" };
+                ZpsClItem first = new ZpsClItem { StampCode = "QB-1", SL = 1 }, second = new ZpsClItem { StampCode = "QB-2", SL = 2 };
+                list.ZpsClItems.Add(first);
+                list.ZpsClItems.Add(second);
+                fxgc.ZpsZcItems = new ZpsClList { list };
+                int steps = workspace.History.UndoStack.Count;
+
+                DialogJobsTests.RunAnswered<UpdateZcForm>(() => WorkspaceRunnerTests.Run("装材汇总.更新装配数据", workspace), form =>
+                {
+                    // 数据表 chosen, 加载, then 确定.
+                    ((ComboBox)form.Controls.Find("cbbTabs", true).Single()).SelectedIndex = 0;
+                    ((Button)form.Controls.Find("button1", true).Single()).PerformClick();
+                    ((Button)form.Controls.Find("btnOk", true).Single()).PerformClick();
+                });
+
+                Assert.Equal(new[] { 3.0, 5.0 }, new[] { first.SL, second.SL });
+                Assert.Equal(steps + 1, workspace.History.UndoStack.Count);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { 1.0, 2.0 }, new[] { first.SL, second.SL });
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -1111,12 +1111,13 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// The catalog the row's list stands in (the row's parent).
+        /// The catalog of rows the row stands in: a row's list (its parent row), a list itself (the
+        /// entry the update's OK hands on).
         /// </summary>
         [XmlIgnore]
         public object DataZpsCatalog
         {
-            get { return Parent; }
+            get { return Parent as ZpsClItem ?? this; }
         }
 
         /// <summary>

@@ -478,8 +478,12 @@ namespace RaldaZa.QD2013.装材汇总
         {
         }
 
+        /// <summary>
+        /// The table chosen is loaded from the workbook (its header tables and rows).
+        /// </summary>
         private void cbbTabs_SelectedIndexChanged(object sender, EventArgs e)
         {
+            LoadExcelFile(cbbTabs.Text);
         }
 
         /// <summary>

@@ -164,6 +164,9 @@ namespace RaldaZa.QD2013.装材汇总
         public ZpsHeaderLists(int index)
         {
             _index = index;
+            // The workbook's two header tables, empty until read.
+            this[3] = new List<string>();
+            this[18] = new List<string>();
         }
 
         public new IEnumerator<DataClass> GetEnumerator()
@@ -197,7 +200,8 @@ namespace RaldaZa.QD2013.装材汇总
     }
 
     /// <summary>
-    /// The update's step on a list's rows: their quantities as they were, put back by undo.
+    /// The update's step on a list's rows: each row whose stamp code is a workbook row's 清单编码 takes
+    /// that row's 增减配数量 as its quantity; their quantities as they were, put back by undo.
     /// </summary>
     public class SetClItemCountMemento : HistoryMemento
     {
@@ -207,6 +211,14 @@ namespace RaldaZa.QD2013.装材汇总
             : base("装配数据更新")
         {
             _counts = list == null ? new List<Tuple<ZpsClItem, double>>() : list.ZpsClItems.Cast<ZpsClItem>().Select(p => Tuple.Create(p, p.SL)).ToList();
+            foreach (Tuple<ZpsClItem, double> count in _counts)
+            {
+                string value;
+                double sl;
+                Dictionary<string, string> row = FxgcItemsReplacer.Rows.LastOrDefault(p => p.TryGetValue("清单编码", out value) && value == count.Item1.StampCode);
+                if (row != null && row.TryGetValue("增减配数量", out value) && double.TryParse(value, out sl))
+                    count.Item1.SL = sl;
+            }
         }
 
         protected override IHistoryMemento OnUndo()
