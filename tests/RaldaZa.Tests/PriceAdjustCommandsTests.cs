@@ -181,5 +181,35 @@ namespace RaldaZa.Tests
             Assert.Equal(new[] { 450.0, 50.0, 60.0 }, Prices(wall, floor));
             Assert.False(workspace.Document.DirtyFlags.Dirty);
         }
+
+        [Fact]
+        public void OneClickAdjust_DroppingAFactorAbove3_OffersTheLog_AndLeavesThePrices()
+        {
+            XmItem wall, floor;
+            DocumentWorkspace workspace = Project(out wall, out floor);
+            workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
+            string log = null;
+            RunTyped("工程.一键调价", workspace, form =>
+            {
+                if (form is RaldaZa.QD2013.WorkSpace.Forms.AdjustConfirmForm)
+                {
+                    Button cancel = (Button)form.Controls.Find("btnNo", true).Single();
+                    if (cancel.Enabled && log == null)
+                        form.BeginInvoke(new MethodInvoker(cancel.PerformClick));
+                    return true;
+                }
+                if (form is RaldaZa.QD2013.WorkSpace.Forms.LogExtractionForm)
+                {
+                    log = form.Controls.Find("txtLog", true).Single().Text;
+                    form.Close();
+                    return true;
+                }
+                return false;
+            }, "28740");
+
+            Assert.Equal("一键调价：当前金额 2874，调整到 28740，调整系数 10", log);
+            Assert.Equal(new[] { 450.0, 50.0, 60.0 }, Prices(wall, floor));
+            Assert.False(workspace.Document.DirtyFlags.Dirty);
+        }
     }
 }

@@ -15,7 +15,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 
         public LogExtractionForm(string log)
         {
-            txtLog = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Top, Height = 260, Text = log ?? "" };
+            txtLog = new TextBox { Name = "txtLog", Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Top, Height = 260, Text = log ?? "" };
             btnSave = new Button { Text = "保存日志", Left = 250, Top = 270, Width = 80 };
             btnClose = new Button { Text = "关闭", Left = 340, Top = 270, Width = 80, DialogResult = DialogResult.Cancel };
             btnSave.Click += btnSave_Click;
