@@ -25,7 +25,7 @@ namespace RaldaZa.Tests
             return path;
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+        internal static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
         {
             foreach (Control child in control.Controls)
             {

@@ -16,5 +16,14 @@ namespace RaldaZa.QdParametric
         public override int Index => 2215;
         public override int Type => 2215;
         public override string Name => "德除发票";
+
+        /// <summary>
+        /// 所属清单的编码、主材编号及存入的定额
+        /// </summary>
+        public string Qdbh { get; set; }
+
+        public string ClBh { get; set; }
+
+        public Ration Ration { get; set; }
     }
 }

@@ -18,5 +18,10 @@ namespace RaldaZa.QdParametric
 
             return bj;
         }
+
+        /// <summary>
+        /// 所属清单的编码
+        /// </summary>
+        public string Qdbh { get; set; }
     }
 }

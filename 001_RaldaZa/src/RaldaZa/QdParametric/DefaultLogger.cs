@@ -11,5 +11,15 @@ namespace RaldaZa.QdParametric
         {
             MessageBox.Show(message,"caldelix",MessageBoxButtons.OK);
         }
+
+        public void Info(string message)
+        {
+            System.Diagnostics.Debug.WriteLine(message);
+        }
+
+        public void Error(string message)
+        {
+            Log(message);
+        }
     }
 }

@@ -118,7 +118,7 @@ namespace RaldaZa.QdParametric
 
                 // 排序，最频繁5
                 var zcs = (from x in context.ZcList
-                           orderby freqs.Where(xx => xx.SrcBh == x.Clbh).Select(xx => xx.Sl).FirstOrDefault() descending
+                           orderby freqs.Where(xx => xx.SrcBh == x.ClBh).Select(xx => xx.Sl).FirstOrDefault() descending
                            select x).ToList();
 
                 // 不足则补充
@@ -128,12 +128,12 @@ namespace RaldaZa.QdParametric
                     var current = 0;
                     foreach (var item in freqs)
                     {
-                        if (zcs.Any(x => x.Clbh == item.SrcBh))
+                        if (zcs.Any(x => x.ClBh == item.SrcBh))
                         {
                             continue;
                         }
 
-                        var cl = _hsStore.TzclList.FirstOrDefault(x => x.Clbh == item.SrcBh && x.Qdbh == context.Qdbh);
+                        var cl = _hsStore.TzclList.FirstOrDefault(x => x.ClBh == item.SrcBh && x.Qdbh == context.Qdbh);
                         if (cl != null)
                         {
                             zcs.Add(cl);

@@ -46,5 +46,12 @@ namespace RaldaZa.QdParametric
             // Shows the group name, so items of the same kind display alike.
             return Name;
         }
+
+        /// <summary>
+        /// 换算项的位置（Seq 1 为主材）
+        /// </summary>
+        public HsCoOrdinate CoOrdinate { get; set; } = new HsCoOrdinate();
+
+        public HsDisplayType DisplayType { get; set; }
     }
 }

@@ -6,6 +6,10 @@ namespace RaldaZa.QdParametric
     public interface IQdLogger
     {
         void Log(string message);
+
+        void Info(string message);
+
+        void Error(string message);
     }
 
     /// <summary>

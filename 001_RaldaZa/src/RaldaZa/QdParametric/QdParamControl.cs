@@ -150,7 +150,7 @@ namespace RaldaZa.QdParametric
                 return;
             this.Manager.SetRecommendedQd(e.Component);
             this.rationGuideControl1.GoNext();
-            OnComponentsApplied(new ComponentsAppliedEventArgs() { Qd_Id = e.Component.Id });
+            OnComponentsApplied(new ComponentsAppliedEventArgs() { Qd_Id = e.Component.Id.ToString() });
         }
 
         //单击应用按钮时触发

@@ -67,6 +67,8 @@ namespace RaldaZa.QdParametric {
 
             services.AddSingleton<IListingPropertyStore, SqliteListingPropertyStore>();
 
+            services.AddSingleton<IRationRuleStore, SqliteRationRuleStore>();
+
 
             services.AddSingleton<IHsStore, SqliteHsStore>();
 
@@ -320,5 +322,76 @@ namespace RaldaZa.QdParametric {
         }
         string[] simdwarr = { "天", "厂家" };
         string[] simdwarr2 = { "米", "套", "套/个", "个", "座" };
+
+        QdPair currentQdPair;
+
+        /// <summary>
+        /// 当前清单及其部件
+        /// </summary>
+        public QdPair CurrentQdPair { get => this.currentQdPair; set => this.currentQdPair = value; }
+
+        /// <summary>
+        /// Makes the bill item the current one: its features (AnalyzeQdtz) and its components
+        /// (AnalyzeQd; none while no specialty is selected).
+        /// </summary>
+        public QdPair SetCurrentQd(string specialty, string qdbh, string qdmc, string qddw, string qdtz) {
+            string qdybh = qdbh != null && qdbh.Length > 9 ? qdbh.Substring(0, 9) : qdbh;
+            var qd = new QdInfo { Tzjbr_Code = qdbh, Name = qdmc, Unit = qddw, Tz = qdtz, Features = new List<QdFeature>() };
+            if (!string.IsNullOrEmpty(qdtz)) {
+                var props = this.AnalyzeQdtz(qdybh, qdtz);
+                if (props != null)
+                    qd.Features = props.Select(x => new QdFeature { Name = x.Key, CodeName = x.Value }).ToList();
+            }
+            var components = this.HsService.GetSelected(specialty) == null
+                ? new List<QdComponent>()
+                : this.AnalyzeQd(specialty, qdbh, qdybh, qdmc, qddw, qdtz);
+            this.currentQdPair = new QdPair { SourceQd = qd, TargetQd = qd, Components = components };
+            return this.currentQdPair;
+        }
+
+        /// <summary>
+        /// The rations recommended for a component: its own, with its quantity factor and how often
+        /// its main material is used.
+        /// </summary>
+        public List<RationItemModel> GetRecommendItems(QdComponent component) {
+            var items = new List<RationItemModel>();
+            if (component.Ration != null) {
+                items.Add(new RationItemModel {
+                    Ration = component.Ration,
+                    GclExpr = component.GCLDWXS,
+                    ZcFreq = this.GetZcFreq(component.Tzjbr_Code, component.BH),
+                    HsItems = new List<HsBase>(),
+                });
+            }
+            return items;
+        }
+
+        /// <summary>
+        /// The component the user applied to the current bill item.
+        /// </summary>
+        public void SetRecommendedQd(QdComponent component) {
+            if (this.currentQdPair != null)
+                this.currentQdPair.RecommendedQd = component;
+        }
+
+        /// <summary>
+        /// The value of a quantity expression over the bill item's properties (a property that reads
+        /// as a number stands for it); 0 when it can't be evaluated.
+        /// </summary>
+        double GetExpValue(string exp, Dictionary<string, string> props) {
+            var expression = new NCalc.Expression { Expression = exp };
+            expression.EvaluateParameter += (name, args) => {
+                string value;
+                double number;
+                if (props != null && props.TryGetValue(name, out value) && double.TryParse(value, out number))
+                    args.Result = number;
+            };
+            try {
+                return Convert.ToDouble(expression.Evaluate());
+            } catch (Exception e) {
+                this.Logger.Error($"{exp} : {e.Message}");
+                return 0;
+            }
+        }
     }
 }

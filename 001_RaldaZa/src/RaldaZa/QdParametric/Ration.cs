@@ -52,5 +52,30 @@ namespace RaldaZa.QdParametric
         public override string ToString() {
             return $"{this.BH} {this.MC}";
         }
+
+        public int Id { get; set; }
+
+        /// <summary>
+        /// 所属清单的编码
+        /// </summary>
+        public string Qdbh { get; set; }
+
+        /// <summary>
+        /// 定额编号（同 BH）
+        /// </summary>
+        public string Debh { get => this.bh; set => this.bh = value; }
+
+        /// <summary>
+        /// 主材编号
+        /// </summary>
+        public string Clbh { get; set; }
+
+        /// <summary>
+        /// 显示的编码：编号及名称
+        /// </summary>
+        public string DisplayCode
+        {
+            get { return this.ToString(); }
+        }
     }
 }

@@ -134,6 +134,9 @@ namespace RaldaZa.QdParametric
         public void RefreshView(bool restore)
         {
             // Rebuilds all items; the restore flag is not read here.
+            // The components are the current bill item's, as the manager analysed them.
+            if (this.Manager != null && this.Manager.CurrentQdPair != null)
+                this._components = this.Manager.CurrentQdPair.Components;
             this.__items.Clear();
             // Only components from the three listed data sources get an item. Any others stay in
             // _components but are not shown.

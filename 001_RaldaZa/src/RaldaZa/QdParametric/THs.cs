@@ -35,5 +35,7 @@ namespace RaldaZa.QdParametric
                 return 1;
             }
         }
+
+        public string DeMc { get; set; }
     }
 }

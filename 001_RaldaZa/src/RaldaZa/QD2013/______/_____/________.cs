@@ -7,6 +7,8 @@ using RaldaZa.QD2013.QDCommon;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using RaldaZa.QD2013.清单定额导航.Base;
+using RaldaZa.QdParametric;
+using System.Linq;
 
 namespace RaldaZa.QD2013.清单定额导航.新清单指引
 {
@@ -57,12 +59,38 @@ namespace RaldaZa.QD2013.清单定额导航.新清单指引
         }
         public void ChangeQdx(XmItem qd)
         {
+            // The bill item's features and the rations its guide recommends (清单参数库), shown in the
+            // bill-parameter panes; the manager is made when the first bill item comes.
+            if (qd == null)
+                return;
+            if (_manager == null)
+            {
+                _manager = QdParamManager.CreateBuilder().Build();
+                qdParamControl1.Init(_manager);
+                qdtzControl1.Manager = _manager;
+            }
+            _manager.SetCurrentQd("", qd.BH, qd.MC, qd.DW, qd.ContentFeatrues);
+            qdtzControl1.OnQdtzChanged();
+            qdParamControl1.OnQdChanged();
+        }
+
+        /// <summary>
+        /// The bill-parameter manager of the pane.
+        /// </summary>
+        private QdParamManager _manager;
+
+        /// <summary>
+        /// The recommended rations of the current bill item (清单指引).
+        /// </summary>
+        public List<WorkContentItemModel> GuideItems
+        {
+            get { return qdParamControl1.Items.ToList(); }
         }
         #endregion
         #region 窗体关闭事件
         /// <summary>
-        /// InitializeComponent here creates nothing, so components stays null and only the base
-        /// form is disposed.
+        /// InitializeComponent makes no container, so components stays null; the panes go with the
+        /// form's controls.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
@@ -75,9 +103,25 @@ namespace RaldaZa.QD2013.清单定额导航.新清单指引
 
         #region 窗体控件设计器安排
         private System.ComponentModel.IContainer components;
+        private QdtzControl qdtzControl1;
+        private QdParamControl qdParamControl1;
 
+        /// <summary>
+        /// The bill item's features (qdtzControl1) over the recommended rations (qdParamControl1),
+        /// at the right of the pane.
+        /// </summary>
         private void InitializeComponent()
         {
+            this.qdtzControl1 = new QdtzControl();
+            this.qdParamControl1 = new QdParamControl();
+            this.SuspendLayout();
+            this.qdtzControl1.Dock = DockStyle.Top;
+            this.qdtzControl1.Name = "qdtzControl1";
+            this.qdParamControl1.Dock = DockStyle.Right;
+            this.qdParamControl1.Name = "qdParamControl1";
+            this.Controls.Add(this.qdParamControl1);
+            this.Controls.Add(this.qdtzControl1);
+            this.ResumeLayout(false);
         }
 
         #endregion
