@@ -11,8 +11,8 @@ using Xunit;
 namespace RaldaZa.Tests
 {
     /// <summary>
-    /// The bill-parameter panes (清单特征, 清单指引) of the bill view's 新清单指引 pane, over a bill
-    /// parameter library (SQLite) made for the test.
+    /// The bill-parameter panes (清单特征, 清单指引) of the bill view's 新清单指引 pane, which follow the
+    /// active bill item, over a bill parameter library (SQLite) made for the test.
     /// </summary>
     public class BillParameterTests
     {
@@ -29,25 +29,36 @@ namespace RaldaZa.Tests
                 store.Insert("010401003001", "0401035", new Ration { MC = "M7.5水泥砂浆砖墙", DW = "10m3", DJ = 3350 });
                 store.Insert("011101001001", "1101001", new Ration { MC = "水泥砂浆找平层", DW = "100m2", DJ = 1500 });
                 QdParamDb.Execute("INSERT INTO GclXs (Qdybh, Debh, Xs) VALUES ('010401003', '0401031', 0.1)");
+                QdParamDb.Execute("INSERT INTO ListingProperties (QdybhKey, QDBH, Name, Value, Exp) VALUES ('010401003', '010401003001', '砂浆强度', 'M5', '砂浆强度')");
 
-                // A project in a workspace of the main window, its 单位1 open in the bill view.
-                DocumentWorkspace project = WorkspaceRunnerTests.NewWorkspace();
-                var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", DW = "m3", SL = 12 };
-                CatalogCommandsTests.Find(project, "分项1").XmItems.Add(wall);
-                DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
-                workspace.Document = project.Document;
-                workspace.ActiveCatalog = CatalogCommandsTests.Find(project, "单位1");
-                workspace.ShowArea("分部分项");
-                var bar = WorkspaceFormsTests.Descendants((Control)workspace.ActiveExpansionView).OfType<NavigationBar>().Single(b => b.Text == "新清单指引");
-                var pane = (RaldaZa.QD2013.清单定额导航.新清单指引.NewQdzyForm)bar.Views.Single();
+                // The bill view shows the wall focused: the pane follows the active bill item.
+                var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", DW = "m3", SL = 12, ContentFeatrues = "M5水泥砂浆" };
+                DocumentWorkspace workspace = null;
+                try
+                {
+                    BillQuantityCommandsTests.BillOf(out workspace, wall);
+                    var bar = WorkspaceFormsTests.Descendants((Control)workspace.ActiveExpansionView).OfType<NavigationBar>().Single(b => b.Text == "新清单指引");
+                    var pane = (RaldaZa.QD2013.清单定额导航.新清单指引.NewQdzyForm)bar.Views.Single();
 
-                pane.ChangeQdx(wall);
+                    // The two rations of 010401003 in the library's order, each recommended as itself.
+                    Assert.Equal(new[] { "0401031 M5水泥砂浆砖墙", "0401035 M7.5水泥砂浆砖墙" }, pane.GuideItems.Select(item => item.Name).ToArray());
+                    Assert.Equal("0401031", pane.GuideItems[0].RecommendItems.Single().Ration.BH);
+                    Assert.Equal("0.1", pane.GuideItems[0].RecommendItems.Single().GclExpr);
+                    // The bill item's code and the feature the library's property reads from its text.
+                    var boxes = WorkspaceFormsTests.Descendants(pane).OfType<TextBox>().ToList();
+                    Assert.Equal("010401003001", boxes.Single(box => box.Name == "txtQdTz").Text);
+                    Assert.Equal("砂浆强度:M5水泥砂浆", boxes.Single(box => box.Name == "txtDeTz").Text);
 
-                // The two rations of 010401003 in the library's order, each recommended as itself.
-                Assert.Equal(new[] { "0401031 M5水泥砂浆砖墙", "0401035 M7.5水泥砂浆砖墙" }, pane.GuideItems.Select(item => item.Name).ToArray());
-                Assert.Equal("0401031", pane.GuideItems[0].RecommendItems.Single().Ration.BH);
-                Assert.Equal("0.1", pane.GuideItems[0].RecommendItems.Single().GclExpr);
-                Assert.Equal("010401003001", WorkspaceFormsTests.Descendants(pane).OfType<TextBox>().Single(box => box.Name == "txtQdTz").Text);
+                    // The second work content's ration chosen, 应用 (the button's Apply) puts it under the wall.
+                    pane.GuideItems[1].SelectedItem = pane.GuideItems[1].RecommendItems.Single();
+                    WorkspaceFormsTests.Descendants(pane).OfType<QdParamControl>().Single().Apply();
+                    Assert.Equal(new[] { "0401035" }, wall.XmItems.Cast<XmItem>().Select(item => item.BH).ToArray());
+                }
+                finally
+                {
+                    if (workspace != null)
+                        ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+                }
             }
             finally
             {

@@ -18,7 +18,7 @@ namespace RaldaZa.Tests
     /// </summary>
     public class BillQuantityCommandsTests
     {
-        private static CalculateDetailView BillOf(out DocumentWorkspace workspace, params XmItem[] items)
+        internal static CalculateDetailView BillOf(out DocumentWorkspace workspace, params XmItem[] items)
         {
             var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
             GcCatalog unit = document.Add();

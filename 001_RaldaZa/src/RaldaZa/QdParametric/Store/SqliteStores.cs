@@ -7,7 +7,7 @@ using System.Linq;
 namespace RaldaZa.QdParametric
 {
     /// <summary>
-    /// 清单参数库：一个 SQLite 文件（默认 SystemData\QdParam.db），没有时按下列表结构新建（空库）。
+    /// 清单参数库：一个 SQLite 文件（默认 SystemData\QdParam.db）；没有时读不到数据，第一次写入时按下列表结构新建。
     /// </summary>
     public static class QdParamDb
     {
@@ -18,7 +18,7 @@ namespace RaldaZa.QdParametric
 
         private const string Schema =
             "CREATE TABLE IF NOT EXISTS Rations (Qdybh TEXT, Qdbh TEXT, Debh TEXT, Demc TEXT, Dedw TEXT, Dj DOUBLE);" +
-            "CREATE TABLE IF NOT EXISTS ListingProperties (Qdybh TEXT, Name TEXT, Value TEXT, Exp TEXT);" +
+            "CREATE TABLE IF NOT EXISTS ListingProperties (QdybhKey TEXT, QDBH TEXT, Name TEXT, Value TEXT, Exp TEXT);" +
             "CREATE TABLE IF NOT EXISTS WorkContents (Qdybh TEXT, Name TEXT);" +
             "CREATE TABLE IF NOT EXISTS OtherWorkContents (Qdybh TEXT, Name TEXT);" +
             "CREATE TABLE IF NOT EXISTS RationRules (QdybhKey TEXT, WC TEXT, Content TEXT);" +
@@ -52,6 +52,9 @@ namespace RaldaZa.QdParametric
         public static List<T> Query<T>(string sql, Func<SQLiteDataReader, T> read, params object[] parameters)
         {
             var rows = new List<T>();
+            // Without a library there is nothing to read (it is made by the first write).
+            if (!File.Exists(Path))
+                return rows;
             using (var connection = Open())
             using (var command = new SQLiteCommand(sql, connection))
             {
@@ -118,13 +121,13 @@ namespace RaldaZa.QdParametric
     }
 
     /// <summary>
-    /// 清单参数（ListingProperties）
+    /// 清单参数（ListingProperties：按九位清单编码 QdybhKey，所属清单 QDBH）
     /// </summary>
     public class SqliteListingPropertyStore : IListingPropertyStore
     {
         public IEnumerable<ListingProperty> GetProperties(string qdybh)
         {
-            return QdParamDb.Query("SELECT * FROM ListingProperties WHERE Qdybh=@qdybh ORDER BY rowid", Read, "@qdybh", qdybh);
+            return QdParamDb.Query("SELECT * FROM ListingProperties WHERE QdybhKey=@qdybh ORDER BY rowid", Read, "@qdybh", qdybh);
         }
 
         public IEnumerable<ListingProperty> Find(string sqlConditions)

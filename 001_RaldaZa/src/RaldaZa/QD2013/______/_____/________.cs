@@ -42,6 +42,37 @@ namespace RaldaZa.QD2013.清单定额导航.新清单指引
             InitializeComponent();
         }
         #endregion
+        /// <summary>
+        /// Follows the workspace's active bill item from now on.
+        /// </summary>
+        public override void Init(IDocumentWorkspace workspace)
+        {
+            base.Init(workspace);
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.ActiveXmItemChanged += this.Workspace_ActiveXmItemChanged;
+        }
+
+        private void Workspace_ActiveXmItemChanged(object sender, RaldaZa.Framework.Core.EventArgs<XmItem> e)
+        {
+            ChangeQdx(e.Arg);
+        }
+
+        /// <summary>
+        /// The rations applied (the used component's, or each work content's chosen ration for 应用)
+        /// are called into the bill view, which puts a called ration under the active bill item.
+        /// </summary>
+        private void qdParamControl1_ComponentsApplied(object sender, ComponentsAppliedEventArgs e)
+        {
+            if (_manager == null || _manager.CurrentQdPair == null || this.Workspace == null)
+                return;
+            var rations = string.IsNullOrEmpty(e.Qd_Id)
+                ? qdParamControl1.Items.Select(x => x.DesRation)
+                : _manager.CurrentQdPair.Components.Where(x => x.Id.ToString() == e.Qd_Id).Select(x => x.Ration);
+            foreach (Ration ration in rations.Where(x => x != null).ToList())
+                this.Workspace.InvokeData(new InvokeDataObj { Kind = InvokeDataActionKind.Add, Data = new RationData { RationBh = ration.BH, RationMc = ration.MC, RationUnit = ration.DW } });
+        }
+
         protected override IBaseDataNavigation GenerateNavigationView()
         {
             // The view is kept in _nav as well as returned, so this form can reach it later.
@@ -94,6 +125,9 @@ namespace RaldaZa.QD2013.清单定额导航.新清单指引
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
+            if (disposing && documentWorkspace != null)
+                documentWorkspace.ActiveXmItemChanged -= this.Workspace_ActiveXmItemChanged;
             if (disposing && (components != null))
             {
                 if (components != null) { components.Dispose(); }
@@ -119,6 +153,7 @@ namespace RaldaZa.QD2013.清单定额导航.新清单指引
             this.qdtzControl1.Name = "qdtzControl1";
             this.qdParamControl1.Dock = DockStyle.Right;
             this.qdParamControl1.Name = "qdParamControl1";
+            this.qdParamControl1.ComponentsApplied += new ComponentsAppliedEventHandler(this.qdParamControl1_ComponentsApplied);
             this.Controls.Add(this.qdParamControl1);
             this.Controls.Add(this.qdtzControl1);
             this.ResumeLayout(false);
