@@ -131,5 +131,93 @@ namespace RaldaZa.Tests
                 System.IO.File.Delete(checkFile);
             }
         }
+
+        [Fact]
+        public void OtherFeePage_RowMenu_CollapsesAndExpandsItsOwnTree_AndLocatesTheFocusedFeeItem()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = NewProjectWithWall(out wall);
+            try
+            {
+                Assert.True(WorkspaceRunnerTests.Run("工具.费用项调整", workspace));
+                AdjustForm form = Application.OpenForms.OfType<AdjustForm>().Single(f => f.Visible);
+                var pages = (TabControl)form.Controls.Find("tabControlPages", true).Single();
+                pages.SelectedTab = pages.TabPages.Cast<TabPage>().Single(p => p.Text == "其他费");
+                Application.DoEvents();
+
+                var tree = form.GetQTFUserControl(workspace).tlQTF;
+                TreeListNode root = tree.Nodes[0], table = root.Nodes[0];
+                ToolStripItemCollection menu = tree.ContextMenuStrip.Items;
+                ToolStripMenuItem collapse = (ToolStripMenuItem)menu["miCollapse"], expand = (ToolStripMenuItem)menu["miExpand"];
+                collapse.DropDownItems["miCollapseAll"].PerformClick();
+                Assert.False(root.Expanded);
+                expand.DropDownItems["miExpandDWGC"].PerformClick();
+                Assert.True(root.Expanded);
+                Assert.True(table.Expanded);
+                collapse.DropDownItems["miCollapseDWGC"].PerformClick();
+                Assert.True(root.Expanded);
+                Assert.False(table.Expanded);
+
+                // 定位 goes to the focused row's fee item in the project.
+                TreeListNode leaf = table.Nodes[0];
+                tree.FocusedNode = leaf;
+                menu["miFocus"].PerformClick();
+                Element located = workspace.Locations.BackwardStack.Last().Element;
+                Assert.Same(((RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审.FyItemCompareResult)leaf.Tag).Value1, located);
+                Assert.Same(workspace.Document, workspace.ActiveCatalog);
+            }
+            finally
+            {
+                AdjustForm.CloseInstance();
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void DifferenceDocument_ListsTheBillItemWhosePriceDiffersFromTheCheckFile()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string saved = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-check-" + System.Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            string checkFile = System.IO.Path.ChangeExtension(saved, ".kzjxml");
+            string report = System.IO.Path.ChangeExtension(saved, ".txt");
+            XmItem checkWall, wall;
+            DocumentWorkspace check = NewProjectWithWall(out checkWall);
+            ((HLItem)checkWall.HLItems[0]).DJ = 900;
+            check.Calcer.CalcProject(true);
+            using (MainWindowTests.AnswerFileDialog(saved))
+                Assert.True(check.DoSave(false));
+            ProjectFileJobsTests.CloseView(app, check);
+            System.IO.File.Copy(saved, checkFile);
+            DocumentWorkspace workspace = NewProjectWithWall(out wall);
+            try
+            {
+                Assert.True(WorkspaceRunnerTests.Run("工具.费用项调整", workspace));
+                AdjustForm form = Application.OpenForms.OfType<AdjustForm>().Single(f => f.Visible);
+                Application.DoEvents();
+                var import = (ToolStrip)form.Controls.Find("toolStrip1", true).Single();
+                using (MainWindowTests.AnswerFileDialog(checkFile))
+                    import.Items["toolStripButtonKZJWJ"].PerformClick();
+                workspace.Document.DirtyFlags.Dirty = false;
+                using (MainWindowTests.AnswerFileDialog(report))
+                    import.Items["toolStripButtonKSFX"].PerformClick();
+
+                string[] lines = System.IO.File.ReadAllLines(report);
+                Assert.Equal("差异修改文档", lines[0]);
+                int bills = System.Array.IndexOf(lines, "[清单核对]");
+                Assert.StartsWith("010401003001\t实心砖墙\t", lines[bills + 1]);
+                Assert.Equal("[总价措施费]", lines[bills + 2]);
+                // The summary is mended before the document is written: the project is changed.
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                AdjustForm.CloseInstance();
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+                System.IO.File.Delete(saved);
+                System.IO.File.Delete(checkFile);
+                System.IO.File.Delete(report);
+            }
+        }
     }
 }

@@ -712,8 +712,48 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整
             funExsitNoEqual(nodes);
         }
 
+        /// <summary>
+        /// 生成差异修改文档: the cost summary is first mended (DoFixZjhzKzj, then the bill page's
+        /// FixZjhzKzj), then a text document, saved where the user chooses, lists page by page each
+        /// row in which the project and the check file differ.
+        /// </summary>
         void toolStripButtonKSFX_Click(object sender, EventArgs e)
         {
+            using (var sfd = new SaveFileDialog { Filter = "差异修改文档(*.txt)|*.txt", FileName = "差异修改文档" + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") })
+            {
+                if (sfd.ShowDialog(this) != DialogResult.OK) return;
+                this.Cursor = Cursors.WaitCursor;
+                this.DoFixZjhzKzj();
+                this.adjustQDUserControl.FixZjhzKzj();
+                var text = new StringBuilder();
+                text.AppendLine("差异修改文档");
+                text.AppendLine("工程：" + this.doc.Name + "\t核对文件：" + this.KzjXmlPath);
+                text.AppendLine("[清单核对]");
+                foreach (TreeListNode node in this.adjustQDUserControl.tlQDHD.GetNodeList())
+                {
+                    var row = node.Tag as QdItemCompareResult;
+                    if (row != null && row.ResultType != QdItemCompareResultTypes.BladeQDEqual && row.ResultType != QdItemCompareResultTypes.BladeQDNotCompared)
+                        text.AppendLine(row.BH + "\t" + row.MC + "\t" + row.Workload);
+                }
+                text.AppendLine("[总价措施费]");
+                foreach (TreeListNode node in this.adjustZJCSFUserControl.tlZJCSF.GetNodeList())
+                {
+                    var row = this.adjustZJCSFUserControl.tlZJCSF.GetDataRecordByNode(node) as Controllers.ComparedItemMc;
+                    if (row != null && !string.IsNullOrEmpty(row.Result) && row.Result != "相同")
+                        text.AppendLine((row.GCJ_FYXM == null ? row.ZBBH : row.TBBH) + "\t" + (row.GCJ_FYXM == null ? row.ZBMC : row.TBMC) + "\t" + row.Result);
+                }
+                text.AppendLine("[其他费]");
+                foreach (TreeListNode node in this.adjustQTFUserControl.tlQTF.GetNodeList())
+                {
+                    var row = node.Tag as FyItemCompareResult;
+                    if (row != null && row.DiffType != EnmDiffType.Equal)
+                        text.AppendLine(row.Value1.BH + "\t" + row.Value1.MC + "\t" + (row.Value2 == null ? "同比无此项"
+                            : "费率 " + row.Value1.FL + " / " + row.Value2.FL + "\t计算基数 " + row.Value1.JSS + " / " + row.Value2.JSS));
+                }
+                File.WriteAllText(sfd.FileName, text.ToString(), Encoding.UTF8);
+                this.Cursor = Cursors.Default;
+                FormHelper.ProgramStatusBar.WriteText1("生成差异修改文档：" + sfd.FileName, Color.DarkRed);
+            }
         }
 
         /// <summary>

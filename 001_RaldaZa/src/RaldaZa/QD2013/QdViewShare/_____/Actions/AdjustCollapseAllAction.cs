@@ -11,8 +11,8 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
         /// no document data changes.
         /// </summary>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace) {
-            workspace.ActiveExpansionView.AsTreeListView().TreeList.CollapseAll();
-            workspace.ActiveExpansionView.AsTreeListView().TreeList.Refresh();
+            ActivityTreeList.CollapseAll();
+            ActivityTreeList.Refresh();
             return new NullHistoryMemento();
         }
     }

@@ -8,7 +8,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
             // Level-1 nodes are collapsed and the root level is kept expanded. Deeper nodes keep
             // their own state.
             ExpandOrCollapse(1, false);
-            workspace.ActiveExpansionView.AsTreeListView().TreeList.Refresh();
+            ActivityTreeList.Refresh();
             return new NullHistoryMemento();
         }
     }

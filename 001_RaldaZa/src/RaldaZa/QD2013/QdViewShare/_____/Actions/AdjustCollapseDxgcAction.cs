@@ -7,7 +7,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace) {
             // Level-2 nodes are collapsed, and levels 0 and 1 are expanded so they stay visible.
             ExpandOrCollapse(2, false);
-            workspace.ActiveExpansionView.AsTreeListView().TreeList.Refresh();
+            ActivityTreeList.Refresh();
             return new NullHistoryMemento();
         }
     }

@@ -8,8 +8,8 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace) {
             // Expands every level of the current tree view. It returns a NullHistoryMemento
             // because only the view changes.
-            workspace.ActiveExpansionView.AsTreeListView().TreeList.ExpandAll();
-            workspace.ActiveExpansionView.AsTreeListView().TreeList.Refresh();
+            ActivityTreeList.ExpandAll();
+            ActivityTreeList.Refresh();
             return new NullHistoryMemento();
         }
     }

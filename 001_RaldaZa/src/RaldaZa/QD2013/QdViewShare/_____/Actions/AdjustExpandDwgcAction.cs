@@ -7,7 +7,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace) {
             // Level-1 nodes are expanded along with the roots. Deeper nodes keep their own state.
             ExpandOrCollapse(1, true);
-            workspace.ActiveExpansionView.AsTreeListView().TreeList.Refresh();
+            ActivityTreeList.Refresh();
             return new NullHistoryMemento();
         }
     }

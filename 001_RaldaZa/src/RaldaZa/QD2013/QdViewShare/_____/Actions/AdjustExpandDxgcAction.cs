@@ -7,7 +7,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace) {
             // Level-2 nodes are expanded and every level above them is opened.
             ExpandOrCollapse(2, true);
-            workspace.ActiveExpansionView.AsTreeListView().TreeList.Refresh();
+            ActivityTreeList.Refresh();
             return new NullHistoryMemento();
         }
     }

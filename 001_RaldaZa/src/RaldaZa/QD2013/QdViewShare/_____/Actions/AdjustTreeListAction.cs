@@ -2,11 +2,13 @@ using System;
 using System.Windows.Forms;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013.HistoryMementos;
 
 namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
     /// <summary>
-    /// Base class for the tree actions. ExpandOrCollapse works on the ActivityTreeList given at
-    /// construction, not on the current view's tree.
+    /// Base class for the tree actions: each works on the ActivityTreeList given at construction
+    /// (a fee adjustment page's own tree, see PerformOn), or on the active view's tree when the
+    /// command factory makes it.
     /// </summary>
     abstract class AdjustTreeListAction : DocumentWorkspaceAction {
         private cxTreeListPlus _activityTreeList;
@@ -25,6 +27,18 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Actions {
         }
 
         protected string PageName;
+
+        /// <summary>
+        /// Runs the command of type T on a page's own tree: the row menus of the fee adjustment
+        /// pages hand their tree and page name this way.
+        /// </summary>
+        public static IHistoryMemento PerformOn<T>(cxTreeListPlus pageTree, string pageName, IDocumentWorkspace workspace)
+            where T : AdjustTreeListAction, new() {
+            T action = new T();
+            action.ActivityTreeList = pageTree;
+            action.PageName = pageName;
+            return action.PerformAction(workspace);
+        }
 
         protected cxTreeListPlus ActivityTreeList {
             get { return _activityTreeList; }

@@ -75,7 +75,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controllers
                 foreach (var item in table.FindItems(i => true))
                 {
                     var pair = check.FirstOrDefault(x => x.BH == item.BH && !string.IsNullOrEmpty(x.BH)) ?? check.FirstOrDefault(x => x.MC == item.MC);
-                    var result = new FyItemCompareResult(item, pair);
+                    var result = new FyItemCompareResult(item, pair) { TargetGc = workspace.Document };
                     if (pair == null)
                         result.DiffType = _kzjDocument == null ? EnmDiffType.Equal : EnmDiffType.Added;
                     else

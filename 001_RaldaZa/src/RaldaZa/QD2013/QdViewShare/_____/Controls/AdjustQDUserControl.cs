@@ -516,11 +516,16 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
         /// </summary>
         public void FixZjhz()
         {
+            GetController().FixZjhzKzj();
         }
 
-
+        /// <summary>
+        /// Sets the cost summary's lines to the totals of the check's history (第二步), writing the
+        /// project information first when doSetGcDzInfo is set.
+        /// </summary>
         public void FixZjhzKzj(bool doSetGcDzInfo = false)
         {
+            GetController().FixZjhzKzj2(doSetGcDzInfo);
         }
 
 
@@ -694,6 +699,16 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
         /// The page's tree, as the form names it.
         /// </summary>
         public RaldaZa.UIControl.cxTreeListPlus tlQDHD { get { return tlCompareQd; } }
+
+        /// <summary>
+        /// 定位: goes to the focused row's bill item in the project (the document window shows it).
+        /// </summary>
+        private void miFocus_Click(object sender, EventArgs e)
+        {
+            var row = tlCompareQd.FocusedNode == null ? null : tlCompareQd.FocusedNode.Tag as RaldaZa.QD2013.QdViewShare.费用项调整.DataModels.商务评审.QdItemCompareResult;
+            if (row != null && row.Value1 != null)
+                workspace.LocateAction(row.Value1);
+        }
 
         /// <summary>
         /// Ends the edit of the cell being typed in, so its value stands in the tree.
@@ -920,6 +935,14 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
             this.miExpand.DropDownItems.AddRange(new ToolStripItem[] { this.miExpandAll, this.miExpandDXGC, this.miExpandDWGC });
             this.msrZJCSF.Items.AddRange(new ToolStripItem[] { this.miFocus, this.toolStripMenuItem4, this.miCollapse, this.miExpand });
             this.tlCompareQd.ContextMenuStrip = this.msrZJCSF;
+            // The row menu runs the 费用项调整.* commands on this page's own tree.
+            this.miCollapseAll.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustCollapseAllAction>(this.tlCompareQd, "清单核对", this.workspace);
+            this.miCollapseDXGC.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustCollapseDxgcAction>(this.tlCompareQd, "清单核对", this.workspace);
+            this.miCollapseDWGC.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustCollapseDwgcAction>(this.tlCompareQd, "清单核对", this.workspace);
+            this.miExpandAll.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustExpandAllAction>(this.tlCompareQd, "清单核对", this.workspace);
+            this.miExpandDXGC.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustExpandDxgcAction>(this.tlCompareQd, "清单核对", this.workspace);
+            this.miExpandDWGC.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustExpandDwgcAction>(this.tlCompareQd, "清单核对", this.workspace);
+            this.miFocus.Click += new EventHandler(this.miFocus_Click);
             this.treeListBand5 = new DevExpress.XtraTreeList.Columns.TreeListBand();
             this.treeListBand6 = new DevExpress.XtraTreeList.Columns.TreeListBand();
             this.treeListBand7 = new DevExpress.XtraTreeList.Columns.TreeListBand();

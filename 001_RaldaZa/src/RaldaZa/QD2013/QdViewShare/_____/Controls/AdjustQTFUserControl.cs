@@ -507,6 +507,15 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls {
         }
 
         /// <summary>
+        /// 定位: the 费用项调整.定位 command goes to the focused row's fee item.
+        /// </summary>
+        private void miFocus_Click(object sender, EventArgs e) {
+            var focus = new Actions.AdjustFocusAction();
+            focus.PerformAction(workspace);
+            focus.FocusBySelectNode(tlCompare.FocusedNode == null ? null : tlCompare.FocusedNode.Tag as FyItemCompareResult);
+        }
+
+        /// <summary>
         /// Shows the rows again, keeping the items chosen.
         /// </summary>
         public void BindSource() {
@@ -622,6 +631,14 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls {
             this.miExpand.DropDownItems.AddRange(new ToolStripItem[] { this.miExpandAll, this.miExpandDXGC, this.miExpandDWGC });
             this.msrZJCSF.Items.AddRange(new ToolStripItem[] { this.miFocus, this.toolStripMenuItem4, this.miCollapse, this.miExpand });
             this.tlCompare.ContextMenuStrip = this.msrZJCSF;
+            // The row menu runs the 费用项调整.* commands on this page's own tree.
+            this.miCollapseAll.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustCollapseAllAction>(this.tlCompare, "其他费", this.workspace);
+            this.miCollapseDXGC.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustCollapseDxgcAction>(this.tlCompare, "其他费", this.workspace);
+            this.miCollapseDWGC.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustCollapseDwgcAction>(this.tlCompare, "其他费", this.workspace);
+            this.miExpandAll.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustExpandAllAction>(this.tlCompare, "其他费", this.workspace);
+            this.miExpandDXGC.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustExpandDxgcAction>(this.tlCompare, "其他费", this.workspace);
+            this.miExpandDWGC.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustExpandDwgcAction>(this.tlCompare, "其他费", this.workspace);
+            this.miFocus.Click += new EventHandler(this.miFocus_Click);
             this.treeListBand1 = new TreeListBand();
             this.treeListBand2 = new TreeListBand();
             this.treeListBand3 = new TreeListBand();

@@ -329,6 +329,18 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
         }
 
         /// <summary>
+        /// 定位: the 费用项调整.定位 command goes to the focused row's fee item (the project's, else
+        /// the check file's).
+        /// </summary>
+        private void miFocus_Click(object sender, EventArgs e)
+        {
+            var row = tlCompare.FocusedNode == null ? null : tlCompare.GetDataRecordByNode(tlCompare.FocusedNode) as ComparedItemMc;
+            var focus = new Actions.AdjustFocusAction();
+            focus.PerformAction(workspace);
+            focus.FocusBySelectNode(row == null ? null : new FyItemCompareResult(row.GCJ_FYXM, row.KZJMC_FYXM) { TargetGc = workspace.Document });
+        }
+
+        /// <summary>
         /// Shows the rows (each node bound to its row, so a tick is written into the row).
         /// </summary>
         public void BindSource()
@@ -457,6 +469,14 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
             this.miExpand.DropDownItems.AddRange(new ToolStripItem[] { this.miExpandAll, this.miExpandDXGC, this.miExpandDWGC });
             this.msrZJCSF.Items.AddRange(new ToolStripItem[] { this.miFocus, this.toolStripMenuItem4, this.miCollapse, this.miExpand });
             this.tlCompare.ContextMenuStrip = this.msrZJCSF;
+            // The row menu runs the 费用项调整.* commands on this page's own tree.
+            this.miCollapseAll.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustCollapseAllAction>(this.tlCompare, "总价措施费", this.workspace);
+            this.miCollapseDXGC.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustCollapseDxgcAction>(this.tlCompare, "总价措施费", this.workspace);
+            this.miCollapseDWGC.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustCollapseDwgcAction>(this.tlCompare, "总价措施费", this.workspace);
+            this.miExpandAll.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustExpandAllAction>(this.tlCompare, "总价措施费", this.workspace);
+            this.miExpandDXGC.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustExpandDxgcAction>(this.tlCompare, "总价措施费", this.workspace);
+            this.miExpandDWGC.Click += (sender, e) => Actions.AdjustTreeListAction.PerformOn<Actions.AdjustExpandDwgcAction>(this.tlCompare, "总价措施费", this.workspace);
+            this.miFocus.Click += new EventHandler(this.miFocus_Click);
             this.treeListBand1 = new DevExpress.XtraTreeList.Columns.TreeListBand();
             this.treeListBand2 = new DevExpress.XtraTreeList.Columns.TreeListBand();
             this.treeListBand3 = new DevExpress.XtraTreeList.Columns.TreeListBand();
