@@ -1136,5 +1136,45 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
-}
+
+        [Fact]
+        public void PrecisionSettings_SettingTreesShowTheProjectAndItsUnits_AUnitRenamedInItsRowIsTheProjectsOnOk()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            try
+            {
+                var units = new List<GcCatalog>();
+                workspace.Document.ForEachDescendants(c => { if (c is Dwgc) units.Add(c); });
+                string[] before = units.Select(u => u.Name).ToArray();
+                workspace.Document.IsModified = false;
+                GcCatalog[] unifiedRows = null;
+                string[] unitRows = null;
+                RunAnswered(() => ProjectFileJobsTests.AppCommand("精度设置").PerformAction(app), form =>
+                {
+                    Field<TabControl>(form, "tabGclJdSetting").SelectedTab = Field<TabPage>(form, "tpGcl");
+                    RaldaZa.UIControl.cxTreeList unified = Field<RaldaZa.UIControl.cxTreeList>(form, "tlUnifiedItems");
+                    unifiedRows = unified.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => ((PropertySettingsModel.UnifiedFeeType)n.Tag).Catalog).ToArray();
+                    Field<RadioButton>(form, "rbtnDw").Checked = true;
+                    RaldaZa.UIControl.cxTreeList unitTree = Field<RaldaZa.UIControl.cxTreeList>(form, "tlDwItems");
+                    unitRows = unitTree.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetDisplayText("Name")).ToArray();
+                    unitTree.FocusedNode = unitTree.Nodes[0];
+                    unitTree.FocusedColumn = unitTree.Columns["Name"];
+                    unitTree.ShowEditor();
+                    unitTree.ActiveEditor.EditValue = "土建一标段";
+                    unitTree.CloseEditor();
+                    Field<Button>(form, "button1").PerformClick();
+                });
+                // The unified tree's row is the project's own, the unit tree's rows are its unit works.
+                Assert.Equal(new GcCatalog[] { workspace.Document }, unifiedRows);
+                Assert.Equal(before, unitRows);
+                Assert.Equal("土建一标段", units[0].Name);
+                Assert.True(workspace.Document.IsModified);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+    }
 }

@@ -2071,11 +2071,18 @@ namespace RaldaZa.QD2013
         }
 
         /// <summary>
-        /// The project's property settings, held in the window's Tag; null when none are held.
+        /// The project's property settings, held in the window's Tag: made from the project's
+        /// catalogs when none are held for its project; null without a project.
         /// </summary>
         public RaldaZa.QD2013.Model.PropertySettingsModel Property
         {
-            get { return Tag as RaldaZa.QD2013.Model.PropertySettingsModel; }
+            get
+            {
+                var property = Tag as RaldaZa.QD2013.Model.PropertySettingsModel;
+                if ((property == null || property.Document != Document) && Document != null)
+                    Tag = RaldaZa.QD2013.Model.PropertySettingsModel.FromDocument(Document);
+                return Tag as RaldaZa.QD2013.Model.PropertySettingsModel;
+            }
         }
 
         /// <summary>

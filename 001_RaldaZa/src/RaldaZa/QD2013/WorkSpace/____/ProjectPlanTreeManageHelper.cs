@@ -38,14 +38,14 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
         }
 
         /// <summary>
-        /// The name column and the row's setting column (hidden).
+        /// The name column (editable) and the row's setting column (hidden).
         /// </summary>
         protected void AddColumns()
         {
             var tree = _treeList as cxTreeList;
             if (tree == null || tree.Columns[CxTreeListColumnConst.CostItemType] != null)
                 return;
-            tree.AddColumn("名称", "Name", 200, false);
+            tree.AddColumn("名称", "Name", 200, false, true);
             tree.AddColumn("", CxTreeListColumnConst.CostItemType, 0, true);
         }
     }

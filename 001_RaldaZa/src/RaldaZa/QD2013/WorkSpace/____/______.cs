@@ -182,6 +182,8 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
                 return;
 
             this._isReadOnly = _Workspace.IsReadOnly;
+            // The trees read the project's settings from the workspace's Tag.
+            _Workspace.SetProperty(_Workspace.Property);
 
             // Read-only disables the settings panel and every add, delete and restore button.
             if (this._isReadOnly)
@@ -208,6 +210,7 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
             InitBhSetting();
             InitModelSetting();
             LoadAccuracyBoxes();
+            AutoSetRbtnTy();
         }
 
         /// <summary>
@@ -270,6 +273,8 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
 
             this.tlUnifiedItems = tlUnifiedItems;
             this.tlUnifiedItems.WrapZf(this);
+            this.groupBox3.Controls.Add(tlUnifiedItems);
+            tlUnifiedItems.BringToFront();
 
         }
 
@@ -290,6 +295,9 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
             tlDwItems.AddRootNode(unifiedFeeItemTree);
             this.tlDwItems = tlDwItems;
             this.tlDwItems.WrapZf(this);
+            tlDwItems.Dock = DockStyle.Fill;
+            this.groupBox2.Controls.Add(tlDwItems);
+            tlDwItems.BringToFront();
         }
 
 
@@ -311,6 +319,9 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
             tlBhItems.SetNodeValue += DoSetNodeValueEvent;
             tlBhItems.AddRootNode(unifiedFeeItemTree);
             this.tlBhItems = tlBhItems;
+            tlBhItems.Dock = DockStyle.Fill;
+            this.panel4.Controls.Add(tlBhItems);
+            tlBhItems.BringToFront();
 
             // Same value as _isReadOnly, since Init copies it just before building the trees.
             if (this._Workspace.IsReadOnly)
@@ -769,6 +780,7 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
         private System.Windows.Forms.ToolStrip toolStrip3;
         private System.Windows.Forms.ToolStripButton toolStripButton1;
         private System.Windows.Forms.TabPage tpDe;
+        private System.Windows.Forms.TabPage tpGcl;
         private System.Windows.Forms.GroupBox groupBox4;
         private System.Windows.Forms.NumericUpDown numQtxmhj;
         private System.Windows.Forms.Label label9;
@@ -857,6 +869,7 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
             this.toolStrip3 = new System.Windows.Forms.ToolStrip();
             this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
             this.tpDe = new System.Windows.Forms.TabPage();
+            this.tpGcl = new System.Windows.Forms.TabPage { Name = "tpGcl" };
             this.groupBox4 = new System.Windows.Forms.GroupBox();
             this.numQtxmhj = new System.Windows.Forms.NumericUpDown();
             this.label9 = new System.Windows.Forms.Label();
@@ -882,6 +895,7 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
             // 
             this.tabGclJdSetting.Controls.Add(this.tpQd);
             this.tabGclJdSetting.Controls.Add(this.tpDe);
+            this.tabGclJdSetting.Controls.Add(this.tpGcl);
             this.tabGclJdSetting.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabGclJdSetting.Name = "tabGclJdSetting";
             this.tabGclJdSetting.SelectedIndexChanged += new System.EventHandler(this.tabGclJdSetting_SelectedIndexChanged);
@@ -1019,6 +1033,43 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
                 this.groupBox4.Controls.Add(deLabels[i]);
                 this.groupBox4.Controls.Add(deBoxes[i]);
             }
+            // 
+            // the settings page (tpGcl): 统一, 单位 and 标 choose the tree shown; the unified and unit
+            // trees stand in their group boxes, the bid tree behind them (Init puts the trees in)
+            // 
+            this.tpGcl.Text = "工程设置";
+            this.pnlGclSetting.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel5.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel5.Height = 28;
+            this.rbtnTy.Text = "统一设置";
+            this.rbtnTy.SetBounds(8, 4, 80, 21);
+            this.rbtnDw.Text = "单位设置";
+            this.rbtnDw.SetBounds(96, 4, 80, 21);
+            this.rbtnBh.Text = "标设置";
+            this.rbtnBh.SetBounds(184, 4, 80, 21);
+            this.panel5.Controls.AddRange(new System.Windows.Forms.Control[] { this.rbtnTy, this.rbtnDw, this.rbtnBh });
+            this.groupBox3.Text = "统一设置";
+            this.groupBox3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBox2.Text = "单位设置";
+            this.groupBox2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel4.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.btnTyHf.Text = "恢复默认";
+            this.btnAddDw.Text = "添加";
+            this.btnDeleteDw.Text = "删除";
+            this.btnDwHf.Text = "恢复默认";
+            this.btnAddBh.Text = "添加";
+            this.btnDeleteBh.Text = "删除";
+            this.btnBhHf.Text = "恢复默认";
+            this.toolStrip5.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.toolStrip6.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.groupBox3.Controls.Add(this.toolStrip1);
+            this.groupBox2.Controls.Add(this.toolStrip5);
+            this.panel4.Controls.Add(this.toolStrip6);
+            this.pnlGclSetting.Controls.Add(this.groupBox3);
+            this.pnlGclSetting.Controls.Add(this.groupBox2);
+            this.pnlGclSetting.Controls.Add(this.panel4);
+            this.pnlGclSetting.Controls.Add(this.panel5);
+            this.tpGcl.Controls.Add(this.pnlGclSetting);
             this.checkBox1.Text = "主材单价不取整";
             this.checkBox1.SetBounds(190, 54, 140, 21);
             this.groupBox4.Controls.Add(this.checkBox1);
