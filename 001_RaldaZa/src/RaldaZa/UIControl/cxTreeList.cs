@@ -513,6 +513,9 @@ namespace RaldaZa.UIControl
         {
             TreeListNode node = AppendNode(null, parentNode);
             node.Tag = busObj;
+            // A setting tree's row-setting column holds the row itself (CxTreeListColumnConst).
+            if (Columns[CxTreeListColumnConst.CostItemType] != null)
+                node.SetValue(CxTreeListColumnConst.CostItemType, busObj);
             return node;
         }
 
