@@ -1,13 +1,17 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraSpreadsheet;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.Analyze;
 using Xunit;
 
 namespace RaldaZa.Tests
 {
     /// <summary>
-    /// The index analysis (指标分析): its configuration file.
+    /// The index analysis (指标分析): its configuration file, and 工程.指标分析 on a project made by 新建工程.
     /// </summary>
     public class IndexAnalysisTests
     {
@@ -35,6 +39,55 @@ namespace RaldaZa.Tests
             finally
             {
                 File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// The texts of the first rows of the analysis window's sheet, a row's cells joined by "|".
+        /// </summary>
+        private static List<string> SheetRows(Form form, int rows)
+        {
+            var sheet = ((SpreadsheetControl)form.Controls.Find("sheetCtl", true).Single()).ActiveWorksheet;
+            return Enumerable.Range(0, rows).Select(r => string.Join("|", Enumerable.Range(0, 5).Select(c => sheet.Cells[r, c].Value.ToString()))).ToList();
+        }
+
+        [Fact]
+        public void IndexAnalysis_OpensTheAnalysisOfTheActiveProject_ItsUnitsAmountsTotalAndCostPerBuildingArea()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            AppWorkspace app = Global.AppWorkspace;
+            try
+            {
+                ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0);
+                app.DataProvider.DoCalcDocumentEx(workspace.Document);
+                Assert.Equal(460, unit.HJ);
+                app.ActiveDocumentWorkspace = workspace;
+
+                List<string> rows = null;
+                string title = null;
+                List<string> shown = WorkspaceCommandsTests.RunAnswered(() => ProjectFileJobsTests.AppCommand("工程.指标分析").PerformAction(app), form =>
+                {
+                    title = form.Text;
+                    // The building area entered, then the 土建指标 scheme chosen: the analysis runs again.
+                    form.Controls.Find("tbJZMJ", true).Single().Text = "100";
+                    ((Button)form.Controls.Find("btnJZMJ", true).Single()).PerformClick();
+                    ((ComboBox)form.Controls.Find("cbbGsFaList", true).Single()).SelectedIndex = 1;
+                    Application.DoEvents();
+                    rows = SheetRows(form, 6);
+                    form.Close();
+                });
+                Assert.Empty(shown);
+                Assert.Equal("指标分析", title);
+                Assert.Equal("指标分析（土建指标）||||", rows[0]);
+                Assert.Equal("名称|变量|金额|数量|单方造价", rows[1]);
+                Assert.Equal("土建|" + unit.GcBhWbs + "|460|0|4.6", rows[2]);
+                Assert.Equal("总造价|zzj|460|0|4.6", rows[3]);
+                Assert.Equal("建筑面积|jzmj|100||", rows[4]);
+                Assert.Equal("单方造价|dfzj|4.6||", rows[5]);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
     }

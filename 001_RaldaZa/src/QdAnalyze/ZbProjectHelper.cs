@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.Analyze;
+using QdAnalze.Provider;
 
 namespace QdAnalyze
 {
@@ -170,11 +171,11 @@ namespace QdAnalyze
                     {
                         if (element.FirstOrDefault().Items.FirstOrDefault().SegmentType == MaterialQuotetionSegmentType.人工)
                         {
-                            data.Add(new ZbViewModelItem(GetColor(element.FirstOrDefault().Items.FirstOrDefault())) { ChildrenList = element.ToList(), SourceElement = element.FirstOrDefault() });
+                            data.Add(new ZbViewModelItem<Element>(GetColor(element.FirstOrDefault().Items.FirstOrDefault())) { ChildrenList = element.ToList(), SourceElement = element.FirstOrDefault() });
                         }
                         else
                         {
-                            data.Add(new ZbViewModelItem(GetColor(element.FirstOrDefault())) { ChildrenList = element.ToList(), SourceElement = element.FirstOrDefault() });
+                            data.Add(new ZbViewModelItem<Element>(GetColor(element.FirstOrDefault())) { ChildrenList = element.ToList(), SourceElement = element.FirstOrDefault() });
                         }
                     }
                     break;
@@ -187,16 +188,16 @@ namespace QdAnalyze
                         // get an empty list, and non-fee types get null.
                         if (item.FxgcBh == FxgcType.二次运输费)
                         {
-                            data.Add(new ZbViewModelItem(GetColor(item)) { ChildrenList = item.GetElementBy(ElementType.FeeValueItem).ToList(), SourceElement = item });
+                            data.Add(new ZbViewModelItem<Element>(GetColor(item)) { ChildrenList = item.GetElementBy(ElementType.FeeValueItem).ToList(), SourceElement = item });
                         }
                         else
                         {
-                            data.Add(new ZbViewModelItem(GetColor(item)) { ChildrenList = new List<Element>(), SourceElement = item });
+                            data.Add(new ZbViewModelItem<Element>(GetColor(item)) { ChildrenList = new List<Element>(), SourceElement = item });
                         }
                     }
                     break;
                 default:
-                    data.AddRange(elements.Select(element => new ZbViewModelItem(GetColor(element)) { ChildrenList = null, SourceElement = element }));
+                    data.AddRange(elements.Select(element => new ZbViewModelItem<Element>(GetColor(element)) { ChildrenList = null, SourceElement = element }));
                     break;
             }
             return data;
@@ -368,14 +369,14 @@ namespace QdAnalyze
                         // Here materials are grouped by Code, not by segment type as in the other
                         // overload.
                         var groups = singleElements.GroupBy(p => p.Code);
-                        data.AddRange(groups.Select(element => new ZbViewModelItem(GetColor(element.FirstOrDefault())) { ChildrenList = element.ToList(), SourceElement = element.FirstOrDefault() }));
+                        data.AddRange(groups.Select(element => new ZbViewModelItem<Element>(GetColor(element.FirstOrDefault())) { ChildrenList = element.ToList(), SourceElement = element.FirstOrDefault() }));
                         break;
                     case ElementType.FeeGatherItem:
                         foreach (Fxgc item in singleElements)
-                            data.Add(new ZbViewModelItem(GetColor(item)) { ChildrenList = item.GetElementBy(ElementType.FeeValueItem).ToList(), SourceElement = item });
+                            data.Add(new ZbViewModelItem<Element>(GetColor(item)) { ChildrenList = item.GetElementBy(ElementType.FeeValueItem).ToList(), SourceElement = item });
                         break;
                     case ElementType.Dxgc:
-                        data.AddRange(singleElements.Select(element => new ZbViewModelItem(GetColor(element)) { ChildrenList = null, SourceElement = element }));
+                        data.AddRange(singleElements.Select(element => new ZbViewModelItem<Element>(GetColor(element)) { ChildrenList = null, SourceElement = element }));
                         break;
                     default:
                         break;
@@ -414,8 +415,8 @@ namespace QdAnalyze
                 {
                     // One row per pair of DxgcBh and 单项工程划分, keeping the first occurrence, ordered
                     // by 单项工程分级码. While doc is null the property returns null and caches nothing.
-                    _ZbDxhzList = this.doc.Dxgcs.GroupBy(p => new { p.DxgcBh, p.ProjectAttribute.单项工程划分 }).Select(p => p.FirstOrDefault()).OrderBy(p => p.ProjectAttribute.单项工程分级码)
-                        .Select(p => new ZbViewModelItem(GetColor(p)) { Sbbh = p.ProjectAttribute.单项工程划分, Sbmc = p.DxgcName, ChildrenList = p.GetElementBy(ElementType.FeeValueClsItem).ToList(), SourceElement = p }).ToList();
+                    _ZbDxhzList = this.doc.Dxgcs.GroupBy(p => new { p.Code, p.ProjectAttribute.单项工程划分 }).Select(p => p.FirstOrDefault()).OrderBy(p => p.ProjectAttribute.单项工程分级码)
+                        .Select(p => (ZbViewModelItem)new ZbViewModelItem<Element>(GetColor(p)) { Sbbh = p.ProjectAttribute.单项工程划分, Sbmc = p.Name, ChildrenList = p.GetElementBy(ElementType.FeeValueClsItem).ToList(), SourceElement = p }).ToList();
                 }
                 return _ZbDxhzList;
             }
@@ -430,8 +431,8 @@ namespace QdAnalyze
                 {
                     // Lists only units whose FeeType.JjfllbId equals "-1", one per pair of DwgcBh
                     // and 单位工程划分.
-                    _ZbDwhzList = this.doc.Dwgcs.Where(p => p.FeeType.JjfllbId == "-1").GroupBy(p => new { p.DwgcBh, p.ProjectAttribute.单位工程划分 }).Select(p => p.FirstOrDefault()).OrderBy(p => p.ProjectAttribute.单位工程分级码)
-                        .Select(p => new ZbViewModelItem(GetColor(p)) { Sbmc = p.DwgcName, ChildrenList = p.GetElementBy(ElementType.FeeValueClsItem).ToList(), SourceElement = p }).ToList();
+                    _ZbDwhzList = this.doc.Dwgcs.Where(p => p.FeeType.JjfllbId == "-1").GroupBy(p => new { p.Code, p.ProjectAttribute.单位工程划分 }).Select(p => p.FirstOrDefault()).OrderBy(p => p.ProjectAttribute.单位工程分级码)
+                        .Select(p => (ZbViewModelItem)new ZbViewModelItem<Element>(GetColor(p)) { Sbmc = p.Name, ChildrenList = p.GetElementBy(ElementType.FeeValueClsItem).ToList(), SourceElement = p }).ToList();
                 }
                 return _ZbDwhzList;
             }
@@ -446,7 +447,7 @@ namespace QdAnalyze
                 {
                     // Each analysis item needs at least one FeeGatherItem, because the first one
                     // supplies the name, colour and source.
-                    _ZbFxhzList = GsFxList.Select(item => new ZbViewModelItem(GetColor(item.FeeGatherItem.FirstOrDefault())) { Sbmc = item.FeeGatherItem.FirstOrDefault().FxgcName, ChildrenList = null, SourceElement = item.FeeGatherItem.FirstOrDefault() }).ToList();
+                    _ZbFxhzList = GsFxList.Select(item => (ZbViewModelItem)new ZbViewModelItem<Element>(GetColor(item.FeeGatherItem.FirstOrDefault())) { Sbmc = item.FeeGatherItem.FirstOrDefault().Name, ChildrenList = null, SourceElement = item.FeeGatherItem.FirstOrDefault() }).ToList();
                 }
                 return _ZbFxhzList;
             }
@@ -458,7 +459,7 @@ namespace QdAnalyze
             {
                 if (this.doc != null && _ZbXmhzList == null)
                 {
-                    _ZbXmhzList = GsXmList.OrderBy(p => p.XmReport.ReportIndex).Select(item => new ZbViewModelItem(GetColor(item.FeeGatherItem.FirstOrDefault())) { Sbmc = item.FeeGatherItem.FirstOrDefault().FxgcName.Replace("其他项目费用: ", ""), ChildrenList = item.otherList, SourceElement = item.FeeGatherItem.FirstOrDefault() }).ToList();
+                    _ZbXmhzList = GsXmList.OrderBy(p => p.XmReport.ReportIndex).Select(item => (ZbViewModelItem)new ZbViewModelItem<Element>(GetColor(item.FeeGatherItem.FirstOrDefault())) { Sbmc = item.FeeGatherItem.FirstOrDefault().Name.Replace("其他项目费用: ", ""), ChildrenList = item.otherList, SourceElement = item.FeeGatherItem.FirstOrDefault() }).ToList();
                     GsXmListWithDe.ToList().ForEach(p => p.FeeGatherItem.FirstOrDefault().ChildrenGcElements.ForEach(q => _ZbXmhzList.FirstOrDefault(o => o.SourceElement.Equals(p.FeeGatherItem.FirstOrDefault())).ChildrenList.Add(q as Element)));
                     // OrderBy is stable, so rows with equal Sbbh keep their ReportIndex order.
                     _ZbXmhzList = _ZbXmhzList.OrderBy(p => p.Sbbh).ToList();
@@ -474,7 +475,7 @@ namespace QdAnalyze
             {
                 if (_ZbClhzList == null)
                 {
-                    _ZbClhzList = GsClList.Select(item => item.MaterialQuotetion.FirstOrDefault()).OrderBy(o => o.MatFx).GroupBy(p => p.MatFx).Select(p => new ZbViewModelItem(GetColor(p.FirstOrDefault())) { Sbmc = p.Key, ChildrenList = p.ToList<Element>(), SourceElement = p.FirstOrDefault() }).ToList();
+                    _ZbClhzList = GsClList.Select(item => item.MaterialQuotetion.FirstOrDefault()).OrderBy(o => o.MatFx).GroupBy(p => p.MatFx).Select(p => (ZbViewModelItem)new ZbViewModelItem<Element>(GetColor(p.FirstOrDefault())) { Sbmc = p.Key, ChildrenList = p.ToList<Element>(), SourceElement = p.FirstOrDefault() }).ToList();
                     // Rows named Zcfxmf and Jxbhmf must exist after grouping. Every otherList
                     // entry must be a MaterialQuotetion, because the result of the cast is
                     // dereferenced.
@@ -633,7 +634,7 @@ namespace QdAnalyze
             {
                 _analzed = true;
                 var aEnvItemList = doc.EnvItemlist;
-                Action<List<EnvItem>> action = (envItemList) =>
+                Action<List<EnvItemList>> action = (envItemList) =>
                 {
                     foreach (var item in envItemList)
                     {
@@ -659,7 +660,7 @@ namespace QdAnalyze
                 // becomes "0.3". Without workflow info, the action runs on the project's own list.
                 if (doc.FileHead != null && !string.IsNullOrEmpty(doc.FileHead.WorkflowInfo))
                 {
-                    aEnvItemList = DataBaseSource.GzlcConsole.GetGzlcEnvItemList<EnvItem>(aEnvItemList, (item) =>
+                    aEnvItemList = DataBaseSource.GzlcConsole.GetGzlcEnvItemList<EnvItemList>(aEnvItemList, (item) =>
                     {
                         item.Path = item.Path.Replace("编号1.", "0.");
                     }, action);
@@ -758,7 +759,7 @@ namespace QdAnalyze
             // type is compared with the name of the SegmentType enum member. At least one material
             // must match, because the first match supplies the colour and the source.
             GsClList.Select(item => item.MaterialQuotetion.FirstOrDefault()).OrderBy(o => o.MatFx).GroupBy(p => p.MatFx).ToList().ForEach(p => list2.AddRange(p.Where(q => q.Items.FirstOrDefault().SegmentType.ToString() == type)));
-            return new List<ZbViewModelItem>() { new ZbViewModelItem(GetColor(list2.FirstOrDefault())) { Sbmc = type, ChildrenList = list2, SourceElement = list2.FirstOrDefault() } };
+            return new List<ZbViewModelItem>() { new ZbViewModelItem<Element>(GetColor(list2.FirstOrDefault())) { Sbmc = type, ChildrenList = list2, SourceElement = list2.FirstOrDefault() } };
         }
 
         /// <summary>
@@ -816,7 +817,7 @@ namespace QdAnalyze
                 // coefficient record is the entry in the parent catalog's Gcgl with the element's
                 // Guid; without one nothing changes.
                 var catalog = GcCatalog.FindChildBy(vm.SourceElement.GetGcParentCatalogBh());
-                var xsjl = catalog.Gcgl.Where(p => p.Guid == vm.SourceElement.Guid).FirstOrDefault();
+                var xsjl = catalog.Gcgl.Where(p => p.Guid == vm.SourceElement.Ident.ToString()).FirstOrDefault();
                 var feeper = providerList[catalog.GcBhWbs].FeeRate;
                 if (xsjl != null)
                 {
@@ -1021,6 +1022,104 @@ namespace QdAnalyze
         public string CacheFileNameTemp
         {
             get { return CacheFileName + "_temp"; }
+        }
+
+        /// <summary>
+        /// The index of each catalog of the project (its provider), by the catalog's WBS number.
+        /// </summary>
+        Dictionary<string, IProvider> providerList = new Dictionary<string, IProvider>();
+
+        /// <summary>
+        /// The rows of the catalogs that have an index (built again after SetAnalzeCatalog).
+        /// </summary>
+        List<ZbViewModelItem> hasZbList;
+
+        /// <summary>
+        /// The project's parts the index summary (ZbGchzList) shows, by kind and by WBS number: its single projects
+        /// (Dxgc), its sub-item works (FeeGatherItem) and its materials (MaterialQuotetion); all parts go to views.
+        /// </summary>
+        void GroupByElement(Dictionary<string, Dictionary<string, List<Element>>> elementDict, List<Element> views)
+        {
+            Action<string, IEnumerable<Element>> add = (kind, elements) =>
+            {
+                var byKey = new Dictionary<string, List<Element>>();
+                foreach (var element in elements)
+                {
+                    string key = element.GcBhWbs ?? element.Code ?? "";
+                    List<Element> list;
+                    if (!byKey.TryGetValue(key, out list))
+                        byKey[key] = list = new List<Element>();
+                    list.Add(element);
+                    views.Add(element);
+                }
+                elementDict[kind] = byKey;
+            };
+            add(ElementType.Dxgc.ToString(), doc.Dxgcs.Cast<Element>());
+            add(ElementType.FeeGatherItem.ToString(), doc.Fxgcs.Cast<Element>());
+            add(ElementType.MaterialQuotetion.ToString(), doc.MaterialQuotetions.Cast<Element>());
+        }
+
+        /// <summary>
+        /// The groups of the summary for the scheme: every kind's (the scheme picks no other).
+        /// </summary>
+        Dictionary<string, Dictionary<string, List<Element>>> GetElementWithZ(Dictionary<string, Dictionary<string, List<Element>>> elementDict, string faName)
+        {
+            return elementDict;
+        }
+
+        private DecTable _decJDB;
+
+        /// <summary>
+        /// The data table of the analysis (建筑面积 jzmj, the amounts of the units by their WBS number, the total
+        /// zzj and the cost per area dfzj, the version properties).
+        /// </summary>
+        public DecTable DecJDB
+        {
+            get { return _decJDB ?? (_decJDB = new DecTable()); }
+        }
+
+        private DecTable _decCGZdb;
+
+        /// <summary>
+        /// The table of the rows worked out from others (JFFK set: the total, the cost per area), which are not edited.
+        /// </summary>
+        public DecTable DecCGZdb
+        {
+            get { return _decCGZdb ?? (_decCGZdb = new DecTable()); }
+        }
+
+        /// <summary>
+        /// Analyses the project by the scheme: the units' amounts (their analysis items' Je) go into the data table
+        /// under their WBS numbers, with the total (zzj) and the cost per building area (dfzj).
+        /// </summary>
+        public void Parse(WorkbookHelper workbookHelper, string faName)
+        {
+            CurFaName = faName;
+            AnalzeReload();
+            Analze(true);
+            AnalzeHelper.TotalZb();
+            double total = 0;
+            foreach (var item in GsDwList.Where(p => p != null))
+            {
+                DecJDB.SetVal(item.Var, new DecEntetPart(item.Je), item.Name);
+                total += item.Je;
+            }
+            DecJDB.SetVal("zzj", new DecEntetPart(total), "总造价");
+            DecCGZdb.SetVal("zzj", new DecEntetPart(total), "总造价");
+            DecCGZdb.FindByMC("zzj").JFFK = 1;
+            DecEntertTable(DecJDB.Value("jzmj") == null ? 0 : Convert.ToDouble(DecJDB.Value("jzmj")));
+        }
+
+        /// <summary>
+        /// The cost per building area (单方造价, dfzj: the total over the area; 0 without an area).
+        /// </summary>
+        public void DecEntertTable(double jzmj)
+        {
+            object total = DecJDB.Value("zzj");
+            double dfzj = jzmj > 0 && total != null ? Convert.ToDouble(total) / jzmj : 0;
+            DecJDB.SetVal("dfzj", new DecEntetPart(Math.Round(dfzj, 2)), "单方造价");
+            DecCGZdb.SetVal("dfzj", new DecEntetPart(Math.Round(dfzj, 2)), "单方造价");
+            DecCGZdb.FindByMC("dfzj").JFFK = 1;
         }
     }
 }

@@ -50,5 +50,20 @@ namespace QdAnalyze
         /// In the shown implementations, SHDJ × SL / 100.
         /// </summary>
         public abstract double SHHJ { get; }
+
+        /// <summary>The element the row stands for (the first of a group).</summary>
+        public virtual Element SourceElement { get; set; }
+
+        /// <summary>The elements of the row's group (none for a single element).</summary>
+        public System.Collections.Generic.List<Element> ChildrenList { get; set; }
+
+        /// <summary>设备编号: the row's number in its summary.</summary>
+        public string Sbbh { get; set; }
+
+        /// <summary>设备名称: the row's name in its summary.</summary>
+        public string Sbmc { get; set; }
+
+        /// <summary>The colour of the row in the table (#AARRGGBB).</summary>
+        public string TabelColorCode { get; set; }
     }
 }

@@ -233,7 +233,7 @@ namespace QdAnalyze
 
         public override double SL => _element.SL;
 
-        public override double DJ => _element.dj;
+        public override double DJ => _element.GetCxPrice();
 
         public override double SQDJ => _element.SQDJ;
 
@@ -298,5 +298,51 @@ namespace QdAnalyze
         /// SHDJ 250 and SL 4 give 250 × 4 / 100 = 10.
         /// </summary>
         public override double SHHJ => SHDJ*SL/100;
+
+        /// <summary>
+        /// The unit price of the row, rounded (0 for a row without a price source).
+        /// </summary>
+        public double DjDecimal { get; private set; }
+
+        /// <summary>
+        /// A row of the index summary in the colour given (its one entry's value); its element is the source element
+        /// set on it.
+        /// </summary>
+        public ZbViewModelItem(Dictionary<string, string> color)
+        {
+            foreach (var pair in color)
+                TabelColorCode = pair.Value;
+        }
+
+        /// <summary>
+        /// The element the row stands for: the row's element when it is of the row's kind.
+        /// </summary>
+        public override RaldaZa.QD2013.Model.Element SourceElement
+        {
+            get { return base.SourceElement; }
+            set
+            {
+                base.SourceElement = value;
+                if (value is T t)
+                    Element = t;
+            }
+        }
+
+        /// <summary>规格: the specification of the element (its property 规格/GG, when it has one).</summary>
+        private static string _Gg(T element)
+        {
+            object value = null;
+            return element != null && element.GetValue("GG", ref value) && value != null ? value.ToString() : "";
+        }
+
+        /// <summary>The path of the element: the names of the catalogs above it, joined by "/".</summary>
+        private static string _Path(T element)
+        {
+            var names = new List<string>();
+            for (var e = element == null ? null : element.Parent; e != null; e = e.Parent)
+                if (e is GcCatalog && !(e is Document))
+                    names.Insert(0, e.Name);
+            return string.Join("/", names);
+        }
     }
 }

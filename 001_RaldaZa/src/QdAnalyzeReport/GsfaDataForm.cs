@@ -340,8 +340,8 @@ namespace QdAnalyzeReport
                         foreach (var kv in item.FyDic)
                         {
                             var lvi = new ListViewItem(kv.Key);
-                            lvi.SubItems.Add(kv.Value.Values.Sum(u => u.ZF).ToString("n2"));
-                            lvi.SubItems.Add(kv.Value.Values.Sum(u => u.XJJE).ToString("n2"));
+                            lvi.SubItems.Add(kv.Value.Values.Sum(u => u.JS).ToString("n2"));
+                            lvi.SubItems.Add(kv.Value.Values.Sum(u => u.HJ).ToString("n2"));
                             this.lvItems.Items.Add(lvi);
                         }
                     }
@@ -669,6 +669,50 @@ namespace QdAnalyzeReport
             this.SizeChanged += new System.EventHandler(this.GsfaDataForm_SizeChanged);
             this.ResumeLayout(false);
             this.PerformLayout();
+        }
+
+        /// <summary>
+        /// The items of the budget list (预算列表) between the codes: from "000" the analysis items of the
+        /// project's unit projects (名称, 变量, amount and quantity), else the rows of the analysis's data table
+        /// whose names lie between the codes; the filter picks among the analysis items.
+        /// </summary>
+        private List<GsfaItem> GetYsData(ZbProjectHelper zbprjHelper, string fromCode, string toCode, Func<QdAnalzeItem, bool> filter)
+        {
+            var items = new List<GsfaItem>();
+            if (zbprjHelper == null)
+                return items;
+            if (fromCode == "000")
+            {
+                foreach (var item in zbprjHelper.GsDwList.Where(p => p != null && filter(p)))
+                {
+                    items.Add(new GsfaItem
+                    {
+                        MC = item.Name,
+                        Var = item.Var,
+                        Value = item.Je.ToString(),
+                        Exp = "$" + item.Var,
+                        JE = item.Je,
+                        SL = item.Sl,
+                        Group = "000",
+                    });
+                }
+                return items;
+            }
+            foreach (var row in zbprjHelper.DecJDB.Items.Where(r => string.CompareOrdinal(r.Name, fromCode) >= 0 && string.CompareOrdinal(r.Name, toCode) <= 0))
+            {
+                items.Add(new GsfaItem { MC = row.Caption, Var = row.Name, Value = row.Value == null ? "" : row.Value.ToString(), Exp = "$" + row.Name, Group = fromCode });
+            }
+            return items;
+        }
+
+        /// <summary>
+        /// Puts the focus on the grid's first row when none has it.
+        /// </summary>
+        private static void SetAtLeatOneSelected(GridControl grid)
+        {
+            var view = grid.MainView as GridView;
+            if (view != null && view.RowCount > 0 && view.FocusedRowHandle < 0)
+                view.FocusedRowHandle = 0;
         }
     }
 

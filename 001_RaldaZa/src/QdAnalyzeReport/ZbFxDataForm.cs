@@ -22,6 +22,7 @@ using System.IO;
 using NPOI.SS.UserModel;
 
 using RaldaZa.Framework.Extension;
+using RaldaZa.Framework.Core.WinForm.WaitForm;
 
 namespace QdAnalyzeReport
 {
@@ -66,6 +67,7 @@ namespace QdAnalyzeReport
         {
             InitializeComponent();
             this._workspace = aworkspace;
+            this.zbprjHelper = new ZbProjectHelper(aworkspace.Document);
 
             string txSize = AppFrameFacade.GetSettingService().GetSettingValue("ZbFxDataForm.LeftWidth");
             int size;
@@ -78,6 +80,7 @@ namespace QdAnalyzeReport
             this.sheetCtl.CellValueChanged += sheetCtl_CellValueChanged;
 
             this._form = new GsfaDataForm();
+            this.RefreshData += this._form.RefreshData;
             // TopLevel must be false before the form can be added to a panel's Controls; WinForms
             // rejects adding a top-level control.
             this._form.TopLevel = false;
@@ -350,6 +353,14 @@ namespace QdAnalyzeReport
                     AutoAnalze();
                     ShowData();
                 }));
+        }
+
+        /// <summary>
+        /// Shows the analysis's building area in its box.
+        /// </summary>
+        private void ShowData()
+        {
+            this.tbJZMJ.Text = this.zbprjHelper.DecJDB.Value("jzmj").ToDouble().ToString();
         }
 
         private void LLblGsMx_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -222,6 +222,9 @@ namespace RaldaZa.QD2013
     {
       Document Document { get; set; }
 
+        /// <summary>The identity of the workspace (the index analysis tells the active one by it).</summary>
+        string Key { get; }
+
         GcCatalog ActiveCatalog { get; set; }
 
         GcCatalog ActivePreCatalog { get; set; }

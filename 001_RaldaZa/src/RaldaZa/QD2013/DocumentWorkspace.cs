@@ -2138,5 +2138,10 @@ namespace RaldaZa.QD2013
         {
             get { return _eventHandleManager; }
         }
+
+        /// <summary>
+        /// The identity of the workspace, made with it (the index analysis tells the active workspace by it).
+        /// </summary>
+        public string Key { get; } = System.Guid.NewGuid().ToString("N");
     }
 }

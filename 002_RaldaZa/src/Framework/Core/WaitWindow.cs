@@ -15,5 +15,12 @@ namespace RaldaZa.Framework.Core
 		private RaldaZa.Framework.Core.WinForm.WaitWindow.WaitWindowGUI form;
 
 		internal static WaitWindow instance;
+
+		/// <summary>Closes the window shown (when one is).</summary>
+		public void Close()
+		{
+			if (form != null && !form.IsDisposed)
+				form.Close();
+		}
 	}
 }

@@ -36,5 +36,14 @@ namespace RaldaZa.Framework.Core
 		{
 			ProcessValues[name] = value;
 		}
+
+		/// <summary>The wait shown while the job runs (none when it shows no window).</summary>
+		public WaitWindowState State { get; set; }
+	}
+
+	/// <summary>The wait window of a running job.</summary>
+	public class WaitWindowState
+	{
+		public WaitWindow WaitWindow { get; set; }
 	}
 }

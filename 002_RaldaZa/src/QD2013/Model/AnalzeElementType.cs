@@ -11,6 +11,10 @@ namespace RaldaZa.QD2013.Model
         [System.ComponentModel.Description("无")]
         None = 1000000,
         /// <summary>
+        /// The type of an element whose analysis library entry gives none (ElementGroupFilter): as None.
+        /// </summary>
+        Default = None,
+        /// <summary>
         /// 造价文件
         /// </summary>
         [System.ComponentModel.Description("工程")]

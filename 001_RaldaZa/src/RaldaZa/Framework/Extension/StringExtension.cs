@@ -1458,5 +1458,32 @@ namespace RaldaZa.Framework.Extension
         }
 
         #endregion string 
+
+        /// <summary>
+        /// The value of an arithmetic expression of numbers, + - * / and brackets, as text; the text as it is when it
+        /// is no such expression.
+        /// </summary>
+        public static string CalcExpression(this string exp)
+        {
+            if (string.IsNullOrWhiteSpace(exp))
+                return exp;
+            try
+            {
+                object value = new System.Data.DataTable().Compute(exp, null);
+                return Convert.ToDouble(value).ToString();
+            }
+            catch (Exception)
+            {
+                return exp;
+            }
+        }
+
+        /// <summary>
+        /// Whether the characters are only digits, decimal points, blanks and the operators + - * / \\ ( ).
+        /// </summary>
+        public static bool IsNumbericAndOprator(this char[] chars)
+        {
+            return chars.All(c => char.IsDigit(c) || c == '.' || char.IsWhiteSpace(c) || "+-*/\\()".IndexOf(c) >= 0);
+        }
     }
 }

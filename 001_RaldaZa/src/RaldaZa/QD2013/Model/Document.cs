@@ -1929,5 +1929,72 @@ namespace RaldaZa.QD2013.Model
         {
             return tag == null ? null : GetXmItems(true, true).Find(x => x.Tag == tag);
         }
+
+        #region 指标分析 (QdAnalyze.ZbProjectHelper)
+        /// <summary>The system settings the index analysis reads.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public SystemSetting SystemSetting { get; } = new SystemSetting();
+
+        /// <summary>The shared index configuration (公共指标配置) of the project.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public ZbCommunalConfig ZbCommunalConfig { get; } = new ZbCommunalConfig();
+
+        /// <summary>The head of the project's file (no workflow here).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public FileHead FileHead { get; } = new FileHead();
+
+        /// <summary>Whether the other fees (其他项目费用) follow the template automatically: they do when the project has any.</summary>
+        public bool GetAutoQtFy()
+        {
+            return QtFyfyAutoChild.Count > 0;
+        }
+
+        /// <summary>The sub-item works of other fees (其他项目费用) the index analysis sums: none, this program keeps
+        /// other fees in the fee pages.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<Fxgc> QtFyfy { get; } = new List<Fxgc>();
+
+        /// <summary>The other-fee works the template adds itself (none).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<Fxgc> QtFyfyAutoChild { get; } = new List<Fxgc>();
+
+        /// <summary>The fee value class items of the single projects (none here).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<FeeValueClsItem> DxgcsAllFeeValueClsItemList { get; } = new List<FeeValueClsItem>();
+
+        /// <summary>The catalogs the index analysis starts from: the project itself.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<GcCatalog> GcCatalogs
+        {
+            get { return new List<GcCatalog> { this }; }
+        }
+
+        /// <summary>
+        /// The materials of the project's lines (消耗量) as the index analysis reads them: one for each code, its
+        /// consumption the sum of the lines' quantities (GetHjYl) and its kind (MatFx) the lines' category (LB).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<MaterialQuotetion> MaterialQuotetions
+        {
+            get
+            {
+                var lines = new List<HLItem>();
+                ForEachDescendants(c =>
+                {
+                    if (c.XmItems != null)
+                        foreach (XmItem xm in c.XmItems)
+                            if (xm.HLItems != null)
+                                lines.AddRange(xm.HLItems.Cast<HLItem>());
+                });
+                return lines.Where(l => !string.IsNullOrEmpty(l.Code)).GroupBy(l => l.Code).Select(g => new MaterialQuotetion
+                {
+                    Code = g.Key,
+                    Name = g.First().Name,
+                    MatFx = g.First().LB ?? "",
+                    Consume = g.Sum(l => l.GetHjYl()),
+                }).ToList();
+            }
+        }
+        #endregion
 }
 }

@@ -20,5 +20,16 @@ namespace RaldaZa.QD2013.Model
         // Plain values the callers read and write; each keeps the value last set.
         public List<XmItem> CheckContainer { get; set; }
         public Dictionary<string, object> CheckedList { get; set; }
+
+        /// <summary>The estimate (结构估算) of the single project: its amount.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public double JgGs_1
+        {
+            get { return HJ; }
+        }
+
+        /// <summary>How the single project is estimated (按单位估算 unless set).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public JgGsType JgGsType { get; set; }
     }
 }

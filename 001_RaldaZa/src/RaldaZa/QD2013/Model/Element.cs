@@ -1061,7 +1061,16 @@ namespace RaldaZa.QD2013.Model {
         public ElementType ElementType { get; set; }
         public string EngQty1 { get; set; }
         public string EngQty2 { get; set; }
-        public string GcBhWbs { get; set; }
+        /// <summary>
+        /// 工程编号 (WBS) of the element: set, or for the project "Catalog Root" and for a catalog "编号" and its
+        /// positions under the project (编号1.2: the second catalog under the first).
+        /// </summary>
+        public string GcBhWbs
+        {
+            get { return _gcBhWbs ?? DefaultGcBhWbs(); }
+            set { _gcBhWbs = value; }
+        }
+        private string _gcBhWbs;
         public string GclClrSource { get; set; }
         public bool IsAutoAdjustXs { get; set; }
         public bool IsForever { get; set; }
@@ -1324,6 +1333,225 @@ namespace RaldaZa.QD2013.Model {
         {
             object value = null;
             return GetValue(name, ref value) ? value?.ToString() ?? "" : "";
+        }
+
+        private string DefaultGcBhWbs()
+        {
+            if (this is Document)
+                return "Catalog Root";
+            var catalog = this as GcCatalog;
+            if (catalog == null)
+                return null;
+            var positions = new List<int>();
+            for (GcCatalog c = catalog; c != null && !(c is Document); )
+            {
+                var parent = c.Parent as GcCatalog;
+                if (parent == null || parent.Catalogs == null)
+                    return null;
+                positions.Insert(0, parent.Catalogs.IndexOf(c) + 1);
+                c = parent;
+            }
+            return "编号" + string.Join(".", positions);
+        }
+
+        /// <summary>
+        /// The material quotation rows of the element (a MaterialQuotetion's); none for other elements.
+        /// </summary>
+        [XmlIgnore]
+        public virtual List<MaterialQuotetionItem> Items
+        {
+            get { return new List<MaterialQuotetionItem>(); }
+        }
+
+        /// <summary>
+        /// Whether the element was set to a base value (设定为, a target value): it has one (GetBaseFixValue).
+        /// </summary>
+        public bool IsBasePaElement()
+        {
+            return GetBaseFixValue() != null;
+        }
+
+        /// <summary>
+        /// The base value the element was set to (设定为) and the value it reached; elements keep none here (the
+        /// target-value adjustments change the items, not a base of the element), so none.
+        /// </summary>
+        public BaseFixValue GetBaseFixValue()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The formulas the element's index was worked out by, the last the latest.
+        /// </summary>
+        [XmlIgnore]
+        public List<GcZbGgsItem> GcZbGgs { get; } = new List<GcZbGgsItem>();
+
+        /// <summary>
+        /// The WBS number (GcBhWbs) of the catalog the element stands in (a catalog's: the one above it).
+        /// </summary>
+        public string GetGcParentCatalogBh()
+        {
+            for (Element e = Parent; e != null; e = e.Parent)
+                if (e is GcCatalog)
+                    return e.GcBhWbs;
+            return null;
+        }
+
+        #region 指标分析的行 (QdAnalyze.ZbViewModelItem)
+        /// <summary>The kinds of an element's number.</summary>
+        public enum BhType
+        {
+            /// <summary>The number the bill analysis calculates by (its code).</summary>
+            QdCalc = 0,
+        }
+
+        /// <summary>The element's number of the kind: its code.</summary>
+        public string GetBHEx(BhType type)
+        {
+            return Code;
+        }
+
+        /// <summary>名称: the element's name.</summary>
+        [XmlIgnore]
+        public string MC
+        {
+            get { return Name; }
+        }
+
+        /// <summary>单位: an analysis element's unit; none of another.</summary>
+        [XmlIgnore]
+        public string DW
+        {
+            get { var analzed = this as IAnalzeElement; return analzed == null ? null : analzed.DW; }
+        }
+
+        /// <summary>数量: the element's quantity (GetSl).</summary>
+        [XmlIgnore]
+        public double SL
+        {
+            get { return GetSl(); }
+        }
+
+        /// <summary>合价: the element's amount (GetJe).</summary>
+        [XmlIgnore]
+        public double hj
+        {
+            get { return GetJe(); }
+        }
+
+        /// <summary>The element's unit price (the amount over the quantity; 0 without a quantity).</summary>
+        public double GetCxPrice()
+        {
+            double sl = GetSl();
+            return sl == 0 ? 0 : GetJe() / sl;
+        }
+
+        private double _tzxs = 1;
+
+        /// <summary>特征系数: an analysis element's; else the element's own (1 to start).</summary>
+        [XmlIgnore]
+        public double TZXS
+        {
+            get { var analzed = this as IAnalzeElement; return analzed != null ? analzed.TZXS : _tzxs; }
+            set { var analzed = this as IAnalzeElement; if (analzed != null) analzed.TZXS = value; else _tzxs = value; }
+        }
+
+        private string _ljsd;
+
+        /// <summary>累计说明: an analysis element's; else the element's own.</summary>
+        [XmlIgnore]
+        public string LJSD
+        {
+            get { var analzed = this as IAnalzeElement; return analzed != null ? analzed.LJSD : _ljsd; }
+            set { var analzed = this as IAnalzeElement; if (analzed != null) analzed.LJSD = value; else _ljsd = value; }
+        }
+
+        private bool _verified;
+
+        /// <summary>已核对: an analysis element's mark; else the element's own.</summary>
+        [XmlIgnore]
+        public bool Verified
+        {
+            get { var analzed = this as IAnalzeElement; return analzed != null ? analzed.Verified : _verified; }
+            set { var analzed = this as IAnalzeElement; if (analzed != null) analzed.Verified = value; else _verified = value; }
+        }
+
+        /// <summary>送审单价 of the element in the analysis.</summary>
+        [XmlIgnore]
+        public double SQDJ { get; set; }
+
+        /// <summary>单位系数 of the element in the analysis (1 to start).</summary>
+        [XmlIgnore]
+        public double DWXS { get; set; } = 1;
+
+        /// <summary>The calculation method (计算方式) of the element, its number as text (none: null).</summary>
+        [XmlIgnore]
+        public string CalcMethod { get; set; }
+
+        /// <summary>The element's provisional rise rate (临时上浮率).</summary>
+        [XmlIgnore]
+        public double TmpUpRate { get; set; }
+
+        /// <summary>The calculation kind of the element in the analysis (none unless set).</summary>
+        [XmlIgnore]
+        public CalcType CalcType { get; set; }
+        #endregion
+
+        /// <summary>
+        /// The element's service of the type (ElementGroupFilter asks for its analysis library entry, Gslibrary):
+        /// the element itself when it is one; elements keep no other services.
+        /// </summary>
+        public T GetService2<T>() where T : class
+        {
+            return this as T;
+        }
+
+        /// <summary>
+        /// The catalog the index analysis last analysed the element in (SetXmList).
+        /// </summary>
+        [XmlIgnore]
+        public GcCatalog AnalzeCatalog { get; private set; }
+
+        /// <summary>
+        /// The index analysis analyses the element in the catalog.
+        /// </summary>
+        public void SetXmList(GcCatalog catalog)
+        {
+            AnalzeCatalog = catalog;
+        }
+
+        /// <summary>
+        /// The elements under this one the index analysis looks at: a catalog's bill items, a bill item's lines
+        /// (消耗量), none of a line.
+        /// </summary>
+        public IEnumerable<Element> GetXmList(GcCatalog catalog)
+        {
+            if (this is GcCatalog gc)
+                return gc.XmItems == null ? new List<Element>() : gc.XmItems.Cast<Element>().ToList();
+            if (this is XmItem xm)
+                return xm.HLItems == null ? new List<Element>() : xm.HLItems.Cast<Element>().ToList();
+            return new List<Element>();
+        }
+
+        /// <summary>
+        /// Gives the element (and the elements of the list) the index formula of the saved template entry:
+        /// its formula (Gsx), formula name (Gsmc), accumulated description (Ljsd) and custom-analysis mark.
+        /// </summary>
+        public void SetXmValue(IEnumerable<Element> list, ZbGsxItem value, GcCatalog parent)
+        {
+            if (value == null)
+                return;
+            foreach (var element in new[] { this }.Concat(list ?? Enumerable.Empty<Element>()).Distinct())
+            {
+                if (element is IAnalzeElement analzed)
+                {
+                    analzed.ZbGs = value.Gsx;
+                    analzed.ZbGsMc = value.Gsmc;
+                    analzed.LJSD = value.Ljsd;
+                    analzed.IsCustomAnalze = value.IsCustomAnalze;
+                }
+                element.SetXmList(parent);
+            }
         }
     }
 

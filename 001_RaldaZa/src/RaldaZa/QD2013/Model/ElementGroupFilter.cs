@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.ComponentModel.Composition;
 using RaldaZa.Framework.Core;
@@ -8,7 +9,7 @@ namespace RaldaZa.QD2013.Model
     /// <summary>
     /// 过滤符合类型的Element
     /// </summary>
-    public class ElementGroupFilter : ElementFilter
+    public class ElementGroupFilter : ElementFilter, IFilteredElementCollector
     {
         private readonly AnalzeElementType _analzeElementType;
         /// <summary>
@@ -36,6 +37,42 @@ namespace RaldaZa.QD2013.Model
             // those elements.
             var aType = gs.GetData<AnalzeElementType>(p => p.Type, () => AnalzeElementType.Default);
             return aType == _analzeElementType;
+        }
+
+        // The index analysis's form (QdAnalzeHelper): the group of the option (QdAnalzeOption.Group).
+        private readonly string _group;
+
+        public ElementGroupFilter(string group)
+        {
+            _group = group;
+        }
+
+        /// <summary>
+        /// Whether the analysis item is of the group: one of the elements it gathered is (IAnalzeElement.Group),
+        /// or its rule is (GsRule.Group); any item passes a filter without a group.
+        /// </summary>
+        public bool IsMatched(Analyze.QdAnalzeItem item)
+        {
+            if (string.IsNullOrEmpty(_group))
+                return true;
+            if (item == null)
+                return false;
+            var rule = item.NodeValue as Analyze.GsRule ?? item.CoreRule;
+            return (rule != null && rule.Group == _group) || item.Items.Any(e => e != null && e.Group == _group);
+        }
+
+        public void ForEachElements(Action<Element> func, bool isDeep)
+        {
+        }
+
+        public FilteredElementCollector<Element> WherePasses(ElementFilter filter, bool isDeep)
+        {
+            return new FilteredElementCollector<Element>(null, new Element[0]);
+        }
+
+        public bool RuleOpen(Element element, Analyze.QdAnalzeItem item)
+        {
+            return IsMatched(item);
         }
     }
 }

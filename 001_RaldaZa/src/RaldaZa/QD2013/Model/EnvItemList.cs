@@ -20,6 +20,15 @@ namespace RaldaZa.QD2013.Model
         public int IsJg { get; set; }
         public string TotalCode { get; set; }
         public double TotalValue { get; set; }
+
+        /// <summary>The catalog (its WBS number, GcCatalog.GcBhWbs) the environment item is for.</summary>
+        public string Path { get; set; }
+
+        /// <summary>The path (指标环境值) of the fee rate the item applies.</summary>
+        public string FeeRateGsid { get; set; }
+
+        /// <summary>The fee rate the item applies (1 until the analysis sets it).</summary>
+        public float ApplyFeeRate { get; set; } = 1f;
     }
 
     public class Zbmb

@@ -1123,5 +1123,33 @@ namespace RaldaZa.QD2013.Model
         /// <summary>The materials library the 分项 prices from (none set: empty).</summary>
         [XmlIgnore]
         public string MaterialsLibName { get; set; }
+
+        /// <summary>Whether the other-fee work follows its template (同步).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool Sysn { get; set; }
+
+        /// <summary>The kind of the sub-item work's fee row in the index analysis (none unless set).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public FxgcType FxgcBh { get; set; }
+
+        /// <summary>The elements the index analysis gathers for the sub-item work: its bill items.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<Element> ChildrenGcElements
+        {
+            get { return GetElementBy(ElementType.Xm).ToList(); }
+        }
+
+        /// <summary>The data of the sub-item work the coefficient formulas read: its amount.</summary>
+        public double GetData()
+        {
+            return HJ;
+        }
+
+        /// <summary>The sub-item works of the project that are measures (措施项目, IsCsxm).</summary>
+        public static IEnumerable<Fxgc> GetCsList(Document doc, GcCatalog catalog)
+        {
+            GcCatalog root = catalog ?? doc;
+            return root == null ? new List<Fxgc>() : root.GetSelfAndChildby(c => c is Fxgc && c.IsCsxm).Cast<Fxgc>().ToList();
+        }
     }
 }

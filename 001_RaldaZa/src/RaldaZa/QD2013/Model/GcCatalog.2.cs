@@ -29,7 +29,7 @@ namespace RaldaZa.QD2013.Model
 
         private static readonly List<string> _list = new List<string>();
 
-        public List<EnvItemList> EnvItemlist;
+        public List<EnvItemList> EnvItemlist = new List<EnvItemList>();
 
         public List<Zbmb> ZbTzmbSj;
 
@@ -2616,18 +2616,20 @@ namespace RaldaZa.QD2013.Model
             return this.Name;
         }
         // IAnalzeElement's analysis values (AnalzeElementValues): not an indicator, no divisions;
-        // amount GetJe, quantity GetHjYl, feature factor TZXS.
+        // amount the catalog's HJ (its bill items'), quantity GetHjYl, feature factor TZXS.
         bool IAnalzeElement.Iszb { get { return false; } }
         bool IAnalzeElement.Fbcc { get { return false; } }
         List<FbfxEl> IAnalzeElement.fbfxElss { get { return AnalzeElementValues.FbfxEls(this); } }
         FyhzZbItem IAnalzeElement.GcFyhzZbItem { get { return AnalzeElementValues.ZbItem(this); } }
-        double IAnalzeElement.JeForzb() { return GetJe(); }
-        double IAnalzeElement.JeForzj() { return GetJe(); }
+        double IAnalzeElement.JeForzb() { return HJ; }
+        double IAnalzeElement.JeForzj() { return HJ; }
         double IAnalzeElement.SlForzb() { return GetHjYl(); }
         double IAnalzeElement.SlForzj() { return GetHjYl(); }
         double IAnalzeElement.ZBMJ() { return TZXS; }
         double IAnalzeElement.ZBMJZB() { return TZXS; }
         double IAnalzeElement.GetTotalValueAsFloat(Analyze.FeeProKey key, float baseValue, string name) { return AnalzeElementValues.TotalValue(this, baseValue, name); }
+        string IAnalzeElement.ElementXmGuid { get { return GuidId; } }
+        string IAnalzeElement.Group { get { return GetAnalzeElementType().ToString(); } }
 
         /// <summary>
         /// Calls the action on the quota fee tables (Mbfy) of this catalog and, with isRecursion,
@@ -3220,5 +3222,115 @@ namespace RaldaZa.QD2013.Model
         {
             return XmItems.Cast<XmItem>().SelectMany(x => x.AllItems());
         }
+
+        #region 指标分析 (QdAnalyze.ZbProjectHelper)
+        /// <summary>
+        /// The level of the catalog under the project (the project 0, a single project 1, a unit project 2, ...).
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public int Deep
+        {
+            get { return GetCatalogSeries().Count() - 1; }
+        }
+
+        /// <summary>
+        /// The catalog, this one or one under it, of the WBS number (GcBhWbs); none without.
+        /// </summary>
+        public GcCatalog FindChildBy(string gcBhWbs)
+        {
+            return GetSelfAndChildby(c => c.GcBhWbs == gcBhWbs).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The catalogs from the project down to this one, the project first.
+        /// </summary>
+        public IEnumerable<GcCatalog> GetCatalogSeries()
+        {
+            var series = new List<GcCatalog>();
+            for (GcCatalog c = this; c != null; c = c.Parent as GcCatalog)
+                series.Insert(0, c);
+            return series;
+        }
+
+        /// <summary>
+        /// The names of the catalogs from the project down to this one, joined by "/".
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public string GetCatalogSeriesPath
+        {
+            get { return string.Join("/", GetCatalogSeries().Select(c => c.Name)); }
+        }
+
+        /// <summary>
+        /// The path of the catalog in the index templates: its WBS number (GcBhWbs).
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public string FullDefPath
+        {
+            get { return GcBhWbs; }
+        }
+
+        /// <summary>
+        /// The level kind of the catalog: the project, a single project (Portfolio), a unit project (ProjectFacility),
+        /// a sub-item work (Work).
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public global::RaldaZa.QD2013.Model.Catalog.CatalogKind Kind
+        {
+            get
+            {
+                if (this is Document) return global::RaldaZa.QD2013.Model.Catalog.CatalogKind.Project;
+                if (this is Dxgc) return global::RaldaZa.QD2013.Model.Catalog.CatalogKind.Portfolio;
+                if (this is Dwgc) return global::RaldaZa.QD2013.Model.Catalog.CatalogKind.ProjectFacility;
+                if (this is Fxgc) return global::RaldaZa.QD2013.Model.Catalog.CatalogKind.Work;
+                return global::RaldaZa.QD2013.Model.Catalog.CatalogKind.Unit;
+            }
+        }
+
+        /// <summary>
+        /// The coefficient records (工程指标公式) of the catalog.
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public List<GcZbGongshiItem> Gcgl { get; } = new List<GcZbGongshiItem>();
+
+        /// <summary>
+        /// The elements of the kind in the catalog: its bill items (Xm), their lines (Hl), the catalogs under it of
+        /// that level; none of another kind (fee rows and values, which this program keeps in fee tables).
+        /// </summary>
+        public IEnumerable<Element> GetElementBy(ElementType type)
+        {
+            switch (type)
+            {
+                case ElementType.Xm:
+                    return GetXmItems(false, true).Cast<Element>().ToList();
+                case ElementType.Hl:
+                    return GetXmItems(false, true).SelectMany(x => x.HLItems.Cast<Element>()).ToList();
+                case ElementType.Dx:
+                    return GetSelfAndChildby(c => c is Dxgc).Cast<Element>().ToList();
+                case ElementType.Dw:
+                    return GetSelfAndChildby(c => c is Dwgc).Cast<Element>().ToList();
+                case ElementType.Fx:
+                    return GetSelfAndChildby(c => c is Fxgc).Cast<Element>().ToList();
+                default:
+                    return new List<Element>();
+            }
+        }
+
+        /// <summary>
+        /// The fee kind (费用类别) of the catalog.
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public FeeType FeeType { get; set; } = new FeeType();
+
+        /// <summary>
+        /// The attributes (工程属性) of the catalog the index analysis reads.
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public ProjectAttribute ProjectAttribute
+        {
+            get { return _projectAttribute ?? (_projectAttribute = new ProjectAttribute(this)); }
+        }
+        private ProjectAttribute _projectAttribute;
+        #endregion
     }
 }

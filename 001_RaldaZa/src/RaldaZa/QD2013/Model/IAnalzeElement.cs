@@ -65,5 +65,11 @@ namespace RaldaZa.QD2013.Model
 
         /// <summary>The value of the name for the fee property key, from the base given.</summary>
         double GetTotalValueAsFloat(RaldaZa.QD2013.Model.Analyze.FeeProKey key, float baseValue, string name);
+
+        /// <summary>The identity of the bill item the element stands under (the saved index templates are keyed by it).</summary>
+        string ElementXmGuid { get; }
+
+        /// <summary>The analysis group of the element (QdAnalzeOption's groups are keyed by it).</summary>
+        string Group { get; }
     }
 }

@@ -50,5 +50,7 @@ namespace RaldaZa.QD2013.Model
     /// </summary>
     public class CsItem : DeItem
     {
+        /// <summary>The price source (价格来源) of the measure item; none unless set.</summary>
+        public string RsID { get; set; }
     }
 }

@@ -10,5 +10,8 @@ namespace RaldaZa.QD2013.Model
     {
         void ForEachElements(Action<Element> func, bool isDeep);
         FilteredElementCollector<Element> WherePasses(ElementFilter filter, bool isDeep);
+
+        /// <summary>Whether the index analysis takes the element for the analysis item (null: for any).</summary>
+        bool RuleOpen(Element element, Analyze.QdAnalzeItem item);
     }
 }

@@ -353,6 +353,21 @@ namespace RaldaZa.QD2013.Model
                 this._lzb = value;
             }
         }
+
+        /// <summary>The index (指标) the entry belongs to; a saved scheme's entries are found by it.</summary>
+        public string ZbId { get; set; }
+
+        /// <summary>The bill item the entry is for.</summary>
+        public XmItem XmItem { get; set; }
+
+        /// <summary>The category name (大类名称) of the entry; custom entries of one category stand in for each other.</summary>
+        public string DlmcId { get; set; }
+
+        /// <summary>Whether the entry is the user's own (自定义分析), not the library's.</summary>
+        public bool IsZbCost()
+        {
+            return IsCustomAnalze;
+        }
     }
 	/// <summary>
     /// 用于处理对计价费用标准文件的处理C

@@ -10,6 +10,9 @@ namespace RaldaZa.QD2013.Model
     [Serializable]
     public sealed class ZbGsFaTemplate : CacheFileSyBaseItem
     {
+        /// <summary>The working-procedure consumption settings (工序消耗) of the template.</summary>
+        public List<ClGxConfig> GxConsumes { get; set; } = new List<ClGxConfig>();
+
         /// <summary>
         /// Nothing ties this to any TemplateName in the list; a name matching no entry is accepted.
         /// </summary>
@@ -47,7 +50,7 @@ namespace RaldaZa.QD2013.Model
     }
 	
 	[Serializable]
-    public class ZbGsTemplates
+    public class ZbGsTemplates : IEnumerable<ZbGsxItem>
     {
         private List<ZbGsxItem> _zbGsxItems;
         /// <summary>
@@ -114,6 +117,16 @@ namespace RaldaZa.QD2013.Model
             {
                 this._updateTime = value;
             }
+        }
+
+        public IEnumerator<ZbGsxItem> GetEnumerator()
+        {
+            return (ZbGsxItems ?? new List<ZbGsxItem>()).GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 }

@@ -18,5 +18,8 @@ namespace RaldaZa.QD2013.Model
     {
         /// <summary> 材料汇总项 </summary>
         public const ElementType ClHz = ElementType.ClHz;
+
+        /// <summary> 包含: the sub elements an analysis item contains, of any kind (MyFilter) </summary>
+        public const int IsContained = 7;
     }
 }

@@ -369,5 +369,68 @@ namespace RaldaZa.QD2013.Model.Analyze
             // before any load.
             return HintRange.Contains(key);            
         }
+
+        /// <summary>
+        /// The finder the rules of this configuration read their values through (QdAnalzeHelper sets it when it loads them).
+        /// </summary>
+        public AnalzeFinder Root { get; set; }
+
+        /// <summary>
+        /// The scheme (计算方案) the configuration is for; the analysis names it in its messages.
+        /// </summary>
+        public AnalzeFa TagObj { get; set; } = new AnalzeFa();
+
+        /// <summary>
+        /// The schemes (计算方案) the configuration offers, the first the default: the groups its rules are set in
+        /// (SetGroup), in order; 综合指标 when they name none.
+        /// </summary>
+        public List<AnalzeFa> Items
+        {
+            get
+            {
+                var groups = (GsRuleList ?? new List<GsRule>()).Select(r => r.SetGroup).Where(g => !string.IsNullOrEmpty(g)).Distinct().ToList();
+                if (groups.Count == 0)
+                    groups.Add("综合指标");
+                return groups.Select(g => new AnalzeFa { Name = g, Value = g }).ToList();
+            }
+        }
+
+        // The values of names already looked up (GetValue), by name and element.
+        private readonly Dictionary<string, string> _hashTable = new Dictionary<string, string>();
+
+        /// <summary>
+        /// Forgets the values looked up.
+        /// </summary>
+        public void ClearHashTable()
+        {
+            _hashTable.Clear();
+        }
+
+        /// <summary>
+        /// The value of the name for the element: an environment value of that key, else the element's property of
+        /// that name; false (and an empty value) when neither has it.
+        /// </summary>
+        public bool GetValue(string name, Element element, out string value)
+        {
+            string key = name + "|" + (element == null ? "" : element.GetHashCode().ToString());
+            if (_hashTable.TryGetValue(key, out value))
+                return true;
+            value = null;
+            if (GetValueByKey(name, ref value) && value != null)
+            {
+                _hashTable[key] = value;
+                return true;
+            }
+            var analzed = element as IAnalzeElement;
+            object found = null;
+            if (analzed != null && analzed.GetExtPropValue(name, ref found) && found != null)
+            {
+                value = found.ToString();
+                _hashTable[key] = value;
+                return true;
+            }
+            value = "";
+            return false;
+        }
     }
 }

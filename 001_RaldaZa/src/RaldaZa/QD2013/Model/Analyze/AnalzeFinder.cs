@@ -85,5 +85,17 @@ namespace RaldaZa.QD2013.Model.Analyze
             return false;
         }
         #endregion
+
+        /// <summary>
+        /// The project the finder finds in (the root finder's; QdAnalzeHelper.SetRootElement).
+        /// </summary>
+        public Document Doc { get; set; }
+
+        /// <summary>
+        /// Forgets what the finder found.
+        /// </summary>
+        public virtual void Clear()
+        {
+        }
     }
 }

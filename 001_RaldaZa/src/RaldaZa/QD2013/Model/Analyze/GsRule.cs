@@ -82,5 +82,13 @@ namespace RaldaZa.QD2013.Model.Analyze
 
         /// <summary>规则所属清单项目（目录）的编码</summary>
         public string XmGuid { get; set; }
+
+        /// <summary>
+        /// The filter of the elements the rule takes: of its type, with its expression (Exp) in their code or name.
+        /// </summary>
+        public EleRuleFilter Filter
+        {
+            get { return new EleRuleFilter(this); }
+        }
     }
 }

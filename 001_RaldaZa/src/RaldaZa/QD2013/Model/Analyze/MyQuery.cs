@@ -74,6 +74,22 @@ namespace RaldaZa.QD2013.Model.Analyze
             }
         }
 
+        /// <summary>
+        /// The query's filter is its reason.
+        /// </summary>
+        public string Reason
+        {
+            get { return _filter; }
+        }
+
+        /// <summary>
+        /// The element passes the query's filter (a code holding the filter text; any code with the "with code" filter).
+        /// </summary>
+        public bool RuleOpen(Element element, QdAnalzeItem item)
+        {
+            return element != null && isMatched(element);
+        }
+
         #endregion
     }
 }

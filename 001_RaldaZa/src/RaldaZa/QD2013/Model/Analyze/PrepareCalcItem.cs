@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 namespace RaldaZa.QD2013.Model.Analyze
 {
     public class PrepareCalcItem
@@ -43,6 +44,30 @@ namespace RaldaZa.QD2013.Model.Analyze
             this.Next = next;
             if (next != null)
                 next.IsNext = true;
+        }
+
+        /// <summary>
+        /// The items the prepared value still waits on (CalcedItems; none when it was worked out).
+        /// </summary>
+        public PrepareCalcedItems Items { get; } = new PrepareCalcedItems();
+
+        /// <summary>
+        /// The prepared item's finder of values.
+        /// </summary>
+        public QdAnalzeFinder Finder { get; } = new QdAnalzeFinder(new List<QdAnalzeItem>());
+
+        /// <summary>
+        /// The configuration the prepared item comes from.
+        /// </summary>
+        public AnalzeConfig AnalzeConfig { get; set; } = new AnalzeConfig();
+
+        /// <summary>
+        /// Lets go of the value worked out and of the next item.
+        /// </summary>
+        public void Clean()
+        {
+            Value = null;
+            Items.Clear();
         }
     }
 }

@@ -23,7 +23,7 @@ namespace RaldaZa.QD2013.Model.Analyze
         /// <summary>
         /// 清空已登记的规则
         /// </summary>
-        public void Clear()
+        public override void Clear()
         {
             _dictionary.Clear();
         }
@@ -101,5 +101,19 @@ namespace RaldaZa.QD2013.Model.Analyze
             return obj != null;
         }
 
+
+        /// <summary>
+        /// The rules whose variable, mark or name is the identifier.
+        /// </summary>
+        public IEnumerable<QdAnalzeItem> GetItemsByIdentifier(string identifier)
+        {
+            var items = new List<QdAnalzeItem>();
+            foreach (var item in _dictionary.Values)
+            {
+                if (item != null && (item.Var == identifier || item.Mark == identifier || item.Name == identifier))
+                    items.Add(item);
+            }
+            return items;
+        }
     }
 }

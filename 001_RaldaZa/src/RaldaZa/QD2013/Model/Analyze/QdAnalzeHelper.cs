@@ -11,7 +11,7 @@ namespace RaldaZa.QD2013.Model.Analyze
     /// <summary>
     /// 清单分析帮助类
     /// </summary>
-    public partial class QdAnalzeHelper : IDisposable
+    public partial class QdAnalzeHelper : IDisposable, IMyEnumerable
     {
         /// <summary>
         /// At most one other-kind item per element type; NewOther replaces existing entries.
@@ -596,7 +596,7 @@ namespace RaldaZa.QD2013.Model.Analyze
             Dictionary<string, ZbGsxItem> allItemsLookup = new Dictionary<string, ZbGsxItem>(template.Count());
             foreach (var item in template)
             {
-                allItemsLookup[item.XmItem.GUID] = item;
+                allItemsLookup[item.XmItem.Guid] = item;
             }
 
             Dictionary<string, ZbGsxItem> customItemsLookup = new Dictionary<string, ZbGsxItem>();
@@ -605,7 +605,7 @@ namespace RaldaZa.QD2013.Model.Analyze
                 // The second lookup holds only the entries for which IsZbCost is true.
                 if (item.IsZbCost())
                 {
-                    customItemsLookup[item.XmItem.GUID] = item;
+                    customItemsLookup[item.XmItem.Guid] = item;
                 }
             }
 
@@ -795,7 +795,7 @@ namespace RaldaZa.QD2013.Model.Analyze
             if (isparent)
             {
                 var parentItem = AnalzeItems.FirstOrDefault(
-                    u => u.Config is EleRule rule && rule.XmGuid == gcCatalog.ParentCode);
+                    u => u.Config is EleRule rule && rule.XmGuid == gcCatalog.ParentCode.ToString());
                 if (option.Flag == XmFilterItemFlag.AnyXm
                     || option.Flag == XmFilterItemFlag.XmAll
                     || option.Flag == XmFilterItemFlag.DwDxgc
@@ -1348,5 +1348,314 @@ namespace RaldaZa.QD2013.Model.Analyze
 
         // Plain values the callers read and write; each keeps the value last set.
         public string Gsfa { get; set; }
+
+        /// <summary>
+        /// The helper of the project: its elements (catalogs, bill items, lines) by analysis type, and the finder of
+        /// the whole project.
+        /// </summary>
+        public QdAnalzeHelper(Document doc, ClearOption clearOption = null)
+            : this(clearOption)
+        {
+            this._doc = doc;
+            if (doc != null)
+                AddRoot(doc);
+        }
+
+        #region 指标分析 (QdAnalyze.ZbProjectHelper)
+        // The project of the helper (the Document constructor's).
+        private readonly Document _doc;
+
+        // The analysis item of each element asked for (GetAnalzeItem(Element)), in the order asked.
+        private readonly Dictionary<Element, QdAnalzeItem> _elementItems = new Dictionary<Element, QdAnalzeItem>();
+
+        /// <summary>
+        /// The projects the helper analyses: its project.
+        /// </summary>
+        public IEnumerable<Document> Docs
+        {
+            get { return _doc == null ? new Document[0] : new[] { _doc }; }
+        }
+
+        /// <summary>
+        /// The values of the project's environment (指标环境值) by path.
+        /// </summary>
+        public AnalzeData da { get; } = new AnalzeData();
+
+        /// <summary>
+        /// The coefficients (系数) the analysis worked out, by the catalog and kind of their record.
+        /// </summary>
+        public AnalzeCoefficients MA { get; } = new AnalzeCoefficients();
+
+        /// <summary>
+        /// The analysis item of the element (made once): named by it, its variable the element's WBS number; it
+        /// gathers the element, so that its amount (Je) and quantity (Sl) are the element's (a catalog's amount its HJ).
+        /// </summary>
+        public QdAnalzeItem GetAnalzeItem(Element element)
+        {
+            if (element == null)
+                return null;
+            QdAnalzeItem item;
+            if (_elementItems.TryGetValue(element, out item))
+                return item;
+            item = new QdAnalzeItem(element.Code)
+            {
+                Name = element.Name,
+                Var = element.GcBhWbs ?? element.Code,
+                TagObj = element,
+                IsZbjs = true,
+                IsZbsl = true,
+            };
+            item.XmReport.ReportIndex = _elementItems.Count;
+            var catalog = element as GcCatalog;
+            if (catalog != null)
+                item.gcCatalog = catalog;
+            if (element is IAnalzeElement)
+                item.Add((IAnalzeElement)element);
+            if (element is Fxgc)
+                item.FeeGatherItem.Add((Fxgc)element);
+            if (element is MaterialQuotetion)
+                item.MaterialQuotetion.Add((MaterialQuotetion)element);
+            item.SetAnalzeed(true);
+            _elementItems[element] = item;
+            return item;
+        }
+
+        /// <summary>
+        /// Works the totals of the analysis items out again.
+        /// </summary>
+        public void TotalZb()
+        {
+            foreach (var item in _elementItems.Values)
+            {
+                item.SetAnalzeed(false);
+                item.SetAnalzeed(true);
+            }
+        }
+
+        /// <summary>
+        /// Takes the project's coefficients up again: the totals are worked out anew.
+        /// </summary>
+        public void SyncProjectXtz()
+        {
+            TotalZb();
+        }
+
+        /// <summary>
+        /// The amount of the single project's quantities (工程量金额): the amount of its bill items.
+        /// </summary>
+        public double GetDxgcGclJe(Dxgc dxgc)
+        {
+            return dxgc == null ? 0 : dxgc.HJ;
+        }
+
+        /// <summary>
+        /// The quantity (工程量) of the single project (its properties' GCL).
+        /// </summary>
+        public double GetDxgcGclValue(Dxgc dxgc)
+        {
+            return dxgc == null ? 0 : dxgc.GetHjYl();
+        }
+
+        /// <summary>
+        /// Gives the coefficient records of the sub-item work that the condition picks the value, and keeps it
+        /// among the values.
+        /// </summary>
+        public void SetGcZbValue(Fxgc fxgc, Dictionary<string, double> values, double value, Func<GcZbGongshiItem, bool> condition)
+        {
+            if (fxgc == null)
+                return;
+            foreach (var record in fxgc.Gcgl.Where(condition))
+            {
+                record.Value = value;
+                values[fxgc.GcBhWbs + ":" + record.Gcgllx] = value;
+            }
+        }
+
+        /// <summary>
+        /// Gives the coefficient records of the sub-item work that the condition picks the value and the formula
+        /// (its text), which becomes the latest formula of the work's index.
+        /// </summary>
+        public void SetGcZbGs(Fxgc fxgc, Dictionary<string, double> values, double value, string formula, Func<GcZbGongshiItem, bool> condition)
+        {
+            if (fxgc == null)
+                return;
+            foreach (var record in fxgc.Gcgl.Where(condition))
+            {
+                record.Value = value;
+                record.GcStr = formula;
+                values[fxgc.GcBhWbs + ":" + record.Gcgllx] = value;
+            }
+            fxgc.GcZbGgs.Add(new GcZbGgsItem { GcZbGs = formula });
+        }
+
+        /// <summary>
+        /// The value of the formula with each name in brackets standing for the argument (the argument for a blank
+        /// formula; 0 when it gives no number).
+        /// </summary>
+        public double Eval(string formula, double argument)
+        {
+            return Eval(formula, argument, name => true);
+        }
+
+        public double Eval(string formula, double argument, Element element)
+        {
+            return Eval(formula, argument, name => true);
+        }
+
+        /// <summary>
+        /// The value of the formula with the names in brackets the condition picks standing for the argument, the
+        /// others for 0 (the argument for a blank formula; 0 when it gives no number).
+        /// </summary>
+        public double Eval(string formula, double argument, Func<string, bool> isArgument)
+        {
+            if (string.IsNullOrWhiteSpace(formula))
+                return argument;
+            string exp = Regex.Replace(formula, @"\[(.*?)\]", m => isArgument(m.Groups[1].Value) ? argument.ToString() : "0");
+            double value;
+            return double.TryParse(exp.CalcExpression(), out value) ? value : 0;
+        }
+
+        /// <summary>
+        /// The fee gathering (费用汇总) of the fee value: a rate for each fee item, 0 to start.
+        /// </summary>
+        public Dictionary<MappingFeeItem, FeeGatherRate> GetFeeGather(FeeValue feeValue)
+        {
+            return Enum.GetValues(typeof(MappingFeeItem)).Cast<MappingFeeItem>().ToDictionary(k => k, k => new FeeGatherRate());
+        }
+
+        /// <summary>
+        /// The fee rate of a fee gathering: the sum of its items' rates.
+        /// </summary>
+        public double GetFeeRate(Dictionary<MappingFeeItem, FeeGatherRate> gather, double xzqd)
+        {
+            return gather == null ? 0 : gather.Values.Sum(r => r.Rates);
+        }
+
+        /// <summary>
+        /// The environment value of the code (a number; 0 without).
+        /// </summary>
+        public double EvalEnv(string code, Element element)
+        {
+            double value;
+            object found = da.FindValue(code);
+            return found != null && double.TryParse(found.ToString(), out value) ? value : 0;
+        }
+        #endregion
+
+        /// <summary>
+        /// Adds the item to the helper's rules; it reads its values through the helper's finder.
+        /// </summary>
+        private void AddNode(QdAnalzeItem item)
+        {
+            if (this._finder == null)
+                this._finder = new QdAnalzeFinder(new List<QdAnalzeItem>());
+            item.Root = this._finder;
+            if (!this._analzeItems.Contains(item))
+                this._analzeItems.Add(item);
+            if (item.Var != null)
+                this._finder.Add(item);
+        }
+
+        /// <summary>
+        /// The project's elements (its catalogs, their bill items and the items' lines) become the helper's
+        /// collectors, one for each analysis type (an empty one for a type without); returns the finder of the
+        /// whole project (the root finder).
+        /// </summary>
+        private AnalzeFinder AddRoot(Document doc)
+        {
+            var byType = new Dictionary<AnalzeElementType, List<Element>>();
+            foreach (AnalzeElementType type in Enum.GetValues(typeof(AnalzeElementType)))
+                byType[type] = new List<Element>();
+            Action<Element> add = e => byType[ElementSqlHelper.GetAnalzeType(e)].Add(e);
+            doc.ForEachDescendants(c =>
+            {
+                add(c);
+                if (c.XmItems == null)
+                    return;
+                foreach (XmItem xm in c.XmItems)
+                {
+                    add(xm);
+                    if (xm.HLItems == null)
+                        continue;
+                    foreach (HLItem hl in xm.HLItems)
+                        add(hl);
+                }
+            });
+            lock (this._elementsDictionary)
+            {
+                foreach (var pair in byType)
+                    this._elementsDictionary[pair.Key] = new FilteredElementCollector<Element>(doc, pair.Value);
+            }
+            if (this._finder == null)
+                this._finder = new QdAnalzeFinder(new List<QdAnalzeItem>());
+            this._rootfinder = new QdAnalzeFinder(new List<QdAnalzeItem>()) { Doc = doc };
+            return this._rootfinder;
+        }
+
+        /// <summary>
+        /// The analysis rules the element matches (none for an element the analysis does not take).
+        /// </summary>
+        private IEnumerable<QdAnalzeItem> GetMatched(Element element)
+        {
+            return this.GetMatched(element as IAnalzeElement);
+        }
+
+        /// <summary>
+        /// Whether the option analyses the item's group (the group of its rule); a group the option does not name is
+        /// not analysed.
+        /// </summary>
+        private bool CanAnalze(QdAnalzeOption option, QdAnalzeItem item)
+        {
+            var rule = item.NodeValue as GsRule ?? item.CoreRule;
+            string group = rule == null ? null : rule.Group;
+            return option.ContainsKey(group) && option[group];
+        }
+
+        /// <summary>
+        /// The element (a sub element the item was analysed with) is gathered by the item.
+        /// </summary>
+        private void AddHL(Element element, QdAnalzeItem item)
+        {
+            var analzed = element as IAnalzeElement;
+            if (analzed != null && !item.Items.Contains(analzed))
+                item.Add(analzed);
+        }
+
+        /// <summary>
+        /// The query an analysis starts with: the helper's elements that have a code.
+        /// </summary>
+        private IMyQuery NewDefaultQuery()
+        {
+            return new MyQuery(this, AnalzeCLGC.FILTER_TYPE_WITHCODE);
+        }
+
+        /// <summary>
+        /// The helper's elements of the analysis type named (all for a blank name).
+        /// </summary>
+        IEnumerable<Element> IMyEnumerable.GetElements(string group)
+        {
+            lock (this._elementsDictionary)
+            {
+                return this._elementsDictionary.Where(p => string.IsNullOrWhiteSpace(group) || p.Key.ToString() == group).SelectMany(p => p.Value).ToList();
+            }
+        }
+
+        /// <summary>
+        /// The value of an expression of numbers and operators (the expression as it is when it is none).
+        /// </summary>
+        public string DirectCalcExpValue(string exp)
+        {
+            return exp.CalcExpression();
+        }
+
+        /// <summary>
+        /// The value of an expression of numbers and operators; false when it gives no number.
+        /// </summary>
+        public bool DirectCalcExpValue(string exp, out string value)
+        {
+            value = exp.CalcExpression();
+            double number;
+            return double.TryParse(value, out number);
+        }
     }
 }

@@ -73,6 +73,30 @@ namespace RaldaZa.QD2013.Model.Analyze
            get { return _groupStates[group]; }
            set { _groupStates[group] = value; }
        }
+
+       /// <summary>
+       /// Whether the run analyses the element for the item: a catalog with IsAnalzeCatalog, a bill item with
+       /// IsAnalzeXm, a line (消耗量) with IsAnalzeRcl; the item's group, when the option sets it, must be on.
+       /// </summary>
+       public bool RuleOpen(Element element, QdAnalzeItem item)
+       {
+           if (element == null)
+               return false;
+           bool open = element is GcCatalog ? IsAnalzeCatalog : element is XmItem ? IsAnalzeXm : element is HLItem ? IsAnalzeRcl : true;
+           var rule = item == null ? null : item.NodeValue as GsRule ?? item.CoreRule;
+           if (open && rule != null && ContainsKey(rule.Group))
+               open = this[rule.Group];
+           return open;
+       }
+
+       /// <summary>
+       /// Whether the element is a unit or single project (单位/单项工程), or stands in one.
+       /// </summary>
+       public bool DwDxgcRuleOpen(Element element)
+       {
+           GcCatalog catalog = element as GcCatalog ?? element?.AnalzeCatalog;
+           return catalog is Dwgc || catalog is Dxgc;
+       }
     }
 
    /// <summary>

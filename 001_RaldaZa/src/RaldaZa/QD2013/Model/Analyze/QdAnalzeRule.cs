@@ -419,6 +419,244 @@ namespace RaldaZa.QD2013.Model.Analyze
         public bool IsQdDeMatch { get; set; }
         public string Mark { get; set; }
         public AnalzeElementType Type { get; set; }
+
+        #region 分析树
+        /// <summary>
+        /// The root of the item: the finder (查找器) its rule reads its values through, which the helper sets on its
+        /// items, or the catalog it is analysed in.
+        /// </summary>
+        public object Root { get; set; }
+
+        /// <summary>
+        /// The elements the item gathered (Elements; made empty on first use).
+        /// </summary>
+        public List<IAnalzeElement> Items
+        {
+            get
+            {
+                if (_elements == null)
+                    _elements = new List<IAnalzeElement>();
+                return _elements;
+            }
+        }
+
+        /// <summary>
+        /// The items of the next level (ChildItems).
+        /// </summary>
+        public List<QdAnalzeItem> ChildNode
+        {
+            get { return _childItems; }
+        }
+
+        /// <summary>
+        /// The rule the item stands for in the tree (an EleRule for an element rule); null until a rule is given.
+        /// </summary>
+        public object NodeValue { get; set; }
+
+        // The rule that the next item added under this one takes (AddRuleAndValue, then AddRootNodeValue).
+        private GsRule _nextRule;
+
+        /// <summary>
+        /// Takes the rule: the item's own when it has none yet, and the one the next item added under it takes.
+        /// </summary>
+        public QdAnalzeItem AddRuleAndValue(GsRule rule)
+        {
+            if (NodeValue == null)
+                NodeValue = rule;
+            _nextRule = rule;
+            return this;
+        }
+
+        /// <summary>
+        /// Adds the item under this one with the rule last taken (when it has none), and returns this one.
+        /// </summary>
+        public QdAnalzeItem AddRootNodeValue(QdAnalzeItem item)
+        {
+            if (item.NodeValue == null)
+                item.NodeValue = _nextRule;
+            if (item.ParentItem == null)
+                item.ParentItem = this;
+            if (!_childItems.Contains(item))
+                _childItems.Add(item);
+            return this;
+        }
+
+        /// <summary>
+        /// Clears the results of the item and of the items under it.
+        /// </summary>
+        public void Reset()
+        {
+            Clear(ClearAnalzeKind.ClearAll);
+            ExecResult = null;
+        }
+
+        /// <summary>
+        /// The gathered elements of the analysis type.
+        /// </summary>
+        public IEnumerable<IAnalzeElement> GetElements(AnalzeElementType type)
+        {
+            return Items.Where(u => u != null && u.GetAnalzeElementType() == type).ToList();
+        }
+
+        /// <summary>
+        /// The query the item is analysed with (helper: item += query).
+        /// </summary>
+        public IMyQuery Query { get; private set; }
+
+        /// <summary>
+        /// The reasons (查询原因) the item is being analysed for; ^ adds one, - takes one off.
+        /// </summary>
+        public List<string> Reasons { get; private set; } = new List<string>();
+
+        public static QdAnalzeItem operator +(QdAnalzeItem item, IMyQuery query)
+        {
+            item.Query = query;
+            return item;
+        }
+
+        public static QdAnalzeItem operator ^(QdAnalzeItem item, string reason)
+        {
+            if (reason != null && !item.Reasons.Contains(reason))
+                item.Reasons.Add(reason);
+            return item;
+        }
+
+        public static QdAnalzeItem operator -(QdAnalzeItem item, string reason)
+        {
+            item.Reasons.Remove(reason);
+            return item;
+        }
+
+        /// <summary>
+        /// Works the item out: its value (CalcAndValue) becomes ExecResult and is handed to done; an error's
+        /// message goes to error, and ExecResult stays as it was.
+        /// </summary>
+        public void Exec(Action<QdAnalzeItem> done, Action<string> error)
+        {
+            try
+            {
+                ExecResult = CalcAndValue();
+                done?.Invoke(this);
+            }
+            catch (Exception ex)
+            {
+                error?.Invoke(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// The item's value as text: the total amount (Je) of its gathered elements when it gathered any, else its Value.
+        /// </summary>
+        public string CalcAndValue()
+        {
+            if (IsEmpty())
+                return Value;
+            DoTotal();
+            return _result.Je.ToString();
+        }
+
+        /// <summary>
+        /// Whether the value can be worked out from the first element of the item's configuration (a ZbGclItem
+        /// that is bound) instead of analysing the item again.
+        /// </summary>
+        public bool IsCanCalcByCache()
+        {
+            var config = Config as ZbGclItem;
+            return config != null && config.IsBind && !IsEmpty();
+        }
+
+        /// <summary>
+        /// A copy of the item: with deep, its gathered elements and the items under it are copied lists too.
+        /// </summary>
+        public QdAnalzeItem MyClone(bool deep = false)
+        {
+            var clone = (QdAnalzeItem)MemberwiseClone();
+            clone.Reasons = new List<string>(Reasons);
+            if (deep)
+            {
+                clone._elements = _elements == null ? null : new List<IAnalzeElement>(_elements);
+                clone._childItems = new List<QdAnalzeItem>(_childItems);
+            }
+            return clone;
+        }
+
+        /// <summary>
+        /// The rules the sub elements of the item are looked for with (GetSubElements): one for each element
+        /// type of the rule's XmListType (a number each, split by ","); none without.
+        /// </summary>
+        public IEnumerable<MyRuleItem> GetMyRule()
+        {
+            var rule = NodeValue as GsRule ?? CoreRule;
+            if (rule == null || string.IsNullOrWhiteSpace(rule.XmListType))
+                yield break;
+            foreach (var part in rule.XmListType.Split(','))
+            {
+                int type;
+                if (int.TryParse(part.Trim(), out type))
+                    yield return new MyRuleItem { Type = type };
+            }
+        }
+
+        /// <summary>Called after the item analysed an element of each kind.</summary>
+        public Action<Element> ExecCustomEventAfterAnalze { get; set; }
+        public Action<HLItem> ExecCustomEventAfterAnalzeHL { get; set; }
+        public Action<Dwgc> ExecCustomEventAfterAnalzeDwgc { get; set; }
+        public Action<Fxgc> ExecCustomEventAfterAnalzeFxgc { get; set; }
+        public Action<XmItem> ExecCustomEventAfterAnalzeXm { get; set; }
+
+        /// <summary>
+        /// The item's own finder of values (QdAnalzeFinder of its items under it).
+        /// </summary>
+        public QdAnalzeFinder Finder
+        {
+            get
+            {
+                if (_finder == null)
+                    _finder = new QdAnalzeFinder(_childItems.Where(u => u.Var != null).ToList());
+                return _finder;
+            }
+        }
+        private QdAnalzeFinder _finder;
+
+        /// <summary>
+        /// The configuration the item was loaded from (an empty one without).
+        /// </summary>
+        public AnalzeConfig AnalzeConfig
+        {
+            get { return _analzeConfig ?? (_analzeConfig = new AnalzeConfig()); }
+            set { _analzeConfig = value; }
+        }
+        private AnalzeConfig _analzeConfig;
+
+        /// <summary>
+        /// Lets go of the query, reasons and callbacks of the item.
+        /// </summary>
+        public void Clean()
+        {
+            Query = null;
+            Reasons.Clear();
+            ExecCustomEventAfterAnalze = null;
+            ExecCustomEventAfterAnalzeHL = null;
+            ExecCustomEventAfterAnalzeDwgc = null;
+            ExecCustomEventAfterAnalzeFxgc = null;
+            ExecCustomEventAfterAnalzeXm = null;
+        }
+
+        /// <summary>The sub-item works (fee rows) the item gathers (指标分析).</summary>
+        public List<Fxgc> FeeGatherItem { get; } = new List<Fxgc>();
+
+        /// <summary>The materials the item gathers.</summary>
+        public List<MaterialQuotetion> MaterialQuotetion { get; } = new List<MaterialQuotetion>();
+
+        /// <summary>The other elements shown under the item.</summary>
+        public List<Element> otherList { get; } = new List<Element>();
+
+        /// <summary>The place of the item in the report.</summary>
+        public XmReport XmReport { get; } = new XmReport();
+
+        /// <summary>Whether the item is worked out from the project's features (工程特征) rather than its elements.</summary>
+        public bool IsCalcEeatures { get; set; }
+        #endregion
     }
 
     //分析项的统计结果

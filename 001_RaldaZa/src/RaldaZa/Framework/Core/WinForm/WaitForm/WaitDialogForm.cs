@@ -233,5 +233,26 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
                 job(changer);
             }
         }
+
+        /// <summary>
+        /// Runs the job later, when the program's window loop next turns (at once without one), with the options'
+        /// text as the wait (指标分析's 正在分析请等待..); the job gets the wait's arguments, without a window of their
+        /// own to close (State null).
+        /// </summary>
+        public static void ShowAsyn(Action<object, RaldaZa.Framework.Core.WaitWindowEventArgs> job, RaldaZa.Framework.Core.WaitWindowOptions options)
+        {
+            Action run = () =>
+            {
+                using (var changer = new RaldaZa.Framework.Core.WaitDialogChanger(options == null ? "请稍候..." : options.Text, "正在处理"))
+                {
+                    job(changer, new RaldaZa.Framework.Core.WaitWindowEventArgs());
+                }
+            };
+            var context = System.Threading.SynchronizationContext.Current;
+            if (context == null)
+                run();
+            else
+                context.Post(state => run(), null);
+        }
 	}
 }
