@@ -90,5 +90,83 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void IndexAnalysis_ItsSchemePanelAndCalculationDetail_ListTheUnitProjectsWithTheirAmounts()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            AppWorkspace app = Global.AppWorkspace;
+            try
+            {
+                ProjectCalculationTests.Item(unit, "010101001001", 4, 4, "人工", 1.0, 120.0, "材料", 2.0, 35.0, "机械", 0.5, 100.0);
+                app.DataProvider.DoCalcDocumentEx(workspace.Document);
+                app.ActiveDocumentWorkspace = workspace;
+
+                List<string> budget = null, detail = null;
+                WorkspaceCommandsTests.RunAnswered(() => ProjectFileJobsTests.AppCommand("工程.指标分析").PerformAction(app), form =>
+                {
+                    Application.DoEvents();
+                    // The scheme panel (计算方案, GsfaDataForm) beside the sheet lists the units (预算列表).
+                    var grid = (DevExpress.XtraGrid.GridControl)form.Controls.Find("gcGsfa", true).Single();
+                    budget = ((IEnumerable<QdAnalyzeReport.GsfaItem>)grid.DataSource).Select(i => i.MC + ":" + i.JE).ToList();
+                    // 计算明细 clicked: the detail window lists the units' analysis items.
+                    var link = (LinkLabel)form.Controls.Find("LLblGsMx", true).Single();
+                    typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                    var details = QdAnalyzeReport.GsMxForm.Instance;
+                    detail = ((IEnumerable<QdAnalzeItem>)details.TreeList.DataSource).Select(i => i.Name + ":" + i.Je).ToList();
+                    Assert.True(details.Visible);
+                    details.Close();
+                    form.Close();
+                });
+                Assert.Equal(new[] { "土建:960" }, budget);
+                Assert.Equal(new[] { "土建:960" }, detail);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void IndexAnalysis_InsertProjectData_ShowsTheProjectsBillItemsWithTheirAmountsInTheDetailWindow()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            AppWorkspace app = Global.AppWorkspace;
+            try
+            {
+                ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0);
+                ProjectCalculationTests.Item(unit, "010101002001", 4, 4, "人工", 1.0, 120.0, "材料", 2.0, 35.0, "机械", 0.5, 100.0);
+                app.DataProvider.DoCalcDocumentEx(workspace.Document);
+                app.ActiveDocumentWorkspace = workspace;
+
+                List<string> rows = null;
+                string detailTitle = null;
+                WorkspaceCommandsTests.RunAnswered(() => ProjectFileJobsTests.AppCommand("工程.指标分析").PerformAction(app), form =>
+                {
+                    if (form is QdAnalyzeReport.XmGsForm)
+                    {
+                        // 插入工程数据's window: the bill items (归属项), each with its quantity and amount.
+                        detailTitle = form.Text;
+                        var grid = (DevExpress.XtraGrid.GridControl)form.Controls.Find("grdItems", true).Single();
+                        rows = ((IEnumerable<global::QdAnalyze.ZbViewModelItem>)grid.DataSource).Select(r => r.BH + "|" + r.MC + "|" + r.SL + "|" + r.HJ).ToList();
+                        form.Close();
+                        return;
+                    }
+                    // Clicked after this answer, so that the timer answers the window the click opens.
+                    form.BeginInvoke(new System.Action(() =>
+                    {
+                        ((Button)form.Controls.Find("btnInsertGcData", true).Single()).PerformClick();
+                        form.Close();
+                    }));
+                });
+                Assert.NotNull(detailTitle);
+                Assert.Equal(new[] { "010101001001|清单010101001001|10|460", "010101002001|清单010101002001|4|960" }, rows);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

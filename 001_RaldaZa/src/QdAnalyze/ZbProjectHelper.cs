@@ -1111,6 +1111,41 @@ namespace QdAnalyze
         }
 
         /// <summary>
+        /// The index model of the project (the detail window's settings).
+        /// </summary>
+        public ZbModel ZbModel { get; } = new ZbModel();
+
+        /// <summary>
+        /// The estimate provider of the project (its estimate settings).
+        /// </summary>
+        public EzPrjProvider EzPrjProvider { get; } = new EzPrjProvider();
+
+        /// <summary>
+        /// The rows of the detail window for its mode: 0 归属项 and 1 工程量 the project's bill items, 2 材料量 its
+        /// material lines, 3 机械量 its machine lines, 4 管理费 and 5 税费 its unit projects.
+        /// </summary>
+        public List<ZbViewModelItem> GetAnalyzeViewItems(int gsx, int ljsd, ZbGvmItem zb, RcgvmItem rcj, JgvmItem jg)
+        {
+            IEnumerable<Element> elements;
+            switch (gsx)
+            {
+                case 0:
+                case 1:
+                    elements = doc.GetXmItems(false, true).Cast<Element>();
+                    break;
+                case 2:
+                case 3:
+                    string kind = gsx == 2 ? "材料" : "机械";
+                    elements = doc.GetXmItems(true, true).SelectMany(x => x.HLItems.Cast<HLItem>()).Where(l => (l.LB ?? "").Contains(kind)).Cast<Element>();
+                    break;
+                default:
+                    elements = doc.Dwgcs.Cast<Element>();
+                    break;
+            }
+            return elements.Select(e => (ZbViewModelItem)new ZbViewModelItem<Element>(e) { SourceElement = e }).ToList();
+        }
+
+        /// <summary>
         /// The cost per building area (单方造价, dfzj: the total over the area; 0 without an area).
         /// </summary>
         public void DecEntertTable(double jzmj)

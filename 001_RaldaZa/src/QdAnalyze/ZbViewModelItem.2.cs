@@ -65,5 +65,8 @@ namespace QdAnalyze
 
         /// <summary>The colour of the row in the table (#AARRGGBB).</summary>
         public string TabelColorCode { get; set; }
+
+        /// <summary>The last column (0-based) of the row's columns the grid shows (编号, 名称, 单位, 数量: 3).</summary>
+        public int Column { get; set; } = 3;
     }
 }

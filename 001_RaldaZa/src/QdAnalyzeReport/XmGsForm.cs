@@ -291,7 +291,7 @@ namespace QdAnalyzeReport
 
                               // Siblings are ordered by DataComment, then DataType, at every
                               // level.
-                              loop(n2, item.Items.OrderBy(u => u.DataComment).ThenBy(u => u.DataType));
+                              loop(n2, item.ChildNode.OrderBy(u => u.DataComment).ThenBy(u => u.DataType));
                           }
                       });
                 loop(this.treeView1.Root, list.OrderBy(u => u.DataComment).ThenBy(u => u.DataType));

@@ -206,9 +206,16 @@ namespace QdAnalyzeReport
 
         }
 
+        /// <summary>
+        /// 插入工程数据: the project's data (its bill items, materials, machines, units) in the detail window (XmGsForm).
+        /// </summary>
         private void btnInsertGcData_Click(object sender, EventArgs e)
         {
-
+            using (var form = new XmGsForm(this.zbprjHelper))
+            {
+                form.RefreshData();
+                form.ShowDialog(this);
+            }
         }
         #endregion
 

@@ -18,5 +18,23 @@ namespace RaldaZa.Framework.UIBase
             }
             base.WndProc(ref m);
         }
+
+        private TreeNode _root;
+
+        /// <summary>
+        /// The node the tree's items hang under (全部), put in the tree again after the tree was cleared.
+        /// </summary>
+        public TreeNode Root
+        {
+            get
+            {
+                if (_root == null || _root.TreeView != this)
+                {
+                    _root = new TreeNode("全部");
+                    Nodes.Add(_root);
+                }
+                return _root;
+            }
+        }
     }
 }

@@ -1405,17 +1405,28 @@ namespace RaldaZa.QD2013.Model {
             QdCalc = 0,
         }
 
-        /// <summary>The element's number of the kind: its code.</summary>
+        /// <summary>The element's number of the kind: a bill item's or line's number (BH), another element's code.</summary>
         public string GetBHEx(BhType type)
         {
+            if (this is XmItem)
+                return ((XmItem)this).BH;
+            if (this is HLItem)
+                return ((HLItem)this).BH;
             return Code;
         }
 
-        /// <summary>名称: the element's name.</summary>
+        /// <summary>名称: a bill item's or line's own (MC), another element's name.</summary>
         [XmlIgnore]
         public string MC
         {
-            get { return Name; }
+            get
+            {
+                if (this is XmItem)
+                    return ((XmItem)this).MC;
+                if (this is HLItem)
+                    return ((HLItem)this).MC;
+                return Name;
+            }
         }
 
         /// <summary>单位: an analysis element's unit; none of another.</summary>
@@ -1425,18 +1436,34 @@ namespace RaldaZa.QD2013.Model {
             get { var analzed = this as IAnalzeElement; return analzed == null ? null : analzed.DW; }
         }
 
-        /// <summary>数量: the element's quantity (GetSl).</summary>
+        /// <summary>数量: a bill item's or line's own (SL), another element's GetSl.</summary>
         [XmlIgnore]
         public double SL
         {
-            get { return GetSl(); }
+            get
+            {
+                if (this is XmItem)
+                    return ((XmItem)this).SL;
+                if (this is HLItem)
+                    return ((HLItem)this).SL;
+                return GetSl();
+            }
         }
 
-        /// <summary>合价: the element's amount (GetJe).</summary>
+        /// <summary>合价: a bill item's, line's or catalog's amount (HJ), another element's GetJe.</summary>
         [XmlIgnore]
         public double hj
         {
-            get { return GetJe(); }
+            get
+            {
+                if (this is XmItem)
+                    return ((XmItem)this).HJ;
+                if (this is HLItem)
+                    return ((HLItem)this).HJ;
+                if (this is GcCatalog)
+                    return ((GcCatalog)this).HJ;
+                return GetJe();
+            }
         }
 
         /// <summary>The element's unit price (the amount over the quantity; 0 without a quantity).</summary>

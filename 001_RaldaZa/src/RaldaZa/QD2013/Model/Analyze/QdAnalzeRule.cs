@@ -656,6 +656,15 @@ namespace RaldaZa.QD2013.Model.Analyze
 
         /// <summary>Whether the item is worked out from the project's features (工程特征) rather than its elements.</summary>
         public bool IsCalcEeatures { get; set; }
+
+        /// <summary>The number of the item in its formula tree (工时项), as text.</summary>
+        public string Id { get; set; }
+
+        /// <summary>The kind of the item in the formula tree (基准 jz, 预计 yj).</summary>
+        public GsxType DataType { get; set; }
+
+        /// <summary>The text the items of a level are ordered by.</summary>
+        public string DataComment { get; set; }
         #endregion
     }
 
