@@ -66,7 +66,7 @@ namespace QdAnalyze
         /// <summary>
         /// Totals over the group. DJ and SQDJ are summed too, so unit prices 10 and 15 show as 25.
         /// </summary>
-        public override double HJ => Elements.Aggregate(0D, (current, element) => current + element.hj);
+        public override double HJ => Elements.Aggregate(0D, (current, element) => current + element.HjAmount);
 
         public override double SL => Elements.Aggregate(0D, (current, element) => current + element.SL);
 

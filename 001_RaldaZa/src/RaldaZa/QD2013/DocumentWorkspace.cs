@@ -2289,5 +2289,10 @@ namespace RaldaZa.QD2013
         {
             HistoryMemento.RestoreFromByte(data);
         }
+
+        /// <summary>
+        /// The identity of the workspace, made with it (the index analysis tells the active workspace by it).
+        /// </summary>
+        public string Key { get; } = System.Guid.NewGuid().ToString("N");
     }
 }

@@ -1145,5 +1145,33 @@ namespace RaldaZa.QD2013.Model
         /// <summary>标记窗体: collects the rows' states before the change (null: not kept).</summary>
         [XmlIgnore]
         public List<IMemento> retList;
+
+        /// <summary>Whether the other-fee work follows its template (同步).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool Sysn { get; set; }
+
+        /// <summary>The kind of the sub-item work's fee row in the index analysis (none unless set).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public FxgcType FxgcBh { get; set; }
+
+        /// <summary>The elements the index analysis gathers for the sub-item work: its bill items.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<Element> ChildrenGcElements
+        {
+            get { return GetElementBy(ElementType.Xm).ToList(); }
+        }
+
+        /// <summary>The data of the sub-item work the coefficient formulas read: its amount.</summary>
+        public double GetData()
+        {
+            return HJ;
+        }
+
+        /// <summary>The sub-item works of the project that are measures (措施项目, IsCsxm).</summary>
+        public static IEnumerable<Fxgc> GetCsList(Document doc, GcCatalog catalog)
+        {
+            GcCatalog root = catalog ?? doc;
+            return root == null ? new List<Fxgc>() : root.GetSelfAndChildby(c => c is Fxgc && c.IsCsxm).Cast<Fxgc>().ToList();
+        }
     }
 }
