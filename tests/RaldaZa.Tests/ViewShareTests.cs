@@ -178,5 +178,88 @@ namespace RaldaZa.Tests
                 Assert.Empty(((System.Windows.Forms.ListView)form.Controls.Find("lstInfoPrice", true).Single()).Items);
             }
         }
+
+        private static RaldaZa.QD2013.Excel.Core.CDataRow SheetRow(string serial, string name)
+        {
+            var row = new RaldaZa.QD2013.Excel.Core.CDataRow();
+            row.AddValue("序号", serial);
+            row.AddValue("名称", name);
+            return row;
+        }
+
+        /// <summary>
+        /// The sheet-row picker of an Excel quantity import: it opens on all the sheet's rows with the bill's formula, and
+        /// a double-clicked row becomes the bill's only match and closes its window with OK.
+        /// </summary>
+        [Fact]
+        public void SheetRowPicker_ListsTheSheetsRows_AndTheDoubleClickedRowBecomesTheBillsMatch()
+        {
+            var first = SheetRow("1.1", "土方开挖");
+            var second = SheetRow("2.1", "砖墙");
+            var third = SheetRow("2.2", "抹灰");
+            var rowData = new RaldaZa.QD2013.QdViewShare.Common.RowData
+            {
+                FxColumnData = new XmItem { BH = "010401003001", MC = "实心砖墙", JSS = "2*3" },
+                ExcelColumnData = second,
+                MatchedExcelData = new List<RaldaZa.QD2013.Excel.Core.CDataRow> { first }
+            };
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var picker = new RaldaZa.QD2013.QdViewShare.Common.ExcelMaterialData工程量(rowData, new List<RaldaZa.QD2013.Excel.Core.CDataRow> { first, second, third }, new List<string> { "名称" });
+                form.Controls.Add(picker);
+                picker.BindAllDatas();
+                var list = (System.Windows.Forms.ListBox)picker.Controls.Find("lbMaterials", true).Single();
+                Assert.Equal(new[] { first, second, third }, list.Items.Cast<RaldaZa.QD2013.Excel.Core.CDataRow>().ToArray());
+                Assert.Equal("2*3", picker.FxGcl);
+
+                list.SelectedItem = third;
+                typeof(System.Windows.Forms.Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(list, new object[] { System.EventArgs.Empty });
+                Assert.Equal(new[] { third }, rowData.MatchedExcelData.ToArray());
+                Assert.Same(third, picker.SelectData);
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+            }
+        }
+
+        /// <summary>
+        /// The history-data list window: it lists the project files the history search reads; the row deleted is gone
+        /// from the list file once OK is clicked, while the list the window was opened on keeps it.
+        /// </summary>
+        [Fact]
+        public void HistoryDataListForm_DeletesTheChosenProjectFile_AndOkSavesTheList()
+        {
+            var dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-historylist-" + System.Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dir);
+            try
+            {
+                var listFile = System.IO.Path.Combine(dir, "list.json");
+                foreach (var name in new[] { "教学楼", "办公楼" })
+                {
+                    var project = System.IO.Path.Combine(dir, name + ".gc");
+                    System.IO.File.WriteAllText(project, "x");
+                    new RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchConfig(listFile).AppendByGcFile(project);
+                }
+                var config = new RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchConfig(listFile);
+                using (var form = new RaldaZa.QD2013.QdViewShare.我的本地工程数据.ConfigSearchLocalListDataForm(config))
+                {
+                    form.Show();
+                    var grid = (System.Windows.Forms.DataGridView)form.Controls.Find("dgvData", true).Single();
+                    Assert.Equal(new[] { System.IO.Path.Combine(dir, "教学楼.gc"), System.IO.Path.Combine(dir, "办公楼.gc") },
+                        grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => (string)r.Cells["colFileName"].Value).ToArray());
+
+                    grid.ClearSelection();
+                    grid.Rows[0].Selected = true;
+                    ((System.Windows.Forms.Button)form.Controls.Find("btnDelete", true).Single()).PerformClick();
+                    ((System.Windows.Forms.Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
+                    Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+                }
+                Assert.Equal(new[] { "办公楼" }, new RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchConfig(listFile).Items.Select(i => i.Name).ToArray());
+                Assert.Equal(2, config.Items.Count);
+            }
+            finally
+            {
+                System.IO.Directory.Delete(dir, true);
+            }
+        }
     }
 }

@@ -172,5 +172,13 @@ namespace RaldaZa.QD2013.Excel.Core
         {
             get { return this.Values.Values; }
         }
+
+        /// <summary>
+        /// 序号（“序号”列的值）
+        /// </summary>
+        public string SerialNum
+        {
+            get { return GetValue("序号"); }
+        }
     }
 }

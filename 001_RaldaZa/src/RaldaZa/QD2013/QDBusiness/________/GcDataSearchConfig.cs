@@ -131,5 +131,37 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
                 Save();
             }
         }
+
+
+        /// <summary>
+        /// 一份可另行修改的副本：同一配置文件、各项的列表副本（保存时写回该文件）
+        /// </summary>
+        public GcDataSearchConfig(GcDataSearchConfig config)
+        {
+            _path = config._path;
+            Items = new GcDataSearchList();
+            if (config.Items != null)
+                Items.AddRange(config.Items);
+            ConnectStr2Handle = config.ConnectStr2Handle;
+        }
+
+        private GcDataSearchHandle _connectStr2Handle = new GcDataSearchHandle();
+
+        /// <summary>
+        /// 读取工程数据库时本配置所用的连接句柄
+        /// </summary>
+        public GcDataSearchHandle ConnectStr2Handle
+        {
+            get { return _connectStr2Handle; }
+            set { _connectStr2Handle = value; }
+        }
+    }
+
+    /// <summary>
+    /// 工程数据库连接句柄
+    /// </summary>
+    public class GcDataSearchHandle
+    {
+        public string dh = "GcDataSearch";
     }
 }

@@ -100,5 +100,17 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
         {
             get { return System.IO.File.GetLastWriteTime(GcFilePath); }
         }
+
+
+        /// <summary>工程编号、单位、特征、投标人、封面、审核人（工程数据库的工程信息）</summary>
+        public string BH { get; set; }
+        public string DW { get; set; }
+        public string TZ { get; set; }
+        public string TB { get; set; }
+        public string FM { get; set; }
+        public string SHR { get; set; }
+
+        /// <summary>作为价格参考引入的工程数据</summary>
+        public bool IsRef { get; set; }
     }
 }

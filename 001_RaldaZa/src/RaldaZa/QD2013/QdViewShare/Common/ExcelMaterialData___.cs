@@ -87,7 +87,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
         {
             BindMaterials(AllXmItems._(p => p._should(d => d != null)));
             SelectData = this.lbMaterials.SelectedValue;
-            FxGcl = RowData.FxColumnData._()._(p => p.gcl_formula);
+            FxGcl = RowData.FxColumnData._()._(p => p.JSS);
         }
 
         private void BindMaterials(List<CDataRow> datas)

@@ -174,7 +174,7 @@ namespace RaldaZa.QD2013.QdViewShare.我的本地工程数据
             // 
             // colFileName
             // 
-            colFileName.DataPropertyName = "FullName";
+            colFileName.DataPropertyName = "SrcFileName";
             colFileName.FillWeight = 200F;
             colFileName.HeaderText = "名称";
             colFileName.Name = "colFileName";

@@ -36,7 +36,7 @@ namespace RaldaZa.QD2013.QdViewShare.我的本地工程数据
         private void BindList()
         {
             _dataList = new BindingList<RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchItem>();
-            foreach (var i in _tempConfig.SearchList)
+            foreach (var i in _tempConfig.Items)
             {
                 _dataList.Add(i);
             }
@@ -58,7 +58,7 @@ namespace RaldaZa.QD2013.QdViewShare.我的本地工程数据
             List<string> excepts = new List<string>();
             foreach (var i in _dataList)
             {
-                excepts.Add(i.FullName.ToUpper());
+                excepts.Add(i.SrcFileName.ToUpper());
             }
             int appendcount = 0;
             var files = RaldaZa.Framework.FileSvr.EasySelectFilesDlg("选择文件", "请选择含有工程数据（*" + RaldaZa.QD2013.QDCommon.工程文件扩展名.DbExt + "）的文件夹", false, false);
@@ -103,15 +103,15 @@ namespace RaldaZa.QD2013.QdViewShare.我的本地工程数据
                             RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchItem item = new RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchItem()
                             {
                                 FileName = RaldaZa.Framework.FileSvr.ChineseConvert.GetFullPinYin(i.ToUpper()),
-                                FullName = RaldaZa.Framework.FileSvr.ChineseConvert.GetFullPinYin(i.ToUpper()),
+                                SrcFileName = RaldaZa.Framework.FileSvr.ChineseConvert.GetFullPinYin(i.ToUpper()),
                                 BH = row["F_BH"].ToString(),
-                                MC = row["F_MC"].ToString(),
+                                Name = row["F_MC"].ToString(),
                                 DW = row["F_DW"].ToString(),
                                 TZ = row["F_TZ"].ToString(),
                                 TB = row["F_TB"].ToString(),
                                 FM = row["F_FM"].ToString(),
                                 SHR = row["F_SHR"].ToString(),
-                                GUID = row["GUID"].ToString(),
+                                Id = row["GUID"].ToString(),
                                 Enable = true,
                                 IsRef = isRef
                             };
@@ -171,12 +171,12 @@ namespace RaldaZa.QD2013.QdViewShare.我的本地工程数据
         {
             // The grid list replaces the copy's list in full, so removals and Enable changes are
             // saved too.
-            this._tempConfig.SearchList.Clear();
+            this._tempConfig.Items.Clear();
             foreach (var i in _dataList)
             {
-                this._tempConfig.SearchList.Add(i);
+                this._tempConfig.Items.Add(i);
             }
-            this._tempConfig.SaveSearchList();
+            this._tempConfig.Save();
             this.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.Close();
         }
