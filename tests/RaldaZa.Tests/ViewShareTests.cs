@@ -261,5 +261,34 @@ namespace RaldaZa.Tests
                 System.IO.Directory.Delete(dir, true);
             }
         }
+
+        /// <summary>
+        /// The material check window: it lists each material to check with its price and the range its price should be
+        /// in; the price typed in is kept as the check's price and, on 检查完毕, becomes the material's price.
+        /// </summary>
+        [Fact]
+        public void MaterialCheckForm_ListsTheMaterialsToCheck_AndCheckDoneGivesThemThePriceTypedIn()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 10 };
+            var cement = new HLItem { BH = "0401031", MC = "水泥", DW = "kg", SL = 0.31, DJ = 300 };
+            wall.HLItems.Add(cement);
+            CatalogCommandsTests.Find(workspace, "分项1").XmItems.Add(wall);
+            var config = new RaldaZa.QD2013.QDBusiness.CheckElementBusiness.ClitemConfig(
+                new XElement("RangeItem", new XAttribute("Bm", "0401031"), new XAttribute("Min", "0.3"), new XAttribute("Max", "0.5")));
+            using (var form = new RaldaZa.QD2013.QdViewShare.Common.材料检测窗体())
+            {
+                form.List = new Dictionary<HLItem, RaldaZa.QD2013.QDBusiness.CheckElementBusiness.ClitemConfig> { { cement, config } };
+                var node = form.tlMaterial.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single();
+                Assert.Equal(new object[] { "0401031", "水泥", 300.0, "0401031的单价应在0.3～0.5之间" },
+                    new[] { node.GetValue("Code"), node.GetValue("Name"), node.GetValue("Da"), node.GetValue("SubMemo") });
+
+                node.SetValue("Da", 0.42);
+                form.Show();
+                ((System.Windows.Forms.Button)form.Controls.Find("button2", true).Single()).PerformClick();
+            }
+            Assert.Equal(0.42, cement.DJ);
+            Assert.Equal(0.42.ToString(), config.CheckedPrice);
+        }
     }
 }

@@ -101,6 +101,16 @@ namespace RaldaZa.QD2013.QDBusiness.CheckElementBusiness
 
         public string Dw { get; set; }
 
+        /// <summary>
+        /// 检测后的单价（材料检测窗体中的“单价”，按当前区域格式的文字）
+        /// </summary>
+        public string CheckedPrice { get; set; }
+
+        /// <summary>
+        /// 检测后的价格来源
+        /// </summary>
+        public int CheckedType { get; set; }
+
         private class Range
         {
             public int Start { get; set; }

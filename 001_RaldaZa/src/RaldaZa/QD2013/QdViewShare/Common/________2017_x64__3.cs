@@ -31,6 +31,11 @@ namespace RaldaZa.QD2013.QdViewShare.Common
         private DevExpress.XtraEditors.Repository.RepositoryItemComboBox cmbKind;
         private DevExpress.XtraEditors.Repository.RepositoryItemComboBox cmbGYFS;
 
+        public 材料检测窗体()
+        {
+            this.InitializeComponent();
+        }
+
         /// <summary>
         /// Closes without writing anything back.
         /// </summary>
@@ -115,7 +120,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
             this.tlMaterial.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] { this.treeListColumn1, this.treeListColumn2, this.treeListColumn3, this.treeListColumn4, this.treeListColumn5, this.treeListColumn8 });
             this.tlMaterial.Editable = true;
             this.tlMaterial.FullRowSelect = true;
-            this.tlMaterial.GetNodeValue = false;
+            this.tlMaterial.GetNodeValue = null;
             this.tlMaterial.Location = new System.Drawing.Point(0, 0);
             this.tlMaterial.Name = "tlMaterial";
             this.tlMaterial.OptionsBehavior.AutoFocusNewNode = true;
@@ -193,6 +198,22 @@ namespace RaldaZa.QD2013.QdViewShare.Common
             set
             {
                 this._List = value;
+                this.BindMaterials();
+            }
+        }
+
+        /// <summary>
+        /// 每条待检测的材料一行：代号、名称、单价、价格来源、备注（单价应在的范围），Tag 为材料
+        /// </summary>
+        private void BindMaterials()
+        {
+            this.tlMaterial.Nodes.Clear();
+            if (this._List == null)
+                return;
+            foreach (KeyValuePair<HLItem, ClitemConfig> pair in this._List)
+            {
+                TreeListNode node = this.tlMaterial.AppendNode(new object[] { pair.Key.BH, pair.Key.MC, pair.Key.DJ, pair.Value.CheckedType, pair.Value.CheckedType, pair.Value.ErrorInfo }, null);
+                node.SetValue("Tag", pair.Key);
             }
         }
     }
