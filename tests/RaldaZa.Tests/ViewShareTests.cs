@@ -290,5 +290,22 @@ namespace RaldaZa.Tests
             Assert.Equal(0.42, cement.DJ);
             Assert.Equal(0.42.ToString(), config.CheckedPrice);
         }
+
+        /// <summary>
+        /// The brand-price window: with no other brand of the material known (the brand-price information is empty here),
+        /// it offers no name and lists no offer, and picks no material.
+        /// </summary>
+        [Fact]
+        public void BrandPriceForm_WithNoBrandPriceInformation_OffersNothingToPick()
+        {
+            var helper = new RaldaZa.QD2013.QDCommon.PpjHelper();
+            helper.SetMat(new MaterialData { BH = "0401031", MC = "水泥", GG = "P.O42.5" });
+            using (var form = new RaldaZa.QD2013.QdViewShare.品牌价窗体.PpjFrm(helper))
+            {
+                var offers = (System.Windows.Forms.ListView)form.Controls.Find("listView", true).Single();
+                Assert.Empty(offers.Items);
+                Assert.Null(form.GetMaterialData());
+            }
+        }
     }
 }

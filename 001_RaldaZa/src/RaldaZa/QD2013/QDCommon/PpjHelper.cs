@@ -65,6 +65,25 @@ namespace RaldaZa.QD2013.QDCommon
             return _matCache.GetMaterials();
         }
 
+        /// <summary>
+        /// 品牌价信息：所设材料（没有设时为全部）的其他品牌材料；没有时为 null
+        /// </summary>
+        public List<MaterialData> GetAllPpjInfoList()
+        {
+            var mats = (_mat != null ? GetOtherPpMats(_mat) : GetOtherPpMats()).ToList();
+            return mats.Count == 0 ? null : mats;
+        }
+
+        /// <summary>
+        /// 名称为 name 的品牌价信息的各家报价（品牌 PP 为厂家），按 rank 以单价排列
+        /// </summary>
+        public List<PpjCompanys> GetPpjCompanys(string name, InfoUiRankLib rank)
+        {
+            var mats = (GetAllPpjInfoList() ?? new List<MaterialData>()).Where(p => p.MC == name);
+            mats = rank == InfoUiRankLib.LowRank ? mats.OrderBy(p => p.DJ) : mats.OrderByDescending(p => p.DJ);
+            return mats.Select(p => new PpjCompanys { Company = p.PP, Material = p }).ToList();
+        }
+
         #region IDisposable 成员
 
         public void Dispose()
