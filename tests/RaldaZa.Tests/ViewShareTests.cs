@@ -158,25 +158,37 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// The information-price download window: it offers the three price sources and the years since 2015 (this year
-        /// chosen, all months); the download service (a stand-in here) finds no area and no file, so choosing the
-        /// 九龙建筑信息中心 source lists no area and no information-price file.
+        /// 系统 > 下载信息价 of the main window opens the information-price download window: it offers the three price
+        /// sources and the years since 2015 (this year chosen, all months); the download service (a stand-in here) finds
+        /// no area and no file, so choosing the 九龙建筑信息中心 source lists no area and no information-price file.
         /// </summary>
         [Fact]
-        public void InfoPriceDownloadForm_OffersThePriceSources_AndListsNothingWhenTheServiceFindsNothing()
+        public void InfoPriceDownload_FromTheSystemMenu_OffersThePriceSources_AndListsNothingWhenTheServiceFindsNothing()
         {
-            using (var form = new RaldaZa.QD2013.QdViewShare.InfoPriceUpdateForm())
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var menu = app.MainForm.Controls.OfType<System.Windows.Forms.MenuStrip>().Single();
+            var system = (System.Windows.Forms.ToolStripMenuItem)menu.Items["miSystem"];
+            var download = system.DropDownItems["下载信息价ToolStripMenuItem"];
+            Assert.Equal("下载信息价", download.Text);
+            string[] sources = null;
+            string year = null, month = null;
+            int areas = -1, files = -1;
+            DialogJobsTests.RunAnswered<RaldaZa.QD2013.QdViewShare.InfoPriceUpdateForm>(() => download.PerformClick(), form =>
             {
-                var sources = (System.Windows.Forms.TreeView)form.Controls.Find("treeView1", true).Single();
-                Assert.Equal(new[] { "保定", "九龙建筑信息中心", "河北省国际招标物流国际招标区" }, sources.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text).ToArray());
-                Assert.Equal(System.DateTime.Now.Year.ToString("0000"), form.SelectedYear);
-                Assert.Equal("全部", form.SelectedMonth);
-
-                sources.SelectedNode = sources.Nodes[1];
-                var areas = (System.Windows.Forms.ListBox)form.Controls.Find("lstArea", true).Single();
-                Assert.Empty(areas.Items);
-                Assert.Empty(((System.Windows.Forms.ListView)form.Controls.Find("lstInfoPrice", true).Single()).Items);
-            }
+                var tree = (System.Windows.Forms.TreeView)form.Controls.Find("treeView1", true).Single();
+                sources = tree.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text).ToArray();
+                year = form.SelectedYear;
+                month = form.SelectedMonth;
+                tree.SelectedNode = tree.Nodes[1];
+                areas = ((System.Windows.Forms.ListBox)form.Controls.Find("lstArea", true).Single()).Items.Count;
+                files = ((System.Windows.Forms.ListView)form.Controls.Find("lstInfoPrice", true).Single()).Items.Count;
+                form.Close();
+            });
+            Assert.Equal(new[] { "保定", "九龙建筑信息中心", "河北省国际招标物流国际招标区" }, sources);
+            Assert.Equal(System.DateTime.Now.Year.ToString("0000"), year);
+            Assert.Equal("全部", month);
+            Assert.Equal(0, areas);
+            Assert.Equal(0, files);
         }
 
         private static RaldaZa.QD2013.Excel.Core.CDataRow SheetRow(string serial, string name)

@@ -248,6 +248,7 @@ ssrMain tsSysState=";
             this.lbCom.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.miFile.DropDownOpened += new EventHandler(this.miFile_DropDownOpened);
             this.信息价升级ToolStripMenuItem.Click += new EventHandler(this.信息价升级ToolStripMenuItem_Click);
+            this.下载信息价ToolStripMenuItem.Click += new EventHandler(this.下载信息价ToolStripMenuItem_Click);
             // 工具 > 费用项调整 carries its command, run on the active document window.
             this.费用项调整ToolStripMenuItem.Tag = "工具.费用项调整";
             this.费用项调整ToolStripMenuItem.Click += new EventHandler(this.费用项调整ToolStripMenuItem_Click);

@@ -2405,5 +2405,16 @@ namespace RaldaZa.QD2013
             dw.DataProvider.RaiseDocumentClosedEvent(dw.Document);
             dw.CloseDocument();
         }
+
+        /// <summary>
+        /// 系统 > 下载信息价: opens the information-price download window over the main window.
+        /// </summary>
+        private void 下载信息价ToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            using (var form = new RaldaZa.QD2013.QdViewShare.InfoPriceUpdateForm())
+            {
+                form.ShowDialog(this);
+            }
+        }
     }
 }
