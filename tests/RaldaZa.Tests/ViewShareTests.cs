@@ -158,24 +158,165 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// The information-price download window: it offers the three price sources and the years since 2015 (this year
-        /// chosen, all months); the download service (a stand-in here) finds no area and no file, so choosing the
-        /// 九龙建筑信息中心 source lists no area and no information-price file.
+        /// 系统 > 下载信息价 of the main window opens the information-price download window: it offers the three price
+        /// sources and the years since 2015 (this year chosen, all months); the download service (a stand-in here) finds
+        /// no area and no file, so choosing the 九龙建筑信息中心 source lists no area and no information-price file.
         /// </summary>
         [Fact]
-        public void InfoPriceDownloadForm_OffersThePriceSources_AndListsNothingWhenTheServiceFindsNothing()
+        public void InfoPriceDownload_FromTheSystemMenu_OffersThePriceSources_AndListsNothingWhenTheServiceFindsNothing()
         {
-            using (var form = new RaldaZa.QD2013.QdViewShare.InfoPriceUpdateForm())
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var menu = app.MainForm.Controls.OfType<System.Windows.Forms.MenuStrip>().Single();
+            var system = (System.Windows.Forms.ToolStripMenuItem)menu.Items["miSystem"];
+            var download = system.DropDownItems["下载信息价ToolStripMenuItem"];
+            Assert.Equal("下载信息价", download.Text);
+            string[] sources = null;
+            string year = null, month = null;
+            int areas = -1, files = -1;
+            DialogJobsTests.RunAnswered<RaldaZa.QD2013.QdViewShare.InfoPriceUpdateForm>(() => download.PerformClick(), form =>
             {
-                var sources = (System.Windows.Forms.TreeView)form.Controls.Find("treeView1", true).Single();
-                Assert.Equal(new[] { "保定", "九龙建筑信息中心", "河北省国际招标物流国际招标区" }, sources.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text).ToArray());
-                Assert.Equal(System.DateTime.Now.Year.ToString("0000"), form.SelectedYear);
-                Assert.Equal("全部", form.SelectedMonth);
+                var tree = (System.Windows.Forms.TreeView)form.Controls.Find("treeView1", true).Single();
+                sources = tree.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text).ToArray();
+                year = form.SelectedYear;
+                month = form.SelectedMonth;
+                tree.SelectedNode = tree.Nodes[1];
+                areas = ((System.Windows.Forms.ListBox)form.Controls.Find("lstArea", true).Single()).Items.Count;
+                files = ((System.Windows.Forms.ListView)form.Controls.Find("lstInfoPrice", true).Single()).Items.Count;
+                form.Close();
+            });
+            Assert.Equal(new[] { "保定", "九龙建筑信息中心", "河北省国际招标物流国际招标区" }, sources);
+            Assert.Equal(System.DateTime.Now.Year.ToString("0000"), year);
+            Assert.Equal("全部", month);
+            Assert.Equal(0, areas);
+            Assert.Equal(0, files);
+        }
 
-                sources.SelectedNode = sources.Nodes[1];
-                var areas = (System.Windows.Forms.ListBox)form.Controls.Find("lstArea", true).Single();
-                Assert.Empty(areas.Items);
-                Assert.Empty(((System.Windows.Forms.ListView)form.Controls.Find("lstInfoPrice", true).Single()).Items);
+        private static RaldaZa.QD2013.Excel.Core.CDataRow SheetRow(string serial, string name)
+        {
+            var row = new RaldaZa.QD2013.Excel.Core.CDataRow();
+            row.AddValue("序号", serial);
+            row.AddValue("名称", name);
+            return row;
+        }
+
+        /// <summary>
+        /// The sheet-row picker of an Excel quantity import: it opens on all the sheet's rows with the bill's formula, and
+        /// a double-clicked row becomes the bill's only match and closes its window with OK.
+        /// </summary>
+        [Fact]
+        public void SheetRowPicker_ListsTheSheetsRows_AndTheDoubleClickedRowBecomesTheBillsMatch()
+        {
+            var first = SheetRow("1.1", "土方开挖");
+            var second = SheetRow("2.1", "砖墙");
+            var third = SheetRow("2.2", "抹灰");
+            var rowData = new RaldaZa.QD2013.QdViewShare.Common.RowData
+            {
+                FxColumnData = new XmItem { BH = "010401003001", MC = "实心砖墙", JSS = "2*3" },
+                ExcelColumnData = second,
+                MatchedExcelData = new List<RaldaZa.QD2013.Excel.Core.CDataRow> { first }
+            };
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var picker = new RaldaZa.QD2013.QdViewShare.Common.ExcelMaterialData工程量(rowData, new List<RaldaZa.QD2013.Excel.Core.CDataRow> { first, second, third }, new List<string> { "名称" });
+                form.Controls.Add(picker);
+                picker.BindAllDatas();
+                var list = (System.Windows.Forms.ListBox)picker.Controls.Find("lbMaterials", true).Single();
+                Assert.Equal(new[] { first, second, third }, list.Items.Cast<RaldaZa.QD2013.Excel.Core.CDataRow>().ToArray());
+                Assert.Equal("2*3", picker.FxGcl);
+
+                list.SelectedItem = third;
+                typeof(System.Windows.Forms.Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(list, new object[] { System.EventArgs.Empty });
+                Assert.Equal(new[] { third }, rowData.MatchedExcelData.ToArray());
+                Assert.Same(third, picker.SelectData);
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+            }
+        }
+
+        /// <summary>
+        /// The history-data list window: it lists the project files the history search reads; the row deleted is gone
+        /// from the list file once OK is clicked, while the list the window was opened on keeps it.
+        /// </summary>
+        [Fact]
+        public void HistoryDataListForm_DeletesTheChosenProjectFile_AndOkSavesTheList()
+        {
+            var dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-historylist-" + System.Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dir);
+            try
+            {
+                var listFile = System.IO.Path.Combine(dir, "list.json");
+                foreach (var name in new[] { "教学楼", "办公楼" })
+                {
+                    var project = System.IO.Path.Combine(dir, name + ".gc");
+                    System.IO.File.WriteAllText(project, "x");
+                    new RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchConfig(listFile).AppendByGcFile(project);
+                }
+                var config = new RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchConfig(listFile);
+                using (var form = new RaldaZa.QD2013.QdViewShare.我的本地工程数据.ConfigSearchLocalListDataForm(config))
+                {
+                    form.Show();
+                    var grid = (System.Windows.Forms.DataGridView)form.Controls.Find("dgvData", true).Single();
+                    Assert.Equal(new[] { System.IO.Path.Combine(dir, "教学楼.gc"), System.IO.Path.Combine(dir, "办公楼.gc") },
+                        grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => (string)r.Cells["colFileName"].Value).ToArray());
+
+                    grid.ClearSelection();
+                    grid.Rows[0].Selected = true;
+                    ((System.Windows.Forms.Button)form.Controls.Find("btnDelete", true).Single()).PerformClick();
+                    ((System.Windows.Forms.Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
+                    Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+                }
+                Assert.Equal(new[] { "办公楼" }, new RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchConfig(listFile).Items.Select(i => i.Name).ToArray());
+                Assert.Equal(2, config.Items.Count);
+            }
+            finally
+            {
+                System.IO.Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// The material check window: it lists each material to check with its price and the range its price should be
+        /// in; the price typed in is kept as the check's price and, on 检查完毕, becomes the material's price.
+        /// </summary>
+        [Fact]
+        public void MaterialCheckForm_ListsTheMaterialsToCheck_AndCheckDoneGivesThemThePriceTypedIn()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 10 };
+            var cement = new HLItem { BH = "0401031", MC = "水泥", DW = "kg", SL = 0.31, DJ = 300 };
+            wall.HLItems.Add(cement);
+            CatalogCommandsTests.Find(workspace, "分项1").XmItems.Add(wall);
+            var config = new RaldaZa.QD2013.QDBusiness.CheckElementBusiness.ClitemConfig(
+                new XElement("RangeItem", new XAttribute("Bm", "0401031"), new XAttribute("Min", "0.3"), new XAttribute("Max", "0.5")));
+            using (var form = new RaldaZa.QD2013.QdViewShare.Common.材料检测窗体())
+            {
+                form.List = new Dictionary<HLItem, RaldaZa.QD2013.QDBusiness.CheckElementBusiness.ClitemConfig> { { cement, config } };
+                var node = form.tlMaterial.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single();
+                Assert.Equal(new object[] { "0401031", "水泥", 300.0, "0401031的单价应在0.3～0.5之间" },
+                    new[] { node.GetValue("Code"), node.GetValue("Name"), node.GetValue("Da"), node.GetValue("SubMemo") });
+
+                node.SetValue("Da", 0.42);
+                form.Show();
+                ((System.Windows.Forms.Button)form.Controls.Find("button2", true).Single()).PerformClick();
+            }
+            Assert.Equal(0.42, cement.DJ);
+            Assert.Equal(0.42.ToString(), config.CheckedPrice);
+        }
+
+        /// <summary>
+        /// The brand-price window: with no other brand of the material known (the brand-price information is empty here),
+        /// it offers no name and lists no offer, and picks no material.
+        /// </summary>
+        [Fact]
+        public void BrandPriceForm_WithNoBrandPriceInformation_OffersNothingToPick()
+        {
+            var helper = new RaldaZa.QD2013.QDCommon.PpjHelper();
+            helper.SetMat(new MaterialData { BH = "0401031", MC = "水泥", GG = "P.O42.5" });
+            using (var form = new RaldaZa.QD2013.QdViewShare.品牌价窗体.PpjFrm(helper))
+            {
+                var offers = (System.Windows.Forms.ListView)form.Controls.Find("listView", true).Single();
+                Assert.Empty(offers.Items);
+                Assert.Null(form.GetMaterialData());
             }
         }
     }
