@@ -1146,6 +1146,26 @@ namespace RaldaZa.QD2013.Model
             return new ZpsClHaulMemento(this);
         }
 
+        private ZpsClHead _zpsClHead;
+
+        /// <summary>
+        /// 装材表头（三材类别、甲供主材）
+        /// </summary>
+        [XmlIgnore]
+        public ZpsClHead ZPSClhead
+        {
+            get { return _zpsClHead ?? (_zpsClHead = new ZpsClHead()); }
+            set { _zpsClHead = value; }
+        }
+
+        /// <summary>
+        /// 审定类别: the row's material attribute (WZSX), empty when it has none.
+        /// </summary>
+        public string Audittype
+        {
+            get { return WZSX ?? ""; }
+        }
+
         private static readonly string[] MarkSymbolNames = { "运输单价", "采购保管费", "损耗", "损耗金额", "采保损耗后单价", "运输损耗后单价", "输出框" };
 
         /// <summary>
