@@ -1539,5 +1539,36 @@ namespace RaldaZa.UIControl
         {
             this.Invalidate();
         }
+
+        /// <summary>
+        /// Starts the tree anew: no rows, and one root row (全部) under which rows are added.
+        /// </summary>
+        public void ReloadTreeListInfo()
+        {
+            this.ClearNodes();
+            this.AppendNode(new object[] { "", "全部", null, "" });
+        }
+
+        /// <summary>
+        /// Does action for every row of the tree, the rows below rows too.
+        /// </summary>
+        public void ForEach(Action<TreeListNode> action)
+        {
+            foreach (TreeListNode node in new System.Collections.Generic.List<TreeListNode>(this.AllNodes(false)))
+                action(node);
+        }
+
+        /// <summary>
+        /// A row was clicked (the focused row is the event's node).
+        /// </summary>
+        public event RaldaZa.NodeClickEventHandler NodeClick;
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            RaldaZa.NodeClickEventHandler handler = NodeClick;
+            if (handler != null && this.FocusedNode != null)
+                handler(this, new GetNodeValueEventArgs(this.FocusedNode, null));
+        }
     }
 }

@@ -1325,6 +1325,45 @@ namespace RaldaZa.QD2013.Model {
             object value = null;
             return GetValue(name, ref value) ? value?.ToString() ?? "" : "";
         }
+
+        /// <summary>
+        /// 拼音码: the first letters of the element's name.
+        /// </summary>
+        public string PYM
+        {
+            get { return string.IsNullOrEmpty(Name) ? "" : RaldaZa.QD2013.Data.Common.Utils.PinYinHelper.FirstLetterGo(Name); }
+        }
+
+        /// <summary>
+        /// 元素名称 (its Name)
+        /// </summary>
+        public string ElementName
+        {
+            get { return Name; }
+        }
+
+        /// <summary>
+        /// 元素路径: the names from the topmost element down to this one, joined by "/".
+        /// </summary>
+        public string ElementPath
+        {
+            get { return Parent == null ? Name : Parent.ElementPath + "/" + Name; }
+        }
+
+        /// <summary>
+        /// The field of that name as a whole number (an enum field its number); 0 when it is none.
+        /// </summary>
+        public int GetIntValue(string name)
+        {
+            System.Reflection.PropertyInfo property = GetType().GetProperty(name);
+            object value = property != null ? property.GetValue(this, null) : this[name];
+            if (value == null)
+                return 0;
+            if (value is Enum)
+                return Convert.ToInt32(value);
+            int result;
+            return int.TryParse(value.ToString(), out result) ? result : 0;
+        }
     }
 
     [Serializable]

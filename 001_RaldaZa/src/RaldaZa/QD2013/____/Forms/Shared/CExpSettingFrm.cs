@@ -308,6 +308,159 @@ namespace RaldaZa.QD2013.费用编辑.Forms.Shared
         }
 
         /// <summary>
+        /// The values an expression may name: the fees of the active unit's fee table, each by its name
+        /// (CnJss) and code (EnJss), grouped by the table; none without an open project.
+        /// </summary>
+        private void LoadCalcParamList()
+        {
+            _jssvaluelist = new List<JssValue>();
+            IDocumentWorkspace workspace = Global.AppWorkspace == null ? null : Global.AppWorkspace.GetActiveDocumentWorkspace();
+            FyTable table = workspace == null || workspace.ActiveCatalog == null ? null : workspace.ActiveCatalog.GetDefaultTable();
+            if (table == null || table.FyItems == null)
+                return;
+            foreach (FyItem item in table.FyItems)
+            {
+                if (string.IsNullOrEmpty(item.Objname) || string.IsNullOrEmpty(item.Code))
+                    continue;
+                _jssvaluelist.Add(new JssValue { CnJss = item.Objname, EnJss = item.Code, Group = table.Name });
+            }
+        }
+
+        /// <summary>
+        /// The list's selected value as T; null when none is selected.
+        /// </summary>
+        private T SelectedAs<T>() where T : class
+        {
+            return objlstvJss.SelectedObject as T;
+        }
+
+        private void CExpSettingFrm_Load(object sender, EventArgs e)
+        {
+            LoadCalcParamList();
+            objlstvJss.SetObjects(_jssvaluelist);
+        }
+
+        /// <summary>
+        /// The window's controls: the expression box with the insert and operator buttons, the values to
+        /// insert (tab 计算参数: the fee list; tab 常用元素: the element tree), OK and cancel.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.simpleButton10 = new DevExpress.XtraEditors.SimpleButton();
+            this.simpleButton11 = new DevExpress.XtraEditors.SimpleButton();
+            this.simpleButton22 = new DevExpress.XtraEditors.SimpleButton();
+            this.Math_TextBox = new System.Windows.Forms.TextBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.xtraTabControl1 = new DevExpress.XtraTab.XtraTabControl();
+            this.xtraTabPage1 = new DevExpress.XtraTab.XtraTabPage();
+            this.xtraTabPage2 = new DevExpress.XtraTab.XtraTabPage();
+            this.objlstvJss = new BrightIdeasSoftware.ObjectListView();
+            this.olvColumn1 = new BrightIdeasSoftware.OLVColumn();
+            this.olvColumn2 = new BrightIdeasSoftware.OLVColumn();
+            this.olvColumnGroup = new BrightIdeasSoftware.OLVColumn();
+            this.cxTLJss = new RaldaZa.UIControl.cxTreeList();
+            this.btnOk = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.errorProvider1 = new System.Windows.Forms.ErrorProvider(this.components);
+            this.SuspendLayout();
+            // the expression
+            this.label1.Name = "label1";
+            this.label1.Text = "表达式";
+            this.label1.Location = new System.Drawing.Point(10, 20);
+            this.label1.AutoSize = true;
+            this.Math_TextBox.Name = "Math_TextBox";
+            this.Math_TextBox.Location = new System.Drawing.Point(60, 16);
+            this.Math_TextBox.Size = new System.Drawing.Size(380, 21);
+            this.Math_TextBox.TextChanged += new System.EventHandler(this.Math_TextBox_TextChanged);
+            this.simpleButton22.Name = "simpleButton22";
+            this.simpleButton22.Text = "清空";
+            this.simpleButton22.Location = new System.Drawing.Point(450, 15);
+            this.simpleButton22.Click += new System.EventHandler(this.simpleButton22_Click);
+            this.groupBox2.Name = "groupBox2";
+            this.groupBox2.Text = "计算式";
+            this.groupBox2.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupBox2.Height = 50;
+            this.groupBox2.Controls.Add(this.label1);
+            this.groupBox2.Controls.Add(this.Math_TextBox);
+            this.groupBox2.Controls.Add(this.simpleButton22);
+            // the insert and operator buttons
+            this.simpleButton10.Name = "simpleButton10";
+            this.simpleButton10.Text = "插入";
+            this.simpleButton10.Location = new System.Drawing.Point(10, 20);
+            this.simpleButton10.Click += new System.EventHandler(this.simpleButton10_Click);
+            this.simpleButton11.Name = "simpleButton11";
+            this.simpleButton11.Text = "-";
+            this.simpleButton11.Location = new System.Drawing.Point(10, 50);
+            this.simpleButton11.Click += new System.EventHandler(this.simpleButton11_Click);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Text = "操作";
+            this.groupBox1.Dock = System.Windows.Forms.DockStyle.Right;
+            this.groupBox1.Width = 100;
+            this.groupBox1.Controls.Add(this.simpleButton10);
+            this.groupBox1.Controls.Add(this.simpleButton11);
+            // the values to insert
+            this.olvColumn1.AspectName = "CnJss";
+            this.olvColumn1.Text = "名称";
+            this.olvColumn1.Width = 160;
+            this.olvColumn2.AspectName = "EnJss";
+            this.olvColumn2.Text = "代码";
+            this.olvColumn2.Width = 100;
+            this.olvColumnGroup.AspectName = "Group";
+            this.olvColumnGroup.Text = "分组";
+            this.olvColumnGroup.Width = 100;
+            this.objlstvJss.Name = "objlstvJss";
+            this.objlstvJss.AllColumns.Add(this.olvColumn1);
+            this.objlstvJss.AllColumns.Add(this.olvColumn2);
+            this.objlstvJss.AllColumns.Add(this.olvColumnGroup);
+            this.objlstvJss.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.olvColumn1, this.olvColumn2, this.olvColumnGroup });
+            this.objlstvJss.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.objlstvJss.FullRowSelect = true;
+            this.objlstvJss.MultiSelect = false;
+            this.objlstvJss.View = System.Windows.Forms.View.Details;
+            this.objlstvJss.DoubleClick += new System.EventHandler(this.objlstvJss_DoubleClick);
+            this.cxTLJss.Name = "cxTLJss";
+            this.cxTLJss.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.cxTLJss.DoubleClick += new System.EventHandler(this.cxTLJss_DoubleClick);
+            this.xtraTabPage1.Name = "xtraTabPage1";
+            this.xtraTabPage1.Text = "计算参数";
+            this.xtraTabPage1.Controls.Add(this.objlstvJss);
+            this.xtraTabPage2.Name = "xtraTabPage2";
+            this.xtraTabPage2.Text = "常用元素";
+            this.xtraTabPage2.Controls.Add(this.cxTLJss);
+            this.xtraTabControl1.Name = "xtraTabControl1";
+            this.xtraTabControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.xtraTabControl1.TabPages.Add(this.xtraTabPage1);
+            this.xtraTabControl1.TabPages.Add(this.xtraTabPage2);
+            // OK and cancel
+            this.btnOk.Name = "btnOk";
+            this.btnOk.Text = "确定";
+            this.btnOk.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            this.groupBox1.Controls.Add(this.btnOk);
+            this.groupBox1.Controls.Add(this.btnCancel);
+            this.errorProvider1.ContainerControl = this;
+            this.Controls.Add(this.xtraTabControl1);
+            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.groupBox2);
+            this.AcceptButton = this.btnOk;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(620, 420);
+            this.Name = "CExpSettingFrm";
+            this.Text = "计算式设置";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Click += new System.EventHandler(this.MathSettingFrm_Click);
+            this.Load += new System.EventHandler(this.CExpSettingFrm_Load);
+            this.ResumeLayout(false);
+        }
+
+        /// <summary>
         /// Pairs a display name (CnJss) with the code (EnJss) that replaces it in the converted
         /// expression.
         /// </summary>
