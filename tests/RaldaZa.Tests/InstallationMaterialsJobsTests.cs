@@ -361,5 +361,57 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void HaulWindow_WorksOutTheSelectedRowsHaulFromTheTypedRadius_AndUndoPutsTheirValuesBack()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            PageOfPipes(out workspace, out pipe);
+            try
+            {
+                ZpsClItem row = workspace.DocumentModel.ZpsClList.Cast<ZpsClItem>().First();
+                row.ZDXZJ = 10;
+                row.RL1 = 50;
+                row.XZX = 2;
+                var window = new RaldaZa.QD2013.装材汇总.Forms.运距设置Form
+                {
+                    Workspace = workspace,
+                    SelectItems = new System.Collections.Generic.List<ZpsClItem> { row },
+                    AllItems = workspace.DocumentModel.ZpsClList
+                };
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        if (!window.Visible) return;
+                        timer.Stop();
+                        window.Controls.Find("txtCb", true).Single().Text = "0.5";
+                        window.Controls.Find("txtRl", true).Single().Text = "80";
+                        window.Controls.Find("txtQc", true).Single().Text = "4";
+                        window.Controls.Find("button1", true).OfType<Button>().Single().PerformClick();
+                    };
+                    timer.Start();
+                    Assert.Equal(DialogResult.OK, window.ShowDialog());
+                }
+
+                // 0.5 (RL1 / 100) + (80 - 10 - 50) / 4 + 0.5
+                Assert.Equal(6.0, row.RL, 3);
+                Assert.Equal("导出文件\t", row.YSLB);
+                Assert.True(row.ISCJPS);
+                Assert.Equal(8.0, row.XZX);
+                Assert.Equal(90.0, row.ZDXZJ);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(0.0, row.RL);
+                Assert.Null(row.YSLB);
+                Assert.Equal(2.0, row.XZX);
+                Assert.Equal(10.0, row.ZDXZJ);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }
