@@ -858,5 +858,31 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void StructureTypePage_TakesTheTypedValueForTheActiveItem_AndUndoPutsTheOldOneBack()
+        {
+            XmItem item;
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            using (DocumentWorkspace workspace = ProjectWithItem(path, out item, new string[0][]))
+            {
+                ViewExpansion expansion = DocumentViewExpansions.GetXmViewExpansions().OfType<ViewExpansion>().Single(x => x.GetName() == "结构类型");
+                using (var page = (XmValueView)expansion.GenerateControl())
+                {
+                    page.Init(workspace);
+                    workspace.OnActiveXmItemChanged(item);
+                    Assert.Same(item, page.XmItem);
+
+                    page.ValueBox.Text = "框架";
+                    typeof(Control).GetMethod("OnValidated", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(page.ValueBox, new object[] { EventArgs.Empty });
+                    Assert.Equal("框架", item.GetFieldValue("结构类型"));
+
+                    Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                    Assert.Equal("", item.GetFieldValue("结构类型") ?? "");
+                    Assert.Equal("", page.ValueBox.Text);
+                }
+            }
+        }
     }
 }
