@@ -125,8 +125,9 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
     public static class ControlHelper
     {
         /// <summary>
-        /// The nearest form of type T that holds the control (the control itself when it is one),
-        /// or null.
+        /// The form of type T over the control: the nearest one that holds it (the control itself
+        /// when it is one), else one that the control's top-level window owns (a window shown over
+        /// it), or null.
         /// </summary>
         public static T GetParentForm<T>(Control control) where T : Form
         {
@@ -134,6 +135,22 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             {
                 if (c is T)
                     return (T)c;
+            }
+            Form window = control == null ? null : control.TopLevelControl as Form;
+            return window == null ? null : OwnedForm<T>(window);
+        }
+
+        private static T OwnedForm<T>(Form window) where T : Form
+        {
+            foreach (Form open in Application.OpenForms)
+            {
+                if (!(open is T))
+                    continue;
+                for (Form owner = open.Owner; owner != null; owner = owner.Owner)
+                {
+                    if (owner == window)
+                        return (T)open;
+                }
             }
             return null;
         }
