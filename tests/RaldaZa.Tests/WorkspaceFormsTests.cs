@@ -130,5 +130,33 @@ namespace RaldaZa.Tests
             Assert.True(pane.PerformExpansionViewAction("DealQd", new System.Collections.Generic.Dictionary<string, object>()));
             Assert.False(pane.PerformExpansionViewAction("QDDHExpandNodeByRation", new System.Collections.Generic.Dictionary<string, object>()));
         }
+
+        [Fact]
+        public void PerformanceFilingSignIn_AsksForTheUserName_AndIsRefusedWithoutTheService()
+        {
+            ProjectFileJobsTests.ShownApp();
+            var shown = new System.Collections.Generic.List<string>();
+            string passwordAfter = null;
+            DialogResult result = DialogResult.None;
+            using (var form = new RaldaZa.QD2013.WorkSpace.业绩备案.LoginForm())
+            {
+                WorkspaceCommandsTests.RunAnswered(() => result = form.ShowDialog(), login =>
+                {
+                    var user = (TextBox)Descendants(login).Single(c => c.Name == "txt_userName");
+                    var password = (TextBox)Descendants(login).Single(c => c.Name == "txt_password");
+                    var signIn = (Button)Descendants(login).Single(c => c.Name == "btnLogin");
+                    password.Text = "secret";
+                    shown.AddRange(WorkspaceCommandsTests.RunAnswered(() => signIn.PerformClick(), f => { }));
+                    user.Text = "company-user";
+                    password.Text = "secret";
+                    shown.AddRange(WorkspaceCommandsTests.RunAnswered(() => signIn.PerformClick(), f => { }));
+                    passwordAfter = password.Text;
+                    login.Close();
+                });
+            }
+            Assert.Equal(new[] { "业绩备案登录: 用户名不能为空！", "业绩备案登录: 用户名或密码输入错误！" }, shown);
+            Assert.Equal("", passwordAfter);
+            Assert.NotEqual(DialogResult.OK, result);
+        }
     }
 }

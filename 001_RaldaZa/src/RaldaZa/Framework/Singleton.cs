@@ -23,5 +23,10 @@ namespace RaldaZa.Framework
                 }
             }
         }
+        /// <summary>The one instance (as Instance).</summary>
+        public static T GetInstance()
+        {
+            return Instance;
+        }
     }
 }

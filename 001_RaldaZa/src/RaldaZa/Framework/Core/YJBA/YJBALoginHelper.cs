@@ -62,5 +62,21 @@ namespace RaldaZa.Framework.Core.YJBA
             }
             return CatalogBmFrm.CatalogBmfs.Handwork;
         }
+        /// <summary>
+        /// Signs in to the performance-filing service with the account through the sign-in
+        /// library. No answer, or one this program does not know, is a refusal (its text, if any,
+        /// is the message).
+        /// </summary>
+        public static YJBAResult Login(LoginConfig config, string userName, string password)
+        {
+            string answer = RaldaZa.Framework.Core.NORDAVEL.WebHttpStatus.Post(config.Url,
+                "user=" + Uri.EscapeDataString(userName ?? "") + "&password=" + Uri.EscapeDataString(password ?? "")
+                + "&projectCode=" + Uri.EscapeDataString(config.ProjectCode ?? ""));
+            return new YJBAResult
+            {
+                IsSuccess = false,
+                Message = string.IsNullOrEmpty(answer) ? "业绩备案服务没有回应。" : answer,
+            };
+        }
     }
 }

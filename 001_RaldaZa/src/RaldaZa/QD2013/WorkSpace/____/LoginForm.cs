@@ -1,3 +1,4 @@
+using RaldaZa.Framework;
 using RaldaZa.Framework.Core.YJBA;
 using System;
 using System.ComponentModel;
@@ -71,7 +72,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
             }
             else
             {
-                LoginConfig config = new LoginConfig(MainPlatForm.Form_main_sys.YJBAWSURL, RowBizHelper.GetCurSheetProjectCode());
+                LoginConfig config = new LoginConfig(MainPlatForm.YJBAWSURL, RowBizHelper.GetCurSheetProjectCode());
                 result = YJBALoginHelper.Login(config, this.txt_userName.Text, this.txt_password.Text);
             }
             if (result.IsSuccess)
@@ -183,6 +184,77 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
         {
             // Any edit to the user name refills the password box from the local cache.
             this.txt_password.Text = LocalUserCache.Instance.GetDefaultCloudUserName();
+        }
+
+        /// <summary>
+        /// The window's controls: company, user name and password boxes, the remember boxes, the
+        /// sign-in and register buttons and the close picture; the window is dragged by its body.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.picBoxClose = new PictureBox();
+            this.txt_companyName = new TextBox();
+            this.txt_userName = new TextBox();
+            this.txt_password = new TextBox();
+            this.cb_saveFool = new CheckBox();
+            this.chkCachePassword = new CheckBox();
+            this.btnLogin = new Button();
+            this.btnRegister = new Button();
+            var lblCompany = new Label { Text = "企业名称", Location = new Point(24, 48), AutoSize = true };
+            var lblUser = new Label { Text = "用户名", Location = new Point(24, 82), AutoSize = true };
+            var lblPassword = new Label { Text = "密码", Location = new Point(24, 116), AutoSize = true };
+            this.SuspendLayout();
+
+            this.picBoxClose.Name = "picBoxClose";
+            this.picBoxClose.Location = new Point(300, 8);
+            this.picBoxClose.Size = new Size(20, 20);
+            this.picBoxClose.Cursor = Cursors.Hand;
+            this.picBoxClose.Click += new EventHandler(this.picBoxClose_Click);
+            this.txt_companyName.Name = "txt_companyName";
+            this.txt_companyName.Location = new Point(96, 44);
+            this.txt_companyName.Size = new Size(210, 21);
+            this.txt_userName.Name = "txt_userName";
+            this.txt_userName.Location = new Point(96, 78);
+            this.txt_userName.Size = new Size(210, 21);
+            this.txt_userName.TextChanged += new EventHandler(this.txt_userName_TextChanged);
+            this.txt_password.Name = "txt_password";
+            this.txt_password.Location = new Point(96, 112);
+            this.txt_password.Size = new Size(210, 21);
+            this.txt_password.PasswordChar = '*';
+            this.txt_password.KeyPress += new KeyPressEventHandler(this.txt_password_KeyPress);
+            this.cb_saveFool.Name = "cb_saveFool";
+            this.cb_saveFool.Text = "自动登录";
+            this.cb_saveFool.Location = new Point(96, 142);
+            this.cb_saveFool.AutoSize = true;
+            this.chkCachePassword.Name = "chkCachePassword";
+            this.chkCachePassword.Text = "记住密码";
+            this.chkCachePassword.Location = new Point(200, 142);
+            this.chkCachePassword.AutoSize = true;
+            this.btnLogin.Name = "btnLogin";
+            this.btnLogin.Text = "登录";
+            this.btnLogin.Location = new Point(96, 172);
+            this.btnLogin.Size = new Size(100, 28);
+            this.btnLogin.Click += new EventHandler(this.btnLogin_Click);
+            this.btnRegister.Name = "btnRegister";
+            this.btnRegister.Text = "注册";
+            this.btnRegister.Location = new Point(206, 172);
+            this.btnRegister.Size = new Size(100, 28);
+            this.btnRegister.Click += new EventHandler(this.btnRegister_Click);
+
+            this.ClientSize = new Size(330, 216);
+            this.Controls.AddRange(new Control[] { this.picBoxClose, lblCompany, this.txt_companyName, lblUser, this.txt_userName,
+                lblPassword, this.txt_password, this.cb_saveFool, this.chkCachePassword, this.btnLogin, this.btnRegister });
+            this.FormBorderStyle = FormBorderStyle.None;
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.AcceptButton = this.btnLogin;
+            this.Name = "LoginForm";
+            this.Text = "业绩备案登录";
+            this.MouseDown += new MouseEventHandler(this.form_MouseDown);
+            this.MouseMove += new MouseEventHandler(this.form_MouseMove);
+            this.MouseUp += new MouseEventHandler(this.form_MouseUp);
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }

@@ -22,6 +22,29 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
                 return placeholder ?? (placeholder = new Form());
             }
         }
+
+        /// <summary>
+        /// The performance-filing service's address: none is part of the code (empty).
+        /// </summary>
+        public static string YJBAWSURL
+        {
+            get { return string.Empty; }
+        }
+
+        /// <summary>
+        /// The program's system settings: its local data lie in its folder of the user's local
+        /// application data.
+        /// </summary>
+        public static RaldaZa.Framework.Core.YJBA.SystemConfig SystemConfig
+        {
+            get
+            {
+                return new RaldaZa.Framework.Core.YJBA.SystemConfig
+                {
+                    DatabaseFileDir = System.IO.Path.GetDirectoryName(RaldaZa.Framework.Core.YJBA.YJBALoginHelper.XmlConfigPath),
+                };
+            }
+        }
     }
 
     /// <summary>
@@ -34,6 +57,17 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
         {
             IDocumentWorkspace workspace = Global.AppWorkspace == null ? null : Global.AppWorkspace.GetActiveDocumentWorkspace();
             return new SheetRowBiz(workspace == null ? null : workspace.Document);
+        }
+
+        /// <summary>
+        /// The project code of the project shown (its id; "" without one).
+        /// </summary>
+        public static string GetCurSheetProjectCode()
+        {
+            IDocumentWorkspace workspace = Global.AppWorkspace == null ? null : Global.AppWorkspace.GetActiveDocumentWorkspace();
+            if (workspace == null || workspace.Document == null || workspace.Document.GcInfo == null)
+                return "";
+            return workspace.Document.GcInfo.PrId ?? "";
         }
 
         internal class SheetRowBiz
