@@ -228,6 +228,41 @@ namespace RaldaZa.QD2013
 
         IAppWorkspace App { get; }
 
+      /// <summary>
+      /// The rows of the active page: their font and marks.
+      /// </summary>
+      LineOperate ILineOperate { get; }
+
+      /// <summary>
+      /// The element operations' own link and drag lists.
+      /// </summary>
+      ElementOperatePackage IEleOparewPackage { get; }
+
+      /// <summary>
+      /// The elements of the active page's rows.
+      /// </summary>
+      LineFinder IFind { get; }
+
+      /// <summary>
+      /// The active page's grid look (grid lines, shading).
+      /// </summary>
+      SheetsLook Sheets { get; }
+
+      /// <summary>
+      /// The rows' source: the active page's item tree (null without one).
+      /// </summary>
+      object DataSource { get; }
+
+      /// <summary>
+      /// The active page's font.
+      /// </summary>
+      SheetWork ISheetWork { get; }
+
+      /// <summary>
+      /// The window's caption of changes.
+      /// </summary>
+      AppViewCaption IAppView { get; }
+
       IDataProvider DataProvider { get; }
 
       string GetGSJD(GcCatalog gccatalog);
@@ -548,6 +583,58 @@ namespace RaldaZa.QD2013
       /// Hands the events the workspace triggers (StateChanged, ...) to those who listen.
       /// </summary>
       EventHandleManager EventHandleManager { get; }
+
+      /// <summary>
+      /// Hands a message (e.g. 刷新项目界面) to those listening on AcceptMessage.
+      /// </summary>
+      void SendMessage(string message, object data);
+
+      event RaldaZa.Framework.MessageEvent AcceptMessage;
+
+      /// <summary>
+      /// Keeps a panel's command: its BackAction runs after each undo, its ChangeAction after each redo.
+      /// </summary>
+      void SubscribeCommand(RaldaZa.Framework.CxCommand command);
+
+      /// <summary>
+      /// Keeps a panel's command to run when the workspace's steps are cleared.
+      /// </summary>
+      void ClearSubscribeCommand(RaldaZa.Framework.CxCommand command);
+
+      /// <summary>
+      /// A work of that name, not yet started, that hands each object to work in turn.
+      /// </summary>
+      System.Threading.Tasks.Task CallWork<T>(string name, IEnumerable<T> objects, Action<T> work);
+
+      /// <summary>
+      /// Puts steps made outside the action runner on the workspace's history.
+      /// </summary>
+      HistoryRecorder HistoryRecorder { get; }
+
+      /// <summary>
+      /// The project as the 装材汇总 windows see it.
+      /// </summary>
+      DocumentModel DocumentModel { get; }
+
+      /// <summary>
+      /// The workspace's view (its services).
+      /// </summary>
+      WorkspaceView View { get; }
+
+        /// <summary>
+        /// Makes mementos of the document's items (the group conversion dialog keeps the ticked rations' state).
+        /// </summary>
+        WsMementoFactory CurrentWsMemento { get; }
+
+        /// <summary>
+        /// Measures stretches of work on the document.
+        /// </summary>
+        IPerformanceService PerformanceService { get; }
+
+        /// <summary>
+        /// Sets back the state kept by HistoryMemento.SaveToByte.
+        /// </summary>
+        void RestoreMemento(byte[] data);
     }
 
     /// <summary>
@@ -571,6 +658,11 @@ namespace RaldaZa.QD2013
       IHistoryMemento PerformUndo();
 
       void FocusToElement(Action<object> focusAction);
+
+      /// <summary>
+      /// The element records the step puts back.
+      /// </summary>
+      System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento> MementoList { get; }
     }
 
     public interface IInitView

@@ -8,6 +8,32 @@ namespace RaldaZa.QD2013
     /// </summary>
     public abstract class HistoryMemento : IHistoryMemento
     {
+        private static readonly System.Collections.Generic.Dictionary<Guid, System.Collections.Generic.List<IMemento>> _saved = new System.Collections.Generic.Dictionary<Guid, System.Collections.Generic.List<IMemento>>();
+
+        /// <summary>
+        /// Keeps the mementos (the state they hold) and gives the key they are kept under; RestoreFromByte takes
+        /// them back once and undoes them.
+        /// </summary>
+        public static byte[] SaveToByte(System.Collections.Generic.IEnumerable<IMemento> mementos)
+        {
+            Guid key = Guid.NewGuid();
+            _saved[key] = new System.Collections.Generic.List<IMemento>(mementos);
+            return key.ToByteArray();
+        }
+
+        /// <summary>
+        /// Sets back the state kept under the key SaveToByte gave; an unknown key sets nothing.
+        /// </summary>
+        public static void RestoreFromByte(byte[] data)
+        {
+            System.Collections.Generic.List<IMemento> mementos;
+            Guid key = new Guid(data);
+            if (!_saved.TryGetValue(key, out mementos))
+                return;
+            _saved.Remove(key);
+            mementos.ForEach(memento => memento.Undo());
+        }
+
         /// <summary>
         /// Shared counter, so ids follow creation order across all mementoes in the process.
         /// </summary>
@@ -127,6 +153,14 @@ namespace RaldaZa.QD2013
         public virtual MementoKind GetMementoKind()
         {
             return MementoKind.AppMemento;
+        }
+
+        /// <summary>
+        /// The element records the step puts back: none unless the step keeps them.
+        /// </summary>
+        public virtual System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento> MementoList
+        {
+            get { return new System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento>(); }
         }
     }
 

@@ -2755,5 +2755,60 @@ namespace RaldaZa.QD2013.Model {
         /// 消耗量所取自的行的编号（定额消耗量勘误）
         /// </summary>
         public string ReSourceId { get; set; }
+
+        /// <summary>
+        /// 工料的计算数据表（各表一行）；本程序的工料没有，为空表
+        /// </summary>
+        public List<GcData> GetGcList()
+        {
+            return new List<GcData>();
+        }
+
+        // A line a group conversion stands for (GrHsForm): the mark, the code of the ration it is tied to, and the
+        // texts and figures the dialog takes over onto that ration's row.
+
+        [XmlIgnore]
+        public bool Cghs { get; set; }
+
+        [XmlIgnore]
+        public string Xmdll { get; set; }
+
+        [XmlIgnore]
+        public string BZNr1 { get; set; }
+
+        [XmlIgnore]
+        public string Cldj3 { get; set; }
+
+        [XmlIgnore]
+        public string Czy1 { get; set; }
+
+        [XmlIgnore]
+        public string Cgcj1 { get; set; }
+
+        [XmlIgnore]
+        public string Cgdj3 { get; set; }
+
+        [XmlIgnore]
+        public string Clyj2 { get; set; }
+
+        [XmlIgnore]
+        public double Xsdj { get; set; }
+
+        [XmlIgnore]
+        public double Xsf { get; set; }
+
+        [XmlIgnore]
+        public string Clf3 { get; set; }
+
+        [XmlIgnore]
+        public string Bz3 { get; set; }
+    }
+
+    /// <summary>
+    /// 一张计算数据表
+    /// </summary>
+    public class GcData
+    {
+        public System.Data.DataTable Data { get; set; } = new System.Data.DataTable();
     }
 }

@@ -483,6 +483,104 @@ namespace RaldaZa.QD2013.Model
                 item.UpdateJe();
             return new XmListCalced(this);
         }
+
+        [NonSerialized]
+        private List<Tuple<string, int, string>> _shFilters;
+
+        /// <summary>
+        /// 筛选清单的条件（所按项目的编号、位置与特征 名称:描述;...）；没有时不筛选。不存入文件
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<Tuple<string, int, string>> ShFilters
+        {
+            get { return _shFilters ?? (_shFilters = new List<Tuple<string, int, string>>()); }
+        }
+
+        /// <summary>
+        /// 加一个筛选清单的条件：按编号 bh、位置 sort 的项目的特征 shjs
+        /// </summary>
+        public void AddSh(string bh, int sort, string shjs)
+        {
+            ShFilters.Add(Tuple.Create(bh, sort, shjs));
+        }
+
+        /// <summary>
+        /// 清单页是否显示项目：没有筛选条件时都显示；否则项目的特征须含每个条件的各条特征
+        /// </summary>
+        public bool IsShownBySh(XmItem item)
+        {
+            if (_shFilters == null || _shFilters.Count == 0)
+                return true;
+            string[] own = item.getMbFS().Split(';');
+            return _shFilters.All(filter => filter.Item3.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).All(own.Contains));
+        }
+
+        /// <summary>
+        /// The items ticked to be taken (QZGCL), those below the items too when isRecursion (the items
+        /// stay in their lists).
+        /// </summary>
+        public XmItemSelection GetQZGCL(bool isRecursion)
+        {
+            XmItemSelection list = new XmItemSelection();
+            Action<XmList> add = null;
+            add = items =>
+            {
+                foreach (XmItem item in items)
+                {
+                    if (item.QZGCL)
+                        list.Add(item);
+                    if (isRecursion && item.XmItems != null)
+                        add(item.XmItems);
+                }
+            };
+            add(this);
+            return list;
+        }
+
+        [NonSerialized]
+        private List<CheckedElement> _checkedList;
+
+        /// <summary>
+        /// 列表的项目，作可勾选的复制项（复制项目窗体）；项目有增减时重建。不存入文件
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<CheckedElement> List
+        {
+            get
+            {
+                List<XmItem> items = this.Where(item => item != null).ToList();
+                if (_checkedList == null || !_checkedList.Select(element => element.Item).SequenceEqual(items))
+                    _checkedList = items.Select(item => new CheckedElement(item)).ToList();
+                return _checkedList;
+            }
+        }
+
+        [NonSerialized]
+        private string _id;
+
+        /// <summary>
+        /// 列表的标识：其所属元素的标识（没有所属时为列表自身的）
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string ID
+        {
+            get
+            {
+                XmItem owner = this.GetOwner() as XmItem;
+                return owner != null ? owner.ID : (_id ?? (_id = Guid.NewGuid().ToString()));
+            }
+        }
+
+        /// <summary>
+        /// 列表的一份新表（经 buffer 复制）：同样的项目
+        /// </summary>
+        public XmList NewXmlList(RaldaZa.QD2013.BillQuantity.MemoryStreamExt buffer)
+        {
+            XmList copy = new XmList(null, this.XmType, this.XmListType);
+            foreach (XmItem item in this.Where(item => item != null))
+                copy.Add(item);
+            return copy;
+        }
     }
 
     /// <summary>
@@ -527,5 +625,33 @@ namespace RaldaZa.QD2013.Model
 
         }
 
+    }
+}
+
+namespace RaldaZa.QD2013.Model
+{
+    /// <summary>
+    /// Items picked from lists (they stay in the lists that hold them).
+    /// </summary>
+    public class XmItemSelection : List<XmItem>
+    {
+        /// <summary>
+        /// The lines of the items, those of the items below them too when isChildHls.
+        /// </summary>
+        public List<HLItem> GetHLItems(bool isChildHls)
+        {
+            List<HLItem> lines = new List<HLItem>();
+            foreach (XmItem item in this)
+                AddLines(lines, item, isChildHls);
+            return lines;
+        }
+
+        private static void AddLines(List<HLItem> lines, XmItem item, bool isChildHls)
+        {
+            lines.AddRange(item.HLItems.Cast<HLItem>());
+            if (isChildHls && item.XmItems != null)
+                foreach (XmItem child in item.XmItems)
+                    AddLines(lines, child, true);
+        }
     }
 }
