@@ -251,6 +251,11 @@ ssrMain tsSysState=";
             // 工具 > 费用项调整 carries its command, run on the active document window.
             this.费用项调整ToolStripMenuItem.Tag = "工具.费用项调整";
             this.费用项调整ToolStripMenuItem.Click += new EventHandler(this.费用项调整ToolStripMenuItem_Click);
+            // 项目 > 指标分析 > 指标分析 carries 工程.指标分析; 导出 > 工程导出水务抢修价格包 its export, run on the active document window.
+            this.指标分析ToolStripMenuItem.Tag = "工程.指标分析";
+            this.指标分析ToolStripMenuItem.Click += new EventHandler(this.指标分析ToolStripMenuItem_Click);
+            this.工程导出水务抢修价格包ToolStripMenuItem.Tag = "工程.导出水务抢修价格包";
+            this.工程导出水务抢修价格包ToolStripMenuItem.Click += new EventHandler(this.费用项调整ToolStripMenuItem_Click);
             this.软件升级ToolStripMenuItem.Click += new EventHandler(this.软件升级ToolStripMenuItem_Click);
             this.miGenerateMatPriceFiles.Click += new EventHandler(this.miGenerateMatPriceFiles_Click);
             this.tssmiCheckLicExpInfo.Click += new EventHandler(this.tssmiCheckLicExpInfo_Click);

@@ -2374,8 +2374,18 @@ namespace RaldaZa.QD2013
         public static WorkspaceOperationMode OperationMode { get; set; }
 
         /// <summary>
-        /// 工具 > 费用项调整: runs the command the item carries (its Tag) on the active document
-        /// window, through that window's runner; nothing without an open project.
+        /// 项目 > 指标分析 > 指标分析: runs the application command the item carries (its Tag, 工程.指标分析).
+        /// </summary>
+        private void 指标分析ToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            IAppAction action = ActionUtils.CreateActionByAssembly<IAppAction>((string)((ToolStripItem)sender).Tag, 0);
+            if (action != null)
+                action.PerformAction(this);
+        }
+
+        /// <summary>
+        /// 工具 > 费用项调整 (and 导出 > 工程导出水务抢修价格包): runs the command the item carries (its Tag) on the
+        /// active document window, through that window's runner; nothing without an open project.
         /// </summary>
         private void 费用项调整ToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
