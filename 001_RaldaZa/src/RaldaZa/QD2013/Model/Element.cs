@@ -1063,8 +1063,9 @@ namespace RaldaZa.QD2013.Model {
         public string EngQty2 { get; set; }
         /// <summary>
         /// 工程编号 (WBS) of the element: set, or for the project "Catalog Root" and for a catalog "编号" and its
-        /// positions under the project (编号1.2: the second catalog under the first).
+        /// positions under the project (编号1.2: the second catalog under the first); worked out, so not kept in the file.
         /// </summary>
+        [XmlIgnore]
         public string GcBhWbs
         {
             get { return _gcBhWbs ?? DefaultGcBhWbs(); }
