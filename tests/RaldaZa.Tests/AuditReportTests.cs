@@ -21,7 +21,7 @@ namespace RaldaZa.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }
 
-        [Fact(Skip = "审核报告's window (GcshFrmV2) holds the index comparison (ZbCompareForm), which is built once QdAnalyze.ZbProjectHelper compiles")]
+        [Fact]
         public void AuditReport_ComparesTheSentProjectsFileWithTheOpenProject_AndShowsWhatTheAuditChanged()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
