@@ -80,31 +80,16 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
-            [Fact]
+
+        [Fact]
         public void ImportedCheckFile_GivesTheTargetPrice_TheTickedBillItemTakesItOnOk()
         {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            string saved = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-check-" + System.Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            string checkFile = System.IO.Path.ChangeExtension(saved, ".kzjxml");
-            XmItem checkWall, wall;
-            // The check file: the same project with the wall at 279 (its cement at 900), saved and named as a check file.
-            DocumentWorkspace check = NewProjectWithWall(out checkWall);
-            ((HLItem)checkWall.HLItems[0]).DJ = 900;
-            check.Calcer.CalcProject(true);
-            using (MainWindowTests.AnswerFileDialog(saved))
-                Assert.True(check.DoSave(false));
-            ProjectFileJobsTests.CloseView(app, check);
-            System.IO.File.Copy(saved, checkFile);
-            DocumentWorkspace workspace = NewProjectWithWall(out wall);
+            string saved, checkFile;
+            XmItem wall;
+            DocumentWorkspace workspace = WithImportedCheckFile(out wall, out saved, out checkFile);
             try
             {
-                Assert.True(WorkspaceRunnerTests.Run("工具.费用项调整", workspace));
                 AdjustForm form = Application.OpenForms.OfType<AdjustForm>().Single(f => f.Visible);
-                Application.DoEvents();
-                var import = (ToolStrip)form.Controls.Find("toolStrip1", true).Single();
-                using (MainWindowTests.AnswerFileDialog(checkFile))
-                    import.Items["toolStripButtonKZJWJ"].PerformClick();
-
                 var tree = form.GetQDUserControl(workspace).tlQDHD;
                 TreeListNode row = tree.GetNodeList().Single(n => (string)n.GetValue(FcConstants.Column_TBBH) == "010401003001");
                 Assert.Equal(279, (double)row.GetValue(FcConstants.Column_KZJDJ), 6);
@@ -177,27 +162,14 @@ namespace RaldaZa.Tests
         [Fact]
         public void DifferenceDocument_ListsTheBillItemWhosePriceDiffersFromTheCheckFile()
         {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            string saved = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-check-" + System.Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            string checkFile = System.IO.Path.ChangeExtension(saved, ".kzjxml");
+            string saved, checkFile;
+            XmItem wall;
+            DocumentWorkspace workspace = WithImportedCheckFile(out wall, out saved, out checkFile);
             string report = System.IO.Path.ChangeExtension(saved, ".txt");
-            XmItem checkWall, wall;
-            DocumentWorkspace check = NewProjectWithWall(out checkWall);
-            ((HLItem)checkWall.HLItems[0]).DJ = 900;
-            check.Calcer.CalcProject(true);
-            using (MainWindowTests.AnswerFileDialog(saved))
-                Assert.True(check.DoSave(false));
-            ProjectFileJobsTests.CloseView(app, check);
-            System.IO.File.Copy(saved, checkFile);
-            DocumentWorkspace workspace = NewProjectWithWall(out wall);
             try
             {
-                Assert.True(WorkspaceRunnerTests.Run("工具.费用项调整", workspace));
                 AdjustForm form = Application.OpenForms.OfType<AdjustForm>().Single(f => f.Visible);
-                Application.DoEvents();
                 var import = (ToolStrip)form.Controls.Find("toolStrip1", true).Single();
-                using (MainWindowTests.AnswerFileDialog(checkFile))
-                    import.Items["toolStripButtonKZJWJ"].PerformClick();
                 workspace.Document.DirtyFlags.Dirty = false;
                 using (MainWindowTests.AnswerFileDialog(report))
                     import.Items["toolStripButtonKSFX"].PerformClick();
@@ -218,6 +190,33 @@ namespace RaldaZa.Tests
                 System.IO.File.Delete(checkFile);
                 System.IO.File.Delete(report);
             }
+        }
+
+        /// <summary>
+        /// A project with the wall, 工具.费用项调整 opened on it and, imported, a check file of the same project with the
+        /// wall at 279 (its cement at 900).
+        /// </summary>
+        static DocumentWorkspace WithImportedCheckFile(out XmItem wall, out string saved, out string checkFile)
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            saved = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-check-" + System.Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+            checkFile = System.IO.Path.ChangeExtension(saved, ".kzjxml");
+            XmItem checkWall;
+            DocumentWorkspace check = NewProjectWithWall(out checkWall);
+            ((HLItem)checkWall.HLItems[0]).DJ = 900;
+            check.Calcer.CalcProject(true);
+            using (MainWindowTests.AnswerFileDialog(saved))
+                Assert.True(check.DoSave(false));
+            ProjectFileJobsTests.CloseView(app, check);
+            System.IO.File.Copy(saved, checkFile);
+            DocumentWorkspace workspace = NewProjectWithWall(out wall);
+            Assert.True(WorkspaceRunnerTests.Run("工具.费用项调整", workspace));
+            AdjustForm form = Application.OpenForms.OfType<AdjustForm>().Single(f => f.Visible);
+            Application.DoEvents();
+            var import = (ToolStrip)form.Controls.Find("toolStrip1", true).Single();
+            using (MainWindowTests.AnswerFileDialog(checkFile))
+                import.Items["toolStripButtonKZJWJ"].PerformClick();
+            return workspace;
         }
     }
 }

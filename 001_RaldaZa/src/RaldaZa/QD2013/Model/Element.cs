@@ -1529,6 +1529,40 @@ namespace RaldaZa.QD2013.Model {
             }
         }
 
+        /// <summary>
+        /// Gives the analysis item (指标分析, for a bill item or a line) the element's name (with withName) and code as its comment and variable, and its
+        /// amount as its value.
+        /// </summary>
+        public void CopyPropertyTo(Analyze.QdAnalzeItem item, bool withName)
+        {
+            if (withName)
+                item.Name = Name;
+            item.Comment = Name;
+            item.Var = Code;
+            item.Value = GetJe().ToString();
+        }
+
+        /// <summary>
+        /// Keeps the element's code, unit, quantity and amount in the tag.
+        /// </summary>
+        public void CopyMyPropertyToMyTag(Analyze.XmItemTag tag)
+        {
+            tag.Code = Code;
+            tag.Unit = DW;
+            tag.Quantity = GetHjYl();
+            tag.Amount = GetJe();
+        }
+
+        /// <summary>
+        /// Puts the element among the tag's gathered elements.
+        /// </summary>
+        public void CopyMyItemToList(Analyze.XmItemTag tag)
+        {
+            var element = (IAnalzeElement)this;
+            if (!tag.Items.Contains(element))
+                tag.Items.Add(element);
+        }
+
         /// <summary>The element's unit price (the amount over the quantity; 0 without a quantity).</summary>
         public double GetCxPrice()
         {

@@ -2415,40 +2415,6 @@ namespace RaldaZa.QD2013.Model {
         double IAnalzeElement.GetTotalValueAsFloat(Analyze.FeeProKey key, float baseValue, string name) { return AnalzeElementValues.TotalValue(this, baseValue, name); }
         string IAnalzeElement.ElementXmGuid { get { return ItemParent == null ? null : ItemParent.Guid; } }
         string IAnalzeElement.Group { get { return GetAnalzeElementType().ToString(); } }
-
-        /// <summary>
-        /// Gives the analysis item the element's name (with withName) and code as its comment and variable, and its
-        /// amount as its value.
-        /// </summary>
-        public void CopyPropertyTo(Analyze.QdAnalzeItem item, bool withName)
-        {
-            if (withName)
-                item.Name = Name;
-            item.Comment = Name;
-            item.Var = Code;
-            item.Value = GetJe().ToString();
-        }
-
-        /// <summary>
-        /// Keeps the element's code, unit, quantity and amount in the tag.
-        /// </summary>
-        public void CopyMyPropertyToMyTag(Analyze.XmItemTag tag)
-        {
-            tag.Code = Code;
-            tag.Unit = DW;
-            tag.Quantity = GetHjYl();
-            tag.Amount = GetJe();
-        }
-
-        /// <summary>
-        /// Puts the element among the tag's gathered elements.
-        /// </summary>
-        public void CopyMyItemToList(Analyze.XmItemTag tag)
-        {
-            if (!tag.Items.Contains(this))
-                tag.Items.Add(this);
-        }
-
         #region 材料汇总
         /// <summary> 消耗量所属清单项目的对应标识 </summary>
         public string CorrespondId { get; set; }

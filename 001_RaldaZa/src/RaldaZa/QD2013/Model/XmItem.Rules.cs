@@ -600,40 +600,6 @@ namespace RaldaZa.QD2013.Model
         double IAnalzeElement.GetTotalValueAsFloat(Analyze.FeeProKey key, float baseValue, string name) { return AnalzeElementValues.TotalValue(this, baseValue, name); }
         string IAnalzeElement.ElementXmGuid { get { return Guid; } }
         string IAnalzeElement.Group { get { return GetAnalzeElementType().ToString(); } }
-
-        /// <summary>
-        /// Gives the analysis item the element's name (with withName) and code as its comment and variable, and its
-        /// amount as its value.
-        /// </summary>
-        public void CopyPropertyTo(Analyze.QdAnalzeItem item, bool withName)
-        {
-            if (withName)
-                item.Name = Name;
-            item.Comment = Name;
-            item.Var = Code;
-            item.Value = GetJe().ToString();
-        }
-
-        /// <summary>
-        /// Keeps the element's code, unit, quantity and amount in the tag.
-        /// </summary>
-        public void CopyMyPropertyToMyTag(Analyze.XmItemTag tag)
-        {
-            tag.Code = Code;
-            tag.Unit = DW;
-            tag.Quantity = GetHjYl();
-            tag.Amount = GetJe();
-        }
-
-        /// <summary>
-        /// Puts the element among the tag's gathered elements.
-        /// </summary>
-        public void CopyMyItemToList(Analyze.XmItemTag tag)
-        {
-            if (!tag.Items.Contains(this))
-                tag.Items.Add(this);
-        }
-
         /// <summary>
         /// 存入自定义定额库时的编号（项目标识 + 上级 + "-" + 排序号，见 RationNavigationManager.InsertRations）
         /// </summary>
