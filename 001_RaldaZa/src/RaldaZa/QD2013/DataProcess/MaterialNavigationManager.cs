@@ -7,6 +7,7 @@ using RaldaZa.QD2013.DataCenter;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Data.Core.Material;
 using RaldaZa.QD2013.Data.Core.Material.Model;
+using RaldaZa.QD2013.QDCommon;
 
 
 namespace RaldaZa.QD2013.DataProcess
@@ -14,7 +15,7 @@ namespace RaldaZa.QD2013.DataProcess
     /// <summary>
     /// 材料数据管理类
     /// </summary>
-    public class MaterialNavigationManager : IGenClzc
+    public class MaterialNavigationManager : MaterialLibraryNavigation, IGenClzc
     {
         private readonly string _province;
         private readonly string _ration;
@@ -414,7 +415,7 @@ namespace RaldaZa.QD2013.DataProcess
             // Wraps a single item into a one-element list of CustomCLZC. The id argument becomes
             // the first constructor argument, and Type is converted with Convert.ToInt32 before it
             // is stored.
-            cls.Add(new CustomCLZC(id, xhl.Id, Convert.ToInt32(xhl.Type), xhl.Name, xhl.Unit, xhl.Price));
+            cls.Add(new CustomCLZC(id, xhl.BH, Convert.ToInt32(xhl.Type), xhl.Name, xhl.DW, xhl.DJ));
             return cls;
         }
 

@@ -34,5 +34,16 @@ namespace RaldaZa.QD2013.QDCommon
         /// 按片区分列的多个值之间的分隔符（"a,b,c"：第 1、2、3 片区各取一个）
         /// </summary>
         public const char RELATION_MForNToNorM_CHAR = ',';
+
+        // 材料库的名称：FindLibraryByName 按这些名字找库（自定义库即用户补充材料库）
+        public const string ConstNameJl = "吉林";
+        public const string ConstNameHb = "湖北";
+        public const string ConstNameFb = "发布";
+        public const string ConstNameZdy = "自定义";
+
+        /// <summary>
+        /// 是否按标准材料库匹配（为 true 时材料导航用 ConstNameFb 库，否则用自定义库）
+        /// </summary>
+        public static bool IsNeedMeachingMaterial { get; set; }
     }
 }

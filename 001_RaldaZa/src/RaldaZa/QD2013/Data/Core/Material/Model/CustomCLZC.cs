@@ -172,5 +172,22 @@ namespace RaldaZa.QD2013.Data.Core.Material.Model
 
         
         #endregion
+
+        public CustomCLZC()
+        {
+        }
+
+        /// <summary>
+        /// 上级材料 parentId 的一条组成物：编号、类别、名称、单位、单价
+        /// </summary>
+        public CustomCLZC(int parentId, string clbh, int type, string clmc, string cldw, double cldj)
+        {
+            _parentid = parentId;
+            _clbh = clbh;
+            _cllb = type.ToString();
+            _clmc = clmc;
+            _cldw = cldw;
+            _cldj = (decimal)cldj;
+        }
     }
 }
