@@ -126,6 +126,18 @@ namespace DevExpress.Spreadsheet
         /// <summary>Whether the workbook changed since it was loaded; the program clears the flag.</summary>
         public WorkbookHistory History { get; } = new WorkbookHistory();
 
+        /// <summary>The names defined in the workbook (its NPOI names).</summary>
+        public IEnumerable<DefinedName> DefinedNames
+        {
+            get
+            {
+                var names = new List<DefinedName>();
+                for (int i = 0; i < Book.NumberOfNames; i++)
+                    names.Add(new DefinedName(Book.GetNameAt(i).NameName));
+                return names;
+            }
+        }
+
         /// <summary>The NPOI workbook the cells live in.</summary>
         internal NPOI.SS.UserModel.IWorkbook Book { get; private set; }
         internal bool IsXls { get { return Book is HSSFWorkbook; } }

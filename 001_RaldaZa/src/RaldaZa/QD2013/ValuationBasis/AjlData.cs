@@ -56,5 +56,37 @@ namespace RaldaZa.QD2013.计价依据
                 return null;
             }
         }
+
+        /// <summary>
+        /// 地区目录: the provinces and their cities and counties of the JSON file fileName (an array of
+        /// {"Text": ..., "Nodes": [...]}) as the rows of treeView, which is given back; a file that is
+        /// missing or cannot be read leaves the tree empty, the reason in excError.
+        /// </summary>
+        public System.Windows.Forms.TreeView LoadQdPlaceTable(string fileName, System.Windows.Forms.TreeView treeView, out Exception excError)
+        {
+            excError = null;
+            treeView.Nodes.Clear();
+            try
+            {
+                Newtonsoft.Json.Linq.JArray places = Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(fileName));
+                AddPlaces(treeView.Nodes, places);
+            }
+            catch (Exception ex)
+            {
+                excError = ex;
+            }
+            return treeView;
+        }
+
+        private static void AddPlaces(System.Windows.Forms.TreeNodeCollection nodes, Newtonsoft.Json.Linq.JArray places)
+        {
+            foreach (Newtonsoft.Json.Linq.JToken place in places)
+            {
+                System.Windows.Forms.TreeNode node = nodes.Add((string)place["Text"] ?? "");
+                Newtonsoft.Json.Linq.JArray children = place["Nodes"] as Newtonsoft.Json.Linq.JArray;
+                if (children != null)
+                    AddPlaces(node.Nodes, children);
+            }
+        }
     }
 }

@@ -141,7 +141,7 @@ namespace RaldaZa.QD2013.计价依据
                     }
                     xxj = new QDCommon.InfoPrice();
                     xxj.Bm = definedName;
-                    xxj.Mc = definedName;
+                    xxj.Name = definedName;
                     //2020-7-14 如果绑定了询价文件则无须再次查找
                     if(lboxInfoPrice.Items.Contains(xxj))
                     {
@@ -189,7 +189,7 @@ namespace RaldaZa.QD2013.计价依据
                 return;
             }
             this.SelectedItem = new QDCommon.InfoPrice();
-            this.SelectedItem.Mc = this.lboxInfoPrice.SelectedItem.ToString();
+            this.SelectedItem.Name = this.lboxInfoPrice.SelectedItem.ToString();
             this.SelectedItem.Bm = "询价稿";
             this.DialogResult = DialogResult.OK;
         }
@@ -319,7 +319,7 @@ namespace RaldaZa.QD2013.计价依据
                 return;
             }
             this.SelectedItem = new QDCommon.InfoPrice();
-            this.SelectedItem.Mc = this.lboxInfoPrice.SelectedItem.ToString();
+            this.SelectedItem.Name = this.lboxInfoPrice.SelectedItem.ToString();
             this.SelectedItem.Bm = "询价稿";
             this.DialogResult = DialogResult.OK;
         }
