@@ -585,6 +585,11 @@ namespace RaldaZa.QD2013
       /// The workspace's view (its services).
       /// </summary>
       WorkspaceView View { get; }
+
+      /// <summary>
+      /// The single projects (单项工程) of the workspace's document.
+      /// </summary>
+      IEnumerable<GcCatalog> Projects { get; }
     }
 
     /// <summary>

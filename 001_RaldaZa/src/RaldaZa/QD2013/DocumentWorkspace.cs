@@ -2225,5 +2225,13 @@ namespace RaldaZa.QD2013
         /// The command the workspace runs now (its Cmd name); null between commands.
         /// </summary>
         public string CurrentActionName { get; private set; }
+
+        /// <summary>
+        /// The single projects (单项工程) of the document (none without one).
+        /// </summary>
+        public IEnumerable<GcCatalog> Projects
+        {
+            get { return _document == null ? new List<GcCatalog>() : (IEnumerable<GcCatalog>)_document.Catalogs; }
+        }
     }
 }

@@ -1733,5 +1733,23 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [XmlIgnore]
         public FyItemService ServicePersonnel { get; set; }
+
+        /// <summary>
+        /// 费用编码 (its Code)
+        /// </summary>
+        [XmlIgnore]
+        public string FYBM
+        {
+            get { return Code; }
+        }
+
+        /// <summary>
+        /// 费用类别标记 (its Fylb)
+        /// </summary>
+        [XmlIgnore]
+        public string FXGCBJ
+        {
+            get { return Fylb; }
+        }
 }
 }

@@ -3221,6 +3221,25 @@ namespace RaldaZa.QD2013.Model
             return XmItems.Cast<XmItem>().SelectMany(x => x.AllItems());
         }
 
+        /// <summary>Every catalog below this one (depth first).</summary>
+        public List<GcCatalog> ProjectChildren
+        {
+            get { return CatalogTreeEnumerator.Descendants(this); }
+        }
+
+        /// <summary>The fees of the catalog's fee tables, at any depth.</summary>
+        public List<FyItem> FeeItems
+        {
+            get
+            {
+                List<FyItem> items = new List<FyItem>();
+                if (FyTables != null)
+                    foreach (FyTable table in FyTables)
+                        items.AddRange(table.ListAll);
+                return items;
+            }
+        }
+
         /// <summary>This catalog and every catalog below it (the catalogs a command over the whole catalog works on).</summary>
         public List<GcCatalog> EnumAsParallel()
         {
