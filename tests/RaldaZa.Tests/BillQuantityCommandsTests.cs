@@ -474,5 +474,39 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void SortWindow_AnsweredByCode_SortsTheBillsOfTheCatalogAndTheCatalogsBelow_AndKeepsTheChoice()
+        {
+            Document document = TemplateProjectTests.NewProject();
+            GcCatalog project = document.Add();
+            GcCatalog unit = project.Add();
+            foreach (string bh in new[] { "010101003001", "010101001001", "010101002001" })
+                unit.XmItems.Add(new XmItem { BH = bh, MC = "土方" + bh, IsQd = true }, false);
+            string before = Global.OtherSetting["QDSortMethod"];
+            try
+            {
+                using (var window = new RaldaZa.QD2013.基础单价.右键菜单窗体.QdSortForm { ActiveCatalog = project })
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        if (!window.Visible) return;
+                        timer.Stop();
+                        window.Controls.Find("chkQdBhSort", true).OfType<CheckBox>().Single().Checked = true;
+                        window.Controls.Find("button1", true).OfType<Button>().Single().PerformClick();
+                    };
+                    timer.Start();
+                    window.ShowDialog();
+                }
+
+                Assert.Equal(new[] { "010101001001", "010101002001", "010101003001" }, unit.XmItems.Select(x => x.BH).ToArray());
+                Assert.Equal("1", Global.OtherSetting["QDSortMethod"]);
+            }
+            finally
+            {
+                Global.OtherSetting["QDSortMethod"] = before;
+            }
+        }
     }
 }

@@ -413,5 +413,47 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void TakeRationMaterialsWindow_AnsweredNotToTakeEquipment_GivesTheTickedItemsLinesWithTheEquipmentPriceCleared()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            PageOfPipes(out workspace, out pipe);
+            try
+            {
+                XmItem pump = workspace.ActiveCatalog.XmItems.Single(x => x.BH == "030109001001");
+                HLItem equipment = pump.HLItems.Cast<HLItem>().Single();
+                equipment.CJLB = "1";
+                equipment.ZCBH = "9";
+                pump.ZCMXLB = "";
+                pump.HZSBZCFileName = "离心泵.xls";
+                pump.QZGCL = true;
+                var window = new RaldaZa.QD2013.装材汇总.Forms.提取定额主材设备Form { Workspace = workspace };
+                window.Init();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        if (!window.Visible) return;
+                        timer.Stop();
+                        window.Controls.Find("rdbtnDelSb", true).OfType<RadioButton>().Single().Checked = true;
+                        window.Controls.Find("button1", true).OfType<Button>().Single().PerformClick();
+                    };
+                    timer.Start();
+                    Assert.Equal(DialogResult.OK, window.ShowDialog());
+                }
+
+                Assert.Equal(new[] { equipment }, window.DataItems.ToArray());
+                Assert.Equal("设备", equipment.MXYSLB);
+                Assert.Equal(0.0, equipment.DJ);
+                Assert.Equal(8.0, pipe.DJ);
+                Assert.False(pump.QZGCL);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }
