@@ -638,6 +638,11 @@ namespace RaldaZa.QD2013
         /// Sets back the state kept by HistoryMemento.SaveToByte.
         /// </summary>
         void RestoreMemento(byte[] data);
+
+      /// <summary>
+      /// The single projects (单项工程) of the workspace's document.
+      /// </summary>
+      IEnumerable<GcCatalog> Projects { get; }
     }
 
     /// <summary>

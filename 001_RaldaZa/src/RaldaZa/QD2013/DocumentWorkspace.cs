@@ -2294,5 +2294,13 @@ namespace RaldaZa.QD2013
         /// The identity of the workspace, made with it (the index analysis tells the active workspace by it).
         /// </summary>
         public string Key { get; } = System.Guid.NewGuid().ToString("N");
+
+        /// <summary>
+        /// The single projects (单项工程) of the document (none without one).
+        /// </summary>
+        public IEnumerable<GcCatalog> Projects
+        {
+            get { return _document == null ? new List<GcCatalog>() : (IEnumerable<GcCatalog>)_document.Catalogs; }
+        }
     }
 }
