@@ -359,5 +359,36 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void AutoConversion_TakesTheConversionTheRulesFindOnTheRationsLines_UndoPutsThemBack()
+        {
+            // The rules beside the program name no conversion; the user adds one.
+            string rules = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins", "Sett-auto", "xmmatch.xml");
+            string shipped = System.IO.File.ReadAllText(rules);
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                System.IO.File.WriteAllText(rules, "<Mates><Mate><Items><Item Name=\"人工数量×1.2\" Rule=\"'|@MC' LIKE '人工*'\" Value=\"1\" /></Items></Mate></Mates>");
+                XmItem de = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0).XmItems[0];
+
+                Convert<RaldaZa.QD2013.QdViewShare.AutoHsForm>(workspace, "自动换算", new[] { de }, form => ((Button)form.Controls.Find("btnOK", true).Single()).PerformClick());
+
+                Assert.Equal(0.6, de.HLItems[0].SL, 6);
+                Assert.Equal(0.25, de.HLItems[1].SL);
+                Assert.Equal(60 + 100, de.DJ, 6);
+                Assert.Equal("自动换算 人工数量×1.2", de.DeHs.DePubHsLogs.Single().HsName);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { 0.5, 0.25 }, de.HLItems.Select(l => l.SL));
+                Assert.Equal(150, de.DJ, 6);
+                Assert.Empty(de.DeHs.DePubHsLogs);
+            }
+            finally
+            {
+                System.IO.File.WriteAllText(rules, shipped);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -114,5 +114,65 @@ namespace RaldaZa.QD2013
                 Cursor.Current = _cursor;
             }
         }
+
+        // What the automatic conversion's form (AutoHsForm) asks of its selector: the project it works on (QdData),
+        // the tree of the project's catalogs it lists (CatalogTree, made anew by SetXmDataNewStatus) and the events
+        // through which the form gives and takes a node's cell values.
+
+        public event RaldaZa.UIControl.GetNodeValueEventHandler OnGetNodeValue;
+
+        public event RaldaZa.UIControl.SetNodeValueEventHandler OnSetNodeValue;
+
+        /// <summary>
+        /// The project the selector lists (null until SetQdData).
+        /// </summary>
+        public Document QdData { get; private set; }
+
+        public XmCatalogTree CatalogTree { get; } = new XmCatalogTree();
+
+        public void SetQdData(Document document)
+        {
+            this.QdData = document;
+        }
+
+        /// <summary>
+        /// Makes the catalog tree anew from the project: a node for the project and one under it for each catalog
+        /// (unit), as the project holds them now.
+        /// </summary>
+        public void SetXmDataNewStatus()
+        {
+            this.CatalogTree.Nodes.Clear();
+            if (this.QdData == null)
+                return;
+            Func<GcCatalog, XmNode> node = null;
+            node = catalog =>
+            {
+                var made = new XmNode(this, catalog);
+                foreach (GcCatalog child in catalog.Catalogs.Where(child => child != null && child != catalog))
+                    made.Nodes.Add(node(child));
+                return made;
+            };
+            this.CatalogTree.Nodes.Add(node(this.QdData));
+        }
+
+        /// <summary>
+        /// A tree cell's value as the form gives it (null when no form answers).
+        /// </summary>
+        public object GetNodeValue(DevExpress.XtraTreeList.Nodes.TreeListNode node, DevExpress.XtraTreeList.Columns.TreeListColumn column)
+        {
+            var e = new RaldaZa.UIControl.GetNodeValueEventArgs(node, column);
+            if (this.OnGetNodeValue != null)
+                this.OnGetNodeValue(this, e);
+            return e.Value;
+        }
+
+        /// <summary>
+        /// Hands a value typed in a tree cell to the form.
+        /// </summary>
+        public void SetNodeValue(DevExpress.XtraTreeList.Nodes.TreeListNode node, DevExpress.XtraTreeList.Columns.TreeListColumn column, object value)
+        {
+            if (this.OnSetNodeValue != null)
+                this.OnSetNodeValue(this, new RaldaZa.UIControl.SetNodeValueEventArgs(node, column) { Value = value });
+        }
     }
 }

@@ -1622,5 +1622,25 @@ namespace RaldaZa.UIControl
             if (handler != null && this.FocusedNode != null)
                 handler(this, new GetNodeValueEventArgs(this.FocusedNode, null));
         }
+
+        /// <summary>
+        /// Appends prepared nodes (each with its record in Tag, its child nodes under it) at the top of the tree, their
+        /// children under them; when expand, each appended node is expanded.
+        /// </summary>
+        public void AppendNodes(IEnumerable<TreeListNode> prepared, bool expand)
+        {
+            Action<TreeListNode, TreeListNode> append = null;
+            append = (node, parent) =>
+            {
+                TreeListNode added = this.AppendNode(node.Tag, parent);
+                added.Tag = node.Tag;
+                foreach (TreeListNode child in node.Nodes.ToList())
+                    append(child, added);
+                if (expand)
+                    added.Expanded = true;
+            };
+            foreach (TreeListNode node in prepared)
+                append(node, null);
+        }
     }
 }

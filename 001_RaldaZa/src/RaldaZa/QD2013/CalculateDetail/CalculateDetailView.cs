@@ -302,7 +302,8 @@ namespace RaldaZa.QD2013.CalculateDetail
         /// The conversion commands the workspace hands on to this page (HsBaseAction): 基本换算 opens the batch
         /// conversion dialog (DeBatchHsForm) on the selected rations; 砼换算/块换算 replace the rations' concrete or block
         /// line by a material picked (SelectMaterialFrm), 插入换算 adds one; 超高换算, 工日换算 and 肯定换算 take quantity
-        /// factors from the batch dialog; 叠加换算 adds the other selected rations' lines to the first.
+        /// factors from the batch dialog; 叠加换算 adds the other selected rations' lines to the first; 自动换算 opens the
+        /// automatic conversion form (AutoHsForm) on the selected rations.
         /// </summary>
         public override bool PerformExpansionViewAction(string actionName, System.Collections.Generic.Dictionary<string, object> dirObjects)
         {
@@ -323,6 +324,8 @@ namespace RaldaZa.QD2013.CalculateDetail
                     Tuple.Create("机", "机械数量", (double)opr.JXRGSLXS), Tuple.Create("主", "主材数量", (double)opr.ZCSLXS), Tuple.Create("设", "设备数量", (double)opr.SBSLXS) });
             if (actionName == "叠加换算")
                 return this.StackConvert();
+            if (actionName == "自动换算")
+                return this.AutoConvert();
             return base.PerformExpansionViewAction(actionName, dirObjects);
         }
 
@@ -598,6 +601,45 @@ namespace RaldaZa.QD2013.CalculateDetail
                 }
                 return "叠加换算 +" + string.Join(" +", sources.Select(source => source.BH));
             }), false);
+        }
+
+        /// <summary>
+        /// 自动换算: the automatic conversion form (AutoHsForm) on the selected rations (the rations of the selected bills),
+        /// each an element whose rows are its lines, checked by the rules beside the program (Plugins\Sett-auto\
+        /// xmmatch.xml); on OK the conversions the check found are taken on the rations' lines as one step of the history.
+        /// </summary>
+        private bool AutoConvert()
+        {
+            var rations = this.SelectedRations();
+            if (rations.Count == 0)
+                return false;
+            string folder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
+            var elements = rations.Select(ration => new RaldaZa.QD2013.QdViewShare.AutoHsElement
+            {
+                Element = ration,
+                Expend = ration.ParentXm,
+                OfficeDocument = new RaldaZa.QD2013.QdViewShare.AutoHsOfficeDocument { Path = folder },
+                CrHsItems = ration.HLItems.Select((line, index) => new RaldaZa.QD2013.QdViewShare.AutoHsCrHsItem(line, index)).ToList()
+            }).ToList();
+            RaldaZa.QD2013.QdViewShare.AutoHsProviderFactory.WordSpace = this.Workspace;
+            RaldaZa.QD2013.QdViewShare.AutoHsProviderFactory.MainForm = this.FindForm();
+            RaldaZa.QD2013.QdViewShare.AutoHsHelper.AutoHsElements = elements;
+            RaldaZa.QD2013.QdViewShare.AutoHsHelper.RunConversion = (list, hsType, change) => this.PerformAction(ws => this.ConvertRationLines(ws, list, hsType, change), false);
+            try
+            {
+                RaldaZa.QD2013.QdViewShare.AutoHsHelper.Init(this.Workspace);
+                using (var form = new RaldaZa.QD2013.QdViewShare.AutoHsForm { WorkSpace = this.Workspace })
+                {
+                    form.AutoHsElements = elements;
+                    form.Init(0);
+                    form.ShowDialog(this);
+                }
+            }
+            finally
+            {
+                RaldaZa.QD2013.QdViewShare.AutoHsHelper.RunConversion = null;
+            }
+            return true;
         }
 
         /// <summary>

@@ -2092,5 +2092,61 @@ namespace RaldaZa.QD2013.Model
             }
         }
         #endregion
+
+        /// <summary>
+        /// The project's kind as the automatic conversion's repairs tell them apart: a project of this program is a
+        /// 工程结算 (sg).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public v_tjProjectkind ProjectKind { get; set; }
+
+        /// <summary>
+        /// The project's rations (the items under a bill item, the items the automatic conversion checks), catalog by
+        /// catalog in the order of the tree.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<XmItem> GcTds
+        {
+            get
+            {
+                var rations = new List<XmItem>();
+                Action<GcCatalog> collect = null;
+                collect = catalog =>
+                {
+                    if (catalog.XmItems != null)
+                        foreach (XmItem bill in catalog.XmItems.OfType<XmItem>())
+                            if (bill.XmItems != null)
+                                rations.AddRange(bill.XmItems.OfType<XmItem>());
+                    if (catalog.Catalogs != null)
+                        foreach (GcCatalog child in catalog.Catalogs.Where(child => child != null && child != catalog))
+                            collect(child);
+                };
+                collect(this);
+                return rations;
+            }
+        }
+
+        /// <summary>
+        /// The project's top item: the first item of its tree (null: the project is empty).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmItem XmItem
+        {
+            get { return this.XmItems == null ? null : this.XmItems.OfType<XmItem>().FirstOrDefault(); }
+        }
+
+        /// <summary>
+        /// After the automatic conversion: the project's items are marked not calculated, so they are calculated again.
+        /// </summary>
+        public void RefreshDependency()
+        {
+            this.SetCalcedFalse();
+        }
+
+        /// <summary>
+        /// The grid project's network nodes (the grid line items' 变电所, 配变, 线路); none in a project of this program.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public ProjectTdt ProjectTdt { get; } = new ProjectTdt();
 }
 }

@@ -2837,6 +2837,22 @@ namespace RaldaZa.QD2013.Model {
 
         [XmlIgnore]
         public string Bz3 { get; set; }
+
+        /// <summary>
+        /// The cells of a line an automatic conversion made (AutoHsMate): the conversion's name (left), its value with
+        /// the values behind it (right), whether the line's rule matched (Xmrgf), and the line's detail rows.
+        /// </summary>
+        [XmlIgnore]
+        public HSMemberItem LeftMemberItem { get; set; } = new HSMemberItem();
+
+        [XmlIgnore]
+        public HSMemberItem RightMemberItem { get; set; } = new HSMemberItem();
+
+        [XmlIgnore]
+        public HSMemberItem XmrgfValueMemberItem { get; set; } = new HSMemberItem();
+
+        [XmlIgnore]
+        public System.Collections.Generic.List<HSMxItem> DataSource { get; } = new System.Collections.Generic.List<HSMxItem>();
     }
 
     /// <summary>

@@ -4982,6 +4982,40 @@ namespace RaldaZa.QD2013.Model
         {
             return this;
         }
+
+        /// <summary>
+        /// What the automatic conversion's check found on the item (null: nothing).
+        /// </summary>
+        [XmlIgnore]
+        public string InspectResult { get; set; }
+
+        /// <summary>
+        /// The name of the bill item the item stands under (null: none).
+        /// </summary>
+        [XmlIgnore]
+        public string QdName { get { return ParentXm == null ? null : ParentXm.MC; } }
+
+        /// <summary>
+        /// The network kind of a grid line item (0 统调, 1 租赁, 2 变电所号, 3 线路名称, 4 配变台区, 5 电缆网络, 6 架空网络).
+        /// </summary>
+        [XmlIgnore]
+        public int TonType { get; set; }
+
+        /// <summary>
+        /// The project item a grid line item belongs to.
+        /// </summary>
+        [XmlIgnore]
+        public XmItem TddItem { get; set; }
+
+        /// <summary>
+        /// Works out the item's values again after a repair changed it: its fee table is marked not calculated, so the
+        /// next calculation takes it anew.
+        /// </summary>
+        public void RealValue()
+        {
+            if (this.FyTable != null)
+                this.FyTable.SetNotCalced();
+        }
     }
 
 

@@ -453,6 +453,12 @@ namespace RaldaZa.QD2013.Model
         {
             get { return ValueAsFloat(); }
         }
+
+        /// <summary>
+        /// The characteristic this item stands for (a conversion detail row's count and change values).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmTz XMTZ { get; set; }
     }
 
     /// <summary>

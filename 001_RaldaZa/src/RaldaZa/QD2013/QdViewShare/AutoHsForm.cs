@@ -168,7 +168,7 @@ namespace RaldaZa.QD2013.QdViewShare
         private TreeListBand treeListBand13;
 
         /// <summary>
-        /// Must be set before Init, btnOK_Click or a double click, which read CurrentTendDocument
+        /// Must be set before Init, btnOK_Click or a double click, which read CurrentProject
         /// and CurrentProject from it without a null check.
         /// </summary>
         public IDocumentWorkspace WorkSpace
@@ -212,7 +212,7 @@ namespace RaldaZa.QD2013.QdViewShare
 
             }
 
-            _selector.SetQdData(workspace.CurrentTendDocument);
+            _selector.SetQdData(workspace.CurrentProject);
             _selector.SetXmDataNewStatus();
 
 
@@ -791,7 +791,7 @@ namespace RaldaZa.QD2013.QdViewShare
         /// </summary>
         private void tlItems_DoubleClick(object sender, EventArgs e)
         {
-            if (workspace.CurrentTendDocument is GczbsTDD)
+            if ((object)workspace.CurrentProject is GczbsTDD)
             {
                 XmItem xmItem = this.tlItems.GetDataRecordByNode(this.tlItems.FocusedNode) as XmItem;
                 if (xmItem == null || !(xmItem is HLBase) || !xmItem.IsDone)
@@ -857,6 +857,138 @@ namespace RaldaZa.QD2013.QdViewShare
             }
         }
 
+
+        /// <summary>
+        /// The elements the form checks and converts (one for each ration it was opened on); the page sets them before
+        /// the form is shown.
+        /// </summary>
+        public List<AutoHsElement> AutoHsElements
+        {
+            get { return _autoHsElements; }
+            set { _autoHsElements = value ?? new List<AutoHsElement>(); }
+        }
+
+        /// <summary>
+        /// A catalog node's cell value the selector asks for: the catalog's value of the column's field (its name
+        /// for any other field).
+        /// </summary>
+        private void DoOnGetNodeValue(object sender, GetNodeValueEventArgs e)
+        {
+            XmNode xmNode = e.Node == null ? null : tlItems.GetDataRecordByNode(e.Node) as XmNode;
+            if (xmNode == null || xmNode.TagInfo == null)
+                return;
+            var property = e.Column == null ? null : xmNode.TagInfo.GetType().GetProperty(e.Column.FieldName);
+            e.Value = property != null ? property.GetValue(xmNode.TagInfo, null) : xmNode.TagInfo.Name;
+        }
+
+        /// <summary>
+        /// A cell value typed on a catalog node: the catalog's field takes it when it can be written.
+        /// </summary>
+        private void DoOnSetNodeValue(object sender, SetNodeValueEventArgs e)
+        {
+            XmNode xmNode = e.Node == null ? null : tlItems.GetDataRecordByNode(e.Node) as XmNode;
+            if (xmNode == null || xmNode.TagInfo == null || e.Column == null)
+                return;
+            var property = xmNode.TagInfo.GetType().GetProperty(e.Column.FieldName);
+            if (property != null && property.CanWrite && (e.Value == null || property.PropertyType.IsInstanceOfType(e.Value)))
+                property.SetValue(xmNode.TagInfo, e.Value, null);
+        }
+
+        /// <summary>
+        /// The controls the form's code uses: the scope selector and the tree of the project's items (with the combo
+        /// editors its cells take), and the buttons 稽查 (check and show what is found), 补录 (the repair screen), 确定
+        /// (take the conversions the check found, then check) and 关闭.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new Container();
+            this.xmSelectionControl1 = new XmSelectionControl();
+            this.groupBox1 = new GroupBox();
+            this.panel1 = new Panel();
+            this.panel2 = new Panel();
+            this.panel3 = new Panel();
+            this.tlItems = new cxTreeList();
+            this.treeListColumn1 = new TreeListColumn();
+            this.treeListColumn2 = new TreeListColumn();
+            this.cmbTonId = new RepositoryItemComboBox();
+            this.cmbTonType = new RepositoryItemComboBox();
+            this.cmbSzType = new RepositoryItemComboBox();
+            this.cmbSlbh = new RepositoryItemComboBox();
+            this.cmbSzlj = new RepositoryItemComboBox();
+            this.btnInspect = new Button();
+            this.btnRepair = new Button();
+            this.btnOK = new Button();
+            this.btnClose = new Button();
+            this.SuspendLayout();
+            // xmSelectionControl1
+            this.xmSelectionControl1.Name = "xmSelectionControl1";
+            this.xmSelectionControl1.Dock = DockStyle.Top;
+            this.xmSelectionControl1.SectionChange += new EventHandler(this.xmSelectionControl1_SectionChange);
+            // tlItems
+            this.treeListColumn1.Caption = "编号";
+            this.treeListColumn1.FieldName = "BH";
+            this.treeListColumn1.Visible = true;
+            this.treeListColumn2.Caption = "名称";
+            this.treeListColumn2.FieldName = "MC";
+            this.treeListColumn2.Visible = true;
+            this.tlItems.Name = "tlItems";
+            this.tlItems.Dock = DockStyle.Fill;
+            this.tlItems.Columns.Add(this.treeListColumn1);
+            this.tlItems.Columns.Add(this.treeListColumn2);
+            this.tlItems.CustomDrawNodeCell += new CustomDrawNodeCellEventHandler(this.tlItems_CustomDrawNodeCell);
+            this.tlItems.NodeCellStyle += new GetCustomNodeCellStyleEventHandler(this.tlItems_NodeCellStyle);
+            this.tlItems.ShowingEditor += new CancelEventHandler(this.tlItems_ShowingEditor);
+            this.tlItems.CustomNodeCellEdit += new GetCustomNodeCellEditEventHandler(this.tlItems_CustomNodeCellEdit);
+            this.tlItems.DoubleClick += new EventHandler(this.tlItems_DoubleClick);
+            // panel1: the tree
+            this.panel1.Name = "panel1";
+            this.panel1.Dock = DockStyle.Fill;
+            this.panel1.Controls.Add(this.tlItems);
+            // groupBox1
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Text = "自动换算";
+            this.groupBox1.Dock = DockStyle.Fill;
+            this.groupBox1.Controls.Add(this.panel1);
+            this.groupBox1.Controls.Add(this.xmSelectionControl1);
+            // panel2, panel3: the buttons
+            this.btnInspect.Name = "btnInspect";
+            this.btnInspect.Text = "稽查";
+            this.btnInspect.Click += new EventHandler(this.btnInspect_Click);
+            this.btnRepair.Name = "btnRepair";
+            this.btnRepair.Text = "补录";
+            this.btnRepair.Click += new EventHandler(this.btnRepair_Click);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Text = "确定";
+            this.btnOK.Click += new EventHandler(this.btnOK_Click);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Text = "关闭";
+            this.btnClose.Click += new EventHandler(this.btnClose_Click);
+            this.btnInspect.Location = new Point(8, 6);
+            this.btnRepair.Location = new Point(90, 6);
+            this.btnOK.Location = new Point(8, 6);
+            this.btnClose.Location = new Point(90, 6);
+            this.panel3.Name = "panel3";
+            this.panel3.Dock = DockStyle.Left;
+            this.panel3.Width = 180;
+            this.panel3.Controls.Add(this.btnInspect);
+            this.panel3.Controls.Add(this.btnRepair);
+            this.panel2.Name = "panel2";
+            this.panel2.Dock = DockStyle.Bottom;
+            this.panel2.Height = 36;
+            var okPanel = new Panel { Dock = DockStyle.Right, Width = 180 };
+            okPanel.Controls.Add(this.btnOK);
+            okPanel.Controls.Add(this.btnClose);
+            this.panel2.Controls.Add(okPanel);
+            this.panel2.Controls.Add(this.panel3);
+            // AutoHsForm
+            this.ClientSize = new Size(640, 420);
+            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.panel2);
+            this.Name = "AutoHsForm";
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "自动换算";
+            this.ResumeLayout(false);
+        }
     }
 
     /// <summary>
@@ -877,6 +1009,17 @@ namespace RaldaZa.QD2013.QdViewShare
         public string AttachHs { get => _attachHs; set => _attachHs = value; }
         public string TzXmName { get => _tzXmName; set => _tzXmName = value; }
         public string FilterType { get => _filterType; set => _filterType = value; }
+
+        /// <summary>
+        /// The conversion (rule group) the filter item is for, and what it gives a row of it: the characteristic it
+        /// goes by, a spare value, its value (DeOrXmtzValue), the value it is compared with and the name it gives.
+        /// </summary>
+        public string GroupName { get; set; }
+        public string AttachXmtz { get; set; }
+        public string SpareValue { get; set; }
+        public string DeOrXmtzValue { get; set; }
+        public string ConsultValue { get; set; }
+        public string Mc { get; set; }
     }
 
     public static partial class AutoHsHelper
@@ -1334,16 +1477,16 @@ namespace RaldaZa.QD2013.QdViewShare
                         // Takes three characters that end one before the last: for Code "ABCDEFG"
                         // (length 7), Substring(3, 3) gives "DEF". Code needs at least four
                         // characters, and AutoHsRepair must be a 物量验证Type for the cast. The
-                        // element is skipped only when the fragment is absent from 物量, QdQuota is
+                        // element is skipped only when the fragment is absent from 物量, the bill (ParentXm) is
                         // set, and neither quota name mentions 配电变压器安装.
                         if (!((物量验证Type)ele.AutoHsRepair).物量.Contains
                                 (ele.Element.Code.Substring(ele.Element.Code.Length - 1 - 3, 3))
-                            && ele.Element.QdQuota != null && ele.Element.QdQuota.Name.IndexOf("配电变压器安装") == -1 && ele.Element.GcQuota.Name.IndexOf("配电变压器安装") == -1)
+                            && ele.Element.ParentXm != null && ele.Element.ParentXm.Name.IndexOf("配电变压器安装") == -1 && ele.Element.Name.IndexOf("配电变压器安装") == -1)
                             continue;
 
                         var autoHsElementContainGl
                                 = AutoHsProviderFactory.SingleInstance().根据当前行获取定额列表(ele.Element).
-                                                FirstOrDefault(p => p.GclName != null && (p.GclName.IndexOf("电力变压器油") != -1) &&
+                                                FirstOrDefault(p => p.MC != null && (p.MC.IndexOf("电力变压器油") != -1) &&
                                                                                         p.InspectResult != "不在补录范围内");
 
                         // Any quota row naming 电力变压器油 that is not marked 不在补录范围内 excludes the
@@ -1370,7 +1513,7 @@ namespace RaldaZa.QD2013.QdViewShare
                                 continue;
                         }
 
-                        var voltage = AutoHsProviderFactory.SingleInstance().根据当前行获取定额列表(ele.Element).FirstOrDefault(p => p.GclName != null && p.GclName.IndexOf("KV") != -1 && p.InspectResult != "不在补录范围内");
+                        var voltage = AutoHsProviderFactory.SingleInstance().根据当前行获取定额列表(ele.Element).FirstOrDefault(p => p.MC != null && p.MC.IndexOf("KV") != -1 && p.InspectResult != "不在补录范围内");
 
                         if (voltage != null)
                         {
@@ -1378,7 +1521,7 @@ namespace RaldaZa.QD2013.QdViewShare
                             // "10KV线路" gives "10KV", and compares "10" with 电压. Lowercase "kV"
                             // fails both the IndexOf filter and the pattern, so no voltage check
                             // is made for it.
-                            var voltageMatch = System.Text.RegularExpressions.Regex.Match(voltage.GclName, "[0-9]+KV");
+                            var voltageMatch = System.Text.RegularExpressions.Regex.Match(voltage.MC, "[0-9]+KV");
 
                             if (voltageMatch.Success && !((工作量验证ChangeType)ele.AutoHsRepair).电压.Equals(voltageMatch.Value.Replace("KV", "")))
                                 continue;
@@ -1443,6 +1586,51 @@ namespace RaldaZa.QD2013.QdViewShare
                 }
             }
 
+        }
+
+        /// <summary>
+        /// The step maker of the page that opened the form: it changes the rations' lines (the function gives each
+        /// ration's log text) as one step of the history. Set while the form is shown.
+        /// </summary>
+        public static Func<List<XmItem>, HsType, Func<XmItem, string>, bool> RunConversion { get; set; }
+
+        /// <summary>
+        /// 自动换算: the elements (AutoHsElements) are checked by the rules (AutoHsInspect), and the rows each needs
+        /// (Def 1) are converted on its ration, through the page's step maker as one step: a row's line takes the
+        /// factor its conversion names after its last × (人工数量×1.1: the quantity ×1.1) and the name CrHsMc gives; the
+        /// ration's log names the conversions. xmItem is the project's item the run is for (the elements are the form's).
+        /// False when nothing is found to convert.
+        /// </summary>
+        public static bool DoAutoHsAction(XmItem xmItem)
+        {
+            if (AutoHsElements == null || RunConversion == null)
+                return false;
+            var inspect = new AutoHsInspect(_repairs);
+            var found = new List<AutoHsElement>();
+            foreach (AutoHsElement element in AutoHsElements)
+            {
+                inspect.DoHsInspect(element);
+                if (element.CrHsItems.Any(row => row.Def == 1 && !string.IsNullOrEmpty(row.GroupName)))
+                    found.Add(element);
+            }
+            if (found.Count == 0)
+                return false;
+            return RunConversion(found.Select(element => element.Element).ToList(), HsType.JbHs, ration =>
+            {
+                var names = new List<string>();
+                foreach (AutoHsCrHsItem row in found.First(element => element.Element == ration).CrHsItems.Where(row => row.Def == 1 && !string.IsNullOrEmpty(row.GroupName)))
+                {
+                    double factor;
+                    string text = row.GroupName.Substring(row.GroupName.LastIndexOf('×') + 1);
+                    if (double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out factor))
+                        row.Line.SL = row.Line.SL * factor;
+                    if (!string.IsNullOrEmpty(row.CrHsMc))
+                        row.Line.MC = row.CrHsMc;
+                    if (!names.Contains(row.GroupName))
+                        names.Add(row.GroupName);
+                }
+                return "自动换算 " + string.Join(" ", names);
+            });
         }
     }
 }

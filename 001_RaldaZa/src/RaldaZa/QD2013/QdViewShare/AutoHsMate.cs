@@ -243,7 +243,7 @@ namespace RaldaZa.QD2013.QdViewShare
         /// OrRuleItem, so a true OrRuleItem matches even when Rule fails. Rules containing "error"
         /// in any case are skipped. With no rules the result is false and groupName is "".
         /// </summary>
-        public bool ElementMate(XmItem xmItem, out string groupName)
+        public bool ElementMate(AutoHsCrHsItem xmItem, out string groupName)
         {
             groupName = "";
             if (HsMateItems != null)
@@ -274,7 +274,7 @@ namespace RaldaZa.QD2013.QdViewShare
             return false;
         }
 
-        private bool RuleMate(XmItem xmItem, string rule)
+        private bool RuleMate(AutoHsCrHsItem xmItem, string rule)
         {
             string pattern = string.Format(@"{0}", rule);
 
@@ -310,7 +310,7 @@ namespace RaldaZa.QD2013.QdViewShare
 
         internal void WriteTzXmMatchValue(string pattern, string filter, XmTz xmTz, AutoHsFilterInfo filterInfo)
         {
-           WriteTzXmMatchValue(pattern, xmTz.Value, filterInfo);
+           WriteTzXmMatchValue(pattern, xmTz.Text, filterInfo);
         }
 
         /// <summary>
@@ -466,9 +466,9 @@ namespace RaldaZa.QD2013.QdViewShare
                 thHlItem.LeftMemberItem.Text = throwName;
                 thHlItem.DataSource.Add(new HSMxItem()
                 {
-                    XMTZ = new TZMxInpor() { XMTZ = new XmTz { Value ="1"} },
-                    countDataSource = new XmTZItem() { XMTZ = new XmTz { Value = "1" } },
-                    ischangeDatasource = new XmTZItem() { XMTZ = new XmTz { Value = "1" } },
+                    XMTZ = new TZMxInpor() { XMTZ = new XmTz { Text ="1"} },
+                    countDataSource = new XmTzItem() { XMTZ = new XmTz { Text = "1" } },
+                    ischangeDatasource = new XmTzItem() { XMTZ = new XmTz { Text = "1" } },
                 });
 
                 ((TagValueItem)thHlItem.RightMemberItem.Tag).Value[XmTz.myKey.ToUpper()] = "1";
