@@ -1176,5 +1176,39 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+    
+
+        [Fact]
+        public void NodeStatistics_MenuItemShowsTheCountsOfEachCatalog_ADoubleClickedRowBecomesTheActiveCatalog()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            RaldaZa.QD2013.WorkSpace.Forms.工程节点统计信息窗口 window = null;
+            try
+            {
+                XmItem wall = CatalogCommandsTests.Find(workspace, "分项1").XmItems[0];
+                wall.XmItems.Add(new XmItem { BH = "A3-1", MC = "砖墙", SL = 12 });
+                app.ActiveDocumentWorkspace = workspace;
+                Field<ToolStripMenuItem>(app, "工程节点统计ToolStripMenuItem").PerformClick();
+                window = Application.OpenForms.OfType<RaldaZa.QD2013.WorkSpace.Forms.工程节点统计信息窗口>().Single();
+                // Each row: its single projects, unit projects, sub-item catalogs below it, its bill items and rations.
+                Func<DevExpress.XtraTreeList.Nodes.TreeListNode, string> counts = node => string.Join(",",
+                    new[] { "ListGraphicWork", "GongchengGuimo", "Fee", "Fee5", "Fee6" }.Select(field => Convert.ToString(node[field])));
+                DevExpress.XtraTreeList.Nodes.TreeListNode project = window.tlBatchConfigs.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single();
+                Assert.Same(workspace.Document, project.Tag);
+                Assert.Equal("1,2,2,1,1", counts(project));
+                DevExpress.XtraTreeList.Nodes.TreeListNode unit = window.tlBatchConfigs.FindNodeByTag(CatalogCommandsTests.Find(workspace, "单位1"));
+                Assert.Equal("0,0,2,1,1", counts(unit));
+                Assert.Equal("0,0,0,0,0", counts(window.tlBatchConfigs.FindNodeByTag(CatalogCommandsTests.Find(workspace, "单位2"))));
+                window.tlBatchConfigs.FocusedNode = unit;
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window.tlBatchConfigs, new object[] { EventArgs.Empty });
+                Assert.Same(unit.Tag, workspace.ActiveCatalog);
+            }
+            finally
+            {
+                window?.Dispose();
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

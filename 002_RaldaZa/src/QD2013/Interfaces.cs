@@ -638,6 +638,16 @@ namespace RaldaZa.QD2013
         /// Sets back the state kept by HistoryMemento.SaveToByte.
         /// </summary>
         void RestoreMemento(byte[] data);
+
+        /// <summary>
+        /// The page of the window's book the user is on (its sheet's name and row).
+        /// </summary>
+        WpBookItem Current { get; }
+
+        /// <summary>
+        /// Shows the bill (清单) page of the active catalog.
+        /// </summary>
+        void ViewToQuote();
     }
 
     /// <summary>

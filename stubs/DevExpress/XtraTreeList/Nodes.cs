@@ -309,6 +309,14 @@ namespace DevExpress.XtraTreeList.Nodes
         public TreeListNode Add(object nodeData)
         {
             TreeList list = TreeList;
+            // A node built apart (new TreeListNode()) is taken in as it is, with its values and children.
+            var built = nodeData as TreeListNode;
+            if (built != null)
+            {
+                Insert(nodes.Count, built);
+                list?.LayoutChangedInternal();
+                return built;
+            }
             if (list != null) return list.AppendNode(nodeData, ParentNode);
             var node = new TreeListNode(-1, this);
             Insert(nodes.Count, node);

@@ -39,5 +39,15 @@ namespace RaldaZa.Properties
         {
             get { return Image("灰按钮"); }
         }
+
+        internal static System.Drawing.Bitmap collapseall
+        {
+            get { return Image("collapseall"); }
+        }
+
+        internal static System.Drawing.Bitmap collapsenodes
+        {
+            get { return Image("collapsenodes"); }
+        }
     }
 }

@@ -2438,5 +2438,20 @@ namespace RaldaZa.QD2013
                 form.ShowDialog(this);
             }
         }
+
+        /// <summary>
+        /// 项目 > 工程节点统计: shows the one node statistics window with the counts of the active project's
+        /// catalogs; nothing without an open project.
+        /// </summary>
+        private void 工程节点统计ToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            IDocumentWorkspace workspace = this.GetActiveDocumentWorkspace();
+            if (workspace == null || workspace.Document == null)
+                return;
+            RaldaZa.QD2013.WorkSpace.Forms.工程节点统计信息窗口 form = RaldaZa.QD2013.WorkSpace.Forms.工程节点统计信息窗口.GetInstance();
+            form.Init(workspace);
+            form.Show(this);
+            form.Activate();
+        }
     }
 }

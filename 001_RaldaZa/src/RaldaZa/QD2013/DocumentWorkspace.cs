@@ -2294,5 +2294,21 @@ namespace RaldaZa.QD2013
         /// The identity of the workspace, made with it (the index analysis tells the active workspace by it).
         /// </summary>
         public string Key { get; } = System.Guid.NewGuid().ToString("N");
+
+        /// <summary>
+        /// The window's book holds one sheet, the active catalog's bill (清单) with its pages; its row is the catalog.
+        /// </summary>
+        public RaldaZa.QD2013.Model.WpBookItem Current
+        {
+            get { return new RaldaZa.QD2013.Model.WpBookItem("清单", ActiveCatalog); }
+        }
+
+        /// <summary>
+        /// Shows the bill (清单) page of the active catalog again.
+        /// </summary>
+        public void ViewToQuote()
+        {
+            RefreshView(true);
+        }
     }
 }

@@ -1622,5 +1622,15 @@ namespace RaldaZa.UIControl
             if (handler != null && this.FocusedNode != null)
                 handler(this, new GetNodeValueEventArgs(this.FocusedNode, null));
         }
+
+        /// <summary>
+        /// Adds nodes built apart (with their children) under parentNode, or as roots when it is null, in their order.
+        /// </summary>
+        public void AppendNode(System.Collections.Generic.List<TreeListNode> nodes, object parentNode)
+        {
+            TreeListNodes owner = parentNode == null ? Nodes : ((TreeListNode)parentNode).Nodes;
+            foreach (TreeListNode node in nodes)
+                owner.Add(node);
+        }
     }
 }

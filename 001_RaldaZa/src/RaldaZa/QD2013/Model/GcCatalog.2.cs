@@ -3367,5 +3367,67 @@ namespace RaldaZa.QD2013.Model
         }
         private ProjectAttribute _projectAttribute;
         #endregion
+
+        /// <summary>
+        /// The counts of the nodes under the catalog (工程节点统计): 单项工程, 单位工程, 分项工程 catalogs below
+        /// it, and 清单 (bill items) and 定额 (the rations under them) in it and below it; null until counted.
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public Dictionary<string, int> NodeCounts { get; private set; }
+
+        /// <summary>
+        /// Drops the counts, so the next look counts again.
+        /// </summary>
+        public void Reset()
+        {
+            NodeCounts = null;
+        }
+
+        /// <summary>
+        /// Counts the nodes under the catalog (see NodeCounts).
+        /// </summary>
+        public void DoCountCommand()
+        {
+            var counts = new Dictionary<string, int> { { "单项工程", 0 }, { "单位工程", 0 }, { "分项工程", 0 }, { "清单", 0 }, { "定额", 0 } };
+            Action<XmList> countRations = null;
+            countRations = items =>
+            {
+                foreach (XmItem ration in items)
+                {
+                    counts["定额"]++;
+                    countRations(ration.XmItems);
+                }
+            };
+            foreach (GcCatalog catalog in GetAllChilrenCatalogs())
+            {
+                if (catalog != this)
+                    counts[catalog is Dxgc ? "单项工程" : catalog is Dwgc ? "单位工程" : "分项工程"]++;
+                foreach (XmItem bill in catalog.XmItems)
+                {
+                    counts["清单"]++;
+                    countRations(bill.XmItems);
+                }
+            }
+            NodeCounts = counts;
+        }
+
+        /// <summary>
+        /// The catalog's level in the project's tree: the project, a unit project (单位工程) or a single project (单项工程).
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public GcCatalogTypeEnum CatalogLevel
+        {
+            get { return this is Document ? GcCatalogTypeEnum.Dep2Level : this is Dwgc ? GcCatalogTypeEnum.DwCatalog : this is Dxgc ? GcCatalogTypeEnum.SubDxCatalog : GcCatalogTypeEnum.Other; }
+        }
+
+        /// <summary>
+        /// Shows the catalog in its document's window: it becomes the window's active catalog.
+        /// </summary>
+        public void InitData()
+        {
+            Document document = this as Document ?? ParentDocument;
+            if (document != null && document.Workspace != null)
+                document.Workspace.ActiveCatalog = this;
+        }
     }
 }

@@ -49,7 +49,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         /// </summary>
         private void InitCatalogs()
         {
-            List<XmItem> xmItems = documentWorkspace.GcStructure.XmItems;
+            List<GcCatalog> xmItems = documentWorkspace.Document.GcCatalogs;
             // With no items, the tree keeps whatever nodes it already holds.
             if (xmItems == null || xmItems.Count < 1)
             {
@@ -75,9 +75,9 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             };
             List<DevExpress.XtraTreeList.Nodes.TreeListNode> listNodes = new List<DevExpress.XtraTreeList.Nodes.TreeListNode>();
             // Root nodes appear in catalog code order.
-            foreach (XmItem xmItem in xmItems.OrderBy(x => x.Catalog.Code))
+            foreach (GcCatalog xmItem in xmItems.OrderBy(x => x.Code))
             {
-                var catalog = xmItem.Catalog;
+                var catalog = xmItem;
 
                 if (tlBatchConfigs.FindNodeByTag(catalog) != null)
                     continue;
@@ -94,7 +94,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 
             // The old nodes are cleared and all roots are appended in one call, after the whole
             // list has been built.
-            this.tlBatchConfigs.AllNodes.Clear();
+            this.tlBatchConfigs.Nodes.Clear();
             this.tlBatchConfigs.AppendNode(listNodes, null);
         }
 
@@ -120,7 +120,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 
         private void btnRefresh_Click(object sender, EventArgs e)
         {
-            List<XmItem> xmItems = documentWorkspace.GcStructure.XmItems;
+            List<GcCatalog> xmItems = documentWorkspace.Document.GcCatalogs;
             if (xmItems == null || xmItems.Count < 1)
             {
                 return;
@@ -129,8 +129,8 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             // match the current data.
             xmItems.ForEach(item =>
             {
-                item.Catalog.Reset();
-                item.Catalog.DoCountCommand();
+                item.Reset();
+                item.DoCountCommand();
             });
             InitCatalogs();
         }
@@ -215,7 +215,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                     {
                     // For example, leve 2 toggles a catalog whose CatalogType casts to 2 and skips
                     // its descendants.
-                    if ((int)gcCatalog.CatalogType == leve)
+                    if ((int)gcCatalog.CatalogLevel == leve)
                     {
                         node.Expanded = isExpand;
                         continue;
@@ -239,7 +239,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                     }
                 }
             };
-            fun(this.tlBatchConfigs.AllNodes);
+            fun(this.tlBatchConfigs.Nodes);
         }
         protected override void Dispose(bool disposing)
         {
@@ -764,7 +764,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             this.tsbExpandDoc,
             this.tsbExpandDw,
             this.tsbExpandDx});
-            this.tsddbExpand.Image = global::RaldaZa.QD2013.App.Properties.Resources.collapseall;
+            this.tsddbExpand.Image = global::RaldaZa.Properties.Resources.collapseall;
             this.tsddbExpand.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsddbExpand.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsddbExpand.Name = "tsddbExpand";
@@ -799,7 +799,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             this.tsbCollapseDoc,
             this.tsbCollapseDw,
             this.tsbCollapseDx});
-            this.tsddbCollapse.Image = global::RaldaZa.QD2013.App.Properties.Resources.collapsenodes;
+            this.tsddbCollapse.Image = global::RaldaZa.Properties.Resources.collapsenodes;
             this.tsddbCollapse.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsddbCollapse.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsddbCollapse.Name = "tsddbCollapse";
@@ -923,6 +923,40 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             /// 获取或设置 单项工程数量
             /// </summary>
             public int CountOfDx { get; set; }
+        }
+
+        /// <summary>
+        /// The catalogs shown under a catalog's row: its sub-catalogs, in their order.
+        /// </summary>
+        private List<GcCatalog> getViewCatalogs(GcCatalog catalog)
+        {
+            return catalog.Catalogs;
+        }
+
+        /// <summary>
+        /// Fills a catalog's row with its counts (counted on first look, again after 刷新): the single
+        /// projects, unit projects and sub-item catalogs below it, and its bill items and rations.
+        /// </summary>
+        private void InitNodeData(TreeListNode node, GcCatalog catalog)
+        {
+            if (catalog.NodeCounts == null)
+            {
+                catalog.DoCountCommand();
+            }
+            NodeData data = new NodeData
+            {
+                Catalog = catalog,
+                CountOfDx = catalog.NodeCounts["单项工程"],
+                CountOfDw = catalog.NodeCounts["单位工程"],
+                CountOfFx = catalog.NodeCounts["分项工程"],
+                CountOfQd = catalog.NodeCounts["清单"],
+                CountOfDe = catalog.NodeCounts["定额"],
+            };
+            node["ListGraphicWork"] = data.CountOfDx;
+            node["GongchengGuimo"] = data.CountOfDw;
+            node["Fee"] = data.CountOfFx;
+            node["Fee5"] = data.CountOfQd;
+            node["Fee6"] = data.CountOfDe;
         }
     }
 }
