@@ -643,6 +643,16 @@ namespace RaldaZa.QD2013
       /// The single projects (单项工程) of the workspace's document.
       /// </summary>
       IEnumerable<GcCatalog> Projects { get; }
+
+        /// <summary>
+        /// The page of the window's book the user is on (its sheet's name and row).
+        /// </summary>
+        WpBookItem Current { get; }
+
+        /// <summary>
+        /// Shows the bill (清单) page of the active catalog.
+        /// </summary>
+        void ViewToQuote();
     }
 
     /// <summary>

@@ -1642,5 +1642,15 @@ namespace RaldaZa.UIControl
             foreach (TreeListNode node in prepared)
                 append(node, null);
         }
+
+        /// <summary>
+        /// Adds nodes built apart (with their children) under parentNode, or as roots when it is null, in their order.
+        /// </summary>
+        public void AppendNode(System.Collections.Generic.List<TreeListNode> nodes, object parentNode)
+        {
+            TreeListNodes owner = parentNode == null ? Nodes : ((TreeListNode)parentNode).Nodes;
+            foreach (TreeListNode node in nodes)
+                owner.Add(node);
+        }
     }
 }
