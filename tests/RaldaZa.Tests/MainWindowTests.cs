@@ -415,9 +415,19 @@ namespace RaldaZa.Tests
             string saved = TemplateProjectTests.NewPath("compat");
             string qdp = Path.ChangeExtension(saved, ".QDP");
             IDocumentWorkspace dw = null;
-            // The notice 以兼容模式打开工程文件。 is closed as a user closes it.
+            // The notice 以兼容模式打开工程文件。 is closed as a user closes it, on the loading thread that shows it (closed
+            // from this thread, Mono's form list changes under that thread's ShowDialog).
             var boxes = new Timer { Interval = 50 };
-            boxes.Tick += (sender, e) => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible)?.Close();
+            bool closing = false;
+            boxes.Tick += (sender, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                if (box != null && !closing)
+                {
+                    closing = true;
+                    box.BeginInvoke(new Action(box.Close));
+                }
+            };
             try
             {
                 Assert.NotNull(app.DataProvider.CheckAndSaveDocument(new Document(saved) { GcInfo = new GcInfo { PrName = "教学楼" } }));
