@@ -1210,5 +1210,46 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void AutoRation_MenuItemOpensTheWindow_ExecuteGivesTheBillItemTheRationsOfTheMatchingHistoryItem_UndoTakesThemOff()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string folder = Path.Combine(Path.GetTempPath(), "raldaza-history-" + Guid.NewGuid().ToString("N"));
+            string oldFolder = RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchPath.Default.GcFilesPath;
+            DocumentWorkspace history = ProjectCalculationTests.NewProjectWithItems(out GcCatalog historyUnit);
+            DocumentWorkspace workspace = null;
+            RaldaZa.QD2013.WorkSpace.Forms.自动套定额窗口 window = null;
+            try
+            {
+                ProjectCalculationTests.Item(historyUnit, "010101001001", 10, 2, "人工", 0.5, 100.0);
+                Directory.CreateDirectory(folder);
+                history.Document.FileName = Path.Combine(folder, "历史工程" + FileExtension.Document_Ex);
+                ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(history.Document);
+                RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchPath.Default.GcFilesPath = folder;
+                workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+                var wall = new XmItem { BH = "010101001002", MC = "清单010101001001", SL = 5 };
+                unit.XmItems.Add(wall);
+
+                app.ActiveDocumentWorkspace = workspace;
+                Field<ToolStripMenuItem>(app, "自动套定额ToolStripMenuItem").PerformClick();
+                window = Application.OpenForms.OfType<RaldaZa.QD2013.WorkSpace.Forms.自动套定额窗口>().Single();
+                Field<Button>(window, "btnExe").PerformClick();
+
+                Assert.Equal("010101001001-定额", Assert.Single(wall.XmItems.Cast<XmItem>()).BH);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Empty(wall.XmItems);
+            }
+            finally
+            {
+                window?.Dispose();
+                RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchPath.Default.GcFilesPath = oldFolder ?? folder;
+                ProjectFileJobsTests.CloseView(app, history);
+                if (workspace != null)
+                    ProjectFileJobsTests.CloseView(app, workspace);
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
     }
 }

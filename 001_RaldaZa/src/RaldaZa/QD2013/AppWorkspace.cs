@@ -2453,5 +2453,19 @@ namespace RaldaZa.QD2013
             form.Show(this);
             form.Activate();
         }
+
+        /// <summary>
+        /// 智能组价 > 自动套定额: shows the one automatic ration window on the active project; nothing without
+        /// an open project.
+        /// </summary>
+        private void 自动套定额ToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            IDocumentWorkspace workspace = this.GetActiveDocumentWorkspace();
+            if (workspace == null || workspace.Document == null)
+                return;
+            RaldaZa.QD2013.WorkSpace.Forms.自动套定额窗口 form = RaldaZa.QD2013.WorkSpace.Forms.自动套定额窗口.GetInstance(workspace);
+            form.Show(this);
+            form.Activate();
+        }
     }
 }

@@ -14,5 +14,13 @@ namespace RaldaZa.Framework.Core
 		{
 			log4net.LogManager.GetLogger("RaldaZa").Info(message);
 		}
+
+		/// <summary>
+		/// 记下一条调试信息（写入程序的日志）
+		/// </summary>
+		public static void Debug(string message)
+		{
+			log4net.LogManager.GetLogger("RaldaZa").Debug(message);
+		}
 	}
 }

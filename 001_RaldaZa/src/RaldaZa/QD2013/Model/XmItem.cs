@@ -5016,6 +5016,14 @@ namespace RaldaZa.QD2013.Model
             if (this.FyTable != null)
                 this.FyTable.SetNotCalced();
         }
+
+        /// <summary>
+        /// The key a ration is known by in the ration library: its code (BH); empty for an item without one.
+        /// </summary>
+        public string PrimaryKey()
+        {
+            return BH;
+        }
     }
 
 

@@ -155,6 +155,10 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                 log.AppendContent("--------------------------------------------------------------").AppendLine();
                 sw.Start();
 
+                // The bill items without rations take those of the history item that matches them by code and
+                // name (the local smart pricing's matching), as one step of the workspace's history.
+                WorkSpace.Runer.PerformAction(ws => new RaldaZa.QD2013.WorkSpace.WorkSpaceAction.工程本地数据智能组价().AutoApplyRations(ws));
+                log.AppendContent("套定额完成").AppendLine();
             }
             catch (Exception ex)
             {
@@ -370,10 +374,10 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             }
 
             var forCreatDelist = new List<ForCreatDe>();
-            var scope = de.Jsgs;
+            var scope = de.calcExpr;
             var unit = de.DW;   // 单位
             var qty = de.Gcl;   // 工程量
-            var jsgs = de.Jsgs; // 计算公式
+            var jsgs = de.calcExpr; // 计算公式
         }
 
         private void btnImportBHs_Click(object sender, EventArgs e)

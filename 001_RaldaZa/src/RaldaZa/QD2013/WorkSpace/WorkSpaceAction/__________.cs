@@ -139,7 +139,14 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 DoQdZj(model, true);
             }
 
-            // The rations put in are one step to undo: they are taken out again and the project calculated.
+            return FilledMemento(workspace);
+        }
+
+        /// <summary>
+        /// The rations put in are one step to undo: they are taken out again and the project calculated.
+        /// </summary>
+        private static IHistoryMemento FilledMemento(IDocumentWorkspace workspace)
+        {
             var filled = workspace.TakeLocalCompositionFilled();
             if (filled.Count > 0)
                 return new WorkspaceHistoryMemento(workspace, () =>
@@ -854,6 +861,18 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
             if (value <0.9)
                 args.AddProcessValue(args.RefreshRectDrawPercent, $"正在计算 {ClassJsonUtil.DoubleTryToInt(value)}");
+        }
+
+        /// <summary>
+        /// 自动套定额 (the 执行 of 自动套定额窗口): without the settings window, with the default settings (the
+        /// whole project, only bill items without rations), the history is searched (not saved, as 是) and each
+        /// bill item takes the rations of its matching history item; one step to undo.
+        /// </summary>
+        public IHistoryMemento AutoApplyRations(IDocumentWorkspace workspace)
+        {
+            this.workspace = workspace;
+            DoQdZj(new LocalCompositionParams(), true);
+            return FilledMemento(workspace);
         }
     }
 }
