@@ -175,7 +175,6 @@ namespace RaldaZa.Tests
         /// here: see the README).
         /// </summary>
         [Theory]
-        [InlineData("工程量.更新定额")]
         [InlineData("工程量.材料编码")]
         [InlineData("工程量.Excel导入")]
         [InlineData("工程量.上传清单组价")]
@@ -558,6 +557,52 @@ namespace RaldaZa.Tests
             finally
             {
                 ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void UpdateRations_TheCheckedUnitsRationsTakeTheirLibraryNameAndUnit_OnOk()
+        {
+            string library = RationDataEngineTests.NewDb("create table Ration (" + RationDataEngineTests.RationColumns + ")",
+                "insert into Ration (ID, RATCATID, BH, MC, DW, TYPE) values (1, 2, 'A3-0012', '实心砖墙(新)', '10m3', '定')",
+                "insert into Ration (ID, RATCATID, BH, MC, DW, TYPE) values (2, 2, 'JX0011', '机械费(新)', '元', '定')");
+            RationDataEngineTests.NewRationNavigation(library, "");
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            var brick = new XmItem { BH = "A3-0012", MC = "砖墙", DW = "m3", SL = 12 };
+            var machine = new XmItem { BH = "JX0011", MC = "机械费", SL = 1 };
+            var other = new XmItem { BH = "B1-0001", MC = "抹灰", DW = "m2", SL = 3 };
+            wall.XmItems.Add(brick);
+            wall.XmItems.Add(machine);
+            wall.XmItems.Add(other);
+            DocumentWorkspace workspace;
+            CalculateDetailView bill = BillOf(out workspace, wall);
+            try
+            {
+                bool answered = false;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        UpdateRationForm form = Application.OpenForms.OfType<UpdateRationForm>().FirstOrDefault(f => f.Visible);
+                        if (form == null || answered) return;
+                        answered = true;
+                        var catalogs = (TreeView)form.Controls.Find("tvCatalog", true).Single();
+                        catalogs.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Tag == workspace.ActiveCatalog).Checked = true;
+                        ((Button)form.Controls.Find("btnOk", true).Single()).PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("工程量.更新定额"));
+                }
+
+                Assert.True(answered);
+                Assert.Equal(new[] { "A3-0012", "实心砖墙(新)", "10m3" }, new[] { brick.BH, brick.MC, brick.DW });
+                Assert.Equal("机械费", machine.MC);
+                Assert.Equal(new[] { "B1-0001", "抹灰", "m2" }, new[] { other.BH, other.MC, other.DW });
+                Assert.Equal("实心砖墙", wall.MC);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
     }

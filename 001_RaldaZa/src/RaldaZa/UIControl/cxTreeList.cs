@@ -1588,5 +1588,51 @@ namespace RaldaZa.UIControl
             foreach (TreeListNode child in node.Nodes)
                 this.CheckCodeTreeNode(child, element, checkedText);
         }
+
+        /// <summary>
+        /// Runs act on the business object of each node that is a T.
+        /// </summary>
+        public void ExecuteAct<T>(Action<T> act) where T : class
+        {
+            foreach (TreeListNode node in this.GetAllNodeList())
+            {
+                T obj = node.Tag as T;
+                if (obj != null)
+                    act(obj);
+            }
+        }
+
+        /// <summary>
+        /// 清除所有节点后重新显示数据
+        /// </summary>
+        public void ClearAndRefreshData()
+        {
+            this.ClearAll();
+            this.RefreshData();
+        }
+
+        /// <summary>
+        /// 显示选项 (only different rows, highlight) that the windows showing a comparison set.
+        /// </summary>
+        public TreeListOtherInfo OtherInfo { get; } = new TreeListOtherInfo();
+
+        private DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit _repItemMemoEditForNameContent5Red;
+
+        /// <summary>
+        /// The memo editor of a name cell that shows its differences in red.
+        /// </summary>
+        public DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit repItemMemoEditForNameContent5Red
+        {
+            get { return _repItemMemoEditForNameContent5Red ?? (_repItemMemoEditForNameContent5Red = new DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit()); }
+        }
+    }
+
+    /// <summary>
+    /// 树形表格的显示选项
+    /// </summary>
+    public class TreeListOtherInfo
+    {
+        public bool OnlyShowDifferentData { get; set; }
+        public bool HighLight { get; set; }
     }
 }

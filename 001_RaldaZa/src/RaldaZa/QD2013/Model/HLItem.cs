@@ -2763,14 +2763,6 @@ namespace RaldaZa.QD2013.Model {
         {
             return new List<GcData>();
         }
-    }
-
-    /// <summary>
-    /// 一张计算数据表
-    /// </summary>
-    public class GcData
-    {
-        public System.Data.DataTable Data { get; set; } = new System.Data.DataTable();
 
         // A line a group conversion stands for (GrHsForm): the mark, the code of the ration it is tied to, and the
         // texts and figures the dialog takes over onto that ration's row.
@@ -2810,5 +2802,13 @@ namespace RaldaZa.QD2013.Model {
 
         [XmlIgnore]
         public string Bz3 { get; set; }
+    }
+
+    /// <summary>
+    /// 一张计算数据表
+    /// </summary>
+    public class GcData
+    {
+        public System.Data.DataTable Data { get; set; } = new System.Data.DataTable();
     }
 }

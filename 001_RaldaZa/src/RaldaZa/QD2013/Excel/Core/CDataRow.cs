@@ -172,5 +172,65 @@ namespace RaldaZa.QD2013.Excel.Core
         {
             get { return this.Values.Values; }
         }
+
+        /// <summary>
+        /// The row's n-th cell (its value under "Cell" + n; empty text when it has none).
+        /// </summary>
+        public CDataCell Cell(int n)
+        {
+            return new CDataCell { Text = this.GetValue("Cell" + n) ?? "" };
+        }
+
+        public CDataCell Cell1 { get { return this.Cell(1); } }
+        public CDataCell Cell2 { get { return this.Cell(2); } }
+        public CDataCell Cell3 { get { return this.Cell(3); } }
+        public CDataCell Cell4 { get { return this.Cell(4); } }
+        public CDataCell Cell5 { get { return this.Cell(5); } }
+        public CDataCell Cell6 { get { return this.Cell(6); } }
+        public CDataCell Cell7 { get { return this.Cell(7); } }
+        public CDataCell Cell8 { get { return this.Cell(8); } }
+        public CDataCell Cell9 { get { return this.Cell(9); } }
+        public CDataCell Cell10 { get { return this.Cell(10); } }
+        public CDataCell Cell11 { get { return this.Cell(11); } }
+        public CDataCell Cell12 { get { return this.Cell(12); } }
+        public CDataCell Cell13 { get { return this.Cell(13); } }
+        public CDataCell Cell14 { get { return this.Cell(14); } }
+        public CDataCell Cell15 { get { return this.Cell(15); } }
+        public CDataCell Cell16 { get { return this.Cell(16); } }
+        public CDataCell Cell17 { get { return this.Cell(17); } }
+        public CDataCell Cell18 { get { return this.Cell(18); } }
+        public CDataCell Cell19 { get { return this.Cell(19); } }
+        public CDataCell Cell20 { get { return this.Cell(20); } }
+        public CDataCell Cell21 { get { return this.Cell(21); } }
+        public CDataCell Cell22 { get { return this.Cell(22); } }
+        public CDataCell Cell23 { get { return this.Cell(23); } }
+        public CDataCell Cell24 { get { return this.Cell(24); } }
+        public CDataCell Cell25 { get { return this.Cell(25); } }
+        public CDataCell Cell26 { get { return this.Cell(26); } }
+        public CDataCell Cell27 { get { return this.Cell(27); } }
+        public CDataCell Cell28 { get { return this.Cell(28); } }
+
+        /// <summary>
+        /// 已检测为材料行
+        /// </summary>
+        public bool IsCheckedMaterial { get; set; }
+
+        /// <summary>
+        /// 是否项目行: only Cell28 (the project item's name) filled.
+        /// </summary>
+        public bool IsCheckExcelXm()
+        {
+            for (int n = 1; n <= 27; n++)
+                if (this.Cell(n).Text != "") return false;
+            return this.Cell(28).Text != "";
+        }
+    }
+
+    /// <summary>
+    /// One cell of a data row.
+    /// </summary>
+    public class CDataCell
+    {
+        public string Text { get; set; }
     }
 }

@@ -34,5 +34,17 @@ namespace RaldaZa.QD2013.工程量.Helps
         /// The row's own values, in the order of the fields shown beside them.
         /// </summary>
         public List<string> Values { get; set; }
+        /// <summary>
+        /// The item chosen for the row in the ration-update window.
+        /// </summary>
+        public XmItem selData { get; set; }
+        /// <summary>
+        /// How the row was matched (对象匹配:...).
+        /// </summary>
+        public string fieldMatchs { get; set; }
+        public int index { get; set; }
+        public string 字符 { get; set; }
+        public string 数量 { get; set; }
+        public string 编号 { get; set; }
     }
 }

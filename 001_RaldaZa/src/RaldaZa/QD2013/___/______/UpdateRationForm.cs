@@ -16,6 +16,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.Framework.Extension;
+using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.Interface;
 
 
 namespace RaldaZa.QD2013.工程量.右键菜单窗体
@@ -313,11 +315,11 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
                 // CatalogType must be set before InitTvCatalog, which reads it to choose the
                 // default selection.
-                this.CatalogType = ElementType.DE;
+                this.CatalogType = ElementType.Xm;
                 this.定额不改名称 = isChecked;
                 // RefreshDataByRootCata skips rebuilding when the chosen type equals this value,
                 // so choosing DE does not rebuild.
-                this.InitCatalogType = ElementType.DE;
+                this.InitCatalogType = ElementType.Xm;
 
                 this.InitTvCatalog(null);
 
@@ -359,7 +361,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         /// <returns></returns>
         TreeNode GetInitRootNode(GcCatalog catalog,ElementType eType, bool isSameCata = true)
         {
-            TreeNode rootNode = CataNodeManager.InitCataTreeNode(this.tvCatalog, this.WorkSpace.MSQDataList, catalog, defaultSelValueElementType: eType, isSameCata: isSameCata);
+            TreeNode rootNode = CataNodeManager.InitCataTreeNode(this.tvCatalog, this.WorkSpace.Document, catalog, defaultSelValueElementType: eType, isSameCata: isSameCata);
 
             return rootNode;
         }
@@ -386,16 +388,16 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             {
                 string msg1, msg2;
                 if (!excel.IsCheckedMaterial && !excel.IsCheckExcelXm()) continue;
-                GcBill gcd = MatchManager.IsTheSameDataBefore(excel, cata.GcBill, out msg1, out msg2, isChecked);
+                XmItem gcd = MatchManager.IsTheSameDataBefore(excel, cata.GetXmItems(true), out msg1, out msg2, isChecked);
 
                 RowData rData = new RowData();
-                rData.dataRow = excel;
-                rData.gcBill = gcd;
+                rData.ExcelColumnData = excel;
+                rData.FxColumnData = gcd;
                 rData.fieldMatchs = msg2;
                 if (gcd != null)
                 {
 
-                    rData.isChecked = !string.IsNullOrWhiteSpace(gcd.Content5);
+                    rData.Checked = !string.IsNullOrWhiteSpace(gcd.Remark);
 
                     ndExcelDatas.Remove(excel);
                     rdList1.Add(rData);
@@ -426,29 +428,29 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
 
 
-                    List<GcBill> gbList = null;
-                    GcBillMatch2 pm = null;
+                    List<XmItem> gbList = null;
+                    XmItemMatch2 pm = null;
                     if (excel.IsCheckExcelXm())
                     {
                         // The fallback matcher searches only XM bills for project-item rows and
                         // only GLF bills for material rows. With no candidates, gcBill keeps the
                         // result of the earlier lookup, which is null here.
-                        gbList = cata.GcBill.Where(p => p.ElementType == ElementType.XM).ToList();
+                        gbList = cata.GetXmItems(true).Where(p => p.ElementType == ElementType.Xm).ToList();
 
-                        pm = new GcBillXmMatch2(this.MatchFields, this.定额不改名称);
+                        pm = new XmItemXmMatch2(this.MatchFields, this.定额不改名称);
                     }
                     else if (excel.IsCheckedMaterial)
                     {
-                        gbList = cata.GcBill.Where(p => p.ElementType == ElementType.GLF).ToList();
-                        pm = new GcBillMatch2(this.MatchFields, this.定额不改名称);
+                        gbList = cata.GetXmItems(true).Where(p => p.ElementType == ElementType.Hl).ToList();
+                        pm = new XmItemMatch2(this.MatchFields, this.定额不改名称);
                     }
                     if (gbList != null && gbList.Count > 0 && pm != null)
                     {
                         List<int> rowSfs = null;
                         string msg3;
-                        List<GcBill> gdList = pm.Match3(gbList, excel, out rowSfs, out msg3);
+                        List<XmItem> gdList = pm.Match3(gbList, excel, out rowSfs, out msg3);
                         // When several bills match, CxFirst picks one of them.
-                        rData.gcBill = gdList != null && gdList.Count > 0 ? gdList.CxFirst() : null;
+                        rData.FxColumnData = gdList != null && gdList.Count > 0 ? gdList.CxFirst() : null;
                         rData.fieldMatchs = msg3;
                     }
 
@@ -469,7 +471,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             // The join keeps the order of dataList but takes each entry from rdList1. Rows matched
             // in the first pass were never added to dataList, so they do not appear here. A row
             // that occurs twice in rdList1 yields two results.
-            dataList = (from p in dataList join pj in rdList1 on p.dataRow equals pj.dataRow select pj).ToList();
+            dataList = (from p in dataList join pj in rdList1 on p.ExcelColumnData equals pj.ExcelColumnData select pj).ToList();
 
             // Indexes are renumbered from 0 in result order, so they do not follow the spreadsheet
             // row positions.
@@ -524,9 +526,9 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             // Passing dtExcelXm as the out argument overwrites the project-item rows built by the
             // ExcelDatas setter. After this call it holds the rows that the first pass did not
             // match. dtExcel must not be null, because the matcher copies it with ToList.
-            var exlData = this.GetMatchedExcelData1(this.WorkSpace.GcDataService.GetMainObj().GetCurrentGcCatalog(), ref this.dtExcel, out this.dtExcelXm, true);
+            var exlData = this.GetMatchedExcelData1(this.WorkSpace.ActiveCatalog, ref this.dtExcel, out this.dtExcelXm, true);
 
-            var match1 = exlData.Where(p => p.gcBill != null).ToList();
+            var match1 = exlData.Where(p => p.FxColumnData != null).ToList();
 
             var nd = this.tlData.GetAllNodeList();
 
@@ -536,19 +538,19 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                 if (rd == null) continue;
                 // A matched entry is preferred, with an unmatched one as the fallback.
                 // SingleOrDefault throws if the same data row appears twice in the list.
-                var tryM = match1.SingleOrDefault(p => p.dataRow == rd.dataRow);
+                var tryM = match1.SingleOrDefault(p => p.ExcelColumnData == rd.ExcelColumnData);
                 if (tryM == null)
                 {
-                    tryM = exlData.SingleOrDefault(p => p.dataRow == rd.dataRow);
+                    tryM = exlData.SingleOrDefault(p => p.ExcelColumnData == rd.ExcelColumnData);
                 }
                 if (tryM != null)
                 {
                     // 字符 is "0" when unmatched rows are being ignored and "100" otherwise.
                     rd.字符 = this.bIgnore ? "0" : "100";
                     rd.数量 = "导入的Excel文件";
-                    rd.isChecked = tryM.isChecked;
-                    rd.selData = tryM.gcBill;
-                    rd.gcBill = tryM.gcBill;
+                    rd.Checked = tryM.Checked;
+                    rd.selData = tryM.FxColumnData;
+                    rd.FxColumnData = tryM.FxColumnData;
                     rd.fieldMatchs = tryM.fieldMatchs;
                     rd.index = tryM.index;
                 }
@@ -557,8 +559,8 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                 {
                     // When no bill is selected, both code and name cells are cleared to "" rather
                     // than left as they were.
-                    this.tlData.SetNodeValue(item, "子目编号", rd.selData != null ? rd.selData.Content1 : "");
-                    this.tlData.SetNodeValue(item, "子目名称", rd.selData != null ? rd.selData.Content2 : "");
+                    item.SetValue("子目编号", rd.selData != null ? rd.selData.BH : "");
+                    item.SetValue("子目名称", rd.selData != null ? rd.selData.MC : "");
                 }
 
 
@@ -631,7 +633,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         /// <param name="e"></param>
         private void DoSetNodeValueEvent(object sender, SetNodeValueEventArgs e)
         {
-            RowData data = e.RowObj as RowData;
+            RowData data = e.DataItem as RowData;
             if (data != null && e.FieldName == CataConstant.TC_CATAXZ_NAME)
             {
 
@@ -642,7 +644,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
                         // A cell value of 0 is passed on as checked. Only the selection column of
                         // rows with a selected bill takes part.
-                        this.ChangeCheckedFromTlToTv(data, e.Value == 0);
+                        this.ChangeCheckedFromTlToTv(data, Equals(e.Value, 0));
                     }
                     catch (System.Exception ex)
                     {
@@ -654,16 +656,16 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             }
         }
 
-        private void ChangeCheckedFromTlToTv(NodeData nd, bool isChecked)
+        private void ChangeCheckedFromTlToTv(RowData nd, bool isChecked)
         {
-            if (nd.selData.ElementType == ElementType.FBFX)
+            if (nd.selData.ElementType == ElementType.Fx)
             {
                 // For FBFX rows, the tree child must carry this same RowData object. If none does,
                 // the next line throws.
                 var selectFx = ((TreeNode)this.tvCatalog.SelectedNode).Nodes.Cast<TreeNode>().SingleOrDefault(p => ((RowData)p.Tag) == nd);
                 selectFx.Checked = isChecked;
             }
-            else if (nd.selData.ElementType != ElementType.XM && nd.selData.ElementType != ElementType.DBQD)
+            else if (nd.selData.ElementType != ElementType.Xm && nd.selData.ElementType != ElementType.ZFx)
             {
                 TreeNode selectNode;
 
@@ -694,7 +696,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                 var rd = (RowData)item.Tag;
                 // Every child of the selected node must carry a RowData that appears exactly once
                 // in the grid, or Single throws.
-                item.Checked = nds.Single(p => p == rd).isChecked;
+                item.Checked = nds.Single(p => p == rd).Checked;
                 if (item.Checked)
                 {
                     index++;
@@ -969,6 +971,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         /// <param name="e"></param>
         private void btnUpdate_Click(object sender, EventArgs e)
         {
+            this.UpdateRations();
         }
 
 
@@ -1059,7 +1062,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
             // In GLF mode, ChangeNodeCheckState is called once for every descendant of the changed
             // node, depth first.
-            if (this.InitCatalogType == ElementType.GLF)
+            if (this.InitCatalogType == ElementType.Hl)
             {
                 Action<TreeNodeCollection> act = null;
                 act = nodes =>
@@ -1104,7 +1107,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         /// <param name="ischecked"></param>
         void ChangeNodeCheckState(TreeNode tn, bool ischecked)
         {
-            this.tlData.ExecuteAct((RowData p) => { p.isChecked = ischecked; });
+            this.tlData.ExecuteAct((RowData p) => { p.Checked = ischecked; });
         }
 
         private void tlData_ShowingEditor(object sender, CancelEventArgs e)
@@ -1172,6 +1175,293 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         /// <summary>
         /// 重写页面关闭释放资源
         /// </summary>
+        /// <summary>
+        /// 定额库: the library the rations are updated from (the one 重置定额编码 reads).
+        /// </summary>
+        public RationNavigationManager RationNavigationManager { get; } = new RationNavigationManager();
+
+        /// <summary>
+        /// 更新定额: gives each ration (the items under the bills) of the checked catalogs the name (unless 定额不改名称) and unit of the
+        /// library's ration of its code; machine-fee codes and codes the library lacks stay as they are.
+        /// Returns how many rations were updated.
+        /// </summary>
+        public int UpdateRations()
+        {
+            var catalogs = new List<GcCatalog>();
+            Action<TreeNodeCollection> collect = null;
+            collect = nodes =>
+            {
+                foreach (TreeNode node in nodes)
+                {
+                    if (node.Checked && node.Tag is GcCatalog) catalogs.Add((GcCatalog)node.Tag);
+                    collect(node.Nodes);
+                }
+            };
+            collect(this.tvCatalog.Nodes);
+            var bills = catalogs.SelectMany(c => c.GetXmItems(false)).Where(x => !x.Deleted && !x.IsCatalog()).Distinct();
+            var des = bills.SelectMany(x => x.XmItems).Where(de => !de.Deleted && !CommonHelper.IsEquipmentFee(de.BH)).Distinct().ToList();
+            int count = 0;
+            foreach (var de in des)
+            {
+                var ration = this.RationNavigationManager.GetFirstRationData(de.BH);
+                if (ration == null) continue;
+                de.QdStandardColumnFillHandler.SetRationAttribute(de, de.BH, null, this.定额不改名称 ? null : ration.RationMc, ration.RationUnit);
+                de.PostData(new NotifyArgs(de, NotifyType.EntityChanged));
+                count++;
+            }
+            this.lbMaterialCount.Text = "已更新定额:" + count;
+            return count;
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.groupBox4 = new System.Windows.Forms.GroupBox();
+            this.cbbMatchField = new RaldaZa.Framework.UIBase.CustomComboBox.CustomComboBox();
+            this.cbbShowingField = new RaldaZa.Framework.UIBase.CustomComboBox.CustomComboBox();
+            this.lbMatchField = new System.Windows.Forms.Label();
+            this.lbShowField = new System.Windows.Forms.Label();
+            this.label1 = new System.Windows.Forms.Label();
+            this.rbFx = new System.Windows.Forms.RadioButton();
+            this.rbDw = new System.Windows.Forms.RadioButton();
+            this.rbDx = new System.Windows.Forms.RadioButton();
+            this.rbGc = new System.Windows.Forms.RadioButton();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.toolStrip1 = new System.Windows.Forms.ToolStrip();
+            this.toolStripLabel1 = new System.Windows.Forms.ToolStripLabel();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsbQx = new System.Windows.Forms.ToolStripButton();
+            this.tsbBx = new System.Windows.Forms.ToolStripButton();
+            this.tsbFx = new System.Windows.Forms.ToolStripButton();
+            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.btnUpdate = new System.Windows.Forms.Button();
+            this.lbMaterialCount = new System.Windows.Forms.Label();
+            this.btnGetExcelData = new System.Windows.Forms.Button();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.btnOk = new System.Windows.Forms.Button();
+            this.splitContainer1 = new System.Windows.Forms.SplitContainer();
+            this.tvCatalog = new System.Windows.Forms.TreeView();
+            this.tlData = new RaldaZa.UIControl.cxTreeList();
+            this.tlcXz = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.tlcFx = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.tlcExcel = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.memoEdit = new DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit();
+            ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
+            this.splitContainer1.Panel1.SuspendLayout();
+            this.splitContainer1.Panel2.SuspendLayout();
+            this.splitContainer1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.tlData)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.memoEdit)).BeginInit();
+            this.groupBox4.SuspendLayout();
+            this.groupBox2.SuspendLayout();
+            this.panel1.SuspendLayout();
+            this.panel2.SuspendLayout();
+            this.toolStrip1.SuspendLayout();
+            this.SuspendLayout();
+            // groupBox4: 范围 and the match/show fields
+            this.groupBox4.Controls.Add(this.label1);
+            this.groupBox4.Controls.Add(this.rbGc);
+            this.groupBox4.Controls.Add(this.rbDx);
+            this.groupBox4.Controls.Add(this.rbDw);
+            this.groupBox4.Controls.Add(this.rbFx);
+            this.groupBox4.Controls.Add(this.lbMatchField);
+            this.groupBox4.Controls.Add(this.cbbMatchField);
+            this.groupBox4.Controls.Add(this.lbShowField);
+            this.groupBox4.Controls.Add(this.cbbShowingField);
+            this.groupBox4.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupBox4.Name = "groupBox4";
+            this.groupBox4.Size = new System.Drawing.Size(900, 50);
+            this.groupBox4.Text = "设置";
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(8, 22);
+            this.label1.Name = "label1";
+            this.label1.Text = "范围:";
+            this.rbFx.AutoSize = true;
+            this.rbFx.Location = new System.Drawing.Point(50, 20);
+            this.rbFx.Name = "rbFx";
+            this.rbFx.Tag = ElementType.Fx;
+            this.rbFx.Text = "分项";
+            this.rbFx.CheckedChanged += new System.EventHandler(this.rb_CheckedChanged);
+            this.rbDw.AutoSize = true;
+            this.rbDw.Location = new System.Drawing.Point(105, 20);
+            this.rbDw.Name = "rbDw";
+            this.rbDw.Tag = ElementType.Dw;
+            this.rbDw.Text = "单位";
+            this.rbDw.CheckedChanged += new System.EventHandler(this.rb_CheckedChanged);
+            this.rbDx.AutoSize = true;
+            this.rbDx.Location = new System.Drawing.Point(160, 20);
+            this.rbDx.Name = "rbDx";
+            this.rbDx.Tag = ElementType.Dx;
+            this.rbDx.Text = "单项";
+            this.rbDx.CheckedChanged += new System.EventHandler(this.rb_CheckedChanged);
+            this.rbGc.AutoSize = true;
+            this.rbGc.Location = new System.Drawing.Point(215, 20);
+            this.rbGc.Name = "rbGc";
+            this.rbGc.Tag = ElementType.Doc;
+            this.rbGc.Text = "工程";
+            this.rbGc.CheckedChanged += new System.EventHandler(this.rb_CheckedChanged);
+            this.lbMatchField.AutoSize = true;
+            this.lbMatchField.Location = new System.Drawing.Point(290, 22);
+            this.lbMatchField.Name = "lbMatchField";
+            this.lbMatchField.Text = "匹配字段:";
+            this.cbbMatchField.Location = new System.Drawing.Point(355, 18);
+            this.cbbMatchField.Name = "cbbMatchField";
+            this.cbbMatchField.Size = new System.Drawing.Size(180, 21);
+            this.cbbMatchField.DropDown += new System.EventHandler(this.cbbMatchField_DropDown);
+            this.cbbMatchField.DropDownClosed += new System.EventHandler(this.cbbMatchField_DropDownClosed);
+            this.lbShowField.AutoSize = true;
+            this.lbShowField.Location = new System.Drawing.Point(550, 22);
+            this.lbShowField.Name = "lbShowField";
+            this.lbShowField.Text = "显示字段:";
+            this.cbbShowingField.Location = new System.Drawing.Point(615, 18);
+            this.cbbShowingField.Name = "cbbShowingField";
+            this.cbbShowingField.Size = new System.Drawing.Size(180, 21);
+            this.cbbShowingField.DropDown += new System.EventHandler(this.cbbShowingField_DropDown);
+            this.cbbShowingField.DropDownClosed += new System.EventHandler(this.cbbShowingField_DropDownClosed);
+            // toolStrip1: 全选 / 不选 / 反选
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripLabel1,
+            this.toolStripSeparator1,
+            this.tsbQx,
+            this.tsbBx,
+            this.tsbFx});
+            this.toolStrip1.Name = "toolStrip1";
+            this.toolStripLabel1.Name = "toolStripLabel1";
+            this.toolStripLabel1.Text = "选择:";
+            this.toolStripSeparator1.Name = "toolStripSeparator1";
+            this.tsbQx.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.tsbQx.Name = "tsbQx";
+            this.tsbQx.Text = "清除";
+            this.tsbQx.Click += new System.EventHandler(this.tsbQx_Click);
+            this.tsbBx.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.tsbBx.Name = "tsbBx";
+            this.tsbBx.Text = "不选";
+            this.tsbBx.Click += new System.EventHandler(this.tsbBx_Click);
+            this.tsbFx.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.tsbFx.Name = "tsbFx";
+            this.tsbFx.Text = "全选";
+            this.tsbFx.Click += new System.EventHandler(this.tsbFx_Click);
+            this.panel1.Controls.Add(this.toolStrip1);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(900, 26);
+            // splitContainer1: the catalogs and the rows
+            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.Name = "splitContainer1";
+            this.splitContainer1.Panel1.Controls.Add(this.tvCatalog);
+            this.splitContainer1.Panel2.Controls.Add(this.tlData);
+            this.splitContainer1.Size = new System.Drawing.Size(900, 400);
+            this.splitContainer1.SplitterDistance = 240;
+            this.tvCatalog.CheckBoxes = true;
+            this.tvCatalog.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tvCatalog.HideSelection = false;
+            this.tvCatalog.Name = "tvCatalog";
+            this.tvCatalog.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.tvCatalog_AfterCheck);
+            this.tvCatalog.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvCatalog_AfterSelect);
+            this.tlcXz.Caption = "选择";
+            this.tlcXz.FieldName = CataConstant.TC_CATAXZ_NAME;
+            this.tlcXz.Name = "tlcXz";
+            this.tlcXz.Visible = true;
+            this.tlcXz.VisibleIndex = 0;
+            this.tlcFx.Caption = "分项";
+            this.tlcFx.FieldName = "子目编号";
+            this.tlcFx.Name = "tlcFx";
+            this.tlcFx.Visible = true;
+            this.tlcFx.VisibleIndex = 1;
+            this.tlcExcel.Caption = "Excel";
+            this.tlcExcel.ColumnEdit = this.memoEdit;
+            this.tlcExcel.FieldName = "子目名称";
+            this.tlcExcel.Name = "tlcExcel";
+            this.tlcExcel.Visible = true;
+            this.tlcExcel.VisibleIndex = 2;
+            this.memoEdit.Name = "memoEdit";
+            this.tlData.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+            this.tlcXz,
+            this.tlcFx,
+            this.tlcExcel});
+            this.tlData.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
+            this.memoEdit});
+            this.tlData.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlData.Name = "tlData";
+            this.tlData.SetNodeValue = this.DoSetNodeValueEvent;
+            this.tlData.GetNodeValue = this.DoGetNodeValueEvent;
+            this.tlData.CustomNodeCellEdit += new DevExpress.XtraTreeList.GetCustomNodeCellEditEventHandler(this.tlData_CustomNodeCellEdit);
+            this.tlData.CustomDrawNodeCell += new DevExpress.XtraTreeList.CustomDrawNodeCellEventHandler(this.tlData_CustomDrawNodeCell);
+            this.tlData.CustomDrawNodeIndicator += new DevExpress.XtraTreeList.CustomDrawNodeIndicatorEventHandler(this.tlData_CustomDrawNodeIndicator);
+            this.tlData.FocusedNodeChanged += new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(this.tlData_FocusedNodeChanged);
+            this.tlData.ShowingEditor += new System.ComponentModel.CancelEventHandler(this.tlData_ShowingEditor);
+            this.tlData.SizeChanged += new System.EventHandler(this.tlData_SizeChanged);
+            // groupBox2: 数据 and the update
+            this.groupBox2.Controls.Add(this.btnGetExcelData);
+            this.groupBox2.Controls.Add(this.lbMaterialCount);
+            this.groupBox2.Controls.Add(this.btnUpdate);
+            this.groupBox2.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.groupBox2.Name = "groupBox2";
+            this.groupBox2.Size = new System.Drawing.Size(900, 50);
+            this.groupBox2.Text = "数据";
+            this.btnGetExcelData.Location = new System.Drawing.Point(8, 18);
+            this.btnGetExcelData.Name = "btnGetExcelData";
+            this.btnGetExcelData.Size = new System.Drawing.Size(90, 25);
+            this.btnGetExcelData.Text = "匹配数据";
+            this.btnGetExcelData.Click += new System.EventHandler(this.btnGetExcelData_Click);
+            this.lbMaterialCount.AutoSize = true;
+            this.lbMaterialCount.Location = new System.Drawing.Point(110, 24);
+            this.lbMaterialCount.Name = "lbMaterialCount";
+            this.lbMaterialCount.Text = "材料项:0";
+            this.btnUpdate.Location = new System.Drawing.Point(300, 18);
+            this.btnUpdate.Name = "btnUpdate";
+            this.btnUpdate.Size = new System.Drawing.Size(90, 25);
+            this.btnUpdate.Text = "更新";
+            this.btnUpdate.Click += new System.EventHandler(this.btnUpdate_Click);
+            // panel2: 确定 / 取消
+            this.panel2.Controls.Add(this.btnOk);
+            this.panel2.Controls.Add(this.btnCancel);
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panel2.Name = "panel2";
+            this.panel2.Size = new System.Drawing.Size(900, 36);
+            this.btnOk.Location = new System.Drawing.Point(700, 6);
+            this.btnOk.Name = "btnOk";
+            this.btnOk.Size = new System.Drawing.Size(80, 25);
+            this.btnOk.Text = "确定";
+            this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
+            this.btnCancel.Location = new System.Drawing.Point(800, 6);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(80, 25);
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            // UpdateRationForm
+            this.AcceptButton = this.btnOk;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(900, 560);
+            this.Controls.Add(this.splitContainer1);
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.groupBox4);
+            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.panel2);
+            this.Name = "UpdateRationForm";
+            this.ShowIcon = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "更新定额";
+            this.SizeChanged += new System.EventHandler(this.UpdateRationForm_SizeChanged);
+            ((System.ComponentModel.ISupportInitialize)(this.memoEdit)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tlData)).EndInit();
+            this.splitContainer1.Panel1.ResumeLayout(false);
+            this.splitContainer1.Panel2.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).EndInit();
+            this.splitContainer1.ResumeLayout(false);
+            this.toolStrip1.ResumeLayout(false);
+            this.toolStrip1.PerformLayout();
+            this.panel1.ResumeLayout(false);
+            this.panel1.PerformLayout();
+            this.groupBox4.ResumeLayout(false);
+            this.groupBox4.PerformLayout();
+            this.groupBox2.ResumeLayout(false);
+            this.groupBox2.PerformLayout();
+            this.panel2.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+
         protected override void Dispose(bool disposing)
         {
             // The grid and memo editor are disposed before the base form releases its components.
