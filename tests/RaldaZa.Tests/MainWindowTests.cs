@@ -416,12 +416,21 @@ namespace RaldaZa.Tests
             string qdp = Path.ChangeExtension(saved, ".QDP");
             IDocumentWorkspace dw = null;
             // The notice 以兼容模式打开工程文件。 is closed as a user closes it, on the loading thread that shows it (closed
-            // from this thread, Mono's form list changes under that thread's ShowDialog).
+            // from this thread, Mono's form list changes under that thread's ShowDialog); while that thread changes the
+            // list, looking for the notice waits for the next tick.
             var boxes = new Timer { Interval = 50 };
             bool closing = false;
             boxes.Tick += (sender, e) =>
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                Form box;
+                try
+                {
+                    box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                }
+                catch (InvalidOperationException)
+                {
+                    return;
+                }
                 if (box != null && !closing)
                 {
                     closing = true;

@@ -1241,37 +1241,20 @@ namespace RaldaZa.QD2013.Model
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>
-    /// The mark (symbol, colour, font size) a 装材汇总 row had before AccessNodeType changed it; undoing puts it back.
+    /// A 装材汇总 row's values before a change (a property change of the row, focused by its element).
     /// </summary>
-    public class ZpsClMarkMemento : IMemento
+    public abstract class ZpsClItemMemento : IMemento
     {
-        private readonly string _markSymbol;
-        private readonly int _markColor;
-        private readonly int _markFontSize;
-
-        public ZpsClMarkMemento(ZpsClItem item)
+        protected ZpsClItemMemento(ZpsClItem item)
         {
             Item = item;
-            _markSymbol = item.MarkSymbol;
-            _markColor = item.MarkColor;
-            _markFontSize = item.MarkFontSize;
         }
 
         public ZpsClItem Item { get; private set; }
 
-        public IMemento Undo()
-        {
-            ZpsClMarkMemento redo = new ZpsClMarkMemento(Item);
-            UndoIt();
-            return redo;
-        }
+        public abstract IMemento Undo();
 
-        public void UndoIt()
-        {
-            Item.MarkSymbol = _markSymbol;
-            Item.MarkColor = _markColor;
-            Item.MarkFontSize = _markFontSize;
-        }
+        public abstract void UndoIt();
 
         public void FocusToElement(Action<object> focusAction)
         {
@@ -1295,17 +1278,48 @@ namespace RaldaZa.QD2013.Model
     }
 
     /// <summary>
+    /// The mark (symbol, colour, font size) a 装材汇总 row had before AccessNodeType changed it; undoing puts it back.
+    /// </summary>
+    public class ZpsClMarkMemento : ZpsClItemMemento
+    {
+        private readonly string _markSymbol;
+        private readonly int _markColor;
+        private readonly int _markFontSize;
+
+        public ZpsClMarkMemento(ZpsClItem item) : base(item)
+        {
+            _markSymbol = item.MarkSymbol;
+            _markColor = item.MarkColor;
+            _markFontSize = item.MarkFontSize;
+        }
+
+        public override IMemento Undo()
+        {
+            ZpsClMarkMemento redo = new ZpsClMarkMemento(Item);
+            UndoIt();
+            return redo;
+        }
+
+        public override void UndoIt()
+        {
+            Item.MarkSymbol = _markSymbol;
+            Item.MarkColor = _markColor;
+            Item.MarkFontSize = _markFontSize;
+        }
+
+    }
+
+    /// <summary>
     /// The haul values (YSLB, ISCJPS, RL, XZX, XZY, XZZ, ZDXZJ) a 装材汇总 row had; undoing puts them back.
     /// </summary>
-    public class ZpsClHaulMemento : IMemento
+    public class ZpsClHaulMemento : ZpsClItemMemento
     {
         private readonly string _yslb;
         private readonly bool _iscjps;
         private readonly double _rl, _xzx, _xzy, _xzz, _zdxzj;
 
-        public ZpsClHaulMemento(ZpsClItem item)
+        public ZpsClHaulMemento(ZpsClItem item) : base(item)
         {
-            Item = item;
             _yslb = item.YSLB;
             _iscjps = item.ISCJPS;
             _rl = item.RL;
@@ -1315,16 +1329,14 @@ namespace RaldaZa.QD2013.Model
             _zdxzj = item.ZDXZJ;
         }
 
-        public ZpsClItem Item { get; private set; }
-
-        public IMemento Undo()
+        public override IMemento Undo()
         {
             ZpsClHaulMemento redo = new ZpsClHaulMemento(Item);
             UndoIt();
             return redo;
         }
 
-        public void UndoIt()
+        public override void UndoIt()
         {
             Item.YSLB = _yslb;
             Item.ISCJPS = _iscjps;
@@ -1335,25 +1347,6 @@ namespace RaldaZa.QD2013.Model
             Item.ZDXZJ = _zdxzj;
         }
 
-        public void FocusToElement(Action<object> focusAction)
-        {
-            if (focusAction != null)
-                focusAction(Item);
-        }
-
-        public IElement GetElement
-        {
-            get { return Item; }
-        }
-
-        public MementoKind GetKind()
-        {
-            return MementoKind.PropChange;
-        }
-
-        public void Dispose()
-        {
-        }
     }
 
     /// <summary>
