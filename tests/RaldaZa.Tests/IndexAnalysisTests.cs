@@ -168,5 +168,51 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void IndexAnalysis_InsertProjectOverview_WritesTheItemDoubleClickedInTheOverviewWindowIntoTheActiveCell()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            AppWorkspace app = Global.AppWorkspace;
+            try
+            {
+                workspace.Document.JianSheDanWei = "青石市建设局";
+                app.ActiveDocumentWorkspace = workspace;
+
+                List<string> catalog = null, rows = null;
+                object cell = null;
+                WorkspaceCommandsTests.RunAnswered(() => ProjectFileJobsTests.AppCommand("工程.指标分析").PerformAction(app), form =>
+                {
+                    var overview = form as RaldaZa.QD2013.编制说明.GkInfoFrm;
+                    if (overview != null)
+                    {
+                        // 工程概况: the catalog's groups; 甲方's 建设单位 picked, its row double-clicked.
+                        var tree = (TreeView)form.Controls.Find("tvOverviewDirectory", true).Single();
+                        catalog = tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToList();
+                        tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "甲方").Nodes.Cast<TreeNode>().Single(n => n.Text == "建设单位");
+                        var grid = (RaldaZa.UIControl.cxTreeList)form.Controls.Find("tvProjectInfos", true).Single();
+                        rows = grid.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetValue(0) + ":" + n.GetValue(1)).ToList();
+                        grid.FocusedNode = grid.Nodes[0];
+                        typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(grid, new object[] { System.EventArgs.Empty });
+                        form.Close();
+                        return;
+                    }
+                    form.BeginInvoke(new System.Action(() =>
+                    {
+                        ((Button)form.Controls.Find("btnInsertGcgkData", true).Single()).PerformClick();
+                        cell = ((SpreadsheetControl)form.Controls.Find("sheetCtl", true).Single()).ActiveWorksheet.Selection.Value.ToObject();
+                        form.Close();
+                    }));
+                });
+                Assert.Equal(new[] { "基本单位", "专业类别", "工程概况信息", "甲方", "乙方" }, catalog);
+                Assert.Equal(new[] { "建设单位:青石市建设局" }, rows);
+                Assert.Equal("青石市建设局", cell);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -201,9 +201,17 @@ namespace QdAnalyzeReport
             AppFrameFacade.GetCommandLineService().Execute("Command.ReportCenter");
         }
 
+        /// <summary>
+        /// 插入工程概况: the project-overview window (GkInfoFrm); the item double-clicked there is
+        /// written into the sheet's active cell, and the template counts as changed.
+        /// </summary>
         private void btnInsertGcgkData_Click(object sender, EventArgs e)
         {
-
+            RaldaZa.QD2013.编制说明.GkInfoFrm.ShowGcgkInfo(_workspace, this, gkXm =>
+            {
+                this.sheetCtl.ActiveWorksheet.Selection.Value = gkXm.Value;
+                IsMbChanged = true;
+            });
         }
 
         /// <summary>

@@ -59,6 +59,10 @@ namespace RaldaZa.QD2013
         {
             get { return _fbFxConfig; }
         }
+        /// <summary>
+        /// 页面数据文件: where the project-overview window writes the project's XML; none unless set
+        /// </summary>
+        public string JSFilePath { get; set; }
     }
 
     /// <summary>

@@ -1689,6 +1689,14 @@ namespace RaldaZa.UIControl
         {
             get { return _repItemMemoEditForNameContent5Red ?? (_repItemMemoEditForNameContent5Red = new DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit()); }
         }
+
+        /// <summary>
+        /// 单元格显示的值 of the node with the given id (FindNodeByID).
+        /// </summary>
+        public object GetValue(TreeListColumn column, int nodeId)
+        {
+            return GetValue(column, FindNodeByID(nodeId));
+        }
     }
 
     /// <summary>

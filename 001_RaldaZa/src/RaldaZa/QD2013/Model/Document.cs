@@ -1100,7 +1100,9 @@ namespace RaldaZa.QD2013.Model
         [System.Xml.Serialization.XmlIgnore]
         public System.Data.DataTable DtQuantityReview { get; set; }
         public string Version { get; set; }
-        public string Xmbzxsdws_new { get; set; }
+        /// <summary> 项目编制信息: the project's units as the overview window writes their area (jzmj) and count (dtsl); none unless set </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Xmbzxsdw[] Xmbzxsdws_new { get; set; } = new Xmbzxsdw[0];
         public string 名称 { get; set; }
         public string 工程阶段 { get; set; }
         public string 编制类别 { get; set; }
@@ -2148,5 +2150,71 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public ProjectTdt ProjectTdt { get; } = new ProjectTdt();
+
+        /// <summary>
+        /// 工程概况 as the overview window reads it: the overview items (Gcms.Gcgk) in one group.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcgkGroup Gcgk
+        {
+            get
+            {
+                var items = this.Gcms == null ? Enumerable.Empty<GcgkItem>() : this.Gcms.Gcgk.OfType<GcgkItem>();
+                return new GcgkGroup("工程概况信息", "GCGK", RaldaZa.QD2013.QDCommon.FeatureManager.Instance.Idx.GcgkItem_Sfch_All,
+                    items.Select(i => GcgkGroup.Variable(i.MC, i.Key, i.Value)));
+            }
+        }
+
+        /// <summary> The overview's groups (one: Gcgk). </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public IEnumerable<GcgkGroup> GcgkItems
+        {
+            get { return new[] { this.Gcgk }; }
+        }
+
+        /// <summary> 甲方 (the employer): 建设单位. </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public IEnumerable<System.Xml.Linq.XElement> JfItems
+        {
+            get { yield return new GcgkGroup("建设单位", "JSDW", RaldaZa.QD2013.QDCommon.FeatureManager.Instance.Idx.GcgkItem_Sfch_All, new[] { GcgkGroup.Variable("建设单位", "JianSheDanWei", this.JianSheDanWei) }).XElement; }
+        }
+
+        /// <summary> 乙方 (the contractor): 施工单位. </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public IEnumerable<System.Xml.Linq.XElement> YfItems
+        {
+            get { yield return new GcgkGroup("施工单位", "SGDW", RaldaZa.QD2013.QDCommon.FeatureManager.Instance.Idx.GcgkItem_Sfch_All, new[] { GcgkGroup.Variable("施工单位", "ShiGongDanWei", this.ShiGongDanWei) }).XElement; }
+        }
+
+        /// <summary> The overview's groups as the overview window's items (Caption, Mc, the items under GkXmList). </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public IEnumerable<RaldaZa.QD2013.编制说明.GkXm> GxglGcgkItems
+        {
+            get
+            {
+                return this.GcgkItems.Select(g => new RaldaZa.QD2013.编制说明.GkXm
+                {
+                    Caption = g.Caption,
+                    Mc = g.Name,
+                    GkXmList = g.XElement.Descendants("Variable").Select(v => new RaldaZa.QD2013.编制说明.GkXm { Caption = (string)v.Attribute("Caption"), Mc = (string)v.Attribute("Name"), Value = (string)v.Attribute("Value") }).ToList()
+                });
+            }
+        }
+
+        /// <summary> The project's overview as an XML document (root: Gcgk's element). </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public System.Xml.Linq.XDocument XDocument
+        {
+            get { return new System.Xml.Linq.XDocument(this.Gcgk.XElement); }
+        }
+
+        /// <summary>
+        /// Writes a project's XML to the page data file (WorkspaceConfig.JSFilePath); nothing when no file is set.
+        /// </summary>
+        public static void SaveDocumentEvent(string xml, string path)
+        {
+            if (string.IsNullOrEmpty(path)) return;
+            File.WriteAllText(path, xml);
+        }
 }
 }

@@ -34,5 +34,10 @@ namespace RaldaZa.QD2013.编制说明
         /// 编制说明子目项集合
         /// </summary>
         public List<GcgkCatalogItem> CatalogItems { get { return _catalogItems; } set { _catalogItems = value; } }
+
+        /// <summary>
+        /// 目录路径 ("/JBDW", "/GK03/基建科目" ...)
+        /// </summary>
+        public string Id { get; set; }
     }
 }

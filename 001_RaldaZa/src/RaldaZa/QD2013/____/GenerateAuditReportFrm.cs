@@ -11,7 +11,6 @@ using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.QDCommon.Interface;
 using RaldaZa.UIControl;
 using TemplateEngine.Docx;
-using VerticalBindingSource = RaldaZa.Win.Windows.VerticalBindingSource;
 
 namespace RaldaZa.QD2013.编制说明
 {

@@ -268,8 +268,29 @@ namespace RaldaZa.QD2013.编制说明
             return new List<ZyItem>();
         }
 
+        /// <summary>
+        /// The grid lists the items of the selected catalog node: the elements with a Value under its
+        /// descendant named by the last segment of its Id. A node without an Id lists nothing.
+        /// </summary>
         private void OnFocusedNodeChanged(TreeNode curNode)
         {
+            var element = curNode.Tag as XElement;
+            var items = new List<ZyItem>();
+            if (element != null && element.Attribute("Id") != null)
+            {
+                string filterId = element.Attribute("Id").Value.Split(new[] { "/" }, StringSplitOptions.RemoveEmptyEntries).LastOrDefault();
+                XElement subItem = element.Descendants().FirstOrDefault(x => x.TryGetAttrValue("Name") == filterId);
+                if (subItem != null)
+                {
+                    items = subItem.Elements().Where(x => x.Attribute("Value") != null).Select(x => new ZyItem
+                    {
+                        Caption = x.TryGetAttrValue("Caption"),
+                        Value = x.TryGetAttrValue("Value"),
+                        Name = x.TryGetAttrValue("Name")
+                    }).ToList();
+                }
+            }
+            tvProjectInfos.DataSource = items;
         }
 
         private void tvOverviewDirectory_AfterSelect(object sender, TreeViewEventArgs e)
@@ -519,6 +540,67 @@ namespace RaldaZa.QD2013.编制说明
             }
             return gkXm;
         }
+
+        private static readonly log4net.ILog Log = Program.Logger;
+
+        private void InitializeComponent()
+        {
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.tvOverviewDirectory = new System.Windows.Forms.TreeView();
+            this.splitter1 = new RaldaZa.UIControl.cxSplitter();
+            this.tvProjectInfos = new RaldaZa.UIControl.cxTreeList();
+            this.treeListColumn1 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn2 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn3 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            ((System.ComponentModel.ISupportInitialize)(this.tvProjectInfos)).BeginInit();
+            this.panel1.SuspendLayout();
+            this.SuspendLayout();
+            // tvOverviewDirectory
+            this.tvOverviewDirectory.Dock = System.Windows.Forms.DockStyle.Left;
+            this.tvOverviewDirectory.HideSelection = false;
+            this.tvOverviewDirectory.Name = "tvOverviewDirectory";
+            this.tvOverviewDirectory.Width = 200;
+            this.tvOverviewDirectory.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvOverviewDirectory_AfterSelect);
+            // splitter1
+            this.splitter1.Dock = System.Windows.Forms.DockStyle.Left;
+            this.splitter1.Name = "splitter1";
+            // treeListColumn1..3: 项目, 内容, 名称
+            this.treeListColumn1.Caption = "项目";
+            this.treeListColumn1.FieldName = "Caption";
+            this.treeListColumn1.Name = "treeListColumn1";
+            this.treeListColumn1.Visible = true;
+            this.treeListColumn1.VisibleIndex = 0;
+            this.treeListColumn1.Width = 160;
+            this.treeListColumn2.Caption = "内容";
+            this.treeListColumn2.FieldName = "Value";
+            this.treeListColumn2.Name = "treeListColumn2";
+            this.treeListColumn2.Visible = true;
+            this.treeListColumn2.VisibleIndex = 1;
+            this.treeListColumn3.Caption = "名称";
+            this.treeListColumn3.FieldName = "Name";
+            this.treeListColumn3.Name = "treeListColumn3";
+            // tvProjectInfos
+            this.tvProjectInfos.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] { this.treeListColumn1, this.treeListColumn2, this.treeListColumn3 });
+            this.tvProjectInfos.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tvProjectInfos.Name = "tvProjectInfos";
+            this.tvProjectInfos.OptionsBehavior.Editable = false;
+            this.tvProjectInfos.DoubleClick += new System.EventHandler(this.tvProjectInfos_DoubleClick);
+            // panel1
+            this.panel1.Controls.Add(this.tvProjectInfos);
+            this.panel1.Controls.Add(this.splitter1);
+            this.panel1.Controls.Add(this.tvOverviewDirectory);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel1.Name = "panel1";
+            // GkInfoFrm
+            this.ClientSize = new System.Drawing.Size(620, 420);
+            this.Controls.Add(this.panel1);
+            this.Name = "GkInfoFrm";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "工程概况";
+            ((System.ComponentModel.ISupportInitialize)(this.tvProjectInfos)).EndInit();
+            this.panel1.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
     }
     public class GkXm
     {
@@ -553,6 +635,25 @@ namespace RaldaZa.QD2013.编制说明
         public object GetPropertyValue(string name)
         {
             return GetType().GetProperty(name).GetValue(this, null);
+        }
+
+        /// <summary>
+        /// The item as XML: a GkXm element with its non-null values as attributes and its items as
+        /// child elements.
+        /// </summary>
+        public XElement ToXElement()
+        {
+            var element = new XElement("GkXm");
+            foreach (var name in new[] { "Mc", "Caption", "Bl", "Bz", "Value" })
+            {
+                var value = GetPropertyValue(name);
+                if (value != null) element.SetAttributeValue(name, value);
+            }
+            if (GkXmList != null)
+            {
+                element.Add(GkXmList.Select(g => g.ToXElement()));
+            }
+            return element;
         }
     }
 }
