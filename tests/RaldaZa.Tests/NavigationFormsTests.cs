@@ -8,6 +8,8 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.清单定额导航;
 using RaldaZa.QD2013.清单定额导航.换算信息;
 using RaldaZa.QD2013.清单定额导航.定额导航;
+using RaldaZa.QD2013.清单定额导航.补充定额;
+using RaldaZa.QD2013.清单定额导航.定额复用;
 using System;
 using System.Reflection;
 using DevExpress.XtraTreeList;
@@ -198,6 +200,104 @@ namespace RaldaZa.Tests
                         .Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
                     Assert.Equal("010401003001", picked);
                 }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        /// <summary>
+        /// The user shows 分部分项 with a supplementary ration library, brings the 补充定额 item page (正常定额库) to the
+        /// front, picks a catalog of the library and double-clicks a ration: the ration goes under the focused bill.
+        /// </summary>
+        [Fact]
+        public void SupplementaryRationPage_OfTheBillPage_AddsTheDoubleClickedRationUnderTheFocusedBill()
+        {
+            string custom = RationDataEngineTests.NewDb(
+                "create table CustomRation (ID integer primary key, Idx integer, BH text, MC text, DW text, RGF numeric, CLF numeric, JXF numeric, DJ numeric, ZHJ numeric, PYM text, RCID integer, Workid integer, Descr text, dwxs integer, jbdw text, BZ text, LB text, GZNR text)",
+                "create table RationCatalog (ID integer, Idx integer, Name text, ParentID integer)",
+                "insert into RationCatalog values (1, 1, '自编砌筑', -1)",
+                "insert into RationCatalog values (2, 2, '自编土方', -1)",
+                "insert into CustomRation (ID, Idx, BH, MC, DW, DJ, RCID) values (1, 1, 'B1-1', '自编砖墙', 'm3', 280, 1)",
+                "insert into CustomRation (ID, Idx, BH, MC, DW, DJ, RCID) values (2, 2, 'B1-2', '自编砌块墙', 'm3', 260, 1)",
+                "insert into CustomRation (ID, Idx, BH, MC, DW, DJ, RCID) values (3, 1, 'B2-1', '自编挖土', 'm3', 30, 2)");
+            RationDataEngineTests.NewRationNavigation("", custom);
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位1");
+                workspace.ShowArea("分部分项");
+                var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
+                XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Controls.OfType<NavigationBar>().Any(b => b.Views.OfType<GclCustomRationNavigationForm>().Any()));
+                itemPages.SelectedTabPage = page;
+                var pane = page.Controls.OfType<NavigationBar>().Single().Views.OfType<GclCustomRationNavigationForm>().Single();
+                var navigation = pane.Controls.OfType<NavigationCustomRsSelect>().Single();
+
+                var classes = (TreeView)navigation.Controls.Find("tvClass", true).Single();
+                Assert.Equal(new[] { "自编砌筑", "自编土方" }, classes.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                var rations = (TreeList)navigation.Controls.Find("tlRation", true).Single();
+                Assert.Equal(2, rations.Nodes.Count);
+                classes.SelectedNode = classes.Nodes[1];
+                Assert.Equal("B2-1", rations.Nodes.Single().GetValue(0));
+                classes.SelectedNode = classes.Nodes[0];
+                rations.FocusedNode = rations.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(n => (string)n.GetValue(0) == "B1-2");
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rations, new object[] { EventArgs.Empty });
+
+                XmItem ration = wall.XmItems.Single(p => !p.Deleted);
+                Assert.Equal(new[] { "B1-2", "自编砌块墙", "m3" }, new[] { ration.BH, ration.MC, ration.DW });
+                Assert.Same(ration, bill.ActiveXmItem);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        /// <summary>
+        /// The user shows 分部分项, brings the 定额复用 item page to the front and focuses a bill: the page lists the
+        /// rations under the project's bills of the same code (first nine characters), each with its quantity per unit of
+        /// its bill; a double-click puts the ration under the focused bill.
+        /// </summary>
+        [Fact]
+        public void RationReusePage_OfTheBillPage_ListsTheRationsOfBillsOfTheSameCode_AndADoubleClickReusesOne()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1");
+                var sameWall = new XmItem { BH = "010401003002", MC = "实心砖墙", SL = 10 };
+                sameWall.XmItems.Add(new XmItem { BH = "A4-1", MC = "混水砖墙", DW = "m3", SL = 5 });
+                unit.XmItems.Add(sameWall);
+                var earth = new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 };
+                earth.XmItems.Add(new XmItem { BH = "A1-1", MC = "平整场地", DW = "m2", SL = 100 });
+                unit.XmItems.Add(earth);
+
+                workspace.ActiveCatalog = unit;
+                workspace.ShowArea("分部分项");
+                var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
+                var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
+                XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Controls.OfType<DeFyForm>().Any());
+                itemPages.SelectedTabPage = page;
+                var pane = page.Controls.OfType<DeFyForm>().Single();
+
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                var reuse = pane.Controls.OfType<RationFuYongForm>().Single();
+                var rations = (TreeList)reuse.Controls.Find("tlRation", true).Single();
+                var row = Assert.Single(rations.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>());
+                Assert.Equal(new object[] { "010401003002", "A4-1", "混水砖墙", "m3", 0.5 }, Enumerable.Range(0, 5).Select(i => row.GetValue(i)));
+                Assert.Equal("定额复用；010401003001 实心砖墙", reuse.Text);
+
+                rations.FocusedNode = row;
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rations, new object[] { EventArgs.Empty });
+                XmItem ration = wall.XmItems.Single(p => !p.Deleted);
+                Assert.Equal(new[] { "A4-1", "混水砖墙", "m3" }, new[] { ration.BH, ration.MC, ration.DW });
             }
             finally
             {

@@ -13,5 +13,10 @@ namespace RaldaZa.QD2013
         {
             get { return this.GetText(); }
         }
+
+        /// <summary>
+        /// 窗格字体大小（SetFontSize 设定的字号；0 为未设）
+        /// </summary>
+        public int FontSize { get; set; }
     }
 }

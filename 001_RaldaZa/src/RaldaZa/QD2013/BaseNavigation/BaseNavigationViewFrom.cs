@@ -153,5 +153,10 @@ namespace RaldaZa.QD2013.BaseNavigation
 		public virtual void RaiseInvokeDataEvent(bool isReplace, bool isAuto)
 		{
 		}
+
+		/// <summary>
+		/// The project document the view reads; null until the host gives it one.
+		/// </summary>
+		public RaldaZa.QD2013.Model.Document Document { get; set; }
 	}
 }

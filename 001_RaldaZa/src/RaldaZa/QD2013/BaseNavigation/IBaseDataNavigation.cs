@@ -40,5 +40,15 @@ namespace RaldaZa.QD2013.BaseNavigation
         /// current item with it, isAuto to let the host choose.
         /// </summary>
         void RaiseInvokeDataEvent(bool isReplace, bool isAuto);
+
+        /// <summary>
+        /// The form the view is placed in (null while it is on none).
+        /// </summary>
+        Form FindForm();
+
+        /// <summary>
+        /// The project document the view reads.
+        /// </summary>
+        RaldaZa.QD2013.Model.Document Document { get; set; }
     }
 }

@@ -51,7 +51,7 @@ namespace RaldaZa.QD2013.清单定额导航.定额复用
                 }
                 else
                 {
-                    ((RationFuYongForm) this._nav).ReloadSource(this.Document as Dwgc);
+                    ((RationFuYongForm) this._nav).ReloadSource(this.Document);
                 }
                 return true;
             }
@@ -78,7 +78,7 @@ namespace RaldaZa.QD2013.清单定额导航.定额复用
             form.Text = "定额复用；" + qd.BH + " " + qd.Name;
             if (form != null)
             {
-                form.ReloadSource(this.Document as Dwgc);
+                form.ReloadSource(this.Document);
             }
             form.Visible = true;
         }
@@ -93,6 +93,9 @@ namespace RaldaZa.QD2013.清单定额导航.定额复用
             {
                 this.components.Dispose();
             }
+            DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
+            if (disposing && documentWorkspace != null)
+                documentWorkspace.ActiveXmItemChanged -= this.Workspace_ActiveXmItemChanged;
             base.Dispose(disposing);
         }
 
@@ -103,6 +106,37 @@ namespace RaldaZa.QD2013.清单定额导航.定额复用
             base.Name = "DeFyForm";
             this.Text = "定额复用";
             this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// The pane hears which item the bill page makes current.
+        /// </summary>
+        public override void Init(IDocumentWorkspace workspace)
+        {
+            base.Init(workspace);
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.ActiveXmItemChanged += this.Workspace_ActiveXmItemChanged;
+        }
+
+        /// <summary>
+        /// A bill made current (an item not under another item): the reuse view is built or read again and lists
+        /// the rations of the bills of its code.
+        /// </summary>
+        private void Workspace_ActiveXmItemChanged(object sender, RaldaZa.Framework.Core.EventArgs<XmItem> e)
+        {
+            if (e == null || e.Arg == null || e.Arg.Parent is XmItem)
+                return;
+            this.PerformExpansionViewAction("定额复用变动", null);
+            this.ChangeQdx(e.Arg);
+        }
+
+        /// <summary>
+        /// The reuse view has read the document again: the pane is told as of its own data.
+        /// </summary>
+        private void Navigatble_DocumentChanged(object sender, ViewNotifyState state)
+        {
+            this.Notify(state);
         }
     }
 }

@@ -56,6 +56,9 @@ namespace RaldaZa.QD2013.清单定额导航.补充定额
         public override void Init(IDocumentWorkspace workspace)
         {
             base.Init(workspace);
+            // The pane shows its navigation view once, filling the pane.
+            if (_nav == null)
+                GenerateNavigationView().ShowView(this);
         }
         #endregion
         #region 刷新：重写
