@@ -245,6 +245,9 @@ namespace RaldaZa.Tests
                 classes.SelectedNode = classes.Nodes[1];
                 Assert.Equal("B2-1", rations.Nodes.Single().GetValue(0));
                 classes.SelectedNode = classes.Nodes[0];
+                // What is typed in the search box narrows the catalog's rations to those whose code or name holds it.
+                var search = (TextBox)navigation.Controls.Find("txtSearch", true).Single();
+                search.Text = "砌块";
                 rations.FocusedNode = rations.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(n => (string)n.GetValue(0) == "B1-2");
                 typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rations, new object[] { EventArgs.Empty });
 
