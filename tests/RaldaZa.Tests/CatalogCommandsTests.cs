@@ -861,5 +861,54 @@ namespace RaldaZa.Tests
             workspace.Document.ForEachDescendants(c => { if (c.GetCatalogs().Cast<GcCatalog>().Contains(catalog)) parent = c; });
             return parent;
         }
+
+        [Fact]
+        public void CopyCustomProperties_ToTheTickedCatalogsOfTheSameKind_AsOneStep_ThatUndoPutsBack()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            GcCatalog other = GetParentOf(workspace, unit).Add();
+            other.Name = "安装";
+            unit.DefPropItems = new GcPropList(unit) { new GcProp { Name = "结构类型", Value = "框架" }, new GcProp { Name = "层数", Value = "6" } };
+            other.DefPropItems = new GcPropList(other) { new GcProp { Name = "结构类型", Value = "砖混" }, new GcProp { Name = "层数", Value = "" } };
+            workspace.ActiveCatalog = unit;
+            int steps = workspace.History.UndoStack.Count;
+            try
+            {
+                WorkspaceCommandsTests.RunAnswered(() => Assert.True(WorkspaceRunnerTests.Run("目录.复制自定义属性", workspace)), form =>
+                {
+                    Assert.IsType<frmCopyDefprosToSameCat>(form);
+                    form.Controls.Find("chkLx", true).OfType<CheckBox>().Single().Checked = true;
+                    TreeView tree = form.Controls.Find("tvCatalog", true).OfType<TreeView>().Single();
+                    FindNode(tree.Nodes, other).Checked = true;
+                    form.Controls.Find("btnOk", true).OfType<Button>().Single().PerformClick();
+                    form.Close();
+                });
+                Assert.Equal("框架", other.GetProp("结构类型").Value);
+                Assert.Equal("6", other.GetProp("层数").Value);
+                Assert.Equal("框架", unit.GetProp("结构类型").Value);
+                Assert.Equal(steps + 1, workspace.History.UndoStack.Count);
+
+                workspace.History.Undo();
+                Assert.Equal("砖混", other.GetProp("结构类型").Value);
+                Assert.Equal("", other.GetProp("层数").Value);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        private static TreeNode FindNode(TreeNodeCollection nodes, GcCatalog catalog)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (node.Tag == catalog)
+                    return node;
+                TreeNode found = FindNode(node.Nodes, catalog);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
     }
 }

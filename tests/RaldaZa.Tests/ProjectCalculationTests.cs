@@ -767,5 +767,28 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void EstimateSummaryWindow_Print_OpensThePrintWindowOfTheProjectsEstimateReports()
+        {
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                using (var form = new RaldaZa.QD2013.WorkSpace.城建院概算汇总窗口 { Workspace = workspace })
+                {
+                    form.Show();
+                    form.Controls.OfType<System.Windows.Forms.ToolStrip>().Single().Items.Cast<System.Windows.Forms.ToolStripItem>().Single(item => item.Text == "打印").PerformClick();
+                    var print = System.Windows.Forms.Application.OpenForms.OfType<RaldaZa.QD2013.WorkSpace.城建院打印窗口>().Single();
+                    Assert.Same(workspace, print.Workspace);
+                    Assert.Equal(new[] { "概算汇总表" }, print.SelectedReports());
+                    print.Controls.Find("btnCancel", true).OfType<System.Windows.Forms.Button>().Single().PerformClick();
+                    Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<RaldaZa.QD2013.WorkSpace.城建院打印窗口>());
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

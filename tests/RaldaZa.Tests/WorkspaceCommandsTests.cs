@@ -1251,5 +1251,41 @@ namespace RaldaZa.Tests
                     Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void ControlPrice_ShowsTheControlPriceSettingsKeptBesideTheProgram()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string file = RaldaZa.QD2013.WorkSpace.输入设置.KzjszAction.SettingsFile;
+            string before = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, "<config><Item Name='Fbfxkzj' Value='120000'/><Item Name='Cskzj' Value='8000'/>"
+                    + "<Item Name='Fljsdj' Value='最大值'/><Item Name='ReportColor' Value='#FF0000'/></config>");
+                string fbfx = null, cs = null;
+                bool big = false;
+                System.Drawing.Color color = System.Drawing.Color.Empty;
+                RunAnswered(() => ProjectFileJobsTests.AppCommand("btnShowKzj").PerformAction(app), form =>
+                {
+                    fbfx = Field<TextBox>(form, "txtFbfxKzj").Text;
+                    cs = Field<TextBox>(form, "txtCsKzj").Text;
+                    big = Field<CheckBox>(form, "chkDjBig").Checked;
+                    color = Field<DevExpress.XtraEditors.ColorEdit>(form, "cedtColor").Color;
+                    form.Close();
+                });
+                Assert.Equal("120000", fbfx);
+                Assert.Equal("8000", cs);
+                Assert.True(big);
+                Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0).ToArgb(), color.ToArgb());
+            }
+            finally
+            {
+                if (before == null)
+                    File.Delete(file);
+                else
+                    File.WriteAllText(file, before);
+            }
+        }
     }
 }

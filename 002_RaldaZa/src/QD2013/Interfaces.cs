@@ -653,6 +653,16 @@ namespace RaldaZa.QD2013
         /// Shows the bill (清单) page of the active catalog.
         /// </summary>
         void ViewToQuote();
+
+      /// <summary>
+      /// The view of the project catalog (工程目录) beside the workspace's pages.
+      /// </summary>
+      GcCatalogView CatalogTreeView { get; }
+
+      /// <summary>
+      /// The project the workspace's value changes are recorded on.
+      /// </summary>
+      Document Barolo { get; }
     }
 
     /// <summary>

@@ -2318,5 +2318,33 @@ namespace RaldaZa.QD2013
         {
             RefreshView(true);
         }
-    }
+    
+
+        /// <summary>
+        /// The view of the project catalog (工程目录), made when the first list is shown.
+        /// </summary>
+        public GcCatalogView CatalogTreeView
+        {
+            get { return gcCatalogView; }
+        }
+
+        /// <summary>
+        /// The project the workspace's value changes are recorded on.
+        /// </summary>
+        public RaldaZa.QD2013.Model.Document Barolo
+        {
+            get { return Document; }
+        }
+
+        /// <summary>
+        /// Records the mementos as one step of the history (nothing when there are none).
+        /// </summary>
+        public bool RecordMementos(string name, System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento> mementos)
+        {
+            if (mementos.Count == 0)
+                return false;
+            History.PushNewMemento(new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup(name, mementos));
+            MarkDocumentChanged();
+            return true;
+        }}
 }

@@ -131,5 +131,35 @@ namespace RaldaZa.QD2013
                 this._workspace.ActiveCatalogChanged -= this.Workspace_ActiveCatalogChanged;
             base.Dispose(disposing);
         }
-    }
+    
+
+        /// <summary>
+        /// Copies property values to the catalog: each function changes one value and returns its
+        /// memento; the changes are recorded as one step. False when nothing changed.
+        /// </summary>
+        public bool CopyCatalogPropTo(GcCatalog catalog, System.Collections.Generic.IEnumerable<System.Func<IMemento>> changes)
+        {
+            var mementos = new System.Collections.Generic.List<IMemento>();
+            foreach (System.Func<IMemento> change in changes)
+            {
+                IMemento memento = change();
+                if (memento != null)
+                    mementos.Add(memento);
+            }
+            return this._workspace.RecordMementos("复制自定义属性", mementos);
+        }
+
+        /// <summary>
+        /// A step that puts back the catalog's custom property values as they are now.
+        /// </summary>
+        public IHistoryMemento CatalogBackup(GcCatalog catalog, bool withProps)
+        {
+            var mementos = new System.Collections.Generic.List<IMemento>();
+            if (withProps)
+            {
+                foreach (GcProp prop in catalog.Props)
+                    mementos.Add(new ElementFieldMemento(prop, "Value", "Value", prop.Value));
+            }
+            return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup("备份", mementos);
+        }}
 }

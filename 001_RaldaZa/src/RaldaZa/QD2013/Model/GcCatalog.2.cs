@@ -3448,5 +3448,47 @@ namespace RaldaZa.QD2013.Model
             if (document != null && document.Workspace != null)
                 document.Workspace.ActiveCatalog = this;
         }
-    }
+    
+
+        /// <summary>
+        /// 单项工程类别
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string DXGCLB { get; set; }
+
+        /// <summary>
+        /// 单位工程类别
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string DWGCLB { get; set; }
+
+        /// <summary>
+        /// Whether the catalog takes a management fee (管理费).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool HasGLF { get; set; }
+
+        /// <summary>
+        /// The catalog's custom properties (自定义属性, DefPropItems); none when it has no list.
+        /// </summary>
+        public IEnumerable<GcProp> Props
+        {
+            get { return this.DefPropItems == null ? Enumerable.Empty<GcProp>() : this.DefPropItems.Cast<GcProp>(); }
+        }
+
+        /// <summary>
+        /// The custom properties as a list (the copy window greys a catalog without any).
+        /// </summary>
+        public List<GcProp> CatalogBbfl
+        {
+            get { return this.Props.ToList(); }
+        }
+
+        /// <summary>
+        /// The custom property of that name; null when the catalog has none.
+        /// </summary>
+        public GcProp GetProp(string name)
+        {
+            return this.Props.FirstOrDefault(p => p.Name == name);
+        }}
 }

@@ -20,7 +20,7 @@ namespace RaldaZa.QD2013.WorkSpace
 
     public partial class UctrlFyBz : UserControl
     {
-        private IDalrenorBzfyPopup _owner;
+        private IPopupHost _owner;
         /// <summary>
         /// Cleared by InitData. Set by every edit in tlXsList, even one that fails the numeric
         /// check.
@@ -85,7 +85,7 @@ namespace RaldaZa.QD2013.WorkSpace
         /// Loads the data, then collapses every coefficient row except the subtree of the focused
         /// node.
         /// </summary>
-        public UctrlFyBz(IDalrenorBzfyPopup owner) : this()
+        public UctrlFyBz(IPopupHost owner) : this()
         {
             this._owner = owner;
             this.InitData();

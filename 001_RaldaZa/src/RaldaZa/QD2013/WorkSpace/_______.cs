@@ -250,5 +250,101 @@ namespace RaldaZa.QD2013.WorkSpace
             this.ctmstReport.ResumeLayout(false);
             base.ResumeLayout(false);
         }
+            /// <summary>
+        /// The estimate reports the window lists, each a row checked to be printed or exported.
+        /// </summary>
+        public static readonly string[] ReportNames = { "概算汇总表" };
+
+        /// <summary>
+        /// The project whose reports are printed; setting it lists the reports and makes the
+        /// builder that writes them.
+        /// </summary>
+        public IDocumentWorkspace Workspace
+        {
+            get { return this._workspace; }
+            set
+            {
+                this._workspace = value;
+                this._reportBuilder = new RaldaZa.QD2013.WorkSpace.AppAction.DefaultReportBuilder { Workspace = value };
+                this.tlReportFile.Nodes.Clear();
+                foreach (string name in ReportNames)
+                {
+                    TreeListNode node = this.tlReportFile.AppendNode(new object[] { name, string.Empty }, null);
+                    node.Tag = name;
+                    node.Checked = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The names of the checked report rows.
+        /// </summary>
+        public List<string> SelectedReports()
+        {
+            var ret = new List<string>();
+            foreach (TreeListNode node in this.tlReportFile.Nodes)
+            {
+                if (node.Checked && node.Tag is string)
+                    ret.Add((string)node.Tag);
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// Hands the checked reports to the builder: printed when no path is given, else written
+        /// to the path chosen in a save dialog with the given filter.
+        /// </summary>
+        private void OutputReports(string styleMode, string filter)
+        {
+            List<string> reports = this.SelectedReports();
+            if (this._reportBuilder == null || reports.Count == 0)
+                return;
+            string destPath = null;
+            if (filter != null)
+            {
+                using (var dialog = new SaveFileDialog { Filter = filter, FileName = this._workspace == null || this._workspace.Document == null ? string.Empty : this._workspace.Document.Name })
+                {
+                    if (dialog.ShowDialog(this) != DialogResult.OK)
+                        return;
+                    destPath = dialog.FileName;
+                }
+            }
+            this._reportBuilder.ReportIt(reports, styleMode, destPath);
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void btnPrint_Click(object sender, EventArgs e)
+        {
+            this.OutputReports("打印", null);
+        }
+
+        private void btnPdf_Click(object sender, EventArgs e)
+        {
+            this.OutputReports("Pdf", "Pdf文件(*.pdf)|*.pdf");
+        }
+
+        private void btnExcel_Click(object sender, EventArgs e)
+        {
+            this.OutputReports("Excel", "Excel文件(*.xls)|*.xls");
+        }
+
+        private void btnPreview_Click(object sender, EventArgs e)
+        {
+            this.OutputReports("设计", null);
+        }
+
+        private void tsbtnDesign_Click(object sender, EventArgs e)
+        {
+            this.OutputReports("设计", null);
+        }
+
+        private void tsbtnPreview_Click(object sender, EventArgs e)
+        {
+            this.OutputReports("预览", null);
+        }
     }
 }

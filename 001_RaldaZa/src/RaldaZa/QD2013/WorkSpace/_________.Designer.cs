@@ -25,6 +25,7 @@ namespace RaldaZa.QD2013.WorkSpace
             this.summaryHelper = new EstimateSummaryHelper();
             this.toolStrip1 = new ToolStrip();
             this.toolStripButton1 = new ToolStripButton();
+            this.toolStripButton2 = new ToolStripButton();
             this.subProjectTreeList = new cxTreeList();
             this.treeListColumn1 = new TreeListColumn();
             this.treeListColumn2 = new TreeListColumn();
@@ -37,7 +38,10 @@ namespace RaldaZa.QD2013.WorkSpace
             this.toolStripButton1.Name = "toolStripButton1";
             this.toolStripButton1.Text = "计算";
             this.toolStripButton1.Click += new EventHandler(this.toolStripButton1_Click);
-            this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripButton1 });
+            this.toolStripButton2.Name = "toolStripButton2";
+            this.toolStripButton2.Text = "打印";
+            this.toolStripButton2.Click += new EventHandler(this.toolStripButton2_Click);
+            this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripButton1, this.toolStripButton2 });
             this.toolStrip1.Name = "toolStrip1";
             this.treeListColumn1.Caption = "费用名称";
             this.treeListColumn1.FieldName = "Name";
@@ -97,6 +101,14 @@ namespace RaldaZa.QD2013.WorkSpace
         private void toolStripButton1_Click(object sender, EventArgs e)
         {
             CalcSummary();
+        }
+
+        /// <summary>
+        /// 打印: the print window (城建院打印窗口) of the workspace's estimate reports.
+        /// </summary>
+        private void toolStripButton2_Click(object sender, EventArgs e)
+        {
+            new 城建院打印窗口 { Workspace = Workspace }.Show(this);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using RaldaZa.QD2013.QDBusiness;
+using RaldaZa.QD2013.QDBusiness.Qb;
 using RaldaZa.QD2013.QDBusiness.Utils;
 using RaldaZa.QD2013.QDCommon.Interface;
 using RaldaZa.QD2013.WorkSpace.Controls;

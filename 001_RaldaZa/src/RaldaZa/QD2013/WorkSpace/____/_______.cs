@@ -5,14 +5,11 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
-using WIN = RaldaZa.WinformMvc.Common;
 using Newtonsoft.Json.Linq;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.QD2013.QDToolLibrary;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model.控制价;
 using System.Drawing.Drawing2D;
-using RaldaZa.QD2013.QDCommon.DataLogic;
 
 namespace RaldaZa.QD2013.WorkSpace.输入设置
 {

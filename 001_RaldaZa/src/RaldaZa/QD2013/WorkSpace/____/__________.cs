@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using RaldaZa.UIControl;
 using RaldaZa.Utility;
-using RaldaZa.Xj2013.FileIOStandard;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
@@ -15,10 +14,6 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using Application = System.Windows.Forms.Application;
 using RaldaZa.QD2013.Model;
-using RaldaZa.QD2013.ServiceInterface;
-using RaldaZa.Client.Vm2013.Interface;
-using ErrorEventArgs = RaldaZa.Utility.ErrorEventArgs;
-using Template = RaldaZa.QD2013.Model.Template;
 using Window = System.Windows.Window;
 using RaldaZa.Framework;
 
