@@ -1287,5 +1287,52 @@ namespace RaldaZa.Tests
                     File.WriteAllText(file, before);
             }
         }
+
+        /// <summary>
+        /// Hands the main window a WM_COPYDATA message carrying the text, as another program sends it.
+        /// </summary>
+        private static void SendCopyData(AppWorkspace app, string text)
+        {
+            Type structType = typeof(AppWorkspace).GetNestedType("COPYDATASTRUCT", BindingFlags.NonPublic);
+            byte[] bytes = System.Text.Encoding.ASCII.GetBytes(text);
+            IntPtr data = System.Runtime.InteropServices.Marshal.AllocHGlobal(bytes.Length);
+            IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(structType));
+            try
+            {
+                System.Runtime.InteropServices.Marshal.Copy(bytes, 0, data, bytes.Length);
+                object copyData = Activator.CreateInstance(structType);
+                structType.GetField("cbData").SetValue(copyData, bytes.Length);
+                structType.GetField("lpData").SetValue(copyData, data);
+                System.Runtime.InteropServices.Marshal.StructureToPtr(copyData, block, false);
+                object message = Message.Create(app.Handle, 74, IntPtr.Zero, block);
+                typeof(AppWorkspace).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(app, new[] { message });
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(block);
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(data);
+            }
+        }
+
+        [Fact]
+        public void FocusMessage_FromAnotherProgram_ShowsTheNamedItemOfTheActiveProject_KeptForBackwardNavigation()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            try
+            {
+                XmItem wall = CatalogCommandsTests.Find(workspace, "分项1").XmItems.Cast<XmItem>().Single();
+                Assert.Same(workspace, app.GetActiveDocumentWorkspace());
+
+                SendCopyData(app, "focus:XmItem\t" + wall.ItemId);
+
+                Assert.Same(wall, workspace.Locations.BackwardStack.Last().Element);
+                Assert.NotEqual(FormWindowState.Minimized, app.WindowState);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -131,6 +131,11 @@ namespace RaldaZa.QD2013
       void UpdateDocInfoInStatusBar();
 
       void CloseAndExit(bool isSave);
+
+        /// <summary>
+        /// Puts the main window back as it is laid out (menu and toolbar on it, not minimized, in front).
+        /// </summary>
+        void RestoreLayout();
     }
 
     public interface IBaseDocumentWorkspace : IBaseWorkspace
@@ -663,6 +668,11 @@ namespace RaldaZa.QD2013
       /// The project the workspace's value changes are recorded on.
       /// </summary>
       Document Barolo { get; }
+
+      /// <summary>
+      /// Shows the element the ident names and keeps the place for 向后导航.
+      /// </summary>
+      void FocusElement(RaldaZa.QD2013.Base.ModelIdent ident);
     }
 
     /// <summary>

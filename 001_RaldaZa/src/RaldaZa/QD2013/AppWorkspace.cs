@@ -1621,6 +1621,11 @@ namespace RaldaZa.QD2013
                             this.CheckOpenfile(document);
                         }
                     }
+                    else if (text.StartsWith("focus:"))
+                    {
+                        // "focus:<kind>\t<ident>": shows that element of the active project.
+                        new RaldaZa.QD2013.WorkSpace.AppAction.FocusElement(text2).PerformAction(this);
+                    }
                     else if (text.Equals("XY"))
                     {
                         // If the menu and toolbar have been detached (Parent is null), they are
@@ -2467,5 +2472,23 @@ namespace RaldaZa.QD2013
             form.Show(this);
             form.Activate();
         }
-    }
+    
+
+        /// <summary>
+        /// Puts the main window back as it is laid out: the menu and toolbar on it, not minimized, in front.
+        /// </summary>
+        public void RestoreLayout()
+        {
+            if (this.msrMain.Parent == null)
+            {
+                this.msrMain.Parent = this;
+                this.tsrMain.Parent = this;
+                this.pnlClient.BringToFront();
+                this.tsrMain.BringToFront();
+                this.msrMain.BringToFront();
+            }
+            if (this.WindowState == FormWindowState.Minimized)
+                this.WindowState = FormWindowState.Maximized;
+            this.Activate();
+        }}
 }

@@ -90,6 +90,11 @@ namespace RaldaZa.QD2013
         /// The project the command works on, handed on from the command that starts it.
         /// </summary>
         public RaldaZa.QD2013.Model.Document Project { get; set; }
+
+        /// <summary>
+        /// The arguments the command was started with; none unless its starter hands some on.
+        /// </summary>
+        public RaldaZa.QD2013.Base.ActionArgument Argument { get; set; } = new RaldaZa.QD2013.Base.ActionArgument();
     }
 
     /// <summary>

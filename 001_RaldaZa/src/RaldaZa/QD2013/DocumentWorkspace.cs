@@ -2346,5 +2346,29 @@ namespace RaldaZa.QD2013
             History.PushNewMemento(new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup(name, mementos));
             MarkDocumentChanged();
             return true;
+        }
+
+        /// <summary>
+        /// Shows the item (XmItem, by its ItemId) or resource line (HLItem, by its Ident) the ident
+        /// names and keeps the place for 向后导航; nothing when the project holds none.
+        /// </summary>
+        public void FocusElement(RaldaZa.QD2013.Base.ModelIdent ident)
+        {
+            RaldaZa.QD2013.Model.Element found = null;
+            if (Document == null || ident == null)
+                return;
+            Document.VisitXmItemDescendant(x =>
+            {
+                if (found == null && x.ItemId == ident.Ident)
+                    found = x;
+            });
+            if (found == null)
+                Document.VisitHlItemDescendant(x =>
+                {
+                    if (found == null && x.Ident.ToString() == ident.Ident)
+                        found = x;
+                });
+            if (found != null)
+                LocateAction(found);
         }}
 }

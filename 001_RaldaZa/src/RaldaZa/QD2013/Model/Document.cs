@@ -2148,5 +2148,53 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public ProjectTdt ProjectTdt { get; } = new ProjectTdt();
-}
+
+
+        /// <summary>
+        /// 预算清单: the project's whole bill, every catalog's items.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcCatalog YsqdItem
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// The single project (单项工程) of the unit project the commands work on; null without one.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Dxgc Dxgc
+        {
+            get
+            {
+                GcCatalog catalog = Dwgc;
+                while (catalog != null && !(catalog is Dxgc))
+                    catalog = catalog.Parent as GcCatalog;
+                return catalog as Dxgc;
+            }
+        }
+
+        /// <summary>
+        /// The first sub-item work (分项工程) of the unit project the commands work on; null without one.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Fxgc Fxgc
+        {
+            get
+            {
+                Fxgc found = null;
+                if (Dwgc != null)
+                    Dwgc.ForEachDescendants(c => { if (found == null && c is Fxgc) found = (Fxgc)c; });
+                return found;
+            }
+        }
+
+        /// <summary>
+        /// The project's rations and their lines (the whole project).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcCatalog RationItem
+        {
+            get { return this; }
+        }}
 }

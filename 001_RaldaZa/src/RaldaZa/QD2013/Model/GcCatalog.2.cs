@@ -3490,5 +3490,36 @@ namespace RaldaZa.QD2013.Model
         public GcProp GetProp(string name)
         {
             return this.Props.FirstOrDefault(p => p.Name == name);
+        }
+
+        /// <summary>
+        /// Visits every item of the catalog and of the catalogs under it, the items under items included.
+        /// </summary>
+        public void VisitXmItemDescendant(Action<XmItem> visit)
+        {
+            foreach (XmItem item in this.GetAllXmItems(this.Doc))
+                visit(item);
+            foreach (GcCatalog catalog in this.Catalogs)
+                catalog.VisitXmItemDescendant(visit);
+        }
+
+        /// <summary>
+        /// Visits every resource line (HLItem) of the items of the catalog and of the catalogs under it.
+        /// </summary>
+        public void VisitHlItemDescendant(Action<HLItem> visit)
+        {
+            this.VisitXmItemDescendant(item =>
+            {
+                foreach (HLItem line in item.HLItems)
+                    visit(line);
+            });
+        }
+
+        /// <summary>
+        /// The value of the catalog's property of that name; null when it has none.
+        /// </summary>
+        public string GetConfigValue(string name)
+        {
+            return this.PropItems == null ? null : this.PropItems.GetValueAsString(name);
         }}
 }

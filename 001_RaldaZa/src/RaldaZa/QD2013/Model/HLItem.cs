@@ -2819,6 +2819,18 @@ namespace RaldaZa.QD2013.Model {
 
         [XmlIgnore]
         public System.Collections.Generic.List<HSMxItem> DataSource { get; } = new System.Collections.Generic.List<HSMxItem>();
+
+        /// <summary>
+        /// The identity of the resource the line stands for, as another program names it.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string RgsItemIdentity { get; set; }
+
+        /// <summary>
+        /// Whether the line's price is taken into the item's price (甲供 lines are not).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool JgzIsInPrice { get; set; }
     }
 
     /// <summary>

@@ -22,15 +22,15 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
 
         public override void PerformAction(IAppWorkspace appWorkspace)
         {
-            if (!(appWorkspace.ActiveDocumentWorkspace is IDocumentWorkspace)) return;
+            if (!(appWorkspace.GetActiveDocumentWorkspace() is IDocumentWorkspace)) return;
 
-            IDocumentWorkspace dw = (IDocumentWorkspace)appWorkspace.ActiveDocumentWorkspace;
+            IDocumentWorkspace dw = (IDocumentWorkspace)appWorkspace.GetActiveDocumentWorkspace();
             // The search runs before the Args fallback below, so it only uses the Ident from the
             // constructor.
             var f = this.GetFocusElement(dw.Document);
 
             // A TzItem match overrides the type passed in.
-            if (f is RaldaZa.QD2013.Model.TzItem)
+            if (f is RaldaZa.QD2013.Model.XmTzItem)
                 ItemType = "TzItem";
 
             if (string.IsNullOrEmpty(Ident) && this.Argument.Args.Length == 3)
@@ -53,7 +53,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             RaldaZa.QD2013.Model.Element ret = null;
             doc.YsqdItem.VisitXmItemDescendant(x =>
             {
-                if (x.Key == Ident)
+                if (x.ItemId == Ident)
                 {
                     ret = x;
                 }
@@ -63,7 +63,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                 return ret;
             }
             doc.Dwgc.VisitXmItemDescendant(x => {
-                if (x.Key == Ident)
+                if (x.ItemId == Ident)
                 {
                     ret = x;
                 }
@@ -74,7 +74,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             }
             doc.Dxgc.VisitXmItemDescendant(x =>
             {
-                if (x.Key == Ident)
+                if (x.ItemId == Ident)
                 {
                     ret = x;
                 }
@@ -85,7 +85,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             }
             doc.Fxgc.VisitXmItemDescendant(x =>
             {
-                if (x.Key == Ident)
+                if (x.ItemId == Ident)
                 {
                     ret = x;
                 }
