@@ -1251,5 +1251,88 @@ namespace RaldaZa.Tests
                     Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void ControlPrice_ShowsTheControlPriceSettingsKeptBesideTheProgram()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string file = RaldaZa.QD2013.WorkSpace.输入设置.KzjszAction.SettingsFile;
+            string before = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, "<config><Item Name='Fbfxkzj' Value='120000'/><Item Name='Cskzj' Value='8000'/>"
+                    + "<Item Name='Fljsdj' Value='最大值'/><Item Name='ReportColor' Value='#FF0000'/></config>");
+                string fbfx = null, cs = null;
+                bool big = false;
+                System.Drawing.Color color = System.Drawing.Color.Empty;
+                RunAnswered(() => ProjectFileJobsTests.AppCommand("btnShowKzj").PerformAction(app), form =>
+                {
+                    fbfx = Field<TextBox>(form, "txtFbfxKzj").Text;
+                    cs = Field<TextBox>(form, "txtCsKzj").Text;
+                    big = Field<CheckBox>(form, "chkDjBig").Checked;
+                    color = Field<DevExpress.XtraEditors.ColorEdit>(form, "cedtColor").Color;
+                    form.Close();
+                });
+                Assert.Equal("120000", fbfx);
+                Assert.Equal("8000", cs);
+                Assert.True(big);
+                Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0).ToArgb(), color.ToArgb());
+            }
+            finally
+            {
+                if (before == null)
+                    File.Delete(file);
+                else
+                    File.WriteAllText(file, before);
+            }
+        }
+
+        /// <summary>
+        /// Hands the main window a WM_COPYDATA message carrying the text, as another program sends it.
+        /// </summary>
+        private static void SendCopyData(AppWorkspace app, string text)
+        {
+            Type structType = typeof(AppWorkspace).GetNestedType("COPYDATASTRUCT", BindingFlags.NonPublic);
+            byte[] bytes = System.Text.Encoding.ASCII.GetBytes(text);
+            IntPtr data = System.Runtime.InteropServices.Marshal.AllocHGlobal(bytes.Length);
+            IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(structType));
+            try
+            {
+                System.Runtime.InteropServices.Marshal.Copy(bytes, 0, data, bytes.Length);
+                object copyData = Activator.CreateInstance(structType);
+                structType.GetField("cbData").SetValue(copyData, bytes.Length);
+                structType.GetField("lpData").SetValue(copyData, data);
+                System.Runtime.InteropServices.Marshal.StructureToPtr(copyData, block, false);
+                object message = Message.Create(app.Handle, 74, IntPtr.Zero, block);
+                typeof(AppWorkspace).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(app, new[] { message });
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(block);
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(data);
+            }
+        }
+
+        [Fact]
+        public void FocusMessage_FromAnotherProgram_ShowsTheNamedItemOfTheActiveProject_KeptForBackwardNavigation()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithWall(app);
+            try
+            {
+                XmItem wall = CatalogCommandsTests.Find(workspace, "分项1").XmItems.Cast<XmItem>().Single();
+                Assert.Same(workspace, app.GetActiveDocumentWorkspace());
+
+                SendCopyData(app, "focus:XmItem\t" + wall.ItemId);
+
+                Assert.Same(wall, workspace.Locations.BackwardStack.Last().Element);
+                Assert.NotEqual(FormWindowState.Minimized, app.WindowState);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -2318,5 +2318,57 @@ namespace RaldaZa.QD2013
         {
             RefreshView(true);
         }
-    }
+    
+
+        /// <summary>
+        /// The view of the project catalog (工程目录), made when the first list is shown.
+        /// </summary>
+        public GcCatalogView CatalogTreeView
+        {
+            get { return gcCatalogView; }
+        }
+
+        /// <summary>
+        /// The project the workspace's value changes are recorded on.
+        /// </summary>
+        public RaldaZa.QD2013.Model.Document Barolo
+        {
+            get { return Document; }
+        }
+
+        /// <summary>
+        /// Records the mementos as one step of the history (nothing when there are none).
+        /// </summary>
+        public bool RecordMementos(string name, System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento> mementos)
+        {
+            if (mementos.Count == 0)
+                return false;
+            History.PushNewMemento(new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup(name, mementos));
+            MarkDocumentChanged();
+            return true;
+        }
+
+        /// <summary>
+        /// Shows the item (XmItem, by its ItemId) or resource line (HLItem, by its Ident) the ident
+        /// names and keeps the place for 向后导航; nothing when the project holds none.
+        /// </summary>
+        public void FocusElement(RaldaZa.QD2013.Base.ModelIdent ident)
+        {
+            RaldaZa.QD2013.Model.Element found = null;
+            if (Document == null || ident == null)
+                return;
+            Document.VisitXmItemDescendant(x =>
+            {
+                if (found == null && x.ItemId == ident.Ident)
+                    found = x;
+            });
+            if (found == null)
+                Document.VisitHlItemDescendant(x =>
+                {
+                    if (found == null && x.Ident.ToString() == ident.Ident)
+                        found = x;
+                });
+            if (found != null)
+                LocateAction(found);
+        }}
 }
