@@ -72,7 +72,7 @@ namespace RaldaZa.Tests
             return shown;
         }
 
-        private static T Field<T>(Form form, string name)
+        internal static T Field<T>(Form form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
         }

@@ -261,6 +261,7 @@ ssrMain tsSysState=";
             this.软件升级ToolStripMenuItem.Click += new EventHandler(this.软件升级ToolStripMenuItem_Click);
             this.工程节点统计ToolStripMenuItem.Click += new EventHandler(this.工程节点统计ToolStripMenuItem_Click);
             this.自动套定额ToolStripMenuItem.Click += new EventHandler(this.自动套定额ToolStripMenuItem_Click);
+            this.材料指引ToolStripMenuItem.Click += new EventHandler(this.材料指引ToolStripMenuItem_Click);
             this.miGenerateMatPriceFiles.Click += new EventHandler(this.miGenerateMatPriceFiles_Click);
             this.tssmiCheckLicExpInfo.Click += new EventHandler(this.tssmiCheckLicExpInfo_Click);
             this.btnLogin.Click += new EventHandler(this.btn_Login);

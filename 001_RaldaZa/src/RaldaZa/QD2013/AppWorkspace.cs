@@ -2467,5 +2467,13 @@ namespace RaldaZa.QD2013
             form.Show(this);
             form.Activate();
         }
+
+        /// <summary>
+        /// 工具 > 材料指引: the toolbar button's command (材料指引), on the active project.
+        /// </summary>
+        private void 材料指引ToolStripMenuItem_Click(object sender, System.EventArgs e)
+        {
+            new RaldaZa.QD2013.WorkSpace.AppAction.MaterialGuideAction().PerformAction(this);
+        }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using RaldaZa.QD2013.DataCenter.DataCache;
 using RaldaZa.QD2013.Model;
 
@@ -49,6 +51,15 @@ namespace RaldaZa.QD2013
         public void ChangedLb(string newlb)
         {
             this.hl.LB = newlb;
+        }
+
+        /// <summary>
+        /// The lines of the rations of the workspace's active unit (单位工程).
+        /// </summary>
+        public static List<HLItem> GetHlItemsInDwActive(IDocumentWorkspace workspace)
+        {
+            var dwgc = new RaldaZa.QD2013.Model.工具类.JgclMatchHelper(workspace).CurDwgc;
+            return dwgc == null ? new List<HLItem>() : RaldaZa.QD2013.Model.工具类.JgclMatchHelper.GetRationLines(dwgc).Select(x => x.Item2).ToList();
         }
     }
 }

@@ -510,5 +510,13 @@ namespace RaldaZa.Framework.UIBase
             components = new System.ComponentModel.Container();
         }
 
+        /// <summary>
+        /// The number typed in, or defaultValue when the text is no number.
+        /// </summary>
+        public double GetValue(double defaultValue)
+        {
+            double value;
+            return double.TryParse(this.Text.Trim(), out value) ? value : defaultValue;
+        }
     }
 }

@@ -309,5 +309,17 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this.ToList(); }
         }
+
+        /// <summary>
+        /// Keeps the items' present state as one step: its undo puts each item's values back.
+        /// </summary>
+        public IHistoryMemento ExecuteSaveMonitor(List<XmItem> items)
+        {
+            foreach (XmItem item in items)
+            {
+                this.Add(item.CreateMemento());
+            }
+            return this;
+        }
     }
 }

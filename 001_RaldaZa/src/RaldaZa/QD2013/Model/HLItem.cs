@@ -2819,6 +2819,30 @@ namespace RaldaZa.QD2013.Model {
 
         [XmlIgnore]
         public System.Collections.Generic.List<HSMxItem> DataSource { get; } = new System.Collections.Generic.List<HSMxItem>();
+
+        /// <summary>材料指引: a main-material line (LB 主).</summary>
+        [XmlIgnore]
+        public bool MainSource
+        {
+            get { return this.IsPriority; }
+        }
+
+        /// <summary>材料指引: the line's other category: 暂估材料 for a provisional one, else its special mark (甲供, ...).</summary>
+        [XmlIgnore]
+        public string QtLb
+        {
+            get { return this.Zycl ? "暂估材料" : (this.ClTsbz ?? string.Empty); }
+        }
+
+        /// <summary>材料指引: the ids the line had before it was replaced; none are kept.</summary>
+        [XmlIgnore]
+        public List<long> BeforeIdSet { get; } = new List<long>();
+
+        /// <summary>材料指引: the line when the selector gives the value for it, else null.</summary>
+        public HLItem FindNodeWithMethod(Func<HLItem, string> selector, string value)
+        {
+            return selector(this) == value ? this : null;
+        }
     }
 
     /// <summary>

@@ -5024,6 +5024,15 @@ namespace RaldaZa.QD2013.Model
         {
             return BH;
         }
+
+        /// <summary>材料指引's kind of the item (主要材料, 暂估材料, ...); empty by default.</summary>
+        public string CurType { get; set; }
+
+        /// <summary>1 or 2 for a rate item (费率项), which 材料指引 does not insert; 0 otherwise.</summary>
+        public int IsRate { get; set; }
+
+        /// <summary>Put in by 材料指引 (推荐生成).</summary>
+        public bool isTjsc { get; set; }
     }
 
 

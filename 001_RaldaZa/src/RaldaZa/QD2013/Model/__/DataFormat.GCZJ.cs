@@ -375,6 +375,21 @@ namespace RaldaZa.QD2013.Model.材料
                 prop.SetValue(this, RaldaZa.Framework.Extension.PropertyInfoExtensions.GetSetableValue(prop, text), null);
             }
         }
+
+        /// <summary>材料指引窗口's name of the material (its MC).</summary>
+        public string Name
+        {
+            get { return this.MC; }
+        }
+
+        /// <summary>材料指引窗口's text of the material: code, name and unit.</summary>
+        public string PerString
+        {
+            get { return string.Format("{0} {1} {2}", this.BH, this.MC, this.DW).Trim(); }
+        }
+
+        /// <summary>The material's labour formula (工日消耗的计算式); empty when none is set.</summary>
+        public RaldaZa.QD2013.Model.工具类.ExpFormItem ExpFormItem1 { get; } = new RaldaZa.QD2013.Model.工具类.ExpFormItem();
     }
     /// <summary>
     /// 定位的单项子目的树节点.Items属性的类型

@@ -627,6 +627,115 @@ namespace RaldaZa.QD2013.Model.工具类
         {
             return item.GetDwgc().TempIndex;
         }
+
+        private readonly IDocumentWorkspace _guideWorkspace;
+
+        /// <summary>
+        /// 材料指引窗口's matcher over the units of a workspace: it matches the active unit's ration lines.
+        /// </summary>
+        public JgclMatchHelper(IDocumentWorkspace workspace)
+        {
+            _guideWorkspace = workspace;
+            MatchResult = new List<JgclMatchItem>();
+        }
+
+        /// <summary>
+        /// The unit (单位工程) of the workspace's active catalog, or the one above it; null outside a unit.
+        /// </summary>
+        public Dwgc CurDwgc
+        {
+            get
+            {
+                Element catalog = _guideWorkspace == null ? null : _guideWorkspace.ActiveCatalog;
+                while (catalog != null && !(catalog is Dwgc))
+                {
+                    catalog = catalog.Parent;
+                }
+                return (Dwgc)catalog;
+            }
+        }
+
+        /// <summary>
+        /// The materials found by the last MatchData, one per code.
+        /// </summary>
+        public List<JgclMatchItem> MatchResult { get; private set; }
+
+        /// <summary>
+        /// Matches the lines of the current unit's rations of the given categories (HLItem.LB, or "甲供" for the
+        /// client-supplied lines; all lines without categories) whose name holds one of the words of text (all
+        /// with no text); one match item per material code, with the rations the material is in.
+        /// </summary>
+        public void MatchData(string text, ZyclMatchRange range, List<string> categories)
+        {
+            var dwgc = CurDwgc;
+            var result = new List<JgclMatchItem>();
+            if (dwgc != null)
+            {
+                string[] words = (text ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                var found = GetRationLines(dwgc).Where(x => InCategories(x.Item2, categories)
+                    && (words.Length == 0 || words.Any(w => (x.Item2.MC ?? string.Empty).Contains(w))));
+                foreach (var group in found.GroupBy(x => x.Item2.BH ?? string.Empty))
+                {
+                    HLItem line = group.First().Item2;
+                    var item = new JgclMatchItem
+                    {
+                        ZcItem = line,
+                        DwJgClItem = new DwJgclItem { BH = line.BH, MC = line.MC, DW = line.DW, LB = line.LB, DJ = line.DJ, SL = group.Sum(x => x.Item2.SL) },
+                    };
+                    item.Lines.AddRange(group.Select(x => x.Item2));
+                    item.Rations.AddRange(group.Select(x => x.Item1).Distinct());
+                    item.ReInitZyCl(dwgc);
+                    result.Add(item);
+                }
+            }
+            MatchResult = result;
+        }
+
+        private static bool InCategories(HLItem line, List<string> categories)
+        {
+            if (categories == null || categories.Count == 0)
+            {
+                return true;
+            }
+            return categories.Contains(line.LB) || (categories.Contains("甲供") && line.ClTsbz == "甲供");
+        }
+
+        /// <summary>
+        /// Each ration of the unit (an item with lines) with each of its lines.
+        /// </summary>
+        public static List<Tuple<XmItem, HLItem>> GetRationLines(GcCatalog catalog)
+        {
+            var lines = new List<Tuple<XmItem, HLItem>>();
+            void Walk(IEnumerable<XmItem> items)
+            {
+                foreach (XmItem xm in items)
+                {
+                    foreach (HLItem hl in xm.HLItems)
+                    {
+                        lines.Add(Tuple.Create(xm, hl));
+                    }
+                    Walk(xm.XmItems);
+                }
+            }
+            foreach (GcCatalog each in catalog.GetSelfAndChildby(c => true))
+            {
+                Walk(each.XmItems);
+            }
+            return lines;
+        }
+
+        /// <summary>
+        /// The current unit's bills, for the keyword suggestion.
+        /// </summary>
+        public ClGfjsContext GetCurJgClSbItem()
+        {
+            return new ClGfjsContext(CurDwgc);
+        }
+
+        public static ClGfjsContext GetClGfjsContext(Dwgc dwgc, List<XmItem> fbItems)
+        {
+            return dwgc == null ? null : new ClGfjsContext(dwgc, fbItems);
+        }
     }
 
     /// <summary>
@@ -911,5 +1020,65 @@ namespace RaldaZa.QD2013.Model.工具类
         public string SourceGgxh { get; set; }
         public int Suggest { get; set; }
         public string VmKind { get; set; }
+
+        /// <summary>The material line the match item stands for (the first found), or the main material offered.</summary>
+        public HLItem ZcItem { get; set; }
+
+        public JgclClassEnum Classification { get; set; }
+
+        /// <summary>The lines of the material found in the unit's rations.</summary>
+        public List<HLItem> Lines { get; } = new List<HLItem>();
+
+        /// <summary>The rations the material was found in.</summary>
+        public List<XmItem> Rations { get; } = new List<XmItem>();
+
+        /// <summary>
+        /// One entry per main material of the unit (one per code) the rations of this match item may take;
+        /// each has those rations.
+        /// </summary>
+        public List<JgclMatchItem> FormatingMatchResult { get; } = new List<JgclMatchItem>();
+
+        /// <summary>The main materials offered (the entries' lines).</summary>
+        public IEnumerable<HLItem> MainMaterials
+        {
+            get { return FormatingMatchResult.Select(x => x.ZcItem); }
+        }
+
+        /// <summary>The mark of the last main material set through this entry, while it stands.</summary>
+        public ZyClfgMark Mark { get; set; }
+
+        public ZyClfgMark GetZyClfgFxgc()
+        {
+            return Mark != null && Mark.IsChecked ? Mark : null;
+        }
+
+        public ZyClfgMark GetFindFxgc()
+        {
+            return Mark;
+        }
+
+        /// <summary>
+        /// Offers again the unit's main materials (lines of LB 主, one per code) for this item's rations.
+        /// </summary>
+        public void ReInitZyCl(Dwgc dwgc)
+        {
+            FormatingMatchResult.Clear();
+            if (dwgc == null)
+            {
+                return;
+            }
+            foreach (var group in JgclMatchHelper.GetRationLines(dwgc).Where(x => x.Item2.MainSource).GroupBy(x => x.Item2.BH ?? string.Empty))
+            {
+                var entry = new JgclMatchItem { ZcItem = group.First().Item2, DwJgClItem = DwJgClItem, Classification = JgclClassEnum.FreeWay };
+                entry.Rations.AddRange(Rations);
+                entry.Lines.AddRange(Lines);
+                FormatingMatchResult.Add(entry);
+            }
+        }
+
+        public void ReInitZyCl(RaldaZa.QD2013.QDBusiness.材料指引.GuideParam param)
+        {
+            ReInitZyCl(param.DwgcItem);
+        }
     }
 }

@@ -20,5 +20,11 @@ namespace RaldaZa.QD2013.QDBusiness.材料指引
         /// 匹配范围
         /// </summary>
         public MatchRange MatchRange { get; set; }
+
+        /// <summary>材料指引窗口's category.</summary>
+        public ClGuideFilterEnum FilterType { get; set; }
+
+        /// <summary>材料指引窗口's keyword text.</summary>
+        public string FilterName { get; set; }
     }
 }

@@ -23,6 +23,8 @@ namespace RaldaZa.QD2013.QDBusiness.材料指引
         SearchRelMatched,
         SearchGzq,
         SearchFl,
+        当前单位工程,
+        当前建设项目,
     }
 
     /// <summary>

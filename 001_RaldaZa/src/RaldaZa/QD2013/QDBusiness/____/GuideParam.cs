@@ -59,5 +59,13 @@ namespace RaldaZa.QD2013.QDBusiness.材料指引
         /// 预算资源匹配定额用
         /// </summary>
         public XmZyClMatchItem XmZyClMatchItem { get; set; }
+
+        /// <summary>材料指引窗口's categories of the search (HLItem.LB values, or "甲供").</summary>
+        public System.Collections.Generic.List<string> GuideTypes { get; set; }
+
+        public ZyclMatchRange Range { get; set; }
+
+        /// <summary>The unit searched.</summary>
+        public Dwgc DwgcItem { get; set; }
     }
 }

@@ -7,14 +7,8 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
     using System.Linq;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
-    using RaldaZa.Component.BusinessHandIn;
-    using RaldaZa.Component.BusinessHandIn.Entities.Guide;
     using RaldaZa.Framework.Core;
     using RaldaZa.Framework.Core.Serialization;
-    using RaldaZa.QD2013.Api;
-    using RaldaZa.QD2013.Api.Dto;
-    using RaldaZa.QD2013.Api.IFace;
-    using RaldaZa.QD2013.Api.IFace.GuideInfo;
     using RaldaZa.QD2013.Model;
     using RaldaZa.QD2013.Model.材料;
     using RaldaZa.QD2013.Model.工具类;
@@ -23,14 +17,13 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
     using RaldaZa.QD2013.WorkSpace;
     using RaldaZa.QD2013.WorkSpace.Common;
     using RaldaZa.QD2013.WorkSpace.Forms.材料指引;
-    using RaldaZa.QD2013.WorkSpace.Interfaces;
     using RaldaZa.UIControl;
-    using RaldaZa.WorkSpace.WaitDialogForm;
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraTreeList;
     using DevExpress.XtraTreeList.Columns;
     using DevExpress.XtraTreeList.Nodes;
+    using ClGuideFilterRange = RaldaZa.QD2013.QDBusiness.材料指引.FilterRange;
 
     public partial class 材料指引窗口 : Form
     {
@@ -726,7 +719,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                     return;
                 }
                 List<XmItem> items = new List<XmItem>();
-                items.Add(e.Value);
+                items.Add(e.Arg);
                 //存到数据库操作
                 var ht = _workspace.GetContentInfo<GenAndSetMementoMonitor>();
                 IHistoryMemento hisMem = ht.ExecuteSaveMonitor(items);
@@ -1209,7 +1202,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             {
                 return this.dataController.ClbMemo;
             }
-            var dataItem = this.材料指引范筹材料控件1.information.CurrentRow.DataBoundItem as GuideDataModel;
+            var dataItem = this.材料指引范筹材料控件1.information.CurrentRow?.DataBoundItem as GuideDataModel;
             if (dataItem != null)
             {
                 return dataItem.Text;
@@ -1357,9 +1350,9 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                     case ConstSchemeType.BzqdType:
                         // Bill and definition items are kept when at least one of their child
                         // items matches; items with null Items are dropped.
-                        if (xm.Items != null)
+                        if (xm.XmItems != null)
                         {
-                            if (xm.Items.Any(IsSatisfied))
+                            if (xm.XmItems.Any(IsSatisfied))
                             {
                                 deList.Add(xm);
                             }
@@ -1409,7 +1402,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                 // ignored together with their subtrees.
                 if (DwGCItem.IsGCLZcType(xm.CurType))
                 {
-                    foreach (var i in xm.Ches)
+                    foreach (var i in xm.XmItems)
                     {
                         if (i is DeItem)
                         {
@@ -1425,7 +1418,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                     }
                 }
             }
-            foreach (var xm in CurDwgc.Ches)
+            foreach (var xm in CurDwgc.XmItems)
             {
                 AddNode(xm);
             }
@@ -1508,6 +1501,535 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             }
         }
 
-      
+        private 材料指引范筹材料控件 材料指引范筹材料控件1;
+        private 材料指引清单计算控件 材料指引清单计算控件1;
+        private TabControl tabControlZc;
+        private ContextMenuStrip cmTextBox;
+        private ContextMenuStrip cmTree;
+        private ToolStripMenuItem addContextMenuItem;
+        private ToolStripMenuItem 甲供工料重新计算ToolStripMenuItem;
+        private ToolStripMenuItem 当前工程ToolStripMenuItem;
+        private ToolStripMenuItem 清空关键词ToolStripMenuItem;
+
+        /// <summary>
+        /// The term of a labour formula that stands for the ration's own labour (单价), which is not added again.
+        /// </summary>
+        private string DJ
+        {
+            get { return "DJ"; }
+        }
+
+        /// <summary>
+        /// The labour relation (人工关系) of the formula: labour is shared out only with one.
+        /// </summary>
+        private string RGGX
+        {
+            get { return "工日"; }
+        }
+
+        /// <summary>
+        /// The main material chosen in the main-material page (its current row), else the first main-material
+        /// line (LB 主) of the current unit's rations; null in a unit without one.
+        /// </summary>
+        private HLItem CurZc
+        {
+            get
+            {
+                return this.GetCurZcEx() ?? (this.CurDwgc == null ? null
+                    : JgclMatchHelper.GetRationLines(this.CurDwgc).Select(x => x.Item2).FirstOrDefault(l => l.MainSource));
+            }
+        }
+
+        private HLItem GetCurZcEx()
+        {
+            DataGridViewRow row = this.材料指引主要材料控件1.information.CurrentRow;
+            return row == null ? null : row.DataBoundItem as HLItem;
+        }
+
+        /// <summary>
+        /// The categories (HLItem.LB, or 甲供 for the client-supplied lines) of a radio button's text.
+        /// </summary>
+        private List<string> GetFilterTypeList(string radioButtonText)
+        {
+            if (radioButtonText == "甲供材料")
+            {
+                return new List<string> { "甲供" };
+            }
+            if (string.IsNullOrEmpty(radioButtonText) || radioButtonText == "全部")
+            {
+                return new List<string>();
+            }
+            return new List<string> { radioButtonText };
+        }
+
+        /// <summary>
+        /// 当前工程: matches the project again and rebuilds the tree.
+        /// </summary>
+        private void 当前工程ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            this.RefreshData();
+        }
+
+        private void 清空关键词ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            this.tbKeySearch.Text = string.Empty;
+        }
+
+        private void 甲供工料重新计算ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            this.ReCalc();
+        }
+
+        private void RefreshDataForSwitchTypeWindow()
+        {
+            this.RefreshData();
+        }
+
+        /// <summary>
+        /// A category chosen in the tree's combo box: the next refresh rebuilds the tree.
+        /// </summary>
+        private void P3Touch操作()
+        {
+            this.ForceRefreshData = true;
+        }
+
+        /// <summary>
+        /// A row of a ration (定额) or bill item, not a material.
+        /// </summary>
+        private bool IsDeRow(TreeListNode node)
+        {
+            return node != null && node.Tag is XmItem;
+        }
+
+        /// <summary>
+        /// The main material changed: the detail lists of the focused material are shown again.
+        /// </summary>
+        private void ActiveZcChanged(object sender, EventArgs e)
+        {
+            this.RefreshDetailJgcl(null);
+        }
+
+        /// <summary>
+        /// Fills the tree with the match result, one row per material; with keepFocusItem the material focused
+        /// before stays focused.
+        /// </summary>
+        private void TreeListInit(cxTreeListPlus treeList, bool isClear, bool keepFocusItem)
+        {
+            string focusedBh = null;
+            if (keepFocusItem && treeList.FocusedNode != null && treeList.FocusedNode.Tag is JgclMatchItemLB)
+            {
+                focusedBh = ((JgclMatchItemLB)treeList.FocusedNode.Tag).DwItem.BH;
+            }
+            treeList.BeginUnboundLoad();
+            if (isClear)
+            {
+                treeList.ClearNodes();
+            }
+            TreeListNode focus = null;
+            foreach (JgclMatchItem match in this.JgMatchHelper.MatchResult)
+            {
+                TreeListNode node = treeList.AppendNode(new object[] { match.DwJgClItem.PerString, match.DwJgClItem.MC, match.DwJgClItem.DW, match.DwJgClItem.SL }, null);
+                node.Tag = new JgclMatchItemLB { DwItem = match.DwJgClItem, ZycMatchItem = match };
+                if (focus == null || match.DwJgClItem.BH == focusedBh)
+                {
+                    focus = node;
+                }
+            }
+            treeList.EndUnboundLoad();
+            if (focus != null)
+            {
+                treeList.FocusedNode = focus;
+                this.tlJgcl_FocusedNodeChanged(treeList, null);
+            }
+        }
+
+        /// <summary>
+        /// Fills a bill item for the material of the row: its code, name, unit and quantity (times the window's
+        /// default quantity), the row's text as its remark.
+        /// </summary>
+        private void DataToXmItem(JgclMatchItemLB lb, Qdgc item, string reason, bool isNew)
+        {
+            item.BH = lb.DwItem.BH;
+            item.MC = lb.DwItem.MC;
+            item.DW = lb.DwItem.DW;
+            item.SL = lb.DwItem.SL * this.CLYL;
+            item.Text = reason;
+            item.CurType = ConstSchemeType.ZcType;
+        }
+
+        /// <summary>
+        /// Puts the item at the end of the node's catalog as one history step (its undo takes it off again).
+        /// </summary>
+        private IHistoryMemento AddNewHLItem(ActiveCatalogItem currentNode, XmItem xmitem, GenAndSetMementoMonitor monitor, object parentId, string reason)
+        {
+            IHistoryMemento added = null;
+            GcCatalog catalog = currentNode.Catalog;
+            _workspace.Runer.PerformAction(ws =>
+            {
+                catalog.XmItems.Add(xmitem);
+                ws.Calcer.CalcProject(true);
+                added = new WorkspaceHistoryMemento(ws, () =>
+                {
+                    catalog.XmItems.Remove(xmitem);
+                    ws.Calcer.CalcProject(true);
+                });
+                return added;
+            }, false);
+            return added;
+        }
+
+        /// <summary>
+        /// The main material curZc set in the rations of the entry (those lines the condition passes); the entry
+        /// is marked until the step is undone.
+        /// </summary>
+        private IHistoryMemento InitGXXmSet(JgclMatchItem matchItem, long newZcId, HLItem curZc, Func<HLItem, bool> condition, string memo)
+        {
+            IHistoryMemento set = BusinessHandInMementoFactory.SetMainMaterial(matchItem, curZc, condition);
+            matchItem.Mark = new ZyClfgMark(() => matchItem.Mark = null);
+            matchItem.RelMatched = memo;
+            return set;
+        }
+
+        /// <summary>
+        /// Runs the command as one history step of the workspace: the steps it keeps (AddContentMedn) are undone
+        /// together, last first, and the project is calculated.
+        /// </summary>
+        private void ExcuteCommandWithHistory(ExcuteCommand cmd)
+        {
+            _workspace.Runer.PerformAction(ws =>
+            {
+                ws.TakeContentMedns();
+                cmd();
+                List<IHistoryMemento> steps = ws.TakeContentMedns();
+                if (steps.Count == 0)
+                {
+                    return null;
+                }
+                ws.Calcer.CalcProject(true);
+                return new WorkspaceHistoryMemento(ws, () =>
+                {
+                    for (int i = steps.Count - 1; i >= 0; i--)
+                    {
+                        steps[i].PerformUndo();
+                    }
+                    ws.Calcer.CalcProject(true);
+                });
+            }, false);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new Container();
+            this.pnlData = new Panel();
+            this.pnlMainData = new Panel();
+            this.panel1 = new Panel();
+            this.panel2 = new Panel();
+            this.panel4 = new Panel();
+            this.pnlBotton = new Panel();
+            this.splitContainer1 = new SplitContainer();
+            this.splitContainer2 = new SplitContainer();
+            this.splitContainerGlj = new SplitContainer();
+            this.flowLayoutPanel1 = new FlowLayoutPanel();
+            this.flowLayoutPanel2 = new FlowLayoutPanel();
+            this.flowLayoutPanel3 = new FlowLayoutPanel();
+            this.flowLayoutPanel4 = new FlowLayoutPanel();
+            this.tlJgcl = new cxTreeListPlus();
+            this.treeListColumn1 = new TreeListColumn();
+            this.treeListColumn2 = new TreeListColumn();
+            this.treeListColumn3 = new TreeListColumn();
+            this.treeListColumn4 = new TreeListColumn();
+            this.tabControl2 = new TabControl();
+            this.tabPage3 = new TabPage();
+            this.tabPage4 = new TabPage();
+            this.tabControlZc = new TabControl();
+            this.材料指引主要材料控件1 = new 材料指引主要材料控件();
+            this.材料指引主要材料控件2 = new 材料指引主要材料控件();
+            this.材料指引范筹材料控件1 = new 材料指引范筹材料控件();
+            this.材料指引清单计算控件1 = new 材料指引清单计算控件();
+            this.selectPanelUcGLJ = new SelectPanelUserControl();
+            this.rbtCurDw = new RadioButton();
+            this.rbtDocument = new RadioButton();
+            this.btnImport = new Button();
+            this.label3 = new Label();
+            this.rbnAll = new RadioButton();
+            this.rbnCL = new RadioButton();
+            this.rbnJX = new RadioButton();
+            this.rbnSB = new RadioButton();
+            this.rbnYZGJ = new RadioButton();
+            this.rbnJGCL = new RadioButton();
+            this.label5 = new Label();
+            this.cbFilterRange = new ComboBox();
+            this.tbKeySearch = new TextBox();
+            this.cbMatchRange = new ComboBox();
+            this.ckbAutoKeyword = new CheckBox();
+            this.ckbChangeDemc = new CheckBox();
+            this.label6 = new Label();
+            this.tbDefaultSl = new RaldaZa.Framework.UIBase.TextBoxEx();
+            this.label7 = new Label();
+            this.labelDJXS = new Label();
+            this.tbDefaultDj = new RaldaZa.Framework.UIBase.TextBoxEx();
+            this.btnSetting = new Button();
+            this.btnFS = new Button();
+            this.btnRefresh = new Button();
+            this.btnGuideMode = new Button();
+            this.btnReplace = new Button();
+            this.btnAdd = new Button();
+            this.button1 = new Button();
+            this.btnClBcDe = new Button();
+            this.ckbBcDeRG = new CheckBox();
+            this.btnReplaceZc = new Button();
+            this.ckbNextQd = new CheckBox();
+            this.btnPersonalAdd = new Button();
+            this.btnAutoAllocZycl = new Button();
+            this.cmTextBox = new ContextMenuStrip(this.components);
+            this.清空关键词ToolStripMenuItem = new ToolStripMenuItem();
+            this.cmTree = new ContextMenuStrip(this.components);
+            this.addContextMenuItem = new ToolStripMenuItem();
+            this.甲供工料重新计算ToolStripMenuItem = new ToolStripMenuItem();
+            this.当前工程ToolStripMenuItem = new ToolStripMenuItem();
+            this.SuspendLayout();
+            // panel1: 范围（当前单位工程 / 整个工程）, 导入
+            this.rbtCurDw.Name = "rbtCurDw";
+            this.rbtCurDw.Text = "当前单位工程";
+            this.rbtCurDw.AutoSize = true;
+            this.rbtCurDw.Checked = true;
+            this.rbtCurDw.CheckedChanged += new EventHandler(this.rbtCurDw_CheckedChanged);
+            this.rbtDocument.Name = "rbtDocument";
+            this.rbtDocument.Text = "整个工程";
+            this.rbtDocument.AutoSize = true;
+            this.btnImport.Name = "btnImport";
+            this.btnImport.Text = "导入";
+            this.btnImport.Visible = false;
+            this.flowLayoutPanel1.Dock = DockStyle.Fill;
+            this.flowLayoutPanel1.Name = "flowLayoutPanel1";
+            this.flowLayoutPanel1.Controls.Add(this.rbtCurDw);
+            this.flowLayoutPanel1.Controls.Add(this.rbtDocument);
+            this.flowLayoutPanel1.Controls.Add(this.btnImport);
+            this.panel1.Dock = DockStyle.Top;
+            this.panel1.Height = 30;
+            this.panel1.Name = "panel1";
+            this.panel1.Controls.Add(this.flowLayoutPanel1);
+            // panel4: 材料类别
+            this.label3.Name = "label3";
+            this.label3.Text = "材料类别:";
+            this.label3.AutoSize = true;
+            this.label3.Margin = new Padding(3, 6, 3, 0);
+            RadioButton[] categories = { this.rbnAll, this.rbnCL, this.rbnJX, this.rbnSB, this.rbnYZGJ, this.rbnJGCL };
+            string[] names = { "rbnAll", "rbnCL", "rbnJX", "rbnSB", "rbnYZGJ", "rbnJGCL" };
+            string[] texts = { "全部", "材料", "机械", "设备", "预制构件", "甲供材料" };
+            this.flowLayoutPanel4.Dock = DockStyle.Fill;
+            this.flowLayoutPanel4.Name = "flowLayoutPanel4";
+            this.flowLayoutPanel4.Controls.Add(this.label3);
+            for (int i = 0; i < categories.Length; i++)
+            {
+                categories[i].Name = names[i];
+                categories[i].Text = texts[i];
+                categories[i].AutoSize = true;
+                categories[i].Checked = categories[i] == this.rbnJGCL;
+                categories[i].CheckedChanged += new EventHandler(this.rbnCLLB_CheckedChanged);
+                this.flowLayoutPanel4.Controls.Add(categories[i]);
+            }
+            this.panel4.Dock = DockStyle.Top;
+            this.panel4.Height = 30;
+            this.panel4.Name = "panel4";
+            this.panel4.Controls.Add(this.flowLayoutPanel4);
+            // panel2: 筛选范围, 关键词, 匹配范围, 默认数量与单价系数
+            this.label5.Name = "label5";
+            this.label5.Text = "关键词:";
+            this.label5.AutoSize = true;
+            this.label5.Margin = new Padding(3, 6, 3, 0);
+            this.cbFilterRange.Name = "cbFilterRange";
+            this.cbFilterRange.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cbFilterRange.Items.AddRange(new object[] { "当前单位工程", "当前建设项目" });
+            this.cbFilterRange.SelectedIndex = 0;
+            this.cbFilterRange.Width = 100;
+            this.cbFilterRange.SelectedIndexChanged += new EventHandler(this.cbFilterRange_SelectedIndexChanged);
+            this.tbKeySearch.Name = "tbKeySearch";
+            this.tbKeySearch.Width = 160;
+            this.tbKeySearch.ContextMenuStrip = this.cmTextBox;
+            this.tbKeySearch.TextChanged += new EventHandler(this.tbKeySearch_TextChanged);
+            this.tbKeySearch.MouseUp += new MouseEventHandler(this.tbKeySearch_MouseUp);
+            this.tbKeySearch.GotFocus += new EventHandler(this.tbKeySearch_GotFocus);
+            this.cbMatchRange.Name = "cbMatchRange";
+            this.cbMatchRange.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cbMatchRange.Items.AddRange(new object[] { "名称", "单位", "单位+名称" });
+            this.cbMatchRange.SelectedIndex = 0;
+            this.cbMatchRange.Enabled = false;
+            this.cbMatchRange.Width = 90;
+            this.cbMatchRange.SelectedIndexChanged += new EventHandler(this.cbMatchRange_SelectedIndexChanged);
+            this.ckbAutoKeyword.Name = "ckbAutoKeyword";
+            this.ckbAutoKeyword.Text = "自动关键词";
+            this.ckbAutoKeyword.AutoSize = true;
+            this.ckbAutoKeyword.CheckedChanged += new EventHandler(this.ckbAutoKeyword_CheckedChanged);
+            this.ckbChangeDemc.Name = "ckbChangeDemc";
+            this.ckbChangeDemc.Text = "修改定额名称";
+            this.ckbChangeDemc.AutoSize = true;
+            this.label6.Name = "label6";
+            this.label6.Text = "默认数量:";
+            this.label6.AutoSize = true;
+            this.label6.Margin = new Padding(3, 6, 3, 0);
+            this.tbDefaultSl.Name = "tbDefaultSl";
+            this.tbDefaultSl.Text = "1";
+            this.tbDefaultSl.Width = 50;
+            this.tbDefaultSl.TextChanged += new EventHandler(this.tbDefaultSl_TextChanged);
+            this.tbDefaultSl.KeyDown += new KeyEventHandler(this.tbDefaultSl_KeyDown);
+            this.labelDJXS.Name = "labelDJXS";
+            this.labelDJXS.Text = "单价系数:";
+            this.labelDJXS.AutoSize = true;
+            this.labelDJXS.Margin = new Padding(3, 6, 3, 0);
+            this.tbDefaultDj.Name = "tbDefaultDj";
+            this.tbDefaultDj.Text = "1";
+            this.tbDefaultDj.Width = 50;
+            this.tbDefaultDj.TextChanged += new EventHandler(this.tbDefaultDj_TextChanged);
+            this.tbDefaultDj.KeyDown += new KeyEventHandler(this.tbDefaultDj_KeyDown);
+            this.label7.Name = "label7";
+            this.label7.AutoSize = true;
+            this.flowLayoutPanel2.Dock = DockStyle.Fill;
+            this.flowLayoutPanel2.Name = "flowLayoutPanel2";
+            this.flowLayoutPanel2.Controls.AddRange(new Control[] { this.cbFilterRange, this.label5, this.tbKeySearch, this.cbMatchRange, this.ckbAutoKeyword, this.ckbChangeDemc, this.label6, this.tbDefaultSl, this.labelDJXS, this.tbDefaultDj, this.label7 });
+            this.panel2.Dock = DockStyle.Top;
+            this.panel2.Height = 30;
+            this.panel2.Name = "panel2";
+            this.panel2.Controls.Add(this.flowLayoutPanel2);
+            // tlJgcl: the matched materials
+            this.treeListColumn1.Caption = "材料";
+            this.treeListColumn1.FieldName = "材料";
+            this.treeListColumn1.Name = "treeListColumn1";
+            this.treeListColumn1.Visible = true;
+            this.treeListColumn1.VisibleIndex = 0;
+            this.treeListColumn1.Width = 260;
+            this.treeListColumn2.Caption = "名称";
+            this.treeListColumn2.FieldName = "名称";
+            this.treeListColumn2.Name = "treeListColumn2";
+            this.treeListColumn3.Caption = "单位";
+            this.treeListColumn3.FieldName = "单位";
+            this.treeListColumn3.Name = "treeListColumn3";
+            this.treeListColumn4.Caption = "数量";
+            this.treeListColumn4.FieldName = "数量";
+            this.treeListColumn4.Name = "treeListColumn4";
+            this.tlJgcl.Columns.AddRange(new TreeListColumn[] { this.treeListColumn1, this.treeListColumn2, this.treeListColumn3, this.treeListColumn4 });
+            this.tlJgcl.Dock = DockStyle.Fill;
+            this.tlJgcl.Name = "tlJgcl";
+            this.tlJgcl.ContextMenuStrip = this.cmTree;
+            this.tlJgcl.GetNodeValue = this.OnGetNodeValue;
+            this.tlJgcl.SetNodeValue = this.OnSetNodeValue;
+            this.tlJgcl.FocusedNodeChanged += new FocusedNodeChangedEventHandler(this.tlJgcl_FocusedNodeChanged);
+            this.tlJgcl.DoubleClick += new EventHandler(this.tlJgcl_DoubleClick);
+            this.tlJgcl.NodeCellStyle += new GetCustomNodeCellStyleEventHandler(this.tlJgcl_NodeCellStyle);
+            // cmTree / cmTextBox
+            this.addContextMenuItem.Name = "addContextMenuItem";
+            this.addContextMenuItem.Text = "增加清单";
+            this.addContextMenuItem.Click += new EventHandler(this.btnAdd_Click);
+            this.甲供工料重新计算ToolStripMenuItem.Name = "甲供工料重新计算ToolStripMenuItem";
+            this.甲供工料重新计算ToolStripMenuItem.Text = "甲供工料重新计算";
+            this.甲供工料重新计算ToolStripMenuItem.Click += new EventHandler(this.甲供工料重新计算ToolStripMenuItem_Click);
+            this.当前工程ToolStripMenuItem.Name = "当前工程ToolStripMenuItem";
+            this.当前工程ToolStripMenuItem.Text = "当前工程";
+            this.当前工程ToolStripMenuItem.Click += new EventHandler(this.当前工程ToolStripMenuItem_Click);
+            this.cmTree.Name = "cmTree";
+            this.cmTree.Items.AddRange(new ToolStripItem[] { this.addContextMenuItem, this.甲供工料重新计算ToolStripMenuItem, this.当前工程ToolStripMenuItem });
+            this.清空关键词ToolStripMenuItem.Name = "清空关键词ToolStripMenuItem";
+            this.清空关键词ToolStripMenuItem.Text = "清空关键词";
+            this.清空关键词ToolStripMenuItem.Click += new EventHandler(this.清空关键词ToolStripMenuItem_Click);
+            this.cmTextBox.Name = "cmTextBox";
+            this.cmTextBox.Items.Add(this.清空关键词ToolStripMenuItem);
+            // tabControl2: 范筹材料 (the rations found), 主要材料, 清单计算
+            this.材料指引范筹材料控件1.Dock = DockStyle.Fill;
+            this.材料指引范筹材料控件1.Name = "材料指引范筹材料控件1";
+            this.tabPage3.Name = "tabPage3";
+            this.tabPage3.Text = "范筹材料";
+            this.tabPage3.Controls.Add(this.材料指引范筹材料控件1);
+            this.材料指引主要材料控件1.Name = "材料指引主要材料控件1";
+            this.材料指引清单计算控件1.Dock = DockStyle.Fill;
+            this.材料指引清单计算控件1.Name = "材料指引清单计算控件1";
+            this.tabPage4.Name = "tabPage4";
+            this.tabPage4.Text = "清单计算";
+            this.tabPage4.Controls.Add(this.材料指引清单计算控件1);
+            this.tabControl2.Dock = DockStyle.Fill;
+            this.tabControl2.Name = "tabControl2";
+            this.tabControl2.TabPages.Add(this.tabPage3);
+            this.tabControl2.TabPages.Add(this.材料指引主要材料控件1);
+            this.tabControl2.TabPages.Add(this.tabPage4);
+            this.tabControl2.SelectedIndexChanged += new EventHandler(this.tabControl2_SelectedIndexChanged);
+            this.材料指引主要材料控件2.Name = "材料指引主要材料控件2";
+            this.材料指引主要材料控件2.Text = "主要材料（工料机）";
+            this.tabControlZc.Dock = DockStyle.Fill;
+            this.tabControlZc.Name = "tabControlZc";
+            this.tabControlZc.TabPages.Add(this.材料指引主要材料控件2);
+            this.selectPanelUcGLJ.Dock = DockStyle.Fill;
+            this.selectPanelUcGLJ.Name = "selectPanelUcGLJ";
+            this.selectPanelUcGLJ.Controls.Add(this.tabControlZc);
+            this.splitContainerGlj.Dock = DockStyle.Fill;
+            this.splitContainerGlj.Name = "splitContainerGlj";
+            this.splitContainerGlj.Panel1.Controls.Add(this.tabControl2);
+            this.splitContainerGlj.Panel2.Controls.Add(this.selectPanelUcGLJ);
+            this.splitContainer2.Dock = DockStyle.Fill;
+            this.splitContainer2.Name = "splitContainer2";
+            this.splitContainer2.Orientation = Orientation.Horizontal;
+            this.splitContainer2.Panel1.Controls.Add(this.splitContainerGlj);
+            this.splitContainer2.SplitterMoving += new SplitterCancelEventHandler(this.splitContainer2_SplitterMoving);
+            this.splitContainer1.Dock = DockStyle.Fill;
+            this.splitContainer1.Name = "splitContainer1";
+            this.splitContainer1.Panel1.Controls.Add(this.tlJgcl);
+            this.splitContainer1.Panel2.Controls.Add(this.splitContainer2);
+            this.splitContainer1.SplitterMoving += new SplitterCancelEventHandler(this.splitContainer1_SplitterMoving);
+            this.pnlMainData.Dock = DockStyle.Fill;
+            this.pnlMainData.Name = "pnlMainData";
+            this.pnlMainData.Controls.Add(this.splitContainer1);
+            this.pnlData.Dock = DockStyle.Fill;
+            this.pnlData.Name = "pnlData";
+            this.pnlData.Controls.Add(this.pnlMainData);
+            this.pnlData.Controls.Add(this.panel2);
+            this.pnlData.Controls.Add(this.panel4);
+            this.pnlData.Controls.Add(this.panel1);
+            // pnlBotton: the buttons
+            Button[] buttons = { this.btnRefresh, this.btnAdd, this.btnPersonalAdd, this.btnReplace, this.btnReplaceZc, this.btnClBcDe, this.btnAutoAllocZycl, this.btnFS, this.btnSetting, this.btnGuideMode, this.button1 };
+            string[] buttonNames = { "btnRefresh", "btnAdd", "btnPersonalAdd", "btnReplace", "btnReplaceZc", "btnClBcDe", "btnAutoAllocZycl", "btnFS", "btnSetting", "btnGuideMode", "button1" };
+            string[] buttonTexts = { "刷新", "增加", "个人措施增加", "替换范筹", "替换主材", "计算编辑定额", "重新分配材料", "范筹", "设置", "指引模式", "关闭" };
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                buttons[i].Name = buttonNames[i];
+                buttons[i].Text = buttonTexts[i];
+                buttons[i].AutoSize = true;
+                buttons[i].ForeColor = this.GetBtnColor(true);
+            }
+            this.btnGuideMode.Visible = false;
+            this.btnRefresh.Click += new EventHandler(this.btnRefresh_Click);
+            this.btnAdd.Click += new EventHandler(this.btnAdd_Click);
+            this.btnPersonalAdd.Click += new EventHandler(this.btnPersonalAdd_Click);
+            this.btnReplace.Click += new EventHandler(this.btnReplace_Click);
+            this.btnReplaceZc.Click += new EventHandler(this.btnReplaceZc_Click);
+            this.btnClBcDe.Click += new EventHandler(this.btnClBcDe_Click);
+            this.btnAutoAllocZycl.Click += new EventHandler(this.btnAutoAllocZycl_Click);
+            this.btnFS.Click += new EventHandler(this.btnFS_Click);
+            this.btnSetting.Click += new EventHandler(this.btnSetting_Click);
+            this.button1.Click += (s, e) => this.Close();
+            this.ckbBcDeRG.Name = "ckbBcDeRG";
+            this.ckbBcDeRG.Text = "补充定额人工";
+            this.ckbBcDeRG.AutoSize = true;
+            this.ckbBcDeRG.CheckedChanged += new EventHandler(this.ckbBcDeRG_CheckedChanged);
+            this.ckbNextQd.Name = "ckbNextQd";
+            this.ckbNextQd.Text = "增加后下移";
+            this.ckbNextQd.AutoSize = true;
+            this.flowLayoutPanel3.Dock = DockStyle.Fill;
+            this.flowLayoutPanel3.Name = "flowLayoutPanel3";
+            this.flowLayoutPanel3.Controls.AddRange(buttons);
+            this.flowLayoutPanel3.Controls.Add(this.ckbBcDeRG);
+            this.flowLayoutPanel3.Controls.Add(this.ckbNextQd);
+            this.pnlBotton.Dock = DockStyle.Bottom;
+            this.pnlBotton.Height = 36;
+            this.pnlBotton.Name = "pnlBotton";
+            this.pnlBotton.Controls.Add(this.flowLayoutPanel3);
+            // 材料指引窗口
+            this.ClientSize = new Size(1000, 600);
+            this.Controls.Add(this.pnlData);
+            this.Controls.Add(this.pnlBotton);
+            this.Name = "材料指引窗口";
+            this.Text = "材料指引";
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Shown += new EventHandler(this.材料指引窗口_Shown);
+            this.FormClosed += new FormClosedEventHandler(this.材料指引窗口_FormClosed);
+            this.ResumeLayout(false);
+        }
     }
 }
