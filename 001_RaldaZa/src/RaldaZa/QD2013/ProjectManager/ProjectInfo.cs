@@ -88,5 +88,29 @@ namespace RaldaZa.QD2013.ProjectManager
         /// 项目标识（存入自定义定额库的子目所属项目，见 RationNavigationManager.InsertRations）
         /// </summary>
         public string ProjectUID { get; set; } = string.Empty;
+
+        /// <summary>选择模版新建控件's 编号 of the file (its column Bs); empty unless set.</summary>
+        public string Bs { get; set; }
+
+        /// <summary>选择模版新建控件's 路径: the file's full path (FilePath).</summary>
+        public string DocPath
+        {
+            get { return FilePath; }
+            set { FilePath = value; }
+        }
+
+        /// <summary>选择模版新建控件's 修改时间 (LastWriteTime).</summary>
+        public DateTime LastModifyTime
+        {
+            get { return LastWriteTime; }
+            set { LastWriteTime = value; }
+        }
+
+        /// <summary>选择模版新建控件's 计价类型 (PriceModel).</summary>
+        public string Jjlx
+        {
+            get { return PriceModel; }
+            set { PriceModel = value; }
+        }
     }
 }
