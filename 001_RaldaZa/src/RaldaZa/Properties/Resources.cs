@@ -49,5 +49,23 @@ namespace RaldaZa.Properties
         {
             get { return Image("collapsenodes"); }
         }
+
+        /// <summary>
+        /// The conversion windows' icon; none when the build does not hold it.
+        /// </summary>
+        internal static System.Drawing.Icon 计价
+        {
+            get
+            {
+                try
+                {
+                    return ResourceManager.GetObject("计价") as System.Drawing.Icon;
+                }
+                catch (System.Resources.MissingManifestResourceException)
+                {
+                    return null;
+                }
+            }
+        }
     }
 }

@@ -240,5 +240,14 @@ namespace RaldaZa.UIControl
             foreach (System.Windows.Forms.Control c in panel.Controls)
                 c.Visible = !(c is System.Windows.Forms.CheckBox) || ((System.Windows.Forms.CheckBox)c).Checked;
         }
+
+        /// <summary>
+        /// 刷新人工机械费调整: a ration's 人工调系 and 机械调系 take its unit-price conversion's 人工费 and 机械费 coefficients.
+        /// </summary>
+        public static void CalculateRgJxfFromRationXmItem(RaldaZa.QD2013.Model.XmItem xm)
+        {
+            xm.RgdxXs = xm.Deds_2;
+            xm.JxdxXs = xm.Deds_3;
+        }
     }
 }

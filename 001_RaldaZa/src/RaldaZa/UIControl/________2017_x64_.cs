@@ -298,6 +298,38 @@ namespace RaldaZa.UIControl
         public object NewValue { get { return Value; } set { Value = value; } }
 
         /// <summary>
+        /// A value set on an element's cell by code (not from a node the user edited): the element, the column and the value.
+        /// </summary>
+        public SetNodeValueEventArgs(RaldaZa.QD2013.Model.Element element, TreeListColumn column, object val)
+            : base(null, column)
+        {
+            this._element = element;
+            this.Value = val;
+        }
+
+        private RaldaZa.QD2013.Model.Element _element;
+
+        /// <summary>
+        /// The element of the cell (the node's), its value before (oldVal) and the library items picked for it.
+        /// </summary>
+        public RaldaZa.QD2013.Model.Element element
+        {
+            get { return _element ?? (Node == null ? null : Node.Tag as RaldaZa.QD2013.Model.Element); }
+        }
+
+        public object oldVal { get; set; }
+
+        public SelectArgs selectArgs { get; } = new SelectArgs();
+
+        /// <summary>
+        /// The items picked from a library for a cell (none when the value was typed).
+        /// </summary>
+        public class SelectArgs
+        {
+            public object[] selectedObjs = new object[0];
+        }
+
+        /// <summary>
         /// 将值写入节点的该列单元格
         /// </summary>
         public void SetValue(object value)

@@ -1689,6 +1689,165 @@ namespace RaldaZa.UIControl
         {
             get { return _repItemMemoEditForNameContent5Red ?? (_repItemMemoEditForNameContent5Red = new DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit()); }
         }
+
+        /// <summary>
+        /// The nodes are built again from the data source (expanded when asked).
+        /// </summary>
+        public void RebindTree_Dev(bool expandAll)
+        {
+            this.RefreshDataSource();
+            if (expandAll)
+                this.ExpandAll();
+        }
+
+        /// <summary>
+        /// Callbacks a form's band helper (BasicHsBandHelper) registers: a derived cell's value, whether a cell is read
+        /// only, an edit's extension (true: the value is not taken), and before/after export and after saving.
+        /// </summary>
+        [Browsable(false)]
+        public Func<RaldaZa.QD2013.Model.Element, string, object, TreeCellState, object> GetNodeValueExtand { get; set; }
+
+        [Browsable(false)]
+        public Func<RaldaZa.QD2013.Model.Element, string, bool> FireCustomReadOnly { get; set; }
+
+        [Browsable(false)]
+        public Func<RaldaZa.QD2013.NodeValueChangeExtandEventArgs, bool> DoUserSetNodeValue { get; set; }
+
+        [Browsable(false)]
+        public Action DoExportBefore { get; set; }
+
+        [Browsable(false)]
+        public Action DoExportAfter { get; set; }
+
+        [Browsable(false)]
+        public Action DoSaveAfter { get; set; }
+
+        /// <summary>
+        /// The table's cells are editable or all read only.
+        /// </summary>
+        public void SetEditState(bool isReadOnly)
+        {
+            this.OptionsBehavior.Editable = !isReadOnly;
+        }
+
+        /// <summary>
+        /// The item of the table's first row (null when it shows no item).
+        /// </summary>
+        [Browsable(false)]
+        public RaldaZa.QD2013.Model.XmItem TopBaseXmItem
+        {
+            get { return this.Nodes.Count == 0 ? null : this.Nodes[0].Tag as RaldaZa.QD2013.Model.XmItem; }
+        }
+
+        private ElementDataController _elementDataController;
+
+        [Browsable(false)]
+        public ElementDataController ElementDataController
+        {
+            get { return _elementDataController ?? (_elementDataController = new ElementDataController()); }
+        }
+
+        /// <summary>
+        /// The element's node when its number cell is being typed (a new or changed row); null otherwise.
+        /// </summary>
+        public TreeListNode NewModifyNewNode(object element)
+        {
+            TreeListNode node = FindNodeByElementID(element);
+            if (node == null || XMBHColumn == null)
+                return null;
+            return (node.GetValue(XMBHColumn) + "") == TreeCellState.EditValueModufy.ToString() ? node : null;
+        }
+
+        /// <summary>
+        /// The nodes of the elements of the number.
+        /// </summary>
+        public List<TreeListNode> GetNodesByElementID(string bh)
+        {
+            return this.AllNodes().Where(node => node.Tag is RaldaZa.QD2013.Model.Element && ((RaldaZa.QD2013.Model.Element)node.Tag).BH == bh).ToList();
+        }
+
+        /// <summary>
+        /// The number (XMBH) and the audit-data (JKDATA) columns; null when the table has none.
+        /// </summary>
+        [Browsable(false)]
+        public TreeListColumn XMBHColumn
+        {
+            get { return this.Columns.ColumnByFieldName("XMBH"); }
+        }
+
+        [Browsable(false)]
+        public TreeListColumn JKDATAColumn
+        {
+            get { return this.Columns.ColumnByFieldName("JKDATA"); }
+        }
+
+        /// <summary>
+        /// The node's audit-data cell is drawn anew.
+        /// </summary>
+        public void DrawSJJKCell(TreeListNode node)
+        {
+            if (node != null)
+                this.InvalidateNode(node);
+        }
+
+        /// <summary>
+        /// The elements of the child rows of the rows whose element has the number.
+        /// </summary>
+        public List<RaldaZa.QD2013.Model.Element> GetChildsByParentBh(string bh)
+        {
+            return GetNodesByElementID(bh).SelectMany(node => node.Nodes.Cast<TreeListNode>()).Select(node => node.Tag as RaldaZa.QD2013.Model.Element).Where(element => element != null).ToList();
+        }
+
+        /// <summary>
+        /// The rows are shown anew from the data.
+        /// </summary>
+        public void RefreshShow()
+        {
+            this.RefreshDataSource();
+        }
+
+        /// <summary>
+        /// A row of the element under the parent row, after the row given (first when none is).
+        /// </summary>
+        public TreeListNode InsertNode(RaldaZa.QD2013.Model.Element element, TreeListNode parentNode, TreeListNode prevNode)
+        {
+            TreeListNode node = this.AppendNode(null, parentNode, element);
+            this.SetNodeIndex(node, prevNode == null || prevNode.ParentNode != parentNode ? 0 : this.GetNodeIndex(prevNode) + 1);
+            return node;
+        }
+
+        /// <summary>
+        /// Rows of the elements under the parent row (the row of the parent's number), in their order: the first of
+        /// them (null when there is none).
+        /// </summary>
+        public TreeListNode InsertNode(string parentBh, TreeListNode parentNode, object data, List<RaldaZa.QD2013.Model.Element> elements)
+        {
+            TreeListNode first = null;
+            foreach (RaldaZa.QD2013.Model.Element element in elements)
+            {
+                TreeListNode node = this.AppendNode(data, parentNode, element);
+                if (first == null)
+                    first = node;
+            }
+            return first;
+        }
+
+        /// <summary>
+        /// A value set on an element's cell by code: the table's set handler takes it (as a user's edit); when it is
+        /// taken the record the factory makes is the edit's undo record. True when the value was taken.
+        /// </summary>
+        public bool SetElementNodeValue(TreeListNode node, SetNodeValueEventArgs e, object selectArgs, RaldaZa.QD2013.Model.Element element, Func<RaldaZa.QD2013.Model.IMemento> memento)
+        {
+            if (SetNodeValue != null)
+                SetNodeValue(this, e);
+            if (!e.BestValue)
+                return false;
+            if (node != null)
+                node.SetValue(e.Column, e.Value);
+            if (memento != null)
+                memento();
+            return true;
+        }
     }
 
     /// <summary>

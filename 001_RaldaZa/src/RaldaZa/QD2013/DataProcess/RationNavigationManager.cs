@@ -1888,6 +1888,96 @@ namespace RaldaZa.QD2013.DataProcess
         {
             get { return _detail ?? (_detail = new RationDetail()); }
         }
+
+        /// <summary>
+        /// The relation id of the ration a conversion dialog last loaded (ClientApi).
+        /// </summary>
+        public string RationRelationGuid
+        {
+            get { return ClientApi.DeCustomRenationGuid; }
+        }
+
+        /// <summary>
+        /// The lines kept for the ration of the relation id (rationName names the dialog: Single, Multi).
+        /// </summary>
+        public List<HLItem> GetHlItems(string rationRelationGuid, string rationName)
+        {
+            return ClientApi.GetHlItems(rationRelationGuid);
+        }
+
+        /// <summary>
+        /// 按编号从本地定额库取定额 (key names the data asked: com.cx.dedj, a ration's unit price): one line of a new
+        /// relation id carrying the ration (code, name, unit, base price, coefficients 1) as "dedetail"; null when the
+        /// library holds no ration of that code.
+        /// </summary>
+        public LoadDataFromServerResult TryLoadWenJianToList(string key, string bh)
+        {
+            RationData ration = GetFirstRationData(bh);
+            if (ration == null)
+                return null;
+            double dj;
+            double.TryParse(ration.RationSingleJg, out dj);
+            XmItem dedetail = new XmItem { BH = ration.RationBh, MC = ration.RationMc, DW = ration.RationUnit, DJ = dj, DeName = ration.RationMc, DeDw = ration.RationUnit, Deds_2 = 1, Deds_3 = 1 };
+            HLItem line = new HLItem { BH = ration.RationBh, MC = ration.RationMc, DW = ration.RationUnit, DJ = dj, SL = 1 };
+            line.HLId = System.Guid.NewGuid().ToString();
+            line.XmMetadata[key == "com.cx.dedj" ? "dedetail" : key] = dedetail;
+            return new LoadDataFromServerResult { DataContent = new List<HLItem> { line } };
+        }
+
+        /// <summary>
+        /// 重新计算定额记录: the price of the ration of the relation id as its kept lines give it (quantity × price).
+        /// </summary>
+        public double CalRationRecordDbItem(string rationRelationGuid)
+        {
+            return GetHlItems(rationRelationGuid, null).Sum(line => line.SL * line.DJ);
+        }
+
+        /// <summary>
+        /// The order number a new custom ration takes: the custom library's next sort number.
+        /// </summary>
+        public XmItem GetCustomerDeIdOrder()
+        {
+            return new XmItem { Id_Order = (GetMaxSortId() + 1).ToString() };
+        }
+
+        /// <summary>
+        /// The ration a conversion of the relation id works on: the ration carried by its kept line ("dedetail"); with
+        /// an item given, that item when it is of the relation id.
+        /// </summary>
+        public object GetXmItemByDedetailXmItem(string rationRelationGuid, XmItem xm)
+        {
+            return xm != null && xm.RationRelationGuid == rationRelationGuid ? xm : null;
+        }
+
+        public object GetXmItem(string rationRelationGuid)
+        {
+            return GetHlItems(rationRelationGuid, null).Select(line => line.GetXmByMetadataKey("dedetail")).FirstOrDefault(xm => xm != null);
+        }
+
+        /// <summary>
+        /// The conversions of the rations of one code: one for the ration of the relation id with that code (none when
+        /// it has another code or none is kept).
+        /// </summary>
+        public List<RaldaZa.QD2013.QDBusiness.CrHsItem> GetCrHsItemsByUniqueDe(string rationRelationGuid, string bh, bool withSelf)
+        {
+            XmItem xm = GetXmItem(rationRelationGuid) as XmItem;
+            var list = new List<RaldaZa.QD2013.QDBusiness.CrHsItem>();
+            if (withSelf && xm != null && xm.BH == bh)
+                list.Add(new RaldaZa.QD2013.QDBusiness.CrHsItem { Bh = bh, Mc = xm.MC, RationRelationGuid = rationRelationGuid });
+            return list;
+        }
+
+        /// <summary>
+        /// Raised when conversions changed the values of the rations they work on.
+        /// </summary>
+        public event Action<List<RaldaZa.QD2013.QDBusiness.CrHsItem>> CurXmValueChanged;
+
+        public void OnCurXmValueChanged(List<RaldaZa.QD2013.QDBusiness.CrHsItem> list)
+        {
+            var handler = CurXmValueChanged;
+            if (handler != null)
+                handler(list);
+        }
     }
 
     /// <summary>

@@ -141,15 +141,15 @@ namespace RaldaZa.QD2013.HsUI
         {
             // Returning true stops the edit and leaves the value unchanged. Every path here
             // returns false or defers to the form.
-            if (e.element.ElementType == ElementType.LX_GLJ)
+            if (e.Element.ElementType == ElementType.LX_GLJ)
             {
-                if (e.fieldname == "xdgclbh")
+                if (e.FieldName == "xdgclbh")
                 {
-                    HLItem hlItem = (HLItem)e.element;
+                    HLItem hlItem = (HLItem)e.Element;
                     string oldLb = hlItem.XDGCLBH;
                     // The new code is stored before UpdateMaterialKind runs, because that method
                     // reads the current XDGCLBH and compares it with oldLb.
-                    hlItem.XDGCLBH = e.val;
+                    hlItem.XDGCLBH = (string)e.Value;
                     try
                     {
                         this.UpdateMaterialKind(hlItem, oldLb);
@@ -163,13 +163,13 @@ namespace RaldaZa.QD2013.HsUI
                         throw ex;
                     }
                 }
-                else if (e.fieldname == "bh")
+                else if (e.FieldName == "bh")
                 {
                     // The current BH is passed as the old-code argument.
-                    this.UpdateMaterialKind((HLItem)e.element, ((HLItem)e.element).BH);
+                    this.UpdateMaterialKind((HLItem)e.Element, ((HLItem)e.Element).BH);
                     return false;
                 }
-                else if (e.fieldname == "xmdj")
+                else if (e.FieldName == "xmdj")
                 {
                     // Unit-price edits refresh from the top item, then still go through the form's
                     // handler.
@@ -232,20 +232,20 @@ namespace RaldaZa.QD2013.HsUI
                     {
                         // Snapshot of the bill item, taken before its material list changes.
                         BasicHsForm.SetElementMemento(GlobalObject.CurFile.unRepeatedHLList, xm, null);
-                        var item = xm.GcClList.Where(x => x.BH == oldBh).FirstOrDefault();
+                        var item = xm.GcClItems.Where(x => x.BH == oldBh).FirstOrDefault();
                         if (item == null)
                         {
                             // IndexOf finds mat only when this same object is already in the list.
                             // Otherwise it is appended. The one mat instance is inserted into
                             // every bill item lacking it, so those entries share state.
-                            int index = xm.GcClList.IndexOf(mat);
+                            int index = xm.GcClItems.IndexOf(mat);
                             if (index < 0)
-                                index = xm.GcClList.Count;
+                                index = xm.GcClItems.Count;
                             mat.SL = 0;
                             // The backup records the insert position, so it is taken before the
                             // insert.
                             this._from.SaveBackupToExec(mat, index);
-                            xm.GcClList.Insert(index, mat);
+                            xm.GcClItems.Insert(index, mat);
 
                             mat.SYDWMC = string.Empty;
                             mat.GCLMXS.Clear();
@@ -297,7 +297,7 @@ namespace RaldaZa.QD2013.HsUI
             // Field names are case-sensitive. A missing column yields null.
             TreeListColumn column = _treeList.Columns.ColumnByFieldName(fieldname);
             if (column != null)
-                return _treeList.GetNodeValue(this._treeList.FindNodeByElementID(element), column);
+                return ((DevExpress.XtraTreeList.TreeList)_treeList).GetNodeValue(this._treeList.FindNodeByElementID(element), column);
             return null;
         }
 
@@ -318,7 +318,7 @@ namespace RaldaZa.QD2013.HsUI
 
                 // A factory is passed instead of a snapshot, so the grid decides when the memento
                 // is created.
-                ret = _treeList.SetNodeValue(treeListNode, e, null, element,
+                ret = _treeList.SetElementNodeValue(treeListNode, e, null, element,
                     () => this._from.CreateMementoFromCurFileElement(element));
             }
             return ret;
@@ -360,7 +360,7 @@ namespace RaldaZa.QD2013.HsUI
                             CommonJournal journal = new CommonJournal(null);
                             journal.Append(JournalType.OperatingResultWarring, "\"编号修改\"失败.", "原因应该是根据套用信息表的约束条件均无法确定符合约束条件的清单或定额项");
                             journal.ShowAndStore2TempFile("\"编号修改\"失败报告");
-                            e.ret = false;
+                            e.BestValue = false;
                             return;
                         }
                         else
@@ -371,7 +371,7 @@ namespace RaldaZa.QD2013.HsUI
                             // is rejected.
                             if (!this._from.InsertItemFromQlq(e.element, "1", elementList, true, false))
                             {
-                                e.ret = false;
+                                e.BestValue = false;
                                 return;
                             }
                             // A quota-material row keeps its own object. Fields are copied from
@@ -379,13 +379,13 @@ namespace RaldaZa.QD2013.HsUI
                             // write the number itself.
                             if (elementValue.ElementType == ElementType.LX_DE_GLJ)
                             {
-                                e.ret = false;
+                                e.BestValue = false;
                                 List<TreeListNode> nodelist = this._treeList.GetNodesByElementID(elementValue.BH);
                                 foreach (TreeListNode item in nodelist)
                                 {
                                     this._treeList.DeleteNode(item);
                                 }
-                                elementList[0].DW = ((DeHlItem)elementValue).DEGCLDW;
+                                ((HLItem)elementList[0]).DW = ((DeHlItem)elementValue).DEGCLDW;
 
                                 elementValue.ElementType = ElementType.LX_GLJ;
 
@@ -490,11 +490,11 @@ namespace RaldaZa.QD2013.HsUI
                         RaldaZa.QD2013.Model.IMemento upObj = null;
                         HLItem hl = exElement as HLItem;
                         this._from.SetMementoCounterFun(ref upObj, null, delegate() { return this._from.CreateMementoFromCurFileElement(hl); });
-                        MenueHelper.MarterialModifyNameAction(hl, e.val.ToString());
+                        MenueHelper.MarterialModifyNameAction(hl, e.Val.ToString());
                         return;
                     }
                 }
-                this._from.ClientResplay(e.element, e.column.FieldName, e.oldVal, e.val);
+                this._from.ClientResplay(e.element, e.column.FieldName, e.oldVal, e.Val);
                 return;
             }
             this._from.BaseDoSetNodeValue(sender, e);
@@ -525,6 +525,14 @@ namespace RaldaZa.QD2013.HsUI
             }
             // The grid is refreshed even when no current bill item exists.
             this._treeList.RefreshShow();
+        }
+
+        /// <summary>
+        /// Whether the element's cell of the field is read only: a line's derived cells ("_b_", "_c_" fields) are.
+        /// </summary>
+        public bool FireCustomReadOnly(Element element, string fieldname)
+        {
+            return fieldname != null && (fieldname.IndexOf("_b_") > 0 || fieldname.IndexOf("_c_") > 0);
         }
     }
 }

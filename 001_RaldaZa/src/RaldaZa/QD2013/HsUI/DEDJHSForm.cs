@@ -226,15 +226,15 @@ namespace RaldaZa.QD2013.HsUI
         /// </summary>
         private void RefreshData()
         {
-            edtDEBH_1.Text = CurXmItem.DeBh;
-            LoadDexInfoByBh(CurXmItem.DeBh);
+            edtDEBH_1.Text = CurXmItem.BH;
+            LoadDexInfoByBh(CurXmItem.BH);
             edtXS_1.Text = CurXmItem.Deds.ToString();
             edtXS_1.Refresh();
             cboOp_1.Text = CurXmItem.dedj_mark;
             cboOp_1.Refresh();
 
-            edtDEBH_2.Text = CurXmItem.DeBh;
-            LoadDexInfoByBh(CurXmItem.DeBh);
+            edtDEBH_2.Text = CurXmItem.BH;
+            LoadDexInfoByBh(CurXmItem.BH);
             edtDEBH_2.Refresh();
             edtXS_2.Text = CurXmItem.Deds.ToString();
             edtXS_2.Refresh();
@@ -281,10 +281,10 @@ namespace RaldaZa.QD2013.HsUI
                     edtDEMC_2.Text = dex.DeName;
                     edtDEDW_1.Text = dex.DeDw;
                     edtDEDW_2.Text = dex.DeDw;
-                    edtDEDJ_1.Text = dex.DeDj.ToString();
-                    edtDEDJ_2.Text = dex.DeDj.ToString();
-                    edtDEBH_1.Text = dex.DeBh;
-                    edtDEBH_2.Text = dex.DeBh;
+                    edtDEDJ_1.Text = dex.DJ.ToString();
+                    edtDEDJ_2.Text = dex.DJ.ToString();
+                    edtDEBH_1.Text = dex.BH;
+                    edtDEBH_2.Text = dex.BH;
                     // The loaded items are attached to the current document under the page
                     // "<LargeDocumentId>_@Single". This is a different id from the one ListHlItems
                     // refreshes.
@@ -1114,7 +1114,7 @@ namespace RaldaZa.QD2013.HsUI
             this.Controls.Add(this.ultraPanel5);
             this.Font = new System.Drawing.Font("宋体", 10.5F);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-            this.Icon = global::RaldaZa.QD2013.Properties.Resources.计价;
+            this.Icon = global::RaldaZa.Properties.Resources.计价;
             this.Margin = new System.Windows.Forms.Padding(2);
             this.Name = "DedjhsForm";
             this.ShowInTaskbar = false;
@@ -1154,5 +1154,80 @@ namespace RaldaZa.QD2013.HsUI
         RadioButton rdoRG;
         RadioButton rdoCL;
         private CheckBox cbIsForJcSl;
+
+        /// <summary>
+        /// 人工费、机械费附加调整 (no box of the dialog sets them: 0) and a ration price typed in place of the library's
+        /// (none); DeDj and the radio captions read them.
+        /// </summary>
+        private double plusvalue1 = 0;
+        private double plusvalue2 = 0;
+        private XmItem XgDeDj = null;
+
+        /// <summary>
+        /// Whether the conversion is kept as the ration's own content only (the ration's coefficients are then not
+        /// written back by the document); the dialog has no box for it.
+        /// </summary>
+        private bool isContentHsDe = false;
+
+        /// <summary>
+        /// The conversion item DeDj writes the coefficients to.
+        /// </summary>
+        public CrHsItem CrHsItem { get; set; } = new CrHsItem();
+
+        /// <summary>
+        /// The conversion the dialog gave on OK: the ration of row 2 (code, name, unit, price) with the coefficients
+        /// (Deds_2 人工费, Deds_3 机械费) and operator; null until OK.
+        /// </summary>
+        public XmItem Deda { get; private set; }
+
+        /// <summary>
+        /// The dialog's ration (row 2: code, name, unit, price) into item, which becomes Deda.
+        /// </summary>
+        private void GetDedo(XmItem item)
+        {
+            double dj;
+            item.BH = edtDEBH_2.Text;
+            item.MC = edtDEMC_2.Text;
+            item.DW = edtDEDW_2.Text;
+            item.DJ = double.TryParse(edtDEDJ_2.Text, out dj) ? dj : 0;
+            this.Deda = item;
+        }
+
+        /// <summary>
+        /// The dialog's key (RationName) and the relation id of the ration it converts: the ration's Guid (given one
+        /// when it has none); null without a ration.
+        /// </summary>
+        private void GetDeClType(out string rationName, out string rationRelationGuid)
+        {
+            rationName = this.RationName;
+            rationRelationGuid = null;
+            if (CurXmItem != null)
+            {
+                if (string.IsNullOrEmpty(CurXmItem.Guid))
+                    CurXmItem.Guid = Guid.NewGuid().ToString();
+                rationRelationGuid = CurXmItem.Guid;
+            }
+        }
+
+        /// <summary>
+        /// The coefficients typed (Xs1 人工费, Xs2 机械费) and the operator (Opr) into the item; HsLog names them.
+        /// </summary>
+        private void ApplyAllValue(XmItem item)
+        {
+            item.Deds = Xs1;
+            item.Deds_2 = Xs1;
+            item.Deds_3 = Xs2;
+            item.dedj_mark = Opr.ToString();
+            this.HsLog = Lb + " 人工费" + Opr + Xs1 + " 机械费" + Opr + Xs2;
+        }
+
+        /// <summary>
+        /// The conversion item's coefficient (Xs) is row 1's; its log names the conversion.
+        /// </summary>
+        private void ApplyAllValue(CrHsItem item)
+        {
+            item.Xs = Xs1;
+            item.DeHsLog = Lb + "(" + Xs1 + "," + Xs2 + ")";
+        }
 	}
 }

@@ -373,7 +373,7 @@ namespace RaldaZa.QD2013.HsUI
 
                                     if (xm.RationName == "人工机械费" || xm.RationName == "建筑工程" || xm.RationName == "安装工程")
                                     {
-                                        TreeListUtil.CalculateRgJxfFromRationXmItem(xm); //刷新人工机械费调整,同步回文件定额内的人工机械费调整
+                                        TreeListUtils.CalculateRgJxfFromRationXmItem(xm); //刷新人工机械费调整,同步回文件定额内的人工机械费调整
                                     }
                                     document.ReanalyzationPriceMachineFee(xm);//重新分析单价机械费，并同步回文件定额内的单价机械费
                                     
@@ -483,6 +483,7 @@ namespace RaldaZa.QD2013.HsUI
             this.panelDx = new System.Windows.Forms.Panel();
             this.panelOnly = new System.Windows.Forms.Panel();
             this.ultraPanel1 = new System.Windows.Forms.Panel();
+            this.movableGlassTitleBar1 = new RaldaZa.QD2013.HsUI.MovableGlassTitleBar();
             this.panel1.SuspendLayout();
             this.pnlButton.SuspendLayout();
             this.panelDx.SuspendLayout();
@@ -584,6 +585,7 @@ namespace RaldaZa.QD2013.HsUI
             // ultraPanel1
             // 
             this.ultraPanel1.BackColor = System.Drawing.Color.Transparent;
+            this.ultraPanel1.Controls.Add(this.movableGlassTitleBar1);
             this.ultraPanel1.Dock = System.Windows.Forms.DockStyle.Top;
             this.ultraPanel1.Location = new System.Drawing.Point(0, 0);
             this.ultraPanel1.Margin = new System.Windows.Forms.Padding(4);
@@ -598,7 +600,7 @@ namespace RaldaZa.QD2013.HsUI
             this.ClientSize = new System.Drawing.Size(329, 172);
             this.Controls.Add(this.pnlButton);
             this.Controls.Add(this.ultraPanel1);
-            this.Icon = global::RaldaZa.QD2013.Properties.Resources.计价;
+            this.Icon = global::RaldaZa.Properties.Resources.计价;
             this.Margin = new System.Windows.Forms.Padding(2);
             this.Name = "DedjhsForm2";
             this.ShowInTaskbar = false;
@@ -620,5 +622,34 @@ namespace RaldaZa.QD2013.HsUI
 		/// its coefficients directly.
 		/// </summary>
 		private XmItem m_dex = new XmItem();
+
+        /// <summary>
+        /// The conversion's log (DoAction), the ration before and after a re-analysis, and the dialog's title bar.
+        /// </summary>
+        public string HsLog;
+        private XmItem _methodXmItemDst;
+        private XmItem _methodXmItemEnd;
+        private MovableGlassTitleBar movableGlassTitleBar1;
+
+        private MovableGlassTitleBar CapBar1
+        {
+            get { return movableGlassTitleBar1; }
+        }
+
+        /// <summary>
+        /// 定额换算类型: the dialog's action (定额单价换算).
+        /// </summary>
+        private string GetDeHsType()
+        {
+            return this.ActionName;
+        }
+
+        /// <summary>
+        /// How the ration's price was worked out before the re-analysis: from its own analysis once one ran.
+        /// </summary>
+        private MethodEnum GetMethodState()
+        {
+            return _methodXmItemDst == null ? MethodEnum.De : MethodEnum.DeCustom;
+        }
     }
 }

@@ -2148,5 +2148,137 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public ProjectTdt ProjectTdt { get; } = new ProjectTdt();
+
+        private string _documentId;
+
+        /// <summary>
+        /// The document's id while the program runs (the conversion dialogs' pages are named after it); LargeDocumentId
+        /// names the document by its file (the id when it has none).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string DocumentId
+        {
+            get { return _documentId ?? (_documentId = System.Guid.NewGuid().ToString()); }
+        }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public string LargeDocumentId
+        {
+            get { return string.IsNullOrEmpty(this.FileName) ? this.DocumentId : this.FileName; }
+        }
+
+        [NonSerialized]
+        private Dictionary<string, List<HLItem>> _pageHlItems;
+
+        /// <summary>
+        /// The ration lines a conversion dialog loaded, kept with the document under the dialog's page.
+        /// </summary>
+        public void AddHlItems(List<HLItem> list, RaldaZa.QD2013.DataProcess.PageInfo page)
+        {
+            if (_pageHlItems == null)
+                _pageHlItems = new Dictionary<string, List<HLItem>>();
+            _pageHlItems[page.tabId ?? ""] = list;
+        }
+
+        /// <summary>
+        /// The ration of the conversion's relation id keeps the conversion's coefficients and operator (Deds, Deds_2 人工,
+        /// Deds_3 机械, dedj_mark), which the unit-price dialog shows the next time.
+        /// </summary>
+        public void SetContentHsDeForAllValues(XmItem item, XmItem deda)
+        {
+            XmItem ration = item == null || deda == null ? null : this.FindElementById(item.RationRelationGuid);
+            if (ration == null)
+                return;
+            ration.Deds = deda.Deds;
+            ration.Deds_2 = deda.Deds_2;
+            ration.Deds_3 = deda.Deds_3;
+            ration.dedj_mark = deda.dedj_mark;
+        }
+
+        /// <summary>
+        /// 统一定额人工费、材料费和机械费: the conversion takes the coefficient.
+        /// </summary>
+        public static void UpdateDeMc(RaldaZa.QD2013.QDBusiness.CrHsItem item, double xs)
+        {
+            item.Xs = xs;
+        }
+
+        /// <summary>
+        /// The conversion's log with the step added: the kind, the errata (when any) and the value before → after.
+        /// </summary>
+        public static string ApplyDeHslogByDeKw(string log, string dedesc, string deKw, string oldValue, string newValue)
+        {
+            string step = dedesc + (string.IsNullOrEmpty(deKw) ? "" : "(" + deKw + ")") + " " + oldValue + (oldValue == newValue ? "" : "→" + newValue);
+            return (log ?? "") + step;
+        }
+
+        /// <summary>
+        /// The ration of the conversion's relation id takes the conversion's 人工费/机械费 coefficients when its price
+        /// comes from its own analysis (DeCustom) or the change is forced.
+        /// </summary>
+        public void ChangeMethodUpdate(RaldaZa.QD2013.QDBusiness.MethodEnum state, RaldaZa.QD2013.QDBusiness.CrHsItem item, RaldaZa.QD2013.QDBusiness.MethodEnum method, bool force)
+        {
+            XmItem ration = this.FindElementById(item.RationRelationGuid);
+            if (ration == null || (!force && state == method))
+                return;
+            ration.Deds_2 = Convert.ToDouble(item.PropertyMath.XmrgfPropValue ?? ration.Deds_2);
+            ration.Deds_3 = Convert.ToDouble(item.PropertyMath.XmjxfPropValue ?? ration.Deds_3);
+        }
+
+        /// <summary>
+        /// The ration selected for the conversion (its code), kept by the unit-price dialog's caller; an empty one when
+        /// none is.
+        /// </summary>
+        [NonSerialized]
+        private RaldaZa.QD2013.QDBusiness.CrHsItem _selectedDeInfo;
+
+        public RaldaZa.QD2013.QDBusiness.CrHsItem GetSelectedDeInfo()
+        {
+            return _selectedDeInfo ?? new RaldaZa.QD2013.QDBusiness.CrHsItem();
+        }
+
+        /// <summary>
+        /// 重新分析单价机械费: the project's ration of the item's id takes the item's 人工 and 机械 adjustments.
+        /// </summary>
+        public void ReanalyzationPriceMachineFee(XmItem xm)
+        {
+            XmItem ration = this.FindElementById(xm.RationRelationGuid ?? xm.Guid);
+            if (ration == null || ration == xm)
+                return;
+            ration.RgdxXs = xm.RgdxXs;
+            ration.JxdxXs = xm.JxdxXs;
+        }
+
+        /// <summary>
+        /// 重新计算: the element (its bill item for a line) is marked not calculated, so the next calculation takes it.
+        /// </summary>
+        public void RecalculateCost(Element element)
+        {
+            HLItem hl = element as HLItem;
+            XmItem xm = hl != null ? hl.GetXmItem() : element as XmItem;
+            if (xm != null)
+                xm.RealValue();
+            this.SetCalcState(false);
+        }
+
+        /// <summary>
+        /// The project's lines, each number once (the first line of it).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<HLItem> unRepeatedHLList
+        {
+            get
+            {
+                return this.GetXmItems(true, true).Where(xm => xm != null).SelectMany(xm => xm.HLItems).GroupBy(hl => hl.BH).Select(g => g.First()).ToList();
+            }
+        }
+
+        /// <summary>
+        /// After a rate changed: the project's items are marked for calculation (their rate cells then show anew).
+        /// </summary>
+        public void RefreshHslCell()
+        {
+            this.SetCalcState(false);
+        }
 }
 }

@@ -1716,6 +1716,48 @@ namespace RaldaZa.QD2013.Model {
             int result;
             return int.TryParse(value.ToString(), out result) ? result : 0;
         }
+
+        /// <summary>编号: a bill item's or line's number (BH), another element's code; the parent's (ParentBH), its
+        /// parent element (ParentElement) and its child elements (Children).</summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string BH
+        {
+            get { return GetBHEx(BhType.QdCalc); }
+        }
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string ParentBH
+        {
+            get { return ParentElement == null ? null : ParentElement.BH; }
+        }
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public Element ParentElement
+        {
+            get { return this.Parent; }
+        }
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public List<Element> Children
+        {
+            get { return this.Childs == null ? new List<Element>() : this.Childs.OfType<Element>().ToList(); }
+        }
+
+        /// <summary>
+        /// The elements go into the element's children at the index (the end when it is past them).
+        /// </summary>
+        public void InsertElements(IEnumerable<Element> elements, int index)
+        {
+            IList list = this.Childs as IList;
+            if (list == null)
+                return;
+            foreach (Element element in elements)
+            {
+                if (index < 0 || index > list.Count)
+                    index = list.Count;
+                list.Insert(index++, element);
+            }
+        }
     }
 
     [Serializable]

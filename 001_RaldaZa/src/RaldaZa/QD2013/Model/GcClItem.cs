@@ -56,5 +56,13 @@ namespace RaldaZa.QD2013.Model
 
         /// <summary>The project's market price.</summary>
         public double Cl_SJDJ { get; set; }
+
+        /// <summary>The name of the unit using the material and the material's quantity details (a coefficient code
+        /// change clears them).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string SYDWMC { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public System.Collections.Generic.List<string> GCLMXS { get; } = new System.Collections.Generic.List<string>();
     }
 }

@@ -2819,6 +2819,31 @@ namespace RaldaZa.QD2013.Model {
 
         [XmlIgnore]
         public System.Collections.Generic.List<HSMxItem> DataSource { get; } = new System.Collections.Generic.List<HSMxItem>();
+
+        /// <summary>
+        /// The relation id of the ration a line was loaded with from the ration library (unit-price conversion), and
+        /// what it carries under a key ("dedetail": the ration itself).
+        /// </summary>
+        [XmlIgnore]
+        public string HLId { get; set; }
+
+        [XmlIgnore]
+        public System.Collections.Generic.Dictionary<string, XmItem> XmMetadata { get; } = new System.Collections.Generic.Dictionary<string, XmItem>();
+
+        public XmItem GetXmByMetadataKey(string key)
+        {
+            XmItem xm;
+            return XmMetadata.TryGetValue(key, out xm) ? xm : null;
+        }
+
+        /// <summary>
+        /// The coefficients a line's coefficient code (XDGCLBH) brings (none without one) and the codes of them.
+        /// </summary>
+        [XmlIgnore]
+        public System.Collections.Generic.List<string> MaterialKinds { get; set; }
+
+        [XmlIgnore]
+        public System.Collections.Generic.List<string> xdgclbhdmxs { get; } = new System.Collections.Generic.List<string>();
     }
 
     /// <summary>

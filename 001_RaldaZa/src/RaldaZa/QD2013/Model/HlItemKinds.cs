@@ -17,6 +17,12 @@ namespace RaldaZa.QD2013.Model
         /// 暂估价
         /// </summary>
         Bjf = 2,
+        /// <summary>
+        /// 单价换算的种类 (CrHsItem.GetDeType): 普通, 单独 (nested rules), 交叉 (人工与机械系数不同)
+        /// </summary>
+        Norm = 3,
+        Single = 4,
+        Multi = 5,
     }
 
     /// <summary>

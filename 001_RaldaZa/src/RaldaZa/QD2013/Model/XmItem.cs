@@ -5024,6 +5024,73 @@ namespace RaldaZa.QD2013.Model
         {
             return BH;
         }
+
+        /// <summary>
+        /// 单价换算的系数与运算符 (人工/材料/机械/其它, 1 and "*" until a conversion sets them), the ration's coefficient
+        /// and operator of its last unit-price conversion; kept while the program runs, not in the file.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public double Deds_1 { get; set; } = 1;
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public double Deds_4 { get; set; } = 1;
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Opr_1 { get; set; } = "*";
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Opr_2 { get; set; } = "*";
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Opr_3 { get; set; } = "*";
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public string Opr_4 { get; set; } = "*";
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public double Deds { get; set; } = 1;
+
+        /// <summary>
+        /// Tells those watching the item that its ration (code, name, price) changed.
+        /// </summary>
+        public void NotifyRationChanged()
+        {
+            this.OnPropertyChanged("BH");
+        }
+
+        /// <summary>
+        /// Tells those watching the item that the named value (all values when none is named) changed; true when a name was given.
+        /// </summary>
+        public bool NotifyPropertyChanged(string name = null)
+        {
+            this.OnPropertyChanged(name);
+            return !string.IsNullOrEmpty(name);
+        }
+
+        /// <summary>
+        /// The values a unit-price conversion gives the item (PropertyMath) and the errata of its ration.
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public RaldaZa.QD2013.QDBusiness.PropertyMath PropertyMath { get; } = new RaldaZa.QD2013.QDBusiness.PropertyMath();
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public List<string> dedetKW { get; set; } = new List<string>();
+
+        /// <summary>
+        /// The bill item's materials as a coefficient-code change adds them (GcClList holds their text), and its device
+        /// price coefficients (with sbdjdid).
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public List<GcClItem> GcClItems { get; } = new List<GcClItem>();
+
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public List<string> sbdjdmxs { get; } = new List<string>();
+
+        /// <summary>
+        /// 其它类别材料 the item keeps apart (renumbering a bill that holds any is refused).
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public List<string> LBZJ_qita { get; } = new List<string>();
     }
 
 

@@ -260,6 +260,51 @@ namespace RaldaZa.QD2013.QDBusiness
             }
         }
 
+        /// <summary>
+        /// A unit-price conversion on the item: the values it gives (PropertyMath), its log, the ration it works on
+        /// (relation id, dialog key), whether it converts 人工 and 机械 apart (Isdanxian) and the errata of the ration.
+        /// </summary>
+        public PropertyMath PropertyMath { get; } = new PropertyMath();
+
+        public string DeHsLog { get; set; }
+
+        public string RationRelationGuid { get; set; }
+
+        public string RationName { get; set; }
+
+        public bool Isdanxian { get; set; }
+
+        public List<string> DeKws { get; set; } = new List<string>();
+
+        /// <summary>
+        /// The price typed as the item's original value (Xs); text that is no number leaves it.
+        /// </summary>
+        public void AdjustOriginalValue(string value)
+        {
+            double xs;
+            if (double.TryParse(value, out xs))
+                Xs = xs;
+        }
+
+        /// <summary>
+        /// The kind of conversion the item is: Multi when its coefficients for 人工 and 机械 differ, Single when it has
+        /// nested rules, else Norm.
+        /// </summary>
+        public DeType GetDeType()
+        {
+            if (!object.Equals(PropertyMath.XmrgfPropValue, PropertyMath.XmjxfPropValue))
+                return DeType.Multi;
+            return Items != null && Items.Count > 0 ? DeType.Single : DeType.Norm;
+        }
+
+        /// <summary>
+        /// Those watching are told that the item's values changed; true when a conversion was named.
+        /// </summary>
+        public bool NotifyPropertyChanged(string rationName)
+        {
+            return !string.IsNullOrEmpty(rationName);
+        }
+
     }
 
     public static class CrhsUtils
