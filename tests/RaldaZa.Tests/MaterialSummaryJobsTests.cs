@@ -1020,5 +1020,44 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void RowTool_OnTheSelectedCementRow_SetsItsColourAndCategoryOnItsLines_UndoTakesTheCategoryOff()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = SummaryOfWallAndFloor(out workspace);
+            try
+            {
+                var tree = view.OperatingTreeList;
+                tree.FocusedNode = tree.Nodes.Cast<TreeListNode>().Single(node => (string)node.GetValue("MC") == "水泥");
+                tree.SetSelectNodes(true);
+                HLItem[] cement = workspace.Document.GetXmItems(true, true).SelectMany(item => item.HLItems.Cast<HLItem>()).Where(line => line.MC == "水泥").ToArray();
+                HLItem sand = workspace.Document.GetXmItems(true, true).SelectMany(item => item.HLItems.Cast<HLItem>()).Single(line => line.MC == "中砂");
+
+                // The user opens the row tool and picks blue in its colour box.
+                Assert.True(view.InvokeAction((object)"材料汇总.批量设置行"));
+                ColorTagFrm tool = Application.OpenForms.OfType<ColorTagFrm>().Single(f => f.Visible);
+                var colour = (DevExpress.XtraEditors.ColorEdit)tool.Controls.Find("colorEdit1", true).Single();
+                colour.Color = System.Drawing.Color.Blue;
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(colour, new object[] { EventArgs.Empty });
+                Assert.Equal(new[] { System.Drawing.Color.Blue.ToArgb(), System.Drawing.Color.Blue.ToArgb() }, cement.Select(line => line.RowColor));
+                Assert.Equal(0, sand.RowColor);
+
+                // Opened again, the user picks the category 小计符号 (index 2) from its list.
+                Assert.True(view.InvokeAction((object)"材料汇总.批量设置行"));
+                ((DevExpress.XtraEditors.ComboBoxEdit)tool.Controls.Find("comboBoxEdit2", true).Single()).SelectedIndex = 2;
+                Assert.Equal(new[] { 2, 2 }, cement.Select(line => line.RowSymbol));
+                Assert.Equal(0, sand.RowSymbol);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { 0, 0 }, cement.Select(line => line.RowSymbol));
+                Assert.Equal(new[] { System.Drawing.Color.Blue.ToArgb(), System.Drawing.Color.Blue.ToArgb() }, cement.Select(line => line.RowColor));
+                tool.Close();
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

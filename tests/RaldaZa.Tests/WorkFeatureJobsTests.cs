@@ -882,7 +882,8 @@ namespace RaldaZa.Tests
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
                 int uses = 师徒关系.current.Count(师徒关系.径zc);
 
-                Assert.True(WorkspaceRunnerTests.Run("工作特征.筛选清单", workspace));
+                using (AnswerBillFilter(null))
+                    Assert.True(WorkspaceRunnerTests.Run("工作特征.筛选清单", workspace));
 
                 Assert.Equal(new object[] { wall, ration, otherWall }, bill.tlItems.AllNodes().Select(node => node.Tag));
                 Assert.Equal(uses + 1, 师徒关系.current.Count(师徒关系.径zc));
@@ -916,7 +917,8 @@ namespace RaldaZa.Tests
                 {
                     form.Init(workspace);
 
-                    form.tlItems.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "筛选清单").PerformClick();
+                    using (AnswerBillFilter(null))
+                        form.tlItems.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "筛选清单").PerformClick();
 
                     Assert.Equal(new object[] { floor }, bill.tlItems.AllNodes().Select(node => node.Tag));
                 }
@@ -950,6 +952,55 @@ namespace RaldaZa.Tests
                     Assert.Equal("", item.GetFieldValue("结构类型") ?? "");
                     Assert.Equal("", page.ValueBox.Text);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Answers the bill filter window (清单筛选) as a user does: checks the listed bill of that code
+        /// (none: checks nothing), then 确定.
+        /// </summary>
+        internal static Timer AnswerBillFilter(string billCode)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (清单筛选 form in Application.OpenForms.OfType<清单筛选>().Where(f => f.Visible).ToList())
+                {
+                    var list = (cxTreeList)form.Controls.Find("XhTypeList", true).Single();
+                    foreach (TreeListNode node in list.AllNodes().Where(n => n.Tag is XmItem && ((XmItem)n.Tag).BH == billCode))
+                        node.Checked = true;
+                    form.Controls.Find("button1", true).OfType<Button>().Single().PerformClick();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void FilterBills_ByTheBillCheckedInTheFilterWindow_ShowsTheItemsHoldingItsFeatures()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1");
+                Features(wall, "砖品种");
+                var floor = new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 80 };
+                Features(floor, "厚度");
+                unit.XmItems.Add(floor);
+                CalculateDetailView bill;
+                FeaturePage(workspace, unit, out bill);
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+
+                using (AnswerBillFilter("011101001001"))
+                    Assert.True(WorkspaceRunnerTests.Run("工作特征.筛选清单", workspace));
+
+                Assert.Equal(new object[] { floor }, bill.tlItems.AllNodes().Select(node => node.Tag));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
     }

@@ -653,6 +653,21 @@ namespace RaldaZa.QD2013
         /// Shows the bill (清单) page of the active catalog.
         /// </summary>
         void ViewToQuote();
+
+        /// <summary>
+        /// The control the workspace is shown in (the form that owns its pages).
+        /// </summary>
+        Control OwnerControl { get; }
+
+        /// <summary>
+        /// Set while a tool changes many rows at once: the change is told once, after (RaiseDataChanged).
+        /// </summary>
+        bool SuspendEvent { get; set; }
+
+        /// <summary>
+        /// Tells the workspace its data changed: the active page shows it again.
+        /// </summary>
+        void RaiseDataChanged();
     }
 
     /// <summary>

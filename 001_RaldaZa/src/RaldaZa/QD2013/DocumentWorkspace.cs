@@ -2318,5 +2318,27 @@ namespace RaldaZa.QD2013
         {
             RefreshView(true);
         }
+
+        /// <summary>
+        /// The control the workspace is shown in: its own window.
+        /// </summary>
+        public Control OwnerControl
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// Set while a tool changes many rows at once.
+        /// </summary>
+        public bool SuspendEvent { get; set; }
+
+        /// <summary>
+        /// The data changed: the active page shows it again (not while events are suspended).
+        /// </summary>
+        public void RaiseDataChanged()
+        {
+            if (!SuspendEvent)
+                RefreshActiveExpansionView();
+        }
     }
 }

@@ -2148,5 +2148,16 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public ProjectTdt ProjectTdt { get; } = new ProjectTdt();
+
+        private RaldaZa.QD2013.工作特征.ProjectItemLists _currentProject;
+
+        /// <summary>
+        /// The item lists of the whole project (its bills and rations) as the bill filter reads them.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public RaldaZa.QD2013.工作特征.ProjectItemLists CurrentProject
+        {
+            get { return _currentProject ?? (_currentProject = new RaldaZa.QD2013.工作特征.ProjectItemLists(this)); }
+        }
 }
 }

@@ -1173,5 +1173,15 @@ namespace RaldaZa.QD2013.Model
             GcCatalog root = catalog ?? doc;
             return root == null ? new List<Fxgc>() : root.GetSelfAndChildby(c => c is Fxgc && c.IsCsxm).Cast<Fxgc>().ToList();
         }
+
+        private RaldaZa.QD2013.工作特征.ProjectItemLists _currentProject;
+
+        /// <summary>
+        /// The item lists of the work (its bills and rations) as the bill filter reads them.
+        /// </summary>
+        public RaldaZa.QD2013.工作特征.ProjectItemLists CurrentProject
+        {
+            get { return _currentProject ?? (_currentProject = new RaldaZa.QD2013.工作特征.ProjectItemLists(this)); }
+        }
     }
 }

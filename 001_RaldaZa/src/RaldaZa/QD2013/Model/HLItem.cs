@@ -2819,6 +2819,16 @@ namespace RaldaZa.QD2013.Model {
 
         [XmlIgnore]
         public System.Collections.Generic.List<HSMxItem> DataSource { get; } = new System.Collections.Generic.List<HSMxItem>();
+
+        /// <summary>
+        /// The colour (ARGB; 0: none) and the row category (the 批量设置-行 category index; 0: none) the
+        /// material summary row of this line was given.
+        /// </summary>
+        [System.ComponentModel.DefaultValue(0)]
+        public int RowColor { get; set; }
+
+        [System.ComponentModel.DefaultValue(0)]
+        public int RowSymbol { get; set; }
     }
 
     /// <summary>

@@ -149,6 +149,14 @@ namespace RaldaZa.QD2013.Model
         Qd = 1L << 30,
         Rcj = 1L << 31,
         Py = 1L << 32,
+        // The lists the bill filter (清单筛选) reads: the filter's own, bills, rations, the user's rations,
+        // a custom template's and a document's bills.
+        Filter = 1L << 33,
+        清单 = 1L << 34,
+        定额 = 1L << 35,
+        自定义定额 = 1L << 36,
+        CustomTempLate = 1L << 37,
+        RaldazaWord = 1L << 38,
     }
 
     /// <summary>

@@ -45,5 +45,10 @@ namespace RaldaZa.QD2013.QDCommon
         /// 是否按标准材料库匹配（为 true 时材料导航用 ConstNameFb 库，否则用自定义库）
         /// </summary>
         public static bool IsNeedMeachingMaterial { get; set; }
+
+        /// <summary>
+        /// The name a workspace's active catalog is asked for by.
+        /// </summary>
+        public const string ActiveCatalog = "ActiveCatalog";
     }
 }

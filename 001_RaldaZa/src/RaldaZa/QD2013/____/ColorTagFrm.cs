@@ -87,7 +87,7 @@ namespace RaldaZa.QD2013.材料汇总
             }
 
             var color = this.colorEdit1.Color.ToArgb();
-            if (this.Owner is CxXxjMainForm)
+            if (this.Owner is AppWorkspace)
             {
                 this.ChangeRowColor(color);
             }
@@ -107,7 +107,7 @@ namespace RaldaZa.QD2013.材料汇总
             {
                 // In both modes, rows whose category already equals the selected index are left
                 // out.
-                if (isClearRowSymbol == false && row.Color == color && row.Symbol2 != this.comboBoxEdit2.SelectedIndex)  // 添加不清空行符号
+                if (isClearRowSymbol == false && row.Color != color && row.Symbol2 != this.comboBoxEdit2.SelectedIndex)  // 添加不清空行符号
                 {
                     nodes.Add(row);
                     continue;
@@ -119,7 +119,7 @@ namespace RaldaZa.QD2013.材料汇总
 
             }
 
-            DataHelp.SetRowsColor1(nodes, color, _workspace.history);
+            DataHelp.SetRowsColor1(nodes, color, _workspace.HistoryRecorder);
             this._workspace.SuspendEvent = false;
             this._workspace.RaiseDataChanged();
             // Any later change needs Init first, or this field is null.
@@ -135,7 +135,7 @@ namespace RaldaZa.QD2013.材料汇总
             {
                 return;
             }
-            if (this.Owner is CxXxjMainForm)
+            if (this.Owner is AppWorkspace)
             {
                 this.ChangeRowSymbol();
             }
@@ -147,7 +147,7 @@ namespace RaldaZa.QD2013.材料汇总
             {
                 return;
             }
-            if (this.Owner is CxXxjMainForm)
+            if (this.Owner is AppWorkspace)
             {
                 this.ChangeRowSymbol();
             }
@@ -173,7 +173,7 @@ namespace RaldaZa.QD2013.材料汇总
             }
             // A null colour changes only the category. The category is the combo box index, in the
             // order of the item list.
-            DataHelp.ChangeRowColorOrSymbol(nodes, null, this.comboBoxEdit2.SelectedIndex, _workspace.history);
+            DataHelp.ChangeRowColorOrSymbol(nodes, null, this.comboBoxEdit2.SelectedIndex, _workspace.HistoryRecorder);
             this._workspace.SuspendEvent = false;
             this._workspace.RaiseDataChanged();
             this._workspace = null;

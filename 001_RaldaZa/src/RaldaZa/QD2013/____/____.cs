@@ -7,6 +7,7 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.Framework.Extension;
+using RaldaZa.QD2013.QDCommon;
 
 namespace RaldaZa.QD2013.工作特征
 {
@@ -21,6 +22,12 @@ namespace RaldaZa.QD2013.工作特征
         public 清单筛选()
         {
             InitializeComponent();
+            // The listed items are the rows' tags (GetCheckedItems, DoGetNodeValue read them there).
+            XhTypeList.NodesReloaded += (sender, e) =>
+            {
+                foreach (TreeListNode node in XhTypeList.AllNodes())
+                    node.Tag = node.Tag ?? node.DataRecord;
+            };
         }
 
         /// <summary>
@@ -204,14 +211,14 @@ namespace RaldaZa.QD2013.工作特征
             {
                 case XmListType.清单:
                 {
-                    Fxgc.CurrentProject.ExtendEndByCatalog(WorkSpace.GetActiveItem(Constant.ActiveCatalog).As<Model.Catalog>(),
+                    Fxgc.CurrentProject.ExtendEndByCatalog(WorkSpace.GetActiveItem(Constant.ActiveCatalog).As<GcCatalog>(),
                         ExtendLevel.LevelMode);
                     xmList = Fxgc.CurrentProject.QDItemList.Cast<XmItem>().ToList();
                     break;
                 }
                 case XmListType.定额:
                 {
-                    Fxgc.CurrentProject.ExtendEndByCatalog(WorkSpace.GetActiveItem(Constant.ActiveCatalog).As<Model.Catalog>(),
+                    Fxgc.CurrentProject.ExtendEndByCatalog(WorkSpace.GetActiveItem(Constant.ActiveCatalog).As<GcCatalog>(),
                         ExtendLevel.LevelMode);
                     xmList = Fxgc.CurrentProject.QUOTAItemList.Cast<XmItem>().ToList();
                     break;

@@ -486,5 +486,29 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
                     this.HLRecList.AddRange(value);
             }
         }
+
+        /// <summary> 行颜色（ARGB，0 为无）：汇总到本项的消耗量的（本项的行颜色即其消耗量的）；没有消耗量时为本项的 </summary>
+        public int Color
+        {
+            get { return this.hlItems.Count == 0 ? this._color : this.hlItems[0].RowColor; }
+            set
+            {
+                this._color = value;
+                this.hlItems.ForEach(p => p.RowColor = value);
+            }
+        }
+        private int _color;
+
+        /// <summary> 行类别（批量设置-行 的类别序号，0 为无）：同行颜色，记在汇总到本项的消耗量上 </summary>
+        public int Symbol2
+        {
+            get { return this.hlItems.Count == 0 ? this._symbol2 : this.hlItems[0].RowSymbol; }
+            set
+            {
+                this._symbol2 = value;
+                this.hlItems.ForEach(p => p.RowSymbol = value);
+            }
+        }
+        private int _symbol2;
     }
 }

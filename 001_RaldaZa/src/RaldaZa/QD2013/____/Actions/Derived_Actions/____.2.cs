@@ -35,6 +35,17 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                 {
                     return null;
                 }
+                // The bill filter window lists the project's bills; the bill checked there is the one filtered by.
+                using (清单筛选 form = new 清单筛选 { WorkSpace = workspace })
+                {
+                    form.Init(item, XmListType.清单);
+                    form.ScreeningList();
+                    if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    {
+                        return null;
+                    }
+                    item = form.GetCheckedItems().FirstOrDefault(x => x != null) ?? item;
+                }
                 DocumentView.QdGridView.ClearSelection();
                 // FlData is copied before ResetXmItem and restored afterwards, so the reset does
                 // not lose it.
