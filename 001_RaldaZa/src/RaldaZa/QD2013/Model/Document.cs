@@ -2396,5 +2396,16 @@ namespace RaldaZa.QD2013.Model
         {
             this.SetCalcState(false);
         }
+
+        private RaldaZa.QD2013.工作特征.ProjectItemLists _currentProject;
+
+        /// <summary>
+        /// The item lists of the whole project (its bills and rations) as the bill filter reads them.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public RaldaZa.QD2013.工作特征.ProjectItemLists CurrentProject
+        {
+            get { return _currentProject ?? (_currentProject = new RaldaZa.QD2013.工作特征.ProjectItemLists(this)); }
+        }
 }
 }
