@@ -171,13 +171,12 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// These are found and run from the bill view but do nothing yet (no ration library, importer or upload
-        /// here: see the README).
+        /// These are found and run from the bill view but do nothing yet (no ration library or importer here: see
+        /// the README).
         /// </summary>
         [Theory]
         [InlineData("工程量.材料编码")]
         [InlineData("工程量.Excel导入")]
-        [InlineData("工程量.上传清单组价")]
         public void CommandsWithoutTheirPlace_RunAndChangeNothing(string command)
         {
             var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
@@ -637,6 +636,69 @@ namespace RaldaZa.Tests
             finally
             {
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        /// <summary>
+        /// 上传清单组价 on a new project's bill view: the window lists the bill items with their rations; the user
+        /// unchecks the second item, tags the first and presses 上传: the upload service keeps the first item with
+        /// its ration and the ration's lines (code, quantity, price), not the second; the item keeps the tag.
+        /// </summary>
+        [Fact]
+        public void UploadBillPricing_UploadsTheCheckedItemsWithTheirRationsAndLines()
+        {
+            string store = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "qdzj-" + System.Guid.NewGuid().ToString("N"));
+            QdzjService.QdzjUploadClient.StoreFolder = store;
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem first = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0);
+                ProjectCalculationTests.Item(unit, "010101002001", 4, 4, "人工", 1.0, 120.0);
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                var shown = new System.Collections.Generic.List<string>();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                        {
+                            var upload = form as RaldaZa.QD2013.工程量.Forms.上传清单组价窗体;
+                            if (upload != null && !shown.Contains(upload.Text))
+                            {
+                                shown.Add(upload.Text);
+                                var rows = upload.Controls.OfType<RaldaZa.UIControl.cxTreeListPlus>().Single();
+                                shown.AddRange(rows.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetValue("BH") + "/" + n.Nodes.Count));
+                                rows.Nodes[0].SetValue("BQ", "砖混");
+                                rows.Nodes[1].SetValue("XZ", false);
+                                ToolStripItem press = upload.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == "上传");
+                                upload.BeginInvoke(new System.Action(press.PerformClick));
+                            }
+                            else if (form.GetType().Name == "MessageBoxForm")
+                            {
+                                shown.Add("message");
+                                form.Close();
+                                Application.OpenForms.OfType<RaldaZa.QD2013.工程量.Forms.上传清单组价窗体>().Single().Close();
+                            }
+                        }
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("工程量.上传清单组价"));
+                }
+
+                Assert.Equal(new[] { "上传清单组价", "010101001001/1", "010101002001/1", "message" }, shown);
+                string kept = System.IO.File.ReadAllText(System.IO.Directory.GetFiles(store).Single());
+                var qdx = (Newtonsoft.Json.Linq.JObject)Newtonsoft.Json.Linq.JObject.Parse(kept)["Qdxs"].Single();
+                Assert.Equal("010101001001", (string)qdx["BH"]);
+                var dex = qdx["Dexs"].Single();
+                Assert.Equal("010101001001-定额", (string)dex["BH"]);
+                Assert.Equal(new[] { "010101001001-0 0.5 100", "010101001001-3 0.25 400" }, dex["Xhls"].Select(x => (string)x["BH"] + " " + (double)x["SL"] + " " + (double)x["DJ"]));
+                Assert.Equal("砖混", first.Iscwbqlb);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+                if (System.IO.Directory.Exists(store)) System.IO.Directory.Delete(store, true);
             }
         }
     }

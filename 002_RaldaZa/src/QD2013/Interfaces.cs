@@ -653,6 +653,11 @@ namespace RaldaZa.QD2013
         /// Shows the bill (清单) page of the active catalog.
         /// </summary>
         void ViewToQuote();
+
+        /// <summary>
+        /// The project the document belongs to, with its reader service (the upload window reads it).
+        /// </summary>
+        ProjectWorkspace ProjectWorkspace { get; }
     }
 
     /// <summary>

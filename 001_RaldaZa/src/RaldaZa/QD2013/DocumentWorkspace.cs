@@ -2318,5 +2318,15 @@ namespace RaldaZa.QD2013
         {
             RefreshView(true);
         }
+
+        /// <summary>
+        /// The project the document belongs to (made on first use).
+        /// </summary>
+        public ProjectWorkspace ProjectWorkspace
+        {
+            get { return _projectWorkspace ?? (_projectWorkspace = new ProjectWorkspace(this)); }
+        }
+
+        private ProjectWorkspace _projectWorkspace;
     }
 }

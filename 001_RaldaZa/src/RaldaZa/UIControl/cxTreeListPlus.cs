@@ -135,5 +135,17 @@ namespace RaldaZa.UIControl
                 if (recursive) ReorganizeNodePosition(ordered[i].Nodes, true);
             }
         }
+
+		/// <summary>
+		/// Shows or hides a row's check box: the rows whose box is hidden are kept here (the painting draws every box).
+		/// </summary>
+		public void SetCheckBoxVisibility(TreeListNode node, bool visible)
+		{
+			if (node == null) return;
+			if (visible) hiddenCheckBoxes.Remove(node);
+			else hiddenCheckBoxes.Add(node);
+		}
+
+		private readonly System.Collections.Generic.HashSet<TreeListNode> hiddenCheckBoxes = new System.Collections.Generic.HashSet<TreeListNode>();
 	}
 }

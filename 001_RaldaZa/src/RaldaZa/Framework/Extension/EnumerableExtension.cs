@@ -73,5 +73,19 @@ namespace RaldaZa.Framework.Extension
             using (IEnumerator<T> e = items.GetEnumerator())
                 return !e.MoveNext();
         }
+
+        /// <summary>
+        /// The items written one after another, split by commas ("A,B,C"; nothing for no items).
+        /// </summary>
+        public static System.Text.StringBuilder WriteCommaSplit<T>(this IEnumerable<T> items)
+        {
+            var text = new System.Text.StringBuilder();
+            foreach (T item in items)
+            {
+                if (text.Length > 0) text.Append(',');
+                text.Append(item);
+            }
+            return text;
+        }
     }
 }

@@ -5024,6 +5024,16 @@ namespace RaldaZa.QD2013.Model
         {
             return BH;
         }
+
+        /// <summary>
+        /// Whether the item is taken out for pricing (组价).
+        /// </summary>
+        public bool IsCheckout { get; set; }
+
+        /// <summary>
+        /// The item's pricing tags (组价标签), split by commas.
+        /// </summary>
+        public string Iscwbqlb { get; set; }
     }
 
 

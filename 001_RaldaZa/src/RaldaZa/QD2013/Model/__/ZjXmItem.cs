@@ -22,5 +22,19 @@ namespace RaldaZa.QD2013.Model.组价
         {
 
         }
+
+        /// <summary>
+        /// The item's pricing mode (组价方式) as the service names it.
+        /// </summary>
+        public string Mf { get; set; }
+
+        /// <summary>
+        /// The item's quantity as a number: SL read as a number, 0 when it reads as none.
+        /// </summary>
+        public double GetPe()
+        {
+            double pe;
+            return double.TryParse(SL, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out pe) ? pe : 0;
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -20,7 +21,7 @@ namespace RaldaZa.QD2013.工程量.Forms
     /// <summary>
     /// 上传组价标签窗体
     /// </summary>
-    public class 上传清单组价窗体 : Form
+    public partial class 上传清单组价窗体 : Form
     {
         IDocumentWorkspace workspace;
         private string _projectName;
@@ -50,6 +51,11 @@ namespace RaldaZa.QD2013.工程量.Forms
 
             _xmListType = xmListType;
             _xmItems = xmItems;
+
+            btnUpLoad.Click += btnUpLoad_Click;
+            btnConfirm.Click += btnConfirm_Click;
+            btnSetTags.Click += btnSetTags_Click;
+            btnClear.Click += btnClear_Click;
         }
 
         private List<string> _tags;
@@ -312,6 +318,8 @@ namespace RaldaZa.QD2013.工程量.Forms
 
                     checkedComboBoxEdit1.Properties.Items.AddRange(list2.ToArray());
                     #endregion
+
+                    FillRows();
                 }
                 catch (Exception ex)
                 {
@@ -866,6 +874,163 @@ namespace RaldaZa.QD2013.工程量.Forms
         private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand5;
         #endregion//私有变量
         #endregion//窗口组件
+
+        #region 上传
+        /// <summary>
+        /// The rows of the list: one per bill item (checked at first), with its rations under it.
+        /// </summary>
+        private readonly List<QdDeModel> _rows = new List<QdDeModel>();
+
+        /// <summary>
+        /// Fills the list with the items: a bill item's row shows its 序号 (XH, else its place in the list), code,
+        /// name, unit, quantity, price, total, tags and features; its rations' rows stand under it. The catalog
+        /// tree is built from the items' 序号 when every item has one.
+        /// </summary>
+        private void FillRows()
+        {
+            var table = new DataTable();
+            table.Columns.Add("ID", typeof(int));
+            table.Columns.Add("PID", typeof(int));
+            table.Columns.Add("XZ", typeof(bool));
+            table.Columns.Add("XH", typeof(string));
+            table.Columns.Add("BH", typeof(string));
+            table.Columns.Add("MC", typeof(string));
+            table.Columns.Add("DW", typeof(string));
+            table.Columns.Add("GCL", typeof(double));
+            table.Columns.Add("DJ", typeof(double));
+            table.Columns.Add("HJ", typeof(double));
+            table.Columns.Add("BQ", typeof(string));
+            table.Columns.Add("XMTZ", typeof(string));
+            _rows.Clear();
+            var listed = new HashSet<XmItem>(_xmItems);
+            int id = 0;
+            foreach (XmItem item in _xmItems.Where(x => !(x.Parent is XmItem parent && listed.Contains(parent))))
+            {
+                var row = new QdDeModel(item, _xmListType, _projectName) { XZ = true, Childrens = new List<QdDeModel>() };
+                _rows.Add(row);
+                int rowId = ++id;
+                string xh = string.IsNullOrEmpty(item.Xh) ? _rows.Count.ToString() : item.Xh;
+                table.Rows.Add(rowId, 0, true, xh, item.BH, item.MC, item.DW, item.SL, item.DJ, item.HJ, item.Iscwbqlb, item.TZMS);
+                foreach (XmItem de in item.XmItems)
+                {
+                    row.Childrens.Add(new QdDeModel(de, _xmListType, _projectName) { XZ = true });
+                    table.Rows.Add(++id, rowId, true, null, de.BH, de.MC, de.DW, de.SL, de.DJ, de.HJ, null, null);
+                }
+            }
+            tlXmItems.KeyFieldName = "ID";
+            tlXmItems.ParentFieldName = "PID";
+            tlXmItems.DataSource = table;
+
+            if (_xmItems.All(x => !string.IsNullOrEmpty(x.Xh)))
+            {
+                var catalog = new GcCatalog();
+                foreach (XmItem item in _xmItems.Where(x => x.Xh.IndexOf('.') < 0))
+                    catalog.Nodes.Add(new GcCatalog { Bh = item.Xh, Mc = item.MC, Iscw = item.Iscw });
+                BandTree(catalog, tvCatalog);
+            }
+        }
+
+        /// <summary>
+        /// The pricing records of the checked rows: a bill item's record (Qdx) with its checked rations (Dex), each
+        /// with its consumption lines (Xhl: code, name, unit, specification, quantity, price and total of the line).
+        /// The tags a row holds become its item's tags.
+        /// </summary>
+        private List<Qdx> CheckedQdxs()
+        {
+            tlXmItems.PostEditor();
+            var qdxs = new List<Qdx>();
+            for (int i = 0; i < _rows.Count; i++)
+            {
+                TreeListNode node = tlXmItems.Nodes[i];
+                QdDeModel row = _rows[i];
+                row.XZ = Convert.ToBoolean(node.GetValue("XZ"));
+                if (!row.XZ) continue;
+                XmItem item = row.XmItem;
+                item.Iscwbqlb = node.GetValue("BQ") as string;
+                var qdx = new Qdx { BH = item.BH, MC = item.MC, DW = item.DW, DJ = item.DJ, SL = item.SL.ToString(System.Globalization.CultureInfo.InvariantCulture), QdType = _xmListType, Dexs = new List<Dex>() };
+                row.ZjXmItem = qdx;
+                for (int j = 0; j < row.Childrens.Count; j++)
+                {
+                    QdDeModel deRow = row.Childrens[j];
+                    deRow.XZ = Convert.ToBoolean(node.Nodes[j].GetValue("XZ"));
+                    if (!deRow.XZ) continue;
+                    XmItem de = deRow.XmItem;
+                    var dex = new Dex { BH = de.BH, MC = de.MC, DW = de.DW, DJ = de.DJ, SL = de.SL.ToString(System.Globalization.CultureInfo.InvariantCulture) };
+                    deRow.ZjXmItem = dex;
+                    dex.Xhls = deRow.GetXhls(de.HLItems, de.BH, dex.SpecialtyName);
+                    // GetXhls makes one record per line of the ration, in the lines' order.
+                    List<HLItem> lines = de.HLItems.Cast<HLItem>().Where(hl => hl.ItemParent?.BH == de.BH).ToList();
+                    for (int k = 0; k < dex.Xhls.Count; k++)
+                    {
+                        Xhl xhl = dex.Xhls[k];
+                        HLItem line = lines[k];
+                        xhl.BH = line.BH;
+                        xhl.MC = line.MC;
+                        xhl.DW = line.DW;
+                        xhl.GG = line.GG;
+                        xhl.SL = line.SL;
+                        xhl.DJ = line.DJ;
+                        xhl.HJ = line.SL * line.DJ;
+                    }
+                    qdx.Dexs.Add(dex);
+                }
+                qdxs.Add(qdx);
+            }
+            return qdxs;
+        }
+
+        /// <summary>
+        /// Uploads the checked rows to the pricing service (replacing the user's earlier uploads when 替换 is
+        /// ticked) and tells the user how it went; with no row checked it asks for one and uploads nothing.
+        /// </summary>
+        private bool UploadChecked()
+        {
+            List<Qdx> qdxs = CheckedQdxs();
+            if (qdxs.Count == 0)
+            {
+                MessageBox.Show(this, "请勾选要上传的清单", Text);
+                return false;
+            }
+            var model = new UploadQdzjModel { UserId = RaldaZa.QD2013.Main.ClientData.UserId, Qdxs = qdxs, IsReplace = chkReplace.Checked, UploadTime = DateTime.Now };
+            QdzjService.QdzjUploadResult result = QdzjService.QdzjUploadClient.Upload(model.UserId, model.AsJson(), model.IsReplace);
+            MessageBox.Show(this, result.Message, Text);
+            return result.Success;
+        }
+
+        private void btnUpLoad_Click(object sender, EventArgs e)
+        {
+            UploadChecked();
+        }
+
+        /// <summary>
+        /// 组价: uploads the checked rows and closes the window when the upload went through.
+        /// </summary>
+        private void btnConfirm_Click(object sender, EventArgs e)
+        {
+            if (UploadChecked())
+                DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// Gives the checked bill rows the tags chosen in the tag box.
+        /// </summary>
+        private void btnSetTags_Click(object sender, EventArgs e)
+        {
+            foreach (TreeListNode node in tlXmItems.Nodes)
+                if (Convert.ToBoolean(node.GetValue("XZ")))
+                    node.SetValue(BQ, checkedComboBoxEdit1.Text);
+        }
+
+        /// <summary>
+        /// Takes the tags off the checked bill rows.
+        /// </summary>
+        private void btnClear_Click(object sender, EventArgs e)
+        {
+            foreach (TreeListNode node in tlXmItems.Nodes)
+                if (Convert.ToBoolean(node.GetValue("XZ")))
+                    node.SetValue(BQ, null);
+        }
+        #endregion
     }
 
     /// <summary>
@@ -898,7 +1063,7 @@ namespace RaldaZa.QD2013.工程量.Forms
         public List<Xhl> GetXhls(HLList hllist, string debh, string specName)
         {
             List<Xhl> xhls = new List<Xhl>();
-            foreach (HLItem hlitem in hllist.HLItems.Where(x => x.Index == debh))
+            foreach (HLItem hlitem in hllist.Cast<HLItem>().Where(x => x.ItemParent?.BH == debh))
             {
                 Xhl xhl = ZjXmItemExts.CreateXhl(ZjXmItem.GetPe(), ZjXmItem.Mf, 0, hlitem.IsCz != "FALSE", false, specName, 0, hlitem.ID, _debh: debh);
                 xhls.Add(xhl);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using DevExpress.XtraEditors;
 using RaldaZa.QD2013.Model;
 using DevExpress.XtraTreeList;
@@ -18,8 +19,19 @@ namespace RaldaZa.QD2013.工程量.Actions.Derived_Actions
     [MemberAction]
     public class 上传清单组价 : FbfxViewAction
     {
+        /// <summary>
+        /// Opens the upload window over the items of the bill view's rows (the 分部分项 list); without a
+        /// bill view or rows nothing opens. The upload changes nothing in the project, so no undo step.
+        /// </summary>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
+            if (GetView(workspace) == null) return null;
+            List<XmItem> items = AllXmList;
+            if (items.Count == 0) return null;
+            using (var frm = new 工程量.Forms.上传清单组价窗体(items, XmListType.Fbfx, workspace))
+            {
+                frm.ShowDialog();
+            }
             return null;
         }
     }
