@@ -688,6 +688,11 @@ namespace RaldaZa.QD2013
         /// Tells the workspace its data changed: the active page shows it again.
         /// </summary>
         void RaiseDataChanged();
+
+        /// <summary>
+        /// The project the document belongs to, with its reader service (the upload window reads it).
+        /// </summary>
+        ProjectWorkspace ProjectWorkspace { get; }
     }
 
     /// <summary>
