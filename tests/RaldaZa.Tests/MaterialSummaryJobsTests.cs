@@ -1059,5 +1059,52 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void AdjustMarketPrice_OfTheMaterialsCheckedInTheAdjustmentWindow_RaisesOnlyTheirPrice()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = Page(out workspace);
+            try
+            {
+                bool opened = false, chosen = false;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        // 选择材料 opens the market price adjustment window: the user checks cement there, then 确定.
+                        ScjTzForm choice = Application.OpenForms.OfType<ScjTzForm>().FirstOrDefault(f => f.Visible);
+                        if (choice != null)
+                        {
+                            choice.grid.SetCheck(choice.HzItemList.Single(item => item.MC == "水泥"), true);
+                            ((Button)choice.Controls.Find("btnOk", true).Single()).PerformClick();
+                            chosen = true;
+                            return;
+                        }
+                        AdjustScjWindow window = Application.OpenForms.OfType<AdjustScjWindow>().FirstOrDefault(f => f.Visible);
+                        if (window == null)
+                            return;
+                        if (!opened)
+                        {
+                            opened = true;
+                            var choose = (Button)window.Controls.Find("btnChoose", true).Single();
+                            window.BeginInvoke((Action)(() => choose.PerformClick()));
+                        }
+                        else if (chosen)
+                            Type(window, "txtRate", "10");
+                    };
+                    timer.Start();
+                    Assert.True(view.InvokeAction((object)"材料汇总.市场价调整"));
+                }
+
+                Assert.True(chosen);
+                Assert.Equal(495, view.ClHzList.Single(item => item.MC == "水泥").DJ);
+                Assert.Equal(80, view.ClHzList.Single(item => item.MC == "中砂").DJ);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

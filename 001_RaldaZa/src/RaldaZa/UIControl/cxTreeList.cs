@@ -541,13 +541,13 @@ namespace RaldaZa.UIControl
         }
 
         /// <summary>
-        /// 按 Tag 查找节点
+        /// 按 Tag 查找节点（绑定数据源的节点按其数据记录）
         /// </summary>
         public TreeListNode FindNodeByTag(object tag)
         {
             if (tag == null)
                 return null;
-            return FindNode(node => Equals(node.Tag, tag));
+            return FindNode(node => Equals(node.Tag ?? node.DataRecord, tag));
         }
 
         /// <summary>
@@ -605,19 +605,20 @@ namespace RaldaZa.UIControl
 
         #region 勾选与选择
         /// <summary>
-        /// 勾选节点绑定的业务对象，集合类型与 <see cref="Items"/> 相同（未绑定集合时为对象列表）
+        /// 勾选节点绑定的业务对象，集合类型与 <see cref="Items"/>（或 bindingSource 所绑定的列表）相同（未绑定集合时为对象列表）
         /// </summary>
         [Browsable(false)]
         public IList CheckedListItems
         {
             get
             {
-                IList result = items != null && items.GetType().GetConstructor(Type.EmptyTypes) != null
-                    ? (IList)Activator.CreateInstance(items.GetType())
+                IList source = items ?? (dataBindingSource == null ? null : dataBindingSource.DataSource as IList);
+                IList result = source != null && source.GetType().GetConstructor(Type.EmptyTypes) != null
+                    ? (IList)Activator.CreateInstance(source.GetType())
                     : new List<object>();
                 foreach (TreeListNode node in CheckedNodes)
-                    if (node.Tag != null)
-                        result.Add(node.Tag);
+                    if ((node.Tag ?? node.DataRecord) != null)
+                        result.Add(node.Tag ?? node.DataRecord);
                 return result;
             }
         }
@@ -1688,6 +1689,44 @@ namespace RaldaZa.UIControl
         public DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit repItemMemoEditForNameContent5Red
         {
             get { return _repItemMemoEditForNameContent5Red ?? (_repItemMemoEditForNameContent5Red = new DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit()); }
+        }
+
+        /// <summary>
+        /// 首行（汇总后的那一行）保持其样式
+        /// </summary>
+        [Browsable(false)]
+        public bool KeepFirstNodeRowStyle { get; set; }
+
+        /// <summary>
+        /// 勾选列表中各业务对象所在的节点
+        /// </summary>
+        public void CheckItemsByListItems(IEnumerable busObjs)
+        {
+            if (busObjs == null)
+                return;
+            foreach (object busObj in busObjs)
+                SetCheck(busObj, true);
+        }
+
+        /// <summary>
+        /// 业务对象改了之后重绘其节点（其标志图标随之更新）
+        /// </summary>
+        public void UpdateChangedNodeIcon(object busObj)
+        {
+            refreshNode(busObj);
+        }
+
+        /// <summary>
+        /// 成批改动节点之前、之后：其间树不重绘
+        /// </summary>
+        public void BeginSelect()
+        {
+            BeginUpdate();
+        }
+
+        public void EndSelect()
+        {
+            EndUpdate();
         }
     }
 

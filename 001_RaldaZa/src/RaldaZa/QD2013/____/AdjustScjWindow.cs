@@ -22,17 +22,33 @@ namespace RaldaZa.QD2013.材料汇总
             this.txtRate = new TextBox { Name = "txtRate", Text = "0", Location = new Point(110, 16), Width = 160 };
             this.pnlClient.Controls.Add(label);
             this.pnlClient.Controls.Add(this.txtRate);
+            // 选择材料 opens the market price adjustment window (ScjTzForm): only the materials checked there are adjusted.
+            var btnChoose = new Button { Name = "btnChoose", Text = "选择材料(&S)", Location = new Point(110, 48), AutoSize = true };
+            btnChoose.Click += (sender, e) => this.ChooseItems();
+            this.pnlClient.Controls.Add(btnChoose);
         }
 
         /// <summary> 调整后的汇总项 </summary>
         public List<ClHzItem> Result { get; private set; }
+
+        /// <summary> 在市场价调整窗体中勾选的要调整的汇总项；null 为全部 </summary>
+        private List<ClHzItem> chosen;
+
+        private void ChooseItems()
+        {
+            using (var form = new ScjTzForm { HzItemList = this.items, SelectedList = this.chosen })
+            {
+                if (form.ShowDialog(this) == DialogResult.OK && form.SelectedList != null)
+                    this.chosen = form.SelectedList;
+            }
+        }
 
         protected override void OnOk()
         {
             double rate;
             if (!double.TryParse(this.txtRate.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out rate))
                 rate = 0;
-            foreach (var item in this.items)
+            foreach (var item in this.chosen ?? this.items)
             {
                 double price = Math.Round(item.DJ * (1 + rate / 100), 2, MidpointRounding.AwayFromZero);
                 item.市场价 = price;

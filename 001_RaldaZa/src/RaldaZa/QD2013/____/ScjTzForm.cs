@@ -214,7 +214,7 @@ namespace RaldaZa.QD2013.材料汇总
         /// </summary>
         private void LoadConfig()
         {
-            FileInfo fi = new FileInfo(WorkSpace.DocumentOleDb.FilePath);
+            FileInfo fi = new FileInfo(WorkSpace.Document.FilePath);
             configPath = Path.Combine(fi.DirectoryName, Path.GetFileNameWithoutExtension(fi.Name) + "_config.json");
             if (File.Exists(configPath))
             {
@@ -642,7 +642,7 @@ namespace RaldaZa.QD2013.材料汇总
         public void DispData()
         {
 
-            using (new WaitCursor())
+            using (new RaldaZa.Framework.Core.WaitCursorChanger())
             {
                 this.grid.bindingSource.DataSource = this.HzItemList;
             }
@@ -1086,8 +1086,13 @@ namespace RaldaZa.QD2013.材料汇总
             this.ultraPanel6.Dock = DockStyle.Right;
             this.ultraPanel6.Width = 170;
             this.btnOk.Dock = DockStyle.Left;
+            this.btnOk.Name = "btnOk";
+            this.btnOk.Text = "确定";
+            this.btnOk.DialogResult = DialogResult.OK;
             this.btnOk.Click += new EventHandler(this.btnOk_Click);
             this.btnCancel.Dock = DockStyle.Right;
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Text = "取消";
             this.btnCancel.DialogResult = DialogResult.Cancel;
             // 
             // xtraTabControl1
@@ -1167,6 +1172,8 @@ namespace RaldaZa.QD2013.材料汇总
             this.label2.Dock = DockStyle.Left;
             this.cmbUserType.Dock = DockStyle.Left;
             this.cmbUserType.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cmbUserType.Items.AddRange(new object[] { "系统", "用户" });
+            this.cmbUserType.SelectedIndex = 0;
             this.cmbUserType.SelectedIndexChanged += new EventHandler(this.cmbUserType_SelectedIndexChanged);
             this.ultraPanel7.Controls.Add(this.cbEnableHistory);
             this.ultraPanel7.Controls.Add(this.simpleButton3);

@@ -55,5 +55,14 @@ namespace RaldaZa.QD2013
         {
             return bh != null && bh.StartsWith("JX", System.StringComparison.OrdinalIgnoreCase);
         }
+
+        /// <summary>
+        /// The number a text holds; 0 for an empty or unreadable text.
+        /// </summary>
+        public static double ConvertToDouble(string text)
+        {
+            double value;
+            return double.TryParse(text, out value) ? value : 0;
+        }
     }
 }
