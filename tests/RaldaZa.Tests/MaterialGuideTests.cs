@@ -83,5 +83,24 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void 替换范筹_MakesTheLinesOfTheFocusedSuppliedMaterialMainMaterials()
+        {
+            材料指引窗口 window = OpenGuide(out DocumentWorkspace workspace, out GcCatalog unit, out XmItem first);
+            try
+            {
+                Field<Button>(window, "btnReplace").PerformClick();
+
+                HLItem steel = first.XmItems[0].HLItems[1];
+                Assert.Equal(new[] { "主", "甲供" }, new[] { steel.LB, steel.ClTsbz });
+                Assert.Equal("替换成功！", MTipShow.LastMessage);
+            }
+            finally
+            {
+                window.Close();
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }
