@@ -790,5 +790,42 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void EstimateSummaryWindow_FeeStandards_ListsTheFeeFilesAndTheRowsOfThePickedOne_OkTakesIt()
+        {
+            string file = RaldaZa.QD2013.WorkSpace.AppConfig.FyBzFile;
+            string before = File.Exists(file) ? File.ReadAllText(file) : null;
+            DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, "<FyBz><File Mc='房建'><Bz Mc='企业管理费' Value='10' Expression='RGF*0.1'/></File>"
+                    + "<File Mc='市政'><Bz Mc='利润' Value='5' Expression='RGF*0.05'/><Bz Mc='规费' Value='3'/></File>"
+                    + "<Xs Name='XS1' Mc='人工系数' DefVal='1.2' Exp='RGF'/></FyBz>");
+                var form = new RaldaZa.QD2013.WorkSpace.城建院概算汇总窗口 { Workspace = workspace };
+                form.Show();
+                form.Controls.OfType<System.Windows.Forms.ToolStrip>().Single().Items.Cast<System.Windows.Forms.ToolStripItem>().Single(item => item.Text == "费用标准").PerformClick();
+                var editor = WorkspaceFormsTests.Descendants(form).OfType<RaldaZa.QD2013.WorkSpace.UctrlFyBz>().Single();
+                var files = (System.Windows.Forms.TreeView)editor.Controls.Find("tvfyFiles", true).Single();
+                Assert.Equal(new[] { "房建", "市政" }, files.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text));
+                Assert.Equal(new[] { "企业管理费" }, editor.tlFybz.Nodes.Select(n => (string)n.GetValue("Name")));
+                Assert.Equal("1.2", editor.tlXsList.Nodes.Single().GetDisplayText(2));
+
+                files.SelectedNode = files.Nodes[1];
+                Assert.Equal(new[] { "利润", "规费" }, editor.tlFybz.Nodes.Select(n => (string)n.GetValue("Name")));
+                editor.Controls.Find("btnOk", true).OfType<System.Windows.Forms.Button>().Single().PerformClick();
+                Assert.Equal("市政", editor.SelectedFile);
+                Assert.True(form.IsDisposed);
+            }
+            finally
+            {
+                if (before == null)
+                    File.Delete(file);
+                else
+                    File.WriteAllText(file, before);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

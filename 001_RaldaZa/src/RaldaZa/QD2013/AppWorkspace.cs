@@ -2472,7 +2472,6 @@ namespace RaldaZa.QD2013
             form.Show(this);
             form.Activate();
         }
-    
 
         /// <summary>
         /// Puts the main window back as it is laid out: the menu and toolbar on it, not minimized, in front.
@@ -2490,5 +2489,6 @@ namespace RaldaZa.QD2013
             if (this.WindowState == FormWindowState.Minimized)
                 this.WindowState = FormWindowState.Maximized;
             this.Activate();
-        }}
+        }
+    }
 }

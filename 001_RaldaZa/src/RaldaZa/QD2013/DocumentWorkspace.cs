@@ -2318,7 +2318,6 @@ namespace RaldaZa.QD2013
         {
             RefreshView(true);
         }
-    
 
         /// <summary>
         /// The view of the project catalog (工程目录), made when the first list is shown.
@@ -2370,5 +2369,6 @@ namespace RaldaZa.QD2013
                 });
             if (found != null)
                 LocateAction(found);
-        }}
+        }
+    }
 }

@@ -131,7 +131,6 @@ namespace RaldaZa.QD2013
                 this._workspace.ActiveCatalogChanged -= this.Workspace_ActiveCatalogChanged;
             base.Dispose(disposing);
         }
-    
 
         /// <summary>
         /// Copies property values to the catalog: each function changes one value and returns its
@@ -161,5 +160,6 @@ namespace RaldaZa.QD2013
                     mementos.Add(new ElementFieldMemento(prop, "Value", "Value", prop.Value));
             }
             return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup("备份", mementos);
-        }}
+        }
+    }
 }

@@ -32,7 +32,11 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public BzItem(XElement element)
         {
-
+            // The item's values are the element's attributes of the same names.
+            _Mc = (string)element.Attribute("Mc");
+            _Value = (string)element.Attribute("Value");
+            _Group = (string)element.Attribute("Group");
+            _Expression = (string)element.Attribute("Expression");
         }
         public string Mc
         {
@@ -89,6 +93,19 @@ namespace RaldaZa.QD2013.Model
 
             return false;
 
+        }
+
+        /// <summary>
+        /// The fee file (费用表) the standard item belongs to.
+        /// </summary>
+        public string BZFile { get; set; }
+
+        /// <summary>
+        /// The item's place: its fee file and name (file\\name).
+        /// </summary>
+        public string PathName
+        {
+            get { return BZFile + "\\" + Mc; }
         }
     }
 }

@@ -2196,5 +2196,6 @@ namespace RaldaZa.QD2013.Model
         public GcCatalog RationItem
         {
             get { return this; }
-        }}
+        }
+    }
 }

@@ -3448,7 +3448,6 @@ namespace RaldaZa.QD2013.Model
             if (document != null && document.Workspace != null)
                 document.Workspace.ActiveCatalog = this;
         }
-    
 
         /// <summary>
         /// 单项工程类别
@@ -3521,5 +3520,6 @@ namespace RaldaZa.QD2013.Model
         public string GetConfigValue(string name)
         {
             return this.PropItems == null ? null : this.PropItems.GetValueAsString(name);
-        }}
+        }
+    }
 }

@@ -29,7 +29,13 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public XsItem(XElement element)
         {
-
+            // The coefficient's values are the element's attributes of the same names.
+            Name = (string)element.Attribute("Name");
+            _Mc = (string)element.Attribute("Mc");
+            _DefVal = (string)element.Attribute("DefVal");
+            _Val = (string)element.Attribute("Val");
+            _Bz = (string)element.Attribute("Bz");
+            Exp = (string)element.Attribute("Exp");
         }
         /// <summary>
         /// 名称
@@ -69,5 +75,10 @@ namespace RaldaZa.QD2013.Model
 
         // Plain values the callers read and write; each keeps the value last set.
         public string Name { get; set; }
+
+        /// <summary>
+        /// The coefficient's expression (表达式), shown beside its value.
+        /// </summary>
+        public string Exp { get; set; }
     }
 }

@@ -76,9 +76,9 @@ namespace RaldaZa.QD2013.WorkSpace
             this.InitializeComponent();
             this._owner = null;
             this.IsAlreadyExchange = false;
-            this.tlFybz.GetNodeValue = new GetNodeValueDelegate(this.DoGetNodeValue);
-            this.tlXsList.GetNodeValue = new GetNodeValueDelegate(this.DoGetNodeValue_Xs);
-            this.tlXsList.SetNodeValue = new SetNodeValueDelegate(this.DoSetNodeValue_Xs);
+            this.tlFybz.GetNodeValue = new GetNodeValueEventHandler(this.DoGetNodeValue);
+            this.tlXsList.GetNodeValue = new GetNodeValueEventHandler(this.DoGetNodeValue_Xs);
+            this.tlXsList.SetNodeValue = new SetNodeValueEventHandler(this.DoSetNodeValue_Xs);
         }
 
         /// <summary>
@@ -111,8 +111,8 @@ namespace RaldaZa.QD2013.WorkSpace
             }
             foreach (XsItem item2 in AppConfig.XsItems)
             {
-                TreeListNode node2 = new TreeListNode(this.tlXsList, item2);
-                this.tlXsList.Nodes.Add(node2);
+                TreeListNode node2 = this.tlXsList.AppendNode(new object[] { item2.Name, item2.Mc, item2.Exp }, null);
+                node2.Tag = item2;
             }
             // Reset after filling the lists, so only later user edits mark the panel as changed.
             this.IsAlreadyExchange = false;
@@ -153,7 +153,7 @@ namespace RaldaZa.QD2013.WorkSpace
                 {
                     if (e.Column.FieldName == "SL")
                     {
-                        if (e.Node["IsMF"] == "True")
+                        if (e.Node["IsMF"] as string == "True")
                         {
                             e.Node.ImageIndex = 1;
                         }
@@ -162,7 +162,7 @@ namespace RaldaZa.QD2013.WorkSpace
                             e.Node.ImageIndex = -1;
                         }
                     }
-                    if ((!string.IsNullOrEmpty(e.Node["PathName"]) && (strArray[0] != "Fy")) && (e.Column.FieldName == "DescriptionM"))
+                    if ((!string.IsNullOrEmpty(e.Node["PathName"] as string) && (strArray[0] != "Fy")) && (e.Column.FieldName == "DescriptionM"))
                     {
                         BzItem item = e.Node["aBzItem"] as BzItem;
                         if (item != null)
@@ -181,7 +181,7 @@ namespace RaldaZa.QD2013.WorkSpace
         protected void DoGetNodeValue_Xs(object sender, GetNodeValueEventArgs e)
         {
             XsItem item = e.Node.Tag as XsItem;
-            if (e.Node["Name"] != "XS")
+            if (e.Node["Name"] as string != "XS")
             {
                 if (e.Column.ColumnIndex == 0)
                 {
@@ -210,7 +210,7 @@ namespace RaldaZa.QD2013.WorkSpace
                         break;
                 }
             }
-            if (e.Node["Name"] == "XS")
+            if (e.Node["Name"] as string == "XS")
             {
                 e.Value = "科目系数列表";
             }
@@ -236,7 +236,7 @@ namespace RaldaZa.QD2013.WorkSpace
                         value.Value = e.Value.ToString();
                         if (!double.TryParse(value.Value, out num))
                         {
-                            InfoBox.ShowErr("科目值不为数字,请重新输入");
+                            RaldaZa.QD2013.WorkSpace.AppAction.MsgBox.ShowError("科目值不为数字,请重新输入");
                         }
                         break;
                     }
@@ -601,6 +601,91 @@ namespace RaldaZa.QD2013.WorkSpace
             ((ISupportInitialize) this.repositoryItemTextEdit1).EndInit();
             base.ResumeLayout(false);
             base.PerformLayout();
+        }
+
+        /// <summary>
+        /// The coefficient values of the chosen fee file (名称 to value), which the coefficient list
+        /// shows and edits; null until a file is chosen.
+        /// </summary>
+        private GcKeyValueList<GcKeyValue> curCalXsList
+        {
+            get { return this._curCalXsList; }
+            set { this._curCalXsList = value; }
+        }
+
+        /// <summary>
+        /// The fee file taken by 确定 or 采用该费用表; null until one is taken.
+        /// </summary>
+        public string SelectedFile
+        {
+            get { return this._fybzFile; }
+        }
+
+        /// <summary>
+        /// A fee file picked in the list: its name shows as the current one and its fee rows are listed.
+        /// </summary>
+        private void tvfyFiles_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            if (e.Node == null)
+                return;
+            this._curFileName = e.Node.Text;
+            BzItem item = e.Node.Tag as BzItem;
+            this._curGroup = item == null ? null : item.Group;
+            this.label1.Text = "当前定额库:" + this._curFileName;
+            this.DoFreshFyBz(null);
+        }
+
+        /// <summary>
+        /// Lists the fee rows (standard items) of the fee file, else of the file picked in the list;
+        /// the coefficient values start from each coefficient's default value.
+        /// </summary>
+        private void DoFreshFyBz(FybzFile file)
+        {
+            string fileName = file == null ? this._curFileName : file.Mc;
+            this.tlFybz.Nodes.Clear();
+            foreach (BzItem item in AppConfig.AllBzs.Where(x => x.BZFile == fileName))
+            {
+                TreeListNode node = this.tlFybz.AppendNode(new object[] { item.PathName, item.Mc, item.Expression, item.Value, item.Group }, null);
+                node.Tag = item;
+            }
+            this._curFyName = this.tlFybz.Nodes.Count > 0 ? (string)this.tlFybz.Nodes[0].GetValue(this.treeListColumn2) : null;
+            if (this.curCalXsList == null)
+            {
+                this.curCalXsList = new GcKeyValueList<GcKeyValue>();
+                foreach (XsItem xs in AppConfig.XsItems)
+                    this.curCalXsList.Add(new GcKeyValue { Key = xs.Name, Value = xs.DefVal });
+            }
+        }
+
+        private void tvfyFiles_DrawNode(object sender, DrawTreeNodeEventArgs e)
+        {
+            e.DrawDefault = true;
+        }
+
+        /// <summary>
+        /// 确定: the file picked becomes the one taken, and the host closes the popup after its checks.
+        /// </summary>
+        private void btnOk_Click(object sender, EventArgs e)
+        {
+            this._fybzFile = this._curFileName;
+            if (this._owner != null)
+                this._owner.ExitWithCheck();
+        }
+
+        /// <summary>
+        /// 取消: nothing is taken; the control is put away.
+        /// </summary>
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            this.Visible = false;
+        }
+
+        /// <summary>
+        /// 采用该费用表: takes the picked file, as 确定 does.
+        /// </summary>
+        private void 应用ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            this.btnOk_Click(sender, e);
         }
     }
 }

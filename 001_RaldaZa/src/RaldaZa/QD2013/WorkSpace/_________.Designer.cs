@@ -26,6 +26,7 @@ namespace RaldaZa.QD2013.WorkSpace
             this.toolStrip1 = new ToolStrip();
             this.toolStripButton1 = new ToolStripButton();
             this.toolStripButton2 = new ToolStripButton();
+            this.toolStripButton3 = new ToolStripButton();
             this.subProjectTreeList = new cxTreeList();
             this.treeListColumn1 = new TreeListColumn();
             this.treeListColumn2 = new TreeListColumn();
@@ -41,7 +42,10 @@ namespace RaldaZa.QD2013.WorkSpace
             this.toolStripButton2.Name = "toolStripButton2";
             this.toolStripButton2.Text = "打印";
             this.toolStripButton2.Click += new EventHandler(this.toolStripButton2_Click);
-            this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripButton1, this.toolStripButton2 });
+            this.toolStripButton3.Name = "toolStripButton3";
+            this.toolStripButton3.Text = "费用标准";
+            this.toolStripButton3.Click += new EventHandler(this.toolStripButton3_Click);
+            this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripButton1, this.toolStripButton2, this.toolStripButton3 });
             this.toolStrip1.Name = "toolStrip1";
             this.treeListColumn1.Caption = "费用名称";
             this.treeListColumn1.FieldName = "Name";
@@ -101,6 +105,23 @@ namespace RaldaZa.QD2013.WorkSpace
         private void toolStripButton1_Click(object sender, EventArgs e)
         {
             CalcSummary();
+        }
+
+        /// <summary>
+        /// 费用标准: shows the fee-standard editor (UctrlFyBz) in the window's popup panel.
+        /// </summary>
+        private void toolStripButton3_Click(object sender, EventArgs e)
+        {
+            if (bzDetailControl == null)
+            {
+                bzDetailControl = new UctrlFyBz(this) { Dock = DockStyle.Fill };
+                PopControl.Controls.Add(bzDetailControl);
+                PopControl.Dock = DockStyle.Right;
+                PopControl.Width = 520;
+            }
+            bzDetailControl.Visible = true;
+            PopControl.Visible = true;
+            PopControl.BringToFront();
         }
 
         /// <summary>

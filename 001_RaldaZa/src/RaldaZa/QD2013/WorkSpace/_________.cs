@@ -33,7 +33,7 @@ namespace RaldaZa.QD2013.WorkSpace
         /// <summary>
         /// Fee standard editor hosted inside this form.
         /// </summary>
-        private BzDetailControl bzDetailControl;
+        private UctrlFyBz bzDetailControl;
 
         private IContainer components;
         private RepositoryItemButtonEdit repositoryItemButtonEdit1;
