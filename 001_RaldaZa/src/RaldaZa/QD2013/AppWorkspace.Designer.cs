@@ -258,6 +258,13 @@ ssrMain tsSysState=";
             this.指标分析ToolStripMenuItem.Click += new EventHandler(this.指标分析ToolStripMenuItem_Click);
             this.工程导出水务抢修价格包ToolStripMenuItem.Tag = "工程.导出水务抢修价格包";
             this.工程导出水务抢修价格包ToolStripMenuItem.Click += new EventHandler(this.费用项调整ToolStripMenuItem_Click);
+            // 系统 > 用户补充材料/用户补充清单/用户补充定额维护 carry the commands that open their maintenance forms.
+            this.用户补充材料ToolStripMenuItem.Tag = "用户补充材料维护";
+            this.用户补充材料ToolStripMenuItem.Click += new EventHandler(this.指标分析ToolStripMenuItem_Click);
+            this.用户补充清单ToolStripMenuItem.Tag = "用户补充清单维护";
+            this.用户补充清单ToolStripMenuItem.Click += new EventHandler(this.指标分析ToolStripMenuItem_Click);
+            this.用户补充定额维护YToolStripMenuItem.Tag = "用户补充定额维护";
+            this.用户补充定额维护YToolStripMenuItem.Click += new EventHandler(this.指标分析ToolStripMenuItem_Click);
             this.软件升级ToolStripMenuItem.Click += new EventHandler(this.软件升级ToolStripMenuItem_Click);
             this.工程节点统计ToolStripMenuItem.Click += new EventHandler(this.工程节点统计ToolStripMenuItem_Click);
             this.自动套定额ToolStripMenuItem.Click += new EventHandler(this.自动套定额ToolStripMenuItem_Click);

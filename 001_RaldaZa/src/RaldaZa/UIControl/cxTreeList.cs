@@ -1689,6 +1689,27 @@ namespace RaldaZa.UIControl
         {
             get { return _repItemMemoEditForNameContent5Red ?? (_repItemMemoEditForNameContent5Red = new DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit()); }
         }
+
+        /// <summary>
+        /// 单元格编辑时用的文字编辑控件（空为默认编辑器）
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Control EditTextUC { get; set; }
+
+        /// <summary>
+        /// 询问文件名后把树表导出为 Excel 文件；取消为 false
+        /// </summary>
+        public bool ExportToExcel()
+        {
+            using (var dialog = new SaveFileDialog { Filter = "Excel2007(xlsx格式)|*.xlsx", FileName = Name + ".xlsx" })
+            {
+                if (dialog.ShowDialog(FindForm()) != DialogResult.OK)
+                    return false;
+                ExportToXlsx(dialog.FileName);
+                return true;
+            }
+        }
     }
 
     /// <summary>

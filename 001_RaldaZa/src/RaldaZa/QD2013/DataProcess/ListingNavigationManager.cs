@@ -1321,5 +1321,125 @@ namespace RaldaZa.QD2013.DataProcess
             this.EndData.AddRange(this._navData);
             this._navData.Clear();
         }
+
+        private static readonly Dictionary<string, ListingNavigationManager> SingleTons = new Dictionary<string, ListingNavigationManager>();
+
+        /// <summary>
+        /// 清单表名对应的一个管理对象（同名取同一个）
+        /// </summary>
+        public static ListingNavigationManager GetSingleTon(string listingName)
+        {
+            ListingNavigationManager manager;
+            if (!SingleTons.TryGetValue(listingName ?? string.Empty, out manager))
+                SingleTons[listingName ?? string.Empty] = manager = new ListingNavigationManager(listingName);
+            return manager;
+        }
+
+        /// <summary>
+        /// 用户补充清单的目录（每个目录一项，其下的清单在 ListingBh）
+        /// </summary>
+        public List<Dat.Model.Listing> Qdcatalogs
+        {
+            get
+            {
+                List<Dat.Model.Listing> listings = CustomQdCatalogs;
+                return (Engine.GetCustomListingCatalog() ?? new List<CustomListingCatalog>()).Select(c => new Dat.Model.Listing
+                {
+                    Id = c.ID ?? 0,
+                    Name = c.Name,
+                    ParentId = c.ParentID ?? -1,
+                    SortIndex = c.Idx ?? 0,
+                    Tag = c.Name,
+                    Dw = "项",
+                    IsCatalog = true,
+                    IsCustomListing = true,
+                    Enable = true,
+                    ListingBh = listings.Where(l => l.ParentId == (c.ID ?? 0)).ToList()
+                }).ToList();
+            }
+        }
+
+        /// <summary>
+        /// 用户补充清单的各条清单
+        /// </summary>
+        public List<Dat.Model.Listing> CustomQdCatalogs
+        {
+            get
+            {
+                List<Dat.Model.Listing> listings = GetCustomListingData() ?? new List<Dat.Model.Listing>();
+                listings.ForEach(l => { l.IsCustomListing = true; l.JcbmSn = l.BH; });
+                return listings;
+            }
+        }
+
+        /// <summary>
+        /// 用户补充清单中相符的工作内容
+        /// </summary>
+        public List<CustomListingWorkContents> CustomQdContent(Func<CustomListingWorkContents, bool> match)
+        {
+            return (GetCustomListingContentData() ?? new List<CustomListingWorkContents>()).Where(match).ToList();
+        }
+
+        /// <summary>
+        /// 用户补充清单中相符的项目特征
+        /// </summary>
+        public List<ListingProperties> CustomQdpropertiesList(Func<ListingProperties, bool> match)
+        {
+            return (GetCustomListingPropertiesData() ?? new List<ListingProperties>()).Where(match).ToList();
+        }
+
+        /// <summary>
+        /// 存入一个清单目录（在其父目录的末尾）；结果为新目录的 ID，未存入为 0
+        /// </summary>
+        public int AddCustomCatalog(Dat.Model.Listing catalog)
+        {
+            List<int> before = (Engine.GetCustomListingCatalog() ?? new List<CustomListingCatalog>()).Select(c => c.ID ?? 0).ToList();
+            InsertCustomListingCatalog(catalog.Name, catalog.ParentId, GetCustomListingCatalogMaxSortId(catalog.ParentId));
+            CustomListingCatalog added = (Engine.GetCustomListingCatalog() ?? new List<CustomListingCatalog>())
+                .Where(c => !before.Contains(c.ID ?? 0)).OrderByDescending(c => c.ID).FirstOrDefault();
+            if (added == null)
+                return 0;
+            catalog.Id = added.ID ?? 0;
+            return catalog.Id;
+        }
+
+        /// <summary>
+        /// 两个相邻目录对调次序（upperId 在上）
+        /// </summary>
+        public bool Change2CatalogOrder(int upperId, int lowerId)
+        {
+            List<CustomListingCatalog> catalogs = Engine.GetCustomListingCatalog() ?? new List<CustomListingCatalog>();
+            CustomListingCatalog upper = catalogs.FirstOrDefault(c => c.ID == upperId);
+            CustomListingCatalog lower = catalogs.FirstOrDefault(c => c.ID == lowerId);
+            if (upper == null || lower == null)
+                return false;
+            int upperIdx = upper.Idx ?? 0, lowerIdx = lower.Idx ?? 0;
+            if (upperIdx == lowerIdx)
+                lowerIdx = upperIdx + 1;
+            return UpdateCustomListingCatalogIdx(upperId, lowerIdx) && UpdateCustomListingCatalogIdx(lowerId, upperIdx);
+        }
+
+        /// <summary>
+        /// 在目录 node 与其下各级目录里查找编号以 key 起头或名称含 key 的第一条清单
+        /// </summary>
+        public QdViewShare.用户补充数据导航.CatalogContent GetFocusCatalogContent(string key, string catalogName, System.Windows.Forms.TreeNode node)
+        {
+            if (string.IsNullOrEmpty(key) || node == null)
+                return null;
+            var catalogIds = new List<int>();
+            Action<System.Windows.Forms.TreeNode> collect = null;
+            collect = n =>
+            {
+                int id;
+                if (int.TryParse(n.Name, out id))
+                    catalogIds.Add(id);
+                foreach (System.Windows.Forms.TreeNode child in n.Nodes)
+                    collect(child);
+            };
+            collect(node);
+            Dat.Model.Listing found = CustomQdCatalogs.FirstOrDefault(l => catalogIds.Contains(l.ParentId)
+                && ((l.BH ?? "").StartsWith(key) || (l.MC ?? "").Contains(key)));
+            return found == null ? null : new QdViewShare.用户补充数据导航.CatalogContent { CatalogNodeID = found.ParentId, ChildNode = found };
+        }
     }
 }

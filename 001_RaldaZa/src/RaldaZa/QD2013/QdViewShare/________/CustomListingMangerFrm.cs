@@ -210,8 +210,11 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                 SetCatalogBtnEnabled(true, true); //如果焦点位置没有可见的目录节点不允许操作。
                 RaldaZa.QD2013.QDBusiness.frmManager.frmUserCustomQdChapter.CreateTreeListChild(qdlist, focusedNodeId, false, tlQdtz);
                 tlQdtz.ExpandToLevel(0);
+                // 目录下的清单行先列出，再按它们显示内容；用户自己的目录可加清单
+                BandListingData(focusedNodeId);
                 //显示出目录下的内容
                 BandFocusedListingContents();
+                SetToolStripListingBtnEnabled(focusQdItem.IsCustomListing.GetValueOrDefault());
             }
         }
         /// <summary>
@@ -244,7 +247,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                     {
                         // The new name is saved in AfterLabelEdit; the designer turns on LabelEdit
                         // for this tree.
-                        if (WindowsUtils.ShowQuestion("您确认要重命名 [ " + tvListingCatalog.SelectedNode.Text + " ] ？") == DialogResult.Yes)
+                        if (RaldaZa.QD2013.QDCommon.提示框.QdMessageBox.ShowQuestion("您确认要重命名 [ " + tvListingCatalog.SelectedNode.Text + " ] ？") == DialogResult.Yes)
                         {
                             tvListingCatalog.SelectedNode.BeginEdit();
                         }
@@ -259,7 +262,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             if (e.Label != null && e.Label.Length > 0)
             {
                 e.CancelEdit = false;
-                _operate.UpdateCatalogName(Convert.ToInt32(e.Node.Name), e.Label);
+                _operate.UpdateListingCatalogName(Convert.ToInt32(e.Node.Name), e.Label);
                 e.Node.Text = e.Label;
                 Push();
             }
@@ -402,7 +405,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                 {
                     if (MessageBox.Show(string.Format("您确认要删除目录[{0}]吗？", oriFocusNode.Text), "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                     {
-                        _operate.DelCustomCatalog(Convert.ToInt32(oriFocusNode.Name));
+                        _operate.DeleteCustomListingCatalogByID(Convert.ToInt32(oriFocusNode.Name));
                         oriFocusNode.Remove();
                         Init();
                         // After the rebuild, the selection falls back to the first root node, or
@@ -461,6 +464,10 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             {
                 tlQdtz.ClearNodes();
                 tlGznr.ClearNodes();
+            }
+            else
+            {
+                LoacateNode(tvListingCatalog.SelectedNode);
             }
         }
 
@@ -583,15 +590,52 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
         #region 清单树形菜单发生左键、双击、右键之时
         private void tsBtnAddListing_Click(object sender, EventArgs e)
         {
+            AddListing(null);
             Push();
         }
         private void btnInsertListing_Click(object sender, EventArgs e)
         {
+            AddListing(tlListing.FocusedNode == null ? null : tlListing.GetDataRecordByNode(tlListing.FocusedNode) as Data.Core.Listing.Model.Listing);
             Push();
         }
         private void btnDeleteListing_Click(object sender, EventArgs e)
         {
+            // 删除光标所在的清单（确认后）
+            Data.Core.Listing.Model.Listing listing = tlListing.FocusedNode == null ? null : tlListing.GetDataRecordByNode(tlListing.FocusedNode) as Data.Core.Listing.Model.Listing;
+            if (listing != null && tvListingCatalog.SelectedNode != null
+                && MessageBox.Show(string.Format("您确认要删除清单[{0}]吗？", listing.Name), "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+            {
+                _operate.DeleteCustomListings(listing.Id.ToString());
+                GengergalClassData();
+                BandListingData(Convert.ToInt32(tvListingCatalog.SelectedNode.Name));
+            }
             Push();
+        }
+
+        /// <summary>
+        /// 选中目录里加一条清单：插在 before 之前（空为末尾），编号接着目录里最后一条的编号，名称“新清单”
+        /// </summary>
+        private void AddListing(Data.Core.Listing.Model.Listing before)
+        {
+            if (tvListingCatalog.SelectedNode == null)
+                return;
+            int catalogId = Convert.ToInt32(tvListingCatalog.SelectedNode.Name);
+            List<Data.Core.Listing.Model.Listing> inCatalog = _qdList.Where(q => q.ParentId == catalogId).OrderBy(q => q.SortIndex).ToList();
+            string lastCode = inCatalog.Select(q => q.ListCode).Where(c => !string.IsNullOrEmpty(c)).OrderBy(c => c).LastOrDefault();
+            long number;
+            string code = lastCode != null && long.TryParse(lastCode, out number) ? (number + 1).ToString().PadLeft(lastCode.Length, '0') : catalogId.ToString() + "001";
+            int sort = before == null ? inCatalog.Count + 1 : before.SortIndex;
+            foreach (Data.Core.Listing.Model.Listing later in inCatalog.Where(q => before != null && q.SortIndex >= sort))
+            {
+                later.SortIndex++;
+                _operate.UpdateCustomListing(later);
+            }
+            Data.Core.Listing.Model.Listing listing = new Data.Core.Listing.Model.Listing { ListCode = code, Name = "新清单", Dw = "项", ParentId = catalogId, SortIndex = sort };
+            if (_operate.AddCustomListings(new List<Data.Core.Listing.Model.Listing> { listing }))
+            {
+                GengergalClassData();
+                BandListingData(catalogId);
+            }
         }
         #endregion
 
@@ -1196,8 +1240,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             this.tlListing.DataSource = this._qdContentList;
             this.tlListing.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tlListing.EditTextUC = null;
-            this.tlListing.FilterNode = null;
-            this.tlListing.HiddenColumns.AddRange(new object[] {
+            this.tlListing.HiddenColumns.AddRange(new string[] {
             "CustomListingRuleId",
             "ListName",
             "Jcbm",
@@ -1216,7 +1259,6 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             this.tlListing.Name = "tlListing";
             this.tlListing.OptionsBehavior.Editable = false;
             this.tlListing.OptionsView.EnableAppearanceOddRow = true;
-            this.tlListing.SelectNode = null;
             this.tlListing.Size = new System.Drawing.Size(898, 163);
             this.tlListing.TabIndex = 1;
             this.tlListing.FocusedNodeChanged += new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(this.tlListing_FocusedNodeChanged);
@@ -1477,8 +1519,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             this.Tzms});
             this.tlQdtz.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tlQdtz.EditTextUC = null;
-            this.tlQdtz.FilterNode = null;
-            this.tlQdtz.HiddenColumns.AddRange(new object[] {
+            this.tlQdtz.HiddenColumns.AddRange(new string[] {
             "JcbmSn",
             "ParentId",
             "GclxBm",
@@ -1503,7 +1544,6 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             this.tlQdtz.OptionsView.ShowHorzLines = false;
             this.tlQdtz.OptionsView.ShowRoot = false;
             this.tlQdtz.OptionsView.ShowVertLines = false;
-            this.tlQdtz.SelectNode = null;
             this.tlQdtz.Size = new System.Drawing.Size(878, 327);
             this.tlQdtz.TabIndex = 127;
             // 
@@ -1559,8 +1599,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             this.Gznr});
             this.tlGznr.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tlGznr.EditTextUC = null;
-            this.tlGznr.FilterNode = null;
-            this.tlGznr.HiddenColumns.AddRange(new object[] {
+            this.tlGznr.HiddenColumns.AddRange(new string[] {
             "JcbmSn",
             "ParentId",
             "WorkContentsId",
@@ -1589,7 +1628,6 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             this.tlGznr.OptionsView.ShowHorzLines = false;
             this.tlGznr.OptionsView.ShowRoot = false;
             this.tlGznr.OptionsView.ShowVertLines = false;
-            this.tlGznr.SelectNode = null;
             this.tlGznr.Size = new System.Drawing.Size(878, 327);
             this.tlGznr.TabIndex = 139;
             // 
@@ -1725,6 +1763,16 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             this.PerformLayout();
 
         }
+    
+        /// <summary>
+        /// 向预览推送：目录或清单改过后发出
+        /// </summary>
+        public event EventHandler UvPushEvent;
+
+        /// <summary>
+        /// 窗体上打开的续加视图（关闭窗体时取消显示中的那个）
+        /// </summary>
+        private new Dictionary<string, ExpansionViewState> Expansions = new Dictionary<string, ExpansionViewState>();
     }
 
 }

@@ -20,5 +20,11 @@ namespace RaldaZa.QD2013.Data.Core.Listing.Model
             get { return _tzms; }
             set { _tzms = value; }
         }
+
+        /// <summary>
+        /// 所属清单的 ID（ListingID 的数值，不另存）
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public int ListingId { get { int id; return int.TryParse(ListingID, out id) ? id : 0; } set { ListingID = value.ToString(); } }
     }
 }

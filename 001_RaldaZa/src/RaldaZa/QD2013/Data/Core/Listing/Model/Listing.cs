@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 namespace RaldaZa.QD2013.Data.Core.Listing.Model
 {
     [Serializable]
-    public class Listing
+    public class Listing : RaldaZa.QD2013.QdViewShare.用户补充数据导航.QueryQdCatalog
     {
         public Listing()
         { }
@@ -116,5 +116,32 @@ namespace RaldaZa.QD2013.Data.Core.Listing.Model
             _notes = value("Notes")?.ToString();
             _bz = value("BZ")?.ToString();
         }
+            // 用户补充清单窗体所读的名字：编号、名称、单位、所属目录、排序各为上面的列；其余只在内存里，不存入清单表
+        [XmlIgnore] public int Id { get { return ID; } set { ID = value; } }
+        [XmlIgnore] public string Name { get { return MC; } set { MC = value; } }
+        [XmlIgnore] public string Dw { get { return DW; } set { DW = value; } }
+        [XmlIgnore] public string Jcbm { get { return BH; } set { BH = value; } }
+        [XmlIgnore] public string ListCode { get { return BH; } set { BH = value; } }
+        [XmlIgnore] public int ParentId { get { return CatalogID ?? -1; } set { CatalogID = value; } }
+        [XmlIgnore] public int SortIndex { get { return Idx ?? 0; } set { Idx = value; } }
+        [XmlIgnore] public string JcbmSn { get; set; }
+        [XmlIgnore] public string Sdgclbm { get; set; }
+        [XmlIgnore] public string Zygclbm { get; set; }
+        [XmlIgnore] public string Gljfybm { get; set; }
+        [XmlIgnore] public string Gsgclbm { get; set; }
+        [XmlIgnore] public string Purpose { get; set; }
+        [XmlIgnore] public string Tag { get; set; }
+        [XmlIgnore] public string GclxBm { get; set; }
+        [XmlIgnore] public bool? Enable { get; set; }
+        [XmlIgnore] public int? CustomListingRuleId { get; set; }
+        [XmlIgnore] public bool? IsCatalog { get; set; }
+        [XmlIgnore] public bool? IsCatalogSpecail { get; set; }
+        [XmlIgnore] public bool? IsCustomListing { get; set; }
+        [XmlIgnore] public bool? CostsKindCode { get; set; }
+        [XmlIgnore] public DateTime? CreateTime { get; set; }
+        /// <summary>
+        /// 目录下的清单
+        /// </summary>
+        [XmlIgnore] public System.Collections.Generic.List<Listing> ListingBh { get; set; } = new System.Collections.Generic.List<Listing>();
     }
 }

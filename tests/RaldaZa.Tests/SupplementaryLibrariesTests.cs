@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.QdViewShare.用户补充数据导航;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// 系统 > 用户补充材料/用户补充清单/用户补充定额维护：菜单打开维护窗体，窗体里如用户所做的增、改、删存入用户补充库
+    /// </summary>
+    public class SupplementaryLibrariesTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Runs run while the form of type T it shows is handed once to answer; the questions shown meanwhile are
+        /// recorded as "caption: text" and answered Yes.
+        /// </summary>
+        private static List<string> RunAnswered<T>(Action run, Action<T> answer) where T : Form
+        {
+            var shown = new List<string>();
+            bool answered = false;
+            Exception failure = null;
+            // The questions come while the form is being answered, so a timer of their own answers them.
+            using (var questions = new Timer { Interval = 50 })
+            using (var timer = new Timer { Interval = 50 })
+            {
+                questions.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        shown.Add(box.Text + ": " + (text == null ? "" : text.GetValue(box)));
+                        box.DialogResult = DialogResult.Yes;
+                    }
+                };
+                timer.Tick += (sender, e) =>
+                {
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                    if (form == null || answered)
+                        return;
+                    answered = true;
+                    try
+                    {
+                        answer(form);
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ex;
+                    }
+                    finally
+                    {
+                        form.Close();
+                    }
+                };
+                questions.Start();
+                timer.Start();
+                run();
+            }
+            if (failure != null)
+                throw new Exception("answering the form failed", failure);
+            Assert.True(answered);
+            return shown;
+        }
+
+        [Fact]
+        public void UserListings_MenuOpensTheForm_ListingAddedToTheSelectedCatalogIsStored_DeletedAfterYesIsGone()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            RationDataEngineTests.OpenListingLibrary(
+                "create table CustomListingCatalog (ID integer primary key, Idx integer, Name text, Code text, ParentID integer, Notes text, SortID integer, Version integer, rcid integer, IsSimpleDj integer, IsInnerGj integer, IsMaterialCompensa integer, IsGcFb integer, IsFixedItem integer, gczybh text, Bm text, bzgcmc text, sczbm text, BxId integer)",
+                "create table CustomListing (ID integer primary key, idx integer, BH text, MC text, DW text, JSGZ text, PYM text, CatalogID integer, ZYID integer, Dq text, Notes text, BZ text)",
+                "create table CustomListingWorkContents (ID integer primary key, Number text, ListingID text, WorkType text, Content text, idx integer, Tzxm text, Tzms text)",
+                "create table CustomListingProperties (ID integer primary key, Number text, ListingID text, PropertiesID text, PropertiesName text, PropertiesValue text, Unit text, idx integer)",
+                "insert into CustomListingProperties (ListingID, PropertiesName, PropertiesValue, idx) values ('1', '土壤类别', '三类土', 1)",
+                "insert into CustomListingCatalog (ID, Idx, Name, ParentID, SortID) values (1, 1, '土石方', -1, 1)",
+                "insert into CustomListingCatalog (ID, Idx, Name, ParentID, SortID) values (2, 1, '挖方', 1, 1)",
+                "insert into CustomListing (ID, idx, BH, MC, DW, CatalogID) values (1, 1, '010101901', '挖淤泥', 'm3', 2)");
+            var store = new ListingNavigationManager("企业清单");
+
+            List<string> shown = RunAnswered<CustomListingMangerFrm>(() => Field<ToolStripMenuItem>(app, "用户补充清单ToolStripMenuItem").PerformClick(), form =>
+            {
+                TreeView catalogs = Field<TreeView>(form, "tvListingCatalog");
+                Assert.Equal("挖方", catalogs.Nodes[0].Nodes[0].Text);
+                catalogs.SelectedNode = catalogs.Nodes[0].Nodes[0];
+                var listings = Field<RaldaZa.UIControl.cxTreeList>(form, "tlListing");
+                Assert.Equal("挖淤泥", ((RaldaZa.QD2013.Data.Core.Listing.Model.Listing)listings.GetDataRecordByNode(listings.Nodes[0])).Name);
+
+                var features = Field<RaldaZa.UIControl.cxTreeList>(form, "tlQdtz");
+                Assert.Equal("土壤类别 三类土", features.Nodes[0].GetValue(0) + " " + features.Nodes[0].GetValue(1));
+
+                Field<ToolStripButton>(form, "tsBtnAddListing").PerformClick();
+                RaldaZa.QD2013.Data.Core.Listing.Model.Listing added = store.GetCustomListingData().Single(l => l.ID != 1);
+                Assert.Equal(new object[] { "010101902", "新清单", 2, 2 }, new object[] { added.BH, added.MC, added.CatalogID, added.Idx });
+                Assert.Equal(2, listings.Nodes.Count);
+
+                listings.FocusedNode = listings.Nodes[0];
+                Field<ToolStripButton>(form, "btnDeleteListing").PerformClick();
+            });
+
+            Assert.Equal(new[] { "提示: 您确认要删除清单[挖淤泥]吗？" }, shown);
+            Assert.Equal(new[] { "010101902" }, store.GetCustomListingData().Select(l => l.BH));
+        }
+    }
+}
+
