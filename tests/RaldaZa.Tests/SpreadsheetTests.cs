@@ -120,5 +120,33 @@ namespace RaldaZa.Tests
             config.SetMatchValue("措施项目", "总价项目");
             Assert.Equal(new[] { "分部分项", "措施项目" }, config.GetOptionItemsByName<string>("MathTitle"));
         }
+            [Fact]
+        public void SheetHelper_WritesCellsThatTheWorkbookHelperReadsBack()
+        {
+            var path = Path.Combine(_folder, "材料.xlsx");
+            var book = new XSSFWorkbook();
+            var sheet = book.CreateSheet("承包人主要材料");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("标题");
+            var config = new RaldaZa.QD2013.Excel.ExcelFaConfigHelper("项目集合文件.xml", "FAConfig", ".//家族/家族项", "FAfiles", "名称='{0}'");
+            var writer = new RaldaZa.QD2013.Excel.Core.SheetHelper(sheet, config);
+            writer.SetCellValue(1, 0, "钢筋");
+            writer.SetCellValue(1, 1, "3.50");
+            writer.SetCellValue(1, 2, "-5");
+            sheet.AddMergedRegion(new CellRangeAddress(2, 3, 0, 1));
+            using (var stream = File.Create(path))
+                book.Write(stream);
+
+            var workbook = new RaldaZa.QD2013.Excel.Core.WorkbookHelper();
+            workbook.LoadFile(path);
+            Assert.Equal(new[] { "承包人主要材料" }, workbook.GetSheetNames().ToArray());
+            var reader = workbook.GetSheetHelper("承包人主要材料", config);
+            Assert.Equal("钢筋", reader.GetCellValue(1, 0));
+            Assert.Equal(3.5, reader.GetCellValue(1, 1));
+            Assert.Equal("-5", reader.GetCellValue(1, 2));
+            Assert.Null(reader.GetCellValue(5, 0));
+            int firstRow, firstCol, rowSpan, colSpan;
+            Assert.True(reader.GetMergeFirstCell(3, 1, out firstRow, out firstCol, out rowSpan, out colSpan));
+            Assert.Equal(new[] { 2, 0, 2, 2 }, new[] { firstRow, firstCol, rowSpan, colSpan });
+        }
     }
 }

@@ -1,6 +1,7 @@
 using RaldaZa.QD2013.QDCommon;
 using System.Collections.Generic;
 using System.Xml.Linq;
+using RaldaZa.QD2013.Excel.Core;
 
 namespace RaldaZa.QD2013.Excel
 {
@@ -110,5 +111,32 @@ namespace RaldaZa.QD2013.Excel
         /// format string whose {0} takes a name.
         /// </summary>
         private static ExcelFaConfigHelper _excelFaConfigHelper = new ExcelFaConfigHelper("项目集合文件.xml", "FAConfig", ".//家族/家族项", "FAfiles", "名称='{0}'");
+            /// <summary>表头总行数</summary>
+        public int HeaderRowCount { get; set; } = 1;
+        /// <summary>表头开始行</summary>
+        public int HeaderStartRow { get; set; }
+        /// <summary>表头开始列</summary>
+        public int HeaderStartCol { get; set; }
+        /// <summary>初始设计表格列数</summary>
+        public int InitHeaderCount { get; set; }
+        /// <summary>列宽取自的excel文件</summary>
+        public string ExcelFileName { get; set; }
+        /// <summary>当前方案</summary>
+        public XeeFaItem XeeFaItem { get; set; } = new XeeFaItem();
+        /// <summary>固定栏位行数</summary>
+        public int AddInwardRowCount { get; set; }
+        public FaType FaType { get; set; }
+        public bool GzTable { get; set; }
+        public ExcelConvertState State { get; set; }
+        public System.Guid BmGroup1 { get; set; }
+        public System.Guid BmGroup2 { get; set; }
+        public System.Guid BmGroup3 { get; set; }
+        /// <summary>
+        /// 第一个目录的标识: the catalog id of the current scheme.
+        /// </summary>
+        public string FirstCatalogIdent()
+        {
+            return XeeFaItem.CatalogId;
+        }
     }
 }

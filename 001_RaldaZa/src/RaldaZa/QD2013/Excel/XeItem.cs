@@ -1,4 +1,5 @@
 using System.Xml.Linq;
+using RaldaZa.QD2013.Excel.Core;
 using System.Collections.Generic;
 
 namespace RaldaZa.QD2013.Excel
@@ -97,6 +98,10 @@ namespace RaldaZa.QD2013.Excel
         {
             return null;
         }
+        public FaType FaType { get; set; }
+        /// <summary>是否规则表</summary>
+        public bool GzTable { get; set; }
+        public int GzQdType { get; set; }
     }
     public class IdentItem : XeItem
     {

@@ -389,7 +389,7 @@ namespace RaldaZa.QD2013.Excel.Core
                 {
                     break;
                 }
-                result.Add(width + width2);
+                result.Add((int)(width + width2));
             }
 
             return result;
