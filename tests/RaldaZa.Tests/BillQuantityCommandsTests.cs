@@ -701,5 +701,56 @@ namespace RaldaZa.Tests
                 if (System.IO.Directory.Exists(store)) System.IO.Directory.Delete(store, true);
             }
         }
+
+        /// <summary>
+        /// 清单自定义分类 on a new project's bill view: the window lists the focused bill item and the project's
+        /// sub-part works with their catalogs; the user picks a catalog and presses 分 类: the item moves from the
+        /// unit work into that catalog, as one step that 撤销 takes back.
+        /// </summary>
+        [Fact]
+        public void CustomClassify_MovesTheBillItemIntoThePickedCatalog_UndoPutsItBack()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem wall = ProjectCalculationTests.Item(unit, "010401003001", 12, 1, "人工", 1.0, 100.0);
+                GcCatalog part = unit.Add();
+                part.Mc = "砌筑工程";
+                GcCatalog masonry = part.Add();
+                masonry.BhMc = "0104 砖砌体";
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
+                var shown = new System.Collections.Generic.List<string>();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        var form = Application.OpenForms.OfType<RaldaZa.QD2013.工程量.右键菜单窗体.清单分类窗体>().FirstOrDefault(f => f.Visible);
+                        if (form == null) return;
+                        timer.Stop();
+                        var items = (ListView)form.Controls.Find("lvItems", true).Single();
+                        shown.AddRange(items.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text + " " + i.SubItems[3].Text));
+                        shown.AddRange(form.tvCatalogs.Nodes.Cast<TreeNode>().Select(n => n.Text + ": " + string.Join(",", n.Nodes.Cast<TreeNode>().Select(c => c.Text))));
+                        form.tvCatalogs.SelectedNode = form.tvCatalogs.Nodes[0].Nodes[0];
+                        ((Button)form.Controls.Find("btnFenlei", true).Single()).PerformClick();
+                        ((Button)form.Controls.Find("btnOk", true).Single()).PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("工程量.清单自定义分类"));
+                }
+
+                Assert.Equal(new[] { "010401003001 清单010401003001", "砌筑工程: 0104 砖砌体" }, shown);
+                Assert.DoesNotContain(wall, unit.XmItems.Cast<XmItem>());
+                Assert.Same(wall, masonry.XmItems.Cast<XmItem>().Single());
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Same(wall, unit.XmItems.Cast<XmItem>().Single());
+                Assert.Empty(masonry.XmItems);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

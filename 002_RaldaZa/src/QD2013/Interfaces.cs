@@ -658,6 +658,16 @@ namespace RaldaZa.QD2013
         /// The project the document belongs to, with its reader service (the upload window reads it).
         /// </summary>
         ProjectWorkspace ProjectWorkspace { get; }
+
+        /// <summary>
+        /// Runs a change and keeps the history step it gives (the windows' changes go through it).
+        /// </summary>
+        CommandProcessor CommandProcessor { get; }
+
+        /// <summary>
+        /// Marks the document as changed (to be saved).
+        /// </summary>
+        void SetDocumentModified();
     }
 
     /// <summary>

@@ -2328,5 +2328,23 @@ namespace RaldaZa.QD2013
         }
 
         private ProjectWorkspace _projectWorkspace;
+
+        /// <summary>
+        /// Runs a window's change and puts the step it gives on this workspace's history.
+        /// </summary>
+        public CommandProcessor CommandProcessor
+        {
+            get { return _commandProcessor ?? (_commandProcessor = new CommandProcessor(History)); }
+        }
+
+        private CommandProcessor _commandProcessor;
+
+        /// <summary>
+        /// Marks the document as changed (to be saved).
+        /// </summary>
+        public void SetDocumentModified()
+        {
+            MarkDocumentChanged();
+        }
     }
 }

@@ -118,5 +118,17 @@ namespace RaldaZa.QD2013
         {
             return (xh / 10000).ToString();
         }
+
+        /// <summary>
+        /// The document of the active document window (null without one).
+        /// </summary>
+        public static Model.Document Document
+        {
+            get
+            {
+                var workspace = AppWorkspace == null ? null : AppWorkspace.GetActiveDocumentWorkspace();
+                return workspace == null ? null : workspace.Document;
+            }
+        }
     }
 }

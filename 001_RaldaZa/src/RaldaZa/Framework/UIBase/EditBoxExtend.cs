@@ -98,5 +98,14 @@ namespace RaldaZa.Framework.UIBase
         {
             return char.IsDigit(e.KeyChar) || e.KeyChar == '.' || char.IsControl(e.KeyChar);
         }
+
+        /// <summary>
+        /// The record of a catalog's own totals that a move of bill items changes: this model's catalogs work their
+        /// totals out from their items, so they keep none to record (null).
+        /// </summary>
+        public static RaldaZa.QD2013.Model.IMemento GetScjesMemento(RaldaZa.QD2013.Model.GcCatalog catalog, RaldaZa.QD2013.IDocumentWorkspace workspace)
+        {
+            return null;
+        }
     }
 }

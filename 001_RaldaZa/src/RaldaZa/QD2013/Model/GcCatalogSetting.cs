@@ -13,5 +13,10 @@ namespace RaldaZa.QD2013.Model
         /// Items QdBmHelper leaves unnumbered, each given as "BC-GLBM".
         /// </summary>
         public List<string> LstIgnoreGlbm { get; set; } = new List<string>();
+
+        /// <summary>
+        /// What kind of project the catalog's document is (it names the bill lists' owning works).
+        /// </summary>
+        public ProjectType ComplexWork { get; set; }
     }
 }

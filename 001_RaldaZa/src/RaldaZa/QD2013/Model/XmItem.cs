@@ -5034,6 +5034,19 @@ namespace RaldaZa.QD2013.Model
         /// The item's pricing tags (组价标签), split by commas.
         /// </summary>
         public string Iscwbqlb { get; set; }
+
+        /// <summary>
+        /// The nearest work of type T above the item (its catalog, that catalog's parent, ...); null when none is.
+        /// </summary>
+        public T AncestorByType<T>() where T : Element
+        {
+            for (Element parent = Parent; parent != null; parent = parent.Parent)
+            {
+                T found = parent as T;
+                if (found != null) return found;
+            }
+            return null;
+        }
     }
 
 

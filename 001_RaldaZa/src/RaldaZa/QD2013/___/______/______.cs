@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.Framework.Extension;
+using RaldaZa.Framework.UIBase;
 
 namespace RaldaZa.QD2013.工程量.右键菜单窗体
 {
@@ -60,7 +61,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             tvCatalogs.Nodes.Clear();
             // The tree comes from Global.Document, not from Workspace, so both must refer to the
             // same document.
-            foreach (Fxgc fdsub in Global.Document.Fxgc)
+            foreach (Fxgc fdsub in Global.Document.fbList)
             {
 
                 TreeNode tn = new TreeNode();
@@ -84,7 +85,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
             // Each catalog keeps a back-reference to its node. Rebuilding the tree overwrites it
             // with the new node.
-            catalog.Tag = temp;
+            catalogNodes[catalog] = temp;
             temp.Text = catalog == null ? "":catalog.BhMc;
 
             node.Nodes.Add(temp);
@@ -112,17 +113,17 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
                 // The project-name column reads a different ancestor by project type: Fxgc for
                 // 多专业综合工程, Dwgc for 多单位专业工程, otherwise Bdgc.
-                if (workspace.EngModel.Document.Setting.ComplexWork == ProjectType.多专业综合工程)
+                if (workspace.Document.Setting.ComplexWork == ProjectType.多专业综合工程)
                 {
                     Xm_Mc = qd.AncestorByType<Fxgc>().Mc;
                 }
-                else if (workspace.EngModel.Document.Setting.ComplexWork == ProjectType.多单位专业工程)
+                else if (workspace.Document.Setting.ComplexWork == ProjectType.多单位专业工程)
                 {
                     Xm_Mc = qd.AncestorByType<Dwgc>().Mc;
                 }
                 else
                 {
-                    Xm_Mc = qd.AncestorByType<Bdgc>().Mc;
+                    Xm_Mc = qd.AncestorByType<Document>().Mc;
                 }
 
                 lvTiem.SubItems.Add(Xm_Mc);
@@ -149,11 +150,11 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             // selected catalog.
             var item = qdItems[0];
             _mementoes = new List<IMemento>();
-            _mementoes.Add(new MovingCatalogMemento(item.DocIndex, item.GetCatalog().DocIndex, catalog.DocIndex));
+            _mementoes.Add(new MovingCatalogMemento(item, (GcCatalog)item.Parent, catalog));
             // Each catalog's memento is added only when Tools.GetScjesMemento returns one. The
             // source catalog comes before the target.
-            _mementoes.AddNotNull(Tools.GetScjesMemento(item.GetCatalog().DocIndex, workspace));
-            _mementoes.AddNotNull(Tools.GetScjesMemento(catalog.DocIndex, workspace));
+            _mementoes.AddNotNull(Tools.GetScjesMemento((GcCatalog)item.Parent, workspace));
+            _mementoes.AddNotNull(Tools.GetScjesMemento(catalog, workspace));
             // Execute calls CreateMemento, which rereads qdItems[0] and the selected node. Neither
             // may change in between.
             Workspace.CommandProcessor.Execute(workspace, CreateMemento);
@@ -167,7 +168,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             // The history text reads "[source BhMc]分类到[target BhMc]".
             return new ExecuteMemento(
                 _mementoes,
-                string.Format("[{0}]分类到[{1}]", item.GetCatalog().BhMc, catalog.BhMc),
+                string.Format("[{0}]分类到[{1}]", ((GcCatalog)item.Parent).BhMc, catalog.BhMc),
                 InfluenceDegree.Total);
         }
 
@@ -358,5 +359,9 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             this.ResumeLayout(false);
         }
 
+        /// <summary>
+        /// The tree node of each catalog the tree shows (set as the tree is built).
+        /// </summary>
+        private readonly Dictionary<GcCatalog, TreeNode> catalogNodes = new Dictionary<GcCatalog, TreeNode>();
     }
 }
