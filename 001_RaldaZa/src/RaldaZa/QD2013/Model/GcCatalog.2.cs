@@ -3521,5 +3521,14 @@ namespace RaldaZa.QD2013.Model
         {
             return this.PropItems == null ? null : this.PropItems.GetValueAsString(name);
         }
+
+        /// <summary>
+        /// The catalogs directly under this one.
+        /// </summary>
+        [XmlIgnore, JsonIgnore]
+        public List<GcCatalog> Children
+        {
+            get { return this.ToList(); }
+        }
     }
 }
