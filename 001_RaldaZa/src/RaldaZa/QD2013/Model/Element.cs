@@ -1758,6 +1758,33 @@ namespace RaldaZa.QD2013.Model {
                 list.Insert(index++, element);
             }
         }
+
+        /// <summary>
+        /// Whether the element's project has changed since it was last calculated (the automatic
+        /// calculation recalculates it then): the document's data-changed flag.
+        /// </summary>
+        [XmlIgnore]
+        public bool ClDirty {
+            get {
+                Document document = this as Document ?? this.Document;
+                return document != null && document.DirtyFlags.DocDataChanged;
+            }
+        }
+
+        /// <summary>
+        /// The value of the calculation item name (CalcItems) on the element as a number: the project
+        /// cost (工程造价 of the cost summary) for a catalog; else the element's value of that name, 0
+        /// when it holds none.
+        /// </summary>
+        public double I(string name) {
+            GcCatalog catalog = this as GcCatalog;
+            if (catalog != null && name == RaldaZa.QD2013.QDBusiness.自动计算.CalcItems.工程造价含安全文明施工费) {
+                return catalog.gczj.zj;
+            }
+            object value = null;
+            double number;
+            return this.GetValue(name, ref value) && value != null && double.TryParse(value.ToString(), out number) ? number : 0;
+        }
     }
 
     [Serializable]

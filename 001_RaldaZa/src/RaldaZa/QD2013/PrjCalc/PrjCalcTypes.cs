@@ -124,6 +124,7 @@ namespace RaldaZa.QD2013.PrjCalc
         void ReLoadHltotalRuleFile();
         void DoCalcGsFyCx(Document doc, bool isFillBl = true);
         void DoCalcSQData(object element);
+        void 数据准备();
     }
 
     /// <summary>

@@ -225,6 +225,19 @@ namespace RaldaZa.QD2013.PrjCalc
                 return 0;
             return parent == null ? hl.SL : hl.SL * parent.SL;
         }
+
+        /// <summary>
+        /// 数据准备: loads the project's calculation rules (as Calc does on its first run) before
+        /// values are read off the calculated project.
+        /// </summary>
+        public void 数据准备()
+        {
+            if (this._prjectRule == null)
+            {
+                this._prjectRule = new PrjectRule();
+                this._prjectRule.LoadSetFile(PathHelper.GetUserDataCalcRulePrjFile());
+            }
+        }
     }
     
 
