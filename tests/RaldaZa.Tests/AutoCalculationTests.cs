@@ -9,8 +9,8 @@ using Xunit;
 namespace RaldaZa.Tests
 {
     /// <summary>
-    /// 工具 > 自动计算 (工程.自动计算): the automatic calculation view beside the project, which recalculates
-    /// the changed project and reports its cost.
+    /// The automatic calculation view beside the project (DocumentWorkspace.SwitchAutoCalc), which
+    /// recalculates the changed project and reports its cost.
     /// </summary>
     public class AutoCalculationTests
     {
@@ -23,7 +23,7 @@ namespace RaldaZa.Tests
                 XmItem item = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0);
                 workspace.Document.DirtyFlags.DocDataChanged = true;
 
-                WorkspaceRunnerTests.Run("工程.自动计算", workspace);
+                workspace.SwitchAutoCalc(new RaldaZa.QD2013.QDBusiness.自动计算.AutoCalcSetting { ReportTemplete = "结果.工程造价", ConfigTemplete = "", Target = new RaldaZa.QD2013.QDBusiness.自动计算.TargetSetting() });
                 AutoCalcView view = workspace.Controls.OfType<AutoCalcView>().Single();
                 var report = (RichTextBox)view.Controls["rtbReport"];
                 DateTime end = DateTime.Now.AddSeconds(20);
@@ -35,7 +35,7 @@ namespace RaldaZa.Tests
                 Assert.Equal(workspace.Document.gczj.zj.ToString(), report.Text);
                 Assert.True(view.Visible);
 
-                WorkspaceRunnerTests.Run("工程.自动计算", workspace);
+                workspace.SwitchAutoCalc(new RaldaZa.QD2013.QDBusiness.自动计算.AutoCalcSetting { ReportTemplete = "结果.工程造价", ConfigTemplete = "", Target = new RaldaZa.QD2013.QDBusiness.自动计算.TargetSetting() });
                 Assert.False(view.Visible);
             }
             finally

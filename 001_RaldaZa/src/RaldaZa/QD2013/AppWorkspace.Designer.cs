@@ -95,7 +95,6 @@ tsmiSmartComposition 自动套材料ToolStripMenuItem=自动套材料
 miTools 材料指引ToolStripMenuItem=材料指引
 miTools tsmiAutoAdjust=自动调价
 miTools 费用项调整ToolStripMenuItem=费用项调整
-miTools 自动计算ToolStripMenuItem=自动计算
 miTools 更新费用条件ToolStripMenuItem=更新费用条件
 miTools miUpdateJsGz=更新计算规则
 miTools miUpdateFydeVer=更新费用定额版本
@@ -253,9 +252,6 @@ ssrMain tsSysState=";
             // 工具 > 费用项调整 carries its command, run on the active document window.
             this.费用项调整ToolStripMenuItem.Tag = "工具.费用项调整";
             this.费用项调整ToolStripMenuItem.Click += new EventHandler(this.费用项调整ToolStripMenuItem_Click);
-            // 工具 > 自动计算 carries 工程.自动计算, run on the active document window.
-            this.自动计算ToolStripMenuItem.Tag = "工程.自动计算";
-            this.自动计算ToolStripMenuItem.Click += new EventHandler(this.费用项调整ToolStripMenuItem_Click);
             this.tsMenuDalrenor.Click += new EventHandler(this.tsMenuDalrenor_Click);
             // 项目 > 指标分析 > 指标分析 carries 工程.指标分析; 导出 > 工程导出水务抢修价格包 its export, run on the active document window.
             this.指标分析ToolStripMenuItem.Tag = "工程.指标分析";

@@ -2499,10 +2499,5 @@ namespace RaldaZa.QD2013
         {
             new RaldaZa.QD2013.WorkSpace.AppAction.MaterialGuideAction().PerformAction(this);
         }
-
-        /// <summary>
-        /// 工具 > 自动计算: carries 工程.自动计算, run on the active document window.
-        /// </summary>
-        private ToolStripMenuItem 自动计算ToolStripMenuItem;
     }
 }

@@ -1,7 +1,6 @@
 namespace RaldaZa.QD2013
 {
-    // The automatic calculation view and model of DocumentWorkspace, which 工程.自动计算 shows and
-    // runs (the third field of DocumentWorkspace.Unused.cs, a price-info form, stays out with it).
+    // The automatic calculation view and model of DocumentWorkspace; no menu or command starts them (the third field of DocumentWorkspace.Unused.cs, a price-info form, stays out with it).
     public partial class DocumentWorkspace
     {
         private RaldaZa.QD2013.QdViewShare.自动计算.AutoCalcView _autoCalcView;
