@@ -1807,6 +1807,35 @@ namespace RaldaZa.UIControl
         }
 
         /// <summary>
+        /// The business object of the row (null for none), the value of a row's cell set, and the colours of the
+        /// column headers and footer.
+        /// </summary>
+        public object GetDataRow(TreeListNode node)
+        {
+            return node == null ? null : node.Tag;
+        }
+
+        public void SetValue(TreeListNode node, TreeListColumn column, object value)
+        {
+            if (node != null)
+                node.SetValue(column, value);
+        }
+
+        [Browsable(false)]
+        public Color HeaderBackground
+        {
+            get { return this.Appearance.HeaderPanel.BackColor; }
+            set { this.Appearance.HeaderPanel.BackColor = value; }
+        }
+
+        [Browsable(false)]
+        public Color FooterBackground
+        {
+            get { return this.Appearance.FooterPanel.BackColor; }
+            set { this.Appearance.FooterPanel.BackColor = value; }
+        }
+
+        /// <summary>
         /// A row of the element under the parent row, after the row given (first when none is).
         /// </summary>
         public TreeListNode InsertNode(RaldaZa.QD2013.Model.Element element, TreeListNode parentNode, TreeListNode prevNode)

@@ -47,6 +47,11 @@ namespace RaldaZa.QD2013.HsUI
         /// </summary>
         public IMemento CreateMementoFromCurFileElement(Element element)
         {
+            return ElementMemento(element);
+        }
+
+        private static IMemento ElementMemento(Element element)
+        {
             XmItem xm = element as XmItem;
             HLItem hl = element as HLItem;
             if (xm != null)
@@ -81,7 +86,7 @@ namespace RaldaZa.QD2013.HsUI
         {
             List<IMemento> list = mementos == null ? null : mementos(element);
             if (list != null)
-                list.Add(new BasicHsForm().CreateMementoFromCurFileElement(element));
+                list.Add(ElementMemento(element));
         }
 
         /// <summary>

@@ -64,5 +64,31 @@ namespace RaldaZa.QD2013.Model
 
         [System.Xml.Serialization.XmlIgnore]
         public System.Collections.Generic.List<string> GCLMXS { get; } = new System.Collections.Generic.List<string>();
+
+        /// <summary>As a row of the whole-library material search: its stock (KC), group (ZLH, ZMC), the main material
+        /// it is tied to and that one's kind, its code and name in the library (glh, glmc) and measuring unit.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string KC { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public string ZLH { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public string ZMC { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public string glzcid { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public string xxjType { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public string glh { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public string glmc { get; set; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public string JLDW { get; set; }
     }
 }

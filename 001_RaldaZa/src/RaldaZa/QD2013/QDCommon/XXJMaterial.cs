@@ -355,5 +355,45 @@ namespace RaldaZa.QD2013.QDCommon
                 Idx = Idx,
             };
         }
+
+        /// <summary>
+        /// A material of the whole-library search (MaterialAllSearchFrm): its stock text, the paths and owners it is
+        /// priced by (none for a library material), its group (zlh, zmc), the main material it is tied to and that
+        /// material's kind, the search texts, whether its quantity is fixed (sfksl) and its stock editable, its mark
+        /// (kgbj), the library entry it stands for (objectClass), and as such an entry its tag, code and name in the
+        /// library (glh, glmc), its uses (tyList), measuring unit (jldw) and price-group kind (dylb).
+        /// </summary>
+        public string kc;
+        public string jgListName;
+        public string zczfPath;
+        public string sggfPath;
+        public string gljgPath;
+        public string gldjPath;
+        public string jsgzPath;
+        public string gcslPath;
+        public object belongXmProp;
+        public object belongGcProp;
+        public object belongDxProp;
+        public object belongFbProp;
+        public object belongZJProp;
+        public string zlh;
+        public string zmc;
+        public string gcCLglZclbs;
+        public string gcCLglZClbs_Type;
+        public string sflbsms;
+        public object sgjx;
+        public object CLLGCCLList;
+        public string simpleSearch;
+        public string fullSearch;
+        public bool sfksl;
+        public string kgbj;
+        public XXJMaterial objectClass;
+        public bool isEditKc;
+        public string tag;
+        public string glh;
+        public List<TyItem> tyList;
+        public string glmc;
+        public string jldw;
+        public string dylb;
     }
 }

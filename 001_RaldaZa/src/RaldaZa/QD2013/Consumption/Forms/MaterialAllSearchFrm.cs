@@ -51,10 +51,10 @@ namespace RaldaZa.QD2013.Consumption.Forms
 
             var row = this.tlMaterial.GetDataRow(e.Node);
 
-            var itm = MaterialDbData.GenerateMaterialByGcCl((GcClItem)row);
+            var itm = GenerateMaterialByGcCl((GcClItem)row);
 
             string dylb=OldMaterial.dylb;
-            OldMaterial = WzXmlHelper.GetMaterial(DocumentWorkspace.Document, itm.bh);
+            OldMaterial = WzXmlHelper.GetMaterial(DocumentWorkspace.Document, itm.BH);
             OldMaterial.dylb = dylb;
 
             foreach (DevExpress.XtraTreeList.Columns.TreeListColumn col in this.tlMaterial.Columns)
@@ -192,7 +192,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
                        // The _level column holds the parent ID. ID and _level must be non-null,
                        // since Field<int> throws on DBNull.
                        ID = c.Field<int>("ID"),
-                       glmc = c.Field<string>("glmc"),
+                       Name = c.Field<string>("glmc"),
                        ParentID = c.Field<int>("_level"),
                    })
                    .ToList();
@@ -213,13 +213,13 @@ namespace RaldaZa.QD2013.Consumption.Forms
             {
                 // Only roots with these names are shown; all other ParentID 100 roots are left
                 // out.
-                if (mc.glmc == "机械费" || mc.glmc == "材料费" || mc.glmc == "第一部分 建筑工程" || mc.glmc == "机械费")
+                if (mc.Name == "机械费" || mc.Name == "材料费" || mc.Name == "第一部分 建筑工程" || mc.Name == "机械费")
                 {
-                    TreeNode newNode = this.tvMaterialClass.Nodes.Add(mc.glmc);
+                    TreeNode newNode = this.tvMaterialClass.Nodes.Add(mc.Name);
                     newNode.Tag = mc.ID;
                     GengeralChildNodes(mc, newNode);
                     // The first "机械费" root is where the initial selection starts.
-                    if (mc.glmc == "机械费" && nd == null)
+                    if (mc.Name == "机械费" && nd == null)
                     {
                         nd = newNode;
                     }
@@ -310,10 +310,10 @@ namespace RaldaZa.QD2013.Consumption.Forms
 
             var inData = this.tlMaterial.Items.Cast<IMaterialData>();
             // Rows whose bh is already bound are not added again.
-            var noIncata = rows.Where(a => !inData.Any(b => b.bh == a.bh)).ToList();
+            var noIncata = rows.Where(a => !inData.Any(b => b.BH == a.BH)).ToList();
             foreach (var itm in noIncata)
             {
-                this.tlMaterial.Items = new IMaterialData[] { itm }.Concat(inData);
+                this.tlMaterial.Items = new IMaterialData[] { itm }.Concat(inData).ToList();
             }
         }
         #endregion
@@ -326,11 +326,11 @@ namespace RaldaZa.QD2013.Consumption.Forms
         /// </summary>
         public static IMaterialData GenerateMaterialByGcCl(GcClItem item)
         {
-            IMaterialData itm = new IMaterialData();
-            itm.bh = item.bh;
-            itm.mc = item.MC.el;
+            XXJMaterial itm = new XXJMaterial();
+            itm.BH = item.BH;
+            itm.MC = item.MC;
             
-            itm.kc = item.KC.el;
+            itm.kc = item.KC;
             itm.jgListName = null;
             itm.zczfPath = null;
             itm.sggfPath = null;
@@ -357,13 +357,13 @@ namespace RaldaZa.QD2013.Consumption.Forms
 
             XXJMaterial mterial = new XXJMaterial();
 
-            mterial.tag = item.mc;
+            mterial.tag = item.MC;
             mterial.glh = item.glh;
             mterial.tyList = new List<TyItem>();
             mterial.glmc = item.glmc;
-            mterial.gg = item.GG.el;
-            mterial.dw = item.DW.el;
-            mterial.jldw = item.JLDW.el;
+            mterial.GG = item.GG;
+            mterial.DW = item.DW;
+            mterial.jldw = item.JLDW;
 
             itm.objectClass = mterial;
             itm.isEditKc = false;
@@ -498,6 +498,225 @@ namespace RaldaZa.QD2013.Consumption.Forms
                 string sScoup = "ID in (" + string.Join(",", list) + ")";
                 BindMaterial2(sScoup);
             }
+        }
+
+        /// <summary>
+        /// The child classes of the class under its node, each with its own children.
+        /// </summary>
+        void GengeralChildNodes(MaterialClass parent, TreeNode parentNode)
+        {
+            foreach (MaterialClass mc in materiaClasslList.Where(a => a.ParentID == parent.ID && a.ID != parent.ID))
+            {
+                TreeNode node = parentNode.Nodes.Add(mc.Name);
+                node.Tag = mc.ID;
+                GengeralChildNodes(mc, node);
+            }
+        }
+
+        /// <summary>
+        /// The ids of the classes given and of all classes under them.
+        /// </summary>
+        void GenerateChildClassGcCl(List<MaterialClass> classes, List<int> ids)
+        {
+            foreach (MaterialClass mc in classes)
+            {
+                if (ids.Contains(mc.ID))
+                    continue;
+                ids.Add(mc.ID);
+                GenerateChildClassGcCl(materiaClasslList.Where(a => a.ParentID == mc.ID).ToList(), ids);
+            }
+        }
+
+        /// <summary>
+        /// The materials of one class (a class without child classes).
+        /// </summary>
+        void BindMaterial2(int classId)
+        {
+            BindMaterial2("ID = " + classId);
+        }
+
+        /// <summary>
+        /// Typing in the search box waits for the timer: on its tick the materials whose search text holds what was
+        /// typed are listed (all classes' when the box is empty) and the next key starts the timer again.
+        /// </summary>
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            timer1.Enabled = false;
+            this._searchCling = 0;
+            SearchCl(txtSearch.Text);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.panel3 = new System.Windows.Forms.Panel();
+            this.panel8 = new System.Windows.Forms.Panel();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.btnOK = new System.Windows.Forms.Button();
+            this.panel4 = new System.Windows.Forms.Panel();
+            this.panel6 = new System.Windows.Forms.Panel();
+            this.tlMaterial = new RaldaZa.UIControl.cxTreeList();
+            this.treeListColumn1 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn2 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn3 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn4 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn5 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn6 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn7 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn8 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn9 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn11 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.splitter1 = new System.Windows.Forms.Splitter();
+            this.panel5 = new System.Windows.Forms.Panel();
+            this.tvMaterialClass = new System.Windows.Forms.TreeView();
+            this.panel7 = new System.Windows.Forms.Panel();
+            this.txtSearch = new System.Windows.Forms.TextBox();
+            this.pnlVisible = new System.Windows.Forms.Panel();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
+            this.panel3.SuspendLayout();
+            this.panel8.SuspendLayout();
+            this.panel4.SuspendLayout();
+            this.panel6.SuspendLayout();
+            this.panel5.SuspendLayout();
+            this.panel7.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // panel3: the buttons at the bottom
+            // 
+            this.panel3.Controls.Add(this.panel8);
+            this.panel3.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panel3.Name = "panel3";
+            this.panel3.Size = new System.Drawing.Size(784, 40);
+            this.panel8.Controls.Add(this.btnOK);
+            this.panel8.Controls.Add(this.btnCancel);
+            this.panel8.Dock = System.Windows.Forms.DockStyle.Right;
+            this.panel8.Name = "panel8";
+            this.panel8.Size = new System.Drawing.Size(180, 40);
+            this.btnOK.Location = new System.Drawing.Point(10, 8);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(75, 25);
+            this.btnOK.Text = "确定";
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            this.btnCancel.Location = new System.Drawing.Point(95, 8);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(75, 25);
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            // 
+            // panel4: the materials of the class chosen
+            // 
+            this.panel4.Controls.Add(this.panel6);
+            this.panel4.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel4.Name = "panel4";
+            this.panel6.Controls.Add(this.tlMaterial);
+            this.panel6.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel6.Name = "panel6";
+            this.tlMaterial.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+            this.treeListColumn1,
+            this.treeListColumn2,
+            this.treeListColumn3,
+            this.treeListColumn4,
+            this.treeListColumn5,
+            this.treeListColumn6,
+            this.treeListColumn7,
+            this.treeListColumn8,
+            this.treeListColumn9,
+            this.treeListColumn11});
+            this.tlMaterial.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlMaterial.Name = "tlMaterial";
+            this.tlMaterial.DoubleClick += new System.EventHandler(this.tlMaterial_DoubleClick);
+            this.treeListColumn1.Caption = "编号";
+            this.treeListColumn1.FieldName = "BH";
+            this.treeListColumn1.Visible = true;
+            this.treeListColumn2.Caption = "名称";
+            this.treeListColumn2.FieldName = "MC";
+            this.treeListColumn2.Visible = true;
+            this.treeListColumn3.Caption = "规格";
+            this.treeListColumn3.FieldName = "GG";
+            this.treeListColumn3.Visible = true;
+            this.treeListColumn4.Caption = "单位";
+            this.treeListColumn4.FieldName = "DW";
+            this.treeListColumn4.Visible = true;
+            this.treeListColumn5.Caption = "数量";
+            this.treeListColumn5.FieldName = "SL";
+            this.treeListColumn6.Caption = "计量单位";
+            this.treeListColumn6.FieldName = "JLDW";
+            this.treeListColumn7.Caption = "单价";
+            this.treeListColumn7.FieldName = "DJ";
+            this.treeListColumn7.Visible = true;
+            this.treeListColumn8.Caption = "甲供";
+            this.treeListColumn8.FieldName = "JF";
+            this.treeListColumn9.Caption = "所属明细工程";
+            this.treeListColumn9.FieldName = "SSMXGC";
+            this.treeListColumn11.Caption = "类别";
+            this.treeListColumn11.FieldName = "LB";
+            this.treeListColumn11.Visible = true;
+            // 
+            // splitter1, panel5: the material classes and the search box
+            // 
+            this.splitter1.Dock = System.Windows.Forms.DockStyle.Left;
+            this.splitter1.Name = "splitter1";
+            this.panel5.Controls.Add(this.tvMaterialClass);
+            this.panel5.Controls.Add(this.panel7);
+            this.panel5.Dock = System.Windows.Forms.DockStyle.Left;
+            this.panel5.Name = "panel5";
+            this.panel5.Size = new System.Drawing.Size(200, 400);
+            this.tvMaterialClass.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tvMaterialClass.HideSelection = false;
+            this.tvMaterialClass.Name = "tvMaterialClass";
+            this.tvMaterialClass.BeforeSelect += new System.Windows.Forms.TreeViewCancelEventHandler(this.tvMaterialClass_BeforeSelect);
+            this.tvMaterialClass.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvMaterialClass_AfterSelect);
+            this.tvMaterialClass.Leave += new System.EventHandler(this.tvMaterialClass_Leave);
+            this.panel7.Controls.Add(this.txtSearch);
+            this.panel7.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel7.Name = "panel7";
+            this.panel7.Size = new System.Drawing.Size(200, 24);
+            this.txtSearch.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.txtSearch.Name = "txtSearch";
+            this.txtSearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtSearch_KeyDown);
+            this.txtSearch.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtSearch_KeyUp);
+            this.pnlVisible.Dock = System.Windows.Forms.DockStyle.Top;
+            this.pnlVisible.Name = "pnlVisible";
+            this.pnlVisible.Size = new System.Drawing.Size(784, 0);
+            this.pnlVisible.Visible = false;
+            // 
+            // timer1: the search runs when typing pauses
+            // 
+            this.timer1.Interval = 500;
+            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            // 
+            // MaterialAllSearchFrm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(784, 480);
+            this.Controls.Add(this.panel4);
+            this.Controls.Add(this.splitter1);
+            this.Controls.Add(this.panel5);
+            this.Controls.Add(this.pnlVisible);
+            this.Controls.Add(this.panel3);
+            this.Name = "MaterialAllSearchFrm";
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "查找材料";
+            this.Load += new System.EventHandler(this.MaterialAllSearchFrm_Load);
+            this.panel3.ResumeLayout(false);
+            this.panel8.ResumeLayout(false);
+            this.panel4.ResumeLayout(false);
+            this.panel6.ResumeLayout(false);
+            this.panel5.ResumeLayout(false);
+            this.panel7.ResumeLayout(false);
+            this.panel7.PerformLayout();
+            this.ResumeLayout(false);
         }
     }
 }

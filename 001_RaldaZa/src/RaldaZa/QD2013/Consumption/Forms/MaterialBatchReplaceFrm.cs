@@ -500,8 +500,28 @@ namespace RaldaZa.QD2013.Consumption.Forms
             }
         }
 
+        /// <summary>
+        /// 选择材料: the whole-library material search (MaterialAllSearchFrm) on the line chosen; the first material it
+        /// lists when closed by 确定 becomes the material the lines are replaced by (as a line) and is named beside the
+        /// button. Cancel, or a search listing nothing, leaves the choice.
+        /// </summary>
         private void btnSelectMaterial_Click(object sender, EventArgs e)
         {
+            HLItem old = this.SelectedHl ?? this.Hl;
+            using (var form = new MaterialAllSearchFrm { DocumentWorkspace = this.DocumentWorkspace, OperateMethod = this.OperateMethod })
+            {
+                form.OldMaterial = old == null ? new RaldaZa.QD2013.QDCommon.XXJMaterial() : new RaldaZa.QD2013.QDCommon.XXJMaterial { BH = old.BH, MC = old.MC, GG = old.GG, DW = old.DW, LB = old.LB, DJ = old.DJ, dylb = old.LB };
+                var enabled = Application.OpenForms.Cast<Form>().Where(f => f.Enabled).ToList();
+                form.ShowDialog(this);
+                // The search ends by hiding itself (确定/取消); under Mono that leaves the windows its modal run
+                // disabled so.
+                enabled.ForEach(f => f.Enabled = true);
+                IMaterialData picked = form.List.FirstOrDefault();
+                if (picked == null)
+                    return;
+                this.SelectedMaterial = new HLItem { BH = picked.BH, MC = picked.MC, GG = picked.GG, DW = picked.DW, LB = picked.LB, DJ = picked.DJ };
+                this.lblMaterial.Text = picked.BH + " " + picked.MC;
+            }
         }
 
         private void btnReplace_Click(object sender, EventArgs e)

@@ -67,5 +67,10 @@ namespace RaldaZa.QD2013.Consumption.Forms
 		public MaterialClass()
 		{
 		}
+
+		/// <summary>
+		/// The class's position among the classes read (the search form's order).
+		/// </summary>
+		public int _recordID { get; set; }
 	}
 }
