@@ -5,6 +5,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.Modular;
+using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.QdViewShare.用户补充数据导航;
 using Xunit;
 
@@ -22,9 +24,9 @@ namespace RaldaZa.Tests
 
         /// <summary>
         /// Runs run while the form of type T it shows is handed once to answer; the questions shown meanwhile are
-        /// recorded as "caption: text" and answered Yes.
+        /// recorded as "caption: text" and answered with reply.
         /// </summary>
-        private static List<string> RunAnswered<T>(Action run, Action<T> answer) where T : Form
+        private static List<string> RunAnswered<T>(Action run, Action<T> answer, DialogResult reply = DialogResult.Yes) where T : Form
         {
             var shown = new List<string>();
             bool answered = false;
@@ -39,7 +41,7 @@ namespace RaldaZa.Tests
                     {
                         FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                         shown.Add(box.Text + ": " + (text == null ? "" : text.GetValue(box)));
-                        box.DialogResult = DialogResult.Yes;
+                        box.DialogResult = reply;
                     }
                 };
                 timer.Tick += (sender, e) =>
@@ -109,6 +111,43 @@ namespace RaldaZa.Tests
             Assert.Equal(new[] { "提示: 您确认要删除清单[挖淤泥]吗？" }, shown);
             Assert.Equal(new[] { "010101902" }, store.GetCustomListingData().Select(l => l.BH));
         }
+    
+        [Fact]
+        public void UserMaterials_MenuOpensTheForm_MaterialButtonStoresAndShowsANewItem_DeleteAfterOkRemovesIt()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string customDb = RationDataEngineTests.NewDb(
+                "create table CLLB (ID integer, LBMC text, CLLB1 text, LBBM text, ParentID integer, Sort integer)",
+                "create table CustomCLB (ID integer, CLDLBID integer, CLLBID integer, Sort integer, CLBH text, CLINFOBH text, CLMC text, CLDW text, CLGG text, PP text, CLDJ numeric, LBMC text, CLLB text, PYM text, RegDate text, ModDate text, IsDel text, BZ text)",
+                "create table CustomCLZC (ID integer, ParentID integer, HL numeric, Sort integer, CLBH text, CLMC text, CLGG text, CLDW text, CLDJ numeric, CLHJ numeric, CLLB text, PP text, CLSL numeric, CLINFOBH text, BZ text)",
+                "insert into CLLB (ID, LBMC, LBBM, ParentID, Sort) values (1, '钢材', '01', 0, 1)",
+                "insert into CLLB (ID, LBMC, LBBM, ParentID, Sort) values (2, '型钢', '0101', 1, 1)");
+            string oldDb = GlobalData.MaterialDatabaseCustom.DbFile;
+            GlobalData.MaterialDatabaseCustom.DbFile = customDb;
+            Constant.IsNeedMeachingMaterial = false;
+            try
+            {
+                List<RaldaZa.QD2013.Data.Core.Material.Model.CustomCLZC> stored = null;
+                List<string> shown = RunAnswered<CallSupplementaryLibraryFrm>(() => Field<ToolStripMenuItem>(app, "用户补充材料ToolStripMenuItem").PerformClick(), form =>
+                {
+                    TreeView catalogs = Field<TreeView>(form, "tvMaterialCatalog");
+                    Assert.Equal("钢材/型钢", catalogs.Nodes[0].Text + "/" + catalogs.Nodes[0].Nodes[0].Text);
+                    Field<DevExpress.XtraEditors.SimpleButton>(form, "simpleButton3").PerformClick();
+                    var items = Field<RaldaZa.UIControl.cxTreeList>(form, "tlMaterial");
+                    Assert.Equal("材料", ((RaldaZa.QD2013.Data.Core.Material.Model.CustomCLZC)items.GetDataItem(Assert.Single(items.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>()))).CLLB);
+                    stored = new MaterialNavigationManager().GetCustomClZc();
+                    Field<DevExpress.XtraEditors.SimpleButton>(form, "simpleButton16").PerformClick();
+                }, DialogResult.OK);
+
+                Assert.Equal(new object[] { "材料", -99999, 1 }, stored.SelectMany(c => new object[] { c.CLLB, c.ParentID, c.ID }));
+                Assert.StartsWith("ZX", stored[0].CLBH);
+                Assert.Equal(new[] { "询问: 现在确定要删除当前选定的数据行吗?" }, shown);
+                Assert.Empty(new MaterialNavigationManager().GetCustomClZc());
+            }
+            finally
+            {
+                GlobalData.MaterialDatabaseCustom.DbFile = oldDb;
+            }
+        }
     }
 }
-

@@ -325,6 +325,24 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public TreeListNode Add(params object[] nodeData) { return Add((object)nodeData); }
 
+        /// <summary>Adds a node whose values are given in column order, with its tag.</summary>
+        public TreeListNode Add(object[] nodeData, object tag)
+        {
+            // The node carries its tag before the focus a first node takes is told.
+            TreeList?.BeginFocusNodeChanged();
+            TreeListNode node;
+            try
+            {
+                node = Add((object)nodeData);
+                node.Tag = tag;
+            }
+            finally
+            {
+                TreeList?.EndFocusNodeChanged();
+            }
+            return node;
+        }
+
         /// <summary>Inserts a new node (values in column order, or a record) at a place among these nodes.</summary>
         public TreeListNode Insert(int index, object nodeData)
         {

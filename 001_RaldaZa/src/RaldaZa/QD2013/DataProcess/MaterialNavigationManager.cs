@@ -506,5 +506,47 @@ namespace RaldaZa.QD2013.DataProcess
             return MaterialEngine.Instance.GetNewCLBHByLb(cllb);
         }
 
+
+        /// <summary>
+        /// 资材目录（Catalog 表）的查询：用户补充材料库的目录即材料类别表 CLLB，其各行按 Catalog 的列
+        /// （id、code、Name、ParentId、rowNumber、type、RichContent）给出，次序为父目录、排序号
+        /// </summary>
+        public DataTable GetAppW(string sql)
+        {
+            var table = new DataTable("Catalog");
+            foreach (string column in new[] { "id", "code", "Name", "ParentId", "rowNumber", "type", "RichContent" })
+                table.Columns.Add(column, typeof(string));
+            DataTable catalogs = GetMaterialCatalog();
+            if (catalogs != null)
+                foreach (DataRow row in catalogs.Rows)
+                    table.Rows.Add(row["ID"], row["LBBM"], row["LBMC"], row["ParentID"], row["Sort"], "1", string.Empty);
+            return table;
+        }
+
+        /// <summary>
+        /// 资材库里某目录下某大类、小类的资材（分页）：用户补充材料库没有内置资材库，结果为一张空表
+        /// </summary>
+        public DataSet GetCailiaos(string catalogCode, string matType1, string matType2, string parentId, string code, string name,
+            int pageIndex, string orderBy, int pageSize, int total)
+        {
+            var set = new DataSet();
+            set.Tables.Add(new DataTable("Cailiao"));
+            return set;
+        }
+
+        /// <summary>
+        /// 导入的资材目录存为材料类别（在其父目录下，排在最后）
+        /// </summary>
+        public RaldaZa.QD2013.QdViewShare.用户补充数据导航.ResponseJson SaveCatalog(RaldaZa.QD2013.QdViewShare.用户补充数据导航.ZxMaterialCatalog catalog)
+        {
+            int parentId;
+            int.TryParse(catalog.ParentId, out parentId);
+            string id = InsertMaterialCatalog(catalog.Name, parentId, GetMaxSortId() + 1);
+            return new RaldaZa.QD2013.QdViewShare.用户补充数据导航.ResponseJson
+            {
+                Result = !string.IsNullOrEmpty(id),
+                ErrMsg = string.IsNullOrEmpty(id) ? "目录" + catalog.Name + "未存入" : null
+            };
+        }
     }
 }

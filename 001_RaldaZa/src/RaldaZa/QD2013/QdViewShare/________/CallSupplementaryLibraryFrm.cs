@@ -67,6 +67,9 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
         public void Init()
         {
             GetMaterialCatalog();
+            // 用户补充材料库里已有的材料与资材
+            _clItems = operate.GetCustomCl();
+            _clZcItems = operate.GetCustomClZc();
         }
 
         #region 补充目录
@@ -257,9 +260,9 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             // Only a leaf that has a value returns it. Because the loop returns on its first pass,
             // only the first child is followed at each level, and null comes back when that path
             // ends without a value.
-            if (node.Nodes.Count == 0 && this.tlMaterial.GetNodeValue(node) != null)
+            if (node.Nodes.Count == 0 && this.tlMaterial.GetDataItem(node) != null)
             {
-                return this.tlMaterial.GetNodeValue(node) as CustomCLB;
+                return this.tlMaterial.GetDataItem(node) as CustomCLB;
             }
             else
             {
@@ -420,8 +423,13 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                 return;
             }
 
-            // A focused node whose value is not a CustomCLB also clears selectCl.
-            selectCl = tlMaterial.GetNodeValue(tlMaterial.FocusedNode) as CustomCLB;
+            // A focused row holding a CustomCLZC is an item of the selection, which stays (rebinding
+            // would show only that item's own children and so empty the list). Any other value that
+            // is not a CustomCLB clears selectCl.
+            object focused = tlMaterial.GetDataItem(tlMaterial.FocusedNode);
+            if (focused is CustomCLZC)
+                return;
+            selectCl = focused as CustomCLB;
             BandData();
         }
 
@@ -839,6 +847,8 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             // that id.
             customClzc.id = _clZcItems.Any() ? _clZcItems.Select(c => c.id).Max() + 1 : 1;
             _clZcItems.Add(customClzc);
+            // 存入用户补充材料库
+            operate.InsertAt(customClzc);
 
             BandData(customClzc.Code);
         }
@@ -872,7 +882,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                 // focused, which reloads the view through FocusedNodeChanged.
                 var zc = _clZcItems.FirstOrDefault(x => x.Code == customClzc.Code);
 
-                tlMaterial.FocusedNode = tlMaterial.FindNodeByKeyID(zc);
+                tlMaterial.FocusedNode = tlMaterial.FindNodeByTag(zc);
 
             }
 
@@ -909,12 +919,13 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
 
             // Only a focused row holding a CustomCLZC can be deleted, and only after OK in the
             // confirmation box.
-            var clzc = tlMaterial.GetNodeValue(tlMaterial.FocusedNode) as CustomCLZC;
+            var clzc = tlMaterial.GetDataItem(tlMaterial.FocusedNode) as CustomCLZC;
             if (clzc == null) return;
 
             // The item is removed only from memory, and only that item. Items whose ParentId
             // points at it stay in _clZcItems but can no longer be reached from the tree.
             _clZcItems.Remove(clzc);
+            operate.DeleteCustomMaterialZc(new List<BaseModel> { clzc });
             BandData();
         }
 
@@ -954,7 +965,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
 
             // The name is saved through operate before the tag is updated, so a failed save leaves
             // the tag with the old name.
-            operate.RenameMatCatalog(e.Node.Tag.Value<int>("ID"), e.Label.Trim());
+            operate.UpdateCustomCllbName(e.Node.Tag.Value<int>("ID"), e.Label.Trim());
 
             e.Node.Tag.ParamObject().Name = e.Label.Trim();
 
@@ -1099,7 +1110,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                 {
                     // The selected rate is applied to the focused row of tlMaterial. If that row
                     // holds no CustomCLZC, nothing changes.
-                    var zc = tlMaterial.GetNodeValue(tlMaterial.FocusedNode) as CustomCLZC;
+                    var zc = tlMaterial.GetDataItem(tlMaterial.FocusedNode) as CustomCLZC;
                     if (zc == null) continue;
 
                     zc.ZxYsCode = item.RelId;
@@ -1175,7 +1186,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             {
                 try
                 {
-                    var filepath = SaveFile.SaveAsFiles(JsonHelper.SerializeObject(datacatalog), MimeType.Data);
+                    var filepath = SaveFile.SaveAsFiles(RaldaZa.Framework.Core.Serialization.Json.JsonHelper.SerializeObject(datacatalog), MimeType.Data);
                     res = new ResponseJson { Result = true, Data = filepath, TargetId = id };
                 }
                 catch (Exception ex)
@@ -1288,6 +1299,8 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                 customClzc.ZxYsCode = e.Node["Zx_Ys_Code"].ToStringEx();
                 customClzc.ZxYsMeasureHol = ((e.Node["Zx_Ys_Measure_Hol"].ToStringEx() ?? "0").ToDecimal()).ToString();
                 customClzc.UnitWeight = ((e.Node["Unit_Weight"].ToStringEx() ?? "0").ToDecimal()).ToString();
+                // 改过的资材存回用户补充材料库
+                operate.UpdateCustomMaterialZc(customClzc);
             }
         }
 

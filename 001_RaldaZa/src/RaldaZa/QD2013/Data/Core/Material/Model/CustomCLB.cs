@@ -184,6 +184,10 @@ namespace RaldaZa.QD2013.Data.Core.Material.Model
         }
         #endregion Model
 
-
+        // 用户补充材料窗体所读的名字：记录 ID、编号、名称、单位各为上面的列
+        [System.Xml.Serialization.XmlIgnore] public int id { get { return ID; } set { ID = value; } }
+        [System.Xml.Serialization.XmlIgnore] public string Code { get { return CLBH; } set { CLBH = value; } }
+        [System.Xml.Serialization.XmlIgnore] public string Name { get { return CLMC; } set { CLMC = value; } }
+        [System.Xml.Serialization.XmlIgnore] public string Unit { get { return CLDW; } set { CLDW = value; } }
     }
 }

@@ -189,5 +189,42 @@ namespace RaldaZa.QD2013.Data.Core.Material.Model
             _cldw = cldw;
             _cldj = (decimal)cldj;
         }
+
+        // 用户补充材料窗体所读的名字：记录 ID、父 ID、编号、名称、单位、类别、备注各为上面的列；其余只在内存里，不存入材料表
+        [System.Xml.Serialization.XmlIgnore] public int id { get { return ID; } set { ID = value; } }
+        [System.Xml.Serialization.XmlIgnore] public int ParentId { get { return ParentID; } set { ParentID = value; } }
+        [System.Xml.Serialization.XmlIgnore] public string Code { get { return CLBH; } set { CLBH = value; } }
+        [System.Xml.Serialization.XmlIgnore] public string Name { get { return CLMC; } set { CLMC = value; } }
+        [System.Xml.Serialization.XmlIgnore] public string Unit { get { return CLDW; } set { CLDW = value; } }
+        [System.Xml.Serialization.XmlIgnore] public string Type { get { return CLLB; } set { CLLB = value; } }
+        [System.Xml.Serialization.XmlIgnore] public string Remark { get { return BZ; } set { BZ = value; } }
+        [System.Xml.Serialization.XmlIgnore] public int Type1 { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string Type2 { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string Type2Code { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string Type2Json { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string Location { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string JobConent { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string GYFS { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string GYFSNet { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string JSJBX { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string JGZJ { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string JBQDCode { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public decimal CzPriceSelf { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public decimal CzPriceFromCai { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public decimal ZxPriceSelf { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public decimal ZxPriceFromCai { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string CBX { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public int CanGl { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string XH { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string UnitWeight { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public ZhuCaiTypeEnum ZhuCaiType { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string ZhuCaiId { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string ZxYsCode { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string ZxYsMeasureHol { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string PbCode { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public decimal? PbMeasureHol { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public string NormRate { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public DefaultLibraryPriceTypeEnum DefaultPrice { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public DefaultLibraryPriceSourceTypeEnum DefaultSource { get; set; }
     }
 }
