@@ -736,5 +736,38 @@ namespace RaldaZa.Tests
 
             Assert.True(direct.Visible);
         }
+
+        [Fact]
+        public void DefaultFeeForm_ShowsTheTemplateGroupsOfTheRate_AndGivesTheRowsChosenOnOk()
+        {
+            var form = new RaldaZa.QD2013.费用编辑.Forms.其他费.AddDefaultFeeFrm("", "20");
+            var chosen = new System.Collections.Generic.List<RaldaZa.QD2013.DataCenter.QtxmXxFyTable>();
+            string[] tabTexts = null;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    if (!form.Visible) return;
+                    timer.Stop();
+                    form.DialogResult = DialogResult.Cancel;
+                    var tabs = form.Controls.OfType<TabControl>().Single();
+                    tabTexts = tabs.TabPages.Cast<TabPage>().Select(p => p.Text).ToArray();
+                    var group = (RaldaZa.QD2013.费用编辑.Forms.其他费.P_GroupControl)tabs.TabPages[0].Controls[0];
+                    DataGridView grid = group.gridControl;
+                    grid.Rows[1].Cells["SELECTED"].Value = true;
+                    grid.Rows[1].Cells["SELECTED_VALUE"].Value = "ZJCS02";
+                    grid.EndEdit();
+                    var detail = (RaldaZa.QD2013.费用编辑.Forms.其他费.P_DetailGroupControl)tabs.TabPages[1].Controls[0];
+                    ((CheckBox)detail.vgridControl.Cells[3, 1].Control).Checked = true;
+                    form.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<Button>()).Single(b => b.Text == "确定").PerformClick();
+                };
+                timer.Start();
+                Assert.Equal(DialogResult.OK, form.ShowDialog());
+            }
+            Assert.Equal(new[] { "总价措施", "暂列金额", "专业工程暂估价", "安全文明施工费" }, tabTexts);
+            form.AfterAccept(rows => chosen.AddRange(rows));
+
+            Assert.Equal(new[] { "二次搬运费", "暂列金额" }, chosen.Where(r => r.SELECTED).Select(r => r.XMMC).Distinct());
+        }
     }
 }

@@ -120,7 +120,8 @@ namespace RaldaZa.Tests
             config.SetMatchValue("措施项目", "总价项目");
             Assert.Equal(new[] { "分部分项", "措施项目" }, config.GetOptionItemsByName<string>("MathTitle"));
         }
-            [Fact]
+
+        [Fact]
         public void SheetHelper_WritesCellsThatTheWorkbookHelperReadsBack()
         {
             var path = Path.Combine(_folder, "材料.xlsx");

@@ -134,9 +134,9 @@ namespace RaldaZa.QD2013.DataCenter
                     // depth. A node is descended into only if its own Bh also equals parentbh.
                     if ((!string.IsNullOrEmpty(parentbh) && parent.BH == parentbh)
                         || string.IsNullOrEmpty(parentbh) || !string.IsNullOrEmpty(mbid))
-                        if (parent.Child != null && parent.Child.Children.Count > 0)
+                        if (parent.FyItems != null && parent.FyItems.Count > 0)
                         {
-                            foreach (FyItem item in parent.Child.Children)
+                            foreach (FyItem item in parent.FyItems)
                             {
                                 // Children with Bh "99" directly under a Gclx node are counted as
                                 // existing list items.
@@ -148,8 +148,8 @@ namespace RaldaZa.QD2013.DataCenter
                                 // Dxjh nodes are always queued for another pass. Xmgc nodes and
                                 // nodes whose child list is named Xmgc are never collected as
                                 // leaves.
-                                if ((item.Child != null &&
-                                    item.Child.Children.Count > 0 && item.Child.Name != XmResources.Xmgc) ||
+                                if ((item.FyItems != null &&
+                                    item.FyItems.Count > 0 && item.FyItems.Name != XmResources.Xmgc) ||
                                     item.Name == XmResources.Dxjh)
                                     subParents.Add(item);
                                 else if(item.Name != XmResources.Xmgc)
@@ -379,19 +379,19 @@ namespace RaldaZa.QD2013.DataCenter
                             if (fyItemFinder != null)
                                 fyItemFinder.Invoke("正在添加第" + (++temp2) + "个费，共" + onlyNodeItemsCount + "个费。填入费率：" + item.Bl + "的" + item.Fzbt + "下的" + item.Gcmc + "工程项目数据到" + parent.BH);
 
-                            XmItem _item = new XmItem
+                            FyItem _item = new FyItem
                             {
                                 ID = null,
                                 Name = XmResources.Gclx,
-                                Gcmc = item.Gcmc,
-                                Dw = "项",
+                                MC = item.Gcmc,
+                                DW = "项",
                                 Sl = "1",
                                 Je = "0",
-                                Bl = item.Bl,
+                                BL = item.Bl,
                                 Fl = item.Bl,
                                 Bz = "2",
                                 IsGclx = findChildGclx ? true : false,
-                                Bh = findChildGclx ? "99" : null,
+                                BH = findChildGclx ? "99" : null,
                                 Gclmc = item.Gcmc,
                                 Sfbxzh = "1",
                                 Mode2 = item.Gcnr,
@@ -418,12 +418,12 @@ namespace RaldaZa.QD2013.DataCenter
                             // Without mbid, rows are always added. With mbid, they are added only
                             // while temp1 < 5 and temp2 < 13.
                             if (string.IsNullOrEmpty(mbid))
-                                parent.Child.Add(_item);
+                                parent.FyItems.Add(_item);
                             else
                             {
                                 if (QtxmXxTables != null && QtxmXxTables.Count > 0 && temp1 < 5 && temp2 < 13)
                                 {
-                                    parent.Child.SyncAdd(_item);
+                                    parent.FyItems.SyncAdd(_item);
                                 }
                             }
                         }
@@ -440,11 +440,11 @@ namespace RaldaZa.QD2013.DataCenter
 
         private void OnlyFindParent(FyItem parent, string mbid)
         {
-            parent.Child.Add(new XmItem
+            parent.FyItems.Add(new FyItem
             {
                 Name = XmResources.Xmgc,
-                Gcmc = XmResources.XmgcName,
-                Bh = "99",
+                MC = XmResources.XmgcName,
+                BH = "99",
                 CrId = (int)RationSource.FeePlugin,
                 DataSource = (int)RationSource.AnotherMbOwn,
                 Gbz = 1,
@@ -455,13 +455,13 @@ namespace RaldaZa.QD2013.DataCenter
 
             // Find returns the first match, so if the node already had an Xmgc "99" child, that
             // earlier child is used.
-            XmItem item = parent.Child.Find(x => x.Name == XmResources.Xmgc && x.Bh == "99");
+            FyItem item = parent.FyItems.Find(x => x.Name == XmResources.Xmgc && x.BH == "99");
 
-            item = item.Child.SyncAdd(new XmItem
+            item = item.FyItems.SyncAdd(new FyItem
             {
                 Name = XmResources.TypeToSelectedFees[XmResources.Gclx].ToString(),
-                Gcmc = XmResources.TypeToSelectedFees[XmResources.Gclx].ToString(),
-                Bh = "99",
+                MC = XmResources.TypeToSelectedFees[XmResources.Gclx].ToString(),
+                BH = "99",
                 CrId = (int)RationSource.FeePlugin,
                 DataSource = (int)RationSource.AnotherMbOwn,
                 Gbz = 1,
@@ -470,21 +470,41 @@ namespace RaldaZa.QD2013.DataCenter
             }
             );
 
-            item = item.FindItem(x => x.Bh == "99" && x.Name == XmResources.TypeToSelectedFees[XmResources.Gclx].ToString());
+            item = item.FindItem(x => x.BH == "99" && x.Name == XmResources.TypeToSelectedFees[XmResources.Gclx].ToString());
 
-            item = item.FindItem(x => x.Bh == mbid && x.Name == XmResources.Gclx);
+            item = item.FindItem(x => x.BH == mbid && x.Name == XmResources.Gclx);
 
             // qds is deferred. Count() and ElementAt() re-evaluate it against the current children
             // after each Remove.
-            var qds = from t in item.Child.Children where t.Bh != "99" select t;
+            var qds = from t in item.FyItems where t.BH != "99" select t;
 
             for (int i = 0; i < qds.Count(); i++)
             {
-                item.Child.Remove(qds.ElementAt(i));
+                item.FyItems.Remove(qds.ElementAt(i));
             }
 
             if (qds.Any())
                 qds.ElementAt(0).Dispose();
         }
+
+        // The column names of the template's head (QtxmXxMbHelper.LoadFromFile); null for a column
+        // the template does not use.
+        public string SfName { get; set; }
+        public string BhName { get; set; }
+        public string ZB3Name { get; set; }
+        public string ZB4Name { get; set; }
+        public string DlName { get; set; }
+        public string XmmcName { get; set; }
+        public string YsmcName { get; set; }
+
+        /// <summary>
+        /// 分组: the groups (SFZK) of the template's rows, in the order of their first row.
+        /// </summary>
+        public List<string> Group { get; set; } = new List<string>();
+
+        /// <summary>
+        /// 常用项目列表: the template's rows for the rate (QtxmXxDB.GetQtxmXxMb).
+        /// </summary>
+        public QtxmXxFyTables CYXXLB { get; set; } = new QtxmXxFyTables();
     }
 }

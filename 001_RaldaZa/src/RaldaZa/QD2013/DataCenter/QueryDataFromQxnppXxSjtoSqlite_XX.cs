@@ -173,6 +173,19 @@ namespace RaldaZa.QD2013.DataCenter
                 _inputitems = value;
             }
         }
+        // A row of the template database (QtxmXxDB) and what the user chose of it in AddDefaultFeeFrm.
+        /// <summary>项目名称</summary>
+        public string XMMC { get; set; }
+        /// <summary>序号</summary>
+        public string XH { get; set; }
+        /// <summary>分组</summary>
+        public string SFZK { get; set; }
+        /// <summary>是否选中</summary>
+        public bool SELECTED { get; set; }
+        /// <summary>选定的项目代码</summary>
+        public string SELECTED_VALUE { get; set; }
+        /// <summary>项目代码</summary>
+        public string QTXMXHJZ_1_CODE { get; set; }
     }
 
     public class QtxmXxInputItems:List<QtxmXxInputItem>

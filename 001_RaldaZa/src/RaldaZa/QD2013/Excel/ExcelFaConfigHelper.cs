@@ -111,7 +111,8 @@ namespace RaldaZa.QD2013.Excel
         /// format string whose {0} takes a name.
         /// </summary>
         private static ExcelFaConfigHelper _excelFaConfigHelper = new ExcelFaConfigHelper("项目集合文件.xml", "FAConfig", ".//家族/家族项", "FAfiles", "名称='{0}'");
-            /// <summary>表头总行数</summary>
+
+        /// <summary>表头总行数</summary>
         public int HeaderRowCount { get; set; } = 1;
         /// <summary>表头开始行</summary>
         public int HeaderStartRow { get; set; }

@@ -1699,6 +1699,7 @@ namespace RaldaZa.QD2013.Model
         public string ID
         {
             get { return BL; }
+            set { BL = value; }
         }
 
         /// <summary>
@@ -1750,6 +1751,42 @@ namespace RaldaZa.QD2013.Model
         public string FXGCBJ
         {
             get { return Fylb; }
+        }
+        // The values a special-item template fill (QtxmXxMb.ResetFyTable) gives the rows it inserts.
+        [XmlIgnore] public string Sl { get; set; }
+        [XmlIgnore] public string Je { get; set; }
+        [XmlIgnore] public string Fl { get; set; }
+        [XmlIgnore] public bool IsGclx { get; set; }
+        [XmlIgnore] public string Gclmc { get; set; }
+        [XmlIgnore] public string Sfbxzh { get; set; }
+        [XmlIgnore] public string Mode2 { get; set; }
+        [XmlIgnore] public int Sxjs { get; set; }
+        [XmlIgnore] public string Jgdzjxs { get; set; }
+        [XmlIgnore] public string Cdzj { get; set; }
+        [XmlIgnore] public string Cdje { get; set; }
+        [XmlIgnore] public string NzblUnit { get; set; }
+        [XmlIgnore] public string NzblValue { get; set; }
+        [XmlIgnore] public string NzblFw { get; set; }
+        [XmlIgnore] public string NzblType { get; set; }
+        [XmlIgnore] public string NzblMax { get; set; }
+        [XmlIgnore] public int CrId { get; set; }
+        [XmlIgnore] public int DataSource { get; set; }
+        [XmlIgnore] public int FillGz { get; set; }
+        [XmlIgnore] public int Gbz { get; set; }
+        [XmlIgnore] public string Sfm { get; set; }
+
+        /// <summary>
+        /// The first row under this one (its own rows, then theirs) that matches.
+        /// </summary>
+        public FyItem FindItem(Func<FyItem, bool> match)
+        {
+            foreach (FyItem child in FyItems)
+            {
+                if (match(child)) return child;
+                FyItem found = child.FindItem(match);
+                if (found != null) return found;
+            }
+            return null;
         }
 }
 }

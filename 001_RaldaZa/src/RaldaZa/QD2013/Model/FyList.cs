@@ -516,5 +516,13 @@ namespace RaldaZa.QD2013.Model
                 same.Add(item);
         }
         #endregion
+        /// <summary>
+        /// Adds the row at the end and gives it back.
+        /// </summary>
+        public FyItem SyncAdd(FyItem item)
+        {
+            Add(item);
+            return item;
+        }
 }
 }
