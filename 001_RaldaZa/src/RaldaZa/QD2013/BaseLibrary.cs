@@ -147,6 +147,12 @@ namespace RaldaZa.QD2013
                 return _zmTables;
             }
         }
+
+        /// <summary>定额库名称 the template is made for</summary>
+        public string Ration { get; set; }
+
+        /// <summary>目录名称: the folder the template file lies in</summary>
+        public string FolderName { get; set; }
     }
 
     /// <summary>

@@ -1173,5 +1173,16 @@ namespace RaldaZa.QD2013.Model
             GcCatalog root = catalog ?? doc;
             return root == null ? new List<Fxgc>() : root.GetSelfAndChildby(c => c is Fxgc && c.IsCsxm).Cast<Fxgc>().ToList();
         }
+
+        private FxgcProjectFile _projectFileName;
+
+        /// <summary>
+        /// The file the sub-item work is kept in beside its project (its name and ProjectFileExt).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public FxgcProjectFile ProjectFileName
+        {
+            get { return _projectFileName ?? (_projectFileName = new FxgcProjectFile(this)); }
+        }
     }
 }

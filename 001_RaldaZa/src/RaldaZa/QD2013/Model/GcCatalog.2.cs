@@ -3448,5 +3448,13 @@ namespace RaldaZa.QD2013.Model
             if (document != null && document.Workspace != null)
                 document.Workspace.ActiveCatalog = this;
         }
+
+        /// <summary>
+        /// The sub-item work (分项工程) this catalog is, or the nearest one it lies in; null for none.
+        /// </summary>
+        public Fxgc GetFxgc()
+        {
+            return this as Fxgc ?? this.ReversalParent<Fxgc>(false);
+        }
     }
 }

@@ -1,4 +1,4 @@
-using RaldaZa.DataToExcel;
+using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.Business.Core;
 using RaldaZa.QD2013.Business.DataService.DbLibraryServices;
 using RaldaZa.QD2013.Data.Core.Common;
@@ -182,8 +182,8 @@ namespace RaldaZa.QD2013.TemplateCenter
         {
            // Reads the library directly, bypassing AllTemplate. Returns null when no main template
            // matches.
-           var _info= new DbLibraryService().GetShareTemplateLibrary().Where(p => p.PriceModel == mbmc
-            && p.TemplateKind == "主模板" && p.SpecialtyName == specialtyName).FirstOrDefault();
+           var _info= new DbLibraryService().GetShareTemplateLibrary().Where(p => p.ValuModel == mbmc
+            && p.TemplateKind == "主模板" && p.Specialty == specialtyName).FirstOrDefault();
             if (_info != null)
             {
                 return _info.ID;
@@ -391,13 +391,13 @@ namespace RaldaZa.QD2013.TemplateCenter
 		{
 			return new TemplateInfoItem()
 			{
-				ID = item.资源代码.ToString(),
-				Name = item.模板名称,
-				PriceModel = item.计价模式,
-				SpecialtyName = item.专业名称,
-				TemplateKind = item.模板种类,
-				PayTaxMode = item.套餐类型,
-				Ver = item.版本号,
+				ID = item.ID.ToString(),
+				Name = item.Name,
+				PriceModel = item.ValuModel,
+				SpecialtyName = item.Specialty,
+				TemplateKind = item.TemplateKind,
+				PayTaxMode = item.PayTaxMode,
+				Ver = item.Ver,
 				Path = item.Path,
 				FolderName=item.FolderName,
 			};
