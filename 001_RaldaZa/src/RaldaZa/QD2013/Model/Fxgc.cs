@@ -1183,5 +1183,16 @@ namespace RaldaZa.QD2013.Model
         {
             get { return _currentProject ?? (_currentProject = new RaldaZa.QD2013.工作特征.ProjectItemLists(this)); }
         }
+
+        private FxgcProjectFile _projectFileName;
+
+        /// <summary>
+        /// The file the sub-item work is kept in beside its project (its name and ProjectFileExt).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public FxgcProjectFile ProjectFileName
+        {
+            get { return _projectFileName ?? (_projectFileName = new FxgcProjectFile(this)); }
+        }
     }
 }
