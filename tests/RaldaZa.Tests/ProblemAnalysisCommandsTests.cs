@@ -388,5 +388,33 @@ namespace RaldaZa.Tests
                 CSettings.AddinSetting.XGTZXMLB.Clear();
             }
         }
+
+        [Fact]
+        public void InfoPriceFileMend_AsksTheFilesInItsForm_CancelKeepsTheProject_OkLoadsTheChosenFile()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            workspace.Document.Info = new TempleteInfo { FileType = "福州" };
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-xxj-" + Guid.NewGuid().ToString("N") + ".xml");
+            System.IO.File.WriteAllText(file, "<Xxj><InfoPrice Bh=\"0401031\" Mc=\"水泥\" Dw=\"t\" Price=\"420.5\"/><MachineSet Bh=\"990101\" Mc=\"挖掘机\" Dw=\"台班\" Price=\"800\"/></Xxj>");
+            try
+            {
+                Assert.Equal(new[] { "问题分析：发现 1 个问题", "信息价文件|1" }, AnalysisRows(workspace));
+                Assert.Equal(new[] { "信息价文件", "问题分析：发现 1 个问题" }, MendFirstRow(workspace, form => ((Button)form.Controls["btnCancel"]).PerformClick()));
+                Assert.Null(workspace.Document.Info.InformationFile);
+                Assert.Equal(new[] { "信息价文件", "问题分析：没有发现问题" }, MendFirstRow(workspace, form =>
+                {
+                    form.Controls["cbxInfoPrice"].Text = file;
+                    ((Button)form.Controls["btnOK"]).PerformClick();
+                }));
+                Assert.Equal(file, workspace.Document.Info.InformationFile);
+                Assert.Equal(new[] { "0401031|水泥|420.5" }, workspace.Document.ListInfoPrice.Select(p => p.Bh + "|" + p.Mc + "|" + p.Price));
+                Assert.Empty(workspace.Document.ListMachineSet);
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
     }
 }

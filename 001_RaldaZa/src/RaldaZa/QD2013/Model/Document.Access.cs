@@ -212,5 +212,42 @@ namespace RaldaZa.QD2013.Model
                 item.SHDJ = item.DJ;
             this.IsModified = true;
         }
+
+        [NonSerialized]
+        private List<EngineerItem> _listEngineerItem;
+        [NonSerialized]
+        private List<CxXxjDbLibrary.XxjPriceItem> _listMachineSet;
+        [NonSerialized]
+        private List<CxXxjDbLibrary.XxjPriceItem> _listInfoPrice;
+
+        /// <summary>
+        /// The unit projects as the information-price choice reads them (tab, bill name, machine-shift use).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<EngineerItem> ListEngineerItem
+        {
+            get { return this._listEngineerItem ?? (this._listEngineerItem = new List<EngineerItem>()); }
+            set { this._listEngineerItem = value; }
+        }
+
+        /// <summary>
+        /// The machine-shift prices of the project's machine-shift file (Info.MachineSetFile).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<CxXxjDbLibrary.XxjPriceItem> ListMachineSet
+        {
+            get { return this._listMachineSet ?? (this._listMachineSet = new List<CxXxjDbLibrary.XxjPriceItem>()); }
+            set { this._listMachineSet = value; }
+        }
+
+        /// <summary>
+        /// The information prices of the project's information-price file (Info.InformationFile).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<CxXxjDbLibrary.XxjPriceItem> ListInfoPrice
+        {
+            get { return this._listInfoPrice ?? (this._listInfoPrice = new List<CxXxjDbLibrary.XxjPriceItem>()); }
+            set { this._listInfoPrice = value; }
+        }
     }
 }

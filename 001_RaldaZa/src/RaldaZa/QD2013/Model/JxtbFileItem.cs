@@ -28,5 +28,12 @@ namespace RaldaZa.QD2013.Model
         public string Unit { get; set; }
         public string Ssdwgclb { get; set; }
         public double Price { get; set; }
+
+        // A machine-shift file of the catalogue: its file name in the local store, its release
+        // date, kind of project and the ration library it belongs to.
+        public string FileName { get; set; }
+        public DateTime JyqdTime { get; set; }
+        public string ProjectType { get; set; }
+        public string DeProject { get; set; }
     }
 }

@@ -46,5 +46,14 @@ namespace RaldaZa.QD2013.Model
             get { return _guid; }
             set { _guid = value; }
         }
+
+        // An information-price file of the catalogue: its file name in the local store, its region
+        // and county, year, kind of project and the ration library it belongs to.
+        public string FileName { get; set; }
+        public string Area { get; set; }
+        public string County { get; set; }
+        public string Year { get; set; }
+        public string ProjectType { get; set; }
+        public string DeProject { get; set; }
     }
 }

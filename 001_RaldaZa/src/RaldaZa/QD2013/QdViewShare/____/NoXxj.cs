@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.QdViewShare.问题分析.Actions;
+using RaldaZa.QD2013.Utils.Excel;
+using CxXxjDbLibrary;
 
 namespace RaldaZa.QD2013.QdViewShare.问题分析
 {
@@ -399,7 +401,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析
             cbxMachineSet.Items.Clear();
             cbxInfoPrice.Items.Clear();
             List<JxtbFileItem> itemList = Utils.GetAllJxtb(m_doc.Info.FileType);
-            var jxtbList = itemList.FindAll(x => string.Compare(x.Year, m_doc.Info.Year) == 0);
+            var jxtbList = itemList.FindAll(x => string.Compare(x.Year.ToString(), m_doc.Info.Year) == 0);
             var dwgc = m_doc.ListEngineerItem.Find(x => x.BillName.Contains("建筑") && x.MachineSet == 1);
             var jxtbMachineList = jxtbList.FindAll(x => string.Compare(x.ProjectType, "建筑") == 0 && dwgc != null && x.DeProject == dwgc.BillName);
             var dwgc1 = m_doc.ListEngineerItem.Find(x => x.BillName.Contains("安装") && x.MachineSet == 1);
@@ -440,7 +442,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析
 
             var tbYearT = jxtbList.Max(x =>
             {
-                var year = x.Year.Split('-');
+                var year = x.Year.ToString().Split('-');
                 if (year.Length > 1)
                 {
                     return int.TryParse(year[1], out var _) ? int.Parse(year[1]) : 0;
@@ -534,6 +536,75 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析
                 components.Dispose();
             }
             base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.label7 = new Label();
+            this.cbxCity = new ComboBox();
+            this.label3 = new Label();
+            this.cbxCounty = new ComboBox();
+            this.label6 = new Label();
+            this.cbxMachineSet = new ComboBox();
+            this.cbxInfoPrice = new ComboBox();
+            this.btnOK = new Button();
+            this.btnCancel = new Button();
+            this.SuspendLayout();
+            this.label7.AutoSize = true;
+            this.label7.Location = new System.Drawing.Point(20, 23);
+            this.label7.Name = "label7";
+            this.label7.Text = "地区：";
+            this.cbxCity.Location = new System.Drawing.Point(120, 20);
+            this.cbxCity.Name = "cbxCity";
+            this.cbxCity.Size = new System.Drawing.Size(260, 20);
+            this.cbxCity.SelectedIndexChanged += new EventHandler(this.cbxCity_SelectedIndexChanged);
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(20, 58);
+            this.label3.Name = "label3";
+            this.label3.Text = "县(市/区)：";
+            this.cbxCounty.Location = new System.Drawing.Point(120, 55);
+            this.cbxCounty.Name = "cbxCounty";
+            this.cbxCounty.Size = new System.Drawing.Size(260, 20);
+            this.cbxCounty.SelectedIndexChanged += new EventHandler(this.cbxCounty_SelectedIndexChanged);
+            this.label6.AutoSize = true;
+            this.label6.Location = new System.Drawing.Point(20, 93);
+            this.label6.Name = "label6";
+            this.label6.Text = "机械台班/信息价：";
+            this.cbxMachineSet.Location = new System.Drawing.Point(120, 90);
+            this.cbxMachineSet.Name = "cbxMachineSet";
+            this.cbxMachineSet.Size = new System.Drawing.Size(260, 20);
+            this.cbxInfoPrice.Location = new System.Drawing.Point(120, 125);
+            this.cbxInfoPrice.Name = "cbxInfoPrice";
+            this.cbxInfoPrice.Size = new System.Drawing.Size(260, 20);
+            this.btnOK.Location = new System.Drawing.Point(200, 165);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(80, 28);
+            this.btnOK.Text = "确定";
+            this.btnOK.Click += new EventHandler(this.btnOK_Click);
+            this.btnCancel.Location = new System.Drawing.Point(300, 165);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(80, 28);
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
+            this.ClientSize = new System.Drawing.Size(400, 210);
+            this.Controls.Add(this.label7);
+            this.Controls.Add(this.cbxCity);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.cbxCounty);
+            this.Controls.Add(this.label6);
+            this.Controls.Add(this.cbxMachineSet);
+            this.Controls.Add(this.cbxInfoPrice);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "NoXxj";
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "信息价文件";
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }

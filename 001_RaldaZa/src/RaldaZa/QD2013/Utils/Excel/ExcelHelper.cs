@@ -14,5 +14,54 @@ namespace RaldaZa.QD2013.Utils.Excel
                 return string.Empty;
             return serialNum.Trim().Split('.')[0];
         }
+
+        /// <summary>
+        /// The workbook at path as a data set: a table a sheet, its first row the column names and
+        /// each further row a row of text; null when the file can't be read as a workbook.
+        /// </summary>
+        public static System.Data.DataSet ReadExcelHeavy(string path)
+        {
+            try
+            {
+                NPOI.SS.UserModel.IWorkbook workbook;
+                using (System.IO.FileStream stream = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                {
+                    workbook = NPOI.SS.UserModel.WorkbookFactory.Create(stream);
+                }
+                System.Data.DataSet dataSet = new System.Data.DataSet();
+                for (int i = 0; i < workbook.NumberOfSheets; i++)
+                {
+                    NPOI.SS.UserModel.ISheet sheet = workbook.GetSheetAt(i);
+                    System.Data.DataTable table = dataSet.Tables.Add(sheet.SheetName);
+                    NPOI.SS.UserModel.IRow header = sheet.GetRow(sheet.FirstRowNum);
+                    if (header == null)
+                        continue;
+                    for (int c = 0; c < header.LastCellNum; c++)
+                    {
+                        NPOI.SS.UserModel.ICell cell = header.GetCell(c);
+                        string name = cell == null ? string.Empty : cell.ToString();
+                        table.Columns.Add(string.IsNullOrEmpty(name) || table.Columns.Contains(name) ? "列" + c : name);
+                    }
+                    for (int r = sheet.FirstRowNum + 1; r <= sheet.LastRowNum; r++)
+                    {
+                        NPOI.SS.UserModel.IRow row = sheet.GetRow(r);
+                        if (row == null)
+                            continue;
+                        System.Data.DataRow dataRow = table.NewRow();
+                        for (int c = 0; c < table.Columns.Count; c++)
+                        {
+                            NPOI.SS.UserModel.ICell cell = row.GetCell(c);
+                            dataRow[c] = cell == null ? string.Empty : cell.ToString();
+                        }
+                        table.Rows.Add(dataRow);
+                    }
+                }
+                return dataSet;
+            }
+            catch (System.Exception)
+            {
+                return null;
+            }
+        }
     }
 }

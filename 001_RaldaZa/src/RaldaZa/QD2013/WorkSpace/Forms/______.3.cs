@@ -45,7 +45,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         /// <summary>
         /// The kinds of problem of the program (问题分析.Actions), by name: those built are found.
         /// </summary>
-        private static readonly string[] ProgramKinds = { "HeavySetDeError", "HeavySetQdError", "FileAdjustmentError", "TemplatesError", "QdStandardError" };
+        private static readonly string[] ProgramKinds = { "HeavySetDeError", "HeavySetQdError", "FileAdjustmentError", "TemplatesError", "QdStandardError", "InfoProceFileError" };
 
         /// <summary>
         /// Finds the problems of the project: each kind of problem (a DocumentError with a static
