@@ -28,6 +28,12 @@ namespace RaldaZa.QD2013
                 this._autoCalcView = new RaldaZa.QD2013.QdViewShare.自动计算.AutoCalcView { Dock = System.Windows.Forms.DockStyle.Right, Width = 260 };
                 this.Controls.Add(this._autoCalcView);
                 this._autoCalcView.BringToFront();
+                // A run still going when the window closes is stopped with it.
+                this.FormClosed += (sender, e) =>
+                {
+                    if (this._autoCalcModel != null)
+                        this.SwitchAutoCalc(null);
+                };
             }
             this._autoCalcView.Init(this._autoCalcModel);
             this._autoCalcView.OpenAutoCalc();
