@@ -107,6 +107,22 @@ namespace RaldaZa.UIControl
         {
             get { return this.Node == null || this.Node.TreeList == null ? -1 : this.Node.TreeList.GetVisibleIndexByNode(this.Node); }
         }
+
+        /// <summary>
+        /// 同 <see cref="FieldName"/>
+        /// </summary>
+        public string ColumnName
+        {
+            get { return this.FieldName; }
+        }
+
+        /// <summary>
+        /// 同 <see cref="DataItem"/>（节点所绑定的行数据）
+        /// </summary>
+        public object RowData
+        {
+            get { return this.DataItem; }
+        }
     }
 
     /// <summary>

@@ -1895,6 +1895,11 @@ namespace RaldaZa.UIControl
         {
             EndUpdate();
         }
+
+        /// <summary>
+        /// 重建本树期间所挂的另一棵树（合并材料窗口重建时设置，建完清空）
+        /// </summary>
+        public cxTreeList ParentListControl { get; set; }
     }
 
     /// <summary>

@@ -15,5 +15,10 @@ namespace RaldaZa.QD2013
         /// Reads the project's information and its items' structure bills.
         /// </summary>
         public CxProjectReaderService CxProjectReaderService { get; private set; }
+
+        /// <summary>
+        /// The frames the project's documents are open in, each with its document workspace.
+        /// </summary>
+        public System.Collections.Generic.List<ProjectFrame> Parent { get; } = new System.Collections.Generic.List<ProjectFrame>();
     }
 }
