@@ -123,6 +123,24 @@ namespace RaldaZa.UIControl
         {
             get { return this.DataItem; }
         }
+
+        private NodeValueTable _columns;
+
+        /// <summary>
+        /// 节点的明细行表：列为所在树的各列（字段名）与 Tag；处理者按节点的数据填行
+        /// </summary>
+        public NodeValueTable Columns
+        {
+            get { return this._columns ?? (this._columns = new NodeValueTable(this.Node == null ? null : this.Node.TreeList)); }
+        }
+
+        /// <summary>
+        /// 事件的节点（<see cref="NodeValueNode.OriginalNode"/> 为 <see cref="Node"/>）
+        /// </summary>
+        public NodeValueNode TreeListNode
+        {
+            get { return new NodeValueNode(this.Node); }
+        }
     }
 
     /// <summary>

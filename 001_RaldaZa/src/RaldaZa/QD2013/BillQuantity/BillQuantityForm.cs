@@ -662,6 +662,11 @@ namespace RaldaZa.QD2013.BillQuantity
             this.pnlClient.ResumeLayout(false);
             this.ResumeLayout(false);
         }
+
+        /// <summary>
+        /// The material lines a price change is being made for (null when none is under way).
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<HLItem> SelectedHlItems { get; set; }
     }
 
     /// <summary>

@@ -2889,6 +2889,67 @@ namespace RaldaZa.QD2013.Model {
 
         [System.ComponentModel.DefaultValue(0)]
         public int RowSymbol { get; set; }
+
+        /// <summary>
+        /// The element the line sits under in the document (null for a line not placed).
+        /// </summary>
+        [XmlIgnore]
+        public Element DocumentNode
+        {
+            get { return this.Parent; }
+        }
+
+        /// <summary>
+        /// The resource the line's price is kept for: the line itself.
+        /// </summary>
+        [XmlIgnore]
+        public object AssociateItem
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// Before the line's price is exchanged: its amount so far (Bdjf) is kept as the previous amount (BdjfUp).
+        /// </summary>
+        public void OnExchange()
+        {
+            this.BdjfUp = this.Bdjf;
+        }
+
+        /// <summary>
+        /// The equipment unit price (SbDj) follows the line's unit price.
+        /// </summary>
+        public void CalculateSbf()
+        {
+            this.SbDj = this.DJ;
+        }
+
+        /// <summary>
+        /// The line's fee (Bf): quantity times the equipment unit price, to the cent.
+        /// </summary>
+        public void CalculateDlfBf()
+        {
+            this.Bf = Math.Round(this.SL * this.SbDj, 2);
+        }
+
+        /// <summary>
+        /// The line's amount (Bdjf): quantity times unit price, to the cent.
+        /// </summary>
+        public void CalculateRjf()
+        {
+            this.Bdjf = Math.Round(this.SL * this.DJ, 2);
+        }
+
+        /// <summary>
+        /// The line's price was changed while the given lines were selected: its equipment price, fee and amount follow.
+        /// </summary>
+        public void OnChange(System.Collections.Generic.IEnumerable<HLItem> selection)
+        {
+            this.OnExchange();
+            this.CalculateSbf();
+            this.CalculateDlfBf();
+            this.CalculateRjf();
+        }
     }
 
     /// <summary>

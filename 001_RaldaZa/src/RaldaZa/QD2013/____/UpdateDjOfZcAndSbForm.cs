@@ -99,9 +99,9 @@ namespace RaldaZa.QD2013.基础单价
             for (int index = 0; index < e.Columns.Rows.Count; ++index)
             {
                 System.Data.DataRow row = e.Columns.Rows[index];
-                // Rows whose Tag is not a MaterialItem, or whose item has no DocumentNode, are
+                // Rows whose Tag is not a material line (HLItem), or whose item has no DocumentNode, are
                 // skipped.
-                MaterialItem element = row["Tag"] as MaterialItem;
+                HLItem element = row["Tag"] as HLItem;
                 if (element != null)
                 {
                     if (element.DocumentNode != null)
@@ -257,6 +257,9 @@ namespace RaldaZa.QD2013.基础单价
             this.treeListColumn3,
             this.treeListColumn5,
             this.treeListColumn8});
+            // The rows' quantity unit, fee and previous amount columns stay hidden; the rows filled for a node carry them.
+            foreach (string fieldName in new[] { "GclUnit", "DlfBf", "RjfO" })
+                this.tlMaterial.Columns.Add().FieldName = fieldName;
             this.tlMaterial.Location = new System.Drawing.Point(12, 32);
             this.tlMaterial.Name = "tlMaterial";
             this.tlMaterial.RepositoryItems.AddRange(new RepositoryItem[] {
