@@ -261,5 +261,41 @@ namespace QB.Model
         /// </summary>
         [DataMember]
         public bool IsSbLayer { get; set; }
+    
+        [NonSerialized]
+        private List<QB.Core.DataModels.QdItemCompareResult> results;
+
+        /// <summary>
+        /// 对比结果: the comparison results of this catalog's items; not serialized.
+        /// </summary>
+        public List<QB.Core.DataModels.QdItemCompareResult> Results
+        {
+            get { return results; }
+            set { results = value; }
+        }
+
+        /// <summary>
+        /// A copy of the catalog whose sub-catalogs are copied too (the item lists are shared).
+        /// </summary>
+        public object DeepClone()
+        {
+            Catalog clone = (Catalog)MemberwiseClone();
+            if (catalogs != null)
+                clone.catalogs = catalogs.ConvertAll(c => (Catalog)c.DeepClone());
+            return clone;
+        }
+
+        /// <summary>
+        /// The bill items of the given type in this catalog and all its sub-catalogs, in file order.
+        /// </summary>
+        public List<T> FindAll<T>() where T : XmItem
+        {
+            List<T> found = new List<T>();
+            if (xmItems != null)
+                found.AddRange(xmItems.FindAll(item => item is T).ConvertAll(item => (T)item));
+            if (catalogs != null)
+                catalogs.ForEach(child => found.AddRange(child.FindAll<T>()));
+            return found;
+        }
     }
 }

@@ -70,6 +70,7 @@ namespace QB.Core.Controllers
             _catalogTreeViewModel.PropertyChanged += this._catalogTreeViewModel_PropertyChanged;
             _layoutViewModel.PropertyChanged += this._layoutViewModel_PropertyChanged;
             _qdListViewModel.PropertyChanged += this._qdListViewModel_PropertyChanged;
+            _layoutViewModel.TreeViewModel = _catalogTreeViewModel;
         }
 
         /// <summary>
@@ -98,7 +99,7 @@ namespace QB.Core.Controllers
         {
             // Project settings always pass. A catalog passes when any child passes, or when it is
             // a base table other than 其他非竞争费用 and ends up with children.
-            if (o is ProjectSetting)
+            if (o is QB.Main.Modules.Domain.ProjectSettings)
             {
                 return true;
             }
@@ -111,7 +112,7 @@ namespace QB.Core.Controllers
                 {
                     return true;
                 }
-                else if (catalog.Type == "基础表" && catalog.DirName != "其他非竞争费用")
+                else if (catalog.Ident == "基础表" && catalog.MC != "其他非竞争费用")
                 {
                     List<Catalog> catalogs = new List<Catalog>();
                     foreach (var item in _catalogTreeViewModel.JcCatalog.Catalogs)
@@ -119,12 +120,12 @@ namespace QB.Core.Controllers
                         // Entries whose own name matches are skipped. Only entries with a matching
                         // child are cloned, and the clone is attached instead of the JcCatalog
                         // entry.
-                        if (IsMatch(catalog.DirName, item.DirName))
+                        if (IsMatch(catalog.MC, item.MC))
                         { }
                         else
                         {
                             Catalog clonedCatalog = item.DeepClone() as Catalog;
-                            if (clonedCatalog.Catalogs.Any(c => IsMatch(catalog.DirName, c.DirName)))
+                            if (clonedCatalog.Catalogs.Any(c => IsMatch(catalog.MC, c.MC)))
                             {
                                 catalogs.Add(clonedCatalog);
                             }
@@ -234,7 +235,7 @@ namespace QB.Core.Controllers
                     _qdListViewModel.BidderA = bidder;
                     return;
                 }
-                if (_qdListViewModel.BidderA.BidderId != bidder.BidderId)
+                if (_qdListViewModel.BidderA.Id != bidder.Id)
                 {
                     _qdListViewModel.BidderB = bidder;
                 }
@@ -271,13 +272,33 @@ namespace QB.Core.Controllers
             {
                 // When nothing is selected, the top-level catalog matching obj's DirName is
                 // checked in the tree first. If none matches, the view stays unchanged.
-                Catalog catalog = _catalogTreeViewModel.JcCatalog.Catalogs.FirstOrDefault(c => this.IsMatch(obj.DirName, c.DirName));
+                Catalog catalog = _catalogTreeViewModel.JcCatalog.Catalogs.FirstOrDefault(c => this.IsMatch(obj.DirName, c.MC));
                 if (catalog != null)
                 {
                     this._layoutViewModel.Context.GetTreeView().CheckCurrentNode(catalog);
                     _qdListViewModel.CatalogResult = obj;
                 }
             }
+        }
+    
+        /// <summary>
+        /// 目录树, 布局 and 价格列表 view models of the comparison window.
+        /// </summary>
+        [Import]
+        private CatalogTreeViewModel _catalogTreeViewModel;
+
+        [Import]
+        private JgclListViewModel _layoutViewModel;
+
+        [Import]
+        private JgclListViewModels _qdListViewModel;
+
+        /// <summary>
+        /// 名称匹配: two catalog names match when both are given and equal but for surrounding blanks.
+        /// </summary>
+        private bool IsMatch(string name, string other)
+        {
+            return !string.IsNullOrEmpty(name) && !string.IsNullOrEmpty(other) && name.Trim() == other.Trim();
         }
     }
 }

@@ -102,5 +102,13 @@ namespace QB.Core.DataModels
                 return BidderResult.GetLocationInfo(this.DisplayValue, this.ZBDocument);
             }
         }
+    
+        /// <summary>
+        /// 目录名称: the name of the catalog the item is compared in.
+        /// </summary>
+        public string DirName
+        {
+            get { return TargetCatalog == null ? string.Empty : TargetCatalog.MC; }
+        }
     }
 }

@@ -97,5 +97,31 @@ namespace QB.Core.ViewModels
         public void ResetScroll()
         {
         }
+    
+        /// <summary>
+        /// 基础表: the catalog whose sections the filter of the price-policy comparison adds to a
+        /// base table.
+        /// </summary>
+        public Catalog JcCatalog { get; set; }
+
+        private Catalog _currentCatalog;
+
+        /// <summary>
+        /// 当前目录: the catalog checked in the tree.
+        /// </summary>
+        public Catalog CurrentCatalog
+        {
+            get { return _currentCatalog; }
+            set { _currentCatalog = value; OnPropertyChanged("CurrentCatalog"); }
+        }
+
+        /// <summary>
+        /// Checks a catalog in the tree: it becomes the current catalog and is focused.
+        /// </summary>
+        public void CheckCurrentNode(Catalog catalog)
+        {
+            CurrentCatalog = catalog;
+            Focus(catalog);
+        }
     }
 }

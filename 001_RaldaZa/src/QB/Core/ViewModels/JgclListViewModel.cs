@@ -53,5 +53,23 @@ namespace QB.Core.ViewModels
             var window_z = (IJgclListView)owner;
             m_View.View = window_z;
         }
+    
+        /// <summary>
+        /// 目录树视图模型 of the layout.
+        /// </summary>
+        public CatalogTreeViewModel TreeViewModel { get; set; }
+
+        /// <summary>
+        /// The layout the comparison's parts are placed in (this view model).
+        /// </summary>
+        public JgclListViewModel Context
+        {
+            get { return this; }
+        }
+
+        public CatalogTreeViewModel GetTreeView()
+        {
+            return TreeViewModel;
+        }
     }
 }

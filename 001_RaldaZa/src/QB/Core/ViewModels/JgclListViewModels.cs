@@ -77,5 +77,33 @@ namespace QB.Core.ViewModels
 
         private QdItemCompareResult _SelectedItem;
         private bool _DisplayAll;
+    
+        private QdItemCompareResult _catalogResult;
+        private Bidder _bidderA;
+        private Bidder _bidderB;
+
+        /// <summary>
+        /// 目录对比结果: the comparison shown in the list.
+        /// </summary>
+        public QdItemCompareResult CatalogResult
+        {
+            get { return _catalogResult; }
+            set { _catalogResult = value; OnPropertyChanged("CatalogResult"); }
+        }
+
+        /// <summary>
+        /// 投标人A / 投标人B: the two bidders compared side by side.
+        /// </summary>
+        public Bidder BidderA
+        {
+            get { return _bidderA; }
+            set { _bidderA = value; OnPropertyChanged("BidderA"); }
+        }
+
+        public Bidder BidderB
+        {
+            get { return _bidderB; }
+            set { _bidderB = value; OnPropertyChanged("BidderB"); }
+        }
     }
 }

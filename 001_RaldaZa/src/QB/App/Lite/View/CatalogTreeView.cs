@@ -27,5 +27,11 @@ namespace QB.App.Lite.View
             this._scroll.ScrollToTop();
             this._scroll.ScrollToLeftEnd();
         }
+    
+        public System.Predicate<object> Filter
+        {
+            get { return ((TreeView)this._scroll.Content).Items.Filter; }
+            set { ((TreeView)this._scroll.Content).Items.Filter = value; }
+        }
     }
 }
