@@ -86,6 +86,11 @@ namespace QB.Core
         {
 
         }
+
+        /// <summary>
+        /// 默认比较选项: the options a comparison starts with (nothing ignored).
+        /// </summary>
+        public static QdOptions DefaultCompareOption { get; } = new QdOptions();
     }
     /// <summary>
     /// 差异

@@ -517,5 +517,14 @@ namespace QB.Model
         /// </summary>
         [IgnoreDataMember()]
         public string GG { get; set; }
+
+        /// <summary>
+        /// 清单键: the item's place in its file (section path and code), the same in the tender and
+        /// a bid.
+        /// </summary>
+        public string ItemKey
+        {
+            get { return CatalogPath + "|" + BH; }
+        }
     }
 }

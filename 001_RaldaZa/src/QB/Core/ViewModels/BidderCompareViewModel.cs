@@ -83,6 +83,24 @@ namespace QB.Core.ViewModels
         public BidderCompareDataModel()
         {
         }
+
+        /// <summary>
+        /// 对比结果: the first item comparison of the bidder's unit projects and sections (null when
+        /// there is none).
+        /// </summary>
+        public QdItemCompareResult CompareResult
+        {
+            get
+            {
+                if (this.Items == null) return null;
+                foreach (var gc in this.Items)
+                    if (gc.Items != null)
+                        foreach (var catalog in gc.Items)
+                            if (catalog.Items != null && catalog.Items.Count > 0)
+                                return catalog.Items[0];
+                return null;
+            }
+        }
     }
 
 

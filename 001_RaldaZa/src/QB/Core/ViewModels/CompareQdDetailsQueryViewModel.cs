@@ -247,10 +247,10 @@ namespace QB.Core.ViewModels
             var p = this.GetRequiredService<CompareQdDetailsQueryViewModel>();
             // Looks up the item by ItemKey across the bidder's whole bill tree. FirstOrDefault
             // leaves LeftItem null when no item has that key.
-            p.LeftItem = p.SelectedBidder.DocumentRoot.QdComponent.FindAll<QdItem>().Where(o => o.ItemKey == result.CompareResult.Left.ItemKey).FirstOrDefault();
+            p.LeftItem = p.SelectedBidder.Document.RootCatalog.FindAll<XmItem>().Where(o => o.ItemKey == result.Value1.ItemKey).FirstOrDefault();
             // Same lookup for the second bidder, using the right side of the comparison. RightItem
             // is null when no key matches.
-            p.RightItem = p.SelectedBidder2.DocumentRoot.QdComponent.FindAll<QdItem>().Where(o => o.ItemKey == result.CompareResult.Right.ItemKey).FirstOrDefault();
+            p.RightItem = p.SelectedBidder2.Document.RootCatalog.FindAll<XmItem>().Where(o => o.ItemKey == result.Value2.ItemKey).FirstOrDefault();
             p.ShowDialog(this.Owner);
         }
 
@@ -297,6 +297,21 @@ namespace QB.Core.ViewModels
             {
                 ShowDetails(item);
             }
+        }
+
+        /// <summary>
+        /// 投标人 and 招标文件 of the comparison, handed to the details window.
+        /// </summary>
+        public ObservableCollection<Bidder> Bidders { get; set; }
+
+        public ObservableCollection<Document> ZBDocuments { get; set; }
+
+        /// <summary>
+        /// 查看选定投标人的详细: the details of the bidder row's first item comparison.
+        /// </summary>
+        public void ShowDetails(BidderCompareDataModel item)
+        {
+            ShowDetails(item.CompareResult);
         }
     }
 }

@@ -81,6 +81,27 @@ namespace QB.Fx.Applications
         {
             
         }
+
+        /// <summary>
+        /// 所有者: the window a dialog of this view model is shown over.
+        /// </summary>
+        public object Owner { get; set; }
+
+        /// <summary>
+        /// The service or view model of the given type the dialogs of this view model use (a new one).
+        /// </summary>
+        public T GetRequiredService<T>() where T : class, new()
+        {
+            return new T();
+        }
+
+        /// <summary>
+        /// A view model of the given type for a part of this view model's window.
+        /// </summary>
+        public T GetViewModel<T>() where T : class, new()
+        {
+            return GetRequiredService<T>();
+        }
     }
 
     /// <summary>
