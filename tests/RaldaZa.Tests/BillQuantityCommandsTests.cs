@@ -752,5 +752,57 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        /// <summary>
+        /// 自定义清单合并 on a new project's bill view: the window lists the project's bill items of the focused
+        /// item's code (not the others); the user marks all and presses 合 并: the first takes the other's quantity
+        /// and ration, the other leaves its unit work; 撤销 puts both back.
+        /// </summary>
+        [Fact]
+        public void CustomMerge_MergesTheBillItemsOfTheFocusedCodeIntoTheFirst_UndoPutsThemBack()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem wall = ProjectCalculationTests.Item(unit, "010401003001", 12, 1, "人工", 1.0, 100.0);
+                XmItem block = ProjectCalculationTests.Item(unit, "010402001001", 5, 1, "人工", 1.0, 80.0);
+                XmItem sameWall = ProjectCalculationTests.Item(unit, "010401003001", 3, 1, "人工", 1.0, 100.0);
+                XmItem movedDe = sameWall.XmItems[0];
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
+                var shown = new System.Collections.Generic.List<string>();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        var form = Application.OpenForms.OfType<RaldaZa.QD2013.工程量.右键菜单窗体.清单合并窗体>().FirstOrDefault(f => f.Visible);
+                        if (form == null) return;
+                        timer.Stop();
+                        var rows = (RaldaZa.UIControl.cxTreeList)form.Controls.Find("tlXmList", true).Single();
+                        shown.AddRange(rows.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => ((XmItem)n.Tag).BH + " " + ((XmItem)n.Tag).SL));
+                        form.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Concat(form.Controls.Find("toolStrip1", true).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>())).First(i => i.Text == "全选").PerformClick();
+                        ((Button)form.Controls.Find("button1", true).Single()).PerformClick();
+                        form.Close();
+                    };
+                    timer.Start();
+                    Assert.True(bill.InvokeAction("工程量.自定义清单合并"));
+                }
+
+                Assert.Equal(new[] { "010401003001 12", "010401003001 3" }, shown);
+                Assert.Equal(new[] { wall, block }, unit.XmItems.Cast<XmItem>());
+                Assert.Equal(15, wall.SL);
+                Assert.Same(movedDe, wall.XmItems[1]);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { wall, block, sameWall }, unit.XmItems.Cast<XmItem>());
+                Assert.Equal(12, wall.SL);
+                Assert.Same(movedDe, sameWall.XmItems.Cast<XmItem>().Single());
+                Assert.Single(wall.XmItems);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -668,6 +668,11 @@ namespace RaldaZa.QD2013
         /// Marks the document as changed (to be saved).
         /// </summary>
         void SetDocumentModified();
+
+        /// <summary>
+        /// The engineering model of the document (its bill items), as the bill windows read it.
+        /// </summary>
+        EngModel EngModel { get; }
     }
 
     /// <summary>

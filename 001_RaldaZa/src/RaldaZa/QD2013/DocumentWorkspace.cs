@@ -2346,5 +2346,13 @@ namespace RaldaZa.QD2013
         {
             MarkDocumentChanged();
         }
+
+        /// <summary>
+        /// The engineering model of the document (made for each read, so it follows the document).
+        /// </summary>
+        public EngModel EngModel
+        {
+            get { return new EngModel(Document); }
+        }
     }
 }

@@ -242,6 +242,16 @@ namespace RaldaZa.UIControl
         {
             get { return this.Column == null ? null : this.Column.FieldName; }
         }
+
+        /// <summary>
+        /// 节点绑定的业务对象（节点的 Tag）
+        /// </summary>
+        public object Tag { get { return Node == null ? null : Node.Tag; } }
+
+        /// <summary>
+        /// 列在树表各列中的序号
+        /// </summary>
+        public int TitleIndex { get { return Column == null ? -1 : Column.AbsoluteIndex; } }
     }
 
     /// <summary>

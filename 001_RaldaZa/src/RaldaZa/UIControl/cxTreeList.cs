@@ -1689,6 +1689,33 @@ namespace RaldaZa.UIControl
         {
             get { return _repItemMemoEditForNameContent5Red ?? (_repItemMemoEditForNameContent5Red = new DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit()); }
         }
+
+        /// <summary>
+        /// Shows the bill items, one row each (the row's Tag holds its item; the cells come from GetNodeValue).
+        /// </summary>
+        public void SetXmList(List<RaldaZa.QD2013.Model.XmItem> items)
+        {
+            BeginUnboundLoad();
+            ClearNodes();
+            foreach (RaldaZa.QD2013.Model.XmItem item in items)
+                AppendNode(new object[Columns.Count], null).Tag = item;
+            EndUnboundLoad();
+        }
+
+        /// <summary>
+        /// The bill items of the rows the user marked (selected), in the tree's order.
+        /// </summary>
+        public List<RaldaZa.QD2013.Model.XmItem> GetChecklist()
+        {
+            return this.AllNodes().Where(node => Selection.Contains(node)).Select(node => node.Tag).OfType<RaldaZa.QD2013.Model.XmItem>().ToList();
+        }
+
+        /// <summary>
+        /// Hides the tip of the last change the tree shows: the tree shows no such tip here.
+        /// </summary>
+        public void HideTipMemento()
+        {
+        }
     }
 
     /// <summary>

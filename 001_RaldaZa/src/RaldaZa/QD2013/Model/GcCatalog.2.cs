@@ -3448,14 +3448,5 @@ namespace RaldaZa.QD2013.Model
             if (document != null && document.Workspace != null)
                 document.Workspace.ActiveCatalog = this;
         }
-
-        /// <summary>
-        /// The catalogs directly under this one.
-        /// </summary>
-        [XmlIgnore, JsonIgnore]
-        public List<GcCatalog> Children
-        {
-            get { return this.ToList(); }
-        }
     }
 }

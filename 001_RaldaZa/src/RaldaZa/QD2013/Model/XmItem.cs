@@ -5047,6 +5047,18 @@ namespace RaldaZa.QD2013.Model
             }
             return null;
         }
+
+        /// <summary>
+        /// The item's place among its document's bill items (catalog by catalog, in tree order); -1 outside them.
+        /// </summary>
+        public int DocIndex
+        {
+            get
+            {
+                Document document = Document as Document;
+                return document == null ? -1 : new EngXmList(document).FindAll(item => true).IndexOf(this);
+            }
+        }
     }
 
 

@@ -74,13 +74,13 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             }
         }
 
-        public XmList CurxXmList { get { return tlXmList.Handle as XmList; } }
+        public XmList CurxXmList { get { return tlXmList.Tag as XmList; } }
 
 
         public void Init()
         {
-            // A fresh empty XmList handle is set before the checkboxes and data are loaded.
-            tlXmList.Handle = new XmList(null);
+            // A fresh empty XmList (the tree's Tag) is set before the checkboxes and data are loaded.
+            tlXmList.Tag = new XmList(null);
             // Condition checkboxes are loaded from CheckUtility static properties. Setting Checked
             // here raises chk_CheckedChanged.
             chkBh.Checked = CheckUtility.PropBh;

@@ -67,7 +67,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                 TreeNode tn = new TreeNode();
                 tn.Text = fdsub.Mc;
                 tvCatalogs.Nodes.Add(tn);
-                foreach (GcCatalog catalog in fdsub.Children)
+                foreach (GcCatalog catalog in fdsub.Catalogs)
                 {
                     ReBuildCatalog(tn, catalog);
                 }
@@ -90,7 +90,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
             node.Nodes.Add(temp);
 
-            foreach (GcCatalog child in catalog.Children)
+            foreach (GcCatalog child in catalog.Catalogs)
             {
                 ReBuildCatalog(temp, child);
             }
