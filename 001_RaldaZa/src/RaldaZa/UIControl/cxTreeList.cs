@@ -1950,6 +1950,33 @@ namespace RaldaZa.UIControl
         /// 重建本树期间所挂的另一棵树（合并材料窗口重建时设置，建完清空）
         /// </summary>
         public cxTreeList ParentListControl { get; set; }
+
+        /// <summary>
+        /// Shows the bill items, one row each (the row's Tag holds its item; the cells come from GetNodeValue).
+        /// </summary>
+        public void SetXmList(List<RaldaZa.QD2013.Model.XmItem> items)
+        {
+            BeginUnboundLoad();
+            ClearNodes();
+            foreach (RaldaZa.QD2013.Model.XmItem item in items)
+                AppendNode(new object[Columns.Count], null).Tag = item;
+            EndUnboundLoad();
+        }
+
+        /// <summary>
+        /// The bill items of the rows the user marked (selected), in the tree's order.
+        /// </summary>
+        public List<RaldaZa.QD2013.Model.XmItem> GetChecklist()
+        {
+            return this.AllNodes().Where(node => Selection.Contains(node)).Select(node => node.Tag).OfType<RaldaZa.QD2013.Model.XmItem>().ToList();
+        }
+
+        /// <summary>
+        /// Hides the tip of the last change the tree shows: the tree shows no such tip here.
+        /// </summary>
+        public void HideTipMemento()
+        {
+        }
     }
 
     /// <summary>
