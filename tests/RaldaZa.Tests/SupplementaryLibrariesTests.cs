@@ -113,7 +113,7 @@ namespace RaldaZa.Tests
         }
     
         [Fact]
-        public void UserMaterials_MenuOpensTheForm_MaterialButtonStoresAndShowsANewItem_DeleteAfterOkRemovesIt()
+        public void UserMaterials_MenuOpensTheForm_MaterialButtonStoresAndShowsANewItem_AnEditedCellIsStored_DeleteAfterOkRemovesIt()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string customDb = RationDataEngineTests.NewDb(
@@ -135,11 +135,14 @@ namespace RaldaZa.Tests
                     Field<DevExpress.XtraEditors.SimpleButton>(form, "simpleButton3").PerformClick();
                     var items = Field<RaldaZa.UIControl.cxTreeList>(form, "tlMaterial");
                     Assert.Equal("材料", ((RaldaZa.QD2013.Data.Core.Material.Model.CustomCLZC)items.GetDataItem(Assert.Single(items.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>()))).CLLB);
+                    var details = Field<RaldaZa.UIControl.cxTreeList>(form, "tlMaterialZc");
+                    DevExpress.XtraTreeList.Nodes.TreeListNode detail = Assert.Single(details.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>());
+                    detail.SetValue(details.Columns["Name"], "防水卷材");
                     stored = new MaterialNavigationManager().GetCustomClZc();
                     Field<DevExpress.XtraEditors.SimpleButton>(form, "simpleButton16").PerformClick();
                 }, DialogResult.OK);
 
-                Assert.Equal(new object[] { "材料", -99999, 1 }, stored.SelectMany(c => new object[] { c.CLLB, c.ParentID, c.ID }));
+                Assert.Equal(new object[] { "材料", -99999, 1, "防水卷材" }, stored.SelectMany(c => new object[] { c.CLLB, c.ParentID, c.ID, c.CLMC }));
                 Assert.StartsWith("ZX", stored[0].CLBH);
                 Assert.Equal(new[] { "询问: 现在确定要删除当前选定的数据行吗?" }, shown);
                 Assert.Empty(new MaterialNavigationManager().GetCustomClZc());

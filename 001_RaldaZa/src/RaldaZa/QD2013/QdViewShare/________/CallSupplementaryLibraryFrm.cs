@@ -380,6 +380,43 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                 if (tlMaterial.FocusedNode == null && tlMaterial.Nodes.Count > 0)
                     tlMaterial.FocusedNode = tlMaterial.Nodes[0];
             }
+            BandZcData();
+        }
+
+        /// <summary>
+        /// 下方的资材表：所选项下的各个资材，一行一个，各列（Bm、Name、...）为其编辑的值；改一格即存回
+        /// </summary>
+        private void BandZcData()
+        {
+            tlMaterialZc.CellValueChanged -= tlMaterialZc_CellValueChanged;
+            try
+            {
+                tlMaterialZc.ClearNodes();
+                if (selectCl == null || _clZcItems == null)
+                    return;
+                foreach (CustomCLZC item in _clZcItems.Where(c => c.ParentId == selectCl.id))
+                {
+                    TreeListNode node = tlMaterialZc.AppendNode(null, null);
+                    node.Tag = item;
+                    var values = new Dictionary<string, object>
+                    {
+                        { "Bm", item.Code }, { "Name", item.Name }, { "Fl_Kind", item.Type }, { "Fl_Kind_Net", item.Type2 },
+                        { "Fl_Kind_Code", item.Type2Code }, { "Fl_Kind_Json", item.Type2Json }, { "Cbx", item.CBX }, { "kbjc", item.CanGl },
+                        { "Location", item.Location }, { "Market_Price", item.CzPriceSelf }, { "Ye_Price", item.ZxPriceSelf },
+                        { "DefaultPrice", (int)item.DefaultPrice }, { "DefaultSource", (int)item.DefaultSource }, { "Gyfs_Net", item.GYFSNet ?? item.GYFS },
+                        { "Jgzj", item.JGZJ }, { "JobConent", item.JobConent }, { "Norm_Rate", item.NormRate }, { "Pb_Code", item.PbCode },
+                        { "Pb_Measure_Hol", item.PbMeasureHol }, { "Readme", item.Remark }, { "Xh", item.XH },
+                        { "Zhucai_Type", item.ZhuCaiType.ToString() }, { "Zx_Ys_Code", item.ZxYsCode },
+                        { "Zx_Ys_Measure_Hol", item.ZxYsMeasureHol }, { "Unit_Weight", item.UnitWeight }
+                    };
+                    foreach (KeyValuePair<string, object> value in values)
+                        node.SetValue(value.Key, value.Value);
+                }
+            }
+            finally
+            {
+                tlMaterialZc.CellValueChanged += tlMaterialZc_CellValueChanged;
+            }
         }
 
         #endregion
@@ -1742,28 +1779,52 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             this.tlMaterialZc.CustomDrawNodeCell += new DevExpress.XtraTreeList.CustomDrawNodeCellEventHandler(this.tlMaterialZc_CustomDrawNodeCell);
             this.tlMaterialZc.CellValueChanged += new DevExpress.XtraTreeList.CellValueChangedEventHandler(this.tlMaterialZc_CellValueChanged);
             this.treeListColumn6.Name = "treeListColumn6";
+            this.treeListColumn6.FieldName = "Fl_Kind";
+            this.treeListColumn6.Caption = "类别";
             this.treeListColumn6.VisibleIndex = 0;
             this.treeListColumn8.Name = "treeListColumn8";
+            this.treeListColumn8.FieldName = "Bm";
+            this.treeListColumn8.Caption = "编码";
             this.treeListColumn8.VisibleIndex = 1;
             this.treeListColumn9.Name = "treeListColumn9";
+            this.treeListColumn9.FieldName = "Name";
+            this.treeListColumn9.Caption = "名称";
             this.treeListColumn9.VisibleIndex = 2;
             this.treeListColumn11.Name = "treeListColumn11";
+            this.treeListColumn11.FieldName = "Gyfs_Net";
+            this.treeListColumn11.Caption = "供应方式";
             this.treeListColumn11.VisibleIndex = 3;
             this.treeListColumn12.Name = "treeListColumn12";
+            this.treeListColumn12.FieldName = "Unit_Weight";
+            this.treeListColumn12.Caption = "单位重量";
             this.treeListColumn12.VisibleIndex = 4;
             this.treeListColumn15.Name = "treeListColumn15";
+            this.treeListColumn15.FieldName = "Market_Price";
+            this.treeListColumn15.Caption = "参考价";
             this.treeListColumn15.VisibleIndex = 5;
             this.treeListColumn16.Name = "treeListColumn16";
+            this.treeListColumn16.FieldName = "Ye_Price";
+            this.treeListColumn16.Caption = "执行价";
             this.treeListColumn16.VisibleIndex = 6;
             this.treeListColumn17.Name = "treeListColumn17";
+            this.treeListColumn17.FieldName = "Cbx";
+            this.treeListColumn17.Caption = "成本项";
             this.treeListColumn17.VisibleIndex = 7;
             this.treeListColumn18.Name = "treeListColumn18";
+            this.treeListColumn18.FieldName = "Xh";
+            this.treeListColumn18.Caption = "型号";
             this.treeListColumn18.VisibleIndex = 8;
             this.treeListColumn19.Name = "treeListColumn19";
+            this.treeListColumn19.FieldName = "Location";
+            this.treeListColumn19.Caption = "产地";
             this.treeListColumn19.VisibleIndex = 9;
             this.treeListColumn20.Name = "treeListColumn20";
+            this.treeListColumn20.FieldName = "Jgzj";
+            this.treeListColumn20.Caption = "价格合计";
             this.treeListColumn20.VisibleIndex = 10;
             this.treeListColumn21.Name = "treeListColumn21";
+            this.treeListColumn21.FieldName = "Readme";
+            this.treeListColumn21.Caption = "备注";
             this.treeListColumn21.VisibleIndex = 11;
             this.repositoryItemComboBox1.Name = "repositoryItemComboBox1";
             this.repositoryItemComboBox2.Name = "repositoryItemComboBox2";
