@@ -416,5 +416,39 @@ namespace RaldaZa.Tests
                 System.IO.File.Delete(file);
             }
         }
+
+        [Fact]
+        public void InfoPriceForm_OffersTheCataloguesFilesOfTheProjectsRegionAndCountyInTheLocalStore_OkLoadsThePickedOne()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            workspace.Document.Info = new TempleteInfo { FileType = "福州", Jsdw = "鼓楼区", Jd = "1" };
+            string store = RaldaZa.QD2013.QDCommon.DataPath.RootTemp;
+            System.IO.Directory.CreateDirectory(store);
+            string file = System.IO.Path.Combine(store, "fz-gl-1.xml");
+            System.IO.File.WriteAllText(file, "<Xxj><InfoPrice Bh=\"0401031\" Mc=\"水泥\" Dw=\"t\" Price=\"410\"/></Xxj>");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(store, "XxjCatalog.xml"), "<Catalog><City Name=\"福州\"><County Name=\"台江区\"/><County Name=\"鼓楼区\"/></City>"
+                + "<Xxj FileName=\"fz-gl-1.xml\" Area=\"福州\" County=\"鼓楼区\" Jd=\"1\" FileType=\"福州\" CreateTime=\"2024-01-05 08:00\"/>"
+                + "<Xxj FileName=\"fz-gl-2.xml\" Area=\"福州\" County=\"鼓楼区\" Jd=\"2\" FileType=\"福州\" CreateTime=\"2024-04-05 08:00\"/>"
+                + "<Xxj FileName=\"fz-tj-1.xml\" Area=\"福州\" County=\"台江区\" Jd=\"1\" FileType=\"福州\" CreateTime=\"2024-01-05 08:00\"/></Catalog>");
+            try
+            {
+                var offered = new List<string>();
+                MendFirstRow(workspace, form =>
+                {
+                    var infoPrice = (ComboBox)form.Controls["cbxInfoPrice"];
+                    offered.Add(form.Controls["cbxCity"].Text + "|" + form.Controls["cbxCounty"].Text);
+                    offered.AddRange(infoPrice.Items.Cast<object>().Select(item => item.ToString()));
+                    infoPrice.SelectedItem = file;
+                    ((Button)form.Controls["btnOK"]).PerformClick();
+                });
+                Assert.Equal(new[] { "福州|鼓楼区", "无需下载", "无需下载", file }, offered);
+                Assert.Equal(file, workspace.Document.Info.InformationFile);
+                Assert.Equal(new[] { "0401031|410" }, workspace.Document.ListInfoPrice.Select(p => p.Bh + "|" + p.Price));
+            }
+            finally
+            {
+                System.IO.Directory.Delete(store, true);
+            }
+        }
     }
 }
