@@ -447,5 +447,38 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void UnitPriceConversion_ShowsTheRationOfTheLibraryForTheRationsCode_AndCancelChangesNothing()
+        {
+            string library = RationDataEngineTests.NewDb("create table Ration (" + RationDataEngineTests.RationColumns + ")",
+                "insert into Ration (ID, RATCATID, BH, MC, DW, BASEPRICE, TYPE) values (1, 2, '010101001001-定额', '平整场地(库)', '100m2', '230.5', '定')");
+            RationDataEngineTests.NewRationNavigation(library, "");
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem de = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "机械", 0.1, 800.0).XmItems[0];
+                string[] shown = null;
+
+                DialogJobsTests.RunAnswered<DedjhsForm>(() =>
+                {
+                    workspace.ShowArea("分部分项");
+                    var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                    bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(de);
+                    Assert.True(WorkspaceRunnerTests.Run("单价换算", workspace));
+                }, form =>
+                {
+                    shown = new[] { "edtDEBH_2", "edtDEMC_1", "edtDEDW_1", "edtDEDJ_1" }.Select(box => form.Controls.Find(box, true).Single().Text).ToArray();
+                    ((Button)form.Controls.Find("btnCancel", true).Single()).PerformClick();
+                });
+
+                Assert.Equal(new[] { "010101001001-定额", "平整场地(库)", "100m2", "230.5" }, shown);
+                Assert.Equal(new[] { 100.0, 800 }, de.HLItems.Select(l => l.DJ));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
 }
 }
