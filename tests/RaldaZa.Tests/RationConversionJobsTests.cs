@@ -392,64 +392,7 @@ namespace RaldaZa.Tests
         }
     
         [Fact]
-        public void UnitPriceConversion_TakesTheTypedLabourAndMachineFactorsOnThoseLinesPrices_UndoPutsThemBack()
-        {
-            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
-            try
-            {
-                XmItem de = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0).XmItems[0];
-
-                Convert<DedjhsForm>(workspace, "单价换算", new[] { de }, form =>
-                {
-                    Type(form, "edtXS_1", "1.2");
-                    Type(form, "edtXS_2", "1.5");
-                    ((Button)form.Controls.Find("btnOk", true).Single()).PerformClick();
-                });
-
-                Assert.Equal(new[] { 120.0, 400, 1200 }, de.HLItems.Select(l => l.DJ));
-                Assert.Equal(60 + 100 + 120, de.DJ, 6);
-                Assert.Equal("单价换算 人工费*1.2 机械费*1.5", de.DeHs.DePubHsLogs.Single().HsName);
-                Assert.Equal(new[] { 1.2, 1.5 }, new[] { de.Deds_2, de.Deds_3 });
-
-                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
-                Assert.Equal(new[] { 100.0, 400, 800 }, de.HLItems.Select(l => l.DJ));
-                Assert.Equal(230, de.DJ, 6);
-            }
-            finally
-            {
-                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
-            }
-        }
-
-        [Fact]
-        public void RationPriceConversion_GivesEachSelectedRationTheTypedPrice_ByScalingItsLinesPrices()
-        {
-            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
-            try
-            {
-                XmItem item = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0);
-                XmItem de = item.XmItems[0];
-                XmItem other = ProjectCalculationTests.Item(unit, "010101002001", 10, 2, "人工", 1.0, 100.0).XmItems[0];
-
-                Convert<DedjhsForm2>(workspace, "定额单价换算", new[] { de, other }, form =>
-                {
-                    Type(form, "txtRealValue", "460");
-                    ((SimpleButton)form.Controls.Find("btnOK", true).Single()).PerformClick();
-                });
-
-                Assert.Equal(new[] { 200.0, 800, 1600 }, de.HLItems.Select(l => l.DJ));
-                Assert.Equal(460, de.DJ, 6);
-                Assert.Equal(460, other.DJ, 6);
-                Assert.Equal("批量换算：定额单价换算 460", de.DeHs.DePubHsLogs.Single().HsName);
-            }
-            finally
-            {
-                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
-            }
-        }
-
-        [Fact]
-        public void UnitPriceConversion_ShowsTheRationOfTheLibraryForTheRationsCode_AndCancelChangesNothing()
+        public void UnitPriceDialog_ShowsTheRationOfTheLibraryForTheRationsCode_AndCancelChangesNothing()
         {
             string library = RationDataEngineTests.NewDb("create table Ration (" + RationDataEngineTests.RationColumns + ")",
                 "insert into Ration (ID, RATCATID, BH, MC, DW, BASEPRICE, TYPE) values (1, 2, '010101001001-定额', '平整场地(库)', '100m2', '230.5', '定')");
@@ -460,12 +403,14 @@ namespace RaldaZa.Tests
                 XmItem de = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "机械", 0.1, 800.0).XmItems[0];
                 string[] shown = null;
 
+                // The unit-price dialog is opened by nothing in the program: it is opened here on the ration.
                 DialogJobsTests.RunAnswered<DedjhsForm>(() =>
                 {
-                    workspace.ShowArea("分部分项");
-                    var bill = (CalculateDetailView)workspace.ActiveExpansionView;
-                    bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(de);
-                    Assert.True(WorkspaceRunnerTests.Run("单价换算", workspace));
+                    using (var dialog = new DedjhsForm { DocumentWorkspace = workspace, CurXmItem = de })
+                    {
+                        dialog.Init();
+                        dialog.ShowDialog();
+                    }
                 }, form =>
                 {
                     shown = new[] { "edtDEBH_2", "edtDEMC_1", "edtDEDW_1", "edtDEDJ_1" }.Select(box => form.Controls.Find(box, true).Single().Text).ToArray();

@@ -326,10 +326,6 @@ namespace RaldaZa.QD2013.CalculateDetail
                 return this.StackConvert();
             if (actionName == "自动换算")
                 return this.AutoConvert();
-            if (actionName == "单价换算")
-                return this.UnitPriceConvert();
-            if (actionName == "定额单价换算")
-                return this.RealPriceConvert();
             return base.PerformExpansionViewAction(actionName, dirObjects);
         }
 
@@ -693,72 +689,6 @@ namespace RaldaZa.QD2013.CalculateDetail
                 }
                 calc();
             });
-        }
-
-        /// <summary>
-        /// 单价换算: the unit-price dialog (DedjhsForm) on the focused ration (the first selected); on OK its labour lines'
-        /// prices take the 人工费 coefficient typed and its machine lines' the 机械费 one, as one step of the history.
-        /// </summary>
-        private bool UnitPriceConvert()
-        {
-            var rations = this.SelectedRations();
-            if (rations.Count == 0)
-                return false;
-            XmItem ration = rations[0];
-            using (var form = new RaldaZa.QD2013.HsUI.DedjhsForm { DocumentWorkspace = this.Workspace, CurXmItem = ration })
-            {
-                form.Init();
-                if (form.ShowDialog(this) != DialogResult.OK || form.Deda == null || form.Deda.RationRelationGuid == null)
-                    return false;
-                XmItem deda = form.Deda;
-                string text = form.HsLog;
-                return this.PerformAction(ws => this.ConvertRationLines(ws, new System.Collections.Generic.List<XmItem> { ration }, HsType.JbHs, de =>
-                {
-                    foreach (HLItem line in de.HLItems)
-                    {
-                        string kind = LineKind(line);
-                        if (kind == "人")
-                            line.DJ = line.DJ * deda.Deds_2;
-                        else if (kind == "机")
-                            line.DJ = line.DJ * deda.Deds_3;
-                    }
-                    return text;
-                }), false);
-            }
-        }
-
-        /// <summary>
-        /// 定额单价换算: the actual-price dialog (DedjhsForm2) on the selected rations; on OK each ration's line prices
-        /// are scaled so that its unit price is the price typed, as one step of the history (a ration of price 0 stays).
-        /// </summary>
-        private bool RealPriceConvert()
-        {
-            var rations = this.SelectedRations();
-            if (rations.Count == 0)
-                return false;
-            var item = new RaldaZa.QD2013.QDBusiness.CrHsItem { Bh = rations[0].BH, Mc = rations[0].MC, RationName = "Multi" };
-            using (var form = new RaldaZa.QD2013.HsUI.DedjhsForm2 { DocumentWorkspace = this.Workspace, CrHsItem = item, CurXmItem = rations[0], TreeList = this.tlItems })
-            {
-                form.Init();
-                if (form.ShowDialog(this) != DialogResult.OK || item.Xs <= 0)
-                    return false;
-                double price = item.Xs;
-                string text = form.HsLog;
-                return this.PerformAction(ws => this.ConvertRationLines(ws, rations, HsType.JbHs, de =>
-                {
-                    // The ration's price as its lines now give it.
-                    DocumentWorkspace documentWorkspace = ws as DocumentWorkspace;
-                    if (documentWorkspace != null)
-                        documentWorkspace.CalcElement(de);
-                    if (de.DJ != 0)
-                    {
-                        double factor = price / de.DJ;
-                        foreach (HLItem line in de.HLItems)
-                            line.DJ = line.DJ * factor;
-                    }
-                    return text;
-                }), false);
-            }
         }
     }
 }
