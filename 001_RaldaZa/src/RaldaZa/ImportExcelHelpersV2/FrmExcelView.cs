@@ -1844,7 +1844,7 @@ namespace RaldaZa.ImportExcelHelpersV2
 
         private sealed class OptionControlItem
         {
-            public OptionControlItem(string name, Control control)
+            public OptionControlItem(string name, System.Windows.Forms.Control control)
             {
                 Name = name;
                 Item = control;
@@ -1852,7 +1852,7 @@ namespace RaldaZa.ImportExcelHelpersV2
 
             public string Name { get; private set; }
 
-            public Control Item { get; private set; }
+            public System.Windows.Forms.Control Item { get; private set; }
         }
 
         private sealed class OptionGroupDefinition
