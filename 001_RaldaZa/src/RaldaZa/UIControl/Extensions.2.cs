@@ -39,6 +39,22 @@ namespace RaldaZa.UIControl
             {
                 get { return node.Index; }
             }
+
+            /// <summary>
+            /// 节点及其下各级的记录树（各记录的文字为节点第一列的显示文字）
+            /// </summary>
+            public TreeNode RecordS
+            {
+                get
+                {
+                    TreeNode record = new TreeNode(node.TreeList != null && node.TreeList.Columns.Count > 0 ? node.GetDisplayText(0) : string.Empty);
+                    foreach (TreeListNode child in node.Nodes)
+                    {
+                        record.Nodes.Add(child.RecordS);
+                    }
+                    return record;
+                }
+            }
         }
 
         extension(TreeListColumn column)

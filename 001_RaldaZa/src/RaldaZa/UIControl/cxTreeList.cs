@@ -1900,6 +1900,35 @@ namespace RaldaZa.UIControl
         /// 重建本树期间所挂的另一棵树（合并材料窗口重建时设置，建完清空）
         /// </summary>
         public cxTreeList ParentListControl { get; set; }
+
+        /// <summary>
+        /// 树示出的是清单项目（导出 Excel 时层级按项目、子目分）；默认否
+        /// </summary>
+        public bool XmMode { get; set; }
+
+        /// <summary>
+        /// 层级所对应的第一列在列集合中的位置（第 i 级为 HeadIndex + i 列）
+        /// </summary>
+        public int HeadIndex { get; set; }
+
+        /// <summary>
+        /// 树所示报表的编码（空为无）
+        /// </summary>
+        public string FF0001 { get; set; } = string.Empty;
+
+        /// <summary>
+        /// 树的附加属性（按名称）
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, object> Attributes1 { get; } = new System.Collections.Generic.Dictionary<string, object>();
+
+        /// <summary>
+        /// 记录的附加属性：树的同名属性，没有时为 0
+        /// </summary>
+        public object GetAttribute1(System.Windows.Forms.TreeNode record, string name)
+        {
+            object value;
+            return this.Attributes1.TryGetValue(name, out value) ? value : 0;
+        }
     }
 
     /// <summary>

@@ -175,7 +175,9 @@ namespace RaldaZa.QD2013.材料汇总
                 this.treeView1.CheckBoxes = true;
                 for (int i = 0; i < list.Count; i++)
                 {
-                    list[i].IsChecked = this.treeView1.GetNodeAt(1, i).Checked;
+                    // A row is exported when its level's node in the list of levels is checked (all rows when its level has no node).
+                    TreeNode levelNode = this.treeView1.Nodes.Count == 0 ? null : this.treeView1.Nodes[0].Nodes[list[i].Level.ToString()] ?? this.treeView1.Nodes[0];
+                    list[i].IsChecked = levelNode == null || levelNode.Checked;
                 }
                 int depth = GetDepth(list);
                 for (int i = 0; i < list.Count; i++)
