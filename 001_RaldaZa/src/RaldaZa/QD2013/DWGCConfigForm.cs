@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Xml;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.UnitProjectSettings;
 
 namespace RaldaZa.QD2013
 {
@@ -134,7 +135,7 @@ namespace RaldaZa.QD2013
                 for (int i = 0; i < cboZJMB.Items.Count; i++)
                 {
                     var m = (TemplateCenter.TemplateInfoItem)(cboZJMB.Items[i]);
-                    if (m.TemplatePath == value)
+                    if (m.Path == value)
                     {
                         curModel = m;
                     }
@@ -208,7 +209,7 @@ namespace RaldaZa.QD2013
         {
             this.cboZJMB.Items.Clear();
             //使用局部模板以继承表间顺序
-            var GLTemplates = TemplateCenter.GetTemplate_GL(Doc);
+            var GLTemplates = TemplateCenter.TemplateDataUtils.GetTemplate_GL(Doc);
             foreach (TemplateCenter.TemplateInfoItem item in GLTemplates)
             {
                 this.cboZJMB.Items.Add(item);

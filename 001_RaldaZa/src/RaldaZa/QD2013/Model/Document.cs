@@ -2216,5 +2216,22 @@ namespace RaldaZa.QD2013.Model
             if (string.IsNullOrEmpty(path)) return;
             File.WriteAllText(path, xml);
         }
+
+        // 计价文件 and 工程文件 settings the unit-project settings window (DWGCConfigForm) reads.
+        private RaldaZa.QD2013.UnitProjectSettings.PricingFile _pricingFile;
+        private RaldaZa.QD2013.UnitProjectSettings.DocumentProjectFile _projectFileName;
+
+        [System.Xml.Serialization.XmlIgnore]
+        public RaldaZa.QD2013.UnitProjectSettings.PricingFile PricingFile
+        {
+            get { return _pricingFile ?? (_pricingFile = new RaldaZa.QD2013.UnitProjectSettings.PricingFile()); }
+        }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public RaldaZa.QD2013.UnitProjectSettings.DocumentProjectFile ProjectFileName
+        {
+            get { return _projectFileName ?? (_projectFileName = new RaldaZa.QD2013.UnitProjectSettings.DocumentProjectFile()); }
+        }
 }
+
 }

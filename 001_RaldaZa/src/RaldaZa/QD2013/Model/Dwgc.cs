@@ -783,6 +783,10 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [XmlIgnore]
         public List<Dwgc> GcDqCs { get; set; }
+
+        /// <summary>模板位置 the unit was made from</summary>
+        [XmlIgnore]
+        public string TemplateIndex { get; set; }
     }
 
     /// <summary>

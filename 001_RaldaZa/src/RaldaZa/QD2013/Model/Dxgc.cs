@@ -31,5 +31,12 @@ namespace RaldaZa.QD2013.Model
         /// <summary>How the single project is estimated (按单位估算 unless set).</summary>
         [System.Xml.Serialization.XmlIgnore]
         public JgGsType JgGsType { get; set; }
+
+        /// <summary>节点名称</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string NodeName { get { return Name; } set { Name = value; } }
+        /// <summary>模板位置</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string LocationId { get; set; }
     }
 }

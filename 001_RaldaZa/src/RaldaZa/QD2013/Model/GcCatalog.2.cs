@@ -3456,5 +3456,37 @@ namespace RaldaZa.QD2013.Model
         {
             return this as Fxgc ?? this.ReversalParent<Fxgc>(false);
         }
+
+        private Dictionary<string, object> _jbxxValues;
+        private Dictionary<string, object> _precostValues;
+
+        /// <summary>基本信息 values of the catalog by name (局部汇总锁定 ...).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Dictionary<string, object> JBXXValues
+        {
+            get { return _jbxxValues ?? (_jbxxValues = new Dictionary<string, object>()); }
+        }
+
+        /// <summary>The catalog's 工程信息 item of the name (开标时间 ...); empty when it has none.</summary>
+        public string ProjectInfoItem(string name)
+        {
+            object value;
+            return JBXXValues.TryGetValue(name, out value) && value != null ? value.ToString() : string.Empty;
+        }
+
+        /// <summary>Sets a 预算 value of the catalog (地区系数id ...).</summary>
+        public void SetPrecostValue(string name, object value)
+        {
+            if (_precostValues == null) _precostValues = new Dictionary<string, object>();
+            _precostValues[name] = value;
+        }
+
+        /// <summary>机械台班文件's number (its year first).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public long JXTBBH { get; set; }
+
+        /// <summary>The machines placed from the price file; null until worked out again.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public object placementMachines { get; set; }
     }
 }

@@ -28,5 +28,8 @@ namespace RaldaZa.QD2013.Model
         public string Unit { get; set; }
         public string Ssdwgclb { get; set; }
         public double Price { get; set; }
+
+        /// <summary>机械台班文件的序号 (its year first, as 2024xx)</summary>
+        public long JXTBIndex { get; set; }
     }
 }

@@ -46,5 +46,10 @@ namespace RaldaZa.QD2013.Model
             get { return _guid; }
             set { _guid = value; }
         }
+
+        /// <summary>信息价文件的序号</summary>
+        public long XxjIndex { get; set; }
+        /// <summary>信息价文件带的造价节点XML</summary>
+        public string ZJXMLStr { get; set; }
     }
 }

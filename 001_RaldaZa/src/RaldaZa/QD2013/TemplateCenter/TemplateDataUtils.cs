@@ -261,6 +261,17 @@ namespace RaldaZa.QD2013.TemplateCenter
             return new TemplateKindItem() { ID = comboxData.ValueMember, Text = comboxData.DisplayMember,PriceModel = comboxData.ValueMember };
         }
 
+        /// <summary>
+        /// 造价模板 a unit of the project can take: a 默认 entry (no template file), then the library's
+        /// main templates.
+        /// </summary>
+        static public List<TemplateInfoItem> GetTemplate_GL(RaldaZa.QD2013.Model.Document doc)
+        {
+            var lst = AllTemplate.Where(p => p.TemplateKind == "主模板").ToList();
+            lst.Insert(0, new TemplateInfoItem { ID = "", Name = "默认", Path = "", TemplateKind = "主模板" });
+            return lst;
+        }
+
     }
 
     public class GenCatOption
