@@ -35,5 +35,7 @@ namespace RaldaZa.QD2013.Model
         public DateTime JyqdTime { get; set; }
         public string ProjectType { get; set; }
         public string DeProject { get; set; }
+        /// <summary>机械台班文件的序号 (its year first, as 2024xx)</summary>
+        public long JXTBIndex { get; set; }
     }
 }

@@ -55,5 +55,9 @@ namespace RaldaZa.QD2013.Model
         public string Year { get; set; }
         public string ProjectType { get; set; }
         public string DeProject { get; set; }
+        /// <summary>信息价文件的序号</summary>
+        public long XxjIndex { get; set; }
+        /// <summary>信息价文件带的造价节点XML</summary>
+        public string ZJXMLStr { get; set; }
     }
 }
