@@ -2407,5 +2407,11 @@ namespace RaldaZa.QD2013.Model
         {
             get { return _currentProject ?? (_currentProject = new RaldaZa.QD2013.工作特征.ProjectItemLists(this)); }
         }
+
+        /// <summary>
+        /// The project's fee items set by the fee settings (kept for the session).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<FyItem> GcFyItems { get; } = new List<FyItem>();
 }
 }

@@ -348,5 +348,36 @@ namespace RaldaZa.QD2013.Model
         }
 
         #endregion
+    
+        /// <summary>
+        /// The rate (Fl) as text; setting a number sets the rate.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string Value
+        {
+            get { return this.Fl.ToString(); }
+            set
+            {
+                double fl;
+                if (double.TryParse(value, out fl)) this.Fl = fl;
+            }
+        }
+
+        /// <summary>
+        /// Puts the rate back to the system rate (XtFl); the safe and civilised construction rate (aqwmf) stays when it is locked.
+        /// </summary>
+        public void ResetDefValue(bool isLockAqwmsgf)
+        {
+            if (isLockAqwmsgf && this.Name == "aqwmf") return;
+            this.Fl = this.XtFl;
+        }
+
+        /// <summary>
+        /// The record of the rate as it is now.
+        /// </summary>
+        public IMemento createMemento()
+        {
+            return new ElementValueMemento(this, () => this.Fl, v => this.Fl = (double)v);
+        }
     }
 }

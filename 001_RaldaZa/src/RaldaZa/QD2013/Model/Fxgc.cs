@@ -1183,5 +1183,23 @@ namespace RaldaZa.QD2013.Model
         {
             get { return _currentProject ?? (_currentProject = new RaldaZa.QD2013.工作特征.ProjectItemLists(this)); }
         }
+    
+        /// <summary>
+        /// The catalog a fee setting is applied to: this one.
+        /// </summary>
+        [XmlIgnore]
+        public GcCatalog SelectedNode
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// The project (document) this catalog belongs to.
+        /// </summary>
+        [XmlIgnore]
+        public Document Project
+        {
+            get { return this.Document; }
+        }
     }
 }

@@ -1751,5 +1751,11 @@ namespace RaldaZa.QD2013.Model
         {
             get { return Fylb; }
         }
+
+        /// <summary>
+        /// Whether the fee item follows (is synced with) the rate it was made for in the fee settings.
+        /// </summary>
+        [XmlIgnore]
+        public bool SynFlag { get; set; }
 }
 }

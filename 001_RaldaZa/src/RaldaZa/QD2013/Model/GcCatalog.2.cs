@@ -3521,5 +3521,21 @@ namespace RaldaZa.QD2013.Model
         public string GetConfigValue(string name)
         {
             return this.PropItems == null ? null : this.PropItems.GetValueAsString(name);
-        }}
+        }
+
+        /// <summary>
+        /// Sets the value of the catalog's property of that name (nothing when it has none).
+        /// </summary>
+        public void SetProperty(string name, string value)
+        {
+            GcProp prop = this.GetProp(name);
+            if (prop != null) prop.Value = value;
+        }
+
+        /// <summary>
+        /// Whether the catalog's rates are locked to their defaults (applying a fee setting clears it).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool lockByDef { get; set; }
+}
 }

@@ -341,6 +341,24 @@ namespace RaldaZa.QD2013.Model
             bool isDefault = catalog != null && catalog.DefPropItems == list;
             return kind == GcPropKind.Default ? isDefault : !isDefault;
         }
+
+        /// <summary>
+        /// The property's value (its Value).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string PropertyValue
+        {
+            get { return this.Value; }
+            set { this.Value = value; }
+        }
+
+        /// <summary>
+        /// The record of the property's value as it is now.
+        /// </summary>
+        public IMemento createMemento()
+        {
+            return new ElementValueMemento(this, () => this.Value, v => this.Value = (string)v);
+        }
     }
 
     /// <summary>

@@ -126,7 +126,7 @@ namespace RaldaZa.QD2013.取费设置
         /// </summary>
         public void ApplyChange(Fxgc fxgc)
         {
-            Catalog selectedCatalog = fxgc.SelectedNode;
+            GcCatalog selectedCatalog = fxgc.SelectedNode;
 
             switch (Kind)
             {
