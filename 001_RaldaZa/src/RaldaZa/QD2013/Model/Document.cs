@@ -2424,5 +2424,11 @@ namespace RaldaZa.QD2013.Model
             get { return _projectFileName ?? (_projectFileName = new RaldaZa.QD2013.UnitProjectSettings.DocumentProjectFile()); }
         }
 
+
+        /// <summary>
+        /// The project's fee items set by the fee settings (kept for the session).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<FyItem> GcFyItems { get; } = new List<FyItem>();
 }
 }

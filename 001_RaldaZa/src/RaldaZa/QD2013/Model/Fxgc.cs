@@ -1194,5 +1194,23 @@ namespace RaldaZa.QD2013.Model
         {
             get { return _projectFileName ?? (_projectFileName = new FxgcProjectFile(this)); }
         }
+    
+        /// <summary>
+        /// The catalog a fee setting is applied to: this one.
+        /// </summary>
+        [XmlIgnore]
+        public GcCatalog SelectedNode
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// The project (document) this catalog belongs to.
+        /// </summary>
+        [XmlIgnore]
+        public Document Project
+        {
+            get { return this.Document; }
+        }
     }
 }
