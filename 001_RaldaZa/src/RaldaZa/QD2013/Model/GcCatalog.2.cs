@@ -3570,7 +3570,6 @@ namespace RaldaZa.QD2013.Model
         /// <summary>The machines placed from the price file; null until worked out again.</summary>
         [System.Xml.Serialization.XmlIgnore]
         public object placementMachines { get; set; }
-        }
 
         /// <summary>
         /// Sets the value of the catalog's property of that name (nothing when it has none).
@@ -3586,6 +3585,5 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public bool lockByDef { get; set; }
-}
     }
 }
