@@ -910,5 +910,53 @@ namespace RaldaZa.Tests
             }
             return null;
         }
+
+        [Fact]
+        public void BatchClearInformation_OpensItsWindowOnTheProjectsCatalogs_CancelLeavesThemAsTheyAre()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            unit.DefPropItems = new GcPropList(unit) { new GcProp { Name = "工程特征-层数", Value = "6" } };
+            bool found = false;
+            try
+            {
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        BatchDeleteCatalog form = Application.OpenForms.OfType<BatchDeleteCatalog>().FirstOrDefault(f => f.Modal);
+                        if (form == null || found)
+                            return;
+                        TreeView tree = form.Controls.Find("tvCatalog", true).OfType<TreeView>().Single();
+                        found = FindNodeOf(tree.Nodes, unit) != null;
+                        FindNodeOf(tree.Nodes, unit).Checked = true;
+                        form.Controls.Find("btnCancel", true).OfType<Button>().Single().PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(WorkspaceRunnerTests.Run("目录.批量清空工程信息", workspace));
+                }
+                Assert.True(found);
+                Assert.Equal("6", unit.GetProp("工程特征-层数").Value);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        /// <summary>
+        /// The node of the batch window's tree whose data (NodeData) holds the catalog.
+        /// </summary>
+        private static TreeNode FindNodeOf(TreeNodeCollection nodes, GcCatalog catalog)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (node.Tag != null && node.Tag.GetType().GetProperty("Catalog").GetValue(node.Tag) == catalog)
+                    return node;
+                TreeNode found = FindNodeOf(node.Nodes, catalog);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
     }
 }

@@ -665,9 +665,38 @@ namespace RaldaZa.QD2013
       GcCatalogView CatalogTreeView { get; }
 
       /// <summary>
-      /// The project the workspace's value changes are recorded on.
+      /// The workspace's history (undo list) the value changes are recorded in.
       /// </summary>
-      Document Barolo { get; }
+      HistoryStack Barolo { get; }
+
+      /// <summary>
+      /// The view of the catalogs' properties (the project catalog view).
+      /// </summary>
+      GcCatalogView CatalogPropsView { get; }
+
+      /// <summary>
+      /// The user's project settings (the property items new catalogs are given).
+      /// </summary>
+      UserGcSettings UserGcSettings { get; }
+
+      bool IsGcSetsPropsExist(string name);
+
+      void AddGcSetsProp(GcSetsProp prop);
+
+      /// <summary>
+      /// The catalog view showing the catalog (made when none is shown yet).
+      /// </summary>
+      GcCatalogView GetCatalogView(GcCatalog catalog);
+
+      /// <summary>
+      /// The changes made since the last commit become a step named so: the project is marked changed.
+      /// </summary>
+      void UserCommitChanges(string name);
+
+      /// <summary>
+      /// Drops what is kept of the changes made since the last commit.
+      /// </summary>
+      void UserResetChanges();
 
       /// <summary>
       /// Shows the element the ident names and keeps the place for 向后导航.

@@ -2328,11 +2328,11 @@ namespace RaldaZa.QD2013
         }
 
         /// <summary>
-        /// The project the workspace's value changes are recorded on.
+        /// The workspace's history (undo list) the value changes are recorded in.
         /// </summary>
-        public RaldaZa.QD2013.Model.Document Barolo
+        public HistoryStack Barolo
         {
-            get { return Document; }
+            get { return History; }
         }
 
         /// <summary>
@@ -2369,6 +2369,59 @@ namespace RaldaZa.QD2013
                 });
             if (found != null)
                 LocateAction(found);
+        }
+
+        /// <summary>
+        /// The view of the catalogs' properties: the project catalog view.
+        /// </summary>
+        public GcCatalogView CatalogPropsView
+        {
+            get { return GetCatalogView(ActiveCatalog); }
+        }
+
+        private RaldaZa.QD2013.Model.UserGcSettings _userGcSettings;
+
+        /// <summary>
+        /// The user's project settings, kept for the session.
+        /// </summary>
+        public RaldaZa.QD2013.Model.UserGcSettings UserGcSettings
+        {
+            get { return _userGcSettings ?? (_userGcSettings = new RaldaZa.QD2013.Model.UserGcSettings()); }
+        }
+
+        public bool IsGcSetsPropsExist(string name)
+        {
+            return System.Linq.Enumerable.Any(UserGcSettings.GcSets.Props, p => p.Name == name);
+        }
+
+        public void AddGcSetsProp(RaldaZa.QD2013.Model.GcSetsProp prop)
+        {
+            UserGcSettings.GcSets.Props.Add(prop);
+        }
+
+        /// <summary>
+        /// The catalog view showing the catalog; made, showing the catalog, when none is shown yet.
+        /// </summary>
+        public GcCatalogView GetCatalogView(RaldaZa.QD2013.Model.GcCatalog catalog)
+        {
+            if (gcCatalogView == null)
+                RefreshCatalog(catalog);
+            return gcCatalogView;
+        }
+
+        /// <summary>
+        /// The changes made since the last commit are kept in the project: it is marked changed.
+        /// </summary>
+        public void UserCommitChanges(string name)
+        {
+            MarkDocumentChanged();
+        }
+
+        /// <summary>
+        /// Nothing is kept of the changes between commits, so there is nothing to drop.
+        /// </summary>
+        public void UserResetChanges()
+        {
         }
     }
 }

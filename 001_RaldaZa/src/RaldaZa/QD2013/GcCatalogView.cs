@@ -161,5 +161,21 @@ namespace RaldaZa.QD2013
             }
             return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup("备份", mementos);
         }
+
+        /// <summary>
+        /// Whether the catalog's information may be renewed (cleared): asks the user, Yes clears.
+        /// </summary>
+        public bool ShowRenewDxmx(GcCatalog catalog)
+        {
+            return MessageBox.Show("确定清空“" + catalog.Name + "”的工程信息吗？", "批量清空工程信息", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+        }
+
+        /// <summary>
+        /// Shows the catalogs' rows again.
+        /// </summary>
+        public void RefreshRow()
+        {
+            this.tlCatalogs.Refresh();
+        }
     }
 }

@@ -3468,11 +3468,12 @@ namespace RaldaZa.QD2013.Model
         public bool HasGLF { get; set; }
 
         /// <summary>
-        /// The catalog's custom properties (自定义属性, DefPropItems); none when it has no list.
+        /// The catalog's custom properties (自定义属性, DefPropItems) as they are now (a copy of the
+        /// list, so that properties can be added or taken out while it is read); none when it has no list.
         /// </summary>
         public IEnumerable<GcProp> Props
         {
-            get { return this.DefPropItems == null ? Enumerable.Empty<GcProp>() : this.DefPropItems.Cast<GcProp>(); }
+            get { return this.DefPropItems == null ? new List<GcProp>() : this.DefPropItems.Cast<GcProp>().ToList(); }
         }
 
         /// <summary>
@@ -3521,5 +3522,41 @@ namespace RaldaZa.QD2013.Model
         {
             return this.PropItems == null ? null : this.PropItems.GetValueAsString(name);
         }
+
+        /// <summary>
+        /// The catalog's custom properties that hold a value (name to value); a catalog without any
+        /// counts as empty.
+        /// </summary>
+        public Dictionary<string, string> GcBbfl
+        {
+            get { return this.Props.Where(p => !string.IsNullOrWhiteSpace(p.Value)).GroupBy(p => p.Name).ToDictionary(g => g.Key, g => g.First().Value); }
+        }
+
+        /// <summary>
+        /// Adds the custom property (the catalog's custom list is made when it has none).
+        /// </summary>
+        public void AddProp(GcProp prop)
+        {
+            if (this.DefPropItems == null)
+                this.DefPropItems = new GcPropList(this);
+            this.DefPropItems.Add(prop);
+        }
+
+        /// <summary>
+        /// Takes the custom properties of that name out.
+        /// </summary>
+        public void DeleteProp(string name)
+        {
+            if (this.DefPropItems == null)
+                return;
+            foreach (GcProp prop in this.Props.Where(p => p.Name == name).ToList())
+                this.DefPropItems.Remove(prop);
+        }
+
+        /// <summary>
+        /// 计算树 state of the catalog (expanded or collapsed in the calculation tree).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public JSZT JSZT { get; set; }
     }
 }

@@ -341,6 +341,16 @@ namespace RaldaZa.QD2013.Model
             bool isDefault = catalog != null && catalog.DefPropItems == list;
             return kind == GcPropKind.Default ? isDefault : !isDefault;
         }
+
+        /// <summary>
+        /// A copy of the property (its own ident), to be given to another catalog.
+        /// </summary>
+        public GcProp Clone()
+        {
+            var copy = (GcProp)this.MemberwiseClone();
+            copy.Ident = 0;
+            return copy;
+        }
     }
 
     /// <summary>

@@ -15,15 +15,15 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
         private readonly string _value;
         private readonly EventHandler _changed;
         private readonly Action<GcCatalog> _redo;
-        private readonly Document _document;
+        private readonly HistoryStack _history;
 
-        public HandleValueMemento(GcKeyValue item, string value, EventHandler changed, Action<GcCatalog> redo, Document document)
+        public HandleValueMemento(GcKeyValue item, string value, EventHandler changed, Action<GcCatalog> redo, HistoryStack history)
         {
             _item = item;
             _value = value;
             _changed = changed;
             _redo = redo;
-            _document = document;
+            _history = history;
         }
 
         public override IElement GetElement
@@ -40,7 +40,7 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
 
         public override IMemento GenMemento()
         {
-            return new HandleValueMemento(_item, _item.Value, _changed, _redo, _document);
+            return new HandleValueMemento(_item, _item.Value, _changed, _redo, _history);
         }
 
         public override void FocusToElement(Action<object> focusAction)
