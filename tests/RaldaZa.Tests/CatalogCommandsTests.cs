@@ -912,10 +912,16 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void BatchClearInformation_OpensItsWindowOnTheProjectsCatalogs_CancelLeavesThemAsTheyAre()
+        public void BatchClearInformation_TickingAUnitTicksItsParentsAndTheirCatalogs_WhichLoseTheirFeaturesAndOverview_EachConfirmed()
         {
             DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            GcCatalog other = GetParentOf(workspace, unit).Add();
+            other.Name = "安装";
+            GcCatalog root = workspace.Document;
+            root.DefPropItems = new GcPropList(root) { new GcProp { Name = "工程特征-结构类型", Value = "框架" }, new GcProp { Name = "概况", Value = "说明" }, new GcProp { Name = "建设单位", Value = "甲方" } };
             unit.DefPropItems = new GcPropList(unit) { new GcProp { Name = "工程特征-层数", Value = "6" } };
+            other.DefPropItems = new GcPropList(other) { new GcProp { Name = "工程特征-层数", Value = "3" } };
+            int questions = 0;
             bool found = false;
             try
             {
@@ -923,19 +929,32 @@ namespace RaldaZa.Tests
                 {
                     timer.Tick += (sender, e) =>
                     {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                        Button yes = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                        if (yes != null)
+                        {
+                            questions++;
+                            yes.PerformClick();
+                            return;
+                        }
                         BatchDeleteCatalog form = Application.OpenForms.OfType<BatchDeleteCatalog>().FirstOrDefault(f => f.Modal);
                         if (form == null || found)
                             return;
                         TreeView tree = form.Controls.Find("tvCatalog", true).OfType<TreeView>().Single();
-                        found = FindNodeOf(tree.Nodes, unit) != null;
+                        found = true;
                         FindNodeOf(tree.Nodes, unit).Checked = true;
-                        form.Controls.Find("btnCancel", true).OfType<Button>().Single().PerformClick();
+                        // Clicked after the tick, so that the timer answers the questions the click asks.
+                        form.BeginInvoke(new Action(() => form.Controls.Find("btnDel", true).OfType<Button>().Single().PerformClick()));
                     };
                     timer.Start();
                     Assert.True(WorkspaceRunnerTests.Run("目录.批量清空工程信息", workspace));
                 }
                 Assert.True(found);
-                Assert.Equal("6", unit.GetProp("工程特征-层数").Value);
+                Assert.Equal(new[] { "建设单位" }, root.Props.Select(p => p.Name));
+                Assert.Null(unit.GetProp("工程特征-层数"));
+                // A ticked parent ticks all its catalogs (as written), so the other unit is cleared too.
+                Assert.Null(other.GetProp("工程特征-层数"));
+                Assert.True(questions >= 4);
             }
             finally
             {
