@@ -3468,11 +3468,12 @@ namespace RaldaZa.QD2013.Model
         public bool HasGLF { get; set; }
 
         /// <summary>
-        /// The catalog's custom properties (自定义属性, DefPropItems); none when it has no list.
+        /// The catalog's custom properties (自定义属性, DefPropItems) as they are now (a copy of the
+        /// list, so that properties can be added or taken out while it is read); none when it has no list.
         /// </summary>
         public IEnumerable<GcProp> Props
         {
-            get { return this.DefPropItems == null ? Enumerable.Empty<GcProp>() : this.DefPropItems.Cast<GcProp>(); }
+            get { return this.DefPropItems == null ? new List<GcProp>() : this.DefPropItems.Cast<GcProp>().ToList(); }
         }
 
         /// <summary>

@@ -359,6 +359,16 @@ namespace RaldaZa.QD2013.Model
         {
             return new ElementValueMemento(this, () => this.Value, v => this.Value = (string)v);
         }
+
+        /// <summary>
+        /// A copy of the property (its own ident), to be given to another catalog.
+        /// </summary>
+        public GcProp Clone()
+        {
+            var copy = (GcProp)this.MemberwiseClone();
+            copy.Ident = 0;
+            return copy;
+        }
     }
 
     /// <summary>
