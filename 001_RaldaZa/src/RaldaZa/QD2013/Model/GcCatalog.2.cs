@@ -3586,5 +3586,41 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public bool lockByDef { get; set; }
+
+        /// <summary>
+        /// The catalog's custom properties that hold a value (name to value); a catalog without any
+        /// counts as empty.
+        /// </summary>
+        public Dictionary<string, string> GcBbfl
+        {
+            get { return this.Props.Where(p => !string.IsNullOrWhiteSpace(p.Value)).GroupBy(p => p.Name).ToDictionary(g => g.Key, g => g.First().Value); }
+        }
+
+        /// <summary>
+        /// Adds the custom property (the catalog's custom list is made when it has none).
+        /// </summary>
+        public void AddProp(GcProp prop)
+        {
+            if (this.DefPropItems == null)
+                this.DefPropItems = new GcPropList(this);
+            this.DefPropItems.Add(prop);
+        }
+
+        /// <summary>
+        /// Takes the custom properties of that name out.
+        /// </summary>
+        public void DeleteProp(string name)
+        {
+            if (this.DefPropItems == null)
+                return;
+            foreach (GcProp prop in this.Props.Where(p => p.Name == name).ToList())
+                this.DefPropItems.Remove(prop);
+        }
+
+        /// <summary>
+        /// 计算树 state of the catalog (expanded or collapsed in the calculation tree).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public JSZT JSZT { get; set; }
     }
 }
