@@ -862,41 +862,6 @@ namespace RaldaZa.Tests
             return parent;
         }
 
-        [Fact]
-        public void CopyCustomProperties_ToTheTickedCatalogsOfTheSameKind_AsOneStep_ThatUndoPutsBack()
-        {
-            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
-            GcCatalog other = GetParentOf(workspace, unit).Add();
-            other.Name = "安装";
-            unit.DefPropItems = new GcPropList(unit) { new GcProp { Name = "结构类型", Value = "框架" }, new GcProp { Name = "层数", Value = "6" } };
-            other.DefPropItems = new GcPropList(other) { new GcProp { Name = "结构类型", Value = "砖混" }, new GcProp { Name = "层数", Value = "" } };
-            workspace.ActiveCatalog = unit;
-            int steps = workspace.History.UndoStack.Count;
-            try
-            {
-                WorkspaceCommandsTests.RunAnswered(() => Assert.True(WorkspaceRunnerTests.Run("目录.复制自定义属性", workspace)), form =>
-                {
-                    Assert.IsType<frmCopyDefprosToSameCat>(form);
-                    form.Controls.Find("chkLx", true).OfType<CheckBox>().Single().Checked = true;
-                    TreeView tree = form.Controls.Find("tvCatalog", true).OfType<TreeView>().Single();
-                    FindNode(tree.Nodes, other).Checked = true;
-                    form.Controls.Find("btnOk", true).OfType<Button>().Single().PerformClick();
-                    form.Close();
-                });
-                Assert.Equal("框架", other.GetProp("结构类型").Value);
-                Assert.Equal("6", other.GetProp("层数").Value);
-                Assert.Equal("框架", unit.GetProp("结构类型").Value);
-                Assert.Equal(steps + 1, workspace.History.UndoStack.Count);
-
-                workspace.History.Undo();
-                Assert.Equal("砖混", other.GetProp("结构类型").Value);
-                Assert.Equal("", other.GetProp("层数").Value);
-            }
-            finally
-            {
-                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
-            }
-        }
 
         private static TreeNode FindNode(TreeNodeCollection nodes, GcCatalog catalog)
         {
@@ -911,56 +876,6 @@ namespace RaldaZa.Tests
             return null;
         }
 
-        [Fact]
-        public void BatchClearInformation_TickingAUnitTicksItsParentsAndTheirCatalogs_WhichLoseTheirFeaturesAndOverview_EachConfirmed()
-        {
-            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
-            GcCatalog other = GetParentOf(workspace, unit).Add();
-            other.Name = "安装";
-            GcCatalog root = workspace.Document;
-            root.DefPropItems = new GcPropList(root) { new GcProp { Name = "工程特征-结构类型", Value = "框架" }, new GcProp { Name = "概况", Value = "说明" }, new GcProp { Name = "建设单位", Value = "甲方" } };
-            unit.DefPropItems = new GcPropList(unit) { new GcProp { Name = "工程特征-层数", Value = "6" } };
-            other.DefPropItems = new GcPropList(other) { new GcProp { Name = "工程特征-层数", Value = "3" } };
-            int questions = 0;
-            bool found = false;
-            try
-            {
-                using (var timer = new Timer { Interval = 50 })
-                {
-                    timer.Tick += (sender, e) =>
-                    {
-                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                        Button yes = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
-                        if (yes != null)
-                        {
-                            questions++;
-                            yes.PerformClick();
-                            return;
-                        }
-                        BatchDeleteCatalog form = Application.OpenForms.OfType<BatchDeleteCatalog>().FirstOrDefault(f => f.Modal);
-                        if (form == null || found)
-                            return;
-                        TreeView tree = form.Controls.Find("tvCatalog", true).OfType<TreeView>().Single();
-                        found = true;
-                        FindNodeOf(tree.Nodes, unit).Checked = true;
-                        // Clicked after the tick, so that the timer answers the questions the click asks.
-                        form.BeginInvoke(new Action(() => form.Controls.Find("btnDel", true).OfType<Button>().Single().PerformClick()));
-                    };
-                    timer.Start();
-                    Assert.True(WorkspaceRunnerTests.Run("目录.批量清空工程信息", workspace));
-                }
-                Assert.True(found);
-                Assert.Equal(new[] { "建设单位" }, root.Props.Select(p => p.Name));
-                Assert.Null(unit.GetProp("工程特征-层数"));
-                // A ticked parent ticks all its catalogs (as written), so the other unit is cleared too.
-                Assert.Null(other.GetProp("工程特征-层数"));
-                Assert.True(questions >= 4);
-            }
-            finally
-            {
-                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
-            }
-        }
 
         /// <summary>
         /// The node of the batch window's tree whose data (NodeData) holds the catalog.

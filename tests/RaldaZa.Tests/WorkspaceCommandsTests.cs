@@ -1314,25 +1314,5 @@ namespace RaldaZa.Tests
             }
         }
 
-        [Fact]
-        public void FocusMessage_FromAnotherProgram_ShowsTheNamedItemOfTheActiveProject_KeptForBackwardNavigation()
-        {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            DocumentWorkspace workspace = ProjectWithWall(app);
-            try
-            {
-                XmItem wall = CatalogCommandsTests.Find(workspace, "分项1").XmItems.Cast<XmItem>().Single();
-                Assert.Same(workspace, app.GetActiveDocumentWorkspace());
-
-                SendCopyData(app, "focus:XmItem\t" + wall.ItemId);
-
-                Assert.Same(wall, workspace.Locations.BackwardStack.Last().Element);
-                Assert.NotEqual(FormWindowState.Minimized, app.WindowState);
-            }
-            finally
-            {
-                ProjectFileJobsTests.CloseView(app, workspace);
-            }
-        }
     }
 }

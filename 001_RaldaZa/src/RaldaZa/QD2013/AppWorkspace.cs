@@ -1621,11 +1621,6 @@ namespace RaldaZa.QD2013
                             this.CheckOpenfile(document);
                         }
                     }
-                    else if (text.StartsWith("focus:"))
-                    {
-                        // "focus:<kind>\t<ident>": shows that element of the active project.
-                        new RaldaZa.QD2013.WorkSpace.AppAction.FocusElement(text2).PerformAction(this);
-                    }
                     else if (text.Equals("XY"))
                     {
                         // If the menu and toolbar have been detached (Parent is null), they are
