@@ -1060,10 +1060,9 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             {
                 e.Painter.DrawObject(e.Info);
 
-                // CellText must contain a '#', or indexing [1] throws. Character i of the text
-                // after the first '#' is drawn on image i. With "A#xyz" the first three images get
-                // x, y and z.
-                var texts = e.CellText.Split('#')[1];
+                // Character i of the text after the first '#' (none without one) is drawn on image i.
+                // With "A#xyz" the first three images get x, y and z.
+                var texts = (e.CellText ?? "").Split('#').Skip(1).FirstOrDefault() ?? "";
                 var imgs = CommonObject.List1;
 
                 int x = e.Bounds.Left;
@@ -1101,7 +1100,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             {
                 e.Painter.DrawObject(e.Info);
 
-                var texts = e.CellText.Split('#')[1];
+                var texts = (e.CellText ?? "").Split('#').Skip(1).FirstOrDefault() ?? "";
                 var imgs = CommonObject.List1;
 
                 int x = e.Bounds.Left;
