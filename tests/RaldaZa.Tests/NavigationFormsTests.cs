@@ -307,5 +307,42 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        /// <summary>
+        /// The same-ration window is opened on a project's bill page with the rations like the focused one; its action
+        /// (as the combined window runs it) puts them under the focused bill, and the project is marked changed.
+        /// </summary>
+        [Fact]
+        public void SameRationWindow_PutsTheListedRationsUnderTheFocusedBill()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位1");
+                workspace.ShowArea("分部分项");
+                var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                var same = new XmItem { BH = "A4-2", MC = "多孔砖墙", DW = "m3" };
+                using (var window = new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DocumentSameRationNavigationFrm
+                {
+                    Workspace = workspace,
+                    DefaultDe = new XmItem { BH = "A4-1", MC = "混水砖墙", DW = "m3" },
+                    SameDeList = new System.Collections.Generic.List<XmItem> { same }
+                })
+                {
+                    window.DoAction();
+                }
+
+                XmItem ration = wall.XmItems.Single(p => !p.Deleted);
+                Assert.Equal(new[] { "A4-2", "多孔砖墙", "m3" }, new[] { ration.BH, ration.MC, ration.DW });
+                Assert.Same(ration, bill.ActiveXmItem);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

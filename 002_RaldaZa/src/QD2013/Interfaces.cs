@@ -703,6 +703,24 @@ namespace RaldaZa.QD2013
         /// Marks the document as changed (to be saved).
         /// </summary>
         void SetDocumentModified();
+
+        /// <summary>What the project is (its region edition).</summary>
+        RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DocumentXmInfo XmInfo { get; }
+
+        /// <summary>The document's text and content entries.</summary>
+        RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DocumentManager DocumentManager { get; }
+
+        /// <summary>The active element view.</summary>
+        RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.ElementView CurrentElementView { get; }
+
+        /// <summary>Opens a write record of the document before a change.</summary>
+        void CreateFileWriteRecord();
+
+        /// <summary>Closes the write record: the document is changed.</summary>
+        void SaveRecord();
+
+        /// <summary>Calls each ration into the project; false when there is none.</summary>
+        bool Insert(System.Collections.Generic.IEnumerable<RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DeMachineMemento> items);
     }
 
     /// <summary>

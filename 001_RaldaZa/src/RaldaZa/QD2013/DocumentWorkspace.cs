@@ -2421,5 +2421,42 @@ namespace RaldaZa.QD2013
         {
             MarkDocumentChanged();
         }
+
+        public RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DocumentXmInfo XmInfo { get; } = new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DocumentXmInfo();
+
+        public RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DocumentManager DocumentManager { get; } = new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DocumentManager();
+
+        public RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.ElementView CurrentElementView { get; } = new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.ElementView();
+
+        private bool _fileWriteRecord;
+
+        public void CreateFileWriteRecord()
+        {
+            _fileWriteRecord = true;
+        }
+
+        public void SaveRecord()
+        {
+            if (!_fileWriteRecord)
+                return;
+            _fileWriteRecord = false;
+            MarkDocumentChanged();
+        }
+
+        /// <summary>
+        /// Each ration is called into the project as the navigation panes call one (added).
+        /// </summary>
+        public bool Insert(System.Collections.Generic.IEnumerable<RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DeMachineMemento> items)
+        {
+            bool any = false;
+            foreach (var item in items)
+            {
+                if (item == null || item.De == null)
+                    continue;
+                InvokeData(new RaldaZa.QD2013.QDCommon.InvokeDataObj(new RationData { RationBh = item.De.BH, RationMc = item.De.MC, RationUnit = item.De.DW }, RaldaZa.QD2013.QDCommon.InvokeDataActionKind.Add));
+                any = true;
+            }
+            return any;
+        }
     }
 }

@@ -182,5 +182,27 @@ namespace RaldaZa.QD2013.Model
         {
             log(新增模板);
         }
+
+        public double AdditionalCoefficient { get; set; }
+
+        public XmItem Child { get; set; }
+
+        public string C0 { get; set; }
+
+        public string RAW_CONTENT { get; set; }
+
+        public double Totalvalue { get; set; }
+
+        public double Tzxs { get; set; }
+
+        public XmItem Xxjj { get; set; }
+
+        public XmItem Zdjj { get; set; }
+
+        public XmItem Gljj { get; set; }
+
+        public double Number { get; set; }
+
+        public double SupperValue { get; set; }
     }
 }

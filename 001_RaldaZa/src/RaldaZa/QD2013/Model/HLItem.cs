@@ -2950,6 +2950,27 @@ namespace RaldaZa.QD2013.Model {
             this.CalculateDlfBf();
             this.CalculateRjf();
         }
+
+        public string Color { get; set; }
+
+        public double Fhxs { get; set; }
+
+        public bool Isxxphs { get; set; }
+
+        /// <summary>The ration this line belongs to.</summary>
+        internal new XmItem Quota { get; set; }
+
+        public string Sbdm { get; set; }
+
+        public string Sbmc { get; set; }
+
+        public string Value { get; set; }
+
+        public double Rate { get; set; }
+
+        public double Sl { get; set; }
+
+        public RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.Unit Units { get; set; }
     }
 
     /// <summary>

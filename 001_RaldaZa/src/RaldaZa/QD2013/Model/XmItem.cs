@@ -5123,6 +5123,33 @@ namespace RaldaZa.QD2013.Model
             }
             return null;
         }
+
+        /// <summary>The machine number of a ration line (shown by the same-ration navigation).</summary>
+        public string MachineId { get; set; }
+
+        /// <summary>The ration's kind code ("C": a ration with machine lines).</summary>
+        public string Type { get; set; }
+
+        /// <summary>The child lines of the given kind.</summary>
+        public IEnumerable<XmItem> GetFirstChild(XmElementType type)
+        {
+            return XmItems.Where(x => x.XmType == type).ToList();
+        }
+
+        /// <summary>Puts the line first among the child lines.</summary>
+        public void SetFirstChild(XmItem child)
+        {
+            if (child == null)
+                return;
+            XmItems.Remove(child);
+            XmItems.Insert(0, child);
+        }
+
+        /// <summary>A new machine line for this ration.</summary>
+        public XmItem CreateDefautlChild()
+        {
+            return new XmItem { XmType = XmElementType.DeMachine };
+        }
     }
 
 
