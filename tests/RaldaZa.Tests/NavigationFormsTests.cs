@@ -344,5 +344,43 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        /// <summary>
+        /// The member data window of a 河南6 project lists its engineering tables; the user picks the labour table and
+        /// clicks 打开: the labour view shows that row under the project's number and name.
+        /// </summary>
+        [Fact]
+        public void MemberWindow_OpensTheViewOfThePickedTable()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            var labour = new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.LaborTableNodeBase { XmType = XmElementType.EngineeringTable, Code = "GCTZB", Name = "人工单价表" };
+            RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.XmElementTreeProvider.Elements.Add(labour);
+            try
+            {
+                workspace.XmInfo.IsHenan6 = true;
+                workspace.XmInfo.Bh = "001";
+                workspace.XmInfo.Name = "教学楼";
+                using (var window = new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.MemberNavigationFrm(workspace))
+                {
+                    window.Init();
+                    window.Show();
+                    var menu = (DataGridView)window.Controls.Find("dgvMenu", true).Single();
+                    menu.CurrentCell = menu.Rows[0].Cells[1];
+                    ((Button)window.Controls.Find("btnLogin", true).Single()).PerformClick();
+
+                    var view = Assert.IsType<RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.FrmLabourView>(RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.EPPointsFactory.LastView);
+                    Assert.Same(labour, view.Data);
+                    Assert.Equal("XmElementTreeNode <001-教学楼>", view.Text);
+                    view.Hide();
+                }
+            }
+            finally
+            {
+                RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.XmElementTreeProvider.Elements.Remove(labour);
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }
