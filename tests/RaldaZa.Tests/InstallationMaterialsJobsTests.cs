@@ -510,5 +510,88 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        /// <summary>
+        /// The installation-material workbook import (opened by nothing, so shown directly): a workbook chosen, its sheet
+        /// picked (the configured 装材表 format), each column given its field, 取数 then 汇总 collect a material a row,
+        /// and 确定 keeps the mapping as the format's template.
+        /// </summary>
+        [Fact]
+        public void ExcelImportWindow_ChosenWorkbookMappedAndSummed_GivesAMaterialEachRow_AndOkKeepsTheMapping()
+        {
+            AppStart.Init(null);
+            string dir = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "SystemData", "SystemConfig", "ExcelConfig");
+            string template = System.IO.Path.Combine(dir, "装材表.xls");
+            string workbookPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-zc-import-" + System.Guid.NewGuid().ToString("N") + ".xls");
+            object[][] rows =
+            {
+                new object[] { "材料名称", "规格型号", "单位", "数量" },
+                new object[] { "PPR给水管", "DN20", "m", 12.5 },
+                new object[] { "闸阀", "DN50", "个", 3.0 },
+            };
+            foreach (string path in new[] { template, workbookPath })
+            {
+                var book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+                NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("装材表");
+                int count = path == template ? 1 : rows.Length;
+                for (int i = 0; i < count; i++)
+                {
+                    NPOI.SS.UserModel.IRow row = sheet.CreateRow(i);
+                    for (int j = 0; j < rows[i].Length; j++)
+                    {
+                        if (rows[i][j] is double)
+                            row.CreateCell(j).SetCellValue((double)rows[i][j]);
+                        else
+                            row.CreateCell(j).SetCellValue((string)rows[i][j]);
+                    }
+                }
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+                using (var file = System.IO.File.Create(path))
+                    book.Write(file);
+            }
+            try
+            {
+                var form = new RaldaZa.QD2013.装材汇总.Forms.frm装材ExcelImport();
+                string summed = null;
+                DialogResult result = DialogResult.None;
+                DialogJobsTests.RunAnswered<RaldaZa.QD2013.装材汇总.Forms.frm装材ExcelImport>(() => result = form.ShowDialog(), shown =>
+                {
+                    using (MainWindowTests.AnswerFileDialog(workbookPath))
+                        ((Button)shown.Controls.Find("button1", true).Single()).PerformClick();
+                    ((ComboBox)shown.Controls.Find("cbbFileList", true).Single()).SelectedIndex = 0;
+                    var mapping = (System.Data.DataTable)shown.treeList1.DataSource;
+                    Assert.Equal(new[] { "材料名称", "规格型号", "单位", "数量" }, mapping.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Match"]).ToArray());
+                    string[] fields = { "clmc", "clgg", "cldw", "sl" };
+                    for (int i = 0; i < fields.Length; i++)
+                        mapping.Rows[i]["Name"] = fields[i];
+                    ToolStrip strip = (ToolStrip)shown.Controls.Find("toolStrip1", true).Single();
+                    strip.Items["toolStripButton4"].PerformClick();
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                            if (box == null) return;
+                            summed = box.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(text => text.Contains("汇总材料条数")) ?? box.Text;
+                            box.Close();
+                        };
+                        timer.Start();
+                        strip.Items["toolStripButton1"].PerformClick();
+                    }
+                    ((Button)shown.Controls.Find("button3", true).Single()).PerformClick();
+                });
+
+                Assert.Equal(DialogResult.OK, result);
+                Assert.NotNull(summed);
+                Assert.Equal(new[] { "PPR给水管|DN20|m|12.5", "闸阀|DN50|个|3" },
+                    form.ZpsClList.Select(item => item.CLMC + "|" + item.CLGG + "|" + item.CLDW + "|" + item.ClSl).ToArray());
+                Assert.Equal("clmc", RaldaZa.UIControl.cxTreeList.Templetes["装材表"].Rows[0]["Name"]);
+            }
+            finally
+            {
+                System.IO.File.Delete(template);
+                System.IO.File.Delete(workbookPath);
+            }
+        }
     }
 }

@@ -286,6 +286,11 @@ namespace RaldaZa.UIControl
         /// 列在树表各列中的序号
         /// </summary>
         public int TitleIndex { get { return Column == null ? -1 : Column.AbsoluteIndex; } }
+
+        /// <summary>
+        /// 取值所在的工作表列（表格导入时由模板行的列号给出）
+        /// </summary>
+        public int FreshRowCellIndex { get; set; }
     }
 
     /// <summary>

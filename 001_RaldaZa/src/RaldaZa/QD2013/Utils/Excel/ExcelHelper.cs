@@ -63,5 +63,16 @@ namespace RaldaZa.QD2013.Utils.Excel
                 return null;
             }
         }
+
+        /// <summary>
+        /// 打开工作簿（xls 或 xlsx）
+        /// </summary>
+        public static NPOI.SS.UserModel.IWorkbook LoadWorkbook(string path)
+        {
+            using (System.IO.FileStream stream = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+            {
+                return NPOI.SS.UserModel.WorkbookFactory.Create(stream);
+            }
+        }
     }
 }

@@ -23,6 +23,7 @@ using System.Xml.Linq;
 using System.Configuration;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDBusiness;
+using RaldaZa.QD2013.Utils.Excel;
 namespace RaldaZa.QD2013.装材汇总.Forms
 {
     /// <summary>
@@ -137,6 +138,9 @@ namespace RaldaZa.QD2013.装材汇总.Forms
                 // The NPOI workbook and the tree list each load the file on their own. The sheet
                 // list reads the workbook, the grid reads treeList1.
                 workbook = ExcelHelper.LoadWorkbook(textBox1.Text);
+                cbbFileList.Items.Clear();
+                for (int i = 0; i < workbook.NumberOfSheets; i++)
+                    cbbFileList.Items.Add(workbook.GetSheetName(i));
 
                 treeList1.LoadExcel(openFileDialog1.FileName);
                 // This flag is true after loading the user's file and false after loading a
@@ -452,6 +456,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
             //加载读取配置文件，创建关系表
             LoadExcelConfig();
             ZpsClList = new List<ZpsClItem>();
+            cmbFiedlName.Items.AddRange(new object[] { "clmc", "clgg", "cldw", "syl", "sl", "jsbm", "grste", "tzste", "djfl" });
 
             _tableHeardConfig = new Dictionary<int, Dictionary<string, int>>();
             _btRowDictionary = new Dictionary<int, IRow>();
@@ -752,21 +757,25 @@ namespace RaldaZa.QD2013.装材汇总.Forms
             // toolStripButton4
             // 
             this.toolStripButton4.Name = "toolStripButton4";
+            this.toolStripButton4.Text = "取数";
             this.toolStripButton4.Click += new System.EventHandler(this.toolStripButton4_Click);
             // 
             // toolStripButton3
             // 
             this.toolStripButton3.Name = "toolStripButton3";
+            this.toolStripButton3.Text = "旧方法";
             this.toolStripButton3.Click += new System.EventHandler(this.toolStripButton3_Click);
             // 
             // toolStripButton2
             // 
             this.toolStripButton2.Name = "toolStripButton2";
+            this.toolStripButton2.Text = "计算";
             this.toolStripButton2.Click += new System.EventHandler(this.toolStripButton2_Click);
             // 
             // toolStripButton1
             // 
             this.toolStripButton1.Name = "toolStripButton1";
+            this.toolStripButton1.Text = "汇总";
             this.toolStripButton1.Click += new System.EventHandler(this.toolStripButton1_Click);
             // 
             // groupBox1
@@ -785,6 +794,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(12, 22);
             this.label1.Name = "label1";
+            this.label1.Text = "工作表";
             // 
             // cbbFileList
             // 
@@ -799,6 +809,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(12, 50);
             this.label2.Name = "label2";
+            this.label2.Text = "文件";
             // 
             // textBox1
             // 
@@ -811,6 +822,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
             // 
             this.button1.Location = new System.Drawing.Point(600, 44);
             this.button1.Name = "button1";
+            this.button1.Text = "选择文件";
             this.button1.Size = new System.Drawing.Size(75, 23);
             this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
@@ -826,6 +838,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
             // 
             this.button2.Location = new System.Drawing.Point(600, 8);
             this.button2.Name = "button2";
+            this.button2.Text = "取消";
             this.button2.Size = new System.Drawing.Size(75, 23);
             this.button2.Click += new System.EventHandler(this.button2_Click);
             // 
@@ -833,6 +846,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
             // 
             this.button3.Location = new System.Drawing.Point(690, 8);
             this.button3.Name = "button3";
+            this.button3.Text = "确定";
             this.button3.Size = new System.Drawing.Size(75, 23);
             this.button3.Click += new System.EventHandler(this.button3_Click);
             // 
@@ -860,6 +874,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.toolStrip1);
             this.Name = "frm装材ExcelImport";
+            this.Text = "装材Excel导入";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Load += new System.EventHandler(this.frmExcelImport_Load);
             ((System.ComponentModel.ISupportInitialize)(this.treeList1)).EndInit();
