@@ -229,5 +229,31 @@ namespace RaldaZa.Tests
                 File.Delete(Path.ChangeExtension(path, ".xls"));
             }
         }
+
+        [Fact]
+        public void TenderCheck_WritesTheReportOfTheUnpricedBillItems_UnderTheProjectsHead_OnA4Landscape()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-tbjc-" + System.Guid.NewGuid().ToString("N") + ".html");
+            try
+            {
+                workspace.ActiveOutput = path;
+                Assert.True(WorkspaceRunnerTests.Run("投标检测", workspace));
+
+                string report = File.ReadAllText(path);
+                Assert.Contains("<p>工程名称：教学楼</p>", report);
+                Assert.Contains("<td>010401003001</td><td>实心砖墙</td>", report);
+                Assert.Contains("<td>综合单价为0</td>", report);
+                Assert.Contains("size: A4 landscape", report);
+                Assert.DoesNotContain("<caption>", report);
+                Assert.DoesNotContain("<th>", report);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -755,6 +755,18 @@ namespace RaldaZa.QD2013
 
         /// <summary>Calls each ration into the project; false when there is none.</summary>
         bool Insert(System.Collections.Generic.IEnumerable<RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DeMachineMemento> items);
+
+        /// <summary>The exchange-file export rule the workspace's exports follow.</summary>
+        RaldaZa.QD2013.QDBusiness.FjDzType ExportRuleType { get; set; }
+
+        /// <summary>The document's data for an exchange-file export of the given type.</summary>
+        RaldaZa.QD2013.WorkSpace.AppAction.IFjdzProvider ExportDzByType(RaldaZa.QD2013.QDBusiness.FjDzType ruleType);
+
+        /// <summary>The options of the reports the workspace exports.</summary>
+        RaldaZa.QD2013.WorkSpace.AppAction.ReportExportOptions ExportOptions { get; }
+
+        /// <summary>The file the workspace's reports are written to.</summary>
+        string ActiveOutput { get; set; }
     }
 
     /// <summary>

@@ -2519,5 +2519,38 @@ namespace RaldaZa.QD2013
             }
             return any;
         }
+
+        /// <summary>
+        /// The exchange-file export rule the workspace's exports follow; the bid price report until set.
+        /// </summary>
+        public RaldaZa.QD2013.QDBusiness.FjDzType ExportRuleType { get; set; } = RaldaZa.QD2013.QDBusiness.FjDzType.投标报价报表;
+
+        /// <summary>
+        /// The budget data of the document's file, gathered as the exchange exports gather it.
+        /// </summary>
+        public RaldaZa.QD2013.WorkSpace.AppAction.IFjdzProvider ExportDzByType(RaldaZa.QD2013.QDBusiness.FjDzType ruleType)
+        {
+            return new RaldaZa.QD2013.WorkSpace.AppAction.BudgetFjdzProvider(Document == null ? null : Document.FileName, ruleType);
+        }
+
+        public RaldaZa.QD2013.WorkSpace.AppAction.ReportExportOptions ExportOptions { get; } = new RaldaZa.QD2013.WorkSpace.AppAction.ReportExportOptions();
+
+        private string _activeOutput;
+
+        /// <summary>
+        /// The file the workspace's reports are written to: the one set, else a web page beside the
+        /// document's file, or in the temporary folder while the document has none.
+        /// </summary>
+        public string ActiveOutput
+        {
+            get
+            {
+                if (!string.IsNullOrEmpty(_activeOutput))
+                    return _activeOutput;
+                string file = Document == null ? null : Document.FileName;
+                return string.IsNullOrEmpty(file) ? System.IO.Path.Combine(System.IO.Path.GetTempPath(), "报表.html") : System.IO.Path.ChangeExtension(file, ".html");
+            }
+            set { _activeOutput = value; }
+        }
     }
 }

@@ -85,5 +85,14 @@ namespace RaldaZa.QD2013
 
         /// <summary>The history stocks a pricing action takes its prices from.</summary>
         protected RaldaZa.QD2013.WorkSpace.WorkSpaceAction.DwZyClSbManagerCache DwZyClSbManager { get; set; }
+
+        /// <summary>
+        /// The history entry of a step that changes nothing to undo (an export): it names the step
+        /// and what it was given.
+        /// </summary>
+        protected IHistoryMemento HistoryRecord(HistoryActionType type, object[] args)
+        {
+            return new RaldaZa.QD2013.HistoryMementos.NullHistoryMemento { Name = type + (args == null ? "" : ": " + string.Join(", ", args)) };
+        }
     }
 }

@@ -130,5 +130,24 @@ namespace RaldaZa.QD2013
                 return workspace == null ? null : workspace.Document;
             }
         }
+
+        /// <summary>
+        /// The bid head line reports show under their title; none until set.
+        /// </summary>
+        public static string BiaoKai { get; set; } = "";
+
+        /// <summary>
+        /// The name of the active project (its project information's name, else its own); empty without one.
+        /// </summary>
+        public static string GongChengName
+        {
+            get
+            {
+                var document = Document;
+                if (document == null)
+                    return "";
+                return document.GcInfo != null && !string.IsNullOrEmpty(document.GcInfo.PrName) ? document.GcInfo.PrName : document.Name;
+            }
+        }
     }
 }

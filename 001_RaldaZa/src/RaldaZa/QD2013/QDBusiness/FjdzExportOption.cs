@@ -264,5 +264,14 @@ namespace RaldaZa.QD2013.QDBusiness
         /// The witnessed cost data (见证造价数据) the bid record is checked against.
         /// </summary>
         public JgtzData JGTZData { get; set; }
+
+        /// <summary>
+        /// The option of the 安徽省 paper bid rule (纸质投标文件报价表和工程量清单的编制规则): the bid
+        /// price report, read only, of the bill view.
+        /// </summary>
+        public static readonly FjdzExportOption 安徽省纸质投标文件报价表和工程量清单的编制规则 = new FjdzExportOption(
+            "安徽省纸质投标文件报价表和工程量清单的编制规则", false, FjDzType.投标报价报表
+            , BetViewMode.清单, ExportControlMode.只读, NoneActionMode.不操作
+            , FjdzExplainDef.定额说明UnitIncludedLabourAssemblySet, null);
     }
 }

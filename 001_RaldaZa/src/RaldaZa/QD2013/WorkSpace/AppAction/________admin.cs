@@ -41,8 +41,8 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             var defaultOptions = workspace.ExportOptions;
             ReportData report = new ReportData("统一模板", thisDoc => ReportTextPartHelper.CreateDefaultHead(
                       "投标检测",
-                      QDBusiness.Global.BiaoKai,
-                      QDBusiness.Global.GongChengName,
+                      Global.BiaoKai,
+                      Global.GongChengName,
                       defaultOptions.ExportDate,
                       defaultOptions.IncludeMoneyString),
                       options =>
