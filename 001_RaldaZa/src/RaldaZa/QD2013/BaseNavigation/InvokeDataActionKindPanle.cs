@@ -177,5 +177,23 @@ namespace RaldaZa.QD2013.BaseNavigation
             this.BackColor = color;
             this.flowLayoutPanel1.BackColor = color;
         }
+
+        public delegate void KindBtnClickHandler(RaldaZa.QD2013.Model.InvokeResultKind kind);
+
+        /// <summary>
+        /// 面板代窗体点下某种结果的按钮时发出，带着这个结果
+        /// </summary>
+        public event KindBtnClickHandler KindBtnClick;
+
+        /// <summary>
+        /// 点下结果为 kind 的按钮：把这个结果交给 KindBtnClick 的接收者
+        /// </summary>
+        public void PnKindBtnClick(RaldaZa.QD2013.Model.InvokeResultKind kind)
+        {
+            if (this.KindBtnClick != null)
+            {
+                this.KindBtnClick(kind);
+            }
+        }
     }
 }

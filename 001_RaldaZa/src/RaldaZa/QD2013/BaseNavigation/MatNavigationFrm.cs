@@ -121,7 +121,7 @@ namespace RaldaZa.QD2013.BaseNavigation
         {
             this.tvClass.BeginUpdate();
             this.tvClass.Nodes.Clear();
-            TreeNode selectedNode = new TreeNode();
+            TreeNode selectedNode = null;
             this.GengeralClass(this.tvClass.Nodes, ref selectedNode);
             this.tvClass.SelectedNode = selectedNode;
             this.tvClass.EndUpdate();
@@ -138,7 +138,7 @@ namespace RaldaZa.QD2013.BaseNavigation
             }
             else
             {
-                string bh = nds.Owner.Tag.ToString();
+                string bh = OwnerOf(nds).Tag.ToString();
                 nodes = this.dtClass.Select("父工料机编码='" + bh.Replace("'", "''") + "'");
             }
 
@@ -201,7 +201,7 @@ namespace RaldaZa.QD2013.BaseNavigation
                     i--;
                 }
             }
-            RaldaZa.QD2013.DataProcess.CommonOper.DBTableToTreeList(this.tlRation, this.treeList, this.dtDeTail);
+            RaldaZa.QD2013.BaseNavigation.CommonOper.DBTableToTreeList(this.tlRation, this.treeList, this.dtDeTail);
             // Data columns beyond the grid's columns are appended as visible. For example, a grid
             // with 21 columns and a table with 24 gets table columns 21 to 23 added.
             if (this.dtDeTail.Columns.Count > this.tlRation.Columns.Count) // 新增自定义列的处理
@@ -427,5 +427,211 @@ namespace RaldaZa.QD2013.BaseNavigation
         private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn8;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.ComboBox CbClk;
+
+        /// <summary>
+        /// 调用动作：Init 放入一个，双击材料时看它从添加方式面板得到的结果
+        /// </summary>
+        private List<CustomDrawAction> _cdas;
+
+        /// <summary>
+        /// Shows or hides the add-kind panel. Init always hides it.
+        /// </summary>
+        public bool InvokeDataActionKindVisible
+        {
+            set
+            {
+                pnlAddKind.Visible = value;
+            }
+            get
+            {
+                return pnlAddKind.Visible;
+            }
+        }
+
+        /// <summary>
+        /// 类别树中子节点为 nds 的节点
+        /// </summary>
+        private TreeNode OwnerOf(TreeNodeCollection nds)
+        {
+            Stack<TreeNode> nodes = new Stack<TreeNode>(this.tvClass.Nodes.Cast<TreeNode>());
+            while (nodes.Count > 0)
+            {
+                TreeNode node = nodes.Pop();
+                if (node.Nodes == nds)
+                {
+                    return node;
+                }
+                foreach (TreeNode child in node.Nodes)
+                {
+                    nodes.Push(child);
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 添加方式面板点下的结果记在当前的调用动作上
+        /// </summary>
+        private void pnlAddKind_KindBtnClick(RaldaZa.QD2013.Model.InvokeResultKind kind)
+        {
+            if (_cdas != null && _cdas.Count > 0)
+            {
+                _cdas[0].InvokeRes = kind;
+            }
+        }
+
+        /// <summary>
+        /// The catalogue choice and class tree (left, with its title) and the search box above the
+        /// material list (right), with the panel that chooses how a picked material is added.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.tlRation = new DevExpress.XtraTreeList.TreeList();
+            this.treeListColumn1 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn2 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn3 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn4 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn5 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn6 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn7 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn8 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.panel4 = new System.Windows.Forms.Panel();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.pnlLeft = new System.Windows.Forms.Panel();
+            this.pnlLeftTop = new System.Windows.Forms.Panel();
+            this.panel5 = new System.Windows.Forms.Panel();
+            this.tvClass = new System.Windows.Forms.TreeView();
+            this.lblTitle = new System.Windows.Forms.Label();
+            this.pnlLeftBottom = new System.Windows.Forms.Panel();
+            this.panel6 = new System.Windows.Forms.Panel();
+            this.txtSearch = new System.Windows.Forms.TextBox();
+            this.lblSearch = new System.Windows.Forms.Label();
+            this.splitter1 = new System.Windows.Forms.Splitter();
+            this.pnlMain = new System.Windows.Forms.Panel();
+            this.pnlAddKind = new InvokeDataActionKindPanle();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.CbClk = new System.Windows.Forms.ComboBox();
+            this.SuspendLayout();
+            //
+            // tlRation
+            //
+            this.treeListColumn1.Caption = "编号";
+            this.treeListColumn1.FieldName = ChildDataName.GljBh;
+            this.treeListColumn1.Visible = true;
+            this.treeListColumn1.Width = 90;
+            this.treeListColumn2.Caption = "名称";
+            this.treeListColumn2.FieldName = ChildDataName.GljName;
+            this.treeListColumn2.Visible = true;
+            this.treeListColumn2.Width = 200;
+            this.treeListColumn3.Caption = "单位";
+            this.treeListColumn3.FieldName = ChildDataName.GljDw;
+            this.treeListColumn3.Visible = true;
+            this.treeListColumn3.Width = 50;
+            this.treeListColumn4.Caption = "单价";
+            this.treeListColumn4.FieldName = ChildDataName.FMoney;
+            this.treeListColumn4.Visible = true;
+            this.treeListColumn4.Width = 70;
+            this.treeListColumn5.Caption = "调整系数";
+            this.treeListColumn5.FieldName = "AdjustCoefficient";
+            this.treeListColumn5.Visible = true;
+            this.treeListColumn5.Width = 70;
+            this.treeListColumn6.FieldName = TreeColumnName.sys_Id;
+            this.treeListColumn6.Visible = false;
+            this.treeListColumn7.FieldName = TreeColumnName.sys_pId;
+            this.treeListColumn7.Visible = false;
+            this.treeListColumn8.FieldName = "gljflag";
+            this.treeListColumn8.Visible = false;
+            this.tlRation.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+                this.treeListColumn1, this.treeListColumn2, this.treeListColumn3, this.treeListColumn4,
+                this.treeListColumn5, this.treeListColumn6, this.treeListColumn7, this.treeListColumn8 });
+            this.tlRation.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlRation.Name = "tlRation";
+            this.tlRation.OptionsBehavior.Editable = false;
+            this.tlRation.CustomDrawNodeIndicator += new DevExpress.XtraTreeList.CustomDrawNodeIndicatorEventHandler(this.tlRation_CustomDrawNodeIndicator);
+            this.tlRation.CustomDrawColumnHeader += new DevExpress.XtraTreeList.CustomDrawColumnHeaderEventHandler(this.tlRation_CustomDrawColumnHeader);
+            this.tlRation.DoubleClick += new System.EventHandler(this.tlRation_DoubleClick);
+            this.tlRation.MouseDown += new System.Windows.Forms.MouseEventHandler(this.MouseEventHandler);
+            //
+            // search box above the list
+            //
+            this.lblSearch.Dock = System.Windows.Forms.DockStyle.Left;
+            this.lblSearch.Name = "lblSearch";
+            this.lblSearch.Text = "查找";
+            this.lblSearch.Width = 40;
+            this.lblSearch.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.txtSearch.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.txtSearch.Name = "txtSearch";
+            this.txtSearch.TextChanged += new System.EventHandler(this.txtSearch_TextChanged);
+            this.panel6.Controls.Add(this.txtSearch);
+            this.panel6.Controls.Add(this.lblSearch);
+            this.panel6.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel6.Height = 24;
+            this.panel6.Name = "panel6";
+            this.pnlAddKind.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlAddKind.Name = "pnlAddKind";
+            this.pnlAddKind.KindBtnClick += new InvokeDataActionKindPanle.KindBtnClickHandler(this.pnlAddKind_KindBtnClick);
+            this.panel4.Controls.Add(this.tlRation);
+            this.panel4.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel4.Name = "panel4";
+            this.pnlMain.Controls.Add(this.panel4);
+            this.pnlMain.Controls.Add(this.pnlAddKind);
+            this.pnlMain.Controls.Add(this.panel6);
+            this.pnlMain.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlMain.Name = "pnlMain";
+            //
+            // catalogue choice and class tree on the left
+            //
+            this.CbClk.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.CbClk.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.CbClk.Name = "CbClk";
+            this.CbClk.SelectedIndexChanged += new System.EventHandler(this.CbClk_SelectedIndexChanged);
+            this.panel1.Controls.Add(this.CbClk);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel1.Height = 24;
+            this.panel1.Name = "panel1";
+            this.lblTitle.Dock = System.Windows.Forms.DockStyle.Top;
+            this.lblTitle.Height = 22;
+            this.lblTitle.Name = "lblTitle";
+            this.lblTitle.Text = "工料机类别";
+            this.lblTitle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.tvClass.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tvClass.HideSelection = false;
+            this.tvClass.Name = "tvClass";
+            this.tvClass.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvClass_AfterSelect);
+            this.tvClass.BeforeSelect += new System.Windows.Forms.TreeViewCancelEventHandler(this.tvClass_BeforeSelect);
+            this.tvClass.Leave += new System.EventHandler(this.tvClass_Leave);
+            this.panel5.Controls.Add(this.tvClass);
+            this.panel5.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel5.Name = "panel5";
+            this.pnlLeftTop.Controls.Add(this.panel5);
+            this.pnlLeftTop.Controls.Add(this.lblTitle);
+            this.pnlLeftTop.Controls.Add(this.panel1);
+            this.pnlLeftTop.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlLeftTop.Name = "pnlLeftTop";
+            this.pnlLeftBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlLeftBottom.Height = 0;
+            this.pnlLeftBottom.Name = "pnlLeftBottom";
+            this.pnlLeft.Controls.Add(this.pnlLeftTop);
+            this.pnlLeft.Controls.Add(this.pnlLeftBottom);
+            this.pnlLeft.Dock = System.Windows.Forms.DockStyle.Left;
+            this.pnlLeft.Name = "pnlLeft";
+            this.pnlLeft.Width = 180;
+            this.splitter1.Dock = System.Windows.Forms.DockStyle.Left;
+            this.splitter1.Name = "splitter1";
+            this.panel2.Controls.Add(this.pnlMain);
+            this.panel2.Controls.Add(this.splitter1);
+            this.panel2.Controls.Add(this.pnlLeft);
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel2.Name = "panel2";
+            //
+            // MatNavigationFrm
+            //
+            this.ClientSize = new System.Drawing.Size(640, 400);
+            this.Controls.Add(this.panel2);
+            this.Name = "MatNavigationFrm";
+            this.Text = "工料机导航";
+            this.ResumeLayout(false);
+        }
     }
 }

@@ -548,5 +548,152 @@ namespace RaldaZa.QD2013.DataProcess
                 ErrMsg = string.IsNullOrEmpty(id) ? "目录" + catalog.Name + "未存入" : null
             };
         }
+
+        #region 材料导航窗体的数据（MatNavigationFrm）
+
+        private string _navClkName;
+        private DataTable _lastNavMaterialTable;
+
+        /// <summary>
+        /// 材料导航打开时：记下所选的工料机库名（空为本管理类的库），忘掉上次读到的材料
+        /// </summary>
+        public void Init(string clkName)
+        {
+            _navClkName = clkName;
+            _lastNavMaterialTable = null;
+        }
+
+        /// <summary>
+        /// 读库原表的工具（与 GetMainData 相同的库）
+        /// </summary>
+        public MaterialNavigationManager operImpl
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// where 选中顶层类别（父工料机编码 "-1"）时为类别表：选中的类别连同它们下面的各级类别（GljtId、GljtName、
+        /// 父工料机编码，顶层为空）；否则为 where 选中的材料表
+        /// </summary>
+        public DataTable GetMainData(Func<MaterialNavigationRow, bool> where)
+        {
+            List<MaterialNavigationRow> rows = ReadNavigationRows();
+            List<MaterialNavigationRow> roots = new List<MaterialNavigationRow>();
+            foreach (MaterialNavigationRow row in rows)
+            {
+                if (row.IsClass && row.父工料机编码 == "-1" && where(row))
+                    roots.Add(row);
+            }
+            if (roots.Count == 0)
+                return GetMainDataFromBase(where);
+            DataTable classes = new DataTable();
+            classes.Columns.Add(ChildDataName.GljtId, typeof(string));
+            classes.Columns.Add(ChildDataName.GljtName, typeof(string));
+            classes.Columns.Add("父工料机编码", typeof(string));
+            foreach (MaterialNavigationRow root in roots)
+                AddNavigationClass(classes, rows, root, null);
+            return classes;
+        }
+
+        private void AddNavigationClass(DataTable classes, List<MaterialNavigationRow> rows, MaterialNavigationRow row, string parent)
+        {
+            classes.Rows.Add(row.工料机编码, row.名称, (object)parent ?? DBNull.Value);
+            foreach (MaterialNavigationRow child in rows)
+            {
+                if (child.IsClass && child != row && child.父工料机编码 == row.工料机编码)
+                    AddNavigationClass(classes, rows, child, row.工料机编码);
+            }
+        }
+
+        /// <summary>
+        /// 库中 where 选中的材料：编号、名称、单位、单价（FMoney）、调整系数（1），加上树表的行号字段（sys_Id 材料 ID，
+        /// sys_pId -1）
+        /// </summary>
+        public DataTable GetMainDataFromBase(Func<MaterialNavigationRow, bool> where)
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add(TreeColumnName.sys_Id, typeof(int));
+            table.Columns.Add(TreeColumnName.sys_pId, typeof(int));
+            table.Columns.Add(ChildDataName.GljBh, typeof(string));
+            table.Columns.Add(ChildDataName.GljName, typeof(string));
+            table.Columns.Add(ChildDataName.GljDw, typeof(string));
+            table.Columns.Add(ChildDataName.FMoney, typeof(decimal));
+            table.Columns.Add("AdjustCoefficient", typeof(decimal));
+            table.Columns.Add("gljflag", typeof(string));
+            foreach (MaterialNavigationRow row in ReadNavigationRows())
+            {
+                if (row.IsClass || !where(row))
+                    continue;
+                DataRow dr = row.Row;
+                table.Rows.Add(Convert.ToInt32(dr["ID"]), -1, row.工料机编码, row.名称, dr["CLDW"],
+                    dr["CLDJ"] == DBNull.Value ? 0m : Convert.ToDecimal(dr["CLDJ"]), 1m, DBNull.Value);
+            }
+            _lastNavMaterialTable = table;
+            return table;
+        }
+
+        /// <summary>
+        /// 上次读到的材料在树表上的位置：一行一个顶层节点（ID 行号，Name 编号，Condition 名称）
+        /// </summary>
+        public List<RaldaZa.QD2013.Data.Common.Utils.TreeNodeData> GetTreeNodeData()
+        {
+            List<RaldaZa.QD2013.Data.Common.Utils.TreeNodeData> nodes = new List<RaldaZa.QD2013.Data.Common.Utils.TreeNodeData>();
+            if (_lastNavMaterialTable == null)
+                return nodes;
+            foreach (DataRow dr in _lastNavMaterialTable.Rows)
+            {
+                nodes.Add(new RaldaZa.QD2013.Data.Common.Utils.TreeNodeData
+                {
+                    ID = dr[TreeColumnName.sys_Id].ToString(),
+                    ParentID = "-1",
+                    Name = dr[ChildDataName.GljBh].ToString(),
+                    Condition = dr[ChildDataName.GljName].ToString()
+                });
+            }
+            return nodes;
+        }
+
+        /// <summary>
+        /// 所选库的类别（CLLB，上级 ID 为空或 0 的是顶层）与材料（CustomCLB，在 CLLBID 类别下）
+        /// </summary>
+        private List<MaterialNavigationRow> ReadNavigationRows()
+        {
+            List<MaterialNavigationRow> rows = new List<MaterialNavigationRow>();
+            DataTable catalog = string.IsNullOrEmpty(_navClkName) ? GetMaterialCatalog() : GetCatalogData(_navClkName);
+            if (catalog != null)
+            {
+                foreach (DataRow dr in catalog.Rows)
+                {
+                    string parent = dr["ParentID"] == DBNull.Value ? "0" : dr["ParentID"].ToString();
+                    rows.Add(new MaterialNavigationRow
+                    {
+                        子父类型 = SupTypeEnm.ClkFSonType,
+                        工料机编码 = dr["ID"].ToString(),
+                        父工料机编码 = parent == "0" ? "-1" : parent,
+                        名称 = dr["LBMC"].ToString(),
+                        IsClass = true,
+                        Row = dr
+                    });
+                }
+            }
+            DataTable materials = GetMaterialData();
+            if (materials != null)
+            {
+                foreach (DataRow dr in materials.Rows)
+                {
+                    rows.Add(new MaterialNavigationRow
+                    {
+                        子父类型 = SupTypeEnm.ClkFSonType,
+                        工料机编码 = dr["CLBH"].ToString(),
+                        父工料机编码 = dr["CLLBID"].ToString(),
+                        名称 = dr["CLMC"].ToString(),
+                        Row = dr
+                    });
+                }
+            }
+            return rows;
+        }
+
+        #endregion
     }
 }

@@ -18,6 +18,12 @@ namespace RaldaZa.QD2013.DataProcess
         public const string DeRgf = "基价人工费";
         public const string DeClf = "基价材料费";
         public const string DeJxf = "基价机械费";
+        public const string GljtId = "GljtId";
+        public const string GljtName = "GljtName";
+        public const string GljBh = "GljBh";
+        public const string GljName = "GljName";
+        public const string GljDw = "GljDw";
+        public const string FMoney = "FMoney";
     }
 
     /// <summary>
@@ -28,6 +34,7 @@ namespace RaldaZa.QD2013.DataProcess
         public const string sys_Id = "sys_Id";
         public const string parentId = "parentId";
         public const string sys_nodeType = "sys_nodeType";
+        public const string sys_pId = "sys_pId";
     }
 
     /// <summary>
@@ -39,7 +46,9 @@ namespace RaldaZa.QD2013.DataProcess
         RationSonType = 1,
         RationFSonType = 2,
         PersSonType = 3,
-        PersFSonType = 4
+        PersFSonType = 4,
+        ClkSonType = 5,
+        ClkFSonType = 6
     }
 
     /// <summary>

@@ -46,5 +46,10 @@ namespace RaldaZa.QD2013.Data.Common.Utils
             get { return this.mID; }
             set { this.mID = value; }
         }
+
+        /// <summary>
+        /// 节点显示值所在的列名
+        /// </summary>
+        public string ColumnName { get; set; }
     }
 }

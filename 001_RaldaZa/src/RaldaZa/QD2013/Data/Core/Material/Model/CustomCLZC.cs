@@ -226,5 +226,18 @@ namespace RaldaZa.QD2013.Data.Core.Material.Model
         [System.Xml.Serialization.XmlIgnore] public string NormRate { get; set; }
         [System.Xml.Serialization.XmlIgnore] public DefaultLibraryPriceTypeEnum DefaultPrice { get; set; }
         [System.Xml.Serialization.XmlIgnore] public DefaultLibraryPriceSourceTypeEnum DefaultSource { get; set; }
+
+        /// <summary>
+        /// 材料导航中选中的一条材料：编号、名称、单位、单价、合价与数量
+        /// </summary>
+        public CustomCLZC(string clbh, string clmc, string cldw, decimal cldj, decimal clhj, decimal clsl)
+        {
+            _clbh = clbh;
+            _clmc = clmc;
+            _cldw = cldw;
+            _cldj = cldj;
+            _clhj = clhj;
+            _clsl = clsl;
+        }
     }
 }
