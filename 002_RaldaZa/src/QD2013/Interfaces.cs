@@ -755,6 +755,8 @@ namespace RaldaZa.QD2013
 
         /// <summary>Calls each ration into the project; false when there is none.</summary>
         bool Insert(System.Collections.Generic.IEnumerable<RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DeMachineMemento> items);
+        /// <summary>How a fee setting is applied to the project's catalogs.</summary>
+        RaldaZa.QD2013.取费设置.QfMode QfMode { get; }
     }
 
     /// <summary>

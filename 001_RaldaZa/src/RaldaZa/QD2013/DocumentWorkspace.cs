@@ -2519,5 +2519,9 @@ namespace RaldaZa.QD2013
             }
             return any;
         }
+        /// <summary>
+        /// How a fee setting is applied: to the like-named catalogs of the project (thisMode, the default) or to each chosen catalog alone.
+        /// </summary>
+        public RaldaZa.QD2013.取费设置.QfMode QfMode { get; set; }
     }
 }

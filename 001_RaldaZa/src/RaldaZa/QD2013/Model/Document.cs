@@ -2430,5 +2430,12 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public List<FyItem> GcFyItems { get; } = new List<FyItem>();
+        /// <summary>
+        /// The project's fee items of the fee settings.
+        /// </summary>
+        public IEnumerable<FyItem> GetGclFyItems()
+        {
+            return this.GcFyItems;
+        }
 }
 }

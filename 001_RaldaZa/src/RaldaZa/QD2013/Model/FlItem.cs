@@ -379,5 +379,58 @@ namespace RaldaZa.QD2013.Model
         {
             return new ElementValueMemento(this, () => this.Fl, v => this.Fl = (double)v);
         }
+        /// <summary>
+        /// The fee-setting name the rate is shown under (set for the contracted-work rate).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string LtypeAlias { get; set; }
+
+        /// <summary>
+        /// Whether special Chinese names are passed by when the rate is applied.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool ByPassSpecialChNamesForce { get; set; }
+
+        /// <summary>
+        /// Takes the rate of the given item.
+        /// </summary>
+        public void ResetTo(FlItem from)
+        {
+            if (from != null) this.Fl = from.Fl;
+        }
+
+        /// <summary>
+        /// Gives this rate to the given item.
+        /// </summary>
+        public void ApplyTo(FlItem to)
+        {
+            if (to != null) to.Fl = this.Fl;
+        }
+
+        /// <summary>
+        /// Takes the rate of the item the memento was made for.
+        /// </summary>
+        public void fromMemento(IMemento memento)
+        {
+            var from = memento?.GetElement as FlItem;
+            if (from != null) this.Fl = from.Fl;
+        }
+
+        /// <summary>
+        /// The system rate as the expression the rate resets to.
+        /// </summary>
+        public string ResetExpression()
+        {
+            return this.XtFl.ToString();
+        }
+
+        /// <summary>
+        /// The item of the same list with that rate type (null when there is none).
+        /// </summary>
+        public FlItem FindItemByLtype(string ltype)
+        {
+            var list = this.Owner as FlList;
+            return list?.FirstOrDefault(p => p.Ltype == ltype);
+        }
     }
 }

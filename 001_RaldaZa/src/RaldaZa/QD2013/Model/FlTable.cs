@@ -651,5 +651,28 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public FlValueItem gclType { get { return new FlValueItem(this, "gclType", "取费依据"); } }
         #endregion
+        /// <summary>
+        /// The item with that name (null when there is none).
+        /// </summary>
+        public FlItem FindItemByname(string name)
+        {
+            return this.FirstOrDefault(p => p.Name == name);
+        }
+
+        /// <summary>
+        /// The item with that name (null when there is none).
+        /// </summary>
+        public FlItem LookupItemByKey(string key)
+        {
+            return this.FindItemByname(key);
+        }
+
+        /// <summary>
+        /// The items by name (the first of each name).
+        /// </summary>
+        public Dictionary<string, FlItem> byname
+        {
+            get { return this.Where(p => p.Name != null).GroupBy(p => p.Name).ToDictionary(g => g.Key, g => g.First()); }
+        }
     }
 }

@@ -1794,5 +1794,18 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [XmlIgnore]
         public bool SynFlag { get; set; }
+        /// <summary>
+        /// The fee-setting rate type the fee item belongs to.
+        /// </summary>
+        [XmlIgnore]
+        public string LtypeAlias { get; set; }
+
+        /// <summary>
+        /// Whether the fee item must not be reset.
+        /// </summary>
+        public bool IsForbidReset()
+        {
+            return this.ForbidReset;
+        }
 }
 }

@@ -3622,5 +3622,149 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public JSZT JSZT { get; set; }
+        /// <summary>
+        /// The catalog's rates (an empty list when it has no rate table).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public FlList FlList
+        {
+            get { return this.FlTable != null && this.FlTable.FlItems != null ? this.FlTable.FlItems : new FlList(this); }
+        }
+
+        /// <summary>
+        /// The specialty the catalog's fees are worked out for.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public int SpecialityID { get; set; }
+
+        /// <summary>The catalog's name.</summary>
+        public string GetMC()
+        {
+            return this.Mc ?? this.Name ?? string.Empty;
+        }
+
+        /// <summary>The catalog's name (the fee settings name a project by it).</summary>
+        public string GetMCWithSpecialityName()
+        {
+            return this.GetMC();
+        }
+
+        /// <summary>Whether the catalog is a sub-project (分项工程).</summary>
+        public bool IsFx()
+        {
+            return this is Fxgc;
+        }
+
+        /// <summary>Whether the catalog is a specialty's project (a sub-project).</summary>
+        public bool IsSpecialty()
+        {
+            return this.IsFx();
+        }
+
+        /// <summary>The topmost catalog above this one (itself when it has none).</summary>
+        public GcCatalog RootCatalog()
+        {
+            var catalog = this;
+            while (catalog.Parent is GcCatalog parent)
+                catalog = parent;
+            return catalog;
+        }
+
+        /// <summary>The project document the catalog belongs to.</summary>
+        public Document fromProject()
+        {
+            return this as Document ?? this.Document;
+        }
+
+        /// <summary>This catalog and every catalog under it that has a rate table, this one first.</summary>
+        public List<GcCatalog> SelfAndChildrenWithFls()
+        {
+            var list = new List<GcCatalog> { this };
+            this.ForEachCatalogs<GcCatalog>(p => { if (p != this && p.FlTable != null) list.Add(p); }, true);
+            return list;
+        }
+
+        /// <summary>This catalog and the catalogs above it that pass the filter, nearest first.</summary>
+        public List<GcCatalog> SelfAndRecursiveParents(Func<RaldaZa.QD2013.取费设置.GcCatalogNode, bool> predicate)
+        {
+            var list = new List<GcCatalog>();
+            for (var catalog = this; catalog != null; catalog = catalog.Parent as GcCatalog)
+                if (predicate(new RaldaZa.QD2013.取费设置.GcCatalogNode { node = catalog }))
+                    list.Add(catalog);
+            return list;
+        }
+
+        /// <summary>Runs the action on this catalog and every one under it that passes the filter.</summary>
+        public void InvokeRecursive(Func<GcCatalog, bool> predicate, Action<GcCatalog> action)
+        {
+            this.ForEachCatalogs<GcCatalog>(p => { if (predicate(p)) action(p); }, true);
+        }
+
+        /// <summary>Runs the action (with the state) on this catalog, the catalogs after it under its parent and all under them that pass the filter.</summary>
+        public void BatchRecursiveNextSibling(Func<GcCatalog, bool> predicate, Action<object, GcCatalog> action, object state)
+        {
+            var parent = this.Parent as GcCatalog;
+            var siblings = parent == null ? new List<GcCatalog> { this } : parent.GetCatalogs().Cast<GcCatalog>().SkipWhile(p => p != this).ToList();
+            if (siblings.Count == 0) siblings.Add(this);
+            foreach (var sibling in siblings)
+                sibling.InvokeRecursive(predicate, p => action(state, p));
+        }
+
+        /// <summary>The project's fee items written for this catalog.</summary>
+        public IEnumerable<FyItem> GetSelfProjectFeeItems()
+        {
+            var document = this.fromProject();
+            if (document == null) return new List<FyItem>();
+            var mc = this.GetMC();
+            return document.GcFyItems.Where(p => p.Gctype == mc);
+        }
+
+        /// <summary>Whether the catalog has the specialty-type rate (gczyzl) set by one switch.</summary>
+        public bool IsGczyzlOneKnob()
+        {
+            return this.FlList.FindItemByname("gczyzl") != null;
+        }
+
+        /// <summary>Whether the catalog takes its fees in rounding mode (its 湖北取费方式 property is true).</summary>
+        public bool IsRoundMode()
+        {
+            return string.Equals(this.GetProp("湖北取费方式")?.Value, bool.TrueString, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>Whether the other-specialty fee value is used (its 其他专业费用 property is true).</summary>
+        public bool IsQtSpecialtyValueUsedForce()
+        {
+            return string.Equals(this.GetProp("其他专业费用")?.Value, bool.TrueString, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>Whether the catalog's rates are locked to their own values, so a batch reset leaves them.</summary>
+        public bool IsMismatchValue()
+        {
+            return this.lockByDef;
+        }
+
+        /// <summary>Puts the specialty-type rate (gczyzl) back to its system rate.</summary>
+        public void ResetGczyzlOneKnobStateByDefValue()
+        {
+            this.FlList.FindItemByname("gczyzl")?.ResetDefValue(false);
+        }
+
+        /// <summary>Puts every rate of the catalog back to its system rate.</summary>
+        public void ResetByDefValue()
+        {
+            this.FlList.ToList().ForEach(p => p.ResetDefValue(false));
+        }
+
+        /// <summary>Puts the rates of the catalog back to the system rates.</summary>
+        public void SetXtfl()
+        {
+            this.ResetByDefValue();
+        }
+
+        /// <summary>Unlocks this catalog and those under it before a fee setting is applied to them.</summary>
+        public void ResetChildrenStateByFeeItemViewModel(RaldaZa.QD2013.取费设置.FeeItemViewModel model)
+        {
+            this.SelfAndChildrenWithFls().ForEach(p => p.lockByDef = false);
+        }
     }
 }

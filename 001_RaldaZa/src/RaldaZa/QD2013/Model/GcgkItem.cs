@@ -369,6 +369,20 @@ namespace RaldaZa.QD2013.Model
             copy.Ident = 0;
             return copy;
         }
+        /// <summary>
+        /// An empty property.
+        /// </summary>
+        public GcProp()
+        {
+        }
+
+        /// <summary>
+        /// A switch property holding the given value.
+        /// </summary>
+        public GcProp(bool value)
+        {
+            this.Value = value.ToString();
+        }
     }
 
     /// <summary>

@@ -188,5 +188,14 @@ namespace RaldaZa.QD2013.取费设置
             return this.FlName + ":" + Value;
         }
 
+        /// <summary>
+        /// 应用到工程文件的当前分项工程（没有时为第一个）
+        /// </summary>
+        public void ApplyChange(Document document)
+        {
+            var fxgc = document.GetCatalogs().Cast<GcCatalog>().OfType<Fxgc>().FirstOrDefault();
+            if (fxgc != null)
+                ApplyChange(fxgc);
+        }
     }
 }
