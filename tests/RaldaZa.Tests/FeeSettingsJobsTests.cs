@@ -678,5 +678,39 @@ namespace RaldaZa.Tests
                 Close(workspace);
             }
         }
+        [Fact]
+        public void FeeItemViewModel_Qf_ResetsTheCatalogsSafetyRateToItsSystemRate_AndMarksItChanged()
+        {
+            AppStart.Init(null);
+            DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            try
+            {
+                Document document = TemplateProjectTests.NewProject();
+                var fxgc = (Fxgc)document.Add().Add().Add();
+                fxgc.Name = "分项1";
+                workspace.Document = document;
+                workspace.QfMode = QfMode.thoseMode;
+                var table = new FlTable(fxgc);
+                table.FlItems = new FlList(table);
+                fxgc.FlTable = table;
+                fxgc.FyTables = new FyTableList();
+                var aqwmf = new FlItem { Name = "aqwmf", Ltype = "安全文明施工费", Fl = 2, XtFl = 3 };
+                table.FlItems.Add(aqwmf);
+                table.FlItems.Add(new FlItem { Name = "qtzygcfl", Ltype = "aqwmf" });
+                table.FlItems.Add(new FlItem { Name = "dxgcchengbaofl", Ltype = "dxgcchengbaofl" });
+                var model = new FeeItemViewModel(fxgc);
+                model.FeeItems = new System.Collections.Generic.List<FeeItemViewModel> { model };
+
+                model.DoApplyChange();
+                model.Qf();
+
+                Assert.Equal(3, aqwmf.Fl);
+                Assert.True(model.FlList.Values.Single().IsChanged);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
     }
 }

@@ -73,10 +73,8 @@ namespace RaldaZa.QD2013.取费设置
             IsDef = false;
             Kind = FeeItemKind.FlItem;
 
-            // The memento factory runs only when invoked, so the undo snapshot reflects the rate
-            // at that moment, not at construction.
-            obj = new { set = flitem.Ltype, flitem = flitem, Memento = new Func<IMemento>(() => {
-                var r = flitem.createMemento(); return r; }) };
+            // The rate itself, as ResetDefFl, ApplyChange and IsFlEqlXtfl read it back.
+            obj = flitem;
             Value = flitem.ToString();
 
         }
@@ -95,7 +93,7 @@ namespace RaldaZa.QD2013.取费设置
             IsDef = true;
             Value = gcprop.PropertyValue.ToString();
             Kind = FeeItemKind.GcProp;
-            obj = new { set = gcprop.PropertyValue, gcprop = gcprop, Memento = new Func<IMemento>(() => { return gcprop.createMemento(); }) };
+            obj = gcprop;
 
         }
 
