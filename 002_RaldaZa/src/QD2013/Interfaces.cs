@@ -767,6 +767,8 @@ namespace RaldaZa.QD2013
 
         /// <summary>The file the workspace's reports are written to.</summary>
         string ActiveOutput { get; set; }
+        /// <summary>How a fee setting is applied to the project's catalogs.</summary>
+        RaldaZa.QD2013.取费设置.QfMode QfMode { get; }
     }
 
     /// <summary>

@@ -2552,5 +2552,9 @@ namespace RaldaZa.QD2013
             }
             set { _activeOutput = value; }
         }
+        /// <summary>
+        /// How a fee setting is applied: to the like-named catalogs of the project (thisMode, the default) or to each chosen catalog alone.
+        /// </summary>
+        public RaldaZa.QD2013.取费设置.QfMode QfMode { get; set; }
     }
 }
