@@ -120,5 +120,15 @@ namespace RaldaZa.QD2013
         {
             return new Dictionary<string, RationData> { { this.BH ?? "", this } };
         }
+
+        /// <summary>
+        /// 子目: the rations a batch step (批量替换定额子目) found and works on
+        /// </summary>
+        public List<RaldaZa.QD2013.Model.XmItem> Data
+        {
+            get { return _data; }
+        }
+
+        private readonly List<RaldaZa.QD2013.Model.XmItem> _data = new List<RaldaZa.QD2013.Model.XmItem>();
     }
 }

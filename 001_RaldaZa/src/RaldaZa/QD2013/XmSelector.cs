@@ -174,5 +174,22 @@ namespace RaldaZa.QD2013
             if (this.OnSetNodeValue != null)
                 this.OnSetNodeValue(this, new RaldaZa.UIControl.SetNodeValueEventArgs(node, column) { Value = value });
         }
+
+        /// <summary>
+        /// Init with the one item given
+        /// </summary>
+        public void Init(IDocumentWorkspace workspace, XmItem xmItem)
+        {
+            this.Init(workspace, new[] { xmItem });
+        }
+
+        /// <summary>
+        /// The catalog the chosen scope lies in: the one given, else the unit the active project shows.
+        /// </summary>
+        public GcCatalog GetCatalog()
+        {
+            var workspace = this.Workspace ?? MainFormDW.ActiveXmDW;
+            return this.Catalog ?? (workspace == null ? null : workspace.ActiveCatalog);
+        }
     }
 }

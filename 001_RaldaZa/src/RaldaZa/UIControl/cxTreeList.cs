@@ -2006,6 +2006,11 @@ namespace RaldaZa.UIControl
             object value;
             return this.Attributes1.TryGetValue(name, out value) ? value : 0;
         }
+
+        /// <summary>
+        /// 列选择窗口显示查找框
+        /// </summary>
+        public bool CustomizationFormSearchBoxVisible { get; set; }
     }
 
     /// <summary>

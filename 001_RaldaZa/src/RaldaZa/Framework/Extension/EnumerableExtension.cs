@@ -87,5 +87,16 @@ namespace RaldaZa.Framework.Extension
             }
             return text;
         }
+
+        /// <summary>
+        /// The texts joined pairwise by join, left to right; "" when there are none
+        /// </summary>
+        public static string AggregateString(this IEnumerable<string> source, Func<string, string, string> join)
+        {
+            string result = null;
+            foreach (var item in source)
+                result = result == null ? item : join(result, item);
+            return result ?? "";
+        }
     }
 }

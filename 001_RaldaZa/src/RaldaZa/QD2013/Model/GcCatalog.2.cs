@@ -3622,5 +3622,49 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public JSZT JSZT { get; set; }
+
+        /// <summary>
+        /// 分项工程: this catalog when it is one, else the first below it
+        /// </summary>
+        public Fxgc Fxgc
+        {
+            get { return this as Fxgc ?? this.Fxgcs.FirstOrDefault(); }
+        }
+
+        /// <summary>
+        /// The path of catalog names from the top catalog down to this one, each as select gives it
+        /// </summary>
+        public IEnumerable<string> Walk(Func<GcCatalog, string> select)
+        {
+            var path = new List<GcCatalog>();
+            for (Element e = this; e != null; e = e.Parent)
+            {
+                if (e is GcCatalog)
+                    path.Insert(0, (GcCatalog)e);
+            }
+            return path.Select(select);
+        }
+
+        private GcCatalogNode _currentNode;
+
+        /// <summary>
+        /// The first 分项工程 at or below this catalog, as a node; GetNextNode gives the ones after it
+        /// </summary>
+        public GcCatalogNode GetFirstNode()
+        {
+            GcCatalogNode first = null, last = null;
+            foreach (var fxgc in this.Fxgcs)
+            {
+                var node = new GcCatalogNode { Element = new XmItemElement(fxgc) };
+                if (last == null) first = node; else last.Next = node;
+                last = node;
+            }
+            return _currentNode = first;
+        }
+
+        public GcCatalogNode GetNextNode()
+        {
+            return _currentNode = _currentNode == null ? null : _currentNode.Next;
+        }
     }
 }

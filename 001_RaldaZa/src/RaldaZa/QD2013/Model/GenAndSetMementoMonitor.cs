@@ -321,5 +321,31 @@ namespace RaldaZa.QD2013.Model
             }
             return this;
         }
+
+        /// <summary>
+        /// Gathers for the workspace's history (the workspace's own monitor takes them on Dispose)
+        /// </summary>
+        public GenAndSetMementoMonitor(IDocumentWorkspace workspace)
+        {
+            Monitor = workspace as IMementoMonitor;
+        }
+
+        /// <summary> Starts a new gathering: what was gathered before is dropped </summary>
+        public void StartMonitor()
+        {
+            this.Clear();
+        }
+
+        /// <summary>
+        /// Ends the gathering: the records go to the workspace's monitor, their names as text gives them
+        /// </summary>
+        public void MonitorRecords(Func<string, string> text)
+        {
+            RecordText = text;
+            if (Monitor != null)
+                this.Dispose();
+        }
+
+        public Func<string, string> RecordText { get; private set; }
     }
 }

@@ -5162,9 +5162,53 @@ namespace RaldaZa.QD2013.Model
         {
             return new XmItem { XmType = XmElementType.DeMachine };
         }
+
+        /// <summary>选中: the row is checked for a batch step (批量替换定额子目)</summary>
+        public bool Check { get; set; }
+
+        /// <summary>The row an XML view of it (XmItemElement) stands for; null for another element</summary>
+        public static XmItem GetInstance(System.Xml.Linq.XElement element)
+        {
+            return element == null ? null : element.Annotation<XmItem>();
+        }
+
+        /// <summary>A blank row to start from</summary>
+        public static XmItem GetInstance()
+        {
+            return new XmItem();
+        }
+
+        /// <summary>
+        /// 批量替换: the given ration takes this ration's code, name and unit; returns the ration so changed
+        /// </summary>
+        public XmItem AttemperBatchModify(XmItem target)
+        {
+            target.BH = this.BH;
+            target.MC = this.MC;
+            target.DW = this.DW;
+            target.Check = false;
+            return target;
+        }
+
+        /// <summary>The 分项工程 the row lies in; for a row in none, a new one that holds it</summary>
+        public Fxgc ToFyfxGc()
+        {
+            for (var parent = this.Parent; parent != null; parent = parent.Parent)
+            {
+                if (parent is Fxgc)
+                    return (Fxgc)parent;
+            }
+            var fxgc = new Fxgc { ItemName = this.MC };
+            fxgc.XmItems.Add(this);
+            return fxgc;
+        }
     }
 
 
+    /// <summary>
+    /// As JSON a row is a record of its fields (the picked ration of 批量替换定额子目), not the list of its child rows.
+    /// </summary>
+    [Newtonsoft.Json.JsonObject]
     public partial class XmItem : RaldaZa.QD2013.Model.Interface.IXmItem
     {
     }

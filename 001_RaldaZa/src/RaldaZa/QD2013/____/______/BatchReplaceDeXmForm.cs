@@ -51,7 +51,7 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
         private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn9;
         private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit repositoryItemCheckEdit1;
         private XmSelector _selector;
-        private RationData _rationData;
+        private RationData _rationData = new RationData();
         private XmSelectionControl xmSelectionControl1;
         public BatchReplaceDeXmForm()
         {
@@ -82,7 +82,7 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
 
                     _rationData.Data.Add(item);
                     // Recalculation runs once for every replaced item, inside the loop.
-                    RaldaZa.QD2013.Helper.TreeListHelper.recalculate("QDGLSZ.QDGZMC@qdgl", "qd_20122013", "de_sgtjgz2013");
+                    RaldaZa.QD2013.Helpers.TreeListHelper.recalculate("QDGLSZ.QDGZMC@qdgl", "qd_20122013", "de_sgtjgz2013");
                 });
                 // Runs the search again so the tree shows the state after replacement.
                 btnSearch.PerformClick();
@@ -106,7 +106,8 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
 
             // One list is shared across all catalog roots and passed to every
             // FindRationLeafElementsX call.
-            var list = new List<XmItem>();
+            var list = this._rationData.Data;
+            list.Clear();
 
             this.treeList1.BeginUpdate();
 
@@ -119,7 +120,7 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
                 var fxgc = root.Element.ToFxgc();
 
                 // 找子合计
-                var rationElements = RaldaZa.QD2013.Helper.TreeListHelper.FindRationLeafElementsX(fxgc, workSpace, list);
+                var rationElements = RaldaZa.QD2013.Helpers.TreeListHelper.FindRationLeafElementsX(fxgc, workSpace, list);
 
                 foreach (var element in rationElements)
                 {
@@ -206,7 +207,7 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
                 }
 
                 // "@DEState=" is stripped from what the monitor records.
-                mementoes.Monitor(x => x.Replace("@DEState=", ""));
+                mementoes.MonitorRecords(x => x.Replace("@DEState=", ""));
 
                 // OldDeItem is the replacement that btnReplace hands to AttemperBatchModify. The
                 // label shows an empty string when the name is empty.
