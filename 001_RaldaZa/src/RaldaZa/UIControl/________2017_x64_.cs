@@ -286,6 +286,14 @@ namespace RaldaZa.UIControl
         /// 列在树表各列中的序号
         /// </summary>
         public int TitleIndex { get { return Column == null ? -1 : Column.AbsoluteIndex; } }
+
+        /// <summary>
+        /// 是数据单元格（有节点和列）
+        /// </summary>
+        public bool IsDataCell
+        {
+            get { return Node != null && Column != null; }
+        }
     }
 
     /// <summary>

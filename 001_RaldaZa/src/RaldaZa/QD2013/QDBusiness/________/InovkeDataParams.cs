@@ -35,5 +35,10 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
             if (EachAction != null)
                 EachAction(qd, filled);
         }
+            /// <summary>The history search configuration a search view is made with.</summary>
+        public GcDataSearchConfig Config;
+
+        /// <summary>What a search view does with the row it hands on.</summary>
+        public GcDataSearchModel.InovkeDataAction ExecuteDelegate;
     }
 }

@@ -191,5 +191,41 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
         {
             return JsonConvert.SerializeObject(this, Formatting.None);
         }
+            /// <summary>预算上限（未给时为空）</summary>
+        public double? YsUplimit { get; set; }
+        /// <summary>预算下限（未给时为空）</summary>
+        public double? YsLowerlimit { get; set; }
+        /// <summary>预算值</summary>
+        public double YsValue { get; set; }
+        /// <summary>材料成本占比（%）</summary>
+        public double ZjlCb { get; set; }
+        public string ZjlCbString { get; set; }
+        /// <summary>人工占比（%）</summary>
+        public double ZjlRg { get; set; }
+        public string ZjlRgString { get; set; }
+        [NonSerialized]
+        public bool IsChanged;
+        [NonSerialized]
+        public bool IsReplaceMarket;
+        [NonSerialized]
+        public ReplaceMarketMode MarketMode;
+        [NonSerialized]
+        public bool IsReplaceFeatures;
+        [NonSerialized]
+        public bool IsReplaceFlat;
+        [NonSerialized]
+        public bool IsReplaceWenDu;
+        /// <summary>The record's code (BH).</summary>
+        public string Qdbh { get { return BH; } }
+        /// <summary>1 草稿, 2 重复, else none.</summary>
+        public int FileFlag { get; set; }
+        /// <summary>子目, 标题 or 序号.</summary>
+        public string ZjType { get; set; }
+
+        /// <summary>The record as a row handed to 调用 (its code, name, unit, features and rations).</summary>
+        public RaldaZa.QD2013.QDBusiness.DocRowInfo AsDocRowInfo()
+        {
+            return new RaldaZa.QD2013.QDBusiness.DocRowInfo { XmInfo = this };
+        }
     }
 }

@@ -67,11 +67,46 @@ namespace RaldaZa.QD2013.QdViewShare.我的本地工程数据
         {
         }
 
+        /// <summary>自由查找的文字（为空时按匹配条件查找）</summary>
+        public string SearchText { get; set; }
+        public string MatchMCText { get; set; }
+        public string MatchTzText { get; set; }
+        /// <summary>编号范围：-1 无，0 等于，1 大于等于，2 小于等于，3 大于，4 小于，5 包括区间，6 不包括区间，-2 原样文字</summary>
+        public int? MatchBHRange { get; set; }
+        public int? MatchBHStart { get; set; }
+        public int? MatchBHEnd { get; set; }
+        public string OribeMatchBHText { get; set; }
+        public bool MatchBHAnd { get; set; }
+        public string MatchDWText { get; set; }
+        public bool MatchDWAnd { get; set; }
+        public bool MatchPriceAnd { get; set; }
+        public bool MatchSlAnd { get; set; }
+        /// <summary>勾选的匹配字段（以 '│' 分隔）</summary>
+        public string MatchMode { get; set; } = "子目名称";
+
+        /// <summary>
+        /// 查找条件：自由查找的文字作名称条件；匹配查找时取勾选的名称、特征、单位与编号。
+        /// </summary>
+        public ListDataSearchParam ToSearchParam()
+        {
+            var p = new ListDataSearchParam { FilterIdx = this.FilterIdx, Detail = this };
+            if (!string.IsNullOrWhiteSpace(SearchText))
+            {
+                p.MC = SearchText;
+                return p;
+            }
+            p.MC = MatchMCText;
+            p.TZ = MatchTzText;
+            p.DW = MatchDWText;
+            p.BH = MatchBHRange == -2 ? OribeMatchBHText : (MatchBHStart ?? MatchBHEnd)?.ToString();
+            return p;
+        }
+
     }
 
 
 
-    public struct ListDataSearchParam
+    public class ListDataSearchParam
     {
         public string BH;
         public string MC;
@@ -110,6 +145,33 @@ namespace RaldaZa.QD2013.QdViewShare.我的本地工程数据
                      string.IsNullOrWhiteSpace(DW) &&
                      string.IsNullOrWhiteSpace(TZ) &&
                      this.FilterIdx == 0;
+        }
+
+        /// <summary>The window's conditions these were made from, if any.</summary>
+        public ListDataSearchParamClass Detail;
+
+        /// <summary>Gives the history search's minimum hours when it asks.</summary>
+        public System.Func<double> GetMinHours;
+
+        /// <summary>
+        /// The window's conditions: those they were made from, else the four texts as match
+        /// conditions (名称, 特征, 单位, and 编号 kept as typed).
+        /// </summary>
+        public ListDataSearchParamClass ToClass()
+        {
+            if (Detail != null)
+                return Detail;
+            return new ListDataSearchParamClass
+            {
+                FilterIdx = FilterIdx,
+                MatchMCText = MC,
+                MatchTzText = TZ,
+                MatchDWText = DW,
+                MatchDWAnd = !string.IsNullOrWhiteSpace(DW),
+                MatchBHRange = -2,
+                OribeMatchBHText = BH,
+                MatchBHAnd = !string.IsNullOrWhiteSpace(BH),
+            };
         }
     }
 

@@ -28,14 +28,32 @@ namespace RaldaZa.QD2013.QdViewShare.我的本地工程数据
         /// </summary>
         private void InitializeComponent()
         {
+            this.LocalComboBox = new LocalXmComboBox();
+            this.viewControl1 = new ListDataViewControl();
             SuspendLayout();
+            // 
+            // LocalComboBox
+            // 
+            this.LocalComboBox.Dock = System.Windows.Forms.DockStyle.Top;
+            this.LocalComboBox.Name = "LocalComboBox";
+            // 
+            // viewControl1
+            // 
+            this.viewControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.viewControl1.Name = "viewControl1";
             // 
             // LocalListDataNavigationForm
             // 
+            Controls.Add(this.viewControl1);
+            Controls.Add(this.LocalComboBox);
             Name = "LocalListDataNavigationForm";
+            Text = "本地工程数据清单";
             ResumeLayout(false);
         }
 
         #endregion
+
+        private LocalXmComboBox LocalComboBox;
+        private ListDataViewControl viewControl1;
     }
 }

@@ -809,5 +809,102 @@ namespace RaldaZa.QD2013.QdViewShare.我的本地工程数据 {
             {
             }
         }
+            /// <summary>
+        /// The search view of a navigation pane: its model takes the pane's history configuration and
+        /// hands a chosen row to the pane's invoke action.
+        /// </summary>
+        public SearchByLocalListDataForm(GcDataSearchConfig config, GcDataSearchModel.InovkeDataAction execute)
+            : this(new GcDataSearchModel { Config = config, OnInvokeData = execute })
+        {
+        }
+
+        /// <summary>Searches with the given conditions (as the navigation pane asks).</summary>
+        public void ExecSearch(ListDataSearchParam param)
+        {
+            this.Search(param);
+        }
+
+        /// <summary>Places this view inside the given control, filling it.</summary>
+        public void AddPageToViewControl(Control control)
+        {
+            this.TopLevel = false;
+            this.FormBorderStyle = FormBorderStyle.None;
+            this.Dock = DockStyle.Fill;
+            control.Controls.Add(this);
+            this.Show();
+        }
+
+        /// <summary>Before the host shows the view: the search runs with the conditions shown.</summary>
+        public void PrepShowWindow(object sender, EventArgs e)
+        {
+            this.BeginSearch();
+        }
+
+        /// <summary>The host asks for the data again: the search runs even with unchanged conditions.</summary>
+        public void ReloadData(object sender, EventArgs e)
+        {
+            this.DoSearch(true);
+        }
+
+        /// <summary>Another history project was chosen in the host's list: the search runs again.</summary>
+        public void addselectoxrchangeevent(object selected)
+        {
+            this.DoSearch(true);
+        }
+
+        /// <summary>The tree draws nothing while its rows are replaced.</summary>
+        IDisposable DoLockItem()
+        {
+            this.tlItems.BeginUpdate();
+            return new DisposeAction(() => this.tlItems.EndUpdate());
+        }
+
+        /// <summary>After a search shows: the worker only honours a cancel.</summary>
+        void _worker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            if (_worker.CancellationPending)
+                e.Cancel = true;
+        }
+
+        /// <summary>The handlers of the window's controls.</summary>
+        void RegistEvents()
+        {
+            this.cbFilter.TextChanged += SearchParam_TextChanged;
+            this.txtMC.TextChanged += SearchParam_TextChanged;
+            this.txtTZ.TextChanged += SearchParam_TextChanged;
+            this.txtDW.TextChanged += SearchParam_TextChanged;
+            this.cbBH.TextChanged += SearchParam_TextChanged;
+            this.cbMatchBHRange.SelectedIndexChanged += SearchParam_TextChanged;
+            this.btnSearch.Click += btnSearch_Click;
+            this.rbtSearch.CheckedChanged += rbtMatchOrFilter_CheckedChanged;
+            this.rbtMatch.CheckedChanged += rbtMatchOrFilter_CheckedChanged;
+            this.rbtMatch.CheckedChanged += Match_CheckedChanged;
+            foreach (var ckb in new[] { ckbMatchMC, ckbMatchTZ, ckbMatchBH, ckbMatchDW, ckbMatchDJ, ckbMatchSL })
+                ckb.CheckedChanged += Match_CheckedChanged;
+            this.button1.Click += button1_Click;
+            this.btnDyde.Click += btnDyde_Click;
+            this.ckbKeepDj.CheckedChanged += ckbKeepDj_CheckedChanged;
+            this.chkUseSl.CheckedChanged += chkUseSl_CheckedChanged;
+            this.ckbNextQd.CheckedChanged += ckbNextQd_CheckedChanged;
+            this.tlItems.NodeCellStyle += tlItems_NodeCellStyle;
+            this.tlItems.MouseDown += tlItems_MouseDown;
+            this.tlItems.CustomDrawNodeCell += tlItems_CustomDrawNodeCell;
+            this.tlItems.DoubleClick += tlItems_DoubleClick;
+        }
+
+        sealed class DisposeAction : IDisposable
+        {
+            private readonly Action _action;
+
+            public DisposeAction(Action action)
+            {
+                _action = action;
+            }
+
+            public void Dispose()
+            {
+                _action();
+            }
+        }
     }
 }
