@@ -291,6 +291,14 @@ namespace RaldaZa.UIControl
         /// 取值所在的工作表列（表格导入时由模板行的列号给出）
         /// </summary>
         public int FreshRowCellIndex { get; set; }
+
+        /// <summary>
+        /// 是数据单元格（有节点和列）
+        /// </summary>
+        public bool IsDataCell
+        {
+            get { return Node != null && Column != null; }
+        }
     }
 
     /// <summary>
