@@ -1623,22 +1623,7 @@ namespace RaldaZa.QD2013
                     }
                     else if (text.Equals("XY"))
                     {
-                        // If the menu and toolbar have been detached (Parent is null), they are
-                        // put back on this form. The BringToFront order (panel, toolbar, menu)
-                        // sets the z-order that WinForms uses to lay out docked controls, so keep
-                        // this sequence.
-                        if (this.msrMain.Parent == null)
-                        {
-                            this.msrMain.Parent = this;
-                            this.tsrMain.Parent = this;
-                            this.pnlClient.BringToFront();
-                            this.tsrMain.BringToFront();
-                            this.msrMain.BringToFront();
-                        }
-                        if (this.WindowState == FormWindowState.Minimized)
-                        {
-                            this.WindowState = FormWindowState.Maximized;
-                        }
+                        this.RestoreLayout();
                         this.Visible = true;
                         this.BringToFront();
                         this.Activate();
@@ -2474,6 +2459,10 @@ namespace RaldaZa.QD2013
         /// </summary>
         public void RestoreLayout()
         {
+            // If the menu and toolbar have been detached (Parent is null), they are
+            // put back on this form. The BringToFront order (panel, toolbar, menu)
+            // sets the z-order that WinForms uses to lay out docked controls, so keep
+            // this sequence.
             if (this.msrMain.Parent == null)
             {
                 this.msrMain.Parent = this;
