@@ -12,15 +12,6 @@ namespace RaldaZa.UIControl
     public partial class cxTreeList
     {
         /// <summary>
-        /// 数据源（映射表）；可按 DataTable 的行读写
-        /// </summary>
-        public new dynamic DataSource
-        {
-            get { return base.DataSource; }
-            set { base.DataSource = value; }
-        }
-
-        /// <summary>
         /// 载入的工作簿的全部工作表
         /// </summary>
         public List<ExcelWorksheet> AllWorksheets { get; private set; } = new List<ExcelWorksheet>();

@@ -110,9 +110,9 @@ namespace RaldaZa.QD2013.装材汇总.Forms
                 MessageBox.Show(@"请先选择上传文件！");
                 return;
             }
-            for (int i = 0; i < treeList1.DataSource.Rows.Count; i++)
+            for (int i = 0; i < ((DataTable)treeList1.DataSource).Rows.Count; i++)
             {
-                if (treeList1.DataSource.Rows[i]["Name"] == null)
+                if (((DataTable)treeList1.DataSource).Rows[i]["Name"] == null)
                 {
                     MessageBox.Show("请选择表头！");
                     return;
@@ -618,14 +618,14 @@ namespace RaldaZa.QD2013.装材汇总.Forms
             decimal tempMoney=0;
             // The start row comes from the first mapping row. The unboxing cast needs RowIndex
             // stored as an int.
-            dataRow = (int)treeList1.DataSource.Rows[0]["RowIndex"];
+            dataRow = (int)((DataTable)treeList1.DataSource).Rows[0]["RowIndex"];
 
             for (int i = dataRow; i < currWkst.Rows.Count; i++)
             {
                 ZpsClItem item = new ZpsClItem();
                 // Mapping row j is read as sheet column j, so the order of the mapping rows must
                 // follow the column order.
-                for (int j = 0; j < treeList1.DataSource.Rows.Count; j++)
+                for (int j = 0; j < ((DataTable)treeList1.DataSource).Rows.Count; j++)
                 {
                     var j1 = j;
                     // Stops at LastRow + 1 even when Rows.Count is larger.
@@ -633,7 +633,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
                     if (currWkst.Rows[i].Cells[j1].GetValue == null) continue;
                     // ext ends up holding the text of the last non-empty cell in the row.
                     item.ext = currWkst.Rows[i].Cells[j1].Value.ToPlainText().Trim();
-                    switch (treeList1.DataSource.Rows[j1]["Name"].ToString())
+                    switch (((DataTable)treeList1.DataSource).Rows[j1]["Name"].ToString())
                     {
                         case "clmc":
                             item.CLMC = currWkst.Rows[i].Cells[j1].Value.ToPlainText().Trim();
@@ -695,14 +695,14 @@ namespace RaldaZa.QD2013.装材汇总.Forms
         {
             if (e.Node.Checked && checkLock == 0)
             {
-                for (int i = 0; i < treeList1.DataSource.Rows.Count; i++)
+                for (int i = 0; i < ((DataTable)treeList1.DataSource).Rows.Count; i++)
                 {
                     // Keeps each Name on a single mapping row. This assumes the node Id equals the
                     // DataSource row index.
-                    if (i != e.Node.Id && treeList1.DataSource.Rows[i]["Name"].Equals(e.Node["Name"]))
+                    if (i != e.Node.Id && ((DataTable)treeList1.DataSource).Rows[i]["Name"].Equals(e.Node["Name"]))
                     {
                         checkLock = 1;
-                        treeList1.DataSource.Rows[i]["Name"] = null;
+                        ((DataTable)treeList1.DataSource).Rows[i]["Name"] = null;
                         checkLock = 0;
                     }
                 }
