@@ -2,10 +2,13 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.FeeConfig;
+using RaldaZa.QD2013.Business.DataService.DbLibraryServices;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.基础单价.右键菜单窗体;
 using RaldaZa.QD2013.取费设置;
 using Xunit;
 
@@ -710,6 +713,76 @@ namespace RaldaZa.Tests
             finally
             {
                 Close(workspace);
+            }
+        }
+
+        /// <summary>
+        /// Clicks the button, answering with its first button each message the click shows.
+        /// </summary>
+        private static void ClickAnsweringMessages(Button button)
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    Button ok = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault();
+                    if (ok != null) ok.PerformClick();
+                };
+                timer.Start();
+                button.PerformClick();
+            }
+        }
+
+        /// <summary>
+        /// 批量更新综合价组成 (opened directly: no command opens it) on a new project, with a 综合单价组成 template in the
+        /// library: 应用 with no fee checked changes nothing; after 全选 it gives the project's 综合单价 fee of the
+        /// template's 费用代号 the template's 计算式 and adds the template's other fee.
+        /// </summary>
+        [Fact]
+        public void BatchUpdateUnitPriceComposition_AppliesTheChosenTemplatesFeesToTheProjectsUnitPriceTable_OnlyWithFeesChecked()
+        {
+            string folder = DbLibraryService.TemplateFolder;
+            bool made = !Directory.Exists(folder);
+            Directory.CreateDirectory(folder);
+            string file = Path.Combine(folder, "t-zhdj-" + Guid.NewGuid().ToString("N") + ".xml");
+            DocumentWorkspace workspace;
+            Page(out workspace, (document, unit) => document.FyTables.Single(t => t.IsZhdjTable()).FyItems.First().BL = "RGF");
+            try
+            {
+                FyList zhdj = Zhdj(workspace);
+                FyItem fee = zhdj.First();
+                string oldExpr = fee.Expr;
+                new XDocument(new XElement("Root", new XAttribute("ID", "Z1"), new XAttribute("Name", "分部分项工程量清单综合单价组成(2013标准)"),
+                    new XElement("FyItem", new XAttribute("BL", fee.BL), new XAttribute("MC", fee.MC ?? ""), new XAttribute("Expr", "RGF*1.1")),
+                    new XElement("FyItem", new XAttribute("BL", "TSGLF"), new XAttribute("MC", "管理费"), new XAttribute("Expr", "RGF*0.2")))).Save(file);
+                using (var form = new 批量更新综合价组成窗体 { WorkSpace = workspace })
+                {
+                    form.Init();
+                    form.Show();
+                    var templates = (ListBox)form.Controls.Find("lbTemplateCatalog", true).Single();
+                    templates.SelectedItem = templates.Items.Cast<RaldaZa.QD2013.TemplateCenter.TemplateInfoItem>().Single(t => t.Path == file);
+                    var composition = (RaldaZa.UIControl.cxTreeList)form.Controls.Find("tlIntegratedUnitPrice", true).Single();
+                    Assert.Equal(new[] { fee.BL, "TSGLF" }, composition.Nodes.Cast<TreeListNode>().Select(n => n.GetValue("BL")));
+                    var fees = (RaldaZa.UIControl.cxTreeList)form.Controls.Find("tlXmItem", true).Single();
+                    Assert.Equal(zhdj.Count, fees.Nodes.Count);
+                    var apply = (Button)form.Controls.Find("btnApply", true).Single();
+
+                    ClickAnsweringMessages(apply);
+                    Assert.Equal(oldExpr, fee.Expr);
+                    Assert.DoesNotContain(zhdj, f => f.BL == "TSGLF");
+
+                    ((ToolStrip)form.Controls.Find("toolStrip1", true).Single()).Items["tsrCheckedAll"].PerformClick();
+                    ClickAnsweringMessages(apply);
+                }
+                Assert.Equal("RGF*1.1", fee.Expr);
+                Assert.Equal("RGF*0.2", zhdj.Single(f => f.BL == "TSGLF").Expr);
+            }
+            finally
+            {
+                Close(workspace);
+                File.Delete(file);
+                if (made) Directory.Delete(folder, true);
             }
         }
     }

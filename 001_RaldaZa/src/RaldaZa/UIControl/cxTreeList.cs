@@ -2011,6 +2011,12 @@ namespace RaldaZa.UIControl
         /// 列选择窗口显示查找框
         /// </summary>
         public bool CustomizationFormSearchBoxVisible { get; set; }
+
+        /// <summary>
+        /// 树所显示的数据（填充树的一方设置）
+        /// </summary>
+        [Browsable(false)]
+        public object MyDataSource { get; set; }
     }
 
     /// <summary>

@@ -49,7 +49,7 @@ namespace RaldaZa.QD2013.Model
             // The list is cleared before reading, so a file that does not hold a Hashtable returns
             // false and leaves the list empty.
             Clear();
-            var hashtable = Helper.ReadFromCompressedFile(file) as Hashtable;
+            var hashtable = RaldaZa.Framework.Core.Helper.ReadFromCompressedFile(file) as Hashtable;
             if (hashtable == null)
             {
                 return false;

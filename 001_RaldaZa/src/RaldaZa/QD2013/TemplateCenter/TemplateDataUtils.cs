@@ -413,6 +413,31 @@ namespace RaldaZa.QD2013.TemplateCenter
 				FolderName=item.FolderName,
 			};
 		}
+
+		/// <summary>
+		/// 模板文件的类别: the library's template files are development files (开发文件) unless set otherwise.
+		/// </summary>
+		[System.Xml.Serialization.XmlIgnore]
+		public TemplateType TemplateType { get; set; }
+
+		/// <summary>
+		/// 模板名称 (the template's Name).
+		/// </summary>
+		[System.Xml.Serialization.XmlIgnore]
+		public string TemplateName { get { return Name; } }
+
+		/// <summary>
+		/// Whether the template's file is on this machine.
+		/// </summary>
+		[System.Xml.Serialization.XmlIgnore]
+		public bool FileExit { get { return !string.IsNullOrEmpty(Path) && System.IO.File.Exists(Path); } }
+
+		/// <summary>
+		/// The template file's data (its Root element, whose FyItem children are the fee rows it gives); null when the
+		/// file is missing.
+		/// </summary>
+		[System.Xml.Serialization.XmlIgnore]
+		public XElement ExportDataTemplate { get { return FileExit ? XDocument.Load(Path).Root : null; } }
     }
 
 	[Serializable]

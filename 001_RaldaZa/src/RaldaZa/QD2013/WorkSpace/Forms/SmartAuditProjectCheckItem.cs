@@ -241,7 +241,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         /// </summary>
         public SmartAuditProjectCheckItem Copy(SmartAuditProjectCheckItem newParent = null)
         {
-            var temp = Helper.JsonCopy(this);
+            var temp = Raldaza.Profession.Common.Helpers.Helper.JsonCopy(this);
             if (newParent != null)
             {
                 // Idx is reset to 0 and a fresh Ident is created so the copy does not carry the

@@ -130,7 +130,24 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
 
         public void InitSectionXmItem()
         { 
-            
+            // The fees the update reaches: those of the project's 综合单价 tables, each shown with its element
+            // (费用代号 BL, 名称 MC), unchecked.
+            tlXmItem.BeginUnboundLoad();
+            tlXmItem.Nodes.Clear();
+            var tables = WorkSpace.Document.FyTables;
+            if (tables != null)
+            {
+                foreach (var table in tables.Where(t => t.IsZhdjTable()))
+                {
+                    foreach (FyItem fee in table.FyItems)
+                    {
+                        var element = new XElement("FyItem", new XAttribute("BL", fee.BL ?? ""), new XAttribute("MC", fee.MC ?? ""),
+                            new XAttribute(Resources.Strings.是否询价材料, "false"));
+                        tlXmItem.AppendNode(new object[] { false, fee.BL, fee.MC, fee.Expr, element }, null);
+                    }
+                }
+            }
+            tlXmItem.EndUnboundLoad();
         }
         public void LoadXmItem()
         {
@@ -398,6 +415,217 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
                 this.components.Dispose();
             }
             base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.panel1 = new Panel();
+            this.panel2 = new Panel();
+            this.panel3 = new Panel();
+            this.panel4 = new Panel();
+            this.panel5 = new Panel();
+            this.xmSelectionControl1 = new XmSelectionControl();
+            this.lbTemplateCatalog = new ListBox();
+            this.label1 = new Label();
+            this.label2 = new Label();
+            this.toolStrip1 = new ToolStrip();
+            this.tsrCheckedAll = new ToolStripButton();
+            this.toolStripSeparator1 = new ToolStripSeparator();
+            this.tsrUnCheckedAll = new ToolStripButton();
+            this.toolStripSeparator2 = new ToolStripSeparator();
+            this.tsrExpandAll = new ToolStripButton();
+            this.tsrCollapseAll = new ToolStripButton();
+            this.tlXmItem = new cxTreeList();
+            this.treeListColumn5 = new TreeListColumn();
+            this.treeListColumn6 = new TreeListColumn();
+            this.treeListColumn7 = new TreeListColumn();
+            this.treeListColumn9 = new TreeListColumn();
+            this.treeListColumn10 = new TreeListColumn();
+            this.tlIntegratedUnitPrice = new cxTreeList();
+            this.treeListColumn1 = new TreeListColumn();
+            this.treeListColumn2 = new TreeListColumn();
+            this.treeListColumn4 = new TreeListColumn();
+            this.treeListColumn8 = new TreeListColumn();
+            this.treeListColumn11 = new TreeListColumn();
+            this.treeListColumn3 = new TreeListColumn();
+            this.btnApply = new Button();
+            this.btnClose = new Button();
+            this.button1 = new Button();
+            ((ISupportInitialize)(this.tlXmItem)).BeginInit();
+            ((ISupportInitialize)(this.tlIntegratedUnitPrice)).BeginInit();
+            this.panel1.SuspendLayout();
+            this.panel2.SuspendLayout();
+            this.panel3.SuspendLayout();
+            this.panel4.SuspendLayout();
+            this.panel5.SuspendLayout();
+            this.toolStrip1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // panel1: 范围与模板目录
+            // 
+            this.panel1.Controls.Add(this.lbTemplateCatalog);
+            this.panel1.Controls.Add(this.label1);
+            this.panel1.Controls.Add(this.xmSelectionControl1);
+            this.panel1.Dock = DockStyle.Left;
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(220, 520);
+            this.xmSelectionControl1.Dock = DockStyle.Top;
+            this.xmSelectionControl1.Name = "xmSelectionControl1";
+            this.xmSelectionControl1.Size = new System.Drawing.Size(220, 28);
+            this.label1.Dock = DockStyle.Top;
+            this.label1.Name = "label1";
+            this.label1.Text = "综合单价组成模板";
+            this.label1.Size = new System.Drawing.Size(220, 22);
+            this.lbTemplateCatalog.Dock = DockStyle.Fill;
+            this.lbTemplateCatalog.Name = "lbTemplateCatalog";
+            this.lbTemplateCatalog.SelectedIndexChanged += new EventHandler(this.lbTemplateCatalog_SelectedIndexChanged);
+            // 
+            // panel2: 需要更新的费用
+            // 
+            this.panel2.Controls.Add(this.tlXmItem);
+            this.panel2.Controls.Add(this.toolStrip1);
+            this.panel2.Controls.Add(this.label2);
+            this.panel2.Dock = DockStyle.Left;
+            this.panel2.Name = "panel2";
+            this.panel2.Size = new System.Drawing.Size(330, 520);
+            this.label2.Dock = DockStyle.Top;
+            this.label2.Name = "label2";
+            this.label2.Text = "需要更新的费用";
+            this.label2.Size = new System.Drawing.Size(330, 22);
+            this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.tsrCheckedAll, this.toolStripSeparator1, this.tsrUnCheckedAll,
+                this.toolStripSeparator2, this.tsrExpandAll, this.tsrCollapseAll });
+            this.toolStrip1.Name = "toolStrip1";
+            this.tsrCheckedAll.Name = "tsrCheckedAll";
+            this.tsrCheckedAll.Text = "全选";
+            this.tsrCheckedAll.Click += new EventHandler(this.tsrCheckedAll_Click);
+            this.tsrUnCheckedAll.Name = "tsrUnCheckedAll";
+            this.tsrUnCheckedAll.Text = "全不选";
+            this.tsrUnCheckedAll.Click += new EventHandler(this.tsrUnCheckedAll_Click);
+            this.tsrExpandAll.Name = "tsrExpandAll";
+            this.tsrExpandAll.Text = "全部展开";
+            this.tsrExpandAll.Click += new EventHandler(this.tsrExpandAll_Click);
+            this.tsrCollapseAll.Name = "tsrCollapseAll";
+            this.tsrCollapseAll.Text = "全部折叠";
+            this.tsrCollapseAll.Click += new EventHandler(this.tsrCollapseAll_Click);
+            this.treeListColumn5.Caption = "选择";
+            this.treeListColumn5.FieldName = "Check";
+            this.treeListColumn5.Name = "treeListColumn5";
+            this.treeListColumn5.Visible = false;
+            this.treeListColumn6.Caption = "费用代号";
+            this.treeListColumn6.FieldName = "BL";
+            this.treeListColumn6.Name = "treeListColumn6";
+            this.treeListColumn6.Visible = true;
+            this.treeListColumn6.VisibleIndex = 0;
+            this.treeListColumn7.Caption = "名称";
+            this.treeListColumn7.FieldName = "MC";
+            this.treeListColumn7.Name = "treeListColumn7";
+            this.treeListColumn7.Visible = true;
+            this.treeListColumn7.VisibleIndex = 1;
+            this.treeListColumn9.Caption = "计算式";
+            this.treeListColumn9.FieldName = "Expr";
+            this.treeListColumn9.Name = "treeListColumn9";
+            this.treeListColumn9.Visible = true;
+            this.treeListColumn9.VisibleIndex = 2;
+            this.treeListColumn10.FieldName = "Element";
+            this.treeListColumn10.Name = "treeListColumn10";
+            this.treeListColumn10.Visible = false;
+            this.tlXmItem.Columns.AddRange(new TreeListColumn[] { this.treeListColumn5, this.treeListColumn6, this.treeListColumn7,
+                this.treeListColumn9, this.treeListColumn10 });
+            this.tlXmItem.Dock = DockStyle.Fill;
+            this.tlXmItem.Name = "tlXmItem";
+            this.tlXmItem.OptionsView.ShowCheckBoxes = true;
+            this.tlXmItem.OptionsBehavior.Editable = false;
+            this.tlXmItem.AfterCheckNode += new NodeEventHandler(this.tlXmItem_AfterCheckNode);
+            this.tlXmItem.DoubleClick += new EventHandler(this.tlXmItem_DoubleClick);
+            // 
+            // panel3: 模板的综合单价组成
+            // 
+            this.panel3.Controls.Add(this.tlIntegratedUnitPrice);
+            this.panel3.Dock = DockStyle.Fill;
+            this.panel3.Name = "panel3";
+            this.treeListColumn1.Caption = "费用代号";
+            this.treeListColumn1.FieldName = "BL";
+            this.treeListColumn1.Name = "treeListColumn1";
+            this.treeListColumn1.Visible = true;
+            this.treeListColumn1.VisibleIndex = 0;
+            this.treeListColumn2.Caption = "名称";
+            this.treeListColumn2.FieldName = "MC";
+            this.treeListColumn2.Name = "treeListColumn2";
+            this.treeListColumn2.Visible = true;
+            this.treeListColumn2.VisibleIndex = 1;
+            this.treeListColumn4.Caption = "计算式";
+            this.treeListColumn4.FieldName = "Expr";
+            this.treeListColumn4.Name = "treeListColumn4";
+            this.treeListColumn4.Visible = true;
+            this.treeListColumn4.VisibleIndex = 2;
+            this.treeListColumn8.Caption = "费率";
+            this.treeListColumn8.FieldName = "FL";
+            this.treeListColumn8.Name = "treeListColumn8";
+            this.treeListColumn8.Visible = true;
+            this.treeListColumn8.VisibleIndex = 3;
+            this.treeListColumn11.Caption = "备注";
+            this.treeListColumn11.FieldName = "BZ";
+            this.treeListColumn11.Name = "treeListColumn11";
+            this.treeListColumn11.Visible = true;
+            this.treeListColumn11.VisibleIndex = 4;
+            this.treeListColumn3.FieldName = "Element";
+            this.treeListColumn3.Name = "treeListColumn3";
+            this.treeListColumn3.Visible = false;
+            this.tlIntegratedUnitPrice.Columns.AddRange(new TreeListColumn[] { this.treeListColumn1, this.treeListColumn2,
+                this.treeListColumn4, this.treeListColumn8, this.treeListColumn11, this.treeListColumn3 });
+            this.tlIntegratedUnitPrice.Dock = DockStyle.Fill;
+            this.tlIntegratedUnitPrice.Name = "tlIntegratedUnitPrice";
+            this.tlIntegratedUnitPrice.OptionsBehavior.Editable = false;
+            // 
+            // panel4/panel5: 按钮
+            // 
+            this.panel4.Controls.Add(this.panel5);
+            this.panel4.Dock = DockStyle.Bottom;
+            this.panel4.Name = "panel4";
+            this.panel4.Size = new System.Drawing.Size(860, 40);
+            this.panel5.Controls.Add(this.button1);
+            this.panel5.Controls.Add(this.btnApply);
+            this.panel5.Controls.Add(this.btnClose);
+            this.panel5.Dock = DockStyle.Right;
+            this.panel5.Name = "panel5";
+            this.panel5.Size = new System.Drawing.Size(280, 40);
+            this.button1.Location = new System.Drawing.Point(6, 8);
+            this.button1.Name = "button1";
+            this.button1.Size = new System.Drawing.Size(80, 25);
+            this.button1.Text = "刷新";
+            this.button1.Click += new EventHandler(this.button1_Click);
+            this.btnApply.Location = new System.Drawing.Point(98, 8);
+            this.btnApply.Name = "btnApply";
+            this.btnApply.Size = new System.Drawing.Size(80, 25);
+            this.btnApply.Text = "应用";
+            this.btnApply.Click += new EventHandler(this.btnApply_Click);
+            this.btnClose.Location = new System.Drawing.Point(190, 8);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(80, 25);
+            this.btnClose.Text = "关闭";
+            this.btnClose.Click += new EventHandler(this.btnClose_Click);
+            // 
+            // 批量更新综合价组成窗体
+            // 
+            this.ClientSize = new System.Drawing.Size(860, 560);
+            this.Controls.Add(this.panel3);
+            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.panel4);
+            this.Name = "批量更新综合价组成窗体";
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "批量更新综合价组成";
+            ((ISupportInitialize)(this.tlXmItem)).EndInit();
+            ((ISupportInitialize)(this.tlIntegratedUnitPrice)).EndInit();
+            this.toolStrip1.ResumeLayout(false);
+            this.panel5.ResumeLayout(false);
+            this.panel4.ResumeLayout(false);
+            this.panel3.ResumeLayout(false);
+            this.panel2.ResumeLayout(false);
+            this.panel2.PerformLayout();
+            this.panel1.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
     }
 }
