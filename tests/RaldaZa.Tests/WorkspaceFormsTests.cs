@@ -158,5 +158,55 @@ namespace RaldaZa.Tests
             Assert.Equal("", passwordAfter);
             Assert.NotEqual(DialogResult.OK, result);
         }
+
+        [Fact]
+        public void CatalogUseDialog_OnTheIndexAnalysisSheet_NamesTheSheet_AndListsTheProjectUsesUnderTheirClasses()
+        {
+            string file = RaldaZa.QD2013.WorkSpace.业绩备案.UserConfig.ConfigFile;
+            string before = File.Exists(file) ? File.ReadAllText(file) : null;
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out RaldaZa.QD2013.Model.GcCatalog unit);
+            AppWorkspace app = Global.AppWorkspace;
+            try
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, "<YJBA><GcProp Key='XMYT' MC='项目用途'/><Catalog Ident='1' Name='住宅楼' ParentId='0' Props='XMYT'/>"
+                    + "<XmytClass Code='01' Name='居住建筑'/><XmytClass Code='02' Name='公共建筑'/>"
+                    + "<Xmyt Code='0101' Name='住宅' SJ='01'/><Xmyt Code='010101' Name='高层住宅' SJ='0101'/><Xmyt Code='0201' Name='办公' SJ='02'/></YJBA>");
+                app.ActiveDocumentWorkspace = workspace;
+                string title = null, sheetName = null;
+                var uses = new System.Collections.Generic.List<string>();
+                WorkspaceCommandsTests.RunAnswered(() => ProjectFileJobsTests.AppCommand("工程.指标分析").PerformAction(app), analysis =>
+                {
+                    var sheet = (DevExpress.XtraSpreadsheet.SpreadsheetControl)analysis.Controls.Find("sheetCtl", true).Single();
+                    sheet.Text = "土建指标";
+                    using (var dialog = new RaldaZa.QD2013.WorkSpace.业绩备案.CorresTZ())
+                    {
+                        dialog.InitData(workspace);
+                        title = dialog.Text;
+                        System.Action<TreeNodeCollection, string> walk = null;
+                        walk = (nodes, indent) =>
+                        {
+                            foreach (TreeNode node in nodes)
+                            {
+                                uses.Add(indent + node.Text);
+                                walk(node.Nodes, indent + " ");
+                            }
+                        };
+                        walk(dialog.tvXmyt.Nodes, "");
+                    }
+                    analysis.Close();
+                });
+                Assert.EndsWith("（土建指标）", title);
+                Assert.Equal(new[] { "项目用途", " 01:居住建筑", "  0101:住宅", "   010101:高层住宅", " 02:公共建筑", "  0201:办公" }, uses);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                if (before == null)
+                    File.Delete(file);
+                else
+                    File.WriteAllText(file, before);
+            }
+        }
     }
 }

@@ -769,6 +769,8 @@ namespace RaldaZa.QD2013
         string ActiveOutput { get; set; }
         /// <summary>How a fee setting is applied to the project's catalogs.</summary>
         RaldaZa.QD2013.取费设置.QfMode QfMode { get; }
+        /// <summary>The spreadsheet in front (the shown view's, else the last opened window's), or null.</summary>
+        DevExpress.XtraSpreadsheet.SpreadsheetControl CurrentSpreadsheetControl { get; }
     }
 
     /// <summary>

@@ -2556,5 +2556,32 @@ namespace RaldaZa.QD2013
         /// How a fee setting is applied: to the like-named catalogs of the project (thisMode, the default) or to each chosen catalog alone.
         /// </summary>
         public RaldaZa.QD2013.取费设置.QfMode QfMode { get; set; }
+
+        /// <summary>
+        /// The spreadsheet in front: the one on the shown view, else the one on the last opened window that holds
+        /// one (the index analysis sheet), else null.
+        /// </summary>
+        public DevExpress.XtraSpreadsheet.SpreadsheetControl CurrentSpreadsheetControl
+        {
+            get
+            {
+                Func<Control, DevExpress.XtraSpreadsheet.SpreadsheetControl> find = null;
+                find = c =>
+                {
+                    if (c is DevExpress.XtraSpreadsheet.SpreadsheetControl sheet) return sheet;
+                    foreach (Control child in c.Controls)
+                    {
+                        var found = find(child);
+                        if (found != null) return found;
+                    }
+                    return null;
+                };
+                var view = ActiveExpansionView as Control;
+                var ret = view == null ? null : find(view);
+                for (int i = Application.OpenForms.Count - 1; ret == null && i >= 0; i--)
+                    ret = find(Application.OpenForms[i]);
+                return ret;
+            }
+        }
     }
 }

@@ -3810,5 +3810,11 @@ namespace RaldaZa.QD2013.Model
         {
             return _currentNode = _currentNode == null ? null : _currentNode.Next;
         }
+
+        /// <summary>Whether the catalog counts in the filing's calculation (as the filing settings give it).</summary>
+        public bool IsCaculate { get; set; }
+
+        /// <summary>The project properties the filing settings give the catalog.</summary>
+        public List<GcProp> EngineeringPropList { get; set; } = new List<GcProp>();
     }
 }

@@ -383,6 +383,14 @@ namespace RaldaZa.QD2013.Model
         {
             this.Value = value.ToString();
         }
+
+        /// <summary>
+        /// The property's code (its key), as the filing dialogs compare it (XMYT: the project use).
+        /// </summary>
+        public string PropCode
+        {
+            get { return this.Key; }
+        }
     }
 
     /// <summary>

@@ -347,5 +347,17 @@ namespace RaldaZa.QD2013.Model
         }
 
         public Func<string, string> RecordText { get; private set; }
+
+        /// <summary>
+        /// Reads a catalog's filing properties from a worksheet (the catalog-to-use dialog shows their XMYT value);
+        /// null when nothing reads them.
+        /// </summary>
+        internal Func<GcCatalog, DevExpress.Spreadsheet.Worksheet, List<RaldaZa.QD2013.WorkSpace.业绩备案.CorresTZ.CatalogGcProp>> doFromCheckingList;
+
+        /// <summary>
+        /// Writes a catalog's edited filing properties to a worksheet and gives back the properties as they now
+        /// stand; null when nothing writes them.
+        /// </summary>
+        internal Func<GcCatalog, List<RaldaZa.QD2013.WorkSpace.业绩备案.CorresTZ.CatalogGcProp>, DevExpress.Spreadsheet.Worksheet, List<RaldaZa.QD2013.WorkSpace.业绩备案.CorresTZ.CatalogGcProp>> doUpdateNodeValue;
     }
 }

@@ -67,7 +67,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
                     UserConfig.GetInstance().ReadGcProp();
                 foreach (var catalogInfo in UserConfig.GetInstance().GcCatalog.Values)
                 {
-                    var catalog = new GcCatalog();
+                    var catalog = new Dwgc();
                     catalog.CatalogIdent = catalogInfo.CatalogIdent;
                     catalog.Name = catalogInfo.Name;
                     catalog.ParentID = catalogInfo.ParentId;
@@ -98,8 +98,8 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
             TzTreeList.RootValue = 0;
             TzTreeList.ExpandAll();
             //绑定自定义事件
-            TzTreeList.SetNodeValue += new cxTreeList.SetNodeValueEventHandler(DoSetNodeValue);
-            TzTreeList.GetNodeValue += new cxTreeList.GetNodeValueEventHandler(DoGetNodeValue);
+            TzTreeList.SetNodeValue += new SetNodeValueEventHandler(DoSetNodeValue);
+            TzTreeList.GetNodeValue += new GetNodeValueEventHandler(DoGetNodeValue);
             btnOK.Select();
             
         }
@@ -177,13 +177,13 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
             {
                 // Nodes are looked up by CatalogIdent because KeyFieldName is "id". Props for
                 // items not in the tree are skipped.
-                if (this.TzTreeList.FindNodeByID(cataprop.CatalogIdent) != null)
+                if (this.TzTreeList.FindNodeByID((int)cataprop.CatalogIdent) != null)
                     if (cataprop.GcPropVal != null)
                     {
                         if (UserConfig.GetInstance().SjdlItems.ContainsKey(cataprop.GcProp))
-                            this.TzTreeList.FindNodeByID(cataprop.CatalogIdent).SetValue(cataprop.GcProp, UserConfig.GetInstance().SjdlItems[cataprop.GcPropVal]);
+                            this.TzTreeList.FindNodeByID((int)cataprop.CatalogIdent).SetValue(cataprop.GcProp, UserConfig.GetInstance().SjdlItems[cataprop.GcPropVal]);
                         else
-                            this.TzTreeList.FindNodeByID(cataprop.CatalogIdent).SetValue(cataprop.GcProp, cataprop.GcPropVal);
+                            this.TzTreeList.FindNodeByID((int)cataprop.CatalogIdent).SetValue(cataprop.GcProp, cataprop.GcPropVal);
                     }
             }
         }
@@ -234,11 +234,11 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
                 {
                     // The "Code:Name" text format is relied on when a node is picked. A code
                     // containing ':' would be cut at its first colon.
-                    var node = collection.Add(item.Code + ":" + item.Name);
+                    var node = collection.Add(item.Code + ":" + item.Caption);
 
-                    if (item.SubItems.Count() > 0)
+                    if (item.Nodes.Count() > 0)
                     {
-                        addnodesAction(item.SubItems, node.Nodes);
+                        addnodesAction(item.Nodes, node.Nodes);
                     }
                 }
             };
@@ -428,7 +428,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
         /// <summary>
         /// 辅助设置列表属性值，自有特性值
         /// </summary>
-        private class CatalogGcProp
+        internal class CatalogGcProp
         {
             /// <summary>
             /// cataprop中包含的一条清单对应的特性项的唯一标识
