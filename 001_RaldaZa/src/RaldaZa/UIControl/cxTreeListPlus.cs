@@ -147,5 +147,47 @@ namespace RaldaZa.UIControl
 		}
 
 		private readonly System.Collections.Generic.HashSet<TreeListNode> hiddenCheckBoxes = new System.Collections.Generic.HashSet<TreeListNode>();
+
+		/// <summary>
+		/// The checked rows, in tree order; null when the tree shows no check boxes (then no row can be picked).
+		/// </summary>
+		public System.Collections.Generic.List<TreeListNode> CheckNodes()
+		{
+			if (!OptionsView.ShowCheckBoxes) return null;
+			return AllNodes().FindAll(node => node.Checked);
+		}
+
+		/// <summary>
+		/// The data records of the checked rows as JSON; null when the tree shows no check boxes.
+		/// </summary>
+		public System.Collections.Generic.List<Newtonsoft.Json.Linq.JToken> GetCheckedNodes()
+		{
+			var nodes = CheckNodes();
+			return nodes == null ? null : nodes.ConvertAll(node => Newtonsoft.Json.Linq.JToken.FromObject(GetDataItem(node)));
+		}
+
+		/// <summary>
+		/// The data records of every row, in tree order, as JSON.
+		/// </summary>
+		public System.Collections.Generic.List<Newtonsoft.Json.Linq.JToken> ToJTokenList()
+		{
+			return AllNodes().ConvertAll(node => Newtonsoft.Json.Linq.JToken.FromObject(GetDataItem(node)));
+		}
+
+		/// <summary>
+		/// The FilePath of each checked row's record (rows without one are skipped); null when the tree shows no check boxes.
+		/// </summary>
+		public System.Collections.Generic.List<string> GetCheckedFileNames()
+		{
+			var tokens = GetCheckedNodes();
+			if (tokens == null) return null;
+			var names = new System.Collections.Generic.List<string>();
+			foreach (var token in tokens)
+			{
+				var path = token.Type == Newtonsoft.Json.Linq.JTokenType.Object ? token["FilePath"] : null;
+				if (path != null && path.Type != Newtonsoft.Json.Linq.JTokenType.Null) names.Add(path.ToString());
+			}
+			return names;
+		}
 	}
 }

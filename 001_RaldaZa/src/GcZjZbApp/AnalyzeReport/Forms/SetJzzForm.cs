@@ -245,7 +245,7 @@ namespace GcZjZbApp.AnalyzeReport.Forms
                 data = tlErrorInfo.AllNodes();
             }
             //检查建设类别
-            if (data.Cast<ProjectListModel>().Count(x => string.IsNullOrEmpty(x.JZLB)) > 0 || data.Cast<ProjectListModel>().Count(x => string.IsNullOrEmpty(x.JZYT)) > 0)
+            if (data.Select(x => (ProjectListModel)x).Count(x => string.IsNullOrEmpty(x.JZLB)) > 0 || data.Select(x => (ProjectListModel)x).Count(x => string.IsNullOrEmpty(x.JZYT)) > 0)
             {
                 // Category and use are both required on every validated row; any empty one stops
                 // the click with a single message.
@@ -535,7 +535,7 @@ namespace GcZjZbApp.AnalyzeReport.Forms
                     }
                     jzgl.Add(new JzglModel { C = zjcode, V = zjtext, Sfzy = sfzy });
                 }
-                _jzytModel.Add(new JzytModel { C = code, V = text, JzglList = jzgl });
+                _jzytModel.Add(new JzytModel { Key = code, Caption = text, JzglList = jzgl });
             }
 
             try
@@ -676,7 +676,7 @@ namespace GcZjZbApp.AnalyzeReport.Forms
         /// <param name="e"></param>
         private void button3_Click(object sender, EventArgs e)
         {
-            Common.ShowSetPageForm();
+            CommonBaseMethods.ShowSetPageForm();
         }
 
 
@@ -734,6 +734,17 @@ namespace GcZjZbApp.AnalyzeReport.Forms
 
         private void toolStripButton3_Click(object sender, EventArgs e)
         {
+        }
+
+        /// <summary>
+        /// Runs the work while a wait window over the owner shows the text; the window closes when it is done.
+        /// </summary>
+        private static void StartBusy(Action<IWaitDialogChanger> action, IWin32Window owner, string text)
+        {
+            using (var changer = new WaitDialogChanger(text, "系统提示", owner))
+            {
+                action(changer);
+            }
         }
     }
 }

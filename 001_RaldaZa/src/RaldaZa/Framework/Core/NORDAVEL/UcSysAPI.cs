@@ -658,6 +658,18 @@ namespace RaldaZa.Framework.Core.NORDAVEL
         {
             return null;
         }
+
+        /// <summary>
+        /// Writes a failure of the named work to the program's log; with showMessage the user is told too.
+        /// </summary>
+        public static void LogError(Exception ex, string action, bool showMessage)
+        {
+            Logger.Error(action + ": " + ex);
+            if (showMessage)
+            {
+                MessageBox.Show(action + "出错：" + ex.Message, "系统提示");
+            }
+        }
     }
     public class UserInfo
     {

@@ -14,5 +14,10 @@ namespace RaldaZa.QD2013.Model.Analyze
         /// list is assigned.
         /// </summary>
         public List<JzytModel> ChildJyzt;
+
+        /// <summary>
+        /// 建设类别: the categories under this use (each with its specialities).
+        /// </summary>
+        public List<JzglModel> JzglList { get; set; }
     }
 }

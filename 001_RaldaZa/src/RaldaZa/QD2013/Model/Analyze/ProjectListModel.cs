@@ -45,5 +45,30 @@ namespace RaldaZa.QD2013.Model.Analyze
         public string GCZY { get; set; }
         public string JZLB { get; set; }
         public string JZYT { get; set; }
+
+        /// <summary>清单依据 (the template's GCFYJ)</summary>
+        public string QDYJ { get; set; }
+
+        /// <summary>模板高度 (the template's MB_HEIGHT)</summary>
+        public int Height { get; set; }
+
+        public bool IsCheck { get; set; }
+
+        /// <summary>预结算文件的生成位置</summary>
+        public int PCB_GENERATE_PLACE { get; set; }
+
+        /// <summary>
+        /// The project's raw JSON record; values set on the model (such as BZLX) are written into it too.
+        /// A new model starts with an empty record.
+        /// </summary>
+        public Newtonsoft.Json.Linq.JObject MainObject { get; set; } = new Newtonsoft.Json.Linq.JObject();
+
+        /// <summary>
+        /// A tree row bound to a project list is read as the project it shows (its data record).
+        /// </summary>
+        public static explicit operator ProjectListModel(DevExpress.XtraTreeList.Nodes.TreeListNode node)
+        {
+            return node == null ? null : node.DataRecord as ProjectListModel;
+        }
     }
 }
