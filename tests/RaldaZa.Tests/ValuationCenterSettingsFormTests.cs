@@ -154,5 +154,49 @@ namespace RaldaZa.Tests
                 Assert.Equal(1.5, CommonBaseMethods.PczUp);
             }
         }
+
+        [Fact]
+        public void ProjectList_WithTheSpecialtyDataInstalled_MakesTheCategoryColumnEditable_WithoutItLeavesItAsDesigned()
+        {
+            string folder = System.IO.Path.Combine(CommonBaseMethods.ResourcePath(), "data", "sys");
+            string file = System.IO.Path.Combine(folder, "Specialty.db");
+            var projects = Projects("南京");
+            using (var form = new SetJzzForm(@"C:\模板\道路.xml", projects))
+            {
+                form.RefreshData(projects);
+                Assert.Null(Find<cxTreeListPlus>(form, "tlErrorInfo").Columns["treeListColumn7"].ColumnEdit);
+            }
+
+            System.IO.Directory.CreateDirectory(folder);
+            try
+            {
+                System.Data.SQLite.SQLiteConnection.CreateFile(file);
+                using (var connection = new System.Data.SQLite.SQLiteConnection("Data Source=" + file))
+                {
+                    connection.Open();
+                    using (var command = new System.Data.SQLite.SQLiteCommand("create table qd_zgzdsfytlx (F_ID integer, F_Code text, F_KindName text, f_type integer, f_kindid integer, F_order integer);" +
+                        "insert into qd_zgzdsfytlx values (1, '01', '居住建筑', 2, 0, 1);" +
+                        "insert into qd_zgzdsfytlx values (2, '0101', '住宅', 3, 1, 1);" +
+                        "insert into qd_zgzdsfytlx values (3, '010101', '建筑工程', 4, 2, 1);", connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+
+                using (var form = new SetJzzForm(@"C:\模板\道路.xml", projects))
+                {
+                    form.RefreshData(projects);
+                    var editor = Find<cxTreeListPlus>(form, "tlErrorInfo").Columns["treeListColumn7"].ColumnEdit;
+                    Assert.IsType<DevExpress.XtraEditors.Repository.RepositoryItemTextEdit>(editor);
+                    Assert.False(editor.ReadOnly);
+                }
+            }
+            finally
+            {
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                System.IO.File.Delete(file);
+            }
+        }
     }
 }
