@@ -382,5 +382,84 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+
+        private static string NewSupplementaryRationLibrary()
+        {
+            string custom = RationDataEngineTests.NewDb(
+                "create table CustomRation (ID integer primary key, Idx integer, BH text, MC text, DW text, RGF numeric, CLF numeric, JXF numeric, DJ numeric, ZHJ numeric, PYM text, RCID integer, Workid integer, Descr text, dwxs integer, jbdw text, BZ text, LB text, GZNR text)",
+                "create table RationCatalog (ID integer, Idx integer, Name text, ParentID integer)",
+                "insert into RationCatalog values (1, 1, '自编砌筑', -1)",
+                "insert into CustomRation (ID, Idx, BH, MC, DW, DJ, RCID, GZNR) values (1, 1, 'B1-1', '自编砖墙', 'm3', 280, 1, '调运砂浆')",
+                "insert into CustomRation (ID, Idx, BH, MC, DW, DJ, RCID, GZNR) values (2, 2, 'B1-2', '自编砌块墙', 'm3', 260, 1, '砌块')",
+                "insert into CustomRation (ID, Idx, BH, MC, DW, DJ, RCID) values (3, 1, 'B2-1', '自编挖土', 'm3', 30, 1)");
+            RationDataEngineTests.NewRationNavigation("", custom);
+            return custom;
+        }
+
+        /// <summary>
+        /// The user opens the ration picker on the supplementary ration library, types part of a name in its search box,
+        /// focuses the ration left and double-clicks it: the picker closes with OK and hands the ration back, its text
+        /// "[专业][编号]名称单位".
+        /// </summary>
+        [Fact]
+        public void RationPicker_SearchedAndDoubleClickedRation_IsHandedBackAndThePickerClosesWithOk()
+        {
+            NewSupplementaryRationLibrary();
+            using (var picker = new SelectRationFrm { SpecialtyName = "土建" })
+            {
+                picker.Init();
+                picker.Show();
+                var classes = (TreeView)picker.Controls.Find("tvClass", true).Single();
+                Assert.Equal("补充定额", classes.Nodes.Cast<TreeNode>().Single().Text);
+                var rations = (TreeList)picker.Controls.Find("tlRation", true).Single();
+                Assert.Equal(3, rations.Nodes.Count);
+
+                var search = (TextBox)picker.Controls.Find("txtSearch", true).Single();
+                search.Text = "砌块";
+                var left = rations.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single();
+                rations.FocusedNode = left;
+                Assert.Equal("砌块", ((TextBox)picker.Controls.Find("tbWorkContent", true).Single()).Text);
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rations, new object[] { EventArgs.Empty });
+
+                Assert.Equal(DialogResult.OK, picker.DialogResult);
+                Assert.Equal("[土建][B1-2]自编砌块墙m3", picker.RationData.txtRationData);
+                Assert.Equal(new[] { "B1-2", "自编砌块墙", "m3" }, new[] { picker.RationData.BH, picker.RationData.MC, picker.RationData.DW });
+                Assert.Equal(260, picker.RationData.DJ);
+            }
+        }
+
+        /// <summary>
+        /// With a project open that uses a supplementary ration, the picker's list shows that ration's quantity, price and
+        /// amount in the project; rations the project does not use show none. 定位 finds a ration by its code.
+        /// </summary>
+        [Fact]
+        public void RationPicker_WithAProjectOpen_ShowsTheQuantityAndPriceOfTheRationsItUses()
+        {
+            NewSupplementaryRationLibrary();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                var brick = new XmItem { BH = "B1-1", MC = "自编砖墙", DW = "m3", SL = 12 };
+                wall.XmItems.Add(brick);
+                using (var picker = new SelectRationFrm { SpecialtyName = "土建" })
+                {
+                    picker.Init();
+                    picker.Show();
+                    var rations = (TreeList)picker.Controls.Find("tlRation", true).Single();
+                    var used = rations.FindNodeByFieldValue("BH", "B1-1");
+                    Assert.Equal(new object[] { 12.0, brick.DJ, brick.HJ }, new[] { used.GetValue("SL"), used.GetValue("JG"), used.GetValue("JSZ") });
+                    Assert.Null(rations.FindNodeByFieldValue("BH", "B2-1").GetValue("SL") as double?);
+                    Assert.True(picker.LocationRation("B2-1"));
+                    Assert.False(picker.LocationRation("B9-9"));
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

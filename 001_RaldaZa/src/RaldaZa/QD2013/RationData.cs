@@ -130,5 +130,47 @@ namespace RaldaZa.QD2013
         }
 
         private readonly List<RaldaZa.QD2013.Model.XmItem> _data = new List<RaldaZa.QD2013.Model.XmItem>();
+    
+        /// <summary>
+        /// 补充定额（用户自定义定额库）的种类
+        /// </summary>
+        public const string CustomListRation = "CustomListRation";
+
+        /// <summary>
+        /// 定额的文字表示：[专业][编号]名称单位
+        /// </summary>
+        public string txtRationData { get; set; }
+
+        /// <summary>
+        /// 数据目录名（如 "CustomRation"）
+        /// </summary>
+        public string rationData { get; set; }
+
+        /// <summary>
+        /// 工程量类型的匹配（系数文字规范时查找替换项）
+        /// </summary>
+        public System.Text.RegularExpressions.Match GclxMatch { get; set; } = System.Text.RegularExpressions.Match.Empty;
+
+        /// <summary>
+        /// 把 source 的定额编号、名称、单位、单价、工作内容、专业及定额库行的各值放进这份定额数据
+        /// </summary>
+        public void PokeData(RationData source)
+        {
+            if (source == null)
+                return;
+            this.ID = source.ID; this.BH = source.BH; this.MC = source.MC; this.DW = source.DW; this.DJ = source.DJ; this.LB = source.LB;
+            this.GZNR = source.GZNR; this.SpecialtyName = source.SpecialtyName; this.CatalogId = source.CatalogId;
+            this.Id = source.Id; this.RatCatId = source.RatCatId; this.RationBh = source.RationBh; this.RationMc = source.RationMc;
+            this.RationUnit = source.RationUnit; this.RationSingleJg = source.RationSingleJg; this.RationRgfjj = source.RationRgfjj;
+            this.RationClfjj = source.RationClfjj; this.RationJxfjj = source.RationJxfjj;
+        }
+
+        /// <summary>
+        /// 这条定额的记录（序号与编号）
+        /// </summary>
+        public RaldaZa.QD2013.BaseNavigation.SingleListRationRecordData GetSingleListRationData()
+        {
+            return new RaldaZa.QD2013.BaseNavigation.SingleListRationRecordData { Id = this.Id, RaId = this.BH ?? this.RationBh };
+        }
     }
 }

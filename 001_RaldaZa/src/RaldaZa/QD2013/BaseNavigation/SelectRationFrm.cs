@@ -1,3 +1,4 @@
+using App.Cache;
 using RaldaZa.QD2013.DataProcess;
 using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.Model;
@@ -172,7 +173,8 @@ namespace RaldaZa.QD2013.BaseNavigation
         }
         /// <summary>
         /// Builds the catalogue tree once per cache key: entries are grouped by parent id, and each
-        /// entry's Sec receives its children sorted by Sort. On a cache hit nothing here runs.
+        /// entry's Sec receives its children sorted by Sort. On a cache hit a window without a tree takes
+        /// the cached one.
         /// </summary>
         public void InitCustomRation()
         {
@@ -232,6 +234,12 @@ namespace RaldaZa.QD2013.BaseNavigation
                     // assigned before the failure.
                     ExcuteResult.Instance.PromptException("加载数据目录树异常:" + ex.Message, ex);
                 }
+            }
+            else if (this._treeList == null)
+            {
+                // Another window built the tree for this path: this one takes it from the cache.
+                this._treeList = (List<TreeNodeData>)CacheHelper.GetCache(dataCatalogTreeCacheKey);
+                this._dtClass = new DataTable();
             }
 
         }
@@ -967,7 +975,7 @@ namespace RaldaZa.QD2013.BaseNavigation
             }
 
             this.tlRation.BeginFocusNodeChanged();
-            for (int i = 0; i < this.tlRation.Nodes.Count - 1; i++)
+            for (int i = 0; i < this.tlRation.Nodes.Count; i++)
             {
                 var row = (DataRow)this.tlRation.GetDataRecordByNode(this.tlRation.Nodes[i]);
 
@@ -1029,7 +1037,7 @@ namespace RaldaZa.QD2013.BaseNavigation
             // default style.
             if (curDoc == null)
             {
-                this.ResetRationCellAppearance(e);
+                ResetRationCellAppearance(e);
                 return;
             }
 
@@ -1073,8 +1081,10 @@ namespace RaldaZa.QD2013.BaseNavigation
         {
             IDekwGetRationDisplayInfoCommand displayInfoCommand = QdCommandFactory.NewDekwGetRationDisplayInfoCommand();
             displayInfoCommand.SingleListRationRecord = new SingleListRationRecordData();
-            // int.Parse throws FormatException unless debh is a plain integer.
-            displayInfoCommand.SingleListRationRecord.Id = int.Parse(debh);
+            // A ration code such as "B1-1" is no number: its record then has Id 0.
+            int id;
+            int.TryParse(debh, out id);
+            displayInfoCommand.SingleListRationRecord.Id = id;
             displayInfoCommand.SingleListRationRecord.RaId = debh;
             displayInfoCommand.Execute();
             return displayInfoCommand.DisplayInfo;
@@ -1193,6 +1203,326 @@ namespace RaldaZa.QD2013.BaseNavigation
                 this.components.Dispose();
             }
             base.Dispose(disposing);
+        }
+
+        private bool _notShowGznr;
+
+        private ConfigInfoPack _configInfoPack;
+
+        /// <summary>
+        /// 窗口的设置与环境（调用方式、列宽、当前工程、命令的执行）
+        /// </summary>
+        public ConfigInfoPack ConfigInfoPack
+        {
+            get { return this._configInfoPack ?? (this._configInfoPack = new ConfigInfoPack(this)); }
+        }
+
+        /// <summary>
+        /// 当前补充定额库的文件（没有时为 ""）
+        /// </summary>
+        public string CurHsdkPath
+        {
+            get { return RationNavigationManager.RationEngine.CustomLibraryPath ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// 当前补充定额库的名称（文件名）
+        /// </summary>
+        public string CurHsdkName
+        {
+            get { return System.IO.Path.GetFileNameWithoutExtension(this.CurHsdkPath); }
+        }
+
+        /// <summary>
+        /// 定额列表（读定额的管理者取焦点行与选中行）
+        /// </summary>
+        internal TreeList RationList
+        {
+            get { return this.tlRation; }
+        }
+
+        /// <summary>
+        /// 查找框中的文字（提示文字时为 ""）
+        /// </summary>
+        internal string SearchKey
+        {
+            get
+            {
+                string text = this.txtSearch.Text.Trim();
+                return text == "请输入查询关键字" ? string.Empty : text;
+            }
+        }
+
+        /// <summary>
+        /// 放下上次读的库：管理者与列表的数据
+        /// </summary>
+        private void ReleaseModuleResource()
+        {
+            this._operate = null;
+            this.tlRation.DataSource = null;
+        }
+
+        /// <summary>
+        /// 定额页与说明页的标题
+        /// </summary>
+        private void InitPagerBox()
+        {
+            this.tabPage1.Text = "补充定额";
+            this.tabPage2.Text = "说明";
+        }
+
+        /// <summary>
+        /// 目录结点 tn 不在树中时放到专业根结点 specialty 之下
+        /// </summary>
+        private void AddSpecialty(TreeNode tn, TreeNode specialty)
+        {
+            if (tn.Parent == null && tn.TreeView == null)
+            {
+                specialty.Nodes.Add(tn);
+            }
+        }
+
+        /// <summary>
+        /// 列表显示目录 tn 的定额 dt（没有时不变）
+        /// </summary>
+        private void ChangeSpecialtyRation(DataTable dt, TreeNode tn)
+        {
+            if (dt == null)
+            {
+                return;
+            }
+
+            this.tlRation.DataSource = dt;
+        }
+
+        /// <summary>
+        /// 工作内容框显示 content（不显示工作内容时为空）
+        /// </summary>
+        private void SetContent(string content)
+        {
+            this.tbWorkContent.Text = this._notShowGznr ? string.Empty : content;
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.tvClass = new System.Windows.Forms.TreeView();
+            this.pnlAddKind = new InvokeDataActionKindPanle();
+            this.txtSearch = new System.Windows.Forms.TextBox();
+            this.cmbSelectRationX = new DevExpress.XtraEditors.ComboBoxEdit();
+            this.splitContainer1 = new System.Windows.Forms.SplitContainer();
+            this.TabDe = new System.Windows.Forms.TabControl();
+            this.tabPage1 = new System.Windows.Forms.TabPage();
+            this.tabPage2 = new System.Windows.Forms.TabPage();
+            this.tlRation = new DevExpress.XtraTreeList.TreeList();
+            this.treeListColumn1 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn2 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.riMc = new DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit();
+            this.treeListColumn3 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn6 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.riNum = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.treeListColumn4 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn5 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn7 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.splitContainer2 = new System.Windows.Forms.SplitContainer();
+            this.tbWorkContent = new System.Windows.Forms.TextBox();
+            this.lbWorkContent = new System.Windows.Forms.Label();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.ckbXmtzHs = new System.Windows.Forms.CheckBox();
+            ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
+            this.splitContainer1.Panel1.SuspendLayout();
+            this.splitContainer1.Panel2.SuspendLayout();
+            this.splitContainer1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.splitContainer2)).BeginInit();
+            this.splitContainer2.Panel1.SuspendLayout();
+            this.splitContainer2.Panel2.SuspendLayout();
+            this.splitContainer2.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.tlRation)).BeginInit();
+            this.TabDe.SuspendLayout();
+            this.tabPage1.SuspendLayout();
+            this.panel1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // panel1: 调用方式、查找框、勘误选择、项目特征换算
+            // 
+            this.panel1.Controls.Add(this.ckbXmtzHs);
+            this.panel1.Controls.Add(this.cmbSelectRationX);
+            this.panel1.Controls.Add(this.txtSearch);
+            this.panel1.Controls.Add(this.pnlAddKind);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(800, 26);
+            // 
+            // pnlAddKind
+            // 
+            this.pnlAddKind.Dock = System.Windows.Forms.DockStyle.Right;
+            this.pnlAddKind.Name = "pnlAddKind";
+            // 
+            // txtSearch
+            // 
+            this.txtSearch.Location = new System.Drawing.Point(0, 0);
+            this.txtSearch.Name = "txtSearch";
+            this.txtSearch.Size = new System.Drawing.Size(200, 21);
+            this.txtSearch.TextChanged += new System.EventHandler(this.txtSearch_TextChanged);
+            this.txtSearch.Enter += new System.EventHandler(this.txtSearch_Enter);
+            this.txtSearch.Leave += new System.EventHandler(this.txtSearch_Leave);
+            // 
+            // cmbSelectRationX
+            // 
+            this.cmbSelectRationX.Location = new System.Drawing.Point(290, 0);
+            this.cmbSelectRationX.Name = "cmbSelectRationX";
+            this.cmbSelectRationX.Properties.Items.AddRange(new object[] { "全部定额", "勘误定额" });
+            this.cmbSelectRationX.Size = new System.Drawing.Size(100, 21);
+            this.cmbSelectRationX.SelectedIndexChanged += new System.EventHandler(this.comboBoxEdit1_SelectedIndexChanged);
+            // 
+            // ckbXmtzHs
+            // 
+            this.ckbXmtzHs.AutoSize = true;
+            this.ckbXmtzHs.Location = new System.Drawing.Point(400, 3);
+            this.ckbXmtzHs.Name = "ckbXmtzHs";
+            this.ckbXmtzHs.Text = "项目特征换算";
+            this.ckbXmtzHs.CheckedChanged += new System.EventHandler(this.ckbXmtzHs_CheckedChanged);
+            // 
+            // splitContainer1: 左为目录树，右为定额页
+            // 
+            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.Name = "splitContainer1";
+            this.splitContainer1.Panel1.Controls.Add(this.tvClass);
+            this.splitContainer1.Panel2.Controls.Add(this.TabDe);
+            this.splitContainer1.Size = new System.Drawing.Size(800, 474);
+            // 
+            // tvClass
+            // 
+            this.tvClass.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tvClass.HideSelection = false;
+            this.tvClass.Name = "tvClass";
+            this.tvClass.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvClass_AfterSelect);
+            this.tvClass.BeforeSelect += new System.Windows.Forms.TreeViewCancelEventHandler(this.tvClass_BeforeSelect);
+            this.tvClass.Leave += new System.EventHandler(this.tvClass_Leave);
+            // 
+            // TabDe
+            // 
+            this.TabDe.Controls.Add(this.tabPage1);
+            this.TabDe.Controls.Add(this.tabPage2);
+            this.TabDe.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.TabDe.Name = "TabDe";
+            this.TabDe.SelectedIndex = 0;
+            this.TabDe.SelectedIndexChanged += new System.EventHandler(this.TabDe_SelectedIndexChanged);
+            // 
+            // tabPage1
+            // 
+            this.tabPage1.Controls.Add(this.splitContainer2);
+            this.tabPage1.Name = "tabPage1";
+            this.tabPage1.Text = "定额";
+            // 
+            // tabPage2
+            // 
+            this.tabPage2.Name = "tabPage2";
+            this.tabPage2.Text = "说明";
+            // 
+            // splitContainer2: 上为定额列表，下为工作内容
+            // 
+            this.splitContainer2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer2.Name = "splitContainer2";
+            this.splitContainer2.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            this.splitContainer2.Panel1.Controls.Add(this.tlRation);
+            this.splitContainer2.Panel2.Controls.Add(this.tbWorkContent);
+            this.splitContainer2.Panel2.Controls.Add(this.lbWorkContent);
+            this.splitContainer2.Size = new System.Drawing.Size(590, 440);
+            this.splitContainer2.SplitterDistance = 340;
+            // 
+            // tlRation
+            // 
+            this.tlRation.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+            this.treeListColumn1, this.treeListColumn2, this.treeListColumn3, this.treeListColumn6,
+            this.treeListColumn4, this.treeListColumn5, this.treeListColumn7});
+            this.tlRation.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlRation.Name = "tlRation";
+            this.tlRation.OptionsBehavior.Editable = false;
+            this.tlRation.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { this.riMc, this.riNum });
+            this.tlRation.CustomDrawNodeIndicator += new DevExpress.XtraTreeList.CustomDrawNodeIndicatorEventHandler(this.tlRation_CustomDrawNodeIndicator);
+            this.tlRation.CustomDrawColumnHeader += new DevExpress.XtraTreeList.CustomDrawColumnHeaderEventHandler(this.tlRation_CustomDrawColumnHeader);
+            this.tlRation.CustomDrawNodeCell += new DevExpress.XtraTreeList.CustomDrawNodeCellEventHandler(this.tlRation_CustomDrawNodeCell);
+            this.tlRation.DoubleClick += new System.EventHandler(this.tlRation_DoubleClick);
+            this.tlRation.VisibleChanged += new System.EventHandler(this.tlRation_VisibleChanged);
+            // 
+            // treeListColumn1..7: 编号、名称、单位、单价、工程量、价格、合价
+            // 
+            this.treeListColumn1.Caption = "编号";
+            this.treeListColumn1.FieldName = "BH";
+            this.treeListColumn1.Name = "treeListColumn1";
+            this.treeListColumn1.Visible = true;
+            this.treeListColumn1.VisibleIndex = 0;
+            this.treeListColumn2.Caption = "名称";
+            this.treeListColumn2.ColumnEdit = this.riMc;
+            this.treeListColumn2.FieldName = "MC";
+            this.treeListColumn2.Name = "treeListColumn2";
+            this.treeListColumn2.Visible = true;
+            this.treeListColumn2.VisibleIndex = 1;
+            this.treeListColumn3.Caption = "单位";
+            this.treeListColumn3.FieldName = "DW";
+            this.treeListColumn3.Name = "treeListColumn3";
+            this.treeListColumn3.Visible = true;
+            this.treeListColumn3.VisibleIndex = 2;
+            this.treeListColumn6.Caption = "单价";
+            this.treeListColumn6.ColumnEdit = this.riNum;
+            this.treeListColumn6.FieldName = "DJ";
+            this.treeListColumn6.Name = "treeListColumn6";
+            this.treeListColumn6.Visible = true;
+            this.treeListColumn6.VisibleIndex = 3;
+            this.treeListColumn4.Caption = "工程量";
+            this.treeListColumn4.FieldName = "GCL";
+            this.treeListColumn4.Name = "treeListColumn4";
+            this.treeListColumn4.Visible = true;
+            this.treeListColumn4.VisibleIndex = 4;
+            this.treeListColumn5.Caption = "价格";
+            this.treeListColumn5.FieldName = "JG";
+            this.treeListColumn5.Name = "treeListColumn5";
+            this.treeListColumn5.Visible = true;
+            this.treeListColumn5.VisibleIndex = 5;
+            this.treeListColumn7.Caption = "合价";
+            this.treeListColumn7.FieldName = "JSZ";
+            this.treeListColumn7.Name = "treeListColumn7";
+            this.treeListColumn7.Visible = true;
+            this.treeListColumn7.VisibleIndex = 6;
+            this.riMc.Name = "riMc";
+            this.riNum.Name = "riNum";
+            // 
+            // lbWorkContent
+            // 
+            this.lbWorkContent.Dock = System.Windows.Forms.DockStyle.Top;
+            this.lbWorkContent.Name = "lbWorkContent";
+            this.lbWorkContent.Text = "工作内容";
+            // 
+            // tbWorkContent
+            // 
+            this.tbWorkContent.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tbWorkContent.Multiline = true;
+            this.tbWorkContent.Name = "tbWorkContent";
+            this.tbWorkContent.ReadOnly = true;
+            this.tbWorkContent.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            // 
+            // SelectRationFrm
+            // 
+            this.ClientSize = new System.Drawing.Size(800, 500);
+            this.Controls.Add(this.splitContainer1);
+            this.Controls.Add(this.panel1);
+            this.Name = "SelectRationFrm";
+            this.Text = "选择定额";
+            this.panel1.ResumeLayout(false);
+            this.panel1.PerformLayout();
+            this.tabPage1.ResumeLayout(false);
+            this.TabDe.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.tlRation)).EndInit();
+            this.splitContainer2.Panel1.ResumeLayout(false);
+            this.splitContainer2.Panel2.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.splitContainer2)).EndInit();
+            this.splitContainer2.ResumeLayout(false);
+            this.splitContainer1.Panel1.ResumeLayout(false);
+            this.splitContainer1.Panel2.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).EndInit();
+            this.splitContainer1.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
     }
 }

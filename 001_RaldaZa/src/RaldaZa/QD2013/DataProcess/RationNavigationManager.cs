@@ -1978,6 +1978,155 @@ namespace RaldaZa.QD2013.DataProcess
             if (handler != null)
                 handler(list);
         }
+
+        private RaldaZa.QD2013.BaseNavigation.SelectRationFrm _selectRationView;
+
+        /// <summary>
+        /// 为定额选择窗口 view 读用户补充定额库（专业取窗口的专业）
+        /// </summary>
+        public RationNavigationManager(RaldaZa.QD2013.BaseNavigation.SelectRationFrm view)
+            : this(view.SpecialtyName)
+        {
+            _selectRationView = view;
+        }
+
+        /// <summary>
+        /// 列表的行是否带着工作内容（Gznr）
+        /// </summary>
+        public bool ShowWorkAndContent { get; set; }
+
+        /// <summary>
+        /// 补充定额 raId 的组成（工料）
+        /// </summary>
+        public DataTable GetDetailsByRaId(string raId)
+        {
+            return GetCustomRationDetailData(raId);
+        }
+
+        /// <summary>
+        /// 补充定额库中编号或名称含 key 的定额（key 为空时取窗口查找框的文字；都为空时为全部），每行一个 DataRow；
+        /// 表另带工程量、价格、结算值、数量各列，供显示定额在工程中的用量
+        /// </summary>
+        public List<DataRow> FilterRationData(string key)
+        {
+            if (string.IsNullOrEmpty(key) && _selectRationView != null)
+                key = _selectRationView.SearchKey;
+            string path = RationEngine.CustomLibraryPath;
+            DataTable table = string.IsNullOrEmpty(path) || !File.Exists(path) ? null : RationEngine.GetCustomRation(path);
+            if (table == null)
+                return new List<DataRow>();
+            foreach (string column in new[] { "GCL", "JG", "JSZ", "SL" })
+            {
+                if (!table.Columns.Contains(column))
+                    table.Columns.Add(column, typeof(object));
+            }
+            if (!table.Columns.Contains("Gznr"))
+                table.Columns.Add("Gznr", typeof(string));
+            foreach (DataRow row in table.Rows)
+            {
+                if (row["Gznr"] == DBNull.Value)
+                    row["Gznr"] = table.Columns.Contains("GZNR") && row["GZNR"] != DBNull.Value ? row["GZNR"] : string.Empty;
+            }
+            return table.Rows.Cast<DataRow>()
+                .Where(row => string.IsNullOrEmpty(key) || Convert.ToString(row["BH"]).Contains(key) || Convert.ToString(row["MC"]).Contains(key))
+                .ToList();
+        }
+
+        /// <summary>
+        /// 窗口定额列表中的焦点行（没有时为 null）
+        /// </summary>
+        public DataRow GetSelectedRow()
+        {
+            if (_selectRationView == null || _selectRationView.RationList.FocusedNode == null)
+                return null;
+            return _selectRationView.RationList.GetDataRecordByNode(_selectRationView.RationList.FocusedNode) as DataRow;
+        }
+
+        /// <summary>
+        /// 窗口定额列表中选中的行（没有多选时为焦点行）；children 不起作用
+        /// </summary>
+        public DataRow[] GetSelectedRows(object children = null)
+        {
+            if (_selectRationView == null)
+                return new DataRow[0];
+            var list = _selectRationView.RationList;
+            var rows = list.Selection.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>()
+                .Select(node => list.GetDataRecordByNode(node) as DataRow).Where(row => row != null).ToList();
+            DataRow focused = GetSelectedRow();
+            if (rows.Count == 0 && focused != null)
+                rows.Add(focused);
+            return rows.ToArray();
+        }
+
+        /// <summary>
+        /// 所选的补充定额行
+        /// </summary>
+        public DataRow CustomListRationRow
+        {
+            get { return GetSelectedRow(); }
+        }
+
+        /// <summary>
+        /// 所选的定额行
+        /// </summary>
+        public DataRow SelectRationRow
+        {
+            get { return GetSelectedRow(); }
+        }
+
+        /// <summary>
+        /// 所选的定额
+        /// </summary>
+        public RationData SelectedRation
+        {
+            get
+            {
+                DataRow row = GetSelectedRow();
+                return row == null ? null : CustomRationRowToRationData(row, _specialtyName);
+            }
+        }
+
+        /// <summary>
+        /// 补充定额库中编号为 bh 的定额行（没有时为 null）
+        /// </summary>
+        public DataRow GetRationRow(string bh)
+        {
+            return FilterRationData(null).FirstOrDefault(row => Convert.ToString(row["BH"]) == bh);
+        }
+
+        /// <summary>
+        /// 补充定额库的一行作为定额数据
+        /// </summary>
+        public static RationData CustomRationRowToRationData(DataRow row, string specialtyName)
+        {
+            Func<string, string> text = column => row.Table.Columns.Contains(column) && row[column] != DBNull.Value ? Convert.ToString(row[column]) : string.Empty;
+            double dj;
+            double.TryParse(text("DJ"), NumberStyles.Float, CultureInfo.InvariantCulture, out dj);
+            int id, rcid;
+            int.TryParse(text("ID"), out id);
+            int.TryParse(text("RCID"), out rcid);
+            return new RationData
+            {
+                ID = text("ID"),
+                Id = id,
+                RatCatId = rcid,
+                CatalogId = rcid,
+                BH = text("BH"),
+                MC = text("MC"),
+                DW = text("DW"),
+                DJ = dj,
+                LB = text("LB"),
+                GZNR = text("GZNR"),
+                RationBh = text("BH"),
+                RationMc = text("MC"),
+                RationUnit = text("DW"),
+                RationSingleJg = text("DJ"),
+                RationRgfjj = text("RGF"),
+                RationClfjj = text("CLF"),
+                RationJxfjj = text("JXF"),
+                SpecialtyName = specialtyName
+            };
+        }
     }
 
     /// <summary>

@@ -2437,5 +2437,13 @@ namespace RaldaZa.QD2013.Model
         {
             return this.GcFyItems;
         }
+
+        /// <summary>
+        /// 工程的标识（GuidId）是否为 aid
+        /// </summary>
+        public bool IsEqualsAid(string aid)
+        {
+            return this.GuidId == aid;
+        }
 }
 }

@@ -5202,6 +5202,14 @@ namespace RaldaZa.QD2013.Model
             fxgc.XmItems.Add(this);
             return fxgc;
         }
+
+        /// <summary>
+        /// 项目所套定额的编号
+        /// </summary>
+        public string GetRaId()
+        {
+            return this.BH ?? string.Empty;
+        }
     }
 
 

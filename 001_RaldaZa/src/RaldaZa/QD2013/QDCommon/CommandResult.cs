@@ -23,5 +23,10 @@ namespace RaldaZa.QD2013.QDCommon
         /// 对象
         /// </summary>
         public object Object { get; set; }
+    
+        /// <summary>
+        /// 取消：命令没有执行
+        /// </summary>
+        public static readonly CommandResult Cancel = new CommandResult { Success = false, Msg = "取消" };
     }
 }

@@ -51,5 +51,23 @@ namespace RaldaZa.QD2013.Data.Common.Utils
         /// 节点显示值所在的列名
         /// </summary>
         public string ColumnName { get; set; }
+    
+        /// <summary>节点序号（整数）</summary>
+        public int Id { get; set; }
+
+        /// <summary>父节点序号（整数）；根为 0</summary>
+        public int Parentid { get; set; }
+
+        /// <summary>同级中的排序</summary>
+        public int Sort { get; set; }
+
+        /// <summary>下级节点</summary>
+        public System.Collections.Generic.List<TreeNodeData> Sec { get; } = new System.Collections.Generic.List<TreeNodeData>();
+
+        /// <summary>节点所属的定额种类</summary>
+        public string RationType { get; set; }
+
+        /// <summary>工作内容</summary>
+        public string Gznr { get; set; } = string.Empty;
     }
 }
