@@ -1,5 +1,7 @@
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.Data.Common.Utils;
+using RaldaZa.QD2013.Entity;
 using RaldaZa.QD2013.TemplateCenter;
 using DevExpress.Utils;
 using DevExpress.XtraTreeList;
@@ -696,6 +698,31 @@ namespace RaldaZa.QD2013.BaseNavigation
 			this.splitContainer2.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)this.tlRation).EndInit();
 			base.ResumeLayout(false);
+		}
+
+		/// <summary>
+		/// The first node below parentNode (depth first) whose text holds strWhere; null when none does
+		/// or parentNode is null.
+		/// </summary>
+		private static TreeNode FindWorkNode(TreeNode parentNode, string strWhere)
+		{
+			if (parentNode == null)
+			{
+				return null;
+			}
+			foreach (TreeNode node in parentNode.Nodes)
+			{
+				if (node.Text.Contains(strWhere))
+				{
+					return node;
+				}
+				TreeNode found = FindWorkNode(node, strWhere);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
 		}
 	}
 }

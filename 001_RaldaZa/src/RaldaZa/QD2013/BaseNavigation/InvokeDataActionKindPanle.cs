@@ -195,5 +195,13 @@ namespace RaldaZa.QD2013.BaseNavigation
                 this.KindBtnClick(kind);
             }
         }
+    
+        /// <summary>
+        /// 按设置摆好调用方式：回到默认的自动方式
+        /// </summary>
+        public void Setting()
+        {
+            this.Kind = InvokeDataActionKind.Auto;
+        }
     }
 }

@@ -2095,6 +2095,22 @@ namespace RaldaZa.QD2013.DataProcess
         }
 
         /// <summary>
+        /// 项目管理平台上某分类、某排序编码的增加费定额树。此版本不连平台：没有节点。
+        /// </summary>
+        public List<TreeNodeData> GetPmListingInfoTree(RaldaZa.QD2013.Entity.PmRationcl rationClass, RaldaZa.QD2013.Entity.PmRationDeatil detail)
+        {
+            return new List<TreeNodeData>();
+        }
+
+        /// <summary>
+        /// 项目管理平台上排序编码为 detail.OrderCode 的增加费定额（ids 为取用的费用表）。此版本不连平台：没有定额。
+        /// </summary>
+        public IEnumerable<TreeNodeData> GetPmListingList(RaldaZa.QD2013.Entity.PmRationcl rationClass, RaldaZa.QD2013.Entity.PmRationDeatil detail, List<string> ids, RaldaZa.QD2013.BaseNavigation.UseJfxsKind useJfxs)
+        {
+            return new List<TreeNodeData>();
+        }
+
+        /// <summary>
         /// 补充定额库的一行作为定额数据
         /// </summary>
         public static RationData CustomRationRowToRationData(DataRow row, string specialtyName)

@@ -30,5 +30,19 @@ namespace RaldaZa.QD2013.QDCommon
             this.Data = data;
             this.Kind = kind;
         }
+    
+        /// <summary>
+        /// 导航视图的双击是调用数据（true）还是转到下一条清单（false）
+        /// </summary>
+        public static bool IsInvokeData = true;
+
+        /// <summary>
+        /// kind 以数值给出的调用方式
+        /// </summary>
+        public InvokeDataObj(object data, int kind)
+        {
+            this.Data = data;
+            this.Kind = (InvokeDataActionKind)kind;
+        }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.BaseNavigation;
 using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.Data.Common.Utils;
 using RaldaZa.QD2013.QDBusiness;
 using RaldaZa.QD2013.TemplateCenter;
 using RaldaZa.QdParametric;

@@ -69,5 +69,14 @@ namespace RaldaZa.QD2013.Data.Common.Utils
 
         /// <summary>工作内容</summary>
         public string Gznr { get; set; } = string.Empty;
+    
+        /// <summary>排序编码</summary>
+        public string OrderCode { get; set; }
+
+        /// <summary>节点所代表的数据（其成员按名称读取）</summary>
+        public object Entity { get; set; }
+
+        /// <summary>上级节点</summary>
+        public TreeNodeData Parent { get; set; }
     }
 }
