@@ -1,5 +1,6 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
@@ -108,6 +109,74 @@ namespace RaldaZa.Tests
             finally
             {
                 GlobalData.MaterialDatabaseCustom.DbFile = oldDb;
+            }
+        }
+
+        /// <summary>
+        /// The bundled-material navigation window over the folder of material library files: the user picks a library
+        /// file, sees its catalogue tree and bundled items, narrows them by catalogue (a catalogue shows its own
+        /// items and those of the catalogues under it) and by a name or code search; a double-click on a bundle
+        /// without sub-materials hands nothing on.
+        /// </summary>
+        [Fact]
+        public void BundledMaterialWindow_ShowsThePickedFilesBundles_NarrowedByCatalogueAndSearch()
+        {
+            // The test assembly's App.config names this folder as ZhuangCaiFile.
+            string folder = System.Configuration.ConfigurationManager.AppSettings["ZhuangCaiFile"];
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+            Directory.CreateDirectory(folder);
+            string[] tables =
+            {
+                "create table 台帐 (CatalogID int, Parent int, MC text, BH text, Idx int)",
+                "create table 绑材 (Idx int, Parent int, ParentZjId int, MatID int, BH text, MC text, BZXS double, DW text, GG text, DZ double, SL double, YSLX text, WZSX text, RY int, QY int, ZXS int, LB text)"
+            };
+            File.Move(RationDataEngineTests.NewDb(tables.Concat(new[]
+            {
+                "insert into 台帐 values (1, 0, '装材库', '', 0), (20, 13, '导线', 'D', 0), (21, 20, '钢芯铝绞线', 'D1', 0)",
+                "insert into 绑材 values (1, 21, 0, 0, 'ZC001', '导线LGJ-95', 1.0, 'km', 'LGJ-95', 5200.0, 1.0, '', '', 0, 0, 0, '装材')",
+                "insert into 绑材 values (2, 20, 0, 0, 'ZC002', '接续金具', 1.0, '套', 'JT-95', 35.0, 2.0, '', '', 0, 0, 0, '装材')",
+                "insert into 绑材 values (3, 21, 1, 5, 'ZC001-1', '防振锤', 1.0, '个', 'FD-2', 40.0, 3.0, '', '', 0, 0, 0, '装材')"
+            }).ToArray()), Path.Combine(folder, "A线路装材.db"));
+            File.Move(RationDataEngineTests.NewDb(tables.Concat(new[] { "insert into 台帐 values (1, 0, '装材库', '', 0)" }).ToArray()), Path.Combine(folder, "B变电装材.db"));
+
+            try
+            {
+                using (var window = new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DlBcZcMaterialNavigationFrm())
+                {
+                    int handedOn = 0;
+                    window.OnInvokeDataHandler = (sender, e) => handedOn++;
+                    window.Init();
+                    window.Show();
+
+                    var files = (ComboBox)window.Controls.Find("cmbFiles", true).Single();
+                    Assert.Equal(2, files.Items.Count);
+                    var catalogue = (TreeView)window.Controls.Find("treeView1", true).Single();
+                    var items = (TreeList)window.Controls.Find("tlZcItems", true).Single();
+                    Func<string[]> shown = () => items.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => (string)n.GetValue("BH")).OrderBy(b => b).ToArray();
+                    files.SelectedIndex = files.FindStringExact("B变电装材");
+                    Assert.Empty(shown());
+                    files.SelectedIndex = files.FindStringExact("A线路装材");
+                    Assert.Equal(new[] { "ZC001", "ZC002" }, shown());
+
+                    TreeNode wires = catalogue.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "导线");
+                    catalogue.SelectedNode = wires.Nodes.Cast<TreeNode>().Single(n => n.Text == "钢芯铝绞线");
+                    Assert.Equal(new[] { "ZC001" }, shown());
+                    catalogue.SelectedNode = wires;
+                    Assert.Equal(new[] { "ZC001", "ZC002" }, shown());
+
+                    var search = (TextBox)window.Controls.Find("txtSearch", true).Single();
+                    search.Text = "接续";
+                    Assert.Equal(new[] { "ZC002" }, shown());
+
+                    items.FocusedNode = items.Nodes[0];
+                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(items, new object[] { EventArgs.Empty });
+                    Assert.Equal(0, handedOn);
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
             }
         }
     }

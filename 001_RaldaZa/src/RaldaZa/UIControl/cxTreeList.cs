@@ -966,11 +966,21 @@ namespace RaldaZa.UIControl
         }
 
         /// <summary>
-        /// 焦点节点绑定的业务对象；不是 T 时得 default(T)
+        /// 焦点节点绑定的业务对象；不是 T 时得 default(T)。
+        /// T 为 KeyValuePair&lt;行, List&lt;子行&gt;&gt; 时得焦点行与其子节点绑定的对象
         /// </summary>
         public T GetFocusedRowValue<T>()
         {
             object value = GetFocusedRow();
+            Type type = typeof(T);
+            if (!(value is T) && value != null && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.KeyValuePair<,>)
+                && type.GetGenericArguments()[0].IsInstanceOfType(value))
+            {
+                System.Collections.IList children = (System.Collections.IList)Activator.CreateInstance(type.GetGenericArguments()[1]);
+                foreach (DevExpress.XtraTreeList.Nodes.TreeListNode child in FocusedNode.Nodes)
+                    children.Add(GetDataRecordByNode(child));
+                return (T)Activator.CreateInstance(type, value, children);
+            }
             return value is T ? (T)value : default(T);
         }
 
@@ -2011,6 +2021,11 @@ namespace RaldaZa.UIControl
         /// 列选择窗口显示查找框
         /// </summary>
         public bool CustomizationFormSearchBoxVisible { get; set; }
+
+        /// <summary>
+        /// 设计器设置的显示选项；列表本身不读它
+        /// </summary>
+        public bool HiRate { get; set; }
     }
 
     /// <summary>

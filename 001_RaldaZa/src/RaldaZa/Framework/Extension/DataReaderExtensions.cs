@@ -194,5 +194,12 @@ namespace RaldaZa.Framework.Extension {
             }
             return false;
         }
+
+        /// <summary>
+        /// The value of the named column as the reader gives it (DBNull for a null cell).
+        /// </summary>
+        public static object GetValue(this IDataRecord reader, string field) {
+            return reader[field];
+        }
     }
 }

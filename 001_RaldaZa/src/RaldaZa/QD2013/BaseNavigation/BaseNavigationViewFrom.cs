@@ -158,5 +158,26 @@ namespace RaldaZa.QD2013.BaseNavigation
 		/// The project document the view reads; null until the host gives it one.
 		/// </summary>
 		public RaldaZa.QD2013.Model.Document Document { get; set; }
+
+		private InvokeDataActionKindEntity _invokeDataActionKindEntity;
+
+		/// <summary>
+		/// What the view hands its picked materials on through; made for this view on first use.
+		/// </summary>
+		public InvokeDataActionKindEntity InvokeDataActionKindEntity
+		{
+			get
+			{
+				if (this._invokeDataActionKindEntity == null)
+				{
+					this._invokeDataActionKindEntity = new InvokeDataActionKindEntity(this);
+				}
+				return this._invokeDataActionKindEntity;
+			}
+			set
+			{
+				this._invokeDataActionKindEntity = value;
+			}
+		}
 	}
 }

@@ -195,5 +195,15 @@ namespace RaldaZa.QD2013.BaseNavigation
                 this.KindBtnClick(kind);
             }
         }
+
+        /// <summary>
+        /// For the view to hand on its current pick; the panel holds no control that raises it yet.
+        /// </summary>
+        public event Action OnDataAction;
+
+        /// <summary>
+        /// What the view hands its picks on through; null until the view gives it one.
+        /// </summary>
+        public InvokeDataActionKindEntity InvokeDataActionKindEntity { get; set; }
     }
 }

@@ -77,6 +77,26 @@ namespace RaldaZa.QD2013.Model
         }
 
         public DbConnection dbHelper { get; private set; }
+
+        /// <summary>
+        /// 按连接串打开一个 SQLite 库（装材库等）
+        /// </summary>
+        public SQLiteHelper(string connectionString)
+        {
+            dbHelper = new System.Data.SQLite.SQLiteConnection(connectionString);
+        }
+
+        /// <summary>
+        /// 执行查询并返回读取器；连接在读取器关闭时一并关闭
+        /// </summary>
+        public System.Data.SQLite.SQLiteDataReader ExecReader(CommandType commandType, string sql)
+        {
+            if (dbHelper.State != ConnectionState.Open)
+                dbHelper.Open();
+            System.Data.SQLite.SQLiteCommand command = new System.Data.SQLite.SQLiteCommand(sql, (System.Data.SQLite.SQLiteConnection)dbHelper);
+            command.CommandType = commandType;
+            return command.ExecuteReader(CommandBehavior.CloseConnection);
+        }
     }
 
     /// <summary>

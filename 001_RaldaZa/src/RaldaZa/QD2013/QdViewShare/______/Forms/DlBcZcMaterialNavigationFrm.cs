@@ -9,6 +9,8 @@ using RaldaZa.QD2013.BaseNavigation;
 using System.Data.SQLite;
 using System.IO;
 using RaldaZa.UIControl;
+using RaldaZa.QD2013.Model;
+using RaldaZa.Framework.Extension;
 
 namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
 {
@@ -512,6 +514,11 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
 
         private void 刷新ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // Reads the chosen file again, as choosing it does.
+            if (cmbFiles.SelectedItem != null)
+            {
+                cmbFiles_SelectedIndexChanged(cmbFiles, EventArgs.Empty);
+            }
         }
 
         private void excel导入ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1112,5 +1119,14 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
         private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand12;
         private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand15;
         private ToolStripMenuItem 补充装材管理ToolStripMenuItem;
+        private ToolStripMenuItem excel导入ToolStripMenuItem;
+
+        /// <summary>
+        /// The Excel import entry is offered only when a material file is listed to import into.
+        /// </summary>
+        private void InitConfigExcel()
+        {
+            this.excel导入ToolStripMenuItem.Enabled = cmbFiles.Items.Count > 0;
+        }
     }
 }
