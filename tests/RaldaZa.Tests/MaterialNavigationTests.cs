@@ -179,5 +179,74 @@ namespace RaldaZa.Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        /// <summary>
+        /// The assembly material window over the user's dlzj libraries: it opens the library folder, shows its
+        /// category tree, lists the materials of a picked category (with those of the categories under it) or of a
+        /// search, and a double-click hands the material on through the view's data handler and opens the edit
+        /// dialog, which the user closes with 确定.
+        /// </summary>
+        [Fact]
+        public void AssemblyMaterialWindow_ListsThePickedCategorysMaterials_AndHandsOnTheDoubleClickedOne()
+        {
+            string library = Path.Combine(RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.FileUtils.GetExcelMatDir() + "\\dlzj", "线路装配");
+            if (Directory.Exists(library))
+                Directory.Delete(library, true);
+            Directory.CreateDirectory(library);
+            File.Move(RationDataEngineTests.NewDb(
+                "create table Catalog (CatalogID int, Parent int, MC text, BH text, Idx int)",
+                "create table ZcItem (CatalogId int, BH text, MC text, DW text, GG text, DZ double)",
+                "insert into Catalog values (1, 0, '导线', 'D', 0), (2, 0, '金具', 'J', 0), (3, 1, '钢芯铝绞线', 'D1', 0)",
+                "insert into ZcItem values (3, 'ZP001', 'LGJ-95导线', 'km', 'LGJ-95', 5200.0), (2, 'ZP002', '耐张线夹', '套', 'NLL-2', 85.0)"),
+                Path.Combine(library, "zc.db"));
+            try
+            {
+                using (var window = new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DlZjMaterialNavigationFrm())
+                {
+                    var handed = new List<object>();
+                    window.OnInvokeDataHandler = (sender, e) => handed.Add(e.Arg.Data);
+                    window.Init();
+                    window.Show();
+
+                    var catalogue = (TreeView)window.Controls.Find("treeView1", true).Single();
+                    var items = (TreeList)window.Controls.Find("tlZcItems", true).Single();
+                    Func<string[]> shown = () => items.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => (string)n.GetValue("BH")).OrderBy(b => b).ToArray();
+                    Assert.Equal(new[] { "导线(D)", "金具(J)" }, catalogue.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+
+                    catalogue.SelectedNode = catalogue.Nodes[0];
+                    Assert.Equal(new[] { "ZP001" }, shown());
+                    catalogue.SelectedNode = catalogue.Nodes[1];
+                    Assert.Equal(new[] { "ZP002" }, shown());
+
+                    var search = (TextBox)window.Controls.Find("txtSearch", true).Single();
+                    search.Text = "导线";
+                    Assert.Equal(new[] { "ZP001" }, shown());
+
+                    items.FocusedNode = items.Nodes[0];
+                    bool edited = false;
+                    var answer = new Timer { Interval = 50 };
+                    answer.Tick += (sender, e) =>
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "EditZcItem" && f.Visible);
+                        if (dialog == null) return;
+                        answer.Stop();
+                        edited = true;
+                        ((Button)dialog.Controls.Find("btnOk", true).Single()).PerformClick();
+                    };
+                    answer.Start();
+                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(items, new object[] { EventArgs.Empty });
+                    answer.Dispose();
+
+                    object picked = handed.Single();
+                    Assert.Equal("ZP001", picked.GetType().GetProperty("BH").GetValue(picked));
+                    Assert.Equal(5200.0, picked.GetType().GetProperty("DZ").GetValue(picked));
+                    Assert.True(edited);
+                }
+            }
+            finally
+            {
+                Directory.Delete(library, true);
+            }
+        }
     }
 }

@@ -1120,7 +1120,8 @@ namespace DevExpress.XtraEditors
 
     /// <summary>The message box that shows a control with buttons. The files only name the type (one variable
     /// is declared as one); the library gives it no instance members, and nothing calls its static Show.</summary>
-    public class XtraDialog
+    /// <summary>A dialog form with a look-and-feel.</summary>
+    public class XtraDialog : XtraForm
     {
     }
 }

@@ -205,5 +205,11 @@ namespace RaldaZa.QD2013.BaseNavigation
         /// What the view hands its picks on through; null until the view gives it one.
         /// </summary>
         public InvokeDataActionKindEntity InvokeDataActionKindEntity { get; set; }
+
+        /// <summary>
+        /// For the view to follow a change of the action chosen (the one before, the one now); the panel
+        /// holds no control that raises it yet.
+        /// </summary>
+        public event Action<string, string> ActionSelectedIndexChanged;
     }
 }

@@ -78,6 +78,11 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
         {
             return MessageBox.Show(text, caption);
         }
+
+        public static DialogResult Show(string text)
+        {
+            return MessageBox.Show(text);
+        }
     }
 
     /// <summary>

@@ -12,6 +12,8 @@ using DevExpress.XtraEditors;
 
 using RaldaZa.QD2013.BaseNavigation;
 using RaldaZa.UIControl;
+using RaldaZa.QD2013.QDBusiness.自动调价;
+using RaldaZa.QD2013.QDCommon;
 
 
 
@@ -176,6 +178,9 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
 
         public void LoadData()
         {
+            // The library's materials, then its category tree.
+            _dataList = Db.getItems();
+            LoadCatalog();
         }
 
         public void LoadCatalog()
@@ -465,6 +470,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             this.刷新ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.补充装材管理ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.pnlAddKind = new InvokeDataActionKindPanle();
+            this.pnlSearch = new System.Windows.Forms.Panel();
             this.pnlSearch.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.tlZcItems)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
@@ -824,6 +830,13 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             this.splitContainer1.Panel1.Controls.Add(this.cmbFiles);
             this.splitContainer1.Panel1.Controls.Add(this.pnlAddKind);
             this.splitContainer1.Panel1.Controls.Add(this.txtSearch);
+            this.splitContainer1.Panel1.Controls.Add(this.pnlSearch);
+            // 
+            // pnlSearch
+            // 
+            this.pnlSearch.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlSearch.Name = "pnlSearch";
+            this.pnlSearch.Size = new System.Drawing.Size(230, 2);
             // 
             // splitContainer1.Panel2
             // 
@@ -930,6 +943,111 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
         private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand13;
         private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand12;
         private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand15;
+        private System.Windows.Forms.Panel pnlSearch;
+
+        /// <summary>
+        /// The library open now; null before the first is chosen.
+        /// </summary>
+        private DbUtilsSqlite Db;
+
+        private Action<ZcItem> _onCreateCommand;
+
+        /// <summary>
+        /// What a picked material is handed to; unless the host sets another, it goes on through the
+        /// view's data handler, in the mode panel's mode.
+        /// </summary>
+        internal Action<ZcItem> onCreateCommand
+        {
+            get
+            {
+                return _onCreateCommand ?? (item => this.InvokeDataHandler(this, new RaldaZa.Framework.Core.EventArgs<InvokeDataObj>(new InvokeDataObj(item, this.pnlAddKind.Kind))));
+            }
+            set { _onCreateCommand = value; }
+        }
+
+        /// <summary>
+        /// With no library yet, an empty one is made in the dlzj folder and the list is read again.
+        /// </summary>
+        private void DoCreateDb()
+        {
+            DbUtilsSqlite.CreateDb(Path.Combine(FileUtils.GetExcelMatDir() + "\\dlzj", "默认装材库"));
+            LoadFileList();
+        }
+
+        private void BindDataSourceToTreeList(List<ZcItem> items)
+        {
+            this.tlZcItems.DataSource = items;
+            tlZcItems.LayoutChanged();
+        }
+
+        /// <summary>
+        /// Opens the list and focuses the first material whose name or code holds the filter.
+        /// </summary>
+        private void ExpandByFilter(string filter)
+        {
+            tlZcItems.ExpandAll();
+            foreach (DevExpress.XtraTreeList.Nodes.TreeListNode node in tlZcItems.Nodes)
+            {
+                ZcItem item = tlZcItems.GetDataRecordByNode(node) as ZcItem;
+                if (item != null && ((item.MC ?? "").Contains(filter) || (item.BH ?? "").Contains(filter)))
+                {
+                    tlZcItems.FocusedNode = node;
+                    return;
+                }
+            }
+        }
+
+        private ZcItem GetSelectedData()
+        {
+            return tlZcItems.GetFocusedRowValue<ZcItem>();
+        }
+
+        /// <summary>
+        /// Lists the materials of every category whose name or code holds the text.
+        /// </summary>
+        private void QuerySearchResult(string text)
+        {
+            var key = text.Trim();
+            BindDataSourceToTreeList(_dataList.Where(p => (p.MC ?? "").Contains(key) || (p.BH ?? "").Contains(key)).ToList());
+        }
+
+        private void UnReadOnlyState(object sender, EventArgs e)
+        {
+            txtSearch.ReadOnly = false;
+        }
+
+        private void ReadOnlyState(object sender, EventArgs e)
+        {
+            txtSearch.ReadOnly = true;
+        }
+
+        private void tlZcItems_CustomDrawFocusedRow(object sender, DevExpress.XtraTreeList.CustomDrawFocusedRowEventArgs e)
+        {
+        }
+
+        private void tlZcItems_CellValueChanged(object sender, DevExpress.XtraTreeList.CellValueChangedEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Enter on a material picks it, as a double-click does.
+        /// </summary>
+        private void tlZcItems_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter && GetSelectedData() != null)
+            {
+                e.Handled = true;
+                InvokeDataAction();
+            }
+        }
+
+        private void tlZcItems_KeyPress(object sender, KeyPressEventArgs e)
+        {
+        }
+
+        private void OnActionSelectedIndexChanged(string oldAction, string newAction)
+        {
+        }
     }
 
 }
