@@ -121,25 +121,7 @@ namespace RaldaZa.Tests
         [Fact]
         public void BundledMaterialWindow_ShowsThePickedFilesBundles_NarrowedByCatalogueAndSearch()
         {
-            // The test assembly's App.config names this folder as ZhuangCaiFile.
-            string folder = System.Configuration.ConfigurationManager.AppSettings["ZhuangCaiFile"];
-            if (Directory.Exists(folder))
-                Directory.Delete(folder, true);
-            Directory.CreateDirectory(folder);
-            string[] tables =
-            {
-                "create table 台帐 (CatalogID int, Parent int, MC text, BH text, Idx int)",
-                "create table 绑材 (Idx int, Parent int, ParentZjId int, MatID int, BH text, MC text, BZXS double, DW text, GG text, DZ double, SL double, YSLX text, WZSX text, RY int, QY int, ZXS int, LB text)"
-            };
-            File.Move(RationDataEngineTests.NewDb(tables.Concat(new[]
-            {
-                "insert into 台帐 values (1, 0, '装材库', '', 0), (20, 13, '导线', 'D', 0), (21, 20, '钢芯铝绞线', 'D1', 0)",
-                "insert into 绑材 values (1, 21, 0, 0, 'ZC001', '导线LGJ-95', 1.0, 'km', 'LGJ-95', 5200.0, 1.0, '', '', 0, 0, 0, '装材')",
-                "insert into 绑材 values (2, 20, 0, 0, 'ZC002', '接续金具', 1.0, '套', 'JT-95', 35.0, 2.0, '', '', 0, 0, 0, '装材')",
-                "insert into 绑材 values (3, 21, 1, 5, 'ZC001-1', '防振锤', 1.0, '个', 'FD-2', 40.0, 3.0, '', '', 0, 0, 0, '装材')"
-            }).ToArray()), Path.Combine(folder, "A线路装材.db"));
-            File.Move(RationDataEngineTests.NewDb(tables.Concat(new[] { "insert into 台帐 values (1, 0, '装材库', '', 0)" }).ToArray()), Path.Combine(folder, "B变电装材.db"));
-
+            string folder = NewBundleLibraries();
             try
             {
                 using (var window = new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DlBcZcMaterialNavigationFrm())
@@ -178,6 +160,90 @@ namespace RaldaZa.Tests
             {
                 Directory.Delete(folder, true);
             }
+        }
+
+        /// <summary>
+        /// In the bundled-material navigation window the user picks a library file and a catalogue, chooses excel导入 and
+        /// the workbook: its rows become bundles of that catalogue in the file, listed at once.
+        /// </summary>
+        [Fact]
+        public void BundledMaterialWindow_ExcelImport_AddsTheSheetsRowsAsBundlesOfThePickedCatalogue()
+        {
+            string folder = NewBundleLibraries();
+            string workbook = Path.Combine(Path.GetTempPath(), "raldaza-zc-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            string[][] rows =
+            {
+                new[] { "BH", "MC", "DW", "GG", "DZ", "SL" },
+                new[] { "ZC101", "并沟线夹", "套", "JB-1", "12.5", "4" }
+            };
+            var sheet = book.CreateSheet("绑材");
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++)
+                    (sheet.GetRow(r) ?? sheet.CreateRow(r)).CreateCell(c).SetCellValue(rows[r][c]);
+            using (var file = File.Create(workbook))
+                book.Write(file);
+            try
+            {
+                using (var window = new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DlBcZcMaterialNavigationFrm())
+                {
+                    window.Init();
+                    window.Show();
+                    var files = (ComboBox)window.Controls.Find("cmbFiles", true).Single();
+                    files.SelectedIndex = files.FindStringExact("B变电装材");
+                    files.SelectedIndex = files.FindStringExact("A线路装材");
+                    var catalogue = (TreeView)window.Controls.Find("treeView1", true).Single();
+                    catalogue.SelectedNode = catalogue.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "导线");
+
+                    var import = catalogue.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "excel导入");
+                    using (MainWindowTests.AnswerFileDialog(workbook))
+                        import.PerformClick();
+
+                    var items = (TreeList)window.Controls.Find("tlZcItems", true).Single();
+                    var added = items.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().First(n => (string)n.GetValue("BH") == "ZC101");
+                    Assert.Equal("并沟线夹", added.GetValue("MC"));
+                    Assert.Equal(12.5, added.GetValue("DZ"));
+                    Assert.Equal(4.0, added.GetValue("SL"));
+                    catalogue.SelectedNode = catalogue.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "导线");
+                    Assert.Contains("ZC101", items.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => (string)n.GetValue("BH")));
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+                File.Delete(workbook);
+            }
+        }
+
+        /// <summary>
+        /// Fills the bundle library folder the test assembly's App.config names as ZhuangCaiFile with two files:
+        /// A线路装材 (catalogue 装材库 > 导线 > 钢芯铝绞线, bundles ZC001 under 钢芯铝绞线 and ZC002 under 导线, and a
+        /// sub-material of ZC001) and the empty B变电装材.
+        /// </summary>
+        private static string NewBundleLibraries()
+        {
+            // The test assembly's App.config names this folder as ZhuangCaiFile.
+            string folder = System.Configuration.ConfigurationManager.AppSettings["ZhuangCaiFile"];
+            // The window's pooled connections would keep reading files of an earlier test.
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+            Directory.CreateDirectory(folder);
+            string[] tables =
+            {
+                "create table 台帐 (CatalogID int, Parent int, MC text, BH text, Idx int)",
+                "create table 绑材 (Idx int, Parent int, ParentZjId int, MatID int, BH text, MC text, BZXS double, DW text, GG text, DZ double, SL double, YSLX text, WZSX text, RY int, QY int, ZXS int, LB text)"
+            };
+            File.Move(RationDataEngineTests.NewDb(tables.Concat(new[]
+            {
+                "insert into 台帐 values (1, 0, '装材库', '', 0), (20, 13, '导线', 'D', 0), (21, 20, '钢芯铝绞线', 'D1', 0)",
+                "insert into 绑材 values (1, 21, 0, 0, 'ZC001', '导线LGJ-95', 1.0, 'km', 'LGJ-95', 5200.0, 1.0, '', '', 0, 0, 0, '装材')",
+                "insert into 绑材 values (2, 20, 0, 0, 'ZC002', '接续金具', 1.0, '套', 'JT-95', 35.0, 2.0, '', '', 0, 0, 0, '装材')",
+                "insert into 绑材 values (3, 21, 1, 5, 'ZC001-1', '防振锤', 1.0, '个', 'FD-2', 40.0, 3.0, '', '', 0, 0, 0, '装材')"
+            }).ToArray()), Path.Combine(folder, "A线路装材.db"));
+            File.Move(RationDataEngineTests.NewDb(tables.Concat(new[] { "insert into 台帐 values (1, 0, '装材库', '', 0)" }).ToArray()), Path.Combine(folder, "B变电装材.db"));
+
+            return folder;
         }
 
         /// <summary>

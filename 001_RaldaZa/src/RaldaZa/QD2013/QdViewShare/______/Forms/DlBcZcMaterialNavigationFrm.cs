@@ -521,8 +521,73 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             }
         }
 
+        /// <summary>
+        /// Reads the rows of the first sheet of a workbook the user picks into the chosen file as
+        /// bundles of the chosen catalogue. The sheet's first row names the 绑材 column each column
+        /// fills (BH, MC, BZXS, DW, GG, DZ, SL, YSLX, WZSX, LB); other columns are not read.
+        /// </summary>
         private void excel导入ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (cmbFiles.SelectedItem == null || treeView1.SelectedNode == null) return;
+            string path;
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = "Excel文件|*.xlsx;*.xls";
+                if (dialog.ShowDialog(this) != DialogResult.OK) return;
+                path = dialog.FileName;
+            }
+            DataSet book = RaldaZa.QD2013.Utils.Excel.ExcelHelper.ReadExcelHeavy(path);
+            if (book == null || book.Tables.Count == 0) return;
+            DataTable sheet = book.Tables[0];
+            int catalogId = Convert.ToInt32(treeView1.SelectedNode.Name);
+
+            string conn = "Data Source=" + ((MyClass)cmbFiles.SelectedItem).Path + ";Pooling=true;FailIfMissing=false";
+            using (SQLiteConnection connection = new SQLiteConnection(conn))
+            {
+                connection.Open();
+                int idx;
+                using (SQLiteCommand max = new SQLiteCommand("select ifnull(max(Idx), 0) from 绑材", connection))
+                {
+                    idx = Convert.ToInt32(max.ExecuteScalar());
+                }
+                using (SQLiteTransaction transaction = connection.BeginTransaction())
+                {
+                    foreach (DataRow row in sheet.Rows)
+                    {
+                        string bh = ExcelText(row, "BH");
+                        if (bh == "") continue;
+                        SQLiteCommand insert = new SQLiteCommand(@"insert into 绑材 (Idx,Parent,ParentZjId,MatID,BH,MC,BZXS,DW,GG,DZ,SL,YSLX,WZSX,RY,QY,ZXS,LB)
+values (@Idx,@Parent,0,0,@BH,@MC,@BZXS,@DW,@GG,@DZ,@SL,@YSLX,@WZSX,0,0,0,@LB)", connection, transaction);
+                        insert.Parameters.AddWithValue("@Idx", ++idx);
+                        insert.Parameters.AddWithValue("@Parent", catalogId);
+                        insert.Parameters.AddWithValue("@BH", bh);
+                        insert.Parameters.AddWithValue("@MC", ExcelText(row, "MC"));
+                        insert.Parameters.AddWithValue("@BZXS", ExcelNumber(row, "BZXS", 1));
+                        insert.Parameters.AddWithValue("@DW", ExcelText(row, "DW"));
+                        insert.Parameters.AddWithValue("@GG", ExcelText(row, "GG"));
+                        insert.Parameters.AddWithValue("@DZ", ExcelNumber(row, "DZ", 0));
+                        insert.Parameters.AddWithValue("@SL", ExcelNumber(row, "SL", 1));
+                        insert.Parameters.AddWithValue("@YSLX", ExcelText(row, "YSLX"));
+                        insert.Parameters.AddWithValue("@WZSX", ExcelText(row, "WZSX"));
+                        insert.Parameters.AddWithValue("@LB", ExcelText(row, "LB"));
+                        insert.ExecuteNonQuery();
+                    }
+                    transaction.Commit();
+                }
+            }
+            // Reads the file again, as choosing it does.
+            cmbFiles_SelectedIndexChanged(cmbFiles, EventArgs.Empty);
+        }
+
+        private static string ExcelText(DataRow row, string column)
+        {
+            return row.Table.Columns.Contains(column) ? row[column].ToString().Trim() : "";
+        }
+
+        private static double ExcelNumber(DataRow row, string column, double empty)
+        {
+            double value;
+            return double.TryParse(ExcelText(row, column), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : empty;
         }
 
         private void 补充装材管理ToolStripMenuItem_Click(object sender, EventArgs e)
