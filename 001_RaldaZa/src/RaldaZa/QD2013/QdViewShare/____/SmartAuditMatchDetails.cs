@@ -29,6 +29,11 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
 
         private List<Gcregion> _qjzCompareList;
 
+        /// <summary>
+        /// 全部节点(按 Id)，由 BuildTreeNodes 收集
+        /// </summary>
+        private Dictionary<string, CompareNode> _compareNodes = new Dictionary<string, CompareNode>();
+
         public SmartAuditMatchDetails(IDocumentWorkspace workspace, JArray data)
         {
 
@@ -80,9 +85,8 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
                     // Only root CompareNodes become top-level rows.
                     var treeNode = treeList.AppendNode(null);
                     treeNode.Tag = node;
-                    // ToDictionary throws ArgumentException when two root nodes share an Id, and
-                    // the catch below reports it. The dictionary is rebuilt for each root.
-                    AppendChildren(treeList, treeNode, node.Id, rootNodes.ToDictionary(n => n.Id, n => n));
+                    // Children are looked up among all nodes BuildTreeNodes collected.
+                    AppendChildren(treeList, treeNode, node.Id, _compareNodes);
                 }
 
                 // 结束更新
@@ -170,6 +174,7 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
             }
 
             // 构建树形结构
+            _compareNodes = dictCompareNodes;
             var rootNodes = new List<CompareNode>();
 
             // 设置父子关系
@@ -312,6 +317,202 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
         private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand9;
         private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand10;
         private DevExpress.XtraTreeList.Columns.TreeListBand treeListBand12;
+        /// <summary>
+        /// 匹配结果中一个节点的 Id
+        /// </summary>
+        private string GetNodeId(JObject node)
+        {
+            return node.Value<string>("id");
+        }
+
+        /// <summary>
+        /// 稍后补充的节点：各节点 bcxi 数组中的节点(任意层级)，没有 pid 时挂在所在节点之下
+        /// </summary>
+        private List<CompareNode> GetPendingNodes(JArray data)
+        {
+            var pendingNodes = new List<CompareNode>();
+            foreach (JObject node in data.OfType<JObject>())
+            {
+                var bcxi = node["bcxi"] as JArray;
+                if (bcxi != null)
+                {
+                    foreach (JObject item in bcxi.OfType<JObject>())
+                    {
+                        var pendingNode = new CompareNode(item);
+                        if (item.Value<string>("pid") == null)
+                        {
+                            pendingNode.Pid = GetNodeId(node);
+                        }
+                        pendingNodes.Add(pendingNode);
+                    }
+                }
+
+                var children = node["children"] as JArray;
+                if (children != null)
+                {
+                    pendingNodes.AddRange(GetPendingNodes(children));
+                }
+            }
+            return pendingNodes;
+        }
+
+        /// <summary>
+        /// 字典中 Pid 为该节点 Id 的节点，其 parent 指向该节点
+        /// </summary>
+        private void SetChildParentRel(CompareNode node, Dictionary<string, CompareNode> dictCompareNodes)
+        {
+            foreach (var child in dictCompareNodes.Values.Where(n => n.Pid == node.Id))
+            {
+                child.parent = node;
+            }
+        }
+
+        /// <summary>
+        /// 取匹配结果的版本号，并按所载数据设置列宽
+        /// </summary>
+        private void QjzXmCompareTreeListBand(JArray data)
+        {
+            var first = data.OfType<JObject>().FirstOrDefault();
+            versionId = first == null ? "" : (first.Value<string>("versionId") ?? "");
+            tlAuditItem.OptionsView.AutoWidth = false;
+            treeListColumn10.Width = 240;
+            treeListColumn14.Width = 160;
+            treeListColumn15.Width = 120;
+            treeListColumn16.Width = 120;
+            treeListColumn17.Width = 120;
+            treeListColumn18.Width = 160;
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.tlAuditItem = new RaldaZa.UIControl.cxTreeListPlus();
+            this.treeListBand8 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.bandParameter = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand9 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand10 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand11 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand12 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListColumn10 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn14 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn15 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn16 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn17 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn18 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.repositoryItemTextEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.repositoryItemCheckEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+            this.repositoryItemComboBox2 = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+            this.repositoryItemMemoEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit();
+            this.repositoryItemComboBox3 = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+            this.repositoryItemTextEdit2 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.repositoryItemComboBox1 = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+            this.panel1.SuspendLayout();
+            this.SuspendLayout();
+            //
+            // treeListColumn10 .. treeListColumn18: one column in each band
+            //
+            this.treeListColumn10.Caption = "工程名称";
+            this.treeListColumn10.FieldName = "ProjectName";
+            this.treeListColumn10.Name = "treeListColumn10";
+            this.treeListColumn10.Visible = true;
+            this.treeListColumn10.VisibleIndex = 0;
+            this.treeListColumn14.Caption = "参数名称";
+            this.treeListColumn14.FieldName = "Parameter";
+            this.treeListColumn14.Name = "treeListColumn14";
+            this.treeListColumn14.Visible = true;
+            this.treeListColumn14.VisibleIndex = 1;
+            this.treeListColumn15.Caption = "当前参数值";
+            this.treeListColumn15.FieldName = "CurrentParameterValue";
+            this.treeListColumn15.Name = "treeListColumn15";
+            this.treeListColumn15.Visible = true;
+            this.treeListColumn15.VisibleIndex = 2;
+            this.treeListColumn16.Caption = "匹配参数值";
+            this.treeListColumn16.FieldName = "MatchParameterValue";
+            this.treeListColumn16.Name = "treeListColumn16";
+            this.treeListColumn16.Visible = true;
+            this.treeListColumn16.VisibleIndex = 3;
+            this.treeListColumn17.Caption = "匹配结果";
+            this.treeListColumn17.FieldName = "qyjzpbjg";
+            this.treeListColumn17.Name = "treeListColumn17";
+            this.treeListColumn17.Visible = true;
+            this.treeListColumn17.VisibleIndex = 4;
+            this.treeListColumn18.Caption = "备注";
+            this.treeListColumn18.FieldName = "Remark";
+            this.treeListColumn18.Name = "treeListColumn18";
+            this.treeListColumn18.Visible = true;
+            this.treeListColumn18.VisibleIndex = 5;
+            //
+            // bands
+            //
+            this.treeListBand8.Caption = "工程名称";
+            this.treeListBand8.Columns.Add(this.treeListColumn10);
+            this.treeListBand8.Name = "treeListBand8";
+            this.bandParameter.Caption = "参数";
+            this.bandParameter.Columns.Add(this.treeListColumn14);
+            this.bandParameter.Name = "bandParameter";
+            this.treeListBand9.Caption = "当前工程";
+            this.treeListBand9.Columns.Add(this.treeListColumn15);
+            this.treeListBand9.Name = "treeListBand9";
+            this.treeListBand10.Caption = "匹配工程";
+            this.treeListBand10.Columns.Add(this.treeListColumn16);
+            this.treeListBand10.Name = "treeListBand10";
+            this.treeListBand11.Caption = "匹配结果";
+            this.treeListBand11.Columns.Add(this.treeListColumn17);
+            this.treeListBand11.Name = "treeListBand11";
+            this.treeListBand12.Caption = "备注";
+            this.treeListBand12.Columns.Add(this.treeListColumn18);
+            this.treeListBand12.Name = "treeListBand12";
+            //
+            // tlAuditItem
+            //
+            this.tlAuditItem.Bands.AddRange(new DevExpress.XtraTreeList.Columns.TreeListBand[] {
+            this.treeListBand8,
+            this.bandParameter,
+            this.treeListBand9,
+            this.treeListBand10,
+            this.treeListBand11,
+            this.treeListBand12});
+            this.tlAuditItem.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+            this.treeListColumn10,
+            this.treeListColumn14,
+            this.treeListColumn15,
+            this.treeListColumn16,
+            this.treeListColumn17,
+            this.treeListColumn18});
+            this.tlAuditItem.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlAuditItem.Name = "tlAuditItem";
+            this.tlAuditItem.OptionsBehavior.Editable = false;
+            this.tlAuditItem.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
+            this.repositoryItemTextEdit1,
+            this.repositoryItemCheckEdit1,
+            this.repositoryItemComboBox2,
+            this.repositoryItemMemoEdit1,
+            this.repositoryItemComboBox3,
+            this.repositoryItemTextEdit2,
+            this.repositoryItemComboBox1});
+            this.tlAuditItem.TabIndex = 0;
+            this.tlAuditItem.GetNodeValue += new RaldaZa.UIControl.GetNodeValueEventHandler(this.DoGetNodeValue);
+            this.tlAuditItem.CustomDrawNodeIndicator += new DevExpress.XtraTreeList.CustomDrawNodeIndicatorEventHandler(this.tlAuditItem_CustomDrawNodeIndicator);
+            this.tlAuditItem.CustomDrawNodeCell += new DevExpress.XtraTreeList.CustomDrawNodeCellEventHandler(this.tlAuditItem_CustomDrawNodeCell);
+            this.tlAuditItem.CustomColumnDisplayText += new DevExpress.XtraTreeList.CustomColumnDisplayTextEventHandler(this.tlAuditItem_CustomColumnDisplayText);
+            //
+            // panel1
+            //
+            this.panel1.Controls.Add(this.tlAuditItem);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel1.Name = "panel1";
+            //
+            // SmartAuditMatchDetails
+            //
+            this.ClientSize = new System.Drawing.Size(900, 560);
+            this.Controls.Add(this.panel1);
+            this.Name = "SmartAuditMatchDetails";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "匹配详情";
+            this.panel1.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
     }
 
 }

@@ -1,6 +1,7 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -56,6 +57,96 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
         /// 备注
         /// </summary>
         public string Remark { get; set; }
+        /// <summary>
+        /// 节点Id(同 <see cref="ID"/>)
+        /// </summary>
+        public string Id { get { return ID; } set { ID = value; } }
+        /// <summary>
+        /// 父节点Id(同 <see cref="ParentID"/>)
+        /// </summary>
+        public string Pid { get { return ParentID; } set { ParentID = value; } }
+        /// <summary>
+        /// 序号
+        /// </summary>
+        public int XuHao { get; set; }
+        /// <summary>
+        /// 区域基准匹配结果
+        /// </summary>
+        public string qyjzpbjg { get; set; }
+        /// <summary>
+        /// 匹配位置
+        /// </summary>
+        public string jpwz { get; set; }
+        /// <summary>
+        /// 精准度
+        /// </summary>
+        public string jzd { get; set; }
+        /// <summary>
+        /// 数据来源("1" 为本工程，其余为匹配到的工程)
+        /// </summary>
+        public string DataSource { get; set; }
+        /// <summary>
+        /// 父节点
+        /// </summary>
+        public CompareNode parent { get; set; }
+
+        public CompareNode()
+        {
+        }
+
+        /// <summary>
+        /// 由匹配结果的一个 JSON 对象建立节点，键名为属性名的首字母小写形式，没有 pid 的节点为根("0")
+        /// </summary>
+        public CompareNode(JObject node)
+        {
+            ID = node.Value<string>("id");
+            ParentID = node.Value<string>("pid") ?? "0";
+            NodeType = node.Value<string>("nodeType");
+            ProjectName = node.Value<string>("projectName");
+            Parameter = node.Value<string>("parameter");
+            CurrentParameterValue = node.Value<string>("currentParameterValue");
+            MatchParameterValue = node.Value<string>("matchParameterValue");
+            PreciseWeight = node.Value<int?>("preciseWeight") ?? 0;
+            FuzzyWeight = node.Value<int?>("fuzzyWeight") ?? 0;
+            Remark = node.Value<string>("remark");
+            XuHao = node.Value<int?>("xuHao") ?? 0;
+            qyjzpbjg = node.Value<string>("qyjzpbjg");
+            jpwz = node.Value<string>("jpwz");
+            jzd = node.Value<string>("jzd");
+            DataSource = node.Value<string>("dataSource");
+        }
+
+        /// <summary>
+        /// 复制一个节点，并给它指定数据来源
+        /// </summary>
+        public CompareNode(CompareNode node, string dataSource)
+        {
+            ID = node.ID;
+            ParentID = node.ParentID;
+            NodeType = node.NodeType;
+            ProjectName = node.ProjectName;
+            Parameter = node.Parameter;
+            CurrentParameterValue = node.CurrentParameterValue;
+            MatchParameterValue = node.MatchParameterValue;
+            PreciseWeight = node.PreciseWeight;
+            FuzzyWeight = node.FuzzyWeight;
+            Remark = node.Remark;
+            XuHao = node.XuHao;
+            qyjzpbjg = node.qyjzpbjg;
+            jpwz = node.jpwz;
+            jzd = node.jzd;
+            parent = node.parent;
+            DataSource = dataSource;
+        }
+
+        /// <summary>
+        /// 按列名取属性值(列的 FieldName 即属性名)，没有该属性时为 null
+        /// </summary>
+        public object GetValue(string fieldName)
+        {
+            var property = GetType().GetProperty(fieldName);
+            return property == null ? null : property.GetValue(this, null);
+        }
     }
     #endregion
 
@@ -306,6 +397,14 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
             set { _ident = value; }
         }
         #endregion
+        /// <summary>
+        /// 按列名取属性值(列的 FieldName 即属性名)，没有该属性时为 null
+        /// </summary>
+        public object GetValue(string fieldName)
+        {
+            var property = GetType().GetProperty(fieldName);
+            return property == null ? null : property.GetValue(this, null);
+        }
     }
     #endregion
     #region ===============智慧审核项目治理人材机钢材分部【详细属性】===============
