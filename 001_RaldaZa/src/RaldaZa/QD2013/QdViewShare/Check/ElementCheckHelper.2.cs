@@ -1,4 +1,3 @@
-using RaldaZa.CommonLib;
 using RaldaZa.QD2013.Model;
 using System;
 using System.Collections.Generic;
@@ -25,5 +24,9 @@ namespace RaldaZa.QD2013.QdViewShare.Check
 		private Dictionary<ElementCheckItem, List<Element>> _checkItemEror = new Dictionary<ElementCheckItem, List<Element>>();
 
 		private IDocumentWorkspace _workSpace;
+
+		public void Dispose()
+		{
+		}
 	}
 }
