@@ -593,5 +593,120 @@ namespace RaldaZa.Tests
                 System.IO.File.Delete(workbookPath);
             }
         }
+
+        /// <summary>
+        /// The rows a 装材汇总 navigation panel shows (编号 of each).
+        /// </summary>
+        private static string[] NavigationRows(RaldaZa.QD2013.BaseNavigation.IBaseDataNavigation navigation)
+        {
+            return navigation.Grid.Rows.Select(row => row.编号).ToArray();
+        }
+
+        [Fact]
+        public void 补充装材导航_ListsTheUnitsInstallationMaterials_AndShowsThemAgainWhenAsked()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            装材汇总Form page = PageOfPipes(out workspace, out pipe);
+            var panel = (RaldaZa.QD2013.装材汇总.装材汇总扩展.补充装材导航.装材汇总补充装材导航Form)
+                new RaldaZa.QD2013.装材汇总.装材汇总扩展.补充装材导航.补充装材导航().GenerateControl();
+            try
+            {
+                panel.Init(workspace);
+                Assert.Equal(new[] { "1701001", "5001001" }, NavigationRows(panel.Navigation));
+                Assert.Same(pipe, ((ZpsClItem)panel.Navigation.Grid.Rows[0].Item).CurClItem);
+
+                panel.CreateView2();
+                var navigation = (RaldaZa.QD2013.BaseNavigation.BaseDataNavigation)panel.Navigation;
+                Assert.Same(page, navigation.Page.Form);
+                Assert.Equal("zc_zhz_补充装材导航", navigation.HtmlDataModel.ViewHtmlId);
+
+                XmItem ration = workspace.ActiveCatalog.XmItems[0].XmItems[0];
+                ration.HLItems.Add(new HLItem { BH = "1702001", MC = "PPR弯头", DW = "个", LB = "主", DJ = 2, SL = 4 });
+                navigation.Content.RaiseInvokeData(new InvokeDataObj { 已装定额 = 311 });
+                Assert.Equal(new[] { "1701001", "1702001", "5001001" }, NavigationRows(panel.Navigation));
+            }
+            finally
+            {
+                panel.Dispose();
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void 装材导航_ListsTheMaterials_AndShowsThemInTheFontSizeSet()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            PageOfPipes(out workspace, out pipe);
+            var panel = new RaldaZa.QD2013.装材汇总.装材汇总扩展.装材导航.装材汇总装材导航Form();
+            try
+            {
+                panel.Init(workspace);
+                Assert.Equal(new[] { "1701001", "5001001" }, NavigationRows(panel.Navigation));
+                panel.SetFontSize(12);
+                Assert.Equal(12f, panel.Navigation.Grid.Controls[0].Font.Size);
+                Assert.Same(workspace.ActiveCatalog, panel.ActiveCatalog);
+            }
+            finally
+            {
+                panel.Dispose();
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void 定额导航_ListsTheUnitsItems_AndKeepsItsAutoMoveDownChoice()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            PageOfPipes(out workspace, out pipe);
+            var panel = (RaldaZa.QD2013.装材汇总.装材汇总扩展.定额导航.装材汇总定额导航Form)
+                new RaldaZa.QD2013.装材汇总.装材汇总扩展.定额导航.定额导航().GenerateControl();
+            try
+            {
+                panel.Init(workspace);
+                Assert.Equal(new[] { "031001006001", "030109001001" }, NavigationRows(panel.Navigation));
+
+                panel.CreateView2();
+                Assert.Equal("zc_zhd_定额导航", ((RaldaZa.QD2013.BaseNavigation.BaseDataNavigation)panel.Navigation).HtmlDataModel.ViewHtmlId);
+
+                var check = (CheckBox)panel.Controls.Find("chkAutoMoveDown", true).Single();
+                check.Checked = !check.Checked;
+                bool chosen = check.Checked;
+                using (var again = new RaldaZa.QD2013.装材汇总.装材汇总扩展.定额导航.装材汇总定额导航Form())
+                    Assert.Equal(chosen, ((CheckBox)again.Controls.Find("chkAutoMoveDown", true).Single()).Checked);
+            }
+            finally
+            {
+                panel.Dispose();
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void 组件导航_TakesThePagesModel_WhenBuiltOnThe装材汇总Page()
+        {
+            DocumentWorkspace workspace;
+            HLItem pipe;
+            装材汇总Form page = PageOfPipes(out workspace, out pipe);
+            var panel = (RaldaZa.QD2013.装材汇总.装材汇总扩展.组件导航.组件导航Form)
+                new RaldaZa.QD2013.装材汇总.装材汇总扩展.组件导航.组件导航().GenerateControl();
+            try
+            {
+                panel.Init(workspace);
+                Assert.Empty(panel.Navigation.Grid.Rows);
+                panel.CreateView2();
+                var navigation = (RaldaZa.QD2013.BaseNavigation.BaseDataNavigation)panel.Navigation;
+                Assert.Same(page, navigation.Page.Form);
+                Assert.Equal("装材汇总 组件导航", navigation.HtmlDataModel.BreadRoute);
+                Assert.EndsWith("装材汇总组件导航.html", navigation.NavigateUrl);
+            }
+            finally
+            {
+                panel.Dispose();
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -45,7 +45,7 @@ namespace RaldaZa.QD2013
                 Text = "工程台账";
                 Size = new Size(640, 400);
                 StartPosition = FormStartPosition.CenterParent;
-                _files = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, Name = "lvFiles" };
+                _files = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.Details, FullRowSelect = true, Name = "lvFiles" };
                 _files.Columns.Add("工程文件", 440);
                 _files.Columns.Add("最后保存时间", 160);
                 foreach (var document in documents)

@@ -158,5 +158,44 @@ namespace RaldaZa.QD2013.BaseNavigation
 		/// The project document the view reads; null until the host gives it one.
 		/// </summary>
 		public RaldaZa.QD2013.Model.Document Document { get; set; }
+
+		/// <summary>
+		/// A navigation form shows no data set of its own.
+		/// </summary>
+		public BaseDataContent Content
+		{
+			get { return null; }
+		}
+
+		public BaseDataContent GetContent()
+		{
+			return this.Content;
+		}
+
+		public UI.QD2013.JA自主平台0925.异步操作.StaticCustomGridView Grid
+		{
+			get { return null; }
+		}
+
+		/// <summary>
+		/// A navigation form is on no catalog of its own (null).
+		/// </summary>
+		public virtual RaldaZa.QD2013.Model.GcCatalog ActiveCatalog
+		{
+			get { return null; }
+		}
+
+		public virtual void SetUIProperty(string name, params object[] args)
+		{
+		}
+
+		public virtual void SetNavAndHtmlDataModel(bool isNav, RaldaZa.QD2013.装材汇总.装材汇总Page page, RaldaZa.QD2013.装材汇总.HtmlDataModel htmlDataModel)
+		{
+		}
+
+		public virtual void CreateView2()
+		{
+			this.FireViewRefreshData(EventArgs.Empty);
+		}
 	}
 }

@@ -50,5 +50,36 @@ namespace RaldaZa.QD2013.BaseNavigation
         /// The project document the view reads.
         /// </summary>
         RaldaZa.QD2013.Model.Document Document { get; set; }
+
+        /// <summary>
+        /// How the view is docked in its container.
+        /// </summary>
+        DockStyle Dock { get; set; }
+
+        /// <summary>
+        /// The data the view shows (null for a view that shows no data set).
+        /// </summary>
+        BaseDataContent Content { get; }
+
+        BaseDataContent GetContent();
+
+        /// <summary>
+        /// The grid the view shows its data in (null for a view without one).
+        /// </summary>
+        UI.QD2013.JA自主平台0925.异步操作.StaticCustomGridView Grid { get; }
+
+        /// <summary>
+        /// The catalog the view is on.
+        /// </summary>
+        RaldaZa.QD2013.Model.GcCatalog ActiveCatalog { get; }
+
+        void SetUIProperty(string name, params object[] args);
+
+        void SetNavAndHtmlDataModel(bool isNav, RaldaZa.QD2013.装材汇总.装材汇总Page page, RaldaZa.QD2013.装材汇总.HtmlDataModel htmlDataModel);
+
+        /// <summary>
+        /// Builds the view again for its current data.
+        /// </summary>
+        void CreateView2();
     }
 }

@@ -30,5 +30,16 @@ namespace RaldaZa.QD2013.QDCommon
             this.Data = data;
             this.Kind = kind;
         }
+
+        /// <summary>
+        /// What the navigation view asks its host to do: 311 refresh, 470 hand on the 工料机 values below, 323 show
+        /// the current row.
+        /// </summary>
+        public int 已装定额;
+        public object 工料机类别;
+        public object 工料机价格来源;
+        public object 工料机号;
+        public object 工料机从ff;
+        public object 其他从ff;
     }
 }

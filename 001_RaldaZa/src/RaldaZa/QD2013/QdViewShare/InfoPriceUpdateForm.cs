@@ -647,7 +647,7 @@ namespace RaldaZa.QD2013.QdViewShare
         {
             try
             {
-                lstInfoPrice.View = View.Details;
+                lstInfoPrice.View = System.Windows.Forms.View.Details;
                 lstInfoPrice.HeaderStyle = ColumnHeaderStyle.Nonclickable;
                 lstInfoPrice.FullRowSelect = true;
                 lstInfoPrice.GridLines = false;
@@ -805,7 +805,7 @@ namespace RaldaZa.QD2013.QdViewShare
             // 清空现有列
             lstInfoPrice.Columns.Clear();
 
-            lstInfoPrice.View = View.Details;
+            lstInfoPrice.View = System.Windows.Forms.View.Details;
             lstInfoPrice.HeaderStyle = ColumnHeaderStyle.None;
             lstInfoPrice.FullRowSelect = true;
             lstInfoPrice.GridLines = false;

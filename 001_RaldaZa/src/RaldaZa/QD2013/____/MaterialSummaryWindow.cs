@@ -17,7 +17,7 @@ namespace RaldaZa.QD2013.材料汇总
             this.Owner = frame;
             this.Text = "材料汇总";
             this.StartPosition = FormStartPosition.CenterParent;
-            this.lvItems = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
+            this.lvItems = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.Details, FullRowSelect = true };
             this.lvItems.Columns.Add("名称", 160);
             this.lvItems.Columns.Add("规格", 120);
             this.lvItems.Columns.Add("单位", 60);

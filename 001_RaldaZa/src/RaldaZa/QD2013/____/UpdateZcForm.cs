@@ -519,7 +519,7 @@ namespace RaldaZa.QD2013.装材汇总
             });
 
             {//列名第一行进行绑定数据
-                lstViewDb.View = View.Details;
+                lstViewDb.View = System.Windows.Forms.View.Details;
                 lstViewDb.FullRowSelect = true;
                 lstViewDb.CheckBoxes = lstViewDb.AllowColumnReorder = lstViewDb.Visible = true;
                 this.lstViewDb.Columns.Clear();

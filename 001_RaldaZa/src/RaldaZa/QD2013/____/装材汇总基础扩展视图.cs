@@ -27,5 +27,36 @@ namespace RaldaZa.QD2013.装材汇总
         /// 导航表格所在的面板
         /// </summary>
         protected System.Windows.Forms.Panel pnl;
+
+        /// <summary>
+        /// The data sets the panel shows.
+        /// </summary>
+        public 装材汇总静态数据 StaticGC { get; } = new 装材汇总静态数据();
+
+        /// <summary>
+        /// The remarks pane beside the panel.
+        /// </summary>
+        public 装材汇总备注 StaticRemarks { get; } = new 装材汇总备注();
+
+        /// <summary>
+        /// Builds the navigation's view again and shows it (only repainted when isOnlyRepaint).
+        /// </summary>
+        protected void RefreshView2(RaldaZa.QD2013.BaseNavigation.IBaseDataNavigation navigation, bool isOnlyRepaint)
+        {
+            if (navigation == null)
+                return;
+            if (isOnlyRepaint)
+                navigation.Grid.RefreshDescription();
+            else
+                navigation.CreateView2();
+        }
+
+        /// <summary>
+        /// The word (caption) of the page shown: 装材汇总 while the 装材汇总 page is shown, else none.
+        /// </summary>
+        protected string CurrentWord
+        {
+            get { return 装材汇总Form.Shown == null ? null : 装材汇总Form.Shown.Text; }
+        }
     }
 }

@@ -141,7 +141,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
                 lists[i].Name = "objectListView" + (i + 1);
                 lists[i].CheckBoxes = true;
                 lists[i].FullRowSelect = true;
-                lists[i].View = View.Details;
+                lists[i].View = System.Windows.Forms.View.Details;
                 lists[i].Dock = DockStyle.Fill;
                 lists[i].Columns.Add(new BrightIdeasSoftware.OLVColumn { Text = "名称", AspectName = "CLMC", Width = 160 });
                 lists[i].Columns.Add(new BrightIdeasSoftware.OLVColumn { Text = "编号", AspectName = "MatBH", Width = 100 });

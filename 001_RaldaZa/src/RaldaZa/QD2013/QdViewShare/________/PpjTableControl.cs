@@ -88,7 +88,7 @@ namespace RaldaZa.QD2013.QdViewShare.其它材料价格引用
             this.listView.Dock = DockStyle.Fill;
             this.listView.FullRowSelect = true;
             this.listView.Name = "listView";
-            this.listView.View = View.Details;
+            this.listView.View = System.Windows.Forms.View.Details;
             this.Controls.Add(this.listView);
             this.Name = "PpjTableControl";
             this.Size = new System.Drawing.Size(600, 300);

@@ -332,7 +332,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             this.lvItems.Size = new System.Drawing.Size(578, 160);
             this.lvItems.TabIndex = 0;
             this.lvItems.UseCompatibleStateImageBehavior = false;
-            this.lvItems.View = View.Details;
+            this.lvItems.View = System.Windows.Forms.View.Details;
             // 
             // 清单分类窗体
             // 

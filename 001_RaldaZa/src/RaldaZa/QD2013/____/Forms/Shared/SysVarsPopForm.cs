@@ -763,7 +763,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.Shared
             this.lvItems.Dock = DockStyle.Fill;
             this.lvItems.FullRowSelect = true;
             this.lvItems.HideSelection = false;
-            this.lvItems.View = View.Details;
+            this.lvItems.View = System.Windows.Forms.View.Details;
             this.lvItems.DoubleClick += this.lvItems_DoubleClick;
             this.toolStripLabel1.Text = "说明:";
             this.btnClopyVarName.Text = "复制变量名";

@@ -48,7 +48,7 @@ namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.组件导航
                 ((RaldaZa.Framework.Core.IAltBrower)this._navigation).NavigateUrl = IContentManage.Instance().UIViewHtml.武汉之星.装材汇总.装材汇总.装材汇总组件导航;
                 this._navigation.Dock = System.Windows.Forms.DockStyle.Fill;
                 this.pnl.Controls.Add(this._navigation);
-                ((IDataInvoke2)this._navigation.Content).OnInvokeData += new RaldaZa.Framework.Core.EventHandler<RaldaZa.QD2013.QDCommon.InvokeDataObj>(this.OnInvokeDataHandler);
+                ((IDataInvoke2)this._navigation.Content).OnInvokeData += new System.EventHandler<RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>>(this.OnInvokeDataHandler);
             }
 
         }   
@@ -80,14 +80,14 @@ namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.组件导航
         /// </summary>
         private void OnInvokeDataHandler(object sender, RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj> e)
         {
-            if (e.DataObject.已装定额 == 311)
+            if (e.Arg.已装定额 == 311)
             {
                 if (_navigation != null)
                 {
                     _navigation.SetUIProperty("Refresh()");
                 }
             }
-            else if (e.DataObject.已装定额 == 323)
+            else if (e.Arg.已装定额 == 323)
             {
                 if (_nav != null)
                 {

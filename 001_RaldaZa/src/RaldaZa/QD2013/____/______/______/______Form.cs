@@ -54,7 +54,7 @@ namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.补充装材导航
                 ((RaldaZa.Framework.Core.IAltBrower)this._navigation).NavigateUrl = IContentManage.Instance().UIViewHtml.武汉之星.装材汇总.装材汇总.装材汇总补充装材导航;
                 this._navigation.Dock = System.Windows.Forms.DockStyle.Fill;
                 this.pnl.Controls.Add(this._navigation);
-                ((IDataInvoke2)this._navigation.Content).OnInvokeData += new RaldaZa.Framework.Core.EventHandler<RaldaZa.QD2013.QDCommon.InvokeDataObj>(this.OnInvokeDataHandler);
+                ((IDataInvoke2)this._navigation.Content).OnInvokeData += new System.EventHandler<RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>>(this.OnInvokeDataHandler);
             }
         }
 
@@ -85,23 +85,23 @@ namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.补充装材导航
         /// </summary>
         private void OnInvokeDataHandler(object sender, RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj> e)
         {
-            if (e.DataObject.已装定额 == 311)
+            if (e.Arg.已装定额 == 311)
             {
                 if (_navigation != null)
                 {
                     _navigation.SetUIProperty("Refresh()");
                 }
             }
-            else if (e.DataObject.已装定额 == 470)
+            else if (e.Arg.已装定额 == 470)
             {
                 if (_navigation != null)
                 {
                     // Only this panel converts 工料机价格来源 to int before passing it on. A null becomes
                     // 0, and a string that is not a number throws FormatException.
-                    _navigation.SetUIProperty("CallParentMethods", e.DataObject.工料机类别, System.Convert.ToInt32(e.DataObject.工料机价格来源), e.DataObject.工料机号, e.DataObject.工料机从ff, e.DataObject.其他从ff);
+                    _navigation.SetUIProperty("CallParentMethods", e.Arg.工料机类别, System.Convert.ToInt32(e.Arg.工料机价格来源), e.Arg.工料机号, e.Arg.工料机从ff, e.Arg.其他从ff);
                 }
             }
-            else if (e.DataObject.已装定额 == 323)
+            else if (e.Arg.已装定额 == 323)
             {
                 if (_nav != null)
                 {
