@@ -769,6 +769,9 @@ namespace RaldaZa.QD2013
         string ActiveOutput { get; set; }
         /// <summary>How a fee setting is applied to the project's catalogs.</summary>
         RaldaZa.QD2013.取费设置.QfMode QfMode { get; }
+
+        /// <summary>Whether the project is to be checked again (set after a batch change such as 五支杆分类).</summary>
+        WorkspaceCheckEdit CheckEdit { get; }
     }
 
     /// <summary>

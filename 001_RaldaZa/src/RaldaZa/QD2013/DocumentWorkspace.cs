@@ -2556,5 +2556,10 @@ namespace RaldaZa.QD2013
         /// How a fee setting is applied: to the like-named catalogs of the project (thisMode, the default) or to each chosen catalog alone.
         /// </summary>
         public RaldaZa.QD2013.取费设置.QfMode QfMode { get; set; }
+
+        /// <summary>
+        /// Whether the project is to be checked again after a batch change.
+        /// </summary>
+        public WorkspaceCheckEdit CheckEdit { get; } = new WorkspaceCheckEdit();
     }
 }

@@ -109,6 +109,24 @@ namespace RaldaZa.QD2013
                 ((TabCommand)helper).Workspace = workspace;
         }
 
+        /// <summary>
+        /// Shows a message on the main window's wait caption while a long step runs.
+        /// </summary>
+        public static void AlertMessage(this IDocumentWorkspace workspace, string message)
+        {
+            if (Global.AppWorkspace != null)
+                Global.AppWorkspace.SetWaitCaption(message, "");
+        }
+
+        /// <summary>
+        /// Ends the wait that AlertMessage showed.
+        /// </summary>
+        public static void HideProgress(this IDocumentWorkspace workspace)
+        {
+            if (Global.AppWorkspace != null)
+                Global.AppWorkspace.CloseWait();
+        }
+
         private class Scope : IDisposable
         {
             private Action _end;

@@ -2011,6 +2011,58 @@ namespace RaldaZa.UIControl
         /// 列选择窗口显示查找框
         /// </summary>
         public bool CustomizationFormSearchBoxVisible { get; set; }
+
+        /// <summary>
+        /// 不显示值的列（按字段名）
+        /// </summary>
+        public string[] nullColumns;
+
+        /// <summary>
+        /// LoadTree 所载的数据源（目录）
+        /// </summary>
+        public object TreeListDataSource { get; set; }
+
+        /// <summary>
+        /// 添加（或取得）下拉选择列：列名为 caption，下拉项为 items
+        /// </summary>
+        public TreeListColumn SetSuperColumn(string caption, ComListBoxItem[] items, int width)
+        {
+            TreeListColumn column = Columns[caption] ?? AddColumn(caption, caption, width, false, true);
+            column.Width = width;
+            var combo = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+            foreach (ComListBoxItem item in items)
+                combo.Items.Add(item);
+            column.ColumnEdit = combo;
+            return column;
+        }
+
+        /// <summary>
+        /// 按目录载入树：目录（及其下级目录）的每个项目一行（行的 Tag 为 DefineItem），项目的下级项目为其子行
+        /// </summary>
+        public void LoadTree(RaldaZa.QD2013.Model.GcCatalog catalog, bool expand)
+        {
+            ClearAll();
+            TreeListDataSource = catalog;
+            LoadCatalogItems(catalog);
+            if (expand)
+                ExpandAll();
+        }
+
+        private void LoadCatalogItems(RaldaZa.QD2013.Model.GcCatalog catalog)
+        {
+            foreach (RaldaZa.QD2013.Model.XmItem item in catalog.XmItems)
+                LoadItem(item, null);
+            foreach (RaldaZa.QD2013.Model.GcCatalog child in catalog.Catalogs)
+                LoadCatalogItems(child);
+        }
+
+        private void LoadItem(RaldaZa.QD2013.Model.XmItem item, TreeListNode parent)
+        {
+            TreeListNode node = AddNode(new DefineItem(item), parent);
+            if (item.XmItems != null)
+                foreach (RaldaZa.QD2013.Model.XmItem child in item.XmItems)
+                    LoadItem(child, node);
+        }
     }
 
     /// <summary>

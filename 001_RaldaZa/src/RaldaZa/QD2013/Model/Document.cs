@@ -2437,5 +2437,82 @@ namespace RaldaZa.QD2013.Model
         {
             return this.GcFyItems;
         }
+
+        /// <summary>
+        /// The project's setting components by name (五支杆专业分类系数设定, ...).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public CatalogComponents Components
+        {
+            get { return new CatalogComponents(this); }
+        }
+
+        /// <summary>
+        /// The 五支杆 classification rate the setting component holds (0 when none is set).
+        /// </summary>
+        public double GetRateFromFbfxSet(object memento)
+        {
+            Document document = memento as Document;
+            return document == null ? 0 : document.FivePoleFl ?? 0;
+        }
+
+        /// <summary>
+        /// Whether the setting component classifies 五支杆 rations automatically.
+        /// </summary>
+        public bool GetIsAutoFivePoleFenLeiFromFbfxSet(object memento)
+        {
+            Document document = memento as Document;
+            return document != null && document.IsAutoFivePoleFl;
+        }
+
+        /// <summary>
+        /// The project's catalog tree: its root, the project itself.
+        /// </summary>
+        public GcCatalog[] GetCatalog()
+        {
+            return new GcCatalog[] { this };
+        }
+
+        /// <summary>
+        /// What holds the project (its owner; null for a project on its own).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public object Container
+        {
+            get { return GetOwner(); }
+        }
+
+        /// <summary>
+        /// The sub-item works (分项) of the catalog with that number: the catalog itself when it is one, and those below it.
+        /// </summary>
+        public List<Fxgc> GetFxGcsByCatalogId(int? objectId)
+        {
+            var result = new List<Fxgc>();
+            GcCatalog catalog = this.ObjectId == objectId ? this : null;
+            if (catalog == null)
+                this.ForEachDescendants(c => { if (catalog == null && c.ObjectId == objectId) catalog = c; });
+            if (catalog == null)
+                return result;
+            if (catalog is Fxgc)
+                result.Add((Fxgc)catalog);
+            catalog.ForEachDescendants(c => { if (c is Fxgc) result.Add((Fxgc)c); });
+            return result;
+        }
+
+        /// <summary>
+        /// Whether the catalog with that number may be changed: not while the project is read-only.
+        /// </summary>
+        public bool CanSave(int objectId)
+        {
+            return !IsReadOnly;
+        }
+
+        /// <summary>
+        /// Whether the item list may be changed: not while the project is read-only.
+        /// </summary>
+        public bool CanSave(XmList list)
+        {
+            return !IsReadOnly && list != null;
+        }
 }
 }

@@ -1212,5 +1212,15 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this.Document; }
         }
+
+        /// <summary>
+        /// The sub-item work stands for a whole unit (a unit-level work): no window pastes into it.
+        /// </summary>
+        public bool IsLvOfGc { get; set; }
+
+        /// <summary>
+        /// The sub-item work is priced as a lump sum (总额): no window pastes into it.
+        /// </summary>
+        public bool IsOfZe { get; set; }
     }
 }

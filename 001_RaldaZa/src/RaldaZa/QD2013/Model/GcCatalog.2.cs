@@ -3810,5 +3810,40 @@ namespace RaldaZa.QD2013.Model
         {
             return _currentNode = _currentNode == null ? null : _currentNode.Next;
         }
+
+        /// <summary>
+        /// The catalog whose calculation settings (五支杆分类系数设定, ...) apply here: the project the catalog is in.
+        /// </summary>
+        [XmlIgnore]
+        public Document CalCatalog
+        {
+            get { return this as Document ?? Document; }
+        }
+
+        /// <summary>
+        /// The bill and ration items of this catalog (and of its sub-catalogs), as one list.
+        /// </summary>
+        public FbfxList GetFbfxList()
+        {
+            return new FbfxList(this);
+        }
+
+        private static int _lastObjectId;
+        private int? _objectId;
+
+        /// <summary>
+        /// The catalog's number in this run of the program, given at first use (windows find catalogs by it).
+        /// </summary>
+        [XmlIgnore]
+        public int? ObjectId
+        {
+            get { return _objectId ?? (_objectId = System.Threading.Interlocked.Increment(ref _lastObjectId)); }
+        }
+
+        /// <summary>
+        /// Whether the catalog was changed or deleted against the project it came from.
+        /// </summary>
+        [XmlIgnore]
+        public SourceState State { get; set; }
     }
 }

@@ -5202,6 +5202,11 @@ namespace RaldaZa.QD2013.Model
             fxgc.XmItems.Add(this);
             return fxgc;
         }
+
+        /// <summary>
+        /// 五支杆分类系数来源: 1 执行标准, 2 工程实际, 3 按用户设置分类系数表 (0 when none was set)
+        /// </summary>
+        public int 项目来源 { get; set; }
     }
 
 

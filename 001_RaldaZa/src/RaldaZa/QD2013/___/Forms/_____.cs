@@ -82,7 +82,7 @@ namespace RaldaZa.QD2013.工程量.Forms
                     DefineItem item = cxtl.GetDataItem(e.Node) as DefineItem;
                     // Only quota sub-items get a value. Other rows keep whatever the tree
                     // supplied.
-                    if (item.XiangMu.定额子目)
+                    if (item.XiangMu.IsDe())
                     {
                         // Any value other than 1, 2 or 3 leaves e.Value untouched.
                         switch ((int)item.XiangMu.项目来源)
@@ -165,9 +165,9 @@ namespace RaldaZa.QD2013.工程量.Forms
             List<XmItem> xmItemList2 = new List<XmItem>();
             foreach (XmItem item in xmItemList)
             {
-                if (item.子项目 != null && item.子项目.Count > 0)
+                if (item.XmItems != null && item.XmItems.Count > 0)
                 {
-                    foreach (XmItem item2 in item.子项目)
+                    foreach (XmItem item2 in item.XmItems)
                     {
                         xmItemList2.Add(item2);
                     }
@@ -201,5 +201,191 @@ namespace RaldaZa.QD2013.工程量.Forms
             this.txtRate.BackColor = GlobalStaticObj.Normal;
         }
         #endregion
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.splitContainer1 = new System.Windows.Forms.SplitContainer();
+            this.lstInfo = new System.Windows.Forms.ListBox();
+            this.splitContainer2 = new System.Windows.Forms.SplitContainer();
+            this.cxTlDetial = new RaldaZa.UIControl.cxTreeList();
+            this.XZ = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.repositoryItemCheckEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+            this.MC = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.BH = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.FL = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.repositoryItemCheckEdit2 = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+            this.chkAll = new System.Windows.Forms.CheckBox();
+            this.chkIsAutoFivePoleFl = new System.Windows.Forms.CheckBox();
+            this.lblRate = new System.Windows.Forms.Label();
+            this.txtRate = new System.Windows.Forms.TextBox();
+            this.lblPersent = new System.Windows.Forms.Label();
+            this.btnSet = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.splitContainer1.Panel1.SuspendLayout();
+            this.splitContainer1.Panel2.SuspendLayout();
+            this.splitContainer1.SuspendLayout();
+            this.splitContainer2.Panel1.SuspendLayout();
+            this.splitContainer2.Panel2.SuspendLayout();
+            this.splitContainer2.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // splitContainer1
+            // 
+            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.Name = "splitContainer1";
+            this.splitContainer1.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            this.splitContainer1.Panel1.Controls.Add(this.lstInfo);
+            this.splitContainer1.Panel2.Controls.Add(this.splitContainer2);
+            this.splitContainer1.Size = new System.Drawing.Size(640, 480);
+            this.splitContainer1.SplitterDistance = 60;
+            // 
+            // lstInfo
+            // 
+            this.lstInfo.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lstInfo.Items.AddRange(new object[] {
+            "勾选需要设置五支杆分类的项目，输入分类系数后点击【设置】。",
+            "选择“自动分类”时，所选清单下在五支杆编码范围内的定额一并设置。"});
+            this.lstInfo.Name = "lstInfo";
+            // 
+            // splitContainer2
+            // 
+            this.splitContainer2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer2.FixedPanel = System.Windows.Forms.FixedPanel.Panel2;
+            this.splitContainer2.Name = "splitContainer2";
+            this.splitContainer2.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            this.splitContainer2.Panel1.Controls.Add(this.cxTlDetial);
+            this.splitContainer2.Panel2.Controls.Add(this.chkAll);
+            this.splitContainer2.Panel2.Controls.Add(this.chkIsAutoFivePoleFl);
+            this.splitContainer2.Panel2.Controls.Add(this.lblRate);
+            this.splitContainer2.Panel2.Controls.Add(this.txtRate);
+            this.splitContainer2.Panel2.Controls.Add(this.lblPersent);
+            this.splitContainer2.Panel2.Controls.Add(this.btnSet);
+            this.splitContainer2.Panel2.Controls.Add(this.btnCancel);
+            this.splitContainer2.Size = new System.Drawing.Size(640, 416);
+            this.splitContainer2.SplitterDistance = 370;
+            // 
+            // cxTlDetial
+            // 
+            this.cxTlDetial.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+            this.XZ,
+            this.MC,
+            this.BH,
+            this.FL});
+            this.cxTlDetial.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.cxTlDetial.Name = "cxTlDetial";
+            this.cxTlDetial.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
+            this.repositoryItemCheckEdit1,
+            this.repositoryItemCheckEdit2});
+            this.cxTlDetial.CustomDrawNodeIndicator += new DevExpress.XtraTreeList.CustomDrawNodeIndicatorEventHandler(this.cxTlDetial_CustomDrawNodeIndicator);
+            // 
+            // XZ
+            // 
+            this.XZ.Caption = "选择";
+            this.XZ.ColumnEdit = this.repositoryItemCheckEdit1;
+            this.XZ.FieldName = "XZ";
+            this.XZ.Name = "XZ";
+            this.XZ.Visible = true;
+            this.XZ.VisibleIndex = 0;
+            this.XZ.Width = 40;
+            // 
+            // MC
+            // 
+            this.MC.Caption = "名称";
+            this.MC.FieldName = "MC";
+            this.MC.Name = "MC";
+            this.MC.Visible = true;
+            this.MC.VisibleIndex = 1;
+            this.MC.Width = 240;
+            // 
+            // BH
+            // 
+            this.BH.Caption = "编号";
+            this.BH.FieldName = "BH";
+            this.BH.Name = "BH";
+            this.BH.Visible = true;
+            this.BH.VisibleIndex = 2;
+            this.BH.Width = 120;
+            // 
+            // FL
+            // 
+            this.FL.Caption = "分类系数来源";
+            this.FL.ColumnEdit = this.repositoryItemCheckEdit2;
+            this.FL.FieldName = "分类系数来源";
+            this.FL.Name = "FL";
+            this.FL.Visible = true;
+            this.FL.VisibleIndex = 3;
+            this.FL.Width = 100;
+            // 
+            // chkAll
+            // 
+            this.chkAll.Location = new System.Drawing.Point(12, 12);
+            this.chkAll.Name = "chkAll";
+            this.chkAll.Size = new System.Drawing.Size(60, 20);
+            this.chkAll.Text = "全选";
+            this.chkAll.CheckedChanged += new System.EventHandler(this.chkAll_CheckedChanged);
+            // 
+            // chkIsAutoFivePoleFl
+            // 
+            this.chkIsAutoFivePoleFl.Location = new System.Drawing.Point(80, 12);
+            this.chkIsAutoFivePoleFl.Name = "chkIsAutoFivePoleFl";
+            this.chkIsAutoFivePoleFl.Size = new System.Drawing.Size(90, 20);
+            this.chkIsAutoFivePoleFl.Text = "自动分类";
+            // 
+            // lblRate
+            // 
+            this.lblRate.Location = new System.Drawing.Point(180, 14);
+            this.lblRate.Name = "lblRate";
+            this.lblRate.Size = new System.Drawing.Size(70, 18);
+            this.lblRate.Text = "分类系数：";
+            // 
+            // txtRate
+            // 
+            this.txtRate.Location = new System.Drawing.Point(250, 11);
+            this.txtRate.Name = "txtRate";
+            this.txtRate.Size = new System.Drawing.Size(80, 21);
+            this.txtRate.Leave += new System.EventHandler(this.txtRate_Leave);
+            // 
+            // lblPersent
+            // 
+            this.lblPersent.Location = new System.Drawing.Point(332, 14);
+            this.lblPersent.Name = "lblPersent";
+            this.lblPersent.Size = new System.Drawing.Size(20, 18);
+            this.lblPersent.Text = "%";
+            // 
+            // btnSet
+            // 
+            this.btnSet.Location = new System.Drawing.Point(460, 8);
+            this.btnSet.Name = "btnSet";
+            this.btnSet.Size = new System.Drawing.Size(75, 26);
+            this.btnSet.Text = "设置";
+            this.btnSet.Click += new System.EventHandler(this.btnSet_Click);
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.Location = new System.Drawing.Point(545, 8);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(75, 26);
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            // 
+            // 五支杆窗体
+            // 
+            this.AcceptButton = this.btnSet;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(640, 480);
+            this.Controls.Add(this.splitContainer1);
+            this.Name = "五支杆窗体";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "五支杆分类设置";
+            this.splitContainer1.Panel1.ResumeLayout(false);
+            this.splitContainer1.Panel2.ResumeLayout(false);
+            this.splitContainer1.ResumeLayout(false);
+            this.splitContainer2.Panel1.ResumeLayout(false);
+            this.splitContainer2.Panel2.ResumeLayout(false);
+            this.splitContainer2.Panel2.PerformLayout();
+            this.splitContainer2.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
     }
 }

@@ -1,0 +1,108 @@
+using System.Linq;
+using System.Windows.Forms;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.工程量.Forms;
+using RaldaZa.QD2013.工程量.右键菜单窗体;
+using RaldaZa.UIControl;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The bill-quantity (工程量) windows that no command opens yet, opened directly on a project made by 新建工程 and
+    /// answered as a user would.
+    /// </summary>
+    public class BillQuantityWindowsTests
+    {
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        private static System.Collections.Generic.IEnumerable<TreeNode> AllNodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(node => new[] { node }.Concat(AllNodes(node.Nodes)));
+        }
+
+        [Fact]
+        public void FivePoleForm_ShowsTheProjectsRate_SetMarksTheTickedItemsWithTheTypedRate()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            var ration = new XmItem { BH = "A1-1", MC = "砌砖", DW = "m3", SL = 1 };
+            wall.XmItems.Add(ration);
+            workspace.Document.FivePoleFl = 0.03;
+            try
+            {
+                using (var form = new 五支杆窗体 { WorkSpace = workspace })
+                {
+                    form.Init(CatalogCommandsTests.Find(workspace, "单位1"));
+                    form.Show();
+                    Assert.Contains("3.00", Find<TextBox>(form, "txtRate").Text);
+
+                    Find<CheckBox>(form, "chkAll").Checked = true;
+                    Find<TextBox>(form, "txtRate").Text = "5";
+                    Find<Button>(form, "btnSet").PerformClick();
+
+                    Assert.True(form.IsDisposed || !form.Visible);
+                    Assert.Contains(form.mtlist, m => m.GetElement == wall);
+                }
+
+                Assert.True(wall.设置五支杆分类 && ration.设置五支杆分类);
+                Assert.Equal(0.05, wall.FivePoleFl, 6);
+                Assert.Equal(0.05, ration.FivePoleFl, 6);
+                Assert.Equal(0.05, workspace.Document.FivePoleFl.Value, 6);
+                Assert.True(workspace.CheckEdit.OpenCheck);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void CopyRationsToSameBills_TheTickedBillsRationsGoToItsLikeBillsInTheTickedCatalog_UndoTakesThemOut()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            wall.XmItems.Add(new XmItem { BH = "A1-1", MC = "砌砖", DW = "m3", SL = 1 });
+            var sameWall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 5 };
+            var otherWall = new XmItem { BH = "010401003002", MC = "实心砖墙", SL = 7 };
+            GcCatalog section = CatalogCommandsTests.Find(workspace, "分项1");
+            section.XmItems.Add(sameWall);
+            section.XmItems.Add(otherWall);
+            try
+            {
+                app.ActiveDocumentWorkspace = workspace;
+                using (var form = new 复制定额于相同清单窗体 { Workspace = workspace })
+                {
+                    form.Init();
+                    form.Show();
+                    var bills = Find<cxTreeList>(form, "tlXmList");
+                    Assert.Equal(new object[] { wall }, bills.GetAllNodes().Select(node => node.Tag));
+                    bills.GetAllNodes()[0].Checked = true;
+                    var catalogs = Find<System.Windows.Forms.TreeView>(form, "tvCatalogs1");
+                    TreeNode unit = AllNodes(catalogs.Nodes).Single(n => n.Text == "单位1");
+                    unit.Checked = true;
+                    Assert.True(unit.Nodes.Cast<TreeNode>().All(n => n.Checked));
+
+                    Find<Button>(form, "btnUse").PerformClick();
+                }
+
+                Assert.Equal(new[] { "A1-1" }, sameWall.XmItems.Select(x => x.BH));
+                Assert.NotSame(wall.XmItems[0], sameWall.XmItems[0]);
+                Assert.Empty(otherWall.XmItems);
+                Assert.Single(wall.XmItems);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Empty(sameWall.XmItems);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+    }
+}
