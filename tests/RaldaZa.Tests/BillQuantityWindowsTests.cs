@@ -63,7 +63,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void CopyRationsToSameBills_TheTickedBillsRationsGoToItsLikeBillsInTheTickedCatalog_UndoTakesThemOut()
+        public void BillMenuCopyRationsToSameBills_TheTickedBillsRationsGoToItsLikeBillsInTheTickedCatalog_UndoTakesThemOut()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             XmItem wall;
@@ -77,19 +77,28 @@ namespace RaldaZa.Tests
             try
             {
                 app.ActiveDocumentWorkspace = workspace;
-                using (var form = new 复制定额于相同清单窗体 { Workspace = workspace })
+                workspace.ActiveCatalog = section;
+                using (var view = new RaldaZa.QD2013.BillQuantity.BillQuantityForm())
                 {
-                    form.Init();
-                    form.Show();
-                    var bills = Find<cxTreeList>(form, "tlXmList");
-                    Assert.Equal(new object[] { wall }, bills.GetAllNodes().Select(node => node.Tag));
-                    bills.GetAllNodes()[0].Checked = true;
-                    var catalogs = Find<System.Windows.Forms.TreeView>(form, "tvCatalogs1");
-                    TreeNode unit = AllNodes(catalogs.Nodes).Single(n => n.Text == "单位1");
-                    unit.Checked = true;
-                    Assert.True(unit.Nodes.Cast<TreeNode>().All(n => n.Checked));
+                    view.Init(workspace);
+                    ToolStripItem menu = Find<cxTreeList>(view, "tlItems").ContextMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "复制定额于相同清单");
+                    object[] listed = null;
+                    bool childrenTicked = false;
+                    DialogJobsTests.RunAnswered<复制定额于相同清单窗体>(() => menu.PerformClick(), form =>
+                    {
+                        var bills = Find<cxTreeList>(form, "tlXmList");
+                        listed = bills.GetAllNodes().Select(node => node.Tag).ToArray();
+                        bills.GetAllNodes()[0].Checked = true;
+                        var catalogs = Find<System.Windows.Forms.TreeView>(form, "tvCatalogs1");
+                        TreeNode unit = AllNodes(catalogs.Nodes).Single(n => n.Text == "单位1");
+                        unit.Checked = true;
+                        childrenTicked = unit.Nodes.Count > 0 && unit.Nodes.Cast<TreeNode>().All(n => n.Checked);
 
-                    Find<Button>(form, "btnUse").PerformClick();
+                        Find<Button>(form, "btnUse").PerformClick();
+                        form.Close();
+                    });
+                    Assert.Equal(new object[] { wall }, listed);
+                    Assert.True(childrenTicked);
                 }
 
                 Assert.Equal(new[] { "A1-1" }, sameWall.XmItems.Select(x => x.BH));

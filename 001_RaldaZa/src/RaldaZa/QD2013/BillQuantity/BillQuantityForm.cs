@@ -601,6 +601,18 @@ namespace RaldaZa.QD2013.BillQuantity
         }
 
         /// <summary>
+        /// 复制定额于相同清单: the copy window on this view's workspace.
+        /// </summary>
+        private void 工程量复制定额于相同清单ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (var form = new RaldaZa.QD2013.工程量.右键菜单窗体.复制定额于相同清单窗体 { Workspace = this.Workspace })
+            {
+                form.Init();
+                form.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
         /// The controls the form's code uses: the item tree (with its 单位, 组价方式, 合计定额费 and 清单名称 columns) over
         /// the bottom panel, the tree's menu and the tool strip (导入, 其它设置).
         /// </summary>
@@ -612,6 +624,7 @@ namespace RaldaZa.QD2013.BillQuantity
             this.tlItems = new RaldaZa.UIControl.cxTreeListPlus();
             this.menuGCL = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.筛选清单ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.工程量复制定额于相同清单ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.其它设置 = new System.Windows.Forms.ToolStripButton();
             this.btnImport = new System.Windows.Forms.ToolStripButton();
@@ -634,7 +647,11 @@ namespace RaldaZa.QD2013.BillQuantity
             this.筛选清单ToolStripMenuItem.Name = "筛选清单ToolStripMenuItem";
             this.筛选清单ToolStripMenuItem.Text = "筛选清单";
             this.筛选清单ToolStripMenuItem.Tag = "工作特征.筛选清单";
-            this.menuGCL.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.筛选清单ToolStripMenuItem });
+            // 复制定额于相同清单 opens the copy window (复制定额于相同清单窗体)
+            this.工程量复制定额于相同清单ToolStripMenuItem.Name = "工程量复制定额于相同清单ToolStripMenuItem";
+            this.工程量复制定额于相同清单ToolStripMenuItem.Text = "复制定额于相同清单";
+            this.工程量复制定额于相同清单ToolStripMenuItem.Click += this.工程量复制定额于相同清单ToolStripMenuItem_Click;
+            this.menuGCL.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.筛选清单ToolStripMenuItem, this.工程量复制定额于相同清单ToolStripMenuItem });
             this.menuGCL.Name = "menuGCL";
             // toolStrip1: 其它设置 opens the display settings (OtherDisplayConfigForm)
             this.其它设置.Name = "其它设置";
