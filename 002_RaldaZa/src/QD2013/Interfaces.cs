@@ -771,6 +771,9 @@ namespace RaldaZa.QD2013
         RaldaZa.QD2013.取费设置.QfMode QfMode { get; }
         /// <summary>The spreadsheet in front (the shown view's, else the last opened window's), or null.</summary>
         DevExpress.XtraSpreadsheet.SpreadsheetControl CurrentSpreadsheetControl { get; }
+
+        /// <summary>Whether the project is to be checked again (set after a batch change such as 五支杆分类).</summary>
+        WorkspaceCheckEdit CheckEdit { get; }
     }
 
     /// <summary>

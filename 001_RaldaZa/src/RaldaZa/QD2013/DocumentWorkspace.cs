@@ -2583,5 +2583,10 @@ namespace RaldaZa.QD2013
                 return ret;
             }
         }
+
+        /// <summary>
+        /// Whether the project is to be checked again after a batch change.
+        /// </summary>
+        public WorkspaceCheckEdit CheckEdit { get; } = new WorkspaceCheckEdit();
     }
 }

@@ -178,6 +178,8 @@ namespace RaldaZa.QD2013.BaseNavigation
 			{
 				this._invokeDataActionKindEntity = value;
 			}
+		}
+
 		/// <summary>
 		/// A navigation form shows no data set of its own.
 		/// </summary>
