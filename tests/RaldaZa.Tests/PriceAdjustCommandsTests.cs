@@ -211,5 +211,39 @@ namespace RaldaZa.Tests
             Assert.Equal(new[] { 450.0, 50.0, 60.0 }, Prices(wall, floor));
             Assert.False(workspace.Document.DirtyFlags.Dirty);
         }
+
+        [Fact]
+        public void AdjustObjectInfo_ShowsTheLinesValues_AndTheRationItStandsUnder_AndBackClosesIt()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+            var ration = new XmItem { BH = "A1-1", MC = "砖墙 一砖", DW = "10m3", SL = 1.2 };
+            var cement = new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.315 };
+            ration.HLItems.Add(cement);
+            wall.XmItems.Add(ration);
+            CatalogCommandsTests.Find(workspace, "分项1").XmItems.Add(wall);
+
+            var element = RaldaZa.QD2013.QDBusiness.自动调价.AdjustElement.FromObject(cement);
+            element.ElementType = RaldaZa.QD2013.QDBusiness.自动调价.TargetValuePlace.材料;
+            using (var form = new RaldaZa.QD2013.WorkSpace.Forms.AdjustObjectInfoForm(element))
+            {
+                form.Show();
+                Application.DoEvents();
+                System.Func<string, string> text = name => WorkspaceCommandsTests.Field<DevExpress.XtraEditors.TextEdit>(form, name).Text;
+                Assert.Equal(new[] { "0401031", "水泥", "材料", "t", "450", "0.32" },
+                    new[] { text("edtCLBH"), text("edtCLMC"), text("edtYSLX"), text("edtCLDW"), text("edtDJ"), text("edtHL") });
+
+                // The ration the line stands under: its code, name, unit and quantity, the line's amount in it (0.315 × 1.2)
+                // and the bill item it belongs to.
+                var tree = form.treeListHzclXgde;
+                Assert.Equal(1, tree.Nodes.Count);
+                Assert.Equal(new[] { "A1-1", "砖墙 一砖", "10m3", "1.2", "0.378", "实心砖墙" },
+                    tree.Columns.Cast<DevExpress.XtraTreeList.Columns.TreeListColumn>().OrderBy(c => c.VisibleIndex)
+                        .Select(c => tree.Nodes[0].GetDisplayText(c)).ToArray());
+
+                ((Button)form.Controls.Find("btnBack", true).Single()).PerformClick();
+                Assert.False(form.Visible);
+            }
+        }
     }
 }

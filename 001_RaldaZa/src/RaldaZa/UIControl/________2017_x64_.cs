@@ -299,6 +299,17 @@ namespace RaldaZa.UIControl
         {
             get { return Node != null && Column != null; }
         }
+
+        /// <summary>
+        /// What the tree attaches to the request: its bound list; a handler that hands back the node's record (as both
+        /// this and the value) has the cell show the record's field of the column.
+        /// </summary>
+        public object AttachValue { get; set; }
+
+        /// <summary>
+        /// The node's index in the bound list (-1 without a node).
+        /// </summary>
+        public int DataIndex { get { return Node == null ? -1 : Node.Id; } }
     }
 
     /// <summary>

@@ -367,10 +367,13 @@ namespace RaldaZa.UIControl
                 value = GetBusObjValue(e.Node.Tag, e.Column.FieldName);
             if (GetNodeValue != null)
             {
-                var args = new GetNodeValueEventArgs(e.Node, e.Column) { Value = value, DefaultValue = value };
+                var args = new GetNodeValueEventArgs(e.Node, e.Column) { Value = value, DefaultValue = value, AttachValue = DataSource };
                 CurrentTempleteRow = e.Node;
                 GetNodeValue(this, args);
                 value = args.Value;
+                // A handler that handed back the node's record shows the record's field of the column.
+                if (value != null && ReferenceEquals(value, args.AttachValue) && !ReferenceEquals(value, DataSource))
+                    value = GetBusObjValue(value, e.Column.FieldName);
             }
             e.Value = value;
         }

@@ -2971,6 +2971,19 @@ namespace RaldaZa.QD2013.Model {
         public double Sl { get; set; }
 
         public RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.Unit Units { get; set; }
+
+        /// <summary>
+        /// 理论量相关定额：the ration this consumption line stands under, with the line's amount in it (its quantity
+        /// per unit times the ration's quantity); none for a line under no ration.
+        /// </summary>
+        public List<LllRelationDe> GetLllRelationDe()
+        {
+            var de = this.ReversalParent<XmItem>(false);
+            var list = new List<LllRelationDe>();
+            if (de != null)
+                list.Add(new LllRelationDe(de, this.SL * de.SL));
+            return list;
+        }
     }
 
     /// <summary>

@@ -5202,6 +5202,17 @@ namespace RaldaZa.QD2013.Model
             fxgc.XmItems.Add(this);
             return fxgc;
         }
+
+        /// <summary>
+        /// 理论量相关定额：the rations under this item, each with its own quantity; an item with none under it is its own.
+        /// </summary>
+        public List<LllRelationDe> GetLllRelationDe()
+        {
+            var des = this.Children.ToList();
+            if (des.Count == 0)
+                des.Add(this);
+            return des.Select(de => new LllRelationDe(de, de.SL)).ToList();
+        }
     }
 
 

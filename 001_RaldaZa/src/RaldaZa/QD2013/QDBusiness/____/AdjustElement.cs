@@ -245,6 +245,14 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
         {
             get { return new AdjustElementValues(BaseItem); }
         }
+
+        /// <summary>
+        /// 含量: the wrapped item's quantity (SL), 0 where it has none.
+        /// </summary>
+        public double Coefficient
+        {
+            get { return Element.ApiRATE ?? 0; }
+        }
     }
 }
 

@@ -65,21 +65,21 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         private void AdjustObjectInfo_Load(object sender, EventArgs e)
         {
             #region 绑定基本信息
-            edtCLBH.Text = _adjustObject.MaterialCode;
-            edtCLMC.Text = _adjustObject.MaterialName;
-            edtYSLX.Text = _adjustObject.LxCsf;
-            edtCLDW.Text = _adjustObject.Unit;
-            // The price field depends on the concrete type: HLItem shows FzCalcPrice and XmItem
-            // shows FzTotalValue. Any other type leaves it empty.
-            if (_adjustObject is HLItem)
+            edtCLBH.Text = _adjustObject.Element.BH;
+            edtCLMC.Text = _adjustObject.Element.MC;
+            edtYSLX.Text = _adjustObject.ElementType.ToString();
+            edtCLDW.Text = _adjustObject.Element.DW;
+            // The price field depends on the concrete type: HLItem shows its price (DJ) and XmItem
+            // its total (HJ). Any other type leaves it empty.
+            if (_adjustObject.Item is HLItem)
             {
-                HLItem currentitem = _adjustObject as HLItem;
-                edtDJ.Text = currentitem.FzCalcPrice.ToString();
+                HLItem currentitem = _adjustObject.Item as HLItem;
+                edtDJ.Text = currentitem.DJ.ToString();
             }
-            else if (_adjustObject is XmItem)
+            else if (_adjustObject.Item is XmItem)
             {
-                XmItem xmitem = _adjustObject as XmItem;
-                edtDJ.Text = xmitem.FzTotalValue.ToString();
+                XmItem xmitem = _adjustObject.Item as XmItem;
+                edtDJ.Text = xmitem.HJ.ToString();
             }
             // The coefficient is shown rounded to two decimal places.
             edtHL.Text = FormatUtil.ToRoundString(_adjustObject.Coefficient,2);
@@ -87,21 +87,21 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             #endregion
 
             #region 绑定理论定额
-            // Stays empty when SourceItem is neither HLItem nor XmItem, including null, so the
+            // Stays empty when the wrapped item is neither HLItem nor XmItem, including null, so the
             // tree list shows no rows instead of failing.
             var items = new List<HLRec>();
-            if (_adjustObject.SourceItem is HLItem)
+            if (_adjustObject.Item is HLItem)
             {
-                var sourceitem = _adjustObject.SourceItem as HLItem;
+                var sourceitem = _adjustObject.Item as HLItem;
                 items = sourceitem.GetLllRelationDe().Select((item) =>
                 {
                     return new HLRec(item.SHIGJBH, item.SHIGJMC, item.SHIGDDW,
                         item.GCL_SL3, item.XIAOHLIANG, item.FENXIANG);
                 }).ToList();
             }
-            else if (_adjustObject.SourceItem is XmItem)
+            else if (_adjustObject.Item is XmItem)
             {
-                var sourceitem = _adjustObject.SourceItem as XmItem;
+                var sourceitem = _adjustObject.Item as XmItem;
                 items = sourceitem.GetLllRelationDe().Select((item) =>
                 {
                     return new HLRec(item.SHIGJBH, item.SHIGJMC, item.SHIGDDW,
@@ -301,6 +301,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             // colDEBH
             // 
             this.colDEBH.Caption = "定额编号";
+            this.colDEBH.FieldName = "DEBH";
             this.colDEBH.Name = "colDEBH";
             this.colDEBH.Visible = true;
             this.colDEBH.VisibleIndex = 0;
@@ -308,6 +309,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             // colDEMC
             // 
             this.colDEMC.Caption = "定额名称";
+            this.colDEMC.FieldName = "DEMC";
             this.colDEMC.Name = "colDEMC";
             this.colDEMC.Visible = true;
             this.colDEMC.VisibleIndex = 1;
@@ -315,6 +317,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             // colDEDW
             // 
             this.colDEDW.Caption = "单位";
+            this.colDEDW.FieldName = "DEDW";
             this.colDEDW.Name = "colDEDW";
             this.colDEDW.Visible = true;
             this.colDEDW.VisibleIndex = 2;
@@ -322,6 +325,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             // colGCL
             // 
             this.colGCL.Caption = "工程量";
+            this.colGCL.FieldName = "GCL";
             this.colGCL.Name = "colGCL";
             this.colGCL.Visible = true;
             this.colGCL.VisibleIndex = 3;
@@ -329,6 +333,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             // colCLYL
             // 
             this.colCLYL.Caption = "材料用量";
+            this.colCLYL.FieldName = "CLYL";
             this.colCLYL.Name = "colCLYL";
             this.colCLYL.Visible = true;
             this.colCLYL.VisibleIndex = 4;
@@ -336,6 +341,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             // colFXMC
             // 
             this.colFXMC.Caption = "分项名称";
+            this.colFXMC.FieldName = "FXMC";
             this.colFXMC.Name = "colFXMC";
             this.colFXMC.Visible = true;
             this.colFXMC.VisibleIndex = 5;

@@ -301,5 +301,14 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         {
             return rec == null ? null : rec.HlItem;
         }
+
+        /// <summary> 一条相关定额的记录：定额编号、名称、单位，工程量、材料用量与分项名称（没有所记录的消耗量） </summary>
+        public HLRec(string debh, string demc, string dedw, double gcl, double clyl, string fxmc)
+        {
+            DeItem = new DeItem { BH = debh, MC = demc, DW = dedw };
+            GCL = gcl;
+            CLYL = clyl;
+            FXMC = fxmc;
+        }
     }
 }
