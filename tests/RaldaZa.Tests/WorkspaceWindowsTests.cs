@@ -1,0 +1,61 @@
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList.Columns;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.WorkSpace.Forms;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The windows of the workspace (QD2013/WorkSpace/Forms) that no command, view or button of the program opens:
+    /// each is opened on a project made as 新建工程 makes it and answered as a user answers it.
+    /// </summary>
+    public class WorkspaceWindowsTests
+    {
+        [Fact]
+        public void TaxModeConversionPrompt_ListsTheActiveProjectsMaterialSummary_AndItsTaxMode_AndExitCloses()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app,
+                new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 80, SL = 1.2 },
+                new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", DJ = 450, SL = 0.31 });
+            try
+            {
+                app.ActiveDocumentWorkspace = workspace;
+                string[][] rows = null;
+                bool general = false, simple = true;
+                DialogResult result = DialogResult.None;
+                WorkspaceCommandsTests.RunAnswered(() =>
+                {
+                    using (var prompt = new 计税方式转换提示())
+                        result = prompt.ShowDialog();
+                }, form =>
+                {
+                    var tree = ((计税方式转换提示)form).treeListClList;
+                    rows = tree.Nodes.Cast<TreeListNode>().Select(node => tree.VisibleColumns.Cast<TreeListColumn>().Take(7)
+                        .Select(column => node.GetDisplayText(column)).ToArray()).ToArray();
+                    general = WorkspaceCommandsTests.Field<RadioButton>(form, "radioButton1").Checked;
+                    simple = WorkspaceCommandsTests.Field<RadioButton>(form, "radioButton2").Checked;
+                    WorkspaceCommandsTests.Field<Button>(form, "buttonExit").PerformClick();
+                });
+
+                // The wall's 12 units summed per material, in material-code order.
+                Assert.Equal(new[]
+                {
+                    new[] { "0401031", "水泥", "P.O42.5", "t", "3.72", "450", "1674" },
+                    new[] { "0403001", "中砂", "", "m3", "14.4", "80", "1152" },
+                }, rows);
+                Assert.True(general);
+                Assert.False(simple);
+                Assert.Equal(DialogResult.Cancel, result);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+    }
+}
