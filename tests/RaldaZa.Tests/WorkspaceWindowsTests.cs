@@ -57,5 +57,31 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void RationCorrection_ApproachAKeepsItsChoice_ListSelectionShowsThePaths_AndCancelCloses()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var setting = RaldaZa.QD2013.WorkSpace.AppConfig.Instance.WindowContent.ConsumeCorrectShow.IncludeFirstSecond;
+            using (var form = new 定额勘误窗体())
+            {
+                form.Show();
+                Application.DoEvents();
+                Assert.Same(app, form.Owner);
+
+                WorkspaceCommandsTests.Field<CheckBox>(form, "chkBxApproachA").Checked = true;
+                Assert.True(setting.Enable);
+                WorkspaceCommandsTests.Field<CheckBox>(form, "chkBxApproachA").Checked = false;
+                Assert.False(setting.Enable);
+
+                // 按列表选择 shows the list of catalogs to limit the rations to.
+                Assert.False(WorkspaceCommandsTests.Field<Control>(form, "userControlPath").Visible);
+                WorkspaceCommandsTests.Field<RadioButton>(form, "rdBtnListSelect").Checked = true;
+                Assert.True(WorkspaceCommandsTests.Field<Control>(form, "userControlPath").Visible);
+
+                WorkspaceCommandsTests.Field<Button>(form, "btnCancel").PerformClick();
+                Assert.False(form.Visible);
+            }
+        }
     }
 }

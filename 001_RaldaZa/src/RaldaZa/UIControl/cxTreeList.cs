@@ -2014,6 +2014,28 @@ namespace RaldaZa.UIControl
         /// 列选择窗口显示查找框
         /// </summary>
         public bool CustomizationFormSearchBoxVisible { get; set; }
+
+        /// <summary>
+        /// 以表的行重建树节点：每行一个节点（Tag 为该行），行的各列依次为节点各列的值；有 Id、ParentId 列时节点挂在
+        /// ParentId 所指的行的节点下（找不到的挂在根上）
+        /// </summary>
+        public void SynchronizeDataSourceToTreeNodes(System.Data.DataTable table)
+        {
+            this.BeginUnboundLoad();
+            this.ClearNodes();
+            bool tree = table.Columns.Contains("Id") && table.Columns.Contains("ParentId");
+            var nodes = new Dictionary<string, TreeListNode>();
+            foreach (System.Data.DataRow row in table.Rows)
+            {
+                TreeListNode parent = null;
+                if (tree)
+                    nodes.TryGetValue(row["ParentId"].ToString(), out parent);
+                TreeListNode node = this.AppendNode(row.ItemArray.Take(this.Columns.Count).ToArray(), parent, row);
+                if (tree)
+                    nodes[row["Id"].ToString()] = node;
+            }
+            this.EndUnboundLoad();
+        }
     }
 
     /// <summary>

@@ -42,5 +42,15 @@ namespace RaldaZa.QD2013.WorkSpace
         {
             get { return Root.Elements("Xs").Select(e => new XsItem(e)).ToList(); }
         }
+
+        private static readonly AppConfigContent _instance = new AppConfigContent();
+
+        /// <summary>
+        /// The windows' own settings (what they show and how), kept while the program runs.
+        /// </summary>
+        public static AppConfigContent Instance
+        {
+            get { return _instance; }
+        }
     }
 }
