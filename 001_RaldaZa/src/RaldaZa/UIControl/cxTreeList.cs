@@ -367,10 +367,13 @@ namespace RaldaZa.UIControl
                 value = GetBusObjValue(e.Node.Tag, e.Column.FieldName);
             if (GetNodeValue != null)
             {
-                var args = new GetNodeValueEventArgs(e.Node, e.Column) { Value = value, DefaultValue = value };
+                var args = new GetNodeValueEventArgs(e.Node, e.Column) { Value = value, DefaultValue = value, AttachValue = DataSource };
                 CurrentTempleteRow = e.Node;
                 GetNodeValue(this, args);
                 value = args.Value;
+                // A handler that handed back the node's record shows the record's field of the column.
+                if (value != null && ReferenceEquals(value, args.AttachValue) && !ReferenceEquals(value, DataSource))
+                    value = GetBusObjValue(value, e.Column.FieldName);
             }
             e.Value = value;
         }
@@ -2083,6 +2086,28 @@ namespace RaldaZa.UIControl
             if (item.XmItems != null)
                 foreach (RaldaZa.QD2013.Model.XmItem child in item.XmItems)
                     LoadItem(child, node);
+        }
+
+        /// <summary>
+        /// 以表的行重建树节点：每行一个节点（Tag 为该行），行的各列依次为节点各列的值；有 Id、ParentId 列时节点挂在
+        /// ParentId 所指的行的节点下（找不到的挂在根上）
+        /// </summary>
+        public void SynchronizeDataSourceToTreeNodes(System.Data.DataTable table)
+        {
+            this.BeginUnboundLoad();
+            this.ClearNodes();
+            bool tree = table.Columns.Contains("Id") && table.Columns.Contains("ParentId");
+            var nodes = new Dictionary<string, TreeListNode>();
+            foreach (System.Data.DataRow row in table.Rows)
+            {
+                TreeListNode parent = null;
+                if (tree)
+                    nodes.TryGetValue(row["ParentId"].ToString(), out parent);
+                TreeListNode node = this.AppendNode(row.ItemArray.Take(this.Columns.Count).ToArray(), parent, row);
+                if (tree)
+                    nodes[row["Id"].ToString()] = node;
+            }
+            this.EndUnboundLoad();
         }
     }
 

@@ -2444,6 +2444,7 @@ namespace RaldaZa.QD2013.Model
         public bool IsEqualsAid(string aid)
         {
             return this.GuidId == aid;
+        }
 
         /// <summary>
         /// The project's setting components by name (五支杆专业分类系数设定, ...).

@@ -5215,6 +5215,17 @@ namespace RaldaZa.QD2013.Model
         /// 五支杆分类系数来源: 1 执行标准, 2 工程实际, 3 按用户设置分类系数表 (0 when none was set)
         /// </summary>
         public int 项目来源 { get; set; }
+
+        /// <summary>
+        /// 理论量相关定额：the rations under this item, each with its own quantity; an item with none under it is its own.
+        /// </summary>
+        public List<LllRelationDe> GetLllRelationDe()
+        {
+            var des = this.Children.ToList();
+            if (des.Count == 0)
+                des.Add(this);
+            return des.Select(de => new LllRelationDe(de, de.SL)).ToList();
+        }
     }
 
 
