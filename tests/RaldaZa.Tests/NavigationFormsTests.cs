@@ -461,5 +461,58 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+
+        /// <summary>
+        /// 调用 on the picker (its invoke-data path with the caller's parameters): the focused supplementary ration goes to
+        /// the pane's host as ration data, the caller is told its number and its row, the count is reported, and the
+        /// picker closes with OK.
+        /// </summary>
+        [Fact]
+        public void RationPicker_InvokeData_HandsTheSelectedRationToTheHostAndReportsTheCount()
+        {
+            NewSupplementaryRationLibrary();
+            using (var picker = new SelectRationFrm { SpecialtyName = "土建" })
+            {
+                var handed = new System.Collections.Generic.List<RationData>();
+                picker.OnInvokeDataHandler = (sender, e) => handed.Add((RationData)e.Arg.Data);
+                picker.Init();
+                picker.Show();
+                var rations = (TreeList)picker.Controls.Find("tlRation", true).Single();
+                rations.FocusedNode = rations.FindNodeByFieldValue("BH", "B1-2");
+                string nd = null;
+                System.Collections.Generic.Dictionary<string, object> row = null;
+                var parameters = new RaldaZa.QD2013.QDBusiness.工程历史数据查询.InovkeDataParams
+                {
+                    SelectHd = HostedDataProcessor.SelectCustomRation,
+                    ExInvokeData = HostedDataProcessor.SelectCustomRation,
+                    ReturnHd = WaitDataGetProcessor.PokeData,
+                    SetNdColumn = new NdColumn { OnUpdate = (value, kind) => nd = value },
+                    SetResultHandle = values => row = values,
+                    OperaName = "调用"
+                };
+                string reported = null;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                        if (box == null)
+                            return;
+                        reported = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+                        box.Controls.OfType<Button>().First().PerformClick();
+                    };
+                    timer.Start();
+                    picker.InvokeDataAction(parameters);
+                }
+
+                Assert.Equal(new[] { "B1-2" }, handed.Select(r => r.BH));
+                Assert.Equal("自编砌块墙", handed[0].MC);
+                Assert.Equal("2", nd);
+                Assert.Equal("自编砌块墙", row["MC"]);
+                Assert.Equal("共计调用了【1】条数据。", reported);
+                Assert.Equal(DialogResult.OK, picker.DialogResult);
+            }
+        }
     }
 }

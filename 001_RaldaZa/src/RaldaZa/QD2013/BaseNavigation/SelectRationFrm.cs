@@ -540,7 +540,7 @@ namespace RaldaZa.QD2013.BaseNavigation
             {
                 if (operateCount >= 0)
                 {
-                    ExcuteResult.Instance.PromptMessage(string.Format("共计" + inovkeDataParams.OperaName + "了【{0})】条数据。",
+                    ExcuteResult.Instance.PromptMessage(string.Format("共计" + inovkeDataParams.OperaName + "了【{0}】条数据。",
                         operateCount));
                 }
                 else if (!actionOk)
