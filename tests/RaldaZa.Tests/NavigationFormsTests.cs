@@ -382,5 +382,44 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        /// <summary>
+        /// The user shows 分部分项, brings the 企业数据 item page to the front and focuses a bill: the page lists the ration
+        /// codes under the project's bills of that code, numbered by their chapter, each with the quantity of those rations
+        /// under the focused bill, that quantity per unit of the bill, how many the bill holds and their unit.
+        /// </summary>
+        [Fact]
+        public void EnterpriseDataPage_OfTheBillPage_ListsTheSubNumbersOfTheFocusedBillsCode()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1");
+                wall.SL = 10;
+                wall.XmItems.Add(new XmItem { BH = "A4-1", MC = "混水砖墙", DW = "m3", SL = 5 });
+                wall.XmItems.Add(new XmItem { BH = "A4-10", MC = "砖基础", DW = "m3", SL = 2 });
+                var sameWall = new XmItem { BH = wall.BH, MC = "实心砖墙", SL = 4 };
+                sameWall.XmItems.Add(new XmItem { BH = "B1-2", MC = "墙面抹灰", DW = "m2", SL = 8 });
+                unit.XmItems.Add(sameWall);
+
+                workspace.ActiveCatalog = unit;
+                workspace.ShowArea("分部分项");
+                var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
+                var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
+                XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Controls.OfType<RaldaZa.QD2013.清单定额导航.企业数据.GclMemberNavigationForm>().Any());
+                itemPages.SelectedTabPage = page;
+
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                var data = (DataGridView)page.Controls.Find("dgvData", true).Single();
+                var rows = data.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)))).ToArray();
+                Assert.Equal(new[] { "A4 A4-1 m3 5 0.5 1", "A4 A4-10 m3 2 0.2 1", "B1 B1-2  0 0 0" }, rows);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

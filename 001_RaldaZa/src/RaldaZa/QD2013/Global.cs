@@ -149,5 +149,10 @@ namespace RaldaZa.QD2013
                 return document.GcInfo != null && !string.IsNullOrEmpty(document.GcInfo.PrName) ? document.GcInfo.PrName : document.Name;
             }
         }
+
+        /// <summary>
+        /// The open projects and the active item for the enterprise data pane; null until the application gives one.
+        /// </summary>
+        public static GlobalWorkspace Workspace { get; set; }
     }
 }

@@ -35,6 +35,10 @@ namespace RaldaZa.QD2013.清单定额导航.企业数据
         public override void Init(IDocumentWorkspace workspace)
         {
             base.Init(workspace);
+            // The pane hears which item the bill page makes current.
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.ActiveXmItemChanged += this.Workspace_ActiveXmItemChanged;
             this.components = new Container();
             if (base.Parent == null)
             {
@@ -45,7 +49,7 @@ namespace RaldaZa.QD2013.清单定额导航.企业数据
                 // The first load happens only when the document is itself a bill item.
                 if (this.Document is XmItem)
                 {
-                    this.ChangeQdx((XmItem) this.Document);
+                    this.ChangeQdx((XmItem)(object) this.Document);
                 }
             }
         }
@@ -124,7 +128,7 @@ namespace RaldaZa.QD2013.清单定额导航.企业数据
             };
             // The first load runs before FormInfo is replaced, so the control still holds the old
             // info while that load runs.
-            formInfo.ReloadSource(qd.编号);
+            formInfo.ReloadSource(qd.BH);
             fmdb.FormInfo = formInfo;
         }
 
@@ -335,7 +339,7 @@ namespace RaldaZa.QD2013.清单定额导航.企业数据
                                 mdb.FormData = list2;
                                 mdb.ReloadSource();
                             };
-                            formInfo.ReloadSource(activeCxItem.编号);
+                            formInfo.ReloadSource(activeCxItem.BH);
                             mdb.FormInfo = formInfo;
                         }
                     }
@@ -349,6 +353,9 @@ namespace RaldaZa.QD2013.清单定额导航.企业数据
             {
                 this.components.Dispose();
             }
+            DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
+            if (disposing && documentWorkspace != null)
+                documentWorkspace.ActiveXmItemChanged -= this.Workspace_ActiveXmItemChanged;
             base.Dispose(disposing);
         }
 
@@ -359,6 +366,18 @@ namespace RaldaZa.QD2013.清单定额导航.企业数据
             base.Name = "GclMemberNavigationForm";
             this.Text = "GclMemberNavigationForm";
             this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// A bill made current (an item not under another item) is shown with the sub-number of its code,
+        /// read from the bill's project.
+        /// </summary>
+        private void Workspace_ActiveXmItemChanged(object sender, RaldaZa.Framework.Core.EventArgs<XmItem> e)
+        {
+            if (e == null || e.Arg == null || e.Arg.Parent is XmItem || base.Controls.Count == 0 || !(base.Controls[0] is FormQdMemberDB))
+                return;
+            QDBusinessHelper.Instance.Document = e.Arg.Document;
+            this.ChangeQdx(e.Arg);
         }
     }
 }
