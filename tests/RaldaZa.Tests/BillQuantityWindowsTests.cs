@@ -113,5 +113,53 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void PrecastComponentForm_ListsTheKindsWithTheirParts_DeleteTakesOutTheChosenKindOnceConfirmed()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            var column = new XmItem { MC = "柱", ModelNumber = "1", ModelType_Type_Child = "YZZ" };
+            column.Fxgcs.Add(new Fxgc { Name = "预制柱", ModelNumber = "1", ModelType_Type_Child = "YZZ" });
+            var beam = new XmItem { MC = "梁", ModelNumber = "2", ModelType_Type_Child = "YZL" };
+            beam.Fxgcs.Add(new Fxgc { Name = "预制梁", ModelNumber = "2", ModelType_Type_Child = "YZL" });
+            wall.XmItems.Add(column);
+            wall.XmItems.Add(beam);
+            var messages = new System.Collections.Generic.List<string>();
+            workspace.AcceptMessage += (sender, e) => messages.Add(e.Message);
+            try
+            {
+                using (var form = new 预制构件设置窗体 { XmItem = wall, Workspace = workspace })
+                {
+                    form.Init();
+                    form.Show();
+                    var tree = Find<System.Windows.Forms.TreeView>(form, "treeView1");
+                    Assert.Equal(new[] { "柱1", "梁2" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    Assert.Equal(new object[] { "YZZ" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Tag));
+                    tree.SelectedNode = tree.Nodes[0];
+
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                            Button ok = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                            if (ok != null)
+                                ok.PerformClick();
+                        };
+                        timer.Start();
+                        Find<Button>(form, "button1").PerformClick();
+                    }
+                }
+
+                Assert.Equal(new[] { beam }, wall.XmItems.ToArray());
+                Assert.Contains("RecordHistory", messages);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

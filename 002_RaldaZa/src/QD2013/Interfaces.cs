@@ -772,6 +772,8 @@ namespace RaldaZa.QD2013
 
         /// <summary>Whether the project is to be checked again (set after a batch change such as 五支杆分类).</summary>
         WorkspaceCheckEdit CheckEdit { get; }
+        /// <summary>Passes a window's request (Refresh, RecordHistory, ...) on to the workspace's listeners.</summary>
+        InteractionCommander InteractionCommander { get; }
     }
 
     /// <summary>

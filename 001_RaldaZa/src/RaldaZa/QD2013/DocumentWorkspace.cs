@@ -2561,5 +2561,15 @@ namespace RaldaZa.QD2013
         /// Whether the project is to be checked again after a batch change.
         /// </summary>
         public WorkspaceCheckEdit CheckEdit { get; } = new WorkspaceCheckEdit();
+
+        private InteractionCommander _interactionCommander;
+
+        /// <summary>
+        /// Passes a window's request (Refresh, RecordHistory, ...) on to the workspace's listeners as a message.
+        /// </summary>
+        public InteractionCommander InteractionCommander
+        {
+            get { return _interactionCommander ?? (_interactionCommander = new InteractionCommander(this)); }
+        }
     }
 }

@@ -1222,5 +1222,17 @@ namespace RaldaZa.QD2013.Model
         /// The sub-item work is priced as a lump sum (总额): no window pastes into it.
         /// </summary>
         public bool IsOfZe { get; set; }
+
+        /// <summary>
+        /// 预制构件: the part's number among those of its component
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string ModelNumber { get; set; }
+
+        /// <summary>
+        /// 预制构件: the code of the component kind the part belongs to (a key of BaseInfo.World)
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string ModelType_Type_Child { get; set; }
     }
 }

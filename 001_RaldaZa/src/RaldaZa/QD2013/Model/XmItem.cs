@@ -4469,7 +4469,7 @@ namespace RaldaZa.QD2013.Model
         public string ItemCode { get { return this.BH; } }
 
         /// <summary> 排序所按的序号 </summary>
-        public int SortCode { get { return this.XH; } }
+        public int SortCode { get { return this.XH; } set { this.XH = value; } }
 
         /// <summary> 行的种类：分部（“分部分项”）、清单（不在其他项下的，“清单综合单价”）或清单下的定额（“行”） </summary>
         public string ItemType
@@ -5207,6 +5207,57 @@ namespace RaldaZa.QD2013.Model
         /// 五支杆分类系数来源: 1 执行标准, 2 工程实际, 3 按用户设置分类系数表 (0 when none was set)
         /// </summary>
         public int 项目来源 { get; set; }
+
+        /// <summary>
+        /// 预制构件: the component's sub-item works (分项)
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public List<Fxgc> Fxgcs { get { return _fxgcs ?? (_fxgcs = new List<Fxgc>()); } }
+
+        private List<Fxgc> _fxgcs;
+
+        /// <summary>
+        /// 预制构件: the component's number among those of its kind
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string ModelNumber { get; set; }
+
+        /// <summary>
+        /// 预制构件: where the component came from (personality: made by the user)
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string Resource { get; set; }
+
+        /// <summary>
+        /// 预制构件: the component's total
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public double Total { get; set; }
+
+        /// <summary>
+        /// 预制构件: how the component's values were made (create: new)
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string ValueMethods { get; set; }
+
+        /// <summary>
+        /// 预制构件: the model kind the component is made of
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string ModelType_Type { get; set; }
+
+        /// <summary>
+        /// 预制构件: the code of the component's kind (a key of BaseInfo.World)
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string ModelType_Type_Child { get; set; }
     }
 
 

@@ -31,19 +31,19 @@ namespace RaldaZa.QD2013.工程量.Forms
             {
                 if (MessageBox.Show("确定要删除此构件吗？","确认",MessageBoxButtons.OKCancel)== DialogResult.OK)
                 {
-                    lock (this.XmItem.ChildrenItems)
+                    lock (this.XmItem.XmItems)
                     {
                         // The node's position among the root nodes is used directly as the index
-                        // into XmItem.ChildrenItems.
+                        // into XmItem.XmItems.
                         int num = treeView1.SelectedNode.Index;
 
-                        this.XmItem.ChildrenItems.RemoveAt(num);
+                        this.XmItem.XmItems.RemoveAt(num);
                         // Removes the Fxgc whose ID equals number, which the locate handlers set.
-                        this.XmItem.Fxgcs.Remove(this.XmItem.Fxgcs.Where(x => x.ID == this.number).ToList().FirstOrDefault());
+                        this.XmItem.Fxgcs.Remove(this.XmItem.Fxgcs.Where(x => x.ObjectId == this.number).ToList().FirstOrDefault());
                         // Closing the form does not end this handler, so the sort below still runs
                         // inside the lock.
                         this.Close();
-                        this.XmItem.ChildrenItems.Sort((x, y) => x.SortCode.CompareTo(y.SortCode));
+                        this.XmItem.XmItems.Sort((x, y) => x.SortCode.CompareTo(y.SortCode));
                     }
 
                     // These four commands go out only after a confirmed deletion, in this order,
@@ -102,7 +102,7 @@ namespace RaldaZa.QD2013.工程量.Forms
             // Reassigned for each catalog before the inner loop runs, so each leaf is added under
             // the current catalog's node.
             TreeNode pnode = null;
-            this.XmItem.ChildrenItems.ForEach(delegate(XmItem catalog)
+            this.XmItem.XmItems.ForEach(delegate(XmItem catalog)
             {
                 if (catalog.Fxgcs.Count > 0)
                 {
@@ -132,7 +132,7 @@ namespace RaldaZa.QD2013.工程量.Forms
             }
             else
             {
-                if (this.XmItem.ChildrenItems.Where(x => x.ModelType_Type_Child == Model.BaseInfo.World[treeView1.Nodes[0].Tag.ToString()][0].fileName).Count() > 0)
+                if (this.XmItem.XmItems.Where(x => x.ModelType_Type_Child == Model.BaseInfo.World[treeView1.Nodes[0].Tag.ToString()][0].fileName).Count() > 0)
                 {
                     LocateItem();
                 }
@@ -147,15 +147,15 @@ namespace RaldaZa.QD2013.工程量.Forms
         {
             if (treeView1.SelectedNode != null)
             {
-                XmItem xm = this.XmItem.ChildrenItems.Where(x => x.ModelType_Type_Child== treeView1.SelectedNode.Tag.ToString()).FirstOrDefault();
+                XmItem xm = this.XmItem.XmItems.Where(x => x.ModelType_Type_Child== treeView1.SelectedNode.Tag.ToString()).FirstOrDefault();
                 Fxgc fxgc = xm.Fxgcs.FirstOrDefault();
 
                 {
                     {                        
                             Palmthe.Common.GTA.Palmthe.Excute.Instanspection(xm, fxgc);
                             this.Close();
-                            // Keeps xm.ChildrenItems ordered by SortCode, like the other handlers.
-                            xm.ChildrenItems.Sort((x, y) => x.SortCode.CompareTo(y.SortCode));
+                            // Keeps xm.XmItems ordered by SortCode, like the other handlers.
+                            xm.XmItems.Sort((x, y) => x.SortCode.CompareTo(y.SortCode));
                             
                             Workspace.InteractionCommander.Execute("Refresh");
                             Workspace.InteractionCommander.Execute("EngeeringChanged");
@@ -177,15 +177,15 @@ namespace RaldaZa.QD2013.工程量.Forms
         {
             string bh =  treeView1.Nodes[0].Tag.ToString();
 
-            lock (this.XmItem.ChildrenItems)
+            lock (this.XmItem.XmItems)
             {
                 // Assigns the field, so this.XmItem now returns this catalog for the rest of the
                 // method.
-                xmItem = this.XmItem.ChildrenItems.Where(p => p.ChildrenItems.Any(x => x.ModelType_Type_Child == bh)).FirstOrDefault();
+                xmItem = this.XmItem.XmItems.Where(p => p.XmItems.Any(x => x.ModelType_Type_Child == bh)).FirstOrDefault();
 
                 // Deleted children count as absent, so a deleted match leads to a new child being
                 // created.
-                if (xmItem.ChildrenItems.Where(x => !x.Deleted && x.ModelType_Type_Child == bh).FirstOrDefault() == null)
+                if (xmItem.XmItems.Where(x => !x.Deleted && x.ModelType_Type_Child == bh).FirstOrDefault() == null)
                 {
                     // Name and SortCode come from the first entry of BaseInfo.World for this code.
                     // ModelNumber is "0" and Total is 0.
@@ -202,12 +202,12 @@ namespace RaldaZa.QD2013.工程量.Forms
                     };
                     // Receives the catalog from the assignment above, not the original XmItem.
                     StepInitData.InitializeParentUnique(bh, this.XmItem, out XmItem xxItem);
-                    xxItem.ChildrenItems.Add(xm);
+                    xxItem.XmItems.Add(xm);
                     this.xmItem = xxItem;
                     // 0 here, not an ID, marks that the located child was just created.
                     number = 0;
                     // Sorting after the Add places the new child by its SortCode.
-                    xxItem.ChildrenItems.Sort((x, y) => x.SortCode.CompareTo(y.SortCode));
+                    xxItem.XmItems.Sort((x, y) => x.SortCode.CompareTo(y.SortCode));
                     Workspace.InteractionCommander.Execute("Refresh");
                     Workspace.InteractionCommander.Execute("EngeeringChanged");
                 }
@@ -228,21 +228,21 @@ namespace RaldaZa.QD2013.工程量.Forms
                 // No child nodes means the selection is a leaf (an Fxgc node).
                 if (treeView1.SelectedNode.Nodes.Count <= 0)
                 {
-                    lock (this.XmItem.ChildrenItems)
+                    lock (this.XmItem.XmItems)
                     {
-                        xmItem = this.XmItem.ChildrenItems.Where(p => p.ChildrenItems.Any(x => x.ModelType_Type_Child == treeView1.SelectedNode.Tag.ToString())).FirstOrDefault();
-                        string bh = xmItem.ChildrenItems.Where(x => x.ModelType_Type_Child == treeView1.SelectedNode.Tag.ToString()).FirstOrDefault().ModelType_Type_Child;
-                        number = xmItem.ChildrenItems.Where(x => !x.Deleted && x.ModelType_Type_Child == treeView1.SelectedNode.Tag.ToString()).FirstOrDefault().ID;
+                        xmItem = this.XmItem.XmItems.Where(p => p.XmItems.Any(x => x.ModelType_Type_Child == treeView1.SelectedNode.Tag.ToString())).FirstOrDefault();
+                        string bh = xmItem.XmItems.Where(x => x.ModelType_Type_Child == treeView1.SelectedNode.Tag.ToString()).FirstOrDefault().ModelType_Type_Child;
+                        number = xmItem.XmItems.Where(x => !x.Deleted && x.ModelType_Type_Child == treeView1.SelectedNode.Tag.ToString()).FirstOrDefault().ModelID;
                     }
                 }
             }
             else
             {
                 string bh = Convert.ToString(treeView1.Nodes[0].Tag);
-                lock (this.XmItem.ChildrenItems)
+                lock (this.XmItem.XmItems)
                 {
-                    xmItem = this.XmItem.ChildrenItems.Where(p => p.ChildrenItems.Any(x => x.ModelType_Type_Child == bh)).FirstOrDefault();
-                    if (xmItem.ChildrenItems.Where(x => !x.Deleted && x.ModelType_Type_Child == bh).FirstOrDefault()==null)
+                    xmItem = this.XmItem.XmItems.Where(p => p.XmItems.Any(x => x.ModelType_Type_Child == bh)).FirstOrDefault();
+                    if (xmItem.XmItems.Where(x => !x.Deleted && x.ModelType_Type_Child == bh).FirstOrDefault()==null)
                     {
                         XmItem xm = new XmItem
                         {
@@ -256,16 +256,16 @@ namespace RaldaZa.QD2013.工程量.Forms
                             SortCode = Convert.ToInt32(Model.BaseInfo.World[bh][0].filesort),
                         };
                         StepInitData.InitializeParentUnique(bh, this.XmItem, out XmItem xxItem);
-                        xxItem.ChildrenItems.Add(xm);
+                        xxItem.XmItems.Add(xm);
                         this.xmItem = xxItem;
                         number = 0;
-                        xxItem.ChildrenItems.Sort((x, y) => x.SortCode.CompareTo(y.SortCode));
+                        xxItem.XmItems.Sort((x, y) => x.SortCode.CompareTo(y.SortCode));
                         Workspace.InteractionCommander.Execute("Refresh");
                         Workspace.InteractionCommander.Execute("EngeeringChanged");
                     }
                     else
                     {
-                        number = xmItem.ChildrenItems.Where(x => !x.Deleted && x.ModelType_Type_Child == bh).FirstOrDefault().ID;
+                        number = xmItem.XmItems.Where(x => !x.Deleted && x.ModelType_Type_Child == bh).FirstOrDefault().ModelID;
                     }
                 }
                 
@@ -286,8 +286,8 @@ namespace RaldaZa.QD2013.工程量.Forms
                     if (treeView1.SelectedNode.Nodes.Count <= 0)
                     {
                         Model.XmItem pxmItem = xmItem;
-                        Model.XmItem xm = pxmItem.ChildrenItems.Where(order =>order.ModelType_Type_Child == treeView1.SelectedNode.Tag.ToString()).ToList().FirstOrDefault();
-                        xm.ChildrenItems.OrderBy(x => x.SortCode).ToList();
+                        Model.XmItem xm = pxmItem.XmItems.Where(order =>order.ModelType_Type_Child == treeView1.SelectedNode.Tag.ToString()).ToList().FirstOrDefault();
+                        xm.XmItems.OrderBy(x => x.SortCode).ToList();
 
                         Palmthe.Common.GTA.Palmthe.Excute.Instanspection(pxmItem, xm);
 
