@@ -97,7 +97,10 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         }
         private void DoGetNodeValue(object sender, GetNodeValueEventArgs e)
         {
-         
+            // The bill's place: the catalogs above it (the other columns show the bill's own values).
+            XmItem item = e.Node == null ? null : e.Node.Tag as XmItem;
+            if (item != null && e.Column != null && e.Column.FieldName == "路径" && item.Parent is Fxgc)
+                e.NodeValue = GetCatalogPath((Fxgc)item.Parent);
         }
         
         //当前编辑的Document
@@ -485,7 +488,10 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
         private string GetCatalogPath(Fxgc fxgc)
         {
-            return "";
+            var names = new List<string>();
+            for (Element catalog = fxgc; catalog is GcCatalog && !(catalog is Document); catalog = catalog.Parent)
+                names.Insert(0, ((GcCatalog)catalog).Name);
+            return string.Join("/", names);
         }
         //执行修改
         private void btnUse_Click(object sender, EventArgs e)
