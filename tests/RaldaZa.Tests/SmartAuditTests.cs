@@ -42,5 +42,45 @@ namespace RaldaZa.Tests
                 Assert.Empty(roots[1].Nodes);
             }
         }
+
+        private static string[] Shown(SmartAuditControl control)
+        {
+            return control.tlAuditItem.Nodes.Cast<TreeListNode>()
+                .Select(n => n.GetDisplayText("name") + "(" + string.Join(",", n.Nodes.Cast<TreeListNode>().Select(c => c.GetDisplayText("name"))) + ")").ToArray();
+        }
+
+        /// <summary>
+        /// The audit list shows the audit items it is given as a tree; filtering the abnormal items keeps those whose
+        /// result lies outside the normal range (and counts in the audit) with the items above them, and the reset
+        /// shows all of them again.
+        /// </summary>
+        [Fact]
+        public void AuditList_ShowsTheItems_FilterKeepsTheAbnormalOnesUnderTheirParents_AndResetShowsAllAgain()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var items = new System.Collections.Generic.List<Gcregion>
+            {
+                new Gcregion { id = "A", name = "土建", iscalc = 1, children = new System.Collections.Generic.List<Gcregion>
+                {
+                    new Gcregion { id = "a1", pid = "A", name = "钢筋含量", result = "3.5", iscalc = 1 },
+                    new Gcregion { id = "a2", pid = "A", name = "混凝土含量", result = "0~5|0~3", iscalc = 1 },
+                } },
+                new Gcregion { id = "B", name = "安装", result = "2", iscalc = 0 },
+            };
+            using (var control = new SmartAuditControl(workspace, AuditPageType.IndividualEntry))
+            {
+                control.SetData(items);
+                Assert.Equal(new[] { "土建(钢筋含量,混凝土含量)", "安装()" }, Shown(control));
+
+                control.FilterAbnormalData();
+                Assert.Equal(new[] { "土建(钢筋含量)" }, Shown(control));
+                Assert.True(control.IsAbnormalFiltered);
+                Assert.Equal(1, control.GetAbnormalCount());
+
+                control.ResetToOriginalData();
+                Assert.Equal(new[] { "土建(钢筋含量,混凝土含量)", "安装()" }, Shown(control));
+                Assert.False(control.IsAbnormalFiltered);
+            }
+        }
     }
 }

@@ -2437,5 +2437,37 @@ namespace RaldaZa.QD2013.Model
         {
             return this.GcFyItems;
         }
+
+        /// <summary>
+        /// 工程的云端设置(数据来源、造价编码、版本号、投标检查模型)
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcSetup GcSetup { get; } = new GcSetup();
+
+        /// <summary>
+        /// 工程的价格日期设置
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public DateSetup DateSetup { get; } = new DateSetup();
+
+        /// <summary>
+        /// 定额版本号(如 201710)
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string VersionNumber { get; set; }
+
+        /// <summary>
+        /// 工程的动态设置项
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<DySectionItem> DySection { get; } = new List<DySectionItem>();
+
+        /// <summary>
+        /// 接口设置中第 group 组第 index 项的值；本程序的工程不带接口设置，都为空
+        /// </summary>
+        public string Interface84(int group, int index)
+        {
+            return string.Empty;
+        }
 }
 }

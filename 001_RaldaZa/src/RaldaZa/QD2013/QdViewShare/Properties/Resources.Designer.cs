@@ -100,5 +100,14 @@ namespace RaldaZa.QD2013.QdViewShare.Properties
                 return (System.Drawing.Bitmap) RaldaZa.QD2013.QdViewShare.Properties.Resources.ResourceManager.GetObject("ico1_unfold", RaldaZa.QD2013.QdViewShare.Properties.Resources.resourceCulture);
             }
         }
+
+        internal static System.Drawing.Bitmap _0041_加载中
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return (System.Drawing.Bitmap) RaldaZa.QD2013.QdViewShare.Properties.Resources.ResourceManager.GetObject("_0041_加载中", RaldaZa.QD2013.QdViewShare.Properties.Resources.resourceCulture);
+            }
+        }
     }
 }

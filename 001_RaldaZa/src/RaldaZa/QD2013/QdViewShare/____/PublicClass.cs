@@ -35,5 +35,13 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
                 ProcessCompareNodeChildren(children, dictCompareNodes);
             }
         }
+
+        /// <summary>
+        /// 月份补足两位，如 5 为 "05"
+        /// </summary>
+        public static string ToZero(int month)
+        {
+            return month.ToString("00");
+        }
     }
 }

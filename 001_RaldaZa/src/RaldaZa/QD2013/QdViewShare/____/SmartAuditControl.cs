@@ -784,7 +784,7 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
                     if (kv.Length > 0)
                     {
                         var fGcId = kv[0];
-                        var rowCode = tlAuditItem.GetNodeValue(e.Node, "encoding").ToString();
+                        var rowCode = ((DevExpress.XtraTreeList.TreeList)tlAuditItem).GetNodeValue(e.Node, "encoding").ToString();
                         var colCode = kv.Length > 1 ? kv[1] : "0";
                         ToolTipTitleControllerArg args = new ToolTipTitleControllerArg();
                         args.FGcId = fGcId;
@@ -991,5 +991,433 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
         private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn19;
         private DevExpress.XtraTreeList.Columns.TreeListBand 价指标结果;
         private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumn20;
+        /// <summary>
+        /// 按页面类型设置界面：智慧审核页显示明细列表，单项录入页只显示审核列表
+        /// </summary>
+        private void InitializeUIByPageType()
+        {
+            pnlMxItem.Visible = _pageType == AuditPageType.SmartAudit;
+            splitter1.Visible = pnlMxItem.Visible;
+        }
+
+        /// <summary>
+        /// 单项录入页：不向云端请求，列表从空白开始
+        /// </summary>
+        private void LoadIndividualEntry()
+        {
+            _originalData = new List<Gcregion>();
+            _qjzCompareList = new List<Gcregion>();
+            BandGrid(tlAuditItem, null);
+        }
+
+        /// <summary>
+        /// 2017 版及以后的定额：按本工程的分部分项设置审核明细的计算基础；本程序的工程没有这类云端数据，不加载
+        /// </summary>
+        private void LoadFzdGfxmGs()
+        {
+            _expandLevel = 0;
+        }
+
+        /// <summary>
+        /// 逐个节点(连同子节点)设置标准工程量；withRule 时一并设置审核条例与地方类型
+        /// </summary>
+        private void SetNumForAllNodes(List<Gcregion> nodes, object num, bool withRule = false, object shty = null, object dftype = null)
+        {
+            if (nodes == null)
+            {
+                return;
+            }
+            foreach (var node in nodes)
+            {
+                node.num = Convert.ToString(num);
+                if (withRule)
+                {
+                    node.shty = Convert.ToString(shty);
+                    node.dftype = Convert.ToString(dftype);
+                }
+                SetNumForAllNodes(node.children, num, withRule, shty, dftype);
+            }
+        }
+
+        private void ShowMessage(string message)
+        {
+            MessageBox.Show(message, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        /// <summary>
+        /// 智审列表是否去掉结果为空的节点(配置项 isSmartReviewFilterEmptyNode 为 "1" 或 "true")
+        /// </summary>
+        private bool IsSmartReviewFilterEmptyNode()
+        {
+            string value = HyConfigHelper.GetValue("isSmartReviewFilterEmptyNode");
+            return value == "1" || string.Equals(value, "true", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// 逐层让各节点的 parent 指向其上级节点(顶层为 null)
+        /// </summary>
+        private void SetupParentReferences(List<Gcregion> nodes, Gcregion parent = null)
+        {
+            if (nodes == null)
+            {
+                return;
+            }
+            foreach (var node in nodes)
+            {
+                node.parent = parent;
+                SetupParentReferences(node.children, node);
+            }
+        }
+
+        /// <summary>
+        /// 节点有结果(非空、非 "0"、非 "─")
+        /// </summary>
+        private bool HasValidResult(Gcregion node)
+        {
+            return !(string.IsNullOrEmpty(node.result) || node.result == "0" || node.result == "─");
+        }
+
+        /// <summary>
+        /// 把节点及其全部下级节点加入 list
+        /// </summary>
+        private void AddNode(Gcregion node, List<Gcregion> list)
+        {
+            list.Add(node);
+            if (node.children != null)
+            {
+                foreach (var child in node.children)
+                {
+                    AddNode(child, list);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 结果是异常值：有结果(非空、非 "0"、非 "─")且不在正常范围内
+        /// </summary>
+        private bool IsAbnormalCode(string result)
+        {
+            if (string.IsNullOrEmpty(result) || result == "0" || result == "─")
+            {
+                return false;
+            }
+            return !IsNormalResult(result);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.treeListColumn29 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.colBM = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn2 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn4 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.colDW = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn5 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn6 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.tlColumnFbfxHj = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.tlColumnDjcsHj = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn7 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.colHsDj = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.colHsHj = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.colQtf = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn8 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn19 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn20 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn9 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.colXMTZ = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn11 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn12 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn13 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.colTzxs = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn31 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn10 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn14 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn15 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn16 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn17 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn18 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.bandName = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.bandDw = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand1 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand2 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand3 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand4 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand5 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.量指标结果 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.价指标结果 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand6 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.treeListBand7 = new DevExpress.XtraTreeList.Columns.TreeListBand();
+            this.tlAuditItem = new RaldaZa.UIControl.cxTreeListPlus();
+            this.tlGsItems = new RaldaZa.UIControl.cxTreeList();
+            this.splitter1 = new RaldaZa.UIControl.cxSplitter();
+            this.repositoryItemTextEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.repositoryItemCheckEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+            this.repositoryItemComboBox2 = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+            this.repositoryItemMemoEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit();
+            this.repositoryItemComboBox3 = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+            this.repositoryItemTextEdit2 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.repositoryItemComboBox1 = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+            this.repositoryItemPopupContainerEdit3 = new DevExpress.XtraEditors.Repository.RepositoryItemPopupContainerEdit();
+            this.repositoryItemPopupContainerEdit4 = new DevExpress.XtraEditors.Repository.RepositoryItemPopupContainerEdit();
+            this.repositoryItemCheckEdit2 = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+            this.repositoryItemComboBox4 = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.panel3 = new System.Windows.Forms.Panel();
+            this.pnlHeader = new System.Windows.Forms.Panel();
+            this.pnlMxItem = new System.Windows.Forms.Panel();
+            this.label1 = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            //
+            // tlAuditItem: the audit items, one column for each of their values
+            //
+            this.treeListColumn29.Caption = "序号";
+            this.treeListColumn29.FieldName = "xuhao";
+            this.treeListColumn29.Name = "treeListColumn29";
+            this.treeListColumn29.Visible = true;
+            this.treeListColumn29.VisibleIndex = 0;
+            this.colBM.Caption = "编码";
+            this.colBM.FieldName = "encoding";
+            this.colBM.Name = "colBM";
+            this.colBM.Visible = true;
+            this.colBM.VisibleIndex = 1;
+            this.treeListColumn2.Caption = "名称";
+            this.treeListColumn2.FieldName = "name";
+            this.treeListColumn2.Name = "treeListColumn2";
+            this.treeListColumn2.Visible = true;
+            this.treeListColumn2.VisibleIndex = 2;
+            this.treeListColumn4.Caption = "类型";
+            this.treeListColumn4.FieldName = "listType";
+            this.treeListColumn4.Name = "treeListColumn4";
+            this.treeListColumn4.Visible = true;
+            this.treeListColumn4.VisibleIndex = 3;
+            this.colDW.Caption = "单位";
+            this.colDW.FieldName = "Dw";
+            this.colDW.Name = "colDW";
+            this.colDW.Visible = true;
+            this.colDW.VisibleIndex = 4;
+            this.treeListColumn5.Caption = "标准工程量";
+            this.treeListColumn5.FieldName = "num";
+            this.treeListColumn5.Name = "treeListColumn5";
+            this.treeListColumn5.Visible = true;
+            this.treeListColumn5.VisibleIndex = 5;
+            this.treeListColumn6.Caption = "最小值";
+            this.treeListColumn6.FieldName = "zzmin";
+            this.treeListColumn6.Name = "treeListColumn6";
+            this.treeListColumn6.Visible = true;
+            this.treeListColumn6.VisibleIndex = 6;
+            this.tlColumnFbfxHj.Caption = "最大值";
+            this.tlColumnFbfxHj.FieldName = "zzmax";
+            this.tlColumnFbfxHj.Name = "tlColumnFbfxHj";
+            this.tlColumnFbfxHj.Visible = true;
+            this.tlColumnFbfxHj.VisibleIndex = 7;
+            this.tlColumnDjcsHj.Caption = "指标范围";
+            this.tlColumnDjcsHj.FieldName = "zzrange";
+            this.tlColumnDjcsHj.Name = "tlColumnDjcsHj";
+            this.tlColumnDjcsHj.Visible = true;
+            this.tlColumnDjcsHj.VisibleIndex = 8;
+            this.treeListColumn7.Caption = "审核结果";
+            this.treeListColumn7.FieldName = "result";
+            this.treeListColumn7.Name = "treeListColumn7";
+            this.treeListColumn7.Visible = true;
+            this.treeListColumn7.VisibleIndex = 9;
+            this.colHsDj.Caption = "原审核结果";
+            this.colHsDj.FieldName = "oldResult";
+            this.colHsDj.Name = "colHsDj";
+            this.colHsDj.Visible = true;
+            this.colHsDj.VisibleIndex = 10;
+            this.colHsHj.Caption = "有效性";
+            this.colHsHj.FieldName = "validity";
+            this.colHsHj.Name = "colHsHj";
+            this.colHsHj.Visible = true;
+            this.colHsHj.VisibleIndex = 11;
+            this.colQtf.Caption = "影响";
+            this.colQtf.FieldName = "effect";
+            this.colQtf.Name = "colQtf";
+            this.colQtf.Visible = true;
+            this.colQtf.VisibleIndex = 12;
+            this.treeListColumn8.Caption = "平均值";
+            this.treeListColumn8.FieldName = "favg";
+            this.treeListColumn8.Name = "treeListColumn8";
+            this.treeListColumn8.Visible = true;
+            this.treeListColumn8.VisibleIndex = 13;
+            this.treeListColumn19.Caption = "量指标";
+            this.treeListColumn19.FieldName = "LResult";
+            this.treeListColumn19.Name = "treeListColumn19";
+            this.treeListColumn19.Visible = true;
+            this.treeListColumn19.VisibleIndex = 14;
+            this.treeListColumn20.Caption = "价指标";
+            this.treeListColumn20.FieldName = "JResult";
+            this.treeListColumn20.Name = "treeListColumn20";
+            this.treeListColumn20.Visible = true;
+            this.treeListColumn20.VisibleIndex = 15;
+            this.treeListColumn9.Caption = "计划工时";
+            this.treeListColumn9.FieldName = "jhgs";
+            this.treeListColumn9.Name = "treeListColumn9";
+            this.treeListColumn9.Visible = true;
+            this.treeListColumn9.VisibleIndex = 16;
+            this.colXMTZ.Caption = "计划工程量";
+            this.colXMTZ.FieldName = "jhgcl";
+            this.colXMTZ.Name = "colXMTZ";
+            this.colXMTZ.Visible = true;
+            this.colXMTZ.VisibleIndex = 17;
+            this.treeListColumn11.Caption = "行业用途";
+            this.treeListColumn11.FieldName = "hyyt";
+            this.treeListColumn11.Name = "treeListColumn11";
+            this.treeListColumn11.Visible = true;
+            this.treeListColumn11.VisibleIndex = 18;
+            this.treeListColumn12.Caption = "分部";
+            this.treeListColumn12.FieldName = "fb";
+            this.treeListColumn12.Name = "treeListColumn12";
+            this.treeListColumn12.Visible = true;
+            this.treeListColumn12.VisibleIndex = 19;
+            this.treeListColumn13.Caption = "耗时";
+            this.treeListColumn13.FieldName = "timeSpent";
+            this.treeListColumn13.Name = "treeListColumn13";
+            this.treeListColumn13.Visible = true;
+            this.treeListColumn13.VisibleIndex = 20;
+            this.colTzxs.Caption = "选中";
+            this.colTzxs.FieldName = "selected";
+            this.colTzxs.Name = "colTzxs";
+            this.colTzxs.Visible = true;
+            this.colTzxs.VisibleIndex = 21;
+            this.bandName.Caption = "名称";
+            this.bandName.Name = "bandName";
+            this.bandName.Columns.Add(this.treeListColumn29);
+            this.bandName.Columns.Add(this.colBM);
+            this.bandName.Columns.Add(this.treeListColumn2);
+            this.bandDw.Caption = "单位";
+            this.bandDw.Name = "bandDw";
+            this.bandDw.Columns.Add(this.treeListColumn4);
+            this.bandDw.Columns.Add(this.colDW);
+            this.treeListBand1.Caption = "标准工程量";
+            this.treeListBand1.Name = "treeListBand1";
+            this.treeListBand1.Columns.Add(this.treeListColumn5);
+            this.treeListBand2.Caption = "指标范围";
+            this.treeListBand2.Name = "treeListBand2";
+            this.treeListBand2.Columns.Add(this.treeListColumn6);
+            this.treeListBand2.Columns.Add(this.tlColumnFbfxHj);
+            this.treeListBand2.Columns.Add(this.tlColumnDjcsHj);
+            this.treeListBand3.Caption = "审核结果";
+            this.treeListBand3.Name = "treeListBand3";
+            this.treeListBand3.Columns.Add(this.treeListColumn7);
+            this.treeListBand3.Columns.Add(this.colHsDj);
+            this.treeListBand4.Caption = "有效性";
+            this.treeListBand4.Name = "treeListBand4";
+            this.treeListBand4.Columns.Add(this.colHsHj);
+            this.treeListBand4.Columns.Add(this.colQtf);
+            this.treeListBand5.Caption = "平均值";
+            this.treeListBand5.Name = "treeListBand5";
+            this.treeListBand5.Columns.Add(this.treeListColumn8);
+            this.量指标结果.Caption = "量指标结果";
+            this.量指标结果.Name = "量指标结果";
+            this.量指标结果.Columns.Add(this.treeListColumn19);
+            this.价指标结果.Caption = "价指标结果";
+            this.价指标结果.Name = "价指标结果";
+            this.价指标结果.Columns.Add(this.treeListColumn20);
+            this.treeListBand6.Caption = "计划";
+            this.treeListBand6.Name = "treeListBand6";
+            this.treeListBand6.Columns.Add(this.treeListColumn9);
+            this.treeListBand6.Columns.Add(this.colXMTZ);
+            this.treeListBand6.Columns.Add(this.treeListColumn11);
+            this.treeListBand7.Caption = "其他";
+            this.treeListBand7.Name = "treeListBand7";
+            this.treeListBand7.Columns.Add(this.treeListColumn12);
+            this.treeListBand7.Columns.Add(this.treeListColumn13);
+            this.treeListBand7.Columns.Add(this.colTzxs);
+            this.tlAuditItem.Bands.AddRange(new DevExpress.XtraTreeList.Columns.TreeListBand[] {
+            this.bandName, this.bandDw, this.treeListBand1, this.treeListBand2, this.treeListBand3, this.treeListBand4, this.treeListBand5, this.量指标结果, this.价指标结果, this.treeListBand6, this.treeListBand7});
+            this.tlAuditItem.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+            this.treeListColumn29, this.colBM, this.treeListColumn2, this.treeListColumn4, this.colDW, this.treeListColumn5, this.treeListColumn6, this.tlColumnFbfxHj, this.tlColumnDjcsHj, this.treeListColumn7, this.colHsDj, this.colHsHj, this.colQtf, this.treeListColumn8, this.treeListColumn19, this.treeListColumn20, this.treeListColumn9, this.colXMTZ, this.treeListColumn11, this.treeListColumn12, this.treeListColumn13, this.colTzxs});
+            this.tlAuditItem.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
+            this.repositoryItemTextEdit1, this.repositoryItemCheckEdit1, this.repositoryItemComboBox2, this.repositoryItemMemoEdit1, this.repositoryItemComboBox3, this.repositoryItemTextEdit2, this.repositoryItemComboBox1});
+            this.tlAuditItem.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlAuditItem.Name = "tlAuditItem";
+            this.tlAuditItem.OptionsBehavior.Editable = false;
+            this.tlAuditItem.NodeCellStyle += new DevExpress.XtraTreeList.GetCustomNodeCellStyleEventHandler(this.tlAuditItem_NodeCellStyle);
+            this.tlAuditItem.FocusedNodeChanged += new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(this.tlAuditItem_FocusedNodeChanged);
+            //
+            // tlGsItems: the details of the focused item
+            //
+            this.treeListColumn31.Caption = "编号";
+            this.treeListColumn31.FieldName = "Code";
+            this.treeListColumn31.Name = "treeListColumn31";
+            this.treeListColumn31.Visible = true;
+            this.treeListColumn31.VisibleIndex = 0;
+            this.treeListColumn10.Caption = "名称";
+            this.treeListColumn10.FieldName = "Name";
+            this.treeListColumn10.Name = "treeListColumn10";
+            this.treeListColumn10.Visible = true;
+            this.treeListColumn10.VisibleIndex = 1;
+            this.treeListColumn14.Caption = "单位";
+            this.treeListColumn14.FieldName = "Dw";
+            this.treeListColumn14.Name = "treeListColumn14";
+            this.treeListColumn14.Visible = true;
+            this.treeListColumn14.VisibleIndex = 2;
+            this.treeListColumn15.Caption = "数量";
+            this.treeListColumn15.FieldName = "Sl";
+            this.treeListColumn15.Name = "treeListColumn15";
+            this.treeListColumn15.Visible = true;
+            this.treeListColumn15.VisibleIndex = 3;
+            this.treeListColumn16.Caption = "单价";
+            this.treeListColumn16.FieldName = "Dj";
+            this.treeListColumn16.Name = "treeListColumn16";
+            this.treeListColumn16.Visible = true;
+            this.treeListColumn16.VisibleIndex = 4;
+            this.treeListColumn17.Caption = "合价";
+            this.treeListColumn17.FieldName = "Hj";
+            this.treeListColumn17.Name = "treeListColumn17";
+            this.treeListColumn17.Visible = true;
+            this.treeListColumn17.VisibleIndex = 5;
+            this.treeListColumn18.Caption = "类别";
+            this.treeListColumn18.FieldName = "Lb";
+            this.treeListColumn18.Name = "treeListColumn18";
+            this.treeListColumn18.Visible = true;
+            this.treeListColumn18.VisibleIndex = 6;
+            this.tlGsItems.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+            this.treeListColumn31, this.treeListColumn10, this.treeListColumn14, this.treeListColumn15, this.treeListColumn16, this.treeListColumn17, this.treeListColumn18});
+            this.tlGsItems.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
+            this.repositoryItemPopupContainerEdit3, this.repositoryItemPopupContainerEdit4, this.repositoryItemCheckEdit2, this.repositoryItemComboBox4});
+            this.tlGsItems.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlGsItems.Name = "tlGsItems";
+            this.tlGsItems.OptionsBehavior.Editable = false;
+            this.tlGsItems.DoubleClick += new System.EventHandler(this.tlGsItems_DoubleClick);
+            //
+            // panels
+            //
+            this.label1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.label1.Name = "label1";
+            this.label1.Text = "审核明细";
+            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.pnlHeader.Controls.Add(this.label1);
+            this.pnlHeader.Dock = System.Windows.Forms.DockStyle.Top;
+            this.pnlHeader.Height = 24;
+            this.pnlHeader.Name = "pnlHeader";
+            this.panel3.Controls.Add(this.tlGsItems);
+            this.panel3.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel3.Name = "panel3";
+            this.pnlMxItem.Controls.Add(this.panel3);
+            this.pnlMxItem.Controls.Add(this.pnlHeader);
+            this.pnlMxItem.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlMxItem.Height = 200;
+            this.pnlMxItem.Name = "pnlMxItem";
+            this.splitter1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.splitter1.Name = "splitter1";
+            this.panel2.Controls.Add(this.tlAuditItem);
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel2.Name = "panel2";
+            this.panel1.Controls.Add(this.panel2);
+            this.panel1.Controls.Add(this.splitter1);
+            this.panel1.Controls.Add(this.pnlMxItem);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel1.Name = "panel1";
+            //
+            // SmartAuditControl
+            //
+            this.Controls.Add(this.panel1);
+            this.Name = "SmartAuditControl";
+            this.Size = new System.Drawing.Size(900, 560);
+            this.ResumeLayout(false);
+        }
     }
 }

@@ -405,6 +405,225 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
             var property = GetType().GetProperty(fieldName);
             return property == null ? null : property.GetValue(this, null);
         }
+        /// <summary>
+        /// 节点Id(同 <see cref="ID"/>)
+        /// </summary>
+        public string id { get { return ID; } set { ID = value; } }
+        /// <summary>
+        /// 父节点Id(同 <see cref="Parent_ID"/>)
+        /// </summary>
+        public string pid { get { return Parent_ID; } set { Parent_ID = value; } }
+        /// <summary>
+        /// 层级(同 <see cref="Level"/>)
+        /// </summary>
+        public string level { get { return Level; } set { Level = value; } }
+        /// <summary>
+        /// 子节点(同 <see cref="Childrens"/>)
+        /// </summary>
+        public List<Gcregion> children { get { return Childrens; } set { Childrens = value; } }
+        /// <summary>
+        /// 转换编码
+        /// </summary>
+        public string transCode { get; set; }
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string name { get; set; }
+        /// <summary>
+        /// 审核结果
+        /// </summary>
+        public string result { get; set; }
+        /// <summary>
+        /// 原审核结果
+        /// </summary>
+        public string oldResult { get; set; }
+        /// <summary>
+        /// 有效性
+        /// </summary>
+        public string validity { get; set; }
+        /// <summary>
+        /// 索引
+        /// </summary>
+        public int index { get; set; }
+        /// <summary>
+        /// 序号
+        /// </summary>
+        public string xuhao { get; set; }
+        /// <summary>
+        /// 类型
+        /// </summary>
+        public string type { get; set; }
+        /// <summary>
+        /// 使用层级
+        /// </summary>
+        public string useLevel { get; set; }
+        /// <summary>
+        /// 是否加粗显示
+        /// </summary>
+        public string showBold { get; set; }
+        /// <summary>
+        /// 颜色
+        /// </summary>
+        public string color { get; set; }
+        /// <summary>
+        /// 清单类型(分部分项、钢筋量等)
+        /// </summary>
+        public string listType { get; set; }
+        /// <summary>
+        /// 是否参与计算(0 不参与)
+        /// </summary>
+        public int iscalc { get; set; }
+        /// <summary>
+        /// 是否展开
+        /// </summary>
+        public string expand { get; set; }
+        /// <summary>
+        /// 是否选中("1" 为选中)
+        /// </summary>
+        public string selected { get; set; }
+        /// <summary>
+        /// 标准工程量
+        /// </summary>
+        public string num { get; set; }
+        /// <summary>
+        /// 指标最小值
+        /// </summary>
+        public string zzmin { get; set; }
+        /// <summary>
+        /// 指标最大值
+        /// </summary>
+        public string zzmax { get; set; }
+        /// <summary>
+        /// 指标范围
+        /// </summary>
+        public string zzrange { get; set; }
+        /// <summary>
+        /// 计划工时
+        /// </summary>
+        public string jhgs { get; set; }
+        /// <summary>
+        /// 计划工程量
+        /// </summary>
+        public string jhgcl { get; set; }
+        /// <summary>
+        /// 行业用途
+        /// </summary>
+        public string hyyt { get; set; }
+        /// <summary>
+        /// 分部
+        /// </summary>
+        public string fb { get; set; }
+        /// <summary>
+        /// 施工机具接口
+        /// </summary>
+        public string sgjjjk { get; set; }
+        /// <summary>
+        /// 地方类型
+        /// </summary>
+        public string dftype { get; set; }
+        /// <summary>
+        /// 审核条例
+        /// </summary>
+        public string shty { get; set; }
+        /// <summary>
+        /// 影响
+        /// </summary>
+        public string effect { get; set; }
+        /// <summary>
+        /// 耗时
+        /// </summary>
+        public string timeSpent { get; set; }
+        /// <summary>
+        /// 是否取费
+        /// </summary>
+        public string isQfg { get; set; }
+        /// <summary>
+        /// 是否汇总
+        /// </summary>
+        public string isSum { get; set; }
+        /// <summary>
+        /// 是否汇总清单
+        /// </summary>
+        public string isSumList { get; set; }
+        /// <summary>
+        /// 是否审核
+        /// </summary>
+        public string isAudit { get; set; }
+        /// <summary>
+        /// 法定排序码
+        /// </summary>
+        public string legalSortCode { get; set; }
+        /// <summary>
+        /// 子链接Id
+        /// </summary>
+        public string cLinkId { get; set; }
+        /// <summary>
+        /// 父链接Id
+        /// </summary>
+        public string fHLinkId { get; set; }
+        /// <summary>
+        /// 平均值
+        /// </summary>
+        public string favg { get; set; }
+        /// <summary>
+        /// 平米分类编码
+        /// </summary>
+        public string pmflbm { get; set; }
+        /// <summary>
+        /// 父节点
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public Gcregion parent { get; set; }
+        /// <summary>
+        /// 行规则明细
+        /// </summary>
+        public object rowRuleDetails { get; set; }
+
+        /// <summary>
+        /// 深拷贝节点列表(连同子节点)，拷贝的 parent 指向拷贝中的上级节点
+        /// </summary>
+        public static List<Gcregion> CloneGcregionList(List<Gcregion> list)
+        {
+            return CloneGcregionList(list, null);
+        }
+
+        private static List<Gcregion> CloneGcregionList(List<Gcregion> list, Gcregion parent)
+        {
+            if (list == null)
+            {
+                return null;
+            }
+            var clones = new List<Gcregion>();
+            foreach (var node in list)
+            {
+                var clone = (Gcregion)node.MemberwiseClone();
+                clone.parent = parent ?? node.parent;
+                clone.children = CloneGcregionList(node.children, clone);
+                clones.Add(clone);
+            }
+            return clones;
+        }
+
+        /// <summary>
+        /// 去掉没有结果(空、"0"、"─")且没有留下子节点的节点；留下的节点的子节点同样过滤
+        /// </summary>
+        public static List<Gcregion> FilterEmptyNodesRecursive(List<Gcregion> nodes)
+        {
+            var kept = new List<Gcregion>();
+            foreach (var node in nodes)
+            {
+                if (node.children != null && node.children.Count > 0)
+                {
+                    node.children = FilterEmptyNodesRecursive(node.children);
+                }
+                bool hasResult = !(string.IsNullOrEmpty(node.result) || node.result == "0" || node.result == "─");
+                if (hasResult || (node.children != null && node.children.Count > 0))
+                {
+                    kept.Add(node);
+                }
+            }
+            return kept;
+        }
     }
     #endregion
     #region ===============智慧审核项目治理人材机钢材分部【详细属性】===============
