@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Columns;
@@ -81,6 +82,44 @@ namespace RaldaZa.Tests
 
                 WorkspaceCommandsTests.Field<Button>(form, "btnCancel").PerformClick();
                 Assert.False(form.Visible);
+            }
+        }
+
+        [Fact]
+        public void StepwiseTrial_WithoutTheTenderControlLine_AsksForIt_AndWithItTheAnalysisListsTheCatalogsItems()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app,
+                new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
+            try
+            {
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
+                using (var form = new PretrialControlPriceForm { WorkSpace = workspace })
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    var make = WorkspaceCommandsTests.Field<DevExpress.XtraEditors.SimpleButton>(form, "simpleButton1");
+                    var analysis = WorkspaceCommandsTests.Field<DevExpress.XtraEditors.SimpleButton>(form, "simpleButton2");
+
+                    // The project has no tender control line: each step asks for it and does nothing.
+                    Assert.Equal(new[] { "提示: 请分层分步计算验证！" }, WorkspaceCommandsTests.RunAnswered(make.PerformClick, f => f.Close()));
+                    Assert.Equal(new[] { "提示: 请分层分步计算验证" }, WorkspaceCommandsTests.RunAnswered(analysis.PerformClick, f => f.Close()));
+
+                    workspace.Document.TdFileData.是否招标控制线 = 1;
+                    string[][] rows = null;
+                    List<string> shown = WorkspaceCommandsTests.RunAnswered(analysis.PerformClick, f =>
+                    {
+                        var grid = (DataGridView)f.Controls.Find("dgvItems", true).Single();
+                        rows = grid.Rows.Cast<DataGridViewRow>().Select(r => new[] { r.Cells[0].Value, r.Cells[1].Value, r.Cells[3].Value }.Select(v => System.Convert.ToString(v)).ToArray()).ToArray();
+                        f.Close();
+                    });
+                    Assert.Empty(shown);
+                    Assert.Equal(new[] { new[] { "010401003001", "实心砖墙", "12" } }, rows);
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
     }

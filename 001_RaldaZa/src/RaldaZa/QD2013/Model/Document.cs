@@ -2437,5 +2437,16 @@ namespace RaldaZa.QD2013.Model
         {
             return this.GcFyItems;
         }
+
+        [NonSerialized]
+        private TdFileData _tdFileData;
+
+        /// <summary>
+        /// 招投标文件的数据（分层分步试算所看）, kept while the project is open.
+        /// </summary>
+        public TdFileData TdFileData
+        {
+            get { return _tdFileData ?? (_tdFileData = new TdFileData()); }
+        }
 }
 }

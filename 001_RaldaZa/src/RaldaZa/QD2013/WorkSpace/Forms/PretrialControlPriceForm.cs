@@ -73,9 +73,9 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 				while(lm.Level > 0){ lm.Level--; }
 				// Formulas are recalculated before the rows are refreshed, so the grid shows the
 				// new values.
-				this.WorkSpace.Sheet.Table.RecalculateTableFormulas();
-				this.WorkSpace.Sheet.Panel.UpdateGridPanelRow(false);
-				this.WorkSpace.Sheet.Panel.UpdateGridPanelRow(false);
+				this.WorkSpace.Calcer.CalcProject();
+				this.WorkSpace.RefreshView(false);
+				this.WorkSpace.RefreshView(false);
 			}
 			catch(Exception e)
 			{
@@ -250,5 +250,23 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 
 		}
 
+		/*清除报审值*/
+		private void simpleButton5_Click(object sender, EventArgs e)
+		{
+			// Like the other clear action, it needs an explicit Yes.
+			if (FormHelper.ShowQuestion("是否确定需要清除报审值？") != DialogResult.Yes)
+				return;
+			Func(FunName.ClearSqInfo);
+		}
+
+		public PretrialControlPriceForm()
+		{
+			InitializeComponent();
+		}
+
+		private void PretrialControlPriceForm_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			_pretrialControlPriceForm = null;
+		}
     }
 }
