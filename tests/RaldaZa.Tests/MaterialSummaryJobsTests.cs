@@ -1059,5 +1059,35 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void AutoSetZyclSb_SetsTheChosenRatioOnTheProjectsLines_ButNotOnOwnerSuppliedOnes()
+        {
+            DocumentWorkspace workspace;
+            var pipe = new HLItem { BH = "1701001", MC = "PPR给水管", GG = "DN20", DW = "m", LB = "主", DJ = 8, SL = 10, SHDJ = 8, SHXXJ = 10 };
+            Page(out workspace, pipe);
+            HLItem ownerSupplied = Lines(workspace, "中砂").Single();
+            ownerSupplied.Is甲供材料 = true;
+            var form = new AutoSetZyclSbForm { DocumentWorkspace = workspace };
+            try
+            {
+                form.Show();
+                form.Controls.Find("edtBL", true).Single().Text = "40";
+                ((RadioButton)form.Controls.Find("rbnJZJequalXXJ", true).Single()).Checked = true;
+                ((Button)form.Controls.Find("btnSet", true).Single()).PerformClick();
+
+                Assert.All(Lines(workspace, "水泥").Concat(new[] { pipe }), line => Assert.Equal(40, line.sbbl));
+                Assert.Equal(10, pipe.XjDj);
+                Assert.Equal(0, ownerSupplied.sbbl);
+                var summary = workspace.CurrentDocumentWorkStation.DocumentCache.GetObject<List<ClHzItem>>(RaldaZa.QD2013.QDBusiness.Define.CACHE_ZYCLHZLIST);
+                Assert.Equal(40, summary.Single(row => row.BH == "1701001").sbbl);
+                Assert.True(form.IsDisposed || !form.Visible);
+            }
+            finally
+            {
+                form.Dispose();
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

@@ -769,6 +769,15 @@ namespace RaldaZa.QD2013
         string ActiveOutput { get; set; }
         /// <summary>How a fee setting is applied to the project's catalogs.</summary>
         RaldaZa.QD2013.取费设置.QfMode QfMode { get; }
+
+        /// <summary>What the workspace keeps for the 材料汇总 jobs (its cache, its presenter).</summary>
+        RaldaZa.QD2013.材料汇总.DocumentWorkStation CurrentDocumentWorkStation { get; }
+
+        /// <summary>The workspace's document content (its undo list).</summary>
+        RaldaZa.QD2013.材料汇总.DocumentContent txtDocumentContent { get; }
+
+        /// <summary>The workspace's grids the 材料汇总 jobs show again.</summary>
+        RaldaZa.QD2013.材料汇总.EditorView EditorView { get; }
     }
 
     /// <summary>

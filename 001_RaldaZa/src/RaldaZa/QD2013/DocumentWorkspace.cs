@@ -2556,5 +2556,25 @@ namespace RaldaZa.QD2013
         /// How a fee setting is applied: to the like-named catalogs of the project (thisMode, the default) or to each chosen catalog alone.
         /// </summary>
         public RaldaZa.QD2013.取费设置.QfMode QfMode { get; set; }
+
+        private RaldaZa.QD2013.材料汇总.DocumentWorkStation _currentDocumentWorkStation;
+
+        /// <summary>
+        /// What the workspace keeps for the 材料汇总 jobs (made when first asked for).
+        /// </summary>
+        public RaldaZa.QD2013.材料汇总.DocumentWorkStation CurrentDocumentWorkStation
+        {
+            get { return _currentDocumentWorkStation ?? (_currentDocumentWorkStation = new RaldaZa.QD2013.材料汇总.DocumentWorkStation(this)); }
+        }
+
+        public RaldaZa.QD2013.材料汇总.DocumentContent txtDocumentContent
+        {
+            get { return new RaldaZa.QD2013.材料汇总.DocumentContent(this); }
+        }
+
+        public RaldaZa.QD2013.材料汇总.EditorView EditorView
+        {
+            get { return new RaldaZa.QD2013.材料汇总.EditorView(this); }
+        }
     }
 }

@@ -1155,5 +1155,64 @@ namespace RaldaZa.QD2013.Model
         /// <summary>The merge mark (合并标志) of the material.</summary>
         [XmlIgnore]
         public string Hbbz { get; set; }
+
+        /// <summary>
+        /// 选价比例(%)：the share of the checked (information) price in the price taken; the rest is the market price.
+        /// </summary>
+        [XmlIgnore]
+        public int sbbl { get; set; }
+
+        /// <summary>
+        /// The price taken by the ratio (sbbl) from the information price (SHXXJ) and the market price (SHDJ).
+        /// </summary>
+        [XmlIgnore]
+        public double XjDj { get; private set; }
+
+        /// <summary>Whether the owner supplies the material (甲供).</summary>
+        [XmlIgnore]
+        public bool Is甲供材料 { get; set; }
+
+        /// <summary>分项费用计算方法 (正常计算, 按分项计算3, ...).</summary>
+        [XmlIgnore]
+        public string fxfyjsff { get; set; } = "正常计算";
+
+        /// <summary>分项成本幅度(%) of the 按分项计算3 method.</summary>
+        [XmlIgnore]
+        public int fxcbfd { get; set; }
+
+        /// <summary>The fee category and type the line's tax rate is taken from.</summary>
+        [XmlIgnore]
+        public string fylb { get; set; }
+
+        [XmlIgnore]
+        public string feetype { get; set; }
+
+        /// <summary>The checked prices of the line.</summary>
+        [XmlIgnore]
+        public MaterialCheckList materialchklist { get; } = new MaterialCheckList();
+
+        /// <summary>
+        /// Sets the ratio of this line alone (the lines of the same material keep theirs).
+        /// </summary>
+        public void ChangeSbBlWithoutOthers(int bl, bool isRefresh, bool isRecord)
+        {
+            this.sbbl = bl;
+        }
+
+        /// <summary>
+        /// Works the price taken by the ratio out again.
+        /// </summary>
+        public void ReCalPropertiesForRate()
+        {
+            this.XjDj = System.Math.Round(this.SHXXJ * this.sbbl / 100.0 + this.SHDJ * (100 - this.sbbl) / 100.0, 2);
+        }
+
+        /// <summary>
+        /// Works the line's price again after the ratio of its like lines changed.
+        /// </summary>
+        public void ReCalFwfIsCxzx()
+        {
+            this.ReCalPropertiesForRate();
+        }
     }
 }

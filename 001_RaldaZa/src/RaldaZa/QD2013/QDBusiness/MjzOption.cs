@@ -65,5 +65,10 @@ namespace RaldaZa.QD2013.QDBusiness
         public class MjzOption : QDBusiness.MjzOption
         {
         }
+
+        /// <summary>
+        /// The key of the main material summary (List&lt;ClHzItem&gt;) in a document's cache.
+        /// </summary>
+        public const string CACHE_ZYCLHZLIST = "CACHE_ZYCLHZLIST";
     }
 }

@@ -63,7 +63,7 @@ namespace RaldaZa.QD2013.材料汇总
         {
             // Stops before any row is changed when the main-material summary cache is missing from
             // the document cache.
-            var zyclHzList = documentWorkspace.CurrentDocumentWorkStation.DocumentCache.GetObject<List<ClHzItem>>(Define.CACHE_ZYCLHZLIST);
+            var zyclHzList = documentWorkspace.CurrentDocumentWorkStation.DocumentCache.GetObject<List<ClHzItem>>(RaldaZa.QD2013.QDBusiness.Define.CACHE_ZYCLHZLIST);
             if (zyclHzList == null)
             {
                 MessageBoxEx.Show("未找到主材汇总缓存！");
@@ -80,7 +80,7 @@ namespace RaldaZa.QD2013.材料汇总
             int curFxcbfd = int.Parse(edtFXCBFD.Text.Trim());
 
             foreach (var cl in
-                from u in Globals.GlobalGfxmdl.GetAllCls() where !"zzf".Equals(u.ClType) select u)
+                from u in Globals.GlobalGfxmdl.GetAllCls() where !"zzf".Equals(u.Lb2) select u)
             {
                 curBl = cl.sbbl;
                 // Owner-supplied rows are skipped before the calculation-method normalization
@@ -532,5 +532,36 @@ namespace RaldaZa.QD2013.材料汇总
 
         }
 		#endregion
+
+        /// <summary>
+        /// The main material summary rows (本体的汇总主材行) of cl's material in the workspace's cache.
+        /// </summary>
+        private List<ClHzItem> GetBtClHzItems(ClItem cl, IDocumentWorkspace workspace)
+        {
+            var zyclHzList = workspace.CurrentDocumentWorkStation.DocumentCache.GetObject<List<ClHzItem>>(RaldaZa.QD2013.QDBusiness.Define.CACHE_ZYCLHZLIST);
+            if (zyclHzList == null)
+                return new List<ClHzItem>();
+            return zyclHzList.Where(u => GlobalProjectModel.SameMaterial(u, cl)).ToList();
+        }
+
+        /// <summary>
+        /// Sets the ratio and takes the information price (修正价) as the checked price.
+        /// </summary>
+        private void ChangeClRateByXxjmtj(ClItem cl, int targetBl)
+        {
+            cl.ChangeSbBlWithoutOthers(targetBl, false, false);
+            cl.ReCalcShDjByXXJ();
+            cl.ReCalPropertiesForRate();
+        }
+
+        /// <summary>
+        /// Sets the ratio and takes the market price, after tax by the line's rate.
+        /// </summary>
+        private void ChangeClRateByScj(ClItem cl, int targetBl)
+        {
+            cl.ChangeSbBlWithoutOthers(targetBl, false, false);
+            ReCalcShDjByZZSL(cl);
+            cl.ReCalPropertiesForRate();
+        }
     }
 }
