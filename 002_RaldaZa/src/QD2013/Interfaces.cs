@@ -776,6 +776,15 @@ namespace RaldaZa.QD2013
         WorkspaceCheckEdit CheckEdit { get; }
         /// <summary>Passes a window's request (Refresh, RecordHistory, ...) on to the workspace's listeners.</summary>
         InteractionCommander InteractionCommander { get; }
+
+        /// <summary>What the workspace keeps for the 材料汇总 jobs (its cache, its presenter).</summary>
+        RaldaZa.QD2013.材料汇总.DocumentWorkStation CurrentDocumentWorkStation { get; }
+
+        /// <summary>The workspace's document content (its undo list).</summary>
+        RaldaZa.QD2013.材料汇总.DocumentContent txtDocumentContent { get; }
+
+        /// <summary>The workspace's grids the 材料汇总 jobs show again.</summary>
+        RaldaZa.QD2013.材料汇总.EditorView EditorView { get; }
     }
 
     /// <summary>

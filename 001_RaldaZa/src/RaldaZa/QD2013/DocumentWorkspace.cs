@@ -2598,5 +2598,25 @@ namespace RaldaZa.QD2013
         {
             get { return _interactionCommander ?? (_interactionCommander = new InteractionCommander(this)); }
         }
+
+        private RaldaZa.QD2013.材料汇总.DocumentWorkStation _currentDocumentWorkStation;
+
+        /// <summary>
+        /// What the workspace keeps for the 材料汇总 jobs (made when first asked for).
+        /// </summary>
+        public RaldaZa.QD2013.材料汇总.DocumentWorkStation CurrentDocumentWorkStation
+        {
+            get { return _currentDocumentWorkStation ?? (_currentDocumentWorkStation = new RaldaZa.QD2013.材料汇总.DocumentWorkStation(this)); }
+        }
+
+        public RaldaZa.QD2013.材料汇总.DocumentContent txtDocumentContent
+        {
+            get { return new RaldaZa.QD2013.材料汇总.DocumentContent(this); }
+        }
+
+        public RaldaZa.QD2013.材料汇总.EditorView EditorView
+        {
+            get { return new RaldaZa.QD2013.材料汇总.EditorView(this); }
+        }
     }
 }
