@@ -575,5 +575,43 @@ namespace RaldaZa.Tests
                 Assert.True(((CheckBox)form.Controls.Find("checkBox1", true).Single()).Checked);
             }
         }
+        [Fact]
+        public void UniformityController_ShowsEachBidsMismatchedItemsWithTheirCoefficient_AndReportsThem()
+        {
+            QDXM wrongTotal = Item("010101002001", "挖一般土方", 80m, 32m);
+            wrongTotal.HJ = 2600m;
+            string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
+            string bid = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m), wrongTotal);
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { bid });
+                var controller = new QB.Core.Controllers.CompareBjUtyController();
+                controller.Initialize(root);
+                controller.IsSelectedDatum = true;
+                controller.RunOnly();
+
+                var view = (QB.Core.ViewModels.ComPareBjUtyViewModel)controller.Show();
+                BjUniformity row = Assert.Single(view.QdBjlist);
+                // |2600 − 80×32| = 40 of a total of 2600: 0.0154.
+                Assert.Equal(new[] { "010101002001", "不均匀系数" }, row.Items.Select(i => i.CellLoc));
+                Assert.Equal(new[] { 40m, 0.0154m }, row.Items.Select(i => i.Value));
+                Assert.Same(root.Bidders[0], row.BidderResult.Bidder);
+
+                var print = (QB.Core.Controllers.Reporting.PrintInfo)controller.GetReport();
+                ReportItem line = Assert.Single(print.Items);
+                Assert.Same(root.Bidders[0], line.Bidder);
+                Assert.False(line.IsValid);
+                Assert.Contains("80×32=2560，合价2600", line.Reason);
+                Assert.Equal("报价一致性", print.Function);
+
+                controller.Shutdown();
+                Assert.Null(controller.ViewModel);
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(bid);
+            }
+        }
     }
 }

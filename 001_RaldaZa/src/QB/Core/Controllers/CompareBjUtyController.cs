@@ -29,7 +29,7 @@ namespace QB.Core.Controllers
         /// </summary>
         public override void Run()
         {
-            CompareBjUtyViewModel _compareBjviewModel = this._viewModel as CompareBjUtyViewModel;
+            ComPareBjUtyViewModel _compareBjviewModel = this._viewModel as ComPareBjUtyViewModel;
             if (IsSelectedDatum == false)
             {
                 this.progressService.Error("警告！", () => this._viewModel.MessageBoxService.ShowMessage("您没有选择有效的比较标准", "警告"));
@@ -52,7 +52,7 @@ namespace QB.Core.Controllers
                 return;
             }
             this.Clear();
-            ((CompareBjUtyViewModel)_viewModel).BatchRemove();
+            ((ComPareBjUtyViewModel)_viewModel).BatchRemove();
             _viewModel = null;
         }
 
@@ -64,7 +64,7 @@ namespace QB.Core.Controllers
                 return null;
             }
 
-            if (this.IsConversionSuccess || !((CompareBjUtyViewModel)this._viewModel).IsCompareSuccess) return _viewModel;
+            if (this.IsConversionSuccess || !((ComPareBjUtyViewModel)this._viewModel).IsCompareSuccess) return _viewModel;
 
             // Rebuilds the results whenever Statistical changes on the view model.
             _initController.RegisterPropertyChanged(_viewModel, "Statistical", (_, __) => { GetResult(); });

@@ -30,6 +30,25 @@ namespace QB.Core.Controllers
                 handler(sender, new PropertyChangedExtendedEventArgs<T>(propertyName, value));
             };
         }
+
+        /// <summary>
+        /// Calls handler each time the source's property of that name changes.
+        /// </summary>
+        public void RegisterPropertyChanged(object source, string propertyName, Action<object, PropertyChangedEventArgs> handler)
+        {
+            INotifyPropertyChanged notifier = source as INotifyPropertyChanged;
+            if (notifier == null)
+            {
+                return;
+            }
+            notifier.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == propertyName)
+                {
+                    handler(sender, e);
+                }
+            };
+        }
     }
 
     /// <summary>

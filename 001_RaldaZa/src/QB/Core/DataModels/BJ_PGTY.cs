@@ -41,7 +41,7 @@ namespace QB.Core.DataModels
         private decimal _QdMultiplyHJ;//每个清单子目有清单工程量乘以子目综合单价的合计
         private decimal _QdMultiplyDeviationHJ;//每个清单子目有清单工程量乘以子目综合单价偏差后的合计
         private string _locateUrl;
-        private string _Results;
+        private List<BidderResult> _Results;
         private bool _isJDHJNormal = false;
         private bool _isFYZCNormal=false;
 
@@ -124,7 +124,7 @@ namespace QB.Core.DataModels
             set { _locateUrl = value; }
         }
 
-        public string Results
+        public List<BidderResult> Results
         {
             get { return _Results; }
             set { _Results = value; }
@@ -156,6 +156,42 @@ namespace QB.Core.DataModels
         {
             set => _isFYZCNormal = value;
             get => _isFYZCNormal;
+        }
+
+        /// <summary>
+        /// The compared columns of the entry, in order; the last is its 不均匀系数 row.
+        /// </summary>
+        public List<ValueColumnDataModel> Items { get; set; } = new List<ValueColumnDataModel>();
+
+        /// <summary>
+        /// Why the comparison of the entry failed; an entry with messages is not shown.
+        /// </summary>
+        public List<string> ErrorMessage { get; } = new List<string>();
+
+        /// <summary>
+        /// The view data entry the row was compared from.
+        /// </summary>
+        public object Owner { get; set; }
+
+        /// <summary>
+        /// What the row's locate command is given (the datum's first result).
+        /// </summary>
+        public object CommandParameter { get; set; }
+
+        /// <summary>
+        /// The report line of the entry: its tender document, bidder, name and result.
+        /// </summary>
+        public ReportItem CreateReportItem(QB.Main.Modules.Domain.Project project)
+        {
+            return new ReportItem
+            {
+                ZBDocument = ZBDocument,
+                Bidder = BidderResult == null ? null : BidderResult.Bidder,
+                EvaluationName = MC,
+                IsValid = BidderResult != null && BidderResult.IsValid,
+                Reason = Result,
+                Remark = project == null ? null : project.Name,
+            };
         }
     }
 

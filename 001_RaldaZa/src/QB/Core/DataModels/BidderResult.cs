@@ -138,5 +138,10 @@ namespace QB.Core.DataModels
         /// The bidder's bid passed the opening check (Bidder.BiddingCheck when made by the evaluation).
         /// </summary>
         public bool BiddingCheck { get; set; }
+
+        /// <summary>
+        /// The cell of the bidder's file the result stands in.
+        /// </summary>
+        public ResultCell Cell { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 namespace QB.Core.Evaluations
 {
     using System;
+    using System.Collections.Generic;
     using System.Linq;
     using System.Runtime.InteropServices;
     using QB.Core.Controllers;
@@ -46,6 +47,83 @@ namespace QB.Core.Evaluations
                 this.JudgeResult(bidderResult);
                 this.EvaluationResult.AddResult(bidderResult);
             }
+        }
+
+        protected QB.Core.ViewModels.ComPareBjUtyViewModel _viewModel;
+
+        /// <summary>
+        /// The view data the last GetResult built, and the hash code of each entry's results then.
+        /// </summary>
+        protected CompareBjUniformityServiceCollection _compareBjUniformityServiceCollection;
+
+        protected List<int> hashCodes;
+
+        /// <summary>
+        /// The open project (its root is the evaluated one).
+        /// </summary>
+        protected QB.Core.Services.ProjectService _rootService;
+
+        protected StructCellLocationService _structCellLocationService = new StructCellLocationService();
+
+        protected ControllerDescriptor ControllerDescriptor = new ControllerDescriptor { ModuleName = "清标" };
+
+        /// <summary>
+        /// The tender's document.
+        /// </summary>
+        protected Document _document
+        {
+            get { return this.Root == null ? null : this.Root.TBDocuments.FirstOrDefault(); }
+        }
+
+        public override void Initialize(DocumentRoot root)
+        {
+            base.Initialize(root);
+            if (_viewModel == null)
+            {
+                _viewModel = new QB.Core.ViewModels.ComPareBjUtyViewModel();
+            }
+            _viewModel.EvaluationResult = this.EvaluationResult;
+            _rootService = new QB.Core.Services.ProjectService { Project = new QB.Main.Modules.Domain.Project { DocumentRoot = root } };
+        }
+
+        /// <summary>
+        /// Builds the view data from the evaluation's result: one entry per bidder with results.
+        /// </summary>
+        protected void GetResult()
+        {
+            _compareBjUniformityServiceCollection = new CompareBjUniformityServiceCollection(this.EvaluationResult, _document);
+            hashCodes = _compareBjUniformityServiceCollection.BuildViewData()
+                .Select(s => CompareUtility<BjUniformity, ValueColumnDataModel>.GetResultsHashCode(s.GetAllResult())).ToList();
+        }
+
+        /// <summary>
+        /// Empties the evaluation's result and the view data.
+        /// </summary>
+        protected void Clear()
+        {
+            if (this.EvaluationResult != null)
+            {
+                this.EvaluationResult.Clear();
+            }
+            _compareBjUniformityServiceCollection = null;
+            hashCodes = null;
+        }
+
+        /// <summary>
+        /// The report line of one bidder's result under the entry's line.
+        /// </summary>
+        protected ReportItem CreateReportItem(ReportItem report, BidderResult result, Document doc)
+        {
+            return new ReportItem
+            {
+                ZBDocument = doc,
+                Bidder = result.Bidder,
+                EvaluationName = report.EvaluationName,
+                IsValid = result.IsValid,
+                Reason = string.Join("；", result.Results.Select(r => r.Message)),
+                According = result.Cell == null ? null : result.Cell.Location,
+                Remark = report.Remark,
+            };
         }
     }
 }
