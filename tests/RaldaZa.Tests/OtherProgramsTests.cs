@@ -613,5 +613,66 @@ namespace RaldaZa.Tests
                 File.Delete(bid);
             }
         }
+        /// <summary>
+        /// The settings store the report controller reads its report config from: defaults only.
+        /// </summary>
+        private class DefaultSettings : QB.Fx.Applications.Services.ISettingsService
+        {
+            public string FileName { get; set; }
+            public event EventHandler<QB.Fx.Applications.Services.SettingsErrorEventArgs> ErrorOccurred { add { } remove { } }
+            public T Get<T>() where T : class, new() { return new T(); }
+            public void Save() { }
+            public T GetValue<T>(string section, string key) { return default(T); }
+            public T Import<T>(string key) where T : class, new() { return new T(); }
+        }
+
+        [Fact]
+        public void ReportController_MakesABiddersPageOfEachVisibleStepItem_AndSavesThemToExcel()
+        {
+            QDXM wrongTotal = Item("010101002001", "挖一般土方", 80m, 32m);
+            wrongTotal.HJ = 2600m;
+            string tender = WriteExchangeFile("tender", Item("010101002001", "挖一般土方", 80m, 32m));
+            string bid = WriteExchangeFile("bid", wrongTotal);
+            string excel = Path.Combine(Path.GetTempPath(), "raldaza-report-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { bid });
+                var settings = new QB.Main.Modules.Domain.ProjectSettings();
+                var step = new QB.Main.Modules.Domain.EvalStep { Name = "商务评审", IsBidder = true };
+                step.EvalConfigs.Add(new QB.Main.Modules.Domain.EvalItem { Name = "报价一致性", Visible = true });
+                step.EvalConfigs.Add(new QB.Main.Modules.Domain.EvalItem { Name = "清单评审", Visible = false });
+                settings.EvalSteam.Add(step);
+                var projects = new QB.Core.Services.ProjectService { Project = new QB.Main.Modules.Domain.Project { DocumentRoot = root, Setting = settings } };
+                var shell = new QB.Infrastructure.Modules.Applications.Services.ShellService(new Lazy<QB.Infrastructure.Modules.Applications.ViewModels.ShellViewModel>(() => new QB.Infrastructure.Modules.Applications.ViewModels.ShellViewModel()));
+                var controller = new QB.Core.Controllers.Reporting.ReportController(shell, null, null, new DefaultSettings(), null, null, projects, null);
+                controller.ReportServices.Add(new QB.Core.Evaluations.CompareBjUtyEvaluation());
+                controller.ReportServices.Add(new QB.Core.Evaluations.CompareQdEvaluation());
+
+                controller.Initilize(false);
+
+                ReportItem page = Assert.Single(controller.Report);
+                Assert.Equal("报价一致性", page.ReportName);
+                Assert.Equal(root.Bidders[0].Name, page.BidderName);
+                Assert.Equal(1, page.Page);
+                Assert.Contains("80×32=2560，合价2600", page.ExcelReportMethod.GenerateReport());
+
+                using (AnswerFileDialogs(excel))
+                {
+                    controller.ExprotExcel();
+                }
+                using (var stream = File.OpenRead(excel))
+                {
+                    ISheet sheet = new XSSFWorkbook(stream).GetSheetAt(0);
+                    Assert.Equal("报价一致性", sheet.GetRow(1).GetCell(0).StringCellValue);
+                    Assert.Equal(root.Bidders[0].Name, sheet.GetRow(1).GetCell(1).StringCellValue);
+                }
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(bid);
+                File.Delete(excel);
+            }
+        }
     }
 }

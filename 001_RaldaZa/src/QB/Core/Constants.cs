@@ -18,6 +18,11 @@ namespace QB.Core
             public const string MItemReportTemplate = "QB.Core.Reports.MItemReport.xml";
             public const string MMaterailReportTemplate = "QB.Core.Reports.MMaterailReport.xml";
         }
+
+        public static class UserSettingsKey
+        {
+            public const string CustomReportConfigSetting = "CustomReportConfigSetting";
+        }
     }
 
     /// <summary>

@@ -227,5 +227,14 @@ namespace QB.Model
         {
             get { return IsValid && IsEnabled; }
         }
+		/// <summary>
+		/// 检查类型: what the bidder's file is checked as (CheckType: 标后, 标前).
+		/// </summary>
+		public byte CheckType { get; set; } = (byte)QB.Model.CheckType.BH;
+
+		/// <summary>
+		/// The bidder takes part in the reports.
+		/// </summary>
+		public bool Available { get; set; } = true;
 	}
 }

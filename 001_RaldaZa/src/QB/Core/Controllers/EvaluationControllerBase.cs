@@ -257,5 +257,84 @@ namespace QB.Core.Controllers
         /// 转换成功: the results were already converted for the view, so Show keeps them.
         /// </summary>
         public bool IsConversionSuccess { get; set; }
+        /// <summary>
+        /// The report is listed under the evaluation's name.
+        /// </summary>
+        public virtual string ReportName
+        {
+            get { return this.Name; }
+        }
+
+        /// <summary>
+        /// The report template is the evaluation's ReportTemplateFileName; a relative one is taken
+        /// beside the program.
+        /// </summary>
+        public virtual void LoadReportTemplates()
+        {
+            if (!string.IsNullOrEmpty(_reportTemplateFileName) && !System.IO.Path.IsPathRooted(_reportTemplateFileName))
+            {
+                _reportTemplateFileName = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _reportTemplateFileName);
+            }
+        }
+
+        /// <summary>
+        /// Evaluates the bidder's file alone against the tender's (the open root's first); the
+        /// result given is kept as the report's.
+        /// </summary>
+        public virtual void Initialize(QB.Main.Modules.Domain.EvaluationContext context, Bidder bidder, EvaluationResult result)
+        {
+            DocumentRoot root = new DocumentRoot();
+            if (_root != null && _root.TBDocuments.Count > 0)
+            {
+                root.AddTBDocument(_root.TBDocuments[0]);
+            }
+            if (bidder != null)
+            {
+                root.AddZBDocument(bidder.Document);
+                root.AddBidder(bidder);
+            }
+            this.Initialize(root);
+            this.EvaluationContext = context;
+            this.ReportResult = result;
+        }
+
+        public QB.Main.Modules.Domain.EvaluationContext EvaluationContext { get; set; }
+
+        public EvaluationResult ReportResult { get; set; }
+
+        /// <summary>
+        /// The report as an HTML table: the evaluation's name, then per bidder each result's
+        /// message; a page holds 40 lines.
+        /// </summary>
+        public virtual ReportMethod ExportToExcel(string name)
+        {
+            List<string> lines = new List<string>();
+            if (this.EvaluationResult != null)
+            {
+                foreach (BidderResult bidderResult in this.EvaluationResult.Results)
+                {
+                    string bidderName = bidderResult.Bidder == null ? "" : bidderResult.Bidder.Name;
+                    if (bidderResult.Results.Count == 0)
+                    {
+                        lines.Add("<tr><td>" + System.Security.SecurityElement.Escape(bidderName) + "</td><td>合格</td></tr>");
+                    }
+                    foreach (CompareResult result in bidderResult.Results)
+                    {
+                        lines.Add("<tr><td>" + System.Security.SecurityElement.Escape(bidderName) + "</td><td>" + System.Security.SecurityElement.Escape(result.Message ?? "") + "</td></tr>");
+                    }
+                }
+            }
+            string title = name ?? this.Name;
+            return new ReportMethod(() => "<table><caption>" + System.Security.SecurityElement.Escape(title) + "</caption>" + string.Concat(lines) + "</table>", lines.Count / 40 + 1);
+        }
+
+        public virtual ReportMethod ExportToWord()
+        {
+            return ExportToExcel(this.Name);
+        }
+
+        public Action BeforeHandler { get; set; }
+
+        public Action AfterHandler { get; set; }
     }
 }

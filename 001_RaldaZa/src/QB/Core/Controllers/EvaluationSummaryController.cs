@@ -89,5 +89,39 @@ namespace QB.Core.Controllers
         }
 
         #endregion
+        /// <summary>
+        /// The summary is listed under its name; it has no template, no run of its own and no
+        /// report pages.
+        /// </summary>
+        public string ReportName
+        {
+            get { return Name; }
+        }
+
+        public void LoadReportTemplates()
+        {
+        }
+
+        public void Initialize(QB.Main.Modules.Domain.EvaluationContext context, Bidder bidder, EvaluationResult result)
+        {
+        }
+
+        public void Run()
+        {
+        }
+
+        public ReportMethod ExportToExcel(string name)
+        {
+            return new ReportMethod(null, 0);
+        }
+
+        public ReportMethod ExportToWord()
+        {
+            return new ReportMethod(null, 0);
+        }
+
+        public System.Action BeforeHandler { get; set; }
+
+        public System.Action AfterHandler { get; set; }
     }
 }

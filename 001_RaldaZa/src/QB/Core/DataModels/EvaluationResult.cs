@@ -60,5 +60,12 @@ namespace QB.Core.DataModels
         public bool IsSuit { get; set; }
 
        
+        /// <summary>
+        /// A result that no evaluation has made yet (a report's, filled by its run).
+        /// </summary>
+        public EvaluationResult()
+            : this(null)
+        {
+        }
     }
 }

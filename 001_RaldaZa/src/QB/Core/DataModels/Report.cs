@@ -122,6 +122,29 @@ namespace QB.Core.DataModels
         public ReportItem()
         {
         }
+        /// <summary>
+        /// 报表名称 (the evaluation item's name), how its report is written for Word and for Excel,
+        /// its bidder's name, check type, context, page count and the handlers run before and after
+        /// it is written.
+        /// </summary>
+        public string ReportName { get; set; }
+        public QB.Core.Controllers.Reporting.ReportMethod ReportMethod { get; set; }
+        public QB.Core.Controllers.Reporting.ReportMethod ExcelReportMethod { get; set; }
+        public string BidderName { get; set; }
+        public byte CheckType { get; set; }
+        public QB.Main.Modules.Domain.EvaluationContext EvaluationContext { get; set; }
+        public int Page { get; set; }
+        public Action BeforeHandler { get; set; }
+        public Action AfterHandler { get; set; }
+        public DocumentType DocumentType { get; set; }
+
+        /// <summary>
+        /// The document the line is about: the bidder's file, else the tender's.
+        /// </summary>
+        public Document Document
+        {
+            get { return _bidder != null && _bidder.Document != null ? _bidder.Document : _zbDocument; }
+        }
     }
     [Serializable]
     public class Report

@@ -30,5 +30,24 @@ namespace QB.Core.Services
                 this._project = value;
             }
         }
+        /// <summary>
+        /// The project the reports are made for (the open one).
+        /// </summary>
+        public Project GetStandardProject()
+        {
+            return this._project;
+        }
+
+        /// <summary>
+        /// The open project's bidders (none without a project).
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<QB.Model.Bidder> GetBidders()
+        {
+            if (this._project == null || this._project.DocumentRoot == null)
+            {
+                return new QB.Model.Bidder[0];
+            }
+            return this._project.DocumentRoot.Bidders;
+        }
     }
 }

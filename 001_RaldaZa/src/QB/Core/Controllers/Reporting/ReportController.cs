@@ -56,7 +56,7 @@ namespace QB.Core.Controllers.Reporting
             // without a null check.
             var _standardPJ = projectService.GetStandardProject();
             if (_standardPJ != null)
-                _settings = projectService.GetStandardProject().Settings;
+                _settings = projectService.GetStandardProject().Setting;
             _fileService = fileService;
             _projectService = projectService;
             // _config must be loaded before FillResultType, GetReason and GetAccording run,
@@ -121,7 +121,7 @@ namespace QB.Core.Controllers.Reporting
                 var ISFH = controller.FH;
                 foreach (var stepid in _settings.EvalSteam)
                 {
-                    var step = _settings.EvalSteam.First(x => x.Id == stepid);
+                    var step = _settings.EvalSteam.First(x => x.Id == stepid.Id);
                     // Configs whose name contains 清标 are kept whatever their FHVisible value, as
                     // long as they are visible.
                     var eval = step.EvalConfigs.Where(x => x.Visible == true&&(x.FHVisible==ISFH||x.Name.Contains("清标")));
@@ -265,6 +265,42 @@ namespace QB.Core.Controllers.Reporting
             {
                 _msgService.ShowExceptionMessage("保存文件出错", ex);
             }
+        }
+        /// <summary>
+        /// The report's view (the control the summary shows).
+        /// </summary>
+        public object Control { get; set; }
+
+        /// <summary>
+        /// Hands the service whether its report gives the items' places.
+        /// </summary>
+        private void LoadLocateInfo(IEvalReportConfig service, bool exportLocateInfo)
+        {
+            service.ExportLocateInfo = exportLocateInfo;
+        }
+
+        /// <summary>
+        /// Gives the report config an (empty) default reason and basis for the evaluation items.
+        /// </summary>
+        private void FillResultType()
+        {
+            if (_config.Configs == null)
+            {
+                _config.Configs = new List<ResultTypeConfig>();
+            }
+            string typeName = typeof(EvalItem).FullName;
+            if (!_config.Configs.Any(x => x.DataTypeName == typeName && x.Name == null))
+            {
+                _config.Configs.Add(new ResultTypeConfig { DataTypeName = typeName, Key = Guid.NewGuid(), Reason = "", According = "" });
+            }
+        }
+
+        /// <summary>
+        /// The report services the report is made of.
+        /// </summary>
+        public List<IReportService> ReportServices
+        {
+            get { return _reportServices; }
         }
     }
     /// <summary>

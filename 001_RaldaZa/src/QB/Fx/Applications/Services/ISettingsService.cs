@@ -31,5 +31,10 @@ namespace QB.Fx.Applications.Services
 		/// Get the settings stored under key in the named section
 		/// </summary>
 		T GetValue<T>(string section, string key);
+		/// <summary>
+		/// The settings of type T kept under the key (their defaults when none are kept).
+		/// </summary>
+		T Import<T>(string key)
+			where T : class, new();
 	}
 }

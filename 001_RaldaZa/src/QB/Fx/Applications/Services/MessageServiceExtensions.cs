@@ -22,5 +22,12 @@ namespace QB.Fx.Applications.Services
 		{
 			service.ShowError(null, message);
 		}
+		/// <summary>
+		/// Shows the message with the exception's own message as an error.
+		/// </summary>
+		public static void ShowExceptionMessage(this IMessageService service, string message, System.Exception exception)
+		{
+			service.ShowError(null, message + "：" + exception.Message);
+		}
 	}
 }

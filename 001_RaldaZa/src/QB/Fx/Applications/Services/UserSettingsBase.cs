@@ -58,5 +58,19 @@ namespace QB.Fx.Applications.Services
 		{
 			SetDefaultValues();
 		}
+		/// <summary>
+		/// Raised when a setting changes.
+		/// </summary>
+		[field: System.NonSerialized]
+		public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+		protected void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+		{
+			System.ComponentModel.PropertyChangedEventHandler handler = PropertyChanged;
+			if (handler != null)
+			{
+				handler(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+			}
+		}
 	}
 }

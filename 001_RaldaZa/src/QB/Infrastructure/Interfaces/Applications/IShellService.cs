@@ -68,5 +68,10 @@ namespace QB.Infrastructure.Interfaces.Applications
         /// 程序初始化完成时间
         /// </summary>
         DateTime Created { get; set; }
+        /// <summary>
+        /// Asks where to save a file of the type described (extension without the dot), offering
+        /// the default name; an empty string when the user cancels.
+        /// </summary>
+        string ShowSaveFileDialog(string description, string defaultFileName, string extension);
     }
 }

@@ -105,6 +105,10 @@ namespace QB.Main.Modules.Domain
 
         /// <summary>上级评审项 (null: a top item)</summary>
         public EvalItem Parent { get; set; }
+        /// <summary>
+        /// 复核可见: the item is shown in the report of a rechecked (复核) bidder.
+        /// </summary>
+        public bool FHVisible { get; set; }
     }
 
 }

@@ -79,5 +79,23 @@ namespace QB.Main.Modules.Domain
         /// </summary>
         [DataMember]
         public string WorksheetQuantityUnit { get; set; }
+        private System.Collections.Generic.List<EvalStep> _evalSteam;
+
+        /// <summary>
+        /// 评标步骤: the report's steps, each with the evaluation items it shows.
+        /// </summary>
+        public System.Collections.Generic.List<EvalStep> EvalSteam
+        {
+            get { return _evalSteam ?? (_evalSteam = new System.Collections.Generic.List<EvalStep>()); }
+            set { _evalSteam = value; }
+        }
+
+        /// <summary>
+        /// The context the report services run under: these settings.
+        /// </summary>
+        public EvaluationContext CreateEvaluationContext()
+        {
+            return new EvaluationContext { Settings = this };
+        }
     }
 }

@@ -135,5 +135,15 @@ namespace QB.Infrastructure.Modules.Applications.Services
         {
             this.OnClosing(e);
         }
+        public string ShowSaveFileDialog(string description, string defaultFileName, string extension)
+        {
+            using (var dialog = new System.Windows.Forms.SaveFileDialog())
+            {
+                dialog.FileName = defaultFileName;
+                dialog.DefaultExt = extension;
+                dialog.Filter = description + "(*." + extension + ")|*." + extension;
+                return dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK ? dialog.FileName : string.Empty;
+            }
+        }
     }
 }
