@@ -575,5 +575,104 @@ namespace RaldaZa.Tests
                 Assert.True(((CheckBox)form.Controls.Find("checkBox1", true).Single()).Checked);
             }
         }
+        [Fact]
+        public void UniformityController_ShowsEachBidsMismatchedItemsWithTheirCoefficient_AndReportsThem()
+        {
+            QDXM wrongTotal = Item("010101002001", "挖一般土方", 80m, 32m);
+            wrongTotal.HJ = 2600m;
+            string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
+            string bid = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m), wrongTotal);
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { bid });
+                var controller = new QB.Core.Controllers.CompareBjUtyController();
+                controller.Initialize(root);
+                controller.IsSelectedDatum = true;
+                controller.RunOnly();
+
+                var view = (QB.Core.ViewModels.ComPareBjUtyViewModel)controller.Show();
+                BjUniformity row = Assert.Single(view.QdBjlist);
+                // |2600 − 80×32| = 40 of a total of 2600: 0.0154.
+                Assert.Equal(new[] { "010101002001", "不均匀系数" }, row.Items.Select(i => i.CellLoc));
+                Assert.Equal(new[] { 40m, 0.0154m }, row.Items.Select(i => i.Value));
+                Assert.Same(root.Bidders[0], row.BidderResult.Bidder);
+
+                var print = (QB.Core.Controllers.Reporting.PrintInfo)controller.GetReport();
+                ReportItem line = Assert.Single(print.Items);
+                Assert.Same(root.Bidders[0], line.Bidder);
+                Assert.False(line.IsValid);
+                Assert.Contains("80×32=2560，合价2600", line.Reason);
+                Assert.Equal("报价一致性", print.Function);
+
+                controller.Shutdown();
+                Assert.Null(controller.ViewModel);
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(bid);
+            }
+        }
+        /// <summary>
+        /// The settings store the report controller reads its report config from: defaults only.
+        /// </summary>
+        private class DefaultSettings : QB.Fx.Applications.Services.ISettingsService
+        {
+            public string FileName { get; set; }
+            public event EventHandler<QB.Fx.Applications.Services.SettingsErrorEventArgs> ErrorOccurred { add { } remove { } }
+            public T Get<T>() where T : class, new() { return new T(); }
+            public void Save() { }
+            public T GetValue<T>(string section, string key) { return default(T); }
+            public T Import<T>(string key) where T : class, new() { return new T(); }
+        }
+
+        [Fact]
+        public void ReportController_MakesABiddersPageOfEachVisibleStepItem_AndSavesThemToExcel()
+        {
+            QDXM wrongTotal = Item("010101002001", "挖一般土方", 80m, 32m);
+            wrongTotal.HJ = 2600m;
+            string tender = WriteExchangeFile("tender", Item("010101002001", "挖一般土方", 80m, 32m));
+            string bid = WriteExchangeFile("bid", wrongTotal);
+            string excel = Path.Combine(Path.GetTempPath(), "raldaza-report-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { bid });
+                var settings = new QB.Main.Modules.Domain.ProjectSettings();
+                var step = new QB.Main.Modules.Domain.EvalStep { Name = "商务评审", IsBidder = true };
+                step.EvalConfigs.Add(new QB.Main.Modules.Domain.EvalItem { Name = "报价一致性", Visible = true });
+                step.EvalConfigs.Add(new QB.Main.Modules.Domain.EvalItem { Name = "清单评审", Visible = false });
+                settings.EvalSteam.Add(step);
+                var projects = new QB.Core.Services.ProjectService { Project = new QB.Main.Modules.Domain.Project { DocumentRoot = root, Setting = settings } };
+                var shell = new QB.Infrastructure.Modules.Applications.Services.ShellService(new Lazy<QB.Infrastructure.Modules.Applications.ViewModels.ShellViewModel>(() => new QB.Infrastructure.Modules.Applications.ViewModels.ShellViewModel()));
+                var controller = new QB.Core.Controllers.Reporting.ReportController(shell, null, null, new DefaultSettings(), null, null, projects, null);
+                controller.ReportServices.Add(new QB.Core.Evaluations.CompareBjUtyEvaluation());
+                controller.ReportServices.Add(new QB.Core.Evaluations.CompareQdEvaluation());
+
+                controller.Initilize(false);
+
+                ReportItem page = Assert.Single(controller.Report);
+                Assert.Equal("报价一致性", page.ReportName);
+                Assert.Equal(root.Bidders[0].Name, page.BidderName);
+                Assert.Equal(1, page.Page);
+                Assert.Contains("80×32=2560，合价2600", page.ExcelReportMethod.GenerateReport());
+
+                using (AnswerFileDialogs(excel))
+                {
+                    controller.ExprotExcel();
+                }
+                using (var stream = File.OpenRead(excel))
+                {
+                    ISheet sheet = new XSSFWorkbook(stream).GetSheetAt(0);
+                    Assert.Equal("报价一致性", sheet.GetRow(1).GetCell(0).StringCellValue);
+                    Assert.Equal(root.Bidders[0].Name, sheet.GetRow(1).GetCell(1).StringCellValue);
+                }
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(bid);
+                File.Delete(excel);
+            }
+        }
     }
 }
