@@ -208,5 +208,45 @@ namespace RaldaZa.Tests
                     File.WriteAllText(file, before);
             }
         }
+
+        [Fact]
+        public void FilingGuideExportView_ListsTheSpecialityCategories_AndShowsTheUnitsOfTheChosenCategory()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out RaldaZa.QD2013.Model.GcCatalog unit);
+            AppWorkspace app = Global.AppWorkspace;
+            try
+            {
+                workspace.Document.CurRationspeciality = "Qdgf_Item_Rationspeciality1";
+                ((RaldaZa.QD2013.Model.Dwgc)unit).zylb = "枢纽工程";
+                using (var view = new RaldaZa.QD2013.WorkSpace.业绩备案.导出业绩备案导则窗体())
+                {
+                    view.InitData(workspace);
+                    view.RefreshData();
+                    view.Show();
+                    var tree = (TreeView)view.Controls.Find("tvOverviewDirectory", true).Single();
+                    var texts = new System.Collections.Generic.List<string>();
+                    System.Action<TreeNodeCollection, string> walk = null;
+                    walk = (nodes, indent) =>
+                    {
+                        foreach (TreeNode node in nodes)
+                        {
+                            texts.Add(indent + node.Text);
+                            walk(node.Nodes, indent + " ");
+                        }
+                    };
+                    walk(tree.Nodes[0].Nodes[0].Nodes, "");
+                    Assert.Equal(new[] { "（1）工程", "（2）单体工程", " 土建", "（B）枢纽工程", "（2）检测评定与认定", " 大坝安全评价认定" }, texts);
+
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[2];
+                    var list = (RaldaZa.UIControl.cxTreeList)view.Controls.Find("tvProjectInfos", true).Single();
+                    Assert.Same(unit, list.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single().Tag);
+                    view.Close();
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -2017,6 +2017,18 @@ namespace RaldaZa.UIControl
         /// </summary>
         [Browsable(false)]
         public object MyDataSource { get; set; }
+
+        /// <summary>
+        /// 树的大小改变后（由 OnResize 发出）
+        /// </summary>
+        public event EventHandler Risize;
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            if (Risize != null)
+                Risize(this, e);
+        }
     }
 
     /// <summary>

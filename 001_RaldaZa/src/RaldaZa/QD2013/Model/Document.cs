@@ -2437,5 +2437,82 @@ namespace RaldaZa.QD2013.Model
         {
             return this.GcFyItems;
         }
+
+        /// <summary>
+        /// The project list (立项工程): the document's units.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public LjgcList LjgcList
+        {
+            get { return new LjgcList(this); }
+        }
+
+        /// <summary>
+        /// The project's specialities: the current one (its key names it).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<specialityType> SpecialityClassify
+        {
+            get
+            {
+                var list = new List<specialityType>();
+                if (!string.IsNullOrEmpty(CurRationspeciality))
+                    list.Add(new specialityType { Value = CurRationspeciality, Ration = CurRationspeciality });
+                return list;
+            }
+        }
+
+        /// <summary>
+        /// A speciality's project categories: the categories (zylb) its units are filed under.
+        /// </summary>
+        public gcfl GetSpecialityfl(specialityType speciality)
+        {
+            return new gcfl
+            {
+                Items = Dwgcs.Select(d => d.zylb).Where(z => !string.IsNullOrEmpty(z)).Distinct()
+                    .Select(z => new GclbItem { Text = z, Value = z }).ToArray()
+            };
+        }
+
+        /// <summary>
+        /// The unit categories the project holds.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<DwgcTypeItem> DwgcTypeList
+        {
+            get
+            {
+                return Dwgcs.Select(d => d.zylb).Where(z => !string.IsNullOrEmpty(z)).Distinct()
+                    .Select(z => new DwgcTypeItem { has = true, value = z }).ToList();
+            }
+        }
+
+        /// <summary>
+        /// The document as the filing forms read it.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public QdgfDocument RaldaZaDoc
+        {
+            get { return new QdgfDocument(this); }
+        }
+
+        /// <summary>
+        /// The project's file list (文件管理): each file's name and its last change.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Dictionary<string, RaldaZa.QD2013.WorkSpace.业绩备案.FileManagerOperation> FileManagers { get; } = new Dictionary<string, RaldaZa.QD2013.WorkSpace.业绩备案.FileManagerOperation>();
+
+        public void AddFileManager(string name, RaldaZa.QD2013.WorkSpace.业绩备案.FileManagerOperation operation)
+        {
+            FileManagers[name] = operation;
+        }
+
+        /// <summary>
+        /// Runs the action on each unit project of the document.
+        /// </summary>
+        public void ForEach(Action<Dwgc> action)
+        {
+            Dwgcs.ForEach(action);
+        }
 }
 }

@@ -25,6 +25,14 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// The project's folder, file list and templates.
+        /// </summary>
+        public RaldaZa.QD2013.WorkSpace.业绩备案.ProjectContext Context
+        {
+            get { return new RaldaZa.QD2013.WorkSpace.业绩备案.ProjectContext(document); }
+        }
+
+        /// <summary>
         /// The project's service of the type: its fee table (the first catalog's first table), its
         /// machine-shift service (prices handed in the default way).
         /// </summary>

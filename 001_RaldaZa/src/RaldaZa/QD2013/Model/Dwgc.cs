@@ -787,6 +787,22 @@ namespace RaldaZa.QD2013.Model
         /// <summary>模板位置 the unit was made from</summary>
         [XmlIgnore]
         public string TemplateIndex { get; set; }
+
+        /// <summary>工程类别 (专业类别) the unit is filed under</summary>
+        [XmlIgnore]
+        public string zylb { get; set; }
+
+        /// <summary>结算工程造价 of the unit</summary>
+        [XmlIgnore]
+        public double jsgzzj { get; set; }
+
+        /// <summary>细分 (归并 marks a unit merged into another)</summary>
+        [XmlIgnore]
+        public string xish { get; set; } = string.Empty;
+
+        /// <summary>the unit's road and structure features; null when it has none</summary>
+        [XmlIgnore]
+        public SpecialityStanderFeatureInfo specialityStanderFeatureInfo { get; set; }
     }
 
     /// <summary>

@@ -185,5 +185,53 @@ namespace RaldaZa.QD2013.Model
             this.Insert(index + 1, item);
             return true;
         }
+
+        private readonly Dictionary<string, System.Collections.IList> filters = new Dictionary<string, System.Collections.IList>();
+
+        /// <summary>
+        /// A list owned by owner whose filters (Filter, Get) also pick the units of the owning
+        /// document; source is the list the items come from (null: none).
+        /// </summary>
+        public GcKeyValueList(object owner, IEnumerable<T> source)
+            : base(owner)
+        {
+            if (source != null)
+                foreach (T item in source)
+                    this.Add(item);
+        }
+
+        /// <summary>
+        /// Keeps under the key the items whose property key has the value (an empty value: those
+        /// with none). True when the list has the property.
+        /// </summary>
+        public bool Filter(string key, string value)
+        {
+            var prop = typeof(T).GetProperty(key);
+            if (prop == null)
+                return false;
+            filters[key] = this.Where(p => (Convert.ToString(prop.GetValue(p, null)) ?? string.Empty) == (value ?? string.Empty)).ToList();
+            return true;
+        }
+
+        /// <summary>
+        /// Keeps under the key the owning document's units that match. False without a document.
+        /// </summary>
+        public bool Filter(string key, Func<Dwgc, bool> match)
+        {
+            Document doc = this.GetOwner() as Document;
+            if (doc == null)
+                return false;
+            filters[key] = doc.Dwgcs.Where(match).ToList();
+            return true;
+        }
+
+        /// <summary>
+        /// The units the last Filter kept under the key, empty when none.
+        /// </summary>
+        public List<Dwgc> Get(string key)
+        {
+            System.Collections.IList list;
+            return filters.TryGetValue(key, out list) ? list.OfType<Dwgc>().ToList() : new List<Dwgc>();
+        }
     }
 }
