@@ -2109,6 +2109,18 @@ namespace RaldaZa.UIControl
             }
             this.EndUnboundLoad();
         }
+
+        /// <summary>
+        /// 树的大小改变后（由 OnResize 发出）
+        /// </summary>
+        public event EventHandler Risize;
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            if (Risize != null)
+                Risize(this, e);
+        }
     }
 
     /// <summary>
