@@ -674,5 +674,50 @@ namespace RaldaZa.Tests
                 File.Delete(excel);
             }
         }
+        /// <summary>
+        /// The program's folders under a temporary root, with the host's services.
+        /// </summary>
+        private class TempEnvironment : QB.Infrastructure.Modules.Applications.Services.IEnvironmentService
+        {
+            private readonly QB.Infrastructure.Modules.Applications.Services.HostApplicationContainer _host = new QB.Infrastructure.Modules.Applications.Services.HostApplicationContainer();
+            public string RootDirectory { get; } = Path.Combine(Path.GetTempPath(), "raldaza-env-" + Guid.NewGuid().ToString("N"));
+            public string ProjectFileName { get { return null; } }
+            public string ConfigDirectory { get { return RootDirectory; } }
+            public string DataDirectory { get { return RootDirectory; } }
+            public string ProjectDirectory { get { return RootDirectory; } }
+            public string TemplateDirectory { get { return Path.Combine(RootDirectory, "Templates"); } }
+            public string NewTempDirectory() { return RootDirectory; }
+            public string AppPath { get { return RootDirectory; } }
+            public QB.Infrastructure.Modules.Applications.Services.EnvironmentFolders Folders { get { return null; } }
+            public QB.Infrastructure.Modules.Applications.Services.HostApplicationContainer GetHostApplicationContainer() { return _host; }
+        }
+
+        [Fact]
+        public void DocumentController_LoadsABidsFileWithItsItems_AndATendersAsATenderProject()
+        {
+            string tender = WriteExchangeFile("tender", Item("010101002001", "挖一般土方", 80m, 32m), Item("010101001001", "平整场地", 120m, 5.5m));
+            var environment = new TempEnvironment();
+            try
+            {
+                var controller = new QB.Core.Controllers.DocumentController(null, environment, new ParseService(), null, new QB.Core.Services.ProjectService());
+
+                Document bid = controller.Load(tender, false);
+                Assert.Equal(new[] { "010101002001", "010101001001" }, bid.RootCatalog.Catalogs.SelectMany(c => c.Catalogs).SelectMany(c => c.XmItems).Select(x => x.BH));
+                Assert.False(bid.Project.IsZBProject);
+                Assert.Equal(tender, bid.FullFileName);
+                Assert.Contains("path=\"" + tender + "\"", bid.Project.LastAcess);
+                Assert.True(Directory.Exists(environment.TemplateDirectory));
+
+                Document zb = controller.LoadCore(tender, true);
+                Assert.True(zb.Project.IsZBProject);
+                Assert.Equal(tender, zb.Project.FilePath);
+                Assert.Equal("C2.3.0.0", controller.GetDzVer(tender));
+            }
+            finally
+            {
+                File.Delete(tender);
+                if (Directory.Exists(environment.RootDirectory)) Directory.Delete(environment.RootDirectory, true);
+            }
+        }
     }
 }

@@ -384,6 +384,17 @@ namespace QB.Model
                 foreach (Catalog child in catalog.Catalogs)
                     CollectTotal(child, ref total);
         }
+        private DocumentProject _project = new DocumentProject();
+
+        /// <summary>
+        /// The project the document was loaded as: whether it is a tender's (招标) project, the
+        /// path of its file and where it was last read from.
+        /// </summary>
+        public DocumentProject Project
+        {
+            get { return _project; }
+            set { _project = value; }
+        }
     }
 
     [Serializable]

@@ -118,7 +118,7 @@ namespace QB.Core.Controllers
 
             doc.Project.LastAcess = dblink.ToString();
             // path是在这里改变
-            doc._filePath = tbPath; //预算书或标准库的路径
+            doc.FullFileName = tbPath; //预算书或标准库的路径
             // Eval templates are reinitialised on every load.
             EvaluationController.InitEvalTemplates(this._environment);
             return doc;
@@ -178,7 +178,7 @@ namespace QB.Core.Controllers
 
             doc.Project.LastAcess = dblink.ToString();
             // path是在这里改变
-            doc._filePath = tbPath; //预算书或标准库的路径
+            doc.FullFileName = tbPath; //预算书或标准库的路径
             EvaluationController.InitEvalTemplates(this._environment);
             return doc;
         }

@@ -122,5 +122,26 @@ namespace QB.Core.Controllers
                 }
             }
         }
+        private static string _evalTemplateDirectory;
+
+        /// <summary>
+        /// Where the evaluation templates are kept: the environment's template folder (made when
+        /// missing); null without an environment.
+        /// </summary>
+        public static string EvalTemplateDirectory
+        {
+            get { return _evalTemplateDirectory; }
+        }
+
+        public static void InitEvalTemplates(QB.Infrastructure.Modules.Applications.Services.IEnvironmentService environment)
+        {
+            if (environment == null || string.IsNullOrEmpty(environment.TemplateDirectory))
+            {
+                _evalTemplateDirectory = null;
+                return;
+            }
+            Directory.CreateDirectory(environment.TemplateDirectory);
+            _evalTemplateDirectory = environment.TemplateDirectory;
+        }
     }
 }

@@ -11,5 +11,9 @@ namespace QB.Core.Services
 		Document Parse(string path, string xsd = null, bool IsZBOperation = true, bool reportController = false);
 
 		Document Parse(Stream stream, string xmlpath, string xsd = null, bool IsZBOperation = true, bool reportController = false);
+		/// <summary>
+		/// The SQL that makes the template tables the parsed documents are generated into.
+		/// </summary>
+		string GenerateTemplateSql();
 	}
 }

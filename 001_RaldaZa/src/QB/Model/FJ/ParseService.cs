@@ -396,5 +396,9 @@ namespace QB.Model.FJ
 
 
         #endregion
+        public string GenerateTemplateSql()
+        {
+            return "CREATE TABLE IF NOT EXISTS Template (Name TEXT PRIMARY KEY, Xml TEXT)";
+        }
     }
 }

@@ -56,5 +56,9 @@ namespace QB.Infrastructure.Modules.Applications.Services
 		/// Gets the content folders below the template folder.
 		/// </summary>
 		EnvironmentFolders Folders { get; }
+		/// <summary>
+		/// The host application's services (its database service, ...).
+		/// </summary>
+		HostApplicationContainer GetHostApplicationContainer();
 	}
 }
