@@ -719,5 +719,28 @@ namespace RaldaZa.Tests
                 if (Directory.Exists(environment.RootDirectory)) Directory.Delete(environment.RootDirectory, true);
             }
         }
+        [Fact]
+        public void RationDetails_PreviewStandardList_MakesTheStandardCatalogOfTheActiveRowWithItsItems()
+        {
+            string tender = WriteExchangeFile("tender", Item("010101002001", "挖一般土方", 80m, 32m));
+            try
+            {
+                Document document = new ParseService().Parse(tender, null, false);
+                Catalog section = document.RootCatalog.Catalogs[0].Catalogs[0];
+                var controller = new QB.Core.Controllers.商务评审.CompareRationDetailsController();
+                controller.QdListViewModel.ActiveItem = new QB.Core.ViewModels.QdListItem { Item = new QuantityDetailListItem { Catalog = section, XmItem = section.XmItems[0] } };
+
+                // What the 商务评审 toolbar's 预览标准清单 button runs (registering the button needs WPF's images, which Mono lacks).
+                controller.CreateStandardQD();
+
+                Catalog standard = controller.StandardCatalog;
+                Assert.Equal("标准土石方工程", standard.MC);
+                Assert.Contains("010101002001", standard.AllSubCatalogs.SelectMany(c => c.XmItems).Select(x => x.BH));
+            }
+            finally
+            {
+                File.Delete(tender);
+            }
+        }
     }
 }

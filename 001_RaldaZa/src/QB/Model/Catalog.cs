@@ -297,5 +297,38 @@ namespace QB.Model
                 catalogs.ForEach(child => found.AddRange(child.FindAll<T>()));
             return found;
         }
+        /// <summary>
+        /// 层级: where the catalog stands among the catalogs of a standard list.
+        /// </summary>
+        public string Level { get; set; }
+
+        /// <summary>
+        /// The catalog's children, theirs and so on, depth first.
+        /// </summary>
+        public IEnumerable<Catalog> AllSubCatalogs
+        {
+            get
+            {
+                if (Catalogs == null) yield break;
+                foreach (Catalog child in Catalogs)
+                {
+                    yield return child;
+                    foreach (Catalog sub in child.AllSubCatalogs)
+                        yield return sub;
+                }
+            }
+        }
+        /// <summary>
+        /// A copy of the catalog alone: its own (copied) lists of sub-catalogs and items, and no
+        /// owner.
+        /// </summary>
+        public object Clone()
+        {
+            Catalog clone = (Catalog)MemberwiseClone();
+            clone.catalogs = catalogs == null ? new List<Catalog>() : new List<Catalog>(catalogs);
+            clone.XmItems = XmItems == null ? new List<XmItem>() : new List<XmItem>(XmItems);
+            clone.owner = null;
+            return clone;
+        }
     }
 }

@@ -526,5 +526,24 @@ namespace QB.Model
         {
             get { return CatalogPath + "|" + BH; }
         }
+        /// <summary>
+        /// The item this one is a sub-item of (null for a top item).
+        /// </summary>
+        public XmItem ParentItem { get; set; }
+
+        /// <summary>
+        /// The document the item belongs to.
+        /// </summary>
+        public Document Project { get; set; }
+
+        /// <summary>
+        /// A copy of the item with its own (copied) list of sub-items.
+        /// </summary>
+        public object Clone()
+        {
+            XmItem copy = (XmItem)MemberwiseClone();
+            copy.XmItems = XmItems == null ? new List<XmItem>() : new List<XmItem>(XmItems);
+            return copy;
+        }
     }
 }

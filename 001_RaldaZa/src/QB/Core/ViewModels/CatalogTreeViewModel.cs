@@ -123,5 +123,12 @@ namespace QB.Core.ViewModels
             CurrentCatalog = catalog;
             Focus(catalog);
         }
+        /// <summary>
+        /// Focuses the current catalog's node in the tree.
+        /// </summary>
+        public void FocusTreeNodeView()
+        {
+            Focus(CurrentCatalog);
+        }
     }
 }

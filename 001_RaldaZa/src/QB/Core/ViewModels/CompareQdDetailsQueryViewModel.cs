@@ -72,6 +72,30 @@ namespace QB.Core.ViewModels
             var page = this.GetRequiredService<WindowService>();
             page.ShowDialog(this);
         }
+        /// <summary>
+        /// The view that has the focus, the name of the current control's type, the header of the
+        /// shown panel and the panels shown.
+        /// </summary>
+        public object FocusViewModel { get; set; }
+
+        public string CurrentControlName { get; set; }
+
+        public string Header { get; set; }
+
+        public System.Collections.Generic.List<Type> ShownPanels { get; } = new System.Collections.Generic.List<Type>();
+
+        /// <summary>
+        /// One of the panels of the types is shown.
+        /// </summary>
+        public bool IsOneShow(params Type[] panelTypes)
+        {
+            return panelTypes.Any(t => ShownPanels.Contains(t));
+        }
+
+        /// <summary>
+        /// The quick documents opened beside the list.
+        /// </summary>
+        public QuickDocumentController QuickDocumentController { get; } = new QuickDocumentController();
     }
 }
 namespace QB.Core.ViewModels

@@ -33,5 +33,30 @@ namespace QB.Core.ViewModels
         public void Focus(QdItemCompareResult obj)
         {
         }
+        /// <summary>
+        /// The active row of the list.
+        /// </summary>
+        public QdListItem ActiveItem { get; set; }
+
+        /// <summary>
+        /// Which rows the list shows (all when null).
+        /// </summary>
+        public System.Predicate<object> Filter
+        {
+            get { return Items == null ? null : Items.Filter; }
+            set { if (Items != null) Items.Filter = value; }
+        }
+
+        public bool IsActive { get; private set; }
+
+        /// <summary>
+        /// Makes the list the active view; false when it already was.
+        /// </summary>
+        public bool Activate()
+        {
+            bool was = IsActive;
+            IsActive = true;
+            return !was;
+        }
     }
 }

@@ -45,7 +45,7 @@ namespace QB.Core.Controllers.商务评审
         /// </summary>
         void _catalogTreeViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (_catalogTreeViewModel.ActiveItem != null)
+            if (_catalogTreeViewModel.CurrentCatalog != null)
             {
                 if (QdListViewModel.Activate())
                 {
@@ -98,7 +98,7 @@ namespace QB.Core.Controllers.商务评审
         private bool Filter(object o)
         {
             // With no catalog selected, every row passes. Rows with no catalog also always pass.
-            if (this._catalogTreeViewModel.ActiveItem == null)
+            if (this._catalogTreeViewModel.CurrentCatalog == null)
                 return true;
             // The cast throws if the list holds anything other than QuantityDetailListItem.
             QuantityDetailListItem qdItem = (QuantityDetailListItem)o;
@@ -109,9 +109,9 @@ namespace QB.Core.Controllers.商务评审
             // row under A/B/C passes when A, B or C is selected.
             while (catalog != null)
             {
-                if (catalog == this._catalogTreeViewModel.ActiveItem)
+                if (catalog == this._catalogTreeViewModel.CurrentCatalog)
                     return true;
-                catalog = catalog.ParentCatalog;
+                catalog = catalog.Owner;
             }
             return false;
         }
@@ -147,17 +147,17 @@ namespace QB.Core.Controllers.商务评审
                 if (a)
                 {
                     var item1 = (Catalog)c.Clone();
-                    item1.Name = "标准" + item1.Name;
-                    item1.__ChildCatalogs.Clear();
-                    item1.ProjectItems.Clear();
+                    item1.MC = "标准" + item1.MC;
+                    item1.Catalogs.Clear();
+                    item1.XmItems.Clear();
                     // lists fills deepest-first, so index 0 is the starting catalog. Level strings
                     // below are built from these indexes.
                     lists.Add(item1);
                     // Each clone copies the child list of whatever the parent step returns.
-                    item1.ChildCatalogs.AddRange(aa(c.ParentCatalog).ChildCatalogs);
+                    item1.Catalogs.AddRange(aa(c.Owner).Catalogs);
                     return item1;
                 }
-                return c.ParentCatalog != null ? aa(c.ParentCatalog) : c;
+                return c.Owner != null ? aa(c.Owner) : c;
             };
             Func<List<Catalog>, Catalog> bb = c =>
             {
@@ -167,13 +167,13 @@ namespace QB.Core.Controllers.商务评审
                 {
                     foreach (var itm in c)
                     {
-                        if (itm.ParentCatalog == item)
+                        if (itm.Owner == item)
                         {
-                            item.ChildCatalogs.Add(itm);
+                            item.Catalogs.Add(itm);
                         }
                     }
                 }
-                return c.Where(a => a.ParentCatalog == null).FirstOrDefault();
+                return c.Where(a => a.Owner == null).FirstOrDefault();
             };
             Action<List<Catalog>> action = s =>
             {
@@ -182,15 +182,15 @@ namespace QB.Core.Controllers.商务评审
                     // Level becomes a "/"-joined list of indexes in lists. An entry with children
                     // at indexes 0 and 1 and a parent at 2 gets "0/1/2". An index of -1 means the
                     // catalog is not in lists.
-                    if (item.ChildCatalogs.Any(x => x.Level == null))
+                    if (item.Catalogs.Any(x => x.Level == null))
                     {
-                        foreach (var itm in item.ChildCatalogs)
+                        foreach (var itm in item.Catalogs)
                         {
                             item.Level = (item.Level != null ? item.Level + "/" : "") + lists.IndexOf(itm);
                         }
-                        if (item.ParentCatalog != null)
+                        if (item.Owner != null)
                         {
-                            item.Level = (item.Level != null ? item.Level + "/" : "") + lists.IndexOf(item.ParentCatalog);
+                            item.Level = (item.Level != null ? item.Level + "/" : "") + lists.IndexOf(item.Owner);
                         }
                     }
                 }
@@ -200,7 +200,7 @@ namespace QB.Core.Controllers.商务评审
                 {
                     foreach (var item in s)
                     {
-                        if (item.ChildCatalogs.Any(x => x.Level == i.ToString()))
+                        if (item.Catalogs.Any(x => x.Level == i.ToString()))
                         {
                             item.Level = (item.Level != null ? item.Level + "/" : "") + s.IndexOf(item);
                         }
@@ -220,7 +220,7 @@ namespace QB.Core.Controllers.商务评审
             {
                 // For each sub-catalog, its top-level items are cloned into the parent catalog's
                 // ProjectItems. Each clone has its children, parent and project cleared.
-                if (catalog.ParentCatalog.AllSubCatalogs.Contains(catalog))
+                if (catalog.Owner.AllSubCatalogs.Contains(catalog))
                 {
                     List<XmItem> newItems = new List<XmItem>();
                     Action<List<XmItem>, Catalog> action = null;
@@ -228,12 +228,12 @@ namespace QB.Core.Controllers.商务评审
                     {
                         foreach (var item in items)
                         {
-                            var a = ca.ProjectItems;
+                            var a = ca.XmItems;
                             if (item.ParentItem == null)
                             {
                                 var newmodel = (XmItem)item.Clone();
 
-                                newmodel.__ChildItems.Clear();
+                                newmodel.XmItems.Clear();
                                 newmodel.ParentItem = null;
                                 newmodel.Project = null;
                                 a.Add(newmodel);
@@ -242,12 +242,67 @@ namespace QB.Core.Controllers.商务评审
                             }
                         }
                     };
-                    action(catalog.ChildItems, catalog.ParentCatalog);
+                    action(catalog.XmItems, catalog.Owner);
                     // The same clone objects are also added to the sub-catalog's own ProjectItems,
                     // so each clone sits in two lists.
-                    catalog.ProjectItems.AddRange(newItems);
+                    catalog.XmItems.AddRange(newItems);
                 }
             }
+        }
+        [Import]
+        private QB.Core.ViewModels.CatalogTreeViewModel _catalogTreeViewModel = new QB.Core.ViewModels.CatalogTreeViewModel();
+
+        [Import]
+        private QB.Core.ViewModels.QdListViewModel _qdListViewModel = new QB.Core.ViewModels.QdListViewModel();
+
+        [Import]
+        private QB.Core.ViewModels.CompareQdDetailsLayoutViewModel layoutViewModel = new QB.Core.ViewModels.CompareQdDetailsLayoutViewModel();
+
+        private readonly ToolService _toolService = new ToolService();
+
+        /// <summary>
+        /// The bill list of the comparison.
+        /// </summary>
+        public QB.Core.ViewModels.QdListViewModel QdListViewModel
+        {
+            get { return _qdListViewModel; }
+        }
+
+        private QB.Core.ViewModels.QdListViewModel qdListViewModel
+        {
+            get { return _qdListViewModel; }
+        }
+
+        /// <summary>
+        /// The toolbar's commands by tab.
+        /// </summary>
+        public ToolService ToolService
+        {
+            get { return _toolService; }
+        }
+
+        /// <summary>
+        /// 预览标准清单: the standard catalog made from the active row's catalog path, with the items.
+        /// </summary>
+        public Catalog StandardCatalog { get; private set; }
+
+        /// <summary>
+        /// 预览标准清单: makes the standard catalog of the active row's catalog and its ancestors, then
+        /// copies their items into it.
+        /// </summary>
+        public void CreateStandardQD()
+        {
+            Catalog root = QdListViewModel.ActiveItem.Item.Catalog;
+            while (root.Owner != null)
+            {
+                root = root.Owner;
+            }
+            Catalog standard = CreateCatalog(root);
+            if (standard != null)
+            {
+                CreateXmitems(standard);
+            }
+            StandardCatalog = standard;
         }
     }
 }
