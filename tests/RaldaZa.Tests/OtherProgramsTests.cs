@@ -674,5 +674,73 @@ namespace RaldaZa.Tests
                 File.Delete(excel);
             }
         }
+        /// <summary>
+        /// The program's folders under a temporary root, with the host's services.
+        /// </summary>
+        private class TempEnvironment : QB.Infrastructure.Modules.Applications.Services.IEnvironmentService
+        {
+            private readonly QB.Infrastructure.Modules.Applications.Services.HostApplicationContainer _host = new QB.Infrastructure.Modules.Applications.Services.HostApplicationContainer();
+            public string RootDirectory { get; } = Path.Combine(Path.GetTempPath(), "raldaza-env-" + Guid.NewGuid().ToString("N"));
+            public string ProjectFileName { get { return null; } }
+            public string ConfigDirectory { get { return RootDirectory; } }
+            public string DataDirectory { get { return RootDirectory; } }
+            public string ProjectDirectory { get { return RootDirectory; } }
+            public string TemplateDirectory { get { return Path.Combine(RootDirectory, "Templates"); } }
+            public string NewTempDirectory() { return RootDirectory; }
+            public string AppPath { get { return RootDirectory; } }
+            public QB.Infrastructure.Modules.Applications.Services.EnvironmentFolders Folders { get { return null; } }
+            public QB.Infrastructure.Modules.Applications.Services.HostApplicationContainer GetHostApplicationContainer() { return _host; }
+        }
+
+        [Fact]
+        public void DocumentController_LoadsABidsFileWithItsItems_AndATendersAsATenderProject()
+        {
+            string tender = WriteExchangeFile("tender", Item("010101002001", "挖一般土方", 80m, 32m), Item("010101001001", "平整场地", 120m, 5.5m));
+            var environment = new TempEnvironment();
+            try
+            {
+                var controller = new QB.Core.Controllers.DocumentController(null, environment, new ParseService(), null, new QB.Core.Services.ProjectService());
+
+                Document bid = controller.Load(tender, false);
+                Assert.Equal(new[] { "010101002001", "010101001001" }, bid.RootCatalog.Catalogs.SelectMany(c => c.Catalogs).SelectMany(c => c.XmItems).Select(x => x.BH));
+                Assert.False(bid.Project.IsZBProject);
+                Assert.Equal(tender, bid.FullFileName);
+                Assert.Contains("path=\"" + tender + "\"", bid.Project.LastAcess);
+                Assert.True(Directory.Exists(environment.TemplateDirectory));
+
+                Document zb = controller.LoadCore(tender, true);
+                Assert.True(zb.Project.IsZBProject);
+                Assert.Equal(tender, zb.Project.FilePath);
+                Assert.Equal("C2.3.0.0", controller.GetDzVer(tender));
+            }
+            finally
+            {
+                File.Delete(tender);
+                if (Directory.Exists(environment.RootDirectory)) Directory.Delete(environment.RootDirectory, true);
+            }
+        }
+        [Fact]
+        public void RationDetails_PreviewStandardList_MakesTheStandardCatalogOfTheActiveRowWithItsItems()
+        {
+            string tender = WriteExchangeFile("tender", Item("010101002001", "挖一般土方", 80m, 32m));
+            try
+            {
+                Document document = new ParseService().Parse(tender, null, false);
+                Catalog section = document.RootCatalog.Catalogs[0].Catalogs[0];
+                var controller = new QB.Core.Controllers.商务评审.CompareRationDetailsController();
+                controller.QdListViewModel.ActiveItem = new QB.Core.ViewModels.QdListItem { Item = new QuantityDetailListItem { Catalog = section, XmItem = section.XmItems[0] } };
+
+                // What the 商务评审 toolbar's 预览标准清单 button runs (registering the button needs WPF's images, which Mono lacks).
+                controller.CreateStandardQD();
+
+                Catalog standard = controller.StandardCatalog;
+                Assert.Equal("标准土石方工程", standard.MC);
+                Assert.Contains("010101002001", standard.AllSubCatalogs.SelectMany(c => c.XmItems).Select(x => x.BH));
+            }
+            finally
+            {
+                File.Delete(tender);
+            }
+        }
     }
 }
