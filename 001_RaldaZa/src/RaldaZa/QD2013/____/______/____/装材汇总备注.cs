@@ -1,5 +1,3 @@
-using System;
-
 namespace RaldaZa.QD2013.装材汇总
 {
     /// <summary>
@@ -8,18 +6,5 @@ namespace RaldaZa.QD2013.装材汇总
     public class 装材汇总备注
     {
         public 装材汇总备注数据 DataSource { get; } = new 装材汇总备注数据();
-    }
-
-    public class 装材汇总备注数据
-    {
-        /// <summary>
-        /// How many times a grid asked to move to the remarks.
-        /// </summary>
-        public int KeyEventCount { get; private set; }
-
-        public void SetKeyEvent(object sender, EventArgs e)
-        {
-            this.KeyEventCount++;
-        }
     }
 }
