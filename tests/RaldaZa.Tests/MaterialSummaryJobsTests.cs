@@ -1089,5 +1089,35 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void AutoSetZyclSb_WithRatioZero_ClearsTheRatioOfLikeLinesAndOfTheSummaryRows()
+        {
+            DocumentWorkspace workspace;
+            var pipe = new HLItem { BH = "1701001", MC = "PPR给水管", GG = "DN20", DW = "m", LB = "主", DJ = 8, SL = 10, SHDJ = 8, SHXXJ = 10, sbbl = 30 };
+            Page(out workspace, pipe);
+            HLItem[] cement = Lines(workspace, "水泥");
+            foreach (HLItem line in cement)
+                line.sbbl = 30;
+            var summary = workspace.CurrentDocumentWorkStation.DocumentCache.GetObject<List<ClHzItem>>(RaldaZa.QD2013.QDBusiness.Define.CACHE_ZYCLHZLIST);
+            summary.Single().sbbl = 30;
+            var form = new AutoSetZyclSbForm { DocumentWorkspace = workspace };
+            try
+            {
+                form.Show();
+                form.Controls.Find("edtBL", true).Single().Text = "0";
+                ((Button)form.Controls.Find("btnSet", true).Single()).PerformClick();
+
+                // The first cement line clears the ratio of its like line; a zero target is not set on the line itself.
+                Assert.Equal(0, cement[1].sbbl);
+                Assert.Equal(0, summary.Single().sbbl);
+                Assert.Equal(8, summary.Single().XjDj);
+            }
+            finally
+            {
+                form.Dispose();
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }
