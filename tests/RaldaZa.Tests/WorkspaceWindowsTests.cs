@@ -122,5 +122,46 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void ProjectPriceInfo_KeepsTheTypedPriceBasis_AndPricesTheActiveProject()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app,
+                new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
+            try
+            {
+                app.ActiveDocumentWorkspace = workspace;
+                workspace.Document.TitleDisplay = "教学楼";
+                string name = null;
+                bool defaultBasis = false;
+                DialogResult result = DialogResult.None;
+                WorkspaceCommandsTests.RunAnswered(() =>
+                {
+                    using (var form = new ProjectPriceInfoFrm())
+                        result = form.ShowDialog();
+                }, form =>
+                {
+                    name = WorkspaceCommandsTests.Field<TextBox>(form, "tbxProjectName").Text;
+                    var useDefault = WorkspaceCommandsTests.Field<CheckBox>(form, "checkPriceInfo");
+                    defaultBasis = useDefault.Checked;
+                    useDefault.Checked = false;
+                    WorkspaceCommandsTests.Field<TextBox>(form, "tbxPriceInfo").Text = "按2024年定额计价";
+                    WorkspaceCommandsTests.Field<Button>(form, "btnOk").PerformClick();
+                });
+
+                Assert.Equal("教学楼", name);
+                Assert.True(defaultBasis);
+                Assert.Equal(DialogResult.OK, result);
+                // The price information is kept in the engineering's state table: not the default, and the basis typed.
+                var state = Base1EngineeringLoader.Instance.GetTable("BM_State");
+                state.Fill();
+                Assert.Equal(new[] { "0", "按2024年定额计价" }, new[] { state.Data[0], state.Data[1] });
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

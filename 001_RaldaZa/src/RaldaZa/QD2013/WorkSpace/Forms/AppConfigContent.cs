@@ -30,6 +30,33 @@ namespace RaldaZa.QD2013.WorkSpace
         {
             get { return _consumeCorrectShow; }
         }
+
+        private readonly ComposeConfig _compose = new ComposeConfig();
+
+        /// <summary>
+        /// The pricing windows' choices (组价).
+        /// </summary>
+        public ComposeConfig Compose
+        {
+            get { return _compose; }
+        }
+    }
+
+    /// <summary>
+    /// The pricing windows' choices.
+    /// </summary>
+    public class ComposeConfig
+    {
+        private string _basisInfoOfProjectPrice = string.Empty;
+
+        /// <summary>
+        /// 计价依据说明 of the project price; empty (the default basis) at start.
+        /// </summary>
+        public string BasisInfoOfProjectPrice
+        {
+            get { return _basisInfoOfProjectPrice; }
+            set { _basisInfoOfProjectPrice = value ?? string.Empty; }
+        }
     }
 
     /// <summary>
