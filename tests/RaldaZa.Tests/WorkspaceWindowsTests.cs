@@ -163,5 +163,61 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void PretrialControlPriceRange_ShowsTheProjectsCatalogTree_AndOkKeepsTheOptionsAndTheTickedCatalogs()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            try
+            {
+                app.ActiveDocumentWorkspace = workspace;
+                GcCatalog part = CatalogCommandsTests.Find(workspace, "分项1");
+                workspace.ActiveCatalog = part;
+                var chosen = new List<GcCatalog>();
+                using (var form = new PretrialControlPriceRangeForm { WorkSpace = workspace, ToType = DataChangeType.JSGCChange, SelectElements = new List<ValuationElement>(), SelectCatalogList = chosen })
+                {
+                    form.Init();
+                    form.Show();
+                    Application.DoEvents();
+                    var tree = WorkspaceCommandsTests.Field<TreeView>(form, "tvCatalog");
+                    var ok = WorkspaceCommandsTests.Field<DevExpress.XtraEditors.SimpleButton>(form, "btnOk");
+                    Assert.Equal("表达式范围变更", form.Text);
+                    Assert.Equal("单项[单位1[分项1,分项2],单位2]", Describe(tree.Nodes));
+
+                    // No bill item chosen: it says so and keeps none of the options.
+                    Assert.Equal(new[] { "提示: 请选定工程量!" }, WorkspaceCommandsTests.RunAnswered(ok.PerformClick, f => f.Close()));
+                    Assert.False(form.IsIncludeCl);
+
+                    form.SelectElements.Add(part.XmItems[0]);
+                    WorkspaceCommandsTests.Field<CheckBox>(form, "chkShowNode").Checked = true;
+                    Assert.True(tree.Enabled);
+                    Assert.All(Flatten(tree.Nodes), n => Assert.True(n.Checked));
+                    // Unticking the project clears the tree; ticking 分项1 ticks the catalogs above it, and each of them its own.
+                    tree.Nodes[0].Checked = false;
+                    Assert.DoesNotContain(Flatten(tree.Nodes), n => n.Checked);
+                    tree.Nodes[0].Nodes[0].Nodes[0].Checked = true;
+                    Assert.All(Flatten(tree.Nodes), n => Assert.True(n.Checked));
+                    WorkspaceCommandsTests.Field<CheckBox>(form, "chkZc").Checked = false;
+                    ok.PerformClick();
+                    Assert.Equal(new[] { true, false, true }, new[] { form.IsIncludeCl, form.IsIncludeZc, form.IsIncludeYzgj });
+                    Assert.Empty(chosen);
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        private static string Describe(TreeNodeCollection nodes)
+        {
+            return string.Join(",", nodes.Cast<TreeNode>().Select(n => n.Text + (n.Nodes.Count > 0 ? "[" + Describe(n.Nodes) + "]" : "")));
+        }
+
+        private static IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Flatten(n.Nodes)));
+        }
     }
 }

@@ -3810,5 +3810,88 @@ namespace RaldaZa.QD2013.Model
         {
             return _currentNode = _currentNode == null ? null : _currentNode.Next;
         }
+
+        /// <summary>
+        /// The columns a catalog query names: 父级ID (the catalog above, 0 at the top) and 序号.
+        /// </summary>
+        public static class _
+        {
+            public static readonly QueryField 父级ID = new QueryField("父级ID");
+            public static readonly QueryField 序号 = new QueryField("序号");
+        }
+
+        /// <summary>标题: the catalog's name.</summary>
+        [XmlIgnore, JsonIgnore]
+        public string 标题
+        {
+            get { return this.Name; }
+        }
+
+        /// <summary>序ID: the catalog's place (from 1) when its document's catalog tree is walked top-down; 0 outside a document.</summary>
+        [XmlIgnore, JsonIgnore]
+        public int 序ID
+        {
+            get
+            {
+                Document doc = this as Document ?? this.ReversalParent<Document>(false);
+                if (doc == null || doc == this)
+                    return 0;
+                int index = 0, found = 0;
+                WalkCatalogs(doc, c => { index++; if (c == this) found = index; });
+                return found;
+            }
+        }
+
+        /// <summary>父级ID: the 序ID of the catalog above; 0 for a catalog directly under its document.</summary>
+        [XmlIgnore, JsonIgnore]
+        public int 父级ID
+        {
+            get
+            {
+                var parent = this.ReversalParent<GcCatalog>(false);
+                return parent == null || parent is Document ? 0 : parent.序ID;
+            }
+        }
+
+        /// <summary>序号: the catalog's copy number; this model keeps one copy of each catalog, number 0.</summary>
+        [XmlIgnore, JsonIgnore]
+        public int 序号
+        {
+            get { return 0; }
+        }
+
+        /// <summary>
+        /// The catalogs of the active project that meet every condition, in the order of its catalog tree.
+        /// </summary>
+        public static List<GcCatalog> FindAll(params QueryCondition[] conditions)
+        {
+            var result = new List<GcCatalog>();
+            var workspace = Global.AppWorkspace == null ? null : Global.AppWorkspace.ActiveDocumentWorkspace;
+            if (workspace == null || workspace.Document == null)
+                return result;
+            WalkCatalogs(workspace.Document, c =>
+            {
+                if (conditions.All(q => q.Matches(q.Name == "父级ID" ? c.父级ID : q.Name == "序号" ? c.序号 : c.序ID)))
+                    result.Add(c);
+            });
+            return result;
+        }
+
+        /// <summary>
+        /// Brings the items of kind T that meet the condition into the listed catalogs; the catalog tree here
+        /// already holds its items, so there is nothing to fetch.
+        /// </summary>
+        public static void AllToList<T>(QueryCondition condition, List<GcCatalog> catalogs)
+        {
+        }
+
+        private static void WalkCatalogs(GcCatalog catalog, Action<GcCatalog> visit)
+        {
+            foreach (GcCatalog child in catalog.Catalogs)
+            {
+                visit(child);
+                WalkCatalogs(child, visit);
+            }
+        }
     }
 }

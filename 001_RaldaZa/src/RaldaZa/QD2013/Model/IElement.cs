@@ -157,6 +157,8 @@ namespace RaldaZa.QD2013.Model
         自定义定额 = 1L << 36,
         CustomTempLate = 1L << 37,
         RaldazaWord = 1L << 38,
+        // 人员工程: the labour and material lines under the bill items (人工费范围).
+        Rygc = 1L << 39,
     }
 
     /// <summary>

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using RaldaZa.Data;
 
-using ProjectLX.Core;
+using RaldaZa.UIControl;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
@@ -184,20 +184,20 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 			tvCatalog.Nodes.Clear();
 			// Top-level catalogs are those whose 父级ID is 0.
 			List<GcCatalog> list = GcCatalog.FindAll(GcCatalog._.父级ID == 0, GcCatalog._.序号 == 0);
-			GcCatalog.AllToList<XmItem>(XmItem._.序号 == 0, list);
-			GcCatalog.AllToList<FyItem>(FyItem._.序号 == 0, list);
-			XmListType xmListtype = XmListType.Empty;
+			GcCatalog.AllToList<XmItem>(GcCatalog._.序号 == 0, list);
+			GcCatalog.AllToList<FyItem>(GcCatalog._.序号 == 0, list);
+			XmListType xmListtype = XmListType.None;
 			List<ValuationElement> items = new List<ValuationElement>();
 			// ToType selects both the caption and the element list. Any other value leaves items
 			// empty and xmListtype Empty.
 			if(this.ToType == DataChangeType.JSGCChange){
 				this.Text = "表达式范围变更";
-                items = new XmListCollector().GetXms(this.WorkSpace.Sheet.Panel.GridPanel.GridTable);
+                items = new XmListCollector().GetXms(this.WorkSpace.ActiveCatalog);
             }
 			else if(this.ToType == DataChangeType.RGJChange){
 				this.Text = "人工费范围变更";
 				xmListtype = XmListType.Rygc;
-                items = new XmListCollector().GetRygcs(this.WorkSpace.Sheet.Panel.GridPanel.GridTable);
+                items = new XmListCollector().GetRygcs(this.WorkSpace.ActiveCatalog);
             }
 			
 			Action<TreeNodeCollection> SelCatalogTo = null;
@@ -248,7 +248,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 				SelCatalogTo(child.Nodes);
 			}
 
-			List<GcCatalog> gcCatalogs = tvCatalog.Nodes[0].Tag as List<GcCatalog>;
+			List<GcCatalog> gcCatalogs = (tvCatalog.Nodes[0].Tag as NodeData).Catalog.Children;
 			if (items.Exists(_ => gcCatalogs.Contains(_.GcCatalog))) tvCatalog.Nodes[0].Checked = true;
 		}
 		
@@ -256,8 +256,8 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 		private void ChildCatalogs(System.Windows.Forms.TreeNode node, GcCatalog catalog)
 		{
 			List<GcCatalog> list = GcCatalog.FindAll(GcCatalog._.父级ID == catalog.序ID, GcCatalog._.序号 == 0);
-			GcCatalog.AllToList<XmItem>(XmItem._.序号 == 0, list);
-			GcCatalog.AllToList<FyItem>(FyItem._.序号 == 0, list);
+			GcCatalog.AllToList<XmItem>(GcCatalog._.序号 == 0, list);
+			GcCatalog.AllToList<FyItem>(GcCatalog._.序号 == 0, list);
 
 			foreach(GcCatalog row in list)
 			{
@@ -377,6 +377,135 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                 get;
                 set;
             }
+        }
+
+        public PretrialControlPriceRangeForm()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Makes the controls the window's code uses: the scope choice, the catalog tree with its switch, the
+        /// options, the message line and the OK/Cancel buttons.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.xmSelectionControlPlus1 = new XmSelectionControl();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.tvCatalog = new System.Windows.Forms.TreeView();
+            this.chkShowNode = new System.Windows.Forms.CheckBox();
+            this.chkCl = new System.Windows.Forms.CheckBox();
+            this.chkZc = new System.Windows.Forms.CheckBox();
+            this.chkYzgj = new System.Windows.Forms.CheckBox();
+            this.chkClearNotZyxm = new System.Windows.Forms.CheckBox();
+            this.lbMessage = new System.Windows.Forms.Label();
+            this.btnOk = new DevExpress.XtraEditors.SimpleButton();
+            this.btnCancel = new DevExpress.XtraEditors.SimpleButton();
+            this.groupBox1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // xmSelectionControlPlus1
+            // 
+            this.xmSelectionControlPlus1.Location = new System.Drawing.Point(8, 8);
+            this.xmSelectionControlPlus1.Name = "xmSelectionControlPlus1";
+            this.xmSelectionControlPlus1.Size = new System.Drawing.Size(360, 26);
+            this.xmSelectionControlPlus1.SectionChange += new System.EventHandler(this.SelectionControl_SectionChange);
+            // 
+            // groupBox1
+            // 
+            this.groupBox1.Controls.Add(this.tvCatalog);
+            this.groupBox1.Controls.Add(this.chkShowNode);
+            this.groupBox1.Location = new System.Drawing.Point(8, 40);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Size = new System.Drawing.Size(360, 250);
+            this.groupBox1.TabStop = false;
+            this.groupBox1.Text = "范围";
+            // 
+            // chkShowNode
+            // 
+            this.chkShowNode.Location = new System.Drawing.Point(8, 18);
+            this.chkShowNode.Name = "chkShowNode";
+            this.chkShowNode.Size = new System.Drawing.Size(200, 20);
+            this.chkShowNode.Text = "按目录选择";
+            this.chkShowNode.CheckedChanged += new System.EventHandler(this.chkShowNode_CheckedChanged);
+            // 
+            // tvCatalog
+            // 
+            this.tvCatalog.CheckBoxes = true;
+            this.tvCatalog.Enabled = false;
+            this.tvCatalog.Location = new System.Drawing.Point(8, 42);
+            this.tvCatalog.Name = "tvCatalog";
+            this.tvCatalog.Size = new System.Drawing.Size(344, 200);
+            this.tvCatalog.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.tvCatalog_AfterCheck);
+            // 
+            // chkCl
+            // 
+            this.chkCl.Location = new System.Drawing.Point(8, 296);
+            this.chkCl.Name = "chkCl";
+            this.chkCl.Size = new System.Drawing.Size(90, 20);
+            this.chkCl.Text = "材料";
+            // 
+            // chkZc
+            // 
+            this.chkZc.Location = new System.Drawing.Point(100, 296);
+            this.chkZc.Name = "chkZc";
+            this.chkZc.Size = new System.Drawing.Size(90, 20);
+            this.chkZc.Text = "主材";
+            // 
+            // chkYzgj
+            // 
+            this.chkYzgj.Location = new System.Drawing.Point(192, 296);
+            this.chkYzgj.Name = "chkYzgj";
+            this.chkYzgj.Size = new System.Drawing.Size(90, 20);
+            this.chkYzgj.Text = "预制构件";
+            // 
+            // chkClearNotZyxm
+            // 
+            this.chkClearNotZyxm.Location = new System.Drawing.Point(8, 320);
+            this.chkClearNotZyxm.Name = "chkClearNotZyxm";
+            this.chkClearNotZyxm.Size = new System.Drawing.Size(200, 20);
+            this.chkClearNotZyxm.Text = "清除非主要项目";
+            // 
+            // lbMessage
+            // 
+            this.lbMessage.Location = new System.Drawing.Point(8, 346);
+            this.lbMessage.Name = "lbMessage";
+            this.lbMessage.Size = new System.Drawing.Size(360, 20);
+            // 
+            // btnOk
+            // 
+            this.btnOk.Location = new System.Drawing.Point(212, 372);
+            this.btnOk.Name = "btnOk";
+            this.btnOk.Size = new System.Drawing.Size(75, 25);
+            this.btnOk.Text = "确定";
+            this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.Location = new System.Drawing.Point(293, 372);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(75, 25);
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            // 
+            // PretrialControlPriceRangeForm
+            // 
+            this.ClientSize = new System.Drawing.Size(376, 405);
+            this.Controls.Add(this.xmSelectionControlPlus1);
+            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.chkCl);
+            this.Controls.Add(this.chkZc);
+            this.Controls.Add(this.chkYzgj);
+            this.Controls.Add(this.chkClearNotZyxm);
+            this.Controls.Add(this.lbMessage);
+            this.Controls.Add(this.btnOk);
+            this.Controls.Add(this.btnCancel);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.Name = "PretrialControlPriceRangeForm";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.groupBox1.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
     }
 }
