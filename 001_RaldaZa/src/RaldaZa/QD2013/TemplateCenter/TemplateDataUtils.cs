@@ -292,7 +292,7 @@ namespace RaldaZa.QD2013.TemplateCenter
 
 	//模板项定义
 	[Serializable()]
-	public class TemplateInfoItem
+	public class TemplateInfoItem : RaldaZa.QD2013.Plugins.DataLayer.IFilter
 	{
 		public TemplateInfoItem() { }
 		/// <summary>
@@ -413,6 +413,18 @@ namespace RaldaZa.QD2013.TemplateCenter
 				FolderName=item.FolderName,
 			};
 		}
+
+        /// <summary>The template's file.</summary>
+        public string FilePath { get { return Path; } set { Path = value; } }
+
+        /// <summary>The value a template filter reads: the price model (计价模式) the template is made for.</summary>
+        public string Value { get { return PriceModel; } }
+
+        /// <summary>The template's value of a filter rule; "odr" (the order) is its resource code.</summary>
+        public string GetFilterRuleValue(ref RaldaZa.QD2013.Plugins.DataLayer.FilterRule rule)
+        {
+            return rule != null && rule.Name == "odr" ? ID : Value;
+        }
     }
 
 	[Serializable]

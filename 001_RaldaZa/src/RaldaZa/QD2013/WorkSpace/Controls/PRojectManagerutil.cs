@@ -74,6 +74,32 @@ namespace RaldaZa.QD2013.WorkSpace.Controls
         {
             get { return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/'); }
         }
+
+        /// <summary>The folder of the template library and of the template lists (prjTemplate, projTemplate).</summary>
+        public static string FdDocsPath
+        {
+            get { return RaldaZa.QD2013.Business.DataService.DbLibraryServices.DbLibraryService.TemplateFolder; }
+        }
+
+        /// <summary>The template library the template choice reads.</summary>
+        public static string TemplateDbPath
+        {
+            get { return RaldaZa.QD2013.Business.DataService.DbLibraryServices.DbLibraryService.TemplateFolder; }
+        }
+
+        /// <summary>The brackets around a field of a rule's expression.</summary>
+        public const string Left = "[";
+        public const string Right = "]";
+
+        /// <summary>
+        /// The filter rules of the template choice: one for each price model (计价模式) a template is made for (模板类别), one of them at a time.
+        /// </summary>
+        public static List<RaldaZa.QD2013.Plugins.DataLayer.FilterRule> GetFilterRules()
+        {
+            return RaldaZa.QD2013.TemplateCenter.TemplateDataUtils.GetTemplateKindList()
+                .Select(k => new RaldaZa.QD2013.Plugins.DataLayer.FilterRule { Name = "PriceModel" + k.ID, Alias = k.Text, AliasFlag = "tpl", RetModeFlag = "single", Value = k.Text })
+                .ToList();
+        }
     }
 
     public static class WorkspaceUtils

@@ -10,7 +10,6 @@ using RaldaZa.QD2013.Base;
 using RaldaZa.QD2013.Plugins.DataLayer;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.TemplateCenter;
-using Ralnetec.Data.DataAccess;
 
 namespace RaldaZa.QD2013.WorkSpace.Controls
 {
