@@ -450,5 +450,74 @@ namespace RaldaZa.Tests
                 System.IO.Directory.Delete(store, true);
             }
         }
+
+        [Fact]
+        public void TemplatesMend_MarksTheSavedTemplateOfTheRationsCodeAsSavedOver_TheOthersNot_AndRefreshesTheProjectsFees()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var system = new XmItem { BH = "TEMPLATE", MC = "模板", FunctionType = "系统功能", Func = "template", IsSelected = 1 };
+            system.XmItems.Add(new DeItem { BH = "A1-1", MC = "挖土方", IsSelected = 1 });
+            CatalogCommandsTests.Find(workspace, "单位1").XmItems.Add(system);
+            var own = new RaldaZa.QD2013.TemplateCenter.TemplateInfoItem { ID = "A1-1", Name = "挖土方模板", IsSaveOver = false };
+            var other = new RaldaZa.QD2013.TemplateCenter.TemplateInfoItem { ID = "B2-1", Name = "砌筑模板", IsSaveOver = true };
+            TemplateCate.Instance.SaveMbItems.AddRange(new[] { own, other });
+            try
+            {
+                var error = new TemplatesError { Document = workspace.Document, Workspace = workspace, ErrType = 3, TempInfo = own, Ration = "A1-1" };
+                Assert.True(error.Operation());
+                Assert.True(own.IsSaveOver);
+                Assert.False(other.IsSaveOver);
+                Assert.True(error.IsSucess);
+                Assert.Equal(0, error.ErrType);
+                Assert.True(error.Work.HasErrorOverProcess);
+                Assert.Contains("开始刷新费用!", error.Work.Messages);
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+                Assert.Same(system, error.XmItem);
+            }
+            finally
+            {
+                TemplateCate.Instance.SaveMbItems.Remove(own);
+                TemplateCate.Instance.SaveMbItems.Remove(other);
+            }
+        }
+
+        [Fact]
+        public void TemplatesForm_ListsTheLibrarysTemplatesOfTheChosenRationAndPriceModel_OkRecordsSuccess_CancelCancle()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            workspace.Document.Info = new TempleteInfo { FileType = "1", Year = "2024" };
+            workspace.Document.DoubleStr = "";
+            var library = RaldaZa.QD2013.TemplateCenter.TemplateDataUtils.AllTemplate;
+            var building = new RaldaZa.QD2013.TemplateCenter.TemplateInfoItem { Name = "房建-整体模板", Ration = "房屋建筑与装饰工程", Jsms = "整体建设", Jjlx = "一般计价" };
+            var road = new RaldaZa.QD2013.TemplateCenter.TemplateInfoItem { Name = "市政模板", Ration = "市政工程", Jsms = "政府监管", Jjlx = "一般计价" };
+            library.AddRange(new[] { building, road });
+            try
+            {
+                using (var form = new RaldaZa.QD2013.QdViewShare.问题分析.NoTemplates { Document = workspace.Document })
+                {
+                    form.Init();
+                    form.Show();
+                    var templates = (ComboBox)form.Controls["cbxTemplates"];
+                    Assert.Empty(templates.Items);
+                    form.Controls["cbxPriceModel"].Text = "一般计价";
+                    Assert.Equal(new object[] { "整体模板" }, templates.Items.Cast<object>());
+                    Assert.Equal("整体模板", templates.SelectedItem);
+                    ((Button)form.Controls["btnOK"]).PerformClick();
+                    Assert.Same(TemplatesError.Success, form.TemplatesError);
+                }
+                using (var form = new RaldaZa.QD2013.QdViewShare.问题分析.NoTemplates { Document = workspace.Document })
+                {
+                    form.Init();
+                    form.Show();
+                    ((Button)form.Controls["btnCancel"]).PerformClick();
+                    Assert.Same(TemplatesError.Cancle, form.TemplatesError);
+                }
+            }
+            finally
+            {
+                library.Remove(building);
+                library.Remove(road);
+            }
+        }
     }
 }

@@ -37,5 +37,7 @@ namespace RaldaZa.QD2013
         /// fee-rate adjustment are what the file-adjustment problem looks at.
         /// </summary>
         public System.Collections.Generic.List<RaldaZa.QD2013.QDBusiness.WjtzXm> XGTZXMLB { get; } = new System.Collections.Generic.List<RaldaZa.QD2013.QDBusiness.WjtzXm>();
+        /// <summary> 清单计算模式文件: the fee-template file the template mend reads (a file beside the program) </summary>
+        public string QdtJsmsl { get; set; }
     }
 }

@@ -130,5 +130,38 @@ namespace RaldaZa.QD2013
         }
 
         private readonly List<RaldaZa.QD2013.Model.XmItem> _data = new List<RaldaZa.QD2013.Model.XmItem>();
+        public RationData()
+        {
+        }
+
+        /// <summary>
+        /// The rations of a unit project, to be converted into another: its items (all of them with withItems).
+        /// </summary>
+        public RationData(RaldaZa.QD2013.Model.Dwgc dwgc, bool withItems, bool onlySelected)
+        {
+            if (dwgc == null || !withItems)
+                return;
+            foreach (RaldaZa.QD2013.Model.XmItem item in dwgc.XmItems)
+            {
+                if (!onlySelected || item.IsSelected != 0)
+                    _data.Add(item);
+            }
+        }
+
+        /// <summary>
+        /// 建筑分类: the fee kinds a refresh in 单独取费 mode is limited to (人工费, 材料费, 施工机具使用费).
+        /// </summary>
+        public static readonly uint[] JZFL_TYPES = new uint[] { 1, 2, 3 };
+
+        /// <summary>
+        /// The text of a file that comes with the program (a path beside the program or a full path); null when there is none.
+        /// </summary>
+        public static string LoadSingleInnerFile(string name)
+        {
+            if (string.IsNullOrWhiteSpace(name))
+                return null;
+            string path = System.IO.Path.IsPathRooted(name) ? name : System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, name);
+            return System.IO.File.Exists(path) ? System.IO.File.ReadAllText(path) : null;
+        }
     }
 }

@@ -9,6 +9,12 @@ namespace RaldaZa.QD2013.DataProcess
     public class RationItem
     {
         public RationData Data { get; set; }
+        /// <summary> 定额编号 </summary>
+        public string RationNO { get; set; }
+        /// <summary> 1 when the ration is chosen </summary>
+        public int IsSelected { get; set; }
+        /// <summary> the template the ration was taken from </summary>
+        public RaldaZa.QD2013.TemplateCenter.TemplateInfoItem TempInfo { get; set; }
     }
 
     /// <summary>

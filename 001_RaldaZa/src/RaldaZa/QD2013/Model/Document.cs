@@ -2469,5 +2469,44 @@ namespace RaldaZa.QD2013.Model
         {
             return string.Empty;
         }
+        /// <summary>
+        /// Takes a change in and gives the committed record back, so its caller can mark it.
+        /// </summary>
+        public NamedMemento Commit(NamedMemento memento)
+        {
+            this.Commit((IMemento)memento);
+            return memento;
+        }
+
+        /// <summary>
+        /// Takes a change made outside an undo step (a switch of a unit project) into the project's data.
+        /// </summary>
+        public void UpdateData(IMemento memento)
+        {
+            this.Commit(memento);
+        }
+
+        /// <summary>
+        /// After a change: the project is marked for calculation, so its views show the new values.
+        /// </summary>
+        public void UpdateViews(IMemento memento)
+        {
+            this.SetCalcState(false);
+        }
+
+        /// <summary> 工程信息 </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public TempleteInfo ProjectInfo
+        {
+            get { return this.Info; }
+        }
+
+        /// <summary>
+        /// A copy of the project to work on (its catalog and items are shared, as Clone shares them).
+        /// </summary>
+        public Document DeepCopy()
+        {
+            return this.Clone();
+        }
 }
 }

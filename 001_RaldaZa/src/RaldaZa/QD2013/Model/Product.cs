@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Collections.Generic;
 
 namespace RaldaZa.QD2013.Model
 {
@@ -27,6 +28,10 @@ namespace RaldaZa.QD2013.Model
                 .SelectMany(t => t.FyItems.Cast<Element>())
                 .FirstOrDefault(x => match(x));
         }
+        /// <summary>
+        /// 产品的单位工程（从模板文字读出时）
+        /// </summary>
+        public List<Dwgc> Dwgcs { get; } = new List<Dwgc>();
     }
 
     /// <summary>

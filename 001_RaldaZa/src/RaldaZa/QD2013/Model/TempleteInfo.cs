@@ -141,5 +141,10 @@ namespace RaldaZa.QD2013.Model
         public string MachineSetFile { get; set; }
         public string TzListPath { get; set; }
         public string Year { get; set; }
+        /// <summary>
+        /// 规则编码: the code the project's fee rules are kept under; none is kept in this program's projects.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string GlgsBm { get; set; }
     }
 }

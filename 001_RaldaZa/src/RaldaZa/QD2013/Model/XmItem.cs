@@ -5247,6 +5247,14 @@ namespace RaldaZa.QD2013.Model
         {
             _loaderTexts["List"] = index.ToString();
         }
+
+        /// <summary>
+        /// The rations under this item as rows the problem analysis looks at: each ration's number, selection and template.
+        /// </summary>
+        public RaldaZa.QD2013.QdViewShare.问题分析.Actions.XmChildren XmChildren
+        {
+            get { return new RaldaZa.QD2013.QdViewShare.问题分析.Actions.XmChildren(this); }
+        }
     }
 
     /// <summary>

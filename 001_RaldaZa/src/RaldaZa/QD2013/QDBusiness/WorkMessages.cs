@@ -20,5 +20,9 @@ namespace RaldaZa.QD2013.QDBusiness
             _messages.Add(message);
             Logger.Info(message);
         }
+        /// <summary>
+        /// Set when a mend has run over an error in the process (the analysis then shows its list anew).
+        /// </summary>
+        public bool HasErrorOverProcess { get; set; }
     }
 }

@@ -411,7 +411,69 @@ namespace RaldaZa.QD2013.TemplateCenter
 				Ver = item.Ver,
 				Path = item.Path,
 				FolderName=item.FolderName,
+				Ration = item.Ration,
 			};
+		}
+
+		/// <summary> 模板编码: the template's resource code </summary>
+		[System.Xml.Serialization.XmlIgnore]
+		public string Code { get { return ID; } set { ID = value; } }
+		/// <summary> 定额 (the ration library) the template is for </summary>
+		[System.Xml.Serialization.XmlIgnore]
+		public string Ration { get; set; }
+		/// <summary> 建设模式: 整体建设 or 政府监管 </summary>
+		[System.Xml.Serialization.XmlIgnore]
+		public string Jsms { get; set; }
+		/// <summary> 计价类型: the price model </summary>
+		[System.Xml.Serialization.XmlIgnore]
+		public string Jjlx { get { return PriceModel; } set { PriceModel = value; } }
+		[System.Xml.Serialization.XmlIgnore]
+		public bool IsSaveOver { get; set; }
+		[System.Xml.Serialization.XmlIgnore]
+		public bool SaveOver { get; set; }
+		[System.Xml.Serialization.XmlIgnore]
+		public DateTime LastUpdateDate { get; set; }
+		[System.Xml.Serialization.XmlIgnore]
+		public string FilePath { get; set; }
+		[System.Xml.Serialization.XmlIgnore]
+		public long FileSize { get; set; }
+		[System.Xml.Serialization.XmlIgnore]
+		public DateTime ModifiedDate { get; set; }
+		[System.Xml.Serialization.XmlIgnore]
+		public int FileType { get; set; }
+		[System.Xml.Serialization.XmlIgnore]
+		public string FileMd5 { get; set; }
+		[System.Xml.Serialization.XmlIgnore]
+		public byte[] ByteArray { get; set; }
+		[System.Xml.Serialization.XmlIgnore]
+		public string CodeAndLb { get; set; }
+		[System.Xml.Serialization.XmlIgnore]
+		public string Description { get; set; }
+
+		/// <summary>
+		/// Saves the file at filePath as this template into the local template store (保存模板): check decides whether
+		/// to go on, fill reads the file into the template, done runs once it is kept; onError gets what went wrong
+		/// (without one the error is thrown). False when check or fill refuses.
+		/// </summary>
+		public bool Upload(string filePath, Func<TemplateInfoItem, bool> check, Func<TemplateInfoItem, bool> fill,
+			Func<TemplateInfoItem, bool> done, Action<Exception> onError)
+		{
+			try
+			{
+				FilePath = filePath;
+				if (!check(this) || !fill(this))
+					return false;
+				LastUpdateDate = DateTime.Now;
+				RaldaZa.QD2013.QdViewShare.问题分析.Actions.TemplateCate.Instance.Keep(this);
+				return done(this);
+			}
+			catch (Exception ex)
+			{
+				if (onError == null)
+					throw;
+				onError(ex);
+				return false;
+			}
 		}
     }
 

@@ -89,5 +89,37 @@ namespace RaldaZa.QD2013.Model.工具类
             string text = value.ToString().Trim();
             return text.Length > 0 && double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out result);
         }
+        /// <summary>
+        /// The general kind of a file by the ending of its name.
+        /// </summary>
+        public static GeneralFileType QueryGeneralType(string fileName)
+        {
+            string ext = (System.IO.Path.GetExtension(fileName ?? "") ?? "").ToLowerInvariant();
+            switch (ext)
+            {
+                case ".xml":
+                case ".txt":
+                case ".json":
+                    return GeneralFileType.Text;
+                case ".zip":
+                case ".rar":
+                case ".7z":
+                    return GeneralFileType.Archive;
+                case ".xls":
+                case ".xlsx":
+                case ".doc":
+                case ".docx":
+                case ".pdf":
+                    return GeneralFileType.Office;
+                case ".png":
+                case ".jpg":
+                case ".jpeg":
+                case ".bmp":
+                case ".gif":
+                    return GeneralFileType.Image;
+                default:
+                    return GeneralFileType.Other;
+            }
+        }
     }
 }

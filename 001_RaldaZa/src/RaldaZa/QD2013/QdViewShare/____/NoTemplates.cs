@@ -252,6 +252,80 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析
             Close();
         }
 
+        private void InitializeComponent()
+        {
+            this.label4 = new Label();
+            this.cbxRation = new ComboBox();
+            this.label5 = new Label();
+            this.cbxPriceModel = new ComboBox();
+            this.label2 = new Label();
+            this.cbxTemplates = new ComboBox();
+            this.chkSaveOtherFee = new CheckBox();
+            this.btnOK = new Button();
+            this.btnCancel = new Button();
+            this.SuspendLayout();
+            this.label4.Name = "label4";
+            this.label4.Text = "定额：";
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(12, 15);
+            this.cbxRation.Name = "cbxRation";
+            this.cbxRation.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cbxRation.Items.AddRange(new object[] { "房屋建筑与装饰工程", "通用安装工程", "市政工程", "园林绿化工程" });
+            this.cbxRation.Location = new System.Drawing.Point(90, 12);
+            this.cbxRation.Size = new System.Drawing.Size(250, 20);
+            this.cbxRation.SelectedIndexChanged += new EventHandler(this.cbxRation_SelectedIndexChanged);
+            this.label5.Name = "label5";
+            this.label5.Text = "计价类型：";
+            this.label5.AutoSize = true;
+            this.label5.Location = new System.Drawing.Point(12, 45);
+            this.cbxPriceModel.Name = "cbxPriceModel";
+            this.cbxPriceModel.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cbxPriceModel.Items.AddRange(new object[] { "一般计价", "建筑工程双限量计价", "装配式钢结构双限量计价" });
+            this.cbxPriceModel.Location = new System.Drawing.Point(90, 42);
+            this.cbxPriceModel.Size = new System.Drawing.Size(250, 20);
+            this.cbxPriceModel.SelectedIndexChanged += new EventHandler(this.cbxPriceModel_SelectedIndexChanged);
+            this.label2.Name = "label2";
+            this.label2.Text = "模板：";
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(12, 75);
+            this.cbxTemplates.Name = "cbxTemplates";
+            this.cbxTemplates.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cbxTemplates.Location = new System.Drawing.Point(90, 72);
+            this.cbxTemplates.Size = new System.Drawing.Size(250, 20);
+            this.chkSaveOtherFee.Name = "chkSaveOtherFee";
+            this.chkSaveOtherFee.Text = "单独取费";
+            this.chkSaveOtherFee.AutoSize = true;
+            this.chkSaveOtherFee.Location = new System.Drawing.Point(90, 102);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Text = "确定";
+            this.btnOK.Location = new System.Drawing.Point(184, 132);
+            this.btnOK.Click += new EventHandler(this.btnOK_Click);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Location = new System.Drawing.Point(265, 132);
+            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
+            this.AcceptButton = this.btnOK;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(352, 167);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.cbxRation);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.cbxPriceModel);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.cbxTemplates);
+            this.Controls.Add(this.chkSaveOtherFee);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Name = "NoTemplates";
+            this.Text = "模板文件";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

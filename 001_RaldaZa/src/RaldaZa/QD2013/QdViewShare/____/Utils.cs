@@ -118,5 +118,13 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析
             return url + (url.Contains("?") ? "&" : "?") + "area=" + Uri.EscapeDataString(area ?? "") + "&county=" + Uri.EscapeDataString(county ?? "")
                 + "&machineSet=" + Uri.EscapeDataString(machineSet ?? "") + "&infoPrice=" + Uri.EscapeDataString(infoPrice ?? "") + "&all=" + (all ? "1" : "0");
         }
+        /// <summary>
+        /// The templates the program offers (its shared template library) for a kind of file and year; the library
+        /// keeps no kind or year with its templates, so all of them are given.
+        /// </summary>
+        public static List<RaldaZa.QD2013.TemplateCenter.TemplateInfoItem> GetAllTemplates(string fileType, string year)
+        {
+            return new List<RaldaZa.QD2013.TemplateCenter.TemplateInfoItem>(RaldaZa.QD2013.TemplateCenter.TemplateDataUtils.AllTemplate);
+        }
     }
 }

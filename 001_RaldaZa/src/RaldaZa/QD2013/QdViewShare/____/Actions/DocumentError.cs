@@ -71,5 +71,17 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
        /// Where a running mend sends its messages; a row's mend gets one of its own.
        /// </summary>
        public RaldaZa.QD2013.QDBusiness.WorkMessages Work { get; set; } = new RaldaZa.QD2013.QDBusiness.WorkMessages();
+       /// <summary>
+       /// True once a mend has fully run.
+       /// </summary>
+       public bool IsSucess { get; set; }
+
+       /// <summary>
+       /// The key under which a mended error is remembered (so the same error is not shown again): its kind and row.
+       /// </summary>
+       public static string GetExpirationKey(DocumentError error)
+       {
+           return error.GetType().Name + ":" + error.Index;
+       }
     }
 }

@@ -3,6 +3,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
     using RaldaZa.QD2013;
     using RaldaZa.QD2013.DataProcess;
     using RaldaZa.QD2013.Model;
+    using RaldaZa.QD2013.Model.工具类;
     using RaldaZa.QD2013.TemplateCenter;
     using System;
     using System.Collections.Generic;
@@ -99,7 +100,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
             // IsSaveOtherFee is recomputed from the combo text on each run, and Operation reads it
             // afterwards.
             this.IsSaveOtherFee = false;
-            if (Workspace.Instance.CmbFxChoose.Text == "单独取费")
+            if (Actions.Workspace.Instance.CmbFxChoose.Text == "单独取费")
             {
                 this.IsSaveOtherFee = true;
             }
@@ -545,6 +546,25 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
             {
                 this._ration = value;
             }
+        }
+        /// <summary>
+        /// What the template form records: OK gives Success, cancel gives Cancle.
+        /// </summary>
+        public static readonly TemplatesError Success = new TemplatesError();
+        public static readonly TemplatesError Cancle = new TemplatesError();
+
+        /// <summary>
+        /// The template item the mend works on (found by DefaultSet).
+        /// </summary>
+        public XmItem XmItem { get; set; }
+
+        /// <summary>
+        /// Selects the item the error is about (as DefaultSet finds it); false when the document holds none.
+        /// </summary>
+        public bool Activate()
+        {
+            this.DefaultSet();
+            return this.XmItem != null;
         }
     }
 }
