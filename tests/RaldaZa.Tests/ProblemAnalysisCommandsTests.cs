@@ -519,5 +519,24 @@ namespace RaldaZa.Tests
                 library.Remove(road);
             }
         }
+
+        [Fact]
+        public void TemplateCheck_RunsInTheAnalysisOverTheChosenRationsOfATemplateItem_AndReportsNoneWhileNoneHasAProblemType()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var system = new XmItem { BH = "TEMPLATE", MC = "模板", FunctionType = "系统功能", Func = "template", IsSelected = 1 };
+            system.XmItems.Add(new DeItem { BH = "A1-1", MC = "挖土方", IsSelected = 1 });
+            CatalogCommandsTests.Find(workspace, "单位1").XmItems.Add(system);
+            try
+            {
+                CSettings.AddinSetting.QdtJsmsl = "清单计算模式.xml";
+                Assert.Equal(new[] { "问题分析：没有发现问题" }, AnalysisRows(workspace));
+                Assert.Equal(new[] { "A1-1|1" }, system.XmChildren.Rations.Select(r => r.RationNO + "|" + r.IsSelected));
+            }
+            finally
+            {
+                CSettings.AddinSetting.QdtJsmsl = null;
+            }
+        }
     }
 }
