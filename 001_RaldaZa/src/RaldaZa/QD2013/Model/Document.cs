@@ -2495,7 +2495,7 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary> 工程信息 </summary>
-        [System.Xml.Serialization.XmlIgnore]
+        [System.Xml.Serialization.XmlIgnore, Newtonsoft.Json.JsonIgnore]
         public TempleteInfo ProjectInfo
         {
             get { return this.Info; }

@@ -5251,6 +5251,7 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// The rations under this item as rows the problem analysis looks at: each ration's number, selection and template.
         /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
         public RaldaZa.QD2013.QdViewShare.问题分析.Actions.XmChildren XmChildren
         {
             get { return new RaldaZa.QD2013.QdViewShare.问题分析.Actions.XmChildren(this); }
