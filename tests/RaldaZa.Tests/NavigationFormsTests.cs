@@ -514,5 +514,43 @@ namespace RaldaZa.Tests
                 Assert.Equal(DialogResult.OK, picker.DialogResult);
             }
         }
+        /// <summary>
+        /// 清单指引 (本地工程数据清单指引): 新增 opens its ration picker for the project's first bill item; the ration the user then
+        /// picks (searched, double-clicked) is called into the project through the pane's workspace.
+        /// </summary>
+        [Fact]
+        public void LocalBillGuide_AddedRationPickedInItsPicker_IsCalledIntoTheProject()
+        {
+            NewSupplementaryRationLibrary();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                using (var pane = (RaldaZa.QD2013.清单定额导航.我的本地工程数据.LocalQdZyNavigationForm)new RaldaZa.QD2013.清单定额导航.我的本地工程数据.本地工程数据清单指引().GenerateControl())
+                {
+                    pane.Init(workspace);
+                    Assert.Same(wall, pane.QdItem);
+                    RaldaZa.QD2013.QDCommon.InvokeDataObj called = null;
+                    workspace.InvokeDataChanged += (sender, e) => called = e.Arg;
+
+                    Assert.True(pane.PerformExpansionViewAction("新增", null));
+                    var picker = (SelectRationFrm)pane.GetType().GetField("_view_dedh", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pane);
+                    picker.SpecialtyName = "土建";
+                    picker.Init();
+                    picker.Show();
+                    var rations = (TreeList)picker.Controls.Find("tlRation", true).Single();
+                    ((TextBox)picker.Controls.Find("txtSearch", true).Single()).Text = "砌块";
+                    rations.FocusedNode = rations.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single();
+                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rations, new object[] { EventArgs.Empty });
+
+                    Assert.Equal("B1-2", ((RationData)called.Data).BH);
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -149,5 +149,12 @@ namespace RaldaZa.QD2013
                 return document.GcInfo != null && !string.IsNullOrEmpty(document.GcInfo.PrName) ? document.GcInfo.PrName : document.Name;
             }
         }
+        /// <summary>
+        /// Whether the signed-in user is an administrator. No sign-in is confirmed in this build, so never.
+        /// </summary>
+        public static bool CurrentUserIsAdmin
+        {
+            get { return false; }
+        }
     }
 }

@@ -63,5 +63,9 @@ namespace RaldaZa.QD2013.BaseNavigation
         {
             this.Owner.FireViewRefreshData(EventArgs.Empty);
         }
+        /// <summary>
+        /// 定额数量保留的小数位数
+        /// </summary>
+        public decimal EvtGetDw { get; set; } = 3m;
     }
 }

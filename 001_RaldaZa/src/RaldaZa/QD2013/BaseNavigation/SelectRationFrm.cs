@@ -589,6 +589,7 @@ namespace RaldaZa.QD2013.BaseNavigation
                 );
 
             this.RationData.PokeData(this._operate.SelectedRation);
+            this.ActiveDeClick?.Invoke(this, new DeActiveEventArgs(this.RationData));
 
             this.DialogResult = DialogResult.OK;
         }
@@ -1523,6 +1524,85 @@ namespace RaldaZa.QD2013.BaseNavigation
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).EndInit();
             this.splitContainer1.ResumeLayout(false);
             this.ResumeLayout(false);
+        }
+        private RaldaZa.QD2013.清单定额导航.定额导航.GclRationNavigationForm _gclRationNavigationForm;
+        private RationResultGrid _resultGrid;
+
+        /// <summary>
+        /// 定额导航窗格（清单指引换清单时它跟着换）；第一次取时建立
+        /// </summary>
+        public RaldaZa.QD2013.清单定额导航.定额导航.GclRationNavigationForm GclRationNavigationForm
+        {
+            get { return this._gclRationNavigationForm ?? (this._gclRationNavigationForm = new RaldaZa.QD2013.清单定额导航.定额导航.GclRationNavigationForm()); }
+        }
+
+        /// <summary>
+        /// 用户双击（选中返回）一条定额时
+        /// </summary>
+        public event Action<object, DeActiveEventArgs> ActiveDeClick;
+
+        /// <summary>
+        /// 是否自动代入（清单指引复用更新时关闭）
+        /// </summary>
+        public bool AutoApply { get; set; } = true;
+
+        /// <summary>
+        /// 当前定额（定额号）：列表按它查找
+        /// </summary>
+        public string CurrentRation { get; set; }
+
+        /// <summary>
+        /// 查找框
+        /// </summary>
+        public TextBox Text_deInfoFilter
+        {
+            get { return this.txtSearch; }
+        }
+
+        /// <summary>
+        /// 数量与小数位数的设置
+        /// </summary>
+        public ConfigInfoPack clb
+        {
+            get { return this.ConfigInfoPack; }
+        }
+
+        /// <summary>
+        /// 代入到工程的定额（等它进了工程再改它的单位与数量）
+        /// </summary>
+        public RationResultGrid gridControl1
+        {
+            get { return this._resultGrid ?? (this._resultGrid = new RationResultGrid(this)); }
+        }
+
+        public RationResultGrid ResultControl1
+        {
+            get { return this.gridControl1; }
+        }
+
+        /// <summary>
+        /// 按当前定额重列定额：查找框取当前定额号，列表按它筛
+        /// </summary>
+        public void SplitCurrentRation()
+        {
+            if (!string.IsNullOrEmpty(this.CurrentRation))
+            {
+                this.txtSearch.Text = this.CurrentRation;
+            }
+            if (this._operate != null)
+            {
+                this.RefreshData();
+            }
+        }
+
+        /// <summary>
+        /// 清掉当前定额、返回的定额与查找框
+        /// </summary>
+        public void ClearValueAndText()
+        {
+            this.CurrentRation = null;
+            this.RationData = null;
+            this.txtSearch.Text = "";
         }
     }
 }

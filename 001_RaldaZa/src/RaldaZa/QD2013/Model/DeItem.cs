@@ -66,6 +66,24 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this.Ident.ToString(); }
         }
+
+        /// <summary>
+        /// 数量（Sl）以 decimal 读写
+        /// </summary>
+        [XmlIgnore]
+        public decimal Q
+        {
+            get { return (decimal) this.Sl; }
+            set { this.Sl = (double) value; }
+        }
+
+        /// <summary>
+        /// 按设置的小数位数 dw 取整数量（四舍五入）
+        /// </summary>
+        public void NP(RaldaZa.QD2013.BaseNavigation.ConfigInfoPack clb, decimal dw)
+        {
+            this.Q = Math.Round(this.Q, (int) dw, MidpointRounding.AwayFromZero);
+        }
     }
 
     /// <summary>

@@ -2445,5 +2445,82 @@ namespace RaldaZa.QD2013.Model
         {
             return this.GuidId == aid;
         }
+        private readonly System.Collections.Generic.Dictionary<string, IPart> _parts = new System.Collections.Generic.Dictionary<string, IPart>();
+        private readonly System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<Delegate>> _eventHandlers = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<Delegate>>();
+
+        /// <summary>
+        /// 工程的专业名称
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string SpecialtyName { get; set; }
+
+        /// <summary>
+        /// 对应清单：工程专业对应的清单部分（取时没有就按当前专业建立）
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public XmSpecialtyName 对应清单
+        {
+            get { return new XmSpecialtyName(this.SpecialtyName); }
+        }
+
+        /// <summary>
+        /// 挂在工程上的部分（按名称）；没有为 null
+        /// </summary>
+        public IPart FindPart(string name)
+        {
+            IPart part;
+            return this._parts.TryGetValue(name, out part) ? part : null;
+        }
+
+        /// <summary>
+        /// 部分挂到（或离开）工程
+        /// </summary>
+        internal void SetPart(string name, IPart part)
+        {
+            if (part == null)
+            {
+                this._parts.Remove(name);
+            }
+            else
+            {
+                this._parts[name] = part;
+            }
+        }
+
+        /// <summary>
+        /// 收听工程的命名事件
+        /// </summary>
+        public void AddEventHandler<T>(string eventName, EventHandler<T> handler)
+        {
+            System.Collections.Generic.List<Delegate> list;
+            if (!this._eventHandlers.TryGetValue(eventName, out list))
+            {
+                this._eventHandlers[eventName] = list = new System.Collections.Generic.List<Delegate>();
+            }
+            list.Add(handler);
+        }
+
+        /// <summary>
+        /// 发出工程的命名事件：收听它的（同一参数类型的）都收到
+        /// </summary>
+        public void PostEvent<T>(string eventName, T args)
+        {
+            System.Collections.Generic.List<Delegate> list;
+            if (this._eventHandlers.TryGetValue(eventName, out list))
+            {
+                foreach (EventHandler<T> handler in list.OfType<EventHandler<T>>().ToList())
+                {
+                    handler(this, args);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 收集本工程改动的撤销记录
+        /// </summary>
+        public IHistoryMemento CreateMemento()
+        {
+            return new GenAndSetMementoMonitor(null, this);
+        }
 }
 }

@@ -787,6 +787,22 @@ namespace RaldaZa.QD2013.Model
         /// <summary>模板位置 the unit was made from</summary>
         [XmlIgnore]
         public string TemplateIndex { get; set; }
+
+        public Dwgc()
+        {
+        }
+
+        /// <summary>
+        /// 按标识（GuidId，即 Ident 的文字）建立的单位工程
+        /// </summary>
+        public Dwgc(string guidId)
+        {
+            long ident;
+            if (long.TryParse(guidId, out ident))
+            {
+                this.Ident = ident;
+            }
+        }
     }
 
     /// <summary>

@@ -344,6 +344,11 @@ namespace RaldaZa.QD2013.QDCommon
                 return _instance;
             }
         }
+
+        /// <summary>
+        /// The switches of the local project data (database) core.
+        /// </summary>
+        public static DbCoreConfig DbCore { get; } = new DbCoreConfig();
     }
 
     /// <summary>

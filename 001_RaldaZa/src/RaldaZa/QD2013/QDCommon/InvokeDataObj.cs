@@ -44,5 +44,25 @@ namespace RaldaZa.QD2013.QDCommon
             this.Data = data;
             this.Kind = (InvokeDataActionKind)kind;
         }
+        /// <summary>
+        /// The unique tag of the view the data is meant for; empty means any view.
+        /// </summary>
+        public string TargetView;
+
+        /// <summary>
+        /// Data is there to call.
+        /// </summary>
+        public bool IsValidState()
+        {
+            return this.Data != null;
+        }
+
+        /// <summary>
+        /// The data is meant for the view with this tag (or for any view).
+        /// </summary>
+        public bool IsCurrentView(string viewUniqueTag)
+        {
+            return string.IsNullOrEmpty(this.TargetView) || this.TargetView == viewUniqueTag;
+        }
     }
 }

@@ -100,7 +100,7 @@ namespace RaldaZa.QD2013.清单定额导航.Base
         /// <summary>
         /// The navigation view calls data (a ration, a bill): the workspace takes it.
         /// </summary>
-        private void OnInvokeDataHandler(object sender, EventArgs<InvokeDataObj> e)
+        protected void OnInvokeDataHandler(object sender, EventArgs<InvokeDataObj> e)
         {
             if (this.Workspace != null && e != null)
                 this.Workspace.InvokeData(e.Arg);
@@ -113,5 +113,33 @@ namespace RaldaZa.QD2013.清单定额导航.Base
         }
 
         
+        /// <summary>
+        /// The list (project) picker of the pane's navigation view.
+        /// </summary>
+        public Control ListLookupEdit { get; set; }
+
+        /// <summary>
+        /// The pane's ration navigation is closed (isOpenDe off).
+        /// </summary>
+        public void HideDyDeAction()
+        {
+            this.isOpenDe = false;
+        }
+
+        /// <summary>
+        /// The pane's ration navigation is open (isOpenDe on).
+        /// </summary>
+        public void ShowDyDeAction()
+        {
+            this.isOpenDe = true;
+        }
+
+        /// <summary>
+        /// The pane's list is read again.
+        /// </summary>
+        public void RefreshAccountList()
+        {
+            this.RefreshData();
+        }
     }
 }

@@ -42,5 +42,32 @@ namespace RaldaZa.QD2013.清单定额导航.Properties
                 resourceCulture = value;
             }
         }
+        /// <summary>
+        /// 清单指引工具条的图片（第一个、上一个、下一个、最后一个、代入数据）：图片没有随程序提供，按钮只显示文字
+        /// </summary>
+        internal static System.Drawing.Bitmap resultset_first
+        {
+            get { return null; }
+        }
+
+        internal static System.Drawing.Bitmap resultset_previous
+        {
+            get { return null; }
+        }
+
+        internal static System.Drawing.Bitmap resultset_next
+        {
+            get { return null; }
+        }
+
+        internal static System.Drawing.Bitmap resultset_last
+        {
+            get { return null; }
+        }
+
+        internal static System.Drawing.Bitmap reload
+        {
+            get { return null; }
+        }
     }
 }

@@ -163,5 +163,12 @@ namespace RaldaZa.QD2013.清单定额导航.定额导航
             this.Text = "GclRationNavigationForm";
             this.ResumeLayout(false);
         }
+        /// <summary>
+        /// The bill item the pane follows changed: the ration navigation shows its data anew.
+        /// </summary>
+        public void ChangeQdx(XmItem qd)
+        {
+            this.RefreshData();
+        }
     }
 }

@@ -22,7 +22,7 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
     public partial class LocalQdZyNavigationForm : BaseGclNavigationForm
     {
         private RaldaZa.QD2013.QdViewShare.我的本地工程数据.LocalListDataNavigationForm _view;
-        private SelectRationFrm _view_dedh;
+        private SelectRationFrm _view_dedh = new SelectRationFrm();
         private RaldaZa.QD2013.清单定额导航.定额导航.GclRationNavigationForm Navigation_dedh;
         /// <summary>
         /// Last visibility seen, so Notify reloads only when the panel goes from hidden to shown,
@@ -56,9 +56,9 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
         /// </summary>
         public override void Notify(ViewNotifyState state)
         {
-            if ((state != null) && (this._initViewed != state.Visible))
+            if ((state != null) && (this._initViewed != (state != ViewNotifyState.ViewHidden)))
             {
-                this._initViewed = state.Visible;
+                this._initViewed = (state != ViewNotifyState.ViewHidden);
                 if (this._initViewed)
                 {
                     this.RefreshData();
@@ -117,9 +117,9 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
                     {
                         foreach (IXmInfo current in xmInfos)
                         {
-                            if (current.内部ID == ((IXmInfo) obj2).内部ID)
+                            if (current.TstId == ((IXmInfo) obj2).TstId)
                             {
-                                ((IXmInfo) obj2).名称 = current.名称;
+                                ((IXmInfo) obj2).MC = current.MC;
                                 break;
                             }
                         }
@@ -163,7 +163,7 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
             // The callback keeps _initViewed in step with the view's own visibility. A later
             // Notify with the same visibility then does not reload a second time.
             return (IBaseDataNavigation) BuilderExtraFunctionHelper.GenerateNavigationView<LocalListDataNavigationForm>(DataViewPosition.BottomLeftSide, delegate (object sender, ViewNotifyState e) {
-                this._initViewed = e.Visible;
+                this._initViewed = (e != ViewNotifyState.ViewHidden);
             });
         }
 
@@ -178,7 +178,7 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
             // Subclass overrides must return a LocalListDataNavigationForm. Any other type leaves
             // _view null and the next line throws.
             this._view = this.GenerateNavigationView() as RaldaZa.QD2013.QdViewShare.我的本地工程数据.LocalListDataNavigationForm;
-            this._view.CurrentWorkspace = RaldaZa.QD2013.QDInterface.Global.Workspace;
+            this._view.CurrentWorkspace = RaldaZa.QD2013.Global.AppWorkspace;
             base.ListLookupEdit = this._view.ListLookupEdit;
             this._view.Document = this.Document;
             // A form must stop being top-level before Windows Forms will accept it as a child of
@@ -200,7 +200,7 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
 
         private void FocusElement(Element element)
         {
-            this._view.Ray_List.FocusedNode = this._view.Ray_List.FindNodeByFieldValue("内部ID", element.Id);
+            this._view.Ray_List.FocusedNode = this._view.Ray_List.FindNodeByFieldValue("内部ID", element.Ident);
         }
 
         /// <summary>
@@ -223,23 +223,23 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
                 {
                     this.Document = base.Document;
                     RationInfo deinfo = (RationInfo) dirObjects["deinfo"];
-                    this._view_dedh.CurrentRation = deinfo.德符;
-                    if (!string.IsNullOrEmpty(deinfo.编号))
+                    this._view_dedh.CurrentRation = deinfo.BH;
+                    if (!string.IsNullOrEmpty(deinfo.BH))
                     {
-                        this._view_dedh.Text_deInfoFilter.Text = deinfo.编号;
+                        this._view_dedh.Text_deInfoFilter.Text = deinfo.BH;
                     }
                     decimal dw = this._view_dedh.clb.EvtGetDw;
                     // In double arithmetic, (含量 / 数量) * 数量 gives back 含量, rounded to dw places.
                     // For example, 含量 0.5 and 数量 2 give 0.5. A zero 数量 is guarded because casting
                     // NaN or infinity to decimal throws OverflowException. Here that case gives 0.
-                    decimal num2 = (deinfo.数量 == 0.0) ? 0m : MyMath.MathDecimal((decimal) ((deinfo.含量 / deinfo.数量) * deinfo.数量), dw);
-                    // The unit, quantity and dw are captured and applied only to Rationitem
+                    decimal num2 = (deinfo.SL == 0.0) ? 0m : MyMath.MathDecimal((decimal) ((deinfo.DWYL / deinfo.SL) * deinfo.SL), dw);
+                    // The unit, quantity and dw are captured and applied only to DeItem
                     // elements. Other element kinds are skipped.
                     this._view_dedh.gridControl1.LazyLoadInvoke(delegate (object o, EventArgs<Element, IHistoryMemento> state) {
-                        if (state.Arg1 is Rationitem)
+                        if (state.Arg1 is Model.DeItem)
                         {
-                            Rationitem arg = (Rationitem) state.Arg1;
-                            arg.DW = deinfo.单位;
+                            Model.DeItem arg = (Model.DeItem) state.Arg1;
+                            arg.DW = deinfo.DW;
                             arg.Q = num2;
                             arg.NP(this._view_dedh.clb, dw);
                             this._view_dedh.ResultControl1.NodeChanged(state.Arg1, state.Arg2);
@@ -276,9 +276,9 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
                 // ChkUserNode is detached while focus moves in code, so the move is not handled as
                 // a user pick. It is attached again before the document changes.
                 this._view.Ray_List.FocusedNodeChanged -= new FocusedNodeChangedEventHandler(this._view.ChkUserNode);
-                this._view.Ray_List.FocusedNode = this._view.Ray_List.FindNodeByFieldValue("内部ID", nextXmItem.Id);
+                this._view.Ray_List.FocusedNode = this._view.Ray_List.FindNodeByFieldValue("内部ID", nextXmItem.Ident);
                 this._view.Ray_List.FocusedNodeChanged += new FocusedNodeChangedEventHandler(this._view.ChkUserNode);
-                this._view.Document = nextXmItem;
+                this._view.Document = nextXmItem.Document;
                 this._view.ShowSelectTzfDetail();
                 this.FocusElement(nextXmItem);
             }
@@ -301,7 +301,7 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
                     this._view.Ray_List.FocusedNodeChanged -= new FocusedNodeChangedEventHandler(this._view.ChkUserNode);
                     this._view.Ray_List.FocusedNode = this._view.Ray_List.FindNodeByFieldValue("内部ID", focusedNode.GetValue("内部ID") as XmItem);
                     this._view.Ray_List.FocusedNodeChanged += new FocusedNodeChangedEventHandler(this._view.ChkUserNode);
-                    this._view.Document = focusedNode.GetValue("内部ID") as XmItem;
+                    this._view.Document = (focusedNode.GetValue("内部ID") as XmItem).Document;
                     this._view.ShowSelectTzfDetail();
                     this.FocusElement(this._view.Document);
                 }
@@ -326,9 +326,9 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
             if (lastXm != null)
             {
                 this._view.Ray_List.FocusedNodeChanged -= new FocusedNodeChangedEventHandler(this._view.ChkUserNode);
-                this._view.Ray_List.FocusedNode = this._view.Ray_List.FindNodeByFieldValue("内部ID", lastXm.Id);
+                this._view.Ray_List.FocusedNode = this._view.Ray_List.FindNodeByFieldValue("内部ID", lastXm.Ident);
                 this._view.Ray_List.FocusedNodeChanged += new FocusedNodeChangedEventHandler(this._view.ChkUserNode);
-                this._view.Document = lastXm;
+                this._view.Document = lastXm.Document;
                 this._view.ShowSelectTzfDetail();
                 this.FocusElement(lastXm);
             }
@@ -341,13 +341,13 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
             IXmInfo info = this._view.BindItems.FirstOrDefault<object>() as IXmInfo;
             if (info != null)
             {
-                XmItem qditem = RaldaZa.QD2013.根处理.Global.Instance.LocalNodeMgr.GetElementsRecursively(new Dwgc(info.ElementID)).Where<Element>(x => x is XmItem).FirstOrDefault<Element>() as XmItem;
+                XmItem qditem = RaldaZa.QD2013.根处理.Global.Instance.LocalNodeMgr.GetElementsRecursively(new Dwgc(info.TstId)).Where<Element>(x => x is XmItem).FirstOrDefault<Element>() as XmItem;
                 if (qditem != null)
                 {
                     this._view.Ray_List.FocusedNodeChanged -= new FocusedNodeChangedEventHandler(this._view.ChkUserNode);
-                    this._view.Ray_List.FocusedNode = this._view.Ray_List.FindNodeByFieldValue("内部ID", qditem.Id);
+                    this._view.Ray_List.FocusedNode = this._view.Ray_List.FindNodeByFieldValue("内部ID", qditem.Ident);
                     this._view.Ray_List.FocusedNodeChanged += new FocusedNodeChangedEventHandler(this._view.ChkUserNode);
-                    this._view.Document = qditem;
+                    this._view.Document = qditem.Document;
                     this._view.ShowSelectTzfDetail();
                     this.FocusElement(qditem);
                 }
@@ -367,20 +367,20 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
             XmItem qdItem = this.QdItem;
             // All five conditions must hold, including the reuse-update mode switch and that the
             // data was meant for this view.
-            if (((qdItem != null) && dataObj.IsValidState()) && ((dataObj.DataObj is RationInfo) && (Config.DbCore.我的工程一键换算_是否开启复用更新模式 && dataObj.IsCurrentView(this.ViewUniqueTag))))
+            if (((qdItem != null) && dataObj.IsValidState()) && ((dataObj.Data is RationInfo) && (Config.DbCore.我的工程一键换算_是否开启复用更新模式 && dataObj.IsCurrentView(this.ViewUniqueTag))))
             {
-                RationInfo deinfo = dataObj.DataObj as RationInfo;
+                RationInfo deinfo = dataObj.Data as RationInfo;
                 this._view_dedh.ActiveDeClick += new Action<object, DeActiveEventArgs>(this.ActiveDe);
                 this._view_dedh.AutoApply = false;
                 this._view_dedh.SplitCurrentRation();
                 decimal dw = this._view_dedh.clb.EvtGetDw;
                 // A zero 数量 gives a quantity of 1 here, where the "导入定额" action gives 0.
-                decimal num2 = (deinfo.数量 == 0.0) ? 1m : MyMath.MathDecimal((decimal) ((deinfo.含量 / deinfo.数量) * deinfo.数量), dw);
+                decimal num2 = (deinfo.SL == 0.0) ? 1m : MyMath.MathDecimal((decimal) ((deinfo.DWYL / deinfo.SL) * deinfo.SL), dw);
                 this._view_dedh.gridControl1.LazyLoadInvoke(delegate (object o, EventArgs<Element, IHistoryMemento> state) {
-                    if (state.Arg1 is Rationitem)
+                    if (state.Arg1 is Model.DeItem)
                     {
-                        Rationitem arg = (Rationitem) state.Arg1;
-                        arg.DW = deinfo.单位;
+                        Model.DeItem arg = (Model.DeItem) state.Arg1;
+                        arg.DW = deinfo.DW;
                         arg.Q = num2;
                         arg.NP(this._view_dedh.clb, dw);
                         this._view_dedh.ResultControl1.NodeChanged(state.Arg1, state.Arg2);
@@ -412,8 +412,8 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
                     RaldaZa.QD2013.Model.Document document = this._view_dedh.Document;
                     // The memento comes from the new document when both are equal, and otherwise
                     // from the ration view's old document.
-                    ViewNotifyState args = new ViewNotifyState(this, () => state.Equals(document) ? state.CreateMemento() : document.CreateMemento());
-                    this._view_dedh.Document.PostEvent<ViewNotifyState>("DocumentChanging", args);
+                    ViewNotifyStateArgs args = new ViewNotifyStateArgs(this, () => state.Equals(document) ? state.CreateMemento() : document.CreateMemento());
+                    this._view_dedh.Document.PostEvent<ViewNotifyStateArgs>("DocumentChanging", args);
                     // Clearing first means the next assignment always starts from null, whatever
                     // the previous value was.
                     this._view_dedh.Document = null;
@@ -512,7 +512,7 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
             this.toolStripLabel1.Size = new Size(0x40, 0x16);
             this.toolStripLabel1.Text = "清单指引";
             this.tsbGoFirst.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbGoFirst.Image = Resources.resultset_first;
+            this.tsbGoFirst.Image = Properties.Resources.resultset_first;
             this.tsbGoFirst.ImageTransparentColor = Color.Magenta;
             this.tsbGoFirst.Margin = new Padding(0, 2, 0, 2);
             this.tsbGoFirst.Name = "tsbGoFirst";
@@ -520,7 +520,7 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
             this.tsbGoFirst.Text = "下一个";
             this.tsbGoFirst.Click += new EventHandler(this.bindingNavigatorMoveFirstItem_Click);
             this.tsbGoPrev.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbGoPrev.Image = Resources.resultset_previous;
+            this.tsbGoPrev.Image = Properties.Resources.resultset_previous;
             this.tsbGoPrev.ImageTransparentColor = Color.Magenta;
             this.tsbGoPrev.Margin = new Padding(0, 2, 0, 2);
             this.tsbGoPrev.Name = "tsbGoPrev";
@@ -528,7 +528,7 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
             this.tsbGoPrev.Text = "上一个";
             this.tsbGoPrev.Click += new EventHandler(this.bindingNavigatorMovePreviousItem_Click);
             this.tsbGoNext.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbGoNext.Image = Resources.resultset_next;
+            this.tsbGoNext.Image = Properties.Resources.resultset_next;
             this.tsbGoNext.ImageTransparentColor = Color.Magenta;
             this.tsbGoNext.Margin = new Padding(0, 2, 0, 2);
             this.tsbGoNext.Name = "tsbGoNext";
@@ -536,7 +536,7 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
             this.tsbGoNext.Text = "确定";
             this.tsbGoNext.Click += new EventHandler(this.bindingNavigatorMoveNextItem_Click);
             this.tsbGoLast.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbGoLast.Image = Resources.resultset_last;
+            this.tsbGoLast.Image = Properties.Resources.resultset_last;
             this.tsbGoLast.ImageTransparentColor = Color.Magenta;
             this.tsbGoLast.Margin = new Padding(0, 2, 0, 2);
             this.tsbGoLast.Name = "tsbGoLast";
@@ -546,7 +546,7 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
             this.toolStripSeparator1.Name = "toolStripSeparator1";
             this.toolStripSeparator1.Size = new Size(6, 0x19);
             this.tsbInvokeDefaultData.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tsbInvokeDefaultData.Image = Resources.reload;
+            this.tsbInvokeDefaultData.Image = Properties.Resources.reload;
             this.tsbInvokeDefaultData.ImageTransparentColor = Color.Magenta;
             this.tsbInvokeDefaultData.Name = "tsbInvokeDefaultData";
             this.tsbInvokeDefaultData.Size = new Size(0x17, 0x16);
@@ -594,6 +594,61 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
             this.splitContainer1.ResumeLayout(false);
             base.ResumeLayout(false);
             base.PerformLayout();
+        }
+        private ToolStripToolTip toolTip1 = new ToolStripToolTip();
+
+        /// <summary>
+        /// 本视图的唯一标记（代入的数据按它找目标视图）
+        /// </summary>
+        public string ViewUniqueTag
+        {
+            get { return base.Name; }
+        }
+
+        /// <summary>
+        /// The bill item after xmItem in walk order under the base document, skipping TZF items when
+        /// skipTzf is set; with no xmItem, the first one. Null when there is none.
+        /// </summary>
+        private XmItem GetNextXmItem(XmItem xmItem, bool skipTzf)
+        {
+            bool passed = (xmItem == null);
+            foreach (Element element in RaldaZa.QD2013.根处理.Global.Instance.LocalNodeMgr.GetElementsRecursively(base.Document))
+            {
+                XmItem item = element as XmItem;
+                if (item == null)
+                {
+                    continue;
+                }
+                if (!passed)
+                {
+                    passed = (item == xmItem);
+                    continue;
+                }
+                if (!skipTzf || !item.IsTzf)
+                {
+                    return item;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The user activated a ration in the ration picker: it is called into the pane's current bill
+        /// item, and the work waiting on the picker (unit and quantity) runs on the ration that arrived.
+        /// </summary>
+        private void ActiveDe(object sender, DeActiveEventArgs e)
+        {
+            XmItem qdItem = this.QdItem;
+            if ((e == null) || (e.Ration == null) || (qdItem == null))
+            {
+                return;
+            }
+            int count = qdItem.Children.Count();
+            base.OnInvokeDataHandler(this, new EventArgs<InvokeDataObj>(new InvokeDataObj(e.Ration)));
+            if (qdItem.Children.Count() > count)
+            {
+                this._view_dedh.gridControl1.Load(qdItem.Children.Last(), null);
+            }
         }
     }
 }

@@ -1,6 +1,7 @@
 namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
 {
     using System.Windows.Forms;
+    using RaldaZa.QD2013.QDCommon;
 
     public class 本地工程数据清单指引 : XmViewExpansion, ICanLoadView
     {
