@@ -552,5 +552,26 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+        /// <summary>
+        /// 定额 (RationNavControl) on the user's supplementary rations: its list shows the rations of the supplementary
+        /// ration library, the categories tree folded away.
+        /// </summary>
+        [Fact]
+        public void RationList_OnSupplementaryRations_ListsTheLibrarysRations()
+        {
+            NewSupplementaryRationLibrary();
+            using (var form = new Form())
+            using (var rations = new RaldaZa.QD2013.QdViewShare.基础数据导航.RationNavControl())
+            {
+                form.Controls.Add(rations);
+                form.Show();
+                rations.InitCustomRation();
+
+                var list = (TreeList)rations.Controls.Find("tlRation", true).Single();
+                Assert.Equal(new[] { "B1-1", "B1-2", "B2-1" },
+                    list.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => Convert.ToString(n.GetValue("BH"))).OrderBy(b => b).ToArray());
+                Assert.True(((SplitContainer)rations.Controls.Find("splitContainer1", true).Single()).Panel1Collapsed);
+            }
+        }
     }
 }

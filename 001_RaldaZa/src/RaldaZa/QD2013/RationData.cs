@@ -6,7 +6,7 @@ namespace RaldaZa.QD2013
     /// <summary>
     /// 定额数据:定额库的一条定额(编号、名称、单位、单价、人材机费用)及其人材机组成
     /// </summary>
-    public class RationData : IRationData
+    public class RationData : IRationData, System.ComponentModel.IListSource
     {
         private readonly List<IMaterialData> _materials = new List<IMaterialData>();
 
@@ -171,6 +171,39 @@ namespace RaldaZa.QD2013
         public RaldaZa.QD2013.BaseNavigation.SingleListRationRecordData GetSingleListRationData()
         {
             return new RaldaZa.QD2013.BaseNavigation.SingleListRationRecordData { Id = this.Id, RaId = this.BH ?? this.RationBh };
+        }
+        private System.Data.DataTable _table;
+
+        /// <summary>
+        /// 作为表的定额数据：库中定额的行（列为库的定额字段）
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public System.Data.DataTable Table
+        {
+            get { return this._table ?? (this._table = new System.Data.DataTable()); }
+            set { this._table = value; }
+        }
+
+        [Newtonsoft.Json.JsonIgnore]
+        public System.Data.DataRowCollection Rows
+        {
+            get { return this.Table.Rows; }
+        }
+
+        [Newtonsoft.Json.JsonIgnore]
+        public System.Data.DataColumnCollection Columns
+        {
+            get { return this.Table.Columns; }
+        }
+
+        bool System.ComponentModel.IListSource.ContainsListCollection
+        {
+            get { return false; }
+        }
+
+        System.Collections.IList System.ComponentModel.IListSource.GetList()
+        {
+            return ((System.ComponentModel.IListSource) this.Table).GetList();
         }
     }
 }

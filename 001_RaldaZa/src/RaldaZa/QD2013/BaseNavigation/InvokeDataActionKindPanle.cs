@@ -203,5 +203,39 @@ namespace RaldaZa.QD2013.BaseNavigation
         {
             this.Kind = InvokeDataActionKind.Auto;
         }
+        /// <summary>
+        /// Whether called data goes into the project (the kind buttons then apply).
+        /// </summary>
+        public bool IsInvokeData { get; set; } = true;
+
+        /// <summary>
+        /// Where the panel hands data it calls.
+        /// </summary>
+        public EventHandler<RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>> OnInvokeDataHandler { get; set; }
+
+        /// <summary>
+        /// Told whether the farm-style (项目特征换算) columns are on.
+        /// </summary>
+        public Action<bool?> SetFarmStyle { get; set; }
+
+        /// <summary>
+        /// The line picked to call next (a ration as a bill line).
+        /// </summary>
+        public object InvokeData { get; private set; }
+
+        /// <summary>
+        /// The specialty the panel's calls are for.
+        /// </summary>
+        public string SpecialtyName { get; private set; }
+
+        public void SetInvokeData(object data)
+        {
+            this.InvokeData = data;
+        }
+
+        public void ChangeSpecialtyNameHandler(object sender, RaldaZa.Framework.Core.EventArgs<string> e)
+        {
+            this.SpecialtyName = e == null ? null : e.Arg;
+        }
     }
 }

@@ -2143,6 +2143,103 @@ namespace RaldaZa.QD2013.DataProcess
                 SpecialtyName = specialtyName
             };
         }
+        /// <summary>
+        /// 用户补充定额（全部）
+        /// </summary>
+        public DataTable GetRationUserConstitude()
+        {
+            return this.GetCustomRation();
+        }
+
+        /// <summary>
+        /// 定额分类树的第一层：分类表中没有上级（FDMID 空或 0）的分类，名称为 DMMC，Tag 为 ID
+        /// </summary>
+        public List<TreeNodeData> GetRationCategoryTreeData()
+        {
+            List<TreeNodeData> list = new List<TreeNodeData>();
+            DataTable table = this.GetRationCatalog();
+            if (table == null || !table.Columns.Contains("DMMC") || !table.Columns.Contains("ID"))
+                return list;
+            foreach (DataRow row in table.Rows)
+            {
+                object parent = table.Columns.Contains("FDMID") ? row["FDMID"] : null;
+                if (parent != null && parent != DBNull.Value && Convert.ToString(parent) != "" && Convert.ToString(parent) != "0")
+                    continue;
+                list.Add(new TreeNodeData { Name = Convert.ToString(row["DMMC"]), ID = Convert.ToString(row["ID"]), Tag = row["ID"] });
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// 编号或名称含 filter 的定额（作为表）；没有时为 null
+        /// </summary>
+        public RationData GetRationDatasIncludeParents(string filter)
+        {
+            return ToRationTable(this.GetRationDataLikeKey(filter));
+        }
+
+        /// <summary>
+        /// 分类 classId 下的定额（作为表）；没有时为 null
+        /// </summary>
+        public RationData GetRationInfoByCode(int classId)
+        {
+            return ToRationTable(this.GetRationData(classId.ToString(CultureInfo.InvariantCulture)));
+        }
+
+        /// <summary>
+        /// 用户补充定额分类 classId 下的定额（作为表）；没有时为 null
+        /// </summary>
+        public RationData GetCustomRationDataInfoByCode(int classId)
+        {
+            return ToRationTable(this.GetCustomRationData(classId.ToString(CultureInfo.InvariantCulture)));
+        }
+
+        /// <summary>
+        /// 查找词是否为采集点的查询（库中没有采集点，总为否）
+        /// </summary>
+        public bool IsAcquisitionPointQuery(string filter)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// 按条件（专业选择框的项）查到的定额（作为表）；没有时为 null
+        /// </summary>
+        public RationData GetRationDatasIncludeById(string condition)
+        {
+            return ToRationTable(this.GetRationDataByCondition(condition));
+        }
+
+        public RationData GetRationInfoById(string condition)
+        {
+            return ToRationTable(this.GetRationDataByCondition(condition));
+        }
+
+        /// <summary>
+        /// 编号为 bh 的定额；没有时按名称 mc 查
+        /// </summary>
+        public DataTable GetRationInfoByCodeOrName(string bh, string mc, string tz)
+        {
+            DataTable table = string.IsNullOrEmpty(bh) ? null : this.GetRationDataByBh(bh);
+            if (table == null || table.Rows.Count == 0)
+                table = this.GetRationDataByMc(mc);
+            return table;
+        }
+
+        /// <summary>
+        /// 专业规则表中的系数；库中没有规则表，总为 null（调用者取 1）
+        /// </summary>
+        public object GetRationRulesInfo20230205(string specialtyName, string mc, string value, string clearStr, int ruleNo)
+        {
+            return null;
+        }
+
+        private static RationData ToRationTable(DataTable table)
+        {
+            if (table == null || table.Rows.Count == 0)
+                return null;
+            return new RationData { Table = table };
+        }
     }
 
     /// <summary>

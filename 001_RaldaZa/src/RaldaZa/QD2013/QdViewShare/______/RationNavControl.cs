@@ -745,7 +745,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航
 
         private static Document GetActiveDocument()
         {
-            return MainForm.Instance?.ActiveMdiChild as Document;
+            return (Global.AppWorkspace?.ActiveMdiChild as DocumentWorkspace)?.Document;
         }
 
         private static DekwRationDisplayInfo GetRationDisplayInfo(string debh)
@@ -777,7 +777,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航
             DekwRationDisplayInfo displayInfo)
         {
             e.DefaultDraw();
-            e.Appearance.ForeColor = RaldaZa.QD.XJH.XjhUtils.HtmlToColor(displayInfo.TextColorHtml);
+            e.Appearance.ForeColor = System.Drawing.ColorTranslator.FromHtml(displayInfo.TextColorHtml);
             e.Appearance.TextOptions.Trimming = DevExpress.Utils.Trimming.None;
             e.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
             // The background is highlighted for the focused column, or for rows whose absolute
@@ -802,15 +802,15 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航
 
         public void InvokeDataHandler(object sender, RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj> e)
         {
-            if (e == null || e.Data == null) return;
-            if (!e.Data.IsInvokeData)
+            if (e == null || e.Arg == null) return;
+            if (!RaldaZa.QD2013.QDCommon.InvokeDataObj.IsInvokeData)
             {
                 tlRation.Location = new System.Drawing.Point(0, 30);
                 // The height shrinks by 30 on every such call while the top stays at 30. Two calls
                 // leave the list 60 pixels shorter.
                 tlRation.Height -= 30;
             }
-            pnlAddKind.IsInvokeData = e.Data.IsInvokeData;
+            pnlAddKind.IsInvokeData = RaldaZa.QD2013.QDCommon.InvokeDataObj.IsInvokeData;
             pnlAddKind.OnInvokeDataHandler(sender, e);
 
         }
@@ -844,7 +844,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航
             RaldaZa.Framework.Core.EventArgs<string> e)
         {
             // SpecialtyName is what GetSingleSpecialRate passes to the rule lookups.
-            this.SpecialtyName = e.Data;
+            this.SpecialtyName = e.Arg;
             this.pnlAddKind.ChangeSpecialtyNameHandler(sender,e);
         }
 
@@ -1175,5 +1175,187 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航
         private RaldaZa.QD2013.BaseNavigation.InvokeDataActionKindPanle pnlAddKind;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.CheckBox ckbXmtzHs;
+        /// <summary>
+        /// 定额导航的控件：左为专业分类树，右为定额列表（调用方式、查找框、专业选择在上）
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.tvClass = new System.Windows.Forms.TreeView();
+            this.pnlAddKind = new InvokeDataActionKindPanle();
+            this.txtSearch = new System.Windows.Forms.TextBox();
+            this.cmbSelectRationX = new DevExpress.XtraEditors.ComboBoxEdit();
+            this.splitContainer1 = new System.Windows.Forms.SplitContainer();
+            this.TabDe = new System.Windows.Forms.TabControl();
+            this.tabPage1 = new System.Windows.Forms.TabPage();
+            this.tabPage2 = new System.Windows.Forms.TabPage();
+            this.tlRation = new DevExpress.XtraTreeList.TreeList();
+            this.treeListColumn1 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn2 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.riMc = new DevExpress.XtraEditors.Repository.RepositoryItemMemoEdit();
+            this.treeListColumn3 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn6 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.riNum = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.treeListColumn4 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn5 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.ckbXmtzHs = new System.Windows.Forms.CheckBox();
+            ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
+            this.splitContainer1.Panel1.SuspendLayout();
+            this.splitContainer1.Panel2.SuspendLayout();
+            this.splitContainer1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.tlRation)).BeginInit();
+            this.TabDe.SuspendLayout();
+            this.tabPage1.SuspendLayout();
+            this.panel1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // panel1: 调用方式、查找框、勘误选择、项目特征换算
+            // 
+            this.panel1.Controls.Add(this.ckbXmtzHs);
+            this.panel1.Controls.Add(this.cmbSelectRationX);
+            this.panel1.Controls.Add(this.txtSearch);
+            this.panel1.Controls.Add(this.pnlAddKind);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(800, 26);
+            // 
+            // pnlAddKind
+            // 
+            this.pnlAddKind.Dock = System.Windows.Forms.DockStyle.Right;
+            this.pnlAddKind.Name = "pnlAddKind";
+            // 
+            // txtSearch
+            // 
+            this.txtSearch.Location = new System.Drawing.Point(0, 0);
+            this.txtSearch.Name = "txtSearch";
+            this.txtSearch.Size = new System.Drawing.Size(200, 21);
+            this.txtSearch.TextChanged += new System.EventHandler(this.txtSearch_TextChanged);
+            this.txtSearch.Enter += new System.EventHandler(this.txtSearch_Enter);
+            this.txtSearch.Leave += new System.EventHandler(this.txtSearch_Leave);
+            // 
+            // cmbSelectRationX
+            // 
+            this.cmbSelectRationX.Location = new System.Drawing.Point(290, 0);
+            this.cmbSelectRationX.Name = "cmbSelectRationX";
+            this.cmbSelectRationX.Properties.Items.AddRange(new object[] { "全部定额", "勘误定额" });
+            this.cmbSelectRationX.Size = new System.Drawing.Size(100, 21);
+            this.cmbSelectRationX.SelectedIndexChanged += new System.EventHandler(this.comboBoxEdit1_SelectedIndexChanged);
+            // 
+            // ckbXmtzHs
+            // 
+            this.ckbXmtzHs.AutoSize = true;
+            this.ckbXmtzHs.Location = new System.Drawing.Point(400, 3);
+            this.ckbXmtzHs.Name = "ckbXmtzHs";
+            this.ckbXmtzHs.Text = "项目特征换算";
+            this.ckbXmtzHs.CheckedChanged += new System.EventHandler(this.ckbXmtzHs_CheckedChanged);
+            // 
+            // splitContainer1: 左为目录树，右为定额页
+            // 
+            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.Name = "splitContainer1";
+            this.splitContainer1.Panel1.Controls.Add(this.tvClass);
+            this.splitContainer1.Panel2.Controls.Add(this.TabDe);
+            this.splitContainer1.Size = new System.Drawing.Size(800, 474);
+            // 
+            // tvClass
+            // 
+            this.tvClass.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tvClass.HideSelection = false;
+            this.tvClass.Name = "tvClass";
+            this.tvClass.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvClass_AfterSelect);
+            this.tvClass.BeforeSelect += new System.Windows.Forms.TreeViewCancelEventHandler(this.tvClass_BeforeSelect);
+            this.tvClass.Leave += new System.EventHandler(this.tvClass_Leave);
+            // 
+            // TabDe
+            // 
+            this.TabDe.Controls.Add(this.tabPage1);
+            this.TabDe.Controls.Add(this.tabPage2);
+            this.TabDe.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.TabDe.Name = "TabDe";
+            this.TabDe.SelectedIndex = 0;
+            this.TabDe.SelectedIndexChanged += new System.EventHandler(this.TabDe_SelectedIndexChanged);
+            // 
+            // tabPage1
+            // 
+            this.tabPage1.Controls.Add(this.tlRation);
+            this.tabPage1.Name = "tabPage1";
+            this.tabPage1.Text = "定额";
+            // 
+            // tabPage2
+            // 
+            this.tabPage2.Name = "tabPage2";
+            this.tabPage2.Text = "说明";
+            // 
+            // tlRation
+            // 
+            this.tlRation.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+            this.treeListColumn1, this.treeListColumn2, this.treeListColumn3, this.treeListColumn6,
+            this.treeListColumn4, this.treeListColumn5});
+            this.tlRation.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlRation.Name = "tlRation";
+            this.tlRation.OptionsBehavior.Editable = false;
+            this.tlRation.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] { this.riMc, this.riNum });
+            this.tlRation.CustomDrawNodeIndicator += new DevExpress.XtraTreeList.CustomDrawNodeIndicatorEventHandler(this.tlRation_CustomDrawNodeIndicator);
+            this.tlRation.CustomDrawColumnHeader += new DevExpress.XtraTreeList.CustomDrawColumnHeaderEventHandler(this.tlRation_CustomDrawColumnHeader);
+            this.tlRation.CustomDrawNodeCell += new DevExpress.XtraTreeList.CustomDrawNodeCellEventHandler(this.tlRation_CustomDrawNodeCell);
+            this.tlRation.DoubleClick += new System.EventHandler(this.tlRation_DoubleClick);
+            this.tlRation.VisibleChanged += new System.EventHandler(this.tlRation_VisibleChanged);
+            // 
+            // treeListColumn1..7: 编号、名称、单位、单价、工程量、价格、合价
+            // 
+            this.treeListColumn1.Caption = "编号";
+            this.treeListColumn1.FieldName = "BH";
+            this.treeListColumn1.Name = "treeListColumn1";
+            this.treeListColumn1.Visible = true;
+            this.treeListColumn1.VisibleIndex = 0;
+            this.treeListColumn2.Caption = "名称";
+            this.treeListColumn2.ColumnEdit = this.riMc;
+            this.treeListColumn2.FieldName = "MC";
+            this.treeListColumn2.Name = "treeListColumn2";
+            this.treeListColumn2.Visible = true;
+            this.treeListColumn2.VisibleIndex = 1;
+            this.treeListColumn3.Caption = "单位";
+            this.treeListColumn3.FieldName = "DW";
+            this.treeListColumn3.Name = "treeListColumn3";
+            this.treeListColumn3.Visible = true;
+            this.treeListColumn3.VisibleIndex = 2;
+            this.treeListColumn6.Caption = "单价";
+            this.treeListColumn6.ColumnEdit = this.riNum;
+            this.treeListColumn6.FieldName = "DJ";
+            this.treeListColumn6.Name = "treeListColumn6";
+            this.treeListColumn6.Visible = true;
+            this.treeListColumn6.VisibleIndex = 3;
+            this.treeListColumn4.Caption = "工程量";
+            this.treeListColumn4.FieldName = "GCL";
+            this.treeListColumn4.Name = "treeListColumn4";
+            this.treeListColumn4.Visible = true;
+            this.treeListColumn4.VisibleIndex = 4;
+            this.treeListColumn5.Caption = "价格";
+            this.treeListColumn5.FieldName = "JG";
+            this.treeListColumn5.Name = "treeListColumn5";
+            this.treeListColumn5.Visible = true;
+            this.treeListColumn5.VisibleIndex = 5;
+            this.riMc.Name = "riMc";
+            this.riNum.Name = "riNum";
+            // 
+            // RationNavControl
+            // 
+            this.ClientSize = new System.Drawing.Size(800, 500);
+            this.Controls.Add(this.splitContainer1);
+            this.Controls.Add(this.panel1);
+            this.Name = "RationNavControl";
+            this.Text = "定额";
+            this.panel1.ResumeLayout(false);
+            this.panel1.PerformLayout();
+            this.tabPage1.ResumeLayout(false);
+            this.TabDe.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.tlRation)).EndInit();
+            this.splitContainer1.Panel1.ResumeLayout(false);
+            this.splitContainer1.Panel2.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).EndInit();
+            this.splitContainer1.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
     }
 }

@@ -78,5 +78,9 @@ namespace RaldaZa.QD2013.Data.Common.Utils
 
         /// <summary>上级节点</summary>
         public TreeNodeData Parent { get; set; }
+        /// <summary>
+        /// 节点带的值（如分类的 ID）
+        /// </summary>
+        public object Tag { get; set; }
     }
 }
