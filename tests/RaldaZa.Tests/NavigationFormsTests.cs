@@ -573,5 +573,34 @@ namespace RaldaZa.Tests
                 Assert.True(((SplitContainer)rations.Controls.Find("splitContainer1", true).Single()).Panel1Collapsed);
             }
         }
+        /// <summary>
+        /// 清单指引's step-through toolbar is for administrators and the group edition only: with no sign-in or licence
+        /// confirmed it stays hidden while the pane shows.
+        /// </summary>
+        [Fact]
+        public void LocalBillGuide_WithoutAdministratorOrGroupEdition_HidesItsStepThroughToolbar()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                using (var pane = (RaldaZa.QD2013.清单定额导航.我的本地工程数据.LocalQdZyNavigationForm)new RaldaZa.QD2013.清单定额导航.我的本地工程数据.本地工程数据清单指引().GenerateControl())
+                {
+                    pane.Init(workspace);
+                    pane.Show();
+                    var fields = pane.GetType();
+                    var tools = (ToolStrip)fields.GetField("tsTools", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pane);
+                    var split = (SplitContainer)fields.GetField("splitContainer1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pane);
+
+                    Assert.True(split.Visible);
+                    Assert.False(tools.Visible);
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }
