@@ -553,5 +553,93 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+        /// <summary>
+        /// 清单指引 (本地工程数据清单指引): 新增 opens its ration picker for the project's first bill item; the ration the user then
+        /// picks (searched, double-clicked) is called into the project through the pane's workspace.
+        /// </summary>
+        [Fact]
+        public void LocalBillGuide_AddedRationPickedInItsPicker_IsCalledIntoTheProject()
+        {
+            NewSupplementaryRationLibrary();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                using (var pane = (RaldaZa.QD2013.清单定额导航.我的本地工程数据.LocalQdZyNavigationForm)new RaldaZa.QD2013.清单定额导航.我的本地工程数据.本地工程数据清单指引().GenerateControl())
+                {
+                    pane.Init(workspace);
+                    Assert.Same(wall, pane.QdItem);
+                    RaldaZa.QD2013.QDCommon.InvokeDataObj called = null;
+                    workspace.InvokeDataChanged += (sender, e) => called = e.Arg;
+
+                    Assert.True(pane.PerformExpansionViewAction("新增", null));
+                    var picker = (SelectRationFrm)pane.GetType().GetField("_view_dedh", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pane);
+                    picker.SpecialtyName = "土建";
+                    picker.Init();
+                    picker.Show();
+                    var rations = (TreeList)picker.Controls.Find("tlRation", true).Single();
+                    ((TextBox)picker.Controls.Find("txtSearch", true).Single()).Text = "砌块";
+                    rations.FocusedNode = rations.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single();
+                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rations, new object[] { EventArgs.Empty });
+
+                    Assert.Equal("B1-2", ((RationData)called.Data).BH);
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+        /// <summary>
+        /// 定额 (RationNavControl) on the user's supplementary rations: its list shows the rations of the supplementary
+        /// ration library, the categories tree folded away.
+        /// </summary>
+        [Fact]
+        public void RationList_OnSupplementaryRations_ListsTheLibrarysRations()
+        {
+            NewSupplementaryRationLibrary();
+            using (var form = new Form())
+            using (var rations = new RaldaZa.QD2013.QdViewShare.基础数据导航.RationNavControl())
+            {
+                form.Controls.Add(rations);
+                form.Show();
+                rations.InitCustomRation();
+
+                var list = (TreeList)rations.Controls.Find("tlRation", true).Single();
+                Assert.Equal(new[] { "B1-1", "B1-2", "B2-1" },
+                    list.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => Convert.ToString(n.GetValue("BH"))).OrderBy(b => b).ToArray());
+                Assert.True(((SplitContainer)rations.Controls.Find("splitContainer1", true).Single()).Panel1Collapsed);
+            }
+        }
+        /// <summary>
+        /// 清单指引's step-through toolbar is for administrators and the group edition only: with no sign-in or licence
+        /// confirmed it stays hidden while the pane shows.
+        /// </summary>
+        [Fact]
+        public void LocalBillGuide_WithoutAdministratorOrGroupEdition_HidesItsStepThroughToolbar()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                using (var pane = (RaldaZa.QD2013.清单定额导航.我的本地工程数据.LocalQdZyNavigationForm)new RaldaZa.QD2013.清单定额导航.我的本地工程数据.本地工程数据清单指引().GenerateControl())
+                {
+                    pane.Init(workspace);
+                    pane.Show();
+                    var fields = pane.GetType();
+                    var tools = (ToolStrip)fields.GetField("tsTools", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pane);
+                    var split = (SplitContainer)fields.GetField("splitContainer1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pane);
+
+                    Assert.True(split.Visible);
+                    Assert.False(tools.Visible);
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

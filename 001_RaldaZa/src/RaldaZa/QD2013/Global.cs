@@ -154,5 +154,13 @@ namespace RaldaZa.QD2013
         /// The open projects and the active item for the enterprise data pane; null until the application gives one.
         /// </summary>
         public static GlobalWorkspace Workspace { get; set; }
+
+        /// <summary>
+        /// Whether the signed-in user is an administrator. No sign-in is confirmed in this build, so never.
+        /// </summary>
+        public static bool CurrentUserIsAdmin
+        {
+            get { return false; }
+        }
     }
 }

@@ -803,6 +803,22 @@ namespace RaldaZa.QD2013.Model
         /// <summary>the unit's road and structure features; null when it has none</summary>
         [XmlIgnore]
         public SpecialityStanderFeatureInfo specialityStanderFeatureInfo { get; set; }
+
+        public Dwgc()
+        {
+        }
+
+        /// <summary>
+        /// 按标识（GuidId，即 Ident 的文字）建立的单位工程
+        /// </summary>
+        public Dwgc(string guidId)
+        {
+            long ident;
+            if (long.TryParse(guidId, out ident))
+            {
+                this.Ident = ident;
+            }
+        }
     }
 
     /// <summary>
