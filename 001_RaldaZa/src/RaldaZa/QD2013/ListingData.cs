@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+﻿using System.Collections.Generic;
 using System.Data;
 using RaldaZa.QD2013.Data.Core.Listing.Model;
 
@@ -74,5 +74,16 @@ namespace RaldaZa.QD2013
         {
             return new Dictionary<string, ListingData> { { this.ItemCode ?? "", this } };
         }
+            /// <summary> 编号（同 ItemCode） </summary>
+        public string Bh { get { return ItemCode; } set { ItemCode = value; } }
+
+        /// <summary> 名称（同 ItemName） </summary>
+        public string Name { get { return ItemName; } set { ItemName = value; } }
+
+        /// <summary> 所属目录 </summary>
+        public string KindId { get; set; }
+
+        /// <summary> 所属目录的上级目录 </summary>
+        public string ProKindId { get; set; }
     }
 }

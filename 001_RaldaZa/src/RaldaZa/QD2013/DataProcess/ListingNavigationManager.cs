@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -1440,6 +1440,81 @@ namespace RaldaZa.QD2013.DataProcess
             Dat.Model.Listing found = CustomQdCatalogs.FirstOrDefault(l => catalogIds.Contains(l.ParentId)
                 && ((l.BH ?? "").StartsWith(key) || (l.MC ?? "").Contains(key)));
             return found == null ? null : new QdViewShare.用户补充数据导航.CatalogContent { CatalogNodeID = found.ParentId, ChildNode = found };
+        }
+            /// <summary>
+        /// 补充清单的分类树：每个清单目录一项（ID、上级 ID，顶层目录的上级为空），按目录次序；isAll 为 false 时略去不含清单、也无下级目录的目录
+        /// </summary>
+        public List<Data.Common.Utils.TreeNodeData> GengergalListingClassTree(bool isAll)
+        {
+            List<CustomListingCatalog> catalogs = (Engine.GetCustomListingCatalog() ?? new List<CustomListingCatalog>()).OrderBy(c => c.Idx ?? 0).ToList();
+            List<Dat.Model.Listing> listings = GetCustomListingData() ?? new List<Dat.Model.Listing>();
+            return catalogs.Where(c => isAll || listings.Any(l => l.CatalogID == c.ID) || catalogs.Any(s => s.ParentID == c.ID))
+                .Select(c => new Data.Common.Utils.TreeNodeData
+                {
+                    ID = (c.ID ?? 0).ToString(),
+                    ParentID = c.ParentID == null || c.ParentID < 0 ? "" : c.ParentID.ToString(),
+                    Name = c.Name,
+                    NodeType = "清单目录"
+                }).ToList();
+        }
+
+        /// <summary>
+        /// 分类树的表：ID、ParentID、Name 各一列，每个目录一行
+        /// </summary>
+        public DataTable ChangedTable(List<Data.Common.Utils.TreeNodeData> treeList)
+        {
+            var table = new DataTable();
+            table.Columns.Add("ID", typeof(string));
+            table.Columns.Add("ParentID", typeof(string));
+            table.Columns.Add("Name", typeof(string));
+            foreach (Data.Common.Utils.TreeNodeData node in treeList)
+                table.Rows.Add(node.ID, node.ParentID, node.Name);
+            return table;
+        }
+
+        /// <summary>
+        /// 把分类树放进 treeView：每个目录一个节点（Name 为 ID，Tag 为它的 TreeNodeData），挂在上级目录下，上级目录的 Children 以 ID 记下它
+        /// </summary>
+        public void LoadTreeData(System.Windows.Forms.TreeView treeView, List<Data.Common.Utils.TreeNodeData> treeList)
+        {
+            treeView.BeginUpdate();
+            treeView.Nodes.Clear();
+            var nodes = new Dictionary<string, System.Windows.Forms.TreeNode>();
+            foreach (Data.Common.Utils.TreeNodeData data in treeList)
+            {
+                data.Children.Clear();
+                nodes[data.ID] = new System.Windows.Forms.TreeNode(data.Name) { Name = data.ID, Tag = data };
+            }
+            foreach (Data.Common.Utils.TreeNodeData data in treeList)
+            {
+                System.Windows.Forms.TreeNode parent;
+                if (!string.IsNullOrEmpty(data.ParentID) && nodes.TryGetValue(data.ParentID, out parent))
+                {
+                    parent.Nodes.Add(nodes[data.ID]);
+                    ((Data.Common.Utils.TreeNodeData)parent.Tag).Children[data.ID] = nodes[data.ID];
+                }
+                else
+                    treeView.Nodes.Add(nodes[data.ID]);
+            }
+            treeView.EndUpdate();
+        }
+
+        /// <summary>
+        /// 分类树各目录下的补充清单：ID、BH、Name、TZFYRate、DeBet、HTKey、DisplayOrder、KindID（所属目录）、ProKindID（其上级目录）、IsDL、Unit 各一列
+        /// </summary>
+        public DataTable ChangedBasicListingTable(List<Data.Common.Utils.TreeNodeData> treeList)
+        {
+            var table = new DataTable();
+            foreach (string column in new[] { "ID", "BH", "Name", "TZFYRate", "DeBet", "HTKey", "DisplayOrder", "KindID", "ProKindID", "IsDL", "Unit" })
+                table.Columns.Add(column, typeof(string));
+            foreach (Dat.Model.Listing listing in GetCustomListingData() ?? new List<Dat.Model.Listing>())
+            {
+                Data.Common.Utils.TreeNodeData kind = treeList.FirstOrDefault(t => t.ID == (listing.CatalogID ?? 0).ToString());
+                if (kind == null)
+                    continue;
+                table.Rows.Add(listing.ID.ToString(), listing.BH, listing.MC, "", "", "", (listing.Idx ?? 0).ToString(), kind.ID, kind.ParentID, "0", listing.DW);
+            }
+            return table;
         }
     }
 }

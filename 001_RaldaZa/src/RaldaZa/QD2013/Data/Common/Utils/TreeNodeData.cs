@@ -1,4 +1,4 @@
-namespace RaldaZa.QD2013.Data.Common.Utils
+﻿namespace RaldaZa.QD2013.Data.Common.Utils
 {
     /// <summary>
     /// Plain holder for one node of a library tree. ParentID holds the ID of the parent node. No
@@ -51,5 +51,32 @@ namespace RaldaZa.QD2013.Data.Common.Utils
         /// 节点显示值所在的列名
         /// </summary>
         public string ColumnName { get; set; }
+            /// <summary>
+        /// 节点ID（同 ID）
+        /// </summary>
+        public string Id
+        {
+            get { return this.ID; }
+            set { this.ID = value; }
+        }
+
+        /// <summary>
+        /// 父节点ID（同 ParentID）
+        /// </summary>
+        public string ParentId
+        {
+            get { return this.ParentID; }
+            set { this.ParentID = value; }
+        }
+
+        /// <summary>
+        /// 节点类别
+        /// </summary>
+        public string NodeType { get; set; }
+
+        /// <summary>
+        /// 显示在树上的下级节点，以其 ID 为键
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, System.Windows.Forms.TreeNode> Children { get; } = new System.Collections.Generic.Dictionary<string, System.Windows.Forms.TreeNode>();
     }
 }

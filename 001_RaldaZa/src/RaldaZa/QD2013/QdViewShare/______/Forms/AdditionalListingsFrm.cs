@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -231,7 +231,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             {
                 DataRow dr = dataTable.Rows[i];
                 Listing listing = new Listing();
-                listing.ID = dr["ID"].ToString();
+                listing.ID = int.Parse(dr["ID"].ToString());
                 listing.BH = dr["BH"].ToString();
                 listing.Name = dr["Name"].ToString();
                 listing.TZFYRate = dr["TZFYRate"].ToString();
@@ -314,7 +314,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             {
                 // Entries are keyed by listing ID, the same key GetFocusedData uses to find the
                 // row behind the focused node.
-                listingInfos.Add(item.ID, item);
+                listingInfos.Add(item.ID.ToString(), item);
             }
             NavigationInfo.DicListingInfo = this.listingInfos;
         }
@@ -576,6 +576,18 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             this.splitContainer1.Panel2.ResumeLayout(false);
             this.splitContainer1.ResumeLayout(false);
             this.ResumeLayout(false);
+        }
+            /// <summary> 所列的清单，以清单 ID 为键 </summary>
+        private Dictionary<string, Listing> listingInfos = new Dictionary<string, Listing>();
+
+        /// <summary> 最近选中的分类节点 </summary>
+        public TreeNode CurrentTreeNode { get; private set; }
+
+        /// <summary> 选中分类树的第一个节点 </summary>
+        private void SeleteFirstNode()
+        {
+            if (tvClass.Nodes.Count > 0)
+                tvClass.SelectedNode = tvClass.Nodes[0];
         }
     }
 }

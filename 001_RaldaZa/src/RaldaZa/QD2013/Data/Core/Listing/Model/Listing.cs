@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Xml.Serialization;
 
 namespace RaldaZa.QD2013.Data.Core.Listing.Model
@@ -143,5 +143,14 @@ namespace RaldaZa.QD2013.Data.Core.Listing.Model
         /// 目录下的清单
         /// </summary>
         [XmlIgnore] public System.Collections.Generic.List<Listing> ListingBh { get; set; } = new System.Collections.Generic.List<Listing>();
+            // 补充清单导航读的名字：单位为 DW；其余只在内存里，不存入清单表
+        [XmlIgnore] public string Unit { get { return DW; } set { DW = value; } }
+        [XmlIgnore] public string TZFYRate { get; set; }
+        [XmlIgnore] public string DeBet { get; set; }
+        [XmlIgnore] public string HTKey { get; set; }
+        [XmlIgnore] public string DisplayOrder { get; set; }
+        [XmlIgnore] public string KindID { get; set; }
+        [XmlIgnore] public string ProKindID { get; set; }
+        [XmlIgnore] public string IsDL { get; set; }
     }
 }
