@@ -421,5 +421,47 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        /// <summary>
+        /// The user shows 分部分项, brings the 清单指引 item page to the front and focuses a bill: the page lists the bill's
+        /// work contents, and then its guidance: the rations under the bill with their unit and quantity.
+        /// </summary>
+        [Fact]
+        public void ListingGuidePage_OfTheBillPage_ListsTheWorkContentsAndRationsOfTheFocusedBill()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1");
+                wall.GZNR = "砂浆制作、运输\n砌砖";
+                wall.XmItems.Add(new XmItem { BH = "A4-1", MC = "混水砖墙", DW = "m3", SL = 5 });
+
+                workspace.ActiveCatalog = unit;
+                workspace.ShowArea("分部分项");
+                var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
+                var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
+                XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Controls.OfType<NavigationBar>().Any(b => b.Text == "清单指引"));
+                itemPages.SelectedTabPage = page;
+
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                var works = (DataGridView)page.Controls.Find("grdWorkContent", true).Single();
+                Assert.Equal(new[] { "1 砂浆制作、运输", "2 砌砖" },
+                    works.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value + " " + r.Cells[1].Value).ToArray());
+
+                // The guidance is bound once the selection has stayed put for a moment.
+                var guide = (TreeList)page.Controls.Find("qdzyListing", true).Single();
+                DateTime end = DateTime.Now.AddSeconds(5);
+                while (guide.Nodes.Count == 0 && DateTime.Now < end)
+                    Application.DoEvents();
+                Assert.Equal(new[] { "A4-1 混水砖墙 m3 5" },
+                    guide.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetValue(0) + " " + n.GetValue(1) + " " + n.GetValue(2) + " " + n.GetValue("XZGCLL")).ToArray());
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

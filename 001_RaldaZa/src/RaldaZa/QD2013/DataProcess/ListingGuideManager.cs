@@ -384,5 +384,68 @@ namespace RaldaZa.QD2013.DataProcess
         }
 
         #endregion
+
+        #region 清单指引窗格（QdZyForm）的数据
+
+        /// <summary>
+        /// 清单指引：不限专业
+        /// </summary>
+        public ListingGuideManager()
+        {
+        }
+
+        /// <summary> 当前清单的工作内容：RaldaZa_GongZuoBianHao 序号，RaldaZa_GongZuoNeiRong 内容，RaldaZa_QuDingBianHao 清单编号 </summary>
+        public DataTable QdGroup { get; private set; }
+
+        /// <summary> 当前清单的指引：其下各定额的 RaldaZa_QuDingBianHao 编号、RaldaZa_QuDingMingCheng 名称、RaldaZa_DanWei 单位、RaldaZa_DanJia 单价、XZGCLL 工程量 </summary>
+        public DataTable QdWorkContent { get; private set; }
+
+        /// <summary> 当前清单下的定额：RaldaZa_DeBianHao 编号、RaldaZa_DingEMingCheng 名称、XzGclL 工程量 </summary>
+        public DataTable QdRation { get; private set; }
+
+        /// <summary>
+        /// 读入清单 qd 的指引：工作内容取清单的工作内容（每行一项，也以“；”分项），指引与定额取清单下的各定额；
+        /// 清单的工作内容行（Works）与指引行（LGItems）随之重建，清单成为 doc 的便捷清单。qd 不是清单项时三表皆空
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ResultData(object qd, 清单定额导航.清单指引.XmDocument doc)
+        {
+            QdGroup = new DataTable();
+            foreach (string column in new[] { "RaldaZa_GongZuoBianHao", "RaldaZa_GongZuoNeiRong", "RaldaZa_QuDingBianHao" })
+                QdGroup.Columns.Add(column, typeof(string));
+            QdWorkContent = new DataTable();
+            foreach (string column in new[] { "RaldaZa_QuDingBianHao", "RaldaZa_QuDingMingCheng", "RaldaZa_DanWei", "RaldaZa_DanJia", "XZGCLL" })
+                QdWorkContent.Columns.Add(column, typeof(string));
+            QdRation = new DataTable();
+            QdRation.Columns.Add("RaldaZa_DeBianHao", typeof(string));
+            QdRation.Columns.Add("RaldaZa_DingEMingCheng", typeof(string));
+            QdRation.Columns.Add("XzGclL", typeof(object));
+            Model.XmItem item = qd as Model.XmItem;
+            if (item == null)
+                return;
+            if (doc != null)
+                doc.ConvenientQd = item;
+
+            System.Collections.Generic.List<Model.XmItem> rations = item.XmItems == null ? new System.Collections.Generic.List<Model.XmItem>() : item.XmItems.Cast<Model.XmItem>().Where(x => !x.Deleted).ToList();
+            string codes = string.Join("^", rations.Select(x => x.BH));
+            string[] works = (item.GZNR ?? "").Split(new[] { '\r', '\n', '；', ';' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(w => w.Trim()).Where(w => w.Length > 0).ToArray();
+            item.Works.Clear();
+            item.LGItems.Clear();
+            for (int i = 0; i < works.Length; i++)
+            {
+                string xh = (i + 1).ToString();
+                QdGroup.Rows.Add(xh, works[i], item.BH + "^" + xh);
+                item.Works.Add(new 清单定额导航.清单指引.XmStringRowItem(xh, works[i], "", "", codes, "") { ChildCount = rations.Count });
+                item.LGItems.Add(new 清单定额导航.清单指引.XmStringRowItem(xh, works[i], "", "", codes, "") { ChildCount = rations.Count });
+            }
+            foreach (Model.XmItem ration in rations)
+            {
+                QdWorkContent.Rows.Add(ration.BH, ration.MC, ration.DW, ration.DJ.ToString(), ration.SL.ToString());
+                QdRation.Rows.Add(ration.BH, ration.MC, 0);
+            }
+        }
+
+        #endregion
     }
 }

@@ -5202,6 +5202,18 @@ namespace RaldaZa.QD2013.Model
             fxgc.XmItems.Add(this);
             return fxgc;
         }
+
+        /// <summary>
+        /// 清单指引所列的工作内容行（只在内存里）
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public List<RaldaZa.QD2013.清单定额导航.清单指引.XmStringRowItem> Works { get; } = new List<RaldaZa.QD2013.清单定额导航.清单指引.XmStringRowItem>();
+
+        /// <summary>
+        /// 清单指引的指引行，与 Works 逐行对应（只在内存里）
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public List<RaldaZa.QD2013.清单定额导航.清单指引.XmStringRowItem> LGItems { get; } = new List<RaldaZa.QD2013.清单定额导航.清单指引.XmStringRowItem>();
     }
 
 

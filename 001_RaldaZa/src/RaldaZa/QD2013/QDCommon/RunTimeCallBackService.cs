@@ -10,7 +10,8 @@ namespace RaldaZa.QD2013.QDCommon
     public enum QuerySource
     {
         清单,
-        定额
+        定额,
+        取费专业
     }
 
     /// <summary>
@@ -99,6 +100,59 @@ namespace RaldaZa.QD2013.QDCommon
                     return found;
             }
             return null;
+        }
+
+        /// <summary>
+        /// 工作区当前的清单（最近成为当前的项）；没有时为 null
+        /// </summary>
+        public static object GetCurentQd(清单定额导航.清单指引.XmWorkspace workspace)
+        {
+            return workspace == null ? null : workspace.CurrentItem;
+        }
+
+        /// <summary>
+        /// 工作区当前的定额行；没有时为 null
+        /// </summary>
+        public static 清单定额导航.清单指引.XmStringColumnItem GetCurentRation(清单定额导航.清单指引.XmWorkspace workspace)
+        {
+            return workspace == null ? null : workspace.CurrentRation;
+        }
+
+        /// <summary>
+        /// 把工程量 exp 写到当前清单第 workIndex 个工作内容（小于 0 时写到清单本身的工程量）；结果为写入的工程量
+        /// </summary>
+        public static decimal SetValueBills(清单定额导航.清单指引.XmWorkspace workspace, string exp, int workIndex)
+        {
+            XmItem qd = GetCurentQd(workspace) as XmItem;
+            decimal value = (decimal)清单定额导航.清单指引.XmModelUtility.GetGclBds(exp);
+            if (qd == null)
+                return value;
+            if (workIndex < 0 || workIndex >= qd.Works.Count)
+            {
+                qd.SL = (double)value;
+                return value;
+            }
+            qd.Works[workIndex][5].Attributes["Formula"] = exp;
+            qd.Works[workIndex][5].Value = 清单定额导航.清单指引.Notations.EncodeAttributeFulltemFromPan((double)value);
+            return value;
+        }
+
+        /// <summary>
+        /// 把工程量 value 写到当前清单本身；结果为写入的工程量
+        /// </summary>
+        public static decimal SetValueBills(清单定额导航.清单指引.XmWorkspace workspace, double value)
+        {
+            return SetValueBills(workspace, 清单定额导航.清单指引.XmModelUtility.GetGclBds(value), -1);
+        }
+
+        private static readonly 清单定额导航.清单指引.ExpansionViewInvokeManager _expansionViewInvokeManager = new 清单定额导航.清单指引.ExpansionViewInvokeManager();
+
+        /// <summary>
+        /// 窗格之间调用动作的管理
+        /// </summary>
+        public static 清单定额导航.清单指引.ExpansionViewInvokeManager ExpansionViewInvokeManager
+        {
+            get { return _expansionViewInvokeManager; }
         }
     }
 }

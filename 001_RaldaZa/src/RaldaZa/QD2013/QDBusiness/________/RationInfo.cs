@@ -216,5 +216,13 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
         public string TstId { get; set; }
 
         public string Wind { get; set; }
+
+        /// <summary>
+        /// 定额调整所带的定额信息：是否替换、是否自动、是否置顶（记在 Wind 中，如 "010"）
+        /// </summary>
+        public static RationInfo CreateRis(bool isReplace, bool isAuto, bool isTop)
+        {
+            return new RationInfo { Wind = (isReplace ? "1" : "0") + (isAuto ? "1" : "0") + (isTop ? "1" : "0") };
+        }
     }
 }

@@ -21,6 +21,7 @@ using System.Configuration;
 using DevExpress.Spreadsheet;
 using DevExpress.XtraSpreadsheet;
 using DevExpress.Utils;
+using RaldaZa.QD2013.QDBusiness.工程历史数据查询;
 
 namespace RaldaZa.QD2013.清单定额导航.清单指引
 {
@@ -210,7 +211,7 @@ namespace RaldaZa.QD2013.清单定额导航.清单指引
             }
             // While _zjFaLock is 1, selection changes neither update _qdid nor restart the timer.
             if (_zjFaLock == 1) return;
-            _qdid = XmModelUtility.GetQdBh(((XmItem)RunTimeCallBackService.GetCurentQd(XmWorkspace)).ID);
+            _qdid = XmModelUtility.GetQdBh(((XmItem)RunTimeCallBackService.GetCurentQd(XmWorkspace))?.ID);
 
             // Stop and Start reset the countdown to the full interval.
             timer1.Stop();
@@ -1071,5 +1072,68 @@ namespace RaldaZa.QD2013.清单定额导航.清单指引
         private TreeListColumn colDW;
         private TreeListColumn colDJ;
         private CheckBox ckbXmtzHs;
+
+        /// <summary> 窗格所读的工作区（Init 给的工作区）；未给时为 null </summary>
+        public XmWorkspace XmWorkspace
+        {
+            get
+            {
+                XmWorkspace workspace = XmWorkspace.Of(this.Workspace);
+                if (workspace != null)
+                    XmDocumentService.Current = workspace;
+                return workspace;
+            }
+        }
+
+        /// <summary> 窗格所查的数据：清单（默认）或定额 </summary>
+        public QuerySource WorkContent { get; set; } = QuerySource.清单;
+
+        /// <summary> 大于 0 时按所选的工作内容行（pipeXh）刷新指引 </summary>
+        private int pipe;
+
+        /// <summary> 所选的工作内容行；-1 为未选 </summary>
+        private int pipeXh = -1;
+
+        /// <summary>
+        /// 把指引表放进清单做法树：每行一个节点，节点的 Tag 为它的行
+        /// </summary>
+        private void DataPageView(DataTable dt)
+        {
+            qdzyListing.DataSource = dt;
+            foreach (TreeListNode node in qdzyListing.FindNodes(p => true))
+            {
+                DataRowView view = node.DataRecord as DataRowView;
+                node.Tag = view != null ? view.Row : node.DataRecord;
+            }
+        }
+
+        /// <summary>
+        /// 指引行的工程量改动后：指引表中同定额编号（行的第 4 格）各行的 XZGCLL 随之改为该值
+        /// </summary>
+        private void RefreshAssociated(XmStringColumnItem column, ListingGuideManager manager)
+        {
+            if (manager.QdWorkContent == null)
+                return;
+            string code = Notations.DecodeAttributeFromPan(column.Parent.Columns[4].Value);
+            foreach (DataRow row in manager.QdWorkContent.Rows)
+                if (code.Split('^').Contains(row["RaldaZa_QuDingBianHao"].ToString()))
+                    row["XZGCLL"] = column.Value;
+        }
+
+        /// <summary>
+        /// 窗格随工作区：此后工作区中成为当前的清单（或其下的定额）由窗格读入指引
+        /// </summary>
+        public override void Init(IDocumentWorkspace workspace)
+        {
+            base.Init(workspace);
+            XmWorkspace xmWorkspace = this.XmWorkspace;
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.ActiveXmItemChanged += (sender, e) =>
+                {
+                    if (e != null && e.Arg != null && !this.IsDisposed)
+                        this.RefreshData();
+                };
+        }
     }
 }
