@@ -101,13 +101,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
         /// </summary>
         public Template GetGkbgTemplate()
         {
-            Template template = GetGcXmlTemplate();
-            if (template == null)
-                return null;
-            Template xls = GetGcXlsTemplate();
-            if (xls != null)
-                template.AttachFiles = new List<string> { xls.FilePath };
-            return template;
+            return GetGcXmlTemplate();
         }
 
         public Template GetGcXmlTemplate()
