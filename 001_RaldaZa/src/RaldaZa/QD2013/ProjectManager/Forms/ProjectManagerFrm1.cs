@@ -588,8 +588,8 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
             QDConfig.FavoriteName = QDConfig.FavoriteName + "\\" + versionDir;
 
             //Create floder:MyProject\V8.10.6.1110
-            RaldaZa.QD2013.Common.StringHelper.MakeDir(projectDir);
-            RaldaZa.QD2013.Common.StringHelper.MakeDir(ProjectConfig.VersionDesc.ToMapPath());
+            StringHelper.MakeDir(projectDir);
+            StringHelper.MakeDir(ProjectConfig.VersionDesc.ToMapPath());
             DirectoryInfo dir = new DirectoryInfo(ProjectConfig.VersionDesc.ToMapPath());
 
             //Create tempater directory
@@ -599,7 +599,7 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
 
             foreach (string floder in image.Select(t => templatePath + "\\" + t))
             {
-                RaldaZa.QD2013.Common.StringHelper.MakeDir(floder);
+                StringHelper.MakeDir(floder);
             }
         }
 
