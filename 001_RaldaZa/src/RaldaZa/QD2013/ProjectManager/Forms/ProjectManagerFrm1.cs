@@ -13,20 +13,10 @@ using System.Xml;
 using System.Xml.Linq;
 using RaldaZa.Framework;
 using RaldaZa.Framework.Common;
-using RaldaZa.Framework.Dialog;
-using RaldaZa.Framework.ExportExcel;
 using RaldaZa.Framework.UIBase;
-using RaldaZa.Framework.Utility;
-using RaldaZa.QD2013.Common;
-using RaldaZa.QD2013.Framework2016;
-using RaldaZa.QD2013.ProjectManager.Work;
-using RaldaZa.QD2013.Templates.Model;
-using RaldaZa.SystemSetting.Forms;
-using RaldaZa.QD2013.Templates.Forms;
-using RaldaZa.QD2013.Templates.Work;
-using RaldaZa.QD2013.Projects.Forms;
 using RaldaZa.UIControl;
 using RaldaZa.Framework.Core.Serialization.Json;
+using JsonHelper = RaldaZa.Framework.Core.Serialization.Json.JsonHelper;
 using RaldaZa.Framework.Extension;
 using RaldaZa.Framework.FileRecycle.Common;
 
@@ -598,8 +588,8 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
             QDConfig.FavoriteName = QDConfig.FavoriteName + "\\" + versionDir;
 
             //Create floder:MyProject\V8.10.6.1110
-            RaldaZa.QD2013.Common.StringHelper.MakeDir(projectDir);
-            RaldaZa.QD2013.Common.StringHelper.MakeDir(ProjectConfig.VersionDesc.ToMapPath());
+            StringHelper.MakeDir(projectDir);
+            StringHelper.MakeDir(ProjectConfig.VersionDesc.ToMapPath());
             DirectoryInfo dir = new DirectoryInfo(ProjectConfig.VersionDesc.ToMapPath());
 
             //Create tempater directory
@@ -609,7 +599,7 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
 
             foreach (string floder in image.Select(t => templatePath + "\\" + t))
             {
-                RaldaZa.QD2013.Common.StringHelper.MakeDir(floder);
+                StringHelper.MakeDir(floder);
             }
         }
 
