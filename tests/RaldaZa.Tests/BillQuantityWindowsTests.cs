@@ -161,5 +161,46 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void BillMenuCheckBills_TickedEmptyUnitCheck_ListsTheProjectsBillsWithoutAUnitOnly()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            var noUnit = new XmItem { BH = "010401003002", MC = "实心砖墙", DW = " ", SL = 7 };
+            var withUnit = new XmItem { BH = "010101001001", MC = "平整场地", DW = "m2", SL = 100 };
+            GcCatalog section = CatalogCommandsTests.Find(workspace, "分项1");
+            section.XmItems.Add(noUnit);
+            section.XmItems.Add(withUnit);
+            try
+            {
+                app.ActiveDocumentWorkspace = workspace;
+                workspace.ActiveCatalog = section;
+                using (var view = new RaldaZa.QD2013.BillQuantity.BillQuantityForm())
+                {
+                    view.Init(workspace);
+                    Find<cxTreeList>(view, "tlItems").ContextMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "清单检查").PerformClick();
+                    清单检查 form = Application.OpenForms.OfType<清单检查>().Single();
+                    try
+                    {
+                        Find<CheckBox>(form, "checkBoxDW").Checked = true;
+                        Find<Button>(form, "button1").PerformClick();
+
+                        object[] listed = Find<cxTreeList>(form, "tlXmList").GetAllNodes().Select(node => node.Tag).ToArray();
+                        Assert.Contains(listed, row => ReferenceEquals(row, noUnit));
+                        Assert.DoesNotContain(listed, row => ReferenceEquals(row, withUnit));
+                    }
+                    finally
+                    {
+                        form.Close();
+                    }
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

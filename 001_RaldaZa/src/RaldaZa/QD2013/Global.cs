@@ -149,5 +149,26 @@ namespace RaldaZa.QD2013
                 return document.GcInfo != null && !string.IsNullOrEmpty(document.GcInfo.PrName) ? document.GcInfo.PrName : document.Name;
             }
         }
+
+        /// <summary>
+        /// The main window (the application workspace).
+        /// </summary>
+        public static Form MainForm
+        {
+            get { return AppWorkspace; }
+        }
+
+        /// <summary>
+        /// The active document workspace (null without one).
+        /// </summary>
+        public static IDocumentWorkspace Workspace
+        {
+            get { return AppWorkspace == null ? null : AppWorkspace.GetActiveDocumentWorkspace(); }
+        }
+
+        /// <summary>
+        /// The bill settings (decimals of quantities).
+        /// </summary>
+        public static QdSetting QdSetting { get; } = new QdSetting();
     }
 }

@@ -107,5 +107,55 @@ namespace RaldaZa.Framework.UIBase
         {
             return null;
         }
+
+        /// <summary>
+        /// The smallest edit distance met so far (Value), started at the value given.
+        /// </summary>
+        public class OptimumDistance
+        {
+            public OptimumDistance(int value)
+            {
+                Value = value;
+            }
+
+            public int Value { get; set; }
+        }
+
+        /// <summary>
+        /// The edit (Levenshtein) distance of two texts: how many characters must be put in, taken out or
+        /// changed to turn one into the other; optimum keeps the smallest met.
+        /// </summary>
+        public static int LevenshteinDistance(string a, string b, OptimumDistance optimum)
+        {
+            a = a ?? "";
+            b = b ?? "";
+            int[] row = new int[b.Length + 1];
+            for (int j = 0; j <= b.Length; j++)
+                row[j] = j;
+            for (int i = 1; i <= a.Length; i++)
+            {
+                int diagonal = row[0];
+                row[0] = i;
+                for (int j = 1; j <= b.Length; j++)
+                {
+                    int above = row[j];
+                    row[j] = Math.Min(Math.Min(row[j] + 1, row[j - 1] + 1), diagonal + (a[i - 1] == b[j - 1] ? 0 : 1));
+                    diagonal = above;
+                }
+            }
+            int distance = row[b.Length];
+            if (optimum != null && distance < optimum.Value)
+                optimum.Value = distance;
+            return distance;
+        }
+
+        /// <summary>
+        /// The number a text holds, rounded to the decimals given (0 when it holds none).
+        /// </summary>
+        public static double ConvertToDouble(string text, int decimals)
+        {
+            double value;
+            return double.TryParse(text, out value) ? Math.Round(value, decimals) : 0;
+        }
     }
 }

@@ -613,6 +613,18 @@ namespace RaldaZa.QD2013.BillQuantity
         }
 
         /// <summary>
+        /// 清单检查: the bill check window on this view and its workspace (one at a time, above the main window).
+        /// </summary>
+        private void 清单检查ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            var form = RaldaZa.QD2013.工程量.右键菜单窗体.清单检查.GetInstance();
+            form.WorkSpace = this.Workspace;
+            form.ParentView = this;
+            form.Init();
+            form.Show();
+        }
+
+        /// <summary>
         /// The controls the form's code uses: the item tree (with its 单位, 组价方式, 合计定额费 and 清单名称 columns) over
         /// the bottom panel, the tree's menu and the tool strip (导入, 其它设置).
         /// </summary>
@@ -625,6 +637,7 @@ namespace RaldaZa.QD2013.BillQuantity
             this.menuGCL = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.筛选清单ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.工程量复制定额于相同清单ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.清单检查ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.其它设置 = new System.Windows.Forms.ToolStripButton();
             this.btnImport = new System.Windows.Forms.ToolStripButton();
@@ -651,7 +664,11 @@ namespace RaldaZa.QD2013.BillQuantity
             this.工程量复制定额于相同清单ToolStripMenuItem.Name = "工程量复制定额于相同清单ToolStripMenuItem";
             this.工程量复制定额于相同清单ToolStripMenuItem.Text = "复制定额于相同清单";
             this.工程量复制定额于相同清单ToolStripMenuItem.Click += this.工程量复制定额于相同清单ToolStripMenuItem_Click;
-            this.menuGCL.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.筛选清单ToolStripMenuItem, this.工程量复制定额于相同清单ToolStripMenuItem });
+            // 清单检查 opens the bill check window (清单检查)
+            this.清单检查ToolStripMenuItem.Name = "清单检查ToolStripMenuItem";
+            this.清单检查ToolStripMenuItem.Text = "清单检查";
+            this.清单检查ToolStripMenuItem.Click += this.清单检查ToolStripMenuItem_Click;
+            this.menuGCL.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.筛选清单ToolStripMenuItem, this.工程量复制定额于相同清单ToolStripMenuItem, this.清单检查ToolStripMenuItem });
             this.menuGCL.Name = "menuGCL";
             // toolStrip1: 其它设置 opens the display settings (OtherDisplayConfigForm)
             this.其它设置.Name = "其它设置";
@@ -684,6 +701,14 @@ namespace RaldaZa.QD2013.BillQuantity
         /// The material lines a price change is being made for (null when none is under way).
         /// </summary>
         public System.Collections.Generic.IEnumerable<HLItem> SelectedHlItems { get; set; }
+
+        /// <summary>
+        /// The catalog the view shows: the workspace's active catalog (null without a workspace).
+        /// </summary>
+        public GcCatalog CurGcCatalog
+        {
+            get { return this.Workspace == null ? null : this.Workspace.ActiveCatalog; }
+        }
     }
 
     /// <summary>

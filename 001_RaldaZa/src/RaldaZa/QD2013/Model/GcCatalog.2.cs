@@ -3845,5 +3845,46 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [XmlIgnore]
         public SourceState State { get; set; }
+
+        /// <summary>
+        /// The catalogs above this one, nearest first.
+        /// </summary>
+        [XmlIgnore]
+        public List<GcCatalog> Ancestors
+        {
+            get
+            {
+                var list = new List<GcCatalog>();
+                for (Element p = this.Parent as Element; p != null; p = p.Parent as Element)
+                    if (p is GcCatalog)
+                        list.Add((GcCatalog)p);
+                return list;
+            }
+        }
+
+        /// <summary>
+        /// Hands each element under the catalog (its bill items with their sub items, then its child catalogs
+        /// with theirs) to action, in tree order, until action returns true; path is not read.
+        /// </summary>
+        public bool Dos(string path, Func<Element, bool> action)
+        {
+            foreach (XmItem item in this.XmItems.Cast<XmItem>().ToList())
+                if (DosItem(item, action))
+                    return true;
+            foreach (GcCatalog child in this.Catalogs)
+                if (action(child) || child.Dos(path, action))
+                    return true;
+            return false;
+        }
+
+        private static bool DosItem(XmItem item, Func<Element, bool> action)
+        {
+            if (action(item))
+                return true;
+            foreach (object sub in item)
+                if (sub is XmItem && DosItem((XmItem)sub, action))
+                    return true;
+            return false;
+        }
     }
 }

@@ -157,6 +157,11 @@ namespace RaldaZa.QD2013.Model
         自定义定额 = 1L << 36,
         CustomTempLate = 1L << 37,
         RaldazaWord = 1L << 38,
+        // Where a bill item came from, as the bill check (清单检查) picks them: typed in, 工程量 from a
+        // grouping (项目分组), 特征 from an adjustment.
+        原始录入 = 1L << 39,
+        BQ_XMFZ = 1L << 40,
+        BQ_XMTZ_OR_ZJTZ = 1L << 41,
     }
 
     /// <summary>

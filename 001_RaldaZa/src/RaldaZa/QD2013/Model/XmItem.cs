@@ -5258,6 +5258,42 @@ namespace RaldaZa.QD2013.Model
         [System.Xml.Serialization.XmlIgnore]
         [Newtonsoft.Json.JsonIgnore]
         public string ModelType_Type_Child { get; set; }
+
+        /// <summary>Where the item came from (typed in, added by hand, added as a sub item).</summary>
+        public XmType FromType { get; set; }
+
+        /// <summary>The item as the checks read it: itself.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public XmItem Cobj { get { return this; } }
+
+        /// <summary>The bare item (without its sub rows): itself.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public XmItem PureRibObj { get { return this; } }
+
+        /// <summary>Whether the item is a measure (措施) item.</summary>
+        public bool IsCsItem { get; set; }
+
+        /// <summary>The item's quantity expression (工程量表达式).</summary>
+        public string Gclfs { get; set; }
+
+        /// <summary>Ticked in a check list.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public bool IsChecked { get; set; }
+
+        /// <summary>
+        /// Whether the quantity differs from the value an expression gives (an expression that is no number
+        /// gives no difference).
+        /// </summary>
+        public bool UnEqual(string expression)
+        {
+            double value;
+            if (string.IsNullOrWhiteSpace(expression) || !double.TryParse(expression.Trim(), out value))
+                return false;
+            return Math.Abs(value - this.Gcl) > 1e-9;
+        }
     }
 
 

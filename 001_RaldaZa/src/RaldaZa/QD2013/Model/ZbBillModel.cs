@@ -17,6 +17,10 @@ namespace RaldaZa.QD2013.Model
         None = 0,
         BCP,
         SPT,
+        // Where a bill item came from (XmItem.FromType): typed in, added by hand, added as a sub item.
+        原始录入,
+        手工添加,
+        添加子目,
     }
 
     /// <summary>A row whose quantities are worked out again (its text changed: IsChangWb).</summary>

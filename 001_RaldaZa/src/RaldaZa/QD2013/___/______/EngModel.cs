@@ -23,6 +23,30 @@ namespace RaldaZa.QD2013
         /// The project's bill items.
         /// </summary>
         public EngXmList Xm { get; private set; }
+
+        /// <summary>
+        /// The sub-item work (分项工程) the catalog is or lies in; null above one.
+        /// </summary>
+        public Fxgc GetFxgcByXm(GcCatalog catalog)
+        {
+            return catalog as Fxgc ?? (catalog == null ? null : catalog.Ancestors.Find(x => x is Fxgc) as Fxgc);
+        }
+
+        /// <summary>
+        /// The unit project (单位工程) the catalog is or lies in; null above one.
+        /// </summary>
+        public Dwgc GetDwgcByXm(GcCatalog catalog)
+        {
+            return catalog as Dwgc ?? (catalog == null ? null : catalog.Ancestors.Find(x => x is Dwgc) as Dwgc);
+        }
+
+        /// <summary>
+        /// The single project (单项工程) the catalog is or lies in; null above one.
+        /// </summary>
+        public Dxgc GetDxgcByXm(GcCatalog catalog)
+        {
+            return catalog as Dxgc ?? (catalog == null ? null : catalog.Ancestors.Find(x => x is Dxgc) as Dxgc);
+        }
     }
 
     /// <summary>

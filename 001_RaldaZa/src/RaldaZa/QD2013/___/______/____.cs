@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using RaldaZa.QD2013.BillQuantity;
 using RaldaZa.QD2013.Model;
 using RaldaZa.UIControl;
+using RaldaZa.Framework.UIBase;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 
@@ -156,7 +157,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             if (this.radioButtonZGC.Checked)
             {
                 int sum = 0;
-                foreach (Fxgc fg in workspace.EngModel.Document.Fxgc)
+                foreach (Fxgc fg in workspace.EngModel.Document.Fxgcs)
                 {
                     int a = FilterList(fg);
                     sum += a;
@@ -194,7 +195,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                         // This path shows dxg.CheckContainer and dxg.CheckedList directly instead
                         // of calling FilterList.
                         _checkXmItems = dxg.CheckContainer;
-                        tlXmList.Handle = _checkXmItems;
+                        tlXmList.Items = _checkXmItems;
                         tlXmList.NodeCellStyle += new GetCustomNodeCellStyleEventHandler(tlXmList_NodeCellStyle);
                         _sameBhList = dxg.CheckedList;
                         // This branch returns before the shared refresh at the end, so it
@@ -246,7 +247,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                 if (x is XmItem)
                 {
                     XmItem item = (XmItem)x;
-                    if (item.FromType == type)
+                    if (item.FromType.ToString() == type.ToString())
                     {
                         xmList.Add(item);
                     }
@@ -305,7 +306,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             }
             if (this.checkBoxDW.Checked)
             {
-                list.Add(xm.DW.Trim() == "");
+                list.Add(string.IsNullOrWhiteSpace(xm.DW));
             }
             if (this.checkBoxFB.Checked)
             {
@@ -415,11 +416,11 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                 MessageBox.Show("检查失败!");
                 return;
             }
-            catalog.Dos(str, delegate(ProjectObject obj)
+            catalog.Dos(str, delegate(Element obj)
             {
                 if (obj is XmItem)
                 {
-                    if (((XmItem)obj).FromType == type)
+                    if (((XmItem)obj).FromType.ToString() == type.ToString())
                     {
                         xmList.Add((XmItem)obj);
                     }
@@ -467,7 +468,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         private void tlXmList_DoubleClick(object sender, EventArgs e)
         {
             // Nothing happens when no row is focused.
-            XmItem xmItem = tlXmList.GetFocusedDataRow();
+            XmItem xmItem = tlXmList.GetFocusedRowValue<XmItem>();
 
             if (xmItem != null)
             {
@@ -855,6 +856,39 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             this.groupBox3.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.tlXmList)).EndInit();
             this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// Lists the bill items under the catalog that the ticked checks flag (FilterXm) and returns how many.
+        /// 整个工程 gathers the sub-item works one after another, so the list starts again at the first.
+        /// </summary>
+        private int FilterList(GcCatalog catalog)
+        {
+            if (catalog == null)
+                return 0;
+            if (_checkXmItems == null || !this.radioButtonZGC.Checked || Document.Fxgcs.IndexOf(catalog as Fxgc) <= 0)
+                _checkXmItems = new List<XmItem>();
+            int count = 0;
+            catalog.Dos("", x =>
+            {
+                XmItem item = x as XmItem;
+                if (item != null && !_checkXmItems.Exists(x2 => ReferenceEquals(x2, item)) && FilterXm(item))
+                {
+                    _checkXmItems.Add(item);
+                    count++;
+                }
+                return false;
+            });
+            tlXmList.Items = _checkXmItems;
+            return count;
+        }
+
+        /// <summary>
+        /// On closing: the window no longer acts on the view's changes.
+        /// </summary>
+        private void CheckWindiwStatus()
+        {
+            doAction = false;
         }
     }
 }
