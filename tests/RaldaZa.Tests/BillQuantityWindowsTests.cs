@@ -202,5 +202,40 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void MainItemMarkForm_DeleteMarker_TakesTheMarkerOutOfTheMainItemsNamesOnTheBillPageOnly()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            wall.名称 = "主实心砖墙";
+            wall.主要项目 = true;
+            var other = new XmItem { BH = "010101001001", MC = "平整场地", 名称 = "主平整场地", SL = 100 };
+            GcCatalog section = CatalogCommandsTests.Find(workspace, "分项1");
+            section.XmItems.Add(other);
+            try
+            {
+                workspace.ActiveCatalog = section;
+                workspace.ShowArea("分部分项");
+                using (var form = new 批量设置主要项目主要材料名称标识窗体 { 工作空间 = new 标识工作空间(workspace) })
+                {
+                    form.Show();
+                    Assert.True(Find<RadioButton>(form, "rb本工程").Checked);
+                    Find<CheckBox>(form, "cbZyXmForCs").Checked = true;
+                    Find<ComboBox>(form, "comboBox1").Text = "主";
+                    Find<Button>(form, "button3").PerformClick();
+
+                    Assert.Equal(new[] { "实心砖墙" }, form.工作空间.Messages);
+                }
+
+                Assert.Equal("实心砖墙", wall.名称);
+                Assert.Equal("主平整场地", other.名称);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -22,7 +22,8 @@ namespace RaldaZa.QD2013.Model
     public enum 模式
     {
         默认模式,
-        自由模式
+        自由模式,
+        建筑与装饰,
     }
 
     /// <summary>

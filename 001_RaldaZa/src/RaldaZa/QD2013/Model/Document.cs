@@ -2514,5 +2514,14 @@ namespace RaldaZa.QD2013.Model
         {
             return !IsReadOnly && list != null;
         }
+
+        /// <summary>
+        /// Ties a catalog whose items changed into the project's calculation again: it is worked out anew.
+        /// </summary>
+        public void 关联(GcCatalog catalog)
+        {
+            if (catalog != null)
+                catalog.SetCalcedFalse();
+        }
 }
 }

@@ -1234,5 +1234,14 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public string ModelType_Type_Child { get; set; }
+
+        /// <summary>
+        /// The sub-item work's bill items (定额子目).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<XmItem> 定额子目
+        {
+            get { return this.XmItems.Cast<XmItem>().ToList(); }
+        }
     }
 }

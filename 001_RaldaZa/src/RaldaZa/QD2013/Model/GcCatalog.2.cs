@@ -3877,6 +3877,15 @@ namespace RaldaZa.QD2013.Model
             return false;
         }
 
+        /// <summary>
+        /// The setting components of the catalog's project, by name.
+        /// </summary>
+        [XmlIgnore]
+        public CatalogComponents Components
+        {
+            get { return new CatalogComponents(this.GetDocument()); }
+        }
+
         private static bool DosItem(XmItem item, Func<Element, bool> action)
         {
             if (action(item))

@@ -2971,6 +2971,26 @@ namespace RaldaZa.QD2013.Model {
         public double Sl { get; set; }
 
         public RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.Unit Units { get; set; }
+
+        /// <summary>The line as the marking window reads it: itself.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public HLItem Model { get { return this; } }
+
+        /// <summary>The consumption as set (its SL).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public double Ybhl { get { return SL; } }
+
+        /// <summary>The name shown for the line.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string DisplayName { get { return 名称; } }
+
+        /// <summary>The marker set for the line (主要材料 marking); none until set.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string 设置标识 { get; set; }
     }
 
     /// <summary>

@@ -467,5 +467,13 @@ namespace RaldaZa.QD2013.Model
         {
             get { return this.GetOwner() as XmItem; }
         }
+
+        /// <summary>
+        /// The lines, in order.
+        /// </summary>
+        public List<HLItem> Hls
+        {
+            get { return this.ToList(); }
+        }
     }
 }

@@ -5260,7 +5260,7 @@ namespace RaldaZa.QD2013.Model
         public string ModelType_Type_Child { get; set; }
 
         /// <summary>Where the item came from (typed in, added by hand, added as a sub item).</summary>
-        public XmType FromType { get; set; }
+        public XmType FromType { get; set; } = RaldaZa.QD2013.Model.XmType.原始录入;
 
         /// <summary>The item as the checks read it: itself.</summary>
         [System.Xml.Serialization.XmlIgnore]
@@ -5293,6 +5293,22 @@ namespace RaldaZa.QD2013.Model
             if (string.IsNullOrWhiteSpace(expression) || !double.TryParse(expression.Trim(), out value))
                 return false;
             return Math.Abs(value - this.Gcl) > 1e-9;
+        }
+
+        /// <summary>The name with the marker set for it (主要项目 marking); none until set.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string 设置标识 { get; set; }
+
+        /// <summary>The kind of the sub item.</summary>
+        public 子目类型 子目类型 { get; set; }
+
+        /// <summary>The item's sub items.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public List<XmItem> 子项目
+        {
+            get { return this.XmItems.Cast<XmItem>().ToList(); }
         }
     }
 

@@ -1065,5 +1065,172 @@ namespace RaldaZa.QD2013.工程量.Forms
             object obj = 当前的目录.Components["用户标识记录"].Memento;
             this.MementoList.Add(obj as UserTagRecord.Memento);
         }
+
+        /// <summary>
+        /// The document workspace the window marks in (its bill, catalog and consumption panes).
+        /// </summary>
+        public 标识工作空间 工作空间 { get; set; }
+
+        /// <summary>
+        /// The records put back after the last marking.
+        /// </summary>
+        private List<IMemento> mtlist;
+
+        /// <summary>
+        /// Marks the materials handed in (主要材料) the way the chosen position and marker say; none handed in: nothing.
+        /// </summary>
+        internal void 修改主要材料的名称()
+        {
+            if (主要材料 == null)
+                return;
+            foreach (HLItem item in 主要材料)
+                修改主要材料的名称(item);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// 范围 (本工程, 单项工程, 单位工程, 分项工程) on the left; the marker (label1 + comboBox1), its place (名称前面 /
+        /// 名称后面) and what is marked (主要项目 for 分部分项 / 措施, 主要材料) on the right; 添加标识, 删除标识, 取消 below.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new Container();
+            this.panel1 = new Panel();
+            this.groupBox1 = new GroupBox();
+            this.rb本工程 = new RadioButton();
+            this.rb单项工程 = new RadioButton();
+            this.rb单位工程 = new RadioButton();
+            this.rb分项工程 = new RadioButton();
+            this.panel2 = new Panel();
+            this.groupBox2 = new GroupBox();
+            this.label1 = new Label();
+            this.comboBox1 = new ComboBox();
+            this.label2 = new Label();
+            this.rb名称前面 = new RadioButton();
+            this.rb名称后面 = new RadioButton();
+            this.label3 = new Label();
+            this.cbZyXmForFx = new CheckBox();
+            this.cbZyXmForCs = new CheckBox();
+            this.cbx主要材料 = new CheckBox();
+            this.panel3 = new Panel();
+            this.button1 = new Button();
+            this.button2 = new Button();
+            this.button3 = new Button();
+            this.button4 = new Button();
+            this.panel1.SuspendLayout();
+            this.groupBox1.SuspendLayout();
+            this.panel2.SuspendLayout();
+            this.groupBox2.SuspendLayout();
+            this.panel3.SuspendLayout();
+            this.SuspendLayout();
+            // groupBox1: 范围
+            this.rb本工程.Name = "rb本工程";
+            this.rb本工程.Text = "本工程";
+            this.rb本工程.Location = new System.Drawing.Point(12, 22);
+            this.rb单项工程.Name = "rb单项工程";
+            this.rb单项工程.Text = "单项工程";
+            this.rb单项工程.Location = new System.Drawing.Point(12, 50);
+            this.rb单位工程.Name = "rb单位工程";
+            this.rb单位工程.Text = "单位工程";
+            this.rb单位工程.Location = new System.Drawing.Point(12, 78);
+            this.rb分项工程.Name = "rb分项工程";
+            this.rb分项工程.Text = "分项工程";
+            this.rb分项工程.Location = new System.Drawing.Point(12, 106);
+            this.groupBox1.Controls.AddRange(new Control[] { this.rb本工程, this.rb单项工程, this.rb单位工程, this.rb分项工程 });
+            this.groupBox1.Dock = DockStyle.Fill;
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Text = "范围";
+            this.panel1.Controls.Add(this.groupBox1);
+            this.panel1.Dock = DockStyle.Left;
+            this.panel1.Name = "panel1";
+            this.panel1.Width = 140;
+            // groupBox2: the marker, its place and what is marked
+            this.label1.Name = "label1";
+            this.label1.Location = new System.Drawing.Point(12, 24);
+            this.label1.AutoSize = true;
+            this.comboBox1.Name = "comboBox1";
+            this.comboBox1.Items.AddRange(new object[] { "-XM", "经", "主" });
+            this.comboBox1.Location = new System.Drawing.Point(90, 20);
+            this.label2.Name = "label2";
+            this.label2.Text = "标识位置";
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(12, 54);
+            this.rb名称前面.Name = "rb名称前面";
+            this.rb名称前面.Text = "名称前面";
+            this.rb名称前面.Location = new System.Drawing.Point(90, 50);
+            this.rb名称后面.Name = "rb名称后面";
+            this.rb名称后面.Text = "名称后面";
+            this.rb名称后面.Location = new System.Drawing.Point(190, 50);
+            this.label3.Name = "label3";
+            this.label3.Text = "标识内容";
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(12, 84);
+            this.cbZyXmForFx.Name = "cbZyXmForFx";
+            this.cbZyXmForFx.Text = "分部分项主要项目";
+            this.cbZyXmForFx.AutoSize = true;
+            this.cbZyXmForFx.Location = new System.Drawing.Point(90, 80);
+            this.cbZyXmForCs.Name = "cbZyXmForCs";
+            this.cbZyXmForCs.Text = "主要项目";
+            this.cbZyXmForCs.AutoSize = true;
+            this.cbZyXmForCs.Location = new System.Drawing.Point(90, 104);
+            this.cbx主要材料.Name = "cbx主要材料";
+            this.cbx主要材料.Text = "主要材料";
+            this.cbx主要材料.AutoSize = true;
+            this.cbx主要材料.Location = new System.Drawing.Point(90, 128);
+            this.groupBox2.Controls.AddRange(new Control[] { this.label1, this.comboBox1, this.label2, this.rb名称前面, this.rb名称后面, this.label3, this.cbZyXmForFx, this.cbZyXmForCs, this.cbx主要材料 });
+            this.groupBox2.Dock = DockStyle.Fill;
+            this.groupBox2.Name = "groupBox2";
+            this.groupBox2.Text = "标识";
+            this.panel2.Controls.Add(this.groupBox2);
+            this.panel2.Dock = DockStyle.Fill;
+            this.panel2.Name = "panel2";
+            // panel3: the buttons
+            this.button2.Name = "button2";
+            this.button2.Text = "添加标识";
+            this.button2.Location = new System.Drawing.Point(150, 8);
+            this.button2.Click += new EventHandler(this.button2_Click);
+            this.button3.Name = "button3";
+            this.button3.Text = "删除标识";
+            this.button3.Location = new System.Drawing.Point(240, 8);
+            this.button3.Click += new EventHandler(this.button3_Click);
+            this.button1.Name = "button1";
+            this.button1.Text = "取消";
+            this.button1.DialogResult = DialogResult.Cancel;
+            this.button1.Location = new System.Drawing.Point(330, 8);
+            this.button4.Name = "button4";
+            this.button4.Text = "帮助";
+            this.button4.Visible = false;
+            this.panel3.Controls.AddRange(new Control[] { this.button2, this.button3, this.button1, this.button4 });
+            this.panel3.Dock = DockStyle.Bottom;
+            this.panel3.Height = 40;
+            this.panel3.Name = "panel3";
+            // form
+            this.ClientSize = new System.Drawing.Size(480, 220);
+            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.panel3);
+            this.CancelButton = this.button1;
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "批量设置主要项目主要材料名称标识窗体";
+            this.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "批量设置主要项目主要材料名称标识";
+            this.panel1.ResumeLayout(false);
+            this.groupBox1.ResumeLayout(false);
+            this.panel2.ResumeLayout(false);
+            this.groupBox2.ResumeLayout(false);
+            this.groupBox2.PerformLayout();
+            this.panel3.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
     }
 }
