@@ -237,5 +237,38 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void AutoFeeCatalogsForm_OnShowTakesTheCatalogsSafetyFeeAsItsControlPrice_CancelKeepsIt()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            var section = (Fxgc)CatalogCommandsTests.Find(workspace, "分项1");
+            if (section.Id == null)
+                section.Id = "section-1";
+            section.FyItems = new FyList(section);
+            section.FyItems.Add(new FyItem { BL = "aqwmsgf", HJ = 1200 });
+            var setting = new RaldaZa.QD2013.Model.控制价.YhCsKzj { Bl = "aqwmsgf" };
+            section.YhCsKzjs.Add(setting);
+            try
+            {
+                using (var form = new RaldaZa.QD2013.MeasuresFee.Forms.SetAutoFlCatalogsFrm(workspace))
+                {
+                    form.Show();
+                    Assert.Equal(1200, setting.Kzj, 6);
+                    Assert.Equal(RaldaZa.QD2013.Model.控制价.YhcsJSFW.分部, setting.KZJJSFW);
+                    Assert.Equal(RaldaZa.QD2013.Model.控制价.YhS.YhDfffBl.清单注释, setting.DFFF);
+
+                    Find<Button>(form, "btnCancel").PerformClick();
+                    Assert.True(form.IsDisposed || !form.Visible);
+                }
+                Assert.Equal(1200, setting.Kzj, 6);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

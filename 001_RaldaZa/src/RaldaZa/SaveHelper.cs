@@ -62,5 +62,22 @@ namespace RaldaZa
             }
             return true;
         }
+
+        /// <summary>
+        /// Keeps a catalog's 自动计算 choice (the node's colAllowAutoFl tick) on its 自动施工费 settings (ZDSGFZJF); the
+        /// folder and zip are where the fee files would be written, which this model keeps in the project itself.
+        /// </summary>
+        public static void SaveAutoFl(RaldaZa.QD2013.Model.Document document, DevExpress.XtraTreeList.Nodes.TreeListNode node, string path, RaldaZa.QD2013.Model.GcCatalog catalog, ICSharpCode.SharpZipLib.Zip.FastZip fastZip)
+        {
+            if (catalog == null || node == null)
+                return;
+            object value = node.GetValue("colAllowAutoFl");
+            bool allow = value is bool && (bool)value;
+            foreach (RaldaZa.QD2013.Model.控制价.YhCsKzj setting in catalog.YhCsKzjs)
+                if (setting.Bl == "ZDSGFZJF")
+                    setting.ZDSGFZJF = allow;
+            if (document != null)
+                document.DirtyFlags.Dirty = true;
+        }
     }
 }

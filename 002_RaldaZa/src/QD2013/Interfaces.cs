@@ -774,6 +774,29 @@ namespace RaldaZa.QD2013
         WorkspaceCheckEdit CheckEdit { get; }
         /// <summary>Passes a window's request (Refresh, RecordHistory, ...) on to the workspace's listeners.</summary>
         InteractionCommander InteractionCommander { get; }
+
+        /// <summary>The states the window shows its pages in.</summary>
+        StateEngine StateEngine { get; }
+
+        /// <summary>The window's panels by name.</summary>
+        WorkspaceDockManager DockManager { get; }
+
+        /// <summary>The catalog tree pane.</summary>
+        WorkspacePane cxCtrlTreeCatalog { get; }
+
+        /// <summary>The fee (计算费) pages, when open.</summary>
+        WorkspacePane GcJsfForm { get; }
+
+        WorkspacePane GcJsfForm2 { get; }
+
+        /// <summary>The rows pane of the page shown.</summary>
+        WorkspacePane CxGridView2 { get; }
+
+        /// <summary>What the window is used for.</summary>
+        DocumentWorkspaceUiMode _UiMode { get; }
+
+        /// <summary>Works the catalogs' amounts out again and shows them.</summary>
+        void UpdateSectionJine();
     }
 
     /// <summary>

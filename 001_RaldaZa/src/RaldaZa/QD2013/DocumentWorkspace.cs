@@ -2571,5 +2571,56 @@ namespace RaldaZa.QD2013
         {
             get { return _interactionCommander ?? (_interactionCommander = new InteractionCommander(this)); }
         }
+
+        /// <summary>
+        /// The states the window shows its pages in.
+        /// </summary>
+        public StateEngine StateEngine { get; } = new StateEngine();
+
+        /// <summary>
+        /// The window's panels by name.
+        /// </summary>
+        public WorkspaceDockManager DockManager
+        {
+            get { return new WorkspaceDockManager(this); }
+        }
+
+        /// <summary>
+        /// The catalog tree pane.
+        /// </summary>
+        public WorkspacePane cxCtrlTreeCatalog
+        {
+            get { return new WorkspacePane(this); }
+        }
+
+        /// <summary>
+        /// The fee (计算费) pages: none is kept open in this window.
+        /// </summary>
+        public WorkspacePane GcJsfForm { get; set; }
+
+        public WorkspacePane GcJsfForm2 { get; set; }
+
+        /// <summary>
+        /// The rows pane of the page shown.
+        /// </summary>
+        public WorkspacePane CxGridView2
+        {
+            get { return new WorkspacePane(this); }
+        }
+
+        /// <summary>
+        /// What the window is used for (清单计价 unless set).
+        /// </summary>
+        public DocumentWorkspaceUiMode _UiMode { get; set; }
+
+        /// <summary>
+        /// Works the catalogs' amounts out again and shows them.
+        /// </summary>
+        public void UpdateSectionJine()
+        {
+            if (Document != null)
+                Document.SetCalcedFalse();
+            RefreshView(false);
+        }
     }
 }

@@ -320,6 +320,14 @@ namespace RaldaZa.UIControl
         public bool BestValue { get; set; } = true;
 
         /// <summary>
+        /// The tree the node is in.
+        /// </summary>
+        public DevExpress.XtraTreeList.TreeList TreeList
+        {
+            get { return Node == null ? null : Node.TreeList; }
+        }
+
+        /// <summary>
         /// 节点 数值信息 <see cref="CxNodeBaseEventArgs.Column"/> 所属的 值
         /// </summary>
         public object Value { get; set; }

@@ -2063,6 +2063,17 @@ namespace RaldaZa.UIControl
                 foreach (RaldaZa.QD2013.Model.XmItem child in item.XmItems)
                     LoadItem(child, node);
         }
+
+        /// <summary>
+        /// Ticks every node (true) or clears every tick (false).
+        /// </summary>
+        public void CheckAll(bool check)
+        {
+            if (check)
+                CheckedAll(null);
+            else
+                UnCheckAll();
+        }
     }
 
     /// <summary>

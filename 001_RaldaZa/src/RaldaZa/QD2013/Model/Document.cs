@@ -2523,5 +2523,68 @@ namespace RaldaZa.QD2013.Model
             if (catalog != null)
                 catalog.SetCalcedFalse();
         }
+
+        /// <summary>
+        /// The project's catalogs and their fee items, as the fee windows read them.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public RaldaZa.QD2013.MeasuresFee.GcService GcService
+        {
+            get { return new RaldaZa.QD2013.MeasuresFee.GcService(this); }
+        }
+
+        /// <summary>
+        /// The unified fee amounts (统一费) of the project's unit projects.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public RaldaZa.QD2013.MeasuresFee.SfgcJsfDb SFGCJSFDB
+        {
+            get { return new RaldaZa.QD2013.MeasuresFee.SfgcJsfDb(this); }
+        }
+
+        /// <summary>
+        /// The store of the project's control-price fee settings.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public RaldaZa.QD2013.MeasuresFee.YhcsData YHCSData
+        {
+            get { return new RaldaZa.QD2013.MeasuresFee.YhcsData(this); }
+        }
+
+        /// <summary>
+        /// The project's data as the fee windows work it out (sub items, amounts).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public RaldaZa.QD2013.MeasuresFee.DocumentDataProvider DataProvider
+        {
+            get { return new RaldaZa.QD2013.MeasuresFee.DocumentDataProvider(this); }
+        }
+
+        /// <summary>
+        /// The folder the project's fee settings are kept in: QuotaFee beside the project file (in the temporary
+        /// folder for a project not yet saved).
+        /// </summary>
+        public string GetAbsoluteQuotaFeePath()
+        {
+            string folder = string.IsNullOrEmpty(FileName) ? System.IO.Path.GetTempPath() : System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(FileName));
+            return System.IO.Path.Combine(folder, "QuotaFee");
+        }
+
+        /// <summary>
+        /// The project's cached data changed: it is to be saved.
+        /// </summary>
+        public void SaveFileCacheData(Document package)
+        {
+            if (package != null)
+                package.DirtyFlags.Dirty = true;
+        }
+
+        /// <summary>
+        /// The calculation bases (计算基础数据) are worked out again: the project is calculated anew.
+        /// </summary>
+        public void UpdateJSJCSJ(DateTime time)
+        {
+            SetCalcedFalse();
+        }
 }
 }

@@ -1785,6 +1785,17 @@ namespace RaldaZa.QD2013.Model {
             double number;
             return this.GetValue(name, ref value) && value != null && double.TryParse(value.ToString(), out number) ? number : 0;
         }
+
+        private List<RaldaZa.QD2013.Model.控制价.YhCsKzj> _yhCsKzjs;
+
+        /// <summary>
+        /// The control-price (控制价) fee settings of the element (a catalog's 安全文明施工费, 其他措施费, ...).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<RaldaZa.QD2013.Model.控制价.YhCsKzj> YhCsKzjs
+        {
+            get { return _yhCsKzjs ?? (_yhCsKzjs = new List<RaldaZa.QD2013.Model.控制价.YhCsKzj>()); }
+        }
     }
 
     [Serializable]

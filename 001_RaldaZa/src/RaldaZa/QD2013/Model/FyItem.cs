@@ -1338,7 +1338,7 @@ namespace RaldaZa.QD2013.Model
         /// The row is the safety fee (安全文明施工费): its name holds 安全文明 or its code is AQWMSGF.
         /// </summary>
         [XmlIgnore]
-        public bool IsAqwmsgf
+        public bool? IsAqwmsgf
         {
             get
             {
@@ -1806,6 +1806,20 @@ namespace RaldaZa.QD2013.Model
         public bool IsForbidReset()
         {
             return this.ForbidReset;
+        }
+
+        /// <summary>
+        /// The kind of work the fee row belongs to (3: other measures, 其他措施).
+        /// </summary>
+        public int HwGcKind { get; set; }
+
+        /// <summary>
+        /// The fee row's amount (its HJ).
+        /// </summary>
+        [XmlIgnore]
+        public double Katotal
+        {
+            get { return HJ; }
         }
 }
 }

@@ -2822,7 +2822,7 @@ namespace RaldaZa.QD2013.Model
         public List<JxfyItem> GetJxfyItems()
         {
             return this.GetOwnFyRows(true)
-                .Where(fy => fy.IsAqwmsgf)
+                .Where(fy => fy.IsAqwmsgf == true)
                 .Select(fy => new JxfyItem(fy, fy.Parent as FyItem ?? fy, this))
                 .ToList();
         }
@@ -3884,6 +3884,15 @@ namespace RaldaZa.QD2013.Model
         public CatalogComponents Components
         {
             get { return new CatalogComponents(this.GetDocument()); }
+        }
+
+        /// <summary>
+        /// The project file (package) the catalog belongs to: its project.
+        /// </summary>
+        [XmlIgnore]
+        public Document Package
+        {
+            get { return this.GetDocument(); }
         }
 
         private static bool DosItem(XmItem item, Func<Element, bool> action)

@@ -70,7 +70,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
         {
             double aqwmsgf = 0;
             double qtcsf = 0;
-            foreach (GcCatalog catalog in this._DocumentWorkspace.PackageDoc.GcService.Catalogs)
+            foreach (GcCatalog catalog in this._DocumentWorkspace.Document.GcService.Catalogs)
             {
                 if (!catalog.HasParent && !catalog.IsVirtual)
                 {
@@ -89,15 +89,15 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
         /// </summary>
         private void SetZJF(GcCatalog catalog, ref double aqwmsgf, ref double qtcsf)
         {
-            if (catalog.Package != null && this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail.ContainsKey(catalog.Id) && (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems != null) && (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems.Count > 0))
+            if (catalog.Package != null && this._DocumentWorkspace.Document.GcService.CatalogsDetail.ContainsKey(catalog.Id) && (this._DocumentWorkspace.Document.GcService.CatalogsDetail[catalog.Id].FyItems != null) && (this._DocumentWorkspace.Document.GcService.CatalogsDetail[catalog.Id].FyItems.Count > 0))
             {
-                aqwmsgf = double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetAQWMSGFTYFByDWGC(catalog.Id));
+                aqwmsgf = double.Parse(this._DocumentWorkspace.Document.SFGCJSFDB.GetAQWMSGFTYFByDWGC(catalog.Id));
                 // The two filters on HwGcKind == 3 split on IsAqwmsgf (unset or false, then true),
                 // so together they take every kind-3 item once. Example: KCSF "1.5", TYTSXMF "2",
                 // and kind-3 Katotal 3 (IsAqwmsgf null) and 4 (true) give 1.5 + 2 + 3 + 4 = 10.5.
                 // double.Parse uses the current culture and throws FormatException on text it
                 // cannot read.
-                qtcsf = (((double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetKCSFTYFByDWGC(catalog.Id)) + double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetTYTSXMFTYFByDWGC(catalog.Id))) + (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems.Where(u => (u.HwGcKind == 3) && (!u.IsAqwmsgf.HasValue || (u.IsAqwmsgf.HasValue && !u.IsAqwmsgf.Value))).Sum(u => u.Katotal))) + (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems.Where(u => (u.HwGcKind == 3) && u.IsAqwmsgf.HasValue && u.IsAqwmsgf.Value).Sum(u => u.Katotal)));
+                qtcsf = (((double.Parse(this._DocumentWorkspace.Document.SFGCJSFDB.GetKCSFTYFByDWGC(catalog.Id)) + double.Parse(this._DocumentWorkspace.Document.SFGCJSFDB.GetTYTSXMFTYFByDWGC(catalog.Id))) + (this._DocumentWorkspace.Document.GcService.CatalogsDetail[catalog.Id].FyItems.Where(u => (u.HwGcKind == 3) && (!u.IsAqwmsgf.HasValue || (u.IsAqwmsgf.HasValue && !u.IsAqwmsgf.Value))).Sum(u => u.Katotal))) + (this._DocumentWorkspace.Document.GcService.CatalogsDetail[catalog.Id].FyItems.Where(u => (u.HwGcKind == 3) && u.IsAqwmsgf.HasValue && u.IsAqwmsgf.Value).Sum(u => u.Katotal)));
 
                 foreach (GcCatalog temp in catalog.Children)
                 {
@@ -112,11 +112,11 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
         /// </summary>
         private void SetGcCatalogZJF(GcCatalog catalog, string bl, double kzj)
         {
-            foreach (YhCsKzj model in catalog.YhCsKzjs.Where(model => (model.BL == bl)))
+            foreach (YhCsKzj model in catalog.YhCsKzjs.Where(model => (model.Bl == bl)))
             {
                 model.Kzj = kzj;
                 model.KZJJSFW = YhcsJSFW.分部;
-                YhS.YhDfffBl? nullable = Helpers.GenerateDfff(_DocumentWorkspace.PackageDoc);
+                YhS.YhDfffBl? nullable = Helpers.GenerateDfff(_DocumentWorkspace.Document);
                 if (nullable == null)
                     model.DFFF = YhS.YhDfffBl.清单注释;
                 else
@@ -207,7 +207,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                         // Both fee columns read and write the NodeData held under colAQWMSGF. When
                         // the parent has none, a zero NodeData is built from its GcCatalogid;
                         // First throws InvalidOperationException if no catalog has that id.
-                        data = ((currentNode.GetValue("colAQWMSGF") == null) || (currentNode.GetValue("colAQWMSGF") as NodeData) == null ? new NodeData() { Catalog = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => u.ID == currentNode.GetValue("GcCatalogid").ToString()), AQWMSGF = 0, QTCSF = 0 } : (currentNode.GetValue("colAQWMSGF") as NodeData));
+                        data = ((currentNode.GetValue("colAQWMSGF") == null) || (currentNode.GetValue("colAQWMSGF") as NodeData) == null ? new NodeData() { Catalog = this._DocumentWorkspace.Document.GcService.Catalogs.First(u => u.Id == currentNode.GetValue("GcCatalogid").ToString()), AQWMSGF = 0, QTCSF = 0 } : (currentNode.GetValue("colAQWMSGF") as NodeData));
                         if (fieldName.Equals("colAQWMSGF"))
                         {
                             // This adds onto what the parent already holds. Running it again for
@@ -258,7 +258,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
             // re-total below.
             if ((e.Node == e.TreeList.Nodes.LastNode) && (e.Node.Id == e.Node.RootNode.LastNode.Id))
             {
-                foreach (TreeListNode cNode in e.Node.CloseTo.RootNode.Nodes)
+                foreach (TreeListNode cNode in e.Node.RootNode.Nodes)
                 {
                     if (cNode.ParentNode == null)
                     {
@@ -309,7 +309,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
 
                                 NodeData nodeData = new NodeData()
                                 {
-                                    Catalog = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => u.ID == currentNode.ParentNode.GetValue("GcCatalogid").ToString()),
+                                    Catalog = this._DocumentWorkspace.Document.GcService.Catalogs.First(u => u.Id == currentNode.ParentNode.GetValue("GcCatalogid").ToString()),
                                     AllowAutoFl = isTureAllowAutoFlParent
 
                                 };
@@ -322,7 +322,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                     // node's catalog.
                                     if (node.GetValue("colAQWMSGF") == null)
                                     {
-                                        node.SetValue("colAQWMSGF", new NodeData { Catalog = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => u.ID == e.Node.GetValue("GcCatalogid").ToString()), AQWMSGF = 0, QTCSF = 0 });
+                                        node.SetValue("colAQWMSGF", new NodeData { Catalog = this._DocumentWorkspace.Document.GcService.Catalogs.First(u => u.Id == e.Node.GetValue("GcCatalogid").ToString()), AQWMSGF = 0, QTCSF = 0 });
                                     }
 
                                     nodeData.AQWMSGF += ((node.GetValue("colAQWMSGF") as NodeData) == null ? 0 : ((NodeData)(node.GetValue("colAQWMSGF"))).AQWMSGF);
@@ -356,7 +356,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                     // The re-total is anchored on the first non-virtual Dwgc with ParentID "-1".
                     // If none exists, dwgc is null and reading dwgc.ID throws
                     // NullReferenceException.
-                    Dwgc dwgc = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.OfType<Dwgc>().FirstOrDefault(u => (u.ParentID == "-1") && (!u.IsVirtual));
+                    Dwgc dwgc = this._DocumentWorkspace.Document.GcService.Catalogs.OfType<Dwgc>().FirstOrDefault(u => (u.ParentID == "-1") && (!u.IsVirtual));
                     bool bLocated = false;
 
                     System.Action<TreeListNodes> loopNodes = null;
@@ -389,7 +389,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                     node.SetValue("colAQWMSGF", new NodeData { Catalog = dwgc, AQWMSGF = 0, QTCSF = 0 });
                                 }
 
-                                foreach (TreeListNode cNode in e.Node.CloseTo.RootNode.Nodes)
+                                foreach (TreeListNode cNode in e.Node.RootNode.Nodes)
                                 {
                                     // Direct children of the anchor are found by scanning the list
                                     // for nodes whose ParentNode is the anchor. Their fees are
@@ -414,16 +414,16 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                 // treeListColumn3 is bound to the GcCatalogid field, so this reads
                                 // the same cell as GetValue("GcCatalogid"). The catalog in colName
                                 // is the fallback when no catalog has that id.
-                                if (this._DocumentWorkspace.PackageDoc.GcService.Catalogs.FirstOrDefault(u => (u.ID == node.GetValue(treeListColumn3).ToString())) == null)
+                                if (this._DocumentWorkspace.Document.GcService.Catalogs.FirstOrDefault(u => (u.Id == node.GetValue(treeListColumn3).ToString())) == null)
                                 {
-                                    gcCatalog = new NodeData { Catalog = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => u.ID == ((NodeData)(node.GetValue("colName"))).Catalog.Id), AllowAutoFl = false };
+                                    gcCatalog = new NodeData { Catalog = this._DocumentWorkspace.Document.GcService.Catalogs.First(u => u.Id == ((NodeData)(node.GetValue("colName"))).Catalog.Id), AllowAutoFl = false };
                                 }
                                 else
                                 {
-                                    gcCatalog = new NodeData { Catalog = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => u.ID == node.GetValue(treeListColumn3).ToString()), AllowAutoFl = false };
+                                    gcCatalog = new NodeData { Catalog = this._DocumentWorkspace.Document.GcService.Catalogs.First(u => u.Id == node.GetValue(treeListColumn3).ToString()), AllowAutoFl = false };
                                 }
 
-                                foreach (TreeListNode n in e.Node.CloseTo.RootNode.Nodes)
+                                foreach (TreeListNode n in e.Node.RootNode.Nodes)
                                 {
                                     if ((n.ParentNode == null) && (n.GetValue("GcCatalogid").ToString() == gcCatalog.Catalog.Id))
                                     {
@@ -447,13 +447,13 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                 // The two SetValue calls and the focus change run on every pass of
                                 // this loop, not only for a matching s1. The node is rewritten
                                 // with the same NodeData each time.
-                                foreach (TreeListNode s1 in e.Node.CloseTo.RootNode.Nodes)
+                                foreach (TreeListNode s1 in e.Node.RootNode.Nodes)
                                 {
                                     if ((s1.ParentNode != null) && (((NodeData)(node.GetValue("colName"))).Catalog == ((NodeData)(s1.ParentNode.GetValue("colName"))).Catalog))
                                     {
                                         if (s1.GetValue("colAQWMSGF") == null)
                                         {
-                                            s1.SetValue("colAQWMSGF", new NodeData { Catalog = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => u.ID == s1.GetValue("GcCatalogid").ToString()), AQWMSGF = 0, QTCSF = 0 });
+                                            s1.SetValue("colAQWMSGF", new NodeData { Catalog = this._DocumentWorkspace.Document.GcService.Catalogs.First(u => u.Id == s1.GetValue("GcCatalogid").ToString()), AQWMSGF = 0, QTCSF = 0 });
                                         }
 
                                         if (s1.GetValue("colAQWMSGF") != null)
@@ -487,7 +487,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
             {
                 {
                     TreeListNodes nodes = this.treeList1.Nodes;
-                    Dwgc dwgc = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.OfType<Dwgc>().FirstOrDefault(u => (u.ParentID == "-1") && (!u.IsVirtual));
+                    Dwgc dwgc = this._DocumentWorkspace.Document.GcService.Catalogs.OfType<Dwgc>().FirstOrDefault(u => (u.ParentID == "-1") && (!u.IsVirtual));
                     bool bLocated = false;
 
                     System.Action<TreeListNodes> loopNodes = null;
@@ -517,7 +517,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                     node.SetValue("colAQWMSGF", new NodeData { Catalog = dwgc, AQWMSGF = 0, QTCSF = 0 });
                                 }
 
-                                foreach (TreeListNode cNode in e.Node.CloseTo.RootNode.Nodes)
+                                foreach (TreeListNode cNode in e.Node.RootNode.Nodes)
                                 {
                                     if (cNode.ParentNode == node)
                                     {
@@ -536,16 +536,16 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                             else
                             {
                                 NodeData gcCatalog;
-                                if (this._DocumentWorkspace.PackageDoc.GcService.Catalogs.FirstOrDefault(u => (u.ID == node.GetValue(treeListColumn3).ToString())) == null)
+                                if (this._DocumentWorkspace.Document.GcService.Catalogs.FirstOrDefault(u => (u.Id == node.GetValue(treeListColumn3).ToString())) == null)
                                 {
-                                    gcCatalog = new NodeData { Catalog = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => u.ID == ((NodeData)(node.GetValue("colName"))).Catalog.Id), AllowAutoFl = false };
+                                    gcCatalog = new NodeData { Catalog = this._DocumentWorkspace.Document.GcService.Catalogs.First(u => u.Id == ((NodeData)(node.GetValue("colName"))).Catalog.Id), AllowAutoFl = false };
                                 }
                                 else
                                 {
-                                    gcCatalog = new NodeData { Catalog = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => u.ID == node.GetValue(treeListColumn3).ToString()), AllowAutoFl = false };
+                                    gcCatalog = new NodeData { Catalog = this._DocumentWorkspace.Document.GcService.Catalogs.First(u => u.Id == node.GetValue(treeListColumn3).ToString()), AllowAutoFl = false };
                                 }
 
-                                foreach (TreeListNode n in e.Node.CloseTo.RootNode.Nodes)
+                                foreach (TreeListNode n in e.Node.RootNode.Nodes)
                                 {
                                     if ((n.ParentNode == null) && (n.GetValue("GcCatalogid").ToString() == gcCatalog.Catalog.Id))
                                     {
@@ -565,13 +565,13 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
 
                                 node.SetValue("colAQWMSGF", gcCatalog);
                                 node.SetValue("colQTCSF", gcCatalog);
-                                foreach (TreeListNode s1 in e.Node.CloseTo.RootNode.Nodes)
+                                foreach (TreeListNode s1 in e.Node.RootNode.Nodes)
                                 {
                                     if ((s1.ParentNode != null) && (((NodeData)(node.GetValue("colName"))).Catalog == ((NodeData)(s1.ParentNode.GetValue("colName"))).Catalog))
                                     {
                                         if (s1.GetValue("colAQWMSGF") == null)
                                         {
-                                            s1.SetValue("colAQWMSGF", new NodeData { Catalog = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => u.ID == s1.GetValue("GcCatalogid").ToString()), AQWMSGF = 0, QTCSF = 0 });
+                                            s1.SetValue("colAQWMSGF", new NodeData { Catalog = this._DocumentWorkspace.Document.GcService.Catalogs.First(u => u.Id == s1.GetValue("GcCatalogid").ToString()), AQWMSGF = 0, QTCSF = 0 });
                                         }
 
                                         if (s1.GetValue("colAQWMSGF") != null)
@@ -615,7 +615,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
         private void btnOK_Click(object sender, EventArgs e)
         {
             // 选择时保存记忆操作
-            this.MementoList.Add(new AutoFillCatalogsMemento(this._DocumentWorkspace.PackageDoc));
+            this.MementoList.Add(new AutoFillCatalogsMemento(this._DocumentWorkspace.Document));
 
             cxTreeList dtlTreeCatalogDetails = null;
             // The main tree is either the panel's first control or the first control in Panel1 of
@@ -693,8 +693,8 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                                     // every checked child is saved against its top-level
                                     // non-virtual catalog. First throws if that catalog is missing
                                     // or virtual.
-                                    catalog = this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => (u.ID == node.GetValue("GcCatalogid").ToString()) && (!u.IsVirtual));
-                                    SaveHelper.SaveAutoFl(this._DocumentWorkspace.PackageDoc, cNode, this._DocumentWorkspace.PackageDoc.GetAbsoluteQuotaFeePath(), catalog, fastZip);
+                                    catalog = this._DocumentWorkspace.Document.GcService.Catalogs.First(u => (u.Id == node.GetValue("GcCatalogid").ToString()) && (!u.IsVirtual));
+                                    SaveHelper.SaveAutoFl(this._DocumentWorkspace.Document, cNode, this._DocumentWorkspace.Document.GetAbsoluteQuotaFeePath(), catalog, fastZip);
 
                                     i++;
                                     UIBase.SetWaitTextPosition(i);
@@ -711,7 +711,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                         ICSharpCode.SharpZipLib.Zip.FastZip fastZip = new ICSharpCode.SharpZipLib.Zip.FastZip();
                         fastZip.CreateEmptyDirectories = true;
 
-                        SaveHelper.SaveAutoFl(this._DocumentWorkspace.PackageDoc, node, this._DocumentWorkspace.PackageDoc.GetAbsoluteQuotaFeePath(), this._DocumentWorkspace.PackageDoc.GcService.Catalogs.First(u => (u.ID == node.GetValue("GcCatalogid").ToString()) && (!u.IsVirtual)), fastZip);
+                        SaveHelper.SaveAutoFl(this._DocumentWorkspace.Document, node, this._DocumentWorkspace.Document.GetAbsoluteQuotaFeePath(), this._DocumentWorkspace.Document.GcService.Catalogs.First(u => (u.Id == node.GetValue("GcCatalogid").ToString()) && (!u.IsVirtual)), fastZip);
                     }
                     else if (node.GetValue("colAllowAutoFl").Equals(false) && node.HasChildren)
                     {
@@ -721,8 +721,8 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                 }
 
 
-                UIBase.WaitTextToDisplay("正在进行保存。。。", this._DocumentWorkspace.PackageDoc.GcService.Catalogs.Count);
-                foreach (GcCatalog catalog in this._DocumentWorkspace.PackageDoc.GcService.Catalogs)
+                UIBase.WaitTextToDisplay("正在进行保存。。。", this._DocumentWorkspace.Document.GcService.Catalogs.Count);
+                foreach (GcCatalog catalog in this._DocumentWorkspace.Document.GcService.Catalogs)
                 {
                     if (catalog.HasParent)
                     {
@@ -732,7 +732,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                             // parent to child.
                             if (model.Bl.StartsWith("u5de5u7a0b"))
                             {
-                                YhCsKzj gcKzjModel = catalog.YhCsKzjs.Find(t => t.BL == model.BL);
+                                YhCsKzj gcKzjModel = catalog.YhCsKzjs.Find(t => t.Bl == model.Bl);
 
                                 if (gcKzjModel != null)
                                 {
@@ -752,47 +752,47 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
 
                                     if (dirty)
                                     {
-                                        this._DocumentWorkspace.PackageDoc.YHCSData.Update(gcKzjModel);
+                                        this._DocumentWorkspace.Document.YHCSData.Update(gcKzjModel);
                                     }
                                 }
                             }
                         }
                     }
 
-                    if (this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail.ContainsKey(catalog.Id)
-                        && this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems != null
+                    if (this._DocumentWorkspace.Document.GcService.CatalogsDetail.ContainsKey(catalog.Id)
+                        && this._DocumentWorkspace.Document.GcService.CatalogsDetail[catalog.Id].FyItems != null
                         )
                     {
-                        foreach (FyItem item in this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems)
+                        foreach (FyItem item in this._DocumentWorkspace.Document.GcService.CatalogsDetail[catalog.Id].FyItems)
                         {
                             // Only leaf items for the two fee rows are recomputed. The formula is
                             // the same as in SetZJF, but applied to this catalog alone without
                             // visiting children.
-                            if (!item.HasChild && ((item.BL == "aqwmsgf") || (item.BL == "qtcsf")))
+                            if (!item.HasChild() && ((item.BL == "aqwmsgf") || (item.BL == "qtcsf")))
                             {
                                 double value;
                                 if (item.BL == "aqwmsgf")
                                 {
-                                    value = double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetAQWMSGFTYFByDWGC(catalog.Id));
+                                    value = double.Parse(this._DocumentWorkspace.Document.SFGCJSFDB.GetAQWMSGFTYFByDWGC(catalog.Id));
                                 }
                                 else
                                 {
-                                    value = ((double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetKCSFTYFByDWGC(catalog.Id)) + double.Parse(this._DocumentWorkspace.PackageDoc.SFGCJSFDB.GetTYTSXMFTYFByDWGC(catalog.Id))) + this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems.Where(u => (u.HwGcKind == 3) && (!u.IsAqwmsgf.HasValue || (u.IsAqwmsgf.HasValue && !u.IsAqwmsgf.Value))).Sum(u => u.Katotal))
-                                                + this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail[catalog.Id].FyItems.Where(u => (u.HwGcKind == 3) && u.IsAqwmsgf.HasValue && u.IsAqwmsgf.Value).Sum(u => u.Katotal);
+                                    value = ((double.Parse(this._DocumentWorkspace.Document.SFGCJSFDB.GetKCSFTYFByDWGC(catalog.Id)) + double.Parse(this._DocumentWorkspace.Document.SFGCJSFDB.GetTYTSXMFTYFByDWGC(catalog.Id))) + this._DocumentWorkspace.Document.GcService.CatalogsDetail[catalog.Id].FyItems.Where(u => (u.HwGcKind == 3) && (!u.IsAqwmsgf.HasValue || (u.IsAqwmsgf.HasValue && !u.IsAqwmsgf.Value))).Sum(u => u.Katotal))
+                                                + this._DocumentWorkspace.Document.GcService.CatalogsDetail[catalog.Id].FyItems.Where(u => (u.HwGcKind == 3) && u.IsAqwmsgf.HasValue && u.IsAqwmsgf.Value).Sum(u => u.Katotal);
                                 }
 
                                 // At most the first entry with a different KZJ is updated, and it
                                 // is marked 用户. Its sub-item KZJ is reset after the update is
                                 // stored.
-                                foreach (YhCsKzj zj in catalog.YhCsKzjs.Where(model => (model.BL == item.BL)).Where(zj => zj.KZJ != value))
+                                foreach (YhCsKzj zj in catalog.YhCsKzjs.Where(model => (model.Bl == item.BL)).Where(zj => zj.Kzj != value))
                                 {
                                     zj.Kzj = value;
                                     zj.Dirty = YhS.YhKzjDirty.用户;
-                                    this._DocumentWorkspace.PackageDoc.YHCSData.Update(zj);
-                                    this._DocumentWorkspace.PackageDoc.DataProvider.子目.ResetKZJ(catalog.Id, zj.Bl);
+                                    this._DocumentWorkspace.Document.YHCSData.Update(zj);
+                                    this._DocumentWorkspace.Document.DataProvider.子目.ResetKZJ(catalog.Id, zj.Bl);
                                     break;
                                 }
-                                this._DocumentWorkspace.PackageDoc.SaveFileCacheData(catalog.Package);
+                                this._DocumentWorkspace.Document.SaveFileCacheData(catalog.Package);
                             }
                         }
                     }
@@ -801,14 +801,14 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                 DateTime time = DateTime.Now;
                 // time is passed by ref, so UpdateJSJCSJ receives whatever value GetItemJineDic
                 // leaves in it. The amounts are read before the calculation base is updated.
-                Dictionary<long, double> itemjine = this._DocumentWorkspace.PackageDoc.DataProvider.APP().GetItemJineDic(ref time, false);
+                Dictionary<long, double> itemjine = this._DocumentWorkspace.Document.DataProvider.APP().GetItemJineDic(ref time, false);
                 //更新计算基础数据，获取管理费与利润数据
-                this._DocumentWorkspace.PackageDoc.UpdateJSJCSJ(time);
+                this._DocumentWorkspace.Document.UpdateJSJCSJ(time);
 
                 // Amount changes on every catalog's FyItems are collected while batching and
                 // written in one BatchUpdate.
                 GlobalConfigs.BatchLogger.Batching = true;
-                foreach (var Item in this._DocumentWorkspace.PackageDoc.GcService.CatalogsDetail)
+                foreach (var Item in this._DocumentWorkspace.Document.GcService.CatalogsDetail)
                 {
                     if (Item.Value != null)
                         GlobalConfigs.BatchLogger.UpdateFromCollection(Item.Value.FyItems, "金额".Split(','));
@@ -817,7 +817,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
 
                 // The progress bar jumps to full just before closing; no steps are reported during
                 // the loops above.
-                UIBase.SetWaitTextPosition(this._DocumentWorkspace.PackageDoc.GcService.Catalogs.Count);
+                UIBase.SetWaitTextPosition(this._DocumentWorkspace.Document.GcService.Catalogs.Count);
                 UIBase.WaitClose();
 
                 this._DocumentWorkspace.UpdateSectionJine();
@@ -851,7 +851,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                     this._DocumentWorkspace.GcJsfForm2.LoadData();
                 }
 
-                this.MementoList.Add(new AutoFillCatalogsMemento(this._DocumentWorkspace.PackageDoc));
+                this.MementoList.Add(new AutoFillCatalogsMemento(this._DocumentWorkspace.Document));
                 this.Close();
             }
             else
@@ -1074,7 +1074,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
             /// </summary>
             public void SavedAllowAutoFlToCatalog()
             {
-                foreach (YhCsKzj model in this.Catalog.YhCsKzjs.Where(model => (model.BL == "ZDSGFZJF"))
+                foreach (YhCsKzj model in this.Catalog.YhCsKzjs.Where(model => (model.Bl == "ZDSGFZJF"))
                                                                .Where(model => this.AllowAutoFl != model.ZDSGFZJF))
                 {
                     model.ZDSGFZJF = this.AllowAutoFl;

@@ -31,5 +31,17 @@ namespace RaldaZa.QD2013.Model.控制价
         // Plain values the callers read and write; each keeps the value last set.
         public bool ZDSGFZJF { get; set; }
         public bool _IsClearBydbService { get; set; }
+
+        /// <summary>Who set the amount last (用户 or 自动).</summary>
+        public YhS.YhKzjDirty Dirty { get; set; }
+
+        /// <summary>How the amount is spread over the bills (分摊方法).</summary>
+        public YhS.YhDfffBl DFFF { get; set; }
+
+        /// <summary>The range the amount is worked out over.</summary>
+        public YhcsJSFW KZJJSFW { get; set; }
+
+        /// <summary>The kind of base (基准类型).</summary>
+        public JZLX JZLX { get; set; }
     }
 }
