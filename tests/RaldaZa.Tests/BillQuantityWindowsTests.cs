@@ -161,5 +161,114 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void BillMenuCheckBills_TickedEmptyUnitCheck_ListsTheProjectsBillsWithoutAUnitOnly()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            var noUnit = new XmItem { BH = "010401003002", MC = "实心砖墙", DW = " ", SL = 7 };
+            var withUnit = new XmItem { BH = "010101001001", MC = "平整场地", DW = "m2", SL = 100 };
+            GcCatalog section = CatalogCommandsTests.Find(workspace, "分项1");
+            section.XmItems.Add(noUnit);
+            section.XmItems.Add(withUnit);
+            try
+            {
+                app.ActiveDocumentWorkspace = workspace;
+                workspace.ActiveCatalog = section;
+                using (var view = new RaldaZa.QD2013.BillQuantity.BillQuantityForm())
+                {
+                    view.Init(workspace);
+                    Find<cxTreeList>(view, "tlItems").ContextMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "清单检查").PerformClick();
+                    清单检查 form = Application.OpenForms.OfType<清单检查>().Single();
+                    try
+                    {
+                        Find<CheckBox>(form, "checkBoxDW").Checked = true;
+                        Find<Button>(form, "button1").PerformClick();
+
+                        object[] listed = Find<cxTreeList>(form, "tlXmList").GetAllNodes().Select(node => node.Tag).ToArray();
+                        Assert.Contains(listed, row => ReferenceEquals(row, noUnit));
+                        Assert.DoesNotContain(listed, row => ReferenceEquals(row, withUnit));
+                    }
+                    finally
+                    {
+                        form.Close();
+                    }
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void MainItemMarkForm_DeleteMarker_TakesTheMarkerOutOfTheMainItemsNamesOnTheBillPageOnly()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            wall.名称 = "主实心砖墙";
+            wall.主要项目 = true;
+            var other = new XmItem { BH = "010101001001", MC = "平整场地", 名称 = "主平整场地", SL = 100 };
+            GcCatalog section = CatalogCommandsTests.Find(workspace, "分项1");
+            section.XmItems.Add(other);
+            try
+            {
+                workspace.ActiveCatalog = section;
+                workspace.ShowArea("分部分项");
+                using (var form = new 批量设置主要项目主要材料名称标识窗体 { 工作空间 = new 标识工作空间(workspace) })
+                {
+                    form.Show();
+                    Assert.True(Find<RadioButton>(form, "rb本工程").Checked);
+                    Find<CheckBox>(form, "cbZyXmForCs").Checked = true;
+                    Find<ComboBox>(form, "comboBox1").Text = "主";
+                    Find<Button>(form, "button3").PerformClick();
+
+                    Assert.Equal(new[] { "实心砖墙" }, form.工作空间.Messages);
+                }
+
+                Assert.Equal("实心砖墙", wall.名称);
+                Assert.Equal("主平整场地", other.名称);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void AutoFeeCatalogsForm_OnShowTakesTheCatalogsSafetyFeeAsItsControlPrice_CancelKeepsIt()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            var section = (Fxgc)CatalogCommandsTests.Find(workspace, "分项1");
+            if (section.Id == null)
+                section.Id = "section-1";
+            section.FyItems = new FyList(section);
+            section.FyItems.Add(new FyItem { BL = "aqwmsgf", HJ = 1200 });
+            var setting = new RaldaZa.QD2013.Model.控制价.YhCsKzj { Bl = "aqwmsgf" };
+            section.YhCsKzjs.Add(setting);
+            try
+            {
+                using (var form = new RaldaZa.QD2013.MeasuresFee.Forms.SetAutoFlCatalogsFrm(workspace))
+                {
+                    form.Show();
+                    Assert.Equal(1200, setting.Kzj, 6);
+                    Assert.Equal(RaldaZa.QD2013.Model.控制价.YhcsJSFW.分部, setting.KZJJSFW);
+                    Assert.Equal(RaldaZa.QD2013.Model.控制价.YhS.YhDfffBl.清单注释, setting.DFFF);
+
+                    Find<Button>(form, "btnCancel").PerformClick();
+                    Assert.True(form.IsDisposed || !form.Visible);
+                }
+                Assert.Equal(1200, setting.Kzj, 6);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

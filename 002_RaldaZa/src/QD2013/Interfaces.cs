@@ -785,6 +785,29 @@ namespace RaldaZa.QD2013
 
         /// <summary>The workspace's grids the 材料汇总 jobs show again.</summary>
         RaldaZa.QD2013.材料汇总.EditorView EditorView { get; }
+
+        /// <summary>The states the window shows its pages in.</summary>
+        StateEngine StateEngine { get; }
+
+        /// <summary>The window's panels by name.</summary>
+        WorkspaceDockManager DockManager { get; }
+
+        /// <summary>The catalog tree pane.</summary>
+        WorkspacePane cxCtrlTreeCatalog { get; }
+
+        /// <summary>The fee (计算费) pages, when open.</summary>
+        WorkspacePane GcJsfForm { get; }
+
+        WorkspacePane GcJsfForm2 { get; }
+
+        /// <summary>The rows pane of the page shown.</summary>
+        WorkspacePane CxGridView2 { get; }
+
+        /// <summary>What the window is used for.</summary>
+        DocumentWorkspaceUiMode _UiMode { get; }
+
+        /// <summary>Works the catalogs' amounts out again and shows them.</summary>
+        void UpdateSectionJine();
     }
 
     /// <summary>

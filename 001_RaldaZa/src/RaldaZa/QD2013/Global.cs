@@ -162,5 +162,18 @@ namespace RaldaZa.QD2013
         {
             get { return false; }
         }
+
+        /// <summary>
+        /// The main window (the application workspace).
+        /// </summary>
+        public static Form MainForm
+        {
+            get { return AppWorkspace; }
+        }
+
+        /// <summary>
+        /// The bill settings (decimals of quantities).
+        /// </summary>
+        public static QdSetting QdSetting { get; } = new QdSetting();
     }
 }

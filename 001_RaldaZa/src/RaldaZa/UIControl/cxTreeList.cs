@@ -2121,6 +2121,17 @@ namespace RaldaZa.UIControl
             if (Risize != null)
                 Risize(this, e);
         }
+
+        /// <summary>
+        /// Ticks every node (true) or clears every tick (false).
+        /// </summary>
+        public void CheckAll(bool check)
+        {
+            if (check)
+                CheckedAll(null);
+            else
+                UnCheckAll();
+        }
     }
 
     /// <summary>

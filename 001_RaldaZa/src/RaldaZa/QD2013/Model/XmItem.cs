@@ -5289,6 +5289,58 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [XmlIgnore, Newtonsoft.Json.JsonIgnore]
         public List<RaldaZa.QD2013.清单定额导航.清单指引.XmStringRowItem> LGItems { get; } = new List<RaldaZa.QD2013.清单定额导航.清单指引.XmStringRowItem>();
+
+        /// <summary>Where the item came from (typed in, added by hand, added as a sub item).</summary>
+        public XmType FromType { get; set; } = RaldaZa.QD2013.Model.XmType.原始录入;
+
+        /// <summary>The item as the checks read it: itself.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public XmItem Cobj { get { return this; } }
+
+        /// <summary>The bare item (without its sub rows): itself.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public XmItem PureRibObj { get { return this; } }
+
+        /// <summary>Whether the item is a measure (措施) item.</summary>
+        public bool IsCsItem { get; set; }
+
+        /// <summary>The item's quantity expression (工程量表达式).</summary>
+        public string Gclfs { get; set; }
+
+        /// <summary>Ticked in a check list.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public bool IsChecked { get; set; }
+
+        /// <summary>
+        /// Whether the quantity differs from the value an expression gives (an expression that is no number
+        /// gives no difference).
+        /// </summary>
+        public bool UnEqual(string expression)
+        {
+            double value;
+            if (string.IsNullOrWhiteSpace(expression) || !double.TryParse(expression.Trim(), out value))
+                return false;
+            return Math.Abs(value - this.Gcl) > 1e-9;
+        }
+
+        /// <summary>The name with the marker set for it (主要项目 marking); none until set.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public string 设置标识 { get; set; }
+
+        /// <summary>The kind of the sub item.</summary>
+        public 子目类型 子目类型 { get; set; }
+
+        /// <summary>The item's sub items.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        [Newtonsoft.Json.JsonIgnore]
+        public List<XmItem> 子项目
+        {
+            get { return this.XmItems.Cast<XmItem>().ToList(); }
+        }
     }
 
 
