@@ -39,17 +39,35 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// Sends the X server of the test run what the keyboard and the mouse send: the held keys pressed, then the
-        /// others (a keysym) or, for 0, the left button pressed and let go, then the held keys let go.
+        /// Pumps the window's messages until the condition holds (a loaded machine delivers X events late), at most ten seconds.
         /// </summary>
-        private static void Send(int[] held, params int[] keys)
+        private static void PumpUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 500 && !done(); i++)
+            {
+                Thread.Sleep(20);
+                Application.DoEvents();
+            }
+            Pump();
+        }
+
+        private static Keys Modifiers(int[] held)
+        {
+            return held.Aggregate(Keys.None, (keys, key) => keys | (key == XkControl ? Keys.Control : key == XkShift ? Keys.Shift : Keys.None));
+        }
+
+        /// <summary>
+        /// Sends the X server of the test run what the keyboard and the mouse send: the held keys pressed, then the
+        /// others (a keysym) or, for 0, the left button pressed and let go, then, once the window shows what they did, the held keys let go.
+        /// </summary>
+        private static void Send(int[] held, Func<bool> done, params int[] keys)
         {
             IntPtr display = XOpenDisplay(IntPtr.Zero);
             try
             {
                 foreach (int key in held) XTestFakeKeyEvent(display, XKeysymToKeycode(display, (IntPtr)key), true, IntPtr.Zero);
                 XFlush(display);
-                Pump();
+                PumpUntil(() => (Control.ModifierKeys & Modifiers(held)) == Modifiers(held));
                 foreach (int key in keys)
                 {
                     if (key == 0)
@@ -65,9 +83,10 @@ namespace RaldaZa.Tests
                     XFlush(display);
                     Pump();
                 }
+                PumpUntil(done);
                 foreach (int key in held) XTestFakeKeyEvent(display, XKeysymToKeycode(display, (IntPtr)key), false, IntPtr.Zero);
                 XFlush(display);
-                Pump();
+                PumpUntil(() => (Control.ModifierKeys & Modifiers(held)) == Keys.None);
             }
             finally
             {
@@ -87,8 +106,8 @@ namespace RaldaZa.Tests
                     point = new Point(tree.ClientSize.Width / 2, y + 2);
             Assert.False(point.IsEmpty, "the row is not shown");
             Cursor.Position = tree.PointToScreen(point);
-            Pump();
-            Send(held, 0);
+            PumpUntil(() => Cursor.Position == tree.PointToScreen(point));
+            Send(held, () => tree.FocusedNode == node, 0);
         }
 
         private static object[] Shown(cxTreeList tree)
@@ -157,7 +176,7 @@ namespace RaldaZa.Tests
                 view.ClHzList.ForEach(item => item.HelpCategory = "是");
                 Assert.Equal(new object[] { "综合工日", "水泥", "中砂" }, Shown(tree));
                 Click(tree.Nodes[1]);
-                Send(new[] { XkShift }, XkDown);
+                Send(new[] { XkShift }, () => tree.FocusedNode == tree.Nodes[2], XkDown);
 
                 Assert.True(view.InvokeAction((object)"材料汇总.设置主要材料"));
 
