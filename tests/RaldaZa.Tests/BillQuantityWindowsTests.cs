@@ -270,5 +270,48 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void StagnatedInputForm_ListsTheUnitsItemsWithTheirLines_SetFlagsTheLinesAndMarksTheProjectUnsaved()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            HLItem cement = wall.HLItems.Cast<HLItem>().Single();
+            workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
+            workspace.IsModified = false;
+            try
+            {
+                using (var form = new JxStagnatedForm { Workspace = workspace })
+                {
+                    Assert.True(form.SelectorInit());
+                    form.Show();
+                    var rows = form.tlItems.GetNodeList();
+                    Assert.Equal(new object[] { "实心砖墙", "水泥" }, rows.Select(n => form.tlItems.GetDisplayText(n, form.tlItems.Columns["Element|MC"])).ToArray());
+                    Assert.Same(rows[0], rows[1].ParentNode);
+
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                            Button ok = box == null ? null : box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                            if (ok != null)
+                                ok.PerformClick();
+                        };
+                        timer.Start();
+                        Find<Button>(form, "btnSet").PerformClick();
+                    }
+                    Assert.True(form.IsDisposed || !form.Visible);
+                }
+
+                Assert.Equal("1", cement.Jxjzf);
+                Assert.True(workspace.IsModified);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -39,39 +39,44 @@ namespace RaldaZa.QD2013.工程量.Forms
         {
             // The workspace must be an enabled ExcelCopyWorkSpace. Otherwise nothing is set up and
             // the caller gets false.
-            if (!((xmSelectionControl1.GetWorkspace() as ExcelCopyWorkSpace) is ExcelCopyWorkSpace xls && xls.IsEnabled))
+            if (xmSelectionControl1.GetWorkspace() == null)
+                xmSelectionControl1.Workspace = Workspace;
+            if (!((xmSelectionControl1.GetWorkspace() as DocumentWorkspace) is DocumentWorkspace xls && xls.Document != null))
             {
                 MessageBox.Show("项目工作区不可用");
                 return false;
             }
             // Workspace must be set here before ReCalc or FormClosed use it.
             Workspace = xmSelectionControl1.GetWorkspace();
+            if (xmSelectionControl1.GetSelectorControl() == null)
+                xmSelectionControl1.Init(new XmSelector { Workspace = Workspace });
             _selector = xmSelectionControl1.GetSelectorControl();
-            _selector.ExportSectionEnabled = false;
-            _selector.GetCurrentProject();
-            _selector.SetProject += SelectionControl_SectionChange;
-            // Only top-level finally-calculated GcXmz items are added as rows.
-            foreach (Element item in _selector.Project.Items)
-            {
-                if (item is GcXmz xmz && xmz.IsFinallyCalc())
-                {
-                    ViewModelList.Add(new ViewModel(xmz));
-                }
-            }
-            ViewModelInit(_selector.Project, null);
+            TreeListInit(ProjectItems());
             return true;
         }
 
         private void TreeListInit(IEnumerable<XmItem> datas)
         {
             tlItems.Nodes.Clear();
+            ViewModelList.Clear();
             foreach (XmItem item in datas)
             {
-                if (item is GcXmz xmz && xmz.IsFinallyCalc())
-                {
-                    ViewModelList.Add(new ViewModel(xmz));
-                }
+                ViewModelInit(item, null);
             }
+            tlItems.RefreshDataSource();
+            tlItems.ExpandAll();
+        }
+
+        /// <summary>
+        /// The top items of the chosen range: every catalog of the project (整个工程), else the
+        /// selector's catalog (the workspace's active catalog) with the catalogs under it.
+        /// </summary>
+        private IEnumerable<XmItem> ProjectItems()
+        {
+            if (_selector.SelectionType == XmSelectionType.Gc)
+                return Workspace.Document.GetXmItems(false);
+            var catalog = _selector.GetCatalog();
+            return catalog == null ? Enumerable.Empty<XmItem>() : catalog.GetXmItems(false);
         }
         /// <summary>
         /// 初始化ViewModel数据，根据当前项目，通过递归方式查找所有后代；
@@ -80,21 +85,22 @@ namespace RaldaZa.QD2013.工程量.Forms
         /// <param name="node"></param>
         /// <param name="check"></param>
         /// <returns></returns>
-        private bool ViewModelInit(XmItem xmItem, ViewModel node, bool check = false)
+        private bool ViewModelInit(Element element, ViewModel node, bool check = false)
         {
-            // An item that is not finally calculated is skipped along with its whole subtree,
+            // An item left out of the calculation is skipped along with its whole subtree,
             // since recursion stops here.
-            if (!xmItem.IsFinallyCalc())
+            var xmItem = element as XmItem;
+            if (xmItem != null && xmItem.IsExcludeCalc)
                 return false;
-            var currentnode = new ViewModel(xmItem);
+            var currentnode = new ViewModel(element) { Key = ViewModelList.Count + 1, ParentKey = node?.Key };
+            ViewModelList.Add(currentnode);
 
-            // Rows whose Id already appears in ViewModelList start unchecked; every other row
-            // starts checked.
-            currentnode.Checked = !ViewModelList.Any(x => x.Element.Id == xmItem.Id);
-            var childrenC = xmItem.GetChildrenByRelation().Cast<XmItem>().ToArray();
-            foreach (var element in childrenC)
+            // Every row starts checked.
+            currentnode.Checked = true;
+            var childrenC = xmItem == null ? new Element[0] : xmItem.XmItems.Cast<Element>().Concat(xmItem.HLItems).ToArray();
+            foreach (var child in childrenC)
             {
-                ViewModelInit(element, currentnode, check);
+                ViewModelInit(child, currentnode, check);
             }
             node?.SubItems.Add(currentnode);
             return true;
@@ -102,7 +108,8 @@ namespace RaldaZa.QD2013.工程量.Forms
 
         public void SelectionControl_SectionChange(object sender, EventArgs e)
         {
-            ViewModelInit((_selector.Project), null);
+            if (_selector != null)
+                TreeListInit(ProjectItems());
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -120,7 +127,7 @@ namespace RaldaZa.QD2013.工程量.Forms
             void add(XmItem p)
             {
                 ret.Add(p);
-                p.GetChildrenByRelation().Cast<XmItem>().ToList().ForEach(add);
+                p.XmItems.ToList().ForEach(add);
             }
         }
 
@@ -130,13 +137,13 @@ namespace RaldaZa.QD2013.工程量.Forms
         private List<XmItem> GetXmItems(GcCatalog catalog, XmListType listType)
         {
             var ret = new List<XmItem>();
-            catalog.Items.ForEach(add);
+            catalog.GetXmItems(listType).ToList().ForEach(add);
             return ret;
 
             void add(XmItem p)
             {
                 ret.Add(p);
-                p.GetChildrenByRelation().Cast<XmItem>().ToList().ForEach(add);
+                p.XmItems.ToList().ForEach(add);
             }
         }
 
@@ -218,16 +225,16 @@ namespace RaldaZa.QD2013.工程量.Forms
             // Any row without variables or a note whose IsJx is false blocks the whole set or
             // unset. Names are joined one per line; a non-GcXmz row adds an empty line. Aggregate
             // has at least one element because Any passed.
-            var vi1 = viExcetpd.Where(x => x.IsJx == false);
+            var vi1 = viExcetpd.Where(x => x.Checked && x.IsJx == false);
             if (vi1.Any())
             {
-                MessageBox.Show(vi1.Select(x => x.Element is GcXmz xmz ? xmz.MC : string.Empty).Aggregate((z, y) => z + y + @"
+                MessageBox.Show(vi1.Select(x => x.Element is ClItem cl ? cl.MC : string.Empty).Aggregate((z, y) => z + y + @"
 ") + @"以上项目的取费标记还没有设置");
                 return null;
             }
 
             // Only HLItem elements are returned; other valid rows are dropped without a message.
-            return viExcetpd.Select(x => x.Element).OfType<HLItem>().ToList();
+            return viExcetpd.Where(x => x.Checked).Select(x => x.Element).OfType<HLItem>().ToList();
         }
 
         private void btnSet_Click(object sender, EventArgs e)
@@ -246,17 +253,9 @@ namespace RaldaZa.QD2013.工程量.Forms
         {
             if (MessageBox.Show("要重新计算整个项目的数据量吗?", "重新计算", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
                 return;
-            var f = InputWorkForm.GetCalcProgress(this);
-            f.Start(true);
-            // Each unit in GcdwxmList is calculated first, then the whole project through CalcAll.
-            Workspace.CurrentSelector
-                .GetCurrentProject()
-                .Child.GcdwxmList.ForEach(p => p.Calc());
-            _selector.Project.CalcAll();
-            // Progress is forced to 100 and held for 300 ms before the window ends.
-            f.SetCalcProgress(100);
-            Thread.Sleep(300);
-            f.End();
+            // The whole project is calculated again (forced) under a wait cursor.
+            using (_selector.WaitForm())
+                Workspace.Document._CalcAll();
         }
 
         private void SetOrUnSet(bool setOrUnset)
@@ -271,9 +270,9 @@ namespace RaldaZa.QD2013.工程量.Forms
             }
             // Flags are written before the history command is recorded, and recalculation comes
             // after both.
-            ret.ForEach(x => x.Set = setOrUnset);
-            var mlist = new GenAndSetMementoMonitor { SetOrUnset = setOrUnset, Elements = ret };
-            _ = Workspace.HistoryCommand(workspace => mlist);
+            SelectedJxItems = ret;
+            // Each line's flag goes through the document's undo stack.
+            ret.ForEach(x => x.SetJxStagnated(setOrUnset));
             // If the user cancels the recalculation prompt, the flags and history entry stay as
             // they are.
             ReCalc();
@@ -285,19 +284,13 @@ namespace RaldaZa.QD2013.工程量.Forms
             try
             {
                 ViewModel viModel = (ViewModel)tlItems.GetDataRecordByNode(tlItems.FocusedNode);
-                // Only rows with variables or a note open the editor.
+                // Only bill, ration and sub-item rows open the editor, which edits the item's note.
                 if (viModel == null || !viModel.IsQdDeZx)
                     return;
-                if (!(viModel?.Element is Intf.ISetVariables setV && setV.HasVariables || viModel.Element is Intf.INote noteV && noteV.HasNote))
-                    return;
-                Intf.ISetVariables setV1 = viModel.Element as Intf.ISetVariables;
-                Intf.INote noteV1 = viModel.Element as Intf.INote;
-                Export.ExportManager.Instance.ActiveMultiRowEditor(viModel.Element
-                    , setV1 != null ? viModel.Element.GetContent("p4") : noteV1 != null ? viModel.Element.GetContent("p5") : null
-                    , (str1, str2) =>
-                    {
-                        viModel.Element.SetContent(viModel.Element is Intf.INote ? "p5" : "p4", str1);
-                    });
+                var xm = (XmItem)viModel.Element;
+                string memo = xm.Memo;
+                if (RaldaZa.Framework.Common.InputBoxFrm.ShowInputBox("备注", xm.MC, ref memo))
+                    xm.Memo = memo;
             }
             catch (Exception exception)
             {
@@ -316,11 +309,9 @@ namespace RaldaZa.QD2013.工程量.Forms
         {
             // Runs on every close, including Cancel, and saves the marks through the history
             // command. The lambda returns no monitor.
-            Workspace.HistoryCommand(i =>
-            {
-                XmItem.SaveMarked();
-                return null;
-            });
+            // The marks changed the project: it is marked unsaved when any line's flag was set.
+            if (SelectedJxItems != null && SelectedJxItems.Count > 0 && Workspace is DocumentWorkspace dw)
+                dw.IsModified = true;
         }
 
         protected override void Dispose(bool disposing)
@@ -408,9 +399,6 @@ namespace RaldaZa.QD2013.工程量.Forms
             this.tlItems.Bands.AddRange(new DevExpress.XtraTreeList.Columns.TreeListBand[] {
             this.treeListBand1,
             this.treeListBand2});
-            this.tlItems.BehaviorOptions.AutoDeletePreviewRowPanelDataSource = false;
-            this.tlItems.BehaviorOptions.ShowInfoInPreviewRow = false;
-            this.tlItems.BehaviorOptions.ShowLadderLines = false;
             this.tlItems.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
             this.treeListColumn7,
             this.treeListColumn1,
@@ -422,8 +410,7 @@ namespace RaldaZa.QD2013.工程量.Forms
             this.tlItems.Cursor = System.Windows.Forms.Cursors.Default;
             this.tlItems.DataSource = this.ViewModelList;
             this.tlItems.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tlItems.GetCustomDrawCell = null;
-            this.tlItems.KeyFieldName = "Element";
+            this.tlItems.KeyFieldName = "Key";
             this.tlItems.Location = new System.Drawing.Point(0, 51);
             this.tlItems.LookAndFeel.Style = DevExpress.LookAndFeel.LookAndFeelStyle.UltraFlat;
             this.tlItems.LookAndFeel.UseDefaultLookAndFeel = false;
@@ -440,7 +427,7 @@ namespace RaldaZa.QD2013.工程量.Forms
             this.tlItems.OptionsMenu.EnableAutoCollapse = false;
             this.tlItems.OptionsView.ShowHorzLines = false;
             this.tlItems.OptionsView.ShowVertLines = false;
-            this.tlItems.ParentFieldName = "Parent";
+            this.tlItems.ParentFieldName = "ParentKey";
             this.tlItems.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
             this.InplaceDefaultEditor,
             this.repositoryItemCheckEdit1,
@@ -451,7 +438,7 @@ namespace RaldaZa.QD2013.工程量.Forms
             this.tlItems.TabIndex = 5;
             this.tlItems.GetNodeValue += new RaldaZa.UIControl.GetNodeValueEventHandler(this.OnGetNodeValue);
             this.tlItems.SetNodeValue += new RaldaZa.UIControl.SetNodeValueEventHandler(this.OnSetNodeValue);
-            this.tlItems.GetCustomNodeCellStyle += new DevExpress.XtraTreeList.GetCustomNodeCellStyleEventHandler(this.tlItems_NodeCellStyle);
+            this.tlItems.NodeCellStyle += new DevExpress.XtraTreeList.GetCustomNodeCellStyleEventHandler(this.tlItems_NodeCellStyle);
             this.tlItems.DoubleClick += new System.EventHandler(this.tlItems_DoubleClick);
             // 
             // _XMMC_
@@ -804,6 +791,9 @@ namespace RaldaZa.QD2013.工程量.Forms
             }
 
             public Element Element => Element1;
+            /// <summary> The row's key in the tree (1, 2, ... in list order) and its parent row's key (null for a top row). </summary>
+            public int Key { get; set; }
+            public int? ParentKey { get; set; }
             private bool _checked;
             public bool Checked
             {
@@ -815,11 +805,11 @@ namespace RaldaZa.QD2013.工程量.Forms
             /// unset, are greyed in the name and IsJx columns, and are the only rows double-click
             /// edits.
             /// </summary>
-            public bool IsQdDeZx => Element1 is Intf.ISetVariables setV && setV.HasVariables || Element1 is Intf.INote noteV && noteV.HasNote;
+            public bool IsQdDeZx => Element1 is XmItem;
             /// <summary>
             /// Elements that do not implement IGenValue count as false.
             /// </summary>
-            public bool IsJx => Element1 is Intf.IGenValue genValue && genValue.Gen;
+            public bool IsJx => Element1 is HLItem hl && hl.HasJxzx;
 
             public object GetPropertyValue(string name)
             {
@@ -827,7 +817,7 @@ namespace RaldaZa.QD2013.工程量.Forms
                 // and drops the 8-character "Element|" prefix.
                 if (name.StartsWith(nameof(Element) + "|", StringComparison.OrdinalIgnoreCase))
                 {
-                    return ExtendObject.GetValue((Element)Element1, name.Substring(nameof(Element).Length + 1));
+                    return RaldaZa.Framework.Core.ObjectPropertiesExtensions.GetPropertyValue(Element1, name.Substring(nameof(Element).Length + 1));
                 }
                 switch (name)
                 {
