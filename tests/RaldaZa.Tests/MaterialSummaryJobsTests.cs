@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System;
+using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using NPOI.SS.UserModel;
@@ -1117,6 +1118,45 @@ namespace RaldaZa.Tests
             {
                 form.Dispose();
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void MaterialItemsWindow_ListsTheItemsUsingTheMaterialWithItsConsumption_ExportWritesThemToAnXlsFile()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = SummaryOfWallAndFloor(out workspace);
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "工料文件");
+            try
+            {
+                ClHzItem cement = view.ClHzList.Single(item => item.MC == "水泥");
+                using (var form = new HzclXgdeForm { SelectItem = cement, DocumentWorkspace = workspace })
+                {
+                    form.Band();
+                    form.Show();
+                    TreeList tree = form.treeListHzclXgde;
+                    Func<TreeListNode, string[]> row = node => tree.Columns.Cast<TreeListColumn>().Take(5).Select(c => node.GetDisplayText(c)).ToArray();
+                    Assert.Equal(new[] { "0401031", "水泥", "t", "43.72", "" }, row(tree.Nodes[0]));
+                    Assert.Equal(new[] { new[] { "010401003001", "实心砖墙", "", "12", "3.72" }, new[] { "011101001001", "水泥砂浆楼地面", "", "80", "40" } },
+                        tree.Nodes[0].Nodes.Cast<TreeListNode>().Select(row).ToArray());
+
+                    ((Button)form.Controls.Find("btnExportExcel", true).Single()).PerformClick();
+                }
+
+                string file = Directory.GetFiles(folder, "*.xls", SearchOption.AllDirectories).Single();
+                using (var stream = File.OpenRead(file))
+                {
+                    ISheet sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0);
+                    Assert.Equal("工料编制依据表", sheet.GetRow(0).GetCell(0).StringCellValue);
+                    Assert.Equal(new[] { "1", "0401031", "水泥", "t" }, Enumerable.Range(0, 4).Select(i => sheet.GetRow(3).GetCell(i).StringCellValue));
+                    Assert.Equal(40, sheet.GetRow(5).GetCell(4).NumericCellValue, 6);
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
             }
         }
     }

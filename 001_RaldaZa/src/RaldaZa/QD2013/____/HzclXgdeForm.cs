@@ -81,7 +81,6 @@ namespace RaldaZa.QD2013.材料汇总
         public HzclXgdeForm()
         {
             InitializeComponent();
-            GridHelper.Set_gcSzcsCsmc_1(this.treeListHzclXgde);
             _form = this;
         }
 
@@ -124,157 +123,45 @@ namespace RaldaZa.QD2013.材料汇总
         /// </summary>
         public void Band()
         {
-            treeListHzclXgde.Begin_Init_cxTreeList(DoGetNodeValue);
+            treeListHzclXgde.GetNodeValue = DoGetNodeValue;
             treeListHzclXgde.ClearNodes();
-            // The categories offered depend on the material's source: 清单子目 categories for 清单计算,
-            // 定额子目 categories for any other source. Names are appended to cmbLB without clearing
-            // it.
-            if (this._selectItem.SOURCE == ClHzItemSource.清单计算)
+            // The categories offered are the names of the project's sub-item works (分项工程),
+            // appended to cmbLB without clearing it.
+            this._documentWorkspace.Document.ForEachCatalogs<Fxgc>(fx => this.cmbLB.Items.Add(fx.Name), true, false);
+            // The root stands for the material, its 工程量 column showing the material's summarized
+            // quantity; each item using the material is a child with the material's consumption in
+            // it (line quantity × item quantity) and the sub-item work it lies in.
+            XmItem xmItem = new XgdeXmItem { BH = _selectItem.BH, MC = _selectItem.MC, UNITS_ID = _selectItem.DW, SL = _selectItem.SL };
+            TreeListNode node = treeListHzclXgde.AddNode(xmItem, null);
+            treeListHzclXgde.SelectNode(node);
+            try
             {
-                DataRow[] drs = this._documentWorkspace.QdCategoryDt.Select("CATALOG_TYPE='清单子目'");
-                if (drs.Length > 0)
+                foreach (HLItem hl in _selectItem.hlItems)
                 {
-                    foreach (DataRow dr in drs)
+                    XmItem owner = hl.ReversalParent<XmItem>(false);
+                    if (owner == null)
+                        continue;
+                    Fxgc fxgc = owner.ReversalParent<Fxgc>(false);
+                    XmItem xmchild = new XgdeXmItem
                     {
-                        string name = dr["CATALOG_NAME"].ToString();
-                        this.cmbLB.Items.Add(name);
-                    }
+                        BH = owner.BH,
+                        MC = owner.MC,
+                        UNITS_ID = owner.DW,
+                        SL = owner.SL,
+                        CLYL = hl.SL * owner.SL,
+                        FXGC_MC = fxgc == null ? string.Empty : fxgc.Name
+                    };
+                    treeListHzclXgde.AddNode(xmchild, node);
                 }
             }
-            else
+            catch (Exception ex)
             {
-                DataRow[] drs = this._documentWorkspace.QdCategoryDt.Select("CATALOG_TYPE='定额子目'");
-                if (drs.Length > 0)
-                {
-                    foreach (DataRow dr in drs)
-                    {
-                        string name = dr["CATALOG_NAME"].ToString();
-                        this.cmbLB.Items.Add(name);
-                    }
-                }
+                // If loading the children fails, the error is reported and the root stays in
+                // the tree.
+                MessageBox.Show(ex.Message, "提示");
             }
-            QdEntryDal dal = new QdEntryDal();
-            dal.SetDbCon(this._documentWorkspace.CxDbProvider as CxDbLibrary.DbProvider);
-            List<XM_ITEM_INFO> xmList = dal.GetXmItem(this._selectItem.NATURAL_XH);
-            if (xmList.Count > 0)
-            {
-                XmItem xmItem = dal.XmRecToItem(xmList.First());
-                // The root's SL is replaced by the material's CLYL, so the root row's 工程量 column
-                // shows this material's summarized quantity.
-                xmItem.SL = _selectItem.CLYL;
-                TreeListNode node = treeListHzclXgde.AddNode(xmItem, null);
-                treeListHzclXgde.SelectNode(node);
-                XmItemUtil.compditem(this);
-                try
-                {
-                    //获得子节点
-                    DataRow[] drs = dal.GetQdChildEntry(xmItem.NATURAL_XH);
-                    if (drs.Length > 0)
-                    {
-                        ClHzItem clhzCild = null;
-                        foreach (DataRow dr in drs)
-                        {
-                            GetCatalogsRec rec = new GetCatalogsRec();
-                            rec.DataRow = dr;
-                            XmItem xmchild = rec.ToXmItem();
-                            // A child listed in _selectItem.ChildItms takes its category and
-                            // consumption from that entry. Other children keep the values read
-                            // from the row.
-                            clhzCild = _selectItem.ChildItms.Find(a => a.NATURAL_XH == xmchild.NATURAL_XH);
-                            if (clhzCild != null)
-                            {
-                                xmchild.FXGC_MC = clhzCild.FXGC_MC;
-                                xmchild.CLYL = clhzCild.CLYL;
-                            }
-                            PmArray pmarr = new PmArray(xmchild, null);
-                            //名称拼接
-                            XmItemUtil xmUtil = new XmItemUtil();
-                            string pmstr = xmUtil.GetPmstr(SelectItem, pmarr);
-                            // When GetPmstr gives null or empty, the name is the PMSTR of each
-                            // PmItem joined in order, e.g. "ab" and "cd" give "abcd". Appending to
-                            // a null string works in C#.
-                            if (pmstr == "" || pmstr == null)
-                            {
-                                foreach (PmItemRec rec1 in pmarr.PmItems)
-                                {
-                                    pmstr = pmstr + rec1.PMSTR;
-                                }
-                            }
-                            xmchild.Name = pmstr;
-
-                            xmchild.PmRecords = pmarr.PmItems;
-                            treeListHzclXgde.AddNode(xmchild, node);
-                        }
-                        // clhzCild holds the lookup for the last child row only, so focus moves
-                        // only when that last row had a match.
-                        if (clhzCild != null)
-                        {
-                            this.treeListHzclXgde.FocusedNode = this.treeListHzclXgde.FindNodeByFieldValue("NATURAL_XH", clhzCild.NATURAL_XH);
-                            this.treeListHzclXgde.FocusedNode.Selected = true;
-                        }
-                    }
-                    else
-                    {
-                        // With no sub-items, one child built from an empty record stands for the
-                        // material's own entry. COMP_ZJDSZT records the source (其他手工输入, 人工计算,
-                        // otherwise 自定义输入) and DEFINE takes FXMC.
-                        ClHzItemSource sssss = this._selectItem.SOURCE;
-                        GetCatalogsRec rec = new GetCatalogsRec();
-                        rec.DataRow = null;
-                        XmItem xmchild = rec.ToXmItem();
-                        xmchild.COMP_ZJDSZT = string.Empty;
-                        PmArray pmarr = new PmArray(xmchild, null);
-                        //名称拼接
-                        XmItemUtil xmUtil = new XmItemUtil();
-                        string pmstr = xmUtil.GetPmstr(SelectItem, pmarr);
-                        if (pmstr == "" || pmstr == null)
-                        {
-                            foreach (PmItemRec rec1 in pmarr.PmItems)
-                            {
-                                pmstr = pmstr + rec1.PMSTR;
-                            }
-                        }
-                        xmchild.Name = pmstr;
-                        if (ClHzItemSource.其他手工输入 == sssss)
-                        {
-                            xmchild.COMP_ZJDSZT = ClHzItemSource.其他手工输入.ToString();
-                            xmchild.DEFINE = this._selectItem.FXMC;
-                            xmchild.PmRecords = null;
-                            treeListHzclXgde.AddNode(xmchild, node);
-                        }
-                        else if (ClHzItemSource.人工计算 == sssss)
-                        {
-                            xmchild.COMP_ZJDSZT = ClHzItemSource.人工计算.ToString();
-                            xmchild.DEFINE = this._selectItem.FXMC;
-                            xmchild.PmRecords = null;
-                            treeListHzclXgde.AddNode(xmchild, node);
-                        }
-                        else
-                        {
-                            xmchild.COMP_ZJDSZT = ClHzItemSource.自定义输入.ToString();
-                            xmchild.DEFINE = this._selectItem.FXMC;
-                            xmchild.PmRecords = null;
-                            treeListHzclXgde.AddNode(xmchild, node);
-                        }
-
-                    }
-
-                }
-                catch (Exception ex)
-                {
-                    // If loading the children fails, the error is reported and the root stays in
-                    // the tree.
-                    RaldaZa.Exceptions.ExceptionProcess.Process(ex);
-                }
-                treeListHzclXgde.FocusedNode.ExpandAll();
-            }
-            else
-            {
-                TreeListNode node = treeListHzclXgde.AddNode(null, null);
-                XmItemUtil.compditem(this);
-                treeListHzclXgde.SelectNode(node);
-            }
-
+            treeListHzclXgde.FocusedNode = node;
+            treeListHzclXgde.FocusedNode.ExpandAll();
         }
 
         /// <summary>
@@ -283,29 +170,31 @@ namespace RaldaZa.QD2013.材料汇总
         /// </summary>
         protected void DoGetNodeValue(object sender, GetNodeValueEventArgs e)
         {
-            int columnId = e.ColumnID;
+            int columnId = e.Column.AbsoluteIndex + 1;
             object value = e.Value;
             TreeListNode node = e.Node;
+            if (!(node.Tag is XmItem))
+                return;
             switch (columnId)
             {
                 case 1:
-                    value = ((XmItem)node.GetValue(0)).COMP_SUB;
+                    value = ((XmItem)node.Tag).BH;
                     break;
                 case 2:
-                    value = ((XmItem)node.GetValue(0)).Name;
+                    value = ((XmItem)node.Tag).Name;
                     break;
                 case 3:
-                    value = ((XmItem)node.GetValue(0)).UNITS_ID;
+                    value = ((XmItem)node.Tag).UNITS_ID;
                     break;
                 case 4:
-                    value = ((XmItem)node.GetValue(0)).SL;
+                    value = ((XmItem)node.Tag).SL;
                     if (value.ToString() == "0")
                     {
                         value = "";
                     }
                     break;
                 case 5:
-                    value = ((XmItem)node.GetValue(0)).CLYL.ToString();
+                    value = ((XmItem)node.Tag).CLYL.ToString();
                     if (value.ToString() == "0")
                     {
                         value = "";
@@ -314,10 +203,10 @@ namespace RaldaZa.QD2013.材料汇总
                 case 6:
                     // The category is shown only for rows with nonzero consumption, so a row that
                     // does not use this material shows no category.
-                    double column6 = string.IsNullOrEmpty(((XmItem)node.GetValue(0)).CLYL.ToString()) ? 0 : Convert.ToDouble(((XmItem)node.GetValue(0)).CLYL.ToString());
+                    double column6 = string.IsNullOrEmpty(((XmItem)node.Tag).CLYL.ToString()) ? 0 : Convert.ToDouble(((XmItem)node.Tag).CLYL.ToString());
                     if (column6 != 0)
                     {
-                        value = ((XmItem)node.GetValue(0)).FXGC_MC;
+                        value = ((XmItem)node.Tag).FXGC_MC;
                     }
                     else
                     {
@@ -332,7 +221,13 @@ namespace RaldaZa.QD2013.材料汇总
         #region treelist事件
         private void treeListHzclXgde_DoubleClick(object sender, EventArgs e)
         {
-            ((HzSjcs)this._documentWorkspace.ShowView("材料详细", WindowType.Normal)).RefreshClItem();
+            // The material's details are on the 材料汇总 page, which is shown with its data read again.
+            var workspace = this._documentWorkspace as DocumentWorkspace;
+            if (workspace != null)
+            {
+                workspace.ShowArea("材料汇总");
+                workspace.ActiveExpansionView?.RefreshView();
+            }
         }
 
         /// <summary>
@@ -364,11 +259,10 @@ namespace RaldaZa.QD2013.材料汇总
             string fxmc = Convert.ToString(this.treeListHzclXgde.EditingValue);
             if (node != null)
             {
-                XmItem xmitem = (XmItem)node.GetValue(0);
+                XmItem xmitem = (XmItem)node.Tag;
                 xmitem.FXGC_MC = fxmc;
-                // Setting the node value again makes the tree redraw the row with the changed
-                // item.
-                treeListHzclXgde.SetNodeValue(0, xmitem);
+                // Refreshing the node makes the tree redraw the row with the changed item.
+                treeListHzclXgde.refreshNode(xmitem);
             }
         }
 
@@ -509,17 +403,17 @@ namespace RaldaZa.QD2013.材料汇总
 
             // If GetAllNodeValues does not return a List<XmItem>, the cast gives null and the user
             // is told there is no data.
-            List<XmItem> datas = treeListHzclXgde.GetAllNodeValues() as List<XmItem>;
-            if (datas == null)
+            List<XmItem> datas = treeListHzclXgde.GetAllNodes().Select(n => n.Tag).OfType<XmItem>().ToList();
+            if (datas.Count == 0)
             {
-                MessageBoxHelper.ShowTips("当前工程没有数据！");
+                MessageBox.Show("当前工程没有数据！", "提示");
                 this.IsExistLock = false;
                 return;
             }
 
             // The template sits under 报表模版 beside the executable. The table is written into its
             // first sheet.
-            string path = Application.StartupPath + "\\报表模版\\材料编制依据表.xls";
+            string path = Path.Combine(Application.StartupPath, "报表模版", "材料编制依据表.xls");
             if (this.ExportExcel(datas, ref path))
             {
                 return;
@@ -670,14 +564,14 @@ namespace RaldaZa.QD2013.材料汇总
             ICellStyle cellStyle = this._workbook.CreateCellStyle();
             cellStyle.SetFont(font);
             cellStyle.Alignment = alignment;
-            cellStyle.VerticalAlignment = VerticalAlignment.CENTER;
+            cellStyle.VerticalAlignment = VerticalAlignment.Center;
 
             if (isBorder == true)
             {
-                cellStyle.BorderBottom = NPOI.SS.UserModel.BorderStyle.THIN;
-                cellStyle.BorderLeft = NPOI.SS.UserModel.BorderStyle.THIN;
-                cellStyle.BorderRight = NPOI.SS.UserModel.BorderStyle.THIN;
-                cellStyle.BorderTop = NPOI.SS.UserModel.BorderStyle.THIN;
+                cellStyle.BorderBottom = NPOI.SS.UserModel.BorderStyle.Thin;
+                cellStyle.BorderLeft = NPOI.SS.UserModel.BorderStyle.Thin;
+                cellStyle.BorderRight = NPOI.SS.UserModel.BorderStyle.Thin;
+                cellStyle.BorderTop = NPOI.SS.UserModel.BorderStyle.Thin;
             }
             return cellStyle;
         }
@@ -699,7 +593,7 @@ namespace RaldaZa.QD2013.材料汇总
                         icell.SetCellValue(xh);
                         break;
                     case "FXGCBM":
-                        icell.SetCellValue(xm.COMP_SUB);
+                        icell.SetCellValue(xm.BH);
                         break;
                     case "FXGCMC":
                         icell.SetCellValue(xm.Name);
@@ -742,25 +636,23 @@ namespace RaldaZa.QD2013.材料汇总
         //导出Excel
         public bool ExportExcel(List<XmItem> xmlist, ref string filePath)
         {
+            // Without the template beside the program the table goes into a new workbook's sheet.
             FileInfo fileInfo = new FileInfo(filePath);
-            this._workbook = new HSSFWorkbook(fileInfo.OpenRead());
-            ISheet sheetOAlign = _workbook.GetSheetAt(0);
+            this._workbook = fileInfo.Exists ? new HSSFWorkbook(fileInfo.OpenRead()) : new HSSFWorkbook();
+            ISheet sheetOAlign = _workbook.NumberOfSheets > 0 ? _workbook.GetSheetAt(0) : _workbook.CreateSheet("Sheet1");
             string firstRowStr = "工料编制依据表";
             this.SaveSearchData(_workbook, sheetOAlign, firstRowStr, xmlist);
 
             // The output goes to <BaseDirectory>\工料文件\<name>\材料编制依据表_<name>.xls, where <name> is
             // the full-width material name. Each material therefore gets its own folder.
-            string testFileName = "材料编制依据表_" + this.ReplaceHalfAngle(_selectItem.Name) + ".xls";
-            var replaceStr = this.ReplaceHalfAngle(_selectItem.Name);
+            string testFileName = "材料编制依据表_" + this.ReplaceHalfAngle(_selectItem.MC) + ".xls";
+            var replaceStr = this.ReplaceHalfAngle(_selectItem.MC);
 
-            string path = AppDomain.CurrentDomain.BaseDirectory + "工料文件\\" + replaceStr + "\\" + testFileName;
-            if (!Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "工料文件"))
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "工料文件", replaceStr);
+            string path = Path.Combine(folder, testFileName);
+            if (!Directory.Exists(folder))
             {
-                Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "工料文件");
-            }
-            if (!Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "工料文件\\" + replaceStr + ""))
-            {
-                Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "工料文件\\" + replaceStr + "");
+                Directory.CreateDirectory(folder);
             }
             // An existing file is overwritten only if it can be opened exclusively. If another
             // program holds it open, for example Excel, the export stops and returns false with
@@ -771,7 +663,7 @@ namespace RaldaZa.QD2013.材料汇总
                 if (result)
                 {
                     this.IsExistLock = false;
-                    MessageBoxHelper.ShowTips("当前单据已经打开过，请关闭！");
+                    MessageBox.Show("当前单据已经打开过，请关闭！", "提示");
                     return false;
                 }
             }
@@ -937,8 +829,6 @@ namespace RaldaZa.QD2013.材料汇总
             // 
             // treeListHzclXgde
             // 
-            this.treeListHzclXgde.CheckCatalogIsShow = true;
-            this.treeListHzclXgde.CheckPrintOption = false;
             this.treeListHzclXgde.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
             this.colDEBH,
             this.colDEMC,
@@ -946,11 +836,8 @@ namespace RaldaZa.QD2013.材料汇总
             this.colGCL,
             this.colCLYL,
             this.treeListColumn1});
-            this.treeListHzclXgde.CurrentNode = null;
             this.treeListHzclXgde.Dock = System.Windows.Forms.DockStyle.Fill;
             this.treeListHzclXgde.ExpandToLevle = 6;
-            this.treeListHzclXgde.IsAdvBandedTreeView = false;
-            this.treeListHzclXgde.IsMetering = false;
             this.treeListHzclXgde.KeyFieldName = "NATURAL_XH";
             this.treeListHzclXgde.Location = new System.Drawing.Point(2, 2);
             this.treeListHzclXgde.Name = "treeListHzclXgde";
@@ -961,10 +848,6 @@ namespace RaldaZa.QD2013.材料汇总
             this.treeListHzclXgde.OptionsMenu.EnableFooterMenu = false;
             this.treeListHzclXgde.OptionsView.AutoWidth = false;
             this.treeListHzclXgde.ParentFieldName = "PARENT_XH";
-            this.treeListHzclXgde.RepositoryItemCmbNgArr = null;
-            this.treeListHzclXgde.RepositoryItemCmbWg = null;
-            this.treeListHzclXgde.ShowMenu = true;
-            this.treeListHzclXgde.ShowPrintMenu = false;
             this.treeListHzclXgde.Size = new System.Drawing.Size(1251, 545);
             this.treeListHzclXgde.TabIndex = 0;
             this.treeListHzclXgde.TreeLevelWidth = 16;
@@ -1449,77 +1332,77 @@ namespace RaldaZa.QD2013.材料汇总
         //第一行
         private void set_CellStyle_FirstRow()
         {
-            this.CellStyle_FirstRow = this.SetCellStyle(16, NPOI.SS.UserModel.HorizontalAlignment.CENTER, HSSFColor.BLACK.index, true);
+            this.CellStyle_FirstRow = this.SetCellStyle(16, NPOI.SS.UserModel.HorizontalAlignment.Center, HSSFColor.Black.Index, true);
         }
         //表头
         private void set_CellStyle_TableHeard()
         {
-            this.CellStyle_TableHeard = this.SetCellStyle(12, NPOI.SS.UserModel.HorizontalAlignment.CENTER, HSSFColor.BLACK.index, true);
+            this.CellStyle_TableHeard = this.SetCellStyle(12, NPOI.SS.UserModel.HorizontalAlignment.Center, HSSFColor.Black.Index, true);
         }
         //带纯色——序号
         private void set_CellStyle_fxgcXH()
         {
-            this.CellStyle_fxgcXH = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.CENTER, HSSFColor.BLACK.index, true);
+            this.CellStyle_fxgcXH = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.Center, HSSFColor.Black.Index, true);
         }
         //带纯色——编码
         private void set_CellStyle_fxgcBM()
         {
-            this.CellStyle_fxgcBM = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.CENTER, HSSFColor.BLACK.index, true);
+            this.CellStyle_fxgcBM = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.Center, HSSFColor.Black.Index, true);
         }
         //带纯色——名称
         private void set_CellStyle_fxgcMC()
         {
-            this.CellStyle_fxgcMC = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.LEFT, HSSFColor.BLACK.index, true);
+            this.CellStyle_fxgcMC = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.Left, HSSFColor.Black.Index, true);
         }
         //带纯色——单位
         private void set_CellStyle_fxgcDW()
         {
-            this.CellStyle_fxgcDW = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.CENTER, HSSFColor.BLACK.index, true);
+            this.CellStyle_fxgcDW = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.Center, HSSFColor.Black.Index, true);
         }
         //带纯色——数量、消耗量、单价、合价
         private void set_CellStyle_fxgcSLCLYLCDJ()
         {
-            this.CellStyle_fxgcSLCLYLCDJ = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.RIGHT, HSSFColor.BLACK.index, true);
+            this.CellStyle_fxgcSLCLYLCDJ = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.Right, HSSFColor.Black.Index, true);
         }
         //浅蓝色——清单样式——序号编码名称
         private void set_CellStyle_qdXHBMMC()
         {
-            this.CellStyle_qdXHBMMC = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.CENTER, HSSFColor.BLACK.index, true);
+            this.CellStyle_qdXHBMMC = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.Center, HSSFColor.Black.Index, true);
         }
         //浅蓝色——单位
         private void set_CellStyle_qdDW()
         {
-            this.CellStyle_qdDW = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.CENTER, HSSFColor.BLACK.index, true);
+            this.CellStyle_qdDW = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.Center, HSSFColor.Black.Index, true);
         }
         //浅蓝色——数量、单价、 合价
         private void set_CellStyle_qdSLDJHJ()
         {
-            this.CellStyle_qdSLDJHJ = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.RIGHT, HSSFColor.BLACK.index, true);
+            this.CellStyle_qdSLDJHJ = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.Right, HSSFColor.Black.Index, true);
         }
         //白色——定额——序号编码名称
         private void set_CellStyle_deXHBMMC()
         {
-            this.CellStyle_deXHBMMC = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.CENTER, HSSFColor.BLACK.index, true);
+            this.CellStyle_deXHBMMC = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.Center, HSSFColor.Black.Index, true);
         }
         //白色——单位
         private void set_CellStyle_deDW()
         {
-            this.CellStyle_deDW = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.CENTER, HSSFColor.BLACK.index, true);
+            this.CellStyle_deDW = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.Center, HSSFColor.Black.Index, true);
         }
         //白色——数量、单价、合价
         private void set_CellStyle_deSLDJHJ()
         {
-            this.CellStyle_deSLDJHJ = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.RIGHT, HSSFColor.BLACK.index, true);
+            this.CellStyle_deSLDJHJ = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.Right, HSSFColor.Black.Index, true);
         }
         //合计
         private void set_CellStyle_BottomHJ()
         {
-            this.CellStyle_BottomHJ = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.CENTER, HSSFColor.BLACK.index, false);
+            this.CellStyle_BottomHJ = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.Center, HSSFColor.Black.Index, false);
         }
         //合计上面的数量、单价、合价
         private void set_CellStyle_BottomSLDJHJ()
         {
-            this.CellStyle_BottomSLDJHJ = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.RIGHT, HSSFColor.BLACK.index, false);
+            this.CellStyle_BottomSLDJHJ = this.SetCellStyle(11, NPOI.SS.UserModel.HorizontalAlignment.Right, HSSFColor.Black.Index, false);
         }
         #endregion
 
