@@ -683,5 +683,35 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
-    }
+    
+        /// <summary>
+        /// 新加清单指引导航 (nothing opens it): 查询 with no bill chosen asks for one and loads nothing.
+        /// </summary>
+        [Fact]
+        public void NewBillGuideNavigation_QueryWithoutABill_AsksForOne()
+        {
+            using (var form = new RaldaZa.QD2013.QdViewShare.新清单指引.NewQdZyNavigationFrm(WorkspaceRunnerTests.NewWorkspace()))
+            {
+                form.Show();
+                string reported = null;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                        if (box == null)
+                            return;
+                        reported = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+                        box.Controls.OfType<Button>().First().PerformClick();
+                    };
+                    timer.Start();
+                    ((Button)form.Controls.Find("btnQuery", true).Single()).PerformClick();
+                }
+
+                Assert.Equal("请选择具体清单!", reported);
+                Assert.Empty(form.tlXmList.Nodes);
+                Assert.Equal("", form.QdBh);
+            }
+        }
+}
 }

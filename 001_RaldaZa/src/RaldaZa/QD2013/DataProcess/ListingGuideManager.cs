@@ -385,6 +385,26 @@ namespace RaldaZa.QD2013.DataProcess
 
         #endregion
 
+        #region 新清单指引导航（NewQdZyNavigationFrm）的数据
+
+        /// <summary>
+        /// 指引的项目：qdid 清单主键，parentId 上级，id、bh、mc、zydm 专业代码、guid、type（0 为分类，其下还有项目）
+        /// </summary>
+        public DataTable GuideItems { get; set; }
+
+        /// <summary>
+        /// 清单 qdid 的指引中上级为 parentId 的项目（无指引时为空）
+        /// </summary>
+        public System.Collections.Generic.List<DataRow> GetItemsByParentId(string qdid, string parentId)
+        {
+            if (GuideItems == null)
+                return new System.Collections.Generic.List<DataRow>();
+            return GuideItems.Rows.Cast<DataRow>()
+                .Where(r => Convert.ToString(r["qdid"]) == qdid && Convert.ToString(r["parentId"]) == parentId).ToList();
+        }
+
+        #endregion
+
         #region 清单指引窗格（QdZyForm）的数据
 
         /// <summary>

@@ -55,6 +55,7 @@ namespace RaldaZa.QD2013.QdViewShare.新清单指引
         private TreeListColumn treeListColumn6;
         private TreeListColumn treeListColumn8;
         private TreeListColumn treeListColumn9;
+        private TreeListColumn treeListColumn10;
         private Button btnQuery;
 
         public NewQdZyNavigationFrm(IDocumentWorkspace documentWorkspace)
@@ -80,8 +81,8 @@ namespace RaldaZa.QD2013.QdViewShare.新清单指引
         {
 
 
-            var bb = from n in tlXmList.AllNodes
-                     where n.GetValue("ID").ToString() == qd.id
+            var bb = from n in tlXmList.AllNodes()
+                     where n.GetValue("ID").ToString() == qd.ID
                      select n;
 
             if (bb.Any())
@@ -236,9 +237,9 @@ namespace RaldaZa.QD2013.QdViewShare.新清单指引
             {
                 return;
             }
-            var mgr = LvDirManager.GetInstance(_manager, deItem.treeIndex);
-            var qd = mgr.ItemManager.GetItem(deItem.id);
-            var deItems = mgr.GetItemsByParentId(qd.id, qd.id);
+            var mgr = LvDirManager.GetInstance(_manager, deItem);
+            var qd = mgr.ItemManager.GetItem(deItem.ID);
+            var deItems = mgr.GetItemsByParentId(qd.ID, qd.ID);
             if (deItems.Count == 0)
             {
                 return;
@@ -248,7 +249,7 @@ namespace RaldaZa.QD2013.QdViewShare.新清单指引
             };
             var zcProp = childrenTreeNode.ZcProps;
             var dict = childrenTreeNode.StandardDict;
-            StatusManager.ExDdStandard(new LvNormalDirManager(mgr.ItemManager), deItems, deItem.id, choiceItem,
+            StatusManager.ExDdStandard(new LvNormalDirManager(mgr.ItemManager), deItems, deItem.ID, choiceItem,
                 zcProp,
                 dict, string.Empty, this.documentWorkspace);
 
@@ -410,6 +411,7 @@ namespace RaldaZa.QD2013.QdViewShare.新清单指引
             this.treeListColumn7 = new TreeListColumn();
             this.treeListColumn8 = new TreeListColumn();
             this.treeListColumn9 = new TreeListColumn();
+            this.treeListColumn10 = new TreeListColumn();
             this.chkSelect = new RepositoryItemCheckEdit();
             this._XMMC_ = new RepositoryItemMemoEdit();
             this.panel1.SuspendLayout();
@@ -432,7 +434,7 @@ namespace RaldaZa.QD2013.QdViewShare.新清单指引
             this.btnQuery.Size = new Size(0x21, 0x21);
             this.btnQuery.TabIndex = 3;
             this.btnQuery.Click += new EventHandler(this.btnQuery_Click);
-            this.tlXmList.Columns.AddRange(new TreeListColumn[] { this.treeListColumn12, this.treeListColumn11, this.treeListColumn1, this.treeListColumn2, this.treeListColumn3, this.treeListColumn4, this.treeListColumn5, this.treeListColumn6, this.treeListColumn7, this.treeListColumn8, this.treeListColumn9 });
+            this.tlXmList.Columns.AddRange(new TreeListColumn[] { this.treeListColumn12, this.treeListColumn11, this.treeListColumn1, this.treeListColumn2, this.treeListColumn3, this.treeListColumn4, this.treeListColumn5, this.treeListColumn6, this.treeListColumn7, this.treeListColumn8, this.treeListColumn9, this.treeListColumn10 });
             this.tlXmList.Cursor = Cursors.Default;
             this.tlXmList.KeyFieldName = "id";
             this.tlXmList.Location = new Point(-4, 0x18);
@@ -537,6 +539,10 @@ namespace RaldaZa.QD2013.QdViewShare.新清单指引
             this.treeListColumn9.OptionsColumn.ReadOnly = true;
             this.treeListColumn9.Visible = true;
             this.treeListColumn9.VisibleIndex = 2;
+            this.treeListColumn10.Caption = "分类";
+            this.treeListColumn10.FieldName = "FL";
+            this.treeListColumn10.Name = "treeListColumn10";
+            this.treeListColumn10.OptionsColumn.ReadOnly = true;
             this.chkSelect.AutoHeight = false;
             this.chkSelect.Name = "chkSelect";
             this._XMMC_.Name = "_XMMC_";
