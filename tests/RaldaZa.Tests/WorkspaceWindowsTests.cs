@@ -219,5 +219,45 @@ namespace RaldaZa.Tests
         {
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Flatten(n.Nodes)));
         }
+
+        [Fact]
+        public void ProjectExamination_Search_ListsTheItemsHoldingTheText_AndDoubleClickShowsTheItemInTheWorkspace()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            try
+            {
+                XmList items = CatalogCommandsTests.Find(workspace, "分项1").XmItems;
+                var footing = new XmItem { BH = "6.1", MC = "砖基础" };
+                footing.XmItems.Add(new XmItem { BH = "A3-1", MC = "砖基础 M5" });
+                items.Add(footing);
+                items.Add(new XmItem { BH = "010101001001", MC = "平整场地" });
+                string[] rows = null;
+                WorkspaceCommandsTests.RunAnswered(() =>
+                {
+                    using (var form = new ProjectExaminationFrm { DocumentWorkspace = workspace })
+                        form.ShowDialog();
+                }, form =>
+                {
+                    WorkspaceCommandsTests.Field<TextBox>(form, "edtFilterNum").Text = "砖";
+                    WorkspaceCommandsTests.Field<ComboBox>(form, "cbbOrderby").SelectedIndex = 0;
+                    WorkspaceCommandsTests.Field<Button>(form, "btnSearch").PerformClick();
+                    var tree = WorkspaceCommandsTests.Field<RaldaZa.UIControl.cxTreeList>(form, "treeListXmsc");
+                    rows = tree.GetAllNodeList().Select(n => new string(' ', n.Level) + n.GetDisplayText(tree.Columns[0])).ToArray();
+                    tree.FocusedNode = tree.Nodes[1];
+                    typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(tree, new object[] { System.EventArgs.Empty });
+                    form.Close();
+                });
+
+                // Ordered by code: the items with 砖 in code or name, each with the items under it.
+                Assert.Equal(new[] { "010401003001        实心砖墙", "6.1        砖基础", " A3-1        砖基础 M5" }, rows);
+                Assert.Same(footing, workspace.Locations.BackwardStack.Last().Element);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }
