@@ -742,5 +742,47 @@ namespace RaldaZa.Tests
                 File.Delete(tender);
             }
         }
+
+        private class EditedDocument : QB.Core.IEditDocumentService
+        {
+            public DocumentRoot Current { get; set; }
+        }
+
+        [Fact]
+        public void RationController_CopiesTheEditedDocumentsSectionTree_AndShowDetailsFocusesTheChosenSection()
+        {
+            string tender = WriteExchangeFile("tender", Item("010101002001", "挖一般土方", 80m, 32m));
+            string bid = WriteExchangeFile("bid", Item("010101002001", "挖一般土方", 80m, 30m));
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { bid });
+                RaldaZa.Framework.DI.I.I1.Register<QB.Core.IEditDocumentService>(new EditedDocument { Current = root });
+                var controller = new QB.Core.Controllers.CompareRationController();
+                controller.Initialize(root);
+
+                // The comparison copies the edited document's section tree (names only, items from the results).
+                Catalog copy = Assert.Single(controller.ResultDatasource).Catalog;
+                Assert.Equal(root.Catalog.MC, copy.MC);
+                Catalog section = root.Catalog.Catalogs[0].Catalogs[0];
+                Assert.Equal("土石方工程", copy.Catalogs[0].Catalogs[0].MC);
+                Assert.Empty(copy.Catalogs[0].Catalogs[0].XmItems);
+
+                var view = new QB.Core.Views.CompareRationDetailsView();
+                controller.QdListView = view;
+                var top = view.tlCatalogs.AppendNode(root.Catalog, null);
+                var unit = view.tlCatalogs.AppendNode(root.Catalog.Catalogs[0], top);
+                var node = view.tlCatalogs.AppendNode(section, unit);
+                node.Expanded = true;
+                controller.ShowDetails(section);
+                Assert.Same(node, view.tlCatalogs.FocusedNode);
+                Assert.False(node.Expanded);
+            }
+            finally
+            {
+                RaldaZa.Framework.DI.I.I1.Register<QB.Core.IEditDocumentService>(null);
+                File.Delete(tender);
+                File.Delete(bid);
+            }
+        }
     }
 }

@@ -22,6 +22,79 @@ namespace QB.Core
         {
             return QB.App.Lite.Notifier.Resolve<T>();
         }
+
+        private readonly DocumentRootFactory documentFactory = new DocumentRootFactory();
+
+        /// <summary>
+        /// The documents opened in QB, by their id.
+        /// </summary>
+        public DocumentRootFactory DocumentFactory
+        {
+            get { return documentFactory; }
+        }
+    }
+
+    /// <summary>
+    /// Finds an opened document by the id of one of its files: the edited document (IEditDocumentService)
+    /// when a tender or bid file of it has that id; null otherwise.
+    /// </summary>
+    public sealed class DocumentRootFactory
+    {
+        public DocumentRoot GetDocument(string id)
+        {
+            IEditDocumentService service = QBEngine.Current.RequestService<IEditDocumentService>();
+            DocumentRoot root = service == null ? null : service.Current;
+            if (root == null || id == null)
+                return null;
+            foreach (Document document in root.TBDocuments)
+                if (document.Id.ToString() == id)
+                    return root;
+            foreach (Document document in root.ZBDocuments)
+                if (document.Id.ToString() == id)
+                    return root;
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// Values kept for an object (a document) under a key while the object lives.
+    /// </summary>
+    public static class StateObject
+    {
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<object, System.Collections.Generic.Dictionary<string, object>> states = new System.Runtime.CompilerServices.ConditionalWeakTable<object, System.Collections.Generic.Dictionary<string, object>>();
+
+        public static void Set(object owner, Key key, object value)
+        {
+            states.GetOrCreateValue(owner)[key.Name] = value;
+        }
+
+    }
+
+    /// <summary>
+    /// The name a state is kept under.
+    /// </summary>
+    public sealed class Key
+    {
+        public Key(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
+    }
+
+    public static class EnumerableExtensions
+    {
+        /// <summary>
+        /// Runs the action on each element; nothing for a null sequence.
+        /// </summary>
+        public static void ForEachOrNull<T>(this System.Collections.Generic.IEnumerable<T> source, Action<T> action)
+        {
+            if (source == null)
+                return;
+            foreach (T item in source)
+                action(item);
+        }
     }
 
     /// <summary>

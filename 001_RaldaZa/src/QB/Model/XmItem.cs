@@ -369,6 +369,18 @@ namespace QB.Model
 
         [IgnoreDataMember()]
         public ClType ClType { get; set; }
+
+        /// <summary>
+        /// How the item stands against the standard list (Inserted: it is not in it).
+        /// </summary>
+        [IgnoreDataMember()]
+        public XmItemStates State { get; set; }
+
+        /// <summary>
+        /// The item is taken from the current project.
+        /// </summary>
+        [IgnoreDataMember()]
+        public bool 当前工程提取 { get; set; }
         public string ZYBH { get; set; }
         public string ZYDW { get; set; }
         public decimal ZYSL { get; set; }

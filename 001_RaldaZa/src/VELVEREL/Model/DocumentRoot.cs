@@ -251,6 +251,15 @@ namespace QB.Model
         /// </summary>
         [IgnoreDataMember]
         public object AssignTo { get; set; }
+
+        /// <summary>
+        /// The root section of the tender's (first) document; null without one.
+        /// </summary>
+        [IgnoreDataMember]
+        public Catalog Catalog
+        {
+            get { return TBDocuments.Count == 0 ? null : TBDocuments[0].RootCatalog; }
+        }
     }
 
 }

@@ -21,6 +21,7 @@ using QB.Core.Views;
 using QB.Core.ViewModels.商务评审;
 using System.Collections;
 using System.ComponentModel;
+using TreeViewNode = DevExpress.XtraTreeList.Nodes.TreeListNode;
 
 namespace QB.Core.Controllers
 {
@@ -145,7 +146,7 @@ namespace QB.Core.Controllers
                 {
                    
                     _compareRationViewModel.Load();
-                    _compareRationViewModel.ShowDialog(this.UIManager.ParentView);
+                    _compareRationViewModel.ShowDialog(this.OwnerWindow);
                     // The controller is stored under this key for root only after ShowDialog
                     // returns.
                     StateObject.Set(root, new Key("CompareRationController"), this);
@@ -183,7 +184,7 @@ namespace QB.Core.Controllers
                         // searched. The first match gets focus. At least one root node must exist.
                         foreach (TreeViewNode item in (QdListView as CompareRationDetailsView).tlCatalogs.Nodes[0].Nodes)
                         {
-                            if (item.Content == selectedItem)
+                            if (item.DataRecord == selectedItem)
                             {
                                 (QdListView as CompareRationDetailsView).tlCatalogs.FocusedNode = item;
                                 break;
@@ -207,11 +208,11 @@ namespace QB.Core.Controllers
         private void SetSelectedCatalog(Catalog selectedCatalog, TreeViewNode item)
         {
             // A matching node is collapsed and focused, and its children are not searched further.
-            if (item.Content == selectedCatalog)
+            if (item.DataRecord == selectedCatalog)
             {
-                item.IsExpanded = false;
+                item.Expanded = false;
                 // The index is taken among the direct children of the first root node.
-                if (item.TreeBaseNode != null)     //非根节点有效
+                if (item.ParentNode != null)     //非根节点有效
                 {
                     //将选中的分部清单节点定位到树的最顶位置
                     (QdListView as CompareRationDetailsView).tlCatalogs.TopVisibleNodeIndex = (QdListView as CompareRationDetailsView).tlCatalogs.Nodes[0].Nodes.IndexOf(item);
@@ -247,7 +248,7 @@ namespace QB.Core.Controllers
                 for(int i=_qdChanges.Rows.Count-1;i>=0;i--)
                 {
                     string billid = _qdChanges.Rows[i]["billid"].ToString();
-                    if (QBEngine.Current.DocumentFactory.GetDocument(billid).IsDesignTemplate)
+                    if (QBEngine.Current.DocumentFactory.GetDocument(billid)?.IsDesignTemplate == true)
                         _qdChanges.Rows[i].Delete();
                 }
                 _qdChanges.AcceptChanges();
@@ -276,7 +277,7 @@ namespace QB.Core.Controllers
                             XmItem[] cusItems = diff.ValueInCollectionA;
                             XmItem[] changesItems = diff.ValueInCollectionB;
                             //清单项分类比较：取消、冲突、新增、有效
-                            if ((diff.DifferenceType == Fx.Comparer.DifferenceTypes.Added) || (diff.DifferenceType == Fx.Comparer.DifferenceTypes.Deleted))
+                            if ((diff.DifferenceType == DifferenceTypes.MissedElementInFirstObject) || (diff.DifferenceType == DifferenceTypes.MissedElementInSecondObject))
                             {
                                 //双方同时无此清单项则属“有效”
                                 if ((cusItems.Count() == 0) && (changesItems.Count() == 0))
@@ -285,7 +286,7 @@ namespace QB.Core.Controllers
                                     // With no user collection, the item is Valid.
                                     if (_qdItemsSetByUser == null)
                                     {
-                                        this.CreatesItem(diff.DifferenceType == Fx.Comparer.DifferenceTypes.Added, diff.ValueInCollectionA.First(),
+                                        this.CreatesItem(diff.DifferenceType == DifferenceTypes.MissedElementInFirstObject, diff.ValueInCollectionA.First(),
                                             diff.ValueInCollectionB.First(),
                                             out Catalog cusCaJg, additionResults, QdItemCompareResultTypes.Valid);
                                     }
@@ -301,7 +302,7 @@ namespace QB.Core.Controllers
                                         if (intCusRun == -1)
                                         {
                                             #region 即不属于容错清单也不是“有效”清单
-                                            this.CreatesItem(diff.DifferenceType == Fx.Comparer.DifferenceTypes.Added, diff.ValueInCollectionA.First(),
+                                            this.CreatesItem(diff.DifferenceType == DifferenceTypes.MissedElementInFirstObject, diff.ValueInCollectionA.First(),
                                             diff.ValueInCollectionB.First(),
                                             out Catalog cusCaJg, additionResults, QdItemCompareResultTypes.Valid);
                                             #endregion
@@ -312,11 +313,11 @@ namespace QB.Core.Controllers
                                             // For an item in the user collection, only an Added
                                             // difference with nothing on side A gives an Add
                                             // result. Otherwise no result is recorded.
-                                            if (diff.DifferenceType == Fx.Comparer.DifferenceTypes.Added)
+                                            if (diff.DifferenceType == DifferenceTypes.MissedElementInFirstObject)
                                             {
                                                 if (cusItems.Count() == 0)
                                                 { 
-                                                    this.CreatesItem(diff.DifferenceType == Fx.Comparer.DifferenceTypes.Added, diff.ValueInCollectionA.First(),
+                                                    this.CreatesItem(diff.DifferenceType == DifferenceTypes.MissedElementInFirstObject, diff.ValueInCollectionA.First(),
                                            diff.ValueInCollectionB.First(),
                                            out Catalog cusCaJg, additionResults, QdItemCompareResultTypes.Add);
                                                 }
@@ -328,7 +329,7 @@ namespace QB.Core.Controllers
                                 }
                                 else
                                 {
-                                    this.CreatesItem(diff.DifferenceType == Fx.Comparer.DifferenceTypes.Added, diff.ValueInCollectionA.First(),
+                                    this.CreatesItem(diff.DifferenceType == DifferenceTypes.MissedElementInFirstObject, diff.ValueInCollectionA.First(),
                                     diff.ValueInCollectionB.First(),
                                     out Catalog cusCaJg, additionResults, QdItemCompareResultTypes.Conflict);
                                 }
@@ -337,7 +338,7 @@ namespace QB.Core.Controllers
                             {
                                 // Difference types other than Added and Deleted are all recorded
                                 // as Valid.
-                                this.CreatesItem(diff.DifferenceType == Fx.Comparer.DifferenceTypes.Added, diff.ValueInCollectionA.First(),
+                                this.CreatesItem(diff.DifferenceType == DifferenceTypes.MissedElementInFirstObject, diff.ValueInCollectionA.First(),
                                 diff.ValueInCollectionB.First(),
                                 out Catalog cusCaJg, additionResults, QdItemCompareResultTypes.Valid);
                             }
@@ -398,7 +399,7 @@ namespace QB.Core.Controllers
             XmItem qdItem = (bInsert ? qdItemNow : qdItemPerformance);
             cusCaJg = (bInsert ? qdItemNow.Catalog : qdItemPerformance.Catalog);
             // SelectedDocument must be set and its Root must be a DocumentRoot.
-            ZYSJHeDuiResult bidderResult = new ZYSJHeDuiResult(((DocumentRoot)(_compareRationViewModel.SelectedDocument.Root)).AssignTo.Bidder);
+            ZYSJHeDuiResult bidderResult = new ZYSJHeDuiResult(Bidders.First(b => b.Document == _compareRationViewModel.SelectedDocument));
             bidderResult.XmItems = new ObservableCollection<XmItem>((bInsert ? new List<XmItem>() { qdItemNow } : new List<XmItem>() { qdItemPerformance }));
             // A new result object per item, holding only that item and its catalog.
             bidderResult.Catalogs.Add(cusCaJg);
@@ -422,9 +423,9 @@ namespace QB.Core.Controllers
         {
             // Sections are matched by Name at each level. For an unmatched section only its own
             // XmItems are marked, and its sub-sections are neither searched nor marked.
-            foreach (Catalog item in changeCA.Children)
+            foreach (Catalog item in changeCA.Catalogs)
             {
-                Catalog standardItem = standardCA.Children.Where(i => i.Name == item.Name).FirstOrDefault();
+                Catalog standardItem = standardCA.Catalogs.Where(i => i.MC == item.MC).FirstOrDefault();
                 if (standardItem == null)
                 {
                     //补充项相关信息
@@ -447,16 +448,16 @@ namespace QB.Core.Controllers
         public Catalog CreateCatalog(Catalog rootCa)
         {
             //普通分部对象统一命名
-            if (rootCa.Name == ConstantCataory.PECATAGORY)
-                rootCa.Name = ConstantCataory.PECATAGORY + Guid.NewGuid().ToString();
+            if (rootCa.MC == ConstantCataory.PECATAGORY)
+                rootCa.MC = ConstantCataory.PECATAGORY + Guid.NewGuid().ToString();
             //返回新创建的分部对象
-            Catalog ca = new Catalog(rootCa.Name);
+            Catalog ca = new Catalog { MC = rootCa.MC, Catalogs = new List<Catalog>(), XmItems = new List<XmItem>() };
             // Only names and the child structure are copied; XmItems are not. A source named
             // PECATAGORY is renamed in place first, so the source keeps the GUID-suffixed name and
             // a later call no longer matches PECATAGORY.
-            foreach (Catalog item in rootCa.Children)
+            foreach (Catalog item in rootCa.Catalogs)
             {
-                ca.Children.Add(CreateCatalog(item));
+                ca.Catalogs.Add(CreateCatalog(item));
             }
             return ca;
         }
@@ -478,7 +479,7 @@ namespace QB.Core.Controllers
                 }
             }
             // Children are filled depth-first after the parent.
-            pcatalog.Children.ForEach((i) =>
+            pcatalog.Catalogs.ForEach((i) =>
             {
                 CreateXmitems(i);
             });

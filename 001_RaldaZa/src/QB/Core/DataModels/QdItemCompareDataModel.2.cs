@@ -26,6 +26,18 @@ namespace QB.Core.DataModels
         /// 单价（综合单价）不一致
         /// </summary>
         PriceMismatch,
+        /// <summary>
+        /// 有效
+        /// </summary>
+        Valid,
+        /// <summary>
+        /// 新增
+        /// </summary>
+        Add,
+        /// <summary>
+        /// 冲突
+        /// </summary>
+        Conflict,
     }
 
     public interface ICanSelect

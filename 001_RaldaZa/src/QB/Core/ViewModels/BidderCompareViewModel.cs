@@ -181,6 +181,11 @@ namespace QB.Core.ViewModels
         private QB.Model.Catalog _catalog;
         private List<QdItemCompareResult> _items;
 
+        /// <summary>
+        /// The bill codes of the template the catalog was copied from.
+        /// </summary>
+        public List<string> NewRenBHs { get; set; }
+
         public CatalogDataModel()
         {
         }

@@ -49,6 +49,16 @@ namespace QB.Core.ViewModels.商务评审
         public object QdListView { get; set; }
 
         /// <summary>
+        /// Attaches the layout the three views are placed in: the list view when it is that
+        /// layout, and only when none is attached yet.
+        /// </summary>
+        public void Load()
+        {
+            if (m_View.View == null && QdListView is ICompareRationDetailsLayoutView)
+                m_View.View = (ICompareRationDetailsLayoutView)QdListView;
+        }
+
+        /// <summary>
         /// 展示界面
         /// </summary>
         /// <param name="owner"></param>
