@@ -713,5 +713,55 @@ namespace RaldaZa.Tests
                 Assert.Equal("", form.QdBh);
             }
         }
+
+        /// <summary>
+        /// 相同清单组价应用导航 (nothing opens it): with a bill chosen, 查询 lists the project's other bills of its code,
+        /// name and unit, ticked; 应用 with 替换全部定额 put the bill's rations (with their lines) in place of theirs, and
+        /// 工程.撤销 puts theirs back.
+        /// </summary>
+        [Fact]
+        public void SameBillPricingNavigation_AppliesTheChosenBillsRationsToTheLikeBills_UndoPutsTheirsBack()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            var brick = new XmItem { BH = "A1-1", MC = "砌砖", DW = "m3", SL = 1 };
+            brick.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", SL = 0.31 });
+            wall.XmItems.Add(brick);
+            var sameWall = new XmItem { BH = wall.BH, MC = wall.MC, DW = wall.DW, SL = 5 };
+            sameWall.XmItems.Add(new XmItem { BH = "B9-9", MC = "旧定额" });
+            var otherWall = new XmItem { BH = "010401003002", MC = wall.MC, DW = wall.DW, SL = 7 };
+            GcCatalog section = CatalogCommandsTests.Find(workspace, "分项1");
+            section.XmItems.Add(sameWall);
+            section.XmItems.Add(otherWall);
+            try
+            {
+                using (var form = new RaldaZa.QD2013.QdViewShare.相同清单组价应用.XtQdZjNavigationFrm(workspace))
+                {
+                    form.Show();
+                    form.ChangeQdx(wall);
+                    ((Button)form.Controls.Find("btnQuery", true).Single()).PerformClick();
+                    Assert.Equal(new[] { sameWall }, form.tlXmList.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>()
+                        .Select(n => ((RaldaZa.QD2013.QdViewShare.相同清单组价应用.XtQdItem)n.Tag).QdXmItem));
+                    DialogJobsTests.RunAnswered<RaldaZa.QD2013.QdViewShare.相同清单组价应用.CopySettingFm>(
+                        () => ((Button)form.Controls.Find("btnUse", true).Single()).PerformClick(), settings =>
+                        {
+                            ((RadioButton)settings.Controls.Find("rbtnReplace", true).Single()).Checked = true;
+                            ((Button)settings.Controls.Find("btnOK", true).Single()).PerformClick();
+                        });
+                }
+
+                Assert.Equal(new[] { "A1-1" }, sameWall.XmItems.Select(x => x.BH));
+                Assert.NotSame(brick, sameWall.XmItems[0]);
+                Assert.Equal(new[] { "0401031" }, sameWall.XmItems[0].HLItems.Select(x => x.BH));
+                Assert.Empty(otherWall.XmItems);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { "B9-9" }, sameWall.XmItems.Select(x => x.BH));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
 }
 }

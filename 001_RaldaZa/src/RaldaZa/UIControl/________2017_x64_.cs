@@ -181,6 +181,15 @@ namespace RaldaZa.UIControl
     }
 
     /// <summary>
+    /// What a <see cref="GetNodeValueEventArgs"/> asks: the cell's value, or whether the node is a group row.
+    /// </summary>
+    public enum GetNodeValueType
+    {
+        Value,
+        IsGroup
+    }
+
+    /// <summary>
     /// 节点数值 操作流程事件参数
     /// </summary>
     public class GetNodeValueEventArgs : CxNodeBaseEventArgs
@@ -248,6 +257,11 @@ namespace RaldaZa.UIControl
         /// The value as text, for a handler that reads cells by field name.
         /// </summary>
         public string ResultString { get { return Value as string; } set { Value = value; } }
+
+        /// <summary>
+        /// What the handler is asked for: the cell's value, or whether the node is a group row.
+        /// </summary>
+        public GetNodeValueType VType { get; set; }
 
         /// <summary>
         /// 同 <see cref="CxNodeBaseEventArgs.Node"/>

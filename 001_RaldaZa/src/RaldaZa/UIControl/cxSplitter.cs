@@ -737,6 +737,34 @@ namespace RaldaZa.UIControl
             get { return _SizePercent; }
             set { _SizePercent = value; }
         }
+
+        /// <summary>
+        /// The side of the bar the controls it sizes lie on.
+        /// </summary>
+        public new enum SplitPosition
+        {
+            Left,
+            Right
+        }
+
+        public SplitPosition SplitterPosition { get; set; }
+
+        /// <summary>
+        /// The picture drawn across the bar (null: the plain bar).
+        /// </summary>
+        public Image Images { get; set; }
+
+        /// <summary>
+        /// The controls the bar sizes; they are laid out again after a move.
+        /// </summary>
+        public Control[] Parents { get; set; }
+
+        /// <summary>
+        /// The least and the greatest place a move may end at; 0 leaves that end open.
+        /// </summary>
+        public int SplitterMinY { get; set; }
+
+        public int SplitterMaxY { get; set; }
         /// <summary>
         /// Looked up by Name in the parent's Controls on every access, case-insensitively; null
         /// when there is no parent or no child with that name.
@@ -801,6 +829,7 @@ namespace RaldaZa.UIControl
             Graphics canvas = e.Graphics;
             Rectangle bounds = ClientRectangle;
             canvas.FillRectangle(SystemBrushes.Control, bounds);
+            if (Images != null) canvas.DrawImage(Images, bounds);
             if (_HotZone != null) DrawHotZone(canvas, bounds);
         }
         /// <summary>
@@ -933,7 +962,7 @@ namespace RaldaZa.UIControl
             // DefaultMinSize of Size.Empty (0,0) turns the check off. Both directions read SplitY;
             // Width is the limit for Horizontal and Height otherwise. Example: minimum (120,80),
             // Horizontal, SplitY 100 cancels the move.
-            _splitterMoveCancel = false;
+            _splitterMoveCancel = (SplitterMinY > 0 && sevent.SplitY < SplitterMinY) || (SplitterMaxY > 0 && sevent.SplitY > SplitterMaxY);
             if (DefaultMinSize != Size.Empty)
             {
                 if (CalculateSplitterDirection() == cxSplitterDirection.Horizontal)
@@ -972,6 +1001,9 @@ namespace RaldaZa.UIControl
                     }
                 }
             }
+            if (Parents != null && !_splitterMoveCancel)
+                foreach (Control control in Parents)
+                    control.PerformLayout();
         }
         #endregion
     }

@@ -57,6 +57,27 @@ namespace RaldaZa.UIControl
         /// </summary>
         [Browsable(false)]
         public EventHandler<SetNodeValueEventArgs> OnSetNodeValue { get; set; }
+
+        /// <summary>
+        /// The least height of a row: a lower row height is raised to it.
+        /// </summary>
+        public int NodeMinHeight
+        {
+            get { return _nodeMinHeight; }
+            set { _nodeMinHeight = value; if (RowHeight < value) RowHeight = value; }
+        }
+
+        private int _nodeMinHeight;
+
+        /// <summary>
+        /// The tool strip that works on this tree (null: none).
+        /// </summary>
+        public ToolStrip Toolbar { get; set; }
+
+        /// <summary>
+        /// Whether the tree asks to be drawn through DirectX; it is drawn through GDI+ either way.
+        /// </summary>
+        public bool UseDirectX { get; set; }
         
         /// <summary>
         /// 允许列移动

@@ -78,6 +78,45 @@ namespace RaldaZa.Framework.UIBase
             set { _HotColor = value; }
         }
 
+        /// <summary>
+        /// How the back colour is chosen: Auto keeps the colour the box is given.
+        /// </summary>
+        public enum BackgroundStyles
+        {
+            Auto
+        }
+
+        public BackgroundStyles BackgroundStyle { get; set; }
+
+        /// <summary>
+        /// The borders the layouts name: Origin is the text box's own sunken border.
+        /// </summary>
+        public static class BorderStyles
+        {
+            public const System.Windows.Forms.BorderStyle Origin = System.Windows.Forms.BorderStyle.Fixed3D;
+        }
+
+        /// <summary>
+        /// The pattern (regular expression) the text is to match; a text that does not is shown on a
+        /// warning colour. Null or empty: any text.
+        /// </summary>
+        public string Match { get; set; }
+
+        /// <summary>
+        /// Whether the text is empty or matches <see cref="Match"/>.
+        /// </summary>
+        public bool IsMatched
+        {
+            get { return string.IsNullOrEmpty(Match) || Text.Length == 0 || System.Text.RegularExpressions.Regex.IsMatch(Text, Match); }
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (!string.IsNullOrEmpty(Match))
+                BackColor = IsMatched ? SystemColors.Window : Color.MistyRose;
+        }
+
         #endregion 自定义属性
 
         #region 重载事件

@@ -34,6 +34,18 @@ namespace RaldaZa.QD2013.BaseNavigation
 		{
 		}
 
+		/// <summary>
+		/// Whether the form validates its controls when it closes (a control that fails keeps it open).
+		/// </summary>
+		public bool AutoVadationForm { get; set; }
+
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			if (AutoVadationForm && !ValidateChildren())
+				e.Cancel = true;
+			base.OnFormClosing(e);
+		}
+
 		public virtual void Init()
 		{
 		}

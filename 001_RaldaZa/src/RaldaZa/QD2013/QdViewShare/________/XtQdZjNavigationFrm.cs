@@ -144,15 +144,14 @@ namespace RaldaZa.QD2013.QdViewShare.相同清单组价应用
 
             for (int i = 0; i < xtQdItems.Count; i++)
             {
-                // Throws InvalidCastException if an entry's QdXmItem is not an XmLbItem.
-                XmLbItem xmItem = (XmLbItem)xtQdItems[i].QdXmItem;
+                XmItem xmItem = xtQdItems[i].QdXmItem;
                 TreeListNode geguiFhlNode = this.tlXmList.AppendNode(null, null);
                 // Id is the 1-based position in the list, not a key of the bill item.
                 geguiFhlNode.SetValue(this.treeListColumn1, i + 1);
-                geguiFhlNode.SetValue(this.treeListColumn3, xmItem.Xmbh);
-                geguiFhlNode.SetValue(this.treeListColumn11, xmItem.Xmmc);
-                geguiFhlNode.SetValue(this.treeListColumn4, xmItem.Dw);
-                geguiFhlNode.SetValue(this.treeListColumn5, xtQdItems[i].QdXmItem.UsedQd.Quote.QuantityValue);
+                geguiFhlNode.SetValue(this.treeListColumn3, xmItem.BH);
+                geguiFhlNode.SetValue(this.treeListColumn11, xmItem.MC);
+                geguiFhlNode.SetValue(this.treeListColumn4, xmItem.DW);
+                geguiFhlNode.SetValue(this.treeListColumn5, xmItem.SL);
                 geguiFhlNode.SetValue(this.treeListColumn9, xtQdItems[i].Checked);
                 geguiFhlNode.SetValue(this.treeListColumn12, false);
                 geguiFhlNode.Expanded = false;
@@ -197,7 +196,7 @@ namespace RaldaZa.QD2013.QdViewShare.相同清单组价应用
             this.tlXmList.CollapseAll();
             for (int i = 0; i < this.tlXmList.Nodes.Count; i++)
             {
-                cxTreeList.SetNodeValue(this.tlXmList, null, this.tlXmList.Nodes[i].Tag, true, 1);
+                this.tlXmList.Nodes[i].SetValue(this.treeListColumn9, true);
             }
         }
 
@@ -205,7 +204,7 @@ namespace RaldaZa.QD2013.QdViewShare.相同清单组价应用
         {
             for (int i = 0; i < this.tlXmList.Nodes.Count; i++)
             {
-                cxTreeList.SetNodeValue(this.tlXmList, null, this.tlXmList.Nodes[i].Tag, false, 1);
+                this.tlXmList.Nodes[i].SetValue(this.treeListColumn9, false);
             }
         }
         /// <summary>
@@ -213,63 +212,137 @@ namespace RaldaZa.QD2013.QdViewShare.相同清单组价应用
         /// </summary>
         private void OperateXmItem(XmItem xmItem, GenAndSetMementoMonitor _mementoes) 
         {
-            XeSetAnalysis setAnalysis = new XeSetAnalysis();
-
             CopySettingFm copySettingfm = new CopySettingFm(this.documentWorkspace);
             // Modal, so the copy settings are chosen before anything is applied. The item is
-            // processed even if the dialog is cancelled.
+            // processed even if the dialog is cancelled (its rations are then added after its own).
             copySettingfm.ShowDialog();
             try
             {
-            
-                Xmrls genTempXmrls = xmItem.ZltsGen.GetAllRls(); 
-                // The current build-up is recorded under the parent's name before SetAllRls
-                // overwrites it. Reversing these steps would record the new build-up instead of
-                // the old one.
-                documentWorkspace.QdItem.UpdateRlsRecord(xmItem.UsedQd.GcdjdtAz.FixedParent.GcdjdtAz.Name, genTempXmrls.Fmt());
-
-                xmItem.ZltsGen.SetAllRls(DataSetAnalysis.ToXmrls(setAnalysis.Rlss, xmItem.ZltsGen));
-
-                //取费处理
-                xmItem.TempGenXmqfSet = DataSetAnalysis.ReTempFei(setAnalysis.Feis, xmItem.ZltsGen, xmItem);
+                // The target's ration list is recorded first, so undo puts it back as it was.
+                _mementoes.Add(xmItem.XmItems.CreateMemento());
+                List<XmItem> rations = this.QdXmItem.XmItems.Where(x => !x.Deleted).ToList();
+                if (copySettingfm.ReplaceAll)
+                {
+                    xmItem.XmItems.Clear();
+                }
+                else if (copySettingfm.UpdateSameCode)
+                {
+                    // Rations of the same code are taken out and come again as the source has them.
+                    foreach (XmItem same in xmItem.XmItems.Where(x => rations.Any(r => r.BH == x.BH)).ToList())
+                        xmItem.XmItems.Remove(same);
+                }
+                foreach (XmItem ration in rations)
+                    xmItem.XmItems.Add(ration.Clone());
             }
             catch (Exception ex) 
             {
                 //log4的日志输出
-                LogHelper.Error(ex.Message,ex);
+                RaldaZa.Framework.Logging.LogHelper.ErrorLog(ex, ex.Message);
             }
-            
-            // With SlQd set, the details are generated from the item's own quantity; otherwise
-            // they are generated from a quantity of 1.
-            xmItem.UsedQd.GenQdMx(setAnalysis.SlQd ? xmItem.UsedQd.Quote.QuantityValue : 1m ,setAnalysis.SlQd && setAnalysis.SetThemeGdgl);
-            
-            string memoksName = xmItem.UsedQd.GcdjdtAz.FixedParent.GcdjdtAz.Name;
-            MemoItem memoItem;
-
-            // The memo is only re-linked when the applied build-up contains an entry under the
-            // parent's name. Otherwise the existing QdGcnrMemo is kept.
-            if (setAnalysis.Rlss.RlAzs.Keys.Contains(memoksName))
+            finally
             {
-                memoItem = documentWorkspace.QdItem.FindMemo(xmItem.UsedQd, memoksName);
-                xmItem.UsedQd.QdGcnrMemo = memoItem;
+                copySettingfm.Dispose();
             }
+        }
 
-            if (!ReferenceEquals(view, null))
+        /// <summary>
+        /// 应用: the chosen bill's rations (with their lines) go under each ticked bill, as one step to undo;
+        /// the bills applied to are shown on green.
+        /// </summary>
+        public void Apply()
+        {
+            if (this.QdXmItem == null)
             {
-                cxTreeList.SetNodeValue(view.XmDataRequire.QueryRlColumn, xmItem, "RL_FORMAT");
+                MessageBoxEx.Show("请选择具体清单!");
+                return;
+            }
+            List<TreeListNode> nodes = this.tlXmList.Nodes.Cast<TreeListNode>()
+                .Where(node => node.Tag is XtQdItem && true.Equals(node.GetValue(this.treeListColumn9))).ToList();
+            if (nodes.Count == 0)
+            {
+                MessageBoxEx.Show("请勾选要应用组价的清单！");
+                return;
+            }
+            var mementoes = new GenAndSetMementoMonitor(null, this.documentWorkspace.Document) { Name = "相同清单组价应用" };
+            foreach (TreeListNode node in nodes)
+                OperateXmItem(((XtQdItem)node.Tag).QdXmItem, mementoes);
+            this.documentWorkspace.CommandProcessor.Execute(this.documentWorkspace, work => new ExecuteMemento(new List<IMemento>(mementoes), "相同清单组价应用", InfluenceDegree.Total));
+            this.documentWorkspace.SetDocumentModified();
+            // The page showing the bills shows them again with their new rations.
+            this.documentWorkspace.RaiseDataChanged();
+            foreach (TreeListNode node in nodes)
+                node.SetValue(this.treeListColumn12, true);
+        }
 
-                this.view.OnAfterQdSelectChanged(new cxTreeList.NodeChangedArgs(null, xmItem));
-            }
-            //还原撤销
-            ColligateUndoRedo undoRedo = this.documentWorkspace.QdItem.GetQdUndoRedo() as ColligateUndoRedo;
-            if (undoRedo != null)
+        /// <summary>
+        /// 查询: the project's other bills that hold what the ticked conditions ask of the chosen bill (特征, 编码,
+        /// 名称 by their rule and the text typed, 单位 alike), each ticked for 应用.
+        /// </summary>
+        private void btnQuery_Click(object sender, EventArgs e)
+        {
+            XmItem qd = this.QdXmItem;
+            if (qd == null)
             {
-                // One redo is replayed and the redo list is then emptied, so the user cannot redo
-                // past this point.
-                undoRedo.RedoCommand();
-                
-                undoRedo.RedoList.Clear();
+                MessageBoxEx.Show("请选择具体清单!");
+                return;
             }
+            List<XtQdItem> xtQdItems = new List<XtQdItem>();
+            this.documentWorkspace.Document.ForEachDescendants(catalog =>
+            {
+                Fxgc fxgc = catalog as Fxgc;
+                if (fxgc == null)
+                    return;
+                foreach (XmItem item in fxgc.XmItems)
+                    if (item != qd && !item.Deleted && IsSameQd(qd, item))
+                        xtQdItems.Add(new XtQdItem { QdXmItem = item, Checked = true, Path = GetCatalogPath(fxgc) });
+            });
+            BandTreeList(xtQdItems);
+        }
+
+        private bool IsSameQd(XmItem qd, XmItem item)
+        {
+            return Holds(chkTz, comboBox_Tz, textBox_Tz, qd.Tz, item.Tz)
+                && Holds(chkBh, comboBox_Bh, textBox_Bh, qd.BH, item.BH)
+                && Holds(chkMc, comboBox_Mc, textBox_Mc, qd.MC, item.MC)
+                && (!chkDw.Checked || (qd.DW ?? "") == (item.DW ?? ""));
+        }
+
+        /// <summary>
+        /// A ticked condition holds when the bill's value matches, by the rule, the text typed (with none typed,
+        /// the chosen bill's own value); an empty value matches only an empty one.
+        /// </summary>
+        private bool Holds(CheckBox on, ComboBox rule, TextBoxEx text, string own, string other)
+        {
+            if (!on.Checked)
+                return true;
+            string value = text.Text.Trim().Length > 0 ? text.Text.Trim() : (own ?? "");
+            if (value.Length == 0)
+                return string.IsNullOrEmpty(other);
+            return MatchComboBox(value, other, rule.Text) == value;
+        }
+
+        private static string GetCatalogPath(Fxgc fxgc)
+        {
+            var names = new List<string>();
+            for (Element catalog = fxgc; catalog is GcCatalog && !(catalog is Document); catalog = catalog.Parent)
+                names.Insert(0, ((GcCatalog)catalog).Name);
+            return string.Join("/", names);
+        }
+
+        private void tlXmList_NodeCellStyle(object sender, GetCustomNodeCellStyleEventArgs e)
+        {
+            if (true.Equals(e.Node.GetValue(this.treeListColumn12)))
+                e.Appearance.BackColor = Color.LightGreen;
+        }
+
+        /// <summary>
+        /// A double-click on a row turns its 使用 tick over.
+        /// </summary>
+        private void tlXmList_DoubleClick(object sender, EventArgs e)
+        {
+            TreeListNode node = this.tlXmList.FocusedNode;
+            if (node != null && node.Tag is XtQdItem)
+                node.SetValue(this.treeListColumn9, !true.Equals(node.GetValue(this.treeListColumn9)));
         }
         
         protected override void Dispose(bool disposing)
@@ -392,7 +465,6 @@ namespace RaldaZa.QD2013.QdViewShare.相同清单组价应用
             // 
             // tslCheckAll
             // 
-            this.tslCheckAll.Image = global::清单组价软件开发.Properties.Resources.全选;
             this.tslCheckAll.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tslCheckAll.Name = "tslCheckAll";
             this.tslCheckAll.Size = new System.Drawing.Size(89, 25);
@@ -401,7 +473,6 @@ namespace RaldaZa.QD2013.QdViewShare.相同清单组价应用
             // 
             // tslNotCheck
             // 
-            this.tslNotCheck.Image = global::清单组价软件开发.Properties.Resources.取消全选;
             this.tslNotCheck.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tslNotCheck.Name = "tslNotCheck";
             this.tslNotCheck.Size = new System.Drawing.Size(101, 25);
@@ -564,9 +635,6 @@ namespace RaldaZa.QD2013.QdViewShare.相同清单组价应用
             this.chkSelect.AutoHeight = false;
             this.chkSelect.Name = "chkSelect";
             this.chkSelect.NullStyle = DevExpress.XtraEditors.Controls.StyleIndeterminate.Unchecked;
-            this.chkSelect.PictureChecked = global::清单组价软件开发.Properties.Resources.复选3;
-            this.chkSelect.PictureGrayed = global::清单组价软件开发.Properties.Resources.复选3;
-            this.chkSelect.PictureUnchecked = global::清单组价软件开发.Properties.Resources.复选_关;
             // 
             // _XMMC_
             // 
@@ -575,7 +643,6 @@ namespace RaldaZa.QD2013.QdViewShare.相同清单组价应用
             // cxSplitter1
             // 
             this.cxSplitter1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.cxSplitter1.Images = global::清单组价软件开发.Properties.Resources.分割线_长;
             this.cxSplitter1.Location = new System.Drawing.Point(0, 212);
             this.cxSplitter1.MaximumSize = new System.Drawing.Size(0, 16);
             this.cxSplitter1.MinimumSize = new System.Drawing.Size(0, 16);
