@@ -26,6 +26,14 @@ namespace QB.Infrastructure
             get { return instance; }
         }
 
+        /// <summary>
+        /// The registered service of type T (Instance.Resolve), or null while none is registered.
+        /// </summary>
+        public static T GetService<T>() where T : class
+        {
+            return instance.Resolve<T>();
+        }
+
         public T Resolve<T>() where T : class
         {
             return QB.App.Lite.Notifier.Resolve<T>();

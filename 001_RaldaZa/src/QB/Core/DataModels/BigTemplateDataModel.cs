@@ -70,6 +70,16 @@ namespace QB.Core.DataModels
         /// </summary>
         public string Remark { get { return remark; } set { remark = value; } }
 
+        /// <summary>
+        /// 名称 (TypeName)
+        /// </summary>
+        public string Name { get { return TypeName; } set { TypeName = value; } }
+
+        /// <summary>
+        /// The catalog node the big template is shown under.
+        /// </summary>
+        public TemPlateCatalogDateModel SelectedNode { get; set; }
+
 
 
 

@@ -136,5 +136,102 @@ namespace QB.Core.DataModels
         /// </summary>
         public string TemplateKind { get { return templateKind; } set { templateKind = value; } }
 
+        /// <summary>
+        /// 名称: the catalog name (MC).
+        /// </summary>
+        public string Name { get { return MC; } set { MC = value; } }
+
+        /// <summary>
+        /// 模板路径: the relative path (Path).
+        /// </summary>
+        public string TemplatePath { get { return Path; } set { Path = value; } }
+
+        /// <summary>
+        /// 模板Guid
+        /// </summary>
+        public string TemPlateGuid { get; set; }
+
+        /// <summary>
+        /// 原模板路径 (the templatepath attribute of the template's table)
+        /// </summary>
+        public string OldModelName { get; set; }
+
+        public string Version { get; set; }
+
+        /// <summary>
+        /// 排序号 (TypeSort)
+        /// </summary>
+        public string TemplateSort { get; set; }
+
+        /// <summary>
+        /// 名称可编辑 (a new catalog)
+        /// </summary>
+        public bool IsEdit { get; set; }
+
+        /// <summary>
+        /// 全名: the names from the tree's root down to this node, joined by '\'.
+        /// </summary>
+        public string FullName { get; set; }
+
+        /// <summary>
+        /// The node this node was added under (the collection it sits in sets it).
+        /// </summary>
+        public TemPlateCatalogDateModel Parent { get; set; }
+
+        /// <summary>
+        /// The tree the node belongs to.
+        /// </summary>
+        public TemPlateCatalogTree NodeOwner { get; set; }
+
+        /// <summary>
+        /// The directory node selected when this node was added.
+        /// </summary>
+        public TemPlateCatalogDateModel SelectedNode { get; set; }
+
+        private IList<TemPlateCatalogDateModel> dirChildren;
+        private ObservableCollection<TemPlateCatalogDateModel> children;
+        private ObservableCollection<TemPlateCatalogDateModel> calcChildren;
+        private ObservableCollection<TemPlateCatalogDateModel> bigChildren;
+
+        /// <summary>
+        /// 子目录
+        /// </summary>
+        public IList<TemPlateCatalogDateModel> DirChildren
+        {
+            get { return dirChildren ?? (dirChildren = new TemPlateCatalogNodes(this)); }
+            set
+            {
+                dirChildren = value;
+                if (value != null)
+                {
+                    foreach (var item in value) { if (item != null) item.Parent = this; }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 项目节点
+        /// </summary>
+        public ObservableCollection<TemPlateCatalogDateModel> Children { get { return children ?? (children = new TemPlateCatalogNodes(this)); } }
+
+        /// <summary>
+        /// 计算程序模板
+        /// </summary>
+        public ObservableCollection<TemPlateCatalogDateModel> CalcChildren { get { return calcChildren ?? (calcChildren = new TemPlateCatalogNodes(this)); } }
+
+        /// <summary>
+        /// 大模板
+        /// </summary>
+        public ObservableCollection<TemPlateCatalogDateModel> BigChildren { get { return bigChildren ?? (bigChildren = new TemPlateCatalogNodes(this)); } }
+
+        /// <summary>
+        /// Sets FullName from the parent's full name and the item's text.
+        /// </summary>
+        public void FormatFullName(TreeItemModel item)
+        {
+            string parentName = Parent == null ? null : (Parent.FullName ?? Parent.Name);
+            FullName = string.IsNullOrEmpty(parentName) ? item.Text : parentName + "\\" + item.Text;
+        }
+
     }
 }

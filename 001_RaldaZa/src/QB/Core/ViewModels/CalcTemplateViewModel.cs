@@ -59,5 +59,18 @@ namespace QB.Core.ViewModels
 
         public ICommand SaveCalcItemsCommand { get; set; }
 
+        /// <summary>
+        /// Each loaded catalog with its element of the template index (Template.xml).
+        /// </summary>
+        public System.Collections.Generic.Dictionary<QB.Core.DataModels.TemPlateCatalogDateModel, System.Xml.Linq.XElement> Dictory { get; } = new System.Collections.Generic.Dictionary<QB.Core.DataModels.TemPlateCatalogDateModel, System.Xml.Linq.XElement>();
+
+        /// <summary>
+        /// Keeps the catalog's index element (a catalog loaded again replaces its element).
+        /// </summary>
+        public void LoadDictory(QB.Core.DataModels.TemPlateCatalogDateModel catalog, System.Xml.Linq.XElement node)
+        {
+            Dictory[catalog] = node;
+        }
+
     }
 }

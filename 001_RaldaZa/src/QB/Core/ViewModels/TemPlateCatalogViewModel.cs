@@ -30,5 +30,25 @@ namespace QB.Core.ViewModels
 
         public TemPlateCatalogDateModel OldCatalog { get; set; }
 
+        /// <summary>
+        /// 原项目模板树
+        /// </summary>
+        public TemPlateCatalogTree OldTreeView { get; set; } = new TemPlateCatalogTree();
+
+        /// <summary>
+        /// 新项目模板树
+        /// </summary>
+        public TemPlateCatalogTree NewTreeView { get; set; } = new TemPlateCatalogTree();
+
+        /// <summary>
+        /// The node selected in either tree.
+        /// </summary>
+        public TemPlateCatalogDateModel SelectedNode { get; set; }
+
+        /// <summary>
+        /// The catalog the trees are shown for; while it is null the dialog opens with the trees as they are.
+        /// </summary>
+        public TemPlateCatalogDateModel Catalog { get; set; }
+
     }
 }

@@ -2,6 +2,7 @@ using DevExpress.Xpf.Core;
 using QB.Core.DataModels;
 using QB.Core.ViewModels;
 using QB.Core.Views;
+using QB.Infrastructure;
 using QB.Infrastructure.Modules.Applications.Services;
 using QB.Main.Modules.Domain;
 using System;
@@ -120,7 +121,7 @@ namespace QB.Core.Controllers
             FileInfo file = new FileInfo(System.Windows.Forms.Application.StartupPath + @"\Templates\Project\Template.xml");
             if (!file.Exists) 
             {
-                DXMessageBoxHelper.Show("当前模板Template.xml不存在！");
+                ShowMessage("当前模板Template.xml不存在！");
                 return;
             }
             _XmlDoc = XDocument.Load(file.FullName);
@@ -418,6 +419,14 @@ namespace QB.Core.Controllers
                 templateCatalogViewModel.NewTreeView.Nodes.Add(catalog);
             }
 
+        }
+
+        /// <summary>
+        /// The message box, kept in its own method so that loading the tree does not need WPF.
+        /// </summary>
+        private static void ShowMessage(string text)
+        {
+            DXMessageBoxHelper.Show(text);
         }
 
         private List<string> GetPathDirs(string dirs)
@@ -1220,6 +1229,23 @@ namespace QB.Core.Controllers
                 this.OldCalcDictory.Add(catalogGuid, true);
                 catalog.Children.Add(subCatalog);
                 #endregion
+            }
+        }
+
+        /// <summary>
+        /// Writes the selected node's name into its entries of the index (TemplateName of each
+        /// TemplateCategory whose TemplateGuid is the node's guid).
+        /// </summary>
+        private void UpdateAttribute()
+        {
+            TemPlateCatalogDateModel node = ServiceLocator.GetService<TemPlateCatalogViewModel>()?.SelectedNode;
+            if (this._XmlDoc == null || node == null || string.IsNullOrEmpty(node.TemPlateGuid))
+            {
+                return;
+            }
+            foreach (var category in this._XmlDoc.Descendants("TemplateCategory").Where(x => x.Element("TemplateGuid")?.Value == node.TemPlateGuid))
+            {
+                category.SetElementValue("TemplateName", node.Name);
             }
         }
 

@@ -105,6 +105,14 @@ namespace QB.Main.Modules.Domain
 
         /// <summary>上级评审项 (null: a top item)</summary>
         public EvalItem Parent { get; set; }
+
+        /// <summary>
+        /// The key as 32 hex digits; null while the item has no key.
+        /// </summary>
+        public string EvalItemGuid
+        {
+            get { return _evalConfigItemKey == Guid.Empty ? null : _evalConfigItemKey.ToString("N"); }
+        }
         /// <summary>
         /// 复核可见: the item is shown in the report of a rechecked (复核) bidder.
         /// </summary>
