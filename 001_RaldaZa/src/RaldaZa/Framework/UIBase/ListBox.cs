@@ -157,6 +157,19 @@ namespace RaldaZa.Framework.UIBase
 
         public event SubItemEventHandler SubItemClicked;
 
+        /// <summary>Raised when a sub-item's edit ends.</summary>
+        public event SubItemEndEditingEventHandler SubItemEndEditing
+        {
+            add { subItemEndEditingHandler += value; }
+            remove { subItemEndEditingHandler -= value; }
+        }
+
+        /// <summary>The number of columns.</summary>
+        public int ColumnCountEx
+        {
+            get { return Columns.Count; }
+        }
+
         public event SubItemEventHandler SubItemBeginEditing;
 
         /// <summary>

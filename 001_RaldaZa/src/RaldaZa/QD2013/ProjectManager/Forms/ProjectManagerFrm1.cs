@@ -22,6 +22,8 @@ using RaldaZa.Framework.FileRecycle.Common;
 
 namespace RaldaZa.QD2013.ProjectManager.Forms
 {
+    using View = System.Windows.Forms.View;
+
     /// <summary>
     /// Project manager form.
     /// </summary>
@@ -525,7 +527,7 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
                 {
                     try
                     {
-                        ProjectAttributeX frm = new ProjectAttributeX(r);
+                        ProjectAttributeFrm frm = new ProjectAttributeFrm(r);
                         DataRow _r = ProjectDirBll.GetEntity(r["Id"].ToInt());
                         if (_r != null)
                         {
@@ -550,7 +552,7 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
             {
                 DataRow r = ProjectDirBll.GetEntityWithTbName(tvProjectDirectory.SelectedNode.Tag.ToInt(), "tb_dir");
                 if (r == null) return;
-                ProjectAttributeX frm = new ProjectAttributeX(r);
+                ProjectAttributeFrm frm = new ProjectAttributeFrm(r);
                 DataRow _r = ProjectDirBll.GetEntity(r["Id"].ToInt());
                 if (_r != null)
                 {
@@ -2421,7 +2423,7 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
             string gcbh = ProjectDirBll.GetEntityProperty(selectionNodeTag, "tb_dir", "tag", 6);
 
             Regex q = new Regex("^<cxgcdz>");
-            string gcLx = q.Replace(PinYin.GetFirstChar(gcbh), "");
+            string gcLx = q.Replace(RaldaZa.QD2013.Data.Common.Utils.PinYinHelper.FirstLetterGo(gcbh), "");
 
             if (tvProjectDirectory.SelectedNode.Parent == null || (gcLx != "zzlx" && gcLx != "gclx"))
             {
@@ -2489,7 +2491,7 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
                 // The branches are tested in order and the first match wins. A tag whose extension
                 // is ".cxgclsx" is caught here, so the later Contains(".cxgclsx") branch only sees
                 // tags that carry that text under another extension.
-                if (ext == ".cxgclxh" || ext == ".cxgclsx" || ext == ".gsxx")
+                if (ext == ".cxgclxh" || ext == ".cxgclsx" || ext == ".gsxx" || ext == RaldaZa.QD2013.Model.FileExtension.Document_Ex)
                 {
                     n1 = false;
                     n2 = true;
@@ -2920,6 +2922,214 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
             tsmiAttribute.Enabled = reName;
             tsBtnAttribute.Enabled = reName;
             tmsiOpenProjectFile.Enabled = open;
+        }
+
+        /// <summary>
+        /// Selects the folder holding the file (or the folder itself) and the file's item in the
+        /// list; nothing when the folder database has no entry with that path.
+        /// </summary>
+        private void LocateAndSelectFile(string path)
+        {
+            DataRow row = ProjectDirBll.GetEntity("tb_dir", "Tag Like '%" + path.Replace("'", "''") + "%'", out string _);
+            if (row == null || tvProjectDirectory.Nodes.Count == 0) return;
+            _locateFile = path;
+            int folderId = row["CatTypeNum"].ToInt() == ProjectDirBll.FolderKind ? row["Id"].ToInt() : row["ParentId"].ToInt();
+            TreeNode node = tvProjectDirectory.Nodes.Cast<TreeNode>().Select(n => RecursionNodeByText(n, folderId)).FirstOrDefault(n => n.Tag.ToInt() == folderId);
+            if (node == null) return;
+            tvProjectDirectory.SelectedNode = node;
+            foreach (ListViewItem item in lvProjectFile.Items)
+            {
+                item.Selected = string.Equals(item.Tag.ToStr(), path, StringComparison.OrdinalIgnoreCase);
+                if (item.Selected) item.EnsureVisible();
+            }
+        }
+
+        /// <summary>The node with the folder id among the node and those under it; the node itself when none has it.</summary>
+        private TreeNode RecursionNodeByText(TreeNode node, int id)
+        {
+            return node.GetAllNodesByLastExpand().FirstOrDefault(n => n.Tag.ToInt() == id) ?? node;
+        }
+
+        /// <summary>Forgets the file last located and empties the list, which the chosen folder fills again.</summary>
+        private void CleanLastProjectFile()
+        {
+            _locateFile = null;
+            lvProjectFile.Items.Clear();
+        }
+
+        private List<ListViewItem> GetListViewItems(ListViewGroup group)
+        {
+            return group.Items.Cast<ListViewItem>().ToList();
+        }
+
+        private bool IsExistDataRow(string tbName, string projectType, string value, string column)
+        {
+            return ProjectDirBll.IsExist(projectType, column, value);
+        }
+
+        /// <summary>The disk folder of a tree folder (its tree path under the projects folder).</summary>
+        private string GetLastSavePath(TreeNode node)
+        {
+            return node == null ? "" : node.FullPath.ToMapPath();
+        }
+
+        /// <summary>
+        /// The entries of the chosen folder (with 子目录 on, of every folder under it): its folders
+        /// (icon 0, their disk folder as path) and its project files.
+        /// </summary>
+        private List<ProjectInfo> GetProjectInfos()
+        {
+            TreeNode node = tvProjectDirectory.SelectedNode;
+            if (node == null) return null;
+            int id = node.Tag.ToInt();
+            DataTable rows = _showChildDirProject ? ProjectDirBll.GetDirList("GetChildDirList Where Id in (" + id + ")") : ProjectDirBll.GetEntities("tb_dir", "ParentId = " + id);
+            List<ProjectInfo> infos = new List<ProjectInfo>();
+            foreach (DataRow r in rows.Rows)
+            {
+                ProjectInfo info = JsonHelper.JsonToModel<ProjectInfo>(r["Tag"].ToStr()) ?? new ProjectInfo();
+                if (string.IsNullOrEmpty(info.Name)) info.Name = r["name"].ToStr();
+                if (string.IsNullOrEmpty(info.Code)) info.Code = r["code"].ToStr();
+                if (string.IsNullOrEmpty(info.Remark)) info.Remark = r["Remark"].ToStr();
+                if (string.IsNullOrEmpty(info.CreateTime)) info.CreateTime = r["CreateTime"].ToStr();
+                if (r["CatTypeNum"].ToInt() == ProjectDirBll.FolderKind)
+                {
+                    info.ImgIndex = 0;
+                    if (string.IsNullOrEmpty(info.Path)) info.Path = ProjectDirBll.GetFolderPath(r["Id"].ToInt()).ToMapPath();
+                }
+                infos.Add(info);
+            }
+            return infos;
+        }
+
+        /// <summary>The entry of the chosen list item; null when none is chosen.</summary>
+        private ProjectInfo GetSelectProjectInfo()
+        {
+            if (lvProjectFile.SelectedItems.Count == 0) return null;
+            ListViewItem item = lvProjectFile.SelectedItems[0];
+            string path = item.Tag.ToStr();
+            DataRow row = ProjectDirBll.GetEntity("tb_dir", "Tag Like '%" + path.Replace("'", "''") + "%'", out string _);
+            ProjectInfo info = row == null ? null : JsonHelper.JsonToModel<ProjectInfo>(row["Tag"].ToStr());
+            if (info == null) info = new ProjectInfo { Name = item.Text };
+            if (string.IsNullOrEmpty(info.Path)) info.Path = path;
+            return info;
+        }
+
+        /// <summary>
+        /// Files a project in the chosen folder: a data package (.cxgczj) is unpacked into the
+        /// folder's disk folder and its project files filed, another file is copied there and
+        /// filed; the file is kept under the history name given.
+        /// </summary>
+        private void LoadData(string path, string historyName = null)
+        {
+            TreeNode node = tvProjectDirectory.SelectedNode;
+            if (node == null || string.IsNullOrEmpty(path) || !File.Exists(path)) return;
+            string dir = GetLastSavePath(node);
+            StringHelper.MakeDir(dir);
+            List<string> files = new List<string>();
+            if (string.Equals(Path.GetExtension(path), ".cxgczj", StringComparison.OrdinalIgnoreCase))
+            {
+                using (Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(path))
+                {
+                    zip.ExtractAll(dir, Ionic.Zip.ExtractExistingFileAction.OverwriteSilently);
+                    files.AddRange(zip.Entries.Where(t => !t.IsDirectory).Select(t => Path.Combine(dir, t.FileName.Replace('/', Path.DirectorySeparatorChar)))
+                        .Where(f => f.GetFileTypeByExt() == FileType.ProjectSx || f.GetFileTypeByExt() == FileType.ProjectXh || f.GetFileTypeByExt() == FileType.ProjectXh2));
+                }
+            }
+            else
+            {
+                string target = Path.Combine(dir, Path.GetFileName(path));
+                if (!string.Equals(Path.GetFullPath(target), Path.GetFullPath(path), StringComparison.OrdinalIgnoreCase))
+                    File.Copy(path, target, true);
+                files.Add(target);
+            }
+
+            List<string> filed = ProjectDirBll.GetEntities("tb_dir", "ParentId = " + node.Tag.ToInt()).Rows.Cast<DataRow>()
+                .Select(r => JsonHelper.JsonToModel<ProjectInfo>(r["Tag"].ToStr())).Where(t => t != null).Select(t => t.Path).ToList();
+            foreach (string file in files.Where(f => !filed.Contains(f, StringComparer.OrdinalIgnoreCase)))
+            {
+                string name = Path.GetFileNameWithoutExtension(file);
+                DataRow row = new ProjectDirectoryEntity().CreateEntityTbByCatTypeNum(ProjectDirBll.FileKind, out int _);
+                row["ParentId"] = node.Tag.ToInt();
+                row["Name"] = name;
+                row["Text"] = name;
+                row["Tag"] = JsonHelper.ModelToJson(new ProjectInfo(name, "", "", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), file, "", QDConfig.CompanyName, GetProjectImageIndexByExt(Path.GetExtension(file))));
+                ProjectDirBll.AddEntity(row);
+            }
+            if (!string.IsNullOrEmpty(historyName)) DataStorage.SaveOption(historyName, path);
+            GcListBinding();
+        }
+
+        /// <summary>The extension of a path, or of the path of an entry given as JSON.</summary>
+        private static string ExtendName(string tag)
+        {
+            string path = tag;
+            if (tag != null && tag.TrimStart().StartsWith("{"))
+            {
+                ProjectInfo info = JsonHelper.JsonToModel<ProjectInfo>(tag);
+                path = info == null ? "" : info.Path;
+            }
+            try
+            {
+                return Path.GetExtension(path ?? "");
+            }
+            catch (ArgumentException)
+            {
+                return "";
+            }
+        }
+
+        /// <summary>Writes the entry into the folder's row.</summary>
+        private void UpdateHeardInfo(ProjectInfo info, string dirId)
+        {
+            if (info == null) return;
+            ProjectDirBll.UpdateEntityColumns(dirId, "Tag", JsonHelper.ModelToJson(info));
+        }
+
+        /// <summary>Makes the shortcut of the chosen folder (快捷方式 under the program folder).</summary>
+        private void JoinLinkToDesktop()
+        {
+            if (tvProjectDirectory.SelectedNode == null) return;
+            ApplicationUtil.CreateDirShortcut(GetLastSavePath(tvProjectDirectory.SelectedNode));
+        }
+
+        /// <summary>
+        /// 新建: a new project in the chosen folder, made from the program's new-project template
+        /// (SystemData/DataCommon/默认模式.gcwj) as 新建工程N, filed and listed.
+        /// </summary>
+        private void EditorProjectFile()
+        {
+            TreeNode node = tvProjectDirectory.SelectedNode;
+            if (node == null) return;
+            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + RaldaZa.QD2013.Model.FileExtension.Document_Ex);
+            if (!File.Exists(template))
+            {
+                MessageBox.Show(@"没有找到新建工程的模板！", @"系统提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            string dir = GetLastSavePath(node);
+            StringHelper.MakeDir(dir);
+            int n = 1;
+            while (File.Exists(Path.Combine(dir, "新建工程" + n + RaldaZa.QD2013.Model.FileExtension.Document_Ex))) n++;
+            string file = Path.Combine(dir, "新建工程" + n + RaldaZa.QD2013.Model.FileExtension.Document_Ex);
+            File.Copy(template, file);
+            LoadData(file);
+        }
+
+        /// <summary>
+        /// The list's double-click: a folder entry opens its folder, a project file opens in the program.
+        /// </summary>
+        private static class ListViewHelper
+        {
+            public static void OnItemActivated(ListView list, object sender, MouseEventArgs e)
+            {
+                ProjectManagerFrm1 form = list.FindForm() as ProjectManagerFrm1;
+                if (form == null || list.SelectedItems.Count == 0) return;
+                ListViewItem item = list.SelectedItems[0];
+                if (item.ImageIndex == 0)
+                    form.LocateAndSelectFile(item.Tag.ToStr());
+                else
+                    form.OpenProjectFile();
+            }
         }
 
         protected override void Dispose(bool disposing)

@@ -26,10 +26,10 @@ namespace RaldaZa.QD2013.ProjectManager
         /// <summary>The folder last chosen in the tree.</summary>
         public static int SelectDirId { get; set; }
 
-        /// <summary>The option key of the chosen folder of the list shown.</summary>
+        /// <summary>The folder database's table of the list shown (both lists are kept in tb_dir).</summary>
         public static string ProjectType
         {
-            get { return CatTypeNum == 1 ? "SelectedDirId" : "SelectedSchemeId"; }
+            get { return "tb_dir"; }
         }
 
         public const string ProjectManagerTreeViewExpand = "ProjectManagerTreeViewExpand";

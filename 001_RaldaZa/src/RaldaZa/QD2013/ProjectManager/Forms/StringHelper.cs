@@ -23,16 +23,20 @@ namespace RaldaZa.QD2013.ProjectManager
         }
 
         /// <summary>
-        /// Renames the folder of a tree node (its path under the projects folder) to the new
-        /// label; nothing when the edit was cancelled.
+        /// Renames the folder of a tree node: its row in the folder database (the node's Tag is
+        /// its id) and its disk folder (its tree path under the projects folder), the entries
+        /// under it pointed at the new folder; nothing when the edit was cancelled.
         /// </summary>
         public static void RenameDirectory(NodeLabelEditEventArgs e, TreeNode node)
         {
             if (e == null || node == null || string.IsNullOrWhiteSpace(e.Label) || e.Label == node.Text)
                 return;
-            string root = QDConfig.ProjectName ?? string.Empty;
-            string oldDir = Path.Combine(root, node.FullPath);
-            MoveDirectory(oldDir, Path.Combine(Path.GetDirectoryName(oldDir), e.Label));
+            string oldDir = node.FullPath.ToMapPath();
+            string newDir = Path.Combine(Path.GetDirectoryName(oldDir), e.Label);
+            MoveDirectory(oldDir, newDir);
+            int id;
+            if (node.Tag != null && int.TryParse(node.Tag.ToString(), out id))
+                Forms.ProjectDirBll.RenameFolder(id, e.Label, oldDir, newDir);
         }
 
         /// <summary>The ids as the entity updates take them (comma-separated).</summary>
