@@ -15,7 +15,7 @@ namespace RaldaZa.Tests
     public class ProjectManagerTests
     {
         [Fact]
-        public void ProjectManager_NewFolderAndNewProjectAreFiledAndListed_QuickCopyListsTheCopy_AndAllIsThereOnReopening()
+        public void ProjectManager_NewFolderAndNewProjectAreFiledAndListed_QuickCopyListsTheCopy_AndAllIsReadBack_DeletingTheFolderDropsItsProjects()
         {
             string dir = Path.Combine(Path.GetTempPath(), "raldaza-project-manager-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -48,14 +48,40 @@ namespace RaldaZa.Tests
                     Assert.Equal(new[] { "副本", "新建工程1" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
                 }
 
+                // Another working folder holding the same folder database: the tree and the files are read back from it.
+                Directory.CreateDirectory(Path.Combine(dir, "again", "MyProject"));
+                File.Copy(Path.Combine(dir, "MyProject", "工程目录.xml"), Path.Combine(dir, "again", "MyProject", "工程目录.xml"));
+                Environment.CurrentDirectory = Path.Combine(dir, "again");
                 using (var form = new ProjectManagerFrm1())
                 {
                     form.Show();
                     RowSelectionTests.Pump();
                     var tree = WorkspaceCommandsTests.Field<TreeView>(form, "tvProjectDirectory");
+                    var list = WorkspaceCommandsTests.Field<ListViewEx>(form, "lvProjectFile");
                     Assert.Equal("我的工程\\工程1", tree.SelectedNode.FullPath);
-                    Assert.Equal(new[] { "副本", "新建工程1" }, WorkspaceCommandsTests.Field<ListViewEx>(form, "lvProjectFile").Items.Cast<ListViewItem>()
-                        .Select(i => i.Text).OrderBy(t => t));
+                    Assert.Equal(new[] { "副本", "新建工程1" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
+
+                    // Deleting the folder (both questions answered OK) drops it with the projects filed in it.
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                            if (box != null)
+                                box.Controls.OfType<Button>().First().PerformClick();
+                        };
+                        timer.Start();
+                        WorkspaceCommandsTests.Field<ToolStripButton>(form, "tsBtnDeleteDirectory").PerformClick();
+                    }
+                    tree.SelectedNode = tree.Nodes[0];
+                    Assert.Empty(tree.Nodes[0].Nodes);
+                    Assert.Empty(list.Items);
+                }
+                using (var form = new ProjectManagerFrm1())
+                {
+                    form.Show();
+                    RowSelectionTests.Pump();
+                    Assert.Empty(WorkspaceCommandsTests.Field<TreeView>(form, "tvProjectDirectory").Nodes[0].Nodes);
                 }
             }
             finally

@@ -824,7 +824,7 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
                     }
 
                     //Destory  dir&sub dir from TreeView node
-                    tvProjectDirectory.SelectedNode.TreeView.Nodes.Remove(tvProjectDirectory.SelectedNode);
+                    tvProjectDirectory.SelectedNode.Remove();
                     ProjectDirBll.DeleteEntityByParentId(id.ToInt());
 
                     //Hide wait form
@@ -835,7 +835,7 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
             else
             {
                 //Destory  dir from TreeView node
-                tvProjectDirectory.SelectedNode.TreeView.Nodes.Remove(tvProjectDirectory.SelectedNode);
+                tvProjectDirectory.SelectedNode.Remove();
 
                 ProjectDirBll.DeleteEntityByParentId(id.ToInt());
             }
