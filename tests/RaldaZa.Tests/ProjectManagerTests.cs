@@ -14,6 +14,22 @@ namespace RaldaZa.Tests
     /// </summary>
     public class ProjectManagerTests
     {
+        /// <summary>Runs the action, answering each message box it shows with its first button (OK).</summary>
+        private static void AnsweringOk(Action run)
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box != null)
+                        box.Controls.OfType<Button>().First().PerformClick();
+                };
+                timer.Start();
+                run();
+            }
+        }
+
         [Fact]
         public void ProjectManager_NewFolderAndNewProjectAreFiledAndListed_QuickCopyListsTheCopy_AndAllIsReadBack_DeletingTheFolderDropsItsProjects()
         {
@@ -46,6 +62,12 @@ namespace RaldaZa.Tests
                         ((Button)copy.Controls["btnOk"]).PerformClick();
                     });
                     Assert.Equal(new[] { "副本", "新建工程1" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
+
+                    // Deleting 副本 (answered OK) moves it to the deleted projects and unfiles it.
+                    list.Items.Cast<ListViewItem>().ToList().ForEach(i => i.Selected = i.Text == "副本");
+                    AnsweringOk(() => WorkspaceCommandsTests.Field<ToolStripButton>(form, "tsBtnDelete").PerformClick());
+                    Assert.Equal(new[] { "新建工程1" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                    Assert.True(File.Exists(Path.Combine(dir, "MyProject", "已删除工程", "副本.gcwj")));
                 }
 
                 // Another working folder holding the same folder database: the tree and the files are read back from it.
@@ -59,20 +81,10 @@ namespace RaldaZa.Tests
                     var tree = WorkspaceCommandsTests.Field<TreeView>(form, "tvProjectDirectory");
                     var list = WorkspaceCommandsTests.Field<ListViewEx>(form, "lvProjectFile");
                     Assert.Equal("我的工程\\工程1", tree.SelectedNode.FullPath);
-                    Assert.Equal(new[] { "副本", "新建工程1" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
+                    Assert.Equal(new[] { "新建工程1" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
 
                     // Deleting the folder (both questions answered OK) drops it with the projects filed in it.
-                    using (var timer = new Timer { Interval = 50 })
-                    {
-                        timer.Tick += (sender, e) =>
-                        {
-                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-                            if (box != null)
-                                box.Controls.OfType<Button>().First().PerformClick();
-                        };
-                        timer.Start();
-                        WorkspaceCommandsTests.Field<ToolStripButton>(form, "tsBtnDeleteDirectory").PerformClick();
-                    }
+                    AnsweringOk(() => WorkspaceCommandsTests.Field<ToolStripButton>(form, "tsBtnDeleteDirectory").PerformClick());
                     tree.SelectedNode = tree.Nodes[0];
                     Assert.Empty(tree.Nodes[0].Nodes);
                     Assert.Empty(list.Items);

@@ -37,6 +37,8 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
         public string Code { get; set; } = "";
         public string Remark { get; set; } = "";
         public string CreateTime { get; set; } = "";
+        /// <summary>The folder a project file is filed in (written before Path: the list finds a file's row by both).</summary>
+        public int DirId { get; set; }
         public string Path { get; set; } = "";
         public string RatNumber { get; set; } = "";
         public string Company { get; set; } = "";

@@ -2159,10 +2159,27 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
 
         private void btnPrev_Click(object sender, EventArgs e)
         {
+            SelectFoundItem(-1);
         }
 
         private void btnNext_Click(object sender, EventArgs e)
         {
+            SelectFoundItem(1);
+        }
+
+        /// <summary>
+        /// 上一个/下一个: chooses the list item before or after the chosen one (the first item when
+        /// none is chosen), going round at either end.
+        /// </summary>
+        private void SelectFoundItem(int step)
+        {
+            int count = lvProjectFile.Items.Count;
+            if (count == 0) return;
+            int index = lvProjectFile.SelectedIndices.Count == 0 ? (step > 0 ? -1 : 0) : lvProjectFile.SelectedIndices[0];
+            index = ((index + step) % count + count) % count;
+            lvProjectFile.SelectedItems.Cast<ListViewItem>().ToList().ForEach(t => t.Selected = false);
+            lvProjectFile.Items[index].Selected = true;
+            lvProjectFile.Items[index].EnsureVisible();
         }
 
         /// <summary>
@@ -2832,8 +2849,22 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
             ExportProjectFile();
         }
 
+        /// <summary>
+        /// 恢复: a project chosen from the deleted projects (QDConfig.DeletedPath) is moved back
+        /// into the chosen folder and filed there.
+        /// </summary>
         private void tsBtnRecovery_Click(object sender, EventArgs e)
         {
+            if (tvProjectDirectory.SelectedNode == null) return;
+            StringHelper.MakeDir(QDConfig.DeletedPath);
+            using (OpenFileDialog dialog = new OpenFileDialog { InitialDirectory = QDConfig.DeletedPath, Filter = @"工程文件|*" + RaldaZa.QD2013.Model.FileExtension.Document_Ex + ";*.cxgclsx;*.cxgclxh|所有文件|*.*" })
+            {
+                if (dialog.ShowDialog() != DialogResult.OK) return;
+                LoadData(dialog.FileName);
+                string filed = Path.Combine(GetLastSavePath(tvProjectDirectory.SelectedNode), Path.GetFileName(dialog.FileName));
+                if (File.Exists(filed) && !string.Equals(Path.GetFullPath(filed), Path.GetFullPath(dialog.FileName), StringComparison.OrdinalIgnoreCase))
+                    File.Delete(dialog.FileName);
+            }
         }
 
         private void lvProjectFile_DrawColumnHeader(object sender, DrawListViewColumnHeaderEventArgs e)
@@ -3052,7 +3083,7 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
                 row["ParentId"] = node.Tag.ToInt();
                 row["Name"] = name;
                 row["Text"] = name;
-                row["Tag"] = JsonHelper.ModelToJson(new ProjectInfo(name, "", "", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), file, "", QDConfig.CompanyName, GetProjectImageIndexByExt(Path.GetExtension(file))));
+                row["Tag"] = JsonHelper.ModelToJson(new ProjectInfo(name, "", "", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), file, "", QDConfig.CompanyName, GetProjectImageIndexByExt(Path.GetExtension(file))) { DirId = node.Tag.ToInt() });
                 ProjectDirBll.AddEntity(row);
             }
             if (!string.IsNullOrEmpty(historyName)) DataStorage.SaveOption(historyName, path);
