@@ -31,7 +31,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void ProjectManager_NewFolderAndNewProjectAreFiledAndListed_QuickCopyListsTheCopy_AndAllIsReadBack_DeletingTheFolderDropsItsProjects()
+        public void ProjectManager_FilesNewFoldersAndProjects_CopiesAndDeletesProjects_ReadsItAllBack_AndDeletingAFolderDropsItsProjects()
         {
             string dir = Path.Combine(Path.GetTempPath(), "raldaza-project-manager-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
