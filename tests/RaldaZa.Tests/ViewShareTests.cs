@@ -304,6 +304,37 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
+        /// 更新单价 (nothing opens it; opened directly): 单价分析 prices a material from its composition, 更新单价 gives
+        /// it the price in the box as one step of the workspace's history, and undoing the step gives the old price back.
+        /// </summary>
+        [Fact]
+        public void UpdatePriceForm_AnalysesThePriceFromTheComposition_AndUpdateIsOneUndoableStep()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 10 };
+            var mortar = new HLItem { BH = "8001", MC = "砂浆", DW = "m3", SL = 0.2, DJ = 250, Da = 250 };
+            mortar.BcpItems = new HLList { new HLItem { BH = "0401031", DJ = 300, SL = 0.31 }, new HLItem { BH = "0403043", DJ = 60, SL = 1.115 } };
+            wall.HLItems.Add(mortar);
+            CatalogCommandsTests.Find(workspace, "分项1").XmItems.Add(wall);
+            using (var form = new RaldaZa.QD2013.QdViewShare.Common.UpdatePriceFrm(mortar, 250, workspace))
+            {
+                form.Show();
+                System.Func<string, System.Windows.Forms.Control> control = name => form.Controls.Find(name, true).Single();
+                Assert.Equal("300×0.31+60×1.115", control("txtSecordPrice").Text);
+                ((System.Windows.Forms.Button)control("btnCalMaterialPrice")).PerformClick();
+                Assert.Equal("159.9", control("txtPrice").Text);
+
+                ((System.Windows.Forms.Button)control("btnSingle")).PerformClick();
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+                Assert.Equal("Single", form.ApplyRange);
+            }
+            Assert.Equal(159.9, mortar.DJ);
+            Assert.Single(workspace.History.UndoStack);
+            Assert.True(workspace.History.Undo());
+            Assert.Equal(250, mortar.DJ);
+        }
+
+        /// <summary>
         /// The brand-price window: with no other brand of the material known (the brand-price information is empty here),
         /// it offers no name and lists no offer, and picks no material.
         /// </summary>

@@ -284,6 +284,16 @@ namespace RaldaZa.QD2013
 
       IElementSelection Selection { get; }
 
+      /// <summary>
+      /// The workspace's model of the type asked: its document, or the document's sub-item work (Fxgc); null for another type.
+      /// </summary>
+      object GetModel(System.Type type);
+
+      /// <summary>
+      /// Sets a price-change step and keeps it in the workspace's history.
+      /// </summary>
+      RaldaZa.QD2013.QdViewShare.Common.MementoSaveManager SaveManager { get; }
+
       bool DoSave();
 
       bool DoSaveAs();

@@ -1201,6 +1201,20 @@ namespace RaldaZa.QD2013
         /// </summary>
         public HistoryStack History { get { return _history; } private set { _history = value; } }
 
+        public object GetModel(Type type)
+        {
+            if (Document == null || type == null)
+                return null;
+            if (type.IsInstanceOfType(Document))
+                return Document;
+            return type == typeof(Fxgc) ? Document.Fxgc : null;
+        }
+
+        public RaldaZa.QD2013.QdViewShare.Common.MementoSaveManager SaveManager
+        {
+            get { return new RaldaZa.QD2013.QdViewShare.Common.MementoSaveManager(History); }
+        }
+
         AppWorkspace _appWorkspace;
         public AppWorkspace AppWorkspace { get { return _appWorkspace; } set { _appWorkspace = value; } }
 

@@ -1048,6 +1048,15 @@ namespace RaldaZa.QD2013.Model
 
         // Plain values the callers read and write; each keeps the value last set.
         public string AqgcTargetK { get; set; }
+        /// <summary> 地区版本: the region whose pricing rules the document follows </summary>
+        public Architype Architype { get; set; }
+        /// <summary> 换算方案: the current conversion scheme (the unit-price analysis on for 项目 and 措施项目) </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Hcfa CurrentHcfa { get; set; } = new HcfaInfo { GDJXSF = 1, CSJXSF = 1 };
+        /// <summary> 元素类别: what the document prices (项目 or 措施项目) </summary>
+        public elemType Kind { get; set; }
+        /// <summary> 未计价材料 handling </summary>
+        public WljType Wlj { get; set; }
         public string BackupFullPath { get; set; }
         public string BasePath { get; set; }
         public BuiltInCategory BuiltInType { get; set; }

@@ -56,6 +56,22 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// The sequence id the sub-item work had when it was read (keys its price-change steps).
+        /// </summary>
+        public string OldSequenceId
+        {
+            get; set;
+        }
+
+        /// <summary>
+        /// The item's node in the price tree as last built (null when none was built).
+        /// </summary>
+        public HlTreeNode GetTreeNode(HLItem item)
+        {
+            return item == null ? null : item.TreeNode;
+        }
+
+        /// <summary>
         /// 分项的费用项 (GetFyItems picks them by their Type flags)
         /// </summary>
         public FyList FyItems

@@ -15,6 +15,16 @@ namespace RaldaZa.QD2013.Model
         {
             
         }
+
+        /// <summary>
+        /// A step whose series is named by key (32 hex digits, e.g. an MD5); another key names no series.
+        /// </summary>
+        public GenAndSetMementoMonitor(string key)
+        {
+            Guid series;
+            if (Guid.TryParseExact(key, "N", out series))
+                SeriesGuid = series;
+        }
       
         public void Notify(Func<IMemento> func)
         {

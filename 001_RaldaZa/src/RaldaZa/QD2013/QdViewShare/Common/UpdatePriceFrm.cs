@@ -35,6 +35,17 @@ namespace RaldaZa.QD2013.QdViewShare.Common
         private CheckBox ckbDefaultCl;
         private CheckBox cbOnlySamleBH;
 
+        /// <summary>
+        /// 更新单价 of hlItem: the price box shows newValue.
+        /// </summary>
+        public UpdatePriceFrm(HLItem hlItem, double newValue, IDocumentWorkspace workspace)
+        {
+            this.InitializeComponent();
+            this.HlItem = hlItem;
+            this.Workspace = workspace;
+            this.Init(newValue);
+        }
+
         private void btnApplyAll_Click(object sender, EventArgs e)
         {
             this.ApplyRange = "All";
@@ -47,6 +58,29 @@ namespace RaldaZa.QD2013.QdViewShare.Common
         /// 项目, CSJXSF for 措施项目). Other items take Da. When CurrentHcfa is not an HcfaInfo, 0 is
         /// written to NewDj and to the box.
         /// </summary>
+        /// <summary>
+        /// 更新单价: the price typed in (or chosen, when called with no sender) becomes the item's.
+        /// </summary>
+        private void btnSingle_Click(object sender, EventArgs e)
+        {
+            this.ApplyRange = "Single";
+            if (sender != null)
+            {
+                this.NewDj = Convert.ToDouble(this.txtPrice.Text);
+            }
+            bool globalSetting = false;
+            ChangedDj(this.HlItem, this.NewDj, this.Workspace, ref globalSetting);
+            base.DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// 限量材料: a material whose usage the control price limits (IsKzjCl).
+        /// </summary>
+        private static bool IsUsageLimited(HLItem hlItem)
+        {
+            return hlItem.IsKzjCl != 0;
+        }
+
         private void btnCalMaterialPrice_Click(object sender, EventArgs e)
         {
             double price = 0.0;
@@ -122,7 +156,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
             // others use Da.
             if (IsUsageLimited(hlItem) && (document.Architype == Architype.湖北))
             {
-                hlTreeNode = currentFx.GetTreeNode(hlItem);
+                hlTreeNode = (currentFx == null) ? null : currentFx.GetTreeNode(hlItem);
             }
             double oldValue = (hlTreeNode == null) ? hlItem.Da : hlTreeNode.Dj;
             // Equivalent to: the price differs, and either the item has no FyLock or Kind is at
@@ -184,7 +218,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
                     }
                     // The monitor key is derived from the old value and the Fxgc's OldSequenceId.
                     // The memento is saved before the row below is rebuilt.
-                    GenAndSetMementoMonitor monitor = new GenAndSetMementoMonitor(MD5Encrypt.Encrypt(memento.OldValue + currentFx.OldSequenceId));
+                    GenAndSetMementoMonitor monitor = new GenAndSetMementoMonitor(MD5Encrypt.Encrypt(memento.OldValue + (currentFx == null ? null : currentFx.OldSequenceId)));
                     monitor.Add(memento);
                     workspace.SaveManager.SaveMemento(monitor);
                     // In 青岛 and 重庆 the row is rebuilt only once globalSetting is true.
@@ -219,7 +253,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
             }
             else
             {
-                this.Document = RaldaZa.QD2013.Common.Service.ProjectService.GetInstance().CurrentProject;
+                this.Document = ProjectService.GetInstance().CurrentProject;
             }
             FxgcHelper.DoBuildTree(new HlNodeFilter(), this.Document, this.Document.Elements, null);
             this.txtSecordPrice.Text = CommonMethods.GetHLItemDjCalFormulas(this.HlItem);
