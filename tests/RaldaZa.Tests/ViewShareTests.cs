@@ -335,6 +335,42 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
+        /// 费用修改向导 (UnifyFyFrm; nothing opens it, opened directly) for the 取费 rows of the active catalog: it lists
+        /// them checked, and OK in 使用指定费用项 mode leaves the catalog only the rows still checked.
+        /// </summary>
+        [Fact]
+        public void UnifyFeeForm_OkWithARowCleared_LeavesTheActiveCatalogOnlyTheCheckedRows()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var workspace = (DocumentWorkspace)app.NewDocumentView(WorkspaceRunnerTests.NewWorkspace().Document);
+            try
+            {
+                Fxgc part = (Fxgc)CatalogCommandsTests.Find(workspace, "分项1");
+                var glf = new FyItem { BH = "GLF", MC = "管理费" };
+                var lr = new FyItem { BH = "LR", MC = "利润" };
+                part.FyItems = new FyList { glf, lr };
+                workspace.ActiveCatalog = part;
+                workspace.Document.DirtyFlags.Dirty = false;
+                using (var form = new RaldaZa.QD2013.QdViewShare.Common.UnifyFyFrm(workspace, FyTableType.取费))
+                {
+                    var rows = (RaldaZa.UIControl.cxTreeList)form.Controls.Find("FyxTreeList", true).Single();
+                    Assert.Equal(new object[] { glf, lr }, rows.Nodes.Select(node => node["Tag"]));
+                    Assert.All(rows.Nodes, node => Assert.True(node.Checked));
+                    rows.Nodes[1].Checked = false;
+                    form.Show();
+                    ((System.Windows.Forms.Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
+                    Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+                }
+                Assert.Equal(new[] { glf }, part.FyItems.Cast<FyItem>());
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        /// <summary>
         /// The brand-price window: with no other brand of the material known (the brand-price information is empty here),
         /// it offers no name and lists no offer, and picks no material.
         /// </summary>

@@ -670,6 +670,15 @@ namespace RaldaZa.UIControl
     /// Splitter that resizes the control named by AssociatedControl when a split ends and paints a
     /// hot zone through HotZone.
     /// </summary>
+    /// <summary>
+    /// Whether a splitter sizes its control to fit.
+    /// </summary>
+    public enum AutoSizeState
+    {
+        Disabled,
+        Enabled
+    }
+
     public sealed class cxSplitter:Splitter
     {
         #region Constructors
@@ -730,6 +739,24 @@ namespace RaldaZa.UIControl
             get { return _AssociatedControl; }
             set { _AssociatedControl = value; }
         }
+
+        /// <summary>
+        /// How far past its control's size the splitter may grow the control when sizing it to fit.
+        /// </summary>
+        public int AutoSizeMaxExtra { get; set; }
+
+        /// <summary>
+        /// Whether the splitter sizes its control to fit.
+        /// </summary>
+        public AutoSizeState AutoSizeState { get; set; }
+
+        /// <summary>
+        /// The bar's colours: the top and bottom of its face (1, 2) and of its edges (3, 4); an unset pair paints the plain face.
+        /// </summary>
+        public Color BackColor1 { get; set; }
+        public Color BackColor2 { get; set; }
+        public Color BackColor3 { get; set; }
+        public Color BackColor4 { get; set; }
 
         private int _SizePercent;
         public int SizePercent
@@ -801,6 +828,9 @@ namespace RaldaZa.UIControl
             Graphics canvas = e.Graphics;
             Rectangle bounds = ClientRectangle;
             canvas.FillRectangle(SystemBrushes.Control, bounds);
+            if (!BackColor1.IsEmpty && !BackColor2.IsEmpty && bounds.Width > 0 && bounds.Height > 0)
+                using (var face = new LinearGradientBrush(bounds, BackColor1, BackColor2, Dock == DockStyle.Left || Dock == DockStyle.Right ? LinearGradientMode.Horizontal : LinearGradientMode.Vertical))
+                    canvas.FillRectangle(face, bounds);
             if (_HotZone != null) DrawHotZone(canvas, bounds);
         }
         /// <summary>

@@ -45,6 +45,24 @@ namespace RaldaZa.UIControl
         /// </summary>
         [Description("锁定自动按组条件控制列显示")]
         public bool KeepAutoControlColumnVisible { get; set; }
+
+        /// <summary> 完全展开: the nodes show expanded when loaded </summary>
+        public bool CompleteExpand { get; set; }
+
+        /// <summary> Rows may be dragged to another place </summary>
+        public bool EnableDragDrop { get; set; }
+
+        /// <summary> A dragged fee row moves (not copies) </summary>
+        public bool IsMoveDragFy { get; set; }
+
+        /// <summary> Expanding a node collapses the others of its level </summary>
+        public bool SingleBranch { get; set; }
+
+        /// <summary> The root shows as a tree root line </summary>
+        public bool TreeViewRoot { get; set; }
+
+        /// <summary> 自定义 rows: the nodes the user added (not from the list) </summary>
+        public System.Collections.Generic.List<TreeListNode> CustomNodes { get; } = new System.Collections.Generic.List<TreeListNode>();
         
         /// <summary>
         /// 叶子节点类型

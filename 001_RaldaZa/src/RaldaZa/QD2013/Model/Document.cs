@@ -1057,6 +1057,12 @@ namespace RaldaZa.QD2013.Model
         public elemType Kind { get; set; }
         /// <summary> 未计价材料 handling </summary>
         public WljType Wlj { get; set; }
+        /// <summary> 工程结构: the project's top catalogs </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcCatalog[] MyWbs { get { return this.Cast<GcCatalog>().ToArray(); } }
+        /// <summary> The project's fee-taking rows: its unit project's </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public FyList FyItems { get { return Dwgc == null ? null : Dwgc.FyItems; } }
         public string BackupFullPath { get; set; }
         public string BasePath { get; set; }
         public BuiltInCategory BuiltInType { get; set; }

@@ -1504,6 +1504,25 @@ namespace RaldaZa.QD2013.Model
         public bool LockModel { get; set; }
 
         /// <summary>
+        /// 计费程序: how the row's amount is reached.
+        /// </summary>
+        public FyProgramType ProgramType { get; set; }
+
+        /// <summary>
+        /// The row and the rows under it from the given depth down (0: the row itself and all under it).
+        /// </summary>
+        public List<FyItem> IsBsh(int depth)
+        {
+            var rows = new List<FyItem>();
+            if (depth <= 0)
+                rows.Add(this);
+            if (this._fyItems != null)
+                foreach (FyItem child in this._fyItems)
+                    rows.AddRange(child.IsBsh(depth - 1));
+            return rows;
+        }
+
+        /// <summary>
         /// The row's own fee list (its children), as the fee groups of a table (FyTable.ListFyLb) give it.
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]

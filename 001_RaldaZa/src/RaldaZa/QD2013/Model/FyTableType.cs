@@ -47,5 +47,9 @@ namespace RaldaZa.QD2013.Model
         Gcjsqtf = 1 << 17,
         YBF = 1 << 18,
         ZXF2014 = 1 << 19,
+        /// <summary> 取费: the fee-taking rows of a unit's price (the 综合单价 table holds them) </summary>
+        取费 = 1 << 20,
+        /// <summary> 清单: the fee rows of a bill </summary>
+        清单 = 1 << 21,
     }
 }

@@ -1028,6 +1028,21 @@ namespace RaldaZa.QD2013.Model
 
         public YhCsKzjList YhCsKzjTable { get; set; }
         public FyTableList FyTables { get; set; }
+
+        /// <summary>
+        /// 取费项: the catalog's fee-taking rows (a sub-item work's own fee rows; else its 综合单价 table's rows, null without one).
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public FyList FyItems
+        {
+            get
+            {
+                Fxgc fxgc = this as Fxgc;
+                if (fxgc != null)
+                    return fxgc.FyItems;
+                return this.FyTables == null ? null : this.GetFyItems(FyTableType.FyZhdj);
+            }
+        }
         #endregion
         #endregion
 

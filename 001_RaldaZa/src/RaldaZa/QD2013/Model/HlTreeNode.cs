@@ -3,16 +3,21 @@ using System.Collections.Generic;
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>
-    /// An item's node in the price tree: the item, its price when the tree was built, and its
-    /// composition's nodes.
+    /// A node of a price or fee tree: an item with its price when the tree was built, or a catalog
+    /// (Tag); its composition's or sub-catalogs' nodes under it.
     /// </summary>
-    public class HlTreeNode
+    public class HlTreeNode : System.Windows.Forms.TreeNode
     {
-        private readonly List<HlTreeNode> _nodes = new List<HlTreeNode>();
+        public HlTreeNode(string text)
+            : base(text)
+        {
+        }
 
         public HlTreeNode(HLItem item)
+            : base(item.MC)
         {
             Item = item;
+            Tag = item;
             Dj = item.DJ;
         }
 
@@ -20,10 +25,26 @@ namespace RaldaZa.QD2013.Model
 
         public double Dj { get; set; }
 
-        public List<HlTreeNode> Nodes
-        {
-            get { return _nodes; }
-        }
+        /// <summary>
+        /// How the node was chosen.
+        /// </summary>
+        public HlNodeState NodeState { get; set; }
+
+        /// <summary>
+        /// The node this one is linked under besides its tree parent (null when none).
+        /// </summary>
+        public System.Windows.Forms.TreeNode HlParent { get; set; }
+
+        /// <summary>
+        /// The filters the tree's nodes are taken by, with each one's setting.
+        /// </summary>
+        public Dictionary<HlNodeFilter, object> HlNodeFilterList { get; set; }
+    }
+
+    public enum HlNodeState
+    {
+        未选,
+        选中
     }
 
     /// <summary>

@@ -8,7 +8,8 @@ namespace RaldaZa.QD2013.Model
         项目,
         措施项目,
         规费项目,
-        工料机项目
+        工料机项目,
+        清单
     }
 
     /// <summary>
@@ -23,6 +24,17 @@ namespace RaldaZa.QD2013.Model
         广西,
         广州,
         重庆
+    }
+
+    /// <summary>
+    /// 计费程序: how a fee row's amount is reached.
+    /// </summary>
+    public enum FyProgramType
+    {
+        按计费基础,
+        规费措施项目,
+        指定系数相乘,
+        指定系数相加
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 
 namespace RaldaZa.QD2013.QdViewShare.Common
@@ -47,7 +48,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
         }
     }
 
-    public static class FxgcHelper
+    public static partial class FxgcHelper
     {
         /// <summary>
         /// Rates the item: its price is its composition's (the parts added to it and its 半成品 items).
@@ -77,6 +78,34 @@ namespace RaldaZa.QD2013.QdViewShare.Common
                         parent.Nodes.Add(node);
                 }
             }
+        }
+    }
+
+    public static partial class FxgcHelper
+    {
+        /// <summary>
+        /// Shows the catalog and the catalogs under it in the tree (under its first node, else at its top), each
+        /// node tagged with its catalog; check: the nodes come checked; expand: they show expanded. level: the
+        /// depth the catalog is at.
+        /// </summary>
+        public static void ShowProgress(TreeView tree, GcCatalog catalog, int level, bool check, bool expand)
+        {
+            if (tree == null || catalog == null)
+                return;
+            TreeNodeCollection under = tree.Nodes.Count > 0 ? tree.Nodes[0].Nodes : tree.Nodes;
+            AddCatalogNode(under, catalog, check, expand);
+            if (expand && tree.Nodes.Count > 0)
+                tree.Nodes[0].Expand();
+        }
+
+        private static void AddCatalogNode(TreeNodeCollection nodes, GcCatalog catalog, bool check, bool expand)
+        {
+            var node = new HlTreeNode(catalog.Name) { Tag = catalog, Checked = check };
+            nodes.Add(node);
+            foreach (GcCatalog child in catalog.Catalogs.Cast<GcCatalog>())
+                AddCatalogNode(node.Nodes, child, check, expand);
+            if (expand)
+                node.Expand();
         }
     }
 

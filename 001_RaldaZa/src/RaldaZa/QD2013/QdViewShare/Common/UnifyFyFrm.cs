@@ -66,6 +66,162 @@ namespace RaldaZa.QD2013.QdViewShare.Common
         private RadioButton rdbFwOption3;
 
         /// <summary>
+        /// 费用修改向导 for the fee rows of the given table of the workspace's active catalog: the rows are listed
+        /// (checked), and the project's catalogs are the tree the changes may go to.
+        /// </summary>
+        public UnifyFyFrm(IDocumentWorkspace workspace, FyTableType fyType)
+        {
+            this.InitializeComponent();
+            this._DocumentWorkspace = workspace;
+            this.FyType = fyType;
+            foreach (FyItem item in this.GetActiveFyList())
+            {
+                TreeListNode node = this.FyxTreeList.AppendNode(new object[] { item.BH, item.MC }, null);
+                node.SetValue("Tag", item);
+                node.Checked = true;
+            }
+            this.Init();
+        }
+
+        /// <summary>
+        /// The fee rows edited: the active catalog's rows of the table (取费: its fee-taking rows); none without them.
+        /// </summary>
+        private FyList GetActiveFyList()
+        {
+            GcCatalog catalog = this._DocumentWorkspace.ActiveCatalog ?? this._DocumentWorkspace.Document.CurrentCatalog;
+            FyList rows = null;
+            if (catalog != null)
+            {
+                rows = (this.FyType == FyTableType.取费) ? catalog.FyItems : ((catalog.FyTables == null) ? null : catalog.GetFyItems(this.FyType));
+            }
+            return rows ?? new FyList();
+        }
+
+        /// <summary>
+        /// Takes the fee rows to the catalogs the range option names: 已选项目 the catalogs checked in the
+        /// project tree, 仅用于选中的项目 and 所有项目 catalog and every catalog of the tree; each takes them by
+        /// SetFyItems. A catalog never takes its own rows.
+        /// </summary>
+        private void DoUpdate(FyList fyList, GcCatalog catalog, object tag)
+        {
+            var targets = new List<GcCatalog>();
+            foreach (TreeNode node in this.AllTreeNodes(this.treeList1.Nodes))
+            {
+                GcCatalog target = node.Tag as GcCatalog;
+                if ((target != null) && (target != catalog) && (!this.rdbFwOption2.Checked || node.Checked) && !this.rdbFwOption3.Checked)
+                {
+                    targets.Add(target);
+                }
+            }
+            if (this.rdbFwOption3.Checked && (catalog != null))
+            {
+                targets.Add(catalog);
+            }
+            foreach (GcCatalog target in targets)
+            {
+                this.SetFyItems(catalog ?? target, target);
+            }
+        }
+
+        private IEnumerable<TreeNode> AllTreeNodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in this.AllTreeNodes(node.Nodes))
+                {
+                    yield return child;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 措施项目 fees: the catalog's rows of the items' codes take the items' rates; withAdd: a code the
+        /// catalog lacks is added.
+        /// </summary>
+        private void DoQjsdFy(Document document, ElementList<FyItem> items, GcCatalog catalog, bool withAdd)
+        {
+            FyxBuilder.TakeRates(document, catalog, (items == null) ? null : items.Cast<FyItem>(), withAdd);
+        }
+
+        /// <summary>
+        /// 项目 fees: the catalog's rows (catalogItems) take the rates of the source rows of their code, only of
+        /// the given programs when programs are named; a source row the catalog lacks is added.
+        /// </summary>
+        private void DoStandardFy(Document document, FyList catalogItems, GcCatalog catalog, List<FyItem> sources, object tag, FyProgramType[] programs)
+        {
+            FyxBuilder.TakeRates(document, catalog, sources.Where(p => (programs == null) || programs.Contains(p.ProgramType)), true);
+        }
+
+        /// <summary>
+        /// A node the user checks or clears takes its children with it, and its parents follow.
+        /// </summary>
+        private void treeList1_AfterCheck(object sender, TreeViewEventArgs e)
+        {
+            if (e.Action != TreeViewAction.Unknown)
+            {
+                CheckAllChildNodes(e.Node, e.Node.Checked);
+                if (e.Node.Parent is HlTreeNode)
+                {
+                    CheckParentNode(e.Node);
+                }
+            }
+        }
+
+        private static void CheckAllChildNodes(TreeNode node, bool isChecked)
+        {
+            foreach (TreeNode child in node.Nodes)
+            {
+                child.Checked = isChecked;
+                CheckAllChildNodes(child, isChecked);
+            }
+        }
+
+        /// <summary>
+        /// 全部选择: every fee row is checked.
+        /// </summary>
+        private void tsbtnSelectAll_Click(object sender, EventArgs e)
+        {
+            foreach (TreeListNode node in this.FyxTreeList.Nodes)
+            {
+                node.Checked = true;
+            }
+        }
+
+        /// <summary>
+        /// 全部反选: every fee row's check is turned over.
+        /// </summary>
+        private void tsbtnUnSelectAll_Click(object sender, EventArgs e)
+        {
+            foreach (TreeListNode node in this.FyxTreeList.Nodes)
+            {
+                node.Checked = !node.Checked;
+            }
+        }
+
+        private void gbXx_Paint(object sender, PaintEventArgs e)
+        {
+            this.GropBoxPaint(sender, e);
+        }
+
+        private void gbFyfw_Paint(object sender, PaintEventArgs e)
+        {
+            this.GropBoxPaint(sender, e);
+        }
+
+        /// <summary>
+        /// Draws a thin frame round the box.
+        /// </summary>
+        private void GropBoxPaint(object sender, PaintEventArgs e)
+        {
+            Control control = sender as Control;
+            if ((control != null) && (control.Width > 1) && (control.Height > 1))
+            {
+                e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, control.Width - 1, control.Height - 1);
+            }
+        }
+
+        /// <summary>
         /// Returns true for a FyItem node that the current mode leaves out. Nodes without a FyItem
         /// tag are never excluded. With rdbBhFl and neither keep box checked, every nonzero-Fl item
         /// is out, and zero-Fl items are out unless checked. rdbXcFl is the reverse.
@@ -115,7 +271,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
                         return p["Tag"] as FyItem;
                     }))
                     {
-                        item.IsBsh(0).ForEach(p => p.LockedValue = false);
+                        item.IsBsh(0).ForEach(p => p.LockModel = false);
                     }
                 }
                 // A kept parent row, or any custom node in FyxTreeList, routes to DoUpdate instead
@@ -276,7 +432,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
             this.IsFirstShowPnlRight = true;
             HlTreeNode htn = NodeHelper.BuilderFyTree(this.treeList1.Nodes);
             DoNodeConfig nodeConfig = DataServiceDoNodeModeReg.GetNodeConfig(htn);
-            Project[] myWbs = this._DocumentWorkspace.Document.MyWbs;
+            GcCatalog[] myWbs = this._DocumentWorkspace.Document.MyWbs;
             for (int i = 0; i < myWbs.Length; i++)
             {
                 foreach (HlNodeFilter filter in nodeConfig.Keys)
@@ -617,7 +773,6 @@ namespace RaldaZa.QD2013.QdViewShare.Common
             this.FyxTreeList.CompleteExpand = false;
             this.FyxTreeList.EnableDragDrop = false;
             this.FyxTreeList.FullRowSelect = true;
-            this.FyxTreeList.GetNodeValue = true;
             this.FyxTreeList.IsMoveDragFy = true;
             this.FyxTreeList.Location = new Point(10, 0x2b);
             this.FyxTreeList.Name = "FyxTreeList";
@@ -661,19 +816,19 @@ namespace RaldaZa.QD2013.QdViewShare.Common
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.Size = new Size(0x27b, 0x19);
             this.toolStrip1.TabIndex = 1;
-            this.tsbtnSelectAll.Image = Resources.i1;
+            this.tsbtnSelectAll.Image = global::RaldaZa.QD2013.WorkSpace.Properties.Resources.checked_checkbox;
             this.tsbtnSelectAll.ImageTransparentColor = Color.Magenta;
             this.tsbtnSelectAll.Name = "tsbtnSelectAll";
             this.tsbtnSelectAll.Size = new Size(0x4c, 0x16);
             this.tsbtnSelectAll.Text = "全部选择";
             this.tsbtnSelectAll.Click += new EventHandler(this.tsbtnSelectAll_Click);
-            this.tsbtnUnSelectAll.Image = Resources.i1;
+            this.tsbtnUnSelectAll.Image = global::RaldaZa.QD2013.WorkSpace.Properties.Resources.checked_checkbox;
             this.tsbtnUnSelectAll.ImageTransparentColor = Color.Magenta;
             this.tsbtnUnSelectAll.Name = "tsbtnUnSelectAll";
             this.tsbtnUnSelectAll.Size = new Size(0x4c, 0x16);
             this.tsbtnUnSelectAll.Text = "全部反选";
             this.tsbtnUnSelectAll.Click += new EventHandler(this.tsbtnUnSelectAll_Click);
-            this.tsbtnSelectCustomer.Image = Resources.i1;
+            this.tsbtnSelectCustomer.Image = global::RaldaZa.QD2013.WorkSpace.Properties.Resources.checked_checkbox;
             this.tsbtnSelectCustomer.ImageTransparentColor = Color.Magenta;
             this.tsbtnSelectCustomer.Name = "tsbtnSelectCustomer";
             this.tsbtnSelectCustomer.Size = new Size(0x67, 0x16);
@@ -708,7 +863,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
             base.Controls.Add(this.panel1);
             base.Controls.Add(this.pnlBottom);
             base.FormBorderStyle = FormBorderStyle.FixedSingle;
-            base.Icon = Resources.xf;
+            base.Icon = global::RaldaZa.Properties.Resources.计价;
             base.MaximizeBox = false;
             base.MinimizeBox = false;
             this.MinimumSize = new Size(0x283, 0x134);
