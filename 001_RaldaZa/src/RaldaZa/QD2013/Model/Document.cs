@@ -1049,13 +1049,16 @@ namespace RaldaZa.QD2013.Model
         // Plain values the callers read and write; each keeps the value last set.
         public string AqgcTargetK { get; set; }
         /// <summary> 地区版本: the region whose pricing rules the document follows </summary>
+        [System.Xml.Serialization.XmlIgnore]
         public Architype Architype { get; set; }
         /// <summary> 换算方案: the current conversion scheme (the unit-price analysis on for 项目 and 措施项目) </summary>
         [System.Xml.Serialization.XmlIgnore]
         public Hcfa CurrentHcfa { get; set; } = new HcfaInfo { GDJXSF = 1, CSJXSF = 1 };
         /// <summary> 元素类别: what the document prices (项目 or 措施项目) </summary>
+        [System.Xml.Serialization.XmlIgnore]
         public elemType Kind { get; set; }
         /// <summary> 未计价材料 handling </summary>
+        [System.Xml.Serialization.XmlIgnore]
         public WljType Wlj { get; set; }
         /// <summary> 工程结构: the project's top catalogs </summary>
         [System.Xml.Serialization.XmlIgnore]

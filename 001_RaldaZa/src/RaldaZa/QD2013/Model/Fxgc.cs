@@ -58,6 +58,7 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// The sequence id the sub-item work had when it was read (keys its price-change steps).
         /// </summary>
+        [XmlIgnore]
         public string OldSequenceId
         {
             get; set;

@@ -1506,6 +1506,7 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// 计费程序: how the row's amount is reached.
         /// </summary>
+        [XmlIgnore]
         public FyProgramType ProgramType { get; set; }
 
         /// <summary>

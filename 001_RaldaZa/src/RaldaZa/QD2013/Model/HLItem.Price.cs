@@ -32,8 +32,10 @@ namespace RaldaZa.QD2013.Model
         [System.Xml.Serialization.XmlIgnore]
         public elemType Kind { get; set; } = elemType.工料机项目;
 
+        [System.Xml.Serialization.XmlIgnore]
         public int Addition { get; set; }
 
+        [System.Xml.Serialization.XmlIgnore]
         public int Removed { get; set; }
 
         /// <summary>
