@@ -335,6 +335,26 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
+        /// A price change is refused, with nothing kept in the history, when the price is unchanged or when the item's
+        /// fee is locked in a 措施项目 document.
+        /// </summary>
+        [Fact]
+        public void UpdatePriceForm_ChangedDj_RefusesAnUnchangedPriceAndALockedFeeOfAMeasureDocument()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var cement = new HLItem { BH = "0401031", MC = "水泥", DJ = 300, Da = 300, FyLock = true };
+            bool globalSetting = false;
+
+            Assert.False(RaldaZa.QD2013.QdViewShare.Common.UpdatePriceFrm.ChangedDj(cement, 300, workspace, ref globalSetting));
+            workspace.Document.Kind = elemType.措施项目;
+            Assert.False(RaldaZa.QD2013.QdViewShare.Common.UpdatePriceFrm.ChangedDj(cement, 320, workspace, ref globalSetting));
+
+            Assert.False(globalSetting);
+            Assert.Equal(300, cement.DJ);
+            Assert.Empty(workspace.History.UndoStack);
+        }
+
+        /// <summary>
         /// 费用修改向导 (UnifyFyFrm; nothing opens it, opened directly) for the 取费 rows of the active catalog: it lists
         /// them checked, and OK in 使用指定费用项 mode leaves the catalog only the rows still checked.
         /// </summary>
