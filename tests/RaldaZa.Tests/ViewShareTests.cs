@@ -304,6 +304,93 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
+        /// 更新单价 (nothing opens it; opened directly): 单价分析 prices a material from its composition, 更新单价 gives
+        /// it the price in the box as one step of the workspace's history, and undoing the step gives the old price back.
+        /// </summary>
+        [Fact]
+        public void UpdatePriceForm_AnalysesThePriceFromTheComposition_AndUpdateIsOneUndoableStep()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 10 };
+            var mortar = new HLItem { BH = "8001", MC = "砂浆", DW = "m3", SL = 0.2, DJ = 250, Da = 250 };
+            mortar.BcpItems = new HLList { new HLItem { BH = "0401031", DJ = 300, SL = 0.31 }, new HLItem { BH = "0403043", DJ = 60, SL = 1.115 } };
+            wall.HLItems.Add(mortar);
+            CatalogCommandsTests.Find(workspace, "分项1").XmItems.Add(wall);
+            using (var form = new RaldaZa.QD2013.QdViewShare.Common.UpdatePriceFrm(mortar, 250, workspace))
+            {
+                form.Show();
+                System.Func<string, System.Windows.Forms.Control> control = name => form.Controls.Find(name, true).Single();
+                Assert.Equal("300×0.31+60×1.115", control("txtSecordPrice").Text);
+                ((System.Windows.Forms.Button)control("btnCalMaterialPrice")).PerformClick();
+                Assert.Equal("159.9", control("txtPrice").Text);
+
+                ((System.Windows.Forms.Button)control("btnSingle")).PerformClick();
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+                Assert.Equal("Single", form.ApplyRange);
+            }
+            Assert.Equal(159.9, mortar.DJ);
+            Assert.Single(workspace.History.UndoStack);
+            Assert.True(workspace.History.Undo());
+            Assert.Equal(250, mortar.DJ);
+        }
+
+        /// <summary>
+        /// A price change is refused, with nothing kept in the history, when the price is unchanged or when the item's
+        /// fee is locked in a 措施项目 document.
+        /// </summary>
+        [Fact]
+        public void UpdatePriceForm_ChangedDj_RefusesAnUnchangedPriceAndALockedFeeOfAMeasureDocument()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var cement = new HLItem { BH = "0401031", MC = "水泥", DJ = 300, Da = 300, FyLock = true };
+            bool globalSetting = false;
+
+            Assert.False(RaldaZa.QD2013.QdViewShare.Common.UpdatePriceFrm.ChangedDj(cement, 300, workspace, ref globalSetting));
+            workspace.Document.Kind = elemType.措施项目;
+            Assert.False(RaldaZa.QD2013.QdViewShare.Common.UpdatePriceFrm.ChangedDj(cement, 320, workspace, ref globalSetting));
+
+            Assert.False(globalSetting);
+            Assert.Equal(300, cement.DJ);
+            Assert.Empty(workspace.History.UndoStack);
+        }
+
+        /// <summary>
+        /// 费用修改向导 (UnifyFyFrm; nothing opens it, opened directly) for the 取费 rows of the active catalog: it lists
+        /// them checked, and OK in 使用指定费用项 mode leaves the catalog only the rows still checked.
+        /// </summary>
+        [Fact]
+        public void UnifyFeeForm_OkWithARowCleared_LeavesTheActiveCatalogOnlyTheCheckedRows()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var workspace = (DocumentWorkspace)app.NewDocumentView(WorkspaceRunnerTests.NewWorkspace().Document);
+            try
+            {
+                Fxgc part = (Fxgc)CatalogCommandsTests.Find(workspace, "分项1");
+                var glf = new FyItem { BH = "GLF", MC = "管理费" };
+                var lr = new FyItem { BH = "LR", MC = "利润" };
+                part.FyItems = new FyList { glf, lr };
+                workspace.ActiveCatalog = part;
+                workspace.Document.DirtyFlags.Dirty = false;
+                using (var form = new RaldaZa.QD2013.QdViewShare.Common.UnifyFyFrm(workspace, FyTableType.取费))
+                {
+                    var rows = (RaldaZa.UIControl.cxTreeList)form.Controls.Find("FyxTreeList", true).Single();
+                    Assert.Equal(new object[] { glf, lr }, rows.Nodes.Select(node => node["Tag"]));
+                    Assert.All(rows.Nodes, node => Assert.True(node.Checked));
+                    rows.Nodes[1].Checked = false;
+                    form.Show();
+                    ((System.Windows.Forms.Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
+                    Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+                }
+                Assert.Equal(new[] { glf }, part.FyItems.Cast<FyItem>());
+                Assert.True(workspace.Document.DirtyFlags.Dirty);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        /// <summary>
         /// The brand-price window: with no other brand of the material known (the brand-price information is empty here),
         /// it offers no name and lists no offer, and picks no material.
         /// </summary>
