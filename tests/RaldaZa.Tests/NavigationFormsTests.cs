@@ -683,5 +683,49 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        /// <summary>
+        /// 清单定额指引 on an open listing library and ration library: the library's catalogs make the tree, the first
+        /// catalog's listings are listed and the first is focused with its work contents and the rations the library
+        /// guides to it; a double-click on a ration hands the listing with that ration as its work content to the host.
+        /// </summary>
+        [Fact]
+        public void BillRationGuide_ShowsTheListingsWorksAndRations_AndHandsTheDoubleClickedRationToTheHost()
+        {
+            RationDataEngineTests.OpenListingLibrary(
+                "insert into Catalog (ID, ParentID, Name) values (1, -1, '土石方工程')",
+                "insert into Catalog (ID, ParentID, Name) values (2, 1, '土方工程')",
+                "insert into Listing (ID, idx, BH, MC, DW, CatalogID) values (7, 1, '010101002', '挖一般土方', 'm3', 1)",
+                "insert into ListingWorkContents (ID, Number, ListingID, idx, Content) values (1, '1', 7, 1, '挖土')",
+                "insert into ListingWorkContents (ID, Number, ListingID, idx, Content) values (2, '2', 7, 2, '场内运输')");
+            string library = RationDataEngineTests.NewDb("create table Ration (" + RationDataEngineTests.RationColumns + ", QDBH text)",
+                "insert into Ration (ID, RATCATID, BH, MC, DW, BASEPRICE, QDBH) values (1, 2, 'A1-1', '人工挖土方', 'm3', '30', '010101002')",
+                "insert into Ration (ID, RATCATID, BH, MC, DW, BASEPRICE, QDBH) values (2, 2, 'A1-9', '砌砖', 'm3', '300', '010301001')");
+            RationDataEngineTests.NewRationNavigation(library, "");
+            RaldaZa.QD2013.QDCommon.InvokeDataObj handed = null;
+            using (var window = new BillRationNavigationFrm { OnInvokeDataHandler = (s, e) => handed = e.Arg })
+            {
+                window.Show();
+                window.Init();
+
+                var classes = (TreeView)window.Controls.Find("tvClass", true).Single();
+                Assert.Equal("土石方工程", classes.Nodes.Cast<TreeNode>().Single().Text);
+                Assert.Equal("土方工程", classes.Nodes[0].Nodes[0].Text);
+                var listings = (TreeList)window.Controls.Find("tlListing", true).Single();
+                Assert.Equal("010101002", listings.FocusedNode.GetValue("QdBh"));
+                Assert.Equal("挖一般土方", window.Controls.Find("lblQdName", true).Single().Text);
+                var works = (DataGridView)window.Controls.Find("grdWorkContent", true).Single();
+                Assert.Equal(new[] { "挖土", "场内运输" }, works.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+                var rations = (TreeList)window.Controls.Find("tlRation", true).Single();
+                Assert.Equal("A1-1", rations.Nodes.Single().GetValue("DeBh"));
+
+                rations.FocusedNode = rations.Nodes[0];
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rations, new object[] { EventArgs.Empty });
+                BillDetailData bill = Assert.Single(Assert.IsType<System.Collections.Generic.List<BillDetailData>>(handed.Data));
+                Assert.Equal(new[] { "010101002", "挖一般土方", "m3" }, new[] { bill.qdBH, bill.qdName, bill.qdUnit });
+                WorkContent work = Assert.Single(bill.workContents);
+                Assert.Equal(new object[] { "人工挖土方", "m3", 1.0 }, new object[] { work.workName, work.workUnit, work.workNum });
+            }
+        }
     }
 }

@@ -24,5 +24,15 @@ namespace RaldaZa.QD2013.BaseNavigation
         /// 插入
         /// </summary>
         Insert,
+
+        /// <summary>
+        /// 清单定额指引：每条清单一行
+        /// </summary>
+        Gljt3,
+
+        /// <summary>
+        /// 清单定额指引：清单行下挂其子清单
+        /// </summary>
+        Gljt4,
     }
 }

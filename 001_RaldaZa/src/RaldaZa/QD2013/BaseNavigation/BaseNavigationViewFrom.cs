@@ -159,6 +159,16 @@ namespace RaldaZa.QD2013.BaseNavigation
 		/// </summary>
 		public RaldaZa.QD2013.Model.Document Document { get; set; }
 
+		/// <summary>
+		/// The window that holds the view (its 取消 closes it); null until the host gives it one.
+		/// </summary>
+		public Form ModuleOwner { get; set; }
+
+		/// <summary>
+		/// The specialty the host opened the view for; null until the host gives it one.
+		/// </summary>
+		public string ModuleSpecialty { get; set; }
+
 		private InvokeDataActionKindEntity _invokeDataActionKindEntity;
 
 		/// <summary>

@@ -14,6 +14,8 @@ using BrightIdeasSoftware;
 using System.Drawing.Drawing2D;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.TemplateCenter;
+using RaldaZa.QD2013.Data.Common.Utils;
+using RaldaZa.QD2013.Model.工具类;
 namespace RaldaZa.QD2013.BaseNavigation
 {
     public partial class BillRationNavigationFrm : BaseNavigationViewFrom
@@ -118,7 +120,7 @@ namespace RaldaZa.QD2013.BaseNavigation
             }
             else
             {
-                string bh = nds.Owner.Tag.ToString();
+                string bh = OwnerOf(nds).Tag.ToString();
                 // Doubling single quotes keeps a code that contains ' valid inside the
                 // DataTable.Select filter. For example, a'b becomes 'a''b'.
                 nodes = this.dtClass.Select("FBH = '" + bh.Replace("'", "''") + "'");
@@ -132,6 +134,27 @@ namespace RaldaZa.QD2013.BaseNavigation
                 nds.Add(nd);
                 GengeralClass(nd.Nodes);
             }
+        }
+
+        /// <summary>
+        /// 类别树中子节点为 nds 的节点
+        /// </summary>
+        private TreeNode OwnerOf(TreeNodeCollection nds)
+        {
+            Stack<TreeNode> nodes = new Stack<TreeNode>(this.tvClass.Nodes.Cast<TreeNode>());
+            while (nodes.Count > 0)
+            {
+                TreeNode node = nodes.Pop();
+                if (node.Nodes == nds)
+                {
+                    return node;
+                }
+                foreach (TreeNode child in node.Nodes)
+                {
+                    nodes.Push(child);
+                }
+            }
+            return null;
         }
 
         private void tvClass_AfterSelect(object sender, TreeViewEventArgs e)
@@ -223,12 +246,11 @@ namespace RaldaZa.QD2013.BaseNavigation
             if (_manager == null)
             {
                 _manager = new ListingGuideManager();
-                _manager.Init();
             }
-            _qdid = _manager.GetQdid(qdBh);
+            _qdid = listingNavigationManager.GetListingIDByBH(qdBh);
             grdWorkContent.DataSource =null;
             grdWorkContent.Rows.Clear();
-            grdWorkContent.DataSource = _manager.GetWorks(_qdid);
+            grdWorkContent.DataSource = string.IsNullOrEmpty(_qdid) ? null : listingNavigationManager.GetWorkContentByListingId(_qdid);
         }
 
         private string GetListingZy(TreeNode node)
@@ -327,14 +349,16 @@ namespace RaldaZa.QD2013.BaseNavigation
             if (_operate == null)
             {
                 _operate = new RationNavigationManager();
-                _operate.Init("Bill");
+                _operate.Init();
             }
             var currentQdBh = tlListing.FocusedNode.GetValue("QdBh").ToString();
             if (_curQdBh == currentQdBh) return;
             _curQdBh = currentQdBh;
             // Only rows of type GclSonType whose parent code is the focused listing code are
             // loaded.
-            var dtRation = _operate.GetMainData(i => i.子父类型 == SupTypeEnm.GclSonType, i => i.父工料机编码 == _curQdBh);
+            var dtRation = _operate.GetMainData(i => i.Row.Table.Columns.Contains("QDBH") && i.Row["QDBH"].ToString() == _curQdBh);
+            if (!dtRation.Columns.Contains(TreeColumnName.sys_nodeLevel))
+                dtRation.Columns.Add(TreeColumnName.sys_nodeLevel, typeof(int));
             for (int i = 0; i < dtRation.Rows.Count; i++)
             {
                 // Every row gets level 0 before conversion, so all of them enter the tree at the
@@ -345,7 +369,7 @@ namespace RaldaZa.QD2013.BaseNavigation
             // BeginUnboundLoad/EndUnboundLoad batch the node creation into a single refresh.
             this.tlRation.BeginUnboundLoad();
             this.tlRation.ClearNodes();
-            RaldaZa.QD2013.DataProcess.CommonOper.DBTableToTreeList(this.tlRation, treeList, dtRation);
+            RaldaZa.QD2013.BaseNavigation.CommonOper.DBTableToTreeList(this.tlRation, treeList, dtRation);
             this.tlRation.EndUnboundLoad();
 
             tlRation.ExpandAll();
@@ -365,12 +389,13 @@ namespace RaldaZa.QD2013.BaseNavigation
                 if (_manager == null)
                 {
                     _manager = new ListingGuideManager();
-                    _manager.Init();
                 }
-                DataRow[] roms = _manager.GetListingRation(_qdid, this.grdWorkContent.CurrentRow.Cells[0].Value.ToString());
+                DataTable rations = _manager.GetRationData(_qdid, Convert.ToString(this.grdWorkContent.CurrentRow.Cells[0].Value));
+                DataRow[] roms = rations == null ? new DataRow[0] : rations.Select();
                 this.BindRation();//工料机显示
 
-                this.BandSeleteItems(xmList.Where(s => s.QdBh == roms.FirstOrDefault()[1].ToString()).FirstOrDefault());
+                if (roms.Length > 0 && roms[0].Table.Columns.Contains("QDBH"))
+                    this.BandSeleteItems(xmList.Where(s => s.QdBh == roms[0]["QDBH"].ToString()).FirstOrDefault());
             }
 
         }
@@ -410,7 +435,6 @@ namespace RaldaZa.QD2013.BaseNavigation
             if (_manager == null)
             {
                 _manager = new ListingGuideManager();
-                _manager.Init();
             }
 
             TreeListNodes nc = tlListing.Nodes;
@@ -441,39 +465,12 @@ namespace RaldaZa.QD2013.BaseNavigation
                 if (tlRation.FocusedNode.GetValue(TreeColumnName.sys_nodeType).ToString() == TemplateNodeTypeEnum.ltSonNode.GetHashCode().ToString()
                     || (tlRation.FocusedNode.GetValue(TreeColumnName.sys_nodeType).ToString() == TemplateNodeTypeEnum.LtDictionary.GetHashCode().ToString()))
                 {
-                    dr = (DataRow)tlRation.FocusedNode.TreeList.GetDataRecordByNode(tlRation.FocusedNode);
+                    dr = RowOf(tlRation.FocusedNode.TreeList.GetDataRecordByNode(tlRation.FocusedNode));
 
-                    new CommonFrm().InvokeDataAction(1, "", base.ModuleOwner, base.ModuleSpecialty);//确保调用app类库
-
-                    // Column indexes are found by matching configured field captions. A caption
-                    // that is not configured leaves its index at 0, the first column.
-                    int colQdBH = 0, colNum = 0, colName = 0, colunit = 0, colMonPrice = 0;
-                    DataRow row;
-                    for (int i = 0; i < ConfigurationManager.Instance.VersionConfig.CurDefaultFiltDataCols.Count; i++)
-                    {
-                        row = ConfigurationManager.Instance.VersionConfig.CurDefaultFiltDataCols[i];
-                        if (row[FormConfigDetailField.FormField].ToString() == "编码")
-                        {
-                            colQdBH = i;
-                        }
-                        else if (row[FormConfigDetailField.FormField].ToString() == "名称")
-                        {
-                            colName = i;
-                        }
-                        else if (row[FormConfigDetailField.FormField].ToString() == "单位")
-                        {
-                            colunit = i;
-                        }
-                        else if (row[FormConfigDetailField.FormField].ToString() == "数量")
-                        {
-                            colNum = i;
-
-                        }
-                        else if (row[FormConfigDetailField.FormField].ToString() == "除税单价")
-                        {
-                            colMonPrice = i;
-                        }
-                    }
+                    // 定额行的编号、名称、单位、单价各在导航树表的定额列；定额库没有数量列时，定额数量为 1
+                    int colQdBH = dr.Table.Columns.IndexOf(ChildDataName.DeBh), colName = dr.Table.Columns.IndexOf(ChildDataName.DeMc),
+                        colunit = dr.Table.Columns.IndexOf(ChildDataName.DeDw), colMonPrice = dr.Table.Columns.IndexOf(ChildDataName.DeJj),
+                        colNum = dr.Table.Columns.IndexOf("SL");
 
                     // One BillDetailData per double-click. It is built from the focused listing
                     // and carries one work content whose quantity and unit come from the ration
@@ -484,9 +481,10 @@ namespace RaldaZa.QD2013.BaseNavigation
                     bdd.qdBH = this.tlListing.FocusedNode.GetValue("QdBh").ToString();
                     bdd.qdName = this.tlListing.FocusedNode.GetValue("XmName").ToString();
                     bdd.qdUnit = this.tlListing.FocusedNode.GetValue("QdDw").ToString();
-                    bdd.qdNum = CalculateExpressionHandler.Analyze(this.tlListing.FocusedNode.GetValue("XmQdShl"));
+                    bdd.qdNum = new CalcExpress().Calc(Convert.ToString(this.tlListing.FocusedNode.GetValue("XmQdShl")));
                     bdd.itemNum = 1;
-                    WorkContent wct = new WorkContent(CalculateExpressionHandler.Analyze(dr[colNum]), dr[colunit].ToString(), 0);
+                    WorkContent wct = new WorkContent(colNum < 0 ? 1 : new CalcExpress().Calc(Convert.ToString(dr[colNum])), dr[colunit].ToString(), 0);
+                    wct.workName = dr[colName].ToString();
                     bdd.workContents.Add(wct);
                     bdd.workContentDatas.Add(null);
                     bddArray[0] = bdd;
@@ -504,6 +502,15 @@ namespace RaldaZa.QD2013.BaseNavigation
 
         }
 
+
+        /// <summary>
+        /// 定额列表一个节点的库表行（列表以行视图持有它）
+        /// </summary>
+        private static DataRow RowOf(object record)
+        {
+            DataRowView view = record as DataRowView;
+            return view != null ? view.Row : (DataRow)record;
+        }
 
         /// <summary>
         /// Gljt3 selects the row at focusItem's index in xmList. Gljt4 selects the first row whose
@@ -624,8 +631,8 @@ namespace RaldaZa.QD2013.BaseNavigation
                     BillDetailData bdd = new BillDetailData();
                     bdd.qdBH = child.QdBh;
                     bdd.qdName = child.XmName;
-                    bdd.qdUnit = child.QdDw;
-                    bdd.qdNum = child.XmQdShl;
+                    bdd.qdUnit = child.DW;
+                    bdd.qdNum = child.SL;
                     bdd.itemNum = child.RyXs;
                     WorkContent wct;
                     foreach (WorkContent work in child.WorkContents)
@@ -655,6 +662,14 @@ namespace RaldaZa.QD2013.BaseNavigation
             this.SetBillRationData(bDataList);
         }
 
+        /// <summary>
+        /// 把选定的清单（连同工作内容）交给宿主：经 OnInvokeDataHandler 交出这一组 BillDetailData
+        /// </summary>
+        public void SetBillRationData(List<BillDetailData> billDetailDatas)
+        {
+            this.InvokeDataHandler(this, new RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>(new RaldaZa.QD2013.QDCommon.InvokeDataObj(billDetailDatas)));
+        }
+
         private IDocumentWorkspace _workSpace;
         public IDocumentWorkspace WorkSpace
         {
@@ -676,7 +691,7 @@ namespace RaldaZa.QD2013.BaseNavigation
         {
             if (e.Column == this.treeListColumn1)
             {
-                DataRow dr = (DataRow)this.tlRation.GetDataRecordByNode(e.Node);
+                DataRow dr = RowOf(this.tlRation.GetDataRecordByNode(e.Node));
                 if (dr.RowState != System.Data.DataRowState.Deleted)
                 {
                     switch (e.Node.GetValue(TreeColumnName.sys_nodeType).ToString())
@@ -777,5 +792,294 @@ namespace RaldaZa.QD2013.BaseNavigation
         private System.Windows.Forms.ComboBox cmbCallModel;
         private System.Windows.Forms.DataGridViewTextBoxColumn colWorkXh;
         private System.Windows.Forms.DataGridViewTextBoxColumn colWorkNr;
+        private System.Windows.Forms.Label lblQdName;
+        private System.Windows.Forms.Label lblJldw;
+        private System.Windows.Forms.TextBox txtRationNum;
+
+        /// <summary>
+        /// 左边清单目录树；右边上方该目录的清单，中间当前清单的名称、单位、定额数与调用方式，其下工作内容与定额，
+        /// 下方选定的清单与确定、取消、删除、清空
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.tabListingRation = new System.Windows.Forms.TabControl();
+            this.tpListingRation = new System.Windows.Forms.TabPage();
+            this.splitter1 = new System.Windows.Forms.Splitter();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.panel3 = new System.Windows.Forms.Panel();
+            this.panel4 = new System.Windows.Forms.Panel();
+            this.panel5 = new System.Windows.Forms.Panel();
+            this.panel6 = new System.Windows.Forms.Panel();
+            this.panel7 = new System.Windows.Forms.Panel();
+            this.panel8 = new System.Windows.Forms.Panel();
+            this.panel10 = new System.Windows.Forms.Panel();
+            this.splitter2 = new System.Windows.Forms.Splitter();
+            this.splitter3 = new System.Windows.Forms.Splitter();
+            this.splitter4 = new System.Windows.Forms.Splitter();
+            this.tabListingGuid = new System.Windows.Forms.TabControl();
+            this.tabPage2 = new System.Windows.Forms.TabPage();
+            this.tvClass = new System.Windows.Forms.TreeView();
+            this.tlListing = new DevExpress.XtraTreeList.TreeList();
+            this.treeListColumn1 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn2 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn3 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn4 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn5 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.btnClear = new DevExpress.XtraEditors.SimpleButton();
+            this.btnDelete = new DevExpress.XtraEditors.SimpleButton();
+            this.btnCancel = new DevExpress.XtraEditors.SimpleButton();
+            this.btnOK = new DevExpress.XtraEditors.SimpleButton();
+            this.grdWorkContent = new System.Windows.Forms.DataGridView();
+            this.colWorkXh = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colWorkNr = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.tlRation = new DevExpress.XtraTreeList.TreeList();
+            this.treeListColumn6 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn7 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn8 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn9 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn10 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.treeListColumn16 = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.lvSelectItems = new BrightIdeasSoftware.ObjectListView();
+            this.olvColumn1 = new BrightIdeasSoftware.OLVColumn();
+            this.olvColumn2 = new BrightIdeasSoftware.OLVColumn();
+            this.olvColumn3 = new BrightIdeasSoftware.OLVColumn();
+            this.label1 = new System.Windows.Forms.Label();
+            this.cmbCallModel = new System.Windows.Forms.ComboBox();
+            this.lblQdName = new System.Windows.Forms.Label();
+            this.lblJldw = new System.Windows.Forms.Label();
+            this.txtRationNum = new System.Windows.Forms.TextBox();
+            this.SuspendLayout();
+            //
+            // listing catalog tree (left)
+            //
+            this.tvClass.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tvClass.HideSelection = false;
+            this.tvClass.Name = "tvClass";
+            this.tvClass.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvClass_AfterSelect);
+            this.tabPage2.Controls.Add(this.tvClass);
+            this.tabPage2.Name = "tabPage2";
+            this.tabPage2.Text = "清单目录";
+            this.tabListingGuid.Controls.Add(this.tabPage2);
+            this.tabListingGuid.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabListingGuid.Name = "tabListingGuid";
+            this.panel1.Controls.Add(this.tabListingGuid);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Left;
+            this.panel1.Name = "panel1";
+            this.panel1.Width = 200;
+            this.splitter1.Dock = System.Windows.Forms.DockStyle.Left;
+            this.splitter1.Name = "splitter1";
+            //
+            // listings of the catalog
+            //
+            this.treeListColumn1.Caption = "清单名称";
+            this.treeListColumn1.FieldName = "XmName";
+            this.treeListColumn1.Visible = true;
+            this.treeListColumn1.Width = 200;
+            this.treeListColumn2.Caption = "编号";
+            this.treeListColumn2.FieldName = ChildDataName.QdBh;
+            this.treeListColumn2.Visible = true;
+            this.treeListColumn2.Width = 100;
+            this.treeListColumn3.Caption = "单位";
+            this.treeListColumn3.FieldName = "QdDw";
+            this.treeListColumn3.Visible = true;
+            this.treeListColumn3.Width = 50;
+            this.treeListColumn4.Caption = "工程量";
+            this.treeListColumn4.FieldName = "XmQdShl";
+            this.treeListColumn4.Visible = true;
+            this.treeListColumn4.Width = 70;
+            this.treeListColumn5.Caption = "定额数";
+            this.treeListColumn5.FieldName = "RyXs";
+            this.treeListColumn5.Visible = true;
+            this.treeListColumn5.Width = 60;
+            this.tlListing.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+                this.treeListColumn1, this.treeListColumn2, this.treeListColumn3, this.treeListColumn4, this.treeListColumn5 });
+            this.tlListing.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlListing.Name = "tlListing";
+            this.tlListing.OptionsBehavior.Editable = false;
+            this.tlListing.FocusedNodeChanged += new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(this.tlListing_FocusedNodeChanged);
+            this.tlListing.CustomDrawNodeIndicator += new DevExpress.XtraTreeList.CustomDrawNodeIndicatorEventHandler(this.TlCustomDrawNodeIndicator);
+            this.tlListing.DoubleClick += new System.EventHandler(this.tlListing_DoubleClick);
+            this.panel3.Controls.Add(this.tlListing);
+            this.panel3.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel3.Height = 160;
+            this.panel3.Name = "panel3";
+            this.splitter2.Dock = System.Windows.Forms.DockStyle.Top;
+            this.splitter2.Name = "splitter2";
+            //
+            // the focused listing: name, unit, ration count and how the picked items are called
+            //
+            this.lblQdName.AutoSize = true;
+            this.lblQdName.Location = new System.Drawing.Point(6, 8);
+            this.lblQdName.Name = "lblQdName";
+            this.lblJldw.AutoSize = true;
+            this.lblJldw.Location = new System.Drawing.Point(260, 8);
+            this.lblJldw.Name = "lblJldw";
+            this.txtRationNum.Location = new System.Drawing.Point(330, 4);
+            this.txtRationNum.Name = "txtRationNum";
+            this.txtRationNum.Width = 60;
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(410, 8);
+            this.label1.Name = "label1";
+            this.label1.Text = "调用方式";
+            this.cmbCallModel.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbCallModel.Location = new System.Drawing.Point(470, 4);
+            this.cmbCallModel.Name = "cmbCallModel";
+            this.cmbCallModel.Width = 100;
+            this.panel5.Controls.Add(this.cmbCallModel);
+            this.panel5.Controls.Add(this.label1);
+            this.panel5.Controls.Add(this.txtRationNum);
+            this.panel5.Controls.Add(this.lblJldw);
+            this.panel5.Controls.Add(this.lblQdName);
+            this.panel5.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel5.Height = 30;
+            this.panel5.Name = "panel5";
+            //
+            // work contents and the rations of the listing
+            //
+            this.colWorkXh.DataPropertyName = "Number";
+            this.colWorkXh.HeaderText = "序号";
+            this.colWorkXh.Name = "colWorkXh";
+            this.colWorkXh.Width = 50;
+            this.colWorkNr.DataPropertyName = "Content";
+            this.colWorkNr.HeaderText = "工作内容";
+            this.colWorkNr.Name = "colWorkNr";
+            this.colWorkNr.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.grdWorkContent.AllowUserToAddRows = false;
+            this.grdWorkContent.AllowUserToDeleteRows = false;
+            this.grdWorkContent.AutoGenerateColumns = false;
+            this.grdWorkContent.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.colWorkXh, this.colWorkNr });
+            this.grdWorkContent.Dock = System.Windows.Forms.DockStyle.Left;
+            this.grdWorkContent.Name = "grdWorkContent";
+            this.grdWorkContent.ReadOnly = true;
+            this.grdWorkContent.RowHeadersVisible = false;
+            this.grdWorkContent.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.grdWorkContent.Width = 240;
+            this.grdWorkContent.SelectionChanged += new System.EventHandler(this.grdWorkContent_SelectionChanged);
+            this.splitter3.Dock = System.Windows.Forms.DockStyle.Left;
+            this.splitter3.Name = "splitter3";
+            this.treeListColumn6.Caption = "编号";
+            this.treeListColumn6.FieldName = ChildDataName.DeBh;
+            this.treeListColumn6.Visible = true;
+            this.treeListColumn6.Width = 90;
+            this.treeListColumn7.Caption = "名称";
+            this.treeListColumn7.FieldName = ChildDataName.DeMc;
+            this.treeListColumn7.Visible = true;
+            this.treeListColumn7.Width = 200;
+            this.treeListColumn8.Caption = "单位";
+            this.treeListColumn8.FieldName = ChildDataName.DeDw;
+            this.treeListColumn8.Visible = true;
+            this.treeListColumn8.Width = 50;
+            this.treeListColumn9.Caption = "基价";
+            this.treeListColumn9.FieldName = ChildDataName.DeJj;
+            this.treeListColumn9.Visible = true;
+            this.treeListColumn9.Width = 70;
+            this.treeListColumn10.Caption = "人工费";
+            this.treeListColumn10.FieldName = ChildDataName.DeRgf;
+            this.treeListColumn10.Visible = true;
+            this.treeListColumn10.Width = 70;
+            this.treeListColumn16.Caption = "材料费";
+            this.treeListColumn16.FieldName = ChildDataName.DeClf;
+            this.treeListColumn16.Visible = true;
+            this.treeListColumn16.Width = 70;
+            this.tlRation.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
+                this.treeListColumn6, this.treeListColumn7, this.treeListColumn8, this.treeListColumn9, this.treeListColumn10, this.treeListColumn16 });
+            this.tlRation.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlRation.Name = "tlRation";
+            this.tlRation.OptionsBehavior.Editable = false;
+            this.tlRation.CustomDrawNodeCell += new DevExpress.XtraTreeList.CustomDrawNodeCellEventHandler(this.tlRation_CustomDrawNodeCell);
+            this.tlRation.DoubleClick += new System.EventHandler(this.tlRation_DoubleClick);
+            this.panel6.Controls.Add(this.tlRation);
+            this.panel6.Controls.Add(this.splitter3);
+            this.panel6.Controls.Add(this.grdWorkContent);
+            this.panel6.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel6.Name = "panel6";
+            this.panel4.Controls.Add(this.panel6);
+            this.panel4.Controls.Add(this.panel5);
+            this.panel4.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel4.Name = "panel4";
+            //
+            // the picked listings and the buttons (bottom)
+            //
+            this.olvColumn1.AspectName = "XmName";
+            this.olvColumn1.Text = "清单名称";
+            this.olvColumn1.Width = 200;
+            this.olvColumn2.AspectName = "QdBh";
+            this.olvColumn2.Text = "编号";
+            this.olvColumn2.Width = 100;
+            this.olvColumn3.AspectName = "DW";
+            this.olvColumn3.Text = "单位";
+            this.olvColumn3.Width = 60;
+            this.lvSelectItems.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.olvColumn1, this.olvColumn2, this.olvColumn3 });
+            this.lvSelectItems.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lvSelectItems.FullRowSelect = true;
+            this.lvSelectItems.HideSelection = false;
+            this.lvSelectItems.MultiSelect = false;
+            this.lvSelectItems.Name = "lvSelectItems";
+            this.lvSelectItems.View = System.Windows.Forms.View.Details;
+            this.lvSelectItems.FormatRow += new System.EventHandler<BrightIdeasSoftware.FormatRowEventArgs>(this.lvSelectItems_FormatRow);
+            this.lvSelectItems.SelectedIndexChanged += new System.EventHandler(this.lvSelectItems_SelectedIndexChanged);
+            this.panel8.Controls.Add(this.lvSelectItems);
+            this.panel8.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel8.Name = "panel8";
+            this.btnOK.Dock = System.Windows.Forms.DockStyle.Right;
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Text = "确定";
+            this.btnOK.Width = 75;
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            this.btnCancel.Dock = System.Windows.Forms.DockStyle.Right;
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Width = 75;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            this.btnDelete.Dock = System.Windows.Forms.DockStyle.Left;
+            this.btnDelete.Name = "btnDelete";
+            this.btnDelete.Text = "删除";
+            this.btnDelete.Width = 75;
+            this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
+            this.btnClear.Dock = System.Windows.Forms.DockStyle.Left;
+            this.btnClear.Name = "btnClear";
+            this.btnClear.Text = "清空";
+            this.btnClear.Width = 75;
+            this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
+            this.panel10.Controls.Add(this.btnClear);
+            this.panel10.Controls.Add(this.btnDelete);
+            this.panel10.Controls.Add(this.btnCancel);
+            this.panel10.Controls.Add(this.btnOK);
+            this.panel10.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panel10.Height = 30;
+            this.panel10.Name = "panel10";
+            this.panel7.Controls.Add(this.panel8);
+            this.panel7.Controls.Add(this.panel10);
+            this.panel7.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panel7.Height = 150;
+            this.panel7.Name = "panel7";
+            this.splitter4.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.splitter4.Name = "splitter4";
+            this.panel2.Controls.Add(this.panel4);
+            this.panel2.Controls.Add(this.splitter2);
+            this.panel2.Controls.Add(this.panel3);
+            this.panel2.Controls.Add(this.splitter4);
+            this.panel2.Controls.Add(this.panel7);
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel2.Name = "panel2";
+            this.tpListingRation.Controls.Add(this.panel2);
+            this.tpListingRation.Controls.Add(this.splitter1);
+            this.tpListingRation.Controls.Add(this.panel1);
+            this.tpListingRation.Name = "tpListingRation";
+            this.tpListingRation.Text = "清单定额指引";
+            this.tabListingRation.Controls.Add(this.tpListingRation);
+            this.tabListingRation.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabListingRation.Name = "tabListingRation";
+            //
+            // BillRationNavigationFrm
+            //
+            this.ClientSize = new System.Drawing.Size(900, 600);
+            this.Controls.Add(this.tabListingRation);
+            this.Name = "BillRationNavigationFrm";
+            this.Text = "清单定额指引";
+            this.ResumeLayout(false);
+        }
     }
 }

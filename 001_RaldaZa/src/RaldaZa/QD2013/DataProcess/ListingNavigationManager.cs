@@ -1516,5 +1516,56 @@ namespace RaldaZa.QD2013.DataProcess
             }
             return table;
         }
+
+        #region 清单定额指引窗体的数据（BillRationNavigationFrm）
+
+        /// <summary>
+        /// 清单定额指引打开时：记下清单目录名与清单库名（清单库名作为清单表的 GcName 列）
+        /// </summary>
+        public void Init(string listingCatalogName, string listingName)
+        {
+            _listingCatalogName = listingCatalogName;
+            _listingName = listingName;
+        }
+
+        /// <summary>
+        /// 清单库的目录：GljtId 目录 ID，GljtName 名称，FBH 上级目录的 ID（顶层目录为空）
+        /// </summary>
+        public DataTable GetMainData()
+        {
+            var classes = new DataTable();
+            classes.Columns.Add(ChildDataName.GljtId, typeof(string));
+            classes.Columns.Add(ChildDataName.GljtName, typeof(string));
+            classes.Columns.Add("FBH", typeof(string));
+            DataTable catalog = Engine.Path == null ? null : Engine.GetCatalogData(string.Empty);
+            if (catalog == null)
+                return classes;
+            var ids = new HashSet<string>(catalog.Rows.Cast<DataRow>().Select(r => r["ID"].ToString()));
+            foreach (DataRow dr in catalog.Rows)
+            {
+                string parent = dr["ParentID"].ToString();
+                classes.Rows.Add(dr["ID"].ToString(), dr["Name"].ToString(), ids.Contains(parent) && parent != dr["ID"].ToString() ? (object)parent : DBNull.Value);
+            }
+            return classes;
+        }
+
+        /// <summary>
+        /// 目录 classId 下的清单（不给目录时为清单库的全部清单）：QdBh 编号，XmName 与 QdName 名称，QdDw 单位，XmQdShl 工程量，
+        /// RyXs 定额数（各为 1），GcName 清单库名
+        /// </summary>
+        public DataTable GetdeTailData(string classId = null)
+        {
+            var details = new DataTable();
+            foreach (string column in new[] { ChildDataName.QdBh, "XmName", ChildDataName.QdName, "QdDw", "XmQdShl", "RyXs", ChildDataName.GcName })
+                details.Columns.Add(column, typeof(string));
+            DataTable listings = Engine.Path == null ? null : classId == null ? Engine.GetAllList() : Engine.GetListingData(classId);
+            if (listings == null)
+                return details;
+            foreach (DataRow dr in listings.Rows)
+                details.Rows.Add(dr["BH"].ToString(), dr["MC"].ToString(), dr["MC"].ToString(), dr["DW"].ToString(), "1", "1", _listingName ?? string.Empty);
+            return details;
+        }
+
+        #endregion
     }
 }

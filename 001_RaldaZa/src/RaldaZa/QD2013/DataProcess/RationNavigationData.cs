@@ -24,6 +24,9 @@ namespace RaldaZa.QD2013.DataProcess
         public const string GljName = "GljName";
         public const string GljDw = "GljDw";
         public const string FMoney = "FMoney";
+        public const string QdBh = "QdBh";
+        public const string QdName = "QdName";
+        public const string GcName = "GcName";
     }
 
     /// <summary>
@@ -35,6 +38,7 @@ namespace RaldaZa.QD2013.DataProcess
         public const string parentId = "parentId";
         public const string sys_nodeType = "sys_nodeType";
         public const string sys_pId = "sys_pId";
+        public const string sys_nodeLevel = "sys_nodeLevel";
     }
 
     /// <summary>

@@ -3837,6 +3837,24 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 清单定额指引：清单下选定的子清单
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public List<XmItem> ChildItems { get; } = new List<XmItem>();
+
+        /// <summary>
+        /// 清单定额指引：清单选定的工作内容
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public List<WorkContent> WorkContents { get; } = new List<WorkContent>();
+
+        /// <summary>
+        /// 清单定额指引：清单的定额数
+        /// </summary>
+        [XmlIgnore, Newtonsoft.Json.JsonIgnore]
+        public double RyXs { get; set; }
+
+        /// <summary>
         /// 上级项目；最上一级的项目为它本身
         /// </summary>
         public XmItem ParentXmitem
