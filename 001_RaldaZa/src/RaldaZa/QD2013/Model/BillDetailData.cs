@@ -5,6 +5,7 @@ namespace RaldaZa.QD2013.Model
     /// <summary>
     /// 清单定额指引交给宿主的一条清单：编号、名称、单位、工程量、定额数，及选定的工作内容（workContentDatas 与之一一对应）
     /// </summary>
+    [System.Serializable]
     public class BillDetailData
     {
         public string qdBH;
@@ -19,6 +20,7 @@ namespace RaldaZa.QD2013.Model
     /// <summary>
     /// 清单的一项工作内容（或其下的定额）：名称、单位、工程量，及它在清单中的序号
     /// </summary>
+    [System.Serializable]
     public class WorkContent
     {
         public string workName;
