@@ -772,6 +772,38 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void BatchAppendWindow_ListsTheShownItem_OkAppendsTheChosenFeatures_UndoTakesThemOff()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                Features(wall, "砖品种");
+                CalculateDetailView bill;
+                FeaturePage(workspace, CatalogCommandsTests.Find(workspace, "单位1"), out bill);
+                using (var form = new 特征批量追加窗口 { WorkSpace = workspace })
+                {
+                    form.Init();
+                    form.SelectedTzItems.Add(new XmTzItem { MC = "砂浆", Ms = "M5" });
+                    form.Show();
+                    Assert.Equal(new[] { wall }, form.SelectedXmItems);
+                    form.AcceptButton.PerformClick();
+                    Assert.Equal(DialogResult.OK, form.DialogResult);
+                }
+                Assert.Equal(new[] { "砖品种", "砂浆" }, wall.XmTz.XmTzItems.Select(f => f.MC));
+                Assert.Equal("M5", wall.XmTz.XmTzItems.Last().Ms);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { "砖品种" }, wall.XmTz.XmTzItems.Select(f => f.MC));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
         public void MoveAllRight_PutsTheCopiedFeatureOnTheShownItem_WithItsTextAsContent_AndReportsDoneForBothLists()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();

@@ -15,6 +15,50 @@ namespace RaldaZa.QD2013
         {
         }
 
+        /// <summary>
+        /// A selector over the range of the given kind around sourceXmItem.
+        /// </summary>
+        public XmSelector(XmItem sourceXmItem, XmSelectionType selectionType)
+            : this()
+        {
+            this.XmItem = sourceXmItem;
+            this.SelectionType = selectionType;
+        }
+
+        /// <summary>
+        /// The item the range is taken around.
+        /// </summary>
+        public XmItem SourceXmItem
+        {
+            get { return this.XmItem; }
+        }
+
+        /// <summary>
+        /// The items of the range: for 当前项目 the source item and every item under it, for the
+        /// wider kinds every item of the source item's document.
+        /// </summary>
+        public IEnumerable<XmItem> InRangeXmItems
+        {
+            get
+            {
+                if (this.XmItem == null)
+                    return Enumerable.Empty<XmItem>();
+                Document document = this.XmItem.Document;
+                if (this.SelectionType == XmSelectionType.当前项目 || document == null)
+                    return this.XmItem.GetAllXmList();
+                return document.GetXmItems(true);
+            }
+        }
+
+        /// <summary>
+        /// Lets go of the items the selector was given.
+        /// </summary>
+        public void Dispose()
+        {
+            this.XmItem = null;
+            this.CurXmItems = null;
+        }
+
         // What the conversion dialogs (GrHsForm) ask of their selector: the workspace and the
         // items it was given, the item in hand, the bill items among them and a status line.
 
