@@ -1159,5 +1159,44 @@ namespace RaldaZa.Tests
                     Directory.Delete(folder, true);
             }
         }
-    }
+    
+
+        [Fact]
+        public void MaterialSearchWindow_FindsTheRowsByName_SetMainMaterialMarksTheCheckedRow()
+        {
+            DocumentWorkspace workspace;
+            MaterialSummaryForm view = SummaryOfWallAndFloor(out workspace);
+            try
+            {
+                using (var form = new 材料搜索过滤窗体(workspace))
+                {
+                    form.Show();
+                    Func<string, Control> find = name => form.Controls.Find(name, true).Single();
+                    ((CheckBox)find("chkMc")).Checked = true;
+                    find("txtMc").Text = "水泥";
+                    ((Button)find("btnFind")).PerformClick();
+                    var tree = (TreeList)find("treeListClHz");
+                    Assert.Equal(new object[] { "水泥" }, tree.Nodes.Cast<TreeListNode>().Select(n => n.GetDisplayText("MC")));
+
+                    tree.Nodes[0].Checked = true;
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                            if (box != null)
+                                box.Controls.OfType<Button>().First().PerformClick();
+                        };
+                        timer.Start();
+                        form.Controls.Find("toolStrip1", true).OfType<ToolStrip>().Single().Items["btnSetZycl"].PerformClick();
+                    }
+                }
+                Assert.Equal(new[] { "水泥" }, view.ClHzList.Where(item => item.IsZycl).Select(item => item.MC));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+}
 }

@@ -32,6 +32,9 @@ namespace RaldaZa.QD2013.材料汇总
             : this()
         {
             this._workspace = workspace;
+            // The window searches the summary page the workspace shows.
+            this.MaterialSummaryForm = workspace.ActiveExpansionView as MaterialSummaryForm;
+            this.ClHzList = this.MaterialSummaryForm == null ? null : this.MaterialSummaryForm.ClHzList;
         }
 
         /// <summary>
@@ -118,8 +121,8 @@ namespace RaldaZa.QD2013.材料汇总
         }
 
         /// <summary>
-        /// Supplies cell values from the ClHzItem behind each node. CLLB, ZYCL and XZ go through
-        /// ToSigleStr. With no node or column, or a field not listed here such as GYFS, NodeValue
+        /// Supplies cell values from the ClHzItem behind each node; ZYCL is its 主要材料 mark
+        /// (IsZycl). With no node or column, or a field not listed here such as GYFS, NodeValue
         /// stays unset.
         /// </summary>
         private void DoGetNodeValue(object sender, RaldaZa.UIControl.GetNodeValueEventArgs e)
@@ -134,7 +137,7 @@ namespace RaldaZa.QD2013.材料汇总
                         e.NodeValue = item.CLBH;
                         break;
                     case "CLLB":
-                        e.NodeValue = item.CLLB.ToSigleStr();
+                        e.NodeValue = item.CLLB;
                         break;
                     case "MC":
                         e.NodeValue = item.MC;
@@ -146,13 +149,13 @@ namespace RaldaZa.QD2013.材料汇总
                         e.NodeValue = item.DW;
                         break;
                     case "ZYCL":
-                        e.NodeValue = item.ZYCL.ToSigleStr();
+                        e.NodeValue = item.IsZycl;
                         break;
                     case "JE":
                         e.NodeValue = item.JE;
                         break;
                     case "XZ":
-                        e.NodeValue = item.XZ.ToSigleStr();
+                        e.NodeValue = item.XZ;
                         break;
                     case "PP":
                         e.NodeValue = item.PP;
@@ -182,13 +185,22 @@ namespace RaldaZa.QD2013.材料汇总
         public MaterialSummaryForm MaterialSummaryForm { get; internal set; }
 
         /// <summary>
-        /// Above 4000 paragraphs, FindData and both batch methods work on the whole project instead
+        /// Above 4000 summary rows, FindData and both batch methods work on the whole project instead
         /// of the selection.
         /// </summary>
         private bool IsBigGC()
         {
-            var s = MaterialSummaryForm.DocConTroller.View.Selection;
-            return s.Document.Paragraphs.Count > 4000;
+            return MaterialSummaryForm.ClHzList.Count > 4000;
+        }
+
+        /// <summary>
+        /// The rows selected in the summary page; all its rows when none is selected.
+        /// </summary>
+        private List<ClHzItem> GetSelectionCLHZList()
+        {
+            var tree = MaterialSummaryForm.OperatingTreeList;
+            var selected = tree.Selection.Cast<TreeListNode>().Select(n => tree.GetDataRecordByNode(n) as ClHzItem).Where(x => x != null).ToList();
+            return selected.Count > 0 ? selected : MaterialSummaryForm.ClHzList;
         }
 
         /// <summary>
@@ -199,11 +211,11 @@ namespace RaldaZa.QD2013.材料汇总
             List<ClHzItem> selectedList = null;
 
             selectedList = IsBigGC()
-                ? MaterialSummaryForm.GetGlobalCLHZList()
-                : MaterialSummaryForm.GetSelectionCLHZList();
+                ? MaterialSummaryForm.ClHzList
+                : GetSelectionCLHZList();
 
             var finds = selectedList.Where(FilterCl);
-            treeListClHz.SetNodeItemValue(finds);
+            treeListClHz.DataSource = finds.ToList();
         }
         /// <summary>
         /// Checked criteria combine with AND, so with none checked every item passes. Text criteria
@@ -233,7 +245,7 @@ namespace RaldaZa.QD2013.材料汇总
                 decimal x1, x2;
                 decimal.TryParse(txtMinDj.Text, out x1);
                 decimal.TryParse(txtMaxDj.Text, out x2);
-                b = b && item.JE >= x1 && item.JE <= x2;
+                b = b && (decimal)item.JE >= x1 && (decimal)item.JE <= x2;
             }
             return b;
         }
@@ -264,23 +276,12 @@ namespace RaldaZa.QD2013.材料汇总
 
         /// <summary>
         /// Runs on every close path, including CloseInstance, the exit button and double-click
-        /// navigation. Every item gets each SelHlCol column value back, then the summary form
-        /// refreshes. MaterialSummaryForm must be set by this point.
+        /// navigation. The summary page is redrawn with the marks set here. MaterialSummaryForm must
+        /// be set by this point.
         /// </summary>
         private void 材料搜索过滤_FormClosed(object sender, FormClosedEventArgs e)
         {
-            if (this.ClHzList != null)
-            {
-                this.ClHzList.Do(x =>
-                {
-                    this.MaterialSummaryForm.SelHlCol.Do(col => {
-                        x.SetSelection_Value(col);
-                        x.RefreshBoolColumn();
-                    });
-                });
-            }
-            this.MaterialSummaryForm.refreshBoolColumn();
-            this.MaterialSummaryForm.RefreshClhzTreeList();
+            if (this.MaterialSummaryForm != null) this.MaterialSummaryForm.RefreshView();
         }
 
         private void btnExit_Click(object sender, EventArgs e)
@@ -330,168 +331,38 @@ namespace RaldaZa.QD2013.材料汇总
         #region 批量操作
 
         /// <summary>
-        /// Applies the checked rows' selected columns across the document as one history batch.
-        /// mode 0 reads SelHlColBool. Any other mode, so both 1 and 2, reads SelHlCol. Nothing
-        /// happens when no row is checked or the prompt is cancelled.
+        /// Sets the 选择 (XZ) mark of the checked rows and the rows under them: mode 0 ticks, 1
+        /// inverts, 2 clears. Nothing happens when no row is checked or the prompt is cancelled.
         /// </summary>
         private void BatchCheck(int mode)
         {
-            var histIndex = this.MaterialSummaryForm.HistoryIndex;
-            var doc = MaterialSummaryForm.DocConTroller.View.Document;
-            SelectionOfHlItem selection;
-            // Above the IsBigGC threshold the document selection is not read at all; the whole
-            // project is used.
-            if (this.IsBigGC()) { selection = new SelectionOfHlItem { IsWhole = true }; }
-            else { selection = doc.GetselSelection(); }
-            var text = selection.IsWhole ? "整个工程" : "本区域";
-            if (selection != null && this.treeListClHz.CheckedNodes.Count != 0)
+            var text = this.IsBigGC() ? "整个工程" : "本区域";
+            if (this.treeListClHz.CheckedNodes.Count != 0)
             {
                 if (XtraMessageBox.Show("是否批量作用[" + text + "]的工料？", this.Text, MessageBoxButtons.OKCancel)
                     == DialogResult.OK)
                 {
-                    ClHzColObject clHzCol;
-                    if (mode == 0) { clHzCol = this.MaterialSummaryForm.SelHlColBool; }
-                    else { clHzCol = this.MaterialSummaryForm.SelHlCol; }
-                    var mtlist = new GenAndSetMementoMonitor();
-                    this.treeListClHz.CheckedNodes.Do(dyn =>
-                    {
-                        var node = dyn as TreeListNode;
-                        var item = node.GetDataRecordSafe() as ClHzItem;
-
-                        // Only the columns checked on this item are touched. BatchSetZycl uses
-                        // every ClHzColKeys column instead.
-                        var hlColList = item.SelectValue.GetChecked();
-                        //相应列命令将优先忽略特殊行
-                        if (node.HasChildren)
-                        {
-                            //保存所有匹配节点的当前值
-                            var currmt = new GenAndSetMementoMonitor();
-                            // A parent row snapshots every row under it before anything changes.
-                            // Each checked node adds its snapshot step before its apply step, so
-                            // undo has values captured ahead of the change.
-                            TreeListTools.Actions.TraverseAndDo(node, x => {
-                                var hl = treeListClHz.GetRecordByNode(x);
-                                var mtm = new HistoryItemForClZt(hl, hlColList);
-                                currmt.Add(() => mtm);
-                            });
-                            mtlist.Add(() => currmt);
-                            //业务命令指针
-                            mtlist.Add(() => {
-                                //更新单项指针
-                                hlColList.Do(x =>
-                                {
-                                    // The selection is reset to the full range before every
-                                    // SetSelHlCol, so each column is set over Start 1 to Range.End
-                                    // wherever the caret was.
-                                    doc.Selection.Start = 1;
-                                    doc.Selection.End = doc.Range.End;
-                                    doc.SetSelHlCol(clHzCol[x]);
-                                    node.SetValue(x, clHzCol[x].IsSelection);
-                                });
-
-                                //所有匹配节点更新单项指针并指向全局指针
-                                IHistoryMemento work(IDocumentWorkspace dwork)
-                                {
-                                    Func<IMemento> localSetNewState = () =>
-                                    {
-                                        //更新单项指针
-                                        hlColList.Do(x =>
-                                        {
-                                            doc.Selection.Start = 1;
-                                            doc.Selection.End = doc.Range.End;
-                                            doc.SetSelHlCol(clHzCol[x]);
-                                        });
-
-                                        //复合指针
-                                        var mtlist2 = new GenAndSetMementoMonitor();
-                                        TreeListTools.Actions.TraverseAndDo(node, x => {
-                                            var hl = treeListClHz.GetRecordByNode(x);
-                                            var mtm = new HistoryItemForClZt(hl, hlColList);
-                                            mtlist2.Add(() => mtm);
-                                        });
-                                        return mtlist2;
-                                    };
-                                    doc.Selection.Start = 1;
-                                    doc.Selection.End = doc.Range.End;
-                                    var hisItem = doc.GetselSelection();
-                                    var mtmObject = new MementoObject(doc, localSetNewState)
-                                    {
-                                        OriginObject = histIndex,
-                                        NewOldStateAssigned = true,
-                                        ActionSetNewState = localSetNewState
-                                    };
-
-                                    this.MaterialSummaryForm.history_UseChange += hisItem.InitValue_Hl;
-                                    return mtmObject;
-                                }
-                                work(this._workspace);
-                            });
-                        }
-                        else
-                        {
-                            // A leaf row snapshots only its own item.
-                            var currmt = new HistoryItemForClZt(item, hlColList);
-                            mtlist.Add(() => currmt);
-                            //业务命令指针
-                            mtlist.Add(() => {
-                                //更新单项指针
-                                hlColList.Do(x =>
-                                {
-                                    doc.Selection.Start = 1;
-                                    doc.Selection.End = doc.Range.End;
-                                    doc.SetSelHlCol(clHzCol[x]);
-                                    node.SetValue(x, clHzCol[x].IsSelection);
-                                });
-                                //指向全局指针
-                                IHistoryMemento work(IDocumentWorkspace dwork)
-                                {
-                                    Func<IMemento> localSetNewState = () =>
-                                    {
-                                        //更新单项指针
-                                        hlColList.Do(x =>
-                                        {
-                                            doc.Selection.Start = 1;
-                                            doc.Selection.End = doc.Range.End;
-                                            doc.SetSelHlCol(clHzCol[x]);
-                                        });
-                                        return new HistoryItemForClZt(item, hlColList);
-                                    };
-                                    doc.Selection.Start = 1;
-                                    doc.Selection.End = doc.Range.End;
-                                    var hisItem = doc.GetselSelection();
-                                    var mtmObject = new MementoObject(doc, localSetNewState)
-                                    {
-                                        OriginObject = histIndex,
-                                        NewOldStateAssigned = true,
-                                        ActionSetNewState = localSetNewState
-                                    };
-
-                                    this.MaterialSummaryForm.history_UseChange += hisItem.InitValue_Hl;
-                                    return mtmObject;
-                                }
-                                work(this._workspace);
-                            });
-                        }
-
-                    });
-                    // All collected steps run inside one CompoundMemento tagged with histIndex.
-                    // histIndex is the history index read before the prompt.
-                    doc.BatchExecuteEx(dwork =>
-                    {
-                        var mtm = new CompoundMemento(doc.CoreDoc,
-                            mtlist.CurrentIndex
-                            , mtlist.GenMementoGlobal
-                            , mtlist.ExecuteOneStep);
-                        return new MementoObject(doc.CoreDoc, mtm, mtm)
-                        {
-                            OriginObject = histIndex,
-                            NewOldStateAssigned = true
-                        };
-                    });
-                    // Stored after the batch, because FormClosed restores the items from SelHlCol.
-                    this.MaterialSummaryForm.SelHlCol = clHzCol;
+                    this.CheckedItems().Do(item => item.XZ = mode == 0 || mode == 1 && !item.XZ);
+                    this.treeListClHz.RefreshDataSource();
                 }
             }
+        }
+
+        /// <summary>
+        /// The items of the checked rows and of the rows under them, each once.
+        /// </summary>
+        private List<ClHzItem> CheckedItems()
+        {
+            var items = new List<ClHzItem>();
+            Action<TreeListNode> add = null;
+            add = node =>
+            {
+                var item = this.treeListClHz.GetDataRecordByNode(node) as ClHzItem;
+                if (item != null && !items.Contains(item)) items.Add(item);
+                foreach (TreeListNode child in node.Nodes) add(child);
+            };
+            this.treeListClHz.CheckedNodes.Cast<TreeListNode>().ToList().ForEach(add);
+            return items;
         }
 
         //实现筛选同时在工料汇总里面高亮
@@ -518,212 +389,48 @@ namespace RaldaZa.QD2013.材料汇总
         }
 
         /// <summary>
-        /// Always uses the document selection, even on projects past the IsBigGC threshold. No HL
-        /// ids means nothing is queued.
+        /// Clears the change records (修改标记 XGBJ) of the summary page's selected rows and of their
+        /// material lines, even on projects past the IsBigGC threshold. Lines AllowDelete refuses
+        /// keep theirs.
         /// </summary>
         private void ActionDeleteHistory(bool withHistory)
         {
             if (XtraMessageBox.Show("是否批量清除记录史?", this.Text, MessageBoxButtons.OKCancel) == DialogResult.OK)
             {
-                var doc = MaterialSummaryForm.DocConTroller.View.Document;
-                var histIndex = this.MaterialSummaryForm.HistoryIndex;
-                //保证选项卡刷新的时候执行此段代码
-                var selection = doc.GetselSelection();
-                var hlIDList = selection.GetHlIdList();
-                if (hlIDList.Any())
+                this.GetSelectionCLHZList().Do(item =>
                 {
-                    var xmid = this.MaterialSummaryForm.DocConTroller.Model.Fwbh;
-                    var xmitem = XmItem.GetModel(xmid);
-                    var hlItems = hlIDList.Select(DataServices.GetModel_HL);
-                    //除去属性为系统自动插入项目
-                    hlItems = hlItems.Where(x => !(x.Zjlx == 供应方式.计算公式.ToSigleStr() && x.Bz == "自动插入"));
-                    // Rows with Zjlx 计算公式 and Bz "自动插入" are never deleted. Neither are rows that
-                    // AllowDelete rejects.
-                    hlItems = hlItems.Where(x => AllowDelete(x, xmitem));
-                    var mtlist = new GenAndSetMementoMonitor();
-                    // Each record adds two steps in order: its captured old state, then a global
-                    // step whose view part removes it.
-                    hlItems.Do(hl =>
-                    {
-                        //业务逻辑指针
-                        Func<IMemento> localSetOldState = () => new HistoryItemToHl(hl);
-                        mtlist.Add(new MementoObject(doc, localSetOldState) {
-                            NewOldStateAssigned = true,
-                            ActionSetNewState = null
-                        });
-                        //视图指针
-                        IHistoryMemento work(IDocumentWorkspace dwork)
-                        {
-                            var hldoc = dwork.Document;
-                            // Single throws when HLList holds none, or more than one, record with
-                            // this CLBH.
-                            var hl2 = hldoc.PrjInfo.HLList.Single(x => x.CLBH == hl.CLBH);
-                            hldoc.PrjInfo.HLList.Remove(hl2);
-                            return new MementoObject(doc, null);
-                        }
-                        //由此执行工料过滤搜索命令
-                        var bcploc = doc.GetlocalParagraph();
-                        Func<IMemento> globalSetOldState = () =>
-                        {
-                            var localState = localSetOldState();
-                            var globalState = new HistoryItemToHl(work, localState, bcploc);
-                            return globalState;
-                        };
-                        mtlist.Add(new MementoObject(doc, globalSetOldState) {
-                            NewOldStateAssigned = true,
-                            ActionSetNewState = null
-                        });
-                    });
-
-                    // Unlike the batch-mark paths, this one passes ExecuteSetNewState to
-                    // ExecuteOneStep.
-                    doc.BatchExecuteEx(dwork => {
-                        var mtm = new CompoundMemento(doc.CoreDoc, mtlist.CurrentIndex,
-                            mtlist.GenMementoGlobal,
-                            () => mtlist.ExecuteOneStep(Execute.ExecuteSetNewState));
-                        return new MementoObject(doc.CoreDoc, mtm, mtm) {
-                            OriginObject = histIndex,
-                            NewOldStateAssigned = true
-                        };
-                    });//此处使用视图控制器的命令执行器
-                }
+                    item.XGBJ = "";
+                    item.HLRecList.Where(rec => rec.HlItem != null && AllowDelete(rec.HlItem)).Do(rec => rec.HlItem.XGBJ = "");
+                });
+                this.treeListClHz.RefreshDataSource();
+                this.MaterialSummaryForm.RefreshView();
             }
         }
         /// <summary>
         /// 只对工料搜索结果做以下过滤
         /// 1.主材不能删除
-        /// 2.甲乙第供料综合单价不能删
         /// </summary>
-        private bool AllowDelete(HLItem hl, XmItem de)
+        private bool AllowDelete(HLItem hl)
         {
-            // Never allowed for Zjlx "主材". Otherwise BHSDJ must equal one of the three GetSL
-            // values for DJFXMC. For example, values 5, 7 and 9 pass with BHSDJ 7 and fail with
-            // BHSDJ 8.
-            return hl.Zjlx != "主材"
-                && Enumerable.Range(1, 3).Select(x => de.Gclxsl.GetSL(hl.DJFXMC, x))
-                .Any(x => x.Equals(hl.BHSDJ));
+            return !hl.IsPriority;
         }
         #endregion
 
         #region 批量置材料
         /// <summary>
-        /// Mode 0 comes from 置主要材料 and reads SelHlColBool. Any other mode, from 取消主要材料, reads
-        /// SelHlCol. The guards are the same as in BatchCheck.
+        /// Mode 0 comes from 置主要材料 and marks the checked rows (and the rows under them) as main
+        /// materials (IsZycl); any other mode, from 取消主要材料, clears the mark. The guards are the
+        /// same as in BatchCheck.
         /// </summary>
         private void BatchSetZycl(int mode)
         {
-            var histIndex = this.MaterialSummaryForm.HistoryIndex;
-            var doc = MaterialSummaryForm.DocConTroller.View.Document;
-            SelectionOfHlItem selection;
-            if (this.IsBigGC()) { selection = new SelectionOfHlItem { IsWhole = true }; }
-            else { selection = doc.GetselSelection(); }
-            var text = selection.IsWhole ? "整个工程" : "本区域";
-            if (selection != null && this.treeListClHz.CheckedNodes.Count != 0)
+            var text = this.IsBigGC() ? "整个工程" : "本区域";
+            if (this.treeListClHz.CheckedNodes.Count != 0)
             {
                 if (XtraMessageBox.Show("是否批量作用[" + text + "]的工料？", this.Text, MessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
-                    ClHzColObject clHzCol = null;
-                    if (mode == 0) { clHzCol = this.MaterialSummaryForm.SelHlColBool; }
-                    else { clHzCol = this.MaterialSummaryForm.SelHlCol; }
-
-                    var mtlist = new GenAndSetMementoMonitor();
-                    this.treeListClHz.CheckedNodes.Do(dyn =>
-                    {
-                        var node = dyn as TreeListNode;
-                        var item = node.GetDataRecordSafe() as ClHzItem;
-
-                        // Every ClHzColKeys column is affected, not only the checked ones.
-                        var hlColList = item.SelectValue.ClHzColKeys;
-                        //相应列命令将优先忽略特殊行
-                        Func<IMemento> localSetOldState = () => {
-                            // The old and new states both hold one HistoryItemForZycl per row
-                            // under the node. Only the new state also pushes the columns to the
-                            // document and the node.
-                            var iterator = new DispatchIterator<IMemento, TreeListNode>(node, x =>
-                                new HistoryItemForZycl(this.treeListClHz.GetRecordByNode(x) as ClHzItem, hlColList));
-                            return new CompoundMemento(null, null, iterator);
-                        };
-                        Func<IMemento> localSetNewState = () => {
-                            var iterator = new DispatchIterator<IMemento, TreeListNode>(node, x =>
-                                new HistoryItemForZycl(this.treeListClHz.GetRecordByNode(x) as ClHzItem, hlColList));
-                            return new CompoundMemento(() => {
-                                //更新单项指针
-                                hlColList.Do(x =>
-                                {
-                                    doc.Selection.Start = 1;
-                                    doc.Selection.End = doc.Range.End;
-                                    doc.SetSelHlCol(clHzCol[x]);
-                                    node.SetValue(x, clHzCol[x].IsSelection);
-                                });
-                            }, () => { }, iterator);
-                        };
-                        // Reassigned before the MementoObject below is built, so the wrapped
-                        // delegate is the one stored. Moving this line after the Add would store
-                        // the unwrapped one.
-                        localSetNewState = doc.SetSpecialWrapper(localSetNewState);
-                        mtlist.Add(new MementoObject(doc, localSetOldState)
-                        {
-                            OriginObject = histIndex,
-                            NewOldStateAssigned = true,
-                            ActionSetNewState = localSetNewState
-                        });
-
-                        //业务命令指针
-                        mtlist.Add(() => {
-                            //更新单项指针
-                            hlColList.Do(x =>
-                            {
-                                doc.Selection.Start = 1;
-                                doc.Selection.End = doc.Range.End;
-                                doc.SetSelHlCol(clHzCol[x]);
-                                node.SetValue(x, clHzCol[x].IsSelection);
-                            });
-
-                            //所有匹配节点更新单项指针并指向全局指针
-                            IHistoryMemento work(IDocumentWorkspace dwork)
-                            {
-                                Func<IMemento> localSetNewState_1 = () =>
-                                {
-                                    //更新单项指针
-                                    hlColList.Do(x =>
-                                    {
-                                        doc.Selection.Start = 1;
-                                        doc.Selection.End = doc.Range.End;
-                                        doc.SetSelHlCol(clHzCol[x]);
-                                    });
-
-                                    var iterator = new DispatchIterator<IMemento, TreeListNode>(node, x =>
-                                        new HistoryItemForZycl(this.treeListClHz.GetRecordByNode(x) as ClHzItem, hlColList));
-                                    return new CompoundMemento(null, null, iterator);
-                                };
-                                doc.Selection.Start = 1;
-                                doc.Selection.End = doc.Range.End;
-                                var hisItem = doc.GetselSelection();
-
-                                var mtmObject = new MementoObject(doc, localSetNewState_1)
-                                {
-                                    OriginObject = histIndex,
-                                    NewOldStateAssigned = true,
-                                    ActionSetNewState = localSetNewState_1
-                                };
-
-                                this.MaterialSummaryForm.history_UseChange += hisItem.InitValue_Hl;
-                                return mtmObject;
-                            }
-                            work(this._workspace);
-                        });
-                    });
-                    doc.BatchExecuteEx(dwork =>
-                    {
-                        var mtm = new CompoundMemento(doc.CoreDoc, mtlist.CurrentIndex
-                            , mtlist.GenMementoGlobal
-                            , mtlist.ExecuteOneStep);
-                        return new MementoObject(doc.CoreDoc, mtm, mtm) {
-                            OriginObject = histIndex,
-                            NewOldStateAssigned = true
-                        };
-                    });//封装操作
-                    this.MaterialSummaryForm.SelHlCol = clHzCol;
+                    this.CheckedItems().Do(item => item.IsZycl = mode == 0);
+                    this.treeListClHz.RefreshDataSource();
                 }
             }
         }
@@ -742,250 +449,18 @@ namespace RaldaZa.QD2013.材料汇总
         #endregion
 
         /// <summary>
-        /// Serves both the XZ and ZYCL check columns, which share repositoryItemCheckEdit1. Builds
-        /// a two-step history batch for one cell, then updates the item and the document highlight
-        /// directly.
+        /// Serves both the XZ and ZYCL check columns, which share repositoryItemCheckEdit1: the
+        /// focused row's 选择 or 主要材料 mark takes the new value. Parent rows are not marked.
         /// </summary>
         private void repositoryItemCheckEdit1_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
         {
             var node = treeListClHz.FocusedNode;
-            var item = node.GetDataRecordSafe() as ClHzItem;
+            var item = node == null ? null : treeListClHz.GetDataRecordByNode(node) as ClHzItem;
             var column = treeListClHz.FocusedColumn;
-            var hlColList = item.SelectValue.ClHzColKeys;
-
-            // The current cell state as a one-character string. It is compared with the new value
-            // below, so setting the same state again records nothing.
-            var columnvalue = new string(item.SelectValue[column.Tag.ToClHzColID()].Selection, 1);
-            var value = Convert.ToString(e.NewValue);
-            // Only leaf rows are recorded, and only for a tagged column listed in ClHzColKeys with
-            // a changed value. Parent rows and other columns fall through with no history step.
-            if (!node.HasChildren && column.Tag != null && hlColList.Contains(column.Tag.ToClHzColID()) && value != columnvalue)
-            {
-                var histIndex = this.MaterialSummaryForm.HistoryIndex;
-                var doc = MaterialSummaryForm.DocConTroller.View.Document;
-
-                var bcpItem = DataServices.GetModels_HL(doc.GetlocalParagraph())
-                    .FirstOrDefault(x => x.CLBH == item.CLBH);
-                if (bcpItem == null) return;//不连续的行导致类似的工料行
-
-                var c = column.Tag.ToClHzColID();
-
-                var mtlist = new GenAndSetMementoMonitor();
-
-                mtlist.Add(() =>
-                {
-                    #region //change the node to newstate
-                    var hl = bcpItem;
-                    // bcpItem only supplies the CLBH. The record that changes is the one with that
-                    // CLBH in doc.PrjInfo.HLList.
-                    hl = doc.PrjInfo.HLList.FirstOrDefault(x => x.CLBH == hl.CLBH);
-                    HistoryItemToHl hlmt1;
-                    // Because && binds tighter than ||, this reads: Zjlx is 未能识别, or Zjlx is not
-                    // 不计价材料 and either Bz is not "自动插入" or AddCommand is false. A null AddCommand
-                    // counts as true here. An AllCol edit never enters this branch or the next
-                    // one.
-                    if (c != clHzID.AllCol &&
-                            (
-                            hl.Zjlx == 供应方式.未能识别.ToSigleStr()
-                            || hl.Zjlx != 供应方式.不计价材料.ToSigleStr()
-                            && (
-                                hl.Bz != "自动插入"
-                                || (hl.Bz == "自动插入" && !(doc.AddCommand ?? true))
-                            )
-                        )
-                    )
-                    {
-                        hlmt1 = new HistoryItemToHl(hl);
-                        hlmt1.SetValue(att =>
-                        {
-                            var so = (att as StProperty).GetSingleObject(hlColName.DJFXMC);
-                            //initial process
-                            var jjfx = so.Value;
-                            // so.Value is saved above and restored right after this call, so only
-                            // its return value hasno survives. SetView_Current writes DJFXMC or
-                            // JJFX for real only when hasno is false.
-                            var hasno = doc.CmdiExNotToCol(c, x =>
-                            {
-                                var x2 = x.AsDynamic();
-                                so.Value = doc.AddCommand ?? true ? x2.DJFXMC : x2.JJFX;
-                                so.Value = GlobalLocalization.SetSpecValue(so.Value);
-                            });
-                            so.Value = jjfx;//revert
-                            if (hasno == false)
-                            {
-                                doc.SetView_Current(att, hlColName.DJFXMC, x =>
-                                {
-                                    var x2 = x.AsDynamic();
-                                    so.Value = doc.AddCommand ?? true ? x2.DJFXMC : x2.JJFX;
-                                });
-                                so.Value = GlobalLocalization.SetSpecValue(so.Value);
-                            }
-
-                            doc.CmdiExToCol(c, x =>
-                            {
-                                var x2 = x.AsDynamic();
-                                so.Value = x2.SC_SJ.ToString();
-                            });//SC_SJ
-                            doc.SetView_Current(att, hlColName.SC_SJ, x =>
-                            {
-                                var x2 = x.AsDynamic();
-                                so.Value = x2.SC_SJ.ToString();
-                            });
-                            doc.CmdiException(att, hlColName.SC_SJ, () =>
-                            {
-                                so.Value = GlobalLocalization.Zero.ToString();
-                            });
-                            // All three branches end with these same three calls in this order.
-                            // Keep the branches aligned when changing one of them.
-                            so.Value = GlobalLocalization.SetSpecValue2(so.Value, false);
-                            so.Value = GlobalLocalization.Set2Nullable(so.Value);
-                            so.Value = GlobalLocalization.SetSpecValue(so.Value);
-                        });
-                    }
-                    else if (c != clHzID.AllCol &&
-                        hl.Bz == "自动插入" && (doc.AddCommand ?? true)
-                    && !(hl.Zjlx == 供应方式.未能识别.ToSigleStr()
-                        || hl.Zjlx != 供应方式.不计价材料.ToSigleStr())
-                    )
-                    {
-                        // Reached only when Bz is "自动插入", AddCommand is null or true, and Zjlx
-                        // equals 不计价材料, because the negated || rules out 未能识别 and every other
-                        // Zjlx. This branch writes JJFX where the first branch writes DJFXMC.
-                        hlmt1 = new HistoryItemToHl(hl);
-                        hlmt1.SetValue(att => {
-                            var so = (att as StProperty).GetSingleObject(hlColName.JJFX);
-                            doc.CmdiExToCol(c, x =>
-                            {
-                                var x2 = x.AsDynamic();
-                                so.Value = x2.JJFX;
-                            });
-                            doc.SetView_Current(att, hlColName.JJFX, x =>
-                            {
-                                var x2 = x.AsDynamic();
-                                so.Value = x2.JJFX;
-                            });
-
-                            doc.CmdiExToCol(c, x =>
-                            {
-                                var x2 = x.AsDynamic();
-                                so.Value = x2.SC_SJ.ToString();
-                            });
-                            doc.SetView_Current(att, hlColName.SC_SJ, x =>
-                            {
-                                var x2 = x.AsDynamic();
-                                so.Value = x2.SC_SJ.ToString();
-                            });
-                            doc.CmdiException(att, hlColName.SC_SJ, () =>
-                            {
-                                so.Value = GlobalLocalization.Zero.ToString();
-                            });
-                            so.Value = GlobalLocalization.SetSpecValue2(so.Value, false);
-                            so.Value = GlobalLocalization.Set2Nullable(so.Value);
-                            so.Value = GlobalLocalization.SetSpecValue(so.Value);
-                        });
-                    }
-                    else
-                    {
-                        // Every other case, including every AllCol edit, only rewrites SC_SJ.
-                        hlmt1 = new HistoryItemToHl(hl);
-                        hlmt1.SetValue(att => {
-                            var so = (att as StProperty).GetSingleObject(hlColName.SC_SJ);
-                            doc.SetView_Current(att, hlColName.SC_SJ, x =>
-                            {
-                                var x2 = x.AsDynamic();
-                                so.Value = x2.SC_SJ.ToString();
-                            });
-                            doc.CmdiException(att, hlColName.SC_SJ, () =>
-                            {
-                                so.Value = GlobalLocalization.Zero.ToString();
-                            });
-                            so.Value = GlobalLocalization.SetSpecValue2(so.Value, false);
-                            so.Value = GlobalLocalization.Set2Nullable(so.Value);
-                            so.Value = GlobalLocalization.SetSpecValue(so.Value);
-                        });
-                    }
-                    #endregion
-                    var so2 = (bcpItem as StProperty).GetSingleObject(c.ToString());
-                    // An R or X value becomes that string plus "h", unless the column is AllCol.
-                    // For example, R on a single column gives R followed by "h", and R on AllCol
-                    // gives R alone. Any other value, including the unchecked value, gives an
-                    // empty string.
-                    var valueallocation = value == clHzSelection.R.ToSigleStr() || value == clHzSelection.X.ToSigleStr()
-                        ? value + (clHzID.AllCol == c ? string.Empty : "h")
-                        : string.Empty;
-                    // The old state returns hlmt1 unchanged. ActionSetNewState and Also both write
-                    // valueallocation into bcpItem's column c, so redo and the Also path leave the
-                    // same value.
-                    return new MementoObject(doc, () => hlmt1)
-                    {
-                        OriginObject = histIndex,
-                        NewOldStateAssigned = true,
-                        ActionSetNewState = () =>
-                        {
-                            so2.Value = valueallocation;
-                            return hlmt1;
-                        },
-                        Also = x => {
-                            x.ActionSetOldState();
-                            so2.Value = valueallocation;
-                        }
-                    };
-                });
-
-                //指针2后者换为工料搜索
-                mtlist.Add(() => {
-                    var mwc = new HistoryItemToGlobal2((MaterialSummaryForm.DocConTroller.View.Document.GetlocalParagraph() as StControl).CoreSt as Section);
-                    return new MementoObject(mwc.MainStComponent, mwc)
-                    {
-                        NewOldStateAssigned = true,
-                        ActionSetNewState = null,
-                        Also = x =>
-                        {
-                            // The node cell and the document highlight follow the same
-                            // R-or-X-else-empty rule as item.SetSelection_Value below. Change the
-                            // three together.
-                            doc.TryAllExecutionBylastSelStart(() => {
-                                doc.Selection.Start = 1;
-                                doc.Selection.End = doc.Range.End;
-                                node.SetValue(c.ToString(), value == clHzSelection.R.ToSigleStr()
-                                    || value == clHzSelection.X.ToSigleStr() ? value : string.Empty);
-                                doc.Selection.Start = 1;
-                                doc.Selection.End = doc.Range.End;
-                                doc.SetSelHlCol(this.treeListClHz.GetRecordByNode(node) as ClHzItem
-                                    , c.ToString()
-                                    , value.ToClHzSelection());
-                            });
-                        }
-                    };
-                });
-
-                doc.BatchExecuteEx(dwork =>
-                {
-                    var mtm = new CompoundMemento(doc.CoreDoc,
-                        mtlist.CurrentIndex
-                        , mtlist.GenMementoGlobal
-                        , mtlist.ExecuteOneStep);
-                    return new MementoObject(doc.CoreDoc, mtm, mtm)
-                    {
-                        OriginObject = histIndex,
-                        NewOldStateAssigned = true
-                    };
-                });
-                // Convert.ToString of a null NewValue is empty, so an unchecked cell goes to the
-                // clearing branch. There SetSelHlCol runs without a selection value and
-                // RefreshBoolColumn is not called.
-                item.SetSelection_Value(c, value == clHzSelection.R.ToSigleStr()
-                    || value == clHzSelection.X.ToSigleStr() ? value : "");
-                if (value.IsNullOrEmpty())
-                {
-                    doc.SetSelHlCol(item, c);
-                }
-                else
-                {
-                    doc.SetSelHlCol(item, c, value.ToClHzSelection());
-                    item.RefreshBoolColumn();
-                }
-            }
+            if (item == null || node.HasChildren || column == null) return;
+            var value = Convert.ToBoolean(e.NewValue ?? false);
+            if (column.FieldName == "XZ") item.XZ = value;
+            else if (column.FieldName == "ZYCL") item.IsZycl = value;
         }
         #endregion
 
