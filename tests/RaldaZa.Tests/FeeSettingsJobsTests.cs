@@ -785,5 +785,50 @@ namespace RaldaZa.Tests
                 if (made) Directory.Delete(folder, true);
             }
         }
-    }
+    
+
+        [Fact]
+        public void ApplyToOtherWorksWindow_CopiesTheTickedFeesRatesIntoTheCheckedWork_UndoPutsThemBack()
+        {
+            AppStart.Init(null);
+            DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
+            try
+            {
+                Document document = TemplateProjectTests.NewProject();
+                GcCatalog unit = document.Add().Add();
+                var work = (Fxgc)unit.Add();
+                work.Name = "分项1";
+                Func<GcCatalog, double, double, FyList> fees = (catalog, glf, lr) =>
+                {
+                    catalog.FyTables = new FyTableList(catalog);
+                    FyList list = catalog.FyTables.FindOrCreateTable(FyTableType.FyZhdj).FyItems;
+                    FyItem a = list.Insert(); a.MC = "企业管理费"; a.BL = "GLF"; a.FL = glf;
+                    FyItem b = list.Insert(); b.MC = "利润"; b.BL = "LR"; b.FL = lr;
+                    return list;
+                };
+                fees(unit, 8, 5);
+                FyList own = fees(work, 3, 2);
+                workspace.Document = document;
+                workspace.ActiveCatalog = unit;
+
+                using (var form = new RaldaZa.QD2013.取费设置.应用于其他工程窗体 { Workspace = workspace })
+                {
+                    form.Init();
+                    form.Show();
+                    Assert.Equal(new[] { "分项1" }, form.tvCatalogs.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    form.tvCatalogs.Nodes[0].Checked = true;
+                    ((DevExpress.XtraEditors.CheckEdit)form.Controls.Find("chkGLF", true).Single()).Checked = true;
+                    ((Button)form.Controls.Find("button1", true).Single()).PerformClick();
+                }
+                Assert.Equal(new[] { 8.0, 2.0 }, own.Select(f => f.FL));
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { 3.0, 2.0 }, own.Select(f => f.FL));
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+}
 }

@@ -61,20 +61,21 @@ namespace RaldaZa.QD2013.取费设置
         /// </summary>
         public void Init()
         {
-            // Only the first GcCatalog in Mementos is used; with none, the tree stays empty. Each
-            // node is keyed and labeled by Name and carries its Fxgc in Tag for GetSelectFxgcs.
-            var catalog = @Mementos.OfType<GcCatalog>().FirstOrDefault();
+            // Only the first GcCatalog in Mementos is used; with none, the workspace's active
+            // catalog. Each node is keyed and labeled by Name and carries its Fxgc in Tag for
+            // GetSelectFxgcs.
+            var catalog = (Mementos ?? new List<IMemento>()).OfType<GcCatalog>().FirstOrDefault() ?? this.Workspace.ActiveCatalog;
             this.tvCatalogs.Nodes.Clear();
             catalog?.Fxgcs.ForEach(p =>
             {
-                var treeNode = this.tvCatalogs.Nodes.Add(p.FieldValue["Name"], p.FieldValue["Name"], 0, 0);
+                var treeNode = this.tvCatalogs.Nodes.Add(p.Name, p.Name, 0, 0);
                 treeNode.Tag = p;
             });
         }
 
         /// <summary>
-        /// Inner nodes are matched to a Fxgc by their text and skipped when it has no DB_ID. Leaves
-        /// are recalculated only for the six fee detail tables named below.
+        /// Inner nodes are matched to a Fxgc of the catalog by their text and skipped when there is
+        /// none. Leaves are recalculated only for the six fee detail tables named below.
         /// </summary>
         public void ReBuildCatalog(TreeNode node, GcCatalog catalog)
         {
@@ -83,14 +84,11 @@ namespace RaldaZa.QD2013.取费设置
                 node.Nodes.Cast<TreeNode>().Foreach(newNode =>
                 {
                     var text = newNode.Text;
-                    var fxgc = this.Workspace.MaterialCalculate.doCalcService.FindFxgcByName(text);
+                    var fxgc = catalog.Fxgcs.FirstOrDefault(p => p.Name == text);
 
-                    if (fxgc?.FieldValue["DB_ID"] == null) return;
+                    if (fxgc == null) return;
 
-                    var gcProp = RaldaZa.QD2013.编辑表格.编辑表格导航.FindGcPropForID(catalog,
-                        fxgc.FieldValue["DB_ID"]);
-
-                    fxgc.Tag = gcProp;
+                    newNode.Tag = fxgc;
 
                     ReBuildCatalog(newNode, catalog);
                 });
@@ -103,28 +101,8 @@ namespace RaldaZa.QD2013.取费设置
 
                 if (node.Tag == null) return;
 
-                var fxgc = (Fxgc) node.Tag;
-
-                var gcProp = RaldaZa.QD2013.编辑表格.编辑表格导航.FindGcPropForID(catalog, fxgc.FieldValue["DB_ID"]);
-
-                var newFlitems = new List<FlItem>();
-                this.Workspace.MaterialCalculate.doCalcService.CalcProject(gcProp, out newFlitems);
-
-                // Only recalculated rows with an HM are saved.
-                newFlitems?.Where(p => p.HM != null).Foreach(flItem => { SaveManager.Instance.SaveFlItem(flItem); });
-
-                // Existing rows are matched to recalculated ones by HM; rows with no match keep
-                // their old values.
-                gcProp.FlItems?.Where(p => p.HM != null).Foreach(flItem =>
-                {
-                    var mapFlItem = newFlitems.FirstOrDefault(p => p.HM == flItem.HM);
-
-                    if (mapFlItem != null)
-                    {
-                        flItem.FieldValue = mapFlItem.FieldValue.Clone() as Dictionary<string, string>;
-                        flItem.FieldTranslateValue = mapFlItem.FieldTranslateValue;
-                    }
-                });
+                var calcer = this.Workspace as ICalcer;
+                if (calcer != null) calcer.CalcElement((Fxgc)node.Tag, true);
             }
         }
 
@@ -227,257 +205,46 @@ namespace RaldaZa.QD2013.取费设置
         {
             #region 初始化相关的变量
 
-            var props = this.Workspace.Document.PropManager.Props;
-
-            var catalog = this.Mementos.OfType<GcCatalog>().FirstOrDefault();
-
             // 获取选择项
             var fxgcs = GetSelectFxgcs();
 
-            var fxgcIds = new List<string>();
+            // 本工程（当前目录或其上第一个有综合单价表的目录）的综合单价表
+            GcCatalog owner = this.Workspace.ActiveCatalog;
+            while (owner != null && (owner.FyTables == null || !owner.FyTables.Any(p => p.IsZhdjTable())))
+                owner = owner.Parent as GcCatalog;
+            var zhdj = owner == null ? null : owner.FyTables.First(p => p.IsZhdjTable());
+            if (zhdj == null || zhdj.FyItems == null) return;
 
-            fxgcs.ForEach(fxgc => { fxgcIds.Add(fxgc.FieldValue["DB_ID"]); });
-
-            // 获取要更新的选项
-            var keys = new List<string> { "CallbackColumn_ZYFAQT", "CallbackColumn_ZYFAZJ" };
-
-            if (this.chkSJ.Checked) keys.Add("CallbackColumn_ZYFASJ");
-
-            if (this.chkGF.Checked) keys.Add("CallbackColumn_ZYFAGF");
-
-            if (this.chkCSF.Checked) keys.Add("CallbackColumn_ZYFACSF");
-
-            if (this.chkLR.Checked) keys.Add("CallbackColumn_ZYFALRCX");
-
-            if (this.chkGLF.Checked) keys.Add("CallbackColumn_ZYFAGLF");
-
-            if (this.chkFYTJ.Checked) keys.Add("CallbackColumn_ZYFAFYTJ");
-
-            if (this.chkZhdj.Checked) keys.Add("CallbackColumn_ZYFAZHDJ");
-
-            // 找到选择的选项
-            var propSetFys = new List<Tuple<string, int>>();
-
-            // 费用代码在不同的列上
-            var flPropDm = props.FirstOrDefault(p => p.PropTagName == @"定额取费分项代码");
-            var jhjflxProp = props.FirstOrDefault(p => p.PropTagName == @"甲供乙供分项费用类型");
-
-            // 存储所有的费用代码
-            var availableProp = new List<Prop>();
-
-            if (jhjflxProp != null) availableProp.Add(jhjflxProp);
-
-            (from key in keys
-             let propSet = props.FirstOrDefault(p => p.TagName == key)
-             where propSet != null
-             select propSet).Foreach(propSet =>
-             {
-                 // Each callback column stores a pair of fee column TagName and type; the type
-                 // drives the 甲供/乙供 matching below.
-                 var tuple = DataItemExtension.DeserializeFrom<Tuple<string, int>>(propSet.StorageValue);
-
-                 var flProp = props.FirstOrDefault(p => p.TagName == tuple.Item1);
-
-                 // DM的费用类型另外处理
-                 if (flProp == null || flProp == jhjflxProp || flProp == flPropDm)
-                     return;
-
-                 // 等于选择对应的那个咯
-                 if (!flProp.IsEquals(tuple.Item1, 1)) return;
-
-                 propSetFys.Add(tuple);
-
-                 // 缓存费用代码
-                 availableProp.Add(flProp);
-             });
+            // 获取要更新的选项：勾选的费用名称；勾选综合单价时为全部费用
+            var keys = new[] { this.chkSJ, this.chkGF, this.chkCSF, this.chkLR, this.chkGLF, this.chkFYTJ }
+                .Where(p => p.Checked).Select(p => p.Properties.Caption).ToList();
+            Func<FyItem, bool> selected = item => this.chkZhdj.Checked || keys.Any(k => (item.MC ?? "").Contains(k));
 
             #endregion
 
             #region 更新属性值
 
-            this.Workspace.ExecuteAction(() =>
+            // 选择的各分项工程的综合单价表中与本工程同一费用代号的费用取本工程的费率（一步撤销），再计算该分项工程
+            var mementos = new List<IMemento>();
+            fxgcs.ForEach(fxgc =>
             {
-                // Sub-projects are matched to the selection by DB_ID across the whole catalog.
-                var gcProps = catalog.GetAllGcProps().Where(gc => fxgcIds.Contains(gc.FieldValue[@"DB_ID"])).ToList();
-
-                gcProps.Foreach(gc =>
+                var own = fxgc.FyTables == null ? null : fxgc.FyTables.FirstOrDefault(p => p.IsZhdjTable());
+                if (own == null || own.FyItems == null || own == zhdj) return;
+                own.FyItems.ToList().Where(selected).Foreach(item =>
                 {
-                    gc.FlItems?.Foreach(flItem =>
-                    {
-                        var dm = flItem.FieldValue[@"DM"];
-
-                        // 甲供 ，乙供
-                        var jhjfl = jhjflxProp.StorageValue.DeserializeFrom<Dictionary<string, string>>()[@"JHJFL"];
-
-                        propSetFys.Foreach(key =>
-                        {
-                            var pro = availableProp.FirstOrDefault(p => p.TagName == key.Item1);
-
-                            if (pro == null) return;
-
-                            // 匹配甲乙供
-                            if (key.Item2 == 9 || key.Item2 == 10)
-                                if (jhjfl != (key.Item2 == 9 ? @"甲供" : @"乙供"))
-                                    return;
-
-                            var codeProp = this.Workspace.ActiveView.Document.PropManager.DoubleClickProps.FirstOrDefault(p => p.Ident == pro.MapIdentStr);
-
-                            if (codeProp == null) return;
-
-                            // Keep results whose Dlfl equals the column's Dm and whose flag is the
-                            // unit-project flag or the equipment flag (the temporary equipment
-                            // flag for type 10). Then keep only the code equal to the mapped
-                            // field; only codes[0] is written.
-                            var codes = ProjectCalculateDataManager.Instance.FdResult.Where(p =>
-                                   (p.Dlfl == pro.Dm &&
-                                    p.Flag == (key.Item2 == 10
-                                        ? (int)CalcFeesFlagType.CALCULATE_EQUIPMENT_TEMP
-                                        : (int)CalcFeesFlagType.CALCULATE_EQUIPMENT)
-                                   ||
-                                   (p.Dlfl == pro.Dm &&
-                                    p.Flag == (int)CalcFeesFlagType.CALCULATE_UNIT_PROJECT)))
-                                         .Select(p => new CodeItem()
-                                         {
-                                             CodeStr = p.Dlfl,
-                                             CodeNameStr = p.Fymc,
-                                             Description = AllDefine.GetCodeItemMark(codeProp.EnumDefineFile,
-                                                           p.Dlfl, stdx.NetDataConvert.ToInt32(p.Flag)),
-                                             CodeCategory = @"项目代码"
-                                         })
-                                         .Where(p => p.CodeStr == codeProp.MapFieldStr)
-                                         .ToList();
-
-                            if (codes.Count <= 0) return;
-
-                            // 如果该项有个费用代码那么表示该列是空的，新建一行来容纳新的数据
-                            if (!string.IsNullOrEmpty(gc.FieldValue[pro.TagName]) || (pro != flPropDm && flItem.FieldValue[pro.TagName] == "0" ||
-                                                                                       pro == flPropDm && dm.IsEmpty()))
-                            {
-                                // flItem is the parameter of the enclosing row lambda, so after
-                                // this reassignment the remaining keys for the same row write into
-                                // the new row, not the original one.
-                                flItem = gc.AddFlItem(new FlItem() { FieldValue = new Dictionary<string, string>() });
-                            }
-
-                            // 修改当前费项对应的属性为代码
-                            flItem.FieldValue[pro.TagName] = codes[0].CodeStr;
-                            flItem.FieldTranslateValue[pro.TagName] = codes[0].CodeNameStr;
-
-                            // The underscore copy records the code written in this pass; the
-                            // clearing loop below compares against it.
-                            flItem.FieldValue["_" + pro.TagName] = codes[0].CodeStr;
-
-                            // 仅取价项目无需代码
-                            if (pro == flPropDm)
-                            {
-                                flItem.FieldValue[pro.TagName + @"_order"] = codes[0].Description;
-                            }
-                            else
-                            {
-                                flItem.FieldValue[pro.TagName + @"_order"] = @"1";
-                                // Applying any column other than the DM one resets DM to "0" on
-                                // every row of the sub-project.
-                                gc.FlItems.Foreach(item => { item.FieldValue[@"DM"] = "0"; });
-                            }
-
-                            //如果其他工程的费率与选择的这个工程的费率不同则，将这个工程的其他钱设置为0
-                            //仅取价项目可以忽略
-                            if (pro != flPropDm)
-                                gc.FlItems.Foreach(item =>
-                                {
-                                    // Any other row with a nonzero value in this column and a
-                                    // different recorded code is set to "0", so one code per
-                                    // column survives in the sub-project.
-                                    if (item.FieldValue.ContainsKey(pro.TagName) && item.FieldValue[pro.TagName] != @"0" && (item.FieldValue[@"_" + pro.TagName] != codes[0].CodeStr))
-                                        item.FieldValue[pro.TagName] = @"0";
-                                });
-                        });
-                    });
-
-                    // The refresh runs once per sub-project, after all of its rows are updated.
-                    ITableOperation.RefreshDataByGcAndProps(@gc, props);
-
-                    System.Diagnostics.Debug.WriteLine(string.Format(@"{0}项{1}个费用数据生成完成！", gc.UniqueId, gc.FlItems?.Count ?? 0));
+                    var same = zhdj.FyItems.ToList().FirstOrDefault(p => p.BL == item.BL && !string.IsNullOrEmpty(p.BL));
+                    if (same == null || same.FL == item.FL) return;
+                    var memento = new ElementPropSetMemento(item.Document, MementoKind.DataChange);
+                    memento.Store(item);
+                    mementos.Add(memento);
+                    item.FL = same.FL;
                 });
-
-                var list = new List<GcProp>();
-
-                // This pass runs only when exactly one sub-project is selected and it is one of
-                // the two named items under their named parents. Its siblings get FY_ZHDJ set to
-                // "0000000000".
-                if (fxgcIds.Count == 1)
-                {
-                    if (((StructBase)fxgcs[0].Parent).Name == "土木建筑工程" && fxgcs[0].DisplayName == "建筑工程(包括人防、地下室等)" ||
-                        ((StructBase)fxgcs[0].Parent).Name == "装饰装修工程" && fxgcs[0].DisplayName == "墙纸、软包、窗帘工程")
-                    {
-                        var fxgc = fxgcs[0];
-
-                        // Sibling selection: a childless Fxgc is kept only if its DB_ID is one of
-                        // the two listed. Any other sibling is kept unless its DB_ID is one of
-                        // them. The selected item itself is always excluded.
-                        fxgc.Parent.Children.Where(p =>
-                        {
-                            if (p.GetType() == typeof(Fxgc) && p != fxgc && ((Fxgc)p).FxgcList.Count == 0)
-                            {
-                                return ((Fxgc)p).FieldValue["DB_ID"] == "0105010196" || ((Fxgc)p).FieldValue["DB_ID"] == "0116010196";
-                            }
-
-                            if (((Fxgc)p).FieldValue["DB_ID"] == "0105010196" || ((Fxgc)p).FieldValue["DB_ID"] == "0116010196")
-                            {
-                                return false;
-                            }
-
-                            return fxgc != p;
-                        }).Foreach(p =>
-                        {
-                            // The list is shared across siblings, so it is emptied before each
-                            // collection.
-                            list.Clear();
-
-                            _GetAllGcPropsForParentNode((Fxgc)p, list);
-
-                            list.Foreach(gc =>
-                            {
-                                // Only elements whose name ends with "gc" are changed.
-                                if (!gc.Element.Name.EndsWith("gc"))
-                                {
-                                    return;
-                                }
-
-                                // In a project view the change goes through AdjustDataItem;
-                                // otherwise the field is set directly and the left pane refreshed.
-                                if (catalog.Workspace.ActiveView.Tag is ProjectTag)
-                                {
-                                    using (var item = new AdjustDataItem())
-                                    {
-                                        item.OperationValueRecords = new List<Tuple<string, string, string>>();
-                                        item.LoadDataByGCID(catalog.Workspace.ActiveView as IEditorMgr,
-                                            new List<Tuple<string, string, string>>
-                                            {
-                                                        new Tuple<string, string, string>(@"FY_ZHDJ",
-                                                            @"0000000000", @"2")
-                                            }, gc);
-
-                                        item.Start();
-                                    }
-                                }
-                                else
-                                {
-                                    // An unchanged value is skipped to avoid a refresh.
-                                    if (gc.FieldValue["FY_ZHDJ"] == "0000000000")
-                                        return;
-
-                                    gc.FieldValue["FY_ZHDJ"] = "0000000000";
-
-                                    _RefreshDataFxgcLeft(catalog.Workspace, gc);
-                                }
-                            });
-                        });
-                    }
-                }
-
-                return true;
+                var calcer = this.Workspace as ICalcer;
+                if (calcer != null) calcer.CalcElement(fxgc, true);
             });
+            var documentWorkspace = this.Workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.RecordMementos(this.Text, mementos);
 
             #endregion
 
