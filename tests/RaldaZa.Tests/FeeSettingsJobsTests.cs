@@ -785,7 +785,6 @@ namespace RaldaZa.Tests
                 if (made) Directory.Delete(folder, true);
             }
         }
-    
 
         [Fact]
         public void ApplyToOtherWorksWindow_CopiesTheTickedFeesRatesIntoTheCheckedWork_UndoPutsThemBack()
@@ -830,5 +829,5 @@ namespace RaldaZa.Tests
                 Close(workspace);
             }
         }
-}
+    }
 }

@@ -1159,7 +1159,6 @@ namespace RaldaZa.Tests
                     Directory.Delete(folder, true);
             }
         }
-    
 
         [Fact]
         public void MaterialSearchWindow_FindsTheRowsByName_SetMainMaterialMarksTheCheckedRow()
@@ -1198,5 +1197,5 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
-}
+    }
 }
