@@ -105,6 +105,9 @@ namespace RaldaZa.Tests
                 if (tree.CalcHitInfo(new Point(tree.ClientSize.Width / 2, y)).Node == node)
                     point = new Point(tree.ClientSize.Width / 2, y + 2);
             Assert.False(point.IsEmpty, "the row is not shown");
+            // A window another test left open may lie over the tree: its own window comes to the top first.
+            tree.FindForm().BringToFront();
+            tree.FindForm().Activate();
             Cursor.Position = tree.PointToScreen(point);
             PumpUntil(() => Cursor.Position == tree.PointToScreen(point));
             Send(held, () => tree.FocusedNode == node, 0);

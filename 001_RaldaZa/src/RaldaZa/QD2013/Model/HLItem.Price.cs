@@ -35,9 +35,6 @@ namespace RaldaZa.QD2013.Model
         [System.Xml.Serialization.XmlIgnore]
         public int Addition { get; set; }
 
-        [System.Xml.Serialization.XmlIgnore]
-        public int Removed { get; set; }
-
         /// <summary>
         /// Takes item into this item's composition (the item keeps its own place).
         /// </summary>

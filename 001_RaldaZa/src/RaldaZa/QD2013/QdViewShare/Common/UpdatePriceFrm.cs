@@ -146,7 +146,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
             bool flag = false;
             RaldaZa.QD2013.Model.Document document = workspace.Document;
             HCFATable topHcFaTable = document.CurrentHcfa as HCFATable;
-            if (((topHcFaTable != null) && (hlItem.GetTopHLItem() != null)) && ((hlItem.GetTopHLItem().Addition == 0) && (hlItem.GetTopHLItem().Removed == 0)))
+            if (((topHcFaTable != null) && (hlItem.GetTopHLItem() != null)) && ((hlItem.GetTopHLItem().Addition == 0) && !hlItem.GetTopHLItem().Removed))
             {
                 hlItem.GetTopHLItem().ToTreeNode();
             }
