@@ -576,6 +576,44 @@ namespace RaldaZa.Tests
             }
         }
         [Fact]
+        public void BidCheckWindow_ChecksTheOpenProjectAgainstTheSourceFileChosen_AndListsTheChangedPrice()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            var wall = CatalogCommandsTests.Find(workspace, "分项1").XmItems.OfType<RaldaZa.QD2013.Model.XmItem>().Single();
+            wall.DJ = 450;
+            string source = Path.Combine(Path.GetTempPath(), "raldaza-qb-source-" + Guid.NewGuid().ToString("N") + ".xml");
+            var form = RaldaZa.QD2013.QDBusiness.投标检测.CheckProjectByQbForm.GetInstance(workspace);
+            try
+            {
+                // The source cost file is the project exported at 450; the open project then prices the wall at 430.
+                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), f => ExchangeFileExportTests.AnswerOptions(f, source));
+                wall.DJ = 430;
+                form.Show();
+                Application.DoEvents();
+                Func<string, Control> control = name => form.Controls.Find(name, true).Single();
+                using (AnswerFileDialogs(source))
+                {
+                    ((Button)control("btnOpenKzjXML")).PerformClick();
+                }
+                Assert.Equal(source, control("txtKzjValue").Text);
+                ((Button)control("btnCheck")).PerformClick();
+                var results = (ListBox)control("Word_chart");
+                DateTime until = DateTime.Now.AddSeconds(20);
+                while (control("btnCheck").Text != "开始检测" && DateTime.Now < until)
+                    Application.DoEvents();
+                string line = Assert.Single(results.Items.Cast<string>());
+                Assert.True(line.Contains("综合单价不一致") && line.Contains("010401003001") && line.Contains("450") && line.Contains("430"), line);
+            }
+            finally
+            {
+                form.Close();
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(source);
+            }
+        }
+
+        [Fact]
         public void UniformityController_ShowsEachBidsMismatchedItemsWithTheirCoefficient_AndReportsThem()
         {
             QDXM wrongTotal = Item("010101002001", "挖一般土方", 80m, 32m);

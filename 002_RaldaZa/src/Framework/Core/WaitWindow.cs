@@ -22,5 +22,13 @@ namespace RaldaZa.Framework.Core
 			if (form != null && !form.IsDisposed)
 				form.Close();
 		}
+
+		/// <summary>Shows text as the message of the window shown (when one is).</summary>
+		public static void ChangeCaption(string text)
+		{
+			WaitWindow shown = instance;
+			if (shown != null && shown.form != null && !shown.form.IsDisposed)
+				shown.form.MessageLabel.Text = text;
+		}
 	}
 }

@@ -2,6 +2,7 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QdViewShare;
 using RaldaZa.QD2013.QdViewShare.投标检测;
 using RaldaZa.QD2013.QdViewShare.投标检测.Base;
+using RaldaZa.QD2013.QdViewShare.费用项调整.Base;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
@@ -364,7 +365,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
         {
 	        //写规范文件在前 其意义在评审换行
 	        introGD(1);
-	        RaldaZa.QD2013.Model.Document document = CEEHelper.GetInstance(CEEHelper.GetActivatedApplication()).GetActivateDocument();
+	        RaldaZa.QD2013.Model.Document document = workspace.Document;
 	        // On no usable document the method returns before DqDocument or any field is changed.
 	        if (document == null || !document.CanUse())
 	            return;
@@ -438,58 +439,30 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
 			
 			
 	        double ZYZGJ = 0;
-	        var fxs = from q in document.Getfxgc().Getqddl()
-	                  select q;
-	        foreach (var fx in fxs)
+	        foreach (var qdglfbfx in document.GetXmItems(false, true))
 	        {
-	            var qdglfbfxone = from q in fx.Getqdgc().Getqdglfbfx()
-	                              select q;
-	            foreach (var qdglfbfx in qdglfbfxone)
+	            // 主材 and 措施项目费 entries count; the other program's markers (16, 15) and cost
+	            // check have no counterpart in this model.
+	            Func<RaldaZa.QD2013.Model.HLItem, bool> result = q =>
+	                "主材".Equals(q.LB) || (q.LB ?? "").Contains("措施项目费");
+	            var qdexits = qdglfbfx.HLItems.Where(result);
+	            foreach (var qd in qdexits)
 	            {
-	                // 主材 counts only with marker "16" and never falls through to the 措施项目费 test.
-	                // 措施项目费 counts only with marker "15" and GetCostOK true.
-	                Func<RaldaZa.QD2013.Model.Qdglrgjj, bool> result = q =>
+	                // Entries without a unit price are skipped even if they carry a 合价.
+	                if (qd.DJ != 0)
 	                {
-	                    if ("主材".Equals(q.GetLbmc()))
-	                    {
-	                        return q.GetBJBSXM().Equals("16");
-	                    }
-	                    if (q.GetLbmc().Contains("措施项目费") && q.GetBJBSXM().Equals("15"))
-	                    {
-	                        return q.GetCostOK();
-	                    }
-	                    return false;
-	                };
-	                var qdexits = qdglfbfx.Getqdrgjj().Where(result);
-	                foreach (var qd in qdexits)
-	                {
-	                    // Entries without a unit price are skipped even if they carry a 合价.
-	                    if (qd.GetDj() != null)
-	                    {
-	                        ZYZGJ += qd.Get合价();
-	                    }
+	                    ZYZGJ += qd.HJ * qdglfbfx.SL;
 	                }
 	            }
-			}
-			
-	        // Every 措施项目费 entry adds its Jgclfbj here, whatever its marker. An entry that passed
-	        // the filter above contributes both its 合价 there and its Jgclfbj here.
+	        }
+
+	        // Every 措施项目费 entry supplied by the employer (甲供) adds its amount here.
 	        decimal csxmf = 0;
-			var fbfxones =  from q in document.Getfxgc().Getqddl()
-			                 select q;
-	        foreach (var fbfxone in fbfxones)
+	        foreach (var q in document.GetXmItems(false, true))
 	        {
-	            var qdglfbfx = from q in fbfxone.Getqdgc().Getqdglfbfx()
-	                           select q;
-	            foreach (var q in qdglfbfx)
+	            foreach (var qd in q.ZcItems().Where(uu => (uu.LB ?? "").Contains("措施项目费")))
 	            {
-	                foreach (var qd in q.Getqdrgjj().Where(uu => uu.GetLbmc().Contains("措施项目费")))
-	                {
-	                    if (qd.GetJgclfbj().HasValue)
-	                    {
-	                        csxmf += qd.GetJgclfbj().Value;
-	                    }
-	                }
+	                csxmf += (decimal)(qd.HJ * q.SL);
 	            }
 	        }
 	        // For example, 1,200.00 of marked materials plus 300 of 措施 prices shows as "1,500.00".
@@ -550,7 +523,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
         /// <returns></returns>
         private FyItem GetFyItemByName(string FyTableName, string FyItemName)
         {
-            Document activateDocument = CEEHelper.GetInstance(CEEHelper.GetActivatedApplication()).GetActivateDocument();
+            Document activateDocument = workspace.Document;
             IEnumerable<FyItem> enumerable = from all in ApiManager.QdItemApi.ReadQdFy(activateDocument).ToList<FyItem>()
                                              where (all.FyTableName == FyTableName) && (all.FyItemName == FyItemName)
                                              select all;
@@ -563,25 +536,17 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
             // data must be non-null whenever this name pair is requested.
             if (("建设项目总造价表".Equals(FyTableName) && "其中：设备购置费".Equals(FyItemName)) && !activateDocument.GetDocumentData("KzjFileInAll").Equals(true))
             {
-                foreach (var o in activateDocument.Getfxgc().Getqddl())
+                foreach (FyItem fyItem2 in activateDocument.FyItems.Where(f => f.MC == "设备费"))
                 {
-                    foreach (var k in o.Getqdgc().Getqdglfbfx())
+                    if (fyItem == null)
                     {
-                        // The inner query walks the document's whole Getqdmx list once for every
-                        // outer qddl/qdglfbfx pair.
-                        foreach (FyItem fyItem2 in from q in activateDocument.Getqdgc().Getqdmx() select q)
-                        {
-                            if (fyItem == null)
-                            {
-                                fyItem = fyItem2;
-                            }
-                            else if (fyItem2 != null)
-                            {
-                                // Both the running item and each added item must carry a value; a
-                                // null Value throws when .Value is read.
-                                fyItem.Value = fyItem.Value.Value + fyItem2.Value.Value;
-                            }
-                        }
+                        fyItem = fyItem2;
+                    }
+                    else if (fyItem2 != null)
+                    {
+                        // Both the running item and each added item must carry a value; a
+                        // null Value throws when .Value is read.
+                        fyItem.Value = fyItem.Value.Value + fyItem2.Value.Value;
                     }
                 }
             }
@@ -596,11 +561,10 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
         private double GetJgclfHJ(Document doc)
         {
             // Only category exactly "主材" with a non-null price counts; an empty document gives 0.
-            var joh = (from fx in doc.Getfxgc().Getqddl()
-                       from kkk in fx.Getqdgc().Getqdglfbfx()
-                       from qmxrgj in kkk.Getqdrgjj()
-                       where qmxrgj.GetLbmc() == "主材" && qmxrgj.GetJgclfbj() != null
-                       select qmxrgj.GetJgclfbj().Value).Sum();
+            var joh = (from kkk in doc.GetXmItems(false, true)
+                       from qmxrgj in kkk.ZcItems()
+                       where qmxrgj.LB == "主材"
+                       select qmxrgj.HJ * kkk.SL).Sum();
             return Convert.ToDouble(joh);
         }
 
@@ -632,9 +596,9 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
                 string LocCorrInfo = "";
                 // A missing view, content type or URL at any level leaves the correction string
                 // empty.
-                if (dicCorrected.ContainsKey(workspace.ActiveDocumentView) == true)
+                if (dicCorrected.ContainsKey(workspace) == true)
                 {
-                    var documentCorrectInfo = dicCorrected[workspace.ActiveDocumentView];
+                    var documentCorrectInfo = dicCorrected[workspace];
                     if (documentCorrectInfo.ContainsKey(QBContentType.Qd_xh) == true)
                     {
                         var contentCorrectInfo = documentCorrectInfo[QBContentType.Qd_xh];
@@ -650,20 +614,15 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
                 //先设置定位修改状态
                 AddCheckUrlCorrectionStateByOpenXmlStr(url, LocCorrInfo);
                 SingleOperation(url);
-                // This relies on the static currentXmlview being set.
-                RaldaZa.QD2013.QDBusiness.数据对象.XmlViewService.currentXmlview.CheckIfNeedDisableGrid();
+                // The result list takes input only while it lists something.
+                Word_chart.Enabled = Word_chart.Items.Count > 0;
             }
         }
 
         private void SingleOperation(string url)
         {
-            List<TreeNodeInfo> ltInfo = workspace.ActiveController.GetNewTreeNodes();
-            ContentNodeVisitor collector = new ContentNodeVisitor();
-            foreach (TreeNodeInfo t in ltInfo)
-            {
-                t.Node.Accept(collector);
-            }
-            var lines = collector.Contents;
+            // The result list's lines, each the text of one difference; a line is its own tag.
+            var lines = Word_chart.Items.Cast<object>().ToList();
             // An exact text match is tried only for Qd_xh URLs that are present in the collected
             // contents. Every other URL goes straight to the tag search.
             if (lines.Contains(url) && url.StartsWith("Qd_xh"))
@@ -676,7 +635,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
                         continue;
                     if (obj.ToString().Equals(url))
                     {
-                        SendToWordEditor.Line(url);
+                        Word_chart.SelectedItem = obj;
                         a = 1;
                         break;
                     }
@@ -684,11 +643,9 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
                 }
                 if (a == 0)
                 {
-                    // Fallback: the first line whose tag is a substring of url wins, in collection
-                    // order. If no tag matches, Find returns null and the cast dereference throws.
-                    Content test = lines.ToList().Find(
-                        c => c is Line && ((Line)c).Id.UserLine.Tag != null && url.Contains(((Line)c).Id.UserLine.Tag.ToString()));
-                    SendToWordEditor.Line(((Line)test).Id.BlobId);
+                    // Fallback: the first line that is a substring of url wins, in list order.
+                    object test = lines.Find(c => c != null && url.Contains(c.ToString()));
+                    Word_chart.SelectedItem = test;
                     // Navigation triggers a page refresh, so RefreshXmlText runs later from the
                     // timer instead of here.
                     timerOnNavigate.Start(); //需延时处理，定位过去会引起页面刷新
@@ -696,11 +653,9 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
             }
             else
             {
-                // The same tag-substring rule applies here, including the throw when no line's tag
-                // occurs in url.
-                Content first = lines.ToList().Find(
-                    c => c is Line && ((Line)c).Id.UserLine.Tag != null && url.Contains(((Line)c).Id.UserLine.Tag.ToString()));
-                SendToWordEditor.Line(((Line)first).Id.BlobId);
+                // The same substring rule applies here.
+                object first = lines.Find(c => c != null && url.Contains(c.ToString()));
+                Word_chart.SelectedItem = first;
                 timerOnNavigate.Start(); //需延时处理，定位过去会引起页面刷新
             }
         }
@@ -747,6 +702,11 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
             txtKzjValue.Focus();
             // The dialog starts in the folder of the running assembly.
             ofdKzjXml.InitialDirectory = new FileInfo(Assembly.GetExecutingAssembly().Location).Directory.FullName;
+            if (ofdKzjXml.ShowDialog(this) == DialogResult.OK)
+            {
+                KzjXmlPath = ofdKzjXml.FileName;
+                txtKzjValue.Text = KzjXmlPath;
+            }
         }
 
         private void SetCalcData()
@@ -1087,7 +1047,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
                     // An invalid value is cleared and the method returns before
                     // variationParamProcess.
                     txtMbjValue.Text = "";
-                    RaldaZa.QD2013.Core.MessageBoxHelper.Show("编制人元不是数字，请填入用于评审的编制人价格！");
+                    UICommonHelp.ShowMsg("编制人元不是数字，请填入用于评审的编制人价格！");
                     return;
                 }
                 try
@@ -1097,7 +1057,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
                 catch (System.Exception ex)
                 {
                     txtZzjValue.Text = "";
-                    RaldaZa.QD2013.Core.MessageBoxHelper.Show("控制价值不是数字，请填入用于评审的控制价值！");
+                    UICommonHelp.ShowMsg("控制价值不是数字，请填入用于评审的控制价值！");
                     return;
                 }
                 if (Convert.ToDecimal(txtMbjValue.Text) > 0)
@@ -1152,7 +1112,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
         private double? GetZGJ(Document doc)
         {
             double ZYZGJ = 0;
-            foreach (var item in ApiManager.fxgcApi.ReadFxgccs(doc).ToList<Fxgc>())
+            foreach (var item in ApiManager.fxgcApi.ReadFxgccs(doc).ToList())
             {
                 // Entries are matched to each Fxgc by louceng, danwei and danxiang. Here 措施 is a
                 // substring test with marker "15" and no cost check, unlike GetHJ. Entries without
@@ -1161,7 +1121,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
                     .Where(a => "主材".Equals(a.lbmc) || (a.lbmc.Contains("措施") && a.bjbsxm.Equals("15"))).Sum(a => (a.dj == null) ? 0.0 : a.hj);
             }
 
-            foreach (var fx in ApiManager.fxgcApi.ReadFxgccs(doc).ToList<Fxgc>())
+            foreach (var fx in ApiManager.fxgcApi.ReadFxgccs(doc).ToList())
             {
                 foreach (var fbfx in ApiManager.fbfxApi.ReadFbfxs(doc).ToList<Fbfx>().Where(a => a.louceng == fx.louceng && a.danwei == fx.danwei && a.danxiang == fx.danxiang))
                 {
@@ -1191,7 +1151,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
         {
             double ZLJ = 0;
 
-            if (doc.Getfxgc().Getqddl().FirstOrDefault() != null)
+            if (doc.GetXmItems(false, true).FirstOrDefault() != null)
             {
                 // Root-level (0, 0, 0) entries with marker "2a" count only when the document has
                 // at least one qddl. The result is never null, even when it is 0.
@@ -1199,7 +1159,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
                     .Sum(q => (q.dj == null) ? 0.0 : q.hj);
             }
 
-            foreach (var fx in ApiManager.fxgcApi.ReadFxgccs(doc).ToList<Fxgc>())
+            foreach (var fx in ApiManager.fxgcApi.ReadFxgccs(doc).ToList())
             {
                 foreach (var fbfx in ApiManager.fbfxApi.ReadFbfxs(doc).ToList<Fbfx>().Where(a => a.louceng == fx.louceng && a.danwei == fx.danwei && a.danxiang == fx.danxiang))
                 {
@@ -1269,7 +1229,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
         private void 设置控制价主要项目主要材料ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Settings are reread only on OK, but the change flag is set on cancel too.
-            if (UISettingHelper.showSettingForm((int)ProjectSetting.SettingListView.SettingFormType.KZJSET)
+            if (ShowSettingForm()
                 == DialogResult.OK)
             {
                 ReadZYCLSetting();
@@ -1319,8 +1279,8 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
                 }
 
                 // The end time is stamped on every close, even when no settings were saved above.
-                if (DqDocument != null && DqDocument.Record != null)
-                    DqDocument.Record.EndTime = DateTime.Now;
+                if (DqDocument != null)
+                    DqDocument.SaveDocData("EndTime", DateTime.Now);
                 if (neverInit) return;
                 _CheckProjectByQbForm = null;
             }
@@ -1336,7 +1296,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
             // receives the current range texts as values.
             if (this.engineType.Equals("NativeEngine"))
             {
-                if (UISettingHelper.showSettingForm((int)ProjectSetting.SettingListView.SettingFormType.PROJECTSET)== DialogResult.OK)
+                if (ShowSettingForm()== DialogResult.OK)
                 {
                     ReadProjectCalcSetting();
                     UpdataProperty();
@@ -1345,7 +1305,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
                 return;
             }
             //设置主要项目主要材料评审范围
-            SetValuationScope sv = new SetValuationScope(_fbfxDownText, _fbfxUpText, _csfdDownText, _csfdUpText, _zyclDownText, _zyclUpText);
+            CheckProjectByQbSettingForm sv = new CheckProjectByQbSettingForm(workspace) { _fbfxDownText = _fbfxDownText, _fbfxUpText = _fbfxUpText, _csfdDownText = _csfdDownText, _csfdUpText = _csfdUpText, _zyclDownText = _zyclDownText, _zyclUpText = _zyclUpText };
             sv.StartPosition = FormStartPosition.CenterScreen;
             sv.Show();
         }
@@ -1362,6 +1322,9 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
 
         private void CheckProjectByQbForm_Shown(object sender, EventArgs e)
         {
+            // The unit project's settings and the project's figures fill the boxes.
+            ReadProjectCalcSetting();
+            GetHJ();
         }
 
         private void txtMbjValue_KeyPress(object sender, KeyPressEventArgs e)
@@ -1390,7 +1353,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
             );
             TASK.Factory.StartNew(() =>
             {
-                filesHelper.StartCalcProject(filesHelper);
+                workspace.Calcer.CalcProject(true);
             }
             );
         }

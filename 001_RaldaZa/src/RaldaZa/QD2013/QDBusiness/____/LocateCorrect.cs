@@ -16,6 +16,16 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
         /// </summary>
         public Dictionary<string, string> CorrectParam;
 
+        /// <summary>
+        /// The correction as text: each 校正参数 as key=value, joined by ';' (none: empty).
+        /// </summary>
+        public string ExportToCorrectString()
+        {
+            if (CorrectParam == null)
+                return "";
+            return string.Join(";", System.Linq.Enumerable.Select(CorrectParam, p => p.Key + "=" + p.Value));
+        }
+
 
     }
 }

@@ -16,5 +16,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
         NegativePrice,
         MainItem,
         MainMaterial,
+        /// <summary>清单序号: a bill item's line of the result.</summary>
+        Qd_xh,
     }
 }

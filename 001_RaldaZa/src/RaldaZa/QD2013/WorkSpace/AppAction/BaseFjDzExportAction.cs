@@ -437,6 +437,31 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             string path = paras.SavePath;
             if (string.IsNullOrEmpty(path))
                 return;
+            WriteExchangeFile(paras, dt, path);
+            if (xls != null)
+            {
+                using (FileStream stream = File.Create(Path.ChangeExtension(path, ".xls")))
+                {
+                    xls.Position = 0;
+                    xls.CopyTo(stream);
+                }
+            }
+            AppMessageBox.ShowHintMessage(title + "导出成功：" + path);
+        }
+
+        /// <summary>
+        /// The document's bill data as an exchange file of the kind (业绩备案, …) at path, with no
+        /// dialog or message: what the export commands write.
+        /// </summary>
+        internal static void WriteExchangeFile(Document doc, string kind, string path)
+        {
+            ExportParas paras = new ExportParas { FileName = doc.FileName, DzVer = "G2017", Mode = kind, SavePath = path };
+            MainSystemWorkspace.ExportZtbData(paras.FileName, "定额");
+            WriteExchangeFile(paras, QwFjdzCommon.GetBudgetReportData(paras.FileName).Tables[0], path);
+        }
+
+        private static void WriteExchangeFile(ExportParas paras, System.Data.DataTable dt, string path)
+        {
             var units = new List<global::QB.Model.FJ.DWGC>();
             System.Data.DataTable materials = (dt.DataSet ?? QwFjdzCommon.GetBudgetReportData(paras.FileName)).Tables["ClHz"];
             foreach (var byUnit in dt.Rows.Cast<System.Data.DataRow>().GroupBy(r => Convert.ToString(r[MainSystemWorkspace.dfbdwh_Key])))
@@ -466,15 +491,6 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                 DWGC = units.ToArray(),
             };
             global::QB.Model.FJ.ParseService.WriteToDocument(file, path);
-            if (xls != null)
-            {
-                using (FileStream stream = File.Create(Path.ChangeExtension(path, ".xls")))
-                {
-                    xls.Position = 0;
-                    xls.CopyTo(stream);
-                }
-            }
-            AppMessageBox.ShowHintMessage(title + "导出成功：" + path);
         }
 
         /// <summary>
