@@ -60,14 +60,17 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
         readonly Dictionary<string, string> urlCorrections = new Dictionary<string, string>();
 
         /// <summary>
-        /// The project's evaluation settings, beside the project: "(内部勿删)" + its file name + "评审设置.xml".
+        /// The project's evaluation settings, beside the project: "(内部勿删)" + its file name + "评审设置.xml";
+        /// null for a project not saved yet.
         /// </summary>
         string CurrentXmlFilePath
         {
             get
             {
                 Document doc = balanceDocument ?? workspace.Document;
-                return Path.Combine(Path.GetDirectoryName(doc.FileName) ?? "", "(内部勿删)" + doc.FileShortName + "评审设置.xml");
+                if (string.IsNullOrEmpty(doc.FileName) || string.IsNullOrEmpty(Path.GetDirectoryName(doc.FileName)))
+                    return null;
+                return Path.Combine(Path.GetDirectoryName(doc.FileName), "(内部勿删)" + doc.FileShortName + "评审设置.xml");
             }
         }
 
@@ -249,6 +252,11 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
                         Word_chart.Items.Add("清单与源造价文件一致");
                 }
                 _evaluationChanged = false;
+            }
+            catch (Exception ex)
+            {
+                // A source file QB cannot read, or a project that cannot be written out, ends the check with its reason.
+                UICommonHelp.ShowMsg("检测失败：" + ex.Message, "提示 **");
             }
             finally
             {

@@ -451,7 +451,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
 	                // Entries without a unit price are skipped even if they carry a 合价.
 	                if (qd.DJ != 0)
 	                {
-	                    ZYZGJ += qd.HJ * qdglfbfx.SL;
+	                    ZYZGJ += qd.DJ * qd.SL * qdglfbfx.SL;
 	                }
 	            }
 	        }
@@ -462,7 +462,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
 	        {
 	            foreach (var qd in q.ZcItems().Where(uu => (uu.LB ?? "").Contains("措施项目费")))
 	            {
-	                csxmf += (decimal)(qd.HJ * q.SL);
+	                csxmf += (decimal)(qd.DJ * qd.SL * q.SL);
 	            }
 	        }
 	        // For example, 1,200.00 of marked materials plus 300 of 措施 prices shows as "1,500.00".
@@ -536,11 +536,12 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
             // data must be non-null whenever this name pair is requested.
             if (("建设项目总造价表".Equals(FyTableName) && "其中：设备购置费".Equals(FyItemName)) && !activateDocument.GetDocumentData("KzjFileInAll").Equals(true))
             {
+                // The project's 设备费 rows are summed into a row of their own; theirs stay as they are.
                 foreach (FyItem fyItem2 in activateDocument.FyItems.Where(f => f.MC == "设备费"))
                 {
                     if (fyItem == null)
                     {
-                        fyItem = fyItem2;
+                        fyItem = new FyItem { FyTableName = FyTableName, FyItemName = FyItemName, Value = fyItem2.Value };
                     }
                     else if (fyItem2 != null)
                     {
@@ -564,7 +565,7 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
             var joh = (from kkk in doc.GetXmItems(false, true)
                        from qmxrgj in kkk.ZcItems()
                        where qmxrgj.LB == "主材"
-                       select qmxrgj.HJ * kkk.SL).Sum();
+                       select qmxrgj.DJ * qmxrgj.SL * kkk.SL).Sum();
             return Convert.ToDouble(joh);
         }
 

@@ -115,9 +115,11 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
             text = found == null ? "<Init />" : File.ReadAllText(found);
         }
 
+        /// <summary>Nothing is written without a path.</summary>
         public void write_TempFile(string path, string text)
         {
-            File.WriteAllText(path, text);
+            if (!string.IsNullOrEmpty(path))
+                File.WriteAllText(path, text);
         }
     }
 
