@@ -749,6 +749,41 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void QDController_ComparesEachBidsItemsWithTheTenders_AndReportsTheChosenGroup()
+        {
+            QDXM wrongTotal = Item("010101002001", "挖一般土方", 80m, 32m);
+            wrongTotal.HJ = 2600m;
+            string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
+            string bid = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m), wrongTotal, Item("010101003001", "挖沟槽土方", 10m, 40m));
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { bid });
+                var controller = new QB.Core.Controllers.CompareQDController();
+                controller.Initialize(root);
+                controller.Run();
+
+                var view = (QB.Core.ViewModels.CompareQDViewModel)controller.ViewModel;
+                // Rows: the tender's two items, then the item only the bid has (遍溢).
+                Assert.Equal(new[] { QdItemCompareResultType.YiZhi, QdItemCompareResultType.YiZhi, QdItemCompareResultType.BianYi }, view.QdComparerResults.Detail.Select(d => d.Type).ToArray());
+                Assert.Equal("报价方多余的清单项目：" + root.Bidders[0].Prices.VoidPrices[0].Identity, Assert.Single(controller.GetResults()).Message);
+
+                // The bidder's own group: the item whose total is not quantity × unit price.
+                view.SelectedGroup = root.Bidders[0].Credential;
+                Assert.Equal(new[] { "清单金额与单价×工程量不等：" + root.Bidders[0].Prices.Prices[1].Identity }, controller.GetResults().Select(r => r.Message));
+                var workbook = (DevExpress.Spreadsheet.IWorkbook)Assert.Single(controller.ReportList);
+                var sheet = workbook.Worksheets["所有标段共有项目"];
+                Assert.Equal("挖一般土方", sheet.Cells[4, 1].Value.ToString());
+                Assert.Equal(2600d, sheet.Cells[4, 5].Value.NumericValue);
+                Assert.Equal("合计", sheet.Cells[6, 1].Value.ToString());
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(bid);
+            }
+        }
+
+        [Fact]
         public void RationController_CopiesTheEditedDocumentsSectionTree_AndShowDetailsFocusesTheChosenSection()
         {
             string tender = WriteExchangeFile("tender", Item("010101002001", "挖一般土方", 80m, 32m));

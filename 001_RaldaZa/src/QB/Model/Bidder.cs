@@ -221,6 +221,16 @@ namespace QB.Model
         public Document Document { get; set; }
 
         /// <summary>
+        /// 报价: the bidder's priced items against the tender's, as the last 清单审查 found them.
+        /// </summary>
+        public QB.Core.DataModels.BidderPrices Prices { get; set; } = new QB.Core.DataModels.BidderPrices();
+
+        /// <summary>
+        /// 凭证: what names the bidder in a comparison, its code (Alias), or its name when it has none.
+        /// </summary>
+        public string Credential { get { return string.IsNullOrEmpty(Alias) ? Name : Alias; } }
+
+        /// <summary>
         /// The bid passed the opening check: the bidder is valid and enabled.
         /// </summary>
         public bool BiddingCheck

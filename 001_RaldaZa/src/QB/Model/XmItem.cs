@@ -377,6 +377,11 @@ namespace QB.Model
         public XmItemStates State { get; set; }
 
         /// <summary>
+        /// 路径: the item's section path and code, the same for the item in the tender and a bid.
+        /// </summary>
+        public string Path { get { return CatalogPath + "|" + BH; } }
+
+        /// <summary>
         /// The item is taken from the current project.
         /// </summary>
         [IgnoreDataMember()]

@@ -24,7 +24,7 @@ namespace QB.Core.Controllers
     [Export(typeof(IReportService))]
     [ExportMetadata("Key", "210BB36B-D0CB-4A48-8F6C-CF9D1C4DCE8F")]
     [System.Runtime.InteropServices.ComVisible(false)]
-    public class CompareQDController : CompareQdEvaluation
+    public partial class CompareQDController : CompareQdEvaluation
     {
         /// <summary>
         /// 清单审查视图模型
@@ -164,33 +164,30 @@ namespace QB.Core.Controllers
             List<BidderCompareDataModel> bcdm = SetEvaluationType(bcdmList);
             // The reference bidder is the one whose name, exact or trimmed, equals FGczbr. First
             // throws when there is none.
-            Model.Catalog firstCatalog = bcdm.Where(p => p.Name == _root.Tbdoc.BasicInformation["FGczbr"])
-                    .Union(bcdm.Where(p => p.Name.Trim() == _root.Tbdoc.BasicInformation["FGczbr"]))
-                    .First().Root.Catalogs.First();
+            Model.Document firstCatalog = _root.TBDocuments.First();
             // The shared catalog model is changed here, and the new factory stays in place after
             // this method returns.
-            firstCatalog.Factory = new CatalogPriceFactory();
 
             // ToDictionary throws ArgumentException if two entries share a credential.
-            var peers = bcdm.ToDictionary(item => item.Credential, item => item.GetAccountComparedPrice());
+            var peers = bcdm.ToDictionary(item => item.Credential, item => GetXmItems(item.Bidder.Document));
 
 
-            var gcmcs = _root.Tbdoc.Bidders.Select(i => i.BasicInformation["FGczbrGCMC"]).Distinct().ToArray();
+            var gcmcs = _root.Bidders.Select(i => i.Document.GCMC).Distinct().ToArray();
             // Price and Total are copied only when all bidders share at most one distinct project
             // name. Otherwise they keep their defaults.
             var gcval = gcmcs.Length < 2;
 
             // ToDictionary throws ArgumentException when the same Path appears twice across all
             // bidders' catalogs.
-            var items1 = this._root.Tbdoc.Bidders.SelectMany(item => item.Catalogs).SelectMany(item => item.Elements).OfType<Model.Item>().ToDictionary(item => item.Path, item => item.Code);
+            var items1 = GetXmItems(firstCatalog).ToDictionary(item => item.Path, item => item.BH);
 
-            foreach (var item1 in firstCatalog.Elements.OfType<Model.Item>())
+            foreach (var item1 in GetXmItems(firstCatalog))
             {
                 var p = new QdItemCompareResult
                 {
-                    Identity = item1.Name,
-                    Desc = item1.Body,
-                    Unit = item1.Unit,
+                    Identity = item1.MC,
+                    Desc = item1.XMTZ,
+                    Unit = item1.DW,
                     Path = item1.Path
                 };
 
@@ -202,16 +199,16 @@ namespace QB.Core.Controllers
                     var item2 = kvp.Value.FirstOrDefault(item => item.Path == item1.Path);
                     if (item2 != null)
                     {
-                        bidder.Str = item2.Name;
-                        bidder.Body = item2.Body;
+                        bidder.Str = item2.MC;
+                        bidder.Body = item2.XMTZ;
 
-                        bidder.Quantity = item2.Quantity;
+                        bidder.Quantity = item2.SL;
 
                         if (gcval)
                         {
-                            bidder.Price = item2.Price;
+                            bidder.Price = item2.DJ;
 
-                            bidder.Total = item2.Total;
+                            bidder.Total = item2.HJ;
                         }
 
                         var itemCode = string.Empty;
@@ -237,7 +234,7 @@ namespace QB.Core.Controllers
         {
             // The compare data is rebuilt from the root on every run. GetResult and Reappraisal do
             // the same.
-            List<DataModels.BidderCompareDataModel> bcdmList = GetInitCompareData(this._root);
+            List<BidderCompareDataModel> bcdmList = GetInitCompareData(this._root);
             WorkingCompareAction(bcdmList);
         }
 
@@ -246,7 +243,7 @@ namespace QB.Core.Controllers
         /// </summary>
         private void GetResult()
         {
-            List<DataModels.BidderCompareDataModel> bcdmList = GetInitCompareData(this._root);
+            List<BidderCompareDataModel> bcdmList = GetInitCompareData(this._root);
             WorkingCompareAction(bcdmList);
         }
 
@@ -255,7 +252,7 @@ namespace QB.Core.Controllers
         /// </summary>
         public void Reappraisal()
         {
-            List<DataModels.BidderCompareDataModel> bcdmList = GetInitCompareData(this._root);
+            List<BidderCompareDataModel> bcdmList = GetInitCompareData(this._root);
             WorkingCompareAction(bcdmList);
         }
 
@@ -354,14 +351,14 @@ namespace QB.Core.Controllers
             // Only a string credential opens a window. Other argument types do nothing.
             if (credential != null)
             {
-                var bidder = _root.Tbdoc.Bidders.FirstOrDefault(i => i.Credential == credential);
+                var bidder = _root.Bidders.FirstOrDefault(i => i.Credential == credential);
 
                 QdBidderDetailWindow form = new QdBidderDetailWindow(bidder, _root, _compareQDViewModel.SelectedGroup);
 
                 form.Panel1.Controls.Add(new QdBidderDetailView(form.BidderDetailViewModel));
 
                 // The window is shown modeless, with the application's bound form as its owner.
-                form.Show(App.Current.BoundForm);
+                form.Show(System.Windows.Forms.Form.ActiveForm);
             }
         }
 
@@ -376,7 +373,7 @@ namespace QB.Core.Controllers
 
             if (_compareQDViewModel.ImportWorkbook == null)
             {
-                List<DataModels.BidderCompareDataModel> bcdmList = GetInitCompareData(this._root);
+                List<BidderCompareDataModel> bcdmList = GetInitCompareData(this._root);
                 WorkingCompareAction(bcdmList);
             }
 

@@ -333,6 +333,26 @@ namespace QB.Core.Controllers
             return ExportToExcel(this.Name);
         }
 
+        [NonSerialized]
+        private ICommand _reportCommand;
+
+        /// <summary>
+        /// 报告: makes the evaluation's report again; ReportList then holds it alone.
+        /// </summary>
+        public ICommand ReportCommand
+        {
+            get
+            {
+                return _reportCommand ?? (_reportCommand = new QB.Fx.Applications.DelegateCommand(o =>
+                {
+                    ReportList.Clear();
+                    object report = GetReport();
+                    if (report != null)
+                        ReportList.Add(report);
+                }));
+            }
+        }
+
         public Action BeforeHandler { get; set; }
 
         public Action AfterHandler { get; set; }

@@ -110,5 +110,24 @@ namespace QB.Core.DataModels
         {
             get { return TargetCatalog == null ? string.Empty : TargetCatalog.MC; }
         }
+
+        /// <summary>
+        /// 清单审查: the row's name, feature text, unit and path (section path and code); Type 同值不同名
+        /// when a bidder names the item otherwise; GCVal the name most bidders give; one entry per bidder.
+        /// </summary>
+        public string Identity { get; set; }
+        public string Desc { get; set; }
+        public string Unit { get; set; }
+        public string Path { get; set; }
+        public string Type { get; set; }
+        public string GCVal { get; set; }
+        public System.Collections.Generic.List<QdBidderCompareResult> BidderCompareResult { get; } = new System.Collections.Generic.List<QdBidderCompareResult>();
+
+        public QdBidderCompareResult AddBidder(string key)
+        {
+            var bidder = new QdBidderCompareResult { Key = key };
+            BidderCompareResult.Add(bidder);
+            return bidder;
+        }
     }
 }

@@ -17,6 +17,25 @@ namespace QB.Core.Services
             Isvalid = isvalid;
             Errors = errors;
         }
+        public ValidationResult()
+        {
+        }
+
+        /// <summary>
+        /// A finding given as its message alone.
+        /// </summary>
+        public ValidationResult(string message)
+        {
+            Message = message;
+        }
+
+        /// <summary>
+        /// Where the finding is (an item's path, a check's name) and what it says.
+        /// </summary>
+        public string Code { get; set; }
+
+        public string Message { get; set; }
+
         private bool _Isvalid;
 
         public string Name { get; set; }

@@ -29,6 +29,14 @@ namespace QB.Core.ViewModels
                 return this._bidder == null ? "" : this._bidder.Alias;
             }
         }
+        /// <summary>
+        /// The bidder's credential (its code, else its name); empty for an unset bidder.
+        /// </summary>
+        public string Credential
+        {
+            get { return this._bidder == null ? "" : this._bidder.Credential; }
+        }
+
         public QB.Model.Bidder Bidder {
             get { return this._bidder; }
             set { this._bidder = value; }

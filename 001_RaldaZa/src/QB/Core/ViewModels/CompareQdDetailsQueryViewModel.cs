@@ -134,6 +134,7 @@ namespace QB.Core.ViewModels
         /// </summary>
         public CompareQDViewModel()
         {
+            this.Ribbon.Owner = this;
             // A command parameter that is not a Bidder arrives as null, and the layout window then
             // opens with no bidder selected.
             this.OpenDetailsCommand = new DelegateCommand((o) =>
@@ -336,6 +337,55 @@ namespace QB.Core.ViewModels
         public void ShowDetails(BidderCompareDataModel item)
         {
             ShowDetails(item.CompareResult);
+        }
+
+        /// <summary>
+        /// 清单审查's bidders (with their item name per row), its rows, the comparison as a workbook
+        /// and its ribbon.
+        /// </summary>
+        public List<QdBidderResult> BidderResults { get; set; }
+
+        public QdComparerResults QdComparerResults { get; set; }
+
+        public IWorkbook ImportWorkbook { get; set; }
+
+        public CompareQDRibbon Ribbon { get; } = new CompareQDRibbon();
+
+        private string selectedGroup = "所有标段共有项目";
+
+        /// <summary>
+        /// 分组: 所有标段共有项目, 遍溢, or a bidder's code (that bidder's items).
+        /// </summary>
+        public string SelectedGroup
+        {
+            get { return this.selectedGroup; }
+            set { SetProperty(ref this.selectedGroup, value); }
+        }
+    }
+
+    /// <summary>
+    /// The 清单审查 ribbon: its buttons are enabled once the comparison has results.
+    /// </summary>
+    [System.Serializable]
+    public class CompareQDRibbon : BindableBase
+    {
+        private bool hasData;
+
+        public CompareQDViewModel Owner { get; set; }
+
+        public bool HasData
+        {
+            get { return this.hasData; }
+            set { SetProperty(ref this.hasData, value); }
+        }
+
+        /// <summary>
+        /// Checks whether the comparison has rows and bidders to show.
+        /// </summary>
+        public void CheckData()
+        {
+            HasData = Owner != null && Owner.BidderResults != null && Owner.BidderResults.Count > 0
+                && Owner.QdComparerResults != null && Owner.QdComparerResults.Detail.Count > 0;
         }
     }
 }
