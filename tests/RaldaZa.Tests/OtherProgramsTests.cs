@@ -784,6 +784,38 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void BjUnreasonableController_MarksTheChosenBiddersItemsTheOtherSelectedBiddersLack()
+        {
+            string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
+            string first = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
+            string second = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m));
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { first, second });
+                var controller = new QB.Core.Controllers.CompareBjUnreasonableController();
+                controller.Initialize(root);
+                var view = (QB.Core.ViewModels.CompareBjUnreasonableViewModel)controller.ViewModel;
+                var judged = view.Biders.Single(b => b.Bidder == root.Bidders[0]);
+                Assert.Same(judged, view.SelectedBidder);
+                view.Biders.Single(b => b.Bidder == root.Bidders[1]).Selected = true;
+                view.SelectedBidder = judged;
+
+                controller.Commands.Single().Execute(null);
+
+                // 连续项: the other selected bidder lacks the item; 非连续项: it has it too.
+                Assert.Equal(new[] { "非连续项", "连续项" }, view.ResultList.Select(r => r.Value).ToArray());
+                Assert.Equal(new decimal?[] { 660m, 2560m }, view.ResultList.Select(r => r.Quantity).ToArray());
+                Assert.Null(view.ResultList_BJPC);
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(first);
+                File.Delete(second);
+            }
+        }
+
+        [Fact]
         public void RationController_CopiesTheEditedDocumentsSectionTree_AndShowDetailsFocusesTheChosenSection()
         {
             string tender = WriteExchangeFile("tender", Item("010101002001", "挖一般土方", 80m, 32m));

@@ -6,6 +6,12 @@ namespace QB.Core
     public static class Constants
     {
         /// <summary>
+        /// 单价: the format of an item priced by quantity × unit price (总价: priced as a whole).
+        /// </summary>
+        public const string PriceFormat = "单价";
+        public const string TotalFormat = "总价";
+
+        /// <summary>
         /// The names the evaluations' report templates are embedded under.
         /// </summary>
         public static class ResourceName

@@ -70,6 +70,13 @@ namespace QB.Model
 
 		#endregion
 
+		/// <summary>
+		/// 低价选项 of the bidding, and 评标基准价 (Rate): the price the low-price limit is taken of.
+		/// </summary>
+		public BiddingOption Option { get; set; } = new BiddingOption();
+
+		public decimal Rate { get; set; }
+
 		public bool IsValid()
 		{
 			return true;

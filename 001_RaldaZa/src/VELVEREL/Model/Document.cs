@@ -332,6 +332,13 @@ namespace QB.Model
         public string XmlPath { get; set; }
 
         /// <summary>
+        /// 基本信息 and 评标信息 of the document by name (an absent name reads as "").
+        /// </summary>
+        public InformationTable BasicInformation { get; set; } = new InformationTable();
+
+        public InformationTable EvaluationInformationDictionary { get; set; } = new InformationTable();
+
+        /// <summary>
         /// The unit code (单位编码) the document's materials are classed under (IJjFile.IsCLLBByUnitCode).
         /// </summary>
         [IgnoreDataMember]

@@ -22,7 +22,7 @@ namespace QB.Core.Controllers
     [Export(typeof(IEvaluationController))]
     [Export(typeof(IReportService))]
     [System.Runtime.InteropServices.ComVisible(false)]
-    public class CompareBjUnreasonableController : EvaluationControllerBase
+    public partial class CompareBjUnreasonableController : EvaluationControllerBase
     {
         /// <summary>
         /// Kept so Showdown can remove the same command instance that Initialize adds.
@@ -46,6 +46,8 @@ namespace QB.Core.Controllers
         public override void Initialize(DocumentRoot root)
         {
             base.Initialize(root);
+            // The bidders to choose from, the first one chosen.
+            GetItems(root);
 
             // The command always reports itself executable, so it can run before a bidder is
             // chosen; GetBjUnablesByTbr covers that case.
@@ -147,7 +149,7 @@ namespace QB.Core.Controllers
             // Falls back to the view model's own SelectedBidder when that bidder is not among the
             // selected ones.
             if (tbrp == null) tbrp = _compareBjUnreasonableViewModel.SelectedBidder;
-            FKzjByBH((Document)_compareBjUnreasonableViewModel.Root.Tbdoc, tbrp.Credential);
+            FKzjByBH(_compareBjUnreasonableViewModel.Root.TBDocuments.FirstOrDefault(), tbrp.Credential);
 
 
 
@@ -181,7 +183,7 @@ namespace QB.Core.Controllers
                         result.Path = item.Element.Path;
                         // A quantity is filled only for elements in price format. Otherwise it
                         // stays null.
-                        result.Quantity = item.Element.Format == Model.Constants.PriceFormat ? Convert.ToDecimal(item.TotalMedian) : (decimal?)null;
+                        result.Quantity = item.Element.Format == Constants.PriceFormat ? Convert.ToDecimal(item.TotalMedian) : (decimal?)null;
                         result.Value = mapItems.Exists(p => p.Element.Path == item.Element.Path) ? "非连续项" : "连续项";
                         result.IsZero = false;
                         results.Add(result);
@@ -194,7 +196,7 @@ namespace QB.Core.Controllers
                 }
             }
 
-            var elements = _root.Catalogs.SelectMany(catalog => catalog.Elements);
+            var elements = _compareBjUnreasonableViewModel.Catalogs.SelectMany(catalog => catalog.Elements);
             // Only the first Bidding element with the Unequal low-price type drives the judgement
             // below.
             var releElements = elements.OfType<Model.Bidding>().Where(i => i.Option.LowPriceType == BiddingOption.LowerPriceType.Unequal);
@@ -361,7 +363,7 @@ namespace QB.Core.Controllers
 
         private void GetItems(DocumentRoot documentRoot)
         {
-            var catalogFactories = documentRoot.Factory.GetFactories<ICatalogFactory>();
+            var catalogFactories = new ICatalogFactory[] { new BjCatalogFactory(documentRoot, b => (_compareBjUnreasonableViewModel.Biders ?? new BidderDataModel[0]).FirstOrDefault(m => m.Bidder == b) ?? new BidderDataModel(b)) };
             // Returns before anything is assigned, so Catalogs, Root and Biders keep their earlier
             // values.
             if (catalogFactories == null)
@@ -372,20 +374,21 @@ namespace QB.Core.Controllers
             _compareBjUnreasonableViewModel.Catalogs = catalogs;
             _compareBjUnreasonableViewModel.Root = documentRoot;
 
-            Gettbdocs(documentRoot.Tbdoc);
-            GetZbDic(documentRoot.Zbdoc);
+            Gettbdocs(documentRoot);
+            GetZbDic(documentRoot.TBDocuments.FirstOrDefault());
         }
 
-        private void Gettbdocs(Document zbdoc)
+        private void Gettbdocs(DocumentRoot zbdoc)
         {
             if (zbdoc == null || zbdoc.Bidders == null)
                 return;
-            // Wrappers are rebuilt on every call, so earlier Selected flags are lost.
-            _compareBjUnreasonableViewModel.Biders = zbdoc.Bidders.OrderBy(b => b.Credential).ToArray().Select(p => new ViewModels.BidderDataModel(p)).ToArray();
+            // Wrappers are rebuilt on every call; a bidder selected before stays selected.
+            var earlier = _compareBjUnreasonableViewModel.Biders ?? new BidderDataModel[0];
+            _compareBjUnreasonableViewModel.Biders = zbdoc.Bidders.OrderBy(b => b.Credential).ToArray().Select(p => new BidderDataModel(p) { Selected = earlier.Any(e => e.Selected && e.Bidder == p) }).ToArray();
 
             //默认取第一家
             var bidder = _compareBjUnreasonableViewModel.Biders.FirstOrDefault();
-            if (bidder != null)
+            if (bidder != null && !_compareBjUnreasonableViewModel.Biders.Any(b => b.Selected))
                 bidder.Selected = true;
 
             _compareBjUnreasonableViewModel.BiddersSelectedChanged();
@@ -422,8 +425,8 @@ namespace QB.Core.Controllers
             var bidders = _compareBjUnreasonableViewModel.Biders;
             // First throws InvalidOperationException when no bidder matches FGczbr by credential
             // or by trimmed name.
-            var gczbrp = this._compareBjUnreasonableViewModel.Biders.Where(p => p.Credential == _root.Tbdoc.BasicInformation["FGczbr"])
-                .Union(this._compareBjUnreasonableViewModel.Biders.Where(p => p.Name.Trim() == _root.Tbdoc.BasicInformation["FGczbr"]))
+            var gczbrp = this._compareBjUnreasonableViewModel.Biders.Where(p => p.Credential == _root.TBDocuments[0].BasicInformation["FGczbr"])
+                .Union(this._compareBjUnreasonableViewModel.Biders.Where(p => p.Name.Trim() == _root.TBDocuments[0].BasicInformation["FGczbr"]))
                 .First();
             decimal? decValue;
 

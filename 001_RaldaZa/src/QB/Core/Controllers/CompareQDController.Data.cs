@@ -86,17 +86,7 @@ namespace QB.Core.Controllers
             foreach (var bcdm in compared)
             {
                 var bids = GetXmItems(bcdm.Bidder.Document);
-                var prices = new BidderPrices();
-                foreach (var bid in bids)
-                {
-                    Model.XmItem tenderItem;
-                    if (tenderByPath.TryGetValue(bid.Path, out tenderItem))
-                        prices.Prices.Add(new QdPriceItem(bid, bid.DJ != tenderItem.DJ ? "浮动" : ""));
-                    else
-                        prices.VoidPrices.Add(new QdPriceItem(bid, "正浮动"));
-                }
-                foreach (var missing in tender.Where(t => bids.All(b => b.Path != t.Path)))
-                    prices.MorePrices.Add(new QdPriceItem(missing, "负浮动"));
+                var prices = BidderPrices.Build(tender, bids);
                 bcdm.Bidder.Prices = prices;
 
                 var result = new QdBidderResult(bcdm.Bidder);

@@ -38,6 +38,31 @@ namespace QB.Core.DataModels
         public ICommand DoubleClickCommand { get { return _doubleClickCommand; } }
 
 
+        /// <summary>
+        /// A bidder shown for choosing (no biddings, no commands).
+        /// </summary>
+        public BidderDataModel(Bidder bidder)
+            : this(bidder, new List<BiddingDataModel>(), null, null)
+        {
+        }
+
+        private bool _selected;
+
+        /// <summary>
+        /// The bidder is chosen for the comparison.
+        /// </summary>
+        public bool Selected
+        {
+            get { return _selected; }
+            set { SetProperty(ref _selected, value); }
+        }
+
+        public string Credential { get { return _bidder.Credential; } }
+
+        public string Name { get { return _bidder.Name; } }
+
+        public BidderPrices Prices { get { return _bidder.Prices; } }
+
         public BidderDataModel(Bidder bidder, List<BiddingDataModel> biddings, ICommand removeCommand, ICommand doubleClickCommand)
         {
             _bidder = bidder;

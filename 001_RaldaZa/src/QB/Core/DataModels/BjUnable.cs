@@ -12,6 +12,18 @@ namespace QB.Core.DataModels
     [System.Runtime.InteropServices.ComVisible(false)]
     public class BjUnable : Model.XmItem
     {
+        /// <summary>
+        /// 异常不平衡 row: number, code, name, unit, quantity (price-format items only), judgement
+        /// and whether the item has no amount.
+        /// </summary>
+        public int Num { get; set; }
+        public string Code { get; set; }
+        public string Name { get; set; }
+        public string Unit { get; set; }
+        public decimal? Quantity { get; set; }
+        public string Value { get; set; }
+        public bool IsZero { get; set; }
+
         public decimal Tbdj { get; set; }
 
         public decimal Tbhj { get; set; }

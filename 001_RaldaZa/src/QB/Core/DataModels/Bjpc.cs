@@ -15,6 +15,20 @@ namespace QB.Core.DataModels
         /// </summary>
         private LocationInfo _locationInfo;
 
+        /// <summary>
+        /// 报价偏差 of a bidder: number, name, its total (A) and the others' (X), its item count (B)
+        /// and the others' (Y), the shares A/X and B/Y, and F = (1 − B/A) × (100 − low-risk margin).
+        /// </summary>
+        public int Num { get; set; }
+        public string Name { get; set; }
+        public decimal A { get; set; }
+        public decimal X { get; set; }
+        public int B { get; set; }
+        public int Y { get; set; }
+        public decimal AX { get; set; }
+        public decimal BY { get; set; }
+        public decimal? F { get; set; }
+
         public String MC { get; set; }
 
         public Decimal Tbj { get; set; }

@@ -94,6 +94,26 @@ namespace QB.Core.DataModels
     [ComVisible(false)]
     public class BidderPrices
     {
+        /// <summary>
+        /// The bid's items against the tender's, matched by path.
+        /// </summary>
+        public static BidderPrices Build(List<XmItem> tender, List<XmItem> bids)
+        {
+            var tenderByPath = tender.GroupBy(i => i.Path).ToDictionary(g => g.Key, g => g.First());
+            var prices = new BidderPrices();
+            foreach (var bid in bids)
+            {
+                XmItem tenderItem;
+                if (tenderByPath.TryGetValue(bid.Path, out tenderItem))
+                    prices.Prices.Add(new QdPriceItem(bid, bid.DJ != tenderItem.DJ ? "浮动" : ""));
+                else
+                    prices.VoidPrices.Add(new QdPriceItem(bid, "正浮动"));
+            }
+            foreach (var missing in tender.Where(t => bids.All(b => b.Path != t.Path)))
+                prices.MorePrices.Add(new QdPriceItem(missing, "负浮动"));
+            return prices;
+        }
+
         public List<QdPriceItem> Prices { get; } = new List<QdPriceItem>();
         public List<QdPriceItem> VoidPrices { get; } = new List<QdPriceItem>();
         public List<QdPriceItem> MorePrices { get; } = new List<QdPriceItem>();
@@ -117,6 +137,8 @@ namespace QB.Core.DataModels
         }
 
         public XmItem Item { get; private set; }
+        /// <summary>The item's total as given.</summary>
+        public decimal Value { get { return Original; } }
         public string Identity { get { return Item.Path; } }
         public decimal Original { get; set; }
         public decimal TotalPrice { get; set; }

@@ -57,3 +57,35 @@ namespace QB.Core.Helpers
         }
     }
 }
+
+namespace QB.Core.Helpers
+{
+    /// <summary>
+    /// 低价线: the price below which a bid is low, the 评标基准价 (rate) lowered by the floating
+    /// percentage and taken at the low-price point's percentage; the mode and type only name it.
+    /// </summary>
+    public static class Normal
+    {
+        public static decimal CalcFloating(decimal rate, decimal floating, decimal lowPricePoint, LowMark mode, BiddingOption.LowerPriceType type)
+        {
+            return rate * (1 - floating / 100m) * lowPricePoint / 100m;
+        }
+    }
+
+    /// <summary>
+    /// The program's settings (appSettings of its configuration file).
+    /// </summary>
+    public static class AppSettingHelper
+    {
+        /// <summary>
+        /// 单项复杂度: the allowance (a fraction) taken off the ratio limit for a complex project;
+        /// appSettings SingleComplexity, 0 when unset or not a number.
+        /// </summary>
+        public static decimal GetSingleComplexity()
+        {
+            decimal value;
+            string text = System.Configuration.ConfigurationManager.AppSettings["SingleComplexity"];
+            return decimal.TryParse(text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : 0m;
+        }
+    }
+}
