@@ -816,6 +816,63 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void MItemsController_ShowsEachBiddersDeviationOfTheMainItems_AndReportsTheChosenBidder()
+        {
+            string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
+            string first = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 36m));
+            string second = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { first, second });
+                root.TBDocuments[0].RootCatalog.FindAll<XmItem>().Single(i => i.BH == "010101002001").SetZY(true);
+                var controller = new QB.Core.Controllers.CompareMItemsController();
+                controller.Initialize(root);
+                controller.Run();
+
+                // 36 against 32: 12.5% above, shown as 13; the second bidder's equal price shows empty.
+                GridcellModel row = Assert.Single((List<GridcellModel>)controller.Show());
+                Assert.Equal(new[] { "13", "" }, new[] { row.bidder1Value, row.bidder2Value });
+                Assert.Equal("评审不通过", controller.TreeViewModel.State);
+
+                // Column titles, a blank row, two width rows, a row per bidder, then the item.
+                var report = (List<ReportItem>)controller.GetReport();
+                Assert.Equal(7, report.Count);
+                Assert.Equal(new[] { "010101002001", "招标32，投标36", "36" }, new[] { report[6].Column4, report[6].Column8, report[6].Column9 });
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(first);
+                File.Delete(second);
+            }
+        }
+
+        [Fact]
+        public void MMaterailsController_ShowsEachBiddersDeviationOfTheMainMaterials()
+        {
+            string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m));
+            string bid = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m));
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { bid });
+                root.TBDocuments[0].RootCatalog.Catalogs[0].ClItems.Add(new ClItem { BH = "C001", MC = "水泥", DW = "t", DJ = 400m });
+                root.ZBDocuments[0].RootCatalog.Catalogs[0].ClItems.Add(new ClItem { BH = "C001", MC = "水泥", DW = "t", DJ = 380m });
+                var controller = new QB.Core.Controllers.CompareMMaterailsController();
+                controller.Initialize(root);
+                controller.Run();
+
+                GridcellModel row = Assert.Single((List<GridcellModel>)controller.Show());
+                Assert.Equal("-5", row.bidder1Value);
+                Assert.Equal("水泥", row.Name);
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(bid);
+            }
+        }
+
+        [Fact]
         public void RationController_CopiesTheEditedDocumentsSectionTree_AndShowDetailsFocusesTheChosenSection()
         {
             string tender = WriteExchangeFile("tender", Item("010101002001", "挖一般土方", 80m, 32m));

@@ -132,6 +132,14 @@ namespace QB.Model
             bidders = new ObservableCollection<Bidder>();
         }
 
+        /// <summary>
+        /// The program's models of this root (主要项目, 主要材料).
+        /// </summary>
+        public QB.Core.QbApplication Application
+        {
+            get { return new QB.Core.QbApplication(this); }
+        }
+
         public void AddZBDocument(Document document)
         {
             zbDocuments.Add(document);

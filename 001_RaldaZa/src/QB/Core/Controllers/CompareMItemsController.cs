@@ -8,6 +8,7 @@ using QB.Core.Controllers.Reporting;
 using QB.Core.DataModels;
 using QB.Core.Evaluations;
 using QB.Core.Services;
+using QB.Fx.Applications;
 using QB.Model;
 using ObjectsComparer;
 
@@ -20,7 +21,7 @@ namespace QB.Core.Controllers
     [Export(typeof(IEvaluationController))]
     [Export(typeof(IReportService))]
     [ExportMetadata("Key", "F3C30E86-1660-40B5-AAC4-34E2848680D4")]
-    public class CompareMItemsController : MajorItemEvaluation, IReportService
+    public partial class CompareMItemsController : MajorItemEvaluation, IReportService
     {
         #region 命令
 
@@ -50,6 +51,7 @@ namespace QB.Core.Controllers
         /// </summary>
         public override void Initialize(Model.DocumentRoot root)
         {
+            base.Initialize(root);
             this.root = root;
             this.dataModels = (DataModels.DataModels)root.Application.GetAllModels();
         }
@@ -336,7 +338,7 @@ namespace QB.Core.Controllers
             return gridcellCollection;
         }
 
-        private ReportItem CreateReportItem(GridcellModel i, Document doc, Mmitems mmitems)
+        private ReportItem CreateReportItem(GridcellModel i, CompareDocument doc, Mmitems mmitems)
         {
             var itemm = mmitems;
 
@@ -366,17 +368,17 @@ namespace QB.Core.Controllers
             var reportCol10 = tree2 != null && tree2.HasChildren ? "" : i.Remark == null ? "" : i.Remark;
 
 
-            reportItem.Column1 = "";
-            reportItem.Column2 = "";
-            reportItem.Column3 = "";
-            reportItem.Column4 = "";
-            reportItem.Column5 = "";
+            reportItem.Column1 = reportprint;
+            reportItem.Column2 = reportCol2;
+            reportItem.Column3 = reportCol3;
+            reportItem.Column4 = reportCol4;
+            reportItem.Column5 = reportCol5;
 
-            reportItem.Column6 = "";
-            reportItem.Column7 = "";
-            reportItem.Column8 = "";
-            reportItem.Column9 = "";
-            reportItem.Column9 = "";
+            reportItem.Column6 = reportCol6;
+            reportItem.Column7 = reportCol7;
+            reportItem.Column8 = reportCol8;
+            reportItem.Column9 = reportCol9;
+            reportItem.Column10 = reportCol10;
 
             reportItem.RowType = 3;
             reportItem.WriteColWidth = 3.7m;

@@ -2,6 +2,7 @@ using QB.Core.Controllers.Reporting;
 using QB.Core.DataModels;
 using QB.Core.Evaluations;
 using QB.Core.Services;
+using QB.Fx.Applications;
 using QB.Model;
 using System;
 using System.Collections.Generic;
@@ -19,7 +20,7 @@ namespace QB.Core.Controllers
     [Export(typeof(IEvaluationController))]
     [Export(typeof(IReportService))]
     [ExportMetadata("Key", "96BBFE4B-3FFE-4DBB-AB0D-1FC43582390F")]
-    public class CompareMMaterailsController : MajorMaterialEvaluation, IReportService
+    public partial class CompareMMaterailsController : MajorMaterialEvaluation, IReportService
     {
 
         /// <summary>
@@ -51,6 +52,7 @@ namespace QB.Core.Controllers
 
         public override void Initialize(Model.DocumentRoot root)
         {
+            base.Initialize(root);
             this.root = root;
             this.dataModels = (DataModels.DataModels)root.Application.GetAllModels();
         }
@@ -338,7 +340,7 @@ namespace QB.Core.Controllers
             return gridcellCollection;
         }
 
-        private ReportItem CreateReportItem(GridcellModel i, Document doc, MMaterails materails)
+        private ReportItem CreateReportItem(GridcellModel i, CompareDocument doc, MMaterails materails)
         {
             var tree = treeviewModel.Tree.GetDataRecordByNode(i);
             // Depths 1 to 3 keep their digit, any other depth gives "4", and no node gives "".
@@ -365,17 +367,17 @@ namespace QB.Core.Controllers
             ReportItem reportItem = new ReportItem();
 
 
-            reportItem.Column1 = "";
-            reportItem.Column2 = "";
-            reportItem.Column3 = "";
-            reportItem.Column4 = "";
-            reportItem.Column5 = "";
+            reportItem.Column1 = reportprint;
+            reportItem.Column2 = reportCol2;
+            reportItem.Column3 = reportCol3;
+            reportItem.Column4 = reportCol4;
+            reportItem.Column5 = reportCol5;
 
-            reportItem.Column6 = "";
-            reportItem.Column7 = "";
-            reportItem.Column8 = "";
-            reportItem.Column9 = "";
-            reportItem.Column9 = "";
+            reportItem.Column6 = reportCol6;
+            reportItem.Column7 = reportCol7;
+            reportItem.Column8 = reportCol8;
+            reportItem.Column9 = reportCol9;
+            reportItem.Column10 = reportCol10;
 
             reportItem.RowType = 3;
             reportItem.WriteColWidth = 3.7m;

@@ -13,6 +13,25 @@ namespace QB.Core.DataModels
     [ComVisible(false)]
     public class GridcellModel
     {
+        /// <summary>
+        /// A compare tree row: set for comparison (IsSetting), the item it shows (DataSetting), its
+        /// name and remark, and per bidder N (1 to 10) the value shown.
+        /// </summary>
+        public bool IsSetting { get; set; }
+        public object DataSetting { get; set; }
+        public string Name { get; set; }
+        public string Remark { get; set; }
+        public string bidder1Value { get; set; }
+        public string bidder2Value { get; set; }
+        public string bidder3Value { get; set; }
+        public string bidder4Value { get; set; }
+        public string bidder5Value { get; set; }
+        public string bidder6Value { get; set; }
+        public string bidder7Value { get; set; }
+        public string bidder8Value { get; set; }
+        public string bidder9Value { get; set; }
+        public string bidder10Value { get; set; }
+
         private string _Value;
         /// <summary>
         /// 单元格内容

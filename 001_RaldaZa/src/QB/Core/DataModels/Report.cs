@@ -119,6 +119,23 @@ namespace QB.Core.DataModels
         		_remark = value;
         	}
         }
+        /// <summary>
+        /// A table report's row: its columns' texts (1 to 10), row type (3: a table row) and column
+        /// width.
+        /// </summary>
+        public string Column1 { get; set; }
+        public string Column2 { get; set; }
+        public string Column3 { get; set; }
+        public string Column4 { get; set; }
+        public string Column5 { get; set; }
+        public string Column6 { get; set; }
+        public string Column7 { get; set; }
+        public string Column8 { get; set; }
+        public string Column9 { get; set; }
+        public string Column10 { get; set; }
+        public int RowType { get; set; }
+        public decimal WriteColWidth { get; set; }
+
         public ReportItem()
         {
         }
