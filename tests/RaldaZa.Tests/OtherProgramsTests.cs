@@ -787,6 +787,130 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void QDController_ComparesEachBidsItemsWithTheTenders_AndReportsTheChosenGroup()
+        {
+            QDXM wrongTotal = Item("010101002001", "挖一般土方", 80m, 32m);
+            wrongTotal.HJ = 2600m;
+            string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
+            string bid = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m), wrongTotal, Item("010101003001", "挖沟槽土方", 10m, 40m));
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { bid });
+                var controller = new QB.Core.Controllers.CompareQDController();
+                controller.Initialize(root);
+                controller.Run();
+
+                var view = (QB.Core.ViewModels.CompareQDViewModel)controller.ViewModel;
+                // Rows: the tender's two items, then the item only the bid has (遍溢).
+                Assert.Equal(new[] { QdItemCompareResultType.YiZhi, QdItemCompareResultType.YiZhi, QdItemCompareResultType.BianYi }, view.QdComparerResults.Detail.Select(d => d.Type).ToArray());
+                Assert.Equal("报价方多余的清单项目：" + root.Bidders[0].Prices.VoidPrices[0].Identity, Assert.Single(controller.GetResults()).Message);
+
+                // The bidder's own group: the item whose total is not quantity × unit price.
+                view.SelectedGroup = root.Bidders[0].Credential;
+                Assert.Equal(new[] { "清单金额与单价×工程量不等：" + root.Bidders[0].Prices.Prices[1].Identity }, controller.GetResults().Select(r => r.Message));
+                var workbook = (DevExpress.Spreadsheet.IWorkbook)Assert.Single(controller.ReportList);
+                var sheet = workbook.Worksheets["所有标段共有项目"];
+                Assert.Equal("挖一般土方", sheet.Cells[4, 1].Value.ToString());
+                Assert.Equal(2600d, sheet.Cells[4, 5].Value.NumericValue);
+                Assert.Equal("合计", sheet.Cells[6, 1].Value.ToString());
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(bid);
+            }
+        }
+
+        [Fact]
+        public void BjUnreasonableController_MarksTheChosenBiddersItemsTheOtherSelectedBiddersLack()
+        {
+            string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
+            string first = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
+            string second = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m));
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { first, second });
+                var controller = new QB.Core.Controllers.CompareBjUnreasonableController();
+                controller.Initialize(root);
+                var view = (QB.Core.ViewModels.CompareBjUnreasonableViewModel)controller.ViewModel;
+                var judged = view.Biders.Single(b => b.Bidder == root.Bidders[0]);
+                Assert.Same(judged, view.SelectedBidder);
+                view.Biders.Single(b => b.Bidder == root.Bidders[1]).Selected = true;
+                view.SelectedBidder = judged;
+
+                controller.Commands.Single().Execute(null);
+
+                // 连续项: the other selected bidder lacks the item; 非连续项: it has it too.
+                Assert.Equal(new[] { "非连续项", "连续项" }, view.ResultList.Select(r => r.Value).ToArray());
+                Assert.Equal(new decimal?[] { 660m, 2560m }, view.ResultList.Select(r => r.Quantity).ToArray());
+                Assert.Null(view.ResultList_BJPC);
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(first);
+                File.Delete(second);
+            }
+        }
+
+        [Fact]
+        public void MItemsController_ShowsEachBiddersDeviationOfTheMainItems_AndReportsTheChosenBidder()
+        {
+            string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
+            string first = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 36m));
+            string second = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { first, second });
+                root.TBDocuments[0].RootCatalog.FindAll<XmItem>().Single(i => i.BH == "010101002001").SetZY(true);
+                var controller = new QB.Core.Controllers.CompareMItemsController();
+                controller.Initialize(root);
+                controller.Run();
+
+                // 36 against 32: 12.5% above, shown as 13; the second bidder's equal price shows empty.
+                GridcellModel row = Assert.Single((List<GridcellModel>)controller.Show());
+                Assert.Equal(new[] { "13", "" }, new[] { row.bidder1Value, row.bidder2Value });
+                Assert.Equal("评审不通过", controller.TreeViewModel.State);
+
+                // Column titles, a blank row, two width rows, a row per bidder, then the item.
+                var report = (List<ReportItem>)controller.GetReport();
+                Assert.Equal(7, report.Count);
+                Assert.Equal(new[] { "010101002001", "招标32，投标36", "36" }, new[] { report[6].Column4, report[6].Column8, report[6].Column9 });
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(first);
+                File.Delete(second);
+            }
+        }
+
+        [Fact]
+        public void MMaterailsController_ShowsEachBiddersDeviationOfTheMainMaterials()
+        {
+            string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m));
+            string bid = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m));
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { bid });
+                root.TBDocuments[0].RootCatalog.Catalogs[0].ClItems.Add(new ClItem { BH = "C001", MC = "水泥", DW = "t", DJ = 400m });
+                root.ZBDocuments[0].RootCatalog.Catalogs[0].ClItems.Add(new ClItem { BH = "C001", MC = "水泥", DW = "t", DJ = 380m });
+                var controller = new QB.Core.Controllers.CompareMMaterailsController();
+                controller.Initialize(root);
+                controller.Run();
+
+                GridcellModel row = Assert.Single((List<GridcellModel>)controller.Show());
+                Assert.Equal("-5", row.bidder1Value);
+                Assert.Equal("水泥", row.Name);
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(bid);
+            }
+        }
+
+        [Fact]
         public void RationController_CopiesTheEditedDocumentsSectionTree_AndShowDetailsFocusesTheChosenSection()
         {
             string tender = WriteExchangeFile("tender", Item("010101002001", "挖一般土方", 80m, 32m));
