@@ -49,6 +49,47 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void ExcelView_OpensAWorkbook_IdentifiesHeaderCatalogBillAndRationRows_AndListsTheUnidentified()
+        {
+            var path = Path.Combine(_folder, "list.xlsx");
+            var book = new XSSFWorkbook();
+            var data = book.CreateSheet("分部分项");
+            string[][] rows =
+            {
+                new[] { "序号", "项目编码", "项目名称", "单位", "工程量" },
+                new[] { "", "", "土石方工程" },
+                new[] { "1", "010101001001", "平整场地", "m2", "125.5" },
+                new[] { "", "1-12", "人工平整场地", "100m2", "1.255" },
+                new[] { "", "", "分部小计" },
+                new[] { "2", "", "", "", "" },
+            };
+            for (int r = 0; r < rows.Length; r++)
+            {
+                var row = data.CreateRow(r);
+                for (int c = 0; c < rows[r].Length; c++) row.CreateCell(c).SetCellValue(rows[r][c]);
+            }
+            using (var stream = File.Create(path)) book.Write(stream);
+
+            var type = typeof(ExcelFaConfigHelper).Assembly.GetType("RaldaZa.ImportExcelHelpersV2.FrmExcelView");
+            const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+            Func<object, string, object> field = (o, name) => type.GetField(name, all).GetValue(o);
+            using (var form = (System.Windows.Forms.Form)Activator.CreateInstance(type, all, null, new object[] { null, false, null, path, false, true, "分部分项" }, null))
+            {
+                ((System.Windows.Forms.CheckBox)field(form, "IdentHeadCheckBox")).Checked = true;
+                ((System.Windows.Forms.ToolStripButton)field(form, "btnIdentHeader")).PerformClick();
+                ((System.Windows.Forms.ToolStripButton)field(form, "btnIdentRows")).PerformClick();
+
+                var sheet = (Worksheet)type.GetProperty("ActiveSheet").GetValue(form);
+                Assert.Equal("平整场地", sheet[2, 3].GetText());
+                Assert.Equal(new[] { "标题", "目录", "清单", "定额", "分部小计", "无效数据" }, Enumerable.Range(0, 6).Select(r => sheet[r, 0].GetText()).ToArray());
+
+                type.GetMethod("UnidentifiedRows", all).Invoke(form, null);
+                var unidentified = (System.Windows.Forms.ListBox)field(form, "lbUnidentified");
+                Assert.Equal(new[] { "第7行   无效数据" }, unidentified.Items.Cast<string>().ToArray());
+            }
+        }
+
+        [Fact]
         public void ImportHelpers_ReadCellsOfAWorkbookWrittenByNpoi()
         {
             var path = Path.Combine(_folder, "bill.xlsx");

@@ -681,6 +681,9 @@ namespace DevExpress.Spreadsheet
 
         public Margins Margins { get; private set; }
 
+        /// <summary>A length in twips as pixels (96 per inch, 15 twips a pixel).</summary>
+        public int ConvertLogicalToPixels(int twips, DevExpress.Utils.Drawing.DpiScaleType scaleType) { return (int)Math.Round(twips / 15.0); }
+
         /// <summary>The cell under a point, counted in pixels (96 per inch) from the top left of the sheet.</summary>
         public SpreadsheetHitInfo GetHitInfo(Point point)
         {
@@ -782,6 +785,12 @@ namespace DevExpress.Spreadsheet
         public int RowIndex { get { return TopRowIndex; } }
         public int ColumnIndex { get { return LeftColumnIndex; } }
         public int RowCount { get { return BottomRowIndex - TopRowIndex + 1; } }
+
+        /// <summary>Height in points: the heights of the range's rows together.</summary>
+        public double Height { get { double h = 0; for (int r = TopRowIndex; r <= BottomRowIndex; r++) h += Worksheet.Rows[r].Height; return h; } }
+
+        /// <summary>Width in points: the widths of the range's columns together.</summary>
+        public double Width { get { double w = 0; for (int c = LeftColumnIndex; c <= RightColumnIndex; c++) w += Worksheet.Columns[c].Width * 72 / 96; return w; } }
         public int ColumnCount { get { return RightColumnIndex - LeftColumnIndex + 1; } }
         public int EndColumnIndex { get { return RightColumnIndex; } }
         public Cell FirstCell { get { return new Cell(Worksheet, TopRowIndex, LeftColumnIndex); } }
@@ -1074,7 +1083,7 @@ namespace DevExpress.Spreadsheet
         }
 
         /// <summary>Height in points.</summary>
-        public double Height
+        public new double Height
         {
             get { return NpoiRow(false)?.HeightInPoints ?? Worksheet.Sheet.DefaultRowHeightInPoints; }
             set { NpoiRow(true).HeightInPoints = (float)value; }
@@ -1121,7 +1130,7 @@ namespace DevExpress.Spreadsheet
         }
 
         /// <summary>Width in pixels at 96 dpi.</summary>
-        public double Width
+        public new double Width
         {
             get { return Worksheet.Sheet.GetColumnWidthInPixels(Index); }
             set { WidthInCharacters = value / 7.0; }

@@ -31,6 +31,8 @@ namespace DevExpress.XtraBars
         internal ToolStripMenuItem MenuItem { get; } = new ToolStripMenuItem();
         public string Caption { get { return MenuItem.Text; } set { MenuItem.Text = value; } }
         public bool Enabled { get { return MenuItem.Enabled; } set { MenuItem.Enabled = value; } }
+        /// <summary>Whether the item shows in its menu.</summary>
+        public bool Visible { get { return MenuItem.Available; } set { MenuItem.Available = value; } }
         public string Name { get; set; }
         public object Tag { get; set; }
     }

@@ -20,6 +20,40 @@ namespace RaldaZa.ImportExcelHelpersV2
         {
         }
 
+        private readonly FrmExcelView _form;
+
+        public DevWorkBookHelpers(FrmExcelView form)
+        {
+            _form = form;
+        }
+
+        /// <summary>
+        /// 把 Excel 文件载入窗口的表格:每个表前插入行标识列(第 0 列),
+        /// 窗口记下各表名,当前表为第一个表
+        /// </summary>
+        public void LoadExcel(string filePath, bool skipConfirm)
+        {
+            if (string.IsNullOrEmpty(filePath) || !System.IO.File.Exists(filePath)) return;
+            var control = _form.spreadsheetControl1;
+            control.LoadDocument(filePath);
+            foreach (var sheet in control.Document.Worksheets)
+            {
+                var used = sheet.GetUsedRange();
+                for (int r = used.TopRowIndex; r <= used.BottomRowIndex; r++)
+                {
+                    for (int c = used.RightColumnIndex; c >= 0; c--)
+                    {
+                        sheet[r, c + 1].Value = sheet[r, c].Value;
+                    }
+                    sheet[r, 0].Value = string.Empty;
+                }
+            }
+            _form.SheetNames = control.Document.Worksheets.Select(q => q.Name).ToList();
+            _form.ActiveSheet = control.Document.Worksheets.Count > 0 ? control.Document.Worksheets[0] : null;
+            _form.SheetName = _form.ActiveSheet == null ? null : _form.ActiveSheet.Name;
+            control.RefreshGrid();
+        }
+
         /// <summary>
         /// 按名称取工作表,没有时返回 null
         /// </summary>

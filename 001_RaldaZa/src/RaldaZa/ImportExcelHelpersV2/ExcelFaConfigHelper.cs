@@ -303,6 +303,65 @@ namespace RaldaZa.ImportExcelHelpersV2
             return item;
         }
 
+        #region 清单识别窗口的方案
+        private static ExcelFaConfigHelper _default;
+
+        /// <summary>已载入的配置,没有时为空配置</summary>
+        public static ExcelFaConfigHelper Instance
+        {
+            get { return _excelFaConfigHelper ?? (_default ?? (_default = new ExcelFaConfigHelper { Items = new List<FaItem>() })); }
+        }
+
+        /// <summary>当前方案名</summary>
+        public string FaName { get; set; }
+
+        /// <summary>识别后各表的保存目录</summary>
+        public string DtPath { get; set; }
+
+        /// <summary>方案名 → sheet 名 → 该表的分部、单位名称</summary>
+        public Dictionary<string, Dictionary<string, ExcelTabConfArrInfo>> TabArrInfo { get; set; } = new Dictionary<string, Dictionary<string, ExcelTabConfArrInfo>>();
+
+        public List<FaMatchInfo> MatchInfos { get; set; } = new List<FaMatchInfo>();
+        public List<FaRuleInfo> RuleInfo { get; set; } = new List<FaRuleInfo>();
+        public List<FaIdentInfo> IdentInfo { get; set; } = new List<FaIdentInfo>();
+
+        /// <summary>各方案(规则)的名称</summary>
+        public List<FaRuleInfo> FaInfo
+        {
+            get { return (Items ?? new List<FaItem>()).Select(i => new FaRuleInfo { Name = i.Caption }).ToList(); }
+        }
+
+        /// <summary>一个匹配模型:键、名称、匹配项(JSON)与工程名称的匹配</summary>
+        public class FaMatchInfo
+        {
+            public string MatchKey { get; set; }
+            public string MatchName { get; set; }
+            public string MatchValue { get; set; }
+            public string GCMatch { get; set; }
+            public string GCMatchI { get; set; }
+            public string GCMatchII { get; set; }
+            public string GCMatchIII { get; set; }
+        }
+
+        /// <summary>一个识别规则(单选项):所属组、键、识别项名</summary>
+        public class FaRuleInfo
+        {
+            public string Name { get; set; }
+            public string RbGroup { get; set; }
+            public string RbTag { get; set; }
+            public string Identkey { get; set; }
+        }
+
+        /// <summary>识别项:可选的单项工程名(逗号分隔)与工程名称选项</summary>
+        public class FaIdentInfo
+        {
+            public string Name { get; set; }
+            public string ProjectDxInfo { get; set; }
+            [Newtonsoft.Json.JsonIgnore]
+            public OptionItem OptionItem { get; set; }
+        }
+        #endregion
+
         #region 单例
         private static ExcelFaConfigHelper _excelFaConfigHelper;//单例
 

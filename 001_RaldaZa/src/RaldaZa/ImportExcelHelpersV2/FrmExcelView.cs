@@ -113,8 +113,17 @@ namespace RaldaZa.ImportExcelHelpersV2
             _tabMinHeight = 24; // 统一高度
             BuildPerfectSearchBox();
             _devWorkBookHelpers = new DevWorkBookHelpers(this);
+            _form = this;
+            SheetNames = new List<string>();
+            if (!string.IsNullOrEmpty(fileName))
+            {
+                SetExcelPath(fileName, skipConfirm);
+            }
             this.Text ="清单识别 "+ Global.Instance.GetProductName();
-            this.Icon = new System.Drawing.Icon(string.Format("{0}Icon.ico", Global.Instance.AssemblyPath));
+            if (File.Exists(string.Format("{0}Icon.ico", Global.Instance.AssemblyPath)))
+            {
+                this.Icon = new System.Drawing.Icon(string.Format("{0}Icon.ico", Global.Instance.AssemblyPath));
+            }
             UseFaAndOption = useFaAndOption;
             this.IsBanIdent = isBanIdent;
             InitView(configFile, defaultFa);
@@ -896,7 +905,7 @@ namespace RaldaZa.ImportExcelHelpersV2
                     RbTag = item.MatchKey,
                     RbText = item.MatchName,
                 };
-                matchModle.Container = JsonHelper.ParseFormByJson<Dictionary<string, MatchItem>>(item.MatchValue);
+                matchModle.Container = JsonConvert.DeserializeObject<Dictionary<string, MatchItem>>(item.MatchValue) ?? new Dictionary<string, MatchItem>();
                 MatchModel.SortMatchItem(matchModle);
                 SourceMacthMatchModels.Add(matchModle);
             }
@@ -1064,12 +1073,12 @@ namespace RaldaZa.ImportExcelHelpersV2
             var matchInfos = _excelFaConfig.MatchInfos;
             string columnViewIndent = "识别视图";
             string ident = rbtnRadio1.Text == columnViewIndent ? "2" : "1";
-            foreach (Control ctl in flowLayoutPanelIdents.Controls)
+            foreach (System.Windows.Forms.Control ctl in flowLayoutPanelIdents.Controls)
             {
                 CustomControl control = ctl as CustomControl;
                 if (control.Visible)
                 {
-                    foreach (Control ct in control.flowLayoutPanelIdent.Controls)
+                    foreach (System.Windows.Forms.Control ct in control.flowLayoutPanelIdent.Controls)
                     {
                         MatchModel matchModel;
                         RadioButton rb = ct as RadioButton;
@@ -1212,7 +1221,7 @@ namespace RaldaZa.ImportExcelHelpersV2
 
         private T GetXmlValue<T>(object dy, string key)
         {
-            return CxUtils.GetValueFromDy(dy, key, (T)CommonMethodHelper.Instance.SetNullToDefault(typeof(T)));
+            return RaldaZa.QD2013.Model.CxUtils.GetValueFromDy(dy, key, (T)CommonMethodHelper.Instance.SetNullToDefault(typeof(T)));
         }
 
         private void btnAutoIdent_Click(object sender, EventArgs e)
@@ -1261,6 +1270,9 @@ namespace RaldaZa.ImportExcelHelpersV2
         private void UnidentifiedRows()
         {
             lbUnidentified.Items.Clear();
+            _filepath = ExcelPath;
+            var unidentified = Breeze.DataCore.DBOffice.Default.Table<XMTEMP>();
+            unidentified.RemoveAll(o => o.idpath == _filepath);
             int num1;
             if (lbUnidentified.HorizontalExtent < 200)
             {
@@ -1283,6 +1295,7 @@ namespace RaldaZa.ImportExcelHelpersV2
                 bool shouldAdd = string.IsNullOrEmpty(hasIdent) || hasIdent == InvalidDataIdent || hasIdent == ContinueIdent;
                 if (!shouldAdd) { continue; }
                 lbUnidentified.Items.Add(string.Format("第{0}行   {1}", num, ActiveSheet.Cells[i, 0].Value));
+                unidentified.Add(new XMTEMP { serialnum = num, displayname = ActiveSheet.Cells[i, 1].GetText(), idpath = _filepath });
             }
             usdLabel.Visible = lbUnidentified.Items.Count > 0;
         }
@@ -1841,6 +1854,195 @@ namespace RaldaZa.ImportExcelHelpersV2
                 usdLabel.Visible = lbUnidentified.Items.Count > 0;
             }
         }
+
+        #region 识别窗口的状态与辅助方法
+        private string rbTag;
+        private List<MatchModel> MacthModels;
+        private List<MatchModel> MatchModels;
+        private bool skipConfirm;
+        private object mCurrentFile;
+        private int TitleRowIndex;
+        private int? PTMTHCOUNT;
+        private const string Exist = "存在";
+        private string ddmatchvalue;
+        private bool xmflag;
+        private bool fbgczflag;
+        private string sourceFile = string.Empty;
+        private string _filepath;
+        private bool ZbFlag;
+        private Form _zbDialog;
+        private int ChangeRowIndex;
+        private int ChangeColumnIndex;
+        private bool ChangingSelectedIndex;
+        private readonly object DefaultConsiderTJ = false;
+        private ExcelSheetData SheetData = new ExcelSheetData();
+
+        /// <summary>打开着的识别窗口</summary>
+        internal static FrmExcelView Current { get { return _form; } }
+
+        private WorksheetView ActiveView { get { return ActiveSheet == null ? null : ActiveSheet.ActiveView; } }
+
+        /// <summary>表头行数(表头行数框的值)</summary>
+        internal int HeadRowCount
+        {
+            get { int n; return int.TryParse(headRowCount.Text, out n) && n > 0 ? n : 0; }
+            set { headRowCount.Text = value.ToString(); }
+        }
+
+        /// <summary>当前表(取费表时)的种类名</summary>
+        private class ExcelSheetData
+        {
+            public Basic CBasicxx = new Basic();
+            public class Basic { public KindInfo Kind = new KindInfo(); }
+            public class KindInfo { public string name = string.Empty; }
+        }
+
+        //取出属于该组的选项(按组内顺序)
+        private List<OptionControlItem> TakeGroupItems(OptionGroupDefinition groupDef, List<OptionControlItem> remaining)
+        {
+            var items = remaining.Where(x => groupDef.Keywords.Contains(x.Name))
+                .OrderBy(x => Array.IndexOf(groupDef.Order, x.Name) < 0 ? int.MaxValue : Array.IndexOf(groupDef.Order, x.Name)).ToList();
+            items.ForEach(x => remaining.Remove(x));
+            return items;
+        }
+
+        //一列最多 5 项,多的分到下一列
+        private List<List<OptionControlItem>> SplitColumns(List<List<OptionControlItem>> columns)
+        {
+            const int maxRows = 5;
+            var result = new List<List<OptionControlItem>>();
+            foreach (var column in columns)
+            {
+                for (int i = 0; i < column.Count; i += maxRows)
+                {
+                    result.Add(column.Skip(i).Take(maxRows).ToList());
+                }
+            }
+            return result;
+        }
+
+        //一组选项的面板:标题(有时)和竖排的各选项
+        private System.Windows.Forms.Control BuildOptionPanel(string caption, List<List<OptionControlItem>> columns)
+        {
+            var panel = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, WrapContents = false, Font = OptionFont };
+            if (!string.IsNullOrEmpty(caption))
+            {
+                panel.Name = "gb" + caption;
+                panel.Controls.Add(new Label { Text = caption, ForeColor = OptionCaptionColor, AutoSize = true });
+            }
+            foreach (var item in columns.SelectMany(c => c))
+            {
+                panel.Controls.Add(item.Item);
+            }
+            return panel;
+        }
+
+        //取费表的费用列须有表头,cols 为其列号(从 1 起)
+        private bool CheckColumnHeader(Facw.FacwItem item, out int cols)
+        {
+            cols = item == null || string.IsNullOrEmpty(item.name) ? 0 : item.Serial;
+            return cols > 0;
+        }
+
+        //列号(从 1 起)转 Excel 列名:1→A,27→AA
+        private static string index_to_excel_col(int index)
+        {
+            var name = string.Empty;
+            while (index > 0)
+            {
+                index--;
+                name = (char)('A' + index % 26) + name;
+                index /= 26;
+            }
+            return name;
+        }
+
+        private void RbButton_Click(object sender, EventArgs e)
+        {
+            var control = sender as System.Windows.Forms.Control;
+            if (control != null && control.Tag is string)
+            {
+                rbTag = (string)control.Tag;
+            }
+        }
+
+        //匹配模型回到配置中的原样
+        private void ResetMatchModels()
+        {
+            MacthMatchModels = (List<MatchModel>)CommonMethodHelper.Instance.Clone(SourceMacthMatchModels);
+            MatchModels = MacthMatchModels;
+        }
+
+        //该单选项对应的规则,没有时为空规则
+        private ExcelFaConfigHelper.FaRuleInfo FindTitle(string tag, List<ExcelFaConfigHelper.FaRuleInfo> rules)
+        {
+            return rules.FirstOrDefault(p => p.RbTag == tag) ?? new ExcelFaConfigHelper.FaRuleInfo();
+        }
+
+        //记下当前单元格
+        private void SetCurlCell()
+        {
+            var selection = spreadsheetControl1.Selection;
+            if (selection == null) return;
+            ChangeRowIndex = selection.TopRowIndex;
+            ChangeColumnIndex = selection.LeftColumnIndex;
+        }
+
+        //表头 rowIndex 行 colIndex 列的标题属于该模型时记下位置
+        private bool SetMatchModelIndex(MatchModel model, int colIndex, int rowIndex)
+        {
+            if (model == null || ActiveSheet == null || colIndex < 0 || rowIndex < 0) return false;
+            var title = ActiveSheet[rowIndex, colIndex].GetText().Trim();
+            if (!model.Container.Values.Any(m => m.IsMatch(title))) return false;
+            model.SetMatchModelOrignValue(model.RbTag, rowIndex, colIndex, 0);
+            return true;
+        }
+
+        private void ShowMessageBox(string message)
+        {
+            MessageBox.Show(message, Global.Instance.GetProductName());
+        }
+
+        //行标识列以外的单元格改了值时,该行按新值重新识别
+        private void DealExpression(SpreadsheetCellEventArgs e, Worksheet sheet)
+        {
+            if (sheet == null || e.ColumnIndex == 0) return;
+            var cell = sheet[e.RowIndex, 0];
+            if (cell.GetText().Trim() == HeaderIdent) return;
+            cell.Value = IdentRow.IdentOf(sheet, e.RowIndex, sheet.GetUsedRange().RightColumnIndex);
+        }
+
+        //成本指标:选中行的统计值
+        private void UpdateCBZBValue(Cell cell)
+        {
+            CommonMethodHelper.Instance.CalculateCbzbStatisticalValue(spreadsheetControl1, cell);
+        }
+
+        //菜单项只在有表时可用
+        private void ChangeItemEnable(BarItemLink item)
+        {
+            if (item != null)
+            {
+                item.Enabled = ActiveSheet != null;
+            }
+        }
+
+        //未识别行的右键菜单:把选中的行标为 清单项/定额项/目录/同上项(续前项)/无效数据
+        private void ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            var menu = sender as ToolStripMenuItem;
+            if (menu == null || ActiveSheet == null || lbUnidentified.SelectedItem == null) return;
+            var ident = menu.Text.Replace("项", "");
+            if (menu.Text == "同上项") ident = ContinueIdent;
+            if (menu.Text == "目录") ident = CatalogIdent;
+            var match = Regex.Match(lbUnidentified.SelectedItem.ToString(), @"第(\d+)行");
+            if (!match.Success) return;
+            int rowIndex = int.Parse(match.Groups[1].Value) - 2;
+            if (rowIndex < 0) return;
+            ActiveSheet[rowIndex, 0].Value = ident;
+            UnidentifiedRows();
+        }
+        #endregion
 
         private sealed class OptionControlItem
         {

@@ -36,6 +36,9 @@ namespace RaldaZa.ImportExcelHelpersV2
         //用来控制是否执行
         public bool Use { get; set; }
 
+        /// <summary>属性分类:2 为该列的主属性</summary>
+        public int PropertyClassification { get; set; }
+
         /// <summary>
         /// Keyed by each if element's key attribute, so a duplicate key throws during load.
         /// </summary>

@@ -36,6 +36,43 @@ namespace RaldaZa.ImportExcelHelpersV2
         {
             LoadElement(element);
         }
+
+        /// <summary>
+        /// 清单识别窗口的选项:勾选框 control 对应配置名 name,checkedValue 为其勾选值
+        /// </summary>
+        internal OptionItem(System.Windows.Forms.Control control, string name, FrmExcelView form, bool checkedValue)
+        {
+            Control = control;
+            Name = name;
+            Key = name;
+            Checked = checkedValue;
+            Value = new List<object> { checkedValue };
+        }
+
+        /// <summary>extra:取工程名称的方法(dw2)或另一勾选值(bool)</summary>
+        internal OptionItem(System.Windows.Forms.Control control, string name, FrmExcelView form, bool checkedValue, object extra)
+            : this(control, name, form, checkedValue)
+        {
+            if (extra is bool) Checked = (bool)extra;
+            GetGCName = extra as dw2;
+            IdentGCName = GetGCName != null;
+        }
+
+        internal System.Windows.Forms.Control Control { get; private set; }
+        public bool Checked { get; set; }
+        internal dw2 GetGCName { get; private set; }
+
+        /// <summary>识别工程名称(从表中取)</summary>
+        public bool IdentGCName { get; set; }
+
+        /// <summary>工程名称取匹配配置的 GCMatch/GCMatchI/II/III</summary>
+        public bool GCJL { get; set; }
+        public bool GCJLI { get; set; }
+        public bool GCJLII { get; set; }
+        public bool GCJLIII { get; set; }
+
+        /// <summary>可选的工程名称(以空格分隔)</summary>
+        public string ProjectGCInfo { get; set; }
         #endregion
 
         public override void LoadElement(XElement element)

@@ -30,6 +30,28 @@ namespace RaldaZa.ImportExcelHelpersV2
             LoadElement(element);
         }
 
+        /// <summary>清单识别窗口中对当前表的识别结果再检查</summary>
+        internal SpecialOperate(DevExpress.Spreadsheet.Worksheet sheet, object file, FrmExcelView form)
+        {
+            Name = file == null ? null : file.ToString();
+        }
+
+        internal EditorValueChangedOperateType OperateType { get; set; }
+
+        /// <summary>标为清单/定额的行,编码已改得不再是清单/定额编码时重新识别</summary>
+        internal void Operate(DevExpress.Spreadsheet.Worksheet sheet)
+        {
+            if (sheet == null) return;
+            var used = sheet.GetUsedRange();
+            for (int r = 0; r <= used.BottomRowIndex; r++)
+            {
+                var ident = sheet[r, 0].GetText().Trim();
+                if (ident != IdentRow.BillIdent && ident != IdentRow.RationIdent) continue;
+                var now = IdentRow.IdentOf(sheet, r, used.RightColumnIndex);
+                if (now != ident) sheet[r, 0].Value = now;
+            }
+        }
+
         #endregion
 
         public override void LoadElement(XElement element)

@@ -10,10 +10,10 @@ namespace RaldaZa.ImportExcelHelpersV2
     public static class SpreadsheetExtensions
     {
         /// <summary>
-        /// 可识别的标识(即 FrmExcelView 的 HeaderIdent、CatalogIdent、ContinueIdent、InvalidDataIdent、FbxjIdent),
+        /// 可识别的标识(即 FrmExcelView 的 HeaderIdent、CatalogIdent、ContinueIdent、InvalidDataIdent、FbxjIdent)及行识别的 清单、定额,
         /// 单元格的值以其开头时即为该行的标识
         /// </summary>
-        private static readonly string[] Idents = { "标题", "目录", "续前项", "无效数据", "分部小计" };
+        private static readonly string[] Idents = { "标题", "目录", "续前项", "无效数据", "分部小计", "清单", "定额" };
 
         /// <summary>
         /// 单元格的值以某标识开头时返回该标识,否则返回空串

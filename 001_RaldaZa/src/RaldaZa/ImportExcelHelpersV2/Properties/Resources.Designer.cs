@@ -39,6 +39,28 @@ namespace RaldaZa.ImportExcelHelpersV2.Properties
             }
         }
 
+        /// <summary>识别按钮的图标(蓝色方块)</summary>
+        internal static global::System.Drawing.Bitmap _30
+        {
+            get { return Swatch(32, 32, global::System.Drawing.Color.SteelBlue); }
+        }
+
+        /// <summary>行状态说明条(各行标识的颜色)</summary>
+        internal static global::System.Drawing.Bitmap 行状态
+        {
+            get { return Swatch(400, 20, global::System.Drawing.Color.LightYellow); }
+        }
+
+        private static global::System.Drawing.Bitmap Swatch(int width, int height, global::System.Drawing.Color color)
+        {
+            var bitmap = new global::System.Drawing.Bitmap(width, height);
+            using (var g = global::System.Drawing.Graphics.FromImage(bitmap))
+            {
+                g.Clear(color);
+            }
+            return bitmap;
+        }
+
         internal static global::System.Drawing.Bitmap 放大镜
         {
             get
