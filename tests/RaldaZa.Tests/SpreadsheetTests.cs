@@ -68,6 +68,7 @@ namespace RaldaZa.Tests
                 var row = data.CreateRow(r);
                 for (int c = 0; c < rows[r].Length; c++) row.CreateCell(c).SetCellValue(rows[r][c]);
             }
+            data.AddMergedRegion(new CellRangeAddress(1, 1, 2, 4));
             using (var stream = File.Create(path)) book.Write(stream);
 
             var type = typeof(ExcelFaConfigHelper).Assembly.GetType("RaldaZa.ImportExcelHelpersV2.FrmExcelView");
@@ -81,6 +82,7 @@ namespace RaldaZa.Tests
 
                 var sheet = (Worksheet)type.GetProperty("ActiveSheet").GetValue(form);
                 Assert.Equal("平整场地", sheet[2, 3].GetText());
+                Assert.Equal(new[] { 3, 5 }, new[] { sheet[1, 3].GetMergedRange().LeftColumnIndex, sheet[1, 3].GetMergedRange().RightColumnIndex });
                 Assert.Equal(new[] { "标题", "目录", "清单", "定额", "分部小计", "无效数据" }, Enumerable.Range(0, 6).Select(r => sheet[r, 0].GetText()).ToArray());
 
                 type.GetMethod("UnidentifiedRows", all).Invoke(form, null);

@@ -28,7 +28,7 @@ namespace RaldaZa.ImportExcelHelpersV2
         }
 
         /// <summary>
-        /// 把 Excel 文件载入窗口的表格:每个表前插入行标识列(第 0 列),
+        /// 把 Excel 文件载入窗口的表格:每个表前插入行标识列(第 0 列,数据、列宽、合并区域右移一列),
         /// 窗口记下各表名,当前表为第一个表
         /// </summary>
         public void LoadExcel(string filePath, bool skipConfirm)
@@ -39,6 +39,19 @@ namespace RaldaZa.ImportExcelHelpersV2
             foreach (var sheet in control.Document.Worksheets)
             {
                 var used = sheet.GetUsedRange();
+                var merged = new List<Range>();
+                foreach (var cell in used)
+                {
+                    if (cell.IsMerged && !merged.Any(m => m.TopRowIndex == cell.GetMergedRange().TopRowIndex && m.LeftColumnIndex == cell.GetMergedRange().LeftColumnIndex))
+                    {
+                        merged.Add(cell.GetMergedRange());
+                    }
+                }
+                used.UnMerge();
+                for (int c = used.RightColumnIndex; c >= 0; c--)
+                {
+                    sheet.Columns[c + 1].Width = sheet.Columns[c].Width;
+                }
                 for (int r = used.TopRowIndex; r <= used.BottomRowIndex; r++)
                 {
                     for (int c = used.RightColumnIndex; c >= 0; c--)
@@ -46,6 +59,10 @@ namespace RaldaZa.ImportExcelHelpersV2
                         sheet[r, c + 1].Value = sheet[r, c].Value;
                     }
                     sheet[r, 0].Value = string.Empty;
+                }
+                foreach (var range in merged)
+                {
+                    sheet.Range.FromLTRB(range.LeftColumnIndex + 1, range.TopRowIndex, range.RightColumnIndex + 1, range.BottomRowIndex).Merge();
                 }
             }
             _form.SheetNames = control.Document.Worksheets.Select(q => q.Name).ToList();

@@ -1017,8 +1017,15 @@ namespace RaldaZa.ImportExcelHelpersV2
             _devWorkBookHelpers.LoadExcel(filePath, skipConfirm);
         }
 
+        //表名列表列出已载入的各表,选中当前表
         public void LoadSelectSheet()
         {
+            ChangingSelectedIndex = true;
+            cmbSheetNames.Items.Clear();
+            cmbSheetNames.Items.Add("--请选择--");
+            SheetNames.ForEach(p => cmbSheetNames.Items.Add(p));
+            ChangingSelectedIndex = false;
+            cmbSheetNames.SelectedItem = SheetName != null && SheetNames.Contains(SheetName) ? SheetName : "--请选择--";
         }
 
         private void SetAutoIdent()
@@ -1506,6 +1513,13 @@ namespace RaldaZa.ImportExcelHelpersV2
 
         private void btnOpenExcelFile_Click(object sender, EventArgs e)
         {
+            using (var dialog = new OpenFileDialog { Filter = "Excel文件(*.xls;*.xlsx)|*.xls;*.xlsx", Title = "打开Excel文件" })
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    SetExcelPath(dialog.FileName);
+                }
+            }
         }
 
         private void SetExcelPath(string filename, bool skipConfirm = false)
@@ -1529,6 +1543,8 @@ namespace RaldaZa.ImportExcelHelpersV2
             else
             {
                 ActiveSheet = spreadsheetControl1.Document.Worksheets[cmbSheetNames.Text];
+                spreadsheetControl1.Document.Worksheets.ActiveWorksheet = ActiveSheet;
+                SheetName = cmbSheetNames.Text;
             }
         }
 
