@@ -319,6 +319,13 @@ namespace RaldaZa.ImportExcelHelpersV2
                     }
                 }
             }
+            var shownSheet = spreadsheetControl1.Document.Worksheets[name];
+            if (shownSheet != null)
+            {
+                spreadsheetControl1.Document.Worksheets.ActiveWorksheet = shownSheet;
+            }
+            ActiveSheet = spreadsheetControl1.ActiveWorksheet;
+            SheetName = name;
             if (PageText == "取费表"&& "费用名称,综合单价(元)".Split(',').Contains(SheetData.CBasicxx.Kind.name))
             {
                 if (File.Exists(ExcelHelpers.FormatfilePath(filePath)))
@@ -1518,6 +1525,13 @@ namespace RaldaZa.ImportExcelHelpersV2
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {
                     SetExcelPath(dialog.FileName);
+                    //新表的选项卡
+                    panelTabContainer.Controls.Remove(_panelTabContent);
+                    panelTabContent.Controls.Clear();
+                    _tabButtons.Clear();
+                    _contentPanels.Clear();
+                    _selectedTabIndex = 0;
+                    InitTabControl();
                 }
             }
         }
@@ -1846,6 +1860,16 @@ namespace RaldaZa.ImportExcelHelpersV2
 
         private void FrmExcelView_FormClosed(object sender, FormClosedEventArgs e)
         {
+            if (_zbDialog != null)
+            {
+                _zbDialog.Close();
+                _zbDialog = null;
+            }
+            _devWorkBookHelpers.Dispose();
+            if (_form == this)
+            {
+                _form = null;
+            }
         }
 
         private void tbUnidentifiedFilter_TextChanged(object sender, EventArgs e)
