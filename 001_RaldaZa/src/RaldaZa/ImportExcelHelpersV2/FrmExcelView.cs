@@ -175,6 +175,7 @@ namespace RaldaZa.ImportExcelHelpersV2
                 this.panelTabContent.Controls.Add(contentPanel);
                 _contentPanels.Add(contentPanel);
             }
+            _tabTexts = _tabButtons.Select(b => b.Text).ToList();
             this.UpdateTabButtonStyles();
         }
         //选项卡 样式
@@ -999,7 +1000,7 @@ namespace RaldaZa.ImportExcelHelpersV2
         public string ExcelPath { get; set; }
         public string SheetName { get; set; }
         public List<string> SheetNames { get; set; }
-        public Dictionary<string, string> SheetNameAndDxdw;
+        public Dictionary<string, string> SheetNameAndDxdw = new Dictionary<string, string>();
         public Worksheet ActiveSheet { get; set; }
         private int ActiveSheetRowCount { get; set; }
         private int ActiveSheetColumCount { get; set; }
