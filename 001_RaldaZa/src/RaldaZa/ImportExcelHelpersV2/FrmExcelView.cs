@@ -996,7 +996,7 @@ namespace RaldaZa.ImportExcelHelpersV2
         public ProgressForm ProgressForm { set; get; }
         public int Progress { set; get; }
         public List<MatchModel> MacthMatchModels { get; set; }
-        public List<MatchModel> SourceMacthMatchModels { get; set; }
+        public List<MatchModel> SourceMacthMatchModels { get; set; } = new List<MatchModel>();
         public string ExcelPath { get; set; }
         public string SheetName { get; set; }
         public List<string> SheetNames { get; set; }
