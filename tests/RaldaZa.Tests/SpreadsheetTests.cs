@@ -49,7 +49,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void ExcelView_OpensAWorkbook_IdentifiesHeaderCatalogBillAndRationRows_AndListsTheUnidentified()
+        public void ExcelView_OpensAWorkbook_IdentifiesHeaderCatalogBillAndRationRows_AndListsTheUnidentifiedForMarking()
         {
             var path = Path.Combine(_folder, "list.xlsx");
             var book = new XSSFWorkbook();
@@ -88,6 +88,12 @@ namespace RaldaZa.Tests
                 type.GetMethod("UnidentifiedRows", all).Invoke(form, null);
                 var unidentified = (System.Windows.Forms.ListBox)field(form, "lbUnidentified");
                 Assert.Equal(new[] { "第7行   无效数据" }, unidentified.Items.Cast<string>().ToArray());
+                Assert.NotEqual(IntPtr.Zero, form.Handle); // the list locates the chosen row through BeginInvoke
+                unidentified.SelectedIndex = 0;
+                // the context menu is not shown here, so its item is clicked through its handler
+                type.GetMethod("ToolStripMenuItem_Click", all).Invoke(form, new[] { field(form, "定额项ToolStripMenuItem"), EventArgs.Empty });
+                Assert.Equal("定额", sheet[5, 0].GetText());
+                Assert.Empty(unidentified.Items);
             }
         }
 

@@ -2068,14 +2068,12 @@ namespace RaldaZa.ImportExcelHelpersV2
             }
         }
 
-        //未识别行的右键菜单:把选中的行标为 清单项/定额项/目录/同上项(续前项)/无效数据
+        //未识别行的右键菜单:把选中的行标为 清单/定额/目录/续前项/无效数据
         private void ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             var menu = sender as ToolStripMenuItem;
             if (menu == null || ActiveSheet == null || lbUnidentified.SelectedItem == null) return;
-            var ident = menu.Text.Replace("项", "");
-            if (menu.Text == "同上项") ident = ContinueIdent;
-            if (menu.Text == "目录") ident = CatalogIdent;
+            var ident = menu.Text == "清单项" || menu.Text == "定额项" ? menu.Text.TrimEnd('项') : menu.Text;
             var match = Regex.Match(lbUnidentified.SelectedItem.ToString(), @"第(\d+)行");
             if (!match.Success) return;
             int rowIndex = int.Parse(match.Groups[1].Value) - 2;
