@@ -807,5 +807,39 @@ namespace RaldaZa.Tests
                 Assert.Equal(new object[] { "人工挖土方", "m3", 1.0 }, new object[] { work.workName, work.workUnit, work.workNum });
             }
         }
+
+        /// <summary>
+        /// 组价库 lists the project's bill items that hold rations as compositions (tagged by their 分项); focusing one
+        /// shows the rations it gives the bill item being priced.
+        /// </summary>
+        [Fact]
+        public void CompositionLibrary_ListsTheBillsWithRations_AndShowsTheFocusedCompositionsRations()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", DW = "m3", SL = 12 };
+            wall.XmItems.Add(new XmItem { BH = "A3-1", MC = "砖砌体", DW = "m3", SL = 12, DJ = 300 });
+            wall.XmItems.Add(new XmItem { BH = "A3-9", MC = "砂浆", DW = "m3", SL = 2.5, DJ = 200 });
+            CatalogCommandsTests.Find(workspace, "分项1").XmItems.Add(wall);
+            CatalogCommandsTests.Find(workspace, "分项2").XmItems.Add(new XmItem { BH = "010101001001", MC = "平整场地" });
+            var priced = new XmItem { BH = "010401003002", MC = "砖墙" };
+            CatalogCommandsTests.Find(workspace, "单位2").XmItems.Add(priced);
+
+            using (var window = new RaldaZa.QD2013.QdViewShare.企业数据.组价库.XmCompositionFrm(workspace) { CurQd = priced })
+            {
+                window.Init();
+                Assert.Equal(new[] { "分项1" }, window.Controls.Find("cblTags", true).OfType<DevExpress.XtraEditors.CheckedListBoxControl>().Single().Items.Cast<object>().Select(Convert.ToString));
+                window.Show();
+                for (int i = 0; i < 100 && window.tlZjQdInfo.Nodes.Count == 0; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                Assert.Equal("010401003001", window.tlZjQdInfo.Nodes.Single().GetValue("_XMBH_"));
+
+                window.tlZjQdInfo.FocusedNode = window.tlZjQdInfo.Nodes[0];
+                var result = (TreeList)window.Controls.Find("resultTL", true).Single();
+                Assert.Equal(new[] { "A3-1/12", "A3-9/2.5" }, result.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetValue("BH") + "/" + n.GetValue("SL")));
+            }
+        }
     }
 }

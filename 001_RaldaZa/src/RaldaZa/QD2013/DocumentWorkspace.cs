@@ -27,6 +27,16 @@ namespace RaldaZa.QD2013
 {
     public partial class DocumentWorkspace : System.Windows.Forms.Form, IDocumentWorkspace, IBaseDocumentWorkspace, IBaseWorkspace, IRuner, ICalcer, IMessager
     {
+        /// <summary>
+        /// The pane of a paired view a docked window sits in: a view docked in one pane shows its results in the other.
+        /// </summary>
+        public enum DockWorkspaceKind
+        {
+            None,
+            WorkspaceA,
+            WorkspaceB
+        }
+
         #region 私有变量
         private DevExpress.XtraTab.XtraTabControl _tcExpansions;
         /// <summary>

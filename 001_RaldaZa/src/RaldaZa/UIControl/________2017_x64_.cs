@@ -227,6 +227,11 @@ namespace RaldaZa.UIControl
         public object DefaultValue { get; set; }
 
         /// <summary>
+        /// The node's path as a handler gives it (the codes from the root down, each followed by "-").
+        /// </summary>
+        public string Path { get; set; }
+
+        /// <summary>
         /// Whether the handler counts the node as used (its check cell holds true).
         /// </summary>
         public bool isUsed { get; set; }

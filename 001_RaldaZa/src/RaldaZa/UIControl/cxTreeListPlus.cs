@@ -98,6 +98,15 @@ namespace RaldaZa.UIControl
         /// </summary>
         public event System.EventHandler EditValueChanged;
 
+        /// <summary>How many rows a page of the tree shows (0: all).</summary>
+        public int PageSize { get; set; }
+
+        /// <summary>Builds the nodes again from the data source.</summary>
+        public void BuildTree()
+        {
+            this.RefreshDataSource();
+        }
+
         public cxTreeListPlus()
         {
             base.CellValueChanged += (sender, e) =>

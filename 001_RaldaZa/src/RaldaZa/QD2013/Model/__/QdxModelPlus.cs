@@ -43,5 +43,16 @@ namespace RaldaZa.QD2013.Model.组价
         public string GCLXMK { get; set; }
         public bool IsSelected { get; set; }
         public string QdItem_Key { get; set; }
+        /// <summary>The composition's tags (the user sorts compositions by them).</summary>
+        public System.Collections.Generic.List<string> Tags { get; set; } = new System.Collections.Generic.List<string>();
+        /// <summary>The bill item the composition prices: its code and name.</summary>
+        public string XMBH { get; set; }
+        public string XMMC { get; set; }
+        /// <summary>The specialty, unit project and sub-unit project the composition comes from.</summary>
+        public string ZYMC { get; set; }
+        public string DWGCMC { get; set; }
+        public string SUBDWGCMC { get; set; }
+        /// <summary>The composition's row in the library's tree.</summary>
+        public QdxCxk CXK { get; set; }
     }
 }

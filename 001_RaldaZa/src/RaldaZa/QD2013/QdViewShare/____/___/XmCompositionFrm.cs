@@ -40,6 +40,8 @@ namespace RaldaZa.QD2013.QdViewShare.企业数据.组价库
         List<string> _userTags;
         List<QdxModelPlus> _qdxModels;
         List<string> _selectedTags;
+        ZjFilterQuery dialogFilterQuery = new ZjFilterQuery();
+        DocumentWorkspace.DockWorkspaceKind _dockKind = DocumentWorkspace.DockWorkspaceKind.WorkspaceA;
         #region 属性
         IDocumentWorkspace _workspace;
         public IDocumentWorkspace Workspace { get => _workspace; set => _workspace = value; }
@@ -259,6 +261,7 @@ namespace RaldaZa.QD2013.QdViewShare.企业数据.组价库
         public override void Init()
         {
             base.Init();
+            zjQueryParams.Bills = this.Workspace == null || this.Workspace.Document == null ? new List<Model.XmItem>() : this.Workspace.Document.GetAllRange(new RaldaZa.QD2013.WorkSpace.WorkSpaceAction.Filter<RaldaZa.QD2013.Model.Interface.IXmItem>(), x => x.ItemKind == XmItemKind.Qingdan);
 
             #region 绑定查询条件
             InitTags();
@@ -414,6 +417,60 @@ namespace RaldaZa.QD2013.QdViewShare.企业数据.组价库
         }
 
         /// <summary>
+        /// 组价分析：the pane of the paired view this window is docked in (the composition list, A), the other pane
+        /// (B) shows the rations of the composition for the bill item.
+        /// </summary>
+        public Panel ResultUCTLPanel { get { return this.panel2; } }
+
+        public DocumentWorkspace.DockWorkspaceKind GetCurWorkspaceDockKind()
+        {
+            return this._dockKind;
+        }
+
+        private void OpenAssociatedWorkspace(WorkspaceKind kind)
+        {
+            if (kind == WorkspaceKind.WorkspaceB)
+            {
+                this.ResultUCTLPanel.Visible = true;
+            }
+        }
+
+        private void RefreshWorkspace(WorkspaceKind kind, object data, InvokeDataActionKind invokeDataActionKind)
+        {
+            if (kind == WorkspaceKind.WorkspaceB)
+            {
+                var tl = this.ResultUCTLPanel.Controls.OfType<ResultTL>().First();
+                tl.DataSource = this.CurQd.adapterDataSet == null ? null : this.CurQd.adapterDataSet.Tables["组价"];
+            }
+        }
+
+        private void SwithWorkspace(WorkspaceKind kind)
+        {
+            if (kind == WorkspaceKind.WorkspaceA)
+            {
+                this.tlZjQdInfo.Focus();
+            }
+        }
+
+        /// <summary>The tags picked in the tag list narrow the library; nothing picked: all tags.</summary>
+        private bool FindUserTags()
+        {
+            zjQueryParams.Tags = _selectedTags == null || _selectedTags.Count == 0 ? null : new List<string>(_selectedTags);
+            return true;
+        }
+
+        private void ResetReadOnlyState()
+        {
+            this.tlZjQdInfo.Enabled = true;
+            this.tlZjFaInfos.Enabled = true;
+        }
+
+        private void DoZj(QdxModelPlus qdxModel, InvokeDataActionKind invokeDataActionKind, bool isHs = true, bool isSl = true)
+        {
+            this.DoZj(ReflectionHelper.Conver2QdxModelByCxk(qdxModel), invokeDataActionKind, isHs, isSl);
+        }
+
+        /// <summary>
         /// 计算子目量
         /// </summary>
         /// <param name="qdxModel"></param>
@@ -516,6 +573,7 @@ namespace RaldaZa.QD2013.QdViewShare.企业数据.组价库
         /// </summary>
         private void XmCompositionFrm_Shown(object sender, EventArgs e)
         {
+            ExecFindToData();
         }
         /// <summary>
         /// 窗体隐藏执行
@@ -547,6 +605,10 @@ namespace RaldaZa.QD2013.QdViewShare.企业数据.组价库
         /// </summary>
         private void btnMatchRule_Click(object sender, EventArgs e)
         {
+            zjQueryParams.MC = txtSearch.Text;
+            zjQueryParams.MatchMC = !string.IsNullOrEmpty(txtSearch.Text);
+            zjQueryParams.调用范围 = cbApplyRange.Text;
+            ExecFindToData();
         }
         /// <summary>
         /// 与适用类型改变值改变执行
@@ -613,7 +675,7 @@ namespace RaldaZa.QD2013.QdViewShare.企业数据.组价库
             var item = this.tlZjFaInfos.FocusedNode;
             if (item != null)
             {
-                var DEEPLOOP_FORMAT_TreeNoteID = this.tlZjFaInfos.FindNodeByKeyID(item.Id).RootQDComponents;
+                var DEEPLOOP_FORMAT_TreeNoteID = Convert.ToString(this.tlZjFaInfos.FindNodeByKeyID(item.Id).GetValue("RootQDComponents"));
                 if (!string.IsNullOrWhiteSpace(DEEPLOOP_FORMAT_TreeNoteID))
                 {
                     // Collects the XMBH of every sub item whose tree id occurs in
