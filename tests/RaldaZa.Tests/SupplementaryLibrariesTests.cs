@@ -152,5 +152,35 @@ namespace RaldaZa.Tests
                 GlobalData.MaterialDatabaseCustom.DbFile = oldDb;
             }
         }
+
+        [Fact]
+        public void UserRations_MenuOpensTheForm_RationAddedToTheSelectedCatalogIsStoredInTheSupplementaryLibrary()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string custom = RationDataEngineTests.NewDb(
+                "create table CustomRation (ID integer primary key, Idx integer, BH text, MC text, DW text, RGF numeric, CLF numeric, JXF numeric, DJ numeric, ZHJ numeric, PYM text, RCID integer, Workid integer, Descr text, dwxs integer, jbdw text, BZ text, LB text, GZNR text)",
+                "create table CustomRationContent (ID integer primary key, RatID integer, MatBH text, Idx integer, ZC text, HL numeric, ClMc text, ClGg text, ClDw text, ClDj numeric, ClLb text, CLINFOBH text, CLHJ numeric, PP text)",
+                "create table CustomRationContentZc (ID integer primary key, RatID integer, MatBH text, Idx integer, ZC text, HL numeric, ClMc text, ClGg text, ClDw text, ClDj numeric, ClLb text, CLINFOBH text, CLHJ numeric, PP text, ParentId integer)",
+                "create table RationCatalog (ID integer, Idx integer, Name text, ParentID integer)",
+                "insert into RationCatalog values (1, 1, '自编砌筑', -1)",
+                "insert into RationCatalog values (2, 2, '自编土方', -1)",
+                "insert into CustomRation (ID, Idx, BH, MC, DW, DJ, RCID) values (1, 1, 'B2-1', '自编挖土', 'm3', 30, 2)");
+            RationDataEngineTests.NewRationNavigation("", custom);
+
+            RunAnswered<CustomRationMangerFrm>(() => Field<ToolStripMenuItem>(app, "用户补充定额维护YToolStripMenuItem").PerformClick(), form =>
+            {
+                TreeView catalogs = Field<TreeView>(form, "tvRationCatalog");
+                Assert.Equal(new[] { "自编砌筑", "自编土方" }, catalogs.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                catalogs.SelectedNode = catalogs.Nodes[1];
+                var rations = Field<RaldaZa.UIControl.cxTreeList>(form, "tlRation");
+                Assert.Equal("B2-1", rations.Nodes[0].GetValue("BH"));
+
+                Field<ToolStripButton>(form, "tsBtnAddRation").PerformClick();
+                Assert.Equal(2, rations.Nodes.Count);
+            });
+
+            var stored = RationNavigationManager.RationEngine.GetCustomRationData().Cast<RaldaZa.QD2013.Data.Core.Standard.Model.CustomRation>().ToList();
+            Assert.Equal(new object[] { 1, 2, 2, 2 }, stored.OrderBy(r => r.ID).SelectMany(r => new object[] { r.ID, r.RCID }));
+        }
     }
 }

@@ -329,6 +329,11 @@ namespace RaldaZa.UIControl
         /// The node's index in the bound list (-1 without a node).
         /// </summary>
         public int DataIndex { get { return Node == null ? -1 : Node.Id; } }
+
+        /// <summary>
+        /// The node's row among the tree's rows (-1 without a node).
+        /// </summary>
+        public int DisplayIndex { get { return Node == null ? -1 : Node.AbsoluteIndex; } }
     }
 
     /// <summary>

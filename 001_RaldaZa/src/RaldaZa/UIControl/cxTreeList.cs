@@ -634,6 +634,16 @@ namespace RaldaZa.UIControl
         }
 
         /// <summary>
+        /// 选中节点中在列 column 有值的业务对象（column 为 null 时同上）
+        /// </summary>
+        public List<T> GetSelectedBusObjs<T>(TreeListColumn column) where T : class
+        {
+            IEnumerable<TreeListNode> nodes = Selection.Count > 0 ? Selection.ToArray() : FocusedNode != null ? new[] { FocusedNode } : new TreeListNode[0];
+            return nodes.Where(node => column == null || node.GetValue(column) != null)
+                .Select(node => (node.Tag ?? node.DataRecord) as T).Where(busObj => busObj != null).ToList();
+        }
+
+        /// <summary>
         /// 重绘业务对象所在的节点
         /// </summary>
         public void refreshNode(object busObj)

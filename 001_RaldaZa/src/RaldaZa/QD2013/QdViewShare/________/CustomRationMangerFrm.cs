@@ -20,7 +20,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
         List<BaseModel> _deList;
         List<BaseModel> _deContentList;
         List<BaseModel> _deContentZcList;
-        private RationNavigationManager _operate;
+        private RationNavigationManager _operate = new RationNavigationManager();
         CustomRation selectRation;
 
         private IContainer components;
@@ -28,6 +28,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
         private TreeView tvRationCatalog;
         private ToolStrip miniToolStrip;
         private cxTreeList tlRation;
+        private cxTreeList tlRationContent;
         private TreeListColumn treeListColumn1;
         private TreeListColumn treeListColumn2;
         private TreeListColumn treeListColumn3;
@@ -997,6 +998,30 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             }
             JgPrintFactory.PrintFile(selectRation);
 
+        }
+
+        /// <summary>
+        /// Copies the stored values of source onto target, all but the keys that place target (its ID, catalog,
+        /// ration, content row and order).
+        /// </summary>
+        private static void Clone(BaseModel source, BaseModel target)
+        {
+            var keys = new[] { "ID", "RCID", "RatID", "ParentId", "Idx" };
+            foreach (var p in source.GetType().GetProperties().Where(p => p.CanRead && !keys.Contains(p.Name)
+                && !p.IsDefined(typeof(System.Xml.Serialization.XmlIgnoreAttribute), true)))
+            {
+                var q = target.GetType().GetProperty(p.Name);
+                if (q != null && q.CanWrite && q.PropertyType == p.PropertyType && q.GetIndexParameters().Length == 0)
+                    q.SetValue(target, p.GetValue(source, null), null);
+            }
+        }
+
+        /// <summary>A copied material row pasted with the material list's column focused: its values go to the new row.</summary>
+        private static void SetCopyInfo(TreeListColumn column, CustomRationContentZc source, CustomRationContentZc target)
+        {
+            Clone(source, target);
+            target.RationNo = source.RationNo;
+            target.Cnf = source.Cnf;
         }
 
         private void tlMaterial_KeyUp(object sender, KeyEventArgs e)

@@ -10,6 +10,18 @@ namespace RaldaZa.QD2013.Data.Core.Material.Model
     [Serializable]
     public class CustomCLZC : BaseModel
     {
+        // Where a material made for a supplementary ration comes from: the ration, when and by whom (not saved).
+        [System.Xml.Serialization.XmlIgnore]
+        public int CustomRationId { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public string CreateTime { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public string RationBh { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public string ProjectId { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public string Creator { get; set; }
+
         #region Constructor & 属性
 
         private int _id;              //记录ID

@@ -8,5 +8,8 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model
     [Serializable]
     public class BaseModel
     {
+        /// <summary>The model's key (its ID where it has one).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public virtual int Id { get { return 0; } set { } }
     }
 }

@@ -121,6 +121,30 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model
             get{ return gznr; }
             set{ gznr = value; }
         }
+
+        // The names the user supplementary ration maintenance uses: the key, the catalog (RCID), code and name.
+        [System.Xml.Serialization.XmlIgnore]
+        public override int Id { get { return ID; } set { ID = value; } }
+        [System.Xml.Serialization.XmlIgnore]
+        public int CustomRationId { get { return ID; } set { ID = value; } }
+        [System.Xml.Serialization.XmlIgnore]
+        public int CatalogId { get { return RCID ?? 0; } set { RCID = value; } }
+        [System.Xml.Serialization.XmlIgnore]
+        public string GclBh { get { return BH; } set { BH = value; } }
+        [System.Xml.Serialization.XmlIgnore]
+        public string GclName { get { return MC; } set { MC = value; } }
+        /// <summary>The ration's place among its siblings (its Idx, six digits, so the text sorts as the number).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string DecideNodeId { get { return (Idx ?? 0).ToString("D6"); } set { int i; Idx = int.TryParse(value, out i) ? i : (int?)null; } }
+        // Not saved: a new ration's code key and the sibling structure it was inserted in.
+        [System.Xml.Serialization.XmlIgnore]
+        public string RationBhId { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public string ParentDecideNodeId { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public int DecideNodeType { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public bool ContainNode { get; set; }
     }
 
     [Serializable]
@@ -151,6 +175,16 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model
             get{ return customRationContentZcList; }
             set{ customRationContentZcList = value; }
         }
+
+        // The names the user supplementary ration maintenance uses: the ration (RatID), the key, code and name.
+        [System.Xml.Serialization.XmlIgnore]
+        public int CustomRationId { get { return RatID ?? 0; } set { RatID = value; } }
+        [System.Xml.Serialization.XmlIgnore]
+        public virtual int CustomRationContentId { get { return ID; } set { ID = value; } }
+        [System.Xml.Serialization.XmlIgnore]
+        public string ContentBh { get { return MatBH; } set { MatBH = value; } }
+        [System.Xml.Serialization.XmlIgnore]
+        public string ContentDes { get { return ClMc; } set { ClMc = value; } }
     }
 
     [Serializable]
@@ -174,6 +208,17 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model
             get{ return parentId; }
             set{ parentId = value; }
         }
+
+        /// <summary>The content row (ParentId) the material row belongs to.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public override int CustomRationContentId { get { return ParentId; } set { ParentId = value; } }
+        // Not saved: the row's own key, the default material number it came from and its configured code.
+        [System.Xml.Serialization.XmlIgnore]
+        public Guid CustomRationContentZcId { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public string RationNo { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public string Cnf { get; set; }
     }
 
     /// <summary>

@@ -25,6 +25,8 @@ namespace RaldaZa.QD2013.Data.Core.Standard.Model
         /// ID is a plain int and reads as 0 when unset.
         /// </summary>
         public int ID { get { return this.iD; } set { this.iD = value; } }
+        [System.Xml.Serialization.XmlIgnore]
+        public override int Id { get { return ID; } set { ID = value; } }
 
         public Nullable<int> RatID { get { return this.ratID; } set { this.ratID = value; } }
 
