@@ -154,7 +154,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void UserRations_MenuOpensTheForm_RationAddedToTheSelectedCatalogIsStoredInTheSupplementaryLibrary()
+        public void UserRations_MenuOpensTheForm_RationAddedToTheSelectedCatalogIsStored_DeletedAfterOkIsGoneWithItsContents()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string custom = RationDataEngineTests.NewDb(
@@ -164,10 +164,12 @@ namespace RaldaZa.Tests
                 "create table RationCatalog (ID integer, Idx integer, Name text, ParentID integer)",
                 "insert into RationCatalog values (1, 1, '自编砌筑', -1)",
                 "insert into RationCatalog values (2, 2, '自编土方', -1)",
-                "insert into CustomRation (ID, Idx, BH, MC, DW, DJ, RCID) values (1, 1, 'B2-1', '自编挖土', 'm3', 30, 2)");
+                "insert into CustomRation (ID, Idx, BH, MC, DW, DJ, RCID) values (1, 1, 'B2-1', '自编挖土', 'm3', 30, 2)",
+                "insert into CustomRationContent (ID, RatID, MatBH, ClMc, HL) values (1, 1, '00001', '综合工日', 0.5)",
+                "insert into CustomRationContentZc (ID, RatID, ParentId, MatBH, ClMc) values (1, 1, 1, '0401', '水泥')");
             RationDataEngineTests.NewRationNavigation("", custom);
 
-            RunAnswered<CustomRationMangerFrm>(() => Field<ToolStripMenuItem>(app, "用户补充定额维护YToolStripMenuItem").PerformClick(), form =>
+            List<string> shown = RunAnswered<CustomRationMangerFrm>(() => Field<ToolStripMenuItem>(app, "用户补充定额维护YToolStripMenuItem").PerformClick(), form =>
             {
                 TreeView catalogs = Field<TreeView>(form, "tvRationCatalog");
                 Assert.Equal(new[] { "自编砌筑", "自编土方" }, catalogs.Nodes.Cast<TreeNode>().Select(n => n.Text));
@@ -175,12 +177,22 @@ namespace RaldaZa.Tests
                 var rations = Field<RaldaZa.UIControl.cxTreeList>(form, "tlRation");
                 Assert.Equal("B2-1", rations.Nodes[0].GetValue("BH"));
 
+                Assert.Equal("综合工日", Field<RaldaZa.UIControl.cxTreeList>(form, "tlRationContent").Nodes[0].GetValue("ClMc"));
+                Assert.Equal("水泥", Field<RaldaZa.UIControl.cxTreeList>(form, "tlMaterial").Nodes[0].GetValue("ClMc"));
+
                 Field<ToolStripButton>(form, "tsBtnAddRation").PerformClick();
                 Assert.Equal(2, rations.Nodes.Count);
-            });
+                Assert.Equal(new object[] { 1, 2, 2, 2 }, RationNavigationManager.RationEngine.GetCustomRationData().Cast<RaldaZa.QD2013.Data.Core.Standard.Model.CustomRation>()
+                    .OrderBy(r => r.ID).SelectMany(r => new object[] { r.ID, r.RCID }));
 
-            var stored = RationNavigationManager.RationEngine.GetCustomRationData().Cast<RaldaZa.QD2013.Data.Core.Standard.Model.CustomRation>().ToList();
-            Assert.Equal(new object[] { 1, 2, 2, 2 }, stored.OrderBy(r => r.ID).SelectMany(r => new object[] { r.ID, r.RCID }));
+                rations.FocusedNode = rations.Nodes[0];
+                Field<ToolStripButton>(form, "btnDeleteRation").PerformClick();
+            }, DialogResult.OK);
+
+            Assert.Equal(new[] { "提示: 定额表中已存在1条记录,要被删除吗?" }, shown);
+            Assert.Equal(new[] { 2 }, RationNavigationManager.RationEngine.GetCustomRationData().Cast<RaldaZa.QD2013.Data.Core.Standard.Model.CustomRation>().Select(r => r.ID));
+            Assert.Empty(RationNavigationManager.RationEngine.GetCustomRationContentData());
+            Assert.Empty(RationNavigationManager.RationEngine.GetCustomRationContentZcData());
         }
     }
 }
