@@ -39,7 +39,7 @@ namespace RaldaZa.QD2013.Model
         [System.Xml.Serialization.XmlIgnore, Newtonsoft.Json.JsonIgnore]
         public List<ZjSubItem> XMGL_XMZXMs
         {
-            get { return this.XmItems.Cast<XmItem>().Select(x => new ZjSubItem { DEEPLOOP_FORMAT_TreeNoteID = x.Id, DEEPLOOP_FORMAT_XMBH = x.BH }).ToList(); }
+            get { return this.XmItems.OfType<XmItem>().Where(x => !x.Deleted).Select(x => new ZjSubItem { DEEPLOOP_FORMAT_TreeNoteID = x.Id, DEEPLOOP_FORMAT_XMBH = x.BH }).ToList(); }
         }
     }
 }

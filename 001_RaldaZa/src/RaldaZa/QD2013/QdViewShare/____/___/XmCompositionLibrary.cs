@@ -23,7 +23,8 @@ namespace RaldaZa.QD2013.QdViewShare.企业数据.组价库
             var list = new List<QdxModelPlus>();
             foreach (XmItem bill in query.Bills ?? new List<XmItem>())
             {
-                if (bill.ItemKind != XmItemKind.Qingdan || bill.XmItems.Count == 0)
+                var rations = bill.XmItems.OfType<XmItem>().Where(x => !x.Deleted).ToList();
+                if (bill.ItemKind != XmItemKind.Qingdan || rations.Count == 0)
                     continue;
                 if (query.MatchBH && !string.IsNullOrEmpty(query.BH) && !(bill.BH ?? "").StartsWith(query.BH))
                     continue;
@@ -34,7 +35,6 @@ namespace RaldaZa.QD2013.QdViewShare.企业数据.组价库
                     tags.Add(bill.Fxgc.MC);
                 if (query.Tags != null && query.Tags.Count > 0 && !tags.Any(query.Tags.Contains))
                     continue;
-                var rations = bill.XmItems.Cast<XmItem>().ToList();
                 var model = new QdxModel
                 {
                     BH = bill.BH,
