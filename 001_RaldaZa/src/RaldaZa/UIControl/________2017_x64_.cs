@@ -227,6 +227,11 @@ namespace RaldaZa.UIControl
         public object DefaultValue { get; set; }
 
         /// <summary>
+        /// The node's path as a handler gives it (the codes from the root down, each followed by "-").
+        /// </summary>
+        public string Path { get; set; }
+
+        /// <summary>
         /// Whether the handler counts the node as used (its check cell holds true).
         /// </summary>
         public bool isUsed { get; set; }
@@ -324,6 +329,11 @@ namespace RaldaZa.UIControl
         /// The node's index in the bound list (-1 without a node).
         /// </summary>
         public int DataIndex { get { return Node == null ? -1 : Node.Id; } }
+
+        /// <summary>
+        /// The node's row among the tree's rows (-1 without a node).
+        /// </summary>
+        public int DisplayIndex { get { return Node == null ? -1 : Node.AbsoluteIndex; } }
     }
 
     /// <summary>
