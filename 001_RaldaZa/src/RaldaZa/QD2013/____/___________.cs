@@ -82,23 +82,36 @@ namespace RaldaZa.QD2013.材料汇总
         /// </summary>
         private void InitConfigData()
         {
-            Configuration configuration = VipSoftEnvironment.GetGlobalConfiguration(VipSoftEnvironment.GLOBALCONFIG_PSZYCLCONST);
-            if (configuration == null)
-            {
-                return;
-            }
-
-            Parameter parameter = configuration.ConfigItemDictionary["Config"] as Parameter;
+            string parameter = "评审的主要材料导入.txt";
             if (parameter != null)
             {
-                // If Value is an absolute path, Path.Combine returns it unchanged.
-                this.ConfigFile = Path.Combine(VipSoftEnvironment.RootDirectoryPath, parameter.Value);
+                // The config file lies in the program's SystemData folder.
+                this.ConfigFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", parameter);
 
                 if (BandHelp.Initlize(this.ConfigFile))
                 {
                     // The bands are applied only when the helper reports that the file loaded.
-                    this.treeListKZJ.Initialize(BandHelp.TreeListBands);
+                    this.InitializeBands(BandHelp.TreeListBands);
                 }
+            }
+        }
+
+        /// <summary>
+        /// One column per config line (caption, field, width) in place of the designer columns.
+        /// </summary>
+        private void InitializeBands(List<string[]> bands)
+        {
+            this.treeListKZJ.Bands.Clear();
+            this.treeListKZJ.Columns.Clear();
+            foreach (string[] band in bands.Where(x => x.Length >= 2))
+            {
+                TreeListColumn column = this.treeListKZJ.Columns.Add();
+                column.Caption = band[0].Trim();
+                column.FieldName = band[1].Trim();
+                int width;
+                if (band.Length > 2 && int.TryParse(band[2], out width))
+                    column.Width = width;
+                column.Visible = true;
             }
         }
 
@@ -145,7 +158,7 @@ namespace RaldaZa.QD2013.材料汇总
                 this.tvCatalog.Nodes.Add(treeNode);
                 // This requires a non-null active catalog. Only root catalogs are compared, so an
                 // active child catalog selects nothing.
-                if (this.ActiveCatalog.Id.Equals(catalog.Id))
+                if (this.ActiveCatalog == catalog)
                 {
                     this.tvCatalog.SelectedNode = treeNode;
                 }
@@ -188,28 +201,18 @@ namespace RaldaZa.QD2013.材料汇总
                 GcCatalog catalog = ActiveCatalog;
                 // This parses as (catalog is GcDwgc) == false, so a null active catalog also gets
                 // the warning.
-                if (catalog is GcDwgc == false)
+                if (catalog is Dwgc == false)
                 {
-                    MessageUtil.ShowWarning("主材表导入时，源数据必须从[单位工程窗口]中导入，请确认后重新操作");
+                    MessageBox.Show("主材表导入时，源数据必须从[单位工程窗口]中导入，请确认后重新操作");
                     return;
                 }
 
 
 
                 //从Excel中读数据到内存data table 中
-                CExcelImportExecute execute = new CExcelImportExecute();
-
-                // Only the single table returned by GetDataTable is passed on.
-                execute.HandlerExcelReader += delegate (CXPOIReader reader)
-                {
-                    CDataTableCollection dtc = new CDataTableCollection();
-                    CDataTable dt = reader.GetDataTable();
-                    dtc.Add(dt);
-                    return dtc;
-                };
-
-                // The band helper supplies the column layout used to read the sheet.
-                DataRow[] drs = execute.ExecuteDataTables(openFileDialog.FileName, BandHelp);
+                // Only the first sheet is read; its first row holds the column captions.
+                DataSet dataSet = RaldaZa.QD2013.Utils.Excel.ExcelHelper.ReadExcelHeavy(openFileDialog.FileName);
+                DataRow[] drs = dataSet == null || dataSet.Tables.Count == 0 ? new DataRow[0] : dataSet.Tables[0].Select();
 
                 // When nothing is imported, the first root node is selected and the handler
                 // returns.
@@ -220,7 +223,7 @@ namespace RaldaZa.QD2013.材料汇总
                 }
                 // Cast throws InvalidCastException unless every returned row really is a
                 // PsZyClItem.
-                List<PsZyClItem> psZyClItems = drs.Cast<PsZyClItem>().ToList();
+                List<PsZyClItem> psZyClItems = drs.Select(x => new PsZyClItem(x, this.treeListKZJ)).Where(x => !string.IsNullOrEmpty(x.MC)).ToList();
 
                 //将源数据与清单ID关联起来 便于实现
                 
@@ -255,6 +258,9 @@ namespace RaldaZa.QD2013.材料汇总
                 // bound. Rows whose key is below 0.01 are left out of its sums.
                 treeNoes.Tag.As<GcCatalog>().NodeKey = 0.01;
                 action(tvCatalog.Nodes);
+
+                this.MatchList(this.DocumentService.Items, psZyClItems, this.SummaryItems());
+                this.treeListKZJ.DataSource = psZyClItems;
             }
         }
         #region  将excel中的数据与系统中已有的数据进行匹配
@@ -277,11 +283,15 @@ namespace RaldaZa.QD2013.材料汇总
                 dwZyClSbItems.Where(x => x.BH.Equals(psZyClItem.BH) && x.MC.Equals(psZyClItem.MC)
                 && x.GG.Equals(psZyClItem.GG) && x.DW.Equals(psZyClItem.DW)).ToList()
                     .ForEach(y => psZyClItem.DwZyClSbItem = y);
+                // Rows with no summary row of the project get a new one on confirm.
+                psZyClItem.ClHzItem = clHzItems.FirstOrDefault(x =>
+                        x.BH == psZyClItem.BH && x.MC == psZyClItem.MC && x.GG == psZyClItem.GG && x.DW == psZyClItem.DW)
+                    ?? new ClHzItem { BH = psZyClItem.BH, MC = psZyClItem.MC, GG = psZyClItem.GG, DW = psZyClItem.DW, LB = "主" };
                 
 
                 ClHzItem clHzItem = clHzItems.FirstOrDefault(x =>
-                        x.BH.Equals(psZyClItem.BH) && x.MC.Equals(psZyClItem.MC) && x.GG.Equals(psZyClItem.GG)
-                        && x.DW.Equals(psZyClItem.DW));
+                        x.BH == psZyClItem.BH && x.MC == psZyClItem.MC && x.GG == psZyClItem.GG
+                        && x.DW == psZyClItem.DW);
                 
 
                 if (clHzItem != null)
@@ -292,8 +302,8 @@ namespace RaldaZa.QD2013.材料汇总
                         //第一个序列进行匹配，如果有名称相同，规格相同，单位相同的，则直接采用此序列中的信息
                         var Ps = psZyClItems.Where(x => x.DwZyClSbItem != null);
                         ClHzItem psclhzItem = clHzItems.FirstOrDefault(y => Ps
-                        .Any(x => x.BH.Equals(y.BH) && x.MC.Equals(y.MC)
-                        && x.GG.Equals(y.GG) && x.DW.Equals(y.DW)));
+                        .Any(x => x.BH == y.BH && x.MC == y.MC
+                        && x.GG == y.GG && x.DW == y.DW));
                         if(psclhzItem != null)
                         {
                             if(psclhzItem.GcCatalog == ActiveCatalog)
@@ -334,11 +344,18 @@ namespace RaldaZa.QD2013.材料汇总
 
             // This requires the tree list's Tag to hold the grid view. Otherwise the next line
             // throws.
-            cxGridView cxGridView = this.treeListKZJ.Tag as cxGridView;
             // Only the selected rows are written. The full list is used for the summary refresh
             // below.
-            List<PsZyClItem> psZyClItems = cxGridView.SelectedRows<PsZyClItem>();
-            List<PsZyClItem> ps = cxGridView.GetRows<PsZyClItem>();
+            List<PsZyClItem> ps = (this.treeListKZJ.DataSource as List<PsZyClItem>) ?? new List<PsZyClItem>();
+            List<PsZyClItem> psZyClItems = this.treeListKZJ.Selection.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>()
+                .Select(x => this.treeListKZJ.GetDataItem(x) as PsZyClItem).Where(x => x != null).ToList();
+            List<IMemento> mementos = new List<IMemento>();
+            foreach (ClHzItem clHzItem in ps.Select(x => x.ClHzItem).Where(x => x != null).Distinct())
+            {
+                var memento = new ElementPropSetMemento(this.workspace.Document, MementoKind.DataChange);
+                memento.Store(clHzItem);
+                mementos.Add(memento);
+            }
 
             // Each selected row takes exactly one value from this counter, in selection order,
             // whichever branch it goes through. With a catalog key of 100 and three selected rows,
@@ -355,7 +372,7 @@ namespace RaldaZa.QD2013.材料汇总
                     {
                         // The delete must come before the rebind below, because after it the
                         // stored record is no longer reachable from the row.
-                        this.workspace.DocumentService.Delete(item.DwZyClSbItem);
+                        this.DocumentService.Delete(item.DwZyClSbItem);
                     }
 
                     // This must precede the next lines, which read the unit price through
@@ -376,7 +393,7 @@ namespace RaldaZa.QD2013.材料汇总
                     // position. The grid row then mirrors that key.
                     item.DwZyClSbItem.NodeKey = ActiveCatalog.NodeKey + hxjg++;
                     item.RowData.NodeKey = item.DwZyClSbItem.NodeKey;
-                    this.workspace.DocumentService.Save(item.DwZyClSbItem);
+                    this.DocumentService.Save(item.DwZyClSbItem);
 
 
                 }
@@ -435,7 +452,7 @@ namespace RaldaZa.QD2013.材料汇总
                             item.DwZyClSbItem.USERPRICE_LAST_CLSJ = 0;
                             item.DwZyClSbItem.NodeKey = ActiveCatalog.NodeKey + hxjg++;
                             item.RowData.NodeKey = item.DwZyClSbItem.NodeKey;
-                            this.workspace.DocumentService.Save(item.DwZyClSbItem);
+                            this.DocumentService.Save(item.DwZyClSbItem);
                         }
                         else
                         {
@@ -456,10 +473,10 @@ namespace RaldaZa.QD2013.材料汇总
                             // The source and source price are taken from the Excel item's own
                             // stored record when it has one. Otherwise the source is empty and the
                             // price is 0.
-                            if (item.ExcelItem.DwZyClSbItem != null)
+                            if (item.ExcelItem != null)
                             {
-                                dwZyClSbItem.CLLY = item.ExcelItem.DwZyClSbItem.CLLY;
-                                dwZyClSbItem.CLDJ = item.ExcelItem.DwZyClSbItem.CLDJ;
+                                dwZyClSbItem.CLLY = item.ExcelItem.CLLY;
+                                dwZyClSbItem.CLDJ = item.ExcelItem.CLDJ;
                             }
                             else
                             {
@@ -494,7 +511,7 @@ namespace RaldaZa.QD2013.材料汇总
                             item.ExcelItem.GcCatalog = ActiveCatalog;
                             item.ExcelItem.NodeKey = ActiveCatalog.NodeKey + hxjg++;
                             item.RowData.NodeKey = item.ExcelItem.NodeKey;
-                            this.workspace.DocumentService.Save(item.ExcelItem);
+                            this.DocumentService.Save(item.ExcelItem);
                         }
                     }
                     else//不存在
@@ -514,7 +531,7 @@ namespace RaldaZa.QD2013.材料汇总
                         item.DwZyClSbItem.GcCatalog = ActiveCatalog;
                         item.DwZyClSbItem.NodeKey = ActiveCatalog.NodeKey + hxjg++;
                         item.RowData.NodeKey = item.DwZyClSbItem.NodeKey;
-                        this.workspace.DocumentService.Save(item.DwZyClSbItem);
+                        this.DocumentService.Save(item.DwZyClSbItem);
                         #endregion
 
                     }
@@ -533,318 +550,30 @@ namespace RaldaZa.QD2013.材料汇总
                     psZyClItem.ClHzItem.GGSLHJ = psZyClItem.DwZyClSbItem.SL;
                     psZyClItem.ClHzItem.KZJDJ = psZyClItem.DwZyClSbItem.KZJDJ;
 
-                    this.workspace.DocumentService.Update(psZyClItem.ClHzItem.Memento());
+                    psZyClItem.ClHzItem.IsZycl = true;
                 }
             }
             this.workspace.App.SetAppStatus("正在更新施工级主材表.....");
-            // This list is built on the UI thread before the thread starts. The background pass
-            // works from this snapshot. It keeps only rows whose summary item belongs to the
-            // active catalog.
-            var psZyClItemNews = ps.Where(x => x.ClHzItem.GcCatalog == ActiveCatalog).ToList();
-            foreach (var psZyClItem in psZyClItemNews)
+            // The stored records of the active catalog keep the summary rows' totals.
+            foreach (var psZyClItem in ps.Where(x => x.DwZyClSbItem != null && x.DwZyClSbItem.GcCatalog == ActiveCatalog))
             {
-                if (psZyClItem.DwZyClSbItem != null)
-                {
-                    IMemento memento = psZyClItem.DwZyClSbItem.Memento();
-                    // The total is overwritten only when the memento already holds it and its
-                    // current value parses as a number. Other values are left as they are.
-                    if (memento.InternalContain("ClHzItem_KZJHJ"))
-                    {
-                        double clhz_kzjhj;
-                        if (double.TryParse(memento["ClHzItem_KZJHJ"].ToString(), out clhz_kzjhj))
-                        {
-                            memento.InnerDictionary["ClHzItem_KZJHJ"] = psZyClItem.ClHzItem.KZJHJ;
-                        }
-                    }
-                    // The node key comes from the Excel item, not from the stored record.
-                    memento.InnerDictionary[QDKeys.MEMENTO_NODEKEY] = psZyClItem.ExcelItem.NodeKey;
-                    // When Update is called, the memento does not yet hold the rewritten keys
-                    // below. They are set afterwards for the design-estimate action and the
-                    // account knots.
-                    this.workspace.DocumentService.Update(memento);
-
-                    // Both spellings of the build key are written, "BuildKey" copied into
-                    // "buildKey", because the calls that follow read the lower-case entries.
-                    memento.InnerDictionary[QDKeys.QDKEY] = memento.InnerDictionary[QDKeys.QDKEYBACKUP];
-                    memento.InnerDictionary[QDKeys.MEMENTO_NODEKEY] = psZyClItem.ExcelItem.NodeKey;
-                    memento.InnerDictionary["NodeKey"] = psZyClItem.ExcelItem.NodeKey;
-                    memento.InnerDictionary["buildKey"] = memento.InnerDictionary["BuildKey"];
-                    memento.InnerDictionary["qdkeyFormActive"] = memento.InnerDictionary["BuildKeyFormActive"];
-                    // This pass applies the stored record as an Add. The summary pass inside the
-                    // thread applies its memento as an Update.
-                    this.workspace.ApplyDeAction(memento, InvokeDataActionKind.Add);
-
-
-                    QDCommon.AddAccountDataKnotFromMemento(memento, "Build");
-                    QDCommon.AddAccountDataKnotFromMemento(memento, "Build2");
-                }
+                psZyClItem.DwZyClSbItem.KZJHJ = psZyClItem.ClHzItem.KZJHJ;
+                psZyClItem.DwZyClSbItem.NodeKey = psZyClItem.ExcelItem.NodeKey;
             }
-
+            // Rows new to the project's main material summary are added to it.
+            List<ClHzItem> summary = this.SummaryItems();
+            foreach (var psZyClItem in ps.Where(x => x.DwZyClSbItem != null && !summary.Contains(x.ClHzItem)))
+            {
+                summary.Add(psZyClItem.ClHzItem);
+            }
+            // The changed summary rows are one undo step in the document's history.
+            DocumentWorkspace documentWorkspace = this.workspace as DocumentWorkspace;
+            if (documentWorkspace != null && mementos.Count > 0)
+            {
+                documentWorkspace.RecordMementos("评审的主要材料导入", mementos);
+            }
             this.workspace.App.SetAppStatus("保存完成");
             #endregion
-
-            #region  汇总过程计算的太慢 造成死锁 将后续过程放到子线程里执行
-            // The export and summary updates run on a separate thread so the click handler can
-            // return. Background status means the thread does not keep the process alive when the
-            // application exits.
-            Thread updateSaveExHtz = new Thread(new ThreadStart(delegate ()
-            {
-                this.workspace.App.SetAppStatus("正在更新导出-》汇总主材表");
-                #region   更新导出-》汇总主材表
-                foreach (GcCatalog catalog in this.workspace.Document.Catalogs)
-                {
-                    tempDwzycl temp = catalog as tempDwzycl;
-                    if (temp != null)
-                    {
-                        // This adds a fresh export row for every new row when two things hold: the
-                        // export catalog's scopes include the active scope, and no new row already
-                        // carries the export's own scope. A null clScopes counts as not included.
-                        if ((temp.clScopes == null ? false : temp.clScopes.Contains(ActiveCatalog.Scope)) && !psZyClItemNews.Any(x => x.ExcelItem.Scope == temp.Scope))
-                        {
-                            //替换掉导出
-                            foreach (PsZyClItem item in psZyClItemNews)
-                            {
-                                GcDwzyclsb gcDwzyclsb = new GcDwzyclsb();
-                                gcDwzyclsb.NodeKey = 0;
-                                gcDwzyclsb.ImportCatalogID = ActiveCatalog.Id;
-                                gcDwzyclsb.ExportCatalogID = temp.ID;
-                                gcDwzyclsb.BH = item.BH;
-                                gcDwzyclsb.MC = item.MC;
-                                gcDwzyclsb.GG = item.GG;
-                                gcDwzyclsb.DW = item.DW;
-                                gcDwzyclsb.XH = item.ClHzItem.XH;
-                                gcDwzyclsb.KZJDJ = item.KZJDJ;
-                                gcDwzyclsb.KZJHJ = item.KZJHJ;
-                                gcDwzyclsb.SJXS = item.DwZyClSbItem.JXSYF;
-
-                                gcDwzyclsb.BHSKZJDJ = item.BHSKZJDJ;
-                                gcDwzyclsb.BHSKZJFYZCJE = item.BHSKZJFYZCJE;
-                                gcDwzyclsb.SL = item.SL;
-                                gcDwzyclsb.USERPRICE = item.DJ;
-                                gcDwzyclsb.USERPRICE_HJ = item.HJ;
-                                gcDwzyclsb.CLF = item.ClHzItem.CLF;
-                                gcDwzyclsb.持平 = item.ClHzItem.持平;
-                                gcDwzyclsb.GLF = item.ClHzItem.GLF;
-                                gcDwzyclsb.QTF = item.ClHzItem.qtf;
-                                gcDwzyclsb.LR = item.ClHzItem.LR;
-                                gcDwzyclsb.BQCLF = item.ClHzItem.BQCLF;
-                                gcDwzyclsb.BQY = item.ClHzItem.BQY;
-                                gcDwzyclsb.BQGLF = item.ClHzItem.BQGLF;
-                                gcDwzyclsb.BQQTF = item.ClHzItem.BQQTF;
-                                gcDwzyclsb.BQLR = item.ClHzItem.BQLR;
-                                gcDwzyclsb.BQJCF = item.ClHzItem.BQJCF;
-                                gcDwzyclsb.BQGGFY = item.ClHzItem.BQGGFY;
-                                gcDwzyclsb.SGGF = item.ClHzItem.SGGF;
-                                gcDwzyclsb.ZCF = item.ClHzItem.ZCF;
-                                gcDwzyclsb.JXSYF = item.ClHzItem.JXSYF;
-                                gcDwzyclsb.GGFY = item.ClHzItem.GGFY;
-                                gcDwzyclsb.SXH = 0;
-                                gcDwzyclsb.YS = "否";
-                                gcDwzyclsb.CLLY = item.ClHzItem.CLLY;
-                                gcDwzyclsb.CLDJ = item.ClHzItem.CLDJ;
-                                gcDwzyclsb.USERPRICE_LAST_CLF = item.ClHzItem.USERPRICE_LAST_CLF;
-                                gcDwzyclsb.USERPRICE_LAST_JXSY = item.ClHzItem.USERPRICE_LAST_JXSY;
-                                gcDwzyclsb.USERPRICE_LAST_SGGF = item.ClHzItem.USERPRICE_LAST_SGGF;
-                                gcDwzyclsb.USERPRICE_LAST_ZCF = item.ClHzItem.USERPRICE_LAST_ZCF;
-                                gcDwzyclsb.USERPRICE_LAST_GGFY = item.ClHzItem.USERPRICE_LAST_GGFY;
-                                gcDwzyclsb.USERPRICE_LAST_GLF = item.ClHzItem.USERPRICE_LAST_GLF;
-                                gcDwzyclsb.USERPRICE_LAST_LR = item.ClHzItem.USERPRICE_LAST_LR;
-                                gcDwzyclsb.USERPRICE_LAST_QTF = item.ClHzItem.USERPRICE_LAST_QTF;
-                                gcDwzyclsb.CLSJ = item.ClHzItem.CLSJ;
-                                gcDwzyclsb.USERPRICE_LAST_CLSJ = item.ClHzItem.USERPRICE_LAST_CLSJ;
-                                gcDwzyclsb.BZ = "";
-
-                                this.workspace.DocumentService.Save(gcDwzyclsb);
-                            }
-                        }
-                        // This only runs when the export's scopes do not include the active scope,
-                        // so it never overlaps the insert pass above. It is skipped when clScopes
-                        // is null. An export row whose BH/MC/GG/DW matches a new row is rewritten.
-                        // Any other export row is deleted, so afterwards the export for this
-                        // catalog holds only the imported materials.
-                        if (temp.clScopes != null && !temp.clScopes.Contains(ActiveCatalog.Scope))
-                        {
-                            foreach (IKey detem in this.workspace.DocumentService.Select(new MementoSelector(DataAccessKinds.List, "GcDwzyclsb", "ExportCatalogID", temp.ID)))
-                            {
-                                GcDwzyclsb gcDwzyclsb = detem as GcDwzyclsb;
-
-                                // string.CompareTo is a culture-sensitive comparison, so the
-                                // matching here can differ from the Equals calls used elsewhere in
-                                // this class.
-                                PsZyClItem psZyClItem = psZyClItemNews.FirstOrDefault(x => x.BH.CompareTo(gcDwzyclsb.BH) == 0 && x.MC.CompareTo(gcDwzyclsb.MC) == 0 && x.GG.CompareTo(gcDwzyclsb.GG) == 0 && x.DW.CompareTo(gcDwzyclsb.DW) == 0);
-
-                                if (psZyClItem != null)
-                                {
-                                    gcDwzyclsb.ImportCatalogID = this.ActiveCatalog.Id;
-                                    gcDwzyclsb.BH = psZyClItem.BH;
-                                    gcDwzyclsb.MC = psZyClItem.MC;
-                                    gcDwzyclsb.GG = psZyClItem.GG;
-                                    gcDwzyclsb.DW = psZyClItem.DW;
-                                    gcDwzyclsb.XH = psZyClItem.ClHzItem.XH;
-                                    gcDwzyclsb.KZJDJ = psZyClItem.KZJDJ;
-                                    gcDwzyclsb.KZJHJ = psZyClItem.KZJHJ;
-                                    gcDwzyclsb.SJXS = psZyClItem.DwZyClSbItem.JXSYF;
-
-                                    gcDwzyclsb.BHSKZJDJ = psZyClItem.BHSKZJDJ;
-                                    gcDwzyclsb.BHSKZJFYZCJE = psZyClItem.BHSKZJFYZCJE;
-                                    gcDwzyclsb.SL = psZyClItem.SL;
-                                    gcDwzyclsb.USERPRICE = psZyClItem.DJ;
-                                    gcDwzyclsb.USERPRICE_HJ = psZyClItem.HJ;
-                                    gcDwzyclsb.CLF = psZyClItem.ClHzItem.CLF;
-                                    gcDwzyclsb.持平 = psZyClItem.ClHzItem.持平;
-                                    gcDwzyclsb.GLF = psZyClItem.ClHzItem.GLF;
-                                    gcDwzyclsb.QTF = psZyClItem.ClHzItem.qtf;
-                                    gcDwzyclsb.LR = psZyClItem.ClHzItem.LR;
-                                    gcDwzyclsb.BQCLF = psZyClItem.ClHzItem.BQCLF;
-                                    gcDwzyclsb.BQY = psZyClItem.ClHzItem.BQY;
-                                    gcDwzyclsb.BQGLF = psZyClItem.ClHzItem.BQGLF;
-                                    gcDwzyclsb.BQQTF = psZyClItem.ClHzItem.BQQTF;
-                                    gcDwzyclsb.BQLR = psZyClItem.ClHzItem.BQLR;
-                                    gcDwzyclsb.BQJCF = psZyClItem.ClHzItem.BQJCF;
-                                    gcDwzyclsb.BQGGFY = psZyClItem.ClHzItem.BQGGFY;
-                                    gcDwzyclsb.SGGF = psZyClItem.ClHzItem.SGGF;
-                                    gcDwzyclsb.ZCF = psZyClItem.ClHzItem.ZCF;
-                                    gcDwzyclsb.JXSYF = psZyClItem.ClHzItem.JXSYF;
-                                    gcDwzyclsb.GGFY = psZyClItem.ClHzItem.GGFY;
-                                    gcDwzyclsb.SXH = 0;
-                                    gcDwzyclsb.YS = "否";
-                                    gcDwzyclsb.CLLY = psZyClItem.ClHzItem.CLLY;
-                                    gcDwzyclsb.CLDJ = psZyClItem.ClHzItem.CLDJ;
-                                    gcDwzyclsb.USERPRICE_LAST_CLF = psZyClItem.ClHzItem.USERPRICE_LAST_CLF;
-                                    gcDwzyclsb.USERPRICE_LAST_JXSY = psZyClItem.ClHzItem.USERPRICE_LAST_JXSY;
-                                    gcDwzyclsb.USERPRICE_LAST_SGGF = psZyClItem.ClHzItem.USERPRICE_LAST_SGGF;
-                                    gcDwzyclsb.USERPRICE_LAST_ZCF = psZyClItem.ClHzItem.USERPRICE_LAST_ZCF;
-                                    gcDwzyclsb.USERPRICE_LAST_GGFY = psZyClItem.ClHzItem.USERPRICE_LAST_GGFY;
-                                    gcDwzyclsb.USERPRICE_LAST_GLF = psZyClItem.ClHzItem.USERPRICE_LAST_GLF;
-                                    gcDwzyclsb.USERPRICE_LAST_LR = psZyClItem.ClHzItem.USERPRICE_LAST_LR;
-                                    gcDwzyclsb.USERPRICE_LAST_QTF = psZyClItem.ClHzItem.USERPRICE_LAST_QTF;
-                                    gcDwzyclsb.CLSJ = psZyClItem.ClHzItem.CLSJ;
-                                    gcDwzyclsb.USERPRICE_LAST_CLSJ = psZyClItem.ClHzItem.USERPRICE_LAST_CLSJ;
-                                    gcDwzyclsb.BZ = "";
-
-                                    this.workspace.DocumentService.Update(gcDwzyclsb);
-                                }
-                                else
-                                {
-                                    this.workspace.DocumentService.Delete(gcDwzyclsb);
-                                }
-                            }
-                        }
-                        // This check is independent of the two above. It updates the summary and
-                        // stored records when the export catalog shares the active scope.
-                        if (temp.Scope == ActiveCatalog.Scope)
-                        {
-                            #region   如果是本清单，更新本清单下的汇总施工级主材表
-                            foreach (PsZyClItem item in psZyClItemNews)
-                            {
-                                IMemento memento = item.ClHzItem.Memento();
-                                // Summary items whose memento lacks a quantity entry are skipped
-                                // entirely.
-                                if (memento.InternalContain("ClHzItem_SL") == false)
-                                {
-                                    continue;
-                                }
-                                memento.InnerDictionary["ClHzItem_SL"] = item.DwZyClSbItem.SL;
-                                // The price fields are written only when the stored total is
-                                // positive. Otherwise they keep their previous values.
-                                if (item.DwZyClSbItem.KZJHJ > 0)
-                                {
-                                    memento.InnerDictionary["ClHzItem_KZJDJ"] = item.ClHzItem.KZJHJ;
-                                    memento.InnerDictionary["ClHzItem_DWKZJHJ"] = Math.Round(item.ClHzItem.KZJHJ / item.DwZyClSbItem.KZJDJ,3);
-                                }
-                                // This applies when the stored record belongs to a different
-                                // catalog than its summary item. The record's quantity is then
-                                // added to both running counts. For example, GCBHXSSL 20 plus SL 5
-                                // gives 25.
-                                if (item.ClHzItem.GcCatalog != item.DwZyClSbItem.GcCatalog)
-                                {
-                                    memento.InternalContain("ClHzItem_GCBHXSSL");
-                                    double gcbhxssl;
-                                    if (double.TryParse(memento["ClHzItem_GCBHXSSL"].ToString(), out gcbhxssl))
-                                    {
-                                        memento.InnerDictionary["ClHzItem_GCBHXSSL"] = gcbhxssl + item.DwZyClSbItem.SL;
-                                    }
-                                    // The key is created with 0 first, so the read below always
-                                    // finds a value.
-                                    if (memento.InternalContain("ClHzItem_GCBHXSSLBQD") == false)
-                                    {
-                                        memento.InnerDictionary.Add("ClHzItem_GCBHXSSLBQD", 0);
-                                    }
-                                    // If the value does not parse, TryParse sets the result to 0.
-                                    // The stored value then becomes the record's quantity alone.
-                                    double.TryParse(memento.InnerDictionary["ClHzItem_GCBHXSSLBQD"].ToString(), out gcbhxssl);
-                                    memento.InnerDictionary["ClHzItem_GCBHXSSLBQD"] = gcbhxssl + item.DwZyClSbItem.SL;
-                                }
-
-                                this.workspace.DocumentService.Update(memento);
-
-
-                                #region 设计概算数据更新
-                                memento.InnerDictionary[QDKeys.QDKEY] = memento.InnerDictionary[QDKeys.QDKEYBACKUP];
-                                memento.InnerDictionary[QDKeys.MEMENTO_NODEKEY] = item.ClHzItem.NodeKey;
-                                memento.InnerDictionary["NodeKey"] = item.ClHzItem.NodeKey;
-                                memento.InnerDictionary["buildKey"] = memento.InnerDictionary["BuildKey"];
-                                memento.InnerDictionary["qdkeyFormActive"] = memento.InnerDictionary["BuildKeyFormActive"];
-
-                                this.workspace.ApplyDeAction(memento, InvokeDataActionKind.Update);
-                                QDCommon.AddAccountDataKnotFromMemento(memento, "Build");
-                                QDCommon.AddAccountDataKnotFromMemento(memento, "Build2");
-                                #endregion
-
-                                //更新施工级
-                                memento = item.DwZyClSbItem.Memento();
-                                memento.InternalContain("ClHzItem_KZJHJ");
-                                double clhz_kzjhj;
-                                if (double.TryParse(memento["ClHzItem_KZJHJ"].ToString(), out clhz_kzjhj))
-                                {
-                                    memento.InnerDictionary["ClHzItem_KZJHJ"] = item.ClHzItem.KZJHJ;
-                                }
-                                memento.InnerDictionary[QDKeys.MEMENTO_NODEKEY] = item.ExcelItem.NodeKey;
-                                this.workspace.DocumentService.Update(memento);
-
-                                memento.InnerDictionary[QDKeys.QDKEY] = memento.InnerDictionary[QDKeys.QDKEYBACKUP];
-                                memento.InnerDictionary[QDKeys.MEMENTO_NODEKEY] = item.ExcelItem.NodeKey;
-                                memento.InnerDictionary["NodeKey"] = item.ExcelItem.NodeKey;
-                                memento.InnerDictionary["buildKey"] = memento.InnerDictionary["BuildKey"];
-                                memento.InnerDictionary["qdkeyFormActive"] = memento.InnerDictionary["BuildKeyFormActive"];
-                                this.workspace.ApplyDeAction(memento, InvokeDataActionKind.Add);
-
-
-                                QDCommon.AddAccountDataKnotFromMemento(memento, "Build");
-                                QDCommon.AddAccountDataKnotFromMemento(memento, "Build2");
-                            }
-
-                            #endregion
-                        }
-
-                    }
-                }
-                #endregion
-
-                this.workspace.App.SetAppStatus("主材表更新完毕.....");
-
-
-
-                // This recalculates the sibling catalogs under the active catalog's parent, taken
-                // as a summary item.
-                BaseDocumentExpansionView.CalculateDataBySiblingGcCatalogs(workspace, ActiveCatalog.Parent as GcDwgcHZItem);
-
-
-            }));
-            updateSaveExHtz.IsBackground = true;
-            updateSaveExHtz.Start();
-            #endregion
-
-
-            // These steps run straight after Start, without waiting for the background work to
-            // finish.
-            this.workspace.App.SetAppStatus("更新菜单.....");
-            // The active view is closed only when it is a spreadsheet control.
-            if (this.workspace.ActivePane.ViewControl is CxSpreadsheetControl)
-            {
-                this.workspace.CloseWorkspaceView(this.workspace.ActivePane.ViewControl);
-            }
-            RaldaZa.VipsSoftCommon.InvokeService.CallCommand("evtarex2017版.导出.表格解析.汇总主材设备");
         }
 
         #region 动态更新清单
@@ -854,85 +583,63 @@ namespace RaldaZa.QD2013.材料汇总
         /// </summary>
         public static void AfterApplyDeAction(IDocumentWorkspace workspace, XmItem xmItem, InvokeDataActionKind kind = InvokeDataActionKind.Add, bool isOnlyApplyLastestClxxj = false)
         {
-            foreach (FileEntity fileEntity in workspace.Document.GetLinkedFileEntities<RootFileEntity>())
+            // The item's values are worked out again.
+            ICalcer calcer = workspace as ICalcer;
+            if (calcer != null && xmItem != null)
             {
-                GcdwgcIndex index = fileEntity.ResolveDocument("单位工程") as GcdwgcIndex;
-                // The document must be loaded before its ClassID is set. ToArray forces the query
-                // to run before ReleaseDocument.
-                index.LoadDocument();
-                index.Document.ClassID = QDKeys.MEMENTO_DATAACCESSKIND_LISTINTREE;
-                IMemento mememto = MementoConvert.Convert(index, workspace.Document, DataAccessKinds.LoadChildCatalogs, fileEntity.ID);
-                GcDwgc[] gcDwgcs = workspace.DocumentService.Select(mememto).Cast<GcDwgc>().ToArray();
-                index.ReleaseDocument();
-                foreach (GcDwgc gcDwgc in gcDwgcs)
-                {
-                    foreach (IKey key in workspace.DocumentService.Select(new MementoSelector(
-                        DataAccessKinds.List, "GcdwgcYCModel", "Scope", gcDwgc.Scope)))
-                    {
-                        GcdwgcYCModel gcdwgcYCModel = key as GcdwgcYCModel;
-                        // The model's ID is reset and it gets a new project scope before Update.
-                        gcdwgcYCModel.ID = 0;
-                        gcdwgcYCModel.Scope = workspace.Document.MakeScope();
-                        workspace.DocumentService.Update(gcdwgcYCModel);
-
-                        #region 设计概算数据更新
-                        IMemento memento = gcdwgcYCModel.Memento();
-                        memento.InnerDictionary[QDKeys.QDKEY] = memento.InnerDictionary[QDKeys.QDKEYBACKUP];
-                        memento.InnerDictionary[QDKeys.MEMENTO_NODEKEY] = gcdwgcYCModel.NodeKey;
-                        memento.InnerDictionary["NodeKey"] = gcdwgcYCModel.NodeKey;
-                        memento.InnerDictionary["buildKey"] = memento.InnerDictionary["BuildKey"];
-                        memento.InnerDictionary["qdkeyFormActive"] = memento.InnerDictionary["YCModelKeyFormActive"];
-
-                        workspace.ApplyDeAction(memento, InvokeDataActionKind.Update);
-                        // This takes the most recent AddObjectsAction in the data view, whatever
-                        // produced it, and is null when there is none.
-                        DataAction dataAction = VipSoftEnvironment.DataView.DataActions.OfType<AddObjectsAction>().LastOrDefault();
-                        if (dataAction != null)
-                        {
-                            dataAction.Catalogs.AddRange(workspace.Document.Catalogs.OfType<GcDwgcHZItem>().ToArray());
-
-                            dataAction.Catalogs.AddRange(workspace.Document.Catalogs.OfType<tempDwzycl>().ToArray());
-
-                        }
-                        //记忆值的刷新
-                        memento = xmItem.Memento();
-                        memento.QDKey = xmItem.MementoKey;
-                        // The memento's node key comes from the model, while "NodeKey" is the
-                        // item's own.
-                        memento.InnerDictionary[QDKeys.MEMENTO_NODEKEY] = gcdwgcYCModel.NodeKey;
-                        memento.InnerDictionary["NodeKey"] = xmItem.NodeKey;
-                        memento.InnerDictionary["buildKey"] = memento.InnerDictionary["BuildKey"];
-                        memento.InnerDictionary["qdkeyFormActive"] = memento.InnerDictionary["YCModelKeyFormActive"];
-                        workspace.ApplyDeAction(memento, kind);
-
-                        QDCommon.AddAccountDataKnotFromMemento(memento, "Build");
-
-                        memento = MementoConvert.Convert(gcdwgcYCModel, workspace.Document, DataAccessKinds.List, fileEntity.ID);
-                        memento.QDKey = gcdwgcYCModel.MementoKey;
-                        memento.InnerDictionary[QDKeys.MEMENTO_NODEKEY] = gcdwgcYCModel.NodeKey;
-                        memento.InnerDictionary["NodeKey"] = gcdwgcYCModel.NodeKey;
-                        memento.InnerDictionary["buildKey"] = memento.InnerDictionary["BuildKey"];
-                        memento.InnerDictionary["qdkeyFormActive"] = memento.InnerDictionary["YCModelKeyFormActive"];
-
-                        workspace.ApplyDeAction(memento, kind);
-
-                        QDCommon.AddAccountDataKnotFromMemento(memento, "Build");
-
-                        #endregion
-                    }
-
-                }
-                // Parent data is updated once per file, through its first unit project, and only
-                // when there is one.
-                if (gcDwgcs.Length > 0)
-                {
-                    gcDwgcs[0].UpdateParentData();
-                }
+                calcer.CalcElement(xmItem, true);
             }
         }
         #endregion
 
         #endregion
+
+        /// <summary>
+        /// The project's main material summary (材料汇总's 主要材料 rows) kept for the document.
+        /// </summary>
+        private List<ClHzItem> SummaryItems()
+        {
+            DocumentWorkspace documentWorkspace = this.workspace as DocumentWorkspace;
+            List<ClHzItem> items = documentWorkspace == null ? null
+                : documentWorkspace.CurrentDocumentWorkStation.DocumentCache.GetObject<List<ClHzItem>>(RaldaZa.QD2013.QDBusiness.Define.CACHE_ZYCLHZLIST);
+            return items ?? new List<ClHzItem>();
+        }
+
+        /// <summary>
+        /// The stored main material records of the document, kept beside its summary.
+        /// </summary>
+        private PsZyClStore DocumentService
+        {
+            get
+            {
+                DocumentWorkspace documentWorkspace = this.workspace as DocumentWorkspace;
+                if (documentWorkspace == null)
+                    return this.store ?? (this.store = new PsZyClStore());
+                DocumentCache cache = documentWorkspace.CurrentDocumentWorkStation.DocumentCache;
+                PsZyClStore kept = cache.GetObject<PsZyClStore>(typeof(PsZyClStore).FullName);
+                if (kept == null)
+                    cache.SetObject(typeof(PsZyClStore).FullName, kept = new PsZyClStore());
+                return kept;
+            }
+        }
+
+        private PsZyClStore store;
+
+        private class PsZyClStore
+        {
+            public List<DwZyClSbItem> Items { get; } = new List<DwZyClSbItem>();
+
+            public void Save(DwZyClSbItem item)
+            {
+                if (!this.Items.Contains(item))
+                    this.Items.Add(item);
+            }
+
+            public void Delete(DwZyClSbItem item)
+            {
+                this.Items.Remove(item);
+            }
+        }
 
         protected override void Dispose(bool disposing)
         {
@@ -1065,60 +772,80 @@ namespace RaldaZa.QD2013.材料汇总
             // treeListColumn10
             // 
             this.treeListColumn10.Name = "treeListColumn10";
+            this.treeListColumn10.Caption = "序号";
+            this.treeListColumn10.FieldName = "Index";
             this.treeListColumn10.Visible = true;
             this.treeListColumn10.VisibleIndex = 0;
             // 
             // treeListColumn1
             // 
             this.treeListColumn1.Name = "treeListColumn1";
+            this.treeListColumn1.Caption = "编码";
+            this.treeListColumn1.FieldName = "BH";
             this.treeListColumn1.Visible = true;
             this.treeListColumn1.VisibleIndex = 1;
             // 
             // treeListColumn2
             // 
             this.treeListColumn2.Name = "treeListColumn2";
+            this.treeListColumn2.Caption = "名称";
+            this.treeListColumn2.FieldName = "MC";
             this.treeListColumn2.Visible = true;
             this.treeListColumn2.VisibleIndex = 2;
             // 
             // treeListColumn3
             // 
             this.treeListColumn3.Name = "treeListColumn3";
+            this.treeListColumn3.Caption = "规格";
+            this.treeListColumn3.FieldName = "GG";
             this.treeListColumn3.Visible = true;
             this.treeListColumn3.VisibleIndex = 3;
             // 
             // treeListColumn4
             // 
             this.treeListColumn4.Name = "treeListColumn4";
+            this.treeListColumn4.Caption = "单位";
+            this.treeListColumn4.FieldName = "DW";
             this.treeListColumn4.Visible = true;
             this.treeListColumn4.VisibleIndex = 4;
             // 
             // treeListColumn5
             // 
             this.treeListColumn5.Name = "treeListColumn5";
+            this.treeListColumn5.Caption = "数量";
+            this.treeListColumn5.FieldName = "SL";
             this.treeListColumn5.Visible = true;
             this.treeListColumn5.VisibleIndex = 5;
             // 
             // treeListColumn8
             // 
             this.treeListColumn8.Name = "treeListColumn8";
+            this.treeListColumn8.Caption = "控制价单价";
+            this.treeListColumn8.FieldName = "KZJDJ";
             this.treeListColumn8.Visible = true;
             this.treeListColumn8.VisibleIndex = 6;
             // 
             // treeListColumn11
             // 
             this.treeListColumn11.Name = "treeListColumn11";
+            this.treeListColumn11.Caption = "单价";
+            this.treeListColumn11.FieldName = "DJ";
             this.treeListColumn11.Visible = true;
             this.treeListColumn11.VisibleIndex = 7;
             // 
             // treeListColumn12
             // 
             this.treeListColumn12.Name = "treeListColumn12";
+            this.treeListColumn12.Caption = "合价";
+            this.treeListColumn12.FieldName = "HJ";
             this.treeListColumn12.Visible = true;
             this.treeListColumn12.VisibleIndex = 8;
             // 
             // treeListColumn6
             // 
             this.treeListColumn6.Name = "treeListColumn6";
+            this.treeListColumn6.Caption = "来源";
+            this.treeListColumn6.FieldName = "LY";
             this.treeListColumn6.Visible = true;
             this.treeListColumn6.VisibleIndex = 9;
             // 
@@ -1190,6 +917,59 @@ namespace RaldaZa.QD2013.材料汇总
         /// </summary>
         public class PsZyClItem : Element
         {
+            /// <summary>
+            /// A row of the sheet: each cell under a caption of the grid's columns (or under the
+            /// field's own name) gives that field.
+            /// </summary>
+            public PsZyClItem(DataRow row, DevExpress.XtraTreeList.TreeList treeList)
+            {
+                this.RowData = new PsZyClRow();
+                foreach (TreeListColumn column in treeList.Columns)
+                {
+                    if (string.IsNullOrEmpty(column.FieldName))
+                        continue;
+                    string caption = row.Table.Columns.Contains(column.Caption ?? "") ? column.Caption : column.FieldName;
+                    if (row.Table.Columns.Contains(caption))
+                        this.RowData.Values[column.FieldName] = Convert.ToString(row[caption]).Trim();
+                }
+                this.bh = this.RowData.GetString("BH");
+                this.mc = this.RowData.GetString("MC");
+                this.gg = this.RowData.GetString("GG");
+                this.dw = this.RowData.GetString("DW");
+                this.ly = this.RowData.GetString("LY");
+                this.index = this.RowData.GetString("Index");
+                this.sl = this.RowData.GetDouble("SL", 0);
+                this.kzjdj = this.RowData.GetDouble("KZJDJ", 0);
+                this.dj = this.RowData.GetDouble("DJ", 0);
+                this.hj = this.RowData.GetDouble("HJ", Math.Round(this.sl * this.dj, 2));
+                this.KZJHJ = this.RowData.GetDouble("KZJHJ", Math.Round(this.sl * this.kzjdj, 2));
+                this.BHSDJ = this.RowData.GetDouble("BHSDJ", this.dj);
+                this.BHSKZJDJ = this.RowData.GetDouble("BHSKZJDJ", this.kzjdj);
+                this.BHSKZJFYZCJE = this.RowData.GetDouble("BHSKZJFYZCJE", 0);
+                this.excelItem = new DwZyClSbItem
+                {
+                    BH = this.bh, MC = this.mc, GG = this.gg, DW = this.dw, SL = this.sl, KZJDJ = this.kzjdj, KZJHJ = this.KZJHJ,
+                    DJ = this.dj, HJ = this.hj, USERPRICE = this.dj, USERPRICE_HJ = this.hj, CLLY = this.ly
+                };
+            }
+
+            /// <summary>
+            /// The sheet row the item was read from, by field.
+            /// </summary>
+            public PsZyClRow RowData { get; private set; }
+
+            /// <summary>控制价合价</summary>
+            public double KZJHJ { get; set; }
+
+            /// <summary>不含税单价</summary>
+            public double BHSDJ { get; set; }
+
+            /// <summary>不含税控制价单价</summary>
+            public double BHSKZJDJ { get; set; }
+
+            /// <summary>不含税控制价费用中材料金额</summary>
+            public double BHSKZJFYZCJE { get; set; }
+
             private DwZyClSbItem dwZyClSbItem;
 
             /// <summary>
@@ -1267,6 +1047,28 @@ namespace RaldaZa.QD2013.材料汇总
             /// 来源
             /// </summary>
             private string ly;
+        }
+
+        public class PsZyClRow
+        {
+            public Dictionary<string, string> Values { get; } = new Dictionary<string, string>();
+
+            public double NodeKey { get; set; }
+
+            public string GetString(string field)
+            {
+                string value;
+                return this.Values.TryGetValue(field, out value) ? value : string.Empty;
+            }
+
+            /// <summary>
+            /// The field's number; defaultValue when the cell is missing or no number.
+            /// </summary>
+            public double GetDouble(string field, double defaultValue)
+            {
+                double value;
+                return double.TryParse(this.GetString(field), out value) ? value : defaultValue;
+            }
         }
 
         private class NodeData

@@ -190,6 +190,12 @@ namespace RaldaZa.QD2013.Model.材料
         public double ZCF { get; set; }
         public int 持平 { get; set; }
         public double NodeKey { get; set; }
+        /// <summary>不含税控制价费用中材料金额</summary>
+        public double BHSKZJFYZCJE { get; set; }
+        /// <summary>所属单位工程</summary>
+        [XmlIgnore]
+        [field: NonSerialized]
+        public GcCatalog GcCatalog { get; set; }
         public int SourceType { get; set; }
 
         /// <summary>
