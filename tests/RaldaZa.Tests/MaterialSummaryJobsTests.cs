@@ -1197,17 +1197,11 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
-        [Fact]
-        public void ReviewedMainMaterialsImport_OfTheSelectedSheetRow_MarksAndPricesItsSummaryRow_UndoPutsThePriceBack()
+        /// <summary> The sheet of rows (captions first) written as an .xls file at path. </summary>
+        private static void WriteSheet(string path, params string[][] cells)
         {
-            DocumentWorkspace workspace;
-            var pipe = new HLItem { BH = "1701001", MC = "PPR给水管", GG = "DN20", DW = "m", LB = "主", DJ = 8, SL = 10 };
-            Page(out workspace, pipe);
-            string path = Path.Combine(Path.GetTempPath(), "raldaza-pszycl-" + Guid.NewGuid().ToString("N") + ".xls");
             var book = new NPOI.HSSF.UserModel.HSSFWorkbook();
             ISheet sheet = book.CreateSheet("主材");
-            string[][] cells = { new[] { "编码", "名称", "规格", "单位", "数量", "控制价单价" },
-                new[] { "1701001", "PPR给水管", "DN20", "m", "800", "9.5" }, new[] { "0101001", "钢筋", "", "t", "2", "4000" } };
             for (int r = 0; r < cells.Length; r++)
             {
                 IRow row = sheet.CreateRow(r);
@@ -1216,16 +1210,36 @@ namespace RaldaZa.Tests
             }
             using (var stream = File.Create(path))
                 book.Write(stream);
+        }
+
+        /// <summary> The user imports the sheet at path in the window, selects the rows named and confirms. </summary>
+        private static TreeList ImportAndConfirm(评审的主要材料导入窗体 window, string path, params string[] names)
+        {
+            using (MainWindowTests.AnswerFileDialog(path))
+                ((Button)window.Controls.Find("btnImportExcel", true).Single()).PerformClick();
+            var tree = (TreeList)window.Controls.Find("treeListKZJ", true).Single();
+            foreach (TreeListNode node in tree.Nodes.Cast<TreeListNode>().Where(node => names.Contains((string)node.GetValue("MC"))))
+                tree.Selection.Add(node);
+            ((Button)window.Controls.Find("btnConfirm", true).Single()).PerformClick();
+            return tree;
+        }
+
+        private static readonly string[] SheetCaptions = { "编码", "名称", "规格", "单位", "数量", "控制价单价" };
+
+        [Fact]
+        public void ReviewedMainMaterialsImport_OfTheSelectedSheetRow_MarksAndPricesItsSummaryRow_UndoPutsThePriceBack()
+        {
+            DocumentWorkspace workspace;
+            var pipe = new HLItem { BH = "1701001", MC = "PPR给水管", GG = "DN20", DW = "m", LB = "主", DJ = 8, SL = 10 };
+            Page(out workspace, pipe);
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-pszycl-" + Guid.NewGuid().ToString("N") + ".xls");
+            WriteSheet(path, SheetCaptions, new[] { "1701001", "PPR给水管", "DN20", "m", "800", "9.5" }, new[] { "0101001", "钢筋", "", "t", "2", "4000" });
             var window = new 评审的主要材料导入窗体(workspace);
             try
             {
                 window.Show();
-                using (MainWindowTests.AnswerFileDialog(path))
-                    ((Button)window.Controls.Find("btnImportExcel", true).Single()).PerformClick();
-                var tree = (TreeList)window.Controls.Find("treeListKZJ", true).Single();
+                TreeList tree = ImportAndConfirm(window, path, "PPR给水管");
                 Assert.Equal(new[] { "PPR给水管", "钢筋" }, tree.Nodes.Cast<TreeListNode>().Select(node => (string)node.GetValue("MC")));
-                tree.Selection.Add(tree.Nodes[0]);
-                ((Button)window.Controls.Find("btnConfirm", true).Single()).PerformClick();
 
                 ClHzItem row = workspace.CurrentDocumentWorkStation.DocumentCache.GetObject<List<ClHzItem>>(RaldaZa.QD2013.QDBusiness.Define.CACHE_ZYCLHZLIST).Single();
                 Assert.True(row.IsZycl);
