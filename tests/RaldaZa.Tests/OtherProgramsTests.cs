@@ -854,6 +854,37 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void BjNativeEvaluation_ComparesTheBiddingsMaterialSheet_AndReportsIt()
+        {
+            string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m));
+            string bid = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m));
+            string sheet = WriteExchangeFile("sheet", Item("04010101", "水泥", 10m, 420.5m));
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { bid });
+                Document materials = new ParseService().Parse(sheet, null, true, false);
+                materials.DocumentName = "材料表";
+                root.Bidders[0].Document.Bidding.Documents.Add(materials);
+                var evaluation = new QB.Core.Evaluations.BjNativeEvaluation();
+                evaluation.Initialize(root);
+                evaluation.Run();
+
+                Assert.Equal(QB.Core.Controllers.ControllerStatus.None, evaluation.Status);
+                // One row: the bidder's 材料表 row, then the row's head cell.
+                var row = Assert.Single(((QB.Core.ViewModels.CompareBjNativeViewModel)evaluation.ViewModel).BjnativeReportResultResults);
+                Assert.Equal("420.50", row[0].CatalogValues.Single(v => v.CatalogUnit == "单价").CatalogValue);
+                Assert.Equal(new[] { "水泥", "北京本地评标" }, new[] { row[1].MC, row[1].Position });
+                Assert.IsType<QB.Core.Services.ReportBjNative>(Assert.Single(evaluation.ReportList));
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(bid);
+                File.Delete(sheet);
+            }
+        }
+
+        [Fact]
         public void MItemsController_ShowsEachBiddersDeviationOfTheMainItems_AndReportsTheChosenBidder()
         {
             string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));

@@ -20,5 +20,13 @@ namespace QB.Core
             decimal factor = (decimal)Math.Pow(10, decimals);
             return Math.Truncate(value * factor) / factor;
         }
+
+        /// <summary>
+        /// The value rounded half away from zero to a whole number.
+        /// </summary>
+        public static int ToInt(this decimal value)
+        {
+            return (int)Math.Round(value, 0, MidpointRounding.AwayFromZero);
+        }
     }
 }

@@ -246,5 +246,10 @@ namespace QB.Model
 		/// The bidder takes part in the reports.
 		/// </summary>
 		public bool Available { get; set; } = true;
+
+		/// <summary>
+		/// 投标人状态: empty while the bidder takes part.
+		/// </summary>
+		public string TobidderState { get; set; }
 	}
 }

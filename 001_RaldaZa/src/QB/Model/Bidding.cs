@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Xml.Schema;
@@ -76,6 +77,11 @@ namespace QB.Model
 		public BiddingOption Option { get; set; } = new BiddingOption();
 
 		public decimal Rate { get; set; }
+
+		/// <summary>
+		/// The files of the bidding (the bid and its sheet files), each named by DocumentName.
+		/// </summary>
+		public List<Document> Documents { get; } = new List<Document>();
 
 		public bool IsValid()
 		{

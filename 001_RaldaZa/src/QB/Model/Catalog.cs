@@ -225,6 +225,12 @@ namespace QB.Model
             set { document = value; }
         }
         /// <summary>
+        /// A sheet row's values by column (CatalogUnit the column's name: 编号, 名称, 单位, 工程量, 单价, 合价).
+        /// </summary>
+        [IgnoreDataMember]
+        public List<CatalogColumnValue> CatalogValues { get; set; } = new List<CatalogColumnValue>();
+
+        /// <summary>
         /// Owner points to the parent while the parent's Catalogs holds this child, so the
         /// serialized graph is cyclic when both are set.
         /// </summary>

@@ -372,6 +372,32 @@ namespace QB.Model
         /// <summary>
         /// The file's total price: the sum of its bill items' totals (HJ); msg tells that every unit was summed.
         /// </summary>
+        /// <summary>
+        /// The bidding the document is a file of.
+        /// </summary>
+        public Bidding Bidding { get; set; }
+
+        private string _documentName;
+
+        /// <summary>
+        /// The file's name in its bidding (材料表, 安全文明费明细表, …): as set, else the file name without extension.
+        /// </summary>
+        public string DocumentName
+        {
+            get { return _documentName ?? System.IO.Path.GetFileNameWithoutExtension(FileName ?? ""); }
+            set { _documentName = value; }
+        }
+
+        /// <summary>
+        /// The parsed rows of the bidding's files, per file.
+        /// </summary>
+        public Dictionary<Document, object> DocumentParseResult { get; } = new Dictionary<Document, object>();
+
+        /// <summary>
+        /// The document's catalogs by path.
+        /// </summary>
+        public DocumentBindingData BindingData { get { return new DocumentBindingData(this); } }
+
         public decimal GetTotalPrice(out string msg)
         {
             msg = "所有文件均已汇总";

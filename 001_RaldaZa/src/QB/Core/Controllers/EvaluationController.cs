@@ -50,13 +50,17 @@ namespace QB.Core.Controllers
             {
                 Document document = Parse(tbFile);
                 root.AddZBDocument(document);
-                root.AddBidder(new Bidder
+                Bidder bidder = new Bidder
                 {
                     Name = string.IsNullOrEmpty(document.TBRMC) ? Path.GetFileNameWithoutExtension(tbFile) : document.TBRMC,
                     IsValid = true,
                     IsEnabled = true,
                     Document = document
-                });
+                };
+                document.Bidding = new Bidding { BidderName = bidder.Name, ZBDocument = document };
+                document.Bidding.Documents.Add(document);
+                bidder.AddBidding(document.Bidding);
+                root.AddBidder(bidder);
             }
             _root = root;
             return root;

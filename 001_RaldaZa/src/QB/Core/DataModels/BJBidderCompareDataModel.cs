@@ -20,6 +20,28 @@ namespace QB.Core.DataModels
         public bool IsValid { get; set; }
         public string ResultTypeName { get; set; }
 
+        public Bidder Bidder { get; set; }
+        public decimal TotalPrice { get; set; }
+        /// <summary>单位工程劳务费分摊总表, 安全文明费明细表, 材料表, 大额机械设备总表</summary>
+        public BJGcDataModel BJGC { get; set; }
+        public BJGcDataModel BJAQWM { get; set; }
+        public BJGcDataModel BjCl { get; set; }
+        public BJGcDataModel BjDe { get; set; }
+        /// <summary>计算式金额</summary>
+        public decimal CLJE { get; set; }
+        public decimal CompositePrice { get; set; }
+        public decimal BaseLineComposite { get; set; }
+        public decimal SBBasePrice { get; set; }
+        /// <summary>变更额度 × 计算式金额</summary>
+        public decimal Baocun { get; set; }
+        public string Price { get; set; }
+        public string PriceMiddlePrice { get; set; }
+        public string PriceMean { get; set; }
+        public string PriceVariance { get; set; }
+        public string PriceStandardDeviation { get; set; }
+        public string ControlMiddlePrice { get; set; }
+        public string ControlMax { get; set; }
+
         public string GetAllNotValidModel()
         {
             if (IsValid)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using QB.Model;
 
 namespace QB.Core.DataModels
 {
@@ -17,5 +18,24 @@ namespace QB.Core.DataModels
         /// Each entry is a unit-project level, whose own Items hold the line items.
         /// </summary>
         public List<BJCatalogDataModel> Items { get; set; }
+
+        public string BidderName { get; set; }
+        /// <summary>The sheet's rows grouped by section (each section's rows as its Catalogs).</summary>
+        public List<Catalog> TOriginalXmItems { get; set; }
+        public List<Catalog> TCalculateXmItems { get; set; }
+        /// <summary>The sheet's rows, one catalog per item with its column values.</summary>
+        public List<Catalog> TInputXmItems { get; set; }
+        public List<Catalog> TReportInputXmItems { get; set; }
+        public List<Catalog> TQzwxTotalPrices { get; set; }
+        public List<Catalog> TAqwmTotalPrices { get; set; }
+        public List<Catalog> TReportXmItems { get; set; }
+
+        /// <summary>
+        /// The parsed rows that give the comparison's row order.
+        /// </summary>
+        public List<Catalog> ParseResult
+        {
+            get { return TInputXmItems ?? new List<Catalog>(); }
+        }
     }
 }

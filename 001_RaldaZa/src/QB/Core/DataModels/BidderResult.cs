@@ -140,6 +140,11 @@ namespace QB.Core.DataModels
         public bool BiddingCheck { get; set; }
 
         /// <summary>
+        /// The bid's total after its sheets were read.
+        /// </summary>
+        public decimal TotalPrice { get; set; }
+
+        /// <summary>
         /// The cell of the bidder's file the result stands in.
         /// </summary>
         public ResultCell Cell { get; set; }

@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
 using QB.Core;
+using QB.Core.Common;
 using QB.Core.Controllers;
 using QB.Core.DataModels;
 using QB.Core.Dto;
@@ -22,7 +23,7 @@ namespace QB.Core.Evaluations
     /// </summary>
     [Serializable]
     [ComVisible(false)]
-    public class BjNativeEvaluation : EvaluationControllerBase, IEvaluationController
+    public partial class BjNativeEvaluation : EvaluationControllerBase, IEvaluationController
     {
         /// <summary>
         /// Filled by Run, and stays null until all four sheet readers in Run have returned.
@@ -48,6 +49,11 @@ namespace QB.Core.Evaluations
         /// Dictionary.Add throws on a repeated key, so a bidder may be added only once per fill.
         /// </summary>
         protected Dictionary<Bidder, int> Resultdic { get; } = new Dictionary<Bidder, int>();
+
+        public BjNativeEvaluation()
+            : base("北京本地评标")
+        {
+        }
 
         public override object ViewModel
         {
@@ -96,7 +102,7 @@ namespace QB.Core.Evaluations
                 // Any other error gets the method prefix and is saved to the run log.
                 Status = ControllerStatus.Fail;
                 ErrorMessage = "评标方法：程序运行错误:" + e.Message;
-                LogService.SaveRunLog(new LogModel(e, ErrorMessage));
+                LogService.SaveRunLog(new LogModel(e, ErrorMessage), false);
             }
         }
 
@@ -133,10 +139,10 @@ namespace QB.Core.Evaluations
                     {
                         Bidder = item,
                         TotalPrice = item.Document.GetTotalPrice(out msg),
-                        BJGC = this.CompareAQWM().FirstOrDefault(x => x.Bidder.TobidderState == item.TobidderState && x.Bidder.TobidderId == item.TobidderId)?.BJGC,
-                        BJAQWM = this.CompareAQWM().FirstOrDefault(x => x.Bidder.TobidderState == item.TobidderState && x.Bidder.TobidderId == item.TobidderId)?.BJAQWM,
-                        BjCl = this.CompareCl().FirstOrDefault(x => x.Bidder.TobidderState == item.TobidderState && x.Bidder.TobidderId == item.TobidderId)?.BjCl,
-                        BjDe = this.CompareDe().FirstOrDefault(x => x.Bidder.TobidderState == item.TobidderState && x.Bidder.TobidderId == item.TobidderId)?.BjDe,
+                        BJGC = this.CompareAQWM().FirstOrDefault(x => x.Bidder.TobidderState == item.TobidderState && x.Bidder.Id == item.Id)?.BJGC,
+                        BJAQWM = this.CompareAQWM().FirstOrDefault(x => x.Bidder.TobidderState == item.TobidderState && x.Bidder.Id == item.Id)?.BJAQWM,
+                        BjCl = this.CompareCl().FirstOrDefault(x => x.Bidder.TobidderState == item.TobidderState && x.Bidder.Id == item.Id)?.BjCl,
+                        BjDe = this.CompareDe().FirstOrDefault(x => x.Bidder.TobidderState == item.TobidderState && x.Bidder.Id == item.Id)?.BjDe,
                         CLJE = jssJE[0],
                         CompositePrice = 100,
                         BaseLineComposite = 85,
@@ -263,7 +269,7 @@ namespace QB.Core.Evaluations
             // checks.
             BJGcDataModel model = new BJGcDataModel()
             {
-                BidderName = tbDocument.Bidding.Bidder.TobidderName,
+                BidderName = tbDocument.Bidding.Bidder.Name,
                 TOriginalXmItems = new List<Catalog>(),
                 TCalculateXmItems = new List<Catalog>(),
                 TInputXmItems = new List<Catalog>(),
@@ -314,7 +320,7 @@ namespace QB.Core.Evaluations
         {
             BJGcDataModel model = new BJGcDataModel()
             {
-                BidderName = tbDocument.Bidding.Bidder.TobidderName,
+                BidderName = tbDocument.Bidding.Bidder.Name,
                 TOriginalXmItems = new List<Catalog>(),
                 TCalculateXmItems = new List<Catalog>(),
                 TInputXmItems = new List<Catalog>(),
@@ -364,7 +370,7 @@ namespace QB.Core.Evaluations
 
             BJGcDataModel model = new BJGcDataModel()
             {
-                BidderName = tbDocument.Bidding.Bidder.TobidderName,
+                BidderName = tbDocument.Bidding.Bidder.Name,
                 TOriginalXmItems = new List<Catalog>(),
                 TCalculateXmItems = new List<Catalog>(),
                 TInputXmItems = new List<Catalog>(),
@@ -419,7 +425,7 @@ namespace QB.Core.Evaluations
         {
             BJGcDataModel model = new BJGcDataModel()
             {
-                BidderName = tbDocument.Bidding.Bidder.TobidderName,
+                BidderName = tbDocument.Bidding.Bidder.Name,
                 TOriginalXmItems = new List<Catalog>(),
                 TCalculateXmItems = new List<Catalog>(),
                 TInputXmItems = new List<Catalog>(),
@@ -464,7 +470,7 @@ namespace QB.Core.Evaluations
         private XmItem GetZbXmItem(Catalog zbCatalog, XmItem tbXmItem)
         {
             XmItem xmItem = null;
-            xmItem = zbCatalog.Childrens.Select(x => x as XmItem).FirstOrDefault(x => x != null && x.UINo == tbXmItem.UINo);
+            xmItem = zbCatalog.XmItems.Select(x => x as XmItem).FirstOrDefault(x => x != null && x.BH == tbXmItem.BH);
 
             return xmItem;
         }
@@ -476,7 +482,7 @@ namespace QB.Core.Evaluations
         {
             ClItem clItem = null;
 
-            clItem = zbCatalog.Childrens.Select(x => x as ClItem).FirstOrDefault(x => x != null && x.UINo == tbXmItem.UINo);
+            clItem = zbCatalog.ClItems.Select(x => x as ClItem).FirstOrDefault(x => x != null && x.BH == tbXmItem.BH);
             return clItem;
         }
 
@@ -487,7 +493,7 @@ namespace QB.Core.Evaluations
         {
             XhlItem xhlItem = null;
 
-            xhlItem = zbCatalog.Childrens.Select(x => x as XhlItem).FirstOrDefault(x => x != null && x.UINo == tbXmItem.UINo);
+            xhlItem = zbCatalog.ClItems.Select(x => x as XhlItem).FirstOrDefault(x => x != null && x.BH == tbXmItem.BH);
             return xhlItem;
         }
 
@@ -509,15 +515,15 @@ namespace QB.Core.Evaluations
                     return;
                 }
                 Catalog catalog1 = catalogs.FirstOrDefault();
-                if (catalog1 == null || catalog1.Childrens == null)
+                if (catalog1 == null || catalog1.XmItems == null)
                 {
                     return;
                 }
-                XmItem xmItem = catalog1.Childrens.OfType<XmItem>().FirstOrDefault(x =>
+                XmItem xmItem = catalog1.XmItems.OfType<XmItem>().FirstOrDefault(x =>
                 {
                     if (x != null)
                     {
-                        return x.UINo == item.UINo;
+                        return x.BH == item.BH;
                     }
                     return false;
                 });
@@ -554,7 +560,7 @@ namespace QB.Core.Evaluations
                 : null,
                _viewModel.BjCl != null
                 ? new Tuple<List<Catalog>, List<Catalog>>(_viewModel.BjCl.SelectMany(x => x.TInputXmItems).ToList()
-                ,_viewModel.BjCl.SelectMany(x=>x.TOriginalXmItems.SelectMany(p=>p.Childrens)).ToList())
+                ,_viewModel.BjCl.SelectMany(x=>x.TOriginalXmItems.SelectMany(p=>p.Catalogs)).ToList())
                 : null,
                 _viewModel.BjDe != null
                 ? new Tuple<List<Catalog>, List<Catalog>>(_viewModel.BjDe.SelectMany(x => x.TInputXmItems).ToList()
@@ -572,7 +578,7 @@ namespace QB.Core.Evaluations
             };
             // Item1 becomes the displayed results, and Item2, after DetailFormatter, becomes the
             // report rows.
-            var compareResults = CatalogHelp.GetResultCatalogResults(inputCatalogs, this.ViewTitleName, ColumnItems);
+            var compareResults = CatalogHelp.GetResultCatalogResults(inputCatalogs, this.Name, ColumnItems);
 
             new DetailFormatter().Format(compareResults.Item2);
             this._viewModel.BjnativeResults = compareResults.Item1;
