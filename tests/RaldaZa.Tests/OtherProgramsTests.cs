@@ -885,6 +885,34 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void BjNagetiveController_ListsEachTenderItemsBidderTotals_AndReportsThem()
+        {
+            string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
+            string bid = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 6m));
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { bid });
+                var controller = new QB.Core.Controllers.CompareBjNagetiveController();
+                controller.Initialize(root);
+                var view = (QB.Core.ViewModels.CompareBjNagetiveViewModel)controller.Show();
+
+                // Item rows only: the bid's total against the tender's; the item the bid lacks names the bidder.
+                Assert.Equal(new[] { 660m, 2560m }, view.QdBjlist.Select(r => r.ControlPrice).ToArray());
+                Assert.Equal("720", Assert.Single(view.QdBjlist[0].Results).Data);
+                Assert.Equal(new[] { root.Bidders[0].Name }, view.QdBjlist[1].Filed);
+
+                var report = (QB.Core.Controllers.Reporting.PrintInfo)controller.GetReport();
+                Assert.Equal(new[] { "平整场地", "挖一般土方" }, report.Items.Select(i => i.ItemName).ToArray());
+                Assert.Equal(new[] { 720m, 0m }, report.Items.Select(i => i.BidderPrice).ToArray());
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(bid);
+            }
+        }
+
+        [Fact]
         public void MItemsController_ShowsEachBiddersDeviationOfTheMainItems_AndReportsTheChosenBidder()
         {
             string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));

@@ -22,6 +22,15 @@ namespace QB.Core
         }
 
         /// <summary>
+        /// The number the text holds (0 when it holds none).
+        /// </summary>
+        public static decimal ToDecimal(this string value)
+        {
+            decimal number;
+            return decimal.TryParse(value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out number) ? number : 0m;
+        }
+
+        /// <summary>
         /// The value rounded half away from zero to a whole number.
         /// </summary>
         public static int ToInt(this decimal value)

@@ -14,5 +14,13 @@ namespace QB.Model
         public string FilePath { get; set; }
 
         public string LastAcess { get; set; }
+
+        /// <summary>
+        /// Whether the licence read from the lock covers this product's year (the upper edition).
+        /// </summary>
+        public bool lookUpEditionUpper(RaldaZa.Framework.AppManager.AppInfo info)
+        {
+            return info != null && info.YcYear >= Decimal.Parse(RaldaZa.Framework.AppManager.CommonParam.ProductYear);
+        }
     }
 }

@@ -19,7 +19,7 @@ namespace QB.Core.Controllers
     [Export(typeof(IEvaluationController))]
     [ExportMetadata("Key", "1ADC3BA7-DC2D-464D-9E08-71EECE119E43")]
     [Export(typeof(IReportService))]
-    public class CompareBjNagetiveController : BjNativeEvaluation
+    public partial class CompareBjNagetiveController : BjNativeEvaluation
     {
         public override object ViewModel
         {
@@ -46,7 +46,7 @@ namespace QB.Core.Controllers
                 return;
             }
             this.Clear();
-            ((CompareBjViewModel)_viewModel).BatchRemove();
+            ((CompareBjNagetiveViewModel)_viewModel).BatchRemove();
             _viewModel = null;
         }
 
@@ -54,7 +54,7 @@ namespace QB.Core.Controllers
         {
             // Results are rebuilt only when no conversion succeeded and the comparison itself
             // succeeded. Otherwise the view model is returned as it is.
-            if (this.IsConversionSuccess || !((CompareBjViewModel)this._viewModel).IsCompareSuccess) return _viewModel;
+            if (this.IsConversionSuccess || !((CompareBjNagetiveViewModel)this._viewModel).IsCompareSuccess) return _viewModel;
 
             GetResult();
 
@@ -80,7 +80,7 @@ namespace QB.Core.Controllers
                           })
                   .ToList();
 
-            (this._viewModel as CompareBjViewModel).QdBjlist = tmpData;
+            (this._viewModel as CompareBjNagetiveViewModel).QdBjlist = tmpData;
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace QB.Core.Controllers
             {
                 r.BidderPrice = result.Data.ToDecimal();
 
-                if (doc.Project.lookUpEditionUpper(Project.ProductInfo.Type))
+                if (doc.Project.lookUpEditionUpper(RaldaZa.Framework.AppManager.ProductInfo.AppInfoObject))
                 {
                     r.BuildNumber = result.Id;
                     r.BidderOrderNumer = result.OrderNumber;
@@ -117,7 +117,7 @@ namespace QB.Core.Controllers
                 if (model.IsJe == 0)
                 {
                     r.BidderPrice = result.Data.ToDecimal();
-                    if (doc.Project.lookUpEditionUpper(Project.ProductInfo.Type))
+                    if (doc.Project.lookUpEditionUpper(RaldaZa.Framework.AppManager.ProductInfo.AppInfoObject))
                     {
                         r.BuildNumber = result.Id;
                         r.BidderOrderNumer = result.OrderNumber;
@@ -133,7 +133,7 @@ namespace QB.Core.Controllers
                 else
                     r.BidderPrice = result.Data.ToDecimal();
 
-                if (doc.Project.lookUpEditionUpper(Project.ProductInfo.Type))
+                if (doc.Project.lookUpEditionUpper(RaldaZa.Framework.AppManager.ProductInfo.AppInfoObject))
                 {
                     r.BuildNumber = result.Id;
                     r.BidderOrderNumer = result.OrderNumber;
@@ -146,7 +146,7 @@ namespace QB.Core.Controllers
             if (valueColumnDataModel.IsJe == 0)
             {
                 r.BidderPrice = result.Data.ToDecimal();
-                if (doc.Project.lookUpEditionUpper(Project.ProductInfo.Type))
+                if (doc.Project.lookUpEditionUpper(RaldaZa.Framework.AppManager.ProductInfo.AppInfoObject))
                 {
                     r.BuildNumber = result.Id;
                     r.BidderOrderNumer = result.OrderNumber;
@@ -170,7 +170,7 @@ namespace QB.Core.Controllers
             else
                 r.BidderPrice = dm1.BqJe_JD;
 
-            if (doc.Project.lookUpEditionUpper(Project.ProductInfo.Type))
+            if (doc.Project.lookUpEditionUpper(RaldaZa.Framework.AppManager.ProductInfo.AppInfoObject))
             {
                 r.BuildNumber = result.Id;
                 r.BidderOrderNumer = result.OrderNumber;
@@ -184,7 +184,7 @@ namespace QB.Core.Controllers
         /// <returns></returns>
         public override object GetReport()
         {
-            CompareBjViewModel _compareBjviewModel = this._viewModel as CompareBjViewModel;
+            CompareBjNagetiveViewModel _compareBjviewModel = this._viewModel as CompareBjNagetiveViewModel;
 
             List<QdBqDataModel> list = _compareBjviewModel.QdBjlist;
             if (list == null) return null;

@@ -145,6 +145,29 @@ namespace QB.Core.DataModels
         public decimal TotalPrice { get; set; }
 
         /// <summary>
+        /// The bidder's value in the result's cell, as read.
+        /// </summary>
+        public string Data { get; set; }
+
+        /// <summary>
+        /// The bidder's id (its build number in reports).
+        /// </summary>
+        public long Id
+        {
+            get { return _bidder == null ? 0 : _bidder.Id; }
+        }
+
+        /// <summary>
+        /// The bidder's place in the evaluated list, from 1.
+        /// </summary>
+        public int OrderNumber { get; set; }
+
+        /// <summary>
+        /// The row the result belongs to.
+        /// </summary>
+        public object Owner { get; set; }
+
+        /// <summary>
         /// The cell of the bidder's file the result stands in.
         /// </summary>
         public ResultCell Cell { get; set; }

@@ -139,6 +139,22 @@ namespace QB.Core.DataModels
         public ReportItem()
         {
         }
+
+        /// <summary>
+        /// A line of the project's report.
+        /// </summary>
+        public ReportItem(QB.Main.Modules.Domain.Project project)
+        {
+            Project = project;
+        }
+
+        public QB.Main.Modules.Domain.Project Project { get; private set; }
+        /// <summary>标价 of the bidder on the line.</summary>
+        public decimal BidderPrice { get; set; }
+        public long BuildNumber { get; set; }
+        public int BidderOrderNumer { get; set; }
+        public string ItemName { get; set; }
+        public string ItemInfo { get; set; }
         /// <summary>
         /// 报表名称 (the evaluation item's name), how its report is written for Word and for Excel,
         /// its bidder's name, check type, context, page count and the handlers run before and after

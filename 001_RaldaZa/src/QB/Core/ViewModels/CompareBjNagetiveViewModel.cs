@@ -29,5 +29,28 @@ namespace QB.Core.ViewModels
         /// </summary>
         public BJBidderCompareDataModel SelectItem { get; set; }
 
+        /// <summary>
+        /// 标价比较's rows: each tender item with the bidders' values and its control price.
+        /// </summary>
+        public List<QdBqDataModel> QdBjlist { get; set; }
+
+        /// <summary>
+        /// Whether the comparison has what it needs (a tender), so its rows can be made.
+        /// </summary>
+        public bool IsCompareSuccess { get; set; }
+
+        /// <summary>
+        /// Drops the rows and lists.
+        /// </summary>
+        public void BatchRemove()
+        {
+            QdBjlist = null;
+            BjNagitives = null;
+            AQWMBjNagitives = null;
+            ClBjNagitives = null;
+            DEBjNagitives = null;
+            SelectItem = null;
+        }
+
     }
 }

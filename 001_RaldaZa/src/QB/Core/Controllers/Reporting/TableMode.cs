@@ -7,5 +7,6 @@ namespace QB.Core.Controllers.Reporting
     {
         Summary,
         Minutia,
+        Normal,
     }
 }

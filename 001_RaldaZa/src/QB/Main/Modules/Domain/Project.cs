@@ -212,6 +212,19 @@ namespace QB.Main.Modules.Domain
             set { _historyTime = value; }
         }
 
+        /// <summary>
+        /// The bidders taking part in the evaluation (valid, enabled, not withdrawn), in order.
+        /// </summary>
+        public System.Collections.Generic.List<Bidder> GetValidTenderList()
+        {
+            var bidders = new System.Collections.Generic.List<Bidder>();
+            if (documentRoot != null)
+                foreach (Bidder bidder in documentRoot.Bidders)
+                    if (bidder.BiddingCheck && bidder.Available && string.IsNullOrEmpty(bidder.TobidderState))
+                        bidders.Add(bidder);
+            return bidders;
+        }
+
         [DataMember]
         public DocumentRoot DocumentRoot
         {
