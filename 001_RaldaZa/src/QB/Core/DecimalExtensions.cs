@@ -20,5 +20,22 @@ namespace QB.Core
             decimal factor = (decimal)Math.Pow(10, decimals);
             return Math.Truncate(value * factor) / factor;
         }
+
+        /// <summary>
+        /// The number the text holds (0 when it holds none).
+        /// </summary>
+        public static decimal ToDecimal(this string value)
+        {
+            decimal number;
+            return decimal.TryParse(value, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out number) ? number : 0m;
+        }
+
+        /// <summary>
+        /// The value rounded half away from zero to a whole number.
+        /// </summary>
+        public static int ToInt(this decimal value)
+        {
+            return (int)Math.Round(value, 0, MidpointRounding.AwayFromZero);
+        }
     }
 }
