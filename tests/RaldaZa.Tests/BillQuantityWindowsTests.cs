@@ -313,5 +313,30 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void CatalogWizard_AKindChosen_ShowsItsSingleProjectTree_WithTheKindsExtraSubItemWork()
+        {
+            var workspace = CatalogCommandsTests.NewWorkspace();
+            using (var form = new 生成目录向导窗体 { Workspace = workspace, XmList = new XmList(), XmListType = XmListType.新建项目 })
+            {
+                form.Show();
+                form.Init();
+                var kind = (DevExpress.XtraEditors.Repository.RepositoryItemComboBox)typeof(生成目录向导窗体)
+                    .GetField("cmbKind", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                var editor = new DevExpress.XtraEditors.ComboBoxEdit();
+                editor.Properties.Assign(kind);
+                editor.SelectedItem = "变配电工程";
+
+                TreeNode root = Find<TreeView>(form, "treeView1").Nodes.Cast<TreeNode>().Last();
+                var project = (Document)((XmItemPlus)root.Tag).XmItem.GcCatalog;
+                GcCatalog single = project.Catalogs.Single();
+                Assert.Equal("变配电工程", single.Name);
+                GcCatalog unit = single.Catalogs.Single();
+                Assert.Equal(new[] { "分项工程", "第一个分项工程" }, unit.Catalogs.Select(c => c.Name));
+                Assert.Equal("4-8-3-0", unit.Catalogs[1].Bh);
+                Assert.Same(single, ((XmItemPlus)root.Nodes[0].Tag).XmItem.GcCatalog);
+            }
+        }
     }
 }

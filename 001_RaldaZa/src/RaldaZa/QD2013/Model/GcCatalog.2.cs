@@ -2237,6 +2237,28 @@ namespace RaldaZa.QD2013.Model
         public string Id { get; set; }
         public bool IsBhsf { get; set; }
         public bool IsCalcProcedureAdded { get; set; }
+
+        /// <summary>A change of the catalog a handler may refuse (删除: the catalog is deleted).</summary>
+        public enum ItemChangedType { 删除, 删除其他类型 }
+
+        [System.NonSerialized]
+        private List<Func<GcCatalog, Xmlx, Xmlx, ItemChangedType, bool>> _changePreHandlers;
+
+        /// <summary>Adds a handler asked before a change of the catalog (CanChange).</summary>
+        public void AddRemoveChangePreHandler(Func<GcCatalog, Xmlx, Xmlx, ItemChangedType, bool> handler)
+        {
+            (_changePreHandlers ?? (_changePreHandlers = new List<Func<GcCatalog, Xmlx, Xmlx, ItemChangedType, bool>>())).Add(handler);
+        }
+
+        /// <summary>False when a handler refuses the change.</summary>
+        public bool CanChange(ItemChangedType state)
+        {
+            return _changePreHandlers == null || _changePreHandlers.All(h => h(this, Xmlx, Xmlx, state));
+        }
+
+        /// <summary>The catalog's code (Bh) and its place among its siblings.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Xmlx Xmlx { get { return new Xmlx(this); } }
         public bool IsCatalogOrWork { get; set; }
         public bool IsCsFlml { get; set; }
         public bool IsDecompositionItems { get; set; }

@@ -165,6 +165,7 @@ namespace RaldaZa.QD2013.Model
         原始录入 = 1L << 39,
         BQ_XMFZ = 1L << 40,
         BQ_XMTZ_OR_ZJTZ = 1L << 41,
+        新建项目 = 1L << 42,
     }
 
     /// <summary>

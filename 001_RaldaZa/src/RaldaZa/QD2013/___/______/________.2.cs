@@ -41,7 +41,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         /// Stored by GenCatalogAndXmItem from the kind selected at that time; BandCatalog passes it
         /// to JDRule.
         /// </summary>
-        private Fxgc _genFirstCatalog;
+        private Document _genFirstCatalog;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.TreeView treeView1;
@@ -77,7 +77,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
         void DoSetNodeValue(object sender, SetNodeValueEventArgs e)
         {
-            常规工具类.SetTreeNodeValue(tlXmlist, e.ItemName, e.Node, e.Info);
+            常规工具类.SetTreeNodeValue(tlXmlist, e.FieldName, e.Node, e.Value);
         }
 
         /// <summary>
@@ -99,8 +99,8 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             }
             if (selectNode != null && curItem.XmItem.GcCatalog != null)
             {
-                IGcCatalogList nogcCatalogList = curItem.XmItem.GcCatalog;
-                IGcCatalogList[] catalogLists = nogcCatalogList.GetChild();
+                GcCatalog nogcCatalogList = curItem.XmItem.GcCatalog;
+                GcCatalog[] catalogLists = nogcCatalogList.Catalogs.ToArray();
                 foreach (var subCatalogs in catalogLists)
                 {
                     // A child that is not a GcCatalog still gets a node, with a null Tag.
@@ -332,11 +332,11 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                     InsertCatalog(dxgcsNode, curItem);
 
                     XmItem lastDxgcXmItem = new XmItem();
-                    lastDxgcXmItem.LB = "DXGC";
+                    lastDxgcXmItem.CatalogLevel = "DXGC";
                     lastDxgcXmItem.Name = "新单项工程";
                     // Each new item takes its ID from GetCurrentMaxItemIDByLB, called before the
                     // item is added to ContainerFactory.XmList.
-                    lastDxgcXmItem.ID = 常规工具类.GetCurrentMaxItemIDByLB(this._workspace, this._xmList, "DXGC");
+                    lastDxgcXmItem.Guid = 常规工具类.GetCurrentMaxItemIDByLB(this._workspace, this._xmList, "DXGC");
                     lastDxgcXmItem.Dxgc = new Dxgc();
 
                     if (firstCatalog != null)
@@ -344,18 +344,18 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                         // For each existing unit work, a blank DWGC item is created and filled
                         // from the existing one, and its catalog is hung under a fresh catalog of
                         // the new DXGC.
-                        foreach (GcCatalog subDwgcs in firstCatalog.FirstChild.AllCatalogList)
+                        foreach (GcCatalog subDwgcs in firstCatalog.FirstChild.Catalogs)
                         {
                             // 创建空白单位工程
 
                             XmItem lastDwgcXmItem = new XmItem();
-                            lastDwgcXmItem.LB = "DWGC";
+                            lastDwgcXmItem.CatalogLevel = "DWGC";
                             lastDwgcXmItem.Name = "新单位工程";
-                            lastDwgcXmItem.ID = 常规工具类.GetCurrentMaxItemIDByLB(this._workspace, this._xmList, "DWGC");
+                            lastDwgcXmItem.Guid = 常规工具类.GetCurrentMaxItemIDByLB(this._workspace, this._xmList, "DWGC");
                             lastDwgcXmItem.Dwgc = new Dwgc();
                             // The new unit work inherits Jdgs from the current XmList, not from
                             // the item it copies.
-                            lastDwgcXmItem.Dwgc.Jdgs = this._xmList.Jdgs;
+                            lastDwgcXmItem.Dwgc.Jdgs = this._workspace.ActiveCatalog is Dwgc ? ((Dwgc)this._workspace.ActiveCatalog).Jdgs : null;
                             var lastXmItem = new XmItemPlus() { XmItem = lastDwgcXmItem };
 
                             var targetXm = new XmItemPlus() { XmItem = this.XmList.GetItem(subDwgcs) };
@@ -372,11 +372,11 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                         // levels down under the unit-work item looked up for that catalog.
                         if (firstCatalog.FirstChild.FirstChild != null)
                         {
-                            foreach (GcCatalog fxgc in firstCatalog.FirstChild.FirstChild.AllCatalogList)
+                            foreach (GcCatalog fxgc in firstCatalog.FirstChild.FirstChild.Catalogs)
                             {
                                 XmItem lastDwgcXmItem = this.XmList.GetItem(fxgc);
-                                lastDxgcXmItem.Dxgc.CreateCatalog().CatalogType = "FXGC";
-                                lastDwgcXmItem.Dwgc.CreateCatalog().CreateCatalog().CatalogType = "FXGC";
+                                lastDxgcXmItem.Dxgc.CreateCatalog().TypeInfo = "FXGC";
+                                lastDwgcXmItem.Dwgc.CreateCatalog().CreateCatalog().TypeInfo = "FXGC";
                             }
                         }
                     }
@@ -531,7 +531,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                         }, true)[0];
                 // A DXGC catalog needs two levels below it here; FirstChild.FirstChild must not be
                 // null.
-                var items = catalog.FirstChild.FirstChild.AllCatalogList;
+                var items = catalog.FirstChild.FirstChild.Catalogs;
                 foreach (GcCatalog subfirstcatalog in items)
                 {
                     XmItem subXmItem = this.XmList.GetItem(subfirstcatalog);
@@ -561,13 +561,13 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         void DeleteCatalog(XmItemPlus xm)
         {
             TreeNode node = GetCatalogByTag(xm, treeView2.Nodes);
-            IGcCatalogList preCatalogList = null;
-            IGcCatalogList curCatalog = null;
+            GcCatalog preCatalogList = null;
+            GcCatalog curCatalog = null;
 
             if (xm.XmItem.Parent != null)
             {
-                preCatalogList = xm.XmItem.Parent.PrevCatalog;
-                curCatalog = xm.XmItem.Parent;
+                curCatalog = xm.XmItem.Parent as GcCatalog;
+                preCatalogList = curCatalog == null ? null : curCatalog.Parent as GcCatalog;
             }
             if (curCatalog != null)
             {
@@ -576,7 +576,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                 // When xm has a Parent, node must be found in treeView2, since node.Index is read
                 // here.
                 DataTreeViewContainer.触发删除其他类型事件(node.Index, removeCatalog, GcCatalog.ItemChangedType.删除其他类型);
-                curCatalog.Remove();
+                if (preCatalogList != null) preCatalogList.GetCatalogs().Remove(curCatalog);
             }
             if (this.tlXmlist.FocusedNode != null)
             {
@@ -649,7 +649,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
         void DoGetNodeValue(object sender, GetNodeValueEventArgs e)
         {
-            e.Info = 常规工具类.GetTreeNodeValue(tlXmlist, e.ItemName, e.Node);
+            e.Value = 常规工具类.GetTreeNodeValue(tlXmlist, e.FieldName, e.Node);
         }
 
         #region 属性
@@ -738,15 +738,15 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
             nodes.Clear();
             treeView2.Nodes.Clear();
-            GcCatalog catalog = ContainerFactory.XmList.XmList.CatalogList.FirstChild as GcCatalog;
+            GcCatalog catalog = this._genFirstCatalog == null ? null : this._genFirstCatalog.FirstChild;
             if (catalog != null)
             {
                 TreeNode curNode1 = new TreeNode();
-                curNode1.Tag = new XmItemPlus() { XmItem = catalog.Tag as XmItem };
+                curNode1.Tag = new XmItemPlus() { XmItem = catalog.CurItem };
                 TreeNode[] childNode1 = new TreeNode[] { curNode1 };
                 nodes.AddRange(childNode1);
                 TreeNode curNode2 = new TreeNode();
-                curNode2.Tag = new XmItemPlus() { XmItem = catalog.Tag as XmItem };
+                curNode2.Tag = new XmItemPlus() { XmItem = catalog.CurItem };
                 TreeNode[] childNode2 = new TreeNode[] { curNode2 };
                 this.treeView2.Nodes.AddRange(childNode2);
 
@@ -754,12 +754,12 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                 if (catalog != null)
                 {
                     TreeNode curNode3 = new TreeNode();
-                    curNode3.Tag = new XmItemPlus() { XmItem = catalog.Tag as XmItem };
+                    curNode3.Tag = new XmItemPlus() { XmItem = catalog.CurItem };
                     TreeNode[] childNode3 = new TreeNode[] { curNode3 };
                     curNode1.Nodes.AddRange(childNode3);
 
                     TreeNode curNode4 = new TreeNode();
-                    curNode4.Tag = new XmItemPlus() { XmItem = catalog.Tag as XmItem };
+                    curNode4.Tag = new XmItemPlus() { XmItem = catalog.CurItem };
                     TreeNode[] childNode4 = new TreeNode[] { curNode4 };
                     curNode2.Nodes.AddRange(childNode4);
 
@@ -859,7 +859,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             }
         }
 
-        public Fxgc GenFirstCatalog { get { return this._genFirstCatalog; } set { this._genFirstCatalog = value; } }
+        public Document GenFirstCatalog { get { return this._genFirstCatalog; } set { this._genFirstCatalog = value; } }
 
         /// <summary>
         /// Builds a fresh catalog tree for the selected kind and adds one catalog and one new
@@ -868,7 +868,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         /// </summary>
         void GenCatalogAndXmItem()
         {
-            Fxgc newCatalog = 常规工具类.GetFirstCatalog(this.GetSelectedKind());
+            Document newCatalog = 常规工具类.GetFirstCatalog(this.GetSelectedKind());
             this.GenFirstCatalog = newCatalog;
 
             var dir = new Dictionary<GcCatalog, XmItemPlus>();
@@ -897,7 +897,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
             foreach (TreeNode node in this.treeView2.Nodes)
             {
-                Action<TreeNodeCollection, IGcCatalogList> action = null;
+                Action<TreeNodeCollection, GcCatalog> action = null;
                 action = (nodes, catalogs) =>
                 {
                     foreach (TreeNode subnode in nodes)
@@ -906,7 +906,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                         // The level is chosen from XmItemPlus.LB, not XmItem.LB. When it is null
                         // or unknown, the last catalog is used. For FXGC, that last catalog is
                         // also the fallback when the third level is missing.
-                        IGcCatalogList subCatalogs = newCatalog.GetLastCatalog();
+                        GcCatalog subCatalogs = newCatalog.GetLastCatalog();
                         if (curItem != null)
                         {
                             switch (curItem.LB)
@@ -933,11 +933,11 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                         if (subCatalogs != null)
                         {
                             GcCatalog catalog = subCatalogs.Add();
-                            XmItemPlus xmItemPlus = new XmItemPlus { XmItem = new XmItem { LB = curItem.LB, GcCatalog = catalog }, LB = curItem.LB,
+                            XmItemPlus xmItemPlus = new XmItemPlus { XmItem = new XmItem { CatalogLevel = curItem.LB, GcCatalog = catalog }, LB = curItem.LB,
                                                                       MBID = curItem.MBID, MBMC = curItem.MBMC };
                             // The catalog and the new item point at each other, so either can be
                             // reached from the other.
-                            catalog.Tag = xmItemPlus.XmItem;
+                            catalog.CurItem = xmItemPlus.XmItem;
                             InternalGcCatalog(catalog, xmItemPlus);
                             this.TopMost = true;
                             if (count == 0 && subnode.Nodes.Count > 0)
@@ -1124,7 +1124,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                 }
                 else
                 {
-                    常规工具类.CloseWorkspaceDocument(new RaldaZa.QD2013.Containers.Document());
+                    常规工具类.CloseWorkspaceDocument(new RaldaZa.QD2013.Model.Document());
                 }
             }
         }
@@ -1235,7 +1235,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             this.toolStripButton5.Enabled = true;
             // A null kind only resets the button states.
             if (lb == null) return;
-            Fxgc firstCatalog = new 单项目分类管理工具().获取单项工程树(lb);
+            Document firstCatalog = new 单项目分类管理工具().获取单项工程树(lb);
             XmItem lastXmItem;
             // Selecting nodes below raises AfterSelect and then a list focus change; this flag
             // keeps that focus change from syncing the trees back.
@@ -1252,7 +1252,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                         this.toolStripButton3.Enabled = false;
                         this.textBox1.Visible = true;
                         this.toolStripButton5.Enabled = false;
-                        lastXmItem = new XmItem { LB = "DWGC", Name = null, ID = "1", GcCatalog = firstCatalog };
+                        lastXmItem = new XmItem { CatalogLevel = "DWGC", Name = null, Guid = "1", GcCatalog = firstCatalog };
 
                         JDRule rule = new JDRule(lastXmItem.GcCatalog);
                         treeView1.Nodes.Add(new TreeNode { Tag = new XmItemPlus { XmItem = lastXmItem } });
@@ -1274,7 +1274,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                         this.toolStripButton3.Enabled = false;
                         this.textBox1.Visible = false;
                         this.toolStripButton5.Enabled = true;
-                        lastXmItem = new XmItem { LB = "DXGC", Name = null, ID = "1", GcCatalog = firstCatalog };
+                        lastXmItem = new XmItem { CatalogLevel = "DXGC", Name = null, Guid = "1", GcCatalog = firstCatalog };
                         JDRule rule = new JDRule(lastXmItem.GcCatalog);
 
                         Fxgc fxgc = new Fxgc();
@@ -1307,7 +1307,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                         this.toolStripButton2.Enabled = true;
                         this.toolStripButton3.Enabled = false;
                         this.toolStripButton5.Enabled = true;
-                        lastXmItem = new XmItem { LB = "DXGC", Name = null, ID = "1", GcCatalog = firstCatalog };
+                        lastXmItem = new XmItem { CatalogLevel = "DXGC", Name = null, Guid = "1", GcCatalog = firstCatalog };
                         JDRule rule = new JDRule(lastXmItem.GcCatalog);
                         treeView1.Nodes.Add(
                             new TreeNode
@@ -1334,7 +1334,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                         this.toolStripButton3.Enabled = false;
                         this.textBox1.Visible = false;
                         this.toolStripButton5.Enabled = true;
-                        lastXmItem = new XmItem { LB = "DXGC", Name = null, ID = "1", GcCatalog = firstCatalog };
+                        lastXmItem = new XmItem { CatalogLevel = "DXGC", Name = null, Guid = "1", GcCatalog = firstCatalog };
                         JDRule rule = new JDRule(lastXmItem.GcCatalog);
 
                         treeView1.Nodes.Add(
@@ -1372,7 +1372,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         {
             if (this.treeView2.SelectedNode != null && this.treeView1.SelectedNode != null)
             {
-                ContainerFactory.AppContainer.单项目指标调整((XmItemPlus)this.treeView1.SelectedNode.Tag, this.Workspace.DocumentControl);
+                ContainerFactory.AppContainer.单项目指标调整((XmItemPlus)this.treeView1.SelectedNode.Tag, this.Workspace);
             }
         }
 
@@ -1493,6 +1493,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             // treeView1
             // 
             this.treeView1.Dock = System.Windows.Forms.DockStyle.Left;
+            this.treeView1.Name = "treeView1";
             treeNode1.Name = "节点0";
             treeNode1.Text = "单项工程";
             treeNode2.Name = "节点1";
@@ -1602,6 +1603,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             treeNode9.Text = "计算书";
             this.treeView2.Nodes.AddRange(new System.Windows.Forms.TreeNode[] {
             treeNode9});
+            this.treeView2.Name = "treeView2";
             this.treeView2.Scrollable = false;
             this.treeView2.ShowPlusMinus = false;
             this.treeView2.ShowRootLines = false;
