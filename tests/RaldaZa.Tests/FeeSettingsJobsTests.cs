@@ -829,5 +829,22 @@ namespace RaldaZa.Tests
                 Close(workspace);
             }
         }
+
+        [Fact]
+        public void LockSafetyFeeWindow_ListsTheFirstSingleProjectsCatalogs_LockOnTheFocusedUnitMarksTheProjectChanged()
+        {
+            var workspace = CatalogCommandsTests.NewWorkspace();
+            workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位1");
+            using (var form = new RaldaZa.QD2013.费用编辑.Forms.措施费.LockAqwmsgfFrm(workspace, "锁定安全文明措施费"))
+            {
+                form.Show();
+                Assert.Equal(new[] { "单项", "单位1", "分项1", "分项2", "单位2" },
+                    form.tlCatalog.GetNodeList().Select(n => ((GcCatalog)n.Tag).Name));
+                form.tlCatalog.FocusedNode = form.tlCatalog.GetNodeList().Single(n => ((GcCatalog)n.Tag).Name == "单位1");
+                workspace.Document.DirtyFlags.DocDataChanged = false;
+                ((Button)form.Controls.Find("btnLock", true).Single()).PerformClick();
+                Assert.True(workspace.Document.DirtyFlags.DocDataChanged);
+            }
+        }
     }
 }

@@ -402,6 +402,8 @@ namespace DevExpress.XtraTreeList
 
         private void ReloadNodes()
         {
+            // Unbound (no data source): the rows go at once, so nodes appended within the same update stay.
+            if (dataSource == null && (updateCount > 0 || initializing)) { CloseEditor(); ClearNodesCore(); visibleNodes = null; return; }
             if (updateCount > 0 || initializing) { reloadPending = true; return; }
             reloadPending = false;
             IList list = ResolveList();

@@ -16,5 +16,11 @@ namespace RaldaZa.QD2013.DataCenter
         {
             return item != null && item.SFZK == "其它" && !IsAqwmsgfItem(item);
         }
+
+        /// <summary>Whether a category of the list has the code.</summary>
+        public static bool ContainsCode(RaldaZa.QD2013.Model.ProjectCategoryList list, string code)
+        {
+            return list.Exists(c => c.Code == code);
+        }
     }
 }

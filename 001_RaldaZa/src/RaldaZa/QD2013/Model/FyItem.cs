@@ -837,6 +837,12 @@ namespace RaldaZa.QD2013.Model
         public double SJJSZC { get; set; }
         public double SJAQWMJF { get; set; }
         public double SJQTGF { get; set; }
+        public double SJJSCJ { get; set; }
+        public double RGF { get; set; }
+        public double RGFQD { get; set; }
+        public double JE { get; set; }
+        public double LockFl { get; set; }
+        public bool IsCacheForMaterial { get; set; }
         public double TotalPrice { get; set; }
         public string Description { get; set; }
         public string Flag_DwsyValueExpression { get; set; }

@@ -9,6 +9,7 @@ using System.ComponentModel;
 using DevExpress.XtraTreeList.Columns;
 using System.Drawing;
 using System.Linq;
+using RaldaZa.QD2013.DataCenter;
 
 namespace RaldaZa.QD2013.费用编辑.Forms.措施费
 {
@@ -82,6 +83,11 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
         }
 
         public string Mode { get; set; }
+
+        private LockFeeView FeeView
+        {
+            get { return new LockFeeView(Workspace); }
+        }
         public bool UseKzjFlWhenLower { get; private set; }
         public bool LockClWhenMinus { get; private set; }
 
@@ -89,8 +95,8 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
         {
             // The toggles are loaded first so that InitToolScripButtonImage, called at the end,
             // picks images that match the stored options.
-            tscbUseKzjFlWhenLower.Checked = IntelligentAqwmsgfDB.GetUseKzjFlWhenLower(Workspace.serviceObjectCache);
-            tscbLockClWhenMinus.Checked = IntelligentAqwmsgfDB.GetLockClWhenMinus(Workspace.serviceObjectCache);
+            tscbUseKzjFlWhenLower.Checked = IntelligentAqwmsgfDB.GetUseKzjFlWhenLower(Workspace);
+            tscbLockClWhenMinus.Checked = IntelligentAqwmsgfDB.GetLockClWhenMinus(Workspace);
 
             Mode = mode;
             tlCatalog.OptionsBehavior.Editable = false;
@@ -110,19 +116,16 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
                 // project or other-item folder only codes starting with the unit BH are kept, e.g.
                 // BH "01" keeps "01" and "0102".
                 string codeFilter = "";
-                if (this.Document.DocumentModel.FeeItemType == FeeItemType.单位工程
-                    || this.Document.DocumentModel.FeeItemType == FeeItemType.其他项目文件夹)
+                if (FeeView.FeeItemType == FeeItemType.单位工程
+                    || FeeView.FeeItemType == FeeItemType.其他项目文件夹)
                 {
-                    codeFilter = this.Document.DocumentModel.UnitOfProject.BH;
+                    codeFilter = FeeView.UnitOfProject.BH;
                 }
 
                 // Single quotes in the code are doubled so the filter text stays one SQL string
                 // literal. At most 1000 rows are read, ordered by sn so the tree keeps document
                 // order.
-                tlCatalog.DataSource = this.Workspace.ServiceObject.GetList<GcCatalog>(0, 1000, false,
-                    "[ProjectID] = '" + this.Document.GetProjectList()[0].ID.ToString() + "'"
-                    + " and [FeeItemCode] like '" + (codeFilter ?? "").Replace("'", "''") + "%'"
-                    + " order by sn");
+                IntelligentAqwmsgfDB.BindCatalogs(tlCatalog, IntelligentAqwmsgfDB.GetCatalogRows(this.Document, codeFilter));
                 tlCatalog.ExpandToLevel(0);
             }
             tlCatalog.EndUpdate();
@@ -138,7 +141,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
         private void DoGetNodeValue(object sender, GetNodeValueEventArgs e)
         {
             object result = GetNodeValueBase((Element)e.Element, e.FieldName);
-            e.SetNodeValue(result);
+            e.Value = result;
         }
 
         /// <summary>
@@ -201,12 +204,12 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
             {
                 return GetNodeValueExtand((GcCatalog)element, fieldname);
             }
-            else if (element is GcSingleProject)
+            else if (element is Dxgc)
             {
-                GcSingleProject fy = (GcSingleProject)element;
+                Dxgc fy = (Dxgc)element;
                 if (fieldname == "TotalPrice")
                 {
-                    return fy.TotalPrice;
+                    return fy.GetJe();
                 }
                 return element.GetType().GetProperty(fieldname).GetValue(element, null);
             }
@@ -239,7 +242,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
                 switch (fieldname)
                 {
                     case "GCLFL":
-                        return catalog.GetGCFL(Document.DocumentModel.UseJbrgBaseOnMainCatalog);
+                        return catalog.GetGCFL(FeeView.UseJbrgBaseOnMainCatalog);
                     case "QD":
                     case "GLJ":
                     case "RGF":
@@ -267,11 +270,11 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
                     case "FXJQD":
                         return element.GetType().GetProperty(fieldname).GetValue(element, null);
                     case "JE":
-                        return catalog.GetJe(Document.DocumentModel.UseJbrgBaseOnMainCatalog);
+                        return catalog.GetJe(FeeView.UseJbrgBaseOnMainCatalog);
                     case "WGGCLFYHJ":
-                        return catalog.GetWGGCLFYHJ(Document.DocumentModel.UseJbrgBaseOnMainCatalog);
+                        return catalog.GetWGGCLFYHJ(FeeView.UseJbrgBaseOnMainCatalog);
                     case "AQWMJF":
-                        return catalog.GetAQWMJF(Document.DocumentModel.UseJbrgBaseOnMainCatalog);
+                        return catalog.GetAQWMJF(FeeView.UseJbrgBaseOnMainCatalog);
                     default:
                         return element.GetType().GetProperty(fieldname).GetValue(element, null);
                 }
@@ -302,10 +305,8 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
             tlCatalog.DataSource = null;
             Document.RefreshFYItemObserver(() =>
             {
-                var catalogs = this.Workspace.ServiceObject.GetList<GcCatalog>(0, 1000, false,
-                    "[ProjectID] = '" + this.Document.GetProjectList()[0].ID.ToString() + "'"
-                    + " order by sn");
-                tlCatalog.DataSource = catalogs;
+                var catalogs = IntelligentAqwmsgfDB.GetCatalogRows(this.Document, null);
+                IntelligentAqwmsgfDB.BindCatalogs(tlCatalog, catalogs);
                 tlCatalog.ExpandToLevel(0);
             });
             tlCatalog.EndUpdate();
@@ -334,7 +335,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
             var wjgcsQtgfs = catalog.FyItems.Where(a => zccoc.Contains(a.FYBM)).ToList();
             wjgcsQtgfs.ForEach(a =>
             {
-                if (Document.DocumentModel.UseJbrgBaseOnMainCatalog)
+                if (FeeView.UseJbrgBaseOnMainCatalog)
                 {
                     sum += a.RGF * -1;
                 }
@@ -355,7 +356,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
         {
             // First adds GetNewFl for every cached item under each _4_FYItems entry.
             double sum = 0.0;
-            catalog._4_FYItems.ForEach(fx =>
+            catalog.Fxgcs.ForEach(fx =>
             {
                 fx.GetCacheItems().ForEach(a =>
                 {
@@ -367,7 +368,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
             double tHj = 0.0, vFl = 0.0;
             // tHj is assigned, not summed, so only the last item with the matching FYBM counts.
             // vFl accumulates the RGF of relevant cached material items.
-            catalog._4_FYItems.ForEach(fx =>
+            catalog.Fxgcs.ForEach(fx =>
             {
                 fx.GetCacheItems().ForEach(a =>
                 {
@@ -383,7 +384,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
             });
             // Without the main-catalog base, both amounts are taken off twice; e.g. tHj 10 and vFl
             // 5 lower the sum by 30.
-            if (!Document.DocumentModel.UseJbrgBaseOnMainCatalog)
+            if (!FeeView.UseJbrgBaseOnMainCatalog)
             {
                 sum -= (tHj + vFl) * 2;
             }
@@ -391,20 +392,20 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
             // Only specialty codes 260801 and 260802 add gongCl. It is base-project fees, plus
             // their JE less RGF, plus the material-type total less the owner-supplied part, all
             // times a configured factor.
-            if (Document.EmbeddedObject.ProjectList[0].GlodonSpecialtyCode == "260801" || Document.EmbeddedObject.ProjectList[0].GlodonSpecialtyCode == "260802")
+            if (IntelligentAqwmsgfDB.GetSpecialtyCode(Document) == "260801" || IntelligentAqwmsgfDB.GetSpecialtyCode(Document) == "260802")
             {
                 double JaWjgcs = catalog.FyItems.Where(h => ProjectCategorys.JbgcCategorys.IsJBGC(h.FYBM)).Sum(a => GetNewFl(a));
                 double JaWjgcsRg = catalog.FyItems.Where(h => ProjectCategorys.JbgcCategorys.IsJBGC(h.FYBM)).Sum(a => a.JE - a.RGF);
                 double ZctmSum = catalog.FyItems.Where(a => ProjectCategorys.AllCategorys.IsZCTM(a.FYBM)).Sum(a => a.JE);
                 double ZcObj = catalog.FyItems.Where(a => ProjectCategorys.AllCategorys.IS发承包人供应甲供材料(a.FYBM)).Sum(a => a.JE);
                 double YgZcSUM = ZctmSum - ZcObj;
-                gongCl = (JaWjgcs + JaWjgcsRg + YgZcSUM) * Convert.ToDouble(TestLengthInfo.GlobalPath("lgIHWlblwe"));
+                gongCl = (JaWjgcs + JaWjgcsRg + YgZcSUM) * IntelligentAqwmsgfDB.ToFactor(TestLengthInfo.GlobalPath("lgIHWlblwe"));
             }
             // Main-measure-fee labour is added last for every section, as RGF or RGFQD by the same
             // flag.
             double wjgcsQtgfSum = catalog.FyItems.Where(a => ProjectCategorys.ZcfyCategorys.IsZCFY(a.FYBM)).Sum(a =>
             {
-                if (Document.DocumentModel.UseJbrgBaseOnMainCatalog)
+                if (FeeView.UseJbrgBaseOnMainCatalog)
                 {
                     return a.RGF;
                 }
@@ -427,7 +428,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
             // Sums ten fee columns. On the main-catalog base they are read through the getters
             // with true; otherwise they come from the stored fields. This makes the one-level lock
             // line up with the per-section fee totals.
-            if (Document.DocumentModel.UseJbrgBaseOnMainCatalog)
+            if (FeeView.UseJbrgBaseOnMainCatalog)
             {
                 return aqwmsgf.GetAQWMJF(true) +
                         aqwmsgf.GetGCLFY(true) +
@@ -461,7 +462,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
         /// </summary>
         private void tscbUseKzjFlWhenLower_Click(object sender, EventArgs e)
         {
-            if (IntelligentAqwmsgfDB.SaveOptions(tscbLockClWhenMinus.Checked, tscbUseKzjFlWhenLower.Checked, Workspace.serviceObjectCache, Document))
+            if (IntelligentAqwmsgfDB.SaveOptions(tscbLockClWhenMinus.Checked, tscbUseKzjFlWhenLower.Checked, Workspace, Document))
             {
                 InitToolScripButtonImage();
             }
@@ -472,7 +473,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
         /// </summary>
         private void tscbLockClWhenMinus_Click(object sender, EventArgs e)
         {
-            if (IntelligentAqwmsgfDB.SaveOptions(tscbLockClWhenMinus.Checked, tscbUseKzjFlWhenLower.Checked, Workspace.serviceObjectCache, Document))
+            if (IntelligentAqwmsgfDB.SaveOptions(tscbLockClWhenMinus.Checked, tscbUseKzjFlWhenLower.Checked, Workspace, Document))
             {
                 InitToolScripButtonImage();
             }
@@ -495,9 +496,9 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
             // The scope is the whole tree when no element is current; for other-item folders this
             // also requires a unit, and for unit projects a current single project counts too.
             // Otherwise only the focused node is processed.
-            if (Document.DocumentModel.FeeItemType == FeeItemType.其他项目文件夹)
+            if (FeeView.FeeItemType == FeeItemType.其他项目文件夹)
             {
-                if (Document.GetCurrentDocElement() == null && Document.DocumentModel.UnitOfProject != null)
+                if (Workspace.ActiveCatalog == null && FeeView.UnitOfProject != null)
                 {
                     foreach (TreeListNode child in tlCatalog.Nodes)
                     {
@@ -509,9 +510,9 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
                     ExecLock(tlCatalog.FocusedNode, mode, lockOrUnlock);
                 }
             }
-            else if (Document.DocumentModel.FeeItemType == FeeItemType.单位工程)
+            else if (FeeView.FeeItemType == FeeItemType.单位工程)
             {
-                if (Document.GetCurrentDocElement() == null || Document.GetCurrentDocElement() is GcSingleProject)
+                if (Workspace.ActiveCatalog == null || Workspace.ActiveCatalog is Dxgc)
                 {
                     foreach (TreeListNode child in tlCatalog.Nodes)
                     {
@@ -525,7 +526,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
             }
             else
             {
-                if (Document.GetCurrentDocElement() == null)
+                if (Workspace.ActiveCatalog == null)
                 {
                     foreach (TreeListNode child in tlCatalog.Nodes)
                     {
@@ -541,9 +542,9 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
             // above; change both blocks together.
             this.Document.RefreshFYItemObserver(() =>
             {
-                if (Document.DocumentModel.FeeItemType == FeeItemType.其他项目文件夹)
+                if (FeeView.FeeItemType == FeeItemType.其他项目文件夹)
                 {
-                    if (Document.GetCurrentDocElement() == null && Document.DocumentModel.UnitOfProject != null)
+                    if (Workspace.ActiveCatalog == null && FeeView.UnitOfProject != null)
                     {
                         foreach (TreeListNode child in tlCatalog.Nodes)
                         {
@@ -555,9 +556,9 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
                         (tlCatalog.FocusedNode.Tag as GcCatalog).AddProperty<string>("IsGfFee", true.ToString());
                     }
                 }
-                else if (Document.DocumentModel.FeeItemType == FeeItemType.单位工程)
+                else if (FeeView.FeeItemType == FeeItemType.单位工程)
                 {
-                    if (Document.GetCurrentDocElement() == null || Document.GetCurrentDocElement() is GcSingleProject)
+                    if (Workspace.ActiveCatalog == null || Workspace.ActiveCatalog is Dxgc)
                     {
                         foreach (TreeListNode child in tlCatalog.Nodes)
                         {
@@ -571,7 +572,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
                 }
                 else
                 {
-                    if (Document.GetCurrentDocElement() == null)
+                    if (Workspace.ActiveCatalog == null)
                     {
                         foreach (TreeListNode child in tlCatalog.Nodes)
                         {
@@ -641,7 +642,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
                         // In that case the computed value, rounded to two decimals, replaces it;
                         // e.g. -123.456 becomes -123.46.
                         var vFl = aqwmsgfNode.GetNodeValue("LockFl");
-                        if (Document.DocumentModel.UseJbrgBaseOnMainCatalog)
+                        if (FeeView.UseJbrgBaseOnMainCatalog)
                         {
                             vFl = Convert.ToDecimal(aqwmsgfTZ.ToString("0.00"));
                         }
@@ -679,13 +680,13 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
                                    .Sum(b => (double)b.GetNodeValue("CLF") - (double)b.GetNodeValue("GLJ"));
                                 // The key "260501055" plus the material catalog ID ties these
                                 // quantity rows to the fee item looked up below.
-                                var qdsl = cl.GetJsDbCache().Where(a => a.MCFYBM == "260501055" + cl.Id.ToString()).Sum(a => a.ZMCFYGCL);
+                                var qdsl = cl.GetJsDbCache().Where(a => a.MCFYBM == "260501055" + cl.CatalogIdent.ToString()).Sum(a => a.ZMCFYGCL);
                                 // With zcfyRG + zcfyJX = 500 and qdsl = 20, the added amount is
                                 // the configured factor times 500 × 20 / 10000, which is the
                                 // factor itself.
-                                double jineBeforeZero = cl.GetNewJE(Document.DocumentModel.UseJbrgBaseOnMainCatalog)
-                                    + (zcfyRG + zcfyJX) * Convert.ToDouble(TestLengthInfo.GlobalPath("lZpEZVYIIoL")) * qdsl / 10000;
-                                var treeitem = cl.GetParent().GetFYItems().Where(a => a.Code == "260501055" + cl.Id.ToString()).ToList();
+                                double jineBeforeZero = cl.GetNewJE(FeeView.UseJbrgBaseOnMainCatalog)
+                                    + (zcfyRG + zcfyJX) * IntelligentAqwmsgfDB.ToFactor(TestLengthInfo.GlobalPath("lZpEZVYIIoL")) * qdsl / 10000;
+                                var treeitem = (cl.GetParent() as GcCatalog ?? cl).GetFYItems().Where(a => a.Code == "260501055" + cl.CatalogIdent.ToString()).ToList();
                                 // With exactly one matching fee item, the change goes through its
                                 // memento. With none or several, it is recorded on the project and
                                 // written to the tree node.
@@ -713,7 +714,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
                     var items = treeListNode.GetList().Where(a => a.FYBM == ("19120" + TestLengthInfo.GlobalPath("lazfFHEUqfH"))).ToList();
                     if (items.Count > 0)
                     {
-                        var dw = this.Document.GetCurrentCatalog(a => a.GetTreeListNode() == node);
+                        var dw = node.Tag as GcCatalog;
                         var fl = AutoAdjustAqwmsgfDw(dw);
                         double QDFl = 0.0, GFfl = 0.0, dgGFCode = 0.0, dgQDCode = 0.0;
                         dgQDCode = dw.GetDGFL(fl, out QDFl);
@@ -943,7 +944,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
                 {
                     sum = sum + fx.GetJe();
                 }
-                Document.ForEachCatalog(Catalog.Id, GetFxFy);
+                Catalog.Document.ForEachCatalog(Catalog.CatalogIdent, GetFxFy);
                 return sum;
             }
         }
