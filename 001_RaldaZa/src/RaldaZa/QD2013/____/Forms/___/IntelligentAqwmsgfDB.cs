@@ -220,7 +220,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
         }
 
         public static bool GetIsClFyItem(this GcCatalog catalog) { return false; }
-        public static bool GetIsAqwmsgfItem(this GcCatalog catalog) { return Items(catalog).Any(f => (f.MC ?? "").Contains("安全文明")); }
+        public static bool GetIsAqwmsgfItem(this GcCatalog catalog) { return (catalog.Name ?? "").Contains("安全文明"); }
         public static double GetGCFL(this GcCatalog catalog, bool useMain) { return Sum(catalog, f => f.GCLFL); }
         public static double GetWGGCLFYHJ(this GcCatalog catalog, bool useMain) { return Sum(catalog, f => f.GCLFL + f.JSZC + f.QTGF); }
         public static double GetAQWMJF(this GcCatalog catalog, bool useMain) { return Sum(catalog, f => f.AQWMJF); }
