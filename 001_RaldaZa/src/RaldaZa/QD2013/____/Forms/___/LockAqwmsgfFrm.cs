@@ -99,6 +99,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
             tscbLockClWhenMinus.Checked = IntelligentAqwmsgfDB.GetLockClWhenMinus(Workspace);
 
             Mode = mode;
+            Text = mode;
             tlCatalog.OptionsBehavior.Editable = false;
             tlCatalog.OptionsView.ShowPreview = false;
             tlCatalog.OptionsView.ShowIndicator = false;
@@ -911,6 +912,7 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
             this.Controls.Add(this.tlCatalog);
             this.Controls.Add(this.toolStrip1);
             this.Controls.Add(this.groupBox1);
+            this.ClientSize = new System.Drawing.Size(640, 480);
             this.Name = "LockAqwmsgfFrm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             ((System.ComponentModel.ISupportInitialize)(this.tlCatalog)).EndInit();
