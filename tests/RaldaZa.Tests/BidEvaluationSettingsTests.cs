@@ -48,5 +48,38 @@ namespace RaldaZa.Tests
                 if (!Directory.EnumerateFileSystemEntries(Path.GetDirectoryName(folder)).Any()) Directory.Delete(Path.GetDirectoryName(folder));
             }
         }
+
+        [Fact]
+        public void ZYSettings_ExportXml_WritesTheUnitWorkAndItsSuppliedMaterialsOnlyWhenLoggedIn()
+        {
+            var unit = new QB.Model.Catalog { MC = "土建", Catalogs = new System.Collections.Generic.List<QB.Model.Catalog>(), ClItems = new System.Collections.Generic.List<QB.Model.ClItem>(),
+                XmItems = new System.Collections.Generic.List<QB.Model.XmItem> { new QB.Model.XmItem { RGF = 100m, JXF = 20.5m, HJ = 300m } },
+                JgclItems = new System.Collections.Generic.List<QB.Model.JgclItem> { new QB.Model.JgclItem { BH = "71030101", MC = "钢筋", DW = "t", SL = 2m, SQDJ = 4000m, ZYYSSL = 3m } } };
+            var single = new QB.Model.Catalog { MC = "教学楼", Catalogs = new System.Collections.Generic.List<QB.Model.Catalog> { unit } };
+            var document = new QB.Model.Document { GCMC = "学校", GuidelineVersion = "3", RootCatalog = new QB.Model.Catalog { Catalogs = new System.Collections.Generic.List<QB.Model.Catalog> { single } } };
+            var controller = new ZYSettingsController(new QB.Fx.Presentation.Services.MessageService(), new ZYSettingsViewModel(), new CatalogTreeViewModel(), new ZYXMItemListViewModel(),
+                new System.Lazy<ZYCLItemListViewModel>(() => new ZYCLItemListViewModel()), new System.Lazy<ZYXMItemListViewModel>(() => new ZYXMItemListViewModel())) { Document = document, BBType = "概算" };
+
+            RaldaZa.QD2013.QDCommon.YJBACompanyInfo.Logout();
+            Assert.Throws<System.UnauthorizedAccessException>(() => controller.ExportXml());
+            try
+            {
+                RaldaZa.QD2013.QDCommon.YJBACompanyInfo.IsLogin = true;
+                RaldaZa.QD2013.QDCommon.YJBACompanyInfo.Authcode = "A1";
+                controller.ExportXml();
+            }
+            finally
+            {
+                RaldaZa.QD2013.QDCommon.YJBACompanyInfo.Logout();
+            }
+
+            var root = controller.XmlResult.Value.DocumentElement;
+            Assert.Equal("GCZJZC", root.Name);
+            Assert.Equal("3", root.GetAttribute("BBMinor"));
+            var dxgc = (System.Xml.XmlElement)root.SelectSingleNode("GCXX/DXGC");
+            Assert.Equal(new[] { "教学楼", "100", "20.5" }, new[] { dxgc.GetAttribute("DXGCMC"), dxgc.GetAttribute("DXGCZZ"), dxgc.GetAttribute("DXGCJXF") });
+            var item = (System.Xml.XmlElement)root.SelectSingleNode("GCXX/DXGC/DWGC/JGCL/ZYITEM");
+            Assert.Equal(new[] { "土建", "71030101", "钢筋", "4000", "3" }, new[] { ((System.Xml.XmlElement)item.ParentNode.ParentNode).GetAttribute("DWGCMC"), item.GetAttribute("ZYBH"), item.GetAttribute("ZYMC"), item.GetAttribute("ZYDJ"), item.GetAttribute("ZYYSSL") });
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 using QB.Core.EnumType;
 
@@ -329,6 +330,37 @@ namespace QB.Model
             clone.XmItems = XmItems == null ? new List<XmItem>() : new List<XmItem>(XmItems);
             clone.owner = null;
             return clone;
+        }
+
+        /// <summary>The catalog's name (MC), empty when it has none.</summary>
+        public string Name => MC ?? string.Empty;
+
+        /// <summary>The catalog is the user's own (私有), not listed.</summary>
+        public bool IsPrivate { get; set; }
+
+        /// <summary>Kind of the catalog in the main-item settings (QDXM bills, BFFX materials, CSXM measures).</summary>
+        public CatalogType Kind { get; set; }
+
+        /// <summary>
+        /// The sum of one fee over the bill items of the catalog and all its sub-catalogs: ZM 合价,
+        /// ZMR 人工, ZMZ 材料, ZMJJ 机械, ZMS 设备, ZMQY 管理费, ZMQT 利润, ZMZY 规费, ZMZZJ 税金.
+        /// </summary>
+        public decimal CalcTotalValue(ZMType type)
+        {
+            Func<XmItem, decimal> fee;
+            switch (type)
+            {
+                case ZMType.ZMR: fee = x => x.RGF; break;
+                case ZMType.ZMZ: fee = x => x.CLF; break;
+                case ZMType.ZMJJ: fee = x => x.JXF; break;
+                case ZMType.ZMS: fee = x => x.SBF; break;
+                case ZMType.ZMQY: fee = x => x.QGF; break;
+                case ZMType.ZMQT: fee = x => x.LR; break;
+                case ZMType.ZMZY: fee = x => x.GF; break;
+                case ZMType.ZMZZJ: fee = x => x.SJ; break;
+                default: fee = x => x.HJ; break;
+            }
+            return new[] { this }.Concat(AllSubCatalogs).Where(c => c.XmItems != null).SelectMany(c => c.XmItems).Sum(fee);
         }
     }
 }

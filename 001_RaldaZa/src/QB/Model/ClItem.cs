@@ -369,5 +369,19 @@ namespace QB.Model
             this.RowType = rowType;
             this.MatchZyItems = new List<IClItem>();
         }
+
+        /// <summary>Kind of the row in the main-item settings (ZYCL, JGCL, FBFX).</summary>
+        public CatalogType CatalogType { get; set; }
+
+        /// <summary>The row is the user's own (私有), not exported or listed.</summary>
+        public bool IsPrivate { get; set; }
+
+        /// <summary>A copy of the row that belongs to owner (owner's only row).</summary>
+        public ClItem Fork(Catalog owner)
+        {
+            ClItem copy = (ClItem)MemberwiseClone();
+            owner.ClItems = new List<ClItem> { copy };
+            return copy;
+        }
     }
 }

@@ -11,6 +11,7 @@ namespace QB.Model
     {
         long ParentId { get; set; }
         ClType ClType { get; set; }
+        CatalogType CatalogType { get; set; }
         IEnumerable<IClItem> Items { get; }
 
         string ZYBH { get; set; }

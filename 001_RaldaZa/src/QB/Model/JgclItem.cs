@@ -125,6 +125,36 @@ namespace QB.Model
         public Catalog Catalog { get; set; }
 
         /// <summary>
+        /// The fields the main-item export writes (ZYITEM of JGCL): the ZY names of 编号, 单位, 数量,
+        /// 送检单价/合价, 名称, 备注, 规格, 序号 and 质量等级, and the budget (YS) values beside them.
+        /// </summary>
+        public string ZYBH { get { return BH ?? ""; } set { BH = value; } }
+        public string ZYDW { get { return DW ?? ""; } set { DW = value; } }
+        public decimal ZYSL { get { return SL; } set { SL = value; } }
+        public decimal ZYDJ { get { return SQDJ; } set { SQDJ = value; } }
+        public decimal ZYHJ { get { return SQHJ; } set { SQHJ = value; } }
+        public string ZYMC { get { return MC ?? ""; } set { MC = value; } }
+        public string ZYBZ { get { return BZ ?? ""; } set { BZ = value; } }
+        public string ZYGG { get { return GG ?? ""; } set { GG = value; } }
+        public string ZYXH { get { return XH ?? ""; } set { XH = value; } }
+        public string ZYZCZLD { get { return ZLDJ ?? ""; } set { ZLDJ = value; } }
+        public decimal ZYYSDJ { get; set; }
+        public decimal ZYYSHJ { get; set; }
+        public decimal ZYYSSL { get; set; }
+        public int ZYLX { get; set; }
+        public string ZYCLLY { get; set; } = "";
+        public decimal ZYDJFIT { get; set; }
+        public decimal ZYYSDJFIT { get; set; }
+        public QB.Core.EnumType.ClType ClType { get; set; }
+        public string ZYDEBH { get; set; } = "";
+        public int ZYCBFL { get; set; }
+        public decimal ZYXZYF { get; set; }
+        public decimal ZYYSYF { get; set; }
+        public string ZYYSDEBH { get; set; } = "";
+        public string ZYSBBZ { get; set; } = "";
+        public QB.Core.EnumType.CatalogType CatalogType { get; set; } = QB.Core.EnumType.CatalogType.JGCL;
+
+        /// <summary>
         /// 甲供材料子项费用
         /// </summary>
         [DataMember]

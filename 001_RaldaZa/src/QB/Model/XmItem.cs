@@ -557,5 +557,14 @@ namespace QB.Model
             copy.XmItems = XmItems == null ? new List<XmItem>() : new List<XmItem>(XmItems);
             return copy;
         }
+
+        /// <summary>Kind of the row in the main-item settings (QDXM, CSXM).</summary>
+        public CatalogType CatalogType { get; set; }
+
+        /// <summary>The row is the user's own (私有), not exported or listed.</summary>
+        public bool IsPrivate { get; set; }
+
+        /// <summary>The measure item is an equipment cost (设备费).</summary>
+        public bool IsEquipmentCost { get; set; }
     }
 }

@@ -384,6 +384,28 @@ namespace QB.Model
                 foreach (Catalog child in catalog.Catalogs)
                     CollectTotal(child, ref total);
         }
+        /// <summary>
+        /// 单项工程: the catalogs directly under the root (DXGC); each one's Catalogs are its unit
+        /// works (DWGC).
+        /// </summary>
+        [IgnoreDataMember]
+        public List<Catalog> ZYGCs
+        {
+            get { return RootCatalog?.Catalogs ?? new List<Catalog>(); }
+        }
+
+        private List<Document> zbgcs;
+
+        /// <summary>
+        /// 招标工程: the documents a tender export writes; the document itself unless set.
+        /// </summary>
+        [IgnoreDataMember]
+        public List<Document> ZBGCs
+        {
+            get { return zbgcs ?? new List<Document> { this }; }
+            set { zbgcs = value; }
+        }
+
         private DocumentProject _project = new DocumentProject();
 
         /// <summary>

@@ -1179,6 +1179,39 @@ namespace QB.Core.ViewModels
             }).ToList();
         }
 
+        /// <summary>The rows the settings list shows for the catalog chosen (ZYSettingsController).</summary>
+        public IEnumerable<IClItem> ItemsSource
+        {
+            get { return _itemsSource; }
+            set { SetProperty(ref _itemsSource, value); }
+        }
+        private IEnumerable<IClItem> _itemsSource;
+
+        /// <summary>The row chosen in the list.</summary>
+        public IClItem SelectedItem
+        {
+            get { return _selectedItem; }
+            set { SetProperty(ref _selectedItem, value); }
+        }
+        private IClItem _selectedItem;
+
+        /// <summary>识别主要材料: fills the list from the document (set by ZYSettingsController.Run).</summary>
+        public ICommand ZYSLCommand { get; set; }
+
+        /// <summary>The window the list's dialogs belong to.</summary>
+        public object OwnerWindow { get; set; }
+
+        /// <summary>Redraws the list's view.</summary>
+        public void RefreshUI()
+        {
+            ((IZYCLItemListView)View)?.RefreshData();
+        }
+
+        public void OnUIRefresh()
+        {
+            RefreshUI();
+        }
+
         /// <summary>
         /// The equipment items (设备项目) the main-item list shows (ZYXMItemListViewModel).
         /// </summary>

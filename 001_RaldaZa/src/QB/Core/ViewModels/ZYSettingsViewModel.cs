@@ -18,6 +18,22 @@ namespace QB.Core.ViewModels
         public int SelectedIndex { get; set; }
         public string WindowName { get; set; }
 
+        /// <summary>What the layout shows (an Args: the catalog chosen and its comparisons).</summary>
+        public object Args
+        {
+            get { return _args; }
+            set { SetProperty(ref _args, value); }
+        }
+        private object _args;
+
+        /// <summary>False while the catalog tree is being queried (the lists are not reloaded).</summary>
+        public bool CanUpdate
+        {
+            get { return _canUpdate; }
+            set { SetProperty(ref _canUpdate, value); }
+        }
+        private bool _canUpdate = true;
+
         /// <summary>
         /// The report file the settings attach (QbService.ShowZYSettings).
         /// </summary>

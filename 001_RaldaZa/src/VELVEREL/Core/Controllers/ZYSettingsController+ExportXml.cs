@@ -51,16 +51,16 @@ namespace QB.Core.Controllers
 				XElement vDxgc = this.AddChildElement(vGCXX, "DXGC");
 				this.DoExport_vDXGC(tempDocument.ZYGCs.First(), vDxgc);  //单项工程
 				XElement vDwgc = this.AddChildElement(vDxgc, "DWGC");
-				this.DoExport_vDWGC(tempDocument.ZYGCs.First().UnitWorks.First().SingleEngineerings.First().Catalog.First(), vDwgc);  //单位工程
+				this.DoExport_vDWGC(tempDocument.ZYGCs.First().Catalogs.First(), vDwgc);  //单位工程
 
 				XElement ZYFBFXQD = this.AddChildElement(vDwgc, "ZYFBFXQD");               //工料分析
 				if (this.BBType == "内蒙标准")
 				{
-					DoExport_NZB_FBFX(tempDocument.ZYGCs.First().UnitWorks.First().SingleEngineerings.First().Catalog.First(), ZYFBFXQD);
+					DoExport_NZB_FBFX(tempDocument.ZYGCs.First().Catalogs.First(), ZYFBFXQD);
 				}
 				else
 				{
-					DoExport_DJB_FBFX(tempDocument.ZYGCs.First().UnitWorks.First().SingleEngineerings.First().Catalog.First(), ZYFBFXQD);
+					DoExport_DJB_FBFX(tempDocument.ZYGCs.First().Catalogs.First(), ZYFBFXQD);
 				}
 			}
 		}
@@ -74,25 +74,25 @@ namespace QB.Core.Controllers
 			// CSXM elements go to XM, while QDXM and BFFX elements both go to CDXM. Only the first
 			// ZYGC, unit work, single engineering and catalog are read, and First throws if any is
 			// empty.
-			foreach (Catalog item in tempDocument.ZYGCs.First().UnitWorks.First().SingleEngineerings.First().Catalog.First())
+			foreach (Catalog item in tempDocument.ZYGCs.First().Catalogs.First().Catalogs)
 			{
-				if (item.CatalogType == CatalogType.CSXM)
+				if (item.Kind == CatalogType.CSXM)
 				{
-					foreach (XmItem cl in item.OfType<XmItem>())
+					foreach (XmItem cl in item.XmItems)
 					{
 						this.DoExport_QDXM(cl, xm);
 					}
 				}
-				else if (item.CatalogType == CatalogType.QDXM)
+				else if (item.Kind == CatalogType.QDXM)
 				{
-					foreach (XmItem cl in item.OfType<XmItem>())
+					foreach (XmItem cl in item.XmItems)
 					{
 						this.DoExport_QDXM(cl, cdxm);
 					}
 				}
-				else if (item.CatalogType == CatalogType.BFFX)
+				else if (item.Kind == CatalogType.BFFX)
 				{
-					foreach (XmItem cl in item.OfType<XmItem>())
+					foreach (XmItem cl in item.XmItems)
 					{
 						this.DoExport_QDXM(cl, cdxm);
 					}
@@ -102,11 +102,11 @@ namespace QB.Core.Controllers
 
 		private void DoExport_GCXX(Document tempDocument, XElement vGCXX)
 		{
-			this.AddAttribute(vGCXX, "GCMC", tempDocument.Name);
+			this.AddAttribute(vGCXX, "GCMC", tempDocument.GCMC ?? "");
 			// ZJ sums ZYHJ of HZDY, FBFX, CSXM and QDXM items in every catalog element, across all
 			// ZYGCs, after the NotIgnored filter. For example, 100, 50.25 and 20 give "170.25".
-			this.AddAttributeDec(vGCXX, "ZJ", tempDocument.ZYGCs.Sum(y => y.UnitWorks.Sum(x => x.SingleEngineerings.Sum(i => i.Catalog.Sum(z => z.ClItems
-				.Where(l => l.ClType == ClType.HZDY || l.ClType == ClType.FBFX || l.ClType == ClType.CSXM || l.ClType == ClType.QDXM).NotIgnored().Sum(l => l.ZYHJ))))));
+			this.AddAttributeDec(vGCXX, "ZJ", tempDocument.ZYGCs.Sum(y => y.Catalogs.Sum(z => z.ClItems
+				.Where(l => l.ClType == ClType.HZDY || l.ClType == ClType.FBFX || l.ClType == ClType.CSXM || l.ClType == ClType.QDXM).NotIgnored().Sum(l => l.ZYGCJE))));
 			this.AddAttribute(vGCXX, "MJ", "0.000#");
 			this.AddAttribute(vGCXX, "XMGCSL", "5");
 			this.AddAttribute(vGCXX, "FBGCSL", "4");
@@ -155,7 +155,7 @@ namespace QB.Core.Controllers
 		{
 			// Each FBFX item is followed by its child Items; an item with null Items has none. The
 			// ZYCL rows that follow include Z794 items, which DoExport_DJB_ZYCLSB leaves out.
-			List<IClItem> SFBFXList = dwgc[0].ClItems.OfType<IClItem>()
+			List<IClItem> SFBFXList = dwgc.ClItems.OfType<IClItem>()
 							.Where(l => l.CatalogType == CatalogType.FBFX)
 							.OfType<IClItem>().OrderBy(l => l.ZYBH).ToList();
 
@@ -170,7 +170,7 @@ namespace QB.Core.Controllers
 				}
 			}
 
-			List<IClItem> SzyclList = dwgc[0].ClItems.OfType<ClItem>()
+			List<IClItem> SzyclList = dwgc.ClItems.OfType<ClItem>()
 				.Where(l => l.CatalogType == CatalogType.ZYCL && l.IsPrivate == false)
 				.OfType<IClItem>().OrderBy(l => l.ZYBH).ToList();
 
@@ -182,7 +182,7 @@ namespace QB.Core.Controllers
 
 		private void DoExport_NZB_FBFX(Catalog dwgc, XElement vZyclsb)
 		{
-			List<IClItem> SFBFXList = dwgc[0].ClItems.OfType<IClItem>()
+			List<IClItem> SFBFXList = dwgc.ClItems.OfType<IClItem>()
 							.Where(l => l.CatalogType == CatalogType.FBFX)
 							.OfType<IClItem>().OrderBy(l => l.ZYBH).ToList();
 
@@ -196,7 +196,7 @@ namespace QB.Core.Controllers
 				}
 			}
 
-			List<IClItem> SzyclList = dwgc[0].ClItems.OfType<ClItem>()
+			List<IClItem> SzyclList = dwgc.ClItems.OfType<ClItem>()
 				.Where(l => l.CatalogType == CatalogType.ZYCL && l.IsPrivate == false && l.ClType != ClType.Z794)
 				.OfType<IClItem>().OrderBy(l => l.ZYBH).ToList();
 
@@ -224,7 +224,7 @@ namespace QB.Core.Controllers
 		private void DoExport_DJB_CSXM(Catalog dwgc, XElement vZYDJCSXM)
 		{
 			// Takes non-private equipment-cost XmItems from two levels below the catalog.
-			var l = dwgc.SelectMany(y => y.SelectMany(z => z.ClItems.OfType<XmItem>())).Where(x => x.IsEquipmentCost == true && x.IsPrivate == false);
+			var l = dwgc.Catalogs.SelectMany(y => y.Catalogs.SelectMany(z => z.XmItems)).Where(x => x.IsEquipmentCost == true && x.IsPrivate == false);
 
 			foreach (XmItem cl in l)
 			{
@@ -234,7 +234,7 @@ namespace QB.Core.Controllers
 
 		private void DoExport_NZB_CSXM(Catalog dwgc, XElement vZYDJCSXM)
 		{
-			var l = dwgc.SelectMany(y => y.SelectMany(z => z.ClItems.OfType<XmItem>())).Where(x => x.IsEquipmentCost == true && x.IsPrivate == false);
+			var l = dwgc.Catalogs.SelectMany(y => y.Catalogs.SelectMany(z => z.XmItems)).Where(x => x.IsEquipmentCost == true && x.IsPrivate == false);
 
 			foreach (IXmItem cl in l)
 			{

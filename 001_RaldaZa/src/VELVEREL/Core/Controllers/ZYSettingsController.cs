@@ -63,6 +63,18 @@ namespace QB.Core.Controllers
 
         public object CheckButtonName { get; set; }
 
+        /// <summary>The XML an export builds (a new empty document until one is given).</summary>
+        public Lazy<XmlDocument> XmlResult { get; set; }
+
+        /// <summary>Set while the main-material rows are being built; the rows reload only then.</summary>
+        public XmlWriter XmlBuilder { get; set; }
+
+        protected ZYSettingsViewModel LayoutViewModel { get; }
+        protected CatalogTreeViewModel CatalogTreeViewModel { get; }
+        protected ZYXMItemListViewModel ZYXMItemsViewModel { get; }
+        protected ZYCLItemListViewModel ZYCLItemsViewModel { get { return _lazyZYCLItemListViewModel.Value; } }
+        private readonly Lazy<ZYCLItemListViewModel> _lazyZYCLItemListViewModel;
+
         [ImportingConstructor]
         public ZYSettingsController(IMessageService msgService, ZYSettingsViewModel zYSettingsViewModel, CatalogTreeViewModel catalogTreeViewModel, ZYXMItemListViewModel zyxmItemListViewModel, Lazy<ZYCLItemListViewModel> lazyZYCLItemListViewModel, Lazy<ZYXMItemListViewModel> lazyZYXMItemListViewModel)
         {
@@ -71,6 +83,7 @@ namespace QB.Core.Controllers
             LayoutViewModel = zYSettingsViewModel;
             CatalogTreeViewModel = catalogTreeViewModel;
             ZYXMItemsViewModel = zyxmItemListViewModel;
+            _lazyZYCLItemListViewModel = lazyZYCLItemListViewModel;
             ViewModel = new ZYCLItemListViewModel();
             XmViewModel = new ZYXMItemListViewModel();
         }
@@ -96,37 +109,20 @@ namespace QB.Core.Controllers
             ZYCLItemsViewModel.Document = Document;
             ZYCLItemsViewModel.OwnerWindow = OwnerWindow;
 
-            ZYCLItemsViewModel.ZYSLCommand = new DelegateCommand<object>(parameter =>
+            ZYCLItemsViewModel.ZYSLCommand = new QB.Fx.Applications.DelegateCommand(parameter =>
             {
                 using (var _ = PerformanceMonitor.Test())
                 {
                     // The command removes itself on first execution, so it acts once per Run.
                     ZYCLItemsViewModel.ZYSLCommand = null;
 
-                    // The regional standard value selects the F_NMBZ template. Any other BBType,
-                    // null included, uses F_Main.
-                    var template = Template.F_Main.BaseTemplate;
-                    if (BBType == "内蒙标准")
-                    {
-                        template = Template.F_NMBZ.BaseTemplate;
-                    }
-
-                    var selectedCatalogs = ZYDbExtensions.GetSelectedCatalogs(Document);
-                    var catalogs = template.ZyClItemCatalogs.Where(y => selectedCatalogs.Contains(y.TypeCode)).ZyClItemGetByCatalogs(BBType);
-                    var rules = template.ZyClItemRules;
-                    var validCatalogs = template.ZyClItemCatalogs.Where(y => selectedCatalogs.Contains(y.TypeCode)).Where(y => y.IsValid()).ToArray();
-                    // The document is flattened through every ZYGC, unit work and single
-                    // engineering, then each catalog's elements, and filtered to the selected
-                    // TypeCodes. ToArray fixes both lists before the iteration call runs.
-                    var validZyCatalogs = Document.ZYGCs.SelectMany(x => x.UnitWorks).SelectMany(i => i.SingleEngineerings).SelectMany(i => i.Catalog.AsEnumerable()).SelectMany(i => i.AsEnumerable()).Where(i => selectedCatalogs.Contains(i.TypeCode)).Where(i => i.IsValid()).ToArray();
-                    template.IterateItemsByZyClItemCatalogsAndZyClItemRules(Document.ZYGCs, catalogs, rules, BBType, validCatalogs, validZyCatalogs);
-
-                    // ElementsSource is replaced only when a catalog is selected; otherwise the
-                    // previous source stays.
-                    ZYCLItemListViewModel.Available = false;
+                    // The main materials are the rows of every unit work of every 单项工程 that
+                    // are main materials (ZYCL, not private); the list shows them only when a
+                    // catalog is selected, otherwise the previous rows stay.
+                    var units = Document.ZYGCs.SelectMany(x => x.Catalogs ?? new List<Catalog>()).ToArray();
                     if (CatalogTreeViewModel.SelectedCatalog != null)
                     {
-                        ZYCLItemListViewModel.ElementsSource = Document.ZYGCs.SelectMany(x => x.UnitWorks).SelectMany(i => i.SingleEngineerings).SelectMany(i => i.Catalog.AsEnumerable()).SelectMany(i => i.AsEnumerable()).Where(i => selectedCatalogs.Contains(i.TypeCode)).ToArray();
+                        ZYCLItemsViewModel.ItemsSource = units.Where(i => i.ClItems != null).SelectMany(i => i.ClItems).Where(i => i.CatalogType == CatalogType.ZYCL && !i.IsPrivate).ToArray();
                     }
                     this.RefreshData();
                 }
@@ -181,7 +177,7 @@ namespace QB.Core.Controllers
             {
                 ViewModel.ItemsSource = this.GetClItems(args.Catalog);
             }
-            XmViewModel.ItemsSource = this.GetXmItems(args.Catalog);
+            XmViewModel.XmItems = this.GetXmItems(args.Catalog);
         }
 
         //导出Excel
@@ -281,7 +277,7 @@ namespace QB.Core.Controllers
                 {
                     // On failure the book is not closed here. Windowless Excel processes are ended
                     // instead, and the thread waits one second before returning.
-                    Tracer.TraceError("OutputAsExcelFile\t" + ex.Message);
+                    QB.Core.Common.LogHelper.Error("OutputAsExcelFile\t" + ex.Message);
                     killProcessThread();
                     Thread.Sleep(1000);
                 }
@@ -338,9 +334,9 @@ namespace QB.Core.Controllers
         /// </summary>
         public void ExportExcel()
         {
-            ZYCLItemListView _view = new ZYCLItemListView();
+            QB.App.Lite.View.ZYCLItemListView _view = new QB.App.Lite.View.ZYCLItemListView(ZYCLItemsViewModel);
             Catalog[] catalogs = _view.GetAllSelectCatalogs();
-            ZYCLItemListViewModel viewmodel = _view.ViewModel;
+            ZYCLItemListViewModel viewmodel = _view.vm;
             List<IClItem> modelList = new List<IClItem>();
 
             if (viewmodel == null)
@@ -567,7 +563,7 @@ namespace QB.Core.Controllers
             // AddAttribute throws.
             XElement _gczjzc = doc.Element("GCZJZC");
             this.AddAttribute(_gczjzc, "BBType", this.BBType);
-            this.AddAttribute(_gczjzc, "BBMinor", tempDocument.Version.ToString());
+            this.AddAttribute(_gczjzc, "BBMinor", tempDocument.GuidelineVersion ?? "");
             XElement _gcxx = this.AddChildElement(_gczjzc, "GCXX");
             this.DoExport_GCXX(tempDocument, _gcxx);        //工程信息
             // Only the first ZYGC is exported, and within it only the first unit work, single
@@ -577,15 +573,15 @@ namespace QB.Core.Controllers
                 XElement _dxgc = this.AddChildElement(_gcxx, "DXGC");
                 this.DoExport_DXGC(tempDocument.ZYGCs.First(), _dxgc);  //单项工程
                 XElement _dwgc = this.AddChildElement(_dxgc, "DWGC");
-                this.DoExport_DWGC(tempDocument.ZYGCs.First().UnitWorks.First().SingleEngineerings.First().Catalog.First(), _dwgc);  //单位工程
+                this.DoExport_DWGC(tempDocument.ZYGCs.First().Catalogs.First(), _dwgc);  //单位工程
 
                 // AddChildElement appends, so JGCL comes before ZYCLSB in the file.
                 XElement _jgcl = this.AddChildElement(_dwgc, "JGCL");           //建工材料主
-                this.DoExport_JGCL(tempDocument.ZYGCs.First().UnitWorks.First().SingleEngineerings.First().Catalog.First(), _jgcl);
+                this.DoExport_JGCL(tempDocument.ZYGCs.First().Catalogs.First(), _jgcl);
 
 
                 XElement _zyclsb = this.AddChildElement(_dwgc, "ZYCLSB");       //定额表
-                this.DoExport_DJB_ZYCLSB(tempDocument.ZYGCs.First().UnitWorks.First().SingleEngineerings.First().Catalog.First(), _zyclsb);
+                this.DoExport_DJB_ZYCLSB(tempDocument.ZYGCs.First().Catalogs.First(), _zyclsb);
             }
         }
 
@@ -627,9 +623,9 @@ namespace QB.Core.Controllers
         {
             // Reads only the first child catalog. Items must be JgclItem with CatalogType JGCL,
             // and are sorted by ZYBH.
-            List<IClItem> SjgclList = dwgc[0].ClItems.OfType<JgclItem>()
+            List<JgclItem> SjgclList = (dwgc.JgclItems ?? new List<JgclItem>())
                             .Where(l => l.CatalogType == CatalogType.JGCL)
-                            .OfType<IClItem>().OrderBy(l => l.ZYBH).ToList();
+                            .OrderBy(l => l.ZYBH).ToList();
 
             foreach (var cl in SjgclList)
             {
@@ -676,7 +672,7 @@ namespace QB.Core.Controllers
         private void DoExport_DJB_ZYCLSB(Catalog dwgc, XElement vZyclsb)
         {
             // Private items and Z794 items are left out.
-            List<IClItem> SzyclList = dwgc[0].ClItems.OfType<ClItem>()
+            List<IClItem> SzyclList = dwgc.ClItems.OfType<ClItem>()
                             .Where(l => l.CatalogType == CatalogType.ZYCL && l.IsPrivate == false && l.ClType != ClType.Z794)
                             .OfType<IClItem>().OrderBy(l => l.ZYBH).ToList();
 
@@ -688,7 +684,7 @@ namespace QB.Core.Controllers
 
         private void DoExport_NZB_ZYCLSB(Catalog dwgc, XElement vZyclsb)
         {
-            List<IClItem> SzyclList = dwgc[0].ClItems.OfType<ClItem>()
+            List<IClItem> SzyclList = dwgc.ClItems.OfType<ClItem>()
                             .Where(l => l.CatalogType == CatalogType.ZYCL && l.IsPrivate == false && l.ClType != ClType.Z794)
                             .OfType<IClItem>().OrderBy(l => l.ZYBH).ToList();
 
@@ -854,13 +850,13 @@ namespace QB.Core.Controllers
             }
             if (catalog is ZYXmItemCatalog)
             {
-                foreach (Catalog child in catalog.Take(1).SelectMany((Catalog x) => x.Items.OfType<Catalog>()))
+                foreach (Catalog child in catalog.Catalogs.Take(1).SelectMany((Catalog x) => x.Catalogs))
                 {
-                    if (child.IsPrivate || child.CatalogType != CatalogType.QDXM)
+                    if (child.IsPrivate || child.Kind != CatalogType.QDXM)
                     {
                         continue;
                     }
-                    foreach (XmItem item in child.Take(1).SelectMany((Catalog x) => x.ClItems.OfType<XmItem>()))
+                    foreach (XmItem item in child.Catalogs.Take(1).SelectMany((Catalog x) => x.XmItems))
                     {
                         if (!item.IsPrivate && item.CatalogType == CatalogType.QDXM)
                         {
@@ -875,13 +871,13 @@ namespace QB.Core.Controllers
                 {
                     yield break;
                 }
-                foreach (Catalog child2 in catalog.Items.OfType<Catalog>())
+                foreach (Catalog child2 in catalog.Catalogs)
                 {
-                    if (child2.IsPrivate || child2.CatalogType != CatalogType.QDXM)
+                    if (child2.IsPrivate || child2.Kind != CatalogType.QDXM)
                     {
                         continue;
                     }
-                    foreach (XmItem item2 in child2.Take(1).SelectMany((Catalog x) => x.ClItems.OfType<XmItem>()))
+                    foreach (XmItem item2 in child2.Catalogs.Take(1).SelectMany((Catalog x) => x.XmItems))
                     {
                         if (!item2.IsPrivate && item2.CatalogType == CatalogType.QDXM)
                         {
@@ -902,9 +898,9 @@ namespace QB.Core.Controllers
             {
                 yield break;
             }
-            foreach (Catalog child in catalog.Items)
+            foreach (Catalog child in catalog.Catalogs)
             {
-                foreach (XmItem item in child.ClItems.OfType<XmItem>())
+                foreach (XmItem item in child.XmItems)
                 {
                     if (!item.IsPrivate && item.CatalogType == CatalogType.CSXM)
                     {
@@ -929,20 +925,20 @@ namespace QB.Core.Controllers
             Args args = (Args)LayoutViewModel.Args;
             if (catalog is ZYXmItemCatalog)
             {
-                foreach (Catalog child in catalog.Take(1).SelectMany((Catalog x) => x.Items.OfType<Catalog>()))
+                foreach (Catalog child in catalog.Catalogs.Take(1).SelectMany((Catalog x) => x.Catalogs))
                 {
-                    if (child.IsPrivate || child.CatalogType != CatalogType.BFFX)
+                    if (child.IsPrivate || child.Kind != CatalogType.BFFX)
                     {
                         continue;
                     }
-                    foreach (ClItem item in child.Take(1).SelectMany((Catalog x) => x.ClItems.OfType<ClItem>()))
+                    foreach (ClItem item in child.Catalogs.Take(1).SelectMany((Catalog x) => x.ClItems))
                     {
                         if (!item.IsPrivate && item.CatalogType == CatalogType.ZYCL)
                         {
                             yield return item;
                         }
                     }
-                    foreach (Catalog sub in child.Items.OfType<Catalog>())
+                    foreach (Catalog sub in child.Catalogs)
                     {
                         // Comparisons are computed for every sub-catalog before the skip test, and
                         // both loops below share them.
@@ -962,7 +958,7 @@ namespace QB.Core.Controllers
                         }
                         // Items that pass here were already yielded by the loop above, so each one
                         // comes back a second time as a fork wrapped in its own ZYClItemCatalog.
-                        if (ComparisonHelper.Instance.GetCanAddRow(catalog, sub.CatalogType))
+                        if (ComparisonHelper.Instance.GetCanAddRow(catalog, sub.Kind))
                         {
                             foreach (ClItem item3 in sub.ClItems.OfType<ClItem>())
                             {
@@ -983,7 +979,7 @@ namespace QB.Core.Controllers
             }
             // Unlike the branch above, every child is read whatever its CatalogType, and direct
             // items come from the child itself rather than its first element.
-            foreach (Catalog child2 in catalog.Items)
+            foreach (Catalog child2 in catalog.Catalogs)
             {
                 foreach (ClItem item4 in child2.ClItems.OfType<ClItem>())
                 {
@@ -992,7 +988,7 @@ namespace QB.Core.Controllers
                         yield return item4;
                     }
                 }
-                foreach (Catalog sub2 in child2.Items.OfType<Catalog>())
+                foreach (Catalog sub2 in child2.Catalogs)
                 {
                     IEnumerable<ComparisonCatalog> comparisons2 = ComparisonHelper.Instance.GetComparisons(catalog, sub2, args);
                     if (ComparisonHelper.Instance.GetCanAddRow(catalog, CatalogType.ZYCL))
@@ -1006,7 +1002,7 @@ namespace QB.Core.Controllers
                             yield return item5;
                         }
                     }
-                    if (ComparisonHelper.Instance.GetCanAddRow(catalog, sub2.CatalogType))
+                    if (ComparisonHelper.Instance.GetCanAddRow(catalog, sub2.Kind))
                     {
                         foreach (ClItem item6 in sub2.ClItems.OfType<ClItem>())
                         {
@@ -1019,6 +1015,12 @@ namespace QB.Core.Controllers
                     }
                 }
             }
+        }
+
+        /// <summary>A copy of the table (its columns and rows) to number.</summary>
+        private static DataTable _dTableSeriSettiledByDataTable(DataTable dt)
+        {
+            return dt.Copy();
         }
 
         private void RefreshView(Predicate<object> predicate)

@@ -43,6 +43,17 @@ namespace QB.App.Lite.View
         }
 
         /// <summary>
+        /// The catalogs ticked in the document's tree (Catalog.IsSelected), root included.
+        /// </summary>
+        public Catalog[] GetAllSelectCatalogs()
+        {
+            Catalog root = this.vm?.Document?.RootCatalog;
+            if (root == null)
+                return new Catalog[0];
+            return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(System.Linq.Enumerable.Concat(new[] { root }, root.AllSubCatalogs), c => c.IsSelected));
+        }
+
+        /// <summary>
         /// The rows are read again from the view model.
         /// </summary>
         public void RefreshData()
