@@ -81,5 +81,41 @@ namespace RaldaZa.Tests
             var item = (System.Xml.XmlElement)root.SelectSingleNode("GCXX/DXGC/DWGC/JGCL/ZYITEM");
             Assert.Equal(new[] { "土建", "71030101", "钢筋", "4000", "3" }, new[] { ((System.Xml.XmlElement)item.ParentNode.ParentNode).GetAttribute("DWGCMC"), item.GetAttribute("ZYBH"), item.GetAttribute("ZYMC"), item.GetAttribute("ZYDJ"), item.GetAttribute("ZYYSSL") });
         }
+
+        [Fact]
+        public void QbZYSettingsManager_Run_ReadsTheSettingsFileAndSaveWritesItBack()
+        {
+            string folder = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Config");
+            string file = Path.Combine(folder, "ZYSettings_国标计价依据.QBZY");
+            Assert.False(File.Exists(file));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                File.WriteAllText(file, "<ZYSettings Name=\"国标\"><Catalog><XmItems BH=\"010101001\" MC=\"平整场地\" SL=\"12.5\" IsZY=\"true\"/>" +
+                    "<CsItems BH=\"011701001\" MC=\"脚手架\"/><ClItems BH=\"C001\" MC=\"钢筋\" DJ=\"4000\"/></Catalog></ZYSettings>");
+                var type = typeof(ZYSettingsController).Assembly.GetType("QB.App.Lite.QbZYSettingsManager");
+                var manager = (ZYSettingsController)System.Activator.CreateInstance(type, true);
+
+                manager.Run();
+
+                Assert.Equal("国标", manager.ZYSettingsName);
+                Assert.Equal(12.5m, manager.RootCatalog.XmItems.Single().SL);
+                Assert.True(manager.RootCatalog.XmItems.Single().IsZY);
+                Assert.Equal("脚手架", manager.RootCatalog.CsItems.Single().MC);
+                Assert.Equal(4000m, manager.RootCatalog.ClItems.Single().DJ);
+
+                manager.RootCatalog.ClItems.Single().DJ = 4100m;
+                type.GetMethod("Save").Invoke(manager, null);
+                manager.Run();
+                Assert.Equal(4100m, manager.RootCatalog.ClItems.Single().DJ);
+                Assert.True(File.Exists(file + ".bak"));
+                Assert.Contains("Name=国标", File.ReadAllLines(file + ".ini"));
+            }
+            finally
+            {
+                foreach (string f in new[] { file, file + ".bak", file + ".ini" })
+                    File.Delete(f);
+            }
+        }
     }
 }

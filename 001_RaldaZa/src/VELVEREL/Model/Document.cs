@@ -394,6 +394,10 @@ namespace QB.Model
             get { return RootCatalog?.Catalogs ?? new List<Catalog>(); }
         }
 
+        /// <summary>The document's report workbook (its tables), null until one is read.</summary>
+        [IgnoreDataMember]
+        public WorkBook CurWorkbook { get; set; }
+
         private List<Document> zbgcs;
 
         /// <summary>
