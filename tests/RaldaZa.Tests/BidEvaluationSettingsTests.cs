@@ -117,5 +117,57 @@ namespace RaldaZa.Tests
                     File.Delete(f);
             }
         }
+
+        private sealed class AnsweringMessages : QB.Fx.Applications.Services.IMessageService
+        {
+            public bool Answer;
+            public readonly System.Collections.Generic.List<string> Shown = new System.Collections.Generic.List<string>();
+            public void ShowMessage(object owner, string message) { Shown.Add(message); }
+            public void ShowInformation(object owner, string message) { Shown.Add(message); }
+            public void ShowWarning(object owner, string message) { Shown.Add(message); }
+            public void ShowError(object owner, string message) { Shown.Add(message); }
+            public bool? ShowQuestion(object owner, string message) { Shown.Add(message); return Answer; }
+            public bool ShowYesNoQuestion(object owner, string message) { Shown.Add(message); return Answer; }
+        }
+
+        [Fact]
+        public void ZBSettings_RunShowsTheLayoutAndDeleteRemovesTheChosenTenderDocumentOnYes()
+        {
+            var shell = new QB.Infrastructure.Modules.Applications.Services.ShellService(new System.Lazy<QB.Infrastructure.Modules.Applications.ViewModels.ShellViewModel>(() => new QB.Infrastructure.Modules.Applications.ViewModels.ShellViewModel()));
+            var messages = new AnsweringMessages();
+            var projects = new QB.Core.Services.ProjectService();
+            var root = new QB.Model.DocumentRoot();
+            var a = new QB.Model.Document { GCMC = "一标段" };
+            var b = new QB.Model.Document { GCMC = "二标段" };
+            b.DocumentSettings.BillsForBidding.BillsName = "二标段清单";
+            b.DocumentSettings.BillsForBidding.Number = "ZB-02";
+            root.AddZBDocument(a);
+            root.AddZBDocument(b);
+            projects.Project = new QB.Main.Modules.Domain.Project { DocumentRoot = root };
+            DocumentController._documetRoot = root;
+            var zy = new ZYSettingsController(messages, new ZYSettingsViewModel(), new CatalogTreeViewModel(), new ZYXMItemListViewModel(),
+                new System.Lazy<ZYCLItemListViewModel>(() => new ZYCLItemListViewModel()), new System.Lazy<ZYXMItemListViewModel>(() => new ZYXMItemListViewModel()));
+            var controller = (ZBSettingsController)System.Activator.CreateInstance(typeof(ZBSettingsController), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null,
+                new object[] { shell, messages, null, null, new DocumentController(shell, null, null, messages, projects), projects, null, zy, new ZBSettingsLayoutViewModel(), new ZBDocumentListViewModel() }, null);
+
+            controller.Initialize();
+            controller.Run();
+
+            var settings = (ZBSettingsViewModel)typeof(ZBSettingsController).GetProperty("ZBSettingsViewModel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(controller);
+            Assert.Same(root, settings.DocumentRoot);
+            Assert.Same(settings.ZBSettingsLayoutViewModel.ZBSettingsLayoutView, shell.ContentView);
+            Assert.False(shell.ShowZBSettingsCommand.Enabled);
+            Assert.Equal(new[] { "二标段清单", "ZB-02" }, new[] { root.ZM.ZbTitle, root.ZM.ZbCode });
+            var delete = settings.ZBSettingsLayoutViewModel.ToolbarViewModel.DeleteCommand;
+            Assert.False(delete.CanExecute(null));
+
+            settings.CurrentDocumentSettingsViewModels = new[] { new DocumentSettingsViewModel { Document = a } };
+            delete.Execute(null);
+            Assert.Equal(2, root.ZBDocuments.Count);
+            messages.Answer = true;
+            delete.Execute(null);
+            Assert.Equal(new[] { b }, root.ZBDocuments);
+            Assert.Equal("删除文档成功", messages.Shown.Last());
+        }
     }
 }

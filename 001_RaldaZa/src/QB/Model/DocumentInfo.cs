@@ -23,5 +23,11 @@ namespace QB.Model
 			get;
 			set;
 		}
+
+		/// <summary>The project file's id.</summary>
+		public string ID { get; set; } = "0";
+
+		/// <summary>The project changed since it was saved.</summary>
+		public bool IsModified { get; set; }
 	}
 }

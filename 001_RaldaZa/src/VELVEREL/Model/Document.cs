@@ -398,6 +398,26 @@ namespace QB.Model
         [IgnoreDataMember]
         public WorkBook CurWorkbook { get; set; }
 
+        /// <summary>The stored document's data (JSON of its project root).</summary>
+        [IgnoreDataMember]
+        public string DocumentData { get; set; }
+
+        /// <summary>The id of the stored document.</summary>
+        [IgnoreDataMember]
+        public string FileId { get; set; }
+
+        /// <summary>The tender document's settings (its bills).</summary>
+        [IgnoreDataMember]
+        public DocumentSettings DocumentSettings { get; set; } = new DocumentSettings();
+
+        /// <summary>Every 招底 row of the document is ticked.</summary>
+        [IgnoreDataMember]
+        public bool IsSelected { get; set; }
+
+        /// <summary>The list the document is in (a root's ZBDocuments).</summary>
+        [IgnoreDataMember]
+        public ICollection<Document> Owner { get; set; }
+
         private List<Document> zbgcs;
 
         /// <summary>

@@ -134,6 +134,7 @@ namespace QB.Model
 
         public void AddZBDocument(Document document)
         {
+            document.Owner = zbDocuments;
             zbDocuments.Add(document);
         }
         public void RemoveZBDocument(Document document)
@@ -260,6 +261,28 @@ namespace QB.Model
         {
             get { return TBDocuments.Count == 0 ? null : TBDocuments[0].RootCatalog; }
         }
+
+        [NonSerialized]
+        private DocumentZM zm;
+
+        /// <summary>招标: the tender's title, code, documents and 招底.</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public DocumentZM ZM
+        {
+            get { return zm ?? (zm = new DocumentZM(this)); }
+        }
+
+        /// <summary>The project file's id and whether it changed since it was saved.</summary>
+        public DocumentInfo DocumentInfo { get; set; } = new DocumentInfo();
+
+        /// <summary>The id of the stored document this root was read from.</summary>
+        public string OldDocumentId { get; set; }
+
+        /// <summary>Where the project came from (QDSZ_UpSet: from 清单设置, which cannot list tender documents).</summary>
+        public string Upper { get; set; }
+
+        /// <summary>The project's files, one for each tender document.</summary>
+        public List<Document> Files { get; set; } = new List<Document>();
     }
 
 }

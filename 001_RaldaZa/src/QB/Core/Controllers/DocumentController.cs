@@ -212,6 +212,18 @@ namespace QB.Core.Controllers
           
             return str;
         }
+
+        /// <summary>The project root the tender documents are read into.</summary>
+        public static DocumentRoot _documetRoot = new DocumentRoot();
+
+        /// <summary>A tender document for a chosen catalog: named by it, with it as its root catalog.</summary>
+        public static Document GetStandardDocument(Catalog catalog)
+        {
+            return new Document { GCMC = catalog.MC, RootCatalog = catalog };
+        }
+
+        /// <summary>The stored document records.</summary>
+        public DocumentDataRepository DocumentDataRepository { get; } = new DocumentDataRepository();
     }
 
 }

@@ -86,6 +86,8 @@ namespace QB.Core.Controllers
             set { _projectDirectory = value; }
         }
 
+        internal ZBSettingsViewModel ZBSettingsViewModel { get; }
+
         internal ZBDocumentListViewModel ZBDocumentListViewModel { get; }
          DocumentRoot _root;
         public DocumentRoot Root
@@ -102,7 +104,7 @@ namespace QB.Core.Controllers
         {
             // A current project must exist before this runs, or this line throws a
             // NullReferenceException.
-            Root = _projectService.CurrentProject.Root;
+            Root = _projectService.CurrentProject.DocumentRoot;
 
             _zYSettingsController.Initialize();
 
@@ -190,7 +192,7 @@ namespace QB.Core.Controllers
         /// </summary>
         private void SaveCore(Project project, string fileName)
         {
-            project.Root.DocumentInfo.IsModified = false;
+            project.DocumentRoot.DocumentInfo.IsModified = false;
             CompressFile(
             fileName, fileName.Substring(0, fileName.LastIndexOf(".")) + ".QDZJ", 9, Convert.ToInt64(this.Root.DocumentInfo.ID));
             _messageService.Show("保存成功", MessageType.Info);
@@ -413,15 +415,15 @@ namespace QB.Core.Controllers
 
                         // Needs at least one catalog. An empty list throws
                         // ArgumentOutOfRangeException here.
-                        DocumentController._documetRoot.ZM.ZbCode = catalogs[0].Number;
+                        DocumentController._documetRoot.ZM.ZbCode = catalogs[0].BH;
 
-                        DocumentController._documetRoot.ZM.ZbTitle = catalogs[0].Title;
+                        DocumentController._documetRoot.ZM.ZbTitle = catalogs[0].MC;
 
 
                         ZBDocumentListViewModel.CatalogListModel = new TreeModel { ItemsSource = QB.Customize.GetZbdoc.catlog, ModelMode = true };
                         // The list can be reopened only when the current root's Upper is not
                         // "QDSZ_UpSet".
-                        ZBDocumentListViewModel.ShowZBDocumentListCommand = new DelegateCommand(ShowZBDocumentList, obj => _projectService.CurrentProject.Root.Upper != "QDSZ_UpSet");
+                        ZBDocumentListViewModel.ShowZBDocumentListCommand = new DelegateCommand(ShowZBDocumentList, obj => _projectService.CurrentProject.DocumentRoot.Upper != "QDSZ_UpSet");
                         _shellService.OpenDocument(ZBDocumentListViewModel);
                         _shell.ShowZDKZJSettingsCommand.Enabled = true;
                         _shell.ShowZBDocumentListCommand.Enabled = true;

@@ -49,5 +49,11 @@ namespace QB.Core.Services
             }
             return this._project.DocumentRoot.Bidders;
         }
+
+        /// <summary>The open project.</summary>
+        public Project CurrentProject
+        {
+            get { return Project; }
+        }
     }
 }

@@ -23,5 +23,11 @@ namespace QB.Core.ViewModels
 		/// Supplied by the owner. This class never creates it, so it stays null until assigned.
 		/// </summary>
 		public ICommand ImportCommand { get; set; }
+
+		/// <summary>The tender catalogs chosen, as a tree.</summary>
+		public TreeModel CatalogListModel { get; set; }
+
+		/// <summary>Opens the tender document list again.</summary>
+		public ICommand ShowZBDocumentListCommand { get; set; }
 	}
 }

@@ -42,5 +42,17 @@ namespace QB.Core.ViewModels
 		/// 是否选中”自定科目“
 		/// </summary>
 		public bool IsShowZDKZJChecked { get; set; }
+
+		private ZBSettingsLayoutView _layoutView;
+
+		/// <summary>The layout's view: the one attached, else one made when first asked for.</summary>
+		public ZBSettingsLayoutView ZBSettingsLayoutView
+		{
+			get { return _layoutView ?? (_layoutView = (View as ZBSettingsLayoutView) ?? new ZBSettingsLayoutView()); }
+		}
+
+		public CurrentProjectViewModel CurrentProjectViewModel { get; set; }
+
+		public ZBSettingsToolbarViewModel ToolbarViewModel { get; set; }
 	}
 }

@@ -16,7 +16,7 @@ namespace QB.Fx.Applications
 		private readonly Func<object, bool> canExecute;
 
 		public DelegateCommand(Action execute)
-			: this(execute, null)
+			: this(execute, (Func<bool>)null)
 		{
 		}
 
@@ -27,6 +27,11 @@ namespace QB.Fx.Applications
 
 		public DelegateCommand(Action<object> execute)
 			: this(execute, null)
+		{
+		}
+
+		public DelegateCommand(Action execute, Func<object, bool> canExecute)
+			: this(execute == null ? null : new Action<object>(p => execute()), canExecute)
 		{
 		}
 

@@ -24,6 +24,23 @@ namespace QB.Core.Controllers
 		{
 		}
 
+		/// <summary>The settings window's view model (the layout).</summary>
+		public ZYSettingsViewModel ZYSettingsViewModel
+		{
+			get { return LayoutViewModel; }
+		}
+
+		/// <summary>The settings layout (its tree lists).</summary>
+		public ZYSettingsLayoutViewModel ZYSettingsLayoutViewModel { get; } = new ZYSettingsLayoutViewModel();
+
+		/// <summary>Shows the settings window titled title (when it has a view), owned by OwnerWindow.</summary>
+		public void Show(string title)
+		{
+			LayoutViewModel.WindowName = title;
+			if (LayoutViewModel.View != null)
+				LayoutViewModel.Show(OwnerWindow ?? LayoutViewModel.Owner);
+		}
+
 		protected DateTime _LastSaveTime;
 
 		/// <summary>When the settings were last loaded or saved.</summary>

@@ -5,5 +5,7 @@ namespace QB.Infrastructure.Interfaces.Applications
     /// </summary>
     public class ToolBarCommand
     {
+        /// <summary>The command can be used (it is not greyed).</summary>
+        public bool Enabled { get; set; } = true;
     }
 }

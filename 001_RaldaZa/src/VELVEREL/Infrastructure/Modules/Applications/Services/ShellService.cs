@@ -145,5 +145,16 @@ namespace QB.Infrastructure.Modules.Applications.Services
                 return dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK ? dialog.FileName : string.Empty;
             }
         }
+
+        /// <summary>The main window (the shell's view).</summary>
+        public object MainWindow
+        {
+            get { return ShellView; }
+        }
+
+        /// <summary>招标设置, 招底控制价设置 and the tender document list of the shell's menu.</summary>
+        public ToolBarCommand ShowZBSettingsCommand { get; } = new ToolBarCommand();
+        public ToolBarCommand ShowZDKZJSettingsCommand { get; } = new ToolBarCommand();
+        public ToolBarCommand ShowZBDocumentListCommand { get; } = new ToolBarCommand();
     }
 }
