@@ -169,5 +169,52 @@ namespace RaldaZa.Tests
             Assert.Equal(new[] { b }, root.ZBDocuments);
             Assert.Equal("删除文档成功", messages.Shown.Last());
         }
+
+        private static ProjectController NewProjectController(QB.Infrastructure.Modules.Applications.Services.ShellService shell, AnsweringMessages messages, QB.Core.Services.ProjectService projects)
+        {
+            var zy = new ZYSettingsController(messages, new ZYSettingsViewModel(), new CatalogTreeViewModel(), new ZYXMItemListViewModel(),
+                new System.Lazy<ZYCLItemListViewModel>(() => new ZYCLItemListViewModel()), new System.Lazy<ZYXMItemListViewModel>(() => new ZYXMItemListViewModel()));
+            var zb = new System.Lazy<ZBSettingsController>(() => (ZBSettingsController)System.Activator.CreateInstance(typeof(ZBSettingsController), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null,
+                new object[] { shell, messages, null, null, new DocumentController(shell, null, null, messages, projects), projects, null, zy, new ZBSettingsLayoutViewModel(), new ZBDocumentListViewModel() }, null));
+            return new ProjectController(shell, messages, null, null, null, null, projects, null, null, zb, null, null, null);
+        }
+
+        [Fact]
+        public void Project_NewThenZBSettingsThenCloseAskingToSave()
+        {
+            var shell = new QB.Infrastructure.Modules.Applications.Services.ShellService(new System.Lazy<QB.Infrastructure.Modules.Applications.ViewModels.ShellViewModel>(() => new QB.Infrastructure.Modules.Applications.ViewModels.ShellViewModel()));
+            var messages = new AnsweringMessages();
+            var projects = new QB.Core.Services.ProjectService();
+            var controller = NewProjectController(shell, messages, projects);
+
+            controller.NewCommand.Execute(null);
+            Assert.Equal("新建项目", shell.ProjectName);
+            Assert.Empty(controller.CurrentProject.DocumentRoot.ZBDocuments);
+            controller.ShowZbSettingsCommand.Execute(null);
+            Assert.IsType<QB.Core.Views.ZBSettingsLayoutView>(shell.ContentView);
+            Assert.False(shell.ShowZBSettingsCommand.Enabled);
+
+            controller.CurrentProject.DocumentRoot.DocumentInfo.IsModified = true;
+            controller.CloseCommand.Execute(null);
+            Assert.Equal("项目已修改，是否保存？", messages.Shown.Last());
+            Assert.Null(controller.CurrentProject);
+            Assert.Null(shell.ProjectName);
+        }
+
+        [Fact]
+        public void Module_RunOpensADefaultProjectAndShutdownClosesIt()
+        {
+            var shell = new QB.Infrastructure.Modules.Applications.Services.ShellService(new System.Lazy<QB.Infrastructure.Modules.Applications.ViewModels.ShellViewModel>(() => new QB.Infrastructure.Modules.Applications.ViewModels.ShellViewModel()));
+            var projects = new QB.Core.Services.ProjectService();
+            var project = NewProjectController(shell, new AnsweringMessages(), projects);
+            var module = (ModuleController)System.Activator.CreateInstance(typeof(ModuleController), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null,
+                new object[] { shell, null, null, null, project }, null);
+
+            module.Run();
+            Assert.NotNull(projects.Project);
+            Assert.Equal("新建项目", shell.ProjectName);
+            module.Shutdown();
+            Assert.Null(projects.Project);
+        }
     }
 }

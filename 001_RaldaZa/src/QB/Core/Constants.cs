@@ -6,6 +6,11 @@ namespace QB.Core
     public static class Constants
     {
         /// <summary>
+        /// The project file's extension, which is also the name of the data entry inside it.
+        /// </summary>
+        public const string PROJECTDATA_ENTRY = ".qbproj";
+
+        /// <summary>
         /// The names the evaluations' report templates are embedded under.
         /// </summary>
         public static class ResourceName

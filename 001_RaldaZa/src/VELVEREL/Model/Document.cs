@@ -416,6 +416,7 @@ namespace QB.Model
 
         /// <summary>The list the document is in (a root's ZBDocuments).</summary>
         [IgnoreDataMember]
+        [Newtonsoft.Json.JsonIgnore]
         public ICollection<Document> Owner { get; set; }
 
         private List<Document> zbgcs;

@@ -132,6 +132,9 @@ namespace QB.Core.Controllers
     public static class Resources
     {
         public const string TENDERER_TENDERING_FILE_CANNOT_BE_THE_SAME_AS_PARAMETER1 = "投标文件不能与{0}文件相同！";
+
+        /// <summary>The project files' description in the open and save dialogs.</summary>
+        public const string PROJECT_FILTER = "清标项目文件";
     }
 
     /// <summary>A stored document record: its zipped data, the data once read, its form and when it changed.</summary>

@@ -32,6 +32,11 @@ namespace QB.Infrastructure.Interfaces.Applications
         /// </summary>
         string ProjectName { get; set; }
 
+        /// <summary>
+        /// The program's settings (window place, recent files, project number)
+        /// </summary>
+        object AppSettings { get; }
+
         // Define method
 
         /// <summary>

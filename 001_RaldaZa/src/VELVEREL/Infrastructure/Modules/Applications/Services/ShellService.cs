@@ -146,6 +146,9 @@ namespace QB.Infrastructure.Modules.Applications.Services
             }
         }
 
+        /// <summary>The program's settings (an AppSettings).</summary>
+        public object AppSettings { get; set; } = new QB.Infrastructure.Modules.Applications.AppSettings();
+
         /// <summary>The main window (the shell's view).</summary>
         public object MainWindow
         {
