@@ -216,5 +216,81 @@ namespace RaldaZa.Tests
             module.Shutdown();
             Assert.Null(projects.Project);
         }
+
+        private sealed class ExportEnvironment : QB.Infrastructure.Modules.Applications.Services.IEnvironmentService
+        {
+            private readonly QB.Infrastructure.Modules.Applications.Services.HostApplicationContainer _host = new QB.Infrastructure.Modules.Applications.Services.HostApplicationContainer();
+            public string RootDirectory { get; } = Path.Combine(Path.GetTempPath(), "raldaza-export-" + System.Guid.NewGuid().ToString("N"));
+            public string ProjectFileName { get { return null; } }
+            public string ConfigDirectory { get { return RootDirectory; } }
+            public string DataDirectory { get { return RootDirectory; } }
+            public string ProjectDirectory { get { return RootDirectory; } }
+            public string TemplateDirectory { get { return Path.Combine(RootDirectory, "Templates"); } }
+            public string NewTempDirectory() { return RootDirectory; }
+            public string AppPath { get { return RootDirectory; } }
+            public QB.Infrastructure.Modules.Applications.Services.EnvironmentFolders Folders { get { return new QB.Infrastructure.Modules.Applications.Services.EnvironmentFolders(Path.Combine(RootDirectory, "Content")); } }
+            public QB.Infrastructure.Modules.Applications.Services.HostApplicationContainer GetHostApplicationContainer() { return _host; }
+        }
+
+        private sealed class DirectoryMaker : QB.Infrastructure.Interfaces.Applications.IFileService
+        {
+            public void CreateDir(string path) { Directory.CreateDirectory(path); }
+            public QB.Fx.Applications.RecentFileList RecentFileList { get { return null; } }
+            public string FileName { get { return null; } }
+            public bool OpenZip(string fileName, string deadline) { throw new System.NotSupportedException(); }
+            public void SaveEntryStream(Stream entryStream, string passWord, string entryName, string fileName) { throw new System.NotSupportedException(); }
+            public void SaveFile(string fileName) { throw new System.NotSupportedException(); }
+            public void DeleteFileZip(string filename) { throw new System.NotSupportedException(); }
+            public Stream GetEntryStream(string entryName) { throw new System.NotSupportedException(); }
+            public string encrypt(string str) { throw new System.NotSupportedException(); }
+            public void CloseZip() { throw new System.NotSupportedException(); }
+            public string ReadText(string fileName) { throw new System.NotSupportedException(); }
+            public string ReadText(Stream steam) { throw new System.NotSupportedException(); }
+            public void WriteText(string content, string fileName) { throw new System.NotSupportedException(); }
+            public void WriteText(string content, Stream stream) { throw new System.NotSupportedException(); }
+            public void Shutdown() { }
+        }
+
+        [Fact]
+        public void ExportHtml_Export_CopiesTheReportsWithAnIndexAndZipsTheBidsFolder()
+        {
+            var env = new ExportEnvironment();
+            string config = Path.Combine(env.RootDirectory, "Content", "Config");
+            Directory.CreateDirectory(config);
+            File.WriteAllText(Path.Combine(config, "Config.xml"), "<Config/>");
+            File.WriteAllText(Path.Combine(config, "ReProcess.xml"), "<ReProcess/>");
+            string bidFolder = Path.Combine(env.RootDirectory, "bid");
+            Directory.CreateDirectory(bidFolder);
+            string bid = Path.Combine(bidFolder, "工程1.xml");
+            File.Move(OtherProgramsTests.WriteExchangeFile("bid", OtherProgramsTests.Item("010101002001", "挖一般土方", 80m, 32m)), bid);
+            string report = Path.Combine(env.RootDirectory, "分部分项.htm");
+            File.WriteAllText(report, "<html/>");
+            var templates = new TemplateController(env, new DirectoryMaker());
+            templates.Initialize();
+            I.I1.Register(templates);
+            I.I1.Register<QB.Infrastructure.Modules.Applications.Services.IEnvironmentService>(env);
+            PreviewController.PreviewReports.Add(new PreviewReport { FilePath = report });
+            try
+            {
+                var projects = new QB.Core.Services.ProjectService();
+                var controller = new ExportHtmlController(projects, new DocumentController(null, env, new QB.Model.FJ.ParseService(), null, projects), new EvaluationController(new QB.Model.FJ.ParseService()), new QB.Core.Services.NonCompeteFeeOptions(), null);
+
+                controller.Export(bid, bid, Path.Combine(env.RootDirectory, "out", "export.htm"));
+
+                string output = Path.Combine(env.RootDirectory, "out");
+                Assert.True(File.Exists(Path.Combine(output, "分部分项.htm")));
+                Assert.Contains("分部分项.htm", File.ReadAllText(Path.Combine(output, "index.htm")));
+                using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(Path.Combine(output, "工程1.Zip")))
+                    Assert.Equal(new[] { "file/", "工程1.xml" }, zip.Cast<ICSharpCode.SharpZipLib.Zip.ZipEntry>().Select(e => e.Name).Where(n => !n.EndsWith(".dll") && !n.EndsWith(".exe")));
+                Assert.Equal(2560m, projects.CurrentDocument.TBZJ);
+            }
+            finally
+            {
+                PreviewController.PreviewReports.Clear();
+                I.I1.Register<TemplateController>(null);
+                I.I1.Register<QB.Infrastructure.Modules.Applications.Services.IEnvironmentService>(null);
+                Directory.Delete(env.RootDirectory, true);
+            }
+        }
     }
 }

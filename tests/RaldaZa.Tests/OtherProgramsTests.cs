@@ -267,7 +267,7 @@ namespace RaldaZa.Tests
             Assert.Equal(string.Empty, bidder.GetAllNotValidModel());
         }
 
-        private static QDXM Item(string code, string name, decimal quantity, decimal price)
+        internal static QDXM Item(string code, string name, decimal quantity, decimal price)
         {
             return new QDXM { XMBM = code, XMMC = name, JLDW = "m3", GCSL = quantity, ZHDJ = price, HJ = quantity * price };
         }
@@ -275,7 +275,7 @@ namespace RaldaZa.Tests
         /// <summary>
         /// An exchange file with one unit project and one section holding the items.
         /// </summary>
-        private static string WriteExchangeFile(string name, params QDXM[] items)
+        internal static string WriteExchangeFile(string name, params QDXM[] items)
         {
             return WriteExchangeFile(name, new FBGC { FBGCMC = "土石方工程", Items = items.Cast<object>().ToArray() });
         }

@@ -419,6 +419,27 @@ namespace QB.Model
         [Newtonsoft.Json.JsonIgnore]
         public ICollection<Document> Owner { get; set; }
 
+        /// <summary>The document's file (its full file name).</summary>
+        public string Path
+        {
+            get { return FullFileName; }
+        }
+
+        private List<DocumentImage> images;
+        private List<DocumentParameter> parameters;
+
+        /// <summary>The images the document carries.</summary>
+        public List<DocumentImage> GetImages()
+        {
+            return images ?? (images = new List<DocumentImage>());
+        }
+
+        /// <summary>The named parameters the document carries.</summary>
+        public List<DocumentParameter> GetParameters()
+        {
+            return parameters ?? (parameters = new List<DocumentParameter>());
+        }
+
         private List<Document> zbgcs;
 
         /// <summary>

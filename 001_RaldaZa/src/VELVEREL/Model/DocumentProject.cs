@@ -1,4 +1,5 @@
 using System;
+using QB.Core.Services;
 
 namespace QB.Model
 {
@@ -10,6 +11,26 @@ namespace QB.Model
     public class DocumentProject
     {
         public bool IsZBProject { get; set; }
+
+        /// <summary>The project's calculation settings (an export sets them).</summary>
+        public ProjectCalcSettings Settings { get; set; } = new ProjectCalcSettings();
+
+        /// <summary>The date prices are adjusted to by default (none).</summary>
+        public DateTime? DefaultDate { get; set; }
+
+        /// <summary>The project's HTML export settings.</summary>
+        public ExportHTMLSetting ExportHTMLSetting { get; set; }
+
+        /// <summary>The code version the project's codes are written in.</summary>
+        public CodeVersion CodeVersion { get; private set; }
+
+        public void SetCodeVersion(CodeVersion version)
+        {
+            CodeVersion = version;
+        }
+
+        /// <summary>The project's C parameters.</summary>
+        public ProjectCModel CModel { get; set; } = new ProjectCModel();
 
         public string FilePath { get; set; }
 

@@ -75,6 +75,26 @@ namespace QB.Core.Controllers
             }
         }
 
+        /// <summary>Readies the evaluations for the open root (a new empty one when none is open).</summary>
+        public void Load()
+        {
+            if (_root == null)
+                _root = new DocumentRoot();
+        }
+
+        /// <summary>The evaluations run on the project's root from now on.</summary>
+        public void ProceduresTo(QB.Main.Modules.Domain.Project project, object progress)
+        {
+            if (project != null && project.DocumentRoot != null)
+                _root = project.DocumentRoot;
+        }
+
+        /// <summary>Runs every evaluation on the open root (the options choose no other path yet).</summary>
+        public void Evaluate(NonCompeteFeeOptions options)
+        {
+            Evaluate(CancellationToken.None);
+        }
+
         private Document Parse(string path)
         {
             Document document = _parseService.Parse(path, null, true, false);

@@ -207,8 +207,8 @@ namespace QB.Core.Controllers
                     if (e.InnerException != null)
                     {
                         res = "从服务端获取模板【工程量清单】超时，是否重新获取？";
-                        MessageBoxResult result = System.Windows.MessageBox.Show(res, "工程模板", MessageBoxButton.OKCancel);
-                        if (result == MessageBoxResult.OK)
+                        System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(res, "工程模板", System.Windows.Forms.MessageBoxButtons.OKCancel);
+                        if (result == System.Windows.Forms.DialogResult.OK)
                             continue;
                         else
                             break;
@@ -306,8 +306,8 @@ namespace QB.Core.Controllers
                     if (e.InnerException != null)
                     {
                         res = "从服务端获取模板【核定计价依据】超时，是否重新获取？";
-                        MessageBoxResult result = System.Windows.MessageBox.Show(res, "工程模板", MessageBoxButton.OKCancel);
-                        if (result == MessageBoxResult.OK)
+                        System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(res, "工程模板", System.Windows.Forms.MessageBoxButtons.OKCancel);
+                        if (result == System.Windows.Forms.DialogResult.OK)
                             continue;
                         else
                             break;

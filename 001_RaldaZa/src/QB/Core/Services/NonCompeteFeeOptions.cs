@@ -16,6 +16,11 @@ namespace QB.Core.Services
         {
         }
 
+        /// <summary>Runs the evaluation steps one by one (procedures, summaries, evaluation) instead of on demand.</summary>
+        public bool EnableCBSXZJBH { get; set; }
+
+        public ProjectTypes ProjectType { get; set; }
+
         public bool UseRate { get => this.useRate;
             set => this.useRate = value; }
     }
