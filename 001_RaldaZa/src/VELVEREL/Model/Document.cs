@@ -417,6 +417,74 @@ namespace QB.Model
                 foreach (Catalog child in catalog.Catalogs)
                     CollectTotal(child, ref total);
         }
+        /// <summary>
+        /// 单项工程: the catalogs directly under the root (DXGC); each one's Catalogs are its unit
+        /// works (DWGC).
+        /// </summary>
+        [IgnoreDataMember]
+        public List<Catalog> ZYGCs
+        {
+            get { return RootCatalog?.Catalogs ?? new List<Catalog>(); }
+        }
+
+        /// <summary>The document's report workbook (its tables), null until one is read.</summary>
+        [IgnoreDataMember]
+        public WorkBook CurWorkbook { get; set; }
+
+        /// <summary>The stored document's data (JSON of its project root).</summary>
+        [IgnoreDataMember]
+        public string DocumentData { get; set; }
+
+        /// <summary>The id of the stored document.</summary>
+        [IgnoreDataMember]
+        public string FileId { get; set; }
+
+        /// <summary>The tender document's settings (its bills).</summary>
+        [IgnoreDataMember]
+        public DocumentSettings DocumentSettings { get; set; } = new DocumentSettings();
+
+        /// <summary>Every 招底 row of the document is ticked.</summary>
+        [IgnoreDataMember]
+        public bool IsSelected { get; set; }
+
+        /// <summary>The list the document is in (a root's ZBDocuments).</summary>
+        [IgnoreDataMember]
+        [Newtonsoft.Json.JsonIgnore]
+        public ICollection<Document> Owner { get; set; }
+
+        /// <summary>The document's file (its full file name).</summary>
+        public string Path
+        {
+            get { return FullFileName; }
+        }
+
+        private List<DocumentImage> images;
+        private List<DocumentParameter> parameters;
+
+        /// <summary>The images the document carries.</summary>
+        public List<DocumentImage> GetImages()
+        {
+            return images ?? (images = new List<DocumentImage>());
+        }
+
+        /// <summary>The named parameters the document carries.</summary>
+        public List<DocumentParameter> GetParameters()
+        {
+            return parameters ?? (parameters = new List<DocumentParameter>());
+        }
+
+        private List<Document> zbgcs;
+
+        /// <summary>
+        /// 招标工程: the documents a tender export writes; the document itself unless set.
+        /// </summary>
+        [IgnoreDataMember]
+        public List<Document> ZBGCs
+        {
+            get { return zbgcs ?? new List<Document> { this }; }
+            set { zbgcs = value; }
+        }
+
         private DocumentProject _project = new DocumentProject();
 
         /// <summary>

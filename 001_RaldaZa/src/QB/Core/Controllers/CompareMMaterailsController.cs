@@ -130,11 +130,11 @@ namespace QB.Core.Controllers
 
             if (pass)
             {
-                treeviewModel.UpdateState(Resources.Properties.Resources.ResponseMarkResultPass);
+                treeviewModel.UpdateState(QB.Resources.Properties.Resources.ResponseMarkResultPass);
                 return;
             }
             else if (!pass) {
-                treeviewModel.UpdateState(Resources.Properties.Resources.ResponseMarkResuFail);
+                treeviewModel.UpdateState(QB.Resources.Properties.Resources.ResponseMarkResuFail);
             }
 
 

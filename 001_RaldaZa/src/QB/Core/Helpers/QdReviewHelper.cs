@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using Worksheet = DevExpress.Spreadsheet.Worksheet;
 
 namespace QB.Core.Helpers
 {
