@@ -406,5 +406,54 @@ namespace RaldaZa.Tests
                 Assert.Null(form.GetMaterialData());
             }
         }
+            /// <summary>
+        /// The information-price file panel (XxjFilesControl) over a local price folder (province\city\county\file):
+        /// it offers the city folders, choosing a city offers its counties and keeps the choice in the user settings,
+        /// and 刷新 lists the chosen county's files, each on disk.
+        /// </summary>
+        [Fact]
+        public void InfoPriceFilePanel_ChoosingCityAndCounty_ListsThatCountysLocalFiles()
+        {
+            string root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N"));
+            string settings = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Setups", "XxjUserConfig.ini");
+            foreach (string file in new[] { @"福州市/鼓楼区/2024年05月福州市信息价.xml", @"福州市/鼓楼区/2024年06月福州市信息价.xml",
+                @"福州市/仓山区/2024年05月仓山区信息价.xml", @"厦门市/思明区/2024-05厦门市信息价.xml" })
+            {
+                string path = System.IO.Path.Combine(root, "福建省", file);
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+                System.IO.File.WriteAllText(path, "<Root/>");
+            }
+            var config = RaldaZa.QD2013.QDCommon.G.Param.UserConfig;
+            config.SetConfigKeyValue(RaldaZa.QD2013.QDCommon.GcTzConfigItem.XxjFilePath, root);
+            try
+            {
+                using (var form = new System.Windows.Forms.Form())
+                {
+                    var panel = new RaldaZa.QD2013.QdViewShare.XxjFilesControl { Dock = System.Windows.Forms.DockStyle.Fill };
+                    form.Controls.Add(panel);
+                    form.Show();
+                    panel.Init(new GcClTable());
+                    System.Func<string, DevExpress.XtraEditors.ComboBoxEdit> box = name => (DevExpress.XtraEditors.ComboBoxEdit)panel.Controls.Find(name, true).Single();
+                    Assert.Equal(new object[] { "", "厦门市", "福州市" }, box("cbxCity2").Properties.Items.Cast<object>().OrderBy(p => p));
+
+                    box("cbxCity2").SelectedIndex = box("cbxCity2").Properties.Items.IndexOf("福州市");
+                    Assert.Equal(new object[] { "仓山区", "鼓楼区" }, box("cbxCounty2").Properties.Items.Cast<object>());
+                    box("cbxCounty2").SelectedIndex = 1;
+                    ((System.Windows.Forms.Button)panel.Controls.Find("button1", true).Single()).PerformClick();
+
+                    var listed = panel.GetAllIlbXxjItems().ToList();
+                    Assert.Equal(new[] { "2024年05月福州市信息价", "2024年06月福州市信息价" }, listed.Select(p => p.Name));
+                    Assert.All(listed, p => Assert.True(p.FileItem.IsDownLoad()));
+                    Assert.Equal("5", listed[0].FileItem.ls_tb_quarter);
+                }
+                Assert.Equal("福州市", config.GetConfigKeyValue(RaldaZa.QD2013.QDCommon.GcTzConfigItem.CityArea));
+                Assert.Equal("鼓楼区", config.GetConfigKeyValue(RaldaZa.QD2013.QDCommon.GcTzConfigItem.CountyArea));
+            }
+            finally
+            {
+                System.IO.File.Delete(settings);
+                System.IO.Directory.Delete(root, true);
+            }
+        }
     }
 }

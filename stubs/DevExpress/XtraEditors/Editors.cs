@@ -1084,7 +1084,31 @@ namespace DevExpress.XtraEditors
     {
         public int ItemCount { get { return Items.Count; } }
         public object ImageList { get; set; }
+
+        private ListBoxDrawItemEventHandler drawItem;
+
+        /// <summary>Raised before an item is drawn; the item is drawn in the Appearance the handlers leave.</summary>
+        public new event ListBoxDrawItemEventHandler DrawItem
+        {
+            add { drawItem += value; DrawMode = DrawMode.OwnerDrawFixed; }
+            remove { drawItem -= value; }
+        }
+
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            base.OnDrawItem(e);
+            if (drawItem == null || e.Index < 0 || e.Index >= Items.Count) return;
+            var appearance = new AppearanceObject { ForeColor = e.ForeColor };
+            drawItem(this, new ListBoxDrawItemEventArgs(e.Index, appearance));
+            e.DrawBackground();
+            bool selected = (e.State & DrawItemState.Selected) != 0;
+            TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, e.Bounds,
+                selected ? SystemColors.HighlightText : appearance.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+            e.DrawFocusRectangle();
+        }
     }
+
+    public delegate void ListBoxDrawItemEventHandler(object sender, ListBoxDrawItemEventArgs e);
 
     /// <summary>Reports an item of a list box control being drawn; Appearance is what it is drawn with.</summary>
     public class ListBoxDrawItemEventArgs : EventArgs

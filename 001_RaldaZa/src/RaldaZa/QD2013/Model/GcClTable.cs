@@ -8,7 +8,7 @@ namespace RaldaZa.QD2013.Model
     /// they are null or false and must be rebuilt before use.
     /// </summary>
     [Serializable]
-    public sealed class GcClTable : Element
+    public sealed partial class GcClTable : Element
     {
         /// <summary>
         /// Each list holds file items whose IsDefault flag picks the default name read by

@@ -8,7 +8,7 @@ namespace RaldaZa.QD2013.Model
     /// version that stored it, free parameters) and the check results kept with it.
     /// </summary>
     [Serializable]
-    public class GcInfo
+    public partial class GcInfo
     {
         /// <summary>工程类型 of a project made by the 城建基础单价计算程序.</summary>
         public const string L城建基础单价计算程序 = "城建基础单价计算程序";

@@ -7,7 +7,7 @@ namespace RaldaZa.QD2013.Model
     /// table; Name and Ident identify it, and the one marked IsDefault is the table's default.
     /// </summary>
     [Serializable]
-    public class XxjFileItem : Element
+    public partial class XxjFileItem : Element
     {
         private bool _isDefault;
 

@@ -7,7 +7,7 @@ namespace RaldaZa.QD2013.QDCommon
     /// One default configuration item: ValueList holds the allowed values separated by commas, and
     /// OrderList the display order, also comma separated.
     /// </summary>
-    public class GcTzConfigItem
+    public partial class GcTzConfigItem
     {
         private string _Name;
         private string _ValueList;

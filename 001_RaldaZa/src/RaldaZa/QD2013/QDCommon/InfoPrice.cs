@@ -8,7 +8,7 @@ namespace RaldaZa.QD2013.QDCommon
     /// 专指价格信息中的每一种材料报价信息，与InfoPrice和InfoPriceQDBase不同
     /// 这是最原始的版本 160918
     /// </summary>
-    public class InfoPrice
+    public partial class InfoPrice
     {
         private string _dq;
         private string _name;

@@ -3,7 +3,7 @@ namespace RaldaZa.QD2013.QDCommon
     /// <summary>
     /// Pairs a display name with an InfoPrice record; neither member is checked or derived.
     /// </summary>
-    public class InfoPriceManage
+    public partial class InfoPriceManage
     {
         /// <summary>
         /// 市场价格信息,如塑料编织袋输水管、钢管脚手架等

@@ -270,7 +270,7 @@ namespace RaldaZa.QD2013.QdViewShare
             }
             BandJxtb(_jxtbList);
             //从GcTz表中加载上一次用戶选定线下价的名称
-            _gcClTable = DBAccess.GetGcClTableByGcId(_gcClTable.Gcid, "OV");
+            _gcClTable = DBAccess.GetGcClTableByGcId(_gcClTable.Gcid, "OV") ?? _gcClTable;
             string jxtbState = _gcClTable.ObjValue("LAB8");
             switch (jxtbState)
             {
@@ -354,9 +354,9 @@ namespace RaldaZa.QD2013.QdViewShare
                                 area, county, "huancun.dll");
             var xxjFileItemsListFromCache = new ElementList<XxjFileItem>();
             if (File.Exists(cachePath))
-                xxjFileItemsListFromCache = ElementList<XxjFileItem>.GetFromCache("huancun");
+                xxjFileItemsListFromCache = XxjFileItem.GetFromCache(cachePath);
 
-            var xxjFileItemsList = (xxjFileItemsListFromCache.Any()) ? xxjFileItemsListFromCache : ElementList<XxjFileItem>.Get();
+            var xxjFileItemsList = (xxjFileItemsListFromCache.Any()) ? xxjFileItemsListFromCache : XxjFileItem.GetAll();
             IEnumerable<InfoPrice> newLstBindedInfoPrice = null;
             var filterXxjFileItemList = xxjFileItemsList;
 
@@ -608,7 +608,7 @@ namespace RaldaZa.QD2013.QdViewShare
             // index is the position of cityOrCounty among all GcTzConfigItem values, used as an
             // offset from CityArea to choose the key. The second branch applies only when that
             // position is 0.
-            int index = Array.IndexOf((GcTzConfigItem[])Enum.GetValues(typeof(GcTzConfigItem)), cityOrCounty);
+            int index = Array.IndexOf(GcTzConfigItem.Values, cityOrCounty);
             //默认城市
             if (G.Param.UserConfig.GetConfigKeyValue(GcTzConfigItem.CityArea + index) == cbx.EditText)
             {
@@ -697,6 +697,9 @@ namespace RaldaZa.QD2013.QdViewShare
         /// </summary>
         private void SetCbxEdit()
         {
+            if (cbxCity2.Properties.Items.Count == 0)
+                BandCbxCity2(new[] { G.Param.UserConfig.GetConfigKeyValue(GcTzConfigItem.CityArea0) }.Concat(XxjFileItem.GetCountyNamesByCityName(
+                    G.Param.UserConfig.GetConfigKeyValue(GcTzConfigItem.XxjFilePath), G.Param.UserConfig.GetConfigKeyValue(GcTzConfigItem.ProvinceName), "")).ToList());
             cbxCity2.Properties.NullText = GcTzConfigItem.CityArea.GetEnumDescription();
             cbxCounty2.Properties.NullText = G.Param.UserConfig.GetConfigKeyValue(GcTzConfigItem.CountyArea);
         }
@@ -1151,11 +1154,11 @@ namespace RaldaZa.QD2013.QdViewShare
                 _xxjCancelSource = new CancellationTokenSource();
                 if (!String.IsNullOrEmpty(countyNewName))
                 {
-                    cts.Token.Register(() => _xxjCancelSource.Cancel());
+                    cs.Token.Register(() => _xxjCancelSource.Cancel());
                     var downloadHandle = XxjItemList[0].FileItem.DownloadAsync(_xxjCancelSource.Token);
                     Task.WaitAny(downloadHandle, _xxjDownLoadTask);
                     if (downloadHandle.IsCompleted)
-                        cts.Dispose();
+                        cs.Dispose();
                 }
             }, cs.Token);
 
@@ -1234,11 +1237,11 @@ namespace RaldaZa.QD2013.QdViewShare
                 _xxjCancelSource = new CancellationTokenSource();
                 if (!String.IsNullOrEmpty(countyNewName))
                 {
-                    cts.Token.Register(() => _xxjCancelSource.Cancel());
+                    cs.Token.Register(() => _xxjCancelSource.Cancel());
                     var downloadHandle = XxjItemList[0].FileItem.DownloadAsync(_xxjCancelSource.Token);
                     Task.WaitAny(downloadHandle, _xxjDownLoadTask);
                     if (downloadHandle.IsCompleted)
-                        cts.Dispose();
+                        cs.Dispose();
                 }
             }, cs.Token);
             // True means the task is queued, not that the download finished. False comes only from
@@ -1541,6 +1544,182 @@ namespace RaldaZa.QD2013.QdViewShare
             // Setting Normal clears read-only and hidden flags on that file before it is read.
             fileInfos[0].Attributes = FileAttributes.Normal;
             return InfoPriceManage.GetJxtbResult(fileInfos[0].FullName).ToList();
+        }
+
+        /// <summary>
+        /// 没选择线下价: loads the price-adjustment tables and the county's information prices, and fetches
+        /// the county's file ahead.
+        /// </summary>
+        private void RunProcess()
+        {
+            LoadJxtb();
+            ShowMyXxj();
+            DownLoadXxjEarlier();
+        }
+
+        /// <summary>
+        /// 选了线下价: as RunProcess, fetching ahead the file chosen.
+        /// </summary>
+        private void RunProcessWhenSelectedSomeItem()
+        {
+            LoadJxtb();
+            ShowMyXxj();
+            DownLoadXxjEarlier(cbxMachineSet.Text);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                UnInit();
+                if (components != null)
+                    components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.label9 = new Label();
+            this.label10 = new Label();
+            this.cbxCity2 = new ComboBoxEdit();
+            this.cbxCounty2 = new ComboBoxEdit();
+            this.cbxMachineSet = new ComboBox();
+            this.popXxj = new PopupContainerEdit();
+            this.popDetial = new PopupContainerControl();
+            this.ilbXxjNames = new ImageListBoxControl();
+            this.dtpFilter = new DateTimePicker();
+            this.cbxMouthFilter = new ComboBoxEdit();
+            this.tpJgb = new TabPane();
+            this.tbpMyjgb = new TabNavigationPage();
+            this.tbpWebjgb = new TabNavigationPage();
+            this.button1 = new Button();
+            this.popDetial.SuspendLayout();
+            this.tpJgb.SuspendLayout();
+            this.SuspendLayout();
+            //
+            // label9
+            //
+            this.label9.AutoSize = true;
+            this.label9.Location = new Point(8, 12);
+            this.label9.Name = "label9";
+            this.label9.Text = "地区：";
+            //
+            // cbxCity2
+            //
+            this.cbxCity2.Location = new Point(56, 8);
+            this.cbxCity2.Name = "cbxCity2";
+            this.cbxCity2.Size = new Size(120, 20);
+            this.cbxCity2.SelectedIndexChanged += new EventHandler(this.cbxCity2_SelectedIndexChanged);
+            //
+            // cbxCounty2
+            //
+            this.cbxCounty2.Location = new Point(182, 8);
+            this.cbxCounty2.Name = "cbxCounty2";
+            this.cbxCounty2.Size = new Size(120, 20);
+            this.cbxCounty2.SelectedIndexChanged += new EventHandler(this.cbxCounty2_SelectedIndexChanged);
+            //
+            // label10
+            //
+            this.label10.AutoSize = true;
+            this.label10.Location = new Point(8, 40);
+            this.label10.Name = "label10";
+            this.label10.Text = "信息价：";
+            //
+            // popXxj
+            //
+            this.popXxj.Location = new Point(56, 36);
+            this.popXxj.Name = "popXxj";
+            this.popXxj.Properties.PopupControl = this.popDetial;
+            this.popXxj.Size = new Size(246, 20);
+            this.popXxj.QueryResultValue += new QueryResultValueEventHandler(this.popXxj_QueryResultValue);
+            this.popXxj.Closed += new ClosedEventHandler(this.popXxj_Closed);
+            //
+            // cbxMachineSet
+            //
+            this.cbxMachineSet.DropDownStyle = ComboBoxStyle.DropDown;
+            this.cbxMachineSet.Location = new Point(56, 64);
+            this.cbxMachineSet.Name = "cbxMachineSet";
+            this.cbxMachineSet.Size = new Size(246, 20);
+            //
+            // button1
+            //
+            this.button1.Location = new Point(308, 63);
+            this.button1.Name = "button1";
+            this.button1.Size = new Size(60, 23);
+            this.button1.Text = "刷新";
+            this.button1.Click += (sender, e) => MyRefresh();
+            //
+            // popDetial
+            //
+            this.popDetial.Controls.Add(this.ilbXxjNames);
+            this.popDetial.Controls.Add(this.tpJgb);
+            this.popDetial.Name = "popDetial";
+            this.popDetial.Size = new Size(360, 260);
+            this.popDetial.Visible = false;
+            //
+            // tpJgb
+            //
+            this.tpJgb.Controls.Add(this.tbpMyjgb);
+            this.tpJgb.Controls.Add(this.tbpWebjgb);
+            this.tpJgb.Dock = DockStyle.Top;
+            this.tpJgb.Height = 56;
+            this.tpJgb.Name = "tpJgb";
+            this.tpJgb.SelectedPageIndexChanged += new EventHandler(this.tpJgb_SelectedPageIndexChanged);
+            this.tpJgb.SelectedPageChanging += new SelectedPageChangingEventHandler(this.tpJgb_SelectedPageChanging);
+            //
+            // tbpMyjgb
+            //
+            this.tbpMyjgb.Controls.Add(this.cbxMouthFilter);
+            this.tbpMyjgb.Controls.Add(this.dtpFilter);
+            this.tbpMyjgb.Caption = "本地信息价";
+            this.tbpMyjgb.Name = "tbpMyjgb";
+            //
+            // tbpWebjgb
+            //
+            this.tbpWebjgb.Caption = "在线调价表";
+            this.tbpWebjgb.Name = "tbpWebjgb";
+            //
+            // cbxMouthFilter
+            //
+            this.cbxMouthFilter.Location = new Point(4, 4);
+            this.cbxMouthFilter.Name = "cbxMouthFilter";
+            this.cbxMouthFilter.Size = new Size(80, 20);
+            this.cbxMouthFilter.SelectedIndexChanged += new EventHandler(this.cbxMouthFilter_SelectedIndexChanged);
+            //
+            // dtpFilter
+            //
+            this.dtpFilter.Format = DateTimePickerFormat.Custom;
+            this.dtpFilter.CustomFormat = "yyyy年MM月";
+            this.dtpFilter.Location = new Point(90, 4);
+            this.dtpFilter.Name = "dtpFilter";
+            this.dtpFilter.Size = new Size(110, 21);
+            this.dtpFilter.ValueChanged += new EventHandler(this.dtpFilter_ValueChanged);
+            //
+            // ilbXxjNames
+            //
+            this.ilbXxjNames.Dock = DockStyle.Fill;
+            this.ilbXxjNames.Name = "ilbXxjNames";
+            this.ilbXxjNames.DoubleClick += new EventHandler(this.ilbXxjNames_DoubleClick);
+            this.ilbXxjNames.DrawItem += new ListBoxDrawItemEventHandler(this.ilbXxjNames_DrawItem);
+            //
+            // XxjFilesControl
+            //
+            this.Controls.Add(this.popDetial);
+            this.Controls.Add(this.button1);
+            this.Controls.Add(this.cbxMachineSet);
+            this.Controls.Add(this.popXxj);
+            this.Controls.Add(this.label10);
+            this.Controls.Add(this.cbxCounty2);
+            this.Controls.Add(this.cbxCity2);
+            this.Controls.Add(this.label9);
+            this.Name = "XxjFilesControl";
+            this.Size = new Size(376, 96);
+            this.popDetial.ResumeLayout(false);
+            this.tpJgb.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
     }
 }
