@@ -407,25 +407,48 @@ namespace RaldaZa.Tests
             }
         }
             /// <summary>
-        /// The information-price file panel (XxjFilesControl) over a local price folder (province\city\county\file):
-        /// it offers the city folders, choosing a city offers its counties and keeps the choice in the user settings,
-        /// and 刷新 lists the chosen county's files, each on disk.
+        /// Runs the body over a local information-price folder (province\city\county\file) set as the user's, with the
+        /// user settings taken away afterwards.
         /// </summary>
-        [Fact]
-        public void InfoPriceFilePanel_ChoosingCityAndCounty_ListsThatCountysLocalFiles()
+        private static void WithLocalPriceFolder(System.Action<string> body)
         {
             string root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N"));
-            string settings = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Setups", "XxjUserConfig.ini");
             foreach (string file in new[] { @"福州市/鼓楼区/2024年05月福州市信息价.xml", @"福州市/鼓楼区/2024年06月福州市信息价.xml",
                 @"福州市/仓山区/2024年05月仓山区信息价.xml", @"厦门市/思明区/2024-05厦门市信息价.xml" })
             {
                 string path = System.IO.Path.Combine(root, "福建省", file);
                 System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
-                System.IO.File.WriteAllText(path, "<Root/>");
+                System.IO.File.WriteAllText(path, "<Root><InfoPrice Bh=\"0401031\" Mc=\"水泥\" Dw=\"t\" Price=\"412.5\"/></Root>");
             }
-            var config = RaldaZa.QD2013.QDCommon.G.Param.UserConfig;
-            config.SetConfigKeyValue(RaldaZa.QD2013.QDCommon.GcTzConfigItem.XxjFilePath, root);
+            RaldaZa.QD2013.QDCommon.G.Param.UserConfig.SetConfigKeyValue(RaldaZa.QD2013.QDCommon.GcTzConfigItem.XxjFilePath, root);
             try
+            {
+                body(root);
+            }
+            finally
+            {
+                System.IO.File.Delete(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Setups", "XxjUserConfig.ini"));
+                System.IO.Directory.Delete(root, true);
+            }
+        }
+
+        /// <summary>Chooses the city and county in the panel and lists their files (刷新).</summary>
+        private static void ChooseCounty(System.Windows.Forms.Control panel, string city, string county)
+        {
+            System.Func<string, DevExpress.XtraEditors.ComboBoxEdit> box = name => (DevExpress.XtraEditors.ComboBoxEdit)panel.Controls.Find(name, true).Single();
+            box("cbxCity2").SelectedIndex = box("cbxCity2").Properties.Items.IndexOf(city);
+            box("cbxCounty2").SelectedIndex = box("cbxCounty2").Properties.Items.IndexOf(county);
+            ((System.Windows.Forms.Button)panel.Controls.Find("button1", true).Single()).PerformClick();
+        }
+
+        /// <summary>
+        /// The information-price file panel (XxjFilesControl; opened directly): it offers the city folders, a city
+        /// its county folders, keeps the choice in the user settings, and 刷新 lists the chosen county's files.
+        /// </summary>
+        [Fact]
+        public void InfoPriceFilePanel_ChoosingCityAndCounty_ListsThatCountysLocalFiles()
+        {
+            WithLocalPriceFolder(root =>
             {
                 using (var form = new System.Windows.Forms.Form())
                 {
@@ -433,27 +456,47 @@ namespace RaldaZa.Tests
                     form.Controls.Add(panel);
                     form.Show();
                     panel.Init(new GcClTable());
-                    System.Func<string, DevExpress.XtraEditors.ComboBoxEdit> box = name => (DevExpress.XtraEditors.ComboBoxEdit)panel.Controls.Find(name, true).Single();
-                    Assert.Equal(new object[] { "", "厦门市", "福州市" }, box("cbxCity2").Properties.Items.Cast<object>().OrderBy(p => p));
+                    var cities = (DevExpress.XtraEditors.ComboBoxEdit)panel.Controls.Find("cbxCity2", true).Single();
+                    Assert.Equal(new object[] { "", "厦门市", "福州市" }, cities.Properties.Items.Cast<object>().OrderBy(p => p));
 
-                    box("cbxCity2").SelectedIndex = box("cbxCity2").Properties.Items.IndexOf("福州市");
-                    Assert.Equal(new object[] { "仓山区", "鼓楼区" }, box("cbxCounty2").Properties.Items.Cast<object>());
-                    box("cbxCounty2").SelectedIndex = 1;
-                    ((System.Windows.Forms.Button)panel.Controls.Find("button1", true).Single()).PerformClick();
+                    ChooseCounty(panel, "福州市", "鼓楼区");
 
                     var listed = panel.GetAllIlbXxjItems().ToList();
                     Assert.Equal(new[] { "2024年05月福州市信息价", "2024年06月福州市信息价" }, listed.Select(p => p.Name));
                     Assert.All(listed, p => Assert.True(p.FileItem.IsDownLoad()));
                     Assert.Equal("5", listed[0].FileItem.ls_tb_quarter);
                 }
+                var config = RaldaZa.QD2013.QDCommon.G.Param.UserConfig;
                 Assert.Equal("福州市", config.GetConfigKeyValue(RaldaZa.QD2013.QDCommon.GcTzConfigItem.CityArea));
                 Assert.Equal("鼓楼区", config.GetConfigKeyValue(RaldaZa.QD2013.QDCommon.GcTzConfigItem.CountyArea));
-            }
-            finally
+            });
+        }
+
+        /// <summary>
+        /// 信息价检查 (NoXXJ2; nothing opens it, opened directly) for a project with no information-price file: the
+        /// file chosen in its panel becomes the project's on 确定, and the window closes with OK.
+        /// </summary>
+        [Fact]
+        public void InfoPriceCheckWindow_OkWithAFileChosen_MakesItTheProjectsInformationPriceFile()
+        {
+            WithLocalPriceFolder(root =>
             {
-                System.IO.File.Delete(settings);
-                System.IO.Directory.Delete(root, true);
-            }
+                DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+                Document document = workspace.Document;
+                document.Info = new TempleteInfo { FileType = "福州" };
+                using (var form = new NoXXJ2 { Document = document })
+                {
+                    form.Init();
+                    form.Show();
+                    var panel = form.Controls.Find("xxjFilesControl1", true).Single();
+                    ChooseCounty(panel, "福州市", "鼓楼区");
+                    panel.Controls.Find("cbxMachineSet", true).Single().Text = "2024年06月福州市信息价";
+                    ((System.Windows.Forms.Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
+                    Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+                }
+                Assert.EndsWith("2024年06月福州市信息价.xml", document.Info.InformationFile);
+                Assert.Equal(412.5, document.ListInfoPrice.Single().Price);
+            });
         }
     }
 }

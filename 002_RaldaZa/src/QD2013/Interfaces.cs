@@ -12,6 +12,15 @@ using RaldaZa.Framework.Core;
 namespace RaldaZa.QD2013
 {
     /// <summary>
+    /// A project workspace's state of work.
+    /// </summary>
+    public enum DbStatus
+    {
+        Normal,
+        FinishQd2016
+    }
+
+    /// <summary>
     /// Builds a workspace action from a command string and a numeric command id.
     /// </summary>
     public interface IActionFactory
@@ -293,6 +302,16 @@ namespace RaldaZa.QD2013
       /// Sets a price-change step and keeps it in the workspace's history.
       /// </summary>
       RaldaZa.QD2013.QdViewShare.Common.MementoSaveManager SaveManager { get; }
+
+      /// <summary>
+      /// Whether the folder of the project's file has, in its sub-folder of that name, a file of the pattern with that name.
+      /// </summary>
+      bool HaveFile(string folder, string pattern, string fileName);
+
+      /// <summary>
+      /// The project's state of work (FinishQd2016: its bill finished, which asks the deduction-file checks).
+      /// </summary>
+      DbStatus Status { get; set; }
 
       bool DoSave();
 

@@ -1215,6 +1215,18 @@ namespace RaldaZa.QD2013
             get { return new RaldaZa.QD2013.QdViewShare.Common.MementoSaveManager(History); }
         }
 
+        public bool HaveFile(string folder, string pattern, string fileName)
+        {
+            string file = Document == null ? null : Document.FileName;
+            if (string.IsNullOrEmpty(file))
+                return false;
+            string dir = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(file), folder);
+            return System.IO.Directory.Exists(dir) && System.Linq.Enumerable.Any(System.IO.Directory.GetFiles(dir, pattern),
+                p => string.Equals(System.IO.Path.GetFileName(p), fileName, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public DbStatus Status { get; set; }
+
         AppWorkspace _appWorkspace;
         public AppWorkspace AppWorkspace { get { return _appWorkspace; } set { _appWorkspace = value; } }
 

@@ -38,7 +38,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析
         /// </summary>
         private bool CheckXxj(ref string msg)
         {
-            List<FgcCatalog> mtlist = Document.Data.Gc.Fgc.GetHashList().Values.ToList();
+            List<FgcCatalog> mtlist = FgcCatalog.Of(Document);
             string tempmsg = "";
 
             //配合费扣除文件检查
@@ -164,7 +164,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析
                 List<DocumentError> docErrorList = new List<DocumentError>();
                 // CheckAndCrate runs the check before returning, so the list starts with an
                 // already-checked entry.
-                docErrorList.Add(OutCrxxPrice.CheckAndCrate(new CheckArg { ChiefProteryValuse = Document.Data.Gc.Dwgc.XmszjsStr, Document = Document, Name = "", SetContent = "", Static = "项目属性"}));
+                docErrorList.Add(InfoProceFileError.CheckAndCrate(new CheckArg { ChiefProteryValuse = Document.Info.FileType, Document = Document, Name = "", SetContent = "", Static = "项目属性"}));
 
                 InfoPriceFileError = new InfoProceFileError
                 {

@@ -15,6 +15,10 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
         public static readonly InfoProceFileError Success = new InfoProceFileError();
         public static readonly InfoProceFileError Cancle = new InfoProceFileError();
 
+        /// <summary>The checks a 信息价检查 window shows with this one, and the argument they were made with.</summary>
+        public System.Collections.Generic.List<DocumentError> DocErrorList { get; set; }
+        public CheckArg CheckArg { get; set; }
+
         public static InfoProceFileError CheckAndCrate(CheckArg arg)
         {
             TempleteInfo info = arg.Document == null ? null : arg.Document.Info;
