@@ -498,5 +498,47 @@ namespace RaldaZa.Tests
                 Assert.Equal(412.5, document.ListInfoPrice.Single().Price);
             });
         }
+            /// <summary>
+        /// 更换价格文件 (ChangeYzgjXxjFrm; nothing opens it, opened directly) on the open project: 确定 records the change
+        /// and makes the project's price file chosen its information-price file, its lines taking the file's prices.
+        /// </summary>
+        [Fact]
+        public void ChangePriceFileForm_Ok_LoadsTheChosenPriceFileIntoTheProjectAndRecordsTheChange()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, "<Root><InfoPrice Bh=\"0401031\" Mc=\"水泥\" Price=\"412.5\"/></Root>");
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
+            var priceFile = new XxjFileItem { Name = "2024年05月预制构件信息价", FileName = "yzgj.xml", LocalPath = file, Ident = 7 };
+            document.GcClTable = new GcClTable { XxjFileItems = new ElementList<XxjFileItem> { priceFile } };
+            var cement = new HLItem { BH = "0401031", MC = "水泥", SL = 0.2, DJ = 300, Da = 300 };
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙" };
+            wall.HLItems.Add(cement);
+            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            CatalogCommandsTests.Find(workspace, "分项1").XmItems.Add(wall);
+            string archive = null;
+            try
+            {
+                RaldaZa.QD2013.QdViewShare.XxjFilesControl panel;
+                using (var form = new RaldaZa.QD2013.计价依据.ChangeYzgjXxjFrm(workspace, out panel) { SelectedXxjIdent = 7 })
+                {
+                    Assert.NotNull(panel);
+                    archive = panel.ArchiveFile;
+                    form.Show();
+                    ((System.Windows.Forms.Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
+                    Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+                }
+                Assert.Equal(412.5, cement.DJ);
+                Assert.Equal(412.5, document.ListInfoPrice.Single().Price);
+                Assert.Contains("2024年05月预制构件信息价", System.IO.File.ReadAllText(archive));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                System.IO.File.Delete(file);
+                if (archive != null)
+                    System.IO.File.Delete(archive);
+            }
+        }
     }
 }

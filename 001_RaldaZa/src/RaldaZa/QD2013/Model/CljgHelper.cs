@@ -19,6 +19,17 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// The helper of the price file of that name in the workbook's project.
+        /// </summary>
+        public CljgHelper(DevExpress.Spreadsheet.Workbook viewDoc, string fileName)
+        {
+            FileName = fileName;
+        }
+
+        /// <summary>The price file the helper was made for.</summary>
+        public string FileName { get; private set; }
+
+        /// <summary>
         /// Lets go of the document and its material table.
         /// </summary>
         public void Dispose()

@@ -66,6 +66,8 @@ namespace RaldaZa.QD2013.计价依据
                 vm.GetExtraCols();
                 var filename = vm.SelectedRowJgwjEntity.FILENAME;
                 this.CljgHelper = new CljgHelper(WorkspaceAgent.ViewDoc, filename);
+                this.XxjFilesInDoc = vm.XxjFiles;
+                this.JxtbFilesInDoc = vm.JxtbFiles;
                 xxjFilesControl = this.xxjFilesControl;
                 // Copies the current property values into the control once. Property changes made
                 // after construction are not pushed to it.
@@ -90,7 +92,7 @@ namespace RaldaZa.QD2013.计价依据
             this.xxjFilesControl.CurrentXxjIdent = this.SelectedXxjIdent;
             this.xxjFilesControl.CurrentJxtbIdent = this.SelectedJxtbIdent;
             this.xxjFilesControl.CurrentRecArchivesDir = SysPathHelper.Instance.GetArchivesDir();
-            this.xxjFilesControl.ProjectFileDir = Path.GetDirectoryName(WorkspaceAgent.ViewDoc.Path);
+            this.xxjFilesControl.ProjectFileDir = Path.GetDirectoryName(WorkspaceAgent.ViewDocPath);
             // Newtonsoft serialises a null list as the text "null", not "[]".
             this.xxjFilesControl.CurrentJsonJxtbInDoc = JsonConvert.SerializeObject(this.JxtbFilesInDoc);
             this.xxjFilesControl.CurrentJsonXxjInDoc = JsonConvert.SerializeObject(this.XxjFilesInDoc);

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using DevExpress.Spreadsheet;
 using RaldaZa.QD2013.QDCommon;
 
@@ -17,6 +19,76 @@ namespace RaldaZa.QD2013.计价依据
         public static Workbook ViewDoc
         {
             get { return _viewDoc; }
+        }
+
+        /// <summary>
+        /// The file of the project the workbook shows (the active project's); null when none is open.
+        /// </summary>
+        public static string ViewDocPath
+        {
+            get
+            {
+                Model.Document document = ActiveDocument;
+                return document == null || string.IsNullOrEmpty(document.FileName) ? null : document.FileName;
+            }
+        }
+
+        private static Model.Document ActiveDocument
+        {
+            get
+            {
+                IDocumentWorkspace workspace = Global.AppWorkspace == null ? null : Global.AppWorkspace.GetActiveDocumentWorkspace();
+                return workspace == null ? null : workspace.Document;
+            }
+        }
+
+        /// <summary>
+        /// Makes the project's price file of that ident (its material table's XxjFileItems) its information-price file:
+        /// its prices become the project's (ListInfoPrice, Info.InformationFile) and each line matching a price by the
+        /// attributes given (code when none) takes that price; with keepUserEdit a line whose price was changed from its
+        /// base (DJ ≠ Da) keeps it. False when the project has no such file or it is not on disk.
+        /// </summary>
+        public static bool LoadXxjIntoDoc(long xxjIdent, long jxtbIdent, bool keepUserEdit, Model.XxjMatchedAtt matchedAtts)
+        {
+            Model.Document document = ActiveDocument;
+            if (document == null || document.GcClTable == null || document.GcClTable.XxjFileItems == null)
+                return false;
+            Model.XxjFileItem item = document.GcClTable.XxjFileItems.GetByIdent(xxjIdent);
+            string file = item == null ? null : item.LocalPath ?? System.IO.Path.Combine(DataPath.RootTemp, item.FileName ?? string.Empty);
+            if (file == null || !System.IO.File.Exists(file))
+                return false;
+            var db = new CxXxjDbLibrary.CxXxjDbManager(file);
+            var prices = db.GetInfoPriceList();
+            db.Close();
+            foreach (Model.XxjFileItem other in document.GcClTable.XxjFileItems)
+                other.IsDefault = other == item;
+            document.ListInfoPrice = prices;
+            if (document.Info != null)
+                document.Info.InformationFile = file;
+            if (matchedAtts == Model.XxjMatchedAtt.None)
+                matchedAtts = Model.XxjMatchedAtt.Bh;
+            foreach (Model.HLItem line in document.GetHlItems(true, true))
+            {
+                CxXxjDbLibrary.XxjPriceItem price = prices.FirstOrDefault(p =>
+                    (!matchedAtts.HasFlag(Model.XxjMatchedAtt.Bh) || p.Bh == line.BH) && (!matchedAtts.HasFlag(Model.XxjMatchedAtt.Mc) || p.Mc == line.MC)
+                    && (!matchedAtts.HasFlag(Model.XxjMatchedAtt.Gg) || p.Ggxh == line.GG) && (!matchedAtts.HasFlag(Model.XxjMatchedAtt.Dw) || p.Dw == line.DW));
+                if (price == null || (keepUserEdit && line.DJ != line.Da))
+                    continue;
+                line.DJ = price.Price;
+                line.Da = price.Price;
+            }
+            document.DirtyFlags.Dirty = true;
+            return true;
+        }
+
+        /// <summary>
+        /// The prices kept by the user carried into the project: the active project worked out again.
+        /// </summary>
+        public static void ActiveCsToGc()
+        {
+            Model.Document document = ActiveDocument;
+            if (document != null)
+                document._CalcAll();
         }
 
         /// <summary>
@@ -80,5 +152,82 @@ namespace RaldaZa.QD2013.计价依据
             }
             isFindCityValue = ProvinceName.Length > 0 && City.Length > 0;
         }
+    }
+
+    /// <summary>
+    /// The program's folders the price-file windows use.
+    /// </summary>
+    public class SysPathHelper
+    {
+        public static readonly SysPathHelper Instance = new SysPathHelper();
+
+        /// <summary>SystemData beside the program.</summary>
+        public string GetSysPath()
+        {
+            return VBStructFunc.GetSysPath();
+        }
+
+        /// <summary>Where the price-file changes are recorded: SystemData/Archives.</summary>
+        public string GetArchivesDir()
+        {
+            return System.IO.Path.Combine(GetSysPath(), "Archives");
+        }
+    }
+
+    /// <summary>
+    /// The price files of the open project as the workbook's information-price page shows them.
+    /// </summary>
+    public static class ExcelFrmHandle
+    {
+        /// <summary>The page of the active project; null when no project (or no material table) is open.</summary>
+        public static XxjViewModel GetXxjViewModelFromDoc()
+        {
+            IDocumentWorkspace workspace = Global.AppWorkspace == null ? null : Global.AppWorkspace.GetActiveDocumentWorkspace();
+            Model.Document document = workspace == null ? null : workspace.Document;
+            return document == null || document.GcClTable == null ? null : new XxjViewModel(document.GcClTable);
+        }
+    }
+
+    /// <summary>
+    /// The information-price page of a project: its price files (信息价) and machine-shift files (机械台班), and the row
+    /// selected (the default price file).
+    /// </summary>
+    public class XxjViewModel
+    {
+        private readonly Model.GcClTable _table;
+
+        public XxjViewModel(Model.GcClTable table)
+        {
+            _table = table;
+        }
+
+        public List<类.JgwjItem> XxjFiles { get; private set; }
+        public List<类.JgwjItem> JxtbFiles { get; private set; }
+
+        /// <summary>The selected row: the default price file (else the first).</summary>
+        public JgwjEntity SelectedRowJgwjEntity
+        {
+            get
+            {
+                var items = _table.XxjFileItems == null ? new List<Model.XxjFileItem>() : _table.XxjFileItems.Cast<Model.XxjFileItem>().ToList();
+                Model.XxjFileItem item = items.FirstOrDefault(p => p.IsDefault) ?? items.FirstOrDefault();
+                return new JgwjEntity { FILENAME = item == null ? null : item.FileName };
+            }
+        }
+
+        /// <summary>Reads the page's file columns: the project's price and machine-shift files.</summary>
+        public void GetExtraCols()
+        {
+            XxjFiles = (_table.XxjFileItems == null ? Enumerable.Empty<Model.XxjFileItem>() : _table.XxjFileItems.Cast<Model.XxjFileItem>())
+                .Select(p => new 类.JgwjItem { Ident = p.Ident, Name = p.Name, FileName = p.FileName, Dq = p.Area }).ToList();
+            JxtbFiles = (_table.JxtbFileItems == null ? Enumerable.Empty<Model.JxtbFileItem>() : _table.JxtbFileItems.Cast<Model.JxtbFileItem>())
+                .Select(p => new 类.JgwjItem { Ident = p.Ident, Name = p.Name, FileName = p.FileName }).ToList();
+        }
+    }
+
+    /// <summary>A row of the price-file page.</summary>
+    public class JgwjEntity
+    {
+        public string FILENAME { get; set; }
     }
 }
