@@ -540,5 +540,51 @@ namespace RaldaZa.Tests
                     System.IO.File.Delete(archive);
             }
         }
+            /// <summary>
+        /// 修改局部计价依据 (ChangeXxjFrm; nothing opens it, opened directly) on the open project: its unit projects are
+        /// listed ticked, the bulletin chosen in the panel becomes theirs and the project's default price file on 确定,
+        /// which notes each change and tells the unit projects changed.
+        /// </summary>
+        [Fact]
+        public void ChangeValuationBasisForm_Ok_GivesTheTickedUnitProjectsTheBulletinChosen()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
+            var may = new XxjFileItem { Name = "2024年05月信息价", FileName = "05.xml", Ident = 11, IsDefault = true };
+            var june = new XxjFileItem { Name = "2024年06月信息价", FileName = "06.xml", Ident = 12 };
+            document.GcClTable = new GcClTable { XxjFileItems = new ElementList<XxjFileItem> { may, june } };
+            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            try
+            {
+                var told = new List<string>();
+                using (var form = new RaldaZa.QD2013.计价依据.ChangeXxjFrm(workspace))
+                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    form.Show();
+                    var tree = (System.Windows.Forms.TreeView)form.Controls.Find("treeView1", true).Single();
+                    Assert.Equal(new[] { "单位1", "单位2" }, tree.Nodes[0].Nodes.Cast<System.Windows.Forms.TreeNode>().Where(n => n.Checked).Select(n => n.Text));
+                    ((RaldaZa.QD2013.QdViewShare.XxjFilesControl)form.Controls.Find("xxjFilesControl", true).Single()).popXxjTxtBox.SelectedIndex = 1;
+                    timer.Tick += (sender, e) =>
+                    {
+                        var box = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                        var ok = box == null ? null : box.Controls.OfType<System.Windows.Forms.Button>().FirstOrDefault();
+                        if (ok == null) return;
+                        told.Add(box.Text);
+                        ok.PerformClick();
+                    };
+                    timer.Start();
+                    ((System.Windows.Forms.Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
+                }
+                Assert.All(new[] { "单位1", "单位2" }, name => Assert.Equal(12, ((Dwgc)CatalogCommandsTests.Find(workspace, name)).JyjgXxjItemIdent));
+                Assert.True(june.IsDefault);
+                Assert.False(may.IsDefault);
+                Assert.Single(told);
+                Assert.Contains(RaldaZa.QD2013.计价依据.XxjService.ChgNetContents, p => p.Value == "修改了单位工程[单位2]的计价依据！");
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -313,6 +313,23 @@ namespace RaldaZa.QD2013
       /// </summary>
       DbStatus Status { get; set; }
 
+      /// <summary>
+      /// The valuation-basis files the project offers (修改局部计价依据): information-price bulletins, labour, machine,
+      /// material-price and machine-shift files, each list with its selected file; the project's kind of file; the unit
+      /// projects; whether the prefabricated-component prices follow the bulletin.
+      /// </summary>
+      RaldaZa.QD2013.计价依据.JyjgList<InfoPrice> ListJyjgXxjItem { get; }
+      RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.JyjgRgItem> ListJyjgRgItem { get; }
+      RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.JyjgJxItem> ListJyjgJxItem { get; }
+      RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.类.JgwjItem> ListJyjgCljgItem { get; }
+      RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.类.JgwjItem> ListJyjgJxtbItem { get; }
+      InfoPrice SelectedXxj { get; }
+      long SelectedXxjIdent { get; }
+      long SelectedJxtbIdent { get; }
+      long FileType { get; }
+      List<Dwgc> Dwgcs { get; }
+      bool CogradientYzgjXxj { get; set; }
+
       bool DoSave();
 
       bool DoSaveAs();

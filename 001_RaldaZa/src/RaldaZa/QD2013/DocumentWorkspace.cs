@@ -1227,6 +1227,80 @@ namespace RaldaZa.QD2013
 
         public DbStatus Status { get; set; }
 
+        private RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.QDCommon.InfoPrice> _listJyjgXxjItem;
+        private RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.类.JgwjItem> _listJyjgJxtbItem;
+        private readonly RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.JyjgRgItem> _listJyjgRgItem = new RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.JyjgRgItem>();
+        private readonly RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.JyjgJxItem> _listJyjgJxItem = new RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.JyjgJxItem>();
+        private readonly RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.类.JgwjItem> _listJyjgCljgItem = new RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.类.JgwjItem>();
+
+        /// <summary>The project's information-price files (its material table's), the default one selected.</summary>
+        public RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.QDCommon.InfoPrice> ListJyjgXxjItem
+        {
+            get
+            {
+                if (_listJyjgXxjItem == null)
+                {
+                    _listJyjgXxjItem = new RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.QDCommon.InfoPrice>();
+                    var table = Document == null ? null : Document.GcClTable;
+                    if (table != null && table.XxjFileItems != null)
+                        foreach (XxjFileItem item in table.XxjFileItems)
+                        {
+                            var price = RaldaZa.QD2013.QDCommon.InfoPrice.FromTotalItem(item, table, null);
+                            _listJyjgXxjItem.ItemsSource.Add(price);
+                            if (item.IsDefault)
+                                _listJyjgXxjItem.SelectedItem = price;
+                        }
+                }
+                return _listJyjgXxjItem;
+            }
+        }
+
+        /// <summary>The project's machine-shift files (its material table's), the default one selected.</summary>
+        public RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.类.JgwjItem> ListJyjgJxtbItem
+        {
+            get
+            {
+                if (_listJyjgJxtbItem == null)
+                {
+                    _listJyjgJxtbItem = new RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.类.JgwjItem>();
+                    var table = Document == null ? null : Document.GcClTable;
+                    if (table != null && table.JxtbFileItems != null)
+                        foreach (JxtbFileItem item in table.JxtbFileItems)
+                        {
+                            var file = new RaldaZa.QD2013.计价依据.类.JgwjItem { Ident = item.Ident, Name = item.Name, FileName = item.FileName };
+                            _listJyjgJxtbItem.ItemsSource.Add(file);
+                        }
+                }
+                return _listJyjgJxtbItem;
+            }
+        }
+
+        /// <summary>Labour, machine and material-price files: the project keeps none (empty lists).</summary>
+        public RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.JyjgRgItem> ListJyjgRgItem { get { return _listJyjgRgItem; } }
+        public RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.JyjgJxItem> ListJyjgJxItem { get { return _listJyjgJxItem; } }
+        public RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.类.JgwjItem> ListJyjgCljgItem { get { return _listJyjgCljgItem; } }
+
+        public RaldaZa.QD2013.QDCommon.InfoPrice SelectedXxj { get { return ListJyjgXxjItem.SelectedItem; } }
+        public long SelectedXxjIdent { get { return SelectedXxj == null ? 0 : SelectedXxj.Ident; } }
+        public long SelectedJxtbIdent { get { return ListJyjgJxtbItem.SelectedItem == null ? 0 : ListJyjgJxtbItem.SelectedItem.Ident; } }
+
+        /// <summary>The project's kind of file: a project file.</summary>
+        public long FileType { get { return (long)RaldaZa.QD2013.计价依据.EnumFileType.ProjectFile; } }
+
+        /// <summary>The project's unit projects.</summary>
+        public List<Dwgc> Dwgcs
+        {
+            get
+            {
+                var list = new List<Dwgc>();
+                if (Document != null)
+                    Document.ForEachCatalogs<Dwgc>(list.Add, true, false);
+                return list;
+            }
+        }
+
+        public bool CogradientYzgjXxj { get; set; }
+
         AppWorkspace _appWorkspace;
         public AppWorkspace AppWorkspace { get { return _appWorkspace; } set { _appWorkspace = value; } }
 

@@ -26,6 +26,13 @@ namespace RaldaZa.QD2013.Model
             FileName = fileName;
         }
 
+        /// <summary>Lets go of the price file and the project.</summary>
+        public void Clear()
+        {
+            FileName = null;
+            Dispose();
+        }
+
         /// <summary>The price file the helper was made for.</summary>
         public string FileName { get; private set; }
 

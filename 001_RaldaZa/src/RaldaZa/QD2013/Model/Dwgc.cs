@@ -11,7 +11,7 @@ namespace RaldaZa.QD2013.Model
     /// 单位工程
     /// </summary>
     [Serializable, Category(BuiltInCategory.OST_GcCategory, ElementType.Dw)]
-    public class Dwgc : GcCatalog<Fxgc>
+    public partial class Dwgc : GcCatalog<Fxgc>
     {
         RaldaZa.QD2013.Model.材料.DwZyClSbTable dwZyClSbTable;
 

@@ -11,6 +11,13 @@ namespace RaldaZa.QD2013.QDCommon
         /// <summary>The file the prices come from.</summary>
         public XxjFileItem FileItem { get; set; }
 
+        /// <summary>The ident of the file the price comes from, and its name.</summary>
+        public long Ident { get; set; }
+        public string Mc
+        {
+            get { return Name; }
+        }
+
         /// <summary>Whether the file is on disk (the list greys it).</summary>
         public bool IsReadWork { get; set; }
 
@@ -54,6 +61,7 @@ namespace RaldaZa.QD2013.QDCommon
             return new InfoPrice
             {
                 FileItem = item,
+                Ident = item.Ident,
                 Name = item.Name,
                 Path = item.LocalPath,
                 Dq = item.Area,

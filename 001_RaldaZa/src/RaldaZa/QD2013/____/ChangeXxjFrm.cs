@@ -24,8 +24,8 @@ namespace RaldaZa.QD2013.计价依据
         public long SelectedXxjIdent { get; set; }
         public string SelectedXxjName { get; set; }
         private long SelectedJxtbIdent { get; set; }
-        private List<Dwgc> SelectedDwgcs { get; set; }
-        private XxjMatchedAtt MatchedAtts { get; set; }
+        private List<Dwgc> SelectedDwgcs { get; set; } = new List<Dwgc>();
+        private XxjMatchedAtt MatchedAtts { get; set; } = new XxjMatchedAtt();
         private bool KeepUserEdit { get; set; }
         private bool CogradientYzgjXxj { get; set; }
         /// <summary>
@@ -38,6 +38,10 @@ namespace RaldaZa.QD2013.计价依据
             InitializeComponent();
             CogradientYzgjXxj = workspace.CogradientYzgjXxj;
             Workspace = workspace;
+            xxjFilesControl.BindJyjg(workspace);
+            xxjFilesControl.popXxjTxtBox.SelectedIndexChanged += popXxjTxtBox_SelectedIndexChanged;
+            LoadTree();
+            SelectedDwgcs.AddRange(workspace.Dwgcs);
             InitXxjFilesControl();
             SelectedJxtbIdent = workspace.SelectedJxtbIdent;
             SelectedXxjIdent = workspace.SelectedXxjIdent;
@@ -133,6 +137,19 @@ namespace RaldaZa.QD2013.计价依据
         {
         }
 
+        /// <summary>The bulletin chosen in the panel is the one applied and matched.</summary>
+        private void popXxjTxtBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            int index = xxjFilesControl.popXxjTxtBox.SelectedIndex;
+            if (index < 0 || index >= Workspace.ListJyjgXxjItem.ItemsSource.Count)
+                return;
+            InfoPrice chosen = Workspace.ListJyjgXxjItem.ItemsSource[index];
+            SelectedXxjIdent = chosen.Ident;
+            SelectedXxjName = chosen.Name;
+            MatchedAtts.JyjgXxjItemIdent = chosen.Ident;
+            MatchedAtts.JyjgXxjItem = chosen;
+        }
+
         private IDocumentWorkspace Workspace { get; set; }
 
         /// <summary>
@@ -144,7 +161,7 @@ namespace RaldaZa.QD2013.计价依据
             if (SelectedDwgcs != null)
             {
                 string Message = string.Empty;
-                Message = Message + string.Format("增加二维码反扫接口！：:{0}{1}", treeView1.TopNode.Text, Environment.NewLine);
+                Message = Message + string.Format("增加二维码反扫接口！：:{0}{1}", treeView1.Nodes[0].Text, Environment.NewLine);
 
                 foreach (Dwgc dwgc in SelectedDwgcs)
                 {
@@ -195,13 +212,13 @@ namespace RaldaZa.QD2013.计价依据
         {
             //添加单位工程的复选节点
             {
-                treeView1.TopNode.Nodes.Clear();
+                treeView1.Nodes[0].Nodes.Clear();
                 foreach (Dwgc dwgc in Workspace.Dwgcs)
                 {
                     TreeNode node = new TreeNode(dwgc.Name);
                     node.Tag = dwgc;   // SetNodeChecked方法依赖Tag
                     node.Checked = true;
-                    treeView1.TopNode.Nodes.Add(node);
+                    treeView1.Nodes[0].Nodes.Add(node);
                 }
             }
         }
@@ -215,7 +232,7 @@ namespace RaldaZa.QD2013.计价依据
             {
                 foreach (TreeNode node in treenode_collection)
                 {
-                    if (string.Compare(((GcCatalog)node.Tag).Code, gcCatalog.Code, true) != 0)
+                    if (string.Compare((node.Tag as GcCatalog)?.Code, gcCatalog.Code, true) != 0)
                         node.Checked = true;
                 }
             };
@@ -227,7 +244,7 @@ namespace RaldaZa.QD2013.计价依据
             {
                 foreach (TreeNode node in nodes)
                 {
-                    if (string.Compare(((GcCatalog)node.Tag).Code, gcCatalog.Code, true) == 0)
+                    if (string.Compare((node.Tag as GcCatalog)?.Code, gcCatalog.Code, true) == 0)
                     {
                         for_each_child_nodes(node.Nodes);
                         node.Checked = true;
@@ -280,7 +297,7 @@ namespace RaldaZa.QD2013.计价依据
             {
                 KeepUserEdit = true;
                 MatchedAtts.JyjgXxjItemIdent = SelectedXxjIdent;
-                MatchedAtts.JyjgXxjItem = Workspace.ListJyjgXxjItem.ItemsSource.First(n => n.Ident == MatchedAtts.JyjgXxjItemIdent);
+                MatchedAtts.JyjgXxjItem = Workspace.ListJyjgXxjItem.ItemsSource.FirstOrDefault(n => n.Ident == MatchedAtts.JyjgXxjItemIdent);
                 var curXxj = Workspace.ListJyjgXxjItem;
                 if (curXxj.ItemsSource != null)
                 {
@@ -356,11 +373,11 @@ namespace RaldaZa.QD2013.计价依据
                         break;
                     }
                 }
-                Workspace.ListJyjgRgItem.SelectedItem = Workspace.ListJyjgRgItem.ItemsSource.First(n => n.RgbFileInfo.Ident == MatchedAtts.JyjgRgItemIdent);
+                Workspace.ListJyjgRgItem.SelectedItem = Workspace.ListJyjgRgItem.ItemsSource.FirstOrDefault(n => n.RgbFileInfo.Ident == MatchedAtts.JyjgRgItemIdent);
 
-                Workspace.ListJyjgJxItem.SelectedItem = Workspace.ListJyjgJxItem.ItemsSource.First(n => n.JxjgbFileInfo.Ident == MatchedAtts.JyjgJxItemIdent);
-                Workspace.ListJyjgCljgItem.SelectedItem = Workspace.ListJyjgCljgItem.ItemsSource.First(n => n.Ident == MatchedAtts.JyjgCljgItemIdent);
-                Workspace.ListJyjgJxtbItem.SelectedItem = Workspace.ListJyjgJxtbItem.ItemsSource.First(n => n.Ident == MatchedAtts.JyjgJxtbItemIdent);
+                Workspace.ListJyjgJxItem.SelectedItem = Workspace.ListJyjgJxItem.ItemsSource.FirstOrDefault(n => n.JxjgbFileInfo.Ident == MatchedAtts.JyjgJxItemIdent);
+                Workspace.ListJyjgCljgItem.SelectedItem = Workspace.ListJyjgCljgItem.ItemsSource.FirstOrDefault(n => n.Ident == MatchedAtts.JyjgCljgItemIdent);
+                Workspace.ListJyjgJxtbItem.SelectedItem = Workspace.ListJyjgJxtbItem.ItemsSource.FirstOrDefault(n => n.Ident == MatchedAtts.JyjgJxtbItemIdent);
             }
 
             // The document's own price file is used only when the document has one and cbJxtb is
@@ -442,7 +459,7 @@ namespace RaldaZa.QD2013.计价依据
                     treeView1.SelectedNode = e.Node.FirstNode ?? e.Node;
 
                     // 设置组织工程节点
-                    foreach (var item in treeView1.TopNode.Nodes)
+                    foreach (var item in treeView1.Nodes[0].Nodes)
                     {
                         fun1(item as TreeNode);
                     }
@@ -465,8 +482,10 @@ namespace RaldaZa.QD2013.计价依据
         private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
         {
             //通知Excel执行跳转
+            if (!(e.Node.Tag is GcCatalog))
+                return;
             SetNodeChecked(treeView1, e.Node.Tag as GcCatalog);
-            Utility.RenavigateToGCBillId((e.Node.Tag as GcCatalog).Guid);
+            Utility.RenavigateToGCBillId((e.Node.Tag as GcCatalog).GuidId);
         }
 
         /// <summary>
@@ -544,9 +563,9 @@ namespace RaldaZa.QD2013.计价依据
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ChangeXxjFrm));
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.cbEnableHistory = new System.Windows.Forms.CheckBox();
+            this.cbJxtb = new System.Windows.Forms.CheckBox();
             this.rdoYzgjXxjNotKeep = new System.Windows.Forms.RadioButton();
             this.rdoYzgjXxjKeep = new System.Windows.Forms.RadioButton();
             this.label2 = new System.Windows.Forms.Label();
@@ -579,6 +598,7 @@ namespace RaldaZa.QD2013.计价依据
             this.groupBox1.Controls.Add(this.btnCancel);
             this.groupBox1.Controls.Add(this.btnOK);
             this.groupBox1.Controls.Add(this.label3);
+            this.groupBox1.Controls.Add(this.cbJxtb);
             this.groupBox1.Font = new System.Drawing.Font("宋体", 15F, ((System.Drawing.FontStyle)(((System.Drawing.FontStyle.Regular | System.Drawing.FontStyle.Bold)
 						| System.Drawing.FontStyle.Italic))));
             this.groupBox1.Location = new System.Drawing.Point(1, 277);
@@ -600,6 +620,14 @@ namespace RaldaZa.QD2013.计价依据
             this.cbEnableHistory.TabIndex = 11;
             this.cbEnableHistory.Text = "定额历史库";
             this.cbEnableHistory.UseVisualStyleBackColor = true;
+            //
+            // cbJxtb
+            //
+            this.cbJxtb.AutoSize = true;
+            this.cbJxtb.Font = new System.Drawing.Font("宋体", 9F);
+            this.cbJxtb.Location = new System.Drawing.Point(120, 100);
+            this.cbJxtb.Name = "cbJxtb";
+            this.cbJxtb.Text = "使用工程中的机械台班";
             //
             // rdoYzgjXxjNotKeep
             //
@@ -706,6 +734,7 @@ namespace RaldaZa.QD2013.计价依据
             // treeView1
             //
             this.treeView1.CheckBoxes = true;
+            this.treeView1.Nodes.Add("全选");
             this.treeView1.Font = new System.Drawing.Font("宋体", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(175)));
             this.treeView1.Location = new System.Drawing.Point(0, 0);
             this.treeView1.Name = "treeView1";
@@ -736,17 +765,11 @@ namespace RaldaZa.QD2013.计价依据
             this.txtHelp.ReadOnly = true;
             this.txtHelp.Size = new System.Drawing.Size(339, 41);
             this.txtHelp.TabIndex = 0;
-            this.txtHelp.Text = resources.GetString("txtHelp.Text");
+            this.txtHelp.Text = "勾选要修改的单位工程，选择编制依据后点“确定”，所选单位工程将使用新的计价依据。";
             //
             // imgList1
             //
-            this.imgList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgList1.ImageStream")));
             this.imgList1.TransparentColor = System.Drawing.Color.Transparent;
-            this.imgList1.Images.SetKeyName(0, "page.ico");
-            this.imgList1.Images.SetKeyName(1, "project.ico");
-            this.imgList1.Images.SetKeyName(2, "calculator.ico");
-            this.imgList1.Images.SetKeyName(3, "bank_ok.ico");
-            this.imgList1.Images.SetKeyName(4, "bank.ico");
             //
             // groupBox2
             //
@@ -809,6 +832,7 @@ namespace RaldaZa.QD2013.计价依据
         public System.Windows.Forms.ImageList imgList1;
         private System.Windows.Forms.TextBox txtHelp;
         private System.Windows.Forms.CheckBox cbEnableHistory;
+        private System.Windows.Forms.CheckBox cbJxtb;
         private System.Windows.Forms.RadioButton rdoYzgjXxjNotKeep;
         private System.Windows.Forms.RadioButton rdoYzgjXxjKeep;
         private System.Windows.Forms.Label label2;
