@@ -18,9 +18,26 @@ namespace RaldaZa.QD2013.QdViewShare
         public readonly JyjgPopBox popXfTxtBox = new JyjgPopBox { Name = "popXfTxtBox" };
         public readonly JyjgPopBox popJxjgbTxtBox = new JyjgPopBox { Name = "popJxjgbTxtBox" };
 
-        /// <summary>Fills the boxes with the project's files.</summary>
+        private TableLayoutPanel jyjgPanel;
+
+        /// <summary>Fills the boxes with the project's files and shows them, each with its name, below the panel's boxes.</summary>
         public void BindJyjg(IDocumentWorkspace workspace)
         {
+            if (jyjgPanel == null)
+            {
+                jyjgPanel = new TableLayoutPanel { Name = "jyjgPanel", ColumnCount = 2, Dock = DockStyle.Bottom, Height = 140 };
+                jyjgPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 90));
+                jyjgPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
+                string[] names = { "信息价：", "人工价格：", "机械价格：", "材料价格：", "机械台班：" };
+                JyjgPopBox[] boxes = { popXxjTxtBox, popRgTxtBox, popJxTxtBox, popCljgTxtBox, popJxtbTxtBox };
+                for (int i = 0; i < boxes.Length; i++)
+                {
+                    jyjgPanel.Controls.Add(new Label { Text = names[i], AutoSize = true, Anchor = AnchorStyles.Left }, 0, i);
+                    boxes[i].Dock = DockStyle.Fill;
+                    jyjgPanel.Controls.Add(boxes[i], 1, i);
+                }
+                Controls.Add(jyjgPanel);
+            }
             popXxjTxtBox.Bind(workspace.ListJyjgXxjItem.ItemsSource.Select(p => p.Name));
             popRgTxtBox.Bind(workspace.ListJyjgRgItem.ItemsSource.Select(p => p.RgbFileInfo.Name));
             popJxTxtBox.Bind(workspace.ListJyjgJxItem.ItemsSource.Select(p => p.JxjgbFileInfo.Name));
