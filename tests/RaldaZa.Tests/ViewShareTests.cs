@@ -406,5 +406,185 @@ namespace RaldaZa.Tests
                 Assert.Null(form.GetMaterialData());
             }
         }
+            /// <summary>
+        /// Runs the body over a local information-price folder (province\city\county\file) set as the user's, with the
+        /// user settings taken away afterwards.
+        /// </summary>
+        private static void WithLocalPriceFolder(System.Action<string> body)
+        {
+            string root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N"));
+            foreach (string file in new[] { @"福州市/鼓楼区/2024年05月福州市信息价.xml", @"福州市/鼓楼区/2024年06月福州市信息价.xml",
+                @"福州市/仓山区/2024年05月仓山区信息价.xml", @"厦门市/思明区/2024-05厦门市信息价.xml" })
+            {
+                string path = System.IO.Path.Combine(root, "福建省", file);
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+                System.IO.File.WriteAllText(path, "<Root><InfoPrice Bh=\"0401031\" Mc=\"水泥\" Dw=\"t\" Price=\"412.5\"/></Root>");
+            }
+            RaldaZa.QD2013.QDCommon.G.Param.UserConfig.SetConfigKeyValue(RaldaZa.QD2013.QDCommon.GcTzConfigItem.XxjFilePath, root);
+            try
+            {
+                body(root);
+            }
+            finally
+            {
+                System.IO.File.Delete(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Setups", "XxjUserConfig.ini"));
+                System.IO.Directory.Delete(root, true);
+            }
+        }
+
+        /// <summary>Chooses the city and county in the panel and lists their files (刷新).</summary>
+        private static void ChooseCounty(System.Windows.Forms.Control panel, string city, string county)
+        {
+            System.Func<string, DevExpress.XtraEditors.ComboBoxEdit> box = name => (DevExpress.XtraEditors.ComboBoxEdit)panel.Controls.Find(name, true).Single();
+            box("cbxCity2").SelectedIndex = box("cbxCity2").Properties.Items.IndexOf(city);
+            box("cbxCounty2").SelectedIndex = box("cbxCounty2").Properties.Items.IndexOf(county);
+            ((System.Windows.Forms.Button)panel.Controls.Find("button1", true).Single()).PerformClick();
+        }
+
+        /// <summary>
+        /// The information-price file panel (XxjFilesControl; opened directly): it offers the city folders, a city
+        /// its county folders, keeps the choice in the user settings, and 刷新 lists the chosen county's files.
+        /// </summary>
+        [Fact]
+        public void InfoPriceFilePanel_ChoosingCityAndCounty_ListsThatCountysLocalFiles()
+        {
+            WithLocalPriceFolder(root =>
+            {
+                using (var form = new System.Windows.Forms.Form())
+                {
+                    var panel = new RaldaZa.QD2013.QdViewShare.XxjFilesControl { Dock = System.Windows.Forms.DockStyle.Fill };
+                    form.Controls.Add(panel);
+                    form.Show();
+                    panel.Init(new GcClTable());
+                    var cities = (DevExpress.XtraEditors.ComboBoxEdit)panel.Controls.Find("cbxCity2", true).Single();
+                    Assert.Equal(new object[] { "", "厦门市", "福州市" }, cities.Properties.Items.Cast<object>().OrderBy(p => p));
+
+                    ChooseCounty(panel, "福州市", "鼓楼区");
+
+                    var listed = panel.GetAllIlbXxjItems().ToList();
+                    Assert.Equal(new[] { "2024年05月福州市信息价", "2024年06月福州市信息价" }, listed.Select(p => p.Name));
+                    Assert.All(listed, p => Assert.True(p.FileItem.IsDownLoad()));
+                    Assert.Equal("5", listed[0].FileItem.ls_tb_quarter);
+                }
+                var config = RaldaZa.QD2013.QDCommon.G.Param.UserConfig;
+                Assert.Equal("福州市", config.GetConfigKeyValue(RaldaZa.QD2013.QDCommon.GcTzConfigItem.CityArea));
+                Assert.Equal("鼓楼区", config.GetConfigKeyValue(RaldaZa.QD2013.QDCommon.GcTzConfigItem.CountyArea));
+            });
+        }
+
+        /// <summary>
+        /// 信息价检查 (NoXXJ2; nothing opens it, opened directly) for a project with no information-price file: the
+        /// file chosen in its panel becomes the project's on 确定, and the window closes with OK.
+        /// </summary>
+        [Fact]
+        public void InfoPriceCheckWindow_OkWithAFileChosen_MakesItTheProjectsInformationPriceFile()
+        {
+            WithLocalPriceFolder(root =>
+            {
+                DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+                Document document = workspace.Document;
+                document.Info = new TempleteInfo { FileType = "福州" };
+                using (var form = new NoXXJ2 { Document = document })
+                {
+                    form.Init();
+                    form.Show();
+                    var panel = form.Controls.Find("xxjFilesControl1", true).Single();
+                    ChooseCounty(panel, "福州市", "鼓楼区");
+                    panel.Controls.Find("cbxMachineSet", true).Single().Text = "2024年06月福州市信息价";
+                    ((System.Windows.Forms.Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
+                    Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+                }
+                Assert.EndsWith("2024年06月福州市信息价.xml", document.Info.InformationFile);
+                Assert.Equal(412.5, document.ListInfoPrice.Single().Price);
+            });
+        }
+            /// <summary>
+        /// 更换价格文件 (ChangeYzgjXxjFrm; nothing opens it, opened directly) on the open project: 确定 records the change
+        /// and makes the project's price file chosen its information-price file, its lines taking the file's prices.
+        /// </summary>
+        [Fact]
+        public void ChangePriceFileForm_Ok_LoadsTheChosenPriceFileIntoTheProjectAndRecordsTheChange()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, "<Root><InfoPrice Bh=\"0401031\" Mc=\"水泥\" Price=\"412.5\"/></Root>");
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
+            var priceFile = new XxjFileItem { Name = "2024年05月预制构件信息价", FileName = "yzgj.xml", LocalPath = file, Ident = 7 };
+            document.GcClTable = new GcClTable { XxjFileItems = new ElementList<XxjFileItem> { priceFile } };
+            var cement = new HLItem { BH = "0401031", MC = "水泥", SL = 0.2, DJ = 300, Da = 300 };
+            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙" };
+            wall.HLItems.Add(cement);
+            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            CatalogCommandsTests.Find(workspace, "分项1").XmItems.Add(wall);
+            string archive = null;
+            try
+            {
+                RaldaZa.QD2013.QdViewShare.XxjFilesControl panel;
+                using (var form = new RaldaZa.QD2013.计价依据.ChangeYzgjXxjFrm(workspace, out panel) { SelectedXxjIdent = 7 })
+                {
+                    Assert.NotNull(panel);
+                    archive = panel.ArchiveFile;
+                    form.Show();
+                    ((System.Windows.Forms.Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
+                    Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+                }
+                Assert.Equal(412.5, cement.DJ);
+                Assert.Equal(412.5, document.ListInfoPrice.Single().Price);
+                Assert.Contains("2024年05月预制构件信息价", System.IO.File.ReadAllText(archive));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                System.IO.File.Delete(file);
+                if (archive != null)
+                    System.IO.File.Delete(archive);
+            }
+        }
+            /// <summary>
+        /// 修改局部计价依据 (ChangeXxjFrm; nothing opens it, opened directly) on the open project: its unit projects are
+        /// listed ticked, the bulletin chosen in the panel becomes theirs and the project's default price file on 确定,
+        /// which notes each change and tells the unit projects changed.
+        /// </summary>
+        [Fact]
+        public void ChangeValuationBasisForm_Ok_GivesTheTickedUnitProjectsTheBulletinChosen()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
+            var may = new XxjFileItem { Name = "2024年05月信息价", FileName = "05.xml", Ident = 11, IsDefault = true };
+            var june = new XxjFileItem { Name = "2024年06月信息价", FileName = "06.xml", Ident = 12 };
+            document.GcClTable = new GcClTable { XxjFileItems = new ElementList<XxjFileItem> { may, june } };
+            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
+            try
+            {
+                var told = new List<string>();
+                using (var form = new RaldaZa.QD2013.计价依据.ChangeXxjFrm(workspace))
+                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    form.Show();
+                    var tree = (System.Windows.Forms.TreeView)form.Controls.Find("treeView1", true).Single();
+                    Assert.Equal(new[] { "单位1", "单位2" }, tree.Nodes[0].Nodes.Cast<System.Windows.Forms.TreeNode>().Where(n => n.Checked).Select(n => n.Text));
+                    ((RaldaZa.QD2013.QdViewShare.XxjFilesControl)form.Controls.Find("xxjFilesControl", true).Single()).popXxjTxtBox.SelectedIndex = 1;
+                    timer.Tick += (sender, e) =>
+                    {
+                        var box = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                        var ok = box == null ? null : box.Controls.OfType<System.Windows.Forms.Button>().FirstOrDefault();
+                        if (ok == null) return;
+                        told.Add(box.Text);
+                        ok.PerformClick();
+                    };
+                    timer.Start();
+                    ((System.Windows.Forms.Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
+                }
+                Assert.All(new[] { "单位1", "单位2" }, name => Assert.Equal(12, ((Dwgc)CatalogCommandsTests.Find(workspace, name)).JyjgXxjItemIdent));
+                Assert.True(june.IsDefault);
+                Assert.False(may.IsDefault);
+                Assert.Single(told);
+                Assert.Contains(RaldaZa.QD2013.计价依据.XxjService.ChgNetContents, p => p.Value == "修改了单位工程[单位2]的计价依据！");
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -12,6 +12,15 @@ using RaldaZa.Framework.Core;
 namespace RaldaZa.QD2013
 {
     /// <summary>
+    /// A project workspace's state of work.
+    /// </summary>
+    public enum DbStatus
+    {
+        Normal,
+        FinishQd2016
+    }
+
+    /// <summary>
     /// Builds a workspace action from a command string and a numeric command id.
     /// </summary>
     public interface IActionFactory
@@ -293,6 +302,33 @@ namespace RaldaZa.QD2013
       /// Sets a price-change step and keeps it in the workspace's history.
       /// </summary>
       RaldaZa.QD2013.QdViewShare.Common.MementoSaveManager SaveManager { get; }
+
+      /// <summary>
+      /// Whether the folder of the project's file has, in its sub-folder of that name, a file of the pattern with that name.
+      /// </summary>
+      bool HaveFile(string folder, string pattern, string fileName);
+
+      /// <summary>
+      /// The project's state of work (FinishQd2016: its bill finished, which asks the deduction-file checks).
+      /// </summary>
+      DbStatus Status { get; set; }
+
+      /// <summary>
+      /// The valuation-basis files the project offers (修改局部计价依据): information-price bulletins, labour, machine,
+      /// material-price and machine-shift files, each list with its selected file; the project's kind of file; the unit
+      /// projects; whether the prefabricated-component prices follow the bulletin.
+      /// </summary>
+      RaldaZa.QD2013.计价依据.JyjgList<InfoPrice> ListJyjgXxjItem { get; }
+      RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.JyjgRgItem> ListJyjgRgItem { get; }
+      RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.JyjgJxItem> ListJyjgJxItem { get; }
+      RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.类.JgwjItem> ListJyjgCljgItem { get; }
+      RaldaZa.QD2013.计价依据.JyjgList<RaldaZa.QD2013.计价依据.类.JgwjItem> ListJyjgJxtbItem { get; }
+      InfoPrice SelectedXxj { get; }
+      long SelectedXxjIdent { get; }
+      long SelectedJxtbIdent { get; }
+      long FileType { get; }
+      List<Dwgc> Dwgcs { get; }
+      bool CogradientYzgjXxj { get; set; }
 
       bool DoSave();
 
