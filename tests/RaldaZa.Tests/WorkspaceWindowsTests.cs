@@ -259,5 +259,47 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+    
+        [Fact]
+        public void CentralizedPricingSelection_ListsTheProjectsCatalogs_AndExecuteKeepsTheOptionsAndActivatesTheFirstTickedUnit()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            try
+            {
+                app.ActiveDocumentWorkspace = workspace;
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位2");
+                using (var form = new JzzjTjFrm(workspace))
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    var tree = form.tlMain;
+                    System.Func<TreeListNodes, string> describe = null;
+                    describe = nodes => string.Join(",", nodes.Cast<TreeListNode>().Select(n =>
+                        n.GetDisplayText(tree.Columns["Mc"]) + (n.Nodes.Count > 0 ? "[" + describe(n.Nodes) + "]" : "")));
+                    Assert.Equal("单项[单位1[分项1,分项2],单位2]", describe(tree.Nodes));
+
+                    WorkspaceCommandsTests.Field<Button>(form, "btnSelectAll").PerformClick();
+                    Assert.All(tree.GetAllNodeList(), n => Assert.True(((JzzjItem)n.Tag).Xz));
+                    // 全消, then only 单位1's 合并项 ticked: the first ticked unit becomes the active one.
+                    WorkspaceCommandsTests.Field<Button>(form, "btnUnselectAll").PerformClick();
+                    Assert.All(tree.GetAllNodeList(), n => Assert.False(((JzzjItem)n.Tag).Xz));
+                    ((JzzjItem)tree.Nodes[0].Nodes[0].Tag).Xz = true;
+                    WorkspaceCommandsTests.Field<CheckBox>(form, "chkFilterKZJSLZero").Checked = true;
+                    WorkspaceCommandsTests.Field<CheckBox>(form, "cbEnableHistory").Checked = true;
+                    WorkspaceCommandsTests.Field<Button>(form, "btnOk").PerformClick();
+
+                    Assert.Equal(DialogResult.OK, form.DialogResult);
+                    JzzjOption option = workspace.Document.JzzjOption;
+                    Assert.True(option.LdZjSLValueIsZeroFiltItem && option.IsEnableHistory && option.IsChooseAllQd);
+                    Assert.Empty(option.XzCheckNodeIds);
+                    Assert.Same(CatalogCommandsTests.Find(workspace, "单位1"), workspace.ActiveCatalog);
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

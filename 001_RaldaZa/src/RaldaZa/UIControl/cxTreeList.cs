@@ -296,6 +296,8 @@ namespace RaldaZa.UIControl
         {
             base.GetNodeDisplayValue += OnGetNodeDisplayValue;
             base.CellValueChanged += OnCellValueChanged;
+            base.ShowingEditor += OnShowingNodeEditor;
+            base.NodeCellStyle += OnNodeCellStyle;
             base.NodesReloaded += (sender, e) =>
             {
                 ApplyHiddenColumns();
@@ -359,6 +361,67 @@ namespace RaldaZa.UIControl
         [Browsable(false)]
         public SetNodeValueEventHandler DoSetNodeValueEvent { get { return SetNodeValue; } set { SetNodeValue = value; } }
 
+        /// <summary>
+        /// 设置子节点值（用户修改单元格后，该值依次写入节点的每个下级节点）
+        /// </summary>
+        [Browsable(false)]
+        public SetNodeValueEventHandler SetChildNodeValue;
+
+        /// <summary>
+        /// 单元格是否只读（Value 为 true 时不打开编辑器）
+        /// </summary>
+        [Browsable(false)]
+        public GetNodeValueEventHandler GetIsReadOnly;
+
+        /// <summary>
+        /// 勾选框是否显示（勾选列的 Value 为 false 时单元格不显示勾选框）
+        /// </summary>
+        [Browsable(false)]
+        public GetNodeValueEventHandler GetVisible;
+
+        /// <summary>
+        /// 单元格文字颜色（Value 为 Color 时采用）
+        /// </summary>
+        [Browsable(false)]
+        public GetNodeValueEventHandler GetCellColor;
+
+        /// <summary>
+        /// 单元格背景色（Value 为 Color 时采用）
+        /// </summary>
+        [Browsable(false)]
+        public GetNodeValueEventHandler GetCellBackColor;
+
+        /// <summary>
+        /// 行背景色（Value 为 Color 时采用，单元格背景色优先）
+        /// </summary>
+        [Browsable(false)]
+        public GetNodeValueEventHandler GetBackgroundColor;
+
+        private static object AskNode(GetNodeValueEventHandler handler, object sender, TreeListNode node, TreeListColumn column, object defaultValue)
+        {
+            if (handler == null || node == null)
+                return defaultValue;
+            var args = new GetNodeValueEventArgs(node, column) { Value = defaultValue, DefaultValue = defaultValue };
+            handler(sender, args);
+            return args.Value;
+        }
+
+        private void OnShowingNodeEditor(object sender, CancelEventArgs e)
+        {
+            if (true.Equals(AskNode(GetIsReadOnly, this, FocusedNode, FocusedColumn, false)))
+                e.Cancel = true;
+        }
+
+        private void OnNodeCellStyle(object sender, GetCustomNodeCellStyleEventArgs e)
+        {
+            object back = AskNode(GetCellBackColor, this, e.Node, e.Column, null) ?? AskNode(GetBackgroundColor, this, e.Node, e.Column, null);
+            if (back is Color)
+                e.Appearance.BackColor = (Color)back;
+            object fore = AskNode(GetCellColor, this, e.Node, e.Column, null);
+            if (fore is Color)
+                e.Appearance.ForeColor = (Color)fore;
+        }
+
         private void OnGetNodeDisplayValue(object sender, GetNodeDisplayValueEventArgs e)
         {
             object value = e.Value;
@@ -375,6 +438,9 @@ namespace RaldaZa.UIControl
                 if (value != null && ReferenceEquals(value, args.AttachValue) && !ReferenceEquals(value, DataSource))
                     value = GetBusObjValue(value, e.Column.FieldName);
             }
+            if (e.Column != null && e.Column.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit
+                && false.Equals(AskNode(GetVisible, this, e.Node, e.Column, true)))
+                value = null;
             e.Value = value;
         }
 
@@ -393,6 +459,17 @@ namespace RaldaZa.UIControl
                 SetNodeValue(this, args);
             if (OnSetNodeValue != null)
                 OnSetNodeValue(this, args);
+            if (SetChildNodeValue != null)
+                SetChildValues(e.Node, e.Column, e.Value);
+        }
+
+        private void SetChildValues(TreeListNode node, TreeListColumn column, object value)
+        {
+            foreach (TreeListNode child in node.Nodes)
+            {
+                SetChildNodeValue(this, new SetNodeValueEventArgs(child, column) { Value = value });
+                SetChildValues(child, column, value);
+            }
         }
 
         private static PropertyDescriptor FindBusObjProperty(object busObj, string fieldName)

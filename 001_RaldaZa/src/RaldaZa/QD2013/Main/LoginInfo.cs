@@ -16,6 +16,19 @@ namespace RaldaZa.QD2013.Main
 
         public const string LicenceExprFileName = "LicenceExpr.json";
 
+        /// <summary>
+        /// Whether the user is an administrator: the program has no user accounts, so its one local user is not.
+        /// </summary>
+        public static bool IsAdmin
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// The user's account: the one local user, at no level and in no department.
+        /// </summary>
+        public static DbUser DbUser { get; } = new DbUser();
+
         public string HtmlNews { get; set; }
 
         public string ClientHtmlNews { get; set; }
@@ -65,5 +78,32 @@ namespace RaldaZa.QD2013.Main
             File.WriteAllText(LicenceExprFile, info);
             return true;
         }
+    }
+
+    /// <summary>
+    /// A user's account as the data keeps it.
+    /// </summary>
+    public class DbUser
+    {
+        public UserEscape Escape { get; } = new UserEscape();
+    }
+
+    /// <summary>
+    /// A user's place: the level of rights (UserLevel) and the department (DeptCode, empty when none).
+    /// </summary>
+    public class UserEscape
+    {
+        public SubordinateRelations UserLevel { get; set; }
+
+        public string DeptCode { get; set; } = string.Empty;
+    }
+
+    /// <summary>
+    /// A user's level of rights: One sees every department's units.
+    /// </summary>
+    public enum SubordinateRelations
+    {
+        None,
+        One,
     }
 }

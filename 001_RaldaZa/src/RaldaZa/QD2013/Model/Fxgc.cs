@@ -20,6 +20,13 @@ namespace RaldaZa.QD2013.Model
         {
 
         }
+
+        /// <summary>The single project (单项工程) the sub-project lies under; null when none.</summary>
+        [XmlIgnore]
+        public Dxgc Dxgc
+        {
+            get { return this.ReversalParent<Dxgc>(false); }
+        }
     
         #region Propertys
         /// <summary>

@@ -3637,6 +3637,20 @@ namespace RaldaZa.QD2013.Model
         [System.Xml.Serialization.XmlIgnore]
         public int SpecialityID { get; set; }
 
+        /// <summary>The catalog's specialty (专业) as text: its specialty id; null when none is set.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string Value0
+        {
+            get { return this.SpecialityID == 0 ? null : this.SpecialityID.ToString(); }
+        }
+
+        /// <summary>The specialty's shown name (专业类别), read when no specialty id is set.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string Value1
+        {
+            get { return this.DispZylb; }
+        }
+
         /// <summary>The catalog's name.</summary>
         public string GetMC()
         {

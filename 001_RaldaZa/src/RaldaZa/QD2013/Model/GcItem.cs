@@ -14,5 +14,11 @@ namespace RaldaZa.QD2013.Model
         public int Gclx { get; set; } = -1;
 
         public List<XmItem> QdItems { get; } = new List<XmItem>();
+
+        /// <summary>The unit project (单位工程) the item lies in; null when none.</summary>
+        public Dwgc GetDw()
+        {
+            return this.Dwgc;
+        }
     }
 }

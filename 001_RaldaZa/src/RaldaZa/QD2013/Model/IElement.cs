@@ -165,6 +165,9 @@ namespace RaldaZa.QD2013.Model
         原始录入 = 1L << 39,
         BQ_XMFZ = 1L << 40,
         BQ_XMTZ_OR_ZJTZ = 1L << 41,
+        // The two halves the centralized pricing (集中组价) splits the bill items into.
+        独立费 = 1L << 42,
+        直接工程费 = 1L << 43,
     }
 
     /// <summary>
@@ -230,6 +233,7 @@ namespace RaldaZa.QD2013.Model
         TyJxXm = 18,
         TyRgXm = 19,
         ConstructHj = 20,
+        其他费用 = 21,
     }
 
     /// <summary>

@@ -15,6 +15,12 @@ namespace RaldaZa.QD2013.Model
         {
         }
 
+        /// <summary>A new option with every choice off.</summary>
+        public static JzzjOption New()
+        {
+            return new JzzjOption();
+        }
+
         /// <summary>
         /// 是否显示 编码
         /// </summary>

@@ -5,7 +5,9 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.QDBusiness;
+using RaldaZa.QD2013.Main;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.WorkSpace.AppAction;
 using RaldaZa.UIControl;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
@@ -33,7 +35,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 			// InitializeComponent must run first: OptionInit and BandTlMain write to controls that
 			// only exist after it.
 			InitializeComponent();
-			OptionInit(workspace.Document.JzzjOption );
+			OptionInit(workspace.Document.JzzjOption ?? JzzjOption.New());
 			BandTlMain();
 			tlMain.CustomNodeCellEdit += new GetCustomNodeCellEditEventHandler(tlMain_CustomNodeCellEdit);
 			tlMain.NodeCellStyle += tlMain_NodeCellStyle;
@@ -85,7 +87,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 			tlMain.GetBackgroundColor += delegate(object sender, GetNodeValueEventArgs e)
 			{
 				GcCatalog catalog = e.Node.Tag as GcCatalog;
-				switch (catalog.Type)
+				switch (xyLib.Db.GcTypes.Of(catalog))
 				{
 					case xyLib.Db.GcType.单位:
 						e.Value = QdStyle.DeptItemCellStyle.BackColor;
@@ -113,7 +115,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 			tlMain.GetCellBackColor += delegate(object sender, GetNodeValueEventArgs e)
 			{
 				GcCatalog catalog = e.Node.Tag as GcCatalog;
-				switch (catalog.Type)
+				switch (xyLib.Db.GcTypes.Of(catalog))
 				{
 					case xyLib.Db.GcType.单位:
 						e.Value = QdStyle.DeptItemCellStyle.BackColor;
@@ -133,6 +135,21 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 						break;
 				}
 			};
+
+			// The project's catalogs, each node holding its (unticked) JzzjItem.
+			Action<IEnumerable<GcCatalog>, TreeListNode> fill = null;
+			fill = delegate(IEnumerable<GcCatalog> catalogs, TreeListNode parent)
+			{
+				foreach (GcCatalog catalog in catalogs)
+				{
+					TreeListNode node = tlMain.AppendNode(new object[] { catalog.GetMC(), catalog, null, null }, parent);
+					node.Tag = new JzzjItem(catalog);
+					fill(catalog.Catalogs, node);
+				}
+			};
+			tlMain.BeginUnboundLoad();
+			fill(_workspace.Document.Catalogs, null);
+			tlMain.EndUnboundLoad();
 		}
 
 		private void DoSetNodeValue(object sender, SetNodeValueEventArgs e)
@@ -153,7 +170,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 			if (item == null)
 			{ e.Value = false; return; }
 			var catalog = item.GcCatalog;
-			switch (catalog.Type)
+			switch (xyLib.Db.GcTypes.Of(catalog))
 			{
 				case xyLib.Db.GcType.单位:
 					// A unit passes for admins, level-One users, users in the same department, or
@@ -221,7 +238,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 				JzzjItem item = nodes[i].Tag as JzzjItem;
 				if (item == null) continue;
 				if (!item.Xz) continue;
-				if (catalog.Type == xyLib.Db.GcType.合同项目)
+				if (xyLib.Db.GcTypes.Of(catalog) == xyLib.Db.GcType.合同项目)
 				{
 					list.Add(catalog.Id);
 				}
@@ -242,7 +259,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 				JzzjItem item = node.Tag as JzzjItem;
 				if (item == null) return;
 				if (!item.Xz) return;
-				switch (catalog.Type)
+				switch (xyLib.Db.GcTypes.Of(catalog))
 				{
 					case xyLib.Db.GcType.单位:
 					case xyLib.Db.GcType.合同项目:
@@ -264,11 +281,11 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 							case XmListType.独立费:
 								// The two list types split items into complements: 独立费 takes 其他费用
 								// items or any Tz other than "1"; 直接工程费 takes the rest.
-								if (xm.XmType == XmItemType.其他费用 || xm.Tz != "1")
+								if (xm.XmType == XmElementType.其他费用 || xm.Tz != "1")
 									GetXmItemDic(type, filterList, xm, ref dict);
 								break;
 							case XmListType.直接工程费:
-								if (xm.XmType != XmItemType.其他费用 && xm.Tz == "1")
+								if (xm.XmType != XmElementType.其他费用 && xm.Tz == "1")
 									GetXmItemDic(type, filterList, xm, ref dict);
 								break;
 						}
@@ -395,9 +412,12 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 
 			// ckbDj starts checked and disabled, but OptionInit can overwrite it from the stored
 			// option.
+			_workspace.Document.JzzjOption = GetOption();
 			if (ckbDj.Checked)
 				controlPriceDeviationRate1.IntegrationPriceDevRate(
 					this._workspace );
+			ReSetActiveCatalogByFirstCheckDwCatalog();
+			DialogResult = DialogResult.OK;
 		}
 
 		/// <summary>
@@ -430,7 +450,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 				}
 			};
 			loopNodes(tlMain.Nodes);
-			if (firstCheckDwCatalog != null) _workspace.Document.Additional.SetActiveCatalog(firstCheckDwCatalog);
+			if (firstCheckDwCatalog != null) _workspace.ActiveCatalog = firstCheckDwCatalog;
 		}
 
 		private void btnCancel_Click(object sender, EventArgs e)
@@ -447,7 +467,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 			var type = catalog as GcCatalog;
 			if (type != null)
 			{
-				if (type.Type == xyLib.Db.GcType.分项工程)
+				if (xyLib.Db.GcTypes.Of(type) == xyLib.Db.GcType.分项工程)
 				{
 					// Zy comes from Value0, falling back to Value1 when Value0 is null.
 					var tempZy = type.Value0;
@@ -475,7 +495,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 			var type = catalog as GcCatalog;
 			if (type != null)
 			{
-				if (type.Type == xyLib.Db.GcType.分项工程)
+				if (xyLib.Db.GcTypes.Of(type) == xyLib.Db.GcType.分项工程)
 				{
 					var zy = type.Value0;
 					if (zy == null)
@@ -499,7 +519,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 			var type = catalog as GcCatalog;
 			if (type != null)
 			{
-				if (type.Type == xyLib.Db.GcType.分项工程)
+				if (xyLib.Db.GcTypes.Of(type) == xyLib.Db.GcType.分项工程)
 				{
 					var zy = type.Value0;
 					if (zy == null)
@@ -546,7 +566,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 			if (e.Column != treeListColumn1) return;
 			GcCatalog catalog = e.Node.GetValue(treeListColumn2) as GcCatalog;
 			if (catalog == null) return;
-			switch (catalog.Type)
+			switch (xyLib.Db.GcTypes.Of(catalog))
 			{
 				case xyLib.Db.GcType.单位:
 					e.Appearance.BackColor = QdStyle.DeptItemCellStyle.BackColor;

@@ -15,6 +15,11 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         {
             return MessageBox.Show(text, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
+
+        public static DialogResult Warning(string text)
+        {
+            return MessageBox.Show(text, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
     }
 
     /// <summary>
