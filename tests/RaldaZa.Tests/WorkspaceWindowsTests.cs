@@ -301,5 +301,47 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+    
+        [Fact]
+        public void BidExportWindow_NamesTheFileAfterTheProject_ModeButtonsRenameIt_AndOkKeepsTheChoices()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N"));
+            try
+            {
+                workspace.Document.Path = System.IO.Path.Combine(folder, "教学楼.jj");
+                using (var form = new 招投标导出窗口(ReportMode.Zbqd, workspace, new RaldaZa.QD2013.WorkSpace.AppAction.DefaultReportBuilder()))
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    Assert.Equal("教学楼", WorkspaceCommandsTests.Field<TextBox>(form, "tbFileName").Text);
+                    Assert.Equal(System.IO.Path.Combine(folder, "教学楼.KZJ"), WorkspaceCommandsTests.Field<TextBox>(form, "tbPath").Text);
+                    Assert.True(WorkspaceCommandsTests.Field<RadioButton>(form, "rbtCallBid").Checked);
+                    var formats = WorkspaceCommandsTests.Field<ComboBox>(form, "cbDzVer");
+                    Assert.Equal(4, formats.Items.Count);
+
+                    // 招标工程量清单 renames the file; the third format stores all files as PDF.
+                    WorkspaceCommandsTests.Field<RadioButton>(form, "rbtBidZZ").Checked = true;
+                    Assert.Equal("招标工程量清单", WorkspaceCommandsTests.Field<TextBox>(form, "tbFileName").Text);
+                    Assert.True(workspace.Document.WorkingContext.ModeChanged);
+                    formats.SelectedIndex = 2;
+                    RaldaZa.QD2013.QDBusiness.FjdzExportOption option = null;
+                    form.GetOption(ref option);
+                    Assert.Equal(new object[] { "招标工程量清单", System.IO.Path.Combine(folder, "教学楼.KZJ"), RaldaZa.QD2013.QDBusiness.DzFileFormat.PDF文件版本, true },
+                        new object[] { option.Path, option.FullPath, option.DzVersion, option.IsChecked });
+                    WorkspaceCommandsTests.Field<CheckBox>(form, "cbZbqd").Checked = true;
+                    Assert.Equal(QdLx.ExportQdLxZbqd, form.GetParams().QDLX);
+
+                    WorkspaceCommandsTests.Field<Button>(form, "btnOK").PerformClick();
+                    Assert.Equal(DialogResult.OK, form.DialogResult);
+                    Assert.False(workspace.Document.Properties.GetBoolOrDefault(SpecalProp.EnableZbqdDeExport, true));
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -23,6 +23,18 @@ using NPOI.XSSF.Streaming;
 namespace RaldaZa.QD2013.QDBusiness
 {
     /// <summary>
+    /// The file format of a bid export's files (电子资料存档标准): the files with the export's suffix, without a
+    /// suffix, all as PDF or all as JPG.
+    /// </summary>
+    public enum DzFileFormat
+    {
+        标准版,
+        表格版,
+        PDF文件版本,
+        JPG文件版本,
+    }
+
+    /// <summary>
     /// Options for one bill or bid export. Most members are plain fields, but the Chinese-named
     /// flags are computed from KindPlus and DzBb on every read, so they follow any later change to
     /// either.
@@ -264,6 +276,14 @@ namespace RaldaZa.QD2013.QDBusiness
         /// The witnessed cost data (见证造价数据) the bid record is checked against.
         /// </summary>
         public JgtzData JGTZData { get; set; }
+
+        // The bid export window's choices: the file name, the full path, the file format and its shown name, and
+        // whether the export is chosen.
+        public string Path { get; set; }
+        public string FullPath { get; set; }
+        public DzFileFormat DzVersion { get; set; }
+        public string GroupType { get; set; }
+        public bool IsChecked { get; set; }
 
         /// <summary>
         /// The option of the 安徽省 paper bid rule (纸质投标文件报价表和工程量清单的编制规则): the bid

@@ -8,6 +8,13 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
         MissKeyword,
         FxBehindCs,
         NoCsCatalog,
+        // The third-party budget (三方预算) definition of a bid file: defined wrongly (whether or not one exists),
+        // defined legally but not for 5 (造价云) projects, or defined illegally for them.
+        EXISTINCORRECT,
+        NOTEXISTCORRECT,
+        EXISTLEGALButNot5,
+        EXISTILLEGALAnd5,
+        NOTEXISTILLEGALAnd5,
     }
 
     /// <summary>

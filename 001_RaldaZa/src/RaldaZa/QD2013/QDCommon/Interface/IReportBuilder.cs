@@ -36,5 +36,18 @@ namespace RaldaZa.QD2013.QDCommon.Interface
 		/// 关闭
 		/// </summary>
 		void Close();
+		/// <summary>
+		/// 设置报表生成器类型（投标报价或招标清单）
+		/// </summary>
+		void SetReportBuilderType(ReportBuilderType type);
+	}
+
+	/// <summary>
+	/// 报表生成器类型：投标报价、招标清单
+	/// </summary>
+	public enum ReportBuilderType
+	{
+		Tbbj,
+		Zzqd,
 	}
 }

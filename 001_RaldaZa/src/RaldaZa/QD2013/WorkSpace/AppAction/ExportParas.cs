@@ -47,6 +47,16 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
 
         public string SilentTbFile { get { return this.silentTbFile; } set { this.silentTbFile = value; } }
 
+        // The bid export window's print choices: the bill kind (QdLx), the report file, the name management,
+        // the budget program, the explanation, the report kind and the file.
+        public string QDLX { get; set; }
+        public string ReportPath { get; set; }
+        public bool IsUseMcgl { get; set; }
+        public bool IsYscxzz { get; set; }
+        public bool IsExportExplanation { get; set; }
+        public string ExportType { get; set; }
+        public string File { get; set; }
+
         /// <summary>
         /// True only when both the eclb and flkn checks hold. The flkn check runs only if the eclb
         /// check returned true.

@@ -17,6 +17,8 @@ using RaldaZa.Framework.Core.Serialization.Json;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
 {
+    using DzBb = RaldaZa.QD2013.QDBusiness.DzFileFormat;
+
     /// <summary>
     /// Export dialog for bid files. GetInstance hands out one shared instance. btnOK and btnCancel
     /// carry DialogResults from the designer, so their click handlers only adjust or override that
@@ -150,7 +152,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             panel1.Enabled = Document.Editable;
             // A missing lock service counts as holding the lock. Without the lock, the file-type
             // group can only become disabled here, never re-enabled.
-            _hasQbLock = Workspace.Services.StateLockService == null || Workspace.Services.StateLockService.HasQbLock();
+            _hasQbLock = WorkspaceServices.Of(Workspace).StateLockService == null || WorkspaceServices.Of(Workspace).StateLockService.HasQbLock();
             gbMode.Enabled = gbMode.Enabled && _hasQbLock;
 
             // In this fee mode both quantity-file options are locked and keep their checked state
@@ -287,7 +289,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                 // tbFileName takes the safe name as it is, while the path version also has invalid
                 // characters replaced by "-". The two can therefore differ.
                 var parentPath = Path.GetDirectoryName(Document.Path);
-                var defaultFileName = Document.Properties.GetStringOrDefault(ProjProp.ProjName, "清单导出", overrideEmpty: true);
+                var defaultFileName = string.IsNullOrEmpty(Document.GcInfo == null ? null : Document.GcInfo.PrName) ? "清单导出" : Document.GcInfo.PrName;
                 defaultFileName = PathUtils.GetSafeName(defaultFileName);
                 tbFileName.Text = defaultFileName;
                 const String Replacer = "-";
@@ -351,7 +353,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         /// </summary>
         private void ResetLock()
         {
-            Document.ProjectWorkspace.View.Uow.Lock = _hasQbLock;
+            ((DocumentWorkspace)Workspace).IsLockByDzExport = _hasQbLock;
         }
 
         private void btnOK_Click(object sender, EventArgs e)
@@ -438,7 +440,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             else if (!String.IsNullOrEmpty(Document.Path))
             {
                 saveFileDialog.InitialDirectory = Path.GetDirectoryName(Document.Path);
-                var fileName = Document.Properties.GetStringOrDefault(ProjProp.ProjName, Document.Name);
+                var fileName = Document.GcInfo == null || Document.GcInfo.PrName == null ? Document.Name : Document.GcInfo.PrName;
                 fileName = PathUtils.GetSafeName(fileName);
                 saveFileDialog.FileName = fileName + FileExtListv.FlGldzwjExt;
             }
@@ -644,7 +646,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             if (this.cbCbrzcb.Checked)
             {
                 // 勾选时，继续下一步操作
-                if (!DpsUtils.CheckEsUserAuthImport(Workspace.Document, Workspace.Services))
+                if (!DpsUtils.CheckEsUserAuthImport(Workspace.Document, WorkspaceServices.Of(Workspace)))
                 {
                     this.cbCbrzcb.Checked = false;
                     return;

@@ -140,5 +140,13 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         public void Close()
         {
         }
+
+        /// <summary>The kind of reports the builder makes (投标报价 unless set).</summary>
+        public ReportBuilderType BuilderType { get; private set; }
+
+        public void SetReportBuilderType(ReportBuilderType type)
+        {
+            BuilderType = type;
+        }
     }
 }
