@@ -343,5 +343,37 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+    
+        [Fact]
+        public void PerformanceFilingExport_ListsTheSubProjectsWithItems_AndTheAreas_AndExportAsksForTheArea()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            try
+            {
+                using (var form = new RaldaZa.QD2013.WorkSpace.业绩备案.ExportYJBAForm())
+                {
+                    form.InitData(workspace);
+                    form.Show();
+                    Application.DoEvents();
+                    var catalogs = WorkspaceCommandsTests.Field<RaldaZa.UIControl.cxTreeList>(form, "CatalogTreeList");
+                    // Only the sub-project holding a bill item gets a row.
+                    Assert.Equal(new[] { "分项1" }, catalogs.Nodes.Cast<TreeListNode>().Select(n => (string)n.GetValue("Value")).ToArray());
+                    var infos = WorkspaceCommandsTests.Field<RaldaZa.UIControl.cxTreeList>(form, "tvProjectInfos");
+                    Assert.Equal(new[] { "单项" }, infos.Nodes.Cast<TreeListNode>().Select(n => (string)n.GetValue("Value")).ToArray());
+                    var areas = WorkspaceCommandsTests.Field<TreeView>(form, "tvArea");
+                    Assert.Equal("广州市", areas.Nodes[0].Text);
+                    Assert.Contains("天河区", areas.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+                    // No area chosen: 输出 says so and writes nothing.
+                    var shown = WorkspaceCommandsTests.RunAnswered(WorkspaceCommandsTests.Field<Button>(form, "btnExport").PerformClick, f => f.Close());
+                    Assert.Equal(new[] { "提示: 项目区域必须填写" }, shown);
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -774,6 +774,28 @@ namespace DevExpress.XtraTreeList
         }
 
         public void ExpandAll() { BeginUpdate(); foreach (TreeListNode node in nodes.ToArray()) node.ExpandAll(); EndUpdate(); }
+
+        /// <summary>
+        /// Shows the column chooser: a box listing the tree's columns, ticked when shown; ticking or unticking one
+        /// shows or hides it.
+        /// </summary>
+        public void ShowColumnsCustomization()
+        {
+            var form = new Form { Text = "Customization", FormBorderStyle = FormBorderStyle.SizableToolWindow, ShowInTaskbar = false, Size = new Size(200, 260) };
+            var list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
+            foreach (TreeListColumn column in Columns)
+                list.Items.Add(new CustomizationItem(column), column.Visible);
+            list.ItemCheck += (sender, e) => ((CustomizationItem)list.Items[e.Index]).Column.Visible = e.NewValue == CheckState.Checked;
+            form.Controls.Add(list);
+            form.Show(FindForm());
+        }
+
+        private sealed class CustomizationItem
+        {
+            public CustomizationItem(TreeListColumn column) { Column = column; }
+            public TreeListColumn Column { get; private set; }
+            public override string ToString() { return string.IsNullOrEmpty(Column.Caption) ? Column.FieldName : Column.Caption; }
+        }
         public void CollapseAll() { BeginUpdate(); foreach (TreeListNode node in nodes.ToArray()) node.CollapseAll(); EndUpdate(); }
 
         /// <summary>Expands the nodes above the level and collapses the rest.</summary>

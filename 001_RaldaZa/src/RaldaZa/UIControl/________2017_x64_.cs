@@ -28,6 +28,21 @@ namespace RaldaZa.UIControl
         /// <summary>
         /// 构造函数
         /// </summary>
+        /// <summary>
+        /// 属性路径（问的是行上某个属性的值时；为空时问行自身的值）
+        /// </summary>
+        public string PropPath { get; set; }
+
+        /// <summary>
+        /// 属性信息（键、标记、值列表）
+        /// </summary>
+        public NodePropInfo Prop { get; set; }
+
+        /// <summary>
+        /// 行所属的目录
+        /// </summary>
+        public RaldaZa.QD2013.Model.GcCatalog Catalog { get; set; }
+
         public CxNodeBaseEventArgs(TreeListNode node, TreeListColumn column)
         {
             this.Node = node;
@@ -197,6 +212,11 @@ namespace RaldaZa.UIControl
         /// 节点单元格状态信息
         /// </summary>
         public TreeCellState CellState { get; set; }
+
+        /// <summary>
+        /// 处理者是否给出了值
+        /// </summary>
+        public bool ReturnValue { get; set; }
 
         /// <summary>
         /// 同 <see cref="Value"/>
@@ -559,5 +579,24 @@ namespace RaldaZa.UIControl
 
             return color.Color;
         }
+    }
+
+    /// <summary>
+    /// 行上一个属性的信息：键、标记、可选值
+    /// </summary>
+    public class NodePropInfo
+    {
+        public string Key { get; set; }
+        public string Tag { get; set; }
+        public List<NodePropValue> ValueList { get; } = new List<NodePropValue>();
+    }
+
+    /// <summary>
+    /// 属性的一个可选值：代码及显示文字
+    /// </summary>
+    public class NodePropValue
+    {
+        public string Value { get; set; }
+        public string DisplayValue { get; set; }
     }
 }

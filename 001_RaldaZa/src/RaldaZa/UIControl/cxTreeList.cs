@@ -422,6 +422,14 @@ namespace RaldaZa.UIControl
                 e.Appearance.ForeColor = (Color)fore;
         }
 
+        /// <summary>
+        /// 添加一个根节点（无数据）
+        /// </summary>
+        public TreeListNode AppendNode()
+        {
+            return AppendNode(null, (TreeListNode)null);
+        }
+
         private void OnGetNodeDisplayValue(object sender, GetNodeDisplayValueEventArgs e)
         {
             object value = e.Value;

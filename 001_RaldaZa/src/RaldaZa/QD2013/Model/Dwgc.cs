@@ -89,6 +89,8 @@ namespace RaldaZa.QD2013.Model
         // Plain values the callers read and write; each keeps the value last set.
         public string DWMC { get; set; }
         public string DeptCode { get; set; }
+        /// <summary>The unit project's total (its amount, HJ).</summary>
+        public double Total() { return HJ; }
         public double Dwgcjecalculateresult { get; set; }
         public string EntityId { get; set; }
         public string GcName { get; set; }

@@ -3644,6 +3644,44 @@ namespace RaldaZa.QD2013.Model
             get { return this.SpecialityID == 0 ? null : this.SpecialityID.ToString(); }
         }
 
+        /// <summary>The row of a tree that shows the catalog; null when none does.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public DevExpress.XtraTreeList.Nodes.TreeListNode Node { get; set; }
+
+        /// <summary>The project the catalog lies in (the document; the catalog itself when it lies in none).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcCatalog GcProject
+        {
+            get { return this.ReversalParent<Document>(true) ?? (GcCatalog)this; }
+        }
+
+        /// <summary>Where the catalog stands: its code (C), its level (X) and its kind (GcType).</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public CatalogPage Page
+        {
+            get { return new CatalogPage { C = this.Bh ?? this.Code ?? string.Empty, X = this.Level, GcType = this.TypeInfo ?? string.Empty }; }
+        }
+
+        /// <summary>Asked for a value of the catalog's row (a property's when PropPath is set).</summary>
+        public event RaldaZa.UIControl.GetNodeValueEventHandler GetValueFunction;
+
+        /// <summary>Told a value of the catalog's row was set.</summary>
+        public event RaldaZa.UIControl.SetNodeValueEventHandler SetValueFunction;
+
+        /// <summary>The property of that name of the catalog with that code (this one or one below it); null when none.</summary>
+        public GcProp GetProp(string code, string name)
+        {
+            GcCatalog catalog = this.Code == code || this.Bh == code ? this : this.Cast<GcCatalog>().FirstOrDefault(c => c.Code == code || c.Bh == code);
+            return catalog == null || catalog.PropItems == null ? null : catalog.PropItems.FirstOrDefault(p => p.Name == name);
+        }
+
+        /// <summary>The value of that property (the comma-joined codes chosen); empty when none.</summary>
+        public string GetPropValue(string code, string name)
+        {
+            GcProp prop = GetProp(code, name);
+            return prop == null ? string.Empty : prop.Value ?? string.Empty;
+        }
+
         /// <summary>The specialty's shown name (专业类别), read when no specialty id is set.</summary>
         [System.Xml.Serialization.XmlIgnore]
         public string Value1
@@ -4006,5 +4044,15 @@ namespace RaldaZa.QD2013.Model
                     return true;
             return false;
         }
+    }
+
+    /// <summary>
+    /// Where a catalog stands: its code (C), its level (X) and its kind (GcType).
+    /// </summary>
+    public class CatalogPage
+    {
+        public string C { get; set; }
+        public int X { get; set; }
+        public string GcType { get; set; }
     }
 }

@@ -98,6 +98,12 @@ namespace RaldaZa.QD2013.Model
         public string Value { get; set; }
         public long XESY { get; set; }
 
+        /// <summary>The name of the value list the property list fills.</summary>
+        public string ValueListName { get; set; }
+
+        /// <summary>The values kept locally, each for a code of the value list.</summary>
+        public System.Collections.Generic.List<GcPropLocalValue> LocalVale { get; } = new System.Collections.Generic.List<GcPropLocalValue>();
+
         // Walked as one of the catalog's store infos (GcCatalog.ForEachStoreInfo): like
         // BaseStoreInfo, a property list keeps no stored values, so these do nothing.
         void IBaseStoreInfo.Push() { }
@@ -133,5 +139,12 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public GcPropBgfl BGFL { get; set; } = new GcPropBgfl();
+    }
+
+    /// <summary>A value kept for a code of a value list.</summary>
+    public class GcPropLocalValue
+    {
+        public string ValueListCode { get; set; }
+        public string Value { get; set; }
     }
 }

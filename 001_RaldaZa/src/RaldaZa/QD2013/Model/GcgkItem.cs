@@ -143,6 +143,20 @@ namespace RaldaZa.QD2013.Model
     [Serializable]
     public class GcProp : GcKeyValue
     {
+        /// <summary>Whether the property is edited in the windows: a shown one is.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcPropEditorInfo EditorInfo
+        {
+            get { return new GcPropEditorInfo { CanUIEditor = !this.InVisible }; }
+        }
+
+        /// <summary>Where the property is laid out: the column named after it.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public GcPropLayout Layout
+        {
+            get { return new GcPropLayout { Name = this.Name }; }
+        }
+
         /// <summary>
         /// 在集合中的索引
         /// </summary>
@@ -459,5 +473,15 @@ namespace RaldaZa.QD2013.Model
                 this.AddRange(rules.ToList());
             }
         }
+    }
+
+    public class GcPropEditorInfo
+    {
+        public bool CanUIEditor { get; set; }
+    }
+
+    public class GcPropLayout
+    {
+        public string Name { get; set; }
     }
 }

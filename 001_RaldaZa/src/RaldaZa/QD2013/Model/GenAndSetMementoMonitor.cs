@@ -58,6 +58,10 @@ namespace RaldaZa.QD2013.Model
         public string LX { get; set; }
         public string QTF { get; set; }
         public string ZXRQ { get; set; }
+        /// <summary>项目区域 (the filing's area; null until chosen), 区域 and 项目类型 codes.</summary>
+        public object QV { get; set; }
+        public string QY { get; set; }
+        public string XMLX { get; set; }
 
         /// <summary>
         /// A command's gathered mementos as one history entry: monitor receives them on Dispose,

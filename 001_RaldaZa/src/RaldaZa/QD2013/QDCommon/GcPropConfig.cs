@@ -35,6 +35,18 @@ namespace RaldaZa.QD2013.QDCommon
 
     public class GcPropEditorConfigHelper : XmlConfigHelper2<GcPropEditorConfig>
     {
+        public GcPropEditorConfigHelper()
+        {
+        }
+
+        /// <summary>A helper for the property editors of a region (such as 广州市).</summary>
+        public GcPropEditorConfigHelper(string region)
+        {
+            Region = region;
+        }
+
+        public string Region { get; private set; }
+
         public override void Load(System.Xml.Linq.XElement element)
         {
             Config = new GcPropEditorConfig();

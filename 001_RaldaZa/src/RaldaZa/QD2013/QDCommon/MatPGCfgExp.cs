@@ -154,6 +154,11 @@ namespace RaldaZa.QD2013.QDCommon
 
         List<NodeItem> _nodes = new List<NodeItem>();
 
+        /// <summary>The shown text (the caption), the tag (the code) and the items under it (the nodes).</summary>
+        public string Text { get { return Caption; } }
+        public string Tag { get { return Code; } }
+        public List<NodeItem> Items { get { return Nodes; } }
+
         public List<NodeItem> Nodes
         {
             get

@@ -60,7 +60,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
 
                 // Data sources are loaded after the rows exist, so editors can resolve values for
                 // them.
-                foreach (cxExtDataSource ds in CatalogTreeList.Columns["Value"].EditorRepository.ExtDataSources)
+                foreach (cxExtDataSource ds in cxExtDataSource.Of(CatalogTreeList.Columns["Value"]))
                     ds.GetValues();
                 LoadArea();
                 LoadXMYT();
@@ -78,7 +78,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
         private readonly List<TreeListNode> FilterRows = new List<TreeListNode>();
 
         private Dictionary<string, string> _cachePropValue = new Dictionary<string, string>();
-        private List<RaldaZa.QD2013.Model.GcCatalog> GcPropList;
+        private List<RaldaZa.QD2013.Model.GcPropList> GcPropList = new List<Model.GcPropList>();
 
         private List<string> ZBMBList = new List<string>();
         private Dictionary<string, List<Model.GcProp>> AllCatalogProp = new Dictionary<string, List<Model.GcProp>>();
@@ -103,10 +103,11 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
         /// </summary>
         private void BandCatalogTree(cxTreeList treeList, RaldaZa.QD2013.Model.Document doc)
         {
-            doc.Catalog.CalcProp();
+            var calcer = _workspace as ICalcer;
+            if (calcer != null) calcer.CalcActiveCatalog(true);
             // Only leaf sections that have GcData and are not of the 人材机 type get a row.
             var query =
-                doc.Catalog.TreeNodeList.Where(p => p.IsLeaf && p.GcData != null && p.GcData.GcType != (int)eGcType.人材机).ToList();
+                doc.Cast<GcCatalog>().Where(p => p.Catalogs.Count == 0 && p.XmItems != null && p.XmItems.Count > 0).ToList();
 
             //分部分项目录树，只控制这部分
             foreach (var item in query)
@@ -141,7 +142,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
                 node.Expanded = true;
                 // The indexer overwrites, so with duplicate section codes only the last leaf's
                 // property list is kept.
-                var gcprop = AllCatalogProp[item.Code] = new List<Model.GcProp>();
+                var gcprop = AllCatalogProp[item.Code ?? string.Empty] = new List<Model.GcProp>();
                 foreach (GcCatalogProp prop in doc.CatalogProp.Values)
                 {
                     if (prop.CatalogCode == item.Code && prop.IsVaild &&
@@ -205,7 +206,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
                     Dictionary<string, string> values = node.GetValue("Catlog") as Dictionary<string, string>;
                     if (values == null)
                         return;
-                    var val = e.Value;
+                    var val = e.Value as string;
                     // Ordinary properties store a code, so it is turned into its display text
                     // through ValueList. "OnlyValue" properties instead take the number of the
                     // RcjTreeNode tagged on the catalog when a value is given.
@@ -221,7 +222,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
                     {
                         if (!string.IsNullOrEmpty(val))
                         {
-                            var dc = e.Catalog.Tag as RcjTreeNode;
+                            var dc = e.Catalog.Node == null ? null : e.Catalog.Node.Tag as RcjTreeNode;
                             if (dc != null)
                             {
                                 val = dc.No;
@@ -365,7 +366,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
             }
             // The first entry in GcPropList order whose Value is a candidate and whose list name
             // matches is returned.
-            var prop = GcPropList.Where(t => propvalues.Contains(t.Value) && t.ValueListName == p.ValueListName).FirstOrDefault();
+            var prop = GcPropList.Where(t => propvalues.Contains(t.Value) && t.ValueListName == p.ValueList).FirstOrDefault();
             return prop;
         }
 
@@ -450,7 +451,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
             tvProjectInfos.OptionsCustomization.AllowColumnMoving = false;
             tvProjectInfos.OptionsCustomization.AllowColumnResizing = false;
            
-            foreach (var catalog in _doc.Catalog)
+            foreach (var catalog in _doc.Catalogs)
             {
                 var node = this.tvProjectInfos.AppendNode();
                 node.SetValue("Value", catalog.Name);
@@ -494,7 +495,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
 
                 node.Tag = catalog;
             }
-            treeListColumn2.ExtDataSource = new cxExtDataSource();
+            cxExtDataSource.Of(treeListColumn2).Add(new cxExtDataSource());
         }
 
         private readonly Pair _nullpair = new Pair();
@@ -834,19 +835,24 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
             // Only the value "1" picks the plain template. Any other value, including null, picks
             // the 相应计费 template.
             if (str == "1")
-                file = Assembly.Load("RaldaZa.Document.WorkSpace")
+                file = typeof(ExportYJBAForm).Assembly
                     .GetManifestResourceStream("RaldaZa.QD2013.WorkSpace.Resources.业绩备案表.xls");
             else
-                file = Assembly.Load("RaldaZa.Document.WorkSpace")
+                file = typeof(ExportYJBAForm).Assembly
                     .GetManifestResourceStream("RaldaZa.QD2013.WorkSpace.Resources.业绩备案表（相应计费）.xls");
 
+            if (file == null)
+            {
+                MessageBox.Show("找不到业绩备案表模板，无法输出！", "提示");
+                return;
+            }
             if (Directory.Exists("C:\\obreria\\业绩备案") == false)
             {
                 Directory.CreateDirectory("C:\\obreria\\业绩备案");
             }
             // The file name comes from the first section's name, so projects with the same first
             // name overwrite each other's output.
-            string filename = "C:\\obreria\\业绩备案\\" + this._doc.Catalog[0].Name + "单项工程业绩备案.xls";
+            string filename = "C:\\obreria\\业绩备案\\" + this._doc.Catalogs[0].Name + "单项工程业绩备案.xls";
             if (File.Exists(filename))
             {
                 // A file that cannot be deleted is taken to be open in another program, and export
