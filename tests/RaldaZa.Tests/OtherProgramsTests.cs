@@ -825,8 +825,8 @@ namespace RaldaZa.Tests
         public void BjUnreasonableController_MarksTheChosenBiddersItemsTheOtherSelectedBiddersLack()
         {
             string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
-            string first = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
-            string second = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m));
+            string first = WriteExchangeFile("bid-a", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
+            string second = WriteExchangeFile("bid-b", Item("010101001001", "平整场地", 120m, 5.5m));
             try
             {
                 DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { first, second });

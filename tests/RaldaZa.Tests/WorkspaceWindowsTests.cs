@@ -259,5 +259,121 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+    
+        [Fact]
+        public void CentralizedPricingSelection_ListsTheProjectsCatalogs_AndExecuteKeepsTheOptionsAndActivatesTheFirstTickedUnit()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            try
+            {
+                app.ActiveDocumentWorkspace = workspace;
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位2");
+                using (var form = new JzzjTjFrm(workspace))
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    var tree = form.tlMain;
+                    System.Func<TreeListNodes, string> describe = null;
+                    describe = nodes => string.Join(",", nodes.Cast<TreeListNode>().Select(n =>
+                        n.GetDisplayText(tree.Columns["Mc"]) + (n.Nodes.Count > 0 ? "[" + describe(n.Nodes) + "]" : "")));
+                    Assert.Equal("单项[单位1[分项1,分项2],单位2]", describe(tree.Nodes));
+
+                    WorkspaceCommandsTests.Field<Button>(form, "btnSelectAll").PerformClick();
+                    Assert.All(tree.GetAllNodeList(), n => Assert.True(((JzzjItem)n.Tag).Xz));
+                    // 全消, then only 单位1's 合并项 ticked: the first ticked unit becomes the active one.
+                    WorkspaceCommandsTests.Field<Button>(form, "btnUnselectAll").PerformClick();
+                    Assert.All(tree.GetAllNodeList(), n => Assert.False(((JzzjItem)n.Tag).Xz));
+                    ((JzzjItem)tree.Nodes[0].Nodes[0].Tag).Xz = true;
+                    WorkspaceCommandsTests.Field<CheckBox>(form, "chkFilterKZJSLZero").Checked = true;
+                    WorkspaceCommandsTests.Field<CheckBox>(form, "cbEnableHistory").Checked = true;
+                    WorkspaceCommandsTests.Field<Button>(form, "btnOk").PerformClick();
+
+                    Assert.Equal(DialogResult.OK, form.DialogResult);
+                    JzzjOption option = workspace.Document.JzzjOption;
+                    Assert.True(option.LdZjSLValueIsZeroFiltItem && option.IsEnableHistory && option.IsChooseAllQd);
+                    Assert.Empty(option.XzCheckNodeIds);
+                    Assert.Same(CatalogCommandsTests.Find(workspace, "单位1"), workspace.ActiveCatalog);
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+    
+        [Fact]
+        public void BidExportWindow_NamesTheFileAfterTheProject_ModeButtonsRenameIt_AndOkKeepsTheChoices()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N"));
+            try
+            {
+                workspace.Document.Path = System.IO.Path.Combine(folder, "教学楼.jj");
+                using (var form = new 招投标导出窗口(ReportMode.Zbqd, workspace, new RaldaZa.QD2013.WorkSpace.AppAction.DefaultReportBuilder()))
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    Assert.Equal("教学楼", WorkspaceCommandsTests.Field<TextBox>(form, "tbFileName").Text);
+                    Assert.Equal(System.IO.Path.Combine(folder, "教学楼.KZJ"), WorkspaceCommandsTests.Field<TextBox>(form, "tbPath").Text);
+                    Assert.True(WorkspaceCommandsTests.Field<RadioButton>(form, "rbtCallBid").Checked);
+                    var formats = WorkspaceCommandsTests.Field<ComboBox>(form, "cbDzVer");
+                    Assert.Equal(4, formats.Items.Count);
+
+                    // 招标工程量清单 renames the file; the third format stores all files as PDF.
+                    WorkspaceCommandsTests.Field<RadioButton>(form, "rbtBidZZ").Checked = true;
+                    Assert.Equal("招标工程量清单", WorkspaceCommandsTests.Field<TextBox>(form, "tbFileName").Text);
+                    Assert.True(workspace.Document.WorkingContext.ModeChanged);
+                    formats.SelectedIndex = 2;
+                    RaldaZa.QD2013.QDBusiness.FjdzExportOption option = null;
+                    form.GetOption(ref option);
+                    Assert.Equal(new object[] { "招标工程量清单", System.IO.Path.Combine(folder, "教学楼.KZJ"), RaldaZa.QD2013.QDBusiness.DzFileFormat.PDF文件版本, true },
+                        new object[] { option.Path, option.FullPath, option.DzVersion, option.IsChecked });
+                    WorkspaceCommandsTests.Field<CheckBox>(form, "cbZbqd").Checked = true;
+                    Assert.Equal(QdLx.ExportQdLxZbqd, form.GetParams().QDLX);
+
+                    WorkspaceCommandsTests.Field<Button>(form, "btnOK").PerformClick();
+                    Assert.Equal(DialogResult.OK, form.DialogResult);
+                    Assert.False(workspace.Document.Properties.GetBoolOrDefault(SpecalProp.EnableZbqdDeExport, true));
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+    
+        [Fact]
+        public void PerformanceFilingExport_ListsTheSubProjectsWithItems_AndTheAreas_AndExportAsksForTheArea()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            try
+            {
+                using (var form = new RaldaZa.QD2013.WorkSpace.业绩备案.ExportYJBAForm())
+                {
+                    form.InitData(workspace);
+                    form.Show();
+                    Application.DoEvents();
+                    var catalogs = WorkspaceCommandsTests.Field<RaldaZa.UIControl.cxTreeList>(form, "CatalogTreeList");
+                    // Only the sub-project holding a bill item gets a row.
+                    Assert.Equal(new[] { "分项1" }, catalogs.Nodes.Cast<TreeListNode>().Select(n => (string)n.GetValue("Value")).ToArray());
+                    var infos = WorkspaceCommandsTests.Field<RaldaZa.UIControl.cxTreeList>(form, "tvProjectInfos");
+                    Assert.Equal(new[] { "单项" }, infos.Nodes.Cast<TreeListNode>().Select(n => (string)n.GetValue("Value")).ToArray());
+                    var areas = WorkspaceCommandsTests.Field<TreeView>(form, "tvArea");
+                    Assert.Equal("广州市", areas.Nodes[0].Text);
+                    Assert.Contains("天河区", areas.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+                    // No area chosen: 输出 says so and writes nothing.
+                    var shown = WorkspaceCommandsTests.RunAnswered(WorkspaceCommandsTests.Field<Button>(form, "btnExport").PerformClick, f => f.Close());
+                    Assert.Equal(new[] { "提示: 项目区域必须填写" }, shown);
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -15,6 +15,11 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         {
             return MessageBox.Show(text, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
+
+        public static DialogResult Warning(string text)
+        {
+            return MessageBox.Show(text, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
     }
 
     /// <summary>
@@ -134,6 +139,14 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
 
         public void Close()
         {
+        }
+
+        /// <summary>The kind of reports the builder makes (投标报价 unless set).</summary>
+        public ReportBuilderType BuilderType { get; private set; }
+
+        public void SetReportBuilderType(ReportBuilderType type)
+        {
+            BuilderType = type;
         }
     }
 }
