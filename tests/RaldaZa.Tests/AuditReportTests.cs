@@ -78,5 +78,46 @@ namespace RaldaZa.Tests
                 File.Delete(sentPath);
             }
         }
+
+        [Fact]
+        public void GenerateAuditReport_WritesTheProjectsSentAndAuditedTotalsIntoTheReport()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            string folder = Path.Combine(Path.GetTempPath(), "auditreport" + System.Guid.NewGuid().ToString("N"));
+            try
+            {
+                XmItem first = ProjectCalculationTests.Item(unit, "010101001001", 12, 2.4, "人工", 0.5, 100.0);
+                XmItem second = ProjectCalculationTests.Item(unit, "010101002001", 4, 4, "人工", 1.0, 120.0);
+                app.DataProvider.DoCalcDocumentEx(workspace.Document);
+                // The sent amounts (送审) kept in each item's 审前 store: 100 and 520 against the audited 120 and 480.
+                first.UseSQ().HJ = 100;
+                second.UseSQ().HJ = 520;
+                workspace.Document.FileName = Path.Combine(folder, "工程" + FileExtension.Document_Ex);
+
+                DialogJobsTests.RunAnswered<RaldaZa.QD2013.编制说明.GenerateAuditReportFrm>(
+                    () => new RaldaZa.QD2013.编制说明.GenerateAuditReportFrm(workspace).ShowDialog(),
+                    form =>
+                    {
+                        ((CheckBox)form.Controls.Find("chkShowJeDw", true)[0]).Checked = true;
+                        ((Button)form.Controls.Find("btnOk", true)[0]).PerformClick();
+                    });
+
+                string report = Path.Combine(folder, "reportTmp", "审核报告.docx");
+                string text;
+                using (var stream = File.OpenRead(report))
+                    text = string.Join("\n", new NPOI.XWPF.UserModel.XWPFDocument(stream).BodyElements.Select(e =>
+                        e is NPOI.XWPF.UserModel.XWPFTable t ? t.Text : ((NPOI.XWPF.UserModel.XWPFParagraph)e).Text));
+                Assert.Equal(new double[] { 120, 480 }, new[] { first.HJ, second.HJ });
+                Assert.Contains("送审金额 620.00，审定金额 600.00，核增 20.00，核减 40.00", text);
+                Assert.Contains("清单010101001001", text);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
     }
 }

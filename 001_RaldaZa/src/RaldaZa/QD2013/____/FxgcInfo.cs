@@ -50,5 +50,17 @@ namespace RaldaZa.QD2013.编制说明
             get;
             set;
         }
+        /// <summary>审核报告：序号、项目名称、基本内容（阶段名）</summary>
+        public int Sxh { get; set; }
+        public string XmMc { get; set; }
+        public string Jbnr { get; set; }
+        /// <summary>审定金额、送审金额（万元）</summary>
+        public decimal CheckedJe { get; set; }
+        public decimal SentJe { get; set; }
+        /// <summary>审定金额占工程审定金额之比、送审金额占工程送审金额之比</summary>
+        public decimal CheckedRate { get; set; }
+        public decimal JzRate { get; set; }
+        /// <summary>所含清单</summary>
+        public List<AuditQdInfo> ChildrenList { get; } = new List<AuditQdInfo>();
     }
 }

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.QDCommon.Interface;
+using RaldaZa.QD2013.费用编辑.Forms.Shared;
 using RaldaZa.UIControl;
 using TemplateEngine.Docx;
 
@@ -25,9 +26,9 @@ namespace RaldaZa.QD2013.编制说明
 
         private IDocumentWorkspace _workspace;
 
-        private IReportBuilder MyReportBuilder { get { return _reportBuilder; } }
+        private AuditReportBuilder MyReportBuilder { get { return _reportBuilder; } }
 
-        private IReportBuilder _reportBuilder;
+        private AuditReportBuilder _reportBuilder = new AuditReportBuilder();
 
         private DoucmentAudiReportHelper _helper;
 
@@ -92,6 +93,382 @@ namespace RaldaZa.QD2013.编制说明
         private System.Windows.Forms.PictureBox pictureBox2;
         private System.Windows.Forms.Button button1;
         private System.Windows.Forms.ToolTip toolTip1;
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.chkCheckedValue = new System.Windows.Forms.CheckBox();
+            this.chkMc = new System.Windows.Forms.CheckBox();
+            this.chkDe = new System.Windows.Forms.CheckBox();
+            this.chkCheckedPercent = new System.Windows.Forms.CheckBox();
+            this.chkSqShSL = new System.Windows.Forms.CheckBox();
+            this.chkTz = new System.Windows.Forms.CheckBox();
+            this.chkBh = new System.Windows.Forms.CheckBox();
+            this.chkQd = new System.Windows.Forms.CheckBox();
+            this.chkShowDwgcCheckedValue = new System.Windows.Forms.CheckBox();
+            this.chkShowDxgcCheckedValue = new System.Windows.Forms.CheckBox();
+            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.btnOk = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.chkReason = new System.Windows.Forms.CheckBox();
+            this.chkSqShJe = new System.Windows.Forms.CheckBox();
+            this.txtHjJe = new System.Windows.Forms.TextBox();
+            this.txtHzJe = new System.Windows.Forms.TextBox();
+            this.label4 = new System.Windows.Forms.Label();
+            this.label3 = new System.Windows.Forms.Label();
+            this.label2 = new System.Windows.Forms.Label();
+            this.label1 = new System.Windows.Forms.Label();
+            this.chkNotShowHj = new System.Windows.Forms.CheckBox();
+            this.chkNotShowHz = new System.Windows.Forms.CheckBox();
+            this.chkShowJeDw = new System.Windows.Forms.CheckBox();
+            this.chkCombineSameQd = new System.Windows.Forms.CheckBox();
+            this.groupBox3 = new System.Windows.Forms.GroupBox();
+            this.rbtnDxgc = new System.Windows.Forms.RadioButton();
+            this.rbtnDocument = new System.Windows.Forms.RadioButton();
+            this.rbtnDwgc = new System.Windows.Forms.RadioButton();
+            this.rbtnFxgc = new System.Windows.Forms.RadioButton();
+            this.groupBox4 = new System.Windows.Forms.GroupBox();
+            this.rbtnDocument2 = new System.Windows.Forms.RadioButton();
+            this.rbtnDwgc2 = new System.Windows.Forms.RadioButton();
+            this.rbtnFxgc2 = new System.Windows.Forms.RadioButton();
+            this.chkCombineZjcs = new System.Windows.Forms.CheckBox();
+            this.label5 = new System.Windows.Forms.Label();
+            this.label6 = new System.Windows.Forms.Label();
+            this.cbxMb = new System.Windows.Forms.ComboBox();
+            this.btnFiles = new System.Windows.Forms.Button();
+            this.rbtnDxgc2 = new System.Windows.Forms.RadioButton();
+            this.groupBox5 = new System.Windows.Forms.GroupBox();
+            this.gbHzjJe = new System.Windows.Forms.GroupBox();
+            this.btnDetailReport = new System.Windows.Forms.Button();
+            this.cbxDetailReport = new System.Windows.Forms.ComboBox();
+            this.label7 = new System.Windows.Forms.Label();
+            this.chkOutputDetail = new System.Windows.Forms.CheckBox();
+            this.chkGclCheckedValue = new System.Windows.Forms.CheckBox();
+            this.gbHzjl = new System.Windows.Forms.GroupBox();
+            this.label8 = new System.Windows.Forms.Label();
+            this.label9 = new System.Windows.Forms.Label();
+            this.txtHjl = new System.Windows.Forms.TextBox();
+            this.txtHzl = new System.Windows.Forms.TextBox();
+            this.label10 = new System.Windows.Forms.Label();
+            this.label11 = new System.Windows.Forms.Label();
+            this.chkSHBCSM = new System.Windows.Forms.CheckBox();
+            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.pictureBox2 = new System.Windows.Forms.PictureBox();
+            this.button1 = new System.Windows.Forms.Button();
+            this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
+            this.SuspendLayout();
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Text = "输出内容";
+            this.chkCheckedValue.Name = "chkCheckedValue";
+            this.chkCheckedValue.Text = "审减值";
+            this.chkMc.Name = "chkMc";
+            this.chkMc.Text = "名称";
+            this.chkDe.Name = "chkDe";
+            this.chkDe.Text = "定额";
+            this.chkDe.CheckedChanged += new System.EventHandler(this.chkDe_CheckedChanged);
+            this.chkCheckedPercent.Name = "chkCheckedPercent";
+            this.chkCheckedPercent.Text = "审减率";
+            this.chkSqShSL.Name = "chkSqShSL";
+            this.chkSqShSL.Text = "送审/审定数量";
+            this.chkTz.Name = "chkTz";
+            this.chkTz.Text = "特征";
+            this.chkBh.Name = "chkBh";
+            this.chkBh.Text = "编号";
+            this.chkQd.Name = "chkQd";
+            this.chkQd.Text = "清单";
+            this.chkShowDwgcCheckedValue.Name = "chkShowDwgcCheckedValue";
+            this.chkShowDwgcCheckedValue.Text = "显示单位工程审减值";
+            this.chkShowDxgcCheckedValue.Name = "chkShowDxgcCheckedValue";
+            this.chkShowDxgcCheckedValue.Text = "显示单项工程审减值";
+            this.groupBox2.Name = "groupBox2";
+            this.groupBox2.Text = "核增核减";
+            this.btnOk.Name = "btnOk";
+            this.btnOk.Text = "确定";
+            this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            this.chkReason.Name = "chkReason";
+            this.chkReason.Text = "审减原因";
+            this.chkSqShJe.Name = "chkSqShJe";
+            this.chkSqShJe.Text = "送审/审定金额";
+            this.txtHjJe.Name = "txtHjJe";
+            this.txtHzJe.Name = "txtHzJe";
+            this.label4.Name = "label4";
+            this.label4.Text = "元";
+            this.label3.Name = "label3";
+            this.label3.Text = "核减金额≥";
+            this.label2.Name = "label2";
+            this.label2.Text = "元";
+            this.label1.Name = "label1";
+            this.label1.Text = "核增金额≥";
+            this.chkNotShowHj.Name = "chkNotShowHj";
+            this.chkNotShowHj.Text = "不显示核减";
+            this.chkNotShowHz.Name = "chkNotShowHz";
+            this.chkNotShowHz.Text = "不显示核增";
+            this.chkShowJeDw.Name = "chkShowJeDw";
+            this.chkShowJeDw.Text = "显示金额单位";
+            this.chkCombineSameQd.Name = "chkCombineSameQd";
+            this.chkCombineSameQd.Text = "合并相同清单";
+            this.chkCombineSameQd.CheckedChanged += new System.EventHandler(this.chkCombineSameQd_CheckedChanged);
+            this.groupBox3.Name = "groupBox3";
+            this.groupBox3.Text = "审减范围";
+            this.rbtnDxgc.Name = "rbtnDxgc";
+            this.rbtnDxgc.Text = "单项工程";
+            this.rbtnDocument.Name = "rbtnDocument";
+            this.rbtnDocument.Text = "整个项目";
+            this.rbtnDwgc.Name = "rbtnDwgc";
+            this.rbtnDwgc.Text = "单位工程";
+            this.rbtnFxgc.Name = "rbtnFxgc";
+            this.rbtnFxgc.Text = "分部工程";
+            this.groupBox4.Name = "groupBox4";
+            this.groupBox4.Text = "汇总范围";
+            this.rbtnDocument2.Name = "rbtnDocument2";
+            this.rbtnDocument2.Text = "整个项目";
+            this.rbtnDwgc2.Name = "rbtnDwgc2";
+            this.rbtnDwgc2.Text = "单位工程";
+            this.rbtnFxgc2.Name = "rbtnFxgc2";
+            this.rbtnFxgc2.Text = "分部工程";
+            this.chkCombineZjcs.Name = "chkCombineZjcs";
+            this.chkCombineZjcs.Text = "措施合并成一项";
+            this.chkCombineZjcs.CheckedChanged += new System.EventHandler(this.chkCombineZjcs_CheckedChanged);
+            this.label5.Name = "label5";
+            this.label5.Text = "模板：";
+            this.label6.Name = "label6";
+            this.label6.Text = "";
+            this.cbxMb.Name = "cbxMb";
+            this.btnFiles.Name = "btnFiles";
+            this.btnFiles.Text = "打开报告";
+            this.btnFiles.Click += new System.EventHandler(this.btnFiles_Click);
+            this.rbtnDxgc2.Name = "rbtnDxgc2";
+            this.rbtnDxgc2.Text = "单项工程";
+            this.groupBox5.Name = "groupBox5";
+            this.groupBox5.Text = "模板";
+            this.gbHzjJe.Name = "gbHzjJe";
+            this.gbHzjJe.Text = "金额界限";
+            this.btnDetailReport.Name = "btnDetailReport";
+            this.btnDetailReport.Text = "查看";
+            this.btnDetailReport.Click += new System.EventHandler(this.btnDetailReport_Click);
+            this.cbxDetailReport.Name = "cbxDetailReport";
+            this.label7.Name = "label7";
+            this.label7.Text = "明细表：";
+            this.chkOutputDetail.Name = "chkOutputDetail";
+            this.chkOutputDetail.Text = "输出明细表";
+            this.chkOutputDetail.CheckedChanged += new System.EventHandler(this.SetOutputConfigEnable);
+            this.chkGclCheckedValue.Name = "chkGclCheckedValue";
+            this.chkGclCheckedValue.Text = "工程量审减值";
+            this.gbHzjl.Name = "gbHzjl";
+            this.gbHzjl.Text = "比率界限";
+            this.label8.Name = "label8";
+            this.label8.Text = "核增率≥";
+            this.label9.Name = "label9";
+            this.label9.Text = "%";
+            this.txtHjl.Name = "txtHjl";
+            this.txtHzl.Name = "txtHzl";
+            this.label10.Name = "label10";
+            this.label10.Text = "核减率≥";
+            this.label11.Name = "label11";
+            this.label11.Text = "%";
+            this.chkSHBCSM.Name = "chkSHBCSM";
+            this.chkSHBCSM.Text = "审核补充说明";
+            this.pictureBox1.Name = "pictureBox1";
+            this.pictureBox1.Click += new System.EventHandler(this.pictureBox1_Click);
+            this.pictureBox2.Name = "pictureBox2";
+            this.pictureBox2.Click += new System.EventHandler(this.pictureBox2_Click);
+            this.button1.Name = "button1";
+            this.button1.Text = "报告目录";
+            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.label1.Location = new System.Drawing.Point(10, 20);
+            this.label1.Size = new System.Drawing.Size(60, 22);
+            this.gbHzjJe.Controls.Add(this.label1);
+            this.txtHzJe.Location = new System.Drawing.Point(76, 20);
+            this.txtHzJe.Size = new System.Drawing.Size(60, 22);
+            this.gbHzjJe.Controls.Add(this.txtHzJe);
+            this.label2.Location = new System.Drawing.Point(142, 20);
+            this.label2.Size = new System.Drawing.Size(60, 22);
+            this.gbHzjJe.Controls.Add(this.label2);
+            this.label3.Location = new System.Drawing.Point(208, 20);
+            this.label3.Size = new System.Drawing.Size(60, 22);
+            this.gbHzjJe.Controls.Add(this.label3);
+            this.txtHjJe.Location = new System.Drawing.Point(274, 20);
+            this.txtHjJe.Size = new System.Drawing.Size(60, 22);
+            this.gbHzjJe.Controls.Add(this.txtHjJe);
+            this.label4.Location = new System.Drawing.Point(340, 20);
+            this.label4.Size = new System.Drawing.Size(60, 22);
+            this.gbHzjJe.Controls.Add(this.label4);
+            this.gbHzjJe.Size = new System.Drawing.Size(260, 50);
+            this.label8.Location = new System.Drawing.Point(10, 20);
+            this.label8.Size = new System.Drawing.Size(60, 22);
+            this.gbHzjl.Controls.Add(this.label8);
+            this.txtHzl.Location = new System.Drawing.Point(76, 20);
+            this.txtHzl.Size = new System.Drawing.Size(60, 22);
+            this.gbHzjl.Controls.Add(this.txtHzl);
+            this.label9.Location = new System.Drawing.Point(142, 20);
+            this.label9.Size = new System.Drawing.Size(60, 22);
+            this.gbHzjl.Controls.Add(this.label9);
+            this.label10.Location = new System.Drawing.Point(208, 20);
+            this.label10.Size = new System.Drawing.Size(60, 22);
+            this.gbHzjl.Controls.Add(this.label10);
+            this.txtHjl.Location = new System.Drawing.Point(274, 20);
+            this.txtHjl.Size = new System.Drawing.Size(60, 22);
+            this.gbHzjl.Controls.Add(this.txtHjl);
+            this.label11.Location = new System.Drawing.Point(340, 20);
+            this.label11.Size = new System.Drawing.Size(60, 22);
+            this.gbHzjl.Controls.Add(this.label11);
+            this.gbHzjl.Size = new System.Drawing.Size(260, 50);
+            this.chkBh.Location = new System.Drawing.Point(10, 20);
+            this.chkBh.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkBh);
+            this.chkMc.Location = new System.Drawing.Point(136, 20);
+            this.chkMc.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkMc);
+            this.chkTz.Location = new System.Drawing.Point(262, 20);
+            this.chkTz.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkTz);
+            this.chkQd.Location = new System.Drawing.Point(388, 20);
+            this.chkQd.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkQd);
+            this.chkDe.Location = new System.Drawing.Point(10, 46);
+            this.chkDe.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkDe);
+            this.chkSqShSL.Location = new System.Drawing.Point(136, 46);
+            this.chkSqShSL.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkSqShSL);
+            this.chkSqShJe.Location = new System.Drawing.Point(262, 46);
+            this.chkSqShJe.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkSqShJe);
+            this.chkCheckedValue.Location = new System.Drawing.Point(388, 46);
+            this.chkCheckedValue.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkCheckedValue);
+            this.chkCheckedPercent.Location = new System.Drawing.Point(10, 72);
+            this.chkCheckedPercent.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkCheckedPercent);
+            this.chkGclCheckedValue.Location = new System.Drawing.Point(136, 72);
+            this.chkGclCheckedValue.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkGclCheckedValue);
+            this.chkReason.Location = new System.Drawing.Point(262, 72);
+            this.chkReason.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkReason);
+            this.chkShowDwgcCheckedValue.Location = new System.Drawing.Point(388, 72);
+            this.chkShowDwgcCheckedValue.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkShowDwgcCheckedValue);
+            this.chkShowDxgcCheckedValue.Location = new System.Drawing.Point(10, 98);
+            this.chkShowDxgcCheckedValue.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkShowDxgcCheckedValue);
+            this.chkCombineSameQd.Location = new System.Drawing.Point(136, 98);
+            this.chkCombineSameQd.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkCombineSameQd);
+            this.chkCombineZjcs.Location = new System.Drawing.Point(262, 98);
+            this.chkCombineZjcs.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkCombineZjcs);
+            this.chkShowJeDw.Location = new System.Drawing.Point(388, 98);
+            this.chkShowJeDw.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkShowJeDw);
+            this.chkSHBCSM.Location = new System.Drawing.Point(10, 124);
+            this.chkSHBCSM.Size = new System.Drawing.Size(120, 22);
+            this.groupBox1.Controls.Add(this.chkSHBCSM);
+            this.groupBox1.Size = new System.Drawing.Size(550, 154);
+            this.chkNotShowHj.Location = new System.Drawing.Point(10, 20);
+            this.chkNotShowHj.Size = new System.Drawing.Size(120, 22);
+            this.groupBox2.Controls.Add(this.chkNotShowHj);
+            this.chkNotShowHz.Location = new System.Drawing.Point(136, 20);
+            this.chkNotShowHz.Size = new System.Drawing.Size(120, 22);
+            this.groupBox2.Controls.Add(this.chkNotShowHz);
+            this.gbHzjJe.Location = new System.Drawing.Point(262, 20);
+            this.gbHzjJe.Size = new System.Drawing.Size(260, 80);
+            this.groupBox2.Controls.Add(this.gbHzjJe);
+            this.gbHzjl.Location = new System.Drawing.Point(10, 104);
+            this.gbHzjl.Size = new System.Drawing.Size(260, 80);
+            this.groupBox2.Controls.Add(this.gbHzjl);
+            this.groupBox2.Size = new System.Drawing.Size(550, 218);
+            this.rbtnDocument.Location = new System.Drawing.Point(10, 20);
+            this.rbtnDocument.Size = new System.Drawing.Size(120, 22);
+            this.groupBox3.Controls.Add(this.rbtnDocument);
+            this.rbtnDxgc.Location = new System.Drawing.Point(136, 20);
+            this.rbtnDxgc.Size = new System.Drawing.Size(120, 22);
+            this.groupBox3.Controls.Add(this.rbtnDxgc);
+            this.rbtnDwgc.Location = new System.Drawing.Point(262, 20);
+            this.rbtnDwgc.Size = new System.Drawing.Size(120, 22);
+            this.groupBox3.Controls.Add(this.rbtnDwgc);
+            this.rbtnFxgc.Location = new System.Drawing.Point(388, 20);
+            this.rbtnFxgc.Size = new System.Drawing.Size(120, 22);
+            this.groupBox3.Controls.Add(this.rbtnFxgc);
+            this.groupBox3.Size = new System.Drawing.Size(550, 50);
+            this.rbtnDocument2.Location = new System.Drawing.Point(10, 20);
+            this.rbtnDocument2.Size = new System.Drawing.Size(120, 22);
+            this.groupBox4.Controls.Add(this.rbtnDocument2);
+            this.rbtnDxgc2.Location = new System.Drawing.Point(136, 20);
+            this.rbtnDxgc2.Size = new System.Drawing.Size(120, 22);
+            this.groupBox4.Controls.Add(this.rbtnDxgc2);
+            this.rbtnDwgc2.Location = new System.Drawing.Point(262, 20);
+            this.rbtnDwgc2.Size = new System.Drawing.Size(120, 22);
+            this.groupBox4.Controls.Add(this.rbtnDwgc2);
+            this.rbtnFxgc2.Location = new System.Drawing.Point(388, 20);
+            this.rbtnFxgc2.Size = new System.Drawing.Size(120, 22);
+            this.groupBox4.Controls.Add(this.rbtnFxgc2);
+            this.groupBox4.Size = new System.Drawing.Size(550, 50);
+            this.label5.Location = new System.Drawing.Point(10, 20);
+            this.label5.Size = new System.Drawing.Size(60, 22);
+            this.groupBox5.Controls.Add(this.label5);
+            this.cbxMb.Location = new System.Drawing.Point(76, 20);
+            this.cbxMb.Size = new System.Drawing.Size(60, 22);
+            this.groupBox5.Controls.Add(this.cbxMb);
+            this.pictureBox1.Location = new System.Drawing.Point(142, 20);
+            this.pictureBox1.Size = new System.Drawing.Size(24, 22);
+            this.groupBox5.Controls.Add(this.pictureBox1);
+            this.pictureBox2.Location = new System.Drawing.Point(172, 20);
+            this.pictureBox2.Size = new System.Drawing.Size(24, 22);
+            this.groupBox5.Controls.Add(this.pictureBox2);
+            this.label6.Location = new System.Drawing.Point(202, 20);
+            this.label6.Size = new System.Drawing.Size(60, 22);
+            this.groupBox5.Controls.Add(this.label6);
+            this.label7.Location = new System.Drawing.Point(268, 20);
+            this.label7.Size = new System.Drawing.Size(60, 22);
+            this.groupBox5.Controls.Add(this.label7);
+            this.cbxDetailReport.Location = new System.Drawing.Point(334, 20);
+            this.cbxDetailReport.Size = new System.Drawing.Size(60, 22);
+            this.groupBox5.Controls.Add(this.cbxDetailReport);
+            this.btnDetailReport.Location = new System.Drawing.Point(400, 20);
+            this.btnDetailReport.Size = new System.Drawing.Size(90, 22);
+            this.groupBox5.Controls.Add(this.btnDetailReport);
+            this.chkOutputDetail.Location = new System.Drawing.Point(10, 46);
+            this.chkOutputDetail.Size = new System.Drawing.Size(120, 22);
+            this.groupBox5.Controls.Add(this.chkOutputDetail);
+            this.groupBox5.Size = new System.Drawing.Size(550, 76);
+            this.groupBox1.Location = new System.Drawing.Point(10, 10);
+            this.Controls.Add(this.groupBox1);
+            this.groupBox2.Location = new System.Drawing.Point(10, 140);
+            this.Controls.Add(this.groupBox2);
+            this.groupBox3.Location = new System.Drawing.Point(10, 270);
+            this.Controls.Add(this.groupBox3);
+            this.groupBox4.Location = new System.Drawing.Point(10, 400);
+            this.Controls.Add(this.groupBox4);
+            this.groupBox5.Location = new System.Drawing.Point(10, 530);
+            this.Controls.Add(this.groupBox5);
+            this.button1.Location = new System.Drawing.Point(10, 660);
+            this.button1.Size = new System.Drawing.Size(90, 26);
+            this.Controls.Add(this.button1);
+            this.btnFiles.Location = new System.Drawing.Point(110, 660);
+            this.btnFiles.Size = new System.Drawing.Size(90, 26);
+            this.Controls.Add(this.btnFiles);
+            this.btnOk.Location = new System.Drawing.Point(210, 660);
+            this.btnOk.Size = new System.Drawing.Size(90, 26);
+            this.Controls.Add(this.btnOk);
+            this.btnCancel.Location = new System.Drawing.Point(310, 660);
+            this.btnCancel.Size = new System.Drawing.Size(90, 26);
+            this.Controls.Add(this.btnCancel);
+            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.AcceptButton = this.btnOk;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(570, 700);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Name = "GenerateAuditReportFrm";
+            this.Text = "生成审核报告";
+            this.ResumeLayout(false);
+        }
 
         private void Init()
         {
@@ -195,8 +572,7 @@ namespace RaldaZa.QD2013.编制说明
         /// </summary>
         private string FindGcgkValueByBl(string bl)
         {
-            var gcgkList = ReportUpdateEventArgs.GetInstance().CurrentGcgkItems;
-            var gkXm = gcgkList.FirstOrDefault(g => g.Bl == bl);
+            var gkXm = _workspace.Document.GetXmItems(XmListType.All, false, true).FirstOrDefault(g => g.BH == bl);
             if (gkXm == null)
             {
                 return "";
@@ -208,8 +584,7 @@ namespace RaldaZa.QD2013.编制说明
         private Content GenerateGcJdListContent()
         {
             var mergeFields = AuditReportConfig.GetConfig.AuditReportGcjdlb.MergeFields;
-            Models.ReportGenerateConfig reportGenerateConfig = Models.ReportGenerateConfig.GetReportGenerateConfig(_workspace);
-            List<string> removeJdInfoList = reportGenerateConfig.GetRemoveJdInfoList();
+            List<string> removeJdInfoList = new List<string>();
             // Stages named in the removal list are dropped. For stages where HasZjcs is true,
             // shhjd and shhhz are forced to zero, while jdjezb and shje keep the real values.
             var list = _reportBuilder.GetFxgcList().Where(g => !removeJdInfoList.Contains(g.Jbnr)).Select(g =>
@@ -258,8 +633,7 @@ namespace RaldaZa.QD2013.编制说明
         private Content GenerateQdListContent()
         {
             var mergeFields = AuditReportConfig.GetConfig.AuditReportQdlb.MergeFields;
-            Models.ReportGenerateConfig reportGenerateConfig = Models.ReportGenerateConfig.GetReportGenerateConfig(_workspace);
-            List<string> removeJdInfoList = reportGenerateConfig.GetRemoveJdInfoList();
+            List<string> removeJdInfoList = new List<string>();
             List<FieldContent> fieldContentList = new List<FieldContent>();
             List<object> list = new List<object>();
             List<FxgcInfo> fxgcList = _reportBuilder.GetFxgcList().Where(g => !removeJdInfoList.Contains(g.Jbnr)).ToList();
@@ -282,10 +656,8 @@ namespace RaldaZa.QD2013.编制说明
                         jdmc = childrenList.Count != i ? qd.Ch_Mc + "，" : qd.Ch_Mc + "。",
                         shcje = (qd.CheckedJe * 10000).ToString("0.00")
                     });
-                    // CalNumber gets the klist entries of the cloned items rather than of
-                    // childrenList, plus this item's first Klist entry. Every kept bill item
-                    // therefore needs at least one Klist entry.
-                    var res = CalNumber(cloneChildrenList.SelectMany(g => g.klist).ToList(), qd.Klist[0], fxgc.CheckedJe);
+                    // CalNumber splits the bill item's quantity into the six report columns.
+                    var res = CalNumber(qd, fxgc.CheckedJe);
                     var gr1 = res.gr1;
                     var gr2 = res.gr2;
                     var gr3 = res.gr3;
@@ -408,7 +780,7 @@ namespace RaldaZa.QD2013.编制说明
             _reportBuilder.AddContent(new FieldContent(AuditReportConstants.MergeFieldZl2ListDataSource, Newtonsoft.Json.JsonConvert.SerializeObject(new { source = cs2 })));
             _reportBuilder.AddContent(new FieldContent(AuditReportConstants.MergeFieldZl3ListDataSource, Newtonsoft.Json.JsonConvert.SerializeObject(new { source = cs3 })));
             _reportBuilder.AddContent(new FieldContent(AuditReportConstants.MergeFieldZl4ListDataSource, Newtonsoft.Json.JsonConvert.SerializeObject(new { source = cs4 })));
-            var reportHelper = new DoucmentAudiReportHelper(_workspace);
+            var reportHelper = new DoucmentAudiReportHelper(_workspace, GetFilterState());
             List<XmInfo> xmInfoList = reportHelper.GetXmInfoList();
             foreach (var t in mergeFields)
             {
@@ -477,17 +849,18 @@ namespace RaldaZa.QD2013.编制说明
         {
             var list = (from d in json
                         where d.GetType() == typeof(XmItem)
+                        let sdz = d.HJ - d.SqJe
                         select new ShItem
                         {
                             sxh = "",
                             sxh0 = "",
-                            mc = d.Ch_MC,
+                            mc = d.MC,
                             sl_Qy = null,
                             dw_Qy = null,
-                            hz_Qy = d.Sdz < 0 ? "" : SharedMethod.ConvertStr(d.Sdz, 2),
-                            hj_Qy = d.Sdz >= 0 ? "" : SharedMethod.ConvertStr(-d.Sdz, 2),
-                            shhj_Qy = SharedMethod.ConvertStr(d.Shz, 2),
-                            sdhj_Qy = SharedMethod.ConvertStr(d.Sde, 2)
+                            hz_Qy = sdz < 0 ? "" : SharedMethod.ConvertStr(sdz, 2),
+                            hj_Qy = sdz >= 0 ? "" : SharedMethod.ConvertStr(-sdz, 2),
+                            shhj_Qy = SharedMethod.ConvertStr(d.SqJe, 2),
+                            sdhj_Qy = SharedMethod.ConvertStr(d.HJ, 2)
                         }).ToList();
             return list;
         }
@@ -606,6 +979,7 @@ namespace RaldaZa.QD2013.编制说明
             else
             {
                 MyReportBuilder.Initial(_workspace);
+                _helper = new DoucmentAudiReportHelper(_workspace, GetFilterState());
 
                 MyReportBuilder.AddContent(GenerateQdListContent());
                 MyReportBuilder.AddContent(GenerateQtListContent());
@@ -663,8 +1037,8 @@ namespace RaldaZa.QD2013.编制说明
             // The default template path is cut right after its last "es\", with i + 3 keeping the
             // backslash. So "D:\Tool\Templates\a.doc" yields "D:\Tool\Templates\".
             int i = defaultTempletePath.LastIndexOf(@"es\", StringComparison.Ordinal);
-            string desPath = Path.Combine(defaultTempletePath.Substring(0, i + 3), "审价报告模板", fileName);
-            string workspacePath = _workspace.Config.ProjectFullPath;
+            string desPath = i < 0 ? Path.Combine(dllPath, "Templates", "审价报告模板", fileName) : Path.Combine(defaultTempletePath.Substring(0, i + 3), "审价报告模板", fileName);
+            string workspacePath = ProjectFullPath;
             string idoc2007FolderPath = workspacePath + idoc2007;
             string htFolder = Path.Combine(idoc2007FolderPath, "审价报告模板");
             string localFilePath = Path.Combine(htFolder, fileName);
@@ -679,7 +1053,7 @@ namespace RaldaZa.QD2013.编制说明
             {
                 if (MessageBox.Show(Strings.ReportFileNameExistsErrorMessage, "提示", MessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
-                    File.Copy(desPath, localFilePath, true);
+                    CopyTemplate(desPath, localFilePath);
                     GenerateFile(localFilePath);
                     File.Copy(localFilePath, reportTmpFolderPath + "\\" + fileName, true);
                 }
@@ -690,7 +1064,7 @@ namespace RaldaZa.QD2013.编制说明
                 {
                     Directory.CreateDirectory(htFolder);
                 }
-                File.Copy(desPath, localFilePath, true);
+                CopyTemplate(desPath, localFilePath);
                 GenerateFile(localFilePath);
                 File.Copy(localFilePath, reportTmpFolderPath + "\\" + fileName, true);
             }
@@ -791,7 +1165,7 @@ namespace RaldaZa.QD2013.编制说明
 
         private string ShowDwStr()
         {
-            return _helper.GetDwStr(chkOutputHj.Checked, chkOutputHz.Checked);
+            return _helper.GetDwStr(!chkNotShowHj.Checked, !chkNotShowHz.Checked);
         }
 
         private void WriteInTxt(DoucmentAudiReportHelper helper)
@@ -804,7 +1178,7 @@ namespace RaldaZa.QD2013.编制说明
             helper.Dispose();
             try
             {
-                string path = ReportUpdateEventArgs.GetInstance().ReportPara.AuditReportFilePath.ReplaceText(".doc", ".txt");
+                string path = Path.ChangeExtension(Path.Combine(ProjectFullPath + reportTmp, AuditReportConstants.ReportTempFileName), ".txt");
                 DoucmentAudiReportHelper.WriteInTxt(path, _helper);
             }
             catch (Exception )
@@ -858,14 +1232,14 @@ namespace RaldaZa.QD2013.编制说明
 
         private void btnDetailReport_Click(object sender, EventArgs e)
         {
-            string path = Main.ImportationSoftPath + Strings.ReportDetailPath;
+            string path = AppDomain.CurrentDomain.BaseDirectory + Strings.ReportDetailPath;
 
             OpenDoc(path);
         }
 
         private void btnFiles_Click(object sender, EventArgs e)
         {
-            string path = _workspace.Config.ProjectFullPath + AuditReportConstants.ReportTempPath + "\\" + AuditReportConstants.ReportTempFileName;
+            string path = ProjectFullPath + AuditReportConstants.ReportTempPath + "\\" + AuditReportConstants.ReportTempFileName;
 
             OpenDoc(path);
         }
@@ -905,15 +1279,15 @@ namespace RaldaZa.QD2013.编制说明
         private void txtHzJe_Validated(object sender, EventArgs e)
         {
             TextBox txtbox = (TextBox)sender;
-            var stejRationNodeInfo = NodeInfosManager.GetNodeInfosManager.ShjgStejRationNodeInfo;
-            var shjeItemNodeInfo = txtbox.Name.Contains(StringConstants.Hz) ? stejRationNodeInfo.SdzItemNodeInfo : stejRationNodeInfo.ShjeItemNodeInfo;
-            SetShjgDetail(sender, shjeItemNodeInfo, stejRationNodeInfo.TargetXElement, _workspace);
+            decimal amount;
+            if (txtbox.Text.Trim() != "" && !decimal.TryParse(txtbox.Text, out amount))
+                txtbox.Text = _savedAmountText;
         }
         #endregion
 
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            ConfigPath cp = new ConfigPath(_workspace.Config.ReportConfigFilePath);
+            ConfigPath cp = new ConfigPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "审核报告配置.txt"));
             cp.ShowDialog();
         }
 
@@ -925,7 +1299,7 @@ namespace RaldaZa.QD2013.编制说明
 
         private void button1_Click(object sender, EventArgs e)
         {
-            string path = _workspace.Config.ProjectFullPath + @"模板文件夹\附件目录模板.docx";
+            string path = ProjectFullPath + @"模板文件夹\附件目录模板.docx";
             if (!File.Exists(path))
             {
                 MessageBox.Show("没有报告目录模板的文件。");

@@ -27,10 +27,22 @@ namespace RaldaZa.QD2013.编制说明
         public bool IsGclIncrease { get; set; }
         public string IncreaseOrDecreaseGcl { get; set; }
         public string Dw { get; set; }
+        /// <summary>排序号</summary>
+        public int SortIndex { get; set; }
     }
+    /// <summary>措施项目：指标名称、单位、金额、参数（前值/现值）、参数变化率、现值下的单位费用、前值下的费用、排序号、所在单项/单位工程</summary>
     public class ZjcsItem : ShItem
     {
-
+        public string Zbmc { get; set; }
+        public string Unit { get; set; }
+        public string Je { get; set; }
+        public string Cs { get; set; }
+        public string Csbh { get; set; }
+        public string Jszjcsfy { get; set; }
+        public string Cszjcsfy { get; set; }
+        public int SortIndex { get; set; }
+        public string BelongDxgc { get; set; }
+        public string BelongDwgc { get; set; }
     }
     /// <summary>
     /// Each of the four lists holds a distinct ShItem subtype, keeping those entries apart within
@@ -42,6 +54,15 @@ namespace RaldaZa.QD2013.编制说明
         public List<ZygczgjItem> ZygczgjList { get; set; }
         public List<ZcbfwfItem> ZcbfwfList { get; set; }
         public List<QtfyItem> QtfyList { get; set; }
+        /// <summary>序号、计量单位、工程量（或费率）、送审数量、增减措施费、审定数量、所在单项工程、所在分项（单位）工程</summary>
+        public string XH { get; set; }
+        public string JLDW { get; set; }
+        public string Gcl { get; set; }
+        public string Sqde { get; set; }
+        public string Zjcsfy { get; set; }
+        public string Shde { get; set; }
+        public string BelongDxgc { get; set; }
+        public string BelongFxgc { get; set; }
     }
     public class ZljItem : ShItem
     {
@@ -65,6 +86,11 @@ namespace RaldaZa.QD2013.编制说明
     /// </summary>
     public  class FilterState:OutputState
     {
+        /// <summary>只输出核增（不显示核减）、只输出核减（不显示核增）、全部输出</summary>
+        public static FilterState Hz { get { return new FilterState { IsNotShowHj = true }; } }
+        public static FilterState Hj { get { return new FilterState { IsNotShowHz = true }; } }
+        public static FilterState All { get { return new FilterState(); } }
+
         public bool IschkShowDxgcChecked { get; set; }
         public bool IschkShowDwgcChecked { get; set; }
         

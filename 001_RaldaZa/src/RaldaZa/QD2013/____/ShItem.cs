@@ -63,6 +63,16 @@ namespace RaldaZa.QD2013.编制说明
             get;
             set;
         }
+        /// <summary>审核结果表的一行（报告模板的列名）：序号、大写序号、名称、数量、单位、核增、核减、送审合计、审定合计</summary>
+        public string sxh { get; set; }
+        public string sxh0 { get; set; }
+        public string mc { get; set; }
+        public string sl_Qy { get; set; }
+        public string dw_Qy { get; set; }
+        public string hz_Qy { get; set; }
+        public string hj_Qy { get; set; }
+        public string shhj_Qy { get; set; }
+        public string sdhj_Qy { get; set; }
     }
 
 }

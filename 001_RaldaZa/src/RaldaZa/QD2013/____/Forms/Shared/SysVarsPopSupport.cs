@@ -143,6 +143,27 @@ namespace RaldaZa.QD2013.费用编辑.Forms.Shared
     public static class SharedMethod
     {
         /// <summary>
+        /// A number as report text: rounded to the given places, trailing zeros dropped (12.50 → "12.5").
+        /// </summary>
+        public static string ConvertStr(decimal value, int decimals = 4)
+        {
+            return Math.Round(value, decimals, MidpointRounding.AwayFromZero).ToString("0." + new string('#', decimals));
+        }
+
+        public static string ConvertStr(double value, int decimals = 4)
+        {
+            return ConvertStr((decimal)value, decimals);
+        }
+
+        /// <summary>
+        /// The program's setting of that name (the application settings), empty when it is not set.
+        /// </summary>
+        public static string GetSettingFromSettingsCollection(string name)
+        {
+            return System.Configuration.ConfigurationManager.AppSettings[name] ?? "";
+        }
+
+        /// <summary>
         /// The table of named formulas (name, equation).
         /// </summary>
         public static string GetHashEquation()
