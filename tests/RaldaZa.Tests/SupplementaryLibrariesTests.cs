@@ -185,6 +185,14 @@ namespace RaldaZa.Tests
                 Assert.Equal(new object[] { 1, 2, 2, 2 }, RationNavigationManager.RationEngine.GetCustomRationData().Cast<RaldaZa.QD2013.Data.Core.Standard.Model.CustomRation>()
                     .OrderBy(r => r.ID).SelectMany(r => new object[] { r.ID, r.RCID }));
 
+                // A name typed into the ration's cell is stored.
+                rations.FocusedNode = rations.Nodes[0];
+                rations.FocusedColumn = rations.Columns.ColumnByFieldName("MC");
+                rations.ShowEditor();
+                rations.EditingValue = "自编挖沟槽";
+                rations.CloseEditor();
+                Assert.Equal("自编挖沟槽", RationNavigationManager.RationEngine.GetCustomRationData().Cast<RaldaZa.QD2013.Data.Core.Standard.Model.CustomRation>().Single(r => r.ID == 1).MC);
+
                 rations.FocusedNode = rations.Nodes[0];
                 Field<ToolStripButton>(form, "btnDeleteRation").PerformClick();
             }, DialogResult.OK);

@@ -1102,7 +1102,8 @@ namespace DevExpress.XtraTreeList
                 return invalid.ExceptionMode == ExceptionMode.Ignore;
             }
             SetCellValueByUser(editorNode, editorColumn, validate.Value);
-            activeEditor.IsModified = false;
+            // A handler of the write may have reloaded the nodes, which closes the editor.
+            if (activeEditor != null) activeEditor.IsModified = false;
             return true;
         }
 

@@ -334,6 +334,7 @@ namespace RaldaZa.UIControl
         public cxTreeList()
         {
             base.GetNodeDisplayValue += OnGetNodeDisplayValue;
+            base.CellValueChanging += OnCellValueChanging;
             base.CellValueChanged += OnCellValueChanged;
             base.ShowingEditor += OnShowingNodeEditor;
             base.NodeCellStyle += OnNodeCellStyle;
@@ -493,19 +494,31 @@ namespace RaldaZa.UIControl
 
         private void OnCellValueChanged(object sender, CellValueChangedEventArgs e)
         {
-            if (!e.ChangedByUser)
+            // Without a handler the value goes to the bound business object's property.
+            if (e.ChangedByUser && SetNodeValue == null && OnSetNodeValue == null)
+                SetBusObjValue(e.Node.Tag, e.Column.FieldName, e.Value);
+            // A value the handler put in the cell itself stays over the typed one.
+            var own = handlerCellValue;
+            handlerCellValue = null;
+            if (e.ChangedByUser && own != null && own.Item1 == e.Node && own.Item2 == e.Column)
+                e.Node.SetValue(e.Column, own.Item3);
+        }
+
+        private Tuple<TreeListNode, TreeListColumn, object> handlerCellValue;
+
+        // The handler gets the user's value before the cell is written, the record still holding the old one.
+        private void OnCellValueChanging(object sender, CellValueChangedEventArgs e)
+        {
+            if (!e.ChangedByUser || (SetNodeValue == null && OnSetNodeValue == null))
                 return;
             var args = new SetNodeValueEventArgs(e.Node, e.Column) { Value = e.Value };
-            if (SetNodeValue == null && OnSetNodeValue == null)
-            {
-                // Without a handler the value goes to the bound business object's property.
-                SetBusObjValue(e.Node.Tag, e.Column.FieldName, e.Value);
-                return;
-            }
+            object before = e.Node.GetValue(e.Column);
             if (SetNodeValue != null)
                 SetNodeValue(this, args);
             if (OnSetNodeValue != null)
                 OnSetNodeValue(this, args);
+            object after = e.Node.GetValue(e.Column);
+            handlerCellValue = Equals(before, after) || Equals(after, e.Value) ? null : Tuple.Create(e.Node, e.Column, after);
             if (SetChildNodeValue != null)
                 SetChildValues(e.Node, e.Column, e.Value);
         }
