@@ -278,6 +278,18 @@ namespace RaldaZa.Tests
                     describe = nodes => string.Join(",", nodes.Cast<TreeListNode>().Select(n =>
                         n.GetDisplayText(tree.Columns["Mc"]) + (n.Nodes.Count > 0 ? "[" + describe(n.Nodes) + "]" : "")));
                     Assert.Equal("单项[单位1[分项1,分项2],单位2]", describe(tree.Nodes));
+                    // A click on a unit's 合并项 ticks it; the 单项 row (no rights) cannot be ticked.
+                    tree.ExpandAll();
+                    System.Action<TreeListNode> click = n =>
+                    {
+                        System.Drawing.Rectangle cell = tree.GetCellBounds(n, tree.Columns["Xz"]);
+                        tree.GetType().GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+                    };
+                    click(tree.Nodes[0].Nodes[1]);
+                    click(tree.Nodes[0]);
+                    Assert.True(((JzzjItem)tree.Nodes[0].Nodes[1].Tag).Xz);
+                    Assert.False(((JzzjItem)tree.Nodes[0].Tag).Xz);
 
                     WorkspaceCommandsTests.Field<Button>(form, "btnSelectAll").PerformClick();
                     Assert.All(tree.GetAllNodeList(), n => Assert.True(((JzzjItem)n.Tag).Xz));

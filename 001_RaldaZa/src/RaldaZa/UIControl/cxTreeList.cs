@@ -408,7 +408,7 @@ namespace RaldaZa.UIControl
         public SetNodeValueEventHandler SetChildNodeValue;
 
         /// <summary>
-        /// 单元格是否只读（Value 为 true 时不打开编辑器）
+        /// 单元格能否编辑（Value 为 false 时不打开编辑器、不能勾选）
         /// </summary>
         [Browsable(false)]
         public GetNodeValueEventHandler GetIsReadOnly;
@@ -448,7 +448,7 @@ namespace RaldaZa.UIControl
 
         private void OnShowingNodeEditor(object sender, CancelEventArgs e)
         {
-            if (true.Equals(AskNode(GetIsReadOnly, this, FocusedNode, FocusedColumn, false)))
+            if (false.Equals(AskNode(GetIsReadOnly, this, FocusedNode, FocusedColumn, true)))
                 e.Cancel = true;
         }
 
