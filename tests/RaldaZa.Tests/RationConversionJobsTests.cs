@@ -425,5 +425,46 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+        [Fact]
+        public void HeightConversionForm_TakesTheChosenGroupsFactorOnTheTickedRationsLabourAndMachine_UndoPutsThemBack()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            string config = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-cghs-" + Guid.NewGuid().ToString("N") + ".xml");
+            System.IO.File.WriteAllText(config, "<CgHs><Group Name=\"檐高30m以内\" Bmfw=\"010101*\"><Item Name=\"超高降效\" Xs=\"1.5\" /></Group></CgHs>");
+            try
+            {
+                RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.Load(config);
+                XmItem item = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0);
+                XmItem de = item.XmItems[0];
+
+                // The form is opened by nothing in the program: it is opened here on the bill.
+                DialogJobsTests.RunAnswered<CgHsForm>(() =>
+                {
+                    using (var dialog = new CgHsForm())
+                    {
+                        dialog.Init(workspace, new[] { item });
+                        dialog.ShowDialog();
+                    }
+                }, form =>
+                {
+                    Assert.True(((ListView)form.Controls.Find("listView1", true).Single()).Items[0].Checked);
+                    ((Button)form.Controls.Find("button5", true).Single()).PerformClick();
+                });
+
+                Assert.Equal(new[] { 0.75, 0.25, 0.15 }, de.HLItems.Select(l => Math.Round(l.SL, 6)));
+                Assert.Equal("超高换算 檐高30m以内 人工机械数量×1.5", de.DeHs.DePubHsLogs.Single().HsName);
+                Assert.Equal(75 + 100 + 120, de.DJ, 6);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { 0.5, 0.25, 0.1 }, de.HLItems.Select(l => l.SL));
+                Assert.Empty(de.DeHs.DePubHsLogs);
+            }
+            finally
+            {
+                RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.Load(null);
+                System.IO.File.Delete(config);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
 }
 }
