@@ -466,5 +466,43 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+        [Fact]
+        public void BlockConversionForm_ReplacesTheCheckedBlockLineOfTheRationShown_UndoPutsItBack()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = ProjectCalculationTests.Item(unit, "010401003001", 10, 2, "材料", 5.3, 40.0, "材料", 0.2, 200.0);
+                XmItem de = item.XmItems[0];
+                de.HLItems[0].MC = "标准砖";
+
+                // The form is opened by nothing in the program: it is opened here on the bill.
+                DialogJobsTests.RunAnswered<KdhsForm>(() =>
+                {
+                    using (var dialog = new KdhsForm())
+                    {
+                        dialog.Init(workspace, new[] { item });
+                        dialog.ShowDialog();
+                    }
+                }, form =>
+                {
+                    DialogJobsTests.RunAnswered(() => ((SimpleButton)form.Controls.Find("simpleButton1", true).Single()).PerformClick(), Pick("0413091", "加气混凝土砌块", 250));
+                    ((SimpleButton)form.Controls.Find("simpleButton5", true).Single()).PerformClick();
+                });
+
+                Assert.Equal(new[] { "加气混凝土砌块", "材料3" }, de.HLItems.Select(l => l.MC));
+                Assert.Equal(5.3 * 250 + 40, de.DJ, 6);
+                Assert.Equal("块换算 标准砖→加气混凝土砌块", de.DeHs.DePubHsLogs.Single().HsName);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal("标准砖", de.HLItems[0].MC);
+                Assert.Equal(5.3 * 40 + 40, de.DJ, 6);
+                Assert.Empty(de.DeHs.DePubHsLogs);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
 }
 }
