@@ -504,5 +504,45 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+        [Fact]
+        public void ConcreteConversionForm_ReplacesTheRationsConcreteLineByTheProjectsConcreteChosen_UndoPutsItBack()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = ProjectCalculationTests.Item(unit, "010501001001", 10, 2, "人工", 0.5, 100.0, "材料", 1.0, 300.0);
+                XmItem de = item.XmItems[0];
+                de.HLItems[1].MC = "砼C20";
+                XmItem other = ProjectCalculationTests.Item(unit, "010501002001", 10, 2, "材料", 1.0, 420.0).XmItems[0];
+                other.HLItems[0].MC = "商品砼C30";
+
+                // The form is opened by nothing in the program: it is opened here on the first bill.
+                DialogJobsTests.RunAnswered<TongHsForm>(() =>
+                {
+                    using (var dialog = new TongHsForm())
+                    {
+                        dialog.Init(workspace, new[] { item });
+                        dialog.ShowDialog();
+                    }
+                }, form =>
+                {
+                    DataGridViewRow row = form.grdMats.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "商品砼C30");
+                    form.grdMats.CurrentCell = row.Cells[0];
+                    ((SimpleButton)form.Controls.Find("simpleButton1", true).Single()).PerformClick();
+                });
+
+                Assert.Equal(new[] { "人工0", "商品砼C30" }, de.HLItems.Select(l => l.MC));
+                Assert.Equal(50 + 420, de.DJ, 6);
+                Assert.Equal("砼换算 砼C20→商品砼C30", de.DeHs.DePubHsLogs.Single().HsName);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal("砼C20", de.HLItems[1].MC);
+                Assert.Equal(350, de.DJ, 6);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
 }
 }

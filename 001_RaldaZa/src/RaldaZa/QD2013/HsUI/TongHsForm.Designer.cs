@@ -12,7 +12,7 @@ using RaldaZa.QD2013.QdViewShare.CombineForm;
 #nullable disable
 namespace RaldaZa.QD2013.HsUI
 {
-    public class TongHsForm : Form, ICombineInterface
+    public partial class TongHsForm : Form, ICombineInterface
     {
         public IDocumentWorkspace _workspace;
         private XmItem _xmItem;
@@ -146,6 +146,7 @@ namespace RaldaZa.QD2013.HsUI
         /// </summary>
         public void DoAction()
         {
+            this.Convert();
             this.DialogResult = DialogResult.OK;
         }
     }
