@@ -425,5 +425,124 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+        [Fact]
+        public void HeightConversionForm_TakesTheChosenGroupsFactorOnTheTickedRationsLabourAndMachine_UndoPutsThemBack()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            string config = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-cghs-" + Guid.NewGuid().ToString("N") + ".xml");
+            System.IO.File.WriteAllText(config, "<CgHs><Group Name=\"檐高30m以内\" Bmfw=\"010101*\"><Item Name=\"超高降效\" Xs=\"1.5\" /></Group></CgHs>");
+            try
+            {
+                RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.Load(config);
+                XmItem item = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0);
+                XmItem de = item.XmItems[0];
+
+                // The form is opened by nothing in the program: it is opened here on the bill.
+                DialogJobsTests.RunAnswered<CgHsForm>(() =>
+                {
+                    using (var dialog = new CgHsForm())
+                    {
+                        dialog.Init(workspace, new[] { item });
+                        dialog.ShowDialog();
+                    }
+                }, form =>
+                {
+                    Assert.True(((ListView)form.Controls.Find("listView1", true).Single()).Items[0].Checked);
+                    ((Button)form.Controls.Find("button5", true).Single()).PerformClick();
+                });
+
+                Assert.Equal(new[] { 0.75, 0.25, 0.15 }, de.HLItems.Select(l => Math.Round(l.SL, 6)));
+                Assert.Equal("超高换算 檐高30m以内 人工机械数量×1.5", de.DeHs.DePubHsLogs.Single().HsName);
+                Assert.Equal(75 + 100 + 120, de.DJ, 6);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { 0.5, 0.25, 0.1 }, de.HLItems.Select(l => l.SL));
+                Assert.Empty(de.DeHs.DePubHsLogs);
+            }
+            finally
+            {
+                RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.Load(null);
+                System.IO.File.Delete(config);
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+        [Fact]
+        public void BlockConversionForm_ReplacesTheCheckedBlockLineOfTheRationShown_UndoPutsItBack()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = ProjectCalculationTests.Item(unit, "010401003001", 10, 2, "材料", 5.3, 40.0, "材料", 0.2, 200.0);
+                XmItem de = item.XmItems[0];
+                de.HLItems[0].MC = "标准砖";
+
+                // The form is opened by nothing in the program: it is opened here on the bill.
+                DialogJobsTests.RunAnswered<KdhsForm>(() =>
+                {
+                    using (var dialog = new KdhsForm())
+                    {
+                        dialog.Init(workspace, new[] { item });
+                        dialog.ShowDialog();
+                    }
+                }, form =>
+                {
+                    DialogJobsTests.RunAnswered(() => ((SimpleButton)form.Controls.Find("simpleButton1", true).Single()).PerformClick(), Pick("0413091", "加气混凝土砌块", 250));
+                    ((SimpleButton)form.Controls.Find("simpleButton5", true).Single()).PerformClick();
+                });
+
+                Assert.Equal(new[] { "加气混凝土砌块", "材料3" }, de.HLItems.Select(l => l.MC));
+                Assert.Equal(5.3 * 250 + 40, de.DJ, 6);
+                Assert.Equal("块换算 标准砖→加气混凝土砌块", de.DeHs.DePubHsLogs.Single().HsName);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal("标准砖", de.HLItems[0].MC);
+                Assert.Equal(5.3 * 40 + 40, de.DJ, 6);
+                Assert.Empty(de.DeHs.DePubHsLogs);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+        [Fact]
+        public void ConcreteConversionForm_ReplacesTheRationsConcreteLineByTheProjectsConcreteChosen_UndoPutsItBack()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem item = ProjectCalculationTests.Item(unit, "010501001001", 10, 2, "人工", 0.5, 100.0, "材料", 1.0, 300.0);
+                XmItem de = item.XmItems[0];
+                de.HLItems[1].MC = "砼C20";
+                XmItem other = ProjectCalculationTests.Item(unit, "010501002001", 10, 2, "材料", 1.0, 420.0).XmItems[0];
+                other.HLItems[0].MC = "商品砼C30";
+
+                // The form is opened by nothing in the program: it is opened here on the first bill.
+                DialogJobsTests.RunAnswered<TongHsForm>(() =>
+                {
+                    using (var dialog = new TongHsForm())
+                    {
+                        dialog.Init(workspace, new[] { item });
+                        dialog.ShowDialog();
+                    }
+                }, form =>
+                {
+                    DataGridViewRow row = form.grdMats.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "商品砼C30");
+                    form.grdMats.CurrentCell = row.Cells[0];
+                    ((SimpleButton)form.Controls.Find("simpleButton1", true).Single()).PerformClick();
+                });
+
+                Assert.Equal(new[] { "人工0", "商品砼C30" }, de.HLItems.Select(l => l.MC));
+                Assert.Equal(50 + 420, de.DJ, 6);
+                Assert.Equal("砼换算 砼C20→商品砼C30", de.DeHs.DePubHsLogs.Single().HsName);
+
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal("砼C20", de.HLItems[1].MC);
+                Assert.Equal(350, de.DJ, 6);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
 }
 }
