@@ -885,6 +885,38 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void NonCompeteFeeEvaluation_FindsTheBidWhoseNonCompetitiveFeeDiffersFromTheTenders()
+        {
+            Func<string, decimal, string> write = (name, gf) =>
+            {
+                string path = Path.Combine(Path.GetTempPath(), "raldaza-" + name + "-" + Guid.NewGuid().ToString("N") + ".xml");
+                var fees = new[] { new FYXM { XH = "1", XMMC = "安全文明施工费", JE = 3000m }, new FYXM { XH = "2", XMMC = "规费", JE = gf }, new FYXM { XH = "3", XMMC = "税金", JE = 900m } };
+                ParseService.WriteToDocument(new GCZJWJ { GCMC = "教学楼", DWGC = new[] { new DWGC { BH = "1", DWGCMC = "土建工程", FYXM = fees } } }, path);
+                return path;
+            };
+            string tender = write("tender", 1200m), same = write("same", 1200m), changed = write("changed", 1100m);
+            try
+            {
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { same, changed });
+                var evaluation = new QB.Core.Evaluations.NonCompeteFeeEvaluation();
+                evaluation.Initialize(root);
+                evaluation.Run();
+
+                var results = evaluation.EvaluationResult.Results.ToList();
+                Assert.True(results.Single(r => r.Bidder == root.Bidders[0]).IsValid);
+                BidderResult changedResult = results.Single(r => r.Bidder == root.Bidders[1]);
+                Assert.False(changedResult.IsValid);
+                Assert.Equal("土建工程 规费 招标 1200.00，投标 1100.00", Assert.Single(changedResult.Results).Message);
+            }
+            finally
+            {
+                File.Delete(tender);
+                File.Delete(same);
+                File.Delete(changed);
+            }
+        }
+
+        [Fact]
         public void BjNagetiveController_ListsEachTenderItemsBidderTotals_AndReportsThem()
         {
             string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));

@@ -292,5 +292,11 @@ namespace QB.Core
         public int FixedColumns { get; set; }
         public bool ShowHeader { get; set; }
         public string CompanyName { get; set; }
+
+        /// <summary>Marks a cell every bid lacks like a cell one bid lacks (no watermark on it).</summary>
+        public bool 标记统一缺少项 { get; set; }
+
+        /// <summary>The text appended to a cell a bid changed.</summary>
+        public string StrModifyWatermark { get; set; } = "(修改)";
     }
 }

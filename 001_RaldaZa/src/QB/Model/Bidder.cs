@@ -16,7 +16,7 @@ namespace QB.Model
 	[Serializable]
 	[DataContract(IsReference = false)]
 	[ComVisible(false)]
-	public class Bidder : EntityBase
+	public partial class Bidder : EntityBase
 	{
 		[DataMember()]
 		private ObservableCollection<Bidding> _biddings;

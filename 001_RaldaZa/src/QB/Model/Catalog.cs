@@ -13,7 +13,7 @@ namespace QB.Model
     [Serializable]
     [System.Runtime.InteropServices.ComVisible(false)]
     [DataContract]
-    public class Catalog : EntityBase
+    public partial class Catalog : EntityBase
     {
         int orderNumber;
         string xh;

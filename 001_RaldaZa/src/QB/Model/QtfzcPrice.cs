@@ -27,6 +27,25 @@ namespace QB.Model
         /// 其他费Id
         /// </summary>
         public long ParentId { get; set; }
+
+        public long Id { get; set; }
+
+        public string Name
+        {
+            get { return MC; }
+        }
+
+        /// <summary>The item's values as a row shows them: code, name, amount.</summary>
+        public System.Collections.Generic.List<string> Values
+        {
+            get { return new System.Collections.Generic.List<string> { BH, MC, JE.ToString() }; }
+        }
+
+        /// <summary>The unit project the item is of.</summary>
+        public Catalog ParentCatalog { get; set; }
+
+        /// <summary>The item it lies under, null at the top.</summary>
+        public QtfzcItem Parent { get; set; }
     }
 
     /// <summary>

@@ -66,6 +66,15 @@ namespace QB.Model
             set { mc = value; }
         }
 
+        /// <summary>The item's name (MC).</summary>
+        public string Name
+        {
+            get { return mc; }
+        }
+
+        /// <summary>The id of the tender's item this one answers (0 when not matched).</summary>
+        public long ZbqdId { get; set; }
+
         private string dw;
         /// <summary>
         /// 单位

@@ -18,6 +18,11 @@ namespace QB.Model
         [DataMember] public string XH { get; set; }
         [DataMember]
         public string JSS { get; set; }
+
+        public string Name
+        {
+            get { return XMMC; }
+        }
         /// <summary>
         /// Counts as empty only when both amounts are zero and XMMC is null; an empty-string XMMC
         /// makes the line non-empty, and XH and JSS are never checked.

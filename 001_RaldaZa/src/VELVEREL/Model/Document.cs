@@ -16,7 +16,7 @@ namespace QB.Model
     [Serializable]
     [DataContract]
     [ComVisible(false)]
-    public class Document : EntityBase
+    public partial class Document : EntityBase
     {
 
         string key;

@@ -12,7 +12,7 @@ namespace QB.Core.DataModels
     public class BidderResult
     {
         List<CompareResult> _results;
-        readonly Bidder _bidder;
+        Bidder _bidder;
         readonly EvaluationResult _evaluationResult;
         int _errors;
         bool _isValid;
@@ -27,10 +27,20 @@ namespace QB.Core.DataModels
             _results = new List<CompareResult>();
         }
 
+        /// <summary>A result not yet of an evaluation (its bidder set later).</summary>
+        public BidderResult() : this(null, null)
+        {
+        }
+
         public Bidder Bidder
         {
             get { return _bidder; }
+            set { _bidder = value; }
         }
+
+        /// <summary>The place (row id) the result was found at, and every place of it.</summary>
+        public long Position { get; set; }
+        public List<long> Positions { get; set; } = new List<long>();
 
         public EvaluationResult EvaluationResult
         {

@@ -5,7 +5,7 @@ using System;
 namespace QB.Core.DataModels
 {
     [Serializable]
-    public class CompareResult : DataModelBase
+    public partial class CompareResult : DataModelBase
     {
         /// <summary>
         /// Set only by the constructor; the parameterless constructor leaves it null.

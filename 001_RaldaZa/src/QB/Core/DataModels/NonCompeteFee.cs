@@ -78,6 +78,12 @@ namespace QB.Core.DataModels
         public Dictionary<string, List<NonCompeteFeeGridcellModel>> BidderCszljmcGroupByMCStr { get; set; }
         //符合Where条件的过滤器的综合计算结果
         public List<QdItemCompareResult> JgclresultsWherePosition { get; set; }
+        /// <summary>The tender's cells of the row.</summary>
+        public List<ReportBaseDataModel> 非竞争性报价清单1 { get; set; } = new List<ReportBaseDataModel>();
+        /// <summary>The bids' cells of the row.</summary>
+        public List<ReportBaseDataModel> 非竞争性报价清单2 { get; set; } = new List<ReportBaseDataModel>();
+        /// <summary>1 when the row's cells come from the 表六 table, else 0.</summary>
+        public int KzjId { get; set; }
     }
 
     /// <summary>
@@ -125,6 +131,9 @@ namespace QB.Core.DataModels
         }
         public string btn_text { get; set; }
         public string font_css { get; set; }
+        /// <summary>Links of the cell to its unit report and to the evaluation report.</summary>
+        public ButtonModel DWRFBUTTON { get; set; }
+        public ButtonModel DWBGBUTTON { get; set; }
 
     }
 }

@@ -35,6 +35,20 @@ namespace QB.Core.DataModels
         /// </summary>
         public string Position { get; set; }
 
+        /// <summary>The finding's kind.</summary>
+        public ResultType 所属类型 { get; set; }
+
+        /// <summary>The finding's text.</summary>
+        public string Text { get; set; }
+
+        /// <summary>Links of the finding's row to the report (row, unit report, evaluation report).</summary>
+        public ButtonModel Buttom { get; set; }
+        public ButtonModel DWRFBUTTON { get; set; }
+        public ButtonModel DWBGBUTTON { get; set; }
+
+        /// <summary>The bidders the finding concerns.</summary>
+        public System.Collections.Generic.List<Bidder> Bidders { get; set; } = new System.Collections.Generic.List<Bidder>();
+
         /// <summary>
         /// 结果类型名称-标注
         /// </summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using QB.Core.DataModels;
 using QB.Model;
 
@@ -13,6 +14,49 @@ namespace QB.Core.Dto
     [System.Runtime.InteropServices.ComVisible(false)]
     public class NonCompeteFeeViewModel
     {
+        public NonCompeteFeeViewModel()
+        {
+        }
+
+        /// <summary>
+        /// The comparison's model: the project's id, the other items' rows (暂列金额), the 表六
+        /// items' rows, the bidders, the report path, fees at a fixed rate, 安全文明施工费 locked, only
+        /// the differences shown.
+        /// </summary>
+        public NonCompeteFeeViewModel(long xmId, List<NonCompeteFeeCompareDataModel> otherItems, List<NonCompeteFeeCompareDataModel> kzjItems, List<Bidder> bidders, string path, bool userate, bool aqwmsgfLock, bool onlyShowDifference = false)
+        {
+            XmId = xmId;
+            Path = path;
+            OtherItemResults = otherItems;
+            ShowOtherItemResults = otherItems;
+            KzjQTXMFZCResults = kzjItems;
+            ShowKzjQTXMFZCResults = kzjItems;
+            Bidders = bidders;
+            IsRateRadio = userate;
+            IsMoneyRadio = !userate;
+            AqwmsgfLock = aqwmsgfLock;
+            OnlyShowDifference = onlyShowDifference;
+        }
+
+        public long XmId { get; set; }
+        public string Path { get; set; }
+        public bool OnlyShowDifference { get; set; }
+
+        /// <summary>The grid's cells, per group.</summary>
+        public List<AllGridcellsModel> AllGridcells { get; set; } = new List<AllGridcellsModel>();
+
+        /// <summary>The cells to mark, per group (with the location they point at).</summary>
+        public List<AllGridcellModelDifColor> AllGridcellModelDifColors { get; set; } = new List<AllGridcellModelDifColor>();
+
+        /// <summary>Every fee row of the model.</summary>
+        public IEnumerable<NonCompeteFeeCompareDataModel> AllRows
+        {
+            get
+            {
+                return new[] { FXResults, DWResults, DXResults, GCResults }.Where(l => l != null).SelectMany(l => l);
+            }
+        }
+
         /// <summary>
         /// 分项-项目性质数据库数据集
         /// </summary>
@@ -188,5 +232,31 @@ namespace QB.Core.Dto
         public Dictionary<string, List<NonCompeteFeeCompareDataModel>> OtherItemResultsGroupByGCMC { get; set; }
 
         public Dictionary<string, List<NonCompeteFeeCompareDataModel>> ShowCszljmcItemResultsGroupByGCMC { get; set; }
+    }
+
+    /// <summary>A cell of the grid: its row, column and bidder, where it points and its colour.</summary>
+    [System.Serializable()]
+    public class GridcellLocation
+    {
+        public int RowIndex { get; set; }
+        public int ColumnIndex { get; set; }
+        public long BidderId { get; set; }
+        public string Location { get; set; }
+        public System.Drawing.Color BackColor { get; set; }
+    }
+
+    /// <summary>A group of the grid's cells.</summary>
+    [System.Serializable()]
+    public class AllGridcellsModel
+    {
+        public List<GridcellLocation> Cells { get; set; } = new List<GridcellLocation>();
+    }
+
+    /// <summary>Cells to mark and the location they point at.</summary>
+    [System.Serializable()]
+    public class AllGridcellModelDifColor
+    {
+        public List<GridcellLocation> Cells { get; set; } = new List<GridcellLocation>();
+        public string Location { get; set; }
     }
 }

@@ -16,7 +16,7 @@ namespace QB.Core.Evaluations
     /// </summary>
     [Serializable]
     [System.Runtime.InteropServices.ComVisible(false)]
-    public class NonCompeteFeeEvaluation : EvaluationControllerBase, IEvaluationController
+    public partial class NonCompeteFeeEvaluation : EvaluationControllerBase, IEvaluationController
     {
         private NonCompeteFeeViewModel _compareNonCompeteFeeViewModel;
         protected Dictionary<Bidder, int> Resultdic { get; }
@@ -97,12 +97,12 @@ namespace QB.Core.Evaluations
         {
             bool AqwmsgfLock = false;
             // This entry always asks for all rows, not only the differences.
-            Compare(this.qbOptions.删除无工程量清单相关列, AqwmsgfLock, false);
+            Compare(this.qbOptions.UseRate, AqwmsgfLock, false);
         }
         private void CompareOnly()
         {
             bool AqwmsgfLock = false;
-            CompareOnly(this.qbOptions.删除无工程量清单相关列, AqwmsgfLock, this.qbOptions.显示隐藏行);
+            CompareOnly(this.qbOptions.UseRate, AqwmsgfLock, this.qbOptions.ShowDifference);
         }
         /// <summary>
         /// 清单数据比对
@@ -1130,7 +1130,7 @@ namespace QB.Core.Evaluations
         // 'pathType' cannot be 'ElementType.NonCompeteFee', 因为不会有，判断依据的ElementType.NonCompeteFee类型的投标文件。
         protected List<NonCompeteFeeCompareDataModel> GetDataModels(List<NonCompeteFeeCompareDataModel> CompareList, string RabuttonContent, ElementType pathType)
         {
-            List<NonCompeteFeeCompareDataModel> list = FilterDiffItems(CompareList, qbOptions.显示隐藏行);
+            List<NonCompeteFeeCompareDataModel> list = FilterDiffItems(CompareList, qbOptions.ShowDifference);
 
             string suffix = "-Position-";
 
@@ -1319,7 +1319,7 @@ namespace QB.Core.Evaluations
                 foreach (var item in p1.非竞争性报价清单2)
                 {
                     var model1 = item as ReportLocalItem;
-                    if (qbOptions.显示隐藏行)
+                    if (qbOptions.ShowDifference)
                     {
                         // Text is changed in place on the shared cells, so running this pass again
                         // over the same items appends the watermark a second time.
@@ -1405,7 +1405,7 @@ namespace QB.Core.Evaluations
 
             // In the "开" view with UseWrz set and no References, no difference filter is applied,
             // whatever 显示隐藏行 says.
-            list = this.Xm.UseWrz == true && RabuttonContent == "开" && References == null ? FilterDiffItems(CompareList, false) : FilterDiffItems(CompareList, qbOptions.显示隐藏行);
+            list = this.Xm.UseWrz == true && RabuttonContent == "开" && References == null ? FilterDiffItems(CompareList, false) : FilterDiffItems(CompareList, qbOptions.ShowDifference);
 
             if (CompareList.Count > list.Count)
             {
@@ -1554,7 +1554,7 @@ namespace QB.Core.Evaluations
         {
             List<NonCompeteFeeCompareDataModel> list = new List<NonCompeteFeeCompareDataModel>();
 
-            list = FilterDiffItems(CompareList, qbOptions.显示隐藏行);
+            list = FilterDiffItems(CompareList, qbOptions.ShowDifference);
 
             if (CompareList.Count > list.Count)
             {
@@ -1631,7 +1631,7 @@ namespace QB.Core.Evaluations
                 bool flag = false;
                 // With 显示隐藏行 on, cells are left unchanged, and the watermark is only applied with
                 // it off. Every row of list is returned either way.
-                if (qbOptions.显示隐藏行)
+                if (qbOptions.ShowDifference)
                 {
                     foreach (var item2 in item4.非竞争性报价清单1)
                     {
@@ -1724,7 +1724,7 @@ namespace QB.Core.Evaluations
                     }
                     else
                     {
-                        nonCompeteFeeViewModel = brt.非竞争性报价2017.Compare(xfcs.非竞争性报价2017, qbOptions.显示隐藏行);
+                        nonCompeteFeeViewModel = brt.非竞争性报价2017.Compare(xfcs.非竞争性报价2017, qbOptions.ShowDifference);
                     }
                     #endregion
 
@@ -2081,7 +2081,7 @@ namespace QB.Core.Evaluations
                         {
                             Bidder = item.Bidders[0],
                             Cdm = new List<ViewModels.CatalogDataModel>(),
-                            CompareResult = new CompareResult(),
+                            CompareResult = new QdItemCompareResult(),
                         };
                         result2.Add(model);
                     }
@@ -2155,7 +2155,7 @@ namespace QB.Core.Evaluations
                     Replace("{0}", this.Name),
                 Id = xmItem.Id.ToString(),
                 MC = xmItem.Name,
-                Position = xmItem.Position > 0 ? xmItem.Position.ToString() : xmItem.ZbqdId.ToString(),
+                Position = xmItem.Position.ToDecimal() > 0 ? xmItem.Position.ToString() : xmItem.ZbqdId.ToString(),
                 XH = xmItem.Id.ToString(),
             };
             result.DWRFBUTTON = new ButtonModel
@@ -2164,7 +2164,7 @@ namespace QB.Core.Evaluations
                     Replace("{0}", this.Name),
                 Id = xmItem.Id.ToString(),
                 MC = xmItem.Name,
-                Position = xmItem.Position > 0 ? xmItem.Position.ToString() : xmItem.ZbqdId.ToString(),
+                Position = xmItem.Position.ToDecimal() > 0 ? xmItem.Position.ToString() : xmItem.ZbqdId.ToString(),
                 XH = xmItem.Id.ToString(),
             };
             result.DWBGBUTTON = ReportHelper.GetEvaluateResult(Org, result);

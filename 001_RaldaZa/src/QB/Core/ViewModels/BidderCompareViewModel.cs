@@ -92,14 +92,21 @@ namespace QB.Core.ViewModels
         {
         }
 
+        private QdItemCompareResult _compareResult;
+
+        /// <summary>The bidder's data compared, per unit project.</summary>
+        public List<CatalogDataModel> Cdm { get; set; }
+
         /// <summary>
         /// 对比结果: the first item comparison of the bidder's unit projects and sections (null when
         /// there is none).
         /// </summary>
         public QdItemCompareResult CompareResult
         {
+            set { this._compareResult = value; }
             get
             {
+                if (this._compareResult != null) return this._compareResult;
                 if (this.Items == null) return null;
                 foreach (var gc in this.Items)
                     if (gc.Items != null)
@@ -193,6 +200,12 @@ namespace QB.Core.ViewModels
         /// The bill codes of the template the catalog was copied from.
         /// </summary>
         public List<string> NewRenBHs { get; set; }
+
+        /// <summary>工程总价表: the unit project's fee groups (per group its fees by name).</summary>
+        public List<QB.Core.Evaluations.CliamFreeBase> 工程总价表 { get; set; } = new List<QB.Core.Evaluations.CliamFreeBase>();
+
+        /// <summary>项目拟警告函: warnings of the unit project (each with its values and place).</summary>
+        public List<QB.Core.Evaluations.CompareWarning> 项目拟警告函 { get; set; } = new List<QB.Core.Evaluations.CompareWarning>();
 
         public CatalogDataModel()
         {

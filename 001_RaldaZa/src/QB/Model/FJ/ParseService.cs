@@ -165,6 +165,9 @@ namespace QB.Model.FJ
                         fb.XmItems.Add(xmItem);
                     }
                 }
+                // The unit's fee rows (单位工程费用/FYXM), sub-rows after their row.
+                dw.Fyitems = new List<FyItemTable>();
+                AddFyItems(dw.Fyitems, dwgc.FYXM);
                 // The unit's main materials (主要材料设备/ZYCL): its ClItems, each priced at its
                 // reviewed price where one is given, else at its submitted one.
                 dw.ClItems = new List<ClItem>();
@@ -382,6 +385,15 @@ namespace QB.Model.FJ
             Helper.EntityMapping(entry, output);
         }
 
+
+        private static void AddFyItems(List<FyItemTable> rows, FYXM[] fyxms)
+        {
+            foreach (FYXM fyxm in fyxms ?? new FYXM[0])
+            {
+                rows.Add(new FyItemTable { XH = fyxm.XH, XMMC = fyxm.XMMC, JE = fyxm.JE, JSBF = fyxm.JSBF });
+                AddFyItems(rows, fyxm.FYXM1);
+            }
+        }
 
         /// <summary>
         /// 构建费用信息
