@@ -584,6 +584,7 @@ namespace RaldaZa.Tests
                     typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rations, new object[] { EventArgs.Empty });
 
                     Assert.Equal("B1-2", ((RationData)called.Data).BH);
+                    picker.Dispose();
                 }
             }
             finally

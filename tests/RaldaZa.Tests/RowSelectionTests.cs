@@ -111,6 +111,7 @@ namespace RaldaZa.Tests
             Cursor.Position = tree.PointToScreen(point);
             PumpUntil(() => Cursor.Position == tree.PointToScreen(point));
             Send(held, () => tree.FocusedNode == node, 0);
+            Assert.True(tree.FocusedNode == node, "the click did not reach the row: a window left open may lie over it");
         }
 
         private static object[] Shown(cxTreeList tree)
