@@ -921,26 +921,29 @@ namespace RaldaZa.Tests
         {
             string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m));
             string bid = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 6m));
+            string bid2 = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 7m));
             try
             {
-                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { bid });
+                DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { bid, bid2 });
                 var controller = new QB.Core.Controllers.CompareBjNagetiveController();
                 controller.Initialize(root);
                 var view = (QB.Core.ViewModels.CompareBjNagetiveViewModel)controller.Show();
 
                 // Item rows only: the bid's total against the tender's; the item the bid lacks names the bidder.
                 Assert.Equal(new[] { 660m, 2560m }, view.QdBjlist.Select(r => r.ControlPrice).ToArray());
-                Assert.Equal("720", Assert.Single(view.QdBjlist[0].Results).Data);
-                Assert.Equal(new[] { root.Bidders[0].Name }, view.QdBjlist[1].Filed);
+                Assert.Equal(new[] { "720", "840" }, view.QdBjlist[0].Results.Select(r => r.Data).ToArray());
+                Assert.Equal(root.Bidders.Select(b => b.Name), view.QdBjlist[1].Filed);
 
+                // A row per bidder, each with its own price.
                 var report = (QB.Core.Controllers.Reporting.PrintInfo)controller.GetReport();
-                Assert.Equal(new[] { "平整场地", "挖一般土方" }, report.Items.Select(i => i.ItemName).ToArray());
-                Assert.Equal(new[] { 720m, 0m }, report.Items.Select(i => i.BidderPrice).ToArray());
+                Assert.Equal(new[] { "平整场地", "平整场地", "挖一般土方" }, report.Items.Select(i => i.ItemName).ToArray());
+                Assert.Equal(new[] { 720m, 840m, 0m }, report.Items.Select(i => i.BidderPrice).ToArray());
             }
             finally
             {
                 File.Delete(tender);
                 File.Delete(bid);
+                File.Delete(bid2);
             }
         }
 

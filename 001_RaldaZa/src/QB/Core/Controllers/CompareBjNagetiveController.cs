@@ -207,7 +207,7 @@ namespace QB.Core.Controllers
 
                 foreach (BidderResult result in item.Results)
                 {
-                    reportItems.Add(CreateReportItem(report, result, _document));
+                    reportItems.Add(CreateReportItem(new ReportItem(Project) { ItemName = item.Name, ItemInfo = item.TableIndexInfo }, result, _document));
                 }
             }
 
