@@ -203,7 +203,7 @@ namespace QB.Core
         /// <summary>
         /// Bidder n's values of a row: the deviation in whole percent, the basis text and its price.
         /// </summary>
-        private static void Fill(object row, int n, decimal tenderPrice, decimal? bidPrice)
+        private static void Fill(MajorCompareRow row, int n, decimal tenderPrice, decimal? bidPrice)
         {
             int deviation = bidPrice == null || tenderPrice == 0 ? 0 : (int)Math.Round((bidPrice.Value - tenderPrice) / tenderPrice * 100m, MidpointRounding.AwayFromZero);
             row.GetType().GetProperty("rowValue" + n).SetValue(row, deviation, null);
