@@ -648,7 +648,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void CloseCommand_AsTheProgramRunsIt_ChecksTheActiveChangedProject_AndKeepsItOpenWhileItsCheckFails()
+        public void CloseMenuItem_AsksAboutTheActiveChangedProject_ChecksIt_AndKeepsItOpenWhileItsCheckFails()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             XmItem wall;
@@ -661,14 +661,17 @@ namespace RaldaZa.Tests
                 workspace.Document.DirtyFlags.Dirty = true;
                 Assert.Same(workspace, app.GetActiveDocumentWorkspace());
                 Assert.NotNull(workspace.ActiveExpansionView);
-                ProjectFileJobsTests.AppCommand("工程.关闭").PerformAction(app);
-                Application.DoEvents();
+                // 否 to the question keeps the changed project as it is, unchecked.
+                Assert.Single(MainMenu.Click(app, "miClose", box: DialogResult.No));
+                Assert.Contains(workspace, app.Cast<IDocumentWorkspace>());
+                Assert.Null(CheckErrorsShown());
+
+                MainMenu.Click(app, "miClose", box: DialogResult.Yes);
                 Assert.Contains(workspace, app.Cast<IDocumentWorkspace>());
                 Assert.Equal(new[] { "010401003001 : 清单名称为空" }, CheckErrorsShown());
 
                 wall.MC = "实心砖墙";
-                ProjectFileJobsTests.AppCommand("工程.关闭").PerformAction(app);
-                Application.DoEvents();
+                MainMenu.Click(app, "miClose", box: DialogResult.Yes);
                 Assert.Null(workspace.Document);
                 Assert.Null(CheckErrorsShown());
             }

@@ -9,7 +9,7 @@ namespace RaldaZa.QD2013
     /// </summary>
     public partial interface IDataProvider
     {
-        DocumentWorkspace CurrentDocumentWorkspace { get; }
+        DocumentWorkspace CurrentDocumentWorkspace { get; set; }
 
         DocumentWorkspace AddNewDocumentWorkspace();
 

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
+using RaldaZa.Framework.Core.Common;
 using DevExpress.XtraBars.Alerter;
 using WeifenLuo.WinFormsUI.Docking;
 
@@ -13,104 +14,105 @@ namespace RaldaZa.QD2013
     public partial class AppWorkspace
     {
         /// <summary>
-        /// One item per line: "parent item=text". The parent is msrMain, tsrMain, ssrMain or a menu item;
+        /// One item per line: "parent item=text|command". The parent is msrMain, tsrMain, ssrMain or a menu item;
         /// a separator has no text. Every top-level menu item and toolbar button carries its name as its
-        /// Tag, the command InitUI binds through the object factory.
+        /// Tag, the command InitUI binds through the object factory; a drop-down item carries the command
+        /// named after its text, and a click on it raises SysConfig's ActionClick, which runs it.
         /// </summary>
         private const string ItemTable = @"
 msrMain miFile=文件(&F)
-miFile miNewProject=新建工程(&N)
-miFile miOpenProjectFile=打开工程(&O)
+miFile miNewProject=新建工程(&N)|新建工程
+miFile miOpenProjectFile=打开工程(&O)|打开工程
 miFile miReadOnly=只读打开
 miFile toolStripSeparator8
-miFile miClose=关闭(&C)
-miFile miCloseAll=全部关闭
-miFile miSave=保存(&S)
-miFile miSaveAs=另存为(&A)
+miFile miClose=关闭(&C)|工程.关闭
+miFile miCloseAll=全部关闭|工程.关闭全部
+miFile miSave=保存(&S)|工程.保存
+miFile miSaveAs=另存为(&A)|工程.另存为
 miFile miSaveAll=全部保存
-miFile 设置工程密码=设置工程密码
+miFile 设置工程密码=设置工程密码|工程.设置密码
 miFile miSaveMB=保存为模板
-miSaveMB miSaveAsSysMB=另存为系统模板
+miSaveMB miSaveAsSysMB=另存为系统模板|工程.存为系统模版
 miSaveMB miSaveAsMyMB=另存为我的模板
 miFile mmiExportTo=导出
 mmiExportTo 导出福建省电子数据交换导则ToolStripMenuItem=导出福建省电子数据交换导则
-导出福建省电子数据交换导则ToolStripMenuItem 投标报价ToolStripMenuItem=投标报价
-导出福建省电子数据交换导则ToolStripMenuItem 预算造价评标用ToolStripMenuItem=预算造价(评标用)
-导出福建省电子数据交换导则ToolStripMenuItem 招标清单公布用ToolStripMenuItem=招标清单(公布用)
-导出福建省电子数据交换导则ToolStripMenuItem 招标清单含定额公布用ToolStripMenuItem=招标清单含定额(公布用)
-导出福建省电子数据交换导则ToolStripMenuItem 招标控制价公布用ToolStripMenuItem=招标控制价(公布用)
+导出福建省电子数据交换导则ToolStripMenuItem 投标报价ToolStripMenuItem=投标报价|工程.投标报价
+导出福建省电子数据交换导则ToolStripMenuItem 预算造价评标用ToolStripMenuItem=预算造价(评标用)|工程.预算造价(评标用)
+导出福建省电子数据交换导则ToolStripMenuItem 招标清单公布用ToolStripMenuItem=招标清单(公布用)|工程.招标清单(公布用)
+导出福建省电子数据交换导则ToolStripMenuItem 招标清单含定额公布用ToolStripMenuItem=招标清单含定额(公布用)|工程.招标清单(含定额)(公布用)
+导出福建省电子数据交换导则ToolStripMenuItem 招标控制价公布用ToolStripMenuItem=招标控制价(公布用)|工程.招标控制价(公布用)
 mmiExportTo 导出导则ToolStripMenuItem=导出导则
 导出导则ToolStripMenuItem 招标模式ToolStripMenuItem=招标模式
 导出导则ToolStripMenuItem 投标模式ToolStripMenuItem=投标模式
-mmiExportTo 导出业绩备案导则ToolStripMenuItem=导出业绩备案导则
+mmiExportTo 导出业绩备案导则ToolStripMenuItem=导出业绩备案导则|工程.导出业绩备案导则
 mmiExportTo tsmIExportChangeJsMs=导出为清单计价
-mmiExportTo 导出为定额计价ToolStripMenuItem=导出为定额计价
-mmiExportTo 导出建设工程造价数据ToolStripMenuItem=导出建设工程造价数据
-mmiExportTo 工程导出水务抢修价格包ToolStripMenuItem=工程导出水务抢修价格包
+mmiExportTo 导出为定额计价ToolStripMenuItem=导出为定额计价|工程.导出为定额计价
+mmiExportTo 导出建设工程造价数据ToolStripMenuItem=导出建设工程造价数据|工程.导出建设工程造价数据
+mmiExportTo 工程导出水务抢修价格包ToolStripMenuItem=工程导出水务抢修价格包|工程.导出水务抢修价格包
 miFile miMatPriceFilesManage=材料价格文件管理
 miMatPriceFilesManage miPriceFilesManage=价格文件管理
 miMatPriceFilesManage miGenerateMatPriceFiles=生成材料价格文件
 miMatPriceFilesManage miDownLoadMatPriceFiles=下载材料价格文件
 miFile toolStripMenuItem1
-miFile miExitNoSave=不保存退出
+miFile miExitNoSave=不保存退出|不存盘退出
 miFile toolStripMenuItem3
 miFile miExit=退出(&X)
 msrMain miSystem=系统(&S)
-miSystem miBaseDatabaseEditor=基础数据库维护
-miSystem 用户补充定额维护YToolStripMenuItem=用户补充定额维护(&Y)
-miSystem 用户补充材料ToolStripMenuItem=用户补充材料
-miSystem 用户补充清单ToolStripMenuItem=用户补充清单
-miSystem 信息价库维护ToolStripMenuItem=信息价库维护
+miSystem miBaseDatabaseEditor=基础数据库维护|系统基础数据维护
+miSystem 用户补充定额维护YToolStripMenuItem=用户补充定额维护(&Y)|用户补充定额维护
+miSystem 用户补充材料ToolStripMenuItem=用户补充材料|用户补充材料维护
+miSystem 用户补充清单ToolStripMenuItem=用户补充清单|用户补充清单维护
+miSystem 信息价库维护ToolStripMenuItem=信息价库维护|信息价库维护
 miSystem 信息价升级ToolStripMenuItem=信息价升级
 miSystem 下载信息价ToolStripMenuItem=下载信息价
 miSystem toolStripSeparator14
-miSystem mmiGcSet=工程设置
+miSystem mmiGcSet=工程设置|精度设置
 miSystem miSystemOptions=系统选项
 msrMain tsmiProject=项目(&P)
-tsmiProject 项目审查ToolStripMenuItem=项目审查
-tsmiProject 项目结构调整ToolStripMenuItem=项目结构调整
-tsmiProject tsmiGcCalogView=工程目录
+tsmiProject 项目审查ToolStripMenuItem=项目审查|工程.项目审查
+tsmiProject 项目结构调整ToolStripMenuItem=项目结构调整|工程.目录结构调整
+tsmiProject tsmiGcCalogView=工程目录|工程.工程结构
 tsmiProject tsmiGcZjInfo=工程造价信息
-tsmiProject 工程信息报告ToolStripMenuItem=工程信息报告
+tsmiProject 工程信息报告ToolStripMenuItem=工程信息报告|工程.工程信息报告
 tsmiProject 工程检查与设置ToolStripMenuItem=工程检查与设置
-tsmiProject 一键检查ToolStripMenuItem=一键检查
+tsmiProject 一键检查ToolStripMenuItem=一键检查|工程.一键检查
 tsmiProject tsrBtnCheckProjectByQb=清标检查
-tsmiProject tsmiWTFX=问题分析
+tsmiProject tsmiWTFX=问题分析|工程.问题分析
 tsmiProject 工程节点统计ToolStripMenuItem=工程节点统计
-tsmiProject 工程批量输出报表ToolStripMenuItem=工程批量输出报表
+tsmiProject 工程批量输出报表ToolStripMenuItem=工程批量输出报表|工程.批量输出报表
 tsmiProject 软硬件信息总表ToolStripMenuItem=软硬件信息总表
 tsmiProject tsmiZBFX=指标分析
-tsmiZBFX 指标分析ToolStripMenuItem=指标分析
-tsmiZBFX 重置指标模板编码ToolStripMenuItem=重置指标模板编码
+tsmiZBFX 指标分析ToolStripMenuItem=指标分析|工程.指标分析
+tsmiZBFX 重置指标模板编码ToolStripMenuItem=重置指标模板编码|工程.重置指标模板编码
 msrMain miTools=工具(&T)
-miTools miSystemCalc=计算器
-miTools miMultFuncCalc=多功能计算器
+miTools miSystemCalc=计算器|系统计算器
+miTools miMultFuncCalc=多功能计算器|多功能计算器
 miTools toolStripMenuItem8
 miTools tsmiSmartComposition=智能组价
-tsmiSmartComposition 一键组价ToolStripMenuItem=一键组价
-tsmiSmartComposition 本地数据智能组价ToolStripMenuItem1=本地数据智能组价
-tsmiSmartComposition 集中组价ToolStripMenuItem=集中组价
+tsmiSmartComposition 一键组价ToolStripMenuItem=一键组价|工程.工程智能组价
+tsmiSmartComposition 本地数据智能组价ToolStripMenuItem1=本地数据智能组价|工程.工程本地智能组价
+tsmiSmartComposition 集中组价ToolStripMenuItem=集中组价|工程.集中组价
 tsmiSmartComposition 自动套定额ToolStripMenuItem=自动套定额
 tsmiSmartComposition 自动套材料ToolStripMenuItem=自动套材料
-miTools 材料指引ToolStripMenuItem=材料指引
-miTools tsmiAutoAdjust=自动调价
-miTools 费用项调整ToolStripMenuItem=费用项调整
+miTools 材料指引ToolStripMenuItem=材料指引|tsbClzy
+miTools tsmiAutoAdjust=自动调价|工程.工程自动调价
+miTools 费用项调整ToolStripMenuItem=费用项调整|工具.费用项调整
 miTools 更新费用条件ToolStripMenuItem=更新费用条件
-miTools miUpdateJsGz=更新计算规则
-miTools miUpdateFydeVer=更新费用定额版本
+miTools miUpdateJsGz=更新计算规则|工程.更新默认计算规则
+miTools miUpdateFydeVer=更新费用定额版本|工程.更新费用定额版本
 miTools miUpdateRationId=更新定额编号
 miTools tsmiYJTX=一键调序
-miTools 一键清除ToolStripMenuItem=一键清除
-miTools 数据适配ToolStripMenuItem=数据适配
+miTools 一键清除ToolStripMenuItem=一键清除|工程属性.一键清除
+miTools 数据适配ToolStripMenuItem=数据适配|工程.数据适配
 miTools tsMenuDalrenor=概算
 miTools 晨曦AIXDeepSeekToolStripMenuItem=AI(DeepSeek)
-miTools 对接企业OA系统ToolStripMenuItem=对接企业OA系统
+miTools 对接企业OA系统ToolStripMenuItem=对接企业OA系统|工程.企业OA集成
 msrMain miExamination=审核(&E)
 miExamination 检查审核数据toolStripMenuItem6=检查审核数据
-miExamination 审核报告toolStripMenuItem7=审核报告
+miExamination 审核报告toolStripMenuItem7=审核报告|审核报告
 miExamination 智慧审核ToolStripMenuItem=智慧审核
 miExamination 智慧审核ToolStripMenuItem1=智慧审核(新)
-miExamination 验工计价ToolStripMenuItem=验工计价
+miExamination 验工计价ToolStripMenuItem=验工计价|工程.验工计价
 msrMain mmiMemberFuns=会员功能(&M)
 mmiMemberFuns 晨曦标讯ToolStripMenuItem=标讯
 mmiMemberFuns 晨材网ToolStripMenuItem=晨材网
@@ -118,15 +120,15 @@ mmiMemberFuns tsmQuestionQuerySystem=问题查询系统
 msrMain tsmiDebug=调试
 tsmiDebug tsmiAutoAdjustDebug=自动调价(调试)
 msrMain miHelp=帮助(&H)
-miHelp miQdHelp=清单帮助
-miHelp miDeHelp=定额问题解答
-miHelp miFyDeHelp=费用定额帮助
+miHelp miQdHelp=清单帮助|清单说明
+miHelp miDeHelp=定额问题解答|定额问题解答
+miHelp miFyDeHelp=费用定额帮助|费用定额
 miHelp 定额问题解答ToolStripMenuItem=定额问题解答(网页)
-miHelp 定额勘误ToolStripMenuItem=定额勘误
+miHelp 定额勘误ToolStripMenuItem=定额勘误|工程.定额勘误
 miHelp toolStripSeparator9
 miHelp miCompanyHomePage=公司主页
 miHelp 省站ToolStripMenuItem=省站
-miHelp 省工料机信息网GToolStripMenuItem=省工料机信息网(&G)
+miHelp 省工料机信息网GToolStripMenuItem=省工料机信息网(&G)|省工料机信息网
 miHelp 闽建价协造价信息服务平台ToolStripMenuItem=闽建价协造价信息服务平台
 miHelp 福州市建设市场信息服务平台ToolStripMenuItem=福州市建设市场信息服务平台
 miHelp 福建省工程造价成果文件信息登记ToolStripMenuItem=福建省工程造价成果文件信息登记
@@ -135,11 +137,11 @@ miHelp toolStripSeparator1
 miHelp 软件升级ToolStripMenuItem=软件升级
 miHelp tsmiIdentInfos=锁授权信息
 miHelp tssmiCheckLicExpInfo=到期提醒
-miHelp 晨曦V码登录ToolStripMenuItem=V码登录
+miHelp 晨曦V码登录ToolStripMenuItem=V码登录|用户.登录
 miHelp toolStripSeparator2
-miHelp versionInfo=版本信息
+miHelp versionInfo=版本信息|版本信息
 miHelp mi文件版本号=文件版本号
-miHelp miAbout=关于(&A)
+miHelp miAbout=关于(&A)|关于
 tsrMain btnNewDoc=新建
 tsrMain btnOpenDoc=打开
 tsrMain btnCloseDoc=关闭
@@ -216,9 +218,12 @@ ssrMain tsSysState=";
                 string parent = line.Substring(0, space);
                 string name = equals < 0 ? line.Substring(space + 1) : line.Substring(space + 1, equals - space - 1);
                 ToolStripItem item = (ToolStripItem)typeof(AppWorkspace).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(this);
+                string command = null;
                 if (equals >= 0)
                 {
-                    item.Text = line.Substring(equals + 1);
+                    string[] parts = line.Substring(equals + 1).Split('|');
+                    item.Text = parts[0];
+                    command = parts.Length > 1 ? parts[1] : null;
                 }
                 object owner = typeof(AppWorkspace).GetField(parent, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(this);
                 if (owner is ToolStrip)
@@ -232,6 +237,11 @@ ssrMain tsSysState=";
                 else
                 {
                     ((ToolStripDropDownItem)owner).DropDownItems.Add(item);
+                    if (command != null)
+                    {
+                        item.Tag = command;
+                        item.Click += (sender, e) => SysConfig.Current.PerformActionClick(sender);
+                    }
                 }
             }
             // 清标检查 sits in the 项目 menu's drop-down too; it carries the toolbar button's command.
@@ -249,26 +259,10 @@ ssrMain tsSysState=";
             this.miFile.DropDownOpened += new EventHandler(this.miFile_DropDownOpened);
             this.信息价升级ToolStripMenuItem.Click += new EventHandler(this.信息价升级ToolStripMenuItem_Click);
             this.下载信息价ToolStripMenuItem.Click += new EventHandler(this.下载信息价ToolStripMenuItem_Click);
-            // 工具 > 费用项调整 carries its command, run on the active document window.
-            this.费用项调整ToolStripMenuItem.Tag = "工具.费用项调整";
-            this.费用项调整ToolStripMenuItem.Click += new EventHandler(this.费用项调整ToolStripMenuItem_Click);
             this.tsMenuDalrenor.Click += new EventHandler(this.tsMenuDalrenor_Click);
-            // 项目 > 指标分析 > 指标分析 carries 工程.指标分析; 导出 > 工程导出水务抢修价格包 its export, run on the active document window.
-            this.指标分析ToolStripMenuItem.Tag = "工程.指标分析";
-            this.指标分析ToolStripMenuItem.Click += new EventHandler(this.指标分析ToolStripMenuItem_Click);
-            this.工程导出水务抢修价格包ToolStripMenuItem.Tag = "工程.导出水务抢修价格包";
-            this.工程导出水务抢修价格包ToolStripMenuItem.Click += new EventHandler(this.费用项调整ToolStripMenuItem_Click);
-            // 系统 > 用户补充材料/用户补充清单/用户补充定额维护 carry the commands that open their maintenance forms.
-            this.用户补充材料ToolStripMenuItem.Tag = "用户补充材料维护";
-            this.用户补充材料ToolStripMenuItem.Click += new EventHandler(this.指标分析ToolStripMenuItem_Click);
-            this.用户补充清单ToolStripMenuItem.Tag = "用户补充清单维护";
-            this.用户补充清单ToolStripMenuItem.Click += new EventHandler(this.指标分析ToolStripMenuItem_Click);
-            this.用户补充定额维护YToolStripMenuItem.Tag = "用户补充定额维护";
-            this.用户补充定额维护YToolStripMenuItem.Click += new EventHandler(this.指标分析ToolStripMenuItem_Click);
             this.软件升级ToolStripMenuItem.Click += new EventHandler(this.软件升级ToolStripMenuItem_Click);
             this.工程节点统计ToolStripMenuItem.Click += new EventHandler(this.工程节点统计ToolStripMenuItem_Click);
             this.自动套定额ToolStripMenuItem.Click += new EventHandler(this.自动套定额ToolStripMenuItem_Click);
-            this.材料指引ToolStripMenuItem.Click += new EventHandler(this.材料指引ToolStripMenuItem_Click);
             this.miGenerateMatPriceFiles.Click += new EventHandler(this.miGenerateMatPriceFiles_Click);
             this.tssmiCheckLicExpInfo.Click += new EventHandler(this.tssmiCheckLicExpInfo_Click);
             this.btnLogin.Click += new EventHandler(this.btn_Login);

@@ -435,6 +435,25 @@ namespace RaldaZa.QD2013
             this.timerCheckUpdate.Start();
             this.timerCheckExprInfo.Start();
             this.timerGetSysState.Start();
+            // The project window in front is the active project, from the moment it opens, is activated or
+            // another one closes.
+            this.MdiChildActivate += (sender, e) => this.ActiveDocumentWorkspace = this.GetActiveDocumentWorkspace();
+            this.ShowInitialWorkspace();
+        }
+        /// <summary>
+        /// While no project is open, the window shows the blank placeholder workspace, which the next
+        /// project opened replaces.
+        /// </summary>
+        private void ShowInitialWorkspace()
+        {
+            if (this._initialWorkspace != null || this._Closing || this._uninited || this._dataProvider.DocumentWorkspaces.Count > 0)
+                return;
+            DocumentWorkspace initialWorkspace = this.AddNewDocumentWorkspace();
+            initialWorkspace.CreateBlankDocument_HT();
+            initialWorkspace.Document.DirtyFlags.IsNew = true;
+            this._initialWorkspace = initialWorkspace;
+            initialWorkspace.WorkForm.Show(this.pnlClient, DockState.Document);
+            this.ActiveDocumentWorkspace = initialWorkspace;
         }
         /// <summary>
         /// The window's operation log; Global.GetVerInfo reads the version lines from it.
@@ -647,9 +666,18 @@ namespace RaldaZa.QD2013
         }
         public void DoActionClick(object sender, System.EventArgs e)
         {
-            // The clicked item's Tag must be an IAppAction.
+            // The clicked item's Tag is an IAppAction, or the name of the command it runs; an item of another
+            // window is that window's.
             ToolStripItem toolStripItem = (ToolStripItem)sender;
-            this.PerformAction((IAppAction)toolStripItem.Tag);
+            ToolStripItem top = toolStripItem;
+            while (top.OwnerItem != null)
+                top = top.OwnerItem;
+            if (top.Owner != this.msrMain && top.Owner != this.tsrMain)
+                return;
+            if (toolStripItem.Tag is IAppAction)
+                this.PerformAction((IAppAction)toolStripItem.Tag);
+            else
+                this.InvokeAction(toolStripItem.Tag);
         }
         public bool InvokeAction(object tag)
         {
@@ -658,6 +686,10 @@ namespace RaldaZa.QD2013
             string text = tag.ToString();
             object arg = new object();
             SysConfig.Current.ActionManager.ObjectFactory.CreateInstance("Generic", text, out arg);
+            // A document command runs on the active project's runner.
+            IDocumentWorkspace workspace = this.GetActiveDocumentWorkspace();
+            if (arg == null && workspace != null && workspace != this._initialWorkspace)
+                arg = DocumentCommand.Create(workspace, text);
             if (arg != null)
             {
                 IAppAction action = (IAppAction)arg;
@@ -707,7 +739,8 @@ namespace RaldaZa.QD2013
             if (this._dataProvider != null && this.GetActiveDocumentWorkspace() != null)
             {
                 IDocumentWorkspace document_WorkSpace = this.GetActiveDocumentWorkspace();
-                this.lbCom.Text = string.Format("{0}", document_WorkSpace.AsString());
+                // The active project's name.
+                this.lbCom.Text = string.Format("{0}", document_WorkSpace.Document == null ? "" : document_WorkSpace.Document.DefaultName);
                 if (document_WorkSpace.FormEditor != null && document_WorkSpace.FormEditor.GetSelectObj() != null)
                 {
                     this.lbCom.Text = this.lbCom.Text + "  " + document_WorkSpace.FormEditor.GetSelectObj().AsString();
@@ -723,7 +756,19 @@ namespace RaldaZa.QD2013
             }
             set
             {
+                // The active project is the current one of the data provider too; its window comes to the front.
+                if (value == this._activeDocumentWorkspace)
+                    return;
+                this.OnActiveDocumentWorkspaceChanging();
                 this._activeDocumentWorkspace = (DocumentWorkspace)value;
+                if (this._activeDocumentWorkspace != null)
+                {
+                    this._dataProvider.CurrentDocumentWorkspace = this._activeDocumentWorkspace;
+                    if (this._activeDocumentWorkspace.WorkForm is Form && this.ActiveMdiChild != this._activeDocumentWorkspace.WorkForm)
+                        ((Form)this._activeDocumentWorkspace.WorkForm).Activate();
+                }
+                this.OnActiveDocumentWorkspaceChanged();
+                this.UpdateDocInfoInStatusBar();
             }
         }
         public DocumentWorkspace AddNewDocumentWorkspace()
@@ -762,8 +807,12 @@ namespace RaldaZa.QD2013
             this._dataProvider.FreeDocumentWorkspace(documentWorkspace);
             if (documentWorkspace == this._activeDocumentWorkspace)
             {
+                // The project opened last of those still open comes to the front.
                 this._activeDocumentWorkspace = null;
+                this.ActiveDocumentWorkspace = this._dataProvider.CurrentDocumentWorkspace;
             }
+            if (documentWorkspace != this._initialWorkspace)
+                this.ShowInitialWorkspace();
         }
         private void UpdateHistoryButtons()
         {
@@ -935,9 +984,7 @@ namespace RaldaZa.QD2013
                 modelCheck.DynamicAction = DynamicAction.NewTime;
             }
             new DynamicRefUtil().AddModelCheck(modelCheck);
-            // Assumes CurrentDocumentWorkspace is not null; it is dereferenced here and again
-            // after dispatch.
-            DynamicInterceptDispatch.Dispatch(DynamicType.Action, this._dataProvider.CurrentDocumentWorkspace.Document, new object[]
+            DynamicInterceptDispatch.Dispatch(DynamicType.Action, this._dataProvider.CurrentDocumentWorkspace == null ? null : this._dataProvider.CurrentDocumentWorkspace.Document, new object[]
             {
                 action.MenuItemText,
                 action.CmdName
@@ -979,11 +1026,12 @@ namespace RaldaZa.QD2013
                             ClientExceptionHandle.WriteErrorLog(e2, this);
                         }
                     }
-                    this._dataProvider.wxjServ.crtAutoCalcFlag(this.Handle);
+                    if (!this.IsDisposed)
+                        this._dataProvider.wxjServ.crtAutoCalcFlag(this.Handle);
                 }
                 while (flag && this._dataProvider.ExecutionListCount > 0);
             });
-            if (this._dataProvider.CurrentDocumentWorkspace.Document != null)
+            if (this._dataProvider.CurrentDocumentWorkspace != null && this._dataProvider.CurrentDocumentWorkspace.Document != null)
             {
                 // The view is refreshed only when sheets were synced, but the sync state is reset
                 // on every action with a current document.
@@ -2359,28 +2407,6 @@ namespace RaldaZa.QD2013
         public static WorkspaceOperationMode OperationMode { get; set; }
 
         /// <summary>
-        /// 项目 > 指标分析 > 指标分析: runs the application command the item carries (its Tag, 工程.指标分析).
-        /// </summary>
-        private void 指标分析ToolStripMenuItem_Click(object sender, System.EventArgs e)
-        {
-            IAppAction action = ActionUtils.CreateActionByAssembly<IAppAction>((string)((ToolStripItem)sender).Tag, 0);
-            if (action != null)
-                action.PerformAction(this);
-        }
-
-        /// <summary>
-        /// 工具 > 费用项调整 (and 导出 > 工程导出水务抢修价格包): runs the command the item carries (its Tag) on the
-        /// active document window, through that window's runner; nothing without an open project.
-        /// </summary>
-        private void 费用项调整ToolStripMenuItem_Click(object sender, System.EventArgs e)
-        {
-            IDocumentWorkspace workspace = this.GetActiveDocumentWorkspace();
-            if (workspace == null || workspace.Document == null)
-                return;
-            workspace.Runer.PerformAction(workspace.ActionFactory.NewAction((string)((ToolStripItem)sender).Tag, 0));
-        }
-
-        /// <summary>
         /// 工具 > 概算: shows the estimate summary window (城建院概算汇总窗口) of the active project; nothing without an
         /// open project.
         /// </summary>
@@ -2476,12 +2502,36 @@ namespace RaldaZa.QD2013
             this.Activate();
         }
 
-        /// <summary>
-        /// 工具 > 材料指引: the toolbar button's command (材料指引), on the active project.
-        /// </summary>
-        private void 材料指引ToolStripMenuItem_Click(object sender, System.EventArgs e)
+    }
+
+    /// <summary>
+    /// A document command run from the main window (AppWorkspace.InvokeAction): it runs on the runner of
+    /// the project it was made for, which records its step.
+    /// </summary>
+    internal sealed class DocumentCommand : AppWorkspaceAction
+    {
+        private readonly IDocumentWorkspace _workspace;
+        private readonly IWorkspaceAction _action;
+
+        private DocumentCommand(IDocumentWorkspace workspace, IWorkspaceAction action)
         {
-            new RaldaZa.QD2013.WorkSpace.AppAction.MaterialGuideAction().PerformAction(this);
+            _workspace = workspace;
+            _action = action;
+            CmdName = ((AppBaseAction)action).CmdName;
+        }
+
+        /// <summary>
+        /// Null when the project's factory knows no command of that name.
+        /// </summary>
+        public static DocumentCommand Create(IDocumentWorkspace workspace, string name)
+        {
+            IWorkspaceAction action = workspace.ActionFactory.NewAction(name, 0);
+            return action == null ? null : new DocumentCommand(workspace, action);
+        }
+
+        public override void PerformAction(IAppWorkspace appWorkspace)
+        {
+            _workspace.Runer.PerformAction(_action);
         }
     }
 }

@@ -60,9 +60,13 @@ namespace RaldaZa.QD2013.DataProcess
             get { return _documentWorkspaces; }
         }
 
+        /// <summary>
+        /// The workspace commands run on: the main window sets it to the project window in front.
+        /// </summary>
         public DocumentWorkspace CurrentDocumentWorkspace
         {
             get { return _currentDocumentWorkspace; }
+            set { _currentDocumentWorkspace = value; }
         }
 
         public DataProviderStatus CurrentStatus
@@ -102,9 +106,10 @@ namespace RaldaZa.QD2013.DataProcess
             {
                 _documentWorkspaces.Remove(key);
             }
+            // Another project still open becomes the current one (the main window then sets the one in front).
             if (_currentDocumentWorkspace == documentWorkspace)
             {
-                _currentDocumentWorkspace = null;
+                _currentDocumentWorkspace = _documentWorkspaces.Values.OfType<DocumentWorkspace>().LastOrDefault();
             }
         }
 

@@ -64,6 +64,13 @@ namespace RaldaZa.QD2013.Actions
             if (_closeMe == null)
             {
                 dw = appWorkspace.GetActiveDocumentWorkspace();
+                // A changed project is asked about as 工程.关闭全部 asks; 否 leaves it open.
+                if (dw.Document != null && dw.Document.DirtyFlags.Dirty
+                    && MessageBox.Show(appWorkspace.AsForm(), Lang._("C_REQ_CONFIRM_CLOSE"), dw.Document.DefaultName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                {
+                    _cancelled = true;
+                    return;
+                }
                 if (dw.ActiveExpansionView == null)
                 {
                     appWorkspace.RemoveDocumentWorkspace(dw);

@@ -34,5 +34,16 @@ namespace RaldaZa.Framework.Core.Common
 		/// Raised with the clicked item as sender; its Tag carries the action to perform.
 		/// </summary>
 		public event EventHandler ActionClick;
+
+		/// <summary>
+		/// A menu item that carries an action was clicked: the main window runs it.
+		/// </summary>
+		public void PerformActionClick(object sender)
+		{
+			if (ActionClick != null)
+			{
+				ActionClick(sender, EventArgs.Empty);
+			}
+		}
 	}
 }

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using RaldaZa.QD2013;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The main window's menu as a user clicks it: an item is found by its name (the main window's field) and
+    /// clicked; 新建工程 answers its save-format question as a user does.
+    /// </summary>
+    internal static class MainMenu
+    {
+        internal static ToolStripItem Item(AppWorkspace app, string name)
+        {
+            ToolStripItem item = Find(app.MainMenu.Items, name);
+            if (item == null)
+                throw new ArgumentException("the main menu has no item " + name);
+            return item;
+        }
+
+        private static ToolStripItem Find(ToolStripItemCollection items, string name)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                if (item.Name == name)
+                    return item;
+                ToolStripDropDownItem parent = item as ToolStripDropDownItem;
+                ToolStripItem found = parent == null ? null : Find(parent.DropDownItems, name);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Clicks the item of the main menu as a user does; while its command runs, each message box it shows
+        /// is recorded ("caption: text") and answered with box, and each other modal form is handed to answer
+        /// (closed without it). Returns the message boxes' texts.
+        /// </summary>
+        internal static List<string> Click(AppWorkspace app, string name, Action<Form> answer = null, DialogResult box = DialogResult.Cancel)
+        {
+            ToolStripItem item = Item(app, name);
+            var shown = new List<string>();
+            var answered = new HashSet<Form>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                    {
+                        if (form.GetType().Name == "MessageBoxForm")
+                        {
+                            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                            shown.Add(form.Text + ": " + (text == null ? "" : text.GetValue(form)));
+                            form.DialogResult = box;
+                        }
+                        else if (answered.Add(form))
+                        {
+                            if (answer == null)
+                                form.Close();
+                            else
+                                answer(form);
+                        }
+                    }
+                };
+                timer.Start();
+                item.PerformClick();
+            }
+            Application.DoEvents();
+            return shown;
+        }
+
+        /// <summary>
+        /// 文件 > 新建工程, the save format's question answered with 默认格式: the project window it opens, in
+        /// front.
+        /// </summary>
+        internal static DocumentWorkspace NewProject(AppWorkspace app)
+        {
+            var before = app.Cast<IDocumentWorkspace>().ToList();
+            Click(app, "miNewProject", form => ((IButtonControl)form.AcceptButton).PerformClick());
+            DocumentWorkspace made = app.Cast<DocumentWorkspace>().Single(w => !before.Contains(w));
+            Application.DoEvents();
+            return made;
+        }
+    }
+}
