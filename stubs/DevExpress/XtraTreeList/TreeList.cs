@@ -1101,9 +1101,10 @@ namespace DevExpress.XtraTreeList
                 if (invalid.ExceptionMode == ExceptionMode.DisplayError) MessageBox.Show(FindForm(), validate.ErrorText);
                 return invalid.ExceptionMode == ExceptionMode.Ignore;
             }
+            // The value is posted once: a handler of the write that reloads the nodes closes the editor without
+            // posting it again.
+            activeEditor.IsModified = false;
             SetCellValueByUser(editorNode, editorColumn, validate.Value);
-            // A handler of the write may have reloaded the nodes, which closes the editor.
-            if (activeEditor != null) activeEditor.IsModified = false;
             return true;
         }
 
