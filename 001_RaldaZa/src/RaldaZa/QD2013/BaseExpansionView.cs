@@ -256,6 +256,24 @@ namespace RaldaZa.QD2013
 
 
 
+        /// <summary>
+        /// Makes the change as one step of the workspace's history, whose undo puts back what the mementos (taken before
+        /// the change) hold; without a workspace the change is only made.
+        /// </summary>
+        public bool PerformChange(string name, List<IMemento> mementos, Action change)
+        {
+            if (Workspace == null)
+            {
+                change();
+                return false;
+            }
+            return PerformAction(w =>
+            {
+                change();
+                return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup(name, mementos);
+            }, false);
+        }
+
         public bool PerformAction(string goupName)
         {
 
@@ -402,6 +420,14 @@ namespace RaldaZa.QD2013
             };
             loopStripItemsAction(toolStripItemCollection);
 
+        }
+
+        /// <summary>
+        /// Menu items of the commands prefix + name: each shows its name and carries its command as Tag, for BandControls.
+        /// </summary>
+        public static ToolStripItem[] CommandItems(string prefix, params string[] names)
+        {
+            return Array.ConvertAll(names, name => (ToolStripItem)new ToolStripMenuItem(name) { Tag = prefix + name });
         }
 
         public void BandControls<TControl>(Control parentControl) where TControl : Control

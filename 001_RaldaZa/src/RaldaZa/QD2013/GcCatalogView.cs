@@ -33,12 +33,37 @@ namespace RaldaZa.QD2013
             this.tlCatalogs.FocusedNodeChanged += this.tlCatalogs_FocusedNodeChanged;
             this.tlCatalogs.AfterExpand += this.tlCatalogs_AfterExpandOrCollapse;
             this.tlCatalogs.AfterCollapse += this.tlCatalogs_AfterExpandOrCollapse;
+            // The right-click menu: the catalog commands (目录.*), on the focused catalog (a right click focuses it).
+            this.cmsCatalogs = new ContextMenuStrip { Name = "cmsCatalogs" };
+            this.cmsCatalogs.Items.AddRange(BaseExpansionView.CommandItems("目录.", "增加单项工程", "增加子目录", "增加分项工程", "删除", "复制", "剪切", "粘贴",
+                "导入(合并)工程", "设置属性", "重置属性", "目录编码", "重置", "消耗量编码", "计算变量表", "清单特征文本转列表", "批量设置措施节点", "类电力增加", "批量操作"));
+            this.cmsCatalogs.Items.Add(new ToolStripMenuItem("展开/收缩", null, BaseExpansionView.CommandItems("目录.", "展开全部", "展开总工程", "展开单位工程",
+                "收缩总工程", "收缩单位工程")));
+            foreach (ToolStripItem item in this.cmsCatalogs.Items)
+            {
+                item.Click += this.CommandItem_Click;
+                foreach (ToolStripItem child in ((ToolStripMenuItem)item).DropDownItems)
+                    child.Click += this.CommandItem_Click;
+            }
+            this.tlCatalogs.ContextMenuStrip = this.cmsCatalogs;
             this.Controls.Add(this.tlCatalogs);
             this.Name = "gcCatalogView";
             // Above the pages: the workspace's splitter (cxSplitter) is a horizontal one.
             this.Dock = DockStyle.Top;
             this.Height = 220;
             workspace.ActiveCatalogChanged += this.Workspace_ActiveCatalogChanged;
+        }
+
+        private readonly ContextMenuStrip cmsCatalogs;
+
+        /// <summary>
+        /// A command's item runs its command (its Tag) through the workspace's action factory and runner.
+        /// </summary>
+        private void CommandItem_Click(object sender, System.EventArgs e)
+        {
+            string command = ((ToolStripItem)sender).Tag as string;
+            if (command != null)
+                this._workspace.PerformAction(this._workspace.ActionFactory.NewAction(command, 0));
         }
 
         /// <summary>

@@ -14,12 +14,12 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
     {
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
-            using (var frm=new CatalogStructAdjuctFrm())
+            using (var frm=new CatalogStructAdjuctFrm(workspace))
             {
                 // Opened modally outside select mode and disposed on close; returning null keeps
-                // the action out of undo history.
+                // the action out of undo history (each change made in the dialog is a step of its own).
                 frm.IsSelectMode = false;
-                frm.ShowDialog();
+                frm.ShowDialog(workspace.GetWindow());
             }
             
             return null;
