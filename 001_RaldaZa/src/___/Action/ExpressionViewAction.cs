@@ -32,8 +32,8 @@ namespace 计算式.Action
         }
 
         /// <summary>
-        /// Puts the lines into the list from index on and shows them; one undo step named name, or
-        /// null when there is no line to put.
+        /// Puts the lines into the list from index on and shows them, with the item's quantity they give; one undo
+        /// step named name, or null when there is no line to put.
         /// </summary>
         protected IHistoryMemento PutLines(ElementList<ExpLine> lines, int index, IEnumerable<ExpLine> newLines, string name)
         {
@@ -45,6 +45,7 @@ namespace 计算式.Action
             }
             if (list.Count == 0)
                 return null;
+            list.Add(this.View.BandHelper.QuantityMemento());
             this.View.BandHelper.DoAfterSet(true);
             this.View.RefreshData();
             return new ElementHistoryMementoGroup(name, list);

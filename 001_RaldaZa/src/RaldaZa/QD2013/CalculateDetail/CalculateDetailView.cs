@@ -27,6 +27,8 @@ namespace RaldaZa.QD2013.CalculateDetail
 
         private GcCatalog _catalog;
 
+        private readonly ContextMenuStrip cmsItems;
+
         public CalculateDetailView(FbFxParam param)
         {
             this.Param = param;
@@ -35,13 +37,33 @@ namespace RaldaZa.QD2013.CalculateDetail
             this.tlItems.Dock = DockStyle.Fill;
             // Several rows are picked with CTRL/SHIFT for the commands on the selected rows (GetSelectedItems, CurFbFxBase).
             this.tlItems.OptionsSelection.MultiSelect = true;
-            this.tlItems.AddColumn("编号", "BH", 100, false);
-            this.tlItems.AddColumn("名称", "MC", 200, false);
-            this.tlItems.AddColumn("单位", "DW", 60, false);
-            this.tlItems.AddColumn("工程量", "SL", 80, false);
+            // 编号, 名称, 单位 and 工程量 take what the user types (tlItems_SetNodeValue).
+            this.tlItems.AddColumn("编号", "BH", 100, false, true);
+            this.tlItems.AddColumn("名称", "MC", 200, false, true);
+            this.tlItems.AddColumn("单位", "DW", 60, false, true);
+            this.tlItems.AddColumn("工程量", "SL", 80, false, true);
             this.tlItems.AddColumn("单价", "DJ", 80, false);
             this.tlItems.AddColumn("合价", "HJ", 90, false);
             this.tlItems.FocusedNodeChanged += this.tlItems_FocusedNodeChanged;
+            this.tlItems.DoSetNodeValue = this.tlItems_SetNodeValue;
+            // The right-click menu: rows added and deleted here, the commands of the page on the selected rows.
+            this.cmsItems = new ContextMenuStrip();
+            this.cmsItems.Name = "cmsItems";
+            this.cmsItems.Items.AddRange(new ToolStripItem[]
+            {
+                new ToolStripMenuItem("增加清单", null, (sender, e) => this.AddItem(new XmItem(), false)) { Name = "tsmiAddBill" },
+                new ToolStripMenuItem("增加定额", null, (sender, e) => { if (this.ActiveXmItem != null) this.AddItem(new XmItem(), true); }) { Name = "tsmiAddRation" },
+                new ToolStripMenuItem("删除", null, this.tsmiDelete_Click) { Name = "tsmiDelete" },
+                new ToolStripSeparator(),
+            });
+            this.cmsItems.Items.Add(new ToolStripMenuItem("工程量", null, CommandItems("工程量.", "更新工程量", "名称同步修改", "强制修改清单综合单价", "更新控制价量价",
+                "计算变量表", "组价过滤", "重置清单编码", "重置定额编码", "重套机械", "自动生成目录节点", "更新定额", "上传清单组价", "清单自定义分类",
+                "自定义清单合并", "材料编码", "Excel导入")));
+            this.cmsItems.Items.Add(new ToolStripMenuItem("换算", null, CommandItems("", "基本换算", "砼换算", "块换算", "插入换算", "超高换算", "工日换算",
+                "肯定换算", "叠加换算", "自动换算")));
+            this.cmsItems.Items.AddRange(CommandItems("工作特征.", "筛选清单"));
+            this.cmsItems.Items.AddRange(CommandItems("工程.", "清单综合单价反算"));
+            this.tlItems.ContextMenuStrip = this.cmsItems;
             this.tlItems.AfterExpand += this.tlItems_AfterExpandOrCollapse;
             this.tlItems.AfterCollapse += this.tlItems_AfterExpandOrCollapse;
             this._tcItemViews = new XtraTabControl();
@@ -90,6 +112,7 @@ namespace RaldaZa.QD2013.CalculateDetail
                 documentWorkspace.TcExpansions.SelectedPageChanged += this.Workspace_SelectedPageChanged;
                 documentWorkspace.InvokeDataChanged += this.Workspace_InvokeDataChanged;
             }
+            this.BandControls(this.cmsItems.Items);
             foreach (IXmViewExpansion expansion in DocumentViewExpansions.GetXmViewExpansions())
             {
                 Control view = expansion.GenerateControl();
@@ -175,8 +198,8 @@ namespace RaldaZa.QD2013.CalculateDetail
         /// </summary>
         private bool IsShown(XmItem item)
         {
-            // A list can hold an empty place (a catalog copied with its lists); it shows no row.
-            if (item == null)
+            // A list can hold an empty place (a catalog copied with its lists); it shows no row, nor does a deleted item.
+            if (item == null || item.Deleted)
                 return false;
             bool isMeasure = item.XmType == XmElementType.ConstructXm || item.XmType == XmElementType.ConstructHj;
             // Under a filter (工作特征.筛选清单) only the items whose features hold the filter's are shown.
@@ -189,7 +212,7 @@ namespace RaldaZa.QD2013.CalculateDetail
             if (item.XmItems == null)
                 return;
             // Under a filter an item shows the children the filter left it (XmItem.FilteredChildren).
-            foreach (XmItem child in (item.FilteredChildren ?? item.XmItems.ToList()).Where(child => child != null))
+            foreach (XmItem child in (item.FilteredChildren ?? item.XmItems.ToList()).Where(child => child != null && !child.Deleted))
                 this.AddNode(child, node);
             node.Expanded = item.Expanded;
         }
@@ -225,34 +248,76 @@ namespace RaldaZa.QD2013.CalculateDetail
         /// A bill called from 清单导航 goes to the end of the active catalog as a bill item.
         /// A ration called from a navigation pane (定额导航) goes into the shown bill page as a ration item: under the
         /// focused top-level item (a bill), beside a focused item under another (a ration), or at the end of the
-        /// active catalog when no row is focused; it is one step of the history and is focused.
+        /// active catalog when no row is focused; it is one step of the history and is focused. A ration 定额复用 reuses comes
+        /// whole (its lines and quantity, whose calculation gives its price).
         /// </summary>
         private void Workspace_InvokeDataChanged(object sender, RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj> e)
         {
             DocumentWorkspace documentWorkspace = this.Workspace as DocumentWorkspace;
             RationData data = e == null || e.Arg == null ? null : e.Arg.Data as RationData;
             ListingData listing = e == null || e.Arg == null ? null : e.Arg.Data as ListingData;
-            if ((data == null && listing == null) || documentWorkspace == null || documentWorkspace.ActiveExpansionView != this || this._catalog == null)
+            // 定额复用 hands on a whole copy of the ration it reuses.
+            XmItem copy = e == null || e.Arg == null ? null : e.Arg.Data as XmItem;
+            if ((data == null && listing == null && copy == null) || documentWorkspace == null || documentWorkspace.ActiveExpansionView != this || this._catalog == null)
                 return;
             if (listing != null)
-            {
                 // A bill called from 清单导航 goes to the end of the active catalog.
-                XmItem bill = new XmItem { BH = listing.ItemCode, MC = listing.ItemName, DW = listing.Unit };
-                this._catalog.XmItems.Add(bill);
-                this.PerformElementAdd(bill);
-                this.RefreshData();
-                this.tlItems.FocusedNode = this.tlItems.FindNodeByTag(bill);
+                this.AddItem(new XmItem { BH = listing.ItemCode, MC = listing.ItemName, DW = listing.Unit }, false);
+            else
+                this.AddItem(copy ?? new XmItem { BH = data.RationBh, MC = data.RationMc, DW = data.RationUnit }, true);
+        }
+
+        /// <summary>
+        /// Puts the item into the shown catalog as one step of the history and focuses it. A bill goes to the end of the
+        /// catalog's items (a catalog holding none takes the page's kind: 分部分项 or 技术措施; one holding items of the
+        /// other page's kind takes none); a ration goes under the focused top-level item (a bill), beside a focused item
+        /// under another (a ration), or at the end of the catalog when no row is focused.
+        /// </summary>
+        private void AddItem(XmItem item, bool asRation)
+        {
+            if (this._catalog == null)
                 return;
-            }
+            XmList list = this._catalog.XmItems;
             XmItem focused = this.ActiveXmItem;
             // A top-level row is a bill (the ration goes under it); a row under another is a ration (it goes beside it).
-            XmItem owner = focused == null ? null : this.tlItems.GetTagByNode<XmItem>(this.tlItems.FocusedNode.ParentNode) ?? focused;
-            XmList list = owner == null ? this._catalog.XmItems : owner.XmItems;
-            XmItem ration = new XmItem { BH = data.RationBh, MC = data.RationMc, DW = data.RationUnit };
-            list.Add(ration);
-            this.PerformElementAdd(ration);
+            XmItem owner = !asRation || focused == null ? null : this.tlItems.GetTagByNode<XmItem>(this.tlItems.FocusedNode.ParentNode) ?? focused;
+            if (owner != null)
+                list = owner.XmItems;
+            else if ((list.XmType == XmElementType.ConstructXm || list.XmType == XmElementType.ConstructHj) != (this.Param.FbFxKind == FbFxKind.措施))
+            {
+                if (list.Any(p => p != null && !p.Deleted))
+                    return;
+                list.XmType = this.Param.FbFxKind == FbFxKind.措施 ? XmElementType.ConstructXm : XmElementType.None;
+            }
+            list.Add(item);
+            this.PerformElementAdd(item);
             this.RefreshData();
-            this.tlItems.FocusedNode = this.tlItems.FindNodeByTag(ration);
+            this.tlItems.FocusedNode = this.tlItems.FindNodeByTag(item);
+        }
+
+        /// <summary>
+        /// 删除: the selected rows' items (the focused one when none is selected) are deleted as one step of the history.
+        /// </summary>
+        private void tsmiDelete_Click(object sender, EventArgs e)
+        {
+            var items = this.GetSelectedItems();
+            if (items.Count == 0 && this.ActiveXmItem != null)
+                items.Add(this.ActiveXmItem);
+            if (this.PerformElementDelete(items.Cast<Element>()))
+                this.RefreshData();
+        }
+
+        /// <summary>
+        /// A value typed into 编号, 名称, 单位 or 工程量 goes into the row's item as one step of the history.
+        /// </summary>
+        private void tlItems_SetNodeValue(object sender, SetNodeValueEventArgs e)
+        {
+            XmItem item = e.Node.Tag as XmItem;
+            System.Reflection.PropertyInfo property = item == null ? null : typeof(XmItem).GetProperty(e.FieldName);
+            if (property == null)
+                return;
+            object value = Convert.ChangeType(e.Value, property.PropertyType, System.Globalization.CultureInfo.InvariantCulture);
+            this.PerformElementChange(item, x => property.SetValue(x, value, null));
         }
 
         protected override void Dispose(bool disposing)

@@ -17,6 +17,7 @@ namespace RaldaZa.QD2013.材料汇总
     {
         private readonly cxTreeList tlItems;
         private List<ClHzItem> _clHzList = new List<ClHzItem>();
+        private readonly ContextMenuStrip cmsItems;
 
         public MaterialSummaryForm()
         {
@@ -35,6 +36,19 @@ namespace RaldaZa.QD2013.材料汇总
             this.tlItems.AddColumn("单价", "DJ", 70, false);
             this.tlItems.AddColumn("合价", "HJ", 80, false);
             this.Controls.Add(this.tlItems);
+            // The right-click menu: the summary commands, on the selected rows.
+            this.cmsItems = new ContextMenuStrip { Name = "cmsItems" };
+            this.cmsItems.Items.AddRange(new ToolStripItem[]
+            {
+                new ToolStripMenuItem("价格", null, CommandItems("材料汇总.", "市场价等于含税价", "更新含税价", "按增值税率计算", "基准价等于信息价", "基准价等于市场价",
+                    "基准价等于控制价", "市场价等于控制价", "市场价等于信息价", "市场价调整", "计算税后单价", "市场价设置", "替换品牌价", "查询历史单价", "批量应用历史价格")),
+                new ToolStripMenuItem("设置", null, CommandItems("材料汇总.", "设置主要材料", "设置评标用主要材料", "设置供应方式", "设置材料类别", "设置风险调差",
+                    "设置风险承包幅度", "清空修改标记", "清空品牌名称", "清空特殊标识", "补充编码")),
+                new ToolStripMenuItem("查找", null, CommandItems("材料汇总.", "材料过滤", "自定义查询", "查找", "批量选择", "过滤", "查询相关子目")),
+            });
+            this.cmsItems.Items.AddRange(CommandItems("材料汇总.", "合并材料", "删除", "批量替换材料", "批量替换编码", "成本分析", "机械一体化", "导出excel",
+                "承包人提供的主要材料和设备清单"));
+            this.tlItems.ContextMenuStrip = this.cmsItems;
             this.Text = "材料汇总";
             this.BandHelper = new MaterialSummaryBandHelp(this.tlItems, this);
             this.Data = new ClhzDataModel(this);
@@ -70,6 +84,7 @@ namespace RaldaZa.QD2013.材料汇总
         public override void Init(IDocumentWorkspace workspace)
         {
             base.Init(workspace);
+            this.BandControls(this.cmsItems.Items);
             // The tree knows its workspace and band hook; the document knows this form as its
             // current element list form (the material summary commands reach it through them).
             this.tlItems.ActionDocument = workspace as DocumentWorkspace;

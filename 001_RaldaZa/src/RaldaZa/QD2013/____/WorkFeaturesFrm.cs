@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.Framework.Common;
@@ -16,6 +17,7 @@ namespace RaldaZa.QD2013.WorkFeatures.Forms
     {
         private readonly WorkfeaturesTreelst _treeList;
         private XmItem _xmItem;
+        private readonly ContextMenuStrip cmsFeatures;
 
         public WorkFeaturesFrm()
         {
@@ -24,7 +26,16 @@ namespace RaldaZa.QD2013.WorkFeatures.Forms
             this._treeList.Dock = DockStyle.Fill;
             // 批量替换 (and 清单特征.显示规则) act on every selected feature.
             this._treeList.OptionsSelection.MultiSelect = true;
+            // Only a feature's row takes what is typed (the branch and item rows hold no feature).
+            this._treeList.GetIsReadOnly = (sender, e) => e.Value = e.Node.Tag is XmTzItem;
+            this._treeList.DoSetNodeValue = this.TreeList_SetNodeValue;
             this.Controls.Add(this._treeList);
+            // The right-click menu: the work-feature commands, on the selected (focused) features.
+            this.cmsFeatures = new ContextMenuStrip { Name = "cmsFeatures" };
+            this.cmsFeatures.Items.AddRange(CommandItems("工作特征.", "增加", "插入", "删除", "上移", "下移", "复制", "复制全部", "粘贴", "覆盖粘贴", "批量替换",
+                "批量追加", "右移", "全部右移", "显示设置"));
+            this.cmsFeatures.Items.AddRange(CommandItems("清单特征.", "显示规则"));
+            this._treeList.ContextMenuStrip = this.cmsFeatures;
             this.Text = "工作特征";
         }
 
@@ -81,6 +92,7 @@ namespace RaldaZa.QD2013.WorkFeatures.Forms
         public override void Init(IDocumentWorkspace workspace)
         {
             base.Init(workspace);
+            this.BandControls(this.cmsFeatures.Items);
             DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
             if (documentWorkspace != null)
                 documentWorkspace.ActiveXmItemChanged += this.Workspace_ActiveXmItemChanged;
@@ -89,6 +101,25 @@ namespace RaldaZa.QD2013.WorkFeatures.Forms
         private void Workspace_ActiveXmItemChanged(object sender, EventArgs<XmItem> e)
         {
             this.XmItem = e.Arg;
+        }
+
+        /// <summary>
+        /// A name or value typed into a feature's row goes into the feature (the item's XmTzs) as one step of the history.
+        /// </summary>
+        private void TreeList_SetNodeValue(object sender, SetNodeValueEventArgs e)
+        {
+            XmTzItem feature = e.Node.Tag as XmTzItem;
+            if (feature == null || (e.FieldName != "MC" && e.FieldName != "Value"))
+                return;
+            string text = Convert.ToString(e.Value);
+            var mementos = new System.Collections.Generic.List<IMemento> { new ElementFieldMemento(feature, e.FieldName, e.FieldName, e.FieldName == "MC" ? feature.MC : feature.Value) };
+            this.PerformChange("工作特征", mementos, () =>
+            {
+                if (e.FieldName == "MC")
+                    feature.MC = text;
+                else
+                    feature.Value = text;
+            });
         }
 
         public override void RefreshData()

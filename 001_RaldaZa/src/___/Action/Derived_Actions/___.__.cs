@@ -21,6 +21,7 @@ namespace 计算式.Action.Derived_Actions
                 return null;
             var list = new List<IMemento> { new ElementListItemMemento<ExpLine>(lines, lines.IndexOf(line), line) };
             lines.Remove(line);
+            list.Add(this.View.BandHelper.QuantityMemento());
             this.View.BandHelper.DoAfterSet(true);
             this.View.RefreshData();
             return new ElementHistoryMementoGroup(this.CmdName, list);

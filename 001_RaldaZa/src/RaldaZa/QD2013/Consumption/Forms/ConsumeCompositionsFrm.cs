@@ -24,6 +24,8 @@ namespace RaldaZa.QD2013.Consumption.Forms
 
         private XmItem _xmItem;
 
+        private readonly ContextMenuStrip cmsLines;
+
         public ConsumeCompositionsFrm()
         {
             this.gridViewEngineeringConsumption = new cxTreeList();
@@ -31,16 +33,22 @@ namespace RaldaZa.QD2013.Consumption.Forms
             this.gridViewEngineeringConsumption.Dock = DockStyle.Fill;
             // 批量删除 and the 清空 commands act on every selected line.
             this.gridViewEngineeringConsumption.OptionsSelection.MultiSelect = true;
-            // The columns a designer half would make (no file holds one), as the bill view's; 单价 and 类别 take what the
+            // The columns a designer half would make (no file holds one), as the bill view's; 数量, 单价 and 类别 take what the
             // user types, which the band helper puts into the line (XhlBandHelper.SetNodeValueExtand).
             this.gridViewEngineeringConsumption.AddColumn("编号", "BH", 100, false);
             this.gridViewEngineeringConsumption.AddColumn("类别", "LB", 50, false, true);
             this.gridViewEngineeringConsumption.AddColumn("名称", "MC", 200, false);
             this.gridViewEngineeringConsumption.AddColumn("规格", "GG", 100, false);
             this.gridViewEngineeringConsumption.AddColumn("单位", "DW", 60, false);
-            this.gridViewEngineeringConsumption.AddColumn("数量", "SL", 80, false);
+            this.gridViewEngineeringConsumption.AddColumn("数量", "SL", 80, false, true);
             this.gridViewEngineeringConsumption.AddColumn("单价", "DJ", 80, false, true);
             this.Controls.Add(this.gridViewEngineeringConsumption);
+            // The right-click menu: the consumption commands, on the selected (focused) lines.
+            this.cmsLines = new ContextMenuStrip { Name = "cmsLines" };
+            this.cmsLines.Items.AddRange(CommandItems("消耗量.", "增加", "插入", "添加项目工料机", "替换", "替换项目工料机", "调用补充库", "品牌价", "复制", "粘贴",
+                "删除", "批量删除", "批量替换", "查找材料", "删除商品砼组成", "更新商砼价格", "清空主材数量", "清空主材单价", "清单控制价反算数量", "Excel导入",
+                "保存到补充材料库"));
+            this.gridViewEngineeringConsumption.ContextMenuStrip = this.cmsLines;
             this.Text = "消耗量";
             this.BandHelper = new XhlBandHelper(this.gridViewEngineeringConsumption, this);
         }
@@ -85,6 +93,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
         public override void Init(IDocumentWorkspace workspace)
         {
             base.Init(workspace);
+            this.BandControls(this.cmsLines.Items);
             DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
             if (documentWorkspace != null)
                 documentWorkspace.ActiveXmItemChanged += this.Workspace_ActiveXmItemChanged;

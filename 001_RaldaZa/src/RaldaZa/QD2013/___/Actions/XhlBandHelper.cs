@@ -18,7 +18,7 @@ using System.Xml.Serialization;
 namespace RaldaZa.QD2013.消耗量.Actions
 {
 	/// <summary>
-	/// Reads and writes consumption-line cells in the tree grid. Edits to price, code, category and
+	/// Reads and writes consumption-line cells in the tree grid. Edits to price, quantity, code, category and
 	/// mctj are routed to the matching handlers.
 	/// </summary>
 	public class XhlBandHelper : ElementListBandHelper<ConsumeCompositionsFrm>
@@ -315,7 +315,17 @@ namespace RaldaZa.QD2013.消耗量.Actions
 			string field = e.FieldName.ToLower();
 			if (field == "dj")
 			{
-				this.ChangedDj(hLItem, e.Value.ToString());
+				// The typed price is one step of the workspace's history: its undo puts the price and its kind back.
+				var mementos = new System.Collections.Generic.List<IMemento> { new ElementFieldMemento(hLItem, "DJ", "DJ", hLItem.DJ), new ElementFieldMemento(hLItem, "DjType", "DjType", hLItem.DjType) };
+				this.View.PerformChange("单价", mementos, () => this.ChangedDj(hLItem, e.Value.ToString()));
+				return false;
+			}
+			if (field == "sl")
+			{
+				// A typed quantity (per unit of the item) is one step of the workspace's history.
+				double sl = Convert.ToDouble(e.Value, System.Globalization.CultureInfo.InvariantCulture);
+				var mementos = new System.Collections.Generic.List<IMemento> { new ElementFieldMemento(hLItem, "SL", "SL", hLItem.SL) };
+				this.View.PerformChange("数量", mementos, () => hLItem.SL = sl);
 				return false;
 			}
 			if (field == "bh")

@@ -11,7 +11,7 @@ using RaldaZa.QD2013.PrjCalc;
 namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 {
     /// <summary>
-    /// Inserts the materials picked in the dialog before the focused row.
+    /// Inserts the materials picked in the dialog before the focused row (at the end when no row is focused).
     /// </summary>
     [Cmd("消耗量.增加")]
     public class AddAction:XhlViewAction
@@ -20,13 +20,14 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
         { 
             if (this.View == null && workspace != null)
                 this.View = workspace.ActiveExpansionView as ConsumeCompositionsFrm;
-            if (this.View == null || TreeList.FocusedNode == null)
+            if (this.View == null)
                 return null;
             using (SelectMaterialFrm selectMaterialFrm = new SelectMaterialFrm())
             {
                 var templt = _docWorkspaceSrv.Document.AllDeItems.FirstOrDefault(x => x.IsDe());
-                // The focused row must be a line (HLItem), because its DocTempType is read next.
-                var item = this.TreeList.FocusedNode.Tag as HLItem;
+                // The focused line's DocTempType is read next; an item without lines reads a new line's (its first
+                // lines are the materials picked).
+                var item = (this.TreeList.FocusedNode == null ? null : this.TreeList.FocusedNode.Tag as HLItem) ?? new HLItem();
                 bool flag = item.DocTempType == DocumentTreeItemType2.清单控制价 ||
                   item.DocTempType == DocumentTreeItemType2.投标报价 ||
                   item.DocTempType == DocumentTreeItemType2.竣工结算 ||
@@ -70,7 +71,7 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
                     var monitor = new GenAndSetMementoMonitor(null, _docWorkspaceSrv.Document) { Name = "增加" };
                     using (var l = TreeList.CreateOperationLocker())
                     {
-                        var selectHl = node.Tag as HLItem;
+                        var selectHl = node == null ? null : node.Tag as HLItem;
                         
                         // The selection is cleared before the insert.
                         TreeList.Operator.Clear();
@@ -139,7 +140,7 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
                 var memento = new GenAndSetMementoMonitor(null, this.MainForm.Workspace.Document) { Name = name };
                 foreach (IMaterialData material in materials)
                 {
-                    var hl = new HLItem { BH = material.BH, MC = material.MC, GG = material.GG, DW = material.DW, LB = material.LB, DJ = material.DJ };
+                    var hl = new HLItem { BH = material.BH, YBH = material.BH, MC = material.MC, GG = material.GG, DW = material.DW, LB = material.LB, DJ = material.DJ };
                     list.Insert(index, hl);
                     memento.Add(new HLItemRemoveMemento(list, index++, hl, false));
                 }
