@@ -264,7 +264,7 @@ namespace RaldaZa.Tests
         /// <summary>
         /// The user shows 分部分项, brings the 定额复用 item page to the front and focuses a bill: the page lists the
         /// rations under the project's bills of the same code (first nine characters), each with its quantity per unit of
-        /// its bill; a double-click puts the ration under the focused bill.
+        /// its bill; a double-click puts a whole copy of the ration under the focused bill.
         /// </summary>
         [Fact]
         public void RationReusePage_OfTheBillPage_ListsTheRationsOfBillsOfTheSameCode_AndADoubleClickReusesOne()
@@ -276,7 +276,9 @@ namespace RaldaZa.Tests
             {
                 GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1");
                 var sameWall = new XmItem { BH = "010401003002", MC = "实心砖墙", SL = 10 };
-                sameWall.XmItems.Add(new XmItem { BH = "A4-1", MC = "混水砖墙", DW = "m3", SL = 5 });
+                var reused = new XmItem { BH = "A4-1", MC = "混水砖墙", DW = "m3", SL = 5 };
+                reused.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", SL = 0.31, DJ = 450 });
+                sameWall.XmItems.Add(reused);
                 unit.XmItems.Add(sameWall);
                 var earth = new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 };
                 earth.XmItems.Add(new XmItem { BH = "A1-1", MC = "平整场地", DW = "m2", SL = 100 });
@@ -299,8 +301,11 @@ namespace RaldaZa.Tests
 
                 rations.FocusedNode = row;
                 typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rations, new object[] { EventArgs.Empty });
+                // The ration comes whole (its lines and quantity, whose calculation gives its price), a copy of its own.
                 XmItem ration = wall.XmItems.Single(p => !p.Deleted);
-                Assert.Equal(new[] { "A4-1", "混水砖墙", "m3" }, new[] { ration.BH, ration.MC, ration.DW });
+                Assert.Equal(new object[] { "A4-1", "混水砖墙", "m3", 5.0, "水泥 0.31 450" },
+                    new object[] { ration.BH, ration.MC, ration.DW, ration.SL, string.Join(",", ration.HLItems.Cast<HLItem>().Select(l => l.MC + " " + l.SL + " " + l.DJ)) });
+                Assert.NotSame(reused, ration);
             }
             finally
             {

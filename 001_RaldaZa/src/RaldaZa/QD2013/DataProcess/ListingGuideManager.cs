@@ -424,7 +424,8 @@ namespace RaldaZa.QD2013.DataProcess
         public DataTable QdRation { get; private set; }
 
         /// <summary>
-        /// 读入清单 qd 的指引：工作内容取清单的工作内容（每行一项，也以“；”分项），指引与定额取清单下的各定额；
+        /// 读入清单 qd 的指引：工作内容取清单的工作内容（每行一项，也以“；”分项），定额取清单下的各定额，指引取工程中
+        /// 同编码清单（前九位相同，清单自己在先）下的各定额（每个编号一条）；
         /// 清单的工作内容行（Works）与指引行（LGItems）随之重建，清单成为 doc 的便捷清单。qd 不是清单项时三表皆空
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -447,7 +448,14 @@ namespace RaldaZa.QD2013.DataProcess
                 doc.ConvenientQd = item;
 
             System.Collections.Generic.List<Model.XmItem> rations = item.XmItems == null ? new System.Collections.Generic.List<Model.XmItem>() : item.XmItems.Cast<Model.XmItem>().Where(x => !x.Deleted).ToList();
-            string codes = string.Join("^", rations.Select(x => x.BH));
+            var guide = new System.Collections.Generic.List<Model.XmItem>(rations);
+            Model.Document document = doc == null || doc.Workspace == null ? null : doc.Workspace.Document;
+            string key = 清单定额导航.定额复用.RationFuYongForm.SameKey(item.BH);
+            if (document != null && key.Length > 0)
+                guide.AddRange(document.GetXmItems(false).Where(bill => bill != item && !bill.Deleted && 清单定额导航.定额复用.RationFuYongForm.SameKey(bill.BH) == key && bill.XmItems != null)
+                    .SelectMany(bill => bill.XmItems.Cast<Model.XmItem>().Where(x => x != null && !x.Deleted)));
+            guide = guide.GroupBy(x => x.BH).Select(g => g.First()).ToList();
+            string codes = string.Join("^", guide.Select(x => x.BH));
             string[] works = (item.GZNR ?? "").Split(new[] { '\r', '\n', '；', ';' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(w => w.Trim()).Where(w => w.Length > 0).ToArray();
             item.Works.Clear();
@@ -459,11 +467,10 @@ namespace RaldaZa.QD2013.DataProcess
                 item.Works.Add(new 清单定额导航.清单指引.XmStringRowItem(xh, works[i], "", "", codes, "") { ChildCount = rations.Count });
                 item.LGItems.Add(new 清单定额导航.清单指引.XmStringRowItem(xh, works[i], "", "", codes, "") { ChildCount = rations.Count });
             }
-            foreach (Model.XmItem ration in rations)
-            {
+            foreach (Model.XmItem ration in guide)
                 QdWorkContent.Rows.Add(ration.BH, ration.MC, ration.DW, ration.DJ.ToString(), ration.SL.ToString());
+            foreach (Model.XmItem ration in rations)
                 QdRation.Rows.Add(ration.BH, ration.MC, 0);
-            }
         }
 
         #endregion

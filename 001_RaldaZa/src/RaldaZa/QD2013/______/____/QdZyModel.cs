@@ -317,7 +317,8 @@ namespace RaldaZa.QD2013.清单定额导航.清单指引
         public object[] LastInvoked { get; private set; }
 
         /// <summary>
-        /// 定额调整：codes 中各定额编号（已有的不重复）作为定额放到当前清单下；isReplace 时先去掉清单原有的定额
+        /// 定额调整：codes 中各定额编号（已有的不重复）作为定额放到当前清单下：工程中该编号的定额整条复制（没有时只有编号），
+        /// 作为工作区历史的一步，页面随之重新显示；isReplace 时先去掉清单原有的定额
         /// </summary>
         public void Invoke(XmWorkspace workspace, actionNames action, bool isReplace, bool isAuto, bool isTop, object ris, string[] codes)
         {
@@ -328,9 +329,21 @@ namespace RaldaZa.QD2013.清单定额导航.清单指引
             if (isReplace)
                 foreach (XmItem old in qd.XmItems.Cast<XmItem>().ToList())
                     qd.XmItems.Remove(old);
-            foreach (string code in codes.Select(c => c.Trim()).Where(c => c.Length > 0))
-                if (!qd.XmItems.Cast<XmItem>().Any(x => x.BH == code))
-                    qd.XmItems.Add(new XmItem { BH = code });
+            List<XmItem> all = workspace.Workspace.Document.GetXmItems(true);
+            workspace.Workspace.Runer.PerformAction(w =>
+            {
+                var added = new List<IMemento>();
+                foreach (string code in codes.Select(c => c.Trim()).Where(c => c.Length > 0))
+                    if (!qd.XmItems.Cast<XmItem>().Any(x => x.BH == code && !x.Deleted))
+                    {
+                        XmItem source = all.FirstOrDefault(x => x.BH == code && !x.Deleted && x.Parent is XmItem);
+                        XmItem ration = source == null ? new XmItem { BH = code } : source.Clone();
+                        qd.XmItems.Add(ration);
+                        added.Add(new ElementAddMemento(ration));
+                    }
+                return added.Count == 0 ? null : new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup("定额调整", added);
+            }, false);
+            workspace.Workspace.RefreshView();
         }
 
         /// <summary>

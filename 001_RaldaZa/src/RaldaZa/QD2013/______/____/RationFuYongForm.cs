@@ -49,7 +49,7 @@ namespace RaldaZa.QD2013.清单定额导航.定额复用
         /// <summary>
         /// Bills are the same when their codes agree in the first nine characters (the whole code when shorter).
         /// </summary>
-        private static string SameKey(string code)
+        internal static string SameKey(string code)
         {
             code = (code ?? string.Empty).Trim();
             return code.Length > 9 ? code.Substring(0, 9) : code;
@@ -89,15 +89,15 @@ namespace RaldaZa.QD2013.清单定额导航.定额复用
         }
 
         /// <summary>
-        /// Hands the chosen ration to the host, which puts it under the current bill.
+        /// Hands a whole copy of the chosen ration (its lines and quantity, whose calculation gives its price) to the
+        /// host, which puts it under the current bill.
         /// </summary>
         public override void RaiseInvokeDataEvent(bool isReplace, bool isAuto)
         {
             XmItem de = this.tlRation.FocusedNode == null ? null : this.tlRation.FocusedNode.Tag as XmItem;
             if (de == null)
                 return;
-            RationData data = new RationData { RationBh = de.BH, RationMc = de.MC, RationUnit = de.DW };
-            this.InvokeDataHandler(this, new RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>(new RaldaZa.QD2013.QDCommon.InvokeDataObj(data)));
+            this.InvokeDataHandler(this, new RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>(new RaldaZa.QD2013.QDCommon.InvokeDataObj(de.Clone())));
         }
 
         protected override void Dispose(bool disposing)

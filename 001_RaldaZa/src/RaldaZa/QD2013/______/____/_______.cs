@@ -99,8 +99,8 @@ namespace RaldaZa.QD2013.清单定额导航.清单指引
         #endregion
         #region 数据处理：绑定工作内容和清单指引
         /// <summary>
-        /// Reloads the guidance for the current bill on every refresh. The work-content grid is
-        /// rebound only in bill mode.
+        /// Reloads the guidance for the current bill on every refresh (its tree is bound by timer1). The
+        /// work-content grid is rebound only in bill mode.
         /// </summary>
         public override void RefreshData()
         {
@@ -112,6 +112,10 @@ namespace RaldaZa.QD2013.清单定额导航.清单指引
                 grdWorkContent.DataSource = _manager.QdGroup;
 
             }
+            // The guidance follows the bill once it has stayed current for a moment, as it follows a work content chosen
+            // (a bill without work contents raises no selection change).
+            timer1.Stop();
+            timer1.Start();
         }
         #endregion
         #region 绑定工作内容列表
@@ -782,6 +786,7 @@ namespace RaldaZa.QD2013.清单定额导航.清单指引
             this.qdzyListing.TabIndex = 0;
             this.qdzyListing.CustomDrawColumnHeader += new DevExpress.XtraTreeList.CustomDrawColumnHeaderEventHandler(this.qdzyListing_CustomDrawColumnHeader);
             this.qdzyListing.DoubleClick += new System.EventHandler(this.qdzyListing_DoubleClick);
+            this.qdzyListing.NodesReloaded += new System.EventHandler(this.TagRows);
             this.qdzyListing.CustomDrawNodeIndicator += new DevExpress.XtraTreeList.CustomDrawNodeIndicatorEventHandler(this.qdzyListing_CustomDrawNodeIndicator);
             // 
             // colBH
@@ -1095,11 +1100,16 @@ namespace RaldaZa.QD2013.清单定额导航.清单指引
         private int pipeXh = -1;
 
         /// <summary>
-        /// 把指引表放进清单做法树：每行一个节点，节点的 Tag 为它的行
+        /// 把指引表放进清单做法树：每行一个节点，节点的 Tag 为它的行（树按数据源重建节点后亦然，TagRows）
         /// </summary>
         private void DataPageView(DataTable dt)
         {
             qdzyListing.DataSource = dt;
+            TagRows(qdzyListing, EventArgs.Empty);
+        }
+
+        private void TagRows(object sender, EventArgs e)
+        {
             foreach (TreeListNode node in qdzyListing.FindNodes(p => true))
             {
                 DataRowView view = node.DataRecord as DataRowView;
