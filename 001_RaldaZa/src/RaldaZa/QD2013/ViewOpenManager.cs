@@ -24,9 +24,12 @@ namespace RaldaZa.QD2013
             }
             if (this._workspace.IsDisposed && this._workspace.App != null)
             {
-                // The closed window gives its place to the new one.
+                // The closed window gives its place to the new one; the frame it stood in closes.
+                System.Windows.Forms.Form frame = this._workspace.WorkForm as System.Windows.Forms.Form;
                 this._workspace.App.RemoveDocumentWorkspace(this._workspace);
                 this._workspace.App.NewDocumentView(document);
+                if (frame != null)
+                    frame.Close();
                 return;
             }
             System.Windows.Forms.Control view = this._workspace as System.Windows.Forms.Control;

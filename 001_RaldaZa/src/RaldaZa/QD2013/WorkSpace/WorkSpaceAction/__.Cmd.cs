@@ -1325,6 +1325,12 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
             var curCatalog = CurrentWorkspace.Current.CurrentProject.Dwgc;
+            // A project without a unit project has no index template to reset.
+            if (curCatalog == null)
+            {
+                Show("工程中没有单位工程。");
+                return null;
+            }
 
             var zbm = new XmItem("0");
             curCatalog.ZbmCollection.Values.ForEach(p => zbm.Add(p, true));

@@ -1,0 +1,154 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.DataProcess;
+using RaldaZa.QD2013.Model;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The main window's menu as a user clicks it: the 文件 jobs, the active project among several, and the
+    /// exit.
+    /// </summary>
+    public class MainMenuJobsTests
+    {
+        private static string NewPath(string name)
+        {
+            return Path.Combine(Path.GetTempPath(), "raldaza-" + name + "-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        private static string StatusText(AppWorkspace app)
+        {
+            return app.MainForm.Controls.OfType<StatusStrip>().Single().Items["lbCom"].Text;
+        }
+
+        [Fact]
+        public void FileMenu_NewSaveCloseAndOpen_TheProjectInFront()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string path = NewPath("file-menu");
+            DocumentWorkspace made = MainMenu.NewProject(app), opened = null;
+            try
+            {
+                Assert.Same(made, app.ActiveDocumentWorkspace);
+                Assert.Same(made, app.DataProvider.CurrentDocumentWorkspace);
+                using (MainWindowTests.AnswerFileDialog(path))
+                    MainMenu.Click(app, "miSave");
+                Assert.True(File.Exists(path));
+                Assert.Equal(Path.GetFileNameWithoutExtension(path), StatusText(app));
+
+                // A changed project is asked about; 否 keeps it open.
+                MainMenu.Click(app, "miUpdateJsGz", box: DialogResult.Yes);
+                Assert.Single(MainMenu.Click(app, "miClose", box: DialogResult.No));
+                Assert.Contains(made, app.Cast<IDocumentWorkspace>());
+
+                Assert.Single(MainMenu.Click(app, "miClose", box: DialogResult.Yes));
+                Assert.Null(made.Document);
+                Assert.Empty(app.Cast<IDocumentWorkspace>());
+
+                using (MainWindowTests.AnswerFileDialog(path))
+                    MainMenu.Click(app, "miOpenProjectFile");
+                for (int i = 0; i < 100 && opened == null; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                    opened = app.Cast<DocumentWorkspace>().FirstOrDefault(w => w.Document != null && w.Document.FileName == path);
+                }
+                Assert.NotNull(opened);
+                Application.DoEvents();
+                Assert.Same(opened, app.ActiveDocumentWorkspace);
+                Assert.Same(opened, app.DataProvider.CurrentDocumentWorkspace);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, made.Document == null ? null : made);
+                ProjectFileJobsTests.CloseView(app, opened);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void TwoProjectsOpen_TheMenusCommandsRunOnTheOneInFront_AndClosingItLeavesTheOtherWorking()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace first = MainMenu.NewProject(app), second = MainMenu.NewProject(app);
+            try
+            {
+                Assert.Same(second, app.ActiveDocumentWorkspace);
+                object analysed = null;
+                MainMenu.Click(app, "tsmiWTFX", form => { analysed = Field<object>(form, "_workSpace"); form.Close(); });
+                Assert.Same(second, analysed);
+
+                ((Form)first.WorkForm).Activate();
+                Application.DoEvents();
+                Assert.Same(first, app.ActiveDocumentWorkspace);
+                Assert.Same(first, app.DataProvider.CurrentDocumentWorkspace);
+                MainMenu.Click(app, "指标分析ToolStripMenuItem", form => { analysed = Field<object>(form, "_workspace"); form.Close(); });
+                Assert.Same(first, analysed);
+
+                MainMenu.Click(app, "miClose", box: DialogResult.Yes);
+                Assert.Null(first.Document);
+                Assert.Same(second, app.ActiveDocumentWorkspace);
+                Assert.Same(second, app.DataProvider.CurrentDocumentWorkspace);
+                analysed = null;
+                MainMenu.Click(app, "tsmiWTFX", form => { analysed = Field<object>(form, "_workSpace"); form.Close(); });
+                Assert.Same(second, analysed);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, first.Document == null ? null : first);
+                ProjectFileJobsTests.CloseView(app, second);
+            }
+        }
+
+        [Fact]
+        public void ExitWithoutSaving_ClosesTheWindowCleanly_AndLeavesTheChangedProjectsFileAsItWas()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string path = NewPath("exit");
+            var window = new AppWorkspace { DataProvider = new DataProvider(() => new System.Data.SQLite.SQLiteConnection("Data Source=:memory:")) };
+            window.Start();
+            window.Show();
+            try
+            {
+                DocumentWorkspace made = MainMenu.NewProject(window);
+                using (MainWindowTests.AnswerFileDialog(path))
+                    MainMenu.Click(window, "miSave");
+                byte[] saved = File.ReadAllBytes(path);
+                made.Document.Name = "改过的工程";
+                made.Document.DirtyFlags.DocDataChanged = true;
+
+                var output = new StringWriter();
+                TextWriter console = Console.Out;
+                Console.SetOut(output);
+                try
+                {
+                    MainMenu.Click(window, "miExitNoSave");
+                }
+                finally
+                {
+                    Console.SetOut(console);
+                }
+                Assert.DoesNotContain("Exception", output.ToString());
+                Assert.True(window.IsDisposed);
+                Assert.Equal(saved, File.ReadAllBytes(path));
+                Assert.NotSame(window, Global.AppWorkspace);
+            }
+            finally
+            {
+                if (!window.IsDisposed)
+                    window.Dispose();
+                File.Delete(path);
+            }
+        }
+    }
+}
