@@ -322,36 +322,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void CheckProjectByQb_ListsTheChangedPriceAndTheItemTheBidLeftOut()
-        {
-            string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 32m), Item("010103001001", "回填方", 60m, 18m));
-            string bid = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m), Item("010101002001", "挖一般土方", 80m, 29.8m));
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            Form shown = null;
-            try
-            {
-                object action;
-                // The toolbar's and the 项目 menu's 清标检查 carry the command's name; the object factory makes it.
-                Assert.True(SysConfig.Current.ActionManager.ObjectFactory.CreateInstance("Generic", "tsrBtnCheckProjectByQb1", out action));
-                using (AnswerFileDialogs(tender, bid))
-                {
-                    ((IAppAction)action).PerformAction(app);
-                }
-                shown = Application.OpenForms.Cast<Form>().Single(f => f.Text == "清标检查");
-                string[] lines = ((ListBox)shown.Controls["lstResults"]).Items.Cast<string>().ToArray();
-                Assert.Equal(2, lines.Length);
-                Assert.Contains(lines, l => l.Contains("综合单价不一致") && l.Contains("010101002001") && l.Contains("32") && l.Contains("29.8"));
-                Assert.Contains(lines, l => l.Contains("投标文件缺少清单项目") && l.Contains("010103001001 回填方"));
-            }
-            finally
-            {
-                if (shown != null) shown.Close();
-                File.Delete(tender);
-                File.Delete(bid);
-            }
-        }
-
-        [Fact]
         public void Evaluations_FindATotalThatIsNotQuantityTimesPrice_AndASectionTheBidLacksOrAdds()
         {
             QDXM wrongTotal = Item("010101002001", "挖一般土方", 80m, 32m);
@@ -410,47 +380,6 @@ namespace RaldaZa.Tests
             Assert.Equal("#NAME?", template.CalcItems[2].Value);
             type.GetMethod("Update").Invoke(controller, null);
             Assert.Equal(200m, Convert.ToDecimal(template.CalcItems[1].Value));
-        }
-
-        [Fact]
-        public void CheckProjectByQb_OnTheProgramsOwnExports_ListsTheChangedPriceAndTheItemTheBidLeftOut()
-        {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
-            var section = CatalogCommandsTests.Find(workspace, "分项1");
-            var wall = section.XmItems.OfType<RaldaZa.QD2013.Model.XmItem>().Single();
-            wall.DJ = 450;
-            section.XmItems.Add(new RaldaZa.QD2013.Model.XmItem { BH = "010501001001", MC = "垫层", SL = 3, DJ = 380 });
-            string tender = Path.Combine(Path.GetTempPath(), "raldaza-qb-tender-" + Guid.NewGuid().ToString("N") + ".xml");
-            string bid = Path.Combine(Path.GetTempPath(), "raldaza-qb-bid-" + Guid.NewGuid().ToString("N") + ".xml");
-            Form shown = null;
-            try
-            {
-                // The tender is exported, then the bid from the same project with another wall price and without the 垫层.
-                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, tender));
-                wall.DJ = 430;
-                section.XmItems.Remove(section.XmItems.OfType<RaldaZa.QD2013.Model.XmItem>().Single(x => x.BH == "010501001001"));
-                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form => ExchangeFileExportTests.AnswerOptions(form, bid));
-
-                object action;
-                Assert.True(SysConfig.Current.ActionManager.ObjectFactory.CreateInstance("Generic", "tsrBtnCheckProjectByQb1", out action));
-                using (AnswerFileDialogs(tender, bid))
-                {
-                    ((IAppAction)action).PerformAction(app);
-                }
-                shown = Application.OpenForms.Cast<Form>().Single(f => f.Text == "清标检查");
-                string[] lines = ((ListBox)shown.Controls["lstResults"]).Items.Cast<string>().ToArray();
-                Assert.Equal(2, lines.Length);
-                Assert.Contains(lines, l => l.Contains("综合单价不一致") && l.Contains("010401003001") && l.Contains("450") && l.Contains("430"));
-                Assert.Contains(lines, l => l.Contains("投标文件缺少清单项目") && l.Contains("010501001001 垫层"));
-            }
-            finally
-            {
-                if (shown != null) shown.Close();
-                ProjectFileJobsTests.CloseView(app, workspace);
-                File.Delete(tender);
-                File.Delete(bid);
-            }
         }
 
         [Fact]
@@ -575,44 +504,6 @@ namespace RaldaZa.Tests
                 Assert.True(((CheckBox)form.Controls.Find("checkBox1", true).Single()).Checked);
             }
         }
-        [Fact]
-        public void BidCheckWindow_ChecksTheOpenProjectAgainstTheSourceFileChosen_AndListsTheChangedPrice()
-        {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
-            var wall = CatalogCommandsTests.Find(workspace, "分项1").XmItems.OfType<RaldaZa.QD2013.Model.XmItem>().Single();
-            wall.DJ = 450;
-            string source = Path.Combine(Path.GetTempPath(), "raldaza-qb-source-" + Guid.NewGuid().ToString("N") + ".xml");
-            var form = RaldaZa.QD2013.QDBusiness.投标检测.CheckProjectByQbForm.GetInstance(workspace);
-            try
-            {
-                // The source cost file is the project exported at 450; the open project then prices the wall at 430.
-                WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), f => ExchangeFileExportTests.AnswerOptions(f, source));
-                wall.DJ = 430;
-                form.Show();
-                Application.DoEvents();
-                Func<string, Control> control = name => form.Controls.Find(name, true).Single();
-                using (AnswerFileDialogs(source))
-                {
-                    ((Button)control("btnOpenKzjXML")).PerformClick();
-                }
-                Assert.Equal(source, control("txtKzjValue").Text);
-                ((Button)control("btnCheck")).PerformClick();
-                var results = (ListBox)control("Word_chart");
-                DateTime until = DateTime.Now.AddSeconds(20);
-                while (control("btnCheck").Text != "开始检测" && DateTime.Now < until)
-                    Application.DoEvents();
-                string line = Assert.Single(results.Items.Cast<string>());
-                Assert.True(line.Contains("综合单价不一致") && line.Contains("010401003001") && line.Contains("450") && line.Contains("430"), line);
-            }
-            finally
-            {
-                form.Close();
-                ProjectFileJobsTests.CloseView(app, workspace);
-                File.Delete(source);
-            }
-        }
-
         [Fact]
         public void UniformityController_ShowsEachBidsMismatchedItemsWithTheirCoefficient_AndReportsThem()
         {

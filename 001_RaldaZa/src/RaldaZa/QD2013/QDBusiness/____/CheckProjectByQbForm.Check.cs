@@ -255,8 +255,9 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
             }
             catch (Exception ex)
             {
-                // A source file QB cannot read, or a project that cannot be written out, ends the check with its reason.
-                UICommonHelp.ShowMsg("检测失败：" + ex.Message, "提示 **");
+                // A source file QB cannot read, or a project that cannot be written out, ends the check with its reason
+                // (the reading's own, not its task's).
+                UICommonHelp.ShowMsg("检测失败：" + ex.GetBaseException().Message, "提示 **");
             }
             finally
             {
