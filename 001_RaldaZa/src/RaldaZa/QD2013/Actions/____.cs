@@ -16,13 +16,18 @@ namespace RaldaZa.QD2013.Actions
         private bool isSuccess = false;
 
         /// <summary>
+        /// The state a conversion turns the project into (编制转审核 true, 审核转编制 false); null: the other one.
+        /// </summary>
+        protected bool? IsToCheck;
+
+        /// <summary>
         /// Turns a budget estimate into an audit (Document.IsCheck) and an audit back into a budget
-        /// estimate, then saves the project; a workspace without a project is left as it is.
+        /// estimate, then saves the project; a project already in the state asked, or none, is left as it is.
         /// </summary>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
             var document = workspace.Document;
-            isCancel = document == null;
+            isCancel = document == null || document.IsCheck == IsToCheck;
             if (isCancel)
             {
                 return null;

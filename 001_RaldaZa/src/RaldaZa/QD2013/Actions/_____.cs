@@ -6,12 +6,13 @@ using RaldaZa.QD2013.Model;
 namespace RaldaZa.QD2013.Actions
 {
     /// <summary>
-    /// Tender-cap price conversion; IsToKZJ is public so callers can choose the direction.
+    /// Tender-cap price conversion, a budget estimate into its tender-cap copy; IsToKZJ is public so callers can
+    /// choose the direction.
     /// </summary>
     [Cmd("工程.控制价")]
     public class 工程控制价 : DocumentWorkspaceAction
     {
-        public bool IsToKZJ;
+        public bool IsToKZJ = true;
 
         private bool isCancel;
 

@@ -12,5 +12,9 @@ namespace RaldaZa.QD2013.Actions
     [Cmd("工程.编制转审核")]
     public class 工程编制转审核 : 工程审核
     {
+        public 工程编制转审核()
+        {
+            IsToCheck = true;
+        }
     }
 }

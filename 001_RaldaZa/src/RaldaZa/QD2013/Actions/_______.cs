@@ -12,5 +12,9 @@ namespace RaldaZa.QD2013.Actions
     [Cmd("工程.审核转编制")]
     public class 工程审核转编制 : 工程审核
     {
+        public 工程审核转编制()
+        {
+            IsToCheck = false;
+        }
     }
 }

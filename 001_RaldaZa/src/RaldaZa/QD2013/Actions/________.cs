@@ -12,5 +12,9 @@ namespace RaldaZa.QD2013.Actions
     [Cmd("工程.控制价转编制")]
     public class 工程控制价转编制 : 工程控制价
     {
+        public 工程控制价转编制()
+        {
+            IsToKZJ = false;
+        }
     }
 }
