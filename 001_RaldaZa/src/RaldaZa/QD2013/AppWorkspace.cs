@@ -700,6 +700,10 @@ namespace RaldaZa.QD2013
         }
         private void TryLoadDefault(Document document)
         {
+            // The project's file information (its region and information-price files), which the problem analysis
+            // reads; a project made or kept without it takes the region's.
+            if (document.Info == null)
+                document.Info = new TempleteInfo { FileType = "本地区" };
             // Only new documents get defaults. RateType 2 skips them here, and load failures are
             // ignored.
             if (document.DirtyFlags.IsNew)
