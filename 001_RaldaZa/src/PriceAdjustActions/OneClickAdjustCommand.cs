@@ -4,6 +4,7 @@ using RaldaZa.QD2013.Model;
 using RaldaZa.Framework.Core;
 using DevExpress.XtraEditors;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using RaldaZa.QD2013.QDBusiness.自动调价;
 using RaldaZa.QD2013.WorkSpace.Forms;
@@ -129,7 +130,7 @@ namespace PriceAdjustActions
 
         /// <summary>
         /// Lists what a factor could not move (a line with a quantity and no price; a bill item with a
-        /// quantity none of whose lines has a price) in the adjustment's problem dialog.
+        /// quantity none of whose lines, nor those of its rations, has a price) in the adjustment's problem dialog.
         /// </summary>
         private static void ShowNotAdjusted(IDocumentWorkspace workspace, GcCatalog catalog)
         {
@@ -146,7 +147,7 @@ namespace PriceAdjustActions
                         else if (line.SL != 0 && seen.Add(line))
                             notAdjusted.Add(new VMAdjustObject { AdjustObject = AdjustElement.FromObject(line), ElementType = ElementMatchType.材料 });
                     }
-                if (!priced && xmItem.SL != 0)
+                if (!priced && xmItem.SL != 0 && !xmItem.GetAllXmList().Any(x => x.HLItems != null && x.HLItems.Cast<HLItem>().Any(line => line.DJ != 0)))
                     notAdjusted.Add(new VMAdjustObject { AdjustObject = AdjustElement.FromObject(xmItem), ElementType = ElementMatchType.清单 });
             }, true, true);
             if (notAdjusted.Count == 0)
