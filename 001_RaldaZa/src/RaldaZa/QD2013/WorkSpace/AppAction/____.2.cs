@@ -917,6 +917,11 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                     MessageBox.Show("设置未修改，提示：如果想关掉提示，请把文本框清空或者手动输入英文状态的0。");
                 }
             }
+            // Without a package database's project (its units' settings above) it is the program's calculator.
+            else
+            {
+                new 多功能计算器().PerformAction(appWorkspace);
+            }
         }
     }
     #endregion
