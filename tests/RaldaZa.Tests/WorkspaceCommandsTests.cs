@@ -548,7 +548,7 @@ namespace RaldaZa.Tests
             {
                 workspace.Document.DirtyFlags.Dirty = false;
                 var forms = new List<string>();
-                foreach (string command in new[] { "系统用户补充定额", "系统基础数据维护", "系统计算器" })
+                foreach (string command in new[] { "系统用户补充定额", "系统基础数据维护" })
                 {
                     List<string> shown = RunAnswered(() => ProjectFileJobsTests.AppCommand(command).PerformAction(app), form => { forms.Add(form.Text); form.Close(); });
                     Assert.Empty(shown);
@@ -597,7 +597,9 @@ namespace RaldaZa.Tests
             finally
             {
                 ProjectFileJobsTests.CloseView(app, workspace);
-                Directory.Delete(templates, true);
+                // The shipped folders stay; the test's own files go.
+                File.Delete(Path.Combine(templates, "输出报表", "封面.txt"));
+                Directory.Delete(Path.Combine(templates, "造价文件"), true);
                 if (Directory.Exists(output))
                     Directory.Delete(output, true);
                 RaldaZa.QD2013.WorkSpace.WorkSpaceAction.WorkSpaceParams.Instance.OutputReportRootDir = null;

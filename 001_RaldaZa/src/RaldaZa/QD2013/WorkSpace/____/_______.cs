@@ -156,6 +156,8 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
             // 
             // txtCsKzj
             // 
+            this.txtCsKzj.Location = new System.Drawing.Point(130, 52);
+            this.txtCsKzj.Size = new System.Drawing.Size(140, 21);
             this.txtCsKzj.Name = "txtCsKzj";
             this.txtCsKzj.TextChanged += new System.EventHandler(this.TextChangedAction);
             this.txtCsKzj.DoubleClick += new System.EventHandler(this.textBox_DoubleClick);
@@ -164,6 +166,8 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
             // 
             // txtFbfxKzj
             // 
+            this.txtFbfxKzj.Location = new System.Drawing.Point(130, 22);
+            this.txtFbfxKzj.Size = new System.Drawing.Size(140, 21);
             this.txtFbfxKzj.Name = "txtFbfxKzj";
             this.txtFbfxKzj.TextChanged += new System.EventHandler(this.TextChangedAction);
             this.txtFbfxKzj.DoubleClick += new System.EventHandler(this.textBox_DoubleClick);
@@ -172,32 +176,50 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
             // 
             // chkDjBig
             // 
+            this.chkDjBig.Location = new System.Drawing.Point(130, 80);
+            this.chkDjBig.Size = new System.Drawing.Size(140, 24);
+            this.chkDjBig.Text = "取最大值";
             this.chkDjBig.Name = "chkDjBig";
             this.chkDjBig.CheckedChanged += new System.EventHandler(this.CheckedChangedAction);
             // 
             // label4
             // 
+            this.label4.Location = new System.Drawing.Point(12, 115);
+            this.label4.Size = new System.Drawing.Size(110, 21);
+            this.label4.Text = "报表标记颜色";
             this.label4.Name = "label4";
             // 
             // label3
             // 
+            this.label3.Location = new System.Drawing.Point(12, 84);
+            this.label3.Size = new System.Drawing.Size(110, 21);
+            this.label3.Text = "计算单价";
             this.label3.Name = "label3";
             // 
             // label2
             // 
+            this.label2.Location = new System.Drawing.Point(12, 55);
+            this.label2.Size = new System.Drawing.Size(110, 21);
+            this.label2.Text = "措施项目控制价";
             this.label2.Name = "label2";
             // 
             // label1
             // 
+            this.label1.Location = new System.Drawing.Point(12, 25);
+            this.label1.Size = new System.Drawing.Size(110, 21);
+            this.label1.Text = "分部分项控制价";
             this.label1.Name = "label1";
             // 
             // cedtColor
             // 
+            this.cedtColor.Location = new System.Drawing.Point(130, 112);
+            this.cedtColor.Size = new System.Drawing.Size(140, 21);
             this.cedtColor.Name = "cedtColor";
             this.cedtColor.EditValueChanged += new System.EventHandler(this.coloredit_EditValueChanged);
             // 
             // 控制价设置窗体
             // 
+            this.ClientSize = new System.Drawing.Size(300, 160);
             this.Controls.Add(this.groupBox1);
             this.Name = "控制价设置窗体";
             this.groupBox1.ResumeLayout(false);
