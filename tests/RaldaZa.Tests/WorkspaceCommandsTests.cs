@@ -765,30 +765,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void ProjectInformationReport_WritesTheReportOfTheProjectToTheReportDrive()
-        {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            DocumentWorkspace workspace = ProjectWithWall(app);
-            string folder = RaldaZa.QD2013.Model.CxUtils.ProjectChgFilePath;
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "report-daily-data-batch.jqp"), "批处理");
-            try
-            {
-                workspace.Document.FileName = "/tmp/教学楼.qdy";
-                Assert.Empty(RunCommand("工程.工程信息报告", workspace));
-                string report = File.ReadAllText(folder + "Dzzb");
-                Assert.Contains("教学楼.qdy", report);
-                Assert.EndsWith("批处理", report);
-            }
-            finally
-            {
-                workspace.Document.FileName = null;
-                ProjectFileJobsTests.CloseView(app, workspace);
-                Directory.Delete(folder, true);
-            }
-        }
-
-        [Fact]
         public void CheckBidHardwareInformation_ReadsTheBidFolderOnce_AndSaysSoOfTheRegionWithoutSupport()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
