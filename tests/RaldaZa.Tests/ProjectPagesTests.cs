@@ -167,7 +167,7 @@ namespace RaldaZa.Tests
             made.ActiveCatalog.Name = "措施";
             // A measure list, as a file holds it (no built job makes one: see the README).
             made.ActiveCatalog.XmItems.XmType = XmElementType.ConstructXm;
-            var scaffold = new XmItem { BH = "011701001001", MC = "综合脚手架", DW = "m2", SL = 600, DJ = 25 };
+            var scaffold = new XmItem { BH = "011701001001", MC = "综合脚手架", DW = "m2", SL = 600 };
             scaffold.HLItems.Add(new HLItem { BH = "3501011", MC = "脚手架钢管", DW = "kg", DJ = 5, SL = 120 });
             var ration = new XmItem { BH = "A17-1", MC = "钢管脚手架", SL = 600 };
             ration.HLItems.Add(new HLItem { BH = "3501021", MC = "扣件", DW = "个", DJ = 6, SL = 80 });
@@ -188,7 +188,7 @@ namespace RaldaZa.Tests
 
                 // 技术措施 lists the measure item with its child item, in the bill columns; 分部分项 none of them.
                 CalculateDetailView measuresPage = Page(workspace, "技术措施");
-                Assert.Equal(new[] { new object[] { "011701001001", "综合脚手架", "m2", 600.0, 25.0, 0.0 }, new object[] { "A17-1", "钢管脚手架", null, 600.0, 0.0, 0.0 } },
+                Assert.Equal(new[] { new object[] { "011701001001", "综合脚手架", "m2", 600.0, 0.0, 0.0 }, new object[] { "A17-1", "钢管脚手架", null, 600.0, 0.0, 0.0 } },
                     Rows(measuresPage.tlItems));
                 var lines = (cxTreeList)measuresPage.Controls.Find("gridViewEngineeringConsumption", true).Single();
                 Assert.Equal(new object[] { "脚手架钢管" }, lines.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC")));

@@ -2533,5 +2533,13 @@ namespace RaldaZa.QD2013
         {
             _workspace.Runer.PerformAction(_action);
         }
+
+        /// <summary>
+        /// The runner calculates the project after a step of the command.
+        /// </summary>
+        public override bool OnCalc
+        {
+            get { return false; }
+        }
     }
 }

@@ -48,9 +48,12 @@ namespace RaldaZa.QD2013
             get { return 0; }
         }
 
+        /// <summary>
+        /// The active project is calculated after the command, unless its class carries [DisableAutoCalc].
+        /// </summary>
         public virtual bool OnCalc
         {
-            get { return false; }
+            get { return !GetType().IsDefined(typeof(DisableAutoCalcAttribute), false); }
         }
 
         #endregion

@@ -873,20 +873,24 @@ namespace RaldaZa.QD2013
             {
                 if (action.IsAppendToUndoList)
                     History.PushNewMemento(memento);
-                MarkDocumentChanged();
+                MarkDocumentChanged(!action.GetType().IsDefined(typeof(DisableAutoCalcAttribute), false));
             }
             return true;
         }
 
         /// <summary>
         /// The workspace's document has changes to save (IsModified, and the dirty flag the close
-        /// and save paths read).
+        /// and save paths read); with calc (unless a command carries [DisableAutoCalc]) the project
+        /// is calculated as the main window calculates it (DataProvider.DoCalcDocumentEx): its
+        /// amounts follow each change.
         /// </summary>
-        private void MarkDocumentChanged() {
+        private void MarkDocumentChanged(bool calc = true) {
             if (_document == null)
                 return;
             IsModified = true;
             _document.DirtyFlags.Dirty = true;
+            if (calc && DataProvider != null)
+                DataProvider.DoCalcDocumentEx(_document);
         }
 
         /// <summary>
@@ -2525,7 +2529,7 @@ namespace RaldaZa.QD2013
         private CommandProcessor _commandProcessor;
 
         /// <summary>
-        /// Marks the document as changed (to be saved).
+        /// Marks the document as changed (to be saved) and calculates the project.
         /// </summary>
         public void SetDocumentModified()
         {

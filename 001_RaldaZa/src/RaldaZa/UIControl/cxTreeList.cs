@@ -502,6 +502,12 @@ namespace RaldaZa.UIControl
             handlerCellValue = null;
             if (e.ChangedByUser && own != null && own.Item1 == e.Node && own.Item2 == e.Column)
                 e.Node.SetValue(e.Column, own.Item3);
+            // A value typed into a page of a project window changed the project, which is calculated.
+            Control window = Parent;
+            while (window != null && !(window is RaldaZa.QD2013.DocumentWorkspace))
+                window = window.Parent;
+            if (e.ChangedByUser && window != null)
+                ((RaldaZa.QD2013.DocumentWorkspace)window).SetDocumentModified();
         }
 
         private Tuple<TreeListNode, TreeListColumn, object> handlerCellValue;

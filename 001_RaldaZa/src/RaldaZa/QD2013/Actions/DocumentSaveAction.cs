@@ -26,8 +26,8 @@ namespace RaldaZa.QD2013.Actions
 
             var document = dw.Document;
 
-            // Writes back to the document's existing file (a document without one asks for it).
-            var result = dw.DoSave();
+            // Calculates the project and writes it back to the document's existing file (a document without one asks for it).
+            var result = dw.DoSave(true);
             var v = result
                 ? "保存工程成功"
                 : "保存工程失败";
