@@ -951,8 +951,9 @@ namespace RaldaZa.QD2013.Model {
             double hj = GetGljgDwcbclJs(out dwcbclJs);
 
             // Only three-character codes other than "006" whose order formula ends with the old
-            // adjustment token, and whose category is not in ModifyYbhEnum, are remapped.
-            if (YBH.Length == 3 && YBH != "006" && GetOrderJss().EndsWith(SeDataConstant.OldSlTzxsToken) && !DwDefine.ModifyYbhEnum.Contains(Bzclfl))
+            // adjustment token, and whose category is not in ModifyYbhEnum, are remapped (a line
+            // without an original code has none).
+            if (YBH != null && YBH.Length == 3 && YBH != "006" && GetOrderJss().EndsWith(SeDataConstant.OldSlTzxsToken) && !DwDefine.ModifyYbhEnum.Contains(Bzclfl))
             {
                 if (DataAccess.IsOldVersion() && AddHsId == 0)
                 {
