@@ -20,8 +20,9 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                 // The dialog's result replaces the whole list before the data source is refreshed.
                 ClhzModel.ListItem = w.Result;
                 ClhzModel.UpdateDataSource();
-                // Every price explanation drops its end-price, ZhongJiaLei and 200万 flags. The
-                // second refresh makes the grid show these resets.
+                // Every price explanation drops its end-price, ZhongJiaLei and 200万 flags, and each
+                // line takes its row's adjusted price (in its own unit: 10t at ten times the price of
+                // t), the row's amount following. The second refresh makes the grid show these.
                 ClhzModel.MapHLInfo(h=> {
                     foreach (var f in h)
                     {
@@ -29,6 +30,9 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                         item.SetMaterialEndJg = false;
                         item.ZhongJiaLei = false;
                         item.能提供详细材料出厂价设备购置费金额大于200万元 = false;
+                        ClHzItem row = ClhzModel.FindClItem(f, workspace);
+                        f.DJ = row.DJ * (double)(Unit.GetUnitValue(f.DW) / Unit.GetUnitValue(row.DW));
+                        row.HJ = row.SL * row.DJ;
                     }
                 }); 
                 ClhzModel.UpdateDataSource();
