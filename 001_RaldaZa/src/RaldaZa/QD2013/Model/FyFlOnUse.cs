@@ -26,8 +26,9 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public void Init()
         {
+            // Written as the rate's text: FL takes a 0 for "keep the rate".
             if (_item.OriFl.HasValue)
-                _item.FL = _item.OriFl.Value;
+                _item.FLBL = _item.OriFl.Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }

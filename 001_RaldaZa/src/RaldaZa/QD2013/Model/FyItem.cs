@@ -320,7 +320,13 @@ namespace RaldaZa.QD2013.Model
         public string FLBL
         {
             get { return ValTools.GetString(base.GetExtPropValue("FLBL")); }
-            set { base.SetExPropValue("FLBL", value); }
+            set
+            {
+                // The rate a row had before its rate is first changed is its quota rate (OriFl).
+                if (IsFlItem() && base.GetExtPropValue(StringDefine.OriFL) == null && FLBL != value)
+                    OriFl = FL;
+                base.SetExPropValue("FLBL", value);
+            }
         }
 
         /// <summary>
@@ -391,7 +397,9 @@ namespace RaldaZa.QD2013.Model
         public double? OriFl
         {
             get { 
-                return ValTools.GetDouble(base.GetExtPropValue(StringDefine.OriFL));
+                // Null for a row that has none.
+                object value = base.GetExtPropValue(StringDefine.OriFL);
+                return value == null ? (double?)null : ValTools.GetDouble(value);
                  }
             set { base.SetExPropValue(StringDefine.OriFL, value); }
         }
