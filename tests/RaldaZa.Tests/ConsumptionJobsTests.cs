@@ -230,7 +230,7 @@ namespace RaldaZa.Tests
         /// <summary>
         /// The user types the text into the cell of the node and column (the tree's editor, as a click and the keys open it).
         /// </summary>
-        private static void Type(cxTreeList tree, TreeListNode node, string field, string text)
+        internal static void Type(cxTreeList tree, TreeListNode node, string field, string text)
         {
             tree.FocusedNode = node;
             tree.FocusedColumn = tree.Columns[field];

@@ -45,7 +45,7 @@ namespace RaldaZa.Tests
             return timer;
         }
 
-        private static IDocumentWorkspace WaitForWorkspace(AppWorkspace app, string path)
+        internal static IDocumentWorkspace WaitForWorkspace(AppWorkspace app, string path)
         {
             DateTime end = DateTime.Now.AddSeconds(20);
             while (DateTime.Now < end)

@@ -1,0 +1,198 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraTab;
+using DevExpress.XtraTreeList.Nodes;
+using RaldaZa.QD2013;
+using RaldaZa.QD2013.CalculateDetail;
+using RaldaZa.QD2013.CostSummary.Forms;
+using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.WorkSpace.Forms;
+using RaldaZa.QD2013.材料汇总;
+using RaldaZa.UIControl;
+using Xunit;
+
+namespace RaldaZa.Tests
+{
+    /// <summary>
+    /// The project's amounts follow each change: a command that records a step, a value typed into a page, the save
+    /// and 工程.撤销 are followed by the project's calculation; a command that says so ([DisableAutoCalc]) is not.
+    /// </summary>
+    public class AmountsFollowChangesTests
+    {
+        /// <summary>
+        /// A project made from the main menu whose unit 土建, the active catalog, holds two bill items, each with a
+        /// ration of labour, material and machine lines (none with an original code): not yet calculated, worked out
+        /// they are 46/460 and 240/960.
+        /// </summary>
+        private static DocumentWorkspace ProjectWithTwoItems(AppWorkspace app, out XmItem dig, out XmItem wall)
+        {
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
+            GcCatalog unit = workspace.Document.Add().Add();
+            unit.Name = "土建";
+            dig = ProjectCalculationTests.Item(unit, "010101002001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0);
+            wall = ProjectCalculationTests.Item(unit, "010401003001", 4, 4, "人工", 1.0, 120.0, "材料", 2.0, 35.0, "机械", 0.5, 100.0);
+            workspace.ActiveCatalog = unit;
+            return workspace;
+        }
+
+        /// <summary>
+        /// 单价/合价 of each bill item as the 分部分项 page shows them.
+        /// </summary>
+        private static string[] Bill(DocumentWorkspace workspace)
+        {
+            workspace.ShowArea("分部分项");
+            var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+            return bill.tlItems.Nodes.Cast<TreeListNode>().Select(node => node.GetDisplayText("DJ") + "/" + node.GetDisplayText("HJ")).ToArray();
+        }
+
+        /// <summary>
+        /// The 造价汇总 page of the active catalog.
+        /// </summary>
+        private static CostSummaryFrm CostSummary(DocumentWorkspace workspace)
+        {
+            workspace.ShowArea("造价汇总");
+            return (CostSummaryFrm)workspace.ActiveExpansionView;
+        }
+
+        /// <summary>
+        /// 金额 of the total (the last row) as the 造价汇总 page shows it.
+        /// </summary>
+        private static string Total(DocumentWorkspace workspace)
+        {
+            return CostSummary(workspace).tlCostSummary.AllNodes().Last().GetDisplayText("HJ");
+        }
+
+        [Fact]
+        public void MarketPriceAdjustedOnTheMaterialSummary_ReachesTheLines_TheBillAndTheTotal_UndoBringsTheOldAmountsBack()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithTwoItems(app, out XmItem dig, out XmItem wall);
+            try
+            {
+                workspace.ShowArea("材料汇总");
+                var summary = (MaterialSummaryForm)workspace.ActiveExpansionView;
+                MaterialSummaryJobsTests.RunAnswered(summary, "材料汇总.市场价调整", window =>
+                {
+                    window.Controls.Find("txtRate", true).Single().Text = "10";
+                    ((Button)window.Controls.Find("btnOK", true).Single()).PerformClick();
+                });
+
+                Assert.Contains(new[] { "010101002001-3", "材料3", "", "", "0.5", "440", "220" }, MaterialSummaryJobsTests.Rows(summary));
+                Assert.Equal(new double[] { 110, 440, 880 }, dig.XmItems[0].HLItems.Cast<HLItem>().Select(line => line.DJ));
+                Assert.Equal(new[] { "50.6/506", "264/1056" }, Bill(workspace));
+                Assert.Equal("1562", Total(workspace));
+
+                Assert.True(app.InvokeAction("工程.撤销"));
+
+                Assert.Equal(new double[] { 100, 400, 800 }, dig.XmItems[0].HLItems.Cast<HLItem>().Select(line => line.DJ));
+                Assert.Equal(new[] { "46/460", "240/960" }, Bill(workspace));
+                Assert.Equal("1420", Total(workspace));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void PriceTypedOnTheConsumptionPage_OfALineWithoutAnOriginalCode_ShowsTheNewAmountsOnTheBillAndTheTotal()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithTwoItems(app, out XmItem dig, out XmItem wall);
+            try
+            {
+                workspace.ShowArea("分部分项");
+                var bill = (CalculateDetailView)workspace.ActiveExpansionView;
+                bill.tlItems.FindNodeByTag(dig).Expanded = true;
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(dig.XmItems[0]);
+                var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
+                var page = (XtraTabPage)lines.Parent.Parent;
+                ((XtraTabControl)page.Parent).SelectedTabPage = page;
+                Application.DoEvents();
+
+                ConsumptionJobsTests.Type(lines, lines.Nodes[1], "DJ", "500");
+
+                Assert.Equal(new[] { "51/510", "240/960" }, Bill(workspace));
+                Assert.Equal("1470", Total(workspace));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void RateTypedOnTheCostSummary_ShowsTheNewTotal_UpdatingTheFeeRationVersionPutsTheRateBack()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithTwoItems(app, out XmItem dig, out XmItem wall);
+            try
+            {
+                workspace.ActiveCatalog = workspace.Document;
+                CostSummaryFrm page = CostSummary(workspace);
+                ConsumptionJobsTests.Type(page.tlCostSummary, page.tlCostSummary.AllNodes().Last(), "FLBL", "20");
+
+                Assert.Equal("284", Total(workspace));
+
+                MainMenu.Click(app, "miUpdateFydeVer", box: DialogResult.Yes);
+
+                Assert.Equal("0", ((FyItem)page.tlCostSummary.AllNodes().Last().Tag).FLBL);
+                Assert.Equal("1420", Total(workspace));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void CommandThatDisablesTheCalculation_CatalogStructureAdjustment_CalculatesNothing()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithTwoItems(app, out XmItem dig, out XmItem wall);
+            try
+            {
+                bool shown = false;
+                MainMenu.Click(app, "项目结构调整ToolStripMenuItem", form => { shown = form is CatalogStructAdjuctFrm; form.Close(); });
+
+                Assert.True(shown);
+                Assert.Equal(new double[] { 0, 0 }, new[] { dig.HJ, wall.HJ });
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void SaveFromTheFileMenu_CalculatesTheProject_AndTheProjectOpenedAgainShowsTheSameAmounts()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string path = TemplateProjectTests.NewPath("amounts");
+            DocumentWorkspace workspace = ProjectWithTwoItems(app, out XmItem dig, out XmItem wall);
+            IDocumentWorkspace opened = null;
+            try
+            {
+                // The file dialog is left to the answer (the menu's own answering closes other windows).
+                using (MainWindowTests.AnswerFileDialog(path))
+                    MainMenu.Click(app, "miSave", form => { });
+                Assert.Equal(new[] { "46/460", "240/960" }, Bill(workspace));
+                ProjectFileJobsTests.CloseView(app, workspace);
+
+                using (MainWindowTests.AnswerFileDialog(path))
+                    MainMenu.Click(app, "miOpenProjectFile", form => { });
+                opened = MainWindowTests.WaitForWorkspace(app, path);
+
+                XmItem[] items = opened.Document.GetXmItems(true, true).Where(x => x.XmItems.Count > 0).ToArray();
+                Assert.Equal(new double[] { 46, 460, 240, 960 }, items.SelectMany(x => new[] { x.DJ, x.HJ }));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                ProjectFileJobsTests.CloseView(app, opened);
+                File.Delete(path);
+            }
+        }
+    }
+}
