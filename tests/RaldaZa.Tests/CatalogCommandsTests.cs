@@ -30,6 +30,15 @@ namespace RaldaZa.Tests
         {
             AppStart.Init(null);
             var document = path == null ? new Document() : new Document(path);
+            AddCatalogs(document);
+            return new DocumentWorkspace { Document = document };
+        }
+
+        /// <summary>
+        /// Adds the single project (单项) with its unit projects (单位1 with 分项1 and 分项2, 单位2) to the project.
+        /// </summary>
+        internal static void AddCatalogs(Document document)
+        {
             GcCatalog dxgc = document.Add();
             dxgc.Name = "单项";
             GcCatalog first = dxgc.Add();
@@ -37,7 +46,6 @@ namespace RaldaZa.Tests
             dxgc.Add().Name = "单位2";
             first.Add().Name = "分项1";
             first.Add().Name = "分项2";
-            return new DocumentWorkspace { Document = document };
         }
 
         internal static GcCatalog Find(IDocumentWorkspace workspace, string name)

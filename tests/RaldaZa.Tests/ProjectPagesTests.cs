@@ -225,13 +225,16 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// The runner tests' project (单项, 单位1 with 分项1 and 分项2, 单位2) in a document window of the main window.
+        /// A project made from the menu (文件 > 新建工程) and filled with the runner tests' catalogs (单项, 单位1 with
+        /// 分项1 and 分项2, 单位2), named 教学楼: its window in front in the main window.
         /// </summary>
         internal static DocumentWorkspace RunnersProjectInTheMainWindow(AppWorkspace app)
         {
-            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
-            document.GcInfo = new GcInfo { PrName = "教学楼" };
-            return (DocumentWorkspace)app.NewDocumentView(document);
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
+            CatalogCommandsTests.AddCatalogs(workspace.Document);
+            workspace.Document.GcInfo.PrName = "教学楼";
+            workspace.RefreshCatalog(null);
+            return workspace;
         }
         [Fact]
         public void MaterialSummaryPage_CountsTheLinesOfAChildItemOnce()
@@ -580,16 +583,15 @@ namespace RaldaZa.Tests
 
         /// <summary>
         /// The runner tests' project (单项, 单位1 with 分项1 and 分项2, 单位2) with a wall (cement 0.31 t) in the catalog
-        /// named, in a document window of the main window.
+        /// named (RunnersProjectInTheMainWindow).
         /// </summary>
         internal static DocumentWorkspace ShownProjectWithWall(AppWorkspace app, string catalog, out XmItem wall)
         {
-            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
-            document.GcInfo = new GcInfo { PrName = "教学楼" };
+            DocumentWorkspace workspace = RunnersProjectInTheMainWindow(app);
             wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
             wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", SL = 0.31, DJ = 450 });
-            CatalogCommandsTests.Find(new DocumentWorkspace { Document = document }, catalog).XmItems.Add(wall);
-            return (DocumentWorkspace)app.NewDocumentView(document);
+            CatalogCommandsTests.Find(workspace, catalog).XmItems.Add(wall);
+            return workspace;
         }
 
         [Fact]

@@ -78,17 +78,16 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// The runner tests' project with a wall whose lines are the ones given, open in the main window.
+        /// The runner tests' project made from the menu, with a wall whose lines are the ones given in 分项1.
         /// </summary>
         internal static DocumentWorkspace ProjectWithWall(AppWorkspace app, params HLItem[] lines)
         {
-            DocumentWorkspace made = WorkspaceRunnerTests.NewWorkspace();
+            DocumentWorkspace made = ProjectPagesTests.RunnersProjectInTheMainWindow(app);
             var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
             foreach (HLItem line in lines)
                 wall.HLItems.Add(line);
             CatalogCommandsTests.Find(made, "分项1").XmItems.Add(wall);
-            made.Document.GcInfo = new GcInfo { PrName = "教学楼" };
-            return (DocumentWorkspace)app.NewDocumentView(made.Document);
+            return made;
         }
 
         [Fact]
