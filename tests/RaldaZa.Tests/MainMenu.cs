@@ -85,5 +85,22 @@ namespace RaldaZa.Tests
             Application.DoEvents();
             return made;
         }
+
+        /// <summary>
+        /// 文件 > 打开工程, its file dialog answered with the path: the project window it opens, in front (null when
+        /// none opens within 10 s).
+        /// </summary>
+        internal static DocumentWorkspace OpenProject(AppWorkspace app, string path)
+        {
+            using (MainWindowTests.AnswerFileDialog(path))
+                Click(app, "miOpenProjectFile", form => { });
+            DocumentWorkspace opened = null;
+            for (int i = 0; i < 500 && opened == null; i++, System.Threading.Thread.Sleep(20))
+            {
+                Application.DoEvents();
+                opened = app.Cast<DocumentWorkspace>().FirstOrDefault(w => w.Document != null && w.Document.FileName == path);
+            }
+            return opened;
+        }
     }
 }

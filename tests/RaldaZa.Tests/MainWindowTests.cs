@@ -68,11 +68,7 @@ namespace RaldaZa.Tests
             try
             {
                 Assert.NotNull(app.DataProvider.CheckAndSaveDocument(saved));
-                using (AnswerFileDialog(path))
-                {
-                    ProjectFileJobsTests.AppCommand("打开工程").PerformAction(app);
-                }
-                dw = WaitForWorkspace(app, path);
+                dw = MainMenu.OpenProject(app, path);
                 Assert.NotNull(dw);
                 Assert.NotSame(saved, dw.Document);
                 Assert.Equal("教学楼", dw.Document.GcInfo.PrName);
@@ -95,7 +91,7 @@ namespace RaldaZa.Tests
             Application.ThreadException += handler;
             try
             {
-                var dw = (DocumentWorkspace)app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "教学楼" } });
+                DocumentWorkspace dw = MainMenu.NewProject(app);
                 var form = (Form)dw.WorkForm;
                 app.RemoveDocumentWorkspace(dw);
                 dw.CloseDocument();
@@ -159,7 +155,7 @@ namespace RaldaZa.Tests
             {
                 Assert.NotNull(app.DataProvider.CheckAndSaveDocument(new Document(path) { GcInfo = new GcInfo { PrName = "台账楼" } }));
                 timer.Start();
-                ProjectFileJobsTests.AppCommand("工程台账").PerformAction(app);
+                app.InvokeAction("工程台账");
                 timer.Dispose();
                 // The latest save comes first.
                 Assert.Equal(path, listed[0]);
@@ -196,23 +192,10 @@ namespace RaldaZa.Tests
             try
             {
                 Assert.NotNull(app.DataProvider.CheckAndSaveDocument(new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } }));
-                dw = app.NewDocumentView(DocumentUtils.Load(path));
-                dw.Document.FileName = path;
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (sender, e) =>
-                {
-                    // The refusal's message box is read and closed.
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-                    if (box == null) return;
-                    told.Add(string.Join("|", box.Controls.Cast<Control>().Select(c => c.Text)) + "|" + box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(box));
-                    box.Close();
-                };
+                dw = MainMenu.OpenProject(app, path);
+                // The refusal's message box is read and closed.
                 using (AnswerFileDialog(path))
-                {
-                    timer.Start();
-                    ProjectFileJobsTests.AppCommand("打开工程").PerformAction(app);
-                    timer.Dispose();
-                }
+                    told.AddRange(MainMenu.Click(app, "miOpenProjectFile", form => { }));
                 for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                 Assert.Single(told);
                 Assert.Contains("C_OVERRIDE_DOWARD_T", told[0]);
@@ -229,8 +212,8 @@ namespace RaldaZa.Tests
         public void CloseCommand_ClosesTheActiveProjectsWindowAndTakesItsWorkspaceOut()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
-            IDocumentWorkspace dw = app.NewDocumentView(document);
+            IDocumentWorkspace dw = MainMenu.NewProject(app);
+            Document document = dw.Document;
             var form = (Form)dw.WorkForm;
             var provider = (DataProvider)app.DataProvider;
             Document closed = null;
@@ -239,8 +222,7 @@ namespace RaldaZa.Tests
             try
             {
                 Assert.Same(dw, app.GetActiveDocumentWorkspace());
-                ProjectFileJobsTests.AppCommand("工程.关闭").PerformAction(app);
-                Application.DoEvents();
+                MainMenu.Click(app, "miClose");
                 Assert.True(form.IsDisposed);
                 Assert.Null(dw.Document);
                 Assert.Same(document, closed);
@@ -258,14 +240,14 @@ namespace RaldaZa.Tests
         public void CloseCommand_OnAGivenWorkspace_ClosesThatOneAndLeavesTheActiveProjectOpen()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            IDocumentWorkspace first = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "教学楼" } });
-            IDocumentWorkspace second = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "综合楼" } });
+            IDocumentWorkspace first = MainMenu.NewProject(app);
+            IDocumentWorkspace second = MainMenu.NewProject(app);
+            second.Document.GcInfo.PrName = "综合楼";
             try
             {
                 Assert.Same(second, app.GetActiveDocumentWorkspace());
-                var close = (IAppAction)System.Activator.CreateInstance(
-                    ProjectFileJobsTests.AppCommand("工程.关闭").GetType(), first);
-                close.PerformAction(app);
+                // The window's close box closes its own project (the close command given that workspace).
+                ((Form)first.WorkForm).Close();
                 Application.DoEvents();
                 Assert.Null(first.Document);
                 Assert.Equal("综合楼", second.Document.GcInfo.PrName);
@@ -279,35 +261,22 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// Runs 工程.关闭全部 while the questions it asks are answered with the given answer; returns
-        /// its Cancelled and the number of questions.
+        /// Clicks 文件 > 全部关闭 while the questions it asks are answered with the given answer; returns
+        /// whether a changed project stays open (the command's Cancelled) and the number of questions.
         /// </summary>
         internal static bool CloseAll(AppWorkspace app, DialogResult answer, out int asked)
         {
-            int questions = 0;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-                if (box == null) return;
-                questions++;
-                box.DialogResult = answer;
-            };
-            IAppAction closeAll = ProjectFileJobsTests.AppCommand("工程.关闭全部");
-            timer.Start();
-            closeAll.PerformAction(app);
-            timer.Dispose();
-            Application.DoEvents();
-            asked = questions;
-            return (bool)closeAll.GetType().GetProperty("Cancelled").GetValue(closeAll);
+            asked = MainMenu.Click(app, "miCloseAll", box: answer).Count;
+            return app.Cast<IDocumentWorkspace>().Any(w => w.Document != null && w.Document.DirtyFlags.Dirty);
         }
 
         [Fact]
         public void CloseAllCommand_ClosesUnchangedProjectsAndKeepsAChangedOneTheUserDoesNotLetGo()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            IDocumentWorkspace unchanged = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "教学楼" } });
-            IDocumentWorkspace changed = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "综合楼" } });
+            IDocumentWorkspace unchanged = MainMenu.NewProject(app);
+            IDocumentWorkspace changed = MainMenu.NewProject(app);
+            changed.Document.GcInfo.PrName = "综合楼";
             changed.Document.DirtyFlags.Dirty = true;
             try
             {
@@ -345,8 +314,9 @@ namespace RaldaZa.Tests
         public void OpenedProject_TheWindowMakesItsWorkspace_AndNamesItInItsCaption()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            var document = new Document { Name = "综合楼" };
-            IDocumentWorkspace dw = app.NewDocumentView(document);
+            string path = NewPath("caption");
+            Assert.NotNull(app.DataProvider.CheckAndSaveDocument(new Document(path) { Name = "综合楼", GcInfo = new GcInfo() }));
+            IDocumentWorkspace dw = MainMenu.OpenProject(app, path);
             try
             {
                 Assert.EndsWith(" 综合楼", app.Text);
@@ -354,6 +324,7 @@ namespace RaldaZa.Tests
             finally
             {
                 ProjectFileJobsTests.CloseView(app, dw);
+                File.Delete(path);
             }
         }
 
@@ -361,11 +332,10 @@ namespace RaldaZa.Tests
         public void SteppingBackInAnOpenedProject_TheToolbarOffersForward()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            var document = new Document();
-            GcCatalog single = document.Add();
+            IDocumentWorkspace dw = MainMenu.NewProject(app);
+            GcCatalog single = dw.Document.Add();
             GcCatalog first = single.Add();
             GcCatalog second = single.Add();
-            IDocumentWorkspace dw = app.NewDocumentView(document);
             try
             {
                 first.DoElementLocation();
@@ -391,20 +361,23 @@ namespace RaldaZa.Tests
             setting.SetValue(SystemCfg.Instance, new SystemIni(ini));
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             IDocumentWorkspace dw = null;
+            string path = NewPath("del-char");
             try
             {
-                Document document = WorkspaceRunnerTests.NewWorkspace().Document;
-                GcCatalog first = CatalogCommandsTests.Find(new DocumentWorkspace { Document = document }, "分项1");
-                first.Name = "分项\u007f1";
-                dw = app.NewDocumentView(document);
-                Assert.Equal("分项1", first.Name);
-                Assert.True(document.DirtyFlags.Dirty);
+                Document document = CatalogCommandsTests.NewWorkspace(path).Document;
+                document.GcInfo = new GcInfo();
+                CatalogCommandsTests.Find(new DocumentWorkspace { Document = document }, "分项1").Name = "分项\u007f1";
+                Assert.NotNull(app.DataProvider.CheckAndSaveDocument(document));
+                dw = MainMenu.OpenProject(app, path);
+                Assert.NotNull(CatalogCommandsTests.Find(dw, "分项1"));
+                Assert.True(dw.Document.DirtyFlags.Dirty);
             }
             finally
             {
                 setting.SetValue(SystemCfg.Instance, shipped);
                 File.Delete(ini);
                 ProjectFileJobsTests.CloseView(app, dw);
+                File.Delete(path);
             }
         }
 
@@ -443,7 +416,7 @@ namespace RaldaZa.Tests
                 File.Copy(saved, qdp);
                 boxes.Start();
                 using (MainWindowTests.AnswerFileDialog(qdp))
-                    ProjectFileJobsTests.AppCommand("打开工程").PerformAction(app);
+                    MainMenu.Item(app, "miOpenProjectFile").PerformClick();
                 for (int i = 0; i < 500 && dw == null; i++, System.Threading.Thread.Sleep(20))
                 {
                     Application.DoEvents();
@@ -471,8 +444,7 @@ namespace RaldaZa.Tests
             try
             {
                 Assert.NotNull(app.DataProvider.CheckAndSaveDocument(new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } }));
-                Assert.True(app.OpenFileInNewWorkspace(path));
-                IDocumentWorkspace first = app.GetActiveDocumentWorkspace();
+                IDocumentWorkspace first = MainMenu.OpenProject(app, path);
 
                 // The window's own close box, not 工程.关闭.
                 ((Form)first.WorkForm).Close();
@@ -489,7 +461,7 @@ namespace RaldaZa.Tests
                     };
                     boxes.Start();
                     using (MainWindowTests.AnswerFileDialog(path))
-                        ProjectFileJobsTests.AppCommand("打开工程").PerformAction(app);
+                        MainMenu.Item(app, "miOpenProjectFile").PerformClick();
                     for (int i = 0; i < 500 && again == null; i++)
                     {
                         Application.DoEvents();
@@ -532,8 +504,11 @@ namespace RaldaZa.Tests
         public void CloseAllCommand_AChangedProjectMadeFromCatalogDataThatStaysOpen_IsNamedAfterTheUsersTemplateOfItsKind()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            IDocumentWorkspace fromData = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "教学楼" }, BackupFullPath = "目录数据.cpc", FullPathBack = "目录数据.bak" });
-            IDocumentWorkspace own = app.NewDocumentView(new Document { GcInfo = new GcInfo { PrName = "综合楼" }, FileName = "综合楼.gcwj" });
+            IDocumentWorkspace fromData = MainMenu.NewProject(app);
+            fromData.Document.BackupFullPath = "目录数据.cpc";
+            fromData.Document.FullPathBack = "目录数据.bak";
+            IDocumentWorkspace own = MainMenu.NewProject(app);
+            own.Document.FileName = "综合楼.gcwj";
             fromData.Document.DirtyFlags.Dirty = true;
             own.Document.DirtyFlags.Dirty = true;
             try
@@ -572,30 +547,22 @@ namespace RaldaZa.Tests
             CatalogCommandsTests.Find(workspace, "分项1").XmItems.Add(door);
             try
             {
-                // The close's check flag (IAutoCheck) is set on the command the factory makes.
-                Func<IDocumentWorkspace, IAppAction> close = dw =>
-                {
-                    var action = (IAppAction)Activator.CreateInstance(ProjectFileJobsTests.AppCommand("工程.关闭").GetType(), dw);
-                    action.GetType().GetField("_needCheck").SetValue(action, true);
-                    return action;
-                };
+                ((Form)unchanged.WorkForm).Activate();
                 unchanged.ShowArea("分部分项");
                 unchanged.Document.DirtyFlags.Dirty = false;
-                close(unchanged).PerformAction(app);
-                Application.DoEvents();
+                MainMenu.Click(app, "miClose");
                 Assert.Null(unchanged.Document);
                 Assert.Null(CheckErrorsShown());
 
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
                 workspace.ShowArea("分部分项");
                 workspace.Document.DirtyFlags.Dirty = true;
-                close(workspace).PerformAction(app);
-                Application.DoEvents();
+                MainMenu.Click(app, "miClose", box: DialogResult.Yes);
                 Assert.Contains(workspace, app.Cast<IDocumentWorkspace>());
                 Assert.Equal(new[] { "010801001001 木门: 数量为零" }, CheckErrorsShown());
 
                 door.SL = 2;
-                close(workspace).PerformAction(app);
-                Application.DoEvents();
+                MainMenu.Click(app, "miClose", box: DialogResult.Yes);
                 Assert.Null(workspace.Document);
                 Assert.DoesNotContain(workspace, app.Cast<IDocumentWorkspace>());
                 Assert.Null(CheckErrorsShown());
@@ -619,12 +586,10 @@ namespace RaldaZa.Tests
             wall.MC = "";
             try
             {
-                var close = (IAppAction)Activator.CreateInstance(ProjectFileJobsTests.AppCommand("工程.关闭").GetType(), workspace);
-                close.GetType().GetField("_needCheck").SetValue(close, true);
+                workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
                 workspace.ShowArea("分部分项");
                 workspace.Document.DirtyFlags.Dirty = true;
-                close.PerformAction(app);
-                Application.DoEvents();
+                MainMenu.Click(app, "miClose", box: DialogResult.Yes);
                 Assert.Equal(new[] { "010401003001 : 清单名称为空" }, CheckErrorsShown());
 
                 Form shown = Application.OpenForms.Cast<Form>().First(f => f.Name == "CheckProgressForm");
