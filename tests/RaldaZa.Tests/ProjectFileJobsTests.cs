@@ -71,8 +71,7 @@ namespace RaldaZa.Tests
         public void OpenedProject_IsShownInItsDocumentWindowInTheMainWindow()
         {
             AppWorkspace app = ShownApp();
-            var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
-            IDocumentWorkspace dw = app.NewDocumentView(document);
+            IDocumentWorkspace dw = MainMenu.NewProject(app);
             try
             {
                 Assert.Same(dw, app.GetActiveDocumentWorkspace());
@@ -99,9 +98,9 @@ namespace RaldaZa.Tests
             try
             {
                 app.DataProvider.CheckAndSaveDocument(document);
-                dw = app.NewDocumentView(document);
-                document.GcInfo.PrName = "综合楼";
-                AppCommand("工程.保存").PerformAction(app);
+                dw = MainMenu.OpenProject(app, path);
+                dw.Document.GcInfo.PrName = "综合楼";
+                MainMenu.Click(app, "miSave");
                 Assert.Equal("综合楼", DocumentUtils.Load(path).GcInfo.PrName);
                 Assert.Equal(Path.GetFileNameWithoutExtension(path), ((Form)dw.WorkForm).Text);
             }
@@ -174,7 +173,7 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// The runner tests' project, with a wall in 分项1, saved at path and opened in the main window.
+        /// The runner tests' project, with a wall in 分项1, saved at path and opened through the menu.
         /// </summary>
         private static IDocumentWorkspace OpenedProjectWithItem(AppWorkspace app, string path)
         {
@@ -185,7 +184,7 @@ namespace RaldaZa.Tests
             wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
             CatalogCommandsTests.Find(new DocumentWorkspace { Document = document }, "分项1").XmItems.Add(wall);
             app.DataProvider.CheckAndSaveDocument(document);
-            return app.NewDocumentView(document);
+            return MainMenu.OpenProject(app, path);
         }
 
         [Fact]
@@ -209,10 +208,10 @@ namespace RaldaZa.Tests
             {
                 dw = OpenedProjectWithItem(app, path);
                 timer.Start();
-                ProjectFileJobsTests.AppCommand("工程.改变工程编辑状态").PerformAction(app);
+                app.InvokeAction("工程.改变工程编辑状态");
                 Assert.False(refused);
                 Assert.True(dw.IsReadOnly);
-                ProjectFileJobsTests.AppCommand("工程.改变工程编辑状态").PerformAction(app);
+                app.InvokeAction("工程.改变工程编辑状态");
                 Assert.False(dw.IsReadOnly);
             }
             finally
@@ -235,7 +234,7 @@ namespace RaldaZa.Tests
                 byte[] first = File.ReadAllBytes(path);
                 dw.Document.GcInfo.PrName = "综合楼";
                 using (MainWindowTests.AnswerFileDialog(other))
-                    ProjectFileJobsTests.AppCommand("工程.另存为").PerformAction(app);
+                    MainMenu.Click(app, "miSaveAs", form => { });
 
                 Assert.Equal(other, dw.Document.FileName);
                 Assert.Equal(Path.GetFileNameWithoutExtension(other), ((Form)dw.WorkForm).Text);
@@ -263,12 +262,11 @@ namespace RaldaZa.Tests
             IDocumentWorkspace dw = null;
             try
             {
-                DocumentWorkspace built = CatalogCommandsTests.NewWorkspace(path);
-                built.Document.GcInfo = new GcInfo { PrName = "教学楼" };
-                GcCatalog unit = CatalogCommandsTests.Find(built, "分项1");
-                dw = app.NewDocumentView(built.Document);
+                dw = ProjectPagesTests.RunnersProjectInTheMainWindow(app);
+                GcCatalog unit = CatalogCommandsTests.Find(dw, "分项1");
                 // Saved once before the items are added to the catalog the workspace holds, as a user saves on the way.
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                using (MainWindowTests.AnswerFileDialog(path))
+                    MainMenu.Click(app, "miSave", form => { });
                 var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", DW = "m3", SL = 12, JSS = "3*4" };
                 wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", LB = "材料", DJ = 450, SL = 0.31, IsMainMaterial = true });
                 var ration = new XmItem { BH = "A3-1", MC = "砖墙", SL = 12 };
@@ -276,7 +274,7 @@ namespace RaldaZa.Tests
                 wall.XmItems.Add(ration);
                 wall.XmTz.XmTzItems = new GcKeyValueList<XmTzItem> { new XmTzItem { MC = "砖品种", Value = "MU10" } };
                 unit.XmItems.Add(wall);
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
 
                 using (var workspace = new DocumentWorkspace { Document = DocumentUtils.Load(path), AppWorkspace = Global.AppWorkspace })
                 using (var form = new ConsumeCompositionsFrm { Workspace = workspace })
@@ -316,7 +314,7 @@ namespace RaldaZa.Tests
             IDocumentWorkspace dw = null, reopened = null;
             try
             {
-                dw = app.NewDocumentView(new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } });
+                dw = MainMenu.NewProject(app);
                 var line = new HLItem { BH = "0401031", MC = "水泥", LB = "材料" };
                 dw.Document.Add().XmItems.Add(new XmItem { BH = "010401003001" });
                 using (var form = new ConsumeCompositionsFrm { Workspace = (DocumentWorkspace)dw })
@@ -327,13 +325,14 @@ namespace RaldaZa.Tests
                 Assert.True(MainWindowTests.CloseAll(app, DialogResult.No, out asked));
                 Assert.Equal(1, asked);
 
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                using (MainWindowTests.AnswerFileDialog(path))
+                    MainMenu.Click(app, "miSave", form => { });
                 Assert.False(MainWindowTests.CloseAll(app, DialogResult.No, out asked));
                 Assert.Equal(0, asked);
                 Assert.Null(dw.Document);
 
                 // Opened again, the saved project has no changes to save.
-                reopened = app.NewDocumentView(DocumentUtils.Load(path));
+                reopened = MainMenu.OpenProject(app, path);
                 Assert.False(MainWindowTests.CloseAll(app, DialogResult.No, out asked));
                 Assert.Equal(0, asked);
             }
@@ -364,16 +363,15 @@ namespace RaldaZa.Tests
             try
             {
                 Assert.NotNull(app.DataProvider.CheckAndSaveDocument(new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } }));
-                Assert.True(app.OpenFileInNewWorkspace(path));
-                dw = app.GetActiveDocumentWorkspace();
+                dw = MainMenu.OpenProject(app, path);
                 cancel.Start();
-                ProjectFileJobsTests.AppCommand("工程.另存为").PerformAction(app);
+                MainMenu.Click(app, "miSaveAs", form => { });
                 Assert.Equal(path, dw.Document.FileName);
                 Assert.Equal(Path.GetFileNameWithoutExtension(path), ((Form)dw.WorkForm).Text);
 
                 // A file chosen where none can be made (/proc) is not written: 工程保存失败, and the project keeps its file.
                 using (MainWindowTests.AnswerFileDialog("/proc/raldaza-save-as" + FileExtension.Document_Ex))
-                    ProjectFileJobsTests.AppCommand("工程.另存为").PerformAction(app);
+                    MainMenu.Click(app, "miSaveAs", form => { });
                 Assert.Equal(path, dw.Document.FileName);
                 Assert.Equal(Path.GetFileNameWithoutExtension(path), ((Form)dw.WorkForm).Text);
             }
@@ -390,25 +388,17 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = TemplateProjectTests.NewPath("save-format");
-            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
             IDocumentWorkspace made = null, opened = null;
             try
             {
-                // 新建工程's steps with 否 chosen in its ListTypeForm, saved by 工程.保存.
-                made = app.NewDocumentView(new creator_ZybgGcmb(template).Do(), false);
+                // 新建工程 with 其他格式 chosen in its ListTypeForm, saved by 保存.
+                made = NewProjectOfTheOtherFormat(app);
                 using (MainWindowTests.AnswerFileDialog(path))
-                    ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                    MainMenu.Click(app, "miSave", form => { });
                 ProjectFileJobsTests.CloseView(app, made);
                 made = null;
 
-                using (MainWindowTests.AnswerFileDialog(path))
-                    ProjectFileJobsTests.AppCommand("打开工程").PerformAction(app);
-                for (int i = 0; i < 500 && opened == null; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
-                    opened = app.Cast<IDocumentWorkspace>().FirstOrDefault(w => w.Document != null && w.Document.FileName == path);
-                }
+                opened = MainMenu.OpenProject(app, path);
                 Assert.Equal(false, opened.Document.IsDefaultProjectSaveType);
             }
             finally
@@ -428,11 +418,10 @@ namespace RaldaZa.Tests
             try
             {
                 Assert.NotNull(app.DataProvider.CheckAndSaveDocument(new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } }));
-                Assert.True(app.OpenFileInNewWorkspace(path));
-                dw = app.GetActiveDocumentWorkspace();
+                dw = MainMenu.OpenProject(app, path);
                 // /sys refuses a new file even to root (access denied, not an IO error): 工程保存失败, the file kept.
                 using (MainWindowTests.AnswerFileDialog("/sys/kernel/raldaza-save-as" + FileExtension.Document_Ex))
-                    ProjectFileJobsTests.AppCommand("工程.另存为").PerformAction(app);
+                    MainMenu.Click(app, "miSaveAs", form => { });
                 Assert.Equal(path, dw.Document.FileName);
             }
             finally
@@ -451,7 +440,7 @@ namespace RaldaZa.Tests
             try
             {
                 dw = ShownChangedProjectInABlockedFolder(app, blocker);
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
 
                 Assert.True(dw.Document.DirtyFlags.Dirty);
             }
@@ -463,14 +452,14 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// A changed project shown in the main window whose folder can't be made: the file blocker stands where it would be.
+        /// A changed project made from the menu whose file's folder can't be made: the file blocker stands where it would be.
         /// </summary>
         internal static IDocumentWorkspace ShownChangedProjectInABlockedFolder(AppWorkspace app, string blocker)
         {
             File.WriteAllText(blocker, "");
-            DocumentWorkspace built = CatalogCommandsTests.NewWorkspace(Path.Combine(blocker, "工程" + FileExtension.Document_Ex));
-            built.Document.GcInfo = new GcInfo { PrName = "车间" };
-            IDocumentWorkspace dw = app.NewDocumentView(built.Document);
+            IDocumentWorkspace dw = ProjectPagesTests.RunnersProjectInTheMainWindow(app);
+            dw.Document.FileName = Path.Combine(blocker, "工程" + FileExtension.Document_Ex);
+            dw.Document.GcInfo.PrName = "车间";
             dw.Document.DirtyFlags.Dirty = true;
             return dw;
         }
@@ -502,8 +491,8 @@ namespace RaldaZa.Tests
             try
             {
                 app.DataProvider.CheckAndSaveDocument(document);
-                dw = app.NewDocumentView(document);
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                dw = MainMenu.OpenProject(app, path);
+                MainMenu.Click(app, "miSave");
                 Form alert = app.OwnedForms.Last(f => f.Controls.OfType<Label>().Any(l => l.Text == "保存工程成功"));
                 // The library's AutoFormDelay is 7 s while the pointer is not on the window.
                 var watch = Stopwatch.StartNew();
@@ -529,13 +518,12 @@ namespace RaldaZa.Tests
             IDocumentWorkspace dw = null;
             try
             {
-                DocumentWorkspace built = CatalogCommandsTests.NewWorkspace(path);
-                built.Document.GcInfo = new GcInfo { PrName = "车间" };
+                dw = ProjectPagesTests.RunnersProjectInTheMainWindow(app);
                 var item = new XmItem { BH = "A5-10", MC = "钢筋", SL = 2 };
                 item.HLItems.Add(new HLItem { BH = "0101001", MC = "铁丝", DW = "kg", DJ = 6, SL = 0.00005 });
-                CatalogCommandsTests.Find(built, "分项1").XmItems.Add(item);
-                dw = app.NewDocumentView(built.Document);
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                CatalogCommandsTests.Find(dw, "分项1").XmItems.Add(item);
+                using (MainWindowTests.AnswerFileDialog(path))
+                    MainMenu.Click(app, "miSave", form => { });
 
                 HLItem opened = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "分项1").XmItems.Single().HLItems.Single();
                 Assert.Equal(0.00005, opened.SL);
@@ -556,14 +544,13 @@ namespace RaldaZa.Tests
             try
             {
                 // The shipped template of 默认模式, as 新建工程 reads it beside the program.
-                string template = Path.Combine(Path.GetDirectoryName(typeof(ProjectFileJobsTests).Assembly.Location), "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
-                dw = app.NewDocumentView(new creator_ZybgGcmb(template).Do());
+                dw = MainMenu.NewProject(app);
                 CatalogCommandsTests.Run("目录.增加单项工程", dw);
                 GcCatalog unit = dw.ActiveCatalog.Add();
                 unit.Name = "土建";
                 unit.XmItems.Add(new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 });
-                dw.Document.FileName = path;
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                using (MainWindowTests.AnswerFileDialog(path))
+                    MainMenu.Click(app, "miSave", form => { });
                 XmItem saved = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "土建").XmItems[0];
                 Assert.Equal("实心砖墙", saved.MC);
                 Assert.Equal(12, saved.SL);
@@ -578,12 +565,16 @@ namespace RaldaZa.Tests
         private static readonly string Template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
 
         /// <summary>
-        /// 新建工程's steps (its template beside the program is the runner's folder here): the project
-        /// made from the shipped template, shown with the save format chosen in its ListTypeForm.
+        /// 文件 > 新建工程 with 其他格式 chosen in its ListTypeForm: the project window it opens.
         /// </summary>
-        private static IDocumentWorkspace NewProjectShown(AppWorkspace app, bool? saveType)
+        private static IDocumentWorkspace NewProjectOfTheOtherFormat(AppWorkspace app)
         {
-            return app.NewDocumentView(new creator_ZybgGcmb(Template).Do(), saveType);
+            MainMenu.Click(app, "miNewProject", form =>
+            {
+                WorkspaceCommandsTests.Field<RadioButton>(form, "rbOther").Checked = true;
+                ((IButtonControl)form.AcceptButton).PerformClick();
+            });
+            return app.GetActiveDocumentWorkspace();
         }
 
         private static string TopCaption(IDocumentWorkspace dw)
@@ -599,15 +590,15 @@ namespace RaldaZa.Tests
             IDocumentWorkspace dw = null;
             try
             {
-                dw = NewProjectShown(app, false);
+                dw = NewProjectOfTheOtherFormat(app);
                 using (MainWindowTests.AnswerFileDialog(path))
-                    ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                    MainMenu.Click(app, "miSave", form => { });
                 Assert.Equal(Path.GetFileNameWithoutExtension(path), ((Form)dw.WorkForm).Text);
                 Assert.Equal(Path.GetFileNameWithoutExtension(path), TopCaption(dw));
                 Assert.False(DocumentUtils.Load(path).IsDefaultProjectSaveType);
 
                 using (MainWindowTests.AnswerFileDialog(other))
-                    ProjectFileJobsTests.AppCommand("工程.另存为").PerformAction(app);
+                    MainMenu.Click(app, "miSaveAs", form => { });
                 Assert.Equal(Path.GetFileNameWithoutExtension(other), ((Form)dw.WorkForm).Text);
                 Assert.Equal(Path.GetFileNameWithoutExtension(other), TopCaption(dw));
                 Assert.False(DocumentUtils.Load(other).IsDefaultProjectSaveType);
