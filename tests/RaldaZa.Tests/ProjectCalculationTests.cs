@@ -235,9 +235,7 @@ namespace RaldaZa.Tests
         /// </summary>
         internal static DocumentWorkspace NewProjectWithItems(out GcCatalog unit)
         {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
-            var workspace = (DocumentWorkspace)app.NewDocumentView(new creator_ZybgGcmb(template).Do());
+            DocumentWorkspace workspace = MainMenu.NewProject(ProjectFileJobsTests.ShownApp());
             CatalogCommandsTests.Run("目录.增加单项工程", workspace);
             unit = workspace.ActiveCatalog.Add();
             unit.Name = "土建";

@@ -19,7 +19,8 @@ namespace RaldaZa.Tests
     public class WorkspaceCommandsTests
     {
         /// <summary>
-        /// Runs the application command while every message box it shows is answered with the given
+        /// Runs the command as a click on a main-menu item that carries it runs it (AppWorkspace.InvokeAction), for
+        /// a command no item of the menu carries, while every message box it shows is answered with the given
         /// answer; returns the texts of the boxes ("caption: text").
         /// </summary>
         internal static List<string> RunAnswered(string command, AppWorkspace app, DialogResult answer = DialogResult.OK)
@@ -37,7 +38,7 @@ namespace RaldaZa.Tests
                     }
                 };
                 timer.Start();
-                ProjectFileJobsTests.AppCommand(command).PerformAction(app);
+                app.InvokeAction(command);
             }
             return shown;
         }
@@ -94,21 +95,22 @@ namespace RaldaZa.Tests
         public void WebPages_EachOpensItsOwnPageOfTheServiceAddress_AndSaysSoWhenNoBrowserStarts()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            var pages = new Dictionary<string, string>
+            // 帮助's items are clicked; the pages no item shown carries run as a click runs them.
+            var pages = new Dictionary<string, Func<List<string>>>
             {
-                { "省工料机信息网", "/gljxxw" },
-                { "定额问题解答", "/dewtjd" },
-                { "软件操作说明", "/czsm" },
-                { "费用定额", "/fydebz" },
-                { "晨曦科技首页", "/" },
+                { "/gljxxw", () => MainMenu.Click(app, "省工料机信息网GToolStripMenuItem") },
+                { "/dewtjd", () => RunAnswered("定额问题解答", app) },
+                { "/czsm", () => RunAnswered("软件操作说明", app) },
+                { "/fydebz", () => MainMenu.Click(app, "miFyDeHelp") },
+                { "/", () => RunAnswered("晨曦科技首页", app) },
             };
             string address = new RaldaZa.Framework.AppManager.SystemIni().GetUri(false).TrimEnd('/');
-            foreach (KeyValuePair<string, string> page in pages)
+            foreach (KeyValuePair<string, Func<List<string>>> page in pages)
             {
-                List<string> shown = RunAnswered(page.Key, app);
+                List<string> shown = page.Value();
                 // This machine has no browser the system opens addresses with: the page's address is named.
                 Assert.Single(shown);
-                Assert.Contains("无法打开网页 " + address + page.Value + "：", shown[0]);
+                Assert.Contains("无法打开网页 " + address + page.Key + "：", shown[0]);
             }
         }
 
@@ -132,7 +134,6 @@ namespace RaldaZa.Tests
                 GcProp prop = unit.PropItems.AddProp("结构类型", "");
                 prop.ValueList = "框架;砖混";
                 workspace.ActiveCatalog = unit;
-                app.ActiveDocumentWorkspace = workspace;
                 RunAnswered("工程属性.一键填写", app);
                 Assert.Equal("", prop.Value);
                 Assert.False(workspace.Document.DirtyFlags.DocDataChanged);
@@ -157,12 +158,12 @@ namespace RaldaZa.Tests
                     catalog.AllowAutoFl = false;
                 }
 
-                List<string> asked = RunAnswered("工程.更新费用定额版本", app, DialogResult.No);
+                List<string> asked = MainMenu.Click(app, "miUpdateFydeVer", box: DialogResult.No);
                 Assert.Single(asked);
                 Assert.All(catalogs, catalog => Assert.False(catalog.AllowAutoFl));
                 Assert.False(workspace.Document.DirtyFlags.Dirty);
 
-                RunAnswered("工程.更新费用定额版本", app, DialogResult.Yes);
+                MainMenu.Click(app, "miUpdateFydeVer", box: DialogResult.Yes);
                 Assert.All(catalogs, catalog => Assert.True(catalog.AllowAutoFl));
                 Assert.True(workspace.Document.DirtyFlags.Dirty);
             }
@@ -182,7 +183,7 @@ namespace RaldaZa.Tests
                 JsGzInfo own = new JsGzInfo { CondialogInfo = "{\"条件\":1}" };
                 workspace.Document.JsgzInfo = own;
 
-                List<string> asked = RunAnswered("工程.更新默认计算规则", app, DialogResult.Yes);
+                List<string> asked = MainMenu.Click(app, "miUpdateJsGz", box: DialogResult.Yes);
 
                 Assert.Equal(new[] { "更新计算规则: 是否将工程的计算规则更新为默认计算规则？" }, asked);
                 Assert.NotSame(own, workspace.Document.JsgzInfo);
@@ -208,7 +209,7 @@ namespace RaldaZa.Tests
                 if (kept != null)
                     File.Copy(library, kept, true);
                 using (MainWindowTests.AnswerFileDialog(chosen))
-                    ProjectFileJobsTests.AppCommand("信息价库维护").PerformAction(app);
+                    MainMenu.Click(app, "信息价库维护ToolStripMenuItem", form => { });
                 Assert.Equal(new byte[] { 1, 2, 3, 4 }, File.ReadAllBytes(library));
             }
             finally
@@ -316,7 +317,7 @@ namespace RaldaZa.Tests
             try
             {
                 var tree = new List<string>();
-                RunAnswered(() => WorkspaceRunnerTests.Run("工程.工程结构", workspace), form =>
+                MainMenu.Click(app, "tsmiGcCalogView", form =>
                 {
                     Assert.Equal("工程结构", form.Text);
                     Action<TreeNodeCollection, string> walk = null;
@@ -365,7 +366,7 @@ namespace RaldaZa.Tests
             try
             {
                 object[] copied = null;
-                RunAnswered(() => WorkspaceRunnerTests.Run("工程.数据适配", workspace), form =>
+                MainMenu.Click(app, "数据适配ToolStripMenuItem", form =>
                 {
                     TreeView catalogs = Field<TreeView>(form, "catalogtree");
                     TreeNode area = catalogs.Nodes[0].Nodes["福建"];
@@ -399,7 +400,7 @@ namespace RaldaZa.Tests
             int before = RaldaZa.QD2013.Main.Session.GridUseFontManager.FontSize;
             try
             {
-                RunAnswered(() => ProjectFileJobsTests.AppCommand("设置字体").PerformAction(app), form =>
+                RunAnswered(() => app.InvokeAction("设置字体"), form =>
                 {
                     var sizes = Field<ListBox>(form, "listBox1");
                     Assert.Equal(new[] { "小", "中", "大" }, sizes.Items.Cast<string>());
@@ -409,7 +410,7 @@ namespace RaldaZa.Tests
                 Assert.Equal(3, RaldaZa.QD2013.Main.Session.GridUseFontManager.FontSize);
                 Assert.Equal(3, RaldaZa.QD2013.Main.Session.dataProvider.Properties[RaldaZa.QD2013.Main.SessionData.窗体字体大小]);
 
-                RunAnswered(() => ProjectFileJobsTests.AppCommand("设置字体").PerformAction(app), form =>
+                RunAnswered(() => app.InvokeAction("设置字体"), form =>
                 {
                     var sizes = Field<ListBox>(form, "listBox1");
                     Assert.Equal("大", sizes.SelectedItem);
@@ -431,7 +432,7 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             var results = new List<string>();
-            RunAnswered(() => ProjectFileJobsTests.AppCommand("多功能计算器").PerformAction(app), form =>
+            MainMenu.Click(app, "miMultFuncCalc", form =>
             {
                 foreach (string expression in new[] { "（3+4）×2.5", "10÷4-1", "3+", "2*x" })
                 {
@@ -458,7 +459,7 @@ namespace RaldaZa.Tests
                 window.ActiveControl = box;
                 box.SelectionStart = box.Text.Length;
                 var offered = new List<string>();
-                RunAnswered(() => ProjectFileJobsTests.AppCommand("常用字符").PerformAction(app), form =>
+                RunAnswered(() => app.InvokeAction("常用字符"), form =>
                 {
                     Panel chars = Field<Panel>(form, "panel1");
                     offered.AddRange(chars.Controls.Cast<Control>().Select(c => c.Text));
@@ -511,9 +512,9 @@ namespace RaldaZa.Tests
         }
 
         [Theory]
-        [InlineData("清单说明")]
-        [InlineData("定额说明")]
-        public void Explanations_ShowTheExplanationsTextOfTheSystemData(string command)
+        [InlineData("清单说明", "miQdHelp")]
+        [InlineData("定额说明", null)]
+        public void Explanations_ShowTheExplanationsTextOfTheSystemData(string command, string item)
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string folder = Path.Combine(Application.StartupPath, "SystemData", "DataCommon");
@@ -523,7 +524,8 @@ namespace RaldaZa.Tests
             try
             {
                 string title = null, shownText = null;
-                RunAnswered(() => ProjectFileJobsTests.AppCommand(command).PerformAction(app), form =>
+                // 帮助 > 清单帮助 is clicked; 定额说明, which no item of the menu carries, runs as a click runs it.
+                RunAnswered(() => { if (item == null) app.InvokeAction(command); else MainMenu.Item(app, item).PerformClick(); }, form =>
                 {
                     title = form.Text;
                     shownText = Field<TextBox>(form, "txtExplain").Text;
@@ -547,9 +549,10 @@ namespace RaldaZa.Tests
             {
                 workspace.Document.DirtyFlags.Dirty = false;
                 var forms = new List<string>();
-                foreach (string command in new[] { "系统用户补充定额", "系统基础数据维护", "系统计算器" })
+                // 系统 > 基础数据库维护 is clicked; 系统用户补充定额, which no item carries, and 系统计算器 run as a click runs them.
+                foreach (Action run in new Action[] { () => app.InvokeAction("系统用户补充定额"), MainMenu.Item(app, "miBaseDatabaseEditor").PerformClick, () => app.InvokeAction("系统计算器") })
                 {
-                    List<string> shown = RunAnswered(() => ProjectFileJobsTests.AppCommand(command).PerformAction(app), form => { forms.Add(form.Text); form.Close(); });
+                    List<string> shown = RunAnswered(run, form => { forms.Add(form.Text); form.Close(); });
                     Assert.Empty(shown);
                 }
                 Assert.Empty(forms);
@@ -751,7 +754,7 @@ namespace RaldaZa.Tests
             DocumentWorkspace workspace = ProjectWithWall(app);
             try
             {
-                List<string> shown = RunCommand("工程.验工计价", workspace);
+                List<string> shown = MainMenu.Click(app, "验工计价ToolStripMenuItem");
                 Assert.StartsWith("提示: 晨曦工程计价系统2015尚未安装或其版本过低", shown[0]);
                 Assert.Contains("无法打开网页 http://download.example/view/download.aspx：", shown[1]);
             }
@@ -825,7 +828,7 @@ namespace RaldaZa.Tests
                 unit.Division["分部1"] = part;
                 unit.ZbmCollection["A01"] = new XmItem("A01");
                 unit.ZbmCollection["C03"] = new XmItem("C03");
-                Assert.Empty(RunCommand("工程.重置指标模板编码", workspace));
+                Assert.Empty(MainMenu.Click(app, "重置指标模板编码ToolStripMenuItem"));
                 Assert.Equal(new[] { "A01:False", "C03:True" }, part.ZbmMbCollection.Select(p => p.Zbm + ":" + p.Mbstate).ToArray());
             }
             finally
@@ -842,7 +845,7 @@ namespace RaldaZa.Tests
             try
             {
                 workspace.Document.DirtyFlags.Dirty = false;
-                Assert.Equal(new[] { "提示: 项目审查需要登录审查服务，本机无法连接该服务。" }, RunCommand("工程.项目审查", workspace));
+                Assert.Equal(new[] { "提示: 项目审查需要登录审查服务，本机无法连接该服务。" }, MainMenu.Click(app, "项目审查ToolStripMenuItem"));
                 Assert.False(workspace.Document.DirtyFlags.Dirty);
             }
             finally
@@ -858,7 +861,7 @@ namespace RaldaZa.Tests
             DocumentWorkspace workspace = ProjectWithWall(app);
             try
             {
-                Assert.True(WorkspaceRunnerTests.Run("工程.企业OA集成", workspace));
+                MainMenu.Click(app, "对接企业OA系统ToolStripMenuItem");
                 Form shown = Application.OpenForms.OfType<RaldaZa.QD2013.WorkSpace.Forms.EntOAIntegrationFrm>().Single();
                 Assert.Equal("企业OA集成", shown.Text);
                 Assert.Equal("企业OA集成需要连接企业OA服务，本机无法连接该服务。", Field<Label>(shown, "lblState").Text);
@@ -884,7 +887,7 @@ namespace RaldaZa.Tests
                     "<Column FieldName=\"MC\" Caption=\"名称\" Visible=\"true\" VisibleIndex=\"2\" Width=\"120\" />" +
                     "</Columns></Layout>";
                 workspace.ActiveControl = tree;
-                RunAnswered(() => ProjectFileJobsTests.AppCommand("工程.表格设置").PerformAction(app), form =>
+                RunAnswered(() => app.InvokeAction("工程.表格设置"), form =>
                 {
                     var columns = Field<TreeView>(form, "tvColumns");
                     Assert.Equal(new[] { "编号", "名称" }, columns.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
@@ -909,7 +912,7 @@ namespace RaldaZa.Tests
             string before = File.Exists(file) ? File.ReadAllText(file) : null;
             try
             {
-                RunAnswered(() => ProjectFileJobsTests.AppCommand("输入设置").PerformAction(app), form =>
+                RunAnswered(() => app.InvokeAction("输入设置"), form =>
                 {
                     Field<TextBox>(form, "txtParameters").Text = " 回车跳到下一列 ";
                     Field<Button>(form, "btnEnter").PerformClick();
@@ -941,7 +944,7 @@ namespace RaldaZa.Tests
             try
             {
                 workspace.Document.IsModified = false;
-                RunAnswered(() => ProjectFileJobsTests.AppCommand("精度设置").PerformAction(app), form =>
+                MainMenu.Click(app, "mmiGcSet", form =>
                 {
                     Assert.Equal(2, Field<NumericUpDown>(form, "numXmDj").Value);
                     Field<NumericUpDown>(form, "numXmDj").Value = 4;
@@ -957,7 +960,7 @@ namespace RaldaZa.Tests
                 Document opened = DocumentUtils.Load(path);
                 Assert.Equal(4, opened.Settings.AccuracySetting.GetAccuracyGroupByKey("清单.综合单价").GetAccuracyRuleByKey("清单.综合单价").Value);
 
-                RunAnswered(() => ProjectFileJobsTests.AppCommand("精度设置").PerformAction(app), form =>
+                MainMenu.Click(app, "mmiGcSet", form =>
                 {
                     Assert.Equal(4, Field<NumericUpDown>(form, "numXmDj").Value);
                     Field<NumericUpDown>(form, "numXmDj").Value = 1;
@@ -1020,7 +1023,7 @@ namespace RaldaZa.Tests
                 var other = new XmItem { BH = "010102001001", MC = "清单010102001001", SL = 1 };
                 unit.XmItems.Add(other);
 
-                RunCommand("工程.工程本地智能组价", workspace, form =>
+                MainMenu.Click(app, "本地数据智能组价ToolStripMenuItem1", form =>
                 {
                     Assert.IsType<RaldaZa.QD2013.WorkSpace.Forms.LocalSmartCompositionForm>(form);
                     Field<RadioButton>(form, "rbnWzjQd").Checked = true;
@@ -1078,7 +1081,7 @@ namespace RaldaZa.Tests
                 workspace.Document.FileName = saved;
                 ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(workspace.Document);
 
-                Assert.Empty(RunCommand("工程.工程智能组价", workspace, form =>
+                Assert.Empty(MainMenu.Click(app, "一键组价ToolStripMenuItem", form =>
                 {
                     Assert.IsType<RaldaZa.QD2013.WorkSpace.Forms.NewSmartCompositionForm>(form);
                     Field<RadioButton>(form, "rbnWzjQd").Checked = true;
@@ -1116,8 +1119,7 @@ namespace RaldaZa.Tests
             string message = null;
             try
             {
-                app.ActiveDocumentWorkspace = workspace;
-                RunAnswered(() => ProjectFileJobsTests.AppCommand("云报表").PerformAction(app), form =>
+                RunAnswered(() => app.InvokeAction("云报表"), form =>
                 {
                     windows.Add(form.Text);
                     if (form is RaldaZa.QD2013.WorkSpace.YunReport.NetworkErrorForm)
@@ -1149,7 +1151,7 @@ namespace RaldaZa.Tests
                 workspace.Document.IsModified = false;
                 GcCatalog[] unifiedRows = null;
                 string[] unitRows = null;
-                RunAnswered(() => ProjectFileJobsTests.AppCommand("精度设置").PerformAction(app), form =>
+                MainMenu.Click(app, "mmiGcSet", form =>
                 {
                     Field<TabControl>(form, "tabGclJdSetting").SelectedTab = Field<TabPage>(form, "tpGcl");
                     RaldaZa.UIControl.cxTreeList unified = Field<RaldaZa.UIControl.cxTreeList>(form, "tlUnifiedItems");
@@ -1187,7 +1189,6 @@ namespace RaldaZa.Tests
             {
                 XmItem wall = CatalogCommandsTests.Find(workspace, "分项1").XmItems[0];
                 wall.XmItems.Add(new XmItem { BH = "A3-1", MC = "砖墙", SL = 12 });
-                app.ActiveDocumentWorkspace = workspace;
                 Field<ToolStripMenuItem>(app, "工程节点统计ToolStripMenuItem").PerformClick();
                 window = Application.OpenForms.OfType<RaldaZa.QD2013.WorkSpace.Forms.工程节点统计信息窗口>().Single();
                 // Each row: its single projects, unit projects, sub-item catalogs below it, its bill items and rations.
@@ -1230,7 +1231,6 @@ namespace RaldaZa.Tests
                 var wall = new XmItem { BH = "010101001002", MC = "清单010101001001", SL = 5 };
                 unit.XmItems.Add(wall);
 
-                app.ActiveDocumentWorkspace = workspace;
                 Field<ToolStripMenuItem>(app, "自动套定额ToolStripMenuItem").PerformClick();
                 window = Application.OpenForms.OfType<RaldaZa.QD2013.WorkSpace.Forms.自动套定额窗口>().Single();
                 Field<Button>(window, "btnExe").PerformClick();
