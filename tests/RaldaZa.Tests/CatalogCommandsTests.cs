@@ -181,30 +181,28 @@ namespace RaldaZa.Tests
         [Fact]
         public void ClearProjectProperties_WithoutTheLock_LeavesThePropertiesAsTheyAre()
         {
-            var workspace = NewWorkspace();
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectPagesTests.RunnersProjectInTheMainWindow(app);
             GcCatalog unit = Find(workspace, "单位1");
             unit.PropItems = new GcPropList();
             GcProp prop = unit.PropItems.AddProp("结构类型", "框架");
             workspace.ActiveCatalog = unit;
-            AppWorkspace app = Global.AppWorkspace;
-            IDocumentWorkspace active = app.ActiveDocumentWorkspace;
-            app.ActiveDocumentWorkspace = workspace;
             try
             {
-                ActionUtils.CreateActionByAssembly<IAppAction>("工程属性.一键清除", 0).PerformAction(app);
+                MainMenu.Click(app, "一键清除ToolStripMenuItem");
                 Assert.Equal("框架", prop.Value);
                 Assert.False(workspace.Document.DirtyFlags.DocDataChanged);
             }
             finally
             {
-                app.ActiveDocumentWorkspace = active;
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
 
         [Fact]
         public void Login_NameAndPasswordTheLockRefuses_SignsNobodyIn()
         {
-            AppStart.Init(null);
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             var answered = new System.Collections.Generic.List<Form>();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
@@ -225,7 +223,7 @@ namespace RaldaZa.Tests
                 }
             };
             timer.Start();
-            ActionUtils.CreateActionByAssembly<IAppAction>("用户.登录", 0).PerformAction(Global.AppWorkspace);
+            MainMenu.Item(app, "晨曦V码登录ToolStripMenuItem").PerformClick();
             timer.Dispose();
             Assert.Equal(2, answered.Count);
             Assert.Null(Session.dataProvider.Properties[SessionData.用户名]);
@@ -257,8 +255,11 @@ namespace RaldaZa.Tests
                 document.GcInfo.PrName = "改过的工程";
                 document.DirtyFlags.DocDataChanged = true;
                 provider.DocumentWorkspaces[path] = new DocumentWorkspace { Document = document, AppWorkspace = app };
+                // A second main window, started as the program starts one: its own 文件 > 不保存退出 is clicked.
+                app.Start();
+                app.Show();
 
-                ActionUtils.CreateActionByAssembly<IAppAction>("不存盘退出", 0).PerformAction(app);
+                MainMenu.Click(app, "miExitNoSave");
 
                 Assert.Equal(saved, File.ReadAllBytes(path));
                 Assert.False(provider.DocumentWorkspaces.ContainsKey(path));
@@ -345,11 +346,11 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// The runner tests' project shown in the main window, with its catalog view.
+        /// The runner tests' project made from the menu, with its catalog view.
         /// </summary>
         private static IDocumentWorkspace Shown(AppWorkspace app, out GcCatalogView view)
         {
-            IDocumentWorkspace dw = app.NewDocumentView(CatalogCommandsTests.NewWorkspace().Document);
+            IDocumentWorkspace dw = ProjectPagesTests.RunnersProjectInTheMainWindow(app);
             view = ((DocumentWorkspace)dw).Controls.OfType<GcCatalogView>().Single();
             return dw;
         }
@@ -513,7 +514,7 @@ namespace RaldaZa.Tests
         private static IDocumentWorkspace OpenedProject(AppWorkspace app, string path)
         {
             SaveProject(app, path);
-            return app.NewDocumentView(DocumentUtils.Load(path));
+            return MainMenu.OpenProject(app, path);
         }
 
         [Fact]
@@ -527,13 +528,13 @@ namespace RaldaZa.Tests
                 dw = OpenedProject(app, path);
                 WorkspaceRunnerTests.Run("目录.增加单项工程", dw);
                 GcCatalog single = dw.ActiveCatalog;
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
 
                 WorkspaceRunnerTests.Run("目录.增加子目录", dw);
 
                 Assert.Single(dw.Document.Catalogs[1].Catalogs);
                 Assert.Same(single, dw.Document.Catalogs[1]);
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
                 Assert.Single(DocumentUtils.Load(path).Catalogs[1].Catalogs);
             }
             finally
@@ -584,12 +585,11 @@ namespace RaldaZa.Tests
             try
             {
                 SaveProject(app, first);
-                Assert.True(app.OpenFileInNewWorkspace(first));
-                dw = app.GetActiveDocumentWorkspace();
+                dw = MainMenu.OpenProject(app, first);
                 using (MainWindowTests.AnswerFileDialog(other))
-                    ProjectFileJobsTests.AppCommand("工程.另存为").PerformAction(app);
+                    MainMenu.Click(app, "miSaveAs", form => { });
 
-                Assert.True(app.OpenFileInNewWorkspace(first));
+                Assert.NotNull(MainMenu.OpenProject(app, first));
 
                 var open = app.Cast<IDocumentWorkspace>().ToList();
                 Assert.Contains(dw, open);
