@@ -40,11 +40,10 @@ namespace RaldaZa.Tests
                 ProjectCalculationTests.Item(unit, "010101001001", 12, 2.4, "人工", 0.5, 100.0);
                 ProjectCalculationTests.Item(unit, "010101003001", 1, 1, "人工", 1.0, 30.0);
                 app.DataProvider.DoCalcDocumentEx(audited.Document);
-                app.ActiveDocumentWorkspace = audited;
 
                 var rows = new List<string>();
                 var cards = new List<string>();
-                List<string> shown = WorkspaceCommandsTests.RunAnswered(() => ProjectFileJobsTests.AppCommand("审核报告").PerformAction(app), form =>
+                List<string> shown = MainMenu.Click(app, "审核报告toolStripMenuItem7", form =>
                 {
                     if (form.GetType().Name != "GcshFrmV2")
                         return;

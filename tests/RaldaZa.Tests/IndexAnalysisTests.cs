@@ -61,11 +61,10 @@ namespace RaldaZa.Tests
                 ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0);
                 app.DataProvider.DoCalcDocumentEx(workspace.Document);
                 Assert.Equal(460, unit.HJ);
-                app.ActiveDocumentWorkspace = workspace;
 
                 List<string> rows = null;
                 string title = null;
-                List<string> shown = WorkspaceCommandsTests.RunAnswered(() => ProjectFileJobsTests.AppCommand("工程.指标分析").PerformAction(app), form =>
+                List<string> shown = MainMenu.Click(app, "指标分析ToolStripMenuItem", form =>
                 {
                     title = form.Text;
                     // The building area entered, then the 土建指标 scheme chosen: the analysis runs again.
@@ -100,10 +99,9 @@ namespace RaldaZa.Tests
             {
                 ProjectCalculationTests.Item(unit, "010101001001", 4, 4, "人工", 1.0, 120.0, "材料", 2.0, 35.0, "机械", 0.5, 100.0);
                 app.DataProvider.DoCalcDocumentEx(workspace.Document);
-                app.ActiveDocumentWorkspace = workspace;
 
                 List<string> budget = null, detail = null;
-                WorkspaceCommandsTests.RunAnswered(() => ProjectFileJobsTests.AppCommand("工程.指标分析").PerformAction(app), form =>
+                MainMenu.Click(app, "指标分析ToolStripMenuItem", form =>
                 {
                     Application.DoEvents();
                     // The scheme panel (计算方案, GsfaDataForm) beside the sheet lists the units (预算列表).
@@ -138,11 +136,10 @@ namespace RaldaZa.Tests
                 ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0);
                 ProjectCalculationTests.Item(unit, "010101002001", 4, 4, "人工", 1.0, 120.0, "材料", 2.0, 35.0, "机械", 0.5, 100.0);
                 app.DataProvider.DoCalcDocumentEx(workspace.Document);
-                app.ActiveDocumentWorkspace = workspace;
 
                 List<string> rows = null;
                 string detailTitle = null;
-                WorkspaceCommandsTests.RunAnswered(() => ProjectFileJobsTests.AppCommand("工程.指标分析").PerformAction(app), form =>
+                MainMenu.Click(app, "指标分析ToolStripMenuItem", form =>
                 {
                     if (form is QdAnalyzeReport.XmGsForm)
                     {
@@ -177,11 +174,10 @@ namespace RaldaZa.Tests
             try
             {
                 workspace.Document.JianSheDanWei = "青石市建设局";
-                app.ActiveDocumentWorkspace = workspace;
 
                 List<string> catalog = null, rows = null;
                 object cell = null;
-                WorkspaceCommandsTests.RunAnswered(() => ProjectFileJobsTests.AppCommand("工程.指标分析").PerformAction(app), form =>
+                MainMenu.Click(app, "指标分析ToolStripMenuItem", form =>
                 {
                     var overview = form as RaldaZa.QD2013.编制说明.GkInfoFrm;
                     if (overview != null)

@@ -30,7 +30,6 @@ namespace RaldaZa.Tests
             steel.ClTsbz = "甲供";
             first.XmItems[0].HLItems[2].MC = "商品砼C20";
             second.XmItems[0].HLItems[1].MC = "商品砼C30";
-            app.ActiveDocumentWorkspace = workspace;
             Field<ToolStripMenuItem>(app, "材料指引ToolStripMenuItem").PerformClick();
             return Application.OpenForms.OfType<材料指引窗口>().Single();
         }

@@ -172,10 +172,9 @@ namespace RaldaZa.Tests
                 File.WriteAllText(file, "<YJBA><GcProp Key='XMYT' MC='项目用途'/><Catalog Ident='1' Name='住宅楼' ParentId='0' Props='XMYT'/>"
                     + "<XmytClass Code='01' Name='居住建筑'/><XmytClass Code='02' Name='公共建筑'/>"
                     + "<Xmyt Code='0101' Name='住宅' SJ='01'/><Xmyt Code='010101' Name='高层住宅' SJ='0101'/><Xmyt Code='0201' Name='办公' SJ='02'/></YJBA>");
-                app.ActiveDocumentWorkspace = workspace;
                 string title = null, sheetName = null;
                 var uses = new System.Collections.Generic.List<string>();
-                WorkspaceCommandsTests.RunAnswered(() => ProjectFileJobsTests.AppCommand("工程.指标分析").PerformAction(app), analysis =>
+                MainMenu.Click(app, "指标分析ToolStripMenuItem", analysis =>
                 {
                     var sheet = (DevExpress.XtraSpreadsheet.SpreadsheetControl)analysis.Controls.Find("sheetCtl", true).Single();
                     sheet.Text = "土建指标";
