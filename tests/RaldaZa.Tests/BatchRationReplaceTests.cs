@@ -32,7 +32,6 @@ namespace RaldaZa.Tests
             wall.XmItems.Add(block);
             try
             {
-                app.ActiveDocumentWorkspace = workspace;
                 workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位1");
                 using (var form = new BatchReplaceDeXmForm { WorkSpace = workspace })
                 {

@@ -76,7 +76,6 @@ namespace RaldaZa.Tests
             section.XmItems.Add(otherWall);
             try
             {
-                app.ActiveDocumentWorkspace = workspace;
                 workspace.ActiveCatalog = section;
                 using (var view = new RaldaZa.QD2013.BillQuantity.BillQuantityForm())
                 {
@@ -175,7 +174,6 @@ namespace RaldaZa.Tests
             section.XmItems.Add(withUnit);
             try
             {
-                app.ActiveDocumentWorkspace = workspace;
                 workspace.ActiveCatalog = section;
                 using (var view = new RaldaZa.QD2013.BillQuantity.BillQuantityForm())
                 {

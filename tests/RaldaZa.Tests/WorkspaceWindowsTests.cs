@@ -25,7 +25,6 @@ namespace RaldaZa.Tests
                 new HLItem { BH = "0401031", MC = "水泥", GG = "P.O42.5", DW = "t", DJ = 450, SL = 0.31 });
             try
             {
-                app.ActiveDocumentWorkspace = workspace;
                 string[][] rows = null;
                 bool general = false, simple = true;
                 DialogResult result = DialogResult.None;
@@ -131,7 +130,6 @@ namespace RaldaZa.Tests
                 new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
             try
             {
-                app.ActiveDocumentWorkspace = workspace;
                 workspace.Document.TitleDisplay = "教学楼";
                 string name = null;
                 bool defaultBasis = false;
