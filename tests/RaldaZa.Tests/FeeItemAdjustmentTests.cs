@@ -40,7 +40,7 @@ namespace RaldaZa.Tests
             try
             {
                 workspace.Document.DirtyFlags.Dirty = false;
-                Assert.True(WorkspaceRunnerTests.Run("工具.费用项调整", workspace));
+                MainMenu.Click(app, "费用项调整ToolStripMenuItem");
                 AdjustForm form = Application.OpenForms.OfType<AdjustForm>().Single(f => f.Visible);
                 Application.DoEvents();
 
@@ -125,7 +125,7 @@ namespace RaldaZa.Tests
             DocumentWorkspace workspace = NewProjectWithWall(out wall);
             try
             {
-                Assert.True(WorkspaceRunnerTests.Run("工具.费用项调整", workspace));
+                MainMenu.Click(app, "费用项调整ToolStripMenuItem");
                 AdjustForm form = Application.OpenForms.OfType<AdjustForm>().Single(f => f.Visible);
                 var pages = (TabControl)form.Controls.Find("tabControlPages", true).Single();
                 pages.SelectedTab = pages.TabPages.Cast<TabPage>().Single(p => p.Text == "其他费");
@@ -210,7 +210,7 @@ namespace RaldaZa.Tests
             ProjectFileJobsTests.CloseView(app, check);
             System.IO.File.Copy(saved, checkFile);
             DocumentWorkspace workspace = NewProjectWithWall(out wall);
-            Assert.True(WorkspaceRunnerTests.Run("工具.费用项调整", workspace));
+            MainMenu.Click(app, "费用项调整ToolStripMenuItem");
             AdjustForm form = Application.OpenForms.OfType<AdjustForm>().Single(f => f.Visible);
             Application.DoEvents();
             var import = (ToolStrip)form.Controls.Find("toolStrip1", true).Single();
