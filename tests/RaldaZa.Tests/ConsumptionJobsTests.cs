@@ -267,7 +267,7 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "水泥 450", "灰浆搅拌机 650" }, lines.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC") + " " + node.GetDisplayText("DJ")));
                 workspace.ShowArea("材料汇总");
                 Assert.Contains(new[] { "990610010", "灰浆搅拌机", "", "台班", "0.6", "650", "390" }, MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
                 HLItem saved = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位2").XmItems[0].HLItems.Cast<HLItem>().Last();
                 Assert.Equal("灰浆搅拌机 650 sdj", saved.MC + " " + saved.DJ + " " + saved.DjType);
             }
@@ -294,7 +294,7 @@ namespace RaldaZa.Tests
             workspace.Document.FileName = path;
             try
             {
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
                 workspace.ShowArea("材料汇总");
                 Assert.Single(MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
                 workspace.ShowArea("分部分项");
@@ -320,7 +320,7 @@ namespace RaldaZa.Tests
                 var summary = (MaterialSummaryForm)workspace.ActiveExpansionView;
                 Assert.Equal(new[] { "0401031", "水泥", "", "t", "13.72", "450", "6174" }, MaterialSummaryJobsTests.Rows(summary).Single());
                 Assert.Equal("主", summary.OperatingTreeList.Nodes[0].GetValue("LB"));
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
                 GcCatalog saved = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位2");
                 Assert.Equal(new[] { "主", "材" }, saved.XmItems.Cast<XmItem>().Select(item => ((HLItem)item.HLItems[0]).LB));
             }
@@ -332,14 +332,14 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// Saves the project made in the main window to path by 工程.保存, closes its window and opens the file again.
+        /// Saves the project made in the main window to path by 文件 > 保存, closes its window and opens the file again by 打开工程.
         /// </summary>
         internal static DocumentWorkspace SavedAndOpened(AppWorkspace app, DocumentWorkspace made, string path)
         {
             made.Document.FileName = path;
-            ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+            MainMenu.Click(app, "miSave");
             ProjectFileJobsTests.CloseView(app, made);
-            return (DocumentWorkspace)app.NewDocumentView(DocumentUtils.Load(path));
+            return MainMenu.OpenProject(app, path);
         }
 
         /// <summary>
@@ -404,8 +404,7 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = Path.Combine(Path.GetTempPath(), "raldaza-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
-            var made = (DocumentWorkspace)app.NewDocumentView(new creator_ZybgGcmb(template).Do());
+            DocumentWorkspace made = MainMenu.NewProject(app);
             CatalogCommandsTests.Run("目录.增加单项工程", made);
             GcCatalog unit = made.ActiveCatalog.Add();
             unit.Name = "土建";
@@ -435,7 +434,7 @@ namespace RaldaZa.Tests
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Contains(new[] { "0401031", "水泥", "P.O42.5", "t", "9.72", "450", "4374" }, MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
                 Assert.True(WorkspaceRunnerTests.Run("工程.重做", workspace));
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
 
                 XmItem opened = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "土建").XmItems[0].XmItems[0];
                 Assert.Equal("中砂", Assert.Single(opened.HLItems.Cast<HLItem>()).MC);
@@ -453,9 +452,9 @@ namespace RaldaZa.Tests
             string path = Path.Combine(Path.GetTempPath(), "raldaza-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
             DocumentWorkspace built = ShownWallAndFloor(app);
             built.Document.FileName = path;
-            ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+            MainMenu.Click(app, "miSave");
             ProjectFileJobsTests.CloseView(app, built);
-            var workspace = (DocumentWorkspace)app.NewDocumentView(DocumentUtils.Load(path));
+            DocumentWorkspace workspace = MainMenu.OpenProject(app, path);
             try
             {
                 workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位1");
@@ -750,8 +749,7 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = Path.Combine(Path.GetTempPath(), "raldaza-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
-            var made = (DocumentWorkspace)app.NewDocumentView(new creator_ZybgGcmb(template).Do());
+            DocumentWorkspace made = MainMenu.NewProject(app);
             CatalogCommandsTests.Run("目录.增加单项工程", made);
             GcCatalog unit = made.ActiveCatalog.Add();
             unit.Name = "土建";
@@ -769,7 +767,7 @@ namespace RaldaZa.Tests
                 var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
 
                 Assert.Equal(new[] { "确定 XHL" }, RunAnswered("消耗量.添加项目工料机", (ConsumeCompositionsFrm)lines.Parent, WhiteCement));
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
 
                 XmItem opened = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "土建").XmItems[0];
                 Assert.Equal(new[] { "0401032/白水泥/620", "0401031/水泥/450" }, Names(opened));

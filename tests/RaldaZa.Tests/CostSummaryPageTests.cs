@@ -22,13 +22,13 @@ namespace RaldaZa.Tests
         private static DocumentWorkspace NewProjectOnASubProject(out Fxgc fxgc)
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            Document document = TemplateProjectTests.NewProject();
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
+            Document document = workspace.Document;
             fxgc = (Fxgc)document.Add().Add().Add();
             fxgc.Name = "分项1";
             // A sub-project's bill items are worked out with their unit's lists; its amount (FBFXGCZJ) is what the
             // summary reads.
             fxgc.XmItems.Add(new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 10, DJ = 100, HJ = 1000 });
-            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
             workspace.ActiveCatalog = fxgc;
             workspace.CalcElement(document);
             return workspace;
@@ -262,7 +262,7 @@ namespace RaldaZa.Tests
         public void CostSummaryPage_OnANewProjectsUnit_ShowsTheRowsWorkedOutFromItsRationsLines()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            var workspace = (DocumentWorkspace)app.NewDocumentView(TemplateProjectTests.NewProject());
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
             try
             {
                 CatalogCommandsTests.Run("目录.增加单项工程", workspace);

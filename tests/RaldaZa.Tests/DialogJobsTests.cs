@@ -63,7 +63,7 @@ namespace RaldaZa.Tests
                 var view = workspace.Controls.OfType<GcCatalogView>().Single();
                 Assert.NotNull(view.tlCatalogs.FindNode(n => view.tlCatalogs.GetTagByNode<GcCatalog>(n).Name == "分项3"));
                 workspace.Document.FileName = path;
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
                 var opened = new DocumentWorkspace { Document = DocumentUtils.Load(path) };
                 Assert.Equal(new[] { "分项1", "分项2", "分项3" }, CatalogCommandsTests.Find(opened, "单位1").Catalogs.Select(c => c.Name));
             }

@@ -558,7 +558,7 @@ namespace RaldaZa.Tests
         public void FeeSettingsPageInTheMainWindow_RunsACommandByNameOnTheProjectsTemplate()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            var workspace = (DocumentWorkspace)app.NewDocumentView(TemplateProjectTests.NewProject());
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
             try
             {
                 workspace.ActiveCatalog = workspace.Document.Add().Add();
@@ -608,7 +608,7 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            var made = (DocumentWorkspace)app.NewDocumentView(TemplateProjectTests.NewProject());
+            DocumentWorkspace made = MainMenu.NewProject(app);
             DocumentWorkspace opened = null;
             try
             {

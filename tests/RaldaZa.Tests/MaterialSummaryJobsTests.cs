@@ -156,8 +156,7 @@ namespace RaldaZa.Tests
         /// </summary>
         private static DocumentWorkspace OpenedProject(AppWorkspace app, string path)
         {
-            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
-            var made = (DocumentWorkspace)app.NewDocumentView(new creator_ZybgGcmb(template).Do());
+            DocumentWorkspace made = MainMenu.NewProject(app);
             CatalogCommandsTests.Run("目录.增加单项工程", made);
             GcCatalog unit = made.ActiveCatalog.Add();
             unit.Name = "土建";
@@ -217,7 +216,7 @@ namespace RaldaZa.Tests
                 Assert.Equal("材料汇总.清空品牌名称", workspace.History.UndoStack[1].Name);
                 Assert.True(workspace.Document.DirtyFlags.Dirty);
 
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
                 HLItem[] kept = Lines(DocumentUtils.Load(path));
                 Assert.Equal(new[] { "水泥", "水泥" }, kept.Where(line => line.IsMainMaterial).Select(line => line.MC));
                 HLItem keptCement = kept.First(line => line.MC == "水泥");
@@ -232,7 +231,7 @@ namespace RaldaZa.Tests
                 // The saved project, opened again, shows cement as its main material on the page.
                 ProjectFileJobsTests.CloseView(app, workspace);
                 workspace = null;
-                opened = (DocumentWorkspace)app.NewDocumentView(DocumentUtils.Load(path));
+                opened = MainMenu.OpenProject(app, path);
                 var catalogs = opened.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
                 catalogs.FocusedNode = catalogs.FindNodeByTag(CatalogCommandsTests.Find(opened, "土建"));
                 opened.ShowArea("材料汇总");
@@ -332,8 +331,7 @@ namespace RaldaZa.Tests
         private static MaterialSummaryForm Page(out DocumentWorkspace workspace, params HLItem[] moreFloorLines)
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
-            workspace = (DocumentWorkspace)app.NewDocumentView(new creator_ZybgGcmb(template).Do());
+            workspace = MainMenu.NewProject(app);
             CatalogCommandsTests.Run("目录.增加单项工程", workspace);
             GcCatalog unit = workspace.ActiveCatalog.Add();
             unit.Name = "土建";

@@ -157,7 +157,7 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = TemplateProjectTests.NewPath("pages");
-            var made = (DocumentWorkspace)app.NewDocumentView(TemplateProjectTests.NewProject());
+            DocumentWorkspace made = MainMenu.NewProject(app);
             CatalogCommandsTests.Run("目录.增加单项工程", made);
             made.ActiveCatalog.Name = "单项";
             CatalogCommandsTests.Run("目录.增加单项工程", made);
@@ -397,7 +397,7 @@ namespace RaldaZa.Tests
                 bill.tlItems.FindNodeByTag(wall).Expanded = true;
 
                 // 工程.保存 shows the page's items again: the row the user opened stays open, and the file keeps it open.
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
                 Assert.True(bill.tlItems.FindNodeByTag(wall).Expanded);
                 Assert.True(CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位2").XmItems[0].Expanded);
             }
@@ -423,17 +423,15 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = Path.Combine(Path.GetTempPath(), "raldaza-" + System.Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
-            document.GcInfo = new GcInfo { PrName = "教学楼" };
-            document.FileName = path;
+            DocumentWorkspace workspace = RunnersProjectInTheMainWindow(app);
+            workspace.Document.FileName = path;
             var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
             var ration = new XmItem { BH = "A3-1", MC = "砖墙", SL = 12 };
             ration.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 80, SL = 1.2 });
             wall.XmItems.Add(ration);
-            GcCatalog work = CatalogCommandsTests.Find(new DocumentWorkspace { Document = document }, "分项1");
+            GcCatalog work = CatalogCommandsTests.Find(workspace, "分项1");
             work.XmItems.Add(new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 });
             work.XmItems.Add(wall);
-            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
             try
             {
                 workspace.ActiveCatalog = work;
@@ -451,7 +449,7 @@ namespace RaldaZa.Tests
                 Assert.Equal(12, ration.SL);
                 Assert.Equal(1.2, ration.HLItems[0].SL);
 
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
                 GcCatalog unit = DocumentUtils.Load(path).Catalogs[0].Catalogs[0];
                 Assert.Equal(new[] { "分项1:A3-1/12/1.2", "分项1:A3-1/3/0.3", "分项2:" },
                     unit.Catalogs.Select(c => c.Name + ":" + string.Join(",", c.XmItems.SelectMany(x => x.XmItems).Select(r => r.BH + "/" + r.SL + "/" + r.HLItems[0].SL))));
@@ -560,7 +558,7 @@ namespace RaldaZa.Tests
         public void UndoButton_FollowsTheStepsACommandAndItsUndoLeave()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            var workspace = (DocumentWorkspace)app.NewDocumentView(WorkspaceRunnerTests.NewWorkspace().Document);
+            DocumentWorkspace workspace = RunnersProjectInTheMainWindow(app);
             ToolStripItemCollection buttons = app.tsrMain.Items;
             try
             {
@@ -679,13 +677,13 @@ namespace RaldaZa.Tests
             try
             {
                 app.DataProvider.CheckAndSaveDocument(document);
-                dw = app.NewDocumentView(document);
+                dw = MainMenu.OpenProject(app, path);
                 dw.ActiveCatalog = dw.Document;
                 dw.ShowArea("材料汇总");
                 var view = Assert.IsType<MaterialSummaryForm>(dw.ActiveExpansionView);
                 dw.Document.GetXmItems(true, true).Single().HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 80, SL = 1.2 });
 
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
 
                 Assert.Contains(new[] { "0403001", "中砂", "", "m3", "14.4", "80", "1152" }, MaterialSummaryJobsTests.Rows(view));
             }
@@ -723,8 +721,7 @@ namespace RaldaZa.Tests
             IDocumentWorkspace dw = null;
             try
             {
-                var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
-                dw = app.NewDocumentView(document);
+                dw = MainMenu.NewProject(app);
                 ToolStripItemCollection buttons = app.tsrMain.Items;
                 Assert.False(buttons["btnUndo"].Enabled);
                 Assert.False(buttons["btnBackward"].Enabled);

@@ -122,7 +122,7 @@ namespace RaldaZa.Tests
             IDocumentWorkspace dw = null;
             try
             {
-                dw = app.NewDocumentView(CatalogCommandsTests.NewWorkspace().Document);
+                dw = ProjectPagesTests.RunnersProjectInTheMainWindow(app);
                 GcCatalogView view = ((DocumentWorkspace)dw).Controls.OfType<GcCatalogView>().Single();
                 GcCatalog unit = CatalogCommandsTests.Find(dw, "单位1"), first = CatalogCommandsTests.Find(dw, "分项1");
                 dw.ActiveCatalog = first;
@@ -155,7 +155,7 @@ namespace RaldaZa.Tests
             IDocumentWorkspace dw = null;
             try
             {
-                dw = app.NewDocumentView(CatalogCommandsTests.NewWorkspace().Document);
+                dw = ProjectPagesTests.RunnersProjectInTheMainWindow(app);
                 WorkspaceRunnerTests.Run("目录.增加单项工程", dw);
                 GcCatalog added = dw.ActiveCatalog;
 
@@ -245,7 +245,7 @@ namespace RaldaZa.Tests
                 Assert.False(Enabled("btnRedo"));
                 Assert.True(workspace.IsModified);
 
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
                 Assert.False(workspace.IsModified);
                 var opened = new DocumentWorkspace { Document = DocumentUtils.Load(path) };
                 Assert.Equal(2, opened.Document.Catalogs.Count);
@@ -373,8 +373,7 @@ namespace RaldaZa.Tests
             IDocumentWorkspace dw = null;
             try
             {
-                string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
-                dw = app.NewDocumentView(new creator_ZybgGcmb(template).Do());
+                dw = MainMenu.NewProject(app);
                 WorkspaceRunnerTests.Run("目录.增加单项工程", dw);
                 GcCatalog own = dw.Document.Catalogs.Single();
                 using (MainWindowTests.AnswerFileDialog(source))

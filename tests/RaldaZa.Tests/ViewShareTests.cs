@@ -362,7 +362,7 @@ namespace RaldaZa.Tests
         public void UnifyFeeForm_OkWithARowCleared_LeavesTheActiveCatalogOnlyTheCheckedRows()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            var workspace = (DocumentWorkspace)app.NewDocumentView(WorkspaceRunnerTests.NewWorkspace().Document);
+            DocumentWorkspace workspace = ProjectPagesTests.RunnersProjectInTheMainWindow(app);
             try
             {
                 Fxgc part = (Fxgc)CatalogCommandsTests.Find(workspace, "分项1");
@@ -508,13 +508,13 @@ namespace RaldaZa.Tests
             string file = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(file, "<Root><InfoPrice Bh=\"0401031\" Mc=\"水泥\" Price=\"412.5\"/></Root>");
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
+            DocumentWorkspace workspace = ProjectPagesTests.RunnersProjectInTheMainWindow(app);
+            Document document = workspace.Document;
             var priceFile = new XxjFileItem { Name = "2024年05月预制构件信息价", FileName = "yzgj.xml", LocalPath = file, Ident = 7 };
             document.GcClTable = new GcClTable { XxjFileItems = new ElementList<XxjFileItem> { priceFile } };
             var cement = new HLItem { BH = "0401031", MC = "水泥", SL = 0.2, DJ = 300, Da = 300 };
             var wall = new XmItem { BH = "010401003001", MC = "实心砖墙" };
             wall.HLItems.Add(cement);
-            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
             CatalogCommandsTests.Find(workspace, "分项1").XmItems.Add(wall);
             string archive = null;
             try
@@ -549,11 +549,11 @@ namespace RaldaZa.Tests
         public void ChangeValuationBasisForm_Ok_GivesTheTickedUnitProjectsTheBulletinChosen()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
+            DocumentWorkspace workspace = ProjectPagesTests.RunnersProjectInTheMainWindow(app);
+            Document document = workspace.Document;
             var may = new XxjFileItem { Name = "2024年05月信息价", FileName = "05.xml", Ident = 11, IsDefault = true };
             var june = new XxjFileItem { Name = "2024年06月信息价", FileName = "06.xml", Ident = 12 };
             document.GcClTable = new GcClTable { XxjFileItems = new ElementList<XxjFileItem> { may, june } };
-            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
             try
             {
                 var told = new List<string>();

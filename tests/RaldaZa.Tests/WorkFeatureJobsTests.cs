@@ -279,21 +279,21 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = Path.Combine(Path.GetTempPath(), "raldaza-expand-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            Document document = new creator_ZybgGcmb(Template).Do();
-            GcCatalog single = document.Add();
+            DocumentWorkspace dw = MainMenu.NewProject(app);
+            GcCatalog single = dw.Document.Add();
             single.Name = "教学楼";
             single.Expanded = true;
             GcCatalog unit = single.Add();
             unit.Name = "土建";
             unit.Add().Name = "砌筑";
-            var dw = (DocumentWorkspace)app.NewDocumentView(document);
+            dw.RefreshCatalog(null);
             try
             {
                 cxTreeList tree = dw.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
                 tree.FindNodeByTag(single).Expanded = false;
                 tree.FindNodeByTag(unit).Expanded = true;
                 dw.Document.FileName = path;
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
 
                 var opened = new DocumentWorkspace { Document = DocumentUtils.Load(path) };
                 Assert.False(CatalogCommandsTests.Find(opened, "教学楼").Expanded);
