@@ -25,16 +25,16 @@ namespace RaldaZa.Tests
         }
 
         [Theory]
-        [InlineData("工程.导出业绩备案导则", "业绩备案导则")]
-        [InlineData("工程.导出为定额计价", "导出为定额计价")]
-        public void KindExports_WriteTheProjectsBillItemsUnderTheirUnitAndSection_AsAnExchangeFileReadBack(string command, string kind)
+        [InlineData("导出业绩备案导则ToolStripMenuItem", "业绩备案导则")]
+        [InlineData("导出为定额计价ToolStripMenuItem", "导出为定额计价")]
+        public void KindExports_WriteTheProjectsBillItemsUnderTheirUnitAndSection_AsAnExchangeFileReadBack(string menuItem, string kind)
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app, new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
             string path = Path.Combine(Path.GetTempPath(), "raldaza-yjba-" + System.Guid.NewGuid().ToString("N") + ".xml");
             try
             {
-                List<string> shown = WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run(command, workspace), form => AnswerOptions(form, path));
+                List<string> shown = MainMenu.Click(app, menuItem, form => AnswerOptions(form, path));
                 Assert.Equal(new[] { "提示: " + kind + "导出成功：" + path }, shown);
 
                 GCZJWJ file = ParseService.ReadFromDocument<GCZJWJ>(path);
@@ -66,7 +66,7 @@ namespace RaldaZa.Tests
             string path = Path.Combine(Path.GetTempPath(), "raldaza-yjba-" + System.Guid.NewGuid().ToString("N") + ".xml");
             try
             {
-                List<string> shown = WorkspaceCommandsTests.RunAnswered(() => CatalogCommandsTests.Run("工程.导出业绩备案导则", workspace), form =>
+                List<string> shown = MainMenu.Click(app, "导出业绩备案导则ToolStripMenuItem", form =>
                 {
                     ((TextBox)form.Controls.Find("txtSavePath", false).Single()).Text = path;
                     ((Button)form.Controls.Find("btnCancel", false).Single()).PerformClick();
@@ -215,7 +215,11 @@ namespace RaldaZa.Tests
             try
             {
                 var dialogs = new List<string>();
-                RunExport("工程.导出水务抢修价格包", workspace, path, dialogs);
+                MainMenu.Click(app, "工程导出水务抢修价格包ToolStripMenuItem", form =>
+                {
+                    dialogs.Add(form.Text);
+                    AnswerOptions(form, path);
+                });
                 Assert.Equal("导出选项", dialogs.First());
                 GCZJWJ file = ParseService.ReadFromDocument<GCZJWJ>(path);
                 Assert.Equal("教学楼", file.GCMC);

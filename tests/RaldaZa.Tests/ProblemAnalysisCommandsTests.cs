@@ -213,7 +213,7 @@ namespace RaldaZa.Tests
             IDocumentWorkspace shown = null;
             try
             {
-                List<string> said = WorkspaceCommandsTests.RunAnswered(() => WorkspaceRunnerTests.Run("工程.一键检查", workspace), form =>
+                List<string> said = MainMenu.Click(app, "一键检查ToolStripMenuItem", form =>
                 {
                     var items = (CheckedListBox)form.Controls["clbItems"];
                     for (int i = 0; i < items.Items.Count; i++)
@@ -223,7 +223,7 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "检查结果: 010801001001 : 数量为零" }, said);
 
                 door.SL = 2;
-                said = WorkspaceCommandsTests.RunAnswered(() => WorkspaceRunnerTests.Run("工程.一键检查", (DocumentWorkspace)app.GetActiveDocumentWorkspace()), form =>
+                said = MainMenu.Click(app, "一键检查ToolStripMenuItem", form =>
                     ((Button)form.Controls["btnOK"]).PerformClick());
                 Assert.Equal(new[] { ": " + Constants.RESULT_CHECK_SUCCESS }, said);
                 shown = app.GetActiveDocumentWorkspace();
@@ -248,7 +248,7 @@ namespace RaldaZa.Tests
             wall.SL = 0;
             try
             {
-                List<string> said = WorkspaceCommandsTests.RunAnswered(() => WorkspaceRunnerTests.Run("工程.一键检查", workspace), form =>
+                List<string> said = MainMenu.Click(app, "一键检查ToolStripMenuItem", form =>
                 {
                     var items = (CheckedListBox)form.Controls["clbItems"];
                     items.SetItemChecked(0, false);

@@ -104,7 +104,7 @@ namespace RaldaZa.Tests
                 workspace.CalcProject(true);
                 Assert.Equal(230, de.DJ);
 
-                WorkspaceCommandsTests.RunAnswered("工程.定额勘误", Global.AppWorkspace);
+                MainMenu.Click(Global.AppWorkspace, "定额勘误ToolStripMenuItem", box: DialogResult.OK);
                 新定额勘误窗体 form = 新定额勘误窗体._Form;
                 Assert.NotNull(form);
                 Application.DoEvents();
@@ -169,7 +169,7 @@ namespace RaldaZa.Tests
             string dir = WriteErrataFile(workspace.Document, de.BH, "材料3", 0.25, "水泥3", 0.3);
             try
             {
-                WorkspaceCommandsTests.RunAnswered("工程.定额勘误", Global.AppWorkspace);
+                MainMenu.Click(Global.AppWorkspace, "定额勘误ToolStripMenuItem", box: DialogResult.OK);
                 新定额勘误窗体 form = 新定额勘误窗体._Form;
                 Application.DoEvents();
                 var files = (RaldaZa.UIControl.cxTreeList)form.Controls.Find("tl勘误文件列表", true).Single();
