@@ -169,7 +169,6 @@ namespace RaldaZa.Tests
             DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
             try
             {
-                app.ActiveDocumentWorkspace = workspace;
                 GcCatalog part = CatalogCommandsTests.Find(workspace, "分项1");
                 workspace.ActiveCatalog = part;
                 var chosen = new List<GcCatalog>();
