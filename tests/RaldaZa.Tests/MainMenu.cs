@@ -43,6 +43,10 @@ namespace RaldaZa.Tests
         internal static List<string> Click(AppWorkspace app, string name, Action<Form> answer = null, DialogResult box = DialogResult.Cancel)
         {
             ToolStripItem item = Item(app, name);
+            // A user reaches only an item shown and enabled, in menus shown.
+            for (ToolStripItem shownItem = item; shownItem != null; shownItem = shownItem.OwnerItem)
+                if (!shownItem.Available || !shownItem.Enabled)
+                    throw new InvalidOperationException("a user cannot click " + name + ": " + shownItem.Name + " is hidden or disabled");
             var shown = new List<string>();
             var answered = new HashSet<Form>();
             using (var timer = new Timer { Interval = 50 })

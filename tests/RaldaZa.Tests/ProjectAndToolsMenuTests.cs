@@ -26,11 +26,11 @@ namespace RaldaZa.Tests
             fxgc.Name = "分项1";
             wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
             var ration = new DeItem { BH = "A3-1", MC = "砖墙 M5", SL = 12 };
-            ration.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
+            ration.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31, LB = "材料" });
             wall.XmItems.Add(ration);
             fxgc.XmItems.Add(wall);
             floor = new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 10 };
-            floor.HLItems.Add(new HLItem { BH = "0501001", MC = "地砖", DW = "m2", DJ = 60, SL = 1.02 });
+            floor.HLItems.Add(new HLItem { BH = "0501001", MC = "地砖", DW = "m2", DJ = 60, SL = 1.02, LB = "材料" });
             fxgc.XmItems.Add(floor);
             workspace.CalcElement(workspace.Document);
             return workspace;
@@ -47,16 +47,16 @@ namespace RaldaZa.Tests
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             XmItem wall, floor;
             DocumentWorkspace workspace = NewProjectWithTwoItems(app, out wall, out floor);
-            wall.DJ = 450;
             string source = TempPath("qb-source", ".xml");
             string wrong = TempPath("qb-wrong", ".xml");
             File.WriteAllText(wrong, "<清单>no exchange file</清单>");
             Form form = null;
             try
             {
-                // The source cost file is the project exported at 450 (文件 > 导出 > 导出业绩备案导则); the project then prices the wall at 430.
+                // The source cost file is the project exported with the wall at 139.5 (文件 > 导出 > 导出业绩备案导则); the
+                // project then prices its cement at 430, the wall at 133.3.
                 MainMenu.Click(app, "导出业绩备案导则ToolStripMenuItem", f => ExchangeFileExportTests.AnswerOptions(f, source));
-                wall.DJ = 430;
+                ((HLItem)wall.XmItems[0].HLItems[0]).DJ = 430;
                 // 清标检查 (项目 menu, toolbar): bound only when the lock licenses it; its click runs the command.
                 Assert.True(app.InvokeAction("tsrBtnCheckProjectByQb1"));
                 form = Application.OpenForms.Cast<Form>().Single(f => f is RaldaZa.QD2013.QDBusiness.投标检测.CheckProjectByQbForm);
@@ -77,7 +77,7 @@ namespace RaldaZa.Tests
 
                 Assert.Empty(check(source));
                 string line = Assert.Single(((ListBox)control("Word_chart")).Items.Cast<string>());
-                Assert.True(line.Contains("综合单价不一致") && line.Contains("010401003001") && line.Contains("450") && line.Contains("430"), line);
+                Assert.True(line.Contains("综合单价不一致") && line.Contains("010401003001") && line.Contains("139.5") && line.Contains("133.3"), line);
 
                 Assert.Equal(new[] { "提示 **: 检测失败：无法读取电子标书文件：" + wrong }, check(wrong));
                 Assert.Empty(((ListBox)control("Word_chart")).Items);
