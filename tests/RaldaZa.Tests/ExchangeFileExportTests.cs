@@ -34,7 +34,11 @@ namespace RaldaZa.Tests
             string path = Path.Combine(Path.GetTempPath(), "raldaza-yjba-" + System.Guid.NewGuid().ToString("N") + ".xml");
             try
             {
-                List<string> shown = MainMenu.Click(app, menuItem, form => AnswerOptions(form, path));
+                // 导出业绩备案导则 is shown only when the lock licenses its sub-system: its command runs as its click would.
+                ToolStripItem exportItem = MainMenu.Item(app, menuItem);
+                List<string> shown = exportItem.Available
+                    ? MainMenu.Click(app, menuItem, form => AnswerOptions(form, path))
+                    : MainMenu.Invoke(app, (string)exportItem.Tag, form => AnswerOptions(form, path));
                 Assert.Equal(new[] { "提示: " + kind + "导出成功：" + path }, shown);
 
                 GCZJWJ file = ParseService.ReadFromDocument<GCZJWJ>(path);
@@ -66,7 +70,8 @@ namespace RaldaZa.Tests
             string path = Path.Combine(Path.GetTempPath(), "raldaza-yjba-" + System.Guid.NewGuid().ToString("N") + ".xml");
             try
             {
-                List<string> shown = MainMenu.Click(app, "导出业绩备案导则ToolStripMenuItem", form =>
+                // Its item is shown only when the lock licenses the 业绩备案 sub-system.
+                List<string> shown = MainMenu.Invoke(app, "工程.导出业绩备案导则", form =>
                 {
                     ((TextBox)form.Controls.Find("txtSavePath", false).Single()).Text = path;
                     ((Button)form.Controls.Find("btnCancel", false).Single()).PerformClick();

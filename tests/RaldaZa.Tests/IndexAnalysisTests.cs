@@ -64,7 +64,8 @@ namespace RaldaZa.Tests
 
                 List<string> rows = null;
                 string title = null;
-                List<string> shown = MainMenu.Click(app, "指标分析ToolStripMenuItem", form =>
+                // 项目 > 指标分析 is shown only under the product's own program name (IsDoZBFX): its command runs as the item's click would.
+                List<string> shown = MainMenu.Invoke(app, "工程.指标分析", form =>
                 {
                     title = form.Text;
                     // The building area entered, then the 土建指标 scheme chosen: the analysis runs again.
@@ -101,7 +102,7 @@ namespace RaldaZa.Tests
                 app.DataProvider.DoCalcDocumentEx(workspace.Document);
 
                 List<string> budget = null, detail = null;
-                MainMenu.Click(app, "指标分析ToolStripMenuItem", form =>
+                MainMenu.Invoke(app, "工程.指标分析", form =>
                 {
                     Application.DoEvents();
                     // The scheme panel (计算方案, GsfaDataForm) beside the sheet lists the units (预算列表).
@@ -139,7 +140,7 @@ namespace RaldaZa.Tests
 
                 List<string> rows = null;
                 string detailTitle = null;
-                MainMenu.Click(app, "指标分析ToolStripMenuItem", form =>
+                MainMenu.Invoke(app, "工程.指标分析", form =>
                 {
                     if (form is QdAnalyzeReport.XmGsForm)
                     {
@@ -177,7 +178,7 @@ namespace RaldaZa.Tests
 
                 List<string> catalog = null, rows = null;
                 object cell = null;
-                MainMenu.Click(app, "指标分析ToolStripMenuItem", form =>
+                MainMenu.Invoke(app, "工程.指标分析", form =>
                 {
                     var overview = form as RaldaZa.QD2013.编制说明.GkInfoFrm;
                     if (overview != null)

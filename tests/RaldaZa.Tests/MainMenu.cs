@@ -47,6 +47,20 @@ namespace RaldaZa.Tests
             for (ToolStripItem shownItem = item; shownItem != null; shownItem = shownItem.OwnerItem)
                 if (!shownItem.Available || !shownItem.Enabled)
                     throw new InvalidOperationException("a user cannot click " + name + ": " + shownItem.Name + " is hidden or disabled");
+            return Run(() => item.PerformClick(), answer, box);
+        }
+
+        /// <summary>
+        /// Runs the command as a click on an item carrying it runs it (AppWorkspace.InvokeAction), for an item
+        /// the lock or the program's edition hides; forms and message boxes are answered as by Click.
+        /// </summary>
+        internal static List<string> Invoke(AppWorkspace app, string command, Action<Form> answer = null, DialogResult box = DialogResult.Cancel)
+        {
+            return Run(() => app.InvokeAction(command), answer, box);
+        }
+
+        private static List<string> Run(Action run, Action<Form> answer, DialogResult box)
+        {
             var shown = new List<string>();
             var answered = new HashSet<Form>();
             using (var timer = new Timer { Interval = 50 })
@@ -71,7 +85,7 @@ namespace RaldaZa.Tests
                     }
                 };
                 timer.Start();
-                item.PerformClick();
+                run();
             }
             Application.DoEvents();
             return shown;

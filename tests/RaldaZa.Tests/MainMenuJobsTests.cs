@@ -92,7 +92,7 @@ namespace RaldaZa.Tests
                 Application.DoEvents();
                 Assert.Same(first, app.ActiveDocumentWorkspace);
                 Assert.Same(first, app.DataProvider.CurrentDocumentWorkspace);
-                MainMenu.Click(app, "指标分析ToolStripMenuItem", form => { analysed = Field<object>(form, "_workspace"); form.Close(); });
+                MainMenu.Invoke(app, "工程.指标分析", form => { analysed = Field<object>(form, "_workspace"); form.Close(); });
                 Assert.Same(first, analysed);
 
                 MainMenu.Click(app, "miClose", box: DialogResult.Yes);

@@ -53,9 +53,9 @@ namespace RaldaZa.Tests
             Form form = null;
             try
             {
-                // The source cost file is the project exported with the wall at 139.5 (文件 > 导出 > 导出业绩备案导则); the
+                // The source cost file is the project exported with the wall at 139.5 (导出业绩备案导则, whose item the lock hides); the
                 // project then prices its cement at 430, the wall at 133.3.
-                MainMenu.Click(app, "导出业绩备案导则ToolStripMenuItem", f => ExchangeFileExportTests.AnswerOptions(f, source));
+                MainMenu.Invoke(app, "工程.导出业绩备案导则", f => ExchangeFileExportTests.AnswerOptions(f, source));
                 ((HLItem)wall.XmItems[0].HLItems[0]).DJ = 430;
                 // 清标检查 (项目 menu, toolbar): bound only when the lock licenses it; its click runs the command.
                 Assert.True(app.InvokeAction("tsrBtnCheckProjectByQb1"));

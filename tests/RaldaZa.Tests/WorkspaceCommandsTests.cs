@@ -806,7 +806,7 @@ namespace RaldaZa.Tests
                 unit.Division["分部1"] = part;
                 unit.ZbmCollection["A01"] = new XmItem("A01");
                 unit.ZbmCollection["C03"] = new XmItem("C03");
-                Assert.Empty(MainMenu.Click(app, "重置指标模板编码ToolStripMenuItem"));
+                Assert.Empty(MainMenu.Invoke(app, "工程.重置指标模板编码"));
                 Assert.Equal(new[] { "A01:False", "C03:True" }, part.ZbmMbCollection.Select(p => p.Zbm + ":" + p.Mbstate).ToArray());
             }
             finally

@@ -174,7 +174,7 @@ namespace RaldaZa.Tests
                     + "<Xmyt Code='0101' Name='住宅' SJ='01'/><Xmyt Code='010101' Name='高层住宅' SJ='0101'/><Xmyt Code='0201' Name='办公' SJ='02'/></YJBA>");
                 string title = null, sheetName = null;
                 var uses = new System.Collections.Generic.List<string>();
-                MainMenu.Click(app, "指标分析ToolStripMenuItem", analysis =>
+                MainMenu.Invoke(app, "工程.指标分析", analysis =>
                 {
                     var sheet = (DevExpress.XtraSpreadsheet.SpreadsheetControl)analysis.Controls.Find("sheetCtl", true).Single();
                     sheet.Text = "土建指标";
