@@ -127,25 +127,41 @@ namespace RaldaZa.Tests
             }
         }
 
+        /// <summary>
+        /// 文件 > 导出 > 导出福建省电子数据交换导则 > …, on a new project: the file is asked once, 导出定位信息 is ticked in
+        /// 清标选项, and the file read back is of the export's own kind with the options given.
+        /// </summary>
         [Theory]
-        [InlineData("工程.投标报价", new[] { "导出选项", "清标选项", "导出选项" })]
-        [InlineData("工程.招标控制价(公布用)", new[] { "导出选项", "清标选项", "导出选项" })]
-        [InlineData("工程.预算造价(评标用)", new[] { "导出选项", "清标选项", "导出选项" })]
-        [InlineData("工程.招标清单(公布用)", new[] { "导出选项", "招标清单确认", "清标选项", "导出选项" })]
-        [InlineData("工程.招标清单(含定额)(公布用)", new[] { "导出选项", "招标清单确认", "清标选项", "导出选项" })]
-        public void BidExports_AskTheirOptions_ThenWriteTheGuidelinesExchangeFile(string command, string[] expectedDialogs)
+        [InlineData("投标报价ToolStripMenuItem", "yslv1", new[] { "导出选项", "清标选项" })]
+        [InlineData("招标控制价公布用ToolStripMenuItem", "yslv2", new[] { "导出选项", "清标选项" })]
+        [InlineData("预算造价评标用ToolStripMenuItem", "yslv3", new[] { "导出选项", "清标选项" })]
+        [InlineData("招标清单公布用ToolStripMenuItem", "yslv4", new[] { "导出选项", "招标清单确认", "清标选项" })]
+        [InlineData("招标清单含定额公布用ToolStripMenuItem", "yslv5", new[] { "导出选项", "招标清单确认", "清标选项" })]
+        public void BidExports_FromTheMenu_AskTheFileOnce_AndWriteAnExchangeFileOfTheirOwnKindWithTheirOptions(string item, string kind, string[] expectedDialogs)
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
             string path = NewPath();
             try
             {
                 var dialogs = new List<string>();
-                RunExport(command, workspace, path, dialogs);
+                List<string> shown = MainMenu.Click(app, item, form =>
+                {
+                    dialogs.Add(form.Text);
+                    if (form.Text == "导出选项")
+                        AnswerOptions(form, path);
+                    else
+                    {
+                        if (form.Text == "清标选项")
+                            ((CheckBox)form.Controls.Find("chkExportLocateInfo", false).Single()).Checked = true;
+                        ((Button)form.Controls.Find("btnOK", false).Single()).PerformClick();
+                    }
+                });
                 Assert.Equal(expectedDialogs, dialogs);
+                Assert.Equal(new[] { "提示: 福建建设工程造价电子数据资源交换导则导出成功：" + path }, shown);
                 GCZJWJ file = ParseService.ReadFromDocument<GCZJWJ>(path);
-                Assert.Equal("教学楼", file.GCMC);
-                Assert.Equal("实心砖墙", file.DWGC.SelectMany(u => u.FBGC).SelectMany(f => f.Items).Cast<QDXM>().Single().XMMC);
+                Assert.Equal(kind, file.BZLB);
+                Assert.Equal(new[] { "计算文件时使用费率:是", "导出定位信息:是" }, file.XTXX.KZXX.Select(x => x.XXMC + ":" + x.XXNR));
             }
             finally
             {
@@ -203,6 +219,27 @@ namespace RaldaZa.Tests
             {
                 ProjectFileJobsTests.CloseView(app, workspace);
                 File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void CostDataExport_FromTheMenu_IntoAFolderThatIsAFile_SaysWhyItFailed()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
+            string blocker = NewPath();
+            File.WriteAllText(blocker, "");
+            try
+            {
+                List<string> shown;
+                using (MainWindowTests.AnswerFileDialog(Path.Combine(blocker, "造价数据.xml")))
+                    shown = MainMenu.Click(app, "导出建设工程造价数据ToolStripMenuItem", form => { });
+                Assert.StartsWith("提示: 建设工程造价数据导出失败：", Assert.Single(shown));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(blocker);
             }
         }
 

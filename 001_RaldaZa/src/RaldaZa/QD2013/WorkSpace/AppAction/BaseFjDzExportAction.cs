@@ -450,6 +450,19 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         }
 
         /// <summary>
+        /// Writes the guideline's exchange file of the export's own kind (paras.Mode) and options to the path its
+        /// options dialog took, with the 导出导则 report's workbook beside it.
+        /// </summary>
+        protected IHistoryMemento ExportGuideline(ExportParas paras, System.Data.DataTable dt)
+        {
+            IReadDatabaseCommon iReadDatabaseCommon = new IReadDatabaseCommon();
+            iReadDatabaseCommon.BuilderSearchResult("福建造价数据交换导则", "导出导则");
+            MemoryStream xls = iReadDatabaseCommon.OutReportBuilder.ExportXlsStream(iReadDatabaseCommon.OutReportBuilder.ParameterCollection);
+            ExportFjzczyjh(paras, dt, xls, "福建建设工程造价电子数据资源交换导则");
+            return null;
+        }
+
+        /// <summary>
         /// The document's bill data as an exchange file of the kind (业绩备案, …) at path, with no
         /// dialog or message: what the export commands write.
         /// </summary>
@@ -489,6 +502,15 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                 BZLB = paras.Mode,
                 VER = paras.DzVer,
                 DWGC = units.ToArray(),
+                XTXX = paras.QbOptions == null ? null : new global::QB.Model.FJ.XTXX
+                {
+                    // The bid-evaluation options (清标选项) the export was given, as the file's extension rows.
+                    KZXX = new[]
+                    {
+                        new global::QB.Model.FJ.KZXXMX { XXMC = "计算文件时使用费率", XXNR = paras.QbOptions.UseRate ? "是" : "否" },
+                        new global::QB.Model.FJ.KZXXMX { XXMC = "导出定位信息", XXNR = paras.QbOptions.ExportLocateInfo ? "是" : "否" },
+                    },
+                },
             };
             global::QB.Model.FJ.ParseService.WriteToDocument(file, path);
         }

@@ -680,7 +680,16 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             }
             var root = new XElement("CONSTRUCTION_PROJECT");
             SetZgc(root, workspace.Document);
-            new XDocument(new XDeclaration("1.0", "utf-8", null), root).Save(path);
+            try
+            {
+                new XDocument(new XDeclaration("1.0", "utf-8", null), root).Save(path);
+            }
+            catch (System.Exception ex) when (ex is System.IO.IOException || ex is System.UnauthorizedAccessException)
+            {
+                // A file that can't be written there (its folder is a file, or refuses access) is told.
+                System.Windows.Forms.MessageBox.Show("建设工程造价数据导出失败：" + ex.Message, "提示");
+                return null;
+            }
             System.Windows.Forms.MessageBox.Show("建设工程造价数据导出成功：" + path, "提示");
             return null;
         }

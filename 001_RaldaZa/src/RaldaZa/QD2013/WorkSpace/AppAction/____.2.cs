@@ -89,13 +89,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             }
             // "yslclj" is this command's mode. The other commands use yslv1 to yslv5.
             paras.Mode = "yslclj";
-            IReadDatabaseCommon iReadDatabaseCommon = new IReadDatabaseCommon();
-            iReadDatabaseCommon.BuilderSearchResult("福建造价数据交换导则", "导出导则");
-            // The Excel stream of the "导出导则" report is written into the exchange file together
-            // with the table.
-            MemoryStream xls = iReadDatabaseCommon.OutReportBuilder.ExportXlsStream(iReadDatabaseCommon.OutReportBuilder.ParameterCollection);
-            ExportFjzczyjh(paras, dt, xls, "福建建设工程造价电子数据资源交换导则");
-            return null;
+            return ExportGuideline(paras, dt);
         }
     }
     internal sealed class 导出导则1 : BaseFjDzExportAction
@@ -154,8 +148,8 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
 
 
     /// <summary>
-    /// The same checks as 导出导则, then a 定额 table and QbOptions are prepared before control passes to
-    /// 导出导则.
+    /// The same checks as 导出导则, then a 定额 table and QbOptions are prepared and the exchange file is
+    /// written with this command's mode (yslv1) and options.
     /// </summary>
     [Cmd("工程.投标报价")]
     internal sealed class 导出福建省电子数据交换导则 : BaseFjDzExportAction
@@ -208,16 +202,8 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                 return null;
             paras.QbOptions = qbOption;
             paras.Mode = "yslv1";
-            // The new action shares this action's Server, registration state and Project.
-            导出导则 result = new 导出导则()
-            {
-                Server = base.Server,
-                IsRegistered = base.IsRegistered,
-                Project = base.Project,
-            };
-            // The delegated action reads the active view again and shows its own options dialog.
-            // Its return value is passed back unchanged.
-            return result.PerformAction(workspace);
+            // The file is written with this export's own mode and options, at the path already asked.
+            return ExportGuideline(paras, dt);
         }
     }
     /// <summary>
@@ -269,13 +255,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                 return null;
             paras.QbOptions = qbOption;
             paras.Mode = "yslv2";
-            导出导则 result = new 导出导则()
-            {
-                Server = base.Server,
-                IsRegistered = base.IsRegistered,
-                Project = base.Project,
-            };
-            return result.PerformAction(workspace);
+            return ExportGuideline(paras, dt);
         }
     }
     /// <summary>
@@ -327,13 +307,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                 return null;
             paras.QbOptions = qbOption;
             paras.Mode = "yslv3";
-            导出导则 result = new 导出导则()
-            {
-                Server = base.Server,
-                IsRegistered = base.IsRegistered,
-                Project = base.Project,
-            };
-            return result.PerformAction(workspace);
+            return ExportGuideline(paras, dt);
         }
     }
     /// <summary>
@@ -391,13 +365,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                 return null;
             paras.QbOptions = qbOption;
             paras.Mode = "yslv4";
-            导出导则 result = new 导出导则()
-            {
-                Server = base.Server,
-                IsRegistered = base.IsRegistered,
-                Project = base.Project,
-            };
-            return result.PerformAction(workspace);
+            return ExportGuideline(paras, dt);
         }
     }
     /// <summary>
@@ -449,13 +417,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                 return null;
             paras.QbOptions = qbOption;
             paras.Mode = "yslv5";
-            导出导则 result = new 导出导则()
-            {
-                Server = base.Server,
-                IsRegistered = base.IsRegistered,
-                Project = base.Project,
-            };
-            return result.PerformAction(workspace);
+            return ExportGuideline(paras, dt);
         }
     }
 
