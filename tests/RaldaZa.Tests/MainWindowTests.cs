@@ -215,7 +215,7 @@ namespace RaldaZa.Tests
                 }
                 for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                 Assert.Single(told);
-                Assert.Contains("C_OVERRIDE_DOWARD_T", told[0]);
+                Assert.Contains("该文件已打开，不能重复打开！", told[0]);
                 Assert.Single(app.Cast<IDocumentWorkspace>().Where(w => w.Document != null && w.Document.FileName == path));
             }
             finally
@@ -508,24 +508,51 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void AboutCommand_ShowsTheAboutWindowWithItsPicture()
+        public void AboutMenu_ShowsTheProgramsNameAndVersion_AndItsButtonClosesIt()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            bool pictureShown = false;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
+            string details = null;
+            DialogResult closed = DialogResult.None;
+            MainMenu.Click(app, "miAbout", form =>
             {
-                Form about = Application.OpenForms.OfType<AboutForm>().FirstOrDefault(f => f.Visible);
-                if (about == null) return;
-                timer.Stop();
-                pictureShown = about.Controls.OfType<PictureBox>().Single().Image != null;
-                about.Close();
-            };
-            timer.Start();
-            ProjectFileJobsTests.AppCommand("关于").PerformAction(app);
-            timer.Dispose();
+                details = (string)typeof(AboutForm).GetField("_details", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                Button close = form.Controls.OfType<Button>().Single(b => b.Text == "关闭");
+                close.PerformClick();
+                closed = form.DialogResult;
+                form.Close();
+            });
 
-            Assert.True(pictureShown);
+            Assert.Equal(RaldaZa.Framework.AppManager.AppInfo.Title + " 版本 " + typeof(AppWorkspace).Assembly.GetName().Version, details);
+            Assert.NotEmpty(RaldaZa.Framework.AppManager.AppInfo.Title);
+            Assert.Equal(DialogResult.OK, closed);
+        }
+
+        [Fact]
+        public void CloseMenu_AChangedProject_IsAskedAboutInWords()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
+            try
+            {
+                Assert.True(WorkspaceRunnerTests.Run("目录.增加单项工程", workspace));
+                List<string> shown = MainMenu.Click(app, "miClose", null, DialogResult.No);
+
+                Assert.Equal(new[] { workspace.Document.DefaultName + ": 工程已修改，不保存就关闭吗？" }, shown);
+                Assert.Contains(workspace, app.Cast<IDocumentWorkspace>());
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void VersionInfoAndSoftwareUpgradeMenus_Answer()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+
+            Assert.Equal(new[] { "版本信息: " + RaldaZa.Framework.AppManager.AppInfo.Title + " 版本 " + typeof(AppWorkspace).Assembly.GetName().Version }, MainMenu.Click(app, "versionInfo"));
+            Assert.Equal(new[] { "软件升级: 软件升级失败：没有找到升级程序" }, MainMenu.Click(app, "软件升级ToolStripMenuItem"));
         }
 
         [Fact]

@@ -260,6 +260,8 @@ namespace RaldaZa.QD2013
                 // Set before Start so that Start and later code can reach the workspace through
                 // Global.
                 Global.AppWorkspace = appWorkspace;
+                // The operation log starts with the program's version line (版本信息 shows it).
+                appWorkspace.OperationWindow.AppendText(Framework.AppManager.AppInfo.VersionText + Environment.NewLine);
 
                 AppStart.SetupAppIconAndTitle(appWorkspace.MainForm);
 

@@ -1866,6 +1866,8 @@ namespace RaldaZa.QD2013
             try
             {
                 this.CheckForUpdate();
+                // The item runs the command of its name, which answers (the updater, or why it failed).
+                this.InvokeAction("软件升级");
             }
             catch
             {

@@ -14,6 +14,14 @@ namespace RaldaZa.Framework.AppManager
         public static readonly String Title = ((System.Reflection.AssemblyTitleAttribute)Attribute.GetCustomAttribute(
             typeof(AppInfo).Assembly, typeof(System.Reflection.AssemblyTitleAttribute)))?.Title ?? String.Empty;
 
+        /// <summary>
+        /// The product's name and version, as the program's assembly states them (关于, 版本信息).
+        /// </summary>
+        public static String VersionText
+        {
+            get { return Title + " 版本 " + typeof(AppInfo).Assembly.GetName().Version; }
+        }
+
         public const String ReadOnlyMark = "[只读]";
 
         /// <summary>

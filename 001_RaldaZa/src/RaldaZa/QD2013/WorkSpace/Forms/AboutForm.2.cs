@@ -17,8 +17,9 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 
         public AboutForm()
         {
-            // Builds the designer controls; nothing else is loaded here.
+            // The designer controls; the details written over the picture are the program's name and version.
             InitializeComponent();
+            _details = RaldaZa.Framework.AppManager.AppInfo.VersionText;
         }
        
     }

@@ -51,6 +51,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 			this.btnOk.Size = new System.Drawing.Size(75, 23);
 			this.btnOk.TabIndex = 2;
 			this.btnOk.Text = "关闭";
+			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			// 
 			// pictureBoxBack
 			// 
@@ -69,6 +70,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 			this.BackColor = System.Drawing.SystemColors.Control;
 			this.ClientSize = new System.Drawing.Size(707, 604);
 			this.ControlBox = false;
+			this.Controls.Add(this.btnOk);
 			this.Controls.Add(this.pictureBoxBack);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
 			this.MaximizeBox = false;
