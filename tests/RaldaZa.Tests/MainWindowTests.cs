@@ -86,6 +86,90 @@ namespace RaldaZa.Tests
             }
         }
 
+        /// <summary>
+        /// 文件 > 打开工程 of the file as a user: the password asked for is typed (a message box is recorded and
+        /// closed); the project window it opens, or null when none opens.
+        /// </summary>
+        private static IDocumentWorkspace OpenTypingPassword(AppWorkspace app, string path, string password, List<string> told)
+        {
+            IDocumentWorkspace opened = null;
+            int asked = 0;
+            // The refusal comes while the password window is being answered, so a timer of its own answers it.
+            using (var boxes = new Timer { Interval = 50 })
+            using (var timer = new Timer { Interval = 50 })
+            {
+                boxes.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None).ToList())
+                    {
+                        told.Add(form.Text + ": " + form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
+                        form.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Tick += (sender, e) =>
+                {
+                    Form form = Application.OpenForms.OfType<输入工程密码窗体>().FirstOrDefault(f => f.Visible);
+                    if (form != null && asked++ == 0)
+                    {
+                        WorkspaceCommandsTests.Field<TextBox>(form, "tbxPassword").Text = password;
+                        WorkspaceCommandsTests.Field<Button>(form, "btnOk").PerformClick();
+                    }
+                };
+                boxes.Start();
+                timer.Start();
+                using (AnswerFileDialog(path))
+                    MainMenu.Click(app, "miOpenProjectFile", form => { });
+                for (int i = 0; i < 500 && opened == null && told.Count == 0; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                    opened = app.Cast<IDocumentWorkspace>().FirstOrDefault(w => w.Document != null && w.Document.FileName == path);
+                }
+            }
+            Assert.Equal(1, asked);
+            return opened;
+        }
+
+        [Fact]
+        public void OpenMenu_AProjectGivenAPassword_AsksForIt_RefusesAWrongOne_AndOpensWithItsOwn()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace made = MainMenu.NewProject(app);
+            string path = NewPath("password");
+            IDocumentWorkspace opened = null;
+            try
+            {
+                MainMenu.Click(app, "设置工程密码", form =>
+                {
+                    WorkspaceCommandsTests.Field<TextBox>(form, "txtPassword").Text = "abc123";
+                    WorkspaceCommandsTests.Field<TextBox>(form, "txtPasswordAgain").Text = "abc123";
+                    WorkspaceCommandsTests.Field<Button>(form, "btnOK").PerformClick();
+                }, DialogResult.OK);
+                using (AnswerFileDialog(path))
+                    MainMenu.Click(app, "miSave", form => { });
+                Assert.True(File.Exists(path));
+                MainMenu.Click(app, "miClose");
+                made = null;
+
+                var told = new List<string>();
+                Assert.Null(OpenTypingPassword(app, path, "abc124", told));
+                Assert.Equal(new[] { "提示: 密码错误或工程受保护，不能打开！" }, told);
+                for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Assert.DoesNotContain(app.Cast<IDocumentWorkspace>(), w => w.Document != null && w.Document.FileName == path);
+
+                told.Clear();
+                opened = OpenTypingPassword(app, path, "abc123", told);
+                Assert.NotNull(opened);
+                Assert.Empty(told);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, made);
+                ProjectFileJobsTests.CloseView(app, opened);
+                File.Delete(path);
+            }
+        }
+
         [Fact]
         public void ClosingADocumentWindow_TakesItOutOfTheMainWindowWithoutAFault()
         {

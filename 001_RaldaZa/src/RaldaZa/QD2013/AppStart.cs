@@ -83,6 +83,9 @@ namespace RaldaZa.QD2013
             // QbServiceProvider.GetQbService resolves.
             RegisterQbService();
 
+            // A project kept with a password asks for it when it is opened.
+            Framework.Core.QObject.CheckOpenPwdHandler = WorkSpace.Forms.输入工程密码窗体.CheckPwd;
+
             Application.ApplicationExit += Application_ApplicationExit;
 
             // Both handlers dispose the shared sign-in context and write to the console.

@@ -115,6 +115,13 @@ namespace RaldaZa.QD2013.Actions
                         }
 
                         var doc = result.Document;
+                        // A project kept with a password asks for it (QObject.CheckOpenPwdHandler); a
+                        // wrong one leaves the file unopened.
+                        if (doc.RcCryptInfo != null && !doc.RcCryptInfo.IsEmpty() && !doc.OnCheckOpenPwd(doc.RcCryptInfo))
+                        {
+                            appWorkspace.SetAppStatus("打开工程[" + Path.GetFileName(path) + "]失败。原因：密码错误");
+                            continue;
+                        }
                         // The document keeps the opened path, so a later plain save writes back to
                         // it.
                         doc.FullPath = path;
