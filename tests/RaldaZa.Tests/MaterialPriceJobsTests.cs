@@ -355,7 +355,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void InfoPriceUpgrade_FromTheMenuWithAChangedProjectOpen_SavesItAndShowsItsWindowUntilClicked()
+        public void InfoPriceUpgrade_FromTheMenuWithAChangedProjectOpen_SavesItFirst_AndTellsItHasNoPriceFiles()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = Path.Combine(Path.GetTempPath(), "raldaza-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
@@ -370,27 +370,50 @@ namespace RaldaZa.Tests
                 int catalogs = workspace.Document.Catalogs.Count;
                 Assert.True(WorkspaceRunnerTests.Run("目录.增加单项工程", workspace));
                 Assert.True(workspace.IsModified);
-                var menu = (ToolStripMenuItem)app.MainMenu.Items["miSystem"];
+                int forms = Application.OpenForms.Count;
 
-                menu.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "信息价升级").PerformClick();
+                List<string> shown = MainMenu.Click(app, "信息价升级ToolStripMenuItem");
 
-                // The changed project is saved first; then the upgrade's picture covers the main window until it is clicked.
+                // The changed project is saved first; the upgrade tells what it lacks and leaves no window over the main one.
                 Assert.Equal(catalogs + 1, DocumentUtils.Load(path).Catalogs.Count);
                 Assert.False(workspace.IsModified);
-                Form picture = Application.OpenForms.Cast<Form>().Last();
-                Assert.Same(app, picture.Owner);
-                Assert.Equal(app.ClientSize, picture.Size);
-                PictureBox shown = picture.Controls.OfType<PictureBox>().Single();
-                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(shown, new object[] { EventArgs.Empty });
-                Assert.DoesNotContain(picture, Application.OpenForms.Cast<Form>());
-                Assert.Equal(catalogs + 1, workspace.Document.Catalogs.Count);
+                Assert.Equal(new[] { "信息价升级: " + workspace.Document.DefaultName + "：工程没有选择信息价与机械台班文件" }, shown);
+                Assert.Equal(forms, Application.OpenForms.Count);
             }
             finally
             {
                 ProjectFileJobsTests.CloseView(app, workspace);
-                // Opening a project closes the blank window the upgrade keeps while at most one project is open.
-                ProjectFileJobsTests.CloseView(app, app.NewDocumentView(DocumentUtils.Load(path)));
                 File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void InfoPriceUpgrade_FromTheMenu_TheProjectsLinesTakeThePricesOfItsInformationPriceFile_AndAGoneMachineFileIsTold()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
+            string prices = Path.Combine(Path.GetTempPath(), "raldaza-xxj-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(prices, "<Xxj><InfoPrice Bh=\"0401031\" Mc=\"水泥\" Dw=\"t\" Price=\"520\"/></Xxj>");
+            try
+            {
+                var cement = new HLItem { BH = "0401031", MC = "水泥", DW = "t", SL = 0.31, DJ = 450 };
+                var sand = new HLItem { BH = "0401099", MC = "砂", DW = "t", SL = 1, DJ = 80 };
+                var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+                wall.HLItems.Add(cement);
+                wall.HLItems.Add(sand);
+                workspace.Document.Add().Add().XmItems.Add(wall);
+                // The project has chosen its information-price file (and a machine-shift file since gone).
+                workspace.Document.Info = new TempleteInfo { InformationFile = prices, MachineSetFile = prices + ".gone" };
+
+                List<string> shown = MainMenu.Click(app, "信息价升级ToolStripMenuItem");
+
+                Assert.Equal(new[] { 520.0, 80.0 }, new[] { cement.DJ, sand.DJ });
+                Assert.Equal(new[] { "信息价升级: 已升级1个工程的信息价。" + Environment.NewLine + workspace.Document.DefaultName + "：机械台班文件不存在：" + prices + ".gone" }, shown);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(prices);
             }
         }
 

@@ -441,6 +441,13 @@ namespace RaldaZa.QD2013
             this.ShowInitialWorkspace();
         }
         /// <summary>
+        /// Whether the workspace is the blank placeholder that stands while no project is open.
+        /// </summary>
+        public bool IsPlaceholder(IDocumentWorkspace workspace)
+        {
+            return workspace != null && workspace == this._initialWorkspace;
+        }
+        /// <summary>
         /// While no project is open, the window shows the blank placeholder workspace, which the next
         /// project opened replaces.
         /// </summary>
@@ -1554,17 +1561,6 @@ namespace RaldaZa.QD2013
                     {
                         return;
                     }
-                }
-                // With at most one workspace open, a blank new document is kept as
-                // _initialWorkspace, so the next opened file replaces it.
-                if (this._dataProvider.DocumentWorkspaces.Values.Count <= 1)
-                {
-                    DocumentWorkspace documentWorkspace2 = this.AddNewDocumentWorkspace();
-                    documentWorkspace2.CreateBlankDocument_HT();
-                    documentWorkspace2.Document.DirtyFlags.IsNew = true;
-                    DocumentWorkspace initialWorkspace = documentWorkspace2;
-                    this._initialWorkspace = initialWorkspace;
-                    initialWorkspace.WorkForm.Show(this.pnlClient, DockState.Document);
                 }
             }
             // All saves are committed together in one transaction before the upgrade window opens.

@@ -4,8 +4,8 @@ using System.Windows.Forms;
 namespace RaldaZa.QD2013.VersionUpdate
 {
     /// <summary>
-    /// The window of the information price upgrade: it shows its picture over the main window until it
-    /// is clicked, then the upgrade finishes (Finializer).
+    /// The window of the information price upgrade: its picture covers the main window while the upgrade
+    /// (Finializer) runs, and closes when it is done.
     /// </summary>
     public class DateHandle
     {
@@ -23,16 +23,21 @@ namespace RaldaZa.QD2013.VersionUpdate
             pictureBox.Dock = DockStyle.Fill;
             pictureBox.SizeMode = PictureBoxSizeMode.Zoom;
             pictureBox.Image = image;
-            pictureBox.Click += delegate { form.Close(); };
             form.Controls.Add(pictureBox);
-            form.FormClosed += delegate
+            form.Show(owner);
+            form.Update();
+            try
             {
                 if (Finializer != null)
                 {
                     Finializer.Finish();
                 }
-            };
-            form.Show(owner);
+            }
+            finally
+            {
+                form.Close();
+                form.Dispose();
+            }
         }
     }
 }
