@@ -22,6 +22,8 @@ namespace RaldaZa.Tests
     {
         internal static string NewDb(params string[] creates)
         {
+            // The program's start opens its own user libraries: a test's library is set after it.
+            AppStart.Init(null);
             string path = Path.Combine(Path.GetTempPath(), "raldaza-ration-" + Guid.NewGuid().ToString("N") + ".db");
             SqLiteDbHelper helper = new SqLiteDbHelper(path);
             foreach (string sql in creates)
@@ -172,6 +174,7 @@ namespace RaldaZa.Tests
         /// </summary>
         internal static string OpenListingLibrary(params string[] sqls)
         {
+            AppStart.Init(null);
             string path = Path.Combine(Path.GetTempPath(), "raldaza-listing-" + Guid.NewGuid().ToString("N") + ".db");
             SqLiteDbHelper helper = new SqLiteDbHelper(path);
             helper.CreateTables();

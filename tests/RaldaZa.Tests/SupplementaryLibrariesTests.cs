@@ -73,6 +73,108 @@ namespace RaldaZa.Tests
             return shown;
         }
 
+        private static IEnumerable<TreeNode> AllNodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(AllNodes(n.Nodes)));
+        }
+
+        /// <summary>
+        /// 系统 > 用户补充定额维护: a catalog is added (新增目录) and chosen, a ration added (新增) and its code, name and unit
+        /// typed, a main material added (新增, its dialog filled); then on a new project's 分部分项 page, with a bill
+        /// focused, the 补充定额 pane lists the catalog's ration and a double-click puts it under the bill, priced by
+        /// the project's calculation from the material.
+        /// </summary>
+        [Fact]
+        public void UserRations_MadeInTheMaintenanceWindow_ArePutIntoAProjectFromTheSupplementaryRationPane_AndPriced()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string code = "B" + DateTime.Now.Ticks % 100000;
+            string catalogName = null;
+            RunAnswered<CustomRationMangerFrm>(() => MainMenu.Item(app, "用户补充定额维护YToolStripMenuItem").PerformClick(), form =>
+            {
+                TreeView catalogs = Field<TreeView>(form, "tvRationCatalog");
+                var before = AllNodes(catalogs.Nodes).ToList();
+                Field<ToolStripButton>(form, "toolStripButton1").PerformClick();
+                TreeNode added = AllNodes(catalogs.Nodes).Single(n => !before.Contains(n));
+                catalogName = added.Text;
+                catalogs.SelectedNode = added;
+                Field<ToolStripButton>(form, "tsBtnAddRation").PerformClick();
+                var rations = Field<RaldaZa.UIControl.cxTreeList>(form, "tlRation");
+                foreach (var cell in new[] { new[] { "BH", code }, new[] { "MC", "自编砌块墙" }, new[] { "DW", "m3" } })
+                {
+                    rations.FocusedNode = rations.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single();
+                    rations.FocusedColumn = rations.Columns.ColumnByFieldName(cell[0]);
+                    rations.ShowEditor();
+                    rations.EditingValue = cell[1];
+                    rations.CloseEditor();
+                }
+                using (var material = new Timer { Interval = 50 })
+                {
+                    material.Tick += (sender, e) =>
+                    {
+                        Form dialog = Application.OpenForms.OfType<DefaultMaterialMatFrm>().FirstOrDefault(f => f.Visible);
+                        if (dialog == null)
+                            return;
+                        material.Stop();
+                        foreach (var box in new[] { new[] { "txtBh", "0401031" }, new[] { "txtMc", "水泥" }, new[] { "txtDw", "t" }, new[] { "txtDj", "450" }, new[] { "txtHl", "0.3" } })
+                            dialog.Controls.Find(box[0], true).Single().Text = box[1];
+                        ((IButtonControl)dialog.AcceptButton).PerformClick();
+                    };
+                    material.Start();
+                    Field<ToolStripButton>(form, "btnAddMaterial").PerformClick();
+                }
+            });
+
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
+            try
+            {
+                Assert.True(WorkspaceRunnerTests.Run("目录.增加单项工程", workspace));
+                Assert.True(WorkspaceRunnerTests.Run("目录.增加子目录", workspace));
+                var wall = new RaldaZa.QD2013.Model.XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
+                RaldaZa.QD2013.Model.GcCatalog unit = workspace.ActiveCatalog;
+                unit.XmItems.Add(wall);
+                // The unit is chosen again in the catalog tree, so its pages show the bill.
+                var tree = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
+                tree.FocusedNode = tree.FindNodeByTag(unit).ParentNode;
+                tree.FocusedNode = tree.FindNodeByTag(unit);
+                workspace.TcExpansions.SelectedTabPage = workspace.TcExpansions.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Name == "分部分项");
+                var bill = Assert.IsType<RaldaZa.QD2013.CalculateDetail.CalculateDetailView>(workspace.ActiveExpansionView);
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                var itemPages = (DevExpress.XtraTab.XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
+                DevExpress.XtraTab.XtraTabPage page = itemPages.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>()
+                    .Single(p => p.Controls.OfType<RaldaZa.QD2013.清单定额导航.NavigationBar>().Any(b => b.Views.OfType<RaldaZa.QD2013.清单定额导航.补充定额.GclCustomRationNavigationForm>().Any()));
+                itemPages.SelectedTabPage = page;
+                var pane = page.Controls.OfType<RaldaZa.QD2013.清单定额导航.NavigationBar>().Single().Views.OfType<RaldaZa.QD2013.清单定额导航.补充定额.GclCustomRationNavigationForm>().Single();
+                var navigation = pane.Controls.OfType<RaldaZa.QD2013.BaseNavigation.NavigationCustomRsSelect>().Single();
+                var classes = (TreeView)navigation.Controls.Find("tvClass", true).Single();
+                classes.SelectedNode = AllNodes(classes.Nodes).Single(n => n.Text == catalogName);
+                var listed = (DevExpress.XtraTreeList.TreeList)navigation.Controls.Find("tlRation", true).Single();
+                listed.FocusedNode = listed.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(n => (string)n.GetValue(0) == code);
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(listed, new object[] { EventArgs.Empty });
+
+                RaldaZa.QD2013.Model.XmItem ration = wall.XmItems.Single(p => !p.Deleted);
+                Assert.Equal(new[] { code, "自编砌块墙", "m3" }, new[] { ration.BH, ration.MC, ration.DW });
+                // Worked out by the project's calculation, the ration's price is its material's, 0.3 × 450.
+                app.DataProvider.DoCalcDocumentEx(workspace.Document);
+                Assert.Equal(135, ration.DJ, 6);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void UserLibraries_AreFilesTheProgramMakesInItsDataFolder_AndTheListingAndMaterialMenusOpenTheirWindows()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string data = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RaldaZa");
+            Assert.All(new[] { "补充定额库.db", "补充材料库.db", "补充清单库.db" }, name => Assert.True(System.IO.File.Exists(System.IO.Path.Combine(data, name))));
+
+            Assert.Empty(RunAnswered<CustomListingMangerFrm>(() => MainMenu.Item(app, "用户补充清单ToolStripMenuItem").PerformClick(), form => { }));
+            Assert.Empty(RunAnswered<CallSupplementaryLibraryFrm>(() => MainMenu.Item(app, "用户补充材料ToolStripMenuItem").PerformClick(), form => { }));
+        }
+
         [Fact]
         public void UserListings_MenuOpensTheForm_ListingAddedToTheSelectedCatalogIsStored_DeletedAfterYesIsGone()
         {

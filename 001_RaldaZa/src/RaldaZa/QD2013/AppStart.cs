@@ -181,6 +181,8 @@ namespace RaldaZa.QD2013
                 // the user's local application data.
                 string dataDir = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RaldaZa");
                 System.IO.Directory.CreateDirectory(dataDir);
+                // The user libraries are kept in the data folder too.
+                Modular.GlobalData.OpenUserLibraries(dataDir);
                 string saveDb = System.IO.Path.Combine(dataDir, "DocumentSave.db");
                 appWorkspace.DataProvider = new DataProcess.DataProvider(() => new System.Data.SQLite.SQLiteConnection("Data Source=" + saveDb));
 

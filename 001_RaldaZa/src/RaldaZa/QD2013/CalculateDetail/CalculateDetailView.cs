@@ -249,6 +249,9 @@ namespace RaldaZa.QD2013.CalculateDetail
             XmItem owner = focused == null ? null : this.tlItems.GetTagByNode<XmItem>(this.tlItems.FocusedNode.ParentNode) ?? focused;
             XmList list = owner == null ? this._catalog.XmItems : owner.XmItems;
             XmItem ration = new XmItem { BH = data.RationBh, MC = data.RationMc, DW = data.RationUnit };
+            // The ration's composition (labour, materials, machines) becomes its lines.
+            foreach (IMaterialData part in data.Materials)
+                ration.HLItems.Add(new HLItem { BH = part.BH, MC = part.MC, GG = part.GG, DW = part.DW, LB = part.LB, SL = part.SL, DJ = part.DJ });
             list.Add(ration);
             this.PerformElementAdd(ration);
             this.RefreshData();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 
 namespace RaldaZa.QD2013.Modular
 {
@@ -28,6 +29,33 @@ namespace RaldaZa.QD2013.Modular
         public static readonly CustomDatabaseSetting MaterialDatabaseCustom = new CustomDatabaseSetting();
 
         public static readonly ProjectManager.ProjectInfo ProjectInfo = new ProjectManager.ProjectInfo();
+
+        /// <summary>
+        /// The user libraries (用户补充定额, 用户补充材料, 用户补充清单) are files in the program's data folder, each made
+        /// from its schema beside the program (SystemData/SystemConfig/UserLibraries) when it is not there yet.
+        /// </summary>
+        public static void OpenUserLibraries(string folder)
+        {
+            RationDatabaseCustom.DbFile = UserLibrary(folder, "补充定额库", false);
+            MaterialDatabaseCustom.DbFile = UserLibrary(folder, "补充材料库", false);
+            string listings = UserLibrary(folder, "补充清单库", true);
+            DataCenter.QdDataCenter.ResourceBaseLibrarys.RemoveAll(p => p.LibraryType == LibraryTypeEnum.CGCQD);
+            DataCenter.QdDataCenter.ResourceBaseLibrarys.Add(new BaseLibrary { Path = listings, LibraryType = LibraryTypeEnum.CGCQD });
+        }
+
+        /// <summary>The library's file, made with its tables (and a listing library's own, withListingTables) when missing.</summary>
+        private static string UserLibrary(string folder, string name, bool withListingTables)
+        {
+            string path = Path.Combine(folder, name + ".db");
+            if (File.Exists(path))
+                return path;
+            var helper = new Data.Common.Utils.SqLiteDbHelper(path);
+            if (withListingTables)
+                helper.CreateTables();
+            helper.ExecuteNonQuery(File.ReadAllText(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "SystemData", "SystemConfig", "UserLibraries", name + ".sql")));
+            helper.Close();
+            return path;
+        }
     }
 
     /// <summary>

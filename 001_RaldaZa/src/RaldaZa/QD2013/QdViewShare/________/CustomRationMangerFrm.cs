@@ -196,8 +196,8 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                 ParentId = 0
             };
             NaviDataService.UserRationEntities.CustomRationCatalogs.Add(catalog);
-            // The selected node must exist and carry a CustomRationCatalog, or this line throws.
-            catalog.ParentId = Convert.ToInt32(((CustomRationCatalog)parentNode.Tag).CatalogId);
+            // Under the selected catalog; with none selected (an empty library) a top catalog (-1).
+            catalog.ParentId = parentNode == null ? -1 : Convert.ToInt32(((CustomRationCatalog)parentNode.Tag).CatalogId);
             // The cast to int? makes Max return null on an empty set instead of throwing. With no
             // catalogs the index becomes 0.
             catalog.CatalogIndex = NaviDataService.UserRationEntities.CustomRationCatalogs.Max(p => (int?)p.CatalogIndex) ?? 0;
@@ -209,7 +209,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                 NaviDataService.Default.Log(CxLogType.MainError, "新增目录失败");
             var newNode = new TreeNode(clsfBh);
             newNode.Tag = catalog;
-            parentNode.Nodes.Add(newNode);
+            (parentNode == null ? tvRationCatalog.Nodes : parentNode.Nodes).Add(newNode);
         }
 
         private void simpleButton21_Click(object sender, EventArgs e)

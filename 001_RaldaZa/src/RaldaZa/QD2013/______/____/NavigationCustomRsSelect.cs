@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 using RaldaZa.QD2013.DataProcess;
@@ -7,7 +8,7 @@ using RaldaZa.QD2013.DataProcess;
 namespace RaldaZa.QD2013.BaseNavigation
 {
     /// <summary>
-    /// 补充定额导航：用户的补充定额库（自定义定额库）按其目录列出定额，双击一条定额即把它调用到工程。
+    /// 补充定额导航：用户的补充定额库（自定义定额库）按其目录列出定额，双击一条定额即把它（连同其组成与主材）调用到工程。
     /// </summary>
     public class NavigationCustomRsSelect : BaseNavigationViewFrom, ICustomRationNavigation
     {
@@ -125,6 +126,12 @@ namespace RaldaZa.QD2013.BaseNavigation
                 RationJxfjj = Convert.ToString(row["JXF"]),
                 SpecialtyName = this._specialtyName
             };
+            // The ration brings its contents and main materials (a line each; a main material is 材料 unless its
+            // category is given).
+            var library = RaldaZa.QD2013.QdViewShare.用户补充数据导航.NaviDataService.UserRationEntities;
+            foreach (var part in library.CustomRationContents.Where(p => p.CustomRationId == data.Id)
+                .Concat(library.CustomRationContentZcs.Where(p => p.CustomRationId == data.Id)))
+                data.Materials.Add(new MaterialData { BH = part.MatBH, MC = part.ClMc, GG = part.ClGg, DW = part.ClDw, LB = string.IsNullOrEmpty(part.ClLb) ? "材料" : part.ClLb, SL = (double)(part.HL ?? 0), DJ = (double)(part.ClDj ?? 0) });
             this.InvokeDataHandler(this, new RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj>(new RaldaZa.QD2013.QDCommon.InvokeDataObj(data)));
         }
 
