@@ -82,6 +82,90 @@ namespace RaldaZa.Tests
             }
         }
 
+        /// <summary>
+        /// 文件 > 打开工程 of the file as a user: the password asked for is typed (a message box is recorded and
+        /// closed); the project window it opens, or null when none opens.
+        /// </summary>
+        private static IDocumentWorkspace OpenTypingPassword(AppWorkspace app, string path, string password, List<string> told)
+        {
+            IDocumentWorkspace opened = null;
+            int asked = 0;
+            // The refusal comes while the password window is being answered, so a timer of its own answers it.
+            using (var boxes = new Timer { Interval = 50 })
+            using (var timer = new Timer { Interval = 50 })
+            {
+                boxes.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None).ToList())
+                    {
+                        told.Add(form.Text + ": " + form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
+                        form.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Tick += (sender, e) =>
+                {
+                    Form form = Application.OpenForms.OfType<输入工程密码窗体>().FirstOrDefault(f => f.Visible);
+                    if (form != null && asked++ == 0)
+                    {
+                        WorkspaceCommandsTests.Field<TextBox>(form, "tbxPassword").Text = password;
+                        WorkspaceCommandsTests.Field<Button>(form, "btnOk").PerformClick();
+                    }
+                };
+                boxes.Start();
+                timer.Start();
+                using (AnswerFileDialog(path))
+                    MainMenu.Click(app, "miOpenProjectFile", form => { });
+                for (int i = 0; i < 500 && opened == null && told.Count == 0; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                    opened = app.Cast<IDocumentWorkspace>().FirstOrDefault(w => w.Document != null && w.Document.FileName == path);
+                }
+            }
+            Assert.Equal(1, asked);
+            return opened;
+        }
+
+        [Fact]
+        public void OpenMenu_AProjectGivenAPassword_AsksForIt_RefusesAWrongOne_AndOpensWithItsOwn()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace made = MainMenu.NewProject(app);
+            string path = NewPath("password");
+            IDocumentWorkspace opened = null;
+            try
+            {
+                MainMenu.Click(app, "设置工程密码", form =>
+                {
+                    WorkspaceCommandsTests.Field<TextBox>(form, "txtPassword").Text = "abc123";
+                    WorkspaceCommandsTests.Field<TextBox>(form, "txtPasswordAgain").Text = "abc123";
+                    WorkspaceCommandsTests.Field<Button>(form, "btnOK").PerformClick();
+                }, DialogResult.OK);
+                using (AnswerFileDialog(path))
+                    MainMenu.Click(app, "miSave", form => { });
+                Assert.True(File.Exists(path));
+                MainMenu.Click(app, "miClose");
+                made = null;
+
+                var told = new List<string>();
+                Assert.Null(OpenTypingPassword(app, path, "abc124", told));
+                Assert.Equal(new[] { "提示: 密码错误或工程受保护，不能打开！" }, told);
+                for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Assert.DoesNotContain(app.Cast<IDocumentWorkspace>(), w => w.Document != null && w.Document.FileName == path);
+
+                told.Clear();
+                opened = OpenTypingPassword(app, path, "abc123", told);
+                Assert.NotNull(opened);
+                Assert.Empty(told);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, made);
+                ProjectFileJobsTests.CloseView(app, opened);
+                File.Delete(path);
+            }
+        }
+
         [Fact]
         public void ClosingADocumentWindow_TakesItOutOfTheMainWindowWithoutAFault()
         {
@@ -198,7 +282,7 @@ namespace RaldaZa.Tests
                     told.AddRange(MainMenu.Click(app, "miOpenProjectFile", form => { }));
                 for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                 Assert.Single(told);
-                Assert.Contains("C_OVERRIDE_DOWARD_T", told[0]);
+                Assert.Contains("该文件已打开，不能重复打开！", told[0]);
                 Assert.Single(app.Cast<IDocumentWorkspace>().Where(w => w.Document != null && w.Document.FileName == path));
             }
             finally
@@ -480,24 +564,51 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void AboutCommand_ShowsTheAboutWindowWithItsPicture()
+        public void AboutMenu_ShowsTheProgramsNameAndVersion_AndItsButtonClosesIt()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            bool pictureShown = false;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
+            string details = null;
+            DialogResult closed = DialogResult.None;
+            MainMenu.Click(app, "miAbout", form =>
             {
-                Form about = Application.OpenForms.OfType<AboutForm>().FirstOrDefault(f => f.Visible);
-                if (about == null) return;
-                timer.Stop();
-                pictureShown = about.Controls.OfType<PictureBox>().Single().Image != null;
-                about.Close();
-            };
-            timer.Start();
-            ProjectFileJobsTests.AppCommand("关于").PerformAction(app);
-            timer.Dispose();
+                details = (string)typeof(AboutForm).GetField("_details", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                Button close = form.Controls.OfType<Button>().Single(b => b.Text == "关闭");
+                close.PerformClick();
+                closed = form.DialogResult;
+                form.Close();
+            });
 
-            Assert.True(pictureShown);
+            Assert.Equal(RaldaZa.Framework.AppManager.AppInfo.Title + " 版本 " + typeof(AppWorkspace).Assembly.GetName().Version, details);
+            Assert.NotEmpty(RaldaZa.Framework.AppManager.AppInfo.Title);
+            Assert.Equal(DialogResult.OK, closed);
+        }
+
+        [Fact]
+        public void CloseMenu_AChangedProject_IsAskedAboutInWords()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
+            try
+            {
+                Assert.True(WorkspaceRunnerTests.Run("目录.增加单项工程", workspace));
+                List<string> shown = MainMenu.Click(app, "miClose", null, DialogResult.No);
+
+                Assert.Equal(new[] { workspace.Document.DefaultName + ": 工程已修改，不保存就关闭吗？" }, shown);
+                Assert.Contains(workspace, app.Cast<IDocumentWorkspace>());
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void VersionInfoAndSoftwareUpgradeMenus_Answer()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+
+            Assert.Equal(new[] { "版本信息: " + RaldaZa.Framework.AppManager.AppInfo.Title + " 版本 " + typeof(AppWorkspace).Assembly.GetName().Version }, MainMenu.Click(app, "versionInfo"));
+            Assert.Equal(new[] { "软件升级: 软件升级失败：没有找到升级程序" }, MainMenu.Click(app, "软件升级ToolStripMenuItem"));
         }
 
         [Fact]

@@ -83,6 +83,9 @@ namespace RaldaZa.QD2013
             // QbServiceProvider.GetQbService resolves.
             RegisterQbService();
 
+            // A project kept with a password asks for it when it is opened.
+            Framework.Core.QObject.CheckOpenPwdHandler = WorkSpace.Forms.输入工程密码窗体.CheckPwd;
+
             Application.ApplicationExit += Application_ApplicationExit;
 
             // Both handlers dispose the shared sign-in context and write to the console.
@@ -178,6 +181,8 @@ namespace RaldaZa.QD2013
                 // the user's local application data.
                 string dataDir = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RaldaZa");
                 System.IO.Directory.CreateDirectory(dataDir);
+                // The user libraries are kept in the data folder too.
+                Modular.GlobalData.OpenUserLibraries(dataDir);
                 string saveDb = System.IO.Path.Combine(dataDir, "DocumentSave.db");
                 appWorkspace.DataProvider = new DataProcess.DataProvider(() => new System.Data.SQLite.SQLiteConnection("Data Source=" + saveDb));
 
@@ -260,6 +265,8 @@ namespace RaldaZa.QD2013
                 // Set before Start so that Start and later code can reach the workspace through
                 // Global.
                 Global.AppWorkspace = appWorkspace;
+                // The operation log starts with the program's version line (版本信息 shows it).
+                appWorkspace.OperationWindow.AppendText(Framework.AppManager.AppInfo.VersionText + Environment.NewLine);
 
                 AppStart.SetupAppIconAndTitle(appWorkspace.MainForm);
 
