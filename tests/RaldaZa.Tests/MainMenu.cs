@@ -42,7 +42,15 @@ namespace RaldaZa.Tests
         /// </summary>
         internal static List<string> Click(AppWorkspace app, string name, Action<Form> answer = null, DialogResult box = DialogResult.Cancel)
         {
-            ToolStripItem item = Item(app, name);
+            return ClickItem(Item(app, name), answer, box);
+        }
+
+        /// <summary>
+        /// Clicks the item (of the main menu or of a page's toolbar or right-click menu) as a user does, its
+        /// message boxes and other modal forms answered as Click answers them; the message boxes' texts.
+        /// </summary>
+        internal static List<string> ClickItem(ToolStripItem item, Action<Form> answer = null, DialogResult box = DialogResult.Cancel)
+        {
             var shown = new List<string>();
             var answered = new HashSet<Form>();
             using (var timer = new Timer { Interval = 50 })

@@ -579,6 +579,64 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
+        /// 文件 > 新建工程, then a single project and a unit (named 单位1) added by the catalog commands as the catalog
+        /// tree's menu adds them; the unit holds the items and is worked out. The project window, in front.
+        /// </summary>
+        internal static DocumentWorkspace MenuProjectWith(AppWorkspace app, params XmItem[] items)
+        {
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
+            Assert.True(app.InvokeAction("目录.增加单项工程"));
+            Assert.True(app.InvokeAction("目录.增加子目录"));
+            GcCatalog unit = Assert.IsType<Dwgc>(workspace.ActiveCatalog);
+            unit.Name = "单位1";
+            foreach (XmItem item in items)
+                unit.XmItems.Add(item);
+            app.DataProvider.DoCalcDocumentEx(workspace.Document);
+            return workspace;
+        }
+
+        /// <summary>
+        /// A bill item priced by a ration of a labour and a material line (the ration's amount 0.5 × price + 0.25 × 2 × price).
+        /// </summary>
+        internal static XmItem PricedItem(string bh, string mc, double sl, double price)
+        {
+            var item = new XmItem { BH = bh, MC = mc, SL = sl };
+            var ration = new XmItem { BH = "A1-1", MC = mc, DW = "m2", SL = 1 };
+            ration.HLItems.Add(new HLItem { BH = "0001", MC = "人工", LB = "人工", SL = 0.5, DJ = price });
+            ration.HLItems.Add(new HLItem { BH = "0002", MC = "材料", LB = "材料", SL = 0.25, DJ = price * 2 });
+            item.XmItems.Add(ration);
+            return item;
+        }
+
+        /// <summary>
+        /// The page of the project window's tab of that text, shown as a click on the tab shows it.
+        /// </summary>
+        internal static T ClickTab<T>(DocumentWorkspace workspace, string text)
+        {
+            workspace.TcExpansions.SelectedTabPage = workspace.TcExpansions.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == text);
+            Application.DoEvents();
+            return Assert.IsAssignableFrom<T>(workspace.ActiveExpansionView);
+        }
+
+        [Fact]
+        public void ProjectWindow_HasATabForEachPageOfItsLayout()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = MenuProjectWith(app);
+            try
+            {
+                string layout = Path.Combine(Application.StartupPath, "SystemData", "SystemConfig", "TabpageLayoutDocumentWorkspace");
+                var pages = System.Xml.Linq.XElement.Load(layout).Descendants("LayOutPage").Select(p => (string)p.Attribute("name"));
+
+                Assert.Equal(pages, workspace.TcExpansions.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Select(p => p.Text));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        /// <summary>
         /// The runner tests' project (单项, 单位1 with 分项1 and 分项2, 单位2) with a wall (cement 0.31 t) in the catalog
         /// named, in a document window of the main window.
         /// </summary>
