@@ -846,5 +846,139 @@ namespace RaldaZa.Tests
                 Assert.True(workspace.Document.DirtyFlags.DocDataChanged);
             }
         }
+
+        /// <summary>
+        /// 取费设置 of a project made from the menu whose unit holds two priced items, shown by its tab (it shows the
+        /// project's fee tables: the unit has no unit-price table of its own).
+        /// </summary>
+        private static FeeConfigForm MenuProjectPage(AppWorkspace app, out DocumentWorkspace workspace)
+        {
+            workspace = ProjectPagesTests.MenuProjectWith(app, ProjectPagesTests.PricedItem("010101001001", "平整场地", 10, 100),
+                ProjectPagesTests.PricedItem("010401003001", "实心砖墙", 5, 200));
+            return ProjectPagesTests.ClickTab<FeeConfigForm>(workspace, "取费设置");
+        }
+
+        private static ToolStripItem Button(FeeConfigForm page, string text)
+        {
+            return ((ToolStrip)page.Controls.Find("toolStrip1", true).Single()).Items.Cast<ToolStripItem>().Single(i => i.Text == text);
+        }
+
+        [Fact]
+        public void FeeSettingsPage_AddInsertAndAddSubItem_OnTheTopRowItOpensOn_EachUndoneAndRedone_TheAmountsKept()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace;
+            FeeConfigForm page = MenuProjectPage(app, out workspace);
+            try
+            {
+                FyList zhdj = Zhdj(workspace);
+                FyItem total = workspace.Document.FyTables.Single(t => t.FyType == FyTableType.FyZjhz).FyItems.Last();
+                double amount = total.HJ;
+                Assert.NotEqual(0, amount);
+                int count = zhdj.Count;
+                foreach (string text in new[] { "增加", "插入", "增加子项" })
+                {
+                    page.ZhfyTreeList.FocusedNode = page.ZhfyTreeList.Nodes[0];
+                    Assert.Same(zhdj, page.ZhfyTreeList.FocusedNode.Tag);
+
+                    Assert.Empty(MainMenu.ClickItem(Button(page, text)));
+
+                    Assert.Equal(count + 1, zhdj.Count);
+                    Assert.True(app.InvokeAction("工程.撤销"));
+                    Assert.Equal(count, zhdj.Count);
+                    // The amounts are the calculation's, not those of when the page was made.
+                    Assert.Equal(amount, total.HJ);
+                    Assert.True(app.InvokeAction("工程.重做"));
+                    Assert.Equal(count + 1, zhdj.Count);
+                    count++;
+                }
+                Assert.Equal(count, page.ZhfyTreeList.Nodes[0].Nodes.Count);
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void FeeSettingsPage_MoveDownCopyDeleteAndReset_OfAFeeRow_EachUndoneAndRedone()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace;
+            FeeConfigForm page = MenuProjectPage(app, out workspace);
+            try
+            {
+                FyList zhdj = Zhdj(workspace);
+                string[] template = Names(zhdj);
+                FyItem labour = zhdj[0], material = zhdj[1], machine = zhdj[2];
+                Action<FyItem, string, Action, Action> step = (fee, text, done, undone) =>
+                {
+                    Focus(page, fee);
+                    Assert.Empty(MainMenu.ClickItem(Button(page, text)));
+                    done();
+                    Assert.True(app.InvokeAction("工程.撤销"));
+                    undone();
+                    Assert.True(app.InvokeAction("工程.重做"));
+                    done();
+                };
+
+                // A top row shows a table's list: the tables keep their order.
+                page.ZhfyTreeList.FocusedNode = page.ZhfyTreeList.Nodes[0];
+                Assert.Empty(MainMenu.ClickItem(Button(page, "下移")));
+                Assert.Same(zhdj, page.ZhfyTreeList.Nodes[0].Tag);
+
+                step(labour, "下移", () => Assert.Equal(new[] { material, labour }, zhdj.Take(2)), () => Assert.Equal(new[] { labour, material }, zhdj.Take(2)));
+                // 复制 gives the fee a copy of the first list's fees.
+                string[] listed = Names(zhdj);
+                step(labour, "复制", () => Assert.Equal(listed, labour.FyItems.Select(f => f.MC)), () => Assert.Empty(labour.FyItems));
+                step(machine, "删除", () => Assert.DoesNotContain("机械费", Names(zhdj)), () => Assert.Contains("机械费", Names(zhdj)));
+                step(material, "重置", () =>
+                {
+                    Assert.Equal(template, Names(zhdj));
+                    Assert.Equal("RGF", zhdj[0].Jsjg);
+                }, () => Assert.Equal(new[] { "材料费", "人工费", "综合单价" }, Names(zhdj)));
+                Assert.Equal(template, page.ZhfyTreeList.Nodes[0].Nodes.Cast<TreeListNode>().Select(n => ((FyItem)n.Tag).MC));
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void FeeSettingsPage_TablesExportedAndImportedBack_AreUnchanged_AndAFileThatIsNoTemplateIsRefusedWithAMessage()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-fee-template-" + Guid.NewGuid().ToString("N") + ".cxjfmb");
+            string other = Path.Combine(Path.GetTempPath(), "raldaza-fee-template-" + Guid.NewGuid().ToString("N") + ".cxjfmb");
+            File.WriteAllText(other, "这不是取费模板");
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace;
+            FeeConfigForm page = MenuProjectPage(app, out workspace);
+            try
+            {
+                Func<string[]> rows = () => workspace.Document.FyTables.SelectMany(t => t.FyItems).Select(f => f.BL + "/" + f.MC + "/" + f.Jsjg + "/" + f.FL).ToArray();
+                string[] before = rows();
+                Func<string, string, ToolStripItem> item = (button, text) =>
+                    ((ToolStripSplitButton)Button(page, button)).DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == text);
+
+                using (MainWindowTests.AnswerFileDialog(path))
+                    item("导出", "导出模板文件").PerformClick();
+                using (MainWindowTests.AnswerFileDialog(path))
+                    item("导入", "导入模板文件").PerformClick();
+
+                Assert.Equal(before, rows());
+                System.Collections.Generic.List<string> said;
+                using (MainWindowTests.AnswerFileDialog(other))
+                    said = MainMenu.ClickItem(item("导入", "导入模板文件"), form => { });
+                Assert.Equal(new[] { "导入: 所选文件不是取费模板文件：" + other }, said);
+                Assert.Equal(before, rows());
+            }
+            finally
+            {
+                Close(workspace);
+                File.Delete(path);
+                File.Delete(other);
+            }
+        }
     }
 }

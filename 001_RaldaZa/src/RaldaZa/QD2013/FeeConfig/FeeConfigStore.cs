@@ -129,18 +129,21 @@ namespace RaldaZa.QD2013.取费设置
         private Memento _before;
 
         /// <summary>
-        /// 一步的记录：撤销时模板（各列表的费用及其值）放回上一次记录（或页建起）时的样子，并重示页面
+        /// 一步的记录：撤销时模板（各列表的费用及其值）放回上一次记录（或页建起）时的样子，重做时放回记录时的样子，并重示页面
         /// </summary>
         public Memento CreateMemento()
         {
             var before = _before ?? config.CreateMemento();
+            var after = config.CreateMemento();
+            _before = after;
+            return new Memento(Workspace, () => PutBack(before), () => PutBack(after), true);
+        }
+
+        private void PutBack(Memento state)
+        {
+            state.UndoIt();
             _before = config.CreateMemento();
-            return new Memento(Workspace, () =>
-            {
-                before.UndoIt();
-                _before = config.CreateMemento();
-                RefreshMBShow();
-            });
+            RefreshMBShow();
         }
 
         /// <summary>
@@ -375,6 +378,8 @@ namespace RaldaZa.QD2013.取费设置
             copy.BL = item.BL;
             copy.MC = item.MC;
             copy.Jsjc = item.Jsjc;
+            copy.Jsjg = item.Jsjg;
+            copy.FL = item.FL;
             if (item.HasFyItems())
                 foreach (var child in item.FyItems.ToList())
                     copy.FyItems.Add(CopyItem(child));
@@ -508,13 +513,21 @@ namespace RaldaZa.QD2013.取费设置
         }
 
         /// <summary>
-        /// 写出模板：每一费用列表一个“费用列表”元素（代码），其下各费用（编码、名称、计算基础、费率）
+        /// 列表的代码：所属费用表的名称（模板详细所示的），不是费用表的列表时为其费用代码
+        /// </summary>
+        private static string CodeOf(FeeTemplate config, FyList list)
+        {
+            return config.TableOf(list) == null ? list.费用代码 ?? "" : config.TableOf(list).Name ?? "";
+        }
+
+        /// <summary>
+        /// 写出模板：每一费用列表一个“费用列表”元素（代码），其下各费用（编码、名称、计算基础、计算式、费率）
         /// </summary>
         public static void Save(FeeTemplate config, string path)
         {
             var root = new System.Xml.Linq.XElement("取费模板",
                 config.Select(list => new System.Xml.Linq.XElement("费用列表",
-                    new System.Xml.Linq.XAttribute("代码", list.费用代码 ?? ""),
+                    new System.Xml.Linq.XAttribute("代码", CodeOf(config, list)),
                     list.ToList().Select(ItemElement))));
             root.Save(path);
         }
@@ -525,26 +538,39 @@ namespace RaldaZa.QD2013.取费设置
                 new System.Xml.Linq.XAttribute("编码", item.BL ?? ""),
                 new System.Xml.Linq.XAttribute("名称", item.MC ?? ""),
                 new System.Xml.Linq.XAttribute("计算基础", item.Jsjc ?? ""),
+                new System.Xml.Linq.XAttribute("计算式", item.Jsjg ?? ""),
                 new System.Xml.Linq.XAttribute("费率", item.FL),
                 item.HasFyItems() ? item.FyItems.ToList().Select(ItemElement) : Enumerable.Empty<System.Xml.Linq.XElement>());
         }
 
         /// <summary>
-        /// 读入模板：文件中与模板某列表同代码的列表（没有同代码的时取第一个列表放入综合单价表）的费用替换该列表的费用
+        /// 读入模板：文件中与模板某列表同代码的列表（没有同代码的时取第一个列表放入综合单价表）的费用替换该列表的费用；
+        /// 文件不是取费模板（不是 XML，或根不是“取费模板”）时不读，返回 false
         /// </summary>
-        public static void Load(FeeTemplate config, string path, FyList zhdj)
+        public static bool Load(FeeTemplate config, string path, FyList zhdj)
         {
-            var root = System.Xml.Linq.XElement.Load(path);
+            System.Xml.Linq.XElement root;
+            try
+            {
+                root = System.Xml.Linq.XElement.Load(path);
+            }
+            catch (System.Xml.XmlException)
+            {
+                return false;
+            }
+            if (root.Name != "取费模板")
+                return false;
             foreach (var element in root.Elements("费用列表"))
             {
                 string code = (string)element.Attribute("代码") ?? "";
-                FyList list = config.FirstOrDefault(p => p.费用代码 == code) ?? (root.Elements("费用列表").First() == element ? zhdj : null);
+                FyList list = config.FirstOrDefault(p => CodeOf(config, p) == code) ?? (root.Elements("费用列表").First() == element ? zhdj : null);
                 if (list == null)
                     continue;
                 list.Clear();
                 foreach (var child in element.Elements("费用"))
                     list.Add(ReadItem(child));
             }
+            return true;
         }
 
         private static FyItem ReadItem(System.Xml.Linq.XElement element)
@@ -554,6 +580,7 @@ namespace RaldaZa.QD2013.取费设置
                 BL = (string)element.Attribute("编码") ?? "",
                 MC = (string)element.Attribute("名称") ?? "",
                 Jsjc = (string)element.Attribute("计算基础"),
+                Jsjg = (string)element.Attribute("计算式"),
             };
             double fl;
             if (double.TryParse((string)element.Attribute("费率"), out fl))

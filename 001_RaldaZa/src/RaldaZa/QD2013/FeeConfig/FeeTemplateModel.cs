@@ -277,13 +277,13 @@ namespace RaldaZa.QD2013.Model
     }
 
     /// <summary>
-    /// 一个费用记下的值（撤销时放回）：其各值与子费用
+    /// 一个费用记下的值（撤销时放回）：其各值与子费用；金额（HJ）由计算得出，不放回
     /// </summary>
     public class FyItemState
     {
         public FyItem Item;
         public string BL, MC, Jsjc, bFl;
-        public double FL, HJ;
+        public double FL;
         public bool Visible, NeedDelete;
         public List<FyItemState> Children;
 
@@ -291,7 +291,7 @@ namespace RaldaZa.QD2013.Model
         {
             return list.ToList().Select(p => new FyItemState
             {
-                Item = p, BL = p.BL, MC = p.MC, Jsjc = p.Jsjc, bFl = p.bFl, FL = p.FL, HJ = p.HJ,
+                Item = p, BL = p.BL, MC = p.MC, Jsjc = p.Jsjc, bFl = p.bFl, FL = p.FL,
                 Visible = p.Visible, NeedDelete = p.NeedDelete,
                 Children = p.HasFyItems() ? Of(p.FyItems) : new List<FyItemState>(),
             }).ToList();
@@ -304,7 +304,7 @@ namespace RaldaZa.QD2013.Model
             {
                 list.Add(state.Item);
                 var p = state.Item;
-                p.BL = state.BL; p.MC = state.MC; p.Jsjc = state.Jsjc; p.bFl = state.bFl; p.FL = state.FL; p.HJ = state.HJ;
+                p.BL = state.BL; p.MC = state.MC; p.Jsjc = state.Jsjc; p.bFl = state.bFl; p.FL = state.FL;
                 p.Visible = state.Visible; p.NeedDelete = state.NeedDelete;
                 if (state.Children.Count > 0 || p.HasFyItems())
                     Restore(p.FyItems, state.Children);

@@ -25,8 +25,11 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
         {
             return workspace.DoAction(work =>
             {
+                // A top row shows a fee table's list: the tables keep their order.
+                if (ZhfyTreeList.FocusedNode.ParentNode == null)
+                    return null;
                 // Siblings are the parent's children whose column_6 value is true. The focused
-                // node must have a parent and be one of these siblings.
+                // node must be one of these siblings.
                 List<TreeListNode> brothers = ZhfyTreeList.FocusedNode.ParentNode.Nodes.Where(x => x.GetDisplayValue(ZhfyTreeList.Columns["column_6"]).ToBool()).ToList();
                 bool isLastChild = brothers.LastIndexOf(ZhfyTreeList.FocusedNode) == brothers.Count - 1;
                 if (!isLastChild)
@@ -81,6 +84,8 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
                     // The chart is refreshed before focus moves to the reinserted node.
                     DocumentView.RefreshFyMbZhChartView();
                     ZhfyTreeList.FocusedNode = insertNode;
+                    // The step: undo puts the fees back as before the move.
+                    return Store.CreateMemento();
                 }
                 return null;
             });

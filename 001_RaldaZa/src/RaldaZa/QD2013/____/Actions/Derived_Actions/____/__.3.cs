@@ -25,9 +25,11 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
         {
             return workspace.DoAction(work =>
             {
+                // A top row shows a fee table's list: the tables keep their order.
+                if (ZhfyTreeList.FocusedNode.ParentNode == null)
+                    return null;
                 List<TreeListNode> brothers = ZhfyTreeList.FocusedNode.ParentNode.Nodes.Where(x => x.GetDisplayValue(ZhfyTreeList.Columns["column_6"]).ToBool()).ToList();
-                // Moving up targets the previous sibling, and the first sibling is not moved. The
-                // focused node must have a parent.
+                // Moving up targets the previous sibling, and the first sibling is not moved.
                 bool isFirstChild = brothers.IndexOf(ZhfyTreeList.FocusedNode) == 0;
                 if (!isFirstChild)
                 {

@@ -36,8 +36,13 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
                         {
                             return null;
                         }
-                        // The chosen template file's lists replace the lists of the same code.
-                        FeeConfigFileIO.Load(Store.config, path, Store.Zhdj_Table == null ? null : Store.Zhdj_Table.FyItems);
+                        // The chosen template file's lists replace the lists of the same code; a file
+                        // that is no template is said so and changes nothing.
+                        if (!FeeConfigFileIO.Load(Store.config, path, Store.Zhdj_Table == null ? null : Store.Zhdj_Table.FyItems))
+                        {
+                            System.Windows.Forms.MessageBox.Show("所选文件不是取费模板文件：" + path, "导入");
+                            return null;
+                        }
                         Store.RefreshMBShow();
                     }
                 }

@@ -24,8 +24,9 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
             return workspace.DoAction(work =>
             {
                 // Branches on whether the element that the parent node's column_6 key maps to is
-                // owned by something other than Store.config. The focused node must have a parent.
-                if (Store.ElementMap[ZhfyTreeList.FocusedNode.ParentNode.GetDisplayValue(ZhfyTreeList.Columns["column_6"]).ToStr()].Parent != Store.config)
+                // owned by something other than Store.config. A top row (a list of the template) has
+                // no parent node: it stands under the template itself.
+                if (ZhfyTreeList.FocusedNode.ParentNode != null && Store.ElementMap[ZhfyTreeList.FocusedNode.ParentNode.GetDisplayValue(ZhfyTreeList.Columns["column_6"]).ToStr()].Parent != Store.config)
                 {
                     TreeListNode parentNode;
                     FyList selList;

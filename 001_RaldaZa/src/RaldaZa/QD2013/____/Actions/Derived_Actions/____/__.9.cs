@@ -20,9 +20,9 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
         {
             return workspace.DoAction(work =>
             {
-                // The same parent-level test as the add command. It chooses between the parent
-                // list and the focused list.
-                if (Store.ElementMap[ZhfyTreeList.FocusedNode.ParentNode.GetDisplayValue(ZhfyTreeList.Columns["column_6"]).ToStr()].Parent != Store.config)
+                // The same parent-level test as the add command (a top row stands under the
+                // template). It chooses between the parent list and the focused list.
+                if (ZhfyTreeList.FocusedNode.ParentNode != null && Store.ElementMap[ZhfyTreeList.FocusedNode.ParentNode.GetDisplayValue(ZhfyTreeList.Columns["column_6"]).ToStr()].Parent != Store.config)
                 {
                     TreeListNode parentNode;
                     FyList selList;

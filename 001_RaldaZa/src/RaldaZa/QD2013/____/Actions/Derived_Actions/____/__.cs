@@ -34,18 +34,18 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
                     ZhfyTreeList.OperNode(ZhfyTreeList.FocusedNode, (selectedNode) =>
                     {
                         SelectedNode = selectedNode;
-                        // Every operated node must show an FyItem. Items other than code "1" get
-                        // their name and rate column labels blanked before they are added.
-                        if ((SelectedNode.GetDisplayElement() as FyItem).费用代码 != "1")
+                        // Items other than code "1" get their name and rate column labels blanked
+                        // before they are added; a top row (a list) keeps its fees as they are.
+                        FyItem temp = SelectedNode.GetDisplayElement() as FyItem;
+                        if (temp != null && temp.费用代码 != "1")
                         {
-                            FyItem temp = SelectedNode.GetDisplayElement() as FyItem;
-
-
                             temp.sName = "";
                             temp.sRateYj.ForEach(y => { y.DataList.ForEach(z => { z.sName = ""; z.RateColum = ""; }); });
                         }
                         this.DocumentView.NodeAddChild(Store.ElementMap[key], SelectedNode, "fy");
                     });
+                    // The step: undo takes the copies out again.
+                    return Store.CreateMemento();
                 }
                 return null;
             });

@@ -21,11 +21,12 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
         {
             return workspace.DoAction(work =>
             {
-                // The same parent-level test as the add command. The focused node must show an
-                // FyList, and the new item becomes a child of that node.
-                if (Store.ElementMap[ZhfyTreeList.FocusedNode.ParentNode.GetDisplayValue(ZhfyTreeList.Columns["column_6"]).ToStr()].Parent != Store.config)
+                // The same parent-level test as the add command (a top row stands under the
+                // template). The new item becomes a child of the focused node: of the list it shows,
+                // or of the fee's sub-fees when the node shows a fee without any.
+                if (ZhfyTreeList.FocusedNode.ParentNode != null && Store.ElementMap[ZhfyTreeList.FocusedNode.ParentNode.GetDisplayValue(ZhfyTreeList.Columns["column_6"]).ToStr()].Parent != Store.config)
                 {
-                    FyList list = ZhfyTreeList.FocusedNode.GetDisplayElement() as FyList;
+                    FyList list = ZhfyTreeList.FocusedNode.GetDisplayElement() as FyList ?? ((FyItem)ZhfyTreeList.FocusedNode.GetDisplayElement()).FyItems;
                     #region press
                     FyItem newItem = FeeConfigFileIO.CreateNewItem();
                     list.DataList.Add(newItem);
