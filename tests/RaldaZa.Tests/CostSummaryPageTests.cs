@@ -289,5 +289,52 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void CostSummaryPage_RightClickAddInsertAddSubItemAndDelete_OnAMenuProject_EachUndoneAndRedone()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectPagesTests.MenuProjectWith(app, ProjectPagesTests.PricedItem("010101001001", "平整场地", 10, 100),
+                ProjectPagesTests.PricedItem("010401003001", "实心砖墙", 5, 200));
+            try
+            {
+                CostSummaryFrm page = ProjectPagesTests.ClickTab<CostSummaryFrm>(workspace, "造价汇总");
+                FyList rows = page.FyTable.FyItems;
+                FyItem first = rows[0];
+                Assert.Equal(2, page.tlCostSummary.AllNodes().Count());
+                System.Func<int> all = () => rows.Sum(r => 1 + (r.HasFyItems() ? r.FyItems.Count : 0));
+                // Each item clicked on a row, its question answered; the rows the page shows follow the table.
+                System.Action<FyItem, string, DialogResult, int> step = (row, tag, answer, count) =>
+                {
+                    page.tlCostSummary.FocusedNode = page.tlCostSummary.AllNodes().Single(n => n.Tag == row);
+                    MainMenu.ClickItem(page.tlCostSummary.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => (i.Tag as string) == tag), null, answer);
+                    Assert.Equal(count, all());
+                    Assert.Equal(count, page.tlCostSummary.AllNodes().Count());
+                    int before = tag == "费用编辑.造价汇总_删除" ? count + 1 : count - 1;
+                    Assert.True(app.InvokeAction("工程.撤销"));
+                    Assert.Equal(before, all());
+                    Assert.Equal(before, page.tlCostSummary.AllNodes().Count());
+                    Assert.True(app.InvokeAction("工程.重做"));
+                    Assert.Equal(count, all());
+                    Assert.Equal(count, page.tlCostSummary.AllNodes().Count());
+                };
+
+                // 增加 answered 否 (not beside the row): a row at the table's end.
+                step(first, "造价汇总_增加", DialogResult.No, 3);
+                FyItem added = rows.Last();
+                Assert.NotSame(first, added);
+                // 插入 answered 是 (beside the row): a row before it.
+                step(first, "费用编辑.造价汇总_插入", DialogResult.Yes, 4);
+                Assert.Same(first, rows[1]);
+                step(first, "费用编辑.造价汇总_增加子项", DialogResult.OK, 5);
+                Assert.Single(first.FyItems);
+                step(added, "费用编辑.造价汇总_删除", DialogResult.OK, 4);
+                Assert.DoesNotContain(rows, r => ReferenceEquals(r, added));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
     }
 }

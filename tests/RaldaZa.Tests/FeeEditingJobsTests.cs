@@ -64,7 +64,7 @@ namespace RaldaZa.Tests
 
             // On an empty table it adds one ordinary item, numbered after the new count (one item, so 2).
             var empty = NewZjhzView();
-            Assert.Null(Run("造价汇总_增加", empty));
+            Assert.NotNull(Run("造价汇总_增加", empty));
             FyItem item = Assert.Single(empty.FyTable.FyItems);
             Assert.Equal("0", item.FindInAttExtention("CJLX"));
             Assert.Equal(2, item.SortId);
@@ -76,7 +76,7 @@ namespace RaldaZa.Tests
         {
             var view = NewZjhzView();
 
-            Assert.Null(Run("费用编辑.增加", view));
+            Assert.NotNull(Run("费用编辑.增加", view));
 
             FyItem item = Assert.Single(view.FyTable.FyItems);
             Assert.Equal("", item.FindInAttExtention("CJLX"));
@@ -411,7 +411,7 @@ namespace RaldaZa.Tests
                 inserted.FLBL = "3.5";
                 table.DoCalcEx();
                 Assert.Equal(35, inserted.HJ);
-                Assert.Empty(openedWorkspace.History.UndoStack);
+                Assert.Single(openedWorkspace.History.UndoStack);
                 FyTable reopened = CatalogCommandsTests.Find(new DocumentWorkspace { Document = SaveAndOpen(openedWorkspace, path) }, "单位1").FyTables.Single();
                 Assert.Equal(new double[] { 1000, 35, 0 }, reopened.FyItems.Select(f => f.HJ));
             }

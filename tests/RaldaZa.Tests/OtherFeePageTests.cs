@@ -71,5 +71,34 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void OtherFeePage_OnAMenuProject_ItsAddButtonAddsAFee_UndoneAndRedone()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectPagesTests.MenuProjectWith(app, ProjectPagesTests.PricedItem("010101001001", "平整场地", 10, 100));
+            try
+            {
+                OtherFeeFrm view = ProjectPagesTests.ClickTab<OtherFeeFrm>(workspace, "其他费用");
+                FyList fees = view.FyTable.FyItems;
+                Assert.Empty(fees);
+                ToolStripItem add = ((ToolStrip)view.Controls.Find("toolStrip1", true).Single()).Items.Cast<ToolStripItem>().Single(i => i.Text == "增加");
+
+                Assert.Empty(MainMenu.ClickItem(add));
+
+                FyItem fee = Assert.Single(fees);
+                Assert.Same(fee, Assert.Single(view.tlCostFee.Nodes.Cast<TreeListNode>()).Tag);
+                Assert.True(app.InvokeAction("工程.撤销"));
+                Assert.Empty(fees);
+                Assert.Empty(view.tlCostFee.Nodes);
+                Assert.True(app.InvokeAction("工程.重做"));
+                Assert.Same(fee, Assert.Single(fees));
+                Assert.Single(view.tlCostFee.Nodes);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

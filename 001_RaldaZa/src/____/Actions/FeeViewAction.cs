@@ -119,5 +119,40 @@ namespace 费用编辑.Actions
             if (Doc != null)
                 Doc.RefreshView();
         }
+
+        /// <summary>
+        /// The view shows its rows again, and the step of the fee the command added is given (null when it
+        /// added none): undo takes the fee out of its list, redo puts it back.
+        /// </summary>
+        protected IHistoryMemento Added(RaldaZa.QD2013.Model.FyItem item)
+        {
+            UpdateView();
+            var list = item == null ? null : item.OwnerAsList() as RaldaZa.QD2013.Model.FyList;
+            if (list == null)
+                return null;
+            return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup(ExecuteCmd, new System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento>
+            {
+                new RaldaZa.QD2013.Model.ElementListItemMemento<RaldaZa.QD2013.Model.FyItem>(list, list.IndexOf(item), item, false)
+            });
+        }
+
+        /// <summary>
+        /// Takes the node's fee out of its list (FyList.Delete), shows the view's rows again and gives the
+        /// step (null when nothing was taken out): undo puts the fee back in its place, redo takes it out again.
+        /// </summary>
+        protected IHistoryMemento Deleted(RaldaZa.QD2013.Model.FyList fyCollection, DevExpress.XtraTreeList.Nodes.TreeListNode node)
+        {
+            var item = node.Tag as RaldaZa.QD2013.Model.FyItem;
+            var list = item == null ? null : item.OwnerAsList() as RaldaZa.QD2013.Model.FyList ?? fyCollection;
+            int index = list == null ? -1 : list.IndexOf(item);
+            fyCollection.Delete(node);
+            UpdateView();
+            if (index < 0 || list.IndexOf(item) >= 0)
+                return null;
+            return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup(ExecuteCmd, new System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento>
+            {
+                new RaldaZa.QD2013.Model.ElementListItemMemento<RaldaZa.QD2013.Model.FyItem>(list, index, item)
+            });
+        }
     }
 }

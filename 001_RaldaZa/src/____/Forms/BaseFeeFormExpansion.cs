@@ -101,7 +101,9 @@ namespace 费用编辑.Forms
         /// </summary>
         public override void RefreshView(bool isOnlyRepaint = false)
         {
-            // isOnlyRepaint is not used. Every call runs AfterRefreshData.
+            // isOnlyRepaint is not used. Every call shows the data again (RefreshData), then runs
+            // AfterRefreshData.
+            this.RefreshData();
             this.AfterRefreshData();
         }
  

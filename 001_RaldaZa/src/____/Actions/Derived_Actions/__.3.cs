@@ -30,7 +30,7 @@ namespace 费用编辑.Actions.Derived_Actions
                 if (fyCollection.Count <= 0)
                 {
                     newFyItem = fyCollection.Insert();
-                    return null;
+                    return Added(newFyItem);
                 }
 
                 var currentNode = Doc.CurrentNode;
@@ -87,7 +87,7 @@ namespace 费用编辑.Actions.Derived_Actions
 
                 }
 
-                return null;
+                return Added(newFyItem);
             });
         }
     }

@@ -32,7 +32,7 @@ namespace 费用编辑.Actions.Derived_Actions
                 // Computed after Insert, from the count at that moment.
                 newFyItem.SortId = (fyCollection.Count + 1);
 
-                return null;
+                return Added(newFyItem);
             }
 
             TreeListNode currentNode = Doc.CurrentNode;
@@ -84,7 +84,7 @@ namespace 费用编辑.Actions.Derived_Actions
 
             }
 
-            return null;
+            return Added(newFyItem);
         }
     }
 }

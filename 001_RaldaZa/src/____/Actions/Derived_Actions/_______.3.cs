@@ -43,7 +43,7 @@ namespace 费用编辑.Actions.Derived_Actions
                     newFyItem = selectedFyItem.Insert();
                     newFyItem.SetPropValue("CJLX", "2");
                     newFyItem.CloneFyList(selectedFyItem as FyItem);//人材机构成复制给新插入的费用
-                    return null;
+                    return Added(newFyItem);
                 }
             }
             else
@@ -72,7 +72,7 @@ namespace 费用编辑.Actions.Derived_Actions
                     newFyItem.SetPropValue("CJLX", "0");
                 }
             }
-            return null;
+            return Added(newFyItem);
         }
     }
 }

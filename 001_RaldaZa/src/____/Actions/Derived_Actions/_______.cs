@@ -18,13 +18,13 @@ namespace 费用编辑.Actions.Derived_Actions
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
             // The view is reset before anything else: sort cleared, root value and filter removed,
-            // XMBH hidden and nodes cleared.
+            // XMBH hidden. Its rows are the table's: they are shown again after the delete (clearing
+            // them first left no focused row to delete).
             Doc.cxTreeListRoot.TreeList.View.ClearSort();
 
             Doc.cxTreeListRoot.TreeList.View.RootValue = null;
             Doc.cxTreeListRoot.TreeList.View.FilterString = null;
             Doc.cxTreeListRoot.TreeList.View.Columns["XMBH"].Visible = false;
-            Doc.cxTreeListRoot.TreeList.ClearNodes();
 
             var doc = GetFirstDocumentAsT(workspace);
             if (doc == null) return  null;
@@ -41,10 +41,7 @@ namespace 费用编辑.Actions.Derived_Actions
             var parentFyItem = selectedNode.ParentNode?.Tag as FyItem;
             // A node without a parent FyItem is deleted with no children prompt.
             if (parentFyItem == null)
-            {
-                fyCollection.Delete(selectedNode);
-                return null;
-            }
+                return Deleted(fyCollection, selectedNode);
             // The parent's children are matched by reference. A result of -1 means tree and data
             // disagree, and nothing is deleted.
             var index = parentFyItem.FyItems.ToList().FindIndex(fyItem =>
@@ -56,6 +53,7 @@ namespace 费用编辑.Actions.Derived_Actions
                 MessageBox.Show("出现异常，无法删除！");
                  return  null;
             }
+            IHistoryMemento memento = null;
             if (selectedNode.HasChildren)
             {
                 DialogResult result
@@ -63,7 +61,7 @@ namespace 费用编辑.Actions.Derived_Actions
                         MessageBoxButtons.YesNo);
                 if (result == DialogResult.Yes)
                 {
-                    fyCollection.Delete(selectedNode);
+                    memento = Deleted(fyCollection, selectedNode);
                 }
                 else
                 {
@@ -73,10 +71,10 @@ namespace 费用编辑.Actions.Derived_Actions
             }
             else
             {
-                fyCollection.Delete(selectedNode);
+                memento = Deleted(fyCollection, selectedNode);
             }
             Doc.cxTreeListRoot.TreeList.View.EndSort();
-            return null;
+            return memento;
         }
     }
 }

@@ -41,7 +41,7 @@ namespace 费用编辑.Actions.Derived_Actions
             // No SortId is set on this path.
             newFyItem = Doc.cxTreeListRoot.DataCollection.Insert(selectedItem);
             newFyItem.SetPropValue("CJLX", "0");
-            return null;
+            return Added(newFyItem);
         }
     }
 }

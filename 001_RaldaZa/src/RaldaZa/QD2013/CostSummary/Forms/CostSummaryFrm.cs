@@ -903,6 +903,8 @@ namespace RaldaZa.QD2013.CostSummary.Forms
             this.treeListColumn235.Name = "非均匀系数";
             this.treeListColumn236 = this.tlCostSummary.AddColumn("非均匀系数税金", "非均匀系数税金", 90, true);
             this.treeListColumn236.Name = "非均匀系数税金";
+            // 项目编号: the fee commands hide it when they reset the view.
+            this.treeListColumn237 = this.tlCostSummary.AddColumn("项目编号", "XMBH", 80, true);
             this.序号列 = this.treeListColumn1;
             this.treeListBand1 = new TreeListBand { Caption = "造价汇总" };
             this.tlCostSummary.Bands.Add(this.treeListBand1);

@@ -336,7 +336,20 @@ namespace RaldaZa.QD2013.OtherFee.Forms
         public override void Init(IDocumentWorkspace workspace)
         {
             base.Init(workspace);
+            // Brought to the front, or another catalog chosen while it is, the page shows that catalog's fees.
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+            {
+                documentWorkspace.TcExpansions.SelectedPageChanged += this.Workspace_SelectedPageChanged;
+                documentWorkspace.ActiveCatalogChanged += this.Workspace_SelectedPageChanged;
+            }
             RefreshData();
+        }
+
+        private void Workspace_SelectedPageChanged(object sender, System.EventArgs e)
+        {
+            if (this.Workspace != null && this.Workspace.ActiveExpansionView == this)
+                RefreshData();
         }
 
         /// <summary>
@@ -404,7 +417,19 @@ namespace RaldaZa.QD2013.OtherFee.Forms
             this.repositoryItemPopupContainerEdit1.QueryResultValue += this.repositoryItemPopupContainerEdit1_QueryResultValue;
             this.treeListColumn3.ColumnEdit = this.repositoryItemPopupContainerEdit1;
             this.OperatingTreeList = this.tlCostFee;
+            // The toolbar: each button carries the fee command it runs on the page's table.
+            this.toolStrip1 = new ToolStrip { Name = "toolStrip1", Dock = DockStyle.Top };
+            this.toolStripButton1 = new ToolStripButton("增加") { Name = "toolStripButton1", Tag = "费用编辑.增加" };
+            this.toolStripButton2 = new ToolStripButton("增加子项") { Name = "toolStripButton2", Tag = "费用编辑.其他费_增加子项" };
+            this.toolStripButton3 = new ToolStripButton("删除") { Name = "toolStripButton3", Tag = "费用编辑.其他费_删除" };
+            this.toolStripSeparator1 = new ToolStripSeparator();
+            this.toolStripButton4 = new ToolStripButton("增加默认费用") { Name = "toolStripButton4", Tag = "增加默认费用" };
+            this.toolStrip1.Items.AddRange(new ToolStripItem[] { this.toolStripButton1, this.toolStripButton2, this.toolStripButton3, this.toolStripSeparator1, this.toolStripButton4 });
+            foreach (ToolStripItem item in this.toolStrip1.Items)
+                if (item.Tag != null)
+                    item.Click += this.DoActionClick;
             this.Controls.Add(this.tlCostFee);
+            this.Controls.Add(this.toolStrip1);
         }
 
         #region ISysVarPopup
