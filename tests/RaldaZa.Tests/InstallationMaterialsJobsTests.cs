@@ -708,5 +708,45 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void InstallationMaterialsPage_OnAMenuProject_InsertOnTheRowItOpensOn_AndPasteOnAMaterialFocused_EachUndoneAndRedone()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            var item = new XmItem { BH = "031001006001", MC = "塑料给水管", DW = "m", SL = 120 };
+            var ration = new XmItem { BH = "C10-1", MC = "给水管安装", DW = "10m", SL = 12 };
+            ration.HLItems.Add(new HLItem { BH = "1701001", MC = "PPR给水管", GG = "DN20", DW = "m", LB = "主", DJ = 8, SL = 10.2 });
+            ration.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", LB = "材", DJ = 450, SL = 0.01 });
+            item.XmItems.Add(ration);
+            DocumentWorkspace workspace = ProjectPagesTests.MenuProjectWith(app, item);
+            try
+            {
+                装材汇总Form page = ProjectPagesTests.ClickTab<装材汇总Form>(workspace, "装材汇总");
+                ToolStrip strip = (ToolStrip)page.Controls.Find("toolStrip1", true).Single();
+                System.Func<string, ToolStripItem> button = text => strip.Items.Cast<ToolStripItem>().Single(i => i.Text == text);
+                Assert.Equal("031001006001", ZpsClItem.FromNode(page.Tree.FocusedNode).BH);
+
+                MainMenu.ClickItem(button("插入"));
+                Assert.Equal("主", Assert.Single(item.HLItems).LB);
+                Assert.True(app.InvokeAction("工程.撤销"));
+                Assert.Empty(item.HLItems);
+                Assert.True(app.InvokeAction("工程.重做"));
+                Assert.Single(item.HLItems);
+                Assert.Equal(2, page.Tree.Nodes[0].Nodes.Count);
+
+                page.Tree.FocusedNode = RowOf(page, "1701001");
+                MainMenu.ClickItem(button("粘贴"));
+                Assert.Equal(new[] { "1701001", "1701001", "0401031" }, ration.HLItems.Select(l => l.BH));
+                Assert.True(app.InvokeAction("工程.撤销"));
+                Assert.Equal(new[] { "1701001", "0401031" }, ration.HLItems.Select(l => l.BH));
+                Assert.True(app.InvokeAction("工程.重做"));
+                Assert.Equal(new[] { "1701001", "1701001", "0401031" }, ration.HLItems.Select(l => l.BH));
+                Assert.Equal(3, page.Tree.Nodes[0].Nodes.Count);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

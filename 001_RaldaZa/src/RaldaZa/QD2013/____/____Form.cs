@@ -331,6 +331,13 @@ namespace RaldaZa.QD2013.装材汇总
             this.treeList1.Name = "treeList1";
             this.treeList1.Dock = DockStyle.Fill;
             this.treeList1.OptionsSelection.MultiSelect = true;
+            // The focused row (clicked, reached by the keys, or the first one shown) is the selected row the
+            // page's commands work on, unless it is among the rows selected already.
+            this.treeList1.FocusedNodeChanged += (sender, e) =>
+            {
+                if (e.Node != null && !e.Node.Selected)
+                    this.treeList1.quickSelectNode(e.Node);
+            };
             this.treeList1.AddColumn("编码", "BH", 90, false);
             this.treeList1.AddColumn("名称", "CLMC", 160, false);
             this.treeList1.AddColumn("规格型号", "CLGG", 100, false);

@@ -224,7 +224,7 @@ namespace RaldaZa.QD2013.装材汇总.Actions
 
         /// <summary>
         /// 保存当前台账: the first call keeps the lines of the page's items (and their rations); each
-        /// call gives the step that puts those lines back.
+        /// call gives the step that puts those lines back (redone, the lines as they are at the call).
         /// </summary>
         protected IHistoryMemento SaveCurTz()
         {
@@ -236,15 +236,18 @@ namespace RaldaZa.QD2013.装材汇总.Actions
                     SaveLines(row.Xm);
             }
             var saved = _savedLines.ToList();
-            return new Memento(page.Workspace, () =>
+            var now = saved.Select(p => System.Tuple.Create(p.Item1, p.Item1.HLItems.Cast<HLItem>().ToList())).ToList();
+            return new Memento(page.Workspace, () => PutLines(page, saved), () => PutLines(page, now), true);
+        }
+
+        private static void PutLines(装材汇总Form page, List<System.Tuple<XmItem, List<HLItem>>> kept)
+        {
+            foreach (var lines in kept)
             {
-                foreach (var lines in saved)
-                {
-                    lines.Item1.HLItems.Clear();
-                    lines.Item2.ForEach(p => lines.Item1.HLItems.Add(p));
-                }
-                page.RefreshData();
-            });
+                lines.Item1.HLItems.Clear();
+                lines.Item2.ForEach(p => lines.Item1.HLItems.Add(p));
+            }
+            page.RefreshData();
         }
 
         private void SaveLines(XmItem xm)

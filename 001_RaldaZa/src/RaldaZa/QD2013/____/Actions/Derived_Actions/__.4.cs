@@ -25,6 +25,9 @@ namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
             // With no summary row, this returns null silently; unlike 套定额, no message is shown.
             if (Common.Utils.CountOf(xmList.XmItems, x => x.Level == 0) == 0)
                 return null;
+            // The focused row must be selected (the steps below work on the first selected item);
+            // else nothing is added.
+            Common.Error.AssertTrue(Tree.focusedNode != null && Tree.focusedNode.Selected);
 
             Bind绑定处理.Instance.RemoveHook(BookBind);
             Sheet.BeginUpdate();
