@@ -195,5 +195,67 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
         }
+
+        [Fact]
+        public void ValuationBasisPage_OnAMenuProject_ShowsItsCatalogsByName_Refresh_ShowsAUnitAddedSince_AndAChosenPrintTimeIsKept()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectPagesTests.MenuProjectWith(app);
+            try
+            {
+                GcCatalog single = (GcCatalog)workspace.ActiveCatalog.Parent;
+                single.Name = "教学楼";
+                var page = ProjectPagesTests.ClickTab<ValuationBasisForm>(workspace, "计价依据");
+                var tree = (RaldaZa.UIControl.cxTreeList)page.Controls.Find("tvCatalogsInfo", true).Single();
+                System.Func<string[]> names = () => tree.AllNodes().Where(n => n.Tag != workspace.Document)
+                    .Select(n => n.GetDisplayText(tree.Columns["Name"])).ToArray();
+                var strip = (ToolStrip)page.Controls.Find("toolStrip1", true).Single();
+                Assert.Equal(new[] { "教学楼", "单位1" }, names());
+
+                workspace.ActiveCatalog = single;
+                Assert.True(app.InvokeAction("目录.增加子目录"));
+                workspace.ActiveCatalog.Name = "单位2";
+                strip.Items.Cast<ToolStripItem>().Single(i => i.Text == "刷新").PerformClick();
+                Assert.Equal(new[] { "教学楼", "单位1", "单位2" }, names());
+
+                var printTime = (ToolStripDropDownButton)strip.Items.Cast<ToolStripItem>().Single(i => i.Text == "打印时间");
+                printTime.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "编制时间").PerformClick();
+                Assert.Equal("编制时间", workspace.GetConfig("PrintTime1"));
+                Assert.StartsWith("编制时间：", printTime.Text);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void SaveInformationPricesAs_FromThePagesButton_WritesTheProjectsMaterialsOnceEach_WithoutLabourOrMachines()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectPagesTests.MenuProjectWith(app, ProjectPagesTests.PricedItem("010101001001", "平整场地", 10, 100),
+                ProjectPagesTests.PricedItem("010401003001", "实心砖墙", 5, 100));
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-xxj-" + System.Guid.NewGuid().ToString("N") + ".xls");
+            try
+            {
+                var page = ProjectPagesTests.ClickTab<ValuationBasisForm>(workspace, "计价依据");
+                var button = ((ToolStrip)page.Controls.Find("toolStrip1", true).Single()).Items.Cast<ToolStripItem>().Single(i => i.Text == "信息价另存为");
+                using (MainWindowTests.AnswerFileDialog(path))
+                    button.PerformClick();
+
+                using (var stream = System.IO.File.OpenRead(path))
+                {
+                    var sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0);
+                    Assert.Equal(1, sheet.LastRowNum);
+                    Assert.Equal("0002", sheet.GetRow(1).GetCell(0).StringCellValue);
+                    Assert.Equal(200, sheet.GetRow(1).GetCell(4).NumericCellValue);
+                }
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

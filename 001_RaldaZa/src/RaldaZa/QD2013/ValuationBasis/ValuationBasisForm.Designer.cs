@@ -123,6 +123,10 @@ namespace RaldaZa.QD2013.ValuationBasis
                 this.当前时间ToolStripMenuItem, this.工程创建时间ToolStripMenuItem, this.编制时间ToolStripMenuItem,
                 this.审核时间ToolStripMenuItem, this.自定义时间toolStripMenuItem1 });
             this.tlzxzxwj.Click += new EventHandler(this.tlzxzxwj_Click);
+            foreach (ToolStripItem item in this.tlzxzxwj.DropDownItems)
+                item.Click += new EventHandler(this.打印时间ToolStripMenuItem_Click);
+            this.toolStripButton5.Click += new EventHandler(this.toolStripButton5_Click);
+            this.toolStripButton2.Click += new EventHandler(this.toolStripButton2_Click);
             this.tsbExpand.Text = "展开";
             this.tsbExpand.Click += new EventHandler(this.tsbExpand_Click);
             this.tsbCollapse.Text = "折叠";

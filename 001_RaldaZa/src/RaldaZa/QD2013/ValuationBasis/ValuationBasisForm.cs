@@ -143,6 +143,13 @@ namespace RaldaZa.QD2013.ValuationBasis
             BandCityList();
             LoadWjTzInfo();
             BandActions();
+            // Brought to the front, the page shows the project's catalogs as they are now.
+            DocumentWorkspace documentWorkspace = workspace as DocumentWorkspace;
+            if (documentWorkspace != null)
+                documentWorkspace.TcExpansions.SelectedPageChanged += (sender, e) => {
+                    if (Workspace.ActiveExpansionView == this)
+                        BandCatalogs();
+                };
         }
 
         /// <summary>
@@ -826,6 +833,17 @@ namespace RaldaZa.QD2013.ValuationBasis
             GetTime();
         }
 
+        //选定打印时间: 所点的一项(其文字"："之前)记为打印时间(PrintTime1), 再示出
+        private void 打印时间ToolStripMenuItem_Click(object sender, EventArgs e) {
+            this.Workspace.SetConfig("PrintTime1", ((ToolStripItem)sender).Text.Split('：')[0]);
+            GetTime();
+        }
+
+        //刷新: 页面数据重示
+        private void toolStripButton2_Click(object sender, EventArgs e) {
+            RefreshData();
+        }
+
         //树形展开
         private void tsbExpand_Click(object sender, EventArgs e) {
 
@@ -862,9 +880,11 @@ namespace RaldaZa.QD2013.ValuationBasis
         }
 
         private void AddCatalogNode(GcCatalog catalog, TreeListNode parent) {
-            TreeListNode node = tvCatalogsInfo.AppendNode(new object[] { catalog.Name }, parent);
+            // The row shows its catalog's values (工程名称 its Name) as they are when drawn.
+            TreeListNode node = tvCatalogsInfo.AppendNode(null, parent);
             node.Tag = catalog;
-            foreach (GcCatalog child in catalog)
+            // Its child catalogs (enumerating a catalog walks all its descendants).
+            foreach (GcCatalog child in catalog.Catalogs)
                 AddCatalogNode(child, node);
         }
 
@@ -881,18 +901,28 @@ namespace RaldaZa.QD2013.ValuationBasis
 
         //机械台班另存为: 工程中的机械台班(类别 机), 每个编号一行, 另存为 Excel 文件
         private void JxtbSaveAs() {
+            SaveLinesAs("机械台班", p => p.LB == "机", "台班单价");
+        }
+
+        //信息价另存为: 工程中的材料(类别不以人、机起头)与其单价, 每个编号一行, 另存为 Excel 文件
+        private void toolStripButton5_Click(object sender, EventArgs e) {
+            SaveLinesAs("信息价", p => string.IsNullOrEmpty(p.LB) || (p.LB[0] != '人' && p.LB[0] != '机'), "单价");
+        }
+
+        //工程中 which 所选的工料机, 每个编号一行, 另存为 name.xls（表 name, 价格一列的标题 priceHead）
+        private void SaveLinesAs(string name, Func<HLItem, bool> which, string priceHead) {
             if (Workspace == null || Workspace.Document == null)
                 return;
-            List<HLItem> jxtbs = Workspace.Document.GetHlItems(true, true).Where(p => p.LB == "机")
+            List<HLItem> jxtbs = Workspace.Document.GetHlItems(true, true).Where(which)
                 .GroupBy(p => p.BH + "|" + p.MC + "|" + p.GG + "|" + p.DW).Select(g => g.First()).ToList();
             using (SaveFileDialog dialog = new SaveFileDialog()) {
                 dialog.Filter = "Excel文件|*.xls";
-                dialog.FileName = "机械台班.xls";
+                dialog.FileName = name + ".xls";
                 if (dialog.ShowDialog(this) != DialogResult.OK)
                     return;
                 NPOI.HSSF.UserModel.HSSFWorkbook book = new NPOI.HSSF.UserModel.HSSFWorkbook();
-                NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("机械台班");
-                string[] heads = { "编号", "名称", "规格型号", "单位", "台班单价" };
+                NPOI.SS.UserModel.ISheet sheet = book.CreateSheet(name);
+                string[] heads = { "编号", "名称", "规格型号", "单位", priceHead };
                 NPOI.SS.UserModel.IRow head = sheet.CreateRow(0);
                 for (int i = 0; i < heads.Length; i++)
                     head.CreateCell(i).SetCellValue(heads[i]);
