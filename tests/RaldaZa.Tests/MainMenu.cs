@@ -47,7 +47,7 @@ namespace RaldaZa.Tests
             for (ToolStripItem shownItem = item; shownItem != null; shownItem = shownItem.OwnerItem)
                 if (!shownItem.Available || !shownItem.Enabled)
                     throw new InvalidOperationException("a user cannot click " + name + ": " + shownItem.Name + " is hidden or disabled");
-            return Run(() => item.PerformClick(), answer, box);
+            return ClickItem(item, answer, box);
         }
 
         /// <summary>
@@ -57,6 +57,15 @@ namespace RaldaZa.Tests
         internal static List<string> Invoke(AppWorkspace app, string command, Action<Form> answer = null, DialogResult box = DialogResult.Cancel)
         {
             return Run(() => app.InvokeAction(command), answer, box);
+        }
+
+        /// <summary>
+        /// Clicks the item (of the main menu or of a page's toolbar or right-click menu) as a user does, its
+        /// message boxes and other modal forms answered as Click answers them; the message boxes' texts.
+        /// </summary>
+        internal static List<string> ClickItem(ToolStripItem item, Action<Form> answer = null, DialogResult box = DialogResult.Cancel)
+        {
+            return Run(() => item.PerformClick(), answer, box);
         }
 
         private static List<string> Run(Action run, Action<Form> answer, DialogResult box)
