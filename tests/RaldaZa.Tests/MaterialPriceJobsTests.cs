@@ -359,12 +359,11 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = Path.Combine(Path.GetTempPath(), "raldaza-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            string template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
-            var made = (DocumentWorkspace)app.NewDocumentView(new creator_ZybgGcmb(template).Do());
-            made.Document.FileName = path;
-            ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
-            ProjectFileJobsTests.CloseView(app, made);
-            var workspace = (DocumentWorkspace)app.NewDocumentView(DocumentUtils.Load(path));
+            DocumentWorkspace made = MainMenu.NewProject(app);
+            using (MainWindowTests.AnswerFileDialog(path))
+                MainMenu.Click(app, "miSave");
+            MainMenu.Click(app, "miClose");
+            DocumentWorkspace workspace = MainMenu.OpenProject(app, path);
             try
             {
                 int catalogs = workspace.Document.Catalogs.Count;

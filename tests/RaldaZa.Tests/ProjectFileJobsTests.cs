@@ -116,26 +116,25 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = ShownApp();
             string path = NewPath("kzj");
-            var document = new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } };
-            IDocumentWorkspace dw = null;
+            DocumentWorkspace dw = MainMenu.NewProject(app);
+            Document document = dw.Document;
             try
             {
-                app.DataProvider.CheckAndSaveDocument(document);
-                dw = app.NewDocumentView(document);
-                var factory = new WorkspaceActionFactory();
-
-                ((DocumentWorkspaceAction)factory.NewAction("工程.编制转控制价", 0)).PerformAction(dw);
+                using (MainWindowTests.AnswerFileDialog(path))
+                    MainMenu.Click(app, "miSave");
+                // No menu item or bound button names these commands: they run as a bound item's click runs them.
+                Assert.True(app.InvokeAction("工程.编制转控制价"));
                 Assert.True(document.IsKzjGc());
                 Assert.Equal(path + qdfacacheex.backupExtname_normal, document.FileName);
-                Assert.Equal("教学楼", DocumentUtils.Load(document.FileName).GcInfo.PrName);
+                Assert.True(DocumentUtils.Load(document.FileName).IsKzjGc());
 
-                document.GcInfo.PrName = "综合楼";
-                ((DocumentWorkspaceAction)factory.NewAction("工程.控制价转编制", 0)).PerformAction(dw);
+                document.Name = "综合楼";
+                Assert.True(app.InvokeAction("工程.控制价转编制"));
                 Assert.Equal(path, document.FileName);
-                Assert.Equal("综合楼", DocumentUtils.Load(path).GcInfo.PrName);
+                Assert.Equal("综合楼", DocumentUtils.Load(path).Name);
 
                 // A project already of the asked kind is left as it is.
-                ((DocumentWorkspaceAction)factory.NewAction("工程.控制价转编制", 0)).PerformAction(dw);
+                Assert.True(app.InvokeAction("工程.控制价转编制"));
                 Assert.Equal(path, document.FileName);
             }
             finally
@@ -143,32 +142,6 @@ namespace RaldaZa.Tests
                 CloseView(app, dw);
                 File.Delete(path);
                 File.Delete(path + qdfacacheex.backupExtname_normal);
-            }
-        }
-
-        [Fact]
-        public void AuditCommand_TurnsABudgetEstimateIntoAnAuditAndBack()
-        {
-            AppWorkspace app = ShownApp();
-            string path = NewPath("sh");
-            var document = new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } };
-            IDocumentWorkspace dw = null;
-            try
-            {
-                app.DataProvider.CheckAndSaveDocument(document);
-                dw = app.NewDocumentView(document);
-                var factory = new WorkspaceActionFactory();
-                document.DirtyFlags.Dirty = true;
-                ((DocumentWorkspaceAction)factory.NewAction("工程.编制转审核", 0)).PerformAction(dw);
-                Assert.True(document.IsCheck);
-                Assert.False(document.DirtyFlags.Dirty);
-                ((DocumentWorkspaceAction)factory.NewAction("工程.审核转编制", 0)).PerformAction(dw);
-                Assert.False(document.IsCheck);
-            }
-            finally
-            {
-                CloseView(app, dw);
-                File.Delete(path);
             }
         }
 

@@ -154,8 +154,7 @@ namespace RaldaZa.Tests
 
                 RaldaZa.QD2013.Model.XmItem ration = wall.XmItems.Single(p => !p.Deleted);
                 Assert.Equal(new[] { code, "自编砌块墙", "m3" }, new[] { ration.BH, ration.MC, ration.DW });
-                // Worked out by the project's calculation, the ration's price is its material's, 0.3 × 450.
-                app.DataProvider.DoCalcDocumentEx(workspace.Document);
+                // Worked out by the project's calculation after the step, the ration's price is its material's, 0.3 × 450.
                 Assert.Equal(135, ration.DJ, 6);
             }
             finally

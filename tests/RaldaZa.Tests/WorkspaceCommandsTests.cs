@@ -1243,7 +1243,7 @@ namespace RaldaZa.Tests
                 string fbfx = null, cs = null;
                 bool big = false;
                 System.Drawing.Color color = System.Drawing.Color.Empty;
-                RunAnswered(() => ProjectFileJobsTests.AppCommand("btnShowKzj").PerformAction(app), form =>
+                RunAnswered(() => app.InvokeAction("btnShowKzj"), form =>
                 {
                     fbfx = Field<TextBox>(form, "txtFbfxKzj").Text;
                     cs = Field<TextBox>(form, "txtCsKzj").Text;

@@ -264,7 +264,6 @@ namespace RaldaZa.Tests
             DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app);
             try
             {
-                app.ActiveDocumentWorkspace = workspace;
                 workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位2");
                 using (var form = new JzzjTjFrm(workspace))
                 {
