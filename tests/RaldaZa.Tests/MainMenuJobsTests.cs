@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -148,6 +149,60 @@ namespace RaldaZa.Tests
                 if (!window.IsDisposed)
                     window.Dispose();
                 File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void EveryItemThatCarriesACommand_RunsWithoutAnException_OnAProjectMadeFromTheMenu()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace made = MainMenu.NewProject(app);
+            var items = new List<ToolStripItem>();
+            Action<ToolStripItemCollection> walk = null;
+            walk = list =>
+            {
+                foreach (ToolStripItem item in list.Cast<ToolStripItem>().Where(i => i.Available && i.Enabled))
+                {
+                    if (item is ToolStripDropDownItem && ((ToolStripDropDownItem)item).DropDownItems.Count > 0)
+                        walk(((ToolStripDropDownItem)item).DropDownItems);
+                    else if (item.OwnerItem != null && item.Tag is string)
+                        items.Add(item);
+                }
+            };
+            walk(app.MainMenu.Items);
+            // Those that close the project or the window have tests of their own.
+            string[] closing = { "miClose", "miCloseAll", "miExitNoSave" };
+            var failed = new List<string>();
+            try
+            {
+                foreach (ToolStripItem item in items.Where(i => !closing.Contains(i.Name)))
+                {
+                    List<Form> before = Application.OpenForms.Cast<Form>().ToList();
+                    var output = new StringWriter();
+                    TextWriter console = Console.Out;
+                    Console.SetOut(output);
+                    try
+                    {
+                        MainMenu.Click(app, item.Name);
+                    }
+                    finally
+                    {
+                        Console.SetOut(console);
+                    }
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f)).ToList())
+                        form.Close();
+                    foreach (IDocumentWorkspace other in app.Cast<IDocumentWorkspace>().Where(w => w != made).ToList())
+                        ProjectFileJobsTests.CloseView(app, other);
+                    string exception = output.ToString().Split('\n').FirstOrDefault(line => line.Contains("Exception"));
+                    if (exception != null)
+                        failed.Add(item.Tag + ": " + exception);
+                }
+                Assert.Empty(failed);
+                Assert.Same(made, app.ActiveDocumentWorkspace);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, made);
             }
         }
     }

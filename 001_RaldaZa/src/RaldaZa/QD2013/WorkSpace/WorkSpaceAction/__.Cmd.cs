@@ -1204,6 +1204,12 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
             var cur = workspace.CurrentProject.Dwgc;
+            // A project without a unit project has no amounts to report.
+            if (cur == null)
+            {
+                Show("工程中没有单位工程。");
+                return null;
+            }
             var jeItem = cur.GetExpenseSum("2").IsZero(p => cur.GetExpenseSum());//u金额
             // yl is the amount over the Tzje total of the main list, formatted with two decimals.
             // For example, 150 over 60 gives 2.50.
