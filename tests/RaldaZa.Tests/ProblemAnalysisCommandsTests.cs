@@ -229,6 +229,10 @@ namespace RaldaZa.Tests
                 shown = app.GetActiveDocumentWorkspace();
                 Assert.DoesNotContain(workspace, app.DataProvider.DocumentWorkspaces.Values);
                 Assert.Same(workspace.Document, shown.Document);
+                // The new window is the active project, in the old one's place.
+                Assert.Same(shown, app.ActiveDocumentWorkspace);
+                Assert.Same(shown, app.DataProvider.CurrentDocumentWorkspace);
+                Assert.Same(shown.WorkForm, Assert.Single(app.MdiChildren));
             }
             finally
             {
