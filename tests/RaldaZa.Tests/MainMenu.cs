@@ -43,6 +43,33 @@ namespace RaldaZa.Tests
         internal static List<string> Click(AppWorkspace app, string name, Action<Form> answer = null, DialogResult box = DialogResult.Cancel)
         {
             ToolStripItem item = Item(app, name);
+            // A user reaches only an item shown and enabled, in menus shown.
+            for (ToolStripItem shownItem = item; shownItem != null; shownItem = shownItem.OwnerItem)
+                if (!shownItem.Available || !shownItem.Enabled)
+                    throw new InvalidOperationException("a user cannot click " + name + ": " + shownItem.Name + " is hidden or disabled");
+            return ClickItem(item, answer, box);
+        }
+
+        /// <summary>
+        /// Runs the command as a click on an item carrying it runs it (AppWorkspace.InvokeAction), for an item
+        /// the lock or the program's edition hides; forms and message boxes are answered as by Click.
+        /// </summary>
+        internal static List<string> Invoke(AppWorkspace app, string command, Action<Form> answer = null, DialogResult box = DialogResult.Cancel)
+        {
+            return Run(() => app.InvokeAction(command), answer, box);
+        }
+
+        /// <summary>
+        /// Clicks the item (of the main menu or of a page's toolbar or right-click menu) as a user does, its
+        /// message boxes and other modal forms answered as Click answers them; the message boxes' texts.
+        /// </summary>
+        internal static List<string> ClickItem(ToolStripItem item, Action<Form> answer = null, DialogResult box = DialogResult.Cancel)
+        {
+            return Run(() => item.PerformClick(), answer, box);
+        }
+
+        private static List<string> Run(Action run, Action<Form> answer, DialogResult box)
+        {
             var shown = new List<string>();
             var answered = new HashSet<Form>();
             using (var timer = new Timer { Interval = 50 })
@@ -67,7 +94,7 @@ namespace RaldaZa.Tests
                     }
                 };
                 timer.Start();
-                item.PerformClick();
+                run();
             }
             Application.DoEvents();
             return shown;
@@ -84,6 +111,23 @@ namespace RaldaZa.Tests
             DocumentWorkspace made = app.Cast<DocumentWorkspace>().Single(w => !before.Contains(w));
             Application.DoEvents();
             return made;
+        }
+
+        /// <summary>
+        /// 文件 > 打开工程, its file dialog answered with the path: the project window it opens, in front (null when
+        /// none opens within 10 s).
+        /// </summary>
+        internal static DocumentWorkspace OpenProject(AppWorkspace app, string path)
+        {
+            using (MainWindowTests.AnswerFileDialog(path))
+                Click(app, "miOpenProjectFile", form => { });
+            DocumentWorkspace opened = null;
+            for (int i = 0; i < 500 && opened == null; i++, System.Threading.Thread.Sleep(20))
+            {
+                Application.DoEvents();
+                opened = app.Cast<DocumentWorkspace>().FirstOrDefault(w => w.Document != null && w.Document.FileName == path);
+            }
+            return opened;
         }
     }
 }

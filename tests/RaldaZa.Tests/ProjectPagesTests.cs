@@ -157,7 +157,7 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = TemplateProjectTests.NewPath("pages");
-            var made = (DocumentWorkspace)app.NewDocumentView(TemplateProjectTests.NewProject());
+            DocumentWorkspace made = MainMenu.NewProject(app);
             CatalogCommandsTests.Run("目录.增加单项工程", made);
             made.ActiveCatalog.Name = "单项";
             CatalogCommandsTests.Run("目录.增加单项工程", made);
@@ -167,7 +167,7 @@ namespace RaldaZa.Tests
             made.ActiveCatalog.Name = "措施";
             // A measure list, as a file holds it (no built job makes one: see the README).
             made.ActiveCatalog.XmItems.XmType = XmElementType.ConstructXm;
-            var scaffold = new XmItem { BH = "011701001001", MC = "综合脚手架", DW = "m2", SL = 600, DJ = 25 };
+            var scaffold = new XmItem { BH = "011701001001", MC = "综合脚手架", DW = "m2", SL = 600 };
             scaffold.HLItems.Add(new HLItem { BH = "3501011", MC = "脚手架钢管", DW = "kg", DJ = 5, SL = 120 });
             var ration = new XmItem { BH = "A17-1", MC = "钢管脚手架", SL = 600 };
             ration.HLItems.Add(new HLItem { BH = "3501021", MC = "扣件", DW = "个", DJ = 6, SL = 80 });
@@ -188,7 +188,7 @@ namespace RaldaZa.Tests
 
                 // 技术措施 lists the measure item with its child item, in the bill columns; 分部分项 none of them.
                 CalculateDetailView measuresPage = Page(workspace, "技术措施");
-                Assert.Equal(new[] { new object[] { "011701001001", "综合脚手架", "m2", 600.0, 25.0, 0.0 }, new object[] { "A17-1", "钢管脚手架", null, 600.0, 0.0, 0.0 } },
+                Assert.Equal(new[] { new object[] { "011701001001", "综合脚手架", "m2", 600.0, 0.0, 0.0 }, new object[] { "A17-1", "钢管脚手架", null, 600.0, 0.0, 0.0 } },
                     Rows(measuresPage.tlItems));
                 var lines = (cxTreeList)measuresPage.Controls.Find("gridViewEngineeringConsumption", true).Single();
                 Assert.Equal(new object[] { "脚手架钢管" }, lines.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC")));
@@ -225,13 +225,16 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// The runner tests' project (单项, 单位1 with 分项1 and 分项2, 单位2) in a document window of the main window.
+        /// A project made from the menu (文件 > 新建工程) and filled with the runner tests' catalogs (单项, 单位1 with
+        /// 分项1 and 分项2, 单位2), named 教学楼: its window in front in the main window.
         /// </summary>
         internal static DocumentWorkspace RunnersProjectInTheMainWindow(AppWorkspace app)
         {
-            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
-            document.GcInfo = new GcInfo { PrName = "教学楼" };
-            return (DocumentWorkspace)app.NewDocumentView(document);
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
+            CatalogCommandsTests.AddCatalogs(workspace.Document);
+            workspace.Document.GcInfo.PrName = "教学楼";
+            workspace.RefreshCatalog(null);
+            return workspace;
         }
         [Fact]
         public void MaterialSummaryPage_CountsTheLinesOfAChildItemOnce()
@@ -394,7 +397,7 @@ namespace RaldaZa.Tests
                 bill.tlItems.FindNodeByTag(wall).Expanded = true;
 
                 // 工程.保存 shows the page's items again: the row the user opened stays open, and the file keeps it open.
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
                 Assert.True(bill.tlItems.FindNodeByTag(wall).Expanded);
                 Assert.True(CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位2").XmItems[0].Expanded);
             }
@@ -420,17 +423,15 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = Path.Combine(Path.GetTempPath(), "raldaza-" + System.Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
-            document.GcInfo = new GcInfo { PrName = "教学楼" };
-            document.FileName = path;
+            DocumentWorkspace workspace = RunnersProjectInTheMainWindow(app);
+            workspace.Document.FileName = path;
             var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
             var ration = new XmItem { BH = "A3-1", MC = "砖墙", SL = 12 };
             ration.HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 80, SL = 1.2 });
             wall.XmItems.Add(ration);
-            GcCatalog work = CatalogCommandsTests.Find(new DocumentWorkspace { Document = document }, "分项1");
+            GcCatalog work = CatalogCommandsTests.Find(workspace, "分项1");
             work.XmItems.Add(new XmItem { BH = "010101001001", MC = "平整场地", SL = 100 });
             work.XmItems.Add(wall);
-            var workspace = (DocumentWorkspace)app.NewDocumentView(document);
             try
             {
                 workspace.ActiveCatalog = work;
@@ -448,7 +449,7 @@ namespace RaldaZa.Tests
                 Assert.Equal(12, ration.SL);
                 Assert.Equal(1.2, ration.HLItems[0].SL);
 
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
                 GcCatalog unit = DocumentUtils.Load(path).Catalogs[0].Catalogs[0];
                 Assert.Equal(new[] { "分项1:A3-1/12/1.2", "分项1:A3-1/3/0.3", "分项2:" },
                     unit.Catalogs.Select(c => c.Name + ":" + string.Join(",", c.XmItems.SelectMany(x => x.XmItems).Select(r => r.BH + "/" + r.SL + "/" + r.HLItems[0].SL))));
@@ -557,7 +558,7 @@ namespace RaldaZa.Tests
         public void UndoButton_FollowsTheStepsACommandAndItsUndoLeave()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            var workspace = (DocumentWorkspace)app.NewDocumentView(WorkspaceRunnerTests.NewWorkspace().Document);
+            DocumentWorkspace workspace = RunnersProjectInTheMainWindow(app);
             ToolStripItemCollection buttons = app.tsrMain.Items;
             try
             {
@@ -579,17 +580,74 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
+        /// 文件 > 新建工程, then a single project and a unit (named 单位1) added by the catalog commands as the catalog
+        /// tree's menu adds them; the unit holds the items and is worked out. The project window, in front.
+        /// </summary>
+        internal static DocumentWorkspace MenuProjectWith(AppWorkspace app, params XmItem[] items)
+        {
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
+            Assert.True(app.InvokeAction("目录.增加单项工程"));
+            Assert.True(app.InvokeAction("目录.增加子目录"));
+            GcCatalog unit = Assert.IsType<Dwgc>(workspace.ActiveCatalog);
+            unit.Name = "单位1";
+            foreach (XmItem item in items)
+                unit.XmItems.Add(item);
+            app.DataProvider.DoCalcDocumentEx(workspace.Document);
+            return workspace;
+        }
+
+        /// <summary>
+        /// A bill item priced by a ration of a labour and a material line (the ration's amount 0.5 × price + 0.25 × 2 × price).
+        /// </summary>
+        internal static XmItem PricedItem(string bh, string mc, double sl, double price)
+        {
+            var item = new XmItem { BH = bh, MC = mc, SL = sl };
+            var ration = new XmItem { BH = "A1-1", MC = mc, DW = "m2", SL = 1 };
+            ration.HLItems.Add(new HLItem { BH = "0001", MC = "人工", LB = "人工", SL = 0.5, DJ = price });
+            ration.HLItems.Add(new HLItem { BH = "0002", MC = "材料", LB = "材料", SL = 0.25, DJ = price * 2 });
+            item.XmItems.Add(ration);
+            return item;
+        }
+
+        /// <summary>
+        /// The page of the project window's tab of that text, shown as a click on the tab shows it.
+        /// </summary>
+        internal static T ClickTab<T>(DocumentWorkspace workspace, string text)
+        {
+            workspace.TcExpansions.SelectedTabPage = workspace.TcExpansions.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Text == text);
+            Application.DoEvents();
+            return Assert.IsAssignableFrom<T>(workspace.ActiveExpansionView);
+        }
+
+        [Fact]
+        public void ProjectWindow_HasATabForEachPageOfItsLayout()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = MenuProjectWith(app);
+            try
+            {
+                string layout = Path.Combine(Application.StartupPath, "SystemData", "SystemConfig", "TabpageLayoutDocumentWorkspace");
+                var pages = System.Xml.Linq.XElement.Load(layout).Descendants("LayOutPage").Select(p => (string)p.Attribute("name"));
+
+                Assert.Equal(pages, workspace.TcExpansions.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Select(p => p.Text));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        /// <summary>
         /// The runner tests' project (单项, 单位1 with 分项1 and 分项2, 单位2) with a wall (cement 0.31 t) in the catalog
-        /// named, in a document window of the main window.
+        /// named (RunnersProjectInTheMainWindow).
         /// </summary>
         internal static DocumentWorkspace ShownProjectWithWall(AppWorkspace app, string catalog, out XmItem wall)
         {
-            Document document = WorkspaceRunnerTests.NewWorkspace().Document;
-            document.GcInfo = new GcInfo { PrName = "教学楼" };
+            DocumentWorkspace workspace = RunnersProjectInTheMainWindow(app);
             wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
             wall.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", SL = 0.31, DJ = 450 });
-            CatalogCommandsTests.Find(new DocumentWorkspace { Document = document }, catalog).XmItems.Add(wall);
-            return (DocumentWorkspace)app.NewDocumentView(document);
+            CatalogCommandsTests.Find(workspace, catalog).XmItems.Add(wall);
+            return workspace;
         }
 
         [Fact]
@@ -677,13 +735,13 @@ namespace RaldaZa.Tests
             try
             {
                 app.DataProvider.CheckAndSaveDocument(document);
-                dw = app.NewDocumentView(document);
+                dw = MainMenu.OpenProject(app, path);
                 dw.ActiveCatalog = dw.Document;
                 dw.ShowArea("材料汇总");
                 var view = Assert.IsType<MaterialSummaryForm>(dw.ActiveExpansionView);
                 dw.Document.GetXmItems(true, true).Single().HLItems.Add(new HLItem { BH = "0403001", MC = "中砂", DW = "m3", DJ = 80, SL = 1.2 });
 
-                ProjectFileJobsTests.AppCommand("工程.保存").PerformAction(app);
+                MainMenu.Click(app, "miSave");
 
                 Assert.Contains(new[] { "0403001", "中砂", "", "m3", "14.4", "80", "1152" }, MaterialSummaryJobsTests.Rows(view));
             }
@@ -721,8 +779,7 @@ namespace RaldaZa.Tests
             IDocumentWorkspace dw = null;
             try
             {
-                var document = new Document { GcInfo = new GcInfo { PrName = "教学楼" } };
-                dw = app.NewDocumentView(document);
+                dw = MainMenu.NewProject(app);
                 ToolStripItemCollection buttons = app.tsrMain.Items;
                 Assert.False(buttons["btnUndo"].Enabled);
                 Assert.False(buttons["btnBackward"].Enabled);

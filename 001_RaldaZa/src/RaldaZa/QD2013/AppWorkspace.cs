@@ -441,6 +441,13 @@ namespace RaldaZa.QD2013
             this.ShowInitialWorkspace();
         }
         /// <summary>
+        /// Whether the workspace is the blank placeholder that stands while no project is open.
+        /// </summary>
+        public bool IsPlaceholder(IDocumentWorkspace workspace)
+        {
+            return workspace != null && workspace == this._initialWorkspace;
+        }
+        /// <summary>
         /// While no project is open, the window shows the blank placeholder workspace, which the next
         /// project opened replaces.
         /// </summary>
@@ -700,6 +707,10 @@ namespace RaldaZa.QD2013
         }
         private void TryLoadDefault(Document document)
         {
+            // The project's file information (its region and information-price files), which the problem analysis
+            // reads; a project made or kept without it takes the region's.
+            if (document.Info == null)
+                document.Info = new TempleteInfo { FileType = "本地区" };
             // Only new documents get defaults. RateType 2 skips them here, and load failures are
             // ignored.
             if (document.DirtyFlags.IsNew)
@@ -1555,17 +1566,6 @@ namespace RaldaZa.QD2013
                         return;
                     }
                 }
-                // With at most one workspace open, a blank new document is kept as
-                // _initialWorkspace, so the next opened file replaces it.
-                if (this._dataProvider.DocumentWorkspaces.Values.Count <= 1)
-                {
-                    DocumentWorkspace documentWorkspace2 = this.AddNewDocumentWorkspace();
-                    documentWorkspace2.CreateBlankDocument_HT();
-                    documentWorkspace2.Document.DirtyFlags.IsNew = true;
-                    DocumentWorkspace initialWorkspace = documentWorkspace2;
-                    this._initialWorkspace = initialWorkspace;
-                    initialWorkspace.WorkForm.Show(this.pnlClient, DockState.Document);
-                }
             }
             // All saves are committed together in one transaction before the upgrade window opens.
             if (sqlTran != null)
@@ -1866,6 +1866,8 @@ namespace RaldaZa.QD2013
             try
             {
                 this.CheckForUpdate();
+                // The item runs the command of its name, which answers (the updater, or why it failed).
+                this.InvokeAction("软件升级");
             }
             catch
             {
@@ -2532,6 +2534,14 @@ namespace RaldaZa.QD2013
         public override void PerformAction(IAppWorkspace appWorkspace)
         {
             _workspace.Runer.PerformAction(_action);
+        }
+
+        /// <summary>
+        /// The runner calculates the project after a step of the command.
+        /// </summary>
+        public override bool OnCalc
+        {
+            get { return false; }
         }
     }
 }

@@ -264,7 +264,18 @@ namespace RaldaZa.QD2013.CalculateDetail
                 // A bill called from 清单导航 goes to the end of the active catalog.
                 this.AddItem(new XmItem { BH = listing.ItemCode, MC = listing.ItemName, DW = listing.Unit }, false);
             else
-                this.AddItem(copy ?? new XmItem { BH = data.RationBh, MC = data.RationMc, DW = data.RationUnit }, true);
+                this.AddItem(copy ?? this.NewRation(data), true);
+        }
+
+        /// <summary>
+        /// A ration of the library's: its code, name and unit, its composition (labour, materials, machines) its lines.
+        /// </summary>
+        private XmItem NewRation(RationData data)
+        {
+            XmItem ration = new XmItem { BH = data.RationBh, MC = data.RationMc, DW = data.RationUnit };
+            foreach (IMaterialData part in data.Materials)
+                ration.HLItems.Add(new HLItem { BH = part.BH, MC = part.MC, GG = part.GG, DW = part.DW, LB = part.LB, SL = part.SL, DJ = part.DJ });
+            return ration;
         }
 
         /// <summary>
