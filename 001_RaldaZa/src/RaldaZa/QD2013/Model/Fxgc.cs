@@ -101,7 +101,8 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public override XmList GetXmItems(XmListType type)
         {
-            var result = new XmList(this);
+            // The list is of the kind of the work's own list, whose items keep their kind (分部分项 or 技术措施) in it.
+            var result = new XmList(this) { XmType = XmItems.XmType };
 
             switch (type)
             {
