@@ -11,7 +11,6 @@ using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.WorkFeatures.Forms;
-using RaldaZa.QD2013.WorkSpace.工程目录;
 using RaldaZa.QD2013.清单定额导航;
 using RaldaZa.QD2013.材料汇总;
 using RaldaZa.UIControl;
@@ -51,19 +50,15 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// The user clicks the tab of the page showing the text.
+        /// The view of the bill page's item page of that text, shown as a click on its tab shows it.
         /// </summary>
-        private static XtraTabPage Front(XtraTabControl tabs, string text)
+        private static T ItemPage<T>(CalculateDetailView bill, string text) where T : Control
         {
+            var tabs = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
             XtraTabPage page = tabs.TabPages.Cast<XtraTabPage>().Single(p => p.Text == text);
             tabs.SelectedTabPage = page;
             Application.DoEvents();
-            return page;
-        }
-
-        private static T ItemPage<T>(CalculateDetailView bill, string text) where T : Control
-        {
-            return Front((XtraTabControl)bill.Controls.Find("tcItemViews", true).Single(), text).Controls.OfType<T>().Single();
+            return page.Controls.OfType<T>().Single();
         }
 
         private static string Structure(GcCatalog catalog)
@@ -129,8 +124,7 @@ namespace RaldaZa.Tests
             work = CatalogCommandsTests.Find(workspace, "砌筑");
             cxTreeList catalogs = workspace.CatalogTreeView.tlCatalogs;
             catalogs.FocusedNode = catalogs.FindNodeByTag(work);
-            Front(workspace.TcExpansions, "分部分项");
-            return Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
+            return ProjectPagesTests.ClickTab<CalculateDetailView>(workspace, "分部分项");
         }
 
         /// <summary>
@@ -161,11 +155,11 @@ namespace RaldaZa.Tests
         {
             var consumption = ItemPage<ConsumeCompositionsFrm>(bill, "消耗量");
             cxTreeList lines = consumption.gridViewEngineeringConsumption;
-            DialogJobsTests.RunAnswered<SelectMaterialFrm>(() => MenuItem(lines.ContextMenuStrip.Items, "消耗量.增加").PerformClick(), select =>
+            MainMenu.ClickItem(MenuItem(lines.ContextMenuStrip.Items, "消耗量.增加"), form =>
             {
-                ListBox list = select.Controls.OfType<ListBox>().Single();
+                ListBox list = form.Controls.OfType<ListBox>().Single();
                 list.SelectedIndex = list.Items.Add(material);
-                select.DialogResult = DialogResult.OK;
+                form.DialogResult = DialogResult.OK;
             });
             TreeListNode line = lines.FindNodeByTag(consumption.XmItem.HLItems.Cast<HLItem>().Last());
             ConsumptionJobsTests.Type(lines, line, "SL", quantity);
@@ -224,7 +218,7 @@ namespace RaldaZa.Tests
                 tree.FocusedNode = tree.Nodes[0];
                 MenuItem(menu, "目录.增加单项工程").PerformClick();
                 MenuItem(menu, "目录.增加子目录").PerformClick();
-                DialogJobsTests.RunAnswered<AddFXGCName>(() => MenuItem(menu, "目录.增加分项工程").PerformClick(), form => NameSubItemWork(form, "砌筑"));
+                MainMenu.ClickItem(MenuItem(menu, "目录.增加分项工程"), form => NameSubItemWork(form, "砌筑"));
                 Assert.Equal("Dxgc (Dwgc (Fxgc 砌筑))", Structure(workspace.Document));
                 Assert.Equal("砌筑", tree.FocusedNode.GetValue("Name"));
 
@@ -286,13 +280,12 @@ namespace RaldaZa.Tests
             CalculateDetailView bill = BillPageOfNewWork(app, out workspace, out work);
             try
             {
-                Front(workspace.TcExpansions, "技术措施");
-                var measures = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
+                var measures = ProjectPagesTests.ClickTab<CalculateDetailView>(workspace, "技术措施");
                 MenuItem(measures.tlItems.ContextMenuStrip.Items, "增加清单").PerformClick();
 
                 XmItem measure = measures.tlItems.GetTagByNode<XmItem>(measures.tlItems.Nodes.Cast<TreeListNode>().Single());
                 Assert.Equal(XmElementType.ConstructXm, measure.XmType);
-                Front(workspace.TcExpansions, "分部分项");
+                ProjectPagesTests.ClickTab<CalculateDetailView>(workspace, "分部分项");
                 Assert.Empty(bill.tlItems.Nodes);
                 MenuItem(bill.tlItems.ContextMenuStrip.Items, "增加清单").PerformClick();
                 Assert.Same(measure, work.XmItems.Single());
@@ -407,13 +400,12 @@ namespace RaldaZa.Tests
             {
                 TypedBill(bill, "010401003001", "实心砖墙", "12", "A4-1");
                 PricedLine(bill, Cement, "0.31", "480");
-                Front(workspace.TcExpansions, "材料汇总");
-                var summary = Assert.IsType<MaterialSummaryForm>(workspace.ActiveExpansionView);
+                var summary = ProjectPagesTests.ClickTab<MaterialSummaryForm>(workspace, "材料汇总");
                 Assert.Equal("0401031 水泥 480", string.Join(" ", summary.ClHzList.Select(item => item.BH + " " + item.MC + " " + item.DJ)));
 
                 summary.OperatingTreeList.FocusedNode = summary.OperatingTreeList.Nodes[0];
                 summary.OperatingTreeList.SetSelectNodes(true);
-                DialogJobsTests.RunAnswered<WindowBase3>(() => MenuItem(summary.OperatingTreeList.ContextMenuStrip.Items, "材料汇总.市场价调整").PerformClick(), window =>
+                MainMenu.ClickItem(MenuItem(summary.OperatingTreeList.ContextMenuStrip.Items, "材料汇总.市场价调整"), window =>
                 {
                     window.Controls.Find("txtRate", true).Single().Text = "10";
                     ((Button)window.Controls.Find("btnOK", true).Single()).PerformClick();
@@ -477,7 +469,7 @@ namespace RaldaZa.Tests
             GcCatalog work;
             CalculateDetailView bill = BillPageOfNewWork(app, out workspace, out work);
             string path = Path.Combine(Path.GetTempPath(), "raldaza-built-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            IDocumentWorkspace opened = null;
+            DocumentWorkspace opened = null;
             try
             {
                 TypedBill(bill, "010401003001", "实心砖墙", "12", "A4-1");
@@ -488,15 +480,12 @@ namespace RaldaZa.Tests
                 MenuItem(formulas.Controls.OfType<ToolStrip>().First().Items, "计算式.追加").PerformClick();
                 var lines = (cxTreeList)formulas.Controls.Find("treeList1", true).Single();
                 ConsumptionJobsTests.Type(lines, lines.Nodes[0], "Exp", "10*3");
-                Front(workspace.TcExpansions, "材料汇总");
-                Assert.Equal(new[] { "水泥" }, ((MaterialSummaryForm)workspace.ActiveExpansionView).ClHzList.Select(item => item.MC));
+                Assert.Equal(new[] { "水泥" }, ProjectPagesTests.ClickTab<MaterialSummaryForm>(workspace, "材料汇总").ClHzList.Select(item => item.MC));
 
                 using (MainWindowTests.AnswerFileDialog(path))
                     MainMenu.Click(app, "miSave", form => { });
                 Assert.Empty(MainMenu.Click(app, "miClose"));
-                using (MainWindowTests.AnswerFileDialog(path))
-                    MainMenu.Click(app, "miOpenProjectFile", form => { });
-                opened = MainWindowTests.WaitForWorkspace(app, path);
+                opened = MainMenu.OpenProject(app, path);
 
                 Assert.Equal("Dxgc 教学楼(Dwgc (Fxgc 砌筑))", Structure(opened.Document));
                 XmItem[] items = CatalogCommandsTests.Find(opened, "砌筑").XmItems.Cast<XmItem>().ToArray();

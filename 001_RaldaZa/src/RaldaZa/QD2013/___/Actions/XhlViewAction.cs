@@ -277,7 +277,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 
 		/// <summary>
 		/// 把所选材料作为新的消耗量放进 hlList：node 是 selecthl 的节点时放在 selecthl 之前，否则（node 为其上级或为空）
-		/// 放在 selecthl 之后；没有 selecthl 时放在最后（原编号即其编号）。每条新消耗量的放入都记进 htlist（撤销时取出）。
+		/// 放在 selecthl 之后；没有 selecthl 时放在最后。每条新消耗量的放入都记进 htlist（撤销时取出）。
 		/// </summary>
 		protected void DoAddHl(Document document, DevExpress.XtraTreeList.Nodes.TreeListNode node, HLList hlList, HLItem selecthl, System.Collections.Generic.IEnumerable<IMaterialData> materials, bool useKzj, GenAndSetMementoMonitor htlist)
 		{
@@ -290,7 +290,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 				index++;
 			foreach (IMaterialData material in materials)
 			{
-				var hl = new HLItem { BH = material.BH, YBH = material.BH, MC = material.MC, GG = material.GG, DW = material.DW, LB = material.LB, DJ = material.DJ };
+				var hl = new HLItem { BH = material.BH, MC = material.MC, GG = material.GG, DW = material.DW, LB = material.LB, DJ = material.DJ };
 				hlList.Insert(index, hl);
 				htlist.Add(new HLItemRemoveMemento(hlList, index++, hl, false));
 			}

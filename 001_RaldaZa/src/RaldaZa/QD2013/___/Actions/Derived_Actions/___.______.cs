@@ -140,7 +140,7 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
                 var memento = new GenAndSetMementoMonitor(null, this.MainForm.Workspace.Document) { Name = name };
                 foreach (IMaterialData material in materials)
                 {
-                    var hl = new HLItem { BH = material.BH, YBH = material.BH, MC = material.MC, GG = material.GG, DW = material.DW, LB = material.LB, DJ = material.DJ };
+                    var hl = new HLItem { BH = material.BH, MC = material.MC, GG = material.GG, DW = material.DW, LB = material.LB, DJ = material.DJ };
                     list.Insert(index, hl);
                     memento.Add(new HLItemRemoveMemento(list, index++, hl, false));
                 }
