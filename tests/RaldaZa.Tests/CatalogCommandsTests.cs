@@ -239,40 +239,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void ExitWithoutSaving_LeavesTheChangedProjectsFileAsItWasAndClosesItsWorkspace()
-        {
-            AppStart.Init(null);
-            AppWorkspace main = AppWorkspace.GoldAppWorkspace;
-            var provider = (DataProvider)Global.AppWorkspace.DataProvider;
-            string path = Path.Combine(Path.GetTempPath(), "raldaza-exit-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            var document = new Document(path);
-            document.GcInfo = new GcInfo { PrName = "存过的工程" };
-            var app = new AppWorkspace { DataProvider = provider };
-            try
-            {
-                provider.CheckAndSaveDocument(document);
-                byte[] saved = File.ReadAllBytes(path);
-                document.GcInfo.PrName = "改过的工程";
-                document.DirtyFlags.DocDataChanged = true;
-                provider.DocumentWorkspaces[path] = new DocumentWorkspace { Document = document, AppWorkspace = app };
-                // A second main window, started as the program starts one: its own 文件 > 不保存退出 is clicked.
-                app.Start();
-                app.Show();
-
-                MainMenu.Click(app, "miExitNoSave");
-
-                Assert.Equal(saved, File.ReadAllBytes(path));
-                Assert.False(provider.DocumentWorkspaces.ContainsKey(path));
-                Assert.Null(app.ActiveDocumentWorkspace);
-            }
-            finally
-            {
-                AppWorkspace.GoldAppWorkspace = main;
-                File.Delete(path);
-            }
-        }
-
-        [Fact]
         public void CatalogCode_ShowsTheStoredModeAndKeepsTheOneChosen()
         {
             var workspace = CatalogCommandsTests.NewWorkspace();

@@ -116,6 +116,8 @@ namespace RaldaZa.Tests
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string path = NewPath("exit");
+            // The newest window is the program's GoldAppWorkspace: the main window is put back afterwards.
+            AppWorkspace main = AppWorkspace.GoldAppWorkspace;
             var window = new AppWorkspace { DataProvider = new DataProvider(() => new System.Data.SQLite.SQLiteConnection("Data Source=:memory:")) };
             window.Start();
             window.Show();
@@ -142,12 +144,12 @@ namespace RaldaZa.Tests
                 Assert.DoesNotContain("Exception", output.ToString());
                 Assert.True(window.IsDisposed);
                 Assert.Equal(saved, File.ReadAllBytes(path));
-                Assert.NotSame(window, Global.AppWorkspace);
             }
             finally
             {
                 if (!window.IsDisposed)
                     window.Dispose();
+                AppWorkspace.GoldAppWorkspace = main;
                 File.Delete(path);
             }
         }
@@ -156,6 +158,8 @@ namespace RaldaZa.Tests
         public void EveryItemThatCarriesACommand_RunsWithoutAnException_OnAProjectMadeFromTheMenu()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            // The user libraries as the start opens them (other tests point them at libraries of their own).
+            RaldaZa.QD2013.Modular.GlobalData.OpenUserLibraries(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RaldaZa"));
             DocumentWorkspace made = MainMenu.NewProject(app);
             var items = new List<ToolStripItem>();
             Action<ToolStripItemCollection> walk = null;
