@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using RaldaZa.QD2013;
 
@@ -70,32 +69,7 @@ namespace RaldaZa.Tests
 
         private static List<string> Run(Action run, Action<Form> answer, DialogResult box)
         {
-            var shown = new List<string>();
-            var answered = new HashSet<Form>();
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
-                    {
-                        if (form.GetType().Name == "MessageBoxForm")
-                        {
-                            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                            shown.Add(form.Text + ": " + (text == null ? "" : text.GetValue(form)));
-                            form.DialogResult = box;
-                        }
-                        else if (answered.Add(form))
-                        {
-                            if (answer == null)
-                                form.Close();
-                            else
-                                answer(form);
-                        }
-                    }
-                };
-                timer.Start();
-                run();
-            }
+            List<string> shown = WorkspaceCommandsTests.RunAnswered(run, answer ?? (form => form.Close()), box);
             Application.DoEvents();
             return shown;
         }

@@ -45,9 +45,9 @@ namespace RaldaZa.Tests
 
         /// <summary>
         /// Runs the command while each visible form it shows is handed to answer (a message box is
-        /// recorded as "caption: text" and closed).
+        /// recorded as "caption: text" and answered with box).
         /// </summary>
-        internal static List<string> RunAnswered(Action run, Action<Form> answer)
+        internal static List<string> RunAnswered(Action run, Action<Form> answer, DialogResult box = DialogResult.Cancel)
         {
             var shown = new List<string>();
             var answered = new HashSet<Form>();
@@ -61,7 +61,7 @@ namespace RaldaZa.Tests
                         {
                             FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                             shown.Add(form.Text + ": " + (text == null ? "" : text.GetValue(form)));
-                            form.Close();
+                            form.DialogResult = box;
                         }
                         else if (answered.Add(form))
                             answer(form);
