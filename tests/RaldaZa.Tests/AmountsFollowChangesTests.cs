@@ -41,7 +41,7 @@ namespace RaldaZa.Tests
         /// </summary>
         private static string[] Bill(DocumentWorkspace workspace)
         {
-            workspace.ShowArea("分部分项");
+            ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
             var bill = (CalculateDetailView)workspace.ActiveExpansionView;
             return bill.tlItems.Nodes.Cast<TreeListNode>().Select(node => node.GetDisplayText("DJ") + "/" + node.GetDisplayText("HJ")).ToArray();
         }
@@ -51,7 +51,7 @@ namespace RaldaZa.Tests
         /// </summary>
         private static CostSummaryFrm CostSummary(DocumentWorkspace workspace)
         {
-            workspace.ShowArea("造价汇总");
+            ProjectPagesTests.ClickTab<object>(workspace, "造价汇总");
             return (CostSummaryFrm)workspace.ActiveExpansionView;
         }
 
@@ -70,7 +70,7 @@ namespace RaldaZa.Tests
             DocumentWorkspace workspace = ProjectWithTwoItems(app, out XmItem dig, out XmItem wall);
             try
             {
-                workspace.ShowArea("材料汇总");
+                ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
                 var summary = (MaterialSummaryForm)workspace.ActiveExpansionView;
                 MaterialSummaryJobsTests.RunAnswered(summary, "材料汇总.市场价调整", window =>
                 {
@@ -102,7 +102,7 @@ namespace RaldaZa.Tests
             DocumentWorkspace workspace = ProjectWithTwoItems(app, out XmItem dig, out XmItem wall);
             try
             {
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = (CalculateDetailView)workspace.ActiveExpansionView;
                 bill.tlItems.FindNodeByTag(dig).Expanded = true;
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(dig.XmItems[0]);

@@ -215,7 +215,7 @@ namespace RaldaZa.Tests
             try
             {
                 workspace.ActiveCatalog = section;
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 using (var form = new 批量设置主要项目主要材料名称标识窗体 { 工作空间 = new 标识工作空间(workspace) })
                 {
                     form.Show();

@@ -410,7 +410,7 @@ namespace RaldaZa.Tests
             view.tlCatalogs.FocusedNode = NodeOf(view, "土建");
 
             Assert.Same(unit, workspace.ActiveCatalog);
-            workspace.ShowArea("分部分项");
+            ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
             CalculateDetailView bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
             Assert.Same(wall, bill.tlItems.GetTagByNode<XmItem>(bill.tlItems.Nodes[0]));
         }

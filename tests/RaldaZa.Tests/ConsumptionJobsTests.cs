@@ -251,7 +251,7 @@ namespace RaldaZa.Tests
             workspace.Document.FileName = path;
             try
             {
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = (CalculateDetailView)workspace.ActiveExpansionView;
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
                 var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
@@ -265,7 +265,7 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { 450.0, 650.0 }, wallLines.Select(line => line.DJ));
                 Assert.Equal(new[] { null, "sdj" }, wallLines.Select(line => line.DjType));
                 Assert.Equal(new[] { "水泥 450", "灰浆搅拌机 650" }, lines.Nodes.Cast<TreeListNode>().Select(node => node.GetValue("MC") + " " + node.GetDisplayText("DJ")));
-                workspace.ShowArea("材料汇总");
+                ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
                 Assert.Contains(new[] { "990610010", "灰浆搅拌机", "", "台班", "0.6", "650", "390" }, MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
                 MainMenu.Click(app, "miSave");
                 HLItem saved = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位2").XmItems[0].HLItems.Cast<HLItem>().Last();
@@ -295,9 +295,9 @@ namespace RaldaZa.Tests
             try
             {
                 MainMenu.Click(app, "miSave");
-                workspace.ShowArea("材料汇总");
+                ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
                 Assert.Single(MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = (CalculateDetailView)workspace.ActiveExpansionView;
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
                 var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
@@ -315,7 +315,7 @@ namespace RaldaZa.Tests
                 Assert.Equal("主", ((HLItem)wall.HLItems[0]).LB);
                 Assert.Equal("水泥 主", lines.Nodes[0].GetValue("MC") + " " + lines.Nodes[0].GetDisplayText("LB"));
                 Assert.True(workspace.IsModified);
-                workspace.ShowArea("材料汇总");
+                ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
                 // The summary sums both lines in one row (code, name and unit), whose category is the first line's.
                 var summary = (MaterialSummaryForm)workspace.ActiveExpansionView;
                 Assert.Equal(new[] { "0401031", "水泥", "", "t", "13.72", "450", "6174" }, MaterialSummaryJobsTests.Rows(summary).Single());
@@ -366,7 +366,7 @@ namespace RaldaZa.Tests
         /// </summary>
         private static cxTreeList LinesOfFirstItem(DocumentWorkspace workspace)
         {
-            workspace.ShowArea("分部分项");
+            ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
             var bill = (CalculateDetailView)workspace.ActiveExpansionView;
             bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
             return (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
@@ -379,14 +379,14 @@ namespace RaldaZa.Tests
             DocumentWorkspace workspace = ShownWallAndFloor(app);
             try
             {
-                workspace.ShowArea("材料汇总");
+                ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
                 var view = (MaterialSummaryForm)workspace.ActiveExpansionView;
                 Assert.Empty(MaterialPriceJobsTests.RunAnswered("材料汇总.更新含税价", view, workspace));
                 // The wall's sand is deleted on the bill page's consumption page, then the summary page is chosen again.
                 cxTreeList lines = LinesOfFirstItem(workspace);
                 lines.Selection.Set(lines.Nodes[1]);
                 Assert.True(((BaseDocumentExpansionView)lines.Parent).InvokeAction((object)"消耗量.批量删除"));
-                workspace.ShowArea("材料汇总");
+                ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
                 Assert.Equal(new[] { "水泥" }, view.ClHzList.Select(item => item.MC));
                 view.ClHzList.ForEach(item => item.KzJg = 460);
 
@@ -420,7 +420,7 @@ namespace RaldaZa.Tests
             {
                 var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
                 catalogs.FocusedNode = catalogs.FindNodeByTag(CatalogCommandsTests.Find(workspace, "土建"));
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = (CalculateDetailView)workspace.ActiveExpansionView;
                 bill.tlItems.FocusedNode = bill.tlItems.Nodes[0].Nodes[0];
                 var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
@@ -428,7 +428,7 @@ namespace RaldaZa.Tests
                 lines.Selection.Set(lines.Nodes[1]);
                 Assert.True(((BaseDocumentExpansionView)lines.Parent).InvokeAction((object)"消耗量.批量删除"));
 
-                workspace.ShowArea("材料汇总");
+                ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
                 Assert.Equal(new[] { new[] { "0401031", "水泥", "P.O42.5", "t", "3.72", "450", "1674" }, new[] { "0403001", "中砂", "", "m3", "14.4", "80", "1152" } },
                     MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
@@ -462,7 +462,7 @@ namespace RaldaZa.Tests
                 var whiteCement = new XXJMaterial { BH = "0401032", MC = "白水泥", GG = "P.W32.5", DW = "t", LB = "材", DJ = 620 };
                 ConsumptionJobsTests.RunAnswered("消耗量.替换项目工料机", (ConsumeCompositionsFrm)lines.Parent, whiteCement);
 
-                workspace.ShowArea("材料汇总");
+                ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
 
                 string[][] rows = MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView);
                 Assert.Contains(new[] { "0401032", "白水泥", "P.W32.5", "t", "3.72", "620", "2306.4" }, rows);
@@ -761,7 +761,7 @@ namespace RaldaZa.Tests
             {
                 var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
                 catalogs.FocusedNode = catalogs.FindNodeByTag(CatalogCommandsTests.Find(workspace, "土建"));
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = (CalculateDetailView)workspace.ActiveExpansionView;
                 bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
                 var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();

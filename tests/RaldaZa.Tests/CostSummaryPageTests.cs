@@ -36,7 +36,7 @@ namespace RaldaZa.Tests
 
         private static CostSummaryFrm ShowPage(DocumentWorkspace workspace)
         {
-            workspace.ShowArea("造价汇总");
+            ProjectPagesTests.ClickTab<object>(workspace, "造价汇总");
             return Assert.IsType<CostSummaryFrm>(workspace.ActiveExpansionView);
         }
 

@@ -35,7 +35,7 @@ namespace RaldaZa.Tests
                 arrange(document, unit);
             workspace.Document = document;
             workspace.ActiveCatalog = unit;
-            workspace.ShowArea("取费设置");
+            ProjectPagesTests.ClickTab<object>(workspace, "取费设置");
             return Assert.IsType<FeeConfigForm>(workspace.ActiveExpansionView);
         }
 
@@ -562,7 +562,7 @@ namespace RaldaZa.Tests
             try
             {
                 workspace.ActiveCatalog = workspace.Document.Add().Add();
-                workspace.ShowArea("取费设置");
+                ProjectPagesTests.ClickTab<object>(workspace, "取费设置");
                 var page = Assert.IsType<FeeConfigForm>(workspace.ActiveExpansionView);
                 FyList zhdj = Zhdj(workspace);
                 int count = zhdj.Count;
@@ -613,7 +613,7 @@ namespace RaldaZa.Tests
             try
             {
                 made.ActiveCatalog = made.Document.Add().Add();
-                made.ShowArea("取费设置");
+                ProjectPagesTests.ClickTab<object>(made, "取费设置");
                 var page = Assert.IsType<FeeConfigForm>(made.ActiveExpansionView);
                 FyItem fee = Zhdj(made)[0];
                 page.Store.config.AllArrays.Single(a => a.OwnerItem == fee).DataList.Add(new FlItem { Mc = "Rgf", Fl = 12 });

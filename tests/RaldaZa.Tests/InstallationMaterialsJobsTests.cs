@@ -39,7 +39,7 @@ namespace RaldaZa.Tests
             unit.XmItems.Add(pump);
             workspace.Document = document;
             workspace.ActiveCatalog = unit;
-            workspace.ShowArea("装材汇总");
+            ProjectPagesTests.ClickTab<object>(workspace, "装材汇总");
             return Assert.IsType<装材汇总Form>(workspace.ActiveExpansionView);
         }
 
@@ -260,7 +260,7 @@ namespace RaldaZa.Tests
                 book.Write(file);
             try
             {
-                workspace.ShowArea("装材汇总");
+                ProjectPagesTests.ClickTab<object>(workspace, "装材汇总");
                 var page = Assert.IsType<装材汇总Form>(workspace.ActiveExpansionView);
                 page.Tree.Nodes[0].Selected = true;
                 page.Tree.FocusedNode = page.Tree.Nodes[0];

@@ -659,14 +659,15 @@ namespace RaldaZa.Tests
             try
             {
                 ((Form)unchanged.WorkForm).Activate();
-                unchanged.ShowArea("分部分项");
+                unchanged.ActiveCatalog = CatalogCommandsTests.Find(unchanged, "分项1");
+                ProjectPagesTests.ClickTab<object>(unchanged, "分部分项");
                 unchanged.Document.DirtyFlags.Dirty = false;
                 MainMenu.Click(app, "miClose");
                 Assert.Null(unchanged.Document);
                 Assert.Null(CheckErrorsShown());
 
                 workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 workspace.Document.DirtyFlags.Dirty = true;
                 MainMenu.Click(app, "miClose", box: DialogResult.Yes);
                 Assert.Contains(workspace, app.Cast<IDocumentWorkspace>());
@@ -698,7 +699,7 @@ namespace RaldaZa.Tests
             try
             {
                 workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 workspace.Document.DirtyFlags.Dirty = true;
                 MainMenu.Click(app, "miClose", box: DialogResult.Yes);
                 Assert.Equal(new[] { "010401003001 : 清单名称为空" }, CheckErrorsShown());
@@ -733,7 +734,7 @@ namespace RaldaZa.Tests
             try
             {
                 workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "分项1");
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 workspace.Document.DirtyFlags.Dirty = true;
                 Assert.Same(workspace, app.GetActiveDocumentWorkspace());
                 Assert.NotNull(workspace.ActiveExpansionView);

@@ -45,7 +45,7 @@ namespace RaldaZa.Tests
             unit.XmItems.Add(floor);
             workspace.Document = document;
             workspace.ActiveCatalog = unit;
-            workspace.ShowArea("材料汇总");
+            ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
             return Assert.IsType<MaterialSummaryForm>(workspace.ActiveExpansionView);
         }
 
@@ -192,7 +192,7 @@ namespace RaldaZa.Tests
             DocumentWorkspace opened = null;
             try
             {
-                workspace.ShowArea("材料汇总");
+                ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
                 var view = (MaterialSummaryForm)workspace.ActiveExpansionView;
                 var tree = view.OperatingTreeList;
                 // The user clicks the cement row; its 是 cell (HelpCategory, which no column of the built page shows) is set.
@@ -234,7 +234,7 @@ namespace RaldaZa.Tests
                 opened = MainMenu.OpenProject(app, path);
                 var catalogs = opened.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
                 catalogs.FocusedNode = catalogs.FindNodeByTag(CatalogCommandsTests.Find(opened, "土建"));
-                opened.ShowArea("材料汇总");
+                ProjectPagesTests.ClickTab<object>(opened, "材料汇总");
                 Assert.Equal(new[] { "水泥" }, ((MaterialSummaryForm)opened.ActiveExpansionView).ClHzList.Where(item => item.IsMainMaterial).Select(item => item.MC));
             }
             finally
@@ -294,7 +294,7 @@ namespace RaldaZa.Tests
             workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
             workspace.Document = document;
             workspace.ActiveCatalog = unit;
-            workspace.ShowArea("分部分项");
+            ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
             var bill = (CalculateDetailView)workspace.ActiveExpansionView;
             bill.tlItems.FocusedNode = bill.tlItems.Nodes[0];
             return Descendants(bill).OfType<ConsumeCompositionsFrm>().Single();
@@ -345,7 +345,7 @@ namespace RaldaZa.Tests
             unit.XmItems.Add(wall);
             unit.XmItems.Add(floor);
             workspace.ActiveCatalog = unit;
-            workspace.ShowArea("材料汇总");
+            ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
             return Assert.IsType<MaterialSummaryForm>(workspace.ActiveExpansionView);
         }
 
@@ -979,7 +979,7 @@ namespace RaldaZa.Tests
             try
             {
                 ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "材料", 3.0, 50.0);
-                workspace.ShowArea("材料汇总");
+                ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
 
                 ClHzItem row = Assert.IsType<MaterialSummaryForm>(workspace.ActiveExpansionView).ClHzList.Single();
                 Assert.Equal(new double[] { 6, 50 }, new[] { row.SL, row.DJ });

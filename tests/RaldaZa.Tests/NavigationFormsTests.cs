@@ -48,7 +48,7 @@ namespace RaldaZa.Tests
 
                 var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
                 catalogs.FocusedNode = catalogs.FindNodeByTag(unit);
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
                 var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
                 XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Controls.OfType<NavigationBar>().Any(b => b.Text == "换算信息"));
@@ -89,7 +89,7 @@ namespace RaldaZa.Tests
             try
             {
                 workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位1");
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
                 var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
@@ -144,7 +144,7 @@ namespace RaldaZa.Tests
             {
                 GcCatalog unit = CatalogCommandsTests.Find(workspace, "单位1");
                 workspace.ActiveCatalog = unit;
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
                 var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
                 XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Controls.Find("BillNavigationFrm", true).Any());
@@ -229,7 +229,7 @@ namespace RaldaZa.Tests
             try
             {
                 workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位1");
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
                 var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
@@ -285,7 +285,7 @@ namespace RaldaZa.Tests
                 unit.XmItems.Add(earth);
 
                 workspace.ActiveCatalog = unit;
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
                 var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
                 XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Controls.OfType<DeFyForm>().Any());
@@ -326,7 +326,7 @@ namespace RaldaZa.Tests
             try
             {
                 workspace.ActiveCatalog = CatalogCommandsTests.Find(workspace, "单位1");
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
                 var same = new XmItem { BH = "A4-2", MC = "多孔砖墙", DW = "m3" };
@@ -542,7 +542,7 @@ namespace RaldaZa.Tests
                 unit.XmItems.Add(sameWall);
 
                 workspace.ActiveCatalog = unit;
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
                 var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
                 XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Controls.OfType<RaldaZa.QD2013.清单定额导航.企业数据.GclMemberNavigationForm>().Any());
@@ -665,7 +665,7 @@ namespace RaldaZa.Tests
                 wall.XmItems.Add(new XmItem { BH = "A4-1", MC = "混水砖墙", DW = "m3", SL = 5 });
 
                 workspace.ActiveCatalog = unit;
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
                 var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
                 XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Controls.OfType<NavigationBar>().Any(b => b.Text == "清单指引"));

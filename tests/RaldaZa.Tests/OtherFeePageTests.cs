@@ -45,7 +45,7 @@ namespace RaldaZa.Tests
                 service.MC = "总承包服务费";
                 workspace.Document = document;
                 workspace.ActiveCatalog = unit;
-                workspace.ShowArea("其他费用");
+                ProjectPagesTests.ClickTab<object>(workspace, "其他费用");
                 OtherFeeFrm view = Assert.IsType<OtherFeeFrm>(workspace.ActiveExpansionView);
 
                 Assert.Equal(2, view.tlCostFee.Nodes.Count);

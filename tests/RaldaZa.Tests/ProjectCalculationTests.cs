@@ -292,7 +292,7 @@ namespace RaldaZa.Tests
                 Assert.Equal(960, second.HJ);
                 Assert.Equal(1470, unit.HJ);
                 Assert.Equal(1470, workspace.Document.HJ);
-                workspace.ShowArea("材料汇总");
+                ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
                 Assert.Contains(new[] { "010101001001-3", "材料3", "", "", "0.5", "500", "250" },
                     MaterialSummaryJobsTests.Rows((MaterialSummaryForm)workspace.ActiveExpansionView));
 

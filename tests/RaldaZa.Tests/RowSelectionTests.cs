@@ -139,7 +139,7 @@ namespace RaldaZa.Tests
             DocumentWorkspace workspace = ShownWallOfThreeLines(app, out wall);
             try
             {
-                workspace.ShowArea("分部分项");
+                ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = (CalculateDetailView)workspace.ActiveExpansionView;
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
                 var lines = (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();
@@ -172,7 +172,7 @@ namespace RaldaZa.Tests
             DocumentWorkspace workspace = ShownWallOfThreeLines(app, out wall);
             try
             {
-                workspace.ShowArea("材料汇总");
+                ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
                 var view = (MaterialSummaryForm)workspace.ActiveExpansionView;
                 var tree = view.OperatingTreeList;
                 // Every row's 是 cell (HelpCategory, which no column of the built page shows) is set; the user clicks

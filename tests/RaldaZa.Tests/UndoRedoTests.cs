@@ -182,7 +182,7 @@ namespace RaldaZa.Tests
         /// </summary>
         internal static cxTreeList LinesOf(DocumentWorkspace workspace, XmItem item)
         {
-            workspace.ShowArea("分部分项");
+            ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
             var bill = (CalculateDetailView)workspace.ActiveExpansionView;
             bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(item);
             return (cxTreeList)bill.Controls.Find("gridViewEngineeringConsumption", true).Single();

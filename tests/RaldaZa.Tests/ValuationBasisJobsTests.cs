@@ -31,7 +31,7 @@ namespace RaldaZa.Tests
             workspace.ActiveCatalog = unit;
             try
             {
-                workspace.ShowArea("计价依据");
+                ProjectPagesTests.ClickTab<object>(workspace, "计价依据");
                 var page = Assert.IsType<ValuationBasisForm>(workspace.ActiveExpansionView);
                 var auto = (CheckBox)page.Controls.Find("cb_AutoAQMMSGF", true).Single();
                 Assert.True(auto.Checked);
@@ -67,7 +67,7 @@ namespace RaldaZa.Tests
             workspace.ActiveCatalog = unit;
             try
             {
-                workspace.ShowArea("计价依据");
+                ProjectPagesTests.ClickTab<object>(workspace, "计价依据");
                 var page = Assert.IsType<ValuationBasisForm>(workspace.ActiveExpansionView);
                 var button = ((ToolStrip)page.Controls.Find("toolStrip1", true).Single()).Items.Cast<ToolStripItem>()
                     .Single(item => (item.Tag as string) == "计价依据.更换预制构件信息价");
@@ -119,7 +119,7 @@ namespace RaldaZa.Tests
             string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-jxtb-" + System.Guid.NewGuid().ToString("N") + ".xls");
             try
             {
-                workspace.ShowArea("计价依据");
+                ProjectPagesTests.ClickTab<object>(workspace, "计价依据");
                 var page = Assert.IsType<ValuationBasisForm>(workspace.ActiveExpansionView);
                 var button = ((ToolStrip)page.Controls.Find("toolStrip1", true).Single()).Items.Cast<ToolStripItem>()
                     .Single(item => (item.Tag as string) == "机械台班另存为");
@@ -159,7 +159,7 @@ namespace RaldaZa.Tests
             workspace.ActiveCatalog = unit;
             try
             {
-                workspace.ShowArea("计价依据");
+                ProjectPagesTests.ClickTab<object>(workspace, "计价依据");
                 var page = Assert.IsType<ValuationBasisForm>(workspace.ActiveExpansionView);
                 var button = ((ToolStrip)page.Controls.Find("toolStrip1", true).Single()).Items.Cast<ToolStripItem>()
                     .Single(item => (item.Tag as string) == "计价依据.更换信息价");

@@ -390,7 +390,7 @@ namespace RaldaZa.Tests
         {
             var catalogs = workspace.Controls.OfType<GcCatalogView>().Single().tlCatalogs;
             catalogs.FocusedNode = catalogs.FindNodeByTag(catalog);
-            workspace.ShowArea("分部分项");
+            ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
             bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
             var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
             XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Text == "工作特征");

@@ -45,7 +45,7 @@ namespace RaldaZa.Tests
             workspace.Document = document;
             workspace.ActiveCatalog = unit;
 
-            workspace.ShowArea("分部分项");
+            ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
 
             var bars = Descendants((Control)workspace.ActiveExpansionView).OfType<NavigationBar>().ToList();
             Assert.Equal(new[] { "目录导航", "清单导航", "相同清单组价应用", "新清单指引", "换算信息", "正常定额库", "清单指引" }, bars.Select(b => b.Text).ToArray());
