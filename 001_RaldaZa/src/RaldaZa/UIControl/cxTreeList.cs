@@ -502,15 +502,39 @@ namespace RaldaZa.UIControl
             handlerCellValue = null;
             if (e.ChangedByUser && own != null && own.Item1 == e.Node && own.Item2 == e.Column)
                 e.Node.SetValue(e.Column, own.Item3);
-            // A value typed into a page of a project window changed the project, which is calculated.
+            // A value typed into a page of a project window changed the project, which is calculated (a step the
+            // handler recorded for it was calculated already).
+            RaldaZa.QD2013.DocumentWorkspace window = OwnerWorkspace();
+            bool stepRecorded = handlerRecordedStep;
+            handlerRecordedStep = false;
+            if (e.ChangedByUser && window != null && !stepRecorded)
+                window.SetDocumentModified();
+        }
+
+        /// <summary>
+        /// The project window the tree stands in; null outside one.
+        /// </summary>
+        private RaldaZa.QD2013.DocumentWorkspace OwnerWorkspace()
+        {
             Control window = Parent;
             while (window != null && !(window is RaldaZa.QD2013.DocumentWorkspace))
                 window = window.Parent;
-            if (e.ChangedByUser && window != null)
-                ((RaldaZa.QD2013.DocumentWorkspace)window).SetDocumentModified();
+            return (RaldaZa.QD2013.DocumentWorkspace)window;
+        }
+
+        /// <summary>
+        /// The last step of the project window's history; null without one.
+        /// </summary>
+        private object LastStep()
+        {
+            RaldaZa.QD2013.DocumentWorkspace window = OwnerWorkspace();
+            return window == null ? null : window.History.UndoStack.LastOrDefault();
         }
 
         private Tuple<TreeListNode, TreeListColumn, object> handlerCellValue;
+
+        // Whether the handler of the value being typed recorded a step of the history.
+        private bool handlerRecordedStep;
 
         // The handler gets the user's value before the cell is written, the record still holding the old one.
         private void OnCellValueChanging(object sender, CellValueChangedEventArgs e)
@@ -519,10 +543,12 @@ namespace RaldaZa.UIControl
                 return;
             var args = new SetNodeValueEventArgs(e.Node, e.Column) { Value = e.Value };
             object before = e.Node.GetValue(e.Column);
+            object stepBefore = LastStep();
             if (SetNodeValue != null)
                 SetNodeValue(this, args);
             if (OnSetNodeValue != null)
                 OnSetNodeValue(this, args);
+            handlerRecordedStep = LastStep() != stepBefore;
             object after = e.Node.GetValue(e.Column);
             handlerCellValue = Equals(before, after) || Equals(after, e.Value) ? null : Tuple.Create(e.Node, e.Column, after);
             if (SetChildNodeValue != null)

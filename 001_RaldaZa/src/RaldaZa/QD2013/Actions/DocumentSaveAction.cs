@@ -41,5 +41,13 @@ namespace RaldaZa.QD2013.Actions
             appWorkspace.SetAppStatus(v);
             appWorkspace.ShowPopMsg(v);
         }
+
+        /// <summary>
+        /// The save calculates the project itself, before it writes.
+        /// </summary>
+        public override bool OnCalc
+        {
+            get { return false; }
+        }
     }
 }
