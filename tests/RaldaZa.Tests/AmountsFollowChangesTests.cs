@@ -96,6 +96,34 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void PriceTypedOnTheMaterialSummary_ReachesTheLines_TheBillAndTheTotal_AsOneStep()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithTwoItems(app, out XmItem dig, out XmItem wall);
+            try
+            {
+                var summary = ProjectPagesTests.ClickTab<MaterialSummaryForm>(workspace, "材料汇总");
+                cxTreeList rows = summary.OperatingTreeList;
+
+                ConsumptionJobsTests.Type(rows, rows.Nodes.Cast<TreeListNode>().Single(node => (string)node.GetValue("BH") == "010101002001-3"), "DJ", "440");
+
+                Assert.Contains(new[] { "010101002001-3", "材料3", "", "", "0.5", "440", "220" }, MaterialSummaryJobsTests.Rows(summary));
+                Assert.Equal(new double[] { 100, 440, 800 }, dig.XmItems[0].HLItems.Cast<HLItem>().Select(line => line.DJ));
+                Assert.Equal("单价", Assert.Single(workspace.History.UndoStack).Name);
+                Assert.Equal(new[] { "48/480", "240/960" }, Bill(workspace));
+                Assert.Equal("1440", Total(workspace));
+
+                Assert.True(app.InvokeAction("工程.撤销"));
+
+                Assert.Equal(new[] { "46/460", "240/960" }, Bill(workspace));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
         public void PriceTypedOnTheConsumptionPage_OfALineWithoutAnOriginalCode_ShowsTheNewAmountsOnTheBillAndTheTotal()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();

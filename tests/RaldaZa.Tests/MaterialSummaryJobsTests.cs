@@ -12,6 +12,7 @@ using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Consumption.Forms;
 using RaldaZa.QD2013.Model.工具类.ClHz;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.材料汇总.Actions;
 using RaldaZa.QD2013.材料汇总;
 using RaldaZa.QD2013;
@@ -1251,6 +1252,31 @@ namespace RaldaZa.Tests
                 window.Dispose();
                 File.Delete(path);
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void LinesAddedOnARationsConsumptionPage_AreSummedTimesTheRationsQuantity()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace;
+            GcCatalog work;
+            CalculateDetailView bill = ProjectWindowJobsTests.BillPageOfNewWork(app, out workspace, out work);
+            try
+            {
+                ProjectWindowJobsTests.TypedBill(bill, "010101002001", "挖一般土方", "200", "A1-4");
+                ProjectWindowJobsTests.PricedLine(bill, new XXJMaterial { BH = "00010101", MC = "综合工日", DW = "工日", LB = "人", DJ = 120 }, "0.05", "120");
+                ProjectWindowJobsTests.PricedLine(bill, new XXJMaterial { BH = "3411001", MC = "水", DW = "m3", LB = "材", DJ = 5 }, "0.2", "5");
+                ProjectWindowJobsTests.PricedLine(bill, new XXJMaterial { BH = "990101015", MC = "推土机", DW = "台班", LB = "机", DJ = 950 }, "0.002", "950");
+
+                var summary = ProjectPagesTests.ClickTab<MaterialSummaryForm>(workspace, "材料汇总");
+
+                Assert.Equal(new[] { "综合工日 10 1200", "水 40 200", "推土机 0.4 380" },
+                    Rows(summary).Select(row => row[1] + " " + row[4] + " " + row[6]));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
     }

@@ -93,7 +93,7 @@ namespace RaldaZa.Tests
                 var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
                 var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
-                XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Controls.OfType<GclRationNavigationForm>().Any());
+                XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Text == "定额导航");
                 itemPages.SelectedTabPage = page;
                 var navigation = page.Controls.OfType<GclRationNavigationForm>().Single().Controls.OfType<RationNavigationFrm>().Single();
 
@@ -545,7 +545,7 @@ namespace RaldaZa.Tests
                 ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
                 var bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
                 var itemPages = (XtraTabControl)bill.Controls.Find("tcItemViews", true).Single();
-                XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Controls.OfType<RaldaZa.QD2013.清单定额导航.企业数据.GclMemberNavigationForm>().Any());
+                XtraTabPage page = itemPages.TabPages.Cast<XtraTabPage>().Single(p => p.Text == "企业数据");
                 itemPages.SelectedTabPage = page;
 
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);

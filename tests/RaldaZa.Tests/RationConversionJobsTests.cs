@@ -270,9 +270,40 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.Load(null);
+                RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CgHs.xml"));
                 System.IO.File.Delete(config);
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void LabourDayConversion_FromTheBillPagesMenu_TakesTheShippedGroupsFactorOnTheRationsLabourLine()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace;
+            GcCatalog work;
+            CalculateDetailView bill = ProjectWindowJobsTests.BillPageOfNewWork(app, out workspace, out work);
+            try
+            {
+                XmItem ration = ProjectWindowJobsTests.TypedBill(bill, "010101002001", "挖一般土方", "200", "A1-4").XmItems.Single();
+                ProjectWindowJobsTests.PricedLine(bill, new XXJMaterial { BH = "00010101", MC = "综合工日", DW = "工日", LB = "人", DJ = 120 }, "0.05", "120");
+                ProjectWindowJobsTests.PricedLine(bill, new XXJMaterial { BH = "990101015", MC = "推土机", DW = "台班", LB = "机", DJ = 950 }, "0.002", "950");
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(ration);
+
+                // The user picks the group of CgHs.xml beside the program, presses 换算, then 关闭.
+                MainMenu.ClickItem(ProjectWindowJobsTests.MenuItem(bill.tlItems.ContextMenuStrip.Items, "工日换算"), form =>
+                {
+                    form.Controls.Find("gbHsGroups", true).Single().Controls.OfType<SimpleButton>().Single(button => button.Text == "工日调整").PerformClick();
+                    ((SimpleButton)form.Controls.Find("btnHS", true).Single()).PerformClick();
+                    ((SimpleButton)form.Controls.Find("btnClose", true).Single()).PerformClick();
+                });
+
+                Assert.Equal(new[] { "综合工日 0.06", "推土机 0.002" }, ration.HLItems.OrderBy(l => l.LB).Select(l => l.MC + " " + Math.Round(l.SL, 6)));
+                Assert.Equal("工日换算 人工工日调整 人工数量×1.2", ration.DeHs.DePubHsLogs.Single().HsName);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
 
@@ -354,7 +385,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.Load(null);
+                RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CgHs.xml"));
                 System.IO.File.Delete(config);
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }
@@ -461,7 +492,7 @@ namespace RaldaZa.Tests
             }
             finally
             {
-                RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.Load(null);
+                RaldaZa.QD2013.QDBusiness.CghsUtils.HsHelper.Load(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CgHs.xml"));
                 System.IO.File.Delete(config);
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
             }

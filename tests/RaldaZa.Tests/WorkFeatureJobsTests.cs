@@ -1035,5 +1035,34 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        [Fact]
+        public void FeatureCommands_ClickedWithNoRowSelected_TellTheUser_AndThePageGoesOn()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace;
+            GcCatalog work;
+            CalculateDetailView bill = ProjectWindowJobsTests.BillPageOfNewWork(app, out workspace, out work);
+            try
+            {
+                XmItem wall = ProjectWindowJobsTests.TypedBill(bill, "010401003001", "实心砖墙", "12", "A4-1");
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                cxTreeList rows = ProjectWindowJobsTests.ItemPage<WorkFeaturesFrm>(bill, "工作特征").TreeList;
+                rows.Selection.Clear();
+
+                foreach (string command in new[] { "工作特征.增加", "工作特征.删除", "工作特征.下移" })
+                    Assert.Equal(new[] { "错误: 请选择要操作的项目才进行要进行的工作！" },
+                        MainMenu.ClickItem(ProjectWindowJobsTests.MenuItem(rows.ContextMenuStrip.Items, command)));
+
+                rows.FocusedNode = rows.AllNodes().Last();
+                rows.SetSelectNodes(true);
+                MainMenu.ClickItem(ProjectWindowJobsTests.MenuItem(rows.ContextMenuStrip.Items, "工作特征.增加"));
+                Assert.Single(wall.XmTzs);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
     }
 }

@@ -536,8 +536,16 @@ namespace RaldaZa.QD2013
                 tag = (sender as ToolStripItem).Tag;
             }
             // tag is typed object, so this calls InvokeAction(object), not the CommonActionName
-            // overload.
-            InvokeAction(tag);
+            // overload. An exception the command throws (工作特征's 请选择要操作的项目…) is told to the user, as the main
+            // window's command binding tells one, and the program carries on.
+            try
+            {
+                InvokeAction(tag);
+            }
+            catch (Exception ex)
+            {
+                RaldaZa.QD2013.Main.ClientExceptionHandle.ShowExceptionMessageBox(ex);
+            }
         }
 
         /// <summary>

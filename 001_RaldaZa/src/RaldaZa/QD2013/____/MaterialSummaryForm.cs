@@ -27,13 +27,13 @@ namespace RaldaZa.QD2013.材料汇总
             // The summary commands act on every selected row (CurrentNodes, SelectItems).
             this.tlItems.OptionsSelection.MultiSelect = true;
             // The summary item's columns as the material filter form (FormFilterMaterial) lists them;
-            // its price is the summed lines' price (DJ), its amount quantity × price (HJ).
+            // its price is the summed lines' price (DJ, typed into its cell it is theirs), its amount quantity × price (HJ).
             this.tlItems.AddColumn("编码", "BH", 90, false);
             this.tlItems.AddColumn("名称", "MC", 140, false);
             this.tlItems.AddColumn("规格", "GG", 90, false);
             this.tlItems.AddColumn("单位", "DW", 45, false);
             this.tlItems.AddColumn("数量", "SL", 70, false);
-            this.tlItems.AddColumn("单价", "DJ", 70, false);
+            this.tlItems.AddColumn("单价", "DJ", 70, false, true);
             this.tlItems.AddColumn("合价", "HJ", 80, false);
             this.Controls.Add(this.tlItems);
             // The right-click menu: the summary commands, on the selected rows.

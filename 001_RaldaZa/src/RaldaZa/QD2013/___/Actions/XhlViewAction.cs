@@ -292,6 +292,8 @@ namespace RaldaZa.QD2013.消耗量.Actions
 			{
 				var hl = new HLItem { BH = material.BH, MC = material.MC, GG = material.GG, DW = material.DW, LB = material.LB, DJ = material.DJ };
 				hlList.Insert(index, hl);
+				// GList.Insert raises no OnItemAdded: the line is owned by its list, as one added by Add is, so it knows its item.
+				hl.SetOwner(hlList);
 				htlist.Add(new HLItemRemoveMemento(hlList, index++, hl, false));
 			}
 		}

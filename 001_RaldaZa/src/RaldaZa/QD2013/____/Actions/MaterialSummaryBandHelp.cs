@@ -30,6 +30,8 @@ namespace RaldaZa.QD2013.材料汇总.Actions
         public MaterialSummaryBandHelp(cxTreeList treeList, MaterialSummaryForm view)
             : base(treeList, view)
         {
+            // 用户修改的单元格值（单价）经 DoSetNodeValue 写入汇总项及其汇总的消耗量
+            treeList.DoSetNodeValue = this.DoSetNodeValue;
         }
 
         #region 私有辅助
@@ -85,9 +87,25 @@ namespace RaldaZa.QD2013.材料汇总.Actions
         /// <returns></returns>
         public override bool SetNodeValueExtand(NodeValueChangeExtandEventArgs e)
         {
-            // Returns false for elements whose parent is a ClHzItem, true for all others.
+            // Returns false for elements whose parent is a ClHzItem and for a row's typed price (handled here), true for all others.
             if (e.Element.ParentItem is ClHzItem)
                 return false;
+            ClHzItem row = e.Element as ClHzItem;
+            if (row != null && e.FieldName == "DJ")
+            {
+                // A typed price is one step of the workspace's history: each line summed into the row takes it (in its own
+                // unit, as 市场价调整 gives it), the row's amount following; its undo puts the lines' prices back.
+                double price = Convert.ToDouble(e.Value, System.Globalization.CultureInfo.InvariantCulture);
+                var mementos = new List<IMemento>();
+                row.hlItems.ForEach(line => mementos.Add(new ElementFieldMemento(line, "DJ", "DJ", line.DJ)));
+                this.View.PerformChange("单价", mementos, () =>
+                {
+                    row.hlItems.ForEach(line => line.DJ = price * (double)(Unit.GetUnitValue(line.DW) / Unit.GetUnitValue(row.DW)));
+                    row.DJ = price;
+                    row.HJ = row.SL * row.DJ;
+                });
+                return false;
+            }
             return true;
         }
 

@@ -364,7 +364,7 @@ namespace RaldaZa.QD2013.清单定额导航.企业数据
             this.SuspendLayout();
             base.ClientSize = new System.Drawing.Size(0x31d, 0x1ad);
             base.Name = "GclMemberNavigationForm";
-            this.Text = "GclMemberNavigationForm";
+            this.Text = "企业数据";
             this.ResumeLayout(false);
         }
 

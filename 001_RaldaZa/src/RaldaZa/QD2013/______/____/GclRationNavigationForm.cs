@@ -160,7 +160,7 @@ namespace RaldaZa.QD2013.清单定额导航.定额导航
             this.SuspendLayout();
             base.ClientSize = new System.Drawing.Size(0x31d, 0x1ad);
             base.Name = "GclRationNavigationForm";
-            this.Text = "GclRationNavigationForm";
+            this.Text = "定额导航";
             this.ResumeLayout(false);
         }
         /// <summary>
