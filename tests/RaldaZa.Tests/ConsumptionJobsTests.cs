@@ -632,7 +632,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void Paste_OfSpreadsheetRows_LeavesAPlainItemsLinesAsTheyWere()
+        public void Paste_TakesTheClipboardsSpreadsheetRowsAsLinesBeforeTheFocusedOne()
         {
             DocumentWorkspace workspace;
             XmItem wall;
@@ -644,9 +644,8 @@ namespace RaldaZa.Tests
 
                 Assert.Empty(ConsumptionJobsTests.RunAnswered("消耗量.粘贴", consumption, null));
 
-                // The first body pastes only into an audited bill's lines (a summary row); a plain
-                // item's lines stay as they were.
-                Assert.Equal(before, Names(wall));
+                Assert.Equal(new[] { "0401032/白水泥/620", "0405001/碎石/0" }.Concat(before), Names(wall));
+                Assert.Equal(0.3, ((HLItem)wall.HLItems[0]).SL);
             }
             finally
             {
@@ -673,28 +672,6 @@ namespace RaldaZa.Tests
                 Assert.Equal(0.3422, ((HLItem)wall.HLItems[0]).SL);
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(0.31, ((HLItem)wall.HLItems[0]).SL);
-            }
-            finally
-            {
-                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
-            }
-        }
-
-        [Fact]
-        public void CopyThenPaste_LeavesAPlainItemsLinesAsTheyWere()
-        {
-            DocumentWorkspace workspace;
-            XmItem wall;
-            ConsumeCompositionsFrm consumption = MaterialSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
-            try
-            {
-                string[] before = Names(wall);
-
-                Assert.Empty(ConsumptionJobsTests.RunAnswered("消耗量.复制", consumption, null));
-                Assert.Equal(before, Names(wall));
-                Assert.Empty(ConsumptionJobsTests.RunAnswered("消耗量.粘贴", consumption, null));
-
-                Assert.Equal(before, Names(wall));
             }
             finally
             {

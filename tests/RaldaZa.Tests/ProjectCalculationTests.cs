@@ -45,8 +45,9 @@ namespace RaldaZa.Tests
             table.ReLoadDatasetValues(true);
 
             Assert.Equal("3", table.Ver);
-            Assert.Equal(new[] { "RGF:人工:类别:hzje", "CLF:材料:类别:hzje", "JXF:机械:类别:hzje" },
-                table.GetValidRules().Select(r => r.Bl + ":" + r.Nr + ":" + r.HMatch + ":" + r.Hlx).ToArray());
+            Assert.Equal(new[] { "RGF:人工", "RGF:人", "CLF:材料", "CLF:材", "CLF:主材", "CLF:主", "CLF:设备", "CLF:设", "CLF:半", "JXF:机械", "JXF:机" },
+                table.GetValidRules().Select(r => r.Bl + ":" + r.Nr).ToArray());
+            Assert.All(table.GetValidRules(), r => Assert.Equal("类别:hzje", r.HMatch + ":" + r.Hlx));
             Assert.Equal(new[] { "ZJF:zjf:RGF+CLF+JXF", "HJ:hzje:ZJF" },
                 table.Dejslbb.Select(r => r.Bl + ":" + r.Hlx + ":" + r.Nr2).ToArray());
         }
@@ -334,7 +335,7 @@ namespace RaldaZa.Tests
             DocumentWorkspace workspace = NewProjectWithItems(out GcCatalog unit);
             try
             {
-                XmItem item = Item(unit, "010101003001", 2, 2, "人工", 1.0, 100.0, "设备", 1.0, 5000.0, "材料", 1.0, 10.0, "机械", 1.0, 20.0);
+                XmItem item = Item(unit, "010101003001", 2, 2, "人工", 1.0, 100.0, "其他", 1.0, 5000.0, "材料", 1.0, 10.0, "机械", 1.0, 20.0);
                 XmItem de = item.XmItems[0];
 
                 workspace.CalcProject(true);

@@ -155,13 +155,14 @@ namespace RaldaZa.Tests
         {
             var consumption = ItemPage<ConsumeCompositionsFrm>(bill, "消耗量");
             cxTreeList lines = consumption.gridViewEngineeringConsumption;
+            var before = consumption.XmItem.HLItems.Cast<HLItem>().ToList();
             MainMenu.ClickItem(MenuItem(lines.ContextMenuStrip.Items, "消耗量.增加"), form =>
             {
                 ListBox list = form.Controls.OfType<ListBox>().Single();
                 list.SelectedIndex = list.Items.Add(material);
                 form.DialogResult = DialogResult.OK;
             });
-            TreeListNode line = lines.FindNodeByTag(consumption.XmItem.HLItems.Cast<HLItem>().Last());
+            TreeListNode line = lines.FindNodeByTag(consumption.XmItem.HLItems.Cast<HLItem>().Single(l => !before.Contains(l)));
             ConsumptionJobsTests.Type(lines, line, "SL", quantity);
             ConsumptionJobsTests.Type(lines, line, "DJ", price);
             return consumption;
@@ -318,6 +319,110 @@ namespace RaldaZa.Tests
                 Assert.Equal(0, line.SL);
                 Undo(workspace, 1);
                 Assert.Empty(ration.HLItems);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void ConsumptionPage_LinesOfTheCategoriesThePickerGives_AllCountInTheRationsUnitPriceAndTotal()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace;
+            GcCatalog work;
+            CalculateDetailView bill = BillPageOfNewWork(app, out workspace, out work);
+            try
+            {
+                XmItem ration = TypedBill(bill, "010101001001", "平整场地", "200", "A1-4").XmItems.Single();
+
+                PricedLine(bill, new XXJMaterial { BH = "0001001", MC = "综合工日", DW = "工日", LB = "人" }, "0.05", "120");
+                PricedLine(bill, new XXJMaterial { BH = "3115001", MC = "水", DW = "m3", LB = "材" }, "0.2", "5");
+                PricedLine(bill, new XXJMaterial { BH = "990101", MC = "推土机", DW = "台班", LB = "机" }, "0.002", "950");
+                PricedLine(bill, new XXJMaterial { BH = "1701001", MC = "钢管", DW = "m", LB = "主材" }, "1", "10");
+
+                // 0.05 x 120 + 0.2 x 5 + 0.002 x 950 + 1 x 10 = 18.9 a unit, 3780 for 200.
+                TreeListNode row = bill.tlItems.FindNodeByTag(ration);
+                Assert.Equal("18.9 3780", row.GetDisplayText("DJ") + " " + row.GetDisplayText("HJ"));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void ConsumptionPage_CategoryTypedIntoALine_IsCountedAtOnce_AsOneStepBack()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace;
+            GcCatalog work;
+            CalculateDetailView bill = BillPageOfNewWork(app, out workspace, out work);
+            try
+            {
+                XmItem ration = TypedBill(bill, "010101001001", "平整场地", "200", "A1-4").XmItems.Single();
+                // A material of no category: its line counts in no fee.
+                cxTreeList lines = PricedLine(bill, new XXJMaterial { BH = "3115001", MC = "水", DW = "m3" }, "0.2", "5").gridViewEngineeringConsumption;
+                TreeListNode row = bill.tlItems.FindNodeByTag(ration);
+                Assert.Equal("0 0", row.GetDisplayText("DJ") + " " + row.GetDisplayText("HJ"));
+                int steps = workspace.History.UndoStack.Count;
+
+                ConsumptionJobsTests.Type(lines, lines.Nodes[0], "LB", "材");
+
+                Assert.Equal("1 200", row.GetDisplayText("DJ") + " " + row.GetDisplayText("HJ"));
+                Assert.Equal(steps + 1, workspace.History.UndoStack.Count);
+                Undo(workspace, 1);
+                Assert.Null(ration.HLItems.Cast<HLItem>().Single().LB);
+                Assert.Equal("0 0", row.GetDisplayText("DJ") + " " + row.GetDisplayText("HJ"));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void ConsumptionPage_CopyPasteDeleteAndReplaceFromItsMenu_ActOnTheFocusedLine_EachAStepBack()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace;
+            GcCatalog work;
+            CalculateDetailView bill = BillPageOfNewWork(app, out workspace, out work);
+            try
+            {
+                XmItem ration = TypedBill(bill, "010101001001", "平整场地", "200", "A1-4").XmItems.Single();
+                PricedLine(bill, new XXJMaterial { BH = "0001001", MC = "综合工日", DW = "工日", LB = "人" }, "0.05", "120");
+                cxTreeList lines = PricedLine(bill, new XXJMaterial { BH = "3115001", MC = "水", DW = "m3", LB = "材" }, "0.2", "5").gridViewEngineeringConsumption;
+                Func<string> shown = () => string.Join(",", ration.HLItems.Cast<HLItem>().Select(l => l.MC + " " + l.SL + "x" + l.DJ)) + " = " + bill.tlItems.FindNodeByTag(ration).GetDisplayText("HJ");
+                Action<int, string> click = (line, command) =>
+                {
+                    lines.FocusedNode = lines.FindNodeByTag(ration.HLItems[line]);
+                    MainMenu.ClickItem(MenuItem(lines.ContextMenuStrip.Items, command), form =>
+                    {
+                        ListBox list = form.Controls.OfType<ListBox>().Single();
+                        list.SelectedIndex = list.Items.Add(new XXJMaterial { BH = "3115002", MC = "中水", DW = "m3", LB = "材", DJ = 3 });
+                        form.DialogResult = DialogResult.OK;
+                    });
+                };
+                Assert.Equal("水 0.2x5,综合工日 0.05x120 = 1400", shown());
+                int steps = workspace.History.UndoStack.Count;
+
+                click(0, "消耗量.复制");
+                click(1, "消耗量.粘贴");
+                Assert.Equal("水 0.2x5,水 0.2x5,综合工日 0.05x120 = 1600", shown());
+                click(2, "消耗量.删除");
+                Assert.Equal("水 0.2x5,水 0.2x5 = 400", shown());
+                click(1, "消耗量.替换");
+                Assert.Equal("水 0.2x5,中水 0.2x3 = 320", shown());
+
+                Assert.Equal(steps + 3, workspace.History.UndoStack.Count);
+                Undo(workspace, 1);
+                Assert.Equal("水 0.2x5,水 0.2x5 = 400", shown());
+                Undo(workspace, 1);
+                Assert.Equal("水 0.2x5,水 0.2x5,综合工日 0.05x120 = 1600", shown());
+                Undo(workspace, 1);
+                Assert.Equal("水 0.2x5,综合工日 0.05x120 = 1400", shown());
             }
             finally
             {

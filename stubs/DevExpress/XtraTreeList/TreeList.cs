@@ -1110,8 +1110,9 @@ namespace DevExpress.XtraTreeList
 
         private void SetCellValueByUser(TreeListNode node, TreeListColumn column, object value)
         {
-            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(node, column, value) { ChangedByUser = true });
+            // The cell's value before the change, read before the handlers of the change may write the value.
             object old = node.GetValue(column);
+            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(node, column, value) { ChangedByUser = true });
             if (node.DataRecord != null && RecordHasField(node.DataRecord, column.FieldName, column)) SetRecordValue(node.DataRecord, column.FieldName, value);
             else node.SetValueSilently(FieldKey(column), value);
             if (!Equals(old, value)) RaiseCellValueChanged(node, column, value, true);

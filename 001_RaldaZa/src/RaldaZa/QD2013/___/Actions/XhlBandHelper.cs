@@ -345,7 +345,9 @@ namespace RaldaZa.QD2013.消耗量.Actions
 			}
 			if (field == "lb")
 			{
-				this.ChangedLb(hLItem, e.Value.ToString());
+				// A typed category is one step of the workspace's history (the line counts under the fee of its new category).
+				var mementos = new System.Collections.Generic.List<IMemento> { new ElementFieldMemento(hLItem, "LB", "LB", hLItem.LB) };
+				this.View.PerformChange("类别", mementos, () => this.ChangedLb(hLItem, e.Value.ToString()));
 				return false;
 			}
 			if (field == "mctj")

@@ -73,7 +73,15 @@ namespace RaldaZa.QD2013.消耗量.Actions
 		{
 			list = null;
 			selectItem = null;
-			// A node with no grandparent selects nothing.
+			// A line the page shows without group rows above it is a line of the page's list.
+			if (this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode)?.Tag is HLItem && this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode).ParentNode == null)
+			{
+				node = this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode);
+				selectItem = node.Tag as HLItem;
+				list = this.MainForm.HLList;
+				return true;
+			}
+			// Otherwise a node with no grandparent selects nothing.
 			if (this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode)?.ParentNode?.ParentNode == null)
 			{
 				node = null;

@@ -10,7 +10,9 @@ using RaldaZa.QD2013.PrjCalc;
 namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 {
     /// <summary>
-    /// Acts only when the focused Tag is exactly a line (HLItem). A derived type returns null.
+    /// Acts only when the focused Tag is exactly a line (HLItem). A derived type returns null. A plain item's lines
+    /// take the clipboard's rows as new lines before the focused one (PasteRows); an audited bill's lines take its
+    /// 计算基数 (AddChildNodes).
     /// </summary>
     [Cmd("消耗量.粘贴")]
     public class PasteAction : XhlViewAction
@@ -74,6 +76,11 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
                 {
                     index = this.MainForm.HLList.IndexOf(selectTreeNode.Tag as HLItem);
                 }
+                // The lines of an item that is not an audited bill take the clipboard's rows before the focused line.
+                if (!this.MainForm.HLList.ParentIsSged)
+                {
+                    return PasteRows(hlList, index, cbp);
+                }
                 //判断值集合的长度
                 if (cbp.Length < this.MainForm.HLList.Count - index)
                 {
@@ -82,6 +89,41 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// Each row of the clipboard whose first cell holds a code becomes a line of the list from index on, its cells
+        /// taken as 编号, 名称, 规格, 单位, 类别, 单价 and 数量 (the row 消耗量.复制 puts there; later cells may be missing).
+        /// One step; null when no row makes a line.
+        /// </summary>
+        private IHistoryMemento PasteRows(HLList hlList, int index, ClipBoardForPaste cbp)
+        {
+            var memento = new GenAndSetMementoMonitor(null, _docWorkspaceSrv.Document) { Name = "粘贴" };
+            foreach (string[] cells in cbp.Rows.Where(cells => Cell(cells, 0).Length > 0))
+            {
+                var hl = new HLItem { BH = Cell(cells, 0), MC = Cell(cells, 1), GG = Cell(cells, 2), DW = Cell(cells, 3), LB = Cell(cells, 4), DJ = Number(Cell(cells, 5)), SL = Number(Cell(cells, 6)) };
+                hlList.Insert(index, hl);
+                memento.Add(new HLItemRemoveMemento(hlList, index++, hl, false));
+            }
+            if (memento.Count == 0)
+                return null;
+            this.MainForm.SetFlag();
+            this.MainForm.RefreshData();
+            return memento;
+        }
+
+        private static string Cell(string[] cells, int i)
+        {
+            return i < cells.Length ? cells[i].Trim() : "";
+        }
+
+        /// <summary>
+        /// A cell's number; an empty or unreadable cell gives 0.
+        /// </summary>
+        private static double Number(string cell)
+        {
+            double value;
+            return double.TryParse(cell, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : 0;
         }
 
         /// <summary>

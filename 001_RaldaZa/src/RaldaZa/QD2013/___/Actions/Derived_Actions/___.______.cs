@@ -121,8 +121,8 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
 
         /// <summary>
         /// Opens the material dialog (消耗量 materials; several may be picked when multiSelect) and puts
-        /// a new line for each picked material into the list from index on; with a removed line, that
-        /// line is then taken out of the list in the same undo step.
+        /// a new line for each picked material into the list from index on; with a removed line, each new line takes
+        /// its quantity and that line is then taken out of the list in the same undo step.
         /// </summary>
         internal IHistoryMemento AddPicked(HLList list, int index, string okText, string name, bool multiSelect, HLItem removed = null)
         {
@@ -140,7 +140,8 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
                 var memento = new GenAndSetMementoMonitor(null, this.MainForm.Workspace.Document) { Name = name };
                 foreach (IMaterialData material in materials)
                 {
-                    var hl = new HLItem { BH = material.BH, MC = material.MC, GG = material.GG, DW = material.DW, LB = material.LB, DJ = material.DJ };
+                    // A line put in place of a removed one takes its quantity.
+                    var hl = new HLItem { BH = material.BH, MC = material.MC, GG = material.GG, DW = material.DW, LB = material.LB, DJ = material.DJ, SL = removed == null ? 0 : removed.SL };
                     list.Insert(index, hl);
                     memento.Add(new HLItemRemoveMemento(list, index++, hl, false));
                 }

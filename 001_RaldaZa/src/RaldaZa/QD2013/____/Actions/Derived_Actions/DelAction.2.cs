@@ -16,7 +16,7 @@ namespace RaldaZa.QD2013.基础单价.Actions.Derived_Actions
         /// 执行工工消耗量删除动作
         /// </summary>
         /// <param name="workspace">所在工作区</param>
-        /// <returns>执行工工消耗量删除动作基础上返回的机械消耗量视图界面删除动作</returns>
+        /// <returns>删除的撤销记录; 未删除时为空</returns>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
             // With nothing selected, nothing happens.
@@ -37,10 +37,15 @@ namespace RaldaZa.QD2013.基础单价.Actions.Derived_Actions
                 return null;
             }
 
-            // Deletion is handed to the base only for allowed lines.
+            // Only allowed lines are deleted: the line leaves its list, and the step puts it back at its place.
             if (AllowDelete(selectItem))
             {
-                return base.PerformAction(workspace);
+                var mementos = new GenAndSetMementoMonitor(null, this.MainForm.Workspace.Document) { Name = "删除" };
+                mementos.Add(new HLItemRemoveMemento(selectList, selectList.IndexOf(selectItem), selectItem));
+                selectList.Remove(selectItem);
+                this.MainForm.SetFlag();
+                this.MainForm.RefreshData();
+                return mementos;
             }
             return null;
         }
