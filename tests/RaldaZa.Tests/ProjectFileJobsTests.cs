@@ -535,6 +535,37 @@ namespace RaldaZa.Tests
             }
         }
 
+        [Fact]
+        public void OpenedProject_SavedAgainUnchanged_OpensWithTheSameBillAmounts()
+        {
+            AppWorkspace app = ShownApp();
+            string path = NewPath("resave");
+            DocumentWorkspace dw = null;
+            try
+            {
+                dw = ProjectPagesTests.MenuProjectWith(app, ProjectPagesTests.PricedItem("010101002001", "挖一般土方", 10, 100),
+                    ProjectPagesTests.PricedItem("010401003001", "实心砖墙", 5, 200));
+                Func<string> amounts = () =>
+                {
+                    GcCatalog unit = CatalogCommandsTests.Find(dw, "单位1");
+                    return string.Join(";", unit.XmItems.Cast<XmItem>().Select(i => i.DJ + "/" + i.HJ)) + ";" + unit.HJ;
+                };
+                string made = amounts();
+                Assert.Equal("10/100;40/200;300", made);
+
+                // Saved, closed and opened; then saved unchanged (the save works the amounts out), closed and opened again.
+                dw = ConsumptionJobsTests.SavedAndOpened(app, dw, path);
+                Assert.Equal(made, amounts());
+                dw = ConsumptionJobsTests.SavedAndOpened(app, dw, path);
+                Assert.Equal(made, amounts());
+            }
+            finally
+            {
+                CloseView(app, dw);
+                File.Delete(path);
+            }
+        }
+
         private static readonly string Template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
 
         /// <summary>

@@ -54,12 +54,18 @@ namespace RaldaZa.QD2013.Model
         private FyList _fyItems;
 
         /// <summary>
-        /// The table's rows; an empty list of the table on first read when none was set.
+        /// The table's rows; an empty list of the table on first read when none was set. A list set here (as the
+        /// reader sets it) is owned by this table, so its rows reach the table and its owner.
         /// </summary>
         public FyList FyItems
         {
             get { return _fyItems ?? (_fyItems = new FyList(this)); }
-            set { _fyItems = value; }
+            set
+            {
+                _fyItems = value;
+                if (value != null)
+                    value.SetOwner(this);
+            }
         }
         public FyTableType FyType { get; set; }
 
