@@ -6,6 +6,7 @@ using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.CostSummary.Forms;
+using RaldaZa.QD2013.FeeConfig;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.WorkSpace.Forms;
 using RaldaZa.QD2013.材料汇总;
@@ -139,6 +140,39 @@ namespace RaldaZa.Tests
 
                 Assert.Equal("0", ((FyItem)page.tlCostSummary.AllNodes().Last().Tag).FLBL);
                 Assert.Equal("1420", Total(workspace));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void RateAndBaseTypedOnTheFeeSettings_ReachEveryItemAtOnce_TheBaseShownAsTyped()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithTwoItems(app, out XmItem dig, out XmItem wall);
+            try
+            {
+                // The items priced before the fees change.
+                app.DataProvider.DoCalcDocumentEx(workspace.Document);
+                Assert.Equal(new[] { "46/460", "240/960" }, Bill(workspace));
+                var page = ProjectPagesTests.ClickTab<FeeConfigForm>(workspace, "取费设置");
+                FyItem total = workspace.Document.FyTables.Single(t => t.IsZhdjTable()).FyItems.Last();
+                TreeListNode row = page.ZhfyTreeList.GetNodeByElement(total);
+                Assert.Equal("RGF+CLF+JXF", row.GetDisplayText("Jsjg"));
+
+                ConsumptionJobsTests.Type(page.ZhfyTreeList, row, "FL", "120");
+
+                Assert.Equal(new[] { "55.2/552", "288/1152" }, Bill(workspace));
+                Assert.Equal("1704", Total(workspace));
+
+                ProjectPagesTests.ClickTab<FeeConfigForm>(workspace, "取费设置");
+                ConsumptionJobsTests.Type(page.ZhfyTreeList, row, "Jsjg", "RGF+CLF");
+
+                Assert.Equal("RGF+CLF", row.GetDisplayText("Jsjg"));
+                Assert.Equal(new[] { "36/360", "228/912" }, Bill(workspace));
+                Assert.Equal("1272", Total(workspace));
             }
             finally
             {

@@ -873,11 +873,13 @@ namespace RaldaZa.Tests
             {
                 FyList zhdj = Zhdj(workspace);
                 FyItem total = workspace.Document.FyTables.Single(t => t.FyType == FyTableType.FyZjhz).FyItems.Last();
-                double amount = total.HJ;
-                Assert.NotEqual(0, amount);
+                Assert.NotEqual(0, total.HJ);
                 int count = zhdj.Count;
                 foreach (string text in new[] { "增加", "插入", "增加子项" })
                 {
+                    // A fee added last (no base yet) is the row the items' unit price is read from: each undo gives back
+                    // the amounts of before its step.
+                    double amount = total.HJ;
                     page.ZhfyTreeList.FocusedNode = page.ZhfyTreeList.Nodes[0];
                     Assert.Same(zhdj, page.ZhfyTreeList.FocusedNode.Tag);
 
@@ -946,7 +948,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void FeeSettingsPage_TablesExportedAndImportedBack_AreUnchanged_AndAFileThatIsNoTemplateIsRefusedWithAMessage()
+        public void FeeSettingsPage_TablesExportedAndImportedBack_AreUnchangedAndKeepTheTotal_AndAFileThatIsNoTemplateIsRefusedWithAMessage()
         {
             string path = Path.Combine(Path.GetTempPath(), "raldaza-fee-template-" + Guid.NewGuid().ToString("N") + ".cxjfmb");
             string other = Path.Combine(Path.GetTempPath(), "raldaza-fee-template-" + Guid.NewGuid().ToString("N") + ".cxjfmb");
@@ -956,8 +958,10 @@ namespace RaldaZa.Tests
             FeeConfigForm page = MenuProjectPage(app, out workspace);
             try
             {
-                Func<string[]> rows = () => workspace.Document.FyTables.SelectMany(t => t.FyItems).Select(f => f.BL + "/" + f.MC + "/" + f.Jsjg + "/" + f.FL).ToArray();
+                Func<string[]> rows = () => workspace.Document.FyTables.SelectMany(t => t.FyItems).Select(f => f.Xh + "/" + f.BL + "/" + f.MC + "/" + f.Jsjg + "/" + f.FL).ToArray();
                 string[] before = rows();
+                FyList summary = workspace.Document.FyTables.Single(t => t.FyType == FyTableType.FyZjhz).FyItems;
+                Assert.Equal(300, summary.Last().HJ);
                 Func<string, string, ToolStripItem> item = (button, text) =>
                     ((ToolStripSplitButton)Button(page, button)).DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == text);
 
@@ -966,6 +970,7 @@ namespace RaldaZa.Tests
                 using (MainWindowTests.AnswerFileDialog(path))
                     item("导入", "导入模板文件").PerformClick();
 
+                Assert.Equal(300, summary.Last().HJ);
                 Assert.Equal(before, rows());
                 System.Collections.Generic.List<string> said;
                 using (MainWindowTests.AnswerFileDialog(other))

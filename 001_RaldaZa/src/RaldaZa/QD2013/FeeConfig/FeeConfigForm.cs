@@ -399,7 +399,7 @@ namespace RaldaZa.QD2013.FeeConfig
             this.colBH.Name = "column_3";
             this.colMC = this.treeListTYQF.AddColumn("名称", "MC", 180, false, true);
             this.colMC.Name = "column1";
-            this.colJSS = this.treeListTYQF.AddColumn("计算基础", "Jsjc", 160, false, true);
+            this.colJSS = this.treeListTYQF.AddColumn("计算基础", "Jsjg", 160, false, true);
             this.colFL = this.treeListTYQF.AddColumn("费率(%)", "FL", 70, false, true);
             this.colXMNR = this.treeListTYQF.AddColumn("金额", "HJ", 90, false);
             this.colXMNR.Name = "column22";

@@ -521,7 +521,7 @@ namespace RaldaZa.QD2013.取费设置
         }
 
         /// <summary>
-        /// 写出模板：每一费用列表一个“费用列表”元素（代码），其下各费用（编码、名称、计算基础、计算式、费率）
+        /// 写出模板：每一费用列表一个“费用列表”元素（代码），其下各费用（序号、编码、名称、计算基础、计算式、费率）
         /// </summary>
         public static void Save(FeeTemplate config, string path)
         {
@@ -535,6 +535,7 @@ namespace RaldaZa.QD2013.取费设置
         private static System.Xml.Linq.XElement ItemElement(FyItem item)
         {
             return new System.Xml.Linq.XElement("费用",
+                new System.Xml.Linq.XAttribute("序号", item.Xh ?? ""),
                 new System.Xml.Linq.XAttribute("编码", item.BL ?? ""),
                 new System.Xml.Linq.XAttribute("名称", item.MC ?? ""),
                 new System.Xml.Linq.XAttribute("计算基础", item.Jsjc ?? ""),
@@ -577,6 +578,7 @@ namespace RaldaZa.QD2013.取费设置
         {
             var item = new FyItem
             {
+                Xh = (string)element.Attribute("序号"),
                 BL = (string)element.Attribute("编码") ?? "",
                 MC = (string)element.Attribute("名称") ?? "",
                 Jsjc = (string)element.Attribute("计算基础"),

@@ -385,9 +385,11 @@ namespace RaldaZa.QD2013.PrjCalc
 		}
 
 		/// <summary>
-		/// Fills an item's unit-price fee table (综合单价) for the calculation. A table without rows first takes the rows of
-		/// the unit-price table of the item above it (as an item newly put under a priced item takes them), else of the
-		/// unit-price table with rows of its catalog or the nearest catalog above, else of the project. With isFill each
+		/// Fills an item's unit-price fee table (综合单价) for the calculation. The table follows the unit-price table of the
+		/// item above it (as an item newly put under a priced item takes it), else the unit-price table with rows of its
+		/// catalog or the nearest catalog above, else of the project: when its rows are not that table's (their number,
+		/// name, code, base and rate, in order) it takes that table's rows again, so a change of the unit's table (a rate,
+		/// a base, a fee added, deleted or moved) reaches the items already priced. With isFill each
 		/// row with a base (Jsjg) gets the formula it is worked out by (FValue: its base, in which each row named by its
 		/// number "$n" or its code stands as that row's formula, times its rate % when it has one) and the names that
 		/// formula reads (ReferenceObjs); a row without a base, or whose formula reads no name, keeps a value of its own
@@ -403,22 +405,20 @@ namespace RaldaZa.QD2013.PrjCalc
 			{
 				table.FyItems = new FyList(table);
 			}
-			if (table.FyItems.Count == 0)
+			FyTable source = this.FindZhdjTemplate(table.Owner as XmItem);
+			if (source != null && source != table && !SameZhdjRows(table.FyItems, source.FyItems))
 			{
-				FyTable source = this.FindZhdjTemplate(table.Owner as XmItem);
-				if (source != null)
+				table.FyItems.Clear();
+				foreach (FyItem row in source.FyItems)
 				{
-					foreach (FyItem row in source.FyItems)
-					{
-						FyItem copy = table.FyItems.Insert();
-						copy.DeepCopyFrom(row);
-						// The number, name, code, base and rate the calculation reads, whatever the copy kept.
-						copy.Xh = row.Xh;
-						copy.MC = row.MC;
-						copy.BL = row.BL;
-						copy.Jsjg = row.Jsjg;
-						copy.FLBL = row.FLBL;
-					}
+					FyItem copy = table.FyItems.Insert();
+					copy.DeepCopyFrom(row);
+					// The number, name, code, base and rate the calculation reads, whatever the copy kept.
+					copy.Xh = row.Xh;
+					copy.MC = row.MC;
+					copy.BL = row.BL;
+					copy.Jsjg = row.Jsjg;
+					copy.FLBL = row.FLBL;
 				}
 			}
 			if (!isFill)
@@ -473,8 +473,29 @@ namespace RaldaZa.QD2013.PrjCalc
 		}
 
 		/// <summary>
-		/// The unit-price table with rows whose rows an item's empty table takes: the parent item's, else the first of its
-		/// catalog or the nearest catalog above; null when none has rows.
+		/// Whether an item's rows are those of the table it follows: as many, each with the number, name, code, base and
+		/// rate of the row in its place.
+		/// </summary>
+		private static bool SameZhdjRows(FyList rows, FyList source)
+		{
+			if (rows.Count != source.Count)
+			{
+				return false;
+			}
+			for (int i = 0; i < rows.Count; i++)
+			{
+				FyItem row = rows[i], from = source[i];
+				if (row.Xh != from.Xh || row.MC != from.MC || row.BL != from.BL || row.Jsjg != from.Jsjg || row.FLBL != from.FLBL)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// The unit-price table with rows an item's table follows: the parent item's (itself first brought in line with
+		/// the table it follows), else the first of its catalog or the nearest catalog above; null when none has rows.
 		/// </summary>
 		private FyTable FindZhdjTemplate(XmItem xmItem)
 		{
@@ -483,6 +504,10 @@ namespace RaldaZa.QD2013.PrjCalc
 				return null;
 			}
 			XmItem parentXm = xmItem.Parent as XmItem;
+			if (parentXm != null && parentXm.ZhdjFy != null)
+			{
+				this.FillZhdjFyTable(parentXm.ZhdjFy, false, InfoItemOriginType.无);
+			}
 			if (parentXm != null && parentXm.ZhdjFy != null && parentXm.ZhdjFy.FyItems != null && parentXm.ZhdjFy.FyItems.Count > 0)
 			{
 				return parentXm.ZhdjFy;
