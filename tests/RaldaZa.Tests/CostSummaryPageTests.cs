@@ -189,6 +189,30 @@ namespace RaldaZa.Tests
 
                 Assert.Equal("FBFXGCZJ*0.5", first.Jsjg);
                 Assert.Equal(500, first.HJ);
+                // The user leaves the cell (its value is the row's already) and undoes the step.
+                page.tlCostSummary.CloseEditor();
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal("FBFXGCZJ", first.Jsjg);
+                Assert.Equal(1000, first.HJ);
+            });
+        }
+
+        [Fact]
+        public void RateTypedIntoARow_WorksTheRowOut_AndIsAStepOfTheHistory()
+        {
+            OnThePage((page, fxgc, workspace) =>
+            {
+                FyItem first = fxgc.FyTable.FyItems.Cast<FyItem>().First();
+                string rate = first.FLBL;
+
+                ConsumptionJobsTests.Type(page.tlCostSummary, page.tlCostSummary.AllNodes().First(n => n.Tag == first), "FLBL", "50");
+
+                Assert.Equal(500, first.HJ);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(rate, first.FLBL);
+                Assert.Equal(1000, first.HJ);
+                Assert.True(WorkspaceRunnerTests.Run("工程.重做", workspace));
+                Assert.Equal(500, first.HJ);
             });
         }
 

@@ -516,7 +516,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void OtherFeeAddChild_OnlyUnderTheOtherFeesGroup()
+        public void OtherFeeAddChild_UnderTheOtherFeesGroupCopiesTheGroup_ElsewhereAddsASubFee()
         {
             Document document = NewDocument();
             FyTable table = NewTable(document.Add().Add(), FyTableType.FyQt);
@@ -535,7 +535,7 @@ namespace RaldaZa.Tests
             Assert.Equal(new[] { "F-其他费用-勘察费", "F-其他费用-其他费用" }, group.FyItems.Select(f => f.Code));
             Assert.Equal("费用其他", group.FyItems[1].Fylb);
             Assert.Equal(new[] { "勘察费" }, group.FyItems[1].FyItems.Select(f => f.MC));
-            Assert.Empty(outside.FyItems);
+            Assert.Single(outside.FyItems);
         }
 
         [Fact]

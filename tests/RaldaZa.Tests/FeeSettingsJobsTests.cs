@@ -108,29 +108,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void Insert_OnAFee_AppendsAnUncodedFeeToItsList()
-        {
-            DocumentWorkspace workspace;
-            FeeConfigForm page = Page(out workspace);
-            try
-            {
-                FyList zhdj = Zhdj(workspace);
-                int count = zhdj.Count;
-                Focus(page, zhdj[0]);
-
-                Assert.True(page.InvokeAction("取费设置.插入"));
-
-                Assert.Equal(count + 1, zhdj.Count);
-                Assert.Equal("", zhdj[count].费用代码);
-                Assert.Same(zhdj[count], page.ZhfyTreeList.FocusedNode.Tag);
-            }
-            finally
-            {
-                Close(workspace);
-            }
-        }
-
-        [Fact]
         public void AddSubItem_OnAFeeWithSubItems_AddsOneToThem()
         {
             DocumentWorkspace workspace;
@@ -213,54 +190,6 @@ namespace RaldaZa.Tests
 
                 Assert.Same(second, zhdj[0]);
                 Assert.Same(first, zhdj[1]);
-            }
-            finally
-            {
-                Close(workspace);
-            }
-        }
-
-        [Fact]
-        public void Copy_GivesTheFocusedFeeACopyOfTheFirstTemplatesFees()
-        {
-            DocumentWorkspace workspace;
-            FeeConfigForm page = Page(out workspace);
-            try
-            {
-                FyList zhdj = Zhdj(workspace);
-                var first = (FyList)page.ZhfyTreeList.Nodes[0].Tag;
-                Assert.NotEmpty(first);
-                FyItem fee = zhdj[0];
-                Focus(page, fee);
-
-                Assert.True(page.InvokeAction("取费设置.复制"));
-
-                Assert.Equal(first.Select(p => p.MC), fee.FyItems.Select(p => p.MC));
-                Assert.DoesNotContain(fee.FyItems, p => first.Contains(p));
-            }
-            finally
-            {
-                Close(workspace);
-            }
-        }
-
-        [Fact]
-        public void Paste_PutsTheClipboardsFeesAfterTheFocusedFee()
-        {
-            DocumentWorkspace workspace;
-            FeeConfigForm page = Page(out workspace);
-            try
-            {
-                FyList zhdj = Zhdj(workspace);
-                Focus(page, zhdj[0]);
-                Clipboard.SetText("AQF\t安全费\tRGF\t2");
-
-                Assert.True(page.InvokeAction("取费设置.粘帖"));
-
-                Assert.Equal("AQF", zhdj[1].BL);
-                Assert.Equal("安全费", zhdj[1].MC);
-                Assert.Equal("RGF", zhdj[1].Jsjc);
-                Assert.Equal(2, zhdj[1].FL);
             }
             finally
             {
@@ -901,7 +830,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void FeeSettingsPage_MoveDownCopyDeleteAndReset_OfAFeeRow_EachUndoneAndRedone()
+        public void FeeSettingsPage_MoveDownCopyPasteDeleteAndReset_OfAFeeRow_EachUndoneAndRedone()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace;
@@ -928,16 +857,58 @@ namespace RaldaZa.Tests
                 Assert.Same(zhdj, page.ZhfyTreeList.Nodes[0].Tag);
 
                 step(labour, "下移", () => Assert.Equal(new[] { material, labour }, zhdj.Take(2)), () => Assert.Equal(new[] { labour, material }, zhdj.Take(2)));
-                // 复制 gives the fee a copy of the first list's fees.
-                string[] listed = Names(zhdj);
-                step(labour, "复制", () => Assert.Equal(listed, labour.FyItems.Select(f => f.MC)), () => Assert.Empty(labour.FyItems));
+                // 复制 copies the focused fee and changes nothing; 粘帖 puts the copy after the focused fee.
+                Focus(page, labour);
+                Assert.Empty(MainMenu.ClickItem(Button(page, "复制")));
+                Assert.Equal(4, zhdj.Count);
+                step(machine, "粘帖", () =>
+                {
+                    Assert.Equal(new[] { "材料费", "人工费", "机械费", "人工费", "综合单价" }, Names(zhdj));
+                    Assert.Equal(new[] { labour.BL, labour.Jsjg }, new[] { zhdj[3].BL, zhdj[3].Jsjg });
+                }, () => Assert.Equal(new[] { "材料费", "人工费", "机械费", "综合单价" }, Names(zhdj)));
                 step(machine, "删除", () => Assert.DoesNotContain("机械费", Names(zhdj)), () => Assert.Contains("机械费", Names(zhdj)));
                 step(material, "重置", () =>
                 {
                     Assert.Equal(template, Names(zhdj));
                     Assert.Equal("RGF", zhdj[0].Jsjg);
-                }, () => Assert.Equal(new[] { "材料费", "人工费", "综合单价" }, Names(zhdj)));
+                }, () => Assert.Equal(new[] { "材料费", "人工费", "人工费", "综合单价" }, Names(zhdj)));
                 Assert.Equal(template, page.ZhfyTreeList.Nodes[0].Nodes.Cast<TreeListNode>().Select(n => ((FyItem)n.Tag).MC));
+            }
+            finally
+            {
+                Close(workspace);
+            }
+        }
+
+        [Fact]
+        public void FeeSettingsPage_InsertOnAFee_PutsAnUncodedFeeBeforeIt_AndANameTypedIsAStep_EachUndone()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace;
+            FeeConfigForm page = MenuProjectPage(app, out workspace);
+            try
+            {
+                FyList zhdj = Zhdj(workspace);
+                FyItem labour = zhdj[0], material = zhdj[1];
+                Focus(page, material);
+
+                Assert.Empty(MainMenu.ClickItem(Button(page, "插入")));
+
+                FyItem added = zhdj[1];
+                Assert.Equal(new[] { labour, added, material }, zhdj.Take(3));
+                Assert.Equal("", added.费用代码);
+                Assert.Equal(zhdj.Cast<object>(), page.ZhfyTreeList.Nodes[0].Nodes.Cast<TreeListNode>().Select(n => n.Tag));
+                Assert.Same(added, page.ZhfyTreeList.FocusedNode.Tag);
+                Assert.True(app.InvokeAction("工程.撤销"));
+                Assert.Equal(new[] { labour, material }, zhdj.Take(2));
+
+                ConsumptionJobsTests.Type(page.ZhfyTreeList, Focus(page, labour), "MC", "人工");
+
+                Assert.Equal("人工", labour.MC);
+                Assert.True(app.InvokeAction("工程.撤销"));
+                Assert.Equal("人工费", labour.MC);
+                Assert.True(app.InvokeAction("工程.重做"));
+                Assert.Equal("人工", labour.MC);
             }
             finally
             {

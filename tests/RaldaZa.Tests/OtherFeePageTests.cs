@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.CostSummary.Forms;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.OtherFee.Forms;
 using Xunit;
@@ -51,7 +52,7 @@ namespace RaldaZa.Tests
                 Assert.Equal(2, view.tlCostFee.Nodes.Count);
                 TreeListNode serviceNode = view.tlCostFee.Nodes.Cast<TreeListNode>().Single(n => n.Tag == service);
                 view.tlCostFee.FocusedNode = serviceNode;
-                view.tlCostFee.FocusedColumn = view.tlCostFee.Columns["Jsjc"];
+                view.tlCostFee.FocusedColumn = view.tlCostFee.Columns["Jsjg"];
                 view.tlCostFee.ShowEditor();
                 var editor = Assert.IsType<PopupContainerEdit>(view.tlCostFee.ActiveEditor);
                 editor.ShowPopup();
@@ -63,8 +64,8 @@ namespace RaldaZa.Tests
                 expression.Text = "[ZLJ]*0.05";
                 editor.ClosePopup();
 
-                Assert.Equal("[ZLJ]*0.05", service.Jsjc);
-                Assert.Null(reserve.Jsjc);
+                Assert.Equal("[ZLJ]*0.05", service.Jsjg);
+                Assert.Null(reserve.Jsjg);
             }
             finally
             {
@@ -72,8 +73,13 @@ namespace RaldaZa.Tests
             }
         }
 
+        private static ToolStripItem Button(OtherFeeFrm view, string text)
+        {
+            return ((ToolStrip)view.Controls.Find("toolStrip1", true).Single()).Items.Cast<ToolStripItem>().Single(i => i.Text == text);
+        }
+
         [Fact]
-        public void OtherFeePage_OnAMenuProject_ItsAddButtonAddsAFee_UndoneAndRedone()
+        public void OtherFeePage_OnAMenuProject_AddAddSubItemAndDelete_OfAFeeItAdded_EachUndoneAndRedone()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = ProjectPagesTests.MenuProjectWith(app, ProjectPagesTests.PricedItem("010101001001", "平整场地", 10, 100));
@@ -82,18 +88,58 @@ namespace RaldaZa.Tests
                 OtherFeeFrm view = ProjectPagesTests.ClickTab<OtherFeeFrm>(workspace, "其他费用");
                 FyList fees = view.FyTable.FyItems;
                 Assert.Empty(fees);
-                ToolStripItem add = ((ToolStrip)view.Controls.Find("toolStrip1", true).Single()).Items.Cast<ToolStripItem>().Single(i => i.Text == "增加");
+                System.Action<string, System.Action, System.Action> step = (text, done, undone) =>
+                {
+                    Assert.Empty(MainMenu.ClickItem(Button(view, text)));
+                    done();
+                    Assert.True(app.InvokeAction("工程.撤销"));
+                    undone();
+                    Assert.True(app.InvokeAction("工程.重做"));
+                    done();
+                };
 
-                Assert.Empty(MainMenu.ClickItem(add));
-
+                step("增加", () => Assert.Single(view.tlCostFee.Nodes), () => Assert.Empty(view.tlCostFee.Nodes));
                 FyItem fee = Assert.Single(fees);
-                Assert.Same(fee, Assert.Single(view.tlCostFee.Nodes.Cast<TreeListNode>()).Tag);
-                Assert.True(app.InvokeAction("工程.撤销"));
-                Assert.Empty(fees);
+                Assert.Same(fee, view.tlCostFee.Nodes[0].Tag);
+                view.tlCostFee.FocusedNode = view.tlCostFee.Nodes[0];
+                step("增加子项", () => Assert.Single(fee.FyItems), () => Assert.Empty(fee.FyItems));
+                view.tlCostFee.FocusedNode = view.tlCostFee.Nodes[0];
+                step("删除", () => Assert.Empty(fees), () => Assert.Same(fee, Assert.Single(fees)));
                 Assert.Empty(view.tlCostFee.Nodes);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void OtherFeePage_AnAmountTypedAsTheBase_RaisesTheTotalsByIt_AStepOfTheHistory()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectPagesTests.MenuProjectWith(app, ProjectPagesTests.PricedItem("010101001001", "平整场地", 10, 100));
+            try
+            {
+                FyItem total = workspace.Document.FyTables.ZjHz().FyItems.Last();
+                double before = total.HJ;
+                Assert.NotEqual(0, before);
+                OtherFeeFrm view = ProjectPagesTests.ClickTab<OtherFeeFrm>(workspace, "其他费用");
+                MainMenu.ClickItem(Button(view, "增加"));
+                FyItem fee = Assert.Single(view.FyTable.FyItems);
+
+                ConsumptionJobsTests.Type(view.tlCostFee, view.tlCostFee.Nodes[0], "Jsjg", "500");
+
+                Assert.Equal("500", view.tlCostFee.Nodes[0].GetDisplayText("HJ"));
+                Assert.Equal(before + 500, total.HJ);
+                CostSummaryFrm summary = ProjectPagesTests.ClickTab<CostSummaryFrm>(workspace, "造价汇总");
+                Assert.Equal((before + 500).ToString(), summary.tlCostSummary.AllNodes().Last().GetDisplayText("HJ"));
+                // The undo takes the typed value back, not the fee's 增加 before it.
+                Assert.True(app.InvokeAction("工程.撤销"));
+                Assert.Same(fee, Assert.Single(view.FyTable.FyItems));
+                Assert.Null(fee.Jsjg);
+                Assert.Equal(before, total.HJ);
                 Assert.True(app.InvokeAction("工程.重做"));
-                Assert.Same(fee, Assert.Single(fees));
-                Assert.Single(view.tlCostFee.Nodes);
+                Assert.Equal(before + 500, total.HJ);
             }
             finally
             {

@@ -101,44 +101,35 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void SaveMachineShiftsAs_FromThePagesButton_WritesTheProjectsMachinesOnceEachToTheChosenFile()
+        public void SaveMachineShiftsAs_FromThePagesButton_WritesTheProjectsMachineLinesOnceEach_WithTheirPrices()
         {
-            AppStart.Init(null);
-            DocumentWorkspace workspace = Global.AppWorkspace.AddNewDocumentWorkspace();
-            Document document = TemplateProjectTests.NewProject();
-            GcCatalog unit = document.Add().Add();
-            var floor = new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 80 };
-            floor.HLItems.Add(new HLItem { BH = "990101", MC = "灰浆搅拌机", GG = "200L", DW = "台班", LB = "机", DJ = 200, SL = 0.4 });
-            floor.HLItems.Add(new HLItem { BH = "0401031", MC = "水泥", DW = "t", LB = "材", DJ = 450, SL = 0.5 });
-            var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
-            wall.HLItems.Add(new HLItem { BH = "990101", MC = "灰浆搅拌机", GG = "200L", DW = "台班", LB = "机", DJ = 200, SL = 0.2 });
-            unit.XmItems.Add(floor);
-            unit.XmItems.Add(wall);
-            workspace.Document = document;
-            workspace.ActiveCatalog = unit;
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem floor = ProjectPagesTests.PricedItem("011101001001", "水泥砂浆楼地面", 80, 100), wall = ProjectPagesTests.PricedItem("010401003001", "实心砖墙", 12, 100);
+            // Machine lines of the categories 机械 (as a new project's rations name them) and 机, one machine in two items.
+            floor.XmItems[0].HLItems.Add(new HLItem { BH = "990101", MC = "灰浆搅拌机", GG = "200L", DW = "台班", LB = "机械", DJ = 200, SL = 0.4 });
+            wall.XmItems[0].HLItems.Add(new HLItem { BH = "990101", MC = "灰浆搅拌机", GG = "200L", DW = "台班", LB = "机械", DJ = 200, SL = 0.2 });
+            wall.XmItems[0].HLItems.Add(new HLItem { BH = "990302", MC = "载重汽车", DW = "台班", LB = "机", DJ = 500, SL = 0.1 });
+            DocumentWorkspace workspace = ProjectPagesTests.MenuProjectWith(app, floor, wall);
             string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-jxtb-" + System.Guid.NewGuid().ToString("N") + ".xls");
             try
             {
-                ProjectPagesTests.ClickTab<object>(workspace, "计价依据");
-                var page = Assert.IsType<ValuationBasisForm>(workspace.ActiveExpansionView);
-                var button = ((ToolStrip)page.Controls.Find("toolStrip1", true).Single()).Items.Cast<ToolStripItem>()
-                    .Single(item => (item.Tag as string) == "机械台班另存为");
+                var page = ProjectPagesTests.ClickTab<ValuationBasisForm>(workspace, "计价依据");
+                var button = ((ToolStrip)page.Controls.Find("toolStrip1", true).Single()).Items.Cast<ToolStripItem>().Single(i => i.Text == "机械台班另存为");
                 using (MainWindowTests.AnswerFileDialog(path))
                     button.PerformClick();
 
                 using (var stream = System.IO.File.OpenRead(path))
                 {
                     var sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0);
-                    Assert.Equal(1, sheet.LastRowNum);
-                    Assert.Equal("990101", sheet.GetRow(1).GetCell(0).StringCellValue);
-                    Assert.Equal("灰浆搅拌机", sheet.GetRow(1).GetCell(1).StringCellValue);
-                    Assert.Equal(200, sheet.GetRow(1).GetCell(4).NumericCellValue);
+                    Assert.Equal(2, sheet.LastRowNum);
+                    Assert.Equal(new object[] { "990101", "灰浆搅拌机", 200.0, "990302", "载重汽车", 500.0 },
+                        new[] { 1, 2 }.SelectMany(r => new object[] { sheet.GetRow(r).GetCell(0).StringCellValue, sheet.GetRow(r).GetCell(1).StringCellValue, sheet.GetRow(r).GetCell(4).NumericCellValue }));
                 }
             }
             finally
             {
                 System.IO.File.Delete(path);
-                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
 

@@ -274,6 +274,45 @@ namespace RaldaZa.QD2013
             }, false);
         }
 
+        /// <summary>
+        /// A value typed into a cell of a tree of the page (the tree's SetNodeValue) goes into the property of the row's
+        /// element that the cell's field names, as one step of the history (PerformValueChange).
+        /// </summary>
+        protected void SetNodeValueAsStep(object sender, RaldaZa.UIControl.SetNodeValueEventArgs e)
+        {
+            PerformValueChange((e.Node.DataRecord ?? e.Node.Tag) as Element, e.FieldName, e.Value, e.Column.Caption);
+        }
+
+        /// <summary>
+        /// The value goes into the element's property of that name as one step of the workspace's history, whose undo
+        /// puts the old value back (as 消耗量's typed 单价 and 数量) with the element's amount (HJ: a fee row without a
+        /// base keeps its amount in the calculation); pageRecord, when given, adds the page's own record of the step, made
+        /// after the change. Without an element, a property of that name or a new value nothing changes.
+        /// </summary>
+        protected bool PerformValueChange(Element element, string propertyName, object value, string name, Func<IMemento> pageRecord = null)
+        {
+            PropertyInfo property = element == null || string.IsNullOrEmpty(propertyName) ? null : element.GetType().GetProperty(propertyName);
+            if (property == null || !property.CanWrite)
+                return false;
+            Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+            object typed = value == null || value is DBNull || (value as string == "" && type != typeof(string)) ? null : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+            object old = property.GetValue(element, null);
+            if (Equals(old, typed))
+                return false;
+            var mementos = new List<IMemento> { new ElementFieldMemento(element, propertyName, propertyName, old) };
+            PropertyInfo amount = element.GetType().GetProperty("HJ");
+            if (amount != null && amount.CanWrite && property.Name != amount.Name)
+                mementos.Add(new ElementFieldMemento(element, amount.Name, amount.Name, amount.GetValue(element, null)));
+            return PerformChange(name, mementos, () =>
+            {
+                property.SetValue(element, typed, null);
+                // First in the step, so that an undo puts the values back before the page's record does (each record
+                // keeps for its redo the values it finds).
+                if (pageRecord != null)
+                    mementos.Insert(0, pageRecord());
+            });
+        }
+
         public bool PerformAction(string goupName)
         {
 

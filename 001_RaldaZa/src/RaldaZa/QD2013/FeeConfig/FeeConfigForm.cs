@@ -406,6 +406,8 @@ namespace RaldaZa.QD2013.FeeConfig
             this.colBL = this.treeListTYQF.AddColumn("键", "column_6", 40, true);
             this.colBL.Name = "column_6";
             this.treeListTYQF.CellValueChanged += this.treeListTYQF_CellValueChanged;
+            // A value typed is a step of the history, as the page's commands are (the template's record with it).
+            this.treeListTYQF.SetNodeValue += (sender, e) => PerformValueChange((e.Node.DataRecord ?? e.Node.Tag) as Element, e.FieldName, e.Value, e.Column.Caption, Store.CreateMemento);
             this.panel1 = new Panel { Name = "panel1", Dock = DockStyle.Fill };
             this.panel1.Controls.Add(this.treeListTYQF);
             this.panel1.Controls.Add(this.panel8);

@@ -615,8 +615,9 @@ namespace RaldaZa.QD2013.PrjCalc
 
 		/// <summary>
 		/// The catalog's cost summary table (造价汇总, FyTables.ZjHz()) worked out as any fee table (DoCalcCommonFyBlBz)
-		/// over the catalog's items' amounts, the value FBFXGCZJ (分部分项工程造价, GcCatalog.HJ). A catalog whose table
-		/// has no rows takes those of the project's (新建工程's template holds one); nothing without either.
+		/// over the catalog's items' amounts, the value FBFXGCZJ (分部分项工程造价, GcCatalog.HJ), and its other fees, the
+		/// value QTXMZJ (其他项目造价, DoCalcCatalogQtFy). A catalog whose table has no rows takes those of the project's
+		/// (新建工程's template holds one); nothing without either.
 		/// </summary>
 		private void DoCalcCatalogZjHz(GcCatalog gcCatalog)
 		{
@@ -651,7 +652,25 @@ namespace RaldaZa.QD2013.PrjCalc
 			CalcInfoStack calcInfoStack = this.NewCalcInfoStack();
 			calcInfoStack.ClearAndSetObj(gcCatalog);
 			calcInfoStack.AddValue("FBFXGCZJ", gcCatalog.HJ);
+			calcInfoStack.AddValue("QTXMZJ", this.DoCalcCatalogQtFy(gcCatalog, calcInfoStack));
 			this.DoCalcCommonFyBlBz(table, calcInfoStack, false, InfoItemOriginType.无);
+		}
+
+		/// <summary>
+		/// The catalog's other fees (其他费用 page, its table of FyTableType.FyQt) worked out as any fee table over the
+		/// values of the stack; the sum of the amounts of the fees (top rows) of its table and of the tables of the
+		/// catalogs under it (worked out before it).
+		/// </summary>
+		private double DoCalcCatalogQtFy(GcCatalog gcCatalog, CalcInfoStack calcInfoStack)
+		{
+			this.DoCalcCommonFyBlBz(gcCatalog.FyTables == null ? null : gcCatalog.FyTables.FindTable(FyTableType.FyQt), calcInfoStack, false, InfoItemOriginType.无);
+			double sum = 0.0;
+			gcCatalog.ForEachCatalogs<GcCatalog>(delegate (GcCatalog c)
+			{
+				FyTable table = c.FyTables == null ? null : c.FyTables.FindTable(FyTableType.FyQt);
+				sum += table == null || table.FyItems == null ? 0.0 : table.FyItems.Where(p => !p.NeedDelete).Sum(p => p.HJ);
+			}, true, true);
+			return sum;
 		}
 
 		/// <summary>

@@ -899,9 +899,9 @@ namespace RaldaZa.QD2013.ValuationBasis
             return base.PerformExpansionViewAction(actionName, dirObjects);
         }
 
-        //机械台班另存为: 工程中的机械台班(类别 机), 每个编号一行, 另存为 Excel 文件
+        //机械台班另存为: 工程中的机械台班(类别以机起头, 如 机、机械), 每个编号一行, 另存为 Excel 文件
         private void JxtbSaveAs() {
-            SaveLinesAs("机械台班", p => p.LB == "机", "台班单价");
+            SaveLinesAs("机械台班", p => !string.IsNullOrEmpty(p.LB) && p.LB[0] == '机', "台班单价");
         }
 
         //信息价另存为: 工程中的材料(类别不以人、机起头)与其单价, 每个编号一行, 另存为 Excel 文件

@@ -12,7 +12,7 @@ namespace 费用编辑.Actions.Derived_Actions
         /// <summary>
         /// "F-其他费用-管理费" is only hidden. An other-fee item that meets the code rules is hidden,
         /// flagged NeedDelete, and its tree node is hidden. An IsBdOtherFy item named "坝后电站" is
-        /// only hidden. Everything else returns null.
+        /// only hidden. A fee of no "其他费用" group is deleted (a step). Everything else returns null.
         /// </summary>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
@@ -55,6 +55,10 @@ namespace 费用编辑.Actions.Derived_Actions
                     {
                         item.SetPropertyValue(Element.Propertyname_IsVisble, false);
                     });
+                // A fee of no 其他费用 group (one the page added) is taken out of its list.
+                FyItem owner = item.Parent as FyItem;
+                if (!isExe && (owner == null || owner.Objname != "其他费用"))
+                    return Deleted(FyView.FyTable.FyItems, FyView.CurrentNode);
             }
 
             return null;

@@ -11,7 +11,8 @@ namespace 费用编辑.Actions.Derived_Actions
     {
         /// <summary>
         /// The selected item must sit under "其他费用". In that case the parent is cloned and its child
-        /// codes are rebased. Otherwise, in the KZJ fee view only, a blank "J-其他费用-" item is added.
+        /// codes are rebased. Otherwise, in the KZJ fee view only, a blank "J-其他费用-" item is added;
+        /// elsewhere a fee of no "其他费用" group (one the page added) gets a new sub-fee.
         /// </summary>
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
@@ -149,6 +150,10 @@ namespace 费用编辑.Actions.Derived_Actions
                                 // This view sorts only Elements[0].List.
                                 FyView.RefreshView();
                             });
+                    // A fee of no 其他费用 group (one the page added) gets a new sub-fee, its last (a step).
+                    FyItem owner = item.Parent as FyItem;
+                    if (owner == null || owner.Objname != "其他费用")
+                        return Added(item.FyItems.Insert());
                 }
             }
             return null;

@@ -929,6 +929,7 @@ namespace RaldaZa.QD2013.CostSummary.Forms
             this._popEdit.QueryResultValue += this._popEdit_QueryResultValue;
             this.treeListColumn226.ColumnEdit = this._popEdit;
 
+            this.tlCostSummary.SetNodeValue += this.SetNodeValueAsStep;
             this.tlCostSummary.NodeCellStyle += this.tlCostSummary_NodeCellStyle;
             this.tlCostSummary.CustomDrawNodeCell += this.tlCostSummary_CustomDrawNodeCell;
             this.tlCostSummary.ShowingEditor += this.tlCostSummary_ShowingEditor;
@@ -978,15 +979,15 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         }
 
         /// <summary>
-        /// The panel closed: the fee takes the edited expression as its base and the catalog is worked out again.
+        /// The panel closed: the fee takes the edited expression as its base, one step of the history (the project is
+        /// worked out again with it).
         /// </summary>
         private void _popEdit_QueryResultValue(object sender, QueryResultValueEventArgs e)
         {
             FyItem item = _mypop1.Item;
             if (item == null || !_mypop1.IsJssChanged) return;
-            item.Jsjg = _mypop1.EditedJssString;
+            PerformValueChange(item, "Jsjg", _mypop1.EditedJssString, "计算基础");
             e.Value = item.Jsjg;
-            ReCalc();
         }
 
         private RepositoryItemTextEdit readonlyEdit;

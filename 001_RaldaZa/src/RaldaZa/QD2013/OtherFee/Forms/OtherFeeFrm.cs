@@ -379,19 +379,19 @@ namespace RaldaZa.QD2013.OtherFee.Forms
             }
             popForm.Item = item;
             popForm.UsuaJss = null;
-            popForm.JssString = item.Jsjc;
+            popForm.JssString = item.Jsjg;
             popForm.InitializeObject();
         }
 
         /// <summary>
-        /// The panel closed: the focused fee takes the edited expression as its base.
+        /// The panel closed: the focused fee takes the edited expression as its base, one step of the history.
         /// </summary>
         private void repositoryItemPopupContainerEdit1_QueryResultValue(object sender, QueryResultValueEventArgs e)
         {
             FyItem item = popForm.Item;
             if (item == null || !popForm.IsJssChanged) return;
-            item.Jsjc = popForm.EditedJssString;
-            e.Value = item.Jsjc;
+            PerformValueChange(item, "Jsjg", popForm.EditedJssString, "计算基础");
+            e.Value = item.Jsjg;
             tlCostFee.Refresh();
         }
 
@@ -403,7 +403,7 @@ namespace RaldaZa.QD2013.OtherFee.Forms
             this.tlCostFee.Dock = DockStyle.Fill;
             this.treeListColumn1 = this.tlCostFee.AddColumn("序号", "BL", 60, false);
             this.treeListColumn2 = this.tlCostFee.AddColumn("名称", "MC", 160, false);
-            this.treeListColumn3 = this.tlCostFee.AddColumn("计算基础", "Jsjc", 160, false, true);
+            this.treeListColumn3 = this.tlCostFee.AddColumn("计算基础", "Jsjg", 160, false, true);
             this.treeListColumn4 = this.tlCostFee.AddColumn("金额", "HJ", 90, false);
             this.PopControl = new PopupContainerControl();
             this.popForm = new SysVarsPopForm(this);
@@ -416,6 +416,7 @@ namespace RaldaZa.QD2013.OtherFee.Forms
             this.repositoryItemPopupContainerEdit1.QueryPopUp += this.repositoryItemPopupContainerEdit1_QueryPopUp;
             this.repositoryItemPopupContainerEdit1.QueryResultValue += this.repositoryItemPopupContainerEdit1_QueryResultValue;
             this.treeListColumn3.ColumnEdit = this.repositoryItemPopupContainerEdit1;
+            this.tlCostFee.SetNodeValue += this.SetNodeValueAsStep;
             this.OperatingTreeList = this.tlCostFee;
             // The toolbar: each button carries the fee command it runs on the page's table.
             this.toolStrip1 = new ToolStrip { Name = "toolStrip1", Dock = DockStyle.Top };

@@ -40,7 +40,7 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
                     FyItem item = FeeConfigFileIO.CreateNewItem();
                     item.费用代码 = cells[0];
                     item.MC = cells.Length > 1 ? cells[1] : "";
-                    item.Jsjc = cells.Length > 2 ? cells[2] : null;
+                    item.Jsjg = cells.Length > 2 ? cells[2] : null;
                     double fl;
                     if (cells.Length > 3 && double.TryParse(cells[3], out fl))
                         item.FL = fl;

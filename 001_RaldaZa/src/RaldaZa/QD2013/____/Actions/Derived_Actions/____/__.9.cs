@@ -24,16 +24,18 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
                 // template). It chooses between the parent list and the focused list.
                 if (ZhfyTreeList.FocusedNode.ParentNode != null && Store.ElementMap[ZhfyTreeList.FocusedNode.ParentNode.GetDisplayValue(ZhfyTreeList.Columns["column_6"]).ToStr()].Parent != Store.config)
                 {
-                    TreeListNode parentNode;
+                    TreeListNode focusedNode;
                     FyList selList;
                     FyItem selectItem;
-                    // The new item is appended to the end of the parent list's DataList and then
-                    // added under the parent node.
-                    if (GetParentFyItem(out parentNode, out selList, out selectItem))
+                    // The new item is inserted before the focused fee in its list, its node before the fee's
+                    // (a focused row showing a fee's sub-fees: at their end, under it).
+                    if (GetSelectFyItem(out focusedNode, out selList, out selectItem))
                     {
                         FyItem newItem = FeeConfigFileIO.CreateNewItem();
-                        selList.DataList.Add(newItem);
-                        this.DocumentView.AddElement(newItem, selList, parentNode);
+                        selList.DataList.Insert(selectItem == null ? selList.Count : selList.IndexOf(selectItem), newItem);
+                        TreeListNode node = this.DocumentView.AddElement(newItem, selList, selectItem == null ? focusedNode : focusedNode.ParentNode);
+                        if (selectItem != null)
+                            ZhfyTreeList.SetNodeIndex(node, focusedNode.Index);
                         return Store.CreateMemento();
                     }
                 }
