@@ -79,6 +79,35 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void AuditReport_TellsTheUserThatASentFileIsNoProject_AndAsksForAProjectWhenNoneIsOpen()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string notProject = TemplateProjectTests.NewPath("not-a-project");
+            File.WriteAllText(notProject, "送审工程");
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
+            try
+            {
+                var told = new List<string>();
+                MainMenu.Click(app, "审核报告toolStripMenuItem7", form =>
+                {
+                    using (MainWindowTests.AnswerFileDialog(notProject))
+                        told.AddRange(WorkspaceCommandsTests.RunAnswered(() => Field<Button>(form, "_btnStartCheck").PerformClick(), f => f.Close()));
+                    form.Close();
+                });
+                Assert.Equal(new[] { "审核报告: 送审工程无法打开：" + notProject + " 不是工程文件" }, told);
+
+                MainMenu.Click(app, "miClose", box: DialogResult.No);
+                Assert.Empty(app.Cast<IDocumentWorkspace>());
+                Assert.Equal(new[] { "审核报告: 请先打开工程。" }, MainMenu.Click(app, "审核报告toolStripMenuItem7"));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace.Document == null ? null : workspace);
+                File.Delete(notProject);
+            }
+        }
+
+        [Fact]
         public void GenerateAuditReport_WritesTheProjectsSentAndAuditedTotalsIntoTheReport()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();

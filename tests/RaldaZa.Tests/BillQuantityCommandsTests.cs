@@ -439,33 +439,34 @@ namespace RaldaZa.Tests
             }
         }
         [Fact]
-        public void UnitPriceBackCalculation_ByOnePointOne_OnLabourAndMachine_ScalesTheirQuantitiesAndRaisesTheCheckedItemsUnitPrice()
+        public void UnitPriceBackCalculation_ByOnePointOneTyped_OnLabour_RaisesTheCheckedItemsUnitPriceByATenth_AsOneStep()
         {
             DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
             try
             {
                 XmItem first = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "机械", 0.1, 800.0);
                 XmItem second = ProjectCalculationTests.Item(unit, "010101002001", 4, 4, "人工", 1.0, 120.0, "材料", 2.0, 35.0);
-                workspace.ShowArea("分部分项");
-                DialogJobsTests.RunAnswered<清单综合单价反算窗体>(() => Assert.True(WorkspaceRunnerTests.Run("工程.清单综合单价反算", workspace)), form =>
+                CalculateDetailView bill = ProjectPagesTests.ClickTab<CalculateDetailView>(workspace, "分部分项");
+                MainMenu.ClickItem(ProjectWindowJobsTests.MenuItem(bill.tlItems.ContextMenuStrip.Items, "工程.清单综合单价反算"), form =>
                 {
-                    // The user checks the first item, ticks 人工 and 机械, types 1.1 and presses OK.
+                    // On the bill page's right-click 清单综合单价反算 the user checks the second item, ticks 人工, types 1.1, presses OK.
                     var items = (ListView)form.Controls.Find("lstQds", true).Single();
                     Assert.Equal(new[] { "010101001001", "010101002001" }, items.Items.Cast<ListViewItem>().Select(row => row.SubItems[1].Text));
-                    items.Items[0].Checked = true;
+                    items.Items[1].Checked = true;
                     ((CheckBox)form.Controls.Find("ckbRG", true).Single()).Checked = true;
-                    ((CheckBox)form.Controls.Find("ckbJX", true).Single()).Checked = true;
-                    ((NumericUpDown)form.Controls.Find("nudKzjdjRate", true).Single()).Value = 1.1M;
+                    form.Controls.Find("nudKzjdjRate", true).Single().Text = "1.1";
                     ((Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
                 });
 
-                Assert.Equal(new[] { 0.55, 0.11 }, first.XmItems[0].HLItems.Select(line => System.Math.Round(line.SL, 6)));
-                Assert.Equal(28.6, first.ZHDJ, 6);
-                Assert.Equal(new[] { 1.0, 2.0 }, second.XmItems[0].HLItems.Select(line => line.SL));
-                Assert.Equal(190, second.ZHDJ, 6);
+                // 190 a unit (labour 120, material 70) becomes 209: the labour line × (209 − 70) / 120.
+                Assert.Equal(new[] { 1.158333, 2.0 }, second.XmItems[0].HLItems.Select(line => System.Math.Round(line.SL, 6)));
+                Assert.Equal(209, second.ZHDJ, 6);
+                Assert.Equal(new[] { 0.5, 0.1 }, first.XmItems[0].HLItems.Select(line => line.SL));
+                Assert.Equal(26, first.ZHDJ, 6);
 
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
-                Assert.Equal(new[] { 0.5, 0.1 }, first.XmItems[0].HLItems.Select(line => line.SL));
+                Assert.Equal(new[] { 1.0, 2.0 }, second.XmItems[0].HLItems.Select(line => line.SL));
+                Assert.Equal(190, second.ZHDJ, 6);
             }
             finally
             {

@@ -4535,25 +4535,6 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// 本项的费用元素，值为其占本项每单位消耗量合价的比例：整理后材料费（全部消耗量）、合计人工费、合计机械费、
-        /// 其他材料费（人工、材料、机械、主材、设备以外的）；没有消耗量时为 0
-        /// </summary>
-        public System.Xml.Linq.XElement Element(string name)
-        {
-            double total = this.GetUnitAmount(l => true);
-            var kinds = new[] { "人工", "材料", "机械", "主材", "设备" };
-            double part;
-            switch (name)
-            {
-                case "合计人工费": part = this.GetUnitAmount(l => l.LB == "人工"); break;
-                case "合计机械费": part = this.GetUnitAmount(l => l.LB == "机械"); break;
-                case "其他材料费": part = this.GetUnitAmount(l => !kinds.Contains(l.LB)); break;
-                default: part = total; break;
-            }
-            return new System.Xml.Linq.XElement(name, total == 0 ? 0 : part / total);
-        }
-
-        /// <summary>
         /// 本项的结构（序号在 序号 中，并作为 Part 的 Expression）中第一个满足 match 的元素；没有时为 null
         /// </summary>
         public System.Xml.Linq.XElement FindStyle(Func<System.Xml.Linq.XElement, bool> match)

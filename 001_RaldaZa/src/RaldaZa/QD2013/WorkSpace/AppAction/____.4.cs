@@ -17,7 +17,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         public override void PerformAction(IAppWorkspace appWorkspace)
         {
             IDocumentWorkspace workspace = appWorkspace.GetActiveDocumentWorkspace();
-            if (workspace == null || workspace.Document == null)
+            if (workspace == null || workspace.Document == null || Global.AppWorkspace.IsPlaceholder(workspace))
             {
                 System.Windows.Forms.MessageBox.Show("请先打开工程。", "审核报告");
                 return;

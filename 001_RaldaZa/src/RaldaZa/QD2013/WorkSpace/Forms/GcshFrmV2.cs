@@ -1436,6 +1436,12 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                 MessageBox.Show(this, "送审工程无法打开：" + ex.Message, "审核报告");
                 return;
             }
+            // Load gives null for a file that holds no project.
+            if (sent == null)
+            {
+                MessageBox.Show(this, "送审工程无法打开：" + sentFile + " 不是工程文件", "审核报告");
+                return;
+            }
             _lblProgressText.Text = "正在对比送审工程…";
             _docCheckItem = new DocCheckItem
             {
