@@ -186,7 +186,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void ProjectInformationReport_WritesTheProjectsReport()
+        public void ProjectInformationReport_SaysWhyNotWithoutInvestmentAmounts_AndReportsTheAmountOverThem()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             XmItem wall, floor;
@@ -195,8 +195,15 @@ namespace RaldaZa.Tests
             File.Delete(report);
             try
             {
-                Assert.Empty(MainMenu.Click(app, "工程信息报告ToolStripMenuItem"));
-                Assert.Contains("预算书ip", File.ReadAllText(report));
+                Assert.Equal(new[] { "提示: 工程的清单没有投资金额（Tzje），无法生成工程信息报告。" }, MainMenu.Click(app, "工程信息报告ToolStripMenuItem"));
+                Assert.False(File.Exists(report));
+
+                // Investment amounts come with a project file that carries them: the project's amount over their sum.
+                wall.SetField("Tzje", 1000);
+                floor.SetField("Tzje", 500);
+                Assert.Equal(new[] { "提示: 工程信息报告已生成：" + report }, MainMenu.Click(app, "工程信息报告ToolStripMenuItem"));
+                // 2286 (the wall 1674, the floor 612) over 1500.
+                Assert.Contains("日期p1.52Drawing", File.ReadAllText(report));
             }
             finally
             {

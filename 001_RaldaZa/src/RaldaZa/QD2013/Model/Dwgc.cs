@@ -94,7 +94,6 @@ namespace RaldaZa.QD2013.Model
         public double Dwgcjecalculateresult { get; set; }
         public string EntityId { get; set; }
         public string GcName { get; set; }
-        public double HJ { get; set; }
         public string ImportantProjectsDown { get; set; }
         public string ImportantProjectsUp { get; set; }
         public string MeasureProjectDown { get; set; }

@@ -1211,9 +1211,16 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                 return null;
             }
             var jeItem = cur.GetExpenseSum("2").IsZero(p => cur.GetExpenseSum());//u金额
+            // The bill items' investment amounts (Tzje) come only with a project file that carries them.
+            var tzje = cur.GetMjzqd().XmItems.Sum(p => p.DecTryGetValue("Tzje", 0));
+            if (tzje == 0)
+            {
+                Show("工程的清单没有投资金额（Tzje），无法生成工程信息报告。");
+                return null;
+            }
             // yl is the amount over the Tzje total of the main list, formatted with two decimals.
             // For example, 150 over 60 gives 2.50.
-            var yl =  (jeItem/ cur.GetMjzqd().XmItems.Sum(p => p.DecTryGetValue("Tzje", 0))).ToStr(2);
+            var yl =  (jeItem/ tzje).ToStr(2);
 
             var gérnéFileName = Path.Combine(CurrentWorkspace.Current.CurrentProject.DzzbPath[1].ToString(), "HB.dzzb");
             // Any HB.dzzb already in the folder is removed before the report is built.
@@ -1238,6 +1245,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
             var newmsRev = File.ReadAllBytes(file);
 
             new DataProcessor().ExcuteSql(tib, newmsRev,save: new ProgressBarHandle(workspace).Save);
+            Show("工程信息报告已生成：" + filePath);
             return null;
         }
     }
