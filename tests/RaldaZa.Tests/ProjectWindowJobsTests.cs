@@ -272,6 +272,53 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void BillItemDeletedOnThePage_IsInNoCountAndNotListedAsNotAdjusted_UndoBringsItBack()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace;
+            GcCatalog work;
+            CalculateDetailView bill = BillPageOfNewWork(app, out workspace, out work);
+            try
+            {
+                XmItem wall = TypedBill(bill, "010401003001", "实心砖墙", "12", "A4-1");
+                PricedLine(bill, Cement, "0.31", "480");
+                XmItem floor = TypedBill(bill, "011101001001", "水泥砂浆楼地面", "80", "A9-1");
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(floor);
+                bill.tlItems.SetSelectNodes(true);
+                MenuItem(bill.tlItems.ContextMenuStrip.Items, "删除").PerformClick();
+
+                Assert.Equal(new[] { wall }, work.XmItems.Cast<XmItem>());
+                // 项目 > 工程节点统计 counts the project's one bill item and its ration.
+                MainMenu.Click(app, "工程节点统计ToolStripMenuItem");
+                using (var window = Application.OpenForms.OfType<RaldaZa.QD2013.WorkSpace.Forms.工程节点统计信息窗口>().Single())
+                    Assert.Equal("1,1", window.tlBatchConfigs.Nodes[0]["Fee5"] + "," + window.tlBatchConfigs.Nodes[0]["Fee6"]);
+                // 自动调价 lists no unpriced item as not adjusted: the deleted floor was the only one.
+                var shown = new List<string>();
+                MainMenu.Click(app, "tsmiAutoAdjust", form =>
+                {
+                    shown.Add(form.GetType().Name);
+                    if (form is RaldaZa.Framework.Common.InputBoxFrm)
+                    {
+                        form.Controls.Find("txtValue", true).Single().Text = "3571.2";
+                        var ok = (Button)form.Controls.Find("btnOK", true).Single();
+                        form.BeginInvoke(new MethodInvoker(ok.PerformClick));
+                    }
+                    else
+                        form.Close();
+                });
+                Assert.Equal(new[] { "InputBoxFrm", "AdjustResultSummaryForm" }, shown);
+
+                Undo(workspace, 1);
+                Assert.Equal(new[] { wall, floor }, work.XmItems.Cast<XmItem>());
+                Assert.Equal(new[] { "010401003001", "A4-1", "011101001001", "A9-1" }, bill.tlItems.AllNodes().Select(n => n.GetDisplayText("BH")));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
         public void MeasuresPage_BillItemAddedToAnEmptyWork_IsAMeasureItem_ThenTheBillPageAddsNone()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();

@@ -948,14 +948,14 @@ namespace RaldaZa.QD2013
         }
 
         /// <summary>
-        /// Marks the element deleted (it stays in its list, marked); undo takes the mark off.
+        /// Deletes the element (Element.BeforeDelete takes it out of its list); undo puts it back.
         /// </summary>
         public bool PerformElementDelete(RaldaZa.QD2013.Model.Element e) {
             return PerformElementDelete(new[] { e });
         }
 
         /// <summary>
-        /// Marks the elements deleted, as one step of the history.
+        /// Deletes the elements, as one step of the history.
         /// </summary>
         public bool PerformElementDelete(System.Collections.Generic.IEnumerable<RaldaZa.QD2013.Model.Element> elements) {
             System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento> mementos = new System.Collections.Generic.List<RaldaZa.QD2013.Model.IMemento>();
@@ -964,7 +964,7 @@ namespace RaldaZa.QD2013
                 if (element.Deleted)
                     continue;
                 mementos.Add(new RaldaZa.QD2013.Model.ElementDeleteMemento(element));
-                element.DeleteElement();
+                element.BeforeDelete();
             }
             if (mementos.Count == 0)
                 return false;

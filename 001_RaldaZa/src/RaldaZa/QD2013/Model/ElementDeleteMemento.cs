@@ -4,7 +4,8 @@ using System;
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>
-    /// Undo record for a deleted element. Undoing it yields an add record for redo.
+    /// Undo record for an element deleted (Element.BeforeDelete: taken out of its list). Undoing it puts
+    /// the element back; the record it yields for redo takes it out again.
     /// </summary>
     [Serializable]
 
@@ -12,6 +13,7 @@ namespace RaldaZa.QD2013.Model
     {
         int _index;
         IElementList _list;
+        System.Collections.Generic.List<Element> _marked = new System.Collections.Generic.List<Element>();
 
         public ElementDeleteMemento(int index,Element element):base(element)
         {
@@ -35,6 +37,18 @@ namespace RaldaZa.QD2013.Model
             {
                 _index = _list.IndexOf(element);
             }
+            // Those Element.BeforeDelete marks deleted (the element and its children) that are not marked yet.
+            element.ForEachElements<Element>(p => { if (!p.Deleted) _marked.Add(p); }, true, false);
+        }
+
+        /// <summary>
+        /// The record of the same deletion: it takes the element out again (redo) or puts it back (undo).
+        /// </summary>
+        private ElementDeleteMemento(ElementDeleteMemento other) : base(other._target)
+        {
+            _list = other._list;
+            _index = other._index;
+            _marked = other._marked;
         }
         protected override void Dispose(bool disposing)
         {
@@ -46,19 +60,29 @@ namespace RaldaZa.QD2013.Model
             ;
         }
 
+        /// <summary>
+        /// The element Element.BeforeDelete took out of its list goes back to its place, it and its children
+        /// no longer marked deleted; one back in its list (a redo) is taken out again.
+        /// </summary>
         public override void UndoIt()
         {
             IMemento em = new ElementAddMemento(_target);
-            if (_list != null)
+            if (_list != null && _list.Contains(_target))
             {
-                _list.MaskChanged(_index);
+                _target.BeforeDelete();
+            }
+            else if (_list != null)
+            {
+                _list.Insert(Math.Min(_index, _list.Count), _target);
+                _target.Removed = false;
+                _marked.ForEach(p => p.Deleted = false);
             }
             OnUndoed(em);
 
         }
         public override IMemento GenMemento()
         {
-            return new ElementDeleteMemento(_target);
+            return new ElementDeleteMemento(this);
         }
         public override void FocusToElement(Action<object> focusAction)
         {

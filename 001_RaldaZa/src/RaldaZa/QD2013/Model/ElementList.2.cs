@@ -472,7 +472,8 @@ namespace RaldaZa.QD2013.Model
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         /// <summary>
-        /// Adds the items at the end, in their order; a null sequence adds nothing.
+        /// Adds the items at the end, in their order; a null sequence adds nothing. The list gathers them: they
+        /// stay in the lists that hold them (their owner and kind are not the gathering list's).
         /// </summary>
         public void AddRange(IEnumerable<T> items)
         {
@@ -482,7 +483,7 @@ namespace RaldaZa.QD2013.Model
             }
             foreach (T item in items.ToList())
             {
-                this.Add(item);
+                ((IList)this).Add(item);
             }
         }
 

@@ -402,9 +402,8 @@ namespace RaldaZa.QD2013.Model
             result.AddRange(RgfList);
             result.AddRange(SbList);
             result.AddRange(QtList);
-            // Requires this instance to be a ZFxgc, because the as-cast gives null otherwise. GLF
-            // fee items are listed only when it is not flagged IsZBFx.
-            if (!(this as ZFxgc).IsZBFx)
+            // GLF fee items are listed unless the work is a ZFxgc flagged IsZBFx.
+            if (!(this is ZFxgc) || !((ZFxgc)this).IsZBFx)
             {
                 result.AddRange(GetFyItems(FyListType.GLF));
             }
