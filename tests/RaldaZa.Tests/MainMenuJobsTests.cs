@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using RaldaZa.QD2013;
 using RaldaZa.QD2013.DataProcess;
 using RaldaZa.QD2013.Model;
+using RaldaZa.UIControl;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -107,6 +108,45 @@ namespace RaldaZa.Tests
             finally
             {
                 ProjectFileJobsTests.CloseView(app, first.Document == null ? null : first);
+                ProjectFileJobsTests.CloseView(app, second);
+            }
+        }
+
+        /// <summary>
+        /// 新建工程, and on its catalog tree's right-click menu 增加单项工程 and a unit project under it, which is chosen.
+        /// </summary>
+        private static DocumentWorkspace NewProjectWithAUnit(AppWorkspace app)
+        {
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
+            cxTreeList tree = workspace.CatalogTreeView.tlCatalogs;
+            tree.FocusedNode = tree.Nodes[0];
+            ProjectWindowJobsTests.MenuItem(tree.ContextMenuStrip.Items, "目录.增加单项工程").PerformClick();
+            ProjectWindowJobsTests.MenuItem(tree.ContextMenuStrip.Items, "目录.增加子目录").PerformClick();
+            return workspace;
+        }
+
+        [Fact]
+        public void SwitchingBetweenTwoProjects_ShowsTheWindowAndThePagesOfTheOneActivated()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace first = NewProjectWithAUnit(app), second = NewProjectWithAUnit(app);
+            try
+            {
+                MdiClient client = app.MainForm.Controls.OfType<MdiClient>().Single();
+                var middle = new System.Drawing.Point(client.ClientSize.Width / 2, client.ClientSize.Height / 2);
+                foreach (DocumentWorkspace workspace in new[] { first, second, first })
+                {
+                    ((Form)workspace.WorkForm).Activate();
+                    Application.DoEvents();
+                    Assert.Same(workspace, app.ActiveDocumentWorkspace);
+                    Assert.Same(workspace.WorkForm, client.GetChildAtPoint(middle));
+                    var bill = ProjectPagesTests.ClickTab<RaldaZa.QD2013.CalculateDetail.CalculateDetailView>(workspace, "分部分项");
+                    Assert.Same(workspace, bill.Workspace);
+                }
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, first);
                 ProjectFileJobsTests.CloseView(app, second);
             }
         }

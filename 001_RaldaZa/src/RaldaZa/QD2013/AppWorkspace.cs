@@ -437,7 +437,15 @@ namespace RaldaZa.QD2013
             this.timerGetSysState.Start();
             // The project window in front is the active project, from the moment it opens, is activated or
             // another one closes.
-            this.MdiChildActivate += (sender, e) => this.ActiveDocumentWorkspace = this.GetActiveDocumentWorkspace();
+            this.MdiChildActivate += (sender, e) =>
+            {
+                this.ActiveDocumentWorkspace = this.GetActiveDocumentWorkspace();
+                // The dock panel makes the activated window its pane's shown one without laying the pane out (Mono
+                // raises no layout after the activation): laid out, the window takes the pane's place.
+                DockContent content = this.ActiveMdiChild as DockContent;
+                if (content != null && content.Pane != null)
+                    content.Pane.PerformLayout();
+            };
             this.ShowInitialWorkspace();
         }
         /// <summary>
