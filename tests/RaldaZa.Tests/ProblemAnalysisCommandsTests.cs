@@ -213,6 +213,9 @@ namespace RaldaZa.Tests
             IDocumentWorkspace shown = null;
             try
             {
+                // The project, the only one open, shows its bill page.
+                workspace.CatalogTreeView.tlCatalogs.FocusedNode = workspace.CatalogTreeView.tlCatalogs.FindNodeByTag(CatalogCommandsTests.Find(workspace, "分项1"));
+                ProjectPagesTests.ClickTab<RaldaZa.QD2013.CalculateDetail.CalculateDetailView>(workspace, "分部分项");
                 List<string> said = MainMenu.Click(app, "一键检查ToolStripMenuItem", form =>
                 {
                     var items = (CheckedListBox)form.Controls["clbItems"];

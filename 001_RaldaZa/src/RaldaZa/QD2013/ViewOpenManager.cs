@@ -24,12 +24,13 @@ namespace RaldaZa.QD2013
             }
             if (this._workspace.IsDisposed && this._workspace.App != null)
             {
-                // The closed window gives its place to the new one; the frame it stood in closes.
+                // The closed window gives its place to the new one; the frame it stood in closes first, so that
+                // the main window no longer reads the closed window as the one in front.
                 System.Windows.Forms.Form frame = this._workspace.WorkForm as System.Windows.Forms.Form;
                 this._workspace.App.RemoveDocumentWorkspace(this._workspace);
-                this._workspace.App.NewDocumentView(document);
                 if (frame != null)
                     frame.Close();
+                this._workspace.App.NewDocumentView(document);
                 return;
             }
             System.Windows.Forms.Control view = this._workspace as System.Windows.Forms.Control;
