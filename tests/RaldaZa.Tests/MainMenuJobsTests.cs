@@ -112,6 +112,26 @@ namespace RaldaZa.Tests
             }
         }
 
+        [Fact]
+        public void NewProjects_AreNamedInTheStatusBarAndTheCaption_WhichNamesEachOnceOnly()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string title = RaldaZa.Framework.AppManager.AppInfo.Title;
+            DocumentWorkspace first = MainMenu.NewProject(app), second = null;
+            try
+            {
+                Assert.Equal("新建工程", StatusText(app));
+                Assert.Equal(title + " 新建工程", app.MainForm.Text);
+                second = MainMenu.NewProject(app);
+                Assert.Equal(title + " 新建工程", app.MainForm.Text);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, first);
+                ProjectFileJobsTests.CloseView(app, second);
+            }
+        }
+
         /// <summary>
         /// 新建工程, and on its catalog tree's right-click menu 增加单项工程 and a unit project under it, which is chosen.
         /// </summary>

@@ -744,14 +744,14 @@ namespace RaldaZa.QD2013
         {
             DocumentWorkspace documentWorkspace = (DocumentWorkspace)sender;
             Document currentDocument = documentWorkspace.Document;
-            string text = this.Text;
-            // Appends the name to the current caption instead of rebuilding it;
-            // SetEditState(false) resets it to the base title.
+            // The caption is the program's title and the name of the project a window took (one without a
+            // name, as a new project, by the name the status bar gives it); a window letting go of its
+            // project leaves it.
             if (currentDocument != null)
             {
-                text = text + " " + currentDocument.Name;
+                string name = string.IsNullOrEmpty(currentDocument.Name) ? currentDocument.DefaultName : currentDocument.Name;
+                this.Text = string.IsNullOrEmpty(name) ? RaldaZa.Framework.AppManager.AppInfo.Title : RaldaZa.Framework.AppManager.AppInfo.Title + " " + name;
             }
-            this.Text = text;
         }
         public void UpdateDocInfoInStatusBar()
         {

@@ -36,8 +36,8 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// Reads the template and returns it as a new, unnamed project, so that its first save asks
-        /// for a file and never writes over the template.
+        /// Reads the template and returns it as a new project without a file, so that its first save asks
+        /// for a file and never writes over the template; until then it is known as 新建工程.
         /// </summary>
         public Document Do()
         {
@@ -45,6 +45,7 @@ namespace RaldaZa.QD2013.Model
             document.NewKind = NewDocKind.FileTemplate;
             document.IsNewFile = true;
             document.FullPath = null;
+            document.TitleDisplay = "新建工程";
             return document;
         }
     }
