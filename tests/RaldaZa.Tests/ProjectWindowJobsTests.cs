@@ -259,12 +259,15 @@ namespace RaldaZa.Tests
                 Undo(workspace, 2);
                 Assert.Null(ration.BH);
                 Undo(workspace, 1);
-                Assert.True(ration.Deleted);
+                Assert.Empty(wall.XmItems.Cast<XmItem>());
                 Undo(workspace, 1);
                 Assert.Equal(0.0, wall.SL);
                 Assert.Equal("实心砖墙", wall.MC);
                 Undo(workspace, 4);
                 Assert.Empty(bill.tlItems.Nodes);
+                Assert.Empty(work.XmItems.Cast<XmItem>());
+                Assert.True(WorkspaceRunnerTests.Run("工程.重做", workspace));
+                Assert.Same(wall, work.XmItems.Single());
             }
             finally
             {

@@ -56,20 +56,24 @@ namespace RaldaZa.QD2013.Model
             if (_target.Owner is IElementOwner)
             {
                 IElementOwner eo = (IElementOwner)_target.Owner;
-                // Only an ElementList of children is masked at the stored position. Other child
-                // list types are left untouched.
+                // Only an element of an ElementList of children is taken out (Element.BeforeDelete, as a
+                // deleted one is). Other child list types are left untouched.
                 if (eo.Children is IElementList)
                 {
-                    ((IElementList)eo.Children).MaskChanged(elementPos);
+                    _target.BeforeDelete();
                 }
             }
-            // The delete record is reported even when nothing was masked.
+            // The delete record is reported even when nothing was taken out.
             OnUndoed(em);
 
         }
+
+        /// <summary>
+        /// Taken before the undo, while the element is in its list: redo puts it back at its place.
+        /// </summary>
         public override IMemento GenMemento()
         {
-            return new ElementAddMemento(_target);
+            return new ElementDeleteMemento(_target);
         }
         public override void FocusToElement(Action<object> focusAction)
         {
