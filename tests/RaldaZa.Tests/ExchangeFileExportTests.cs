@@ -24,11 +24,10 @@ namespace RaldaZa.Tests
             ((Button)form.Controls.Find("btnOK", false).Single()).PerformClick();
         }
 
-        [Theory]
-        [InlineData("导出业绩备案导则ToolStripMenuItem", "业绩备案导则")]
-        [InlineData("导出为定额计价ToolStripMenuItem", "导出为定额计价")]
-        public void KindExports_WriteTheProjectsBillItemsUnderTheirUnitAndSection_AsAnExchangeFileReadBack(string menuItem, string kind)
+        [Fact]
+        public void PerformanceRecordExport_WritesTheProjectsBillItemsUnderTheirUnitAndSection_AsAnExchangeFileReadBack()
         {
+            const string menuItem = "导出业绩备案导则ToolStripMenuItem", kind = "业绩备案导则";
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = WorkspaceCommandsTests.ProjectWithWall(app, new HLItem { BH = "0401031", MC = "水泥", DW = "t", DJ = 450, SL = 0.31 });
             string path = Path.Combine(Path.GetTempPath(), "raldaza-yjba-" + System.Guid.NewGuid().ToString("N") + ".xml");
@@ -132,47 +131,88 @@ namespace RaldaZa.Tests
             }
         }
 
+        private static readonly RaldaZa.QD2013.QDCommon.XXJMaterial Cement = new RaldaZa.QD2013.QDCommon.XXJMaterial { BH = "0401031", MC = "水泥", DW = "t", LB = "材料", DJ = 480 };
+
         /// <summary>
-        /// 文件 > 导出 > 导出福建省电子数据交换导则 > …, on a new project: the file is asked once, 导出定位信息 is ticked in
-        /// 清标选项, and the file read back is of the export's own kind with the options given.
+        /// Clicks the export's menu item, answering its forms as a user: the options with the file, the others with OK
+        /// (a file dialog is left to the file dialog's answer).
         /// </summary>
-        [Theory]
-        [InlineData("投标报价ToolStripMenuItem", "yslv1", new[] { "导出选项", "清标选项" })]
-        [InlineData("招标控制价公布用ToolStripMenuItem", "yslv2", new[] { "导出选项", "清标选项" })]
-        [InlineData("预算造价评标用ToolStripMenuItem", "yslv3", new[] { "导出选项", "清标选项" })]
-        [InlineData("招标清单公布用ToolStripMenuItem", "yslv4", new[] { "导出选项", "招标清单确认", "清标选项" })]
-        [InlineData("招标清单含定额公布用ToolStripMenuItem", "yslv5", new[] { "导出选项", "招标清单确认", "清标选项" })]
-        public void BidExports_FromTheMenu_AskTheFileOnce_AndWriteAnExchangeFileOfTheirOwnKindWithTheirOptions(string item, string kind, string[] expectedDialogs)
+        private static List<string> ClickExport(AppWorkspace app, string item, string path, List<string> dialogs = null)
+        {
+            return MainMenu.Click(app, item, form =>
+            {
+                if (dialogs != null)
+                    dialogs.Add(form.Text);
+                if (form.Text == "导出选项")
+                    AnswerOptions(form, path);
+                else
+                    foreach (Button ok in form.Controls.Find("btnOK", false).OfType<Button>())
+                        ok.PerformClick();
+            });
+        }
+
+        /// <summary>
+        /// 文件 > 导出 > 导出福建省电子数据交换导则 > … and 导出为定额计价, on a project built in its window: two bill items,
+        /// each with a ration (工程量 3 and 2) whose cement line is typed on 消耗量 (0.2 and 0.5 a unit). Each kind's file,
+        /// read back by QB's ParseService, holds what its kind names: prices but for the published bill lists, the
+        /// rations under their items for 含定额 and 定额计价; the unit's cement once, at 0.2 × 3 + 0.5 × 2.
+        /// </summary>
+        [Fact]
+        public void GuidelineKinds_OfAProjectBuiltInItsWindow_WriteWhatTheirKindHolds()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            DocumentWorkspace workspace = MainMenu.NewProject(app);
-            string path = NewPath();
+            DocumentWorkspace workspace;
+            GcCatalog work;
+            var bill = ProjectWindowJobsTests.BillPageOfNewWork(app, out workspace, out work);
+            var paths = new List<string>();
             try
             {
-                var dialogs = new List<string>();
-                List<string> shown = MainMenu.Click(app, item, form =>
+                XmItem wall = ProjectWindowJobsTests.TypedBill(bill, "010401003001", "实心砖墙", "3", "A4-1");
+                ProjectWindowJobsTests.PricedLine(bill, Cement, "0.2", "480");
+                ProjectWindowJobsTests.TypedBill(bill, "010501001001", "垫层", "2", "A5-1");
+                ProjectWindowJobsTests.PricedLine(bill, Cement, "0.5", "480");
+                Assert.True(wall.DJ > 0);
+
+                var kinds = new[]
                 {
-                    dialogs.Add(form.Text);
-                    if (form.Text == "导出选项")
-                        AnswerOptions(form, path);
-                    else
-                    {
-                        if (form.Text == "清标选项")
-                            ((CheckBox)form.Controls.Find("chkExportLocateInfo", false).Single()).Checked = true;
-                        ((Button)form.Controls.Find("btnOK", false).Single()).PerformClick();
-                    }
-                });
-                Assert.Equal(expectedDialogs, dialogs);
-                Assert.Equal(new[] { "提示: 福建建设工程造价电子数据资源交换导则导出成功：" + path }, shown);
-                GCZJWJ file = ParseService.ReadFromDocument<GCZJWJ>(path);
-                Assert.Equal(kind, file.BZLB);
-                Assert.Equal(new[] { "计算文件时使用费率:是", "导出定位信息:是" }, file.XTXX.KZXX.Select(x => x.XXMC + ":" + x.XXNR));
+                    new object[] { "投标报价ToolStripMenuItem", "yslv1", true, false, new[] { "导出选项", "清标选项" } },
+                    new object[] { "招标控制价公布用ToolStripMenuItem", "yslv2", true, false, new[] { "导出选项", "清标选项" } },
+                    new object[] { "预算造价评标用ToolStripMenuItem", "yslv3", true, false, new[] { "导出选项", "清标选项" } },
+                    new object[] { "招标清单公布用ToolStripMenuItem", "yslv4", false, false, new[] { "导出选项", "招标清单确认", "清标选项" } },
+                    new object[] { "招标清单含定额公布用ToolStripMenuItem", "yslv5", false, true, new[] { "导出选项", "招标清单确认", "清标选项" } },
+                    new object[] { "导出为定额计价ToolStripMenuItem", "导出为定额计价", true, true, new[] { "导出选项" } },
+                };
+                foreach (object[] kind in kinds)
+                {
+                    string path = NewPath();
+                    paths.Add(path);
+                    var dialogs = new List<string>();
+                    List<string> shown = ClickExport(app, (string)kind[0], path, dialogs);
+                    Assert.Equal((string[])kind[4], dialogs);
+                    Assert.EndsWith("导出成功：" + path, Assert.Single(shown));
+
+                    GCZJWJ file = ParseService.ReadFromDocument<GCZJWJ>(path);
+                    Assert.Equal(kind[1], file.BZLB);
+                    Assert.Null(file.XTXX);
+                    QB.Model.Catalog unit = Assert.Single(new ParseService().Parse(path).RootCatalog.Catalogs);
+                    QB.Model.XmItem item = unit.Catalogs.Single().XmItems.First();
+                    bool priced = (bool)kind[2];
+                    Assert.Equal(new object[] { "010401003001", 3m, priced ? (decimal)wall.DJ : 0m, priced ? (decimal)wall.HJ : 0m },
+                        new object[] { item.BH, item.SL, item.DJ, item.HJ });
+                    Assert.Equal((bool)kind[3] ? new[] { "A4-1 3" } : new string[0], item.XmItems.Select(r => r.BH + " " + r.SL));
+                    QB.Model.ClItem cement = Assert.Single(unit.ClItems);
+                    Assert.Equal(new object[] { "水泥", 1.6m, priced ? 480m : 0m }, new object[] { cement.MC, cement.SL, cement.DJ });
+                }
+                Assert.True(new FileInfo(Path.ChangeExtension(paths.Last(), ".xls")).Length > 0);
             }
             finally
             {
                 ProjectFileJobsTests.CloseView(app, workspace);
-                File.Delete(path);
-                File.Delete(Path.ChangeExtension(path, ".xls"));
+                foreach (string path in paths)
+                {
+                    File.Delete(path);
+                    File.Delete(Path.ChangeExtension(path, ".xls"));
+                }
             }
         }
 
@@ -227,8 +267,11 @@ namespace RaldaZa.Tests
             }
         }
 
-        [Fact]
-        public void CostDataExport_FromTheMenu_IntoAFolderThatIsAFile_SaysWhyItFailed()
+        [Theory]
+        [InlineData("导出建设工程造价数据ToolStripMenuItem", "建设工程造价数据")]
+        [InlineData("投标报价ToolStripMenuItem", "福建建设工程造价电子数据资源交换导则")]
+        [InlineData("导出为定额计价ToolStripMenuItem", "导出为定额计价")]
+        public void Export_FromTheMenu_IntoAFolderThatIsAFile_SaysWhyItFailed(string item, string title)
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = MainMenu.NewProject(app);
@@ -236,10 +279,11 @@ namespace RaldaZa.Tests
             File.WriteAllText(blocker, "");
             try
             {
+                string path = Path.Combine(blocker, "造价数据.xml");
                 List<string> shown;
-                using (MainWindowTests.AnswerFileDialog(Path.Combine(blocker, "造价数据.xml")))
-                    shown = MainMenu.Click(app, "导出建设工程造价数据ToolStripMenuItem", form => { });
-                Assert.StartsWith("提示: 建设工程造价数据导出失败：", Assert.Single(shown));
+                using (MainWindowTests.AnswerFileDialog(path))
+                    shown = ClickExport(app, item, path);
+                Assert.StartsWith("提示: " + title + "导出失败：", Assert.Single(shown));
             }
             finally
             {

@@ -117,7 +117,7 @@ namespace RaldaZa.Tests
         /// A project made by 新建工程, built through 项目结构调整 (教学楼, its unit project, the sub-item work 砌筑); the user
         /// chooses 砌筑 in the catalog tree and clicks the tab of 分部分项.
         /// </summary>
-        private static CalculateDetailView BillPageOfNewWork(AppWorkspace app, out DocumentWorkspace workspace, out GcCatalog work)
+        internal static CalculateDetailView BillPageOfNewWork(AppWorkspace app, out DocumentWorkspace workspace, out GcCatalog work)
         {
             workspace = MainMenu.NewProject(app);
             BuildStructure(app);
@@ -131,7 +131,7 @@ namespace RaldaZa.Tests
         /// On the bill page the user adds a bill item from the right-click menu and types its 编号, 名称, 单位 and 工程量, then
         /// adds a ration under it and types its 编号 and 工程量 (ten steps).
         /// </summary>
-        private static XmItem TypedBill(CalculateDetailView bill, string code, string name, string quantity, string ration)
+        internal static XmItem TypedBill(CalculateDetailView bill, string code, string name, string quantity, string ration)
         {
             cxTreeList rows = bill.tlItems;
             MenuItem(rows.ContextMenuStrip.Items, "增加清单").PerformClick();
@@ -151,7 +151,7 @@ namespace RaldaZa.Tests
         /// On the 消耗量 page of the focused item the user adds a line from the right-click menu (the material picked in its
         /// dialog) and types its quantity and price (three steps).
         /// </summary>
-        private static ConsumeCompositionsFrm PricedLine(CalculateDetailView bill, XXJMaterial material, string quantity, string price)
+        internal static ConsumeCompositionsFrm PricedLine(CalculateDetailView bill, XXJMaterial material, string quantity, string price)
         {
             var consumption = ItemPage<ConsumeCompositionsFrm>(bill, "消耗量");
             cxTreeList lines = consumption.gridViewEngineeringConsumption;

@@ -164,14 +164,61 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void UserLibraries_AreFilesTheProgramMakesInItsDataFolder_AndTheListingAndMaterialMenusOpenTheirWindows()
+        public void UserLibraries_AreFilesTheProgramMakesInItsDataFolder_AndTheMaterialMenuOpensItsWindow()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string data = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RaldaZa");
             Assert.All(new[] { "补充定额库.db", "补充材料库.db", "补充清单库.db" }, name => Assert.True(System.IO.File.Exists(System.IO.Path.Combine(data, name))));
 
-            Assert.Empty(RunAnswered<CustomListingMangerFrm>(() => MainMenu.Item(app, "用户补充清单ToolStripMenuItem").PerformClick(), form => { }));
             Assert.Empty(RunAnswered<CallSupplementaryLibraryFrm>(() => MainMenu.Item(app, "用户补充材料ToolStripMenuItem").PerformClick(), form => { }));
+        }
+
+        /// <summary>
+        /// 系统 > 用户补充清单 on the library the program makes in a new data folder: under its top catalog, chosen as the
+        /// window opens, 添加目录 adds a catalog (named as typed) and 添加清单 a listing in it; both are kept in 补充清单库.db and
+        /// listed when the window opens again.
+        /// </summary>
+        [Fact]
+        public void UserListings_OnANewDataFolder_ACatalogAndAListingAdded_AreKeptAndListedAgain()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-data-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(data);
+            // The user libraries opened in the new data folder as the start opens them.
+            GlobalData.OpenUserLibraries(data);
+            try
+            {
+                Assert.Empty(MainMenu.Click(app, "用户补充清单ToolStripMenuItem", form =>
+                {
+                    TreeView catalogs = Field<TreeView>(form, "tvListingCatalog");
+                    ((IButtonControl)Field<Control>(form, "btnAddCatalog")).PerformClick();
+                    catalogs.Controls.OfType<TextBox>().Single().Text = "土石方";
+                    catalogs.SelectedNode.EndEdit(false);
+                    Field<ToolStripButton>(form, "tsBtnAddListing").PerformClick();
+                    form.Close();
+                }));
+
+                var listed = new List<string>();
+                Assert.Empty(MainMenu.Click(app, "用户补充清单ToolStripMenuItem", form =>
+                {
+                    TreeView catalogs = Field<TreeView>(form, "tvListingCatalog");
+                    foreach (TreeNode catalog in AllNodes(catalogs.Nodes).Skip(1))
+                    {
+                        catalogs.SelectedNode = catalog;
+                        var listings = Field<RaldaZa.UIControl.cxTreeList>(form, "tlListing");
+                        listed.Add(catalog.Text + ": " + string.Join(",", listings.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>()
+                            .Select(n => ((RaldaZa.QD2013.Data.Core.Listing.Model.Listing)listings.GetDataRecordByNode(n)).Name)));
+                    }
+                    form.Close();
+                }));
+                Assert.Equal(new[] { "土石方: 新清单" }, listed);
+                Assert.True(new System.IO.FileInfo(System.IO.Path.Combine(data, "补充清单库.db")).Length > 0);
+            }
+            finally
+            {
+                GlobalData.OpenUserLibraries(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RaldaZa"));
+                System.IO.Directory.Delete(data, true);
+            }
         }
 
         [Fact]

@@ -162,6 +162,20 @@ namespace QB.Model.FJ
                         xmItem.DJ = qdxm.ZHDJ;
                         xmItem.Catalog = fb;
                         xmItem.CatalogPath = fbPath;
+                        // The item's rations (DEZM), under it in file order.
+                        xmItem.XmItems = new List<XmItem>();
+                        DEZM[] dezms = qdxm.DEZM ?? new DEZM[0];
+                        for (int m = 0; m < dezms.Length; m++)
+                        {
+                            XmItem de = ParseXmItem(dezms[m], xmItem.Id, (m + 1).ToString());
+                            de.BH = dezms[m].DEBM;
+                            de.MC = dezms[m].DEMC;
+                            de.DW = dezms[m].JLDW;
+                            de.SL = dezms[m].GCSL;
+                            de.DJ = dezms[m].ZHDJ;
+                            de.HJ = dezms[m].HJ;
+                            xmItem.AddXmItem(de);
+                        }
                         fb.XmItems.Add(xmItem);
                     }
                 }

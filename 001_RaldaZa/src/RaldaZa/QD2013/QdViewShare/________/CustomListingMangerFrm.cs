@@ -301,10 +301,11 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                 int targetCatalogId = Convert.ToInt32(focusNode.Name);
                 // A new catalog becomes a child of focusNode. Name, ListCode and Tag start as the
                 // parent's text and are replaced through the label edit opened below. The rule id
-                // comes from oriFocusNode, the previous selection, not from focusNode.
+                // comes from oriFocusNode, the previous selection (focusNode's own when none was
+                // selected before it, as in a library of one catalog).
                 Data.Core.Listing.Model.Listing qdCatalog = new Data.Core.Listing.Model.Listing
                 {
-                    CustomListingRuleId = ((Data.Core.Listing.Model.Listing)oriFocusNode.Tag).CustomListingRuleId,
+                    CustomListingRuleId = ((Data.Core.Listing.Model.Listing)(oriFocusNode ?? focusNode).Tag).CustomListingRuleId,
                     IsCatalog = true,
                     IsCatalogSpecail = false,
                     IsCustomListing = true,
@@ -328,6 +329,8 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                     TreeNode node = tvListingCatalog.SelectedNode.Nodes.Add(result.ToString(), qdCatalog.Name);
                     node.Tag = qdCatalog;
                     Init();
+                    // Init builds the tree anew from the library: the new catalog is chosen in it.
+                    node = tvListingCatalog.Nodes.Find(result.ToString(), true)[0];
                     tvListingCatalog.SelectedNode = node;
                     node.BeginEdit();
                     Push();

@@ -430,23 +430,44 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         /// <summary>
         /// Writes the exchange file (福建建设工程造价电子数据资源交换导则): the project, its units
         /// (DWGC), their sections (FBGC) and the bill items (QDXM) of the budget data, to the
-        /// options' save path; the report's workbook goes beside it (.xls).
+        /// options' save path; the report's workbook goes beside it (.xls). A path that can't be
+        /// written is told; false then.
         /// </summary>
-        protected void ExportFjzczyjh(ExportParas paras, System.Data.DataTable dt, Stream xls, string title)
+        protected bool ExportFjzczyjh(ExportParas paras, System.Data.DataTable dt, Stream xls, string title)
         {
             string path = paras.SavePath;
             if (string.IsNullOrEmpty(path))
-                return;
-            WriteExchangeFile(paras, dt, path);
-            if (xls != null)
+                return false;
+            try
             {
-                using (FileStream stream = File.Create(Path.ChangeExtension(path, ".xls")))
+                WriteExchangeFile(paras, dt, path);
+                if (xls != null)
                 {
-                    xls.Position = 0;
-                    xls.CopyTo(stream);
+                    using (FileStream stream = File.Create(Path.ChangeExtension(path, ".xls")))
+                    {
+                        xls.Position = 0;
+                        xls.CopyTo(stream);
+                    }
                 }
             }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                // A file that can't be written there (its folder is a file, or refuses access) is told.
+                AppMessageBox.ShowHintMessage(title + "导出失败：" + ex.Message);
+                return false;
+            }
             AppMessageBox.ShowHintMessage(title + "导出成功：" + path);
+            return true;
+        }
+
+        /// <summary>
+        /// The report's workbook of the kind (its report in the guideline's report group).
+        /// </summary>
+        private static MemoryStream ReportXls(string report)
+        {
+            IReadDatabaseCommon iReadDatabaseCommon = new IReadDatabaseCommon();
+            iReadDatabaseCommon.BuilderSearchResult("福建造价数据交换导则", report);
+            return iReadDatabaseCommon.OutReportBuilder.ExportXlsStream(iReadDatabaseCommon.OutReportBuilder.ParameterCollection);
         }
 
         /// <summary>
@@ -455,12 +476,19 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         /// </summary>
         protected IHistoryMemento ExportGuideline(ExportParas paras, System.Data.DataTable dt)
         {
-            IReadDatabaseCommon iReadDatabaseCommon = new IReadDatabaseCommon();
-            iReadDatabaseCommon.BuilderSearchResult("福建造价数据交换导则", "导出导则");
-            MemoryStream xls = iReadDatabaseCommon.OutReportBuilder.ExportXlsStream(iReadDatabaseCommon.OutReportBuilder.ParameterCollection);
-            ExportFjzczyjh(paras, dt, xls, "福建建设工程造价电子数据资源交换导则");
+            ExportFjzczyjh(paras, dt, ReportXls("导出导则"), "福建建设工程造价电子数据资源交换导则");
             return null;
         }
+
+        /// <summary>
+        /// The kinds that write no price: the published bill lists (招标清单(公布用), 招标清单(含定额)(公布用)).
+        /// </summary>
+        private static readonly string[] UnpricedKinds = { "yslv4", "yslv5" };
+
+        /// <summary>
+        /// The kinds that write each bill item's rations under it (DEZM): 招标清单(含定额)(公布用) and 导出为定额计价.
+        /// </summary>
+        private static readonly string[] KindsWithRations = { "yslv5", "导出为定额计价" };
 
         /// <summary>
         /// The document's bill data as an exchange file of the kind (业绩备案, …) at path, with no
@@ -473,11 +501,21 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             WriteExchangeFile(paras, QwFjdzCommon.GetBudgetReportData(paras.FileName).Tables[0], path);
         }
 
+        /// <summary>
+        /// The exchange file of the export's kind (paras.Mode): a published bill list (UnpricedKinds) writes
+        /// no price (items, sections, materials); the kinds with rations (KindsWithRations) write each item's
+        /// rations under it. The bid-evaluation options (清标选项) have no place in the file.
+        /// </summary>
         private static void WriteExchangeFile(ExportParas paras, System.Data.DataTable dt, string path)
         {
+            bool priced = !UnpricedKinds.Contains(paras.Mode);
+            bool withRations = KindsWithRations.Contains(paras.Mode);
             var units = new List<global::QB.Model.FJ.DWGC>();
-            System.Data.DataTable materials = (dt.DataSet ?? QwFjdzCommon.GetBudgetReportData(paras.FileName)).Tables["ClHz"];
-            foreach (var byUnit in dt.Rows.Cast<System.Data.DataRow>().GroupBy(r => Convert.ToString(r[MainSystemWorkspace.dfbdwh_Key])))
+            System.Data.DataSet data = dt.DataSet ?? QwFjdzCommon.GetBudgetReportData(paras.FileName);
+            System.Data.DataTable materials = data.Tables["ClHz"];
+            System.Data.DataTable rations = data.Tables["De"];
+            // The units are told apart by their place (dwxh), not by their names (a unit made from the tree has none).
+            foreach (var byUnit in dt.Rows.Cast<System.Data.DataRow>().GroupBy(r => Convert.ToString(r[MainSystemWorkspace.dwxh_Key])))
             {
                 var sections = new List<global::QB.Model.FJ.FBGC>();
                 foreach (var bySection in byUnit.GroupBy(r => Convert.ToString(r[MainSystemWorkspace.fbdwh_Key])))
@@ -489,12 +527,14 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                         JLDW = Convert.ToString(r["jldw"]),
                         XMTZ = Convert.ToString(r["xmtz"]),
                         GCSL = ToDecimal(r[constStr.sl_Key]),
-                        ZHDJ = ToDecimal(r["zhdj"]),
-                        HJ = ToDecimal(r["hj"]),
+                        ZHDJ = priced ? ToDecimal(r["zhdj"]) : 0m,
+                        HJ = priced ? ToDecimal(r["hj"]) : 0m,
+                        DEZM = withRations ? ItemRations(rations, dt.Rows.IndexOf(r), priced) : null,
                     }).ToArray();
                     sections.Add(new global::QB.Model.FJ.FBGC { FBGCMC = bySection.Key, Items = items, FBGCFHJ = items.Cast<global::QB.Model.FJ.QDXM>().Sum(q => q.HJ) });
                 }
-                units.Add(new global::QB.Model.FJ.DWGC { BH = (units.Count + 1).ToString(), DWGCMC = byUnit.Key, FBGC = sections.ToArray(), ZYCLSB = UnitMaterials(materials, byUnit.Key) });
+                string unitName = Convert.ToString(byUnit.First()[MainSystemWorkspace.dfbdwh_Key]);
+                units.Add(new global::QB.Model.FJ.DWGC { BH = (units.Count + 1).ToString(), DWGCMC = unitName, FBGC = sections.ToArray(), ZYCLSB = UnitMaterials(materials, byUnit.Key, priced) });
             }
             var file = new global::QB.Model.FJ.GCZJWJ
             {
@@ -502,38 +542,47 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                 BZLB = paras.Mode,
                 VER = paras.DzVer,
                 DWGC = units.ToArray(),
-                XTXX = paras.QbOptions == null ? null : new global::QB.Model.FJ.XTXX
-                {
-                    // The bid-evaluation options (清标选项) the export was given, as the file's extension rows.
-                    KZXX = new[]
-                    {
-                        new global::QB.Model.FJ.KZXXMX { XXMC = "计算文件时使用费率", XXNR = paras.QbOptions.UseRate ? "是" : "否" },
-                        new global::QB.Model.FJ.KZXXMX { XXMC = "导出定位信息", XXNR = paras.QbOptions.ExportLocateInfo ? "是" : "否" },
-                    },
-                },
             };
             global::QB.Model.FJ.ParseService.WriteToDocument(file, path);
         }
 
         /// <summary>
-        /// The unit's main materials (主要材料设备, ZYCL): the unit's material summary gathered beside
-        /// the bill data (the ClHz table), each at its summed quantity and price (送审单价); none without
-        /// that table.
+        /// The rations (DEZM) of the bill item of the row (the De table's qdxh), priced or not; none without that table.
         /// </summary>
-        private static global::QB.Model.FJ.ZYCLSB UnitMaterials(System.Data.DataTable materials, string unit)
+        private static global::QB.Model.FJ.DEZM[] ItemRations(System.Data.DataTable rations, int row, bool priced)
+        {
+            if (rations == null)
+                return null;
+            return rations.Rows.Cast<System.Data.DataRow>().Where(r => Convert.ToString(r["qdxh"]) == row.ToString()).Select(r => new global::QB.Model.FJ.DEZM
+            {
+                DEBM = Convert.ToString(r["debm"]),
+                DEMC = Convert.ToString(r["demc"]),
+                JLDW = Convert.ToString(r["dw"]),
+                GCSL = ToDecimal(r[constStr.sl_Key]),
+                ZHDJ = priced ? ToDecimal(r["dj"]) : 0m,
+                HJ = priced ? ToDecimal(r["hj"]) : 0m,
+            }).ToArray();
+        }
+
+        /// <summary>
+        /// The unit's main materials (主要材料设备, ZYCL): the material summary of the unit of that place (dwxh)
+        /// gathered beside the bill data (the ClHz table), each at its summed quantity and, priced, its price
+        /// (送审单价); none without that table.
+        /// </summary>
+        private static global::QB.Model.FJ.ZYCLSB UnitMaterials(System.Data.DataTable materials, string unit, bool priced)
         {
             if (materials == null)
                 return null;
             return new global::QB.Model.FJ.ZYCLSB
             {
-                ZYCL = materials.Rows.Cast<System.Data.DataRow>().Where(r => Convert.ToString(r[MainSystemWorkspace.dfbdwh_Key]) == unit).Select(r => new global::QB.Model.FJ.CLXX
+                ZYCL = materials.Rows.Cast<System.Data.DataRow>().Where(r => Convert.ToString(r[MainSystemWorkspace.dwxh_Key]) == unit).Select(r => new global::QB.Model.FJ.CLXX
                 {
                     BH = Convert.ToString(r["clbh"]),
                     MC = Convert.ToString(r["clmc"]),
                     GG = Convert.ToString(r["gg"]),
                     DW = Convert.ToString(r["dw"]),
                     SL = ToDecimal(r[constStr.sl_Key]),
-                    SQDJ = ToDecimal(r["dj"]),
+                    SQDJ = priced ? ToDecimal(r["dj"]) : 0m,
                 }).ToArray(),
             };
         }
@@ -546,8 +595,9 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         /// <summary>
         /// Exports the workspace's project as the option's kind: the options dialog takes the file
         /// (FjdzExportOptionsSettings), the project's bill data is gathered and the exchange file
-        /// written there. Null when the workspace holds no project; a failure with no message when
-        /// the dialog is cancelled.
+        /// written there, the kind's report workbook beside it. Null when the workspace holds no
+        /// project; a failure with no message when the dialog is cancelled or the file can't be
+        /// written (that is told when writing).
         /// </summary>
         private ResultLog DoExport(IDocumentWorkspace workspace, IReportBuilder reportBuilder, ExeParas p)
         {
@@ -570,7 +620,8 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             CheckBidRecord(doc, p.option);
             MainSystemWorkspace.ExportZtbData(paras.FileName, "定额");
             System.Data.DataTable dt = QwFjdzCommon.GetBudgetReportData(paras.FileName).Tables[0];
-            ExportFjzczyjh(paras, dt, null, p.option.Kind);
+            if (!ExportFjzczyjh(paras, dt, ReportXls(p.option.Kind), p.option.Kind))
+                return new ResultLog(false, "");
             p.IsNeedCalcProject = p.option.IsNeedCalcProject && doc.DirtyFlags.Dirty;
             return new ResultLog(true, "") { DestFile = paras.SavePath };
         }

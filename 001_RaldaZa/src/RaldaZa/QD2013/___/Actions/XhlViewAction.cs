@@ -292,6 +292,8 @@ namespace RaldaZa.QD2013.消耗量.Actions
 			{
 				var hl = new HLItem { BH = material.BH, MC = material.MC, GG = material.GG, DW = material.DW, LB = material.LB, DJ = material.DJ };
 				hlList.Insert(index, hl);
+				// Put in as Add puts a line in: owned by the list, so the line reaches the item it stands under.
+				hl.SetOwner(hlList);
 				htlist.Add(new HLItemRemoveMemento(hlList, index++, hl, false));
 			}
 		}

@@ -8,8 +8,9 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
 {
     /// <summary>
     /// Gathers an open project's bill data for the exchange-file exports (招投标数据): one row a bill
-    /// item, with the unit (dfbdwh) and section (fbdwh) it stands in, and (second table, ClHz) one row
-    /// a material of each unit's material summary; QwFjdzCommon hands the rows on.
+    /// item, with the unit (dfbdwh, dwxh) and section (fbdwh) it stands in, (second table, ClHz) one row
+    /// a material of each unit's material summary and (third table, De) one row a ration of a bill
+    /// item (qdxh, the item's row); QwFjdzCommon hands the rows on.
     /// </summary>
     public static class MainSystemWorkspace
     {
@@ -17,6 +18,8 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         public const string fbdwh_Key = "fbdwh";
         /// <summary>单位工程 (the unit the section belongs to)</summary>
         public const string dfbdwh_Key = "dfbdwh";
+        /// <summary>单位工程序号 (the unit's place among the units holding bill items: units are told apart by it, not by name)</summary>
+        public const string dwxh_Key = "dwxh";
 
         private static readonly Dictionary<string, DataSet> gathered = new Dictionary<string, DataSet>();
 
@@ -39,6 +42,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             table.Columns.Add("zhdj");
             table.Columns.Add("hj");
             table.Columns.Add("xmtz");
+            table.Columns.Add(dwxh_Key);
             table.ExtendedProperties["kind"] = kind;
             DataTable materials = new DataTable("ClHz");
             materials.Columns.Add(dfbdwh_Key);
@@ -48,35 +52,49 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             materials.Columns.Add("dw");
             materials.Columns.Add(constStr.sl_Key);
             materials.Columns.Add("dj");
+            materials.Columns.Add(dwxh_Key);
+            DataTable rations = new DataTable("De");
+            rations.Columns.Add("qdxh");
+            rations.Columns.Add("debm");
+            rations.Columns.Add("demc");
+            rations.Columns.Add("dw");
+            rations.Columns.Add(constStr.sl_Key);
+            rations.Columns.Add("dj");
+            rations.Columns.Add("hj");
             var units = new List<KeyValuePair<string, GcCatalog>>();
             if (document != null)
             {
                 string project = document.GcInfo != null && !string.IsNullOrEmpty(document.GcInfo.PrName) ? document.GcInfo.PrName : document.Name;
                 document.ForEachDescendants(catalog =>
                 {
-                    if (catalog.XmItems == null)
+                    // Only a catalog holding bill items brings its unit.
+                    if (catalog.XmItems == null || !catalog.XmItems.OfType<XmItem>().Any())
                         return;
                     GcCatalog owner = catalog.Parent as GcCatalog;
                     string unit = owner == null ? catalog.Name : owner.Name;
                     GcCatalog unitCatalog = owner ?? catalog as GcCatalog;
                     if (unitCatalog != null && !units.Any(u => u.Value == unitCatalog))
                         units.Add(new KeyValuePair<string, GcCatalog>(unit, unitCatalog));
+                    int unitNumber = units.FindIndex(u => u.Value == unitCatalog);
                     foreach (XmItem item in catalog.XmItems.OfType<XmItem>())
                     {
                         string features = item.XmTz == null ? "" : item.XmTz.GetGCTZText();
                         table.Rows.Add(project, unit, catalog.Name, item.BH, item.MC, item.DW,
-                            Text(item.SL), Text(item.DJ), Text(item.SL * item.DJ), features);
+                            Text(item.SL), Text(item.DJ), Text(item.SL * item.DJ), features, unitNumber.ToString());
+                        foreach (XmItem ration in item.XmItems.OfType<XmItem>())
+                            rations.Rows.Add((table.Rows.Count - 1).ToString(), ration.BH, ration.MC, ration.DW, Text(ration.SL), Text(ration.DJ), Text(ration.SL * ration.DJ));
                     }
                 });
             }
-            foreach (KeyValuePair<string, GcCatalog> unit in units)
+            for (int i = 0; i < units.Count; i++)
             {
-                foreach (ClHzItem material in UnitMaterials(document, unit.Value))
-                    materials.Rows.Add(unit.Key, material.BH, material.MC, material.GG, material.DW, Text(material.SL), Text(material.DJ));
+                foreach (ClHzItem material in UnitMaterials(document, units[i].Value))
+                    materials.Rows.Add(units[i].Key, material.BH, material.MC, material.GG, material.DW, Text(material.SL), Text(material.DJ), i.ToString());
             }
             DataSet data = new DataSet();
             data.Tables.Add(table);
             data.Tables.Add(materials);
+            data.Tables.Add(rations);
             gathered[fileName ?? ""] = data;
             IReadDatabaseCommon.LastFileName = fileName;
         }

@@ -142,6 +142,7 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
                 {
                     var hl = new HLItem { BH = material.BH, MC = material.MC, GG = material.GG, DW = material.DW, LB = material.LB, DJ = material.DJ };
                     list.Insert(index, hl);
+                    hl.SetOwner(list);
                     memento.Add(new HLItemRemoveMemento(list, index++, hl, false));
                 }
                 if (removed != null)
