@@ -207,6 +207,60 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void ProjectStructureWindow_CatalogsOfAFileAndOfAWorkbook_TickedOnTheRight_AreAppliedAsOneStepEach()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string file = TemplateProjectTests.NewPath("structure"), book = Path.ChangeExtension(file, ".xlsx");
+            var source = new Document(file) { GcInfo = new GcInfo() };
+            CatalogCommandsTests.AddCatalogs(source);
+            app.DataProvider.CheckAndSaveDocument(source);
+            var workbook = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            NPOI.SS.UserModel.ISheet sheet = workbook.CreateSheet();
+            string[] cells = { "单项工程", "单位工程", "教学楼", "土建", "", "安装" };
+            for (int i = 0; i < cells.Length; i++)
+                (sheet.GetRow(i / 2) ?? sheet.CreateRow(i / 2)).CreateCell(i % 2).SetCellValue(cells[i]);
+            using (FileStream stream = File.Create(book))
+                workbook.Write(stream);
+            DocumentWorkspace workspace = MainMenu.NewProject(app);
+            try
+            {
+                MainMenu.Click(app, "项目结构调整ToolStripMenuItem", form =>
+                {
+                    if (form.GetType().Name != "DialogForm")
+                        form.BeginInvoke((Action)(() =>
+                        {
+                            var right = (TreeView)form.Controls.Find("RtvCatalog", true).Single();
+                            using (MainWindowTests.AnswerFileDialog(file))
+                                ((Button)form.Controls.Find("btnShowMb", true).Single()).PerformClick();
+                            TreeNode single = right.Nodes[0].Nodes[0];
+                            single.Checked = true;
+                            single.Nodes[1].Checked = single.Nodes[0].Nodes[1].Checked = false;
+                            ((Button)form.Controls.Find("btnApply", true).Single()).PerformClick();
+                            using (MainWindowTests.AnswerFileDialog(book))
+                                MenuItem(right.ContextMenuStrip.Items, "导入Excel").PerformClick();
+                            right.Nodes[0].Nodes[0].Nodes[1].Checked = true;
+                            var left = (TreeView)form.Controls.Find("LtvCatalog", true).Single();
+                            left.SelectedNode = left.Nodes[0].Nodes[0];
+                            ((Button)form.Controls.Find("btnApply", true).Single()).PerformClick();
+                            form.Close();
+                        }));
+                });
+
+                Assert.Equal("Dxgc 单项(Dwgc 单位1(Fxgc 分项1),Dwgc 安装)", Structure(workspace.Document));
+                Undo(workspace, 1);
+                Assert.Equal("Dxgc 单项(Dwgc 单位1(Fxgc 分项1))", Structure(workspace.Document));
+                Undo(workspace, 1);
+                Assert.Empty(workspace.Document.Catalogs);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(file);
+                File.Delete(book);
+            }
+        }
+
+        [Fact]
         public void CatalogTreeMenu_RunsTheCatalogCommandsOnTheCatalogRightClicked()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();

@@ -612,7 +612,7 @@ namespace RaldaZa.QD2013
 
         /// <summary>
         /// Undoes the last recorded step of the history (its memento's undo); the document then
-        /// has changes to save and the active view shows them.
+        /// has changes to save and the catalog tree and the active view show them.
         /// </summary>
         public void UnDo() {
             if (History.Undo()) {
@@ -633,7 +633,7 @@ namespace RaldaZa.QD2013
 
         private void OnHistoryChanged() {
             MarkDocumentChanged();
-            RefreshView();
+            RefreshActiveExpansionView();
         }
 
         /// <summary>

@@ -15,10 +15,17 @@ namespace RaldaZa.QD2013.Model
     /// </summary>
     public class ElementProps
     {
-        public ElementProps(Element element)
+        public ElementProps(Element element) : this(element, true)
+        {
+        }
+
+        /// <summary>
+        /// With autoOnly false, a plain value the element keeps in a field of its own is kept too.
+        /// </summary>
+        protected ElementProps(Element element, bool autoOnly)
         {
             PTypes = element.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && p.GetGetMethod() != null && p.GetSetMethod() != null && p.GetGetMethod().IsDefined(typeof(CompilerGeneratedAttribute), false) && IsPlainValue(p.PropertyType))
+                .Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && p.GetGetMethod() != null && p.GetSetMethod() != null && (!autoOnly || p.GetGetMethod().IsDefined(typeof(CompilerGeneratedAttribute), false)) && IsPlainValue(p.PropertyType))
                 .GroupBy(p => p.Name)
                 .ToDictionary(g => g.Key, g => g.First().PropertyType);
         }
@@ -58,6 +65,17 @@ namespace RaldaZa.QD2013.Model
     public class JeItemProps : ElementProps
     {
         public JeItemProps(JeItem element) : base(element)
+        {
+        }
+    }
+
+    /// <summary>
+    /// The properties of any other element (a catalog, a consumption line, a feature) an undo record keeps: each
+    /// public read-write plain value, also those kept in a field (a catalog's Name, a line's DJ and SL).
+    /// </summary>
+    public class OtherElementProps : ElementProps
+    {
+        public OtherElementProps(Element element) : base(element, false)
         {
         }
     }

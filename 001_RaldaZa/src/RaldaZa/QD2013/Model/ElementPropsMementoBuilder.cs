@@ -19,8 +19,8 @@ namespace RaldaZa.QD2013.Model
         {
             _element = element;
 
-            // Only XmItem, ZhItem and JeItem are snapshotted. For any other element the snapshot
-            // stays null and GenMemento returns null.
+            // XmItem, ZhItem and JeItem keep their auto-implemented values; any other element its
+            // plain values (OtherElementProps).
             if (_element is XmItem)
             {
                 _propValues = new XmItemProps((XmItem) _element).PTypes.ToDictionary(p => p.Key, p => _element.GetPropertyValue(p.Key));
@@ -32,6 +32,10 @@ namespace RaldaZa.QD2013.Model
             else if (_element is JeItem)
             {
                 _propValues = new JeItemProps((JeItem)_element).PTypes.ToDictionary(p => p.Key, p => _element.GetPropertyValue(p.Key));
+            }
+            else
+            {
+                _propValues = new OtherElementProps(_element).PTypes.ToDictionary(p => p.Key, p => _element.GetPropertyValue(p.Key));
             }
         }
 
@@ -75,7 +79,8 @@ namespace RaldaZa.QD2013.Model
                     new ElementPropsMemento2(_element, propValues);
             }
 
-            return null;
+            var changed = _propValues.Where(p => !Equals(p.Value, _element.GetPropertyValue(p.Key))).ToDictionary(p => p.Key, p => p.Value);
+            return changed.Count == 0 ? null : new ElementPropsMemento2(_element, changed);
         }
     }
 }

@@ -112,13 +112,12 @@ namespace RaldaZa.QD2013.WorkFeatures.Forms
             if (feature == null || (e.FieldName != "MC" && e.FieldName != "Value"))
                 return;
             string text = Convert.ToString(e.Value);
-            var mementos = new System.Collections.Generic.List<IMemento> { new ElementFieldMemento(feature, e.FieldName, e.FieldName, e.FieldName == "MC" ? feature.MC : feature.Value) };
-            this.PerformChange("工作特征", mementos, () =>
+            this.PerformElementChange(feature, f =>
             {
                 if (e.FieldName == "MC")
-                    feature.MC = text;
+                    f.MC = text;
                 else
-                    feature.Value = text;
+                    f.Value = text;
             });
         }
 

@@ -4,6 +4,7 @@ using RaldaZa.UIControl;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
@@ -70,7 +71,8 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 
         /// <summary>
         /// The dialog on the workspace's project: its catalogs in LtvCatalog, whose menu adds, renames, cuts, copies,
-        /// pastes and deletes them; each change is a step of the workspace's history.
+        /// pastes and deletes them; each change is a step of the workspace's history. RtvCatalog shows the catalogs of a
+        /// template or another project file (显示模板) or of a workbook (导入Excel); 应用 puts the ticked ones into the project.
         /// </summary>
         public CatalogStructAdjuctFrm(IDocumentWorkspace workspace)
         {
@@ -107,6 +109,36 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             this.panelLeft = new Panel { Name = "panelLeft", Dock = DockStyle.Fill };
             this.panelLeft.Controls.Add(this.LtvCatalog);
 
+            // The right side: the other catalogs, ticked to be applied; its menu reads a workbook, renames and deletes.
+            this.operateMenu = new ContextMenuStrip(this.components) { Name = "operateMenu" };
+            this.导入ExcelToolStripMenuItem = new ToolStripMenuItem("导入Excel") { Name = "导入ExcelToolStripMenuItem" };
+            this.tsmiRename = new ToolStripMenuItem("重命名") { Name = "tsmiRename" };
+            this.tsmiDel = new ToolStripMenuItem("删除") { Name = "tsmiDel" };
+            this.导入ExcelToolStripMenuItem.Click += this.导入ExcelToolStripMenuItem_Click;
+            this.tsmiRename.Click += (sender, e) => { if (this.RtvCatalog.SelectedNode != null && this.RtvCatalog.SelectedNode.Parent != null) this.RtvCatalog.SelectedNode.BeginEdit(); };
+            this.tsmiDel.Click += this.tsmiDel_Click;
+            this.operateMenu.Items.AddRange(new ToolStripItem[] { this.导入ExcelToolStripMenuItem, this.tsmiRename, this.tsmiDel });
+            this.RtvCatalog = new TreeView { Name = "RtvCatalog", Dock = DockStyle.Fill, HideSelection = false, LabelEdit = true, CheckBoxes = true, ContextMenuStrip = this.operateMenu };
+            this.RtvCatalog.NodeMouseClick += (sender, e) => this.RtvCatalog.SelectedNode = e.Node;
+            this.RtvCatalog.AfterCheck += this.RtvCatalog_AfterCheck;
+            this.RtvCatalog.AfterLabelEdit += this.RtvCatalog_AfterLabelEdit;
+            this.btnShowMb = new Button { Name = "btnShowMb", Text = "显示模板", Width = 90 };
+            this.btnShowMb.Click += this.btnLoadGcCatalog_Click;
+            this.panel2 = new FlowLayoutPanel { Name = "panel2", Dock = DockStyle.Top, Height = 34 };
+            this.panel2.Controls.Add(this.btnShowMb);
+            this.panelRight = new Panel { Name = "panelRight", Dock = DockStyle.Right, Width = 260 };
+            this.panelRight.Controls.Add(this.RtvCatalog);
+            this.panelRight.Controls.Add(this.panel2);
+
+            this.btnApply = new Button { Name = "btnApply", Text = "<< 应用", Width = 80, Top = 120, Left = 5 };
+            this.btnApply.Click += this.btnApply_Click;
+            this.panelMiddle = new Panel { Name = "panelMiddle", Dock = DockStyle.Right, Width = 90 };
+            this.panelMiddle.Controls.Add(this.btnApply);
+            this.cxSplitter1 = new cxSplitter { Name = "cxSplitter1", Dock = DockStyle.Right };
+            this.cxSplitter2 = new cxSplitter { Name = "cxSplitter2", Dock = DockStyle.Right };
+            this.panel7 = new Panel { Name = "panel7", Dock = DockStyle.Fill };
+            this.panel7.Controls.AddRange(new Control[] { this.panelLeft, this.cxSplitter1, this.panelMiddle, this.cxSplitter2, this.panelRight });
+
             this.btnUp = new Button { Name = "btnUp", Text = "上移", Width = 75 };
             this.btnDown = new Button { Name = "btnDown", Text = "下移", Width = 75 };
             this.btnSave = new Button { Name = "btnSave", Text = "关闭", Width = 75, DialogResult = DialogResult.OK };
@@ -115,10 +147,10 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             this.panel1 = new FlowLayoutPanel { Name = "panel1", Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
             this.panel1.Controls.AddRange(new Control[] { this.btnSave, this.btnDown, this.btnUp });
 
-            this.Controls.Add(this.panelLeft);
+            this.Controls.Add(this.panel7);
             this.Controls.Add(this.panel1);
             this.AcceptButton = this.btnSave;
-            this.ClientSize = new System.Drawing.Size(420, 480);
+            this.ClientSize = new System.Drawing.Size(780, 480);
             this.StartPosition = FormStartPosition.CenterParent;
             this.Name = "CatalogStructAdjuctFrm";
             this.Text = "项目结构调整";
@@ -191,8 +223,9 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                 e.CancelEdit = true;
                 return;
             }
-            string name = e.Label, old = catalog.Name;
-            this.RunStep("重命名", () => catalog.Name = name, () => catalog.Name = old);
+            string name = e.Label;
+            this.workspace.Runer.PerformElementChange(catalog, c => c.Name = name);
+            this.workspace.RefreshActiveExpansionView();
         }
 
         /// <summary>
@@ -204,34 +237,210 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             GcCatalog catalog = this.SelectedCatalog;
             if (catalog == null || node.Parent == null || node.Index + step < 0 || node.Index + step >= node.Parent.Nodes.Count)
                 return;
-            this.RunStep(step < 0 ? "上移" : "下移", () => catalog.MoveTo(step), () => catalog.MoveTo(-step));
+            if (this.workspace.Runer.PerformElementMoveTo(catalog, step))
+                this.workspace.RefreshActiveExpansionView();
             this.LoadCatalogs(catalog);
         }
 
         /// <summary>
-        /// One step of the workspace's history: change is done, its undo does back; either way the catalogs are shown
-        /// again in the project window.
+        /// 显示模板: the catalogs of a template, or of any other project file, chosen in a file dialog that opens in the
+        /// templates' folder (those 新建工程 reads), are shown in the right tree.
         /// </summary>
-        private void RunStep(string name, Action change, Action back)
-        {
-            this.workspace.Runer.PerformAction(w =>
-            {
-                var memento = new SingleCmdMemento { Text = name, Workspace = w };
-                Action<Action> put = action =>
-                {
-                    action();
-                    w.Document.DirtyFlags.Dirty = true;
-                    w.RefreshActiveExpansionView();
-                };
-                put(change);
-                memento.UndoAction = (x, h) => put(back);
-                memento.RedoAction = (ref ApplyCommand e) => { put(change); e.Data = memento; };
-                return memento;
-            }, false);
-        }
-
         private void btnLoadGcCatalog_Click(object sender, EventArgs e)
         {
+            string folder = System.IO.Path.GetDirectoryName(Document1.DefModeTemplate);
+            using (var dialog = new OpenFileDialog { Title = "显示模板", Filter = "工程模板|*" + FileExtension.Document_Ex, InitialDirectory = folder })
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                    return;
+                Document document = DocumentUtils.Load(dialog.FileName);
+                if (document != null)
+                    this.ShowRight(document, System.IO.Path.GetFileNameWithoutExtension(dialog.FileName));
+            }
+        }
+
+        /// <summary>
+        /// 导入Excel: the first sheet of a workbook, under its heading row, names 单项工程, 单位工程 and 分项工程 in its first
+        /// three columns; a name stands under the last one named in the column before it, a name already there is that
+        /// catalog. The catalogs, a new project's (_docNew), are shown in the right tree.
+        /// </summary>
+        private void 导入ExcelToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (var dialog = new OpenFileDialog { Title = "导入Excel", Filter = "Excel文件|*.xlsx;*.xls" })
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                    return;
+                System.Data.DataSet book = RaldaZa.QD2013.Utils.Excel.ExcelHelper.ReadExcelHeavy(dialog.FileName);
+                if (book == null || book.Tables.Count == 0)
+                {
+                    MessageBox.Show(this, "不能读取工作簿：" + dialog.FileName, "导入Excel");
+                    return;
+                }
+                this._docNew = new Document();
+                var last = new GcCatalog[3];
+                foreach (System.Data.DataRow row in book.Tables[0].Rows)
+                    for (int level = 0; level < 3 && level < row.Table.Columns.Count; level++)
+                    {
+                        string name = Convert.ToString(row[level]).Trim();
+                        GcCatalog parent = level == 0 ? this._docNew : last[level - 1];
+                        if (name.Length == 0 || parent == null)
+                            continue;
+                        last[level] = parent.Catalogs.Cast<GcCatalog>().FirstOrDefault(c => c.Name == name);
+                        if (last[level] == null)
+                            (last[level] = parent.Add()).Name = name;
+                        if (level < 2)
+                            last[level + 1] = null;
+                    }
+                this.ShowRight(this._docNew, System.IO.Path.GetFileNameWithoutExtension(dialog.FileName));
+            }
+        }
+
+        /// <summary>
+        /// The right tree shows the document's catalogs (Rdocument), all open.
+        /// </summary>
+        private void ShowRight(Document document, string text)
+        {
+            this.Rdocument = document;
+            this.RtvCatalog.BeginUpdate();
+            this.RtvCatalog.Nodes.Clear();
+            this.RtvCatalog.Nodes.Add(this.NewNode(document, text));
+            this.RtvCatalog.ExpandAll();
+            this.RtvCatalog.EndUpdate();
+        }
+
+        /// <summary>
+        /// A ticked node ticks its sub-catalogs, an unticked one clears them.
+        /// </summary>
+        private void RtvCatalog_AfterCheck(object sender, TreeViewEventArgs e)
+        {
+            if (this._lockNotifySelectTreeNode > 0)
+                return;
+            this._lockNotifySelectTreeNode++;
+            try
+            {
+                this.Tick(e.Node.Nodes, e.Node.Checked);
+            }
+            finally
+            {
+                this._lockNotifySelectTreeNode--;
+            }
+        }
+
+        private void Tick(TreeNodeCollection nodes, bool ticked)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                node.Checked = ticked;
+                this.Tick(node.Nodes, ticked);
+            }
+        }
+
+        /// <summary>
+        /// 重命名 on the right: the name typed is that catalog's, which a copy applied takes along.
+        /// </summary>
+        private void RtvCatalog_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
+        {
+            GcCatalog catalog = e.Node.Tag as GcCatalog;
+            if (e.Label == null || catalog == null || catalog == this.Rdocument)
+                e.CancelEdit = true;
+            else
+                catalog.Name = e.Label;
+        }
+
+        /// <summary>
+        /// 删除 on the right: the selected catalog leaves the right tree's document (the project keeps its own).
+        /// </summary>
+        private void tsmiDel_Click(object sender, EventArgs e)
+        {
+            TreeNode node = this.RtvCatalog.SelectedNode;
+            if (node == null || node.Parent == null)
+                return;
+            ((GcCatalog)node.Parent.Tag).GetCatalogs().Remove((GcCatalog)node.Tag);
+            node.Remove();
+        }
+
+        /// <summary>
+        /// 应用: a copy of each catalog ticked in the right tree (with its ticked sub-catalogs only) goes into the project as
+        /// the last child of the catalog selected on the left, or of the nearest one above it that holds its kind; all as
+        /// one step of the history, which 工程.撤销 takes back. Nothing ticked fits: the user is told.
+        /// </summary>
+        private void btnApply_Click(object sender, EventArgs e)
+        {
+            var copies = new List<Tuple<GcCatalog, GcCatalog>>();
+            foreach (TreeNode node in this.RtvCatalog.Nodes)
+                this.TickedCopies(node.Nodes, copies);
+            if (copies.Count == 0)
+            {
+                MessageBox.Show(this, "请在右侧勾选可放在左侧所选目录（或其上级）下的目录", "应用");
+                return;
+            }
+            this.workspace.Runer.PerformAction(w =>
+            {
+                var memento = new SingleCmdMemento { Text = "应用", Workspace = w };
+                PutCopies(w, copies, true);
+                copies.ForEach(copy => copy.Item2.AfterPaste());
+                memento.UndoAction = (x, h) => PutCopies(x, copies, false);
+                memento.RedoAction = (ref ApplyCommand a) => { PutCopies(a.Workspace, copies, true); a.Data = memento; };
+                return memento;
+            }, false);
+            this.LoadCatalogs(this.workspace.ActiveCatalog);
+        }
+
+        /// <summary>
+        /// The top ticked nodes among nodes, each a copy with the catalog of the left that takes it (copies of the ones
+        /// that no catalog above the selected one holds are left out).
+        /// </summary>
+        private void TickedCopies(TreeNodeCollection nodes, List<Tuple<GcCatalog, GcCatalog>> copies)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (!node.Checked)
+                {
+                    this.TickedCopies(node.Nodes, copies);
+                    continue;
+                }
+                GcCatalog copy = (GcCatalog)((GcCatalog)node.Tag).DeepClone();
+                LeaveTicked(copy, node);
+                TreeNode place = this.LtvCatalog.SelectedNode ?? (this.LtvCatalog.Nodes.Count > 0 ? this.LtvCatalog.Nodes[0] : null);
+                while (place != null && ((GcCatalog)place.Tag).GetItemType() != copy.GetType())
+                    place = place.Parent;
+                if (place != null)
+                    copies.Add(Tuple.Create((GcCatalog)place.Tag, copy));
+            }
+        }
+
+        /// <summary>
+        /// The copy of the node's catalog keeps the sub-catalogs ticked under the node.
+        /// </summary>
+        private static void LeaveTicked(GcCatalog copy, TreeNode node)
+        {
+            for (int i = node.Nodes.Count - 1; i >= 0; i--)
+                if (!node.Nodes[i].Checked)
+                    copy.GetCatalogs().RemoveAt(i);
+                else
+                    LeaveTicked(copy.GetCatalogs()[i], node.Nodes[i]);
+        }
+
+        /// <summary>
+        /// Puts the copies into their catalogs (tied to the project, as a pasted catalog; the last becomes active) or
+        /// takes them out (the first one's catalog becomes active); the project window shows its catalogs again.
+        /// </summary>
+        private static void PutCopies(IDocumentWorkspace workspace, List<Tuple<GcCatalog, GcCatalog>> copies, bool putIn)
+        {
+            foreach (Tuple<GcCatalog, GcCatalog> copy in copies)
+            {
+                if (!putIn)
+                {
+                    copy.Item1.GetCatalogs().Remove(copy.Item2);
+                    continue;
+                }
+                copy.Item2.ChangeDocument(workspace.Document, DocumentChange.ChangeOwner, copy.Item2.LX);
+                copy.Item1.Add(copy.Item2);
+            }
+            workspace.ActiveCatalog = putIn ? copies[copies.Count - 1].Item2 : copies[0].Item1;
+            workspace.Document.DirtyFlags.DocDataChanged = true;
+            workspace.Document.DirtyFlags.Dirty = true;
+            workspace.RefreshActiveExpansionView();
         }
 
         protected override void Dispose(bool disposing)

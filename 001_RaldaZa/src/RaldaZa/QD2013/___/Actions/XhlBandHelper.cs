@@ -316,16 +316,14 @@ namespace RaldaZa.QD2013.消耗量.Actions
 			if (field == "dj")
 			{
 				// The typed price is one step of the workspace's history: its undo puts the price and its kind back.
-				var mementos = new System.Collections.Generic.List<IMemento> { new ElementFieldMemento(hLItem, "DJ", "DJ", hLItem.DJ), new ElementFieldMemento(hLItem, "DjType", "DjType", hLItem.DjType) };
-				this.View.PerformChange("单价", mementos, () => this.ChangedDj(hLItem, e.Value.ToString()));
+				this.View.PerformElementChange(hLItem, x => this.ChangedDj(x, e.Value.ToString()));
 				return false;
 			}
 			if (field == "sl")
 			{
 				// A typed quantity (per unit of the item) is one step of the workspace's history.
 				double sl = Convert.ToDouble(e.Value, System.Globalization.CultureInfo.InvariantCulture);
-				var mementos = new System.Collections.Generic.List<IMemento> { new ElementFieldMemento(hLItem, "SL", "SL", hLItem.SL) };
-				this.View.PerformChange("数量", mementos, () => hLItem.SL = sl);
+				this.View.PerformElementChange(hLItem, x => x.SL = sl);
 				return false;
 			}
 			if (field == "bh")
