@@ -21,18 +21,20 @@ namespace RaldaZa.Tests
     public class AmountsFollowChangesTests
     {
         /// <summary>
-        /// A project made from the main menu whose unit 土建, the active catalog, holds two bill items, each with a
-        /// ration of labour, material and machine lines (none with an original code): not yet calculated, worked out
-        /// they are 46/460 and 240/960.
+        /// A project made from the main menu whose unit 土建, added from the catalog tree's menu and chosen in the tree,
+        /// holds two bill items, each with a ration of labour, material and machine lines (none with an original code): not
+        /// yet calculated, worked out they are 46/460 and 240/960.
         /// </summary>
         private static DocumentWorkspace ProjectWithTwoItems(AppWorkspace app, out XmItem dig, out XmItem wall)
         {
-            DocumentWorkspace workspace = MainMenu.NewProject(app);
-            GcCatalog unit = workspace.Document.Add().Add();
+            DocumentWorkspace workspace = ProjectPagesTests.MenuProjectWith(app);
+            GcCatalog unit = workspace.ActiveCatalog;
             unit.Name = "土建";
             dig = ProjectCalculationTests.Item(unit, "010101002001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0);
             wall = ProjectCalculationTests.Item(unit, "010401003001", 4, 4, "人工", 1.0, 120.0, "材料", 2.0, 35.0, "机械", 0.5, 100.0);
-            workspace.ActiveCatalog = unit;
+            cxTreeList tree = workspace.CatalogTreeView.tlCatalogs;
+            tree.FocusedNode = tree.FindNodeByTag(unit).ParentNode;
+            tree.FocusedNode = tree.FindNodeByTag(unit);
             return workspace;
         }
 
@@ -72,7 +74,7 @@ namespace RaldaZa.Tests
             {
                 ProjectPagesTests.ClickTab<object>(workspace, "材料汇总");
                 var summary = (MaterialSummaryForm)workspace.ActiveExpansionView;
-                MaterialSummaryJobsTests.RunAnswered(summary, "材料汇总.市场价调整", window =>
+                MainMenu.ClickItem(ProjectWindowJobsTests.MenuItem(summary.OperatingTreeList.ContextMenuStrip.Items, "材料汇总.市场价调整"), window =>
                 {
                     window.Controls.Find("txtRate", true).Single().Text = "10";
                     ((Button)window.Controls.Find("btnOK", true).Single()).PerformClick();
@@ -129,7 +131,7 @@ namespace RaldaZa.Tests
             DocumentWorkspace workspace = ProjectWithTwoItems(app, out XmItem dig, out XmItem wall);
             try
             {
-                workspace.ActiveCatalog = workspace.Document;
+                workspace.CatalogTreeView.tlCatalogs.FocusedNode = workspace.CatalogTreeView.tlCatalogs.Nodes[0];
                 CostSummaryFrm page = CostSummary(workspace);
                 ConsumptionJobsTests.Type(page.tlCostSummary, page.tlCostSummary.AllNodes().Last(), "FLBL", "20");
 

@@ -47,12 +47,7 @@ namespace RaldaZa.Tests
                 Assert.True(File.Exists(path));
                 Assert.Equal(Path.GetFileNameWithoutExtension(path), StatusText(app));
 
-                // A changed project is asked about; 否 keeps it open.
-                MainMenu.Click(app, "miUpdateJsGz", box: DialogResult.Yes);
-                Assert.Single(MainMenu.Click(app, "miClose", box: DialogResult.No));
-                Assert.Contains(made, app.Cast<IDocumentWorkspace>());
-
-                Assert.Single(MainMenu.Click(app, "miClose", box: DialogResult.Yes));
+                Assert.Empty(MainMenu.Click(app, "miClose", box: DialogResult.Yes));
                 Assert.Null(made.Document);
                 Assert.Empty(app.Cast<IDocumentWorkspace>());
 

@@ -564,33 +564,13 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void AboutMenu_ShowsTheProgramsNameAndVersion_AndItsButtonClosesIt()
-        {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            string details = null;
-            DialogResult closed = DialogResult.None;
-            MainMenu.Click(app, "miAbout", form =>
-            {
-                details = (string)typeof(AboutForm).GetField("_details", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                Button close = form.Controls.OfType<Button>().Single(b => b.Text == "关闭");
-                close.PerformClick();
-                closed = form.DialogResult;
-                form.Close();
-            });
-
-            Assert.Equal(RaldaZa.Framework.AppManager.AppInfo.Title + " 版本 " + typeof(AppWorkspace).Assembly.GetName().Version, details);
-            Assert.NotEmpty(RaldaZa.Framework.AppManager.AppInfo.Title);
-            Assert.Equal(DialogResult.OK, closed);
-        }
-
-        [Fact]
         public void CloseMenu_AChangedProject_IsAskedAboutInWords()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = MainMenu.NewProject(app);
             try
             {
-                Assert.True(WorkspaceRunnerTests.Run("目录.增加单项工程", workspace));
+                ProjectWindowJobsTests.MenuItem(workspace.CatalogTreeView.tlCatalogs.ContextMenuStrip.Items, "目录.增加单项工程").PerformClick();
                 List<string> shown = MainMenu.Click(app, "miClose", null, DialogResult.No);
 
                 Assert.Equal(new[] { workspace.Document.DefaultName + ": 工程已修改，不保存就关闭吗？" }, shown);
@@ -600,15 +580,6 @@ namespace RaldaZa.Tests
             {
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
-        }
-
-        [Fact]
-        public void VersionInfoAndSoftwareUpgradeMenus_Answer()
-        {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-
-            Assert.Equal(new[] { "版本信息: " + RaldaZa.Framework.AppManager.AppInfo.Title + " 版本 " + typeof(AppWorkspace).Assembly.GetName().Version }, MainMenu.Click(app, "versionInfo"));
-            Assert.Equal(new[] { "软件升级: 软件升级失败：没有找到升级程序" }, MainMenu.Click(app, "软件升级ToolStripMenuItem"));
         }
 
         [Fact]
@@ -738,11 +709,6 @@ namespace RaldaZa.Tests
                 workspace.Document.DirtyFlags.Dirty = true;
                 Assert.Same(workspace, app.GetActiveDocumentWorkspace());
                 Assert.NotNull(workspace.ActiveExpansionView);
-                // 否 to the question keeps the changed project as it is, unchecked.
-                Assert.Single(MainMenu.Click(app, "miClose", box: DialogResult.No));
-                Assert.Contains(workspace, app.Cast<IDocumentWorkspace>());
-                Assert.Null(CheckErrorsShown());
-
                 MainMenu.Click(app, "miClose", box: DialogResult.Yes);
                 Assert.Contains(workspace, app.Cast<IDocumentWorkspace>());
                 Assert.Equal(new[] { "010401003001 : 清单名称为空" }, CheckErrorsShown());

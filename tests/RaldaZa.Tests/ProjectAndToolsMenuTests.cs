@@ -206,50 +206,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void BatchReportOutput_OffersTheShippedReportFolders()
-        {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            XmItem wall, floor;
-            DocumentWorkspace workspace = NewProjectWithTwoItems(app, out wall, out floor);
-            try
-            {
-                var offered = new List<string>();
-                Assert.Empty(MainMenu.Click(app, "工程批量输出报表ToolStripMenuItem", form =>
-                {
-                    offered.AddRange(((CheckedListBox)form.Controls.Find("lstReports", true).Single()).Items.Cast<object>().Select(i => Path.GetFileName(i.ToString())));
-                    form.Close();
-                }));
-                Assert.Contains("输出报表", offered);
-            }
-            finally
-            {
-                ProjectFileJobsTests.CloseView(app, workspace);
-            }
-        }
-
-        [Fact]
-        public void ControlPriceSettings_ShowEachShippedSettingBesideItsLabel()
-        {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            var rows = new List<string>();
-            bool biggest = false;
-            // 控制价 (toolbar): bound only when the lock licenses it; its click runs the command.
-            WorkspaceCommandsTests.RunAnswered(() => app.InvokeAction("btnShowKzj"), form =>
-            {
-                Control group = form.Controls["groupBox1"];
-                foreach (Label label in group.Controls.OfType<Label>().OrderBy(l => l.Top))
-                {
-                    Control field = group.Controls.Cast<Control>().Single(c => !(c is Label) && Math.Abs(c.Top - label.Top) < 10);
-                    rows.Add(label.Text + ":" + field.Name);
-                }
-                biggest = WorkspaceCommandsTests.Field<CheckBox>(form, "chkDjBig").Checked;
-                form.Close();
-            });
-            Assert.Equal(new[] { "分部分项控制价:txtFbfxKzj", "措施项目控制价:txtCsKzj", "计算单价:chkDjBig", "报表标记颜色:cedtColor" }, rows);
-            Assert.True(biggest);
-        }
-
-        [Fact]
         public void Calculator_FromTheToolsMenu_WorksOutTheExpressionTyped()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();

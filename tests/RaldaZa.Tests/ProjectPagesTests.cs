@@ -580,14 +580,15 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
-        /// 文件 > 新建工程, then a single project and a unit (named 单位1) added by the catalog commands as the catalog
-        /// tree's menu adds them; the unit holds the items and is worked out. The project window, in front.
+        /// 文件 > 新建工程, then a single project and a unit (named 单位1) added from the catalog tree's right-click menu;
+        /// the unit holds the items and is worked out. The project window, in front.
         /// </summary>
         internal static DocumentWorkspace MenuProjectWith(AppWorkspace app, params XmItem[] items)
         {
             DocumentWorkspace workspace = MainMenu.NewProject(app);
-            Assert.True(app.InvokeAction("目录.增加单项工程"));
-            Assert.True(app.InvokeAction("目录.增加子目录"));
+            ToolStripItemCollection menu = workspace.CatalogTreeView.tlCatalogs.ContextMenuStrip.Items;
+            ProjectWindowJobsTests.MenuItem(menu, "目录.增加单项工程").PerformClick();
+            ProjectWindowJobsTests.MenuItem(menu, "目录.增加子目录").PerformClick();
             GcCatalog unit = Assert.IsType<Dwgc>(workspace.ActiveCatalog);
             unit.Name = "单位1";
             foreach (XmItem item in items)

@@ -128,8 +128,9 @@ namespace RaldaZa.Tests
             DocumentWorkspace workspace = MainMenu.NewProject(app);
             try
             {
-                Assert.True(WorkspaceRunnerTests.Run("目录.增加单项工程", workspace));
-                Assert.True(WorkspaceRunnerTests.Run("目录.增加子目录", workspace));
+                ToolStripItemCollection menu = workspace.CatalogTreeView.tlCatalogs.ContextMenuStrip.Items;
+                ProjectWindowJobsTests.MenuItem(menu, "目录.增加单项工程").PerformClick();
+                ProjectWindowJobsTests.MenuItem(menu, "目录.增加子目录").PerformClick();
                 var wall = new RaldaZa.QD2013.Model.XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
                 RaldaZa.QD2013.Model.GcCatalog unit = workspace.ActiveCatalog;
                 unit.XmItems.Add(wall);

@@ -212,8 +212,9 @@ namespace RaldaZa.Tests
                 var strip = (ToolStrip)page.Controls.Find("toolStrip1", true).Single();
                 Assert.Equal(new[] { "教学楼", "单位1" }, names());
 
-                workspace.ActiveCatalog = single;
-                Assert.True(app.InvokeAction("目录.增加子目录"));
+                var catalogs = workspace.CatalogTreeView.tlCatalogs;
+                catalogs.FocusedNode = catalogs.FindNodeByTag(single);
+                ProjectWindowJobsTests.MenuItem(catalogs.ContextMenuStrip.Items, "目录.增加子目录").PerformClick();
                 workspace.ActiveCatalog.Name = "单位2";
                 strip.Items.Cast<ToolStripItem>().Single(i => i.Text == "刷新").PerformClick();
                 Assert.Equal(new[] { "教学楼", "单位1", "单位2" }, names());
