@@ -121,7 +121,7 @@ namespace App.CatalogCommands
 		/// about; the runner marks it too when a command returns its record); its nodes are shown again,
 		/// and so is the active view (a page of the whole project, as 材料汇总, holds the catalogs' items too).
 		/// </summary>
-		protected static void CatalogsChanged(IDocumentWorkspace workspace)
+		internal static void CatalogsChanged(IDocumentWorkspace workspace)
 		{
 			workspace.Document.DirtyFlags.DocDataChanged = true;
 			workspace.Document.DirtyFlags.Dirty = true;

@@ -438,9 +438,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                 copy.Item1.Add(copy.Item2);
             }
             workspace.ActiveCatalog = putIn ? copies[copies.Count - 1].Item2 : copies[0].Item1;
-            workspace.Document.DirtyFlags.DocDataChanged = true;
-            workspace.Document.DirtyFlags.Dirty = true;
-            workspace.RefreshActiveExpansionView();
+            App.CatalogCommands.CatalogCommand.CatalogsChanged(workspace);
         }
 
         protected override void Dispose(bool disposing)
