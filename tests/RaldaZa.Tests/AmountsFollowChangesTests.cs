@@ -107,12 +107,14 @@ namespace RaldaZa.Tests
             {
                 var summary = ProjectPagesTests.ClickTab<MaterialSummaryForm>(workspace, "材料汇总");
                 cxTreeList rows = summary.OperatingTreeList;
+                int steps = workspace.History.UndoStack.Count;
 
                 ConsumptionJobsTests.Type(rows, rows.Nodes.Cast<TreeListNode>().Single(node => (string)node.GetValue("BH") == "010101002001-3"), "DJ", "440");
 
                 Assert.Contains(new[] { "010101002001-3", "材料3", "", "", "0.5", "440", "220" }, MaterialSummaryJobsTests.Rows(summary));
                 Assert.Equal(new double[] { 100, 440, 800 }, dig.XmItems[0].HLItems.Cast<HLItem>().Select(line => line.DJ));
-                Assert.Equal("单价", Assert.Single(workspace.History.UndoStack).Name);
+                Assert.Equal(steps + 1, workspace.History.UndoStack.Count);
+                Assert.Equal("单价", workspace.History.UndoStack.Last().Name);
                 Assert.Equal(new[] { "48/480", "240/960" }, Bill(workspace));
                 Assert.Equal("1440", Total(workspace));
 
