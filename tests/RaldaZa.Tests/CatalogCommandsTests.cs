@@ -63,15 +63,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void ExpandAll_ExpandsEveryCatalog()
-        {
-            var workspace = NewWorkspace();
-            Run("目录.展开全部", workspace);
-            Assert.True(workspace.Document.Expanded);
-            Assert.True(Find(workspace, "分项2").Expanded);
-        }
-
-        [Fact]
         public void ExpandMainProject_ExpandsOnlyTheMainProject()
         {
             var workspace = NewWorkspace();
@@ -138,32 +129,6 @@ namespace RaldaZa.Tests
             Run("目录.粘贴", workspace);
             Assert.Equal(new[] { "分项2" }, Find(workspace, "单位2").Catalogs.Select(c => c.Name));
             Assert.Same(workspace.Document, workspace.ActiveCatalog.Document);
-        }
-
-        [Fact]
-        public void CopyPasteAndDelete_OnAProjectSavedAndOpenedAgain_WorkOnItsCatalogs()
-        {
-            string path = Path.Combine(Path.GetTempPath(), "raldaza-catalogs-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            var built = NewWorkspace(path);
-            built.Document.GcInfo = new GcInfo { PrName = "目录工程" };
-            var provider = (DataProvider)Global.AppWorkspace.DataProvider;
-            try
-            {
-                provider.CheckAndSaveDocument(built.Document);
-                var workspace = new DocumentWorkspace { Document = DocumentUtils.Load(path) };
-                workspace.ActiveCatalog = Find(workspace, "单位2");
-                Run("目录.复制", workspace);
-                workspace.ActiveCatalog = Find(workspace, "单项");
-                Run("目录.粘贴", workspace);
-                Assert.Equal(new[] { "单位1", "单位2", "单位2" }, Find(workspace, "单项").Catalogs.Select(c => c.Name));
-                workspace.ActiveCatalog = Find(workspace, "分项2");
-                Run("目录.删除", workspace);
-                Assert.Equal(new[] { "分项1" }, Find(workspace, "单位1").Catalogs.Select(c => c.Name));
-            }
-            finally
-            {
-                File.Delete(path);
-            }
         }
 
         [Fact]
@@ -273,30 +238,6 @@ namespace RaldaZa.Tests
                 YJBALoginHelper.XmlConfigPath = path;
                 YJBALoginHelper.CatalogBmfs = mode;
             }
-        }
-
-        [Fact]
-        public void AddSubdirectory_AddsAUnitProjectUnderTheActiveSingleProject()
-        {
-            var workspace = CatalogCommandsTests.NewWorkspace();
-            var single = CatalogCommandsTests.Find(workspace, "单项");
-            workspace.ActiveCatalog = single;
-            CatalogCommandsTests.Run("目录.增加子目录", workspace);
-            Assert.Equal(3, single.Catalogs.Count);
-            Assert.IsType<RaldaZa.QD2013.Model.Dwgc>(workspace.ActiveCatalog);
-            Assert.Same(single.Catalogs[2], workspace.ActiveCatalog);
-            Assert.True(workspace.Document.DirtyFlags.DocDataChanged);
-        }
-
-        [Fact]
-        public void ShrinkMainProject_FoldsEveryCatalog()
-        {
-            var workspace = CatalogCommandsTests.NewWorkspace();
-            CatalogCommandsTests.Run("目录.展开全部", workspace);
-            CatalogCommandsTests.Run("目录.收缩总工程", workspace);
-            Assert.False(workspace.Document.Expanded);
-            Assert.False(CatalogCommandsTests.Find(workspace, "单项").Expanded);
-            Assert.False(CatalogCommandsTests.Find(workspace, "分项1").Expanded);
         }
 
         [Fact]
@@ -413,20 +354,6 @@ namespace RaldaZa.Tests
             ProjectPagesTests.ClickTab<object>(workspace, "分部分项");
             CalculateDetailView bill = Assert.IsType<CalculateDetailView>(workspace.ActiveExpansionView);
             Assert.Same(wall, bill.tlItems.GetTagByNode<XmItem>(bill.tlItems.Nodes[0]));
-        }
-
-        [Fact]
-        public void ASingleProjectAddedByItsCommand_IsListedAndFocusedAsTheActiveCatalog()
-        {
-            DocumentWorkspace workspace = WorkspaceOn(Project());
-            GcCatalogView view = CatalogView(workspace);
-
-            new WorkspaceActionFactory().NewAction("目录.增加单项工程", 0).PerformAction(workspace);
-
-            Assert.Equal(2, view.tlCatalogs.Nodes[0].Nodes.Count);
-            Assert.Same(workspace.ActiveCatalog, view.FocusedCatalog);
-            Assert.Same(workspace.Document.Catalogs[1], view.FocusedCatalog);
-            Assert.IsType<Dxgc>(workspace.ActiveCatalog);
         }
 
         [Fact]

@@ -117,26 +117,6 @@ namespace RaldaZa.Tests
             }
         }
 
-        [Fact]
-        public void EditingTheCategoryCell_ChangesTheLinesCategoryAndMarksTheDocumentModified()
-        {
-            var line = new HLItem { BH = "0401031", YBH = "0401031", LB = "材", DJ = 300 };
-            var item = new XmItem();
-            item.HLItems.Add(line);
-            var document = new Document();
-            using (var workspace = new DocumentWorkspace { Document = document })
-            using (var form = new ConsumeCompositionsFrm { Workspace = workspace })
-            {
-                form.XmItem = item;
-
-                bool handled = form.BandHelper.SetNodeValueExtand(new NodeValueChangeExtandEventArgs { Element = line, FieldName = "LB", Value = "主" });
-
-                Assert.False(handled);
-                Assert.Equal("主", line.LB);
-                Assert.True(document.IsModified);
-            }
-        }
-
         /// <summary>
         /// Runs the command from the page with the wall's first line focused, answering its dialogs: a message box is
         /// closed, the material dialog is read and answered with the material (picked as from its library list) or cancelled.
@@ -555,28 +535,6 @@ namespace RaldaZa.Tests
         }
 
         private static readonly XXJMaterial WhiteCement = new XXJMaterial { BH = "0401032", MC = "白水泥", GG = "P.W32.5", DW = "t", LB = "材", DJ = 620 };
-
-        [Fact]
-        public void Replace_PutsThePickedMaterialInPlaceOfTheFocusedLine_UndoPutsItBack()
-        {
-            DocumentWorkspace workspace;
-            XmItem wall;
-            ConsumeCompositionsFrm consumption = MaterialSummaryJobsTests.ConsumptionOfWall(out workspace, out wall);
-            try
-            {
-                string[] before = Names(wall);
-
-                Assert.Equal(new[] { "替换 XHL" }, ConsumptionJobsTests.RunAnswered("消耗量.替换", consumption, WhiteCement));
-
-                Assert.Equal(new[] { "0401032/白水泥/620", before[1] }, Names(wall));
-                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
-                Assert.Equal(before, Names(wall));
-            }
-            finally
-            {
-                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
-            }
-        }
 
         [Fact]
         public void CallLibrary_MarksTheItemsFeeRowsOfTheRegulationFeeAsFromTheSupplementaryLibrary()

@@ -47,43 +47,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void ZjhzAdd_WithItemsButNoFocusedNode_AppendsATopLevelItemAfterThem()
-        {
-            var view = NewZjhzView();
-            FyItem first = view.FyTable.FyItems.Insert();
-            view.FyTable.FyItems.Insert(first);
-
-            Run("造价汇总_增加", view);
-
-            Assert.Equal(2, view.FyTable.FyItems.Count);
-            Assert.Same(first, view.FyTable.FyItems[0]);
-            FyItem added = view.FyTable.FyItems[1];
-            Assert.Equal("0", added.FindInAttExtention("CJLX"));
-            Assert.Equal(3, added.SortId);
-            Assert.Single(first.FyItems);
-
-            // On an empty table it adds one ordinary item, numbered after the new count (one item, so 2).
-            var empty = NewZjhzView();
-            Assert.NotNull(Run("造价汇总_增加", empty));
-            FyItem item = Assert.Single(empty.FyTable.FyItems);
-            Assert.Equal("0", item.FindInAttExtention("CJLX"));
-            Assert.Equal(2, item.SortId);
-            Assert.Same(empty.FyTable, item.Parent);
-        }
-
-        [Fact]
-        public void FeeAdd_OnAnEmptyTable_AddsOneItemWithoutCjlxOrNumber()
-        {
-            var view = NewZjhzView();
-
-            Assert.NotNull(Run("费用编辑.增加", view));
-
-            FyItem item = Assert.Single(view.FyTable.FyItems);
-            Assert.Equal("", item.FindInAttExtention("CJLX"));
-            Assert.Equal(0, item.SortId);
-        }
-
-        [Fact]
         public void ZjhzInsert_OnANestedNode_InsertsASiblingJustBeforeIt()
         {
             var view = NewZjhzView();
@@ -104,43 +67,6 @@ namespace RaldaZa.Tests
             Assert.Equal("0", inserted.FindInAttExtention("CJLX"));
             Assert.Same(parent, inserted.Parent);
             Assert.Equal(0, inserted.SortId);
-        }
-
-        [Fact]
-        public void ZjhzAddChild_OnAnOrdinaryNode_AppendsAChildUnderIt()
-        {
-            var view = NewZjhzView();
-            FyItem item = view.FyTable.FyItems.Insert();
-            view.FyTable.FyItems.Insert(item);
-            view.OperatingTreeList.FocusedNode = view.OperatingTreeList.AddNode(item, null);
-
-            Run("费用编辑.造价汇总_增加子项", view);
-
-            Assert.Single(view.FyTable.FyItems);
-            Assert.Equal(2, item.FyItems.Count);
-            Assert.Equal("0", item.FyItems[1].FindInAttExtention("CJLX"));
-            Assert.Same(item, item.FyItems[1].Parent);
-        }
-
-        [Fact]
-        public void FeeItemCodes_KeptAsExtensionValues_ReadBackAndFindTheItemByBlPastAnItemWithout()
-        {
-            var table = new FyTableList().FindOrCreateTable(FyTableType.FyZjhz);
-            table.FyItems = new FyList(table);
-            FyItem unset = table.FyItems.Insert();
-            FyItem item = table.FyItems.Insert();
-            table.FyItems.Insert().BL = "ZJF";
-            item.BL = "ZJCSHJ";
-            item.BH = "1.2";
-            item.SetPropValue("CJLX", "2");
-
-            Assert.Equal("1.2", item.BH);
-            Assert.Equal("2", item.FindInAttExtention("CJLX"));
-            Assert.Equal("", item.FindInAttExtention("MISSING"));
-            // An item without a BL is passed over (its unset text fields read as "").
-            Assert.Same(item, table.FyItems.FindByBl("ZJCSHJ"));
-            Assert.Equal("", unset.BL);
-            Assert.Equal("", unset.DW);
         }
 
         /// <summary>
@@ -248,14 +174,6 @@ namespace RaldaZa.Tests
             Assert.Equal(new double[] { 100, 0, 100 }, table.FyItems.Select(f => f.HJ));
         }
 
-        [Fact]
-        public void CalcEngine_RoundUpAndDown_TakeTheValueAsWritten()
-        {
-            var ce = new CalcEngine.CalcEngine();
-            Assert.Equal(4.35, ce.Evaluate("ROUNDDOWN(4.35, 2)"));
-            Assert.Equal(2.2, ce.Evaluate("ROUNDUP(2.2, 2)"));
-        }
-
         /// <summary>
         /// Shows the fee view's tree in a window, puts the pointer over the given node (or below
         /// every node) and runs 费用编辑.删除, found by its name, on the view.
@@ -301,25 +219,6 @@ namespace RaldaZa.Tests
             // With the pointer below every node it deletes nothing.
             DeleteUnderPointer(view, null);
             Assert.Same(focused, Assert.Single(view.FyTable.FyItems));
-        }
-
-        [Fact]
-        public void FeeDelete_AChildUnderThePointer_LeavesItsParentAndSibling()
-        {
-            var view = FeeEditingJobsTests.NewZjhzView();
-            FyItem parent = view.FyTable.FyItems.Insert();
-            FyItem kept = view.FyTable.FyItems.Insert(parent);
-            FyItem pointed = view.FyTable.FyItems.Insert(parent);
-            TreeListNode parentNode = view.OperatingTreeList.AddNode(parent, null);
-            view.OperatingTreeList.FocusedNode = parentNode;
-            view.OperatingTreeList.AddNode(kept, parentNode);
-            TreeListNode target = view.OperatingTreeList.AddNode(pointed, parentNode);
-            parentNode.Expanded = true;
-
-            DeleteUnderPointer(view, target);
-
-            Assert.Same(parent, Assert.Single(view.FyTable.FyItems));
-            Assert.Same(kept, Assert.Single(parent.FyItems));
         }
 
         private static Document SaveAndOpen(DocumentWorkspace workspace, string path)

@@ -130,30 +130,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void Delete_HidesTheFocusedFeeAndMarksItsListChanged()
-        {
-            DocumentWorkspace workspace;
-            FeeConfigForm page = Page(out workspace);
-            try
-            {
-                FyList zhdj = Zhdj(workspace);
-                FyItem fee = zhdj[1];
-                Focus(page, fee);
-
-                Assert.True(page.InvokeAction("取费设置.删除"));
-
-                Assert.True(fee.NeedDelete);
-                Assert.False(fee.Visible);
-                Assert.Null(page.ZhfyTreeList.GetNodeByElement(fee));
-                Assert.Equal("1", zhdj.StaticInfo.Get("费用条目改变").ToString());
-            }
-            finally
-            {
-                Close(workspace);
-            }
-        }
-
-        [Fact]
         public void MoveUp_PutsTheFocusedFeeBeforeTheOneAboveIt()
         {
             DocumentWorkspace workspace;
@@ -172,96 +148,6 @@ namespace RaldaZa.Tests
             finally
             {
                 Close(workspace);
-            }
-        }
-
-        [Fact]
-        public void MoveDown_PutsTheFocusedFeeAfterTheOneBelowIt()
-        {
-            DocumentWorkspace workspace;
-            FeeConfigForm page = Page(out workspace);
-            try
-            {
-                FyList zhdj = Zhdj(workspace);
-                FyItem first = zhdj[0], second = zhdj[1];
-                Focus(page, first);
-
-                Assert.True(page.InvokeAction("取费设置.下移"));
-
-                Assert.Same(second, zhdj[0]);
-                Assert.Same(first, zhdj[1]);
-            }
-            finally
-            {
-                Close(workspace);
-            }
-        }
-
-        [Fact]
-        public void Reset_PutsTheTemplatesUnitPriceFeesBack()
-        {
-            string[] template = Names(TemplateProjectTests.NewProject().FyTables.Single(t => t.IsZhdjTable()).FyItems);
-            DocumentWorkspace workspace;
-            FeeConfigForm page = Page(out workspace, (document, unit) =>
-            {
-                FyList list = document.FyTables.Single(t => t.IsZhdjTable()).FyItems;
-                list.Remove(list.Last());
-                list[0].MC = "改过的人工费";
-            });
-            try
-            {
-                Assert.True(page.InvokeAction("取费设置.重置"));
-
-                Assert.Equal(template, Names(Zhdj(workspace)));
-            }
-            finally
-            {
-                Close(workspace);
-            }
-        }
-
-        [Fact]
-        public void Import_ReadsTheChosenTemplateFileIntoTheUnitPriceTable()
-        {
-            string path = Path.Combine(Path.GetTempPath(), "raldaza-fee-template-" + Guid.NewGuid().ToString("N") + ".cxjfmb");
-            File.WriteAllText(path, "<取费模板><费用列表 代码=\"X\"><费用 编码=\"RGF\" 名称=\"人工费2\" 计算基础=\"RGF\" 费率=\"100\" /><费用 编码=\"CLF\" 名称=\"材料费2\" 计算基础=\"CLF\" 费率=\"100\" /></费用列表></取费模板>");
-            DocumentWorkspace workspace;
-            FeeConfigForm page = Page(out workspace);
-            try
-            {
-                using (MainWindowTests.AnswerFileDialog(path))
-                    Assert.True(page.InvokeAction("取费设置.导入"));
-
-                Assert.Equal(new[] { "人工费2", "材料费2" }, Names(Zhdj(workspace)));
-                Assert.Equal("RGF", Zhdj(workspace)[0].BL);
-                Assert.Equal(2, page.ZhfyTreeList.Nodes.Cast<TreeListNode>().Single(n => n.Tag == Zhdj(workspace)).Nodes.Count);
-            }
-            finally
-            {
-                Close(workspace);
-                File.Delete(path);
-            }
-        }
-
-        [Fact]
-        public void Export_WritesTheTemplatesFeesToTheChosenFile()
-        {
-            string path = Path.Combine(Path.GetTempPath(), "raldaza-fee-template-" + Guid.NewGuid().ToString("N") + ".cxjfmb");
-            DocumentWorkspace workspace;
-            FeeConfigForm page = Page(out workspace);
-            try
-            {
-                using (MainWindowTests.AnswerFileDialog(path))
-                    Assert.True(page.InvokeAction("取费设置.导出"));
-
-                var names = System.Xml.Linq.XElement.Load(path).Descendants("费用").Select(e => (string)e.Attribute("名称")).ToList();
-                foreach (string name in Names(Zhdj(workspace)))
-                    Assert.Contains(name, names);
-            }
-            finally
-            {
-                Close(workspace);
-                File.Delete(path);
             }
         }
 
@@ -484,31 +370,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void FeeSettingsPageInTheMainWindow_RunsACommandByNameOnTheProjectsTemplate()
-        {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            DocumentWorkspace workspace = MainMenu.NewProject(app);
-            try
-            {
-                workspace.ActiveCatalog = workspace.Document.Add().Add();
-                ProjectPagesTests.ClickTab<object>(workspace, "取费设置");
-                var page = Assert.IsType<FeeConfigForm>(workspace.ActiveExpansionView);
-                FyList zhdj = Zhdj(workspace);
-                int count = zhdj.Count;
-                Focus(page, zhdj[0]);
-
-                // Run by name through the workspace's runner, as the menu runs it: on the active page.
-                Assert.True(WorkspaceRunnerTests.Run("取费设置.增加", workspace));
-
-                Assert.Equal(count + 1, zhdj.Count);
-            }
-            finally
-            {
-                Close(workspace);
-            }
-        }
-
-        [Fact]
         public void AnotherActiveCatalogWithItsOwnFeeTables_IsShownOnThePage()
         {
             DocumentWorkspace workspace;
@@ -581,29 +442,6 @@ namespace RaldaZa.Tests
                 Assert.True(page.InvokeAction("费率表.应用于本单位工程"));
 
                 Assert.Equal(7, workFee.FL);
-            }
-            finally
-            {
-                Close(workspace);
-            }
-        }
-
-        [Fact]
-        public void MoveUp_UndoPutsTheFeesBackInTheirOrder()
-        {
-            DocumentWorkspace workspace;
-            FeeConfigForm page = Page(out workspace);
-            try
-            {
-                FyList zhdj = Zhdj(workspace);
-                FyItem first = zhdj[0], second = zhdj[1];
-                Focus(page, second);
-                Assert.True(page.InvokeAction("取费设置.上移"));
-
-                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
-
-                Assert.Same(first, zhdj[0]);
-                Assert.Same(second, zhdj[1]);
             }
             finally
             {

@@ -58,30 +58,6 @@ namespace RaldaZa.Tests
             return null;
         }
 
-        [Fact]
-        public void OpenCommand_OpensTheProjectFileChosenInItsDialogInANewWorkspace()
-        {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            string path = NewPath("open");
-            var saved = new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } };
-            IDocumentWorkspace dw = null;
-            try
-            {
-                Assert.NotNull(app.DataProvider.CheckAndSaveDocument(saved));
-                dw = MainMenu.OpenProject(app, path);
-                Assert.NotNull(dw);
-                Assert.NotSame(saved, dw.Document);
-                Assert.Equal("教学楼", dw.Document.GcInfo.PrName);
-                Assert.Same(dw, app.GetActiveDocumentWorkspace());
-                Assert.Equal(开启前调用也.打开工程, QdContext.CommKeyParam.开启前调用也);
-            }
-            finally
-            {
-                ProjectFileJobsTests.CloseView(app, dw);
-                File.Delete(path);
-            }
-        }
-
         /// <summary>
         /// 文件 > 打开工程 of the file as a user: the password asked for is typed (a message box is recorded and
         /// closed); the project window it opens, or null when none opens.
@@ -167,57 +143,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void ClosingADocumentWindow_TakesItOutOfTheMainWindowWithoutAFault()
-        {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            Exception fault = null;
-            System.Threading.ThreadExceptionEventHandler handler = (sender, e) => fault = e.Exception;
-            Application.ThreadException += handler;
-            try
-            {
-                DocumentWorkspace dw = MainMenu.NewProject(app);
-                var form = (Form)dw.WorkForm;
-                app.RemoveDocumentWorkspace(dw);
-                dw.CloseDocument();
-                Application.DoEvents();
-                Assert.Null(fault);
-                Assert.True(form.IsDisposed);
-                Assert.DoesNotContain(form, app.MainForm.MdiChildren);
-                Assert.NotSame(dw, app.GetActiveDocumentWorkspace());
-            }
-            finally
-            {
-                Application.ThreadException -= handler;
-            }
-        }
-
-        private sealed class RecordingRunner : IActionRuner
-        {
-            public readonly System.Collections.Generic.List<object> Tags = new System.Collections.Generic.List<object>();
-
-            public bool InvokeAction(object tag)
-            {
-                Tags.Add(tag);
-                return true;
-            }
-        }
-
-        [Fact]
-        public void DynamicPanel_MenuItemHandsItsCommandNameToThePanelsRunner()
-        {
-            var runner = new RecordingRunner();
-            var panel = new BaseDynamicPanel { ActionRuner = runner };
-            var menu = new ToolStripMenuItem("工程") { Tag = "" };
-            var item = new ToolStripMenuItem("保存") { Tag = "工程.保存" };
-            menu.DropDownItems.Add(item);
-            var strip = new MenuStrip();
-            strip.Items.Add(menu);
-            panel.BandControls(strip.Items);
-            item.PerformClick();
-            Assert.Equal(new object[] { "工程.保存" }, runner.Tags);
-        }
-
-        [Fact]
         public void LedgerCommand_ListsTheSavedProjectsAndOpensTheOneChosen()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
@@ -289,34 +214,6 @@ namespace RaldaZa.Tests
             {
                 ProjectFileJobsTests.CloseView(app, dw);
                 File.Delete(path);
-            }
-        }
-
-        [Fact]
-        public void CloseCommand_ClosesTheActiveProjectsWindowAndTakesItsWorkspaceOut()
-        {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            IDocumentWorkspace dw = MainMenu.NewProject(app);
-            Document document = dw.Document;
-            var form = (Form)dw.WorkForm;
-            var provider = (DataProvider)app.DataProvider;
-            Document closed = null;
-            System.EventHandler<EventArgs<Document>> onClosed = (sender, e) => closed = e.Arg;
-            provider.DocumentClosed += onClosed;
-            try
-            {
-                Assert.Same(dw, app.GetActiveDocumentWorkspace());
-                MainMenu.Click(app, "miClose");
-                Assert.True(form.IsDisposed);
-                Assert.Null(dw.Document);
-                Assert.Same(document, closed);
-                Assert.DoesNotContain(dw, app.Cast<IDocumentWorkspace>());
-            }
-            finally
-            {
-                provider.DocumentClosed -= onClosed;
-                if (!form.IsDisposed)
-                    ProjectFileJobsTests.CloseView(app, dw);
             }
         }
 

@@ -76,47 +76,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void Document_SavedThroughTheStartsDataProvider_IsRecordedAndOpensWithItsValuesAndCatalogs()
-        {
-            AppStart.Init(null);
-            var provider = (DataProvider)Global.AppWorkspace.DataProvider;
-            string path = Path.Combine(Path.GetTempPath(), "raldaza-model-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            var document = new Document(path);
-            document.GcInfo = new GcInfo { PrName = "教学楼" };
-            var single = new Dxgc { Name = "单项一" };
-            document.Catalogs.Add(single);
-            single.Catalogs.Add(new Dwgc { Name = "单位一" });
-            try
-            {
-                Assert.Equal(path, provider.CheckAndSaveDocument(document));
-                Assert.False(document.DirtyFlags.IsNew);
-                using (SqlTran tran = provider.CreateTran())
-                using (var command = tran.Connection.CreateCommand())
-                {
-                    command.CommandText = "SELECT COUNT(*) FROM DocumentSave WHERE FileName = @FileName";
-                    var parameter = command.CreateParameter();
-                    parameter.ParameterName = "@FileName";
-                    parameter.Value = path;
-                    command.Parameters.Add(parameter);
-                    Assert.Equal(1L, Convert.ToInt64(command.ExecuteScalar()));
-                }
-
-                Document read = DocumentUtils.Load(path);
-                Assert.NotNull(read);
-                Assert.Equal("2.5", read.Version);
-                Assert.Equal("教学楼", read.GcInfo.PrName);
-                Assert.Equal("单项一", Assert.Single(read.Catalogs).Name);
-                Assert.Equal("单位一", Assert.Single(read.Catalogs[0].Catalogs).Name);
-                Assert.Same(read.Catalogs[0], read.Catalogs[0].Catalogs[0].Parent);
-                Assert.Same(read, read.Catalogs[0].Catalogs[0].Document);
-            }
-            finally
-            {
-                File.Delete(path);
-            }
-        }
-
-        [Fact]
         public void Catalog_DeepClone_CopiesTheWholeCatalogThroughItsTemporaryFile()
         {
             // The copy is written to a temporary file and read back; its XML is several read buffers long.

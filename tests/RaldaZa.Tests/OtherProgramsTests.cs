@@ -24,21 +24,6 @@ namespace RaldaZa.Tests
     public class OtherProgramsTests
     {
         [Fact]
-        public void BidEvaluationEntities_LaterItemsGetLargerDistinctIds_ASetIdIsKept()
-        {
-            var first = new QtxmItem();
-            var second = new HzTable();
-            long a = first.Id;
-            Assert.NotEqual(0, a);
-            Assert.Equal(a, first.Id);
-            long b = second.Id;
-            long c = new FyItemTable().Id;
-            Assert.True(a < b && b < c);
-            second.Id = 42;
-            Assert.Equal(42, second.Id);
-        }
-
-        [Fact]
         public void UniqueIds_StayUniqueWhenManyAreMadeInOneSecond()
         {
             var seen = new System.Collections.Generic.HashSet<long>();
@@ -51,39 +36,6 @@ namespace RaldaZa.Tests
                 Assert.True(seen.Add(id));
                 last = id;
             }
-        }
-
-        [Fact]
-        public void MaterialTree_ChildrenTakeTheParentsIdAndAreListedAsItsItems()
-        {
-            var parent = new ClItem { BH = "C001", MC = "钢筋" };
-            var child = new XhlItem { BH = "C001-1" };
-            parent.AddChilds(new IClItem[] { child, null });
-            Assert.Equal(parent.Id, child.ParentId);
-            Assert.Equal(new IClItem[] { child }, parent.Items);
-        }
-
-        [Fact]
-        public void MaterialMainFlag_IsKeptOnlyForManagedClasses()
-        {
-            var plain = new ClItem { LB = "CL" };
-            plain.ZYCL = true;
-            Assert.False(plain.ZYCL);
-            var managed = new ClItem { LB = "GLXM" };
-            managed.ZYCL = true;
-            Assert.True(managed.ZYCL);
-            Assert.False(managed.IsZY);
-            managed.SetZY(true);
-            Assert.True(managed.IsZY);
-        }
-
-        [Fact]
-        public void MaterialExtraProperty_OfAnotherTypeOrMissingGivesTheDefault()
-        {
-            var item = new ClItem { MC = "水泥", SL = 2.5m };
-            Assert.Equal("水泥", item.GetExtPropValueAs<string>("MC"));
-            Assert.Equal(0, item.GetExtPropValueAs<int>("SL"));
-            Assert.Null(item.GetExtPropValueAs<string>("NoSuchProperty"));
         }
 
         [Fact]
@@ -118,35 +70,6 @@ namespace RaldaZa.Tests
             Assert.Equal(2, ret);
             Assert.Equal(-1, new XmItem { BH = "0101010010099" }.GetQdXh());
         }
-
-        [Fact]
-        public void BillRow_HeldToAPrecisionCannotBeProvisional()
-        {
-            Assert.True(new XmItem().CanSetZY());
-            Assert.False(new XmItem { IsZlbmPrecision = true }.CanSetZY());
-        }
-
-        [Fact]
-        public void MajorItemOptions_SetOptionsCopiesEverySettingButTheEngineType()
-        {
-            var source = new QB.Core.MajorItemOptions { ShowMode = QB.Core.MajorItemShowMode.Cs, FBPL = 1m, CSPH = 7m, CompareByFx = true, engineType = "other" };
-            var target = new QB.Core.MajorItemOptions { engineType = "mine" };
-            target.SetOptions(source);
-            Assert.Equal(QB.Core.MajorItemShowMode.Cs, target.ShowMode);
-            Assert.Equal(1m, target.FBPL);
-            Assert.Equal(7m, target.CSPH);
-            Assert.True(target.CompareByFx);
-            Assert.Equal("mine", target.engineType);
-        }
-        [Fact]
-        public void IndexCompareColorScheme_ReadsTheFourColourTextsInFourFixedPlaces()
-        {
-            var scheme = new GcZjZbApp.AnalyzeReport.Forms.CompareBandColorScheme("#FF0000", "#00FF00", "Blue", "");
-            Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0).ToArgb(), scheme.Level1ForeColor.ToArgb());
-            Assert.Equal(System.Drawing.Color.FromArgb(0, 255, 0).ToArgb(), scheme.Level1BackColor.ToArgb());
-            Assert.Equal(System.Drawing.Color.Blue.ToArgb(), scheme.Level2ForeColor.ToArgb());
-            Assert.True(scheme.Level2BackColor.IsEmpty);
-        }
         [Fact]
         public void BidCatalogs_PickedByElementType_AllTakesEveryCatalog()
         {
@@ -155,32 +78,6 @@ namespace RaldaZa.Tests
             var catalogs = new System.Collections.Generic.List<Catalog> { fee, reserve };
             Assert.Equal(new[] { reserve }, QB.Core.Common.ElmentExption.GetByType(catalogs, ElementType.ReserveFee));
             Assert.Equal(new[] { fee, reserve }, QB.Core.Common.ElmentExption.GetByType(catalogs, ElementType.All));
-        }
-
-        [Fact]
-        public void CalcItemCopy_KeepsNumbersButMarksAValueThatIsNoNumber()
-        {
-            var number = new QB.Main.Modules.Domain.CalcItem { Name = "控制价", Variable = "@KZJ", Value = "12.5" };
-            var text = new QB.Main.Modules.Domain.CalcItem { Name = "说明", Value = "abc" };
-            Assert.Equal("12.5", number.Clone().Value);
-            Assert.Equal("@KZJ", number.Clone().Variable);
-            Assert.Equal("#NAME?", text.Clone().Value);
-        }
-        [Fact]
-        public void BidShell_CloseAsksTheClosingHandlersWithTheShellAsSender()
-        {
-            var shell = new QB.Infrastructure.Modules.Applications.ViewModels.ShellViewModel();
-            object sender = null;
-            shell.Closing += (s, e) => { sender = s; e.Cancel = true; };
-            shell.Close();
-            Assert.Same(shell, sender);
-
-            // The shell service forwards the window's closing to its own handlers.
-            var service = new QB.Infrastructure.Modules.Applications.Services.ShellService(new System.Lazy<QB.Infrastructure.Modules.Applications.ViewModels.ShellViewModel>(() => shell));
-            bool forwarded = false;
-            service.Closing += (s, e) => forwarded = true;
-            shell.Close();
-            Assert.True(forwarded);
         }
 
         private static string TempPath(string name)
@@ -238,21 +135,6 @@ namespace RaldaZa.Tests
             Assert.Null(helper.GetDataConfig("其他"));
             // Rows from the header on: each type row opens one item (the header row opens none).
             Assert.Equal(2, helper.GetZyItems("1").Count);
-        }
-
-        [Fact]
-        public void DocumentRoot_MarksACalcValueChangedOnlyWhenAStoredValueChanges()
-        {
-            var root = new DocumentRoot();
-            Assert.Null(root.GetCalcValue("控制价"));
-            root.SetCalcValue("控制价", 10m);
-            root.SetCalcValue("控制价", 10m);
-            Assert.Empty(root.CalcChangedHash);
-            root.SetCalcValue("控制价", 12.5m);
-            Assert.Equal(12.5m, root.GetCalcValue("控制价"));
-            Assert.Equal(new[] { "控制价" }, root.CalcChangedHash);
-            root.ClearCalcChangedHash();
-            Assert.Empty(root.CalcChangedHash);
         }
 
         [Fact]

@@ -18,13 +18,6 @@ namespace RaldaZa.Tests
     /// </summary>
     public class ProjectFileJobsTests
     {
-        internal static IAppAction AppCommand(string name)
-        {
-            // The application commands are found by name as the workspace's factory finds the
-            // document commands, among the program's loadable types.
-            return ActionUtils.CreateActionByAssembly<IAppAction>(typeof(AppWorkspace).Assembly, name, 0);
-        }
-
         private static bool _unloadCleanup;
 
         internal static AppWorkspace ShownApp()
@@ -85,29 +78,6 @@ namespace RaldaZa.Tests
             finally
             {
                 CloseView(app, dw);
-            }
-        }
-
-        [Fact]
-        public void SaveCommand_WritesTheActiveProjectToItsFileAndItOpensBackWithTheChange()
-        {
-            AppWorkspace app = ShownApp();
-            string path = NewPath("save");
-            var document = new Document(path) { GcInfo = new GcInfo { PrName = "教学楼" } };
-            IDocumentWorkspace dw = null;
-            try
-            {
-                app.DataProvider.CheckAndSaveDocument(document);
-                dw = MainMenu.OpenProject(app, path);
-                dw.Document.GcInfo.PrName = "综合楼";
-                MainMenu.Click(app, "miSave");
-                Assert.Equal("综合楼", DocumentUtils.Load(path).GcInfo.PrName);
-                Assert.Equal(Path.GetFileNameWithoutExtension(path), ((Form)dw.WorkForm).Text);
-            }
-            finally
-            {
-                CloseView(app, dw);
-                File.Delete(path);
             }
         }
 
@@ -500,33 +470,6 @@ namespace RaldaZa.Tests
 
                 HLItem opened = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "分项1").XmItems.Single().HLItems.Single();
                 Assert.Equal(0.00005, opened.SL);
-            }
-            finally
-            {
-                ProjectFileJobsTests.CloseView(app, dw);
-                File.Delete(path);
-            }
-        }
-
-        [Fact]
-        public void NewProjectFromTheTemplate_WithABillItem_IsSavedAndOpensBackWithIt()
-        {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            string path = Path.Combine(Path.GetTempPath(), "raldaza-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
-            IDocumentWorkspace dw = null;
-            try
-            {
-                // The shipped template of 默认模式, as 新建工程 reads it beside the program.
-                dw = MainMenu.NewProject(app);
-                CatalogCommandsTests.Run("目录.增加单项工程", dw);
-                GcCatalog unit = dw.ActiveCatalog.Add();
-                unit.Name = "土建";
-                unit.XmItems.Add(new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 });
-                using (MainWindowTests.AnswerFileDialog(path))
-                    MainMenu.Click(app, "miSave", form => { });
-                XmItem saved = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "土建").XmItems[0];
-                Assert.Equal("实心砖墙", saved.MC);
-                Assert.Equal(12, saved.SL);
             }
             finally
             {

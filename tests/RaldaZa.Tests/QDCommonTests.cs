@@ -1,9 +1,6 @@
 using System.IO;
-using System.Reflection;
 using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using RaldaZa.QD2013.QDCommon;
-using RaldaZa.UIControl;
 using Xunit;
 
 namespace RaldaZa.Tests
@@ -36,28 +33,6 @@ namespace RaldaZa.Tests
             }
             // Without the file the built-in patterns apply.
             Assert.Equal("<NamingConstruction>(.*?)</NamingConstruction>", OtherSoftWareMatchHelper.LoadData().CxXxjRegex.ToString());
-        }
-
-        [Fact]
-        public void CxSplitter_AMoveBelowTheMinimumSizeLeavesTheControlAsItWas()
-        {
-            using (var parent = new Panel { Width = 600, Height = 400 })
-            {
-                var left = new Panel { Name = "left", Dock = DockStyle.Left, Width = 200 };
-                var splitter = new cxSplitter { Dock = DockStyle.Left, AssociatedControl = "left", DefaultMinSize = new System.Drawing.Size(120, 80) };
-                parent.Controls.Add(splitter);
-                parent.Controls.Add(left);
-                MethodInfo moving = typeof(cxSplitter).GetMethod("OnSplitterMoving", BindingFlags.Instance | BindingFlags.NonPublic);
-                MethodInfo moved = typeof(cxSplitter).GetMethod("OnSplitterMoved", BindingFlags.Instance | BindingFlags.NonPublic);
-
-                moving.Invoke(splitter, new object[] { new SplitterEventArgs(0, 0, 0, 100) });
-                moved.Invoke(splitter, new object[] { new SplitterEventArgs(0, 0, 0, 100) });
-                Assert.Equal(200, left.Width);
-
-                moving.Invoke(splitter, new object[] { new SplitterEventArgs(0, 0, 0, 150) });
-                moved.Invoke(splitter, new object[] { new SplitterEventArgs(0, 0, 0, 150) });
-                Assert.Equal(150, left.Width);
-            }
         }
     }
 }

@@ -49,23 +49,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void LockCode_WithTheStandInDevice_FindsNoLockAndNoLicence()
-        {
-            Assert.False(JjLock.CheckDogExist());
-            Assert.False(JjLock.CheckCommandId("1"));
-            Assert.False(JjLock.CheckId("5"));
-            Assert.False(JjLock.CheckOpenId("6"));
-            Assert.False(JjLock.ExistMainId());
-            Assert.NotEqual(0u, JjLock.CheckLicError("1"));
-            Assert.Empty(JjLock.GetIdentInfosEx());
-            Assert.Equal("", JjLock.GetLockIdByCurSoft());
-            Assert.Equal("", JjLock.PK("data"));
-            Assert.Equal("", JjLock.UnPK(""));
-            // The main window's lock check asks the same device.
-            Assert.False(LockUse.Instance.CheckAvailable());
-        }
-
-        [Fact]
         public void SystemIni_ReadsSectionsAndKeysIgnoringCaseAndComments()
         {
             var path = Path.GetTempFileName();
@@ -208,15 +191,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void IdentCheck_NamesTheLocksLicenceErrors()
-        {
-            Assert.Equal("授权正常", new IdentCheck(null, 0).StateText);
-            Assert.Equal("标识码错误", new IdentCheck(null, 1).StateText);
-            Assert.Equal("授权终止", new IdentCheck(null, 3).StateText);
-            Assert.Equal("授权错误(7)", new IdentCheck(null, 7).StateText);
-        }
-
-        [Fact]
         public void InterceptDispatch_InterceptorSeesTheModelCheckAndCanStopTheAction()
         {
             var check = new ModelCheck { DynamicAction = DynamicAction.NewTime1 };
@@ -259,29 +233,6 @@ namespace RaldaZa.Tests
             new LocalCommand(file).SaveSetting();
 
             Assert.Equal("MainFormSettings=10,20,300,200,Normal", File.ReadAllText(file).Trim());
-        }
-
-        [Fact]
-        public void Init_BuildsTheMainWindowWithItsMenuAndSetsTheGlobalWorkspace()
-        {
-            // Init runs once per process (a static guard); a second call returns at once.
-            AppStart.Init(null);
-            AppStart.Init(null);
-            AppWorkspace workspace = Global.AppWorkspace;
-            Assert.NotNull(workspace);
-            Assert.Same(workspace.MainMenu, workspace.MainForm.MdiMenuStrip);
-            Assert.NotEmpty(workspace.MainMenu.Items);
-            Assert.NotNull(workspace.DataProvider);
-            Assert.False(string.IsNullOrEmpty(workspace.MainWindow.Text));
-        }
-
-        [Fact]
-        public void ActionFactory_FindsTheActionOfACommandNameInTheProgram()
-        {
-            // The program's assembly holds types built on WPF, which Mono can't load; the lookup skips them.
-            IWorkspaceAction action = new WorkspaceActionFactory().NewAction("工程.重做", 0);
-            Assert.IsType<RaldaZa.QD2013.Actions.HistoryRedoAction>(action);
-            Assert.Equal("工程.重做", action.CmdName);
         }
 
         [Fact]

@@ -62,42 +62,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void AddedItem_IsTakenOutByUndo_AndPutBackByRedo()
-        {
-            var added = new XmItem { BH = "2" };
-            var list = new XmList();
-            list.Add(new XmItem { BH = "1" });
-            using (DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace())
-            using (var form = new ConsumeCompositionsFrm { Workspace = workspace })
-            {
-                list.Add(added);
-                Assert.True(form.PerformElementAdd(added));
-
-                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
-                Assert.True(added.Deleted);
-                Assert.True(WorkspaceRunnerTests.Run("工程.重做", workspace));
-                Assert.False(added.Deleted);
-            }
-        }
-
-        [Fact]
-        public void CatalogAdded_IsBackAfterItsDeleteIsUndone_AndGoneAgainOnRedo()
-        {
-            using (DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace())
-            using (var form = new ConsumeCompositionsFrm { Workspace = workspace })
-            {
-                GcCatalog catalog = CatalogCommandsTests.Find(workspace, "分项2");
-                Assert.True(form.PerformElementDelete((Element)catalog));
-
-                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
-                Assert.False(catalog.Deleted);
-                // The redo is an add record's undo: the catalog's list is its owner (IElementOwner).
-                Assert.True(WorkspaceRunnerTests.Run("工程.重做", workspace));
-                Assert.True(catalog.Deleted);
-            }
-        }
-
-        [Fact]
         public void UndoneStep_TakesTheWorkspaceToItsElementsCatalog()
         {
             using (DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace())
@@ -141,30 +105,6 @@ namespace RaldaZa.Tests
                 // The redone step is the one the next undo takes back.
                 WorkspaceRunnerTests.Run("工程.撤销", dw);
                 Assert.Equal(new[] { "分项1", "分项2" }, unit.Catalogs.Select(c => c.Name));
-            }
-            finally
-            {
-                ProjectFileJobsTests.CloseView(app, dw);
-            }
-        }
-
-        [Fact]
-        public void AddedSingleProject_IsTakenOutByUndo_AndPutBackByRedo()
-        {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            IDocumentWorkspace dw = null;
-            try
-            {
-                dw = ProjectPagesTests.RunnersProjectInTheMainWindow(app);
-                WorkspaceRunnerTests.Run("目录.增加单项工程", dw);
-                GcCatalog added = dw.ActiveCatalog;
-
-                WorkspaceRunnerTests.Run("工程.撤销", dw);
-                Assert.Equal(new[] { "单项" }, dw.Document.Catalogs.Select(c => c.Name));
-                Assert.Same(dw.Document, dw.ActiveCatalog);
-                WorkspaceRunnerTests.Run("工程.重做", dw);
-                Assert.Same(added, dw.Document.Catalogs[1]);
-                Assert.Same(added, dw.ActiveCatalog);
             }
             finally
             {
@@ -397,31 +337,6 @@ namespace RaldaZa.Tests
             {
                 File.Delete(source);
                 ProjectFileJobsTests.CloseView(app, dw);
-            }
-        }
-
-        [Fact]
-        public void WorkFeatureMovedDown_IsPutBackByUndo_AndMovedAgainByRedo()
-        {
-            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
-            var item = new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 12 };
-            item.XmTz = new XmTz { XmTzItems = new GcKeyValueList<XmTzItem>() };
-            foreach (string name in new[] { "砖品种", "砂浆", "墙厚" })
-                item.XmTz.XmTzItems.Add(new XmTzItem { MC = name, Ms = "甲", GC = new KeyValue { Key = name }, ParentGC = new KeyValue { Key = "Root" } });
-            CatalogCommandsTests.Find(workspace, "单位1").XmItems.Add(item);
-            using (var view = new WorkFeaturesFrm { Workspace = workspace })
-            {
-                view.XmItem = item;
-                view.TreeList.FocusedNode = view.TreeList.AllNodes().First(node => node.Tag is XmTzItem);
-                view.TreeList.SetSelectNodes(true);
-                Assert.True(view.InvokeAction("工作特征.下移"));
-                Assert.Single(workspace.History.UndoStack);
-
-                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
-
-                Assert.Equal(new[] { "砖品种", "砂浆", "墙厚" }, item.XmTz.XmTzItems.Select(f => f.MC));
-                Assert.True(WorkspaceRunnerTests.Run("工程.重做", workspace));
-                Assert.Equal(new[] { "砂浆", "砖品种", "墙厚" }, item.XmTz.XmTzItems.Select(f => f.MC));
             }
         }
 

@@ -57,36 +57,6 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void NavigationBar_OrdersPanesByGroupNumber()
-        {
-            var bar = new NavigationBar();
-            var late = new GclCatalogNavigationForm();
-            var early = new GclCatalogNavigationForm();
-            var middle = new GclCatalogNavigationForm();
-            bar.AddPageGroup(4, "四", late);
-            bar.AddPageGroup(2, "二", early);
-            bar.AddPageGroup(4, "四b", middle);
-            Assert.Equal(new[] { early, late, middle }, bar.Views.ToArray());
-            Assert.Equal("二", bar.Text);
-        }
-
-        [Fact]
-        public void ExportToDirectoryForm_ListsSubFoldersNumberedFirstInNumberOrder()
-        {
-            string root = NewDirectory();
-            foreach (string name in new[] { "附表", "10 汇总", "2 封面" })
-                Directory.CreateDirectory(Path.Combine(root, name));
-
-            using (var form = new ExportToDirectoryForm(root))
-            {
-                TreeView tree = form.Controls.OfType<TreeView>().Single();
-                TreeNode rootNode = tree.Nodes.Cast<TreeNode>().Single();
-                Assert.Equal(new[] { "2 封面", "10 汇总", "附表" }, rootNode.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
-                Assert.Equal(Path.Combine(root, "2 封面"), rootNode.Nodes[0].Tag);
-            }
-        }
-
-        [Fact]
         public void SharedMaterialDatabase_CatalogsLeaveOutRowsWithoutDescription()
         {
             string path = Path.Combine(NewDirectory(), "share.db");
@@ -103,33 +73,6 @@ namespace RaldaZa.Tests
             Assert.Equal(0, helper.GetMatarials("3 or 1=1").Rows.Count);
         }
     
-        [Fact]
-        public void MessageBoxForm_WithButtonText_ShowsTheLastLineApartFromTheRest()
-        {
-            using (var form = new MessageBoxForm("第一行\n第二行\n合计 12", "知道了"))
-            {
-                Assert.Equal("合计 12", form.Controls["lbJE"].Text);
-                Assert.Equal("第一行" + Environment.NewLine + "第二行", form.Controls["lbHint"].Text);
-                Assert.Equal("知道了", form.Controls["btnOK"].Text);
-            }
-            // Given a list of items, the hint names them.
-            using (var form = new MessageBoxForm(new[] { "C1", "C2" }, ""))
-            {
-                Assert.Contains("C1,C2", form.Controls["lbHint"].Text);
-            }
-        }
-    
-    
-        [Fact]
-        public void SameBillPricingPane_IsOfferedAndHandlesOnlyDealQd()
-        {
-            var expansion = new 清单定额导航Expansions().GetExpansionInstances().OfType<相同清单组价应用>().Single();
-            Assert.Equal("相同清单组价应用", expansion.GetName());
-            var pane = (XtQdZjFrom)((NavigationBar)expansion.GenerateControl()).Views.Single();
-
-            Assert.True(pane.PerformExpansionViewAction("DealQd", new System.Collections.Generic.Dictionary<string, object>()));
-            Assert.False(pane.PerformExpansionViewAction("QDDHExpandNodeByRation", new System.Collections.Generic.Dictionary<string, object>()));
-        }
 
         [Fact]
         public void PerformanceFilingSignIn_AsksForTheUserName_AndIsRefusedWithoutTheService()

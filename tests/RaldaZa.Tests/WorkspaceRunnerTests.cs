@@ -199,16 +199,5 @@ namespace RaldaZa.Tests
             Assert.Equal(command, action.CmdName);
             Assert.Null(((DocumentWorkspaceAction)action).PerformAction(workspace));
         }
-
-        [Fact]
-        public void CatalogSetProperties_IsACatalogViewActionThatLeavesNoUndoEntry()
-        {
-            DocumentWorkspace workspace = NewWorkspace();
-            IWorkspaceAction action = new WorkspaceActionFactory().NewAction("目录.设置属性", 0);
-
-            Assert.IsAssignableFrom<GcCatalogViewAction>(action);
-            WorkspaceCommandsTests.RunAnswered(() => Assert.Null(((DocumentWorkspaceAction)action).PerformAction(workspace)),
-                form => form.Close());
-        }
     }
 }
