@@ -341,14 +341,17 @@ namespace RaldaZa.Tests
                 XmItem wall = TypedBill(bill, "010401003001", "实心砖墙", "12", "A4-1");
                 PricedLine(bill, Cement, "0.31", "480");
                 XmItem floor = TypedBill(bill, "011101001001", "水泥砂浆楼地面", "80", "A9-1");
+                // 项目 > 工程节点统计 counts two bill items and their rations, then, clicked again after the delete, the one left.
+                MainMenu.Click(app, "工程节点统计ToolStripMenuItem");
+                var window = Application.OpenForms.OfType<RaldaZa.QD2013.WorkSpace.Forms.工程节点统计信息窗口>().Single();
+                Assert.Equal("2,2", window.tlBatchConfigs.Nodes[0]["Fee5"] + "," + window.tlBatchConfigs.Nodes[0]["Fee6"]);
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(floor);
                 bill.tlItems.SetSelectNodes(true);
                 MenuItem(bill.tlItems.ContextMenuStrip.Items, "删除").PerformClick();
 
                 Assert.Equal(new[] { wall }, work.XmItems.Cast<XmItem>());
-                // 项目 > 工程节点统计 counts the project's one bill item and its ration.
                 MainMenu.Click(app, "工程节点统计ToolStripMenuItem");
-                using (var window = Application.OpenForms.OfType<RaldaZa.QD2013.WorkSpace.Forms.工程节点统计信息窗口>().Single())
+                using (window)
                     Assert.Equal("1,1", window.tlBatchConfigs.Nodes[0]["Fee5"] + "," + window.tlBatchConfigs.Nodes[0]["Fee6"]);
                 // 自动调价 lists no unpriced item as not adjusted: the deleted floor was the only one.
                 var shown = new List<string>();

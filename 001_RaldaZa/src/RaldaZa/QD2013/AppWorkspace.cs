@@ -2470,6 +2470,8 @@ namespace RaldaZa.QD2013
             if (workspace == null || workspace.Document == null)
                 return;
             RaldaZa.QD2013.WorkSpace.Forms.工程节点统计信息窗口 form = RaldaZa.QD2013.WorkSpace.Forms.工程节点统计信息窗口.GetInstance();
+            // The window still open shows the project afresh (Init adds no catalog the tree holds already).
+            form.tlBatchConfigs.Nodes.Clear();
             form.Init(workspace);
             form.Show(this);
             form.Activate();

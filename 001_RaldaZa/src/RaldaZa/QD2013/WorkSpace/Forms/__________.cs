@@ -934,15 +934,12 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         }
 
         /// <summary>
-        /// Fills a catalog's row with its counts (counted on first look, again after 刷新): the single
+        /// Fills a catalog's row with its counts, counted anew each time the tree is built: the single
         /// projects, unit projects and sub-item catalogs below it, and its bill items and rations.
         /// </summary>
         private void InitNodeData(TreeListNode node, GcCatalog catalog)
         {
-            if (catalog.NodeCounts == null)
-            {
-                catalog.DoCountCommand();
-            }
+            catalog.DoCountCommand();
             NodeData data = new NodeData
             {
                 Catalog = catalog,
