@@ -518,6 +518,8 @@ namespace RaldaZa.Tests
                 click(0, "消耗量.复制");
                 click(1, "消耗量.粘贴");
                 Assert.Equal("水 0.2x5,水 0.2x5,综合工日 0.05x120 = 1600", shown());
+                // The pasted line stands under its ration (材料汇总 and the exports multiply it by its 工程量).
+                Assert.Same(ration, ration.HLItems.Cast<HLItem>().ElementAt(1).GetXmItem());
                 click(2, "消耗量.删除");
                 Assert.Equal("水 0.2x5,水 0.2x5 = 400", shown());
                 click(1, "消耗量.替换");

@@ -299,11 +299,19 @@ namespace RaldaZa.QD2013.消耗量.Actions
 			foreach (IMaterialData material in materials)
 			{
 				var hl = new HLItem { BH = material.BH, MC = material.MC, GG = material.GG, DW = material.DW, LB = material.LB, DJ = material.DJ };
-				hlList.Insert(index, hl);
-				// GList.Insert raises no OnItemAdded: the line is owned by its list, as one added by Add is, so it knows its item.
-				hl.SetOwner(hlList);
-				htlist.Add(new HLItemRemoveMemento(hlList, index++, hl, false));
+				htlist.Add(InsertLine(hlList, index++, hl));
 			}
+		}
+
+		/// <summary>
+		/// Puts the new line into the list at index, owned by the list as one added by Add is, so that it knows its item
+		/// (GList.Insert raises no OnItemAdded); returns the record whose undo takes it out again.
+		/// </summary>
+		protected static HLItemRemoveMemento InsertLine(HLList list, int index, HLItem hl)
+		{
+			list.Insert(index, hl);
+			hl.SetOwner(list);
+			return new HLItemRemoveMemento(list, index, hl, false);
 		}
 	}
 

@@ -102,8 +102,7 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
             foreach (string[] cells in cbp.Rows.Where(cells => Cell(cells, 0).Length > 0))
             {
                 var hl = new HLItem { BH = Cell(cells, 0), MC = Cell(cells, 1), GG = Cell(cells, 2), DW = Cell(cells, 3), LB = Cell(cells, 4), DJ = Number(Cell(cells, 5)), SL = Number(Cell(cells, 6)) };
-                hlList.Insert(index, hl);
-                memento.Add(new HLItemRemoveMemento(hlList, index++, hl, false));
+                memento.Add(InsertLine(hlList, index++, hl));
             }
             if (memento.Count == 0)
                 return null;

@@ -142,9 +142,7 @@ namespace RaldaZa.QD2013.消耗量.Actions.Derived_Actions
                 {
                     // A line put in place of a removed one takes its quantity.
                     var hl = new HLItem { BH = material.BH, MC = material.MC, GG = material.GG, DW = material.DW, LB = material.LB, DJ = material.DJ, SL = removed == null ? 0 : removed.SL };
-                    list.Insert(index, hl);
-                    hl.SetOwner(list);
-                    memento.Add(new HLItemRemoveMemento(list, index++, hl, false));
+                    memento.Add(InsertLine(list, index++, hl));
                 }
                 if (removed != null)
                 {
