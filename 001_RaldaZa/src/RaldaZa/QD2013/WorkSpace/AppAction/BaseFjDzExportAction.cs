@@ -513,7 +513,8 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
             var units = new List<global::QB.Model.FJ.DWGC>();
             System.Data.DataSet data = dt.DataSet ?? QwFjdzCommon.GetBudgetReportData(paras.FileName);
             System.Data.DataTable materials = data.Tables["ClHz"];
-            System.Data.DataTable rations = data.Tables["De"];
+            // Each bill item's rations (the De table's qdxh: the item's row), gathered once.
+            ILookup<string, System.Data.DataRow> rations = data.Tables["De"] == null ? null : data.Tables["De"].Rows.Cast<System.Data.DataRow>().ToLookup(r => Convert.ToString(r["qdxh"]));
             // The units are told apart by their place (dwxh), not by their names (a unit made from the tree has none).
             foreach (var byUnit in dt.Rows.Cast<System.Data.DataRow>().GroupBy(r => Convert.ToString(r[MainSystemWorkspace.dwxh_Key])))
             {
@@ -547,13 +548,13 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
         }
 
         /// <summary>
-        /// The rations (DEZM) of the bill item of the row (the De table's qdxh), priced or not; none without that table.
+        /// The rations (DEZM) of the bill item of the row, priced or not; none without the De table.
         /// </summary>
-        private static global::QB.Model.FJ.DEZM[] ItemRations(System.Data.DataTable rations, int row, bool priced)
+        private static global::QB.Model.FJ.DEZM[] ItemRations(ILookup<string, System.Data.DataRow> rations, int row, bool priced)
         {
             if (rations == null)
                 return null;
-            return rations.Rows.Cast<System.Data.DataRow>().Where(r => Convert.ToString(r["qdxh"]) == row.ToString()).Select(r => new global::QB.Model.FJ.DEZM
+            return rations[row.ToString()].Select(r => new global::QB.Model.FJ.DEZM
             {
                 DEBM = Convert.ToString(r["debm"]),
                 DEMC = Convert.ToString(r["demc"]),
