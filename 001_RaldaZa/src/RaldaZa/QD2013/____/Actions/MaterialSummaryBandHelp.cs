@@ -100,8 +100,8 @@ namespace RaldaZa.QD2013.材料汇总.Actions
                 row.hlItems.ForEach(line => mementos.Add(new ElementFieldMemento(line, "DJ", "DJ", line.DJ)));
                 this.View.PerformChange("单价", mementos, () =>
                 {
-                    row.hlItems.ForEach(line => line.DJ = price * (double)(Unit.GetUnitValue(line.DW) / Unit.GetUnitValue(row.DW)));
                     row.DJ = price;
+                    row.hlItems.ForEach(line => line.DJ = row.PriceIn(line.DW));
                     row.HJ = row.SL * row.DJ;
                 });
                 return false;

@@ -510,5 +510,13 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             }
         }
         private int _symbol2;
+
+        /// <summary>
+        /// The row's price (DJ) in the unit of a line summed into it: 10t at ten times the price of t.
+        /// </summary>
+        public double PriceIn(string unit)
+        {
+            return this.DJ * (double)(Unit.GetUnitValue(unit) / Unit.GetUnitValue(this.DW));
+        }
     }
 }

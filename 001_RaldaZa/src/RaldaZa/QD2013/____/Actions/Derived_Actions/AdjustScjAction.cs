@@ -31,7 +31,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                         item.ZhongJiaLei = false;
                         item.能提供详细材料出厂价设备购置费金额大于200万元 = false;
                         ClHzItem row = ClhzModel.FindClItem(f, workspace);
-                        f.DJ = row.DJ * (double)(Unit.GetUnitValue(f.DW) / Unit.GetUnitValue(row.DW));
+                        f.DJ = row.PriceIn(f.DW);
                         row.HJ = row.SL * row.DJ;
                     }
                 }); 
