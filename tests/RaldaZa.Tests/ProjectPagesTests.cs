@@ -774,6 +774,33 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void BillPage_ClickedAfterAnUndoDoneWithTheCostSummaryInFront_ShowsTheRestoredRows()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace;
+            GcCatalog work;
+            CalculateDetailView bill = ProjectWindowJobsTests.BillPageOfNewWork(app, out workspace, out work);
+            try
+            {
+                ProjectWindowJobsTests.TypedBill(bill, "010101001001", "平整场地", "10", "A1-1");
+                XmItem wall = ProjectWindowJobsTests.TypedBill(bill, "010401003001", "实心砖墙", "12", "A4-1");
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                MainMenu.ClickItem(ProjectWindowJobsTests.MenuItem(bill.tlItems.ContextMenuStrip.Items, "删除"));
+                Assert.Equal(new[] { "010101001001/10", "  A1-1/10" }, Rows(bill));
+                ClickTab<RaldaZa.QD2013.CostSummary.Forms.CostSummaryFrm>(workspace, "造价汇总");
+
+                Assert.True(app.InvokeAction("工程.撤销"));
+                ClickTab<CalculateDetailView>(workspace, "分部分项");
+
+                Assert.Equal(new[] { "010101001001/10", "  A1-1/10", "010401003001/12", "  A4-1/12" }, Rows(bill));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
         public void UndoAndBackwardButtons_AreOfferedOnlyForStepsTheActiveProjectsStacksHold()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();

@@ -129,11 +129,13 @@ namespace RaldaZa.QD2013.CalculateDetail
         }
 
         /// <summary>
-        /// The page of this view was brought to the front: its focused item is the active item now.
+        /// The page of this view was brought to the front: the items are shown as they are now (a step done or undone
+        /// while another page was in front refreshed only that page), its focused item the active item.
         /// </summary>
         private void Workspace_SelectedPageChanged(object sender, DevExpress.XtraTab.TabPageChangedEventArgs e)
         {
-            this.OnActiveXmItemChanged();
+            if (this.Workspace != null && this.Workspace.ActiveExpansionView == this)
+                this.RefreshData();
         }
 
         /// <summary>
