@@ -114,6 +114,58 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void OtherFeePage_ASubFeeAddedToAFeeItAdded_IsShown_AndABaseTypedIntoItRaisesTheTotalByIt()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectPagesTests.MenuProjectWith(app, ProjectPagesTests.PricedItem("010101001001", "平整场地", 10, 100));
+            try
+            {
+                FyItem total = workspace.Document.FyTables.ZjHz().FyItems.Last();
+                double before = total.HJ;
+                OtherFeeFrm view = ProjectPagesTests.ClickTab<OtherFeeFrm>(workspace, "其他费用");
+                MainMenu.ClickItem(Button(view, "增加"));
+                FyItem fee = Assert.Single(view.FyTable.FyItems);
+                view.tlCostFee.FocusedNode = view.tlCostFee.Nodes[0];
+
+                MainMenu.ClickItem(Button(view, "增加子项"));
+
+                FyItem sub = Assert.Single(fee.FyItems);
+                TreeListNode subNode = Assert.Single(view.tlCostFee.Nodes[0].Nodes.Cast<TreeListNode>());
+                Assert.Same(sub, subNode.Tag);
+                ConsumptionJobsTests.Type(view.tlCostFee, subNode, "Jsjg", "200");
+                // The sub-fee's amount is its fee's, and the total's.
+                Assert.Equal(new[] { "200", "200" }, new[] { view.tlCostFee.Nodes[0].Nodes[0].GetDisplayText("HJ"), view.tlCostFee.Nodes[0].GetDisplayText("HJ") });
+                Assert.Equal(before + 200, total.HJ);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void OtherFeePage_ANameTypedForAFeeItAdded_IsKept()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectPagesTests.MenuProjectWith(app, ProjectPagesTests.PricedItem("010101001001", "平整场地", 10, 100));
+            try
+            {
+                OtherFeeFrm view = ProjectPagesTests.ClickTab<OtherFeeFrm>(workspace, "其他费用");
+                MainMenu.ClickItem(Button(view, "增加"));
+                FyItem fee = Assert.Single(view.FyTable.FyItems);
+
+                ConsumptionJobsTests.Type(view.tlCostFee, view.tlCostFee.Nodes[0], "MC", "检验试验费");
+
+                Assert.Equal("检验试验费", fee.MC);
+                Assert.Equal("检验试验费", view.tlCostFee.Nodes[0].GetDisplayText("MC"));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
         public void OtherFeePage_AnAmountTypedAsTheBase_RaisesTheTotalsByIt_AStepOfTheHistory()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();

@@ -29,7 +29,8 @@ namespace RaldaZa.QD2013.Model
         /// Works the fee table out with the values the calculation gathered (ProjectCalctor): row by row, each row
         /// before its children, the row's base (Jsjg) is a formula whose names are the code (BL) of a row worked out
         /// before, else a value of stack, and in which "$n" is the amount of the row numbered n (Xh) worked out before; JS is its value and HJ (and Value) is JS × FL % (JS when FL is 0). A base the parser can
-        /// not work out leaves its row as it was. Returns the table.
+        /// not work out leaves its row as it was; a row without a base and with rows under it takes their amounts' sum as its
+        /// base once they are worked out. Returns the table.
         /// </summary>
         public FyTable Calc(RaldaZa.QD2013.PrjCalc.CalcInfoStack stack, FyTable table)
         {
@@ -65,23 +66,38 @@ namespace RaldaZa.QD2013.Model
                         });
                         if (TryParseFormula(parser, exp, getValue, out value))
                         {
-                            p.JS = value;
-                            // The amount is also the row's value (Value, which the fee-table calculators read).
-                            p.Value = p.FL == 0 ? value : RaldaZa.Framework.Extension.CnMath.Round(value * p.FL / 100);
+                            setBase(p, value);
                         }
                     }
-                    if (!string.IsNullOrEmpty(p.BL))
-                    {
-                        rows[p.BL] = p.HJ;
-                    }
-                    if (!string.IsNullOrEmpty(p.Xh))
-                    {
-                        numberedRows[p.Xh] = p.HJ;
-                    }
+                    keep(p);
                     if (p.HasFyItems())
                     {
                         calc(p.FyItems);
+                        // A row of no base of its own has the rows under it (a fee's sub-fees) as its base: their amounts' sum.
+                        if (string.IsNullOrWhiteSpace(p.Jsjg))
+                        {
+                            setBase(p, p.FyItems.Where(child => !child.NeedDelete).Sum(child => child.HJ));
+                            keep(p);
+                        }
                     }
+                }
+            }
+            void setBase(FyItem p, double value)
+            {
+                p.JS = value;
+                // The amount is also the row's value (Value, which the fee-table calculators read).
+                p.Value = p.FL == 0 ? value : RaldaZa.Framework.Extension.CnMath.Round(value * p.FL / 100);
+            }
+            // The row's amount is what its code (BL) and number (Xh) stand for in the rows worked out after it.
+            void keep(FyItem p)
+            {
+                if (!string.IsNullOrEmpty(p.BL))
+                {
+                    rows[p.BL] = p.HJ;
+                }
+                if (!string.IsNullOrEmpty(p.Xh))
+                {
+                    numberedRows[p.Xh] = p.HJ;
                 }
             }
             calc(table.FyItems);

@@ -402,7 +402,7 @@ namespace RaldaZa.QD2013.OtherFee.Forms
             this.tlCostFee.Name = "tlCostFee";
             this.tlCostFee.Dock = DockStyle.Fill;
             this.treeListColumn1 = this.tlCostFee.AddColumn("序号", "BL", 60, false);
-            this.treeListColumn2 = this.tlCostFee.AddColumn("名称", "MC", 160, false);
+            this.treeListColumn2 = this.tlCostFee.AddColumn("名称", "MC", 160, false, true);
             this.treeListColumn3 = this.tlCostFee.AddColumn("计算基础", "Jsjg", 160, false, true);
             this.treeListColumn4 = this.tlCostFee.AddColumn("金额", "HJ", 90, false);
             this.PopControl = new PopupContainerControl();
