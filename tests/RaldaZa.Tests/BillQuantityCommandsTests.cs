@@ -439,7 +439,41 @@ namespace RaldaZa.Tests
             }
         }
         [Fact]
-        public void UnitPriceBackCalculation_ByOnePointOneTyped_OnLabour_RaisesTheCheckedItemsUnitPriceByATenth_AsOneStep()
+        public void UnitPriceBackCalculation_TickingTheKinds_WorksTheRatioOut_WithMainMaterialsTheirShare()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                ProjectCalculationTests.Item(unit, "010101001001", 2, 2, "人工", 1.0, 120.0, "主材", 1.0, 80.0);
+                CalculateDetailView bill = ProjectPagesTests.ClickTab<CalculateDetailView>(workspace, "分部分项");
+                var ratios = new System.Collections.Generic.List<decimal>();
+                MainMenu.ClickItem(ProjectWindowJobsTests.MenuItem(bill.tlItems.ContextMenuStrip.Items, "工程.清单综合单价反算"), form =>
+                {
+                    var ratio = (NumericUpDown)form.Controls.Find("nudKzjdjRate", true).Single();
+                    System.Func<string, CheckBox> box = name => (CheckBox)form.Controls.Find(name, true).Single();
+                    ratios.Add(ratio.Value);
+                    // 人工 ticked (or unticked) with no item checked, then 主材 ticked and unticked with the item checked.
+                    box("ckbRG").Checked = !box("ckbRG").Checked;
+                    ratios.Add(ratio.Value);
+                    ((ListView)form.Controls.Find("lstQds", true).Single()).Items[0].Checked = true;
+                    box("ckbZC").Checked = true;
+                    ratios.Add(ratio.Value);
+                    box("ckbZC").Checked = false;
+                    ratios.Add(ratio.Value);
+                    ((Button)form.Controls.Find("btnCancel", true).Single()).PerformClick();
+                });
+
+                // 主材 ticked: the item's main materials (80 of its 200 a unit, 0.4) over 1 + the share besides labour (0.4).
+                Assert.Equal(new[] { 1M, 1M, 0.28M, 0.28M }, ratios);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void UnitPriceBackCalculation_ByOnePointOneTyped_OnLabourMaterialAndMachine_ScalesTheCheckedItemsLinesByIt_AsOneStep()
         {
             DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
             try
@@ -449,17 +483,19 @@ namespace RaldaZa.Tests
                 CalculateDetailView bill = ProjectPagesTests.ClickTab<CalculateDetailView>(workspace, "分部分项");
                 MainMenu.ClickItem(ProjectWindowJobsTests.MenuItem(bill.tlItems.ContextMenuStrip.Items, "工程.清单综合单价反算"), form =>
                 {
-                    // On the bill page's right-click 清单综合单价反算 the user checks the second item, ticks 人工, types 1.1, presses OK.
+                    // On the bill page's right-click 清单综合单价反算 the user checks the second item, ticks 人工, 材料 and 机械,
+                    // types 1.1, presses OK.
                     var items = (ListView)form.Controls.Find("lstQds", true).Single();
                     Assert.Equal(new[] { "010101001001", "010101002001" }, items.Items.Cast<ListViewItem>().Select(row => row.SubItems[1].Text));
                     items.Items[1].Checked = true;
-                    ((CheckBox)form.Controls.Find("ckbRG", true).Single()).Checked = true;
+                    foreach (string kind in new[] { "ckbRG", "ckbCL", "ckbJX" })
+                        ((CheckBox)form.Controls.Find(kind, true).Single()).Checked = true;
                     form.Controls.Find("nudKzjdjRate", true).Single().Text = "1.1";
                     ((Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
                 });
 
-                // 190 a unit (labour 120, material 70) becomes 209: the labour line × (209 − 70) / 120.
-                Assert.Equal(new[] { 1.158333, 2.0 }, second.XmItems[0].HLItems.Select(line => System.Math.Round(line.SL, 6)));
+                // 190 a unit (labour 120, material 70) becomes 209: each line × 1.1.
+                Assert.Equal(new[] { 1.1, 2.2 }, second.XmItems[0].HLItems.Select(line => System.Math.Round(line.SL, 6)));
                 Assert.Equal(209, second.ZHDJ, 6);
                 Assert.Equal(new[] { 0.5, 0.1 }, first.XmItems[0].HLItems.Select(line => line.SL));
                 Assert.Equal(26, first.ZHDJ, 6);

@@ -3247,6 +3247,11 @@ namespace RaldaZa.QD2013.Model
             return this.ParentCatalog;
         }
 
+        /// <summary> 本目录的取费系数：直接材料费系数为 1 </summary>
+        public System.Xml.Linq.XElement GetFeeElement()
+        {
+            return new System.Xml.Linq.XElement("费用", new System.Xml.Linq.XElement("直接材料费系数", 1));
+        }
         #endregion
 
         /// <summary>Every item of the catalog, the items under items included.</summary>

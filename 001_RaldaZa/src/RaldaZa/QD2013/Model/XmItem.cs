@@ -4535,6 +4535,29 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// 本项的费用元素，值为其占本项每单位消耗量合价的比例：合计人工费（人工的）、合计机械费（机械的）、其他材料费（其余的，
+        /// 即人工、机械以外的）、整理后材料费（人工、机械与主材的）；没有消耗量时为 0
+        /// </summary>
+        public System.Xml.Linq.XElement Element(string name)
+        {
+            double total = this.GetUnitAmount(l => true);
+            if (total == 0)
+                return new System.Xml.Linq.XElement(name, 0);
+            double labour = this.GetUnitAmount(l => l.LB == "人工") / total;
+            double machine = this.GetUnitAmount(l => l.LB == "机械") / total;
+            double part;
+            switch (name)
+            {
+                case "合计人工费": part = labour; break;
+                case "合计机械费": part = machine; break;
+                case "其他材料费": part = 1 - (labour + machine); break;
+                case "整理后材料费": part = labour + machine + this.GetUnitAmount(l => l.LB == "主材") / total; break;
+                default: part = 0; break;
+            }
+            return new System.Xml.Linq.XElement(name, part);
+        }
+
+        /// <summary>
         /// 本项的结构（序号在 序号 中，并作为 Part 的 Expression）中第一个满足 match 的元素；没有时为 null
         /// </summary>
         public System.Xml.Linq.XElement FindStyle(Func<System.Xml.Linq.XElement, bool> match)

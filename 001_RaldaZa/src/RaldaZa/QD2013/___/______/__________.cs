@@ -14,7 +14,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
     {
         /// <summary>
         /// Counter, not flag: while above zero, handlers that check it return early so control
-        /// values set in code do not act.
+        /// values set in code do not recalculate the ratio.
         /// </summary>
         private int _init;
 
@@ -241,6 +241,28 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             }
             CheckSet(!temp.element.Cast<CheckBox>().Any(x => x.Checked));
         }
+        private void UpdateFrm(bool isCurItem = false)
+        {
+            if (_init > 0) return;
+            var qdValues = QdList.Where(qdItem => lstQds.FindAndStyle(x => x.Tag == qdItem)?.Checked == true);
+            // Sum over checked rows of (材料费 − 人工费 − 机械费) × 直接材料费系数 / (1 + 其他材料费). With no rows
+            // checked this is 0.
+            var zcValues = qdValues.Sum(qdItem => (Calc.GetJzfXmlAttributeValue(qdItem.Element("整理后材料费").Value) - Calc.GetJzfXmlAttributeValue(qdItem.Element("合计人工费").Value) - Calc.GetJzfXmlAttributeValue(qdItem.Element("合计机械费").Value)) * Calc.GetJzfXmlAttributeValue(qdItem.Catalog.GetFeeElement().Element("直接材料费系数").Value)/(1+Calc.GetJzfXmlAttributeValue(qdItem.Element("其他材料费").Value)));
+            if (ckbZC.Checked)
+            {
+                // The box holds a coefficient (as Init and btnOK_Click read it), cut to two
+                // decimals: a sum of 0.456 becomes 0.45. Setting a different Value raises
+                // ValueChanged, which calls this method again.
+                nudKzjdjRate.Value = (int)((zcValues) * 100) * 0.01M;
+                return;
+            }
+            var targetValue = Calc.GetJzfXmlAttributeValue(nudKzjdjRate.Value);
+            var zjzbzrgfs = (targetValue - zcValues) /(qdValues.Sum(qdItem => Calc.GetJzfXmlAttributeValue(qdItem.Element("合计人工费").Value) + Calc.GetJzfXmlAttributeValue(qdItem.Element("合计机械费").Value) + Calc.GetJzfXmlAttributeValue(qdItem.Element("其他材料费").Value)));
+            // With no checked row holding an amount the sum is 0: the ratio stays as it is.
+            if (double.IsInfinity(zjzbzrgfs) || double.IsNaN(zjzbzrgfs))
+                return;
+            nudKzjdjRate.Value = (int)((zjzbzrgfs + zcValues) * 100) * 0.01M;
+        }
         private void btnCancel_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.Cancel;
@@ -256,12 +278,15 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             // 单价措施 forces the ratio to the control's maximum of 100.
             if (ckbDjcs.Checked)
                 nudKzjdjRate.Value = 100;
+            else
+                UpdateFrm();
         }
 
         private void ckbSkip_CheckedChanged(object sender, EventArgs e)
         {
             // The skip text can be edited only while skipping is on.
             tbSkipRange.ReadOnly = !ckbSkip.Checked;
+            UpdateFrm();
         }
 
         /// <summary>
@@ -376,6 +401,8 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             {
                 ckbDjcs.Checked = true;
             }
+            else
+                UpdateFrm();
         }
 
         /// <summary>
